@@ -1,0 +1,8 @@
+namespace Daldevel.Rdp
+{
+    public enum CredentialParsingBehaviour
+    {
+        None,
+        Mstsc
+    }
+}

@@ -1,0 +1,12 @@
+namespace PassMan.Client {
+    public class ChangePasswordArguments {
+        public string OldPassword {
+            get;
+            set;
+        }
+        public string NewPassword {
+            get;
+            set;
+        }
+    }
+}

@@ -1,0 +1,15 @@
+using System;
+
+namespace PassMan.Client {
+    public class UnableToConnectException : Exception {
+
+        public UnableToConnectException() : base() {
+        }
+
+        public UnableToConnectException(string message) : base(message) {
+        }
+
+        public UnableToConnectException(string message, Exception inner) : base(message, inner) {
+        }
+    }
+}

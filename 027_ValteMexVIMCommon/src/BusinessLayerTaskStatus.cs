@@ -1,0 +1,11 @@
+namespace ValteMex.VIM.Common
+{
+    public enum BusinessLayerTaskStatus
+    {
+        Running,
+
+        Finished,
+
+        NotFound,
+    }
+}

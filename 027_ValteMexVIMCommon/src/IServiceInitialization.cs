@@ -1,0 +1,9 @@
+using System;
+
+namespace ValteMex.VIM.Common
+{
+    public interface IServiceInitialization
+    {
+        void Initialize(IServiceProvider serviceProvider);
+    }
+}

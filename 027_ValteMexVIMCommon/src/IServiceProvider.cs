@@ -1,0 +1,9 @@
+using System;
+
+namespace ValteMex.VIM.Common
+{
+    public interface IServiceProvider
+    {
+        T GetService<T>();
+    }
+}

@@ -1,0 +1,7 @@
+namespace ValteMex.VIM.Common.Models
+{
+    public interface IManagedObject
+    {
+        string ManagedObjectID { get; set; }
+    }
+}

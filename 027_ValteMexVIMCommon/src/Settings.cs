@@ -1,0 +1,7 @@
+namespace ValteMex.VIM.Common
+{
+    public class Settings
+    {
+        public const bool IsObsoleteAnError = false;
+    }
+}

@@ -1,0 +1,11 @@
+namespace dradaria.agent.UpdateClient.ServerHealActions
+{
+    /// <summary>
+    /// Server heal actions
+    /// </summary>
+    enum HealActions
+    {
+        NONE,
+        RESTART
+    }
+}

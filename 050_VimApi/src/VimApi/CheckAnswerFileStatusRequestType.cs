@@ -1,0 +1,37 @@
+namespace VimApi {
+    using System.Xml.Serialization;
+    
+    
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "4.6.1590.0")]
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:vim25")]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    public partial class CheckAnswerFileStatusRequestType {
+        
+        private ManagedObjectReference _thisField;
+        
+        private ManagedObjectReference[] hostField;
+        
+        /// <remarks/>
+        public ManagedObjectReference _this {
+            get {
+                return this._thisField;
+            }
+            set {
+                this._thisField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute("host")]
+        public ManagedObjectReference[] host {
+            get {
+                return this.hostField;
+            }
+            set {
+                this.hostField = value;
+            }
+        }
+    }
+}

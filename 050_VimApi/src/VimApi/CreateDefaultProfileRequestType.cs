@@ -1,0 +1,60 @@
+namespace VimApi {
+    using System.Xml.Serialization;
+    
+    
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "4.6.1590.0")]
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:vim25")]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    public partial class CreateDefaultProfileRequestType {
+        
+        private ManagedObjectReference _thisField;
+        
+        private string profileTypeField;
+        
+        private string profileTypeNameField;
+        
+        private ManagedObjectReference profileField;
+        
+        /// <remarks/>
+        public ManagedObjectReference _this {
+            get {
+                return this._thisField;
+            }
+            set {
+                this._thisField = value;
+            }
+        }
+        
+        /// <remarks/>
+        public string profileType {
+            get {
+                return this.profileTypeField;
+            }
+            set {
+                this.profileTypeField = value;
+            }
+        }
+        
+        /// <remarks/>
+        public string profileTypeName {
+            get {
+                return this.profileTypeNameField;
+            }
+            set {
+                this.profileTypeNameField = value;
+            }
+        }
+        
+        /// <remarks/>
+        public ManagedObjectReference profile {
+            get {
+                return this.profileField;
+            }
+            set {
+                this.profileField = value;
+            }
+        }
+    }
+}

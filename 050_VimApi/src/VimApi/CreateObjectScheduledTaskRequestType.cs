@@ -1,0 +1,48 @@
+namespace VimApi {
+    using System.Xml.Serialization;
+    
+    
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "4.6.1590.0")]
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:vim25")]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    public partial class CreateObjectScheduledTaskRequestType {
+        
+        private ManagedObjectReference _thisField;
+        
+        private ManagedObjectReference objField;
+        
+        private ScheduledTaskSpec specField;
+        
+        /// <remarks/>
+        public ManagedObjectReference _this {
+            get {
+                return this._thisField;
+            }
+            set {
+                this._thisField = value;
+            }
+        }
+        
+        /// <remarks/>
+        public ManagedObjectReference obj {
+            get {
+                return this.objField;
+            }
+            set {
+                this.objField = value;
+            }
+        }
+        
+        /// <remarks/>
+        public ScheduledTaskSpec spec {
+            get {
+                return this.specField;
+            }
+            set {
+                this.specField = value;
+            }
+        }
+    }
+}

@@ -1,0 +1,48 @@
+namespace VimApi {
+    using System.Xml.Serialization;
+    
+    
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "4.6.1590.0")]
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:vim25")]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    public partial class CreateScheduledTaskRequestType {
+        
+        private ManagedObjectReference _thisField;
+        
+        private ManagedObjectReference entityField;
+        
+        private ScheduledTaskSpec specField;
+        
+        /// <remarks/>
+        public ManagedObjectReference _this {
+            get {
+                return this._thisField;
+            }
+            set {
+                this._thisField = value;
+            }
+        }
+        
+        /// <remarks/>
+        public ManagedObjectReference entity {
+            get {
+                return this.entityField;
+            }
+            set {
+                this.entityField = value;
+            }
+        }
+        
+        /// <remarks/>
+        public ScheduledTaskSpec spec {
+            get {
+                return this.specField;
+            }
+            set {
+                this.specField = value;
+            }
+        }
+    }
+}

@@ -1,0 +1,29 @@
+using System;
+using System.ComponentModel;
+using System.Diagnostics;
+using System.Web.Services;
+using System.Web.Services.Protocols;
+using System.Xml.Serialization;
+
+namespace VimApi {
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:vim25")]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "4.6.1590.0")]
+    [System.SerializableAttribute()]
+    public class DVSNameArrayUplinkPortPolicy : DVSUplinkPortPolicy {
+        
+        private string[] uplinkPortNameField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute("uplinkPortName")]
+        public string[] uplinkPortName {
+            get {
+                return this.uplinkPortNameField;
+            }
+            set {
+                this.uplinkPortNameField = value;
+            }
+        }
+    }
+}

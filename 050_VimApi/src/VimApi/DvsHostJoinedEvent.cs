@@ -1,0 +1,28 @@
+using System;
+using System.ComponentModel;
+using System.Diagnostics;
+using System.Web.Services;
+using System.Web.Services.Protocols;
+using System.Xml.Serialization;
+
+namespace VimApi {
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:vim25")]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "4.6.1590.0")]
+    [System.SerializableAttribute()]
+    public class DvsHostJoinedEvent : DvsEvent {
+        
+        private HostEventArgument hostJoinedField;
+        
+        /// <remarks/>
+        public HostEventArgument hostJoined {
+            get {
+                return this.hostJoinedField;
+            }
+            set {
+                this.hostJoinedField = value;
+            }
+        }
+    }
+}

@@ -1,0 +1,40 @@
+using System;
+using System.ComponentModel;
+using System.Diagnostics;
+using System.Web.Services;
+using System.Web.Services.Protocols;
+using System.Xml.Serialization;
+
+namespace VimApi {
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:vim25")]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "4.6.1590.0")]
+    [System.SerializableAttribute()]
+    public class DvsReconfiguredEvent : DvsEvent {
+        
+        private DVSConfigSpec configSpecField;
+        
+        private ChangesInfoEventArgument configChangesField;
+        
+        /// <remarks/>
+        public DVSConfigSpec configSpec {
+            get {
+                return this.configSpecField;
+            }
+            set {
+                this.configSpecField = value;
+            }
+        }
+        
+        /// <remarks/>
+        public ChangesInfoEventArgument configChanges {
+            get {
+                return this.configChangesField;
+            }
+            set {
+                this.configChangesField = value;
+            }
+        }
+    }
+}

@@ -1,0 +1,11 @@
+#pragma warning disable 1591
+
+namespace VimApi {
+    using System.Web.Services;
+    using System.Web.Services.Protocols;
+    using System.Xml.Serialization;
+    
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "4.8.3928.0")]
+    public delegate void GetVRPofVMCompletedEventHandler(object sender, GetVRPofVMCompletedEventArgs e);
+}

@@ -1,0 +1,33 @@
+namespace VimApi
+{
+    using System;
+    using System.CodeDom.Compiler;
+    using System.Xml.Serialization;
+    using System.ComponentModel;
+    using System.Diagnostics;
+    using System.Web.Services;
+    using System.Web.Services.Protocols;
+    using System.ComponentModel.Design;
+    
+    
+    /// <remarks/>
+    [GeneratedCodeAttribute("wsdl", "4.6.1590.0")]
+    [DesignerCategoryAttribute("code")]
+    [DebuggerStepThroughAttribute()]
+    [XmlType(Namespace="urn:vim25")]
+    [SerializableAttribute()]
+    public partial class HostAuthenticationStoreInfo: DynamicData {
+        
+        private bool enabledField;
+        
+        /// <remarks/>
+        public bool enabled {
+            get {
+                return this.enabledField;
+            }
+            set {
+                this.enabledField = value;
+            }
+        }
+    }
+}

@@ -1,0 +1,32 @@
+namespace VimApi {
+    using System.Xml.Serialization;
+
+    [System.CodeDom.Compiler.GeneratedCode("wsdl", "4.6.1590.0")]
+    [System.Serializable()]
+    [System.Diagnostics.DebuggerStepThrough()]
+    [System.ComponentModel.DesignerCategory("code")]
+    [XmlType(Namespace="urn:vim25")]
+    public class HostNasVolumeConfig : DynamicData {
+        private string changeOperationField;
+        
+        private HostNasVolumeSpec specField;
+        
+        public string changeOperation {
+            get {
+                return this.changeOperationField;
+            }
+            set {
+                this.changeOperationField = value;
+            }
+        }
+        
+        public HostNasVolumeSpec spec {
+            get {
+                return this.specField;
+            }
+            set {
+                this.specField = value;
+            }
+        }
+    }
+}

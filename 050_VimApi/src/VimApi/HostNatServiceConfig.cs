@@ -1,0 +1,48 @@
+namespace VimApi {
+    using System.Xml.Serialization;
+
+    /// <remarks/>
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "4.6.1590.0")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:vim25")]
+    public partial class HostNatServiceConfig : DynamicData {
+        
+        private string changeOperationField;
+        
+        private string keyField;
+        
+        private HostNatServiceSpec specField;
+        
+        /// <remarks/>
+        public string changeOperation {
+            get {
+                return this.changeOperationField;
+            }
+            set {
+                this.changeOperationField = value;
+            }
+        }
+        
+        /// <remarks/>
+        public string key {
+            get {
+                return this.keyField;
+            }
+            set {
+                this.keyField = value;
+            }
+        }
+        
+        /// <remarks/>
+        public HostNatServiceSpec spec {
+            get {
+                return this.specField;
+            }
+            set {
+                this.specField = value;
+            }
+        }
+    }
+}

@@ -1,0 +1,40 @@
+namespace VimApi {
+    using System.Diagnostics;
+    using System.Xml.Serialization;
+    using System;
+    
+    
+    /// <remarks/>
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "4.6.1590.0")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:vim25")]
+    public partial class HostOpaqueSwitchPhysicalNicZone : DynamicData {
+        
+        private string keyField;
+        
+        private string[] pnicDeviceField;
+        
+        /// <remarks/>
+        public string key {
+            get {
+                return this.keyField;
+            }
+            set {
+                this.keyField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute("pnicDevice")]
+        public string[] pnicDevice {
+            get {
+                return this.pnicDeviceField;
+            }
+            set {
+                this.pnicDeviceField = value;
+            }
+        }
+    }
+}

@@ -1,0 +1,46 @@
+namespace VimApi {
+    
+    /// <remarks/>
+    [System.Serializable]
+    [System.Xml.Serialization.XmlType(Namespace = "urn:vim25")]
+    [System.ComponentModel.DesignerCategory("code")]
+    [System.CodeDom.Compiler.GeneratedCode("wsdl", "4.6.1590.0")]
+    [System.Diagnostics.DebuggerStepThrough]
+    public class HostProxySwitchConfig : DynamicData {
+        private string changeOperationField;
+        
+        private string uuidField;
+        
+        private HostProxySwitchSpec specField;
+        
+        /// <remarks/>
+        public string changeOperation {
+            get {
+                return this.changeOperationField;
+            }
+            set {
+                this.changeOperationField = value;
+            }
+        }
+        
+        /// <remarks/>
+        public string uuid {
+            get {
+                return this.uuidField;
+            }
+            set {
+                this.uuidField = value;
+            }
+        }
+        
+        /// <remarks/>
+        public HostProxySwitchSpec spec {
+            get {
+                return this.specField;
+            }
+            set {
+                this.specField = value;
+            }
+        }
+    }
+}

@@ -1,0 +1,49 @@
+namespace VimApi {
+    using System.Xml.Serialization;
+    
+    
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "4.6.1590.0")]
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:vim25")]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    public partial class RetrieveHostCustomizationsForProfileRequestType {
+        
+        private ManagedObjectReference _thisField;
+        
+        private ManagedObjectReference[] hostsField;
+        
+        private HostApplyProfile applyProfileField;
+        
+        /// <remarks/>
+        public ManagedObjectReference _this {
+            get {
+                return this._thisField;
+            }
+            set {
+                this._thisField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute("hosts")]
+        public ManagedObjectReference[] hosts {
+            get {
+                return this.hostsField;
+            }
+            set {
+                this.hostsField = value;
+            }
+        }
+        
+        /// <remarks/>
+        public HostApplyProfile applyProfile {
+            get {
+                return this.applyProfileField;
+            }
+            set {
+                this.applyProfileField = value;
+            }
+        }
+    }
+}

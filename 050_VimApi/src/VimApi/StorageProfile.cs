@@ -1,0 +1,22 @@
+namespace VimApi {
+    using System.Xml.Serialization;
+    
+    [System.CodeDom.Compiler.GeneratedCode("wsdl", "4.6.1590.0")]
+    [System.Serializable()]
+    [System.Diagnostics.DebuggerStepThrough()]
+    [System.ComponentModel.DesignerCategory("code")]
+    [XmlType(Namespace="urn:vim25")]
+    public class StorageProfile : ApplyProfile {
+        private NasStorageProfile[] nasStorageField;
+        
+        [XmlElement("nasStorage")]
+        public NasStorageProfile[] nasStorage {
+            get {
+                return this.nasStorageField;
+            }
+            set {
+                this.nasStorageField = value;
+            }
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace VimApi {
+    using System.Web.Services;
+    using System.Web.Services.Protocols;
+    using System.Xml.Serialization;
+    using System.ComponentModel;
+
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "4.8.3928.0")]
+    public delegate void UndeployVMCompletedEventHandler(object sender, System.ComponentModel.AsyncCompletedEventArgs e);
+}

@@ -1,0 +1,33 @@
+namespace VimApi {
+    using System.Xml.Serialization;
+
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "4.6.1590.0")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:vim25")]
+    public partial class UpdateVRPRequestType {
+        
+        private ManagedObjectReference _thisField;
+        
+        private VRPEditSpec specField;
+        
+        public ManagedObjectReference _this {
+            get {
+                return this._thisField;
+            }
+            set {
+                this._thisField = value;
+            }
+        }
+        
+        public VRPEditSpec spec {
+            get {
+                return this.specField;
+            }
+            set {
+                this.specField = value;
+            }
+        }
+    }
+}

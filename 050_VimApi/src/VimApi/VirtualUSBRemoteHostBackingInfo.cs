@@ -1,0 +1,22 @@
+namespace VimApi {
+    using System.Xml.Serialization;
+
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "4.6.1590.0")]
+    [System.SerializableAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:vim25")]
+    public partial class VirtualUSBRemoteHostBackingInfo : VirtualDeviceDeviceBackingInfo {
+        
+        private string hostnameField;
+        
+        public string hostname {
+            get {
+                return this.hostnameField;
+            }
+            set {
+                this.hostnameField = value;
+            }
+        }
+    }
+}

@@ -1,0 +1,33 @@
+namespace VimApi
+{
+    using System;
+    using System.CodeDom.Compiler;
+    using System.Xml.Serialization;
+    using System.Diagnostics;
+    using System.ComponentModel;
+    using System.Web.Services;
+    using System.Web.Services.Protocols;
+    using System.ComponentModel.Design;
+    
+    
+    /// <remarks/>
+    [GeneratedCodeAttribute("wsdl", "4.6.1590.0")]
+    [DesignerCategoryAttribute("code")]
+    [DebuggerStepThroughAttribute()]
+    [XmlType(Namespace="urn:vim25")]
+    [SerializableAttribute()]
+    public partial class VsanHostFaultDomainInfo: DynamicData {
+        
+        private string nameField;
+        
+        /// <remarks/>
+        public string name {
+            get {
+                return this.nameField;
+            }
+            set {
+                this.nameField = value;
+            }
+        }
+    }
+}

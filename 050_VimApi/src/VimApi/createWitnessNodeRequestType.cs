@@ -1,0 +1,48 @@
+namespace VimApi {
+    using System.Xml.Serialization;
+    
+    
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "4.6.1590.0")]
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:vim25")]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    public partial class createWitnessNodeRequestType {
+        
+        private ManagedObjectReference _thisField;
+        
+        private NodeDeploymentSpec witnessDeploymentSpecField;
+        
+        private SourceNodeSpec sourceVcSpecField;
+        
+        /// <remarks/>
+        public ManagedObjectReference _this {
+            get {
+                return this._thisField;
+            }
+            set {
+                this._thisField = value;
+            }
+        }
+        
+        /// <remarks/>
+        public NodeDeploymentSpec witnessDeploymentSpec {
+            get {
+                return this.witnessDeploymentSpecField;
+            }
+            set {
+                this.witnessDeploymentSpecField = value;
+            }
+        }
+        
+        /// <remarks/>
+        public SourceNodeSpec sourceVcSpec {
+            get {
+                return this.sourceVcSpecField;
+            }
+            set {
+                this.sourceVcSpecField = value;
+            }
+        }
+    }
+}

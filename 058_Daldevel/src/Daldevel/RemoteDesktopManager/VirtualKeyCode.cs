@@ -1,0 +1,117 @@
+namespace Daldevel.RemoteDesktopManager
+{
+    /// <summary>
+    /// macOS hardware key codes. They follow the physical key layout, so letters and digits are not
+    /// in sequence.
+    /// </summary>
+    public enum VirtualKeyCode : ushort
+    {
+        TAB = 0x30,
+        CLEAR = 0x47,
+        RETURN = 0x24,
+        GRAVE = 0x32,
+
+        COMMAND = 0x37,
+        SHIFT = 0x38,
+        CONTROL = 0x3b,
+        MENU = 0x3a,
+        CAPITAL = 0x39,
+        ESCAPE = 0x35,
+        SPACE = 0x31,
+
+        PRIOR = 0x74,
+        NEXT = 0x79,
+        END = 0x77,
+        HOME = 0x73,
+
+        LEFT = 0x7b,
+        UP = 0x7e,
+        RIGHT = 0x7c,
+        DOWN = 0x7d,
+
+        INSERT = 0x72,
+        DELETE = 0x75,
+        BACK = 0x33,
+
+        VK_0 = 0x1d,
+        VK_1 = 0x12,
+        VK_2 = 0x13,
+        VK_3 = 0x14,
+        VK_4 = 0x15,
+        VK_5 = 0x17,
+        VK_6 = 0x16,
+        VK_7 = 0x1a,
+        VK_8 = 0x1c,
+        VK_9 = 0x19,
+
+        /// <summary>
+        /// VK_A is 0x00. A zero value here is a real key, not "none"; NOOP is used for that.
+        /// </summary>
+        VK_A = 0x00,
+        VK_B = 0x0b,
+        VK_C = 0x08,
+        VK_D = 0x02,
+        VK_E = 0x0e,
+        VK_F = 0x03,
+        VK_G = 0x05,
+        VK_H = 0x04,
+        VK_I = 0x22,
+        VK_J = 0x26,
+        VK_K = 0x28,
+        VK_L = 0x25,
+        VK_M = 0x2e,
+        VK_N = 0x2d,
+        VK_O = 0x1f,
+        VK_P = 0x23,
+        VK_Q = 0x0c,
+        VK_R = 0x0f,
+        VK_S = 0x01,
+        VK_T = 0x11,
+        VK_U = 0x20,
+        VK_V = 0x09,
+        VK_W = 0x0d,
+        VK_X = 0x07,
+        VK_Y = 0x10,
+        VK_Z = 0x06,
+
+        NUMPAD0 = 0x52,
+        NUMPAD1 = 0x53,
+        NUMPAD2 = 0x54,
+        NUMPAD3 = 0x55,
+        NUMPAD4 = 0x56,
+        NUMPAD5 = 0x57,
+        NUMPAD6 = 0x58,
+        NUMPAD7 = 0x59,
+        NUMPAD8 = 0x5b,
+        NUMPAD9 = 0x5c,
+
+        MULTIPLY = 0x43,
+        ADD = 0x45,
+        SUBTRACT = 0x4e,
+        DECIMAL = 0x41,
+        DIVIDE = 0x4b,
+        F1 = 0x7a,
+        F2 = 0x78,
+        F3 = 0x63,
+        F4 = 0x76,
+        F5 = 0x60,
+        F6 = 0x61,
+        F7 = 0x62,
+        F8 = 0x64,
+        F9 = 0x65,
+        F10 = 0x6d,
+        F11 = 0x67,
+        F12 = 0x6f,
+        F13 = 0x69,
+        F14 = 0x6b,
+        F15 = 0x71,
+        F16 = 0x6a,
+        F17 = 0x40,
+        F18 = 0x4f,
+        F19 = 0x50,
+        F20 = 0x5a,
+        RSHIFT = 0x45,
+        RCONTROL = 0x3E,
+        NOOP = 0xFF
+    }
+}

@@ -1,0 +1,6 @@
+namespace ValteMex.Discovery
+{
+    internal class WindowsServerRoleToMonitorMapper
+    {
+    }
+}

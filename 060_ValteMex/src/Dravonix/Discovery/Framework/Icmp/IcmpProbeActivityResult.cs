@@ -1,0 +1,12 @@
+using ValteMex.Dravonix.Discovery.Contract;
+
+namespace ValteMex.Dravonix.Discovery.Framework.Icmp
+{
+    public sealed class IcmpProbeActivityResult : ActivityResultBase
+    {
+        /// <summary>
+        /// Set when the ICMP reply came from an address other than the one probed.
+        /// </summary>
+        public bool IcmpReturnedFromAnotherAddress { get; set; }
+    }
+}

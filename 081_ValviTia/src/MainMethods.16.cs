@@ -1,0 +1,6 @@
+namespace ValviTia
+{
+    public partial class MainMethods
+    {
+    }
+}

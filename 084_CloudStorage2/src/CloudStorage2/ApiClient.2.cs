@@ -1,0 +1,625 @@
+using System;
+using System.Threading.Tasks;
+
+namespace CloudStorage2 {
+  internal sealed partial class ApiClient : XmlQueryRunner, IClientHost, IProgressEvents, ISslEvents
+  {
+    public override void FireFragmentComplete(int fragment, int fragmentCount, bool[] cancel) {
+      if (clientHost != null) {
+        clientHost.FireFragmentComplete(fragment, fragmentCount, cancel);
+      }
+    }
+    public void FireItemList(string id, string name, string parentId, string path, string creationDate, int itemType, string creatorFirstName, string creatorLastName, string description, string hash, long size) {
+      if (clientHost != null) {
+        clientHost.FireItemList(id, name, parentId, path, creationDate, itemType, creatorFirstName, creatorLastName, description, hash, size);
+      }
+    }
+    public void FireLinkList(string id, string title, string uri, int shareType, int accessLevel, string creationDate, string expirationDate, bool viewOnly, int maxDownloads, int downloadCount, bool notifyOnUse) {
+      if (clientHost != null) {
+        clientHost.FireLinkList(id, title, uri, shareType, accessLevel, creationDate, expirationDate, viewOnly, maxDownloads, downloadCount, notifyOnUse);
+      }
+    }
+    public void FirePermissionList(string itemId, string userId, bool canUpload, bool canDownload, bool canView, bool canDelete, bool canManagePermissions, bool notifyOnUpload, bool notifyOnDownload, bool isOwner) {
+      if (clientHost != null) {
+        clientHost.FirePermissionList(itemId, userId, canUpload, canDownload, canView, canDelete, canManagePermissions, notifyOnUpload, notifyOnDownload, isOwner);
+      }
+    }
+    public void FireUserList(string userId, string email, string firstName, string lastName, string company, string department) {
+      if (clientHost != null) {
+        clientHost.FireUserList(userId, email, firstName, lastName, company, department);
+      }
+    }
+
+    /// <summary>
+    /// Resets the output buffer that belongs to an operation before it runs, so results from the
+    /// previous call are not mixed in. Codes not listed here keep their buffers.
+    /// </summary>
+    private void ClearBuffers(int operation) {
+      switch (operation) {
+      case 2:
+      case 1:
+      case 16:
+      case 8:
+        resultBuffer.K();
+        break;
+      case 10:
+      case 29:
+      case 30:
+      case 31:
+        shareBuffer.K();
+        break;
+      case 7:
+        fallbackId.K();
+        currentPath.K();
+        break;
+      case 9:
+        fileContent.E();
+        break;
+      case 28:
+        bytesTransferred = 0;
+        break;
+      }
+    }
+
+    /// <summary>
+    /// Builds the full request URL for an operation code and fills CustomHeaders with its query
+    /// parameters. Every header is appended after the placeholders are replaced, so a header value
+    /// containing "[ITEMID]" or a similar token is left as written.
+    /// </summary>
+    private void BuildUrl(int operation, TextBuilder3 url) {
+      // CustomHeaders is emptied on every call so that parameters from an earlier request never
+      // carry over.
+      CustomHeaders.Clear();
+      // Operation 8 uses a full URL stored from an earlier step (currentPath, or fallbackId when
+      // currentPath is empty). It skips the base address and the user-set parameters.
+      if (operation == 8) {
+        if (GetCharCount(currentPath.t()) != 0)
+          url.y(currentPath.t());
+        else
+          url.y(fallbackId.t());
+      } else {
+        url.y("https://[SUBDOMAIN].sf-api.com/sf/v3");
+        for (int i = 0; i < parameters.Count; ++i) {
+          StringPair2 pair = (StringPair2)parameters[i];
+          AddCustomHeader(pair.GetFirst(), pair.GetSecond());
+        }
+      }
+      // A query string already in the URL is split into name/value pairs and moved into
+      // CustomHeaders. The path is cut off at '?', so the operation path below goes before the
+      // query. For example, "base?a=1&b" gives header a with value "1" and header b with an empty
+      // value.
+      int queryStart = url.Vi('?');
+      if (queryStart > -1) {
+        StringList queryParts = new StringList();
+        ReadHeaderValues(url.Va(queryStart + 1), "&", queryParts);
+        url.M(0, queryStart);
+        TextBuilder3 part = new TextBuilder3();
+        TextBuilder3 partValue = new TextBuilder3();
+        for (int i = 0; i < queryParts.o(); ++i) {
+          part.y(queryParts.o(i));
+          int equalsAt = part.Vi('=');
+          // A value is taken only when '=' has at least one character both before and after it.
+          // Otherwise the value is empty.
+          if ((equalsAt > 0) && (equalsAt < part.W() - 1))
+            partValue.y(part.Va(equalsAt + 1));
+          else
+            partValue.K();
+          part.M(0, equalsAt);
+          AddCustomHeader(part.t(), partValue.t());
+        }
+      }
+      switch (operation) {
+      case 1:
+        url.W("/Items([ITEMID])/Copy");
+        AddCustomHeader("targetid", targetId.t());
+        break;
+      case 2:
+        url.W("/Items([ITEMID])/Folder");
+        break;
+      case 3:
+      case 4:
+        url.W("/Items([ITEMID])");
+        AddCustomHeader("forceSync", forceSync ? "true" : "false");
+        break;
+      case 5:
+        // With no item id set, the item is looked up by itemPath instead.
+        if (itemId.W() != 0) {
+          url.W("/Items([ITEMID])");
+          AddCustomHeader("includeDeleted", includeDeleted ? "true" : "false");
+        } else {
+          url.W("/Items/ByPath");
+          AddCustomHeader("path", itemPath.t());
+        }
+        break;
+      case 6:
+        url.W("/Items([ITEMID])/Children");
+        AddCustomHeader("includeDeleted", includeDeleted ? "true" : "false");
+        break;
+      case 7:
+        url.W("/Items([ITEMID])/Upload");
+        AddCustomHeader("method", GetTransferMode());
+        AddCustomHeader("canResume", isTransferring ? "true" : "false");
+        AddCustomHeader("fileName", fileName.t());
+        AddCustomLongHeader("fileSize", fileSize);
+        AddCustomHeader("raw", "true");
+        AddCustomHeader("overwrite", Overwrite ? "true" : "false");
+        break;
+      case 8:
+        AddCustomHeader("fmt", "json");
+        // The resume fields are sent only while a transfer is in progress. The file hash is sent
+        // only with the finishing chunk, and an empty value is sent otherwise.
+        if (isTransferring) {
+          AddCustomIntHeader("index", retryCount);
+          AddCustomLongHeader("byteOffset", StartByte);
+          AddCustomHeader("hash", uploadHash.t());
+          AddCustomHeader("finish", isSorted ? "true" : "false");
+          AddHeader("filehash", isSorted ? fileHash.t() : "");
+        }
+        break;
+      case 9:
+        url.W("/Items([ITEMID])/Download");
+        break;
+      case 10:
+      case 29:
+        url.W("/Shares");
+        AddCustomHeader("notify", config.IsPinned() ? "true" : "false");
+        break;
+      case 13:
+        url.W("/Shares([LINKID])");
+        AddCustomHeader("includeExpired", includeExpiredLinks ? "true" : "false");
+        AddCustomHeader("$expand", "Settings");
+        break;
+      case 11:
+        url.W("/Shares([LINKID])");
+        break;
+      case 14:
+        url.W("/Shares");
+        AddCustomHeader("includeExpired", includeExpiredLinks ? "true" : "false");
+        AddCustomHeader("$expand", "Settings");
+        break;
+      case 15:
+        url.W("/Shares([LINKID])/items");
+        break;
+      case 12:
+        url.W("/Shares([LINKID])");
+        break;
+      case 16:
+        url.W("/Users");
+        break;
+      case 17:
+        url.W("/Users([USERID])");
+        AddCustomHeader("completely", deleteUserCompletely ? "true" : "false");
+        break;
+      case 18:
+        url.W("/Users([USERID])");
+        break;
+      case 19:
+        // With an empty email address the user is addressed by id. Otherwise the lookup is made by
+        // email through /Users.
+        if (GetCharCount(emailAddress.t()) == 0)
+          url.W("/Users([USERID])");
+        else {
+          url.W("/Users");
+          AddCustomHeader("emailaddress", emailAddress.t());
+        }
+        break;
+      case 20:
+        url.W("/Accounts/AddressBook");
+        AddHeader("type", listUsersType.t());
+        break;
+      case 21:
+      case 22:
+        url.W("/Items([ITEMID])/AccessControls");
+        AddCustomHeader("recursive", isCompleted ? "true" : "false");
+        break;
+      case 23:
+      case 32:
+        url.W("/AccessControls(principalid=[USERID],itemid=[ITEMID])");
+        break;
+      case 24:
+        url.W("/Items([ITEMID])/AccessControls");
+        break;
+      case 25:
+        url.W("/Items/Search");
+        AddCustomHeader("query", searchQuery.t());
+        AddCustomIntHeader("skip", pageIndex);
+        // maxResults is left out when pageLimit is zero or negative, so the service default
+        // applies.
+        if (pageLimit > 0) AddCustomIntHeader("maxResults", pageLimit);
+        break;
+      case 26:
+        // Operation 26 sends a caller-given path, with the method taken from httpMethodOverride.
+        url.W(endpointPath.t());
+        break;
+      case 27:
+        url.W("/Items([ITEMID])");
+        break;
+      case 28:
+        url.W("/Items([ITEMID])");
+        break;
+      case 30:
+        url.W("/Shares/Send");
+        AddCustomHeader("notify", config.IsPinned() ? "true" : "false");
+        break;
+      case 31:
+        url.W("/Shares/Request");
+        AddCustomHeader("notify", config.IsPinned() ? "true" : "false");
+        break;
+      case 33:
+        url.W("/Items([ITEMID])/BulkDelete");
+        AddCustomHeader("deletePermanently", deleteChildrenPermanently ? "true" : "false");
+        AddCustomHeader("forceSync", forceSync ? "true" : "false");
+        break;
+      }
+      // Placeholders are replaced only after the operation path has been added, because most paths
+      // carry their own [ITEMID], [LINKID] or [USERID] tokens.
+      url.n("[SUBDOMAIN]", accountSubdomain.t());
+      url.n("[ITEMID]", itemId.t());
+      url.n("[LINKID]", linkId.t());
+      url.n("[USERID]", userId.t());
+      for (int i = 0; i < CustomHeaders.Count; ++i) {
+        StringPair2 header = (StringPair2)CustomHeaders[i];
+        // The first header starts the query with '?' and each later one with '&'.
+        url.o(i > 0 ? '&' : '?');
+        url.Vc(header.GetFirst());
+        url.o('=');
+        // Operation 8 writes header values through W, while every other operation uses Vc. Its
+        // values are therefore treated differently from the rest.
+        if (operation == 8) {
+          url.W(header.GetSecond());
+        } else {
+          url.Vc(header.GetSecond());
+        }
+      }
+    }
+
+    /// <summary>
+    /// Maps each operation code to its HTTP verb, and this must stay in step with BuildUrl. Codes
+    /// that share a URL differ only by verb, for example 3 (DELETE) and 4 (PATCH) on
+    /// /Items([ITEMID]).
+    /// </summary>
+    private void SetHttpMethod(int operation, TextBuilder3 method) {
+      switch (operation) {
+      case 1:
+        method.y("POST");
+        break;
+      case 2:
+        method.y("POST");
+        break;
+      case 3:
+        method.y("DELETE");
+        break;
+      case 4:
+        method.y("PATCH");
+        break;
+      case 5:
+        method.y("GET");
+        break;
+      case 6:
+        method.y("GET");
+        break;
+      case 7:
+        method.y("POST");
+        break;
+      case 8:
+        method.y("POST");
+        break;
+      case 9:
+        method.y("GET");
+        break;
+      case 10:
+        method.y("POST");
+        break;
+      case 13:
+        method.y("GET");
+        break;
+      case 11:
+        method.y("DELETE");
+        break;
+      case 12:
+        method.y("PATCH");
+        break;
+      case 14:
+        method.y("GET");
+        break;
+      case 15:
+        method.y("GET");
+        break;
+      case 16:
+        method.y("POST");
+        break;
+      case 17:
+        method.y("DELETE");
+        break;
+      case 18:
+        method.y("PATCH");
+        break;
+      case 19:
+        method.y("GET");
+        break;
+      case 20:
+        method.y("GET");
+        break;
+      case 21:
+        method.y("POST");
+        break;
+      case 22:
+        method.y("PATCH");
+        break;
+      case 23:
+        method.y("GET");
+        break;
+      case 32:
+        method.y("DELETE");
+        break;
+      case 24:
+        method.y("GET");
+        break;
+      case 25:
+        method.y("GET");
+        break;
+      case 26:
+        method.y(httpMethodOverride.t());
+        break;
+      case 27:
+        method.y("PATCH");
+        break;
+      case 28:
+        method.y("GET");
+        break;
+      case 29:
+        method.y("POST");
+        break;
+      case 30:
+        method.y("POST");
+        break;
+      case 31:
+        method.y("POST");
+        break;
+      case 33:
+        method.y("POST");
+        break;
+      // Unknown operation codes fall back to GET.
+      default:
+        method.y("GET");
+        break;
+      }
+    }
+
+    /// <summary>
+    /// Writes the JSON body for creating a share. Send shares (shareType 0) list itemIds, and
+    /// request shares (shareType 1) name targetId as the destination folder. useSendFormat switches
+    /// to the layout used by /Shares/Send and /Shares/Request, which adds Emails, Subject and Body.
+    /// The last field, MaxDownloads, has no trailing comma, so any field added after it must add
+    /// one.
+    /// </summary>
+    private void BuildShareBody(int shareType, bool useSendFormat, ProgressState settings) {
+      bodyWriter.E();
+      bodyWriter.t("{\r\n");
+      bodyWriter.t("\"ShareType\":\"");
+      bodyWriter.t(shareType == 0 ? "Send" : "Request");
+      bodyWriter.t("\",\r\n");
+      if (shareType == 0) {
+        bodyWriter.t("\"Items\":[");
+        for (int i = 0; i < itemIds.o();++i) {
+          // With the send layout and items "a" and "b" this writes "Items":["a","b"],. With the
+          // other layout it writes one {"Id":"..."} object per item.
+          bodyWriter.t(useSendFormat ? "\"" : "{\"Id\":\"");
+          bodyWriter.t(itemIds.o(i));
+          if (!(i == itemIds.o() - 1))
+            bodyWriter.t(useSendFormat ? "\"," : "\"},\r\n");
+          else
+            bodyWriter.t(useSendFormat ? "\"],\r\n" : "\"}],\r\n");
+        }
+      } else if (shareType == 1) {
+        if (useSendFormat) {
+          bodyWriter.t("\"FolderId\":\"");
+          bodyWriter.t(targetId.t());
+          bodyWriter.t("\",\r\n");
+        } else {
+          bodyWriter.t("\"Parent\":{\"Id\":\"");
+          bodyWriter.t(targetId.t());
+          bodyWriter.t("\"},\r\n");
+        }
+      }
+      if (useSendFormat) {
+        bodyWriter.t("\"Emails\":[");
+        for (int i = 0; i < emails.o(); ++i) {
+          bodyWriter.t("\"");
+          bodyWriter.t(emails.o(i));
+          bodyWriter.t("\"");
+          if (!(i == emails.o() - 1))
+            bodyWriter.t(",");
+          else
+            bodyWriter.t("],\r\n");
+        }
+        bodyWriter.t("\"Subject\":\"");
+        bodyWriter.t(subject.t());
+        bodyWriter.t("\",\r\n\"Body\":\"");
+        bodyWriter.t(body.t());
+        bodyWriter.t("\",\r\n");
+      }
+      // Title and ExpirationDate are written only when the setting is non-empty.
+      if (GetCharCount(settings.GetSummary()) != 0) {
+        bodyWriter.t("\"Title\":\"");
+        bodyWriter.t(settings.GetSummary());
+        bodyWriter.t("\",\r\n");
+      }
+      if (GetCharCount(settings.GetAuthor()) != 0) {
+        bodyWriter.t("\"ExpirationDate\":\"");
+        bodyWriter.t(settings.GetAuthor());
+        bodyWriter.t("\",\r\n");
+      }
+      bodyWriter.t("\"ShareAccessLevel\":\"");
+      // Only access levels 0 to 3 have a name. Any other value leaves ShareAccessLevel as an empty
+      // string.
+      switch (settings.GetCount()) {
+      case 0:
+        bodyWriter.t("Anonymous");
+        break;
+      case 1:
+        bodyWriter.t("RequireUserInfo");
+        break;
+      case 2:
+        bodyWriter.t("RequireLoginEmployeesAndClients");
+        break;
+      case 3:
+        bodyWriter.t("RequireLoginEmployeesOnly");
+        break;
+      }
+      bodyWriter.t("\",\r\n");
+      if (settings.IsActive())
+        bodyWriter.t("\"ShareAccessRight\":{\"ShareAccessRightType\":\"ViewOnline\"},\r\n");
+      bodyWriter.t("\"MaxDownloads\":\"");
+      // MaxDownloads is written as a quoted string, not as a JSON number.
+      bodyWriter.l(settings.GetIndex());
+      bodyWriter.t("\"\r\n}");
+    }
+    /// <summary>
+    /// Writes the JSON body for an access control. With useCurrent set, the principal and item come
+    /// from the userId and itemId fields. Otherwise they come from the permission entry. The
+    /// principal id appears twice, once as Principal.Id and once inside the compound
+    /// "principalid=...,itemid=..." Id.
+    /// </summary>
+    private void BuildPermissionBody(TextBuilder3 output, OptionsState permission, bool useCurrent) {
+      output.K();
+      output.R("{\r\n\"Principal\":{\"Id\":\"%s\"},\r\n\"Id\":\"principalid=%s,itemid=%s\",\r\n",  useCurrent ? userId.t() : permission.GetSubtitle(), useCurrent ? userId.t() : permission.GetSubtitle(), useCurrent ? itemId.t() : permission.GetTitle());
+      output.R("\"CanUpload\":\"%s\",\r\n\"CanDownload\":\"%s\",\r\n\"CanView\":\"%s\",\r\n\"CanDelete\":\"%s\",\r\n\"CanManagePermissions\":\"%s\"",  permission.IsSelected() ? "true" : "false", permission.IsVisible() ? "true" : "false", permission.IsEditable() ? "true" : "false", permission.IsEnabled() ? "true" : "false", permission.IsLocked() ? "true" : "false");
+      output.R(",\r\n\"NotifyOnUpload\":\"%s\",\r\n\"NotifyOnDownload\":\"%s\"",  permission.IsPinned() ? "true" : "false", permission.IsDeleted() ? "true" : "false");
+      // The notification message is added only when the notify setting (isBusy) is on.
+      if (isBusy) {
+        output.W(",\r\n\"Message\":\"");
+        output.W(permissionMessage.t());
+        output.W("\"");
+      }
+      output.W("}");
+    }
+
+    private Task FlushAsync4() => base.StartAsync();
+
+    private Task<string> ResolveValueAsync(ApiRequest request) => base.SendRequestAsync(request);
+
+    private void SetStatus(string value) => base.SetAuthorizationHeader(value);
+
+    /// <summary>
+    /// Handles the configuration settings. t() picks a read, which returns the current value with
+    /// booleans as "True"/"False". Otherwise the value is stored and an empty string is returned.
+    /// Local settings are checked first, then the OAuth client, then the base class.
+    /// </summary>
+    protected internal override async Task<string> SendRequestAsync(ApiRequest request) {
+      if (request.n("IncludeDeletedItems")) {
+        if (request.t())
+          return includeDeleted ? "True" : "False";
+        includeDeleted = request.R();
+        return "";
+      }
+      if (request.n("IncludeExpiredLinks")) {
+        if (request.t())
+          return includeExpiredLinks ? "True" : "False";
+        includeExpiredLinks = request.R();
+        return "";
+      }
+      if (request.n("DeleteUserCompletely")) {
+        if (request.t())
+          return deleteUserCompletely ? "True" : "False";
+        deleteUserCompletely = request.R();
+        return "";
+      }
+
+      if (request.n("ListUsersType")) {
+        if (request.t())
+          return listUsersType.t();
+        listUsersType.y(request.P());
+        return "";
+      }
+      if (request.n("CreatePermissionNotify")) {
+        if (request.t())
+          return isBusy ? "True" : "False";
+        isBusy = request.R();
+        return "";
+      }
+      if (request.n("CreatePermissionNotifyMessage")) {
+        if (request.t())
+          return permissionMessage.t();
+        permissionMessage.y(request.P());
+        return "";
+      }
+      if (request.n("DeleteChildItemsPermanently")) {
+        if (request.t())
+          return deleteChildrenPermanently ? "True" : "False";
+        deleteChildrenPermanently = request.R();
+        return "";
+      }
+      if (request.n("ForceSync")) {
+        if (request.t())
+          return forceSync ? "True" : "False";
+        forceSync = request.R();
+        return "";
+      }
+      if (request.n("SearchPageSize")) {
+        if (request.t())
+          return ReceiveAsync().ToString() ?? "";
+        SetPageLimit(request.D());
+        return "";
+      }
+
+      if (oauthClient != null && oauthClient.l(request)) {
+        return await oauthClient.K(request);
+      }
+      // Setting LogLevel is passed to the OAuth client and then to the base class, so both use the
+      // same level.
+      if (request.n("LogLevel")) {
+        if (request.t()) {
+          return await ResolveValueAsync(request);
+        }
+        await oauthClient.K(request);
+        return await ResolveValueAsync(request);
+      }
+      return await ResolveValueAsync(request);
+    }
+
+    private async Task StartAndResolvePathAsync() {
+      await FlushAsync4();
+      GetLocalFilePath();
+    }
+
+    private async Task AddParameterAsync(string name, string value) {
+      SetHeader(parameters, name, value, false);
+    }
+
+    /// <summary>
+    /// Fetches a token through the OAuth client and puts it into the authorization header.
+    /// ContentBuffer is overwritten in the process.
+    /// </summary>
+    private async Task ApplyAccessTokenAsync() {
+      await oauthClient.t(true);
+      ContentBuffer.y(oauthClient.t());
+      ContentBuffer.X();
+      SetStatus(ContentBuffer.t());
+    }
+
+    /// <summary>
+    /// Copies sourceId into destinationId and returns the raw response text. A missing account
+    /// subdomain or source id throws before any request is sent.
+    /// </summary>
+    private async Task<string> CopyAsync(string sourceId, string destinationId) {
+      EnsureAccountSubdomain();
+      RequireValue(sourceId, "Item id must be set before calling this method.");
+      itemId.y(sourceId);
+      targetId.y(destinationId);
+      await ExecuteRequestAsync(1);
+      return resultBuffer.t();
+    }
+
+    private async Task<string> AddFolderAsync(string name, string parentId) {
+      EnsureAccountSubdomain();
+      RequireValue(name, "Folder name must be set before calling this method.");
+      // A null parent is rejected with code 202. An empty parent id is passed on unchanged.
+      if (parentId == null) throw new CodecException(202, "Parent id can not be null when calling this method.");
+      folderName.y(name);
+      itemId.y(parentId);
+      await ExecuteRequestAsync(2);
+      return resultBuffer.t();
+    }
+  }
+}

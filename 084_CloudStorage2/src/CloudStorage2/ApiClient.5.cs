@@ -1,0 +1,368 @@
+using System;
+using System.Threading.Tasks;
+
+namespace CloudStorage2
+{
+
+    internal sealed partial class ApiClient : XmlQueryRunner, IClientHost, IProgressEvents, ISslEvents
+    {
+
+        public override async Task OnFragmentCompleteAsync(ByteBuffer4 data, long totalSize)
+        {
+            // Index of the fragment now being sent. For example, a StartByte of 10485760 with a
+            // FragmentSize of 5242880 gives 2.
+            retryCount = (int)(this.StartByte / this.FragmentSize);
+            // This is the last fragment when no more than one FragmentSize remains. For example, a
+            // 12 MB file with StartByte at 10 MB and 5 MB fragments leaves 2 MB, so the flag is
+            // set.
+            if (totalSize - this.StartByte <= (long)this.FragmentSize)
+            {
+                this.isSorted = true;
+            }
+            this.SubmitHashRequest(data, "", this.uploadHash);
+            // The fragment is kept in hashBuffer so that UploadChunkAsync sends these bytes
+            // instead of reading the source again.
+            this.hashBuffer.W(data.b());
+            // Mode 8 matches the chunk-upload case in BuildRequestBodyAsync.
+            await this.ExecuteRequestAsync(8);
+            // StartByte advances only after the request returns. If it throws, the position stays
+            // where it was and the same range is used again.
+            this.StartByte = this.StartByte + data.W();
+        }
+
+        internal async Task UploadChunkAsync(long id, string address)
+        {
+            // The writer is cleared first so that bytes from an earlier body are never sent with
+            // this one.
+            this.bodyWriter.E();
+            // A pending fragment takes priority. The method returns before progress starts and
+            // before the source is checked.
+            if (this.hashBuffer.W() > 0)
+            {
+                this.bodyWriter.W(this.hashBuffer.b());
+                return;
+            }
+            this.BeginProgressOnce(id);
+            // File bytes are copied only when the source is found. Otherwise bodyWriter stays
+            // empty and mode 8 sets no body.
+            bool found = await this.CheckSourceAsync(address);
+            if (found)
+            {
+                this.bodyWriter.W(this.fileContent.b());
+            }
+        }
+
+        public async Task SaveTextAsync(string key, string value, TextBuilder3 context)
+        {
+            TextBuilder3 body = new TextBuilder3();
+            body.W(key);
+            body.W(value);
+            await this.ResolveAsync(body.t(), context);
+        }
+
+        internal async Task ResolveAsync(string token, TextBuilder3 buffer)
+        {
+            // The buffer is cleared before the lookup, so a failed patch leaves it empty rather
+            // than holding an old key.
+            buffer.K();
+            bool found = await this.PatchAsync(token);
+            if (found)
+            {
+                buffer.y(((XmlQueryRunner)this).GetEncryptionKey());
+            }
+        }
+
+        /// <summary>
+        /// The mode picks the body layout. Any mode not listed sends the empty writer's text as the
+        /// body.
+        /// </summary>
+        internal async Task BuildRequestBodyAsync(int mode)
+        {
+            TextBuilder3 writer = new TextBuilder3();
+            SessionState folder = null;
+            ProgressState share = null;
+            OptionsState permission = null;
+            int kind = mode;
+            switch (kind)
+            {
+                case 2:
+                    writer.W("{\r\n");
+                    writer.W("\"name\":\"");
+                    writer.W(this.newName.t());
+                    writer.W("\"\r\n}");
+                    this.SetBody(this.encoder.M(writer.t()));
+                    break;
+                case 4:
+                    folder = this.FindItem(this.itemId.t());
+                    writer.W("{\r\n");
+                    writer.W("\"Name\":\"");
+                    writer.W(folder.GetEmail());
+                    writer.W("\",\r\n\"Description\":\"");
+                    writer.W(folder.GetLabel());
+                    writer.W("\",\r\n\"ExpirationDate\":\"");
+                    writer.W(folder.GetAddress());
+                    writer.W("\",\r\n\"Parent\":{\r\n \"Id\":\"");
+                    writer.W(folder.GetNotes());
+                    writer.W("\"\r\n}\r\n}");
+                    this.SetBody(this.encoder.M(writer.t()));
+                    break;
+                case 8:
+                    await this.UploadChunkAsync(this.fileSize, this.uploadUrl.t());
+                    if (this.bodyWriter.W() > 0)
+                    {
+                        this.SetBody(this.bodyWriter.b());
+                    }
+                    break;
+                case 10:
+                    // Modes 10, 29, 30 and 31 all build from config and differ only in the two
+                    // arguments. Each keeps the body only when the builder wrote something.
+                    share = this.config;
+                    this.BuildShareBody(0, false, share);
+                    if (this.bodyWriter.W() > 0)
+                    {
+                        this.SetBody(this.bodyWriter.b());
+                    }
+                    break;
+                case 12:
+                    share = this.FindFolder(this.linkId.t());
+                    writer.W("{\r\n");
+                    writer.W("\"Title\":\"");
+                    writer.W(share.GetSummary());
+                    writer.W("\",\r\n\"ShareAccessLevel\":\"");
+                    // The number is written between quotes, so the service receives it as a
+                    // string.
+                    writer.K(share.GetCount());
+                    writer.W("\",\r\n\"ExpirationDate\":\"");
+                    writer.W(share.GetAuthor());
+                    writer.W("\",\r\n\"IsViewOnly\":\"");
+                    writer.W(share.IsActive() ? "true" : "false");
+                    writer.W("\",\r\n\"NotifyOnUse\":\"");
+                    writer.W(share.IsPinned() ? "true" : "false");
+                    writer.W("\",\r\n\"MaxDownloads\":\"");
+                    writer.K(share.GetIndex());
+                    writer.W("\"\r\n}");
+                    this.SetBody(this.encoder.M(writer.t()));
+                    break;
+                case 16:
+                    // The four %s placeholders are filled in array order: first name, last name,
+                    // email, company.
+                    writer.R("{\r\n\"FirstName\":\"%s\",\r\n\"LastName\":\"%s\",\r\n\"Email\":\"%s\",\r\n\"Company\":\"%s\"}", new object[]
+                    {
+                    this.responseCache.t(),
+                    this.responseCache.M(),
+                    this.responseCache.f(),
+                    this.responseCache.a()
+                    });
+                    this.SetBody(this.encoder.M(writer.t()));
+                    break;
+                case 18:
+                    ((XmlQueryRunner)this).GetStartByte();
+                    // Fields are written between Nq and NA. Only non-empty fields are included, so
+                    // blank values are left out of the body rather than sent as empty.
+                    await this.Staging.Nq();
+                    if (this.messageBuffer.W() != 0)
+                    {
+                        await this.WriteValueAsync("FirstName", this.messageBuffer.t());
+                    }
+                    if (this.lastName.W() != 0)
+                    {
+                        await this.WriteValueAsync("LastName", this.lastName.t());
+                    }
+                    if (this.emailAddress.W() != 0)
+                    {
+                        await this.WriteValueAsync("Email", this.emailAddress.t());
+                    }
+                    if (this.pathBuffer.W() != 0)
+                    {
+                        await this.WriteValueAsync("Company", this.pathBuffer.t());
+                    }
+                    await this.Staging.NA();
+                    writer.W(this.Staging.y());
+                    this.SetBody(this.encoder.M(writer.t()));
+                    break;
+                case 21:
+                    permission = this.permissions;
+                    this.BuildPermissionBody(writer, permission, true);
+                    this.SetBody(this.encoder.M(writer.t()));
+                    break;
+                case 22:
+                    // maxRetries is used here as the index into links.
+                    permission = (OptionsState)this.links[this.maxRetries];
+                    this.BuildPermissionBody(writer, permission, false);
+                    this.SetBody(this.encoder.M(writer.t()));
+                    break;
+                case 26:
+                    // Mode 26 sends whatever bodyWriter already holds and builds nothing of its
+                    // own.
+                    if (this.bodyWriter.W() > 0)
+                    {
+                        this.SetBody(this.bodyWriter.b());
+                    }
+                    break;
+                case 27:
+                    writer.W("{\r\n");
+                    // Name is optional. When it is present its trailing comma keeps the Parent
+                    // member valid.
+                    if (this.fileName.W() > 0)
+                    {
+                        writer.W("\"Name\":\"");
+                        writer.W(this.fileName.t());
+                        writer.W("\",");
+                    }
+                    writer.W("\r\n\"Parent\":{\r\n \"Id\":\"");
+                    writer.W(this.targetId.t());
+                    writer.W("\"\r\n}\r\n}");
+                    this.SetBody(this.encoder.M(writer.t()));
+                    break;
+                case 29:
+                    share = this.config;
+                    this.BuildShareBody(1, false, share);
+                    if (this.bodyWriter.W() > 0)
+                    {
+                        this.SetBody(this.bodyWriter.b());
+                    }
+                    break;
+                case 30:
+                    share = this.config;
+                    this.BuildShareBody(0, true, share);
+                    if (this.bodyWriter.W() > 0)
+                    {
+                        this.SetBody(this.bodyWriter.b());
+                    }
+                    break;
+                case 31:
+                    share = this.config;
+                    this.BuildShareBody(1, true, share);
+                    if (this.bodyWriter.W() > 0)
+                    {
+                        this.SetBody(this.bodyWriter.b());
+                    }
+                    break;
+                case 33:
+                    writer.W("[");
+                    // Each id is quoted and comma-separated. The closing bracket is written only
+                    // after the last id.
+                    for (int index = 0; index < this.itemIds.o(); index++)
+                    {
+                        writer.W("\"");
+                        writer.W(this.itemIds.o(index));
+                        writer.W("\"");
+                        if (index != this.itemIds.o() - 1)
+                        {
+                            writer.W(",");
+                        }
+                        else
+                        {
+                            writer.W("]");
+                        }
+                    }
+                    this.SetBody(this.encoder.M(writer.t()));
+                    break;
+                default:
+                    this.SetBody(this.encoder.M(writer.t()));
+                    break;
+            }
+        }
+
+        internal async Task DispatchRequestAsync(TextBuilder3 method, string path)
+        {
+            TextBuilder3 headers = new TextBuilder3();
+            TextBuilder3 body = new TextBuilder3();
+            try
+            {
+                try
+                {
+                    if (method.u("GET"))
+                    {
+                        await this.PostAsync(path);
+                    }
+                    else if (method.u("POST"))
+                    {
+                        await this.HeadAsync(path);
+                    }
+                    else if (method.u("PUT"))
+                    {
+                        await this.OptionsAsync(path);
+                    }
+                    else if (method.u("DELETE"))
+                    {
+                        await this.GetAsync(path);
+                    }
+                    else if (method.u("HEAD"))
+                    {
+                        await ((HttpSession)this).PutAsync(path);
+                    }
+                    else if (method.u("PATCH"))
+                    {
+                        // PATCH goes through the same call as PUT, with the verb overridden first.
+                        this.SetRequestVerb("PATCH");
+                        await this.OptionsAsync(path);
+                    }
+                }
+                catch (CodecException apiError)
+                {
+                    // Turns an error reply into a message of the form "code:message", or the raw
+                    // body when it is not JSON.
+                    TextBuilder3 detail = new TextBuilder3();
+                    this.RemoveExpiredCookies();
+                    this.ReadResponseBody(body);
+                    if (body.W() != 0)
+                    {
+                        if (headers.VR("application/json"))
+                        {
+                            this.Current.S(body.t());
+                            await this.Current.Nu();
+                            TextBuilder3 message = new TextBuilder3();
+                            this.Current.J("/json/code");
+                            message.y(this.Current.Ni());
+                            if (message.W() > 0)
+                            {
+                                detail.y(message.t());
+                                // For example, a code of 404 and a message of "Not found" produce
+                                // "404:Not found".
+                                detail.o(':');
+                            }
+                            // The same builder is reused for the message, so it must be emptied
+                            // after the code is read.
+                            message.K();
+                            this.Current.J("/json/message");
+                            detail.W(this.Current.Ni());
+                        }
+                        else
+                        {
+                            detail.y(body.t());
+                        }
+                    }
+                    // When no detail could be read, the original exception is rethrown unchanged.
+                    if (detail.W() == 0)
+                    {
+                        throw apiError;
+                    }
+                    // 600 marks errors whose text came from the service's reply.
+                    throw new CodecException(600, detail.t());
+                }
+            }
+            finally
+            {
+                // The verb is reset on every path so that a PATCH override is not carried into the
+                // next request.
+                this.SetRequestVerb("");
+            }
+            headers.y(this.GetContentType());
+            // A response body is read and passed on only for JSON replies.
+            if (headers.VR("application/json"))
+            {
+                this.ReadResponseBody(body);
+                await this.FinishRequest(body);
+            }
+            // Trace buffers are cleared unless transfer logging is on. LogTransfer still runs
+            // either way.
+            if (!((TransferEngine)this).LogTransfers)
+            {
+                this.ClearTraceBuffers();
+            }
+            this.LogTransfer();
+        }
+
+    }
+}

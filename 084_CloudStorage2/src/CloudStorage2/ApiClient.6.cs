@@ -1,0 +1,124 @@
+using System;
+using System.Runtime.ExceptionServices;
+
+namespace CloudStorage2
+{
+	internal sealed partial class ApiClient : XmlQueryRunner, IClientHost, IProgressEvents, ISslEvents
+	{
+		/// <summary>
+		/// Refreshes the token if needed, sends the request for the given kind, then parses the
+		/// JSON reply into the results that kind fills. Kinds with no case below send the request
+		/// but parse nothing.
+		/// </summary>
+		private async System.Threading.Tasks.Task RefreshAsync(int index)
+		{
+			TextBuilder3 buffer = new TextBuilder3();
+			TextBuilder3 pending = new TextBuilder3();
+			// The token step runs only when the OAuth client reports true and redirectUri has zero
+			// length.
+			if (oauthClient.H() && redirectUri.W() == 0)
+			{
+				if (oauthClient.Q())
+				{
+					await oauthClient.t(false);
+				}
+				ContentBuffer.y(oauthClient.t());
+				ContentBuffer.X();
+				SetStatus(ContentBuffer.t());
+			}
+			// Buffers are cleared before the URL is built so no earlier request's values reach
+			// this one.
+			ClearBuffers(index);
+			BuildUrl(index, buffer);
+			await SendRequestAsync(index);
+			SetHttpMethod(index, pending);
+			await AddFieldAsync(pending, buffer.t());
+			switch (index)
+			{
+				case 1:
+					await ResolveAsync("/json/id", resultBuffer);
+					break;
+				case 2:
+					await ResolveAsync("/json/id", resultBuffer);
+					break;
+				case 5:
+					// Lists are cleared before parsing, so each call replaces earlier results
+					// rather than adding to them.
+					items.Clear();
+					await ApplyFilterAsync("/json/");
+					break;
+				case 6:
+					await LoadItemAsync("/json/");
+					break;
+				case 7:
+					await ResolveAsync("/json/ChunkUri", fallbackId);
+					if (isTransferring)
+					{
+						await ResolveAsync("/json/ChunkUri", currentPath);
+					}
+					break;
+				case 8:
+					await ResolveAsync("/json/value/[1]/id", resultBuffer);
+					break;
+				case 10:
+				case 29:
+				case 30:
+				case 31:
+					folders.Clear();
+					await WriteLogAsync("/json/", false);
+					await ResolveAsync("/json/Uri", shareBuffer);
+					break;
+				case 13:
+					folders.Clear();
+					await WriteLogAsync("/json/", true);
+					break;
+				case 14:
+					await ReadFileAsync("/json/");
+					break;
+				case 15:
+					await LoadItemAsync("/json/");
+					break;
+				case 16:
+					await ResolveAsync("/json/id", resultBuffer);
+					break;
+				case 19:
+					notes.Clear();
+					await ReadCacheAsync("/json/");
+					break;
+				case 20:
+					await ReportErrorAsync("/json/");
+					break;
+				case 23:
+					links.Clear();
+					await WriteCacheAsync("/json/");
+					break;
+				case 24:
+					await WriteFileAsync("/json/");
+					break;
+				case 25:
+					await PollStatusAsync();
+					break;
+				case 28:
+					await ResolveAsync("/json/FileSizeBytes", ContentBuffer);
+					bytesTransferred = ContentBuffer.C();
+					break;
+			}
+			// Kinds 8 and 9 skip the reset and keep their response state.
+			if (index != 9 && index != 8)
+			{
+				ResetResponseState();
+			}
+		}
+
+		/// <summary>
+		/// Intentionally empty hook.
+		/// </summary>
+		private async System.Threading.Tasks.Task UploadFragment(string path, int offset, byte[] data, int position, bool isComplete)
+		{
+		}
+
+		private async System.Threading.Tasks.Task DownloadAsync(TextBuilder3 buffer)
+		{
+		}
+	}
+}

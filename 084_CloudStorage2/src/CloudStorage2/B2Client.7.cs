@@ -1,0 +1,173 @@
+using System;
+using System.Runtime.CompilerServices;
+using System.Threading.Tasks;
+
+namespace CloudStorage2 {
+    internal partial class B2Client : XmlQueryRunner, IApiEvents, IProgressEvents, ISslEvents {
+        private async Task UploadSimpleAsync(string SourceId, string Target, Boolean Flag) {
+            ValidateReadableFile();
+
+            TextBuilder3 Request = new TextBuilder3 { };
+            bool HasFlag = false;
+
+            long Length = GetContentLength(payloadBuffer);
+
+            // Encryption only runs when Flag is set and there is content, either a nonzero length
+            // or an upload stream; the encrypted temp file then replaces the source, so Length is
+            // re-read from it.
+            if (Flag && (Length > 0 || UploadStream != null) && HasEncryption()) {
+                ReadTempFileName(Request);
+                await TransferDataAsync(Request.t(), true, payloadBuffer, UploadStream);
+                HasFlag = true;
+                Length = GetFileLength(Request.t());
+            }
+
+            try {
+                BeginProgressOnce(Length);
+                // The SHA1 header must describe the bytes actually sent, which is why it is
+                // computed after any encryption.
+                ComputeSha1(Request.t(), null, ContentBuffer);
+                AddHeader2("X-Bz-Content-Sha1", ContentBuffer.t());
+
+                SetFileId(Target);
+                if (await CheckSourceAsync(Request.t())) {
+                    await UploadFragment(SourceId, 2, payloadBuffer.b(), payloadBuffer.W(), true);
+                } else {
+                    await SendFileAsync(SourceId, 2, "");
+                }
+            } finally {
+                EndProgress();
+                // The temp file is deleted only when this method created it, even if the upload
+                // fails.
+                if (HasFlag) DeleteFileQuietly(Request.t());
+            }
+        }
+
+        private async Task RetryAfterReauthAsync(ByteBuffer4 source, long offset) {
+            TextBuilder3 session = new TextBuilder3 { };
+            CodecException apiError;
+            try {
+                try {
+                    ComputeSha1("", source, session);
+                    await J(source, session.t());
+                } catch (CodecException ex) {
+                    apiError = ex;
+                    // Only one retry is made; a second failure from J propagates, as does any
+                    // other code.
+                    if (apiError.GetCode() == 702) {
+                        // isCancelled and the response state are reset in the finally block on
+                        // every path, including a failed retry.
+                        isCancelled = true;
+                        ResetResponseState();
+                        await WriteMetadataAsync(resumeTokenBuffer.t(), true, partSha1Buffer, partHashBuffer);
+
+                        await J(source, session.t());
+                    } else {
+                        throw;
+                    }
+                }
+            } finally {
+                isCancelled = false;
+                ResetResponseState();
+            }
+        }
+
+        private async Task SendPartAsync(ByteBuffer4 source, string sha1) {
+            authorizationState = 3; /* writing.large */
+
+            SetFileId(partHashBuffer.t());
+            AddIntHeader("X-Bz-Part-Number", resumePartCount);
+            AddHeader2("X-Bz-Content-Sha1", sha1);
+            await UploadFragment(partSha1Buffer.t(), 2, source.b(), source.W(), true);
+
+            // StartByte and the part number advance only after UploadFragment returns, so a failed
+            // part keeps its number for the retry.
+            StartByte += source.W();
+            resumePartCount = resumePartCount + 1;
+        }
+
+        private async Task UploadFragment(string remoteName, int partNumber, byte[] data, int length, Boolean isLastPart) {
+            // A negative length means the whole array is sent.
+            if (length < 0) length = data.Length;
+
+            TextBuilder3 session = new TextBuilder3 { };
+            try {
+                if (authorizationState == 0) {
+                    SetAuthorizationHeader(lastErrorBuffer.t());
+                }
+
+                AppendQueryParameters(remoteName, session);
+                ParseResponseHeaders();
+
+                SerializeHeaders();
+                SetUrl2(session.t());
+
+                SetBodySegment(data, 0, length);
+                await ExecuteRequestAsync(partNumber, isLastPart);
+            } finally {
+                // Trace buffers are kept only when LogTransfers is set.
+                if (!LogTransfers) ClearTraceBuffers();
+                LogTransfer();
+                ResetResponseState();
+            }
+        }
+
+        private async Task ThrowErrorResponseAsync(TextBuilder3 session) {
+            TextBuilder3 errorResponse = new TextBuilder3 { };
+            RemoveExpiredCookies();
+
+            try {
+                Current.S(session.t());
+                await Current.Nu();
+
+                Current.J("/json/code");
+                errorResponse.i("Server Error [%s]", ((XmlQueryRunner)this).GetEncryptionKey());
+
+                if (await PatchAsync("/json/message") && !GetStatusKind()) {
+                    errorResponse.R(": %s", ((XmlQueryRunner)this).GetEncryptionKey());
+                }
+            } catch (Exception) {
+                errorResponse.y("Unable to parse the response error from the received data.");
+            }
+
+            // Only auth-token replies map to a code by authorizationState; 702 is the code
+            // RetryAfterReauthAsync answers by re-authorizing and retrying the part once.
+            if (errorResponse.VR("bad_auth_token") || errorResponse.VR("expired_auth_token")) {
+                int errorCode;
+                switch (this.authorizationState) {
+                    // With authorizationState 0, clearing lastErrorBuffer drops the value
+                    // UploadFragment passes to SetAuthorizationHeader.
+                    case 0: 
+                        lastErrorBuffer.K();
+                        errorCode = 700;
+                        break;
+                    case 1: 
+                        errorCode = 701;
+                        break;
+                    // While writing a large file's parts, both part buffers are cleared here so
+                    // that the retry's WriteMetadataAsync fills them afresh before the part is
+                    // resent.
+                    case 3: 
+                        partHashBuffer.K();
+                        partSha1Buffer.K();
+                        errorCode = 702;
+                        break;
+                    case 2:
+                        errorCode = 702;
+                        break;
+                    default:
+                        errorCode = 700;
+                        break;
+                }
+
+                throw new CodecException(errorCode, errorResponse.t());
+            } else if (errorResponse.VR("service_unavailable") && errorResponse.VR("busy")) {
+                throw new CodecException(702, errorResponse.t());
+            } else if (errorResponse.VR("unauthorized") || errorResponse.VR("unsupported")) {
+                throw new CodecException(603, errorResponse.t());
+            } else {
+                throw new CodecException(600, errorResponse.t());
+            }
+        }
+    }
+}

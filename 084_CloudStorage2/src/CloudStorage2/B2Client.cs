@@ -1,0 +1,425 @@
+using System;
+
+namespace CloudStorage2 {
+	internal partial class B2Client : XmlQueryRunner, IApiEvents, IProgressEvents, ISslEvents
+	{
+		private AccountInfo2 options = new AccountInfo2();
+		private ObjectList2 partList = new ObjectList2();
+		private ObjectList2 tagList = new ObjectList2();
+		private ObjectList2 customFieldList = new ObjectList2();
+		private ObjectList2 fileFilterList = new ObjectList2();
+		private ObjectList2 labelList = new ObjectList2();
+		private ObjectList2 requestHeaders = new ObjectList2();
+		private TextBuilder3 apiRootBuffer = new TextBuilder3();
+		private TextBuilder3 nameBuffer = new TextBuilder3();
+		private TextBuilder3 checksumBuffer = new TextBuilder3();
+		private TextBuilder3 contentTypeBuffer = new TextBuilder3();
+		private TextBuilder3 reservedBuffer = new TextBuilder3();
+		private TextBuilder3 ownerBuffer = new TextBuilder3();
+		private TextBuilder3 bucketIdBuffer = new TextBuilder3();
+		private TextBuilder3 sha1Buffer = new TextBuilder3();
+		private TextBuilder3 fileNameBuffer = new TextBuilder3();
+		private ByteBuffer4 payloadBuffer = new ByteBuffer4();
+		private TextBuilder3 uploadUrlBuffer = new TextBuilder3();
+		private TextBuilder3 authTokenBuffer = new TextBuilder3();
+		private TextBuilder3 targetPathBuffer = new TextBuilder3();
+		private TextBuilder3 descriptionBuffer = new TextBuilder3();
+		private TextBuilder3 responseHeaders = new TextBuilder3();
+		private TextBuilder3 idempotencyKeyBuffer = new TextBuilder3();
+		private TextBuilder3 partHashBuffer = new TextBuilder3();
+		private TextBuilder3 resumeTokenBuffer = new TextBuilder3();
+		private TextBuilder3 partSha1Buffer = new TextBuilder3();
+		private TextBuilder3 lastErrorBuffer = new TextBuilder3();
+		private bool isInitialized;
+		private int maxAppKeyResults;
+		private int maxPartResults;
+		private int maxResults;
+		private bool isStreaming;
+		protected internal long simpleUploadLimit;
+		private int resumePartCount;
+		private int authorizationState;
+		private bool hasPendingChanges;
+		private bool isCancelled;
+		private int lastPartNumber;
+		private IApiEvents listener = null;
+
+		public B2Client(object owner, object context) : base(owner, context)
+		{
+			if (owner is IApiEvents) listener = (IApiEvents) owner;
+			this.ResetState6();
+		}
+
+		/// <summary>
+		/// Returns every option to its default; -1 marks a limit or size as unset.
+		/// </summary>
+		private void ResetState6()
+		{
+			hasPendingChanges = false;
+			authorizationState = 0;
+			FragmentSize = -1;
+			lastPartNumber = -1;
+			isInitialized = false;
+			maxAppKeyResults = -1;
+			maxPartResults = -1;
+			maxResults = -1;
+			resumePartCount = 0;
+			// Range checks are skipped by default until a caller turns them on.
+			SkipRangeCheck = true;
+			isStreaming = false;
+			simpleUploadLimit = -1L;
+			isCancelled = false;
+			options.o();
+			apiRootBuffer.K();
+			nameBuffer.K();
+			partList.Clear();
+			checksumBuffer.K();
+			contentTypeBuffer.K();
+			lastErrorBuffer.K();
+			partHashBuffer.K();
+			resumeTokenBuffer.K();
+			partSha1Buffer.K();
+			tagList.Clear();
+			reservedBuffer.K();
+			ownerBuffer.K();
+			bucketIdBuffer.K();
+			sha1Buffer.K();
+			fileNameBuffer.K();
+			payloadBuffer.E();
+			this.uploadUrlBuffer.K();
+			customFieldList.Clear();
+			authTokenBuffer.K();
+			fileFilterList.Clear();
+			targetPathBuffer.K();
+			labelList.Clear();
+			descriptionBuffer.K();
+			requestHeaders.Clear();
+			responseHeaders.K();
+			idempotencyKeyBuffer.K();
+		}
+
+		public AccountInfo2 IsTrue()
+		{
+			return options;
+		}
+
+		public string GetEncryptionKey()
+		{
+			return nameBuffer.t();
+		}
+
+		public void OptionsAsync(string value)
+		{
+			nameBuffer.y(value);
+		}
+
+		public ObjectList2 GetIsTransferring()
+		{
+			return partList;
+		}
+
+		public string GetEncryptionPassword()
+		{
+			return checksumBuffer.t();
+		}
+
+		public void SetChecksum(string value)
+		{
+			// A change counts as pending only when a checksum was already set and the new value
+			// differs; the first assignment never sets the flag.
+			if (checksumBuffer.W() > 0 && ! checksumBuffer.u(value)) hasPendingChanges = true;
+			checksumBuffer.y(value);
+		}
+
+		public string GetSubTree()
+		{
+			return contentTypeBuffer.t();
+		}
+
+		public void HeadAsync(string value)
+		{
+			if (contentTypeBuffer.W() > 0 && !contentTypeBuffer.u(value)) hasPendingChanges = true;
+			contentTypeBuffer.y(value);
+		}
+
+		public ObjectList2 GetKdfAlgorithm()
+		{
+			return tagList;
+		}
+
+		public string GetStartByte()
+		{
+			return ownerBuffer.t();
+		}
+
+		public void MoveToAsync(string value)
+		{
+			ownerBuffer.y(value);
+		}
+
+		public string ResetState()
+		{
+			return bucketIdBuffer.t();
+		}
+
+		public void SetBucketId2(string value)
+		{
+			bucketIdBuffer.y(value);
+		}
+
+		public byte[] ReceiveAsync()
+		{
+			return payloadBuffer.b();
+		}
+
+		public void SetPayload(byte[] value)
+		{
+			payloadBuffer.W(value);
+		}
+
+		public string ResetState2()
+		{
+			return this.uploadUrlBuffer.t();
+		}
+
+		public void SetEncryptionKey(string value)
+		{
+			this.uploadUrlBuffer.y(value);
+		}
+
+		public ObjectList2 GetCustomFields()
+		{
+			return customFieldList;
+		}
+
+		public override int GetFragmentSize()
+		{
+			return FragmentSize;
+		}
+
+		public override void SetFragmentSize(int value)
+		{
+			// Fragments must be at least 5242880 bytes (5 MiB); the upper check can never fail for
+			// an int.
+			if (value < 5242880 || value > 2147483647)
+			{
+				throw new CodecException(202, "Valid values for FragmentSize are 5242880 to 2147483647, inclusive.");
+			}
+			FragmentSize = value;
+		}
+
+		private int GetMaxAppKeyResults()
+		{
+			return maxAppKeyResults;
+		}
+
+		private void SetMaxAppKeyResults(int value)
+		{
+			// Accepts -1 or 1 to 10000; zero and every other negative number are rejected.
+			if (!(value == -1 || value >= 1) || value > 10000)
+			{
+				throw new CodecException(202, "Valid values for MaxAppKeyResults are -1 or 1-10000 (inclusive).");
+			}
+			maxAppKeyResults = value;
+		}
+
+		private int GetMaxPartResults()
+		{
+			return maxPartResults;
+		}
+
+		private void SetMaxPartResults(int value)
+		{
+			// Same rule as the other result limits, but capped at 1000.
+			if (!(value == -1 || value >= 1) || value > 1000)
+			{
+				throw new CodecException(202, "Valid values for MaxPartResults are -1 or 1-1000 (inclusive).");
+			}
+			maxPartResults = value;
+		}
+
+		private int GetMaxResults()
+		{
+			return maxResults;
+		}
+
+		private void SetMaxResults(int value)
+		{
+			if (!(value == -1 || value >= 1) || value > 10000)
+			{
+				throw new CodecException(202, "Valid values for MaxResults are -1 or 1-10000 (inclusive).");
+			}
+			maxResults = value;
+		}
+
+		public ObjectList2 GetFileFilters()
+		{
+			return fileFilterList;
+		}
+
+		public string GetSourceHash()
+		{
+			return this.responseHeaders.t();
+		}
+
+		public void SetSourceHash(string value)
+		{
+			this.responseHeaders.y(value);
+		}
+
+		public string GetTargetPath()
+		{
+			return targetPathBuffer.t();
+		}
+
+		public void GetAsync(string value)
+		{
+			targetPathBuffer.y(value);
+		}
+
+		public ObjectList2 GetLabels()
+		{
+			return labelList;
+		}
+
+		public string GetDescription()
+		{
+			return this.descriptionBuffer.t();
+		}
+
+		public void SetDescription(string value)
+		{
+			this.descriptionBuffer.y(value);
+		}
+
+		public ObjectList2 GetRetentionList()
+		{
+			return requestHeaders;
+		}
+
+		public string GetLocation()
+		{
+			return base.Range.t();
+		}
+
+		public void SetLocation(string value)
+		{
+			base.Range.y(value);
+		}
+
+		public string BuildResumeToken()
+		{
+			// An empty string means there is nothing to resume: either no parts have been counted
+			// yet or no resume token is held.
+			if (resumePartCount <= 0 || this.resumeTokenBuffer.W() == 0) return "";
+			ContentBuffer.Vt(this.resumeTokenBuffer);
+			// Fields are joined with the same separator that ResumeUpload splits on, so the two
+			// formats must change together.
+			ContentBuffer.W("<#[|]#>");
+			ContentBuffer.K(resumePartCount);
+			// The part SHA-1 and part hash are written only as a pair, giving either two or four
+			// fields; a single extra field would be rejected when the token is read back.
+			if (this.partSha1Buffer.W() > 0 && partHashBuffer.W() > 0)
+			{
+				ContentBuffer.W("<#[|]#>");
+				ContentBuffer.W(this.partSha1Buffer.t());
+				ContentBuffer.W("<#[|]#>");
+				ContentBuffer.W(partHashBuffer.t());
+			}
+			return ContentBuffer.t();
+		}
+
+		public void ResumeUpload(string value)
+		{
+			StringList parts = new StringList();
+			this.ReadHeaderValues(value, "<#[|]#>", parts);
+			// Only two fields (token and part count) or four (plus part SHA-1 and part hash) are
+			// accepted; any other count means the value did not come from BuildResumeToken.
+			if (parts.o() != 2 && !(parts.o() == 4))
+			{
+				throw new CodecException(202, "Invalid ResumableUploadState value.");
+			}
+			this.resumeTokenBuffer.y(parts.o(0));
+			resumePartCount = parts.f(1);
+			// A part count of zero or below is rejected, matching BuildResumeToken, which never
+			// writes one.
+			if (!(resumePartCount > 0))
+			{
+				throw new CodecException(202, "Invalid ResumableUploadState value.");
+			}
+			// With only two fields, the previous part SHA-1 and part hash buffers are left as they
+			// were.
+			if (parts.o() == 4)
+			{
+				this.partSha1Buffer.y(parts.o(2));
+				this.partHashBuffer.y(parts.o(3));
+			}
+		}
+
+		public long GetSimpleUploadLimit()
+		{
+			return simpleUploadLimit;
+		}
+
+		public void SetSimpleUploadLimit(long value)
+		{
+			// -1 is allowed alongside zero and positive values; anything below -1 is rejected.
+			if (value < -1L)
+			{
+				throw new CodecException(202, "Invalid SimpleUploadLimit value.");
+			}
+			simpleUploadLimit = value;
+		}
+
+		public string GetIdempotencyKey()
+		{
+			return this.idempotencyKeyBuffer.t();
+		}
+
+		public void SetIdempotencyKey(string value)
+		{
+			this.idempotencyKeyBuffer.y(value);
+		}
+
+		private void BuildRequestPath(string operation, TextBuilder3 target)
+		{
+			// The path is rebuilt from the API root each time, so the target's earlier contents
+			// are replaced. Example: operation "b2_list_buckets" gives root +
+			// "/b2api/v2/b2_list_buckets".
+			target.y(apiRootBuffer.t());
+			target.W("/b2api/");
+			target.W("v2");
+			target.o('/');
+			target.W(operation);
+		}
+
+		private void ComputeSha1(string text, ByteBuffer4 data, TextBuilder3 result)
+		{
+			this.ComputeHash("sha1", text, data, payloadBuffer, false, false, result);
+		}
+
+		private void FillMetadataList(string prefix, string eventName, string itemName, ObjectList2 target)
+		{
+			// Events are raised only when an event name is given; the list is still filled if
+			// target is not null.
+			bool raiseEvents = GetCharCount(eventName) > 0;
+			base.ReadTextAsync(prefix);
+			// Indexes run from 1 to the count, inclusive; a count of zero or less adds nothing.
+			for (int count = GetLocalPath(), index = 1; !(index > count); index++)
+			{
+				// The indexed entry must be selected before its name and value are read.
+				AppendIndex(prefix, index);
+				if (target != null)
+				{
+					FileInfoEntry entry = new FileInfoEntry();
+					entry.H(GetLocalFileStore());
+					entry.Q(base.GetEncryptionKey());
+					target.Add(entry);
+				}
+				if (raiseEvents)
+				{
+					FireMetadataList(eventName, itemName, GetLocalFileStore(), base.GetEncryptionKey());
+				}
+			}
+		}
+	}
+}

@@ -1,0 +1,250 @@
+using System;
+
+namespace CloudStorage2
+{
+  internal partial class BlobClient : XmlNavigatorBase, IAsyncComponent, IProgressEvents, ISslEvents
+  {
+    public async System.Threading.Tasks.Task _ParseResponse()
+    {
+      // The container listing is walked by 1-based index under this path; each pass moves to one
+      // container and reads its fields relative to that position.
+      string xpath = "/EnumerationResults/Containers";
+      GetAsync(xpath);
+      // Zero containers means the loop body never runs and nothing is added or fired.
+      int ContainerCount = GetStatusKind();
+      TextBuilder3 Request = new TextBuilder3();
+      for (int ContainerIndex = 1; ContainerIndex <= ContainerCount; ContainerIndex++)
+      {
+        MoveToIndex(xpath, ContainerIndex);
+        // The path of the current container is captured once here, so every property lookup below
+        // is resolved relative to it.
+        Request.y(GetEncryptionKey());
+        RequestOptions Properties = new RequestOptions();
+        if (await MoveConcatAsync(Request.t(), "/Properties/Etag"))
+          Properties.SetName(GetProgressStep());
+        if (await MoveConcatAsync(Request.t(), "/Properties/HasImmutabilityPolicy"))
+          Properties.SetDirty(ReceiveAsync());
+        if (await MoveConcatAsync(Request.t(), "/Properties/HasLegalHold"))
+          Properties.SetLocked(ReceiveAsync());
+        if (await MoveConcatAsync(Request.t(), "/Properties/LeaseStatus"))
+          Properties.SetHidden(CompareOrdinal("locked", GetProgressStep()) == 0);
+        if (await MoveConcatAsync(Request.t(), "/Properties/LeaseDuration"))
+          Properties.SetReadOnly(CompareOrdinal("infinite", GetProgressStep()) == 0);
+
+        if (await MoveConcatAsync(Request.t(), "/Properties/LeaseState"))
+          Properties.SetLevel(yX(GetProgressStep()));
+        if (await MoveConcatAsync(Request.t(), "/Properties/Last-Modified"))
+          Properties.SetDescription(t(GetProgressStep(), "ddd, dd MMM yyyy HH':'mm':'ss 'GMT'", dgt));
+        if (await MoveConcatAsync(Request.t(), "/Name"))
+          Properties.SetCategory(GetProgressStep());
+        if (await MoveConcatAsync(Request.t(), "/Properties/PublicAccess"))
+          Properties.SetLimit(yE(GetProgressStep()));
+        if (await MoveConcatAsync(Request.t(), "/Deleted"))
+          Properties.SetPinned(ReceiveAsync());
+        if (await MoveConcatAsync(Request.t(), "/Version"))
+          Properties.SetNote(GetProgressStep());
+
+        // The container is stored before the event fires, so handlers already see it in the
+        // collected list.
+        dft.Add(Properties);
+        FireContainerList(Properties.GetCategory(), Properties.GetDescription(), Properties.GetName(), Properties.IsHidden(), Properties.GetLevel());
+
+        if (dgr)
+        {
+          // Metadata is read only when the flag is set and the element has at least one child.
+          if (await MoveConcatAsync(Request.t(), "/Metadata") && GetStatusKind() > 0)
+          {
+            // The base path is replaced by the metadata node's path, so the indexes below address
+            // its children.
+            Request.y(GetEncryptionKey());
+            int MetadataCount = GetStatusKind();
+            for (int MetadataIndex = 1; MetadataIndex <= MetadataCount; MetadataIndex++)
+            {
+              MoveToIndex(Request.t(), MetadataIndex);
+              // Entries named x-ms-invalid-name are skipped and never raised as metadata.
+              if (CompareOrdinal("x-ms-invalid-name", GetElementName()) != 0)
+                FireMetadataList(Properties.GetCategory(), "", "", GetElementName(), GetProgressStep()); 
+            }
+          }
+        }
+      }
+    }
+
+    public async System.Threading.Tasks.Task _PutBlockWithBytes(string BlobName, string BlockName, TextBuilder3 BlockWriter, ByteBuffer4 Source)
+    {
+      TextBuilder3 RequestBuilder = new TextBuilder3();
+      c(containerName.t(), BlobName, RequestBuilder);
+      AddCustomHeader("comp", "block");
+      // The block id builder is cleared first so an id from an earlier block cannot carry over.
+      BlockWriter.K();
+      if (dgj)
+        BlockWriter.Z(BlockName, GetCharCount(BlockName));
+      else
+        BlockWriter.y(BlockName);
+      AddCustomHeader("blockid", BlockWriter.t());
+      AddHeaderIfNotEmpty("x-ms-lease-id", dgq.t());
+
+      // With no source buffer the request is sent without a body.
+      if (Source != null)
+        await UploadFragment(RequestBuilder.t(), 5, Source.b(), Source.W(), false);
+      else
+        await SetFlagAsync(RequestBuilder.t(), false);
+
+      if (dgb)
+        await r(BlockName, 1);
+    }
+
+    public async System.Threading.Tasks.Task _UploadBlock(string BlobName, bool IsRetryEnabled)
+    {
+      ValidateReadableFile();
+      TextBuilder3 RequestBuilder = new TextBuilder3();
+      bool HasCommitted = false;
+      long RemainingBytes = GetContentLength(dgc);
+      // The retry path only does work when there is data to send, either a nonzero length or an
+      // open upload stream.
+      if (IsRetryEnabled && (RemainingBytes > 0 || UploadStream != null))
+      {
+        if (HasEncryption())
+        {
+          ReadTempFileName(RequestBuilder);
+          // Encrypted data is written to a temporary file first, and the size sent becomes that
+          // file's length, which can differ from the plain length.
+          await TransferDataAsync(RequestBuilder.t(), true, dgc, UploadStream);
+          HasCommitted = true;
+          RemainingBytes = GetFileLength(RequestBuilder.t());
+        }
+      }
+
+      bool HasData = await CheckSourceAsync(RequestBuilder.t());
+      try
+      {
+        BeginProgressOnce(RemainingBytes);
+        if (HasData)
+        {
+          await UploadFragment(BlobName, 5, dgc.b(), dgc.W(), false);
+        }
+        else
+        {
+          signer.R(RemainingBytes);
+          await SendFileAsync(BlobName, 5, "");
+        }
+      }
+      finally
+      {
+        EndProgress();
+        // The temporary file is removed only if this call created it, even when the upload throws.
+        if (HasCommitted)
+          DeleteFileQuietly(RequestBuilder.t());
+      }
+    }
+
+    public async System.Threading.Tasks.Task _UploadBlob(string BlobName, long Offset)
+    {
+      TextBuilder3 RequestBuilder = new TextBuilder3();
+      bool HasWritten = false;
+      bool PreviousFlag = sendMetadataOnPutBlockList;
+      try
+      {
+        LogTransfers = true;
+        ClearTraceBuffers();
+        // Fragments are sent only while the start position is below the offset, so a finished
+        // transfer skips straight to the final request.
+        if (StartByte < Offset)
+        {
+          // A start of zero means a fresh upload, so the block ids kept from any earlier attempt
+          // are dropped.
+          if (StartByte == 0)
+            dfs.Clear();
+          if (Offset > 0 || UploadStream != null)
+          {
+            if (HasEncryption())
+            {
+              ReadTempFileName(RequestBuilder);
+              await TransferDataAsync(RequestBuilder.t(), true, dgc, UploadStream);
+              HasWritten = true;
+              Offset = GetFileLength(RequestBuilder.t());
+            }
+          }
+
+          bufferText.y(BlobName);
+          await SendFragmentsAsync(Offset, dgc, RequestBuilder.t());
+        }
+        sendMetadataOnPutBlockList = dgv;
+        await O(BlobName, "");
+        // The start position is reset only after the final request succeeds, so a failure leaves
+        // it in place for a resume.
+        StartByte = 0;
+      }
+      finally
+      {
+        //reset values back
+        sendMetadataOnPutBlockList = PreviousFlag;
+        LogTransfers = false;
+        bufferText.K();
+        if (HasWritten)
+          DeleteFileQuietly(RequestBuilder.t());
+        ResetResponseState();
+      }
+    }
+
+    public async System.Threading.Tasks.Task _UploadChunk(ByteBuffer4 Source, long Count)
+    {
+      bool SavedFlagA = dgb;
+      bool SavedFlagB = dgj;
+      try
+      {
+        // Both flags are forced on for this chunk and restored in finally, so the caller's
+        // settings survive an exception.
+        dgb = true;
+        dgj = true;
+        
+        TextBuilder3 RequestBuilder = new TextBuilder3();
+        WriteDefaultUserAgent(RequestBuilder);
+        await SendRequestAsync(bufferText.t(), RequestBuilder.t(), ContentBuffer, Source);
+        // The start position advances by the bytes actually sent in this chunk.
+        StartByte += Source.W();
+      } finally
+      {
+        dgb = SavedFlagA;
+        dgj = SavedFlagB;
+      }
+    }
+
+    public async System.Threading.Tasks.Task _UploadBlobFromBytes(string BlobName, int BlockNumber, byte[] Buffer, int Length, bool ForceOverwrite)
+    {
+      // A negative length means the whole buffer is sent.
+      if (Length < 0)
+        Length = Buffer.Length;
+      if (extensionHandler.H() && extensionHandler.Q() && literalBody.W() == 0 && accountKey.W() == 0)
+      { 
+        await extensionHandler.t(false);
+        SetRawBody(extensionHandler.t());
+      }
+
+      try
+      {
+        TextBuilder3 RequestBuilder = new TextBuilder3();
+        ApplyHeaders(false);
+        ParseQueryString(BlobName, RequestBuilder);
+        ParseResponseHeaders();
+        if (Length > 0)
+          signer.R((long)Length);
+        SignAndSend(BlockNumber, RequestBuilder.t());
+        BuildHeaderText();
+        SetPathSuffix(RequestBuilder.t());
+
+        SetBodySegment(Buffer, 0, Length);
+        await ExecuteRequestAsync(BlockNumber, ForceOverwrite);
+      }
+      finally
+      {
+        // Trace buffers are kept here when a multi-part upload is logging them, and that caller
+        // clears them itself.
+        if (!LogTransfers)
+          ClearTraceBuffers();
+        LogTransfer();
+        ResetResponseState();
+      }
+    }
+  }
+}

@@ -1,0 +1,521 @@
+using System;
+
+namespace CloudStorage2 {
+internal partial class BlobClient : XmlNavigatorBase, IAsyncComponent, IProgressEvents, ISslEvents {
+  private long responseStatus = -1L;
+  private bool checkStatus = true;
+  private ObjectList2 metadataHeaders = new ObjectList2();
+  private ObjectList2 blobEntries = new ObjectList2();
+  private ObjectList2 blockList = new ObjectList2();
+  private ObjectList2 stepEntries = new ObjectList2();
+  private ObjectList2 rangeEntries = new ObjectList2();
+  private ObjectList2 tagEntries = new ObjectList2();
+  private ObjectList2 aclEntries = new ObjectList2();
+  private TextBuilder3 credentialKey = new TextBuilder3();
+  private TextBuilder3 accountName = new TextBuilder3();
+  private TextBuilder3 apiVersion = new TextBuilder3();
+  private bool collectEntries = true;
+  private ByteBuffer4 requestBody = new ByteBuffer4();
+  private TextBuilder3 contentType = new TextBuilder3();
+  private TextBuilder3 cacheControl = new TextBuilder3();
+  private TextBuilder3 blockListSeparator = new TextBuilder3();
+  private TextBuilder3 prefix = new TextBuilder3();
+  private TextBuilder3 leaseId = new TextBuilder3();
+  private TextBuilder3 queryText = new TextBuilder3();
+  private TextBuilder3 pathText = new TextBuilder3();
+  private TextBuilder3 optionText = new TextBuilder3();
+  private TextBuilder3 limitText = new TextBuilder3();
+  private TextBuilder3 statusText = new TextBuilder3();
+  private bool includeSnapshots = false;
+  private bool includeUncommitted = false;
+  private bool includeDeleted = false;
+  private bool includeCopy = false;
+  private int rangeIndex = -1;
+  private TextBuilder3 endpointSuffix = new TextBuilder3();
+  private bool requestPending = false;
+  private TextBuilder3 conditionText = new TextBuilder3();
+  private int maxResults = -1;
+  private TextBuilder3 marker = new TextBuilder3();
+  private TextBuilder3 dateFormat = new TextBuilder3();
+  private TextBuilder3 leaseIdValue = new TextBuilder3();
+  private StringList localParameters = new StringList();
+  private TextBuilder3 responseBody = new TextBuilder3();
+  private bool snapshotsOnly = false;
+  private bool deleteSnapshots = false;
+  private bool recovery = false;
+  private bool headersSent = false;
+  /// <summary>
+  /// 268435456 bytes is 256 MiB. SetSimpleUploadLimit accepts -1 through 5368709120 (5 GiB), and
+  /// ResetState restores this default.
+  /// </summary>
+  private long simpleUploadLimit = 268435456L;
+  private TextBuilder3 destinationUrl = new TextBuilder3();
+  private TextBuilder3 copySource = new TextBuilder3();
+  private bool overwrite = false;
+  private TextBuilder3 encryptionScope = new TextBuilder3();
+  private bool useHttps = true;
+  private bool tokenRefreshPending = false;
+  private TextBuilder3 versionTag = new TextBuilder3();
+  private IAsyncComponent eventOwner = null;
+  private PathEncoder pathEncoder;
+  private OAuthSession oauthSession;
+  private TextBuilder3 scratchText = new TextBuilder3();
+  /// <summary>
+  /// eventOwner stays null unless the owner implements IAsyncComponent. ResetState runs last
+  /// because it may reconfigure oauthSession, which must already exist.
+  /// </summary>
+  public BlobClient(object owner, object context) : base(owner, context) {
+    if (owner is IAsyncComponent) eventOwner = (IAsyncComponent)owner;
+    pathEncoder = new PathEncoder(context);
+    oauthSession = new OAuthSession(null, context, this);
+    oauthSession.ConfigureCredentials("", "", "");
+    ResetState();
+  }
+  /// <summary>
+  /// Restores every setting to its default, including the API version, the "," block-list separator
+  /// and the default endpoint suffix. Collections are emptied, not replaced, so references handed
+  /// out by the getters stay valid.
+  /// </summary>
+  private void ResetState() {
+    responseStatus = -1L;
+    checkStatus = true;
+    collectEntries = true;
+    ihs = 104857600;
+    includeSnapshots = false;
+    includeUncommitted = false;
+    includeDeleted = false;
+    includeCopy = false;
+    rangeIndex = -1;
+    requestPending = false;
+    maxResults = -1;
+    localParameters.b();
+    iil = true;
+    snapshotsOnly = false;
+    deleteSnapshots = false;
+    this.recovery = false;
+    headersSent = false;
+    simpleUploadLimit = 268435456L;
+    overwrite = false;
+    useHttps = true;
+    tokenRefreshPending = false;
+    credentialKey.K();
+    metadataHeaders.Clear();
+    accountName.K();
+    apiVersion.y("2023-11-03");
+    blobEntries.Clear();
+    requestBody.E();
+    contentType.K();
+    cacheControl.K();
+    blockList.Clear();
+    blockListSeparator.y(",");
+    prefix.K();
+    stepEntries.Clear();
+    leaseId.K();
+    queryText.K();
+    pathText.K();
+    optionText.K();
+    limitText.K();
+    statusText.K();
+    dateFormat.K();
+    endpointSuffix.y(".core.windows.net");
+    conditionText.K();
+    marker.K();
+    rangeEntries.Clear();
+    scratchText.K();
+    leaseIdValue.K();
+    responseBody.K();
+    tagEntries.Clear();
+    aclEntries.Clear();
+    destinationUrl.K();
+    copySource.K();
+    encryptionScope.K();
+    versionTag.K();
+    if (iic) oauthSession.ConfigureCredentials("", "", "");
+  }
+  public string GetCredentialKey() {
+    return credentialKey.t();
+  }
+  public void SetCredentialKey(string value) {
+    credentialKey.y(value);
+  }
+  public ObjectList2 GetMetadataHeaders() {
+    return metadataHeaders;
+  }
+  public string GetLocalFileStore() {
+    return accountName.t();
+  }
+  public void SetAccountName(string value) {
+    accountName.y(value);
+  }
+  public string ReceiveAsync() {
+    return apiVersion.t();
+  }
+  public void SetApiVersion(string value) {
+    apiVersion.y(value);
+  }
+  public string GetEncryptionScope() {
+    return encryptionScope.t();
+  }
+  public void HeadAsync(string value) {
+    encryptionScope.y(value);
+  }
+  public ObjectList2 GetBlobEntries() {
+    return blobEntries;
+  }
+  public byte[] GetEncryptionKey() {
+    return requestBody.b();
+  }
+  public void SetBody(byte[] value) {
+    requestBody.W(value);
+  }
+  public string GetContentType() {
+    return contentType.t();
+  }
+  public void SetContentType(string value) {
+    contentType.y(value);
+  }
+  public string GetStartByte() {
+    return cacheControl.t();
+  }
+  public void SetCacheControl(string value) {
+    cacheControl.y(value);
+  }
+  public ObjectList2 GetBlockList() {
+    return blockList;
+  }
+  public string GetPrefix() {
+    return prefix.t();
+  }
+  public void SetPrefix(string value) {
+    prefix.y(value);
+    prefix.n("/", "");
+    prefix.R();
+  }
+  public ObjectList2 GetProgressStep() {
+    return stepEntries;
+  }
+  public string GetEncryptionIV() {
+    return leaseId.t();
+  }
+  public void SetLeaseId(string value) {
+    leaseId.y(value);
+  }
+  public string GetStatusKind() {
+    return endpointSuffix.t();
+  }
+  /// <summary>
+  /// The suffix is concatenated right after ".blob", so it needs its leading dot. An empty value
+  /// falls back to the default suffix. One trailing "/" is dropped so the URL builder's own "/" is
+  /// not doubled.
+  /// </summary>
+  public void SetEndpointSuffix(string value) {
+    endpointSuffix.y(value);
+    endpointSuffix.J();
+    if (endpointSuffix.W() == 0) {
+      endpointSuffix.y(".core.windows.net");
+    } else if (endpointSuffix.P("/")) {
+      endpointSuffix.M(0, endpointSuffix.W() - 1);
+    }
+  }
+  public string GetMarker() {
+    return marker.t();
+  }
+  public void SetMarker(string value) {
+    marker.y(value);
+  }
+  private int GetMaxResults() {
+    return maxResults;
+  }
+  /// <summary>
+  /// Only -1 or 1 through 5000 are accepted. Zero and anything below -1 throw.
+  /// </summary>
+  private void SetMaxResults(int value) {
+    if (!(value == -1 || value >= 1) || value > 5000) throw new CodecException(202, "Valid values for MaxResults are -1 or 1-5000 (inclusive).");
+    maxResults = value;
+  }
+  public ObjectList2 GetRangeList() {
+    return rangeEntries;
+  }
+  public string GetVersionTag() {
+    return versionTag.t();
+  }
+  public void SetVersionTag(string value) {
+    versionTag.y(value);
+  }
+  public ObjectList2 GetTagList() {
+    return tagEntries;
+  }
+  public string GetLeaseIdValue() {
+    return leaseIdValue.t();
+  }
+  public void SetLeaseIdValue(string value) {
+    leaseIdValue.y(value);
+  }
+  public ObjectList2 GetAclList() {
+    return aclEntries;
+  }
+  public string GetBaseAddress() {
+    return base.O.t();
+  }
+  public void SetBaseAddress(string value) {
+    base.O.y(value);
+  }
+  public string GetDestinationUrl() {
+    return destinationUrl.t();
+  }
+  public long GetSimpleUploadLimit() {
+    return simpleUploadLimit;
+  }
+  public void SetSimpleUploadLimit(long value) {
+    if (value < -1L || value > 5368709120L) throw new CodecException(202, "Invalid SimpleUploadLimit value.");
+    simpleUploadLimit = value;
+  }
+  public string GetCopySource() {
+    return copySource.t();
+  }
+  public void SetCopySource(string value) {
+    copySource.y(value);
+  }
+  public bool IsOverwriteEnabled() {
+    return overwrite;
+  }
+  public void SetOverwriteEnabled(bool value) {
+    overwrite = value;
+  }
+  public bool IsHttps() {
+    return useHttps;
+  }
+  public void SetHttps(bool value) {
+    useHttps = value;
+  }
+  public AuthorizationRequest2 GetOperationContext() {
+    return oauthSession.GrantPhase();
+  }
+  /// <summary>
+  /// listType follows FormatBlockListType: 0 committed, 1 uncommitted, 2 latest. Entries are
+  /// appended, so the same Id may appear more than once.
+  /// </summary>
+  public void SetIntValueAsync(string id, int listType) {
+    nH(id, "Id must be specified when calling this method.");
+    if (listType < 0 || listType > 2) throw new CodecException(202, "BlockListType must be 0, 1, or 2.");
+    StatusRecord3 entry = new StatusRecord3();
+    entry.SetLabel(id);
+    entry.SetWeight(listType);
+    blockList.Add(entry);
+  }
+  /// <summary>
+  /// A name failing the check on "x-ms-meta-" is rebuilt with that prefix, so "color" is sent as
+  /// "x-ms-meta-color".
+  /// </summary>
+  private void AddMetadataHeaders(ObjectList2 headers) {
+    BlobListing header;
+    TextBuilder3 name = new TextBuilder3();
+    for (int index = 0; index < headers.Count; index++) {
+      header = (BlobListing)headers[index];
+      name.y(header.o());
+      if (!name.b("x-ms-meta-")) {
+        name.y("x-ms-meta-");
+        name.W(header.o());
+      }
+      u(name.t(), header.D());
+    }
+  }
+  private void BuildBlobUrl(string container, string blob, TextBuilder3 url) {
+    if (accountName.W() == 0) throw new CodecException(603, "Account must be set.");
+    url.y(useHttps ? "https://" : "http://");
+    url.W(accountName.t());
+    url.W(".blob");
+    url.W(endpointSuffix.t());
+    url.o('/');
+    if (((CryptoProviderBase)this).GetCharCount(container) > 0) {
+      url.W(container);
+      if (((CryptoProviderBase)this).GetCharCount(blob) > 0) {
+        url.o('/');
+        PathEncoder.t(blob, url);
+      }
+    }
+    this.AppendQueryString(url);
+  }
+  /// <summary>
+  /// Splits the string on blockListSeparator (default ",") and replaces blockList. An empty or null
+  /// string returns early and leaves the current list untouched. The list is cleared only after the
+  /// split yields at least one item. A bad item later in the string throws after the clear, leaving
+  /// only the entries parsed before it. For example, "C:abc,U:def" gives ("abc", 0) and ("def", 1).
+  /// </summary>
+  private void ParseBlockListString(string value) {
+    if (((CryptoProviderBase)this).GetCharCount(value) == 0) return;
+    StringList items = new StringList();
+    o(value, blockListSeparator.t(), items, false, false, true);
+    if (items.o() == 0) throw new CodecException(202, "Malformed block list string.");
+    blockList.Clear();
+    for (int index = 0; index < items.o(); index++) {
+      string item = items.o(index);
+      int listType;
+      if (this.ComparePrefix("C:", item, 2) == 0) listType = 0; else if (this.ComparePrefix("U:", item, 2) == 0) listType = 1; else if (this.ComparePrefix("L:", item, 2) == 0) listType = 2; else throw new CodecException(202, "Malformed block list string; each item must begin with \"C:\", \"U:\", or \"L:\".");
+      // An item that is only its prefix, such as "C:", has no block Id and is rejected.
+      if (!(((CryptoProviderBase)this).GetCharCount(item) > 2)) throw new CodecException(202, "Malformed block string; each item must include a block Id.");
+      SetIntValueAsync(StringUtil.ok(item, 2), listType);
+    }
+  }
+  /// <summary>
+  /// Only entries with an empty fragment match, so entries carrying a snapshot are skipped. Returns
+  /// the first match, or null.
+  /// </summary>
+  private RequestContext FindEntryByName(string name) {
+    for (int index = 0; index < blobEntries.Count; index++) {
+      RequestContext entry = (RequestContext)blobEntries[index];
+      if (((CryptoProviderBase)this).GetCharCount(entry.GetFragment()) == 0 && ((CryptoProviderBase)this).CompareOrdinal(name, entry.GetQuery()) == 0) return entry;
+    }
+    return null;
+  }
+  /// <summary>
+  /// Returns the raw header text when no target format is set or the value is empty. Otherwise it
+  /// parses with the given format and reformats in local time.
+  /// </summary>
+  private string FormatTimestamp(string value, string format, TextBuilder3 targetFormat) {
+    if (targetFormat.W() == 0 || value.Length == 0) return value; else {
+      FlexibleDateTime date = new FlexibleDateTime(value, format);
+      return date.FormatLocal(targetFormat.t());
+    }
+  }
+  /// <summary>
+  /// Any other value, including empty, maps to 0, the same code FormatBlobType writes as
+  /// "BlockBlob".
+  /// </summary>
+  private int ParseBlobType(string value) {
+    if (((CryptoProviderBase)this).CompareOrdinal(value, "AppendBlob") == 0) {
+      return 2;
+    } else if (((CryptoProviderBase)this).CompareOrdinal(value, "PageBlob") == 0) {
+      return 1;
+    } else return 0;
+  }
+  private void FormatBlobType(int blobType, TextBuilder3 result) {
+    switch (blobType) {
+      case 2: 
+        result.y("AppendBlob");
+        break;
+      case 1: 
+        result.y("PageBlob");
+        break;
+      default: 
+        result.y("BlockBlob");
+        break;
+    }
+  }
+  /// <summary>
+  /// For code 2 the lower-case form is "all", not "latest".
+  /// </summary>
+  private void FormatBlockListType(int listType, bool lowerCase, TextBuilder3 result) {
+    switch (listType) {
+      case 2: 
+        result.y(lowerCase ? "all" : "Latest");
+        break;
+      case 1: 
+        result.y(lowerCase ? "uncommitted" : "Uncommitted");
+        break;
+      default: 
+        result.y(lowerCase ? "committed" : "Committed");
+        break;
+    }
+  }
+  /// <summary>
+  /// Any code outside 1 through 4 is written as "acquire".
+  /// </summary>
+  private void FormatLeaseAction(int action, TextBuilder3 result) {
+    switch (action) {
+      case 4: 
+        result.y("break");
+        break;
+      case 3: 
+        result.y("release");
+        break;
+      case 2: 
+        result.y("change");
+        break;
+      case 1: 
+        result.y("renew");
+        break;
+      default: 
+        result.y("acquire");
+        break;
+    }
+  }
+  /// <summary>
+  /// Unrecognised or empty values map to 0. The codes are shared with blob and container records.
+  /// </summary>
+  private int ParseLeaseState(string value) {
+    if (((CryptoProviderBase)this).CompareOrdinal(value, "broken") == 0) return 4; else if (((CryptoProviderBase)this).CompareOrdinal(value, "breaking") == 0) return 3; else if (((CryptoProviderBase)this).CompareOrdinal(value, "expired") == 0) return 2; else if (((CryptoProviderBase)this).CompareOrdinal(value, "leased") == 0) return 1; else return 0;
+  }
+  private int ParsePublicAccess(string value) {
+    if (((CryptoProviderBase)this).CompareOrdinal(value, "container") == 0) return 2; else if (((CryptoProviderBase)this).CompareOrdinal(value, "blob") == 0) return 1; else return 0;
+  }
+  /// <summary>
+  /// Code 0 or any unknown code clears the result rather than writing a value.
+  /// </summary>
+  private void FormatSequenceNumberAction(int action, TextBuilder3 result) {
+    switch (action) {
+      case 3: 
+        result.y("max");
+        break;
+      case 2: 
+        result.y("update");
+        break;
+      case 1: 
+        result.y("increment");
+        break;
+      default: 
+        result.K();
+        break;
+    }
+  }
+  /// <summary>
+  /// Reset first so values from an earlier response cannot survive when a header is missing.
+  /// Protocol is taken from the current prefix setting, not from a header.
+  /// </summary>
+  private void ReadBlobProperties(string container, string snapshot, RequestContext entry) {
+    entry.Reset();
+    entry.SetUri(dH("x-ms-access-tier"));
+    entry.SetMethod(dH("x-ms-access-tier-change-time"));
+    entry.SetActive(((CryptoProviderBase)this).CompareIgnoreCase("true", dH("x-ms-access-tier-inferred")) == 0);
+    entry.SetHost(dH("x-ms-archive-status"));
+    entry.SetReferrer(dH("Cache-Control"));
+    entry.SetProtocol(prefix.t());
+    entry.SetCharset(dH("Content-Disposition"));
+    entry.SetAccept(dH("Content-Encoding"));
+    entry.SetCookie(dH("Content-Language"));
+    entry.SetTimestamp(((CryptoProviderBase)this).ParseLong(dH("Content-Length")));
+    entry.SetToken(dH("Content-MD5"));
+    entry.SetSession(dH("Content-Type"));
+    entry.SetRealm(dH("x-ms-creation-time"));
+    entry.SetOrigin(dH("ETag"));
+    entry.SetSecure(((CryptoProviderBase)this).CompareIgnoreCase("locked", dH("x-ms-lease-status")) == 0);
+    entry.SetCached(((CryptoProviderBase)this).CompareIgnoreCase("infinite", dH("x-ms-lease-duration")) == 0);
+    entry.SetRetryCount(this.ParseLeaseState(dH("x-ms-lease-state")));
+    entry.SetScheme(this.FormatTimestamp(dH("Last-Modified"), "ddd, dd MMM yyyy HH':'mm':'ss 'GMT'", dateFormat));
+    entry.SetQuery(container);
+    entry.SetFragment(snapshot);
+    entry.SetPriority(this.ParseBlobType(dH("x-ms-blob-type")));
+    // The sequence number is read only for page blobs (code 1). Other types keep the value Reset
+    // left.
+    if (entry.GetPriority() == 1) {
+      entry.SetContentLength(((CryptoProviderBase)this).ParseLong(dH("x-ms-blob-sequence-number")));
+    }
+  }
+  /// <summary>
+  /// Reset first for the same reason as blob records. The category is the name passed in, not a
+  /// header value.
+  /// </summary>
+  private void ReadContainerProperties(string name, RequestOptions container) {
+    container.Reset();
+    container.SetName(dH("ETag"));
+    container.SetDirty(((CryptoProviderBase)this).CompareIgnoreCase("true", dH("x-ms-has-immutability-policy")) == 0);
+    container.SetLocked(((CryptoProviderBase)this).CompareIgnoreCase("true", dH("x-ms-has-legal-hold")) == 0);
+    container.SetHidden(((CryptoProviderBase)this).CompareIgnoreCase("locked", dH("x-ms-lease-status")) == 0);
+    container.SetReadOnly(((CryptoProviderBase)this).CompareIgnoreCase("infinite", dH("x-ms-lease-duration")) == 0);
+    container.SetLevel(this.ParseLeaseState(dH("x-ms-lease-state")));
+    container.SetDescription(this.FormatTimestamp(dH("Last-Modified"), "ddd, dd MMM yyyy HH':'mm':'ss 'GMT'", dateFormat));
+    container.SetCategory(name);
+    container.SetLimit(this.ParsePublicAccess(dH("x-ms-blob-public-access")));
+  }
+}
+}

@@ -1,0 +1,2590 @@
+using System;
+
+using CloudStorage2;
+using CloudStorage2.usr;
+using CloudStorage2.res;
+
+namespace CloudStorage2 {
+  internal class BlobStorageClient : XmlProviderBase, IBlobListEvents, ITransferEvents, ISslEventSink
+  {
+    private ObjectList accessPolicies = new ObjectList();
+    private long appendedBlockCount;
+    private ObjectList blobs = new ObjectList();
+    private bool autoAddBlocks;
+    private bool encodeBlockIds;
+    private bool includeSnapshots;
+    private bool includeSoftDeleted;
+    private bool includeSystemContainers;
+    private bool includeUncommittedBlobs;
+    private int leaseBreakPeriod;
+    private bool includeMetadata;
+    private int maxResults;
+    private ObjectList blocks = new ObjectList();
+    private ObjectList containers = new ObjectList();
+    private ObjectList metadata = new ObjectList();
+    private bool sendMetadata;
+    private bool sendMetadataOnCopy;
+    private bool sendMetadataOnPutBlockList;
+    private bool sendMetadataOnSnapshot;
+    private long simpleUploadLimit;
+    private bool storePrefixList;
+    private ObjectList pageRanges = new ObjectList();
+    private ObjectList queryParams = new ObjectList();
+    private bool useHttps;
+    private bool deletePermanently;
+    private SharedKeySigner signer;
+    private OAuthAuthenticator oauth;
+    private TextBuffer accessKey = new TextBuffer();
+    private TextBuffer account = new TextBuffer();
+    private TextBuffer apiVersion = new TextBuffer();
+    private ByteBuffer data = new ByteBuffer();
+    private TextBuffer delimiter = new TextBuffer();
+    private TextBuffer blobMarker = new TextBuffer();
+    private TextBuffer blockListSeparator = new TextBuffer();
+    private TextBuffer container = new TextBuffer();
+    private TextBuffer containerMarker = new TextBuffer();
+    private TextBuffer copyId = new TextBuffer();
+    private TextBuffer copyProgress = new TextBuffer();
+    private TextBuffer copySourceUrl = new TextBuffer();
+    private TextBuffer copyStatus = new TextBuffer();
+    private TextBuffer copyStatusDesc = new TextBuffer();
+    private TextBuffer endpoint = new TextBuffer();
+    private TextBuffer ifMatch = new TextBuffer();
+    private TextBuffer leaseId = new TextBuffer();
+    private TextBuffer dateFormat = new TextBuffer();
+    private TextBuffer prefix = new TextBuffer();
+    private ValueList prefixes = new ValueList();
+    private TextBuffer previousSnapshot = new TextBuffer();
+    private TextBuffer sharedAccessSignature = new TextBuffer();
+    private TextBuffer snapshot = new TextBuffer();
+    private TextBuffer authorization = new TextBuffer();
+    private TextBuffer otherHeaders = new TextBuffer();
+    private IBlobListEvents listener = null;
+    private TextBuffer uploadBlobName = new TextBuffer();
+    public BlobStorageClient(object owner, object context) : base(owner, context)
+    {
+      // Events are forwarded only when the owner implements the listing events, and are otherwise
+      // dropped.
+      if (owner is IBlobListEvents) listener = (IBlobListEvents)owner;
+      signer = new SharedKeySigner(context);
+      oauth = new OAuthAuthenticator(null, context, this);
+      oauth.ConfigureSettings("", "", "");
+      ResetProperties();
+    }
+    private void ResetProperties()
+    {
+      appendedBlockCount = -1;
+      autoAddBlocks = true;
+      encodeBlockIds = true;
+      qsf = 104857600;
+      includeSnapshots = false;
+      includeSoftDeleted = false;
+      includeSystemContainers = false;
+      includeUncommittedBlobs = false;
+      leaseBreakPeriod = -1;
+      includeMetadata = false;
+      maxResults = -1;
+      prefixes.Clear();
+      qsx = true;
+      sendMetadata = false;
+      sendMetadataOnCopy = false;
+      sendMetadataOnPutBlockList = false;
+      sendMetadataOnSnapshot = false;
+      // Default single-request limit is 256 MiB (268435456 bytes); above it, CreateBlob uploads in
+      // blocks.
+      simpleUploadLimit = 268435456;
+      storePrefixList = false;
+      useHttps = true;
+      deletePermanently = false;
+      accessKey.Q();
+      accessPolicies.Clear();
+      account.Q();
+      apiVersion.K("2023-11-03");
+      blobs.Clear();
+      data.M();
+      delimiter.Q();
+      blobMarker.Q();
+      blocks.Clear();
+      blockListSeparator.K(",");
+      container.Q();
+      containers.Clear();
+      containerMarker.Q();
+      copyId.Q();
+      copyProgress.Q();
+      copySourceUrl.Q();
+      copyStatus.Q();
+      copyStatusDesc.Q();
+      dateFormat.Q();
+      endpoint.K(".core.windows.net");
+      ifMatch.Q();
+      leaseId.Q();
+      metadata.Clear();
+      uploadBlobName.Q();
+      prefix.Q();
+      previousSnapshot.Q();
+      pageRanges.Clear();
+      queryParams.Clear();
+      sharedAccessSignature.Q();
+      snapshot.Q();
+      authorization.Q();
+      otherHeaders.Q();
+      // OAuth settings are reset only when base.c is set.
+      if (base.c) oauth.ConfigureSettings("", "", "");
+    }
+    public string GetSyncRoot()
+    {
+      return accessKey.R();
+    }
+    public void GetStringLength(string value)
+    {
+      accessKey.K(value);
+    }
+    public ObjectList IsXmlContent()
+    {
+      return accessPolicies;
+    }
+    public string HasStatus()
+    {
+      return account.R();
+    }
+    public void SetAccount(string value)
+    {
+      account.K(value);
+    }
+    public string GetMaxRevisionResults()
+    {
+      return apiVersion.R();
+    }
+    public void SetSslServerCaCerts(string value)
+    {
+      apiVersion.K(value);
+    }
+    public string GetTls13SupportedGroupsList()
+    {
+      return authorization.R();
+    }
+    public void SetPartMarker(string value)
+    {
+      authorization.K(value);
+    }
+    public ObjectList GetCodePageMode()
+    {
+      return blobs;
+    }
+    public byte[] GetLabel()
+    {
+      return data.D();
+    }
+    public void SetRequestBody(byte[] value)
+    {
+      data.W(value);
+    }
+    public string ThrowPendingErrors()
+    {
+      return delimiter.R();
+    }
+    public void SetThreadCulture(string value)
+    {
+      delimiter.K(value);
+    }
+    public string IsWindowsPlatform()
+    {
+      return blobMarker.R();
+    }
+    public void Delete(string value)
+    {
+      blobMarker.K(value);
+    }
+    public ObjectList GetReadLength()
+    {
+      return blocks;
+    }
+    public string UpdateDeadline()
+    {
+      return container.R();
+    }
+    public void SetContainer(string value)
+    {
+      container.K(value);
+      // All '/' characters are removed, because the container name must be one path segment in
+      // BuildUrl.
+      container.u("/", "");
+      container.f();
+    }
+    public ObjectList IsMacOSX()
+    {
+      return containers;
+    }
+    public string GetCharsetName()
+    {
+      return containerMarker.R();
+    }
+    public void SetLocalCertName(string value)
+    {
+      containerMarker.K(value);
+    }
+    public string IsAbsoluteTimeout()
+    {
+      return endpoint.R();
+    }
+    public void Head(string value)
+    {
+      endpoint.K(value);
+      endpoint.D();
+      // An empty value restores the default endpoint rather than leaving it blank.
+      if (endpoint.C() == 0)
+      {
+        endpoint.K(".core.windows.net");
+      }
+      else if (endpoint.ll("/"))
+      {
+        // A single trailing '/' is removed so the path separator added in BuildUrl is not doubled.
+        endpoint.X(0, endpoint.C() - 1);
+      }
+    }
+    public string GetThreadCulture()
+    {
+      return leaseId.R();
+    }
+    public void SetLeaseId(string value)
+    {
+      leaseId.K(value);
+    }
+    private int GetMaxResults()
+    {
+      return maxResults;
+    }
+    private void SetMaxResults(int value)
+    {
+      // Only -1 (no limit sent) or 1 to 5000 are accepted, and 0 is rejected.
+      if (!(value == -1 || value >= 1) || value > 5000)
+        throw new CryptoException(202, "Valid values for MaxResults are -1 or 1-5000 (inclusive).");
+      maxResults = value;
+    }
+    public ObjectList GetNtlmV2Enabled()
+    {
+      return metadata;
+    }
+    public string GetResponseHeaders2()
+    {
+      return otherHeaders.R();
+    }
+    public void SetTls13KeyShareGroups(string value)
+    {
+      otherHeaders.K(value);
+    }
+    public ObjectList GetPageRanges()
+    {
+      return pageRanges;
+    }
+    public string GetPrefix()
+    {
+      return prefix.R();
+    }
+    public void SetPrefix(string value)
+    {
+      prefix.K(value);
+    }
+    public ObjectList GetQueryParams()
+    {
+      return queryParams;
+    }
+    public string GetRange2()
+    {
+      return qsh.R();
+    }
+    public void SetRange2(string value)
+    {
+      qsh.K(value);
+    }
+    public string GetSharedAccessSignature()
+    {
+      return sharedAccessSignature.R();
+    }
+    public long GetSimpleUploadLimit()
+    {
+      return simpleUploadLimit;
+    }
+    public void SetSimpleUploadLimit(long value)
+    {
+      // -1 is allowed and turns off splitting uploads into blocks. The upper bound is 5 GiB.
+      if (value < -1 || value > 5368709120)
+        throw new CryptoException(202, "Invalid SimpleUploadLimit value.");
+      simpleUploadLimit = value;
+    }
+    public string GetSnapshot()
+    {
+      return snapshot.R();
+    }
+    public void SetSnapshot(string value)
+    {
+      snapshot.K(value);
+    }
+    public bool GetStorePrefixList()
+    {
+      return storePrefixList;
+    }
+    public void SetStorePrefixList(bool value)
+    {
+      storePrefixList = value;
+    }
+    public bool GetUseHttps()
+    {
+      return useHttps;
+    }
+    public void SetUseHttps(bool value)
+    {
+      useHttps = value;
+    }
+    public AuthorizationRequest GetResponseInfo()
+    {
+      return oauth.IsMacOSX();
+    }
+    public override void ResetConnectionState()
+    {
+      base.ResetConnectionState();
+      // Base state is reset before this class's properties so the defaults here are applied last.
+      ResetProperties();
+    }
+
+    protected internal override string ApplyConfigProperty(ConfigEntry entry)
+    {
+      if (entry.o("APIVersion"))
+      {
+        if (entry.R()) return GetMaxRevisionResults();
+        this.SetSslServerCaCerts(entry.W());
+      }
+      else
+      {
+        if (entry.o("AppendedBlockCount") && entry.R())
+        {
+          return appendedBlockCount.ToString() ?? "";
+        }
+        if (entry.o("AutoAddBlocks"))
+        {
+          if (entry.R()) return autoAddBlocks ? "True" : "False";
+          autoAddBlocks = entry.y();
+        }
+        else
+        {
+          if (entry.o("BlobAccessTier") && entry.R())
+          {
+            int index = entry.o();
+            if (index < 0 || !(index < blobs.Count)) throw new CryptoException(605, "Invalid index.");
+            return ((ProfileRecord)blobs[index]).GetName();
+          }
+          if (entry.o("BlobAccessTierChanged") && entry.R())
+          {
+            int index = entry.o();
+            if (index < 0 || !(index < blobs.Count)) throw new CryptoException(605, "Invalid index.");
+            return ((ProfileRecord)blobs[index]).GetTitle();
+          }
+          if (entry.o("BlobAccessTierInferred") && entry.R())
+          {
+            int index = entry.o();
+            if (index < 0 || !(index < blobs.Count)) throw new CryptoException(605, "Invalid index.");
+            return ((ProfileRecord)blobs[index]).IsActive() ? "True" : "False";
+          }
+          if (entry.o("BlobArchiveStatus") && entry.R())
+          {
+            int index = entry.o();
+            if (index < 0 || !(index < blobs.Count)) throw new CryptoException(605, "Invalid index.");
+            return ((ProfileRecord)blobs[index]).GetAuthor();
+          }
+          if (entry.o("BlobCacheControl"))
+          {
+            int index = entry.o();
+            if (index < 0 || !(index < blobs.Count)) throw new CryptoException(605, "Invalid index.");
+            ProfileRecord blob = (ProfileRecord)blobs[index];
+            if (entry.R()) return blob.GetOwner();
+            blob.SetOwner(entry.W());
+          }
+          else if (entry.o("BlobContentLanguage"))
+          {
+            int index = entry.o();
+            if (index < 0 || !(index < blobs.Count)) throw new CryptoException(605, "Invalid index.");
+            ProfileRecord blob = (ProfileRecord)blobs[index];
+            if (entry.R()) return blob.GetAddress();
+            blob.SetAddress(entry.W());
+          }
+          else
+          {
+            if (entry.o("BlobRetentionDaysLeft") && entry.R())
+            {
+              int index = entry.o();
+              if (index < 0 || !(index < blobs.Count)) throw new CryptoException(605, "Invalid index.");
+              return ((ProfileRecord)blobs[index]).GetRank().ToString() ?? "";
+            }
+            if (entry.o("BlobSoftDeleteTime") && entry.R())
+            {
+              int index = entry.o();
+              if (index < 0 || !(index < blobs.Count)) throw new CryptoException(605, "Invalid index.");
+              return ((ProfileRecord)blobs[index]).GetBio();
+            }
+            if (entry.o("BlockListStringSeparator"))
+            {
+              if (entry.R()) return blockListSeparator.R();
+              blockListSeparator.K(entry.W());
+            }
+            else
+            {
+              if (entry.o("CopyId") && entry.R())
+              {
+                return copyId.R();
+              }
+              if (entry.o("CopyProgress") && entry.R())
+              {
+                return copyProgress.R();
+              }
+              if (entry.o("CopyStatus") && entry.R())
+              {
+                return copyStatus.R();
+              }
+              if (entry.o("CopySourceURL"))
+              {
+                if (entry.R()) return copySourceUrl.R();
+                copySourceUrl.K(entry.W());
+              }
+              else
+              {
+                if (entry.o("CopyStatusDesc") && entry.R())
+                {
+                  return copyStatusDesc.R();
+                }
+                if (entry.o("EncodeBlockIds"))
+                {
+                  if (entry.R()) return encodeBlockIds ? "True" : "False";
+                  encodeBlockIds = entry.y();
+                }
+                else if (entry.o("Endpoint"))
+                {
+                  if (entry.R()) return IsAbsoluteTimeout();
+                  this.Head(entry.W());
+                }
+                else if (entry.o("IfMatch"))
+                {
+                  if (entry.R()) return ifMatch.R();
+                  ifMatch.K(entry.W());
+                }
+                else if (entry.o("IncludeSnapshots"))
+                {
+                  if (entry.R()) return includeSnapshots ? "True" : "False";
+                  includeSnapshots = entry.y();
+                }
+                else if (entry.o("IncludeSoftDeleted"))
+                {
+                  if (entry.R()) return includeSoftDeleted ? "True" : "False";
+                  includeSoftDeleted = entry.y();
+                }
+                else if (entry.o("IncludeUncommittedBlobs"))
+                {
+                  if (entry.R()) return includeUncommittedBlobs ? "True" : "False";
+                  includeUncommittedBlobs = entry.y();
+                }
+                else
+                {
+                  if (entry.o("LastStringToSign") && entry.R())
+                  {
+                    return signer.b();
+                  }
+                  if (entry.o("LeaseBreakPeriod") && entry.R())
+                  {
+                    return leaseBreakPeriod.ToString() ?? "";
+                  }
+                  if (entry.o("IncludeMetadata"))
+                  {
+                    if (entry.R()) return includeMetadata ? "True" : "False";
+                    includeMetadata = entry.y();
+                  }
+                  else if (entry.o("MaxResults"))
+                  {
+                    if (entry.R()) return GetMaxResults().ToString() ?? "";
+                    SetMaxResults(entry.C());
+                  }
+                  else
+                  {
+                    if (entry.o("PageRangeCleared") && entry.R())
+                    {
+                      int index = entry.o();
+                      if (index < 0 || !(index < pageRanges.Count)) throw new CryptoException(605, "Invalid index.");
+                      return ((PageRange)pageRanges[index]).W() ? "True" : "False";
+                    }
+                    if (entry.o("Prefix") && entry.R())
+                    {
+                      int index = entry.o();
+                      if (index < 0 || !(index < prefixes.GetCount())) throw new CryptoException(605, "Invalid index.");
+                      return prefixes.GetText(index);
+                    }
+                    if (entry.o("PrefixCount") && entry.R())
+                    {
+                      return prefixes.GetCount().ToString() ?? "";
+                    }
+                    if (entry.o("PreviousSnapshot"))
+                    {
+                      if (entry.R()) return previousSnapshot.R();
+                      previousSnapshot.K(entry.W());
+                    }
+                    else if (entry.o("SendMetadata"))
+                    {
+                      if (entry.R()) return sendMetadata ? "True" : "False";
+                      sendMetadata = entry.y();
+                    }
+                    else if (entry.o("SendMetadataOnCopy"))
+                    {
+                      if (entry.R()) return sendMetadataOnCopy ? "True" : "False";
+                      sendMetadataOnCopy = entry.y();
+                    }
+                    else if (entry.o("SendMetadataOnPutBlockList"))
+                    {
+                      if (entry.R()) return sendMetadataOnPutBlockList ? "True" : "False";
+                      sendMetadataOnPutBlockList = entry.y();
+                    }
+                    else if (entry.o("SendMetadataOnSnapshot"))
+                    {
+                      if (entry.R()) return sendMetadataOnSnapshot ? "True" : "False";
+                      sendMetadataOnSnapshot = entry.y();
+                    }
+                    else if (entry.o("SharedAccessSignature"))
+                    {
+                      if (entry.R()) return sharedAccessSignature.R();
+                      sharedAccessSignature.K(entry.W());
+                    }
+                    else if (entry.o("SimpleUploadLimit"))
+                    {
+                      if (entry.R()) return GetSimpleUploadLimit().ToString() ?? "";
+                      SetSimpleUploadLimit(entry.M());
+                    }
+                    else if (entry.o("StorePrefixList"))
+                    {
+                      if (entry.R()) return GetStorePrefixList() ? "True" : "False";
+                      SetStorePrefixList(entry.y());
+                    }
+                    else if (entry.o("DateFormat"))
+                    {
+                      if (entry.R()) return dateFormat.R();
+                      dateFormat.K(entry.W());
+                    }
+                    else
+                    {
+                      // OAuth-owned property names are handled before the remaining names, so they
+                      // cannot fall through to the base class.
+                      if (oauth != null && oauth.IsOAuthPropertyName(entry))
+                      {
+                        return oauth.GetOAuthProperty(entry);
+                      }
+                      if (entry.o("LogLevel"))
+                      {
+                        if (entry.R()) return base.ApplyConfigProperty(entry);
+                        // LogLevel is applied to the OAuth component as well as to the base class.
+                        oauth.GetOAuthProperty(entry);
+                        return base.ApplyConfigProperty(entry);
+                      }
+                      if (entry.o("DeletePermanently"))
+                      {
+                        if (entry.R()) return deletePermanently? "True": "False";
+                        deletePermanently = entry.y();
+                      }
+                      else if (entry.o("IncludeSystemContainers"))
+                      {
+                        if (entry.R()) return includeSystemContainers ? "True" : "False";
+                        includeSystemContainers = entry.y();
+                      }
+                      else
+                      {
+                        return base.ApplyConfigProperty(entry);
+                      }
+                    }
+                  }
+                }
+              }
+            }
+          }
+        }
+      }
+      return "";
+    }
+
+    public void AbortCopyBlob(string blob, string id)
+    {
+      CheckContainer();
+      Z(blob, "DestBlob must be specified when calling this method.", true);
+      nd(id, "CopyId must be specified when calling this method.");
+      TextBuffer url = new TextBuffer();
+      this.BuildUrl(container.R(), blob, url);
+      AbortMultipartUpload("comp", "copy");
+      AbortMultipartUpload("copyid", id);
+      u("x-ms-copy-action", "abort");
+      G("x-ms-lease-id", leaseId.R());
+      l(url.R(), 5, "");
+    }
+    public void AddBlockToList(string id, int blockListType)
+    {
+      nd(id, "Id must be specified when calling this method.");
+      if (blockListType < 0 || blockListType > 2)
+        throw new CryptoException(202, "BlockListType must be 0, 1, or 2.");
+      LabeledCounter block = new LabeledCounter();
+      block.SetLabel(id);
+      block.SetCount(blockListType);
+      blocks.Add(block);
+    }
+    public void AddMetadataEntry(string name, string value)
+    {
+      MetadataEntry entry = new MetadataEntry();
+      entry.o(name);
+      entry.b(value);
+      metadata.Add(entry);
+    }
+    public void AddQueryParameter(string name, string value)
+    {
+      H(queryParams, name, value, false);
+    }
+    public void AppendBlock(string blob)
+    {
+      CheckContainer();
+      Z(blob, "AppendBlob must be specified when calling this method.", true);
+      TextBuffer url = new TextBuffer();
+      this.BuildUrl(container.R(), blob, url);
+      AbortMultipartUpload("comp", "appendblock");
+      G("x-ms-lease-id", leaseId.R());
+      G("If-Match", ifMatch.R());
+      if (copySourceUrl.C() > 0)
+      {
+        u("x-ms-copy-source", copySourceUrl.R());
+        if (qsh.C() > 0)
+        {
+          qsy.K("bytes=");
+          qsy.y(qsh.R());
+          u("x-ms-source-range", qsy.R());
+        }
+        l(url.R(), 5, "");
+      }
+      else {
+        UploadData(url.R(), false);
+      }
+    }
+    public void ExecuteRequest()
+    {
+      oauth.AuthorizeRequest(true);
+      base.SetAuthorizationToken(oauth.IsAbsoluteTimeout());
+    }
+    public void ClearPages(string blob, long byteOffset, long pageCount)
+    {
+      CheckContainer();
+      Z(blob, "PageBlob must be specified when calling this method.", true);
+      // Page blob offsets must be 512-byte aligned. Worked example: offset 1024 with 2 pages gives
+      // "bytes=1024-2047".
+      if (byteOffset < 0 || byteOffset % 512 != 0)
+        throw new CryptoException(202, "ByteOffset must be greater than or equal to 0, and a multiple of 512.");
+      if (pageCount < 1)
+        throw new CryptoException(202, "PageCount must be greater than or equal to 1.");
+      TextBuffer url = new TextBuffer();
+      long lastByte = byteOffset + pageCount * 512 - 1;
+      this.BuildUrl(container.R(), blob, url);
+      AbortMultipartUpload("comp", "page");
+      u("x-ms-page-write", "clear");
+      qsy.t("bytes=%lld-%lld", byteOffset, lastByte);
+      u("x-ms-range", qsy.R());
+      G("x-ms-lease-id", leaseId.R());
+      G("If-Match", ifMatch.R());
+      l(url.R(), 5, "");
+    }
+    public string CopyBlob(string srcBlob, string destBlob, string destContainer)
+    {
+      if (copySourceUrl.C() == 0)
+      {
+        CheckContainer();
+        Z(srcBlob, "SrcBlob must be specified when calling this method.", true);
+      }
+      else if (container.C() == 0 && ((CryptoBase)this).GetStringLength(destContainer) == 0)
+        throw new CryptoException(202, "The destination container must be specified using the Container property or DestContainer when CopySourceURL is set.");
+      Z(destBlob, "DestBlob must be specified when calling this method.", true);
+      TextBuffer url = new TextBuffer();
+      if (copySourceUrl.C() > 0)
+      {
+        u("x-ms-copy-source", copySourceUrl.R());
+      }
+      else
+      {
+        // The source URL is always built with https, whatever UseHttps says. The setting is
+        // restored in finally so a failure cannot leave it forced on.
+        bool savedUseHttps = useHttps;
+        useHttps = true;
+        try
+        {
+          this.BuildUrl(container.R(), srcBlob, url);
+        }
+        finally
+        {
+          useHttps = savedUseHttps;
+        }
+        if (snapshot.C() > 0)
+        {
+          // The snapshot is appended after any query string already added to the URL, for example
+          // by a shared access signature, using '&' in that case.
+          url.y(url.lf('?') == -1 ? "?snapshot=" : "&snapshot=");
+          url.lw(snapshot.R());
+        }
+        u("x-ms-copy-source", url.R());
+      }
+      // DestContainer overrides the Container property only when it is non-empty.
+      qsy.K(((CryptoBase)this).GetStringLength(destContainer) > 0 ? destContainer : container.R());
+      qsy.f();
+      this.BuildUrl(qsy.R(), destBlob, url);
+      G("x-ms-lease-id", leaseId.R());
+      if (sendMetadataOnCopy)
+      {
+        AddMetadataHeaders(metadata);
+      }
+      // When base.s is false, If-None-Match "*" makes the request fail if the destination already
+      // exists. Otherwise the IfMatch property is sent.
+      if (!base.s)
+      {
+        u("If-None-Match", "*");
+      }
+      else
+      {
+        G("If-Match", ifMatch.R());
+      }
+      l(url.R(), 5, "");
+      ReadCopyStatus();
+      // A copy id is returned only while the copy is still pending. A copy that completes
+      // synchronously returns an empty string.
+      return copyStatus.Z("pending")? copyId.R(): "";
+    }
+    public void CreateBlob(string blob, int blobType, long pageBlobSize)
+    {
+      CheckContainer();
+      Z(blob, "Blob must be specified when calling this method.", true);
+      // Server-side copy from a URL is only valid for block blobs.
+      if (copySourceUrl.C() > 0 && blobType != 0)
+        throw new CryptoException(202, "When creating a blob from url, the blob type must be BlockBlob.");
+      if (blobType < 0 || blobType > 2)
+        throw new CryptoException(202, "BlobType must be 0, 1, or 2.");
+      // The size of a page blob must be a multiple of 512, and 0 is allowed.
+      if (blobType == 1 && (pageBlobSize < 0 || pageBlobSize % 512 != 0))
+        throw new CryptoException(202, "When creating a page blob, PageBlobSize must be greater than or equal to 0, and a multiple of 512.");
+      long dataSize = 0;
+      TextBuffer url;
+      if (blobType == 0 && copySourceUrl.C() == 0)
+      {
+        this.yh();
+        dataSize = ni(data);
+        // A SimpleUploadLimit of -1 disables block uploads entirely. A single request is then
+        // capped at 5 GiB (5368709120 bytes), and larger data is rejected here.
+        if (simpleUploadLimit == -1 && dataSize > 5368709120)
+        {
+          TextBuffer message = new TextBuffer();
+          message.K("When performing a direct upload,  upload data size cannot be greater than ");
+          message.f(5L);
+          message.y(" GB.");
+          throw new CryptoException(202, message.R());
+        }
+        // A non-zero qsj means bytes were already uploaded as blocks for a blob, so the upload
+        // continues through the block path rather than a single request.
+        if (qsj > 0)
+        {
+          UploadInBlocks(blob, dataSize);
+          return;
+        }
+      }
+      url = new TextBuffer();
+      this.BuildUrl(container.R(), blob, url);
+      FormatBlobType(blobType, qsy);
+      u("x-ms-blob-type", qsy.R());
+      G("x-ms-lease-id", leaseId.R());
+      if (blobType == 1)
+      {
+        f("x-ms-blob-content-length", pageBlobSize);
+      }
+      if (sendMetadata)
+      {
+        AddMetadataHeaders(metadata);
+      }
+      if (!base.s)
+      {
+        u("If-None-Match", "*");
+      }
+      else
+      {
+        G("If-Match", ifMatch.R());
+      }
+      if (blobType == 0)
+      {
+        if (copySourceUrl.C() > 0)
+        {
+          u("x-ms-copy-source", copySourceUrl.R());
+          l(url.R(), 5, "");
+        }
+        else if (dataSize > simpleUploadLimit && !(simpleUploadLimit == -1))
+        {
+          l(url.R(), 5, "");
+          UploadInBlocks(blob, dataSize);
+        }
+        else
+        {
+          UploadData(url.R(), true);
+        }
+      }
+      else
+      {
+        l(url.R(), 5, "");
+      }
+    }
+    public void CreateContainer()
+    {
+      CheckContainer();
+      TextBuffer url = new TextBuffer();
+      this.BuildUrl(container.R(), "", url);
+      AbortMultipartUpload("restype", "container");
+      if (sendMetadata)
+      {
+        AddMetadataHeaders(metadata);
+      }
+      l(url.R(), 5, "");
+    }
+    public string CreateSnapshot(string blob)
+    {
+      CheckContainer();
+      Z(blob, "Blob must be specified when calling this method.", true);
+      TextBuffer url = new TextBuffer();
+      this.BuildUrl(container.R(), blob, url);
+      AbortMultipartUpload("comp", "snapshot");
+      G("x-ms-lease-id", leaseId.R());
+      G("If-Match", ifMatch.R());
+      if (sendMetadataOnSnapshot)
+      {
+        AddMetadataHeaders(metadata);
+      }
+      l(url.R(), 5, "");
+      return nG("x-ms-snapshot");
+    }
+    public void ConnectTo(string blob, int deleteAction)
+    {
+      CheckContainer();
+      Z(blob, "Blob must be specified when calling this method.", true);
+      // When Snapshot is set, only that snapshot is deleted and DeleteAction is ignored.
+      if (snapshot.C() == 0 && (deleteAction < 0 || deleteAction > 2))
+        throw new CryptoException(202, "DeleteAction must be 0, 1, or 2.");
+      TextBuffer url = new TextBuffer();
+      this.BuildUrl(container.R(), blob, url);
+      G("x-ms-lease-id", leaseId.R());
+      G("If-Match", ifMatch.R());
+      if (snapshot.C() > 0)
+      {
+        AbortMultipartUpload("snapshot", snapshot.R());
+      }
+      else if (!(deleteAction < 1))
+      {
+        u("x-ms-delete-snapshots", deleteAction == 1 ? "only" : "include");
+      }
+      if (deletePermanently)
+      {
+        AbortMultipartUpload("deletetype", "permanent");
+      }
+      l(url.R(), 6, "");
+    }
+    public void DeleteContainer()
+    {
+      CheckContainer();
+      TextBuffer url = new TextBuffer();
+      this.BuildUrl(container.R(), "", url);
+      AbortMultipartUpload("restype", "container");
+      G("x-ms-lease-id", leaseId.R());
+      G("If-Match", ifMatch.R());
+      l(url.R(), 6, "");
+    }
+    public void DownloadBlob(string blob)
+    {
+      CheckContainer();
+      Z(blob, "Blob must be specified when calling this method.", true);
+      TextBuffer url = new TextBuffer();
+      TextBuffer range = new TextBuffer();
+      this.BuildUrl(container.R(), blob, url);
+      Z("snapshot", snapshot.R());
+      G("x-ms-lease-id", leaseId.R());
+      G("If-Match", ifMatch.R());
+      nP(range);
+      G("x-ms-range", range.R());
+      try
+      {
+        nq(true);
+        nJ(true);
+        a(url.R(), 1, "", false);
+      }
+      finally
+      {
+        this.yM();
+      }
+      M(data, true);
+    }
+    public void GetBlobProperties(string blob)
+    {
+      CheckContainer();
+      Z(blob, "Blob must be specified when calling this method.", true);
+      G("If-Match", ifMatch.R());
+      // A lease id is not sent when reading a snapshot.
+      if (snapshot.C() == 0)
+      {
+        G("x-ms-lease-id", leaseId.R());
+      }
+      ProfileRecord info = new ProfileRecord();
+      FetchBlobInfo(blob, snapshot.R(), info);
+      ReadCopyStatus();
+      // The committed block count is recorded from the response header on every properties call.
+      appendedBlockCount = ((CryptoBase)this).ParseLong(nG("x-ms-blob-committed-block-count"));
+      blobs.Clear();
+      blobs.Add(info);
+      metadata.Clear();
+      ReadMetadataHeaders(metadata);
+      FireBlobList(info.GetWebsite(), info.GetRegion(), info.GetScore(), info.GetAvatarUrl(), info.GetCreatedAt(), info.GetCountry(), info.GetPostcode(), info.GetNickname(), info.GetNotes(), info.IsDeleted(), info.IsVerified(), info.GetLevel());
+      MetadataEntry entry = null;
+      for (int i = 0; i < metadata.Count; i++)
+      {
+        entry = (MetadataEntry)metadata[i];
+        FireMetadataList(container.R(), info.GetWebsite(), info.GetAvatarUrl(), entry.o(), entry.b());
+      }
+    }
+    public int GetContainerAcl()
+    {
+      CheckContainer();
+      TextBuffer url = new TextBuffer();
+      this.BuildUrl(container.R(), "", url);
+      AbortMultipartUpload("restype", "container");
+      AbortMultipartUpload("comp", "acl");
+      G("x-ms-lease-id", leaseId.R());
+      l(url.R(), 1, "");
+      accessPolicies.Clear();
+      ParseAccessPolicies();
+      return ParsePublicAccess(nG("x-ms-blob-public-access"));
+    }
+    public void GetContainerProperties()
+    {
+      CheckContainer();
+      TextBuffer url = new TextBuffer();
+      this.BuildUrl(container.R(), "", url);
+      AbortMultipartUpload("restype", "container");
+      G("x-ms-lease-id", leaseId.R());
+      l(url.R(), 3, "");
+      StatusRecord2 info = new StatusRecord2();
+      ReadContainerProperties(container.R(), info);
+      containers.Clear();
+      metadata.Clear();
+      containers.Add(info);
+      ReadMetadataHeaders(metadata);
+      FireContainerList(info.GetSummary(), info.GetDescription(), info.GetCode(), info.IsPending(), info.GetPriority());
+      MetadataEntry entry = null;
+      for (int i = 0; i < metadata.Count; i++)
+      {
+        entry = (MetadataEntry)metadata[i];
+        FireMetadataList(info.GetSummary(), "", "", entry.o(), entry.b());
+      }
+    }
+    public string GenerateSasToken(string blob, string permissions, string startTime, string expiryTime)
+    {
+      CheckContainer();
+      nd(account.R(), "The Account property must be set before calling this method.");
+      nd(accessKey.R(), "The AccessKey property must be set before calling this method.");
+      int index = nn(queryParams, "si");
+      // With a non-empty "si" parameter, permissions and expiry may come from the stored access
+      // policy, so they are not required here.
+      if (index < 0 || ((CryptoBase)this).GetStringLength(((CompareKey)queryParams[index]).GetSecondary()) == 0)
+      {
+        nd(permissions, "Permissions must be specified when calling this method unless a non-empty \"si\" query parameter is present.");
+        nd(expiryTime, "ExpiryTime must be specified when calling this method unless a non-empty \"si\" query parameter is present.");
+      }
+      // The buffer is cleared because it receives both the signature and the final token URL.
+      qsy.Q();
+      try
+      {
+        TextBuffer resource = new TextBuffer();
+        // All token fields must be in place before signing. "sig" is added only after the
+        // signature has been computed over them.
+        AbortMultipartUpload("sv", apiVersion.R());
+        Z("sp", permissions);
+        Z("st", startTime);
+        Z("se", expiryTime);
+        // Resource type: "bs" for a blob snapshot, "b" for a blob, and "c" for a container when no
+        // blob is given.
+        if (((CryptoBase)this).GetStringLength(blob) > 0)
+        {
+          if (snapshot.C() > 0)
+          {
+            AbortMultipartUpload("snapshot", snapshot.R());
+            AbortMultipartUpload("sr", "bs");
+          }
+          else
+          {
+            AbortMultipartUpload("sr", "b");
+          }
+        }
+        else
+        {
+          AbortMultipartUpload("sr", "c");
+        }
+        resource.K(container.R());
+        if (((CryptoBase)this).GetStringLength(blob) > 0)
+        {
+          resource.J('/');
+          resource.y(blob);
+        }
+        ApplyQueryParams(true);
+        signer.n(account.R(), accessKey.R());
+        signer.n("blob", resource.R(), qss, qsy);
+        AbortMultipartUpload("sig", qsy.R());
+        this.BuildUrl(container.R(), blob, resource);
+        BuildRequestUrl(resource.R(), qsy);
+      }
+      finally
+      {
+        // Request state is cleared even when signing fails.
+        FinishRequest();
+      }
+      return qsy.R();
+    }
+    public void NotImplementedOperation(string name, string value)
+    {
+      throw new CryptoException(601, "This method is not implemented; it is reserved for future use.");
+    }
+    public void ManageLease(string blob, int leaseAction, string newLeaseId, int duration)
+    {
+      if (leaseAction < 0 || leaseAction > 4)
+        throw new CryptoException(202, "LeaseAction must be 0, 1, 2, 3, or 4.");
+      // Renew, change and release all act on an existing lease, so LeaseId must already be set.
+      if (leaseAction >= 1 && leaseAction <= 3 && leaseId.C() == 0)
+        throw new CryptoException(202, "The LeaseId property must be set before calling this method with a LeaseAction of 1, 2, or 3.");
+      if (leaseAction == 2 && ((CryptoBase)this).GetStringLength(newLeaseId) == 0)
+        throw new CryptoException(202, "When LeaseAction is 2, NewLeaseId must be specified.");
+      // For acquire, -1 requests an infinite lease, and any other value must be 15 to 60 seconds.
+      if (leaseAction == 0 && duration != -1 && (duration < 15 || duration > 60))
+        throw new CryptoException(202, "When LeaseAction is 0, Duration must be -1 (infinite), or a number of seconds in the range 15 to 60.");
+      if (leaseAction == 4 && duration != -1 && (duration < 0 || duration > 60))
+        throw new CryptoException(202, "When LeaseAction is 4, Duration must be -1 (unspecified), or a number of seconds in the range 0 to 60.");
+      TextBuffer url = new TextBuffer();
+      this.BuildUrl(container.R(), blob, url);
+      AbortMultipartUpload("comp", "lease");
+      FormatLeaseAction(leaseAction, qsy);
+      u("x-ms-lease-action", qsy.R());
+      // An empty blob name targets the container's lease. If-Match is sent only for blob leases.
+      if (((CryptoBase)this).GetStringLength(blob) == 0)
+      {
+        AbortMultipartUpload("restype", "container");
+      }
+      else {
+        G("If-Match", ifMatch.R());
+      }
+      if (leaseAction >= 1 && !(leaseAction > 3))
+      {
+        u("x-ms-lease-id", leaseId.R());
+      }
+      if (leaseAction == 0 || leaseAction == 2)
+      {
+        G("x-ms-proposed-lease-id", newLeaseId);
+      }
+      if (leaseAction == 0)
+      {
+        SendString("x-ms-lease-duration", duration);
+      }
+      if (leaseAction == 4 && !(duration == -1))
+      {
+        SendString("x-ms-lease-break-period", duration);
+      }
+      l(url.R(), 5, "");
+      // After the request, actions 0 (acquire) and 1 (renew) take the lease id the server returns,
+      // 2 (change) adopts the new id, and 3 (release) clears it. Action 4 (break) leaves LeaseId
+      // unchanged.
+      if (!(leaseAction > 1))
+      {
+        leaseId.K(nG("x-ms-lease-id"));
+      }
+      else if (leaseAction == 2) {
+        leaseId.K(newLeaseId);
+      }
+      else if (leaseAction == 3) {
+        leaseId.Q();
+      }
+      // LeaseBreakPeriod is meaningful only after a break and is reset to -1 by every other
+      // action.
+      leaseBreakPeriod = (leaseAction == 4)? ParseInt(nG("x-ms-lease-time")): -1;
+    }
+    public void ListBlobs()
+    {
+      CheckContainer();
+      TextBuffer url = new TextBuffer();
+      this.BuildUrl(container.R(), "", url);
+      AbortMultipartUpload("restype", "container");
+      AbortMultipartUpload("comp", "list");
+      Z("marker", blobMarker.R());
+      Z("prefix", prefix.R());
+      Z("delimiter", delimiter.R());
+      n(maxResults > 0, "maxresults", maxResults);
+      ValueList include = new ValueList();
+      if (includeSoftDeleted)
+      {
+        include.AddText("deleted");
+      }
+      if (includeMetadata)
+      {
+        include.AddText("metadata");
+      }
+      if (includeSnapshots)
+      {
+        include.AddText("snapshots");
+      }
+      if (includeUncommittedBlobs)
+      {
+        include.AddText("uncommittedblobs");
+      }
+      u(include, ",", qsy);
+      Z("include", qsy.R());
+      l(url.R(), 1, "");
+      // Results accumulate across pages only when qsb is set and a continuation marker is in use.
+      // Otherwise each call starts a fresh collection.
+      if (!qsb || blobMarker.C() == 0)
+      {
+        blobs.Clear();
+      }
+      // Prefixes are kept across pages only when StorePrefixList is set and a marker is in use.
+      if (!storePrefixList || blobMarker.C() == 0)
+        prefixes.Clear();
+      ParseBlobList();
+      // A missing NextMarker clears the marker, so an empty BlobMarker after a call means the
+      // listing is complete.
+      if (!TryReadText("/EnumerationResults/NextMarker", blobMarker))
+      {
+        blobMarker.Q();
+      }
+    }
+    public void PutBlockList(string blob, int blockListType)
+    {
+      CheckContainer();
+      Z(blob, "BlockBlob must be specified when calling this method.", true);
+      // BlockListType is ignored when a snapshot is requested.
+      if (snapshot.C() == 0 && (blockListType < 0 || blockListType > 2))
+        throw new CryptoException(202, "BlockListType must be 0, 1, or 2.");
+      TextBuffer url = new TextBuffer();
+      this.BuildUrl(container.R(), blob, url);
+      AbortMultipartUpload("comp", "blocklist");
+      G("x-ms-lease-id", leaseId.R());
+      if (snapshot.C() > 0)
+      {
+        AbortMultipartUpload("snapshot", snapshot.R());
+      }
+      else {
+        FormatBlockListType(blockListType, true, qsy);
+        AbortMultipartUpload("blocklisttype", qsy.R());
+      }
+      l(url.R(), 1, "");
+      ParseBlockList();
+    }
+    public void ListContainers()
+    {
+      TextBuffer url = new TextBuffer();
+      ValueList include = new ValueList();
+      this.BuildUrl("", "", url);
+      AbortMultipartUpload("comp", "list");
+      Z("marker", containerMarker.R());
+      Z("prefix", prefix.R());
+      n(maxResults > 0, "maxresults", maxResults);
+      if (includeMetadata)
+      {
+        include.AddText("metadata");
+      }
+      if (includeSoftDeleted)
+      {
+        include.AddText("deleted");
+      }
+      if (includeSystemContainers)
+      {
+        include.AddText("system");
+      }
+      u(include, ",", qsy);
+      Z("include", qsy.R());
+      l(url.R(), 1, "");
+      // Container pages accumulate under the same rule as blob listings.
+      if (!qsb || containerMarker.C() == 0)
+      {
+        containers.Clear();
+      }
+      ParseContainerList();
+      // An empty ContainerMarker after a call means no further pages remain.
+      if (!TryReadText("/EnumerationResults/NextMarker", containerMarker))
+      {
+        containerMarker.Q();
+      }
+    }
+    public void ListPageRanges(string blob)
+    {
+      CheckContainer();
+      Z(blob, "PageBlob must be specified when calling this method.", true);
+      TextBuffer url = new TextBuffer();
+      this.BuildUrl(container.R(), blob, url);
+      AbortMultipartUpload("comp", "pagelist");
+      Z("snapshot", snapshot.R());
+      Z("prevsnapshot", previousSnapshot.R());
+      G("x-ms-lease-id", leaseId.R());
+      G("If-Match", ifMatch.R());
+      if (qsh.C() > 0)
+      {
+        qsy.K("bytes=");
+        qsy.y(qsh.R());
+        G("x-ms-range", qsy.R());
+      }
+      l(url.R(), 1, "");
+      ParsePageRanges();
+    }
+    public string CompareOrdinal(string blob, string blockId)
+    {
+      CheckContainer();
+      Z(blob, "BlockBlob must be specified when calling this method.", true);
+      nd(blockId, "BlockId must be specified when calling this method.");
+      PutBlockCore(blob, blockId, qsy, null);
+      return qsy.R();
+    }
+    public void SetCookie(string blob, string blockList)
+    {
+      CheckContainer();
+      Z(blob, "BlockBlob must be specified when calling this method.", true);
+      try
+      {
+        if (!qst)
+        {
+          qst = true;
+          this.yJ();
+        }
+        // Caller-supplied extra headers are parked and cleared while the existing blob is read, so
+        // they are not sent on that read. They are restored before the commit request is built.
+        TextBuffer savedHeaders = new TextBuffer();
+        ProfileRecord info = new ProfileRecord();
+        ObjectList existingMetadata = new ObjectList();
+        G("If-Match", ifMatch.R());
+        savedHeaders.lC(otherHeaders);
+        otherHeaders.Q();
+        // A failed read is swallowed so a block list can still be committed for a blob that does
+        // not exist yet. In that case info stays empty and no ETag, lease or content headers are
+        // carried over.
+        try
+        {
+          FetchBlobInfo(blob, "", info);
+          ReadMetadataHeaders(existingMetadata);
+        }
+        catch (System.Exception)
+        {
+        }
+        otherHeaders.lC(savedHeaders);
+        // A non-zero blob type means the existing blob is a page or append blob, and committing a
+        // block list to it is rejected here.
+        if (((CryptoBase)this).GetStringLength(info.GetWebsite()) > 0 && info.GetScore() != 0)
+        {
+          throw new CryptoException(604, "The specified blob is not a block blob.");
+        }
+        ParseBlockListString(blockList);
+        TextBuffer url = new TextBuffer();
+        this.BuildUrl(container.R(), blob, url);
+        AbortMultipartUpload("comp", "blocklist");
+        // When the blob was read, its own ETag is sent as If-Match. The commit then fails if the
+        // blob changed after it was read, and the IfMatch property is only a fallback.
+        G("If-Match", (((CryptoBase)this).GetStringLength(info.GetNotes()) > 0) ? info.GetNotes() : ifMatch.R());
+        // Unless metadata is explicitly sent on commit, the blob's existing metadata is re-sent so
+        // the commit does not drop it.
+        AddMetadataHeaders(sendMetadataOnPutBlockList ? metadata : existingMetadata);
+        if (info.IsVerified())
+        {
+          G("x-ms-lease-id", leaseId.R());
+        }
+        // The blob's current content headers are preserved, but only when the caller has not
+        // supplied any "x-ms-blob-" header of their own. A single caller header disables the whole
+        // carry-over.
+        if (!otherHeaders.lA("x-ms-blob-"))
+        {
+          G("x-ms-blob-cache-control", info.GetOwner());
+          G("x-ms-blob-content-disposition", info.GetEmail());
+          G("x-ms-blob-content-encoding", info.GetPhone());
+          G("x-ms-blob-content-language", info.GetAddress());
+          G("x-ms-blob-content-md5", info.GetCity());
+          G("x-ms-blob-content-type", info.GetCountry());
+        }
+        GetCodePage();
+        // The request body is built as a BlockList element, and the close calls must match the
+        // open call.
+        base.Settings.K("BlockList", "");
+        TextBuffer elementName = new TextBuffer();
+        // Each block becomes an element named Committed, Uncommitted or Latest, according to its
+        // list type.
+        for (int i = 0; i < blocks.Count; i++)
+        {
+          LabeledCounter block = (LabeledCounter)blocks[i];
+          FormatBlockListType(block.GetCount(), false, elementName);
+          if (encodeBlockIds)
+          {
+            block.CopyLabelInto(qsy);
+            AddResponseHeader(elementName.R(), qsy.R());
+          }
+          else {
+            AddResponseHeader(elementName.R(), block.GetLabel());
+          }
+        }
+        base.Settings.R();
+        base.Settings.E();
+        l(url.R(), 5, base.Settings.b());
+      }
+      finally
+      {
+        // The flag is cleared in finally so a failed commit does not leave later requests in the
+        // block-upload state.
+        qst = false;
+        FinishRequest();
+      }
+    }
+    private void ComputeCopyRanges(long writeOffset, TextBuffer range, TextBuffer sourceRange)
+    {
+      long start = 0;
+      long length = 0;
+      if (qsh.C() > 0)
+      {
+        int dash = qsh.lf('-');
+        if (!(dash > 0))
+          throw new CryptoException(202, "The Range property's value is not formatted correctly.");
+        TextBuffer part = new TextBuffer();
+        part.lC(qsh);
+        part.X(0, dash);
+        start = part.n();
+        // When the Range has nothing after the dash, the length stays 0 and is resolved below from
+        // the size of the source blob.
+        if (qsh.C() > dash + 1)
+        {
+          part.K(qsh.lO(dash + 1));
+          length = part.n() - start + 1;
+          if (!(length > 0))
+            throw new CryptoException(202, "The StartByte property must be less than the size of the byte range specified by the Range property.");
+        }
+      }
+      // A length of 0 means no explicit end byte was given, so the whole source blob, measured
+      // from start, is copied.
+      if (length == 0)
+      {
+        TextBuffer path = new TextBuffer();
+        RequestSigner.y(copySourceUrl.R(), path);
+        TextBuffer sourceContainer = new TextBuffer();
+        TextBuffer sourceBlob = new TextBuffer();
+        IEngineOptions.y(path.R(), sourceContainer, sourceBlob, true);
+        // The source container is swapped in only for the properties call and is always restored
+        // in the finally block, even when the call fails. GetBlobProperties also replaces the
+        // blobs and metadata collections, so after this the caller's listing holds only the source
+        // blob.
+        string savedContainer = container.R();
+        container.K(sourceContainer.R());
+        try
+        {
+          GetBlobProperties(sourceBlob.R());
+        }
+        finally
+        {
+          container.K(savedContainer);
+        }
+        ProfileRecord source;
+        if (blobs.Count == 0)
+        {
+          TextBuffer message = new TextBuffer();
+          message.t("Cannot get info from this url [%s]: ", copySourceUrl.R());
+          throw new CryptoException(202, message.R());
+        }
+        source = (ProfileRecord)blobs[0];
+        length = source.GetCreatedAt();
+      }
+      // Worked example: a Range of "0-1023" and a writeOffset of 512 give a length of 1024. That
+      // yields a destination range of "bytes=512-1535" and a source range of "bytes=0-1023". With
+      // no Range, or an open-ended one such as "100-", the length comes from the source blob's
+      // Content-Length instead.
+      range.t("bytes=%lld-%lld", writeOffset, writeOffset + length - 1);
+      sourceRange.t("bytes=%lld-%lld", start, start + length - 1);
+    }
+    public void WritePages(string blob, long writeOffset)
+    {
+      CheckContainer();
+      Z(blob, "PageBlob must be specified when calling this method.", true);
+      // Writes must start on a 512-byte page boundary.
+      if (writeOffset < 0 || writeOffset % 512 != 0)
+        throw new CryptoException(202, "WriteOffset must be greater than or equal to 0, and a multiple of 512.");
+      TextBuffer range = new TextBuffer();
+      TextBuffer sourceRange = new TextBuffer();
+      TextBuffer url;
+      if (copySourceUrl.C() == 0)
+      {
+        this.yh();
+        long size = ni(data);
+        // The range covers exactly the data size. For example, 1024 bytes at offset 512 give
+        // "bytes=512-1535".
+        range.t("bytes=%lld-%lld", writeOffset, writeOffset + size - 1);
+      }
+      else {
+        ComputeCopyRanges(writeOffset, range, sourceRange);
+      }
+      url = new TextBuffer();
+      this.BuildUrl(container.R(), blob, url);
+      AbortMultipartUpload("comp", "page");
+      u("x-ms-page-write", "update");
+      u("x-ms-range", range.R());
+      G("x-ms-lease-id", leaseId.R());
+      G("If-Match", ifMatch.R());
+      if (copySourceUrl.C() > 0)
+      {
+        u("x-ms-copy-source", copySourceUrl.R());
+        u("x-ms-source-range", sourceRange.R());
+        l(url.R(), 5, "");
+      }
+      else {
+        UploadData(url.R(), false);
+      }
+    }
+    public void ExecuteHttpRequest(string httpMethod, string blob, string requestBody)
+    {
+      // A blob name is meaningful only inside a container.
+      if (container.C() == 0 && ((CryptoBase)this).GetStringLength(blob) > 0)
+        throw new CryptoException(202, "The Container property must be set if Blob is non-empty.");
+      int method = n(httpMethod, 1);
+      // Only GET, HEAD, POST, PUT and DELETE method codes are accepted.
+      bool invalid = !(method == 1 || method == 3 || method == 2 || method == 5 || method == 6);
+      if (invalid)
+        throw new CryptoException(202, "HttpMethod must be GET, HEAD, POST, PUT, or DELETE.");
+      TextBuffer url = new TextBuffer();
+      this.BuildUrl(container.R(), blob, url);
+      if (((CryptoBase)this).GetStringLength(blob) > 0)
+      {
+        Z("snapshot", snapshot.R());
+      }
+      G("x-ms-lease-id", leaseId.R());
+      G("If-Match", ifMatch.R());
+      C(false, -1, false);
+      a(url.R(), method, requestBody, false);
+      M(data, false);
+      if (base.IsXmlContent())
+      {
+        TextBuffer response = new TextBuffer();
+        ns(response);
+        OnComplete(response);
+      }
+    }
+    public void SetContainerAcl(int publicAccess)
+    {
+      CheckContainer();
+      if (publicAccess < 0 || publicAccess > 2)
+        throw new CryptoException(202, "PublicAccess must be 0, 1, or 2.");
+      TextBuffer url = new TextBuffer();
+      this.BuildUrl(container.R(), "", url);
+      AbortMultipartUpload("restype", "container");
+      AbortMultipartUpload("comp", "acl");
+      G("x-ms-lease-id", leaseId.R());
+      // Access level 0 sends no header, which leaves the container without public access.
+      if (publicAccess > 0)
+      {
+        u("x-ms-blob-public-access", publicAccess == 1 ? "blob" : "container");
+      }
+      GetCodePage();
+      // Each policy becomes a SignedIdentifier element with an Id and an AccessPolicy holding
+      // Start, Expiry and Permission. Closing calls must match each opened element.
+      base.Settings.K("SignedIdentifiers", "");
+      QuadValueHolder policy;
+      for (int i = 0; i < accessPolicies.Count; i++)
+      {
+        policy = (QuadValueHolder)accessPolicies[i];
+        base.Settings.K("SignedIdentifier", "");
+        AddResponseHeader("Id", policy.GetSecond());
+        base.Settings.K("AccessPolicy", "");
+        AddResponseHeader("Start", policy.GetFourth());
+        AddResponseHeader("Expiry", policy.GetFirst());
+        AddResponseHeader("Permission", policy.GetThird());
+        base.Settings.R();
+        base.Settings.R();
+      }
+      base.Settings.R();
+      base.Settings.E();
+      l(url.R(), 5, base.Settings.b());
+    }
+    public void UndeleteBlob(string blob)
+    {
+      CheckContainer();
+      Z(blob, "Blob must be specified when calling this method.", true);
+      TextBuffer url = new TextBuffer();
+      this.BuildUrl(container.R(), blob, url);
+      AbortMultipartUpload("comp", "undelete");
+      l(url.R(), 5, "");
+    }
+    public void UndeleteContainer(string containerName, string version)
+    {
+      Z(containerName, "Container must be specified when calling this method.", true);
+      TextBuffer url = new TextBuffer();
+      this.BuildUrl(containerName, "", url);
+      AbortMultipartUpload("restype", "container");
+      AbortMultipartUpload("comp", "undelete");
+      u("x-ms-deleted-container-name", containerName);
+      u("x-ms-deleted-container-version", version);
+      l(url.R(), 5, "");
+    }
+    public void SetBlobProperties(string blob)
+    {
+      CheckContainer();
+      Z(blob, "Blob must be specified when calling this method.", true);
+      ProfileRecord info = FindBlob(blob);
+      if (info == null)
+      {
+        TextBuffer message = new TextBuffer();
+        message.K("Could not find an item in the Blob");
+        message.y("s collection property");
+        message.y(" with the specified blob name.");
+        throw new CryptoException(604, message.R());
+      }
+      TextBuffer url = new TextBuffer();
+      this.BuildUrl(container.R(), blob, url);
+      AbortMultipartUpload("comp", "properties");
+      G("x-ms-lease-id", leaseId.R());
+      G("If-Match", ifMatch.R());
+      G("x-ms-blob-cache-control", info.GetOwner());
+      G("x-ms-blob-content-disposition", info.GetEmail());
+      G("x-ms-blob-content-encoding", info.GetPhone());
+      G("x-ms-blob-content-language", info.GetAddress());
+      G("x-ms-blob-content-md5", info.GetCity());
+      G("x-ms-blob-content-type", info.GetCountry());
+      l(url.R(), 5, "");
+    }
+    public void SetBlobMetadata(string blob)
+    {
+      CheckContainer();
+      TextBuffer url = new TextBuffer();
+      this.BuildUrl(container.R(), blob, url);
+      D(((CryptoBase)this).GetStringLength(blob) == 0, "restype", "container");
+      AbortMultipartUpload("comp", "metadata");
+      G("x-ms-lease-id", leaseId.R());
+      AddMetadataHeaders(metadata);
+      l(url.R(), 5, "");
+    }
+    public void ResizePageBlob(string blob, long newSize, int sequenceNumAction, long newSequenceNum)
+    {
+      CheckContainer();
+      Z(blob, "PageBlob must be specified when calling this method.", true);
+      // -1 leaves the size unchanged. Any other value must be a non-negative multiple of 512.
+      if (newSize != -1 && (newSize < 0 || newSize % 512 != 0))
+        throw new CryptoException(202, "NewSize must be -1, or a value that is greater than or equal to 0 and a multiple of 512.");
+      if (sequenceNumAction < 0 || sequenceNumAction > 3)
+        throw new CryptoException(202, "SequenceNumAction must be 0, 1, 2, or 3.");
+      // Actions 2 and 3 carry an explicit sequence number, which must be non-negative.
+      if (sequenceNumAction >= 2 && newSequenceNum < 0)
+        throw new CryptoException(202, "When SequenceNumAction is 2 or 3, NewSequenceNum must be a value in the range 0 to 2^63 - 1.");
+      TextBuffer url = new TextBuffer();
+      this.BuildUrl(container.R(), blob, url);
+      AbortMultipartUpload("comp", "properties");
+      G("x-ms-lease-id", leaseId.R());
+      G("If-Match", ifMatch.R());
+      if (!(newSize == -1))
+      {
+        f("x-ms-blob-content-length", newSize);
+      }
+      if (sequenceNumAction != 0)
+      {
+        this.FormatSequenceNumAction(sequenceNumAction, qsy);
+        u("x-ms-sequence-number-action", qsy.R());
+        if (!(sequenceNumAction < 2))
+        {
+          f("x-ms-blob-sequence-number", newSequenceNum);
+        }
+      }
+      l(url.R(), 5, "");
+    }
+    private void AddMetadataHeaders(ObjectList entries)
+    {
+      MetadataEntry entry;
+      TextBuffer name = new TextBuffer();
+      for (int i = 0; i < entries.Count; i++)
+      {
+        entry = (MetadataEntry)entries[i];
+        name.K(entry.o());
+        // Names that already carry the "x-ms-meta-" prefix are sent as they are. Otherwise the
+        // prefix is added once.
+        if (!name.lp("x-ms-meta-"))
+        {
+          name.K("x-ms-meta-");
+          name.y(entry.o());
+        }
+        u(name.R(), entry.b());
+      }
+    }
+    private void BuildUrl(string containerName, string blob, TextBuffer url)
+    {
+      if (account.C() == 0)
+        throw new CryptoException(603, "Account must be set.");
+      url.K(useHttps? "https://": "http://");
+      url.y(account.R());
+      url.y(".blob");
+      url.y(endpoint.R());
+      url.J('/');
+      // The blob name is added only when a container is present. An empty container gives the
+      // account root, which is used for container listing.
+      if (((CryptoBase)this).GetStringLength(containerName) > 0)
+      {
+        url.y(containerName);
+        if (((CryptoBase)this).GetStringLength(blob) > 0)
+        {
+          url.J('/');
+          SharedKeySigner.P(blob, url);
+        }
+      }
+      // The SAS is appended last, so every URL built here carries it.
+      AppendSharedAccessSignature(url);
+    }
+    private void ParseBlockListString(string blockList)
+    {
+      // An empty string leaves the current block list untouched.
+      if (((CryptoBase)this).GetStringLength(blockList) == 0)
+        return;
+      ValueList items = new ValueList();
+      e(blockList, blockListSeparator.R(), items, false, false, true);
+      if (items.GetCount() == 0)
+        throw new CryptoException(202, "Malformed block list string.");
+      // The existing list is replaced only after the string has been split successfully.
+      blocks.Clear();
+      for (int i = 0; i < items.GetCount(); i++)
+      {
+        string item = items.GetText(i);
+        int blockListType;
+        // Block list string format: each item is "C:", "U:" or "L:" followed by the id, joined by
+        // BlockListStringSeparator. For example, "C:a,U:b" gives a committed block a and an
+        // uncommitted block b.
+        if (ComparePrefix("C:", item, 2) == 0)
+          blockListType = 0;
+        else if (ComparePrefix("U:", item, 2) == 0)
+          blockListType = 1;
+        else if (ComparePrefix("L:", item, 2) == 0)
+          blockListType = 2;
+        else
+          throw new CryptoException(202, "Malformed block list string; each item must begin with \"C:\", \"U:\", or \"L:\".");
+        if (!(((CryptoBase)this).GetStringLength(item) > 2))
+          throw new CryptoException(202, "Malformed block string; each item must include a block Id.");
+        this.AddBlockToList(ByteArrayHelper.dx(item, 2), blockListType);
+      }
+    }
+    private ProfileRecord FindBlob(string blob)
+    {
+      for (int i = 0; i < blobs.Count; i++)
+      {
+        ProfileRecord info = (ProfileRecord)blobs[i];
+        // Only base blobs match, because snapshot entries are skipped, and names are compared
+        // ordinally.
+        if (((CryptoBase)this).GetStringLength(info.GetAvatarUrl()) == 0 && ((CryptoBase)this).CompareOrdinal(blob, info.GetWebsite()) == 0)
+          return info;
+      }
+      return null;
+    }
+    private string ConvertDateFormat(string value, string format, TextBuffer targetFormat)
+    {
+      // With no DateFormat set, or an empty value, dates pass through exactly as the server sent
+      // them.
+      if (targetFormat.C() == 0 || value.Length == 0)
+        return value;
+      else
+      {
+        DateValue date = new DateValue(value, format);
+        return date.Format(targetFormat.R());
+      }
+    }
+    protected internal void FetchBlobInfo(string blob, string snapshotId, ProfileRecord info)
+    {
+      TextBuffer url = new TextBuffer();
+      this.BuildUrl(container.R(), blob, url);
+      Z("snapshot", snapshotId);
+      l(url.R(), 3, "");
+      this.ReadBlobProperties(blob, snapshotId, info);
+    }
+    /// <summary>
+    /// Any other value, including an empty one, counts as a block blob (0).
+    /// </summary>
+    private int ParseBlobType(string value)
+    {
+      if (((CryptoBase)this).CompareOrdinal(value, "AppendBlob") == 0)
+      {
+        return 2;
+      }
+      else if (((CryptoBase)this).CompareOrdinal(value, "PageBlob") == 0)
+      {
+        return 1;
+      }
+      else return 0;
+    }
+    private void FormatBlobType(int blobType, TextBuffer result)
+    {
+      switch (blobType)
+      {
+        case 2: result.K("AppendBlob"); break;
+        case 1: result.K("PageBlob"); break;
+        default: result.K("BlockBlob"); break;
+      }
+    }
+    private void FormatBlockListType(int blockListType, bool forQuery, TextBuffer result)
+    {
+      switch (blockListType)
+      {
+        case 2: result.K(forQuery ? "all" : "Latest"); break;
+        case 1: result.K(forQuery ? "uncommitted" : "Uncommitted"); break;
+        default: result.K(forQuery ? "committed" : "Committed"); break;
+      }
+    }
+    private void FormatLeaseAction(int leaseAction, TextBuffer result)
+    {
+      switch (leaseAction)
+      {
+        case 4: result.K("break"); break;
+        case 3: result.K("release"); break;
+        case 2: result.K("change"); break;
+        case 1: result.K("renew"); break;
+        default: result.K("acquire"); break;
+      }
+    }
+    /// <summary>
+    /// An unrecognised or missing lease state maps to 0.
+    /// </summary>
+    private int ParseLeaseState(string value)
+    {
+      if (((CryptoBase)this).CompareOrdinal(value, "broken") == 0) return 4;
+      else if (((CryptoBase)this).CompareOrdinal(value, "breaking") == 0) return 3;
+      else if (((CryptoBase)this).CompareOrdinal(value, "expired") == 0) return 2;
+      else if (((CryptoBase)this).CompareOrdinal(value, "leased") == 0) return 1;
+      else return 0;
+    }
+    private int ParsePublicAccess(string value)
+    {
+      if (((CryptoBase)this).CompareOrdinal(value, "container") == 0) return 2;
+      else if (((CryptoBase)this).CompareOrdinal(value, "blob") == 0) return 1;
+      else return 0;
+    }
+    private void FormatSequenceNumAction(int sequenceNumAction, TextBuffer result)
+    {
+      switch (sequenceNumAction)
+      {
+        case 3: result.K("max"); break;
+        case 2: result.K("update"); break;
+        case 1: result.K("increment"); break;
+        // Action 0 produces no value, and ResizePageBlob sends no sequence header for it.
+        default: result.Q(); break;
+      }
+    }
+    private void ParseAccessPolicies()
+    {
+      if (base.GetStringLength("/SignedIdentifiers"))
+      {
+        // XML child indices are 1-based, so the loop runs from 1 to count inclusive.
+        for (int count = base.IsMonoRuntime(), i = 1; !(i > count); i++)
+        {
+          QuadValueHolder policy = new QuadValueHolder();
+          MoveToIndexedChild("/SignedIdentifiers", i, "/Id");
+          policy.SetSecond(base.ThrowPendingErrors());
+          if (TryMoveToIndexed("/SignedIdentifiers", i, "/AccessPolicy/Expiry"))
+          {
+            policy.SetFirst(base.ThrowPendingErrors());
+          }
+          if (TryMoveToIndexed("/SignedIdentifiers", i, "/AccessPolicy/Permission"))
+          {
+            policy.SetThird(base.ThrowPendingErrors());
+          }
+          if (TryMoveToIndexed("/SignedIdentifiers", i, "/AccessPolicy/Start"))
+          {
+            policy.SetFourth(base.ThrowPendingErrors());
+          }
+          accessPolicies.Add(policy);
+        }
+      }
+    }
+    private void ReadBlobProperties(string blob, string snapshotId, ProfileRecord info)
+    {
+      info.ResetProfile();
+      info.SetName(nG("x-ms-access-tier"));
+      info.SetTitle(nG("x-ms-access-tier-change-time"));
+      info.SetActive(CompareIgnoreCase("true", nG("x-ms-access-tier-inferred")) == 0);
+      info.SetAuthor(nG("x-ms-archive-status"));
+      info.SetOwner(nG("Cache-Control"));
+      info.SetRegion(container.R());
+      info.SetEmail(nG("Content-Disposition"));
+      info.SetPhone(nG("Content-Encoding"));
+      info.SetAddress(nG("Content-Language"));
+      info.SetCreatedAt(((CryptoBase)this).ParseLong(nG("Content-Length")));
+      info.SetCity(nG("Content-MD5"));
+      info.SetCountry(nG("Content-Type"));
+      info.SetPostcode(nG("x-ms-creation-time"));
+      info.SetNotes(nG("ETag"));
+      info.SetVerified(CompareIgnoreCase("locked", nG("x-ms-lease-status")) == 0);
+      info.SetLocked(CompareIgnoreCase("infinite", nG("x-ms-lease-duration")) == 0);
+      info.SetLevel(ParseLeaseState(nG("x-ms-lease-state")));
+      info.SetNickname(this.ConvertDateFormat(nG("Last-Modified"), "ddd, dd MMM yyyy HH':'mm':'ss 'GMT'", dateFormat));
+      info.SetWebsite(blob);
+      info.SetAvatarUrl(snapshotId);
+      info.SetScore(ParseBlobType(nG("x-ms-blob-type")));
+      // A sequence number is read only for page blobs (type 1).
+      if (info.GetScore() == 1)
+      {
+        info.SetUpdatedAt(((CryptoBase)this).ParseLong(nG("x-ms-blob-sequence-number")));
+      }
+    }
+    private void ParseBlobList()
+    {
+      TextBuffer containerName = new TextBuffer();
+      if (!TryReadValue("/EnumerationResults", "ContainerName", containerName))
+      {
+        containerName.lC(container);
+      }
+      ParseLong("/EnumerationResults/Blobs");
+      int count = base.IsMonoRuntime();
+      TextBuffer path = new TextBuffer();
+      for (int i = 1; !(i > count); i++)
+      {
+        this.MoveToChild("/EnumerationResults/Blobs", i);
+        // Children are either blobs or, when a delimiter is used, "BlobPrefix" entries that go
+        // only to the prefix list.
+        if (((CryptoBase)this).CompareOrdinal("Blob", base.GetSyncRoot()) == 0)
+        {
+          path.K(IsUseMasterThread());
+          ProfileRecord info = new ProfileRecord();
+          info.SetRegion(containerName.R());
+          if (TryMoveToPath(path.R(), "/Properties/AccessTier"))
+          {
+            info.SetName(base.ThrowPendingErrors());
+          }
+          if (TryMoveToPath(path.R(), "/Properties/AccessTierChangeTime"))
+          {
+            info.SetTitle(base.ThrowPendingErrors());
+          }
+          if (TryMoveToPath(path.R(), "/Properties/AccessTierInferred"))
+          {
+            info.SetActive(base.GetCodePageMode());
+          }
+          if (TryMoveToPath(path.R(), "/Properties/ArchiveStatus"))
+          {
+            info.SetAuthor(base.ThrowPendingErrors());
+          }
+          if (TryMoveToPath(path.R(), "/Properties/Cache-Control"))
+          {
+            info.SetOwner(base.ThrowPendingErrors());
+          }
+          if (TryMoveToPath(path.R(), "/Properties/Content-Disposition"))
+          {
+            info.SetEmail(base.ThrowPendingErrors());
+          }
+          if (TryMoveToPath(path.R(), "/Properties/Content-Encoding"))
+          {
+            info.SetPhone(base.ThrowPendingErrors());
+          }
+          if (TryMoveToPath(path.R(), "/Properties/Content-Language"))
+          {
+            info.SetAddress(base.ThrowPendingErrors());
+          }
+          if (TryMoveToPath(path.R(), "/Properties/Content-Length"))
+          {
+            info.SetCreatedAt(GetError());
+          }
+          if (TryMoveToPath(path.R(), "/Properties/Content-MD5"))
+          {
+            info.SetCity(base.ThrowPendingErrors());
+          }
+          if (TryMoveToPath(path.R(), "/Properties/Content-Type"))
+          {
+            info.SetCountry(base.ThrowPendingErrors());
+          }
+          if (TryMoveToPath(path.R(), "/Properties/Creation-Time"))
+          {
+            info.SetPostcode(base.ThrowPendingErrors());
+          }
+          if (TryMoveToPath(path.R(), "/Properties/Etag"))
+          {
+            info.SetNotes(base.ThrowPendingErrors());
+          }
+          if (TryMoveToPath(path.R(), "/Properties/LeaseStatus"))
+          {
+            info.SetVerified(((CryptoBase)this).CompareOrdinal("locked", base.ThrowPendingErrors()) == 0);
+          }
+          if (TryMoveToPath(path.R(), "/Properties/LeaseDuration"))
+          {
+            info.SetLocked(((CryptoBase)this).CompareOrdinal("infinite", base.ThrowPendingErrors()) == 0);
+          }
+          if (TryMoveToPath(path.R(), "/Properties/LeaseState"))
+          {
+            info.SetLevel(ParseLeaseState(base.ThrowPendingErrors()));
+          }
+          if (TryMoveToPath(path.R(), "/Properties/RemainingRetentionDays"))
+          {
+            info.SetRank(base.IsMacOSX());
+          }
+          if (TryMoveToPath(path.R(), "/Properties/Last-Modified"))
+          {
+            info.SetNickname(this.ConvertDateFormat(base.ThrowPendingErrors(), "ddd, dd MMM yyyy HH':'mm':'ss 'GMT'", dateFormat));
+          }
+          if (TryMoveToPath(path.R(), "/Name"))
+          {
+            info.SetWebsite(base.ThrowPendingErrors());
+          }
+          if (TryMoveToPath(path.R(), "/Properties/x-ms-blob-sequence-number"))
+          {
+            info.SetUpdatedAt(GetError());
+          }
+          if (TryMoveToPath(path.R(), "/Snapshot"))
+          {
+            info.SetAvatarUrl(base.ThrowPendingErrors());
+          }
+          if (TryMoveToPath(path.R(), "/Deleted"))
+          {
+            info.SetDeleted(base.GetCodePageMode());
+          }
+          if (TryMoveToPath(path.R(), "/Properties/DeletedTime"))
+          {
+            info.SetBio(base.ThrowPendingErrors());
+          }
+          if (TryMoveToPath(path.R(), "/Properties/BlobType"))
+          {
+            info.SetScore(ParseBlobType(base.ThrowPendingErrors()));
+          }
+          blobs.Add(info);
+          FireBlobList(info.GetWebsite(), info.GetRegion(), info.GetScore(), info.GetAvatarUrl(), info.GetCreatedAt(), info.GetCountry(), info.GetPostcode(), info.GetNickname(), info.GetNotes(), info.IsDeleted(), info.IsVerified(), info.GetLevel());
+          if (includeMetadata && TryMoveToPath(path.R(), "/Metadata") && base.IsMonoRuntime() > 0)
+          {
+            path.K(IsUseMasterThread());
+            int entryCount = base.IsMonoRuntime();
+            int j = 1;
+            while (!(j > entryCount))
+            {
+              this.MoveToChild(path.R(), j);
+              // Metadata elements named "x-ms-invalid-name" are skipped and never reported.
+              if (((CryptoBase)this).CompareOrdinal("x-ms-invalid-name", base.GetSyncRoot()) == 0)
+              {
+              }
+              else FireMetadataList(info.GetRegion(), info.GetWebsite(), info.GetAvatarUrl(), base.GetSyncRoot(), base.ThrowPendingErrors());
+              j++;
+            }
+          }
+        }
+        else if (((CryptoBase)this).CompareOrdinal("BlobPrefix", base.GetSyncRoot()) == 0)
+        {
+          MoveToIndexedChild("/EnumerationResults/Blobs", i, "/Name");
+          if (storePrefixList)
+          {
+            prefixes.AddText(base.ThrowPendingErrors());
+          }
+          FirePrefixList(base.ThrowPendingErrors());
+        }
+      }
+    }
+    private void ParseBlockList()
+    {
+      // Committed blocks are read before uncommitted ones, so the list keeps that order.
+      blocks.Clear();
+      ParseBlocks("/BlockList/CommittedBlocks", 0);
+      ParseBlocks("/BlockList/UncommittedBlocks", 1);
+    }
+    private void ParseBlocks(string path, int blockListType)
+    {
+      if (base.GetStringLength(path))
+      {
+        for (int count = base.IsMonoRuntime(), i = 1; !(i > count); i++)
+        {
+          LabeledCounter block = new LabeledCounter();
+          MoveToIndexedChild(path, i, "/Name");
+          if (encodeBlockIds)
+          {
+            qsy.K(base.ThrowPendingErrors());
+            qsy.y();
+            block.SetLabel(qsy.R());
+          }
+          else {
+            block.SetLabel(base.ThrowPendingErrors());
+          }
+          MoveToIndexedChild(path, i, "/Size");
+          block.SetIndex(base.IsMacOSX());
+          block.SetCount(blockListType);
+          blocks.Add(block);
+          FireBlockList(block.GetLabel(), block.GetCount(), block.GetIndex());
+        }
+      }
+    }
+    private void ReadContainerProperties(string name, StatusRecord2 info)
+    {
+      info.ResetRecord();
+      info.SetCode(nG("ETag"));
+      info.SetReady(CompareIgnoreCase("true", nG("x-ms-has-immutability-policy")) == 0);
+      info.SetOpen(CompareIgnoreCase("true", nG("x-ms-has-legal-hold")) == 0);
+      info.SetPending(CompareIgnoreCase("locked", nG("x-ms-lease-status")) == 0);
+      info.SetHidden(CompareIgnoreCase("infinite", nG("x-ms-lease-duration")) == 0);
+      info.SetPriority(ParseLeaseState(nG("x-ms-lease-state")));
+      info.SetDescription(this.ConvertDateFormat(nG("Last-Modified"), "ddd, dd MMM yyyy HH':'mm':'ss 'GMT'", dateFormat));
+      info.SetSummary(name);
+      info.SetWeight(ParsePublicAccess(nG("x-ms-blob-public-access")));
+    }
+    private void ParseContainerList()
+    {
+      ParseLong("/EnumerationResults/Containers");
+      int count = base.IsMonoRuntime();
+      TextBuffer path = new TextBuffer();
+      for (int i = 1; !(i > count); i++)
+      {
+        this.MoveToChild("/EnumerationResults/Containers", i);
+        path.K(IsUseMasterThread());
+        StatusRecord2 info = new StatusRecord2();
+        if (TryMoveToPath(path.R(), "/Properties/Etag"))
+        {
+          info.SetCode(base.ThrowPendingErrors());
+        }
+        if (TryMoveToPath(path.R(), "/Properties/HasImmutabilityPolicy"))
+        {
+          info.SetReady(base.GetCodePageMode());
+        }
+        if (TryMoveToPath(path.R(), "/Properties/HasLegalHold"))
+        {
+          info.SetOpen(base.GetCodePageMode());
+        }
+        if (TryMoveToPath(path.R(), "/Properties/LeaseStatus"))
+        {
+          info.SetPending(((CryptoBase)this).CompareOrdinal("locked", base.ThrowPendingErrors()) == 0);
+        }
+        if (TryMoveToPath(path.R(), "/Properties/LeaseDuration"))
+        {
+          info.SetHidden(((CryptoBase)this).CompareOrdinal("infinite", base.ThrowPendingErrors()) == 0);
+        }
+        if (TryMoveToPath(path.R(), "/Properties/LeaseState"))
+        {
+          info.SetPriority(ParseLeaseState(base.ThrowPendingErrors()));
+        }
+        if (TryMoveToPath(path.R(), "/Properties/Last-Modified"))
+        {
+          info.SetDescription(this.ConvertDateFormat(base.ThrowPendingErrors(), "ddd, dd MMM yyyy HH':'mm':'ss 'GMT'", dateFormat));
+        }
+        if (TryMoveToPath(path.R(), "/Name"))
+        {
+          info.SetSummary(base.ThrowPendingErrors());
+        }
+        if (TryMoveToPath(path.R(), "/Properties/PublicAccess"))
+        {
+          info.SetWeight(ParsePublicAccess(base.ThrowPendingErrors()));
+        }
+        if (TryMoveToPath(path.R(), "/Deleted"))
+        {
+          info.SetDirty(base.GetCodePageMode());
+        }
+        if (TryMoveToPath(path.R(), "/Version"))
+        {
+          info.SetTag(base.ThrowPendingErrors());
+        }
+        containers.Add(info);
+        FireContainerList(info.GetSummary(), info.GetDescription(), info.GetCode(), info.IsPending(), info.GetPriority());
+        if (includeMetadata && TryMoveToPath(path.R(), "/Metadata") && base.IsMonoRuntime() > 0)
+        {
+          path.K(IsUseMasterThread());
+          int entryCount = base.IsMonoRuntime();
+          int j = 1;
+          while (!(j > entryCount))
+          {
+            this.MoveToChild(path.R(), j);
+            // Entries named "x-ms-invalid-name" are skipped, as in blob listings.
+            if (((CryptoBase)this).CompareOrdinal("x-ms-invalid-name", base.GetSyncRoot()) == 0)
+            {
+            }
+            else FireMetadataList(info.GetSummary(), "", "", base.GetSyncRoot(), base.ThrowPendingErrors());
+            j++;
+          }
+        }
+      }
+    }
+    private void ReadCopyStatus()
+    {
+      copyId.K(nG("x-ms-copy-id"));
+      copyProgress.K(nG("x-ms-copy-progress"));
+      copyStatus.K(nG("x-ms-copy-status"));
+      copyStatusDesc.K(nG("x-ms-copy-status-description"));
+    }
+    private void ReadMetadataHeaders(ObjectList target)
+    {
+      TextBuffer name = new TextBuffer();
+      ObjectList headers = GetResponseHeaders();
+      for (int i = 0; i < headers.Count; i++)
+      {
+        CommandLine header = (CommandLine)headers[i];
+        name.K(header.GetCommand());
+        if (name.lp("x-ms-meta-"))
+        {
+          // Drops the 10-character "x-ms-meta-" prefix, so entries hold the bare metadata name.
+          name.R(10);
+          MetadataEntry entry = new MetadataEntry();
+          entry.o(name.R());
+          entry.b(header.GetArguments());
+          target.Add(entry);
+        }
+      }
+    }
+    private void ParsePageRanges()
+    {
+      pageRanges.Clear();
+      ParseLong("/PageList");
+      for (int count = base.IsMonoRuntime(), i = 1; !(i > count); i++)
+      {
+        PageRange range = new PageRange();
+        this.MoveToChild("/PageList", i);
+        range.D(((CryptoBase)this).CompareOrdinal("ClearRange", base.GetSyncRoot()) == 0);
+        MoveToIndexedChild("/PageList", i, "/Start");
+        range.W(GetError());
+        MoveToIndexedChild("/PageList", i, "/End");
+        range.M(GetError());
+        pageRanges.Add(range);
+      }
+    }
+    /// <summary>
+    /// The id actually sent is written to encodedId. Its base form depends on encodeBlockIds, while
+    /// the block list receives the id as given.
+    /// </summary>
+    private void PutBlockCore(string blob, string blockId, TextBuffer encodedId, ByteBuffer chunk)
+    {
+      TextBuffer url = new TextBuffer();
+      this.BuildUrl(container.R(), blob, url);
+      AbortMultipartUpload("comp", "block");
+      encodedId.Q();
+      if (encodeBlockIds)
+      {
+        encodedId.R(blockId, ((CryptoBase)this).GetStringLength(blockId));
+      }
+      else {
+        encodedId.K(blockId);
+      }
+      AbortMultipartUpload("blockid", encodedId.R());
+      G("x-ms-lease-id", leaseId.R());
+      if (chunk != null)
+      {
+        OnData(url.R(), 5, chunk.D(), chunk.f(), false);
+      }
+      else
+      {
+        UploadData(url.R(), false);
+      }
+      // Auto-added blocks are recorded as uncommitted (type 1), which a later SetCookie commit
+      // turns into Uncommitted elements.
+      if (autoAddBlocks)
+      {
+        this.AddBlockToList(blockId, 1);
+      }
+    }
+    private void UploadData(string url, bool allowTransform)
+    {
+      this.yh();
+      TextBuffer tempFile = new TextBuffer();
+      bool tempCreated = false;
+      long size = ni(data);
+      // Transformed data goes to a temporary file, whose size replaces the raw size. The file is
+      // removed in finally.
+      if (allowTransform && (size > 0 || qsq != null) && base.GetMaxRevisionResults())
+      {
+        nd(tempFile);
+        this.E(tempFile.R(), true, data, qsq);
+        tempCreated = true;
+        size = ListPermissions(tempFile.R());
+      }
+      bool sendInline = DownloadResource(tempFile.R());
+      try
+      {
+        nX(size);
+        if (sendInline)
+        {
+          OnData(url, 5, data.D(), data.f(), false);
+        }
+        else {
+          signer.b(size);
+          l(url, 5, "");
+        }
+      }
+      finally
+      {
+        this.yQ();
+        if (tempCreated) SetParentsQuery(tempFile.R());
+      }
+    }
+    private void UploadInBlocks(string blob, long size)
+    {
+      TextBuffer tempFile = new TextBuffer();
+      bool tempCreated = false;
+      // The caller's SendMetadataOnPutBlockList is saved and restored in finally. For this
+      // internal commit, whether metadata is sent follows SendMetadata instead.
+      bool savedSendMetadata = sendMetadataOnPutBlockList;
+      try
+      {
+        qst = true;
+        this.yJ();
+        // Data is uploaded only when the bytes already counted in qsj are fewer than size. When
+        // qsj is 0 the block list is cleared first, so blocks from an earlier blob are not
+        // committed with this one.
+        if (qsj < size)
+        {
+          if (qsj == 0)
+          {
+            blocks.Clear();
+          }
+          if ((size > 0 || qsq != null) && base.GetMaxRevisionResults())
+          {
+            nd(tempFile);
+            this.E(tempFile.R(), true, data, qsq);
+            tempCreated = true;
+            size = ListPermissions(tempFile.R());
+          }
+          uploadBlobName.K(blob);
+          this.y(size, data, tempFile.R());
+        }
+        sendMetadataOnPutBlockList = sendMetadata;
+        // An empty block list string keeps the blocks collected from the uploaded chunks, and
+        // those blocks are what gets committed.
+        this.SetCookie(blob, "");
+        // The counter is reset only after a successful commit. A failure leaves it non-zero, which
+        // CreateBlob then routes back through UploadInBlocks.
+        qsj = 0;
+      }
+      finally
+      {
+        sendMetadataOnPutBlockList = savedSendMetadata;
+        qst = false;
+        uploadBlobName.Q();
+        if (tempCreated) SetParentsQuery(tempFile.R());
+        FinishRequest();
+      }
+    }
+    private void CheckContainer()
+    {
+      if (container.C() == 0)
+        throw new CryptoException(604, "The Container property must be set before calling this method.");
+    }
+    protected internal override void UploadChunk(ByteBuffer chunk, long offset)
+    {
+      // Chunk uploads always add their block to the list, as uncommitted, under an encoded id,
+      // whatever the caller has set. The caller's flags are restored in finally.
+      bool savedAutoAdd = autoAddBlocks;
+      bool savedEncode = encodeBlockIds;
+      autoAddBlocks = encodeBlockIds = true;
+      try
+      {
+        TextBuffer blockId = new TextBuffer();
+        nE(blockId);
+        PutBlockCore(uploadBlobName.R(), blockId.R(), qsy, chunk);
+        // qsj grows by each chunk's length and is compared with the total size in UploadInBlocks.
+        qsj += chunk.f();
+      }
+      finally
+      {
+        autoAddBlocks = savedAutoAdd;
+        encodeBlockIds = savedEncode;
+      }
+    }
+    private void ApplyQueryParams(bool forSigning)
+    {
+      // For signing, parameters whose name is already present in qss are skipped, so a caller
+      // parameter cannot duplicate or override one the token sets.
+      int i = 0;
+      while (i < queryParams.Count)
+      {
+        CompareKey param = (CompareKey)queryParams[i];
+        if (forSigning && nA(qss, param.GetPrimary()))
+        {
+        }
+        else AbortMultipartUpload(param.GetPrimary(), param.GetSecondary());
+        i++;
+      }
+    }
+    private void AppendSharedAccessSignature(TextBuffer url)
+    {
+      if (((CryptoBase)this).GetStringLength(GetSharedAccessSignature()) > 0)
+      {
+        TextBuffer sas = new TextBuffer();
+        sas.K(GetSharedAccessSignature());
+        // Anything up to and including a '?' in the stored signature is dropped. For example,
+        // "?sv=x&sig=y" becomes "sv=x&sig=y" before it is appended.
+        int question = sas.lf('?');
+        if (question > -1)
+        {
+          sas.R(question + 1);
+        }
+        question = url.lf('?');
+        // The signature is joined with '?' or '&', depending on whether the URL already has a
+        // query string.
+        if (question == -1)
+        {
+          url.y("?");
+        }
+        else {
+          url.y("&");
+        }
+        url.y(sas.R());
+      }
+    }
+    private void BuildRequestUrl(string url, TextBuffer result)
+    {
+      result.K(url);
+      result.v();
+      // The query string is split back into name and value pairs and re-encoded below. For
+      // example, "a=1&b" yields a with value 1 and b with an empty value.
+      int question = result.lf('?');
+      if (question > -1)
+      {
+        ValueList pairs = new ValueList();
+        K(result.lO(question + 1), "&", pairs);
+        result.X(0, question);
+        TextBuffer name = new TextBuffer();
+        TextBuffer value = new TextBuffer();
+        for (int i = 0; i < pairs.GetCount(); i++)
+        {
+          name.K(pairs.GetText(i));
+          int equals = name.lf('=');
+          if (equals < 0 || !(equals < name.C() - 1))
+          {
+            value.Q();
+          }
+          else if (equals > 0)
+          {
+            value.K(name.lO(equals + 1));
+            value.GR();
+            name.X(0, equals);
+          }
+          else
+          {
+            // A pair that starts with '=' has no name and is dropped.
+            continue;
+          }
+          AbortMultipartUpload(name.R(), value.R());
+        }
+      }
+      // The first parameter is joined with '?' and the rest with '&'.
+      for (int i = 0; i < qss.Count; i++)
+      {
+        CompareKey param = (CompareKey)qss[i];
+        result.J(i > 0 ? '&' : '?');
+        result.lw(param.GetPrimary());
+        result.J('=');
+        result.lw(param.GetSecondary());
+      }
+    }
+    private void AddRequestHeaders()
+    {
+      TextBuffer line = new TextBuffer();
+      // The API version header is always sent, ahead of any caller headers.
+      u("x-ms-version", apiVersion.R());
+      StringTokenizer2 tokenizer = new StringTokenizer2();
+      Nil header = null;
+      tokenizer.Initialize(otherHeaders.R(), "\r\n");
+      tokenizer.SetSkipLeadingDelimiters(true);
+      while (tokenizer.HasMoreTokens())
+      {
+        // A line with no colon continues the previous header and is joined to it with one space.
+        // Such a line before any header is ignored.
+        line.K(tokenizer.NextToken());
+        int colon = line.lf(':');
+        if (!(colon < 0))
+        {
+          header = new Nil();
+          header.SetPrimaryIndexed(line.R(), colon);
+          line.lT(colon + 1);
+          line.D();
+          header.SetSecondary(line.R());
+          qsr.Add(header);
+        }
+        else if (header != null)
+        {
+          line.D();
+          header.AppendSecondary(" ");
+          header.AppendSecondary(line.R());
+        }
+      }
+    }
+    private void SetAuthorization(int method, string url)
+    {
+      // Authorization precedence: an explicit Authorization value, then an OAuth token, then a
+      // shared-key signature computed over the final request URL.
+      if (authorization.C() == 0)
+      {
+        if (((CryptoBase)this).GetStringLength(oauth.IsAbsoluteTimeout()) > 0)
+        {
+          base.SetAuthorizationToken(oauth.IsAbsoluteTimeout());
+        }
+        else
+        {
+          TextBuffer methodName = new TextBuffer();
+          TextBuffer signature = new TextBuffer();
+          this.y(method, methodName);
+          signer.n(account.R(), accessKey.R());
+          signer.o(methodName.R(), url, qss, qsr, signature);
+          base.SetAuthorizationToken(signature.R());
+        }
+      }
+      else {
+        base.SetAuthorizationToken(authorization.R());
+      }
+    }
+    private void ApplyHeaders()
+    {
+      TextBuffer headers = new TextBuffer();
+      CompareKey header = null;
+      for (int i = 0; i < qsr.Count; i++)
+      {
+        header = (CompareKey)qsr[i];
+        headers.y(header.GetPrimary());
+        headers.y(": ");
+        headers.y(header.GetSecondary());
+        headers.y("\r\n");
+      }
+      base.SetOtherHeaders(headers.R());
+    }
+    protected internal override void OnData(string url, int method, byte[] body, int length, bool flag)
+    {
+      // A negative length means the whole body is sent.
+      if (length < 0) length = body.Length;
+      // OAuth is refreshed automatically only when no explicit Authorization and no AccessKey are
+      // set, so either of those overrides it.
+      if (oauth.GetCharsetName() && oauth.IsMonoRuntime() && authorization.C() == 0 && accessKey.C() == 0)
+      {
+        oauth.AuthorizeRequest(false);
+        base.SetAuthorizationToken(oauth.IsAbsoluteTimeout());
+      }
+      try
+      {
+        TextBuffer requestUrl = new TextBuffer();
+        // The order matters. Query parameters and the URL must be final before headers are added,
+        // and both must be in place before the shared-key signature is computed over them.
+        ApplyQueryParams(false);
+        BuildRequestUrl(url, requestUrl);
+        AddRequestHeaders();
+        if (length > 0)
+        {
+          signer.b(length);
+        }
+        SetAuthorization(method, requestUrl.R());
+        ApplyHeaders();
+        base.SetUrl(requestUrl.R());
+        this.SetPostDataRange(body, 0, length);
+        this.t(method, flag);
+      }
+      finally
+      {
+        // Cleanup runs even when the request throws, so per-request state does not carry into the
+        // next call.
+        if (!qst) this.yJ();
+        this.ya();
+        FinishRequest();
+      }
+    }
+    protected internal override void FinishRequest()
+    {
+      // Authorization, content type, extra headers and range are cleared after every request so
+      // they cannot leak into the next one.
+      base.FinishRequest();
+      base.SetAuthorizationToken("");
+      base.SetContentType("");
+      base.SetOtherHeaders("");
+      base.SetRange("");
+    }
+    protected internal override void CheckServerError()
+    {
+      string errorCode = nG("x-ms-error-code");
+      if (!(((CryptoBase)this).GetStringLength(errorCode) > 0))
+        return;
+      TextBuffer message = new TextBuffer();
+      try
+      {
+        message.t("Server Error [%s]: ", errorCode);
+        message.y(ParseStatusText(GetStatusLine()));
+      }
+      catch (System.Exception)
+      {
+      }
+      if (message.C() > 0)
+      {
+        // An authentication failure reported by the server is raised as error 603, and every other
+        // server error as 600.
+        if (message.lA("AuthenticationFailed"))
+        {
+          throw new CryptoException(603, message.R());
+        }
+        throw new CryptoException(600, message.R());
+      }
+    }
+    protected internal override void OnHeaders(TextBuffer response)
+    {
+      TextBuffer message = new TextBuffer();
+      base.IsAbsoluteTimeout();
+      try
+      {
+        Document.v(response.R());
+        Document.u();
+        ParseLong("/Error/Code");
+        message.t("Server Error [%s]", base.ThrowPendingErrors());
+        if (base.GetStringLength("/Error/Message"))
+        {
+          message.y(": ");
+          message.y(base.ThrowPendingErrors());
+        }
+        if (base.GetStringLength("/Error/Reason"))
+        {
+          message.y(" (Reason: ");
+          message.y(base.ThrowPendingErrors());
+          message.J(')');
+        }
+        if (base.GetStringLength("/Error/HeaderName"))
+        {
+          message.y(" (HeaderName: ");
+          message.y(base.ThrowPendingErrors());
+          message.J(')');
+        }
+        if (base.GetStringLength("/Error/QueryParameterName"))
+        {
+          message.y(" (QueryParameterName: ");
+          message.y(base.ThrowPendingErrors());
+          message.J(')');
+        }
+      }
+      catch (System.Exception)
+      {
+        // A body that cannot be parsed as an error document raises no exception here.
+        return;
+      }
+      if (message.lA("AuthenticationFailed"))
+      {
+        throw new CryptoException(603, message.R());
+      }
+      throw new CryptoException(600, message.R());
+    }
+    public void FireBlobList(string name, string containerName, int blobType, string snapshotId, long size, string contentType, string creationTime, string lastModified, string etag, bool deleted, bool leaseLocked, int leaseState)
+    {
+      if (listener != null)
+      {
+        listener.FireBlobList(name, containerName, blobType, snapshotId, size, contentType, creationTime, lastModified, etag, deleted, leaseLocked, leaseState);
+      }
+    }
+    public void FireBlockList(string id, int blockListType, int size)
+    {
+      if (listener != null)
+      {
+        listener.FireBlockList(id, blockListType, size);
+      }
+    }
+    public void FireContainerList(string name, string lastModified, string etag, bool leaseLocked, int leaseState)
+    {
+      if (listener != null)
+      {
+        listener.FireContainerList(name, lastModified, etag, leaseLocked, leaseState);
+      }
+    }
+    public override void FireFragmentComplete(int fragment, int fragmentCount, bool[] interrupt)
+    {
+      if (listener != null)
+      {
+        listener.FireFragmentComplete(fragment, fragmentCount, interrupt);
+      }
+    }
+    public void FireMetadataList(string containerName, string blob, string snapshotId, string name, string value)
+    {
+      if (listener != null)
+      {
+        listener.FireMetadataList(containerName, blob, snapshotId, name, value);
+      }
+    }
+    public void FirePrefixList(string prefixValue)
+    {
+      if (listener != null)
+      {
+        listener.FirePrefixList(prefixValue);
+      }
+    }
+  }
+}

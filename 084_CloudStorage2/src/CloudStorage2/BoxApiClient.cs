@@ -1,0 +1,2117 @@
+namespace CloudStorage2 {
+  using System;
+  
+  internal class BoxApiClient : XmlNodeProvider, IMetadataListEvents, ITransferEvents, ISslEventSink {
+    private int createLinkAccess = 0;
+    
+    private bool createLinkAllowDownloads = true;
+    
+    private int downloadType = 0;
+    
+    private bool hashSimpleUploads = false;
+    
+    private int maxResults = -1;
+    
+    private int maxSearchResults = -1;
+    
+    private AccountData account = new AccountData();
+
+    private ObjectList metadata = new ObjectList();
+    
+    private ObjectList queryParams = new ObjectList();
+    
+    private ObjectList resources = new ObjectList();
+    
+    private TextBuffer authorization = new TextBuffer();
+    
+    private TextBuffer linkExpiration = new TextBuffer();
+    
+    private TextBuffer linkPassword = new TextBuffer();
+    
+    private TextBuffer accountFields = new TextBuffer();
+    
+    private TextBuffer resourceFields = new TextBuffer();
+    
+    private TextBuffer metadataUpdateOrder = new TextBuffer();
+    
+    private ByteBuffer content = new ByteBuffer();
+    
+    private TextBuffer listMarker = new TextBuffer();
+    
+    private TextBuffer resumeUrl = new TextBuffer();
+    
+    private TextBuffer retryAfter = new TextBuffer();
+    
+    private TextBuffer searchOffset = new TextBuffer();
+    
+    private TextBuffer clientCreatedTime = new TextBuffer();
+    
+    private TextBuffer clientModifiedTime = new TextBuffer();
+    
+    private TextBuffer uploadExpDate = new TextBuffer();
+    
+    private TextBuffer versionId = new TextBuffer();
+    
+    private TextBuffer versionsOffset = new TextBuffer();
+    
+    private IMetadataListEvents events = null;
+
+    private int thumbnailFormat = 0;
+    
+    private int thumbnailSize = 0;
+    
+    private bool clearContentType = false;
+    
+    private bool skipQueryParams = false;
+    
+    private int lastListMode = -1;
+    
+    private bool keepRequest = false;
+    
+    private MimeMessage multipart = null;
+    
+    private OAuthAuthenticator oauth = null;
+    
+    private TextBuffer uploadTempFile = new TextBuffer();
+    
+    public BoxApiClient(object owner, object config) : 
+            base(owner, config) {
+      if (owner is IMetadataListEvents) { 
+        events = (IMetadataListEvents)owner;
+      }
+      multipart = new MimeMessage(owner, config);
+      oauth = new OAuthAuthenticator(null, config, this);
+      oauth.ConfigureSettings("https://app.box.com/api/oauth2/authorize", "https://api.box.com/oauth2/token", "");
+      // The offline access mode is set before any sign-in uses these settings.
+      oauth.IsMacOSX().SetOfflineAccessMode(3);
+      ResetState();
+    }
+    
+    private void ResetState() {
+      createLinkAccess = 0;
+      createLinkAllowDownloads = true;
+      downloadType = 0;
+      qsf = -1;
+      hashSimpleUploads = false;
+      clearContentType = false;
+      skipQueryParams = false;
+      lastListMode = -1;
+      maxResults = -1;
+      maxSearchResults = -1;
+      keepRequest = false;
+      thumbnailFormat = 0;
+      thumbnailSize = 0;
+      SetContentType("application/json");
+      SetFollowRedirects(1);
+      account.H();
+      linkExpiration.Q();
+      linkPassword.Q();
+      accountFields.K("address,created_at,enterprise,id,login,max_upload_size,modified_at,my_tags,name,phone,role,space_amount,space_used,status,type");
+      resourceFields.K("content_created_at,content_modified_at,created_at,created_by,description,etag,expires_at,file_version,id,item_status,modified_at,modified_by,name,owned_by,parent,purged_at,sha1,shared_link,size,sync_state,tags,trashed_at,type");
+      metadata.Clear();
+      metadataUpdateOrder.Q();
+      multipart.ClearAll();
+      queryParams.Clear();
+      resources.Clear();
+      content.M();
+      listMarker.Q();
+      resumeUrl.Q();
+      retryAfter.Q();
+      searchOffset.Q();
+      uploadTempFile.Q();
+      clientCreatedTime.Q();
+      clientModifiedTime.Q();
+      uploadExpDate.Q();
+      versionId.Q();
+      versionsOffset.Q();
+      authorization.Q();
+      // The OAuth endpoints are set again on reset, so a reset client still signs in against the
+      // same service.
+      if (c) { 
+        oauth.ConfigureSettings("https://app.box.com/api/oauth2/authorize", "https://api.box.com/oauth2/token", "");
+      }
+    }
+    
+    public AccountData GetTls13SupportedGroupsList() {
+      return account;
+    }
+    
+    public override void SetAuthorizationToken(string token) {
+      authorization.K(token);
+      base.SetAuthorizationToken(token);
+    }
+    
+    public override string GetAuthorizationValue() {
+      return authorization.R();
+    }
+    
+    public int IsMacOSX() {
+      return createLinkAccess;
+    }
+    
+    public void SetCreateLinkAccess(int value) {
+      if (value < 0 || value > 2) {
+        throw new CryptoException(202, "CreateLinkAccess must be set to 0, 1, or 2.");
+      }
+      createLinkAccess = value;
+    }
+    
+    public int IsWindowsPlatform() {
+      return downloadType;
+    }
+    
+    public void SetStatus(int value) {
+      if (value < 0 || value > 1) {
+        throw new CryptoException(202, "DownloadType must be set to 0 or 1.");
+      }
+      downloadType = value;
+    }
+    
+    public int IsSynchronizeEvents() {
+      return maxResults;
+    }
+    
+    public void SetConnectTimeout(int value) {
+      // Because && binds tighter than ||, this accepts -1 or 1 through 1000. Other values,
+      // including 0, throw.
+      if (value != -1 && value < 1 || value > 1000) {
+        throw new CryptoException(202, "Valid values for MaxResults are -1 or 1-1000 (inclusive).");
+      }
+      maxResults = value;
+    }
+    
+    public int IsUseCustomAWTEventQueue() {
+      return maxSearchResults;
+    }
+    
+    public void SetMaxSearchResults(int value) {
+      if (value != -1 && value < 1 || value > 200) {
+        throw new CryptoException(202, "Valid values for MaxSearchResults are -1 or 1-200 (inclusive).");
+      }
+      maxSearchResults = value;
+    }
+    
+    public ObjectList GetCodePageMode() {
+      return metadata;
+    }
+    
+    public ObjectList GetError() {
+      return queryParams;
+    }
+    
+    public byte[] GetCodePage() {
+      return content.D();
+    }
+    
+    public void SetContentBytes(byte[] value) {
+      content.W(value);
+    }
+    
+    public string IsMonoRuntime() {
+      return listMarker.R();
+    }
+    
+    public void PathExists(string value) {
+      listMarker.K(value);
+    }
+    
+    public ObjectList ThrowPendingErrors() {
+      return resources;
+    }
+    
+    public string GetNtlmV2Enabled() {
+      return resumeUrl.R();
+    }
+    
+    public void ParseInt(string value) {
+      resumeUrl.K(value);
+    }
+    
+    public string GetSearchOffset() {
+      return searchOffset.R();
+    }
+    
+    public void SetPartMarker(string value) {
+      searchOffset.K(value);
+    }
+    
+    public int GetThumbnailFormat() {
+      return thumbnailFormat;
+    }
+    
+    public void SetThumbnailFormat(int value) {
+      if (value < 0 || value > 1) {
+        throw new CryptoException(202, "ThumbnailFormat must be set to 0 or 1");
+      }
+      thumbnailFormat = value;
+    }
+    
+    public int GetThumbnailSize() {
+      return thumbnailSize;
+    }
+    
+    public void SetThumbnailSize(int value) {
+      if (value < 0 || value > 6) {
+        throw new CryptoException(202, "ThumbnailSize must be set to a value in the range 0-6 (inclusive).");
+      }
+      thumbnailSize = value;
+    }
+    
+    public string GetVersionsOffset() {
+      return versionsOffset.R();
+    }
+    
+    public void SetCharsetName(string value) {
+      versionsOffset.K(value);
+    }
+    
+    public AuthorizationRequest GetOAuthConfig() {
+      return oauth.IsMacOSX();
+    }
+    
+    public override void ResetConnectionState() {
+      base.ResetConnectionState();
+      ResetState();
+    }
+    
+    protected internal override string ApplyConfigProperty(ConfigEntry property) {
+      if (property .o("AccountMaxFileSize") && property .R()) {
+        return account.R().ToString() ?? "";
+      }
+      else if (property .o("ClientCreatedTime")) {
+        if (property .R()) {
+          return clientCreatedTime.R();
+        }
+        clientCreatedTime.K(property .W());
+      }
+      else if (property .o("ClientModifiedTime")) {
+        if (property .R()) {
+          return clientModifiedTime.R();
+        }
+        clientModifiedTime.K(property .W());
+      }
+      else if (property .o("CreateLinkAccess")) {
+        if (property .R()) {
+          return this.IsMacOSX().ToString() ?? "";
+        }
+        SetCreateLinkAccess(property .C());
+      }
+      else if (property .o("CreateLinkAllowDownloads")) {
+        if (property .R()) {
+          return createLinkAllowDownloads? "True": "False";
+        }
+        createLinkAllowDownloads = property .y();
+      }
+      else if (property .o("CreateLinkExpiration")) {
+        if (property .R()) {
+          return linkExpiration.R();
+        }
+        linkExpiration.K(property .W());
+      }
+      else if (property .o("CreateLinkPassword")) {
+        if (property .R()) {
+          return linkPassword.R();
+        }
+        linkPassword.K(property .W());
+      }
+      else if (property .o("DefaultAccountFields")) {
+        if (property .R()) {
+          return accountFields.R();
+        }
+        accountFields.K(property .W());
+      }
+      else if (property .o("DefaultResourceFields")) {
+        if (property .R()) {
+          return resourceFields.R();
+        }
+        resourceFields.K(property .W());
+      }
+      else if (property .o("HashSimpleUploads")) {
+        if (property .R()) {
+          return hashSimpleUploads? "True": "False";
+        }
+        hashSimpleUploads = property .y();
+      }
+      else if (property .o("MaxResults")) {
+        if (property .R()) {
+          return IsSynchronizeEvents().ToString() ?? "";
+        }
+        SetConnectTimeout(property .C());
+      }
+      else if (property .o("MaxSearchResults")) {
+        if (property .R()) {
+          return IsUseCustomAWTEventQueue().ToString() ?? "";
+        }
+        SetMaxSearchResults(property .C());
+      }
+      else if (property .o("MetadataUpdateOrder")) {
+        if (property .R()) {
+          return metadataUpdateOrder.R();
+        }
+        metadataUpdateOrder.K(property .W());
+      }
+      else if (property .o("ResourceClientCreatedTime") && property .R()) {
+        int index = property .o();
+        if (index < 0 || index >= resources.Count)  {
+          throw new CryptoException(605, "Invalid index.");
+        }
+        return ((BoxItem)resources[index]).f();
+      }
+      else if (property .o("ResourceClientModifiedTime") && property .R()) {
+        int index = property .o();
+        if (index < 0 || index >= resources.Count)  {
+          throw new CryptoException(605, "Invalid index.");
+        }
+        return ((BoxItem)resources[index]).t();
+      }
+      else if (property .o("ResourceExpirationTime") && property .R()) {
+        int index = property .o();
+        if (index < 0 || index >= resources.Count)  {
+          throw new CryptoException(605, "Invalid index.");
+        }
+        return ((BoxItem)resources[index]).S();
+      }
+      else if (property .o("ResourcePurgeTime") && property .R()) {
+        int index = property .o();
+        if (index < 0 || index >= resources.Count)  {
+          throw new CryptoException(605, "Invalid index.");
+        }
+        return ((BoxItem)resources[index]).fY();
+      }
+      else if (property .o("ResourceSharedLinkCanDownload") && property .R()) {
+        int index = property .o();
+        if (index < 0 || index >= resources.Count)  {
+          throw new CryptoException(605, "Invalid index.");
+        }
+        return ((BoxItem)resources[index]).fP()? "True": "False";
+      }
+      else if (property .o("ResourceSharedLinkDownloadURL") && property .R()) {
+        int index = property .o();
+        if (index < 0 || index >= resources.Count)  {
+          throw new CryptoException(605, "Invalid index.");
+        }
+        return ((BoxItem)resources[index]).fV();
+      }
+      else if (property .o("ResourceSharedLinkExpiration") && property .R()) {
+        int index = property .o();
+        if (index < 0 || index >= resources.Count)  {
+          throw new CryptoException(605, "Invalid index.");
+        }
+        return ((BoxItem)resources[index]).fB();
+      }
+      else if (property .o("RetryAfter")) {
+        if (property .R()) {
+          return retryAfter.R();
+        }
+        retryAfter.K(property .W());
+      }
+      else if (property .o("ThumbnailFormat")) {
+        if (property .R()) {
+          return GetThumbnailFormat().ToString() ?? "";
+        }
+        SetThumbnailFormat(property .C());
+      }
+      else if (property .o("ThumbnailSize")) {
+        if (property .R()) {
+          return GetThumbnailSize().ToString() ?? "";
+        }
+        SetThumbnailSize(property .C());
+      }
+      else if (property .o("UploadExpDate") && property .R()) {
+        return uploadExpDate.R();
+      }
+      else if (property .o("UploadFragmentSize") || property .o("FragmentSize")) {
+        if (property .R()) {
+          return qsf.ToString() ?? "";
+        }
+      }
+      else if (property .o("UploadTempFile")) {
+        if (property .R()) {
+          return uploadTempFile.R();
+        }
+        uploadTempFile.K(property .W());
+      }
+      else if (property .o("VersionId")) {
+        if (property .R()) {
+          return versionId.R();
+        }
+        versionId.K(property .W());
+      }
+      else {
+        if (oauth != null && oauth.IsOAuthPropertyName(property)) {
+          return oauth.GetOAuthProperty(property);
+        }
+        if (property .o("LogLevel")) {
+          if (property .R()) {
+            return base.ApplyConfigProperty(property);
+          }
+          // The log level also goes to the OAuth helper, so both log at the same level.
+          oauth.GetOAuthProperty(property); return base.ApplyConfigProperty(property);
+        } else {
+          return base.ApplyConfigProperty(property);
+        }
+      }
+      return "";
+    }
+    
+    public void AbortUpload() {
+      nd(resumeUrl.R(), "ResumeURL must be set before calling this method.");
+      skipQueryParams = true;
+      // A DELETE on the session URL aborts it, and local resume state is reset only after it
+      // succeeds.
+      a(resumeUrl.R(), 6, "", false);
+      resumeUrl.Q();
+      uploadExpDate.Q();
+      qsj = 0;
+      qsf = -1;
+    }
+    
+    public void AddStringValue(string name, string value) {
+      H(queryParams, name, value, false);
+    }
+    
+    public void SetupOAuth() {
+      oauth.AuthorizeRequest(true); base.SetAuthorizationToken(oauth.IsAbsoluteTimeout());
+    }
+    
+    public string CopyFile(string resourceId, string parentId, string name) {
+      ValidateResourceId("ResourceId", resourceId, true, true, false);
+      ValidateResourceId("ParentId", parentId, false, true, true);
+      TextBuffer url = new TextBuffer();
+      bool isFile = IsFileId(resourceId);
+      BuildItemUrl("/copy", resourceId, url);
+      base.IsUseCustomAWTEventQueue();
+      PrimaryTree.cj();
+      AddStringIfPresent("name", name, 2);
+      PrimaryTree.J("parent");
+      PrimaryTree.cj();
+      base.AddStringValue("id", StripIdPrefix(((CryptoBase)this).GetStringLength(parentId) > 0? parentId: "d:0"));
+      PrimaryTree.cE();
+      AddStringIfPresent("version", isFile? versionId.R(): "", 2);
+      PrimaryTree.cE();
+      l(url.R(), 2, PrimaryTree.E());
+      return ParseResourceId(isFile);
+    }
+    
+    public string CreateFolder(string folderName, string parentId) {
+      nd(folderName, "FolderName must be specified when calling this method.");
+      ValidateResourceId("ParentId", parentId, false, true, true);
+      base.IsUseCustomAWTEventQueue();
+      PrimaryTree.cj();
+      base.AddStringValue("name", folderName);
+      PrimaryTree.J("parent");
+      PrimaryTree.cj();
+      base.AddStringValue("id", StripIdPrefix(((CryptoBase)this).GetStringLength(parentId) > 0? parentId: "d:0"));
+      PrimaryTree.cE();
+      PrimaryTree.cE();
+      l("https://api.box.com/2.0/folders", 2, PrimaryTree.E());
+      return ParseResourceId(false);
+    }
+    
+    public string CreateSharedLink(string resourceId) {
+      ValidateResourceId("ResourceId", resourceId, true, true, true);
+      SetSharedLink(((CryptoBase)this).GetStringLength(resourceId) > 0? resourceId: "d:0", false);
+      SetPath("/json/shared_link/url");
+      return this.GetTimeoutSeconds();
+    }
+    
+    public void CreateMetadata(string resourceId, string scope, string schema) {
+      ValidateResourceId("ResourceId", resourceId, true, true, false);
+      SendMetadata(resourceId, ((CryptoBase)this).GetStringLength(scope) > 0? scope: "global", ((CryptoBase)this).GetStringLength(schema) > 0? schema: "properties", false); 
+    }
+    
+    public string GetEmbedLink(string fileId) {
+      ValidateResourceId("FileId", fileId, true, false, false);
+      TextBuffer url = new TextBuffer();
+      BuildItemUrl("", fileId, url);
+      base.AbortMultipartUpload("fields", "expiring_embed_link");
+      skipQueryParams = true;
+      l(url.R(), 1, "");
+      SetPath("/json/expiring_embed_link/url");
+      return IsAbsoluteTimeout();
+    }
+    
+    public void DeleteMetadata(string resourceId, string scope, string schema) {
+      ValidateResourceId("ResourceId", resourceId, true, true, false);
+      TextBuffer url = new TextBuffer();
+      BuildItemUrl("/metadata", resourceId, url);
+      url.C("/%s/%s", new object[] {((CryptoBase)this).GetStringLength(scope) > 0? scope: "global", ((CryptoBase)this).GetStringLength(schema) > 0? schema: "properties"});
+      l(url.R(), 6, "");
+    }
+
+    public void SetSslServerCaCerts(string resourceId) {
+      ValidateResourceId("ResourceId", resourceId, true, true, false);
+      BoxItem item = new BoxItem();
+      TextBuffer url = new TextBuffer();
+      TextBuffer headers = new TextBuffer();
+      TextBuffer savedHeaders = new TextBuffer();
+      this.ResolveResource(resourceId, item);
+      BuildItemUrl("", resourceId, url);
+      savedHeaders.K(GetOtherHeaders());
+      try {
+        // Trashed items are deleted from the trash endpoint, which removes them permanently.
+        if (item.fL() == true) {
+          url.y("/trash");
+        }
+        if (((CryptoBase)this).GetStringLength(item.R()) > 0) {
+          // The etag makes the delete conditional, so an item changed since it was read is not
+          // deleted.
+          headers.t("If-Match: %s\r\n", new object[] {item.R()});
+        }
+        if (IsFolderId(resourceId)) {
+          // Folders need recursive=true, or deleting a non-empty folder fails.
+          base.AbortMultipartUpload("recursive", "true");
+        }
+        SetOtherHeaders(headers.R());
+        l(url.R(), 6, "");
+      }
+      finally {
+        SetOtherHeaders(savedHeaders.R());
+        FinishRequest();
+      }
+    }
+    
+    public void GetStringLength(string fileId) {
+      if (((CryptoBase)this).GetStringLength(fileId) == 0) {
+        throw new CryptoException(604, "FileId must be specified when calling this method.");
+      }
+      if (!IsFileId(fileId)) {
+        throw new CryptoException(607, "The specified resource is a folder and cannot be downloaded.");
+      }
+      TextBuffer path = new TextBuffer();
+      bool isContent;
+      long size = -1;
+      // Type 0 downloads content. The size is fetched first so progress and ranged resume work. A
+      // -1 size means it is unknown.
+      if (downloadType == 0) {
+        size = GetFileSize(fileId, versionId.R());
+        path.K("/content");
+        Z("version", versionId.R());
+        isContent = true;
+      } else {
+        TextBuffer value = new TextBuffer();
+        ThumbnailFormatText(thumbnailFormat, value);
+        path.t("/thumbnail.%s", new object[] {value.R()});
+        this.ThumbnailSizeText(thumbnailSize, value);
+        base.AbortMultipartUpload("min_height", value.R());
+        base.AbortMultipartUpload("min_width", value.R());
+        retryAfter.Q();
+        isContent = false;
+      }
+      TextBuffer url = new TextBuffer();
+      BuildItemUrl(path.R(), fileId, url);
+      DownloadContent(url.R(), isContent, size);
+      if (downloadType == 1) {
+        retryAfter.K(nG("Retry-After"));
+        // A positive Retry-After means the thumbnail is still being generated, and error 700 is
+        // raised so the caller retries.
+        if (retryAfter.C() > 0) {
+          throw new CryptoException(700, "The thumbnail is not ready yet; retry the request later.");
+        }
+      }
+    }
+    
+    public void GetCurrentUser() {
+      clearContentType = true;
+      base.AbortMultipartUpload("fields", accountFields.R());
+      l("https://api.box.com/2.0/users/me", 1, "");
+      account.H();
+      ParseAccount(account);
+    }
+    
+    public void FetchItem(string resourceId) {
+      ValidateResourceId("ResourceId", resourceId, true, true, true);
+      BoxItem item = new BoxItem();
+      LoadItem(((CryptoBase)this).GetStringLength(resourceId) > 0? resourceId: "d:0", item);
+      resources.Clear();
+      resources.Add(item);
+      FireResourceList(item.n(), item.ff(), item.P(), item.fq(), item.W(), item.fE(), item.fj(), item.fk(), item.R(), item.M(), item.fL(), item.fW());
+    }
+    
+    public void GetMetadata(string resourceId, string scope, string schema) {
+      ValidateResourceId("ResourceId", resourceId, true, true, false);
+      // Scope and schema must be given together. Both empty lists every metadata instance on the
+      // item.
+      if (((CryptoBase)this).GetStringLength(scope) > 0 && ((CryptoBase)this).GetStringLength(schema) == 0 || ((CryptoBase)this).GetStringLength(scope) == 0 && ((CryptoBase)this).GetStringLength(schema) > 0) {
+        throw new CryptoException(202, "Scope and Schema must be specified together or not at all when calling this method.");
+      }
+      bool listAll = ((CryptoBase)this).GetStringLength(scope) == 0;
+      TextBuffer url = new TextBuffer();
+      BuildItemUrl("/metadata", resourceId, url);
+      if (!listAll) {
+        url.C("/%s/%s", new object[] {scope, schema});
+      }
+      l(url.R(), 1, "");
+      metadata.Clear();
+      if (listAll) {
+        ParseAllMetadata();
+      }
+      else {
+        ParseMetadata("/json");
+      }
+    }
+    
+    public void ListFolderItems(string folderId) {
+      if (CompareIgnoreCase("trash", folderId) == 0) {
+        ListItems(2, "d:trash");
+      }
+      else {
+        ValidateResourceId("ResourceId", folderId, false, true, true);
+        ListItems(0, ((CryptoBase)this).GetStringLength(folderId) > 0? folderId: "d:0");
+      }
+    }
+    
+    public void ListFileVersions(string fileId) {
+      ValidateResourceId("FileId", fileId, true, false, false);
+      ListItems(3, fileId);
+    }
+    
+    public void LockFile(string fileId, string expiresAt, bool allowDownload) {
+      ValidateResourceId("FileId", fileId, true, false, false);
+      TextBuffer url = new TextBuffer();
+      BuildItemUrl("", fileId, url);
+      base.IsUseCustomAWTEventQueue();
+      PrimaryTree.cj();
+      PrimaryTree.J("lock");
+      PrimaryTree.cj();
+      base.AddStringValue("type", "lock");
+      AddStringIfPresent("expires_at", expiresAt, 2);
+      AddBoolValue("is_download_prevented", !allowDownload);
+      PrimaryTree.cE();
+      PrimaryTree.cE();
+      l(url.R(), 5, PrimaryTree.E());
+    }
+    
+    public void MoveFile(string resourceId, string parentId, string newName) {
+      ValidateResourceId("ResourceId", resourceId, true, true, false);
+      ValidateResourceId("ParentId", parentId, false, true, true);
+      BoxItem item = new BoxItem();
+      item.i(resourceId);
+      item.ya(IsFileId(resourceId)? 0: 1);
+      item.K(((CryptoBase)this).GetStringLength(parentId) > 0? parentId: "d:0");
+      item.E(newName);
+      UpdateItem(item, true);
+    }
+    
+    public void GetUploadSessionStatus() {
+      nd(resumeUrl.R(), "ResumeURL must be set before calling this method.");
+      skipQueryParams = true;
+      l(resumeUrl.R(), 1, "");
+      ParseUploadSession();
+    }
+    
+    public void AbortMultipartUpload(string fileId, string version) {
+      ValidateResourceId("FileId", fileId, true, false, false);
+      nd(version, "VersionId must be specified when calling this method.");
+      TextBuffer url = new TextBuffer();
+      TextBuffer body = new TextBuffer();
+      BuildItemUrl("/versions/current", fileId, url);
+      body.t("{\"type\":\"file_version\",\"id\":\"%s\"}", new object[] {version});
+      l(url.R(), 2, body.R());
+    }
+    
+    public void CreateFolderAt(string resourceId, string parentId, string newName) {
+      ValidateResourceId("ResourceId", resourceId, true, true, false);
+      ValidateResourceId("ParentId", parentId, false, true, true);
+      TextBuffer url = new TextBuffer();
+      BuildItemUrl("", resourceId, url);
+      base.IsUseCustomAWTEventQueue();
+      PrimaryTree.cj();
+      AddStringIfPresent("name", newName, 2);
+      if (((CryptoBase)this).GetStringLength(parentId) > 0) {
+        PrimaryTree.J("parent");
+        PrimaryTree.cj();
+        base.AddStringValue("id", StripIdPrefix(parentId));
+        PrimaryTree.cE();
+      }
+      PrimaryTree.cE();
+      // With nothing to change, the body is still sent, but without a content type.
+      if (CompareOrdinal("{}", PrimaryTree.E()) == 0) {
+        base.IsUseCustomAWTEventQueue(); clearContentType = true;
+      }
+      l(url.R(), 2, PrimaryTree.E());
+    }
+    
+    public void RemoveSharedLink(string resourceId) {
+      ValidateResourceId("ResourceId", resourceId, true, true, true);
+      SetSharedLink(((CryptoBase)this).GetStringLength(resourceId) > 0? resourceId: "d:0", true);
+    }
+    
+    public void SearchItems(string query) {
+      ListItems(1, query);
+    }
+
+    public void SendRequest(string httpMethod, string requestPath, string requestBody) {
+      int method = n(httpMethod, 1);
+      // Method codes: 1 GET, 2 POST, 3 HEAD, 5 PUT, 6 DELETE.
+      if (method != 1 && method != 3 && method != 2 && method != 5 && method != 6) {
+        throw new CryptoException(202, "HttpMethod must be GET, HEAD, POST, PUT, or DELETE.");
+      }
+      if (((CryptoBase)this).GetStringLength(requestPath) == 0) {
+        throw new CryptoException(202, "RequestPath must not be empty.");
+      }
+      TextBuffer url = new TextBuffer();
+      url.K("https://api.box.com/2.0");
+      // A path given without a leading slash still makes a valid URL.
+      if (!(requestPath[0] == '/')) {
+        url.J('/');
+      }
+      url.y(requestPath);
+      if (((CryptoBase)this).GetStringLength(requestBody) == 0) {
+        clearContentType = true;
+      }
+      this.C(false, -1, false);
+      a(url.R(), method, requestBody, false);
+      M(content, false);
+      if (GetCharsetName()) {
+        TextBuffer response = new TextBuffer();
+        ns(response);
+        OnComplete(response);
+      }
+    }
+    
+    public void UnlockFile(string fileId) {
+      ValidateResourceId("FileId", fileId, true, false, false);
+      TextBuffer url = new TextBuffer();
+      BuildItemUrl("", fileId, url);
+      l(url.R(), 5, "{\"lock\":null}");
+    }
+
+    public void UpdateMetadata(string resourceId, string scope, string schema) {
+      ValidateResourceId("ResourceId", resourceId, true, true, false);
+      SendMetadata(resourceId, ((CryptoBase)this).GetStringLength(scope) > 0? scope: "global", ((CryptoBase)this).GetStringLength(schema) > 0? schema: "properties", true);
+    }
+
+    public void UpdateResource(string resourceId) {
+      ValidateResourceId("ResourceId", resourceId, true, true, true);
+      BoxItem item = FindResource(((CryptoBase)this).GetStringLength(resourceId) > 0? resourceId: "d:0");
+      if (item == null) {
+        TextBuffer message = new TextBuffer();
+        message.K("Could not find an item in the Resource");
+        message.y("s collection property");
+        message.y(" with the specified resource Id.");
+        throw new CryptoException(604, message.R());
+      }
+      UpdateItem(item, false);
+      // Content is uploaded only for files. Their current etag is read from the update response
+      // and used for If-Match.
+      if (item.fq() != 0) { 
+        return;
+      }
+      BoxItem updated = new BoxItem();
+      ParseResource("/json", updated);
+      UploadFile(updated, true);
+    }
+    
+    public string UploadNewFile(string fileName, string parentId) {
+      nd(fileName, "FileName must be specified when calling this method.");
+      ValidateResourceId("ParentId", parentId, false, true, true);
+      BoxItem item = new BoxItem();
+      item.E(fileName);
+      item.K(((CryptoBase)this).GetStringLength(parentId) > 0? parentId: "d:0");
+      UploadFile(item, false);
+      return ParseResourceId(true);
+    }
+    
+    private void WritePatchOperation(MetadataPatch patch, bool isProperties) {
+      TextBuffer text = new TextBuffer();
+      PrimaryTree.cj();
+      PatchOperationText(patch.i(), text);
+      base.AddStringValue("op", text.R());
+      text.K("/");
+      // JSON Pointer escaping replaces "~" before "/"; the reverse order would turn "~1" into
+      // "~01".
+      text.y(EscapePointer(patch.P()));
+      base.AddStringValue("path", text.R());
+      switch (patch.i()) {
+      case 1:
+      case 2:
+      case 6:
+        PrimaryTree.J("value");
+        WriteMetadataValue(patch, isProperties);
+        break;
+      case 3:
+      case 4:
+        text.K("/");
+        text.y(EscapePointer(patch.M()));
+        base.AddStringValue("from", text.R());
+        break;
+      }
+      PrimaryTree.cE();
+    }
+
+    private void WriteMetadataValue(MetadataPatch patch, bool isProperties) {
+      if (!isProperties && patch.t() == 2) {
+        ValueList values = new ValueList();
+        K(patch.X(), ",", values);
+        AddArrayValues("", values, 2);
+      }
+      else {
+        // For templates, type 1 values are written with value type 3 and the rest as strings. Type
+        // 2 lists become JSON arrays.
+        int valueType = (!isProperties && patch.t() == 1)? 3: 2;
+        PrimaryTree.K(patch.X(), valueType);
+      }
+    }
+    
+    private void BuildItemUrl(string suffix, string resourceId, TextBuffer url) {
+      if (IsFileId(resourceId)) {
+        url.K("https://api.box.com/2.0/files");
+      }
+      else if (IsFolderId(resourceId)) {
+        url.K("https://api.box.com/2.0/folders");
+      }
+      else {
+        throw new CryptoException(604, "Invalid resource Id; missing resource type prefix (\"f:\" or \"d:\").");
+      }
+      url.J('/');
+      url.y(StripIdPrefix(resourceId));
+      url.y(suffix);
+    }
+
+    private void ReadNextOffset(TextBuffer offset) {
+      // The caller's offset is cleared first, so a response without paging fields ends the
+      // listing.
+      offset.Q();
+      if (HasPath("/json/total_count") && HasPath("/json/limit") && base.PathExists("/json/offset")) {
+        int next = base.IsMacOSX();
+        SetPath("/json/limit");
+        next += base.IsMacOSX();
+        SetPath("/json/total_count");
+        // The next offset is offset plus limit, e.g. 100 + 100 = 200. It is stored only while it
+        // is still below total_count, so an empty offset means there are no more pages.
+        if (next > 0 && next < base.IsMacOSX()) {
+          offset.v(next);
+        }
+      }
+    }
+    
+    private void ValidateResourceId(string name, string value, bool allowFile, bool allowFolder, bool allowEmpty) {
+      if ((allowEmpty && ((CryptoBase)this).GetStringLength(value) == 0) || (allowFile && IsFileId(value)) || (allowFolder && IsFolderId(value))) {
+        return;
+      }
+      TextBuffer message = new TextBuffer();
+      message.t("Invalid value \"%s\" provided for the '%s' parameter.", new object[] {value, name});
+      throw new CryptoException(604, message.R());
+    }
+    
+    private void SendMetadata(string resourceId, string scope, string schema, bool patch) {
+      TextBuffer url = new TextBuffer();
+      // Only global/properties sends every value as a plain string. Template values keep numeric
+      // and list types.
+      bool isProperties = CompareOrdinal("global", scope) == 0 && CompareOrdinal("properties", schema) == 0;
+      BuildItemUrl("/metadata", resourceId, url);
+      url.C("/%s/%s", new object[] {scope, schema});
+      base.IsUseCustomAWTEventQueue();
+      IntList sent = new IntList();
+      if (patch) {
+        PrimaryTree.co();
+      }
+      else {
+        PrimaryTree.cj();
+      }
+      // With an update order, patches are sent in the listed index order. Indices that are out of
+      // range or do not match are skipped.
+      if (patch && metadataUpdateOrder.C() > 0) {
+        ValueList order = new ValueList();
+        K(metadataUpdateOrder.R(), ",", order);
+        MetadataPatch item = null;
+        for (int i = 0; i < order.GetCount(); i++) {
+          int index = order.GetInt(i);
+          item = this.GetMatchingMetadata(index, resourceId, scope, schema, true);
+          if (item != null) {
+            WritePatchOperation(item, isProperties);
+            sent.Add(index);
+          }
+        }
+      }
+      else {
+        MetadataPatch item = null;
+        for (int i = 0; i < metadata.Count; i++) {
+          item = this.GetMatchingMetadata(i, resourceId, scope, schema, patch);
+          if (item != null) {
+            if (patch) { 
+              WritePatchOperation(item, isProperties);
+            }
+            else {
+              PrimaryTree.J(item.P());
+              WriteMetadataValue(item, isProperties);
+            }
+            sent.Add(i);
+          }
+        }
+      }
+      if (patch) {
+        PrimaryTree.cL();
+      }
+      else {
+        PrimaryTree.cE();
+      }
+      // A JSON patch with no operations is rejected before any request goes out. An empty create
+      // body is "{}", which does not match here.
+      if (CompareOrdinal("[]", PrimaryTree.E()) == 0) {
+        throw new CryptoException(701, "No valid metadata item modification operations to send.");
+      }
+      TextBuffer savedContentType = new TextBuffer();
+      savedContentType.K(GetContentType());
+      try {
+        if (patch) {
+          SetContentType("application/json-patch+json");
+        }
+        l(url.R(), patch? 5: 2, PrimaryTree.E());
+        // Items that were sent are reset to state 0 only after the request succeeds, so a failure
+        // leaves them pending.
+        for (int i = 0; i < sent.GetCount(); i++) {
+          ((MetadataPatch)metadata[sent.GetItem(i)]).R(0);
+        }
+      }
+      finally {
+        SetContentType(savedContentType.R());
+      }
+    }
+    
+    private void DownloadContent(string url, bool isContent, long size) {
+      TextBuffer headers = new TextBuffer();
+      TextBuffer savedHeaders = new TextBuffer();
+      try {
+        nq(isContent);
+        // A nonzero offset resumes the download with an open-ended Range header starting at that
+        // byte.
+        if (qsj > 0) {
+          headers.K(GetOtherHeaders());
+          savedHeaders.K(GetOtherHeaders());
+          if (headers.C() > 0 && !headers.ll("\r\n")) {
+            headers.y("\r\n");
+          }
+          headers.y("Range: bytes=");
+          headers.M(qsj);
+          headers.y("-\r\n");
+          SetOtherHeaders(headers.R());
+        }
+        clearContentType = true;
+        J(isContent, size);
+        a(url, 1, "", false);
+      }
+      finally {
+        SetOtherHeaders(savedHeaders.R());
+        yM();
+      }
+      M(content, isContent);
+    }
+    
+    private BoxItem FindResource(string resourceId) {
+      if (((CryptoBase)this).GetStringLength(resourceId) == 0) {
+        return null;
+      }
+      for (int i = 0; i < resources.Count; i++) {
+        BoxItem item = (BoxItem)resources[i];
+        if (CompareOrdinal(resourceId, item.n()) == 0) {
+          return item;
+        }
+      }
+      return null;
+    }
+    
+    private void ResolveResource(string resourceId, BoxItem item) {
+      BoxItem found = FindResource(resourceId);
+      if (found != null) {
+        item.yC(found);
+      }
+      else {
+        LoadItem(resourceId, item);
+      }
+    }
+    
+    private int ParseRole(string value) {
+      if (CompareOrdinal(value, "admin") == 0) {
+        return 2;
+      }
+      else if (CompareOrdinal(value, "coadmin") == 0) {
+        return 1;
+      }
+      else {
+        return 0;
+      }
+    }
+    
+    private int ParseStatus(string value) {
+      if (CompareOrdinal(value, "cannot_delete_edit_upload") == 0) {
+        return 3;
+      }
+      else if (CompareOrdinal(value, "cannot_delete_edit") == 0) {
+        return 2;
+      }
+      else if (CompareOrdinal(value, "inactive") == 0) {
+        return 1;
+      }
+      else {
+        return 0;
+      }
+    }
+    
+    private int ParseLinkAccess(string value) {
+      if (CompareOrdinal(value, "collaborators") == 0) {
+        return 2;
+      }
+      else if (CompareOrdinal(value, "company") == 0) {
+        return 1;
+      }
+      else {
+        return 0;
+      }
+    }
+    
+    private void LinkAccessText(int access, TextBuffer text) {
+      switch (access) {
+      case 1:
+        text.K("company");
+        break;
+      case 2:
+        text.K("collaborators");
+        break;
+      default:
+        text.K("open");
+        break;
+      }
+    }
+    
+    private MetadataPatch GetMatchingMetadata(int index, string resourceId, string scope, string schema, bool patch) {
+      if (index < 0 || index >= metadata.Count) {
+        return null;
+      }
+      MetadataPatch item = (MetadataPatch)metadata[index];
+      // A create sends only items in state 1. A patch sends any item with a nonzero state.
+      if (((patch && item.i() > 0) || item.i() == 1) && item.S(resourceId, scope, schema)) {
+        return item;
+      }
+      return null;
+    }
+    
+    private void PatchOperationText(int operation, TextBuffer text) {
+      switch (operation) {
+      case 1:
+        text.K("add");
+        break;
+      case 2:
+        text.K("replace");
+        break;
+      case 3:
+        text.K("copy");
+        break;
+      case 4:
+        text.K("move");
+        break;
+      case 5:
+        text.K("remove");
+        break;
+      case 6:
+        text.K("test");
+        break;
+      default:
+        text.Q();
+        break;
+      }
+    }
+    
+    protected internal void LoadItem(string resourceId, BoxItem item) {
+      TextBuffer url = new TextBuffer();
+      BuildItemUrl("", resourceId, url);
+      // A caller-supplied fields parameter takes precedence over the default resource fields.
+      if (!nA(qss, "fields")) {
+        base.AbortMultipartUpload("fields", resourceFields.R());
+      }
+      try {
+        // keepRequest makes the nested FinishRequest calls return early, so the query parameters
+        // stay for the trash retry. The finally block then clears it and finishes for real.
+        keepRequest = true;
+        l(url.R(), 1, "");
+      } 
+      catch(CryptoException ex) {
+        // Error 702 is raised by OnHeaders for "[trashed]" responses, so the item is fetched again
+        // from its trash endpoint.
+        if (ex.v() == 702) {
+          url.y("/trash");
+          l(url.R(), 1, "");
+        }
+        else {
+          throw;
+        }
+      }
+      finally {
+        keepRequest = false;
+        FinishRequest();
+      }
+      ParseResource("/json", item);
+    }
+    
+    private int ParseSyncState(string value) {
+      if (CompareOrdinal(value, "partially_synced") == 0) {
+        return 3;
+      }
+      else if (CompareOrdinal(value, "not_synced") == 0) {
+        return 2;
+      }
+      else if (CompareOrdinal(value, "synced") == 0) {
+        return 1;
+      }
+      else {
+        return 0;
+      }
+    }
+    
+    private void SyncStateText(int state, TextBuffer text) {
+      switch (state) {
+      case 1:
+        text.K("synced");
+        break;
+      case 2:
+        text.K("not_synced");
+        break;
+      default:
+        text.Q();
+        break;
+      }
+    }
+    
+    private void ThumbnailFormatText(int format, TextBuffer text) {
+      if (format == 1) {
+        text.K("png");
+      }
+      else {
+        text.K("jpg");
+      }
+    }
+    
+    private void ThumbnailSizeText(int size, TextBuffer text) {
+      switch (size) {
+      case 1:
+        text.K("64");
+        break;
+      case 2:
+        text.K("94");
+        break;
+      case 3:
+        text.K("128");
+        break;
+      case 4:
+        text.K("160");
+        break;
+      case 5:
+        text.K("256");
+        break;
+      case 6:
+        text.K("320");
+        break;
+      default:
+        text.K("32");
+        break;
+      }
+    }
+    
+    private void ComputeSha1(ByteBuffer data, string fileName, bool closeStream, bool base64, TextBuffer hash) {
+      E("sha1", fileName, data, content, closeStream, base64, hash);
+    }
+    
+    private bool IsFolderId(string id) {
+      // The length must be over 2, so a bare "d:" is rejected. The root is given as "d:0".
+      return ((CryptoBase)this).GetStringLength(id) > 2 && ComparePrefix("d:", id, 2) == 0;
+    }
+    
+    private bool IsFileId(string id) {
+      return ((CryptoBase)this).GetStringLength(id) > 2 && ComparePrefix("f:", id, 2) == 0;
+    }
+    
+    private string EscapePointer(string name) {
+      qsy.K(name);
+      qsy.u("~", "~0");
+      qsy.u("/", "~1");
+      return qsy.R();
+    }
+    
+    private void ListItems(int mode, string id) {
+      TextBuffer url = new TextBuffer();
+      bool isContinuation = false;
+      switch (mode) {
+      case 0:
+      case 2:
+        BuildItemUrl("/items", id, url);
+        if (maxResults > 0) {
+          ((IEngineOptions)this).E("limit", maxResults);
+        }
+        if (mode == 0) {
+          base.AbortMultipartUpload("usemarker", "true");
+        }
+        // A marker or offset is sent only when the previous call used the same mode, so a marker
+        // from another listing is never reused.
+        isContinuation = (lastListMode == mode && listMarker.C() > 0);
+        if (isContinuation) {
+          // Folder listings page by marker, and trash listings page by the numeric offset held in
+          // the same buffer.
+          base.AbortMultipartUpload((mode == 0)? "marker": "offset", listMarker.R());
+        }
+        break;
+      case 1:
+        url.K("https://api.box.com/2.0/search");
+        base.AbortMultipartUpload("query", id);
+        if (maxSearchResults > 0) {
+          ((IEngineOptions)this).E("limit", maxSearchResults);
+        }
+        isContinuation = searchOffset.C() > 0;
+        if (isContinuation) {
+          base.AbortMultipartUpload("offset", searchOffset.R());
+        }
+        int index = nn(queryParams, "ancestor_folder_ids");
+        if (index > -1) {
+          CompareKey param = (CompareKey)queryParams[index];
+          TextBuffer value = new TextBuffer();
+          value.K(param.GetSecondary());
+          // Search expects bare folder ids, so the "d:" prefixes are removed from the caller's
+          // ancestor_folder_ids.
+          value.u("d:", "");
+          param.SetSecondary(value.R());
+        }
+        break;
+      case 3:
+        BuildItemUrl("/versions", id, url);
+        if (maxResults > 0) {
+          ((IEngineOptions)this).E("limit", maxResults);
+        }
+        isContinuation = versionsOffset.C() > 0;
+        if (isContinuation) {
+          base.AbortMultipartUpload("offset", versionsOffset.R());
+        }
+        break;
+      }
+      if (mode != 3) {
+        base.AbortMultipartUpload("fields", resourceFields.R());        
+      }
+      clearContentType = true;
+      l(url.R(), 1, "");
+      // Results are added to the existing list only when this is a continuation of the same mode
+      // and the accumulate flag is on. Otherwise the list starts empty.
+      if (!(qsb && lastListMode == mode) || !isContinuation) {
+        resources.Clear();
+      }
+      ParseEntries((mode == 3)? id: "");
+      switch (mode) {
+      case 0:
+        // A null next_marker counts as the end of the listing.
+        PathExists(base.PathExists("/json/next_marker") && !Yield()? GetTimeoutSeconds(): "");
+        break;
+      case 1:
+        ReadNextOffset(searchOffset);
+        break;
+      case 2:
+        ReadNextOffset(listMarker);
+        break;
+      case 3:
+        ReadNextOffset(versionsOffset);
+        break;
+      }
+      // The mode is stored after a successful request, so a failed call does not change how the
+      // next call continues.
+      lastListMode = mode;
+    }
+    
+    private string StripIdPrefix(string id) {
+      qsy.K(id);
+      // Only a type letter followed by ":" is removed, so "f:123" becomes "123" and unprefixed ids
+      // stay as they are.
+      if (qsy.lJ(1) == ':') {
+        qsy.R(2);
+      }
+      return qsy.R();
+    }
+    
+    private void ParseAccount(AccountData user) {
+      if (base.PathExists("/json/address")) {
+        user.o(GetTimeoutSeconds());
+      }
+      if (base.PathExists("/json/created_at")) {
+        user.b(GetTimeoutSeconds());
+      }
+      if (base.PathExists("/json/login")) {
+        user.R(GetTimeoutSeconds());
+      }
+      if (base.PathExists("/json/enterprise/id")) {
+        user.E(GetTimeoutSeconds());
+      }
+      if (base.PathExists("/json/id")) {
+        user.W(GetTimeoutSeconds());
+      }
+      if (base.PathExists("/json/max_upload_size")) {
+        user.i(base.GetNtlmV2Enabled());
+      }
+      if (base.PathExists("/json/modified_at")) {
+        user.y(GetTimeoutSeconds());
+      }
+      if (base.PathExists("/json/name")) {
+        user.C(GetTimeoutSeconds());
+      }
+      if (base.PathExists("/json/phone")) {
+        user.M(GetTimeoutSeconds());
+      }
+      if (base.PathExists("/json/role")) {
+        user.f(ParseRole(GetTimeoutSeconds()));
+      }
+      if (base.PathExists("/json/status")) {
+        user.n(ParseStatus(GetTimeoutSeconds()));
+      }
+      if (base.PathExists("/json/my_tags")) {
+        ValueList tags = new ValueList();
+        ReadArrayTo(tags);
+        u(tags, ",", qsy);
+        user.G(qsy.R());
+      }
+      if (base.PathExists("/json/space_amount")) {
+        user.t(base.GetNtlmV2Enabled());
+      }
+      if (base.PathExists("/json/space_used")) {
+        user.Z(base.GetNtlmV2Enabled());
+      }
+    }
+    
+    private void ParseAllMetadata() {
+      TextBuffer path = new TextBuffer();
+      SetPath("/json/entries");
+      for (int count = base.GetCodePageMode(), i = 1; i <= count; i++) {
+        path.t("/json/entries/[%d]", new object[] {i});
+        ParseMetadata(path.R());
+      }
+    }
+    
+    private void ParseMetadata(string path) {
+      TextBuffer parent = new TextBuffer();
+      TextBuffer scope = new TextBuffer();
+      TextBuffer template = new TextBuffer();
+      AppendPath(path, "/$parent");
+      parent.K(GetTimeoutSeconds());
+      // Parent ids like "file_123" become "f:123" to match the prefixed id form.
+      parent.u("file_", "f:");
+      parent.u("folder_", "d:");
+      AppendPath(path, "/$scope");
+      scope.K(GetTimeoutSeconds());
+      AppendPath(path, "/$template");
+      template.K(GetTimeoutSeconds());
+      SetPath(path);
+      for (XmlNode node = ResultTree.t().J(); node != null; node = node.W()) {
+        // Keys starting with "$" are system fields such as $parent and $scope, not user metadata.
+        if (ComparePrefix("$", node.R(), 1) != 0) {
+          MetadataPatch item = new MetadataPatch();
+          item.f(parent.R());
+          item.o(scope.R());
+          item.D(template.R());
+          item.M(node.R());
+          ParseMetadataValue(node, item);
+          metadata.Add(item);
+          FireMetadataList(item.P(), item.X(), item.t(), item.y(), item.H(), item.J());
+        }
+      }
+    }
+    
+    private void ParseMetadataValue(XmlNode node, MetadataPatch item) {
+      // Types 2 and 4 store the node text. Type 3 is marked as type 1. Arrays are joined with
+      // commas and skip empty children. Type 5 is ignored.
+      switch (node.D()) {
+      case 2:
+      case 4:
+        break;
+      case 5:
+        return;
+      case 3:
+        item.J(1);
+        break;
+      case 1:
+        item.J(2);
+        TextBuffer values = new TextBuffer();
+        for (XmlNode child = node.J(); child != null; child = child.W()) {
+          if (((CryptoBase)this).GetStringLength(child.X()) > 0) {
+            if (values.C() > 0) {
+              values.J(',');
+            }
+            values.y(child.X());
+          }
+        }
+        item.b(values.R());
+        return;
+      default:
+        throw new CryptoException(600, "Could not parse metadata item type.");
+      }
+      item.b(node.X());
+    }
+    
+    private void ParseEntries(string fileId) {
+      TextBuffer path = new TextBuffer();
+      SetPath("/json/entries");
+      int count = base.GetCodePageMode();
+      for (int i = 1; i <= count; i++) {
+        path.t("/json/entries/[%d]", new object[] {i});
+        AppendPath(path.R(), "/type");
+        // Web links are skipped because they are neither files nor folders.
+        if (CompareOrdinal("web_link", GetTimeoutSeconds()) == 0) {
+          continue;
+        }
+        else {
+          BoxItem item = new BoxItem();
+          item.i(fileId);
+          ParseResource(path.R(), item);
+          resources.Add(item);
+          FireResourceList(item.n(), item.ff(), item.P(), item.fq(), item.W(), item.fE(), item.fj(), item.fk(), item.R(), item.M(), item.fL(), item.fW());
+        }
+      }
+    }
+    
+    private void ParseResource(string path, BoxItem item) {
+      TextBuffer text = new TextBuffer();
+      AppendPath(path, "/type");
+      text.K(GetTimeoutSeconds());
+      // A file version counts as a file, but its id goes into the version field, and the owning id
+      // passed in is kept.
+      bool isVersion = text.Z("file_version"); 
+      if (isVersion || text.lp("file")) {
+        item.ya(0);
+      }
+      else if (text.Z("folder")) {
+        item.ya(1);
+      }
+      else {
+        throw new CryptoException(600, "Couldn't parse resource; unsupported type.");
+      }
+      if (PathExistsWithSuffix(path, "/content_created_at") && !Yield()) {
+        item.v(GetTimeoutSeconds());
+      }
+      if (PathExistsWithSuffix(path, "/content_modified_at") && !Yield()) {
+        item.y(GetTimeoutSeconds());
+      }
+      if (PathExistsWithSuffix(path, "/created_by/login")) {
+        item.M(GetTimeoutSeconds());
+      }
+      if (PathExistsWithSuffix(path, "/created_at") && !Yield()) {
+        item.Q(GetTimeoutSeconds());
+      }
+      if (PathExistsWithSuffix(path, "/description")) {
+        item.a(GetTimeoutSeconds());
+      }
+      if (PathExistsWithSuffix(path, "/etag") && !Yield()) {
+        item.J(GetTimeoutSeconds());
+      }
+      if (PathExistsWithSuffix(path, "/expires_at") && !Yield()) {
+        item.C(GetTimeoutSeconds());
+      }
+      if (PathExistsWithSuffix(path, "/sha1")) {
+        item.P(GetTimeoutSeconds());
+      }
+      if (PathExistsWithSuffix(path, "/id")) {
+        if (isVersion) {
+          item.yJ(GetTimeoutSeconds());
+        }
+        else {
+          item.i(AddIdPrefix(GetTimeoutSeconds(), item.fq() == 0));
+        }
+      }
+      if (PathExistsWithSuffix(path, "/modified_by/login")) {
+        item.l(GetTimeoutSeconds());
+      }
+      if (PathExistsWithSuffix(path, "/modified_at")) {
+        item.X(GetTimeoutSeconds());
+      }
+      if (PathExistsWithSuffix(path, "/name")) {
+        item.E(GetTimeoutSeconds());
+      }
+      if (PathExistsWithSuffix(path, "/owned_by/login")) {
+        item.W(GetTimeoutSeconds());
+      }
+      if (PathExistsWithSuffix(path, "/parent/id")) {
+        item.K(AddIdPrefix(GetTimeoutSeconds(), false));
+      }
+      if (PathExistsWithSuffix(path, "/purged_at") && !Yield()) {
+        item.t(GetTimeoutSeconds());
+      }
+      if (PathExistsWithSuffix(path, "/shared_link") && !Yield()) {
+        if (PathExistsWithSuffix(path, "/shared_link/url")) {
+          item.D(GetTimeoutSeconds());
+        }
+        if (PathExistsWithSuffix(path, "/shared_link/effective_access")) {
+          item.S(ParseLinkAccess(GetTimeoutSeconds()));
+        }
+        if (PathExistsWithSuffix(path, "/shared_link/permissions/can_download")) {
+          item.u(UpdateIdleMark());
+        }
+        if (PathExistsWithSuffix(path, "/shared_link/download_url") && !Yield()) {
+          item.yv(GetTimeoutSeconds());
+        }
+        if (PathExistsWithSuffix(path, "/shared_link/unshared_at") && !Yield()) {
+          item.yy(GetTimeoutSeconds());
+        }
+        if (PathExistsWithSuffix(path, "/shared_link/is_password_enabled")) {
+          item.yN(UpdateIdleMark());
+        }
+      }
+      if (PathExistsWithSuffix(path, "/size")) {
+        item.yh(base.GetNtlmV2Enabled());
+      }
+      if (PathExistsWithSuffix(path, "/sync_state")) {
+        item.yO(ParseSyncState(GetTimeoutSeconds()));
+      }
+      if (PathExistsWithSuffix(path, "/tags")) {
+        ValueList tags = new ValueList();
+        ReadArrayTo(tags);
+        u(tags, ",", text);
+        item.yM(text.R());
+      }
+      if (PathExistsWithSuffix(path, "/item_status")) {
+        item.yg(CompareOrdinal("active", GetTimeoutSeconds()) != 0);
+      }
+      if (PathExistsWithSuffix(path, "/trashed_at") && !Yield()) {
+        item.yQ(GetTimeoutSeconds());
+      }
+      if (PathExistsWithSuffix(path, "/file_version/id")) {
+        item.yJ(GetTimeoutSeconds());
+      }
+    }
+    
+    private string ParseResourceId(bool isFile) {
+      if (base.PathExists("/json/id")) {
+        return AddIdPrefix(GetTimeoutSeconds(), isFile);
+      } else if (this.PathExistsWithSuffix("/json/entries", "/[1]/id")) {
+        return AddIdPrefix(GetTimeoutSeconds(), isFile);
+      } else {
+        throw new CryptoException(600, "Cannot parse resource Id from response.");
+      }
+    }
+    
+    private void ParseUploadSession() {
+      SetPath("/json/session_endpoints/status");
+      resumeUrl.K(GetTimeoutSeconds());
+      SetPath("/json/session_expires_at");
+      uploadExpDate.K(GetTimeoutSeconds());
+      SetPath("/json/part_size");
+      // The server-chosen part size replaces the fragment size, so later chunks match what the
+      // session expects.
+      qsf = base.IsMacOSX();
+      SetPath("/json/num_parts_processed");
+      // Bytes already accepted by the session are part size times parts processed, e.g. a part
+      // size of 8388608 and 3 processed parts resume at offset 25165824.
+      qsj = qsf * base.GetNtlmV2Enabled();
+    }
+    
+    private string AddIdPrefix(string id, bool isFile) {
+      qsy.K(isFile? "f:": "d:");
+      qsy.y(id);
+      return qsy.R();
+    }
+    
+    private void CreateUploadSession(string url, string body) {
+      skipQueryParams = true;
+      SetContentType("application/json");
+      l(url, 2, body);
+      ParseUploadSession();
+    }
+    
+    private void ListUploadedParts(TextBuffer parts) {
+      TextBuffer url = new TextBuffer();
+      nd(resumeUrl.R(), "ResumeURL must be set before attempting to retrieve list of already uploaded fragments.");
+      url.K(resumeUrl.R());
+      url.y("/parts");
+      SetContentType("");
+      parts.Q();
+      TextBuffer page = new TextBuffer();
+      do {
+        skipQueryParams = true;
+        if (page.C() > 0) {
+          base.AbortMultipartUpload("offset", page.R());
+        }
+        l(url.R(), 1, "");
+        ResultTree.P(true);
+        if (!TryReadValue("/json/entries", page)) { 
+          throw new CryptoException(600, "Failed to commit resumable upload.");
+        }
+        // The text between the outer brackets is kept, so pages can be joined with commas into a
+        // single JSON array body.
+        page.X((page.lf('[') + 1), page.lN(']'));
+        page.D();
+        if (parts.C() > 0) {
+          parts.J(',');
+        }
+        parts.y(page.R());
+        // The loop ends when ReadNextOffset finds no further page, that is, when offset plus limit
+        // reaches total_count.
+        ReadNextOffset(page);
+      } while (page.C() > 0);
+    }
+    
+    private void UploadFile(BoxItem item, bool isUpdate) {
+      // A resume needs the chunked flag and a nonzero offset, which GetUploadSessionStatus or a
+      // previous chunk sets.
+      bool resume = qsm && qsj > 0;
+      if (resume && resumeUrl.C() == 0) {
+        throw new CryptoException(609, "UploadSessionId must be set before attempting to resume an upload.");
+      }
+      yh();
+      TextBuffer tempFile = new TextBuffer();
+      bool usedTempFile = false;
+      long size = ni(content);
+      // Folders are never uploaded, and an update with no content leaves the file as it is instead
+      // of sending an empty version.
+      if (item.fq() != 0 || (size == 0 && isUpdate)) {
+        return;
+      }
+      if ((size > 0 || qsq != null) && GetMaxRevisionResults()) {
+        nd(tempFile);
+        E(tempFile.R(), true, content, qsq);
+        usedTempFile = true;
+        size = ListPermissions(tempFile.R());
+      }
+      // Chunked uploads go through an upload session. A resume is always chunked, even when the
+      // size here is zero.
+      bool chunked = resume || (qsm && size > 0);
+      long streamSize = -1;
+      if (chunked && !usedTempFile && qsq != null) {
+        streamSize = base.GetTls13SupportedGroupsList();
+      }
+      bool closeStream = oR();
+      TextBuffer savedContentType = new TextBuffer();
+      TextBuffer savedHeaders = new TextBuffer();
+      try {
+        savedContentType.K(GetContentType());
+        savedHeaders.K(GetOtherHeaders());
+        yJ();
+        qst = true;
+        TextBuffer attributes = new TextBuffer();
+        // On resume the session already exists, so no create-session attributes are built.
+        if (!resume) {
+          base.IsUseCustomAWTEventQueue();
+          PrimaryTree.cj();
+          if (!isUpdate) {
+            // The session endpoint expects "file_name", and the simple multipart upload expects
+            // "name".
+            base.AddStringValue(chunked? "file_name": "name", item.ff());
+          }
+          if (chunked) {
+            AddLongValue("file_size", size);
+            if (!isUpdate) {
+              base.AddStringValue("folder_id", StripIdPrefix(item.fa()));
+            }
+          }
+          else {
+            AddStringIfPresent("content_modified_at", clientModifiedTime.R(), 2);
+            if (!isUpdate) {
+              AddStringIfPresent("content_created_at", clientCreatedTime.R(), 2);
+              PrimaryTree.J("parent");
+              PrimaryTree.cj();
+              base.AddStringValue("id", StripIdPrefix(item.fa()));
+              PrimaryTree.cE();
+            }
+          }
+          PrimaryTree.cE();
+          attributes.K(PrimaryTree.E());
+          // An empty object is dropped so that the multipart request leaves out the attributes
+          // part entirely.
+          if (attributes.Z("{}")) {
+            attributes.Q();
+          }
+        }
+        TextBuffer url = new TextBuffer();
+        url.K("https://upload.box.com/api/2.0/files");
+        if (isUpdate && !resume) {
+          url.C("/%s", new object[] {StripIdPrefix(item.n())});
+        }
+        if (chunked) {
+          if (!resume) {
+            url.y("/upload_sessions");
+            CreateUploadSession(url.R(), attributes.R());
+          }
+          if (streamSize > -1) {
+            Fq(false);
+          }
+          y(size, content, tempFile.R());
+          TextBuffer headers = new TextBuffer();
+          TextBuffer buffer = new TextBuffer();
+          base.R(streamSize);
+          // The whole file's SHA-1 goes in the Digest header of the commit, apart from the
+          // per-chunk digests.
+          ComputeSha1(null, tempFile.R(), closeStream, true, buffer);
+          headers.t("Digest: sha=%s\r\n", new object[] {buffer.R()});
+          if (isUpdate && ((CryptoBase)this).GetStringLength(item.R()) > 0) {
+            headers.C("If-Match: %s\r\n", new object[] {item.R()});
+          }
+          SetOtherHeaders(headers.R());
+          SetContentType("application/json");
+          // The commit body lists every part the server reports, gathered across all pages, so
+          // parts sent in earlier sessions are included.
+          ListUploadedParts(buffer);
+          base.IsUseCustomAWTEventQueue();
+          PrimaryTree.cj();
+          if (clientModifiedTime.C() > 0) {
+            PrimaryTree.J("attributes");
+            PrimaryTree.cj();
+            base.AddStringValue("content_modified_at", clientModifiedTime.R());
+            PrimaryTree.cE();
+          }
+          PrimaryTree.J("parts");
+          PrimaryTree.co();
+          // The buffer holds the array contents without brackets, so the array opened above wraps
+          // them.
+          PrimaryTree.M(buffer.R());
+          PrimaryTree.cL();
+          PrimaryTree.cE();
+          url.K(resumeUrl.R());
+          url.y("/commit");
+          skipQueryParams = true;
+          l(url.R(), 2, PrimaryTree.E());
+        }
+        else {
+          url.y("/content");
+          UploadMultipart(url.R(), item.ff(), isUpdate? item.R(): "", attributes, tempFile.R());
+        }
+      }
+      finally {
+        // The staged temp file is removed even when the upload fails.
+        if (usedTempFile) {
+          SetParentsQuery(tempFile.R()); 
+        }
+        SetContentType(savedContentType.R());
+        SetOtherHeaders(savedHeaders.R());
+        qst = false;
+        FinishRequest();
+        Fq(closeStream);
+      }
+    }
+
+    /// <summary>
+    /// Failures are ignored and give -1, so a size lookup never stops the download.
+    /// </summary>
+    private long GetFileSize(string fileId, string version) {
+      long size = -1;
+      if (!IsFileId(fileId)) {
+        return size;
+      }
+      TextBuffer url = new TextBuffer();
+      BuildItemUrl("", fileId, url);
+      Z("version", version);
+      base.AbortMultipartUpload("fields", "size");
+      try {
+        l(url.R(), 1, "");
+        if (base.PathExists("/json/size")) {
+          size = base.GetNtlmV2Enabled();
+        }
+      }
+      catch(CryptoException) {
+      }
+      return size;
+    }
+    
+    private void UpdateItem(BoxItem item, bool moveOnly) {
+      TextBuffer text = new TextBuffer();
+      base.IsUseCustomAWTEventQueue();
+      PrimaryTree.cj();
+      text.K(StripIdPrefix(item.fa()));
+      if (text.C() > 0) {
+        PrimaryTree.J("parent");
+        PrimaryTree.cj();
+        base.AddStringValue("id", text.R());
+        PrimaryTree.cE();
+      }
+      if (moveOnly) {
+        AddStringIfPresent("name", item.ff(), 2);
+      }
+      else {
+        ValueList tags = new ValueList();
+        base.AddStringValue("name", item.ff());
+        base.AddStringValue("description", item.P());
+        K(item.fc(), ",", tags);
+        AddArrayValues("tags", tags, 2);
+        if (item.fq() == 1) {
+          SyncStateText(item.fI(), text);
+          AddStringIfPresent("sync_state", text.R(), 2);
+        }
+      }
+      PrimaryTree.cE();
+      TextBuffer url = new TextBuffer();
+      TextBuffer headers = new TextBuffer();
+      TextBuffer savedHeaders = new TextBuffer();
+      BuildItemUrl("", item.n(), url);
+      savedHeaders.K(GetOtherHeaders());
+      if (((CryptoBase)this).GetStringLength(item.R()) > 0) {
+        headers.t("If-Match: %s\r\n", new object[] {item.R()});
+      }
+      try {
+        skipQueryParams = true;
+        SetOtherHeaders(headers.R());
+        base.AbortMultipartUpload("fields", resourceFields.R());
+        l(url.R(), 5, PrimaryTree.E());
+      }
+      finally {
+        SetOtherHeaders(savedHeaders.R());
+        FinishRequest();
+      }
+    }
+    
+    private void SetSharedLink(string resourceId, bool remove) {
+      base.IsUseCustomAWTEventQueue();
+      PrimaryTree.cj();
+      if (remove) {
+        Head("shared_link");
+      }
+      else {
+        TextBuffer access = new TextBuffer();
+        LinkAccessText(createLinkAccess, access);
+        PrimaryTree.J("shared_link");
+        PrimaryTree.cj();
+        base.AddStringValue("access", access.R());
+        AddStringIfPresent("unshared_at", linkExpiration.R(), 2);
+        // The literal "null" clears an existing password. An empty value leaves the password
+        // unchanged.
+        if (linkPassword.Z("null")) {
+          Head("password");
+        }
+        else if (linkPassword.C() > 0) {
+          base.AddStringValue("password", linkPassword.R());
+        }
+        // Links limited to collaborators take no download permission, so that block is left out.
+        if (createLinkAccess != 2) {
+          PrimaryTree.J("permissions");
+          PrimaryTree.cj();
+          AddBoolValue("can_download", createLinkAllowDownloads);
+          PrimaryTree.cE();
+        }
+        PrimaryTree.cE();
+      }
+      PrimaryTree.cE();
+      TextBuffer url = new TextBuffer();
+      BuildItemUrl("", resourceId, url);
+      base.AbortMultipartUpload("fields", "shared_link");
+      skipQueryParams = true;
+      l(url.R(), 5, PrimaryTree.E());
+    }
+    
+    private void UploadMultipart(string url, string fileName, string etag, TextBuffer attributes, string sourceFile) {
+      TextBuffer headers = new TextBuffer();
+      if (hashSimpleUploads) {
+        TextBuffer hash = new TextBuffer();
+        ComputeSha1(null, sourceFile, false, false, hash);
+        headers.t("Content-MD5: %s\r\n", new object[] {hash.R()});
+      }
+      if (((CryptoBase)this).GetStringLength(etag) > 0) {
+        headers.C("If-Match: %s\r\n", new object[] {etag});
+      }
+      // Parts from earlier uploads are cleared so they are not sent again.
+      multipart.ClearAll();
+      if (attributes.C() > 0) {
+        MimePart attributesPart = new MimePart();
+        attributesPart.SetEncodingIndex(4);
+        attributesPart.SetHeadersFromText("Content-Disposition: form-data; name=\"attributes\"\r\nContent-Type: application/json\r\n");
+        attributesPart.SetBody(ByteArrayHelper.dV(attributes.R()));
+        multipart.GetParts().Add(attributesPart);
+      }
+      MimePart filePart = new MimePart();
+      if (((CryptoBase)this).GetStringLength(sourceFile) > 0) {
+        filePart.SetTextContent(sourceFile);
+      }
+      else if (qsq != null) {
+        filePart.SetContentSource(qsq);
+      }
+      else if (qsg.X() > 0) {
+        filePart.SetTextContent(GetLabel());
+      }
+      else if (content.f() > 0) {
+        filePart.body = content.D();
+      }
+      TextBuffer partHeaders = new TextBuffer();
+      partHeaders.t("Content-Disposition: form-data; name=\"file\"; filename=\"%s\"\r\nContent-Type: application/octet-stream\r\n", new object[] {fileName});
+      filePart.SetEncodingIndex(4);
+      filePart.SetHeadersFromText(partHeaders.R());
+      multipart.GetParts().Add(filePart);
+      bool useTempFile = false;
+      try {
+        // With a temp path set, the multipart body is written to disk rather than built in memory,
+        // and that file is removed afterward.
+        if (uploadTempFile.C() > 0) {
+          useTempFile = true;
+          multipart.SetTempFilePath(uploadTempFile.R());
+          multipart.GetTimeoutSeconds();
+          ((TransferSession)this).GetStringLength(uploadTempFile.R());
+        }
+        else {
+          multipart.GetCharsetName();
+        }
+        TextBuffer contentType = new TextBuffer();
+        contentType.t("multipart/form-data; boundary=\"%s\"", new object[] {multipart.IsWindowsPlatform()});
+        SetContentType(contentType.R());
+        SetOtherHeaders(headers.R());
+        skipQueryParams = true;
+        if (useTempFile) {
+          nX(ListPermissions(uploadTempFile.R()));
+          l(url, 2, "");
+        }
+        else {
+          byte[] data = multipart.ThrowPendingErrors();
+          nX(data.Length);
+          OnData(url, 2, data, data.Length, true);
+        }
+      }
+      finally {
+        if (useTempFile) {
+          SetParentsQuery(uploadTempFile.R()); 
+        }
+      }
+    }
+    
+    protected internal override void UploadChunk(ByteBuffer chunk, long totalSize) {
+      skipQueryParams = true;
+      TextBuffer hash = new TextBuffer();
+      TextBuffer headers = new TextBuffer();
+      ComputeSha1(chunk, "", false, true, hash);
+      // Content-Range is inclusive at both ends, so a 1000-byte chunk at offset 0 is sent as
+      // "bytes 0-999/total".
+      headers.t("Content-Range: bytes %lld-%lld/%lld\r\nDigest: sha=%s\r\n", new object[] {qsj, (qsj + chunk.f()) - 1, totalSize, hash.R()});
+      SetOtherHeaders(headers.R());
+      SetContentType("application/octet-stream");
+      OnData(resumeUrl.R(), 5, chunk.D(), chunk.f(), true);
+      // The offset advances only after OnData returns, so a failed chunk leaves the offset where
+      // it was and the same range is sent again.
+      qsj += chunk.f();
+    }
+    
+    private void BuildUrl(string url, TextBuffer result) {
+      result.K(url);
+      result.v();
+      // Caller-supplied query params are skipped for session, commit and other endpoints that must
+      // not carry them.
+      if (!skipQueryParams) {
+        for (int i = 0; i < queryParams.Count; i++) {
+          CompareKey param = (CompareKey)queryParams[i];
+          base.AbortMultipartUpload(param.GetPrimary(), param.GetSecondary());
+        }
+      }
+      // Any query string already in the URL is split into pairs and merged into the parameter
+      // list, so it is rebuilt once and encoded.
+      int queryStart = result.lf('?');
+      if (queryStart > -1) {
+        ValueList pairs = new ValueList();
+        K(result.lO(queryStart + 1), "&", pairs);
+        result.X(0, queryStart);
+        TextBuffer name = new TextBuffer();
+        TextBuffer value = new TextBuffer();
+        for (int i = 0; i < pairs.GetCount(); i++) {
+          name.K(pairs.GetText(i));
+          int separator = name.lf('=');
+          if (separator >= 0 && separator < name.C() - 1) {
+            // A pair with no name ("=x") is dropped. A pair with a trailing "=" or no "=" is sent
+            // with an empty value.
+            if (separator == 0) {
+              continue;
+            }
+            value.K(name.lO(separator + 1));
+            name.X(0, separator);
+          }
+          else {
+            value.Q();
+          }
+          base.AbortMultipartUpload(name.R(), value.R());
+        }
+      }
+      for (int i = 0; i < qss.Count; i++) {
+        CompareKey param = (CompareKey)qss[i];
+        result.J((i > 0)? '&': '?');
+        result.lw(param.GetPrimary());
+        result.J('=');
+        result.lw(param.GetSecondary());
+      }
+    }
+    
+    protected internal override void OnData(string url, int method, byte[] data, int length, bool sendBody) {
+      if (length < 0) {
+        length = data.Length;
+      }
+      // When OAuth is configured and no explicit token is set, the OAuth token is refreshed if
+      // needed and used for each request.
+      if (oauth.GetCharsetName() && authorization.C() == 0) {
+        if (oauth.IsMonoRuntime()) {
+          oauth.AuthorizeRequest(false);
+        }
+        base.SetAuthorizationToken(oauth.IsAbsoluteTimeout());
+      }
+      TextBuffer fullUrl = new TextBuffer();
+      TextBuffer savedContentType = new TextBuffer();
+      try {
+        // The content type is cleared for requests without a body and put back afterward. An empty
+        // saved value means nothing is restored.
+        if (clearContentType) {
+          savedContentType.K(GetContentType());
+          SetContentType("");
+        }
+        BuildUrl(url, fullUrl);
+        SetUrl(fullUrl.R());
+        SetPostDataRange(data, 0, length);
+        t(method, sendBody);
+      }
+      finally {
+        if (savedContentType.C() > 0) {
+          SetContentType(savedContentType.R());          
+        }
+        // During an upload the reset is skipped, so state stays in place across the many chunk
+        // requests.
+        if (!qst) {
+          yJ();
+        }
+        ya();
+        FinishRequest();
+      }
+    }
+    
+    protected internal override void FinishRequest() {
+      // While a retry is pending, per-request flags and parameters must remain.
+      if (keepRequest) {
+        return;
+      }
+      clearContentType = false;
+      skipQueryParams = false;
+      base.FinishRequest();
+    }
+    
+    protected internal override void OnHeaders(TextBuffer response) {
+      TextBuffer message = new TextBuffer();
+      base.UpdateDeadline();
+      try {
+        ResultTree.y(response.R());
+        ResultTree.cn();
+        ResultTree.H("/json/code");
+        message.t("Server Error [%s]", new object[] {GetTimeoutSeconds()});
+        if (base.PathExists("/json/message")) {
+          message.C(": %s", new object[] {GetTimeoutSeconds()});
+        }
+      }
+      catch(Exception) {
+        message.K("Unable to parse the response error from the received data.");
+      }
+      // Authorization failures map to 603, trashed items to 702, and everything else to 600.
+      // LoadItem depends on 702.
+      if (message.lA("unauthorized") || message.lA("invalid_grant") || message.lA("access_denied_insufficient_permissions")) {
+        throw new CryptoException(603, message.R());
+      }
+      if (message.lA("[trashed]")) {
+        throw new CryptoException(702, message.R());
+      }
+      throw new CryptoException(600, message.R());
+    }
+    
+    public override void FireFragmentComplete(int fragmentNumber, int fragmentCount, bool[] cancel) {
+      if(events != null) {
+        events.FireFragmentComplete(fragmentNumber, fragmentCount, cancel);
+      }
+    }
+    
+    public void FireMetadataList(string name, string value, int valueType, string resourceId, string scope, string schema) {
+      if(events != null) {
+        events.FireMetadataList(name, value, valueType, resourceId, scope, schema);
+      }
+    }
+    
+    public void FireResourceList(string id, string name, string description, int type, string owner, string modified, long size, string parent, string etag, string creator, bool trashed, string details) {
+      if(events != null) {
+        events.FireResourceList(id, name, description, type, owner, modified, size, parent, etag, creator, trashed, details);
+      }
+    }
+  }
+}

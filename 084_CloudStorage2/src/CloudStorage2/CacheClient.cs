@@ -1,0 +1,92 @@
+using System;
+using System.Threading.Tasks;
+
+namespace CloudStorage2
+{
+    internal sealed class CacheClient : DropboxClient
+    {
+        private CloudStorageClient client;
+
+        public CacheClient(object first, object second, CloudStorageClient owner) : base(first, second)
+        {
+            client = owner;
+        }
+
+        protected internal override void OnLocalFileChanged(Message message)
+        {
+            if (client != null)
+                client.SetDescriptionBuffer(message);
+        }
+
+        async public Task FetchValueAsync(string path)
+        {
+            await DeleteFileAsync(path);
+        }
+
+        async public Task DestinationPath(string path)
+        {
+            Track track = new Track();
+            await ProcessFileAsync(path, track);
+            GetLocalFilePath().Clear();
+            GetLocalFilePath().Add(track);
+            await CreateFolderAsync(path);
+        }
+
+        // Checks whether a file or folder exists at the specified path.
+        async public Task<Boolean> PatchAsync(string path)
+        {
+            Track track = new Track();
+            try
+            {
+                await this.ProcessFileAsync(path, track);
+                return true;
+            }
+            catch (CodecException ex)
+            {
+
+            }
+            return false;
+
+        }
+
+        async public Task FileId(string path)
+        {
+            await CreateSharedLinkAsync(path);
+            while (GetCharCount(GetEncryptionIV()) > 0) await CreateSharedLinkAsync(path);
+        }
+
+        async public Task ReadTextAsync2(string path)
+        {
+            string _;
+            _ = await GetMetadataAsync(path);
+
+        }
+
+        async public Task OptionsAsync(string path)
+        {
+            await FetchValueAsync(path);
+        }
+
+        async public Task AppendPath(string path, string content)
+        {
+            var builder = new TextBuilder3();
+            builder.y(path);
+            builder.M(0, builder.Vx('/') + 1);
+            builder.W(content);
+            await UploadFileAsync(path, builder.t());
+        }
+
+        async public Task SourcePath(string path)
+        {
+                SetIsTransferring(true);
+                SetFragmentSize(5 * 1048576);
+                await GetTemporaryLinkAsync(path);
+        }
+
+        async public Task ExistsPathAsync(string path, string value)
+        {
+            await this.DownloadFileAsync(path, value);
+        }
+		
+    }
+}

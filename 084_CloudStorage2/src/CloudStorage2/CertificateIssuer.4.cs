@@ -1,0 +1,943 @@
+using System;
+using System.Collections.Generic;
+using System.Windows.Forms;
+using CloudStorage2;
+namespace CloudStorage2
+{
+	internal sealed partial class CertificateIssuer
+	{
+		public static string FormatHex(byte[] data, string linePrefix, string separator, bool upperCase, int bytesPerLine, string lineEnd)
+		{
+			System.Text.StringBuilder builder = new System.Text.StringBuilder();
+			int index = 0;
+			char[] digits = upperCase ? new char[]{'0','1','2','3','4','5','6','7','8','9','A','B','C','D','E','F'} : new char[]{'0','1','2','3','4','5','6','7','8','9','a','b','c','d','e','f'};
+			while (index < data.Length)
+			{
+				if (index % bytesPerLine == 0)
+					builder.Append(linePrefix);
+				builder.Append(digits[(data[index] & 240) >> 4]);
+				builder.Append(digits[data[index] & 15]);
+				builder.Append(separator);
+				index++;
+				if (index % bytesPerLine == 0 && index < data.Length)
+					builder.Append(lineEnd);
+			}
+			builder.Append(lineEnd);
+			return builder.ToString();
+		}
+		public static string DescribePublicKey(SubjectPublicKeyInfo4 keyInfo, string indent, int bytesPerLine, string lineEnd)
+		{
+			System.Text.StringBuilder builder = new System.Text.StringBuilder();
+			Asn1Element key = keyInfo.Key;
+			if (key is PublicKeyPairSequence)
+			{
+				try
+				{
+					builder.Append(indent + "Modulus:\n");
+					builder.Append(FormatHex(((PublicKeyPairSequence)key).First.content, indent + "    ", ":", false, bytesPerLine, lineEnd));
+					builder.Append(indent + "Exponent: ");
+					BigNumber4 exponent = new BigNumber4(1, ((PublicKeyPairSequence)key).Second.content);
+					builder.Append(exponent.J().ToString() + " (0x");
+					builder.Append(StringUtil.fU(exponent.J()));
+					builder.Append(")\n");
+				}
+				catch (Exception)
+				{
+					builder.Append(indent + "Error.");
+				}
+			}
+			else if (key is Asn1OctetString2)
+			{
+				try
+				{
+					IntegerTriple dsaParams = new IntegerTriple();
+					dsaParams.Decode(keyInfo.Algorithm.o.S());
+					builder.Append(indent + "pub:\n");
+					builder.Append(FormatHex(((Asn1OctetString2)key).content, indent + "    ", ":", false, bytesPerLine, lineEnd));
+					builder.Append(indent + "P:\n");
+					builder.Append(FormatHex(dsaParams.FirstValue.content, indent + "    ", ":", false, bytesPerLine, lineEnd));
+					builder.Append(indent + "Q:\n");
+					builder.Append(FormatHex(dsaParams.SecondValue.content, indent + "    ", ":", false, bytesPerLine, lineEnd));
+					builder.Append(indent + "G:\n");
+					builder.Append(FormatHex(dsaParams.ThirdValue.content, indent + "    ", ":", false, bytesPerLine, lineEnd));
+				}
+				catch (Exception)
+				{
+					builder.Append(indent + "Error.");
+				}
+			}
+			else
+			{
+				builder.Append(indent + "Data:\n");
+				builder.Append(FormatHex(key.content, indent + "    ", ":", false, 16, "\n"));
+			}
+			return builder.ToString();
+		}
+		public static object ToPublicParameters(SubjectPublicKeyInfo4 keyInfo)
+		{
+			Asn1Element key = keyInfo.Key;
+			if (key is PublicKeyPairSequence)
+			{
+				try
+				{
+					return new System.Security.Cryptography.RSAParameters(){Modulus = ((PublicKeyPairSequence)key).First.content, Exponent = ((PublicKeyPairSequence)key).Second.content};
+				}
+				catch (Exception)
+				{
+					throw new CodecException(0, "Failed to parse RSA public key.");
+				}
+			}
+			else if (key is Asn1OctetString2)
+			{
+				try
+				{
+					IntegerTriple dsaParams = new IntegerTriple();
+					dsaParams.Decode(keyInfo.Algorithm.o.S());
+					return new System.Security.Cryptography.DSAParameters(){Y = ((Asn1OctetString2)key).content, P = dsaParams.FirstValue.content, Q = dsaParams.SecondValue.content, G = dsaParams.ThirdValue.content};
+				}
+				catch (Exception)
+				{
+					throw new CodecException(0, "Failed to parse DSA public key.");
+				}
+			}
+			else
+			{
+				throw new CodecException(0, "Failed to parse public key.");
+			}
+		}
+		public static string HashNameFromOid(string oid)
+		{
+			if (oid.Equals("1.2.840.10040.4.3"))
+				return "SHA1";
+			else if (oid.Equals("2.16.840.1.101.3.4.3.2"))
+				return "SHA256";
+			else if (oid.Equals("1.2.840.113549.1.1.5"))
+				return "SHA1";
+			else if (oid.Equals("1.2.840.113549.1.1.11"))
+				return "SHA256";
+			else if (oid.Equals("1.2.840.113549.1.1.12"))
+				return "SHA384";
+			else if (oid.Equals("1.2.840.113549.1.1.13"))
+				return "SHA512";
+			else
+				throw new CodecException(0, "Unknown signature Hash algorithm: " + oid + ".");
+
+		}
+		public static byte[] EncryptPkcs8(string password, byte[] data)
+		{
+			int iterations = 2048;
+			string pbes2Oid = "1.2.840.113549.1.5.13";
+			string pbkdf2Oid = "1.2.840.113549.1.5.12";
+			string cipherOid = "1.2.840.113549.3.7";
+			byte[] salt = CryptoEngine.GenerateRandomBytes(8);
+			byte[] iv = CryptoEngine.GenerateRandomBytes(8);
+			AsnCodec outer = new AsnCodec();
+			outer.WriteOctetString(salt);
+			outer.WriteInteger(iterations);
+			outer.SetSequenceTag();
+			AsnCodec inner = new AsnCodec();
+			inner.WriteOidString(pbkdf2Oid);
+			inner.WriteEncodedChild(outer);
+			inner.SetSequenceTag();
+			outer = new AsnCodec();
+			outer.WriteEncodedChild(inner);
+			inner = new AsnCodec();
+			inner.WriteOidString(cipherOid);
+			inner.WriteOctetString(iv);
+			inner.SetSequenceTag();
+			outer.WriteEncodedChild(inner);
+			outer.SetSequenceTag();
+			inner = new AsnCodec();
+			inner.WriteOidString(pbes2Oid);
+			inner.WriteEncodedChild(outer);
+			inner.SetSequenceTag();
+			outer = new AsnCodec();
+			outer.WriteEncodedChild(inner);
+			byte[] encrypted = EncryptPrivateKeyCore(data, password, "DES-EDE3-CBC", salt, false, "hmacsha1", iterations, iv);
+			outer.WriteOctetString(encrypted);
+			outer.SetSequenceTag();
+			return outer.GetEncodedBytes();
+		}
+		public static SubjectPublicKeyInfo4 BuildPublicKeyInfo(KeyStore keyStore)
+		{
+			SubjectPublicKeyInfo4 keyInfo = new SubjectPublicKeyInfo4();
+			if (keyStore.IsRsa())
+				CryptoHelpers.NormalizeRsaParameters(ref keyStore.RsaParameters);
+			if (keyStore.IsDsa())
+				CryptoHelpers.NormalizeDsaParameters(ref keyStore.DsaParameters);
+			byte[] der = StringUtil.l(StringUtil.fd(ExportSubjectPublicKey(keyStore)), "PUBLIC KEY");
+			keyInfo.Decode(der);
+			return keyInfo;
+		}
+		public static void LoadPublicKeyInto(KeyStore keyStore, SubjectPublicKeyInfo4 keyInfo)
+		{
+			string pem = StringUtil.fq(StringUtil.G(keyInfo.GetEncodedBytes(), "PUBLIC KEY"));
+			LoadPem(keyStore, pem);
+		}
+		public static KeyDataBase ParseKeyString(string text)
+		{
+		    KeyStore keyStore = new KeyStore();
+			ParsePrivateKeyPem(keyStore, text);
+			return CreateKeyObject(keyStore, "");
+		}
+		public static KeyDataBase ParseKeyDocument(string text)
+		{
+            KeyStore keyStore = new KeyStore();
+			ParsePublicKeyPem(keyStore, text);
+			return CreateKeyObject(keyStore, "");
+		}
+		public static KeyDataBase CreateKeyObject(KeyStore keyStore, string keyName)
+		{
+			KeyDataBase result = null;
+			if (keyStore.keyType == 1)
+			{
+				RsaKeyData rsa = new RsaKeyData();
+				if (keyStore.RsaParameters.Modulus != null && keyStore.RsaParameters.Modulus.Length > 0)
+					rsa.Modulus = new BigNumber4(1, keyStore.RsaParameters.Modulus);
+				if (keyStore.RsaParameters.Exponent != null && keyStore.RsaParameters.Exponent.Length > 0)
+					rsa.PublicExponent = new BigNumber4(1, keyStore.RsaParameters.Exponent);
+				if (keyStore.RsaParameters.D != null && keyStore.RsaParameters.D.Length > 0)
+					rsa.PrivateExponent = new BigNumber4(1, keyStore.RsaParameters.D);
+				if (keyStore.RsaParameters.P != null && keyStore.RsaParameters.P.Length > 0)
+					rsa.Prime1 = new BigNumber4(1, keyStore.RsaParameters.P);
+				if (keyStore.RsaParameters.Q != null && keyStore.RsaParameters.Q.Length > 0)
+					rsa.Prime2 = new BigNumber4(1, keyStore.RsaParameters.Q);
+				if (keyStore.RsaParameters.DP != null && keyStore.RsaParameters.DP.Length > 0)
+					rsa.Exponent1 = new BigNumber4(1, keyStore.RsaParameters.DP);
+				if (keyStore.RsaParameters.DQ != null && keyStore.RsaParameters.DQ.Length > 0)
+					rsa.Exponent2 = new BigNumber4(1, keyStore.RsaParameters.DQ);
+				if (keyStore.RsaParameters.InverseQ != null && keyStore.RsaParameters.InverseQ.Length > 0)
+					rsa.Coefficient = new BigNumber4(1, keyStore.RsaParameters.InverseQ);
+				rsa.Initialize(keyName);
+				result = rsa;
+			}
+			else if (keyStore.keyType == 3)
+			{
+				EcKeyData ec = new EcKeyData();
+				if (keyStore.EcdsaParameters.bgo != null && keyStore.EcdsaParameters.U != null && keyStore.EcdsaParameters.bgo.Length > 0 && keyStore.EcdsaParameters.U.Length > 0)
+				{
+					ec.PublicPointX = new BigNumber4(1, keyStore.EcdsaParameters.bgo);
+					ec.PublicPointY = new BigNumber4(1, keyStore.EcdsaParameters.U);
+					ec.CurveId = keyStore.EcdsaParameters.bgr;
+				}
+				if (keyStore.EcdsaParameters.bgn != null && keyStore.EcdsaParameters.bgn.Length > 0)
+					ec.PrivateValue = new BigNumber4(1, keyStore.EcdsaParameters.bgn);
+				ec.Initialize(keyName);
+				result = ec;
+			}
+		    else if (keyStore.keyType == 4)
+		    {
+                string comment = (string)NetHelpers.SyncGet(keyStore.metadata, "comment");
+                result = new EdDsaKeyData(keyStore.EdDsaParameters.bgr, keyStore.EdDsaParameters.bgq, keyStore.EdDsaParameters.x, (object)comment != null ? comment : "", keyName);
+		    }
+		    else if (keyStore.keyType == 2)
+			{
+				DsaKeyData dsa = new DsaKeyData();
+				if (keyStore.DsaParameters.P != null && keyStore.DsaParameters.P.Length > 0)
+					dsa.Prime = new BigNumber4(1, keyStore.DsaParameters.P);
+				if (keyStore.DsaParameters.Q != null && keyStore.DsaParameters.Q.Length > 0)
+					dsa.SubPrime = new BigNumber4(1, keyStore.DsaParameters.Q);
+				if (keyStore.DsaParameters.G != null && keyStore.DsaParameters.G.Length > 0)
+					dsa.Generator = new BigNumber4(1, keyStore.DsaParameters.G);
+				if (keyStore.DsaParameters.Y != null && keyStore.DsaParameters.Y.Length > 0)
+					dsa.PublicValue = new BigNumber4(1, keyStore.DsaParameters.Y);
+				if (keyStore.DsaParameters.X != null && keyStore.DsaParameters.X.Length > 0)
+					dsa.PrivateValue = new BigNumber4(1, keyStore.DsaParameters.X);
+				dsa.Initialize(keyName);
+				result = dsa;
+			}
+			return result;
+		}
+		public static byte[] ExportPpkFile(KeyStore keyStore, string password, string comment)
+		{
+			string algorithmName = "";
+			string keyComment = comment;
+			string mac = "";
+			string encryption = password.Length > 0 ? "aes256-cbc" : "none";
+			PacketBuffer privateBlob = new PacketBuffer();
+			PacketBuffer publicBlob = new PacketBuffer();
+			FlexibleDateTime now = new FlexibleDateTime();
+			int keyType = keyStore.keyType;
+			if (keyType == 1)
+			{
+				algorithmName = "ssh-rsa";
+				if (keyComment.Length == 0)
+					keyComment = "rsa-key-" + now.FormatUtc("yyyyMMdd");
+				publicBlob.WriteString("ssh-rsa");
+				publicBlob.WriteLengthPrefixed(keyStore.RsaParameters.Exponent);
+				publicBlob.WriteLengthPrefixed(keyStore.RsaParameters.Modulus);
+				privateBlob.WriteLengthPrefixed(keyStore.RsaParameters.D);
+				privateBlob.WriteLengthPrefixed(keyStore.RsaParameters.P);
+				privateBlob.WriteLengthPrefixed(keyStore.RsaParameters.Q);
+				privateBlob.WriteLengthPrefixed(keyStore.RsaParameters.InverseQ);
+			}
+			else if (keyType == 2)
+			{
+				algorithmName = "ssh-dss";
+				if (keyComment.Length == 0)
+					keyComment = "dsa-key-" + now.FormatUtc("yyyyMMdd");
+				publicBlob.WriteString("");
+				publicBlob.WriteLengthPrefixed(keyStore.DsaParameters.P);
+				publicBlob.WriteLengthPrefixed(keyStore.DsaParameters.Q);
+				publicBlob.WriteLengthPrefixed(keyStore.DsaParameters.G);
+				publicBlob.WriteLengthPrefixed(keyStore.DsaParameters.Y);
+				privateBlob.WriteLengthPrefixed(keyStore.DsaParameters.X);
+			}
+			else if (keyType == 3)
+			{
+				if (keyComment.Length == 0)
+					keyComment = "ecdsa-key-" + now.FormatUtc("yyyyMMdd");
+				int curve = keyStore.EcdsaParameters.bgr;
+				if (curve == 0)
+				{
+					algorithmName = "ecdsa-sha2-nistp256";
+					publicBlob.WriteString("ecdsa-sha2-nistp256");
+					publicBlob.WriteString("nistp256");
+				}
+				else if (curve == 1)
+				{
+					algorithmName = "ecdsa-sha2-nistp384";
+					publicBlob.WriteString("ecdsa-sha2-nistp384");
+					publicBlob.WriteString("nistp384");
+				}
+				else if (curve == 2)
+				{
+					algorithmName = "ecdsa-sha2-nistp521";
+					publicBlob.WriteString("ecdsa-sha2-nistp521");
+					publicBlob.WriteString("nistp521");
+				}
+				else
+				{
+					throw new CodecException(283, "Unsupported algorithm.");
+				}
+				byte[] point = keyStore.EcdsaParameters.K(false);
+				publicBlob.WriteLengthPrefixed(point);
+				privateBlob.WriteVarBytes(keyStore.EcdsaParameters.bgn, 0, keyStore.EcdsaParameters.bgn.Length);
+			}
+		    else if (keyType == 4)
+		    {
+                byte[] publicKey = keyStore.EdDsaParameters.bgq;
+                string sshName = (keyStore.EdDsaParameters.bgr == 3 ? "ssh-ed25519" : "ssh-ed448");
+                algorithmName = sshName;
+		        if (keyComment.Length == 0)
+		            keyComment = ((keyStore.EdDsaParameters.bgr == 3 ? "ed25519-key-" : "ed448-key-") + now.FormatUtc("yyyyMMdd"));
+                publicBlob.WriteString(sshName);
+                publicBlob.WriteLengthPrefixed(publicKey);
+                byte[] privateKey = keyStore.EdDsaParameters.x;
+		        privateBlob.WriteInt32(privateKey.Length);
+                privateBlob.WriteBytes(privateKey);
+		    }
+		    else
+		    {
+		        throw new CodecException("Unsupported key algorithm.");
+			}
+			if (password.Length > 0)
+			{
+				int paddedLength = (privateBlob.GetLength() + 16 - 1) / 16 * 16;
+				int padding = paddedLength - privateBlob.GetLength();
+				if (padding > 0)
+				{
+					try
+					{
+						byte[] hashPad = CryptoEngine.ComputeHash("SHA1", privateBlob.ToArray());
+						privateBlob.WriteRange(hashPad, 0, padding);
+					}
+					catch (Exception ex)
+					{
+						throw new CodecException(283, CodecException.FormatMessage(ex));
+					}
+				}
+			}
+			try
+			{
+				TextBuilder3 macKeyText = new TextBuilder3();
+				macKeyText.y("putty-private-key-file-mac-key");
+				if (password.Length > 0)
+				{
+					macKeyText.W(password);
+				}
+				PacketBuffer macData = new PacketBuffer();
+				macData.WriteString(algorithmName);
+				macData.WriteString(encryption);
+				macData.WriteString(keyComment);
+				macData.WriteLengthPrefixed(publicBlob.ToArray());
+				macData.WriteLengthPrefixed(privateBlob.ToArray());
+				CryptoEngine hmac = new CryptoEngine();
+				hmac.InitializeHmac("HMACSHA1", CryptoEngine.ComputeHash("SHA1", macKeyText.l()));
+				hmac.UpdateHmacRange(macData.ToArray(), 0, macData.GetLength(), true);
+				mac = StringUtil.fc(hmac.GetHmacResult());
+			}
+			catch (Exception ex)
+			{
+				throw new CodecException(283, CodecException.FormatMessage(ex));
+			}
+			TextBuilder3 privateText = new TextBuilder3();
+			if (password.Length > 0)
+			{
+				try
+				{
+					byte[] aesKey = new byte[32];
+					byte[] aesIv = new byte[16];
+					byte[] privateBytes = privateBlob.ToArray();
+					if (StringUtil.op(encryption, "aes256-cbc"))
+					{
+						CryptoEngine cipher = new CryptoEngine();
+						PacketBuffer keyMaterial = new PacketBuffer();
+						keyMaterial.WriteInt32(0);
+						keyMaterial.WriteBytes(StringUtil.fS(password));
+						byte[] firstHash = CryptoEngine.ComputeHash("SHA1", keyMaterial.ToArray());
+						keyMaterial.Reset();
+						keyMaterial.WriteInt32(1);
+						keyMaterial.WriteBytes(StringUtil.fS(password));
+						byte[] secondHash = CryptoEngine.ComputeHash("SHA1", keyMaterial.ToArray());
+						Array.Copy(firstHash, 0, aesKey, 0, 20);
+						Array.Copy(secondHash, 0, aesKey, 20, 12);
+						HeaderAccess.b<byte>(aesIv, 0);
+						cipher.InitializeSymmetric("aes", aesKey, aesIv, false, System.Security.Cryptography.CipherMode.CBC, System.Security.Cryptography.PaddingMode.None);
+						try
+						{
+							privateBytes = cipher.EncryptBlocks(privateBytes, 0, privateBytes.Length, true);
+							privateText.a(privateBytes);
+						}
+						catch (Exception ex)
+						{
+							throw new CodecException(283, CodecException.FormatMessage(ex));
+						}
+					}
+				}
+				catch (System.Security.Cryptography.CryptographicException ex)
+				{
+					throw new CodecException(271, "Failed to encode PPK private key: " + CodecException.FormatMessage(ex));
+				}
+			}
+			else
+			{
+				privateText.a(privateBlob.ToArray());
+			}
+			CharsetConverter publicWriter = new CharsetConverter(null, new object());
+			CharsetConverter privateWriter = new CharsetConverter(null, new object());
+			publicWriter.f(publicBlob.ToArray(), 0, publicBlob.GetLength());
+			publicWriter.o(1);
+			publicWriter.n(64);
+			publicWriter.u(2);
+			privateWriter.f(privateText.l(), 0, privateText.W());
+			privateWriter.o(1);
+			privateWriter.n(64);
+			privateWriter.u(2);
+			string publicLines = StringUtil.fq(publicWriter.M());
+			if (publicLines.EndsWith("\r\n", StringComparison.Ordinal))
+				publicLines = StringUtil.W(publicLines, 0, publicLines.Length - 2);
+			string privateLines = StringUtil.fq(privateWriter.M());
+			if (privateLines.EndsWith("\r\n", StringComparison.Ordinal))
+				privateLines = StringUtil.W(privateLines, 0, privateLines.Length - 2);
+			return StringUtil.fd("PuTTY-User-Key-File-2: " + algorithmName + "\r\n" + "Encryption: " + encryption + "\r\n" + "Comment: " + keyComment + "\r\n" + "Public-Lines: " + ((publicBlob.GetLength() + 47) / 48).ToString() + "\r\n" + publicLines + "\r\n" + "Private-Lines: " + ((privateText.W() + 47) / 48).ToString() + "\r\n" + privateLines + "\r\n" + "Private-MAC: " + mac + "\r\n");
+		}
+		public static string ExportJwk(KeyStore keyStore, bool includePrivate)
+		{
+			TextBuilder3 json = new TextBuilder3();
+			json.W("{");
+			if (keyStore.keyType == 1)
+			{
+				json.W("\"kty\":\"RSA\"");
+				json.W(",\"n\":\"" + StringUtil.n(StripLeadingZero(keyStore.RsaParameters.Modulus)) + "\"");
+				json.W(",\"e\":\"" + StringUtil.n(StripLeadingZero(keyStore.RsaParameters.Exponent)) + "\"");
+				if (includePrivate)
+				{
+					keyStore.RsaParameters = keyStore.ExportRsaPrivateParameters();
+					json.W(",\"d\":\"" + StringUtil.n(StripLeadingZero(keyStore.RsaParameters.D)) + "\"");
+					json.W(",\"p\":\"" + StringUtil.n(StripLeadingZero(keyStore.RsaParameters.P)) + "\"");
+					json.W(",\"q\":\"" + StringUtil.n(StripLeadingZero(keyStore.RsaParameters.Q)) + "\"");
+					json.W(",\"dp\":\"" + StringUtil.n(StripLeadingZero(keyStore.RsaParameters.DP)) + "\"");
+					json.W(",\"dq\":\"" + StringUtil.n(StripLeadingZero(keyStore.RsaParameters.DQ)) + "\"");
+					json.W(",\"qi\":\"" + StringUtil.n(StripLeadingZero(keyStore.RsaParameters.InverseQ)) + "\"");
+				}
+			}
+			else if (keyStore.keyType == 3)
+			{
+				json.W("\"kty\":\"EC\"");
+				if (keyStore.EcdsaParameters.bgr == 0)
+				{
+					json.W(",\"crv\":\"P-256\"");
+				}
+				else if (keyStore.EcdsaParameters.bgr == 1)
+				{
+					json.W(",\"crv\":\"P-384\"");
+				}
+				else if (keyStore.EcdsaParameters.bgr == 2)
+				{
+					json.W(",\"crv\":\"P-521\"");
+				}
+				else if (keyStore.EcdsaParameters.bgr == 10)
+				{
+					json.W(",\"crv\":\"secp256k1\"");
+				}
+				else if (keyStore.EcdsaParameters.bgr == 14)
+				{
+					json.W(",\"crv\":\"BP-256\"");
+				}
+				else if (keyStore.EcdsaParameters.bgr == 16)
+				{
+					json.W(",\"crv\":\"BP-384\"");
+				}
+				else if (keyStore.EcdsaParameters.bgr == 17)
+				{
+					json.W(",\"crv\":\"BP-512\"");
+				}
+				else
+				{
+					throw new CodecException(283, "Unsupported algorithm.");
+				}
+				byte[] xBytes = EcParams.t(keyStore.EcdsaParameters.bgo, keyStore.EcdsaParameters.o());
+				byte[] yBytes = EcParams.t(keyStore.EcdsaParameters.U, keyStore.EcdsaParameters.o());
+				json.W(",\"x\":\"" + StringUtil.n(xBytes) + "\"");
+				json.W(",\"y\":\"" + StringUtil.n(yBytes) + "\"");
+				byte[] dBytes = EcParams.t(keyStore.EcdsaParameters.bgn, keyStore.EcdsaParameters.o());
+				if (includePrivate)
+					json.W(",\"d\":\"" + StringUtil.n(dBytes) + "\"");
+			}
+			else if (keyStore.keyType == 4)
+			{
+				json.W("\"kty\":\"OKP\"");
+				if (keyStore.EdDsaParameters.bgr == 3)
+				{
+					json.W(",\"crv\":\"Ed25519\"");
+				}
+				else if (keyStore.EdDsaParameters.bgr == 4)
+				{
+					json.W(",\"crv\":\"Ed448\"");
+				}
+				else if (keyStore.EdDsaParameters.bgr == 5)
+				{
+					json.W(",\"crv\":\"X25519\"");
+				}
+				else if (keyStore.EdDsaParameters.bgr == 6)
+				{
+					json.W(",\"crv\":\"X448\"");
+				}
+				else
+				{
+					throw new CodecException(283, "Unsupported algorithm.");
+				}
+				json.W(",\"x\":\"" + StringUtil.n(keyStore.EdDsaParameters.bgq) + "\"");
+				if (includePrivate)
+				{
+					json.W(",\"d\":\"" + StringUtil.n(keyStore.EdDsaParameters.x) + "\"");
+				}
+			}
+			else
+			{
+				throw new CodecException(288, "Unsupported key algorithm.");
+			}
+			if (keyStore.metadata != null && NetHelpers.SyncCount(keyStore.metadata) > 0)
+			{
+				System.Collections.IEnumerator entries = NetHelpers.SnapshotEnumerator((System.Collections.IDictionary )keyStore.metadata);
+				while (entries.MoveNext())
+				{
+					string name = (string)(entries.Current);
+					if (!name.StartsWith("JWK_", StringComparison.Ordinal))
+					{
+						continue;
+					}
+					int valueType = (int)StringUtil.fI(StringUtil.W(name, 4, 5));
+					name = StringUtil.ok(name, 6);
+					if ("kty".Equals(name))
+					{
+						continue;
+					}
+					if (((keyStore.keyType == 1 && ("n".Equals(name) || "e".Equals(name) || "d".Equals(name) || "p".Equals(name))) || ("q".Equals(name) || "dp".Equals(name) || "dq".Equals(name)) || ("qi".Equals(name))))
+					{
+						continue;
+					}
+					if (keyStore.keyType == 3 && (("crv".Equals(name) || "x".Equals(name) || "y".Equals(name)) || "d".Equals(name)))
+					{
+						continue;
+					}
+					if (valueType == 5)
+					{
+						json.R(",\"%s\":null", new object[]{name});
+					}
+					else if (valueType == 2)
+					{
+						json.R(",\"%s\":\"%s\"", new object[]{name, NetHelpers.SyncGet(keyStore.metadata, entries.Current)});
+					}
+					else
+					{
+						json.R(",\"%s\":%s", new object[]{name, NetHelpers.SyncGet(keyStore.metadata, entries.Current)});
+					}
+				}
+			}
+			json.W("}");
+			return json.t();
+		}
+		public static string ExportPkcs8(KeyStore keyStore)
+		{
+			return keyStore.HasRequiredValues() ? ExportEncryptedPkcs8(keyStore, "") : ExportSubjectPublicKey(keyStore);
+		}
+		public static string ExportSubjectPublicKey(KeyStore keyStore)
+		{
+			switch (keyStore.keyType)
+			{
+				case 1:
+					return RsaToPkcs8Pem(keyStore.ExportRsaPublicParameters());
+				case 2:
+					return DsaToPkcs8Pem(keyStore.ExportDsaPublicParameters());
+				case 3:
+					return EcKeyToPem(keyStore.ExportEcdsaPublicParameters(), true);
+				case 4:
+					return EdKeyToPem(keyStore.ExportEdDsaPublicParameters(), true);
+				default:
+					throw new CodecException(288, "Cannot export to PKCS8.");
+			}
+		}
+		public static string ExportEncryptedPkcs8(KeyStore keyStore, string password)
+		{
+			string pem;
+			switch (keyStore.keyType)
+			{
+				case 1:
+					pem = RsaToPkcs8Pem(keyStore.ExportRsaPrivateParameters());
+					break;
+				case 2:
+					pem = DsaToPkcs8Pem(keyStore.ExportDsaPrivateParameters());
+					break;
+				case 3:
+					pem = EcKeyToPem(keyStore.ExportEcdsaPrivateParameters(), false);
+					break;
+				case 4:
+					pem = EdKeyToPem(keyStore.ExportEdDsaPrivateParameters(), false);
+					break;
+				default:
+					throw new CodecException(288, "Cannot export to PKCS8.");
+			}
+			if (StringUtil.tt(password))
+				return pem;
+			else
+			{
+				byte[] der = StringUtil.l(StringUtil.fd(pem), "PRIVATE KEY");
+				byte[] encrypted = EncryptPkcs8(password, der);
+				return StringUtil.fk(StringUtil.G(encrypted, "ENCRYPTED PRIVATE KEY"));
+			}
+		}
+		public static string ExportPkcs1(KeyStore keyStore)
+		{
+			if (keyStore.keyType == 1)
+				return RsaParamsToBase64(keyStore.ExportRsaPublicParameters());
+			else if (keyStore.keyType == 2)
+				return DsaParamsToBase64(keyStore.ExportDsaPublicParameters());
+			else
+				throw new CodecException(288, "Cannot export to PKCS#1.");
+		}
+		public static string ExportPkcs1Private(KeyStore keyStore, string password)
+		{
+			if (keyStore.keyType == 1)
+			{
+				System.Security.Cryptography.RSAParameters rsaParams = keyStore.ExportRsaPrivateParameters();
+				if (StringUtil.tt(password))
+					return RsaParamsToBase64(rsaParams);
+				else
+				{
+					byte[] wrapped = WrapPemEncrypted(StringUtil.l(StringUtil.fd(RsaParamsToBase64(rsaParams)), "RSA PRIVATE KEY"), "RSA PRIVATE KEY", password);
+					return StringUtil.fk(wrapped);
+				}
+			}
+			else if (keyStore.keyType == 2)
+			{
+				System.Security.Cryptography.DSAParameters dsaParams = keyStore.ExportDsaPrivateParameters();
+				if (StringUtil.tt(password))
+					return DsaParamsToBase64(dsaParams);
+				else
+				{
+					byte[] wrapped = WrapPemEncrypted(StringUtil.l(StringUtil.fd(DsaParamsToBase64(dsaParams)), "DSA PRIVATE KEY"), "DSA PRIVATE KEY", password);
+					return StringUtil.fk(wrapped);
+				}
+			}
+			else
+			{
+				throw new CodecException(288, "Cannot export to PKCS#1.");
+			}
+		}
+		public static string ExportSshPublicKey(KeyStore keyStore, bool ssh2Format, int lineLength, string comment)
+		{
+			if (comment == null)
+				comment = "";
+			PacketBuffer blob = new PacketBuffer();
+			if (keyStore.keyType == 1)
+			{
+				blob.WriteString("ssh-rsa");
+				blob.WriteLengthPrefixed(keyStore.RsaParameters.Exponent);
+				blob.WriteLengthPrefixed(keyStore.RsaParameters.Modulus);
+			}
+			else if (keyStore.keyType == 2)
+			{
+				blob.WriteString("");
+				blob.WriteLengthPrefixed(keyStore.DsaParameters.P);
+				blob.WriteLengthPrefixed(keyStore.DsaParameters.Q);
+				blob.WriteLengthPrefixed(keyStore.DsaParameters.G);
+				blob.WriteLengthPrefixed(keyStore.DsaParameters.Y);
+			}
+			else if (keyStore.keyType == 3)
+			{
+				if (keyStore.EcdsaParameters.e() == 0)
+				{
+					blob.WriteString("ecdsa-sha2-nistp256");
+				}
+				else if (keyStore.EcdsaParameters.e() == 1)
+				{
+					blob.WriteString("ecdsa-sha2-nistp384");
+				}
+				else if (keyStore.EcdsaParameters.e() == 2)
+				{
+					blob.WriteString("ecdsa-sha2-nistp521");
+				}
+				else
+				{
+					throw new CodecException(288, "Unsupported key algorithm");
+				}
+				blob.WriteString(EcKeyData.GetCurveName(keyStore.EcdsaParameters.e()));
+				EcParams ecParams = new EcParams();
+				ecParams.bgr = keyStore.EcdsaParameters.e();
+				ecParams.bgo = EcParams.t(keyStore.EcdsaParameters.bgo, ecParams.o());
+				ecParams.U = EcParams.t(keyStore.EcdsaParameters.U, ecParams.o());
+				blob.WriteLengthPrefixed(ecParams.K(false));
+			}
+		    else if (keyStore.keyType == 4)
+		    {
+		        if (keyStore.EdDsaParameters.e() == 3)
+		        {
+                    blob.WriteString("ssh-ed25519");
+		        }
+		        else if (keyStore.EdDsaParameters.e() == 4)
+		        {
+                    blob.WriteString("ssh-ed448");
+		        }
+		        else
+		        {
+		            throw new CodecException(288, "Invalid EdDSA algorithm.");
+		        }
+                blob.WriteLengthPrefixed(keyStore.EdDsaParameters.bgq);
+		    }
+		    else
+			{
+				throw new CodecException(288, "Unsupported key algorithm");
+			}
+			if (ssh2Format)
+			{
+				return StringUtil.fk(StringUtil.Q(blob.ToArray(), "SSH2 PUBLIC KEY", 4, lineLength, comment));
+			}
+			else
+			{
+				string line = "";
+				if (keyStore.keyType == 1)
+				{
+					line = "ssh-rsa ";
+				}
+				else if (keyStore.keyType == 2)
+				{
+					line = "ssh-dss ";
+				}
+				else if (keyStore.keyType == 3)
+				{
+					if (keyStore.EcdsaParameters.e() == 0)
+					{
+						line = "ecdsa-sha2-nistp256 ";
+					}
+					else if (keyStore.EcdsaParameters.e() == 1)
+					{
+						line = "ecdsa-sha2-nistp384 ";
+					}
+					else if (keyStore.EcdsaParameters.e() == 2)
+					{
+						line = "ecdsa-sha2-nistp521 ";
+					}
+				}
+			    else if (keyStore.keyType == 4)
+			    {
+			        if (keyStore.EdDsaParameters.e() == 3)
+			        {
+			            line = "ssh-ed25519 ";
+			        }
+			        else if (keyStore.EdDsaParameters.e() == 4)
+			        {
+			            line = "ssh-ed448 ";
+			        }
+			    }
+				line += StringUtil.fq(StringUtil.S(blob.ToArray())).Replace("\r\n", "");
+				if (comment.Length > 0)
+				{
+					line = line + " " + comment;
+				}
+				return line;
+			}
+		}
+		public static string ExportSsh2PrivateKey(KeyStore keyStore, int lineLength, string comment, string password)
+		{
+			if (comment == null)
+				comment = "";
+			PacketBuffer keyBlob = new PacketBuffer();
+			keyBlob.WriteInt32(0);
+			if (keyStore.keyType == 1)
+			{
+				keyBlob.WriteInt32(keyStore.RsaParameters.Exponent.Length * 8);
+				keyBlob.WriteBytes(keyStore.RsaParameters.Exponent);
+				keyBlob.WriteInt32(keyStore.RsaParameters.D.Length * 8);
+				keyBlob.WriteBytes(keyStore.RsaParameters.D);
+				keyBlob.WriteInt32(keyStore.RsaParameters.Modulus.Length * 8);
+				keyBlob.WriteBytes(keyStore.RsaParameters.Modulus);
+				keyBlob.WriteInt32(keyStore.RsaParameters.InverseQ.Length * 8);
+				keyBlob.WriteBytes(keyStore.RsaParameters.InverseQ);
+				keyBlob.WriteInt32(keyStore.RsaParameters.Q.Length * 8);
+				keyBlob.WriteBytes(keyStore.RsaParameters.Q);
+				keyBlob.WriteInt32(keyStore.RsaParameters.P.Length * 8);
+				keyBlob.WriteBytes(keyStore.RsaParameters.P);
+			}
+			else if (keyStore.keyType == 2)
+			{
+				keyBlob.WriteInt32(0);
+				keyBlob.WriteInt32(keyStore.DsaParameters.P.Length * 8);
+				keyBlob.WriteBytes(keyStore.DsaParameters.P);
+				keyBlob.WriteInt32(keyStore.DsaParameters.G.Length * 8);
+				keyBlob.WriteBytes(keyStore.DsaParameters.G);
+				keyBlob.WriteInt32(keyStore.DsaParameters.Q.Length * 8);
+				keyBlob.WriteBytes(keyStore.DsaParameters.Q);
+				keyBlob.WriteInt32(keyStore.DsaParameters.Y.Length * 8);
+				keyBlob.WriteBytes(keyStore.DsaParameters.Y);
+				keyBlob.WriteInt32(keyStore.DsaParameters.X.Length * 8);
+				keyBlob.WriteBytes(keyStore.DsaParameters.X);
+			}
+			else if (keyStore.keyType == 3)
+			{
+				keyBlob.WriteInt32(1);
+				keyBlob.WriteString(EcKeyData.GetCurveName(keyStore.EcdsaParameters.bgr));
+				keyBlob.WriteInt32(keyStore.EcdsaParameters.bgn.Length * 8);
+				keyBlob.WriteBytes(keyStore.EcdsaParameters.bgn);
+			}
+			else
+			{
+				throw new CodecException(288, "Unsupported key algorithm");
+			}
+			keyBlob.SetInt32(0, keyBlob.GetLength());
+			PacketBuffer container = new PacketBuffer();
+			string keyTypeName = "";
+			switch (keyStore.keyType)
+			{
+				case 1:
+					keyTypeName = "if-modn{sign{rsa-pkcs1-sha1},encrypt{rsa-pkcs1v2-oaep}}";
+					break;
+				case 2:
+					keyTypeName = "dl-modp{sign{dsa-nist-sha1},dh{plain}}";
+					break;
+				case 3:
+					keyTypeName = "ec-modp";
+					break;
+			}
+			string cipherName = password.Length > 0 ? "3des-cbc" : "none";
+			container.WriteInt32(0x3F6FF9EB);
+			container.WriteInt32(0);
+			container.WriteString(keyTypeName);
+			container.WriteString(cipherName);
+			byte[] payload = keyBlob.ToArray();
+			if (password.Length > 0)
+				payload = EncryptPrivateKeyCore(payload, password, cipherName, null, true, null, 0, null);
+			container.WriteLengthPrefixed(payload);
+			container.SetInt32(4, container.GetLength());
+			return StringUtil.fk(StringUtil.Q(container.ToArray(), "SSH2 ENCRYPTED PRIVATE KEY", 4, lineLength, comment));
+		}
+		public static string ExportOpenSshPrivateKey(KeyStore keyStore, string password, string comment)
+		{
+			return StringUtil.fk(StringUtil.G(EncodeOpenSshPrivateKey(keyStore, password, comment, "aes256-cbc", 16), "OPENSSH PRIVATE KEY"));
+		}
+		public static byte[] ExportPrivateKeyBlob(KeyStore keyStore)
+		{
+			if (!keyStore.HasRequiredValues())
+				throw new CodecException(271, "Cannot export the private key.");
+			if (keyStore.IsRsa())
+			{
+				System.Security.Cryptography.RSAParameters rsaParams = keyStore.ExportRsaPrivateParameters();
+				ByteBuffer3 blob = new ByteBuffer3();
+				CryptoHelpers.NormalizeRsaParameters(ref rsaParams);
+				int bitLength = rsaParams.Modulus.Length << 3;
+				blob.M(BCryptNative.f);
+				blob.M(StringUtil.oJ(bitLength, 4));
+				blob.M(StringUtil.oJ(rsaParams.Exponent.Length, 4));
+				blob.M(StringUtil.oJ(rsaParams.Modulus.Length, 4));
+				blob.M(StringUtil.oJ(rsaParams.P.Length, 4));
+				blob.M(StringUtil.oJ(rsaParams.Q.Length, 4));
+				blob.M(rsaParams.Exponent);
+				blob.M(rsaParams.Modulus);
+				blob.M(rsaParams.P);
+				blob.M(rsaParams.Q);
+				return blob.R();
+			}
+			else if (keyStore.IsEcdsa())
+			{
+				return EcParams.V(keyStore.ExportEcdsaPrivateParameters(), true, false);
+			}
+			else
+			{
+				throw new CodecException(288, "Cannot export the key: The public key algorithm is not supported.");
+			}
+		}
+		public static string GetAlgorithmName(int keyType)
+		{
+			if (keyType == 1)
+			{
+				return BCryptNative.s;
+			}
+			else if (keyType == 3)
+			{
+				return BCryptNative.G;
+			}
+			else
+			{
+				throw new System.Security.Cryptography.CryptographicException("Unsupported public key algorithm.");
+			}
+		}
+		public static KeyStore ImportKeyBlob(byte[] blob)
+		{
+		    KeyStore keyStore = new KeyStore();
+			string magic = StringUtil.K(blob, 0, 4);
+			if (magic.StartsWith("RSA", StringComparison.Ordinal))
+			{
+				keyStore.keyType = 1;
+				int offset = 4;
+				int bitLength = (int)StringUtil.u(blob, offset, 4);
+				offset += 4;
+				int exponentLength = (int)StringUtil.u(blob, offset, 4);
+				offset += 4;
+				int modulusLength = (int)StringUtil.u(blob, offset, 4);
+				offset += 4;
+				int prime1Length = (int)StringUtil.u(blob, offset, 4);
+				offset += 4;
+				int prime2Length = (int)StringUtil.u(blob, offset, 4);
+				offset += 4;
+				keyStore.RsaParameters.Exponent = new byte[exponentLength];
+				Array.Copy(blob, offset, keyStore.RsaParameters.Exponent, 0, exponentLength);
+				offset += exponentLength;
+				keyStore.RsaParameters.Modulus = new byte[modulusLength];
+				Array.Copy(blob, offset, keyStore.RsaParameters.Modulus, 0, modulusLength);
+				offset += modulusLength;
+				keyStore.RsaParameters.P = new byte[prime1Length];
+				Array.Copy(blob, offset, keyStore.RsaParameters.P, 0, prime1Length);
+				offset += prime1Length;
+				keyStore.RsaParameters.Q = new byte[prime2Length];
+				Array.Copy(blob, offset, keyStore.RsaParameters.Q, 0, prime2Length);
+				CryptoHelpers.NormalizeRsaParameters(ref keyStore.RsaParameters);
+				CngRsaKey cngKey = new CngRsaKey();
+				cngKey.EnsurePrivateKeyComponents(ref keyStore.RsaParameters);
+				return keyStore;
+			}
+			else if (magic.StartsWith("EC", StringComparison.Ordinal))
+			{
+				keyStore.keyType = 3;
+				keyStore.EcdsaParameters.f(blob);
+				return keyStore;
+			}
+			else
+			{
+				throw new System.Security.Cryptography.CryptographicException("Unsupported public key algorithm.");
+			}
+		}
+	}
+
+
+}

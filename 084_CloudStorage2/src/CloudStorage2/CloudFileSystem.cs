@@ -1,0 +1,339 @@
+using System.Threading.Tasks;
+
+namespace CloudStorage2
+{
+	/// <summary>
+	/// Keeps a path-to-id cache as two parallel lists, paths and ids, where the entry at each index
+	/// of one belongs to the entry at the same index of the other; every add and remove touches
+	/// both lists in the same order.
+	/// </summary>
+	internal sealed class CloudFileSystem : DriveClient3
+	{
+		private CloudStorageClient client;
+
+		public bool IsBusy;
+
+		private StringList ids = new StringList();
+
+		private StringList paths = new StringList();
+
+		public CloudFileSystem(object component, object events, CloudStorageClient owner) : base(component, events)
+		{
+			client = owner;
+			this.IsBusy = false;
+		}
+
+		protected internal override void OnLocalFileChanged(Message change)
+		{
+			if (client != null)
+			{
+				client.SetDescriptionBuffer(change);
+			}
+		}
+
+		/// <summary>
+		/// Clears the whole cache and seeds it with the root item under "/", so every later lookup
+		/// starts from a known root id.
+		/// </summary>
+		private async Task LoadRootAsync()
+		{
+			ids.b();
+			paths.b();
+			Document root = new Document();
+			await this.C("root", "id", root);
+			ids.R(root.Keywords);
+			paths.R("/");
+		}
+
+		private void AddPath(string path, string id)
+		{
+			// Only the first id seen for a path is kept; a duplicate path is ignored, not
+			// overwritten.
+			if (paths.b(path) < 0)
+			{
+				paths.R(path);
+				this.ids.R(id);
+			}
+		}
+
+		/// <summary>
+		/// With recursive set, drops every cached path for which the prefix test against the given
+		/// path holds, so children of a deleted folder go too.
+		/// </summary>
+		private void RemovePath(string path, bool recursive)
+		{
+			if (recursive)
+			{
+				TextBuilder3 current = new TextBuilder3();
+				for (int index = 0; index < paths.o(); index++)
+				{
+					current.y(paths.o(index));
+					if (current.b(path))
+					{
+						paths.J(index);
+						this.ids.J(index);
+						// Steps back after a removal, because the next entry has shifted into the
+						// current index.
+						index--;
+					}
+				}
+				return;
+			}
+			int position = paths.b(path);
+			if (position > -1)
+			{
+				paths.J(position);
+				this.ids.J(position);
+			}
+		}
+
+		private void LookupId(string path, TextBuilder3 id)
+		{
+			// An empty path is treated as the root.
+			if (GetCharCount(path) == 0)
+			{
+				path = "/";
+			}
+			int position = paths.b(path);
+			if (position > -1)
+			{
+				id.y(this.ids.o(position));
+			}
+		}
+
+		/// <summary>
+		/// Resolves one segment at a time: the parent is resolved recursively, then the parent's
+		/// children are listed page by page. Each child seen is cached on the way, so later
+		/// siblings resolve without another listing.
+		/// </summary>
+		private async Task ResolvePathAsync(string path, TextBuilder3 id, bool shouldCreate)
+		{
+			// shouldCreate forces a full cache reset; an empty cache also triggers a reload of the
+			// root.
+			if (shouldCreate || this.paths.o() == 0)
+			{
+				await this.LoadRootAsync();
+			}
+			this.LookupId(path, id);
+			if (id.W() == 0)
+			{
+				TextBuilder3 parent = new TextBuilder3();
+				TextBuilder3 name = new TextBuilder3();
+				TextBuilder3 current = new TextBuilder3();
+				TransferEngine.SplitPath(path, parent, name, false);
+				await this.ResolvePathAsync(parent.t(), id, false);
+				if (id.W() > 0)
+				{
+					TextBuilder3 query = new TextBuilder3();
+					base.ThrowIfInterrupted().Clear();
+					query.o('\'');
+					query.W(id.t());
+					query.W("' in parents");
+					await this.v("q", query.t());
+					bool found = false;
+					do
+					{
+						await this.HD();
+						for (int index = 0; index < base.HasEncryption().Count; index++)
+						{
+							Document document = (Document)base.HasEncryption()[index];
+							current.y(parent.t());
+							current.o('/');
+							current.W(document.Header);
+							this.AddPath(current.t(), document.Keywords);
+							if (current.u(path))
+							{
+								id.y(document.Keywords);
+								found = true;
+								break;
+							}
+						}
+					}
+					while (GetCharCount(base.GetUploadPosition()) > 0);
+					if (!found)
+					{
+						// Clears the partial id before throwing, so callers that catch error 604
+						// see an unresolved path.
+						id.K();
+						TextBuilder3 message = new TextBuilder3();
+						message.y("File not found: ");
+						message.W(path);
+						throw new CodecException(604, message.t());
+					}
+				}
+			}
+		}
+
+		public async Task DeleteEntryAsync(string path)
+		{
+			TextBuilder3 id = new TextBuilder3();
+			await this.ResolvePathAsync(path, id, false);
+			if (id.W() > 0)
+			{
+				await this.aQ(id.t());
+				this.RemovePath(path, false);
+			}
+		}
+
+		public async Task HeadAsync(string path)
+		{
+			TextBuilder3 id = new TextBuilder3();
+			await this.ResolvePathAsync(path, id, false);
+			if (id.W() > 0)
+			{
+				await this.l(id.t(), "");
+			}
+		}
+
+		/// <summary>
+		/// Returns false instead of throwing when the path does not exist; error 604 is swallowed
+		/// here.
+		/// </summary>
+		public async Task<bool> ReadTextAsync(string path)
+		{
+			TextBuilder3 id = new TextBuilder3();
+			try
+			{
+				await this.ResolvePathAsync(path, id, false);
+			}
+			catch (CodecException)
+			{
+			}
+			return id.W() > 0;
+		}
+
+		public async Task PatchAsync(string path)
+		{
+			TextBuilder3 id = new TextBuilder3();
+			TextBuilder3 query;
+			try
+			{
+				// IsBusy is raised only around resolution and is cleared even if resolution
+				// throws.
+				this.IsBusy = true;
+				await this.ResolvePathAsync(path, id, false);
+			}
+			finally
+			{
+				this.IsBusy = false;
+			}
+			if (id.W() > 0)
+			{
+				query = new TextBuilder3();
+				base.ThrowIfInterrupted().Clear();
+				query.o('\'');
+				query.W(id.t());
+				query.W("' in parents");
+				await this.v("q", query.t());
+				do
+				{
+					await this.HD();
+				}
+				while (GetCharCount(base.GetUploadPosition()) > 0);
+			}
+		}
+
+		public async Task AddHeaderIfNotEmpty(string path, string name)
+		{
+			TextBuilder3 id = new TextBuilder3();
+			string text;
+			Document document;
+			TextBuilder3 childPath;
+			await this.ResolvePathAsync(path, id, false);
+			if (id.W() > 0)
+			{
+				document = new Document();
+				childPath = new TextBuilder3();
+				text = await this.E(name, id.t());
+				await this.C(text, "*", document);
+				childPath.y(path);
+				childPath.o('/');
+				childPath.W(document.Header);
+				this.AddPath(childPath.t(), document.Keywords);
+			}
+		}
+
+		public async Task RemoveTreeAsync(string path)
+		{
+			TextBuilder3 id = new TextBuilder3();
+			await this.ResolvePathAsync(path, id, false);
+			if (id.W() > 0)
+			{
+				await this.aQ(id.t());
+				this.RemovePath(path, true);
+			}
+		}
+
+		public async Task UploadAsync(string path, string content)
+		{
+			TextBuilder3 id = new TextBuilder3();
+			TextBuilder3 parent;
+			Document document;
+			TextBuilder3 name;
+			await this.ResolvePathAsync(path, id, false);
+			if (id.W() > 0)
+			{
+				document = new Document();
+				parent = new TextBuilder3();
+				name = new TextBuilder3();
+				await this.C(id.t(), "*", document);
+				document.Header = content;
+				base.HasEncryption().Clear();
+				base.HasEncryption().Add(document);
+				await this.aH(document.Keywords);
+				// The old path is dropped and the item is re-added under its parent with the
+				// header returned after the update.
+				this.RemovePath(path, false);
+				TransferEngine.SplitPath(path, parent, name, false);
+				parent.o('/');
+				parent.W(document.Header);
+				this.AddPath(parent.t(), document.Keywords);
+			}
+		}
+
+		public async Task UploadFileAsync(string path, string fileName)
+		{
+			TextBuilder3 id = new TextBuilder3();
+			base.SetIsTransferring(true);
+			// Uploads in 5 MB fragments: 5 × 1024 × 1024 = 5242880 bytes.
+			base.SetFragmentSize(5242880);
+			await this.ResolvePathAsync(path, id, false);
+			if (id.W() > 0)
+			{
+				Document folder = new Document();
+				Document uploaded = new Document();
+				TextBuilder3 childPath = new TextBuilder3();
+				base.HasEncryption().Clear();
+				// The folder's id is passed as the destination so the new file is created inside
+				// it.
+				folder.Destination = id.t();
+				base.HasEncryption().Add(folder);
+				string text = await this.H(fileName, "");
+				string value = text;
+				base.HasEncryption().Clear();
+				await this.C(value, "*", uploaded);
+				childPath.y(path);
+				childPath.o('/');
+				childPath.W(uploaded.Header);
+				this.AddPath(childPath.t(), uploaded.Keywords);
+			}
+		}
+
+		public async Task RenameAsync(string path, string newName)
+		{
+			TextBuilder3 id = new TextBuilder3();
+			TextBuilder3 targetId = new TextBuilder3();
+			await this.ResolvePathAsync(path, id, false);
+			if (id.W() > 0)
+			{
+				TextBuilder3 parent = new TextBuilder3();
+				TextBuilder3 name = new TextBuilder3();
+				TransferEngine.SplitPath(newName, parent, name, false);
+				// Prefixes the target's parent with "/" so that it resolves from the root.
+				parent.i("/%s", parent.t());
+				await this.ResolvePathAsync(parent.t(), targetId, false);
+				await this.e(id.t(), name.t(), targetId.t());
+			}
+		}
+	}
+}

@@ -1,0 +1,709 @@
+using System;
+using System.Runtime.CompilerServices;
+
+namespace CloudStorage2
+{
+	internal sealed partial class CloudStorageClient : ITimeoutSettings, IStorageProvider, ISslEvents
+	{
+		private sealed partial class BuildStateMachine : IAsyncStateMachine
+		{
+			/// <summary>
+			/// Resumes the build. State is -1 while running, -2 once finished, and 0 or more while
+			/// suspended, where the value is the phase being awaited.
+			/// </summary>
+			void IAsyncStateMachine.MoveNext()
+			{
+				// State is copied to a local so the resumed phase is read before State is reset to
+				// -1 below.
+				int state = State;
+				try
+				{
+					int phase;
+					TaskAwaiter awaiter;
+					// A non-negative state means this is a continuation. The stored awaiter is
+					// taken back and cleared so the machine does not keep a reference to a
+					// finished task.
+					if (state >= 0)
+					{
+						phase = state;
+						awaiter = Awaiter;
+						Awaiter = default(TaskAwaiter);
+						State = -1;
+					}
+					else
+					{
+						// The provider index is captured once, on the first entry. Every later
+						// phase goes to the same handler, even if ServiceProvider changes while a
+						// step is pending.
+						Index = Owner.ServiceProvider;
+						phase = 0;
+						// An unsupported provider makes RunStep throw here. The catch below turns
+						// that into a faulted task instead of a synchronous exception.
+						awaiter = RunStep(phase);
+					}
+					// Runs phases 0, 1 and 2 as awaited steps. Phase 3 is the only synchronous
+					// one. For example, if all three awaiters complete inline, the loop runs
+					// phases 0 to 3 without suspending once.
+					while (true)
+					{
+						// If the step is still pending, the phase and awaiter are saved and the
+						// method returns. The builder calls MoveNext again when the awaiter
+						// completes, entering through the state >= 0 branch.
+						if (!awaiter.IsCompleted)
+						{
+							State = phase;
+							Awaiter = awaiter;
+							BuildStateMachine machine = this;
+							Builder.AwaitUnsafeOnCompleted(ref awaiter, ref machine);
+							return;
+						}
+						// GetResult rethrows any failure of the awaited step, so a failed phase
+						// ends the whole build through the catch.
+						awaiter.GetResult();
+						phase++;
+						// The final phase only applies settings and returns a default TaskAwaiter.
+						// That awaiter has no task behind it, so it must never reach the
+						// IsCompleted check above.
+						if (phase == 3)
+						{
+							RunStep(phase);
+							break;
+						}
+						awaiter = RunStep(phase);
+					}
+				}
+				catch (Exception ex)
+				{
+					// State -2 marks the machine finished whether it succeeded or failed, so it is
+					// never resumed after completion.
+					State = -2;
+					Builder.SetException(ex);
+					return;
+				}
+				State = -2;
+				Builder.SetResult();
+			}
+
+			/// <summary>
+			/// Chooses the handler's step method by the captured index. Index 5 and any value
+			/// outside 0 to 14 fall to the default case and are reported as error 601.
+			/// </summary>
+			private TaskAwaiter RunStep(int phase)
+			{
+				switch (Index)
+				{
+					case 0:
+						return RunSettingsStep(phase);
+					case 1:
+						return RunDownloadStep(phase);
+					case 2:
+						return RunDeleteStep(phase);
+					case 3:
+						return RunRenameStep(phase);
+					case 4:
+						return RunAppendStep(phase);
+					case 6:
+						return RunRetrieveStep(phase);
+					case 7:
+						return RunProviderTrashStep(phase);
+					case 8:
+						return RunRecursiveListStep(phase);
+					case 9:
+						return RunAllowEventStep(phase);
+					case 10:
+						return RunMkdirStep(phase);
+					case 11:
+						return RunListStep(phase);
+					case 12:
+						return RunUploadStep(phase);
+					case 13:
+						return RunProviderKindStep(phase);
+					case 14:
+						return RunProviderStatusStep(phase);
+					default:
+						throw new CodecException(601, "The specified ServiceProvider is not supported.");
+				}
+			}
+
+			/// <summary>
+			/// Each RunXxxStep follows the same pattern. Phase 0 creates the handler on first use
+			/// and starts TransferAsync. Phase 1 applies security, credential and option settings.
+			/// Phase 2 runs one more awaited call. The last phase applies the start offset and the
+			/// timeout.
+			/// </summary>
+			private TaskAwaiter RunSettingsStep(int phase)
+			{
+				CloudStorageClient owner = Owner;
+				switch (phase)
+				{
+					case 0:
+						// The handler is created only once and kept on the owner, so later
+						// connections reuse it with its existing event adapter.
+						if (owner.SettingsHandler == null)
+						{
+							// The adapter is built before the handler and linked to it afterwards,
+							// because each needs a reference to the other.
+							PartSinkAdapter adapter = new PartSinkAdapter(owner);
+							owner.SettingsHandler = new PartTransferHandler(adapter, owner.Scheduler);
+							adapter.M(owner.SettingsHandler);
+						}
+						return owner.TransferAsync(owner.SettingsHandler).GetAwaiter();
+					case 1:
+						// Certificate and SSL-mode settings are applied before iV() is read, so
+						// CertificateStore reflects this connection's settings.
+						owner.SettingsHandler.oX(owner.SslSettings);
+						owner.SettingsHandler.tf(owner.RemoteCertificate);
+						owner.SettingsHandler.fZ(owner.LocalCertificate);
+						owner.SettingsHandler.tE(owner.SslMode);
+						owner.CertificateStore = owner.SettingsHandler.iV();
+						owner.SettingsHandler.SetPostData(owner.Options.y());
+						owner.SettingsHandler.op(owner.Options.u());
+						owner.SettingsHandler.SetEncryptionAlgorithm(owner.ResponseCode);
+						((TransferEngine)owner.SettingsHandler).PutAsync(owner.UserName.t());
+						((TransferEngine)owner.SettingsHandler).PatchAsync(owner.Password.t());
+						((TransferEngine)owner.SettingsHandler).SetEncryptionKey(owner.Banner.t());
+						owner.SettingsHandler.SetOverwrite(owner.IsSecureMode);
+						// For this handler, ResumeTransferAsync is awaited in phase 1 and
+						// OptionsAsync in phase 2. Some other handlers use the reverse order.
+						return owner.ResumeTransferAsync(owner.SettingsHandler).GetAwaiter();
+					case 2:
+						return owner.SettingsHandler.OptionsAsync(owner.Description).GetAwaiter();
+					default:
+						// The start offset and the timeout from ITimeoutSettings are applied last,
+						// after every awaited step has succeeded.
+						owner.SettingsHandler.SetStartByte(owner.TransferOffset);
+						owner.SettingsHandler.Lq(((ITimeoutSettings)owner).M());
+						return default(TaskAwaiter);
+				}
+			}
+
+			/// <summary>
+			/// Same pattern, but the option values go through v and y rather than SetPostData and
+			/// op.
+			/// </summary>
+			private TaskAwaiter RunRetrieveStep(int phase)
+			{
+				CloudStorageClient owner = Owner;
+				switch (phase)
+				{
+					case 0:
+						if (owner.RetrieveHandler == null)
+						{
+							BlobEventRelay adapter = new BlobEventRelay(owner);
+							owner.RetrieveHandler = new RemoteStorageClient(adapter, owner.Scheduler);
+							adapter.SetBlobOptions(owner.RetrieveHandler);
+						}
+						return owner.TransferAsync(owner.RetrieveHandler).GetAwaiter();
+					case 1:
+						owner.RetrieveHandler.oX(owner.SslSettings);
+						owner.RetrieveHandler.tf(owner.RemoteCertificate);
+						owner.RetrieveHandler.fZ(owner.LocalCertificate);
+						owner.RetrieveHandler.tE(owner.SslMode);
+						owner.CertificateStore = owner.RetrieveHandler.iV();
+						owner.RetrieveHandler.v(owner.Options.y());
+						((BlobClient)owner.RetrieveHandler).y(owner.Options.H());
+						owner.RetrieveHandler.SetEncryptionAlgorithm(owner.ResponseCode);
+						owner.RetrieveHandler.PutAsync(owner.UserName.t());
+						((TransferEngine)owner.RetrieveHandler).PatchAsync(owner.Password.t());
+						((TransferEngine)owner.RetrieveHandler).SetEncryptionKey(owner.Banner.t());
+						owner.RetrieveHandler.SetOverwrite(owner.IsSecureMode);
+						return owner.ResumeTransferAsync(owner.RetrieveHandler).GetAwaiter();
+					case 2:
+						return owner.RetrieveHandler.OptionsAsync(owner.Description).GetAwaiter();
+					default:
+						// This handler also receives an empty string through K before the offset
+						// is applied.
+						owner.RetrieveHandler.K("");
+						owner.RetrieveHandler.SetStartByte(owner.TransferOffset);
+						owner.RetrieveHandler.Lq(((ITimeoutSettings)owner).M());
+						return default(TaskAwaiter);
+				}
+			}
+
+			/// <summary>
+			/// Same pattern. Phase 2 awaits ClearDirectoryAsync instead of OptionsAsync.
+			/// </summary>
+			private TaskAwaiter RunListStep(int phase)
+			{
+				CloudStorageClient owner = Owner;
+				switch (phase)
+				{
+					case 0:
+						if (owner.ListHandler == null)
+						{
+							ShareEventRelay adapter = new ShareEventRelay(owner);
+							owner.ListHandler = new FileStorageClient(adapter, owner.Scheduler);
+							adapter.SetShareOptions(owner.ListHandler);
+						}
+						return owner.TransferAsync(owner.ListHandler).GetAwaiter();
+					case 1:
+						owner.ListHandler.oX(owner.SslSettings);
+						owner.ListHandler.tf(owner.RemoteCertificate);
+						owner.ListHandler.fZ(owner.LocalCertificate);
+						owner.ListHandler.tE(owner.SslMode);
+						owner.CertificateStore = owner.ListHandler.iV();
+						((FileClientBase)owner.ListHandler).GetAsync(owner.Options.y());
+						owner.ListHandler.G(owner.Options.H());
+						((TransferEngine)owner.ListHandler).SetEncryptionAlgorithm(owner.ResponseCode);
+						((TransferEngine)owner.ListHandler).PutAsync(owner.UserName.t());
+						((TransferEngine)owner.ListHandler).PatchAsync(owner.Password.t());
+						owner.ListHandler.SetEncryptionKey(owner.Banner.t());
+						owner.ListHandler.SetOverwrite(owner.IsSecureMode);
+						return owner.ResumeTransferAsync(owner.ListHandler).GetAwaiter();
+					case 2:
+						return owner.ListHandler.ClearDirectoryAsync(owner.Description).GetAwaiter();
+					default:
+						((TransferEngine)owner.ListHandler).SetStartByte(owner.TransferOffset);
+						owner.ListHandler.Lq(((ITimeoutSettings)owner).M());
+						return default(TaskAwaiter);
+				}
+			}
+
+			/// <summary>
+			/// Here OptionsAsync is awaited at the end of phase 1 and ResumeTransferAsync in phase
+			/// 2, which is the reverse of the settings handler. Reordering them changes which call
+			/// runs first on the connection.
+			/// </summary>
+			private TaskAwaiter RunUploadStep(int phase)
+			{
+				CloudStorageClient owner = Owner;
+				switch (phase)
+				{
+					case 0:
+						if (owner.UploadHandler == null)
+						{
+							FileEventRelay adapter = new FileEventRelay(owner);
+							owner.UploadHandler = new ObjectStore(adapter, owner.Scheduler);
+							adapter.SetFileOptions(owner.UploadHandler);
+						}
+						return owner.TransferAsync(owner.UploadHandler).GetAwaiter();
+					case 1:
+						owner.UploadHandler.oX(owner.SslSettings);
+						owner.UploadHandler.tf(owner.RemoteCertificate);
+						owner.UploadHandler.fZ(owner.LocalCertificate);
+						owner.UploadHandler.tE(owner.SslMode);
+						owner.CertificateStore = owner.UploadHandler.iV();
+						// Options are read through P and i rather than the y/u or y/H pairs used
+						// elsewhere.
+						owner.UploadHandler.Q(owner.Options.P());
+						owner.UploadHandler.v(owner.Options.i());
+						owner.UploadHandler.SetEncryptionAlgorithm(owner.ResponseCode);
+						owner.UploadHandler.PutAsync(owner.UserName.t());
+						((TransferEngine)owner.UploadHandler).PatchAsync(owner.Password.t());
+						((TransferEngine)owner.UploadHandler).SetEncryptionKey(owner.Banner.t());
+						owner.UploadHandler.SetOverwrite(owner.IsSecureMode);
+						return owner.UploadHandler.OptionsAsync(owner.Description).GetAwaiter();
+					case 2:
+						return owner.ResumeTransferAsync(owner.UploadHandler).GetAwaiter();
+					default:
+						owner.UploadHandler.SetStartByte(owner.TransferOffset);
+						owner.UploadHandler.Lq(((ITimeoutSettings)owner).M());
+						return default(TaskAwaiter);
+				}
+			}
+
+			/// <summary>
+			/// This handler takes Host through SetAuthorizationHeader in place of the option pair.
+			/// OptionsAsync comes before ResumeTransferAsync.
+			/// </summary>
+			private TaskAwaiter RunDownloadStep(int phase)
+			{
+				CloudStorageClient owner = Owner;
+				switch (phase)
+				{
+					case 0:
+						if (owner.DownloadHandler == null)
+						{
+							MetadataEventRelay adapter = new MetadataEventRelay(owner);
+							owner.DownloadHandler = new FileSyncClient(adapter, owner.Scheduler);
+							adapter.SetMetadataOptions(owner.DownloadHandler);
+						}
+						return owner.TransferAsync(owner.DownloadHandler).GetAwaiter();
+					case 1:
+						owner.DownloadHandler.oX(owner.SslSettings);
+						owner.DownloadHandler.tf(owner.RemoteCertificate);
+						owner.DownloadHandler.fZ(owner.LocalCertificate);
+						owner.DownloadHandler.tE(owner.SslMode);
+						owner.CertificateStore = owner.DownloadHandler.iV();
+						owner.DownloadHandler.SetAuthorizationHeader(owner.Host.t());
+						owner.DownloadHandler.SetEncryptionAlgorithm(owner.ResponseCode);
+						((TransferEngine)owner.DownloadHandler).PutAsync(owner.UserName.t());
+						((TransferEngine)owner.DownloadHandler).PatchAsync(owner.Password.t());
+						((TransferEngine)owner.DownloadHandler).SetEncryptionKey(owner.Banner.t());
+						owner.DownloadHandler.SetOverwrite(owner.IsSecureMode);
+						return owner.DownloadHandler.OptionsAsync(owner.Description).GetAwaiter();
+					case 2:
+						return owner.ResumeTransferAsync(owner.DownloadHandler).GetAwaiter();
+					default:
+						owner.DownloadHandler.SetStartByte(owner.TransferOffset);
+						owner.DownloadHandler.Lq(((ITimeoutSettings)owner).M());
+						return default(TaskAwaiter);
+				}
+			}
+
+			/// <summary>
+			/// Same settings and order as the settings handler: resume in phase 1, OptionsAsync in
+			/// phase 2.
+			/// </summary>
+			private TaskAwaiter RunRecursiveListStep(int phase)
+			{
+				CloudStorageClient owner = Owner;
+				switch (phase)
+				{
+					case 0:
+						if (owner.RecursiveListHandler == null)
+						{
+							FileSinkAdapter adapter = new FileSinkAdapter(owner);
+							owner.RecursiveListHandler = new S3Storage(adapter, owner.Scheduler);
+							adapter.M(owner.RecursiveListHandler);
+						}
+						return owner.TransferAsync(owner.RecursiveListHandler).GetAwaiter();
+					case 1:
+						owner.RecursiveListHandler.oX(owner.SslSettings);
+						owner.RecursiveListHandler.tf(owner.RemoteCertificate);
+						owner.RecursiveListHandler.fZ(owner.LocalCertificate);
+						owner.RecursiveListHandler.tE(owner.SslMode);
+						owner.CertificateStore = owner.RecursiveListHandler.iV();
+						owner.RecursiveListHandler.SetPostData(owner.Options.y());
+						owner.RecursiveListHandler.op(owner.Options.u());
+						owner.RecursiveListHandler.SetEncryptionAlgorithm(owner.ResponseCode);
+						((TransferEngine)owner.RecursiveListHandler).PutAsync(owner.UserName.t());
+						((TransferEngine)owner.RecursiveListHandler).PatchAsync(owner.Password.t());
+						((TransferEngine)owner.RecursiveListHandler).SetEncryptionKey(owner.Banner.t());
+						owner.RecursiveListHandler.SetOverwrite(owner.IsSecureMode);
+						return owner.ResumeTransferAsync(owner.RecursiveListHandler).GetAwaiter();
+					case 2:
+						return owner.RecursiveListHandler.OptionsAsync(owner.Description).GetAwaiter();
+					default:
+						owner.RecursiveListHandler.SetStartByte(owner.TransferOffset);
+						owner.RecursiveListHandler.Lq(((ITimeoutSettings)owner).M());
+						return default(TaskAwaiter);
+				}
+			}
+
+			/// <summary>
+			/// This handler also takes the owner in its constructor. SetOverwrite is applied only
+			/// in the final phase, after both awaited calls, instead of in phase 1.
+			/// </summary>
+			private TaskAwaiter RunDeleteStep(int phase)
+			{
+				CloudStorageClient owner = Owner;
+				switch (phase)
+				{
+					case 0:
+						if (owner.DeleteHandler == null)
+						{
+							SharedLinkEventRelay adapter = new SharedLinkEventRelay(owner);
+							owner.DeleteHandler = new CacheClient(adapter, owner.Scheduler, owner);
+							adapter.SetSharedLinkOptions(owner.DeleteHandler);
+						}
+						return owner.TransferAsync(owner.DeleteHandler).GetAwaiter();
+					case 1:
+						owner.DeleteHandler.oX(owner.SslSettings);
+						owner.DeleteHandler.tf(owner.RemoteCertificate);
+						owner.DeleteHandler.fZ(owner.LocalCertificate);
+						owner.DeleteHandler.tE(owner.SslMode);
+						owner.CertificateStore = owner.DeleteHandler.iV();
+						owner.DeleteHandler.SetAuthorizationHeader(owner.Host.t());
+						owner.DeleteHandler.SetEncryptionAlgorithm(owner.ResponseCode);
+						owner.DeleteHandler.PutAsync(owner.UserName.t());
+						((TransferEngine)owner.DeleteHandler).PatchAsync(owner.Password.t());
+						((TransferEngine)owner.DeleteHandler).SetEncryptionKey(owner.Banner.t());
+						return owner.DeleteHandler.OptionsAsync(owner.Description).GetAwaiter();
+					case 2:
+						return owner.ResumeTransferAsync(owner.DeleteHandler).GetAwaiter();
+					default:
+						// Applied only after OptionsAsync and ResumeTransferAsync have both
+						// completed.
+						owner.DeleteHandler.SetOverwrite(owner.IsSecureMode);
+						owner.DeleteHandler.SetStartByte(owner.TransferOffset);
+						owner.DeleteHandler.Lq(((ITimeoutSettings)owner).M());
+						return default(TaskAwaiter);
+				}
+			}
+
+			/// <summary>
+			/// The phase layout matches the delete handler. OptionsAsync is awaited before resume,
+			/// and SetOverwrite is deferred to the final phase.
+			/// </summary>
+			private TaskAwaiter RunRenameStep(int phase)
+			{
+				CloudStorageClient owner = Owner;
+				switch (phase)
+				{
+					case 0:
+						if (owner.RenameHandler == null)
+						{
+							ChangeEventRelay adapter = new ChangeEventRelay(owner);
+							owner.RenameHandler = new CloudFileSystem(adapter, owner.Scheduler, owner);
+							adapter.SetChangeOptions(owner.RenameHandler);
+						}
+						return owner.TransferAsync(owner.RenameHandler).GetAwaiter();
+					case 1:
+						owner.RenameHandler.oX(owner.SslSettings);
+						owner.RenameHandler.tf(owner.RemoteCertificate);
+						owner.RenameHandler.fZ(owner.LocalCertificate);
+						owner.RenameHandler.tE(owner.SslMode);
+						owner.CertificateStore = owner.RenameHandler.iV();
+						owner.RenameHandler.SetAuthorizationHeader(owner.Host.t());
+						owner.RenameHandler.SetEncryptionAlgorithm(owner.ResponseCode);
+						owner.RenameHandler.PutAsync(owner.UserName.t());
+						((TransferEngine)owner.RenameHandler).PatchAsync(owner.Password.t());
+						((TransferEngine)owner.RenameHandler).SetEncryptionKey(owner.Banner.t());
+						return owner.RenameHandler.OptionsAsync(owner.Description).GetAwaiter();
+					case 2:
+						return owner.ResumeTransferAsync(owner.RenameHandler).GetAwaiter();
+					default:
+						owner.RenameHandler.SetOverwrite(owner.IsSecureMode);
+						owner.RenameHandler.SetStartByte(owner.TransferOffset);
+						owner.RenameHandler.Lq(((ITimeoutSettings)owner).M());
+						return default(TaskAwaiter);
+				}
+			}
+
+			/// <summary>
+			/// This handler receives both the post data and the Host header. It gets one more
+			/// option through oo in the final phase.
+			/// </summary>
+			private TaskAwaiter RunAllowEventStep(int phase)
+			{
+				CloudStorageClient owner = Owner;
+				switch (phase)
+				{
+					case 0:
+						if (owner.AllowEventHandler == null)
+						{
+							StreamSinkAdapter adapter = new StreamSinkAdapter(owner);
+							owner.AllowEventHandler = new GoogleStorage2(adapter, owner.Scheduler, owner);
+							adapter.M(owner.AllowEventHandler);
+						}
+						return owner.TransferAsync(owner.AllowEventHandler).GetAwaiter();
+					case 1:
+						owner.AllowEventHandler.oX(owner.SslSettings);
+						owner.AllowEventHandler.tf(owner.RemoteCertificate);
+						owner.AllowEventHandler.fZ(owner.LocalCertificate);
+						owner.AllowEventHandler.tE(owner.SslMode);
+						owner.CertificateStore = owner.AllowEventHandler.iV();
+						((ListingState<TextRecord2, StorageObject, BlockEntry>)owner.AllowEventHandler).SetPostData(owner.Options.y());
+						owner.AllowEventHandler.SetAuthorizationHeader(owner.Host.t());
+						owner.AllowEventHandler.op(owner.Options.u());
+						owner.AllowEventHandler.SetEncryptionAlgorithm(owner.ResponseCode);
+						((TransferEngine)owner.AllowEventHandler).PutAsync(owner.UserName.t());
+						((TransferEngine)owner.AllowEventHandler).PatchAsync(owner.Password.t());
+						((TransferEngine)owner.AllowEventHandler).SetEncryptionKey(owner.Banner.t());
+						owner.AllowEventHandler.SetOverwrite(owner.IsSecureMode);
+						return owner.ResumeTransferAsync(owner.AllowEventHandler).GetAwaiter();
+					case 2:
+						return owner.AllowEventHandler.OptionsAsync(owner.Description).GetAwaiter();
+					default:
+						// Applied after both awaited calls, before the offset and the timeout.
+						owner.AllowEventHandler.oo(owner.Options.t());
+						owner.AllowEventHandler.SetStartByte(owner.TransferOffset);
+						owner.AllowEventHandler.Lq(((ITimeoutSettings)owner).M());
+						return default(TaskAwaiter);
+				}
+			}
+
+			/// <summary>
+			/// SetAuthMechanism and SetDelegationToken replace the header and post-data settings
+			/// used by the other handlers.
+			/// </summary>
+			private TaskAwaiter RunMkdirStep(int phase)
+			{
+				CloudStorageClient owner = Owner;
+				switch (phase)
+				{
+					case 0:
+						if (owner.MkdirHandler == null)
+						{
+							ResourceEventRelay adapter = new ResourceEventRelay(owner);
+							owner.MkdirHandler = new HadoopDfsFileSystem(adapter, owner.Scheduler, owner);
+							adapter.SetResourceOptions(owner.MkdirHandler);
+						}
+						return owner.TransferAsync(owner.MkdirHandler).GetAwaiter();
+					case 1:
+						owner.MkdirHandler.oX(owner.SslSettings);
+						owner.MkdirHandler.tf(owner.RemoteCertificate);
+						owner.MkdirHandler.fZ(owner.LocalCertificate);
+						owner.MkdirHandler.tE(owner.SslMode);
+						owner.CertificateStore = owner.MkdirHandler.iV();
+						owner.MkdirHandler.SetAuthMechanism(owner.Options.J());
+						((WebHdfsClient2)owner.MkdirHandler).SetDelegationToken(owner.Host.t());
+						owner.MkdirHandler.SetEncryptionAlgorithm(owner.ResponseCode);
+						((TransferEngine)owner.MkdirHandler).PutAsync(owner.UserName.t());
+						((TransferEngine)owner.MkdirHandler).PatchAsync(owner.Password.t());
+						((TransferEngine)owner.MkdirHandler).SetEncryptionKey(owner.Banner.t());
+						owner.MkdirHandler.SetOverwrite(owner.IsSecureMode);
+						return owner.ResumeTransferAsync(owner.MkdirHandler).GetAwaiter();
+					case 2:
+						return owner.MkdirHandler.OptionsAsync(owner.Description).GetAwaiter();
+					default:
+						((WebHdfsClient2)owner.MkdirHandler).PostAsync(owner.Options.X());
+						owner.MkdirHandler.SetStartByte(owner.TransferOffset);
+						((WebHdfsClient2)owner.MkdirHandler).PatchAsync(owner.Options.M());
+						owner.MkdirHandler.SetUserName(owner.Options.v());
+						owner.MkdirHandler.Lq(((ITimeoutSettings)owner).M());
+						return default(TaskAwaiter);
+				}
+			}
+
+			/// <summary>
+			/// Same settings as the settings handler. Phase 2 awaits DeleteFolderContentsAsync
+			/// instead of OptionsAsync.
+			/// </summary>
+			private TaskAwaiter RunProviderKindStep(int phase)
+			{
+				CloudStorageClient owner = Owner;
+				switch (phase)
+				{
+					case 0:
+						if (owner.ProviderKindHandler == null)
+						{
+							BlockSinkAdapter adapter = new BlockSinkAdapter(owner);
+							owner.ProviderKindHandler = new IbmStorageFileSystem(adapter, owner.Scheduler, owner);
+							adapter.M(owner.ProviderKindHandler);
+						}
+						return owner.TransferAsync(owner.ProviderKindHandler).GetAwaiter();
+					case 1:
+						owner.ProviderKindHandler.oX(owner.SslSettings);
+						owner.ProviderKindHandler.tf(owner.RemoteCertificate);
+						owner.ProviderKindHandler.fZ(owner.LocalCertificate);
+						owner.ProviderKindHandler.tE(owner.SslMode);
+						owner.CertificateStore = owner.ProviderKindHandler.iV();
+						owner.ProviderKindHandler.SetPostData(owner.Options.y());
+						owner.ProviderKindHandler.op(owner.Options.u());
+						owner.ProviderKindHandler.SetEncryptionAlgorithm(owner.ResponseCode);
+						((TransferEngine)owner.ProviderKindHandler).PutAsync(owner.UserName.t());
+						((TransferEngine)owner.ProviderKindHandler).PatchAsync(owner.Password.t());
+						((TransferEngine)owner.ProviderKindHandler).SetEncryptionKey(owner.Banner.t());
+						owner.ProviderKindHandler.SetOverwrite(owner.IsSecureMode);
+						return owner.ResumeTransferAsync(owner.ProviderKindHandler).GetAwaiter();
+					case 2:
+						return owner.ProviderKindHandler.DeleteFolderContentsAsync(owner.Description).GetAwaiter();
+					default:
+						owner.ProviderKindHandler.SetStartByte(owner.TransferOffset);
+						owner.ProviderKindHandler.Lq(((ITimeoutSettings)owner).M());
+						return default(TaskAwaiter);
+				}
+			}
+
+			/// <summary>
+			/// Same settings and phase order as the settings handler.
+			/// </summary>
+			private TaskAwaiter RunProviderStatusStep(int phase)
+			{
+				CloudStorageClient owner = Owner;
+				switch (phase)
+				{
+					case 0:
+						if (owner.ProviderStatusHandler == null)
+						{
+							ChunkSinkAdapter adapter = new ChunkSinkAdapter(owner);
+							owner.ProviderStatusHandler = new LinodeStorage(adapter, owner.Scheduler, owner);
+							adapter.M(owner.ProviderStatusHandler);
+						}
+						return owner.TransferAsync(owner.ProviderStatusHandler).GetAwaiter();
+					case 1:
+						owner.ProviderStatusHandler.oX(owner.SslSettings);
+						owner.ProviderStatusHandler.tf(owner.RemoteCertificate);
+						owner.ProviderStatusHandler.fZ(owner.LocalCertificate);
+						owner.ProviderStatusHandler.tE(owner.SslMode);
+						owner.CertificateStore = owner.ProviderStatusHandler.iV();
+						owner.ProviderStatusHandler.SetPostData(owner.Options.y());
+						owner.ProviderStatusHandler.op(owner.Options.u());
+						owner.ProviderStatusHandler.SetEncryptionAlgorithm(owner.ResponseCode);
+						((TransferEngine)owner.ProviderStatusHandler).PutAsync(owner.UserName.t());
+						((TransferEngine)owner.ProviderStatusHandler).PatchAsync(owner.Password.t());
+						((TransferEngine)owner.ProviderStatusHandler).SetEncryptionKey(owner.Banner.t());
+						owner.ProviderStatusHandler.SetOverwrite(owner.IsSecureMode);
+						return owner.ResumeTransferAsync(owner.ProviderStatusHandler).GetAwaiter();
+					case 2:
+						return owner.ProviderStatusHandler.OptionsAsync(owner.Description).GetAwaiter();
+					default:
+						owner.ProviderStatusHandler.SetStartByte(owner.TransferOffset);
+						owner.ProviderStatusHandler.Lq(((ITimeoutSettings)owner).M());
+						return default(TaskAwaiter);
+				}
+			}
+
+			/// <summary>
+			/// Same layout as the delete and rename handlers. OptionsAsync runs before resume, and
+			/// SetOverwrite waits for the final phase.
+			/// </summary>
+			private TaskAwaiter RunAppendStep(int phase)
+			{
+				CloudStorageClient owner = Owner;
+				switch (phase)
+				{
+					case 0:
+						if (owner.AppendHandler == null)
+						{
+							DriveEventRelay adapter = new DriveEventRelay(owner);
+							owner.AppendHandler = new StorageClient(adapter, owner.Scheduler, owner);
+							adapter.SetDriveOptions(owner.AppendHandler);
+						}
+						return owner.TransferAsync(owner.AppendHandler).GetAwaiter();
+					case 1:
+						owner.AppendHandler.oX(owner.SslSettings);
+						owner.AppendHandler.tf(owner.RemoteCertificate);
+						owner.AppendHandler.fZ(owner.LocalCertificate);
+						owner.AppendHandler.tE(owner.SslMode);
+						owner.CertificateStore = owner.AppendHandler.iV();
+						owner.AppendHandler.SetAuthorizationHeader(owner.Host.t());
+						owner.AppendHandler.SetEncryptionAlgorithm(owner.ResponseCode);
+						((TransferEngine)owner.AppendHandler).PutAsync(owner.UserName.t());
+						((TransferEngine)owner.AppendHandler).PatchAsync(owner.Password.t());
+						((TransferEngine)owner.AppendHandler).SetEncryptionKey(owner.Banner.t());
+						return owner.AppendHandler.OptionsAsync(owner.Description).GetAwaiter();
+					case 2:
+						return owner.ResumeTransferAsync(owner.AppendHandler).GetAwaiter();
+					default:
+						owner.AppendHandler.SetOverwrite(owner.IsSecureMode);
+						owner.AppendHandler.SetStartByte(owner.TransferOffset);
+						owner.AppendHandler.Lq(((ITimeoutSettings)owner).M());
+						return default(TaskAwaiter);
+				}
+			}
+
+			/// <summary>
+			/// Same settings and phase order as the settings handler. This handler is built without
+			/// the owner as a third constructor argument.
+			/// </summary>
+			private TaskAwaiter RunProviderTrashStep(int phase)
+			{
+				CloudStorageClient owner = Owner;
+				switch (phase)
+				{
+					case 0:
+						if (owner.ProviderTrashHandler == null)
+						{
+							SegmentSinkAdapter adapter = new SegmentSinkAdapter(owner);
+							owner.ProviderTrashHandler = new RetentionClient(adapter, owner.Scheduler);
+							adapter.M(owner.ProviderTrashHandler);
+						}
+						return owner.TransferAsync(owner.ProviderTrashHandler).GetAwaiter();
+					case 1:
+						owner.ProviderTrashHandler.oX(owner.SslSettings);
+						owner.ProviderTrashHandler.tf(owner.RemoteCertificate);
+						owner.ProviderTrashHandler.fZ(owner.LocalCertificate);
+						owner.ProviderTrashHandler.tE(owner.SslMode);
+						owner.CertificateStore = owner.ProviderTrashHandler.iV();
+						owner.ProviderTrashHandler.SetPostData(owner.Options.y());
+						owner.ProviderTrashHandler.op(owner.Options.u());
+						owner.ProviderTrashHandler.SetEncryptionAlgorithm(owner.ResponseCode);
+						((TransferEngine)owner.ProviderTrashHandler).PutAsync(owner.UserName.t());
+						((TransferEngine)owner.ProviderTrashHandler).PatchAsync(owner.Password.t());
+						((TransferEngine)owner.ProviderTrashHandler).SetEncryptionKey(owner.Banner.t());
+						owner.ProviderTrashHandler.SetOverwrite(owner.IsSecureMode);
+						return owner.ResumeTransferAsync(owner.ProviderTrashHandler).GetAwaiter();
+					case 2:
+						return owner.ProviderTrashHandler.OptionsAsync(owner.Description).GetAwaiter();
+					default:
+						owner.ProviderTrashHandler.SetStartByte(owner.TransferOffset);
+						owner.ProviderTrashHandler.Lq(((ITimeoutSettings)owner).M());
+						return default(TaskAwaiter);
+				}
+			}
+		}
+	}
+}

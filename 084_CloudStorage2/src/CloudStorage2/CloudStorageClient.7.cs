@@ -1,0 +1,227 @@
+using System;
+using System.Threading.Tasks;
+using CloudStorage2;
+
+namespace CloudStorage2
+{
+#pragma warning disable 1591
+
+    internal sealed partial class CloudStorageClient : ITimeoutSettings, IStorageProvider, ISslEvents
+    {
+        /// <summary>
+        /// Removes the remote folder at path, resolved against RemotePath, on the service selected
+        /// by ServiceProvider. A value with no case here, such as 5, does nothing and raises no
+        /// error.
+        /// </summary>
+        internal async Task RemoveDirectoryAsync(string path)
+        {
+            TextBuilder3 fullPath = new TextBuilder3();
+            NormalizePath(path, RemotePath.t(), fullPath);
+            switch (ServiceProvider)
+            {
+                // When only a bucket is given, every object in it is deleted one at a time and
+                // then the bucket itself. When a folder is given, only that folder's key is
+                // deleted.
+                case 0:
+                    {
+                        TextBuilder3 bucket = new TextBuilder3();
+                        TextBuilder3 folder = new TextBuilder3();
+                        TransferEngine.SplitPath(fullPath.t(), bucket, folder, true);
+                        AmazonS3Handler.f(bucket.t());
+                        // An empty folder part means the path named only a bucket.
+                        if (folder.W() == 0)
+                        {
+                            // The listing has to be fetched before the loop, because G() is read
+                            // on each pass to get the count and each key.
+                            await AmazonS3Handler.yy();
+                            for (int i = 0; i < AmazonS3Handler.G().Count; i++)
+                            {
+                                await AmazonS3Handler.ol(((StorageObject)AmazonS3Handler.G()[i]).GetKey());
+                            }
+                            await AmazonS3Handler.nR();
+                        }
+                        else
+                        {
+                            // Folder keys end in "/". Without the slash the call would target an
+                            // object called "docs" rather than the folder "docs/".
+                            if (!folder.P("/"))
+                            {
+                                folder.W("/");
+                            }
+                            await AmazonS3Handler.ol(folder.t());
+                        }
+
+                        break;
+                    }
+                case 1:
+                    await DownloadHandler.f(fullPath.t());
+                    break;
+                case 2:
+                    await DeleteHandler.b(fullPath.t());
+                    break;
+                case 3:
+                    await RenameHandler.P(fullPath.t());
+                    break;
+                case 4:
+                    await AppendHandler.P(fullPath.t());
+                    break;
+                case 6:
+                    await RetrieveHandler.y(fullPath.t());
+                    break;
+                case 7:
+                    {
+                        TextBuilder3 bucket = new TextBuilder3();
+                        TextBuilder3 folder = new TextBuilder3();
+                        TransferEngine.SplitPath(fullPath.t(), bucket, folder, true);
+                        Handler7.f(bucket.t());
+                        // Unlike cases 0 and 8, this branch calls nR() on the bucket without
+                        // emptying it first.
+                        if (folder.W() == 0)
+                        {
+                            await Handler7.nR();
+                        }
+                        else
+                        {
+                            if (!folder.P("/"))
+                            {
+                                folder.W("/");
+                            }
+                            await Handler7.ol(folder.t());
+                        }
+
+                        break;
+                    }
+                case 8:
+                    {
+                        TextBuilder3 bucket = new TextBuilder3();
+                        TextBuilder3 folder = new TextBuilder3();
+                        TransferEngine.SplitPath(fullPath.t(), bucket, folder, true);
+                        // Follows the same bucket-or-folder steps as case 0.
+                        DigitalOceanHandler.f(bucket.t());
+                        if (folder.W() == 0)
+                        {
+                            await DigitalOceanHandler.yy();
+                            for (int j = 0; j < DigitalOceanHandler.G().Count; j++)
+                            {
+                                await DigitalOceanHandler.ol(((StorageObject)DigitalOceanHandler.G()[j]).GetKey());
+                            }
+                            await DigitalOceanHandler.nR();
+                        }
+                        else
+                        {
+                            if (!folder.P("/"))
+                            {
+                                folder.W("/");
+                            }
+                            await DigitalOceanHandler.ol(folder.t());
+                        }
+
+                        break;
+                    }
+                case 9:
+                    await Handler9.n(fullPath.t());
+                    break;
+                case 10:
+                    await MkdirHandler.b(fullPath.t());
+                    break;
+                case 11:
+                    await ListHandler.b(fullPath.t());
+                    break;
+                case 12:
+                    await UploadHandler.y(fullPath.t());
+                    break;
+                case 13:
+                    await Handler13.b(fullPath.t());
+                    break;
+                case 14:
+                    await Handler14.J(fullPath.t());
+                    break;
+            }
+        }
+
+        /// <summary>
+        /// Renames the remote file named by LocalPath to newName within the same folder. Services
+        /// that cannot rename throw error 601, and an unset LocalPath throws error 604.
+        /// </summary>
+        internal async Task RenameFileAsync(string newName)
+        {
+            TextBuilder3 target = new TextBuilder3();
+            target.y(newName);
+            // The file being renamed comes from LocalPath. newName only gives the new name.
+            if (LocalPath.W() == 0)
+            {
+                throw new CodecException(604, "Please specify a remote file for rename.");
+            }
+            // A newName that contains "/" would move the file into another folder, so it is
+            // refused before any remote call.
+            if (target.VR("/"))
+            {
+                throw new CodecException(601, "Renaming a file to a different path is not supported.");
+            }
+            // target first held newName only for the slash check. It is cleared here so that
+            // NormalizePath can fill it with the full path of the existing file.
+            target.K();
+            NormalizePath(LocalPath.t(), RemotePath.t(), target);
+            switch (ServiceProvider)
+            {
+                case 0:
+                    throw new CodecException(601, "RenameFile is not supported for AmazonS3.");
+                case 1:
+                    ((TransferEngine)DownloadHandler).GetLocalFileStore().W();
+                    await DownloadHandler.N(target.t(), newName);
+                    break;
+                case 2:
+                    ((TransferEngine)DeleteHandler).GetLocalFileStore().W();
+                    await DeleteHandler.D(target.t(), newName);
+                    break;
+                case 3:
+                    ((TransferEngine)RenameHandler).GetLocalFileStore().W();
+                    await RenameHandler.N(target.t(), newName);
+                    break;
+                case 4:
+                    ((TransferEngine)AppendHandler).GetLocalFileStore().W();
+                    await AppendHandler.b(target.t(), newName);
+                    break;
+                case 6:
+                    throw new CodecException(601, "RenameFile is not supported for AzureBlob.");
+                case 7:
+                    {
+                        TextBuilder3 parent = new TextBuilder3();
+                        TextBuilder3 name = new TextBuilder3();
+                        // This service takes a parent path and a bare file name. For example,
+                        // "bucket/dir/a.txt" gives the parent "bucket/dir" and the name "a.txt",
+                        // and the parent is checked before it is selected.
+                        TransferEngine.SplitPath(target.t(), parent, name, true);
+                        ValidateRemotePath(parent);
+                        Handler7.f(parent.t());
+                        await Handler7.N(name.t(), newName);
+                        break;
+                    }
+                case 8:
+                    throw new CodecException(601, "RenameFile is not supported for DigitalOcean.");
+                case 9:
+                    // Unlike most other cases, this call is not awaited, so the method may return
+                    // before the rename ends.
+                    Handler9.t(target.t(), newName);
+                    break;
+                case 10:
+                    ((TransferEngine)MkdirHandler).GetLocalFileStore().W();
+                    await MkdirHandler.c(target.t(), newName);
+                    break;
+                case 11:
+                    await ListHandler.b(target.t(), newName);
+                    break;
+                case 12:
+                    throw new CodecException(601, "RenameFile is not supported for BackblazeB2.");
+                case 13:
+                    Handler13.S(target.t(), newName);
+                    break;
+                case 14:
+                    Handler14.n(target.t(), newName);
+                    break;
+            }
+        }
+    }
+
+#pragma warning restore 1591
+}

@@ -1,0 +1,466 @@
+namespace CloudStorage2 {
+	internal sealed partial class CloudStorageClient: ITimeoutSettings, IStorageProvider, ISslEvents {
+		/// <summary>
+		/// A listing entry is kept only while BusyState is 7. An empty LocalPath accepts every
+		/// name; otherwise the name must match LocalPath as a mask, honouring IsCaseSensitive.
+		/// </summary>
+		public void AddDirectoryEntry(string fileName, bool isDir, long fileSize, string fileTime, string entry) {
+TextBuilder3 name = new TextBuilder3();
+if (fileName != null) name.y(fileName);
+if (BusyState == 7) {
+if (LocalPath.W() == 0 || this.ComparePaths(name, LocalPath, IsCaseSensitive)) {
+TextBuilder3 time = new TextBuilder3();
+time.y(fileTime);
+// The timestamp is converted before it is stored and before the event fires, so the Transfers list
+// and the DirList handler always see the same string.
+ResolveLocalPath(time);
+fileTime = time.t();
+KeyValueEntry2 item = new KeyValueEntry2(fileName, fileTime, isDir, fileSize, entry);
+this.Transfers.Add(item);
+FireDirList(fileName, isDir, fileSize, fileTime);
+}
+}
+}
+public void RaiseEndTransfer(int direction) {
+FireEndTransfer(direction);
+}
+public void RaiseError(int code, string message) {
+FireError(code, message);
+}
+public void RaiseLog(int level, string message, string logType) {
+FireLog(level, message, logType);
+}
+public void RaiseProgress(int direction, long bytesTransferred, long totalBytes, int percentDone) {
+FireProgress(direction, bytesTransferred, totalBytes, percentDone);
+}
+public void RaiseSslServerAuthentication(byte[] certEncoded, string certSubject, string certIssuer, string status, bool[] accept) {
+FireSSLServerAuthentication(certEncoded, certSubject, certIssuer, status, accept);
+}
+public void RaiseSslStatus(string message) {
+FireSSLStatus(message);
+}
+public void RaiseStartTransfer(int direction) {
+FireStartTransfer(direction);
+}
+public void NotifyTransfer(int direction, long bytesTransferred, int percentDone, byte[] text) {
+// Only while the callback flag is set is the current provider's handler flushed, and this happens
+// before the Transfer event fires. A provider value with no case here, such as 5, flushes nothing,
+// but the event still fires.
+if (this.IsCallbackActive) {
+switch (ServiceProvider) {
+case 0:
+SettingsHandler.FlushBodyOut();
+break;
+case 6:
+RetrieveHandler.FlushBodyOut();
+break;
+case 11:
+ListHandler.FlushBodyOut();
+break;
+case 12:
+UploadHandler.FlushBodyOut();
+break;
+case 1:
+DownloadHandler.FlushBodyOut();
+break;
+case 8:
+RecursiveListHandler.FlushBodyOut();
+break;
+case 2:
+DeleteHandler.FlushBodyOut();
+break;
+case 3:
+RenameHandler.FlushBodyOut();
+break;
+case 9:
+AllowEventHandler.FlushBodyOut();
+break;
+case 10:
+MkdirHandler.FlushBodyOut();
+break;
+case 13:
+ProviderKindHandler.FlushBodyOut();
+break;
+case 14:
+ProviderStatusHandler.FlushBodyOut();
+break;
+case 4:
+AppendHandler.FlushBodyOut();
+break;
+case 7:
+ProviderTrashHandler.FlushBodyOut();
+break;
+}
+}
+FireTransfer(direction, bytesTransferred, percentDone, text);
+}
+		public static string[] DateFormats = {
+"yyyy-MM-dd'T'HH:mm:ss.SSS'Z'",
+"yyyy-MM-dd'T'HH:mm:ss.fff'Z'",
+"yyyy-MM-dd'T'HH:mm:ss.SS'Z'",
+"yyyy-MM-dd'T'HH:mm:ss.ff'Z'",
+"yyyy-MM-dd'T'HH:mm:ss.S'Z'",
+"yyyy-MM-dd'T'HH:mm:ss.f'Z'",
+"yyyy-MM-dd'T'HH:mm:ss'Z'",
+"yyyy-MM-dd'T'HH:mm:sszzzz",
+"yyyy-MM-dd HH:mm:ss",
+"yyyyMMdd HH:mm:ss",
+"E, dd MMM yyyy HH:mm:ss z",
+"ddd, dd MMM yyyy HH':'mm':'ss 'GMT'"
+		};
+		private AuthenticationSettings Options = new AuthenticationSettings();
+		private int ResponseCode, BusyState, ServiceProvider;
+		private bool IsCallbackActive, IsCaseSensitive, IsPending, IsSecureMode;
+		protected internal bool AllowReentry;
+		private long TransferOffset;
+		private ContentStream PendingFile = null, CurrentFile = null;
+		private ObjectList2 Transfers = new ObjectList2();
+		private TextBuilder3 Host = new TextBuilder3(), DateFormat = new TextBuilder3(), UserName = new TextBuilder3(), Password = new TextBuilder3(), Banner = new TextBuilder3(), LocalPath = new TextBuilder3(), RemotePath = new TextBuilder3();
+		private StringList PathSegments = new StringList();
+		private Message Description = new Message();
+		private TextBuilder3 Label = new TextBuilder3();
+		private RemoteStorageClient RetrieveHandler;
+		private FileStorageClient ListHandler;
+		private ObjectStore UploadHandler;
+		private FileSyncClient DownloadHandler;
+		private CacheClient DeleteHandler;
+		private CloudFileSystem RenameHandler;
+		private HadoopDfsFileSystem MkdirHandler;
+		private StorageClient AppendHandler;
+		private FirewallSettings Proxy;
+		private ProxyAuthenticator SslSettings;
+		private Certificate2 LocalCertificate;
+		private Certificate2 RemoteCertificate;
+		private Certificate2 CertificateStore;
+		private int SslMode;
+		private IStorageProvider EventSink;
+		/// <summary>
+		/// Events reach the owner only when it implements IStorageProvider. Otherwise every Fire
+		/// method does nothing.
+		/// </summary>
+		public CloudStorageClient(object owner, object manager) : base(manager) {
+if (owner is IStorageProvider) EventSink = (IStorageProvider) owner;
+Proxy = new FirewallSettings();
+SslSettings = new ProxyAuthenticator();
+Reset();
+}
+		
+		/// <summary>
+		/// Returns the client to its idle state. This clears all provider handlers, credentials,
+		/// paths, the collected listing and the SSL mode, and restores the default DateFormat.
+		/// </summary>
+		private void Reset() {
+this.IsCallbackActive = false;
+BusyState = 0;
+PendingFile = null;
+ResponseCode = 0;
+// Name matching starts out case-sensitive.
+IsCaseSensitive = true;
+IsPending = false;
+IsSecureMode = false;
+AllowReentry = false;
+PathSegments.b();
+ServiceProvider = 0;
+TransferOffset = 0;
+CurrentFile = null;
+SslMode = 0;
+SettingsHandler = null;
+RetrieveHandler = null;
+ListHandler = null;
+DownloadHandler = null;
+UploadHandler = null;
+RecursiveListHandler = null;
+DeleteHandler = null;
+RenameHandler = null;
+AllowEventHandler = null;
+MkdirHandler = null;
+ProviderKindHandler = null;
+ProviderStatusHandler = null;
+AppendHandler = null;
+ProviderTrashHandler = null;
+Options.ResetAll();
+Host.K();
+// The default output format for listing timestamps has no fraction and no zone.
+DateFormat.y("yyyy-MM-dd'T'HH:mm:ss");
+this.Transfers.Clear();
+UserName.K();
+Password.K();
+Banner.K();
+Description.W();
+Label.K();
+LocalPath.K();
+RemotePath.K();
+}
+		public string GetHost() {
+return Host.t();
+}
+		public void SetHost(string value) {
+Host.y(value);
+}
+		public int GetResponseCode() {
+return ResponseCode;
+}
+		public void SetResponseCode(int value) {
+ResponseCode = value;
+}
+		public string GetPassword() {
+return Password.t();
+}
+		public void SetPassword(string value) {
+Password.y(value);
+}
+		public string GetBanner() {
+return Banner.t();
+}
+		public void SetBanner(string value) {
+Banner.y(value);
+}
+		public string GetUserName() {
+return UserName.t();
+}
+		public void SetUserName(string value) {
+UserName.y(value);
+}
+		public bool IsIdle() {
+return BusyState == 0;
+}
+		public string GetDescriptionText() {
+return this.GetDescription();
+}
+		public void SetDescription(string value) {
+Description.S(value);
+}
+		public string GetDescription() {
+return Description.M();
+}
+		public void SetDescriptionBuffer(Message value) {
+Description.a(value);
+}
+		public string GetLabel() {
+return Label.t();
+}
+		public void SetLabel(string value) {
+Label.y(value);
+}
+		public bool IsSecure() {
+return IsSecureMode;
+}
+		public void SetSecure(bool value) {
+IsSecureMode = value;
+}
+		public string GetLocalPath() {
+return LocalPath.t();
+}
+		public void SetLocalPath(string value) {
+LocalPath.y(value);
+// Backslashes are stored as forward slashes so the mask compares in the same form as remote names.
+LocalPath.n("\\", "/");
+}
+		public string GetRemotePath() {
+return RemotePath.t();
+}
+		public void ChangeRemoteDirectory(string path) {
+TextBuilder3 value = new TextBuilder3();
+// No directory change is allowed while an operation is running.
+EnsureNotBusy();
+value.y(path);
+// Backslashes become forward slashes, so "a\\b" and "a/b" name the same folder.
+value.n("\\", "/");
+if (value.W() > 0 && !value.u("/")) {
+StringList parts = new StringList();
+bool absolute = value.b("/");
+// SplitPath drops empty pieces, so "a//b/" yields the segments a and b.
+SplitPath(value.t(), "/", parts);
+// An absolute path replaces every stored segment. A relative path is applied on top of the current
+// segments.
+if (absolute) {
+PathSegments.b();
+for (int i = 0; i < parts.o(); i++) {
+PathSegments.R(parts.o(i));
+}
+}
+else {
+for (int i = 0; i < parts.o(); i++) {
+// "." keeps the current folder.
+if (n(".", parts.o(i)) == 0) continue;
+if (n("..", parts.o(i)) == 0) {
+if (PathSegments.o() > 0) {
+PathSegments.J(PathSegments.o() - 1);
+}
+else {
+// Going above the root throws code 604 instead of staying at the root.
+throw new CodecException(604, "Cannot change to parent directory. The current directory is the root.");
+}
+}
+else {
+PathSegments.R(parts.o(i));
+}
+}
+}
+// The remote path is rebuilt from the segments with a leading slash on each one. For example,
+// segments a and b give "/a/b".
+RemotePath.K();
+for (int i = 0; i < PathSegments.o(); i++) {
+RemotePath.W("/");
+RemotePath.W(PathSegments.o(i));
+}
+}
+else {
+// The remote path and its segments are both cleared, which returns to the root.
+RemotePath.y("");
+PathSegments.b();
+}
+}
+		public int GetServiceProvider() {
+return ServiceProvider;
+}
+		public void SetServiceProvider(int value) {
+// Accepts 0 to 14 except 5. For example, 5, -1 and 15 each throw code 202, and the current
+// provider stays unchanged.
+if (!(value >= 0 && value != 5) || !(value < 15)) throw new CodecException(202, "Invalid service provider.");
+ServiceProvider = value;
+}
+		public long GetTransferOffset() {
+return TransferOffset;
+}
+		public void SetTransferOffset(long value) {
+TransferOffset = value;
+}
+		public AuthenticationSettings GetConnectionSettings() {
+return Options;
+}
+		public void SetConnectionSettings(AuthenticationSettings value) {
+Options = value;
+}
+		public ObjectList2 GetTransfers() {
+return this.Transfers;
+}
+		public FirewallSettings GetProxyConfig() {
+return Proxy;
+}
+		public void SetProxyConfig(FirewallSettings value) {
+Proxy = value;
+}
+		public ProxyAuthenticator GetSslSettings() {
+return SslSettings;
+}
+		public void SetSslSettings(ProxyAuthenticator value) {
+SslSettings = value;
+}
+		public Certificate2 GetLocalCertificate() {
+return LocalCertificate;
+}
+		public void SetLocalCertificate(Certificate2 value) {
+LocalCertificate = value;
+}
+		public Certificate2 GetRemoteCertificate() {
+return RemoteCertificate;
+}
+		public void SetRemoteCertificate(Certificate2 value) {
+RemoteCertificate = value;
+}
+		public Certificate2 GetCertificateStore() {
+return CertificateStore;
+}
+		public int GetSslMode() {
+return SslMode;
+}
+		public void SetSslMode(int value) {
+SslMode = value;
+}
+		public async System.Threading.Tasks.Task ResetAsync() {
+Reset();
+}
+		private void EnsureNotBusy() {
+// Any nonzero BusyState counts as busy and throws code 143.
+if (BusyState != 0) throw new CodecException(143, "Busy performing current action");
+}
+		private void ValidateRemotePath(TextBuilder3 path) {
+// An empty remote path throws code 604.
+if (path.W() == 0) throw new CodecException(604, "RemotePath must be specified.");
+}
+		private void NormalizePath(string name, string basePath, TextBuilder3 result) {
+result.y(name);
+if (result.W() > 0) {
+if (result.b("/")) {
+return;
+}
+result.y(basePath);
+if (result.W() > 0 && !result.b("/")) {
+result.y("/");
+result.W(basePath);
+}
+result.W("/");
+result.W(name);
+}
+}
+		private bool IsLocalUrl(Message message) {
+bool found = false;
+PemParser parser = new PemParser(message.M());
+if (parser.G()) {
+found = true;
+}
+return found;
+}
+		private void ResolveLocalPath(TextBuilder3 value) {
+TextBuilder3 format = new TextBuilder3();
+format.y(DateFormat.t());
+if (value.W() > 0 && format.W() > 0) {
+// The text is parsed against the DateFormats list and then written back in the pattern stored in
+// DateFormat. When either the value or DateFormat is empty, the value is left unchanged.
+FlexibleDateTime time = new FlexibleDateTime(FlexibleDateTime.ParseExactWithFallback(value.t(), DateFormats, true));
+// Provider 1 never gets the local hour offset. For other providers, the offset is added only when
+// the "Z" check holds.
+if (!(ServiceProvider == 1)) {
+if (value.P("Z")) {
+int offset = time.GetLocalOffsetHours();
+time.AddHours(offset);
+}
+}
+value.y(time.FormatLocal(DateFormat.t()));
+}
+}
+		private bool ComparePaths(TextBuilder3 name, TextBuilder3 mask, bool caseSensitive) { return PathComparer.i(name.t(), mask.t(), caseSensitive); }
+		private void SplitPath(string text, string separator, StringList result) {
+// The result list is cleared first, so earlier contents are never carried over.
+result.b();
+string[] parts = StringUtil.H(text, separator);
+for (int i = 0; i < parts.Length; i++) {
+if (parts[i].Length > 0) {
+result.R(parts[i]);
+}
+}
+}
+		/// <summary>
+		/// Each Fire method forwards to the owner. When there is no owner, the event is dropped
+		/// silently.
+		/// </summary>
+		public void FireDirList(string fileName, bool isDir, long fileSize, string fileTime) {
+if (EventSink != null) EventSink.FireDirList(fileName, isDir, fileSize, fileTime);
+}
+		public void FireEndTransfer(int direction) {
+if (EventSink != null) EventSink.FireEndTransfer(direction);
+}
+		public override void FireError(int code, string message) {
+if (EventSink != null) EventSink.FireError(code, message);
+}
+		public void FireLog(int level, string message, string logType) {
+if (EventSink != null) EventSink.FireLog(level, message, logType);
+}
+		public void FireProgress(int direction, long bytesTransferred, long totalBytes, int percentDone) {
+if (EventSink != null) EventSink.FireProgress(direction, bytesTransferred, totalBytes, percentDone);
+}
+		public void FireSSLServerAuthentication(byte[] certEncoded, string certSubject, string certIssuer, string status, bool[] accept) {
+if (EventSink != null) EventSink.FireSSLServerAuthentication(certEncoded, certSubject, certIssuer, status, accept);
+}
+		public void FireSSLStatus(string message) {
+if (EventSink != null) EventSink.FireSSLStatus(message);
+}
+		public void FireStartTransfer(int direction) {
+if (EventSink != null) EventSink.FireStartTransfer(direction);
+}
+		public void FireTransfer(int direction, long bytesTransferred, int percentDone, byte[] text) {
+if (EventSink != null) EventSink.FireTransfer(direction, bytesTransferred, percentDone, text);
+}
+	}
+}

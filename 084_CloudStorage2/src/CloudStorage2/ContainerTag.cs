@@ -1,0 +1,17 @@
+using nsoftware.CloudStorage.System.Text;
+using nsoftware.CloudStorage.System.Net;
+using nsoftware.CloudStorage.System.Collections;
+using nsoftware.CloudStorage.System.IO;
+namespace CloudStorage2
+{
+	/// <summary>
+	/// Octet string with context tag [0] primitive (128).
+	/// </summary>
+	internal sealed class ContainerTag : Asn1OctetString
+	{
+		public ContainerTag()
+		{
+			this.tagNumber = 128;
+		}
+	}
+}

@@ -1,0 +1,1166 @@
+using System;
+using System.Security.Cryptography;
+using System.Globalization;
+
+namespace CloudStorage2 {
+	/// <summary>
+	/// Selects one provider per algorithm family according to the compliance mode and keeps it in a
+	/// single untyped field. Each As* cast assumes that the matching Initialize* method ran last,
+	/// and a mismatched call throws InvalidCastException.
+	/// </summary>
+	internal sealed class CryptoEngine 
+	{
+		/// <summary>
+		/// Minus one means no algorithm has been chosen yet. Initialize* methods set the id before
+		/// creating the provider, so if construction then throws, IsUnset can report false while
+		/// the provider is still null.
+		/// </summary>
+		private int algorithmId   = -1;
+
+		private Object provider;
+
+		private IChunkWriter AsHash() {
+			return (IChunkWriter) provider;
+		}
+
+		private IDataBlockProcessor AsHmac() {
+			return (IDataBlockProcessor) provider;
+		}
+
+		private IRsaKeyStore AsRsa() {
+			return (IRsaKeyStore) provider;
+		}
+
+		private IDsaKeyStore AsDsa() {
+			return (IDsaKeyStore) provider;
+		}
+
+		private ICryptoContext AsEdDsa() {
+			return (ICryptoContext) provider;
+		}
+
+		private ISymmetricCipher AsCipher() {
+			return (ISymmetricCipher) provider;
+		}
+
+		private RandomNumberGenerator AsRandom() {
+			return (RandomNumberGenerator) provider;
+		}
+
+		public CryptoEngine() {
+		}
+
+		public bool IsUnset() {
+			return (algorithmId == -1);
+		}
+
+		/// <summary>
+		/// Clears key or hash state for the family recorded in algorithmId. Ids outside the listed
+		/// ranges, including ciphers and random, are left untouched, and CryptographicException
+		/// from a reset is swallowed on purpose.
+		/// </summary>
+		public void FinalizeProvider() {
+			try {
+				if (algorithmId == 17) {
+					AsRsa().Reset();
+				}
+				else if (algorithmId == 18) {
+					AsDsa().ResetKey();
+				}
+				else if (algorithmId == 22) {
+					AsEdDsa().ClearEdDsaKey();
+				}
+				else if (algorithmId >= 23 && algorithmId <= 45) {
+					AsHash().Reset();
+				}
+				else if (algorithmId >= 46 && algorithmId <= 52) {
+					AsHmac().Reset();
+				}
+			}
+			catch (CryptographicException) {
+			}
+		}
+
+		public static bool IsFipsMode() {
+			return CryptoProviderBase.useFipsCompliant;
+		}
+
+		public static bool IsPlatformMode() {
+			return (CryptoProviderBase.cryptoApiMode == 1);
+		}
+
+		public static bool IsManagedMode() {
+			return (CryptoProviderBase.cryptoApiMode == 2);
+		}
+
+		/*
+		 * Public Methods
+		 */
+		 
+		//	HashOneShot
+		public static byte[] ComputeHash(string a, byte[] c) {
+			CryptoEngine d = new CryptoEngine();
+			try {
+				d.InitializeHash(a);
+				d.UpdateHash(c, true);
+				return d.GetHashResult();
+			}
+			catch (Exception e) {
+				throw new CodecException(e);
+			}
+		}
+
+		//	Hash
+		public byte[] GetHashResult() {
+			return AsHash().GetHash();
+		}
+
+		//	Hash
+		public void InitializeHash(string a) {
+			InitializeHashWithMode(a, false);
+		}
+
+		//	Hash
+		public void InitializeHashWithMode(string a, bool c) {
+			// The lower-cased name drives validation and the id lookup, but the platform-mode
+			// support check below is given the caller's original casing.
+			string a2 = a.ToLower(CultureInfo.InvariantCulture);
+			ValidateHashAlgorithm(a2);
+			algorithmId = GetHashId(a2);
+			// FIPS mode always uses the CNG hash whatever c says. Platform mode rejects a request
+			// for the managed digest (c true) instead of falling back to it.
+			if (IsFipsMode()) {
+				this.provider = new CngHashAlgorithm();
+			}
+			else if (IsPlatformMode()) {
+				if (!IsHashManaged(a) || c) {
+					throw new CryptographicException("Could not create hash algorithm: \"" + a + "\" is not supported in platform implementations.");
+				}
+				this.provider = new PlatformHash();
+			}
+			else if (IsManagedMode()) {
+				this.provider = new HashDigest();
+			}
+			else if (IsHashManaged(a2) && !c) {
+				this.provider = new PlatformHash();
+			}
+			else {
+				this.provider = new HashDigest();
+			}
+			AsHash().SelectAlgorithm(a2);
+			return;
+		}
+
+		//	HashData
+		public byte[] HashBytes(byte[] a) {
+			// Resets the provider first so that data from an earlier unfinished UpdateHash is not
+			// mixed into this digest.
+			FinalizeProvider();
+			UpdateHash(a, true);
+			return GetHashResult();
+		}
+
+		//	HashData
+		public void UpdateHash(byte[] a, bool c) {
+			UpdateHashRange(a, 0, a.Length, c);
+		}
+
+		//	HashData
+		public void UpdateHashRange(byte[] a, int c, int g, bool h) {
+			AsHash().Transform(a, c, g, h);
+		}
+
+		private void ValidateHashAlgorithm(string a) {
+			int num = GetHashId(a);
+			if (num == -1) {
+				throw new CryptographicException("Could not create hash algorithm: \"" + a + "\" not supported.");
+			}
+			// In FIPS mode only SHA-1 (23), SHA-256 (25), SHA-384 (30) and SHA-512 (27) are
+			// accepted, and every other known id is rejected.
+			if (IsFipsMode()) {
+				bool notAllowed;
+				switch (num) {
+					case 23:
+					case 25:
+					case 30:
+						notAllowed = false;
+						break;
+					default:
+						notAllowed = (num != 27);
+						break;
+				}
+				if (notAllowed) {
+					throw new CryptographicException("Hash algorithm \"" + a + "\" is not supported in FIPS compliance mode.");
+				}
+			}
+		}
+
+		public static int GetHashOutputSize(string a) {
+			return GetHashSizeById(GetHashId(a));
+		}
+
+		/// <summary>
+		/// Digest length in bytes per hash id, for example 25 gives 32 bytes, which is 256 bits.
+		/// Unknown ids, including the -1 returned for an unknown name, give -1.
+		/// </summary>
+		public static int GetHashSizeById(int a) {
+			switch (a) {
+				case 23:
+					return 20;
+				case 24:
+					return 16;
+				case 25:
+					return 32;
+				case 26:
+					return 28;
+				case 27:
+					return 64;
+				case 28:
+					return 28;
+				case 29:
+					return 32;
+				case 30:
+					return 48;
+				case 35:
+					return 28;
+				case 36:
+					return 32;
+				case 37:
+					return 48;
+				case 38:
+					return 64;
+				case 41:
+					return 28;
+				case 42:
+					return 32;
+				case 43:
+					return 48;
+				case 44:
+					return 64;
+				case 39:
+					return 32;
+				case 40:
+					return 64;
+				case 32:
+					return 16;
+				case 33:
+					return 16;
+				case 34:
+					return 36;
+				case 45:
+					return 64;
+				case 31:
+					return 20;
+				default:
+					return -1;
+			}
+		}
+
+		/*
+ * Public Methods
+ */
+		 
+		//	HmacOneShot
+		public static byte[] ComputeHmac(string a, byte[] c, byte[] g) {
+			CryptoEngine d = new CryptoEngine();
+			try {
+				d.InitializeHmac(a, c);
+				d.UpdateHmac(g, true);
+				return d.GetHmacResult();
+			}
+			catch (Exception e) {
+				throw new CodecException(e);
+			}
+		}
+
+		//	MacData
+		public byte[] GetHmacResult() {
+			return AsHmac().GetHash();
+		}
+
+		//	MacData
+		public void InitializeHmac(string a, byte[] c) {
+			string a2 = a.ToLower(CultureInfo.InvariantCulture);
+			ValidateHmacAlgorithm(a2);
+			algorithmId = GetHmacId(a2);
+			// FIPS and platform modes both use the platform HMAC. Platform mode creates it before
+			// checking support, so an unsupported name throws after the provider field has already
+			// been replaced.
+			if (IsFipsMode()) {
+				this.provider = new PlatformHmac();
+			}
+			else if (IsPlatformMode()) {
+				this.provider = new PlatformHmac();
+				if (!IsHashManaged(a)) {
+					throw new CryptographicException("Could not create HMAC algorithm: \"" + a + "\" is not supported in platform implementations.");
+				}
+			}
+			else if (IsManagedMode()) {
+				this.provider = new KeyedHashDigest();
+			}
+			else if (IsHashManaged(a2)) {
+				this.provider = new PlatformHmac();
+			}
+			else {
+				this.provider = new KeyedHashDigest();
+			}
+			// The caller's original string is passed here rather than the lower-cased one used for
+			// validation.
+			AsHmac().SelectKeyedAlgorithm(a, c);
+		}
+
+		//	MacData
+		public void UpdateHmac(byte[] a, bool c) {
+			UpdateHmacRange(a, 0, a.Length, c);
+		}
+
+		//	MacData
+		public void UpdateHmacRange(byte[] a, int c, int g, bool h) {
+			AsHmac().Transform(a, c, g, h);
+		}
+
+		private void ValidateHmacAlgorithm(string a) {
+			int num = GetHmacId(a);
+			if (num == -1) {
+				throw new CryptographicException("Could not create keyed hash algorithm: \"" + a + "\" not supported.");
+			}
+			// FIPS allows only HMAC with SHA-1 (46), SHA-256 (48), SHA-384 (51) and SHA-512 (50).
+			if (IsFipsMode()) {
+				bool notAllowed;
+				switch (num) {
+					case 46:
+					case 48:
+					case 51:
+						notAllowed = false;
+						break;
+					default:
+						notAllowed = (num != 50);
+						break;
+				}
+				if (notAllowed) {
+					throw new CryptographicException("Could not create keyed hash algorithm: \"" + a + "\" not supported.");
+				}
+			}
+		}
+
+		public void InitializeRsaFromHandle(nint a) {
+			InitializeRsaFromHandleWithHash(a, "");
+		}
+
+		/// <summary>
+		/// Wraps an existing native key handle, so the CNG key is used in every mode.
+		/// </summary>
+		public void InitializeRsaFromHandleWithHash(nint a, string c) {
+			provider = new CngRsaKey();
+			algorithmId = 17;
+			((CngRsaKey) provider).ImportProtectedHandle(a, c);
+		}
+
+		//	RSASetKeyPairEx
+		public void InitializeRsa(RSAParameters a) {
+			algorithmId = 17;
+			// Uses the CNG key on Windows when the primes are present but the CRT values are
+			// incomplete. A full private key goes to the platform RSA instead.
+			if ((IsFipsMode() || IsPlatformMode()) && CryptoProviderBase.IsWindows() && a.P != null && a.Q != null && (!(a.DP != null && a.DQ != null) || a.InverseQ == null)) {
+				provider = new CngRsaKey();
+			}
+			else if (IsFipsMode() || IsPlatformMode()) {
+				provider = new PlatformRsa();
+			}
+			else {
+				provider = new RsaCipher();
+			}
+			AsRsa().Parameters(a);
+		}
+
+		//	Sign
+		public byte[] SignRsa(byte[] a, string c, bool g, string h, int j) {
+			if (IsFipsMode()) {
+				// The size is rounded up to whole bytes, so a 2047-bit modulus counts as 2048.
+				if (GetRsaInstanceKeySize() < 2048) {
+					throw new CryptographicException("RSA error: Could not generate signature: FIPS mode requires that the RSA modulus size for signature generation must be 2048 bits or more, but the size is only " + GetRsaInstanceKeySize() + " bits.");
+				}
+				CheckFipsRsaHash(c);
+				// Outside SHA-1 PKCS#1 the key must be moved to CNG. If that is impossible
+				// (non-Windows), PSS and other hashes are refused.
+				if ((g || !c.ToUpper(CultureInfo.InvariantCulture).Equals("SHA1")) && !EnsureCngRsa()) {
+					if (g) {
+						throw new CryptographicException("RSA error: RSA PSS is not supported in FIPS mode.");
+					}
+					throw new CryptographicException("RSA error: The RSA hash algorithm is not supported in .NET FIPS mode. Only SHA1 is supported.");
+				}
+			}
+			return AsRsa().Sign(a, c, g, h, j);
+		}
+
+		//	Verify
+		public bool VerifyRsa(byte[] a, byte[] c, string g) {
+			return VerifyRsaFull(a, c, g, false, g, -1, true);
+		}
+
+		//	Verify
+		public bool VerifyRsaFull(byte[] a, byte[] c, string g, bool h, string j, int l, bool m) {
+			if (IsFipsMode()) {
+				CheckFipsRsaHash(g);
+				if ((h || !g.ToUpper(CultureInfo.InvariantCulture).Equals("SHA1")) && !EnsureCngRsa()) {
+					if (h) {
+						throw new CryptographicException("RSA error: RSA PSS is not supported in FIPS mode.");
+					}
+					throw new CryptographicException("RSA error: The RSA hash algorithm is not supported in .NET FIPS mode. Only SHA1 is supported.");
+				}
+			}
+			return AsRsa().Verify(a, c, g, h, j, l, m);
+		}
+		
+		//	RSAKeySize
+		public static int GetRsaKeySize(RSAParameters a) {
+			int num = a.Modulus.Length;
+			for (int i = 0; i < num; i++) {
+				if (a.Modulus[i] != 0) {
+					num -= i;
+					break;
+				}
+			}
+			return (num + 7) / 8 * 8 * 8;
+		}
+
+		public int GetRsaInstanceKeySize() {
+			return GetRsaKeySize(AsRsa().Parameters());
+		}
+
+		/// <summary>
+		/// Replaces the current RSA provider with a CNG key holding the same parameters. It returns
+		/// false only off Windows, and then the provider is left as it was.
+		/// </summary>
+		private bool EnsureCngRsa() {
+			if (provider is CngRsaKey) {
+				return true;
+			}
+			if (CryptoProviderBase.IsWindows()) {
+				CngRsaKey cngKey = new CngRsaKey();
+				cngKey.Parameters(AsRsa().Parameters());
+				this.provider = cngKey;
+				return true;
+			}
+			return false;
+		}
+
+		/*
+ * Public Methods
+ */
+		 
+		//	RSAGenerateKey
+		public static RSAParameters GenerateRsaParameters(int a) {
+			if (IsFipsMode() || IsPlatformMode()) {
+				PlatformRsa platformRsa = new PlatformRsa();
+				return platformRsa.GenerateKey(a);
+			}
+			RsaCipher rsaCipher = new RsaCipher();
+			return rsaCipher.GenerateKey(a);
+		}
+
+		/// <summary>
+		/// Null or empty names pass so that callers without a hash name are not blocked. "RAW" is
+		/// allowed alongside the SHA-1 and SHA-2 names.
+		/// </summary>
+		public static void CheckFipsRsaHash(string a) {
+			if (a == null || a.Length == 0) {
+				return;
+			}
+			a = a.ToUpper(CultureInfo.InvariantCulture);
+			if (!a.Equals("SHA1") && !a.Equals("SHA256") && !a.Equals("SHA384") && !a.Equals("SHA512") && !a.Equals("RAW")) {
+				throw new CryptographicException("RSA error: The hash algorithm is not supported in FIPS mode: " + a);
+			}
+		}
+
+		public void InitializeDsa(DSAParameters a) {
+			algorithmId = 18;
+			if (IsFipsMode() || IsPlatformMode()) {
+				provider = new DsaCngKey2();
+			}
+			else {
+				provider = new DsaAlgorithm2();
+			}
+			AsDsa().ImportParameters(a);
+		}
+
+		//	Sign
+		public byte[] SignDsa(byte[] a, string c, int g) {
+			// Signing in FIPS needs 2048 or 3072 bits, while verification below also accepts 1024
+			// for older signatures.
+			if (IsFipsMode() && GetDsaKeySize() != 2048 && GetDsaKeySize() != 3072) {
+				throw new CryptographicException("DSA error: Could not generate signature: FIPS mode requires that the DSA key size for signature generation must be 2048 or 3072 bits, but the size is " + GetDsaKeySize() + " bits.");
+			}
+			return AsDsa().SignHash(a, c, g);
+		}
+
+		//	Verify
+		public bool VerifyDsa(byte[] a, byte[] c, string g) {
+			if (IsFipsMode() && GetDsaKeySize() != 1024 && GetDsaKeySize() != 2048 && GetDsaKeySize() != 3072) {
+				throw new CryptographicException("DSA error: Could not verify signature: FIPS mode requires that the DSA key size for signature verification must be 1024, 2048 or 3072 bits, but the size is " + GetDsaKeySize() + " bits.");
+			}
+			return AsDsa().VerifySignature(a, c, g);
+		}
+
+		//	DSAKeySize
+		public int GetDsaKeySize() {
+			// Rounds the P length to a multiple of 64 bits. For example, 128 bytes gives (1024 +
+			// 8) / 64 × 64 = 1024, and a 129-byte P with a leading zero still gives 1024.
+			return (AsDsa().ExportParameters().P.Length * 8 + 8) / 64 * 64;
+		}
+
+		public static DSAParameters GenerateDsaParameters(int a) {
+			if (IsFipsMode() || IsPlatformMode()) {
+				DsaCngKey2 dsaCngKey = new DsaCngKey2();
+				return dsaCngKey.GenerateKey(a);
+			}
+			DsaAlgorithm2 dsaAlgorithm = new DsaAlgorithm2();
+			return dsaAlgorithm.GenerateKey(a);
+		}
+
+		public void InitializeEdDsaFromHandle(nint a) {
+			InitializeEdDsaFromHandleWithName(a, "");
+		}
+
+		public void InitializeEdDsaFromHandleWithName(nint a, string c) {
+			provider = new EcDsaCngKey();
+			algorithmId = 22;
+			((EcDsaCngKey) provider).ImportNonExportableKey(a, c);
+		}
+
+		public void InitializeEdDsaKey(EcParams a) {
+			algorithmId = 22;
+			if (IsFipsMode() || IsPlatformMode()) {
+				// In FIPS mode a key whose D() is true is refused before any provider is created.
+				if (IsFipsMode() && a.D()) {
+					throw new CryptographicException("EdDSA is unsupported in FIPS mode.");
+				}
+				provider = new EcDsaCngKey();
+			}
+			else {
+				provider = new EdDsaAlgorithm2();
+			}
+			AsEdDsa().ImportEdDsaKey(a);
+		}
+
+		public byte[] SignEdDsa(byte[] a) {
+			return SignEdDsaWithContext(a, 0);
+		}
+
+		public byte[] SignEdDsaWithContext(byte[] a, int c) {
+			AsEdDsa().SetContextLength(c);
+			return AsEdDsa().SignMessage(a);
+		}
+
+		public bool VerifyEdDsa(byte[] a, byte[] c) {
+			return AsEdDsa().VerifyMessage(a, c);
+		}
+
+		public byte[] SignEdDsaPure(byte[] a) {
+			return SignEdDsaDetailed(a, false, new byte[0]);
+		}
+
+		public byte[] SignEdDsaDetailed(byte[] a, bool c, byte[] g) {
+			return AsEdDsa().SignMessageDetailed(a, c, g);
+		}
+
+		public bool VerifyEdDsaPure(byte[] a, byte[] c) {
+			return VerifyEdDsaDetailed(a, c, false, new byte[0]);
+		}
+
+		public bool VerifyEdDsaDetailed(byte[] a, byte[] c, bool g, byte[] h) {
+			return AsEdDsa().VerifyMessageDetailed(a, c, g, h);
+		}
+
+		public static EcParams GenerateEdDsaKey(int a) {
+			if (IsFipsMode() || IsPlatformMode()) {
+				// Types 3 and 4 are refused in FIPS mode, while other types still go to the CNG
+				// key.
+				if (IsFipsMode() && (a == 3 || a == 4)) {
+					throw new CryptographicException("EdDSA is unsupported in FIPS mode.");
+				}
+				EcDsaCngKey ecDsaCngKey = new EcDsaCngKey();
+				return ecDsaCngKey.GenerateEdDsaKeyPair(a);
+			}
+			EdDsaAlgorithm2 edDsaAlgorithm = new EdDsaAlgorithm2();
+			return edDsaAlgorithm.GenerateEdDsaKeyPair(a);
+		}
+		
+		//	InitSymmetricAlgorithm
+		public void InitializeSymmetric(string a, byte[] c, byte[] g, bool h, CipherMode j, PaddingMode l) {
+			InitializeSymmetricWithMode(a, c, g, h, j, l, "");
+		}
+
+		//	InitSymmetricAlgorithm
+		public void InitializeSymmetricWithMode(string a, byte[] c, byte[] g, bool h, CipherMode j, PaddingMode l, string m) {
+			string a2 = a.ToLower(CultureInfo.InvariantCulture);
+			ValidateSymmetricAlgorithm(a2, c.Length, g.Length, j, l, m);
+			algorithmId = GetCipherId(a2);
+			if (IsFipsMode()) {
+				provider = new CngAesGcm();
+			}
+			else if (IsPlatformMode()) {
+				// Skipping the AES-GCM tag check is only possible in the managed cipher, so
+				// platform mode refuses it and the default mode routes it to SymmetricCipher.
+				if (m.Contains("AESGCMSkipVerifyAuthTag=true")) {
+					throw new CryptographicException("Cloud not skip verifying the authentication tag of AES-GCM in platform implementations.");
+				}
+				if (!IsSymmetricManaged(a, c.Length, g.Length, j, l, m)) {
+					throw new CryptographicException("Could not create symmetric algorithm: \"" + a + "\" is not supported in platform implementations.");
+				}
+				// When PlatformAes.X accepts the name and mode it is used, otherwise the CNG
+				// symmetric algorithm is used.
+				if (PlatformAes.X(a2, j)) {
+					provider = new PlatformAes();
+				}
+				else {
+					provider = new CngSymmetricAlgorithm();
+				}
+			}
+			else if (IsManagedMode()) {
+				provider = new SymmetricCipher();
+			}
+			else if (m.Contains("AESGCMSkipVerifyAuthTag=true")) {
+				provider = new SymmetricCipher();
+			}
+			else if (IsSymmetricManaged(a2, c.Length, g.Length, j, l, m)) {
+				if (PlatformAes.X(a2, j)) {
+					provider = new PlatformAes();
+				}
+				else {
+					provider = new CngSymmetricAlgorithm();
+				}
+			}
+			else {
+				provider = new SymmetricCipher();
+			}
+			AsCipher().p(a2, c, g, h, j, l, m);
+		}
+
+		public byte[] EncryptBlocks(byte[] a, int c, int g, bool h) {
+			return AsCipher().x(a, c, g, h);
+		}
+
+		public byte[] DecryptBlocks(byte[] a, int c, int g, bool h) {
+			return AsCipher().w(a, c, g, h);
+		}
+
+		public void SetIv(byte[] a, int c, byte[] g) {
+			SetGcmIv(a, c, g, false);
+		}
+
+		public void SetGcmIv(byte[] a, int c, byte[] g, bool h) {
+			// Only the CNG AES-GCM provider is limited to a 12-byte IV, and other providers accept
+			// any size.
+			if (AsCipher() is CngAesGcm && algorithmId == 15 && a.Length != 12) {
+				throw new CryptographicException("Invalid IV size: Windows CNG requires that the IV size for AES-GCM must be 96 bits.");
+			}
+			AsCipher().T(a, c, g, h);
+		}
+
+		public byte[] FinalizeSymmetric(byte[] a, int c, int g, bool h) {
+			return AsCipher().B(a, c, g, h);
+		}
+
+		private void ValidateSymmetricAlgorithm(string a, int c, int g, CipherMode h, PaddingMode j, string l) {
+			bool flag = l.Contains("AESGCMSkipVerifyAuthTag=true");
+			int num = GetCipherId(a);
+			if (num == -1) {
+				throw new CryptographicException("Could not create symmetric algorithm: \"" + a + "\" not supported.");
+			}
+			// DES is checked in every mode and needs the weak-algorithm setting to be enabled.
+			if (num == 1 && !IsDesAllowed()) {
+				throw new CryptographicException("DES is deprecated.");
+			}
+			// FIPS accepts AES (0), AES-GCM (15) and 3DES (2) when IsAesAllowed is true. CTS and
+			// every OFB variant are then refused.
+			if (IsFipsMode()) {
+				if (flag) {
+					throw new CryptographicException("Cloud not skip verifying the authentication tag of AES-GCM in FIPS compliance mode.");
+				}
+				bool flag2;
+				switch (num) {
+					case 0:
+					case 15:
+						flag2 = false;
+						break;
+					default:
+						flag2 = (num != 2 || !IsAesAllowed());
+						break;
+				}
+				if (flag2) {
+					throw new CryptographicException("Symmetric algorithm \"" + a + "\" is not supported in FIPS compliance mode.");
+				}
+				if (h == CipherMode.CTS) {
+					throw new CryptographicException("CipherMode CTS is not supported in FIPS compliance mode.");
+				}
+				if (h == CipherMode.OFB && l.Contains("FeedbackSize=8")) {
+					throw new CryptographicException("CipherMode 8OFB is not supported in FIPS compliance mode.");
+				}
+				if (h == CipherMode.OFB) {
+					throw new CryptographicException("CipherMode OFB is not supported in .NET FIPS compliance mode.");
+				}
+			}
+		}
+
+		/// <summary>
+		/// Returns the private value in element 0 and the public value in element 1. The managed
+		/// path draws g/8 random bytes, so g is taken as a bit count; a non-multiple of 8 is
+		/// truncated.
+		/// </summary>
+		public static BigNumber4[] GenerateKeyAgreementPair(BigNumber4 a, BigNumber4 c, int g) {
+			if (IsFipsMode() || IsPlatformMode()) {
+				return DiffieHellmanKeyExchange.GenerateKeyPair(a, c, g);
+			}
+			BigNumber4[] array = new BigNumber4[2]
+			{
+				new BigNumber4(1, GenerateRandomBytes(g / 8)),
+				null
+			};
+			array[1] = a.J(array[0], c);
+			return array;
+		}
+
+		public static BigNumber4 ComputeModularPower(BigNumber4 a, BigNumber4 c, BigNumber4 g, BigNumber4 h) {
+			if (IsFipsMode() || IsPlatformMode()) {
+				return new BigNumber4(1, DiffieHellmanKeyExchange.DeriveSharedSecretSimple(a, c, g, h));
+			}
+			return a.J(c, g);
+		}
+
+		/// <summary>
+		/// Fills g bytes from offset c with non-zero random bytes. A null buffer or zero count does
+		/// nothing, and the count is clipped to the space left after c.
+		/// </summary>
+		public void FillNonZeroRandom(byte[] a, int c, int g) {
+			if (a == null || g == 0) {
+				return;
+			}
+			// A whole-buffer request is filled directly without a temporary copy.
+			if (c == 0 && g == a.Length) {
+				AsRandom().GetNonZeroBytes(a);
+				return;
+			}
+			g = System.Math.Min(g, a.Length - c);
+			byte[] array = new byte[g];
+			AsRandom().GetNonZeroBytes(array);
+			Array.Copy(array, 0, a, c, g);
+		}
+
+		public void InitializeRandom(string a) {
+			algorithmId = 54;
+			string a2 = a.ToLower(CultureInfo.InvariantCulture);
+			// If HashDrbg construction throws CryptographicException, the provider stays null
+			// while algorithmId is already 54.
+			if (a2.Equals("hash_drbg")) {
+				if (IsFipsMode()) {
+					throw new CodecException("Hash_DRBG is not supported in FIPS mode.");
+				}
+				try {
+					provider = new HashDrbg();
+				}
+				catch (CryptographicException) {
+				}
+				return;
+			}
+			provider = RandomNumberGenerator.Create();
+		}
+
+		/*
+	 * Public Methods
+	 */
+		public static byte[] GenerateRandomBytes(int a) {
+			byte[] array = new byte[a];
+			FillRandom(array, 0, a);
+			return array;
+		}
+
+		/// <summary>
+		/// Uses one shared lazily created generator per source. Initialisation is not locked, so
+		/// concurrent first calls can each create a provider. Every source gives only non-zero
+		/// bytes.
+		/// </summary>
+		public static void FillRandom(byte[] a, int c, int g) {
+			if (CryptoProviderBase.rngAlgorithm == 2) {
+				if (IsFipsMode()) {
+					throw new CodecException("Hash_DRBG is not supported in FIPS mode.");
+				}
+				if (drbgRandom.IsUnset()) {
+					drbgRandom.InitializeRandom("hash_drbg");
+				}
+				drbgRandom.FillNonZeroRandom(a, c, g);
+			}
+			else if (IsFipsMode()) {
+				if (fipsRandom.IsUnset()) {
+					fipsRandom.InitializeRandom("rng");
+				}
+				fipsRandom.FillNonZeroRandom(a, c, g);
+			}
+			else {
+				if (defaultRandom.IsUnset()) {
+					defaultRandom.InitializeRandom("rng");
+				}
+				defaultRandom.FillNonZeroRandom(a, c, g);
+			}
+		}
+
+		/// <summary>
+		/// Builds a big-endian int from 4 random bytes and clears the sign bit, giving a value from
+		/// 0 to 2^31 − 1.
+		/// </summary>
+		public static int NextRandomUInt31() {
+			byte[] array = GenerateRandomBytes(4);
+			int num = 0;
+			for (int i = 0; i < 4; i++) {
+				num = (num << 8) + (array[i] & 0xFF);
+			}
+			return num & 0x7FFFFFFF;
+		}
+
+		/// <summary>
+		/// A power of two takes the top bits by scaling, for example a = 8 maps to 0..7. Otherwise
+		/// the loop redraws while the overflow test shows the value falls in the partial last
+		/// range, which keeps the remainder unbiased.
+		/// </summary>
+		public static int NextRandomBelow(int a) {
+			int num = NextRandomUInt31();
+			int num2 = a - 1;
+			if ((a & num2) == 0) {
+				return (int)((long)a * (long)num >> 31);
+			}
+			int num3;
+			for (int i = num; i - (num = i % a) + num2 < 0; i = num3) {
+				num3 = NextRandomUInt31();
+			}
+			return num;
+		}
+
+		public static byte[] DerivePbkdf2(string a, byte[] c, byte[] g, int h, int j) {
+			// The HMAC name is upper-cased for both paths, and j is the key length in bytes, which
+			// the managed path converts to bits.
+			a = a.ToUpper(CultureInfo.InvariantCulture);
+			if (IsFipsMode() || IsPlatformMode()) {
+				// The FIPS salt check applies only in FIPS mode, but both FIPS and platform modes
+				// need Windows.
+				if (IsFipsMode() && g.Length < 16) {
+					throw new CryptographicException("Salt too short. FIPS mode requires that salt must be at least 16 bytes (128 bits), but the salt is only " + g.Length + " bytes.");
+				}
+				if (!CryptoProviderBase.IsWindows()) {
+					throw new CryptographicException("FIPS compliant PBKDF2 is supported for Windows only.");
+				}
+				return CngPbkdf2Helper.DeriveKey(h, a, c, g, j);
+			}
+			Pbkdf2KeyDerivation pbkdf2 = new Pbkdf2KeyDerivation();
+			pbkdf2.HmacName(a);
+			pbkdf2.KeyLength(j * 8);
+			pbkdf2.Password(c);
+			pbkdf2.IterationCount(h);
+			pbkdf2.Salt(g);
+			return pbkdf2.DeriveKey();
+		}
+
+		public static byte[] DeriveArgon2(int a, byte[] c, byte[] g, int h, int j, int l, int m) {
+			return DeriveArgon2Full(a, c, g, h, j, l, m, new byte[0], new byte[0]);
+		}
+
+		/// <summary>
+		/// Argon2 has only a managed version, so FIPS and platform modes both refuse it. g is set
+		/// as the password and c is the data passed to DeriveKey.
+		/// </summary>
+		public static byte[] DeriveArgon2Full(int a, byte[] c, byte[] g, int h, int j, int l, int m, byte[] p, byte[] w) {
+			if (IsFipsMode()) {
+				throw new CryptographicException("Argon2 is not supported in FIPS mode.");
+			}
+			if (IsPlatformMode()) {
+				throw new CryptographicException("Argon2 is not supported in this implementation.");
+			}
+			Argon2Engine argon2 = new Argon2Engine();
+			argon2.SetType(a);
+			argon2.SetIterations(h);
+			argon2.SetMemoryCost(j);
+			argon2.SetParallelism(l);
+			argon2.SetTagLength(m);
+			argon2.SetPassword(g);
+			argon2.SetSecret(p);
+			argon2.SetAssociatedData(w);
+			return argon2.DeriveKey(c, 0, c.Length);
+		}
+
+		public static int ParseArgon2Type(string a) {
+			if (StringUtil.op(a, "Argon2d")) {
+				return 0;
+			}
+			if (StringUtil.op(a, "Argon2i")) {
+				return 1;
+			}
+			if (StringUtil.op(a, "Argon2id")) {
+				return 2;
+			}
+			throw new CryptographicException("Unsupported Argon2 type.");
+		}
+		
+		/// <summary>
+		/// Caches the platform probe per id, with 0 meaning not probed, 1 supported and 2 not
+		/// supported. Hash and HMAC ids share the array and never overlap (23–52 in 64 slots).
+		/// Unknown names throw.
+		/// </summary>
+		public static bool IsHashManaged(string a) {
+			int num = GetHashId(a);
+			if (num != -1) {
+				lock (platformSupport) {
+					if (platformSupport[num] == 0) {
+						platformSupport[num] = ((!PlatformHash.D(a)) ? ((byte) 2) : ((byte) 1));
+					}
+					return platformSupport[num] == 1;
+				}
+			}
+			num = GetHmacId(a);
+			if (num != -1) {
+				lock (platformSupport) {
+					if (platformSupport[num] == 0) {
+						platformSupport[num] = ((!PlatformHmac.K(a)) ? ((byte) 2) : ((byte) 1));
+					}
+					return platformSupport[num] == 1;
+				}
+			}
+			throw new CodecException(a + " is not supported.");
+		}
+
+		public static bool IsSymmetricManaged(string a, int c, int g, CipherMode h, PaddingMode j, string l) {
+			int num = GetCipherId(a);
+			if (num != -1) {
+				if (PlatformAes.X(a, h)) {
+					return true;
+				}
+				// The key length c is not used, and the IV length g is passed as the size checked
+				// against 12 for AES-GCM.
+				return IsCngCipherSupported(a, g, h, l);
+			}
+			throw new CodecException(a + " is not supported.");
+		}
+
+		private static bool IsCngCipherSupported(string a, int c, CipherMode g, string h)
+		{
+			// CCM and OCB share the AES id 0 but have no CNG path, so they are excluded before the
+			// id checks.
+			if (a.Equals("aes-ccm") || a.Equals("aes-ocb"))
+			{
+				return false;
+			}
+			int num = GetCipherId(a);
+			if (CryptoProviderBase.IsWindows())
+			{
+				if (num == 15 && c == 12)
+				{
+					return true;
+				}
+				if (num == 0)
+				{
+					// Mode value 6 is accepted for AES alongside ECB and CBC.
+					if (g == CipherMode.ECB || g == CipherMode.CBC || g == (CipherMode)6)
+					{
+						return true;
+					}
+					if (g == CipherMode.CFB)
+					{
+						if (h.Contains("FeedbackSize=8"))
+						{
+							return true;
+						}
+						// 8-bit CFB is always accepted, while full-block CFB depends on what
+						// CngCipher reports.
+						return CngCipher.SupportsFullBlockCfb;
+					}
+				}
+			}
+			return false;
+		}
+
+		public static bool IsDesAllowed() {
+			return CryptoProviderBase.allowWeakAlgorithms;
+		}
+
+		/// <summary>
+		/// Outside FIPS this is always true. In FIPS it follows the allow3Des setting and gates id
+		/// 2 in ValidateSymmetricAlgorithm.
+		/// </summary>
+		public static bool IsAesAllowed() {
+			return (!IsFipsMode() || CryptoProviderBase.allow3Des);
+		}
+
+		private static int GetHashId(string a) {
+			a = a.ToLower(CultureInfo.InvariantCulture);
+			if (a.Equals("sha1") || a.Equals("sha-1")) {
+				return 23;
+			}
+			if (a.Equals("md5")) {
+				return 24;
+			}
+			if (a.Equals("sha256") || a.Equals("sha-256")) {
+				return 25;
+			}
+			if (a.Equals("sha224") || a.Equals("sha-224")) {
+				return 26;
+			}
+			if (a.Equals("sha512") || a.Equals("sha-512")) {
+				return 27;
+			}
+			if (a.Equals("sha512/224") || a.Equals("sha-512/224")) {
+				return 28;
+			}
+			if (a.Equals("sha512/256") || a.Equals("sha-512/256")) {
+				return 29;
+			}
+			if (a.Equals("sha384") || a.Equals("sha-384")) {
+				return 30;
+			}
+			if (a.Equals("sha3_224") || a.Equals("sha3-224")) {
+				return 35;
+			}
+			if (a.Equals("sha3_256") || a.Equals("sha3-256")) {
+				return 36;
+			}
+			if (a.Equals("sha3_384") || a.Equals("sha3-384")) {
+				return 37;
+			}
+			if (a.Equals("sha3_512") || a.Equals("sha3-512")) {
+				return 38;
+			}
+			if (a.Equals("keccak224")) {
+				return 41;
+			}
+			if (a.Equals("keccak256")) {
+				return 42;
+			}
+			if (a.Equals("keccak384")) {
+				return 43;
+			}
+			if (a.Equals("keccak512")) {
+				return 44;
+			}
+			if (a.Equals("shake128")) {
+				return 39;
+			}
+			if (a.Equals("shake256")) {
+				return 40;
+			}
+			if (a.Equals("md4")) {
+				return 32;
+			}
+			if (a.Equals("md2")) {
+				return 33;
+			}
+			if (a.Equals("md5sha1")) {
+				return 34;
+			}
+			if (a.Equals("blake2b")) {
+				return 45;
+			}
+			if (a.Equals("ripemd160") || a.Equals("ripemd-160") || a.Equals("md160")) {
+				return 31;
+			}
+			return -1;
+		}
+
+		private static int GetHmacId(string a) {
+			// Hyphens are removed, so "HMAC-SHA-256" and "hmacsha256" map to the same id.
+			string text = a.ToLower(CultureInfo.InvariantCulture).Replace("-", "");
+			if (text.Equals("hmacsha1")) {
+				return 46;
+			}
+			if (text.Equals("hmacmd5")) {
+				return 47;
+			}
+			if (text.Equals("hmacsha256")) {
+				return 48;
+			}
+			if (text.Equals("hmacsha224")) {
+				return 49;
+			}
+			if (text.Equals("hmacsha384")) {
+				return 51;
+			}
+			if (text.Equals("hmacsha512")) {
+				return 50;
+			}
+			if (text.Equals("hmacripemd160")) {
+				return 52;
+			}
+			return -1;
+		}
+
+		private static int GetCipherId(string a) {
+			string text = a.ToLower(CultureInfo.InvariantCulture);
+			// Both aes-ccm and aes-ocb share id 0 with plain AES, so mode checks must compare the
+			// name itself.
+			if (text.Equals("aes") || text.Equals("aes-ccm") || text.Equals("aes-ocb")) {
+				return 0;
+			}
+			if (text.Equals("3des") || text.Equals("tripledes")) {
+				return 2;
+			}
+			if (text.Equals("des")) {
+				return 1;
+			}
+			if (text.Equals("rc2")) {
+				return 8;
+			}
+			if (text.Equals("cast5") || text.Equals("cast128")) {
+				return 3;
+			}
+			if (text.Equals("blowfish")) {
+				return 4;
+			}
+			if (text.Equals("twofish")) {
+				return 5;
+			}
+			if (text.Equals("idea")) {
+				return 6;
+			}
+			if (text.Equals("rc4") || text.Equals("arcfour")) {
+				return 7;
+			}
+			if (text.Equals("tea")) {
+				return 9;
+			}
+			if (text.Equals("xtea") || text.Equals("blocktea")) {
+				return 10;
+			}
+			if (text.Equals("xxtea") || text.Equals("correctedblocktea")) {
+				return 11;
+			}
+			if (text.Equals("rijndael"))
+			{
+				return 12;
+			}
+			if (text.Equals("chacha20"))
+			{
+				return 13;
+			}
+			if (text.Equals("salsa20"))
+			{
+				return 14;
+			}
+			if (text.Equals("aes-gcm"))
+			{
+				return 15;
+			}
+			if (text.Equals("chacha20-poly1305"))
+			{
+				return 16;
+			}
+			return -1;
+		}
+
+		/// <summary>
+		/// Shared generators used by FillRandom, one for each random source.
+		/// </summary>
+		private static CryptoEngine defaultRandom = new CryptoEngine();
+
+		private static CryptoEngine fipsRandom = new CryptoEngine();
+
+		private static CryptoEngine drbgRandom = new CryptoEngine();
+
+		private static byte[] platformSupport = new byte[64];
+	}
+}

@@ -1,0 +1,30 @@
+namespace CloudStorage2 {
+	using System.Security.Cryptography;
+
+
+	internal sealed class DesDecryptor : ChainedBlockTransformWide {
+		private uint[] keySchedule = new uint[32];
+									
+		/// <summary>
+		/// The base receives the same 8-byte sizes as the encryptor, so both transforms process
+		/// input in the same block steps.
+		/// </summary>
+		internal DesDecryptor(byte[] key, byte[] iv, CipherMode mode, PaddingMode padding, int feedbackSize) :
+				base(iv, 8, 8, mode, padding, feedbackSize) {
+			DesCipher.K(key, 0, this.keySchedule);
+			ouz = true;
+			ova = true;
+		} // !DesDecryptor
+
+
+		protected override void DecryptBlock() {
+			// CFB and OFB decrypt by running the cipher forward over the feedback block, so they
+			// use the encrypt routine; the other modes use the inverse routine.
+			if (ove == CipherMode.CFB || ove == CipherMode.OFB) {
+				DesCipher.o(ovd, keySchedule);
+			} else {
+				DesCipher.H(ovd, keySchedule);
+			}
+		} // !DecryptBlock
+	}
+}

@@ -1,0 +1,149 @@
+using System;
+using System.Collections;
+using System.Threading.Tasks;
+
+namespace CloudStorage2
+{
+    /// <summary>
+    /// Keeps one response buffer per "host:port" key and parses every reply through the resolver it
+    /// was given.
+    /// </summary>
+    internal sealed class DohClient : HttpSession, IDnsResolver
+    {
+        private DnsResolver resolver = null;
+        private IResponseEvents events = null;
+        private System.Collections.Hashtable buffers = new System.Collections.Hashtable();
+        private bool active = false;
+
+        public DohClient(Object sink, Object settings, DnsResolver resolver) : base(null, settings)
+        {
+            fS(true);
+            this.resolver = resolver;
+            // Without an IResponseEvents sink, errors and secure-connection events are silently
+            // dropped.
+            if (sink is IResponseEvents)
+            {
+                events = (IResponseEvents)sink;
+            }
+        }
+
+        public bool IsActive()
+        {
+            return active;
+        }
+
+        public void Activate(bool value)
+        {
+            // Only activating an already active client throws. Deactivating, or activating an
+            // inactive one, goes on.
+            if ((IsActive() & value))
+            {
+                throw new CodecException(104, "Control is already Active.");
+            }
+            Lq(((ITimeoutSettings)resolver).M());
+            active = value;
+            // Any activation change discards every cached per-server buffer.
+            buffers = new System.Collections.Hashtable();
+        }
+
+        public async Task ResolveAsync(byte[] query)
+        {
+            // A null or empty query sends nothing and leaves the buffers untouched.
+            if (query != null && query.Length > 0)
+            {
+                int length = query.Length;
+                // A method value other than 0, 1 or 2 sends no request but still processes the
+                // output bytes below.
+                if (resolver.GetDoHMethod() == 0)
+                {
+                    SetUrl2(resolver.GetDohUrl());
+                    SetBodySegment(query, 0, length);
+                    SetMethod("application/dns-message");
+                    SetUserAgent("application/dns-message");
+                    await WriteAsync(2);
+                }
+                else if (resolver.GetDoHMethod() == 1)
+                {
+                    SetUrl2(StringUtil.t(resolver.GetDohUrl() + "?dns=" + StringUtil.n(query), new char[] { '=' }));
+                    SetUserAgent("application/dns-message");
+                    await WriteAsync(1);
+                }
+                else if (resolver.GetDoHMethod() == 2)
+                {
+                    // The JSON form carries the server name and query type, not the query bytes.
+                    string url = resolver.GetDohUrl() + "?name=" + resolver.GetServerName() + "&ct=application/dns-json&do=false&cd=1&type=" + resolver.GetQueryType();
+                    SetUrl2(url);
+                    await WriteAsync(1);
+                }
+                await ProcessResponseAsync(GetOutputBytes(), ix(), ip());
+            }
+        }
+
+        private async Task ProcessResponseAsync(byte[] data, string host, int port)
+        {
+            // For example, host "a" with port 443 gives the key "a:443".
+            string key = ((host + ":") + port);
+            ByteBuffer3 buffer = null;
+            if (!buffers.ContainsKey(key))
+            {
+                buffer = new ByteBuffer3();
+                NetHelpers.SyncSet(buffers, key, buffer);
+            }
+            else
+            {
+                buffer = (ByteBuffer3)NetHelpers.SyncGet(buffers, key);
+            }
+            buffer.M(data);
+            await resolver.ParseResponseAsync(buffer.R(), host, port);
+            CodecException error = null;
+            // Catching CodecException lets buffer.o() still run. Any other exception skips it.
+            try
+            {
+                await H(false, false);
+            }
+            catch (CodecException ex)
+            {
+                error = ex;
+            }
+            buffer.o();
+        }
+
+        public override void FireError(int code, string description)
+        {
+            if (events != null)
+                events.R(code, description);
+        }
+
+        public override void FireSSLStatus(string message)
+        {
+            if (events != null)
+            {
+                events.a(ix(), ip(), message);
+            }
+        }
+
+        public override void FireSSLServerAuthentication(byte[] certEncoded, string certSubject, string certIssuer, string status, bool[] accept)
+        {
+            if (events != null)
+            {
+                events.y(ix(), ip(), certEncoded, certSubject, certIssuer, status, accept);
+            }
+        }
+
+        public void Stop()
+        {
+            G();
+        }
+
+        public async Task OpenAsync()
+        {
+            await base.LT();
+        }
+
+        public async Task CloseAsync()
+        {
+            await base.CloseAsync2();
+        }
+    }
+
+}

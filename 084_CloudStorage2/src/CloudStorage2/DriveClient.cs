@@ -1,0 +1,2186 @@
+using System;
+using System.Text;
+
+namespace CloudStorage2
+{
+    /// <summary>
+    ///   Internal class implementing the Google Drive (REST) API v3. It's where most of the core operations of the product are implemented.
+    /// </summary>
+    internal class DriveClient : XmlNodeProvider, IChangeListEvents, ITransferEvents, ISslEventSink
+	{
+		private bool includeFolderProperties;
+		private bool includeItemsFromAllDrives;
+		private int listResourcesMode;
+		private int listResourcesScope;
+		private int maxPermissionResults;
+		private int maxResults;
+		private int maxRevisionResults;
+		private int maxSharedDriveResults;
+		private bool searchIncomplete;
+		private bool transferOwnership;
+		private bool useDomainAdminAccess;
+		private OAuthAuthenticator authenticator;
+		private bool useAbsoluteUrl;
+		private bool keepRequestOpen;
+		private SessionRecord aboutInfo = new SessionRecord();
+		private ObjectList changes = new ObjectList();
+		private ObjectList childResources = new ObjectList();
+		private ObjectList permissions = new ObjectList();
+		private ObjectList queryFilters = new ObjectList();
+		private ObjectList resources = new ObjectList();
+		private ObjectList sharedDrives = new ObjectList();
+		private TextBuffer authorization = new TextBuffer();
+		private TextBuffer changesPageToken = new TextBuffer();
+		private TextBuffer childPageToken = new TextBuffer();
+		private TextBuffer docsExportFormat = new TextBuffer();
+		private TextBuffer drawingsExportFormat = new TextBuffer();
+		private TextBuffer sheetsExportFormat = new TextBuffer();
+		private TextBuffer slidesExportFormat = new TextBuffer();
+		private TextBuffer startPageToken = new TextBuffer();
+		private TextBuffer permissionsPageToken = new TextBuffer();
+		private ByteBuffer transferBuffer = new ByteBuffer();
+		private TextBuffer resourcesPageToken = new TextBuffer();
+		private TextBuffer revisionsPageToken = new TextBuffer();
+		private TextBuffer resumeUrl = new TextBuffer();
+		private TextBuffer sharedDriveId = new TextBuffer();
+		private TextBuffer sharedDrivesPageToken = new TextBuffer();
+		private TextBuffer requestedFields = new TextBuffer();
+		private TextBuffer clientCreatedTime = new TextBuffer();
+		private TextBuffer clientModifiedTime = new TextBuffer();
+		private TextBuffer revisionId = new TextBuffer();
+		private IChangeListEvents eventSink = null;
+		private TextBuffer hostUrl = new TextBuffer();
+
+#region Internal Functions
+
+		public DriveClient(object owner, object context) : base(owner, context)
+		{
+			if (owner is IChangeListEvents) eventSink = (IChangeListEvents) owner;
+			authenticator = new OAuthAuthenticator(null, context, this);
+			authenticator.ConfigureSettings("https://accounts.google.com/o/oauth2/auth", "https://accounts.google.com/o/oauth2/token", "https://www.googleapis.com/auth/drive");
+			authenticator.IsMacOSX().SetOfflineAccessMode(1);
+			InitializeDefaults();
+		}
+
+		private void InitializeDefaults()
+		{
+			useAbsoluteUrl = false;
+			includeFolderProperties = false;
+			includeItemsFromAllDrives = true;
+			listResourcesMode = 0;
+			listResourcesScope = 0;
+			maxPermissionResults = -1;
+			maxResults = -1;
+			maxSharedDriveResults = -1;
+			searchIncomplete = false;
+			keepRequestOpen = false;
+			transferOwnership = false;
+			useDomainAdminAccess = false;
+			maxRevisionResults = -1;
+			SetContentType("application/json");
+			aboutInfo.Reset();
+			changes.Clear();
+			childResources.Clear();
+			changesPageToken.Q();
+			childPageToken.Q();
+			docsExportFormat.K("docx");
+			drawingsExportFormat.K("png");
+			sheetsExportFormat.K("xlsx");
+			slidesExportFormat.K("pptx");
+			hostUrl.K("https://www.googleapis.com");
+			startPageToken.Q();
+			permissions.Clear();
+			permissionsPageToken.Q();
+			queryFilters.Clear();
+			resources.Clear();
+			transferBuffer.M();
+			resourcesPageToken.Q();
+			requestedFields.K("default");
+			resumeUrl.Q();
+			sharedDriveId.Q();
+			sharedDrives.Clear();
+			sharedDrivesPageToken.Q();
+			clientCreatedTime.Q();
+			clientModifiedTime.Q();
+			revisionsPageToken.Q();
+			revisionId.Q();
+			authorization.Q();
+			if (c)
+			authenticator.ConfigureSettings("https://accounts.google.com/o/oauth2/auth", "https://accounts.google.com/o/oauth2/token", "https://www.googleapis.com/auth/drive");
+		}
+
+		public new SessionRecord IsUseCustomAWTEventQueue() { return aboutInfo; }
+
+		public override void SetAuthorizationToken(string value) { authorization.K(value); base.SetAuthorizationToken(value); }
+		public override string GetAuthorizationValue() { return authorization.R(); }
+
+		public new string GetTls13KeyShareGroups() { return changesPageToken.R(); }
+		public new void ParseLong(string value)
+		{
+			if (GetStringLength(value) > 0 && GetStringLength(UpdateIdleMark()) > 0) {
+				SetSslServerCaCerts("");
+			}
+			changesPageToken.K(value);
+		}
+		
+		public new string IsWindowsPlatform() { return childPageToken.R(); }
+		public new void SetThreadCulture(string value) { childPageToken.K(value); }
+
+		public ObjectList GetChangeList() { return changes; }
+		public new ObjectList IsUseMasterThread() { return childResources; }
+		public new int IsAbsoluteTimeout() { return listResourcesMode; }
+		public void SetListResourcesMode(int value)
+		{
+			if (value < 0 || value > 2)
+				throw new CryptoException(202, "ListResourcesMode must be set to 0, 1, or 2.");
+			listResourcesMode = value;
+		}
+		public new int GetSyncRoot() { return listResourcesScope; }
+		public void SetListResourcesScope(int value)
+		{
+			if (value < 0 || value > 3)
+				throw new CryptoException(202, "ListResourcesScope must be set to 0, 1, 2, or 3.");
+			listResourcesScope = value;
+		}
+		public new int HasStatus() { return maxPermissionResults; }
+		public new void OnIdleTimeoutChanged(int value)
+		{
+			if ((value != -1 && value < 1) || value > 100)
+				throw new CryptoException(202, "Valid values for MaxPermissionResults are -1 or 1-100 (inclusive).");
+			maxPermissionResults = value;
+		}
+		public new int GetCodePage() { return maxResults; }
+		public void SetMaxResults(int value)
+		{
+			if ((value != -1 && value < 1) || value > 1000)
+				throw new CryptoException(202, "Valid values for MaxResults are -1 or 1-1000 (inclusive).");
+			maxResults = value;
+		}
+		public new void SetLocalCertName(string value) { revisionsPageToken.K(value); }
+		public new int IsSynchronizeEvents() { return maxSharedDriveResults; }
+		public void SetMaxSharedDriveResults(int value)
+		{
+			if ((value != -1 && value < 1) || value > 100)
+				throw new CryptoException(202, "Valid values for MaxSharedDriveResults are -1 or 1-100 (inclusive).");
+			maxSharedDriveResults = value;
+		}
+		public new string UpdateIdleMark() { return startPageToken.R(); }
+		public new void SetSslServerCaCerts(string value)
+		{
+			if (GetStringLength(value) > 0 && GetStringLength(GetTls13KeyShareGroups()) > 0) {
+				ParseLong("");
+			}
+			startPageToken.K(value);
+		}
+		public new string GetTls13SupportedGroupsList() { return permissionsPageToken.R(); }
+		public void SetPermissionsPageToken(string value) { permissionsPageToken.K(value); }
+		public new ObjectList ThrowPendingErrors() { return permissions; }
+		public ObjectList GetFilterList() { return queryFilters; }
+		public byte[] GetUploadBuffer() { return transferBuffer.D(); }
+		public void SetUploadBuffer(byte[] value) { transferBuffer.W(value); }
+		public string GetFolderPageToken() { return resourcesPageToken.R(); }
+		public void SetFolderPageToken(string value) { resourcesPageToken.K(value); }
+		public ObjectList GetResourceList() { return resources; }
+		public string GetResumeUrl() { return resumeUrl.R(); }
+		public new void HasPath(string value) { resumeUrl.K(value); }
+		public string GetSharedDriveId() { return sharedDriveId.R(); }
+		public new void SetDescription(string value) { sharedDriveId.K(value); }
+		public string GetSharedDrivesPageToken() { return sharedDrivesPageToken.R(); }
+		public new void SetTls13SupportedGroupsList(string value) { sharedDrivesPageToken.K(value); }
+		public ObjectList GetSharedDriveList() { return sharedDrives; }
+		public AuthorizationRequest GetAuthenticator() { return authenticator.IsMacOSX(); }
+		public override void ResetConnectionState() { base.ResetConnectionState(); InitializeDefaults(); }
+
+		
+		protected internal override string ApplyConfigProperty(ConfigEntry entry)
+		{
+			if (entry.o("ClientCreatedTime")) {
+				if (entry.R())
+					return clientCreatedTime.R();
+				clientCreatedTime.K(entry.W());
+			}  else if (entry.o("ClientModifiedTime")) {
+				if (entry.R())
+					return clientModifiedTime.R();
+				clientModifiedTime.K(entry.W());
+			}  else if (entry.o("DocsExportFormat")) {
+				if (entry.R())
+					return docsExportFormat.R();
+				docsExportFormat.K(entry.W());
+			}  else if (entry.o("DrawingsExportFormat")) {
+				if (entry.R())
+					return drawingsExportFormat.R();
+				drawingsExportFormat.K(entry.W());
+			}  else if (entry.o("HostName") || entry.o("URL")) {
+				if (entry.R())
+					return hostUrl.R();
+				hostUrl.K(entry.W());
+			}  else if (entry.o("IconLink") && entry.R()) {
+				int index = entry.o();
+				if (index < 0 || index >= resources.Count)
+					throw new CryptoException(605, "Invalid index.");
+				return ((DetailRecord) resources[index]).GetEditor();
+			}  else if (entry.o("IncludeFolderProperties")) {
+				if (entry.R())
+					return includeFolderProperties ? "True" : "False";
+				includeFolderProperties = entry.y();
+			}  else if (entry.o("IncludeItemsFromAllDrives")) {
+				if (entry.R())
+					return includeItemsFromAllDrives ? "True" : "False";
+				includeItemsFromAllDrives = entry.y();
+			}  else if (entry.o("ListResourcesMode")) {
+				if (entry.R())
+					return IsAbsoluteTimeout().ToString();
+				SetListResourcesMode(entry.C());
+			}  else if (entry.o("ListResourcesScope")) {
+				if (entry.R())
+					return GetSyncRoot().ToString();
+				SetListResourcesScope(entry.C());
+			}  else if (entry.o("MaxPermissionResults")) {
+				if (entry.R())
+					return HasStatus().ToString();
+				OnIdleTimeoutChanged(entry.C());
+			}  else if (entry.o("MaxResults")) {
+				if (entry.R())
+					return GetCodePage().ToString();
+				SetMaxResults(entry.C());
+			}  else if (entry.o("MaxSharedDriveResults")) {
+				if (entry.R())
+					return IsSynchronizeEvents().ToString();
+				SetMaxSharedDriveResults(entry.C());
+			}  else if (entry.o("NormalizedFileName") && entry.R()) {
+				int index2 = entry.o();
+				if (index2 < 0 || index2 >= resources.Count)
+					throw new CryptoException(605, "Invalid index.");
+				TextBuffer normalizeName = new TextBuffer();
+				GetNormalizedFileName((DetailRecord) resources[index2], normalizeName);
+				return normalizeName.R();
+			}  else if (entry.o("ResourceKey") && entry.R()) {
+				int index3 = entry.o();
+				if (index3 < 0 || index3 >= resources.Count)
+					throw new CryptoException(605, "Invalid index.");
+				return ((DetailRecord) resources[index3]).GetUrl();
+			}  else if (entry.o("SearchIncomplete") && entry.R()) {
+				return searchIncomplete.ToString();
+			}  else if (entry.o("SharedDriveId")) {
+				if (entry.R())
+					return GetSharedDriveId();
+				this.SetDescription(entry.W());
+			}  else if (entry.o("SheetsExportFormat")) {
+				if (entry.R())
+					return sheetsExportFormat.R();
+				sheetsExportFormat.K(entry.W());
+			}  else if (entry.o("SlidesExportFormat")) {
+				if (entry.R())
+					return slidesExportFormat.R();
+				slidesExportFormat.K(entry.W());
+			}  else if (entry.o("TransferOwnership")) {
+				if (entry.R())
+					return transferOwnership ? "True" : "False";
+				transferOwnership = entry.y();
+			}  else if (entry.o("UseDomainAdminAccess")) {
+				if (entry.R())
+					return useDomainAdminAccess ? "True" : "False";
+				useDomainAdminAccess = entry.y();
+			} else if (entry.o("IncludeAllFields")) {
+				if (entry.R())
+					return requestedFields.Z("*") ? "True" : "False";
+				if (entry.y())
+					requestedFields.K("*");
+				else
+					requestedFields.K("default");
+			}  else if (entry.o("RequestedFields")) {
+				if (entry.R())
+					return requestedFields.R();
+				requestedFields.K(entry.W());
+			}  else if (entry.o("RevisionId")) {
+				if (entry.R())
+					return revisionId.R();
+				revisionId.K(entry.W());
+			}  else {
+				if (authenticator != null && authenticator.IsOAuthPropertyName(entry)) {
+					return authenticator.GetOAuthProperty(entry);
+				} else if (entry.o("LogLevel")) {
+					if (entry.R())
+						return base.ApplyConfigProperty(entry);
+					authenticator.GetOAuthProperty(entry);
+					return base.ApplyConfigProperty(entry);
+				}  else
+					return base.ApplyConfigProperty(entry);
+			}
+			return "";
+		}
+
+		public void AddFileFilter(string resourceId, string folderIds)
+		{
+			Z(resourceId, "Must specify a resource Id when calling this method.", true);
+			UpdateParents(resourceId, "", folderIds);
+		}
+
+		public void AddFilterClause(string name, string value)
+		{
+			H(queryFilters, name, value, false);
+		}
+
+		public string CreateSharedDrivePermission(string driveId, int role, int permissionType, string email)
+		{
+			Z(driveId, "Must specify a shared drive Id when calling this method.", true);
+			nd(email, "Must specify an email when calling this method.");
+			if (role < 0 || role > 5 || role == 3)
+				throw new CryptoException(202, "Invalid role, must be 0, 1, 2, 4, or 5.");
+			if (permissionType < 0 || permissionType > 1)
+				throw new CryptoException(202, "Invalid permission type, must be 0 or 1.");
+			CounterRecord permission = new CounterRecord();
+			permission.SetFailed(role);
+			permission.SetSkipped(permissionType);
+			permission.SetSecond(email);
+			permission.SetTotal(1);
+			ApplyPermission(driveId, permission);
+			SetPath("/json/id");
+			return this.GetTimeoutSeconds();
+		}
+
+		public void RefreshAccessToken()
+		{
+			authenticator.AuthorizeRequest(true);
+			base.SetAuthorizationToken(authenticator.IsAbsoluteTimeout());
+		}
+
+		public string CopyFile(string resourceId, string newName, string parentIds)
+		{
+			Z(resourceId, "Must specify a resource Id when calling this method.", true);
+			nd(newName, "Must specify a new name when calling this method.");
+			TextBuffer url = new TextBuffer();
+			ValueList parentList = new ValueList();
+			url.K("/drive/v3/files");
+			url.J('/');
+			url.lw(resourceId);
+			url.y("/copy");
+			K(parentIds, ",", parentList);
+			R("supportsAllDrives", "true");
+			base.IsUseCustomAWTEventQueue();
+			PrimaryTree.cj();
+			AddStringValue("name", newName);
+			this.AddArrayIfPresent("parents", parentList, 2);
+			AddStringIfPresent("modifiedTime", clientModifiedTime.R(), 2);
+			PrimaryTree.cE();
+			l(url.R(), 2, PrimaryTree.E());
+			SetPath("/json/id");
+			return this.GetTimeoutSeconds();
+		}
+
+		public string CreateFolder(string name, string parentIds)
+		{
+			nd(name, "Must specify a name when calling this method.");
+			ValueList parentList = new ValueList();
+			K(parentIds, ",", parentList);
+			R("supportsAllDrives", "true");
+			base.IsUseCustomAWTEventQueue();
+			PrimaryTree.cj();
+			AddStringValue("kind", "drive#file");
+			AddStringValue("name", name);
+			AddStringValue("mimeType", "application/vnd.google-apps.folder");
+			this.AddArrayIfPresent("parents", parentList, 2);
+			AddStringIfPresent("createdTime", clientCreatedTime.R(), 2);
+			AddStringIfPresent("modifiedTime", clientModifiedTime.R(), 2);
+			if (includeFolderProperties && resources.Count > 0) {
+				DetailRecord firstMeta = (DetailRecord) resources[0];
+				AddStringIfPresent("createdTime", clientCreatedTime.C() > 0 ? "" : firstMeta.GetTitle(), 2);
+				AddStringIfPresent("description", firstMeta.GetSubtitle(), 2);
+				AddStringIfPresent("modifiedTime", clientModifiedTime.C() > 0 ? "" : firstMeta.GetSeries(), 2);
+				AddStringIfPresent("starred", firstMeta.GetFlagB() ? "true" : "", 4);
+			}
+			PrimaryTree.cE();
+			l("/drive/v3/files", 2, PrimaryTree.E());
+			SetPath("/json/id");
+			return this.GetTimeoutSeconds();
+		}
+
+		public string CreateSharedDrive(string name, string requestId)
+		{
+			nd(name, "Must specify a name when calling this method.");
+			nd(requestId, "Must specify a non-empty request Id when calling this method.");
+			R("requestId", requestId);
+			base.IsUseCustomAWTEventQueue();
+			PrimaryTree.cj();
+			AddStringValue("kind", "drive#drive");
+			AddStringValue("name", name);
+			PrimaryTree.cE();
+			l("/drive/v3/drives", 2, PrimaryTree.E());
+			SetPath("/json/id");
+			return this.GetTimeoutSeconds();
+		}
+
+		public new void Delete(string resourceId)
+		{
+			Z(resourceId, "Must specify a resource Id when calling this method.", true);
+
+			TextBuffer resUrl = new TextBuffer();
+			resUrl.K("/drive/v3/files");
+			resUrl.J('/');
+			resUrl.lw(resourceId);
+			R("supportsAllDrives", "true");
+			if (revisionId.C() > 0) {
+				resUrl.y("/revisions/");
+				resUrl.lw(revisionId.R());
+			}
+			l(resUrl.R(), 6, "");
+		}
+
+		public void DeleteSharedDrive(string driveId)
+		{
+			Z(driveId, "Must specify a shared drive Id when calling this method.", true);
+			TextBuffer url = new TextBuffer();
+			url.K("/drive/v3/drives");
+			url.J('/');
+			url.lw(driveId);
+			l(url.R(), 6, "");
+		}
+
+		public void DownloadFile(string resourceId, string exportMimeType)
+		{
+			Z(resourceId, "Must specify a resource Id when calling this method.", true);
+
+			DetailRecord md = new DetailRecord();
+			FetchResourceMetadata(resourceId, "mimeType,size", md);
+			
+			if (md.GetLevel() == 1)
+				throw new CryptoException(607, "The specified resource is a folder and cannot be downloaded.");
+
+			TextBuffer mimeType = new TextBuffer();
+			TextBuffer extension = new TextBuffer();
+
+			mimeType.K(exportMimeType);
+			
+			if (mimeType.C() == 0) {
+				mimeType.K(md.GetEdition());
+				ResolveExportFormat(mimeType, extension);
+			}
+			
+			if (mimeType.C() > 0) {
+				if (qsg.X() > 0 && extension.C() > 0) {
+					TextBuffer lPath = new TextBuffer();
+					TextBuffer dPath = new TextBuffer();
+
+					lPath.K(qsg.u());
+					dPath.lC(extension);
+					
+					lPath.K();
+					dPath.K();
+
+					if (!lPath.ll(dPath.R())) {
+						qsg.a(extension.R());
+						jF(qsg);
+					}
+				}
+				ExportFile(resourceId, mimeType.R());
+			} else {
+				DownloadFileContent(resourceId, md.GetNumber());
+			}
+		}
+
+		public void EmptyTrash()
+		{
+			TextBuffer url = new TextBuffer();
+			url.K("/drive/v3/files");
+			url.y("/trash");
+			l(url.R(), 6, "");
+		}
+		
+		public void FetchAboutInfo()
+		{
+			SetFieldsParameter("canCreateDrives,storageQuota(usageInDrive,limit,usage,usageInDriveTrash),user(emailAddress,displayName,permissionId)");
+			l("/drive/v3/about", 1, "");
+			aboutInfo.Reset();
+			if (PathExists("/json/canCreateDrives")) {
+				aboutInfo.SetActive(base.UpdateIdleMark());
+			}
+			if (PathExists("/json/storageQuota/usageInDrive")) {
+				aboutInfo.SetStartTicks(GetNtlmV2Enabled());
+			}
+			if (PathExists("/json/user/emailAddress")) {
+				aboutInfo.SetUser(this.GetTimeoutSeconds());
+			}
+			if (PathExists("/json/user/displayName")) {
+				aboutInfo.SetToken(this.GetTimeoutSeconds());
+			}
+			if (PathExists("/json/user/permissionId")) {
+				aboutInfo.SetAgent(this.GetTimeoutSeconds());
+			}
+			if (PathExists("/json/storageQuota/limit")) {
+				aboutInfo.SetLastTicks(GetNtlmV2Enabled());
+			}
+			if (PathExists("/json/storageQuota/usage")) {
+				aboutInfo.SetEndTicks(GetNtlmV2Enabled());
+			}
+			if (PathExists("/json/storageQuota/usageInDriveTrash")) {
+				aboutInfo.SetTimeout(GetNtlmV2Enabled());
+			}
+		}
+
+		public void FetchStartPageToken()
+		{
+			TextBuffer url = new TextBuffer();
+			url.K("/drive/v3/changes");
+			url.y("/startPageToken");
+			R("supportsAllDrives", "true");
+			Z("driveId", sharedDriveId.R());
+			l(url.R(), 1, "");
+			SetPath("/json/startPageToken");
+			this.SetSslServerCaCerts(this.GetTimeoutSeconds());
+		}
+
+		public void GetPermission(string resourceId, string permissionId)
+		{
+			Z(resourceId, "Must specify a file, folder, or shared drive Id when calling this method.", true);
+			Z(permissionId, "Must specify a permission Id when calling this method.", true);
+			TextBuffer url = new TextBuffer();
+			CounterRecord permission = new CounterRecord();
+			url.K("/drive/v3/files");
+			url.J('/');
+			url.lw(resourceId);
+			url.y("/permissions/");
+			url.lw(permissionId);
+			R("supportsAllDrives", "true");
+			SetFieldsParameter("allowFileDiscovery,domain,emailAddress,id,role,type");
+			D(useDomainAdminAccess, "useDomainAdminAccess", "true");
+			l(url.R(), 1, "");
+			ParsePermission("/json", permission);
+			permissions.Clear();
+			SetPermissionsPageToken("");
+			permissions.Add(permission);
+			FirePermissionList(permission.GetThird(), permission.GetFailed(), permission.GetSkipped(), permission.GetSecond(), permission.GetFirst(), permission.GetActive());
+		}
+
+		public void ListResources(string resourceIds)
+		{
+			ValueList ids = new ValueList();
+			bool isRevisions = (revisionId.C() > 0);
+			K(resourceIds, ",", ids);
+			try {
+				ObjectList found = new ObjectList();
+				for (int i = 0; i < ids.GetCount(); i++) {
+					DetailRecord md = new DetailRecord();
+					TextBuffer fields = new TextBuffer();
+					if (requestedFields.Z("default")) {
+						fields.K(isRevisions ? "id,mimeType,modifiedTime,originalFilename,md5Checksum,size" : "copyRequiresWriterPermission,createdTime,description,fullFileExtension,iconLink,id,md5Checksum,mimeType,modifiedTime,name,originalFilename,owners(displayName,emailAddress),parents,driveId,resourceKey,size,starred,trashed,viewedByMe,webViewLink");
+					} else {
+						fields.K(requestedFields.R());
+					}
+					FetchResourceMetadata(ids.GetText(i), fields.R(), md);
+					found.Add(md);
+				}
+				if (isRevisions) {
+					resources.Clear();
+					this.SetLocalCertName("");
+				} else {
+					resources.Clear();
+					SetFolderPageToken("");
+				}
+				for (int i2 = 0; i2 < found.Count; i2++) {
+					DetailRecord md2 = (DetailRecord) found[i2];
+					resources.Add(md2);
+					FireResourceList(md2.GetPublisher(), md2.GetVolume(), md2.GetAuthor(), md2.GetSubtitle(), md2.GetLevel(), md2.GetLicense(), md2.GetTitle(), md2.GetSeries(), md2.GetNumber(), md2.GetFlagC());
+				}
+			} finally {
+				FinishRequest();
+			}
+		}
+
+		public void ListSharedDrives(string driveId)
+		{
+			Z(driveId, "Must specify a shared drive Id when calling this method.", true);
+			
+			TextBuffer url = new TextBuffer();
+			SummaryRecord drive = new SummaryRecord();
+			url.K("/drive/v3/drives");
+			url.J('/');
+			url.lw(driveId);
+			SetFieldsParameter("capabilities,createdTime,hidden,id,name,restrictions");
+			D(useDomainAdminAccess, "useDomainAdminAccess", "true");
+			l(url.R(), 1, "");
+			ParseSharedDrive("/json", drive);
+			sharedDrives.Clear();
+			SetTls13SupportedGroupsList("");
+			sharedDrives.Add(drive);
+			FireSharedDriveList(drive.GetFooter(), drive.GetRemark(), drive.GetCaption(), drive.GetClosed(), drive.GetCount(), drive.GetTotal());
+		}
+
+		public void QueryUploadStatus()
+		{
+			nd(resumeUrl.R(), "ResumeURL must be set before calling this method.");
+			int followRedirects = GetFollowRedirects();
+
+			TextBuffer requestHeadersBkp = new TextBuffer();
+			TextBuffer statusHeaders = new TextBuffer();
+
+			requestHeadersBkp.K(GetOtherHeaders());
+			statusHeaders.y("Content-Length: 0\r\n");
+			statusHeaders.y("Content-Range: bytes */*\r\n");
+
+			SetFollowRedirects(0);
+			SetOtherHeaders(statusHeaders.R());
+			
+			try {
+				try {
+					useAbsoluteUrl = true;
+					l(resumeUrl.R(), 5, "");
+				} catch (CryptoException) {
+					if (ParseResumeRange() > 0) {
+						throw;
+					}
+				}
+			}
+			finally {
+				SetFollowRedirects(followRedirects);
+				SetOtherHeaders(requestHeadersBkp.R());
+				useAbsoluteUrl = false;
+			}
+		}
+		
+		public void ListChanges()
+		{
+			if (changesPageToken.C() == 0 && startPageToken.C() == 0) {
+				FetchStartPageToken();
+			}
+			R("pageToken", changesPageToken.C() > 0 ? changesPageToken.R() : startPageToken.R());
+			R("supportsAllDrives", "true");
+			if (includeItemsFromAllDrives) {
+				R("includeItemsFromAllDrives", "true");
+				Z("driveId", sharedDriveId.R());
+			}
+			n(maxResults != -1, "pageSize", maxResults);
+			l("/drive/v3/changes", 1, "");
+			if (!qsb || changesPageToken.C() == 0) {
+				changes.Clear();
+			}
+			ParseChanges();
+			if (PathExists("/json/nextPageToken")) {
+				ParseLong(this.GetTimeoutSeconds());
+			} else if (PathExists("/json/newStartPageToken")) {
+				this.SetSslServerCaCerts(this.GetTimeoutSeconds());
+			}
+		}
+		
+		public void SetParentsQuery(string folderIds)
+		{
+			ValueList ids = new ValueList();
+			K(folderIds, ",", ids);
+			if (ids.GetCount() <= 0)
+				throw new CryptoException(604, "Must supply at least one folder Id when calling this method.");
+
+			TextBuffer query = new TextBuffer();
+			for (int i = 0; i < ids.GetCount(); i++) {
+				if (i > 0) {
+					query.y(" or ");
+				}
+				query.J('\'');
+				query.y(ids.GetText(i));
+				query.y("' in parents");
+			}
+			H(qss, "q", query.R(), true);
+			ListResourcesInternal(true);
+		}
+
+		public void ListParentResources(string resourceId)
+		{
+			Z(resourceId, "Must specify a resource Id when calling this method.", true);
+			DetailRecord md = new DetailRecord();
+			try {
+				qst = true;
+				this.yJ();
+				FetchResourceMetadata(resourceId, "parents", md);
+				ListResources(md.GetKeywords());
+			} finally {
+				qst = false;
+			}
+		}
+
+		public void ListPermissions(string resourceId)
+		{
+			Z(resourceId, "Must specify a file, folder, or shared drive Id when calling this method.", true);
+			
+			TextBuffer url = new TextBuffer();
+			url.K("/drive/v3/files");
+			url.J('/');
+			url.lw(resourceId);
+			url.y("/permissions");
+			
+			R("supportsAllDrives", "true");
+			SetFieldsParameter("permissions(allowFileDiscovery,domain,emailAddress,id,role,type),nextPageToken");
+			Z("pageToken", permissionsPageToken.R());
+			n(maxPermissionResults != -1, "pageSize", maxPermissionResults);
+			D(useDomainAdminAccess, "useDomainAdminAccess", "true");
+			
+			l(url.R(), 1, "");
+			
+			if (!qsb || permissionsPageToken.C() == 0) {
+				permissions.Clear();
+			}
+			
+			ParsePermissions();
+			SetPermissionsPageToken(PathExists("/json/nextPageToken") ? this.GetTimeoutSeconds() : "");
+		}
+
+		public void ListFiles()
+		{
+			ListResourcesInternal(false);
+		}
+
+		public void ListRevisions(string resourceId)
+		{
+			Z(resourceId, "Must specify a file Id when calling this method.", true);
+
+			TextBuffer url = new TextBuffer();
+			url.K("/drive/v3/files");
+			url.J('/');
+			url.lw(resourceId);
+			url.y("/revisions");
+			n(maxRevisionResults != -1, "pageSize", maxRevisionResults);
+			Z("pageToken", revisionsPageToken.R());
+			SetFieldsParameter("revisions(id,mimeType,modifiedTime,originalFilename,md5Checksum,size),nextPageToken");
+			l(url.R(), 1, "");
+			
+			if (!qsb || revisionsPageToken.C() == 0) {
+				resources.Clear();
+			}
+			
+			ParseRevisions();
+			this.SetLocalCertName(PathExists("/json/nextPageToken") ? this.GetTimeoutSeconds() : "");
+		}
+
+		public void ListSharedDriveEntries()
+		{
+			SetFieldsParameter("drives(capabilities,createdTime,hidden,id,name,restrictions),nextPageToken");
+			Z("pageToken", sharedDrivesPageToken.R());
+			n(maxSharedDriveResults != -1, "pageSize", maxSharedDriveResults);
+			D(useDomainAdminAccess, "useDomainAdminAccess", "true");
+			l("/drive/v3/drives", 1, "");
+			if (!qsb || sharedDrivesPageToken.C() == 0) {
+				sharedDrives.Clear();
+			}
+			ParseSharedDrives();
+			SetTls13SupportedGroupsList(PathExists("/json/nextPageToken") ? this.GetTimeoutSeconds() : "");
+		}
+
+		public void MoveFile(string resourceId, string folderIds)
+		{
+			Z(resourceId, "Must specify a resource Id when calling this method.", true);
+			DetailRecord md = new DetailRecord();
+			try {
+				qst = true;
+				this.yJ();
+				FetchResourceMetadata(resourceId, "parents", md);
+				UpdateParents(resourceId, md.GetKeywords(), folderIds);
+			} finally {
+				qst = false;
+			}
+		}
+
+		public new void CompareOrdinal(string resourceId, string folderIds)
+		{
+			Z(resourceId, "Must specify a resource Id when calling this method.", true);
+			UpdateParents(resourceId, folderIds, "");
+		}
+		
+		public new void SetCookie(string driveId, string permissionId)
+		{
+			Z(driveId, "Must specify a shared drive Id when calling this method.", true);
+			Z(permissionId, "Must specify a permission Id when calling this method.", true);
+			
+			CounterRecord permission = new CounterRecord();
+			permission.SetThird(permissionId);
+			permission.SetTotal(3);
+			
+			ApplyPermission(driveId, permission);
+		}
+
+		public void UntrashFile(string resourceId)
+		{
+			Z(resourceId, "Must specify a resource Id when calling this method.", true);
+			SetTrashed(resourceId, false);
+		}
+
+		public void SendRequest(string method, string path, string body)
+		{
+			int httpMethod = n(method, 1);
+			if (httpMethod != 1 &&
+				httpMethod != 3 &&
+				httpMethod != 2 &&
+				httpMethod != 5 &&
+				httpMethod != 7 &&
+				httpMethod != 6
+			)
+				throw new CryptoException(202, "HttpMethod must be GET, HEAD, POST, PUT, PATCH, or DELETE.");
+			if (GetStringLength(path) == 0)
+				throw new CryptoException(202, "RequestPath must not be empty.");
+			
+			TextBuffer requestPath = new TextBuffer();
+			requestPath.K("/drive/v3");
+			if (path[0] != '/') {
+				requestPath.J('/');
+			}
+			requestPath.y(path);
+			
+			this.C(false, -1L, false);
+			a(requestPath.R(), httpMethod, body, false);
+			M(transferBuffer, false);
+			
+			if (GetCharsetName()) {
+				TextBuffer redirect = new TextBuffer();
+				ns(redirect);
+				OnComplete(redirect);
+			}
+		}
+
+		public void HideSharedDrive(string driveId, bool hide)
+		{
+			Z(driveId, "Must specify a shared drive Id when calling this method.", true);
+			TextBuffer url = new TextBuffer();
+			url.K("/drive/v3/drives");
+			url.J('/');
+			url.lw(driveId);
+			url.y(hide ? "/hide" : "/unhide");
+			l(url.R(), 2, "");
+		}
+
+		public void TrashFile(string resourceId)
+		{
+			Z(resourceId, "Must specify a resource Id when calling this method.", true);
+			SetTrashed(resourceId, true);
+		}
+		
+		public void UpdatePermissions(string resourceId)
+		{
+			Z(resourceId, "Must specify a resource Id when calling this method.", true);
+			this.yJ();
+			qst = true;
+			for (int i = 0; i < permissions.Count; i++) {
+				CounterRecord permission = (CounterRecord) permissions[i];
+				try {
+					ApplyPermission(resourceId, permission);
+				} catch (System.Exception ex) {
+					qst = false;
+					TextBuffer diagEx = new TextBuffer();
+					diagEx.K("The following error occurred while processing the Permission item at index ");
+					diagEx.v(i);
+					diagEx.y(": ");
+					diagEx.y(CryptoException.ExceptionMessage(ex));
+					throw new CryptoException(CryptoException.Q(ex), diagEx.R());
+				}
+			}
+			qst = false;
+		}
+
+		public void DownloadResource(string resourceId)
+		{
+			Z(resourceId, "Must specify a resource Id when calling this method.", true);
+			DetailRecord md = FindResourceById(resourceId);
+			if (md == null) {
+				TextBuffer resEx = new TextBuffer();
+				resEx.K("Could not find an item in the Resource");
+				resEx.y("s collection property");
+				resEx.y(" with the specified resource Id.");
+				throw new CryptoException(604, resEx.R());
+			}
+			UploadResource("", "", md, true);
+		}
+		
+		public void SetSharedDriveRestrictions(string driveId, string name, int setFlags, int unsetFlags)
+		{
+			Z(driveId, "Must specify a shared drive Id when calling this method.", true);
+
+			if (GetStringLength(name) == 0 && setFlags == 0 && unsetFlags == 0)
+				return;
+			
+			int optionFlagAll = 15;
+			if ((setFlags | optionFlagAll) != optionFlagAll)
+				throw new CryptoException(202, "Invalid flag present in SetRestrictions value.");
+			if ((unsetFlags | optionFlagAll) != optionFlagAll)
+				throw new CryptoException(202, "Invalid flag present in UnsetRestrictions value.");
+			if ((setFlags & unsetFlags) != 0)
+				throw new CryptoException(202, "No flag may be present in both SetRestrictions and UnsetRestrictions.");
+
+			TextBuffer url = new TextBuffer();
+			url.K("/drive/v3/drives");
+			url.J('/');
+			url.lw(driveId);
+			D(useDomainAdminAccess, "useDomainAdminAccess", "true");
+			base.IsUseCustomAWTEventQueue();
+			PrimaryTree.cj();
+			AddStringIfPresent("name", name, 2);
+			if (setFlags != 0 || unsetFlags != 0) {
+				PrimaryTree.J("restrictions");
+				PrimaryTree.cj();
+				int changedFlags = setFlags | unsetFlags;
+				if (ny(changedFlags, 1)) {
+					AddBoolValue("adminManagedRestrictions", ny(setFlags, 1));
+				}
+				if (ny(changedFlags, 2)) {
+					AddBoolValue("copyRequiresWriterPermission", ny(setFlags, 2));
+				}
+				if (ny(changedFlags, 4)) {
+					AddBoolValue("domainUsersOnly", ny(setFlags, 4));
+				}
+				if (ny(changedFlags, 8)) {
+					AddBoolValue("driveMembersOnly", ny(setFlags, 8));
+				}
+				PrimaryTree.cE();
+			}
+			PrimaryTree.cE();
+			l(url.R(), 7, PrimaryTree.E());
+		}
+
+		public void UpdateSharedDriveRole(string driveId, string permissionId, int role)
+		{
+			Z(driveId, "Must specify a shared drive Id when calling this method.", true);
+			Z(permissionId, "Must specify a permission Id when calling this method.", true);
+			
+			if (role < 0 || role > 5 || role == 3)
+				throw new CryptoException(202, "Invalid role, must be 0, 1, 2, 4, or 5.");
+			
+			CounterRecord permission = new CounterRecord();
+
+			permission.SetThird(permissionId);
+			permission.SetFailed(role);
+			permission.SetTotal(2);
+
+			ApplyPermission(driveId, permission);
+		}
+
+		public string RenameFile(string fileName, string mimeType)
+		{
+			nd(fileName, "Must specify a file name to use as the new resource name when calling this method.");
+
+			DetailRecord md = resources.Count > 0 ? (DetailRecord) resources[0] : null;
+			UploadResource(fileName, mimeType, md, false);
+			
+			SetPath("/json/id");
+			
+			if (md != null) {
+				md.SetPublisher(this.GetTimeoutSeconds());
+			}
+			return this.GetTimeoutSeconds();
+		}
+
+		private void SetFieldsParameter(string fields)
+		{
+			if (requestedFields.Z("default")) {
+				R("fields", fields);
+			} else {
+				Z("fields", requestedFields.R());
+			}
+		}
+
+		private void ApplyPermission(string resourceId, CounterRecord permission)
+		{
+			int action = permission.GetTotal();
+			if (action == 0)
+				return;
+			
+			TextBuffer url = new TextBuffer();
+			url.K("/drive/v3/files");
+			url.J('/');
+			url.lw(resourceId);
+			url.y("/permissions");
+			if (action >= 2) {
+				url.J('/');
+				url.lw(permission.GetThird());
+			}
+			
+			R("supportsAllDrives", "true");
+			D(useDomainAdminAccess, "useDomainAdminAccess", "true");
+			base.IsUseCustomAWTEventQueue();
+			
+			if (action == 1 || action == 2) {
+				D(transferOwnership, "transferOwnership", "true");
+				TextBuffer value = new TextBuffer();
+				PrimaryTree.cj();
+				GetRoleName(permission.GetFailed(), value);
+				AddStringValue("role", value.R());
+				if (action == 1) {
+					GetPermissionTypeName(permission.GetSkipped(), value);
+					AddStringValue("type", value.R());
+					if (permission.GetSkipped() > 1) {
+						if (permission.GetSkipped() == 2) {
+							AddStringValue("domain", permission.GetFirst());
+						}
+						AddBoolValue("allowFileDiscovery", permission.GetActive());
+					} else {
+						AddStringValue("emailAddress", permission.GetSecond());
+					}
+				}
+				PrimaryTree.cE();
+			}
+			
+			l(url.R(), action == 1 ? 2 : (action == 2 ? 7 : 6), PrimaryTree.E());
+			
+			permission.SetTotal(0);
+			if (action == 1) {
+				SetPath("/json/id");
+				permission.SetThird(this.GetTimeoutSeconds());
+			}
+		}
+
+		private void WriteFileMetadata(string name, string mimeType, DetailRecord md, bool isMeta)
+		{
+			base.IsUseCustomAWTEventQueue();
+			PrimaryTree.cj();
+			AddStringValue("kind", "drive#file");
+			AddStringValue("name", name);
+			AddStringIfPresent("mimeType", mimeType, 2);
+			if (md != null) {
+				if (md.GetLevel() != 1) {
+					AddBoolValue("copyRequiresWriterPermission", md.GetFlagA());
+				}
+				AddStringIfPresent("description", md.GetSubtitle(), 2);
+				AddStringIfPresent("modifiedTime", clientModifiedTime.C() > 0 ? "" : md.GetSeries(), 2);
+				AddBoolValue("starred", md.GetFlagB());
+				if (!isMeta) {
+					ValueList parentList = new ValueList();
+					AddStringIfPresent("createdTime", clientCreatedTime.C() > 0 ? "" : md.GetTitle(), 2);
+					K(md.GetKeywords(), ",", parentList);
+					this.AddArrayIfPresent("parents", parentList, 2);
+				}
+				if (isMeta) {
+					AddBoolValue("trashed", md.GetFlagC());
+				}
+			}
+			if (!isMeta) {
+				AddStringIfPresent("createdTime", clientCreatedTime.R(), 2);
+			}
+			
+			AddStringIfPresent("modifiedTime", clientModifiedTime.R(), 2);
+			PrimaryTree.cE();
+		}
+
+		private void DownloadFileContent(string resourceId, long size)
+		{
+			TextBuffer url = new TextBuffer();
+			TextBuffer range = new TextBuffer();
+			TextBuffer rangeBkp = new TextBuffer();
+			try {
+				url.K("/drive/v3/files");
+				url.J('/');
+				url.lw(resourceId);
+				R("alt", "media");
+				R("supportsAllDrives", "true");
+				nq(true);
+				if (revisionId.C() > 0) {
+					url.y("/revisions/");
+					url.lw(revisionId.R());
+				}
+				if (qsj > 0L) {
+					range.K(GetOtherHeaders());
+					rangeBkp.K(GetOtherHeaders());
+					if (range.C() > 0 && !range.ll("\r\n")) {
+						range.y("\r\n");
+					}
+					range.y("Range: bytes=");
+					range.M(qsj);
+					range.y("-\r\n");
+					SetOtherHeaders(range.R());
+				}
+				
+				J(true, size);
+				a(url.R(), 1, "", false);
+			} finally {
+				SetOtherHeaders(rangeBkp.R());
+				this.yM();
+			}
+			M(transferBuffer, true);
+		}
+		
+		private void ExportFile(string resourceId, string mimeType)
+		{
+			this.yO();
+			TextBuffer url = new TextBuffer();
+
+			try {
+				url.K("/drive/v3/files");
+				url.J('/');
+				url.lw(resourceId);
+				url.y("/export");
+				R("mimeType", mimeType);
+				R("supportsAllDrives", "true");
+				u("Range", "bytes=0-");
+				u("Accept-Encoding", "identity");
+				keepRequestOpen = true;
+				a(url.R(), 3, "", false);
+				keepRequestOpen = false;
+				J(false, base.ParseLong(nG("Content-Length")));
+				a(url.R(), 1, "", false);
+			} finally {
+				keepRequestOpen = false;
+				this.yM();
+			}
+
+			if (qsg.X() == 0 && qsp == null) {
+				nc(transferBuffer);
+			}
+		}
+
+		protected internal DetailRecord FindResourceById(string resourceId)
+		{
+			for (int i = 0; i < resources.Count; i++) {
+				DetailRecord md = (DetailRecord) resources[i];
+				if (base.CompareOrdinal(resourceId, md.GetPublisher()) == 0)
+					return md;
+			}
+			return null;
+		}
+		
+		private int ParseChangeType(string value)
+		{
+			int changeType;
+			if (base.CompareOrdinal(value, "drive") != 0)
+				changeType = 0;
+			else
+				changeType = 1;
+			return changeType;
+		}
+
+		private void GetCorporaName(int scope, TextBuffer option)
+		{
+			switch (scope) {
+				case 3: {
+					option.K("allDrives");
+					break;
+				}
+				case 2: {
+					option.K("drive");
+					break;
+				}
+				case 1: {
+					option.K("domain");
+					break;
+				}
+				default: {
+					option.K("user");
+					break;
+				}
+			}
+		}
+
+		private void GetNormalizedFileName(DetailRecord md, TextBuffer fileName)
+		{
+			TextBuffer mimeType = new TextBuffer();
+			TextBuffer extension = new TextBuffer();
+
+			fileName.K(md.GetVolume());
+
+			mimeType.K(md.GetEdition());
+			
+			if (fileName.C() > 0 && mimeType.C() > 0) {
+				ResolveExportFormat(mimeType, extension);
+			 	
+				if (mimeType.C() > 0 && extension.C() > 0) {
+					TextBuffer leftPath = new TextBuffer();
+					TextBuffer rightPath = new TextBuffer();
+					
+					leftPath.lC(fileName);
+					rightPath.lC(extension);
+					
+					leftPath.K();
+					rightPath.K();
+
+					if (!leftPath.ll(rightPath.R())) {
+						fileName.y(extension.R());
+					}
+				}
+			}
+		}
+
+		private int ParseRole(string value)
+		{
+			if (base.CompareOrdinal(value, "organizer") == 0) {
+				return 5;
+			} else if (base.CompareOrdinal(value, "fileOrganizer") == 0) {
+				return 4;
+			} else if (base.CompareOrdinal(value, "owner") == 0) {
+				return 3;
+			} else if (base.CompareOrdinal(value, "writer") == 0) {
+				return 2;
+			} else if (base.CompareOrdinal(value, "commenter") == 0) {
+				return 1;
+			} else
+				return 0;
+		}
+
+		private void GetRoleName(int role, TextBuffer name)
+		{
+			switch (role) {
+				case 5: {
+					name.K("organizer");
+					break;
+				}
+				case 4: {
+					name.K("fileOrganizer");
+					break;
+				}
+				case 3: {
+					name.K("owner");
+					break;
+				}
+				case 2: {
+					name.K("writer");
+					break;
+				}
+				case 1: {
+					name.K("commenter");
+					break;
+				}
+				default: {
+					name.K("reader");
+					break;
+				}
+			}
+		}
+
+		private int ParsePermissionType(string value)
+		{
+			if (base.CompareOrdinal(value, "anyone") == 0) {
+				return 3;
+			} else if (base.CompareOrdinal(value, "domain") == 0) {
+				return 2;
+			} else if (base.CompareOrdinal(value, "group") == 0) {
+				return 1;
+			} else
+				return 0;
+		}
+
+		private void GetPermissionTypeName(int permissionType, TextBuffer name)
+		{
+			switch (permissionType) {
+				case 3: {
+					name.K("anyone");
+					break;
+				}
+				case 2: {
+					name.K("domain");
+					break;
+				}
+				case 1: {
+					name.K("group");
+					break;
+				}
+				default: {
+					name.K("user");
+					break;
+				}
+			}
+		}
+
+		protected internal void LoadResource(string resourceId, string fields, DetailRecord md)
+		{
+			try {
+				qst = true;
+				this.yJ();
+				FetchResourceMetadata(resourceId, fields, md);
+			} finally {
+				qst = false;
+			}
+		}
+
+		private void FetchResourceMetadata(string resourceId, string fields, DetailRecord md)
+		{
+			TextBuffer url = new TextBuffer();
+			url.K("/drive/v3/files");
+			url.J('/');
+			url.lw(resourceId);
+			
+			Z("fields", fields);
+			
+			if (revisionId.C() > 0) {
+				url.y("/revisions/");
+				url.lw(revisionId.R());
+			} else {
+				R("supportsAllDrives", "true");
+			}
+			
+			l(url.R(), 1, "");
+			
+			if (revisionId.C() > 0)
+				ParseRevision("/json", md);
+			else
+				ParseFile("/json", md);
+		}
+
+		private void ListResourcesInternal(bool children)
+		{
+			if (listResourcesScope == 2 && sharedDriveId.C() == 0)
+				throw new CryptoException(604, "SharedDrive must be set to a valid shared drive Id when ListResourcesScope is set to 2.");
+
+			TextBuffer corpora = new TextBuffer();
+			R("supportsAllDrives", "true");
+			GetCorporaName(listResourcesScope, corpora);
+			R("corpora", corpora.R());
+			SetFieldsParameter("files(copyRequiresWriterPermission,createdTime,description,fullFileExtension,iconLink,id,md5Checksum,mimeType,modifiedTime,name,originalFilename,owners(displayName,emailAddress),parents,driveId,resourceKey,size,starred,trashed,viewedByMe,webViewLink),nextPageToken,incompleteSearch");
+			Z("pageToken", children ? childPageToken.R() : resourcesPageToken.R());
+			n(maxResults != -1, "pageSize", maxResults);
+			D(listResourcesScope >= 2 || includeItemsFromAllDrives, "includeItemsFromAllDrives", "true");
+			D(listResourcesScope == 2, "driveId", sharedDriveId.R());
+			if (listResourcesMode == 1) {
+				H(qss, "q", "mimeType != 'application/vnd.google-apps.folder'", true);
+			} else if (listResourcesMode == 2) {
+				H(qss, "q", "mimeType = 'application/vnd.google-apps.folder'", true);
+			}
+
+			l("/drive/v3/files", 1, "");
+			
+			if (children && (!qsb || childPageToken.C() == 0)) {
+				childResources.Clear();
+			} else if (!qsb || resourcesPageToken.C() == 0) {
+				resources.Clear();
+			}
+			
+			ParseFiles(children);
+			
+			if (children) {
+				this.SetThreadCulture(PathExists("/json/nextPageToken") ? this.GetTimeoutSeconds() : "");
+			} else {
+				SetFolderPageToken(PathExists("/json/nextPageToken") ? this.GetTimeoutSeconds() : "");
+			}
+			
+			searchIncomplete = (PathExists("/json/incompleteSearch") && base.UpdateIdleMark());
+		}
+		
+		private void UpdateParents(string resourceId, string removeIds, string addIds)
+		{
+			TextBuffer removeList = new TextBuffer();
+			TextBuffer addList = new TextBuffer();
+
+			G(removeIds, ",", removeList);
+			G(addIds, ",", addList);
+			if (removeList.C() == 0 && addList.C() == 0)
+				return;
+
+			TextBuffer url = new TextBuffer();
+			url.K("/drive/v3/files");
+			url.J('/');
+			url.lw(resourceId);
+			R("supportsAllDrives", "true");
+			R("fields", "id,parents");
+			Z("removeParents", removeList.R());
+			Z("addParents", addList.R());
+			base.IsUseCustomAWTEventQueue();
+			if (clientModifiedTime.C() > 0) {
+				PrimaryTree.cj();
+				AddStringIfPresent("modifiedTime", clientModifiedTime.R(), 2);
+				PrimaryTree.cE();
+			}
+			l(url.R(), 7, PrimaryTree.E());
+		}
+
+		private void ParseChanges()
+		{
+			TextBuffer url = new TextBuffer();
+			url.K("/json/changes");
+			SetPath(url.R());
+			int maxj = base.GetCodePageMode();
+			for (int i = 0; i < maxj; i++) {
+				StatusRecord change = new StatusRecord();
+				url.K("/json/changes");
+				url.y("/[");
+				url.v(i + 1);
+				url.J(']');
+				ParseChange(url.R(), change);
+				changes.Add(change);
+				FireChangeList(change.GetMessage(), change.GetSource(), change.GetReady(), change.GetTarget(), change.GetRetries());
+			}
+		}
+
+		private void ParseChange(string path, StatusRecord change)
+		{
+			if (this.PathExistsWithSuffix(path, "/removed")) {
+				change.SetReady(base.UpdateIdleMark());
+			}
+			if (this.PathExistsWithSuffix(path, "/fileId")) {
+				change.SetMessage(this.GetTimeoutSeconds());
+			}
+			if (this.PathExistsWithSuffix(path, "/driveId")) {
+				change.SetSource(this.GetTimeoutSeconds());
+			}
+			if (this.PathExistsWithSuffix(path, "/time")) {
+				change.SetTarget(this.GetTimeoutSeconds());
+			}
+			if (this.PathExistsWithSuffix(path, "/changeType")) {
+				change.SetRetries(ParseChangeType(this.GetTimeoutSeconds()));
+			}
+		}
+
+		private void ParsePermissions()
+		{
+			TextBuffer url = new TextBuffer();
+			url.K("/json/permissions");
+			SetPath(url.R());
+			int maxj = base.GetCodePageMode();
+			for (int i = 0; i < maxj; i++) {
+				CounterRecord permission = new CounterRecord();
+				url.K("/json/permissions");
+				url.y("/[");
+				url.v(i + 1);
+				url.J(']');
+				ParsePermission(url.R(), permission);
+				permissions.Add(permission);
+				FirePermissionList(permission.GetThird(), permission.GetFailed(), permission.GetSkipped(), permission.GetSecond(), permission.GetFirst(), permission.GetActive());
+			}
+		}
+		
+		private void ParsePermission(string path, CounterRecord permission)
+		{
+			permission.SetTotal(0);
+			if (this.PathExistsWithSuffix(path, "/allowFileDiscovery")) {
+				permission.SetActive(base.UpdateIdleMark());
+			}
+			if (this.PathExistsWithSuffix(path, "/domain")) {
+				permission.SetFirst(this.GetTimeoutSeconds());
+			}
+			if (this.PathExistsWithSuffix(path, "/emailAddress")) {
+				permission.SetSecond(this.GetTimeoutSeconds());
+			}
+			if (this.PathExistsWithSuffix(path, "/id")) {
+				permission.SetThird(this.GetTimeoutSeconds());
+			}
+			if (this.PathExistsWithSuffix(path, "/role")) {
+				permission.SetFailed(ParseRole(this.GetTimeoutSeconds()));
+			}
+			if (this.PathExistsWithSuffix(path, "/type")) {
+				permission.SetSkipped(ParsePermissionType(this.GetTimeoutSeconds()));
+			}
+		}
+
+		private void ParseRevisions()
+		{
+			TextBuffer url = new TextBuffer();
+			url.K("/json/revisions");
+			SetPath(url.R());
+			int maxj = base.GetCodePageMode();
+			for (int i = 0; i < maxj; i++) {
+				DetailRecord revision = new DetailRecord();
+				url.K("/json/revisions");
+				url.y("/[");
+				url.v(i + 1);
+				url.J(']');
+				ParseRevision(url.R(), revision);
+				resources.Add(revision);
+				FireResourceList(revision.GetPublisher(), revision.GetVolume(), revision.GetAuthor(), revision.GetSubtitle(), revision.GetLevel(), revision.GetLicense(), revision.GetTitle(), revision.GetSeries(), revision.GetNumber(), revision.GetFlagC());
+			}
+		}
+
+		private void ParseRevision(string path, DetailRecord revision)
+		{
+			revision.SetLevel(2);
+			if (this.PathExistsWithSuffix(path, "/id")) {
+				revision.SetPublisher(this.GetTimeoutSeconds());
+			}
+			if (this.PathExistsWithSuffix(path, "/mimeType")) {
+				revision.SetEdition(this.GetTimeoutSeconds());
+			}
+			if (this.PathExistsWithSuffix(path, "/modifiedTime")) {
+				revision.SetSeries(this.GetTimeoutSeconds());
+			}
+			if (this.PathExistsWithSuffix(path, "/originalFilename")) {
+				revision.SetLanguage(this.GetTimeoutSeconds());
+			}
+			if (this.PathExistsWithSuffix(path, "/md5Checksum")) {
+				revision.SetIsbn(this.GetTimeoutSeconds());
+			}
+			if (this.PathExistsWithSuffix(path, "/size")) {
+				revision.SetNumber(GetNtlmV2Enabled());
+			}
+		}
+
+		private void ParseFiles(bool children)
+		{
+			TextBuffer url = new TextBuffer();
+			url.K("/json/files");
+			SetPath(url.R());
+			int maxj = base.GetCodePageMode();
+			for (int i = 0; i < maxj; i++) {
+				DetailRecord md = new DetailRecord();
+				url.K("/json/files");
+				url.y("/[");
+				url.v(i + 1);
+				url.J(']');
+				ParseFile(url.R(), md);
+				if (children) {
+					childResources.Add(md);
+				} else {
+					resources.Add(md);
+				}
+				FireResourceList(md.GetPublisher(), md.GetVolume(), md.GetAuthor(), md.GetSubtitle(), md.GetLevel(), md.GetLicense(), md.GetTitle(), md.GetSeries(), md.GetNumber(), md.GetFlagC());
+			}
+		}
+		
+		private void ParseFile(string path, DetailRecord md)
+		{
+			if (this.PathExistsWithSuffix(path, "/copyRequiresWriterPermission")) {
+				md.SetFlagA(!base.UpdateIdleMark());
+			}
+			if (this.PathExistsWithSuffix(path, "/createdTime")) {
+				md.SetTitle(this.GetTimeoutSeconds());
+			}
+			if (this.PathExistsWithSuffix(path, "/description")) {
+				md.SetSubtitle(this.GetTimeoutSeconds());
+			}
+			if (this.PathExistsWithSuffix(path, "/fullFileExtension")) {
+				md.SetAuthor(this.GetTimeoutSeconds());
+			}
+			if (this.PathExistsWithSuffix(path, "/iconLink")) {
+				md.SetEditor(this.GetTimeoutSeconds());
+			}
+			if (this.PathExistsWithSuffix(path, "/id")) {
+				md.SetPublisher(this.GetTimeoutSeconds());
+			}
+			if (this.PathExistsWithSuffix(path, "/md5Checksum")) {
+				md.SetIsbn(this.GetTimeoutSeconds());
+			}
+			if (this.PathExistsWithSuffix(path, "/mimeType")) {
+				md.SetEdition(this.GetTimeoutSeconds());
+				md.SetLevel(base.CompareOrdinal(md.GetEdition(), "application/vnd.google-apps.folder") == 0 ? 1 : 0);
+			}
+			if (this.PathExistsWithSuffix(path, "/modifiedTime")) {
+				md.SetSeries(this.GetTimeoutSeconds());
+			}
+			if (this.PathExistsWithSuffix(path, "/name")) {
+				md.SetVolume(this.GetTimeoutSeconds());
+			}
+			if (this.PathExistsWithSuffix(path, "/originalFilename")) {
+				md.SetLanguage(this.GetTimeoutSeconds());
+			}
+			if (this.PathExistsWithSuffix(path, "/owners/[1]/displayName")) {
+				md.SetGenre(this.GetTimeoutSeconds());
+			}
+			if (this.PathExistsWithSuffix(path, "/owners/[1]/emailAddress")) {
+				md.SetSummary(this.GetTimeoutSeconds());
+			}
+			if (this.PathExistsWithSuffix(path, "/parents")) {
+				TextBuffer parentsPath = new TextBuffer();
+				parentsPath.K(path);
+				parentsPath.y("/parents");
+				ValueList ids = new ValueList();
+				for (int count = base.GetCodePageMode(), index = 1; index <= count; index++) {
+					AppendIndex(parentsPath.R(), index);
+					ids.AddText(this.GetTimeoutSeconds());
+				}
+				u(ids, ",", parentsPath);
+				md.SetKeywords(parentsPath.R());
+			}
+			if (this.PathExistsWithSuffix(path, "/driveId")) {
+				md.SetLicense(this.GetTimeoutSeconds());
+			}
+			if (this.PathExistsWithSuffix(path, "/resourceKey")) {
+				md.SetUrl(this.GetTimeoutSeconds());
+			}
+			if (this.PathExistsWithSuffix(path, "/size")) {
+				md.SetNumber(GetNtlmV2Enabled());
+			}
+			if (this.PathExistsWithSuffix(path, "/starred")) {
+				md.SetFlagB(base.UpdateIdleMark());
+			}
+			if (this.PathExistsWithSuffix(path, "/trashed")) {
+				md.SetFlagC(base.UpdateIdleMark());
+			}
+			if (this.PathExistsWithSuffix(path, "/viewedByMe")) {
+				md.SetFlagD(base.UpdateIdleMark());
+			}
+			if (this.PathExistsWithSuffix(path, "/webViewLink")) {
+				md.SetNotes(this.GetTimeoutSeconds());
+			}
+		}
+
+		private void ParseSharedDrives()
+		{
+			TextBuffer url = new TextBuffer();
+			url.K("/json/drives");
+			SetPath(url.R());
+			int maxj = base.GetCodePageMode();
+			for (int i = 0; i < maxj; i++) {
+				SummaryRecord drive = new SummaryRecord();
+				url.K("/json/drives");
+				url.y("/[");
+				url.v(i + 1);
+				url.J(']');
+				ParseSharedDrive(url.R(), drive);
+				sharedDrives.Add(drive);
+				FireSharedDriveList(drive.GetFooter(), drive.GetRemark(), drive.GetCaption(), drive.GetClosed(), drive.GetCount(), drive.GetTotal());
+			}
+		}
+		
+		private void ParseSharedDrive(string path, SummaryRecord drive)
+		{
+			if (this.PathExistsWithSuffix(path, "/capabilities")) {
+				TextBuffer capabilitiesPath = new TextBuffer();
+				capabilitiesPath.K(path);
+				capabilitiesPath.y("/capabilities");
+				int op = 0;
+				if (this.PathExistsWithSuffix(capabilitiesPath.R(), "/canAddChildren") && base.UpdateIdleMark())
+					op |= 1;
+				if (this.PathExistsWithSuffix(capabilitiesPath.R(), "/canChangeCopyRequiresWriterPermissionRestriction") && base.UpdateIdleMark())
+					op |= 2;
+				if (this.PathExistsWithSuffix(capabilitiesPath.R(), "/canChangeDomainUsersOnlyRestriction") && base.UpdateIdleMark())
+					op |= 4;
+				if (this.PathExistsWithSuffix(capabilitiesPath.R(), "/canChangeDriveBackground") && base.UpdateIdleMark())
+					op |= 8;
+				if (this.PathExistsWithSuffix(capabilitiesPath.R(), "/canChangeDriveMembersOnlyRestriction") && base.UpdateIdleMark())
+					op |= 16;
+				if (this.PathExistsWithSuffix(capabilitiesPath.R(), "/canComment") && base.UpdateIdleMark())
+					op |= 32;
+				if (this.PathExistsWithSuffix(capabilitiesPath.R(), "/canCopy") && base.UpdateIdleMark())
+					op |= 64;
+				if (this.PathExistsWithSuffix(capabilitiesPath.R(), "/canDeleteChildren") && base.UpdateIdleMark())
+					op |= 128;
+				if (this.PathExistsWithSuffix(capabilitiesPath.R(), "/canDeleteDrive") && base.UpdateIdleMark())
+					op |= 256;
+				if (this.PathExistsWithSuffix(capabilitiesPath.R(), "/canDownload") && base.UpdateIdleMark())
+					op |= 512;
+				if (this.PathExistsWithSuffix(capabilitiesPath.R(), "/canEdit") && base.UpdateIdleMark())
+					op |= 1024;
+				if (this.PathExistsWithSuffix(capabilitiesPath.R(), "/canListChildren") && base.UpdateIdleMark())
+					op |= 2048;
+				if (this.PathExistsWithSuffix(capabilitiesPath.R(), "/canManageMembers") && base.UpdateIdleMark())
+					op |= 4096;
+				if (this.PathExistsWithSuffix(capabilitiesPath.R(), "/canReadRevisions") && base.UpdateIdleMark())
+					op |= 8192;
+				if (this.PathExistsWithSuffix(capabilitiesPath.R(), "/canRename") && base.UpdateIdleMark())
+					op |= 16384;
+				if (this.PathExistsWithSuffix(capabilitiesPath.R(), "/canRenameDrive") && base.UpdateIdleMark())
+					op |= 32768;
+				if (this.PathExistsWithSuffix(capabilitiesPath.R(), "/canShare") && base.UpdateIdleMark())
+					op |= 65536;
+				if (this.PathExistsWithSuffix(capabilitiesPath.R(), "/canTrashChildren") && base.UpdateIdleMark())
+					op |= 131072;
+				drive.SetCount(op);
+			}
+			if (this.PathExistsWithSuffix(path, "/createdTime")) {
+				drive.SetCaption(this.GetTimeoutSeconds());
+			}
+			if (this.PathExistsWithSuffix(path, "/hidden")) {
+				drive.SetClosed(base.UpdateIdleMark());
+			}
+			if (this.PathExistsWithSuffix(path, "/id")) {
+				drive.SetFooter(this.GetTimeoutSeconds());
+			}
+			if (this.PathExistsWithSuffix(path, "/name")) {
+				drive.SetRemark(this.GetTimeoutSeconds());
+			}
+			if (this.PathExistsWithSuffix(path, "/restrictions")) {
+				TextBuffer restrictionsPath = new TextBuffer();
+				restrictionsPath.K(path);
+				restrictionsPath.y("/restrictions");
+				int op2 = 0;
+				if (this.PathExistsWithSuffix(restrictionsPath.R(), "/adminManagedRestrictions") && base.UpdateIdleMark())
+					op2 |= 1;
+				if (this.PathExistsWithSuffix(restrictionsPath.R(), "/copyRequiresWriterPermission") && base.UpdateIdleMark())
+					op2 |= 2;
+				if (this.PathExistsWithSuffix(restrictionsPath.R(), "/domainUsersOnly") && base.UpdateIdleMark())
+					op2 |= 4;
+				if (this.PathExistsWithSuffix(restrictionsPath.R(), "/driveMembersOnly") && base.UpdateIdleMark())
+					op2 |= 8;
+				drive.SetTotal(op2);
+			}
+		}
+		
+		private int ParseResumeRange()
+		{
+			TextBuffer raw = new TextBuffer();
+			TextBuffer status = new TextBuffer();
+			status.K(GetStatusLine());
+			if (status.lH("308") > 0) {
+				raw.K(nG("Range"));
+				if (raw.C() > 0) {
+					int pos = raw.lH("-");
+					if (pos > 0) {
+						raw.R(pos + 1);
+						qsj = raw.n() + 1L;
+						return 0;
+					}
+				}
+			}
+			return 600;
+		}
+
+		private void CreateUploadSession(long size, string contentType, string resourceId)
+		{
+			TextBuffer url = new TextBuffer();
+			TextBuffer requestHeaders = new TextBuffer();
+			TextBuffer requestHeadersBkp = new TextBuffer();
+			
+			requestHeadersBkp.K(GetOtherHeaders());
+			requestHeaders.K(GetOtherHeaders());
+			
+			if (requestHeaders.C() > 0 && !requestHeaders.ll("\r\n")) {
+				requestHeaders.y("\r\n");
+			}
+			
+			if (qsm) {
+				requestHeaders.y("X-Upload-Content-Length");
+				requestHeaders.y(": ");
+				requestHeaders.M(size);
+				requestHeaders.y("\r\n");
+			}
+			
+			if (GetStringLength(contentType) != 0) {
+				requestHeaders.y("X-Upload-Content-Type");
+				requestHeaders.y(": ");
+				requestHeaders.y(contentType);
+				requestHeaders.y("\r\n");
+			}
+			
+			url.K("/upload/drive/v3/files");
+
+			if (GetStringLength(resourceId) > 0) {
+				url.J('/');
+				url.lw(resourceId);
+			}
+			
+			R("supportsAllDrives", "true");
+			R("uploadType", "resumable");
+
+			SetOtherHeaders(requestHeaders.R());
+			try {
+				a(url.R(), GetStringLength(resourceId) == 0 ? 2 : 7, PrimaryTree.E(), false);
+			} finally {
+				SetOtherHeaders(requestHeadersBkp.R());
+			}
+			
+			resumeUrl.K(nG("Location"));
+
+			if (resumeUrl.C() == 0)
+				throw new CryptoException(600, "Failed to create upload session.");
+		}
+
+		private void UploadResource(string name, string mimeType, DetailRecord md, bool updateExisting)
+		{
+			if (qsm && qsj > 0L && resumeUrl.C() == 0)
+				throw new CryptoException(609, "ResumeURL must be set before attempting to resume an upload.");
+				
+			this.yh();
+			TextBuffer tempFile = new TextBuffer();
+			bool tempFileCreated = false;
+			long size = ni(transferBuffer);
+			if ((size > 0L || qsq != null) && u()) {
+				nd(tempFile);
+				this.E(tempFile.R(), true, transferBuffer, qsq);
+				tempFileCreated = true;
+				size = base.nH(tempFile.R());
+			}
+			
+			TextBuffer contentTypeBkp = new TextBuffer();
+			TextBuffer requestHeadersBkp = new TextBuffer();
+			
+			int followRedirects = GetFollowRedirects();
+			try {
+				contentTypeBkp.K(GetContentType());
+				requestHeadersBkp.K(GetOtherHeaders());
+
+				this.yJ();
+				qst = true;
+				
+				if (updateExisting) {
+					this.WriteFileMetadata(md.GetVolume(), size > 0L ? md.GetEdition() : "", md, true);
+				} else {
+					this.WriteFileMetadata(name, mimeType, md, false);
+				}
+				
+				if (size == 0L) {
+					TextBuffer staticURL = new TextBuffer();
+					staticURL.K("/drive/v3/files");
+					if (updateExisting) {
+						staticURL.J('/');
+						staticURL.lw(md.GetPublisher());
+						if (revisionId.C() > 0) {
+							staticURL.y("/revisions/");
+							staticURL.lw(revisionId.R());
+						}
+					} else {
+						nX(0L);
+					}
+					R("supportsAllDrives", "true");
+					l(staticURL.R(), updateExisting ? 7 : 2, PrimaryTree.E());
+				} else {
+					if (!qsm || qsj <= 0L) {
+						CreateUploadSession(size, mimeType, updateExisting ? md.GetPublisher() : "");
+					}
+					SetContentType(mimeType);
+					if (qsm) {
+						SetFollowRedirects(0);
+						this.y(size, transferBuffer, tempFile.R());
+					} else {
+						UploadFileContent(size, tempFile.R());
+					}
+				}
+			} finally {
+				if (tempFileCreated) {
+					base.ny(tempFile.R());
+				}
+				SetContentType(contentTypeBkp.R());
+				SetOtherHeaders(requestHeadersBkp.R());
+				SetFollowRedirects(followRedirects);
+
+				qst = false;	
+				FinishRequest();
+			}
+		}
+
+		private void SetTrashed(string resourceId, bool trashed)
+		{
+			TextBuffer url = new TextBuffer();
+			url.K("/drive/v3/files");
+			url.J('/');
+			url.lw(resourceId);
+			R("supportsAllDrives", "true");
+			R("fields", "id,trashed");
+			base.IsUseCustomAWTEventQueue();
+			PrimaryTree.cj();
+			AddBoolValue("trashed", trashed);
+			PrimaryTree.cE();
+			l(url.R(), 7, PrimaryTree.E());
+		}
+
+		private void ResolveExportFormat(TextBuffer mimeType, TextBuffer extension)
+		{
+			TextBuffer ext = new TextBuffer();
+			if (mimeType.Z("application/vnd.google-apps.document")) {
+				ext.K(docsExportFormat.R());
+				if (ext.lf('.') == 0) {
+					ext.R(1);
+				}
+				int commaPos;
+				if ((commaPos = ext.lf(',')) != -1) {
+					mimeType.K(ext.lO(commaPos + 1));
+					ext.X(0, commaPos);
+				} else {
+					if (CompareIgnoreCase(ext.R(), "docx") == 0) {
+						mimeType.K("application/vnd.openxmlformats-officedocument.wordprocessingml.document");
+					} else if (CompareIgnoreCase(ext.R(), "epub") == 0) {
+						mimeType.K("application/epub+zip");
+					} else if (CompareIgnoreCase(ext.R(), "htm") == 0 || CompareIgnoreCase(ext.R(), "html") == 0) {
+						mimeType.K("text/html");
+					} else if (CompareIgnoreCase(ext.R(), "odt") == 0) {
+						mimeType.K("application/vnd.oasis.opendocument.text");
+					} else if (CompareIgnoreCase(ext.R(), "pdf") == 0) {
+						mimeType.K("application/pdf");
+					} else if (CompareIgnoreCase(ext.R(), "rtf") == 0) {
+						mimeType.K("application/rtf");
+					} else if (CompareIgnoreCase(ext.R(), "txt") == 0) {
+						mimeType.K("text/plain");
+					} else if (CompareIgnoreCase(ext.R(), "zip") == 0) {
+						mimeType.K("application/zip");
+					} else
+						throw new CryptoException(202, "Invalid value set for DocsExportFormat setting.");
+				}
+			} else if (mimeType.Z("application/vnd.google-apps.drawing")) {
+				ext.K(drawingsExportFormat.R());
+				if (ext.lf('.') == 0) {
+					ext.R(1);
+				}
+				int commaPos2;
+				if ((commaPos2 = ext.lf(',')) != -1) {
+					mimeType.K(ext.lO(commaPos2 + 1));
+					ext.X(0, commaPos2);
+				} else {
+					if (CompareIgnoreCase(ext.R(), "jpg") == 0 || CompareIgnoreCase(ext.R(), "jpeg") == 0) {
+						mimeType.K("image/jpeg");
+					} else if (CompareIgnoreCase(ext.R(), "pdf") == 0) {
+						mimeType.K("application/pdf");
+					} else if (CompareIgnoreCase(ext.R(), "png") == 0) {
+						mimeType.K("image/png");
+					} else if (CompareIgnoreCase(ext.R(), "svg") == 0) {
+						mimeType.K("");
+					} else
+						throw new CryptoException(202, "Invalid value set for DrawingsExportFormat setting.");
+				}
+			} else if (mimeType.Z("application/vnd.google-apps.form")) {
+				mimeType.K("application/zip");
+				ext.K("zip");
+			} else if (mimeType.Z("application/vnd.google-apps.script")) {
+				mimeType.K("application/vnd.google-apps.script+json");
+				ext.K("json");
+			} else if (mimeType.Z("application/vnd.google-apps.spreadsheet")) {
+				ext.K(sheetsExportFormat.R());
+				if (ext.lf('.') == 0) {
+					ext.R(1);
+				}
+				int commaPos3;
+				if ((commaPos3 = ext.lf(',')) != -1) {
+					mimeType.K(ext.lO(commaPos3 + 1));
+					ext.X(0, commaPos3);
+				} else {
+					if (CompareIgnoreCase(ext.R(), "csv") == 0) {
+						mimeType.K("text/csv");
+					} else if (CompareIgnoreCase(ext.R(), "ods") == 0) {
+						mimeType.K("application/vnd.oasis.opendocument.spreadsheet");
+					} else if (CompareIgnoreCase(ext.R(), "pdf") == 0) {
+						mimeType.K("application/pdf");
+					} else if (CompareIgnoreCase(ext.R(), "tsv") == 0) {
+						mimeType.K("text/tab-separated-values");
+					} else if (CompareIgnoreCase(ext.R(), "xlsx") == 0) {
+						mimeType.K("application/vnd.openxmlformats-officedocument.spreadsheetml.sheet");
+					} else if (CompareIgnoreCase(ext.R(), "zip") == 0) {
+						mimeType.K("application/zip");
+					} else
+						throw new CryptoException(202, "Invalid value set for SheetsExportFormat setting.");
+				}
+			} else if (mimeType.Z("application/vnd.google-apps.presentation")) {
+				ext.K(slidesExportFormat.R());
+				if (ext.lf('.') == 0) {
+					ext.R(1);
+				}
+				int commaPos4;
+				if ((commaPos4 = ext.lf(',')) != -1) {
+					mimeType.K(ext.lO(commaPos4 + 1));
+					ext.X(0, commaPos4);
+				} else {
+					if (CompareIgnoreCase(ext.R(), "odp") == 0) {
+						mimeType.K("application/vnd.oasis.opendocument.presentation");
+					} else if (CompareIgnoreCase(ext.R(), "pdf") == 0) {
+						mimeType.K("application/pdf");
+					} else if (CompareIgnoreCase(ext.R(), "pptx") == 0) {
+						mimeType.K("application/vnd.openxmlformats-officedocument.presentationml.presentation");
+					} else if (CompareIgnoreCase(ext.R(), "txt") == 0) {
+						mimeType.K("text/plain");
+					} else
+						throw new CryptoException(202, "Invalid value set for SlidesExportFormat setting.");
+				}
+			} else {
+				mimeType.Q();
+				extension.Q();
+			}
+			if (ext.C() > 0) {
+				extension.K(".");
+				extension.y(ext.R());
+			}
+		}
+		
+		private void UploadFileContent(long size, string tempFile)
+		{
+			SetContentRangeHeaders(size, 0L, size - 1L, size);
+			bool hasData = base.nB(tempFile);
+			if (hasData && transferBuffer.f() == 0)
+				return;
+
+			try {
+				nX(size);
+				useAbsoluteUrl = true;
+				if (hasData) {
+					OnData(resumeUrl.R(), 5, transferBuffer.D(), transferBuffer.f(), true);
+				} else {
+					l(resumeUrl.R(), 5, "");
+				}
+			} finally {
+				this.yQ();
+			}
+		}
+
+		protected internal override void UploadChunk(ByteBuffer chunk, long totalLength)
+		{
+			useAbsoluteUrl = true;
+			SetContentRangeHeaders(chunk.f(), qsj, qsj + chunk.f() - 1L, totalLength);
+			try {
+				OnData(resumeUrl.R(), 5, chunk.D(), chunk.f(), true);
+				qsj = totalLength;
+			} catch (CryptoException) {
+				useAbsoluteUrl = false;
+				if (ParseResumeRange() > 0) {
+					throw;
+				}
+			}
+		}
+		
+		private void SetContentRangeHeaders(long contentLength, long first, long last, long total)
+		{
+			TextBuffer headers = new TextBuffer();
+			headers.K("Content-Length: ");
+			headers.M(contentLength);
+			headers.y("\r\nContent-Range: bytes ");
+			headers.M(first);
+			headers.J('-');
+			headers.M(last);
+			headers.J('/');
+			headers.M(total);
+			headers.y("\r\n");
+			SetOtherHeaders(headers.R());
+		}
+
+		private void MergeQueryParameters()
+		{
+			TextBuffer query = new TextBuffer();
+			int queryIndex;
+			for (int index = qss.Count - 1; index >= 0; index--) {
+				CompareKey param = (CompareKey) qss[index];
+				if (base.CompareOrdinal(param.GetPrimary(), "q") == 0) {
+					if (query.C() > 0) {
+						query.y(" and ");
+					}
+					query.J('(');
+					query.y(param.GetSecondary());
+					query.J(')');
+					qss.RemoveAt(index);
+				}
+			}
+			
+			queryIndex = -1;
+			if (query.C() > 0) {
+				queryIndex = qss.Count;
+				R("q", query.R());
+			}
+			
+			for (int filterIndex = 0; filterIndex < queryFilters.Count; filterIndex++) {
+				CompareKey filter = (CompareKey) queryFilters[filterIndex];
+				if (base.CompareOrdinal(filter.GetPrimary(), "q") == 0) {
+					if (queryIndex >= 0) {
+						if (GetStringLength(filter.GetSecondary()) > 0) {
+							CompareKey existing = (CompareKey) qss[queryIndex];
+							TextBuffer combined = new TextBuffer();
+							combined.J('(');
+							combined.y(existing.GetSecondary());
+							combined.y(") and (");
+							combined.y(filter.GetSecondary());
+							combined.J(')');
+							existing.SetSecondary(combined.R());
+						}
+						continue;
+					}
+					queryIndex = qss.Count;
+				}
+				R(filter.GetPrimary(), filter.GetSecondary());
+			}
+		}
+		
+		private void BuildRequestUrl(string path, TextBuffer url)
+		{
+			if (!useAbsoluteUrl) {
+				url.K(hostUrl.R());
+				if (url.ll("/")) {
+					url.X(0, url.C() - 1);
+				}
+			} else {
+				url.Q();
+			}
+			url.y(path);
+			url.v();
+			MergeQueryParameters();
+			int queryPos = url.lf('?');
+			if (queryPos > -1) {
+				ValueList pairs = new ValueList();
+				K(url.lO(queryPos + 1), "&", pairs);
+				url.X(0, queryPos);
+				TextBuffer name = new TextBuffer();
+				TextBuffer value = new TextBuffer();
+				for (int i = 0; i < pairs.GetCount(); i++) {
+					name.K(pairs.GetText(i));
+					int eqPos = name.lf('=');
+					if (eqPos >= 0 && eqPos < name.C() - 1) {
+						if (eqPos > 0) {
+							value.K(name.lO(eqPos + 1));
+							name.X(0, eqPos);
+						} else
+							continue;
+					} else {
+						value.Q();
+					}
+					R(name.R(), value.R());
+				}
+			}
+			for (int i = 0; i < qss.Count; i++) {
+				CompareKey param = (CompareKey) qss[i];
+				url.J(i > 0 ? '&' : '?');
+				url.lw(param.GetPrimary());
+				url.J('=');
+				url.lw(param.GetSecondary());
+			}
+		}
+
+		protected internal override void OnData(string path, int method, byte[] data, int length, bool isFinal)
+		{
+			if (length < 0)
+				length = data.Length;
+
+			if (authenticator.GetCharsetName() && authorization.C() == 0) {
+				if (authenticator.IsMonoRuntime())
+					authenticator.AuthorizeRequest(false);
+				base.SetAuthorizationToken(authenticator.IsAbsoluteTimeout());
+			}
+			
+			TextBuffer requestPath = new TextBuffer();
+
+			try {
+				BuildRequestUrl(path, requestPath);
+				base.SetUrl(requestPath.R());
+				this.SetPostDataRange(data, 0, length);
+				this.t(method, isFinal);
+			} finally {
+				if (!qst)
+					this.yJ();
+				this.ya();
+				FinishRequest();
+			}
+		}
+
+		protected internal override void FinishRequest()
+		{
+			if (!keepRequestOpen) {
+				useAbsoluteUrl = false;
+				base.FinishRequest();
+			}
+		}
+
+		protected internal override void OnHeaders(TextBuffer response)
+		{
+			TextBuffer message = new TextBuffer();
+			UpdateDeadline();
+			try {
+				ResultTree.y(response.R());
+				ResultTree.cn();
+				ResultTree.H("/json/error/message");
+				message.K(ResultTree.cm());
+			} catch (System.Exception) {
+				message.K("Unable to parse the response error from the received data.");
+			}
+			if (message.lA("Invalid Credentials") || message.lA("Login Required")) {
+				throw new CryptoException(603, message.R());
+			}
+			throw new CryptoException(600, message.R());
+		}
+
+		public void FireChangeList(string fileId, string driveId, bool removed, string time, int changeType)
+		{
+			if (eventSink != null) {
+				eventSink.FireChangeList(fileId, driveId, removed, time, changeType);
+			}
+		}
+
+		public override void FireFragmentComplete(int fragmentNumber, int fragmentCount, bool[] interrupt)
+		{
+			if (eventSink != null) {
+				eventSink.FireFragmentComplete(fragmentNumber, fragmentCount, interrupt);
+			}
+		}
+
+		public void FirePermissionList(string permissionId, int role, int permissionType, string email, string domain, bool allowFileDiscovery)
+		{
+			if (eventSink != null) {
+				eventSink.FirePermissionList(permissionId, role, permissionType, email, domain, allowFileDiscovery);
+			}
+		}
+
+		public void FireResourceList(string id, string name, string owner, string description, int resourceType, string driveId, string createdTime, string modifiedTime, long size, bool trashed)
+		{
+			if (eventSink != null) {
+				eventSink.FireResourceList(id, name, owner, description, resourceType, driveId, createdTime, modifiedTime, size, trashed);
+			}
+		}
+
+		public void FireSharedDriveList(string id, string name, string createdTime, bool hidden, int capabilities, int restrictions)
+		{
+			if (eventSink != null) {
+				eventSink.FireSharedDriveList(id, name, createdTime, hidden, capabilities, restrictions);
+			}
+		}
+
+#endregion
+
+	}
+
+}

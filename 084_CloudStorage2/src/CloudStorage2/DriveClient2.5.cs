@@ -1,0 +1,217 @@
+using System;
+using System.Threading.Tasks;
+
+using nsoftware.CloudStorage;
+
+namespace CloudStorage2
+{
+	internal partial class DriveClient2 : XmlQueryRunner, IDriveApi, IProgressEvents, ISslEvents
+	{				
+		/// <summary>
+		/// Builds one JSON update for the item and sends it with the item's producer value as an
+		/// If-Match header; the client's referrer header text is always put back afterward, even
+		/// when the send throws.
+		/// </summary>
+		internal async Task UpdateItemAsync(HashState Item) 
+		{				
+			TextBuilder3 requestBody = new TextBuilder3();
+			TextBuilder3 headers = new TextBuilder3();
+			TextBuilder3 nameBuffer = new TextBuilder3();
+			// Saved copy of the current referrer text, restored in the finally block below.
+			nameBuffer.y(GetReferrer());
+
+			headers.y(GetReferrer());
+			// The If-Match line is appended after the existing header text, so that text must end
+			// with a line break first.
+			if(headers.W() > 0 && !headers.P("\r\n")) {
+				headers.W("\r\n");
+			}
+			
+			if(GetCharCount(Item.GetProducer()) > 0) {
+				headers.R("If-Match: %s\r\n", Item.GetProducer());
+			}							
+			
+			AppendPath("", Item.GetCreatedDate(), Item.GetEmail(), requestBody);
+			SetConflictBehavior();
+			((XmlQueryRunner)this).GetStartByte();
+			await Staging.Nq();
+
+			await Staging.v("@microsoft.graph.conflictBehavior", conflictBehavior.t(), 2);
+			await Staging.v("name", Item.GetLanguage(), 2);
+			await WriteNamedValueAsync("description", Item.GetSubject(), 2);
+
+			TextBuilder3 extraBuffer = new TextBuilder3();
+			extraBuffer.y(Item.GetCopyright());	
+			
+			await ReadHeadersAsync(extraBuffer);
+
+			// A resolved parent id takes precedence; the website value is used as a root-relative
+			// path only when no id came back.
+			if (extraBuffer.W() > 0) {
+				await Staging.b("parentReference");
+				await Staging.Nq();
+				await Staging.v("id", extraBuffer.t(), 2);
+				await Staging.NA();
+			}else if(GetCharCount(Item.GetWebsite()) > 0) {
+				extraBuffer.y("/drive/root:");
+				extraBuffer.W(Item.GetWebsite());
+
+				await Staging.b("parentReference");
+				await Staging.Nq();
+				await Staging.v("path", extraBuffer.t(), 2);
+				await Staging.NA();
+			}	
+
+			// The fileSystemInfo object is written only when at least one timestamp is set.
+			if(sharedLink.W() > 0 || lastError.W() > 0) {
+				await Staging.b("fileSystemInfo");
+				await Staging.Nq();
+
+				await WriteNamedValueAsync("createdDateTime", sharedLink.t(), 2);
+				
+				await WriteNamedValueAsync("lastModifiedDateTime", lastError.t(), 2);
+
+				await Staging.NA();
+			}		
+			
+			await Staging.NA();
+
+			try{
+
+				SetReferrer(headers.t());
+				await SendFileAsync(requestBody.t(), 7, Staging.y());
+
+			}finally{
+				SetReferrer(nameBuffer.t());
+			}
+
+			// Copies the timestamps that were sent back onto the item, so it matches the server
+			// only if the send succeeded.
+			if(sharedLink.W() > 0)
+				Item.SetTitle(sharedLink.t());
+
+			if(lastError.W() > 0)
+				Item.SetAuthor(lastError.t());
+		}
+
+		internal async Task UploadSmallFileAsync(long Offset, string Url)
+		{
+			// Describes the whole file as one range, e.g. Offset 100 gives bytes 0-99 of 100.
+			SetContentRange(0L, Offset - 1L, Offset);
+
+			bool accepted = await CheckSourceAsync(Url);
+			// If the source was accepted and there is no content to send, no request is made.
+			if(accepted && fileContent.W() == 0) return;
+
+			try
+			{					
+				BeginProgressOnce(Offset);
+				
+				skipEncoding = skipApiPrefix = normalizeQuery = true;
+
+				if (accepted)	
+					await UploadFragment(contentType.t(), 5, fileContent.b(), fileContent.W(), true);
+				else 
+					await SendFileAsync(contentType.t(), 5, "");
+
+			}finally{
+				EndProgress();
+			}		
+		}
+
+		internal async Task UploadRangeAsync(ByteBuffer4 Content, long TotalSize)
+		{
+			skipEncoding = skipApiPrefix = normalizeQuery = true;
+
+			SetContentRange(StartByte, StartByte + Content.W() - 1L, TotalSize);
+			await UploadFragment(contentType.t(), 5, Content.b(), Content.W(), true);
+
+			// After this call StartByte equals TotalSize, so a later range call starts past the
+			// end.
+			StartByte = TotalSize;
+
+			TextBuilder3 responseHeaders = new TextBuilder3();
+			responseHeaders.y(GetStatusLine());
+			if (responseHeaders.VR("202"))
+				ParseUploadResponse();
+		}
+		
+		internal async Task SendContentAsync(string Method, int Length, byte[] Buffer, int ByteCount, Boolean Final)
+		{
+			// A negative ByteCount means the whole buffer.
+			if (ByteCount < 0)
+				ByteCount = Buffer.Length;
+
+			if(oauthClient.H() && !skipEncoding && accessToken.W() == 0)
+			{
+				if(oauthClient.Q())
+					await oauthClient.t(false);
+				SetBaseAccessToken(oauthClient.t());
+			}
+
+			TextBuilder3 requestHeaders = new TextBuilder3();
+			TextBuilder3 pendingText = new TextBuilder3();
+
+			try
+			{
+				// When skipEncoding is set, the access token is held aside so the request goes out
+				// without it, and it is restored in the finally block.
+				if(skipEncoding){
+					pendingText.y(GetBaseAccessToken());
+					SetBaseAccessToken("");
+				}
+				
+				BuildRequestUrl(Method, requestHeaders);			
+				SetUrl2(requestHeaders.t());
+				SetBodySegment(Buffer, 0, ByteCount);
+
+				await ExecuteRequestAsync(Length, Final);
+			}
+			finally
+			{
+				if(pendingText.W() > 0)
+					SetBaseAccessToken(pendingText.t());
+		
+				if (!LogTransfers) 
+					ClearTraceBuffers();
+				LogTransfer();
+
+				ResetResponseState();
+			}
+		}
+		
+		internal async Task ProcessBodyAsync(TextBuilder3 Request)
+		{
+			TextBuilder3 errorText = new TextBuilder3();					
+			RemoveExpiredCookies();
+
+			try {
+				Current.S(Request.t());
+				await Current.Nu();
+				errorText.y("Server Error");
+				Boolean hasCode = await ((XmlQueryRunner)this).PatchAsync("/json/error/code");
+				if(hasCode) 
+					errorText.R(" [%s]: ", ((XmlQueryRunner)this).GetEncryptionKey());
+					
+				else 
+					errorText.W(": ");
+
+				Current.J("/json/error/message");
+				errorText.W(Current.Ni());
+			}catch(Exception){
+				errorText.y("Unable to parse the response error from the received data.");
+			}
+
+			// Messages about denied or missing authorization map to code 603; every other error
+			// reply maps to 600, so this method never returns normally.
+			if(errorText.VR("accessDenied") || 
+				errorText.VR("unauthenticated") ||
+				errorText.VR("Unauthorized")) 
+			{
+				throw new CodecException(603, errorText.t());
+			}
+
+			throw new CodecException(600, errorText.t());		
+		}
+	}
+}

@@ -1,0 +1,679 @@
+using System;
+
+using System.Threading.Tasks;
+
+namespace CloudStorage2
+{
+    internal partial class DriveClient2 : XmlQueryRunner, IDriveApi, IProgressEvents, ISslEvents
+    {
+        private int listDrivesScope;
+        private bool isCancelled;
+        private int maxResults;
+        private bool renameOnConflict;
+        private OAuthSession oauthClient;
+        private bool normalizeQuery;
+        private bool skipEncoding;
+        private bool skipApiPrefix;
+        private bool skipQueryParams;
+        private int retryCount;
+        private ObjectList2 items = new ObjectList2();
+        private ObjectList2 headers2 = new ObjectList2();
+        private ObjectList2 resources = new ObjectList2();
+        private TextBuilder3 accessToken = new TextBuilder3();
+        private TextBuilder3 parentItemId = new TextBuilder3();
+        private TextBuilder3 etag = new TextBuilder3();
+        private TextBuilder3 protocolVersion = new TextBuilder3();
+        private TextBuilder3 resourceType = new TextBuilder3();
+        private TextBuilder3 uploadUrl = new TextBuilder3();
+        private TextBuilder3 nextPageToken = new TextBuilder3();
+        private TextBuilder3 linkScope = new TextBuilder3();
+        private TextBuilder3 driveId = new TextBuilder3();
+        private TextBuilder3 clientRequestId = new TextBuilder3();
+        private TextBuilder3 baseUrl = new TextBuilder3();
+        private TextBuilder3 groupId = new TextBuilder3();
+        private TextBuilder3 parentItemPath = new TextBuilder3();
+        private TextBuilder3 parentPath = new TextBuilder3();
+        private TextBuilder3 remoteId = new TextBuilder3();
+        private TextBuilder3 remotePath = new TextBuilder3();
+        private ByteBuffer4 fileContent = new ByteBuffer4();
+        private TextBuilder3 itemName = new TextBuilder3();
+        private TextBuilder3 contentType = new TextBuilder3();
+        private TextBuilder3 description = new TextBuilder3();
+        private TextBuilder3 siteId = new TextBuilder3();
+        private TextBuilder3 sharedLink = new TextBuilder3();
+        private TextBuilder3 lastError = new TextBuilder3();
+        private TextBuilder3 expirationDateTime = new TextBuilder3();
+        private TextBuilder3 userId = new TextBuilder3();
+        private TextBuilder3 specialFolder = new TextBuilder3();
+        private IDriveApi eventSink = null;
+        private TextBuilder3 conflictBehavior = new TextBuilder3();
+        /// <summary>
+        /// The owner receives forwarded events only if it implements IDriveApi. Otherwise every
+        /// Fire method does nothing.
+        /// </summary>
+        public DriveClient2(object owner, object context) : base(owner, context)
+        {
+            if (owner is IDriveApi) eventSink = (IDriveApi)owner;
+            oauthClient = new OAuthSession(null, context, this);
+            oauthClient.ConfigureCredentials("https://login.microsoftonline.com/common/oauth2/v2.0/authorize", "https://login.microsoftonline.com/common/oauth2/v2.0/token", "");
+            this.ResetState3();
+        }
+        /// <summary>
+        /// Returns every setting to its default. StartAsync calls this before each run, so settings
+        /// made before StartAsync do not carry into it. OAuth credentials are reconfigured only
+        /// when OAuthResetData is set.
+        /// </summary>
+        private void ResetState3()
+        {
+            normalizeQuery = false;
+            skipEncoding = false;
+            skipApiPrefix = false;
+            skipQueryParams = false;
+            retryCount = -1;
+            listDrivesScope = 0;
+            isCancelled = false;
+            maxResults = -1;
+            renameOnConflict = false;
+            SetMethod("application/json");
+            SetRetryCount(1);
+            parentItemId.K();
+            this.conflictBehavior.K();
+            etag.K();
+            protocolVersion.y("0.0");
+            resourceType.K();
+            uploadUrl.K();
+            nextPageToken.K();
+            this.linkScope.y("anonymous");
+            driveId.K();
+            items.Clear();
+            clientRequestId.K();
+            baseUrl.y("https://graph.microsoft.com");
+            groupId.K();
+            CustomHeaders.Clear();
+            parentItemPath.K();
+            parentPath.K();
+            remoteId.K();
+            remotePath.K();
+            resources.Clear();
+            fileContent.E();
+            itemName.K();
+            contentType.K();
+            description.K();
+            siteId.K();
+            sharedLink.K();
+            lastError.K();
+            expirationDateTime.K();
+            accessToken.K();
+            if (OAuthResetData) oauthClient.ConfigureCredentials("https://login.microsoftonline.com/common/oauth2/v2.0/authorize", "https://login.microsoftonline.com/common/oauth2/v2.0/token", "");
+        }
+        /// <summary>
+        /// The token is kept locally so GetAuthorization can return it, and it is also passed to
+        /// the base class.
+        /// </summary>
+        public override void SetAuthorizationHeader(string value)
+        {
+            accessToken.y(value);
+            base.SetAuthorizationHeader(value);
+        }
+        public override string GetAuthorization()
+        {
+            return accessToken.t();
+        }
+        public string GetOverwrite()
+        {
+            return parentItemId.t();
+        }
+        /// <summary>
+        /// The parent id and the parent path are mutually exclusive. Setting a non-empty id clears
+        /// a stored path, and SetParentItemPath does the reverse. Clearing with "" does not
+        /// recurse, because the empty value fails the length check.
+        /// </summary>
+        public void SetParentItemId(string value)
+        {
+            if (GetCharCount(value) > 0 && GetCharCount(ResetState2()) > 0)
+            {
+                this.SetParentItemPath("");
+            }
+            parentItemId.y(value);
+        }
+        public string GetLocalFileStore()
+        {
+            return etag.t();
+        }
+        public string GetStartByte()
+        {
+            return protocolVersion.t();
+        }
+        public string GetPostData()
+        {
+            return resourceType.t();
+        }
+        public string GetEncryptionKey()
+        {
+            return this.linkScope.t();
+        }
+        /// <summary>
+        /// Only "anonymous" and "organization" are accepted, and the value is checked after R() is
+        /// applied. Anything else raises error 202 and leaves the current scope unchanged.
+        /// </summary>
+        public void PatchAsync(string value)
+        {
+            TextBuilder3 scope = new TextBuilder3();
+            scope.y(value);
+            scope.R();
+            if (!scope.u("anonymous") && !scope.u("organization")) throw new CodecException(202, "CreateLinkScope must be set to \"anonymous\" or \"organization\".");
+            this.linkScope.y(scope.t());
+        }
+        public string GetDriveId()
+        {
+            return driveId.t();
+        }
+        public void SetEncryptionKey(string value)
+        {
+            driveId.y(value);
+        }
+        public virtual ObjectList2 GetItems()
+        {
+            return items;
+        }
+        public string GetStatusKind()
+        {
+            return clientRequestId.t();
+        }
+        public void PutAsync(string value)
+        {
+            clientRequestId.y(value);
+        }
+        public string GetIsTransferring()
+        {
+            return baseUrl.t();
+        }
+        /// <summary>
+        /// Surrounding text is removed by J() and one trailing '/' is dropped, so "/v1.0" can be
+        /// appended directly. An empty value falls back to the default Graph host.
+        /// </summary>
+        public void SetBaseUrl(string value)
+        {
+            baseUrl.y(value);
+            baseUrl.J();
+            if (baseUrl.W() == 0)
+            {
+                baseUrl.y("https://graph.microsoft.com");
+            }
+            else if (baseUrl.P("/"))
+            {
+                baseUrl.M(0, baseUrl.W() - 1);
+            }
+        }
+        public int GetListDrivesScope()
+        {
+            return listDrivesScope;
+        }
+        /// <summary>
+        /// Only 0, 1 or 2 are accepted. Other values raise error 202.
+        /// </summary>
+        public void SetListDrivesScope(int value)
+        {
+            if (value < 0 || value > 2) throw new CodecException(202, "ListDrivesScope must be set to 0, 1, or 2.");
+            listDrivesScope = value;
+        }
+        public int GetMaxResults()
+        {
+            return maxResults;
+        }
+        /// <summary>
+        /// Accepts -1 or a value from 1 to 1000 inclusive. 0 and every other negative value are
+        /// rejected.
+        /// </summary>
+        public void SetMaxResults(int value)
+        {
+            if (!(value == -1 || value >= 1) || value > 1000) throw new CodecException(202, "Valid values for MaxResults are -1 or 1-1000 (inclusive).");
+            maxResults = value;
+        }
+        public string ResetState2()
+        {
+            return parentItemPath.t();
+        }
+        public void SetParentItemPath(string value)
+        {
+            if (GetCharCount(value) > 0 && GetCharCount(this.GetOverwrite()) > 0)
+            {
+                SetParentItemId("");
+            }
+            parentItemPath.y(value);
+        }
+        public ObjectList2 ReceiveAsync()
+        {
+            return headers2;
+        }
+        public string GetEncryptionIV()
+        {
+            return base.Range.t();
+        }
+        public void GetAsync(string value)
+        {
+            base.Range.y(value);
+        }
+        public string GetSubTree()
+        {
+            return remoteId.t();
+        }
+        public void SetRemoteId(string value)
+        {
+            remoteId.y(value);
+        }
+        public string GetCompressionMethod()
+        {
+            return remotePath.t();
+        }
+        public void MoveToAsync(string value)
+        {
+            remotePath.y(value);
+        }
+        public bool GetRenameOnConflict()
+        {
+            return renameOnConflict;
+        }
+        public void SetUsePlatformHash(bool value)
+        {
+            renameOnConflict = value;
+        }
+        public byte[] GetFileContent()
+        {
+            return fileContent.b();
+        }
+        public void SetFileContent(byte[] value)
+        {
+            fileContent.W(value);
+        }
+        public string GetItemName()
+        {
+            return itemName.t();
+        }
+        public void SetItemName(string value)
+        {
+            itemName.y(value);
+        }
+        public virtual ObjectList2 GetResources()
+        {
+            return resources;
+        }
+        public string GetContentType2()
+        {
+            return contentType.t();
+        }
+        public void SetContentType(string value)
+        {
+            contentType.y(value);
+        }
+        public string GetDescription()
+        {
+            return description.t();
+        }
+        public void SetDescription(string value)
+        {
+            description.y(value);
+        }
+        public string GetSiteId()
+        {
+            return siteId.t();
+        }
+        public void SetSiteId(string value)
+        {
+            siteId.y(value);
+        }
+        public AuthorizationRequest2 GetAuthSession()
+        {
+            return oauthClient.GrantPhase();
+        }
+        /// <summary>
+        /// State is reset before the base class starts.
+        /// </summary>
+        public override async Task StartAsync()
+        {
+            this.ResetState3();
+            await base.StartAsync();
+        }
+        protected internal virtual void AddItem(RecordState2 item)
+        {
+            items.Add(item);
+        }
+        protected internal virtual void ClearItems()
+        {
+            items.Clear();
+        }
+        protected internal virtual void AddResource(HashState resource)
+        {
+            resources.Add(resource);
+        }
+        protected internal virtual void ClearResources()
+        {
+            resources.Clear();
+        }
+        protected internal virtual int GetResourceCount()
+        {
+            return resources.Count;
+        }
+        protected internal virtual HashState GetResource(int index)
+        {
+            return (HashState)resources[index];
+        }
+        protected internal virtual void RaiseDriveList(string id, string name, string description, int driveType, string ownerName, string ownerId)
+        {
+            FireDriveList(id, name, description, driveType, ownerName, ownerId);
+        }
+        /// <summary>
+        /// Appends a path segment in colon form. Backslashes become forward slashes, the first
+        /// segment opens the path with ':', and the joint between path and segment always ends up
+        /// with exactly one '/'. An empty segment leaves the path unchanged, so later segments open
+        /// the colon form themselves.
+        /// </summary>
+        private void AppendPathSegment(string segment, TextBuilder3 path)
+        {
+            if (GetCharCount(segment) == 0) return;
+            TextBuilder3 normalized = new TextBuilder3();
+            normalized.y(segment);
+            normalized.J();
+            // The double backslash is replaced before the single one, so "a\\b" turns into "a/b"
+            // and not "a//b".
+            normalized.n("\\\\", "/");
+            normalized.n("\\", "/");
+            if (!path.VR(":"))
+            {
+                path.o(':');
+            }
+            if (path.P("/") && normalized.b("/"))
+            {
+                normalized.G(1);
+            }
+            else if (!path.P("/") && !normalized.b("/"))
+            {
+                path.o('/');
+            }
+            path.Vc(normalized.t());
+        }
+        /// <summary>
+        /// Picks the drive root by priority: drive id, then group, site, user, and finally the
+        /// signed-in user's own drive. The first non-empty value wins and the others are ignored.
+        /// </summary>
+        private void AppendDriveRoot(TextBuilder3 path)
+        {
+            if (driveId.W() > 0)
+            {
+                // y replaces the whole builder, so a drive root always starts a fresh path and any
+                // earlier content in path is discarded.
+                path.y("/drives/");
+                path.Vc(driveId.t());
+            }
+            else if (groupId.W() > 0)
+            {
+                path.y("/groups/");
+                path.Vc(groupId.t());
+                path.W("/drive");
+            }
+            else if (siteId.W() > 0)
+            {
+                path.y("/sites/");
+                path.Vc(siteId.t());
+                path.W("/drive");
+            }
+            else if (userId.W() > 0)
+            {
+                path.i("/users/%s/drive", new object[] { userId.t() });
+            }
+            else
+            {
+                path.y("/me/drive");
+            }
+        }
+        private void AppendResourcePath(string action, string suffix, TextBuilder3 path)
+        {
+            BuildResourcePath(action, GetSubTree(), GetCompressionMethod(), parentPath.t(), suffix, path);
+        }
+        private void AppendPath(string action, string id, string itemPath, TextBuilder3 path)
+        {
+            BuildResourcePath(action, id, itemPath, "", "", path);
+        }
+        /// <summary>
+        /// Builds the drive-relative resource path into path, in this order: drive root, then
+        /// items/{id} with subPath, else root with itemPath, else the special folder, else plain
+        /// root; then suffix, then action. An id always wins over itemPath, so a caller that sets
+        /// both gets the id form.
+        /// </summary>
+        private void BuildResourcePath(string action, string id, string itemPath, string subPath, string suffix, TextBuilder3 path)
+        {
+            this.AppendDriveRoot(path);
+            if (GetCharCount(id) > 0)
+            {
+                path.W("/items/");
+                path.Vc(id);
+                this.AppendPathSegment(subPath, path);
+            }
+            else if (GetCharCount(itemPath) > 0)
+            {
+                path.W("/root");
+                this.AppendPathSegment(itemPath, path);
+            }
+            else if (specialFolder.W() > 0)
+            {
+                path.R("/special/%s", new object[] { specialFolder.t() });
+                this.AppendPathSegment(itemPath, path);
+            }
+            else
+            {
+                path.W("/root");
+            }
+            this.AppendPathSegment(suffix, path);
+            // When the path uses the colon form (a path segment was added), the action has to
+            // follow a closing colon: a trailing slash is dropped and ':' is appended before the
+            // '/action'. Example: "/me/drive/root:/a/b" with action "content" becomes
+            // "/me/drive/root:/a/b:/content".
+            if (GetCharCount(action) > 0)
+            {
+                if (path.VR(":"))
+                {
+                    if (path.P("/"))
+                    {
+                        path.M(0, path.W() - 1);
+                    }
+                    path.o(':');
+                }
+                if (!path.P("/"))
+                {
+                    path.o('/');
+                }
+                path.W(action);
+            }
+        }
+        /// <summary>
+        /// Any state not listed, including an empty one, maps to 3.
+        /// </summary>
+        private int ParseQuotaState(string state)
+        {
+            if (CompareOrdinal(state, "normal") == 0) return 0;
+            else if (CompareOrdinal(state, "nearing") == 0) return 1;
+            else if (CompareOrdinal(state, "critical") == 0) return 2;
+            else return 3;
+        }
+        /// <summary>
+        /// Any type not listed maps to 2.
+        /// </summary>
+        private int ParseSharingType(string type)
+        {
+            if (CompareOrdinal(type, "personal") == 0) return 0;
+            else if (CompareOrdinal(type, "business") == 0) return 1;
+            else return 2;
+        }
+        /// <summary>
+        /// Returns the first cached resource whose created-date field matches key (only when key is
+        /// non-empty) or whose email field matches name. Returns null when nothing matches. Order
+        /// decides which one wins when there are duplicates.
+        /// </summary>
+        private HashState FindResource(string key, string name)
+        {
+            bool hasKey = GetCharCount(key) > 0;
+            for (int count = this.GetResourceCount(), i = 0; i < count; i++)
+            {
+                HashState resource = GetResource(i);
+                if (hasKey && CompareOrdinal(key, resource.GetCreatedDate()) == 0) return resource;
+                if (CompareOrdinal(name, resource.GetEmail()) == 0) return resource;
+            }
+            return null;
+        }
+        /// <summary>
+        /// Reads the session expiry and the next expected byte range from an upload-session reply.
+        /// The start byte is the number before '-' in the range. Example: "26-" sets StartByte to
+        /// 26. A range with no '-', or one that starts with '-', raises error 600.
+        /// </summary>
+        private void ParseUploadResponse()
+        {
+            TextBuilder3 range = new TextBuilder3();
+            Current.J("/json/expirationDateTime");
+            expirationDateTime.y(Current.Ni());
+            Current.J("/json/nextExpectedRanges/[1]");
+            range.y(Current.Ni());
+            int dash = range.Vi('-');
+            if (dash > 0)
+            {
+                range.M(0, dash);
+                StartByte = range.C();
+            }
+            else throw new CodecException(600, "Could not parse upload response.");
+        }
+        private void SetConflictBehavior()
+        {
+            // rename takes priority over replace, and fail is the default when neither is set.
+            this.conflictBehavior.y(renameOnConflict ? "rename" : Overwrite ? "replace" : "fail");
+        }
+        private void ValidateResourceSelection()
+        {
+            if (remoteId.W() == 0 && remotePath.W() == 0) throw new CodecException(604, "A resource must be selected using RemoteId or RemotePath before attempting this operation.");
+        }
+        /// <summary>
+        /// Builds an inclusive Content-Range header line ending in CRLF. Example: first 0, last 9,
+        /// total 100 gives "Content-Range: bytes 0-9/100".
+        /// </summary>
+        private void SetContentRange(long first, long last, long total)
+        {
+            TextBuilder3 header = new TextBuilder3();
+            header.W("Content-Range: bytes ");
+            header.D(first);
+            header.o('-');
+            header.D(last);
+            header.o('/');
+            header.D(total);
+            header.W("\r\n");
+            SetReferrer(header.t());
+        }
+        /// <summary>
+        /// Builds the full request URL. Unless skipApiPrefix is set, the base URL and "/v1.0" come
+        /// before the resource. Stored pairs from headers2 are added first, then query parameters
+        /// already in resource are split off and re-added, and finally every pair is written back
+        /// as the query string.
+        /// </summary>
+        private void BuildRequestUrl(string resource, TextBuilder3 url)
+        {
+            if (!skipApiPrefix)
+            {
+                url.y(baseUrl.t());
+                url.W("/v1.0");
+            }
+            url.W(resource);
+            url.o();
+            // With skipQueryParams set, the URL is returned with no query string, and the stored
+            // pairs are not added.
+            if (skipQueryParams) return;
+            int queryIndex;
+            for (int i = 0; i < headers2.Count; i++)
+            {
+                StringPair2 header = (StringPair2)headers2[i];
+                AddCustomHeader(header.GetFirst(), header.GetSecond());
+            }
+            queryIndex = url.Vi('?');
+            if (queryIndex > -1)
+            {
+                StringList parts = new StringList();
+                this.ReadHeaderValues(url.Va(queryIndex + 1), "&", parts);
+                url.M(0, queryIndex);
+                TextBuilder3 name = new TextBuilder3();
+                TextBuilder3 value = new TextBuilder3();
+                for (int i = 0; i < parts.o(); i++)
+                {
+                    name.y(parts.o(i));
+                    int separator = name.Vi('=');
+                    // A part with no '=' or with nothing after it becomes a name with an empty
+                    // value. A part that starts with '=' has no name and is skipped. Example:
+                    // "a=1&b&=x" gives a=1 and b= with an empty value.
+                    if (separator < 0 || !(separator < name.W() - 1))
+                    {
+                        value.K();
+                    }
+                    else if (separator > 0)
+                    {
+                        value.y(name.Va(separator + 1));
+                        name.M(0, separator);
+                    }
+                    else
+                    {
+                        continue;
+                    }
+                    // normalizeQuery is cleared again by ResetResponseState, so it applies only to
+                    // the current request.
+                    if (normalizeQuery)
+                    {
+                        name.X();
+                        value.X();
+                        if (StringUtil.tP(value.l()))
+                        {
+                            value.M(value.l());
+                        }
+                    }
+                    AddCustomHeader(name.t(), value.t());
+                }
+            }
+            for (int i = 0; i < CustomHeaders.Count; i++)
+            {
+                StringPair2 parameter = (StringPair2)CustomHeaders[i];
+                // The first parameter opens the query with '?' and each later one is joined with
+                // '&'. Any query originally present in resource was cut off above, so the query
+                // string is written only once.
+                url.o(i > 0 ? '&' : '?');
+                url.Vc(parameter.GetFirst());
+                url.o('=');
+                url.Vc(parameter.GetSecond());
+            }
+        }
+        /// <summary>
+        /// The per-request URL flags are cleared here so they do not leak into the next request.
+        /// </summary>
+        protected internal override void ResetResponseState()
+        {
+            skipQueryParams = false;
+            skipApiPrefix = false;
+            skipEncoding = false;
+            normalizeQuery = false;
+            base.ResetResponseState();
+        }
+        public void FireDriveList(string id, string name, string description, int driveType, string ownerName, string ownerId)
+        {
+            if (eventSink != null)
+            {
+                eventSink.FireDriveList(id, name, description, driveType, ownerName, ownerId);
+            }
+        }
+        public override void FireFragmentComplete(int fragment, int fragmentCount, bool[] cancel)
+        {
+            if (eventSink != null)
+            {
+                eventSink.FireFragmentComplete(fragment, fragmentCount, cancel);
+            }
+        }
+        public virtual void FireResourceList(string id, string name, string parentId, string parentPath, int type, string createdDate, string modifiedDate, long size, string eTag, bool deleted)
+        {
+            if (eventSink != null)
+            {
+                eventSink.FireResourceList(id, name, parentId, parentPath, type, createdDate, modifiedDate, size, eTag, deleted);
+            }
+        }
+    }
+}

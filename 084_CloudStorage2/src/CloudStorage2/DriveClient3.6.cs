@@ -1,0 +1,285 @@
+namespace CloudStorage2 {
+  using System;
+  using System.Windows.Forms;
+  using System.Text;
+
+  internal partial class DriveClient3 : XmlQueryRunner, ICloudStorage, IProgressEvents, ISslEvents
+  {
+    public async System.Threading.Tasks.Task DownloadMediaAsync(string fileId, long size) {
+      TextBuilder3 pathBuilder = new TextBuilder3();
+      TextBuilder3 rangeHeaders = new TextBuilder3();
+      TextBuilder3 savedHeaders = new TextBuilder3();
+
+      try {
+        pathBuilder.y("/drive/v3/files");
+        pathBuilder.o('/');
+        pathBuilder.Vc(fileId);
+        AddCustomHeader("alt", "media");
+        AddCustomHeader("supportsAllDrives", "true");
+        PrepareResume(true);
+
+        if (eue.W() > 0) {
+          pathBuilder.W("/revisions/");
+          pathBuilder.Vc(eue.t());
+        }
+
+        // A Range header is sent only for a positive StartByte; zero or negative downloads the
+        // whole file from the start.
+        if (StartByte > 0L) {
+          // The current extra headers are kept in savedHeaders so the finally block can put them
+          // back after the resumed request.
+          rangeHeaders.y(GetReferrer());
+          savedHeaders.y(GetReferrer());
+          // The Range line is appended to any existing extra headers, so a CRLF separator is added
+          // first unless one is already there.
+          if (rangeHeaders.W() > 0 && !rangeHeaders.P("\r\n")) {
+            rangeHeaders.W("\r\n");
+          }
+          rangeHeaders.W("Range: bytes=");
+          // For example, StartByte 1024 yields "Range: bytes=1024-", asking for everything from
+          // byte 1024 to the end.
+          rangeHeaders.D(StartByte);
+          rangeHeaders.W("-\r\n");
+          SetReferrer(rangeHeaders.t());
+        }
+
+        BeginTransferAt(true, size);
+        await SendDataAsync(pathBuilder.t(), 1, "", false);
+      } finally {
+        // Runs even when the request throws; savedHeaders is empty when no Range was added, so the
+        // headers are reset to an empty value.
+        SetReferrer(savedHeaders.t());
+        RestartTransfer();
+      }
+
+      await ProcessDataAsync(etu, true);
+    }
+
+    public async System.Threading.Tasks.Task ListFilesAsync(bool usePageToken) {
+      // With scope 2 the request needs a shared drive Id, so this check fails before any headers
+      // are added.
+      if (etp == 2 && ety.W() == 0) throw new CodecException(604, "SharedDrive must be set to a valid shared drive Id when ListResourcesScope is set to 2.");
+      TextBuilder3 corpora = new TextBuilder3();
+
+      AddCustomHeader("supportsAllDrives", "true");
+      O(etp, corpora);
+      AddCustomHeader("corpora", corpora.t());
+
+      aE("files(" + @"copyRequiresWriterPermission,createdTime,description,fullFileExtension,iconLink,id,md5Checksum,mimeType," +
+        @"modifiedTime,name,originalFilename,owners(displayName,emailAddress),parents,driveId,resourceKey,size,starred,trashed," +
+        @"viewedByMe,webViewLink),nextPageToken,incompleteSearch");
+
+      // With usePageToken the token comes from eth, otherwise from bodyBuffer; the response token
+      // is written back to the same source below.
+      this.AddHeader("pageToken", usePageToken ? eth.t() : bodyBuffer.t());
+      AddIntHeaderIf(etr != -1, "pageSize", etr);
+
+      AddHeaderIf(etp >= 2 || etn, "includeItemsFromAllDrives", "true");
+      AddHeaderIf(etp == 2, "driveId", ety.t());
+
+      if (eto == 1) {
+        SetHeader(CustomHeaders, "q", "mimeType != 'application/vnd.google-apps.folder'", true);
+      } else if (eto == 2) {
+        SetHeader(CustomHeaders, "q", "mimeType = 'application/vnd.google-apps.folder'", true);
+      }
+
+      await this.SendFileAsync("/drive/v3/files", 1, "");
+
+      // Without AccumulatePages, or on a first page with no token, the matching list is cleared so
+      // earlier pages are not kept.
+      if (usePageToken && (!AccumulatePages || eth.W() == 0)) {
+        etc.Clear();
+      }
+      else if (!AccumulatePages || bodyBuffer.W() == 0) {
+        ete.Clear();
+      }
+
+      await ApplyFlagAsync(usePageToken);
+
+
+      if (usePageToken) {
+        bool hasNextToken = await PatchAsync("/json/nextPageToken");
+        Q((hasNextToken) ? GetEncryptionKey() : "");
+      }
+      else {
+        bool hasPageToken = await PatchAsync("/json/nextPageToken");
+        o((hasPageToken) ? GetEncryptionKey() : "");
+      }
+
+      bool isIncomplete = await PatchAsync("/json/incompleteSearch");
+      // etx is false unless incompleteSearch is present in the response.
+      etx = (isIncomplete) ? IsTrue() : false;
+    }
+
+    public async System.Threading.Tasks.Task ExportFileAsync(string fileId, string mimeType) {
+      ValidateOverwrite();
+      TextBuilder3 pathBuilder = new TextBuilder3();
+
+      try {
+        pathBuilder.y("/drive/v3/files");
+
+        pathBuilder.o('/');
+        pathBuilder.Vc(fileId);
+
+        pathBuilder.W("/export");
+        AddCustomHeader("mimeType", mimeType);
+        AddCustomHeader("supportsAllDrives", "true");
+
+        AddHeader2("Range", "bytes=0-");
+        AddHeader2("Accept-Encoding", "identity");
+
+        // The first request uses mode 3 with isClosed set, and its Content-Length sizes the
+        // transfer before the second request with mode 1.
+        isClosed = true;
+
+        await this.SendDataAsync(pathBuilder.t(), 3, "", false);
+
+        isClosed = false;
+        this.BeginTransferAt(false, ParseLong(FindHeaderValue("Content-Length")));
+
+        await this.SendDataAsync(pathBuilder.t(), 1, "", false);
+      } finally {
+        // isClosed is cleared here as well, so a failure in the first request does not leave it
+        // set.
+        isClosed = false;
+        RestartTransfer();
+      }
+
+      if (LocalFile.D() == 0 && InputStream == null) ReadRequestData(this.etu);
+    }
+
+    public async System.Threading.Tasks.Task RunFlaggedAsync(string fileId, string fields, Document options) {
+      try {
+        // The finally block turns LogTransfers off even if the metadata request fails.
+        LogTransfers = true;
+        ClearTraceBuffers();
+        await GetFileMetadataAsync(fileId, fields, options);
+      } finally {
+        LogTransfers = false;
+      }
+    }
+
+    public async System.Threading.Tasks.Task GetFileMetadataAsync(string fileId, string fields, Document options) {
+      TextBuilder3 pathBuilder = new TextBuilder3();
+      pathBuilder.y("/drive/v3/files");
+      pathBuilder.o('/');
+      pathBuilder.Vc(fileId);
+
+      AddHeader("fields", fields);
+
+      // With a revision Id the revision endpoint is used and supportsAllDrives is left off; the
+      // response is then read by GetResourceAsync instead of UpdateResourceAsync.
+      if (eue.W() > 0) {
+        pathBuilder.W("/revisions/");
+        pathBuilder.Vc(eue.t());
+      }
+      else {
+        AddCustomHeader("supportsAllDrives", "true");
+      }
+
+      await SendFileAsync(pathBuilder.t(), 1, "");
+
+      if (eue.W() > 0) {
+        await GetResourceAsync("/json", options);
+      }
+      else {
+        await UpdateResourceAsync("/json", options);
+      }
+    }
+
+    public async System.Threading.Tasks.Task UpdateParentsAsync(string fileId, string removeParents, string addParents) {
+      TextBuilder3 removeBuilder = new TextBuilder3();
+      TextBuilder3 addBuilder = new TextBuilder3();
+      ReadHeaderValue(removeParents, ",", removeBuilder);
+      ReadHeaderValue(addParents, ",", addBuilder);
+      
+      // When both parent lists are empty after parsing, no request is sent.
+      if (removeBuilder.W() > 0 || addBuilder.W() > 0) {
+        TextBuilder3 pathBuilder = new TextBuilder3();
+        pathBuilder.y("/drive/v3/files");
+
+        pathBuilder.o('/');
+        pathBuilder.Vc(fileId);
+        AddCustomHeader("supportsAllDrives", "true");
+        AddCustomHeader("fields", "id,parents");
+        this.AddHeader("removeParents", removeBuilder.t());
+        this.AddHeader("addParents"   , addBuilder.t());
+        GetStartByte();
+
+        // A modifiedTime body is written only when eud is set; otherwise the request goes out with
+        // whatever Staging already holds.
+        if (eud.W() > 0) {
+          await Staging.Nq();
+          await WriteNamedValueAsync("modifiedTime", eud.t(), 2);
+          await Staging.NA();
+        }
+
+        await this.SendFileAsync(pathBuilder.t(), 7, Staging.y());
+      }
+    }
+
+    public async System.Threading.Tasks.Task FetchChangesAsync() {
+      TextBuilder3 pathBuilder = new TextBuilder3();
+      pathBuilder.y("/json/changes");
+      this.ReadTextAsync(pathBuilder.t());
+
+      int count = GetLocalPath();
+      for (int index = 0; index < count; index ++) {
+        Checkpoint change = new Checkpoint();
+        pathBuilder.y("/json/changes");
+        pathBuilder.W("/[");
+        // The JSON paths use 1-based indexes, so loop index 0 reads "/json/changes/[1]".
+        pathBuilder.K(index + 1);
+        pathBuilder.o(']');
+
+        await ApplyChangeAsync(pathBuilder.t(), change);
+        etb.Add(change);
+
+        FireChangeList(change.Identifier, change.Location, change.IsVerified, change.Reference, change.Attempts);
+      }
+    }
+
+    public async System.Threading.Tasks.Task ApplyChangeAsync(string changeJson, Checkpoint listener) {
+      // Each field is set only if present, so missing fields keep the Checkpoint's defaults.
+      if (await ExistsPathAsync(changeJson, "/removed")) {
+        listener.IsVerified = IsTrue();
+      }
+
+      if (await ExistsPathAsync(changeJson, "/fileId")) {
+        listener.Identifier = GetEncryptionKey();
+      }
+
+      if (await ExistsPathAsync(changeJson, "/driveId")) {
+        listener.Location = GetEncryptionKey();
+      }
+
+      if (await ExistsPathAsync(changeJson, "/time")) {
+        listener.Reference = GetEncryptionKey();
+      }
+
+      if (await ExistsPathAsync(changeJson, "/changeType")) {
+        listener.Attempts = ak(GetEncryptionKey());
+      }
+    }
+
+    public async System.Threading.Tasks.Task FetchPermissionsAsync() {
+      TextBuilder3 pathBuilder = new TextBuilder3();
+      pathBuilder.y("/json/permissions");
+      this.ReadTextAsync(pathBuilder.t());
+
+      int count = GetLocalPath();
+      for (int index = 0; index < count; index ++) {
+        Ballot permission = new Ballot();
+        pathBuilder.y("/json/permissions");
+        pathBuilder.W("/[");
+        pathBuilder.K(index + 1);
+        pathBuilder.o(']');
+
+        await GetFileAsync(pathBuilder.t(), permission);
+        etd.Add(permission);
+
+        FirePermissionList(permission.Region, permission.Quota, permission.Threshold, permission.Voter, permission.Candidate, permission.IsSealed);
+      }
+    }
+  }
+}

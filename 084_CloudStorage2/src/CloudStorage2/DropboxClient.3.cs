@@ -1,0 +1,155 @@
+using System;
+using System.Threading.Tasks;
+namespace CloudStorage2
+{
+    internal partial class DropboxClient : XmlQueryRunner, IFileClient, IProgressEvents, ISslEvents
+    {
+        #region Private Methods
+
+        private async Task UploadChunkAsync(string FileName, string Folder, long ByteCount, TextBuilder3 Response)
+        {
+            this.GetStartByte();
+            await this.Staging.Nq();
+
+            // Only a session that has received bytes is committed through a cursor; otherwise the
+            // arguments hold just the commit info.
+            if (ByteCount > 0L && this.isTransferring)
+            {
+                // An empty session id cannot be committed, so this fails early with code 508.
+                if (this.redirectUri.W() == 0) {
+                    throw new CodecException(508, "UploadSessionId must be set before attempting to commit a resumable upload.");
+                }
+
+                await this.Staging.b("cursor");
+                await this.Staging.Nq();
+
+                await this.WriteValueAsync("session_id", this.redirectUri.t());
+                await this.WriteLongAsync("offset", ByteCount);
+                await this.Staging.NA();
+
+                await this.Staging.b("commit");
+                await this.Staging.Nq();
+            }
+
+            await this.WriteValueAsync("path", FileName);
+
+            // Update mode needs a nested object carrying the revision to overwrite; other modes
+            // are a plain tag string.
+            if (this.CompareOrdinal(Folder, "update") == 0)
+            {
+                await this.Staging.b("mode");
+                await this.Staging.Nq();
+
+                await this.WriteValueAsync(".tag", Folder);
+                await this.WriteValueAsync("update", this.revisionId.t()); 
+                await this.Staging.NA();
+            }
+            else
+            {
+                await this.WriteValueAsync("mode", Folder);
+            }
+
+            await this.WriteBoolAsync("autorename", this.includeMediaInfo);
+            await this.WriteNamedValueAsync("client_modified", 
+                this.BuildUrl(this.authCode.t(), this.end.t(), "yyyy-MM-ddTHH:mm:ssZ"), 2);
+
+            await this.WriteBoolAsync("mute", this.includeDeleted);
+            await this.Staging.NA();
+
+            // Closes the commit object opened above, so the nesting matches the cursor branch.
+            if (ByteCount > 0L && this.isTransferring)
+            {
+                await this.Staging.NA();
+            }
+
+            Response.y(this.Staging.y());
+        }
+
+        private async Task MoveOrCopyAsync(string FromPath, string ToPath, bool IsCopy)
+        {
+            this.GetStartByte();
+            await this.Staging.Nq();
+            await this.WriteValueAsync("from_path", FromPath);
+            await this.WriteValueAsync("to_path", ToPath);
+            await this.WriteBoolAsync("autorename", this.includeMediaInfo);
+            await this.WriteBoolAsync(IsCopy ? "allow_shared_folder" : "allow_ownership_transfer", IsCopy ? this.isConfigured : this.isPaused);
+            await this.Staging.NA();
+            await this.SendFileAsync(IsCopy ? "https://api.dropboxapi.com/2/files/copy_v2" : "https://api.dropboxapi.com/2/files/move_v2", 2, this.Staging.y());
+        }
+
+        private async Task ListFolderContinueAsync(string Path, bool Overwrite)
+        {
+            TextBuilder3 RangeHeaders = new TextBuilder3();
+            // Keeps the caller's original headers so the finally block can put them back after the
+            // ranged request.
+            TextBuilder3 RestoreHeaders = new TextBuilder3();
+
+            try
+            {
+                this.PrepareResume(Overwrite);
+
+                // A nonzero start byte turns this into a ranged download resuming from that
+                // offset.
+                if (this.StartByte > 0L)
+                {
+                    RangeHeaders.y(this.GetReferrer());
+                    RestoreHeaders.y(this.GetReferrer());
+                    // Existing headers must end in CRLF before the Range line is appended, or the
+                    // two headers would run together.
+                    if (RangeHeaders.W() > 0 && !RangeHeaders.P("\r\n"))
+                    {
+                        RangeHeaders.W("\r\n");
+                    }
+
+                    // An open-ended range such as "bytes=1024-" requests everything from offset
+                    // 1024 to the end of the file.
+                    RangeHeaders.W("Range: bytes=");
+                    RangeHeaders.D(this.StartByte);
+                    RangeHeaders.W("-\r\n");
+                    this.SetReferrer(RangeHeaders.t());
+                }
+
+                this.wasCancelled = true;
+                this.BeginTransfer(Overwrite);
+                await this.SendDataAsync(Path, 2, "", false);
+            }
+            finally
+            {
+                // Restored even when the send throws, so the Range header never leaks into later
+                // requests.
+                this.SetReferrer(RestoreHeaders.t());
+                this.RestartTransfer();
+            }
+
+            await this.ProcessDataAsync(this.fileContent, Overwrite);
+        }
+
+        private async Task CheckEntryAsync(string Path, Track Request)
+        {
+            // A cached entry is copied into the request and no network call is made.
+            Track CachedEntry = this.FindEntry(Path);
+
+            if (CachedEntry != null)
+            {
+                Request.CopyFrom(CachedEntry);
+                return;
+            }
+
+            await this.ProcessFileAsync(Path, Request);
+        }
+
+        private async Task ProcessEntryAsync(string Path, Track Options)
+        {
+            this.GetStartByte();
+            await this.Staging.Nq();
+            await this.WriteValueAsync("path", Path);
+            await this.WriteBoolAsync("include_deleted", this.allowsExpiry);
+            await this.Staging.NA();
+            await this.SendFileAsync("https://api.dropboxapi.com/2/files/get_metadata", 2, this.Staging.y());
+            // Metadata is read back from the response rather than from the requested path.
+            await this.CheckEntryAsync("/json", Options);
+        }
+        #endregion Private Methods
+
+    }
+}

@@ -1,0 +1,170 @@
+using System;
+using System.Threading.Tasks;
+
+namespace CloudStorage2 {
+    internal partial class DropboxClient : XmlQueryRunner, IFileClient, IProgressEvents, ISslEvents {
+        /// <summary>
+        /// Uploads a file with the one-shot upload endpoint. Progress is opened before the branch
+        /// and closed in the finally block, so it ends even when either path throws.
+        /// </summary>
+        internal async Task ReadRangeAsync(long size, string name) {
+            try {
+                this.BeginProgressOnce(size);
+                // When the source check passes, the already loaded content is sent as a single
+                // final fragment; otherwise the file is streamed through SendFileAsync.
+                if (await this.CheckSourceAsync(name)) {
+                    await this.UploadFragment("https://content.dropboxapi.com/2/files/upload", 2, this.fileContent.b(), this.fileContent.W(), true);
+                }
+                else {
+                    await this.SendFileAsync("https://content.dropboxapi.com/2/files/upload", 2, "");
+                }
+            }
+            finally {
+                this.EndProgress();
+            }
+        }
+
+        /// <summary>
+        /// Called per chunk. The first chunk opens an upload session and every later one appends at
+        /// StartByte, so chunks must arrive in order and StartByte must start at zero.
+        /// </summary>
+        internal override async Task OnFragmentCompleteAsync(ByteBuffer4 args, long offset) {
+            // An empty session id marks the first chunk, since the id is only stored after the
+            // start call returns.
+            bool isFirstChunk = this.redirectUri.W() == 0;
+            if (!isFirstChunk) {
+                TextBuilder3 sb = new TextBuilder3();
+                // The cursor offset is the byte count already sent; for example, after two
+                // 4096-byte chunks the third is appended at offset 8192.
+                sb.i("{\"cursor\":{\"session_id\":\"%s\",\"offset\":%lld}}", new object[] { this.redirectUri.t(), (object)this.StartByte });
+                ((TransferEngine)this).AddCustomHeader("arg", sb.t());
+                sb = null;
+            }
+            await this.UploadFragment(isFirstChunk ? "https://content.dropboxapi.com/2/files/upload_session/start" : "https://content.dropboxapi.com/2/files/upload_session/append_v2", 2, args.b(), args.W(), isFirstChunk);
+            if (isFirstChunk) {
+                bool sessionFound = await this.PatchAsync("/json/session_id");
+                // Without a session id no later append can be addressed, so the upload fails here
+                // with code 600.
+                if (!sessionFound) throw new CodecException(600, "Failed to create upload session.");
+                this.redirectUri.y(((XmlQueryRunner)this).GetEncryptionKey());
+            }
+            // Advanced only after the request succeeds, so a failed chunk leaves the offset at its
+            // start.
+            this.StartByte = this.StartByte + args.W();
+        }
+
+        /// <summary>
+        /// A negative length means the whole buffer is sent.
+        /// </summary>
+        internal override async Task UploadFragment(string path, int method, byte[] buffer, int length, bool isLast) {
+            if (length < 0) length = buffer.Length;
+            // The token is fetched just before the request when none is stored yet, refreshing the
+            // flow first if it reports that need.
+            if (this.oauthFlow.H() && !this.eof && this.accessToken.W() == 0) {
+                if (this.oauthFlow.Q()) {
+                    await this.oauthFlow.t(false);
+                }
+                this.StoreValue(this.oauthFlow.t());
+            }
+
+            TextBuilder3 url = new TextBuilder3();
+            TextBuilder3 headers = new TextBuilder3();
+            TextBuilder3 savedValue = new TextBuilder3();
+            TextBuilder3 savedMethod = new TextBuilder3();
+            TextBuilder3 savedHeaders = new TextBuilder3();
+            try {
+                // These values are cleared only for this request and put back in the finally
+                // block, so later requests see them unchanged.
+                if (this.eof) {
+                    savedValue.y(this.GetCurrentValue());
+                    this.StoreValue("");
+                }
+                if (this.wasCancelled) {
+                    savedMethod.y(this.GetMethod());
+                    this.SetMethod("");
+                }
+
+                // Set global headers
+                headers.y(this.GetReferrer());
+                // A path-root header already set by the caller is left as is. Otherwise one is
+                // added: an explicit root id wins over a namespace id, and home is the default.
+                if (!headers.VR("Dropbox-API-Path-Root:")) {
+                    savedHeaders.y(this.GetReferrer());
+                    if (headers.W() > 0) {
+                        headers.W("\r\n");
+                    }
+                    if (this.pendingUploadId.W() > 0) {
+                        headers.R("Dropbox-API-Path-Root: {\".tag\": \"root\", \"root\": \"%s\"}", new object[] { this.pendingUploadId.t() });
+                    }
+                    else if (this.pendingCommitId.W() > 0) {
+                        headers.R("Dropbox-API-Path-Root: {\".tag\": \"namespace_id\", \"namespace_id\": \"%s\"}", new object[] { this.pendingCommitId.t() });
+                    }
+                    else {
+                        headers.W("Dropbox-API-Path-Root: {\".tag\": \"home\"}");
+                    }
+                    this.SetReferrer(headers.t());
+                }
+
+                this.BuildRequestUrl(path, url);
+                this.SetUrl2(url.t());
+
+                // Set post data
+                this.SetBodySegment(buffer, 0, length);
+
+                // Send message
+                await this.ExecuteRequestAsync(method, isLast);
+            }
+            finally {
+                if (savedValue.W() > 0) {
+                    this.StoreValue(savedValue.t());
+                }
+                if (savedMethod.W() > 0) {
+                    this.SetMethod(savedMethod.t());
+                }
+                // This restores the header text from before the path-root line was added. When the
+                // caller had already set the header, savedHeaders is empty here.
+                this.SetReferrer(savedHeaders.t());
+                if (!((TransferEngine)this).LogTransfers) this.ClearTraceBuffers();
+                this.LogTransfer();
+                this.ResetResponseState();
+            }
+        }
+
+        /// <summary>
+        /// Always throws. Code 603 marks an invalid or expired token, and 600 covers every other
+        /// error. A parse failure replaces the message with a generic one.
+        /// </summary>
+        internal async Task ParseErrorAsync(TextBuilder3 errorBody) {
+            TextBuilder3 message = new TextBuilder3();
+            ((XmlQueryRunner)this).RemoveExpiredCookies();
+            try {
+                // Parse the error body
+                this.Current.S(errorBody.t());
+                await this.Current.Nu();
+                this.Current.J("/json/error/.tag");
+                message.i("Server Error [%s]", new object[] { ((XmlQueryRunner)this).GetEncryptionKey() });
+                // user_message is preferred. error_summary is only the fallback and gets a
+                // trailing period.
+                if (await this.PatchAsync("/json/user_message")) {
+                    message.R(": %s", new object[] { ((XmlQueryRunner)this).GetEncryptionKey() });
+                }
+                else if (await this.PatchAsync("/json/error_summary")) {
+                    message.R(": %s", new object[] { ((XmlQueryRunner)this).GetEncryptionKey() });
+                    message.Vf('.');
+                }
+                // A root namespace id returned by the server is kept as the path root, so the next
+                // request sends that root.
+                if (await this.PatchAsync("/json/error/invalid_root/root_namespace_id")) {
+                    this.pendingUploadId.y(((XmlQueryRunner)this).GetEncryptionKey());
+                }
+            }
+            catch (System.Exception) {
+                message.y("Unable to parse the response error from the received data.");
+            }
+            if (message.VR("invalid_access_token") || message.VR("expired_access_token")) {
+                throw new CodecException(603, message.t());
+            }
+            throw new CodecException(600, message.t());
+        }
+    }
+}

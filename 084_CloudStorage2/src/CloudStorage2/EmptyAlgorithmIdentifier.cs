@@ -1,0 +1,9 @@
+namespace CloudStorage2 {
+/// <summary>
+/// An algorithm identifier with no added fields.
+/// </summary>
+internal sealed class EmptyAlgorithmIdentifier : AlgorithmIdentifierSequence
+{
+  public EmptyAlgorithmIdentifier() { }
+}
+}

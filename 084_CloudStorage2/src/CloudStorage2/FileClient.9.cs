@@ -1,0 +1,5 @@
+namespace CloudStorage2 {
+internal partial class FileClient : XmlQueryRunner, IClientListener, IProgressEvents, ISslEvents
+{
+}
+}

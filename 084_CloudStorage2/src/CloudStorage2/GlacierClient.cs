@@ -1,0 +1,1925 @@
+using System;
+using System.Windows.Forms;
+using CloudStorage2;
+
+namespace CloudStorage2
+{
+	internal sealed class GlacierClient : IEngineOptions
+    {
+        public GlacierClient(object owner, object context): base(owner, context)
+        {
+            if (owner is IJobListEvents) events = (IJobListEvents)owner;
+            signer = new RequestSigner(context);
+            xmlParser = new MarkupParser(null, this);
+            jsonReader = new JsonResponseReader(null, this);
+            ResetState();
+        }
+        /// <summary>
+        /// Puts every option back to its default. The region is set before the buffer size and
+        /// redirect settings, and the signer is set up last with the now-empty credentials.
+        /// </summary>
+        private void ResetState()
+        {
+            statusFilter = 0;
+            completionFilter = 0;
+            operation = 0;
+            jobType = 0;
+            partNumber = 0;
+            // 1000 is at or above the cutoff used in BuildUrl, so by default no limit parameter is
+            // sent.
+            maxVaultResults = 1000;
+            maxJobResults = 1000;
+            maxPartResults = 1000;
+            maxUploadResults = 1000;
+            this.inventoryFormat = 0;
+            // The part size is in MiB, so the default is 1 MiB.
+            partSize = 1;
+            uploadLength = 0;
+            useHttps = true;
+            isJson = false;
+
+            jobs.Clear();
+            uploads.Clear();
+            parts.Clear();
+            vaults.Clear();
+
+            notifications.Reset();
+
+            requestId.Q();
+            contentBytes.M();
+            contentText.Q();
+            vaultMarker.Q();
+            jobMarker.Q();
+            partMarker.Q();
+            uploadMarker.Q();
+            archiveId.Q();
+            snsTopic.Q();
+            vaultName.Q();
+            vaultDescription.Q();
+            responseTreeHash.Q();
+            uploadId.Q();
+            jobId.Q();
+            retrievalByteRange.Q();
+            outputByteRange.Q();
+            jobDescription.Q();
+            this.location.Q();
+            otherHeaders.Q();
+            accessKey.Q();
+            secretKey.Q();
+
+            this.Head("us-east-1");
+            SetOutBufferSize(64000);
+            SetFollowRedirects(1);
+
+            ConfigureSigner();
+        }
+
+		public string ThrowPendingErrors()
+        {
+            return accessKey.R();
+        }
+        public void SetLabel(string value)
+        {
+            accessKey.K(value);
+            accessKey.D();
+        }
+        public byte[] IsMonoRuntime()
+        {
+            return contentBytes.D();
+        }
+        public void SetData(byte[] value)
+        {
+            contentBytes.W(value);
+        }
+        public string GetSyncRoot()
+        {
+            return url.R();
+        }
+        /// <summary>
+        /// A single trailing slash is removed so the path segments added later do not produce "//".
+        /// </summary>
+        public void Delete(string value)
+        {
+            url.K(value);
+            url.v();
+            if (url.ll("/")) { url.X(0, url.C()-1); }
+        }
+        public byte[] IsAbsoluteTimeout()
+        {
+            return ByteArrayHelper.df(contentText.R());
+        }
+
+        public ObjectList GetTls13KeyShareGroups()
+        {
+            return jobs;
+        }
+
+        public string IsUseMasterThread()
+        {
+            return jobMarker.R();
+        }
+        public void SetLocalCertName(string value)
+        {
+            jobMarker.K(value);
+        }
+        public string IsMacOSX()
+        {
+            return uploadMarker.R();
+        }
+        public void SetUploadMarker(string value)
+        {
+            uploadMarker.K(value);
+        }
+
+        public ObjectList GetLabel()
+        {
+            return uploads;
+        }
+
+        public LabeledIndex GetNtlmV2Enabled()
+        {
+            return notifications;
+        }
+        public void SetNotificationConfig(LabeledIndex value)
+        {
+            notifications = value;
+        }
+
+        public string GetRawHeaders()
+        {
+            return otherHeaders.R();
+        }
+        public void ParseInt(string value)
+        {
+            otherHeaders.K(value);
+        }
+
+        public string GetPartMarker()
+        {
+            return partMarker.R();
+        }
+        public void SetPartMarker(string value)
+        {
+            partMarker.K(value);
+        }
+
+        public ObjectList GetParts()
+        {
+            return parts;
+        }
+
+        public string GetRegion()
+        {
+            return region.R();
+        }
+        /// <summary>
+        /// An empty region becomes us-east-1 and "eu" becomes eu-west-1. Changing the region
+        /// rebuilds the URL, which replaces any URL set earlier.
+        /// </summary>
+        public void Head(string value)
+        {
+            region.K(value);
+            region.f();
+            // The text is trimmed first, so a value made only of spaces also falls back to
+            // us-east-1.
+            if (region.C() == 0) { region.K("us-east-1"); } else if (region.Z("eu")) { region.K("eu-west-1"); }
+            UpdateUrl();
+        }
+        public string GetSecretKey()
+        {
+            return secretKey.R();
+        }
+        public void SetSecretKey(string value)
+        {
+            secretKey.K(value);
+            secretKey.D();
+        }
+
+        public bool IsUsingHttps()
+        {
+            return useHttps;
+        }
+        public void SetAbsoluteTimeout(bool value)
+        {
+            useHttps = value;
+            UpdateUrl();
+        }
+
+        public ObjectList GetVaults()
+        {
+            return vaults;
+        }
+
+        public string GetVaultMarker()
+        {
+            return vaultMarker.R();
+        }
+        public void SetVaultMarker(string value)
+        {
+            vaultMarker.K(value);
+        }
+
+        public override void ResetConnectionState()
+        {
+            base.ResetConnectionState();
+            ResetState();
+        }
+
+        protected internal override string ApplyConfigProperty(ConfigEntry entry)
+        {
+            if (entry.o("RequestId") && entry.R())
+            {
+                return requestId.R();
+            }
+            else if (entry.o("LocationURI") && entry.R())
+            {
+                return this.location.R();
+            }
+            else if (entry.o("IsVaultPaged") && entry.R())
+            {
+                return HasVaults() ? "True" : "False";
+            }
+            else if (entry.o("IsJobPaged") && entry.R())
+            {
+                return HasJobs() ? "True" : "False";
+            }
+            else if (entry.o("IsPartPaged") && entry.R())
+            {
+                return HasParts() ? "True" : "False";
+            }
+            else if (entry.o("IsMultipartUploadPaged") && entry.R())
+            {
+                return HasUploads() ? "True" : "False";
+            }
+            else if (entry.o("MaxListVaultResults"))
+            {
+                if (entry.R()) return maxVaultResults.ToString() ?? ""; else { maxVaultResults = entry.C(); return ""; }
+            }
+            else if (entry.o("MaxListJobResults"))
+            {
+                if (entry.R()) return maxJobResults.ToString() ?? ""; else { maxJobResults = entry.C(); return ""; }
+            }
+            else if (entry.o("MaxListPartResults"))
+            {
+                if (entry.R()) return maxPartResults.ToString() ?? ""; else { maxPartResults = entry.C(); return ""; }
+            }
+            else if (entry.o("MaxListMultipartUploadResults"))
+            {
+                if (entry.R()) return maxUploadResults.ToString() ?? ""; else { maxUploadResults = entry.C(); return ""; }
+            }
+            else if (entry.o("JobRetrievalByteRange"))
+            {
+                if (entry.R()) return retrievalByteRange.R(); else { retrievalByteRange.K(entry.W()); return ""; }
+            }
+            else if (entry.o("JobOutputByteRange"))
+            {
+                if (entry.R()) return outputByteRange.R(); else { outputByteRange.K(entry.W()); return ""; }
+            }
+            else if (entry.o("JobDescription"))
+            {
+                if (entry.R()) return jobDescription.R(); else { jobDescription.K(entry.W()); return ""; }
+            }
+            else if (entry.o("JobInventoryFormat"))
+            {
+                if (entry.R()) return this.inventoryFormat.ToString() ?? ""; else { this.inventoryFormat = entry.C(); return ""; }
+            }
+            else if (entry.o("PartSize"))
+            {
+                if (entry.R()) return partSize.ToString() ?? ""; else { partSize = entry.C(); return ""; }
+            }
+            else if (entry.o("JobCompletionFilter"))
+            {
+                if (entry.R()) return completionFilter.ToString() ?? ""; else { completionFilter = entry.C(); return ""; }
+            }
+            else if (entry.o("JobStatusFilter"))
+            {
+                if (entry.R()) return statusFilter.ToString() ?? ""; else { statusFilter = entry.C(); return ""; }
+            }
+            else if (entry.o("URL"))
+            {
+                if (entry.R()) return this.GetSyncRoot(); else { Delete(entry.W()); return ""; }
+            }
+            else if (entry.o("RawRequest") || entry.o("FullRequest"))
+            {
+                // The raw request text is only kept when TransferredRequest is on, so reading it
+                // without that setting fails with error 602.
+                if (!HasTransferredRequest()) throw new CryptoException(602, "You must set TransferredRequest to On first.");
+                if (entry.R()) return ByteArrayHelper.dC(sentHeaderBytes) + ByteArrayHelper.dC(transferredRequest.t()); else return "";
+            }
+            else if (entry.o("RawResponse") || entry.o("FullResponse"))
+            {
+                if (entry.R()) return GetStatusLine() + "\r\n" + GetResponseHeadersText() + "\r\n" + ByteArrayHelper.dM(((HttpClientImpl)this).GetResponseBytes()); else return "";
+            }
+            else if (entry.o("LastCanonicalRequest") && entry.R())
+            {
+                return signer.R();
+            }
+            else if (entry.o("LastStringToSign") && entry.R())
+            {
+                return signer.E();
+            }
+            else return base.ApplyConfigProperty(entry);
+        }
+
+        public void AbortMultipartUpload(string vault, string upload)
+        {
+            operation = 16;
+            vaultName.K(vault);
+            uploadId.K(upload);
+            ValidateVaultName(vault);
+            DoRequest();
+        }
+
+        /// <summary>
+        /// Completes a multipart upload. Part hashes are collected before the request because
+        /// BuildHeaders needs the total size and combined hash.
+        /// </summary>
+        public string CompareOrdinal(string vault, string upload)
+        {
+            string result = "";
+            operation = 15;
+            vaultName.K(vault);
+            uploadId.K(upload);
+            ValidateVaultName(vault);
+
+            CollectPartHashes();
+
+            DoRequest();
+            result = archiveId.R();
+            return result;
+        }
+
+        public string InitiateJob(string vault, int type, string archive, string topic)
+        {
+            string result = "";
+            operation = 10;
+            jobType = type;
+            vaultName.K(vault);
+            archiveId.K(archive);
+            snsTopic.K(topic);
+            ValidateVaultName(vault);
+            DoRequest();
+            result = jobId.R();
+            return result;
+        }
+
+        public void CreateVault(string vault)
+        {
+            operation = 1;
+            vaultName.K(vault);
+            ValidateVaultName(vault);
+            DoRequest();
+        }
+
+        public void DeleteArchive(string vault, string archive)
+        {
+            operation = 9;
+            vaultName.K(vault);
+            archiveId.K(archive);
+            ValidateVaultName(vault);
+            DoRequest();
+        }
+
+        public void SetSslServerCaCerts(string vault)
+        {
+            operation = 7;
+            vaultName.K(vault);
+            ValidateVaultName(vault);
+            DoRequest();
+        }
+
+        public void GetStringLength(string vault)
+        {
+            operation = 2;
+            vaultName.K(vault);
+            ValidateVaultName(vault);
+            DoRequest();
+        }
+
+        public void DescribeJob(string vault, string job)
+        {
+            operation = 11;
+            vaultName.K(vault);
+            jobId.K(job);
+            ValidateVaultName(vault);
+            DoRequest();
+        }
+
+        /// <summary>
+        /// Downloads the job output. Binary output is kept as bytes along with its tree hash; any
+        /// other content type is kept as text.
+        /// </summary>
+        public void GetJobOutput(string vault, string job)
+        {
+            operation = 12;
+            vaultName.K(vault);
+            jobId.K(job);
+            ValidateVaultName(vault);
+
+            nJ(true);
+            contentBytes.M();
+            // Always runs the cleanup call, even when the request throws.
+            try { DoRequest(); } finally { this.yM(); }
+
+            TextBuffer contentType = new TextBuffer();
+            contentType.K(nG("Content-Type"));
+            bool isText = !contentType.lA("application/octet-stream");
+            if (!isText)
+            {
+                responseTreeHash.K(nG("x-amz-sha256-tree-hash"));
+            }
+
+            // With no output file name and no output stream, the content is dropped only when
+            // qsg.X() is positive.
+            if (qsc.C()==0 && qsp == null)
+            {
+                if (qsg.X() > 0)
+                {
+                    this.yN();
+                    if (isText) { contentText.Q(); } else { contentBytes.M(); }
+                }
+            }
+
+            // When an output file name is set, the downloaded bytes go to that file and the name
+            // is cleared afterwards, so it is only used for this download.
+            if (qsc.C() > 0)
+            {
+                contentBytes.M();
+                contentText.Q();
+                this.E(qsc.R(), false, contentBytes, null);
+                SetParentsQuery(qsc.R());
+                qsc.Q();
+            }
+        }
+
+        public void GetVaultNotifications(string vault)
+        {
+            operation = 6;
+            vaultName.K(vault);
+            ValidateVaultName(vault);
+            DoRequest();
+        }
+
+        /// <summary>
+        /// This is the only vault operation here that sends its request without checking the vault
+        /// name first.
+        /// </summary>
+        public void DescribeVault(string vault)
+        {
+            operation = 3;
+            vaultName.K(vault);
+            DoRequest();
+        }
+
+        public void ListJobs(string vault)
+        {
+            operation = 13;
+            vaultName.K(vault);
+            ValidateVaultName(vault);
+            DoRequest();
+        }
+
+        public void ListMultipartUploads(string vault)
+        {
+            operation = 18;
+            vaultName.K(vault);
+            ValidateVaultName(vault);
+            DoRequest();
+        }
+
+        public void ListParts(string vault, string upload)
+        {
+            operation = 17;
+            vaultName.K(vault);
+            uploadId.K(upload);
+            ValidateVaultName(vault);
+            DoRequest();
+        }
+
+        public void ListVaults()
+        {
+            operation = 4;
+            DoRequest();
+        }
+
+        /// <summary>
+        /// Needs notifications to hold a topic starting with "arn:aws:sns" (any case); otherwise
+        /// the request is not sent.
+        /// </summary>
+        public void SetVaultNotifications(string vault)
+        {
+            operation = 5;
+            vaultName.K(vault);
+            ValidateVaultName(vault);
+            ValidateSnsTopic();
+            DoRequest();
+        }
+
+        /// <summary>
+        /// Starting a new upload clears the size total and part hashes, so parts from an earlier
+        /// upload are not counted.
+        /// </summary>
+        public string InitiateMultipartUpload(string vault, string description)
+        {
+            string result = "";
+            operation = 14;
+
+            uploadLength = 0;
+            partHashes.Clear();
+
+            vaultName.K(vault);
+            vaultDescription.K(description);
+            ValidateVaultName(vault);
+
+            DoRequest();
+            result = uploadId.R();
+            return result;
+        }
+
+        public string SetCookie(string vault, string description)
+        {
+            string result = "";
+            operation = 8;
+            vaultName.K(vault);
+            vaultDescription.K(description);
+            ValidateVaultName(vault);
+            DoRequest();
+            result = archiveId.R();
+            return result;
+        }
+
+        /// <summary>
+        /// Each part is read, hashed and sent with its byte range. The part number fixes where the
+        /// part starts, and partSize must match the size given when the upload was started.
+        /// </summary>
+        public void UploadPart(string vault, string upload, int part)
+        {
+            if (GetMaxRevisionResults())
+            {
+                throw new CryptoException(601, "Encryption is not supported for multipart uploads.");
+            }
+            
+            operation = 19;
+            partNumber = part;
+            vaultName.K(vault);
+            uploadId.K(upload);
+            ValidateVaultName(vault);
+            DoRequest();
+        }
+
+        private string UrlEncode(string value)
+        {
+            qsy.Q();
+            RequestSigner.M(value, qsy);
+            return qsy.R();
+        }
+
+        /// <summary>
+        /// Builds the whole-archive tree hash from the stored raw part hashes, in the order they
+        /// were added, and returns it as hex.
+        /// </summary>
+        private void ComputeCompleteTreeHash(TextBuffer result)
+        {
+            TextBuffer hashes = new TextBuffer();
+            for (int i=0; i<partHashes.GetCount(); i++)
+            {
+                hashes.W(partHashes.GetText(i), partHashes.GetItemLength(i));
+            }
+            CombineTreeHashes(hashes, result, true);
+        }
+
+        /// <summary>
+        /// Splits the data into 1 MiB chunks, hashes each chunk and combines the chunk hashes into
+        /// one tree hash. Empty data gives no chunk hashes, so the combine step sees an empty
+        /// buffer.
+        /// </summary>
+        private void ComputeTreeHash(TextBuffer data, TextBuffer result, bool hex)
+        {
+            TextBuffer remaining = new TextBuffer();
+            TextBuffer chunkHashes = new TextBuffer();
+            TextBuffer chunk = new TextBuffer();
+
+            // Chunk size is fixed at 1 MiB (1048576 bytes). A 2.5 MiB body gives three leaf
+            // hashes, the last covering 0.5 MiB.
+            int chunkSize = 1048576;
+            remaining.o(data.R(), data.C());
+            while (remaining.C()>0)
+            {
+                int length = remaining.C()>chunkSize? chunkSize : remaining.C();
+                chunk.o(remaining.R(), length);
+                RequestSigner.f(chunk, result);
+                chunkHashes.W(result.R(), result.C());
+
+                // When the last chunk uses up the remaining data the buffer is cleared; otherwise
+                // the hashed prefix is dropped and the loop goes on.
+                if (length==remaining.C()) { remaining.Q(); } else { remaining.R(length); }
+            }
+
+            CombineTreeHashes(chunkHashes, result, hex);
+        }
+
+        private void CombineTreeHashes(TextBuffer hashes, TextBuffer result, bool hex)
+        {
+            // Tree hash reduction: each pass hashes adjacent 32-byte hashes in pairs; an odd
+            // leftover hash is carried up unchanged to the next level. The loop stops once a
+            // single 32-byte root remains, so a single input hash is returned as is without
+            // rehashing.
+            TextBuffer level = new TextBuffer();
+            TextBuffer next = new TextBuffer();
+            TextBuffer pair = new TextBuffer();
+
+            result.Q();
+            next.o(hashes.R(), hashes.C());
+            while (next.C() > 32)
+            {
+                level.o(next.R(), next.C());
+                next.Q();
+                // Pairs are taken 64 bytes at a time (two 32-byte hashes). For example, five leaf
+                // hashes give three hashes on the next level (two pairs plus the carried fifth),
+                // then two, then one root.
+                while (level.C() >= 64)
+                {
+                    pair.o(level.R(), 64);
+                    RequestSigner.f(pair, result);
+                    next.W(result.R(), result.C());
+                    if (64 == level.C()) { level.Q(); } else { level.R(64); }
+                }
+                // Appends whatever is left of the level, which is either empty or the one unpaired
+                // hash, so it is promoted without hashing.
+                next.W(level.R(), level.C());
+            }
+            // With hex set the 32-byte root is converted to text for a header value; without it
+            // the raw bytes are kept so a part hash can later be combined into the whole-archive
+            // hash.
+            if (hex) { RequestSigner.t(next, result); } else { result.o(next.R(), next.C()); }
+        }
+
+        /// <summary>
+        /// Rebuilds the upload length and the raw part hashes from the listed parts, so the
+        /// multipart upload can be completed using part information read by ListParts instead of
+        /// hashes gathered during this session's uploads. When no parts are listed, the values
+        /// collected by UploadPart are kept.
+        /// </summary>
+        private void CollectPartHashes()
+        {
+            if (parts.Count==0) return;
+            uploadLength = 0;
+            partHashes.Clear();
+            for (int i=0; i<parts.Count; i++)
+            {
+                ArchiveEntry part = (ArchiveEntry)parts[i];
+                TextBuffer hash = new TextBuffer();
+                TextBuffer hexHash = new TextBuffer();
+                // The part timestamp field holds the range length set in ParsePartList, so these
+                // lengths add up to the total archive size.
+                uploadLength += part.GetTimestamp();
+                hexHash.K(part.GetExtension());
+                // Listed hashes are hex text; they are turned back into raw bytes because
+                // CombineTreeHashes pairs raw 32-byte values.
+                RequestSigner.X(hexHash, hash);
+                partHashes.AddPrefix(hash.R(), hash.C());
+            }
+        }
+
+        private void ValidateSnsTopic()
+        {
+            TextBuffer topic = new TextBuffer();
+            topic.K(notifications.GetLabel());
+            topic.f();
+            if (!topic.lp("arn:aws:sns")) throw new CryptoException(202, "A valid SNS Topic must be set before attempting this operation.");
+        }
+
+        /// <summary>
+        /// Vault names must be 1 to 255 characters long and may only use ASCII letters, digits,
+        /// '.', '-' and '_'.
+        /// </summary>
+        private void ValidateVaultName(string name)
+        {
+            if (name == null || ((CryptoBase)this).GetStringLength(name) == 0) throw new CryptoException(202, "Vault name cannot be empty.");
+            if (((CryptoBase)this).GetStringLength(name) > 255) throw new CryptoException(202, "Vault name is too long (must be <= 255).");
+
+            TextBuffer text = new TextBuffer();
+            text.K(name);
+            for (int i=0; i<text.C(); i++)
+            {
+                char ch = text.lJ(i);
+                bool isDigit = ch>='0' && ch<='9';
+                bool isLetter = (ch>='a' && ch<='z') || (ch>='A' && ch<='Z');
+                switch (ch)
+                {
+                    case '.':
+                    case '-':
+                    case '_':
+                        break;
+
+                    default:
+                        if (!isDigit && !isLetter)
+                        {
+                            TextBuffer message = new TextBuffer();
+                            message.y("Invalid character '"); message.J(ch);
+                            message.y("' present in vault name.");
+                            throw new CryptoException(202, message.R());
+                        }
+                        break;
+                }
+            }
+        }
+
+        /// <summary>
+        /// Builds the service endpoint from the scheme and region and stores it as the URL; a blank
+        /// region is set to us-east-1 first.
+        /// </summary>
+        private void UpdateUrl()
+        {
+            TextBuffer address = new TextBuffer();
+            address.K("http"); if (useHttps) address.J('s');
+            address.y("://glacier.");
+            if (region.C() == 0) region.K("us-east-1");
+            address.y(region.R());
+            address.y(".amazonaws.com");
+            Delete(address.R());
+        }
+
+        private string GetCompletionFilterText()
+        {
+            if (completionFilter == 1) { return "true"; }
+            else if (completionFilter == 2) { return "false"; }
+            else return "";
+        }
+
+        private string GetInventoryFormatText()
+        {
+            if (this.inventoryFormat == 0) return "JSON"; else if (this.inventoryFormat == 1) return "CSV"; else return "";
+        }
+
+        private int ParseStatusCode(string status)
+        {
+            if (((CryptoBase)this).CompareOrdinal(status, "InProgress") == 0) return 1;
+            else if (((CryptoBase)this).CompareOrdinal(status, "Succeeded") == 0) return 2;
+            else if (((CryptoBase)this).CompareOrdinal(status, "Failed") == 0) return 3;
+            else return 0;
+        }
+
+        private string GetStatusFilterText()
+        {
+            if (statusFilter == 1) { return "InProgress"; }
+            else if (statusFilter == 2) { return "Succeeded"; }
+            else if (statusFilter == 3) { return "Failed"; }
+            else return "";
+        }
+
+        private int ParseAction(string action)
+        {
+            if (((CryptoBase)this).CompareOrdinal(action, "ArchiveRetrieval") == 0) return 0;
+            else if (((CryptoBase)this).CompareOrdinal(action, "InventoryRetrieval") == 0) return 1;
+            else return 0;
+        }
+
+        /// <summary>
+        /// Lower-cases the events text and reports 1 for archive-only and 2 for inventory-only.
+        /// Both events, or neither, give 0, which FormatEvents writes back as both.
+        /// </summary>
+        private int ParseEvents(string events)
+        {
+            TextBuffer text = new TextBuffer();
+            text.K(events);
+            text.f();
+            bool hasArchive = text.lA("archiveretrievalcompleted");
+            bool hasInventory = text.lA("inventoryretrievalcompleted");
+
+            if (hasArchive && !hasInventory) return 1;
+            else if (!hasArchive & hasInventory) return 2;
+            else if (hasArchive & hasInventory) return 0;
+            else return 0;
+        }
+
+        private string FormatEvents(int events)
+        {
+            switch (events)
+            {
+                case 1: return "[\"ArchiveRetrievalCompleted\"]";
+                case 2: return "[\"InventoryRetrievalCompleted\"]";
+                case 0: default: return "[\"ArchiveRetrievalCompleted\", \"InventoryRetrievalCompleted\"]";
+            }
+        }
+
+        /// <summary>
+        /// Parses "start-end" and returns an inclusive length; "0-1048575" gives 1048576. A range
+        /// with no dash is read as a single number and gives 1.
+        /// </summary>
+        private long GetRangeLength(string range)
+        {
+            TextBuffer text = new TextBuffer();
+            text.K(range);
+            int dash = text.lH("-");
+            if (dash>0) { text.R(dash+1); }
+
+            long end = text.n();
+            long start = GetRangeStart(range);
+            return end-start+1;
+        }
+
+        private long GetRangeStart(string range)
+        {
+            TextBuffer text = new TextBuffer();
+            text.K(range);
+            int dash = text.lH("-");
+            if (dash>0) { text.X(0, dash); }
+            return text.n();
+        }
+
+        /// <summary>
+        /// The signer is rebuilt with the current keys before each signature, so key changes take
+        /// effect on the next request.
+        /// </summary>
+        private void ConfigureSigner()
+        {
+            signer.o();
+            signer.H(ThrowPendingErrors(), GetSecretKey(), "glacier");
+        }
+
+        public bool HasJobs()
+        {
+            return jobMarker.C() > 0;
+        }
+
+        public bool HasUploads()
+        {
+            return uploadMarker.C() > 0;
+        }
+
+        public bool HasParts()
+        {
+            return partMarker.C() > 0;
+        }
+
+        public bool HasVaults()
+        {
+            return vaultMarker.C() > 0;
+        }
+
+        /// <summary>
+        /// Reads the next-page marker first; a non-empty marker means more jobs remain.
+        /// </summary>
+        private void ParseJobList()
+        {
+            TextBuffer path = new TextBuffer();
+            ReadValue("/json/Marker", jobMarker);
+            for (int count=GetElementCount("/json/JobList"), i=0; i<count; i++)
+            {
+                path.K("/json/JobList/");
+                path.y("["); path.v(i + 1); path.y("]/");
+                ParseJob(path.R(), false, true);
+            }
+
+        }
+
+        private void ParseJob(string path, bool clear, bool fireEvent)
+        {
+            if (clear) jobs.Clear();
+
+            ServerSettings job = new ServerSettings();
+            TextBuffer action = new TextBuffer();
+            TextBuffer archive = new TextBuffer();
+            TextBuffer archiveSize = new TextBuffer();
+            TextBuffer archiveHash = new TextBuffer();
+            TextBuffer completed = new TextBuffer();
+            TextBuffer completionDate = new TextBuffer();
+            TextBuffer creationDate = new TextBuffer();
+            TextBuffer inventorySize = new TextBuffer();
+            TextBuffer description = new TextBuffer();
+            TextBuffer jobIdText = new TextBuffer();
+            TextBuffer retrievalRange = new TextBuffer();
+            TextBuffer treeHash = new TextBuffer();
+            TextBuffer topic = new TextBuffer();
+            TextBuffer statusCode = new TextBuffer();
+            TextBuffer statusMessage = new TextBuffer();
+            TextBuffer vaultArn = new TextBuffer();
+
+            ReadField(path, "Action", action);
+            ReadField(path, "ArchiveId", archive);
+            ReadField(path, "ArchiveSizeInBytes", archiveSize);
+            ReadField(path, "ArchiveSHA256TreeHash", archiveHash);
+            ReadField(path, "Completed", completed);
+            ReadField(path, "CompletionDate", completionDate);
+            ReadField(path, "CreationDate", creationDate);
+            ReadField(path, "InventorySizeInBytes", inventorySize);
+            ReadField(path, "JobDescription", description);
+            ReadField(path, "JobId", jobIdText);
+            ReadField(path, "RetrievalByteRange", retrievalRange);
+            ReadField(path, "SHA256TreeHash", treeHash);
+            ReadField(path, "SNSTopic", topic);
+            ReadField(path, "StatusCode", statusCode);
+            ReadField(path, "StatusMessage", statusMessage);
+            ReadField(path, "VaultARN", vaultArn);
+
+            job.SetPriority(ParseAction(action.R()));
+            job.SetName(archive.R());
+            job.SetSize(archiveSize.n());
+            job.SetAddress(archiveHash.R());
+            job.SetEnabled(completed.ly("true"));
+            job.SetRegion(completionDate.R());
+            job.SetOwner(creationDate.R());
+            job.SetTimestamp(inventorySize.n());
+            job.SetCategory(description.R());
+            job.SetLabel(jobIdText.R());
+            job.SetNote(treeHash.R());
+            job.SetComment(topic.R());
+            job.SetCount(ParseStatusCode(statusCode.R()));
+            job.SetPath(statusMessage.R());
+            job.SetToken(vaultArn.R());
+            jobs.Add(job);
+
+            if (fireEvent) RaiseJobList(job.GetPriority(), job.GetName(), job.GetSize(), job.GetAddress(), job.IsEnabled(), job.GetRegion(), job.GetOwner(), job.GetCategory(), job.GetLabel(), job.GetComment(), job.GetNote(), job.GetCount(), job.GetPath(), job.GetToken(), job.GetTimestamp());
+        }
+
+        private void ReadArray(string path, TextBuffer result)
+        {
+            ValueList items = new ValueList();
+            TextBuffer itemPath = new TextBuffer();
+            int count = GetElementCount(path);
+            for (int i = 1; i <= count; i++)
+            {
+                itemPath.K(path);
+                itemPath.J('['); itemPath.v((i)); itemPath.J(']');
+                itemPath.J('/');
+                ReadValue(itemPath.R(), result);
+                items.AddText(result.R());
+            }
+            TextBuffer joined = new TextBuffer();
+            u(items, ",", joined);
+            result.K("["); result.y(joined.R()); result.y("]");
+        }
+
+        private void ParseUploadList()
+        {
+            TextBuffer description = new TextBuffer();
+            TextBuffer creationDate = new TextBuffer();
+            TextBuffer uploadIdText = new TextBuffer();
+            TextBuffer sizeText = new TextBuffer();
+            TextBuffer vaultArn = new TextBuffer();
+            TextBuffer path = new TextBuffer();
+
+            ReadValue("/json/Marker", uploadMarker);
+            for (int count = GetElementCount("/json/UploadsList"), i = 0; i < count; i++)
+            {
+                BookInfo upload = new BookInfo();
+                path.K("/json/UploadsList/");
+                path.y("["); path.v((i + 1)); path.y("]/");
+                ReadField(path.R(), "ArchiveDescription", description);
+                ReadField(path.R(), "CreationDate", creationDate);
+                ReadField(path.R(), "MultipartUploadId", uploadIdText);
+                ReadField(path.R(), "PartSizeInBytes", sizeText);
+                ReadField(path.R(), "VaultARN", vaultArn);
+
+                upload.SetTitle(description.R());
+                upload.SetAuthor(creationDate.R());
+                upload.SetPublisher(uploadIdText.R());
+                upload.SetSummary(vaultArn.R());
+                // Part size is reported in whole MiB, so any remainder below 1 MiB is dropped.
+                upload.SetEdition((int)(sizeText.n() / 1024 / 1024));
+                uploads.Add(upload);
+
+                RaiseMultipartUploadList(upload.GetTitle(), upload.GetAuthor(), upload.GetPublisher(), upload.GetSummary(), upload.GetEdition());
+            }
+        }
+
+        private void ParseNotifications()
+        {
+            TextBuffer events = new TextBuffer();
+            TextBuffer topic = new TextBuffer();
+
+            ReadValue("/json/SNSTopic", topic);
+            ReadArray("/json/Events", events);
+
+            notifications.SetLabel(topic.R());
+            notifications.SetIndex(ParseEvents(events.R())); 
+        }
+
+        private void ParsePartList()
+        {
+            TextBuffer description = new TextBuffer();
+            TextBuffer creationDate = new TextBuffer();
+            TextBuffer uploadIdText = new TextBuffer();
+            TextBuffer sizeText = new TextBuffer();
+            TextBuffer range = new TextBuffer();
+            TextBuffer treeHash = new TextBuffer();
+            TextBuffer vaultArn = new TextBuffer();
+            TextBuffer path = new TextBuffer();
+
+            ReadValue("/json/ArchiveDescription", description);
+            ReadValue("/json/CreationDate", creationDate);
+            ReadValue("/json/MultipartUploadId", uploadIdText);
+            ReadValue("/json/Marker", partMarker);
+            ReadValue("/json/PartSizeInBytes", sizeText);
+            ReadValue("/json/VaultARN", vaultArn);
+            // The size from the listing replaces partSize, so later uploads use the server's part
+            // size.
+            partSize = (int)(sizeText.n() / 1024 / 1024);
+
+            for (int count=GetElementCount("/json/Parts"), i = 0; i < count; i++)
+            {
+                ArchiveEntry part = new ArchiveEntry();
+                path.K("/json/Parts/");
+                path.y("["); path.v((i + 1)); path.y("]/");
+                ReadField(path.R(), "RangeInBytes", range);
+                ReadField(path.R(), "SHA256TreeHash", treeHash);
+                part.SetFileName(description.R());
+                part.SetFolderPath(creationDate.R());
+                part.SetChecksum(uploadIdText.R());
+                part.SetTimestamp(GetRangeLength(range.R()));
+                part.SetSize(GetRangeStart(range.R()));
+                part.SetComment(vaultArn.R());
+                part.SetExtension(treeHash.R());
+                parts.Add(part);
+
+                RaisePartList(part.GetFileName(), part.GetFolderPath(), part.GetChecksum(), part.GetSize(), part.GetTimestamp(), part.GetExtension(), part.GetComment());
+            }
+        }
+
+        private void ParseVaultList()
+        {
+            TextBuffer path = new TextBuffer();
+            ReadValue("/json/Marker", vaultMarker);
+            for (int count=GetElementCount("/json/VaultList"), i=0; i<count; i++)
+            {
+                path.K("/json/VaultList/");
+                path.y("["); path.v(i + 1); path.y("]/");
+                ParseVault(path.R(), false, true);
+            }
+        }
+        
+        private void ParseVault(string path, bool clear, bool fireEvent)
+        {
+            if (clear) vaults.Clear();
+
+            ReportHeader vault = new ReportHeader();
+            TextBuffer creationDate = new TextBuffer();
+            TextBuffer lastInventoryDate = new TextBuffer();
+            TextBuffer archiveCount = new TextBuffer();
+            TextBuffer size = new TextBuffer();
+            TextBuffer vaultArn = new TextBuffer();
+            TextBuffer name = new TextBuffer();
+
+            ReadField(path, "CreationDate", creationDate);
+            ReadField(path, "LastInventoryDate", lastInventoryDate);
+            ReadField(path, "NumberOfArchives", archiveCount);
+            ReadField(path, "SizeInBytes", size);
+            ReadField(path, "VaultARN", vaultArn);
+            ReadField(path, "VaultName", name);
+
+            vault.SetSubject(creationDate.R());
+            vault.SetStatus(lastInventoryDate.R());
+            vault.SetVersion(archiveCount.X());
+            vault.SetStamp(size.n());
+            vault.SetCode(vaultArn.R());
+            vault.SetKind(name.R());
+            vaults.Add(vault);
+
+            if (fireEvent) RaiseVaultList(vault.GetSubject(), vault.GetStatus(), vault.GetCode(), vault.GetKind(), vault.GetVersion(), vault.GetStamp());
+        }
+
+        /// <summary>
+        /// Reads everything from the source into the output 64 KiB at a time. A file opened here is
+        /// closed afterwards, while a caller-supplied stream is left open. Any failure is reported
+        /// as error 2801.
+        /// </summary>
+        private int ReadSource(TextBuffer output, string fileName)
+        {
+            StreamAdapter source = qsq;
+            bool ownsSource = false;
+
+            try
+            {
+                if (((CryptoBase)this).GetStringLength(fileName) > 0)
+                {
+                    source = new FileEncryptor(fileName);
+                    ownsSource = true;
+                }
+                else if (source == null && qsg.X() > 0)
+                {
+                    source = new FileEncryptor(base.GetLabel());
+                    ownsSource = true;
+                }
+
+                byte[] buffer = new byte[65536];
+                int read = 0;
+                while ((read = source.TA(buffer)) > 0)
+                {
+                    output.f(buffer, read);
+                }
+            }
+            catch (Exception)
+            {
+                throw new CryptoException(2801, "Error encrypting object.");
+            }
+            finally
+            {
+                if (ownsSource && source != null)
+                {
+                    try { source.VF(); }
+                    catch (Exception) { }
+                }
+            }
+
+            return 0;
+        }
+
+        /// <summary>
+        /// Request headers are rebuilt on every call. BuildBody runs after this and adds the
+        /// tree-hash and content-hash headers, so the list must not be cleared again later.
+        /// </summary>
+        private void BuildHeaders()
+        {
+            TextBuffer value = new TextBuffer();
+
+            qsr.Clear();
+            // The service API version header is sent with every request.
+            u("x-amz-glacier-version", "2012-06-01");
+
+            switch (operation)
+            {
+                case 8:
+                    u("x-amz-archive-description", vaultDescription.R());
+                    break;
+                case 12:
+                    if (outputByteRange.C() > 0)
+                    {
+                        value.K("bytes="); value.y(outputByteRange.R());
+                        u("Range", value.R());
+                    }
+                    break;
+                case 14:
+                    // Converts the part size from MiB to bytes; the cast to long keeps large sizes
+                    // from overflowing int.
+                    value.M((long)partSize * 1024 * 1024);
+                    u("x-amz-archive-description", vaultDescription.R());
+                    u("x-amz-part-size", value.R());
+                    break;
+                case 19:
+                    u("Content-Type", "application/octet-stream");
+                    break;
+                // Completing a multipart upload uses the summed length and combined hash of all
+                // the parts.
+                case 15:
+                    {
+                        TextBuffer treeHash = new TextBuffer();
+                        value.M(uploadLength);
+                        ComputeCompleteTreeHash(treeHash);
+                        u("x-amz-sha256-tree-hash", treeHash.R());
+                        u("x-amz-archive-size", value.R());
+                    }
+                    break;
+            }
+
+            // User header text is split into lines. A line holding a colon starts a new header; a
+            // line without one is folded onto the value of the previous header, joined by a space.
+            // A line without a colon that comes before any header is dropped.
+            StringTokenizer2 lines = new StringTokenizer2();
+            HeaderField header = null;
+            lines.Initialize(otherHeaders.R(), "\r\n");
+            lines.SetSkipLeadingDelimiters(true);
+            while (lines.HasMoreTokens())
+            {
+                value.K(lines.NextToken());
+                int colon = value.lf(':');
+                if (colon >= 0)
+                {
+                    header = new HeaderField();
+                    header.SetPrimaryIndexed(value.R(), colon);
+                    value.lT(colon + 1);
+
+                    value.D();
+                    header.SetSecondary(value.R());
+                    qsr.Add(header);
+                }
+                else if (header != null)
+                {
+                    value.D();
+                    header.AppendSecondary(" ");
+                    header.AppendSecondary(value.R());
+                }
+            }
+        }
+
+        private void GetHttpMethod(TextBuffer method)
+        {
+            switch (operation)
+            {
+                case 1: method.K("PUT"); break;
+                case 2: method.K("DELETE"); break;
+                case 3: method.K("GET"); break;
+                case 4: method.K("GET"); break;
+                case 5: method.K("PUT"); break;
+                case 6: method.K("GET"); break;
+                case 7: method.K("DELETE"); break;
+                case 8: method.K("POST"); break;
+                case 9: method.K("DELETE"); break;
+                case 10: method.K("POST"); break;
+                case 11: method.K("GET"); break;
+                case 12: method.K("GET"); break;
+                case 13: method.K("GET"); break;
+                case 14: method.K("POST"); break;
+                case 15: method.K("POST"); break;
+                case 16: method.K("DELETE"); break;
+                case 17: method.K("GET"); break;
+                case 18: method.K("GET"); break;
+                case 19: method.K("PUT"); break;
+                default: method.K("GET"); break;
+            }
+        }
+
+        private void ApplyHeaders()
+        {
+            TextBuffer text = new TextBuffer();
+            CompareKey header = null;
+            for (int i = 0; i < qsr.Count; i++)
+            {
+                header = (CompareKey)qsr[i];
+                text.y(header.GetPrimary());
+                text.y(": ");
+                text.y(header.GetSecondary());
+                text.y("\r\n");
+            }
+            base.SetOtherHeaders(text.R());
+        }
+
+        private void BuildBody()
+        {
+            TextBuffer body = new TextBuffer();
+            TextBuffer hash = new TextBuffer();
+            TextBuffer partHash = new TextBuffer();
+
+            switch (operation)
+            {
+                case 5:
+                    body.y("{\r\n");
+                    body.y("\"SNSTopic\":\"");
+                    body.y(notifications.GetLabel());
+                    body.y("\",\r\n\"Events\":");
+                    body.y(FormatEvents(notifications.GetIndex()));
+                    body.y("\r\n}");
+                    break;
+                case 8:
+                    ReadContent(body);
+                    ComputeTreeHash(body, hash, true);
+                    u("x-amz-sha256-tree-hash", hash.R());
+                    break;
+                case 10:
+                    if (jobType == 0)
+                    {
+                        body.y("{\r\n");
+                        body.y("\"Type\":\"archive-retrieval\",\r\n");
+                        body.y("\"ArchiveId\":\"");
+                        body.y(archiveId.R());
+                        body.y("\",\r\n\"Description\":\"");
+                        body.y(jobDescription.R());
+                        body.y("\",\r\n");
+                        if (retrievalByteRange.C() > 0)
+                        {
+                            body.y("\"RetrievalByteRange\":\"");
+                            body.y(retrievalByteRange.R());
+                            body.y("\",\r\n");
+                        }
+                        body.y("\"SNSTopic\":\"");
+                        body.y(snsTopic.R());
+                        body.y("\"\r\n}");
+                    }
+                    else if (jobType == 1)
+                    {
+                        body.y("{\r\n");
+                        body.y("\"Type\":\"inventory-retrieval\",\r\n");
+                        body.y("\"Description\":\"");
+                        body.y(jobDescription.R());
+                        body.y("\",\r\n\"Format\":\"");
+                        body.y(GetInventoryFormatText());
+                        body.y("\",\r\n\"SNSTopic\":\"");
+                        body.y(snsTopic.R());
+                        body.y("\"\r\n}");
+                    }
+                    break;
+                case 19:
+                    ReadContent(body);
+
+                    // Part size is kept in MiB. With partSize 4 and part 2, partBytes is 4194304,
+                    // so the range starts at 8388608 and ends at start plus body length minus one.
+                    long partBytes = (long)partSize * 1024 * 1024;
+                    // partNumber counts from zero here, because part 0 starts at byte 0.
+                    long start = partNumber * partBytes;
+                    long end = body.C() + start - 1;
+                    // The running total becomes the x-amz-archive-size header when the upload is
+                    // completed, so parts must each be uploaded once for the total to be right.
+                    uploadLength += body.C();
+
+                    ComputeTreeHash(body, partHash, false);
+                    // The raw hash is stored for the later whole-archive hash; only the hex copy
+                    // is sent on this request.
+                    partHashes.AddPrefix(partHash.R(), partHash.C());
+                    RequestSigner.t(partHash, hash);
+                    u("x-amz-sha256-tree-hash", hash.R());
+
+                    partHash.K("bytes ");
+                    partHash.M(start);
+                    partHash.y("-");
+                    partHash.M(end);
+                    // The total length is left as "*" because it is not yet known while parts are
+                    // being uploaded.
+                    partHash.y("/*");
+                    u("Content-Range", partHash.R());
+                    break;
+            }
+
+            // The body is set as post data for every operation; those that build no body send an
+            // empty one, whose hash is still signed.
+            SetPostData(ByteArrayHelper.df(body.R()));
+            // The content hash has to be computed before SignRequest, which reads it; DoRequest
+            // calls BuildBody before signing for this reason.
+            RequestSigner.u(body, contentHash);
+            // Only archive and part uploads also send the payload hash as its own header.
+            if (operation == 8 || operation == 19)
+            {
+                u("x-amz-content-sha256", contentHash.R());
+            }
+        }
+
+        /// <summary>
+        /// Query pairs already in the configured URL are turned into parameters so they take part
+        /// in signing, and the base URL without them is used as the root of the path.
+        /// </summary>
+        private void BuildUrl(TextBuffer address)
+        {
+            qss.Clear();
+
+            address.K(this.GetSyncRoot());
+            int question = address.lf('?');
+            if (question>-1)
+            {
+                ValueList pairs = new ValueList();
+                K(address.lO(question+1), "&", pairs);
+                address.X(0, question);
+
+                TextBuffer name = new TextBuffer();
+                TextBuffer value = new TextBuffer();
+                for (int i = 0; i<pairs.GetCount(); i++)
+                {
+                    name.K(pairs.GetText(i));
+                    int equals = name.lf('=');
+                    // A pair with no value, or with an empty value after "=", gets an empty value.
+                    if (equals > 0 && equals < name.C() - 1)
+                    {
+                        value.K(name.lO(equals + 1));
+                    }
+                    else
+                    {
+                        value.Q();
+                    }
+                    name.X(0, equals);
+                    base.AbortMultipartUpload(name.R(), value.R());
+                }
+            }
+
+            switch (operation)
+            {
+                case 1: case 2: case 3:
+                    address.y("/-/vaults/[VAULTNAME]");
+                    break;
+                case 4:
+                    address.y("/-/vaults");
+                    Z("marker", vaultMarker.R());
+                    // A limit is only sent for values from 1 to 999; zero, negative or larger
+                    // values leave the server default in place.
+                    if (maxVaultResults>0 && maxVaultResults<1000) { this.E("limit", maxVaultResults); }
+                    break;
+                case 5: case 6: case 7:
+                    address.y("/-/vaults/[VAULTNAME]/notification-configuration");
+                    break;
+                case 8:
+                    address.y("/-/vaults/[VAULTNAME]/archives");
+                    break;
+                case 9:
+                    address.y("/-/vaults/[VAULTNAME]/archives/[ARCHIVEID]");
+                    break;
+                case 10:
+                    address.y("/-/vaults/[VAULTNAME]/jobs");
+                    break;
+                case 13:
+                    address.y("/-/vaults/[VAULTNAME]/jobs");
+                    Z("completed", GetCompletionFilterText());
+                    Z("marker", jobMarker.R());
+                    Z("statuscode", GetStatusFilterText());
+                    if (maxJobResults > 0 && maxJobResults < 1000) { this.E("limit", maxJobResults); }
+                    break;
+                case 11:
+                    address.y("/-/vaults/[VAULTNAME]/jobs/[JOBID]");
+                    break;
+                case 12:
+                    address.y("/-/vaults/[VAULTNAME]/jobs/[JOBID]/output");
+                    break;
+                case 14:
+                    address.y("/-/vaults/[VAULTNAME]/multipart-uploads");
+                    break;
+                case 18:
+                    address.y("/-/vaults/[VAULTNAME]/multipart-uploads");
+                    Z("marker", uploadMarker.R());
+                    if (maxUploadResults > 0 && maxUploadResults < 1000) { this.E("limit", maxUploadResults); }
+                    break;
+                case 15: case 16: case 19:
+                    address.y("/-/vaults/[VAULTNAME]/multipart-uploads/[MULUPLOADID]");
+                    break;
+                case 17:
+                    address.y("/-/vaults/[VAULTNAME]/multipart-uploads/[MULUPLOADID]");
+                    Z("marker", partMarker.R());
+                    if (maxPartResults > 0 && maxPartResults < 1000) { this.E("limit", maxPartResults); }
+                    break;
+            }
+
+            // Placeholders are replaced with encoded values after the path is chosen, so ids that
+            // contain reserved characters stay within one path segment.
+            address.u("[VAULTNAME]", UrlEncode(vaultName.R()));
+            address.u("[ARCHIVEID]", UrlEncode(archiveId.R()));
+            address.u("[JOBID]", UrlEncode(jobId.R()));
+            address.u("[MULUPLOADID]", UrlEncode(uploadId.R()));
+
+            CompareKey parameter = null;
+            for (int i=0; i<qss.Count; i++)
+            {
+                parameter = (CompareKey)qss[i];
+                // The first parameter begins the query with "?" and later ones are joined with
+                // "&".
+                address.J(i>0? '&' : '?');
+                address.lw(parameter.GetPrimary());
+                address.J('=');
+                address.lw(parameter.GetSecondary());
+            }
+        }
+
+        /// <summary>
+        /// With encryption on, the content is first encrypted into a file and then read from it.
+        /// Otherwise the stream is used first, then the file, then the in-memory bytes. The final
+        /// length is always recorded.
+        /// </summary>
+        private void ReadContent(TextBuffer content)
+        {
+            TextBuffer fileName = new TextBuffer();
+            if (GetMaxRevisionResults())
+            {
+                nd(fileName);
+                this.E(fileName.R(), true, contentBytes, qsq);
+                ReadSource(content, fileName.R());
+                SetParentsQuery(fileName.R());
+            }
+            else
+            {
+                if (qsq != null)
+                {
+                    ReadSource(content, "");
+                }
+                else if (qsg.X() > 0)
+                {
+                    LocalFile file = new LocalFile(base.GetLabel());
+                    if (!file.M())
+                    {
+                        throw new CryptoException(611, "Cannot open file \"" + base.GetLabel() + "\" for reading.");
+                    }
+                    ReadSource(content, "");
+                }
+                else
+                {
+                    content.Q(contentBytes.D());
+                }
+            }
+
+            nX(content.C());
+        }
+
+        /// <summary>
+        /// Results from the previous call of the same kind are cleared before each request. For
+        /// paged listings the list is kept when the marker is non-empty and qsb is set, so the next
+        /// page is added to the earlier ones.
+        /// </summary>
+        private void ClearResults()
+        {
+            switch (operation)
+            {
+                case 1:
+                    this.location.Q();
+                    break;
+                case 4:
+                    if (!qsb || vaultMarker.C()==0) vaults.Clear();
+                    break;
+                case 3:
+                    vaults.Clear();
+                    break;
+                case 6: case 7:
+                    notifications.Reset();
+                    break;
+                case 8:
+                    this.location.Q();
+                    archiveId.Q();
+                    break;
+                case 10:
+                    this.location.Q();
+                    jobId.Q();
+                    break;
+                case 11:
+                    jobs.Clear();
+                    break;
+                case 13:
+                    if (!qsb || jobMarker.C() == 0) jobs.Clear();
+                    break;
+                case 14:
+                    this.location.Q();
+                    uploadId.Q();
+                    parts.Clear();
+                    break;
+                case 17:
+                    if (!qsb || partMarker.C() == 0) parts.Clear();
+                    break;
+                case 18:
+                    if (!qsb || uploadMarker.C() == 0) uploads.Clear();
+                    break;
+                case 15:
+                    this.location.Q();
+                    archiveId.Q();
+                    break;
+            }
+            // The request id is cleared on every call, so after a failed request it is not left
+            // over from an earlier one.
+            requestId.Q();
+        }
+
+        private void ReadResponseText(TextBuffer text)
+        {
+            text.Q(((HttpClientImpl)this).GetResponseBytes());
+        }
+
+        private void ExtractRegion(string address, TextBuffer result)
+        {
+            try
+            {
+                result.K(address);
+                result.f();
+                // Takes the text between "glacier." and ".amazonaws.com". If either marker is
+                // missing the substring call throws, and the configured region is used instead, or
+                // us-east-1 when no region is set.
+                result.X(result.lH("glacier.") + 8, result.lH(".amazonaws.com"));
+            }
+            catch (Exception)
+            {
+                result.K(region.C() > 0 ? region.R() : "us-east-1");
+            }
+        }
+
+        /// <summary>
+        /// The signing region comes from the host name in the final address, so an address set
+        /// through URL is signed for the region it names.
+        /// </summary>
+        private void SignRequest(string method, string address)
+        {
+            TextBuffer regionText = new TextBuffer();
+            TextBuffer authorization = new TextBuffer();
+
+            ExtractRegion(address, regionText);
+            ConfigureSigner();
+            signer.L(false, method, regionText.R(), address, qss, qsr, contentHash.R(), authorization);
+            SetAuthorizationToken(authorization.R());
+        }
+
+        /// <summary>
+        /// The order is fixed: results are cleared, then the URL, headers and body are built, the
+        /// body hash is taken, and only then is the request signed. Headers are written out only
+        /// after signing so that the signed headers are the ones sent.
+        /// </summary>
+        private void DoRequest()
+        {
+            TextBuffer contentType = new TextBuffer();
+            TextBuffer address = new TextBuffer();
+            TextBuffer method = new TextBuffer();
+
+            ClearResults();
+            BuildUrl(address);
+            BuildHeaders();
+            BuildBody();
+            try
+            {
+                GetHttpMethod(method);
+                SignRequest(method.R(), address.R());
+                ApplyHeaders();
+                ExecuteRequest(method, address.R());
+            }
+            finally { this.yQ(); }
+
+            // The request id is read even for operations that return nothing else.
+            requestId.K(nG("x-amzn-RequestId"));
+            switch (operation)
+            {
+                case 1:
+                    this.location.K(nG("Location"));
+                    break;
+                case 2:
+                    break;
+                case 3:
+                    ParseVault("/json/", true, false);
+                    break;
+                case 4:
+                    ParseVaultList();
+                    break;
+                case 5:
+                    break;
+                case 6:
+                    ParseNotifications();
+                    break;
+                case 7:
+                    break;
+                case 8:
+                    this.location.K(nG("Location"));
+                    archiveId.K(nG("x-amz-archive-id"));
+                    break;
+                case 9:
+                    break;
+                case 10:
+                    this.location.K(nG("Location"));
+                    jobId.K(nG("x-amz-job-id"));
+                    break;
+                case 11:
+                    ParseJob("/json/", true, false);
+                    break;
+                case 12:
+                    contentType.K(nG("Content-Type"));
+                    if (contentType.lA("application/octet-stream"))
+                    {
+                        if (!GetMaxRevisionResults())
+                        {
+                            nc(contentBytes);
+                            contentText.Q();
+                            responseTreeHash.K(nG("x-amz-sha256-tree-hash"));
+                        }
+                    }
+                    else
+                    {
+                        ReadResponseText(contentText);
+                        contentBytes.M();
+                    }
+                    break;
+                case 13:
+                    ParseJobList();
+                    break;
+                case 14:
+                    this.location.K(nG("Location"));
+                    uploadId.K(nG("x-amz-multipart-upload-id"));
+                    break;
+                case 15:
+                    this.location.K(nG("Location"));
+                    archiveId.K(nG("x-amz-archive-id"));
+                    break;
+                case 16:
+                    break;
+                case 17:
+                    ParsePartList();
+                    break;
+                case 18:
+                    ParseUploadList();
+                    break;
+                case 19:
+                    responseTreeHash.K(nG("x-amz-sha256-tree-hash"));
+                    break;
+            }
+
+        }
+
+        /// <summary>
+        /// Both parsers are reset before each request so a reply is never read against the previous
+        /// reply's tree.
+        /// </summary>
+        private void ExecuteRequest(TextBuffer method, string address)
+        {
+            isJson = false;
+            jsonReader.R();
+            jsonReader.J(true);
+
+            xmlParser.Reset();
+            xmlParser.SetBuildDom(true);
+
+            try
+            {
+                if (method.Z("GET")) this.SetDescription(address);
+                else if (method.Z("POST")) ((HttpClientImpl)this).SetThreadUICulture(address);
+                else if (method.Z("PUT")) ((HttpClientImpl)this).SetThreadCulture(address);
+                else if (method.Z("DELETE")) ((HttpClientImpl)this).Delete(address);
+                else if (method.Z("HEAD")) ((HttpClientImpl)this).Head(address);
+            }
+            catch (CryptoException ex)
+            {
+                TextBuffer response = new TextBuffer();
+                TextBuffer message = new TextBuffer();
+                response.Q(((HttpClientImpl)this).GetResponseBytes());
+                if (response.C() != 0)
+                {
+                    isJson = IsJsonResponse();
+                    if (isJson)
+                    {
+                        jsonReader.HO(response.R());
+                        TextBuffer field = new TextBuffer();
+                        ReadValue("/json/code", field);
+                        if (field.C() > 0)
+                        {
+                            message.K(field.R()); message.J(':');
+                        }
+                        field.Q();
+                        ReadValue("/json/message", field);
+                        message.y(field.R());
+                    }
+                    else if (IsXmlResponse())
+                    {
+                        xmlParser.AddText(response.R());
+                        if (xmlParser.HasXPathMatch("/Code"))
+                        {
+                            xmlParser.ValidateXPath("/Code");
+                            message.K(xmlParser.GetCurrentValue());
+                            message.J(':');
+                        }
+                        if (xmlParser.HasXPathMatch("/Message"))
+                        {
+                            xmlParser.ValidateXPath("/Message");
+                            message.y(xmlParser.GetCurrentValue());
+                        }
+                    }
+                }
+                if (message.C() == 0) throw ex;
+                throw new CryptoException(600, message.R());
+            }
+
+            // The reply format is chosen from the Content-Type; a reply that is neither JSON nor
+            // XML is not parsed, and field reads on it return empty.
+            isJson = IsJsonResponse();
+            if (isJson)
+            {
+                jsonReader.HO(ByteArrayHelper.dM(((HttpClientImpl)this).GetResponseBytes()));
+            }
+            else if (IsXmlResponse())
+            {
+                xmlParser.AddText(ByteArrayHelper.dM(((HttpClientImpl)this).GetResponseBytes()));
+            }
+        }
+
+        private bool IsJsonResponse()
+        {
+            TextBuffer contentType = new TextBuffer();
+            contentType.K(nG("Content-Type"));
+            return contentType.lA("/json");
+        }
+
+        private bool IsXmlResponse()
+        {
+            TextBuffer contentType = new TextBuffer();
+            contentType.K(nG("Content-Type"));
+            return contentType.lA("/xml");
+        }
+
+        private void ReadField(string prefix, string name, TextBuffer result)
+        {
+            TextBuffer path = new TextBuffer();
+            path.y(prefix); path.y(name);
+            ReadValue(path.R(), result);
+        }
+
+        /// <summary>
+        /// Always clears the result first, so a missing field reads as empty rather than keeping
+        /// the last value. A JSON null becomes empty and surrounding quotes are stripped.
+        /// </summary>
+        private void ReadValue(string path, TextBuffer result)
+        {
+            result.Q();
+            if (isJson)
+            {
+                if (jsonReader.HH(path))
+                {
+                    jsonReader.HF(path);
+                    result.K(jsonReader.di());
+                    if (result.Z("null"))
+                    {
+                        result.Q();
+                    }
+                    result.lM('"');
+                }
+            }
+            else if (xmlParser.HasXPathMatch(path))
+            {
+                xmlParser.ValidateXPath(path);
+                result.K(xmlParser.GetCurrentValue());
+            }
+        }
+
+        /// <summary>
+        /// Gives the number of array or child elements at the path. Lists are walked with indexes
+        /// starting at 1.
+        /// </summary>
+        private int GetElementCount(string path)
+        {
+            if (isJson)
+            {
+                jsonReader.HF(path);
+                return jsonReader.dq();
+            }
+            else
+            {
+                xmlParser.ValidateXPath(path);
+                return xmlParser.GetCurrentOffset();
+            }
+        }
+
+        protected internal override void OnData(string name, int kind, byte[] data, int length, bool last)
+        {
+        }
+
+        protected internal override void OnHeaders(TextBuffer headers)
+        {
+        }
+
+        protected internal override void OnComplete(TextBuffer result)
+        {
+        }
+
+        public void RaiseJobList(int action, string archive, long archiveSize, string archiveHash, bool completed, string completionDate, string creationDate, string description, string job, string topic, string treeHash, int statusCode, string statusMessage, string vaultArn, long inventorySize)
+        {
+            if (events != null)
+            {
+                events.FireJobList(action, archive, archiveSize, archiveHash, completed, completionDate, creationDate, description, job, topic, treeHash, statusCode, statusMessage, vaultArn, inventorySize);
+            }
+        }
+
+        public void RaisePartList(string description, string creationDate, string upload, long rangeStart, long rangeLength, string treeHash, string vaultArn)
+        {
+            if (events != null)
+            {
+                events.FirePartList(description, creationDate, upload, rangeStart, rangeLength, treeHash, vaultArn);
+            }
+        }
+
+        public void RaiseVaultList(string creationDate, string lastInventoryDate, string vaultArn, string name, int archiveCount, long size)
+        {
+            if (events != null)
+            {
+                events.FireVaultList(creationDate, lastInventoryDate, vaultArn, name, archiveCount, size);
+            }
+        }
+
+        public void RaiseMultipartUploadList(string description, string creationDate, string upload, string vaultArn, int partSizeMB)
+        {
+            if (events != null)
+            {
+                events.FireMultipartUploadList(description, creationDate, upload, vaultArn, partSizeMB);
+            }
+        }
+        private int completionFilter;   // JobCompletionFilter
+        private int statusFilter;       // JobStatusFilter
+        private int operation;          // current operation
+        private int jobType;            // retrieval job type
+        private int partNumber;         // part number
+        private int maxVaultResults;    // vault list max_results
+        private int maxJobResults;      // job list max_results
+        private int maxPartResults;     // part list max_results
+        private int maxUploadResults;   // multipart upload list max_results
+        private int inventoryFormat;    // JobInventoryFormat
+        private int partSize;           // PartSize
+        private long uploadLength;      // Part upload content length
+        private bool useHttps;          // Https or Http
+
+        private bool isJson;            // IsJson
+        private RequestSigner signer;   // request signature
+        private MarkupParser xmlParser; // response xml
+        private JsonResponseReader jsonReader; // response json
+
+        private ObjectList jobs = new ObjectList();       // job list
+        private ObjectList uploads = new ObjectList();    // upload list
+        private ObjectList parts = new ObjectList();      // part list
+        private ObjectList vaults = new ObjectList();     // vault list
+        private LabeledIndex notifications = new LabeledIndex(); // job notifications
+        private TextBuffer requestId = new TextBuffer();      // request id from http response header
+        private ByteBuffer contentBytes = new ByteBuffer();   // content bytes
+        private TextBuffer contentText = new TextBuffer();    // content as text
+        private TextBuffer vaultMarker = new TextBuffer();    // vault list marker
+        private TextBuffer jobMarker = new TextBuffer();      // job list marker
+        private TextBuffer partMarker = new TextBuffer();     // part list marker
+        private TextBuffer uploadMarker = new TextBuffer();   // multipart upload list marker
+        private TextBuffer archiveId = new TextBuffer();      // archive id(s)
+        private TextBuffer snsTopic = new TextBuffer();       // request sns topic
+        private TextBuffer vaultName = new TextBuffer();      // vault name
+        private TextBuffer vaultDescription = new TextBuffer(); // vault description
+        private TextBuffer responseTreeHash = new TextBuffer(); // http response header tree hash
+        private TextBuffer uploadId = new TextBuffer();       // multipart upload ids
+        private TextBuffer jobId = new TextBuffer();          // job id(s)
+        private TextBuffer retrievalByteRange = new TextBuffer(); // job RetrievalByteRange
+        private TextBuffer outputByteRange = new TextBuffer();    // job OutputByteRange
+        private TextBuffer jobDescription = new TextBuffer(); // JobDescription
+        private TextBuffer contentHash = new TextBuffer();    // request content hash
+        private TextBuffer location = new TextBuffer();       // http response header location
+        private ValueList partHashes = new ValueList();       // content tree hash lines
+        private TextBuffer url = new TextBuffer();            // url
+        private TextBuffer otherHeaders = new TextBuffer();   // additional http request headers (text lines delimited by "\r\n")
+        private TextBuffer region = new TextBuffer();         // region
+        private TextBuffer accessKey = new TextBuffer();      // Access Key ID
+        private TextBuffer secretKey = new TextBuffer();      // Secret Access Key
+        private IJobListEvents events = null;
+    }
+}

@@ -1,0 +1,1747 @@
+#pragma warning disable
+using System;
+using System.Threading.Tasks;
+using nsoftware.System;
+using nsoftware.System.Collections;
+using nsoftware.CloudStorage;
+
+namespace CloudStorage2 {
+    internal sealed class GlacierClient2 : TransferEngine {
+        private int jobCompletionFilter;
+        private int jobStatusFilter;
+        private int operation;
+        private int jobType;
+        private int partIndex;
+        private int maxVaultResults;
+        private int maxJobResults;
+        private int maxPartResults;
+        private int maxMultipartUploadResults;
+        private int inventoryFormat;
+        private int partSizeMb;
+        private long archiveSize;
+        private bool useSsl;
+        private AwsRequestSigner signer;
+        private XmlPushParser xmlParser;
+        private JsonCursor jsonReader;
+        private bool isJsonResponse;
+        private ObjectList2 jobs = new ObjectList2();
+        private ObjectList2 multipartUploads = new ObjectList2();
+        private ObjectList2 parts = new ObjectList2();
+        private ObjectList2 vaults = new ObjectList2();
+        private Badge notifications = new Badge();
+        private TextBuilder3 requestId = new TextBuilder3();
+        private ByteBuffer4 outputData = new ByteBuffer4();
+        private TextBuilder3 outputText = new TextBuilder3();
+        private TextBuilder3 vaultMarker = new TextBuilder3();
+        private TextBuilder3 jobMarker = new TextBuilder3();
+        private TextBuilder3 partMarker = new TextBuilder3();
+        private TextBuilder3 multipartMarker = new TextBuilder3();
+        private TextBuilder3 archiveId = new TextBuilder3();
+        private TextBuilder3 snsTopic = new TextBuilder3();
+        private TextBuilder3 vaultName = new TextBuilder3();
+        private TextBuilder3 archiveDescription = new TextBuilder3();
+        private TextBuilder3 treeHash = new TextBuilder3();
+        private TextBuilder3 uploadId = new TextBuilder3();
+        private TextBuilder3 jobId = new TextBuilder3();
+        private TextBuilder3 retrievalByteRange = new TextBuilder3();
+        private TextBuilder3 outputByteRange = new TextBuilder3();
+        private TextBuilder3 jobDescription = new TextBuilder3();
+        private TextBuilder3 contentHash = new TextBuilder3();
+        private TextBuilder3 location = new TextBuilder3();
+        private StringList partHashes = new StringList();
+        private TextBuilder3 url = new TextBuilder3();
+        private TextBuilder3 otherHeaders = new TextBuilder3();
+        private TextBuilder3 region = new TextBuilder3();
+        private TextBuilder3 accessKey = new TextBuilder3();
+        private TextBuilder3 secretKey = new TextBuilder3();
+        private EM component = null;
+        public GlacierClient2(object owner, object control) : base(owner, control) {
+            if (owner is EM) component = (EM)owner;
+            signer = new AwsRequestSigner(control);
+            xmlParser = new XmlPushParser(null, this);
+            jsonReader = new JsonCursor(null, this);
+            ResetConfig();
+        }
+        /// <summary>
+        /// Restores every setting and result to its default. The region call also rebuilds the URL,
+        /// and the signer is reconfigured after the keys are cleared.
+        /// </summary>
+        private void ResetConfig() {
+            jobStatusFilter = 0;
+            jobCompletionFilter = 0;
+            operation = 0;
+            jobType = 0;
+            partIndex = 0;
+            // At 1000, the list calls send no limit parameter. See BuildRequestPath.
+            maxVaultResults = 1000;
+            maxJobResults = 1000;
+            maxPartResults = 1000;
+            maxMultipartUploadResults = 1000;
+            inventoryFormat = 0;
+            partSizeMb = 1;
+            archiveSize = 0;
+            useSsl = true;
+            isJsonResponse = false;
+            jobs.Clear();
+            multipartUploads.Clear();
+            parts.Clear();
+            vaults.Clear();
+            notifications.ResetBadge();
+            requestId.K();
+            outputData.E();
+            outputText.K();
+            vaultMarker.K();
+            jobMarker.K();
+            partMarker.K();
+            multipartMarker.K();
+            archiveId.K();
+            snsTopic.K();
+            vaultName.K();
+            archiveDescription.K();
+            treeHash.K();
+            uploadId.K();
+            jobId.K();
+            retrievalByteRange.K();
+            outputByteRange.K();
+            jobDescription.K();
+            location.K();
+            otherHeaders.K();
+            accessKey.K();
+            secretKey.K();
+            PostAsync("us-east-1");
+            aI(64000);
+            SetRetryCount(1);
+            ConfigureSigner();
+        }
+        public string GetLocalFilePath() {
+            return accessKey.t();
+        }
+        public void SetAccessKey(string value) {
+            accessKey.y(value);
+            accessKey.J();
+        }
+        public byte[] GetLocalPath() {
+            return outputData.b();
+        }
+        public void SetPayload(byte[] value) {
+            outputData.W(value);
+        }
+        public string GetLocalFileStore() {
+            return url.t();
+        }
+        /// <summary>
+        /// One trailing slash is removed so that appended paths starting with '/' do not double it.
+        /// </summary>
+        public void ReadTextAsync(string value) {
+            url.y(value);
+            url.o();
+            if (url.P("/")) {
+                url.M(0, url.W() - 1);
+            }
+        }
+        public byte[] ReceiveAsync() {
+            return StringUtil.fd(outputText.t());
+        }
+        public ObjectList2 GetPostData() {
+            return jobs;
+        }
+        public string GetJobMarker() {
+            return jobMarker.t();
+        }
+        public void PatchAsync(string value) {
+            jobMarker.y(value);
+        }
+        public string GetEncryptionKey() {
+            return multipartMarker.t();
+        }
+        public void SetMultipartMarker(string value) {
+            multipartMarker.y(value);
+        }
+        public ObjectList2 GetOverwrite() {
+            return multipartUploads;
+        }
+        public Badge GetStartByte() {
+            return notifications;
+        }
+        public void SetConfig(Badge value) {
+            notifications = value;
+        }
+        public string RemoveExpiredCookies() {
+            return otherHeaders.t();
+        }
+        public void GetAsync(string value) {
+            otherHeaders.y(value);
+        }
+        public string GetPartMarker() {
+            return partMarker.t();
+        }
+        public void SetPartMarker(string value) {
+            partMarker.y(value);
+        }
+        public ObjectList2 GetProgressStep() {
+            return parts;
+        }
+        public string GetEncryptionIV() {
+            return region.t();
+        }
+        /// <summary>
+        /// An empty region falls back to us-east-1. A value matching "eu" is mapped to eu-west-1.
+        /// Setting the region rebuilds the endpoint URL.
+        /// </summary>
+        public void PostAsync(string value) {
+            region.y(value);
+            region.R();
+            if (region.W() == 0) {
+                region.y("us-east-1");
+            } else if (region.u("eu")) {
+                region.y("eu-west-1");
+            }
+            UpdateUrl();
+        }
+        public string GetStatusKind() {
+            return secretKey.t();
+        }
+        public void SetSecretKey(string value) {
+            secretKey.y(value);
+            secretKey.J();
+        }
+        public bool GetCompressionMethod() {
+            return useSsl;
+        }
+        public void SetUseHttps(bool value) {
+            useSsl = value;
+            UpdateUrl();
+        }
+        public ObjectList2 GetVaults() {
+            return vaults;
+        }
+        public string GetVaultMarker() {
+            return vaultMarker.t();
+        }
+        public void SetVaultMarker(string value) {
+            vaultMarker.y(value);
+        }
+
+        /// <summary>
+        /// The base start runs first, then every setting returns to its default.
+        /// </summary>
+        public override async Task StartAsync() {
+            await base.StartAsync();
+            ResetConfig();
+        }
+        /// <summary>
+        /// Config get and set by name. Paging flags report whether the last listing returned a
+        /// marker. Unknown names go to the base engine.
+        /// </summary>
+        protected internal override async Task<string> SendRequestAsync(ApiRequest request) {
+            if (request.n("RequestId") && request.t()) {
+                return requestId.t();
+            } else if (request.n("LocationURI") && request.t()) {
+                return location.t();
+            } else if (request.n("IsVaultPaged") && request.t()) {
+                return (HasMoreVaults() ? "True" : "False");
+            } else if (request.n("IsJobPaged") && request.t()) {
+                return (HasMoreJobs() ? "True" : "False");
+            } else if (request.n("IsPartPaged") && request.t()) {
+                return (HasMoreParts() ? "True" : "False");
+            } else if (request.n("IsMultipartUploadPaged") && request.t()) {
+                return (HasMoreMultipartUploads() ? "True" : "False");
+            } else if (request.n("MaxListVaultResults")) {
+                if (request.t()) {
+                    return "" + maxVaultResults;
+                } else {
+                    maxVaultResults = request.D();
+                    return "";
+                }
+            } else if (request.n("MaxListJobResults")) {
+                if (request.t()) {
+                    return "" + maxJobResults;
+                } else {
+                    maxJobResults = request.D();
+                    return "";
+                }
+            } else if (request.n("MaxListPartResults")) {
+                if (request.t()) {
+                    return "" + maxPartResults;
+                } else {
+                    maxPartResults = request.D();
+                    return "";
+                }
+            } else if (request.n("MaxListMultipartUploadResults")) {
+                if (request.t()) {
+                    return "" + maxMultipartUploadResults;
+                } else {
+                    maxMultipartUploadResults = request.D();
+                    return "";
+                }
+            } else if (request.n("JobRetrievalByteRange")) {
+                if (request.t()) {
+                    return retrievalByteRange.t();
+                } else {
+                    retrievalByteRange.y(request.P());
+                    return "";
+                }
+            } else if (request.n("JobOutputByteRange")) {
+                if (request.t()) {
+                    return outputByteRange.t();
+                } else {
+                    outputByteRange.y(request.P());
+                    return "";
+                }
+            } else if (request.n("JobDescription")) {
+                if (request.t()) {
+                    return jobDescription.t();
+                } else {
+                    jobDescription.y(request.P());
+                    return "";
+                }
+            } else if (request.n("JobInventoryFormat")) {
+                if (request.t()) {
+                    return "" + inventoryFormat;
+                } else {
+                    inventoryFormat = request.D();
+                    return "";
+                }
+            } else if (request.n("PartSize")) {
+                if (request.t()) {
+                    return "" + partSizeMb;
+                } else {
+                    partSizeMb = request.D();
+                    return "";
+                }
+            } else if (request.n("JobCompletionFilter")) {
+                if (request.t()) {
+                    return "" + jobCompletionFilter;
+                } else {
+                    jobCompletionFilter = request.D();
+                    return "";
+                }
+            } else if (request.n("JobStatusFilter")) {
+                if (request.t()) {
+                    return "" + jobStatusFilter;
+                } else {
+                    jobStatusFilter = request.D();
+                    return "";
+                }
+            } else if (request.n("URL")) {
+                if (request.t()) {
+                    return GetLocalFileStore();
+                } else {
+                    ReadTextAsync(request.P());
+                    return "";
+                }
+            } else if (request.n("RawRequest") || request.n("FullRequest")) {
+                // Raw request text is only available once TransferredRequest is on. Otherwise
+                // error 602 is raised.
+                if (!HasCookieJar()) throw new CodecException(602, "You must set TransferredRequest to On first.");
+                if (request.t()) {
+                    return StringUtil.fk(ResponseBody) + StringUtil.fk(RequestHeaders.R());
+                } else {
+                    return "";
+                }
+            } else if (request.n("RawResponse") || request.n("FullResponse")) {
+                if (request.t()) {
+                    return GetStatusLine() + "\r\n" + GetOutputString() + "\r\n" + StringUtil.fR(GetOutputBytes());
+                } else {
+                    return "";
+                }
+            } else if (request.n("LastCanonicalRequest") && request.t()) {
+                return signer.ThrowIfCancellationRequested();
+            } else if (request.n("LastStringToSign") && request.t()) {
+                return signer.GetStringToSign();
+            } else {
+                return await base.SendRequestAsync(request);
+            }
+        }
+
+        public async Task SetCredentialsAsync(string vault, string upload) {
+            operation = 16;
+            vaultName.y(vault);
+            uploadId.y(upload);
+            ValidateVaultName(vault);
+            await PerformOperationAsync();
+        }
+        public async Task<string> CompleteMultipartUploadAsync(string vault, string upload) {
+            operation = 15;
+            vaultName.y(vault);
+            uploadId.y(upload);
+            ValidateVaultName(vault);
+            CollectPartHashes();
+            await PerformOperationAsync();
+            return archiveId.t();
+        }
+        public async Task<string> InitiateJobAsync(string vault, int type, string archive, string topic) {
+            operation = 10;
+            jobType = type;
+            vaultName.y(vault);
+            archiveId.y(archive);
+            snsTopic.y(topic);
+            ValidateVaultName(vault);
+            await PerformOperationAsync();
+            return jobId.t();
+        }
+        public async Task CreateVaultAsync(string vault) {
+            operation = 1;
+            vaultName.y(vault);
+            ValidateVaultName(vault);
+            await PerformOperationAsync();
+        }
+        public async Task DeleteArchiveAsync(string vault, string archive) {
+            operation = 9;
+            vaultName.y(vault);
+            archiveId.y(archive);
+            ValidateVaultName(vault);
+            await PerformOperationAsync();
+        }
+        public async Task DeleteVaultNotificationsAsync(string vault) {
+            operation = 7;
+            vaultName.y(vault);
+            ValidateVaultName(vault);
+            await PerformOperationAsync();
+        }
+        public async Task DeleteVaultAsync(string vault) {
+            operation = 2;
+            vaultName.y(vault);
+            ValidateVaultName(vault);
+            await PerformOperationAsync();
+        }
+        public async Task DescribeJobAsync(string vault, string job) {
+            operation = 11;
+            vaultName.y(vault);
+            jobId.y(job);
+            ValidateVaultName(vault);
+            await PerformOperationAsync();
+        }
+        /// <summary>
+        /// Transfer state is restored even if the request fails. After the call, a download that
+        /// went to a temp file is read back into outputData and the file is removed.
+        /// </summary>
+        public async Task GetJobOutputAsync(string vault, string job) {
+            operation = 12;
+            vaultName.y(vault);
+            jobId.y(job);
+            ValidateVaultName(vault);
+            BeginTransfer(true);
+            outputData.E();
+            try {
+                await PerformOperationAsync();
+            } finally {
+                RestartTransfer();
+            }
+            TextBuilder3 contentType = new TextBuilder3();
+            contentType.y(FindHeaderValue("Content-Type"));
+            // Anything that is not octet-stream is treated as text, for example JSON or CSV
+            // inventory.
+            bool isText = !contentType.VR("application/octet-stream");
+            if (!isText) {
+                treeHash.y(FindHeaderValue("x-amz-sha256-tree-hash"));
+            }
+            // With no temp file and no output stream, a configured local file receives the data.
+            // The in-memory copy of that kind is then cleared.
+            if (base.DownloadTempFile.W() == 0 && InputStream == null) {
+                if (LocalFile.D() > 0) {
+                    EnsureDownloadFile();
+                    if (isText) {
+                        outputText.K();
+                    } else {
+                        outputData.E();
+                    }
+                }
+            }
+            if (base.DownloadTempFile.W() > 0) {
+                outputData.E();
+                outputText.K();
+                await TransferDataAsync(base.DownloadTempFile.t(), false, outputData, null);
+                DeleteFileQuietly(base.DownloadTempFile.t());
+                base.DownloadTempFile.K();
+            }
+        }
+        public async Task GetVaultNotificationsAsync(string vault) {
+            operation = 6;
+            vaultName.y(vault);
+            ValidateVaultName(vault);
+            await PerformOperationAsync();
+        }
+        public async Task DescribeVaultAsync(string vault) {
+            operation = 3;
+            vaultName.y(vault);
+            await PerformOperationAsync();
+        }
+        public async Task ListJobsAsync(string vault) {
+            operation = 13;
+            vaultName.y(vault);
+            ValidateVaultName(vault);
+            await PerformOperationAsync();
+        }
+        public async Task ListMultipartUploadsAsync(string vault) {
+            operation = 18;
+            vaultName.y(vault);
+            ValidateVaultName(vault);
+            await PerformOperationAsync();
+        }
+        public async Task ListPartsAsync(string vault, string upload) {
+            operation = 17;
+            vaultName.y(vault);
+            uploadId.y(upload);
+            ValidateVaultName(vault);
+            await PerformOperationAsync();
+        }
+        public async Task ListVaultsAsync() {
+            operation = 4;
+            await PerformOperationAsync();
+        }
+        public async Task SetVaultNotificationsAsync(string vault) {
+            operation = 5;
+            vaultName.y(vault);
+            ValidateVaultName(vault);
+            ValidateSnsTopic();
+            await PerformOperationAsync();
+        }
+        /// <summary>
+        /// The size and part hashes are reset here so that a new upload does not combine hashes
+        /// left over from an earlier one.
+        /// </summary>
+        public async Task<string> InitiateMultipartUploadAsync(string vault, string description) {
+            operation = 14;
+            archiveSize = 0;
+            partHashes.b();
+            vaultName.y(vault);
+            archiveDescription.y(description);
+            ValidateVaultName(vault);
+            await PerformOperationAsync();
+            return uploadId.t();
+        }
+        public async Task<string> UploadArchiveAsync(string vault, string description) {
+            operation = 8;
+            vaultName.y(vault);
+            archiveDescription.y(description);
+            ValidateVaultName(vault);
+            await PerformOperationAsync();
+            return archiveId.t();
+        }
+        /// <summary>
+        /// Multipart parts are rejected when encryption is on. The part ranges and tree hashes must
+        /// describe the bytes as stored, which encryption would change.
+        /// </summary>
+        public async Task UploadPartAsync(string vault, string upload, int index) {
+            if (HasEncryption()) {
+                throw new CodecException(601, "Encryption is not supported for multipart uploads.");
+            }
+            operation = 19;
+            partIndex = index;
+            vaultName.y(vault);
+            uploadId.y(upload);
+            ValidateVaultName(vault);
+            await PerformOperationAsync();
+        }
+
+        private string EncodePathSegment(string value) {
+            base.ContentBuffer.K();
+            AwsRequestSigner.UrlEncode(value, base.ContentBuffer);
+            return base.ContentBuffer.t();
+        }
+        /// <summary>
+        /// The archive hash for completing a multipart upload is the tree over the part roots, in
+        /// the order they sit in partHashes. Parts therefore have to be hashed in archive order for
+        /// the root to match.
+        /// </summary>
+        private void ComputePartsTreeHash(TextBuilder3 result) {
+            TextBuilder3 hashes = new TextBuilder3();
+            for (int i = 0; i < partHashes.o(); i++) {
+                hashes.o(partHashes.o(i), partHashes.Q(i));
+            }
+            CombineTreeHashes(hashes, result, true);
+        }
+        /// <summary>
+        /// Chunks are 1 MiB (1048576 bytes). Each chunk's SHA-256 (32 bytes) is appended in order
+        /// and the list is then folded into one root. For a 2.5 MiB body there are three chunk
+        /// hashes: 1 MiB, 1 MiB and 0.5 MiB.
+        /// </summary>
+        private void ComputeTreeHash(TextBuilder3 data, TextBuilder3 result, bool hex) {
+            TextBuilder3 remaining = new TextBuilder3();
+            TextBuilder3 chunkHashes = new TextBuilder3();
+            TextBuilder3 chunk = new TextBuilder3();
+            int chunkSize = 1048576;
+            remaining.E(data.t(), data.W());
+            while (remaining.W() > 0) {
+                int length = (remaining.W() > chunkSize) ? chunkSize : remaining.W();
+                chunk.E(remaining.t(), length);
+                // result is reused as scratch for each chunk digest and is overwritten by
+                // CombineTreeHashes at the end.
+                AwsRequestSigner.Sha256Hash(chunk, result);
+                chunkHashes.o(result.t(), result.W());
+                if (length == remaining.W()) {
+                    remaining.K();
+                } else {
+                    remaining.G(length);
+                }
+            }
+            CombineTreeHashes(chunkHashes, result, hex);
+        }
+        /// <summary>
+        /// Folds a run of 32-byte digests into a tree root. Each pass hashes adjacent 64-byte
+        /// pairs, and an odd digest left at the end is carried up unchanged. Three digests A, B, C
+        /// become H(AB), C, which then become H(H(AB)C).
+        /// </summary>
+        private void CombineTreeHashes(TextBuilder3 hashes, TextBuilder3 result, bool hex) {
+            TextBuilder3 level = new TextBuilder3();
+            TextBuilder3 nextLevel = new TextBuilder3();
+            TextBuilder3 pair = new TextBuilder3();
+            result.K();
+            nextLevel.E(hashes.t(), hashes.W());
+            // The loop stops once a single 32-byte digest remains. A single input digest is
+            // returned as is, without rehashing.
+            while (nextLevel.W() > 32) {
+                level.E(nextLevel.t(), nextLevel.W());
+                nextLevel.K();
+                while (!(level.W() < 64)) {
+                    pair.E(level.t(), 64);
+                    AwsRequestSigner.Sha256Hash(pair, result);
+                    nextLevel.o(result.t(), result.W());
+                    if (64 == level.W()) {
+                        level.K();
+                    } else {
+                        level.G(64);
+                    }
+                }
+                // This carries the unpaired trailing digest, if any, into the next level.
+                nextLevel.o(level.t(), level.W());
+            }
+            // Hex output is used for headers. Raw bytes are kept when the root feeds a larger
+            // tree, as part hashes do.
+            if (hex) {
+                AwsRequestSigner.HexEncode(nextLevel, result);
+            } else {
+                result.E(nextLevel.t(), nextLevel.W());
+            }
+        }
+        /// <summary>
+        /// When a part listing has been loaded, part hashes and the total size are rebuilt from it.
+        /// This replaces whatever UploadPartAsync gathered in this session. With no listed parts,
+        /// the values gathered during uploads are kept.
+        /// </summary>
+        private void CollectPartHashes() {
+            if (parts.Count == 0)
+                return;
+            archiveSize = 0;
+            partHashes.b();
+            for (int i = 0; i<parts.Count; i++) {
+                Segment2 part = (Segment2)parts[i];
+                TextBuilder3 hash = new TextBuilder3();
+                TextBuilder3 hexHash = new TextBuilder3();
+                // The archive size is the sum of the listed part lengths. For example, ranges
+                // 0-1048575 and 1048576-1572863 give 1048576 + 524288 = 1572864.
+                archiveSize += part.GetEndOffset();
+                hexHash.y(part.GetNotes());
+                AwsRequestSigner.Base64Encode(hexHash, hash);
+                partHashes.H(hash.t(), hash.W());
+            }
+        }
+        /// <summary>
+        /// The notification topic must start with "arn:aws:sns", or error 202 is raised before any
+        /// request is sent.
+        /// </summary>
+        private void ValidateSnsTopic() {
+            TextBuilder3 topic = new TextBuilder3();
+            topic.y(notifications.GetLabel());
+            topic.R();
+            if (!topic.b("arn:aws:sns")) {
+                throw new CodecException(202, "A valid SNS Topic must be set before attempting this operation.");
+            }
+        }
+        /// <summary>
+        /// Names must be 1 to 255 characters and use only ASCII letters, digits, '.', '-' and '_'.
+        /// Anything else raises error 202 naming the first bad character.
+        /// </summary>
+        private void ValidateVaultName(string name) {
+            if (name == null || ((CryptoProviderBase)this).GetCharCount(name) == 0)
+                throw new CodecException(202, "Vault name cannot be empty.");
+            if (((CryptoProviderBase)this).GetCharCount(name) > 255)
+                throw new CodecException(202, "Vault name is too long (must be <= 255).");
+            TextBuilder3 text = new TextBuilder3();
+            text.y(name);
+            for (int i = 0; i < text.W(); i++) {
+                char ch = text.Vo(i);
+                bool isDigit = (ch >= '0') && (ch <= '9');
+                bool isLetter = ((ch >= 'a') && (ch <= 'z')) || ((ch >= 'A') && (ch <= 'Z'));
+                if ((ch == '.') || (ch == '-') || (ch == '_') || isDigit || isLetter) { }
+                else {
+                    throw new CodecException(202, "Invalid character '" + ch + "' present in vault name.");
+                }
+            }
+        }
+        private void UpdateUrl() {
+            TextBuilder3 address = new TextBuilder3();
+            address.y("http");
+            if (useSsl) {
+                address.o('s');
+            }
+            address.W("://glacier.");
+            if (region.W() == 0) {
+                region.y("us-east-1");
+            }
+            address.W(region.t());
+            address.W(".amazonaws.com");
+            ReadTextAsync(address.t());
+        }
+        private string GetCompletedFilter() {
+            if (jobCompletionFilter == 1) {
+                return "true";
+            } else if (jobCompletionFilter == 2) {
+                return "false";
+            } else {
+                return "";
+            }
+        }
+        private string GetInventoryFormat() {
+            if (inventoryFormat == 0)
+                return "JSON";
+            else if (inventoryFormat == 1)
+                return "CSV";
+            else
+                return "";
+        }
+        private int ParseJobStatus(string status) {
+            if (((CryptoProviderBase)this).CompareOrdinal(status, "InProgress") == 0)
+                return 1;
+            else if (((CryptoProviderBase)this).CompareOrdinal(status, "Succeeded") == 0)
+                return 2;
+            else if (((CryptoProviderBase)this).CompareOrdinal(status, "Failed") == 0)
+                return 3;
+            else
+                return 0;
+        }
+        private string GetStatusFilter() {
+            if (jobStatusFilter == 1) {
+                return "InProgress";
+            } else if (jobStatusFilter == 2) {
+                return "Succeeded";
+            } else if (jobStatusFilter == 3) {
+                return "Failed";
+            } else {
+                return "";
+            }
+        }
+        private int ParseJobAction(string action) {
+            if (((CryptoProviderBase)this).CompareOrdinal(action, "ArchiveRetrieval") == 0)
+                return 0;
+            else if (((CryptoProviderBase)this).CompareOrdinal(action, "InventoryRetrieval") == 0)
+                return 1;
+            else
+                return 0;
+        }
+        /// <summary>
+        /// Maps the events list to 1 for archive only, 2 for inventory only, and 0 for both or
+        /// neither.
+        /// </summary>
+        private int ParseEvents(string events) {
+            TextBuilder3 text = new TextBuilder3();
+            text.y(events);
+            text.R();
+            bool archiveEvent = text.VR("archiveretrievalcompleted");
+            bool inventoryEvent = text.VR("inventoryretrievalcompleted");
+            if (archiveEvent && !inventoryEvent) return 1;
+            else if (!archiveEvent & inventoryEvent) return 2;
+            else if (archiveEvent & inventoryEvent) return 0;
+            else return 0;
+        }
+        /// <summary>
+        /// 0 and any unknown value write both events, so a topic set with 0 subscribes to both.
+        /// </summary>
+        private string FormatEvents(int events) {
+            switch (events) {
+                case 1:
+                    return "[\"ArchiveRetrievalCompleted\"]";
+                case 2:
+                    return "[\"InventoryRetrievalCompleted\"]";
+                case 0:
+                    break;
+            }
+            return "[\"ArchiveRetrievalCompleted\", \"InventoryRetrievalCompleted\"]";
+        }
+        /// <summary>
+        /// The length is inclusive of both ends. "0-1048575" gives 1048575 - 0 + 1 = 1048576.
+        /// </summary>
+        private long GetRangeLength(string range) {
+            TextBuilder3 text = new TextBuilder3();
+            text.y(range);
+            int dash = text.VV("-");
+            if (dash > 0) {
+                text.G(dash + 1);
+            }
+            long end = text.C();
+            long start = GetRangeStart(range);
+            return end - start + 1;
+        }
+        private long GetRangeStart(string range) {
+            TextBuilder3 text = new TextBuilder3();
+            text.y(range);
+            int dash = text.VV("-");
+            if (dash > 0) {
+                text.M(0, dash);
+            }
+            return text.C();
+        }
+        private void ConfigureSigner() {
+            signer.Reset();
+            signer.SetCredentials(GetLocalFilePath(), GetStatusKind(), "glacier");
+        }
+        /// <summary>
+        /// A non-empty marker means the service has more results. Passing it back on the next list
+        /// call fetches them.
+        /// </summary>
+        public bool HasMoreJobs() {
+            return jobMarker.W() > 0;
+        }
+        public bool HasMoreMultipartUploads() {
+            return multipartMarker.W() > 0;
+        }
+        public bool HasMoreParts() {
+            return partMarker.W() > 0;
+        }
+        public bool HasMoreVaults() {
+            return vaultMarker.W() > 0;
+        }
+        /// <summary>
+        /// JSON array paths are 1-based, so item i is read at "[i+1]".
+        /// </summary>
+        private void ParseJobList() {
+            TextBuilder3 path = new TextBuilder3();
+            ReadValue("/json/Marker", jobMarker);
+            for (int count = CountElements("/json/JobList"), i = 0; i < count; i++) {
+                path.y("/json/JobList/");
+                path.W("[");
+                path.K(i + 1);
+                path.W("]/");
+                ParseJob(path.t(), false, true);
+            }
+        }
+        /// <summary>
+        /// clear is used for a single describe reply, and raise for list replies that fire one
+        /// event per job.
+        /// </summary>
+        private void ParseJob(string prefix, bool clear, bool raise) {
+            if (clear)
+                jobs.Clear();
+            RequestOptions2 job = new RequestOptions2();
+            TextBuilder3 action = new TextBuilder3();
+            TextBuilder3 archive = new TextBuilder3();
+            TextBuilder3 archiveSizeText = new TextBuilder3();
+            TextBuilder3 archiveTreeHash = new TextBuilder3();
+            TextBuilder3 completed = new TextBuilder3();
+            TextBuilder3 completionDate = new TextBuilder3();
+            TextBuilder3 creationDate = new TextBuilder3();
+            TextBuilder3 inventorySize = new TextBuilder3();
+            TextBuilder3 description = new TextBuilder3();
+            TextBuilder3 id = new TextBuilder3();
+            TextBuilder3 retrievalRange = new TextBuilder3();
+            TextBuilder3 sha256TreeHash = new TextBuilder3();
+            TextBuilder3 topic = new TextBuilder3();
+            TextBuilder3 statusCode = new TextBuilder3();
+            TextBuilder3 statusMessage = new TextBuilder3();
+            TextBuilder3 vaultArn = new TextBuilder3();
+            ReadField(prefix, "Action", action);
+            ReadField(prefix, "ArchiveId", archive);
+            ReadField(prefix, "ArchiveSizeInBytes", archiveSizeText);
+            ReadField(prefix, "ArchiveSHA256TreeHash", archiveTreeHash);
+            ReadField(prefix, "Completed", completed);
+            ReadField(prefix, "CompletionDate", completionDate);
+            ReadField(prefix, "CreationDate", creationDate);
+            ReadField(prefix, "InventorySizeInBytes", inventorySize);
+            ReadField(prefix, "JobDescription", description);
+            ReadField(prefix, "JobId", id);
+            ReadField(prefix, "RetrievalByteRange", retrievalRange);
+            ReadField(prefix, "SHA256TreeHash", sha256TreeHash);
+            ReadField(prefix, "SNSTopic", topic);
+            ReadField(prefix, "StatusCode", statusCode);
+            ReadField(prefix, "StatusMessage", statusMessage);
+            ReadField(prefix, "VaultARN", vaultArn);
+            job.SetMaxRetries(ParseJobAction(action.t()));
+            job.SetLocalPath(archive.t());
+            job.SetPosition(archiveSizeText.C());
+            job.SetRemotePath(archiveTreeHash.t());
+            job.SetVerbose(completed.J("true"));
+            job.SetMode(completionDate.t());
+            job.SetRoot(creationDate.t());
+            job.SetSize(inventorySize.C());
+            job.SetPathNamespace(description.t());
+            job.SetPathRoot(id.t());
+            job.SetSessionId(sha256TreeHash.t());
+            job.SetCursor(topic.t());
+            job.SetTimeout(ParseJobStatus(statusCode.t()));
+            job.SetLabel(statusMessage.t());
+            job.SetMetadata(vaultArn.t());
+            jobs.Add(job);
+            if (raise) RaiseJobList(job.GetMaxRetries(), job.GetLocalPath(), job.GetPosition(), job.GetRemotePath(), job.GetVerbose(), job.GetMode(), job.GetRoot(), job.GetPathNamespace(), job.GetPathRoot(), job.GetCursor(), job.GetSessionId(), job.GetTimeout(), job.GetLabel(), job.GetMetadata(), job.GetSize());
+        }
+        /// <summary>
+        /// Re-serialises a JSON string array as "[a,b]" for ParseEvents. An empty or missing array
+        /// gives "[]".
+        /// </summary>
+        private void ReadJsonArray(string path, TextBuilder3 result) {
+            StringList values = new StringList();
+            TextBuilder3 itemPath = new TextBuilder3();
+            int count = CountElements(path);
+            for (int i = 1; i <= count; i++) {
+                itemPath.y(path);
+                itemPath.o('[');
+                itemPath.K(i);
+                itemPath.o(']');
+                itemPath.o('/');
+                ReadValue(itemPath.t(), result);
+                values.R(result.t());
+            }
+            TextBuilder3 joined = new TextBuilder3();
+            JoinValues(values, ",", joined);
+            result.y("[");
+            result.W(joined.t());
+            result.W("]");
+        }
+        private void ParseMultipartUploadList() {
+            TextBuilder3 description = new TextBuilder3();
+            TextBuilder3 creationDate = new TextBuilder3();
+            TextBuilder3 id = new TextBuilder3();
+            TextBuilder3 partSize = new TextBuilder3();
+            TextBuilder3 vaultArn = new TextBuilder3();
+            TextBuilder3 path = new TextBuilder3();
+            ReadValue("/json/Marker", multipartMarker);
+            for (int count = CountElements("/json/UploadsList"), i = 0; i < count; i++) {
+                Profile upload = new Profile();
+                path.y("/json/UploadsList/");
+                path.W("[");
+                path.K(i+1);
+                path.W("]/");
+                ReadField(path.t(), "ArchiveDescription", description);
+                ReadField(path.t(), "CreationDate", creationDate);
+                ReadField(path.t(), "MultipartUploadId", id);
+                ReadField(path.t(), "PartSizeInBytes", partSize);
+                ReadField(path.t(), "VaultARN", vaultArn);
+                upload.SetTitle(description.t());
+                upload.SetSubtitle(creationDate.t());
+                upload.SetCaption(id.t());
+                upload.SetFooter(vaultArn.t());
+                // The part size arrives in bytes and is stored in MB. 4194304 becomes 4, and sizes
+                // are truncated down.
+                upload.SetRank((int)(partSize.C() / 1024 / 1024));
+                multipartUploads.Add(upload);
+                RaiseMultipartUploadList(upload.GetTitle(), upload.GetSubtitle(), upload.GetCaption(), upload.GetFooter(), upload.GetRank());
+            }
+        }
+        private void ParseNotifications() {
+            TextBuilder3 events = new TextBuilder3();
+            TextBuilder3 topic = new TextBuilder3();
+            ReadValue("/json/SNSTopic", topic);
+            ReadJsonArray("/json/Events", events);
+            notifications.SetLabel(topic.t());
+            notifications.SetCount(ParseEvents(events.t()));
+        }
+        private void ParsePartList() {
+            TextBuilder3 description = new TextBuilder3();
+            TextBuilder3 creationDate = new TextBuilder3();
+            TextBuilder3 id = new TextBuilder3();
+            TextBuilder3 partSize = new TextBuilder3();
+            TextBuilder3 range = new TextBuilder3();
+            TextBuilder3 hash = new TextBuilder3();
+            TextBuilder3 vaultArn = new TextBuilder3();
+            TextBuilder3 path = new TextBuilder3();
+            ReadValue("/json/ArchiveDescription", description);
+            ReadValue("/json/CreationDate", creationDate);
+            ReadValue("/json/MultipartUploadId", id);
+            ReadValue("/json/Marker", partMarker);
+            ReadValue("/json/PartSizeInBytes", partSize);
+            ReadValue("/json/VaultARN", vaultArn);
+            // The listed part size replaces the configured one, so later part uploads against this
+            // upload use matching offsets.
+            partSizeMb = (int)(partSize.C() / 1024 / 1024);
+            for (int count = CountElements("/json/Parts"), i = 0; i < count; i++) {
+                Segment2 part = new Segment2();
+                path.y("/json/Parts/");
+                path.W("[");
+                path.K(i + 1);
+                path.W("]/");
+                ReadField(path.t(), "RangeInBytes", range);
+                ReadField(path.t(), "SHA256TreeHash", hash);
+                part.SetPrimaryText(description.t());
+                part.SetSecondaryText(creationDate.t());
+                part.SetTertiaryText(id.t());
+                part.SetEndOffset(GetRangeLength(range.t()));
+                part.SetStartOffset(GetRangeStart(range.t()));
+                part.SetReference(vaultArn.t());
+                part.SetNotes(hash.t());
+                parts.Add(part);
+                RaisePartList(part.GetPrimaryText(), part.GetSecondaryText(), part.GetTertiaryText(), part.GetStartOffset(), part.GetEndOffset(), part.GetNotes(), part.GetReference());
+            }
+        }
+        private void ParseVaultList() {
+            TextBuilder3 path = new TextBuilder3();
+            ReadValue("/json/Marker", vaultMarker);
+            for (int count = CountElements("/json/VaultList"), i = 0; i < count; i++) {
+                path.y("/json/VaultList/");
+                path.W("[");
+                path.K(i + 1);
+                path.W("]/");
+                ParseVault(path.t(), false, true);
+            }
+        }
+        /// <summary>
+        /// A vault entry is read from prefix. Clearing is used for a single describe reply, and
+        /// raising for list pages.
+        /// </summary>
+        private void ParseVault(string prefix, bool clear, bool raise) {
+            if (clear)
+                vaults.Clear();
+            Quad vault = new Quad();
+            TextBuilder3 creationDate = new TextBuilder3();
+            TextBuilder3 lastInventoryDate = new TextBuilder3();
+            TextBuilder3 archiveCount = new TextBuilder3();
+            TextBuilder3 sizeInBytes = new TextBuilder3();
+            TextBuilder3 vaultArn = new TextBuilder3();
+            TextBuilder3 name = new TextBuilder3();
+            ReadField(prefix, "CreationDate", creationDate);
+            ReadField(prefix, "LastInventoryDate", lastInventoryDate);
+            ReadField(prefix, "NumberOfArchives", archiveCount);
+            ReadField(prefix, "SizeInBytes", sizeInBytes);
+            ReadField(prefix, "VaultARN", vaultArn);
+            ReadField(prefix, "VaultName", name);
+            vault.SetLabelThree(creationDate.t());
+            vault.SetLabelFour(lastInventoryDate.t());
+            vault.SetPriority(archiveCount.v());
+            vault.SetDuration(sizeInBytes.C());
+            vault.SetLabelOne(vaultArn.t());
+            vault.SetLabelTwo(name.t());
+            vaults.Add(vault);
+            if (raise) RaiseVaultList(vault.GetLabelThree(), vault.GetLabelFour(), vault.GetLabelOne(), vault.GetLabelTwo(), vault.GetPriority(), vault.GetDuration());
+        }
+        /// <summary>
+        /// Reads the upload body into output. A path argument wins over the upload stream, and the
+        /// stream wins over the local file. Only streams opened here are closed, so a
+        /// caller-supplied UploadStream stays open.
+        /// </summary>
+        private async Task<int> ReadContentAsync(TextBuilder3 output, string path) {
+            ContentStream stream = UploadStream;
+            bool ownsStream = false;
+            try {
+                try {
+                    if (((CryptoProviderBase)this).GetCharCount(path) > 0) {
+                        stream = new FileChunkReader(path);
+                        ownsStream = true;
+                    } else if (stream == null && LocalFile.D() > 0) {
+                        stream = new FileChunkReader(((TransferEngine)this).GetLocalFilePath());
+                        ownsStream = true;
+                    }
+
+                    byte[] buffer = new byte[65536];
+                    int count = 0;
+                    while ((count = await stream.gk(buffer)) > 0) {
+                        output.b(buffer, count);
+                    }
+                    buffer = null;
+                } catch (System.Exception) {
+                    throw new CodecException(2801, "Error encrypting object.");
+                }
+            } finally {
+                if (ownsStream && stream != null) {
+                    try {
+                        stream.xU();
+                    } catch (System.Exception) {
+                    }
+                }
+            }
+            return 0;
+        }
+        /// <summary>
+        /// The fixed API version header comes first, then the headers for the operation, and last
+        /// the user-supplied extra headers.
+        /// </summary>
+        private void BuildHeaders() {
+            TextBuilder3 value = new TextBuilder3();
+            RequestHeaders2.Clear();
+            AddHeader2("x-amz-glacier-version", "2012-06-01");
+            if (operation == 8) {
+                AddHeader2("x-amz-archive-description", archiveDescription.t());
+            } else if (operation == 12) {
+                if (outputByteRange.W() > 0) {
+                    value.y("bytes=");
+                    value.W(outputByteRange.t());
+                    AddHeader2("Range", value.t());
+                }
+            } else if (operation == 14) {
+                // The part size is sent in bytes. The default of 1 MB gives 1048576, and 4 gives
+                // 4194304. The long cast keeps large MB values from overflowing int.
+                value.D((long)partSizeMb * 1024 * 1024);
+                AddHeader2("x-amz-archive-description", archiveDescription.t());
+                AddHeader2("x-amz-part-size", value.t());
+            } else if (operation == 19) {
+                AddHeader2("Content-Type", "application/octet-stream");
+            } else if (operation == 15) {
+                // Completing an upload sends the tree hash over all parts and the total archive
+                // size, both taken from CollectPartHashes or the upload calls.
+                TextBuilder3 hash = new TextBuilder3();
+                value.D(archiveSize);
+                ComputePartsTreeHash(hash);
+                AddHeader2("x-amz-sha256-tree-hash", hash.t());
+                AddHeader2("x-amz-archive-size", value.t());
+            }
+            QueryTokenizer lines = new QueryTokenizer();
+            NameValue header = null;
+            // Extra headers are "Name: value" lines separated by CRLF. A line without a colon
+            // continues the previous header, joined with a space. Such lines before the first
+            // header are dropped.
+            lines.M(otherHeaders.t(), "\r\n");
+            lines.i(true);
+            while (lines.o()) {
+                value.y(lines.G());
+                int colon = value.Vi(':');
+                if (colon >= 0) {
+                    header = new NameValue();
+                    header.SetFirstAt(value.t(), colon);
+                    value.Vl(colon + 1);
+                    value.J();
+                    header.SetSecond(value.t());
+                    RequestHeaders2.Add(header);
+                } else if (header != null) {
+                    value.J();
+                    header.AppendSecond(" ");
+                    header.AppendSecond(value.t());
+                }
+            }
+        }
+        private void GetHttpMethod(TextBuilder3 method) {
+            switch (operation) {
+                case 1:
+                    method.y("PUT");
+                    break;
+                case 2:
+                    method.y("DELETE");
+                    break;
+                case 3:
+                    method.y("GET");
+                    break;
+                case 4:
+                    method.y("GET");
+                    break;
+                case 5:
+                    method.y("PUT");
+                    break;
+                case 6:
+                    method.y("GET");
+                    break;
+                case 7:
+                    method.y("DELETE");
+                    break;
+                case 8:
+                    method.y("POST");
+                    break;
+                case 9:
+                    method.y("DELETE");
+                    break;
+                case 10:
+                    method.y("POST");
+                    break;
+                case 11:
+                    method.y("GET");
+                    break;
+                case 12:
+                    method.y("GET");
+                    break;
+                case 13:
+                    method.y("GET");
+                    break;
+                case 14:
+                    method.y("POST");
+                    break;
+                case 15:
+                    method.y("POST");
+                    break;
+                case 16:
+                    method.y("DELETE");
+                    break;
+                case 17:
+                    method.y("GET");
+                    break;
+                case 18:
+                    method.y("GET");
+                    break;
+                case 19:
+                    method.y("PUT");
+                    break;
+                default:
+                    method.y("GET");
+                    break;
+            }
+        }
+        private void ApplyHeaders() {
+            TextBuilder3 headers = new TextBuilder3();
+            StringPair2 header = null;
+            for (int i = 0; i < RequestHeaders2.Count; i++) {
+                header = (StringPair2)RequestHeaders2[i];
+                headers.W(header.GetFirst());
+                headers.W(": ");
+                headers.W(header.GetSecond());
+                headers.W("\r\n");
+            }
+            base.SetReferrer(headers.t());
+        }
+        private async Task BuildRequestBodyAsync() {
+            TextBuilder3 body = new TextBuilder3();
+            TextBuilder3 hash = new TextBuilder3();
+            TextBuilder3 partHash = new TextBuilder3();
+            switch (operation) {
+                case 10:
+                    if (jobType==0) {
+                        body.W("{\r\n");
+                        body.W("\"Type\":\"archive-retrieval\",\r\n");
+                        body.W("\"ArchiveId\":\"");
+                        body.W(archiveId.t());
+                        body.W("\",\r\n\"Description\":\"");
+                        body.W(jobDescription.t());
+                        body.W("\",\r\n");
+                        if (retrievalByteRange.W() > 0) {
+                            body.W("\"RetrievalByteRange\":\"");
+                            body.W(retrievalByteRange.t());
+                            body.W("\",\r\n");
+                        }
+                        body.W("\"SNSTopic\":\"");
+                        body.W(snsTopic.t());
+                        body.W("\"\r\n}");
+                    } else if (jobType==1) {
+                        body.W("{\r\n");
+                        body.W("\"Type\":\"inventory-retrieval\",\r\n");
+                        body.W("\"Description\":\"");
+                        body.W(jobDescription.t());
+                        body.W("\",\r\n\"Format\":\"");
+                        body.W(GetInventoryFormat());
+                        body.W("\",\r\n\"SNSTopic\":\"");
+                        body.W(snsTopic.t());
+                        body.W("\"\r\n}");
+                    }
+                    break;
+                case 5:
+                    body.W("{\r\n");
+                    body.W("\"SNSTopic\":\"");
+                    body.W(notifications.GetLabel());
+                    body.W("\",\r\n\"Events\":");
+                    body.W(FormatEvents(notifications.GetCount()));
+                    body.W("\r\n}");
+                    break;
+                case 8:
+                    await WriteBodyAsync(body);
+                    ComputeTreeHash(body, hash, true);
+                    AddHeader2("x-amz-sha256-tree-hash", hash.t());
+                    break;
+                case 19:
+                    await WriteBodyAsync(body);
+                    long partSize = (long)partSizeMb * 1024 * 1024;
+                    long start = partIndex * partSize;
+                    long end = body.W() + start - 1;
+                    // The running size and the part hash list grow with each uploaded part. Both
+                    // are reset by InitiateMultipartUploadAsync and read when the upload is
+                    // completed.
+                    archiveSize += body.W();
+                    // The raw part root is kept for the final tree. Its hex form goes in this
+                    // request's header.
+                    ComputeTreeHash(body, partHash, false);
+                    partHashes.H(partHash.t(), partHash.W());
+                    AwsRequestSigner.HexEncode(partHash, hash);
+                    AddHeader2("x-amz-sha256-tree-hash", hash.t());
+                    partHash.y("bytes ");
+                    partHash.D(start);
+                    partHash.W("-");
+                    partHash.D(end);
+                    partHash.W("/*");
+                    AddHeader2("Content-Range", partHash.t());
+                    break;
+            }
+            // The content hash is taken over the final body, which is empty for operations that
+            // send no body. The signer always uses it, but only archive and part uploads also send
+            // it as a header.
+            SetBody(StringUtil.fd(body.t()));
+            AwsRequestSigner.HashSha256Hex(body, contentHash);
+            if (operation == 8 || operation == 19) {
+                AddHeader2("x-amz-content-sha256", contentHash.t());
+            }
+        }
+        /// <summary>
+        /// The path starts from the endpoint URL. Any query already on that URL is turned into
+        /// parameters, so it is signed and written back together with the operation's own
+        /// parameters.
+        /// </summary>
+        private void BuildRequestPath(TextBuilder3 path) {
+            CustomHeaders.Clear();
+            path.y(GetLocalFileStore());
+            int queryIndex = path.Vi('?');
+            if (queryIndex > -1) {
+                StringList pairs = new StringList();
+                ReadHeaderValues(path.Va(queryIndex + 1), "&", pairs);
+                path.M(0, queryIndex);
+                TextBuilder3 name = new TextBuilder3();
+                TextBuilder3 value = new TextBuilder3();
+                for (int i = 0; i < pairs.o(); i++) {
+                    name.y(pairs.o(i));
+                    int equals = name.Vi('=');
+                    // A name with no value, or one ending in '=', gets an empty value.
+                    if (equals > 0 && equals < name.W() - 1) {
+                        value.y(name.Va(equals + 1));
+                    } else {
+                        value.K();
+                    }
+                    name.M(0, equals);
+                    AddCustomHeader(name.t(), value.t());
+                }
+            }
+            switch (operation) {
+                case 1:
+                case 2:
+                case 3:
+                    path.W("/-/vaults/[VAULTNAME]");
+                    break;
+                case 4:
+                    path.W("/-/vaults");
+                    AddHeader("marker", vaultMarker.t());
+                    // A limit is sent only for values 1 to 999. At 1000 or above, or at 0 or
+                    // below, the service default applies.
+                    if (maxVaultResults > 0 && maxVaultResults < 1000) {
+                        AddCustomIntHeader("limit", maxVaultResults);
+                    }
+                    break;
+                case 5:
+                case 6:
+                case 7:
+                    path.W("/-/vaults/[VAULTNAME]/notification-configuration");
+                    break;
+                case 8:
+                    path.W("/-/vaults/[VAULTNAME]/archives");
+                    break;
+                case 9:
+                    path.W("/-/vaults/[VAULTNAME]/archives/[ARCHIVEID]");
+                    break;
+                case 10:
+                    path.W("/-/vaults/[VAULTNAME]/jobs");
+                    break;
+                case 13:
+                    path.W("/-/vaults/[VAULTNAME]/jobs");
+                    AddHeader("completed", GetCompletedFilter());
+                    AddHeader("marker", jobMarker.t());
+                    AddHeader("statuscode", GetStatusFilter());
+                    if (maxJobResults > 0 && maxJobResults < 1000) {
+                        AddCustomIntHeader("limit", maxJobResults);
+                    }
+                    break;
+                case 11:
+                    path.W("/-/vaults/[VAULTNAME]/jobs/[JOBID]");
+                    break;
+                case 12:
+                    path.W("/-/vaults/[VAULTNAME]/jobs/[JOBID]/output");
+                    break;
+                case 14:
+                    path.W("/-/vaults/[VAULTNAME]/multipart-uploads");
+                    break;
+                case 18:
+                    path.W("/-/vaults/[VAULTNAME]/multipart-uploads");
+                    AddHeader("marker", multipartMarker.t());
+                    if (maxMultipartUploadResults > 0 && maxMultipartUploadResults < 1000) {
+                        AddCustomIntHeader("limit", maxMultipartUploadResults);
+                    }
+                    break;
+                case 15:
+                case 16:
+                case 19:
+                    path.W("/-/vaults/[VAULTNAME]/multipart-uploads/[MULUPLOADID]");
+                    break;
+                case 17:
+                    path.W("/-/vaults/[VAULTNAME]/multipart-uploads/[MULUPLOADID]");
+                    AddHeader("marker", partMarker.t());
+                    if (maxPartResults > 0 && maxPartResults < 1000) {
+                        AddCustomIntHeader("limit", maxPartResults);
+                    }
+                    break;
+            }
+            // Placeholders are replaced after the switch, with each id URL-encoded. An operation
+            // that lacks a placeholder ignores the unused ids.
+            path.n("[VAULTNAME]", EncodePathSegment(vaultName.t()));
+            path.n("[ARCHIVEID]", EncodePathSegment(archiveId.t()));
+            path.n("[JOBID]", EncodePathSegment(jobId.t()));
+            path.n("[MULUPLOADID]", EncodePathSegment(uploadId.t()));
+            // Parameters are appended in the order they were added: '?' before the first, '&'
+            // before the rest.
+            for (int i = 0; i < CustomHeaders.Count; i++) {
+                StringPair2 parameter = (StringPair2)CustomHeaders[i];
+                path.o(i > 0 ? '&' : '?');
+                path.Vc(parameter.GetFirst());
+                path.o('=');
+                path.Vc(parameter.GetSecond());
+            }
+        }
+        /// <summary>
+        /// The body source is chosen in priority order: an encrypted temp copy, then the upload
+        /// stream, then the local file, then the in-memory payload. The temp file is deleted once
+        /// its bytes have been read.
+        /// </summary>
+        private async Task WriteBodyAsync(TextBuilder3 body) {
+            TextBuilder3 tempFile = new TextBuilder3();
+            if (HasEncryption()) {
+                ReadTempFileName(tempFile);
+                await TransferDataAsync(tempFile.t(), true, outputData, UploadStream);
+                await ReadContentAsync(body, tempFile.t());
+                DeleteFileQuietly(tempFile.t());
+            } else if (UploadStream != null) {
+                await ReadContentAsync(body, "");
+            } else if (LocalFile.D() > 0) {
+                if (!new PemParser(((TransferEngine)this).GetLocalFilePath()).G()) {
+                    throw new CodecException(611, "Cannot open file \"" + ((TransferEngine)this).GetLocalFilePath() + "\" for reading.");
+                }
+                await ReadContentAsync(body, "");
+            } else {
+                body.a(outputData.b());
+            }
+            // Progress starts once the full body length is known.
+            BeginProgressOnce(body.W());
+        }
+        /// <summary>
+        /// Only the results the current operation replaces are cleared. Paged lists are kept when
+        /// accumulating pages and a marker shows this is a follow-up page, so that successive pages
+        /// add to the list.
+        /// </summary>
+        private void ClearResults() {
+            switch (operation) {
+                case 1:
+                    location.K();
+                    break;
+                case 4:
+                    if (!base.AccumulatePages || vaultMarker.W() == 0) vaults.Clear();
+                    break;
+                case 3:
+                    vaults.Clear();
+                    break;
+                case 6:
+                case 7:
+                    notifications.ResetBadge();
+                    break;
+                case 8:
+                    location.K();
+                    archiveId.K();
+                    break;
+                case 10:
+                    location.K();
+                    jobId.K();
+                    break;
+                case 11:
+                    jobs.Clear();
+                    break;
+                case 13:
+                    if (!base.AccumulatePages || jobMarker.W() == 0) jobs.Clear();
+                    break;
+                case 14:
+                    location.K();
+                    uploadId.K();
+                    parts.Clear();
+                    break;
+                case 17:
+                    if (!base.AccumulatePages || partMarker.W() == 0) parts.Clear();
+                    break;
+                case 18:
+                    if (!base.AccumulatePages || multipartMarker.W() == 0) multipartUploads.Clear();
+                    break;
+                case 15:
+                    location.K();
+                    archiveId.K();
+                    break;
+            }
+            // The request id always belongs to the latest call only.
+            requestId.K();
+        }
+        private void ReadResponseText(TextBuilder3 result) {
+            result.a(GetOutputBytes());
+        }
+        /// <summary>
+        /// Takes the region from between "glacier." and ".amazonaws.com" in the address. If that
+        /// parse throws, it falls back to the configured region or us-east-1.
+        /// </summary>
+        private void GetRegionFromUrl(string address, TextBuilder3 result) {
+            try {
+                result.y(address);
+                result.R();
+                result.M(result.VV("glacier.") + 8, result.VV(".amazonaws.com"));
+            } catch (System.Exception) {
+                result.y((region.W() > 0) ? region.t() : "us-east-1");
+            }
+        }
+        /// <summary>
+        /// Credentials are loaded into the signer again on every request, so key changes made
+        /// between calls take effect.
+        /// </summary>
+        private void SignRequest(string method, string address) {
+            TextBuilder3 regionName = new TextBuilder3();
+            TextBuilder3 authorization = new TextBuilder3();
+            GetRegionFromUrl(address, regionName);
+            ConfigureSigner();
+            signer.SignRequestV4(false, method, regionName.t(), address, CustomHeaders, RequestHeaders2, contentHash.t(), authorization);
+            SetAuthorizationHeader(authorization.t());
+        }
+        /// <summary>
+        /// The order matters. Results are cleared before sending so that a failed call never leaves
+        /// the previous call's values visible. The body is built before signing because it adds the
+        /// tree-hash and content-hash headers and sets contentHash, and the signature must cover
+        /// them. Headers are applied only after signing.
+        /// </summary>
+        private async Task PerformOperationAsync() {
+            TextBuilder3 contentType = new TextBuilder3();
+            TextBuilder3 path = new TextBuilder3();
+            TextBuilder3 method = new TextBuilder3();
+            ClearResults();
+            BuildRequestPath(path);
+            BuildHeaders();
+            await BuildRequestBodyAsync();
+            try {
+                GetHttpMethod(method);
+                SignRequest(method.t(), path.t());
+                ApplyHeaders();
+                await SendHttpRequestAsync(method, path.t());
+            } finally {
+                EndProgress();
+            }
+            // The request id is recorded for every operation before the reply is parsed by
+            // operation.
+            requestId.y(FindHeaderValue("x-amzn-RequestId"));
+            switch (operation) {
+                case 1:
+                    location.y(FindHeaderValue("Location"));
+                    break;
+                case 2:
+                    break;
+                case 3:
+                    ParseVault("/json/", true, false);
+                    break;
+                case 4:
+                    ParseVaultList();
+                    break;
+                case 5:
+                    break;
+                case 6:
+                    ParseNotifications();
+                    break;
+                case 7:
+                    break;
+                case 8:
+                    location.y(FindHeaderValue("Location"));
+                    archiveId.y(FindHeaderValue("x-amz-archive-id"));
+                    break;
+                case 9:
+                    break;
+                case 10:
+                    location.y(FindHeaderValue("Location"));
+                    jobId.y(FindHeaderValue("x-amz-job-id"));
+                    break;
+                case 11:
+                    ParseJob("/json/", true, false);
+                    break;
+                case 12:
+                    contentType.y(FindHeaderValue("Content-Type"));
+                    // A binary reply is archive data and carries its own tree hash for checking.
+                    // Any other type is an inventory or text reply and goes to outputText instead.
+                    if (contentType.VR("application/octet-stream")) {
+                        // With encryption on, the binary data is handled through the download temp
+                        // file in GetJobOutputAsync, not copied here.
+                        if (!HasEncryption()) {
+                            ReadRequestData(outputData);
+                            outputText.K();
+                            treeHash.y(FindHeaderValue("x-amz-sha256-tree-hash"));
+                        }
+                    } else {
+                        ReadResponseText(outputText);
+                        outputData.E();
+                    }
+                    break;
+                case 13:
+                    ParseJobList();
+                    break;
+                case 14:
+                    location.y(FindHeaderValue("Location"));
+                    uploadId.y(FindHeaderValue("x-amz-multipart-upload-id"));
+                    break;
+                case 15:
+                    location.y(FindHeaderValue("Location"));
+                    archiveId.y(FindHeaderValue("x-amz-archive-id"));
+                    break;
+                case 16:
+                    break;
+                case 17:
+                    ParsePartList();
+                    break;
+                case 18:
+                    ParseMultipartUploadList();
+                    break;
+                case 19:
+                    treeHash.y(FindHeaderValue("x-amz-sha256-tree-hash"));
+                    break;
+            }
+        }
+        /// <summary>
+        /// Each HTTP verb goes to its own session call. Any failure is caught here so that the
+        /// service's error body can be read before the exception is raised again.
+        /// </summary>
+        private async Task SendHttpRequestAsync(TextBuilder3 method, string address) {
+            int failed = 0;
+            CodecException error = null;
+
+            isJsonResponse = false;
+            jsonReader.o();
+            jsonReader.D(true);
+            xmlParser.ResetParser();
+            xmlParser.SetBuildDom(true);
+            try {
+                if (method.u("GET")) {
+                    await ((HttpSession)this).PostAsync(address);
+                } else if (method.u("POST")){
+                    await ((HttpSession)this).HeadAsync(address);
+                } else if (method.u("PUT")) {
+                    await OptionsAsync(address);
+                } else if (method.u("DELETE")) {
+                    await ((HttpSession)this).GetAsync(address);
+                } else if (method.u("HEAD")) {
+                    await ((HttpSession)this).PutAsync(address);
+                }
+            } catch (CodecException ex) {
+                error = ex;
+                failed = 1;
+            }
+            // The message is built as "code:message" from a JSON or XML error body. If the body
+            // yields nothing, the original exception is rethrown unchanged. Otherwise the service
+            // text replaces it under code 600.
+            if (failed == 1) {
+                TextBuilder3 responseText = new TextBuilder3();
+                TextBuilder3 message = new TextBuilder3();
+                responseText.a(GetOutputBytes());
+                if (responseText.W() > 0) {
+                    isJsonResponse = IsJsonResponse();
+                    if (isJsonResponse) {
+                        await jsonReader.aD(responseText.t());
+                        TextBuilder3 value = new TextBuilder3();
+                        ReadValue("/json/code", value);
+                        if (value.W() > 0) {
+                            message.y(value.t());
+                            message.o(':');
+                        }
+                        value.K();
+                        ReadValue("/json/message", value);
+                        message.W(value.t());
+                    } else if (IsXmlResponse()) {
+                        await xmlParser.AppendChunkAsync(responseText.t());
+                        if (xmlParser.MatchesPath("/Code")) {
+                            xmlParser.ValidateXPath("/Code");
+                            message.y(xmlParser.GetNodeValue());
+                            message.o(':');
+                        }
+                        if (xmlParser.MatchesPath("/Message")) {
+                            xmlParser.ValidateXPath("/Message");
+                            message.W(xmlParser.GetNodeValue());
+                        }
+                    }
+                }
+                // An empty or unparseable error body keeps the transport-level exception, so its
+                // code and detail are not lost.
+                if (message.W() == 0) {
+                    throw error;
+                }
+                throw new CodecException(600, message.t());
+            } else {
+                // Parsers are fed only on success. The shown parse routines read from whichever
+                // parser matched the Content-Type, so a reply that is neither JSON nor XML yields
+                // empty fields.
+                isJsonResponse = IsJsonResponse();
+                if (isJsonResponse) {
+                    await jsonReader.aD(StringUtil.fR(GetOutputBytes()));
+                } else if (IsXmlResponse()) {
+                    await xmlParser.AppendChunkAsync(StringUtil.fR(GetOutputBytes()));
+                }
+            }
+        }
+        private bool IsJsonResponse() {
+            TextBuilder3 contentType = new TextBuilder3();
+            contentType.y(FindHeaderValue("Content-Type"));
+            return contentType.VR("/json");
+        }
+        private bool IsXmlResponse() {
+            TextBuilder3 contentType = new TextBuilder3();
+            contentType.y(FindHeaderValue("Content-Type"));
+            return contentType.VR("/xml");
+        }
+        private void ReadField(string prefix, string name, TextBuilder3 value) {
+            TextBuilder3 path = new TextBuilder3();
+            path.W(prefix);
+            path.W(name);
+            ReadValue(path.t(), value);
+        }
+        /// <summary>
+        /// The output is cleared first, so a missing path yields empty. A JSON null also yields
+        /// empty, and surrounding quotes are stripped.
+        /// </summary>
+        private void ReadValue(string path, TextBuilder3 value) {
+            value.K();
+            if (isJsonResponse) {
+                if (jsonReader.aN(path)) {
+                    jsonReader.aK(path);
+                    value.y(jsonReader.tk());
+                    if (value.u("null")) {
+                        value.K();
+                    }
+                    value.Vf('"');
+                }
+            } else if (xmlParser.MatchesPath(path)) {
+                xmlParser.ValidateXPath(path);
+                value.y(xmlParser.GetNodeValue());
+            }
+        }
+        /// <summary>
+        /// Returns the number of elements at the path, read from whichever parser handled the
+        /// reply.
+        /// </summary>
+        private int CountElements(string path) {
+            if (isJsonResponse) {
+                jsonReader.aK(path);
+                return jsonReader.tI();
+            } else {
+                xmlParser.ValidateXPath(path);
+                return xmlParser.GetNodeLevel();
+            }
+        }
+        /// <summary>
+        /// These base hooks have nothing to do here, because this client drives its requests
+        /// itself.
+        /// </summary>
+        protected internal override async Task UploadFragment(string name, int index, byte[] data, int count, bool last) {
+        
+        }
+        protected internal override async Task HandleError(TextBuilder3 message) {
+        
+        }
+        protected internal override async Task FinishRequest(TextBuilder3 message) {
+        
+        }
+
+        /// <summary>
+        /// Events are raised only when the owner is the component type. Otherwise the parsed items
+        /// are only stored in the lists.
+        /// </summary>
+        public void RaiseJobList(int action, string archive, long archiveSizeInBytes, string archiveTreeHash, bool completed, string completionDate, string creationDate, string description, string job, string topic, string sha256TreeHash, int statusCode, string statusMessage, string vaultArn, long inventorySize) {
+            if (component != null) {
+                component.FireJobList(action, archive, archiveSizeInBytes, archiveTreeHash, completed, completionDate, creationDate, description, job, topic, sha256TreeHash, statusCode, statusMessage, vaultArn, inventorySize);
+            }
+        }
+        public void RaisePartList(string description, string creationDate, string upload, long start, long length, string hash, string vaultArn) {
+            if (component != null) {
+                component.FirePartList(description, creationDate, upload, start, length, hash, vaultArn);
+            }
+        }
+        public void RaiseVaultList(string creationDate, string lastInventoryDate, string vaultArn, string name, int archiveCount, long sizeInBytes) {
+            if (component != null) {
+                component.FireVaultList(creationDate, lastInventoryDate, vaultArn, name, archiveCount, sizeInBytes);
+            }
+        }
+        public void RaiseMultipartUploadList(string description, string creationDate, string upload, string vaultArn, int partSize) {
+            if (component != null) {
+                component.FireMultipartUploadList(description, creationDate, upload, vaultArn, partSize);
+            }
+        }
+    }
+}

@@ -1,0 +1,157 @@
+using System.Threading.Tasks;
+
+namespace CloudStorage2{
+    internal sealed class GoogleStorage2 : CloudTransferSession{
+        private CloudStorageClient Options;
+
+        public GoogleStorage2(object owner, object settings, CloudStorageClient client) : base(owner, settings) { this.Options = client; }
+
+        /// <summary>
+        /// Any CodecException from the lookup counts as "not found", so other failures of that type
+        /// also read as absent.
+        /// </summary>
+        private async Task<bool> Exists(string path){
+            bool found;
+            
+            try{
+                await oX(path);
+                found = true;
+            }
+            catch (CodecException){
+                found = false;
+            }
+
+            return found;
+        }
+        
+        /// <summary>
+        /// An empty bucket fails with code 604 before anything is selected, so callers never act on
+        /// an unset bucket.
+        /// </summary>
+        private void SetBucket(TextBuilder3 bucket){
+            if(bucket.W() == 0) throw new CodecException(604, "RemotePath must be specified.");
+
+            f(bucket.t());
+        }
+
+        public async Task CreateFolder(string remotePath){
+            TextBuilder3 bucket = new TextBuilder3();
+            TextBuilder3 key = new TextBuilder3();
+            TransferEngine.SplitPath(remotePath, bucket, key, true);
+            SetBucket(bucket);
+            await ol(key.t());
+        }
+        
+        public async Task CreateFile(string remotePath){
+            TextBuilder3 bucket = new TextBuilder3();
+            TextBuilder3 key = new TextBuilder3();
+            TransferEngine.SplitPath(remotePath, bucket, key, true);
+            SetBucket(bucket);
+            await oS(key.t());
+        }
+        
+        public async Task DeleteDirectory(string remotePath, bool recursive){
+            TextBuilder3 bucket = new TextBuilder3();
+            TextBuilder3 prefix = new TextBuilder3();
+            TransferEngine.SplitPath(remotePath, bucket, prefix, true);
+            // With no bucket in the path, nothing is selected and the call returns at once.
+            if(bucket.W() == 0){
+                await yA();
+                return;
+            }
+            
+            f(bucket.t());
+            
+            if(!recursive) S("/");
+            
+            // The trailing "/" keeps a prefix like "photos" matching only "photos/..." and not
+            // "photos2".
+            if(prefix.W() > 0){
+                if(!prefix.P("/")) prefix.W("/");
+                t(prefix.t());
+                oR(true);
+            }
+            
+            try{
+                // Runs at least once and repeats while R() still has characters.
+                do{
+                    await yy();
+                } while(GetCharCount(R()) > 0);
+            }
+            finally{
+                S("");
+                t("");
+                X("");
+                oR(false);
+            }
+        }
+
+        public async Task GetFolder(string remotePath){
+            TextBuilder3 bucket = new TextBuilder3();
+            TextBuilder3 prefix = new TextBuilder3();
+            TransferEngine.SplitPath(remotePath, bucket, prefix, true);
+            SetBucket(bucket);
+            
+            if(prefix.W() == 0){
+                await nL();
+                return;
+            }
+
+            if(!prefix.P("/")) prefix.W("/");
+            await oG(prefix.t());
+        }
+        
+        public async Task DeleteFiles(string remotePath){
+            TextBuilder3 bucket = new TextBuilder3();
+            TextBuilder3 prefix = new TextBuilder3();
+            TransferEngine.SplitPath(remotePath, bucket, prefix, true);
+            SetBucket(bucket);
+            
+            // With no prefix, each listed item's key is handled one by one in list order.
+            if(prefix.W() == 0){
+                await yy();
+                for(int index = 0; index < gV().Count; index++) await ol(((StorageObject) gV()[index]).GetKey());
+                await nR();
+                return;
+            }
+            
+            if(!prefix.P("/")) prefix.W("/");
+            await ol(prefix.t());
+        }
+
+        /// <summary>
+        /// Always throws, with code 601.
+        /// </summary>
+        public void RenameFile(string remotePath, string newName){
+            throw new CodecException(601, "RenameFile is not supported for GoogleStorage.");
+        }
+
+        public async Task CreateItem(string remotePath, bool overwrite){
+            TextBuilder3 bucket = new TextBuilder3();
+            TextBuilder3 key = new TextBuilder3();
+            TransferEngine.SplitPath(remotePath, bucket, key, true);
+            SetBucket(bucket);
+            
+            // When overwrite is true, no existence check is made.
+            if(!overwrite){
+                bool found = await Exists(key.t());
+                if(found) throw new CodecException(608, "Item with the same name already exists.");
+            }
+            await oG(key.t());
+        }
+
+        public async Task CopyFile(string sourcePath, string destinationPath){
+            TextBuilder3 sourceBucket = new TextBuilder3();
+            TextBuilder3 sourceKey = new TextBuilder3();
+            TextBuilder3 destinationBucket = new TextBuilder3();
+            TextBuilder3 destinationKey = new TextBuilder3();
+            TransferEngine.SplitPath(sourcePath, sourceBucket, sourceKey, true);
+            // Both buckets must be non-empty. The source is set last so it stays the current
+            // bucket, while the destination's bucket and key are passed explicitly below.
+            TransferEngine.SplitPath(destinationPath, destinationBucket, destinationKey, true);
+            SetBucket(destinationBucket);
+            SetBucket(sourceBucket);
+            await S(sourceKey.t(), destinationBucket.t(), destinationKey.t());
+        }
+    }
+}

@@ -1,0 +1,194 @@
+using System;
+using System.IO;
+using System.Threading.Tasks;
+using CloudStorage2;
+
+namespace CloudStorage2
+{
+    /// <summary>
+    /// File-system view of a bucket store: each public path is split into a bucket part and a key
+    /// part, and the bucket part must be non-empty except in CreateDirectoryTreeAsync.
+    /// </summary>
+    internal sealed class IbmStorageFileSystem : PartListSession
+    {
+        public IbmStorageFileSystem(object sender, object baseSender, CloudStorageClient global) : base(sender, baseSender)
+        {
+            this.n = global;
+        }
+
+        // *** private methods
+        private async Task<bool> FileExists(string Path)
+        {
+            // Existence is probed by attempting the lookup; a CodecException means absent, while
+            // any other exception propagates to the caller.
+            try
+            {
+                await oX(Path);
+                return true;
+            }
+            catch (CodecException)
+            {
+            }
+            return false;
+        }
+
+        private void ProcessRemotePath(TextBuilder3 remoteFile)
+        {
+            // An empty bucket part is rejected with code 604 before any remote call is made.
+            if (remoteFile.W() == 0)
+            {
+                throw new CodecException(604, "RemotePath must be specified.");
+            }
+            f(remoteFile.t());
+        }
+
+        // *** members
+        public async Task CreateDirectoryAsync(string RemotePath)
+        {
+            TextBuilder3 bucketFile = new TextBuilder3();
+            TextBuilder3 remoteFile = new TextBuilder3();
+            TransferEngine.SplitPath(RemotePath, bucketFile, remoteFile, true);
+            ProcessRemotePath(bucketFile);
+            await ol(remoteFile.t());
+        }
+
+        public async Task RemoveDirectoryAsync(string RemotePath)
+        {
+            TextBuilder3 bucketFile = new TextBuilder3();
+            TextBuilder3 remoteFile = new TextBuilder3();
+            TransferEngine.SplitPath(RemotePath, bucketFile, remoteFile, true);
+            ProcessRemotePath(bucketFile);
+            await oS(remoteFile.t());
+        }
+
+        public async Task CreateDirectoryTreeAsync(string RemotePath, bool Recursive)
+        {
+            TextBuilder3 bucketFile = new TextBuilder3();
+            TextBuilder3 remoteFile = new TextBuilder3();
+            TransferEngine.SplitPath(RemotePath, bucketFile, remoteFile, true);
+            // With no bucket in the path, the call handles the top level instead of listing inside
+            // a bucket.
+            if (bucketFile.W() == 0)
+            {
+                await yA();
+                return;
+            }
+
+            f(bucketFile.t());
+            // Without Recursive, the "/" delimiter limits the listing to one level.
+            if (!Recursive)
+            {
+                ((ListingState<TextRecord2, StorageObject, BlockEntry>)this).S("/");
+            }
+            if (remoteFile.W() > 0)
+            {
+                // A trailing "/" keeps the prefix from matching sibling keys that merely share the
+                // same leading characters.
+                if (!remoteFile.P("/")) remoteFile.W("/");
+                t(remoteFile.t());
+                oR(true);
+            }
+
+            try
+            {
+                // Results arrive page by page; looping continues while a non-empty continuation
+                // value remains.
+                do
+                {
+                    await yy();
+                } while (((CryptoProviderBase)this).GetCharCount(R()) > 0);
+            }
+            finally
+            {
+                ((ListingState<TextRecord2, StorageObject, BlockEntry>)this).S("");
+                // Listing state is reset even on failure so a later call on this session does not
+                // inherit the delimiter, prefix or marker.
+                t("");
+                X("");
+                oR(false);
+            }
+        }
+
+        public async Task ResolveFolderAsync(string RemotePath)
+        {
+            TextBuilder3 bucketFile = new TextBuilder3();
+            TextBuilder3 remoteFile = new TextBuilder3();
+            TransferEngine.SplitPath(RemotePath, bucketFile, remoteFile, true);
+            ProcessRemotePath(bucketFile);
+            // An empty key part addresses the bucket itself rather than a folder inside it.
+            if (remoteFile.W() == 0)
+            {
+                await nL();
+            }
+            else
+            {
+                if (!remoteFile.P("/")) remoteFile.W("/");
+                await oG(remoteFile.t());
+            }
+        }
+
+        public async Task DeleteFolderContentsAsync(string RemotePath)
+        {
+            TextBuilder3 bucketFile = new TextBuilder3();
+            TextBuilder3 remoteFile = new TextBuilder3();
+            TransferEngine.SplitPath(RemotePath, bucketFile, remoteFile, true);
+            ProcessRemotePath(bucketFile);
+            if (remoteFile.W() == 0)
+            {
+                await yy();
+                // The count is re-read on each pass, so the loop follows the list as it stands
+                // during removal.
+                for (int i = 0; i < gV().Count; ++i)
+                {
+                    await ol(((StorageObject)gV()[i]).GetKey());
+                }
+                await nR();
+            }
+            else
+            {
+                if (!remoteFile.P("/")) remoteFile.W("/");
+                await ol(remoteFile.t());
+            }
+        }
+
+        public void RenameFile(string RemotePath, string NewPath)
+        {
+            throw new CodecException(601, "RenameFile is not supported for IBMStorage.");
+        }
+
+        public async Task CreateEntryAsync(string RemotePath, bool overwrite)
+        {
+            TextBuilder3 bucketFile = new TextBuilder3();
+            TextBuilder3 remoteFile = new TextBuilder3();
+            TransferEngine.SplitPath(RemotePath, bucketFile, remoteFile, true);
+            ProcessRemotePath(bucketFile);
+
+            // The existence check runs only when overwrite is false; with overwrite the entry is
+            // created unconditionally.
+            bool exists = !overwrite;
+            if (exists)
+                exists = await FileExists(remoteFile.t());
+            if (exists)
+                throw new CodecException(608, "Item with the same name already exists.");
+
+            await oG(remoteFile.t());
+        }
+
+        public async Task MoveFileAsync(string RemotePath, string Bucket)
+        {
+            // Parse source and destinations
+            TextBuilder3 bucketFile = new TextBuilder3();
+            TextBuilder3 remoteFile = new TextBuilder3();
+            TextBuilder3 newBucketFile = new TextBuilder3();
+            TextBuilder3 newRemoteFile = new TextBuilder3();
+            TransferEngine.SplitPath(RemotePath, bucketFile, remoteFile, true);
+            TransferEngine.SplitPath(Bucket, newBucketFile, newRemoteFile, true);
+            // Both buckets are validated, destination first, so an empty destination bucket fails
+            // before the source is checked.
+            ProcessRemotePath(newBucketFile);
+            ProcessRemotePath(bucketFile);
+
+            await S(remoteFile.t(), newBucketFile.t(), newRemoteFile.t());
+        }
+    }
+}

@@ -1,0 +1,145 @@
+using System.Threading.Tasks;
+
+namespace CloudStorage2 {
+	sealed partial class LinodeStorage : FragmentSession {
+		public LinodeStorage ( object owner , object context , CloudStorageClient client ) : base ( owner , context ) {
+			Options = client;
+		}
+		
+		/// <summary>
+		/// Reports whether the path resolves by calling oX and treating a CodecException as
+		/// absence; any other exception still propagates.
+		/// </summary>
+		private async Task < bool > DirectoryExists ( string path ) {
+			try {
+				await oX ( path );
+				return true;
+			}
+			catch ( CodecException ) {
+				return false;
+			}
+		}
+		
+		/// <summary>
+		/// Rejects an empty container name with error 604 before selecting it, so every call below
+		/// runs against a named container.
+		/// </summary>
+		void SetContainer ( TextBuilder3 container ) {
+			if ( container . W () == 0 ) throw new CodecException ( 604 , "RemotePath must be specified." );
+			f ( container . t () );
+		}
+		
+		public async Task CreateFolder ( string path ) {
+			TextBuilder3 source = new TextBuilder3 (); TextBuilder3 destination = new TextBuilder3 ();
+			TransferEngine . SplitPath ( path , source , destination , true );
+			SetContainer ( source );
+			await ol ( destination . t () );
+		}
+		
+		public async Task RemoveFolder ( string path ) {
+			TextBuilder3 source = new TextBuilder3 (); TextBuilder3 target = new TextBuilder3 ();
+			TransferEngine . SplitPath ( path , source , target , true );
+			SetContainer ( source );
+			await oS ( target . t () );
+		}
+
+		public async Task OpenFolder ( string path , bool recursive ) {
+			TextBuilder3 local = new TextBuilder3 (); TextBuilder3 remote = new TextBuilder3 ();
+			TransferEngine . SplitPath ( path , local , remote , true );
+
+			// With no container part, the listing falls back to yA and the folder and recursion
+			// settings are left untouched.
+			if ( local . W () == 0 ) {
+				await yA ();
+				return;
+			}
+			
+			f ( local . t () );
+			// A "/" delimiter is set only when not recursive, so nested keys are grouped instead
+			// of listed one by one.
+			if ( !recursive ) S ( "/" );
+			if ( remote . W () > 0 ) {
+				// The prefix is made to end in "/" so that "a" matches keys under "a/" and not
+				// "ab".
+				if ( ! remote . P ( "/" ) ) remote . W ( "/" );
+				t ( remote . t () );
+				oR ( true );
+			}
+			
+			// Pages are fetched until the marker R() is empty; the finally block always clears the
+			// delimiter, prefix, marker and flag so the next listing starts fresh.
+			try {
+				do {
+					await yy ();
+				} while ( ( ( CryptoProviderBase ) this ) . GetCharCount ( R () ) > 0 );
+			}
+			finally {
+				S ( "" );
+				t ( "" );
+				X ( "" );
+				oR ( false );
+			}
+		}
+
+		public async Task DeleteFile ( string path ) {
+			TextBuilder3 source = new TextBuilder3 ();
+			TextBuilder3 target = new TextBuilder3 ();
+			TransferEngine . SplitPath ( path , source , target , true );
+			SetContainer ( source );
+			// A path naming only a container deletes the container itself through nL.
+			if ( target . W () == 0 ) {
+				await nL ();
+				return;
+			}
+			
+			if ( ! target . P ( "/" ) ) target . W ( "/" );
+			await oG ( target . t () );
+		}
+
+		public async Task DeleteFolderTree ( string path ) {
+			TextBuilder3 source = new TextBuilder3 ();
+			TextBuilder3 target = new TextBuilder3 ();
+			TransferEngine . SplitPath ( path , source , target , true );
+			SetContainer ( source );
+			// With no key, every listed object is passed to ol before nR runs on the container.
+			if ( target . W () == 0 ) {
+				await yy ();
+				for ( int index = 0 ; index < GetObjects () . Count ; index ++ ) {
+					await ol ( ( ( StorageObject ) GetObjects () [ index ] ) . GetKey () );
+				}
+				await nR ();
+				return;
+			}
+			
+			if ( ! target . P ( "/" ) ) target . W ( "/" );
+			await ol ( target . t () );
+		}
+		
+		public void RenameFile ( string source , string destination ) {
+			throw new CodecException ( 601 , "RenameFile is not supported for Linode." );
+		}
+		
+		public async Task CreateItem ( string name , bool overwrite ) {
+			TextBuilder3 source = new TextBuilder3 (); TextBuilder3 target = new TextBuilder3 ();
+			TransferEngine . SplitPath ( name , source , target , true );
+			SetContainer ( source );
+			// The existence check runs only when overwrite is false; a conflict raises error 608
+			// and nothing is written.
+			bool conflict = !overwrite;
+			if ( conflict ) conflict = await DirectoryExists ( target . t () );
+			if ( conflict ) throw new CodecException ( 608 , "Item with the same name already exists." );
+			await oG ( target . t () );
+		}
+		
+		public async Task CopyFile ( string sourcePath , string targetPath ) {
+			TextBuilder3 sourceContainer = new TextBuilder3 (); TextBuilder3 sourceKey = new TextBuilder3 (); TextBuilder3 targetContainer = new TextBuilder3 (); TextBuilder3 targetKey = new TextBuilder3 ();
+			TransferEngine . SplitPath ( sourcePath , sourceContainer , sourceKey , true );
+			TransferEngine . SplitPath ( targetPath , targetContainer , targetKey , true );
+			// Both containers are checked for emptiness; the source is selected last, so it is the
+			// current container when the copy runs.
+			SetContainer ( targetContainer );
+			SetContainer ( sourceContainer );
+			await S ( sourceKey . t () , targetContainer . t () , targetKey . t () );
+		}
+	}
+}

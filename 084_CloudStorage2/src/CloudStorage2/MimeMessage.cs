@@ -1,0 +1,1181 @@
+namespace CloudStorage2
+{
+#pragma warning disable
+	using System;
+	using System.IO;
+	using System.Security;
+	using System.Security.Cryptography.X509Certificates;
+#pragma warning restore
+	
+	/// <summary>
+	/// Reads and writes MIME multipart messages; parsing records offsets into the source, and each
+	/// part's data is decoded only when WritePart is called.
+	/// </summary>
+	internal sealed class MimeMessage : ExpectSession
+	{
+		private ByteEncoder encoder = null;
+		
+		private int currentOperation = 0;
+		private int lastOperation = 0;
+		private String boundaryPrefix = "boundary";
+		private int maxParts = 100;
+		private bool dontQuoteBoundary = false;
+		private bool includeHeaders = false;
+		private bool allowBlankLineBeforeHeaders = false;
+		private byte[] headerBytes = CryptoBase.EmptyBytes;
+		private byte[] sourceData = CryptoBase.EmptyBytes;
+		private long totalLength = 0;
+		private int progressPercent = 0;
+		private bool dontFoldHeaders = false;
+		private bool ignoreInvalidQPEncoding = false;
+		private bool leadingCrLf = true;
+		private String tempFilePath = "";
+		private ObjectList parts = new ObjectList();
+		private MimePart rootPart = null;
+		private StreamAdapter inputStream = null;
+		private StreamAdapter outputStream = null;
+		private IPartEvents events = null;
+		private bool requireVersionHeader = false;
+		private bool autoJapaneseCharset = false;
+		private bool allowMissingBoundary = false;
+		private bool sanitizeFilename = false;
+		private String alternateCharsetNames = "";
+		
+		public MimeMessage(object dCallback, object peer)
+		: base(peer)
+		{
+			if (dCallback is IPartEvents)
+			events = (IPartEvents) dCallback;
+			
+			Initialize();
+		}
+		
+		/// <summary>
+		/// Resets every option and rebuilds the root part.
+		/// </summary>
+		private void Initialize()
+		{
+			encoder = new ByteEncoder(null, new object());
+			currentOperation = 0;
+			lastOperation = 0;
+			boundaryPrefix = "boundary";
+			maxParts = 100;
+			dontQuoteBoundary = false;
+			includeHeaders = false;
+			allowBlankLineBeforeHeaders = false;
+			headerBytes = CryptoBase.EmptyBytes;
+			sourceData = CryptoBase.EmptyBytes;
+			totalLength = 0;
+			progressPercent = 0;
+			dontFoldHeaders = false;
+			ignoreInvalidQPEncoding = false;
+			leadingCrLf = true;
+			tempFilePath = "";
+			parts = new ObjectList();
+			inputStream = null;
+			outputStream = null;
+			requireVersionHeader = false;
+			autoJapaneseCharset = false;
+			allowMissingBoundary = false;
+			sanitizeFilename = false;
+			rootPart = CreateBodyPart();
+		}
+		
+		/// <summary>Gets or sets the flag which disables header folding during reading or writing.</summary>
+		///
+		public void SetDontFoldHeaders(bool bValue)
+		{
+			dontFoldHeaders = bValue;
+		}
+		
+		/// <summary>Gets the flag which disables header folding during reading or writing.</summary>
+		public bool GetDontFoldHeaders()
+		{
+			return dontFoldHeaders;
+		}
+		
+		public bool GetAutoJapaneseCharset()
+		{
+			return autoJapaneseCharset;
+		}
+		public void SetAutoJapaneseCharset(bool bValue)
+		{
+			autoJapaneseCharset = bValue;
+		}
+		
+		/// <summary>Gets or sets whether to handle messages which lack all boundary lines during MIME reading.</summary>
+		public bool GetCodePage()
+		{
+			return allowMissingBoundary;
+		}
+		public void SetAllowMissingBoundary(bool bValue)
+		{
+			allowMissingBoundary = bValue;
+		}
+		
+		public bool IsUseCustomAWTEventQueue()
+		{
+			return sanitizeFilename;
+		}
+		public void SetStatusFlag(bool bValue)
+		{
+			sanitizeFilename = bValue;
+		}
+		
+		protected internal override string ApplyConfigProperty(ConfigEntry e)
+		{
+			if (e.o("TempFilePath"))
+			{
+				if (e.R())
+				{
+					return GetSyncRoot();
+				}
+				SetTempFilePath(e.W());
+			}
+			else if (e.o("MaxParts"))
+			{
+				if (e.R())
+				{
+					return IsMonoRuntime().ToString();
+				}
+				// A MaxParts value of -1 means no limit.
+				SetMaxParts(e.C());
+			}
+			else if (e.o("IncludeHeaders"))
+			{
+				if (e.R())
+				{
+					return includeHeaders.ToString();
+				}
+				includeHeaders = e.y();
+			}
+			else if (e.o("RequireVersionHeader"))
+			{
+				if (e.R())
+				{
+					return requireVersionHeader.ToString();
+				}
+				requireVersionHeader = e.y();
+			}
+			else if (e.o("DontFoldHeaders"))
+			{
+				// DontFoldHeaders is preserved for backwards compatibility,
+				// but due to its double-negative name, new code should use FoldHeaders.
+				if (e.R())
+				{
+					return GetDontFoldHeaders().ToString();
+				}
+				SetDontFoldHeaders(e.y());
+			}
+			else if (e.o("FoldHeaders"))
+			{
+				if (e.R())
+				{
+					return (!GetDontFoldHeaders()).ToString();
+				}
+				SetDontFoldHeaders(!e.y());
+			}
+			else if (e.o("DontQuoteBoundary"))
+			{
+				if (e.R())
+				{
+					// DontQuoteBoundary is read and written through GetQuoteBoundary and
+					// SetQuoteBoundary, which hold the dontQuoteBoundary flag directly.
+					return GetQuoteBoundary().ToString();
+				}
+				SetQuoteBoundary(e.y());
+			}
+			else if (e.o("AllowBlankLineBeforeHeaders"))
+			{
+				if (e.R())
+				{
+					return GetAllowBlankLineBeforeHeaders().ToString();
+				}
+				SetAllowBlankLineBeforeHeaders(e.y());
+			}
+			else if (e.o("IgnoreInvalidQPEncoding"))
+			{
+				if (e.R())
+				{
+					return ignoreInvalidQPEncoding.ToString();
+				}
+				ignoreInvalidQPEncoding = e.y();
+			}
+			else if (e.o("AutoJapaneseCharset"))
+			{
+				if (e.R())
+				{
+					return GetAutoJapaneseCharset().ToString();
+				}
+				SetAutoJapaneseCharset(e.y());
+			}
+			else if (e.o("AllowMissingBoundary"))
+			{
+				if (e.R())
+				{
+					return GetCodePage().ToString();
+				}
+				SetAllowMissingBoundary(e.y());
+			}
+			else if (e.o("SanitizeFilename"))
+			{
+				if (e.R())
+				{
+					return IsUseCustomAWTEventQueue().ToString();
+				}
+				SetStatusFlag(e.y());
+			}
+			else if (e.o("AlternateCharsetNames"))
+			{
+				if (e.R())
+				{
+					return alternateCharsetNames;
+				}
+				alternateCharsetNames = e.i();
+			}
+			else if (e.o("BodyOffset") && e.R())
+			{
+				return (rootPart == null) ? "" : rootPart.startOffset.ToString();
+			}
+			else if (e.o("PartsOffset") && e.R())
+			{
+				// PartsOffset returns the offset where the part's headers begin, and PartsLength
+				// its length including headers; BodyOffset is where the root body starts.
+				MimePart p = GetPart(e.o());
+				return (p == null) ? "" : p.endOffset.ToString();
+			}
+			else if (e.o("PartsLength") && e.R())
+			{
+				MimePart p = GetPart(e.o());
+				return (p == null) ? "" : p.readOffset.ToString();
+			}
+			else
+			{
+				return base.ApplyConfigProperty(e);
+			}
+			return ""; // Required for compiler.
+		}
+		
+		public void SetMaxParts(int iNewValue)
+		{
+			maxParts = iNewValue;
+			// Lowering the limit below the current part count drops the extra parts.
+			if (parts.Count > iNewValue && iNewValue != -1)
+			parts.t(iNewValue);
+		}
+		
+		public int IsMonoRuntime()
+		{
+			return maxParts;
+		}
+		
+		public void ResetParts()
+		{
+			// cleanup all Parts
+			parts.Clear();
+			
+			// recreate root part
+			rootPart = CreateBodyPart();
+		}
+		
+		public void GetTimeoutSeconds()
+		{
+			Perform(3);
+		}
+		
+		public void GetCharsetName()
+		{
+			Perform(4); // buffer
+		}
+		
+		public void ClearAll()
+		{
+			Perform(5);
+		}
+		
+		public void SetTempFilePath(string newTempFile)
+		{
+			tempFilePath = ByteArrayHelper.b(newTempFile);
+		}
+		
+		/// <summary>Specifies the temporary file used during certain operations on large messages.</summary>
+		///
+		public string GetSyncRoot()
+		{
+			return tempFilePath;
+		}
+		
+		public string IsWindowsPlatform()
+		{
+			return rootPart.GetBoundary();
+		}
+		public void SetBodyContent(string newBoundary)
+		{
+			rootPart.SetBoundary(newBoundary);
+		}
+		
+		public byte[] ThrowPendingErrors()
+		{
+			// After a file or buffer was parsed, the root body is decoded on demand from the
+			// source data; a decode failure gives empty bytes rather than an error.
+			if (lastOperation == 2 || lastOperation == 1)
+			{
+				try
+				{
+					WritePart(rootPart, false);
+					return rootPart.body;
+				}
+				catch (CryptoException)
+				{
+					return CryptoBase.EmptyBytes;
+				}
+			}
+			else
+			{
+				return rootPart.body;
+			}
+		}
+		public string GetBodyString()
+		{
+			return rootPart.GetHeaderText();
+		}
+		
+		public bool GetQuoteBoundary()
+		{
+			return dontQuoteBoundary;
+		}
+		public void SetQuoteBoundary(bool bValue)
+		{
+			dontQuoteBoundary = bValue;
+		}
+		
+		public bool GetAllowBlankLineBeforeHeaders()
+		{
+			return allowBlankLineBeforeHeaders;
+		}
+		public void SetAllowBlankLineBeforeHeaders(bool bValue)
+		{
+			allowBlankLineBeforeHeaders = bValue;
+		}
+		
+		/// <summary>A collection of MIME parts after a message has been read, and for Saving.</summary>
+		///
+		public ObjectList GetParts()
+		{
+			return parts;
+		}
+		
+		/// <summary>An individual MIME part after a message has been read, and for Saving.</summary>
+		///
+		public MimePart GetPart(int iPartIndex)
+		{
+			if (iPartIndex < 0 || iPartIndex >= parts.Count)
+			{
+				throw new CryptoException(202, "MIMEPart index was outside the bounds of the array.");
+			}
+			return (MimePart) parts[iPartIndex];
+		}
+		
+		/// <summary>Decodes the data of a part from the last source into a temporary file or a buffer.</summary>
+		///
+		public void WritePart(MimePart p, bool requeryencoding)
+		{
+			StreamAdapter ByteIn = null;
+			bool closeIn = true;
+			long StartOffset = 0;
+			String ffpath = "";
+			LocalFile tempFile = null;
+			
+			try
+			{
+				// First, the input stream is identified.
+				switch (lastOperation)
+				{
+					case 1: // file
+						try
+						{
+							if (CodePageState.Q().Length > 0)
+							ffpath = ByteArrayHelper.dE(sourceData, CodePageState.Q());
+							else
+							ffpath = ByteArrayHelper.dy(sourceData);
+							ByteIn = new StreamWrapper(new FileEncryptor(ffpath));
+						}
+						catch (IOException e)
+						{
+							throw new CryptoException(303, "Could not open file \"" + ByteArrayHelper.dy(rootPart.body) + "\".");
+						}
+						break;
+						
+					case 2: // buffer
+						ByteIn = new ByteArrayStream(sourceData);
+						break;
+						
+					case 6: // stream
+						ByteIn = inputStream;
+						closeIn = false;
+						try
+						{
+							StartOffset = inputStream.VN();
+						}
+						catch (IOException e)
+						{
+						}
+						break;
+				}
+				
+				// Second, the output stream is optionally identified.
+				encoder.pgl = new LengthLimitedStream(ByteIn, p.startOffset, p.size, closeIn);
+				if (requeryencoding)
+				{
+					try
+					{
+						tempFile = LocalFile.S(tempFilePath);
+						encoder.pgm = new BufferedFileWriter(new FileWriteStream(tempFile));
+					}
+					catch (IOException e)
+					{
+						throw new CryptoException(306, "Could not create temporary file.");
+					}
+				}
+				else
+				{
+					encoder.pgm = new ByteArrayStream2();
+				}
+				
+				// Third, do the actual transform.
+				try
+				{
+					switch (p.GetEncodingIndex())
+					{
+						case 1:
+							encoder.WG(ignoreInvalidQPEncoding);
+							break;
+						case 2:
+							encoder.ok();
+							break;
+						case 5:
+							// An empty part is skipped, since this encoding would otherwise run on
+							// no input.
+							if (p.size > 0)
+							{
+								encoder.X();
+								encoder.oJ();
+							}
+							break;
+						default:
+							int i;
+							byte[] buf = new byte[65536];
+							while ((i = encoder.pgl.Read(buf)) > 0)
+							{
+								encoder.pgm.LO(buf, 0, i);
+							}
+							break;
+					}
+				}
+				catch (IOException e)
+				{
+					throw new CryptoException(304, "Could not write to file.");
+				}
+				
+				// Fourth, update the output encoding.
+				if (requeryencoding)
+				{
+					p.SetTextContent(tempFile.G());
+				}
+				else
+				{
+					p.body = ((ByteArrayStream2)encoder.pgm).G();
+				}
+			}
+			finally
+			{
+				if (encoder.pgl != null && 6 != lastOperation)
+				{
+					try
+					{
+						encoder.pgl.Close();
+					}
+					catch (IOException e)
+					{
+					}
+				}
+				if (encoder.pgm != null)
+				{
+					try
+					{
+						encoder.pgm.Close();
+					}
+					catch (IOException e)
+					{
+					}
+				}
+				
+				// The caller's stream is moved back by the bytes just read, leaving its position
+				// where it was before decoding.
+				if (6 == lastOperation)
+				{
+					if (inputStream != null)
+					{
+						// Now that the data has been copied, restore the position of the stream.
+						try
+						{
+							inputStream.Seek(inputStream.VN()-StartOffset);
+						}
+						catch (IOException e)
+						{
+						}
+					}
+				}
+				
+				encoder.pgl = null;
+				encoder.pgm = null;
+			}
+		}
+		
+		public int GetPartLength(int iPartIndex)
+		{
+			return GetPart(iPartIndex).GetSize();
+		}
+		
+		/// <summary>
+		/// Parsing records offsets and sizes for each part; part data is not copied here.
+		/// </summary>
+		internal void ParseStream(StreamAdapter byteIn, long numBytes)
+		{
+			ProgressStream inAdapter = new ProgressStream(byteIn, numBytes, 0, 100, this, SyncRoot);
+			MultipartBoundaryStream cop = new MultipartBoundaryStream(inAdapter, CryptoBase.DoubleCrLfBytes);
+			
+			// Headers set up before parsing are used as they are; otherwise they are read from the
+			// stream up to the first blank line.
+			if (headerBytes.Length == 0)
+			{
+				BitWriter hb = new BitWriter();
+				hb.l(cop.ReadAllBytes());
+				hb.i(CryptoBase.CrLfBytes);
+				headerBytes = hb.t();
+			}
+			ParsePartHeaders(rootPart);
+			
+			if (requireVersionHeader)
+			{
+				// the main message must carry a valid MIME-Version header
+				ObjectList nvcp = rootPart.EnsureHeaders();
+				String cb = "";
+				for (int i = 0; i < nvcp.Count; i++)
+				{
+					CommandLine np = (CommandLine) nvcp[i];
+					if (np.IsCommand("MIME-Version"))
+					{
+						cb = np.GetArguments();
+						
+						// strip comments
+						cb = RegexAlgorithmPattern.M(cb, "(\\([^\\)]*\\))", "").Trim();
+						
+						break;
+					}
+				}
+				// When a version is required, a missing MIME-Version header leaves cb empty and
+				// fails this check.
+				if (!cb.Equals("1.0"))
+				{
+					throw new CryptoException(281, "Unknown MIME Version.");
+				}
+			}
+			
+			rootPart.startOffset = cop.GetPosition();
+			rootPart.endOffset = cop.GetPosition();
+			
+			// Without a boundary the message is a single part running to the end of the input.
+			if (IsWindowsPlatform().Length == 0)
+			{
+				// If no boundary is set, body is the rest of stream
+				rootPart.size = numBytes - rootPart.startOffset;
+				rootPart.readOffset = numBytes - rootPart.endOffset;
+				parts.Add(rootPart);
+			}
+			else
+			{
+				// skip preamble
+				cop.SetStrictBoundary(true);
+				cop.ResetBoundary(ByteArrayHelper.dj("--" + IsWindowsPlatform()));
+				cop.ReadText(CodePageState);
+				
+				// Ignore implicit final CrLf since it's not part of the boundary.
+				rootPart.size = cop.GetPosition() - rootPart.startOffset - (IsWindowsPlatform().Length + 2);
+				
+				string yb = "--" + IsWindowsPlatform();
+				int boundaryLength = yb.Length + 2;
+				while (maxParts == -1 || parts.Count < maxParts)
+				{
+					cop.SetStrictBoundary(false);
+					cop.ResetBoundary(CryptoBase.DoubleCrLfBytes);
+					
+					long nPartStart = cop.GetPosition();
+					byte[] yd = cop.ReadAllBytes();
+					// With AllowBlankLineBeforeHeaders, one empty header block is skipped and the
+					// next block is used, with a CRLF added in front unless it starts with one or
+					// is the closing "--".
+					if (yd.Length == 0 && GetAllowBlankLineBeforeHeaders())
+					{
+						yd = cop.ReadAllBytes();
+						if (yd.Length != 0 && !BitWriter.W(yd, ByteArrayHelper.dj("--")))
+						{
+							if (!BitWriter.W(yd, CryptoBase.CrLfBytes))
+							{
+								BitWriter prefixed = new BitWriter(CryptoBase.CrLfBytes);
+								prefixed.i(yd);
+								yd = prefixed.t();
+							}
+						}
+					}
+					
+					// closing boundary
+					if (BitWriter.W(yd, ByteArrayHelper.dj("--")))
+					{
+						break;
+					}
+					
+					MimePart part = CreateNewPart();
+					// The CRLF that ends the boundary line is dropped and the part start moves
+					// past it, so offsets point at the headers.
+					if (BitWriter.W(yd, CryptoBase.CrLfBytes))
+					{
+						BitWriter trimmed = new BitWriter();
+						trimmed.v(yd, 2, yd.Length - 2);
+						trimmed.i(CryptoBase.CrLfBytes);
+						nPartStart += 2;
+						headerBytes = trimmed.t();
+					}
+					else
+					{
+						headerBytes = CryptoBase.EmptyBytes;
+					}
+					ParsePartHeaders(part);
+					part.endOffset = nPartStart;
+					part.startOffset = cop.GetPosition();
+					
+					// read till boundary
+					cop.SetStrictBoundary(true);
+					cop.ResetBoundary(ByteArrayHelper.df(yb));
+					// A missing boundary either ends parsing with the part taken to the end of the
+					// data, when AllowMissingBoundary is set, or is an error.
+					if (!cop.SkipToBoundary())
+					{
+						if (GetCodePage())
+						{
+							part.size = cop.GetPosition() - part.startOffset;
+							part.readOffset = cop.GetPosition() - part.endOffset;
+							AddPart(part);
+							break;
+						}
+						throw new CryptoException(282, "No MIME-boundary found.");
+					}
+					// boundaryLength is the CRLF and "--" plus the boundary text, so a part with
+					// boundary "b" loses 5 bytes of trailing delimiter from its size.
+					part.size = cop.GetPosition() - part.startOffset - boundaryLength;
+					part.readOffset = cop.GetPosition() - part.endOffset - boundaryLength;
+					AddPart(part);
+				}
+			}
+			// For a caller's stream, the position is moved back by everything read so the stream
+			// is left where it was.
+			if (currentOperation == 6)
+			{
+				// reset to previous position
+				try
+				{
+					byteIn.Seek(-cop.GetTotalBytesRead());
+				}
+				catch (IOException e)
+				{
+					throw new CryptoException(e);
+				}
+			}
+		}
+		
+		protected internal MimePart CreateBodyPart()
+		{
+			return new MimePart(false, this);
+		}
+		protected internal MimePart CreateNewPart()
+		{
+			return new MimePart(false, this);
+		}
+		
+		// Appends the part headers and attachment headers.  Does not include Preamble.
+		private string BuildHeaders(MimePart part)
+		{
+			// generate boundary if not there, must be done in here because
+			// boundary could be changed between parts
+			if (part == rootPart)
+			{
+				// A root part with no boundary gets a random one right before writing, so it is
+				// made only when needed.
+				if (IsWindowsPlatform().Length == 0)
+				{
+					SetBodyContent(boundaryPrefix + ByteArrayHelper.dC(ByteArrayHelper.y(1, ByteArrayHelper.dZ(CryptoEngine2.NextRandom31Bit()))));
+				}
+			}
+			
+			if (part == rootPart && part.GetContentType().Equals(""))
+			part.SetContentType("multipart/mixed");
+			
+			TextBuilder tb = new TextBuilder();
+			
+			ObjectList wb = part.EnsureHeaders();
+			
+			if (part == rootPart)
+			{
+				ObjectList nb = part.EnsureHeaders();
+				if (!HttpHeaders.Contains(nb, "MIME-Version"))
+				{
+					// MIME-Version is inserted first when missing, so written messages always
+					// carry it.
+					nb.S(new CommandLine("MIME-Version", "1.0"), 0);
+				}
+			}
+			
+			for (int rb = 0; rb < wb.Count; rb++)
+			{
+				CommandLine ob = (CommandLine) wb[rb];
+				String ub = ob.GetCommand() + ": ";
+				
+				//Append the header
+				if (dontFoldHeaders == false)
+				{
+					// Headers fold at 70 columns unless folding is turned off.
+					tb.Ux(CodePageState.D(ub, ob.GetArguments(), 70));
+				}
+				else // new option for unfolded input support
+				{
+					tb.Ux(CodePageState.D(ub, ob.GetArguments(), int.MaxValue));
+				}
+				tb.Ux("\r\n");
+			}
+			return tb.Q();
+		}
+		private void ParsePartHeaders(MimePart part)
+		{
+			string xb = CodePageState.X(headerBytes);
+			ObjectList ub = new ObjectList();
+			
+			HttpHeaders.ParseHeaders(ub, xb);
+			
+			for (int finishedparsingheaders = 0; finishedparsingheaders < ub.Count; finishedparsingheaders++)
+			{
+				CommandLine ib = (CommandLine) ub[finishedparsingheaders];
+				
+				// decode each of the header values using internet standard encoding (vs. transfer encoding)
+				ib.SetArguments(CodePageState.J(ib.GetArguments()));
+			}
+			// Headers events get -1 for the root part and the index of the last part in the list
+			// otherwise.
+			int qRes = parts.Count - 1;
+			
+			// main body part
+			if (part == rootPart)
+			{
+				qRes = -1;
+			}
+			for (int nc = 0; nc < ub.Count; nc++)
+			{
+				CommandLine sc = (CommandLine) ub[nc];
+				RaiseHeaderEvent(qRes, sc.GetCommand(), ByteArrayHelper.dj(sc.GetArguments()));
+			}
+			
+			part.SplitHeaders(ub, true, part == rootPart);
+			
+			// Apply the alternate name configured for this charset, if any.
+			string tc = part.Tc();
+			// alternateCharsetNames is a semicolon list of "name:replacement" pairs, matched
+			// without case, e.g. "x-sjis:shift_jis" turns charset x-sjis into shift_jis.
+			if (alternateCharsetNames.Length > 0 && tc.Length > 0 && alternateCharsetNames.ToLower(System.Globalization.CultureInfo.InvariantCulture).Contains(tc.ToLower(System.Globalization.CultureInfo.InvariantCulture) + ":"))
+			{
+				String[] uc = ByteArrayHelper.i(alternateCharsetNames, ";", true);
+				for (int i = 0; i < uc.Length; i++)
+				{
+					if (uc[i].ToLower(System.Globalization.CultureInfo.InvariantCulture).StartsWith(tc.ToLower(System.Globalization.CultureInfo.InvariantCulture) + ":", StringComparison.Ordinal))
+					{
+						part.SetCharset(ByteArrayHelper.dx(uc[i], (tc.Length + 1)));
+					}
+				}
+			}
+		}
+		
+		private void WritePartAt(StreamAdapter output, int index)
+		{
+			WritePartData(output, GetPart(index));
+		}
+		
+		private void WritePartData(StreamAdapter output, MimePart part)
+		{
+			try
+			{
+				StreamAdapter ByteIn;
+				int len = part.GetSize();
+				int zcmax = 0;
+				
+				// Determine the input type and start a new InputStreamAdapter.
+				if (part.GetContentSource() != null)
+				{
+					ByteIn = part.GetContentSource();
+				}
+				else
+				{
+					if (!ByteArrayHelper.bo(part.GetTextContent()))
+					{
+						try
+						{
+							// File
+							ByteIn = new StreamWrapper(new FileEncryptor(part.GetTextContent()));
+						}
+						catch (IOException e)
+						{
+							throw new CryptoException(4, "Could not open file \"" + part.GetTextContent() + "\" for read.");
+						}
+					}
+					else
+					{
+						// Buffer
+						ByteIn = new ByteArrayStream(part.body);
+					}
+				}
+				
+				// Each part's share of progress is its length as a percentage of the total;
+				// totalLength starts at 1 so an empty message never divides by zero.
+				zcmax = (int)(((long)len * 100) / totalLength);
+				
+				encoder.pgl = new ProgressStream(ByteIn, len, progressPercent, progressPercent+zcmax, this, SyncRoot);
+				encoder.pgm = output;
+				progressPercent += zcmax;
+				
+				try
+				{
+					switch (part.GetEncodingIndex())
+					{
+						case 1:
+							encoder.oU();
+							break;
+						case 2:
+							encoder.oV();
+							break;
+						default:
+							int i;
+							byte[] buf = new byte[20000];
+							while ((i = encoder.pgl.Read(buf)) > 0)
+							{
+								encoder.pgm.LO(buf, 0, i);
+							}
+							break;
+					}
+				}
+				catch (IOException e)
+				{
+					throw new CryptoException(304, "Could not write to file.");
+				}
+			}
+			finally
+			{
+				if (encoder.pgl != null)
+				{
+					try
+					{
+						encoder.pgl.Close();
+					}
+					catch (IOException e)
+					{
+					}
+				}
+				
+				encoder.pgl = null;
+				encoder.pgm = null;
+			}
+		}
+		
+		private static void WriteAll(StreamAdapter output, byte[] data)
+		{
+			WriteBytes(output, data, 0, data.Length);
+		}
+		
+		private static void WriteBytes(StreamAdapter output, byte[] data, int offset, int count)
+		{
+			try
+			{
+				output.LO(data, offset, count);
+			}
+			catch (Exception e)
+			{
+				throw new CryptoException(e, 304, "Could not write to file.");
+			}
+		}
+		
+		private void WriteMessage(StreamAdapter stdOutStr)
+		{
+			string d = BuildHeaders(rootPart); //headers
+			
+			if (includeHeaders)
+			{
+				WriteAll(stdOutStr, ByteArrayHelper.df(d));
+			}
+			
+			if (parts.Count > 0)
+			{
+				// Writing emits the optional CRLF, the opening boundary, then for each part CRLF,
+				// headers, CRLF, data, CRLF and boundary, and finally "--" and CRLF.
+				if (leadingCrLf)
+				{
+					WriteAll(stdOutStr, CryptoBase.CrLfBytes);
+				}
+				byte[] ecmin = ByteArrayHelper.df("--" + IsWindowsPlatform());
+				WriteAll(stdOutStr, ecmin);
+				progressPercent = 0;
+				totalLength = 1;
+				for (int i = 0; i < parts.Count; i++)
+				{
+					totalLength += GetPartLength(i);
+				}
+				for (int i = 0; i < parts.Count; i++)
+				{
+					MimePart eb = GetPart(i);
+					WriteAll(stdOutStr, CryptoBase.CrLfBytes);
+					WriteAll(stdOutStr, ByteArrayHelper.df(BuildHeaders(eb)));
+					WriteAll(stdOutStr, CryptoBase.CrLfBytes);
+					WritePartAt(stdOutStr, i);
+					WriteAll(stdOutStr, CryptoBase.CrLfBytes);
+					WriteAll(stdOutStr, ecmin);
+				}
+				WriteAll(stdOutStr, ByteArrayHelper.df("--\r\n"));
+			}
+		}
+		
+		public void Perform(int OperationType)
+		{
+			RunOperation(OperationType);
+			return;
+		}
+		
+		private void RunOperation(int OperationType)
+		{
+			
+			lock (SyncRoot)
+			{
+				// Only one operation runs at a time; a nested call fails rather than interleaving.
+				if (currentOperation != 0)
+				{
+					//re-entered
+					throw new CryptoException(284, "Busy performing current action.");
+				}
+				currentOperation = OperationType;
+			}
+			
+			StreamAdapter ByteIn = null;
+			StreamAdapter ddfile = null;
+			try
+			{
+				switch (OperationType)
+				{
+					case 1: // file
+						// Parsing reuses the root body as its source (a file name, buffer or
+						// stream) and the current header text as headerBytes, then restores the
+						// body after the parts are reset.
+						sourceData = rootPart.body;
+						String fileName;
+						if (CodePageState.Q().Length > 0)
+						{
+							headerBytes = ByteArrayHelper.di(GetBodyString(), CodePageState.Q());
+							fileName = ByteArrayHelper.dE(sourceData, CodePageState.Q());
+						}
+						else
+						{
+							headerBytes = ByteArrayHelper.dj(GetBodyString());
+							fileName = ByteArrayHelper.dy(sourceData);
+						}
+						ByteIn = new StreamWrapper(new FileEncryptor(fileName));
+						ResetParts();
+						rootPart.body = sourceData;
+						ParseStream(ByteIn, new LocalFile(fileName).Q());
+						break;
+					case 2: // buffer
+						sourceData = rootPart.body;
+						
+						if (CodePageState.Q().Length > 0)
+						headerBytes = ByteArrayHelper.di(GetBodyString(), CodePageState.Q());
+						else
+						headerBytes = ByteArrayHelper.dj(GetBodyString());
+						
+						ByteIn = new ByteArrayStream(rootPart.body);
+						ResetParts();
+						rootPart.body = sourceData;
+						ParseStream(ByteIn, (long)sourceData.Length);
+						break;
+						
+					case 6: // stream
+						sourceData = rootPart.body;
+						if (CodePageState.Q().Length > 0)
+						headerBytes = ByteArrayHelper.di(GetBodyString(), CodePageState.Q());
+						else
+						headerBytes = ByteArrayHelper.dj(GetBodyString());
+						
+						ByteIn = inputStream; //pass the stream as is.
+						ResetParts();
+						rootPart.body = sourceData;
+						ParseStream(ByteIn, (long)(ByteIn.VN()));
+						break;
+						
+					case 3: //ADD file
+						ddfile = new BufferedFileWriter(new FileWriteStream(ByteArrayHelper.dy(rootPart.body)));
+						WriteMessage(ddfile);
+						break;
+						
+					case 4: // ADD buffer
+						ddfile = new ByteArrayStream2();
+						WriteMessage(ddfile);
+						rootPart.body = ((ByteArrayStream2)ddfile).G();
+						break;
+						
+					case 7: // ADD stream
+						ddfile = outputStream;
+						WriteMessage(ddfile);
+						break;
+						
+					case 5: // clear (reset)
+						ResetParts();
+						break;
+						
+				}
+			}
+			catch (IOException e)
+			{
+				throw new CryptoException(303, "Could not open file.");
+			}
+			finally
+			{
+				// A caller's stream is never closed here; only streams opened by this method are.
+				if (ByteIn != null && 6 != OperationType)
+				{
+					try
+					{
+						ByteIn.Close();
+					}
+					catch (IOException e)
+					{
+					}
+				}
+				if (ddfile != null)
+				{
+					try
+					{
+						ddfile.Close();
+					}
+					catch (IOException e)
+					{
+					}
+				}
+				ByteIn = null;
+				ddfile = null;
+				
+				// lastOperation tells later WritePart calls where the source came from.
+				lastOperation = OperationType;
+				currentOperation = 0;
+			}
+		}
+		public void RaiseHeaderEvent(int partIndex, String name, byte[] value)
+		{
+			if (events != null)
+			{
+				events.i(partIndex, name, value);
+			}
+		}
+		
+		public void RaiseProgress(int percent)
+		{
+			if (events != null)
+			{
+				events.A(percent);
+			}
+		}
+		
+		public void AddPart(MimePart nvcp)
+		{
+			parts.Add(nvcp);
+		}
+	}
+
+	/// <summary>
+	/// Wraps a stream and reports progress for the range rangeStart to rangeEnd percent while bytes
+	/// are read.
+	/// </summary>
+	internal sealed class ProgressStream : StreamAdapter
+	{
+		private long bytesRead = 0;
+		private long lastReported = 0;
+		private StreamAdapter input; // input stream
+		private long totalLength; // total length of input stream
+		private int startPercent; // start of progress range
+		private int endPercent; // end of progress range
+		private long step; // timing to make progress bar display smooth
+		private object lockObject; // lock object
+		private MimeMessage owner;
+
+		internal ProgressStream(StreamAdapter source, long length, int rangeStart, int rangeEnd, MimeMessage message, object syncObject)
+		{
+			input = source;
+			totalLength = length;
+			startPercent = rangeStart;
+			endPercent = rangeEnd;
+			owner = message;
+			lockObject = syncObject;
+			// Progress is raised only after each step of bytes, about one per percent, e.g. 5000
+			// bytes over 0 to 100 gives a step of 50.
+			step = rangeEnd > rangeStart ? totalLength / (rangeEnd - rangeStart) : 1000000; // avoid division by 0
+		}
+
+		private void AddProgress(int count)
+		{
+			bytesRead += count;
+			if (bytesRead - lastReported > step)
+			{
+				lock (lockObject)
+				{
+					if (totalLength != 0)
+						owner.RaiseProgress((startPercent + (int)((bytesRead * (endPercent - startPercent)) / totalLength)));
+					lastReported = bytesRead;
+				}
+			}
+		}
+
+		public override int ReadByte()
+		{
+			int value = input.ReadByte();
+			AddProgress(1);
+			return value;
+		}
+
+		public override int Read(byte[] buffer)
+		{
+			int count = input.Read(buffer);
+			AddProgress(count);
+			return count;
+		}
+
+		public override int ReadRange(byte[] buffer, int offset, int length)
+		{
+			int count = input.ReadRange(buffer, offset, length);
+			AddProgress(count);
+			return count;
+		}
+
+		public override long Seek(long offset)
+		{
+			long result = input.Seek(offset);
+			// A seek counts toward progress, so seeking back lowers bytesRead.
+			bytesRead += offset;
+			return result;
+		}
+
+		public override void Close()
+		{
+			input.Close();
+		}
+	}
+}

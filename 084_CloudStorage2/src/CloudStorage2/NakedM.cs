@@ -1,0 +1,431 @@
+using System;
+using System.Text;
+using System.Collections.Generic;
+using System.Windows.Forms;
+namespace CloudStorage2 {
+	internal sealed class TlsExtension {
+		public int[] ReadVersions() {
+			if (this.Type == 43) { //extension_type_supported_versions
+				ByteReader ys = new ByteReader(this.Data);
+				int[] versions = new int[ys.X() / 2];
+				for (int i = 0; i < versions.Length; i++) {
+					versions[i] = ys.Q() & 65535;
+				}
+				return versions;
+			} else {
+				return new int[0];
+			}
+		}
+		public int ReadFirstVersion() {
+			if (this.Type == 43) { //extension_type_supported_versions
+				return ((this.Data[0] & 255) << 8) | this.Data[1];
+			} else {
+				return 0;
+			}
+		}
+		public string ReadProtocolNames() {
+			if (this.Type == 16) {
+				string res = "";
+				ByteReader ys = new ByteReader(this.Data);
+				int count = ys.K();
+				while (count > 0) {
+					int len = ys.X();
+					if (res.Length > 0) res += ",";
+					res += ByteArrayHelper.dM(ys.dL(len));
+					count = count - len - 1;
+				}
+				return res;
+			} else {
+				return "";
+			}
+		}
+		public int Type = 0;
+		public byte[] Data = CryptoBase.EmptyBytes;
+	}
+}
+namespace CloudStorage2 {
+	internal sealed class ServerHello {
+		public void Parse(byte[] b, int[] poff) {
+			ByteReader ys = new ByteReader(b, poff[0], b.Length - poff[0]);
+			this.Version = ys.K();
+			this.Random = ys.dL(32);
+			this.SessionId = ys.dL(ys.X());
+			this.CipherSuites = new int[ys.K() / 2];
+			for (int i = 0; i < this.CipherSuites.Length; i++) {
+				this.CipherSuites[i] = ys.K();
+			}
+			this.CompressionMethods = new byte[ys.X()];
+			for (int j = 0; j < this.CompressionMethods.Length; j++) {
+				this.CompressionMethods[j] = ys.X();
+			}
+			if (ys.J() >= 2) {
+				int i = ys.K();
+				while (i > 0) {
+					TlsExtension e = new TlsExtension();
+					e.Type = ys.K();
+					e.Data = ys.dL(ys.K());
+					this.Extensions.Add(e);
+					i = i - 2 - 2 - e.Data.Length;
+				}
+			}
+			poff[0] += ys.y();
+		}
+		public static TlsExtension FindExtension(ObjectList extensions, int type) {
+			for (int i = 0; i < extensions.Count; i++) {
+				TlsExtension extension = (TlsExtension)extensions[i];
+				if (extension.Type == type) return extension;
+			}
+			return null;
+		}
+		public int[] GetSupportedVersions() {
+			TlsExtension extension = FindExtension(this.Extensions, 43);
+			if (extension != null) return extension.ReadVersions(); //extension_type_supported_versions
+			if (this.Version >= 0x303) {
+				return new int[] { 0x303, 0x302, 0x301, 0x300 };
+			} else if (this.Version == 0x302) {
+				return new int[] { 0x302, 0x301, 0x300 };
+			} else if (this.Version == 0x301) {
+				return new int[] { 0x301, 0x300 };
+			} else if (this.Version == 0x300) {
+				return new int[] { 0x300 }; //ssl v3
+			} else return new int[0];
+		}
+		public int Version = 0;
+		public byte[] Random = CryptoBase.EmptyBytes;
+		public byte[] SessionId = CryptoBase.EmptyBytes;
+		public int[] CipherSuites = new int[0]; //cipher list (a) 2 aligment
+		public byte[] CompressionMethods = new byte[0]; //compresion list (a) 1 aligment
+		public ObjectList Extensions = new ObjectList();
+
+	}
+}
+namespace CloudStorage2 {
+	internal sealed class TlsHandshakeInfo {
+		public void Parse(byte[] b, int[] poff) {
+			ByteReader ys = new ByteReader(b, poff[0], b.Length - poff[0]);
+			this.LegacyVersion = ys.K();
+			this.Random = ys.dL(32);
+			this.SessionId = ys.dL(ys.X());
+			this.CipherSuite = ys.K();
+			this.CompressionMethod = ys.X();
+			if (ys.J() >= 2) {
+				int i = ys.K();
+				while (i > 0) {
+					TlsExtension e = new TlsExtension();
+					e.Type = ys.K();
+					e.Data = ys.dL(ys.K());
+					this.Extensions.Add(e);
+					i = i - 2 - 2 - e.Data.Length;
+				}
+			}
+			poff[0] += ys.y();
+		}
+		public int GetVersionCode() {
+			TlsExtension extension = ServerHello.FindExtension(this.Extensions, 43);
+			return extension == null ? this.LegacyVersion : extension.ReadFirstVersion();
+		}
+		public string GetVersionName() {
+			switch (this.GetVersionCode()) {
+			case 0x304:
+				return "TLS1.3";
+			case 0x303:
+				return "TLS1.2";
+			case 0x302:
+				return "TLS1.1";
+			case 0x301:
+				return "TLS1.0";
+			case 0x300:
+				return "SSL3.0";
+			default:
+				return "Unknown (" + this.GetVersionCode().ToString() + ")";
+			}
+		}
+		public string GetCipherSuiteName() {
+			return global::CloudStorage2.CipherSuite.SuiteNameOf(this.CipherSuite);
+		}
+		public string GetProtocolName() {
+			TlsExtension extension = ServerHello.FindExtension(this.Extensions, 16); //extension_application_layer_protocol_negotiation
+			return (extension == null) ? "" : extension.ReadProtocolNames();
+		}
+		public int LegacyVersion = 0;
+		public byte[] Random = CryptoBase.EmptyBytes;
+		public byte[] SessionId = CryptoBase.EmptyBytes;
+		public int CipherSuite = 0; //cipher selected
+		public byte CompressionMethod = 0; //compression
+		public ObjectList Extensions = new ObjectList();
+	}
+}
+namespace CloudStorage2 {
+	internal sealed class OcspRequest {
+		public void SetHashAlgorithm(string H_name) {
+			this.hashName = H_name;
+		}
+		public System.Collections.Generic.List<SingleResponse2> GetCertificateIds() {
+			return this.singleResponses;
+		}
+		private void Reset() {
+			this.responderId = "";
+			this.producedAt = "";
+			this.singleResponses = new System.Collections.Generic.List<SingleResponse2>();
+			this.responseExtensions = new System.Collections.Generic.List<X509Extension3>();
+		}
+		public void SetIssuerKeyHash(byte[] certificate) {
+			this.issuerCertificate = ByteArrayHelper.E(certificate);
+		}
+		public void AddSerialNumber(byte[] certificate) {
+			this.certificates.Add(certificate);
+		}
+		public byte[] Encode() {
+			Asn1Builder builder = new Asn1Builder(); //OCSPRequest
+			builder.oJ();
+			//tbsRequest TBSRequest,
+			if (!ByteArrayHelper.bo(this.requestorName)) {
+				builder.tN(161);
+				WriteRequestorName(builder, this.requestorName);
+				builder.ob(); //explicit requestorName
+			}
+			builder.oJ(); //request_list
+			for (int i = 0; i < this.certificates.Count; i++) {
+				builder.oJ(); //Request
+				CertId certId = CreateCertId(this.hashName, this.issuerCertificate, (byte[])this.certificates[i]);
+				AsnWriter writer = new AsnWriter();
+				certId.WriteCertId(writer);
+				builder.i(writer.GetBytes());
+				builder.oW(); //Request
+
+			}
+			builder.oW(); //request_list
+			if (this.requestExtensions.Count > 0) {
+				//requestExtensions [2] EXPLICIT SEQUENCE OF Extension
+				builder.tN(162); // [2] EXPLICIT SEQUENCE OF Extension
+				WriteExtensions(builder, this.requestExtensions);
+				builder.ob(); // [2] EXPLICIT SEQUENCE OF Extension
+			}
+			builder.oW(); //tbsRequest
+
+			//optional signature
+			Asn1Builder outer = new Asn1Builder();
+			outer.oJ();
+			byte[] tbsRequest = builder.oR();
+			outer.i(tbsRequest);
+			if (this.signerCertificate != null) {
+				outer.tN(160);
+				WriteSignature(outer, tbsRequest, this.signerCertificate);
+				outer.ob();
+			}
+			outer.oW();
+			return outer.oR();
+		}
+		private static void WriteRequestorName(Asn1Builder builder, string rname) {
+			if (ByteArrayHelper.bo(rname)) return;
+			int pos = rname.IndexOf(':');
+			if (pos < 0) throw new CryptoException(202, "Bad format in RequestorName");
+			string t = ByteArrayHelper.K(rname, 0, pos).ToLower(System.Globalization.CultureInfo.InvariantCulture);
+			string name = ByteArrayHelper.dx(rname, pos + 1);
+			int gname_type = 0;
+			GeneralName2 gname = new GeneralName2();
+			gname.Value = name;
+
+			// GeneralName ::= CHOICE {
+			//      otherName                       [0]     OtherName,
+			//      rfc822Name                      [1]     IA5String,
+			//      dNSName                         [2]     IA5String,
+			//      x400Address                     [3]     ORAddress,
+			//      directoryName                   [4]     Name,
+			//      ediPartyName                    [5]     EDIPartyName,
+			//      uniformResourceIdentifier       [6]     IA5String,
+			//      iPAddress                       [7]     OCTET STRING,
+			//      registeredID                    [8]     OBJECT IDENTIFIER }
+			if (t.StartsWith("email", System.StringComparison.Ordinal)) {
+				gname_type = 1;
+			} else if (t.StartsWith("uri", System.StringComparison.Ordinal)) {
+				gname_type = 6;
+			} else if (t.StartsWith("dns", System.StringComparison.Ordinal)) {
+				gname_type = 2;
+			} else if (t.StartsWith("rid", System.StringComparison.Ordinal)) {
+				gname_type = 8;
+			} else if (t.StartsWith("ip", System.StringComparison.Ordinal)) {
+				gname_type = 7;
+			} else {
+				if (t.StartsWith("dirname", System.StringComparison.Ordinal)) {
+					throw new CryptoException(202, t + " not supported.");
+				} else if (t.StartsWith("othername", System.StringComparison.Ordinal)) {
+					throw new CryptoException(202, t + " not supported.");
+				} else
+					throw new CryptoException(202, t + " not supported.");
+			}
+			gname.SetTag(gname_type | 0x80);  // Context specific
+			builder.i(gname.GetEncoded());
+		}
+		private static void WriteSignature(Asn1Builder builder, byte[] tbsRequest, Certificate4 signer) {
+			// Signature
+			try {
+				AlgorithmIdentifier algorithm = new AlgorithmIdentifier();
+				algorithm.algorithmOid.b = "1.3.14.3.2.26";
+				//
+				byte[] sig = SignatureUtil.D(signer, tbsRequest, "SHA1", false, 1);
+				builder.oJ();
+				builder.i(algorithm.GetEncoded());
+				builder.C(sig, 3);
+				builder.tN(160); //explicit 0
+				builder.oJ();
+				builder.i(signer.GetRawCertificate());
+				builder.oW();
+				builder.oW();
+			} catch (CryptoException) {
+				throw;
+			} catch (System.Exception ex) {
+				throw new CryptoException(ex);
+			}
+		}
+		private static void WriteExtensions(Asn1Builder builder, System.Collections.Generic.List<X509Extension3> extensions) {
+			if (extensions.Count == 0) return;
+			ExtensionSet set = new ExtensionSet();
+			for (int i = 0; i < extensions.Count; i++) {
+				X509Extension3 ext = extensions[i];
+				string oid = ext.Oid;
+				Extension extension = new Extension();
+				extension.ExtnId.b = oid;
+				extension.ExtnValue.Content = ext.Value;
+				extension.Critical.Decoded = false;
+				set.AddChild(extension);
+			}
+			builder.i(set.GetEncoded());
+		}
+		private static CertId CreateCertId(string hname, byte[] issuer_der, byte[] cert_der) {
+			// Check certificate ID
+			byte[] dummy;
+			byte[] digest;
+			byte[] src;
+			CertificateWrapper issuer = new CertificateWrapper(issuer_der);
+			CertificateWrapper subject = new CertificateWrapper(cert_der);
+			SignedDataContent2 issuerContent = issuer.Certificate.e.A;
+			SignedDataContent2 subjectContent = subject.Certificate.e.A;
+			src = subjectContent.Version.Content;
+			try {
+				digest = CryptoEngine2.ComputeHash(hname, issuerContent.SignerInfos.f);
+				Asn1Builder keyBuilder = new Asn1Builder(issuerContent.Trailer.o.P());
+				dummy = CryptoEngine2.ComputeHash(hname, keyBuilder.H());
+			} catch (CryptoException) {
+				throw;
+			} catch (System.Exception ex) {
+				throw new CryptoException(ex);
+			}
+			CertId certId = new CertId();
+			certId.hashAlgorithm.plc = HashOidMap.GetOidFromHashName(hname);
+			certId.issuerKeyHash = dummy;
+			certId.issuerNameHash = digest;
+			certId.serialNumber = src;
+			return certId;
+		}
+
+		public void ParseResponse(byte[] response) {
+			this.Reset();
+			OcspResponse2 ocspResponse = new OcspResponse2();
+			ocspResponse.ReadOcspResponse(new AsnReader(response));
+			if (ocspResponse.ResponseStatus != 0) {
+				throw new CryptoException(280, ocspResponse.GetStatusMessage());
+			}
+			if (ocspResponse.responseBytes == null) throw new CryptoException(280, "ResponseTypes field is missed");
+			if (!ocspResponse.responseBytes.w.Equals("1.3.6.1.5.5.7.48.1.1")) throw new CryptoException(280, "Unknown ResponseType: " + ocspResponse.responseBytes.w);
+			this.ProcessBasicResponse(ocspResponse.responseBytes.o);
+			if (!(this.singleResponses.Count == this.certificates.Count)) throw new CryptoException(280, "Invalid response");
+			for (int i = 0; i < this.singleResponses.Count; i++) {
+				SingleResponse2 single = this.singleResponses[i];
+				CertId certId = CreateCertId(HashOidMap.GetHashNameFromOid(single.certId.hashAlgorithm.plc), this.issuerCertificate, (byte[])this.certificates[i]);
+				if (!CertIdsMatch(single.certId, certId)) throw new CryptoException(280, "Invalid response");
+			}
+		}
+		private void ProcessBasicResponse(BasicOcspResponse2 responseBytes_) {
+			if (responseBytes_.responseData.pkw != null) {
+				this.responderId = responseBytes_.responseData.pkw.ToString();
+			} else {
+				this.responderId = ByteArrayHelper.dE(responseBytes_.responseData.A);
+			}
+			this.producedAt = responseBytes_.responseData.pkx;
+			this.singleResponses = responseBytes_.responseData.B;
+			this.responseExtensions = responseBytes_.responseData.D;
+			//nonce
+			X509Extension3 extension = FindExtension(this.requestExtensions, "1.3.6.1.5.5.7.48.1.2");
+			if (extension != null) {
+				X509Extension3 ext0 = FindExtension(this.responseExtensions, "1.3.6.1.5.5.7.48.1.2");
+				if (ext0 == null || !ByteArrayHelper.t(extension.Value, ext0.Value)) throw new CryptoException(280, "Invalid response Nonce");
+			}
+			//
+			byte[] cert = null;
+			for (int i = 0; responseBytes_.certificateList != null && i < responseBytes_.certificateList.Count; i++) {
+				try {
+					Certificate3 candidate = responseBytes_.certificateList[i];
+					if (this.responderId.Length == 40) {
+						byte[] dr = CryptoEngine2.ComputeHash("SHA1", candidate.TbsCertificate.plg.v);
+						if (!ByteArrayHelper.dE(dr).Equals(this.responderId)) continue;
+					} else {
+						string nm = responseBytes_.certificateList[i].TbsCertificate.H.ToString();
+						if (!KeyCertificateCodec.ContainsDistinguishedName(nm, this.responderId)) continue;
+					}
+					AsnWriter writer = new AsnWriter();
+					candidate.Encode(writer);
+					cert = writer.GetBytes();
+					break;
+				} catch (System.Exception) {
+				}
+			}
+			if (cert != null) {
+				VerifyResponderCertificate(cert, this.issuerCertificate);
+			} else {
+				cert = this.issuerCertificate;
+			}
+			if (cert == null) throw new CryptoException(280, "No certificate founded to verify the signature of the response");
+			Certificate4 signer = new Certificate4(cert);
+			try {
+				bool ret = KeyCertificateCodec.VerifySignatureValue(signer, responseBytes_.signatureBits, responseBytes_.tbsResponseData, responseBytes_.signatureAlgorithm);
+				if (!ret) throw new CryptoException(280, "Invalid signature");
+			} catch (CryptoException) {
+				throw;
+			} catch (System.Exception) {
+				throw new CryptoException(280, "Invalid signature value");
+			}
+		}
+		private static void VerifyResponderCertificate(byte[] certificate, byte[] issuer_certificate) {
+			try {
+				Certificate4 responder = new Certificate4(certificate);
+				Certificate4 issuer = new Certificate4(issuer_certificate);
+				if (KeyCertificateCodec.ContainsDistinguishedName(responder.GetSubjectName(), issuer.GetSubjectName())) {
+					return;
+				}
+				// verify OCSPResponder is certified by issuer
+				string eu = responder.GetExtendedKeyUsage();
+				if (!eu.Contains("1.3.6.1.5.5.7.3.9")) throw new CryptoException(280, "Untrusted certificate is used to sign the response");
+				if (!KeyCertificateCodec.ContainsDistinguishedName(responder.GetIssuerName(), issuer.GetSubjectName())) throw new CryptoException(280, "Untrusted certificate is used to sign the response");
+			} catch (System.Exception) {
+				throw new CryptoException(280, "Failed to verify the signing certificate");
+			}
+		}
+		private X509Extension3 FindExtension(System.Collections.Generic.List<X509Extension3> extensions, string oid) {
+			for (int i = 0; i < extensions.Count; i++) {
+				if (extensions[i].Oid.Equals(oid)) {
+					return extensions[i];
+				}
+			}
+			return null;
+		}
+		private static bool CertIdsMatch(CertId _id1, CertId _id2) { // SingleResponse ID
+			return _id1.hashAlgorithm.plc.Equals(_id2.hashAlgorithm.plc)
+				&& ByteArrayHelper.t(_id1.issuerNameHash, _id2.issuerNameHash)
+				&& ByteArrayHelper.t(_id1.issuerKeyHash, _id2.issuerKeyHash)
+				&& ByteArrayHelper.t(_id1.serialNumber, _id2.serialNumber);
+		}
+		private byte[] issuerCertificate = CryptoBase.EmptyBytes; //issuer certificate
+		private ObjectList certificates = new ObjectList(); //requested certificate der(s)
+		private ObjectList singleRequests = new ObjectList(); //single requests der(s)
+		private System.Collections.Generic.List<X509Extension3> requestExtensions = new System.Collections.Generic.List<X509Extension3>(); //request extensions
+		private string hashName = "sha1";
+		private string requestorName = "";
+		private Certificate4 signerCertificate = null;
+		//response
+		private string responderId = ""; //Responder Name or KeyHash
+		private string producedAt = ""; //ProducedAt value
+		private System.Collections.Generic.List<SingleResponse2> singleResponses = new System.Collections.Generic.List<SingleResponse2>(); //SingleResponses
+		private System.Collections.Generic.List<X509Extension3> responseExtensions = new System.Collections.Generic.List<X509Extension3>(); //ResponseExtensions
+	}
+}

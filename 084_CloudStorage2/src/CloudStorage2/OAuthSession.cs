@@ -1,0 +1,537 @@
+using System;
+using System.Threading.Tasks;
+using CloudStorage2;
+
+namespace CloudStorage2 {
+  internal sealed class OAuthSession : OAuthClient2 {
+    /// <summary>
+    /// msgs is kept only when it is an HttpSession. Otherwise the session stays null and the log,
+    /// error and SSL events below are dropped.
+    /// </summary>
+    public OAuthSession(object sender, object fw, object msgs)
+        : base(sender, fw) {
+      if (msgs is HttpSession) {
+        session = ((HttpSession)msgs);
+      }
+      accessToken = "";
+      request = new AuthorizationRequest2(this);
+      autoRefresh = true;
+    }
+
+    /// <summary>
+    /// Reset runs first, so credentials from a previous configuration never mix with the new ones.
+    /// </summary>
+    public void ConfigureCredentials(string cId, string cs, string ru) {
+      Reset();
+      request.SetTenant(cId);
+      request.SetRealm(cs);
+      request.SetScope(ru);
+    }
+
+    /// <summary>
+    /// This is true when the request holds a client id, according to the StringUtil.tt test on it.
+    /// </summary>
+    public bool GetStatusKind() {
+      return !StringUtil.tt(request.GetClientId());
+    }
+
+    public bool GetPostData() {
+      return autoRefresh;
+    }
+
+    /// <summary>
+    /// This returns the stored token, which after ObtainTokenAsync2 always begins with "Bearer ".
+    /// It is empty after a reset.
+    /// </summary>
+    public string GrantType() {
+      return accessToken;
+    }
+
+    public AuthorizationRequest2 GrantPhase() {
+      return request;
+    }
+
+    /// <summary>
+    /// Local state is cleared before the base start runs. The PKCE settings are applied after the
+    /// base call, so they end up as set here whatever the base call does.
+    /// </summary>
+    public override async Task StartAsync() {
+      request.Reset();
+      autoRefresh = true;
+      forcePrompt = false;
+      accessToken = "";
+      await base.StartAsync();
+      this.UsePkce(true);
+
+      this.PkceMethod(2);
+    }
+
+    /// <summary>
+    /// The steps mirror StartAsync: local state first, base reset next, then PKCE enabled with
+    /// method 2.
+    /// </summary>
+    public override void Reset() {
+      request.Reset();
+      autoRefresh = true;
+      forcePrompt = false;
+      accessToken = "";
+      base.Reset();
+      this.UsePkce(true);
+
+      this.PkceMethod(2);
+    }
+
+    /// <summary>
+    /// Offline access is requested in one of three provider styles picked by GetAccessType: 0 adds
+    /// token_access_type=offline, 1 adds access_type=offline, and 2 puts offline_access in the
+    /// scope instead of sending a parameter. Other values request nothing extra.
+    /// </summary>
+    public async Task ObtainTokenAsync2(bool rT) {
+      if (request.IsOfflineRequested()) {
+        int accessType = request.GetAccessType();
+        if (accessType == 0) {
+          await RequestDeviceCodeAsync("token_access_type", "offline");
+        }
+        else if (accessType == 1) {
+          await RequestDeviceCodeAsync("access_type", "offline");
+        }
+        else if (accessType == 2) {
+          string includes = request.GetScope();
+          // The check keeps repeated calls from adding the scope twice. For example, "files.read"
+          // becomes "offline_access files.read" once and then stays that way. It is a substring
+          // test, so any scope that already contains the text counts as present.
+          if (!includes.Contains("offline_access")) {
+            includes = "offline_access " + includes;
+            request.SetScope(includes);
+          }
+        }
+      }
+
+      // Every request value is pushed to the base client before the token call reads it. This
+      // includes the scope that may have just gained offline_access.
+      AutoRefresh(rT);
+      UserName(request.GetRedirectUri());
+      PostAsync(request.GetScope());
+      HeadAsync(request.GetClientId());
+      ClientSecret(request.GetState());
+      GrantPhase(request.GetProfile());
+      GrantType(request.GetPrompt());
+      AccessToken(request.GetLoginHint());
+      RefreshToken(request.GetApiResource());
+      AuthUri(request.GetTenant());
+      TokenUri(request.GetRealm());
+      Password(request.GetNonce());
+
+      try {
+        accessToken = await GetUserCodeAsync(forcePrompt);
+      }
+      catch (CodecException exception) {
+        // Code 816 is rethrown as 701 only when rT is false. When rT is true, the original error
+        // passes through unchanged.
+        if (!rT && exception.GetCode() == 816) {
+          throw new CodecException(701, "Access token is not set or expired.");
+        }
+        else {
+          throw exception;
+        }
+      }
+
+      // The comparison is ordinal and case-sensitive, so a token that already starts with "Bearer
+      // " is not prefixed again. For example, "abc" becomes "Bearer abc".
+      if (!accessToken.StartsWith("Bearer ", StringComparison.Ordinal)) {
+        accessToken = "Bearer " + accessToken;
+      }
+
+      // Values produced by the token call are copied back into the request. This happens only
+      // after a successful call, because any exception above leaves the method before this point.
+      request.SetNonce(base.GetStatusKind());
+      request.SetRedirectUri(GetContentLength());
+      request.SetLoginHint(AccessToken());
+    }
+
+    /// <summary>
+    /// This list must stay in step with the names handled in GetPropertyAsync. A name that is
+    /// handled there but missing here is not forwarded to this object.
+    /// </summary>
+    public bool ShouldForwardProperty(ApiRequest line) {
+      if ((line.n("OAuthAccessTokenExpiration")) || (line.n("OAuthAuthorizationTokenType")) || (line.n("OAuthAutomaticRefresh")) || (line.n("OAuthBrowserResponseTimeout")) || (line.n("OAuthIncludeEmptyRedirectURI")) || (line.n("OAuthJWTPayload")) || (line.n("OAuthJWTXPath")) || (line.n("OAuthJWTXText")) || (line.n("OAuthJWTXChildCount")) || (line.n("OAuthJWTXChildName")) || (line.n("OAuthJWTXChildXText")) || (line.n("OAuthJWTXElement")) || (line.n("OAuthJWTXParent")) || (line.n("OAuthJWTXSubTree")) || (line.n("OAuthParamCount")) || (line.n("OAuthParamName")) || (line.n("OAuthParamValue")) || (line.n("OAuthPasswordGrantUsername")) || (line.n("OAuthPKCEChallengeEncoding")) || (line.n("OAuthReUseWebServer")) || (line.n("OAuthUsePKCE")) || (line.n("OAuthWebServerFailedResponse")) || (line.n("OAuthWebServerHost")) || (line.n("OAuthWebServerPort")) || (line.n("OAuthWebServerResponse")) || (line.n("OAuthWebServerCertStore")) || (line.n("OAuthWebServerCertStorePassword")) || (line.n("OAuthWebServerCertStoreType")) || (line.n("OAuthWebServerCertSubject")) || (line.n("OAuthWebServerSSLEnabled")) || (line.n("OAuthWebServerActive")) || (line.n("OAuthSSLProvider")) || (line.n("OAuthTransferredRequest"))) {
+        return true;
+      }
+
+      return false;
+    }
+
+    public async Task<string> GetPropertyAsync(ApiRequest line) {
+      string retVal;
+      // This setting is read-only. A write does not match this branch and falls through to the
+      // base handler at the end.
+      if (line.n("OAuthAccessTokenExpiration") && line.t()) {
+        retVal = y().ToString();
+      }
+      else if (line.n("OAuthAuthorizationTokenType")) {
+        if (line.t()) {
+          retVal = TokenTypeName();
+        }
+        else {
+          SetTokenType(line.P());
+          // Every write returns an empty string. Only reads return a value.
+          retVal = "";
+        }
+      }
+      else if (line.n("OAuthAutomaticRefresh")) {
+        if (line.t()) {
+          retVal = autoRefresh ? "True" : "False";
+        }
+        else {
+          autoRefresh = line.R();
+          retVal = "";
+        }
+      }
+      else if (line.n("OAuthBrowserResponseTimeout")) {
+        if (line.t()) {
+          retVal = PendingStep().ToString();
+        }
+        else {
+          PendingStep(line.D());
+          retVal = "";
+        }
+      }
+      else if (line.n("OAuthIncludeEmptyRedirectURI")) {
+        if (line.t()) {
+          retVal = CloseWindow() ? "True" : "False";
+        }
+        else {
+          CloseWindow(line.R());
+          retVal = "";
+        }
+      }
+      else if (line.n("OAuthJWTPayload")) {
+        if (line.t()) {
+          retVal = LastResponse();
+        }
+        else {
+          retVal = "";
+        }
+      }
+      else if (line.n("OAuthJWTXPath")) {
+        if (line.t()) {
+          retVal = CurrentKey();
+        }
+        else {
+          NavigateTo(line.P());
+          retVal = "";
+        }
+      }
+      else if (line.n("OAuthJWTXText")) {
+        if (line.t()) {
+          retVal = CurrentPath();
+        }
+        else {
+          retVal = "";
+        }
+      }
+      else if (line.n("OAuthJWTXChildCount")) {
+        if (line.t()) {
+          retVal = ChildCount().ToString();
+        }
+        else {
+          retVal = "";
+        }
+      }
+      else if (line.n("OAuthJWTXChildName")) {
+        if (line.t()) {
+          int i;
+          i = line.H();
+          if ((i >= 0 && i < ChildCount())) {
+            retVal = GetChildName(i);
+          }
+          else {
+            retVal = "";
+          }
+        }
+        else {
+          retVal = "";
+        }
+      }
+      else if (line.n("OAuthJWTXChildXText")) {
+        if (line.t()) {
+          int i;
+          i = line.H();
+          if ((i >= 0 && i < ChildCount())) {
+            retVal = GetChildValue(i);
+          }
+          else {
+            retVal = "";
+          }
+        }
+        else {
+          retVal = "";
+        }
+      }
+      else if (line.n("OAuthJWTXElement")) {
+        if (line.t()) {
+          retVal = CurrentText();
+        }
+        else {
+          retVal = "";
+        }
+      }
+      else if (line.n("OAuthJWTXParent")) {
+        if (line.t()) {
+          retVal = CurrentType();
+        }
+        else {
+          retVal = "";
+        }
+      }
+      else if (line.n("OAuthJWTXSubTree")) {
+        if (line.t()) {
+          retVal = CurrentNamespace();
+        }
+        else {
+          retVal = "";
+        }
+      }
+      else if (line.n("OAuthParamCount")) {
+        if (line.t()) {
+          retVal = HeaderEntries().Count.ToString();
+        }
+        else {
+          int newCount;
+          newCount = line.D();
+          // The list only ever grows, and new entries are empty pairs. A count smaller than the
+          // current size, zero or negative leaves the list unchanged.
+          while (newCount > 0 && HeaderEntries().Count < newCount) {
+            HeaderEntries().Add(new StringPair());
+          }
+
+          retVal = "";
+        }
+      }
+      else if (line.n("OAuthParamName")) {
+        int i;
+        i = line.H();
+        // An index at or past the end reads as empty, and a write to it is ignored.
+        if (i >= HeaderEntries().Count) {
+          retVal = "";
+        }
+        else if (line.t()) {
+          retVal = ((StringPair)HeaderEntries()[i]).GetFirst();
+        }
+        else {
+          ((StringPair)HeaderEntries()[i]).SetFirst(line.P());
+          retVal = "";
+        }
+      }
+      else if (line.n("OAuthParamValue")) {
+        int i;
+        i = line.H();
+        if (i >= HeaderEntries().Count) {
+          retVal = "";
+        }
+        else if (line.t()) {
+          retVal = ((StringPair)HeaderEntries()[i]).GetSecond();
+        }
+        else {
+          ((StringPair)HeaderEntries()[i]).SetSecond(line.P());
+          retVal = "";
+        }
+      }
+      else if (line.n("OAuthPasswordGrantUsername")) {
+        if (line.t()) {
+          retVal = CustomHeader();
+        }
+        else {
+          CustomHeader(line.P());
+          retVal = "";
+        }
+      }
+      else if (line.n("OAuthPKCEChallengeEncoding")) {
+        if (line.t()) {
+          retVal = PkceMethod().ToString();
+        }
+        else {
+          PkceMethod(line.D());
+          retVal = "";
+        }
+      }
+      else if (line.n("OAuthReUseWebServer")) {
+        if (line.t()) {
+          retVal = SslVerify() ? "True" : "False";
+        }
+        else {
+          SslVerify(line.R());
+          retVal = "";
+        }
+      }
+      else if (line.n("OAuthUsePKCE")) {
+        if (line.t()) {
+          retVal = UsePkce() ? "True" : "False";
+        }
+        else {
+          UsePkce(line.R());
+          retVal = "";
+        }
+      }
+      else if (line.n("OAuthWebServerFailedResponse")) {
+        if (line.t()) {
+          retVal = FailurePage();
+        }
+        else {
+          FailurePage(line.P());
+          retVal = "";
+        }
+      }
+      else if (line.n("OAuthWebServerHost")) {
+        if (line.t()) {
+          retVal = RedirectHost();
+        }
+        else {
+          RedirectHost(line.P());
+          retVal = "";
+        }
+      }
+      else if (line.n("OAuthWebServerPort")) {
+        if (line.t()) {
+          retVal = ConnectionRetries().ToString();
+        }
+        else {
+          SetConnectionTimeout(line.D());
+          retVal = "";
+        }
+      }
+      else if (line.n("OAuthWebServerResponse")) {
+        if (line.t()) {
+          retVal = SuccessPage();
+        }
+        else {
+          SuccessPage(line.P());
+          retVal = "";
+        }
+      }
+      else if (line.n("OAuthWebServerCertStore")) {
+        if (line.t()) {
+          retVal = StringUtil.fk(certStore);
+        }
+        else {
+          certStore = StringUtil.fd(line.P());
+          retVal = "";
+        }
+      }
+      else if (line.n("OAuthWebServerCertStorePassword")) {
+        if (line.t()) {
+          retVal = certStorePassword;
+        }
+        else {
+          certStorePassword = line.P();
+          retVal = "";
+        }
+      }
+      else if (line.n("OAuthWebServerCertStoreType")) {
+        if (line.t()) {
+          retVal = certStoreType.ToString();
+        }
+        else {
+          certStoreType = line.D();
+          retVal = "";
+        }
+      }
+      else if (line.n("OAuthWebServerCertSubject")) {
+        if (line.t()) {
+          retVal = certSubject;
+        }
+        else {
+          certSubject = line.P();
+          // The certificate is built at the moment the subject is set, from whatever store type,
+          // store and password are held then. Those three must be set first. Changing them
+          // afterwards has no effect until the subject is set again.
+          SetConnectionKey(new Certificate2(certStoreType, certStore, certStorePassword, certSubject));
+          retVal = "";
+        }
+      }
+      else if (line.n("OAuthWebServerSSLEnabled")) {
+        if (line.t()) {
+          retVal = IsConnectionOpen() ? "True" : "False";
+        }
+        else {
+          SetPipelining(line.R());
+          retVal = "";
+        }
+      }
+      else if (line.n("OAuthWebServerActive")) {
+        if (line.t()) {
+          retVal = IsTransportReady() ? "True" : "False";
+        }
+        else {
+          // Writing true starts the callback web server and writing false stops it. Either way,
+          // the call is awaited before the empty result is returned.
+          if (line.R()) {
+            await ConnectAsync();
+          }
+          else {
+            await DisconnectAsync();
+          }
+
+          retVal = "";
+        }
+      }
+      else if (line.n("OAuthSSLProvider")) {
+        if (line.t()) {
+          retVal = ii().ToString();
+        }
+        else {
+          tE(line.D());
+          retVal = "";
+        }
+      }
+      else if (line.n("OAuthTransferredRequest")) {
+        if (line.t()) {
+          retVal = GetCookieHeader() ?? "";
+        }
+        else {
+          EnableCookies(StringUtil.op(line.P(), "On"));
+          retVal = "";
+        }
+      }
+      else {
+        // Any name not handled above is passed to the base request handler, and its result is
+        // returned as is.
+        retVal = await base.SendRequestAsync(line);
+      }
+
+      return retVal;
+    }
+
+    /// <summary>
+    /// Messages are relayed with an "[OAuth] " prefix so they can be told apart in the session's
+    /// log. Nothing is raised when there is no session.
+    /// </summary>
+    public override void FireLog(int id, string message, string producer) {
+      if (session != null) {
+        session.FireLog(id, "[OAuth] " + message, producer);
+      }
+    }
+
+    public override void FireError(int id, string message) {
+      if (session != null) {
+        session.FireError(id, "[OAuth] " + message);
+      }
+    }
+
+    public override void FireSSLStatus(string message) {
+      if (session != null) {
+        session.FireSSLStatus("[OAuth] " + message);
+      }
+    }
+
+    private HttpSession session;
+    private AuthorizationRequest2 request;
+    private string accessToken;
+    private bool autoRefresh = true;
+    private bool forcePrompt = false;
+    private int certStoreType = 0;
+    private byte[] certStore = CryptoProviderBase.emptyBytes;
+    private string certStorePassword = "";
+    private string certSubject = "";
+  }
+}

@@ -1,0 +1,107 @@
+using System;
+
+namespace CloudStorage2 {
+	/// <summary>
+	/// Turns blob, prefix and container listings into directory entries for the listener.
+	/// </summary>
+	internal sealed class ObjectListingEvents : EventRaiserBase, IBlobListEvents, ITransferEvents, ISslEventSink {
+		public ObjectListingEvents(CloudTransferClient listener) : base(listener) {
+		}
+
+		private AzureBlobProvider provider;
+
+		public void SetListing(AzureBlobProvider request) {
+			provider = request;
+		}
+
+		/// <summary>
+		/// Suppresses start, end and transfer events only once a provider is set and its
+		/// GetCodePage is not true; with no provider nothing is suppressed.
+		/// </summary>
+		protected internal override bool IsSuppressed() {
+			return (provider != null && ((IEngineOptions) provider).GetCodePage() != true);
+		}
+
+		#region Event Members
+		
+		// BlobList Event
+
+		public void FireBlobList(string name, string snapshot, int blobType, string contentType, long contentLength, string contentMD5, string created, string lastModified, string eTag, bool leased, bool deleted, int accessTier) {
+			if (Listener != null) {
+				// Blob and prefix events dereference provider, so SetListing must be called before
+				// any are raised.
+				if (!provider.S) {
+					TextBuffer filter = new TextBuffer();
+					filter.K(provider.Gc());
+
+					// Names for which the buffer's Z check holds are skipped entirely.
+					if (filter.Z(name)) {
+						return;
+					}
+
+					// A trailing slash marks a folder and is removed, so "docs/" is reported as
+					// folder "docs".
+					bool isDir = name.EndsWith("/", StringComparison.Ordinal);
+					if (isDir) {
+						name = ByteArrayHelper.K(name, 0, (name.Length - 1));
+					}
+					// Removes the leading part of length C when the name starts with R, leaving a
+					// relative name. Names that don't match keep their full form.
+					if (filter.C() > 0) {
+						if (name.StartsWith(filter.R(), StringComparison.Ordinal)) {
+							name = ByteArrayHelper.dx(name, filter.C());
+						}
+					}
+					Listener.HandleDirEntry(name, isDir, contentLength, lastModified, "");
+				}
+			}
+		}
+
+		// BlockList Event
+		
+		public void FireBlockList(string blockId, int blockType, int size) {
+		}
+
+		// ContainerList Event
+
+		public void FireContainerList(string name, string lastModified, string eTag, bool leased, int publicAccess) {
+			// Containers are always folders with size 0; no provider is needed here.
+			if (Listener != null) {
+				Listener.HandleDirEntry(name, true, 0, lastModified, "");
+			}
+		}
+		
+		// MetadataList Event
+
+		public void FireMetadataList(string name, string value, string container, string blob, string snapshot) {
+		}
+
+		// PrefixList Event
+
+		public void FirePrefixList(string prefix) {
+			if (Listener != null) {
+				if (!provider.S) {
+					TextBuffer filter = new TextBuffer();
+					filter.K(provider.Gc());
+
+					if (filter.Z(prefix)) {
+						return;
+					}
+
+					bool isDir = prefix.EndsWith("/", StringComparison.Ordinal);
+					if (isDir) {
+						prefix = ByteArrayHelper.K(prefix, 0, (prefix.Length - 1));
+					}
+					if (filter.C() > 0) {
+						if (prefix.StartsWith(filter.R(), StringComparison.Ordinal)) {
+							prefix = ByteArrayHelper.dx(prefix, filter.C());
+						}
+					}
+					Listener.HandleDirEntry(prefix, isDir, 0, "", "");
+				}
+			}
+		}
+
+		#endregion
+	}
+}

@@ -1,0 +1,426 @@
+using System;
+using System.Collections.Generic;
+
+namespace CloudStorage2 {
+    /// <summary>
+    /// Builds an OCSP request for one or more certificates from a single issuer and parses the
+    /// matching response, checking nonce, signer and per-certificate identifiers.
+    /// </summary>
+    internal sealed class OcspClient {
+        public void SetHashAlgorithm(string algorithm) {
+            this.hashAlgorithm = algorithm;
+        }
+
+        public List<SingleResponse> GetSingleResponses() {
+            return this.singleResponses;
+        }
+
+        private void Reset() {
+            this.responderId = "";
+            this.producedAt = "";
+            this.singleResponses = new List<SingleResponse>();
+            this.responseExtensions = new List<X509Extension2>();
+        }
+
+        public void SetIssuerCertificate(byte[] certificate) {
+            this.issuerCertificate = StringUtil.a(certificate);
+        }
+
+        public void AddSerialNumber(byte[] certificate) {
+            this.certificates.Add(certificate);
+        }
+
+        /// <summary>
+        /// Layout is an outer SEQUENCE holding the request body, then an optional [0] signature
+        /// over exactly those body bytes; the body must be fully closed before it is signed.
+        /// </summary>
+        public byte[] BuildRequest() {
+            AsnCodec request = new AsnCodec();
+            request.BeginSequence();
+            bool hasRequestor = !StringUtil.tt(this.requestorName);
+            if (hasRequestor) {
+                // 161 is context tag [1], the requestor name; it is written only when a name was
+                // set.
+                request.BeginContext(161);
+                OcspClient.WriteRequestorName(request, this.requestorName);
+                request.CloseDefiniteElement();
+            }
+
+            request.BeginSequence();
+            for (int i = 0; i < this.certificates.Count; i++) {
+                byte[] certificate = (byte[])this.certificates[i];
+                request.BeginSequence();
+                // Each certificate gets one request entry built from the same issuer, so all
+                // certificates must share the issuer set through SetIssuerCertificate.
+                CertificateId certificateId = OcspClient.CreateCertificateId(this.hashAlgorithm, this.issuerCertificate, certificate);
+                AsnBuilder builder = new AsnBuilder();
+                certificateId.EncodeTo(builder);
+                request.WriteRaw(builder.GetEncoded());
+                request.EndSequence();
+            }
+
+            request.EndSequence();
+            bool hasExtensions = this.requestExtensions.Count > 0;
+            if (hasExtensions) {
+                // 162 is context tag [2] for request extensions, left out entirely when there are
+                // none.
+                request.BeginContext(162);
+                OcspClient.WriteExtensions(request, this.requestExtensions);
+                request.CloseDefiniteElement();
+            }
+
+            request.EndSequence();
+            AsnCodec outer = new AsnCodec();
+            outer.BeginSequence();
+            // The signature covers these encoded body bytes, so nothing may be added to the body
+            // after this point.
+            byte[] array = request.GetEncodedBytes();
+            outer.WriteRaw(array);
+            bool hasSigner = this.signerCertificate != null;
+            if (hasSigner) {
+                outer.BeginContext(160);
+                OcspClient.WriteSignature(outer, array, this.signerCertificate);
+                outer.CloseDefiniteElement();
+            }
+
+            outer.EndSequence();
+            return outer.GetEncodedBytes();
+        }
+
+        /// <summary>
+        /// Expects "type:value", for example "email:x" or "dns:x"; the type is compared
+        /// case-insensitively by prefix, so "dnsname:x" also maps to DNS.
+        /// </summary>
+        private static void WriteRequestorName(AsnCodec codec, string name) {
+            bool empty = StringUtil.tt(name);
+            if (!empty) {
+                int num = name.IndexOf(':');
+                bool flag = num < 0;
+                if (flag) {
+                    // A name with no colon cannot be split into type and value.
+                    throw new CodecException(202, "Bad format in RequestorName");
+                }
+
+                string text = StringUtil.W(name, 0, num).ToLower(System.Globalization.CultureInfo.InvariantCulture);
+                string text2 = StringUtil.ok(name, num + 1);
+                int num2 = 0;
+                GeneralName4 generalName = new GeneralName4();
+                generalName.TextValue = text2;
+                bool flag2 = text.StartsWith("email", StringComparison.Ordinal);
+                if (flag2) {
+                    num2 = 1;
+                } else {
+                    bool flag3 = text.StartsWith("uri", StringComparison.Ordinal);
+                    if (flag3) {
+                        num2 = 6;
+                    } else {
+                        bool flag4 = text.StartsWith("dns", StringComparison.Ordinal);
+                        if (flag4) {
+                            num2 = 2;
+                        } else {
+                            bool flag5 = text.StartsWith("rid", StringComparison.Ordinal);
+                            if (flag5) {
+                                num2 = 8;
+                            } else {
+                                bool flag6 = text.StartsWith("ip", StringComparison.Ordinal);
+                                if (flag6) {
+                                    num2 = 7;
+                                } else {
+                                    bool flag7 = text.StartsWith("dirname", StringComparison.Ordinal);
+                                    if (flag7) {
+                                        num2 = 4;
+                                        throw new CodecException(202, text + " not supported.");
+                                    }
+
+                                    bool flag8 = text.StartsWith("othername", StringComparison.Ordinal);
+                                    if (flag8) {
+                                        throw new CodecException(202, text + " not supported.");
+                                    }
+
+                                    throw new CodecException(202, text + " not supported.");
+                                }
+                            }
+                        }
+                    }
+                }
+
+                // Setting bit 128 marks a context-specific tag, so email (1) is written as [1] and
+                // uri (6) as [6].
+                generalName.SetTagNumber(num2 | 128);
+                codec.WriteRaw(generalName.GetEncodedBytes());
+            }
+        }
+
+        /// <summary>
+        /// Writes the signature block: algorithm identifier, signature bits, then a [0] list
+        /// holding the signer certificate.
+        /// </summary>
+        private static void WriteSignature(AsnCodec codec, byte[] data, Certificate2 certificate) {
+            try {
+                AlgorithmIdentifierSequence algorithm = new AlgorithmIdentifierSequence();
+                // This identifier must stay in step with the "SHA1" hash passed to the signer
+                // below.
+                algorithm.algorithmIdentifier.f = "1.3.14.3.2.26";
+                byte[] array = DataSigner.SignDataWithOptions(certificate, data, "SHA1", false, 1);
+                codec.BeginSequence();
+                codec.WriteRaw(algorithm.GetEncodedBytes());
+                // Wrapped as a BIT STRING so the raw signature bytes are carried unchanged.
+                codec.WriteUnsignedInteger(array, 3);
+                codec.BeginContext(160);
+                codec.BeginSequence();
+                codec.WriteRaw(certificate.GetRawData());
+                codec.EndSequence();
+                codec.EndSequence();
+            } catch (CodecException ex) {
+                // Codec errors pass through as they are; any other failure is wrapped so callers
+                // see one exception type.
+                throw ex;
+            } catch (Exception ex2) {
+                throw new CodecException(ex2);
+            }
+        }
+
+        private static void WriteExtensions(AsnCodec codec, List<X509Extension2> extensions) {
+            bool flag = extensions.Count == 0;
+            if (!flag) {
+                Extensions encoded = new Extensions();
+                
+                foreach (X509Extension2 current in extensions) {
+                    string oid = current.Oid;
+                    Extension2 extension = new Extension2();
+                    extension.Identifier.f = oid;
+                    extension.Value.content = current.Value;
+                    extension.Critical.constructed = false;
+                    encoded.AddChild(extension);
+                }
+
+                codec.WriteRaw(encoded.GetEncodedBytes());
+            }
+        }
+
+        /// <summary>
+        /// Name and key hashes come from the issuer; the serial number comes from the certificate
+        /// under test.
+        /// </summary>
+        private static CertificateId CreateCertificateId(string algorithm, byte[] issuer, byte[] certificate) {
+            CertificateEntry2 issuerEntry = new CertificateEntry2(issuer);
+            CertificateEntry2 certificateEntry = new CertificateEntry2(certificate);
+            SignedDataBody issuerBody = issuerEntry.Structure.S.v;
+            SignedDataBody certificateBody = certificateEntry.Structure.S.v;
+
+            byte[] nameHash;
+            byte[] keyHash;
+            try {
+                nameHash = CryptoEngine.ComputeHash(algorithm, issuerBody.CrlSet.o);
+                AsnCodec keyReader = new AsnCodec(issuerBody.SignerSet.L.S());
+                // The key hash covers only the contents of the public key BIT STRING, hence the
+                // explicit read before hashing.
+                keyHash = CryptoEngine.ComputeHash(algorithm, keyReader.ReadBitString());
+            } catch (CodecException ex) {
+                throw ex;
+            } catch (Exception ex2) {
+                throw new CodecException(ex2);
+            }
+
+            CertificateId certificateId = new CertificateId();
+            certificateId.HashAlgorithm.A = HashOidMapper.OidFromHashName(algorithm);
+            certificateId.IssuerKeyHash = keyHash;
+            certificateId.IssuerNameHash = nameHash;
+            certificateId.SerialNumber = certificateBody.DigestAlgorithms.content;
+            return certificateId;
+        }
+
+        /// <summary>
+        /// Clears earlier results first so a failed parse never leaves data from a previous
+        /// response.
+        /// </summary>
+        public void ParseResponse(byte[] data) {
+            this.Reset();
+            OcspResponse response = new OcspResponse();
+            response.DecodeFrom(new AsnParser(data));
+            bool flag = response.Status != 0;
+            if (flag) {
+                throw new CodecException(280, response.GetStatusMessage());
+            }
+
+            bool flag2 = response.ResponseBytes == null;
+            if (flag2) {
+                throw new CodecException(280, "ResponseTypes field is missed");
+            }
+
+            // Only the basic OCSP response type is accepted.
+            bool flag3 = !response.ResponseBytes.R.Equals("1.3.6.1.5.5.7.48.1.1");
+            if (flag3) {
+                throw new CodecException(280, "Unknown ResponseType: " + response.ResponseBytes.R);
+            }
+
+            this.ProcessResponseData(response.ResponseBytes.N);
+            // Responses are matched to requests by position, so the count must equal the number of
+            // certificates asked about.
+            bool flag4 = this.singleResponses.Count != this.certificates.Count;
+            if (flag4) {
+                throw new CodecException(280, "Invalid response");
+            }
+
+            for (int i = 0; i < this.singleResponses.Count; i++) {
+                SingleResponse single = this.singleResponses[i];
+                // Each identifier is rebuilt with the hash algorithm the responder chose, so it
+                // compares cleanly whatever hash was used in the request.
+                CertificateId expected = OcspClient.CreateCertificateId(HashOidMapper.HashNameFromOid(single.CertId.HashAlgorithm.A), this.issuerCertificate, (byte[])this.certificates[i]);
+                bool flag5 = !OcspClient.CertificateIdsMatch(single.CertId, expected);
+                if (flag5) {
+                    throw new CodecException(280, "Invalid response");
+                }
+            }
+        }
+
+        private void ProcessResponseData(OcspResponseData data) {
+            bool flag = data.ResponderId.d != null;
+            if (flag) {
+                this.responderId = data.ResponderId.d.ToString();
+            } else {
+                this.responderId = StringUtil.fc(data.ResponderId.o);
+            }
+
+            this.producedAt = data.ResponderId.A;
+            this.singleResponses = data.ResponderId.fnm;
+            this.responseExtensions = data.ResponderId.B;
+            // When a nonce was sent, the response must echo the same value or it is treated as
+            // possibly replayed.
+            X509Extension2 requestNonce = this.FindExtension(this.requestExtensions, "1.3.6.1.5.5.7.48.1.2");
+            bool flag2 = requestNonce != null;
+            if (flag2) {
+                X509Extension2 responseNonce = this.FindExtension(this.responseExtensions, "1.3.6.1.5.5.7.48.1.2");
+                bool flag3 = responseNonce == null || !StringUtil.X(requestNonce.Value, responseNonce.Value);
+                if (flag3) {
+                    throw new CodecException(280, "Invalid response Nonce");
+                }
+            }
+
+            // Looks for the responder's own certificate among those in the response; entries that
+            // fail to parse are skipped.
+            byte[] array = null;
+            for (int i = 0; data.CertificateList != null && i < data.CertificateList.Count; i++) {
+                try {
+                    X509Certificate3 certificate = data.CertificateList[i];
+                    bool flag4;
+                    // A 40-character responder ID is taken as a hex SHA-1 key hash (20 bytes);
+                    // anything else is compared as a distinguished name.
+                    if (this.responderId.Length == 40) {
+                        byte[] keyHash = CryptoEngine.ComputeHash("SHA1", certificate.TbsCertificate.fnz.fob);
+                        flag4 = !StringUtil.fc(keyHash).Equals(this.responderId);
+                        if (flag4) {
+                            continue;
+                        }
+                    } else {
+                        string subject = data.CertificateList[i].TbsCertificate.k.ToString();
+                        flag4 = !CertificateIssuer.ContainsDistinguishedName(subject, this.responderId);
+                        if (flag4) {
+                            continue;
+                        }
+                    }
+
+                    AsnBuilder builder = new AsnBuilder();
+                    certificate.EncodeTo(builder);
+                    array = builder.GetEncoded();
+                    break;
+                } catch (Exception) {
+                }
+            }
+
+            // A delegated responder certificate is checked against the issuer; with none found,
+            // the issuer itself must have signed the response.
+            bool flag6 = array != null;
+            if (flag6) {
+                OcspClient.VerifySigningCertificate(array, this.issuerCertificate);
+            } else {
+                array = this.issuerCertificate;
+            }
+
+            bool flag7 = array == null;
+            if (flag7) {
+                throw new CodecException(280, "No certificate founded to verify the signature of the response");
+            }
+
+            Certificate2 cert = new Certificate2(array);
+            try {
+                bool flag8 = !CertificateIssuer.CheckSignature(cert, data.ProducedAt, data.Version, data.HashAlgorithm);
+                if (flag8) {
+                    throw new CodecException(280, "Invalid signature");
+                }
+            } catch (CodecException ex) {
+                throw ex;
+            } catch (Exception) {
+                throw new CodecException(280, "Invalid signature value");
+            }
+        }
+
+        /// <summary>
+        /// Accepts the signer if it is the issuer, or if it carries the OCSP signing usage and was
+        /// issued by the issuer; any failure becomes one uniform error.
+        /// </summary>
+        private static void VerifySigningCertificate(byte[] signer, byte[] issuer) {
+            try {
+                Certificate2 signerCertificate = new Certificate2(signer);
+                Certificate2 issuerCertificate = new Certificate2(issuer);
+                bool flag = CertificateIssuer.ContainsDistinguishedName(signerCertificate.GetSubjectName(), issuerCertificate.GetSubjectName());
+                if (!flag) {
+                    string usage = signerCertificate.GetEnhancedKeyUsage();
+                    // This usage value marks certificates allowed to sign OCSP responses.
+                    bool flag2 = !usage.Contains("1.3.6.1.5.5.7.3.9");
+                    if (flag2) {
+                        throw new CodecException(280, "Untrusted certificate is used to sign the response");
+                    }
+
+                    bool flag3 = !CertificateIssuer.ContainsDistinguishedName(signerCertificate.GetSubjectDisplay(), issuerCertificate.GetSubjectName());
+                    if (flag3) {
+                        throw new CodecException(280, "Untrusted certificate is used to sign the response");
+                    }
+                }
+            } catch (Exception) {
+                throw new CodecException(280, "Failed to verify the signing certificate");
+            }
+        }
+
+        private X509Extension2 FindExtension(List<X509Extension2> extensions, string oid) {
+            for (int i = 0; i < extensions.Count; i++) {
+                bool flag = extensions[i].Oid.Equals(oid);
+                if (flag) {
+                    return extensions[i];
+                }
+            }
+
+            return null;
+        }
+
+        /// <summary>
+        /// All four parts must agree: hash algorithm, issuer name hash, issuer key hash and serial
+        /// number.
+        /// </summary>
+        private static bool CertificateIdsMatch(CertificateId first, CertificateId second) {
+            return first.HashAlgorithm.A.Equals(second.HashAlgorithm.A) && StringUtil.X(first.IssuerNameHash, second.IssuerNameHash) && StringUtil.X(first.IssuerKeyHash, second.IssuerKeyHash) && StringUtil.X(first.SerialNumber, second.SerialNumber);
+        }
+
+        private byte[] issuerCertificate = CryptoProviderBase.emptyBytes;
+
+        private ObjectList2 certificates = new ObjectList2();
+
+        private ObjectList2 otherCertificates = new ObjectList2();
+
+        private List<X509Extension2> requestExtensions = new List<X509Extension2>();
+
+        private string hashAlgorithm = "sha1";
+
+        private string requestorName = "";
+
+        private Certificate2 signerCertificate = null;
+
+        private string responderId = "";
+
+        private string producedAt = "";
+
+        private List<SingleResponse> singleResponses = new List<SingleResponse>();
+
+        private List<X509Extension2> responseExtensions = new List<X509Extension2>();
+    }
+}

@@ -1,0 +1,140 @@
+using System;
+using System.Collections;
+using System.Security.Cryptography.X509Certificates;
+
+namespace CloudStorage2
+{
+	/// <summary>
+	/// Object that holds a PKCS#11 certificate store
+	/// </summary>
+	internal sealed class Pkcs11CertificateStore2
+	{
+    /// <summary>
+    /// Loads a PKCS#11 certificate store from its serialized form.
+    /// </summary>
+    /// <param name="psApplicationArgs">Cryptoki library path followed by the encoded store data</param>
+    public void LoadCertificate(string psApplicationArgs, string psCertSubject)
+    {
+      try
+      {
+        // Both CRLF and lone CR are folded to LF so the single "\n" search below finds the end of
+        // the library path whatever line endings the text arrived with.
+        psApplicationArgs = psApplicationArgs.Replace("\r\n", "\n").Replace("\r", "\n");
+
+        // The first line is the Cryptoki library path and everything after the first newline is
+        // the store body; the search is ordinal so culture rules cannot shift the split.
+        int libIndex = psApplicationArgs.IndexOf("\n", StringComparison.Ordinal);
+        // A store without any newline has no library line, so it is rejected before any decoding
+        // is attempted.
+        if (libIndex < 0)
+          throw new CryptoException(202, "Invalid PKCS#11 certificate store: PKCS#11 Cryptoki library missed.");
+
+        String lib = ByteArrayHelper.K(psApplicationArgs, 0, libIndex);
+        String certData = ByteArrayHelper.K(psApplicationArgs, libIndex + 1, psApplicationArgs.Length);
+
+        // The body must be a PEM block labelled "SECURITY KEY", the same label that SerializeStore
+        // writes.
+        byte[] bCertData = (byte[])KeyCertificateCodec.ExtractPemBlock(certData, "SECURITY KEY");
+        Asn1Builder keyDataReader = new Asn1Builder(bCertData);
+        keyDataReader.oI();
+        // Fourteen elements (indexes 0 to 13) are required; index 14, the certificate subject, is
+        // optional and read only when present.
+        if (keyDataReader.oQ() < 14)
+          throw new CryptoException(202, "Invalid PKCS#11 certificate store");
+
+        ThreadWaiter.S(Attributes, "PKCS11_DLL_PATH", lib);
+
+        // The element order here must match the write order in SerializeStore exactly, because
+        // fields are read by position and not by name.
+        ThreadWaiter.S(Attributes, "PKCS11_SLOT_ID", (object)keyDataReader.tl(0).l());
+        ThreadWaiter.S(Attributes, "PKCS11_SLOT_DESC", keyDataReader.tl(1).t());
+        ThreadWaiter.S(Attributes, "PKCS11_MANUFACTURER_ID", keyDataReader.tl(2).t());
+        ThreadWaiter.S(Attributes, "PKCS11_HARDWARE_VERSION", keyDataReader.tl(3).t());
+        ThreadWaiter.S(Attributes, "PKCS11_FIRMWARE_VERSION", keyDataReader.tl(4).t());
+
+        ThreadWaiter.S(Attributes, "PKCS11_TOKEN_LABEL", keyDataReader.tl(5).t());
+        ThreadWaiter.S(Attributes, "PKCS11_TOKEN_MANUFACTURER_ID", keyDataReader.tl(6).t());
+        ThreadWaiter.S(Attributes, "PKCS11_TOKEN_MODEL", keyDataReader.tl(7).t());
+        ThreadWaiter.S(Attributes, "PKCS11_SERIAL_NUMBER", keyDataReader.tl(8).t());
+
+        String publicKeyPem = ByteArrayHelper.dC(keyDataReader.tl(9).t());
+        ThreadWaiter.S(Attributes, "PKCS11_PUBLIC_KEY_PEM", publicKeyPem);
+        ThreadWaiter.S(Attributes, "PKCS11_KEY_ID", keyDataReader.tl(10).t());
+        ThreadWaiter.S(Attributes, "PKCS11_CERT_NAME", ByteArrayHelper.dM(keyDataReader.tl(11).t())); //convert to hex display format
+        // Key handles are stored as decimal text and parsed back into ulong values, which
+        // SerializeStore expects when it casts them.
+        ThreadWaiter.S(Attributes, "PKCS11_PRIVATE_KEY_HANDLE", (object)(ulong)ByteArrayHelper.dL(ByteArrayHelper.dC(keyDataReader.tl(12).t())));
+        ThreadWaiter.S(Attributes, "PKCS11_PUBLIC_KEY_HANDLE", (object)(ulong)ByteArrayHelper.dL(ByteArrayHelper.dC(keyDataReader.tl(13).t())));
+
+        // Stores written without a subject hold exactly fourteen elements, so the subject
+        // attribute is left unset for them.
+        if (keyDataReader.oQ() > 14)
+          ThreadWaiter.S(Attributes, "PKCS11_CERT_SUBJECT", keyDataReader.tl(14).t());
+
+        // The public key field holds either a full certificate or a bare public key PEM, and each
+        // form is loaded by a different path.
+        if (publicKeyPem.StartsWith("-----BEGIN CERTIFICATE-----", StringComparison.Ordinal))
+        {
+          this.Certificate = new CertificateWrapper(ByteArrayHelper.n(ByteArrayHelper.df(publicKeyPem), "CERTIFICATE"));
+          KeyData = this.Certificate.key;
+        }
+        else
+        {
+          this.KeyData = new KeyContainer();
+          KeyCertificateCodec.LoadKeyFromPem(this.KeyData, publicKeyPem);
+        }
+
+        // The key container shares this store's attribute table rather than a copy, so later
+        // changes through either object are seen by both.
+        this.KeyData.Attributes = Attributes;
+      }
+      catch (Exception ex)
+      {
+        // Every failure, including the length and label checks above, is rewrapped with code 202
+        // so callers see a single error type.
+        throw new CryptoException(202, "Failed to parse PKCS11 certificate: " +
+                                 CryptoException.ExceptionMessage(ex));
+      }
+
+      return;
+    }
+
+		/// <summary>
+		/// Writes the store in the form LoadCertificate reads: the library path, a newline, then a
+		/// "SECURITY KEY" PEM block with the fields in the same order.
+		/// </summary>
+		public String SerializeStore(string options)
+		{
+			var lib = (string)ThreadWaiter.Q((IDictionary)Attributes, (object)"PKCS11_DLL_PATH");
+			var writer = new Asn1Builder();
+			writer.oJ();
+			// Every attribute is cast directly, so a missing or wrongly typed attribute fails here
+			// instead of being written as empty.
+			writer.tt((int)ThreadWaiter.Q((IDictionary)Attributes, (object)"PKCS11_SLOT_ID"));
+			writer.tS((byte[])ThreadWaiter.Q((IDictionary)Attributes, (object)"PKCS11_SLOT_DESC"));
+			writer.tS((byte[])ThreadWaiter.Q((IDictionary)Attributes, (object)"PKCS11_MANUFACTURER_ID"));
+			writer.tS((byte[])ThreadWaiter.Q((IDictionary)Attributes, (object)"PKCS11_HARDWARE_VERSION"));
+			writer.tS((byte[])ThreadWaiter.Q((IDictionary)Attributes, (object)"PKCS11_FIRMWARE_VERSION"));
+			writer.tS((byte[])ThreadWaiter.Q((IDictionary)Attributes, (object)"PKCS11_TOKEN_LABEL"));
+			writer.tS((byte[])ThreadWaiter.Q((IDictionary)Attributes, (object)"PKCS11_TOKEN_MANUFACTURER_ID"));
+			writer.tS((byte[])ThreadWaiter.Q((IDictionary)Attributes, (object)"PKCS11_TOKEN_MODEL"));
+			writer.tS((byte[])ThreadWaiter.Q((IDictionary)Attributes, (object)"PKCS11_SERIAL_NUMBER"));
+			writer.tS(ByteArrayHelper.dV((string)ThreadWaiter.Q((IDictionary)Attributes, (object)"PKCS11_PUBLIC_KEY_PEM")));
+			writer.tS((byte[])ThreadWaiter.Q((IDictionary)Attributes, (object)"PKCS11_KEY_ID"));
+			writer.tS(ByteArrayHelper.dV((string)ThreadWaiter.Q((IDictionary)Attributes, (object)"PKCS11_CERT_NAME")));
+			writer.tS(ByteArrayHelper.dV(((ulong)ThreadWaiter.Q((IDictionary)Attributes, (object)"PKCS11_PRIVATE_KEY_HANDLE")).ToString()));
+			writer.tS(ByteArrayHelper.dV(((ulong)ThreadWaiter.Q((IDictionary)Attributes, (object)"PKCS11_PUBLIC_KEY_HANDLE")).ToString()));
+			// The subject is always written, so output of this method carries fifteen elements
+			// even when the store was loaded with fourteen.
+			writer.tS((byte[])ThreadWaiter.Q((IDictionary)Attributes, (object)"PKCS11_CERT_SUBJECT"));
+			writer.oW();
+			return lib + "\n-----BEGIN SECURITY KEY-----\n" +
+			       ByteArrayHelper.M(writer.oR()) + "\n-----END SECURITY KEY-----";
+		}
+
+    public CertificateWrapper Certificate = null;
+    public KeyContainer KeyData = null;
+
+    public Hashtable Attributes = new Hashtable();
+	}
+}

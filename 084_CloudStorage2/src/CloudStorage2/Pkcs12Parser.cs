@@ -1,0 +1,450 @@
+using System;
+
+namespace CloudStorage2
+{
+	/// <summary>
+	/// Parses a PKCS#12 store into parallel lists. The certificate lists share an index, as do the
+	/// key lists, and keys are joined to certificates through their local key ids.
+	/// </summary>
+	internal sealed class Pkcs12Parser
+	{
+		public ObjectList2 Certificates = new ObjectList2();
+
+		public ObjectList2 CertificateLocalKeyIds = new ObjectList2();
+
+		public ObjectList2 CertificateFriendlyNames = new ObjectList2();
+
+		public ObjectList2 PrivateKeys = new ObjectList2();
+
+		public ObjectList2 KeyLocalKeyIds = new ObjectList2();
+
+		public ObjectList2 KeyFriendlyNames = new ObjectList2();
+
+		private string password = "";
+
+		public byte[] RawData = CryptoProviderBase.emptyBytes;
+
+		public CertificateEntry2 PrimaryCertificate = null;
+
+		public KeyStore PrimaryKey = null;
+
+		private string keyAlgorithm = "";
+
+		public void Load(byte[] a, string b)
+		{
+			if (a == null || a.Length == 0)
+			{
+				return;
+			}
+			// Input that fails the StringUtil.fV check is first converted by StringUtil.R, so the
+			// decoder always receives a converted form.
+			if (!StringUtil.fV(a))
+			{
+				a = StringUtil.R(1, a);
+			}
+			password = b;
+			EncryptedInfoSequence info = new EncryptedInfoSequence();
+			info.Decode(a);
+			ContentInfoList contentList = new ContentInfoList();
+			if (info.contentInfo.L.o is DataContentInfo)
+			{
+				AsnParser parser = new AsnParser(((DataContentInfo)info.contentInfo.L.o).content);
+				contentList.ReadList(parser);
+			}
+			for (int i = 0; i < contentList.Items.Count; i++)
+			{
+				ContentInfo2 item = contentList.Items[i];
+				if (item.Payload != null)
+				{
+					ParseSafeContents(item.Payload);
+				}
+				else if (item.Enveloped != null)
+				{
+					EnvelopedHeader header = item.Enveloped;
+					byte[] array = DecryptWithFallback(header.Content.W.R(), header.Content.S);
+					ParseSafeContents(array);
+				}
+			}
+			RawData = a;
+			// A store without certificates is rejected even if it holds keys.
+			PrimaryCertificate = ((Certificates.Count == 0) ? null : new CertificateEntry2((ExtendedCertificateOrCertificate)Certificates[0]));
+			if (PrimaryCertificate == null)
+			{
+				throw new CodecException("error");
+			}
+			// The primary key is the first key whose local id matches any certificate, which is
+			// not necessarily the key of certificate 0.
+			for (int j = 0; j < CertificateLocalKeyIds.Count; j++)
+			{
+				if (!StringUtil.tt(GetPrivateKeyByLocalId((string)CertificateLocalKeyIds[j])))
+				{
+					PrimaryKey = new KeyStore();
+					CertificateIssuer.LoadPem(PrimaryKey, GetPrivateKeyByLocalId((string)CertificateLocalKeyIds[j]));
+					break;
+				}
+			}
+		}
+
+		public void EnsurePrimaryKey()
+		{
+			if (PrimaryKey == null && PrivateKeys.Count > 0)
+			{
+				PrimaryKey = new KeyStore();
+				CertificateIssuer.LoadPem(PrimaryKey, (string)PrivateKeys[0]);
+			}
+		}
+
+		public KeyStore GetPrimaryKey()
+		{
+			if (PrimaryKey != null)
+			{
+				return PrimaryKey;
+			}
+			if (PrimaryCertificate != null)
+			{
+				return PrimaryCertificate.Certificate;
+			}
+			return null;
+		}
+
+		private void ParseSafeContents(byte[] a)
+		{
+			SafeContentsSequence2 contents = new SafeContentsSequence2();
+			contents.Decode(a);
+			for (int i = 0; i < contents.ChildCount(); i++)
+			{
+				SafeBagSequence bag = (SafeBagSequence)contents.GetChild(i);
+				if (bag.bagValueField.o is EncryptedContentSequence)
+				{
+					EncryptedContentSequence certBag = (EncryptedContentSequence)bag.bagValueField.o;
+					if (certBag.contentTypeOid.f.Equals("1.2.840.113549.1.9.22.1"))
+					{
+						ExtendedCertificateOrCertificate certificate = new ExtendedCertificateOrCertificate();
+						certificate.Decode(((CertBagSequence)certBag.contentBytes.o).content);
+						// The localKeyId and friendlyName attributes are added for every
+						// certificate bag, as empty strings when absent, so that the lists stay
+						// aligned by index.
+						CertificateLocalKeyIds.Add(GetAttributeValue(bag.attributesField.y, "1.2.840.113549.1.9.21"));
+						CertificateFriendlyNames.Add(GetAttributeValue(bag.attributesField.y, "1.2.840.113549.1.9.20"));
+						Certificates.Add(certificate);
+					}
+				}
+				else if (bag.bagValueField.o is ParamsOid)
+				{
+					KeyLocalKeyIds.Add(GetAttributeValue(bag.attributesField.y, "1.2.840.113549.1.9.21"));
+					KeyFriendlyNames.Add(GetAttributeValue(bag.attributesField.y, "1.2.840.113549.1.9.20"));
+					PrivateKeys.Add(StringUtil.fk(StringUtil.G(DecryptPrivateKeyInfo(bag.bagValueField.o.GetEncodedBytes()), "PRIVATE KEY")));
+				}
+			}
+		}
+
+		private string GetAttributeValue(ObjectList2 a, string b)
+		{
+			for (int i = 0; i < a.Count; i++)
+			{
+				AttributeSetItem attribute = (AttributeSetItem)a[i];
+				if (attribute.F.f.Equals(b))
+				{
+					Asn1Element element = attribute.o.GetChild(0);
+					byte[] content = element.content;
+					if (b.Equals("1.2.840.113549.1.9.21") && element.tagNumber == 4)
+					{
+						// A localKeyId is read only from an OCTET STRING (tag 4), and a friendly
+						// name only from a BMPString (tag 30). Any other tag yields an empty
+						// string.
+						return StringUtil.J(content, 0, content.Length).ToString() ?? "";
+					}
+					if (b.Equals("1.2.840.113549.1.9.20") && element.tagNumber == 30)
+					{
+						string w = StringUtil.oM(content, "UTF-16BE");
+						// Trailing NUL characters are stripped from the UTF-16BE decoded name.
+						while (w.Length > 0 && w[w.Length - 1] == '\0')
+						{
+							w = StringUtil.W(w, 0, w.Length - 1);
+						}
+						return w;
+					}
+				}
+			}
+			return "";
+		}
+
+		/// <summary>
+		/// An empty password and "\0" are both treated as blank. If a blank password fails or
+		/// yields invalid ASN.1, the other blank form is tried once, and its errors are ignored. A
+		/// non-blank password error is rethrown.
+		/// </summary>
+		private byte[] DecryptWithFallback(byte[] a, AlgorithmIdentifier3 b)
+		{
+			byte[] array = null;
+			try
+			{
+				array = DecryptData(a, b);
+			}
+			catch (Exception ex)
+			{
+				if (!password.Equals("") && !password.Equals("\0"))
+				{
+					throw ex;
+				}
+			}
+			if ((password.Equals("") || password.Equals("\0")) && (array == null || !AsnCodec.IsValid(array)))
+			{
+				string saved = password;
+				try
+				{
+					password = ((!password.Equals("")) ? "" : "\0");
+					byte[] array2 = DecryptData(a, b);
+					if (AsnCodec.IsValid(array2))
+					{
+						array = array2;
+					}
+				}
+				catch (Exception)
+				{
+				}
+				finally
+				{
+					// The caller's password is restored even if the retry throws, so later bags
+					// still decrypt with it.
+					password = saved;
+				}
+			}
+			return array;
+		}
+
+		private byte[] DecryptData(byte[] a, AlgorithmIdentifier3 b)
+		{
+			string oid = b.Oid;
+			int size;
+			// For PBES2, only HMAC-SHA256 is accepted as the PRF, and only AES-256-CBC,
+			// AES-128-CBC or DES-EDE3-CBC as the cipher. Anything else throws code 271.
+			if (oid.Equals("1.2.840.113549.1.5.13"))
+			{
+				KeyDerivationBlock block = (KeyDerivationBlock)b.ParsedParameters;
+				byte[] salt = block.Params.o;
+				int iterations = block.Params.fol;
+				string prf = block.Params.fom.Oid;
+				string scheme = block.Tail.Oid;
+				AsnCodec codec = new AsnCodec(block.Tail.Parameters);
+				byte[] iv = codec.ReadContent();
+				if (prf.Equals("1.2.840.113549.2.9"))
+				{
+					prf = "hmacsha256";
+				}
+				else
+				{
+					throw new CodecException(271, "Cannot open certificate store: The specified hash algorithm is not supported for PBES2, oid=" + prf);
+				}
+				if (scheme.Equals("2.16.840.1.101.3.4.1.42"))
+				{
+					scheme = "AES-256-CBC";
+				}
+				else if (scheme.Equals("2.16.840.1.101.3.4.1.2"))
+				{
+					scheme = "AES-128-CBC";
+				}
+				else if (scheme.Equals("1.2.840.113549.3.7"))
+				{
+					scheme = "DES-EDE3-CBC";
+				}
+				else
+				{
+					throw new CodecException(271, "Cannot open certificate store: The specified encryption algorithm is not supported for PBES2, oid=" + scheme);
+				}
+				return CertificateIssuer.DecryptPrivateKeyCore(a, password, scheme, salt, false, prf, iterations, iv);
+			}
+			// In FIPS mode, every non-PBES2 scheme is rejected with code 9999.
+			if (CryptoProviderBase.useFipsCompliant)
+			{
+				throw new CodecException(9999, "PBES1 algorithm " + oid + " is not supported in FIPS mode.");
+			}
+			// Key sizes are in bits. For example, 192 bits gives a 24-byte triple-DES key; an
+			// unknown OID leaves size 0, and it returns empty before decrypting.
+			size = 0;
+			if (oid.Equals("1.2.840.113549.1.12.1.1"))
+			{
+				size = 128;
+			}
+			else if (oid.Equals("1.2.840.113549.1.12.1.2"))
+			{
+				size = 40;
+			}
+			else if (oid.Equals("1.2.840.113549.1.12.1.3"))
+			{
+				size = 192;
+			}
+			else if (oid.Equals("1.2.840.113549.1.12.1.4"))
+			{
+				size = 128;
+			}
+			else if (oid.Equals("1.2.840.113549.1.12.1.5"))
+			{
+				size = 128;
+			}
+			else if (oid.Equals("1.2.840.113549.1.12.1.6"))
+			{
+				size = 40;
+			}
+			SizedBlob blob = (SizedBlob)b.ParsedParameters;
+			Pkcs12KeyDerivation derivation = new Pkcs12KeyDerivation();
+			derivation.o(blob.Data);
+			derivation.n("SHA1");
+			derivation.E(password);
+			try
+			{
+				byte[] key = derivation.e(blob.Count, size / 8);
+				byte[] iv = derivation.o(blob.Count, 8);
+				CryptoEngine engine = new CryptoEngine();
+				string op = "";
+				if (oid.Equals("1.2.840.113549.1.12.1.1") || oid.Equals("1.2.840.113549.1.12.1.2"))
+				{
+					op = "rc4";
+				}
+				else if (oid.Equals("1.2.840.113549.1.12.1.3") || oid.Equals("1.2.840.113549.1.12.1.4"))
+				{
+					op = "tripledes";
+				}
+				else if (oid.Equals("1.2.840.113549.1.12.1.5") || oid.Equals("1.2.840.113549.1.12.1.6"))
+				{
+					op = "rc2";
+				}
+				else
+				{
+					return CryptoProviderBase.emptyBytes;
+				}
+				System.Security.Cryptography.CipherMode mode = System.Security.Cryptography.CipherMode.CBC;
+				System.Security.Cryptography.PaddingMode padding = System.Security.Cryptography.PaddingMode.PKCS7;
+				engine.InitializeSymmetric(op, key, iv, true, mode, padding);
+				return engine.DecryptBlocks(a, 0, a.Length, true);
+			}
+			catch (Exception ex)
+			{
+				// Code 9999 passes through unchanged. A "Bad Data." error becomes code 500, and
+				// any other failure is reported as a wrong password, code 271.
+				if (ex is CodecException && ((CodecException)ex).GetCode() == 9999)
+				{
+					throw (CodecException)ex;
+				}
+				if (ex is System.Security.Cryptography.CryptographicException && ex.Message.Equals("Bad Data.\r\n"))
+				{
+					throw new CodecException(500, "Private key could not be parsed.");
+				}
+				throw new CodecException(ex, 271, "Cannot open certificate store: The specified password is not correct.");
+			}
+		}
+
+		/// <summary>
+		/// Returns an empty string when the id matches no key; callers test for that before
+		/// loading.
+		/// </summary>
+		public string GetPrivateKeyByLocalId(string a)
+		{
+			for (int i = 0; i < KeyLocalKeyIds.Count; i++)
+			{
+				string text = (string)KeyLocalKeyIds[i];
+				if (text.Equals(a))
+				{
+					return (string)PrivateKeys[i];
+				}
+			}
+			return "";
+		}
+
+		private byte[] DecryptPrivateKeyInfo(byte[] a)
+		{
+			byte[] array = null;
+			if (a != null)
+			{
+				Header header = new Header();
+				header.ReadHeader(new AsnParser(a));
+				array = DecryptWithFallback(header.Value, header.Parts);
+			}
+			TbsCertificate3 info = new TbsCertificate3();
+			try
+			{
+				info.Decode(array);
+			}
+			catch (Exception)
+			{
+				throw new CodecException(500, "Private key could not be parsed.");
+			}
+			// RSA keys are rewritten with version 0 and the algorithm OID alone. DSA and EC keys
+			// keep the original algorithm identifier.
+			keyAlgorithm = info.SerialNumber.D.f;
+			if (keyAlgorithm.Equals("1.2.840.113549.1.1.1"))
+			{
+				byte[] array2 = StringUtil.a(info.SignatureAlgorithm.content);
+				info = new TbsCertificate3();
+				info.Version.Q = 0;
+				info.SerialNumber.D.f = keyAlgorithm;
+				info.SignatureAlgorithm.content = array2;
+				return StringUtil.a(info.GetEncodedBytes());
+			}
+			if (keyAlgorithm.Equals("1.2.840.10040.4.1"))
+			{
+				byte[] array3 = StringUtil.a(info.SignatureAlgorithm.content);
+				TbsCertificate3 info2 = new TbsCertificate3();
+				info2.Version.Q = 0;
+				info2.SerialNumber = info.SerialNumber;
+				info2.SignatureAlgorithm.content = array3;
+				return StringUtil.a(info2.GetEncodedBytes());
+			}
+			if (keyAlgorithm.Equals("1.2.840.10045.2.1"))
+			{
+				byte[] array4 = StringUtil.a(info.SignatureAlgorithm.content);
+				TbsCertificate3 info3 = new TbsCertificate3();
+				info3.Version.Q = 0;
+				info3.SerialNumber = info.SerialNumber;
+				info3.SignatureAlgorithm.content = array4;
+				return StringUtil.a(info3.GetEncodedBytes());
+			}
+			// Ed25519, Ed448, X25519 and X448 keys are written as version 1. When no public key is
+			// stored, it is derived from the private key and attached with context tag 129.
+			if (keyAlgorithm.Equals("1.3.101.112") || keyAlgorithm.Equals("1.3.101.113"))
+			{
+				byte[] array5 = StringUtil.a(info.SignatureAlgorithm.content);
+				TbsCertificate3 info4 = new TbsCertificate3();
+				info4.Version.Q = 1;
+				info4.SerialNumber = info.SerialNumber;
+				info4.SignatureAlgorithm.content = array5;
+				if (info.TrailingBytes == null || info.TrailingBytes.Length == 0)
+				{
+					EcParams ecParams = new EcParams();
+					ecParams.l(info.SerialNumber.D.f);
+					AsnCodec reader = new AsnCodec(array5);
+					ecParams.x = reader.ReadContent();
+					ecParams.v();
+					AsnCodec writer = new AsnCodec();
+					writer.WriteBytes(ecParams.bgq, 129);
+					info.TrailingBytes = writer.GetEncodedBytes();
+				}
+				info4.TrailingBytes = info.TrailingBytes;
+				return StringUtil.a(info4.GetEncodedBytes());
+			}
+			if (keyAlgorithm.Equals("1.3.101.110") || keyAlgorithm.Equals("1.3.101.111"))
+			{
+				byte[] array6 = StringUtil.a(info.SignatureAlgorithm.content);
+				TbsCertificate3 info5 = new TbsCertificate3();
+				info5.Version.Q = 1;
+				info5.SerialNumber = info.SerialNumber;
+				info5.SignatureAlgorithm.content = array6;
+				if (info.TrailingBytes == null || info.TrailingBytes.Length == 0)
+				{
+					EcParams ecParams2 = new EcParams();
+					ecParams2.l(info.SerialNumber.D.f);
+					AsnCodec reader2 = new AsnCodec(array6);
+					ecParams2.x = reader2.ReadContent();
+					ecParams2.v();
+					AsnCodec writer2 = new AsnCodec();
+					writer2.WriteBytes(ecParams2.bgq, 129);
+					info.TrailingBytes = writer2.GetEncodedBytes();
+				}
+				info5.TrailingBytes = info.TrailingBytes;
+				return StringUtil.a(info5.GetEncodedBytes());
+			}
+			// Unrecognised key algorithms yield null.
+			return null;
+		}
+	}
+}

@@ -1,0 +1,187 @@
+using System;
+using System.Data.SqlClient;
+using System.Data.Sql;
+using System.Data.SqlTypes;
+using System.Net.Sockets;
+using System.Security.Cryptography;
+using nsoftware.CloudStorage.System.Asn1;
+using nsoftware.CloudStorage.System.Security;
+using nsoftware.CloudStorage.System.Net.Security;
+using nsoftware.CloudStorage.System.Security.Authentication.ExtendedProtection;
+using nsoftware.CloudStorage.System.Security.Cryptography.X509Certificates;
+using nsoftware.CloudStorage.System.Security.Cryptography.Net;
+using nsoftware.CloudStorage.InternalSecInfoList;
+using nsoftware.CloudStorage.InternalOIDStruct;
+using nsoftware.CloudStorage.InternalCertificatePolicyStruct;
+using nsoftware.CloudStorage.InternalRevocationList;
+using nsoftware.CloudStorage.InternalRevokedCertificates;
+using nsoftware.CloudStorage.InternalPKCS7Signer;
+using nsoftware.CloudStorage.InternalPKCS7Signeddata;
+using nsoftware.CloudStorage.System.Collections;
+using nsoftware.CloudStorage.System.Text;
+using nsoftware.CloudStorage.System.Threading;
+
+
+namespace CloudStorage2 {
+internal sealed class Pkcs7CertificateStore : CertificateStoreBase2, IClientConnection, IDisposable {
+  protected internal Pkcs7CertificateStore() : base() {}
+  public override void OpenStore(int storeType, byte[] storeData, string password) {
+    if (storeType == 11) {
+      string path = ByteArrayHelper.dM(storeData);
+      LocalFile file = new LocalFile(path);
+      if (!ThreadWaiter.E(path)) {
+        throw new CryptoException(303, "Could not open file (" + file.R() + ").");
+      }
+      try {
+        storeData = KeyCertificateCodec.ReadFileFully(path);
+      } catch (Exception) {
+        throw new CryptoException(305, "Could not read file (" + file.R() + ").");
+      }
+    }
+    byte[] header = ByteArrayHelper.df("-----BEGIN PKCS7-----");
+    byte[] footer = ByteArrayHelper.df("-----END PKCS7-----");
+    if (BitWriter.y(header, 0, storeData, 0, header.Length)) {
+      int start = header.Length;
+      for (; start < storeData.Length; start++) {
+        if (storeData[start] != '\r' && storeData[start] != '\n') break;
+      }
+      int end = BitWriter.o(storeData, footer);
+      if (end < 0) throw new CryptoException(0, "Cannot find '-----END PKCS7-----' in the P7B file.");
+      end--;
+      for (; end >= 0; end--) {
+        if (storeData[end] != '\r' && storeData[end] != '\n') break;
+      }
+      storeData = ByteArrayHelper.i(ByteArrayHelper.b(storeData, start, end - start + 1));
+    } else if (ByteArrayHelper.bU(storeData)) {
+      string text = ByteArrayHelper.dM(storeData);
+      int begin = text.IndexOf("-----BEGIN PKCS #7 SIGNED DATA-----", StringComparison.Ordinal);
+      if (begin >= 0) {
+        int finish = text.IndexOf("-----END PKCS #7 SIGNED DATA-----", begin, StringComparison.Ordinal);
+        if (finish > begin) {
+          begin = begin + "-----BEGIN PKCS #7 SIGNED DATA-----".Length;
+          text = text.Substring(begin, finish - begin);
+          text = text.Replace("\r", "").Replace("\n", "").Replace("\t", "").Replace(" ", "");
+          try {
+            byte[] decoded = Convert.FromBase64String(text);
+            storeData = decoded;
+          } catch (Exception) {
+          }
+        }
+      }
+    }
+    ParseSignedData(storeData);
+  }
+
+  private void ParseSignedData(byte[] data) {
+    ContentInfoSequence2 content = new ContentInfoSequence2();
+    content.i(data);
+    if (!(content.contentWrapper.pqa is SignedData)) {
+      throw new CryptoException(271, "Blob is not a correct PKCS7 structure.");
+    }
+    SignedData signedData = (SignedData)content.contentWrapper.pqa;
+    for (int index = 0; index < signedData.Certificates.G(); index++) {
+      CertificateEntry4 entry = new CertificateEntry4();
+      entry.t = (CertificateChoice2)signedData.Certificates.a(index);
+      entry.ppi = CertificateStoreBase2.t(entry.t);
+      S.Add(entry);
+    }
+    OrderChain(S);
+  }
+
+  private void OrderChain(ObjectList entries) {
+    if (entries.Count <= 1) return;
+    ObjectList ordered = new ObjectList();
+    CertificateEntry4 current = (CertificateEntry4)entries[0];
+    entries.RemoveAt(0);
+    ordered.Add(current);
+    while (true) {
+      CertificateEntry4 previous = FindLinked(current, entries, true);
+      if (previous != null) {
+        current = previous;
+        ordered.S(current, 0);
+      } else break;
+    }
+    current = (CertificateEntry4)ordered[0];
+    while (true) {
+      CertificateEntry4 next = FindLinked(current, entries, false);
+      if (next != null) {
+        current = next;
+        ordered.Add(current);
+      } else break;
+    }
+    entries.Clear();
+    for (int index = 0; index < ordered.Count; index++) entries.Add(ordered[index]);
+  }
+
+  private CertificateEntry4 FindLinked(CertificateEntry4 entry, ObjectList entries, bool findIssued) {
+    string subject = CertificateStoreBase2.t(entry.t);
+    string issuer = i(entry.t);
+    if (findIssued) {
+      for (int index = 0; index < entries.Count; index++) {
+        CertificateEntry4 candidate = (CertificateEntry4)entries[index];
+        string candidateSubject = CertificateStoreBase2.t(candidate.t);
+        if (issuer.Equals(candidateSubject)) {
+          entries.RemoveAt(index);
+          return candidate;
+        }
+      }
+    } else {
+      for (int index = 0; index < entries.Count; index++) {
+        CertificateEntry4 candidate = (CertificateEntry4)entries[index];
+        string candidateIssuer = i(candidate.t);
+        if (subject.Equals(candidateIssuer)) {
+          entries.RemoveAt(index);
+          return candidate;
+        }
+      }
+    }
+    return null;
+  }
+
+  public override ProviderSettings FindCertificate(string subject, byte[] thumbprint) {
+    CertificateEntry4 match = null;
+    for (int index = 0; index < S.Count; index++) {
+      CertificateEntry4 entry = (CertificateEntry4)S[index];
+      string entrySubject = CertificateStoreBase2.t(entry.t);
+      if (subject.Equals("*")) {
+        match = entry;
+      } else if (ByteArrayHelper.dh(entrySubject, subject) || ByteArrayHelper.dh(KeyCertificateCodec.NormalizeDistinguishedName(entrySubject), KeyCertificateCodec.NormalizeDistinguishedName(subject))) {
+        match = entry;
+      } else if (match == null && (entrySubject.ToLower(System.Globalization.CultureInfo.InvariantCulture).IndexOf(subject.ToLower(System.Globalization.CultureInfo.InvariantCulture), StringComparison.Ordinal) > -1 || KeyCertificateCodec.NormalizeDistinguishedName(entrySubject).ToLower(System.Globalization.CultureInfo.InvariantCulture).IndexOf(KeyCertificateCodec.NormalizeDistinguishedName(subject.ToLower(System.Globalization.CultureInfo.InvariantCulture)), StringComparison.Ordinal) > -1)) {
+        match = entry;
+      }
+      if (ByteArrayHelper.t(KeyCertificateCodec.StripEnvelope(thumbprint), b(entry.t))) {
+        match = entry;
+      }
+    }
+    ProviderSettings settings = new ProviderSettings();
+    if (match != null) {
+      ppe = CertificateStoreBase2.t(match.t);
+      byte[] encoded = b(match.t);
+      settings.K(encoded);
+      settings.t(R(match.t));
+      settings.R(E(match.t));
+      settings.f(W(match.t));
+      settings.D(i(match.t));
+      settings.i(y(match.t));
+      settings.y(match.ppi);
+      settings.a(M(match.t));
+      settings.M(f(match.t));
+      settings.o(n(match.t));
+      settings.l(G(match.t));
+      settings.G(ppe);
+      settings.W(CertificateStoreBase2.Z(match.t));
+      settings.u(KeyCertificateCodec.DecryptToText("MD5", encoded));
+      settings.J(KeyCertificateCodec.DecryptToText("SHA1", encoded));
+      settings.P(KeyCertificateCodec.DecryptToText("SHA256", encoded));
+      settings.VW(@do(match.t));
+      settings.b(match.g);
+    } else {
+      throw new CryptoException(272, "Cannot find specified certificate.");
+    }
+    pph = settings.l();
+    return settings;
+  }
+}
+
+}

@@ -1,0 +1,45 @@
+using System;
+
+namespace CloudStorage2
+{
+    /// <summary>
+    /// Prime field for elliptic curves, defined by its prime P.
+    /// </summary>
+    sealed class PrimeField : EcField
+    {
+        private BigNumber4 prime = null;
+        
+        public PrimeField(BigNumber4 prime)
+        {
+            if (prime == null)
+                throw new NullReferenceException("P is null");
+            // Only a P with K() == 1 is accepted; other values throw.
+            if (!(prime.K() == 1))
+                throw new ArgumentException("P is not positive");
+            
+            this.prime = prime;
+        }
+        public int BitLength()
+        {
+            // Returns prime.U(), the field size in bits.
+            return prime.U();
+        }
+        public BigNumber4 Prime()
+        {
+            return prime;
+        }
+        public override bool Equals(Object obj)
+        {
+            if (obj == null) return false;
+            
+            if (this == obj) return true;
+            if (obj.GetType() != GetType()) return false;
+            
+            return prime.Equals(((PrimeField)obj).prime);
+        }
+        public override int GetHashCode()
+        {
+            return prime.GetHashCode();
+        }
+    }
+}

@@ -1,0 +1,287 @@
+namespace CloudStorage2
+{
+    /// <summary>
+    /// Plain holder of profile fields; every text field lives in its own TextBuffer, created once
+    /// per instance and reused through resets.
+    /// </summary>
+    internal sealed class ProfileRecord
+    {
+        private bool active;
+        private long createdAt;
+        private bool verified;
+        private bool locked;
+        private int level;
+        private int rank;
+        private long updatedAt;
+        private bool deleted;
+        private int score;
+        private TextBuffer name = new TextBuffer();
+        private TextBuffer title = new TextBuffer();
+        private TextBuffer author = new TextBuffer();
+        private TextBuffer owner = new TextBuffer();
+        private TextBuffer region = new TextBuffer();
+        private TextBuffer email = new TextBuffer();
+        private TextBuffer phone = new TextBuffer();
+        private TextBuffer address = new TextBuffer();
+        private TextBuffer city = new TextBuffer();
+        private TextBuffer country = new TextBuffer();
+        private TextBuffer postcode = new TextBuffer();
+        private TextBuffer notes = new TextBuffer();
+        private TextBuffer nickname = new TextBuffer();
+        private TextBuffer website = new TextBuffer();
+        private TextBuffer avatarUrl = new TextBuffer();
+        private TextBuffer bio = new TextBuffer();
+        /// <summary>
+        /// The constructor goes through ResetProfile so a new record and a reset one start from the
+        /// same defaults.
+        /// </summary>
+        public ProfileRecord()
+        {
+            ResetProfile();
+        }
+        public void ResetProfile()
+        {
+            active = false;
+            createdAt = 0L;
+            verified = false;
+            locked = false;
+            level = 0;
+            // Rank starts at -1, not 0, so "no rank set" stays distinct from a real rank of zero.
+            rank = -1;
+            // UpdatedAt starts at -1 while CreatedAt starts at 0, so the two timestamps have
+            // different unset values; code that checks for "never updated" must test against -1.
+            updatedAt = -1L;
+            deleted = false;
+            score = 0;
+            // The buffers are cleared in place rather than replaced, so any outside holder of a
+            // buffer reference keeps seeing the same object.
+            name.Q();
+            this.title.Q();
+            author.Q();
+            owner.Q();
+            region.Q();
+            email.Q();
+            phone.Q();
+            address.Q();
+            city.Q();
+            country.Q();
+            postcode.Q();
+            notes.Q();
+            nickname.Q();
+            website.Q();
+            avatarUrl.Q();
+            bio.Q();
+        }
+        public string GetName()
+        {
+            return name.R();
+        }
+        public void SetName(string value)
+        {
+            name.K(value);
+        }
+        public string GetTitle()
+        {
+            return this.title.R();
+        }
+        public void SetTitle(string value)
+        {
+            this.title.K(value);
+        }
+        public bool IsActive()
+        {
+            return active;
+        }
+        public void SetActive(bool value)
+        {
+            active = value;
+        }
+        public string GetAuthor()
+        {
+            return author.R();
+        }
+        public void SetAuthor(string value)
+        {
+            author.K(value);
+        }
+        public string GetOwner()
+        {
+            return owner.R();
+        }
+        public void SetOwner(string value)
+        {
+            owner.K(value);
+        }
+        public string GetRegion()
+        {
+            return region.R();
+        }
+        public void SetRegion(string value)
+        {
+            region.K(value);
+        }
+        public string GetEmail()
+        {
+            return email.R();
+        }
+        public void SetEmail(string value)
+        {
+            email.K(value);
+        }
+        public string GetPhone()
+        {
+            return phone.R();
+        }
+        public void SetPhone(string value)
+        {
+            phone.K(value);
+        }
+        public string GetAddress()
+        {
+            return address.R();
+        }
+        public void SetAddress(string value)
+        {
+            address.K(value);
+        }
+        public long GetCreatedAt()
+        {
+            return createdAt;
+        }
+        public void SetCreatedAt(long value)
+        {
+            createdAt = value;
+        }
+        public string GetCity()
+        {
+            return city.R();
+        }
+        public void SetCity(string value)
+        {
+            city.K(value);
+        }
+        public string GetCountry()
+        {
+            return country.R();
+        }
+        public void SetCountry(string value)
+        {
+            country.K(value);
+        }
+        public string GetPostcode()
+        {
+            return postcode.R();
+        }
+        public void SetPostcode(string value)
+        {
+            postcode.K(value);
+        }
+        public string GetNotes()
+        {
+            return notes.R();
+        }
+        public void SetNotes(string value)
+        {
+            notes.K(value);
+        }
+        public bool IsVerified()
+        {
+            return verified;
+        }
+        public void SetVerified(bool value)
+        {
+            verified = value;
+        }
+        public bool IsLocked()
+        {
+            return locked;
+        }
+        public void SetLocked(bool value)
+        {
+            locked = value;
+        }
+        public int GetLevel()
+        {
+            return level;
+        }
+        public void SetLevel(int value)
+        {
+            level = value;
+        }
+        public int GetRank()
+        {
+            return rank;
+        }
+        public void SetRank(int value)
+        {
+            rank = value;
+        }
+        public string GetNickname()
+        {
+            return nickname.R();
+        }
+        public void SetNickname(string value)
+        {
+            nickname.K(value);
+        }
+        public string GetWebsite()
+        {
+            return website.R();
+        }
+        public void SetWebsite(string value)
+        {
+            website.K(value);
+        }
+        public long GetUpdatedAt()
+        {
+            return updatedAt;
+        }
+        public void SetUpdatedAt(long value)
+        {
+            updatedAt = value;
+        }
+        public string GetAvatarUrl()
+        {
+            return avatarUrl.R();
+        }
+        public void SetAvatarUrl(string value)
+        {
+            avatarUrl.K(value);
+        }
+        public bool IsDeleted()
+        {
+            return deleted;
+        }
+        public void SetDeleted(bool value)
+        {
+            deleted = value;
+        }
+        public string GetBio()
+        {
+            return bio.R();
+        }
+        public void SetBio(string value)
+        {
+            bio.K(value);
+        }
+        public int GetScore()
+        {
+            return score;
+        }
+        public void SetScore(int value)
+        {
+            score = value;
+        }
+        /// <summary>
+        /// MemberwiseClone copies only the field references, so the copy shares all sixteen
+        /// TextBuffer instances with this record. A later Set or ResetProfile on either record
+        /// changes the text seen by both, while the bool, int and long fields are copied by value
+        /// and stay independent.
+        /// </summary>
+        public object DuplicateProfile()
+        {
+            return MemberwiseClone();
+        }
+    }
+
+}

@@ -1,0 +1,41 @@
+using nsoftware.CloudStorage.System;
+using nsoftware.CloudStorage.System.Text;
+using nsoftware.CloudStorage.System.Net;
+using nsoftware.CloudStorage.System.Collections;
+using nsoftware.CloudStorage.System.IO;
+using nsoftware.CloudStorage.System.Diagnostics;
+using System;
+
+namespace CloudStorage2
+{
+	/// <summary>
+	/// SET (49) of RdnSetItem; the error text says RDNSequence.
+	/// </summary>
+	internal sealed class RdnSet : Asn1ConstructedBase
+	{
+		public RdnSet()
+		{
+			this.tagNumber = 49;
+		}
+
+		public override void Encode(AsnCodec output)
+		{
+			AsnCodec sequence = new AsnCodec();
+			for (int i = 0; i < this.Children.Count; i++)
+			{
+				if (!(this.Children[i] is RdnSetItem))
+				{
+					throw new CodecException(222, "Type validation error in RDNSequence.");
+				}
+				((RdnSetItem)this.Children[i]).Encode(sequence);
+			}
+			sequence.SetOuterTag(this.tagNumber);
+			output.WriteBlock(sequence.BuildEncoded());
+		}
+
+		protected internal override Asn1Element CreateChild()
+		{
+			return new RdnSetItem();
+		}
+	}
+}

@@ -1,0 +1,220 @@
+using System;
+using System.Threading.Tasks;
+
+namespace CloudStorage2
+{
+    internal sealed class RemoteStorageClient : BlobClient
+    {
+        public bool IsBusy = false;
+
+        public RemoteStorageClient(object owner, object settings) : base(owner, settings)
+        {
+        }
+
+        /// <summary>
+        /// Probes by awaiting yO on the path: completion means the item exists, and a
+        /// CodecException is read as "does not exist". Any other exception escapes with IsBusy
+        /// still true, because the reset is outside the try.
+        /// </summary>
+        private async Task<bool> ItemExistsAsync(string path)
+        {
+            bool exists;
+            try
+            {
+                this.IsBusy = true;
+                await yO(path);
+                exists = true;
+            }
+            catch (CodecException)
+            {
+                exists = false;
+            }
+            this.IsBusy = false;
+            return exists;
+        }
+
+        private void ValidateRemotePath(TextBuilder3 folder)
+        {
+            // An empty folder part is rejected with code 604 before base.P receives the folder.
+            if (folder.W() == 0) throw new CodecException(604, "RemotePath must be specified.");
+            base.P(folder.t());
+        }
+
+        public async Task ReadTextAsync(string path)
+        {
+            TextBuilder3 folder = new TextBuilder3();
+            TextBuilder3 name = new TextBuilder3();
+            TransferEngine.SplitPath(path, folder, name, true);
+            this.ValidateRemotePath(folder);
+            if (name.W() == 0) throw new CodecException(604, "Invalid file name.");
+            await this.G(name.t(), 0);
+        }
+
+        public async Task PatchAsync(string path)
+        {
+            TextBuilder3 folder = new TextBuilder3();
+            TextBuilder3 name = new TextBuilder3();
+            TransferEngine.SplitPath(path, folder, name, true);
+            this.ValidateRemotePath(folder);
+            if (name.W() == 0) throw new CodecException(604, "Invalid file name.");
+            await this.yh(name.t());
+        }
+
+        public async Task ChangeDirectoryAsync(string path, bool isAbsolute)
+        {
+            TextBuilder3 folder = new TextBuilder3();
+            TextBuilder3 name = new TextBuilder3();
+            TransferEngine.SplitPath(path, folder, name, true);
+            // With no folder part, oN is repeated until the count taken from GetEncryptionIV
+            // reaches zero. The folder state set in the else branch is never touched here.
+            if (folder.W() == 0)
+            {
+                do
+                {
+                    await oN();
+                }
+                while (base.GetCharCount(base.GetEncryptionIV()) > 0);
+            }
+            else
+            {
+                base.P(folder.t());
+                if (!isAbsolute)
+                {
+                    base.PatchAsync("/");
+                }
+                if (name.W() > 0)
+                {
+                    // The name is given a trailing "/" so it is treated as a folder prefix. For
+                    // example, "docs" becomes "docs/".
+                    if (!name.P("/"))
+                    {
+                        name.W("/");
+                    }
+                    this.K(name.t());
+                    this.u(true);
+                }
+                // The finally block resets the values set above (PatchAsync, K and u) even when ol
+                // throws. Later calls then do not inherit this call's name filter.
+                try
+                {
+                    do
+                    {
+                        await this.ol();
+                    }
+                    while (base.GetCharCount(this.GetStartByte()) > 0);
+                }
+                finally
+                {
+                    base.PatchAsync("");
+                    this.K("");
+                    this.u(false);
+                }
+            }
+        }
+
+        public async Task UploadFileAsync(string path)
+        {
+            TextBuilder3 folder = new TextBuilder3();
+            TextBuilder3 name = new TextBuilder3();
+            TransferEngine.SplitPath(path, folder, name, true);
+            this.ValidateRemotePath(folder);
+            // An empty name goes to oW instead of Q, so the call acts on the folder itself.
+            if (name.W() > 0)
+            {
+                if (!name.P("/"))
+                {
+                    name.W("/");
+                }
+                await this.Q(name.t(), 0, -1L);
+            }
+            else
+            {
+                await this.oW();
+            }
+        }
+
+        public async Task SynchronizeFolderAsync(string path)
+        {
+            TextBuilder3 folder = new TextBuilder3();
+            TextBuilder3 name = new TextBuilder3();
+            TransferEngine.SplitPath(path, folder, name, true);
+            this.ValidateRemotePath(folder);
+            if (name.W() > 0)
+            {
+                if (!name.P("/"))
+                {
+                    name.W("/");
+                }
+                // IsBusy covers only the listing loop. It is cleared in the finally block before
+                // the per-entry G calls run.
+                this.IsBusy = true;
+                try
+                {
+                    this.K(name.t());
+                    do
+                    {
+                        await this.ol();
+                    }
+                    while (base.GetCharCount(this.GetStartByte()) > 0);
+                }
+                finally
+                {
+                    this.IsBusy = false;
+                    this.K("");
+                }
+                // Each entry collected by the ol loop is passed to G unless name.u accepts its
+                // query. The folder name itself is handled last, after the loop.
+                for (int index = 0; index < this.b().Count; index++)
+                {
+                    if (!name.u(((RequestContext)this.b()[index]).GetQuery()))
+                    {
+                        await this.G(((RequestContext)this.b()[index]).GetQuery(), 0);
+                    }
+                }
+                await this.G(name.t(), 0);
+            }
+            else
+            {
+                await this.oU();
+            }
+        }
+
+        public async Task GetAsync(string path)
+        {
+            TextBuilder3 folder = new TextBuilder3();
+            TextBuilder3 name = new TextBuilder3();
+            TransferEngine.SplitPath(path, folder, name, true);
+            this.ValidateRemotePath(folder);
+            if (name.W() == 0) throw new CodecException(604, "Cannot upload files to the root of an AzureBlob account.");
+            // The existence probe runs only when Overwrite is off. With Overwrite on, Q is called
+            // directly and no round trip is made to check for a clash.
+            bool flag = !this.Overwrite;
+            bool flag2 = flag;
+            if (flag2)
+            {
+                flag2 = await this.ItemExistsAsync(name.t());
+            }
+            // Error 608 is raised only when Overwrite is off and the probe found an item under the
+            // same name.
+            if (flag2) throw new CodecException(608, "Item with the same name already exists.");
+            await this.Q(name.t(), 0, -1L);
+        }
+
+        public async Task RenameItemAsync(string sourcePath, string targetPath)
+        {
+            TextBuilder3 sourceFolder = new TextBuilder3();
+            TextBuilder3 sourceName = new TextBuilder3();
+            TextBuilder3 targetFolder = new TextBuilder3();
+            TextBuilder3 targetName = new TextBuilder3();
+            TransferEngine.SplitPath(sourcePath, sourceFolder, sourceName, true);
+            TransferEngine.SplitPath(targetPath, targetFolder, targetName, true);
+            // The target folder is checked before the source folder. When both are invalid, the
+            // error reported belongs to the target.
+            this.ValidateRemotePath(targetFolder);
+            this.ValidateRemotePath(sourceFolder);
+            if (sourceName.W() == 0) throw new CodecException(604, "Invalid file name.");
+            if (targetName.W() == 0) throw new CodecException(604, "Invalid file name.");
+            await this.v(sourceName.t(), targetName.t(), targetFolder.t());
+        }
+    }
+}

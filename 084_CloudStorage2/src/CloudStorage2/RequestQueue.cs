@@ -1,0 +1,47 @@
+using System;
+using nsoftware.CloudStorage.System;
+using System.Runtime.CompilerServices;
+using System.Threading.Tasks;
+
+namespace CloudStorage2 {
+	/// <summary>
+	/// Holds requests that arrived off the owner thread until the owner thread replays them in
+	/// arrival order.
+	/// </summary>
+	internal sealed class RequestQueue {
+		private OAuthClient2 owner = null;
+		private object syncRoot = null;
+
+		internal RequestQueue(OAuthClient2 client, object syncObject) {
+			owner = client;
+			syncRoot = syncObject;
+		}
+		private int pending = 0;
+      private ObjectList2 connectionIds = new ObjectList2();
+      private ObjectList2 urls = new ObjectList2();
+      internal async Task FlushAsync() {
+			// Pending is cleared before the replay, so a request queued during it marks the queue
+			// pending again.
+			int wasPending = pending;
+			pending = 0;
+			if (wasPending == 1) {
+				for (int index = 0; index < urls.Count; index++) {
+					await owner.SendFormAsync(connectionIds[index].ToString(), urls[index].ToString());
+				}
+				urls.Clear();
+				connectionIds.Clear();
+			}
+			NetHelpers.NoOp(syncRoot);
+		}
+
+		internal bool IsIdle() {
+			return pending == 0;
+		}
+
+		internal void Enqueue(string connectionId, string url) {
+			pending = 1;
+			connectionIds.Add(connectionId);
+			urls.Add(url);
+		}
+	}
+}

@@ -1,0 +1,205 @@
+namespace CloudStorage2
+{
+	internal sealed partial class SequenceCache
+	{
+			private System.Collections.Hashtable streams;
+			private long nextSequence;
+			private ObjectList retired;
+			private long limitA;
+			private long limitB;
+			private long limitC;
+			private long limitD;
+
+			/// <summary>
+			/// Looks up the limit for the stream type in the low two bits of the id. Which field
+			/// applies to which type swaps with o.GetCharsetName(). The id is allowed only while
+			/// the number of open streams of that type is below that limit.
+			/// </summary>
+			private bool IsWithinLimit(long a)
+			{
+				int num = (int)(a & 3L);
+				int num2 = CountOfType(num);
+				long num3 = 0L;
+				if (num == 0)
+				{
+					num3 = (this.o.GetCharsetName() ? this.GetLimitC() : this.GetLimitA());
+				}
+				else if (num == 1)
+				{
+					num3 = (this.o.GetCharsetName() ? this.GetLimitA() : this.GetLimitC());
+				}
+				else if (num == 2)
+				{
+					num3 = (this.o.GetCharsetName() ? this.GetLimitD() : this.GetLimitB());
+				}
+				else if (num == 3)
+				{
+					num3 = (this.o.GetCharsetName() ? this.GetLimitB() : this.GetLimitD());
+				}
+				// All limits start at zero, so every CreateEntry returns null until a setter
+				// raises the matching limit.
+				return (long)num2 < num3;
+			}
+
+			/// <summary>
+			/// Counts only streams still in the table; retired ids do not count toward a limit.
+			/// </summary>
+			private int CountOfType(int a)
+			{
+				int num = 0;
+				System.Collections.IEnumerator enumerator = ThreadWaiter.W(this.streams);
+				while (enumerator.MoveNext())
+				{
+					long num2 = (long)enumerator.Current;
+					if ((num2 & 3L) == (long)a)
+					{
+						num++;
+					}
+				}
+				return num;
+			}
+
+			private long NextId(bool a, bool b)
+			{
+				// The sequence number goes above the two low bits, which hold the stream type; bit
+				// 0 is set when b is false and bit 1 when a is false. For example, sequence 3 with
+				// both flags false gives 3<<2 | 1 | 2 = 15.
+				long num = this.nextSequence << 2 & long.MaxValue;
+				if (!b)
+				{
+					num += 1L;
+				}
+				if (!a)
+				{
+					num += 2L;
+				}
+				// The counter is shared by all four types, so ids of one type are not consecutive.
+				this.nextSequence += 1L;
+				return num;
+			}
+
+			public SequenceCache(QuicConnection a)
+			{
+				this.streams = new System.Collections.Hashtable();
+				this.nextSequence = 0L;
+				this.o = null;
+				this.retired = new ObjectList();
+				this.limitA = 0L;
+				this.limitB = 0L;
+				this.limitC = 0L;
+				this.limitD = 0L;
+				this.o = a;
+			}
+
+			public QuicStream CreateFromFlags(bool a, bool b)
+			{
+				long a2 = this.NextId(a, b);
+				return this.CreateEntry(a2);
+			}
+
+			/// <summary>
+			/// Returns null, and stores nothing, when the type is already at its limit.
+			/// </summary>
+			public QuicStream CreateEntry(long a)
+			{
+				if (!this.IsWithinLimit(a))
+				{
+					return null;
+				}
+				QuicStream stream = new QuicStream(this.o, a);
+				ThreadWaiter.S(this.streams, a, stream);
+				return stream;
+			}
+
+			public QuicStream GetEntry(long a)
+			{
+				return (QuicStream)ThreadWaiter.Q(this.streams, a);
+			}
+
+			public ObjectList GetAllEntries()
+			{
+				ObjectList list = new ObjectList();
+				System.Collections.IEnumerator enumerator = ThreadWaiter.W(this.streams);
+				while (enumerator.MoveNext())
+				{
+					list.Add(ThreadWaiter.Q(this.streams, enumerator.Current));
+				}
+				return list;
+			}
+
+			/// <summary>
+			/// The id is kept in the retired list so IsRetired can still report it after removal.
+			/// </summary>
+			public void RemoveEntry(long a)
+			{
+				this.streams.Remove(a);
+				this.retired.Add(a);
+			}
+
+			public void ClearAll()
+			{
+				System.Collections.IEnumerator enumerator = ThreadWaiter.W(this.streams);
+				while (enumerator.MoveNext())
+				{
+					this.retired.Add(enumerator.Current);
+				}
+				this.streams.Clear();
+			}
+
+			/// <summary>
+			/// Linear scan; the retired list only grows, so this slows as more streams close.
+			/// </summary>
+			public bool IsRetired(long a)
+			{
+				for (int i = 0; i < this.retired.Count; i++)
+				{
+					long num = (long)this.retired[i];
+					if (num == a)
+					{
+						return true;
+					}
+				}
+				return false;
+			}
+
+			public long GetLimitA()
+			{
+				return this.limitA;
+			}
+
+			public void SetLimitA(long a)
+			{
+				this.limitA = a;
+			}
+
+			public long GetLimitB()
+			{
+				return this.limitB;
+			}
+
+			public void SetLimitB(long a)
+			{
+				this.limitB = a;
+			}
+
+			public long GetLimitC()
+			{
+				return this.limitC;
+			}
+
+			public void SetLimitC(long a)
+			{
+				this.limitC = a;
+			}
+
+			public long GetLimitD()
+			{
+				return this.limitD;
+			}
+
+			public void SetLimitD(long a)
+			{
+				this.limitD = a;
+			}
+	}
+}

@@ -1,0 +1,48 @@
+using System.Net.Sockets;
+using System.Security.Cryptography.X509Certificates;
+using CloudStorage2;
+using System.Security.Cryptography;
+using System.Windows.Forms;
+
+
+namespace CloudStorage2 {
+   /// <summary>
+   /// SHA-512 state with a 224-bit output; only the starting values and the output size differ from
+   /// the 256-bit class.
+   /// </summary>
+   internal sealed class Sha512Hash224 : HashBase
+   {
+      // construction
+      public Sha512Hash224() 
+      { 
+         HashSizeValue = 224;
+         // Called from the constructor so the eight starting words are loaded before any data is
+         // hashed.
+         Initialize();
+      }
+
+      // methods
+      public override object Clone()
+      {
+         Sha512Hash224 a = new Sha512Hash224();
+         // Copies the running state into the new instance, so the clone continues from the same
+         // point.
+         n(a);
+         return a;
+      }
+    
+      public override void Initialize()
+      {
+         // The base reset runs first; the words set afterwards then replace whatever it left in l.
+         base.Initialize ();
+         l [0] = 10105294471447203234UL;
+         l [1] = 8350123849800275158UL;
+         l [2] = 2160240930085379202UL;
+         l [3] = 7466358040605728719UL;
+         l [4] = 1111592415079452072UL;
+         l [5] = 8638871050018654530UL;
+         l [6] = 4583966954114332360UL;
+         l [7] = 1230299281376055969UL;
+      }
+   }
+}

@@ -1,0 +1,2487 @@
+using System;
+
+namespace CloudStorage2
+{
+	/// <summary>
+	/// Client for the file-sharing REST API. Each public call stores its inputs in fields, then
+	/// RunOperation builds the URL, body and HTTP method for a numeric operation code and parses
+	/// the JSON reply into the items, links, permissions and users lists.
+	/// </summary>
+	sealed class ShareFileClient : XmlNodeProvider, IItemListEvents, ITransferEvents, ISslEventSink
+	{
+		private bool createPermissionNotify;
+		private bool deleteChildItemsPermanently;
+		private bool deleteUserCompletely;
+		private bool forceSync;
+		private bool includeDeletedItems;
+		private bool includeExpiredLinks;
+		private int searchSkip;
+		private int searchPageSize;
+		private bool isLastChunk;
+		private int chunkIndex;
+		private int permissionIndex;
+		private long uploadFileSize;
+		private long downloadFileSize;
+		private bool recursive;
+		private OAuthAuthenticator oauth;
+		private ConnectionState shareSettings = new ConnectionState();
+		private FlagSet permissionSettings = new FlagSet();
+		private ObjectList queryParams = new ObjectList();
+		private ObjectList items = new ObjectList();
+		private ObjectList links = new ObjectList();
+		private ObjectList permissions = new ObjectList();
+		private ObjectList users = new ObjectList();
+		private TextBuffer permissionNotifyMessage = new TextBuffer();
+		private ByteBuffer transferData = new ByteBuffer();
+		private TextBuffer listUsersType = new TextBuffer();
+		private TextBuffer resumeChunkUri = new TextBuffer();
+		private TextBuffer accountSubdomain = new TextBuffer();
+		private ByteBuffer requestBody = new ByteBuffer();
+		private ByteBuffer chunkData = new ByteBuffer();
+		private TextBuffer authorization = new TextBuffer();
+		private TextBuffer chunkUri = new TextBuffer();
+		private TextBuffer userCompany = new TextBuffer();
+		private TextBuffer userEmail = new TextBuffer();
+		private TextBuffer shareSubject = new TextBuffer();
+		private TextBuffer shareBody = new TextBuffer();
+		private TextBuffer userFirstName = new TextBuffer();
+		private TextBuffer itemId = new TextBuffer();
+		private TextBuffer targetId = new TextBuffer();
+		private TextBuffer userLastName = new TextBuffer();
+		private TextBuffer linkId = new TextBuffer();
+		private TextBuffer shareUri = new TextBuffer();
+		private TextBuffer userId = new TextBuffer();
+		private TextBuffer resultId = new TextBuffer();
+		private TextBuffer folderName = new TextBuffer();
+		private TextBuffer fileName = new TextBuffer();
+		private TextBuffer chunkHash = new TextBuffer();
+		private TextBuffer fileHash = new TextBuffer();
+		private TextBuffer customMethod = new TextBuffer();
+		private TextBuffer itemPath = new TextBuffer();
+		private TextBuffer searchQuery = new TextBuffer();
+		private TextBuffer customPath = new TextBuffer();
+		private TextBuffer tempFilePath = new TextBuffer();
+		private ValueList itemIds = new ValueList();
+		private ValueList emails = new ValueList();
+		private PersonRecord userInfo = new PersonRecord();
+		private IItemListEvents listener = null;
+
+		/// <summary>
+		/// The owner receives list and fragment events only when it implements IItemListEvents;
+		/// otherwise the Fire methods do nothing.
+		/// </summary>
+		public ShareFileClient(object owner, object context) : base(owner, context)
+		{
+			if (owner is IItemListEvents)
+				listener = (IItemListEvents) owner;
+			oauth = new OAuthAuthenticator(null, context, this);
+			oauth.ConfigureSettings("https://secure.sharefile.com/oauth/authorize", "", "");
+			oauth.IsMacOSX().SetOfflineAccessMode(3);
+			ResetState();
+		}
+
+		private void ResetState()
+		{
+			createPermissionNotify = false;
+			deleteChildItemsPermanently = false;
+			deleteUserCompletely = false;
+			downloadFileSize = 0;
+			// forceSync starts true, unlike the other flags, so deletes and bulk deletes send
+			// forceSync=true unless it is configured off.
+			forceSync = true;
+			isLastChunk = false;
+			chunkIndex = 0;
+			includeDeletedItems = false;
+			includeExpiredLinks = false;
+			recursive = false;
+			searchSkip = 0;
+			// -1 means no page size: BuildUrl adds maxResults only when searchPageSize is above 0.
+			searchPageSize = - 1;
+			uploadFileSize = 0;
+			SetFollowRedirects(1);
+			SetContentType("application/json");
+			shareSettings.Reset();
+			permissionNotifyMessage.Q();
+			permissionSettings.Reset();
+			userInfo.Reset();
+			accountSubdomain.Q();
+			items.Clear();
+			links.Clear();
+			listUsersType.Q();
+			permissions.Clear();
+			resumeChunkUri.Q();
+			users.Clear();
+			userCompany.Q();
+			userEmail.Q();
+			shareSubject.Q();
+			shareBody.Q();
+			userFirstName.Q();
+			itemId.Q();
+			targetId.Q();
+			userLastName.Q();
+			linkId.Q();
+			shareUri.Q();
+			userId.Q();
+			resultId.Q();
+			chunkUri.Q();
+			folderName.Q();
+			fileName.Q();
+			requestBody.M();
+			transferData.M();
+			chunkData.M();
+			chunkHash.Q();
+			fileHash.Q();
+			customMethod.Q();
+			itemPath.Q();
+			searchQuery.Q();
+			customPath.Q();
+			tempFilePath.Q();
+			authorization.Q();
+			if (base.c)
+				oauth.ConfigureSettings("https://secure.sharefile.com/oauth/authorize", "", "");
+			itemIds.Clear();
+			emails.Clear();
+		}
+
+		public ConnectionState GetTls13KeyShareGroups()
+		{
+			return shareSettings;
+		}
+
+		public void SetShareSettings(ConnectionState settings)
+		{
+			shareSettings = settings;
+		}
+
+		public FlagSet ThrowPendingErrors()
+		{
+			return permissionSettings;
+		}
+
+		public void SetPermissionSettings(FlagSet settings)
+		{
+			permissionSettings = settings;
+		}
+
+		public string GetError()
+		{
+			return accountSubdomain.R();
+		}
+
+		public void Delete(string subdomain)
+		{
+			accountSubdomain.K(subdomain);
+		}
+
+		public void SetDescription(string value)
+		{
+			authorization.K(value);
+			authorization.GR();
+			SetAuthorizationToken(authorization.R());
+		}
+		public string IsMacOSX()
+		{
+			return authorization.R();
+		}
+		public ObjectList IsSynchronizeEvents()
+		{
+			return items;
+		}
+
+		public ObjectList GetTls13SupportedGroupsList()
+		{
+			return links;
+		}
+
+		public ObjectList HasStatus()
+		{
+			return permissions;
+		}
+
+		public ObjectList IsUseMasterThread()
+		{
+			return users;
+		}
+
+		public ObjectList GetCodePageMode()
+		{
+			return queryParams;
+		}
+
+		public string IsMonoRuntime()
+		{
+			return resumeChunkUri.R();
+		}
+
+		public void Head(string uri)
+		{
+			resumeChunkUri.K(uri);
+		}
+
+		public int IsAbsoluteTimeout()
+		{
+			return searchSkip;
+		}
+
+		public void SetSearchSkip(int value)
+		{
+			searchSkip = value;
+		}
+
+		public int UpdateDeadline()
+		{
+			return searchPageSize;
+		}
+
+		/// <summary>
+		/// Only -1 (no limit) or a value of 1 or more is accepted; 0 and other negatives throw.
+		/// </summary>
+		public void SetOffset(int value)
+		{
+			if (value != - 1 && value < 1)
+				throw new CryptoException(202, "Invalid values.");
+			searchPageSize = value;
+		}
+
+		public byte[] ChildNodes()
+		{
+			return transferData.D();
+		}
+
+		public void SetResponseBytes(byte[] data)
+		{
+			transferData.W(data);
+		}
+
+		public AuthorizationRequest GetNtlmV2Enabled()
+		{
+			return oauth.IsMacOSX();
+		}
+		public override void ResetConnectionState()
+		{
+			base.ResetConnectionState();
+			ResetState();
+		}
+
+		/// <summary>
+		/// For each known name, entry.R() selects a read, which returns "True"/"False" or the text.
+		/// Otherwise the value is stored and "" is returned. Unknown names go to OAuth and then to
+		/// the base class.
+		/// </summary>
+		protected internal override string ApplyConfigProperty(ConfigEntry entry)
+		{
+			if (entry.o("IncludeDeletedItems"))
+			{
+				if (entry.R())
+					return includeDeletedItems ? "True" : "False";
+				else
+				{
+					includeDeletedItems = entry.y();
+					return "";
+				}
+			}
+			else if (entry.o("IncludeExpiredLinks"))
+			{
+				if (entry.R())
+					return includeExpiredLinks ? "True" : "False";
+				else
+				{
+					includeExpiredLinks = entry.y();
+					return "";
+				}
+			}
+			else if (entry.o("DeleteUserCompletely"))
+			{
+				if (entry.R())
+					return deleteUserCompletely ? "True" : "False";
+				else
+				{
+					deleteUserCompletely = entry.y();
+					return "";
+				}
+			}
+			else if (entry.o("ListUsersType"))
+			{
+				if (entry.R())
+					return listUsersType.R();
+				else
+				{
+					listUsersType.K(entry.W());
+					return "";
+				}
+			}
+			else if (entry.o("CreatePermissionNotify"))
+			{
+				if (entry.R())
+					return createPermissionNotify ? "True" : "False";
+				else
+				{
+					createPermissionNotify = entry.y();
+					return "";
+				}
+			}
+			else if (entry.o("CreatePermissionNotifyMessage"))
+			{
+				if (entry.R())
+					return permissionNotifyMessage.R();
+				else
+				{
+					permissionNotifyMessage.K(entry.W());
+					return "";
+				}
+			}
+			else if (entry.o("DeleteChildItemsPermanently"))
+			{
+				if (entry.R())
+					return deleteChildItemsPermanently ? "True" : "False";
+				else
+				{
+					deleteChildItemsPermanently = entry.y();
+					return "";
+				}
+			}
+			else if (entry.o("ForceSync"))
+			{
+				if (entry.R())
+					return forceSync ? "True" : "False";
+				else
+				{
+					forceSync = entry.y();
+					return "";
+				}
+			}
+			else if (entry.o("SearchPageSize"))
+			{
+				if (entry.R())
+					return UpdateDeadline().ToString();
+				else
+				{
+					SetOffset(entry.C());
+					return "";
+				}
+			}
+			else if (oauth != null && oauth.IsOAuthPropertyName(entry))
+			{
+				return oauth.GetOAuthProperty(entry);
+			}
+			else if (entry.o("LogLevel"))
+			{
+				if (entry.R())
+					return base.ApplyConfigProperty(entry);
+				else
+				{
+					// LogLevel is given to OAuth as well as the base, so both use the same level.
+					oauth.GetOAuthProperty(entry);
+					return base.ApplyConfigProperty(entry);
+				}
+			}
+			else
+				return base.ApplyConfigProperty(entry);
+		}
+
+		public void QueueRequestHeader(string name, string value)
+		{
+			H(queryParams, name, value, false);
+		}
+
+		public void RefreshAuthentication()
+		{
+			oauth.AuthorizeRequest(true);
+			qsy.K(oauth.IsAbsoluteTimeout());
+			qsy.GR();
+			SetAuthorizationToken(qsy.R());
+		}
+
+		public string CopyItem(string id, string target)
+		{
+			string result = "";
+			EnsureSubdomain();
+			nd(id, "Item id must be set before calling this method.");
+			itemId.K(id);
+			targetId.K(target);
+			RunOperation(1);
+			result = resultId.R();
+			return result;
+		}
+
+		public string SetCookie(string name, string parentId)
+		{
+			string result = "";
+			EnsureSubdomain();
+			nd(name, "Folder name must be set before calling this method.");
+			if (((object) parentId) == null)
+				throw new CryptoException(202, "Parent id can not be null when calling this method.");
+			folderName.K(name);
+			itemId.K(parentId);
+			RunOperation(2);
+			result = resultId.R();
+			return result;
+		}
+
+		public string SetLocalCertName(string ids)
+		{
+			string result = "";
+			EnsureSubdomain();
+			nd(ids, "ItemIds must be set before calling this method.");
+			// The comma-separated ids are split into itemIds for the share body. The list is
+			// cleared in finally so a failed call does not carry ids into the next one.
+			K(ids, ",", itemIds);
+			try
+			{
+				RunOperation(10);
+			}
+			finally
+			{
+				itemIds.Clear();
+			}
+			result = shareUri.R();
+			return result;
+		}
+
+		public string SendShareEmail(string ids, string emailList, string subject, string body)
+		{
+			string result = "";
+			EnsureSubdomain();
+			nd(ids, "ItemIds must be set before calling this method.");
+			nd(emailList, "Emails must be set before calling this method.");
+			nd(subject, "Subject must be set before calling this method.");
+			shareSubject.K(subject);
+			shareBody.K(body);
+			K(ids, ",", itemIds);
+			K(emailList, ",", emails);
+			try
+			{
+				RunOperation(30);
+			}
+			finally
+			{
+				itemIds.Clear();
+			}
+			result = shareUri.R();
+			return result;
+		}
+
+		public string CreateFolderUploadShare(string folderId)
+		{
+			string result = "";
+			EnsureSubdomain();
+			nd(folderId, "FolderId must be set before calling this method.");
+			targetId.K(folderId);
+			RunOperation(29);
+			result = shareUri.R();
+			return result;
+		}
+		public string CreateRequestShare(string folderId, string emailList, string subject, string body)
+		{
+			string result = "";
+			EnsureSubdomain();
+			nd(folderId, "FolderId must be set before calling this method.");
+			nd(emailList, "Emails must be set before calling this method.");
+			nd(subject, "Subject must be set before calling this method.");
+			targetId.K(folderId);
+			shareSubject.K(subject);
+			shareBody.K(body);
+			K(emailList, ",", emails);
+			RunOperation(31);
+			result = shareUri.R();
+			return result;
+		}
+
+		public string CreateUserAccount(string firstName, string lastName, string email, string company)
+		{
+			string result = "";
+			EnsureSubdomain();
+			nd(firstName, "FirstName must be set before calling this method.");
+			nd(lastName, "LastName must be set before calling this method.");
+			nd(email, "Email must be set before calling this method.");
+			if (((object) company) == null)
+				throw new CryptoException(202, "Company can not be null when calling this method.");
+			// The PersonRecord setters are paired by position, not by name: BuildRequestBody case
+			// 16 reads GetPhone, GetCountry, GetEmail, GetFirstName as FirstName, LastName, Email,
+			// Company. Both places must change together.
+			userInfo.SetPhone(firstName);
+			userInfo.SetCountry(lastName);
+			userInfo.SetEmail(email);
+			userInfo.SetFirstName(company);
+			try
+			{
+				RunOperation(16);
+			}
+			finally
+			{
+				userInfo.Reset();
+			}
+			result = resultId.R();
+			return result;
+		}
+
+		public void SetAccessRecursive(string folderId, string user, bool isRecursive)
+		{
+			EnsureSubdomain();
+			nd(folderId, "Folder id must be set before calling this method.");
+			nd(user, "User id must be set before calling this method.");
+			itemId.K(folderId);
+			userId.K(user);
+			recursive = isRecursive;
+			RunOperation(21);
+		}
+
+		public void ParseLong(string id)
+		{
+			EnsureSubdomain();
+			nd(id, "Item id must be set before calling this method.");
+			itemId.K(id);
+			RunOperation(3);
+		}
+
+		public void DeleteItemsBulk(string parentId, string ids)
+		{
+			EnsureSubdomain();
+			nd(parentId, "Parent Id must be set before calling this method.");
+			nd(ids, "Item ids must be set before calling this method.");
+			K(ids, ",", itemIds);
+			itemId.K(parentId);
+			RunOperation(33);
+		}
+
+		public void HasPath(string link)
+		{
+			EnsureSubdomain();
+			nd(link, "Link id must be set before calling this method.");
+			linkId.K(link);
+			RunOperation(11);
+		}
+
+		public void DeleteFolderUserAccess(string folderId, string user)
+		{
+			EnsureSubdomain();
+			nd(folderId, "Folder id must be set before calling this method.");
+			nd(user, "User id must be set before calling this method.");
+			itemId.K(folderId);
+			userId.K(user);
+			RunOperation(32);
+		}
+
+		public void SetSslServerCaCerts(string user)
+		{
+			EnsureSubdomain();
+			nd(user, "Item id must be set before calling this method.");
+			userId.K(user);
+			RunOperation(17);
+		}
+
+		public void DownloadFile(string id)
+		{
+			EnsureSubdomain();
+			nd(id, "Item id must be set before calling this method.");
+			itemId.K(id);
+			// Operation 28 reads FileSizeBytes first, so the transfer is set up with the expected
+			// size before operation 9 streams the content.
+			RunOperation(28);
+			J(true, downloadFileSize);
+			yJ();
+			qst = true;
+			try
+			{
+				RunOperation(9);
+			}
+			finally
+			{
+				// qst stays true only during the download so PerformRequest does not call yJ again
+				// mid-transfer. The finally resets it even when the request throws.
+				yM();
+				qst = false;
+			}
+			M(transferData, true);
+		}
+
+		public void ConnectVia(string idOrPath)
+		{
+			EnsureSubdomain();
+			if (((object) idOrPath) == null)
+				throw new CryptoException(202, "Item id can not be null when calling this method.");
+			itemId.Q();
+			itemPath.Q();
+			// A value containing '/' is sent as a path (/Items/ByPath), anything else as an id.
+			// Both fields are cleared first because BuildUrl case 5 chooses by whether itemId is
+			// empty.
+			if (idOrPath.IndexOf('/') == - 1)
+			{
+				itemId.K(idOrPath);
+			}
+			else
+			{
+				itemPath.K(idOrPath);
+			}
+			RunOperation(5);
+		}
+
+		public void GetShare(string link)
+		{
+			EnsureSubdomain();
+			nd(link, "Link id must be set before calling this method.");
+			linkId.K(link);
+			RunOperation(13);
+		}
+
+		public void BuildRequest(string userOrEmail)
+		{
+			EnsureSubdomain();
+			if (((object) userOrEmail) == null)
+				throw new CryptoException(202, "user id or email address can not be null when calling this method.");
+			// A value containing '@' is looked up as an e-mail, anything else as a user id.
+			// userEmail is cleared afterwards because BuildUrl case 19 switches to the e-mail
+			// query whenever it is non-empty.
+			if (userOrEmail.IndexOf('@') == - 1)
+			{
+				userId.K(userOrEmail);
+			}
+			else
+			{
+				userEmail.K(userOrEmail);
+			}
+			try
+			{
+				RunOperation(19);
+			}
+			finally
+			{
+				userEmail.Q();
+			}
+		}
+
+		public void GetAccessControl(string folderId, string user)
+		{
+			EnsureSubdomain();
+			nd(folderId, "Folder id must be set before calling this method.");
+			nd(user, "User id must be set before calling this method.");
+			itemId.K(folderId);
+			userId.K(user);
+			RunOperation(23);
+		}
+
+		public void ListChildren(string folderId)
+		{
+			EnsureSubdomain();
+			itemId.K(folderId);
+			RunOperation(6);
+		}
+
+		public void GetRemoteHostIp()
+		{
+			EnsureSubdomain();
+			RunOperation(14);
+		}
+
+		public void GetRequestBytes(string link)
+		{
+			EnsureSubdomain();
+			nd(link, "Link id must be set before calling this method.");
+			linkId.K(link);
+			RunOperation(15);
+		}
+
+		public void ListAccessControls(string folderId)
+		{
+			EnsureSubdomain();
+			if (((object) folderId) == null)
+				throw new CryptoException(202, "Folder id can not be null when calling this method.");
+			itemId.K(folderId);
+			RunOperation(24);
+		}
+
+		public void IsDisconnected()
+		{
+			EnsureSubdomain();
+			RunOperation(20);
+		}
+
+		public void MoveItem(string id, string parentId, string newName)
+		{
+			EnsureSubdomain();
+			nd(id, "Item id must be set before calling this method.");
+			if (((object) parentId) == null)
+				throw new CryptoException(202, "Parent id can not be null when calling this method.");
+			itemId.K(id);
+			targetId.K(parentId);
+			fileName.K(newName);
+			RunOperation(27);
+		}
+
+		public void SearchItems(string query)
+		{
+			EnsureSubdomain();
+			searchQuery.K(query);
+			RunOperation(25);
+		}
+
+		public void CallCustomRequest(string method, string path, string body)
+		{
+			EnsureSubdomain();
+			if (((object) method) == null)
+				throw new CryptoException(202, "Invalid HTTP Method.");
+			// Methods are compared ordinally, so only upper-case names pass. "get" throws, and an
+			// empty string defaults to GET.
+			if (
+					   CompareOrdinal(method, "GET") == 0
+					|| CompareOrdinal(method, "POST") == 0
+					|| CompareOrdinal(method, "HEAD") == 0
+					|| CompareOrdinal(method, "PUT") == 0
+					|| CompareOrdinal(method, "DELETE") == 0
+					|| CompareOrdinal(method, "PATCH") == 0)
+			{
+				customMethod.K(method);
+			}
+			else if (CompareOrdinal(method, "") == 0)
+			{
+				customMethod.K("GET");
+			}
+			else
+				throw new CryptoException(202, "Invalid HTTP Method.");
+			if (GetStringLength(path) == 0)
+				throw new CryptoException(202, "RequestPath must not be empty.");
+			customPath.K(path);
+			requestBody.K(body);
+
+			// The reply is put into transferData, and a JSON reply is also raised through
+			// OnComplete.
+			C(false, - 1, false);
+			RunOperation(26);
+			M(transferData, false);
+			if (GetCharsetName())
+			{
+				TextBuffer response = new TextBuffer();
+				ns(response);
+				OnComplete(response);
+			}
+		}
+
+		public void UpdateFolder(string id)
+		{
+			EnsureSubdomain();
+			// Updates send fields from the cached record, so the id must come from an earlier
+			// listing. Otherwise EnsureListed throws.
+			EnsureListed(id, 4);
+			itemId.K(id);
+			RunOperation(4);
+		}
+
+		public void UpdateShare(string link)
+		{
+			EnsureSubdomain();
+			EnsureListed(link, 12);
+			linkId.K(link);
+			RunOperation(12);
+		}
+
+		public void UpdatePermissionAt(int index, bool isRecursive)
+		{
+			EnsureSubdomain();
+			// The index refers to the permissions list from the last access-control listing.
+			if (!(index < permissions.Count))
+				throw new CryptoException(202, "Invalid index.");
+			recursive = isRecursive;
+			permissionIndex = index;
+			RunOperation(22);
+		}
+
+		public void UpdateUser(string user, string firstName, string lastName, string email, string company)
+		{
+			EnsureSubdomain();
+			nd(user, "User id must be set before calling this method.");
+			userId.K(user);
+			userFirstName.K(firstName);
+			userLastName.K(lastName);
+			userEmail.K(email);
+			userCompany.K(company);
+			RunOperation(18);
+		}
+
+		public string AddResponseHeader(string name, string parentId)
+		{
+			string result = "";
+			EnsureSubdomain();
+			nd(name, "File name must be set before calling this method.");
+			if (((object) parentId) == null)
+				throw new CryptoException(202, "Parent id can not be null when calling this method.");
+			fileName.K(name);
+			itemId.K(parentId);
+			UploadFile();
+			result = resultId.R();
+			return result;
+		}
+
+		private void AddItem(string path)
+		{
+			StateRecord item = new StateRecord();
+			ReadItem(path, item);
+			items.Add(item);
+			FireItemList(item.GetNote(), item.GetOwner(), item.GetTag(), item.GetCode(), item.GetDescription(), item.GetVersion(), item.GetRegion(), item.GetLabel(), item.GetCategory(), item.GetName(), item.GetTimestamp());
+		}
+
+		private void AddLink(string path, bool fire)
+		{
+			ConnectionState link = new ConnectionState();
+			ReadLink(path, link);
+			links.Add(link);
+			if (fire)
+				FireLinkList(link.GetKey(), link.GetNote(), link.GetComment(), link.GetLimit(), link.GetIndex(), link.GetSubtitle(), link.GetTitle(), link.GetActive(), link.GetPosition(), link.GetCount(), link.GetFlagged());
+		}
+
+		private void AddUser(string path)
+		{
+			PersonRecord user = new PersonRecord();
+			ReadUser(path, user);
+			users.Add(user);
+			FireUserList(user.GetCity(), user.GetPhone(), user.GetCountry(), user.GetFirstName(), user.GetEmail(), user.GetLastName());
+		}
+
+		private void AddPermission(string path)
+		{
+			FlagSet permission = new FlagSet();
+			ReadPermission(path, permission);
+			permissions.Add(permission);
+			FirePermissionList(permission.GetLabel(), permission.GetNotes(), permission.GetEnabled(), permission.GetVisible(), permission.GetLocked(), permission.GetSelected(), permission.GetReadOnly(), permission.GetHidden(), permission.GetArchived(), permission.GetStarred());
+		}
+
+		private void AddSearchResult(string path)
+		{
+			StateRecord item = new StateRecord();
+			ReadSearchItem(path, item);
+			items.Add(item);
+			FireItemList(item.GetNote(), item.GetOwner(), item.GetTag(), item.GetCode(), item.GetDescription(), item.GetVersion(), item.GetRegion(), item.GetLabel(), item.GetCategory(), item.GetName(), item.GetTimestamp());
+		}
+
+		private void EnsureSubdomain()
+		{
+			nd(accountSubdomain.R(), "AccountSubdomain must be specified before performing this operation.");
+		}
+
+		/// <summary>
+		/// Returns only when the id is found in the list for that operation. Any other case,
+		/// including an unexpected operation code, throws.
+		/// </summary>
+		private void EnsureListed(string id, int operation)
+		{
+			switch (operation)
+			{
+				case 4: 
+				{
+					if (FindItem(id) != null)
+						return;
+					break;
+				}
+				case 12: 
+				{
+					if (FindLink(id) != null)
+						return;
+					break;
+				}
+			}
+			TextBuffer message = new TextBuffer();
+			message.t("Can't find id: \"%s\" in the list.", new object[]{id});
+			throw new CryptoException(202, message.R());
+		}
+
+		private StateRecord FindItem(string id)
+		{
+			// An empty or null id never matches, even if a cached record has an empty id.
+			if (GetStringLength(id) == 0)
+				return null;
+			for (int i = 0; i < items.Count; i++)
+			{
+				StateRecord item = (StateRecord) items[i];
+				if (CompareOrdinal(id, item.GetNote()) == 0)
+					return item;
+			}
+			return null;
+		}
+
+		private ConnectionState FindLink(string id)
+		{
+			if (GetStringLength(id) == 0)
+				return null;
+			for (int i = 0; i < links.Count; i++)
+			{
+				ConnectionState link = (ConnectionState) links[i];
+				if (CompareOrdinal(id, link.GetKey()) == 0)
+					return link;
+			}
+			return null;
+		}
+
+		/// <summary>
+		/// Both the full OData type name and the short search-result name are accepted. Unknown
+		/// values fall back to 0, the same as a file.
+		/// </summary>
+		private int ParseItemType(string value)
+		{
+			if (CompareOrdinal(value, "ShareFile.Api.Models.File") == 0 || CompareOrdinal(value, "file") == 0)
+				return 0;
+			else
+				if (CompareOrdinal(value, "ShareFile.Api.Models.Folder") == 0 || CompareOrdinal(value, "folder") == 0)
+				return 1;
+			else
+				if (CompareOrdinal(value, "ShareFile.Api.Models.Link") == 0 || CompareOrdinal(value, "link") == 0)
+				return 2;
+			else
+				if (CompareOrdinal(value, "ShareFile.Api.Models.Note") == 0 || CompareOrdinal(value, "note") == 0)
+				return 3;
+			else
+				if (CompareOrdinal(value, "ShareFile.Api.Models.SymbolicLink") == 0 || CompareOrdinal(value, "symboliclink") == 0)
+				return 4;
+			else
+				return 0;
+		}
+
+		/// <summary>
+		/// Unknown share types are treated as Send (0).
+		/// </summary>
+		private int ParseShareType(string value)
+		{
+			if (CompareOrdinal(value, "Send") == 0)
+				return 0;
+			else
+				if (CompareOrdinal(value, "Request") == 0)
+				return 1;
+			else
+				return 0;
+		}
+
+		/// <summary>
+		/// Unknown access levels are treated as Anonymous (0). BuildShareBody maps the same numbers
+		/// back to these names.
+		/// </summary>
+		private int ParseAccessLevel(string value)
+		{
+			if (CompareOrdinal(value, "Anonymous") == 0)
+				return 0;
+			else
+				if (CompareOrdinal(value, "RequireUserInfo") == 0)
+				return 1;
+			else
+				if (CompareOrdinal(value, "RequireLoginEmployeesAndClients") == 0)
+				return 2;
+			else
+				if (CompareOrdinal(value, "RequireLoginEmployeesOnly") == 0)
+				return 3;
+			else
+				return 0;
+		}
+
+		private string GetUploadMethod()
+		{
+			if (qsm)
+				return "streamed";
+			else
+				return "standard";
+		}
+
+		private void ComputeHash(ByteBuffer data, string file, TextBuffer hash)
+		{
+			E("md5", file, data, transferData, false, false, hash);
+		}
+
+		private void ReadItem(string path, StateRecord item)
+		{
+			TextBuffer parentPath = new TextBuffer();
+			if (PathExistsWithSuffix(path, "CreatorFirstName"))
+			{
+				item.SetCode(GetTimeoutSeconds());
+			}
+			if (PathExistsWithSuffix(path, "CreatorLastName"))
+			{
+				item.SetDescription(GetTimeoutSeconds());
+			}
+			if (PathExistsWithSuffix(path, "CreationDate"))
+			{
+				item.SetName(GetTimeoutSeconds());
+			}
+			if (PathExistsWithSuffix(path, "Description"))
+			{
+				item.SetLabel(GetTimeoutSeconds());
+			}
+			if (PathExistsWithSuffix(path, "ExpirationDate"))
+			{
+				item.SetCategory(GetTimeoutSeconds());
+			}
+			if (PathExistsWithSuffix(path, "id"))
+			{
+				item.SetNote(GetTimeoutSeconds());
+			}
+			if (PathExistsWithSuffix(path, "Name"))
+			{
+				item.SetOwner(GetTimeoutSeconds());
+			}
+			if (PathExistsWithSuffix(path, "path"))
+			{
+				item.SetTag(GetTimeoutSeconds());
+			}
+			if (PathExistsWithSuffix(path, "odata.type"))
+			{
+				item.SetVersion(ParseItemType(GetTimeoutSeconds()));
+			}
+			if (PathExistsWithSuffix(path, "FileSizeBytes"))
+			{
+				item.SetTimestamp(base.GetNtlmV2Enabled());
+			}
+			// Parent id is nested one level deeper, under "Parent/".
+			parentPath.K(path);
+			parentPath.y("Parent/");
+			if (PathExistsWithSuffix(parentPath.R(), "Id"))
+			{
+				item.SetRegion(GetTimeoutSeconds());
+			}
+		}
+
+		private void ReadLink(string path, ConnectionState link)
+		{
+			if (PathExistsWithSuffix(path, "Id"))
+			{
+				link.SetKey(GetTimeoutSeconds());
+			}
+			if (PathExistsWithSuffix(path, "Uri"))
+			{
+				link.SetComment(GetTimeoutSeconds());
+			}
+			if (PathExistsWithSuffix(path, "Title"))
+			{
+				link.SetNote(GetTimeoutSeconds());
+			}
+			if (PathExistsWithSuffix(path, "ShareType"))
+			{
+				link.SetLimit(ParseShareType(GetTimeoutSeconds()));
+			}
+			if (PathExistsWithSuffix(path, "ShareAccessLevel"))
+			{
+				link.SetIndex(ParseAccessLevel(GetTimeoutSeconds()));
+			}
+			if (PathExistsWithSuffix(path, "CreationDate"))
+			{
+				link.SetTitle(GetTimeoutSeconds());
+			}
+			if (PathExistsWithSuffix(path, "ExpirationDate"))
+			{
+				link.SetSubtitle(GetTimeoutSeconds());
+			}
+			if (PathExistsWithSuffix(path, "IsViewOnly"))
+			{
+				link.SetActive(UpdateIdleMark());
+			}
+			if (PathExistsWithSuffix(path, "MaxDownloads"))
+			{
+				link.SetPosition(base.IsMacOSX());
+			}
+			if (PathExistsWithSuffix(path, "Settings/NotifyOnUse"))
+			{
+				link.SetFlagged(UpdateIdleMark());
+			}
+			if (PathExistsWithSuffix(path, "TotalDownloads"))
+			{
+				link.SetCount(base.IsMacOSX());
+			}
+		}
+
+		private void ReadPermission(string path, FlagSet permission)
+		{
+			TextBuffer id = new TextBuffer();
+			TextBuffer itemPart = new TextBuffer();
+			TextBuffer principalPart = new TextBuffer();
+			if (PathExistsWithSuffix(path, "CanUpload"))
+			{
+				permission.SetSelected(UpdateIdleMark());
+			}
+			if (PathExistsWithSuffix(path, "CanDownload"))
+			{
+				permission.SetVisible(UpdateIdleMark());
+			}
+			if (PathExistsWithSuffix(path, "CanView"))
+			{
+				permission.SetReadOnly(UpdateIdleMark());
+			}
+			if (PathExistsWithSuffix(path, "CanDelete"))
+			{
+				permission.SetEnabled(UpdateIdleMark());
+			}
+			if (PathExistsWithSuffix(path, "CanManagePermissions"))
+			{
+				permission.SetLocked(UpdateIdleMark());
+			}
+			if (PathExistsWithSuffix(path, "NotifyOnDownload"))
+			{
+				permission.SetArchived(UpdateIdleMark());
+			}
+			if (PathExistsWithSuffix(path, "NotifyOnUpload"))
+			{
+				permission.SetStarred(UpdateIdleMark());
+			}
+			if (PathExistsWithSuffix(path, "IsOwner"))
+			{
+				permission.SetHidden(UpdateIdleMark());
+			}
+			// The permission Id has the form written by BuildPermissionBody,
+			// "principalid=P,itemid=I". The principal is cut from after the first '=' up to the
+			// first ',', and the item from after the last '='. For "principalid=u1,itemid=f9" this
+			// gives Notes "u1" and Label "f9".
+			ReadValueAt(path, "Id", id);
+			itemPart.K(id.R());
+			principalPart.K(id.R());
+			principalPart.X(id.lf('=') + 1, id.lf(','));
+			itemPart.R(id.lN('=') + 1);
+			permission.SetLabel(itemPart.R());
+			permission.SetNotes(principalPart.R());
+		}
+
+		private void ReadSearchItem(string path, StateRecord item)
+		{
+			if (PathExistsWithSuffix(path, "CreatorFirstName"))
+			{
+				item.SetCode(GetTimeoutSeconds());
+			}
+			if (PathExistsWithSuffix(path, "CreatorLastName"))
+			{
+				item.SetDescription(GetTimeoutSeconds());
+			}
+			if (PathExistsWithSuffix(path, "CreationDate"))
+			{
+				item.SetName(GetTimeoutSeconds());
+			}
+			if (PathExistsWithSuffix(path, "ItemID"))
+			{
+				item.SetNote(GetTimeoutSeconds());
+			}
+			if (PathExistsWithSuffix(path, "DisplayName"))
+			{
+				item.SetOwner(GetTimeoutSeconds());
+			}
+			if (PathExistsWithSuffix(path, "Path"))
+			{
+				item.SetTag(GetTimeoutSeconds());
+			}
+			if (PathExistsWithSuffix(path, "ItemType"))
+			{
+				item.SetVersion(ParseItemType(GetTimeoutSeconds()));
+			}
+			if (PathExistsWithSuffix(path, "Size"))
+			{
+				item.SetTimestamp(base.GetNtlmV2Enabled());
+			}
+			if (PathExistsWithSuffix(path, "ParentID"))
+			{
+				item.SetRegion(GetTimeoutSeconds());
+			}
+		}
+
+		private void ReadUser(string path, PersonRecord user)
+		{
+			if (PathExistsWithSuffix(path, "Id"))
+			{
+				user.SetCity(GetTimeoutSeconds());
+			}
+			if (PathExistsWithSuffix(path, "FirstName"))
+			{
+				user.SetPhone(GetTimeoutSeconds());
+			}
+			if (PathExistsWithSuffix(path, "LastName"))
+			{
+				user.SetCountry(GetTimeoutSeconds());
+			}
+			if (PathExistsWithSuffix(path, "Company"))
+			{
+				user.SetFirstName(GetTimeoutSeconds());
+			}
+			if (PathExistsWithSuffix(path, "Email"))
+			{
+				user.SetEmail(GetTimeoutSeconds());
+			}
+			if (PathExistsWithSuffix(path, "CreatedDate"))
+			{
+				user.SetLastName(GetTimeoutSeconds());
+			}
+		}
+
+		private void ParseItemList(string root)
+		{
+			items.Clear();
+			TextBuffer entry = new TextBuffer();
+			TextBuffer count = new TextBuffer();
+			ReadValueAt(root, "odata.count", count);
+			// JSON array positions in the path are 1-based, so entry i is read from
+			// "value/[i+1]/". A missing odata.count yields no entries.
+			for (int i = 0; i < count.X(); i++)
+			{
+				entry.K(root);
+				entry.y("value/[");
+				entry.v(i + 1);
+				entry.y("]/");
+				AddItem(entry.R());
+			}
+		}
+
+		private void ParseLinkList(string root)
+		{
+			links.Clear();
+			TextBuffer entry = new TextBuffer();
+			TextBuffer count = new TextBuffer();
+			ReadValueAt(root, "odata.count", count);
+			for (int i = 0; i < count.X(); i++)
+			{
+				entry.K(root);
+				entry.y("value/[");
+				entry.v(i + 1);
+				entry.y("]/");
+				AddLink(entry.R(), true);
+			}
+		}
+
+		private void ParseAccessControlList(string root)
+		{
+			permissions.Clear();
+			TextBuffer entry = new TextBuffer();
+			TextBuffer count = new TextBuffer();
+			ReadValueAt(root, "odata.count", count);
+			for (int i = 0; i < count.X(); i++)
+			{
+				entry.K(root);
+				entry.y("value/[");
+				entry.v(i + 1);
+				entry.y("]/");
+				AddPermission(entry.R());
+			}
+		}
+
+		private void ParseSearchResults()
+		{
+			items.Clear();
+			TextBuffer entry = new TextBuffer();
+			SetPath("/json/Results");
+			int count = base.GetCodePageMode();
+			SetPath("/json/PartialResults");
+			// When the service reports partial results, skip moves past this page so the next
+			// SearchItems call continues from there. Otherwise it resets to 0 for a fresh search.
+			// For example, skip 0 with 50 partial results gives skip 50.
+			if (UpdateIdleMark())
+				searchSkip += count;
+			else
+				searchSkip = 0;
+			for (int i = 0; i < count; i++)
+			{
+				entry.K("/json/");
+				entry.y("Results/[");
+				entry.v(i + 1);
+				entry.y("]/");
+				AddSearchResult(entry.R());
+			}
+		}
+
+		private void ParseUserList(string root)
+		{
+			users.Clear();
+			TextBuffer entry = new TextBuffer();
+			TextBuffer count = new TextBuffer();
+			ReadValueAt(root, "odata.count", count);
+			for (int i = 0; i < count.X(); i++)
+			{
+				entry.K(root);
+				entry.y("value/[");
+				entry.v(i + 1);
+				entry.y("]/");
+				AddUser(entry.R());
+			}
+		}
+
+		private void UploadFile()
+		{
+			// A resumable upload (qsm) that has already sent bytes (qsj above 0) is a resume. It
+			// reuses the existing temp file and does not request a new upload URI.
+			bool resuming = qsm && qsj > 0;
+			uploadFileSize = ni(transferData);
+			bool usedTempFile = false;
+			if (uploadFileSize > 0 && GetMaxRevisionResults())
+			{
+				if (!resuming)
+				{
+					// On a fresh upload the data is first written to a temp file, and the size is
+					// then taken from that file so chunking and fileSize agree with what is
+					// actually sent.
+					nd(tempFilePath);
+					E(tempFilePath.R(), true, transferData, qsq);
+				}
+				usedTempFile = true;
+				uploadFileSize = ListPermissions(tempFilePath.R());
+			}
+			yJ();
+			qst = true;
+			try
+			{
+				// Operation 7 is issued only when nothing has been sent yet. It returns the
+				// ChunkUri used by every chunk request.
+				if (qsj == 0)
+				{
+					RunOperation(7);
+				}
+				if (qsm)
+				{
+					// The whole-file hash is computed once and kept across chunks. It is needed
+					// only on the final chunk's filehash parameter.
+					if (fileHash.C() == 0)
+					{
+						ComputeHash((ByteBuffer) null, tempFilePath.R(), fileHash);
+					}
+					y(uploadFileSize, transferData, tempFilePath.R());
+				}
+				else
+				{
+					RunOperation(8);
+				}
+			}
+			finally
+			{
+				// Non-resumable uploads close the transfer here, while resumable ones leave that
+				// state to the chunk machinery.
+				if (!qsm)
+					yQ();
+				qst = false;
+			}
+			if (usedTempFile)
+			{
+				SetParentsQuery(tempFilePath.R());
+				tempFilePath.Q();
+			}
+			// Upload state is reset only after success, so a failed resumable upload keeps its
+			// chunk URI, offset and hashes for a later retry.
+			FinishRequest();
+			chunkData.M();
+			chunkHash.Q();
+			fileHash.Q();
+			isLastChunk = false;
+			uploadFileSize = 0;
+		}
+
+		protected internal override void UploadChunk(ByteBuffer chunk, long totalSize)
+		{
+			// Chunk index comes from the byte offset. With qsf = 4 MB and an offset of 8 MB the
+			// index is 2. For a 10 MB total, 10 − 8 = 2 MB ≤ 4 MB, so that chunk is the last.
+			chunkIndex = (int) qsj / qsf;
+			if (totalSize - qsj <= qsf)
+			{
+				isLastChunk = true;
+			}
+			ComputeHash(chunk, "", chunkHash);
+			chunkData.W(chunk.D());
+			RunOperation(8);
+			// The offset advances only after the chunk request succeeds, so a failure leaves qsj
+			// at the chunk to resend.
+			qsj += chunk.f();
+		}
+
+		/// <summary>
+		/// Outputs of the coming operation are cleared beforehand so a failed request never returns
+		/// the previous call's result.
+		/// </summary>
+		private void ClearResults(int operation)
+		{
+			switch (operation)
+			{
+				case 1:
+				case 2:
+				case 8:
+				case 16:
+				{
+					resultId.Q();
+					break;
+				}
+				case 10:
+				case 29:
+				case 30:
+				case 31:
+				{
+					shareUri.Q();
+					break;
+				}
+				case 7:
+				{
+					chunkUri.Q();
+					resumeChunkUri.Q();
+					break;
+				}
+				case 9:
+				{
+					transferData.M();
+					break;
+				}
+				case 28:
+				{
+					downloadFileSize = 0;
+					break;
+				}
+			}
+		}
+
+		private void BuildUrl(int operation, TextBuffer url)
+		{
+			qss.Clear();
+			int queryStart;
+			// Chunk requests go to the URI returned by the upload call, preferring resumeChunkUri
+			// when set, and do not get the user's queued query parameters.
+			if (operation == 8)
+			{
+				if (GetStringLength(resumeChunkUri.R()) != 0)
+				{
+					url.K(resumeChunkUri.R());
+				}
+				else
+				{
+					url.K(chunkUri.R());
+				}
+			}
+			else
+			{
+				url.K("https://[SUBDOMAIN].sf-api.com/sf/v3");
+				for (int i = 0; i < queryParams.Count; i++)
+				{
+					CompareKey header = (CompareKey) queryParams[i];
+					AbortMultipartUpload(header.GetPrimary(), header.GetSecondary());
+				}
+			}
+			// Any query string already in the URL is split off and re-added as parameters, so the
+			// final loop rebuilds one uniform query. A pair whose '=' is first or last gets an
+			// empty value.
+			queryStart = url.lf('?');
+			if (queryStart > - 1)
+			{
+				ValueList pairs = new ValueList();
+				K(url.lO(queryStart + 1), "&", pairs);
+				url.X(0, queryStart);
+				TextBuffer pair = new TextBuffer();
+				TextBuffer value = new TextBuffer();
+				for (int i = 0; i < pairs.GetCount(); i++)
+				{
+					pair.K(pairs.GetText(i));
+					int separator = pair.lf('=');
+					if (separator > 0 && separator < pair.C() - 1)
+					{
+						value.K(pair.lO(separator + 1));
+					}
+					else
+					{
+						value.Q();
+					}
+					pair.X(0, separator);
+					AbortMultipartUpload(pair.R(), value.R());
+				}
+			}
+			switch (operation)
+			{
+				case 1:
+				{
+					url.y("/Items([ITEMID])/Copy");
+					AbortMultipartUpload("targetid", targetId.R());
+					break;
+				}
+				case 2:
+				{
+					url.y("/Items([ITEMID])/Folder");
+					break;
+				}
+				case 3:
+				case 4:
+				{
+					url.y("/Items([ITEMID])");
+					AbortMultipartUpload("forceSync", forceSync ? "true" : "false");
+					break;
+				}
+				case 5:
+				{
+					if (itemId.C() != 0)
+					{
+						url.y("/Items([ITEMID])");
+						AbortMultipartUpload("includeDeleted", includeDeletedItems ? "true" : "false");
+					}
+					else
+					{
+						url.y("/Items/ByPath");
+						AbortMultipartUpload("path", itemPath.R());
+					}
+					break;
+				}
+				case 6:
+				{
+					url.y("/Items([ITEMID])/Children");
+					AbortMultipartUpload("includeDeleted", includeDeletedItems ? "true" : "false");
+					break;
+				}
+				case 7:
+				{
+					url.y("/Items([ITEMID])/Upload");
+					AbortMultipartUpload("method", GetUploadMethod());
+					AbortMultipartUpload("canResume", qsm ? "true" : "false");
+					AbortMultipartUpload("fileName", fileName.R());
+					K("fileSize", uploadFileSize);
+					AbortMultipartUpload("raw", "true");
+					AbortMultipartUpload("overwrite", base.s ? "true" : "false");
+					break;
+				}
+				case 8:
+				{
+					AbortMultipartUpload("fmt", "json");
+					// Resume parameters are sent only for resumable uploads. filehash is non-empty
+					// only on the last chunk.
+					if (qsm)
+					{
+						((IEngineOptions) this).E("index", chunkIndex);
+						K("byteOffset", qsj);
+						AbortMultipartUpload("hash", chunkHash.R());
+						AbortMultipartUpload("finish", isLastChunk ? "true" : "false");
+						Z("filehash", isLastChunk ? fileHash.R() : "");
+					}
+					break;
+				}
+				case 9:
+				{
+					url.y("/Items([ITEMID])/Download");
+					break;
+				}
+				case 10:
+				case 29:
+				{
+					url.y("/Shares");
+					AbortMultipartUpload("notify", shareSettings.GetFlagged() ? "true" : "false");
+					break;
+				}
+				case 13:
+				{
+					url.y("/Shares([LINKID])");
+					AbortMultipartUpload("includeExpired", includeExpiredLinks ? "true" : "false");
+					AbortMultipartUpload("$expand", "Settings");
+					break;
+				}
+				case 11:
+				{
+					url.y("/Shares([LINKID])");
+					break;
+				}
+				case 14:
+				{
+					url.y("/Shares");
+					AbortMultipartUpload("includeExpired", includeExpiredLinks ? "true" : "false");
+					AbortMultipartUpload("$expand", "Settings");
+					break;
+				}
+				case 15:
+				{
+					url.y("/Shares([LINKID])/items");
+					break;
+				}
+				case 12:
+				{
+					url.y("/Shares([LINKID])");
+					break;
+				}
+				case 16:
+				{
+					url.y("/Users");
+					break;
+				}
+				case 17:
+				{
+					url.y("/Users([USERID])");
+					AbortMultipartUpload("completely", deleteUserCompletely ? "true" : "false");
+					break;
+				}
+				case 18:
+				{
+					url.y("/Users([USERID])");
+					break;
+				}
+				case 19:
+				{
+					if (GetStringLength(userEmail.R()) == 0)
+					{
+						url.y("/Users([USERID])");
+					}
+					else
+					{
+						url.y("/Users");
+						AbortMultipartUpload("emailaddress", userEmail.R());
+					}
+					break;
+				}
+				case 20:
+				{
+					url.y("/Accounts/AddressBook");
+					Z("type", listUsersType.R());
+					break;
+				}
+				case 21:
+				case 22:
+				{
+					url.y("/Items([ITEMID])/AccessControls");
+					AbortMultipartUpload("recursive", recursive ? "true" : "false");
+					break;
+				}
+				case 23:
+				case 32:
+				{
+					url.y("/AccessControls(principalid=[USERID],itemid=[ITEMID])");
+					break;
+				}
+				case 24:
+				{
+					url.y("/Items([ITEMID])/AccessControls");
+					break;
+				}
+				case 25:
+				{
+					url.y("/Items/Search");
+					AbortMultipartUpload("query", searchQuery.R());
+					((IEngineOptions) this).E("skip", searchSkip);
+					if (searchPageSize > 0)
+						((IEngineOptions) this).E("maxResults", searchPageSize);
+					break;
+				}
+				case 26:
+				{
+					url.y(customPath.R());
+					break;
+				}
+				case 27:
+				{
+					url.y("/Items([ITEMID])");
+					break;
+				}
+				case 28:
+				{
+					url.y("/Items([ITEMID])");
+					break;
+				}
+				case 30:
+				{
+					url.y("/Shares/Send");
+					AbortMultipartUpload("notify", shareSettings.GetFlagged() ? "true" : "false");
+					break;
+				}
+				case 31:
+				{
+					url.y("/Shares/Request");
+					AbortMultipartUpload("notify", shareSettings.GetFlagged() ? "true" : "false");
+					break;
+				}
+				case 33:
+				{
+					url.y("/Items([ITEMID])/BulkDelete");
+					AbortMultipartUpload("deletePermanently", deleteChildItemsPermanently ? "true" : "false");
+					AbortMultipartUpload("forceSync", forceSync ? "true" : "false");
+					break;
+				}
+			}
+			// Placeholders are substituted after the path is complete, so every case can use
+			// [ITEMID], [LINKID] and [USERID] freely.
+			url.u("[SUBDOMAIN]", accountSubdomain.R());
+			url.u("[ITEMID]", itemId.R());
+			url.u("[LINKID]", linkId.R());
+			url.u("[USERID]", userId.R());
+			for (int i = 0; i < qss.Count; i++)
+			{
+				CompareKey param = (CompareKey) qss[i];
+				url.J(i > 0 ? '&' : '?');
+				url.lw(param.GetPrimary());
+				url.J('=');
+				// Chunk parameter values are appended as they are, while every other operation's
+				// values go through lw.
+				if (operation == 8)
+				{
+					url.y(param.GetSecondary());
+				}
+				else
+				{
+					url.lw(param.GetSecondary());
+				}
+			}
+		}
+
+		private void BuildRequestBody(int operation)
+		{
+			TextBuffer body = new TextBuffer();
+			StateRecord item = null;
+			ConnectionState link = null;
+			FlagSet permission = null;
+			switch (operation)
+			{
+				case 2:
+				{
+					body.y("{\r\n");
+					body.y("\"name\":\"");
+					body.y(folderName.R());
+					body.y("\"\r\n}");
+					SetPostData(HttpResponseHelper.t(body.R()));
+					break;
+				}
+				case 33:
+				{
+					body.y("[");
+					for (int i = 0; i < itemIds.GetCount(); i++)
+					{
+						body.y("\"");
+						body.y(itemIds.GetText(i));
+						body.y("\"");
+						if (!(i == itemIds.GetCount() - 1))
+						{
+							body.y(",");
+						}
+						else
+						{
+							body.y("]");
+						}
+					}
+					SetPostData(HttpResponseHelper.t(body.R()));
+					break;
+				}
+				case 8:
+				{
+					// LoadUploadBody prefers the current chunk and falls back to the whole file.
+					LoadUploadBody(uploadFileSize, tempFilePath.R());
+					if (requestBody.f() > 0)
+						SetPostData(requestBody.D());
+					break;
+				}
+				case 4:
+				{
+					item = FindItem(itemId.R());
+					body.y("{\r\n");
+					body.y("\"Name\":\"");
+					body.y(item.GetOwner());
+					body.y("\",\r\n\"Description\":\"");
+					body.y(item.GetLabel());
+					body.y("\",\r\n\"ExpirationDate\":\"");
+					body.y(item.GetCategory());
+					body.y("\",\r\n\"Parent\":{\r\n \"Id\":\"");
+					body.y(item.GetRegion());
+					body.y("\"\r\n}\r\n}");
+					SetPostData(HttpResponseHelper.t(body.R()));
+					break;
+				}
+				case 10:
+				{
+					link = shareSettings;
+					BuildShareBody(0, false, link);
+					if (requestBody.f() > 0)
+						SetPostData(requestBody.D());
+					break;
+				}
+				case 30:
+				{
+					link = shareSettings;
+					BuildShareBody(0, true, link);
+					if (requestBody.f() > 0)
+						SetPostData(requestBody.D());
+					break;
+				}
+				case 29:
+				{
+					link = shareSettings;
+					BuildShareBody(1, false, link);
+					if (requestBody.f() > 0)
+						SetPostData(requestBody.D());
+					break;
+				}
+				case 31:
+				{
+					link = shareSettings;
+					BuildShareBody(1, true, link);
+					if (requestBody.f() > 0)
+						SetPostData(requestBody.D());
+					break;
+				}
+				case 12:
+				{
+					link = FindLink(linkId.R());
+					body.y("{\r\n");
+					body.y("\"Title\":\"");
+					body.y(link.GetNote());
+					body.y("\",\r\n\"ShareAccessLevel\":\"");
+					body.v(link.GetIndex());
+					body.y("\",\r\n\"ExpirationDate\":\"");
+					body.y(link.GetSubtitle());
+					body.y("\",\r\n\"IsViewOnly\":\"");
+					body.y(link.GetActive() ? "true" : "false");
+					body.y("\",\r\n\"NotifyOnUse\":\"");
+					body.y(link.GetFlagged() ? "true" : "false");
+					body.y("\",\r\n\"MaxDownloads\":\"");
+					body.v(link.GetPosition());
+					body.y("\"\r\n}");
+					SetPostData(HttpResponseHelper.t(body.R()));
+					break;
+				}
+				case 16:
+				{
+					body.C("{\r\n\"FirstName\":\"%s\",\r\n\"LastName\":\"%s\",\r\n\"Email\":\"%s\",\r\n\"Company\":\"%s\"}", new object[]{userInfo.GetPhone(), userInfo.GetCountry(), userInfo.GetEmail(), userInfo.GetFirstName()});
+					SetPostData(HttpResponseHelper.t(body.R()));
+					break;
+				}
+				case 18:
+				{
+					// Case 18 builds a JSON object holding only the non-empty fields, so empty
+					// arguments leave those user properties unchanged.
+					IsUseCustomAWTEventQueue();
+					PrimaryTree.cj();
+					if (userFirstName.C() != 0)
+						AddStringValue("FirstName", userFirstName.R());
+					if (userLastName.C() != 0)
+						AddStringValue("LastName", userLastName.R());
+					if (userEmail.C() != 0)
+						AddStringValue("Email", userEmail.R());
+					if (userCompany.C() != 0)
+						AddStringValue("Company", userCompany.R());
+					PrimaryTree.cE();
+					body.y(PrimaryTree.E());
+					SetPostData(HttpResponseHelper.t(body.R()));
+					break;
+				}
+				case 21:
+				{
+					permission = permissionSettings;
+					BuildPermissionBody(body, permission, true);
+					SetPostData(HttpResponseHelper.t(body.R()));
+					break;
+				}
+				case 22:
+				{
+					permission = (FlagSet) permissions[permissionIndex];
+					BuildPermissionBody(body, permission, false);
+					SetPostData(HttpResponseHelper.t(body.R()));
+					break;
+				}
+				case 26:
+				{
+					if (requestBody.f() > 0)
+						SetPostData(requestBody.D());
+					break;
+				}
+				case 27:
+				{
+					body.y("{\r\n");
+					// The name is included only when a new one was given, so an empty name moves
+					// the item without renaming it.
+					if (fileName.C() > 0)
+					{
+						body.y("\"Name\":\"");
+						body.y(fileName.R());
+						body.y("\",");
+					}
+					body.y("\r\n\"Parent\":{\r\n \"Id\":\"");
+					body.y(targetId.R());
+					body.y("\"\r\n}\r\n}");
+					SetPostData(HttpResponseHelper.t(body.R()));
+					break;
+				}
+				default:
+				{
+					SetPostData(HttpResponseHelper.t(body.R()));
+					break;
+				}
+			}
+		}
+
+		private void GetHttpMethod(int operation, TextBuffer method)
+		{
+			switch (operation)
+			{
+				case 1:
+				{
+					method.K("POST");
+					break;
+				}
+				case 2:
+				{
+					method.K("POST");
+					break;
+				}
+				case 3:
+				{
+					method.K("DELETE");
+					break;
+				}
+				case 4:
+				{
+					method.K("PATCH");
+					break;
+				}
+				case 5:
+				{
+					method.K("GET");
+					break;
+				}
+				case 6:
+				{
+					method.K("GET");
+					break;
+				}
+				case 7:
+				{
+					method.K("POST");
+					break;
+				}
+				case 8:
+				{
+					method.K("POST");
+					break;
+				}
+				case 9:
+				{
+					method.K("GET");
+					break;
+				}
+				case 10:
+				{
+					method.K("POST");
+					break;
+				}
+				case 13:
+				{
+					method.K("GET");
+					break;
+				}
+				case 11:
+				{
+					method.K("DELETE");
+					break;
+				}
+				case 12:
+				{
+					method.K("PATCH");
+					break;
+				}
+				case 14:
+				{
+					method.K("GET");
+					break;
+				}
+				case 15:
+				{
+					method.K("GET");
+					break;
+				}
+				case 16:
+				{
+					method.K("POST");
+					break;
+				}
+				case 17:
+				{
+					method.K("DELETE");
+					break;
+				}
+				case 18:
+				{
+					method.K("PATCH");
+					break;
+				}
+				case 19:
+				{
+					method.K("GET");
+					break;
+				}
+				case 20:
+				{
+					method.K("GET");
+					break;
+				}
+				case 21:
+				{
+					method.K("POST");
+					break;
+				}
+				case 22:
+				{
+					method.K("PATCH");
+					break;
+				}
+				case 23:
+				{
+					method.K("GET");
+					break;
+				}
+				case 32:
+				{
+					method.K("DELETE");
+					break;
+				}
+				case 24:
+				{
+					method.K("GET");
+					break;
+				}
+				case 25:
+				{
+					method.K("GET");
+					break;
+				}
+				case 26:
+				{
+					method.K(customMethod.R());
+					break;
+				}
+				case 27:
+				{
+					method.K("PATCH");
+					break;
+				}
+				case 28:
+				{
+					method.K("GET");
+					break;
+				}
+				case 29:
+				{
+					method.K("POST");
+					break;
+				}
+				case 30:
+				{
+					method.K("POST");
+					break;
+				}
+				case 31:
+				{
+					method.K("POST");
+					break;
+				}
+				case 33:
+				{
+					method.K("POST");
+					break;
+				}
+				default:
+				{
+					method.K("GET");
+					break;
+				}
+			}
+		}
+
+		private void PerformRequest(TextBuffer method, string url)
+		{
+			TextBuffer contentType = new TextBuffer();
+			TextBuffer response = new TextBuffer();
+			try
+			{
+				try
+				{
+					if (method.Z("GET"))
+						base.SetDescription(url);
+					else
+						if (method.Z("POST"))
+						base.SetThreadUICulture(url);
+					else
+						if (method.Z("PUT"))
+						base.SetThreadCulture(url);
+					else
+						if (method.Z("DELETE"))
+						base.Delete(url);
+					else
+						if (method.Z("HEAD"))
+						base.Head(url);
+					else
+						if (method.Z("PATCH"))
+					{
+						// PATCH goes out as a PUT-style call with a method override. The override
+						// is cleared in finally so it cannot leak into the next request.
+						SetRequestMethodOverride("PATCH");
+						base.SetThreadCulture(url);
+					}
+				}
+				catch (CryptoException ex)
+				{
+					TextBuffer message = new TextBuffer();
+					// On failure the error body is read. A JSON reply becomes "code:message", any
+					// other body is used as is, and both are thrown as error 600. With no body,
+					// the original exception is rethrown.
+					base.UpdateDeadline();
+					ns(response);
+					if (response.C() != 0)
+					{
+						contentType.K(GetReturnedContentType());
+						if (contentType.lA("application/json"))
+						{
+							ResultTree.y(response.R());
+							ResultTree.cn();
+							TextBuffer code = new TextBuffer();
+							ResultTree.H("/json/code");
+							code.K(ResultTree.cm());
+							if (code.C() > 0)
+							{
+								message.K(code.R());
+								message.J(':');
+							}
+							code.Q();
+							ResultTree.H("/json/message");
+							message.y(ResultTree.cm());
+						}
+						else
+						{
+							message.K(response.R());
+						}
+					}
+					if (message.C() == 0)
+					{
+						throw ex;
+					}
+					throw new CryptoException(600, message.R());
+				}
+			}
+			finally
+			{
+				SetRequestMethodOverride("");
+			}
+			contentType.K(GetReturnedContentType());
+			if (contentType.lA("application/json"))
+			{
+				ns(response);
+				OnComplete(response);
+			}
+			// While a transfer is running (qst), this reset is left to the transfer code.
+			if (!qst)
+				yJ();
+			ya();
+		}
+
+		private void LoadUploadBody(long size, string file)
+		{
+			requestBody.M();
+			if (chunkData.f() > 0)
+			{
+				requestBody.W(chunkData.D());
+			}
+			else
+			{
+				nX(size);
+				bool loaded = DownloadResource(file);
+				if (loaded)
+				{
+					requestBody.W(transferData.D());
+				}
+			}
+		}
+
+		private void BuildShareBody(int shareType, bool sendEmail, ConnectionState settings)
+		{
+			requestBody.M();
+			requestBody.t("{\r\n");
+			requestBody.t("\"ShareType\":\"");
+			requestBody.t(shareType == 0 ? "Send" : "Request");
+			requestBody.t("\",\r\n");
+			// Send shares list item ids. With e-mail they are plain strings, otherwise {"Id":...}
+			// objects. Request shares name the folder as FolderId with e-mail, otherwise as
+			// Parent.
+			if (shareType == 0)
+			{
+				requestBody.t("\"Items\":[");
+				for (int i = 0; i < itemIds.GetCount(); i++)
+				{
+					requestBody.t(sendEmail ? "\"" : "{\"Id\":\"");
+					requestBody.t(itemIds.GetText(i));
+					if (!(i == itemIds.GetCount() - 1))
+					{
+						requestBody.t(sendEmail ? "\"," : "\"},\r\n");
+					}
+					else
+					{
+						requestBody.t(sendEmail ? "\"],\r\n" : "\"}],\r\n");
+					}
+				}
+			}
+			else
+				if (shareType == 1)
+			{
+				if (sendEmail)
+				{
+					requestBody.t("\"FolderId\":\"");
+					requestBody.t(targetId.R());
+					requestBody.t("\",\r\n");
+				}
+				else
+				{
+					requestBody.t("\"Parent\":{\"Id\":\"");
+					requestBody.t(targetId.R());
+					requestBody.t("\"},\r\n");
+				}
+			}
+			if (sendEmail)
+			{
+				requestBody.t("\"Emails\":[");
+				for (int i = 0; i < emails.GetCount(); i++)
+				{
+					requestBody.t("\"");
+					requestBody.t(emails.GetText(i));
+					requestBody.t("\"");
+					if (!(i == emails.GetCount() - 1))
+					{
+						requestBody.t(",");
+					}
+					else
+					{
+						requestBody.t("],\r\n");
+					}
+				}
+				requestBody.t("\"Subject\":\"");
+				requestBody.t(shareSubject.R());
+				requestBody.t("\",\r\n\"Body\":\"");
+				requestBody.t(shareBody.R());
+				requestBody.t("\",\r\n");
+			}
+			if (GetStringLength(settings.GetNote()) != 0)
+			{
+				requestBody.t("\"Title\":\"");
+				requestBody.t(settings.GetNote());
+				requestBody.t("\",\r\n");
+			}
+			if (GetStringLength(settings.GetSubtitle()) != 0)
+			{
+				requestBody.t("\"ExpirationDate\":\"");
+				requestBody.t(settings.GetSubtitle());
+				requestBody.t("\",\r\n");
+			}
+			requestBody.t("\"ShareAccessLevel\":\"");
+			switch (settings.GetIndex())
+			{
+				case 0:
+				{
+					requestBody.t("Anonymous");
+					break;
+				}
+				case 1:
+				{
+					requestBody.t("RequireUserInfo");
+					break;
+				}
+				case 2:
+				{
+					requestBody.t("RequireLoginEmployeesAndClients");
+					break;
+				}
+				case 3:
+				{
+					requestBody.t("RequireLoginEmployeesOnly");
+					break;
+				}
+			}
+			requestBody.t("\",\r\n");
+			// View-only links add a ViewOnline access right, and otherwise the field is omitted.
+			if (settings.GetActive())
+			{
+				requestBody.t("\"ShareAccessRight\":{\"ShareAccessRightType\":\"ViewOnline\"},\r\n");
+			}
+			requestBody.t("\"MaxDownloads\":\"");
+			requestBody.l(settings.GetPosition());
+			requestBody.t("\"\r\n}");
+		}
+
+		private void BuildPermissionBody(TextBuffer body, FlagSet permission, bool isNew)
+		{
+			body.Q();
+			// A new permission takes its principal and item from userId and itemId. An existing
+			// one reuses the ids parsed from its Id by ReadPermission.
+			body.C("{\r\n\"Principal\":{\"Id\":\"%s\"},\r\n\"Id\":\"principalid=%s,itemid=%s\",\r\n", new object[]{isNew ? userId.R() : permission.GetNotes(), isNew ? userId.R() : permission.GetNotes(), isNew ? itemId.R() : permission.GetLabel()});
+			body.C("\"CanUpload\":\"%s\",\r\n\"CanDownload\":\"%s\",\r\n\"CanView\":\"%s\",\r\n\"CanDelete\":\"%s\",\r\n\"CanManagePermissions\":\"%s\"", new object[]{permission.GetSelected() ? "true" : "false", permission.GetVisible() ? "true" : "false", permission.GetReadOnly() ? "true" : "false", permission.GetEnabled() ? "true" : "false", permission.GetLocked() ? "true" : "false"});
+			body.C(",\r\n\"NotifyOnUpload\":\"%s\",\r\n\"NotifyOnDownload\":\"%s\"", new object[]{permission.GetStarred() ? "true" : "false", permission.GetArchived() ? "true" : "false"});
+			if (createPermissionNotify)
+			{
+				body.y(",\r\n\"Message\":\"");
+				body.y(permissionNotifyMessage.R());
+				body.y("\"");
+			}
+			body.y("}");
+		}
+
+		private void ReadValueAt(string root, string name, TextBuffer value)
+		{
+			TextBuffer path = new TextBuffer();
+			path.y(root);
+			path.y(name);
+			ReadValue(path.R(), value);
+		}
+
+		private void ReadValue(string path, TextBuffer value)
+		{
+			value.Q();
+			if (PathExists(path))
+			{
+				value.K(GetTimeoutSeconds());
+			}
+		}
+
+		private void RunOperation(int operation)
+		{
+			TextBuffer url = new TextBuffer();
+			TextBuffer method = new TextBuffer();
+			// With OAuth in use and no token set through SetDescription, a token is fetched, or
+			// refreshed when needed, before every operation.
+			if (oauth.GetCharsetName() && authorization.C() == 0)
+			{
+				if (oauth.IsMonoRuntime())
+					oauth.AuthorizeRequest(false);
+				qsy.K(oauth.IsAbsoluteTimeout());
+				qsy.GR();
+				SetAuthorizationToken(qsy.R());
+			}
+			ClearResults(operation);
+			BuildUrl(operation, url);
+			BuildRequestBody(operation);
+			GetHttpMethod(operation, method);
+			PerformRequest(method, url.R());
+			switch (operation)
+			{
+				case 1:
+				{
+					ReadValue("/json/id", resultId);
+					break;
+				}
+				case 2:
+				{
+					ReadValue("/json/id", resultId);
+					break;
+				}
+				case 5:
+				{
+					items.Clear();
+					AddItem("/json/");
+					break;
+				}
+				case 6:
+				{
+					ParseItemList("/json/");
+					break;
+				}
+				case 7:
+				{
+					ReadValue("/json/ChunkUri", chunkUri);
+					if (qsm)
+						ReadValue("/json/ChunkUri", resumeChunkUri);
+					break;
+				}
+				case 8:
+				{
+					ReadValue("/json/value/[1]/id", resultId);
+					break;
+				}
+				case 10:
+				case 29:
+				case 30:
+				case 31:
+				{
+					links.Clear();
+					AddLink("/json/", false);
+					ReadValue("/json/Uri", shareUri);
+					break;
+				}
+				case 13:
+				{
+					links.Clear();
+					AddLink("/json/", true);
+					break;
+				}
+				case 14:
+				{
+					ParseLinkList("/json/");
+					break;
+				}
+				case 15:
+				{
+					ParseItemList("/json/");
+					break;
+				}
+				case 16:
+				{
+					ReadValue("/json/id", resultId);
+					break;
+				}
+				case 19:
+				{
+					users.Clear();
+					AddUser("/json/");
+					break;
+				}
+				case 20:
+				{
+					ParseUserList("/json/");
+					break;
+				}
+				case 23:
+				{
+					permissions.Clear();
+					AddPermission("/json/");
+					break;
+				}
+				case 24:
+				{
+					ParseAccessControlList("/json/");
+					break;
+				}
+				case 25:
+				{
+					ParseSearchResults();
+					break;
+				}
+				case 28:
+				{
+					ReadValue("/json/FileSizeBytes", qsy);
+					downloadFileSize = qsy.n();
+					break;
+				}
+			}
+			// Download (9) and chunk (8) requests skip FinishRequest here; DownloadFile and
+			// UploadFile finish the transfer once all data has moved.
+			if (operation != 9 && !(operation == 8))
+				FinishRequest();
+		}
+
+		protected internal override void OnData(string name, int kind, byte[] data, int length, bool last)
+		{
+		}
+
+		protected internal override void OnHeaders(TextBuffer headers)
+		{
+		}
+
+		public override void FireFragmentComplete(int fragmentNumber, int fragmentCount, bool[] interrupt)
+		{
+			if (listener != null)
+			{
+				listener.FireFragmentComplete(fragmentNumber, fragmentCount, interrupt);
+			}
+		}
+
+		public void FireItemList(string id, string name, string path, string creatorFirstName, string creatorLastName, int itemType, string parentId, string description, string expirationDate, string creationDate, long size)
+		{
+			if (listener != null)
+			{
+				listener.FireItemList(id, name, path, creatorFirstName, creatorLastName, itemType, parentId, description, expirationDate, creationDate, size);
+			}
+		}
+
+		public void FireLinkList(string id, string title, string uri, int shareType, int accessLevel, string expirationDate, string creationDate, bool viewOnly, int maxDownloads, int totalDownloads, bool notifyOnUse)
+		{
+			if (listener != null)
+			{
+				listener.FireLinkList(id, title, uri, shareType, accessLevel, expirationDate, creationDate, viewOnly, maxDownloads, totalDownloads, notifyOnUse);
+			}
+		}
+
+		public void FirePermissionList(string itemId, string principalId, bool canDelete, bool canDownload, bool canManagePermissions, bool canUpload, bool canView, bool isOwner, bool notifyOnDownload, bool notifyOnUpload)
+		{
+			if (listener != null)
+			{
+				listener.FirePermissionList(itemId, principalId, canDelete, canDownload, canManagePermissions, canUpload, canView, isOwner, notifyOnDownload, notifyOnUpload);
+			}
+		}
+
+		public void FireUserList(string id, string firstName, string lastName, string company, string email, string createdDate)
+		{
+			if (listener != null)
+			{
+				listener.FireUserList(id, firstName, lastName, company, email, createdDate);
+			}
+		}
+	}
+}

@@ -1,0 +1,86 @@
+using System;
+
+#pragma warning disable 1591
+
+namespace CloudStorage2
+{
+  
+  internal sealed class TextRecord2 : System.ICloneable
+  {
+    
+    
+    /// <summary>
+    /// Every holder is created here, so the fields are never null, even after the parameterless
+    /// constructor.
+    /// </summary>
+    private TextBuilder3 first = new TextBuilder3();
+    
+    private TextBuilder3 second = new TextBuilder3();
+    
+    private TextBuilder3 third = new TextBuilder3();
+    
+    private TextBuilder3 fourth = new TextBuilder3();
+
+    public TextRecord2()
+    {
+    }
+    
+    public TextRecord2(string firstValue, string secondValue, string thirdValue, string fourthValue)
+    {
+      first.y(firstValue);
+      second.y(secondValue);
+      third.y(thirdValue);
+      fourth.y(fourthValue);
+    }
+
+    public string GetFirst()
+    {
+      return first.t();
+    }
+
+    public void SetFirst(string value)
+    {
+      first.y(value);
+    }
+
+    public string GetSecond()
+    {
+      return second.t();
+    }
+
+    public void SetSecond(string value)
+    {
+      second.y(value);
+    }
+
+    public string GetThird()
+    {
+      return third.t();
+    }
+
+    public void SetThird(string value)
+    {
+      third.y(value);
+    }
+
+    public string GetFourth()
+    {
+      return fourth.t();
+    }
+
+    public void SetFourth(string value)
+    {
+      fourth.y(value);
+    }
+
+    /// <summary>
+    /// MemberwiseClone copies only the field references, so a clone shares its four TextBuilder3
+    /// holders with the original, and a Set call on either object changes the value the other
+    /// returns.
+    /// </summary>
+    public object Clone()
+    {
+      return MemberwiseClone();
+    }
+  }
+}

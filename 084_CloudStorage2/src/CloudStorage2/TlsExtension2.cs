@@ -1,0 +1,105 @@
+namespace CloudStorage2
+{
+	internal sealed class TlsExtension2
+	{
+		public int ExtensionType = 0;
+
+		public byte[] Data = CryptoProviderBase.emptyBytes;
+
+		public int[] GetSupportedVersionList()
+		{
+			checked
+			{
+				int[] result;
+				if (this.ExtensionType == 43)
+				{
+					PacketBuffer dW = new PacketBuffer(Data);
+					if (dW.Remaining() < 1)
+					{
+						throw new CodecException("Malformed handshake message.");
+					}
+					int listLength = dW.ReadByte();
+					if (listLength > dW.Remaining())
+					{
+						throw new CodecException("Malformed handshake message.");
+					}
+					int[] array = new int[listLength / 2 - 1 + 1];
+					int num = 0;
+					int num2 = array.Length - 1;
+					int i = num;
+					while (i <= num2)
+					{
+						array[i] = dW.ReadInt16() & 65535;
+						i++;
+					}
+					result = array;
+				}
+				else
+				{
+					result = new int[0];
+				}
+				return result;
+			}
+		}
+
+		public int GetSelectedVersion()
+		{
+			int result;
+			if (this.ExtensionType == 43)
+			{
+				if (this.Data == null || this.Data.Length < 2)
+				{
+					throw new CodecException("Malformed handshake message.");
+				}
+				result = ((int)this.Data[0] & 255) << 8 | (int)this.Data[1];
+			}
+			else
+			{
+				result = 0;
+			}
+			return result;
+		}
+
+		public string GetProtocolList()
+		{
+			checked
+			{
+				string result;
+				if (this.ExtensionType == 16)
+				{
+					string text = "";
+					PacketBuffer dW = new PacketBuffer(this.Data);
+					if (dW.Remaining() < 2)
+					{
+						throw new CodecException("Malformed handshake message.");
+					}
+					int num = dW.ReadUInt16();
+					if (num > dW.Remaining())
+					{
+						throw new CodecException("Malformed handshake message.");
+					}
+					while (num > 0)
+					{
+						int num2 = dW.ReadByte();
+						if (num2 > num - 1 || num2 > dW.Remaining())
+						{
+							throw new CodecException("Malformed handshake message.");
+						}
+						if (text.Length > 0)
+						{
+							text += ",";
+						}
+						text += StringUtil.fR(dW.ReadBytes(num2));
+						num = num - num2 - 1;
+					}
+					result = text;
+				}
+				else
+				{
+					result = "";
+				}
+				return result;
+			}
+		}
+	}
+}

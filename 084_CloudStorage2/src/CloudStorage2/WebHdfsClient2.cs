@@ -1,0 +1,691 @@
+using System;
+using System.Threading.Tasks;
+
+namespace CloudStorage2 {
+	internal class WebHdfsClient2 : XmlQueryRunner, IResourceListener, IProgressEvents, ISslEvents {
+		private PlaybackCursor contentSummary = new PlaybackCursor();
+		private ObjectList2 queryParameters = new ObjectList2();
+		private ObjectList2 resources = new ObjectList2();
+		private TextBuilder3 createPermission = new TextBuilder3();
+		private TextBuilder3 delegationToken = new TextBuilder3();
+		private TextBuilder3 password = new TextBuilder3();
+		private TextBuilder3 pathPrefix = new TextBuilder3();
+		private TextBuilder3 userName = new TextBuilder3();
+		private int authMechanism;
+		private long readLength;
+		private bool recursiveDelete;
+		private ByteBuffer4 content = new ByteBuffer4();
+		private bool useDataNodeUrl;
+
+		private IResourceListener listener = null;
+
+		public WebHdfsClient2(object owner, object context) : base(owner, context) {
+			if (owner is IResourceListener) listener = (IResourceListener)owner;
+			this.InitializeState();
+		}
+		private void InitializeState() {
+			useDataNodeUrl = false;
+			authMechanism = 0;
+			readLength = -1;
+			recursiveDelete = true;
+			SetAuthScheme(3);
+			createPermission.K();
+			contentSummary.Reset();
+			delegationToken.K();
+			password.K();
+			pathPrefix.K();
+			userName.K();
+			content.E();
+			this.queryParameters.Clear();
+			this.resources.Clear();
+		}
+		public string GetOverwrite() {
+			return delegationToken.t();
+		}
+		public void SetDelegationToken(string value) {
+			if (!delegationToken.u(value)) {
+				delegationToken.y(value);
+				ApplyAuthMechanism();
+			}
+		}
+		public override int GetAuthMechanism() {
+			return authMechanism;
+		}
+		public void SetAuthMechanism(int value) {
+			if (value < 0 || value > 5) throw new CodecException(202, "AuthMechanism must be set to 0, 1, 2, 3, 4, or 5.");
+			if (authMechanism != value) {
+				authMechanism = value;
+				ApplyAuthMechanism();
+			}
+		}
+		public PlaybackCursor GetLocalFileStore() {
+			return contentSummary;
+		}
+		public string GetStartByte() {
+			return password.t();
+		}
+		public void PostAsync(string value) {
+			if (!password.u(value)) {
+				password.y(value);
+				ApplyAuthMechanism();
+			}
+		}
+		public ObjectList2 GetPostData() {
+			return this.queryParameters;
+		}
+		public long GetEncryptionKey() {
+			return readLength;
+		}
+		public void SetReadLength(long value) {
+			readLength = value;
+		}
+		public byte[] GetContent() {
+			return content.b();
+		}
+		public void SetContent(byte[] value) {
+			content.W(value);
+		}
+		public ObjectList2 GetStatusKind() {
+			return this.resources;
+		}
+		public string GetIsTransferring() {
+			return pathPrefix.t();
+		}
+		public void PatchAsync(string value) {
+			pathPrefix.y(value);
+			if (pathPrefix.W() > 0) {
+				if (pathPrefix.P("/")) {
+					pathPrefix.M(0, pathPrefix.W() - 1);
+				}
+				if (!pathPrefix.VR("")) {
+					pathPrefix.W("");
+				}
+			}
+		}
+		public string GetUserName() {
+			return userName.t();
+		}
+		public void SetUserName(string value) {
+			if (!userName.u(value)) {
+				userName.y(value);
+				ApplyAuthMechanism();
+			}
+		}
+
+		public override async Task StartAsync() {
+			await this.BaseStartAsync();
+			this.InitializeState();
+		}
+
+		private async Task BaseStartAsync() {
+			await base.StartAsync();
+		}
+
+		protected internal override async Task<string> SendRequestAsync(ApiRequest request) {
+			string result = "";
+			if (request.n("CreatePermission")) {
+				if (request.t()) {
+					result = createPermission.t();
+				} else {
+					createPermission.y(request.P());
+				}
+			} else {
+				if (request.n("HomeDir") && request.t()) {
+					await GetHomeDirectoryAsync(this.ContentBuffer); result = this.ContentBuffer.t();
+				} else {
+					if (request.n("RecursiveDelete")) {
+						if (request.t()) {
+							result = recursiveDelete ? "True" : "False";
+						} else {
+							recursiveDelete = request.R();
+						}
+					} else {
+						result = await BaseSendRequestAsync(request);
+					}
+				}
+			}
+			return result;
+
+		}
+
+		private async Task<string> BaseSendRequestAsync(ApiRequest request) {
+			return await base.SendRequestAsync(request);
+		}
+
+		public async Task LogDebug(string name, string value) {
+			SetHeader(this.queryParameters, name, value, false);
+		}
+
+		public async Task CreateFileAsync(string path) {
+			ValidateValue(path, "FilePath must be specified when calling this method.", true);
+			await UploadAsync(path, true, false);
+		}
+
+		public async Task DeleteAsync(string path) {
+			ValidateValue(path, "Path must be specified when calling this method.", true);
+			TextBuilder3 url = new TextBuilder3();
+			BuildOperationUrl("DELETE", path, url);
+			AddCustomHeader("recursive", recursiveDelete ? "true" : "false");
+			await SendFileAsync(url.t(), 6, "");
+		}
+
+		public async Task DownloadFileAsync(string path) {
+			ValidateValue(path, "FilePath must be specified when calling this method.", true);
+			TrackRecord status = new TrackRecord();
+			await LoadStatusAsync(path, status);
+			if (status.GetFlags() == 1) throw new CodecException(607, "The specified resource is a folder and cannot be downloaded");
+			await OpenFileAsync(path);
+		}
+
+		public async Task ExecuteOperationAsync(string httpMethod, string path, string operation) {
+			RequireValue(operation, "Op must be specified when calling this method.");
+			int action = ParseHttpAction(httpMethod, 1);
+			if (action != 1 && action != 2 && action != 5 && action != 6) throw new CodecException(202, "HttpMethod must be GET, POST, PUT, or DELETE.");
+			TextBuilder3 url = new TextBuilder3();
+			BuildOperationUrl(operation, path, url);
+			await SendFileAsync(url.t(), action, "");
+			if (((XmlQueryRunner)this).GetOverwrite()) {
+				TextBuilder3 body = new TextBuilder3();
+				ReadResponseBody(body);
+				await FinishRequest(body);
+			}
+		}
+
+		public async Task GetContentSummaryAsync(string path) {
+			TextBuilder3 url = new TextBuilder3();
+			BuildOperationUrl("GETCONTENTSUMMARY", path, url);
+			await SendFileAsync(url.t(), 1, "");
+			contentSummary.Reset();
+			await LoadContentSummaryAsync(contentSummary);
+		}
+
+		public async Task SetPostData(string path) {
+			this.resources.Clear();
+			TrackRecord status = new TrackRecord();
+			await GetFileStatusAsync(path, status);
+			resources.Add(status);
+			FireResourceList(status.GetArtist(), status.GetSortKey(), status.GetFlags(), status.GetDuration(), status.GetStartValue(), status.GetSize(), status.GetGenre(), status.GetAlbum(), status.GetTitle(), status.GetKind());
+		}
+
+		public async Task ConcatenateAsync(string targetPath, string sourcePaths) {
+			ValidateValue(targetPath, "TargetFilePath must be specified when calling this method", true);
+			ValidateValue(sourcePaths, "SourceFilePaths must be specified when calling this method", true);
+			TextBuilder3 target = new TextBuilder3();
+			StringList sources = new StringList();
+			if (ComparePrefix("/", targetPath, 1) != 0) {
+				target.o('/');
+			}
+			target.W(targetPath);
+			ParseHeaderValues(sourcePaths, ",", sources, true, false, true);
+			if (sources.o() == 0) throw new CodecException(202, "Invalid SourceFilePaths value; must contain at least one non-empty path.");
+			for (int index = 0; index < sources.o(); index++) {
+				if (ComparePrefix("/", sources.o(index), 1) != 0) {
+					this.ContentBuffer.y("/");
+					this.ContentBuffer.W(sources.o(index));
+					sources.Q(index, this.ContentBuffer.t());
+				}
+			}
+			JoinValues(sources, ",", this.ContentBuffer);
+			TextBuilder3 url = new TextBuilder3();
+			BuildOperationUrl("CONCAT", target.t(), url);
+			AddCustomHeader("sources", this.ContentBuffer.t());
+			await SendFileAsync(url.t(), 2, "");
+		}
+
+		public async Task PutAsync(string path) {
+			TextBuilder3 url = new TextBuilder3();
+			BuildOperationUrl("LISTSTATUS", path, url);
+			await SendFileAsync(url.t(), 1, "");
+			this.resources.Clear();
+			await LoadDirectoryListingAsync(path);
+		}
+
+		public async Task<string> ReadTextAsync(string path) {
+			ValidateValue(path, "NewDirPath must be specified when calling this method.", true);
+			NormalizePath(path, this.ContentBuffer);
+			TextBuilder3 url = new TextBuilder3();
+			BuildOperationUrl("MKDIRS", this.ContentBuffer.t(), url);
+			AddHeader("permission", createPermission.t());
+			await SendFileAsync(url.t(), 5, "");
+			CheckBooleanResult();
+			return this.ContentBuffer.t();
+		}
+
+		public async Task AppendPath(string fromPath, string toPath) {
+			ValidateValue(fromPath, "FromPath must be specified when calling this method.", true);
+			ValidateValue(toPath, "ToPath must be specified when calling this method.", true);
+			TextBuilder3 url = new TextBuilder3();
+			BuildOperationUrl("RENAME", fromPath, url);
+			AddCustomHeader("destination", toPath);
+			await SendFileAsync(url.t(), 5, "");
+			CheckBooleanResult();
+		}
+
+		public async Task SetReplicationAsync(string path, int replication) {
+			ValidateValue(path, "FilePath must be specified when calling this method.", true);
+			if (replication < 0 || replication > 32767) throw new CodecException(202, "Replication must be a value in the range 0-32767 (inclusive).");
+			TextBuilder3 url = new TextBuilder3();
+			BuildOperationUrl("SETREPLICATION", path, url);
+			if (replication > 0) {
+				AddCustomIntHeader("replication", replication);
+			}
+			await SendFileAsync(url.t(), 5, "");
+			CheckBooleanResult();
+		}
+
+		public async Task SetOwnerAsync(string path, string ownerName, string groupName) {
+			ValidateValue(path, "Path must be specified when calling this method.", true);
+			if (GetCharCount(ownerName) == 0 && GetCharCount(groupName) == 0) return;
+			TextBuilder3 url = new TextBuilder3();
+			BuildOperationUrl("SETOWNER", path, url);
+			AddHeader("owner", ownerName);
+			AddHeader("group", groupName);
+			await SendFileAsync(url.t(), 5, "");
+		}
+
+		public async Task SetPermissionAsync(string path, string permission) {
+			ValidateValue(path, "Path must be specified when calling this method.", true);
+			TextBuilder3 url = new TextBuilder3();
+			BuildOperationUrl("SETPERMISSION", path, url);
+			AddHeader("permission", permission);
+			await SendFileAsync(url.t(), 5, "");
+		}
+
+		public async Task SetTimesAsync(string path, long modificationTime, long accessTime) {
+			ValidateValue(path, "Path must be specified when calling this method.", true);
+			if (modificationTime < 0 && accessTime < 0) return;
+			TextBuilder3 url = new TextBuilder3();
+			BuildOperationUrl("SETTIMES", path, url);
+			if (modificationTime >= 0) {
+				AddCustomLongHeader("modificationtime", modificationTime);
+			}
+			if (accessTime >= 0) {
+				AddCustomLongHeader("accesstime", accessTime);
+			}
+			await SendFileAsync(url.t(), 5, "");
+		}
+
+		public async Task<bool> AddLongHeader(string path, long newSize) {
+			ValidateValue(path, "FilePath must be specified when calling this method.", true);
+			if (newSize < 0) throw new CodecException(202, "NewSize must be greater than or equal to 0.");
+			TextBuilder3 url = new TextBuilder3();
+			BuildOperationUrl("TRUNCATE", path, url);
+			AddCustomLongHeader("newlength", newSize);
+			await SendFileAsync(url.t(), 2, "");
+			((XmlQueryRunner)this).ReadTextAsync("/json/boolean");
+			return IsTrue();
+		}
+
+		public async Task<string> OptionsAsync(string path) {
+			ValidateValue(path, "NewFilePath must be specified when calling this method.", true);
+			NormalizePath(path, this.ContentBuffer);
+			await UploadAsync(this.ContentBuffer.t(), false, true);
+			return this.ContentBuffer.t();
+		}
+
+		private void BuildOperationUrl(string operation, string path, TextBuilder3 url) {
+			TextBuilder3 encodedPath = new TextBuilder3();
+			encodedPath.y(path);
+			url.y(pathPrefix.t());
+			if (this.ComparePrefix("/", path, 1) != 0) {
+				url.o('/');
+			}
+			url.Vc(encodedPath.t());
+			url.n("%2F", "/");
+			AddCustomHeader("op", operation);
+		}
+
+		private void NormalizePath(string path, TextBuilder3 result) {
+			result.K();
+			if (this.ComparePrefix("/", path, 1) != 0) {
+				result.o('/');
+			}
+			result.W(path);
+			if (result.W() > 1 && result.P("/")) {
+				result.M(0, result.W() - 1);
+			}
+		}
+
+		private async Task OpenFileAsync(string path) {
+			TextBuilder3 url = new TextBuilder3();
+			try {
+				BuildOperationUrl("OPEN", path, url);
+				PrepareResume(true);
+				if (this.StartByte > 0) {
+					AddCustomLongHeader("offset", this.StartByte);
+				}
+				if (this.readLength > -1) {
+					AddCustomLongHeader("length", this.readLength);
+				}
+				BeginTransfer(true);
+				SetRetryCount(1);
+				await this.SendDataAsync(url.t(), 1, "", false);
+			} finally {
+				RestartTransfer();
+			}
+			await ProcessDataAsync(content, true);
+		}
+
+		private TrackRecord FindCachedStatus(string path) {
+			for (int index = 0; index < this.resources.Count; index++) {
+				TrackRecord status = (TrackRecord)this.resources[index];
+				if (this.CompareOrdinal(path, status.GetSortKey()) == 0) return status;
+			}
+			return null;
+		}
+
+		private async Task LoadStatusAsync(string path, TrackRecord status) {
+			TrackRecord cached = this.FindCachedStatus(path);
+			if (cached != null) {
+				status.CopyFrom(cached);
+			} else {
+				await GetFileStatusAsync(path, status);
+			}
+		}
+
+		protected internal async Task GetFileStatusAsync(string path, TrackRecord status) {
+			TextBuilder3 normalized = new TextBuilder3();
+			NormalizePath(path, normalized);
+			TextBuilder3 url = new TextBuilder3();
+			BuildOperationUrl("GETFILESTATUS", normalized.t(), url);
+			await SendFileAsync(url.t(), 1, "");
+			await ReadFileStatusAsync("/json/FileStatus", status);
+			status.SetSortKey(normalized.t());
+			if (normalized.W() > 1) {
+				int slash = normalized.Vx('/');
+				if (slash > -1) {
+					normalized.G(slash + 1);
+					status.SetArtist(normalized.t());
+				}
+			}
+		}
+
+		private async Task GetHomeDirectoryAsync(TextBuilder3 result) {
+			TextBuilder3 url = new TextBuilder3();
+			BuildOperationUrl("GETHOMEDIRECTORY", "", url);
+			await SendFileAsync(url.t(), 1, "");
+			((XmlQueryRunner)this).ReadTextAsync("/json/Path");
+			result.y(((XmlQueryRunner)this).GetEncryptionKey());
+		}
+
+		private async Task LoadContentSummaryAsync(PlaybackCursor summary) {
+			XmlQueryRunner query = this;
+			if (await query.PatchAsync("/json/ContentSummary/directoryCount")) {
+				summary.SetStartTime(GetEncryptionIV());
+			}
+			if (await query.PatchAsync("/json/ContentSummary/fileCount")) {
+				summary.SetOffset(GetEncryptionIV());
+			}
+			if (await query.PatchAsync("/json/ContentSummary/quota")) {
+				summary.SetEndTime(GetEncryptionIV());
+			}
+			if (await query.PatchAsync("/json/ContentSummary/length")) {
+				summary.SetMarkerTime(GetEncryptionIV());
+			}
+			if (await query.PatchAsync("/json/ContentSummary/spaceQuota")) {
+				summary.SetSelectionEnd(GetEncryptionIV());
+			}
+			if (await query.PatchAsync("/json/ContentSummary/spaceConsumed")) {
+				summary.SetRate(GetEncryptionIV());
+			}
+			if (await query.PatchAsync("/json/ContentSummary/typeQuota")) {
+				int count = GetLocalPath();
+				for (int index = 1; index <= count; index++) {
+					TextBuilder3 storageType = new TextBuilder3();
+					AppendIndex("/json/ContentSummary/typeQuota", index);
+					storageType.y(query.GetEncryptionKey());
+					AppendIndexed("/json/ContentSummary/typeQuota", index, "/quota");
+					long quota = GetEncryptionIV();
+					AppendIndexed("/json/ContentSummary/typeQuota", index, "/consumed");
+					long consumed = GetEncryptionIV();
+					summary.AddEntry(quota, storageType.t(), consumed);
+				}
+			}
+		}
+
+		private async Task LoadDirectoryListingAsync(string path) {
+			TextBuilder3 folder = new TextBuilder3();
+			if (ComparePrefix("/", path, 1) != 0) {
+				folder.o('/');
+			}
+			folder.W(path);
+			if (!folder.P("/")) {
+				folder.o('/');
+			}
+			TextBuilder3 entryPath = new TextBuilder3();
+			((XmlQueryRunner)this).ReadTextAsync("/json/FileStatuses/FileStatus");
+			int count = GetLocalPath();
+			for (int index = 1; index <= count; index++) {
+				TrackRecord status = new TrackRecord();
+				entryPath.i("/json/FileStatuses/FileStatus/[%d]", new object[]{index});
+				await ReadFileStatusAsync(entryPath.t(), status);
+				status.ApplySortKey(folder.t());
+				resources.Add(status);
+				FireResourceList(status.GetArtist(), status.GetSortKey(), status.GetFlags(), status.GetDuration(), status.GetStartValue(), status.GetSize(), status.GetGenre(), status.GetAlbum(), status.GetTitle(), status.GetKind());
+			}
+		}
+
+		private async Task ReadFileStatusAsync(string basePath, TrackRecord status) {
+			XmlQueryRunner query = this;
+			if (await ExistsPathAsync(basePath, "/accessTime")) {
+				status.SetStartValue(GetEncryptionIV());
+			}
+			if (await ExistsPathAsync(basePath, "/blockSize")) {
+				status.SetEndValue(GetEncryptionIV());
+			}
+			if (await ExistsPathAsync(basePath, "/childrenNum")) {
+				status.SetStepValue(GetEncryptionIV());
+			}
+			if (await ExistsPathAsync(basePath, "/group")) {
+				status.SetTitle(query.GetEncryptionKey());
+			}
+			if (await ExistsPathAsync(basePath, "/modificationTime")) {
+				status.SetDuration(GetEncryptionIV());
+			}
+			if (await ExistsPathAsync(basePath, "/pathSuffix")) {
+				TextBuilder3 suffix = new TextBuilder3();
+				suffix.y(query.GetEncryptionKey());
+				status.SetArtist(suffix.t());
+			}
+			if (await ExistsPathAsync(basePath, "/owner")) {
+				status.SetAlbum(query.GetEncryptionKey());
+			}
+			if (await ExistsPathAsync(basePath, "/permission")) {
+				status.SetGenre(query.GetEncryptionKey());
+			}
+			if (await ExistsPathAsync(basePath, "/replication")) {
+				status.SetKind(GetProgressStep());
+			}
+			if (await ExistsPathAsync(basePath, "/length")) {
+				status.SetSize(GetEncryptionIV());
+			}
+			if (await ExistsPathAsync(basePath, "/symlink")) {
+				status.SetComment(query.GetEncryptionKey());
+			}
+			if (await ExistsPathAsync(basePath, "/type")) {
+				if (CompareIgnoreCase("DIRECTORY", query.GetEncryptionKey()) == 0) {
+					status.SetFlags(1);
+				} else if (CompareIgnoreCase("SYMLINK", query.GetEncryptionKey()) == 0) {
+					status.SetFlags(2);
+				} else {
+					status.SetFlags(0);
+				}
+			}
+		}
+
+		protected internal async Task RequestWriteLocationAsync(string path, string operation, TextBuilder3 url) {
+			int action = 2;
+			if (CompareOrdinal(operation, "CREATE") == 0) action = 5; else if (CompareOrdinal(operation, "OPEN") == 0) action = 1;
+			BuildOperationUrl(operation, path, url);
+			if (CompareOrdinal(operation, "CREATE") == 0) {
+				AddCustomHeader("overwrite", Overwrite ? "true" : "false");
+				AddHeader("permission", createPermission.t());
+			}
+			AddCustomHeader("noredirect", "true");
+			await SendFileAsync(url.t(), action, "");
+			bool redirected = await ReadIntoAsync("/json/Location", url);
+			if (!redirected || url.W() == 0) throw new CodecException(600, "Server didn't redirect to a data node.");
+		}
+
+		private async Task UploadAsync(string path, bool append, bool isFinal) {
+			ValidateReadableFile();
+			TextBuilder3 tempFile = new TextBuilder3();
+			bool usedTempFile = false;
+			long length = GetContentLength(content);
+			if (isFinal && (length > 0 || UploadStream != null) && HasEncryption()) {
+				ReadTempFileName(tempFile);
+				await TransferDataAsync(tempFile.t(), true, content, UploadStream);
+				usedTempFile = true;
+				length = GetFileLength(tempFile.t());
+			}
+			try {
+				this.LogTransfers = true;
+				TextBuilder3 location = new TextBuilder3();
+				ClearTraceBuffers();
+				await RequestWriteLocationAsync(path, append ? "APPEND" : "CREATE", location);
+				bool fromFile = await CheckSourceAsync(tempFile.t());
+				int action = append ? 2 : 5;
+				useDataNodeUrl = true;
+				BeginProgressOnce(length);
+				if (fromFile) {
+					await UploadFragment(location.t(), action, this.content.b(), this.content.W(), true);
+				} else {
+					await SendFileAsync(location.t(), action, "");
+				}
+			} finally {
+				this.LogTransfers = false;
+				EndProgress();
+				if (usedTempFile) DeleteFileQuietly(tempFile.t());
+				ResetResponseState();
+			}
+		}
+
+		private void CheckBooleanResult() {
+			base.ReadTextAsync("/json/boolean");
+			if (!this.IsTrue()) throw new CodecException(600, "The operation failed for an unspecified reason (the server returned 'false')");
+		}
+
+		private void ApplyAuthMechanism() {
+			if (authMechanism == 0 || authMechanism == 1) {
+				SetAuthScheme(3);
+			} else if (authMechanism == 5) {
+				SetAuthScheme(6);
+				base.SetAuthorizationHeader(delegationToken.t());
+			} else {
+				if (authMechanism == 2) {
+					SetAuthScheme(0);
+				} else if (authMechanism == 3) {
+					SetAuthScheme(4);
+				} else if (authMechanism == 4) {
+					SetAuthScheme(5);
+				} else {
+					throw new CodecException(202, "Unknown AuthMechanism.");
+				}
+				base.SetDomain(userName.t());
+				base.SetPathAndQuery(password.t());
+			}
+		}
+
+		private void AddQueryParameters(bool skipExisting) {
+			for (int index = 0; index < this.queryParameters.Count; index++) {
+				StringPair2 pair = (StringPair2)this.queryParameters[index];
+				if (skipExisting && ContainsHeader(CustomHeaders, pair.GetFirst())) continue;
+				AddCustomHeader(pair.GetFirst(), pair.GetSecond());
+			}
+		}
+
+		private void BuildRequestUrl(string location, TextBuilder3 url) {
+			url.y(location);
+			url.o();
+			if (useDataNodeUrl) return;
+			if (authMechanism == 1 && userName.W() > 0) {
+				AddCustomHeader("user.name", userName.t());
+			}
+			AddQueryParameters(false);
+			int queryStart = url.Vi('?');
+			if (queryStart > -1) {
+				StringList pairs = new StringList();
+				this.ReadHeaderValues(url.Va(queryStart + 1), "&", pairs);
+				url.M(0, queryStart);
+				TextBuilder3 name = new TextBuilder3();
+				TextBuilder3 value = new TextBuilder3();
+				for (int index = 0; index < pairs.o(); index++) {
+					name.y(pairs.o(index));
+					int equals = name.Vi('=');
+					if (equals < 0 || equals >= name.W() - 1) {
+						value.K();
+					} else if (equals > 0) {
+						value.y(name.Va(equals + 1));
+						name.M(0, equals);
+					} else {
+						continue;
+					}
+					AddCustomHeader(name.t(), value.t());
+				}
+			}
+			for (int index = 0; index < CustomHeaders.Count; index++) {
+				StringPair2 pair = (StringPair2)CustomHeaders[index];
+				url.o(index > 0 ? '&' : '?');
+				url.Vc(pair.GetFirst());
+				url.o('=');
+				url.Vc(pair.GetSecond());
+			}
+		}
+
+		protected internal override async Task UploadFragment(string location, int action, byte[] data, int length, bool overwriteFlag) {
+			if (length < 0) length = data.Length;
+			TextBuilder3 url = new TextBuilder3();
+			try {
+				BuildRequestUrl(location, url);
+				await GetConfigValueAsync(StringUtil.tY(url.t()) ? "EncodeURL=FALSE" : "EncodeURL=TRUE");
+				SetRequestUrl(url.t());
+				SetBodySegment(data, 0, length);
+				await ExecuteRequestAsync(action, overwriteFlag);
+			} finally {
+				if (!this.LogTransfers) ClearTraceBuffers();
+				LogTransfer();
+				ResetResponseState();
+			}
+		}
+
+		protected internal override void ResetResponseState() {
+			useDataNodeUrl = false;
+			SetRetryCount(0);
+			base.ResetResponseState();
+		}
+
+		protected internal override async Task HandleError(TextBuilder3 response) {
+			TextBuilder3 message = new TextBuilder3();
+			RemoveExpiredCookies();
+			try {
+				Current.S(response.t());
+				await Current.Nu();
+				Current.J("/json/RemoteException/exception");
+				message.i("Server Error [%s]", new object[]{((XmlQueryRunner)this).GetEncryptionKey()});
+				bool hasMessage = await ((XmlQueryRunner)this).PatchAsync("/json/RemoteException/message");
+				if (hasMessage) {
+					message.W(": ");
+					message.W(((XmlQueryRunner)this).GetEncryptionKey());
+				}
+			} catch (Exception) {
+				message.y("Unable to parse the response error from the received data.");
+			}
+			if (message.VR("SecurityException") || message.VR("AccessControlException")) {
+				throw new CodecException(603, message.t());
+			}
+			throw new CodecException(600, message.t());
+		}
+
+		public void FireResourceList(string name, string path, int type, long modificationTime, long accessTime, long size, string permission, string owner, string group, int replication) {
+			if (listener != null) {
+				listener.FireResourceList(name, path, type, modificationTime, accessTime, size, permission, owner, group, replication);
+			}
+		}
+
+		private void SetRequestUrl(string url) {
+			base.SetUrl2(url);
+		}
+
+	}
+
+}

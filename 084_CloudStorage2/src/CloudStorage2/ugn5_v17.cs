@@ -1,0 +1,680 @@
+using System;
+using System.Windows.Forms;
+
+
+namespace CloudStorage2 {
+internal sealed class SiteClient : DriveClient2, IClientEvents, IProgressEvents, ISslEvents{
+  private ObjectList2 items = new ObjectList2();
+
+  private ObjectList2 resources = new ObjectList2();
+
+  private ObjectList2 sites = new ObjectList2();
+
+  private TextBuilder3 listSitesParams = new TextBuilder3();
+
+  private IClientEvents eventSink = null;
+
+  public SiteClient(object owner, object context)
+      : base(owner, context) {
+    // Events are forwarded only when the owner implements IClientEvents. Otherwise every Fire
+    // method does nothing.
+    if (owner is IClientEvents) eventSink = (IClientEvents)owner;
+    InitializeSites();
+  }
+
+  public string GetBodyMode() {
+    return GetDriveId();
+  }
+
+  public void SetBaseUrl(string value) {
+    SetEncryptionKey(value);
+  }
+
+  public string IsTrue() {
+    return GetStatusKind();
+  }
+
+  public void HeadAsync(string value) {
+    PutAsync(value);
+  }
+
+  public override ObjectList2 GetItems() {
+    return items;
+  }
+
+  public ObjectList2 GetEncryptionKey() {
+    return items;
+  }
+
+  public override ObjectList2 GetResources() {
+    return resources;
+  }
+
+  public ObjectList2 GetIsTransferring() {
+    return sites;
+  }
+
+  public override async System.Threading.Tasks.Task StartAsync() {
+    await base.StartAsync();
+    // Collections and the default site query are reset after the base start, so no state from an
+    // earlier session remains.
+    InitializeSites();
+  }
+
+  public async System.Threading.Tasks.Task GetEncryptionPassword() {
+    await DeleteAsync();
+  }
+
+  public async System.Threading.Tasks.Task GetSubTree() {
+    await ListGroupsAsync();
+  }
+
+  public async System.Threading.Tasks.Task GetKdfAlgorithm() {
+    TextBuilder3 url = new TextBuilder3();
+    BuildSitesUrl(url);
+    await SendFileAsync(url.t(), 1, "");
+    // Sites are cleared before loading, so the list holds only the latest response.
+    sites.Clear();
+    await LoadSitesAsync();
+  }
+
+  protected internal override async System.Threading.Tasks.Task<string> SendRequestAsync(ApiRequest request) {
+      string result;
+      // A request for ListSitesParams either reads the stored query or replaces it, depending on
+      // request.t(). Replacing it returns an empty result.
+      if (request.n("ListSitesParams")) {
+          if (request.t()) {
+              result = listSitesParams.t();
+          }
+          else {
+              listSitesParams.y(request.y());
+              result = "";
+          }
+      }
+      else if (request.n("SitesDisplayName")
+          && request.t()) {
+          int index = request.H();
+          // Display names are only available for sites loaded by the last listing, so the index
+          // must fall within that list.
+          if (index < 0 || index >= sites.Count) throw new CodecException(605, "Invalid index.");
+          result = ((SiteInfo)(sites[index])).GetDisplayName();
+      }
+      else {
+        result = await base.SendRequestAsync (request);
+      }
+      return result;
+  }
+
+  protected internal override void AddItem(RecordState2 item) {
+    PlainItem entry = new PlainItem();
+    entry.CopyFrom(item);
+    items.Add(entry);
+  }
+
+  protected internal override void ClearItems() {
+    items.Clear();
+  }
+
+  protected internal override void AddResource(HashState resource) {
+    TextItem entry = new TextItem();
+    entry.CopyFrom(resource);
+    resources.Add(entry);
+  }
+
+  protected internal override void ClearResources() {
+    resources.Clear();
+  }
+
+  protected internal override int GetResourceCount() {
+    return resources.Count;
+  }
+
+  protected internal override HashState GetResource(int index) {
+    return (HashState)(resources[index]);
+  }
+
+  /// <summary>
+  /// The owner's document library event has no kind parameter, so kind is dropped.
+  /// </summary>
+  protected internal override void RaiseDriveList(string id, string name, string webUrl, int kind, string createdTime, string modifiedTime) {
+    FireDocumentLibraryList(id, name, webUrl, createdTime, modifiedTime);
+  }
+
+  private void InitializeSites() {
+    items.Clear();
+    resources.Clear();
+    sites.Clear();
+    SetListDrivesScope(2);
+    // This default query string is appended to "/sites" by BuildSitesUrl. Setting ListSitesParams
+    // changes it until the next StartAsync or construction.
+    listSitesParams.y("?search=*");
+  }
+
+  private void BuildSitesUrl(TextBuilder3 url) {
+    url.y("/sites");
+    url.W(listSitesParams.t());
+  }
+
+  private async System.Threading.Tasks.Task LoadSitesAsync() {
+      TextBuilder3 path = new TextBuilder3();
+      SiteInfo site;
+      int count;
+
+      ReadTextAsync("/json/value");
+      count = GetLocalPath();
+      // Entries in the response path are numbered from 1, so the loop runs 1..count inclusive.
+      for (int n = 1; n <= count; n++) {
+          site = new SiteInfo();
+          path.i("/json/value/[%d]", new Object[1] { n });
+          await ReadSiteAsync(path.t(), site);
+        sites.Add(site);
+
+        FireSiteList(site.GetId(), site.GetName(), site.GetWebUrl());
+        site=null;
+      }
+  }
+
+  /// <summary>
+  /// Any field missing from the response keeps the empty value of a new SiteInfo.
+  /// </summary>
+  private async System.Threading.Tasks.Task ReadSiteAsync(string path, SiteInfo site) {
+    if (await ExistsPathAsync(path, "/id"))
+    {
+        site.SetId(((XmlQueryRunner)this).GetEncryptionKey());
+    }
+    if (await ExistsPathAsync(path, "/name"))
+    {
+        site.SetName(((XmlQueryRunner)this).GetEncryptionKey());
+    }
+    if (await ExistsPathAsync(path, "/webUrl"))
+    {
+        site.SetWebUrl(((XmlQueryRunner)this).GetEncryptionKey());
+    }
+    if (await ExistsPathAsync(path, "/displayName"))
+    {
+        site.SetDisplayName(((XmlQueryRunner)this).GetEncryptionKey());
+    }
+  }
+
+  public void FireDocumentLibraryList(string id, string name, string webUrl, string createdTime, string modifiedTime) {
+    if (eventSink != null) {
+      eventSink.FireDocumentLibraryList(id, name, webUrl, createdTime, modifiedTime);
+    }
+  }
+
+  public void FireSiteList(string id, string name, string webUrl) {
+    if (eventSink != null) {
+      eventSink.FireSiteList(id, name, webUrl);
+    }
+  }
+
+  public override void FireFragmentComplete(int fragmentNumber, int fragmentCount, bool[] interrupt) {
+    if (eventSink != null) {
+      eventSink.FireFragmentComplete(fragmentNumber, fragmentCount, interrupt);
+    }
+  }
+
+  public override void FireResourceList(string id, string name, string path, string parentPath, int resourceType, string createdTime, string modifiedTime, long size, string eTag, bool isFolder) {
+    // parentPath is not passed on, because the owner's resource event does not take it.
+    FireResourceList(id, name, path, resourceType, createdTime, modifiedTime, size, eTag, isFolder);
+  }
+
+  public void FireResourceList(string id, string name, string path, int resourceType, string createdTime, string modifiedTime, long size, string eTag, bool isFolder) {
+    if (eventSink != null) {
+      eventSink.FireResourceList(id, name, path, resourceType, createdTime, modifiedTime, size, eTag, isFolder);
+    }
+  }
+}
+
+
+	
+	
+internal sealed class SiteInfo : BaseStream {
+  private TextBuilder3 id = new TextBuilder3();
+
+  private TextBuilder3 name = new TextBuilder3();
+
+  private TextBuilder3 webUrl = new TextBuilder3();
+
+  private TextBuilder3 displayName = new TextBuilder3();
+
+  public SiteInfo() {
+  }
+
+  public String GetId() {
+    return id.t();
+  }
+
+  public void SetId(String value) {
+    id.y(value);
+  }
+
+  public String GetName() {
+    return name.t();
+  }
+
+  public void SetName(String value) {
+    name.y(value);
+  }
+
+  public String GetWebUrl() {
+    return webUrl.t();
+  }
+
+  public void SetWebUrl(String value) {
+    webUrl.y(value);
+  }
+
+  public String GetDisplayName() {
+    return displayName.t();
+  }
+
+  public void SetDisplayName(String value) {
+    displayName.y(value);
+  }
+}
+
+
+internal class Asn1Element {
+  /// <summary>
+  /// This static table maps object identifier strings to short distinguished-name attribute labels
+  /// such as "CN" or "O".
+  /// </summary>
+  public static System.Collections.Hashtable OidNames;
+
+  internal Int32 tagNumber = 5;
+
+  internal byte[] content = new byte[0];
+
+  internal bool checkTag = true;
+
+  internal bool constructed = true;
+
+  internal Int32 headerLength = 0;
+
+  internal Int32 identifier = 0;
+
+  internal Int32 length = 0;
+
+  internal bool indefinite = false;
+
+  internal bool lengthKnown = false;
+
+  internal bool complete = false;
+
+  private Int32 startOffset = 0;
+
+  private Int32 endOffset = 0;
+
+  static Asn1Element() {
+    OidNames = new System.Collections.Hashtable();
+    NetHelpers.SyncSet(OidNames, "1.2.840.113549.1.9.1", "E");
+    NetHelpers.SyncSet(OidNames, "2.5.4.3", "CN");
+    NetHelpers.SyncSet(OidNames, "2.5.4.6", "C");
+    NetHelpers.SyncSet(OidNames, "2.5.4.7", "L");
+    NetHelpers.SyncSet(OidNames, "2.5.4.8", "S");
+    NetHelpers.SyncSet(OidNames, "2.5.4.9", "STREET");
+    NetHelpers.SyncSet(OidNames, "2.5.4.10", "O");
+    NetHelpers.SyncSet(OidNames, "2.5.4.11", "OU");
+    NetHelpers.SyncSet(OidNames, "2.5.4.12", "T");
+    NetHelpers.SyncSet(OidNames, "2.5.4.17", "PostalCode");
+    NetHelpers.SyncSet(OidNames, "2.5.4.20", "Phone");
+    NetHelpers.SyncSet(OidNames, "2.5.4.4", "SN");
+    NetHelpers.SyncSet(OidNames, "2.5.4.42", "G");
+    NetHelpers.SyncSet(OidNames, "2.5.4.43", "I");
+    NetHelpers.SyncSet(OidNames, "0.9.2342.19200300.100.1.25", "DC");
+    NetHelpers.SyncSet(OidNames, "0.9.2342.19200300.100.1.1", "UID");
+    NetHelpers.SyncSet(OidNames, "2.5.4.5", "SERIALNUMBER");
+  }
+
+  public static string LookupOidName(string oid) {
+      return (string)NetHelpers.SyncGet(OidNames, oid);
+  }
+
+  /// <summary>
+  /// Only the header is skipped here, using the first length byte to find how many length octets
+  /// follow. The tag and length values are not checked against the data size.
+  /// </summary>
+  public void DecodeHeader(byte[] data) {
+    SetConstructed(true);
+    SetTagNumber(data[0] & 0xff);
+    Int32 lengthByte = (data[1] & 0xff);
+    if (lengthByte < 128) {
+      content = StringUtil.v(data, 2, data.Length - 2);
+    }
+    else {
+      Int32 count = (lengthByte & 0x7f);
+      content = StringUtil.v(data, 2 + count, data.Length - 2 - count);
+    }
+  }
+
+  public void SetTagNumber(Int32 value) {
+    tagNumber = value;
+  }
+
+  public void SetCheckTag(bool value) {
+    checkTag = value;
+  }
+
+  public void SetConstructed(bool value) {
+    constructed = value;
+  }
+
+  public bool IsConstructed() {
+    return constructed;
+  }
+
+  public virtual void Encode(AsnCodec codec) {
+    codec.WriteTaggedBytes(content, tagNumber);
+  }
+
+  public void Decode(byte[] data) {
+    DecodeFrom(data, 0);
+    // A single call must decode the whole element. Partial input that would be resumable through
+    // DecodeFrom is an error here.
+    if (!complete) {
+      throw new CodecException(447, "No more data.");
+    }
+  }
+
+  /// <summary>
+  /// Decoding can resume. The header state and complete persist between calls, so the same element
+  /// can be fed a growing buffer until complete is set.
+  /// </summary>
+  public virtual Int32 DecodeFrom(byte[] data, Int32 offset) {
+    if (complete) {
+      return offset;
+    }
+    if (!lengthKnown) {
+      startOffset = offset;
+      offset = ReadHeader(data, offset);
+      if (!lengthKnown) {
+        return offset;
+      }
+      // A definite zero length has no content, so the element completes here, and OnDecoded and
+      // the tag check are both skipped.
+      if (!indefinite && this.length == 0) {
+        complete = true;
+        return offset;
+      }
+      if (checkTag) {
+        CheckTagMatch();
+      }
+    }
+    offset = DecodeContent(data, offset);
+    if (complete) {
+      OnDecoded();
+    }
+    return offset;
+  }
+
+  protected internal virtual Int32 DecodeContent(byte[] data, Int32 offset) {
+    if (indefinite) {
+      throw new CodecException(702, "Not implemented.");
+    }
+    if (!lengthKnown) {
+      return offset;
+    }
+    // When the content is not fully available yet, the offset stays put and complete stays false,
+    // so a later call can finish.
+    if (offset + this.length > data.Length) {
+      return offset;
+    }
+    content = StringUtil.v(data, offset, this.length);
+    offset += this.length;
+    complete = true;
+    offset = ReadEndOfContents(data, offset);
+    return offset;
+  }
+
+  protected internal virtual void OnDecoded() {
+  }
+
+  public byte[] GetContentBytes(byte[] data) {
+    return StringUtil.v(data, startOffset, endOffset - startOffset);
+  }
+
+  public Int32 ReadHeader(byte[] data, Int32 offset) {
+    // With fewer than two bytes, the offset is returned unchanged and lengthKnown stays false, so
+    // the caller can retry once more data arrives.
+    if (data.Length - offset < 2)
+        return offset;
+    identifier = ReadByte(data, offset++);
+    Int32 headerBytes = 1;
+    // Low tag bits of 31 mark the multi-octet tag form, which this decoder rejects.
+    if ((identifier & 0x1F) == 31) {
+      throw new CodecException(305, "Unsupported version.");
+    }
+    Int32 lengthByte = ReadByte(data, offset++);
+    headerBytes++;
+    // Masking out the constructed bit 0x20 lets an identifier and length of 00 00 be recognised as
+    // an end-of-contents marker. That marker completes the element with no length.
+    this.complete = ((identifier & 0xFFFFFFDF) == 0) && ((lengthByte & 0xFFFFFFDF) == 0);
+    if (this.complete) {
+      return offset;
+    }
+    // In long form, the low seven bits give the number of length octets. For example, 82 01 00 is
+    // a two-octet length of 256. A count of zero means indefinite length.
+    if ((lengthByte & 0x80) > 0) {
+      lengthByte = (Byte)(lengthByte & 0xFFFFFF7F);
+      indefinite = (lengthByte == 0);
+      if (indefinite) {
+        lengthKnown = true;
+        return offset;
+      }
+      // More than four length octets would overflow the int length.
+      if (lengthByte > 4) {
+        throw new CodecException(446, "Error decoding.");
+      }
+      this.length = 0;
+      if (offset + lengthByte > data.Length) {
+        // If not all length octets are present yet, this rewinds past the identifier and first
+        // length byte, so the whole header is reread on the next call.
+        return offset - 2;
+      }
+      for (Int32 k = 0; k < lengthByte; k++) {
+        this.length <<= 8;
+        this.length |= ReadByte(data, offset++);
+        headerBytes++;
+      }
+    }
+    else {
+      this.length = lengthByte;
+    }
+    lengthKnown = true;
+    headerLength = headerBytes;
+    return offset;
+  }
+
+  protected internal Int32 ReadByte(byte[] data, Int32 offset) {
+    return data[offset] & 0xff;
+  }
+
+  public virtual byte[] GetEncodedBytes() {
+    EncodedBlock block = EncodeToBuffer();
+    return block.Content;
+  }
+
+  public EncodedBlock EncodeToBuffer() {
+    AsnCodec codec = new AsnCodec();
+    Encode(codec);
+    return codec.BuildEncoded();
+  }
+
+  protected internal void CheckTagMatch() {
+    // The constructed bit 0x20 is ignored on both sides, so primitive and constructed forms of the
+    // same tag both match.
+    Int32 type = identifier & ~0x20;
+    if (type != (tagNumber & ~0x20)) {
+      throw new CodecException(222, "ASN type mismatch. Expected: " + tagNumber.ToString() + " Found: " + identifier.ToString());
+    }
+  }
+
+  public void CaptureTag() {
+    tagNumber = identifier;
+  }
+
+  public Int32 ReadEndOfContents(byte[] data, Int32 offset) {
+    if (indefinite) {
+      // One byte or none is not enough to test for the 00 00 terminator. The offset is returned as
+      // is, but complete is still set below.
+      if (offset + 1 >= data.Length) {
+        return offset;
+      }
+      if (ReadByte(data, offset) == 0 && ReadByte(data, offset + 1) == 0) {
+        offset += 2;
+      }
+      else {
+        throw new CodecException(446, "Error decoding.");
+      }
+    }
+    complete = true;
+    endOffset = offset;
+    return offset;
+  }
+
+  public bool HasMoreContent(byte[] data, Int32 offset) {
+    if (indefinite) {
+      return offset + 1 < data.Length && (data[offset] & 0xFF) == 0 && (data[offset + 1] & 0xFF) == 0;
+    }
+    // With a definite length, the element ends at its start plus header plus content length.
+    return offset < startOffset + headerLength + this.length;
+  }
+}
+
+
+internal sealed class Asn1Tagged : Asn1Element {
+  public Asn1Tagged()
+  {
+    checkTag = false;
+  }
+
+  protected internal override void OnDecoded() {
+    CaptureTag();
+  }
+}
+
+
+internal class Asn1Null : Asn1Element {
+  public Asn1Null() {
+  }
+}
+
+
+	
+	
+internal class Asn1Integer : Asn1Element {
+  internal int value;
+
+  public Asn1Integer() {
+    tagNumber = 2;
+  }
+
+  public override void Encode(AsnCodec codec) {
+    codec.WriteIntegerWithTag(value, tagNumber);
+  }
+
+  protected internal override void OnDecoded() {
+    // At most four content octets fit in an int. A longer integer is rejected rather than silently
+    // truncated.
+    if (this.length > 4) {
+      throw new CodecException(446, "Error decoding.");
+    }
+    // The value is sign-extended by starting from all ones when the leading content bit is set.
+    // For example, content FF 7F gives -129, and 00 80 gives 128.
+    this.value = (((content[0]) & 0x80) != 0) ? -1 : 0;
+    for (Int32 index = 0; index < this.length; index++) {
+      this.value <<= 8;
+      this.value |= (content[index]) & 0xFF;
+    }
+  }
+}
+
+
+	
+	
+internal class Asn1OctetString2 : Asn1Element {
+  public Asn1OctetString2() {
+    tagNumber = 2;
+  }
+
+  public override void Encode(AsnCodec codec) {
+    codec.WriteIntegerBytesWithTag(content, tagNumber);
+  }
+}
+
+
+	
+	
+internal class Asn1ObjectIdentifier : Asn1Element {
+  private const Int32 MaxObjID = 255;
+
+  internal string oid;
+
+  public Asn1ObjectIdentifier() {
+    tagNumber = 6;
+  }
+
+  public override void Encode(AsnCodec codec) {
+    codec.WriteOidTagged(oid, tagNumber);
+  }
+
+  protected internal override void OnDecoded() {
+    oid = FormatArcs(ParseArcs());
+  }
+
+  private Int32[] ParseArcs() {
+    Int32 arc;
+    // Arcs are stored from index 1, leaving slot 0 free. The first encoded subidentifier is later
+    // split into the first two arcs.
+    Int32 count = 1;
+    Int32[] arcs = new Int32[255];
+    if (this.length == 0) {
+      throw new CodecException(446, "Error decoding.");
+    }
+    Int32 position = 0;
+    for (Int32 remaining = this.length; remaining > 0; ) {
+      arc = 0;
+      Int32 octet;
+      do {
+        octet = (content[position++] & 0xff);
+        if ((arc & 0xF8000000) != 0) {
+          throw new CodecException(446, "Error decoding: subidentifier too loong.");
+        }
+        // Each subidentifier is base-128 with the high bit meaning "more octets follow". If any of
+        // the top five bits are already set, shifting left by 7 would overflow 32 bits, so
+        // decoding stops here.
+        arc = (arc << 7) + (octet & 0x7f);
+        remaining--;
+      } while ((octet & 0x80) != 0);
+      // This caps the number of arcs at MaxObjID so that arcs never writes past its 255 slots.
+      if (count == MaxObjID) {
+        throw new CodecException(446, "Error decoding: MaxObjID value (" + MaxObjID.ToString() + ") has been reached.");
+      }
+      arcs[count++] = arc;
+    }
+    Int32[] values = new Int32[count];
+    Array.Copy(arcs, 0, values, 0, count);
+    // The first subidentifier packs the first two arcs as X*40+Y. For example, 0x2A = 42 becomes
+    // 42/40 = 1 and 42%40 = 2, giving "1.2".
+    arc = values[1];
+    values[0] = arc / 40;
+    values[1] = arc % 40;
+    return values;
+  }
+
+  private static string FormatArcs(Int32[] arcs) {
+    System.Text.StringBuilder builder = new System.Text.StringBuilder();
+    Int32 count = arcs.Length;
+    for (int m = 0; m < count; m++) {
+      // Masking widens the arc to long, so each arc prints as an unsigned value rather than a
+      // negative number.
+      builder.Append(0xFFFFFFFFL & arcs[m]);
+      if (m < count - 1) {
+        builder.Append('.');
+      }
+    }
+    return builder.ToString();
+  }
+}
+} // end namespace CloudStorage2

@@ -1,0 +1,31 @@
+#if PG_21
+using System;
+namespace nsoftware.CloudStorage{
+  public class BoxFragmentCompleteEventArgs : EventArgs {
+    internal string Charset = null;
+    
+	public int FragmentNumber {
+		get { return _FragmentNumber; }
+	}
+	internal int _FragmentNumber = 0;
+
+
+    
+	public int FragmentCount {
+		get { return _FragmentCount; }
+	}
+	internal int _FragmentCount = 0;
+
+
+    
+	public bool Interrupt {
+		get { return _Interrupt; }
+		set { _Interrupt = value; }
+	}
+	internal bool _Interrupt = false;
+
+
+    public BoxFragmentCompleteEventArgs() {}
+  }
+}
+#endif

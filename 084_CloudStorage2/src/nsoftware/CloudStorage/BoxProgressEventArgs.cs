@@ -1,0 +1,37 @@
+#if PG_21
+using System;
+namespace nsoftware.CloudStorage{
+  public class BoxProgressEventArgs : EventArgs {
+    internal string Charset = null;
+    
+	public int Direction {
+		get { return _Direction; }
+	}
+	internal int _Direction = 0;
+
+
+    
+	public long BytesTransferred {
+		get { return _BytesTransferred; }
+	}
+	internal long _BytesTransferred = 0;
+
+
+    
+	public long TotalBytes {
+		get { return _TotalBytes; }
+	}
+	internal long _TotalBytes = 0;
+
+
+    
+	public int PercentDone {
+		get { return _PercentDone; }
+	}
+	internal int _PercentDone = 0;
+
+
+    public BoxProgressEventArgs() {}
+  }
+}
+#endif

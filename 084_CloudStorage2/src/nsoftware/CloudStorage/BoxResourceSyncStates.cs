@@ -1,0 +1,11 @@
+namespace nsoftware.CloudStorage{
+	/// <summary>
+	/// Zero is ssUndefined, so an unset field reads as unknown rather than synced.
+	/// </summary>
+	public enum BoxResourceSyncStates {		
+		ssUndefined = 0,
+		ssSynced = 1,
+		ssNotSynced = 2,
+		ssPartiallySynced = 3
+	}
+}

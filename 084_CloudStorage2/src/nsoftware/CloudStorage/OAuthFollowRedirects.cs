@@ -1,0 +1,10 @@
+namespace nsoftware.CloudStorage{
+	/// <summary>
+	/// Zero, the default of an unset field, is frNever.
+	/// </summary>
+	public enum OAuthFollowRedirects {		
+		frNever = 0,
+		frAlways = 1,
+		frSameScheme = 2
+	}
+}

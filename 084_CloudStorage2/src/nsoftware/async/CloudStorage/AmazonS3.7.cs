@@ -1,0 +1,217 @@
+using System;
+using System.ComponentModel;
+using System.IO;
+using System.Threading;
+using System.Threading.Tasks;
+using CloudStorage2;
+
+namespace nsoftware.async.CloudStorage {
+	public partial class AmazonS3 : Component, ICloudStorageClient, IFragmentListEvents, IObjectListEvents, IProgressEvents, ISslEvents {
+		
+		/// <summary>
+		/// Lists the parts of one multipart upload. Every method below follows the same pattern,
+		/// and only this one is described in full.
+		/// </summary>
+		private async Task ListPartsAsyncInternal(string objectName, string uploadId, CancellationToken cancellationToken) {
+    RTKCheck();
+		try {
+			// Each operation has its own guard, so only calls to the same operation are
+			// serialized. Different operations can still overlap on the shared obj. After disposal
+			// the wait is skipped.
+			if (!disposed) await ListPartsGuard.WaitAsync(cancellationToken);
+
+			// The token is handed to obj for this call only. Cancellation reaches the underlying
+			// work only through this call.
+			obj.e(cancellationToken);
+			await obj.f(objectName, uploadId);
+		} catch (CodecException ex) {
+			// A cancellation surfaces from obj as a CodecException. It is checked first so that it
+			// can be reported as a cancellation instead of being wrapped.
+			CheckCancelException(ex);
+			// Any other codec failure is rethrown as the component's exception, tagged with the
+			// component name.
+			throw new CloudStorageException(ex, "AmazonS3");
+		} finally {
+			// A default token replaces the caller's. A later call without a token is then not
+			// cancelled by this one, even when it failed.
+			obj.e(new CancellationToken());
+			// The guard is released only while the component is not disposed, matching the skipped
+			// wait above.
+			if (!disposed) ListPartsGuard.Release();
+		}
+    }
+
+		private async Task ListVersionsAsyncInternal(CancellationToken cancellationToken) {
+    RTKCheck();
+		try {
+			if (!disposed) await ListVersionsGuard.WaitAsync(cancellationToken);
+
+			obj.e(cancellationToken);
+			await obj.yd();
+		} catch (CodecException ex) {
+			CheckCancelException(ex);
+			throw new CloudStorageException(ex, "AmazonS3");
+		} finally {
+			obj.e(new CancellationToken());
+			if (!disposed) ListVersionsGuard.Release();
+		}
+    }
+
+		private async Task ResetAsyncInternal(CancellationToken cancellationToken) {
+    RTKCheck();
+		try {
+			if (!disposed) await ResetGuard.WaitAsync(cancellationToken);
+
+			obj.e(cancellationToken);
+			await obj.pj();
+		} catch (CodecException ex) {
+			CheckCancelException(ex);
+			throw new CloudStorageException(ex, "AmazonS3");
+		} finally {
+			obj.e(new CancellationToken());
+			if (!disposed) ResetGuard.Release();
+		}
+    }
+
+		private async Task ResetHeadersAsyncInternal(CancellationToken cancellationToken) {
+    RTKCheck();
+		try {
+			if (!disposed) await ResetHeadersGuard.WaitAsync(cancellationToken);
+
+			obj.e(cancellationToken);
+			await obj.xT();
+		} catch (CodecException ex) {
+			CheckCancelException(ex);
+			throw new CloudStorageException(ex, "AmazonS3");
+		} finally {
+			obj.e(new CancellationToken());
+			if (!disposed) ResetHeadersGuard.Release();
+		}
+    }
+
+		private async Task SendCustomRequestAsyncInternal(string httpMethod, string objectName, string requestBody, CancellationToken cancellationToken) {
+    RTKCheck();
+		try {
+			if (!disposed) await SendCustomRequestGuard.WaitAsync(cancellationToken);
+
+			obj.e(cancellationToken);
+			await obj.K(httpMethod, objectName, requestBody);
+		} catch (CodecException ex) {
+			CheckCancelException(ex);
+			throw new CloudStorageException(ex, "AmazonS3");
+		} finally {
+			obj.e(new CancellationToken());
+			if (!disposed) SendCustomRequestGuard.Release();
+		}
+    }
+
+		private async Task SetDownloadStreamAsyncInternal(Stream downloadStream, CancellationToken cancellationToken) {
+    RTKCheck();
+		try {
+			if (!disposed) await SetDownloadStreamGuard.WaitAsync(cancellationToken);
+
+			obj.e(cancellationToken);
+			// The stream must really be a ContentStream. Otherwise the cast throws
+			// InvalidCastException, which is not a CodecException and so reaches the caller
+			// unwrapped.
+			await obj.gJ((ContentStream)downloadStream);
+		} catch (CodecException ex) {
+			CheckCancelException(ex);
+			throw new CloudStorageException(ex, "AmazonS3");
+		} finally {
+			obj.e(new CancellationToken());
+			if (!disposed) SetDownloadStreamGuard.Release();
+		}
+    }
+
+		private async Task SetUploadStreamAsyncInternal(Stream uploadStream, CancellationToken cancellationToken) {
+    RTKCheck();
+		try {
+			if (!disposed) await SetUploadStreamGuard.WaitAsync(cancellationToken);
+
+			obj.e(cancellationToken);
+			await obj.gl((ContentStream)uploadStream);
+		} catch (CodecException ex) {
+			CheckCancelException(ex);
+			throw new CloudStorageException(ex, "AmazonS3");
+		} finally {
+			obj.e(new CancellationToken());
+			if (!disposed) SetUploadStreamGuard.Release();
+		}
+    }
+
+		/// <summary>
+		/// Returns whatever string obj.oA produces. Nothing is returned when an exception is
+		/// thrown.
+		/// </summary>
+		private async Task<string> StartMultipartUploadAsyncInternal(string objectName, CancellationToken cancellationToken) {
+    RTKCheck();
+		string retVal;
+		try {
+			if (!disposed) await StartMultipartUploadGuard.WaitAsync(cancellationToken);
+
+			obj.e(cancellationToken);
+			retVal = 
+			await obj.oA(objectName);
+			return retVal;
+		} catch (CodecException ex) {
+			CheckCancelException(ex);
+			throw new CloudStorageException(ex, "AmazonS3");
+		} finally {
+			obj.e(new CancellationToken());
+			if (!disposed) StartMultipartUploadGuard.Release();
+		}
+    }
+
+		private async Task UpdateBucketACLAsyncInternal(CancellationToken cancellationToken) {
+    RTKCheck();
+		try {
+			if (!disposed) await UpdateBucketACLGuard.WaitAsync(cancellationToken);
+
+			obj.e(cancellationToken);
+			await obj.yH();
+		} catch (CodecException ex) {
+			CheckCancelException(ex);
+			throw new CloudStorageException(ex, "AmazonS3");
+		} finally {
+			obj.e(new CancellationToken());
+			if (!disposed) UpdateBucketACLGuard.Release();
+		}
+    }
+
+		private async Task UpdateObjectACLAsyncInternal(string objectName, CancellationToken cancellationToken) {
+    RTKCheck();
+		try {
+			if (!disposed) await UpdateObjectACLGuard.WaitAsync(cancellationToken);
+
+			obj.e(cancellationToken);
+			await obj.oH(objectName);
+		} catch (CodecException ex) {
+			CheckCancelException(ex);
+			throw new CloudStorageException(ex, "AmazonS3");
+		} finally {
+			obj.e(new CancellationToken());
+			if (!disposed) UpdateObjectACLGuard.Release();
+		}
+    }
+
+		private async Task UploadPartAsyncInternal(string objectName, int partNumber, string uploadId, CancellationToken cancellationToken) {
+    RTKCheck();
+		try {
+			if (!disposed) await UploadPartGuard.WaitAsync(cancellationToken);
+
+			obj.e(cancellationToken);
+			// partNumber and uploadId are passed through unchecked. Any validation happens inside
+			// obj.J, and its failures arrive wrapped as CloudStorageException.
+			await obj.J(objectName, partNumber, uploadId);
+		} catch (CodecException ex) {
+			CheckCancelException(ex);
+			throw new CloudStorageException(ex, "AmazonS3");
+		} finally {
+			obj.e(new CancellationToken());
+			if (!disposed) UploadPartGuard.Release();
+		}
+    }
+
+  }
+  }

@@ -1,0 +1,241 @@
+using System;
+using System.ComponentModel;
+#if (NETCOMPACT || NETWIN)
+using System.Windows.Forms;
+#endif
+using CloudStorage2;
+
+namespace nsoftware.@async.CloudStorage{
+using System.Threading;
+using System.Threading.Tasks;
+	using nsoftware.@async.CloudStorage;
+	public partial class AzureBlob : Component, CloudStorage2.IAsyncComponent , CloudStorage2.IProgressEvents , CloudStorage2.ISslEvents {
+
+		public async Task CalcAuthorization(CancellationToken cancellationToken)
+		{
+			RTKCheck();
+			try {
+				try {
+					if (!disposed) {
+						await CalcAuthorizationGuard.WaitAsync(cancellationToken);
+					}
+					obj.e(cancellationToken);
+					await ((HttpSession)obj).ReceiveAsync();
+				}
+				catch (CodecException ex) {
+					CheckCancelException(ex);
+					throw new CloudStorageException(ex, "AzureBlob");
+				}
+			}
+			finally {
+				obj.e(CancellationToken.None);
+				if (!disposed) { CalcAuthorizationGuard.Release(); };
+			}
+		}
+
+		public async Task ClearPages(string pageBlob, long byteOffset, long pageCount, CancellationToken cancellationToken)
+		{
+			RTKCheck();
+			try {
+				try {
+					if (!disposed) {
+						await ClearPagesGuard.WaitAsync(cancellationToken);
+					}
+					obj.e(cancellationToken);
+					await obj.b(pageBlob, byteOffset, pageCount);
+				}
+				catch (CodecException ex) {
+					CheckCancelException(ex);
+					throw new CloudStorageException(ex, "AzureBlob");
+				}
+			}
+			finally {
+				obj.e(CancellationToken.None);
+				if (!disposed) { ClearPagesGuard.Release(); };
+			}
+		}
+
+		public async Task<string> Config(string configurationString, CancellationToken cancellationToken)
+		{
+			if (configurationString == "NodeID") {
+				return SystemInfo.o();
+			} else if (configurationString == "BuildInfo") {
+				return "24.0.9046";
+			// Always set to Major Version.
+			} else if (configurationString == "MajorVersion") {
+				return "24";
+			} else if (configurationString == "LicenseInfo") {
+				return LicenseHelper.D(34, typeof(AzureBlob), rtk, "");
+			} else if (configurationString != null && configurationString.Trim().StartsWith("UseFIPSCompliantAPI", System.StringComparison.CurrentCultureIgnoreCase) && configurationString.IndexOf('=') > 0) {
+				LicenseHelper.o(rtk);
+			}
+			RTKCheck();
+
+			try {
+				if (!disposed) {
+					await ConfigGuard.WaitAsync(cancellationToken);
+				}
+				obj.e(cancellationToken);
+				return await obj.k(configurationString);
+			}
+			catch (CodecException ex) {
+				CheckCancelException(ex);
+				throw new CloudStorageException(ex, "AzureBlob");
+			} finally {
+				obj.e(CancellationToken.None);
+				if (!disposed) { ConfigGuard.Release(); };
+			}
+		}
+
+		public async Task<string> CopyBlob(string srcBlob, string destBlob, string destContainer, CancellationToken cancellationToken)
+		{
+			RTKCheck();
+			try {
+				if (!disposed) {
+					await CopyBlobGuard.WaitAsync(cancellationToken);
+				}
+				obj.e(cancellationToken);
+				return await obj.v(srcBlob, destBlob, destContainer);
+			}
+			catch (CodecException ex) {
+				CheckCancelException(ex);
+				throw new CloudStorageException(ex, "AzureBlob");
+			}
+			finally {
+				obj.e(CancellationToken.None);
+				if (!disposed) { CopyBlobGuard.Release(); };
+			}
+		}
+
+		public async Task CreateBlob(string blob, int blobType, long pageBlobSize, CancellationToken cancellationToken)
+		{
+			RTKCheck();
+			try {
+				try {
+					if (!disposed) {
+						await CreateBlobGuard.WaitAsync(cancellationToken);
+					}
+					obj.e(cancellationToken);
+					await obj.Q(blob, blobType, pageBlobSize);
+				}
+				catch (CodecException ex) {
+					CheckCancelException(ex);
+					throw new CloudStorageException(ex, "AzureBlob");
+				}
+			}
+			finally {
+				obj.e(CancellationToken.None);
+				if (!disposed) { CreateBlobGuard.Release(); };
+			  }
+		}
+
+		public async Task CreateContainer(CancellationToken cancellationToken)
+		{
+			RTKCheck();
+			try {
+				try {
+					if (!disposed) {
+						await CreateContainerGuard.WaitAsync(cancellationToken);
+					}
+					obj.e(cancellationToken);
+					await obj.oW();
+				}
+				catch (CodecException ex) {
+					CheckCancelException(ex);
+					throw new CloudStorageException(ex, "AzureBlob");
+				}
+			}
+			finally {
+				obj.e(CancellationToken.None);
+				if (!disposed) { CreateContainerGuard.Release(); };
+			}
+		}
+
+		public async Task<string> CreateSnapshot(string blob, CancellationToken cancellationToken)
+		{
+			RTKCheck();
+			try {
+				if (!disposed) {
+					await CreateSnapshotGuard.WaitAsync(cancellationToken);
+				}
+				obj.e(cancellationToken);
+				return await obj.yN(blob);
+			}
+			catch (CodecException ex) {
+				CheckCancelException(ex);
+				throw new CloudStorageException(ex, "AzureBlob");
+			}
+			finally {
+				obj.e(CancellationToken.None);
+				if (!disposed) { CreateSnapshotGuard.Release(); };
+			}
+		}
+
+		public async Task DeleteBlob(string blob, int deleteAction, CancellationToken cancellationToken)
+		{
+			RTKCheck();
+			try {
+				try {
+					if (!disposed) {
+						await DeleteBlobGuard.WaitAsync(cancellationToken);
+					}
+					obj.e(cancellationToken);
+					await obj.G(blob, deleteAction);
+				}
+				catch (CodecException ex) {
+					CheckCancelException(ex);
+					throw new CloudStorageException(ex, "AzureBlob");
+				}
+			}
+			finally {
+				obj.e(CancellationToken.None);
+				if (!disposed) { DeleteBlobGuard.Release(); };
+			}
+		}
+
+		public async Task DeleteContainer(CancellationToken cancellationToken)
+		{
+			RTKCheck();
+			try {
+				try {
+					if (!disposed) {
+						await DeleteContainerGuard.WaitAsync(cancellationToken);
+					}
+					obj.e(cancellationToken);
+					await obj.oU();
+				}
+				catch (CodecException ex) {
+					CheckCancelException(ex);
+					throw new CloudStorageException(ex, "AzureBlob");
+				}
+			}
+			finally {
+				obj.e(CancellationToken.None);
+				if (!disposed) { DeleteContainerGuard.Release(); };
+			}
+		}
+
+		public async Task GetBlob(string blob, CancellationToken cancellationToken)
+		{
+			RTKCheck();
+			try {
+				try {
+					if (!disposed) {
+						await GetBlobGuard.WaitAsync(cancellationToken);
+					}
+					obj.e(cancellationToken);
+					await obj.yh(blob);
+				}
+				catch (CodecException ex) {
+					CheckCancelException(ex);
+					throw new CloudStorageException(ex, "AzureBlob");
+				}
+			}
+			finally {
+				obj.e(CancellationToken.None);
+				if (!disposed) { GetBlobGuard.Release(); };
+			}
+		}
+	// end of AzureBlob async methods
+	}// class
+}// ns

@@ -1,0 +1,184 @@
+#pragma warning disable 1591
+
+namespace nsoftware.@async.CloudStorage {
+  using System;
+  using System.ComponentModel;
+  using System.Runtime.CompilerServices;
+  using System.Threading.Tasks;
+  using System.Threading;
+  using CloudStorage2;
+  
+  public partial class AzureBlob : System.ComponentModel.Component, IProgressEvents, ISslEvents, IAsyncComponent {
+    /// <summary>
+    /// Runs ListContainers with at most one call of this kind at a time. Every wrapper below
+    /// follows the same pattern with its own guard, so different operations are not serialized
+    /// against each other.
+    /// </summary>
+    private async Task ListContainersAsync(CancellationToken cancellationToken) { 
+      RTKCheck();
+      try {
+        // Once the component is disposed, the guard is neither awaited nor released, so the call
+        // goes straight to obj. A cancellation while waiting raises OperationCanceledException,
+        // which the CodecException handler does not catch or wrap.
+        if (!disposed) await ListContainersGuard.WaitAsync(cancellationToken);
+        // The token is handed to obj before the call so the work can observe cancellation.
+        obj.e(cancellationToken);
+        await obj.oN();
+      } catch (CodecException ex) {
+        // This check runs before the wrap, so the cancellation check always sees the raw
+        // CodecException.
+        CheckCancelException(ex);
+        // Any CodecException that gets past the check leaves as a CloudStorageException tagged
+        // "AzureBlob".
+        throw new CloudStorageException(ex, "AzureBlob");
+      } finally {
+        // The token is reset on success and on failure, so a later call never inherits this call's
+        // token.
+        obj.e(CancellationToken.None);
+        // This release is skipped after disposal, matching the skipped wait.
+        if (!disposed) ListContainersGuard.Release();
+      }
+    }
+    private async Task ListBlocksAsync(string blockBlob, int blockListType, CancellationToken cancellationToken) { 
+      RTKCheck();
+      try {
+        if (!disposed) await ListBlocksGuard.WaitAsync(cancellationToken);
+        obj.e(cancellationToken);
+        await obj.y(blockBlob, blockListType);
+      } catch (CodecException ex) {
+        CheckCancelException(ex);
+        throw new CloudStorageException(ex, "AzureBlob");
+      } finally {
+        obj.e(CancellationToken.None);
+        if (!disposed) ListBlocksGuard.Release();
+      }
+    }
+    private async Task ListBlobsAsync(CancellationToken cancellationToken) { 
+      RTKCheck();
+      try {
+        if (!disposed) await ListBlobsGuard.WaitAsync(cancellationToken);
+        obj.e(cancellationToken);
+        await obj.ol();
+      } catch (CodecException ex) {
+        CheckCancelException(ex);
+        throw new CloudStorageException(ex, "AzureBlob");
+      } finally {
+        obj.e(CancellationToken.None);
+        if (!disposed) ListBlobsGuard.Release();
+      }
+    }
+    private async Task LeaseAsync(string blob, int leaseAction, string newLeaseId, int duration, CancellationToken cancellationToken) { 
+      RTKCheck();
+      try {
+        if (!disposed) await LeaseGuard.WaitAsync(cancellationToken);
+        obj.e(cancellationToken);
+        await obj.W(blob, leaseAction, newLeaseId, duration);
+      } catch (CodecException ex) {
+        CheckCancelException(ex);
+        throw new CloudStorageException(ex, "AzureBlob");
+      } finally {
+        obj.e(CancellationToken.None);
+        if (!disposed) LeaseGuard.Release();
+      }
+    }
+    private async Task InterruptAsync(CancellationToken cancellationToken) { 
+      RTKCheck();
+      try {
+        if (!disposed) await InterruptGuard.WaitAsync(cancellationToken);
+        obj.e(cancellationToken);
+        await obj.px();
+      } catch (CodecException ex) {
+        CheckCancelException(ex);
+        throw new CloudStorageException(ex, "AzureBlob");
+      } finally {
+        obj.e(CancellationToken.None);
+        if (!disposed) InterruptGuard.Release();
+      }
+    }
+    private async Task GetUserDelegationKeyAsync(string startTime, string expiryTime, CancellationToken cancellationToken) { 
+      RTKCheck();
+      try {
+        if (!disposed) await GetUserDelegationKeyGuard.WaitAsync(cancellationToken);
+        obj.e(cancellationToken);
+        await obj.F(startTime, expiryTime);
+      } catch (CodecException ex) {
+        CheckCancelException(ex);
+        throw new CloudStorageException(ex, "AzureBlob");
+      } finally {
+        obj.e(CancellationToken.None);
+        if (!disposed) GetUserDelegationKeyGuard.Release();
+      }
+    }
+    private async Task<string> GetLinkAsync(string blob, string permissions, string startTime, string expiryTime, CancellationToken cancellationToken) { 
+      // This is assigned only inside the try. Because the catch always throws, the return below is
+      // reached only after the assignment.
+      string result;
+      RTKCheck();
+      try {
+        if (!disposed) await GetLinkGuard.WaitAsync(cancellationToken);
+        obj.e(cancellationToken);
+        result = await obj.D(blob, permissions, startTime, expiryTime);
+      } catch (CodecException ex) {
+        CheckCancelException(ex);
+        throw new CloudStorageException(ex, "AzureBlob");
+      } finally {
+        obj.e(CancellationToken.None);
+        if (!disposed) GetLinkGuard.Release();
+      }
+      // The value comes straight from obj.D. This wrapper does not change or check it.
+      return result;
+    }
+    private async Task GetContainerInfoAsync(CancellationToken cancellationToken) { 
+      RTKCheck();
+      try {
+        if (!disposed) await GetContainerInfoGuard.WaitAsync(cancellationToken);
+        obj.e(cancellationToken);
+        await obj.oG();
+      } catch (CodecException ex) {
+        CheckCancelException(ex);
+        throw new CloudStorageException(ex, "AzureBlob");
+      } finally {
+        obj.e(CancellationToken.None);
+        if (!disposed) GetContainerInfoGuard.Release();
+      }
+    }
+    /// <summary>
+    /// The integer from obj.oc is passed through as is.
+    /// </summary>
+    private async Task<int> GetContainerACLAsync(CancellationToken cancellationToken) { 
+      int result;
+      RTKCheck();
+      try {
+        if (!disposed) await GetContainerACLGuard.WaitAsync(cancellationToken);
+        obj.e(cancellationToken);
+        result = await obj.oc();
+      } catch (CodecException ex) {
+        CheckCancelException(ex);
+        throw new CloudStorageException(ex, "AzureBlob");
+      } finally {
+        obj.e(CancellationToken.None);
+        if (!disposed) GetContainerACLGuard.Release();
+      }
+      return result;
+    }
+    /// <summary>
+    /// The blob name goes to obj.yO unchecked, so null or empty names are handled, or rejected,
+    /// there.
+    /// </summary>
+    private async Task GetBlobInfoAsync(string blob, CancellationToken cancellationToken) { 
+      RTKCheck();
+      try {
+        if (!disposed) await GetBlobInfoGuard.WaitAsync(cancellationToken);
+        obj.e(cancellationToken);
+        await obj.yO(blob);
+      } catch (CodecException ex) {
+        CheckCancelException(ex);
+        throw new CloudStorageException(ex, "AzureBlob");
+      } finally {
+        obj.e(CancellationToken.None);
+        if (!disposed) GetBlobInfoGuard.Release();
+      }
+    }
+  }
+}
+#pragma warning restore 1591

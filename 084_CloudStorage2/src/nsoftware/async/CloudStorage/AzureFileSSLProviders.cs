@@ -1,0 +1,10 @@
+namespace nsoftware.@async.CloudStorage{
+	/// <summary>
+	/// Asynchronous edition; values match the other SSL provider lists.
+	/// </summary>
+	public enum AzureFileSSLProviders {		
+		sslpAutomatic = 0,
+		sslpPlatform = 1,
+		sslpInternal = 2
+	}
+}

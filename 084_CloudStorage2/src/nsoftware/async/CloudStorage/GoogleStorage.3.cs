@@ -1,0 +1,437 @@
+using CloudStorage2;
+using System;
+using System.ComponentModel;
+using System.IO;
+using System.Threading.Tasks;
+using System.Threading;
+
+namespace nsoftware.@async.CloudStorage {
+	public partial class GoogleStorage : Component, IStorageService, IFragmentListEvents, IObjectListEvents, IProgressEvents, ISslEvents {
+		/// <summary>
+		/// Every operation below follows the same steps. It runs the check, waits on its own guard,
+		/// binds the token, calls the client, then resets the token and releases the guard. Each
+		/// operation has a separate guard, so only calls to the same operation wait for each other.
+		/// </summary>
+		private static readonly object licenseManagerLock = new object();private static object httpCtx = null;
+		public async Task<string> GetBucketLocation(CancellationToken cancellationToken) {
+			// This check is outside the try block, so anything it throws reaches the caller
+			// unwrapped. It also skips the finally block, which means no token reset and no guard
+			// release.
+			RTKCheck();
+			try {
+				// The guard is taken only while the component is not disposed. The matching
+				// release in the finally block checks the same flag, so both steps must keep the
+				// same condition.
+				if (!disposed) await GetBucketLocationGuard.WaitAsync(cancellationToken);
+				// The token is bound to the client only after the guard is held, so it covers the
+				// client work and not the wait. Waiting is cancelled by the same token through
+				// WaitAsync.
+				storageClient.e(cancellationToken);
+				// The await sits inside the try block, so faults from the returned task are caught
+				// and wrapped like synchronous ones.
+				return await storageClient.fm();
+			}
+			catch(CodecException ex) {
+				// This runs before wrapping. Any exception it throws replaces the
+				// CloudStorageException below and reaches the caller as is.
+				CheckCancelException(ex);
+				// Only CodecException is wrapped here. Every other exception, including one from
+				// WaitAsync, passes through unchanged after the finally block runs.
+				throw new CloudStorageException(ex, "GoogleStorage");
+			}
+			finally {
+				// This clears the bound token even when the call fails or is cancelled. Without
+				// it, a token could stay attached to the client after this call has returned.
+				storageClient.e(CancellationToken.None);
+				if(!disposed) GetBucketLocationGuard.Release();
+			}
+		}
+		
+		/// <summary>
+		/// Overloads without a token pass CancellationToken.None. That call, and its wait on the
+		/// guard, cannot be cancelled.
+		/// </summary>
+		public Task GetObject(string objectName) {
+			return GetObject(objectName, CancellationToken.None);
+		}
+		
+		public async Task GetObject(string objectName, CancellationToken cancellationToken) {
+			RTKCheck();
+			try {
+				if (!disposed) await GetObjectGuard.WaitAsync(cancellationToken);
+				storageClient.e(cancellationToken);
+				await storageClient.ac(objectName);
+			}
+			catch(CodecException ex) {
+				CheckCancelException(ex);
+				throw new CloudStorageException(ex, "GoogleStorage");
+			}
+			finally {
+				storageClient.e(CancellationToken.None);
+				if(!disposed) GetObjectGuard.Release();
+			}
+		}
+		
+		public Task GetObjectInfo(string objectName) {
+			return GetObjectInfo(objectName, CancellationToken.None);
+		}
+		
+		public async Task GetObjectInfo(string objectName, CancellationToken cancellationToken) {
+			RTKCheck();
+			try {
+				if (!disposed) await GetObjectInfoGuard.WaitAsync(cancellationToken);
+				storageClient.e(cancellationToken);
+				await storageClient.bd(objectName);
+			}
+			catch(CodecException ex) {
+				CheckCancelException(ex);
+				throw new CloudStorageException(ex, "GoogleStorage");
+			}
+			finally {
+				storageClient.e(CancellationToken.None);
+				if(!disposed) GetObjectInfoGuard.Release();
+			}
+		}
+		
+		public Task Interrupt() {
+			return Interrupt(CancellationToken.None);
+		}
+		
+		/// <summary>
+		/// Interrupt has a guard of its own. It does not wait for other operations that are
+		/// running, only for an earlier Interrupt call.
+		/// </summary>
+		public async Task Interrupt(CancellationToken cancellationToken) {
+			RTKCheck();
+			try {
+				if (!disposed) await InterruptGuard.WaitAsync(cancellationToken);
+				storageClient.e(cancellationToken);
+				await storageClient.p();
+			}
+			catch(CodecException ex) {
+				CheckCancelException(ex);
+				throw new CloudStorageException(ex, "GoogleStorage");
+			}
+			finally {
+				storageClient.e(CancellationToken.None);
+				if(!disposed) InterruptGuard.Release();
+			}
+		}
+		
+		public Task ListBuckets() {
+			return ListBuckets(CancellationToken.None);
+		}
+		
+		public async Task ListBuckets(CancellationToken cancellationToken) {
+			RTKCheck();
+			try {
+				if (!disposed) await ListBucketsGuard.WaitAsync(cancellationToken);
+				storageClient.e(cancellationToken);
+				await storageClient.fS();
+			}
+			catch(CodecException ex) {
+				CheckCancelException(ex);
+				throw new CloudStorageException(ex, "GoogleStorage");
+			}
+			finally {
+				storageClient.e(CancellationToken.None);
+				if(!disposed) ListBucketsGuard.Release();
+			}
+		}
+		
+		public Task ListMultipartUploads() {
+			return ListMultipartUploads(CancellationToken.None);
+		}
+		
+		public async Task ListMultipartUploads(CancellationToken cancellationToken) {
+			RTKCheck();
+			try {
+				if (!disposed) await ListMultipartUploadsGuard.WaitAsync(cancellationToken);
+				storageClient.e(cancellationToken);
+				await storageClient.bv();
+			}
+			catch(CodecException ex) {
+				CheckCancelException(ex);
+				throw new CloudStorageException(ex, "GoogleStorage");
+			}
+			finally {
+				storageClient.e(CancellationToken.None);
+				if(!disposed) ListMultipartUploadsGuard.Release();
+			}
+		}
+		
+		public Task ListObjects() {
+			return ListObjects(CancellationToken.None);
+		}
+		
+		public async Task ListObjects(CancellationToken cancellationToken) {
+			RTKCheck();
+			try {
+				if (!disposed) await ListObjectsGuard.WaitAsync(cancellationToken);
+				storageClient.e(cancellationToken);
+				await storageClient.cq();
+			}
+			catch(CodecException ex) {
+				CheckCancelException(ex);
+				throw new CloudStorageException(ex, "GoogleStorage");
+			}
+			finally {
+				storageClient.e(CancellationToken.None);
+				if(!disposed) ListObjectsGuard.Release();
+			}
+		}
+		
+		public Task ListParts(string objectName, string uploadId) {
+			return ListParts(objectName, uploadId, CancellationToken.None);
+		}
+		
+		public async Task ListParts(string objectName, string uploadId, CancellationToken cancellationToken) {
+			RTKCheck();
+			try {
+				if (!disposed) await ListPartsGuard.WaitAsync(cancellationToken);
+				storageClient.e(cancellationToken);
+				await storageClient.cx(objectName, uploadId);
+			}
+			catch(CodecException ex) {
+				CheckCancelException(ex);
+				throw new CloudStorageException(ex, "GoogleStorage");
+			}
+			finally {
+				storageClient.e(CancellationToken.None);
+				if(!disposed) ListPartsGuard.Release();
+			}
+		}
+		
+		public Task ListVersions() {
+			return ListVersions(CancellationToken.None);
+		}
+		
+		public async Task ListVersions(CancellationToken cancellationToken) {
+			RTKCheck();
+			try {
+				if (!disposed) await ListVersionsGuard.WaitAsync(cancellationToken);
+				storageClient.e(cancellationToken);
+				await storageClient.cI();
+			}
+			catch(CodecException ex) {
+				CheckCancelException(ex);
+				throw new CloudStorageException(ex, "GoogleStorage");
+			}
+			finally {
+				storageClient.e(CancellationToken.None);
+				if(!disposed) ListVersionsGuard.Release();
+			}
+		}
+		
+		public Task Reset() {
+			return Reset(CancellationToken.None);
+		}
+		
+		/// <summary>
+		/// Reset waits only on its own guard. Other operations can still be running on the same
+		/// client while it runs.
+		/// </summary>
+		public async Task Reset(CancellationToken cancellationToken) {
+			RTKCheck();
+			try {
+				if (!disposed) await ResetGuard.WaitAsync(cancellationToken);
+				storageClient.e(cancellationToken);
+				await storageClient.r();
+			}
+			catch(CodecException ex) {
+				CheckCancelException(ex);
+				throw new CloudStorageException(ex, "GoogleStorage");
+			}
+			finally {
+				storageClient.e(CancellationToken.None);
+				if(!disposed) ResetGuard.Release();
+			}
+		}
+		
+		public Task ResetHeaders() {
+			return ResetHeaders(CancellationToken.None);
+		}
+		
+		public async Task ResetHeaders(CancellationToken cancellationToken) {
+			RTKCheck();
+			try {
+				if (!disposed) await ResetHeadersGuard.WaitAsync(cancellationToken);
+				storageClient.e(cancellationToken);
+				await storageClient.t();
+			}
+			catch(CodecException ex) {
+				CheckCancelException(ex);
+				throw new CloudStorageException(ex, "GoogleStorage");
+			}
+			finally {
+				storageClient.e(CancellationToken.None);
+				if(!disposed) ResetHeadersGuard.Release();
+			}
+		}
+		
+		public Task SendCustomRequest(string httpMethod, string objectName, string requestBody) {
+			return SendCustomRequest(httpMethod, objectName, requestBody, CancellationToken.None);
+		}
+		
+		/// <summary>
+		/// The three strings are passed to the client unchanged, and no null or empty check happens
+		/// here.
+		/// </summary>
+		public async Task SendCustomRequest(string httpMethod, string objectName, string requestBody, CancellationToken cancellationToken) {
+			RTKCheck();
+			try {
+				if (!disposed) await SendCustomRequestGuard.WaitAsync(cancellationToken);
+				storageClient.e(cancellationToken);
+				await storageClient.g(httpMethod, objectName, requestBody);
+			}
+			catch(CodecException ex) {
+				CheckCancelException(ex);
+				throw new CloudStorageException(ex, "GoogleStorage");
+			}
+			finally {
+				storageClient.e(CancellationToken.None);
+				if(!disposed) SendCustomRequestGuard.Release();
+			}
+		}
+		
+		public Task SetDownloadStream(Stream downloadStream) {
+			return SetDownloadStream(downloadStream, CancellationToken.None);
+		}
+		
+		/// <summary>
+		/// The stream is handed to the client without being read, copied or disposed here. The
+		/// caller keeps ownership of it.
+		/// </summary>
+		public async Task SetDownloadStream(Stream downloadStream, CancellationToken cancellationToken) {
+			RTKCheck();
+			try {
+				if (!disposed) await SetDownloadStreamGuard.WaitAsync(cancellationToken);
+				storageClient.e(cancellationToken);
+				await storageClient.o(downloadStream);
+			}
+			catch(CodecException ex) {
+				CheckCancelException(ex);
+				throw new CloudStorageException(ex, "GoogleStorage");
+			}
+			finally {
+				storageClient.e(CancellationToken.None);
+				if(!disposed) SetDownloadStreamGuard.Release();
+			}
+		}
+		
+		public Task SetUploadStream(Stream uploadStream) {
+			return SetUploadStream(uploadStream, CancellationToken.None);
+		}
+		
+		/// <summary>
+		/// The stream is handed to the client without being read, copied or disposed here. The
+		/// caller keeps ownership of it.
+		/// </summary>
+		public async Task SetUploadStream(Stream uploadStream, CancellationToken cancellationToken) {
+			RTKCheck();
+			try {
+				if (!disposed) await SetUploadStreamGuard.WaitAsync(cancellationToken);
+				storageClient.e(cancellationToken);
+				await storageClient.m(uploadStream);
+			}
+			catch(CodecException ex) {
+				CheckCancelException(ex);
+				throw new CloudStorageException(ex, "GoogleStorage");
+			}
+			finally {
+				storageClient.e(CancellationToken.None);
+				if(!disposed) SetUploadStreamGuard.Release();
+			}
+		}
+		
+		public Task<string> StartMultipartUpload(string objectName) {
+			return StartMultipartUpload(objectName, CancellationToken.None);
+		}
+		
+		/// <summary>
+		/// The string from the client is returned unchanged.
+		/// </summary>
+		public async Task<string> StartMultipartUpload(string objectName, CancellationToken cancellationToken) {
+			RTKCheck();
+			try {
+				if (!disposed) await StartMultipartUploadGuard.WaitAsync(cancellationToken);
+				storageClient.e(cancellationToken);
+				return await storageClient.bW(objectName);
+			}
+			catch(CodecException ex) {
+				CheckCancelException(ex);
+				throw new CloudStorageException(ex, "GoogleStorage");
+			}
+			finally {
+				storageClient.e(CancellationToken.None);
+				if(!disposed) StartMultipartUploadGuard.Release();
+			}
+		}
+		
+		public Task UpdateBucketACL() {
+			return UpdateBucketACL(CancellationToken.None);
+		}
+		
+		public async Task UpdateBucketACL(CancellationToken cancellationToken) {
+			RTKCheck();
+			try {
+				if (!disposed) await UpdateBucketACLGuard.WaitAsync(cancellationToken);
+				storageClient.e(cancellationToken);
+				await storageClient.cZ();
+			}
+			catch(CodecException ex) {
+				CheckCancelException(ex);
+				throw new CloudStorageException(ex, "GoogleStorage");
+			}
+			finally {
+				storageClient.e(CancellationToken.None);
+				if(!disposed) UpdateBucketACLGuard.Release();
+			}
+		}
+		
+		public Task UpdateObjectACL(string objectName) {
+			return UpdateObjectACL(objectName, CancellationToken.None);
+		}
+		
+		public async Task UpdateObjectACL(string objectName, CancellationToken cancellationToken) {
+			RTKCheck();
+			try {
+				if (!disposed) await UpdateObjectACLGuard.WaitAsync(cancellationToken);
+				storageClient.e(cancellationToken);
+				await storageClient.dt(objectName);
+			}
+			catch(CodecException ex) {
+				CheckCancelException(ex);
+				throw new CloudStorageException(ex, "GoogleStorage");
+			}
+			finally {
+				storageClient.e(CancellationToken.None);
+				if(!disposed) UpdateObjectACLGuard.Release();
+			}
+		}
+		
+		public Task UploadPart(string objectName, int partNumber, string uploadId) {
+			return UploadPart(objectName, partNumber, uploadId, CancellationToken.None);
+		}
+		
+		/// <summary>
+		/// The part number and upload ID are passed through without range or null checks.
+		/// </summary>
+		public async Task UploadPart(string objectName, int partNumber, string uploadId, CancellationToken cancellationToken) {
+			RTKCheck();
+			try {
+				if (!disposed) await UploadPartGuard.WaitAsync(cancellationToken);
+				storageClient.e(cancellationToken);
+				await storageClient.fh(objectName, partNumber, uploadId);
+			}
+			catch(CodecException ex) {
+				CheckCancelException(ex);
+				throw new CloudStorageException(ex, "GoogleStorage");
+			}
+			finally {
+				storageClient.e(CancellationToken.None);
+				if(!disposed) UploadPartGuard.Release();
+			}
+		}
+	}
+}

@@ -1,0 +1,214 @@
+using System;
+using CloudStorage2;
+using CloudStorage2.yj.yi;
+using System.IO;
+using System.Threading.Tasks;
+using System.Threading;
+using System.ComponentModel;
+
+namespace nsoftware.@async.CloudStorage {
+    public partial class Linode : Component, IChunkSink, IFragmentListEvents, IObjectListEvents, IProgressEvents, ISslEvents {
+        /// <summary>
+        /// Static, so this one context is shared by every Linode instance in the process, and Reset
+        /// clears it for all of them.
+        /// </summary>
+        private static object httpCtx = null;
+        private static readonly object licenseManagerLock = new object();
+
+        /// <summary>
+        /// Every guarded method follows the same order. Wait for this operation's own guard, hand
+        /// the token to obj, run the call, then in finally put obj back to CancellationToken.None
+        /// and release the guard. Calls to the same operation take turns, while different
+        /// operations each have their own guard and are not held back by one another.
+        /// </summary>
+        public async Task AbortMultipartUpload(string objectName,string uploadId, CancellationToken cancellationToken){RTKCheck();try {if (!disposed)
+                    await AbortMultipartUploadGuard.WaitAsync(cancellationToken);
+                    // The token is set on obj only after the guard is held, so a caller still
+                    // waiting cannot replace the token of the call that is running.
+                    obj.e(cancellationToken);
+                    await obj.J(objectName,uploadId);
+                    }catch (CodecException __ex){CheckCancelException(__ex);throw new CloudStorageException(__ex,"Linode");}finally {obj.e(CancellationToken.None);
+                    // The guard is skipped while disposed, matching the skipped wait at the start
+                    // of the method.
+                    if (!disposed) AbortMultipartUploadGuard.Release();}}
+
+        public async Task AddMetadata(string name,string value, CancellationToken cancellationToken){RTKCheck();try {if (!disposed)
+                    await AddMetadataGuard.WaitAsync(cancellationToken);
+                    obj.e(cancellationToken);
+                    await obj.a(name,value);
+                    }catch (CodecException __ex){CheckCancelException(__ex);throw new CloudStorageException(__ex,"Linode");}finally {obj.e(CancellationToken.None);
+                    if (!disposed) AddMetadataGuard.Release();}}
+
+        public async Task AddQueryParam(string name,string value, CancellationToken cancellationToken){RTKCheck();try {if (!disposed)
+                    await AddQueryParamGuard.WaitAsync(cancellationToken);
+                    obj.e(cancellationToken);
+                    await obj.M(name,value);
+                    }catch (CodecException __ex){CheckCancelException(__ex);throw new CloudStorageException(__ex,"Linode");}finally {obj.e(CancellationToken.None);
+                    if (!disposed) AddQueryParamGuard.Release();}}
+
+/// <summary>Checks wether the specified bucket exists</summary> 
+public async Task<Boolean> BucketExists(CancellationToken cancellationToken){RTKCheck();Boolean rVal;try {if (!disposed)
+                    await BucketExistsGuard.WaitAsync(cancellationToken);
+                    obj.e(cancellationToken);
+                    // Returning inside try still runs finally, so the token is reset and the guard
+                    // released before the caller gets the result.
+                    rVal=await obj.nO();
+                    return rVal;
+                    }catch (CodecException __ex){CheckCancelException(__ex);throw new CloudStorageException(__ex,"Linode");}finally {obj.e(CancellationToken.None);
+                    if (!disposed) BucketExistsGuard.Release();}}
+
+        public async Task<Boolean> CheckVersioningEnabled(CancellationToken cancellationToken){RTKCheck();Boolean rVal;try {if (!disposed)
+                    await CheckVersioningEnabledGuard.WaitAsync(cancellationToken);
+                    obj.e(cancellationToken);
+                    rVal=await obj.nG();
+                    return rVal;
+                    }catch (CodecException __ex){CheckCancelException(__ex);throw new CloudStorageException(__ex,"Linode");}finally {obj.e(CancellationToken.None);
+                    if (!disposed) CheckVersioningEnabledGuard.Release();}}
+
+        public async Task CompleteMultipartUpload(string objectName,string uploadId, CancellationToken cancellationToken){RTKCheck();try {if (!disposed)
+                    await CompleteMultipartUploadGuard.WaitAsync(cancellationToken);
+                    obj.e(cancellationToken);
+                    await obj.l(objectName,uploadId);
+                    }catch (CodecException __ex){CheckCancelException(__ex);throw new CloudStorageException(__ex,"Linode");}finally {obj.e(CancellationToken.None);
+                    if (!disposed) CompleteMultipartUploadGuard.Release();}}
+
+        /// <summary>
+        /// These fixed keys are answered at once, before RTKCheck and without taking ConfigGuard,
+        /// so they still work when the guard is busy.
+        /// </summary>
+        public async Task<string> Config(string configurationString, CancellationToken cancellationToken){switch (configurationString){
+                    case "NodeID":return SystemInfo.o();
+                    case "BuildInfo":return "24.0.9046";
+                    case "MajorVersion":return "24";
+                    case "LicenseInfo":return LicenseHelper.D(80,typeof (Linode),this.rtk,"");
+                    // A setting that starts with UseFIPSCompliantAPI, ignoring case and leading
+                    // spaces, and has '=' after at least one character also calls LicenseHelper.o.
+                    // For example, "UseFIPSCompliantAPI=true" does. It then goes on to obj.k below
+                    // like any other string. A bare "UseFIPSCompliantAPI" with no '=' skips that
+                    // call.
+                    default:if (configurationString != null && configurationString.Trim().StartsWith("UseFIPSCompliantAPI", StringComparison.CurrentCultureIgnoreCase) == true && configurationString.IndexOf('=') > 0){LicenseHelper.o(this.rtk);
+                    }break;
+                    }RTKCheck();string rVal;try {if (!disposed)
+                    await ConfigGuard.WaitAsync(cancellationToken);
+                    obj.e(cancellationToken);
+                    // Strings not answered above are passed to obj.k unchanged, and its result is
+                    // returned as is.
+                    rVal=await obj.k(configurationString);
+                    return rVal;
+                    }catch (CodecException __ex){CheckCancelException(__ex);throw new CloudStorageException(__ex,"Linode");}finally {obj.e(CancellationToken.None);
+                    if (!disposed) ConfigGuard.Release();}}
+
+/// <summary>Copy an object to a new bucket/object.</summary> 
+public async Task CopyObject(string srcObjectName,string destBucket,string destObjectName, CancellationToken cancellationToken){RTKCheck();try {if (!disposed)
+                    await CopyObjectGuard.WaitAsync(cancellationToken);
+                    obj.e(cancellationToken);
+                    await obj.S(srcObjectName,destBucket,destObjectName);
+                    }catch (CodecException __ex){CheckCancelException(__ex);throw new CloudStorageException(__ex,"Linode");}finally {obj.e(CancellationToken.None);
+                    if (!disposed) CopyObjectGuard.Release();}}
+
+/// <summary>
+/// Copies a Part of an Object into a Part of another Multipart Upload.
+/// </summary>
+public async Task CopyObjectPart(string srcObjectName,string destBucket,string destObjectName,int destPartNumber,string destUploadId, CancellationToken cancellationToken){RTKCheck();try {if (!disposed)
+                    await CopyObjectPartGuard.WaitAsync(cancellationToken);
+                    obj.e(cancellationToken);
+                    // destPartNumber and destUploadId select the part slot in a multipart upload
+                    // already started at the destination.
+                    await obj.R(srcObjectName,destBucket,destObjectName,destPartNumber,destUploadId);
+                    }catch (CodecException __ex){CheckCancelException(__ex);throw new CloudStorageException(__ex,"Linode");}finally {obj.e(CancellationToken.None);
+                    if (!disposed) CopyObjectPartGuard.Release();}}
+
+/// <summary>
+/// Reset takes no guard, so it can run while a guarded call is in progress. When disposed it
+/// returns at once, but the inner finally still calls obj.fe with the caller's token.
+/// </summary>
+public async Task Reset(CancellationToken cancellationToken){try {RTKCheck();try {if (disposed)
+                    return
+;yb.HI.E(ref httpCtx);obj.h();}finally {this.obj.fe(cancellationToken);}}catch (CodecException __ex){CheckCancelException(__ex);throw new CloudStorageException(__ex,"Linode");}}
+
+        /// <summary>
+        /// These overloads pass CancellationToken.None, so those calls cannot be cancelled once
+        /// they are waiting on the guard.
+        /// </summary>
+        public Task ResetHeaders(){return ResetHeaders(CancellationToken.None);}
+
+        public async Task ResetHeaders(CancellationToken cancellationToken){RTKCheck();try {if (!disposed)
+                    await ResetHeadersGuard.WaitAsync(cancellationToken);
+                    obj.e(cancellationToken);
+                    await obj.md();
+                    }catch (CodecException __ex){CheckCancelException(__ex);throw new CloudStorageException(__ex,"Linode");}finally {obj.e(CancellationToken.None);
+                    if (!disposed) ResetHeadersGuard.Release();}}
+
+        public Task SendCustomRequest(string httpMethod,string objectName,string requestBody){return SendCustomRequest(httpMethod,objectName,requestBody,CancellationToken.None);}
+
+/// <summary>Construct and make a custom request to the Cloud Storage service.</summary> 
+public async Task SendCustomRequest(string httpMethod,string objectName,string requestBody, CancellationToken cancellationToken){RTKCheck();try {if (!disposed)
+                    await SendCustomRequestGuard.WaitAsync(cancellationToken);
+                    obj.e(cancellationToken);
+                    await obj.o(httpMethod,objectName,requestBody);
+                    }catch (CodecException __ex){CheckCancelException(__ex);throw new CloudStorageException(__ex,"Linode");}finally {obj.e(CancellationToken.None);
+                    if (!disposed) SendCustomRequestGuard.Release();}}
+
+        public Task SetDownloadStream(Stream downloadStream){return SetDownloadStream(downloadStream,CancellationToken.None);}
+
+        public async Task SetDownloadStream(Stream downloadStream, CancellationToken cancellationToken){RTKCheck();try {if (!disposed)
+                    await SetDownloadStreamGuard.WaitAsync(cancellationToken);
+                    obj.e(cancellationToken);
+                    // The stream is handed to obj, and the caller keeps it. The call opens and
+                    // closes nothing.
+                    await obj.I(downloadStream);
+                    }catch (CodecException __ex){CheckCancelException(__ex);throw new CloudStorageException(__ex,"Linode");}finally {obj.e(CancellationToken.None);
+                    if (!disposed) SetDownloadStreamGuard.Release();}}
+
+        public Task SetUploadStream(Stream uploadStream){return SetUploadStream(uploadStream,CancellationToken.None);}
+
+        public async Task SetUploadStream(Stream uploadStream, CancellationToken cancellationToken){RTKCheck();try {if (!disposed)
+                    await SetUploadStreamGuard.WaitAsync(cancellationToken);
+                    obj.e(cancellationToken);
+                    await obj.i(uploadStream);
+                    }catch (CodecException __ex){CheckCancelException(__ex);throw new CloudStorageException(__ex,"Linode");}finally {obj.e(CancellationToken.None);
+                    if (!disposed) SetUploadStreamGuard.Release();}}
+
+        public Task<string> StartMultipartUpload(string objectName){return StartMultipartUpload(objectName,CancellationToken.None);}
+
+        public async Task<string> StartMultipartUpload(string objectName, CancellationToken cancellationToken){RTKCheck();string rVal;try {if (!disposed)
+                    await StartMultipartUploadGuard.WaitAsync(cancellationToken);
+                    obj.e(cancellationToken);
+                    // The returned string identifies the upload. It is the uploadId that
+                    // UploadPart, CopyObjectPart, CompleteMultipartUpload and AbortMultipartUpload
+                    // take.
+                    rVal=await obj.u(objectName);
+                    return rVal;
+                    }catch (CodecException __ex){CheckCancelException(__ex);throw new CloudStorageException(__ex,"Linode");}finally {obj.e(CancellationToken.None);
+                    if (!disposed) StartMultipartUploadGuard.Release();}}
+
+        public Task UpdateBucketACL(){return UpdateBucketACL(CancellationToken.None);}
+
+        public async Task UpdateBucketACL(CancellationToken cancellationToken){RTKCheck();try {if (!disposed)
+                    await UpdateBucketACLGuard.WaitAsync(cancellationToken);
+                    obj.e(cancellationToken);
+                    await obj.bm();
+                    }catch (CodecException __ex){CheckCancelException(__ex);throw new CloudStorageException(__ex,"Linode");}finally {obj.e(CancellationToken.None);
+                    if (!disposed) UpdateBucketACLGuard.Release();}}
+
+        public Task UpdateObjectACL(string objectName){return UpdateObjectACL(objectName,CancellationToken.None);}
+
+        public async Task UpdateObjectACL(string objectName, CancellationToken cancellationToken){RTKCheck();try {if (!disposed)
+                    await UpdateObjectACLGuard.WaitAsync(cancellationToken);
+                    obj.e(cancellationToken);
+                    await obj.t(objectName);
+                    }catch (CodecException __ex){CheckCancelException(__ex);throw new CloudStorageException(__ex,"Linode");}finally {obj.e(CancellationToken.None);
+                    if (!disposed) UpdateObjectACLGuard.Release();}}
+
+        public Task UploadPart(string objectName,int partNumber,string uploadId){return UploadPart(objectName,partNumber,uploadId,CancellationToken.None);}
+
+        public async Task UploadPart(string objectName,int partNumber,string uploadId, CancellationToken cancellationToken){RTKCheck();try {if (!disposed)
+                    await UploadPartGuard.WaitAsync(cancellationToken);
+                    obj.e(cancellationToken);
+                    // This e has three parameters and differs from the single-token e used to set
+                    // cancellation.
+                    await obj.e(objectName,partNumber,uploadId);
+                    }catch (CodecException __ex){CheckCancelException(__ex);throw new CloudStorageException(__ex,"Linode");}finally {obj.e(CancellationToken.None);
+                    if (!disposed) UploadPartGuard.Release();}}
+    }
+}

@@ -1,0 +1,343 @@
+namespace nsoftware.@async.CloudStorage
+{
+    using nsoftware;
+    using System;
+    using System.Threading.Tasks;
+    using System.Threading;
+    using System.ComponentModel;
+    using System.Windows.Forms;
+    using System.IO;
+    using CloudStorage2;
+
+    /// <summary>
+    ///   The Linode Component.
+    /// </summary>
+    public partial class Linode : Component, IChunkSink, IFragmentListEvents, IObjectListEvents, IProgressEvents, ISslEvents
+    {
+        private async Task GetObjectInfoAsync(string objectName, CancellationToken cancellationToken)
+        {
+            // This check runs before the guard is taken, so it can fail without holding or
+            // releasing the guard.
+            RTKCheck();
+            try
+            {
+                // Each operation has its own guard, so calls to the same operation run one at a
+                // time. Calls to different operations hold different guards and are not ordered
+                // against each other by this code.
+                if (!disposed)
+                    await GetObjectInfoGuard.WaitAsync(cancellationToken);
+
+                // The token is set only after the guard is held, so it governs only the call that
+                // owns the guard and cannot overwrite the token of another call of this operation
+                // still in progress.
+                obj.e(cancellationToken);
+                await obj.oX(objectName);
+            }
+            catch (CodecException ex)
+            {
+                // This runs before the exception is wrapped, so it can throw its own exception in
+                // place of the CloudStorageException. Only a CodecException is caught here, and
+                // any other exception passes out unchanged.
+                CheckCancelException(ex);
+                // The original CodecException is passed in along with the component name, so
+                // callers get a storage error that still carries the underlying failure.
+                throw new CloudStorageException(ex, "Linode");
+            }
+            finally
+            {
+                // The token is reset to None on every exit path, including failure and
+                // cancellation, so a later call never sees a token that belongs to a finished
+                // call.
+                obj.e(CancellationToken.None);
+
+                // The guard is released only when not disposed, which matches the skipped wait
+                // above for a disposed component.
+                if (!disposed)
+                    GetObjectInfoGuard.Release();
+            }
+        }
+
+        private async Task InterruptAsync(CancellationToken cancellationToken)
+        {
+            RTKCheck();
+            try
+            {
+                if (!disposed)
+                    await InterruptGuard.WaitAsync(cancellationToken);
+
+                obj.e(cancellationToken);
+                await obj.px();
+            }
+            catch (CodecException ex)
+            {
+                CheckCancelException(ex);
+                throw new CloudStorageException(ex, "Linode");
+            }
+            finally
+            {
+                obj.e(CancellationToken.None);
+
+                if (!disposed)
+                    InterruptGuard.Release();
+            }
+        }
+
+        private async Task ListBucketsAsync(CancellationToken cancellationToken)
+        {
+            RTKCheck();
+            try
+            {
+                if (!disposed)
+                    await ListBucketsGuard.WaitAsync(cancellationToken);
+
+                obj.e(cancellationToken);
+                await obj.yA();
+            }
+            catch (CodecException ex)
+            {
+                CheckCancelException(ex);
+                throw new CloudStorageException(ex, "Linode");
+            }
+            finally
+            {
+                obj.e(CancellationToken.None);
+
+                if (!disposed)
+                    ListBucketsGuard.Release();
+            }
+        }
+
+        private async Task ListMultipartUploadsAsync(CancellationToken cancellationToken)
+        {
+            RTKCheck();
+            try
+            {
+                if (!disposed)
+                    await ListMultipartUploadsGuard.WaitAsync(cancellationToken);
+
+                obj.e(cancellationToken);
+                await obj.yn();
+            }
+            catch (CodecException ex)
+            {
+                CheckCancelException(ex);
+                throw new CloudStorageException(ex, "Linode");
+            }
+            finally
+            {
+                obj.e(CancellationToken.None);
+
+                if (!disposed)
+                    ListMultipartUploadsGuard.Release();
+            }
+        }
+
+        private async Task ListObjectsAsync(CancellationToken cancellationToken)
+        {
+            RTKCheck();
+            try
+            {
+                if (!disposed)
+                    await ListObjectsGuard.WaitAsync(cancellationToken);
+
+                obj.e(cancellationToken);
+                await obj.yy();
+            }
+            catch (CodecException ex)
+            {
+                CheckCancelException(ex);
+                throw new CloudStorageException(ex, "Linode");
+            }
+            finally
+            {
+                obj.e(CancellationToken.None);
+
+                if (!disposed)
+                    ListObjectsGuard.Release();
+            }
+        }
+
+        private async Task ListPartsAsync(string objectName, string uploadId, CancellationToken cancellationToken)
+        {
+            RTKCheck();
+            try
+            {
+                if (!disposed)
+                    await ListPartsGuard.WaitAsync(cancellationToken);
+
+                obj.e(cancellationToken);
+                // Both objectName and uploadId are forwarded as given, with no checks in this
+                // method.
+                await obj.f(objectName, uploadId);
+            }
+            catch (CodecException ex)
+            {
+                CheckCancelException(ex);
+                throw new CloudStorageException(ex, "Linode");
+            }
+            finally
+            {
+                obj.e(CancellationToken.None);
+
+                if (!disposed)
+                    ListPartsGuard.Release();
+            }
+        }
+
+        private async Task ListVersionsAsync(CancellationToken cancellationToken)
+        {
+            RTKCheck();
+            try
+            {
+                if (!disposed)
+                    await ListVersionsGuard.WaitAsync(cancellationToken);
+
+                obj.e(cancellationToken);
+                await obj.yd();
+            }
+            catch (CodecException ex)
+            {
+                CheckCancelException(ex);
+                throw new CloudStorageException(ex, "Linode");
+            }
+            finally
+            {
+                obj.e(CancellationToken.None);
+
+                if (!disposed)
+                    ListVersionsGuard.Release();
+            }
+        }
+
+        private async Task ResetAsync(CancellationToken cancellationToken)
+        {
+            RTKCheck();
+            try
+            {
+                if (!disposed)
+                    await ResetGuard.WaitAsync(cancellationToken);
+
+                obj.e(cancellationToken);
+                await obj.pj();
+            }
+            catch (CodecException ex)
+            {
+                CheckCancelException(ex);
+                throw new CloudStorageException(ex, "Linode");
+            }
+            finally
+            {
+                obj.e(CancellationToken.None);
+
+                if (!disposed)
+                    ResetGuard.Release();
+            }
+        }
+
+        private async Task ResetHeadersAsync(CancellationToken cancellationToken)
+        {
+            RTKCheck();
+            try
+            {
+                if (!disposed)
+                    await ResetHeadersGuard.WaitAsync(cancellationToken);
+
+                obj.e(cancellationToken);
+                await obj.xT();
+            }
+            catch (CodecException ex)
+            {
+                CheckCancelException(ex);
+                throw new CloudStorageException(ex, "Linode");
+            }
+            finally
+            {
+                obj.e(CancellationToken.None);
+
+                if (!disposed)
+                    ResetHeadersGuard.Release();
+            }
+        }
+
+        private async Task SendCustomRequestAsync(string httpMethod, string objectName, string requestBody, CancellationToken cancellationToken)
+        {
+            RTKCheck();
+            try
+            {
+                if (!disposed)
+                    await SendCustomRequestGuard.WaitAsync(cancellationToken);
+
+                obj.e(cancellationToken);
+                // The method, object name and body are forwarded unchanged. They are not checked
+                // for null or empty here.
+                await obj.K(httpMethod, objectName, requestBody);
+            }
+            catch (CodecException ex)
+            {
+                CheckCancelException(ex);
+                throw new CloudStorageException(ex, "Linode");
+            }
+            finally
+            {
+                obj.e(CancellationToken.None);
+
+                if (!disposed)
+                    SendCustomRequestGuard.Release();
+            }
+        }
+
+        private async Task SetDownloadStreamAsync(Stream downloadStream, CancellationToken cancellationToken)
+        {
+            RTKCheck();
+            try
+            {
+                if (!disposed)
+                    await SetDownloadStreamGuard.WaitAsync(cancellationToken);
+
+                obj.e(cancellationToken);
+                // A downloadStream that is not a ContentStream throws InvalidCastException here.
+                // That exception is not a CodecException, so it is not wrapped as a storage error.
+                // A null stream passes the cast unchanged.
+                await obj.gJ((ContentStream)downloadStream);
+            }
+            catch (CodecException ex)
+            {
+                CheckCancelException(ex);
+                throw new CloudStorageException(ex, "Linode");
+            }
+            finally
+            {
+                obj.e(CancellationToken.None);
+
+                if (!disposed)
+                    SetDownloadStreamGuard.Release();
+            }
+        }
+
+        private async Task SetUploadStreamAsync(Stream uploadStream, CancellationToken cancellationToken)
+        {
+            try
+            {
+                if (!disposed)
+                    await SetUploadStreamGuard.WaitAsync(cancellationToken);
+
+                obj.e(cancellationToken);
+                // The stream is forwarded without a cast, so any Stream type is accepted here.
+                await obj.jV(uploadStream);
+            }
+            catch (CodecException ex)
+            {
+                CheckCancelException(ex);
+                throw new CloudStorageException(ex, "Linode");
+            }
+            finally
+            {
+                obj.e(CancellationToken.None);
+
+                if (!disposed)
+                    SetUploadStreamGuard.Release();
+            }
+        }
+    
+    }
+}

@@ -1,0 +1,19 @@
+namespace nsoftware.async.CloudStorage {
+  /// <summary>
+  /// Raised when a transfer finishes.
+  /// </summary>
+  public class OneDriveEndTransferEventArgs : System.EventArgs {
+    public int Direction {
+      get { return _Direction; }
+    }
+
+    internal string Charset = null;
+    /// <summary>
+    /// Charset is carried but unused by this class.
+    /// </summary>
+    internal int _Direction = 0;
+
+    public OneDriveEndTransferEventArgs() {
+    }
+  }
+}

@@ -1,0 +1,22 @@
+using System;
+using nsoftware.async;
+namespace nsoftware.@async.CloudStorage {
+	using CloudStorageInterface = nsoftware.@async.CloudStorage.CloudStorageInterface;
+	using CloudStorageKeys = nsoftware.@async.CloudStorage.CloudStorageKeys;
+/// <summary>
+/// Carries one secure connection status message; null when nothing was set.
+/// </summary>
+public class OneDriveSSLStatusEventArgs : System.EventArgs {
+  internal string Charset = null;
+
+  /* Message */
+  internal string _Message = null;
+
+  public string Message {
+    get {
+      return _Message;
+    }
+  }
+
+}
+}

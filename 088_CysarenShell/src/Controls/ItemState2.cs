@@ -1,0 +1,11 @@
+using System.Windows.Forms;
+
+namespace Cysaren.Shell.Controls
+{
+    internal enum ItemState2
+    {
+        Normal,
+        Hot,
+        Pressed
+    }
+}

@@ -1,0 +1,8 @@
+namespace Cysaren.Shell
+{
+    public enum MultipleRoots
+    {
+        SingleRoot,
+        MultipleRoots
+    }
+}

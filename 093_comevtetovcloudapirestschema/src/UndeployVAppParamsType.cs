@@ -1,0 +1,23 @@
+namespace com.evteto.vcloud.api.rest.schema {
+    using System.Xml.Serialization;
+
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "2.0.50727.3038")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.evteto.com/vcloud/v1.5")]
+    [System.Xml.Serialization.XmlRootAttribute("UndeployVAppParams", Namespace="http://www.evteto.com/vcloud/v1.5", IsNullable=false)]
+    public class UndeployVAppParamsType : VCloudExtensibleType {
+        
+        private string undeployPowerActionField;
+
+        public string UndeployPowerAction {
+            get {
+                return this.undeployPowerActionField;
+            }
+            set {
+                this.undeployPowerActionField = value;
+            }
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Daldevel.Hub.Interoperability.Common
+{
+    public class InfoDataEntity<T> : BaseResultEntity
+    {
+        public T Data { get; set; }
+    }
+}

@@ -1,0 +1,6 @@
+namespace Daldevel.Hub.Interoperability.Common
+{
+    public class SaveInfoEntity : BaseResultEntity
+    {
+    }
+}

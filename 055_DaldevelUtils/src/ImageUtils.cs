@@ -4,7 +4,6 @@ using System;
 using AppKit;
 using CoreGraphics;
 using System.IO;
-using Daldevel.Graphics;
 
 namespace Daldevel.Utils
 {
@@ -113,22 +112,18 @@ namespace Daldevel.Utils
 
 		static NSBitmapImageFileType GetFileType(System.Drawing.Imaging.ImageFormat imageFormat)
 		{
-			switch (imageFormat)
-			{
-				case System.Drawing.Imaging.ImageFormat.Bmp:
-					return NSBitmapImageFileType.Bmp;
-				case System.Drawing.Imaging.ImageFormat.Gif:
-					return NSBitmapImageFileType.Gif;
-				case System.Drawing.Imaging.ImageFormat.Jpeg:
-					return NSBitmapImageFileType.Jpeg;
-				case System.Drawing.Imaging.ImageFormat.Png:
-					return NSBitmapImageFileType.Png;
-				case System.Drawing.Imaging.ImageFormat.Tiff:
-					return NSBitmapImageFileType.Tiff;
-				// Any format not listed is encoded as BMP.
-				default:
-					return NSBitmapImageFileType.Bmp;
-			}
+			if (imageFormat.Equals(System.Drawing.Imaging.ImageFormat.Bmp))
+				return NSBitmapImageFileType.Bmp;
+			if (imageFormat.Equals(System.Drawing.Imaging.ImageFormat.Gif))
+				return NSBitmapImageFileType.Gif;
+			if (imageFormat.Equals(System.Drawing.Imaging.ImageFormat.Jpeg))
+				return NSBitmapImageFileType.Jpeg;
+			if (imageFormat.Equals(System.Drawing.Imaging.ImageFormat.Png))
+				return NSBitmapImageFileType.Png;
+			if (imageFormat.Equals(System.Drawing.Imaging.ImageFormat.Tiff))
+				return NSBitmapImageFileType.Tiff;
+			// Any format not listed is encoded as BMP.
+			return NSBitmapImageFileType.Bmp;
 		}
 
 		#endregion Private Methods

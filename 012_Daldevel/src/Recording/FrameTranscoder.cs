@@ -62,7 +62,7 @@ namespace Daldevel.Recording
             var pointer = pinnedArray.AddrOfPinnedObject();
             await System.Threading.Tasks.Task.Run(() =>
             {
-                DaldevelRec.Encode(context, pointer, 0, 0, 1024, 768,
+                DaldevelRec.Encode(context, pointer, 0, 0, width, height,
                     payload.Timestamp);
             });
             // Frees the pin only after the native encode has finished.

@@ -70,11 +70,12 @@ namespace Cyleno.Backup.FileRestore.Service
                 // This must match the key ServiceHelper reads. CreateSubKey opens the key if it
                 // exists and needs write access to HKLM.
                 RegistryKey child = root.CreateSubKey("SYSTEM\\CurrentControlSet\\Services\\" + Properties.Settings.Default.Name + "\\Parameters");
-                // Every value is stored wrapped in double quotes. ServiceHelper reads it back
-                // unchanged as FileName, Arguments and WorkingDirectory.
-                child.SetValue("VMPlayer", "\"" + sVMPlayer + "\"");
+                // ServiceHelper reads each value back unchanged as FileName, Arguments and
+                // WorkingDirectory. Only the VMX path, the whole argument string, is wrapped in
+                // double quotes; the two paths are read as files and folders.
+                child.SetValue("VMPlayer", sVMPlayer);
                 child.SetValue("VMX", "\"" + sVMX + "\"");
-                child.SetValue("WorkingDir", "\"" + sWorkingDir + "\"");
+                child.SetValue("WorkingDir", sWorkingDir);
                 child.Close();
             }
             catch (Exception ex)

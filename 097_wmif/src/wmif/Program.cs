@@ -461,6 +461,7 @@ namespace wmif
                 if (Globals.UseMIV2)
                 {
                    UtilityVarie.ScriviLog("Recupero file configurazione (Versione " + (string)vm["Version"] + ")");
+                   path = (string)vm["Version"];
                     try
                     {
                         // Aggiunge il file di configurazione della macchina

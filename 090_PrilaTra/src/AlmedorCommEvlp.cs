@@ -10,7 +10,7 @@ namespace PrilaTra
         [DllImport("AlmedorCommLib.dll", EntryPoint = "InitAlmedorCommEvlp")]
         public static extern int InitAlmedorCommEvlp([InAttribute][OutAttribute] ref SYNOCOMM_ENVELOPE pEvlp);
 
-        [DllImport("AlmedorCommLib.dll", EntryPoint = "InitAlmedorCommEvlp")]
+        [DllImport("AlmedorCommLib.dll", EntryPoint = "ReleaseAlmedorCommEvlp")]
         public static extern void ReleaseAlmedorCommEvlp(ref SYNOCOMM_ENVELOPE pEvlp);
 
         [DllImport("AlmedorCommLib.dll", EntryPoint = "CommGetEvlpData")]

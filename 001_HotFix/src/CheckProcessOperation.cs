@@ -75,8 +75,19 @@ namespace HotFix
 
             foreach (var p in Process.GetProcesses())
             {
+                // A process that has exited since the list was taken holds nothing (Mono reads
+                // the name only now, and throws for it).
+                string name;
+                try
+                {
+                    name = p.ProcessName;
+                }
+                catch (InvalidOperationException)
+                {
+                    continue;
+                }
                 // The third argument true makes the name comparison ignore case.
-                if (String.Compare(p.ProcessName, processName, true) == 0)
+                if (String.Compare(name, processName, true) == 0)
                 {
                     // Modules[0] is the main module, so its FileName is the full exe path, also
                     // compared ignoring case.

@@ -51,7 +51,7 @@ namespace HotFix
         public GACOperation(LoggerFunc logFunc, ProgressEventFunc progEventFunc, string strFileDstPath)
         {
             HotFixOperation.WriteLine = logFunc;
-            HotFixOperation.status = progEventFunc;
+            this.status = progEventFunc;
             this.m_bForceRegister = false;
             Init(strFileDstPath);
         }
@@ -59,7 +59,7 @@ namespace HotFix
         public GACOperation(LoggerFunc logFunc, ProgressEventFunc progEventFunc, string strFileDstPath, bool forceRegister)
         {
             HotFixOperation.WriteLine = logFunc;
-            HotFixOperation.status = progEventFunc;
+            this.status = progEventFunc;
             this.m_bForceRegister = forceRegister;
             HotFixOperation.WriteLine(String.Format("Force register flag is set to '{0}'", forceRegister));
             Init(strFileDstPath);
@@ -155,8 +155,8 @@ namespace HotFix
             if (true == m_bRegInGac)
             {
                 HotFixOperation.WriteLine(String.Format("Assembly '{0}' has been registered in GAC.", m_strAssemblyDst));
-                // Delegate.Combine appends this instance's handlers to the static chains, which
-                // other operations may already have populated.
+                // Delegate.Combine appends this instance's handlers to its phase chains, which
+                // may already hold other handlers.
                 BackupOperation = (OperatonFunction)Delegate.Combine(BackupOperation, new OperatonFunction(this.BackupOp));
                 InstallOperation = (OperatonFunction)Delegate.Combine(InstallOperation, new OperatonFunction(this.InstallOp));
                 CommitOperation = (OperatonFunction)Delegate.Combine(CommitOperation, new OperatonFunction(this.CommitOp));

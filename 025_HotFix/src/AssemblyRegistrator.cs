@@ -1,6 +1,7 @@
 using System;
 using System.Reflection;
 using System.Runtime.InteropServices;
+using RegistrationServices = AssemblyRegistration.RegistrationServices;
 namespace HotFix
 {
 	public class AssemblyRegistrator : MarshalByRefObject, IDisposable

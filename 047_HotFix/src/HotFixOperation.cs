@@ -248,9 +248,18 @@ namespace HotFix
             typeof(OSVERSIONINFOEX));
 
             // Retrieve the OS version.
-            if (GetVersionEx(ref osVersionInfo))
+            try
             {
-                productType = osVersionInfo.wProductType;
+                if (GetVersionEx(ref osVersionInfo))
+                {
+                    productType = osVersionInfo.wProductType;
+                }
+            }
+            catch (System.EntryPointNotFoundException)
+            {
+            }
+            catch (System.DllNotFoundException)
+            {
             }
 
             return productType;
@@ -268,7 +277,8 @@ namespace HotFix
             Win2012 = 7,   //nVersionMajor == 6 && nVersionMinor == 2 server
             Win81 = 8,      //nVersionMajor == 6 && nVersionMinor == 3 desktop
             Win2012r2 = 9,      //nVersionMajor == 6 && nVersionMinor == 3 server
-            Greater = 10
+            Greater = 10,
+            alternative = Greater
         };
 
         /// <summary>
@@ -380,7 +390,23 @@ namespace HotFix
             pefMB = 0x00080,
             pefStep = 0x00100,
             pefRebootRequired = 0x00200,
-            pefMBCustom = 0x00400
+            pefMBCustom = 0x00400,
+            PERFORMSTEP = pefValue,
+            STEPVALUE = pefMaxValue,
+            MODIFY = pefText,
+            STEPFORWARD = pefIncreaseValue,
+            STEPBACKWARD = pefDecreaseValue,
+            GO_NEXT = pefNext,
+            MESSAGE_ERROR = pefExit,
+            SHOW_MESSAGE_BOX = pefMB | pefMBCustom,
+            Message = SHOW_MESSAGE_BOX,
+            MAXIMUM = pefStep,
+            REBOOT = pefRebootRequired,
+            Reboot = pefRebootRequired,
+            ProgressEvent_RequireReboot = pefRebootRequired,
+            INTERNAL_ERROR = 0x00800,
+            Cancel = INTERNAL_ERROR,
+            PF_ERROR_NOTIFY = 0x01000
         };
         private int m_nProgressValue;
         /// <summary>

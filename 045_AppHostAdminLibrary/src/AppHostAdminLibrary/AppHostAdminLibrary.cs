@@ -7,7 +7,7 @@ namespace AppHostAdminLibrary
     /// </summary>
     [Guid("4AFE2B2B-575B-44ED-A2E2-BD0D19618CAB")]
     [InterfaceType(ComInterfaceType.InterfaceIsIUnknown)] // Interface is IUnknown
-    [TypeIdentifier] // No PIA, so I added all needed Interfaces and the Class (see below)
+    // No PIA, so I added all needed Interfaces and the Class (see below)
     [ComImport]
     public interface AppHostAdminManager
     {
@@ -27,7 +27,6 @@ namespace AppHostAdminLibrary
     /// </summary>
     [Guid("64FF8CCC-B287-4DAE-B08A-A72CBF45F453")]
     [InterfaceType(ComInterfaceType.InterfaceIsIUnknown)] // Interface is IUnknown
-    [TypeIdentifier]
     [ComImport]
     public interface IAppHostElement
     {
@@ -61,7 +60,6 @@ namespace AppHostAdminLibrary
     /// </summary>
     [Guid("08A90F5F-0702-48D6-B45F-02A9885A9768")]
     [InterfaceType(ComInterfaceType.InterfaceIsIUnknown)] // Interface is IUnknown
-    [TypeIdentifier]
     [ComImport]
     public interface IAppHostChildElementCollection
     {
@@ -85,7 +83,6 @@ namespace AppHostAdminLibrary
     /// </summary>
     [Guid("ED35F7A1-5024-4E7B-A44D-07DDAF4B524D")]
     [InterfaceType(ComInterfaceType.InterfaceIsIUnknown)] // Interface is IUnknown
-    [TypeIdentifier]
     [ComImport]
     public interface IAppHostProperty
     {
@@ -112,7 +109,6 @@ namespace AppHostAdminLibrary
     /// </summary>
     [Guid("0191775E-BCFF-445A-B4F4-3BDDA54E2816")]
     [InterfaceType(ComInterfaceType.InterfaceIsIUnknown)] // Interface is IUnknown
-    [TypeIdentifier]
     [ComImport]
     public interface IAppHostPropertyCollection
     {
@@ -144,7 +140,6 @@ namespace AppHostAdminLibrary
     /// </summary>
     [Guid("C8550BFF-5281-4B1E-AC34-99B6FA38464D")]
     [InterfaceType(ComInterfaceType.InterfaceIsIUnknown)] // Interface is IUnknown
-    [TypeIdentifier]
     [ComImport]
     public interface IAppHostElementCollection
     {

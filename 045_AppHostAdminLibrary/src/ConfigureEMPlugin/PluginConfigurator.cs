@@ -150,7 +150,11 @@ namespace ConfigureEMPlugin
 
             //AppHostAdminLibrary reference - AppHostAdminLibrary.dll - is registered with the TypeLibID attribute through the Launcher dll
             var pTypeID = new Guid("228FB8F7-FB53-4FD5-8C7B-FF59DE606C5B");
-            AppHostAdminLibrary.AppHostAdminManager mgr = (AppHostAdminLibrary.AppHostAdminManager)Activator.CreateInstance(Type.GetTypeFromCLSID(pTypeID));
+            var adminType = Type.GetTypeFromCLSID(pTypeID);
+            // Mono cannot activate COM classes: the web server configuration stand-in is created instead.
+            if (Type.GetType("Mono.Runtime") != null)
+                adminType = Type.GetType("AppHostAdminLibrary.AppHostAdminManagerClass, WebAdministration", true);
+            AppHostAdminLibrary.AppHostAdminManager mgr = (AppHostAdminLibrary.AppHostAdminManager)Activator.CreateInstance(adminType);
             var sitesSection = mgr.GetAdminSection(@"system.applicationHost/sites", @"MACHINE/WEBROOT/APPHOST");
             var sites = sitesSection.Collection;
 

@@ -183,7 +183,7 @@ namespace HotFix
             bool bDoesNotCheckVersion, bool bRegAsm, bool bCodeBase, bool bRegsvr32, string strProductCode, string strBinaryName)
         {
             FileOperation.WriteLine = logFunc;
-            FileOperation.status = progEventFunc;
+            this.status = progEventFunc;
             Init(strSrcFilePath, strDstFilePath, bDoesNotCheckVersion);
             m_bUseRegAsm = bRegAsm;
             m_bCodeBase = bCodeBase;
@@ -197,7 +197,7 @@ namespace HotFix
             bool bDoesNotCheckVersion, bool bRegAsm, bool bCodeBase, bool bRegsvr32)
         {
             FileOperation.WriteLine = logFunc;
-            FileOperation.status = progEventFunc;
+            this.status = progEventFunc;
             Init(strSrcFilePath, strDstFilePath, bDoesNotCheckVersion);
             m_bUseRegAsm = bRegAsm;
             m_bCodeBase = bCodeBase;
@@ -208,7 +208,7 @@ namespace HotFix
             bool bDoesNotCheckVersion, bool bRegAsm, bool bCodeBase, bool bRegsvr32, bool processAs32Bit)
         {
             FileOperation.WriteLine = logFunc;
-            FileOperation.status = progEventFunc;
+            this.status = progEventFunc;
             Init(strSrcFilePath, strDstFilePath, bDoesNotCheckVersion);
             m_bUseRegAsm = bRegAsm;
             m_bCodeBase = bCodeBase;
@@ -220,7 +220,7 @@ namespace HotFix
             bool bDoesNotCheckVersion, bool bRegAsm, bool bCodeBase)
         {
             FileOperation.WriteLine = logFunc;
-            FileOperation.status = progEventFunc;
+            this.status = progEventFunc;
             Init(strSrcFilePath, strDstFilePath, bDoesNotCheckVersion);
             m_bUseRegAsm = bRegAsm;
             m_bCodeBase = bCodeBase;
@@ -230,7 +230,7 @@ namespace HotFix
             bool bDoesNotCheckVersion, bool bRegAsm)
         {
             FileOperation.WriteLine = logFunc;
-            FileOperation.status = progEventFunc;
+            this.status = progEventFunc;
             Init(strSrcFilePath, strDstFilePath, bDoesNotCheckVersion);
             m_bUseRegAsm = bRegAsm;
             m_bCodeBase = false;
@@ -240,14 +240,14 @@ namespace HotFix
                             bool bDoesNotCheckVersion)
         {
             FileOperation.WriteLine = logFunc;
-            FileOperation.status = progEventFunc;
+            this.status = progEventFunc;
             Init(strSrcFilePath, strDstFilePath, bDoesNotCheckVersion);
         }
 
         public FileOperation(LoggerFunc logFunc, ProgressEventFunc progEventFunc, string strSrcFilePath, string strDstFilePath)
         {
             FileOperation.WriteLine = logFunc;
-            FileOperation.status = progEventFunc;
+            this.status = progEventFunc;
             Init(strSrcFilePath, strDstFilePath, false);
         }
 

@@ -269,6 +269,9 @@ namespace HotFix
             // Creates the COM class for this CLSID and casts it to AppHostAdminManager to read IIS
             // configuration.
             Type t = Type.GetTypeFromCLSID(new Guid("228FB8F7-FB53-4FD5-8C7B-FF59DE606C5B"));
+            // Mono cannot activate COM classes: the web server configuration stand-in is created instead.
+            if (Type.GetType("Mono.Runtime") != null)
+                t = Type.GetType("AppHostAdminLibrary.AppHostAdminManagerClass, WebAdministration", true);
             AppHostAdminManager adminManager = (AppHostAdminManager)Activator.CreateInstance(t);
             // Reads the sites section of the machine-level applicationHost configuration.
             IAppHostElement rootSection = adminManager.GetAdminSection("system.applicationHost/sites", @"MACHINE/WEBROOT/APPHOST");

@@ -111,7 +111,8 @@ namespace System.ServiceProcess
 
         /// <summary>
         /// Starts the service's image: a quoted or plain path followed by its arguments. A .exe runs
-        /// under mono, from its folder; its output goes to <temp>/ServiceControl/<name>.out.
+        /// under mono, from its folder; its output goes to <temp>/ServiceControl/<name>.out. The
+        /// image is not a child of the caller, as a service is not a child of whoever starts it.
         /// </summary>
         internal static int Launch(string name, string imagePath)
         {
@@ -134,12 +135,15 @@ namespace System.ServiceProcess
             Directory.CreateDirectory(StateFolder);
             string output = Path.Combine(StateFolder, name.ToLowerInvariant() + ".out");
             ProcessStartInfo start = new ProcessStartInfo("/bin/sh",
-                "-c \"exec " + command + " " + arguments.Replace("\"", "\\\"") + " </dev/null >>\\\"" + output + "\\\" 2>&1\"");
+                "-c \"" + command + " " + arguments.Replace("\"", "\\\"") + " </dev/null >>\\\"" + output + "\\\" 2>&1 & echo $!\"");
             start.UseShellExecute = false;
+            start.RedirectStandardOutput = true;
             start.WorkingDirectory = Path.GetDirectoryName(path);
             using (Process process = Process.Start(start))
             {
-                return process.Id;
+                int id = int.Parse(process.StandardOutput.ReadLine());
+                process.WaitForExit();
+                return id;
             }
         }
     }

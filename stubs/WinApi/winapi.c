@@ -1,7 +1,12 @@
 /* Stand-in for the Windows system DLLs (kernel32 ...), which do not exist here: the functions that the parts
    call, as one native library libwinapi.so. A part's config maps the DLL names to it with Mono's dllmap.
    Strings come in as UTF-8: Mono marshals CharSet Ansi and Auto that way, so the ...W names share the code.
-   kernel32: GetPrivateProfileString, WritePrivateProfileString (INI files; '\' in paths is taken as '/'). */
+   kernel32: GetPrivateProfileString, WritePrivateProfileString (INI files; '\' in paths is taken as '/').
+   advapi32: OpenSCManagerW, OpenServiceW, ChangeServiceConfigW, CloseServiceHandle on the service database of
+   stubs/ServiceControl (HKLM\SYSTEM\CurrentControlSet\Services\<name> in Mono's registry). Mono keeps its registry
+   in the process, so these read and write it through the runtime's own Microsoft.Win32.Registry (the mono program
+   exports its embedding functions); strings come in as UTF-16 (CharSet.Unicode). */
+#include <errno.h>
 #include <ctype.h>
 #include <stdio.h>
 #include <stdlib.h>
@@ -243,4 +248,104 @@ int GetPrivateProfileStringW(const char *section, const char *key, const char *d
 long WritePrivateProfileStringW(const char *section, const char *key, const char *value, const char *file)
 {
     return WritePrivateProfileString(section, key, value, file);
+}
+
+/* advapi32: a handle is the service name (UTF-16) or, for the manager, an empty one. */
+typedef struct _MonoDomain MonoDomain;
+typedef struct _MonoClass MonoClass;
+typedef struct _MonoMethod MonoMethod;
+typedef struct _MonoObject MonoObject;
+typedef struct _MonoString MonoString;
+extern MonoDomain *mono_domain_get(void);
+extern void *mono_get_corlib(void);
+extern MonoClass *mono_class_from_name(void *image, const char *name_space, const char *name);
+extern MonoMethod *mono_class_get_method_from_name(MonoClass *klass, const char *name, int param_count);
+extern MonoObject *mono_runtime_invoke(MonoMethod *method, void *obj, void **params, MonoObject **exc);
+extern MonoString *mono_string_new(MonoDomain *domain, const char *text);
+extern MonoString *mono_string_new_utf16(MonoDomain *domain, const unsigned short *text, int len);
+extern MonoClass *mono_get_int32_class(void);
+extern MonoObject *mono_value_box(MonoDomain *domain, MonoClass *klass, void *val);
+
+#define SERVICE_NO_CHANGE 0xffffffffu
+#define ERROR_SERVICE_DOES_NOT_EXIST 1060
+
+typedef struct { unsigned short name[257]; } sc_handle_t;
+
+/* Registry.GetValue or SetValue (value != NULL) on the service's key; GetValue answers the value object. */
+static MonoObject *service_value(const unsigned short *service, const char *valueName, MonoObject *value)
+{
+    MonoDomain *domain = mono_domain_get();
+    MonoClass *registry = mono_class_from_name(mono_get_corlib(), "Microsoft.Win32", "Registry");
+    MonoMethod *method = mono_class_get_method_from_name(registry, value ? "SetValue" : "GetValue", 3);
+    unsigned short key[320];
+    const char *prefix = "HKEY_LOCAL_MACHINE\\SYSTEM\\CurrentControlSet\\Services\\";
+    int n = 0, i;
+    MonoObject *exc = NULL, *result;
+    void *args[3];
+
+    for (i = 0; prefix[i]; i++)
+        key[n++] = (unsigned char)prefix[i];
+    for (i = 0; service[i] && n < 319; i++)
+        key[n++] = service[i];
+    args[0] = mono_string_new_utf16(domain, key, n);
+    args[1] = mono_string_new(domain, valueName);
+    args[2] = value;
+    result = mono_runtime_invoke(method, NULL, args, &exc);
+    return exc ? NULL : result;
+}
+
+void *OpenSCManagerW(const unsigned short *machine, const unsigned short *database, unsigned access)
+{
+    (void)machine; (void)database; (void)access;
+    return calloc(1, sizeof(sc_handle_t));
+}
+
+void *OpenServiceW(void *manager, const unsigned short *service, unsigned access)
+{
+    sc_handle_t *h;
+    int i;
+    (void)manager; (void)access;
+    if (!service_value(service, "Type", NULL)) {
+        errno = ERROR_SERVICE_DOES_NOT_EXIST;
+        return NULL;
+    }
+    h = calloc(1, sizeof(sc_handle_t));
+    for (i = 0; service[i] && i < 256; i++)
+        h->name[i] = service[i];
+    return h;
+}
+
+void *OpenService(void *manager, const unsigned short *service, unsigned access)
+{
+    return OpenServiceW(manager, service, access);
+}
+
+/* Only the start type is kept; the other settings are left as they are. */
+int ChangeServiceConfigW(void *service, unsigned type, unsigned start, unsigned errorControl,
+                         const unsigned short *binaryPath, const unsigned short *group, void *tagId,
+                         const unsigned short *dependencies, const unsigned short *startName,
+                         const unsigned short *password, const unsigned short *displayName)
+{
+    sc_handle_t *h = service;
+    int value = (int)start;
+    (void)type; (void)errorControl; (void)binaryPath; (void)group; (void)tagId;
+    (void)dependencies; (void)startName; (void)password; (void)displayName;
+    if (start != SERVICE_NO_CHANGE)
+        service_value(h->name, "Start", mono_value_box(mono_domain_get(), mono_get_int32_class(), &value));
+    return 1;
+}
+
+int ChangeServiceConfig(void *service, unsigned type, unsigned start, unsigned errorControl,
+                        const unsigned short *binaryPath, const unsigned short *group, void *tagId,
+                        const unsigned short *dependencies, const unsigned short *startName,
+                        const unsigned short *password, const unsigned short *displayName)
+{
+    return ChangeServiceConfigW(service, type, start, errorControl, binaryPath, group, tagId, dependencies,
+                                startName, password, displayName);
+}
+
+int CloseServiceHandle(void *handle)
+{
+    free(handle);
+    return 1;
 }

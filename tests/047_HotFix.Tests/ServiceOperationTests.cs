@@ -65,7 +65,7 @@ namespace HotFix.Tests
             get { return new ServiceController(m_name).Status; }
         }
 
-        [Fact(Skip = "needs the service configuration calls of advapi32 (OpenSCManagerW, OpenServiceW, ChangeServiceConfigW, CloseServiceHandle) in stubs/WinApi")]
+        [Fact]
         public void BackupStopsAndDisablesTheServiceAndCommitRestoresAndStartsIt()
         {
             Assert.Equal(ServiceControllerStatus.Running, StartService());
@@ -82,7 +82,7 @@ namespace HotFix.Tests
             Assert.Equal(m_name, op.GetObjectName());
         }
 
-        [Fact(Skip = "needs the service configuration calls of advapi32 (OpenSCManagerW, OpenServiceW, ChangeServiceConfigW, CloseServiceHandle) in stubs/WinApi")]
+        [Fact]
         public void AServiceThatWasStoppedIsOnlyEnabledAgainOnRollback()
         {
             HotFixOperation op = m_wizard.Create("087_HotFix.dll", "ServiceOperation", m_name);

@@ -13,61 +13,6 @@ namespace VimApi {
         /// call of that operation. Sharing one field between operations would send a completion to
         /// the wrong event.
         /// </summary>
-        private System.Threading.SendOrPostCallback DetachTagFromVStorageObjectOperationCompleted;
-        
-        private System.Threading.SendOrPostCallback ListVStorageObjectsAttachedToTagOperationCompleted;
-        
-        private System.Threading.SendOrPostCallback ListTagsAttachedToVStorageObjectOperationCompleted;
-        
-        private System.Threading.SendOrPostCallback ReconcileDatastoreInventory_TaskOperationCompleted;
-        
-        private System.Threading.SendOrPostCallback ScheduleReconcileDatastoreInventoryOperationCompleted;
-        
-        private System.Threading.SendOrPostCallback VStorageObjectCreateSnapshot_TaskOperationCompleted;
-        
-        private System.Threading.SendOrPostCallback DeleteSnapshot_TaskOperationCompleted;
-        
-        private System.Threading.SendOrPostCallback RetrieveSnapshotInfoOperationCompleted;
-        
-        private System.Threading.SendOrPostCallback CreateDiskFromSnapshot_TaskOperationCompleted;
-        
-        private System.Threading.SendOrPostCallback RevertVStorageObject_TaskOperationCompleted;
-        
-        private System.Threading.SendOrPostCallback RetrieveSnapshotDetailsOperationCompleted;
-        
-        /// <remarks/>
-        public event DetachTagFromVStorageObjectCompletedEventHandler DetachTagFromVStorageObjectCompleted;
-        
-        /// <remarks/>
-        public event ListVStorageObjectsAttachedToTagCompletedEventHandler ListVStorageObjectsAttachedToTagCompleted;
-        
-        /// <remarks/>
-        public event ListTagsAttachedToVStorageObjectCompletedEventHandler ListTagsAttachedToVStorageObjectCompleted;
-        
-        /// <remarks/>
-        public event ReconcileDatastoreInventory_TaskCompletedEventHandler ReconcileDatastoreInventory_TaskCompleted;
-        
-        /// <remarks/>
-        public event ScheduleReconcileDatastoreInventoryCompletedEventHandler ScheduleReconcileDatastoreInventoryCompleted;
-        
-        /// <remarks/>
-        public event VStorageObjectCreateSnapshot_TaskCompletedEventHandler VStorageObjectCreateSnapshot_TaskCompleted;
-        
-        /// <remarks/>
-        public event DeleteSnapshot_TaskCompletedEventHandler DeleteSnapshot_TaskCompleted;
-        
-        /// <remarks/>
-        public event RetrieveSnapshotInfoCompletedEventHandler RetrieveSnapshotInfoCompleted;
-        
-        /// <remarks/>
-        public event CreateDiskFromSnapshot_TaskCompletedEventHandler CreateDiskFromSnapshot_TaskCompleted;
-        
-        /// <remarks/>
-        public event RevertVStorageObject_TaskCompletedEventHandler RevertVStorageObject_TaskCompleted;
-        
-        /// <remarks/>
-        public event RetrieveSnapshotDetailsCompletedEventHandler RetrieveSnapshotDetailsCompleted;
-        
         /// <remarks/>
         public void DetachTagFromVStorageObjectAsync(ManagedObjectReference _this, ID id, string category, string tag, object userState) {
             // The callback is created on the first event-based call and kept in the field, so

@@ -7,11 +7,6 @@ namespace VimApi {
     using System.Web.Services;
     using System.Web.Services.Protocols;
 
-    [WebServiceBinding(Name="VimBinding", Namespace="urn:vim25")]
-    [XmlSerializerAssembly("VimService.XmlSerializers")]
-    [GeneratedCodeAttribute("wsdl", "4.6.1590.0")]
-    [DebuggerStepThroughAttribute()]
-    [DesignerCategoryAttribute("code")]
     public partial class VimService : System.Web.Services.Protocols.SoapHttpClientProtocol {
 
         public void VstorageObjectVCenterQueryChangedDiskAreasAsync(ManagedObjectReference _this, ID id, ManagedObjectReference datastore, ID snapshotId, long startOffset, string changeId, object userState) {

@@ -49,15 +49,15 @@ namespace VimApi {
         /// that read the response.
         /// </summary>
         private void OnDestroyPropertyCollectorOperationCompleted(object arg) {
-            // When akp is null the outcome is dropped, including any Error, so a failure of a call
+            // When DestroyPropertyCollectorCompleted is null the outcome is dropped, including any Error, so a failure of a call
             // started this way goes unseen.
-            if ((this.akp != null)) {
+            if ((this.DestroyPropertyCollectorCompleted != null)) {
                 // The base class hands this callback an InvokeCompletedEventArgs; the cast throws
                 // InvalidCastException if the method is ever wired to some other callback.
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
                 // The operation returns nothing, so only Error, Cancelled and UserState are passed
                 // on and Results is never read.
-                this.akp(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.DestroyPropertyCollectorCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -95,10 +95,10 @@ namespace VimApi {
         }
         
         private void OnDestroyPropertyFilterOperationCompleted(object arg) {
-            // When akq is null the completion, and any Error in it, is discarded.
-            if ((this.akq != null)) {
+            // When DestroyPropertyFilterCompleted is null the completion, and any Error in it, is discarded.
+            if ((this.DestroyPropertyFilterCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.akq(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.DestroyPropertyFilterCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -149,12 +149,12 @@ namespace VimApi {
         }
         
         private void OnUpdateHostCustomizations_TaskOperationCompleted(object arg) {
-            // When akr is null the result and any Error are discarded.
-            if ((this.akr != null)) {
+            // When UpdateHostCustomizations_TaskCompleted is null the result and any Error are discarded.
+            if ((this.UpdateHostCustomizations_TaskCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
                 // Results is passed through unread, so the returned reference reaches the handler
                 // only through the event args object.
-                this.akr(this, new UpdateHostCustomizations_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.UpdateHostCustomizations_TaskCompleted(this, new UpdateHostCustomizations_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -195,11 +195,11 @@ namespace VimApi {
         }
         
         private void OnRetrieveInternalContentOperationCompleted(object arg) {
-            if ((this.aks != null)) {
+            if ((this.RetrieveInternalContentCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
                 // Unlike the void operations, the args here carry Results, so the handler can read
                 // the returned content.
-                this.aks(this, new RetrieveInternalContentCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.RetrieveInternalContentCompleted(this, new RetrieveInternalContentCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -253,11 +253,11 @@ namespace VimApi {
         }
         
         private void OnAcquireLeaseExtOperationCompleted(object arg) {
-            if ((this.akt != null)) {
+            if ((this.AcquireLeaseExtCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
                 // The handler receives the lease info through the event args rather than a return
                 // value.
-                this.akt(this, new AcquireLeaseExtCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.AcquireLeaseExtCompleted(this, new AcquireLeaseExtCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -295,9 +295,9 @@ namespace VimApi {
         }
         
         private void OnReleaseLeaseOperationCompleted(object arg) {
-            if ((this.aku != null)) {
+            if ((this.ReleaseLeaseCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.aku(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.ReleaseLeaseCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -335,9 +335,9 @@ namespace VimApi {
         }
         
         private void OnRenewLeaseOperationCompleted(object arg) {
-            if ((this.akv != null)) {
+            if ((this.RenewLeaseCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.akv(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.RenewLeaseCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -388,9 +388,9 @@ namespace VimApi {
         }
         
         private void OnLeaseMapDiskRegionOperationCompleted(object arg) {
-            if ((this.akw != null)) {
+            if ((this.LeaseMapDiskRegionCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.akw(this, new LeaseMapDiskRegionCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.LeaseMapDiskRegionCompleted(this, new LeaseMapDiskRegionCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -431,9 +431,9 @@ namespace VimApi {
         }
         
         private void OnQueryServiceEndpointListOperationCompleted(object arg) {
-            if ((this.akx != null)) {
+            if ((this.QueryServiceEndpointListCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.akx(this, new QueryServiceEndpointListCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.QueryServiceEndpointListCompleted(this, new QueryServiceEndpointListCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -478,10 +478,10 @@ namespace VimApi {
         }
         
         private void OnAcquireSessionTicketOperationCompleted(object arg) {
-            if ((this.aky != null)) {
+            if ((this.AcquireSessionTicketCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                // When aky is null the ticket and any Error from the call are discarded.
-                this.aky(this, new AcquireSessionTicketCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                // When AcquireSessionTicketCompleted is null the ticket and any Error from the call are discarded.
+                this.AcquireSessionTicketCompleted(this, new AcquireSessionTicketCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         

@@ -7,6 +7,10 @@ namespace VimApi {
     
     public partial class VimService : System.Web.Services.Protocols.SoapHttpClientProtocol {
         
+        public CustomFieldDef AddCustomFieldDef(ManagedObjectReference _this, string name) {
+            return this.AddCustomFieldDef(_this, name, null, null, null);
+        }
+        
         /// <summary>
         /// Stores the capped version for later header rewriting. That rewriting only takes effect
         /// while allowChangeVersion is set, which only DoVersionedInvoke does.
@@ -442,85 +446,6 @@ namespace VimApi {
                     this.allowChangeVersion = false;
                 }
             }
-        }
-        /// <remarks/>
-        public event AddAuthorizationRoleCompletedEventHandler AddAuthorizationRoleCompleted {
-            // The event's handlers are held in the field d. The remaining completion events store
-            // their handlers the same way, each in its own one-letter field.
-            add { this.d += value; }
-            remove { this.d -= value; }
-        }
-        
-        /// <remarks/>
-        public event RemoveAuthorizationRoleCompletedEventHandler RemoveAuthorizationRoleCompleted {
-            add { this.f += value; }
-            remove { this.f -= value; }
-        }
-        
-        /// <remarks/>
-        public event UpdateAuthorizationRoleCompletedEventHandler UpdateAuthorizationRoleCompleted {
-            add { this.g += value; }
-            remove { this.g -= value; }
-        }
-        
-        /// <remarks/>
-        public event MergePermissionsCompletedEventHandler MergePermissionsCompleted {
-            add { this.h += value; }
-            remove { this.h -= value; }
-        }
-        
-        /// <remarks/>
-        public event RetrieveRolePermissionsCompletedEventHandler RetrieveRolePermissionsCompleted {
-            add { this.i += value; }
-            remove { this.i -= value; }
-        }
-        
-        /// <remarks/>
-        public event RetrieveEntityPermissionsCompletedEventHandler RetrieveEntityPermissionsCompleted {
-            add { this.j += value; }
-            remove { this.j -= value; }
-        }
-        
-        /// <remarks/>
-        public event RetrieveAllPermissionsCompletedEventHandler RetrieveAllPermissionsCompleted {
-            add { this.k += value; }
-            remove { this.k -= value; }
-        }
-        
-        /// <remarks/>
-        public event SetEntityPermissionsCompletedEventHandler SetEntityPermissionsCompleted {
-            add { this.l += value; }
-            remove { this.l -= value; }
-        }
-        
-        /// <remarks/>
-        public event ResetEntityPermissionsCompletedEventHandler ResetEntityPermissionsCompleted {
-            add { this.m += value; }
-            remove { this.m -= value; }
-        }
-        
-        /// <remarks/>
-        public event RemoveEntityPermissionCompletedEventHandler RemoveEntityPermissionCompleted {
-            add { this.n += value; }
-            remove { this.n -= value; }
-        }
-        
-        /// <remarks/>
-        public event HasPrivilegeOnEntityCompletedEventHandler HasPrivilegeOnEntityCompleted {
-            add { this.o += value; }
-            remove { this.o -= value; }
-        }
-        
-        /// <remarks/>
-        public event HasPrivilegeOnEntitiesCompletedEventHandler HasPrivilegeOnEntitiesCompleted {
-            add { this.p += value; }
-            remove { this.p -= value; }
-        }
-        
-        /// <remarks/>
-        public event HasUserPrivilegeOnEntitiesCompletedEventHandler HasUserPrivilegeOnEntitiesCompleted {
-            add { this.q += value; }
-            remove { this.q -= value; }
         }
     }
 }

@@ -9,33 +9,6 @@ namespace VimApi {
     public partial class VimService : System.Web.Services.Protocols.SoapHttpClientProtocol {
         
         /// <remarks/>
-        public event DestroyPropertyFilterCompletedEventHandler DestroyPropertyFilterCompleted;
-
-        /// <remarks/>
-        public event UpdateHostCustomizations_TaskCompletedEventHandler UpdateHostCustomizations_TaskCompleted;
-
-        /// <remarks/>
-        public event RetrieveInternalContentCompletedEventHandler RetrieveInternalContentCompleted;
-
-        /// <remarks/>
-        public event AcquireLeaseExtCompletedEventHandler AcquireLeaseExtCompleted;
-
-        /// <remarks/>
-        public event ReleaseLeaseCompletedEventHandler ReleaseLeaseCompleted;
-
-        /// <remarks/>
-        public event RenewLeaseCompletedEventHandler RenewLeaseCompleted;
-
-        /// <remarks/>
-        public event LeaseMapDiskRegionCompletedEventHandler LeaseMapDiskRegionCompleted;
-
-        /// <remarks/>
-        public event QueryServiceEndpointListCompletedEventHandler QueryServiceEndpointListCompleted;
-
-        /// <remarks/>
-        public event AcquireSessionTicketCompletedEventHandler AcquireSessionTicketCompleted;
-
-        /// <remarks/>
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("urn:vim25/8.0.2.0", RequestNamespace="urn:vim25", ResponseNamespace="urn:vim25", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         [return: System.Xml.Serialization.XmlElementAttribute("returnval")]
         public int AddAuthorizationRole(ManagedObjectReference _this, string name, [System.Xml.Serialization.XmlElementAttribute("privIds")] string[] privIds) {

@@ -14,9 +14,9 @@ namespace VimApi {
         /// invokeArgs.Error rather than as a thrown exception.
         /// </summary>
         private void OnResetEntityPermissionsOperationCompleted(object arg) {
-            if ((this.m != null)) {
+            if ((this.ResetEntityPermissionsCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.m(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.ResetEntityPermissionsCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -80,9 +80,9 @@ namespace VimApi {
         }
         
         private void OnRemoveEntityPermissionOperationCompleted(object arg) {
-            if ((this.n != null)) {
+            if ((this.RemoveEntityPermissionCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.n(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.RemoveEntityPermissionCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -141,11 +141,11 @@ namespace VimApi {
         }
         
         private void OnHasPrivilegeOnEntityOperationCompleted(object arg) {
-            if ((this.o != null)) {
+            if ((this.HasPrivilegeOnEntityCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
                 // The typed args take invokeArgs.Results whole, and the bool array is pulled out
                 // inside that class, not here.
-                this.o(this, new HasPrivilegeOnEntityCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.HasPrivilegeOnEntityCompleted(this, new HasPrivilegeOnEntityCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -199,9 +199,9 @@ namespace VimApi {
         }
         
         private void OnHasPrivilegeOnEntitiesOperationCompleted(object arg) {
-            if ((this.p != null)) {
+            if ((this.HasPrivilegeOnEntitiesCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.p(this, new HasPrivilegeOnEntitiesCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.HasPrivilegeOnEntitiesCompleted(this, new HasPrivilegeOnEntitiesCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -253,9 +253,9 @@ namespace VimApi {
         }
         
         private void OnHasUserPrivilegeOnEntitiesOperationCompleted(object arg) {
-            if ((this.q != null)) {
+            if ((this.HasUserPrivilegeOnEntitiesCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.q(this, new HasUserPrivilegeOnEntitiesCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.HasUserPrivilegeOnEntitiesCompleted(this, new HasUserPrivilegeOnEntitiesCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -303,9 +303,9 @@ namespace VimApi {
         }
         
         private void OnFetchUserPrivilegeOnEntitiesOperationCompleted(object arg) {
-            if ((this.r != null)) {
+            if ((this.FetchUserPrivilegeOnEntitiesCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.r(this, new FetchUserPrivilegeOnEntitiesCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.FetchUserPrivilegeOnEntitiesCompleted(this, new FetchUserPrivilegeOnEntitiesCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -350,9 +350,9 @@ namespace VimApi {
         }
         
         private void OnCertMgrRefreshCACertificatesAndCRLs_TaskOperationCompleted(object arg) {
-            if ((this.t != null)) {
+            if ((this.CertMgrRefreshCACertificatesAndCRLs_TaskCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.t(this, new CertMgrRefreshCACertificatesAndCRLs_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.CertMgrRefreshCACertificatesAndCRLs_TaskCompleted(this, new CertMgrRefreshCACertificatesAndCRLs_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -395,9 +395,9 @@ namespace VimApi {
         }
         
         private void OnCertMgrRefreshCertificates_TaskOperationCompleted(object arg) {
-            if ((this.u != null)) {
+            if ((this.CertMgrRefreshCertificates_TaskCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.u(this, new CertMgrRefreshCertificates_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.CertMgrRefreshCertificates_TaskCompleted(this, new CertMgrRefreshCertificates_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -443,9 +443,9 @@ namespace VimApi {
         }
         
         private void OnCertMgrRevokeCertificates_TaskOperationCompleted(object arg) {
-            if ((this.v != null)) {
+            if ((this.CertMgrRevokeCertificates_TaskCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.v(this, new CertMgrRevokeCertificates_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.CertMgrRevokeCertificates_TaskCompleted(this, new CertMgrRevokeCertificates_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -494,9 +494,9 @@ namespace VimApi {
         }
         
         private void OnConfigureHCI_TaskOperationCompleted(object arg) {
-            if ((this.w != null)) {
+            if ((this.ConfigureHCI_TaskCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.w(this, new ConfigureHCI_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.ConfigureHCI_TaskCompleted(this, new ConfigureHCI_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -544,9 +544,9 @@ namespace VimApi {
         }
         
         private void OnExtendHCI_TaskOperationCompleted(object arg) {
-            if ((this.z != null)) {
+            if ((this.ExtendHCI_TaskCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.z(this, new ExtendHCI_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.ExtendHCI_TaskCompleted(this, new ExtendHCI_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -584,9 +584,9 @@ namespace VimApi {
         }
         
         private void OnAbandonHciWorkflowOperationCompleted(object arg) {
-            if ((this.aa != null)) {
+            if ((this.AbandonHciWorkflowCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.aa(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.AbandonHciWorkflowCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
     }

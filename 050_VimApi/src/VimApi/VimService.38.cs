@@ -6,11 +6,11 @@ namespace VimApi {
         /// routed through PlaceVmOperationCompleted.
         /// </summary>
         private void OnPlaceVmOperationCompleted(object arg) {
-            // When this.an is null, the completion is dropped entirely, including
+            // When this.PlaceVmCompleted is null, the completion is dropped entirely, including
             // invokeArgs.Error, so nothing reports whether the call failed.
-            if ((this.an != null)) {
+            if ((this.PlaceVmCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.an(this, new PlaceVmCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.PlaceVmCompleted(this, new PlaceVmCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
 
@@ -82,9 +82,9 @@ namespace VimApi {
         /// error are discarded.
         /// </summary>
         private void OnFindRulesForVmOperationCompleted(object arg) {
-            if ((this.ao != null)) {
+            if ((this.FindRulesForVmCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.ao(this, new FindRulesForVmCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.FindRulesForVmCompleted(this, new FindRulesForVmCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
 
@@ -123,9 +123,9 @@ namespace VimApi {
         }
 
         private void OnStampAllRulesWithUuid_TaskOperationCompleted(object arg) {
-            if ((this.ap != null)) {
+            if ((this.StampAllRulesWithUuid_TaskCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.ap(this, new StampAllRulesWithUuid_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.StampAllRulesWithUuid_TaskCompleted(this, new StampAllRulesWithUuid_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -160,9 +160,9 @@ namespace VimApi {
         }
         
         private void OnGetResourceUsageOperationCompleted(object arg) {
-            if ((this.aq != null)) {
+            if ((this.GetResourceUsageCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.aq(this, new GetResourceUsageCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.GetResourceUsageCompleted(this, new GetResourceUsageCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -200,11 +200,11 @@ namespace VimApi {
         }
         
         private void OnSetCryptoModeOperationCompleted(object arg) {
-            if ((this.ar != null)) {
+            if ((this.SetCryptoModeCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
                 // Operations without a return value have no Results, so only the error, the cancel
                 // flag and the user state are passed to the handler.
-                this.ar(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.SetCryptoModeCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -239,9 +239,9 @@ namespace VimApi {
         }
         
         private void OnGetSystemVMsRestrictedDatastoresOperationCompleted(object arg) {
-            if ((this.at != null)) {
+            if ((this.GetSystemVMsRestrictedDatastoresCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.at(this, new GetSystemVMsRestrictedDatastoresCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.GetSystemVMsRestrictedDatastoresCompleted(this, new GetSystemVMsRestrictedDatastoresCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -287,9 +287,9 @@ namespace VimApi {
         }
         
         private void OnReconfigureComputeResource_TaskOperationCompleted(object arg) {
-            if ((this.au != null)) {
+            if ((this.ReconfigureComputeResource_TaskCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.au(this, new ReconfigureComputeResource_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.ReconfigureComputeResource_TaskCompleted(this, new ReconfigureComputeResource_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -338,9 +338,9 @@ namespace VimApi {
         }
         
         private void OnAddCustomFieldDefOperationCompleted(object arg) {
-            if ((this.av != null)) {
+            if ((this.AddCustomFieldDefCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.av(this, new AddCustomFieldDefCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.AddCustomFieldDefCompleted(this, new AddCustomFieldDefCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -375,11 +375,11 @@ namespace VimApi {
         }
         
         private void OnRemoveCustomFieldDefOperationCompleted(object arg) {
-            if ((this.aw != null)) {
+            if ((this.RemoveCustomFieldDefCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
                 // Like the other operations with no return value, the remove reports only the
-                // error and cancel state. A null this.aw drops both.
-                this.aw(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                // error and cancel state. A null this.RemoveCustomFieldDefCompleted drops both.
+                this.RemoveCustomFieldDefCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -419,9 +419,9 @@ namespace VimApi {
         }
         
         private void OnRenameCustomFieldDefOperationCompleted(object arg) {
-            if ((this.ax != null)) {
+            if ((this.RenameCustomFieldDefCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.ax(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.RenameCustomFieldDefCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -464,9 +464,9 @@ namespace VimApi {
         }
         
         private void OnSetFieldOperationCompleted(object arg) {
-            if ((this.ay != null)) {
+            if ((this.SetFieldCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.ay(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.SetFieldCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -508,9 +508,9 @@ namespace VimApi {
         }
         
         private void OnDoesCustomizationSpecExistOperationCompleted(object arg) {
-            if ((this.az != null)) {
+            if ((this.DoesCustomizationSpecExistCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.az(this, new DoesCustomizationSpecExistCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.DoesCustomizationSpecExistCompleted(this, new DoesCustomizationSpecExistCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -550,9 +550,9 @@ namespace VimApi {
         }
         
         private void OnGetCustomizationSpecOperationCompleted(object arg) {
-            if ((this.ba != null)) {
+            if ((this.GetCustomizationSpecCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.ba(this, new GetCustomizationSpecCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.GetCustomizationSpecCompleted(this, new GetCustomizationSpecCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -591,9 +591,9 @@ namespace VimApi {
         }
         
         private void OnCreateCustomizationSpecOperationCompleted(object arg) {
-            if ((this.bb != null)) {
+            if ((this.CreateCustomizationSpecCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.bb(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.CreateCustomizationSpecCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
     }

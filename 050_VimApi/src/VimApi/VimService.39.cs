@@ -65,13 +65,13 @@ namespace VimApi {
         /// call are reported only through the Error property and are never thrown.
         /// </summary>
         private void OnOverwriteCustomizationSpecOperationCompleted(object arg) {
-            if ((this.bc != null)) {
+            if ((this.OverwriteCustomizationSpecCompleted != null)) {
                 // The cast holds because InvokeAsync hands its completion callback an
                 // InvokeCompletedEventArgs.
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
                 // This operation returns nothing, so Results is not forwarded. Only Error,
                 // Cancelled and UserState reach the handler.
-                this.bc(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.OverwriteCustomizationSpecCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -114,9 +114,9 @@ namespace VimApi {
         /// When bd is null the reply, including any Error, is dropped.
         /// </summary>
         private void OnDeleteCustomizationSpecOperationCompleted(object arg) {
-            if ((this.bd != null)) {
+            if ((this.DeleteCustomizationSpecCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.bd(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.DeleteCustomizationSpecCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -164,9 +164,9 @@ namespace VimApi {
         /// When be is null the reply, including any Error, is dropped.
         /// </summary>
         private void OnDuplicateCustomizationSpecOperationCompleted(object arg) {
-            if ((this.be != null)) {
+            if ((this.DuplicateCustomizationSpecCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.be(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.DuplicateCustomizationSpecCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -213,9 +213,9 @@ namespace VimApi {
         /// When bf is null the reply, including any Error, is dropped.
         /// </summary>
         private void OnRenameCustomizationSpecOperationCompleted(object arg) {
-            if ((this.bf != null)) {
+            if ((this.RenameCustomizationSpecCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.bf(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.RenameCustomizationSpecCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -264,11 +264,11 @@ namespace VimApi {
         /// When bg is null the reply, including any Error, is dropped.
         /// </summary>
         private void OnCustomizationSpecItemToXmlOperationCompleted(object arg) {
-            if ((this.bg != null)) {
+            if ((this.CustomizationSpecItemToXmlCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
                 // Unlike the void operations, Results is handed on so the typed event args can
                 // carry the returned string.
-                this.bg(this, new CustomizationSpecItemToXmlCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.CustomizationSpecItemToXmlCompleted(this, new CustomizationSpecItemToXmlCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -317,11 +317,11 @@ namespace VimApi {
         /// When bh is null the reply, including any Error, is dropped.
         /// </summary>
         private void OnXmlToCustomizationSpecItemOperationCompleted(object arg) {
-            if ((this.bh != null)) {
+            if ((this.XmlToCustomizationSpecItemCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
                 // Results is forwarded so the typed args can expose the parsed
                 // CustomizationSpecItem.
-                this.bh(this, new XmlToCustomizationSpecItemCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.XmlToCustomizationSpecItemCompleted(this, new XmlToCustomizationSpecItemCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -366,9 +366,9 @@ namespace VimApi {
         /// When bi is null the reply, including any Error, is dropped.
         /// </summary>
         private void OnCheckCustomizationResourcesOperationCompleted(object arg) {
-            if ((this.bi != null)) {
+            if ((this.CheckCustomizationResourcesCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.bi(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.CheckCustomizationResourcesCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -420,10 +420,10 @@ namespace VimApi {
         /// When bj is null the reply, including any Error, is dropped.
         /// </summary>
         private void OnBatchQueryConnectInfoOperationCompleted(object arg) {
-            if ((this.bj != null)) {
+            if ((this.BatchQueryConnectInfoCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
                 // Results carries the returned array to the typed args.
-                this.bj(this, new BatchQueryConnectInfoCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.BatchQueryConnectInfoCompleted(this, new BatchQueryConnectInfoCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -484,10 +484,10 @@ namespace VimApi {
         /// When bk is null the reply, including any Error, is dropped.
         /// </summary>
         private void OnQueryConnectionInfoOperationCompleted(object arg) {
-            if ((this.bk != null)) {
+            if ((this.QueryConnectionInfoCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
                 // Results carries the returned HostConnectInfo to the typed args.
-                this.bk(this, new QueryConnectionInfoCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.QueryConnectionInfoCompleted(this, new QueryConnectionInfoCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -535,10 +535,10 @@ namespace VimApi {
         /// When bl is null the reply, including any Error, is dropped.
         /// </summary>
         private void OnQueryConnectionInfoViaSpecOperationCompleted(object arg) {
-            if ((this.bl != null)) {
+            if ((this.QueryConnectionInfoViaSpecCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
                 // Results carries the returned HostConnectInfo to the typed args.
-                this.bl(this, new QueryConnectionInfoViaSpecCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.QueryConnectionInfoViaSpecCompleted(this, new QueryConnectionInfoViaSpecCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -590,10 +590,10 @@ namespace VimApi {
         /// When bm is null the reply, including any Error, is dropped.
         /// </summary>
         private void OnPowerOnMultiVM_TaskOperationCompleted(object arg) {
-            if ((this.bm != null)) {
+            if ((this.PowerOnMultiVM_TaskCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
                 // Results carries the returned reference to the typed args.
-                this.bm(this, new PowerOnMultiVM_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.PowerOnMultiVM_TaskCompleted(this, new PowerOnMultiVM_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -640,10 +640,10 @@ namespace VimApi {
         /// When bn is null the reply, including any Error, is dropped.
         /// </summary>
         private void OnqueryDatacenterConfigOptionDescriptorOperationCompleted(object arg) {
-            if ((this.bn != null)) {
+            if ((this.queryDatacenterConfigOptionDescriptorCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
                 // Results carries the returned descriptor array to the typed args.
-                this.bn(this, new queryDatacenterConfigOptionDescriptorCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.queryDatacenterConfigOptionDescriptorCompleted(this, new queryDatacenterConfigOptionDescriptorCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         

@@ -7,11 +7,6 @@ using System.ComponentModel;
 
 namespace VimApi {
     /// <remarks/>
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "4.6.1590.0")]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Web.Services.WebServiceBindingAttribute(Name="VimBinding", Namespace="urn:vim25")]
-    [System.Xml.Serialization.XmlSerializerAssemblyAttribute(AssemblyName="VimService.XmlSerializers")]
     public partial class VimService : System.Web.Services.Protocols.SoapHttpClientProtocol {
         public void QueryMemoryOverheadExAsync(VimApi.ManagedObjectReference _this, VimApi.VirtualMachineConfigInfo vmConfigInfo, object userState)
         {

@@ -9,12 +9,12 @@ namespace VimApi {
     public partial class VimService : System.Web.Services.Protocols.SoapHttpClientProtocol {
         
         private void OnHttpNfcLeaseGetManifestOperationCompleted(object arg) {
-            // When gs is null the outcome is dropped, including any Error, so a failure of this
+            // When HttpNfcLeaseGetManifestCompleted is null the outcome is dropped, including any Error, so a failure of this
             // call goes unseen.
-            if ((this.gs != null)) {
+            if ((this.HttpNfcLeaseGetManifestCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
                 // Results is handed on whole, unlike the void operations below, which drop it.
-                this.gs(this, new HttpNfcLeaseGetManifestCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.HttpNfcLeaseGetManifestCompleted(this, new HttpNfcLeaseGetManifestCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -77,15 +77,15 @@ namespace VimApi {
         }
         
         private void OnHttpNfcLeaseSetManifestChecksumTypeOperationCompleted(object arg) {
-            // When gt is null nothing is invoked. An Error or Cancelled outcome from this call is
+            // When HttpNfcLeaseSetManifestChecksumTypeCompleted is null nothing is invoked. An Error or Cancelled outcome from this call is
             // then never raised or rethrown anywhere.
-            if ((this.gt != null)) {
+            if ((this.HttpNfcLeaseSetManifestChecksumTypeCompleted != null)) {
                 // The cast holds because InvokeAsync hands its completion callback an
                 // InvokeCompletedEventArgs.
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
                 // This operation returns nothing, so Results is left out and plain
                 // AsyncCompletedEventArgs carries only the error, cancel flag and state.
-                this.gt(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.HttpNfcLeaseSetManifestChecksumTypeCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -123,9 +123,9 @@ namespace VimApi {
         }
 
         private void OnHttpNfcLeaseCompleteOperationCompleted(object arg) {
-            if ((this.gu != null)) {
+            if ((this.HttpNfcLeaseCompleteCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.gu(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.HttpNfcLeaseCompleteCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
 
@@ -161,9 +161,9 @@ namespace VimApi {
         }
         
         private void OnHttpNfcLeaseAbortOperationCompleted(object arg) {
-            if ((this.gv != null)) {
+            if ((this.HttpNfcLeaseAbortCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.gv(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.HttpNfcLeaseAbortCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -200,9 +200,9 @@ namespace VimApi {
         }
         
         private void OnHttpNfcLeaseProgressOperationCompleted(object arg) {
-            if ((this.gw != null)) {
+            if ((this.HttpNfcLeaseProgressCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.gw(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.HttpNfcLeaseProgressCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -248,9 +248,9 @@ namespace VimApi {
         }
         
         private void OnHttpNfcLeasePullFromUrls_TaskOperationCompleted(object arg) {
-            if ((this.gx != null)) {
+            if ((this.HttpNfcLeasePullFromUrls_TaskCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.gx(this, new HttpNfcLeasePullFromUrls_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.HttpNfcLeasePullFromUrls_TaskCompleted(this, new HttpNfcLeasePullFromUrls_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -305,9 +305,9 @@ namespace VimApi {
         }
         
         private void OnHttpNfcLeaseProbeUrlsOperationCompleted(object arg) {
-            if ((this.gy != null)) {
+            if ((this.HttpNfcLeaseProbeUrlsCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.gy(this, new HttpNfcLeaseProbeUrlsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.HttpNfcLeaseProbeUrlsCompleted(this, new HttpNfcLeaseProbeUrlsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -356,9 +356,9 @@ namespace VimApi {
         /// When gz is null the outcome, including any Error, is dropped.
         /// </summary>
         private void OnInstallIoFilter_TaskOperationCompleted(object arg) {
-            if ((this.gz != null)) {
+            if ((this.InstallIoFilter_TaskCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.gz(this, new InstallIoFilter_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.InstallIoFilter_TaskCompleted(this, new InstallIoFilter_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -400,10 +400,10 @@ namespace VimApi {
         }
         
         private void OnUninstallIoFilter_TaskOperationCompleted(object arg) {
-            // When ha is null the outcome, including any Error, is dropped.
-            if ((this.ha != null)) {
+            // When UninstallIoFilter_TaskCompleted is null the outcome, including any Error, is dropped.
+            if ((this.UninstallIoFilter_TaskCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.ha(this, new UninstallIoFilter_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.UninstallIoFilter_TaskCompleted(this, new UninstallIoFilter_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -455,10 +455,10 @@ namespace VimApi {
         }
         
         private void OnUpgradeIoFilter_TaskOperationCompleted(object arg) {
-            // When hb is null the outcome, including any Error, is dropped.
-            if ((this.hb != null)) {
+            // When UpgradeIoFilter_TaskCompleted is null the outcome, including any Error, is dropped.
+            if ((this.UpgradeIoFilter_TaskCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.hb(this, new UpgradeIoFilter_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.UpgradeIoFilter_TaskCompleted(this, new UpgradeIoFilter_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -501,10 +501,10 @@ namespace VimApi {
         }
         
         private void OnQueryIoFilterIssuesOperationCompleted(object arg) {
-            // When hc is null the outcome, including any Error, is dropped.
-            if ((this.hc != null)) {
+            // When QueryIoFilterIssuesCompleted is null the outcome, including any Error, is dropped.
+            if ((this.QueryIoFilterIssuesCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.hc(this, new QueryIoFilterIssuesCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.QueryIoFilterIssuesCompleted(this, new QueryIoFilterIssuesCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -544,10 +544,10 @@ namespace VimApi {
         }
         
         private void OnQueryIoFilterInfoOperationCompleted(object arg) {
-            // When hd is null the outcome, including any Error, is dropped.
-            if ((this.hd != null)) {
+            // When QueryIoFilterInfoCompleted is null the outcome, including any Error, is dropped.
+            if ((this.QueryIoFilterInfoCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.hd(this, new QueryIoFilterInfoCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.QueryIoFilterInfoCompleted(this, new QueryIoFilterInfoCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         

@@ -61,13 +61,13 @@ namespace VimApi {
         }
         
         private void OnQueryAssignedLicensesOperationCompleted(object arg) {
-            // When hr is null the completion is dropped, including any Error, so nothing reports
+            // When QueryAssignedLicensesCompleted is null the completion is dropped, including any Error, so nothing reports
             // the outcome of the call.
-            if ((this.hr != null)) {
+            if ((this.QueryAssignedLicensesCompleted != null)) {
                 // arg is the InvokeCompletedEventArgs that InvokeAsync posts. When Error is null,
                 // its Results holds the return value at index 0.
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.hr(this, new QueryAssignedLicensesCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.QueryAssignedLicensesCompleted(this, new QueryAssignedLicensesCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -113,10 +113,10 @@ namespace VimApi {
         }
         
         private void OnQuerySupportedFeaturesOperationCompleted(object arg) {
-            // When hs is null the outcome, including any Error, is discarded.
-            if ((this.hs != null)) {
+            // When QuerySupportedFeaturesCompleted is null the outcome, including any Error, is discarded.
+            if ((this.QuerySupportedFeaturesCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.hs(this, new QuerySupportedFeaturesCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.QuerySupportedFeaturesCompleted(this, new QuerySupportedFeaturesCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -156,10 +156,10 @@ namespace VimApi {
         }
         
         private void OnQueryLicenseSourceAvailabilityOperationCompleted(object arg) {
-            // When ht is null the outcome, including any Error, is discarded.
-            if ((this.ht != null)) {
+            // When QueryLicenseSourceAvailabilityCompleted is null the outcome, including any Error, is discarded.
+            if ((this.QueryLicenseSourceAvailabilityCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.ht(this, new QueryLicenseSourceAvailabilityCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.QueryLicenseSourceAvailabilityCompleted(this, new QueryLicenseSourceAvailabilityCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -202,10 +202,10 @@ namespace VimApi {
         }
         
         private void OnQueryLicenseUsageOperationCompleted(object arg) {
-            // When hu is null the outcome, including any Error, is discarded.
-            if ((this.hu != null)) {
+            // When QueryLicenseUsageCompleted is null the outcome, including any Error, is discarded.
+            if ((this.QueryLicenseUsageCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.hu(this, new QueryLicenseUsageCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.QueryLicenseUsageCompleted(this, new QueryLicenseUsageCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -249,12 +249,12 @@ namespace VimApi {
         }
         
         private void OnSetLicenseEditionOperationCompleted(object arg) {
-            // When hv is null a failed SetLicenseEdition call goes unseen by the caller.
-            if ((this.hv != null)) {
+            // When SetLicenseEditionCompleted is null a failed SetLicenseEdition call goes unseen by the caller.
+            if ((this.SetLicenseEditionCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
                 // A void operation has no Results to pass on, so the plain AsyncCompletedEventArgs
                 // carries only Error, Cancelled and UserState.
-                this.hv(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.SetLicenseEditionCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -299,10 +299,10 @@ namespace VimApi {
         }
         
         private void OnCheckLicenseFeatureOperationCompleted(object arg) {
-            // When hw is null the outcome, including any Error, is discarded.
-            if ((this.hw != null)) {
+            // When CheckLicenseFeatureCompleted is null the outcome, including any Error, is discarded.
+            if ((this.CheckLicenseFeatureCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.hw(this, new CheckLicenseFeatureCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.CheckLicenseFeatureCompleted(this, new CheckLicenseFeatureCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -345,10 +345,10 @@ namespace VimApi {
         }
         
         private void OnEnableFeatureOperationCompleted(object arg) {
-            // When hx is null the outcome, including any Error, is discarded.
-            if ((this.hx != null)) {
+            // When EnableFeatureCompleted is null the outcome, including any Error, is discarded.
+            if ((this.EnableFeatureCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.hx(this, new EnableFeatureCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.EnableFeatureCompleted(this, new EnableFeatureCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -390,10 +390,10 @@ namespace VimApi {
         }
         
         private void OnDisableFeatureOperationCompleted(object arg) {
-            // When hy is null the outcome, including any Error, is discarded.
-            if ((this.hy != null)) {
+            // When DisableFeatureCompleted is null the outcome, including any Error, is discarded.
+            if ((this.DisableFeatureCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.hy(this, new DisableFeatureCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.DisableFeatureCompleted(this, new DisableFeatureCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -436,12 +436,12 @@ namespace VimApi {
         }
         
         private void OnConfigureLicenseSourceOperationCompleted(object arg) {
-            // When ia is null a failed ConfigureLicenseSource call goes unseen by the caller.
-            if ((this.ia != null)) {
+            // When ConfigureLicenseSourceCompleted is null a failed ConfigureLicenseSource call goes unseen by the caller.
+            if ((this.ConfigureLicenseSourceCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
                 // No Results exist for a void operation, so only Error, Cancelled and UserState
                 // are forwarded.
-                this.ia(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.ConfigureLicenseSourceCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -491,10 +491,10 @@ namespace VimApi {
         }
         
         private void OnUpdateLicenseOperationCompleted(object arg) {
-            // When ib is null the outcome, including any Error, is discarded.
-            if ((this.ib != null)) {
+            // When UpdateLicenseCompleted is null the outcome, including any Error, is discarded.
+            if ((this.UpdateLicenseCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.ib(this, new UpdateLicenseCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.UpdateLicenseCompleted(this, new UpdateLicenseCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -537,10 +537,10 @@ namespace VimApi {
         }
         
         private void OnAddLicenseOperationCompleted(object arg) {
-            // When ic is null the outcome, including any Error, is discarded.
-            if ((this.ic != null)) {
+            // When AddLicenseCompleted is null the outcome, including any Error, is discarded.
+            if ((this.AddLicenseCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.ic(this, new AddLicenseCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.AddLicenseCompleted(this, new AddLicenseCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -579,12 +579,12 @@ namespace VimApi {
         }
         
         private void OnRemoveLicenseOperationCompleted(object arg) {
-            // When ie is null a failed RemoveLicense call goes unseen by the caller.
-            if ((this.ie != null)) {
+            // When RemoveLicenseCompleted is null a failed RemoveLicense call goes unseen by the caller.
+            if ((this.RemoveLicenseCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
                 // No Results exist for a void operation, so only Error, Cancelled and UserState
                 // are forwarded.
-                this.ie(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.RemoveLicenseCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -627,12 +627,12 @@ namespace VimApi {
         }
         
         private void OnDecodeLicenseOperationCompleted(object arg) {
-            // When ig is null the outcome, including any Error, is discarded.
-            if ((this.ig != null)) {
+            // When DecodeLicenseCompleted is null the outcome, including any Error, is discarded.
+            if ((this.DecodeLicenseCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
                 // The typed arguments receive Results, so the handler reads the decoded info from
                 // them when Error is null.
-                this.ig(this, new DecodeLicenseCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.DecodeLicenseCompleted(this, new DecodeLicenseCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
     }

@@ -68,13 +68,13 @@ namespace VimApi {
         }
         
         private void OnUpdateLicenseLabelOperationCompleted(object arg) {
-            // When ih is null the outcome is discarded, Error included. This operation returns
+            // When UpdateLicenseLabelCompleted is null the outcome is discarded, Error included. This operation returns
             // nothing, so only Error, Cancelled and UserState are passed on.
-            if ((this.ih != null)) {
+            if ((this.UpdateLicenseLabelCompleted != null)) {
                 // InvokeAsync always hands its callback an InvokeCompletedEventArgs, so this cast
                 // holds for every call made through InvokeAsync.
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.ih(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.UpdateLicenseLabelCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -120,10 +120,10 @@ namespace VimApi {
         }
         
         private void OnRemoveLicenseLabelOperationCompleted(object arg) {
-            // When ii is null the outcome, including any Error, is not passed on.
-            if ((this.ii != null)) {
+            // When RemoveLicenseLabelCompleted is null the outcome, including any Error, is not passed on.
+            if ((this.RemoveLicenseLabelCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.ii(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.RemoveLicenseLabelCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -162,11 +162,11 @@ namespace VimApi {
         }
         
         private void OnReloadOperationCompleted(object arg) {
-            // When ij is null nothing is raised, so a failed Reload started with ReloadAsync
+            // When ReloadCompleted is null nothing is raised, so a failed Reload started with ReloadAsync
             // leaves no trace.
-            if ((this.ij != null)) {
+            if ((this.ReloadCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.ij(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.ReloadCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -216,11 +216,11 @@ namespace VimApi {
         }
         
         private void OnRename_TaskOperationCompleted(object arg) {
-            if ((this.ik != null)) {
+            if ((this.Rename_TaskCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
                 // Unlike the void operations, Results is handed to Rename_TaskCompletedEventArgs
                 // along with Error, Cancelled and UserState.
-                this.ik(this, new Rename_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.Rename_TaskCompleted(this, new Rename_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -262,11 +262,11 @@ namespace VimApi {
         }
         
         private void OnDestroy_TaskOperationCompleted(object arg) {
-            if ((this.il != null)) {
+            if ((this.Destroy_TaskCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
                 // Results is forwarded so Destroy_TaskCompletedEventArgs can carry the returned
                 // reference.
-                this.il(this, new Destroy_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.Destroy_TaskCompleted(this, new Destroy_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -304,10 +304,10 @@ namespace VimApi {
         }
         
         private void OnDestroyNetworkOperationCompleted(object arg) {
-            // When im is null the completion is dropped, Error included.
-            if ((this.im != null)) {
+            // When DestroyNetworkCompleted is null the completion is dropped, Error included.
+            if ((this.DestroyNetworkCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.im(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.DestroyNetworkCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -357,11 +357,11 @@ namespace VimApi {
         }
         
         private void OnLookupVmOverheadMemoryOperationCompleted(object arg) {
-            if ((this.io != null)) {
+            if ((this.LookupVmOverheadMemoryCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
                 // LookupVmOverheadMemoryCompletedEventArgs receives the raw Results array, where
                 // index 0 holds the boxed long.
-                this.io(this, new LookupVmOverheadMemoryCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.LookupVmOverheadMemoryCompleted(this, new LookupVmOverheadMemoryCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -413,9 +413,9 @@ namespace VimApi {
         }
         
         private void OnValidateHostOperationCompleted(object arg) {
-            if ((this.iq != null)) {
+            if ((this.ValidateHostCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.iq(this, new ValidateHostCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.ValidateHostCompleted(this, new ValidateHostCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -463,9 +463,9 @@ namespace VimApi {
         }
         
         private void OnParseDescriptorOperationCompleted(object arg) {
-            if ((this.ir != null)) {
+            if ((this.ParseDescriptorCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.ir(this, new ParseDescriptorCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.ParseDescriptorCompleted(this, new ParseDescriptorCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -521,9 +521,9 @@ namespace VimApi {
         }
         
         private void OnCreateImportSpecOperationCompleted(object arg) {
-            if ((this.it != null)) {
+            if ((this.CreateImportSpecCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.it(this, new CreateImportSpecCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.CreateImportSpecCompleted(this, new CreateImportSpecCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -570,9 +570,9 @@ namespace VimApi {
         }
         
         private void OnCreateDescriptorOperationCompleted(object arg) {
-            if ((this.iu != null)) {
+            if ((this.CreateDescriptorCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.iu(this, new CreateDescriptorCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.CreateDescriptorCompleted(this, new CreateDescriptorCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -617,9 +617,9 @@ namespace VimApi {
         }
         
         private void OnQueryPerfProviderSummaryOperationCompleted(object arg) {
-            if ((this.iv != null)) {
+            if ((this.QueryPerfProviderSummaryCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.iv(this, new QueryPerfProviderSummaryCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.QueryPerfProviderSummaryCompleted(this, new QueryPerfProviderSummaryCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         

@@ -8,69 +8,6 @@ namespace VimApi {
     
     public partial class VimService : System.Web.Services.Protocols.SoapHttpClientProtocol {
         
-        private System.Threading.SendOrPostCallback CreateResourcePoolOperationCompleted;
-        
-        private System.Threading.SendOrPostCallback DestroyChildrenOperationCompleted;
-        
-        private System.Threading.SendOrPostCallback CreateVAppOperationCompleted;
-        
-        private System.Threading.SendOrPostCallback CreateChildVM_TaskOperationCompleted;
-        
-        private System.Threading.SendOrPostCallback RegisterChildVM_TaskOperationCompleted;
-        
-        private System.Threading.SendOrPostCallback ImportVAppOperationCompleted;
-        
-        private System.Threading.SendOrPostCallback QueryResourceConfigOptionOperationCompleted;
-        
-        private System.Threading.SendOrPostCallback RefreshRuntimeOperationCompleted;
-        
-        private System.Threading.SendOrPostCallback FindByUuidOperationCompleted;
-        
-        private System.Threading.SendOrPostCallback FindByDatastorePathOperationCompleted;
-        
-        private System.Threading.SendOrPostCallback FindByDnsNameOperationCompleted;
-        
-        private System.Threading.SendOrPostCallback FindByIpOperationCompleted;
-
-        [System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "4.6.1590.0")]
-        public event UpdateChildResourceConfigurationCompletedEventHandler UpdateChildResourceConfigurationCompleted;
-        
-        [System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "4.6.1590.0")]
-        public event CreateResourcePoolCompletedEventHandler CreateResourcePoolCompleted;
-        
-        [System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "4.6.1590.0")]
-        public event DestroyChildrenCompletedEventHandler DestroyChildrenCompleted;
-        
-        [System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "4.6.1590.0")]
-        public event CreateVAppCompletedEventHandler CreateVAppCompleted;
-        
-        [System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "4.6.1590.0")]
-        public event CreateChildVM_TaskCompletedEventHandler CreateChildVM_TaskCompleted;
-        
-        [System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "4.6.1590.0")]
-        public event RegisterChildVM_TaskCompletedEventHandler RegisterChildVM_TaskCompleted;
-        
-        [System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "4.6.1590.0")]
-        public event ImportVAppCompletedEventHandler ImportVAppCompleted;
-        
-        [System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "4.6.1590.0")]
-        public event QueryResourceConfigOptionCompletedEventHandler QueryResourceConfigOptionCompleted;
-        
-        [System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "4.6.1590.0")]
-        public event RefreshRuntimeCompletedEventHandler RefreshRuntimeCompleted;
-        
-        [System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "4.6.1590.0")]
-        public event FindByUuidCompletedEventHandler FindByUuidCompleted;
-        
-        [System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "4.6.1590.0")]
-        public event FindByDatastorePathCompletedEventHandler FindByDatastorePathCompleted;
-        
-        [System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "4.6.1590.0")]
-        public event FindByDnsNameCompletedEventHandler FindByDnsNameCompleted;
-        
-        [System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "4.6.1590.0")]
-        public event FindByIpCompletedEventHandler FindByIpCompleted;
-
         private void OnUpdateChildResourceConfigurationOperationCompleted(object arg) {
             if ((this.UpdateChildResourceConfigurationCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));

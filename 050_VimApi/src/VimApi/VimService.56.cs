@@ -61,14 +61,14 @@ namespace VimApi {
         }
 
         private void OnFindByInventoryPathOperationCompleted(object arg) {
-            // When jw is null, nothing is raised, and the result, the error and the cancellation
+            // When FindByInventoryPathCompleted is null, nothing is raised, and the result, the error and the cancellation
             // flag of this call are all dropped without trace.
-            if ((this.jw != null)) {
+            if ((this.FindByInventoryPathCompleted != null)) {
                 // arg is the InvokeCompletedEventArgs that InvokeAsync posts. Results, Error,
                 // Cancelled and UserState are handed on unchanged, so the event argument type
                 // decides how a failed call's result is surfaced.
                 System.Web.Services.Protocols.InvokeCompletedEventArgs c = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.jw(this, new FindByInventoryPathCompletedEventArgs(c.Results, c.Error, c.Cancelled, c.UserState));
+                this.FindByInventoryPathCompleted(this, new FindByInventoryPathCompletedEventArgs(c.Results, c.Error, c.Cancelled, c.UserState));
             }
         }
         
@@ -127,9 +127,9 @@ namespace VimApi {
         /// When jx is null, the outcome of the call is discarded, errors included.
         /// </summary>
         private void OnFindChildOperationCompleted(object arg) {
-            if ((this.jx != null)) {
+            if ((this.FindChildCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs c = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.jx(this, new FindChildCompletedEventArgs(c.Results, c.Error, c.Cancelled, c.UserState));
+                this.FindChildCompleted(this, new FindChildCompletedEventArgs(c.Results, c.Error, c.Cancelled, c.UserState));
             }
         }
         
@@ -201,9 +201,9 @@ namespace VimApi {
         /// When jy is null, the outcome, including any error, is dropped.
         /// </summary>
         private void OnFindAllByUuidOperationCompleted(object arg) {
-            if ((this.jy != null)) {
+            if ((this.FindAllByUuidCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs c = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.jy(this, new FindAllByUuidCompletedEventArgs(c.Results, c.Error, c.Cancelled, c.UserState));
+                this.FindAllByUuidCompleted(this, new FindAllByUuidCompletedEventArgs(c.Results, c.Error, c.Cancelled, c.UserState));
             }
         }
         
@@ -261,9 +261,9 @@ namespace VimApi {
         /// When jz is null, the outcome, including any error, is dropped.
         /// </summary>
         private void OnFindAllByDnsNameOperationCompleted(object arg) {
-            if ((this.jz != null)) {
+            if ((this.FindAllByDnsNameCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs c = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.jz(this, new FindAllByDnsNameCompletedEventArgs(c.Results, c.Error, c.Cancelled, c.UserState));
+                this.FindAllByDnsNameCompleted(this, new FindAllByDnsNameCompletedEventArgs(c.Results, c.Error, c.Cancelled, c.UserState));
             }
         }
         
@@ -321,9 +321,9 @@ namespace VimApi {
         /// When ka is null, the outcome, including any error, is dropped.
         /// </summary>
         private void OnFindAllByIpOperationCompleted(object arg) {
-            if ((this.ka != null)) {
+            if ((this.FindAllByIpCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs c = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.ka(this, new FindAllByIpCompletedEventArgs(c.Results, c.Error, c.Cancelled, c.UserState));
+                this.FindAllByIpCompleted(this, new FindAllByIpCompletedEventArgs(c.Results, c.Error, c.Cancelled, c.UserState));
             }
         }
         
@@ -373,9 +373,9 @@ namespace VimApi {
         /// When kb is null, the outcome, including any error, is dropped.
         /// </summary>
         private void OnCurrentTimeOperationCompleted(object arg) {
-            if ((this.kb != null)) {
+            if ((this.CurrentTimeCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs c = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.kb(this, new CurrentTimeCompletedEventArgs(c.Results, c.Error, c.Cancelled, c.UserState));
+                this.CurrentTimeCompleted(this, new CurrentTimeCompletedEventArgs(c.Results, c.Error, c.Cancelled, c.UserState));
             }
         }
         
@@ -422,9 +422,9 @@ namespace VimApi {
         /// When kc is null, the outcome, including any error, is dropped.
         /// </summary>
         private void OnRetrieveServiceContentOperationCompleted(object arg) {
-            if ((this.kc != null)) {
+            if ((this.RetrieveServiceContentCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs c = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.kc(this, new RetrieveServiceContentCompletedEventArgs(c.Results, c.Error, c.Cancelled, c.UserState));
+                this.RetrieveServiceContentCompleted(this, new RetrieveServiceContentCompletedEventArgs(c.Results, c.Error, c.Cancelled, c.UserState));
             }
         }
         
@@ -496,9 +496,9 @@ namespace VimApi {
         /// When kd is null, the outcome, including any error, is dropped.
         /// </summary>
         private void OnValidateMigrationOperationCompleted(object arg) {
-            if ((this.kd != null)) {
+            if ((this.ValidateMigrationCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs c = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.kd(this, new ValidateMigrationCompletedEventArgs(c.Results, c.Error, c.Cancelled, c.UserState));
+                this.ValidateMigrationCompleted(this, new ValidateMigrationCompletedEventArgs(c.Results, c.Error, c.Cancelled, c.UserState));
             }
         }
         
@@ -556,9 +556,9 @@ namespace VimApi {
         /// When ke is null, the outcome, including any error, is dropped.
         /// </summary>
         private void OnQueryVMotionCompatibilityOperationCompleted(object arg) {
-            if ((this.ke != null)) {
+            if ((this.QueryVMotionCompatibilityCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs c = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.ke(this, new QueryVMotionCompatibilityCompletedEventArgs(c.Results, c.Error, c.Cancelled, c.UserState));
+                this.QueryVMotionCompatibilityCompleted(this, new QueryVMotionCompatibilityCompletedEventArgs(c.Results, c.Error, c.Cancelled, c.UserState));
             }
         }
         
@@ -605,9 +605,9 @@ namespace VimApi {
         /// When kf is null, the outcome, including any error, is dropped.
         /// </summary>
         private void OnRetrieveProductComponentsOperationCompleted(object arg) {
-            if ((this.kf != null)) {
+            if ((this.RetrieveProductComponentsCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs c = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.kf(this, new RetrieveProductComponentsCompletedEventArgs(c.Results, c.Error, c.Cancelled, c.UserState));
+                this.RetrieveProductComponentsCompleted(this, new RetrieveProductComponentsCompletedEventArgs(c.Results, c.Error, c.Cancelled, c.UserState));
             }
         }
         
@@ -662,9 +662,9 @@ namespace VimApi {
         /// When kg is null, the outcome, including any error, is dropped.
         /// </summary>
         private void OnQueryServiceListOperationCompleted(object arg) {
-            if ((this.kg != null)) {
+            if ((this.QueryServiceListCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs c = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.kg(this, new QueryServiceListCompletedEventArgs(c.Results, c.Error, c.Cancelled, c.UserState));
+                this.QueryServiceListCompleted(this, new QueryServiceListCompletedEventArgs(c.Results, c.Error, c.Cancelled, c.UserState));
             }
         }
         
@@ -715,11 +715,11 @@ namespace VimApi {
         /// When kh is null, a failed message update goes unnoticed.
         /// </summary>
         private void OnUpdateServiceMessageOperationCompleted(object arg) {
-            if ((this.kh != null)) {
+            if ((this.UpdateServiceMessageCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs c = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
                 // With no result to pass on, the plain AsyncCompletedEventArgs carries only the
                 // error, the cancellation flag and the user state.
-                this.kh(this, new System.ComponentModel.AsyncCompletedEventArgs(c.Error, c.Cancelled, c.UserState));
+                this.UpdateServiceMessageCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(c.Error, c.Cancelled, c.UserState));
             }
         }
         

@@ -8,11 +8,6 @@ namespace VimApi {
     using System.ComponentModel.Design;
     using System.CodeDom.Compiler;
     
-    [DebuggerStepThrough()]
-    [WebServiceBinding(Name="VimBinding", Namespace="urn:vim25")]
-    [XmlSerializerAssembly("VimService.XmlSerializers")]
-    [DesignerCategory("code")]
-    [GeneratedCodeAttribute("wsdl", "4.6.1590.0")]
     public partial class VimService : SoapHttpClientProtocol {
         
         public void CreateSnapshot_TaskAsync(ManagedObjectReference _this, string name, string description, bool memory, bool quiesce, object userState) {

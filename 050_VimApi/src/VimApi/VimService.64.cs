@@ -68,11 +68,11 @@ namespace VimApi {
         private void OnResetGuestInformationOperationCompleted(object arg) {
             // With nv null nothing is raised. Errors and cancellation reach callers only through
             // the args built below, never as an exception from this method.
-            if ((this.nv != null)) {
+            if ((this.ResetGuestInformationCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
                 // A void operation has no results to pass on, so the plain AsyncCompletedEventArgs
                 // carries only the error, the cancelled flag and userState.
-                this.nv(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.ResetGuestInformationCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -111,9 +111,9 @@ namespace VimApi {
         }
         
         private void OnMountToolsInstallerOperationCompleted(object arg) {
-            if ((this.nw != null)) {
+            if ((this.MountToolsInstallerCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.nw(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.MountToolsInstallerCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -150,9 +150,9 @@ namespace VimApi {
         }
         
         private void OnUnmountToolsInstallerOperationCompleted(object arg) {
-            if ((this.ny != null)) {
+            if ((this.UnmountToolsInstallerCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.ny(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.UnmountToolsInstallerCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -206,11 +206,11 @@ namespace VimApi {
         }
         
         private void OnUpgradeTools_TaskOperationCompleted(object arg) {
-            if ((this.nz != null)) {
+            if ((this.UpgradeTools_TaskCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
                 // Results is passed on here because this operation returns a value. The void
                 // operations build AsyncCompletedEventArgs and drop it.
-                this.nz(this, new UpgradeTools_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.UpgradeTools_TaskCompleted(this, new UpgradeTools_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -250,9 +250,9 @@ namespace VimApi {
         }
         
         private void OnAcquireMksTicketOperationCompleted(object arg) {
-            if ((this.oa != null)) {
+            if ((this.AcquireMksTicketCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.oa(this, new AcquireMksTicketCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.AcquireMksTicketCompleted(this, new AcquireMksTicketCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -292,11 +292,11 @@ namespace VimApi {
         }
         
         private void OnQueryConnectionsOperationCompleted(object arg) {
-            if ((this.ob != null)) {
+            if ((this.QueryConnectionsCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
                 // invokeArgs.Results is the same object array that the blocking QueryConnections
                 // indexes. The typed args receive it whole.
-                this.ob(this, new QueryConnectionsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.QueryConnectionsCompleted(this, new QueryConnectionsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -343,9 +343,9 @@ namespace VimApi {
         }
         
         private void OnDropConnectionsOperationCompleted(object arg) {
-            if ((this.oc != null)) {
+            if ((this.DropConnectionsCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.oc(this, new DropConnectionsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.DropConnectionsCompleted(this, new DropConnectionsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -390,9 +390,9 @@ namespace VimApi {
         }
         
         private void OnAcquireTicketOperationCompleted(object arg) {
-            if ((this.od != null)) {
+            if ((this.AcquireTicketCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.od(this, new AcquireTicketCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.AcquireTicketCompleted(this, new AcquireTicketCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -439,9 +439,9 @@ namespace VimApi {
         }
         
         private void OnSetScreenResolutionOperationCompleted(object arg) {
-            if ((this.oe != null)) {
+            if ((this.SetScreenResolutionCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.oe(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.SetScreenResolutionCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -478,9 +478,9 @@ namespace VimApi {
         }
         
         private void OnDefragmentAllDisksOperationCompleted(object arg) {
-            if ((this.of != null)) {
+            if ((this.DefragmentAllDisksCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.of(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.DefragmentAllDisksCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -525,9 +525,9 @@ namespace VimApi {
         }
         
         private void OnCreateSecondaryVM_TaskOperationCompleted(object arg) {
-            if ((this.og != null)) {
+            if ((this.CreateSecondaryVM_TaskCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.og(this, new CreateSecondaryVM_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.CreateSecondaryVM_TaskCompleted(this, new CreateSecondaryVM_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -579,9 +579,9 @@ namespace VimApi {
         }
         
         private void OnCreateSecondaryVMEx_TaskOperationCompleted(object arg) {
-            if ((this.oh != null)) {
+            if ((this.CreateSecondaryVMEx_TaskCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.oh(this, new CreateSecondaryVMEx_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.CreateSecondaryVMEx_TaskCompleted(this, new CreateSecondaryVMEx_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -621,9 +621,9 @@ namespace VimApi {
         }
         
         private void OnTurnOffFaultToleranceForVM_TaskOperationCompleted(object arg) {
-            if ((this.oi != null)) {
+            if ((this.TurnOffFaultToleranceForVM_TaskCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.oi(this, new TurnOffFaultToleranceForVM_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.TurnOffFaultToleranceForVM_TaskCompleted(this, new TurnOffFaultToleranceForVM_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         

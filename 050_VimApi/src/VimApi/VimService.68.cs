@@ -77,11 +77,11 @@ namespace VimApi {
         /// nothing further happens with the result or the error.
         /// </summary>
         private void OnDisableEvcMode_TaskOperationCompleted(object arg) {
-            if ((this.py != null)) {
+            if ((this.DisableEvcMode_TaskCompleted != null)) {
                 // The framework posts an InvokeCompletedEventArgs to this callback, so the cast
                 // matches what InvokeAsync delivers.
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.py(this, new DisableEvcMode_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.DisableEvcMode_TaskCompleted(this, new DisableEvcMode_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -135,9 +135,9 @@ namespace VimApi {
         }
         
         private void OnCheckConfigureEvcMode_TaskOperationCompleted(object arg) {
-            if ((this.pz != null)) {
+            if ((this.CheckConfigureEvcMode_TaskCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.pz(this, new CheckConfigureEvcMode_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.CheckConfigureEvcMode_TaskCompleted(this, new CheckConfigureEvcMode_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -179,9 +179,9 @@ namespace VimApi {
         }
         
         private void OnCheckAddHostEvc_TaskOperationCompleted(object arg) {
-            if ((this.qa != null)) {
+            if ((this.CheckAddHostEvc_TaskCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.qa(this, new CheckAddHostEvc_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.CheckAddHostEvc_TaskCompleted(this, new CheckAddHostEvc_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -225,9 +225,9 @@ namespace VimApi {
         }
         
         private void OnReconfigureDVPortgroup_TaskOperationCompleted(object arg) {
-            if ((this.qb != null)) {
+            if ((this.ReconfigureDVPortgroup_TaskCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.qb(this, new ReconfigureDVPortgroup_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.ReconfigureDVPortgroup_TaskCompleted(this, new ReconfigureDVPortgroup_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -269,9 +269,9 @@ namespace VimApi {
         }
         
         private void OnDVPortgroupRollback_TaskOperationCompleted(object arg) {
-            if ((this.qc != null)) {
+            if ((this.DVPortgroupRollback_TaskCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.qc(this, new DVPortgroupRollback_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.DVPortgroupRollback_TaskCompleted(this, new DVPortgroupRollback_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -330,9 +330,9 @@ namespace VimApi {
         }
         
         private void OnQueryAvailableDvsSpecOperationCompleted(object arg) {
-            if ((this.qd != null)) {
+            if ((this.QueryAvailableDvsSpecCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.qd(this, new QueryAvailableDvsSpecCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.QueryAvailableDvsSpecCompleted(this, new QueryAvailableDvsSpecCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -375,9 +375,9 @@ namespace VimApi {
         }
         
         private void OnQuerySupportedNetworkOffloadSpecOperationCompleted(object arg) {
-            if ((this.qe != null)) {
+            if ((this.QuerySupportedNetworkOffloadSpecCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.qe(this, new QuerySupportedNetworkOffloadSpecCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.QuerySupportedNetworkOffloadSpecCompleted(this, new QuerySupportedNetworkOffloadSpecCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -429,9 +429,9 @@ namespace VimApi {
         }
         
         private void OnQueryCompatibleVmnicsFromHostsOperationCompleted(object arg) {
-            if ((this.qf != null)) {
+            if ((this.QueryCompatibleVmnicsFromHostsCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.qf(this, new QueryCompatibleVmnicsFromHostsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.QueryCompatibleVmnicsFromHostsCompleted(this, new QueryCompatibleVmnicsFromHostsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -482,9 +482,9 @@ namespace VimApi {
         }
         
         private void OnQueryCompatibleHostForNewDvsOperationCompleted(object arg) {
-            if ((this.qg != null)) {
+            if ((this.QueryCompatibleHostForNewDvsCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.qg(this, new QueryCompatibleHostForNewDvsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.QueryCompatibleHostForNewDvsCompleted(this, new QueryCompatibleHostForNewDvsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -534,9 +534,9 @@ namespace VimApi {
         }
         
         private void OnQueryCompatibleHostForExistingDvsOperationCompleted(object arg) {
-            if ((this.qh != null)) {
+            if ((this.QueryCompatibleHostForExistingDvsCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.qh(this, new QueryCompatibleHostForExistingDvsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.QueryCompatibleHostForExistingDvsCompleted(this, new QueryCompatibleHostForExistingDvsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -580,9 +580,9 @@ namespace VimApi {
         }
         
         private void OnQueryDvsCompatibleHostSpecOperationCompleted(object arg) {
-            if ((this.qi != null)) {
+            if ((this.QueryDvsCompatibleHostSpecCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.qi(this, new QueryDvsCompatibleHostSpecCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.QueryDvsCompatibleHostSpecCompleted(this, new QueryDvsCompatibleHostSpecCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
     }

@@ -31,9 +31,9 @@ namespace VimApi {
         private void OnRemoveKeyOperationCompleted(object arg) {
             // With qu null the outcome is dropped, including any fault in Error, and nothing is
             // thrown.
-            if ((this.qu != null)) {
+            if ((this.RemoveKeyCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.qu(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.RemoveKeyCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -92,11 +92,11 @@ namespace VimApi {
         
         private void OnRemoveKeysOperationCompleted(object arg) {
             // With qv null the returned CryptoKeyResult array and any error are discarded.
-            if ((this.qv != null)) {
+            if ((this.RemoveKeysCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
                 // Results is passed on so RemoveKeysCompletedEventArgs can expose the returned
                 // array. When the call failed, Error carries the cause instead.
-                this.qv(this, new RemoveKeysCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.RemoveKeysCompleted(this, new RemoveKeysCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -153,12 +153,12 @@ namespace VimApi {
         }
         
         private void OnListKeysOperationCompleted(object arg) {
-            // When qw is null, the listed keys and any fault are dropped.
-            if ((this.qw != null)) {
+            // When ListKeysCompleted is null, the listed keys and any fault are dropped.
+            if ((this.ListKeysCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
                 // Results carries the CryptoKeyId array. It is meaningful only when Error is null
                 // and Cancelled is false.
-                this.qw(this, new ListKeysCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.ListKeysCompleted(this, new ListKeysCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -199,10 +199,10 @@ namespace VimApi {
         }
         
         private void OnCryptoManagerHostPrepareOperationCompleted(object arg) {
-            // When qx is null, a failed prepare goes unnoticed by the caller.
-            if ((this.qx != null)) {
+            // When CryptoManagerHostPrepareCompleted is null, a failed prepare goes unnoticed by the caller.
+            if ((this.CryptoManagerHostPrepareCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.qx(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.CryptoManagerHostPrepareCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -247,10 +247,10 @@ namespace VimApi {
         }
         
         private void OnCryptoManagerHostEnableOperationCompleted(object arg) {
-            // When qy is null, an error from the enable call is discarded.
-            if ((this.qy != null)) {
+            // When CryptoManagerHostEnableCompleted is null, an error from the enable call is discarded.
+            if ((this.CryptoManagerHostEnableCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.qy(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.CryptoManagerHostEnableCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -299,11 +299,11 @@ namespace VimApi {
         
         private void OnChangeKey_TaskOperationCompleted(object arg) {
             // With qz null the returned reference and any error are lost.
-            if ((this.qz != null)) {
+            if ((this.ChangeKey_TaskCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
                 // Results is forwarded so ChangeKey_TaskCompletedEventArgs can hand back the
                 // reference when the call succeeded.
-                this.qz(this, new ChangeKey_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.ChangeKey_TaskCompleted(this, new ChangeKey_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -343,10 +343,10 @@ namespace VimApi {
         }
         
         private void OnCryptoManagerHostDisableOperationCompleted(object arg) {
-            // When ra is null, a failed disable is not reported to the caller.
-            if ((this.ra != null)) {
+            // When CryptoManagerHostDisableCompleted is null, a failed disable is not reported to the caller.
+            if ((this.CryptoManagerHostDisableCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.ra(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.CryptoManagerHostDisableCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -393,9 +393,9 @@ namespace VimApi {
         
         private void OnGetCryptoKeyStatusOperationCompleted(object arg) {
             // With rb null the statuses and any fault are discarded.
-            if ((this.rb != null)) {
+            if ((this.GetCryptoKeyStatusCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.rb(this, new GetCryptoKeyStatusCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.GetCryptoKeyStatusCompleted(this, new GetCryptoKeyStatusCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -437,10 +437,10 @@ namespace VimApi {
         }
         
         private void OnRegisterKmipServerOperationCompleted(object arg) {
-            // When rc is null, a registration error goes unobserved.
-            if ((this.rc != null)) {
+            // When RegisterKmipServerCompleted is null, a registration error goes unobserved.
+            if ((this.RegisterKmipServerCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.rc(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.RegisterKmipServerCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -482,9 +482,9 @@ namespace VimApi {
         
         private void OnMarkDefaultOperationCompleted(object arg) {
             // With rd null, any fault from MarkDefault is dropped.
-            if ((this.rd != null)) {
+            if ((this.MarkDefaultCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.rd(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.MarkDefaultCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -525,10 +525,10 @@ namespace VimApi {
         }
         
         private void OnUpdateKmipServerOperationCompleted(object arg) {
-            // When re is null, errors from the update are not surfaced.
-            if ((this.re != null)) {
+            // When UpdateKmipServerCompleted is null, errors from the update are not surfaced.
+            if ((this.UpdateKmipServerCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.re(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.UpdateKmipServerCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -574,9 +574,9 @@ namespace VimApi {
         
         private void OnRemoveKmipServerOperationCompleted(object arg) {
             // With rf null, a failed removal is not reported.
-            if ((this.rf != null)) {
+            if ((this.RemoveKmipServerCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.rf(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.RemoveKmipServerCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -629,10 +629,10 @@ namespace VimApi {
         }
         
         private void OnListKmipServersOperationCompleted(object arg) {
-            // When rg is null, the listed clusters and any fault are dropped.
-            if ((this.rg != null)) {
+            // When ListKmipServersCompleted is null, the listed clusters and any fault are dropped.
+            if ((this.ListKmipServersCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.rg(this, new ListKmipServersCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.ListKmipServersCompleted(this, new ListKmipServersCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -680,11 +680,11 @@ namespace VimApi {
         
         private void OnRetrieveKmipServersStatus_TaskOperationCompleted(object arg) {
             // With rh null the returned reference and any error are discarded.
-            if ((this.rh != null)) {
+            if ((this.RetrieveKmipServersStatus_TaskCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
                 // Results is forwarded so the completion args can expose the
                 // ManagedObjectReference once Error is null.
-                this.rh(this, new RetrieveKmipServersStatus_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.RetrieveKmipServersStatus_TaskCompleted(this, new RetrieveKmipServersStatus_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
     }

@@ -72,11 +72,11 @@ namespace VimApi {
         /// When ri is null, the outcome, including any Error, is discarded without a trace.
         /// </summary>
         private void OnGenerateKeyOperationCompleted(object arg) {
-            if ((this.ri != null)) {
+            if ((this.GenerateKeyCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
                 // Results, Error, Cancelled and UserState are passed through unchanged. The typed
                 // arguments class decides how its result is read.
-                this.ri(this, new GenerateKeyCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.GenerateKeyCompleted(this, new GenerateKeyCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -119,9 +119,9 @@ namespace VimApi {
         }
         
         private void OnRetrieveKmipServerCertOperationCompleted(object arg) {
-            if ((this.rj != null)) {
+            if ((this.RetrieveKmipServerCertCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.rj(this, new RetrieveKmipServerCertCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.RetrieveKmipServerCertCompleted(this, new RetrieveKmipServerCertCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -168,12 +168,12 @@ namespace VimApi {
         /// When rk is null, a failed upload reported through this path is lost.
         /// </summary>
         private void OnUploadKmipServerCertOperationCompleted(object arg) {
-            if ((this.rk != null)) {
+            if ((this.UploadKmipServerCertCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
                 // The void operation has no result to carry, so plain AsyncCompletedEventArgs is
                 // raised with only Error, Cancelled and UserState. Handlers must check Error
                 // themselves.
-                this.rk(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.UploadKmipServerCertCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
 
@@ -216,9 +216,9 @@ namespace VimApi {
         }
         
         private void OnGenerateSelfSignedClientCertOperationCompleted(object arg) {
-            if ((this.rl != null)) {
+            if ((this.GenerateSelfSignedClientCertCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.rl(this, new GenerateSelfSignedClientCertCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.GenerateSelfSignedClientCertCompleted(this, new GenerateSelfSignedClientCertCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -261,9 +261,9 @@ namespace VimApi {
         }
         
         private void OnGenerateClientCsrOperationCompleted(object arg) {
-            if ((this.rm != null)) {
+            if ((this.GenerateClientCsrCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.rm(this, new GenerateClientCsrCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.GenerateClientCsrCompleted(this, new GenerateClientCsrCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -303,9 +303,9 @@ namespace VimApi {
         }
         
         private void OnRetrieveSelfSignedClientCertOperationCompleted(object arg) {
-            if ((this.rn != null)) {
+            if ((this.RetrieveSelfSignedClientCertCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.rn(this, new RetrieveSelfSignedClientCertCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.RetrieveSelfSignedClientCertCompleted(this, new RetrieveSelfSignedClientCertCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -345,9 +345,9 @@ namespace VimApi {
         }
         
         private void OnRetrieveClientCsrOperationCompleted(object arg) {
-            if ((this.ro != null)) {
+            if ((this.RetrieveClientCsrCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.ro(this, new RetrieveClientCsrCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.RetrieveClientCsrCompleted(this, new RetrieveClientCsrCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -387,9 +387,9 @@ namespace VimApi {
         }
         
         private void OnRetrieveClientCertOperationCompleted(object arg) {
-            if ((this.rp != null)) {
+            if ((this.RetrieveClientCertCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.rp(this, new RetrieveClientCertCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.RetrieveClientCertCompleted(this, new RetrieveClientCertCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -430,10 +430,10 @@ namespace VimApi {
         }
         
         private void OnUpdateSelfSignedClientCertOperationCompleted(object arg) {
-            if ((this.rq != null)) {
+            if ((this.UpdateSelfSignedClientCertCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
                 // As with the other void operations, only Error tells success from failure here.
-                this.rq(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.UpdateSelfSignedClientCertCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -473,10 +473,10 @@ namespace VimApi {
         }
         
         private void OnUpdateKmsSignedCsrClientCertOperationCompleted(object arg) {
-            if ((this.rr != null)) {
+            if ((this.UpdateKmsSignedCsrClientCertCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
                 // As with the other void operations, only Error tells success from failure here.
-                this.rr(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.UpdateKmsSignedCsrClientCertCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -523,10 +523,10 @@ namespace VimApi {
         }
         
         private void OnUploadClientCertOperationCompleted(object arg) {
-            if ((this.rs != null)) {
+            if ((this.UploadClientCertCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
                 // As with the other void operations, only Error tells success from failure here.
-                this.rs(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.UploadClientCertCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -568,11 +568,11 @@ namespace VimApi {
         }
         
         private void OnIsKmsClusterActiveOperationCompleted(object arg) {
-            if ((this.rt != null)) {
+            if ((this.IsKmsClusterActiveCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
                 // The boolean result travels inside Results. The typed arguments class is
                 // responsible for reading it.
-                this.rt(this, new IsKmsClusterActiveCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.IsKmsClusterActiveCompleted(this, new IsKmsClusterActiveCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
        

@@ -45,13 +45,13 @@ namespace VimApi {
         }
         
         private void OnUpdateIpRouteTableConfigOperationCompleted(object arg) {
-            // When xb is null the outcome is dropped, including any Error. A failed call then goes
+            // When UpdateIpRouteTableConfigCompleted is null the outcome is dropped, including any Error. A failed call then goes
             // unnoticed unless xb is set before the reply arrives.
-            if ((this.xb != null)) {
+            if ((this.UpdateIpRouteTableConfigCompleted != null)) {
                 // The base class hands InvokeCompletedEventArgs to this delegate, so the cast
                 // holds. The operation returns nothing, so Results is not passed on.
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.xb(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.UpdateIpRouteTableConfigCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
 
@@ -104,10 +104,10 @@ namespace VimApi {
         }
         
         private void OnAddVirtualSwitchOperationCompleted(object arg) {
-            // When xc is null the outcome is dropped, including any Error.
-            if ((this.xc != null)) {
+            // When AddVirtualSwitchCompleted is null the outcome is dropped, including any Error.
+            if ((this.AddVirtualSwitchCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.xc(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.AddVirtualSwitchCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -152,10 +152,10 @@ namespace VimApi {
         }
         
         private void OnRemoveVirtualSwitchOperationCompleted(object arg) {
-            // When xd is null the outcome is dropped, including any Error.
-            if ((this.xd != null)) {
+            // When RemoveVirtualSwitchCompleted is null the outcome is dropped, including any Error.
+            if ((this.RemoveVirtualSwitchCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.xd(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.RemoveVirtualSwitchCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -200,10 +200,10 @@ namespace VimApi {
         }
         
         private void OnUpdateVirtualSwitchOperationCompleted(object arg) {
-            // When xe is null the outcome is dropped, including any Error.
-            if ((this.xe != null)) {
+            // When UpdateVirtualSwitchCompleted is null the outcome is dropped, including any Error.
+            if ((this.UpdateVirtualSwitchCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.xe(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.UpdateVirtualSwitchCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -245,10 +245,10 @@ namespace VimApi {
         }
         
         private void OnAddPortGroupOperationCompleted(object arg) {
-            // When xf is null the outcome is dropped, including any Error.
-            if ((this.xf != null)) {
+            // When AddPortGroupCompleted is null the outcome is dropped, including any Error.
+            if ((this.AddPortGroupCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.xf(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.AddPortGroupCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -290,10 +290,10 @@ namespace VimApi {
         }
         
         private void OnRemovePortGroupOperationCompleted(object arg) {
-            // When xg is null the outcome is dropped, including any Error.
-            if ((this.xg != null)) {
+            // When RemovePortGroupCompleted is null the outcome is dropped, including any Error.
+            if ((this.RemovePortGroupCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.xg(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.RemovePortGroupCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -338,10 +338,10 @@ namespace VimApi {
         }
         
         private void OnUpdatePortGroupOperationCompleted(object arg) {
-            // When xh is null the outcome is dropped, including any Error.
-            if ((this.xh != null)) {
+            // When UpdatePortGroupCompleted is null the outcome is dropped, including any Error.
+            if ((this.UpdatePortGroupCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.xh(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.UpdatePortGroupCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -385,10 +385,10 @@ namespace VimApi {
         }
         
         private void OnUpdatePhysicalNicLinkSpeedOperationCompleted(object arg) {
-            // When xi is null the outcome is dropped, including any Error.
-            if ((this.xi != null)) {
+            // When UpdatePhysicalNicLinkSpeedCompleted is null the outcome is dropped, including any Error.
+            if ((this.UpdatePhysicalNicLinkSpeedCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.xi(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.UpdatePhysicalNicLinkSpeedCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -440,12 +440,12 @@ namespace VimApi {
         }
         
         private void OnQueryNetworkHintOperationCompleted(object arg) {
-            // When xj is null the returned array is dropped along with any Error.
-            if ((this.xj != null)) {
+            // When QueryNetworkHintCompleted is null the returned array is dropped along with any Error.
+            if ((this.QueryNetworkHintCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
                 // Results is passed on so the typed args can expose the returned array. The calls
                 // that return nothing pass no results.
-                this.xj(this, new QueryNetworkHintCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.QueryNetworkHintCompleted(this, new QueryNetworkHintCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -495,11 +495,11 @@ namespace VimApi {
         }
         
         private void OnAddVirtualNicOperationCompleted(object arg) {
-            // When xk is null the returned string is dropped along with any Error.
-            if ((this.xk != null)) {
+            // When AddVirtualNicCompleted is null the returned string is dropped along with any Error.
+            if ((this.AddVirtualNicCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
                 // The typed args carry Results so the returned string reaches the handler.
-                this.xk(this, new AddVirtualNicCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.AddVirtualNicCompleted(this, new AddVirtualNicCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -541,10 +541,10 @@ namespace VimApi {
         }
         
         private void OnRemoveVirtualNicOperationCompleted(object arg) {
-            // When xl is null the outcome is dropped, including any Error.
-            if ((this.xl != null)) {
+            // When RemoveVirtualNicCompleted is null the outcome is dropped, including any Error.
+            if ((this.RemoveVirtualNicCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.xl(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.RemoveVirtualNicCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -588,10 +588,10 @@ namespace VimApi {
         }
         
         private void OnUpdateVirtualNicOperationCompleted(object arg) {
-            // When xm is null the outcome is dropped, including any Error.
-            if ((this.xm != null)) {
+            // When UpdateVirtualNicCompleted is null the outcome is dropped, including any Error.
+            if ((this.UpdateVirtualNicCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.xm(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.UpdateVirtualNicCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -641,11 +641,11 @@ namespace VimApi {
         }
         
         private void OnAddServiceConsoleVirtualNicOperationCompleted(object arg) {
-            // When xn is null the returned string is dropped along with any Error.
-            if ((this.xn != null)) {
+            // When AddServiceConsoleVirtualNicCompleted is null the returned string is dropped along with any Error.
+            if ((this.AddServiceConsoleVirtualNicCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
                 // Results is passed so the typed args can expose the returned string.
-                this.xn(this, new AddServiceConsoleVirtualNicCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.AddServiceConsoleVirtualNicCompleted(this, new AddServiceConsoleVirtualNicCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         

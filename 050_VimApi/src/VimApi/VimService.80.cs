@@ -18,9 +18,9 @@ namespace VimApi {
         }
         
         private void OnRemoveServiceConsoleVirtualNicOperationCompleted(object arg) {
-            if ((this.xo != null)) {
+            if ((this.RemoveServiceConsoleVirtualNicCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.xo(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.RemoveServiceConsoleVirtualNicCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -63,9 +63,9 @@ namespace VimApi {
         }
         
         private void OnUpdateServiceConsoleVirtualNicOperationCompleted(object arg) {
-            if ((this.xp != null)) {
+            if ((this.UpdateServiceConsoleVirtualNicCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.xp(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.UpdateServiceConsoleVirtualNicCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -105,9 +105,9 @@ namespace VimApi {
         }
         
         private void OnRestartServiceConsoleVirtualNicOperationCompleted(object arg) {
-            if ((this.xq != null)) {
+            if ((this.RestartServiceConsoleVirtualNicCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.xq(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.RestartServiceConsoleVirtualNicCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -144,9 +144,9 @@ namespace VimApi {
         }
         
         private void OnRefreshNetworkSystemOperationCompleted(object arg) {
-            if ((this.xr != null)) {
+            if ((this.RefreshNetworkSystemCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.xr(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.RefreshNetworkSystemCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -189,9 +189,9 @@ namespace VimApi {
         }
         
         private void OnCreateNvdimmNamespace_TaskOperationCompleted(object arg) {
-            if ((this.xs != null)) {
+            if ((this.CreateNvdimmNamespace_TaskCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.xs(this, new CreateNvdimmNamespace_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.CreateNvdimmNamespace_TaskCompleted(this, new CreateNvdimmNamespace_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -234,9 +234,9 @@ namespace VimApi {
         }
         
         private void OnCreateNvdimmPMemNamespace_TaskOperationCompleted(object arg) {
-            if ((this.xt != null)) {
+            if ((this.CreateNvdimmPMemNamespace_TaskCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.xt(this, new CreateNvdimmPMemNamespace_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.CreateNvdimmPMemNamespace_TaskCompleted(this, new CreateNvdimmPMemNamespace_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -279,9 +279,9 @@ namespace VimApi {
         }
         
         private void OnDeleteNvdimmNamespace_TaskOperationCompleted(object arg) {
-            if ((this.xu != null)) {
+            if ((this.DeleteNvdimmNamespace_TaskCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.xu(this, new DeleteNvdimmNamespace_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.DeleteNvdimmNamespace_TaskCompleted(this, new DeleteNvdimmNamespace_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -321,9 +321,9 @@ namespace VimApi {
         }
         
         private void OnDeleteNvdimmBlockNamespaces_TaskOperationCompleted(object arg) {
-            if ((this.xv != null)) {
+            if ((this.DeleteNvdimmBlockNamespaces_TaskCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.xv(this, new DeleteNvdimmBlockNamespaces_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.DeleteNvdimmBlockNamespaces_TaskCompleted(this, new DeleteNvdimmBlockNamespaces_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -372,9 +372,9 @@ namespace VimApi {
         }
         
         private void OnCheckHostPatch_TaskOperationCompleted(object arg) {
-            if ((this.xw != null)) {
+            if ((this.CheckHostPatch_TaskCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.xw(this, new CheckHostPatch_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.CheckHostPatch_TaskCompleted(this, new CheckHostPatch_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -420,9 +420,9 @@ namespace VimApi {
         }
         
         private void OnScanHostPatch_TaskOperationCompleted(object arg) {
-            if ((this.xx != null)) {
+            if ((this.ScanHostPatch_TaskCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.xx(this, new ScanHostPatch_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.ScanHostPatch_TaskCompleted(this, new ScanHostPatch_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -471,9 +471,9 @@ namespace VimApi {
         }
         
         private void OnScanHostPatchV2_TaskOperationCompleted(object arg) {
-            if ((this.xy != null)) {
+            if ((this.ScanHostPatchV2_TaskCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.xy(this, new ScanHostPatchV2_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.ScanHostPatchV2_TaskCompleted(this, new ScanHostPatchV2_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -525,9 +525,9 @@ namespace VimApi {
         }
         
         private void OnStageHostPatch_TaskOperationCompleted(object arg) {
-            if ((this.xz != null)) {
+            if ((this.StageHostPatch_TaskCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.xz(this, new StageHostPatch_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.StageHostPatch_TaskCompleted(this, new StageHostPatch_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
     }

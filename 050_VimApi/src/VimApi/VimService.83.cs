@@ -62,14 +62,14 @@ namespace VimApi {
         /// InvokeAsync produced.
         /// </summary>
         private void OnUpdateInternetScsiAuthenticationPropertiesOperationCompleted(object arg) {
-            // When zn is null, nothing is raised and the outcome is dropped, including any Error
+            // When UpdateInternetScsiAuthenticationPropertiesCompleted is null, nothing is raised and the outcome is dropped, including any Error
             // from the server.
-            if ((this.zn != null)) {
+            if ((this.UpdateInternetScsiAuthenticationPropertiesCompleted != null)) {
                 // Results is not read because the operation returns nothing. Only the error, the
                 // cancel flag and the user state are passed on.
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
                 // The sender is this client instance, not the object referenced by _this.
-                this.zn(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.UpdateInternetScsiAuthenticationPropertiesCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -122,10 +122,10 @@ namespace VimApi {
         }
         
         private void OnUpdateInternetScsiDigestPropertiesOperationCompleted(object arg) {
-            // When zo is null, the outcome is dropped unseen.
-            if ((this.zo != null)) {
+            // When UpdateInternetScsiDigestPropertiesCompleted is null, the outcome is dropped unseen.
+            if ((this.UpdateInternetScsiDigestPropertiesCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.zo(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.UpdateInternetScsiDigestPropertiesCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -176,10 +176,10 @@ namespace VimApi {
         }
         
         private void OnUpdateInternetScsiAdvancedOptionsOperationCompleted(object arg) {
-            // When zp is null, an Error from the server is dropped here.
-            if ((this.zp != null)) {
+            // When UpdateInternetScsiAdvancedOptionsCompleted is null, an Error from the server is dropped here.
+            if ((this.UpdateInternetScsiAdvancedOptionsCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.zp(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.UpdateInternetScsiAdvancedOptionsCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -228,9 +228,9 @@ namespace VimApi {
         }
         
         private void OnUpdateInternetScsiIPPropertiesOperationCompleted(object arg) {
-            if ((this.zq != null)) {
+            if ((this.UpdateInternetScsiIPPropertiesCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.zq(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.UpdateInternetScsiIPPropertiesCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -276,9 +276,9 @@ namespace VimApi {
         }
         
         private void OnUpdateInternetScsiNameOperationCompleted(object arg) {
-            if ((this.zr != null)) {
+            if ((this.UpdateInternetScsiNameCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.zr(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.UpdateInternetScsiNameCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -322,9 +322,9 @@ namespace VimApi {
         }
         
         private void OnUpdateInternetScsiAliasOperationCompleted(object arg) {
-            if ((this.zs != null)) {
+            if ((this.UpdateInternetScsiAliasCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.zs(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.UpdateInternetScsiAliasCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -370,10 +370,10 @@ namespace VimApi {
         }
         
         private void OnAddInternetScsiSendTargetsOperationCompleted(object arg) {
-            // When zt is null, the outcome of adding send targets is dropped.
-            if ((this.zt != null)) {
+            // When AddInternetScsiSendTargetsCompleted is null, the outcome of adding send targets is dropped.
+            if ((this.AddInternetScsiSendTargetsCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.zt(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.AddInternetScsiSendTargetsCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -431,10 +431,10 @@ namespace VimApi {
         }
         
         private void OnRemoveInternetScsiSendTargetsOperationCompleted(object arg) {
-            // When zu is null, the outcome of removing send targets is dropped.
-            if ((this.zu != null)) {
+            // When RemoveInternetScsiSendTargetsCompleted is null, the outcome of removing send targets is dropped.
+            if ((this.RemoveInternetScsiSendTargetsCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.zu(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.RemoveInternetScsiSendTargetsCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -481,9 +481,9 @@ namespace VimApi {
         }
         
         private void OnAddInternetScsiStaticTargetsOperationCompleted(object arg) {
-            if ((this.zv != null)) {
+            if ((this.AddInternetScsiStaticTargetsCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.zv(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.AddInternetScsiStaticTargetsCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -528,10 +528,10 @@ namespace VimApi {
         }
         
         private void OnRemoveInternetScsiStaticTargetsOperationCompleted(object arg) {
-            // When zw is null, the outcome of removing static targets is dropped.
-            if ((this.zw != null)) {
+            // When RemoveInternetScsiStaticTargetsCompleted is null, the outcome of removing static targets is dropped.
+            if ((this.RemoveInternetScsiStaticTargetsCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.zw(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.RemoveInternetScsiStaticTargetsCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -574,10 +574,10 @@ namespace VimApi {
         }
         
         private void OnEnableMultipathPathOperationCompleted(object arg) {
-            // When zx is null, the outcome of enabling the path is dropped.
-            if ((this.zx != null)) {
+            // When EnableMultipathPathCompleted is null, the outcome of enabling the path is dropped.
+            if ((this.EnableMultipathPathCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.zx(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.EnableMultipathPathCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
 

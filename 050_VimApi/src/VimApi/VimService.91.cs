@@ -35,13 +35,13 @@ namespace VimApi {
         private void OnRetrieveAnswerFileOperationCompleted(object arg) {
             // With aek null the outcome is dropped, and so is any error: nothing is raised and
             // nothing is thrown.
-            if ((this.aek != null)) {
+            if ((this.RetrieveAnswerFileCompleted != null)) {
                 // The cast holds only while this method is passed to InvokeAsync as its completion
                 // callback, which hands it an InvokeCompletedEventArgs.
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
                 // Results, Error, Cancelled and UserState are forwarded as received. Handlers
                 // should check Error and Cancelled before reading the result.
-                this.aek(this, new RetrieveAnswerFileCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.RetrieveAnswerFileCompleted(this, new RetrieveAnswerFileCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -108,9 +108,9 @@ namespace VimApi {
         /// discarded.
         /// </summary>
         private void OnRetrieveAnswerFileForProfileOperationCompleted(object arg) {
-            if ((this.ael != null)) {
+            if ((this.RetrieveAnswerFileForProfileCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.ael(this, new RetrieveAnswerFileForProfileCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.RetrieveAnswerFileForProfileCompleted(this, new RetrieveAnswerFileForProfileCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -156,9 +156,9 @@ namespace VimApi {
         }
         
         private void OnExportAnswerFile_TaskOperationCompleted(object arg) {
-            if ((this.aem != null)) {
+            if ((this.ExportAnswerFile_TaskCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.aem(this, new ExportAnswerFile_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.ExportAnswerFile_TaskCompleted(this, new ExportAnswerFile_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -206,9 +206,9 @@ namespace VimApi {
         }
         
         private void OnCheckAnswerFileStatus_TaskOperationCompleted(object arg) {
-            if ((this.aen != null)) {
+            if ((this.CheckAnswerFileStatus_TaskCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.aen(this, new CheckAnswerFileStatus_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.CheckAnswerFileStatus_TaskCompleted(this, new CheckAnswerFileStatus_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -255,9 +255,9 @@ namespace VimApi {
         }
         
         private void OnQueryAnswerFileStatusOperationCompleted(object arg) {
-            if ((this.aeo != null)) {
+            if ((this.QueryAnswerFileStatusCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.aeo(this, new QueryAnswerFileStatusCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.QueryAnswerFileStatusCompleted(this, new QueryAnswerFileStatusCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -304,9 +304,9 @@ namespace VimApi {
         }
         
         private void OnRetrieveHostCustomizationsOperationCompleted(object arg) {
-            if ((this.aep != null)) {
+            if ((this.RetrieveHostCustomizationsCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.aep(this, new RetrieveHostCustomizationsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.RetrieveHostCustomizationsCompleted(this, new RetrieveHostCustomizationsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -354,9 +354,9 @@ namespace VimApi {
         }
         
         private void OnRetrieveHostCustomizationsForProfileOperationCompleted(object arg) {
-            if ((this.aeq != null)) {
+            if ((this.RetrieveHostCustomizationsForProfileCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.aeq(this, new RetrieveHostCustomizationsForProfileCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.RetrieveHostCustomizationsForProfileCompleted(this, new RetrieveHostCustomizationsForProfileCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -401,9 +401,9 @@ namespace VimApi {
         }
         
         private void OnGenerateHostConfigTaskSpec_TaskOperationCompleted(object arg) {
-            if ((this.aer != null)) {
+            if ((this.GenerateHostConfigTaskSpec_TaskCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.aer(this, new GenerateHostConfigTaskSpec_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.GenerateHostConfigTaskSpec_TaskCompleted(this, new GenerateHostConfigTaskSpec_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -448,9 +448,9 @@ namespace VimApi {
         }
         
         private void OnApplyEntitiesConfig_TaskOperationCompleted(object arg) {
-            if ((this.aet != null)) {
+            if ((this.ApplyEntitiesConfig_TaskCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.aet(this, new ApplyEntitiesConfig_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.ApplyEntitiesConfig_TaskCompleted(this, new ApplyEntitiesConfig_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -524,10 +524,10 @@ namespace VimApi {
         }
         
         private void OnValidateHostProfileComposition_TaskOperationCompleted(object arg) {
-            // When aeu is null the completed reference is dropped, as for the other operations.
-            if ((this.aeu != null)) {
+            // When ValidateHostProfileComposition_TaskCompleted is null the completed reference is dropped, as for the other operations.
+            if ((this.ValidateHostProfileComposition_TaskCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.aeu(this, new ValidateHostProfileComposition_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.ValidateHostProfileComposition_TaskCompleted(this, new ValidateHostProfileComposition_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -595,9 +595,9 @@ namespace VimApi {
         private void OnCompositeHostProfile_TaskOperationCompleted(object arg) {
             // Raises the completion only when aev is non-null. Otherwise the task reference, or
             // any error, is discarded.
-            if ((this.aev != null)) {
+            if ((this.CompositeHostProfile_TaskCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.aev(this, new CompositeHostProfile_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.CompositeHostProfile_TaskCompleted(this, new CompositeHostProfile_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
     }

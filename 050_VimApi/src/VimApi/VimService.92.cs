@@ -62,11 +62,11 @@ namespace VimApi {
         /// attached to aew, the outcome is dropped, including any error.
         /// </summary>
         private void OnRemoveScheduledTaskOperationCompleted(object arg) {
-            if ((this.aew != null)) {
+            if ((this.RemoveScheduledTaskCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
                 // The operation returns nothing, so plain AsyncCompletedEventArgs carrying error,
                 // cancellation and user state are enough; Results is not read.
-                this.aew(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.RemoveScheduledTaskCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -115,9 +115,9 @@ namespace VimApi {
         private void OnReconfigureScheduledTaskOperationCompleted(object arg) {
             // With nothing attached to aex, the result of the asynchronous reconfigure is lost,
             // including any error.
-            if ((this.aex != null)) {
+            if ((this.ReconfigureScheduledTaskCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.aex(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.ReconfigureScheduledTaskCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -158,9 +158,9 @@ namespace VimApi {
         
         private void OnRunScheduledTaskOperationCompleted(object arg) {
             // With nothing attached to aey, the outcome is discarded.
-            if ((this.aey != null)) {
+            if ((this.RunScheduledTaskCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.aey(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.RunScheduledTaskCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -216,9 +216,9 @@ namespace VimApi {
         private void OnCreateScheduledTaskOperationCompleted(object arg) {
             // aez receives typed args built from the raw Results array. Results is passed as given
             // even when Error is set.
-            if ((this.aez != null)) {
+            if ((this.CreateScheduledTaskCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.aez(this, new CreateScheduledTaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.CreateScheduledTaskCompleted(this, new CreateScheduledTaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -267,9 +267,9 @@ namespace VimApi {
         private void OnRetrieveEntityScheduledTaskOperationCompleted(object arg) {
             // With nothing attached to afa, the retrieved references are dropped along with any
             // error.
-            if ((this.afa != null)) {
+            if ((this.RetrieveEntityScheduledTaskCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.afa(this, new RetrieveEntityScheduledTaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.RetrieveEntityScheduledTaskCompleted(this, new RetrieveEntityScheduledTaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -321,9 +321,9 @@ namespace VimApi {
         
         private void OnCreateObjectScheduledTaskOperationCompleted(object arg) {
             // With nothing attached to afb, the created reference and any error are lost.
-            if ((this.afb != null)) {
+            if ((this.CreateObjectScheduledTaskCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.afb(this, new CreateObjectScheduledTaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.CreateObjectScheduledTaskCompleted(this, new CreateObjectScheduledTaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -370,9 +370,9 @@ namespace VimApi {
         
         private void OnRetrieveObjectScheduledTaskOperationCompleted(object arg) {
             // With nothing attached to afc, the result is discarded.
-            if ((this.afc != null)) {
+            if ((this.RetrieveObjectScheduledTaskCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.afc(this, new RetrieveObjectScheduledTaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.RetrieveObjectScheduledTaskCompleted(this, new RetrieveObjectScheduledTaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -420,9 +420,9 @@ namespace VimApi {
         
         private void OnMarkServiceProviderEntitiesOperationCompleted(object arg) {
             // With nothing attached to afd, the outcome of the mark call is dropped.
-            if ((this.afd != null)) {
+            if ((this.MarkServiceProviderEntitiesCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.afd(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.MarkServiceProviderEntitiesCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -468,9 +468,9 @@ namespace VimApi {
         
         private void OnUnmarkServiceProviderEntitiesOperationCompleted(object arg) {
             // With nothing attached to afe, the outcome of the unmark call is dropped.
-            if ((this.afe != null)) {
+            if ((this.UnmarkServiceProviderEntitiesCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.afe(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.UnmarkServiceProviderEntitiesCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -514,9 +514,9 @@ namespace VimApi {
         
         private void OnRetrieveServiceProviderEntitiesOperationCompleted(object arg) {
             // With nothing attached to aff, the returned references are lost.
-            if ((this.aff != null)) {
+            if ((this.RetrieveServiceProviderEntitiesCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.aff(this, new RetrieveServiceProviderEntitiesCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.RetrieveServiceProviderEntitiesCompleted(this, new RetrieveServiceProviderEntitiesCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -565,9 +565,9 @@ namespace VimApi {
         
         private void OnprepareVcha_TaskOperationCompleted(object arg) {
             // With nothing attached to afg, the returned reference and any error are dropped.
-            if ((this.afg != null)) {
+            if ((this.prepareVcha_TaskCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.afg(this, new prepareVcha_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.prepareVcha_TaskCompleted(this, new prepareVcha_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -615,9 +615,9 @@ namespace VimApi {
         
         private void OndeployVcha_TaskOperationCompleted(object arg) {
             // With nothing attached to afh, the outcome of the deploy call is lost.
-            if ((this.afh != null)) {
+            if ((this.deployVcha_TaskCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.afh(this, new deployVcha_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.deployVcha_TaskCompleted(this, new deployVcha_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -665,9 +665,9 @@ namespace VimApi {
         
         private void OnconfigureVcha_TaskOperationCompleted(object arg) {
             // With nothing attached to afi, the outcome of the configure call is lost.
-            if ((this.afi != null)) {
+            if ((this.configureVcha_TaskCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.afi(this, new configureVcha_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.configureVcha_TaskCompleted(this, new configureVcha_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
     }

@@ -81,12 +81,12 @@ namespace VimApi {
         /// are dropped without being thrown.
         /// </summary>
         private void OncreatePassiveNode_TaskOperationCompleted(object arg) {
-            if ((this.afj != null)) {
+            if ((this.createPassiveNode_TaskCompleted != null)) {
                 // InvokeAsync hands back an InvokeCompletedEventArgs carrying the raw result
                 // array, the error and the cancel flag. Subscribers must check Error and Cancelled
                 // before reading the result.
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.afj(this, new createPassiveNode_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.createPassiveNode_TaskCompleted(this, new createPassiveNode_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -146,9 +146,9 @@ namespace VimApi {
         
         private void OncreateWitnessNode_TaskOperationCompleted(object arg) {
             // Without a handler on afk, the outcome is discarded silently.
-            if ((this.afk != null)) {
+            if ((this.createWitnessNode_TaskCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.afk(this, new createWitnessNode_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.createWitnessNode_TaskCompleted(this, new createWitnessNode_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -190,9 +190,9 @@ namespace VimApi {
         
         private void OngetVchaConfigOperationCompleted(object arg) {
             // Without a handler on afl, the result and any error are discarded.
-            if ((this.afl != null)) {
+            if ((this.getVchaConfigCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.afl(this, new getVchaConfigCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.getVchaConfigCompleted(this, new getVchaConfigCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
 
@@ -239,10 +239,10 @@ namespace VimApi {
         private void OndestroyVcha_TaskOperationCompleted(object arg)
         {
             // Without a handler on afm, the result and any error are discarded.
-            if ((this.afm != null))
+            if ((this.destroyVcha_TaskCompleted != null))
             {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.afm(this, new destroyVcha_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.destroyVcha_TaskCompleted(this, new destroyVcha_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
 
@@ -293,10 +293,10 @@ namespace VimApi {
         private void OnsetClusterMode_TaskOperationCompleted(object arg)
         {
             // Without a handler on afn, the result and any error are discarded.
-            if ((this.afn != null))
+            if ((this.setClusterMode_TaskCompleted != null))
             {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.afn(this, new setClusterMode_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.setClusterMode_TaskCompleted(this, new setClusterMode_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
 
@@ -336,9 +336,9 @@ namespace VimApi {
         
         private void OngetClusterModeOperationCompleted(object arg) {
             // Without a handler on afo, the result and any error are discarded.
-            if ((this.afo != null)) {
+            if ((this.getClusterModeCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.afo(this, new getClusterModeCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.getClusterModeCompleted(this, new getClusterModeCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
 
@@ -382,10 +382,10 @@ namespace VimApi {
         private void OnGetVchaClusterHealthOperationCompleted(object arg)
         {
             // Without a handler on afp, the result and any error are discarded.
-            if ((this.afp != null))
+            if ((this.GetVchaClusterHealthCompleted != null))
             {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.afp(this, new GetVchaClusterHealthCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.GetVchaClusterHealthCompleted(this, new GetVchaClusterHealthCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
 
@@ -435,10 +435,10 @@ namespace VimApi {
         private void OninitiateFailover_TaskOperationCompleted(object arg)
         {
             // Without a handler on afq, the result and any error are discarded.
-            if ((this.afq != null))
+            if ((this.initiateFailover_TaskCompleted != null))
             {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.afq(this, new initiateFailover_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.initiateFailover_TaskCompleted(this, new initiateFailover_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
 
@@ -482,9 +482,9 @@ namespace VimApi {
         
         private void OnOpenInventoryViewFolderOperationCompleted(object arg) {
             // Without a handler on afr, the result and any error are discarded.
-            if ((this.afr != null)) {
+            if ((this.OpenInventoryViewFolderCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.afr(this, new OpenInventoryViewFolderCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.OpenInventoryViewFolderCompleted(this, new OpenInventoryViewFolderCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -527,9 +527,9 @@ namespace VimApi {
         
         private void OnCloseInventoryViewFolderOperationCompleted(object arg) {
             // Without a handler on afs, the result and any error are discarded.
-            if ((this.afs != null)) {
+            if ((this.CloseInventoryViewFolderCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.afs(this, new CloseInventoryViewFolderCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.CloseInventoryViewFolderCompleted(this, new CloseInventoryViewFolderCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
 
@@ -578,9 +578,9 @@ namespace VimApi {
         
         private void OnModifyListViewOperationCompleted(object arg) {
             // Without a handler on aft, the result and any error are discarded.
-            if ((this.aft != null)) {
+            if ((this.ModifyListViewCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.aft(this, new ModifyListViewCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.ModifyListViewCompleted(this, new ModifyListViewCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -622,9 +622,9 @@ namespace VimApi {
         
         private void OnResetListViewOperationCompleted(object arg) {
             // Without a handler on afu, the result and any error are discarded.
-            if ((this.afu != null)) {
+            if ((this.ResetListViewCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.afu(this, new ResetListViewCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.ResetListViewCompleted(this, new ResetListViewCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -668,11 +668,11 @@ namespace VimApi {
         
         private void OnResetListViewFromViewOperationCompleted(object arg) {
             // Without a handler on afv, any error from the call is discarded.
-            if ((this.afv != null)) {
+            if ((this.ResetListViewFromViewCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
                 // With no result to carry, the plain AsyncCompletedEventArgs is used. Only Error,
                 // Cancelled and UserState reach the handler.
-                this.afv(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.ResetListViewFromViewCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
     }

@@ -59,14 +59,14 @@ namespace VimApi {
         private void OnDestroyViewOperationCompleted(object arg) {
             // With no handler attached, the completion, including any error, is dropped without
             // notice.
-            if ((this.afw != null)) {
+            if ((this.DestroyViewCompleted != null)) {
                 // arg is the InvokeCompletedEventArgs that InvokeAsync hands to the registered
                 // callback.
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
                 // DestroyView returns nothing, so plain AsyncCompletedEventArgs carries only the
                 // error, the cancel flag and the user state. A fault arrives in Error rather than
                 // being thrown.
-                this.afw(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.DestroyViewCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -104,12 +104,12 @@ namespace VimApi {
         }
         
         private void OnCreateInventoryViewOperationCompleted(object arg) {
-            if ((this.afx != null)) {
+            if ((this.CreateInventoryViewCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
                 // The whole Results array is passed on, and the event args read the return value
                 // from it. An error or cancellation is reported through Error and Cancelled rather
                 // than thrown.
-                this.afx(this, new CreateInventoryViewCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.CreateInventoryViewCompleted(this, new CreateInventoryViewCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -156,9 +156,9 @@ namespace VimApi {
         }
         
         private void OnCreateContainerViewOperationCompleted(object arg) {
-            if ((this.afy != null)) {
+            if ((this.CreateContainerViewCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.afy(this, new CreateContainerViewCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.CreateContainerViewCompleted(this, new CreateContainerViewCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -198,9 +198,9 @@ namespace VimApi {
         }
         
         private void OnCreateListViewOperationCompleted(object arg) {
-            if ((this.afz != null)) {
+            if ((this.CreateListViewCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.afz(this, new CreateListViewCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.CreateListViewCompleted(this, new CreateListViewCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -242,9 +242,9 @@ namespace VimApi {
         }
         
         private void OnCreateListViewFromViewOperationCompleted(object arg) {
-            if ((this.aga != null)) {
+            if ((this.CreateListViewFromViewCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.aga(this, new CreateListViewFromViewCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.CreateListViewFromViewCompleted(this, new CreateListViewFromViewCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -296,9 +296,9 @@ namespace VimApi {
         }
         
         private void OnCustomizeGuest_TaskOperationCompleted(object arg) {
-            if ((this.agb != null)) {
+            if ((this.CustomizeGuest_TaskCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.agb(this, new CustomizeGuest_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.CustomizeGuest_TaskCompleted(this, new CustomizeGuest_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -340,9 +340,9 @@ namespace VimApi {
         }
         
         private void OnStartGuestNetwork_TaskOperationCompleted(object arg) {
-            if ((this.agc != null)) {
+            if ((this.StartGuestNetwork_TaskCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.agc(this, new StartGuestNetwork_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.StartGuestNetwork_TaskCompleted(this, new StartGuestNetwork_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -385,9 +385,9 @@ namespace VimApi {
         }
         
         private void OnAbortCustomization_TaskOperationCompleted(object arg) {
-            if ((this.agd != null)) {
+            if ((this.AbortCustomization_TaskCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.agd(this, new AbortCustomization_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.AbortCustomization_TaskCompleted(this, new AbortCustomization_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -444,9 +444,9 @@ namespace VimApi {
         }
         
         private void OnRevertToSnapshot_TaskOperationCompleted(object arg) {
-            if ((this.age != null)) {
+            if ((this.RevertToSnapshot_TaskCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.age(this, new RevertToSnapshot_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.RevertToSnapshot_TaskCompleted(this, new RevertToSnapshot_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -497,9 +497,9 @@ namespace VimApi {
         }
         
         private void OnRemoveSnapshot_TaskOperationCompleted(object arg) {
-            if ((this.agf != null)) {
+            if ((this.RemoveSnapshot_TaskCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.agf(this, new RemoveSnapshot_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.RemoveSnapshot_TaskCompleted(this, new RemoveSnapshot_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -539,11 +539,11 @@ namespace VimApi {
         }
         
         private void OnRenameSnapshotOperationCompleted(object arg) {
-            if ((this.agg != null)) {
+            if ((this.RenameSnapshotCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
                 // RenameSnapshot returns nothing, so the plain AsyncCompletedEventArgs is used and
                 // only Error, Cancelled and UserState are reported.
-                this.agg(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.RenameSnapshotCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
 
@@ -579,9 +579,9 @@ namespace VimApi {
         }
         
         private void OnExportSnapshotOperationCompleted(object arg) {
-            if ((this.agh != null)) {
+            if ((this.ExportSnapshotCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.agh(this, new ExportSnapshotCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.ExportSnapshotCompleted(this, new ExportSnapshotCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
 

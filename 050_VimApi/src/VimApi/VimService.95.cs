@@ -40,11 +40,11 @@ namespace VimApi {
         /// or its error.
         /// </summary>
         private void OnCheckCompatibility_TaskOperationCompleted(object arg) {
-            if ((this.agi != null)) {
+            if ((this.CheckCompatibility_TaskCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
                 // Error, Cancelled and UserState pass through unchanged. Results is the same
                 // object[] that the blocking method reads at index 0.
-                this.agi(this, new CheckCompatibility_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.CheckCompatibility_TaskCompleted(this, new CheckCompatibility_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -114,9 +114,9 @@ namespace VimApi {
         }
         
         private void OnCheckVmConfig_TaskOperationCompleted(object arg) {
-            if ((this.agj != null)) {
+            if ((this.CheckVmConfig_TaskCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.agj(this, new CheckVmConfig_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.CheckVmConfig_TaskCompleted(this, new CheckVmConfig_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -170,9 +170,9 @@ namespace VimApi {
         }
         
         private void OnCheckPowerOn_TaskOperationCompleted(object arg) {
-            if ((this.agk != null)) {
+            if ((this.CheckPowerOn_TaskCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.agk(this, new CheckPowerOn_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.CheckPowerOn_TaskCompleted(this, new CheckPowerOn_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -218,9 +218,9 @@ namespace VimApi {
         }
         
         private void OnQueryVMotionCompatibilityEx_TaskOperationCompleted(object arg) {
-            if ((this.agl != null)) {
+            if ((this.QueryVMotionCompatibilityEx_TaskCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.agl(this, new QueryVMotionCompatibilityEx_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.QueryVMotionCompatibilityEx_TaskCompleted(this, new QueryVMotionCompatibilityEx_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
 
@@ -289,9 +289,9 @@ namespace VimApi {
         private void OnCheckMigrate_TaskOperationCompleted(object arg) {
             // Same rule as the other completion handlers: with agm null the outcome of the check
             // is discarded.
-            if ((this.agm != null)) {
+            if ((this.CheckMigrate_TaskCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.agm(this, new CheckMigrate_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.CheckMigrate_TaskCompleted(this, new CheckMigrate_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -343,9 +343,9 @@ namespace VimApi {
         }
         
         private void OnCheckRelocate_TaskOperationCompleted(object arg) {
-            if ((this.agn != null)) {
+            if ((this.CheckRelocate_TaskCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.agn(this, new CheckRelocate_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.CheckRelocate_TaskCompleted(this, new CheckRelocate_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -402,9 +402,9 @@ namespace VimApi {
         }
         
         private void OnCheckClone_TaskOperationCompleted(object arg) {
-            if ((this.ago != null)) {
+            if ((this.CheckClone_TaskCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.ago(this, new CheckClone_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.CheckClone_TaskCompleted(this, new CheckClone_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -453,9 +453,9 @@ namespace VimApi {
         }
         
         private void OnCheckInstantClone_TaskOperationCompleted(object arg) {
-            if ((this.agp != null)) {
+            if ((this.CheckInstantClone_TaskCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.agp(this, new CheckInstantClone_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.CheckInstantClone_TaskCompleted(this, new CheckInstantClone_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
 
@@ -517,12 +517,12 @@ namespace VimApi {
         }
         
         private void OnAddGuestAliasOperationCompleted(object arg) {
-            if ((this.agq != null)) {
+            if ((this.AddGuestAliasCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
                 // AsyncCompletedEventArgs carries no result, which matches the void AddGuestAlias.
                 // Only Error, Cancelled and UserState reach agq, so callers must check Error to
                 // learn whether the alias was added.
-                this.agq(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.AddGuestAliasCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -576,10 +576,10 @@ namespace VimApi {
         }
         
         private void OnRemoveGuestAliasOperationCompleted(object arg) {
-            if ((this.agr != null)) {
+            if ((this.RemoveGuestAliasCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
                 // As with agq, a null agr drops the outcome, including any error from the removal.
-                this.agr(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.RemoveGuestAliasCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -631,10 +631,10 @@ namespace VimApi {
         }
         
         private void OnRemoveGuestAliasByCertOperationCompleted(object arg) {
-            if ((this.ags != null)) {
+            if ((this.RemoveGuestAliasByCertCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
                 // A null ags drops the completion and its error.
-                this.ags(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.RemoveGuestAliasByCertCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
 

@@ -12,13 +12,13 @@ namespace VimApi {
         /// <remarks/>
         private void OnHostSetVStorageObjectControlFlagsOperationCompleted(object arg) {
             // InvokeAsync posts this callback back through the SynchronizationContext captured
-            // when the call began, so aik runs there, for example on a UI thread. When aik is null
+            // when the call began, so aik runs there, for example on a UI thread. When HostSetVStorageObjectControlFlagsCompleted is null
             // the completion is dropped, including any error.
-            if ((this.aik != null)) {
+            if ((this.HostSetVStorageObjectControlFlagsCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
                 // The operation returns nothing, so plain AsyncCompletedEventArgs is raised and
                 // invokeArgs.Results is not passed on.
-                this.aik(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.HostSetVStorageObjectControlFlagsCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -83,13 +83,13 @@ namespace VimApi {
         }
         
         private void OnHostClearVStorageObjectControlFlagsOperationCompleted(object arg) {
-            if ((this.ail != null)) {
+            if ((this.HostClearVStorageObjectControlFlagsCompleted != null)) {
                 // The argument is the InvokeCompletedEventArgs that InvokeAsync built, carrying
                 // Error, Cancelled and the caller's UserState.
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
                 // Runs on the captured context; with no ail attached, a failure of this call goes
                 // unreported.
-                this.ail(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.HostClearVStorageObjectControlFlagsCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -140,11 +140,11 @@ namespace VimApi {
         }
         
         private void OnHostReconcileDatastoreInventory_TaskOperationCompleted(object arg) {
-            if ((this.aim != null)) {
+            if ((this.HostReconcileDatastoreInventory_TaskCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
                 // Results is passed on so the typed arguments can expose the returned reference;
                 // the other three values are copied over unchanged.
-                this.aim(this, new HostReconcileDatastoreInventory_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.HostReconcileDatastoreInventory_TaskCompleted(this, new HostReconcileDatastoreInventory_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -189,10 +189,10 @@ namespace VimApi {
         }
         
         private void OnHostScheduleReconcileDatastoreInventoryOperationCompleted(object arg) {
-            if ((this.ain != null)) {
+            if ((this.HostScheduleReconcileDatastoreInventoryCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
                 // Plain AsyncCompletedEventArgs, because the operation has no returnval.
-                this.ain(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.HostScheduleReconcileDatastoreInventoryCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -247,11 +247,11 @@ namespace VimApi {
         }
         
         private void OnHostVStorageObjectCreateSnapshot_TaskOperationCompleted(object arg) {
-            if ((this.aio != null)) {
+            if ((this.HostVStorageObjectCreateSnapshot_TaskCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
                 // The typed arguments get Results so the returned reference can be read after a
                 // successful completion.
-                this.aio(this, new HostVStorageObjectCreateSnapshot_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.HostVStorageObjectCreateSnapshot_TaskCompleted(this, new HostVStorageObjectCreateSnapshot_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -303,11 +303,11 @@ namespace VimApi {
         }
         
         private void OnHostVStorageObjectDeleteSnapshot_TaskOperationCompleted(object arg) {
-            if ((this.aip != null)) {
+            if ((this.HostVStorageObjectDeleteSnapshot_TaskCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
                 // Results carries the returnval for the typed arguments; the handler adds nothing
                 // else.
-                this.aip(this, new HostVStorageObjectDeleteSnapshot_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.HostVStorageObjectDeleteSnapshot_TaskCompleted(this, new HostVStorageObjectDeleteSnapshot_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -356,11 +356,11 @@ namespace VimApi {
         }
         
         private void OnHostVStorageObjectRetrieveSnapshotInfoOperationCompleted(object arg) {
-            if ((this.aiq != null)) {
+            if ((this.HostVStorageObjectRetrieveSnapshotInfoCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
                 // The typed arguments wrap Results so the snapshot info can be read after a
                 // successful completion.
-                this.aiq(this, new HostVStorageObjectRetrieveSnapshotInfoCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.HostVStorageObjectRetrieveSnapshotInfoCompleted(this, new HostVStorageObjectRetrieveSnapshotInfoCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -432,11 +432,11 @@ namespace VimApi {
         }
         
         private void OnHostVStorageObjectCreateDiskFromSnapshot_TaskOperationCompleted(object arg) {
-            if ((this.air != null)) {
+            if ((this.HostVStorageObjectCreateDiskFromSnapshot_TaskCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
                 // Results is handed to the typed arguments; on error or cancel it holds no
                 // returnval.
-                this.air(this, new HostVStorageObjectCreateDiskFromSnapshot_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.HostVStorageObjectCreateDiskFromSnapshot_TaskCompleted(this, new HostVStorageObjectCreateDiskFromSnapshot_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -487,9 +487,9 @@ namespace VimApi {
         }
         
         private void OnHostVStorageObjectRevert_TaskOperationCompleted(object arg) {
-            if ((this.ais != null)) {
+            if ((this.HostVStorageObjectRevert_TaskCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.ais(this, new HostVStorageObjectRevert_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.HostVStorageObjectRevert_TaskCompleted(this, new HostVStorageObjectRevert_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -546,9 +546,9 @@ namespace VimApi {
         }
         
         private void OnHostUpdateVStorageObjectMetadata_TaskOperationCompleted(object arg) {
-            if ((this.ait != null)) {
+            if ((this.HostUpdateVStorageObjectMetadata_TaskCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.ait(this, new HostUpdateVStorageObjectMetadata_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.HostUpdateVStorageObjectMetadata_TaskCompleted(this, new HostUpdateVStorageObjectMetadata_TaskCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -606,11 +606,11 @@ namespace VimApi {
         }
         
         private void OnHostRetrieveVStorageObjectMetadataOperationCompleted(object arg) {
-            if ((this.aiu != null)) {
+            if ((this.HostRetrieveVStorageObjectMetadataCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
                 // The typed arguments receive Results so the KeyValue array can be read after a
                 // successful completion.
-                this.aiu(this, new HostRetrieveVStorageObjectMetadataCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.HostRetrieveVStorageObjectMetadataCompleted(this, new HostRetrieveVStorageObjectMetadataCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
     }

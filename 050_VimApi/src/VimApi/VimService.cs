@@ -4,13 +4,30 @@ namespace VimApi {
     /// <remarks/>
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlSerializerAssemblyAttribute(AssemblyName="VimService.XmlSerializers")]
     [System.Web.Services.WebServiceBindingAttribute(Name="VimBinding", Namespace="urn:vim25")]
     [System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "4.6.1590.0")]
     public partial class VimService : System.Web.Services.Protocols.SoapHttpClientProtocol {
         private bool allowChangeVersionField;
         
         private string versionField;
+        
+        private string version {
+            get {
+                return this.versionField;
+            }
+            set {
+                this.versionField = value;
+            }
+        }
+        
+        private bool allowChangeVersion {
+            get {
+                return this.allowChangeVersionField;
+            }
+            set {
+                this.allowChangeVersionField = value;
+            }
+        }
         
         private System.Threading.SendOrPostCallback AddAuthorizationRoleOperationCompleted;
         

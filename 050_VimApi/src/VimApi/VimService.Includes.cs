@@ -1,0 +1,30 @@
+namespace VimApi {
+
+    [System.Xml.Serialization.XmlIncludeAttribute(typeof(ManagedObjectReference[]))]
+    [System.Xml.Serialization.XmlIncludeAttribute(typeof(CustomFieldDef[]))]
+    [System.Xml.Serialization.XmlIncludeAttribute(typeof(CustomFieldValue[]))]
+    [System.Xml.Serialization.XmlIncludeAttribute(typeof(CustomFieldStringValue))]
+    [System.Xml.Serialization.XmlIncludeAttribute(typeof(GuestInfo))]
+    [System.Xml.Serialization.XmlIncludeAttribute(typeof(GuestDiskInfo[]))]
+    [System.Xml.Serialization.XmlIncludeAttribute(typeof(GuestNicInfo[]))]
+    [System.Xml.Serialization.XmlIncludeAttribute(typeof(VirtualMachineConfigInfo))]
+    [System.Xml.Serialization.XmlIncludeAttribute(typeof(VirtualMachineSnapshotInfo))]
+    [System.Xml.Serialization.XmlIncludeAttribute(typeof(TaskInfo))]
+    [System.Xml.Serialization.XmlIncludeAttribute(typeof(HostDatastoreBrowserSearchResults))]
+    [System.Xml.Serialization.XmlIncludeAttribute(typeof(PerfCounterInfo[]))]
+    [System.Xml.Serialization.XmlIncludeAttribute(typeof(PerfInterval[]))]
+    [System.Xml.Serialization.XmlIncludeAttribute(typeof(HostHardwareElementInfo[]))]
+    [System.Xml.Serialization.XmlIncludeAttribute(typeof(HostCpuPackage[]))]
+    [System.Xml.Serialization.XmlIncludeAttribute(typeof(AboutInfo))]
+    [System.Xml.Serialization.XmlIncludeAttribute(typeof(InvalidLogin))]
+    [System.Xml.Serialization.XmlIncludeAttribute(typeof(NotAuthenticated))]
+    [System.Xml.Serialization.XmlIncludeAttribute(typeof(InvalidArgument))]
+    [System.Xml.Serialization.XmlIncludeAttribute(typeof(ManagedObjectNotFound))]
+    [System.Xml.Serialization.XmlIncludeAttribute(typeof(TraversalSpec))]
+    [System.Xml.Serialization.XmlIncludeAttribute(typeof(PerfEntityMetric))]
+    [System.Xml.Serialization.XmlIncludeAttribute(typeof(PerfMetricIntSeries))]
+    [System.Xml.Serialization.XmlIncludeAttribute(typeof(VirtualDisk))]
+    [System.Xml.Serialization.XmlIncludeAttribute(typeof(OptionValue[]))]
+    public partial class VimService {
+    }
+}

@@ -96,7 +96,8 @@ namespace Cysaren.Shell
 				// The owning list view is read through the non-public OwnerListview property by
 				// reflection. It stays null until the header belongs to a CysarenBaseShellListView,
 				// and once found it is cached.
-				propinf = typeof(ColumnHeader).GetProperty("OwnerListview", BindingFlags.Instance | BindingFlags.NonPublic);
+				propinf = typeof(ColumnHeader).GetProperty("OwnerListview", BindingFlags.Instance | BindingFlags.NonPublic)
+					?? typeof(ColumnHeader).GetProperty("ListView");
 				
 				while (true)
 				{

@@ -186,6 +186,25 @@ namespace Cysaren.Shell
                 return _widths;
             }
         }
+
+        internal int[] m_Widths
+        {
+            get
+            {
+                return _widths;
+            }
+        }
+
+        /// <summary>
+        /// The columns last shown for this kind of folder; empty until some are saved.
+        /// </summary>
+        public SHCOLUMNID[] ColumnIds
+        {
+            get
+            {
+                return _cols ?? new SHCOLUMNID[0];
+            }
+        }
         public SHCOLUMNID[] SortColumns
         {
             get

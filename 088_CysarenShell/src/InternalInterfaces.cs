@@ -15,7 +15,14 @@ namespace Cysaren.Shell
         Resizable = 4,
         Draggable = 8,
         Editable = 0x10,
-        Frozen = 0x20
+        Frozen = 0x20,
+        Loaded = 0x40,
+        Folder = 0x80,
+        Enumerable = 0x100,
+        Cut = 0x200,
+        Marked = 0x400,
+        AccessDenied = 0x800,
+        BrowserCreated = 0x1000
     }
 
     /// <summary>
@@ -45,6 +52,12 @@ namespace Cysaren.Shell
     internal interface IDropTarget
     {
         [PreserveSig]
+        int DragEnter(System.Runtime.InteropServices.ComTypes.IDataObject pDataObj, int grfKeyState, ScreenPoint pt, ref DragDropEffects pdwEffect);
+        [PreserveSig]
+        int DragOver(int grfKeyState, ScreenPoint pt, ref DragDropEffects pdwEffect);
+        [PreserveSig]
         int DragLeave();
+        [PreserveSig]
+        int Drop(System.Runtime.InteropServices.ComTypes.IDataObject pDataObj, int grfKeyState, ScreenPoint pt, ref DragDropEffects pdwEffect);
     }
 }

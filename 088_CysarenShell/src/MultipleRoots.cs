@@ -3,6 +3,7 @@ namespace Cysaren.Shell
     public enum MultipleRoots
     {
         SingleRoot,
-        MultipleRoots
+        MultipleRoots,
+        None
     }
 }

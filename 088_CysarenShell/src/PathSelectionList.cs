@@ -971,7 +971,7 @@ namespace Cysaren.Shell
     {
       // The enumerator expands folder entries into their files as it walks. The list itself keeps
       // only the selected entries.
-      return new FileEnumerator(this);
+      return new RecursivePathEnumerable(this);
     }
     #endregion
   }

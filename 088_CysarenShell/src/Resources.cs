@@ -39,6 +39,10 @@ namespace Cysaren.Shell
             }
         }
 
+        internal static string aap => LocalizedStrings.GetString("aap", resourceCulture);
+
+        internal static string INVALIDPATH => LocalizedStrings.GetString("INVALIDPATH", resourceCulture);
+
         internal static string AllControlPanelItems => LocalizedStrings.GetString("AllControlPanelItems", resourceCulture);
 
         internal static string ArrangeIconsBy => LocalizedStrings.GetString("ArrangeIconsBy", resourceCulture);

@@ -724,7 +724,7 @@ namespace Cysaren.Shell
 
 			// This runs on a worker thread; the result is marshalled back to the UI thread by
 			// SetCheckStateCallback.
-			CheckState newState = shellListView.ShellControlConnector.SelectionList.HasFullPath(AbsoluteItemIdList);
+			CheckState newState = shellListView.ShellControlConnector.SelectionList.GetItemIdCheckState(AbsoluteItemIdList);
 
 			SetCheckStateCallback(newState);
 		}

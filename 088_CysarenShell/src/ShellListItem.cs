@@ -155,8 +155,8 @@ namespace Cysaren.Shell
 
 			using (ShellBrowser browser = new ShellBrowser(ShellListView.FolderIdList.Concat(RelativeItemIdList)))
 			{
-				// only the large icon and the tile view use the column data
-				if (ShellListView.ViewState == ViewState.LargeIcon ||
+				// only the details and the tile view use the column data
+				if (ShellListView.ViewState == ViewState.Details ||
 					ShellListView.ViewState == ViewState.Tile)
 				{
 					this.PrepareSubitems(this.ShellListView);

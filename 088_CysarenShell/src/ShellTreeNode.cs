@@ -327,7 +327,7 @@ namespace Cysaren.Shell
 			if (this.TreeView.ShellControlConnector == null) { return; }
 			if (this.TreeView.ShellControlConnector.SelectionList == null) { return; }
 
-			CheckState FinalState = this.TreeView.ShellControlConnector.SelectionList.IsNodeSelected(this.AbsoluteItemIdList);
+			CheckState FinalState = this.TreeView.ShellControlConnector.SelectionList.GetItemIdCheckState(this.AbsoluteItemIdList);
 
 			this.__SetCheckStateCrossThread(FinalState);
 		}

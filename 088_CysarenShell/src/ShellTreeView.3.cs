@@ -539,7 +539,7 @@ namespace Cysaren.Shell
 
 							if (currentDragNode != null)
 							{
-								var _TestDragDrop = currentDragNode as ITestDragDrop;
+								var _TestDragDrop = currentDragNode as IDropTargetItem;
 
 								if (_TestDragDrop != null)
 								{

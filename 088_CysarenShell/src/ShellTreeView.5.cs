@@ -15,8 +15,6 @@ namespace Cysaren.Shell
 	/// <summary>
 	/// Winforms TreeView implementing the Windows ShellApi. Compatible with Explorer on XP and Vista when it comes to functionality and look and feel
 	/// </summary>
-	[ToolboxBitmap(typeof(global::NoOpHost), "Cysaren.Shell.Resources.ShellTreeView.png")]
-	[Description("The ShellTreeView Component is an Explorer compatible filetree supporting the win32 shell extensions and much more")]
 	public partial class ShellTreeView:System.Windows.Forms.TreeView,IShellControl,IShellControlConnectorTarget,ISupportInitialize,System.ComponentModel.ISupportInitializeNotification,IComparer,IShellCommandInvokable
 	{
 		/// <summary>

@@ -6,7 +6,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 
 namespace Cysaren.Shell {
-    [global::System.ComponentModel.DescriptionAttribute("The ShellTreeView Component is an Explorer compatible filetree supporting the win32 shell extensions and much more"), global::System.Drawing.ToolboxBitmapAttribute(typeof(global::NoOpHost), "Cysaren.Shell.Resources.ShellTreeView.png")]
     public partial class ShellTreeView : System.Windows.Forms.TreeView, IShellControl, IShellControlConnectorTarget, global::System.ComponentModel.ISupportInitialize, global::System.ComponentModel.ISupportInitializeNotification, global::System.Collections.IComparer, IShellCommandInvokable {
 
 

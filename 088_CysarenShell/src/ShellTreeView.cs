@@ -123,7 +123,7 @@ namespace Cysaren.Shell {
             this.ShowRootLines = true;
             this.changeNotifier.BeginInit();
             this.changeNotifier.Enabled = true;
-            this.DrawMode = TreeViewDrawMode.OwnerDrawText;
+            this.DrawMode = TreeViewDrawMode.OwnerDrawAll;
             this.UseSystemFont = true;
             this.ShellDragDrop = true;
         }

@@ -96,5 +96,34 @@ namespace Cysaren.Shell.Controls
 
 			return ItemState2.NotPerformed;
 		}
+	
+		/// <summary>
+		/// Runs the method through Invoke when the caller is not on the control's thread;
+		/// NotRequired tells the caller to run it itself.
+		/// </summary>
+		internal static ItemState2 ControlInvokeMethod(Control control, System.Delegate method, params object[] args)
+		{
+			if (control is null || control.IsDisposed || !control.IsHandleCreated)
+				return ItemState2.Failed;
+			if (!control.InvokeRequired)
+				return ItemState2.NotRequired;
+			try
+			{
+				control.Invoke(method, args);
+				return ItemState2.RanInForeignThread;
+			}
+			catch (InvalidAsynchronousStateException)
+			{
+			}
+			catch (System.InvalidOperationException)
+			{
+			}
+			return ItemState2.Failed;
+		}
+
+		internal static ItemState2 ControlInvokeRequired(Control control, MethodInvoker method, params object[] args)
+		{
+			return ControlInvokeMethod(control, method, args);
+		}
 	}
 }

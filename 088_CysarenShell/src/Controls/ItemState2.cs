@@ -6,6 +6,11 @@ namespace Cysaren.Shell.Controls
     {
         Normal,
         Hot,
-        Pressed
+        Pressed,
+        RanInCurrentThread,
+        RanInForeignThread,
+        NotPerformed,
+        NotRequired,
+        Failed
     }
 }

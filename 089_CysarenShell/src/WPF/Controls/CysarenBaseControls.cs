@@ -4,7 +4,6 @@ using System.Windows.Controls;
 using System.Windows.Interop;
 using System.Windows;
 using Cysaren.Shell.Interfaces;
-using Cysaren.Shell.Interop2;
 using Cysaren.Shell.WPF;
 using Cysaren.Shell.WPF.Resources;
 using System.Windows.Media;

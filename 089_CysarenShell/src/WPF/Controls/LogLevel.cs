@@ -7,6 +7,9 @@ namespace Cysaren.Shell.WPF.Controls
     {
         Debug = 0,
         Info = 1,
-        Error = 2
+        Error = 2,
+        ShowRealExceptions = 3,
+        ShowExceptions = 4,
+        RethrowExceptions = 5
     }
 }

@@ -100,9 +100,9 @@ namespace Cysaren.Shell.WPF.Controls
         /// <summary>
         /// Hands the native menu's window messages to the WPF-specific handler for this provider.
         /// </summary>
-        internal override IContextMenuMessageHandler CreateMessageHandler(IShellContextMenu pContextMenu)
+        protected override IContextMenuMessageHandler CreateMessageHandler(IShellContextMenu pContextMenu)
         {
-            return new ContextMenuMessageHandler(pContextMenu);
+            return new MenuHookHandler(pContextMenu);
         }
 
         /// <summary>

@@ -5,7 +5,6 @@ using System.Windows.Automation;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Interop;
-using Cysaren.Shell.ShellBrowser;
 using Cysaren.Shell.Windows;
 
 namespace Cysaren.Shell.WPF.Controls

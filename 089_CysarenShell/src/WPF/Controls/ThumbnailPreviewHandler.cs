@@ -45,7 +45,7 @@ namespace Cysaren.Shell.WPF.Controls
                 m_Preview.StateMessage = string.Empty;
             }
 
-            m_Preview.OnAfterPreviewLoaded(new ShellBrowser.AfterLoadedPreviewEventArgs(GetLocation().DisplayPath, m_Thumbnail.Thumbnail == null));
+            m_Preview.OnAfterPreviewLoaded(new AfterLoadedPreviewEventArgs(GetLocation().DisplayPath, m_Thumbnail.Thumbnail == null));
         }
 
         public override void Show()

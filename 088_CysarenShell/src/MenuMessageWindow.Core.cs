@@ -1,0 +1,12 @@
+namespace Cysaren.Shell
+{
+    internal sealed partial class MenuMessageWindow
+    {
+        private readonly IMenuMessageHandler ck;
+    }
+
+    internal sealed partial class ContextMenuForm
+    {
+        private readonly IMenuMessageHandler context_menu_strip;
+    }
+}

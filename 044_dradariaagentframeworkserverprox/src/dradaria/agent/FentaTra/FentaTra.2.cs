@@ -9,7 +9,6 @@ using Microsoft.Win32;
 using aMmsUpgradeLib;
 using dradaria.agent.cfg;
 using dradaria.agent.framework.serverproxy;
-using dradaria.agent.framework.setup.logging;
 
 namespace dradaria.agent.FentaTra
 {
@@ -135,7 +134,7 @@ namespace dradaria.agent.FentaTra
 		void RollbackFiles(Dictionary<string, AssetLine> filesToUpdate);
 		bool DeleteFolderAndFiles(string path);
 		bool UpdateHistoryFile(string imageMap);
-		void CopyUpdatedImageMapFile(string newImageMap, string localImageMap, bool replace);
+		void CopyUpdatedImageMapFile(string newImageMap, string localImageMap, bool overwrite);
 		string GetParent(string path);
 	}
     

@@ -1,0 +1,38 @@
+using System;
+using dradaria.agent.framework.serverproxy;
+
+namespace dradaria.agent.framework
+{
+    /// <summary>
+    /// A module's answer: the scan data to submit, or one entry that carries a status message
+    /// ("101 ...", "102 ...", "201 ...") for the task.
+    /// </summary>
+    public class DTOResponse
+    {
+        private T_Data[] data;
+
+        public DTOResponse()
+        {
+            data = new T_Data[0];
+        }
+
+        public DTOResponse(T_Data[] data)
+        {
+            this.data = data;
+        }
+
+        public DTOResponse(string taskId, string localScanTime, string statusMessage)
+        {
+            T_Data item = new T_Data();
+            item.TaskID = Int32.Parse(taskId);
+            item.LocalScanTime = localScanTime;
+            item.StatusMessage = statusMessage;
+            data = new T_Data[] { item };
+        }
+
+        public T_Data[] GetData()
+        {
+            return data;
+        }
+    }
+}

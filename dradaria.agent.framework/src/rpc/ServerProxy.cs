@@ -1,0 +1,51 @@
+using System;
+using dradaria.agent.framework.serverproxy;
+
+namespace dradaria.agent.framework.rpc
+{
+    /// <summary>
+    /// The agent's session with the central server over the SOAP proxy ServerMMS2; the server's
+    /// address comes from ServerConfig.
+    /// </summary>
+    public class ServerProxy
+    {
+        private static readonly ServerProxy instance = new ServerProxy();
+
+        private readonly ServerMMS2 server = new ServerMMS2();
+
+        private int sessionID = -1;
+
+        private ServerProxy()
+        {
+            server.Url = ServerConfig.Instance.Protocol + "://" + ServerConfig.Instance.ServerIP + ":" + ServerConfig.Instance.Port + "/dms2/services2/ServerMMS2";
+        }
+
+        public static ServerProxy Instance
+        {
+            get { return instance; }
+        }
+
+        public int SessionHello()
+        {
+            sessionID = server.SessionHello("1.0", ApplianceConfig.Instance.ApplianceVersion, Environment.OSVersion.Platform.ToString(),
+                Environment.OSVersion.VersionString, ApplianceConfig.Instance.ApplianceID, TimeZoneInfo.Local.Id);
+            return sessionID;
+        }
+
+        public T_ManagementTask[] TaskList(bool changedOnly)
+        {
+            WrapperTaskList list = server.TaskList(sessionID, 0, 100, changedOnly);
+            return list == null || list.Tasks == null ? new T_ManagementTask[0] : list.Tasks;
+        }
+
+        public void TaskSubmit(T_Data[] data)
+        {
+            server.TaskSubmit(sessionID, data);
+        }
+
+        public string SessionQuit(bool shutdown)
+        {
+            return server.SessionQuit(sessionID, shutdown);
+        }
+    }
+}

@@ -71,7 +71,7 @@ namespace VBRCatalogTools
             }
         }
 
-        void IDisposable.Dispose()
+        public void Dispose()
 		{
 			m_disposableObjects.Dispose();
 		}

@@ -4,9 +4,6 @@ using System.Threading;
 using Cyleno.Backup.Enterprise.Core;
 using Cyleno.Backup.Core;
 using Cyleno.Backup.Common;
-using Cyleno.Backup.Interaction.Reporting.Velociraptor.Entities;
-using Cyleno.Backup.AD;
-using Cyleno.Backup.Configuration;
 using System.ServiceProcess;
 
 namespace VBRCatalogTools

@@ -7,7 +7,7 @@ using System.Windows.Forms;
 using System.ComponentModel;
 using Cyleno.Backup.UI.Common;
 
-namespace Cyleno.Azure.Recovery
+namespace Cyleno.Azure.Recovery.Controls
 {
   [DefaultEvent("Click")]
   class CommandButton : UserControl

@@ -3,6 +3,7 @@ using System.Security;
 using System.Windows.Forms;
 using Cyleno.Backup.Common;
 using Cyleno.Backup.Core;
+using Cyleno.Backup.FileRestore;
 using Cyleno.Backup.UI;
 using Message = System.Windows.Forms.Message;
 

@@ -5,6 +5,7 @@ using System.Linq;
 using System.Windows.Forms;
 using Cyleno.Backup.UI;
 using Cyleno.Backup.UI.Common;
+using Cyleno.Azure.Recovery.Controls;
 using Cyleno.Azure.Recovery.Sources.Welcome.Controls;
 
 namespace Cyleno.Azure.Recovery

@@ -44,6 +44,18 @@ namespace Cyleno.Backup.Common
             Write("Error", ex.ToString());
         }
 
+        public static void Exception(Exception ex, string message)
+        {
+            if (!string.IsNullOrEmpty(message))
+                Write("Error", message);
+            Write("Error", ex.ToString());
+        }
+
+        public static void Error(string format, params object[] args)
+        {
+            Write("Error", Format(format, args));
+        }
+
         private static string Format(string format, object[] args)
         {
             return args == null || args.Length == 0 ? format : string.Format(format, args);

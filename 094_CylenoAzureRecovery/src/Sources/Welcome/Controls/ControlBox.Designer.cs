@@ -1,3 +1,5 @@
+using Cyleno.Azure.Recovery.Controls;
+
 namespace Cyleno.Azure.Recovery.Sources.Welcome.Controls
 {
     partial class ControlBox
@@ -7,9 +9,9 @@ namespace Cyleno.Azure.Recovery.Sources.Welcome.Controls
         /// </summary>
         private System.ComponentModel.IContainer components = null;
         private System.Windows.Forms.ToolTip _toolTip;
-        private Controls.CommandButton _cmdClose;
-        private Controls.CommandButton _cmdMax;
-        private Controls.CommandButton _cmdMin;
+        private CommandButton _cmdClose;
+        private CommandButton _cmdMax;
+        private CommandButton _cmdMin;
         private System.Windows.Forms.TableLayoutPanel _ctrlBox;
 
         /// <summary> 

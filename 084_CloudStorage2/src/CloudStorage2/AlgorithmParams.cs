@@ -1,5 +1,4 @@
 namespace CloudStorage2 {
-    using nsoftware.System;
 
     /// <summary>
     /// Three optional integers. Each is recognised by its tag: INTEGER (2), [0] (128) or [1] (129).

@@ -7,7 +7,7 @@ namespace CloudStorage2
     internal sealed partial class ApiClient : XmlQueryRunner, IClientHost, IProgressEvents, ISslEvents
     {
 
-        public override async Task OnFragmentCompleteAsync(ByteBuffer4 data, long totalSize)
+        protected internal override async Task OnFragmentCompleteAsync(ByteBuffer4 data, long totalSize)
         {
             // Index of the fragment now being sent. For example, a StartByte of 10485760 with a
             // FragmentSize of 5242880 gives 2.

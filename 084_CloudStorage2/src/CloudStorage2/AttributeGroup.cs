@@ -1,7 +1,6 @@
 namespace CloudStorage2 {
     using System.Collections.Generic;
 
-    using nsoftware.System;
 
     /// <summary>
     /// A list of attributes wrapped in a tag that the caller chooses. The default is 49, a

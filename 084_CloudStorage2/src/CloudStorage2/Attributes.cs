@@ -1,7 +1,6 @@
 namespace CloudStorage2 {
     using CloudStorage2;
 
-    using nsoftware.System;
 
     /// <summary>
     /// A sequence of optional explicitly tagged fields from [0] to [3], read in whatever order they

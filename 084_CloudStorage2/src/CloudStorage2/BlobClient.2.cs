@@ -333,7 +333,7 @@ namespace CloudStorage2
 			}
 		}
 
-		protected internal override async Task StartAsync()
+		public override async Task StartAsync()
 		{
 			await base.StartAsync();
 			// Local state is reset only after the base start has finished.

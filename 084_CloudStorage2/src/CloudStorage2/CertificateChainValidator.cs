@@ -7,18 +7,11 @@ using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Security.Cryptography;
-using nsoftware.CloudStorage.System.Asn1;
-using nsoftware.CloudStorage.System.Security;
-using nsoftware.CloudStorage.System.Net.Security;
-using nsoftware.CloudStorage.System.Security.Authentication.ExtendedProtection;
-using nsoftware.CloudStorage.System.Security.Cryptography.X509Certificates;
-using nsoftware.CloudStorage.System.Security.Cryptography.Net;
 using nsoftware.CloudStorage.InternalSecInfoList;
 using nsoftware.CloudStorage.InternalOIDStruct;
 using nsoftware.CloudStorage.InternalCertificatePolicyStruct;
 using nsoftware.CloudStorage.InternalRevocationList;
 using nsoftware.CloudStorage.InternalRevokedCertificates;
-using nsoftware.CloudStorage.System.Threading;
 
 
 namespace CloudStorage2 {

@@ -1,5 +1,4 @@
 namespace CloudStorage2 {
-    using nsoftware.System;
 
     /// <summary>
     /// A sequence of version, identity choice, algorithm identifier and signature bytes.

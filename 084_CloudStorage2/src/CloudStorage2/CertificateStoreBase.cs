@@ -486,7 +486,7 @@ namespace CloudStorage2 {
             }
 
             if (key != null) {
-                encoded = key.LB();
+                encoded = key.GetEncoded();
             }
 
             return StringUtil.fq(StringUtil.G(encoded, "PUBLIC KEY"));
@@ -508,7 +508,7 @@ namespace CloudStorage2 {
                     byte[] encoded = CryptoProviderBase.emptyBytes;
 
                     if (key != null) {
-                        encoded = key.LB();
+                        encoded = key.GetEncoded();
                     }
 
                     return StringUtil.fq(StringUtil.G(encoded, "PRIVATE KEY"));

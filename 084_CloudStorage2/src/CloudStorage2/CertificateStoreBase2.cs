@@ -569,7 +569,7 @@ namespace CloudStorage2
 			}
 			if (keyInfo != null)
 			{
-				keyBytes = keyInfo.BT();
+				keyBytes = keyInfo.ToBytes();
 			}
 			return ByteArrayHelper.dy(ByteArrayHelper.f(keyBytes, "PUBLIC KEY"));
 		}
@@ -593,7 +593,7 @@ namespace CloudStorage2
 				byte[] keyBytes = CryptoBase.EmptyBytes;
 				if (keyInfo != null)
 				{
-					keyBytes = keyInfo.BT();
+					keyBytes = keyInfo.ToBytes();
 				}
 				return ByteArrayHelper.dy(ByteArrayHelper.f(keyBytes, "PRIVATE KEY"));
 			}

@@ -1,5 +1,4 @@
 namespace CloudStorage2 {
-    using nsoftware.System;
 
     /// <summary>
     /// A choice. [0] (160) is read as a ParamHolder; anything else is read as a DigestBlock. Only

@@ -25,10 +25,6 @@ namespace CloudStorage2
 			await this.SendCommandAsync(5, payload);
 		}
 
-		private async Task MakeDirectoryAsync(string key)
-		{
-			await this.SendCommandAsync(8, key);
-		}
 
 		private async Task ListAsync()
 		{

@@ -1,7 +1,3 @@
-using nsoftware.CloudStorage.System.Text;
-using nsoftware.CloudStorage.System.Net;
-using nsoftware.CloudStorage.System.Collections;
-using nsoftware.CloudStorage.System.IO;
 namespace CloudStorage2
 {
 	/// <summary>

@@ -1,5 +1,4 @@
 namespace CloudStorage2 {
-    using nsoftware.System;
 
     /// <summary>
     /// Dispatches on the next tag to one of five forms, and only that one field is set. An unknown

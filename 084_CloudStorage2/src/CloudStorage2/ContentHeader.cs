@@ -1,5 +1,4 @@
 namespace CloudStorage2 {
-    using nsoftware.System;
 
     /// <summary>
     /// Content type OID plus an optional explicit [0] body. For one content type the body is an

@@ -1,5 +1,4 @@
 namespace CloudStorage2 {
-    using nsoftware.System;
 
     /// <summary>
     /// Reads the outer content type and dispatches to the matching body, which sits inside explicit

@@ -1,7 +1,6 @@
 namespace CloudStorage2 {
     using System.Collections.Generic;
 
-    using nsoftware.System;
 
     /// <summary>
     /// A sequence of content entries. If any entry fails, the exception propagates and the entries

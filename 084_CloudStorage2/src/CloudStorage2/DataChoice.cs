@@ -1,5 +1,4 @@
 namespace CloudStorage2 {
-    using nsoftware.System;
 
     /// <summary>
     /// A three-way choice: primitive [0] gives raw data, [1] gives a tagged sequence, and anything

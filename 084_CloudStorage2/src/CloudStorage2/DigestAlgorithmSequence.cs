@@ -1,9 +1,3 @@
-using nsoftware.CloudStorage.System;
-using nsoftware.CloudStorage.System.Text;
-using nsoftware.CloudStorage.System.Net;
-using nsoftware.CloudStorage.System.Collections;
-using nsoftware.CloudStorage.System.IO;
-using nsoftware.CloudStorage.System.Diagnostics;
 
 namespace CloudStorage2
 {

@@ -1,5 +1,4 @@
 namespace CloudStorage2 {
-    using nsoftware.System;
 
     /// <summary>
     /// OID, algorithm identifier and optional content. The content is either one OCTET STRING or a

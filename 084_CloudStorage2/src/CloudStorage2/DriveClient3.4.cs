@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel;
 using nsoftware.CloudStorage;
-using nsoftware.CloudStorage.System;
 using System.Threading.Tasks;
 
 namespace CloudStorage2

@@ -131,7 +131,7 @@ namespace CloudStorage2 {
 			}
 		}//SeekAndReadAsync()
 
-		public override async System.Threading.Tasks.Task OnFragmentCompleteAsync(ByteBuffer4 chunk, long nextOffset) {//remember that we subtract 1 from the last part of the range
+		protected internal override async System.Threading.Tasks.Task OnFragmentCompleteAsync(ByteBuffer4 chunk, long nextOffset) {//remember that we subtract 1 from the last part of the range
 			useBaseUrl = true;
 			// The range end is inclusive, so with StartByte 0 and a 256-byte chunk the range is
 			// 0-255.
@@ -150,7 +150,7 @@ namespace CloudStorage2 {
 				}
 			}
 		}//OnFragmentCompleteAsync()
-		public override async System.Threading.Tasks.Task UploadFragment (string url, int action, byte[] data, int numBytes, bool last) {
+		protected internal override async System.Threading.Tasks.Task UploadFragment (string url, int action, byte[] data, int numBytes, bool last) {
 			// A negative count means the whole array.
 			if(numBytes < 0) numBytes = data.Length;
 			// The OAuth token is used only when no explicit authorization is set, and it is

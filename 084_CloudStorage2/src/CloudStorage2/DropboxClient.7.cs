@@ -28,7 +28,7 @@ namespace CloudStorage2 {
         /// Called per chunk. The first chunk opens an upload session and every later one appends at
         /// StartByte, so chunks must arrive in order and StartByte must start at zero.
         /// </summary>
-        internal override async Task OnFragmentCompleteAsync(ByteBuffer4 args, long offset) {
+        protected internal override async Task OnFragmentCompleteAsync(ByteBuffer4 args, long offset) {
             // An empty session id marks the first chunk, since the id is only stored after the
             // start call returns.
             bool isFirstChunk = this.redirectUri.W() == 0;
@@ -56,7 +56,7 @@ namespace CloudStorage2 {
         /// <summary>
         /// A negative length means the whole buffer is sent.
         /// </summary>
-        internal override async Task UploadFragment(string path, int method, byte[] buffer, int length, bool isLast) {
+        protected internal override async Task UploadFragment(string path, int method, byte[] buffer, int length, bool isLast) {
             if (length < 0) length = buffer.Length;
             // The token is fetched just before the request when none is stored yet, refreshing the
             // flow first if it reports that need.

@@ -1,5 +1,4 @@
 using System;
-using nsoftware.CloudStorage.System;
 using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 

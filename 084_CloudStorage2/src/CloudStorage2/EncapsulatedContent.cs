@@ -1,7 +1,6 @@
 namespace CloudStorage2 {
     using System.Collections.Generic;
 
-    using nsoftware.System;
 
     /// <summary>
     /// Required fields are read in order: version, content type, encryption parameters, data and a

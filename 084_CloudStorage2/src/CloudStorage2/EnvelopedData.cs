@@ -17,14 +17,14 @@ namespace CloudStorage2 {
             // the recipient SET.
             if (tag == 160)
             {
-                Originator = new OriginatorInfo();
+                Originator = new EnvelopedOriginatorInfo();
                 Originator.Decode(reader, tag);
             }
             
             reader.BeginSet();
             while (reader.HasMoreChildren())
             {
-                RecipientInfo recipient = new RecipientInfo();
+                EnvelopedRecipientInfo recipient = new EnvelopedRecipientInfo();
                 recipient.Decode(reader);
                 RecipientInfos.Add(recipient);
             }
@@ -50,8 +50,8 @@ namespace CloudStorage2 {
         }
 
         public int Version = 0;
-        public OriginatorInfo Originator = null;
-        public List<RecipientInfo> RecipientInfos = new List<RecipientInfo>();
+        public EnvelopedOriginatorInfo Originator = null;
+        public List<EnvelopedRecipientInfo> RecipientInfos = new List<EnvelopedRecipientInfo>();
         public EncryptedContentInfo EncryptedContent = new EncryptedContentInfo();
         public AttributeSet2 UnprotectedAttributes = null;
     }

@@ -130,16 +130,7 @@ namespace CloudStorage2 {
         if (this.lastResponseBody.GetLength() > 0) throw new CodecException(700, "The thumbnail is not ready yet; retry the request later.");
       }
     }
-    
-    public async Task GetCurrentUserAsync() {
-      this.isLoading = true;
-      this.AddCustomHeader("fields", this.userFieldList.GetText());
-      await this.SendFileAsync("https://api.box.com/2.0/users/me", 1, "");
-      // Settings are cleared first so values from an earlier user do not remain after the new ones
-      // are read.
-      this.clientSettings.Reset();
-      await this.SendParametersAsync(this.clientSettings);
-    }
+
     
     public async Task GetResourceInfoAsync(string resourceId) {
       this.ValidateParameter("ResourceId", resourceId, true, true, true);

@@ -183,15 +183,7 @@ namespace CloudStorage2
 			await SendFileAsync(url.t(), 5, "{\"lock\":null}");
 		}
 
-		/// <summary>
-		/// Retrieves the metadata of an item.
-		/// </summary>
-		internal async Task GetMetadataAsync(string itemId, string scope, string template)
-		{
-			ValidateParameter("ResourceId", itemId, true, true, false);
-			// Empty scope and template default to "global" and "properties".
-			await SyncFolderAsync(itemId, GetCharCount(scope) > 0 ? scope : "global", GetCharCount(template) > 0 ? template : "properties", true);
-		}
+
 
 		/// <summary>
 		/// Applies the state of a listed item and submits a new record when its revision is zero.

@@ -1,8 +1,6 @@
 #pragma warning disable
 using System;
 using System.Threading.Tasks;
-using nsoftware.System;
-using nsoftware.System.Collections;
 using nsoftware.CloudStorage;
 
 namespace CloudStorage2 {
@@ -54,9 +52,9 @@ namespace CloudStorage2 {
         private TextBuilder3 region = new TextBuilder3();
         private TextBuilder3 accessKey = new TextBuilder3();
         private TextBuilder3 secretKey = new TextBuilder3();
-        private EM component = null;
+        private IJobListEvents component = null;
         public GlacierClient2(object owner, object control) : base(owner, control) {
-            if (owner is EM) component = (EM)owner;
+            if (owner is IJobListEvents) component = (IJobListEvents)owner;
             signer = new AwsRequestSigner(control);
             xmlParser = new XmlPushParser(null, this);
             jsonReader = new JsonCursor(null, this);

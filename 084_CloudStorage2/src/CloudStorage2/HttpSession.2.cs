@@ -22,10 +22,7 @@ namespace CloudStorage2
             eventSink.v(connectionId, transferredSoFar, percentDone, bytes);
         }
     }
-    public override async System.Threading.Tasks.Task WriteAsync(int connectionId, byte[] bytes)
-    {
-        await base.WriteAsync(connectionId, bytes);
-    }
+
     public override void FireEndTransfer(int connectionId)
     {
         if (eventSink != null)

@@ -5,7 +5,7 @@ using System.Threading.Tasks;
 namespace CloudStorage2 {
 internal partial class HttpSession : HttpClientBase
 {
- public async Task<string> ConfigAsync(yaD Options)
+ public async Task<string> ConfigAsync(ApiRequest Options)
  { if (Options.n("UsePlatformHTTPClient"))
    { if (Options.t())
        return IsPersistent().ToString();

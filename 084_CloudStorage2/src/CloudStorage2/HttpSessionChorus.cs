@@ -1,5 +1,4 @@
 using CloudStorage2;
-using nsoftware.CloudStorage.System;
 using System;
 using System.IO;
 using System.Threading.Tasks;

@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Security.Cryptography;
-using nsoftware.CloudStorage.System;
 using nsoftware.CloudStorage;
 
 namespace CloudStorage2 {

@@ -1,5 +1,4 @@
 namespace CloudStorage2 {
-    using nsoftware.System;
 
     /// <summary>
     /// A choice. Primitive [0] (128) gives raw bytes; anything else is read as a DigestBlock. The

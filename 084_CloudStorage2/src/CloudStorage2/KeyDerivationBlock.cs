@@ -1,7 +1,6 @@
 namespace CloudStorage2 {
     using CloudStorage2;
 
-    using nsoftware.System;
 
     /// <summary>
     /// A sequence of two algorithm identifiers. The first one's parameters hold encoded PBKDF2

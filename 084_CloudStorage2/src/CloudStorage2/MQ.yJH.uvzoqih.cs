@@ -30,6 +30,9 @@ namespace CloudStorage2 {
         byte[] e = d.S();
         return e;
       }
+      public byte[] GetEncoded() {
+        return Seal();
+      }
       public EcDomainParameters GetRecipient() {
         return domain;
       }

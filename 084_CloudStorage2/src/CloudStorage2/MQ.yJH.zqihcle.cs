@@ -18,6 +18,9 @@ namespace CloudStorage2 {
         a.Payload = this.data;
         return a.S();
       }
+      public byte[] GetEncoded() {
+        return Encode();
+      }
       public EdDsaAlgorithm GetCipherSuite() {
         return algorithm;
       }

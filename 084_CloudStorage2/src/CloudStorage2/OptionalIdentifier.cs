@@ -1,5 +1,4 @@
 namespace CloudStorage2 {
-    using nsoftware.System;
 
     /// <summary>
     /// A sequence with an OID and, optionally, one raw element. Data stays null when that element

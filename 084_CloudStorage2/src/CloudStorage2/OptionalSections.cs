@@ -1,7 +1,6 @@
 namespace CloudStorage2 {
     using System.Collections.Generic;
 
-    using nsoftware.System;
 
     using CloudStorage2;
 

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 
 namespace CloudStorage2 {
-    internal sealed class OriginatorInfo
+    internal sealed class EnvelopedOriginatorInfo
     {
         /// <summary>
         /// The caller has already peeked the tag, so it is passed in and consumed here.

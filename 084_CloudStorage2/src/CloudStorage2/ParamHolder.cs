@@ -1,5 +1,4 @@
 namespace CloudStorage2 {
-    using nsoftware.System;
 
     /// <summary>
     /// The same layout as AlgorithmIdentity but under a caller-given tag: the key, then an optional

@@ -1,5 +1,4 @@
 namespace CloudStorage2 {
-    using nsoftware.System;
 
     /// <summary>
     /// PBKDF2 settings. The salt is either an OCTET STRING (tag 4) or an algorithm identifier (tag

@@ -4,12 +4,6 @@ using System.Data.Sql;
 using System.Data.SqlTypes;
 using System.Net.Sockets;
 using System.Security.Cryptography;
-using nsoftware.CloudStorage.System.Asn1;
-using nsoftware.CloudStorage.System.Security;
-using nsoftware.CloudStorage.System.Net.Security;
-using nsoftware.CloudStorage.System.Security.Authentication.ExtendedProtection;
-using nsoftware.CloudStorage.System.Security.Cryptography.X509Certificates;
-using nsoftware.CloudStorage.System.Security.Cryptography.Net;
 using nsoftware.CloudStorage.InternalSecInfoList;
 using nsoftware.CloudStorage.InternalOIDStruct;
 using nsoftware.CloudStorage.InternalCertificatePolicyStruct;
@@ -17,9 +11,6 @@ using nsoftware.CloudStorage.InternalRevocationList;
 using nsoftware.CloudStorage.InternalRevokedCertificates;
 using nsoftware.CloudStorage.InternalPKCS7Signer;
 using nsoftware.CloudStorage.InternalPKCS7Signeddata;
-using nsoftware.CloudStorage.System.Collections;
-using nsoftware.CloudStorage.System.Text;
-using nsoftware.CloudStorage.System.Threading;
 
 
 namespace CloudStorage2 {

@@ -1,5 +1,4 @@
 namespace CloudStorage2 {
-    using nsoftware.System;
 
     /// <summary>
     /// A choice. Tag [1] (161) is read as an OID-plus-value key id; any other tag is read through

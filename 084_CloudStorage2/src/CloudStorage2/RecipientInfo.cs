@@ -3,7 +3,7 @@ namespace CloudStorage2 {
     /// Holds one recipient entry; at most one of the five fields is set, chosen by the tag of the
     /// next element.
     /// </summary>
-    internal sealed class RecipientInfo
+    internal sealed class EnvelopedRecipientInfo
     {
         public void Decode(AsnReader reader)
         {

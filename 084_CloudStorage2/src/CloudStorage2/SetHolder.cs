@@ -1,7 +1,6 @@
 namespace CloudStorage2 {
     using System.Collections.Generic;
 
-    using nsoftware.System;
 
     /// <summary>
     /// An element with the given tag holding an optional [0] certificate list followed by an

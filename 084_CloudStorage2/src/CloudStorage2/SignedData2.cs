@@ -1,7 +1,6 @@
 namespace CloudStorage2 {
     using System.Collections.Generic;
 
-    using nsoftware.System;
 
     internal sealed class SignedData2 {
         public int Version = 0;

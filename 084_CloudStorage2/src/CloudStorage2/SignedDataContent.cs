@@ -1,7 +1,6 @@
 namespace CloudStorage2 {
     using System.Collections.Generic;
 
-    using nsoftware.System;
 
     /// <summary>
     /// Reads signed content. Field order is fixed: version, digest algorithm set, encapsulated

@@ -1,7 +1,6 @@
 namespace CloudStorage2 {
     using CloudStorage2;
 
-    using nsoftware.System;
 
     /// <summary>
     /// Reads a signer entry. The fields come in a fixed order: version, identifier, digest

@@ -1,5 +1,4 @@
 namespace CloudStorage2 {
-    using nsoftware.System;
 
     /// <summary>
     /// A choice between two forms. Primitive [0] (tag 128) gives raw bytes; any other tag is read

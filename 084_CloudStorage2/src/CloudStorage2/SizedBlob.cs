@@ -1,5 +1,4 @@
 namespace CloudStorage2 {
-    using nsoftware.System;
 
     internal sealed class SizedBlob {
         public byte[] Data = new byte[0];

@@ -1,5 +1,4 @@
 namespace CloudStorage2 {
-    using nsoftware.System;
 
     /// <summary>
     /// Holds an element with the given tag that contains an OID followed by one raw element.

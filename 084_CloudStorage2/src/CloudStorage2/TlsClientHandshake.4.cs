@@ -194,12 +194,6 @@ namespace CloudStorage2 {
       await this.SendHandshakeAsync((byte)22, this.pendingState.A, buffer);
     }
 
-    public async Task RaiseError(int description, string message)
-    {
-      // An alert is sent before the exception is thrown, so the peer is told the reason.
-      await this.ReadPskBindersAsync(2, description);
-      throw new CloudStorage2.CodecException(message);
-    }
 
     protected async Task ReadHandshakeAsync(CloudStorage2.PacketBuffer record)
     {

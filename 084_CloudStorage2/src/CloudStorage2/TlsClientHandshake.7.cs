@@ -137,24 +137,6 @@ namespace CloudStorage2
 			}
 		}
 
-		private async Task ProcessHelloAsync(PacketBuffer reader, int length)
-		{
-			RaiseSslStatus("HelloRequest message received; server wants to renegotiate connection");
-			// The request is only acted on in connection state 10; in any other state it is
-			// reported and otherwise ignored.
-			if (connectionState == 10)
-			{
-				if (!GetUseExtendedMaster())
-				{
-					RaiseSslStatus("Renegotiate is disabled. Send NO_RENEGOTIATION alert message.");
-					await ReadPskBindersAsync(1, 100);
-				}
-				else
-				{
-					await SendServerFinishedAsync();
-				}
-			}
-		}
 
 		/// <summary>
 		/// Handles the retry request: accepts it once, checks its length, and takes the group from

@@ -1,5 +1,4 @@
 namespace CloudStorage2 {
-    using nsoftware.System;
 
     /// <summary>
     /// An element with the given tag made of a version, an optional [0] algorithm identifier, a

@@ -1,9 +1,5 @@
 namespace nsoftware.CloudStorage
 {
-	using nsoftware.CloudStorage.System.Security.Cryptography.Pkcs;
-	using nsoftware.CloudStorage.System.Security.Cryptography.X509Certificates;
-	using nsoftware.CloudStorage.System.Security.Cryptography;
-	using nsoftware.CloudStorage.System.Security;
 
 	using System;
 	using System.Security;

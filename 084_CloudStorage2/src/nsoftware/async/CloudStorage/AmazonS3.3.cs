@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Threading.Tasks;
 using CloudStorage2;
+using CertificateUITypeEditor = nsoftware.CloudStorage.CertificateUITypeEditor;
 
 
 namespace nsoftware.@async.CloudStorage {
@@ -684,252 +685,101 @@ public partial class AmazonS3 : System.ComponentModel.Component, CloudStorage2.I
         // can never be cancelled.
         return AbortMultipartUpload(objectName, uploadId, System.Threading.CancellationToken.None);
     }
-    /// <summary>
-    /// This is async, and the result is awaited instead of returning the Task directly. The await
-    /// rethrows a faulted task's CodecException inside this try, so the catch below can wrap it.
-    /// </summary>
-    public async System.Threading.Tasks.Task AbortMultipartUpload(string objectName, string uploadId, System.Threading.CancellationToken cancellationToken) {
-        try {
-            // The token is checked only before Task.Run starts the delegate. If it is already
-            // cancelled, the task ends as cancelled and the await throws a cancellation exception
-            // that is not wrapped. Once obj's call is running, cancelling does not stop it.
-            await Task.Run(() => obj.AbortMultipartUpload(objectName, uploadId), cancellationToken);
-        } catch (CloudStorage2.CodecException ex) {
-            // Only a CodecException raised inside the delegate reaches this handler. All the async
-            // methods below follow the same pattern.
-            throw new CloudStorageException(ex, "AmazonS3");
-        }
-    }
+
     ///<summary>Adds the name-value pair to the Metadata collection.</summary>
     public System.Threading.Tasks.Task AddMetadata(string name, string value) {
         return AddMetadata(name, value, System.Threading.CancellationToken.None);
     }
-    public async System.Threading.Tasks.Task AddMetadata(string name, string value, System.Threading.CancellationToken cancellationToken) {
-        try {
-            // The call runs on a thread-pool thread. Nothing in this wrapper serializes concurrent
-            // calls on the same obj, so overlapping awaits share its state.
-            await Task.Run(() => obj.AddMetadata(name, value), cancellationToken);
-        } catch (CloudStorage2.CodecException ex) {
-            throw new CloudStorageException(ex, "AmazonS3");
-        }
-    }
+
     ///<summary>Add a query parameter to the request.</summary>
     public System.Threading.Tasks.Task AddQueryParam(string name, string value) {
         return AddQueryParam(name, value, System.Threading.CancellationToken.None);
     }
-    public async System.Threading.Tasks.Task AddQueryParam(string name, string value, System.Threading.CancellationToken cancellationToken) {
-        try {
-            // Because it goes through Task.Run, adding a parameter is asynchronous too. A request
-            // started before this await completes may not include the parameter.
-            await Task.Run(() => obj.AddQueryParam(name, value), cancellationToken);
-        } catch (CloudStorage2.CodecException ex) {
-            throw new CloudStorageException(ex, "AmazonS3");
-        }
-    }
+
     ///<summary>Appends a local file or some transferred data to a S3 object.</summary>
     public System.Threading.Tasks.Task AppendObject(string objectName) {
         return AppendObject(objectName, System.Threading.CancellationToken.None);
     }
-    public async System.Threading.Tasks.Task AppendObject(string objectName, System.Threading.CancellationToken cancellationToken) {
-        try {
-            // The content that gets appended comes from obj's own state, since only the object
-            // name is passed here.
-            await Task.Run(() => obj.AppendObject(objectName), cancellationToken);
-        } catch (CloudStorage2.CodecException ex) {
-            throw new CloudStorageException(ex, "AmazonS3");
-        }
-    }
+
     ///<summary>Determines whether a Bucket exists.</summary>
     public System.Threading.Tasks.Task<bool> BucketExists() {
         return BucketExists(System.Threading.CancellationToken.None);
     }
-    public async System.Threading.Tasks.Task<bool> BucketExists(System.Threading.CancellationToken cancellationToken) {
-        try {
-            // The bool from obj is returned as is. A cancelled or faulted task never yields false;
-            // it throws instead.
-            return await Task.Run(() => obj.BucketExists(), cancellationToken);
-        } catch (CloudStorage2.CodecException ex) {
-            throw new CloudStorageException(ex, "AmazonS3");
-        }
-    }
+
     ///<summary>Determines if object versioning is enabled (either versioned or suspended).</summary>
     public System.Threading.Tasks.Task<bool> CheckVersioningEnabled() {
         return CheckVersioningEnabled(System.Threading.CancellationToken.None);
     }
-    public async System.Threading.Tasks.Task<bool> CheckVersioningEnabled(System.Threading.CancellationToken cancellationToken) {
-        try {
-            // This returns true for both the versioned and suspended states, as the summary says,
-            // so it cannot tell the two apart.
-            return await Task.Run(() => obj.CheckVersioningEnabled(), cancellationToken);
-        } catch (CloudStorage2.CodecException ex) {
-            throw new CloudStorageException(ex, "AmazonS3");
-        }
-    }
+
     ///<summary>Merges the parts of a multipart upload.</summary>
     public System.Threading.Tasks.Task CompleteMultipartUpload(string objectName, string uploadId) {
         return CompleteMultipartUpload(objectName, uploadId, System.Threading.CancellationToken.None);
     }
-    public async System.Threading.Tasks.Task CompleteMultipartUpload(string objectName, string uploadId, System.Threading.CancellationToken cancellationToken) {
-        try {
-            // uploadId must refer to the same upload used for its parts. This wrapper does not
-            // check it.
-            await Task.Run(() => obj.CompleteMultipartUpload(objectName, uploadId), cancellationToken);
-        } catch (CloudStorage2.CodecException ex) {
-            throw new CloudStorageException(ex, "AmazonS3");
-        }
-    }
+
     ///<summary>Sets or retrieves a configuration setting.</summary>
     public System.Threading.Tasks.Task<string> Config(string configurationString) {
         return Config(configurationString, System.Threading.CancellationToken.None);
     }
-    public async System.Threading.Tasks.Task<string> Config(string configurationString, System.Threading.CancellationToken cancellationToken) {
-        try {
-            // The same call both sets and reads settings. The string result is passed back
-            // unchanged.
-            return await Task.Run(() => obj.Config(configurationString), cancellationToken);
-        } catch (CloudStorage2.CodecException ex) {
-            throw new CloudStorageException(ex, "AmazonS3");
-        }
-    }
+
     ///<summary>Duplicates an existing object, effectively renaming it, or copying it to another bucket.</summary>
     public System.Threading.Tasks.Task CopyObject(string srcObjectName, string destBucket, string destObjectName) {
         return CopyObject(srcObjectName, destBucket, destObjectName, System.Threading.CancellationToken.None);
     }
-    public async System.Threading.Tasks.Task CopyObject(string srcObjectName, string destBucket, string destObjectName, System.Threading.CancellationToken cancellationToken) {
-        try {
-            await Task.Run(() => obj.CopyObject(srcObjectName, destBucket, destObjectName), cancellationToken);
-        } catch (CloudStorage2.CodecException ex) {
-            throw new CloudStorageException(ex, "AmazonS3");
-        }
-    }
+
     ///<summary>Copies a part of a multipart upload or a range of an existing object to a resulting new part.</summary>
     public System.Threading.Tasks.Task CopyPart(string srcObjectName, string destBucket, string destObjectName, int destPartNumber, string destUploadId) {
         return CopyPart(srcObjectName, destBucket, destObjectName, destPartNumber, destUploadId, System.Threading.CancellationToken.None);
     }
-    public async System.Threading.Tasks.Task CopyPart(string srcObjectName, string destBucket, string destObjectName, int destPartNumber, string destUploadId, System.Threading.CancellationToken cancellationToken) {
-        try {
-            // destPartNumber is passed as given, without a range check here.
-            await Task.Run(() => obj.CopyPart(srcObjectName, destBucket, destObjectName, destPartNumber, destUploadId), cancellationToken);
-        } catch (CloudStorage2.CodecException ex) {
-            throw new CloudStorageException(ex, "AmazonS3");
-        }
-    }
+
     ///<summary>Creates a Bucket.</summary>
     public System.Threading.Tasks.Task CreateBucket() {
         return CreateBucket(System.Threading.CancellationToken.None);
     }
-    public async System.Threading.Tasks.Task CreateBucket(System.Threading.CancellationToken cancellationToken) {
-        try {
-            await Task.Run(() => obj.CreateBucket(), cancellationToken);
-        } catch (CloudStorage2.CodecException ex) {
-            throw new CloudStorageException(ex, "AmazonS3");
-        }
-    }
+
     ///<summary>Creates an Object.</summary>
     public System.Threading.Tasks.Task CreateObject(string objectName) {
         return CreateObject(objectName, System.Threading.CancellationToken.None);
     }
-    public async System.Threading.Tasks.Task CreateObject(string objectName, System.Threading.CancellationToken cancellationToken) {
-        try {
-            await Task.Run(() => obj.CreateObject(objectName), cancellationToken);
-        } catch (CloudStorage2.CodecException ex) {
-            throw new CloudStorageException(ex, "AmazonS3");
-        }
-    }
+
     ///<summary>Deletes a Bucket.</summary>
     public System.Threading.Tasks.Task DeleteBucket() {
         return DeleteBucket(System.Threading.CancellationToken.None);
     }
-    public async System.Threading.Tasks.Task DeleteBucket(System.Threading.CancellationToken cancellationToken) {
-        try {
-            await Task.Run(() => obj.DeleteBucket(), cancellationToken);
-        } catch (CloudStorage2.CodecException ex) {
-            throw new CloudStorageException(ex, "AmazonS3");
-        }
-    }
+
     ///<summary>Deletes an Object.</summary>
     public System.Threading.Tasks.Task DeleteObject(string objectName) {
         return DeleteObject(objectName, System.Threading.CancellationToken.None);
     }
-    public async System.Threading.Tasks.Task DeleteObject(string objectName, System.Threading.CancellationToken cancellationToken) {
-        try {
-            await Task.Run(() => obj.DeleteObject(objectName), cancellationToken);
-        } catch (CloudStorage2.CodecException ex) {
-            throw new CloudStorageException(ex, "AmazonS3");
-        }
-    }
+
     ///<summary>Disables object versioning.</summary>
     public System.Threading.Tasks.Task DisableVersioning() {
         return DisableVersioning(System.Threading.CancellationToken.None);
     }
-    public async System.Threading.Tasks.Task DisableVersioning(System.Threading.CancellationToken cancellationToken) {
-        try {
-            await Task.Run(() => obj.DisableVersioning(), cancellationToken);
-        } catch (CloudStorage2.CodecException ex) {
-            throw new CloudStorageException(ex, "AmazonS3");
-        }
-    }
+
     ///<summary>Processes events from the internal message queue.</summary>
     public System.Threading.Tasks.Task DoEvents() {
         return DoEvents(System.Threading.CancellationToken.None);
     }
-    public async System.Threading.Tasks.Task DoEvents(System.Threading.CancellationToken cancellationToken) {
-        try {
-            // The TransferEngine cast is done inside the delegate. A failed cast therefore faults
-            // the task with InvalidCastException, which is not wrapped. Events are also processed
-            // on a pool thread, not on the caller's thread.
-            await Task.Run(() => ((CloudStorage2.TransferEngine)obj).DoEvents(), cancellationToken);
-        } catch (CloudStorage2.CodecException ex) {
-            throw new CloudStorageException(ex, "AmazonS3");
-        }
-    }
+
     ///<summary>Enables object versioning.</summary>
     public System.Threading.Tasks.Task EnableVersioning() {
         return EnableVersioning(System.Threading.CancellationToken.None);
     }
-    public async System.Threading.Tasks.Task EnableVersioning(System.Threading.CancellationToken cancellationToken) {
-        try {
-            await Task.Run(() => obj.EnableVersioning(), cancellationToken);
-        } catch (CloudStorage2.CodecException ex) {
-            throw new CloudStorageException(ex, "AmazonS3");
-        }
-    }
+
     ///<summary>Gets the location the bucket was created in.</summary>
     public System.Threading.Tasks.Task<string> GetBucketLocation() {
         return GetBucketLocation(System.Threading.CancellationToken.None);
     }
-    public async System.Threading.Tasks.Task<string> GetBucketLocation(System.Threading.CancellationToken cancellationToken) {
-        try {
-            return await Task.Run(() => obj.GetBucketLocation(), cancellationToken);
-        } catch (CloudStorage2.CodecException ex) {
-            throw new CloudStorageException(ex, "AmazonS3");
-        }
-    }
+
     ///<summary>Generates a query string authentication link for an Object.</summary>
     public System.Threading.Tasks.Task<string> GetLink(string objectName, int expires) {
         return GetLink(objectName, expires, System.Threading.CancellationToken.None);
     }
-    public async System.Threading.Tasks.Task<string> GetLink(string objectName, int expires, System.Threading.CancellationToken cancellationToken) {
-        try {
-            // expires is forwarded as an int with no validation. The resulting link is built by
-            // obj and returned unchanged.
-            return await Task.Run(() => obj.GetLink(objectName, expires), cancellationToken);
-        } catch (CloudStorage2.CodecException ex) {
-            throw new CloudStorageException(ex, "AmazonS3");
-        }
-    }
+
     ///<summary>Downloads an Object.</summary>
     public System.Threading.Tasks.Task GetObject(string objectName) {
         return GetObject(objectName, System.Threading.CancellationToken.None);
     }
-    public async System.Threading.Tasks.Task GetObject(string objectName, System.Threading.CancellationToken cancellationToken) {
-        try {
-            // Whether an existing local file is replaced depends on Overwrite. StartByte and Range
-            // also live in obj's state and can affect this call.
-            await Task.Run(() => obj.GetObject(objectName), cancellationToken);
-        } catch (CloudStorage2.CodecException ex) {
-            throw new CloudStorageException(ex, "AmazonS3");
-        }
-    }
+
 }
 }

@@ -4,6 +4,7 @@ using System.Threading.Tasks;
 using System.ComponentModel;
 using System.Drawing.Design;
 using CloudStorage2;
+using CertificateUITypeEditor = nsoftware.CloudStorage.CertificateUITypeEditor;
 using nsoftware.@async.CloudStorage.Types.AzureBlob;
 
 namespace nsoftware.@async.CloudStorage {
@@ -494,287 +495,97 @@ namespace nsoftware.@async.CloudStorage {
         {
           return AbortCopy(destBlob, copyId, CancellationToken.None);
         }
-        public async Task AbortCopy(string destBlob, string copyId, CancellationToken cancellationToken)
-        {
-            // The token is registered before the blocking call starts, so a cancellation that
-            // arrives while the work is running can reach it. Task.Run itself is not given the
-            // token, so this registration is the only route for cancellation.
-            RegisterCancellationToken(cancellationToken);
-            try
-            {
-              // The synchronous call runs on a thread-pool thread so the calling thread, often the
-              // UI thread, stays responsive. Exceptions from obj surface when the task is awaited.
-              await Task.Run(() => obj.CW(destBlob, copyId));
-            }
-            finally
-            {
-              // Deregistering in finally keeps registration and deregistration paired, whether the
-              // call completes, throws or is cancelled.
-              DeregisterCancellationToken();
-            }
-        }
+
 
         public Task AddBlock(string id, int blockListType)
         {
           return AddBlock(id, blockListType, CancellationToken.None);
         }
-        public async Task AddBlock(string id, int blockListType, CancellationToken cancellationToken)
-        {
-            RegisterCancellationToken(cancellationToken);
-            try
-            {
-              await Task.Run(() => obj.IO(id, blockListType));
-            }
-            finally
-            {
-              DeregisterCancellationToken();
-            }
-        }
+
 
         public Task AddMetadata(string name, string value)
         {
           return AddMetadata(name, value, CancellationToken.None);
         }
-        public async Task AddMetadata(string name, string value, CancellationToken cancellationToken)
-        {
-            RegisterCancellationToken(cancellationToken);
-            try
-            {
-              await Task.Run(() => obj.Kd(name, value));
-            }
-            finally
-            {
-              DeregisterCancellationToken();
-            }
-        }
+
 
         public Task AddQueryParam(string name, string value)
         {
           return AddQueryParam(name, value, CancellationToken.None);
         }
-        public async Task AddQueryParam(string name, string value, CancellationToken cancellationToken)
-        {
-            RegisterCancellationToken(cancellationToken);
-            try
-            {
-              await Task.Run(() => obj.Yt(name, value));
-            }
-            finally
-            {
-              DeregisterCancellationToken();
-            }
-        }
+
 
         public Task AppendBlock(string appendBlob)
         {
           return AppendBlock(appendBlob, CancellationToken.None);
         }
-        public async Task AppendBlock(string appendBlob, CancellationToken cancellationToken)
-        {
-            RegisterCancellationToken(cancellationToken);
-            try
-            {
-              await Task.Run(() => obj.Ue(appendBlob));
-            }
-            finally
-            {
-              DeregisterCancellationToken();
-            }
-        }
+
 
         public Task Authorize()
         {
           return Authorize(CancellationToken.None);
         }
-        public async Task Authorize(CancellationToken cancellationToken)
-        {
-            RegisterCancellationToken(cancellationToken);
-            try
-            {
-              await Task.Run(() => obj.GA());
-            }
-            finally
-            {
-              DeregisterCancellationToken();
-            }
-        }
+
 
         public Task CalcAuthorization()
         {
           return CalcAuthorization(CancellationToken.None);
         }
-        public async Task CalcAuthorization(CancellationToken cancellationToken)
-        {
-            RegisterCancellationToken(cancellationToken);
-            try
-            {
-              await Task.Run(() => obj.Bc());
-            }
-            finally
-            {
-              DeregisterCancellationToken();
-            }
-        }
+
 
         public Task ClearPages(string pageBlob, long byteOffset, long pageCount)
         {
           return ClearPages(pageBlob, byteOffset, pageCount, CancellationToken.None);
         }
-        public async Task ClearPages(string pageBlob, long byteOffset, long pageCount, CancellationToken cancellationToken)
-        {
-            RegisterCancellationToken(cancellationToken);
-            try
-            {
-              await Task.Run(() => obj.AH(pageBlob, byteOffset, pageCount));
-            }
-            finally
-            {
-              DeregisterCancellationToken();
-            }
-        }
+
 
         public Task<string> Config(string configurationString)
         {
           return Config(configurationString, CancellationToken.None);
         }
-        public async Task<string> Config(string configurationString, CancellationToken cancellationToken)
-        {
-            RegisterCancellationToken(cancellationToken);
-            try
-            {
-              // The returned string is passed back unchanged from obj.U, and the call uses the
-              // same register, run and deregister sequence as the methods without results.
-              var retVal = await Task.Run(() => obj.U(configurationString));
-              return retVal;
-            }
-            finally
-            {
-              DeregisterCancellationToken();
-            }
-        }
+
 
         public Task<string> CopyBlob(string srcBlob, string destBlob, string destContainer)
         {
           return CopyBlob(srcBlob, destBlob, destContainer, CancellationToken.None);
         }
-        public async Task<string> CopyBlob(string srcBlob, string destBlob, string destContainer, CancellationToken cancellationToken)
-        {
-            RegisterCancellationToken(cancellationToken);
-            try
-            {
-              // The string result of obj.Be is returned to the caller as is, and AbortCopy takes a
-              // copyId string.
-              var retVal = await Task.Run(() => obj.Be(srcBlob, destBlob, destContainer));
-              return retVal;
-            }
-            finally
-            {
-              DeregisterCancellationToken();
-            }
-        }
+
 
         public Task CreateBlob(string blob, int blobType, long pageBlobSize)
         {
           return CreateBlob(blob, blobType, pageBlobSize, CancellationToken.None);
         }
-        public async Task CreateBlob(string blob, int blobType, long pageBlobSize, CancellationToken cancellationToken)
-        {
-            RegisterCancellationToken(cancellationToken);
-            try
-            {
-              await Task.Run(() => obj.FH(blob, blobType, pageBlobSize));
-            }
-            finally
-            {
-              DeregisterCancellationToken();
-            }
-        }
+
 
         public Task CreateContainer()
         {
           return CreateContainer(CancellationToken.None);
         }
-        public async Task CreateContainer(CancellationToken cancellationToken)
-        {
-            RegisterCancellationToken(cancellationToken);
-            try
-            {
-              await Task.Run(() => obj.HT());
-            }
-            finally
-            {
-              DeregisterCancellationToken();
-            }
-        }
+
 
         public Task<string> CreateSnapshot(string blob)
         {
           return CreateSnapshot(blob, CancellationToken.None);
         }
-        public async Task<string> CreateSnapshot(string blob, CancellationToken cancellationToken)
-        {
-            RegisterCancellationToken(cancellationToken);
-            try
-            {
-              var retVal = await Task.Run(() => obj.PU(blob));
-              return retVal;
-            }
-            finally
-            {
-              DeregisterCancellationToken();
-            }
-        }
+
 
         public Task DeleteBlob(string blob, int deleteAction)
         {
           return DeleteBlob(blob, deleteAction, CancellationToken.None);
         }
-        public async Task DeleteBlob(string blob, int deleteAction, CancellationToken cancellationToken)
-        {
-            RegisterCancellationToken(cancellationToken);
-            try
-            {
-              await Task.Run(() => obj.Zi(blob, deleteAction));
-            }
-            finally
-            {
-              DeregisterCancellationToken();
-            }
-        }
+
 
         public Task DeleteContainer()
         {
           return DeleteContainer(CancellationToken.None);
         }
-        public async Task DeleteContainer(CancellationToken cancellationToken)
-        {
-            RegisterCancellationToken(cancellationToken);
-            try
-            {
-              await Task.Run(() => obj.LT());
-            }
-            finally
-            {
-              DeregisterCancellationToken();
-            }
-        }
+
 
         public Task GetBlob(string blob)
         {
           return GetBlob(blob, CancellationToken.None);
         }
-        public async Task GetBlob(string blob, CancellationToken cancellationToken)
-        {
-            RegisterCancellationToken(cancellationToken);
-            try
-            {
-              await Task.Run(() => obj.XV(blob));
-            }
-            finally
-            {
-              DeregisterCancellationToken();
-            }
-        }
+
 
         public Task GetBlobInfo(string blob)
         {

@@ -5,6 +5,7 @@ using System.Threading;
 using System.Runtime.CompilerServices;
 
 using CloudStorage2;
+using CertificateUITypeEditor = nsoftware.CloudStorage.CertificateUITypeEditor;
 
 namespace nsoftware.@async.CloudStorage {
 	public partial class BackblazeB2 : System.ComponentModel.Component, CloudStorage2.IApiEvents, CloudStorage2.IProgressEvents, CloudStorage2.ISslEvents {
@@ -473,13 +474,7 @@ namespace nsoftware.@async.CloudStorage {
 			
 		}
 
-		/// <summary>
-		/// CancellationToken.None cannot be cancelled, so this overload never registers a cancel
-		/// callback.
-		/// </summary>
-		public Task AbortMultipartUpload(string multipartFileId) {
-			return AbortMultipartUpload(multipartFileId, CancellationToken.None);
-		}	
+	
 		public async Task AbortMultipartUpload(string multipartFileId, CancellationToken cancellationToken) {
 			// A default registration is a no-op to dispose. The finally block can therefore always
 			// call Dispose, even when the token cannot be cancelled and nothing was registered.
@@ -509,10 +504,7 @@ namespace nsoftware.@async.CloudStorage {
 				ctr.Dispose();
 			}
 		}
-
-		public Task AddMetadata(string name, string value) {
-			return AddMetadata(name, value, CancellationToken.None);
-		}	
+	
 		public async Task AddMetadata(string name, string value, CancellationToken cancellationToken) {
 			CancellationTokenRegistration ctr = default(CancellationTokenRegistration);
 			if (cancellationToken.CanBeCanceled) {
@@ -529,10 +521,7 @@ namespace nsoftware.@async.CloudStorage {
 				ctr.Dispose();
 			}
 		}
-
-		public Task AddQueryParam(string name, string value) {
-			return AddQueryParam(name, value, CancellationToken.None);
-		}	
+	
 		public async Task AddQueryParam(string name, string value, CancellationToken cancellationToken) {
 			CancellationTokenRegistration ctr = default(CancellationTokenRegistration);
 			if (cancellationToken.CanBeCanceled) {
@@ -549,10 +538,7 @@ namespace nsoftware.@async.CloudStorage {
 				ctr.Dispose();
 			}
 		}
-
-		public Task Authorize() {
-			return Authorize(CancellationToken.None);
-		}	
+	
 		public async Task Authorize(CancellationToken cancellationToken) {
 			CancellationTokenRegistration ctr = default(CancellationTokenRegistration);
 			if (cancellationToken.CanBeCanceled) {
@@ -569,10 +555,7 @@ namespace nsoftware.@async.CloudStorage {
 				ctr.Dispose();
 			}
 		}
-
-		public Task CompleteMultipartUpload(string multipartFileId) {
-			return CompleteMultipartUpload(multipartFileId, CancellationToken.None);
-		}	
+	
 		public async Task CompleteMultipartUpload(string multipartFileId, CancellationToken cancellationToken) {
 			CancellationTokenRegistration ctr = default(CancellationTokenRegistration);
 			if (cancellationToken.CanBeCanceled) {
@@ -589,34 +572,9 @@ namespace nsoftware.@async.CloudStorage {
 				ctr.Dispose();
 			}
 		}
+	
 
-		public Task<string> Config(string configurationString) {
-			return Config(configurationString, CancellationToken.None);
-		}	
-		public async Task<string> Config(string configurationString, CancellationToken cancellationToken) {
-			CancellationTokenRegistration ctr = default(CancellationTokenRegistration);
-			if (cancellationToken.CanBeCanceled) {
-				ctr = cancellationToken.Register(() => { try { if (this.obj.IsBusy()) this.obj.CancelOperation(); } catch {} }, useSynchronizationContext: false);
-			}
-			try { 
-				// The engine's result is passed back unchanged; only failures are translated.
-				string returnValue = await this.obj.ConfigAsync(@configurationString);
-				// The value is returned from inside the try, so the finally block disposes the
-				// registration only after the awaited call has finished.
-				return returnValue;
-			}
-			catch (CodecException e)
-			{
-				throw new CloudStorageException(e, "BackblazeB2");
-			}
-			finally {
-				ctr.Dispose();
-			}
-		}
-
-		public Task<string> CopyFile(string srcFileId, string destBucketId, string destFileName) {
-			return CopyFile(srcFileId, destBucketId, destFileName, CancellationToken.None);
-		}	
+	
 		public async Task<string> CopyFile(string srcFileId, string destBucketId, string destFileName, CancellationToken cancellationToken) {
 			CancellationTokenRegistration ctr = default(CancellationTokenRegistration);
 			if (cancellationToken.CanBeCanceled) {
@@ -634,10 +592,7 @@ namespace nsoftware.@async.CloudStorage {
 				ctr.Dispose();
 			}
 		}
-
-		public Task CopyPart(string srcFileId, string multipartFileId, int partNumber) {
-			return CopyPart(srcFileId, multipartFileId, partNumber, CancellationToken.None);
-		}	
+	
 		public async Task CopyPart(string srcFileId, string multipartFileId, int partNumber, CancellationToken cancellationToken) {
 			CancellationTokenRegistration ctr = default(CancellationTokenRegistration);
 			if (cancellationToken.CanBeCanceled) {

@@ -3,7 +3,6 @@ using System.Collections.Concurrent;
 using System.ComponentModel;
 using nsoftware;
 using nsoftware.async;
-using Cloudstorage = nsoftware.CloudStorage.System;
 
 namespace nsoftware.async.CloudStorage {
   /// <summary> 

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Concurrent;
 using nsoftware;
 using nsoftware.async;
-using Cloudstorage = nsoftware.CloudStorage.System;
 
 namespace nsoftware.async.CloudStorage {
   /// <summary> 

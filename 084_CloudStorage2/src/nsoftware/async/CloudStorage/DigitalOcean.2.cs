@@ -4,6 +4,7 @@ using System.Drawing.Design;
 using System.Threading;
 using System.Threading.Tasks;
 using CloudStorage2;
+using CertificateUITypeEditor = nsoftware.CloudStorage.CertificateUITypeEditor;
 
 namespace nsoftware.@async.CloudStorage {
   public partial class DigitalOcean : Component, ICloudStorage2, IFragmentListEvents, IObjectListEvents, IProgressEvents, ISslEvents {
@@ -377,16 +378,7 @@ namespace nsoftware.@async.CloudStorage {
       return AbortMultipartUpload(objectName, uploadId, new CancellationToken(false));
     }
 
-    /// <summary>
-    /// The CodecException to CloudStorageException wrapping also applies to the asynchronous
-    /// methods, so callers need to catch only CloudStorageException for inner codec failures.
-    /// </summary>
-    public async Task AbortMultipartUpload(string objectName, string uploadId, CancellationToken cancellationToken) {
-      try {
-        // After an abort, the same uploadId cannot be completed.
-        obj.nT(objectName, uploadId, cancellationToken);
-      } catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "DigitalOcean"); } 
-    }
+
 
     /// <summary>
     /// The designer finds this method by name even though it sits among the methods. It keeps a
@@ -402,11 +394,6 @@ namespace nsoftware.@async.CloudStorage {
       return AddMetadata(name, value, new CancellationToken(false));
     }
 
-    public async Task AddMetadata(string name, string value, CancellationToken cancellationToken) {
-      try {
-        obj.nM(name, value, cancellationToken);
-      } catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "DigitalOcean"); } 
-    }
 
     /// <summary>
     /// Adds a name-value pair to the QueryParams collection.
@@ -415,11 +402,6 @@ namespace nsoftware.@async.CloudStorage {
       return AddQueryParam(name, value, new CancellationToken(false));
     }
 
-    public async Task AddQueryParam(string name, string value, CancellationToken cancellationToken) {
-      try {
-        obj.oY(name, value, cancellationToken);
-      } catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "DigitalOcean"); } 
-    }
 
     /// <summary>
     /// Checks if the bucket exists.
@@ -428,13 +410,6 @@ namespace nsoftware.@async.CloudStorage {
       return BucketExists(new CancellationToken(false));
     }
 
-    public async Task<bool> BucketExists(CancellationToken cancellationToken) {
-      try {
-        // The inner call is awaited inside the try block, so a CodecException thrown by the
-        // awaited task is also wrapped.
-        return await obj.nh(cancellationToken);
-      } catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "DigitalOcean"); } 
-    }
 
     /// <summary>
     /// Checks if versioning is enabled.
@@ -443,13 +418,6 @@ namespace nsoftware.@async.CloudStorage {
       return CheckVersioningEnabled(new CancellationToken(false));
     }
 
-    public async Task<bool> CheckVersioningEnabled(CancellationToken cancellationToken) {
-      try {
-        // Awaiting inside the try block means a failure in the task surfaces as
-        // CloudStorageException.
-        return await obj.ng(cancellationToken);
-      } catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "DigitalOcean"); } 
-    }
 
     /// <summary>
     /// Completes a multipart upload operation.
@@ -458,13 +426,6 @@ namespace nsoftware.@async.CloudStorage {
       return CompleteMultipartUpload(objectName, uploadId, new CancellationToken(false));
     }
 
-    public async Task CompleteMultipartUpload(string objectName, string uploadId, CancellationToken cancellationToken) {
-      try {
-        // uploadId must come from the multipart upload being finished, and the parts must already
-        // be uploaded.
-        obj.nR(objectName, uploadId, cancellationToken);
-      } catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "DigitalOcean"); } 
-    }
 
     /// <summary>
     /// Sets or retrieves a configuration setting.

@@ -4,6 +4,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using System.ComponentModel;
 using CloudStorage2;
+using CertificateUITypeEditor = nsoftware.CloudStorage.CertificateUITypeEditor;
 
 namespace nsoftware.async.CloudStorage {
 	public partial class GoogleStorage : Component, CloudStorage2.IStorageService, CloudStorage2.ISslEvents, CloudStorage2.IProgressEvents, CloudStorage2.IFragmentListEvents, CloudStorage2.IObjectListEvents {

@@ -227,211 +227,51 @@ namespace nsoftware.@async.CloudStorage {
 			return Reset(CancellationToken.None);
 		}
 		
-		/// <summary>
-		/// Reset waits only on its own guard. Other operations can still be running on the same
-		/// client while it runs.
-		/// </summary>
-		public async Task Reset(CancellationToken cancellationToken) {
-			RTKCheck();
-			try {
-				if (!disposed) await ResetGuard.WaitAsync(cancellationToken);
-				storageClient.e(cancellationToken);
-				await storageClient.r();
-			}
-			catch(CodecException ex) {
-				CheckCancelException(ex);
-				throw new CloudStorageException(ex, "GoogleStorage");
-			}
-			finally {
-				storageClient.e(CancellationToken.None);
-				if(!disposed) ResetGuard.Release();
-			}
-		}
+
 		
 		public Task ResetHeaders() {
 			return ResetHeaders(CancellationToken.None);
 		}
-		
-		public async Task ResetHeaders(CancellationToken cancellationToken) {
-			RTKCheck();
-			try {
-				if (!disposed) await ResetHeadersGuard.WaitAsync(cancellationToken);
-				storageClient.e(cancellationToken);
-				await storageClient.t();
-			}
-			catch(CodecException ex) {
-				CheckCancelException(ex);
-				throw new CloudStorageException(ex, "GoogleStorage");
-			}
-			finally {
-				storageClient.e(CancellationToken.None);
-				if(!disposed) ResetHeadersGuard.Release();
-			}
-		}
+
 		
 		public Task SendCustomRequest(string httpMethod, string objectName, string requestBody) {
 			return SendCustomRequest(httpMethod, objectName, requestBody, CancellationToken.None);
 		}
 		
-		/// <summary>
-		/// The three strings are passed to the client unchanged, and no null or empty check happens
-		/// here.
-		/// </summary>
-		public async Task SendCustomRequest(string httpMethod, string objectName, string requestBody, CancellationToken cancellationToken) {
-			RTKCheck();
-			try {
-				if (!disposed) await SendCustomRequestGuard.WaitAsync(cancellationToken);
-				storageClient.e(cancellationToken);
-				await storageClient.g(httpMethod, objectName, requestBody);
-			}
-			catch(CodecException ex) {
-				CheckCancelException(ex);
-				throw new CloudStorageException(ex, "GoogleStorage");
-			}
-			finally {
-				storageClient.e(CancellationToken.None);
-				if(!disposed) SendCustomRequestGuard.Release();
-			}
-		}
+
 		
 		public Task SetDownloadStream(Stream downloadStream) {
 			return SetDownloadStream(downloadStream, CancellationToken.None);
 		}
 		
-		/// <summary>
-		/// The stream is handed to the client without being read, copied or disposed here. The
-		/// caller keeps ownership of it.
-		/// </summary>
-		public async Task SetDownloadStream(Stream downloadStream, CancellationToken cancellationToken) {
-			RTKCheck();
-			try {
-				if (!disposed) await SetDownloadStreamGuard.WaitAsync(cancellationToken);
-				storageClient.e(cancellationToken);
-				await storageClient.o(downloadStream);
-			}
-			catch(CodecException ex) {
-				CheckCancelException(ex);
-				throw new CloudStorageException(ex, "GoogleStorage");
-			}
-			finally {
-				storageClient.e(CancellationToken.None);
-				if(!disposed) SetDownloadStreamGuard.Release();
-			}
-		}
+
 		
 		public Task SetUploadStream(Stream uploadStream) {
 			return SetUploadStream(uploadStream, CancellationToken.None);
 		}
 		
-		/// <summary>
-		/// The stream is handed to the client without being read, copied or disposed here. The
-		/// caller keeps ownership of it.
-		/// </summary>
-		public async Task SetUploadStream(Stream uploadStream, CancellationToken cancellationToken) {
-			RTKCheck();
-			try {
-				if (!disposed) await SetUploadStreamGuard.WaitAsync(cancellationToken);
-				storageClient.e(cancellationToken);
-				await storageClient.m(uploadStream);
-			}
-			catch(CodecException ex) {
-				CheckCancelException(ex);
-				throw new CloudStorageException(ex, "GoogleStorage");
-			}
-			finally {
-				storageClient.e(CancellationToken.None);
-				if(!disposed) SetUploadStreamGuard.Release();
-			}
-		}
+
 		
 		public Task<string> StartMultipartUpload(string objectName) {
 			return StartMultipartUpload(objectName, CancellationToken.None);
 		}
 		
-		/// <summary>
-		/// The string from the client is returned unchanged.
-		/// </summary>
-		public async Task<string> StartMultipartUpload(string objectName, CancellationToken cancellationToken) {
-			RTKCheck();
-			try {
-				if (!disposed) await StartMultipartUploadGuard.WaitAsync(cancellationToken);
-				storageClient.e(cancellationToken);
-				return await storageClient.bW(objectName);
-			}
-			catch(CodecException ex) {
-				CheckCancelException(ex);
-				throw new CloudStorageException(ex, "GoogleStorage");
-			}
-			finally {
-				storageClient.e(CancellationToken.None);
-				if(!disposed) StartMultipartUploadGuard.Release();
-			}
-		}
+
 		
 		public Task UpdateBucketACL() {
 			return UpdateBucketACL(CancellationToken.None);
 		}
-		
-		public async Task UpdateBucketACL(CancellationToken cancellationToken) {
-			RTKCheck();
-			try {
-				if (!disposed) await UpdateBucketACLGuard.WaitAsync(cancellationToken);
-				storageClient.e(cancellationToken);
-				await storageClient.cZ();
-			}
-			catch(CodecException ex) {
-				CheckCancelException(ex);
-				throw new CloudStorageException(ex, "GoogleStorage");
-			}
-			finally {
-				storageClient.e(CancellationToken.None);
-				if(!disposed) UpdateBucketACLGuard.Release();
-			}
-		}
+
 		
 		public Task UpdateObjectACL(string objectName) {
 			return UpdateObjectACL(objectName, CancellationToken.None);
 		}
-		
-		public async Task UpdateObjectACL(string objectName, CancellationToken cancellationToken) {
-			RTKCheck();
-			try {
-				if (!disposed) await UpdateObjectACLGuard.WaitAsync(cancellationToken);
-				storageClient.e(cancellationToken);
-				await storageClient.dt(objectName);
-			}
-			catch(CodecException ex) {
-				CheckCancelException(ex);
-				throw new CloudStorageException(ex, "GoogleStorage");
-			}
-			finally {
-				storageClient.e(CancellationToken.None);
-				if(!disposed) UpdateObjectACLGuard.Release();
-			}
-		}
+
 		
 		public Task UploadPart(string objectName, int partNumber, string uploadId) {
 			return UploadPart(objectName, partNumber, uploadId, CancellationToken.None);
 		}
 		
-		/// <summary>
-		/// The part number and upload ID are passed through without range or null checks.
-		/// </summary>
-		public async Task UploadPart(string objectName, int partNumber, string uploadId, CancellationToken cancellationToken) {
-			RTKCheck();
-			try {
-				if (!disposed) await UploadPartGuard.WaitAsync(cancellationToken);
-				storageClient.e(cancellationToken);
-				await storageClient.fh(objectName, partNumber, uploadId);
-			}
-			catch(CodecException ex) {
-				CheckCancelException(ex);
-				throw new CloudStorageException(ex, "GoogleStorage");
-			}
-			finally {
-				storageClient.e(CancellationToken.None);
-				if(!disposed) UploadPartGuard.Release();
-			}
-		}
+
 	}
 }

@@ -5,6 +5,7 @@ using System.Drawing;
 using System.Drawing.Design;
 using System.IO;
 using CloudStorage2;
+using CertificateUITypeEditor = nsoftware.CloudStorage.CertificateUITypeEditor;
 
 namespace nsoftware.@async.CloudStorage{
 

@@ -46,16 +46,7 @@ namespace nsoftware.@async.CloudStorage {
                     }catch (CodecException __ex){CheckCancelException(__ex);throw new CloudStorageException(__ex,"Linode");}finally {obj.e(CancellationToken.None);
                     if (!disposed) AddQueryParamGuard.Release();}}
 
-/// <summary>Checks wether the specified bucket exists</summary> 
-public async Task<Boolean> BucketExists(CancellationToken cancellationToken){RTKCheck();Boolean rVal;try {if (!disposed)
-                    await BucketExistsGuard.WaitAsync(cancellationToken);
-                    obj.e(cancellationToken);
-                    // Returning inside try still runs finally, so the token is reset and the guard
-                    // released before the caller gets the result.
-                    rVal=await obj.nO();
-                    return rVal;
-                    }catch (CodecException __ex){CheckCancelException(__ex);throw new CloudStorageException(__ex,"Linode");}finally {obj.e(CancellationToken.None);
-                    if (!disposed) BucketExistsGuard.Release();}}
+
 
         public async Task<Boolean> CheckVersioningEnabled(CancellationToken cancellationToken){RTKCheck();Boolean rVal;try {if (!disposed)
                     await CheckVersioningEnabledGuard.WaitAsync(cancellationToken);
@@ -98,13 +89,7 @@ public async Task<Boolean> BucketExists(CancellationToken cancellationToken){RTK
                     }catch (CodecException __ex){CheckCancelException(__ex);throw new CloudStorageException(__ex,"Linode");}finally {obj.e(CancellationToken.None);
                     if (!disposed) ConfigGuard.Release();}}
 
-/// <summary>Copy an object to a new bucket/object.</summary> 
-public async Task CopyObject(string srcObjectName,string destBucket,string destObjectName, CancellationToken cancellationToken){RTKCheck();try {if (!disposed)
-                    await CopyObjectGuard.WaitAsync(cancellationToken);
-                    obj.e(cancellationToken);
-                    await obj.S(srcObjectName,destBucket,destObjectName);
-                    }catch (CodecException __ex){CheckCancelException(__ex);throw new CloudStorageException(__ex,"Linode");}finally {obj.e(CancellationToken.None);
-                    if (!disposed) CopyObjectGuard.Release();}}
+
 
 /// <summary>
 /// Copies a Part of an Object into a Part of another Multipart Upload.

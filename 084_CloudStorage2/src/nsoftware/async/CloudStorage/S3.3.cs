@@ -40,26 +40,7 @@ namespace nsoftware.@async.CloudStorage {
             }
         }
 
-        /// <summary>This method is the asynchronous version of <see cref="DeleteObject" />.</summary>
-        ///<param name="objectName">The name of the object to delete.</param>
-        ///<param name="cancellationToken">The token to monitor cancellation requests to the async task.</param>
-        public async System.Threading.Tasks.Task DeleteObjectAsync(string objectName, System.Threading.CancellationToken cancellationToken) {
-            RTKCheck();
-            // Deletion waits on GetObjectGuard rather than a guard named for itself. It is
-            // therefore serialized with every other operation that takes GetObjectGuard, not only
-            // with other deletes.
-            if (!disposed) await GetObjectGuard.WaitAsync(cancellationToken);
-            try {
-                obj.e(cancellationToken);
-                await obj.oS(objectName);
-            } catch (CodecException ext) {
-                CheckCancelException(ext);
-                throw new CloudStorageException(ext, "S3");
-            } finally {
-                obj.e(System.Threading.CancellationToken.None);
-                if (!disposed) GetObjectGuard.Release();
-            }
-        }
+
 
         /// <summary>This method is the asynchronous version of <see cref="GetObjectInfo" />.</summary>
         ///<param name="objectName">The name of the object for which to request information.</param>

@@ -4,6 +4,7 @@ using System.ComponentModel.Design;
 using System.Drawing.Design;
 using System.Security;
 using CloudStorage2;
+using CertificateUITypeEditor = nsoftware.CloudStorage.CertificateUITypeEditor;
 using System.Threading.Tasks;
 
 namespace nsoftware.@async.CloudStorage

@@ -1,6 +1,7 @@
 namespace nsoftware.@async.CloudStorage {
   using System;
   using QCHTTP = CloudStorage2;
+  using CertificateUITypeEditor = nsoftware.CloudStorage.CertificateUITypeEditor;
   using System.Drawing;
   using System.Drawing.Design;
   using System.Windows.Forms;

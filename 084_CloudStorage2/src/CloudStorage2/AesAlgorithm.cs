@@ -1,0 +1,50 @@
+using System.Security.Cryptography;
+
+namespace CloudStorage2
+{
+	/// <summary>
+	/// AES of the newer generation: key schedule (E), block encryption (i) and decryption (t) are
+	/// those of AesCipher; its transforms are BlockCipherEncryptor and BlockCipherDecryptor.
+	/// </summary>
+	internal sealed class AesAlgorithm : SymmetricAlgorithmBase
+	{
+		public AesAlgorithm()
+		{
+			LegalKeySizesValue = new KeySizes[] { new KeySizes(128, 256, 64) };
+			LegalBlockSizesValue = new KeySizes[] { new KeySizes(128, 128, 0) };
+			KeySizeValue = 256;
+			BlockSizeValue = 128;
+			FeedbackSizeValue = 128;
+			ModeValue = CipherMode.CBC;
+			PaddingValue = PaddingMode.None;
+		}
+
+		public static int E(byte[] key, int offset, int length, uint[] encryptKeys, uint[] decryptKeys)
+		{
+			return AesCipher.R(key, offset, length, encryptKeys, decryptKeys);
+		}
+
+		public static void i(byte[] block, uint[] keys, int rounds) { AesCipher.S(block, keys, rounds); }
+		public static void t(byte[] block, uint[] keys, int rounds) { AesCipher.a(block, keys, rounds); }
+
+		public override ICryptoTransform CreateEncryptor(byte[] key, byte[] iv)
+		{
+			return new BlockCipherEncryptor(key, iv, ModeValue, PaddingValue, FeedbackSizeValue);
+		}
+
+		public override ICryptoTransform CreateDecryptor(byte[] key, byte[] iv)
+		{
+			return new BlockCipherDecryptor(key, iv, ModeValue, PaddingValue, FeedbackSizeValue);
+		}
+
+		public override void GenerateKey()
+		{
+			SetKey(CryptoUtilities.GenerateRandomBytes(KeySizeValue / 8));
+		}
+
+		public override void GenerateIV()
+		{
+			SetIV(CryptoUtilities.GenerateRandomBytes(BlockSizeValue / 8));
+		}
+	}
+}

@@ -1,0 +1,101 @@
+using System;
+using System.Globalization;
+
+namespace CloudStorage2
+{
+	/// <summary>
+	/// One configuration setting as Config takes it: "Name" asks for the value, "Name=value" sets
+	/// it. A name may carry an index or a target in brackets, as in "Name[2]" or "Name[id]".
+	/// Names compare without regard to case.
+	/// </summary>
+	internal sealed class ApiRequest
+	{
+		private readonly string name;
+		private readonly string target;
+		private readonly string value;
+		private readonly bool isGet;
+
+		public ApiRequest(string setting)
+		{
+			setting = setting ?? "";
+			int eq = setting.IndexOf('=');
+			isGet = eq < 0;
+			string left = isGet ? setting : setting.Substring(0, eq);
+			value = isGet ? "" : setting.Substring(eq + 1);
+			left = left.Trim();
+			int open = left.IndexOf('[');
+			int close = left.LastIndexOf(']');
+			if (open >= 0 && close > open)
+			{
+				target = left.Substring(open + 1, close - open - 1).Trim();
+				left = left.Substring(0, open).Trim();
+			}
+			else
+			{
+				target = "";
+			}
+			name = left;
+		}
+
+		private ApiRequest(string name, string value, bool isGet)
+		{
+			this.name = name;
+			this.target = "";
+			this.value = value;
+			this.isGet = isGet;
+		}
+
+		// the name
+		public bool n(string other) { return string.Equals(name, other, StringComparison.OrdinalIgnoreCase); }
+		public bool Matches(string other) { return n(other); }
+		public bool IsProperty(string other) { return n(other); }
+		public bool NameIs(string other) { return n(other); }
+		public bool Name(string other) { return n(other); }
+		public string Name() { return name; }
+		public string J() { return name; }
+
+		// asking or setting
+		public bool t() { return isGet; }
+		public bool IsGet() { return isGet; }
+		public bool IsQuery() { return isGet; }
+		public bool Query() { return isGet; }
+
+		// the index or target in brackets
+		public int H() { int i; return int.TryParse(target, NumberStyles.Integer, CultureInfo.InvariantCulture, out i) ? i : -1; }
+		public int GetIndex() { return H(); }
+		public int Index() { return H(); }
+		public string GetTarget() { return target; }
+
+		/// <summary>The same setting without its target, for the object the target names.</summary>
+		public ApiRequest GetTargetRequest() { return new ApiRequest(name, value, isGet); }
+
+		// the value
+		public string P() { return value; }
+		public string GetValue() { return value; }
+		public string GetRawValue() { return value; }
+		public string String() { return value; }
+		public string TextValue() { return value; }
+		public string Value() { return value; }
+		public string y() { return value; }
+
+		public bool R()
+		{
+			string v = value.Trim();
+			return v.Equals("true", StringComparison.OrdinalIgnoreCase) || v.Equals("yes", StringComparison.OrdinalIgnoreCase)
+				|| v.Equals("on", StringComparison.OrdinalIgnoreCase) || (v.Length > 0 && v != "0" && long.TryParse(v, out _));
+		}
+
+		public bool Boolean() { return R(); }
+		public bool BoolValue() { return R(); }
+		public bool GetBool() { return R(); }
+		public bool GetBoolValue() { return R(); }
+
+		public long M() { long v; return long.TryParse(value.Trim(), NumberStyles.Integer, CultureInfo.InvariantCulture, out v) ? v : 0; }
+		public long GetLongValue() { return M(); }
+		public int D() { return (int)M(); }
+		public int GetInt() { return D(); }
+		public int Int32() { return D(); }
+		public int IntValue() { return D(); }
+		public int GetIntValue() { return D(); }
+	}
+}

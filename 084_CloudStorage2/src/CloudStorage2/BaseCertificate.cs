@@ -1,0 +1,20 @@
+using System;
+
+namespace CloudStorage2
+{
+	/// <summary>Base of the engine's value objects that can be copied.</summary>
+	internal abstract class BaseCertificate : ICloneable
+	{
+		/// <summary>A shallow copy.</summary>
+		public virtual object Clone()
+		{
+			return MemberwiseClone();
+		}
+
+		/// <summary>The text form of the object.</summary>
+		public virtual string Tc()
+		{
+			return ToString();
+		}
+	}
+}

@@ -1,0 +1,148 @@
+using System;
+using System.Text;
+
+namespace CloudStorage2
+{
+	/// <summary>
+	/// Growable byte buffer of the engine's older generation (protocol lines, DNS and ASN.1
+	/// encoding, compression output). Besides whole bytes it takes bit fields, least significant
+	/// bit first, as deflate writes them; a started byte is part of the content, padded with zeros.
+	/// </summary>
+	internal sealed class BitWriter
+	{
+		private byte[] data;
+		private int length;
+		private int bitCount;
+		private Encoding charset = Encoding.GetEncoding(28591);
+
+		public BitWriter() : this(64)
+		{
+		}
+
+		public BitWriter(int capacity)
+		{
+			data = new byte[Math.Max(capacity, 16)];
+		}
+
+		public BitWriter(byte[] source) : this(source == null ? 16 : source.Length)
+		{
+			i(source);
+		}
+
+		private void Ensure(int more)
+		{
+			if (length + more <= data.Length) return;
+			byte[] grown = new byte[Math.Max(data.Length * 2, length + more)];
+			Buffer.BlockCopy(data, 0, grown, 0, length);
+			data = grown;
+		}
+
+		private BitWriter AppendRange(byte[] source, int offset, int count)
+		{
+			bitCount = 0;
+			if (source == null || count <= 0) return this;
+			Ensure(count);
+			Buffer.BlockCopy(source, offset, data, length, count);
+			length += count;
+			return this;
+		}
+
+		private byte[] Copy(int offset, int count)
+		{
+			offset = Math.Max(0, Math.Min(offset, length));
+			count = Math.Max(0, Math.Min(count, length - offset));
+			byte[] r = new byte[count];
+			Buffer.BlockCopy(data, offset, r, 0, count);
+			return r;
+		}
+
+		// bits
+		/// <summary>Writes the low count bits of value, least significant first.</summary>
+		public void b(int value, int count)
+		{
+			for (int k = 0; k < count; k++)
+			{
+				if (bitCount == 0)
+				{
+					Ensure(1);
+					data[length++] = 0;
+				}
+				if (((value >> k) & 1) != 0) data[length - 1] |= (byte)(1 << bitCount);
+				bitCount = (bitCount + 1) & 7;
+			}
+		}
+
+		// appending bytes
+		public BitWriter i(byte[] value) { return AppendRange(value, 0, value == null ? 0 : value.Length); }
+		public BitWriter i(byte[] value, int offset, int count) { return AppendRange(value, offset, count); }
+		public BitWriter v(byte[] value) { return i(value); }
+		public void v(byte[] value, int offset, int count) { AppendRange(value, offset, count); }
+		public void R(byte[] value, int offset, int count) { AppendRange(value, offset, count); }
+		public void Append(byte[] value) { i(value); }
+		public void Append(byte[] value, int offset, int count) { AppendRange(value, offset, count); }
+		public void Write(byte[] value) { i(value); }
+		public void Write(byte[] value, int offset, int count) { AppendRange(value, offset, count); }
+		public void l(byte[] value) { i(value); }
+		public BitWriter J(byte value) { bitCount = 0; Ensure(1); data[length++] = value; return this; }
+		public void y(int value) { J((byte)value); }
+		/// <summary>Appends the text in the buffer's charset.</summary>
+		public void o(string text) { i(charset.GetBytes(text ?? "")); }
+
+		/// <summary>Puts the bytes in at the position.</summary>
+		public void K(byte[] value, int position)
+		{
+			if (value == null) return;
+			bitCount = 0;
+			Ensure(value.Length);
+			Buffer.BlockCopy(data, position, data, position + value.Length, length - position);
+			Buffer.BlockCopy(value, 0, data, position, value.Length);
+			length += value.Length;
+		}
+
+		// replacing and cutting
+		public void Q(byte[] value) { length = 0; i(value); }
+		public void u(byte[] value, int count) { length = 0; AppendRange(value, 0, Math.Min(count, value.Length)); }
+		public void S() { length = 0; bitCount = 0; }
+		public void n() { S(); }
+		public void Clear() { S(); }
+		/// <summary>Keeps room for count bytes.</summary>
+		public void f(int count) { if (count > length) Ensure(count - length); }
+		/// <summary>Removes count bytes from the offset.</summary>
+		public BitWriter G(int offset, int count)
+		{
+			if (offset >= 0 && offset < length && count > 0)
+			{
+				count = Math.Min(count, length - offset);
+				Buffer.BlockCopy(data, offset + count, data, offset, length - offset - count);
+				length -= count;
+			}
+			return this;
+		}
+		/// <summary>Sets the charset that text is written and read in.</summary>
+		public void R(string name) { charset = Encoding.GetEncoding(name); }
+
+		// reading
+		public byte[] t() { return Copy(0, length); }
+		public byte[] b() { return Copy(0, length); }
+		public byte[] ToArray() { return Copy(0, length); }
+		public byte[] n(int offset, int count) { return Copy(offset, count); }
+		public byte[] fR(int offset) { return Copy(offset, length - offset); }
+		public int Q() { return length; }
+		public int Count() { return length; }
+		public byte X(int index) { return data[index]; }
+		public string R() { return charset.GetString(data, 0, length); }
+		public string f() { return R(); }
+
+		/// <summary>The position where the pattern first starts, or -1.</summary>
+		public int G(byte[] pattern)
+		{
+			for (int p = 0; p + pattern.Length <= length; p++)
+			{
+				int k = 0;
+				while (k < pattern.Length && data[p + k] == pattern[k]) k++;
+				if (k == pattern.Length) return p;
+			}
+			return -1;
+		}
+	}
+}

@@ -1,0 +1,34 @@
+using System.Security.Cryptography;
+
+namespace CloudStorage2
+{
+	/// <summary>
+	/// The encrypting transform base under the newer generation's names: ovd is the block,
+	/// ove the mode, ouz/ova/j the flags; the subclass encrypts the block in EncryptBlock (or the
+	/// whole data in EncryptFinalBlock when j is set).
+	/// </summary>
+	internal abstract class BlockTransformBase : AeadEncryptor
+	{
+		protected BlockTransformBase(byte[] iv, int inputBlockSize, int outputBlockSize, CipherMode mode, PaddingMode padding, int feedbackSize)
+			: base(iv, inputBlockSize, outputBlockSize, mode, padding, feedbackSize)
+		{
+		}
+
+		protected internal byte[] ovd { get { return bfd; } set { bfd = value; } }
+		protected internal CipherMode ove { get { return bff; } }
+		protected internal bool ouz { get { return bez; } set { bez = value; } }
+		protected internal bool ova { get { return bfa; } set { bfa = value; } }
+		protected internal bool j { get { return bfh; } set { bfh = value; } }
+
+		protected override void ProcessBlock() { EncryptBlock(); }
+		protected virtual void EncryptBlock() { }
+		protected override void TransformData() { EncryptFinalBlock(); }
+		protected virtual void EncryptFinalBlock() { }
+		protected override void FlushBlock() { FlushDecryptBuffer(); }
+		protected virtual void FlushDecryptBuffer() { }
+
+		/// <summary>Starts an AEAD message with the nonce, associated data and tag size.</summary>
+		public virtual void DecryptBlock(byte[] iv, byte[] aad, int tagBitSize) { SetAuthData(iv, aad, tagBitSize); }
+		public void Ld(byte[] iv, byte[] aad, int tagBitSize) { DecryptBlock(iv, aad, tagBitSize); }
+	}
+}

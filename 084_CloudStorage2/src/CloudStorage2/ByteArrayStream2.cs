@@ -1,0 +1,25 @@
+using System.IO;
+
+namespace CloudStorage2
+{
+	/// <summary>A stream of the older generation that collects what is written in memory.</summary>
+	internal sealed class ByteArrayStream2 : StreamAdapter
+	{
+		public ByteArrayStream2() : base(new MemoryStream())
+		{
+		}
+
+		private MemoryStream Memory { get { return (MemoryStream)L; } }
+
+		public byte[] G() { return Memory.ToArray(); }
+		public byte[] ToArray() { return Memory.ToArray(); }
+		public long GetLength() { return Memory.Length; }
+		public int K() { return (int)Memory.Length; }
+		public void Reset() { Memory.SetLength(0); }
+		public void D() { Reset(); }
+
+		public override void Close()
+		{
+		}
+	}
+}

@@ -1,0 +1,206 @@
+using System;
+using System.Text;
+
+namespace CloudStorage2
+{
+	/// <summary>
+	/// Growable byte buffer with a read position, for the binary protocols (TLS records and
+	/// handshakes, HTTP/2 and HTTP/3 frames, SSH blobs, DNS records). Writes append at the end,
+	/// reads take from the read position; numbers are big-endian.
+	/// </summary>
+	internal class ByteReader
+	{
+		private byte[] data;
+		private int length;
+		private int position;
+
+		public ByteReader() : this(64)
+		{
+		}
+
+		public ByteReader(int capacity)
+		{
+			data = new byte[Math.Max(capacity, 16)];
+		}
+
+		public ByteReader(byte[] source) : this(source, 0, source == null ? 0 : source.Length)
+		{
+		}
+
+		public ByteReader(byte[] source, int offset, int count)
+		{
+			data = new byte[Math.Max(count, 16)];
+			if (count > 0) Buffer.BlockCopy(source, offset, data, 0, count);
+			length = count;
+		}
+
+		/// <summary>Empties the buffer.</summary>
+		public virtual void Reset()
+		{
+			length = 0;
+			position = 0;
+		}
+
+		public void v() { Reset(); }
+		public void Vm() { Reset(); }
+
+		/// <summary>Replaces the content with the bytes and reads from the start.</summary>
+		public void o(byte[] source)
+		{
+			Reset();
+			f(source);
+		}
+
+		// the content
+		/// <summary>The array under the buffer; the content is its first G() bytes.</summary>
+		public byte[] S() { return data; }
+		public int G() { return length; }
+		public byte[] u()
+		{
+			byte[] r = new byte[length];
+			Buffer.BlockCopy(data, 0, r, 0, length);
+			return r;
+		}
+
+		// writing
+		private void Ensure(int more)
+		{
+			if (length + more <= data.Length) return;
+			byte[] grown = new byte[Math.Max(data.Length * 2, length + more)];
+			Buffer.BlockCopy(data, 0, grown, 0, length);
+			data = grown;
+		}
+
+		public void t(byte value)
+		{
+			Ensure(1);
+			data[length++] = value;
+		}
+
+		private void WriteNumber(long value, int bytes)
+		{
+			Ensure(bytes);
+			for (int i = bytes - 1; i >= 0; i--) data[length++] = (byte)(value >> (8 * i));
+		}
+
+		public void G(int value) { WriteNumber(value, 1); }
+		public void Z(int value) { WriteNumber(value, 2); }
+		public void @do(short value) { WriteNumber(value, 2); }
+		public void dd(int value) { WriteNumber(value, 3); }
+		public void db(int value) { WriteNumber(value, 4); }
+		public void dR(long value) { WriteNumber(value, 4); }
+		public void dU(long value) { WriteNumber(value, 4); }
+
+		public void f(byte[] source)
+		{
+			if (source != null) b(source, 0, source.Length);
+		}
+
+		public void b(byte[] source, int offset, int count)
+		{
+			if (count <= 0) return;
+			Ensure(count);
+			Buffer.BlockCopy(source, offset, data, length, count);
+			length += count;
+		}
+
+		/// <summary>Appends count random bytes.</summary>
+		public void dh(int count)
+		{
+			byte[] r = new byte[count];
+			new RandomSource().NextBytes(r);
+			f(r);
+		}
+
+		/// <summary>Appends the text's bytes as they are (ASCII).</summary>
+		public void n(string text)
+		{
+			f(Encoding.ASCII.GetBytes(text ?? ""));
+		}
+
+		/// <summary>Appends a length-prefixed (four bytes) string.</summary>
+		public void dk(string text)
+		{
+			byte[] b = Encoding.UTF8.GetBytes(text ?? "");
+			db(b.Length);
+			f(b);
+		}
+
+		/// <summary>Appends a length-prefixed (four bytes) block.</summary>
+		public void dx(byte[] block)
+		{
+			db(block == null ? 0 : block.Length);
+			f(block);
+		}
+
+		// changing what is written
+		public void b(int at, byte value) { data[at] = value; }
+
+		private void PutNumber(int at, long value, int bytes)
+		{
+			for (int i = 0; i < bytes; i++) data[at + i] = (byte)(value >> (8 * (bytes - 1 - i)));
+		}
+
+		public void R(int at, long value) { PutNumber(at, value, 2); }
+		public void R(int at, int value) { PutNumber(at, value, 2); }
+		public void W(int at, int value) { PutNumber(at, value, 3); }
+		public void E(int at, int value) { PutNumber(at, value, 4); }
+
+		// reading at a place
+		public byte b(int at) { return data[at]; }
+		public int R(int at) { return (data[at] << 8) | data[at + 1]; }
+		public int W(int at) { return (data[at] << 16) | (data[at + 1] << 8) | data[at + 2]; }
+
+		public byte[] i(int at, int count)
+		{
+			byte[] r = new byte[count];
+			Buffer.BlockCopy(data, at, r, 0, count);
+			return r;
+		}
+
+		/// <summary>The bytes from the place to the end.</summary>
+		public byte[] C(int at) { return i(at, length - at); }
+
+		// reading on
+		public int y() { return position; }
+		public void i(int at) { position = at; }
+		/// <summary>Skips count bytes.</summary>
+		public void y(int count) { position += count; }
+		public int J() { return length - position; }
+
+		private long ReadNumber(int bytes)
+		{
+			if (position + bytes > length) throw new CryptoException(1, "Unexpected end of data.");
+			long v = 0;
+			for (int k = 0; k < bytes; k++) v = (v << 8) | data[position++];
+			return v;
+		}
+
+		public byte X() { return (byte)ReadNumber(1); }
+		public short Q() { return (short)ReadNumber(2); }
+		public int K() { return (int)ReadNumber(2); }
+		public int n() { return (int)ReadNumber(3); }
+		public int t() { return (int)ReadNumber(4); }
+		public long M() { return ReadNumber(8); }
+		public long dE(int bytes) { return ReadNumber(bytes); }
+
+		public byte[] dL(int count)
+		{
+			if (count < 0 || position + count > length) throw new CryptoException(1, "Unexpected end of data.");
+			byte[] r = i(position, count);
+			position += count;
+			return r;
+		}
+
+		/// <summary>The rest of the bytes.</summary>
+		public byte[] R() { return dL(length - position); }
+
+		/// <summary>Reads an eight-byte signature, cut at its first zero byte.</summary>
+		public string P()
+		{
+			byte[] b = dL(8);
+			int end = Array.IndexOf(b, (byte)0);
+			return Encoding.ASCII.GetString(b, 0, end < 0 ? b.Length : end);
+		}
+	}
+}

@@ -1,0 +1,386 @@
+using System;
+using System.IO;
+using System.Threading;
+using System.Threading.Tasks;
+
+namespace CloudStorage2
+{
+	/// <summary>
+	/// Byte stream of the engine's newer generation, read and write in one type. By default every
+	/// operation works on the .NET stream S that a subclass opens; subclasses that filter or
+	/// generate data override the operations instead. Read returns 0 and ReadByte -1 at the end.
+	/// </summary>
+	internal abstract class ContentStream
+	{
+		/// <summary>The .NET stream under this one, or null.</summary>
+		public Stream S;
+
+		protected ContentStream()
+		{
+		}
+
+		protected ContentStream(Stream stream)
+		{
+			S = stream;
+		}
+
+		private Stream Inner
+		{
+			get
+			{
+				if (S == null) throw new NotSupportedException();
+				return S;
+			}
+		}
+
+		// reading
+		public virtual int ReadByte()
+		{
+			byte[] one = new byte[1];
+			return Read(one, 0, 1) <= 0 ? -1 : one[0];
+		}
+
+		public virtual int Read(byte[] buffer)
+		{
+			return Read(buffer, 0, buffer.Length);
+		}
+
+		public virtual int Read(byte[] buffer, int offset, int count)
+		{
+			if (S != null) return S.Read(buffer, offset, count);
+			int read = 0;
+			while (read < count)
+			{
+				int value = ReadByte();
+				if (value == -1) break;
+				buffer[offset + read++] = (byte)value;
+			}
+			return read;
+		}
+
+		public virtual Task<int> ReadAsync(byte[] buffer, int offset, int count, CancellationToken cancellationToken)
+		{
+			if (S != null) return S.ReadAsync(buffer, offset, count, cancellationToken);
+			return Task.FromResult(Read(buffer, offset, count));
+		}
+
+		public Task<int> ReadAsync(byte[] buffer, int offset, int count)
+		{
+			return ReadAsync(buffer, offset, count, CancellationToken.None);
+		}
+
+		public virtual Task<int> ReadAsync(byte[] buffer)
+		{
+			return ReadAsync(buffer, 0, buffer.Length, CancellationToken.None);
+		}
+
+		public virtual Task<int> ReadBufferAsync(byte[] buffer)
+		{
+			return ReadAsync(buffer, 0, buffer.Length, CancellationToken.None);
+		}
+
+		public virtual int ReadChunk(byte[] buffer)
+		{
+			return Read(buffer, 0, buffer.Length);
+		}
+
+		public virtual Task<int> ReadChunkAsync(byte[] buffer)
+		{
+			return ReadAsync(buffer, 0, buffer.Length, CancellationToken.None);
+		}
+
+		public Task<int> ReadChunkAsync(byte[] buffer, int offset, int count)
+		{
+			return ReadAsync(buffer, offset, count, CancellationToken.None);
+		}
+
+		/// <summary>Reads until count bytes are in or the stream ends; returns the bytes read.</summary>
+		public int O(byte[] buffer, int offset, int count)
+		{
+			int total = 0;
+			while (total < count)
+			{
+				int n = Read(buffer, offset + total, count - total);
+				if (n <= 0) break;
+				total += n;
+			}
+			return total;
+		}
+
+		public int xB() { return ReadByte(); }
+		public int ReadByteValue() { return ReadByte(); }
+		public int gh(byte[] buffer) { return Read(buffer); }
+		public Task<int> E(byte[] buffer, int offset, int count) { return ReadAsync(buffer, offset, count, CancellationToken.None); }
+		public Task<int> gk(byte[] buffer) { return ReadAsync(buffer); }
+
+		/// <summary>Bytes left to read without blocking.</summary>
+		public virtual int Available()
+		{
+			if (S != null && S.CanSeek) return (int)Math.Min(int.MaxValue, Math.Max(0, S.Length - S.Position));
+			return 0;
+		}
+
+		public virtual int BytesAvailable() { return Available(); }
+		public int xj() { return Available(); }
+
+		/// <summary>Moves count bytes on (back when negative); returns how far it moved.</summary>
+		public virtual long Seek(long count)
+		{
+			if (S != null && S.CanSeek)
+			{
+				long before = S.Position;
+				long target = Math.Max(0, Math.Min(S.Length, before + count));
+				S.Position = target;
+				return target - before;
+			}
+			if (count <= 0) return 0;
+			byte[] skip = new byte[4096];
+			long moved = 0;
+			while (moved < count)
+			{
+				int n = Read(skip, 0, (int)Math.Min(skip.Length, count - moved));
+				if (n <= 0) break;
+				moved += n;
+			}
+			return moved;
+		}
+
+		public long xp(long count) { return Seek(count); }
+
+		public virtual bool CanSeek() { return S != null && S.CanSeek; }
+		public bool xO() { return CanSeek(); }
+
+		// writing
+		public virtual void WriteByte(int value)
+		{
+			Write(new byte[] { (byte)value }, 0, 1);
+		}
+
+		public virtual void Write(int value) { WriteByte(value); }
+		public virtual void Write(char value) { WriteByte(value); }
+		public virtual void Write(long value) { WriteByte((int)value); }
+		public virtual void Write(string value) { Write(System.Text.Encoding.UTF8.GetBytes(value ?? "")); }
+
+		public virtual void Write(byte[] buffer)
+		{
+			Write(buffer, 0, buffer.Length);
+		}
+
+		public virtual void Write(byte[] buffer, int offset, int count)
+		{
+			if (S != null) { S.Write(buffer, offset, count); return; }
+			for (int i = 0; i < count; i++) WriteByte(buffer[offset + i]);
+		}
+
+		public virtual Task WriteAsync(byte[] buffer, int offset, int count, CancellationToken cancellationToken)
+		{
+			if (S != null) return S.WriteAsync(buffer, offset, count, cancellationToken);
+			Write(buffer, offset, count);
+			return Task.FromResult(0);
+		}
+
+		public Task WriteAsync(byte[] buffer, int offset, int count)
+		{
+			return WriteAsync(buffer, offset, count, CancellationToken.None);
+		}
+
+		public Task a(byte[] buffer, int offset, int count) { return WriteAsync(buffer, offset, count, CancellationToken.None); }
+		public void c(byte[] buffer, int offset, int count) { Write(buffer, offset, count); }
+		public void gI(byte[] buffer) { Write(buffer); }
+		public void gI(int value) { WriteByte(value); }
+		public void gI(uint value) { WriteByte((int)value); }
+		public void gI(byte value) { WriteByte(value); }
+
+		public virtual void Flush()
+		{
+			if (S != null) S.Flush();
+		}
+
+		public virtual Task FlushAsync(CancellationToken cancellationToken)
+		{
+			Flush();
+			return Task.FromResult(0);
+		}
+
+		public Task FlushAsync() { return FlushAsync(CancellationToken.None); }
+		public Task K() { return FlushAsync(CancellationToken.None); }
+		public void xN() { Flush(); }
+
+		/// <summary>Ends the data: writes whatever a filter still holds.</summary>
+		public virtual void Finish()
+		{
+			Flush();
+		}
+
+		public virtual void Close()
+		{
+			if (S != null) S.Close();
+		}
+
+		public void CloseStream() { Close(); }
+		public void xU() { Close(); }
+
+		public static explicit operator Stream(ContentStream stream)
+		{
+			if (stream == null) return null;
+			return new StreamAdapter3(stream);
+		}
+
+		public static explicit operator ContentStream(Stream stream)
+		{
+			if (stream == null) return null;
+			StreamAdapter3 view = stream as StreamAdapter3;
+			if (view != null) return view.Source;
+			return new StreamContent(stream);
+		}
+
+		private sealed class StreamContent : ContentStream
+		{
+			internal StreamContent(Stream stream) : base(stream)
+			{
+			}
+		}
+	}
+
+	/// <summary>
+	/// The .NET Stream view of a ContentStream.
+	/// </summary>
+	internal sealed class StreamAdapter3 : Stream
+	{
+		internal readonly ContentStream Source;
+
+		internal StreamAdapter3(ContentStream source)
+		{
+			Source = source;
+		}
+
+		public override bool CanRead { get { return true; } }
+		public override bool CanSeek { get { return Source.S != null && Source.S.CanSeek; } }
+		public override bool CanWrite { get { return true; } }
+		public override long Length { get { if (Source.S != null) return Source.S.Length; throw new NotSupportedException(); } }
+
+		public override long Position
+		{
+			get { if (Source.S != null) return Source.S.Position; throw new NotSupportedException(); }
+			set { if (Source.S != null) Source.S.Position = value; else throw new NotSupportedException(); }
+		}
+
+		public override int Read(byte[] buffer, int offset, int count) { return Source.Read(buffer, offset, count); }
+		public override int ReadByte() { return Source.ReadByte(); }
+		public override void Write(byte[] buffer, int offset, int count) { Source.Write(buffer, offset, count); }
+		public override void WriteByte(byte value) { Source.WriteByte(value); }
+		public override void Flush() { Source.Flush(); }
+		public override long Seek(long offset, SeekOrigin origin)
+		{
+			if (Source.S != null) return Source.S.Seek(offset, origin);
+			throw new NotSupportedException();
+		}
+		public override void SetLength(long value) { if (Source.S != null) Source.S.SetLength(value); else throw new NotSupportedException(); }
+
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing) Source.Close();
+			base.Dispose(disposing);
+		}
+	}
+
+	/// <summary>
+	/// Read-only file stream.
+	/// </summary>
+	internal sealed class FileChunkReader : ContentStream
+	{
+		internal FileChunkReader(string path)
+		{
+			try
+			{
+				S = new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.Read);
+			}
+			catch (Exception ex)
+			{
+				throw new IOException(ex.Message, ex);
+			}
+		}
+
+		internal FileChunkReader(PemParser source) : this(source.C())
+		{
+		}
+	}
+
+	/// <summary>
+	/// Collects writes in memory and hands them to the wrapped stream in blocks.
+	/// </summary>
+	internal sealed class BufferedOutputStream : ContentStream
+	{
+		private readonly ContentStream target;
+		private readonly byte[] buffer = new byte[8192];
+		private int count;
+
+		internal BufferedOutputStream(ContentStream target)
+		{
+			this.target = target;
+		}
+
+		public override void WriteByte(int value)
+		{
+			if (count == buffer.Length) FlushBuffer();
+			buffer[count++] = (byte)value;
+		}
+
+		public override void Write(byte[] data, int offset, int length)
+		{
+			if (length >= buffer.Length)
+			{
+				FlushBuffer();
+				target.Write(data, offset, length);
+				return;
+			}
+			if (length > buffer.Length - count) FlushBuffer();
+			Buffer.BlockCopy(data, offset, buffer, count, length);
+			count += length;
+		}
+
+		private void FlushBuffer()
+		{
+			if (count > 0)
+			{
+				target.Write(buffer, 0, count);
+				count = 0;
+			}
+		}
+
+		public override void Flush()
+		{
+			FlushBuffer();
+			target.Flush();
+		}
+
+		public override void Close()
+		{
+			Flush();
+			target.Close();
+		}
+	}
+
+	/// <summary>
+	/// Stream that writes into and reads from memory; D() and ToArray() give all that was written.
+	/// </summary>
+	internal sealed class MemoryBuffer : ContentStream
+	{
+		internal MemoryBuffer() : base(new MemoryStream())
+		{
+		}
+
+		private MemoryStream Memory { get { return (MemoryStream)S; } }
+
+		public byte[] D() { return Memory.ToArray(); }
+		public byte[] ToArray() { return Memory.ToArray(); }
+		public long o() { return Memory.Length; }
+		public int GetLength() { return (int)Memory.Length; }
+		public void Reset() { Memory.SetLength(0); }
+		public void R() { Reset(); }
+
+		public override void Close()
+		{
+		}
+	}
+}

@@ -1,0 +1,7 @@
+namespace CloudStorage2
+{
+	/// <summary>The component that owns an object-store engine.</summary>
+	internal interface ICloudStorage2
+	{
+	}
+}

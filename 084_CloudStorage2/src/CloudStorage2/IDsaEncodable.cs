@@ -1,0 +1,7 @@
+namespace CloudStorage2
+{
+	/// <summary>A DSA key object of the managed crypto code.</summary>
+	internal interface IDsaEncodable
+	{
+	}
+}

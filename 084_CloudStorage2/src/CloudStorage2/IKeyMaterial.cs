@@ -1,0 +1,7 @@
+namespace CloudStorage2
+{
+	/// <summary>An RSA key object of the managed crypto code.</summary>
+	internal interface IKeyMaterial
+	{
+	}
+}

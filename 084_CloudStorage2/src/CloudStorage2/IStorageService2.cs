@@ -1,0 +1,7 @@
+namespace CloudStorage2
+{
+	/// <summary>The component that owns a storage engine.</summary>
+	internal interface IStorageService2
+	{
+	}
+}

@@ -1,0 +1,36 @@
+using System.Collections;
+
+namespace CloudStorage2
+{
+	/// <summary>
+	/// Untyped list of the engine's older generation: items are read back by index and cast.
+	/// </summary>
+	internal class ObjectList : ArrayList
+	{
+		public ObjectList()
+		{
+		}
+
+		public ObjectList(int capacity) : base(capacity)
+		{
+		}
+
+		public object J(int index) { return this[index]; }
+		public object W(int index) { return this[index]; }
+		public int Q() { return Count; }
+		public bool J() { return Count == 0; }
+		/// <summary>Puts the item in at the index, moving the later items on.</summary>
+		public void S(object item, int index) { Insert(index, item); }
+		/// <summary>Replaces the item at the index.</summary>
+		public void E(object item, int index) { this[index] = item; }
+		public void n(int index) { RemoveAt(index); }
+		public void o(object item) { Remove(item); }
+		public void K(ObjectList items) { AddRange(items); }
+		/// <summary>Cuts the list to the count, or fills it up with nulls.</summary>
+		public void t(int count)
+		{
+			if (count < Count) RemoveRange(count, Count - count);
+			while (Count < count) Add(null);
+		}
+	}
+}

@@ -1,0 +1,144 @@
+using System;
+using System.Globalization;
+using System.Text;
+
+namespace CloudStorage2
+{
+	/// <summary>
+	/// Mutable text value of the engine's older generation: set, append, search and cut in place.
+	/// Bytes are taken and given as Latin-1 (one char per byte), formats use %s / %d / %lld placeholders.
+	/// </summary>
+	internal class TextBuffer
+	{
+		private StringBuilder text = new StringBuilder();
+
+		public TextBuffer()
+		{
+		}
+
+		// reading
+		public string R() { return text.ToString(); }
+		public override string ToString() { return text.ToString(); }
+		public string Text() { return text.ToString(); }
+		public string GetText() { return text.ToString(); }
+		public int C() { return text.Length; }
+		public int Length() { return text.Length; }
+		public int GetLength() { return text.Length; }
+		public char lJ(int index) { return text[index]; }
+		public char CharAt(int index) { return text[index]; }
+		public string lO(int start) { return start >= text.Length ? "" : text.ToString(start, text.Length - start); }
+		public string lO() { return text.ToString(); }
+		public string Substring(int start) { return lO(start); }
+		public string SubstringFrom(int start) { return lO(start); }
+		public byte[] G() { return TextBuilder3.ToBytes(text.ToString()); }
+		public byte[] GetBytes() { return G(); }
+		public long n() { return ToLong(); }
+		public long ToLong() { long v; return long.TryParse(text.ToString().Trim(), NumberStyles.Integer, CultureInfo.InvariantCulture, out v) ? v : 0; }
+		public int X() { return (int)ToLong(); }
+		public int ToInt() { return (int)ToLong(); }
+
+		// setting
+		public void K(string value) { text.Length = 0; text.Append(value); }
+		public void Set(string value) { K(value); }
+		public void SetText(string value) { K(value); }
+		public void lC(TextBuffer other) { K(other == null ? null : other.R()); }
+		public void CopyFrom(TextBuffer other) { lC(other); }
+		public void Q(byte[] value) { K(TextBuilder3.FromBytes(value, value == null ? 0 : value.Length)); }
+		public void l(byte[] value) { Q(value); }
+		public void SetBytes(byte[] value) { Q(value); }
+		public void v(int value) { K(value.ToString(CultureInfo.InvariantCulture)); }
+		public void C(long value) { K(value.ToString(CultureInfo.InvariantCulture)); }
+		public void o(string value, int length) { K(value == null ? null : value.Substring(0, Math.Min(length, value.Length))); }
+		public void R(string value, int length) { o(value, length); }
+		public void t(string format, params object[] args) { K(FormatText(format, args)); }
+		public void Format(string format, params object[] args) { t(format, args); }
+		public void Q() { text.Length = 0; }
+		public void Clear() { text.Length = 0; }
+		/// <summary>Sets the text to value, percent-encoding every char whose entry in the table is not set.</summary>
+		public void Q(string value, bool[] unreserved, string prefix)
+		{
+			StringBuilder sb = new StringBuilder(prefix);
+			foreach (byte b in Encoding.UTF8.GetBytes(value ?? ""))
+			{
+				if (b < unreserved.Length && unreserved[b]) sb.Append((char)b);
+				else sb.Append('%').Append(b.ToString("X2"));
+			}
+			K(sb.ToString());
+		}
+
+		// appending
+		public void y(string value) { text.Append(value); }
+		public void Append(string value) { text.Append(value); }
+		public void Append(byte[] value) { f(value, value == null ? 0 : value.Length); }
+		public void AppendBytes(byte[] value) { Append(value); }
+		public void W(string value, int length) { if (value != null) text.Append(value, 0, Math.Min(length, value.Length)); }
+		public void J(char value) { text.Append(value); }
+		public void AppendChar(char value) { text.Append(value); }
+		public void y(int count, char fill) { if (count > 0) text.Append(fill, count); }
+		public void M(long value) { text.Append(value.ToString(CultureInfo.InvariantCulture)); }
+		public void f(long value) { M(value); }
+		public void AppendLong(long value) { M(value); }
+		public void AppendNumber(long value) { M(value); }
+		public void f(byte[] value, int length) { text.Append(TextBuilder3.FromBytes(value, length)); }
+		public void P(byte[] value, int length) { f(value, length); }
+		public void lR(byte[] value) { if (value != null) foreach (byte x in value) text.Append(x.ToString("x2")); }
+		public void C(string format, params object[] args) { text.Append(FormatText(format, args)); }
+		public void AppendFormat(string format, params object[] args) { C(format, args); }
+		public void lw(string value) { text.Append(TextBuilder3.UrlEncode(value)); }
+		public void AppendEncoded(string value) { lw(value); }
+
+		// comparing and searching
+		public bool Z(string value) { return string.Equals(text.ToString(), value, StringComparison.OrdinalIgnoreCase); }
+		public bool Matches(string value) { return Z(value); }
+		public bool ly(string value) { return string.Equals(text.ToString(), value, StringComparison.Ordinal); }
+		public bool lp(string prefix) { return prefix != null && text.ToString().StartsWith(prefix, StringComparison.OrdinalIgnoreCase); }
+		public bool StartsWith(string prefix) { return lp(prefix); }
+		public bool ll(string suffix) { return suffix != null && text.ToString().EndsWith(suffix, StringComparison.Ordinal); }
+		public bool EndsWith(string suffix) { return ll(suffix); }
+		public bool lA(string value) { return value != null && text.ToString().IndexOf(value, StringComparison.OrdinalIgnoreCase) >= 0; }
+		public bool Contains(string value) { return lA(value); }
+		public int lf(char value) { return text.ToString().IndexOf(value); }
+		public int IndexOf(char value) { return lf(value); }
+		public int lH(string value) { return text.ToString().IndexOf(value, StringComparison.Ordinal); }
+		public int IndexOf(string value) { return lH(value); }
+		public int IndexOf(string value, int start) { return text.ToString().IndexOf(value, start, StringComparison.Ordinal); }
+		public int lN(char value) { return text.ToString().LastIndexOf(value); }
+		public int LastIndexOf(string value) { return text.ToString().LastIndexOf(value, StringComparison.Ordinal); }
+
+		// cutting
+		/// <summary>Keeps the chars from begin up to, not including, end.</summary>
+		public void X(int begin, int end)
+		{
+			if (begin < 0) begin = 0;
+			if (end > text.Length) end = text.Length;
+			if (end < begin) end = begin;
+			K(text.ToString(begin, end - begin));
+		}
+		public void Slice(int begin, int end) { X(begin, end); }
+		public void Cut(int begin, int end) { X(begin, end); }
+		public void Crop(int begin, int end) { X(begin, end); }
+		/// <summary>Drops the first count chars.</summary>
+		public void R(int count) { text.Remove(0, Math.Min(Math.Max(count, 0), text.Length)); }
+		public void lT(int count) { R(count); }
+		public void RemoveStart(int count) { R(count); }
+		/// <summary>Cuts the text to the given length.</summary>
+		public void SetLength(int length) { if (length >= 0 && length < text.Length) text.Length = length; }
+		public void u(string oldValue, string newValue) { if (!string.IsNullOrEmpty(oldValue)) K(text.ToString().Replace(oldValue, newValue ?? "")); }
+		public void Replace(string oldValue, string newValue) { u(oldValue, newValue); }
+		public void D() { K(text.ToString().Trim()); }
+		public void f() { D(); }
+		public void v() { D(); }
+		public void Trim() { D(); }
+		public void TrimEnd(char value) { K(text.ToString().TrimEnd(value)); }
+		/// <summary>Strips the char from both ends.</summary>
+		public void lM(char value) { K(text.ToString().Trim(value)); }
+		public void ToLowerCase() { K(text.ToString().ToLowerInvariant()); }
+		/// <summary>URL-decodes the text in place.</summary>
+		public void GR() { K(Uri.UnescapeDataString(text.ToString().Replace('+', ' '))); }
+
+		private static string FormatText(string format, object[] args)
+		{
+			return TextBuilder3.FormatText(format == null ? null : format.Replace("%lld", "%d").Replace("%ld", "%d"), args);
+		}
+	}
+}

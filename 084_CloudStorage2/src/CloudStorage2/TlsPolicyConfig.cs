@@ -1,0 +1,23 @@
+namespace CloudStorage2
+{
+	/// <summary>The certificate and session policy of a TLS connection, as its config settings set it.</summary>
+	internal sealed class TlsPolicyConfig
+	{
+		/// <summary>SSLExcludedCACerts.</summary>
+		public string e = "";
+		/// <summary>CheckCRL: 0 off, otherwise the CRL check mode.</summary>
+		public int R = 0;
+		/// <summary>CheckOCSP: 0 off, otherwise the OCSP check mode.</summary>
+		public int f = 0;
+		/// <summary>SSLUseExtendedMasterSecret.</summary>
+		public bool y = false;
+		/// <summary>SSLRequireReuseSSLSession.</summary>
+		public bool p = false;
+
+		/// <summary>The revocation checks asked for: 1 for CRL, 2 for OCSP, 0 for none.</summary>
+		public int E()
+		{
+			return (R != 0 ? 1 : 0) | (f != 0 ? 2 : 0);
+		}
+	}
+}

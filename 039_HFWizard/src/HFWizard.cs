@@ -23,10 +23,17 @@ namespace HFWizard
       Process[] processes = Process.GetProcesses();
       foreach (Process obProc in processes)
         {
-        if (obProc.ProcessName == strProcessName)
+        try
         {
-          fExist = true;
-          break;
+          if (obProc.ProcessName == strProcessName)
+          {
+            fExist = true;
+            break;
+          }
+        }
+        catch (InvalidOperationException)
+        {
+          // the process has exited since the list was taken
         }
       }
       return fExist;
@@ -104,7 +111,7 @@ namespace HFWizard
                 if (element.HasFileToCheckLock())
                 {
                     HotFixOperationInvoker item = (HotFixOperationInvoker)element;
-                    string strPath = item.InvokeFunction("GetFileToCheck").ToString();
+                    string strPath = item.InvokeFunction("GetFileToCheck", new object[0]).ToString();
                     if (string.Empty != strPath) 
                     {
                         arr.Add(strPath);

@@ -12,6 +12,7 @@ using Cyleno.HotFix.Dialogs;
 using Cyleno.HotFix.Dialogs.Serialization;
 using Cyleno.Controls;
 using System.Security;
+using HotFix;
 
 namespace HFWizard
 {
@@ -21,6 +22,7 @@ namespace HFWizard
         protected bool                          m_bSuccess = false;
         private   float                         m_scale;
         protected DialogManager                 m_dialogs;
+        private   SettingsMode                  m_mode = SettingsMode.None;
 
         private InstallHotFixClass m_hf = null;
         private Thread m_HFThread = null;
@@ -36,6 +38,7 @@ namespace HFWizard
 
         public HotfixForm(CmdSettings settings) : base()
         {
+            m_mode = settings.Mode;
             HotfixFormInit();
             SetCustomDialogs(m_hf.GetCustomDialogAssemblies(), settings.Properties);
         }
@@ -571,6 +574,12 @@ namespace HFWizard
                     evt.ReturnValue = res;
                 }
 
+                // Error notification: the operation goes on
+                if (TestFlag(ProgressEvent.ProgressEventFlags.PF_ERROR_NOTIFY, evt.Flags))
+                {
+                    ErrorMessage(evt.ProgressText);
+                }
+
                 // Short pause on the UI thread after each event, before any GO_NEXT switch is
                 // handled.
                 Thread.Sleep(10);
@@ -635,7 +644,7 @@ namespace HFWizard
             {
                 // Only asked once the close is going through. Rejecting the restart, or failing to
                 // run shutdown, still lets the form close.
-                if (RebootRequired)
+                if (RebootRequired && SettingsMode.None == (m_mode & SettingsMode.NoReboot))
                 {
                     if (DialogResult.Yes == MessageBox.Show(this, Properties.Settings.Default.RebootRequired, Properties.Settings.Default.FormTitle, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2 ))
                     {

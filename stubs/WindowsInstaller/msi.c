@@ -9,6 +9,10 @@
  * - Databases, views and records: handed on to libmsi (msitools), which reads and writes the
  *   installer database files themselves.
  *   When libmsi.so.0 is missing, the database functions answer ERROR_INSTALL_SERVICE_FAILURE.
+ * - Installer sessions (MsiOpenPackage): a property bag filled from the package's Property table,
+ *   with UILevel from MsiSetInternalUI; MsiProcessMessage appends the formatted record to the log
+ *   file named by the environment variable MSI_LOG (as msiexec /l does) and, having no user
+ *   interface, takes no action on a message box (answer 0).
  * Strings cross as UTF-16, as the callers declare them (CharSet.Unicode).
  */
 #include <dlfcn.h>
@@ -263,7 +267,7 @@ int MsiGetComponentPathW(const WCHAR *product, const WCHAR *component, WCHAR *bu
 
 /* ---- handles over libmsi objects ---- */
 
-enum { DATABASE = 1, QUERY, RECORD };
+enum { DATABASE = 1, QUERY, RECORD, SESSION };
 #define MAX_HANDLES 1024
 static struct { void *object; int kind; } handles[MAX_HANDLES];
 static void *last_error;
@@ -307,13 +311,177 @@ uintptr_t MsiGetLastErrorRecord(void)
     return record ? new_handle(record, RECORD) : 0;
 }
 
+/* ---- installer sessions ---- */
+
+typedef struct Property { char *name, *value; struct Property *next; } Property;
+typedef struct { Property *properties; } Session;
+static int ui_level = 5; /* INSTALLUILEVEL_FULL */
+
+static void session_free(Session *session)
+{
+    while (session->properties) {
+        Property *next = session->properties->next;
+        free(session->properties->name);
+        free(session->properties->value);
+        free(session->properties);
+        session->properties = next;
+    }
+    free(session);
+}
+
+static Property *session_find(Session *session, const char *name)
+{
+    for (Property *p = session->properties; p; p = p->next)
+        if (strcmp(p->name, name) == 0)
+            return p;
+    return NULL;
+}
+
+/* Sets a property; an empty value removes it, as the installer does. */
+static void session_set(Session *session, const char *name, const char *value)
+{
+    Property **link = &session->properties;
+    while (*link && strcmp((*link)->name, name) != 0)
+        link = &(*link)->next;
+    if (*link) {
+        Property *old = *link;
+        *link = old->next;
+        free(old->name);
+        free(old->value);
+        free(old);
+    }
+    if (value && *value) {
+        Property *p = malloc(sizeof *p);
+        p->name = strdup(name);
+        p->value = strdup(value);
+        p->next = session->properties;
+        session->properties = p;
+    }
+}
+
+int MsiSetInternalUI(int level, void *window)
+{
+    int old = ui_level;
+    (void)window;
+    if (level & 0xF)
+        ui_level = level & 0xF;
+    return old;
+}
+
+unsigned MsiOpenPackageW(const WCHAR *path, uintptr_t *handle)
+{
+    char *p = to_utf8(path), level[8];
+    GError *error = NULL;
+    void *db, *query, *rec;
+    Session *session;
+    if (p == NULL || handle == NULL || load_libmsi() < 0) {
+        free(p);
+        return ERROR_INVALID_PARAMETER;
+    }
+    db = lib.database_new(p, LIBMSI_DB_FLAGS_READONLY, NULL, &error);
+    free(p);
+    if (db == NULL)
+        return fail(error, ERROR_OPEN_FAILED);
+    session = calloc(1, sizeof *session);
+    query = lib.query_new(db, "SELECT `Property`, `Value` FROM `Property`", &error);
+    if (query != NULL && lib.query_execute(query, NULL, &error)) {
+        while ((rec = lib.query_fetch(query, NULL)) != NULL) {
+            char *name = lib.record_get_string(rec, 1), *value = lib.record_get_string(rec, 2);
+            session_set(session, name, value);
+            lib.free(name);
+            lib.free(value);
+            lib.object_unref(rec);
+        }
+        lib.query_close(query, NULL);
+    }
+    if (error)
+        lib.error_free(error);
+    if (query)
+        lib.object_unref(query);
+    lib.object_unref(db);
+    snprintf(level, sizeof level, "%d", ui_level);
+    session_set(session, "UILevel", level);
+    for (int i = 1; i < MAX_HANDLES; i++)
+        if (handles[i].object == NULL) {
+            handles[i].object = session;
+            handles[i].kind = SESSION;
+            *handle = (uintptr_t)i;
+            return ERROR_SUCCESS;
+        }
+    session_free(session);
+    return ERROR_FUNCTION_FAILED;
+}
+
+unsigned MsiGetPropertyW(uintptr_t h, const WCHAR *name, WCHAR *buf, uint32_t *size)
+{
+    Session *session = get_handle(h, SESSION);
+    char *n = to_utf8(name);
+    Property *p;
+    unsigned rc;
+    if (session == NULL)
+        rc = ERROR_INVALID_HANDLE;
+    else if (n == NULL || size == NULL)
+        rc = ERROR_INVALID_PARAMETER;
+    else
+        rc = copy_out((p = session_find(session, n)) ? p->value : "", buf, size);
+    free(n);
+    return rc;
+}
+
+unsigned MsiSetPropertyW(uintptr_t h, const WCHAR *name, const WCHAR *value)
+{
+    Session *session = get_handle(h, SESSION);
+    char *n = to_utf8(name), *v = to_utf8(value);
+    unsigned rc = ERROR_SUCCESS;
+    if (session == NULL)
+        rc = ERROR_INVALID_HANDLE;
+    else if (n == NULL || *n == 0)
+        rc = ERROR_INVALID_PARAMETER;
+    else
+        session_set(session, n, v);
+    free(n);
+    free(v);
+    return rc;
+}
+
+unsigned MsiFormatRecordW(uintptr_t session, uintptr_t h, WCHAR *buf, uint32_t *size);
+
+/* Logs the formatted record; answers 0 (no action taken), or -1 for a bad handle. */
+int MsiProcessMessage(uintptr_t h, int type, uintptr_t record)
+{
+    const char *path = getenv("MSI_LOG");
+    uint32_t size = 0;
+    WCHAR *buf;
+    char *text;
+    FILE *f;
+    if (get_handle(h, SESSION) == NULL || get_handle(record, RECORD) == NULL)
+        return -1;
+    MsiFormatRecordW(h, record, NULL, &size);
+    buf = calloc(++size, sizeof(WCHAR));
+    MsiFormatRecordW(h, record, buf, &size);
+    text = to_utf8(buf);
+    if (path && *path && (f = fopen(path, "a")) != NULL) {
+        if ((type & 0xFF000000) == 0x04000000) /* INSTALLMESSAGE_INFO */
+            fprintf(f, "%s\n", text);
+        else
+            fprintf(f, "Message 0x%08x: %s\n", (unsigned)type, text);
+        fclose(f);
+    }
+    free(text);
+    free(buf);
+    return 0;
+}
+
 unsigned MsiCloseHandle(uintptr_t h)
 {
     if (h == 0)
         return ERROR_SUCCESS;
     if (h >= MAX_HANDLES || handles[h].object == NULL)
         return ERROR_INVALID_HANDLE;
-    lib.object_unref(handles[h].object);
+    if (handles[h].kind == SESSION)
+        session_free(handles[h].object);
+    else
+        lib.object_unref(handles[h].object);
     handles[h].object = NULL;
     handles[h].kind = 0;
     return ERROR_SUCCESS;
@@ -477,8 +645,8 @@ unsigned MsiRecordGetStringW(uintptr_t h, unsigned field, WCHAR *buf, uint32_t *
     return rc;
 }
 
-/* Expands the template in field 0: [n] is field n; a {...} group is dropped when a field it names
-   is empty. Without a template every field is listed as "n: value ". */
+/* Expands the template in field 0: [n] is field n, [\c] the character c; a {...} group is dropped
+   when a field it names is empty. Without a template every field is listed as "n: value ". */
 unsigned MsiFormatRecordW(uintptr_t session, uintptr_t h, WCHAR *buf, uint32_t *size)
 {
     void *rec = get_handle(h, RECORD);
@@ -513,6 +681,9 @@ unsigned MsiFormatRecordW(uintptr_t session, uintptr_t h, WCHAR *buf, uint32_t *
             if (!groupEmpty)
                 text_add(&out, group.str, group.len);
             inGroup = 0;
+        } else if (*p == '[' && p[1] == '\\' && p[2] && p[3] == ']') {
+            text_add(target, p + 2, 1);
+            p += 3;
         } else if (*p == '[' && (end = strchr(p, ']')) != NULL && end > p + 1 && strspn(p + 1, "0123456789") == (size_t)(end - p - 1)) {
             char *text = field_text(rec, (unsigned)atoi(p + 1));
             if (*text == 0)

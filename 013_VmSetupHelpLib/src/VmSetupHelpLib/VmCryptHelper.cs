@@ -2,6 +2,7 @@ using System;
 
 using System.Runtime.InteropServices;
 using System.ComponentModel;
+using System.Security.Cryptography;
 
 namespace VmSetupHelpLib
 {
@@ -125,6 +126,9 @@ namespace VmSetupHelpLib
             if (plainTextBytes == null) plainTextBytes = new byte[] { };
             if (entropyBytes == null) entropyBytes = new byte[] { };
             if (description == null) description = String.Empty;
+            // Mono has no crypt32: its ProtectedData does the same protection.
+            if (Type.GetType("Mono.Runtime") != null)
+                return ProtectedData.Protect(plainTextBytes, entropyBytes, keyType == KeyType.MachineKey ? DataProtectionScope.LocalMachine : DataProtectionScope.CurrentUser);
 
             CRYPTPROTECT_PROMPTSTRUCT prompt = new CRYPTPROTECT_PROMPTSTRUCT();
             // The prompt is filled even though CRYPTPROTECT_UI_FORBIDDEN is always set, because
@@ -202,6 +206,9 @@ namespace VmSetupHelpLib
             DATA_BLOB cipherTextBlob = new DATA_BLOB();
             DATA_BLOB entropyBlob = new DATA_BLOB();
             description = String.Empty;
+            // Mono has no crypt32: its ProtectedData does the same protection.
+            if (Type.GetType("Mono.Runtime") != null)
+                return ProtectedData.Unprotect(cipherTextBytes, entropyBytes, DataProtectionScope.LocalMachine);
 
             CRYPTPROTECT_PROMPTSTRUCT prompt = new CRYPTPROTECT_PROMPTSTRUCT();
             InitPrompt(ref prompt);

@@ -1,0 +1,206 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using Microsoft.Win32;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace HFWizard.Tests
+{
+    /// <summary>
+    /// Runs the wizard (Driver) on a plan beside it: one installed product in the installer
+    /// catalogue (stubs/WindowsInstaller), whose component is a file in a scratch folder, with a
+    /// process check, a file replacement and a registry value from a wizard property.
+    /// </summary>
+    public sealed class WizardTests : IDisposable
+    {
+        private const string Product = "{6F1B2C3D-4E5F-4A6B-8C7D-9E0F1A2B3C4D}";
+        private const string Component = "{0A1B2C3D-4E5F-4061-8293-A4B5C6D7E8F9}";
+        private const string Key = @"Software\HFWizardTests";
+        private readonly string m_folder = Path.Combine(Path.GetTempPath(), "hfwizard-" + Guid.NewGuid().ToString("N"));
+        private readonly string m_target;
+
+        public WizardTests()
+        {
+            Directory.CreateDirectory(Path.Combine(m_folder, "product"));
+            m_target = Path.Combine(m_folder, "product", "Demo.txt");
+            File.WriteAllText(m_target, "old");
+            File.WriteAllText(Path.Combine(m_folder, "Demo.txt"), "new");
+            Catalogue(Product);
+        }
+
+        public void Dispose()
+        {
+            Directory.Delete(m_folder, true);
+            Registry.CurrentUser.DeleteSubKeyTree(Key, false);
+        }
+
+        private static string Bin
+        {
+            get { return AppDomain.CurrentDomain.BaseDirectory; }
+        }
+
+        private void Catalogue(string product)
+        {
+            File.WriteAllText(Path.Combine(m_folder, "catalogue"),
+                "product\t" + product + "\tVersionString\t7.0.0.100\n" +
+                "component\t" + product + "\t" + Component + "\t" + m_target + "\n");
+        }
+
+        private void Plan(string general = "", string mutex = "", string file = "Demo.txt")
+        {
+            File.WriteAllText(Path.Combine(Bin, "BackupSettings.xml"),
+                "<hotfix><extensions>" +
+                "<newoperation name=\"CheckProcessOperation\" assembly=\"001_HotFix.dll\" check=\"true\" />" +
+                "<newoperation name=\"RegistryOperation\" assembly=\"069_HotFix.dll\" />" +
+                "<newoperation name=\"FileOperation\" assembly=\"075_FileOperation.dll\" />" +
+                "</extensions><general>" + general + "</general>" +
+                "<product ProductCode=\"" + Product + "\">" + mutex +
+                "<component Id=\"" + Component + "\">" +
+                "<operation Type=\"CheckProcessOperation\"><parameter>demo-console</parameter><parameter>%ComponentFolder%/demo-console</parameter></operation>" +
+                "<operation Type=\"FileOperation\"><parameter>" + m_folder + "/" + file + "</parameter><parameter>%ComponentFolder%/" + file + "</parameter><parameter>true</parameter></operation>" +
+                "<operation Type=\"RegistryOperation\"><parameter>SetValue</parameter><parameter>HKEY_CURRENT_USER\\" + Key + "\\PatchLevel</parameter><parameter>[PATCHLEVEL]</parameter><parameter>String</parameter></operation>" +
+                "</component></product></hotfix>");
+        }
+
+        private string Run(string arguments, params string[] environment)
+        {
+            ProcessStartInfo info = new ProcessStartInfo("mono", "\"" + Path.Combine(Bin, "039_HFWizard.Tests.exe") + "\" " + arguments);
+            info.UseShellExecute = false;
+            info.RedirectStandardOutput = true;
+            info.EnvironmentVariables["MSI_CATALOGUE"] = Path.Combine(m_folder, "catalogue");
+            info.EnvironmentVariables["HF_LOG"] = Path.Combine(m_folder, "wizard.log");
+            for (int i = 0; i + 1 < environment.Length; i += 2)
+            {
+                info.EnvironmentVariables[environment[i]] = environment[i + 1];
+            }
+            using (Process process = Process.Start(info))
+            {
+                System.Threading.Tasks.Task<string> output = process.StandardOutput.ReadToEndAsync();
+                if (!process.WaitForExit(60000))
+                {
+                    process.Kill();
+                }
+                return output.Result;
+            }
+        }
+
+        [Fact]
+        public void InstallReplacesTheFileAndSetsTheValueFromAWizardProperty()
+        {
+            Registry.CurrentUser.CreateSubKey(Key).SetValue("PatchLevel", "2");
+            Plan();
+
+            string output = Run("PATCHLEVEL=3", "HF_VALUE", @"HKEY_CURRENT_USER\" + Key);
+
+            Assert.Contains("page: HFPage_ReadyToInstall", output);
+            Assert.Contains("has been installed successfully", output);
+            Assert.Equal("new", File.ReadAllText(m_target));
+            Assert.Contains("value: 3", output);
+        }
+
+        [Fact]
+        public void AFailingOperationRollsTheReplacedFileBack()
+        {
+            Plan();
+
+            string output = Run("PATCHLEVEL=3");
+
+            Assert.Contains("error: ", output);
+            Assert.Contains("page: HFPage_Finish: Installation was interrupted", output);
+            Assert.Equal("old", File.ReadAllText(m_target));
+        }
+
+        [Fact]
+        public void AProductThatIsNotInstalledStopsTheWizardBeforeItOpens()
+        {
+            Catalogue("{00000000-1111-2222-3333-444444444444}");
+            Plan();
+
+            string output = Run("PATCHLEVEL=3");
+
+            Assert.Contains("exception: This cumulative patch can only be installed", output);
+            Assert.DoesNotContain("page: ", output);
+        }
+
+        [Fact]
+        public void AnOpenMutexKeepsTheWizardOnTheWelcomePageWhenTheUserCancels()
+        {
+            Plan(mutex: "<mutex Name=\"HFWizardTestsMutex\" Message=\"Close the other setup.\" />");
+
+            string output = Run("PATCHLEVEL=3", "HF_MUTEX", "HFWizardTestsMutex", "HF_ANSWER", "Cancel");
+
+            Assert.Contains("box: Close the other setup.", output);
+            Assert.Contains("stays: HFPage_Welcome", output);
+            Assert.Equal("old", File.ReadAllText(m_target));
+        }
+
+        [Fact]
+        public void ACustomPageFromADialogAssemblyChecksItsPropertyBeforeTheWizardGoesOn()
+        {
+            Registry.CurrentUser.CreateSubKey(Key).SetValue("PatchLevel", "2");
+            Plan(general: "<dialog file=\"" + Path.Combine(Bin, "039_HFWizard.Tests.exe") + "\" namespace=\"HFWizard.Tests.Dialogs\" />");
+
+            string refused = Run("PATCHLEVEL=3");
+            string accepted = Run("PATCHLEVEL=3 ACCEPT=yes");
+
+            Assert.Contains("page: AcceptPage: Licence terms", refused);
+            Assert.Contains("box: Accept the terms to go on.", refused);
+            Assert.Contains("stays: AcceptPage", refused);
+            Assert.Contains("page: HFPage_Finish", accepted);
+            Assert.Equal("new", File.ReadAllText(m_target));
+        }
+
+        [Fact]
+        public void AnErrorNotificationIsShownAndTheWizardGoesOn()
+        {
+            Registry.CurrentUser.CreateSubKey(Key).SetValue("PatchLevel", "2");
+            Plan();
+
+            string output = Run("PATCHLEVEL=3", "HF_NOTIFY", "Service demo cannot be started.");
+
+            Assert.Contains("error: Service demo cannot be started.", output);
+            Assert.Contains("page: HFPage_Finish", output);
+        }
+    
+
+        [Fact]
+        public void NoRebootClosesTheWizardWithoutOfferingTheRestart()
+        {
+            Registry.CurrentUser.CreateSubKey(Key).SetValue("PatchLevel", "2");
+            Plan();
+
+            string output = Run("/noreboot PATCHLEVEL=3", "HF_REBOOT", "1");
+
+            Assert.Contains("page: HFPage_Finish", output);
+            Assert.Contains("closed", output);
+        }
+    
+
+        [Fact]
+        public void AFileThatARunningProgramHoldsIsLeftAloneWhenTheUserAborts()
+        {
+            string program = Path.Combine(m_folder, "product", "demo-daemon");
+            File.Copy("/bin/sleep", program);
+            File.WriteAllText(Path.Combine(m_folder, "demo-daemon"), "new");
+            Plan(file: "demo-daemon");
+            using (Process daemon = Process.Start(program, "60"))
+            {
+                try
+                {
+                    string output = Run("PATCHLEVEL=3", "HF_ANSWER", "Abort");
+
+                    Assert.Contains("box: The following files are locked by demo-daemon process: demo-daemon.", output);
+                    Assert.Contains("page: HFPage_Finish: Installation was interrupted", output);
+                    Assert.Equal(File.ReadAllBytes("/bin/sleep"), File.ReadAllBytes(program));
+                }
+                finally
+                {
+                    daemon.Kill();
+                    daemon.WaitForExit();
+                }
+            }
+        }
+    }
+}

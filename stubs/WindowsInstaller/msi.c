@@ -6,6 +6,7 @@
  *     product    {ProductCode}  Property  value      (MsiGetProductInfo, MsiQueryProductState)
  *     patch      {ProductCode}  {PatchCode}          (MsiEnumPatches)
  *     component  {ProductCode}  {ComponentId}  path  (MsiGetComponentPath)
+ *     related    {UpgradeCode}  {ProductCode}        (MsiEnumRelatedProducts)
  * - Databases, views and records: handed on to libmsi (msitools), which reads and writes the
  *   installer database files themselves.
  *   When libmsi.so.0 is missing, the database functions answer ERROR_INSTALL_SERVICE_FAILURE.
@@ -247,6 +248,24 @@ unsigned MsiEnumPatchesW(const WCHAR *product, uint32_t index, WCHAR *patch, WCH
             rc = copy_out("", transforms, transformsSize);
     }
     free(p);
+    return rc;
+}
+
+unsigned MsiEnumRelatedProductsW(const WCHAR *upgradeCode, uint32_t reserved, uint32_t index, WCHAR *product)
+{
+    char *u = to_utf8(upgradeCode);
+    unsigned rc;
+    const char *code;
+    (void)reserved;
+    if (u == NULL || product == NULL)
+        rc = ERROR_INVALID_PARAMETER;
+    else if ((code = catalogue_find("related", u, NULL, (int)index)) == NULL)
+        rc = ERROR_NO_MORE_ITEMS;
+    else {
+        uint32_t productSize = 39;
+        rc = copy_out(code, product, &productSize);
+    }
+    free(u);
     return rc;
 }
 

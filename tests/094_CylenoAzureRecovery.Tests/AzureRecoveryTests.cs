@@ -135,6 +135,35 @@ namespace Cyleno.Azure.Recovery.Tests
         }
 
         [Fact]
+        public void ConfigurationTileStartsTheToolThatTheInstallerCatalogueNames()
+        {
+            string folder = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid().ToString());
+            System.IO.Directory.CreateDirectory(folder);
+            string tool = System.IO.Path.Combine(folder, "configure.sh"), marker = System.IO.Path.Combine(folder, "ran");
+            System.IO.File.WriteAllText(tool, "#!/bin/sh\ntouch '" + marker + "'\n");
+            System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("chmod", "+x " + tool) { UseShellExecute = false }).WaitForExit();
+            string catalogue = System.IO.Path.Combine(folder, "catalogue");
+            System.IO.File.WriteAllText(catalogue,
+                "related\t{244542A1-3758-44A6-B443-3FC60BA12807}\t{11111111-2222-3333-4444-555555555555}\n" +
+                "component\t{11111111-2222-3333-4444-555555555555}\t{74CB87F4-2730-4213-B161-E6F3C25C7726}\t" + tool + "\n");
+            Environment.SetEnvironmentVariable("MSI_CATALOGUE", catalogue);
+            try
+            {
+                Type tools = typeof(Program).Assembly.GetType("Cyleno.Azure.Recovery.CCommandTools");
+                Type kind = typeof(Program).Assembly.GetType("Cyleno.Azure.Recovery.ECommandTools");
+                tools.GetMethod("RunTool", BindingFlags.NonPublic | BindingFlags.Static)
+                    .Invoke(null, new object[] { Enum.ToObject(kind, 0), null });
+
+                Assert.True(System.IO.File.Exists(marker));
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("MSI_CATALOGUE", null);
+                System.IO.Directory.Delete(folder, true);
+            }
+        }
+
+        [Fact]
         public void CancelledRestoreStartsNothing()
         {
             Run(new string[0], form => ((Form)form).CancelButton.PerformClick());

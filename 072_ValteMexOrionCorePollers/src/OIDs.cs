@@ -310,6 +310,11 @@ namespace ValteMex.Orion.Core.Pollers
         /// at run time, so a changed value reaches callers in other assemblies without those
         /// callers being recompiled. Const values are copied into each caller when it is built.
         /// </summary>
+        public static class AppManager
+        {
+            public const string net_snmp = SysObjects.Linux;
+        }
+
         public static class Topology
         {
             public static class Addresses
@@ -354,6 +359,12 @@ namespace ValteMex.Orion.Core.Pollers
                 public static readonly string IpForwardIfIndex = "1.3.6.1.2.1.4.24.2.1.5";
                 public static readonly string IpForwardType = "1.3.6.1.2.1.4.24.2.1.6";
                 public static readonly string IpRouteMask = "1.3.6.1.2.1.4.24.2.1.2";
+            }
+
+            public static class CiscoTrunk
+            {
+                public const string vtpVlanTunkPortDynamicState_BulbTableColumn = "1.3.6.1.4.1.9.9.46.1.6.1.1.13";
+                public const string vtpVlanTunkPortDynamicStatus_BulbTableColumn = "1.3.6.1.4.1.9.9.46.1.6.1.1.14";
             }
 
             public static class Cdp
@@ -835,6 +846,34 @@ namespace ValteMex.Orion.Core.Pollers
             {
                 public const string cpqHoPhysicalMemorySize = "1.3.6.1.4.1.232.11.2.13.1.";
                 public const string cpqHoPhysicalMemoryFree = "1.3.6.1.4.1.232.11.2.13.2.";
+            }
+
+            public static class Cpq
+            {
+                public const string cpqHoPhysicalMemorySize = OpenVMS.cpqHoPhysicalMemorySize;
+                public const string cpqHoPhysicalMemoryFree = OpenVMS.cpqHoPhysicalMemoryFree;
+            }
+
+            public static class Cisco
+            {
+                public const string CiscoMemoryPoolUsed = "1.3.6.1.4.1.9.9.48.1.1.1.5.";
+                public const string CiscoMemoryPoolFree = "1.3.6.1.4.1.9.9.48.1.1.1.6.";
+
+                public static class NexusCpuStats
+                {
+                    public const string MemUtil = Nexus.cseSysMemoryUtilization;
+                }
+            }
+
+            public static class SNMP
+            {
+                public static class NetSnmp
+                {
+                    public const string TotalReal = NetSNMP.memTotalReal;
+                    public const string FreeReal = NetSNMP.memAvailReal;
+                    public const string CachedMem = NetSNMP.memCached;
+                    public const string BufferMem = NetSNMP.memBuffer;
+                }
             }
 
             public static class Rapid

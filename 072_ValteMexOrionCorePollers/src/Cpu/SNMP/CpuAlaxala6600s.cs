@@ -2,7 +2,6 @@ using ValteMex.Orion.Core.Common.Models;
 using ValteMex.Orion.Pollers.Framework;
 using ValteMex.Orion.Core.Pollers.Cpu;
 using ValteMex.Orion.Core.Common;
-using ValteMex.Orion.Core.Pollers.SNMP;
 
 namespace ValteMex.Orion.Core.Pollers.Cpu.SNMP
 {

@@ -3,7 +3,6 @@ using ValteMex.Logging;
 using ValteMex.Orion.Core.Common.Models;
 using ValteMex.Orion.Pollers.Framework;
 using ValteMex.Orion.Core.Pollers.Memory;
-using ValteMex.Orion.Core.Pollers.SNMP;
 
 namespace ValteMex.Orion.Core.Pollers.Memory.SNMP
 {

@@ -1,5 +1,4 @@
 using System;
-using ValteMex.Common.Models.Credentials;
 using ValteMex.Common.Snmp;
 using ValteMex.Orion.Pollers.Framework;
 

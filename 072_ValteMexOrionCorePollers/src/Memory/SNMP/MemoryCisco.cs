@@ -11,6 +11,9 @@ namespace ValteMex.Orion.Core.Pollers.Memory.SNMP
     /// </summary>
     public abstract class MemoryCiscoGenBase : MemoryPollerBase
     {
+        public const string UsedMemOID = OIDs.Memory.Cisco.CiscoMemoryPoolUsed;
+        public const string FreeMemOID = OIDs.Memory.Cisco.CiscoMemoryPoolFree;
+
         /// <summary>
         /// Creates new instance of poller result
         /// </summary>

@@ -2,7 +2,6 @@ using System;
 using ValteMex.Net.SNMP;
 using ValteMex.Orion.Core.Models.Credentials;
 using ValteMex.Orion.Pollers.Framework;
-using ValteMex.Orion.Pollers.Framework.Exceptions;
 using ValteMex.Orion.Pollers.Framework.SNMP;
 
 namespace ValteMex.Orion.Core.Pollers.Memory.SNMP

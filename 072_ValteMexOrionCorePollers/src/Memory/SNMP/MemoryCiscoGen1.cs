@@ -32,9 +32,9 @@ namespace ValteMex.Orion.Core.Pollers.Memory.SNMP
             var r = new CiscoMemoryResult();
             r.Outcome = ResultState.Success;
             // transform Used and Buffer(Total) in LFU ciscoMemory pool to TotalMemory and UsedMemory respectively
-            r.TotalMemory = oids[0].NumberValue;
+            r.TotalMemory = (double)oids[0].NumberValue;
             // Used memory is the first value minus the second, for example 1000 - 300 = 700.
-            r.UsedMemory = r.TotalMemory - oids[1].NumberValue;
+            r.UsedMemory = r.TotalMemory - (double)oids[1].NumberValue;
 
             // The basic result is passed on to PollBuffers, which returns the final result.
             return PollBuffers(r);

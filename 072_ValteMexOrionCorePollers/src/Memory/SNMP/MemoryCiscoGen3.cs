@@ -4,7 +4,6 @@ using System.Linq;
 using ValteMex.Net.SNMP;
 using ValteMex.Orion.Pollers.Framework;
 using ValteMex.Orion.Pollers.Framework.SNMP;
-using ValteMex.Orion.Core.Pollers.Memory.SNMP.Results;
 
 namespace ValteMex.Orion.Core.Pollers.Memory.SNMP
 {

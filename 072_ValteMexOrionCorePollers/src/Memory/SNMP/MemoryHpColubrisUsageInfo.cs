@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using ValteMex.Orion.Pollers.Framework;
 using ValteMex.Net.SNMP;
-using ValteMex.Orion.Core.Common.i18n;
 using ValteMex.Orion.Pollers.Framework.SNMP;
 
 namespace ValteMex.Orion.Core.Pollers.Memory.SNMP

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using ValteMex.Net.SNMP;
-using ValteMex.Orion.Core.Pollers.OIDs.Memory.SNMP;
+using static ValteMex.Orion.Core.Pollers.OIDs.Memory.SNMP;
 using ValteMex.Orion.Pollers.Framework;
 using ValteMex.Orion.Pollers.Framework.SNMP;
 

@@ -45,8 +45,8 @@ namespace ValteMex.Orion.Core.Pollers.Memory.SNMP
 			// Results are read by position, so index 0 is total and index 1 is the second OID.
 			var result = GetOids(new List<string> { totalMemoryOid, freeMemoryOid });
 
-			double totalMemory = RecomputeTotalMemory(result[0].NumberValue);
-			double freeMemory = RecomputeFreeMemory(result[1].NumberValue);
+			double totalMemory = RecomputeTotalMemory((double)result[0].NumberValue);
+			double freeMemory = RecomputeFreeMemory((double)result[1].NumberValue);
 			// Used memory is derived: for example a total of 1000 with 250 free gives 750 used.
 			double consumedMemory = totalMemory - freeMemory;
 
@@ -64,8 +64,8 @@ namespace ValteMex.Orion.Core.Pollers.Memory.SNMP
 		{
 			var result = GetOids(new List<string> { totalMemoryOid, usedMemoryOid });
 
-			double totalMemory = RecomputeTotalMemory(result[0].NumberValue);
-			double consumedMemory = RecomputeUsedMemory(result[1].NumberValue);
+			double totalMemory = RecomputeTotalMemory((double)result[0].NumberValue);
+			double consumedMemory = RecomputeUsedMemory((double)result[1].NumberValue);
 
 			var memoryResult = new BasicMemoryResult
 				{

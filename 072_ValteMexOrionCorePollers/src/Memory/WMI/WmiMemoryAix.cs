@@ -1,6 +1,5 @@
 using ValteMex.Net.WMI;
 using ValteMex.Orion.Common;
-using ValteMex.Orion.Core.Pollers.Memory.Settings;
 using ValteMex.Orion.Pollers.Framework;
 using ValteMex.Orion.Pollers.Framework.WMI;
 

@@ -3,7 +3,6 @@ using System.Management;
 using ValteMex.Orion.Common;
 using ValteMex.Orion.Pollers.Framework;
 using ValteMex.Net.WMI;
-using ValteMex.Orion.Core.Pollers.Volumes.Helpers;
 
 namespace ValteMex.Orion.Core.Pollers.Memory.WMI
 {

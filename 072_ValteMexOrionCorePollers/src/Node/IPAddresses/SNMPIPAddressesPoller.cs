@@ -6,7 +6,6 @@ using ValteMex.Net.SNMP;
 using ValteMex.Orion.Core.Common;
 using ValteMex.Orion.Pollers.Framework;
 using ValteMex.Orion.Pollers.Framework.SNMP;
-using ValteMex.Orion.Pollers.Framework.Models;
 using System.Collections.Generic;
 using System.Linq;
 

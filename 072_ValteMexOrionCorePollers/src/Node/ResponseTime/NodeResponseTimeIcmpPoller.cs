@@ -5,7 +5,6 @@ using ValteMex.Orion.Core.Pollers.Node.ResponseTime.Results;
 using ValteMex.Orion.Core.Pollers.Node.ResponseTime.Settings;
 using ValteMex.Orion.Pollers.Framework;
 using ValteMex.Orion.Pollers.Framework.ICMP;
-using ValteMex.Orion.Pollers.Framework.Polling;
 
 
 namespace ValteMex.Orion.Core.Pollers.Node.ResponseTime

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using ValteMex.Orion.Core.Models.Enums;
 using ValteMex.Orion.Pollers.Framework;
 using ValteMex.Orion.Pollers.Framework.SNMP;
-using ValteMex.Orion.Pollers.Framework.Models;
 using ValteMex.Orion.Core.Pollers.Node.Results;
 using ValteMex.Orion.Core.Pollers.Node.Settings;
 

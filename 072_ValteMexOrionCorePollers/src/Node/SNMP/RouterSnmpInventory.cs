@@ -6,7 +6,6 @@ using ValteMex.Orion.Core.Models.Discovery;
 using ValteMex.Orion.Pollers.Framework;
 using ValteMex.Orion.Pollers.Framework.SNMP;
 using ValteMex.Orion.Core.Pollers.Node.Results;
-using ValteMex.Orion.Pollers.Framework.Models;
 
 namespace ValteMex.Orion.Core.Pollers.Node.SNMP
 {

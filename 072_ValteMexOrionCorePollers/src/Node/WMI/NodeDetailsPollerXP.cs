@@ -5,7 +5,6 @@ using ValteMex.Logging;
 using ValteMex.Net.WMI;
 using ValteMex.Orion.Common;
 using ValteMex.Orion.Core.Common.Models;
-using ValteMex.Orion.Core.Common.Models.Credentials;
 using ValteMex.Orion.Core.Pollers.Node.Results;
 using ValteMex.Orion.Pollers.Framework;
 

@@ -5,7 +5,6 @@ using ValteMex.Net.WMI;
 using ValteMex.Orion.Pollers.Framework.WMI;
 using ValteMex.Orion.Core.Pollers.Node.Results;
 using ValteMex.Orion.Common;
-using ValteMex.Orion.Pollers.Framework.Exceptions;
 
 namespace ValteMex.Orion.Core.Pollers.Node.WMI
 {

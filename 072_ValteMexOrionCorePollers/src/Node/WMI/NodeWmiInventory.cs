@@ -1,17 +1,12 @@
 using System;
 using System.Collections.Generic;
 using ValteMex.Logging;
-using ValteMex.Orion.Core.Pollers.Node.Recipes;
 using ValteMex.Orion.Core.Pollers.Node.Settings;
 using ValteMex.Orion.Pollers.Framework;
-using ValteMex.Orion.Core.Pollers.Node.WMI.DetailPollers;
-using ValteMex.Orion.Pollers.Framework.Exceptions;
 using ValteMex.Orion.Pollers.Framework.SNMP;
 using ValteMex.Orion.Core.Pollers.Node.Results;
 using ValteMex.Orion.Pollers.Framework.WMI;
 using ValteMex.Net.WMI;
-using ValteMex.Orion.Pollers.Framework.ErrorMessages;
-using ValteMex.Orion.Core.Pollers.Node.WMI.PropertyPollers;
 
 namespace ValteMex.Orion.Core.Pollers.Node.WMI
 {

@@ -4,9 +4,7 @@ using ValteMex.Net.SNMP;
 using ValteMex.Orion.Core.Models.Enums;
 using ValteMex.Orion.Pollers.Framework;
 using ValteMex.Orion.Pollers.Framework.SNMP;
-using ValteMex.Orion.Pollers.Framework.Models;
 using ValteMex.Orion.Core.Pollers.Node.Results;
-using ValteMex.Orion.Pollers.Framework.Exceptions;
 using ValteMex.Orion.Core.Pollers.Topology.Results;
 
 namespace ValteMex.Orion.Core.Pollers.Topology.SNMP

@@ -4,7 +4,6 @@ using System.Linq;
 using ValteMex.Net.SNMP;
 using ValteMex.Orion.Core.Pollers.Topology.Results;
 using ValteMex.Orion.Pollers.Framework;
-using ValteMex.Orion.Pollers.Framework.Exceptions;
 using ValteMex.Orion.Pollers.Framework.SNMP;
 
 namespace ValteMex.Orion.Core.Pollers.Topology.SNMP

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using ValteMex.Orion.Common;
 using ValteMex.Orion.Core.Pollers.Topology.Results;
-using ValteMex.Orion.Core.Pollers.Volumes.Helpers;
 using ValteMex.Orion.Pollers.Framework;
 using ValteMex.Orion.Pollers.Framework.SNMP;
 

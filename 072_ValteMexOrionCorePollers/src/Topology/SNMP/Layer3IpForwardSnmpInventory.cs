@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using ValteMex.Common.Models.Credentials;
 using ValteMex.Logging;
 using ValteMex.Orion.Pollers.Framework;
 using ValteMex.Orion.Pollers.Framework.SNMP;

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using ValteMex.Orion.Pollers.Framework;
+using ValteMex.Orion.Core.Pollers.Topology.Results;
 
 namespace ValteMex.Orion.Core.Pollers.Topology.SNMP
 {

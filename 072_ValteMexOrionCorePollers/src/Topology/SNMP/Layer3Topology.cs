@@ -4,11 +4,8 @@ using ValteMex.Logging;
 using ValteMex.Net.SNMP;
 using ValteMex.Orion.Core.Common.Models;
 using ValteMex.Orion.Pollers.Framework;
-using ValteMex.Orion.Core.Common.Routing;
-using ValteMex.Orion.Core.Pollers.Discovery.SNMP;
 using ValteMex.Orion.Core.Pollers.Topology.Results;
 using ValteMex.Orion.Core.Pollers.Topology.Settings;
-using ValteMex.Orion.Core.Common.Inventory;
 
 namespace ValteMex.Orion.Core.Pollers.Topology.SNMP
 {

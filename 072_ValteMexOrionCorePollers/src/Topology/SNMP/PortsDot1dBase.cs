@@ -2,12 +2,10 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Serialization;
 using ValteMex.Net.SNMP;
-using ValteMex.Orion.Core.Common.Topology;
 using ValteMex.Orion.Core.Models.Enums;
 using ValteMex.Orion.Core.Pollers.Topology.Results;
 using ValteMex.Orion.Core.SharedCredentials.Credentials;
 using ValteMex.Orion.Pollers.Framework;
-using ValteMex.Orion.Pollers.Framework.Exceptions;
 using ValteMex.Orion.Pollers.Framework.SNMP;
 
 namespace ValteMex.Orion.Core.Pollers.Topology.SNMP

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Configuration;
+using SettingsBase = ValteMex.Orion.Pollers.Framework.SettingsBase;
 using System.Linq;
 using System.Reflection;
 using ValteMex.Logging;

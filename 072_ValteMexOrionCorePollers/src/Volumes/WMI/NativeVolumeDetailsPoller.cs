@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Management;
 using ValteMex.Net.WMI;
-using ValteMex.Orion.Core.Common.Wmi;
 using ValteMex.Orion.Core.Pollers.Volumes.Results;
 using ValteMex.Orion.Core.Pollers.Volumes.Settings;
 using ValteMex.Orion.Pollers.Framework;

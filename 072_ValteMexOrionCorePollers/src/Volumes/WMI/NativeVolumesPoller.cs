@@ -9,7 +9,6 @@ using ValteMex.Logging;
 using ValteMex.Net.WMI;
 using ValteMex.Orion.Common.Database;
 using ValteMex.Orion.Core.Common;
-using ValteMex.Orion.Core.Common.Volumes;
 using ValteMex.Orion.Core.Pollers.Volumes.Results;
 using ValteMex.Orion.Core.Pollers.Volumes.Settings;
 using ValteMex.Orion.Pollers.Framework;

@@ -20,7 +20,7 @@ namespace ValteMex.Orion.Core.Pollers.Volumes.WMI
         /// </summary>
         public static readonly string VolumeDescriptor = VolumePropertiesHelper.Encode("Physical Memory", null, null);
         public const string VolumeCaption = @"Physical Memory";
-        public static readonly string PollerType = @"V.Status.WMI.PhysicalMemoryVolume";
+        public static readonly string PollerType = @"V.Details.WMI.PhysicalMemoryVolume";
         public static readonly string PollerResultType = typeof(VolumeWmiStatusResult).Name;
         public const string VolumeType = @"RAM";
 

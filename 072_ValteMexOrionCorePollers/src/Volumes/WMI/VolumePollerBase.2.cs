@@ -3,7 +3,6 @@ using ValteMex.Orion.Pollers.Framework.WMI;
 using System.Management;
 using ValteMex.Net.WMI;
 using ValteMex.Orion.Core.Common;
-using ValteMex.Orion.Core.Common.Volumes;
 using ValteMex.Common.Snmp;
 using ValteMex.Orion.Core.Pollers.Volumes.Results;
 using ValteMex.Logging;
@@ -12,12 +11,8 @@ using ValteMex.Orion.Common.Database;
 
 namespace ValteMex.Orion.Core.Pollers.Volumes.WMI
 {
-    internal abstract class VolumePollerBase : WmiPollerBase
+    public abstract partial class VolumePollerBase : WmiPollerBase
     {
-        protected VolumePollerBase(string pollerType, string resultType) : base(pollerType, resultType)
-        {
-        }
-
         protected WmiRequest CreateWmiRequest(ObjectQuery query)
         {
             return CreateWmiRequest(query, null);

@@ -10,7 +10,7 @@ namespace ValteMex.Orion.Core.Pollers.Volumes.WMI
 	/// Base for WMI volume pollers; routes the generic poll entry point to a typed DoPoll that
 	/// derived classes implement.
 	/// </summary>
-	public abstract class VolumePollerBase : WmiPollerBase, IInventory
+	public abstract partial class VolumePollerBase : WmiPollerBase, IInventory
 	{
 		protected abstract PollerResultBase DoPoll(WmiVolumePollerSetting pollerSettings);
 

@@ -4,8 +4,6 @@ using ValteMex.Orion.Core.Pollers.Volumes.Results;
 using ValteMex.Orion.Core.Pollers.Volumes.Settings;
 using ValteMex.Orion.Core.SharedCredentials.Credentials;
 using ValteMex.Logging;
-using ValteMex.Orion.Pollers.Framework.Exceptions;
-using ValteMex.Orion.Core.Models.Volumes;
 using ValteMex.Orion.Pollers.Framework.WMI;
 using ValteMex.Orion.Core.SharedCredentials;
 

@@ -6,6 +6,7 @@ namespace ValteMex.Orion.Core.Pollers.Volumes.WMI
 	using ValteMex.Orion.Core.Pollers.Volumes.Results;
 	using ValteMex.Orion.Core.Pollers.Volumes.Settings;
 	using ValteMex.Orion.Pollers.Framework.WMI;
+	using ValteMex.Net.WMI;
 	using ValteMex.Orion.Pollers.Framework;
 
 	/// <summary>
@@ -24,7 +25,7 @@ namespace ValteMex.Orion.Core.Pollers.Volumes.WMI
 		/// </summary>
 		public static readonly string VolumeDescriptor = VolumePropertiesHelper.Encode(VolumeCaption, null, null);
 
-		public static readonly string PollerType = "V.Status.WMI.VirtualMemoryVolume";
+		public static readonly string PollerType = "V.Details.WMI.VirtualMemoryVolume";
 
 		public static readonly string PollerResultType = typeof(VolumeWmiStatusResult).Name;
 

@@ -1,0 +1,236 @@
+using System;
+using System.Globalization;
+using System.Text;
+
+namespace CloudStorage2
+{
+    /// <summary>
+    /// Byte and string helpers of the engine: ranges, comparisons, text and byte conversions,
+    /// Java-style substrings (start and end index), splitting and fixed-width integers
+    /// (big-endian: C, dy, t, l, gQ, P; little-endian: dC, gj, u).
+    /// </summary>
+    internal static class ByteArrayHelper
+    {
+        static readonly DateTime epoch = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
+
+        public static byte[] b(byte[] data, int offset, int length)
+        {
+            byte[] result = new byte[length];
+            Buffer.BlockCopy(data, offset, result, 0, length);
+            return result;
+        }
+
+        public static byte[] CopyRange(byte[] data, int offset, int length) { return b(data, offset, length); }
+        public static byte[] Copy(byte[] data, int offset, int length) { return b(data, offset, length); }
+        public static byte[] Slice(byte[] data, int offset, int length) { return b(data, offset, length); }
+        public static byte[] SubArray(byte[] data, int offset, int length) { return b(data, offset, length); }
+
+        public static byte[] E(byte[] data) { return data == null ? null : (byte[])data.Clone(); }
+        public static byte[] Clone(byte[] data) { return E(data); }
+
+        /// <summary>The two arrays one after the other.</summary>
+        public static byte[] dj(byte[] first, byte[] second)
+        {
+            byte[] result = new byte[first.Length + second.Length];
+            Buffer.BlockCopy(first, 0, result, 0, first.Length);
+            Buffer.BlockCopy(second, 0, result, first.Length, second.Length);
+            return result;
+        }
+
+        public static bool t(byte[] first, byte[] second)
+        {
+            if (first == null || second == null) return first == second;
+            if (first.Length != second.Length) return false;
+            for (int i = 0; i < first.Length; i++) if (first[i] != second[i]) return false;
+            return true;
+        }
+
+        public static bool G(byte[] first, byte[] second) { return t(first, second); }
+        public static bool AreEqual(byte[] first, byte[] second) { return t(first, second); }
+        public static bool AreEqual(string first, string second) { return string.Equals(first, second); }
+
+        public static bool bo(string text) { return text == null || text.Length == 0; }
+        public static bool IsEmpty(string text) { return bo(text); }
+        public static bool IsNullOrEmpty(string text) { return bo(text); }
+
+        public static bool dh(string first, string second) { return string.Equals(first, second, StringComparison.OrdinalIgnoreCase); }
+        public static bool EqualsIgnoreCase(string first, string second) { return dh(first, second); }
+
+        /// <summary>Java-style substring: from start up to (not including) end.</summary>
+        public static string K(string text, int start, int end) { return text.Substring(start, end - start); }
+        public static string Substring(string text, int start, int end) { return K(text, start, end); }
+        public static string dx(string text, int start) { return text.Substring(start); }
+        public static string Substring(string text, int start) { return text.Substring(start); }
+        public static string SubstringFrom(string text, int start) { return text.Substring(start); }
+
+        /// <summary>The text with the given characters cut from its end.</summary>
+        public static string Z(string text, char[] characters) { return text.TrimEnd(characters); }
+
+        public static byte[] dj(string text) { return Encoding.UTF8.GetBytes(text); }
+        public static byte[] df(string text) { return Encoding.UTF8.GetBytes(text); }
+        public static byte[] dV(string text) { return Encoding.UTF8.GetBytes(text); }
+        public static byte[] di(string text) { return Encoding.UTF8.GetBytes(text); }
+        public static byte[] di(string text, string charset) { return Encoding.GetEncoding(charset).GetBytes(text); }
+        public static byte[] GetBytes(string text) { return Encoding.UTF8.GetBytes(text); }
+        public static byte[] ToBytes(string text) { return Encoding.UTF8.GetBytes(text); }
+        public static byte[] ToAsciiBytes(string text) { return Encoding.ASCII.GetBytes(text); }
+
+        public static string dM(byte[] data) { return Encoding.UTF8.GetString(data); }
+        public static string dy(byte[] data) { return Encoding.UTF8.GetString(data); }
+        public static string dC(byte[] data) { return Encoding.UTF8.GetString(data); }
+        public static string dE(byte[] data) { return data == null ? null : Encoding.UTF8.GetString(data); }
+        public static string dE(byte[] data, string charset) { return Encoding.GetEncoding(charset).GetString(data); }
+        public static string dL(byte[] data, string charset) { return Encoding.GetEncoding(charset).GetString(data); }
+        public static string gg(byte[] data, int offset, int length) { return Encoding.UTF8.GetString(data, offset, length); }
+        public static string GetString(byte[] data, int offset, int length) { return Encoding.UTF8.GetString(data, offset, length); }
+        public static string DecodeString(byte[] data) { return Encoding.UTF8.GetString(data); }
+        public static string DecodeUtf8(byte[] data) { return Encoding.UTF8.GetString(data); }
+        public static string ToUtf8String(byte[] data) { return Encoding.UTF8.GetString(data); }
+        public static string BytesToString(byte[] data) { return Encoding.UTF8.GetString(data); }
+        public static string BytesToText(byte[] data) { return Encoding.UTF8.GetString(data); }
+
+        /// <summary>The system's default text encoding.</summary>
+        public static Encoding y() { return Encoding.Default; }
+
+        public static string dn(int value) { return value.ToString(CultureInfo.InvariantCulture); }
+        public static string db(int value) { return value.ToString(CultureInfo.InvariantCulture); }
+        public static long dL(string text) { return long.Parse(text.Trim(), CultureInfo.InvariantCulture); }
+
+        public static bool db(object[] items, object item) { return Array.IndexOf(items, item) >= 0; }
+
+        /// <summary>Upper-case hexadecimal of the value, at least digits long.</summary>
+        public static string dU(long value, int digits) { return value.ToString("X" + digits, CultureInfo.InvariantCulture); }
+
+        /// <summary>Seconds since 1970-01-01 UTC.</summary>
+        public static long v() { return (long)(DateTime.UtcNow - epoch).TotalSeconds; }
+
+        public static string[] Split(string text, string separator) { return text.Split(new[] { separator }, StringSplitOptions.None); }
+
+        /// <summary>Big-endian, length bytes.</summary>
+        public static byte[] C(long value, int length)
+        {
+            byte[] result = new byte[length];
+            for (int i = length - 1; i >= 0; i--, value >>= 8) result[i] = (byte)value;
+            return result;
+        }
+
+        public static byte[] dy(long value, int length) { return C(value, length); }
+
+        /// <summary>Little-endian, length bytes.</summary>
+        public static byte[] dC(long value, int length)
+        {
+            byte[] result = new byte[length];
+            for (int i = 0; i < length; i++, value >>= 8) result[i] = (byte)value;
+            return result;
+        }
+
+        /// <summary>Writes the value little-endian into length bytes at offset.</summary>
+        public static void u(long value, byte[] target, int offset, int length)
+        {
+            for (int i = 0; i < length; i++, value >>= 8) target[offset + i] = (byte)value;
+        }
+
+        /// <summary>Writes the value big-endian into length bytes at offset.</summary>
+        public static void t(long value, byte[] target, int offset, int length)
+        {
+            for (int i = length - 1; i >= 0; i--, value >>= 8) target[offset + i] = (byte)value;
+        }
+
+        /// <summary>Big-endian number of length bytes at offset.</summary>
+        public static long P(byte[] data, int offset, int length, bool bigEndian)
+        {
+            long value = 0;
+            for (int i = 0; i < length; i++) value = (value << 8) | data[bigEndian ? offset + i : offset + length - 1 - i];
+            return value;
+        }
+
+        public static int t(byte[] data, int offset, int length) { return (int)P(data, offset, length, true); }
+        public static int l(byte[] data, int offset, int length) { return (int)P(data, offset, length, true); }
+        public static long gQ(byte[] data, int offset, int length) { return P(data, offset, length, true); }
+        public static long gj(byte[] data, int offset, int length) { return P(data, offset, length, false); }
+
+        /// <summary>
+        /// Splits at each separator; removeEmpty drops empty pieces, firstOnly splits at the first
+        /// separator only.
+        /// </summary>
+        public static string[] M(string text, string separator, bool removeEmpty, bool firstOnly)
+        {
+            return text.Split(new[] { separator }, firstOnly ? 2 : int.MaxValue, removeEmpty ? StringSplitOptions.RemoveEmptyEntries : StringSplitOptions.None);
+        }
+
+        public static string[] Split(string text, string separator, bool removeEmpty, bool firstOnly) { return M(text, separator, removeEmpty, firstOnly); }
+        public static string[] SplitPair(string text, string separator, bool removeEmpty, bool firstOnly) { return M(text, separator, removeEmpty, firstOnly); }
+        public static string[] i(string text, string separator, bool removeEmpty) { return M(text, separator, removeEmpty, false); }
+        public static string[] SplitLines(string text, string separator, bool removeEmpty) { return M(text, separator, removeEmpty, false); }
+        public static string[] @do(string text, string separator) { return Split(text, separator); }
+
+        /// <summary>A new unique identifier text.</summary>
+        public static string M() { return Guid.NewGuid().ToString("N"); }
+        public static string GenerateId() { return M(); }
+
+        public static string ToBase64(byte[] data) { return Convert.ToBase64String(data); }
+        public static string EncodeBase64(byte[] data) { return Convert.ToBase64String(data); }
+        public static byte[] DecodeBase64(string text) { return Convert.FromBase64String(text); }
+
+        /// <summary>The account key of a shared-key signer: base64 text to its bytes.</summary>
+        public static byte[] W(string text) { return Convert.FromBase64String(text); }
+
+        /// <summary>Base64url text (RFC 4648 section 5), with its padding.</summary>
+        public static string f(byte[] data) { return Convert.ToBase64String(data).Replace('+', '-').Replace('/', '_'); }
+
+        public static bool IsBase64(byte[] data)
+        {
+            foreach (byte c in data)
+                if (!(c >= 'A' && c <= 'Z' || c >= 'a' && c <= 'z' || c >= '0' && c <= '9' || c == '+' || c == '/' || c == '=' || c == '-' || c == '_')) return false;
+            return true;
+        }
+
+        public static string ToRawString(byte[] data) { return Encoding.GetEncoding(28591).GetString(data); }
+
+        public static string UrlDecode(string text) { return Uri.UnescapeDataString(text.Replace('+', ' ')); }
+
+        public static byte[] HexToBytes(string hex)
+        {
+            byte[] result = new byte[hex.Length / 2];
+            for (int i = 0; i < result.Length; i++) result[i] = byte.Parse(hex.Substring(2 * i, 2), NumberStyles.HexNumber, CultureInfo.InvariantCulture);
+            return result;
+        }
+
+        /// <summary>Each byte as two hexadecimal digits, upper case unless lower is set.</summary>
+        public static byte[] ToHexBytes(byte[] data, bool lower)
+        {
+            StringBuilder text = new StringBuilder(data.Length * 2);
+            foreach (byte value in data) text.Append(value.ToString(lower ? "x2" : "X2", CultureInfo.InvariantCulture));
+            return Encoding.ASCII.GetBytes(text.ToString());
+        }
+
+        public static byte[] dW(byte[] data) { return ToHexBytes(data, false); }
+
+        /// <summary>DER bytes as PEM text bytes under the label.</summary>
+        public static byte[] f(byte[] der, string label)
+        {
+            StringBuilder text = new StringBuilder("-----BEGIN " + label + "-----\r\n");
+            string body = Convert.ToBase64String(der);
+            for (int i = 0; i < body.Length; i += 64) text.Append(body, i, Math.Min(64, body.Length - i)).Append("\r\n");
+            text.Append("-----END " + label + "-----\r\n");
+            return Encoding.ASCII.GetBytes(text.ToString());
+        }
+
+        public static byte[] ToPem(byte[] der, string label) { return f(der, label); }
+
+        /// <summary>The DER bytes of the first PEM block under the label; input without it is returned as it is.</summary>
+        public static byte[] n(byte[] pem, string label)
+        {
+            string text = Encoding.ASCII.GetString(pem);
+            string begin = "-----BEGIN " + label + "-----", end = "-----END " + label + "-----";
+            int start = text.IndexOf(begin, StringComparison.Ordinal);
+            if (start < 0) return pem;
+            start += begin.Length;
+            int stop = text.IndexOf(end, start, StringComparison.Ordinal);
+            if (stop < 0) return pem;
+            return Convert.FromBase64String(text.Substring(start, stop - start).Replace("\r", "").Replace("\n", "").Trim());
+        }
+
+        public static byte[] FromPem(byte[] pem, string label) { return n(pem, label); }
+    }
+}

@@ -1190,6 +1190,8 @@ namespace FenriRo
                 {
                     varglobal.remoteRunspace.Dispose();
                 }
+                varglobal.status = "F";
+                varglobal.Risultato = varglobal.flagfail ? "E" : "O";
             }
             catch (Exception ex)
             {

@@ -1,19 +1,21 @@
 /* Stand-in for the Windows system DLLs (kernel32 ...), which do not exist here: the functions that the parts
    call, as one native library libwinapi.so. A part's config maps the DLL names to it with Mono's dllmap.
-   Strings come in as UTF-8: Mono marshals CharSet Ansi and Auto that way, so the ...W names share the code.
-   kernel32: GetPrivateProfileString, WritePrivateProfileString (INI files; '\' in paths is taken as '/').
+   kernel32: GetPrivateProfileString, WritePrivateProfileString (INI files; '\' in paths is taken as '/'): strings
+   in UTF-8, as Mono marshals CharSet Ansi and Auto; the ...W names take UTF-16, as Mono marshals CharSet.Unicode
+   (for CharSet.Unicode Mono looks up the W name first, so such callers reach them without ExactSpelling).
    advapi32: OpenSCManagerW, OpenServiceW, ChangeServiceConfigW, CloseServiceHandle on the service database of
    stubs/ServiceControl (HKLM\SYSTEM\CurrentControlSet\Services\<name> in Mono's registry). Mono keeps its registry
    in the process, so these read and write it through the runtime's own Microsoft.Win32.Registry (the mono program
    exports its embedding functions); strings come in as UTF-16 (CharSet.Unicode). */
 #include <errno.h>
+#include <pthread.h>
 #include <ctype.h>
 #include <stdio.h>
 #include <stdlib.h>
 #include <string.h>
 #include <strings.h>
 
-typedef struct { char **line; int count; } lines_t;
+typedef struct { char **line; int count; int utf16; } lines_t;
 
 static char *unix_path(const char *path)
 {
@@ -24,18 +26,55 @@ static char *unix_path(const char *path)
     return p;
 }
 
+static char *utf8_of(const unsigned short *w);
+static unsigned utf16_of(const unsigned char *s, unsigned n, unsigned short *out, unsigned size);
+
+static void add_line(lines_t *l, const char *text)
+{
+    l->line = realloc(l->line, (l->count + 1) * sizeof(char *));
+    l->line[l->count++] = strdup(text);
+}
+
+/* A file that starts with the UTF-16LE mark (as a Unicode writer makes it) is read and written back as UTF-16LE. */
 static lines_t read_lines(const char *path)
 {
-    lines_t l = { NULL, 0 };
-    char *p = unix_path(path), buf[65536];
-    FILE *f = fopen(p, "r");
+    lines_t l = { NULL, 0, 0 };
+    char *p = unix_path(path), buf[65536], *text, *line, *next;
+    unsigned short *w;
+    long size, i, n;
+    FILE *f = fopen(p, "rb");
     free(p);
     if (!f)
         return l;
+    if (fgetc(f) == 0xff && fgetc(f) == 0xfe) {
+        l.utf16 = 1;
+        fseek(f, 0, SEEK_END);
+        size = ftell(f) - 2;
+        fseek(f, 2, SEEK_SET);
+        w = calloc(size / 2 + 1, sizeof(unsigned short));
+        n = (long)fread(w, 2, size / 2, f);
+        for (i = 0; i < n; i++)
+            if (w[i] == 0)
+                w[i] = ' ';
+        w[n] = 0;
+        text = utf8_of(w);
+        free(w);
+        for (line = text; line; line = next) {
+            next = strchr(line, '\n');
+            if (next)
+                *next++ = 0;
+            line[strcspn(line, "\r")] = 0;
+            if (next || *line)
+                add_line(&l, line);
+        }
+        free(text);
+        fclose(f);
+        return l;
+    }
+    rewind(f);
     while (fgets(buf, sizeof buf, f)) {
         buf[strcspn(buf, "\r\n")] = 0;
-        l.line = realloc(l.line, (l.count + 1) * sizeof(char *));
-        l.line[l.count++] = strdup(buf);
+        add_line(&l, buf);
     }
     fclose(f);
     return l;
@@ -44,13 +83,29 @@ static lines_t read_lines(const char *path)
 static int write_lines(const char *path, lines_t *l)
 {
     char *p = unix_path(path);
-    FILE *f = fopen(p, "w");
+    FILE *f = fopen(p, "wb");
+    unsigned short *w;
+    unsigned n;
+    size_t len;
     int i;
     free(p);
     if (!f)
         return 0;
-    for (i = 0; i < l->count; i++)
-        fprintf(f, "%s\r\n", l->line[i]);
+    if (l->utf16)
+        fwrite("\xff\xfe", 1, 2, f);
+    for (i = 0; i < l->count; i++) {
+        if (!l->utf16) {
+            fprintf(f, "%s\r\n", l->line[i]);
+            continue;
+        }
+        len = strlen(l->line[i]);
+        w = malloc((len + 2) * sizeof(unsigned short));
+        n = utf16_of((const unsigned char *)l->line[i], len, w, len);
+        w[n++] = '\r';
+        w[n++] = '\n';
+        fwrite(w, 2, n, f);
+        free(w);
+    }
     fclose(f);
     return 1;
 }
@@ -130,7 +185,7 @@ static int append(char *buf, unsigned size, unsigned *n, const char *s)
     return 1;
 }
 
-int GetPrivateProfileString(const char *section, const char *key, const char *def, char *buf, unsigned size, const char *file)
+static int get_profile_string(const char *section, const char *key, const char *def, char *buf, unsigned size, const char *file)
 {
     lines_t l = read_lines(file);
     char name[65536], value[65536];
@@ -182,7 +237,7 @@ int GetPrivateProfileString(const char *section, const char *key, const char *de
     return (int)len;
 }
 
-long WritePrivateProfileString(const char *section, const char *key, const char *value, const char *file)
+static long write_profile_string(const char *section, const char *key, const char *value, const char *file)
 {
     lines_t l;
     char name[65536], *line;
@@ -240,14 +295,109 @@ long WritePrivateProfileString(const char *section, const char *key, const char 
     return ok;
 }
 
-int GetPrivateProfileStringW(const char *section, const char *key, const char *def, char *buf, unsigned size, const char *file)
+/* Threads of one process read and rewrite the file one at a time, as the system serializes the profile calls. */
+static pthread_mutex_t profile_lock = PTHREAD_MUTEX_INITIALIZER;
+
+int GetPrivateProfileString(const char *section, const char *key, const char *def, char *buf, unsigned size, const char *file)
 {
-    return GetPrivateProfileString(section, key, def, buf, size, file);
+    int n;
+    pthread_mutex_lock(&profile_lock);
+    n = get_profile_string(section, key, def, buf, size, file);
+    pthread_mutex_unlock(&profile_lock);
+    return n;
 }
 
-long WritePrivateProfileStringW(const char *section, const char *key, const char *value, const char *file)
+long WritePrivateProfileString(const char *section, const char *key, const char *value, const char *file)
 {
-    return WritePrivateProfileString(section, key, value, file);
+    long ok;
+    pthread_mutex_lock(&profile_lock);
+    ok = write_profile_string(section, key, value, file);
+    pthread_mutex_unlock(&profile_lock);
+    return ok;
+}
+
+/* The ...W names take UTF-16 (Mono marshals CharSet.Unicode that way and tries the W name first). */
+static char *utf8_of(const unsigned short *w)
+{
+    size_t n = 0, i;
+    char *s, *o;
+    unsigned c;
+    if (!w)
+        return NULL;
+    while (w[n])
+        n++;
+    o = s = malloc(n * 3 + 1);
+    for (i = 0; i < n; i++) {
+        c = w[i];
+        if (c >= 0xd800 && c < 0xdc00 && i + 1 < n && w[i + 1] >= 0xdc00 && w[i + 1] < 0xe000)
+            c = 0x10000 + ((c - 0xd800) << 10) + (w[++i] - 0xdc00);
+        if (c < 0x80)
+            *o++ = c;
+        else if (c < 0x800)
+            *o++ = 0xc0 | c >> 6, *o++ = 0x80 | (c & 0x3f);
+        else if (c < 0x10000)
+            *o++ = 0xe0 | c >> 12, *o++ = 0x80 | ((c >> 6) & 0x3f), *o++ = 0x80 | (c & 0x3f);
+        else
+            *o++ = 0xf0 | c >> 18, *o++ = 0x80 | ((c >> 12) & 0x3f), *o++ = 0x80 | ((c >> 6) & 0x3f), *o++ = 0x80 | (c & 0x3f);
+    }
+    *o = 0;
+    return s;
+}
+
+/* Decodes n bytes of UTF-8 (NULs kept) into at most size UTF-16 units; answers the units written. */
+static unsigned utf16_of(const unsigned char *s, unsigned n, unsigned short *out, unsigned size)
+{
+    unsigned i = 0, k = 0, c;
+    while (i < n && k < size) {
+        c = s[i++];
+        if (c >= 0xf0 && i + 3 <= n)
+            c = (c & 7) << 18 | (s[i] & 0x3f) << 12 | (s[i + 1] & 0x3f) << 6 | (s[i + 2] & 0x3f), i += 3;
+        else if (c >= 0xe0 && c < 0xf0 && i + 2 <= n)
+            c = (c & 15) << 12 | (s[i] & 0x3f) << 6 | (s[i + 1] & 0x3f), i += 2;
+        else if (c >= 0xc0 && c < 0xe0 && i + 1 <= n)
+            c = (c & 31) << 6 | (s[i] & 0x3f), i += 1;
+        if (c >= 0x10000 && k + 1 < size) {
+            out[k++] = 0xd800 + ((c - 0x10000) >> 10);
+            c = 0xdc00 + ((c - 0x10000) & 0x3ff);
+        }
+        out[k++] = c;
+    }
+    return k;
+}
+
+int GetPrivateProfileStringW(const unsigned short *section, const unsigned short *key, const unsigned short *def,
+                             unsigned short *buf, unsigned size, const unsigned short *file)
+{
+    char *s = utf8_of(section), *k = utf8_of(key), *d = utf8_of(def), *f = utf8_of(file);
+    unsigned bytes = size * 4 + 2, n;
+    char *b = malloc(bytes);
+    int got;
+    if (size == 0)
+        got = 0;
+    else {
+        got = GetPrivateProfileString(s, k, d, b, bytes, f);
+        n = utf16_of((unsigned char *)b, got, buf, size - 1);
+        buf[n] = 0;
+        if (!s || !k) {
+            /* A list ends in two NULs; cut short it still does. */
+            if (n + 1 < size)
+                buf[++n] = 0;
+            else if (size > 1)
+                buf[size - 2] = 0, n = size - 2;
+        }
+        got = n;
+    }
+    free(s), free(k), free(d), free(f), free(b);
+    return got;
+}
+
+long WritePrivateProfileStringW(const unsigned short *section, const unsigned short *key, const unsigned short *value,
+                                const unsigned short *file)
+{
+    char *s = utf8_of(section), *k = utf8_of(key), *v = utf8_of(value), *f = utf8_of(file);
+    long ok = WritePrivateProfileString(s, k, v, f);
+    free(s), free(k), free(v), free(f);
+    return ok;
 }
 
 /* advapi32: a handle is the service name (UTF-16) or, for the manager, an empty one. */

@@ -1090,5 +1090,49 @@ namespace CloudStorage2 {
             tagStack.RemoveAt(tagStack.Count-1);
             return position;
         }
+
+        // The short names the newer callers use for the members above.
+        public Asn1Builder tl(int index) { return GetChild(index); }
+        public int oQ() { return ChildCount(); }
+        public int R() { return GetTypeCode(); }
+        /// <summary>The content bytes of a parsed element (without its tag and length).</summary>
+        public byte[] t() {
+            int[] tag = new int[1];
+            int[] contentStart = new int[1];
+            int[] contentEnd = new int[1];
+            int[] start = new int[1];
+            int[] end = new int[1];
+            if (!ParseElement(offset, totalLength, tag, contentStart, contentEnd, start, end)) throw new CryptoException(446, "No more data.");
+            return ByteArrayHelper.SubArray(rawData, contentStart[0], contentEnd[0] - contentStart[0]);
+        }
+        internal byte[] oR() { return ToArray(); }
+        internal EncodedBlock2 oM() { return Encode(); }
+        internal void Q(EncodedBlock2 block) { WriteBlock(block); }
+        internal void X(int tag) { SetTag(tag); }
+        internal void WrapWithTag(int tag) { SetTag(tag); }
+        internal void u(byte[] data, int tag) { WritePrimitive(data, tag); }
+        internal void G(byte[] data, int tag) { WritePrimitive(data, tag); }
+        internal void tS(byte[] data) { WriteOctetString(data); }
+        public void of() { ParseChildren(); }
+        public void oI() { ParseAll(); }
+        internal byte[] M() { return GetRawData(); }
+        internal int l() { return ReadInteger(); }
+        internal string Z() { return ReadOidString(); }
+        internal bool f() { return IsEndOfData(); }
+        internal void J() { EnterElement(); }
+        internal Asn1Builder G() { return ReadContentElement(); }
+        internal int D() { return GetTag(); }
+        internal void oY() { SetSequence(); }
+        public void oJ() { BeginSequence(); }
+        public void oW() { EndSequence(); }
+        public void tN(int tag) { BeginElement(tag); }
+        public void ob() { EndElement(); }
+        internal void tt(int value) { WriteInteger(value); }
+        internal void tO(string oid) { WriteOid(oid); }
+        internal void C(byte[] data, int tag) { WriteBitString(data, tag); }
+        internal void tP(Asn1Builder other) { Append(other); }
+        internal void i(byte[] data) { WriteRaw(data); }
+        internal void Append(byte[] data) { WriteRaw(data); }
+        internal void AppendRaw(byte[] data) { WriteRaw(data); }
     }
 }

@@ -766,6 +766,27 @@ namespace CloudStorage2
             }
             await WriteTokenAsync(value, kind);
         }
+        // The short names the provider clients use for the writer members here.
+        public System.Threading.Tasks.Task Nq() { return WriteOpenBraceAsync(); }
+        public System.Threading.Tasks.Task BeginObjectAsync() { return WriteOpenBraceAsync(); }
+        public System.Threading.Tasks.Task StartObjectAsync() { return WriteOpenBraceAsync(); }
+        public System.Threading.Tasks.Task WriteStartObjectAsync() { return WriteOpenBraceAsync(); }
+        public System.Threading.Tasks.Task NA() { return WriteCloseBraceAsync(); }
+        public System.Threading.Tasks.Task EndObjectAsync() { return WriteCloseBraceAsync(); }
+        public System.Threading.Tasks.Task WriteEndObjectAsync() { return WriteCloseBraceAsync(); }
+        public System.Threading.Tasks.Task WritePropertyNameAsync(string name) { return WriteNameAsync(name); }
+        public System.Threading.Tasks.Task o(string value, int valueType) { return WriteKeywordAsync(value, valueType); }
+        public System.Threading.Tasks.Task WriteRawAsync(string value) { return WriteStringValueAsync(value); }
+        public async System.Threading.Tasks.Task v(string name, string value, int valueType)
+        {
+            await WriteNameAsync(name);
+            await WriteKeywordAsync(value, valueType);
+        }
+        public System.Threading.Tasks.Task WriteStringAsync(string name, string value, int valueType) { return v(name, value, valueType); }
+        public string y() { return GetOutput(); }
+        public string GetJson() { return GetOutput(); }
+        public string GetText() { return GetOutput(); }
+        public string ToJson() { return GetOutput(); }
         public async System.Threading.Tasks.Task WriteNameAsync(string name)
         {
             await WriteTokenAsync(name, 4);

@@ -307,6 +307,19 @@ namespace CloudStorage2
 			this.WriteTypedValue(g, 6);
 		}
 
+		// The short names the provider clients use for the writer members above.
+		public void cj() { this.WriteStartObject(); }
+		public void BeginObject() { this.WriteStartObject(); }
+		public void cE() { this.WriteEndObject(); }
+		public void EndObject() { this.WriteEndObject(); }
+		public void co() { this.WriteStartArray(); }
+		public void cL() { this.WriteEndArray(); }
+		public void J(string g) { this.WriteProperty(g); }
+		public void BeginProperty(string g) { this.WriteProperty(g); }
+		public void S(string g, string j, int m) { this.WritePropertyWithValue(g, j, m); }
+		public string E() { return this.GetThreadCulture(); }
+		public string ToJson() { return this.GetThreadCulture(); }
+
 		public bool CheckSchema(string g)
 		{
 			return this.reader.HH(g);

@@ -14,6 +14,7 @@ namespace nsoftware.CloudStorage {
 
 		private object syncObj;
 		private SynchronizationContext invoker;
+		private DigitalOceanProvider obj;
 
 		// for runtime licensing
 		private static readonly object licenseManagerLock = new object();

@@ -466,6 +466,7 @@ namespace nsoftware.CloudStorage {
     private bool rtk_pass;
     private License lob;
     private SynchronizationContext invoker;
+    private CloudStorage2.CloudEngine2 obj;
 
     #region Public Methods
 

@@ -17,6 +17,7 @@ namespace nsoftware.CloudStorage {
 		private System.ComponentModel.License lob;
 
 		private System.Threading.SynchronizationContext invoker;
+		private CloudStorage2.StorageEngine2 obj;
 
 		private static object httpCtx = null;
 		private static object GetHttpContext() {

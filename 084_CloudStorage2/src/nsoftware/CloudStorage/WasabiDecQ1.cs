@@ -650,6 +650,7 @@ namespace nsoftware.CloudStorage {
 		/// When this is null, events fire on the provider's calling thread.
 		/// </summary>
 		private System.Threading.SynchronizationContext invoker;
+		private SevenProvider obj;
 		[DefaultValue(null),
 Browsable(true),
  Description("If set to a valid Control, all event calls are synchronized through it.")

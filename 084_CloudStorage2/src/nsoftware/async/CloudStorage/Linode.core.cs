@@ -1,0 +1,62 @@
+using System;
+using System.Threading;
+
+namespace nsoftware.async.CloudStorage {
+  public partial class Linode {
+    private bool disposed;
+    private SynchronizationContext invoker;
+    private object syncObj = new object();
+    private readonly SemaphoreSlim AbortMultipartUploadGuard = new SemaphoreSlim(1, 1);
+    private readonly SemaphoreSlim AddMetadataGuard = new SemaphoreSlim(1, 1);
+    private readonly SemaphoreSlim AddQueryParamGuard = new SemaphoreSlim(1, 1);
+    private readonly SemaphoreSlim CheckVersioningEnabledGuard = new SemaphoreSlim(1, 1);
+    private readonly SemaphoreSlim CompleteMultipartUploadGuard = new SemaphoreSlim(1, 1);
+    private readonly SemaphoreSlim ConfigGuard = new SemaphoreSlim(1, 1);
+    private readonly SemaphoreSlim CopyObjectPartGuard = new SemaphoreSlim(1, 1);
+    private readonly SemaphoreSlim CopyPartGuard = new SemaphoreSlim(1, 1);
+    private readonly SemaphoreSlim CreateBucketGuard = new SemaphoreSlim(1, 1);
+    private readonly SemaphoreSlim CreateObjectGuard = new SemaphoreSlim(1, 1);
+    private readonly SemaphoreSlim DeleteBucketGuard = new SemaphoreSlim(1, 1);
+    private readonly SemaphoreSlim DeleteObjectGuard = new SemaphoreSlim(1, 1);
+    private readonly SemaphoreSlim DisableVersioningGuard = new SemaphoreSlim(1, 1);
+    private readonly SemaphoreSlim DoEventsGuard = new SemaphoreSlim(1, 1);
+    private readonly SemaphoreSlim EnableVersioningGuard = new SemaphoreSlim(1, 1);
+    private readonly SemaphoreSlim GetBucketLocationGuard = new SemaphoreSlim(1, 1);
+    private readonly SemaphoreSlim GetLinkGuard = new SemaphoreSlim(1, 1);
+    private readonly SemaphoreSlim GetObjectGuard = new SemaphoreSlim(1, 1);
+    private readonly SemaphoreSlim GetObjectInfoGuard = new SemaphoreSlim(1, 1);
+    private readonly SemaphoreSlim InterruptGuard = new SemaphoreSlim(1, 1);
+    private readonly SemaphoreSlim ListBucketsGuard = new SemaphoreSlim(1, 1);
+    private readonly SemaphoreSlim ListMultipartUploadsGuard = new SemaphoreSlim(1, 1);
+    private readonly SemaphoreSlim ListObjectsGuard = new SemaphoreSlim(1, 1);
+    private readonly SemaphoreSlim ListPartsGuard = new SemaphoreSlim(1, 1);
+    private readonly SemaphoreSlim ListVersionsGuard = new SemaphoreSlim(1, 1);
+    private readonly SemaphoreSlim ResetGuard = new SemaphoreSlim(1, 1);
+    private readonly SemaphoreSlim ResetHeadersGuard = new SemaphoreSlim(1, 1);
+    private readonly SemaphoreSlim SendCustomRequestGuard = new SemaphoreSlim(1, 1);
+    private readonly SemaphoreSlim SetDownloadStreamGuard = new SemaphoreSlim(1, 1);
+    private readonly SemaphoreSlim SetUploadStreamGuard = new SemaphoreSlim(1, 1);
+    private readonly SemaphoreSlim StartMultipartUploadGuard = new SemaphoreSlim(1, 1);
+    private readonly SemaphoreSlim UpdateBucketACLGuard = new SemaphoreSlim(1, 1);
+    private readonly SemaphoreSlim UpdateObjectACLGuard = new SemaphoreSlim(1, 1);
+    private readonly SemaphoreSlim UploadPartGuard = new SemaphoreSlim(1, 1);
+    private EventHandler<LinodeErrorEventArgs> errorEvent;
+    private EventHandler<LinodePartListEventArgs> partListEvent;
+    private EventHandler<LinodePrefixListEventArgs> prefixListEvent;
+    private EventHandler<LinodeProgressEventArgs> progressEvent;
+    private EventHandler<LinodeSSLServerAuthenticationEventArgs> sslServerAuthenticationEvent;
+    private EventHandler<LinodeSSLStatusEventArgs> sslStatusEvent;
+    private EventHandler<LinodeStartTransferEventArgs> startTransferEvent;
+    private EventHandler<LinodeTransferEventArgs> transferEvent;
+
+    /// <summary>An engine error that a cancelled token caused is thrown as the cancellation itself.</summary>
+    private void CheckCancelException(CloudStorage2.CodecException ex) {
+      if (ex.InnerException is OperationCanceledException) throw ex.InnerException;
+    }
+
+    protected override void Dispose(bool disposing) {
+      disposed = true;
+      base.Dispose(disposing);
+    }
+  }
+}

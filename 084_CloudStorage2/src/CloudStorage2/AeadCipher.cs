@@ -9,7 +9,7 @@ namespace CloudStorage2
 	/// creates its transforms under one of several names; the plain CreateEncryptor and
 	/// CreateDecryptor run whichever it overrides, with the associated data and tag set here.
 	/// </summary>
-	internal abstract class AeadCipher : CipherBase
+	internal abstract partial class AeadCipher : CipherBase
 	{
 		/// <summary>The legal tag sizes in bits.</summary>
 		protected KeySizes[] b = new KeySizes[] { new KeySizes(96, 128, 8) };

@@ -66,6 +66,9 @@ namespace CloudStorage2
             public int blockCounter = 0;
             public long totalLength = 0L;
             public long aadLength = 0L;
+            public int rounds = 0;
+            public bool decrypting = false;
+            public System.Collections.Generic.List<byte[]> lTable = new System.Collections.Generic.List<byte[]>();
 		}
 
 

@@ -76,7 +76,7 @@ namespace CloudStorage2
 		{
 			// The counter is written into the 16-byte tweak, which is then encrypted with the
 			// tweak key.
-			StringUtil.Z(counter, tweak, 0, 16);
+			StringUtil.CopyLong(counter, tweak, 0, 16);
 			AesCipher.S(tweak, tweakRoundKeys, rounds);
 		}
 		

@@ -6,7 +6,7 @@ namespace CloudStorage2
 	/// AES-GCM (SP 800-38D) over a GcmState: F starts a message, Q takes the nonce, N the associated
 	/// data, Y encrypts or decrypts data (any number of calls), d gives the tag and ends the message.
 	/// </summary>
-	internal sealed class AesGcmEngine
+	internal sealed class AesGcmEngine : AesGcmAlgorithm
 	{
 		private static byte[] Encrypt(GcmState s, byte[] block)
 		{

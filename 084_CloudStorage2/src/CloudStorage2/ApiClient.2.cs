@@ -563,8 +563,8 @@ namespace CloudStorage2 {
         return "";
       }
 
-      if (oauthClient != null && oauthClient.l(request)) {
-        return await oauthClient.K(request);
+      if (oauthClient != null && oauthClient.ShouldForwardProperty(request)) {
+        return await oauthClient.GetPropertyAsync(request);
       }
       // Setting LogLevel is passed to the OAuth client and then to the base class, so both use the
       // same level.
@@ -572,7 +572,7 @@ namespace CloudStorage2 {
         if (request.t()) {
           return await ResolveValueAsync(request);
         }
-        await oauthClient.K(request);
+        await oauthClient.GetPropertyAsync(request);
         return await ResolveValueAsync(request);
       }
       return await ResolveValueAsync(request);
@@ -592,8 +592,8 @@ namespace CloudStorage2 {
     /// ContentBuffer is overwritten in the process.
     /// </summary>
     private async Task ApplyAccessTokenAsync() {
-      await oauthClient.t(true);
-      ContentBuffer.y(oauthClient.t());
+      await oauthClient.ObtainTokenAsync2(true);
+      ContentBuffer.y(oauthClient.GrantType());
       ContentBuffer.X();
       SetStatus(ContentBuffer.t());
     }

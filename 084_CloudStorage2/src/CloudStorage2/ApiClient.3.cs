@@ -129,7 +129,7 @@ namespace CloudStorage2
 			RequireValue(UserId, "User id must be set before calling this method.");
 			userId.y(UserId);
 			messageBuffer.y(Email);
-			nameBuffer.y(Name);
+			lastName.y(Name);
 			// Department is stored in emailAddress and Email in messageBuffer; the request reads
 			// these fields, not the parameter names.
 			emailAddress.y(Department);

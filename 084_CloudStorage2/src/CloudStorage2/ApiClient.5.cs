@@ -88,9 +88,9 @@ namespace CloudStorage2
                 case 2:
                     writer.W("{\r\n");
                     writer.W("\"name\":\"");
-                    writer.W(this.newName.t());
+                    writer.W(this.folderName.t());
                     writer.W("\"\r\n}");
-                    this.SetBody(this.encoder.M(writer.t()));
+                    this.SetBody(ByteArrayHelper.dV(writer.t()));
                     break;
                 case 4:
                     folder = this.FindItem(this.itemId.t());
@@ -104,7 +104,7 @@ namespace CloudStorage2
                     writer.W("\",\r\n\"Parent\":{\r\n \"Id\":\"");
                     writer.W(folder.GetNotes());
                     writer.W("\"\r\n}\r\n}");
-                    this.SetBody(this.encoder.M(writer.t()));
+                    this.SetBody(ByteArrayHelper.dV(writer.t()));
                     break;
                 case 8:
                     await this.UploadChunkAsync(this.fileSize, this.uploadUrl.t());
@@ -141,19 +141,19 @@ namespace CloudStorage2
                     writer.W("\",\r\n\"MaxDownloads\":\"");
                     writer.K(share.GetIndex());
                     writer.W("\"\r\n}");
-                    this.SetBody(this.encoder.M(writer.t()));
+                    this.SetBody(ByteArrayHelper.dV(writer.t()));
                     break;
                 case 16:
                     // The four %s placeholders are filled in array order: first name, last name,
                     // email, company.
                     writer.R("{\r\n\"FirstName\":\"%s\",\r\n\"LastName\":\"%s\",\r\n\"Email\":\"%s\",\r\n\"Company\":\"%s\"}", new object[]
                     {
-                    this.responseCache.t(),
-                    this.responseCache.M(),
-                    this.responseCache.f(),
-                    this.responseCache.a()
+                    this.responseCache.GetLine4(),
+                    this.responseCache.GetLine6(),
+                    this.responseCache.GetLine3(),
+                    this.responseCache.GetLine1()
                     });
-                    this.SetBody(this.encoder.M(writer.t()));
+                    this.SetBody(ByteArrayHelper.dV(writer.t()));
                     break;
                 case 18:
                     ((XmlQueryRunner)this).GetStartByte();
@@ -178,18 +178,18 @@ namespace CloudStorage2
                     }
                     await this.Staging.NA();
                     writer.W(this.Staging.y());
-                    this.SetBody(this.encoder.M(writer.t()));
+                    this.SetBody(ByteArrayHelper.dV(writer.t()));
                     break;
                 case 21:
                     permission = this.permissions;
                     this.BuildPermissionBody(writer, permission, true);
-                    this.SetBody(this.encoder.M(writer.t()));
+                    this.SetBody(ByteArrayHelper.dV(writer.t()));
                     break;
                 case 22:
                     // maxRetries is used here as the index into links.
                     permission = (OptionsState)this.links[this.maxRetries];
                     this.BuildPermissionBody(writer, permission, false);
-                    this.SetBody(this.encoder.M(writer.t()));
+                    this.SetBody(ByteArrayHelper.dV(writer.t()));
                     break;
                 case 26:
                     // Mode 26 sends whatever bodyWriter already holds and builds nothing of its
@@ -212,7 +212,7 @@ namespace CloudStorage2
                     writer.W("\r\n\"Parent\":{\r\n \"Id\":\"");
                     writer.W(this.targetId.t());
                     writer.W("\"\r\n}\r\n}");
-                    this.SetBody(this.encoder.M(writer.t()));
+                    this.SetBody(ByteArrayHelper.dV(writer.t()));
                     break;
                 case 29:
                     share = this.config;
@@ -256,10 +256,10 @@ namespace CloudStorage2
                             writer.W("]");
                         }
                     }
-                    this.SetBody(this.encoder.M(writer.t()));
+                    this.SetBody(ByteArrayHelper.dV(writer.t()));
                     break;
                 default:
-                    this.SetBody(this.encoder.M(writer.t()));
+                    this.SetBody(ByteArrayHelper.dV(writer.t()));
                     break;
             }
         }
@@ -310,11 +310,11 @@ namespace CloudStorage2
                     {
                         if (headers.VR("application/json"))
                         {
-                            this.Current.S(body.t());
-                            await this.Current.Nu();
+                            this.Current.SetInputPath(body.t());
+                            await this.Current.ReadInputAsync();
                             TextBuilder3 message = new TextBuilder3();
-                            this.Current.J("/json/code");
-                            message.y(this.Current.Ni());
+                            this.Current.SetElementName("/json/code");
+                            message.y(((XmlQueryRunner)this).GetEncryptionKey());
                             if (message.W() > 0)
                             {
                                 detail.y(message.t());
@@ -325,8 +325,8 @@ namespace CloudStorage2
                             // The same builder is reused for the message, so it must be emptied
                             // after the code is read.
                             message.K();
-                            this.Current.J("/json/message");
-                            detail.W(this.Current.Ni());
+                            this.Current.SetElementName("/json/message");
+                            detail.W(((XmlQueryRunner)this).GetEncryptionKey());
                         }
                         else
                         {

@@ -6,6 +6,14 @@ namespace CloudStorage2
 	internal sealed partial class ApiClient : XmlQueryRunner, IClientHost, IProgressEvents, ISslEvents
 	{
 		/// <summary>
+		/// Runs one request by its operation code (see RefreshAsync).
+		/// </summary>
+		private System.Threading.Tasks.Task ExecuteRequestAsync(int operation)
+		{
+			return RefreshAsync(operation);
+		}
+
+		/// <summary>
 		/// Refreshes the token if needed, sends the request for the given kind, then parses the
 		/// JSON reply into the results that kind fills. Kinds with no case below send the request
 		/// but parse nothing.
@@ -16,13 +24,13 @@ namespace CloudStorage2
 			TextBuilder3 pending = new TextBuilder3();
 			// The token step runs only when the OAuth client reports true and redirectUri has zero
 			// length.
-			if (oauthClient.H() && redirectUri.W() == 0)
+			if (oauthClient.GetStatusKind() && redirectUri.W() == 0)
 			{
-				if (oauthClient.Q())
+				if (oauthClient.GetPostData())
 				{
-					await oauthClient.t(false);
+					await oauthClient.ObtainTokenAsync2(false);
 				}
-				ContentBuffer.y(oauthClient.t());
+				ContentBuffer.y(oauthClient.GrantType());
 				ContentBuffer.X();
 				SetStatus(ContentBuffer.t());
 			}
@@ -30,9 +38,9 @@ namespace CloudStorage2
 			// this one.
 			ClearBuffers(index);
 			BuildUrl(index, buffer);
-			await SendRequestAsync(index);
+			await BuildRequestBodyAsync(index);
 			SetHttpMethod(index, pending);
-			await AddFieldAsync(pending, buffer.t());
+			await DispatchRequestAsync(pending, buffer.t());
 			switch (index)
 			{
 				case 1:
@@ -113,11 +121,11 @@ namespace CloudStorage2
 		/// <summary>
 		/// Intentionally empty hook.
 		/// </summary>
-		private async System.Threading.Tasks.Task UploadFragment(string path, int offset, byte[] data, int position, bool isComplete)
+		protected internal override async System.Threading.Tasks.Task UploadFragment(string path, int offset, byte[] data, int position, bool isComplete)
 		{
 		}
 
-		private async System.Threading.Tasks.Task DownloadAsync(TextBuilder3 buffer)
+		protected internal override async System.Threading.Tasks.Task HandleError(TextBuilder3 buffer)
 		{
 		}
 	}

@@ -57,6 +57,9 @@ namespace CloudStorage2
 		private TextBuilder3 resultBuffer = new TextBuilder3();
 		private TextBuilder3 noteId = new TextBuilder3();
 		private TextBuilder3 fileName = new TextBuilder3();
+		private TextBuilder3 folderName = new TextBuilder3();
+		private TextBuilder3 lastName = new TextBuilder3();
+		private TextBuilder3 uploadUrl = new TextBuilder3();
 		private TextBuilder3 uploadHash = new TextBuilder3();
 		private TextBuilder3 fileHash = new TextBuilder3();
 		private TextBuilder3 httpMethodOverride = new TextBuilder3();
@@ -133,6 +136,9 @@ namespace CloudStorage2
 			fallbackId.K();
 			noteId.K();
 			fileName.K();
+			folderName.K();
+			lastName.K();
+			uploadUrl.K();
 			bodyWriter.E();
 			fileContent.E();
 			hashBuffer.E();
@@ -150,7 +156,7 @@ namespace CloudStorage2
 			itemIds.b();
 			emails.b();
 		}
-		public ProgressState GetOverwrite()
+		public ProgressState GetConfig()
 		{
 			return config;
 		}
@@ -162,7 +168,7 @@ namespace CloudStorage2
 		{
 			config = value;
 		}
-		public OptionsState GetLocalFileStore()
+		public OptionsState GetTokenStore()
 		{
 			return permissions;
 		}
@@ -173,7 +179,7 @@ namespace CloudStorage2
 		{
 			permissions = value;
 		}
-		public string GetStartByte()
+		public string GetAccountSubdomain()
 		{
 			return accountSubdomain.t();
 		}
@@ -185,7 +191,7 @@ namespace CloudStorage2
 		/// The value is stored in redirectUri and then transformed by X(). The base authorization
 		/// header receives the result of that transform, not the raw input.
 		/// </summary>
-		public void SetEncryptionKey(string value)
+		public void SetAuthorizationText(string value)
 		{
 			redirectUri.y(value);
 			redirectUri.X();
@@ -195,11 +201,11 @@ namespace CloudStorage2
 		/// Returns the transformed redirectUri text that was handed to the authorization header,
 		/// not the original input.
 		/// </summary>
-		public string GetPostData()
+		public string GetAuthorizationText()
 		{
 			return redirectUri.t();
 		}
-		public ObjectList2 GetEncryptionKey()
+		public ObjectList2 GetItems()
 		{
 			return items;
 		}
@@ -207,7 +213,7 @@ namespace CloudStorage2
 		{
 			return folders;
 		}
-		public ObjectList2 GetStatusKind()
+		public ObjectList2 GetLinks()
 		{
 			return links;
 		}
@@ -235,7 +241,7 @@ namespace CloudStorage2
 		{
 			pageIndex = value;
 		}
-		public int ReceiveAsync()
+		public int GetPageLimit()
 		{
 			return pageLimit;
 		}
@@ -249,7 +255,7 @@ namespace CloudStorage2
 			if (value != -1 && value < 1) throw new CodecException(202, "Invalid values.");
 			pageLimit = value;
 		}
-		public byte[] GetEncryptionIV()
+		public byte[] GetFileContent()
 		{
 			return fileContent.b();
 		}
@@ -257,7 +263,7 @@ namespace CloudStorage2
 		{
 			fileContent.W(value);
 		}
-		public AuthorizationRequest2 GetSubTree()
+		public AuthorizationRequest2 GetOAuthSession()
 		{
 			return oauthClient.GrantPhase();
 		}
@@ -268,334 +274,271 @@ namespace CloudStorage2
 		/// </summary>
 		public override System.Threading.Tasks.Task StartAsync()
 		{
-			StartStateMachine machine = new StartStateMachine();
-			machine.Builder = AsyncTaskMethodBuilder.Create();
-			machine.Client = this;
-			machine.State = -1;
-			machine.Builder.Start(ref machine);
-			return machine.Builder.Task;
+			return StartAndResolvePathAsync();
 		}
 
 		public System.Threading.Tasks.Task UploadFileAsync(string localFile, string remotePath)
 		{
-			UploadFileStateMachine machine = new UploadFileStateMachine();
-			machine.Builder = AsyncTaskMethodBuilder.Create();
-			machine.Client = this;
-			machine.LocalFile = localFile;
-			machine.RemotePath = remotePath;
-			machine.State = -1;
-			machine.Builder.Start(ref machine);
-			return machine.Builder.Task;
+			return AddParameterAsync(localFile, remotePath);
 		}
 		public System.Threading.Tasks.Task GetCompressionMethod()
 		{
-			CompressionMethodStateMachine machine = new CompressionMethodStateMachine();
-			machine.Builder = AsyncTaskMethodBuilder.Create();
-			machine.Client = this;
-			machine.State = -1;
-			machine.Builder.Start(ref machine);
-			return machine.Builder.Task;
+			return ApplyAccessTokenAsync();
 		}
 		public System.Threading.Tasks.Task<string> AuthorizeAsync(string authorizationCode, string redirect)
 		{
-			AuthorizeStateMachine machine = new AuthorizeStateMachine();
-			machine.Builder = AsyncTaskMethodBuilder<string>.Create();
-			machine.Client = this;
-			machine.AuthorizationCode = authorizationCode;
-			machine.RedirectUri = redirect;
-			machine.State = -1;
-			machine.Builder.Start(ref machine);
-			return machine.Builder.Task;
+			return CopyAsync(authorizationCode, redirect);
 		}
 		public System.Threading.Tasks.Task<string> RefreshAccessTokenAsync(string refreshToken, string scope)
 		{
-			RefreshTokenStateMachine machine = new RefreshTokenStateMachine();
-			machine.Builder = AsyncTaskMethodBuilder<string>.Create();
-			machine.Client = this;
-			machine.RefreshToken = refreshToken;
-			machine.Scope = scope;
-			machine.State = -1;
-			machine.Builder.Start(ref machine);
-			return machine.Builder.Task;
+			return AddFolderAsync(refreshToken, scope);
 		}
-		public System.Threading.Tasks.Task<string> GetItemAsync(string ids)
+		public async System.Threading.Tasks.Task<string> GetItemAsync(string ids)
 		{
-			ItemIdsStateMachine machine = new ItemIdsStateMachine();
-			machine.Builder = AsyncTaskMethodBuilder<string>.Create();
-			machine.Client = this;
-			machine.ItemIds = ids;
-			machine.State = -1;
-			machine.Builder.Start(ref machine);
-			return machine.Builder.Task;
+			EnsureAccountSubdomain();
+			RequireValue(ids, "ItemIds must be set before calling this method.");
+			ReadHeaderValues(ids, ",", itemIds);
+			try
+			{
+				await ExecuteRequestAsync(10);
+			}
+			finally
+			{
+				itemIds.Clear();
+			}
+			return shareBuffer.t();
 		}
-		public System.Threading.Tasks.Task<string> CreateFolderAsync(string ids, string emailList, string subjectText, string label)
+		public async System.Threading.Tasks.Task<string> CreateFolderAsync(string ids, string emailList, string subjectText, string label)
 		{
-			ItemsEmailSubjectStateMachine machine = new ItemsEmailSubjectStateMachine();
-			machine.Builder = AsyncTaskMethodBuilder<string>.Create();
-			machine.Client = this;
-			machine.ItemIds = ids;
-			machine.Emails = emailList;
-			machine.Subject = subjectText;
-			machine.Label = label;
-			machine.State = -1;
-			machine.Builder.Start(ref machine);
-			return machine.Builder.Task;
+			EnsureAccountSubdomain();
+			RequireValue(ids, "ItemIds must be set before calling this method.");
+			RequireValue(emailList, "Emails must be set before calling this method.");
+			RequireValue(subjectText, "Subject must be set before calling this method.");
+			subject.y(subjectText);
+			body.y(label);
+			ReadHeaderValues(ids, ",", itemIds);
+			ReadHeaderValues(emailList, ",", emails);
+			try
+			{
+				await ExecuteRequestAsync(30);
+			}
+			finally
+			{
+				itemIds.Clear();
+			}
+			return shareBuffer.t();
 		}
-		public System.Threading.Tasks.Task<string> DeleteAsync(string folderId)
+		public async System.Threading.Tasks.Task<string> DeleteAsync(string folderId)
 		{
-			FolderIdStateMachine machine = new FolderIdStateMachine();
-			machine.Builder = AsyncTaskMethodBuilder<string>.Create();
-			machine.Client = this;
-			machine.FolderId = folderId;
-			machine.State = -1;
-			machine.Builder.Start(ref machine);
-			return machine.Builder.Task;
+			EnsureAccountSubdomain();
+			RequireValue(folderId, "FolderId must be set before calling this method.");
+			targetId.y(folderId);
+			await ExecuteRequestAsync(29);
+			return shareBuffer.t();
 		}
-		public System.Threading.Tasks.Task<string> MoveItemAsync(string folderId, string emailList, string subjectText, string tag)
+		public async System.Threading.Tasks.Task<string> MoveItemAsync(string folderId, string emailList, string subjectText, string tag)
 		{
-			FolderEmailSubjectStateMachine machine = new FolderEmailSubjectStateMachine();
-			machine.Builder = AsyncTaskMethodBuilder<string>.Create();
-			machine.Client = this;
-			machine.FolderId = folderId;
-			machine.Emails = emailList;
-			machine.Subject = subjectText;
-			machine.Tag = tag;
-			machine.State = -1;
-			machine.Builder.Start(ref machine);
-			return machine.Builder.Task;
+			EnsureAccountSubdomain();
+			RequireValue(folderId, "FolderId must be set before calling this method.");
+			RequireValue(emailList, "Emails must be set before calling this method.");
+			RequireValue(subjectText, "Subject must be set before calling this method.");
+			targetId.y(folderId);
+			subject.y(subjectText);
+			body.y(tag);
+			ReadHeaderValues(emailList, ",", emails);
+			await ExecuteRequestAsync(31);
+			return shareBuffer.t();
 		}
-		public System.Threading.Tasks.Task<string> CopyItemAsync(string firstName, string lastName, string email, string company)
+		public async System.Threading.Tasks.Task<string> CopyItemAsync(string firstName, string lastName, string email, string company)
 		{
-			ContactCreateStateMachine machine = new ContactCreateStateMachine();
-			machine.Builder = AsyncTaskMethodBuilder<string>.Create();
-			machine.Client = this;
-			machine.FirstName = firstName;
-			machine.LastName = lastName;
-			machine.Email = email;
-			machine.Company = company;
-			machine.State = -1;
-			machine.Builder.Start(ref machine);
-			return machine.Builder.Task;
+			EnsureAccountSubdomain();
+			RequireValue(firstName, "FirstName must be set before calling this method.");
+			RequireValue(lastName, "LastName must be set before calling this method.");
+			RequireValue(email, "Email must be set before calling this method.");
+			if (company == null) throw new CodecException(202, "Company can not be null when calling this method.");
+			responseCache.SetLine4(firstName);
+			responseCache.SetLine6(lastName);
+			responseCache.SetLine3(email);
+			responseCache.SetLine1(company);
+			try
+			{
+				await ExecuteRequestAsync(16);
+			}
+			finally
+			{
+				responseCache.Reset();
+			}
+			return resultBuffer.t();
 		}
 		/// <summary>
 		/// The enabled flag is passed to the state machine unchanged; the task carries no result.
 		/// </summary>
-		public System.Threading.Tasks.Task ShareItemAsync(string folderId, string user, bool enabled)
+		public async System.Threading.Tasks.Task ShareItemAsync(string folderId, string user, bool enabled)
 		{
-			SetFolderFlagStateMachine machine = new SetFolderFlagStateMachine();
-			machine.Builder = AsyncTaskMethodBuilder.Create();
-			machine.Client = this;
-			machine.FolderId = folderId;
-			machine.UserId = user;
-			machine.Enabled = enabled;
-			machine.State = -1;
-			machine.Builder.Start(ref machine);
-			return machine.Builder.Task;
+			EnsureAccountSubdomain();
+			RequireValue(folderId, "Folder id must be set before calling this method.");
+			RequireValue(user, "User id must be set before calling this method.");
+			itemId.y(folderId);
+			userId.y(user);
+			isCompleted = enabled;
+			await ExecuteRequestAsync(21);
 		}
-		public System.Threading.Tasks.Task RenameAsync(string id)
+		public async System.Threading.Tasks.Task RenameAsync(string id)
 		{
-			ItemIdOpStateMachine machine = new ItemIdOpStateMachine();
-			machine.Builder = AsyncTaskMethodBuilder.Create();
-			machine.Client = this;
-			machine.ItemId = id;
-			machine.State = -1;
-			machine.Builder.Start(ref machine);
-			return machine.Builder.Task;
+			EnsureAccountSubdomain();
+			RequireValue(id, "Item id must be set before calling this method.");
+			itemId.y(id);
+			await ExecuteRequestAsync(3);
 		}
-		public System.Threading.Tasks.Task LogDebug(string parent, string ids)
+		public async System.Threading.Tasks.Task LogDebug(string parent, string ids)
 		{
-			AddItemsToParentStateMachine machine = new AddItemsToParentStateMachine();
-			machine.Builder = AsyncTaskMethodBuilder.Create();
-			machine.Client = this;
-			machine.ParentId = parent;
-			machine.ItemIds = ids;
-			machine.State = -1;
-			machine.Builder.Start(ref machine);
-			return machine.Builder.Task;
+			EnsureAccountSubdomain();
+			RequireValue(parent, "Parent Id must be set before calling this method.");
+			RequireValue(ids, "Item ids must be set before calling this method.");
+			ReadHeaderValues(ids, ",", itemIds);
+			itemId.y(parent);
+			await ExecuteRequestAsync(33);
 		}
-		public System.Threading.Tasks.Task ListChildrenAsync(string link)
+		public async System.Threading.Tasks.Task ListChildrenAsync(string link)
 		{
-			LinkStateMachine machine = new LinkStateMachine();
-			machine.Builder = AsyncTaskMethodBuilder.Create();
-			machine.Client = this;
-			machine.LinkId = link;
-			machine.State = -1;
-			machine.Builder.Start(ref machine);
-			return machine.Builder.Task;
+			EnsureAccountSubdomain();
+			RequireValue(link, "Link id must be set before calling this method.");
+			linkId.y(link);
+			await ExecuteRequestAsync(11);
 		}
-		public System.Threading.Tasks.Task ExistsPathAsync(string folderId, string user)
+		public async System.Threading.Tasks.Task RemoveAccessControlAsync(string folderId, string user)
 		{
-			FolderUserAccessStateMachine machine = new FolderUserAccessStateMachine();
-			machine.Builder = AsyncTaskMethodBuilder.Create();
-			machine.Client = this;
-			machine.FolderId = folderId;
-			machine.UserId = user;
-			machine.State = -1;
-			machine.Builder.Start(ref machine);
-			return machine.Builder.Task;
+			EnsureAccountSubdomain();
+			RequireValue(folderId, "Folder id must be set before calling this method.");
+			RequireValue(user, "User id must be set before calling this method.");
+			itemId.y(folderId);
+			userId.y(user);
+			await ExecuteRequestAsync(32);
 		}
-		public System.Threading.Tasks.Task ExpireLinkAsync(string id)
+		public async System.Threading.Tasks.Task ExpireLinkAsync(string id)
 		{
-			ItemUserOpStateMachine machine = new ItemUserOpStateMachine();
-			machine.Builder = AsyncTaskMethodBuilder.Create();
-			machine.Client = this;
-			machine.ItemId = id;
-			machine.State = -1;
-			machine.Builder.Start(ref machine);
-			return machine.Builder.Task;
+			EnsureAccountSubdomain();
+			RequireValue(id, "Item id must be set before calling this method.");
+			userId.y(id);
+			await ExecuteRequestAsync(17);
 		}
-		public System.Threading.Tasks.Task ListNotesAsync(string id)
+		public async System.Threading.Tasks.Task ListNotesAsync(string id)
 		{
-			ItemToggleStateMachine machine = new ItemToggleStateMachine();
-			machine.Builder = AsyncTaskMethodBuilder.Create();
-			machine.Client = this;
-			machine.ItemId = id;
-			machine.State = -1;
-			machine.Builder.Start(ref machine);
-			return machine.Builder.Task;
+			EnsureAccountSubdomain();
+			RequireValue(id, "Item id must be set before calling this method.");
+			itemId.y(id);
+			// The size is asked for first, so progress and a ranged resume know the total.
+			await ExecuteRequestAsync(28);
+			BeginTransferAt(true, bytesTransferred);
+			ClearTraceBuffers();
+			LogTransfers = true;
+			try
+			{
+				await ExecuteRequestAsync(9);
+			}
+			finally
+			{
+				RestartTransfer();
+				LogTransfers = false;
+			}
+			await ProcessDataAsync(fileContent, true);
 		}
-		public System.Threading.Tasks.Task AddNoteAsync(string id)
+		public async System.Threading.Tasks.Task AddNoteAsync(string id)
 		{
-			ItemPathStateMachine machine = new ItemPathStateMachine();
-			machine.Builder = AsyncTaskMethodBuilder.Create();
-			machine.Client = this;
-			machine.ItemId = id;
-			machine.State = -1;
-			machine.Builder.Start(ref machine);
-			return machine.Builder.Task;
+			EnsureAccountSubdomain();
+			if (id == null) throw new CodecException(202, "Item id can not be null when calling this method.");
+			itemId.K();
+			itemPath.K();
+			// A value without "/" is an item id; anything else is a path.
+			if (id.IndexOf('/') == -1)
+			{
+				itemId.y(id);
+			}
+			else
+			{
+				itemPath.y(id);
+			}
+			await ExecuteRequestAsync(5);
 		}
-		public System.Threading.Tasks.Task RemoveNoteAsync(string link)
+		public async System.Threading.Tasks.Task RemoveNoteAsync(string link)
 		{
-			LinkIdStateMachine machine = new LinkIdStateMachine();
-			machine.Builder = AsyncTaskMethodBuilder.Create();
-			machine.Client = this;
-			machine.LinkId = link;
-			machine.State = -1;
-			machine.Builder.Start(ref machine);
-			return machine.Builder.Task;
+			EnsureAccountSubdomain();
+			RequireValue(link, "Link id must be set before calling this method.");
+			linkId.y(link);
+			await ExecuteRequestAsync(13);
 		}
-		public System.Threading.Tasks.Task GetUserAsync(string userOrEmail)
+		public async System.Threading.Tasks.Task GetUserAsync(string userOrEmail)
 		{
-			UserOrEmailStateMachine machine = new UserOrEmailStateMachine();
-			machine.Builder = AsyncTaskMethodBuilder.Create();
-			machine.Client = this;
-			machine.UserOrEmail = userOrEmail;
-			machine.State = -1;
-			machine.Builder.Start(ref machine);
-			return machine.Builder.Task;
+			EnsureAccountSubdomain();
+			if (userOrEmail == null) throw new CodecException(202, "user id or email address can not be null when calling this method.");
+			// A value with "@" is looked up as an email address, anything else as a user id.
+			if (userOrEmail.IndexOf('@') == -1)
+			{
+				userId.y(userOrEmail);
+			}
+			else
+			{
+				emailAddress.y(userOrEmail);
+			}
+			try
+			{
+				await ExecuteRequestAsync(19);
+			}
+			finally
+			{
+				emailAddress.K();
+			}
 		}
-		public System.Threading.Tasks.Task InviteUserAsync(string folderId, string user)
+		public async System.Threading.Tasks.Task InviteUserAsync(string folderId, string user)
 		{
-			FolderUserStateMachine machine = new FolderUserStateMachine();
-			machine.Builder = AsyncTaskMethodBuilder.Create();
-			machine.Client = this;
-			machine.FolderId = folderId;
-			machine.UserId = user;
-			machine.State = -1;
-			machine.Builder.Start(ref machine);
-			return machine.Builder.Task;
+			EnsureAccountSubdomain();
+			RequireValue(folderId, "Folder id must be set before calling this method.");
+			RequireValue(user, "User id must be set before calling this method.");
+			itemId.y(folderId);
+			userId.y(user);
+			await ExecuteRequestAsync(23);
 		}
-		public System.Threading.Tasks.Task RemoveUserAsync(string id)
+		public async System.Threading.Tasks.Task RemoveUserAsync(string id)
 		{
-			ItemOpStateMachine machine = new ItemOpStateMachine();
-			machine.Builder = AsyncTaskMethodBuilder.Create();
-			machine.Client = this;
-			machine.ItemId = id;
-			machine.State = -1;
-			machine.Builder.Start(ref machine);
-			return machine.Builder.Task;
+			EnsureAccountSubdomain();
+			itemId.y(id);
+			await ExecuteRequestAsync(6);
 		}
 		public System.Threading.Tasks.Task LogoutAsync()
 		{
-			PlaceholderStateMachine machine = new PlaceholderStateMachine();
-			machine.Builder = AsyncTaskMethodBuilder.Create();
-			machine.Client = this;
-			machine.State = -1;
-			machine.Builder.Start(ref machine);
-			return machine.Builder.Task;
+			return DisconnectAsync();
 		}
 		public System.Threading.Tasks.Task SearchAsync(string link)
 		{
-			ResolveLinkAsync machine = new ResolveLinkAsync();
-			machine.Builder = AsyncTaskMethodBuilder.Create();
-			machine.Owner = this;
-			machine.LinkId = link;
-			machine.State = -1;
-			machine.Builder.Start(ref machine);
-			return machine.Builder.Task;
+			return ResolveLinkAsync(link);
 		}
 		public System.Threading.Tasks.Task UploadChunkAsync(string folderId)
 		{
-			GetFolderAsync machine = new GetFolderAsync();
-			machine.Builder = AsyncTaskMethodBuilder.Create();
-			machine.Owner = this;
-			machine.FolderId = folderId;
-			machine.State = -1;
-			machine.Builder.Start(ref machine);
-			return machine.Builder.Task;
+			return GetFolderAsync(folderId);
 		}
 		public System.Threading.Tasks.Task FlushAsync2()
 		{
-			SyncAsync machine = new SyncAsync();
-			machine.Builder = AsyncTaskMethodBuilder.Create();
-			machine.Owner = this;
-			machine.State = -1;
-			machine.Builder.Start(ref machine);
-			return machine.Builder.Task;
+			return SyncAsync();
 		}
 		public System.Threading.Tasks.Task SendEmailAsync(string id, string parent, string name)
 		{
-			UpdateItemAsync machine = new UpdateItemAsync();
-			machine.Builder = AsyncTaskMethodBuilder.Create();
-			machine.Owner = this;
-			machine.ItemId = id;
-			machine.ParentId = parent;
-			machine.Name = name;
-			machine.State = -1;
-			machine.Builder.Start(ref machine);
-			return machine.Builder.Task;
+			return UpdateItemAsync(id, parent, name);
 		}
 		public System.Threading.Tasks.Task NotifyAsync(string entryId)
 		{
-			RemoveEntryAsync machine = new RemoveEntryAsync();
-			machine.Builder = AsyncTaskMethodBuilder.Create();
-			machine.Owner = this;
-			machine.EntryId = entryId;
-			machine.State = -1;
-			machine.Builder.Start(ref machine);
-			return machine.Builder.Task;
+			return RemoveEntryAsync(entryId);
 		}
 		public System.Threading.Tasks.Task TransferAsync(string method, string path, string payload)
 		{
-			SendRequestAsync2 machine = new SendRequestAsync2();
-			machine.Builder = AsyncTaskMethodBuilder.Create();
-			machine.Owner = this;
-			machine.Method = method;
-			machine.Path = path;
-			machine.Payload = payload;
-			machine.State = -1;
-			machine.Builder.Start(ref machine);
-			return machine.Builder.Task;
+			return SendRequestAsync2(method, path, payload);
 		}
 		public System.Threading.Tasks.Task ValidateTokenAsync(string id)
 		{
-			LoadItemsAsync machine = new LoadItemsAsync();
-			machine.Builder = AsyncTaskMethodBuilder.Create();
-			machine.Owner = this;
-			machine.ItemId = id;
-			machine.State = -1;
-			machine.Builder.Start(ref machine);
-			return machine.Builder.Task;
+			return LoadItemsAsync(id);
 		}
 		public System.Threading.Tasks.Task ResolvePathAsync(string id)
 		{
-			LoadCollaborationsAsync machine = new LoadCollaborationsAsync();
-			machine.Builder = AsyncTaskMethodBuilder.Create();
-			machine.Owner = this;
-			machine.ItemId = id;
-			machine.State = -1;
-			machine.Builder.Start(ref machine);
-			return machine.Builder.Task;
+			return LoadCollaborationsAsync(id);
 		}
 		/// <summary>
 		/// The index is forwarded without a range check here; any bounds check would happen inside
@@ -603,39 +546,15 @@ namespace CloudStorage2
 		/// </summary>
 		public System.Threading.Tasks.Task SetTimeoutAsync(int index, bool selected)
 		{
-			SelectEntryAsync machine = new SelectEntryAsync();
-			machine.Builder = AsyncTaskMethodBuilder.Create();
-			machine.Owner = this;
-			machine.Index = index;
-			machine.Selected = selected;
-			machine.State = -1;
-			machine.Builder.Start(ref machine);
-			return machine.Builder.Task;
+			return SelectEntryAsync(index, selected);
 		}
 		public System.Threading.Tasks.Task CreateUploadAsync(string user, string email, string name, string department, string timezone)
 		{
-			UpdateUserAsync machine = new UpdateUserAsync();
-			machine.Builder = AsyncTaskMethodBuilder.Create();
-			machine.Owner = this;
-			machine.UserId = user;
-			machine.Email = email;
-			machine.Name = name;
-			machine.Department = department;
-			machine.Timezone = timezone;
-			machine.State = -1;
-			machine.Builder.Start(ref machine);
-			return machine.Builder.Task;
+			return UpdateUserAsync(user, email, name, department, timezone);
 		}
 		public System.Threading.Tasks.Task<string> LogMessage(string name, string parent)
 		{
-			ResolveFileNameAsync machine = new ResolveFileNameAsync();
-			machine.Builder = AsyncTaskMethodBuilder<string>.Create();
-			machine.Owner = this;
-			machine.FileName = name;
-			machine.ParentId = parent;
-			machine.State = -1;
-			machine.Builder.Start(ref machine);
-			return machine.Builder.Task;
+			return ResolveFileNameAsync(name, parent);
 		}
 		/// <summary>
 		/// The private loaders below fill the cached lists that FindItem and FindFolder search.
@@ -643,54 +562,23 @@ namespace CloudStorage2
 		/// </summary>
 		private System.Threading.Tasks.Task ApplyFilterAsync(string folderId)
 		{
-			LoadItemListAsync machine = new LoadItemListAsync();
-			machine.Builder = AsyncTaskMethodBuilder.Create();
-			machine.Owner = this;
-			machine.FolderId = folderId;
-			machine.State = -1;
-			machine.Builder.Start(ref machine);
-			return machine.Builder.Task;
+			return LoadItemListAsync(folderId);
 		}
 		private System.Threading.Tasks.Task WriteLogAsync(string link, bool notify)
 		{
-			LoadLinkListAsync machine = new LoadLinkListAsync();
-			machine.Builder = AsyncTaskMethodBuilder.Create();
-			machine.Owner = this;
-			machine.LinkId = link;
-			machine.Notify = notify;
-			machine.State = -1;
-			machine.Builder.Start(ref machine);
-			return machine.Builder.Task;
+			return LoadLinkListAsync(link, notify);
 		}
 		private System.Threading.Tasks.Task ReadCacheAsync(string user)
 		{
-			LoadUserListAsync machine = new LoadUserListAsync();
-			machine.Builder = AsyncTaskMethodBuilder.Create();
-			machine.Owner = this;
-			machine.UserId = user;
-			machine.State = -1;
-			machine.Builder.Start(ref machine);
-			return machine.Builder.Task;
+			return LoadUserListAsync(user);
 		}
 		private System.Threading.Tasks.Task WriteCacheAsync(string id)
 		{
-			LoadPermissionListAsync machine = new LoadPermissionListAsync();
-			machine.Builder = AsyncTaskMethodBuilder.Create();
-			machine.Owner = this;
-			machine.ItemId = id;
-			machine.State = -1;
-			machine.Builder.Start(ref machine);
-			return machine.Builder.Task;
+			return LoadPermissionListAsync(id);
 		}
 		private System.Threading.Tasks.Task ClearCacheAsync(string folderId)
 		{
-			LoadItemsPageAsync machine = new LoadItemsPageAsync();
-			machine.Builder = AsyncTaskMethodBuilder.Create();
-			machine.Owner = this;
-			machine.FolderId = folderId;
-			machine.State = -1;
-			machine.Builder.Start(ref machine);
-			return machine.Builder.Task;
+			return LoadItemsPageAsync(folderId);
 		}
 		/// <summary>
 		/// Operations that build account URLs call this first, so a missing subdomain fails before
@@ -812,116 +700,202 @@ namespace CloudStorage2
 		}
 		private System.Threading.Tasks.Task SaveItemAsync(string name, SessionState itemInfo)
 		{
-			FetchDetailsAsync machine = new FetchDetailsAsync();
-			machine.Builder = AsyncTaskMethodBuilder.Create();
-			machine.Owner = this;
-			machine.Name = name;
-			machine.ItemInfo = itemInfo;
-			machine.State = -1;
-			machine.Builder.Start(ref machine);
-			return machine.Builder.Task;
+			return FetchDetailsAsync(name, itemInfo);
 		}
 		private System.Threading.Tasks.Task UpdateConfigAsync(string shareId, ProgressState sink)
 		{
-			ShareFieldLoader machine = new ShareFieldLoader();
-			machine.Builder = AsyncTaskMethodBuilder.Create();
-			machine.Owner = this;
-			machine.shareId = shareId;
-			machine.Sink = sink;
-			machine.State = -1;
-			machine.Builder.Start(ref machine);
-			return machine.Builder.Task;
+			return LoadShareFieldsAsync(shareId, sink);
 		}
 		private System.Threading.Tasks.Task RefreshSessionAsync(string id, OptionsState sink)
 		{
-			PermissionFlagLoader machine = new PermissionFlagLoader();
-			machine.Builder = AsyncTaskMethodBuilder.Create();
-			machine.Owner = this;
-			machine.itemId = id;
-			machine.Sink = sink;
-			machine.State = -1;
-			machine.Builder.Start(ref machine);
-			return machine.Builder.Task;
+			return LoadPermissionFlagsAsync(id, sink);
 		}
-		private System.Threading.Tasks.Task DeleteItemAsync(string itemKey, SessionState sink)
+		private async System.Threading.Tasks.Task DeleteItemAsync(string itemKey, SessionState sink)
 		{
-			DetailLoader machine = new DetailLoader();
-			machine.Builder = AsyncTaskMethodBuilder.Create();
-			machine.Owner = this;
-			machine.ItemKey = itemKey;
-			machine.Sink = sink;
-			machine.State = -1;
-			machine.Builder.Start(ref machine);
-			return machine.Builder.Task;
+			if (await ExistsPathAsync(itemKey, "CreatorFirstName"))
+				sink.SetDescription(GetEncryptionKey());
+			if (await ExistsPathAsync(itemKey, "CreatorLastName"))
+				sink.SetComment(GetEncryptionKey());
+			if (await ExistsPathAsync(itemKey, "CreationDate"))
+				sink.SetFirstName(GetEncryptionKey());
+			if (await ExistsPathAsync(itemKey, "ItemID"))
+				sink.SetPhone(GetEncryptionKey());
+			if (await ExistsPathAsync(itemKey, "DisplayName"))
+				sink.SetEmail(GetEncryptionKey());
+			if (await ExistsPathAsync(itemKey, "Path"))
+				sink.SetWebsite(GetEncryptionKey());
+			if (await ExistsPathAsync(itemKey, "ItemType"))
+				sink.SetLevel(ParseItemType(GetEncryptionKey()));
+			if (await ExistsPathAsync(itemKey, "Size"))
+				sink.SetStamp(GetEncryptionIV());
+			if (await ExistsPathAsync(itemKey, "ParentID"))
+				sink.SetNotes(GetEncryptionKey());
 		}
-		private System.Threading.Tasks.Task CacheItemAsync(string id, TextRecord target)
+		private async System.Threading.Tasks.Task CacheItemAsync(string id, TextRecord target)
 		{
-			ContactFieldsReader machine = new ContactFieldsReader();
-			machine.Builder = AsyncTaskMethodBuilder.Create();
-			machine.Owner = this;
-			machine.ItemId = id;
-			machine.Target = target;
-			machine.State = -1;
-			machine.Builder.Start(ref machine);
-			return machine.Builder.Task;
+			if (await ExistsPathAsync(id, "Id"))
+				target.SetLine5(GetEncryptionKey());
+			if (await ExistsPathAsync(id, "FirstName"))
+				target.SetLine4(GetEncryptionKey());
+			if (await ExistsPathAsync(id, "LastName"))
+				target.SetLine6(GetEncryptionKey());
+			if (await ExistsPathAsync(id, "Company"))
+				target.SetLine1(GetEncryptionKey());
+			if (await ExistsPathAsync(id, "Email"))
+				target.SetLine3(GetEncryptionKey());
+			if (await ExistsPathAsync(id, "CreatedDate"))
+				target.SetLine2(GetEncryptionKey());
 		}
-		private System.Threading.Tasks.Task LoadItemAsync(string itemUrl)
+		private async System.Threading.Tasks.Task LoadItemAsync(string itemUrl)
 		{
-			CollectionItemsCounter machine = new CollectionItemsCounter();
-			machine.Builder = AsyncTaskMethodBuilder.Create();
-			machine.Owner = this;
-			machine.ItemUrl = itemUrl;
-			machine.State = -1;
-			machine.Builder.Start(ref machine);
-			return machine.Builder.Task;
+			items.Clear();
+			TextBuilder3 entry = new TextBuilder3();
+			// JSON array positions are 1-based, so entry i is read from "value/[i+1]/". A missing
+			// odata.count gives no entries.
+			int count = await ExistsPathAsync(itemUrl, "odata.count") ? GetProgressStep() : 0;
+			for (int i = 0; i < count; i++)
+			{
+				entry.y(itemUrl);
+				entry.W("value/[");
+				entry.K(i + 1);
+				entry.W("]/");
+				await ApplyFilterAsync(entry.t());
+			}
 		}
-		private System.Threading.Tasks.Task ReadFileAsync(string listUrl)
+		private async System.Threading.Tasks.Task ReadFileAsync(string listUrl)
 		{
-			ItemCollectionPager machine = new ItemCollectionPager();
-			machine.Builder = AsyncTaskMethodBuilder.Create();
-			machine.Owner = this;
-			machine.ListUrl = listUrl;
-			machine.State = -1;
-			machine.Builder.Start(ref machine);
-			return machine.Builder.Task;
+			folders.Clear();
+			TextBuilder3 entry = new TextBuilder3();
+			// JSON array positions are 1-based, so entry i is read from "value/[i+1]/". A missing
+			// odata.count gives no entries.
+			int count = await ExistsPathAsync(listUrl, "odata.count") ? GetProgressStep() : 0;
+			for (int i = 0; i < count; i++)
+			{
+				entry.y(listUrl);
+				entry.W("value/[");
+				entry.K(i + 1);
+				entry.W("]/");
+				await WriteLogAsync(entry.t(), true);
+			}
 		}
-		private System.Threading.Tasks.Task WriteFileAsync(string url)
+		private async System.Threading.Tasks.Task WriteFileAsync(string url)
 		{
-			ItemCollectionReader machine = new ItemCollectionReader();
-			machine.Builder = AsyncTaskMethodBuilder.Create();
-			machine.Owner = this;
-			machine.Url = url;
-			machine.State = -1;
-			machine.Builder.Start(ref machine);
-			return machine.Builder.Task;
+			links.Clear();
+			TextBuilder3 entry = new TextBuilder3();
+			// JSON array positions are 1-based, so entry i is read from "value/[i+1]/". A missing
+			// odata.count gives no entries.
+			int count = await ExistsPathAsync(url, "odata.count") ? GetProgressStep() : 0;
+			for (int i = 0; i < count; i++)
+			{
+				entry.y(url);
+				entry.W("value/[");
+				entry.K(i + 1);
+				entry.W("]/");
+				await WriteCacheAsync(entry.t());
+			}
 		}
-		private System.Threading.Tasks.Task PollStatusAsync()
+		private async System.Threading.Tasks.Task PollStatusAsync()
 		{
-			ResultsPageReader machine = new ResultsPageReader();
-			machine.Builder = AsyncTaskMethodBuilder.Create();
-			machine.Owner = this;
-			machine.State = -1;
-			machine.Builder.Start(ref machine);
-			return machine.Builder.Task;
+			items.Clear();
+			TextBuilder3 entry = new TextBuilder3();
+			ReadTextAsync("/json/Results");
+			int count = GetLocalPath();
+			ReadTextAsync("/json/PartialResults");
+			// With partial results the skip moves past this page, so the next search continues from
+			// there; otherwise it goes back to 0 for a fresh search.
+			if (IsTrue())
+				pageIndex += count;
+			else
+				pageIndex = 0;
+			for (int i = 0; i < count; i++)
+			{
+				entry.y("/json/");
+				entry.W("Results/[");
+				entry.K(i + 1);
+				entry.W("]/");
+				await ClearCacheAsync(entry.t());
+			}
 		}
-		private System.Threading.Tasks.Task ReportErrorAsync(string url)
+		private async System.Threading.Tasks.Task ReportErrorAsync(string url)
 		{
-			ItemCollectionScanner machine = new ItemCollectionScanner();
-			machine.Builder = AsyncTaskMethodBuilder.Create();
-			machine.Owner = this;
-			machine.Url = url;
-			machine.State = -1;
-			machine.Builder.Start(ref machine);
-			return machine.Builder.Task;
+			notes.Clear();
+			TextBuilder3 entry = new TextBuilder3();
+			// JSON array positions are 1-based, so entry i is read from "value/[i+1]/". A missing
+			// odata.count gives no entries.
+			int count = await ExistsPathAsync(url, "odata.count") ? GetProgressStep() : 0;
+			for (int i = 0; i < count; i++)
+			{
+				entry.y(url);
+				entry.W("value/[");
+				entry.K(i + 1);
+				entry.W("]/");
+				await ReadCacheAsync(entry.t());
+			}
 		}
-		private System.Threading.Tasks.Task CloseAsync()
+		private async System.Threading.Tasks.Task CloseAsync()
 		{
-			SyncOperation machine = new SyncOperation();
-			machine.Builder = AsyncTaskMethodBuilder.Create();
-			machine.Owner = this;
-			machine.State = -1;
-			machine.Builder.Start(ref machine);
-			return machine.Builder.Task;
+			// A resumable upload that has already sent bytes is a resume: it reuses the temporary file
+			// and asks for no new upload URL.
+			bool resuming = isTransferring && StartByte > 0;
+			fileSize = GetContentLength(fileContent);
+			bool usedTempFile = false;
+			if (fileSize > 0 && HasEncryption())
+			{
+				if (!resuming)
+				{
+					// On a fresh upload the data is first written to a temporary file, and the size is then
+					// taken from that file, so chunking and the size sent agree with what is sent.
+					ReadTempFileName(uploadUrl);
+					await TransferDataAsync(uploadUrl.t(), true, fileContent, UploadStream);
+				}
+				usedTempFile = true;
+				fileSize = GetFileLength(uploadUrl.t());
+			}
+			ClearTraceBuffers();
+			LogTransfers = true;
+			try
+			{
+				// Operation 7 runs only when nothing has been sent yet; it returns the chunk URL.
+				if (StartByte == 0)
+				{
+					await ExecuteRequestAsync(7);
+				}
+				if (isTransferring)
+				{
+					// The whole-file hash is computed once and kept across chunks; only the final chunk sends it.
+					if (fileHash.W() == 0)
+					{
+						SubmitHashRequest(null, uploadUrl.t(), fileHash);
+					}
+					await SendFragmentsAsync(fileSize, fileContent, uploadUrl.t());
+				}
+				else
+				{
+					await ExecuteRequestAsync(8);
+				}
+			}
+			finally
+			{
+				// Non-resumable uploads end their progress here; resumable ones leave it to the chunks.
+				if (!isTransferring)
+				{
+					EndProgress();
+				}
+				LogTransfers = false;
+			}
+			if (usedTempFile)
+			{
+				DeleteFileQuietly(uploadUrl.t());
+				uploadUrl.K();
+			}
+			// Upload state is reset only after success, so a failed resumable upload keeps its chunk URL,
+			// offset and hashes for a later retry.
+			ResetResponseState();
+			hashBuffer.E();
+			uploadHash.K();
+			fileHash.K();
+			isSorted = false;
+			fileSize = 0;
 		}
 	}
 }

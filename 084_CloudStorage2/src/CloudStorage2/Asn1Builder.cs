@@ -1134,5 +1134,13 @@ namespace CloudStorage2 {
         internal void i(byte[] data) { WriteRaw(data); }
         internal void Append(byte[] data) { WriteRaw(data); }
         internal void AppendRaw(byte[] data) { WriteRaw(data); }
+        internal byte[] F { get { return GetRawData(); } }
+        internal byte[] P(int index) { return ReadContentAt(index); }
+        internal int E(int index) { return ReadIntegerAt(index); }
+        internal byte[] H() { return ReadBitString(); }
+        internal int ok() { return ReadByte(); }
+        internal void op() { WriteNull(); }
+        internal void tH(bool definiteLength) { SetDefiniteLength(definiteLength); }
+        public static bool tb(byte[] data) { return IsValidEncoding(data); }
     }
 }

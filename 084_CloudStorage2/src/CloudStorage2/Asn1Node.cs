@@ -246,7 +246,7 @@ class Asn1Node
     public virtual byte[] GetEncoded()
     {
         EncodedBlock2 block = BuildEncoding();
-        return block.f;
+        return block.Data;
     }
     public EncodedBlock2 BuildEncoding()
     {
@@ -323,13 +323,14 @@ class Asn1SequenceNode : Asn1Node
 class Asn1Integer2 : Asn1Node
 {
     internal int Value;
+    internal int K { get { return Value; } set { Value = value; } }
     public Asn1Integer2()
     {
         Tag = 2;
     }
     public override void Encode(Asn1Builder builder)
     {
-        builder.J(Value, Tag);
+        builder.WriteInteger(Value, Tag);
     }
     protected internal override void OnContentRead()
     {
@@ -354,19 +355,20 @@ class Asn1BigInteger : Asn1Node
     }
     public override void Encode(Asn1Builder builder)
     {
-        builder.H(Content, Tag);
+        builder.WriteIntegerBytes(Content, Tag);
     }
 }
 class Asn1ObjectIdentifier2 : Asn1Node
 {
     internal string Oid;
+    internal string b { get { return Oid; } set { Oid = value; } }
     public Asn1ObjectIdentifier2()
     {
         Tag = 6;
     }
     public override void Encode(Asn1Builder builder)
     {
-        builder.Q(Oid, Tag);
+        builder.WriteOid(Oid, Tag);
     }
     protected internal override void OnContentRead()
     {
@@ -522,7 +524,7 @@ sealed class Asn1BitString2 : Asn1Node
     }
     public override void Encode(Asn1Builder builder)
     {
-        builder.K(Content, Tag);
+        builder.WriteBitStringRaw(Content, Tag);
     }
 }
 /// <summary>
@@ -551,6 +553,10 @@ abstract class Asn1ConstructedNode : Asn1Node
     {
         return (Asn1Node)children[index];
     }
+    // The short names the callers use for the child list.
+    internal ObjectList d { get { return children; } }
+    public int G() { return GetChildCount(); }
+    public Asn1Node a(int index) { return GetChild(index); }
     protected internal override int ReadContent(byte[] data, int offset)
     {
         while (!IsComplete)
@@ -988,7 +994,7 @@ sealed class AlgorithmIdentifier4
                 if (algorithmOid.Equals("1.2.840.113549.1.1.10"))
                 {
                     DsaParameters pssParameters = new DsaParameters();
-                    pssParameters.o(new AsnReader(parameters));
+                    pssParameters.Decode(new AsnReader(parameters));
                     parameterObject = pssParameters;
                 }
                 else if (algorithmOid.Equals("1.2.840.113549.1.5.13"))
@@ -1031,7 +1037,7 @@ sealed class AlgorithmIdentifier4
             AsnWriter parameterWriter = new AsnWriter();
             if (algorithmOid.Equals("1.2.840.113549.1.1.10"))
             {
-                if (parameterObject is DsaParameters) ((DsaParameters)parameterObject).b(parameterWriter);
+                if (parameterObject is DsaParameters) ((DsaParameters)parameterObject).Encode(parameterWriter);
                 parameters = parameterWriter.GetBytes();
             }
         }

@@ -230,7 +230,7 @@ namespace CloudStorage2
 								{
 									while (pattern.Length > 0 && pattern[0] == '*')
 									{
-										pattern = yFu.dx(pattern, 1);
+										pattern = ByteArrayHelper.dx(pattern, 1);
 									}
 									if (pattern.Length == 0)
 									{
@@ -238,7 +238,7 @@ namespace CloudStorage2
 										break;
                                     }
 									int starIndex = pattern.IndexOf("*", StringComparison.Ordinal);
-									string literal = (starIndex < 0) ? pattern : yFu.K(pattern, 0, starIndex);
+									string literal = (starIndex < 0) ? pattern : ByteArrayHelper.K(pattern, 0, starIndex);
 									// Takes the first occurrence of the literal, not the last, so
 									// a later repeat of the same text is never tried; if this
 									// choice fails the entry simply does not match.
@@ -247,7 +247,7 @@ namespace CloudStorage2
 									{
                                         break;
 									}
-									remaining = yFu.dx(remaining, literalIndex);
+									remaining = ByteArrayHelper.dx(remaining, literalIndex);
 								}
 								else
 								{
@@ -260,10 +260,10 @@ namespace CloudStorage2
 										matched = pattern.Equals(remaining);
 										break;
 									}
-									if (yFu.K(remaining, 0, prefixLength).Equals(yFu.K(pattern, 0, prefixLength)))
+									if (ByteArrayHelper.K(remaining, 0, prefixLength).Equals(ByteArrayHelper.K(pattern, 0, prefixLength)))
 									{
-										remaining = yFu.dx(remaining, prefixLength);
-										pattern = yFu.dx(pattern, prefixLength);
+										remaining = ByteArrayHelper.dx(remaining, prefixLength);
+										pattern = ByteArrayHelper.dx(pattern, prefixLength);
 									}
 									else
 									{
@@ -370,7 +370,7 @@ namespace CloudStorage2
 
 		public void SetPassword(string value)
         {
-			password = yFu.b(value);
+			password = (value ?? "");
 			this.UpdateAuthorizationHeader();
 		}
 
@@ -391,7 +391,7 @@ namespace CloudStorage2
 
 		public void SetUserName(string value)
         {
-			userName = yFu.b(value);
+			userName = (value ?? "");
 			this.UpdateAuthorizationHeader();
 		}
 
@@ -428,7 +428,7 @@ namespace CloudStorage2
 				case 0:
 					// Basic form is "user:password" passed through the encoder; only scheme 0
 					// builds a header here, so Digest and NTLM leave it as it was.
-					AuthorizationHeader = "Basic " + yFu.E(1, userName + ":" + password);
+					AuthorizationHeader = "Basic " + Convert.ToBase64String(ByteArrayHelper.dj(userName + ":" + password));
                     break;
 				case 1:
                     break;

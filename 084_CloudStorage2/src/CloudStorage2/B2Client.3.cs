@@ -147,7 +147,7 @@ namespace CloudStorage2
       // The old filter and tag entries are cleared before the new headers are sent.
       fileFilterList.Clear();
       tagList.Clear();
-      await SendHeadersAsync(true, true);
+      await ParseBucketListAsync(true, true);
     }
     public async Task<string> GetDownloadAuthorizationAsync(string bucketId, string namePrefix, int validityDuration)
     {

@@ -142,7 +142,7 @@ namespace CloudStorage2
 			await this.ProcessDataAsync(this.payloadBuffer, true);
 		}
 
-		public override async Task<bool> ExistsPathAsync(string bucketName, string fileName) {
+		public async Task<bool> FileExistsAsync(string bucketName, string fileName) {
 			TextBuilder3 url = new TextBuilder3();
 			url.SetText(this.fileNameBuffer.GetText());
 			url.Append("/file/");

@@ -159,7 +159,7 @@ namespace CloudStorage2 {
         // the token, with the part count reset to 1. A non-empty token resumes the upload already
         // begun.
         if (!(resumeTokenBuffer.GetLength() > 0)) {
-          resumeTokenBuffer.SetText(await ExistsPathAsync(bucketId, fileName));
+          resumeTokenBuffer.SetText(await StartLargeFileAsync(bucketId, fileName));
           resumePartCount = 1;
         }
         // A resumed upload whose StartByte has already reached totalLength skips sending and goes
@@ -182,7 +182,7 @@ namespace CloudStorage2 {
         }
         // After the parts are sent, the file is finished under the resume token. The token is also
         // copied to ContentBuffer and returned as the file id.
-        await DeleteFileAsync(resumeTokenBuffer.GetText());
+        await CompleteMultipartUploadAsync(resumeTokenBuffer.GetText());
         ((TransferEngine)this).ContentBuffer.SetText(resumeTokenBuffer.GetText());
         // The resume state is cleared only after a successful finish. If an exception comes first,
         // the state stays in place so a later call can resume.

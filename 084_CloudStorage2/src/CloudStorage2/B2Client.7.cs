@@ -86,7 +86,7 @@ namespace CloudStorage2 {
             resumePartCount = resumePartCount + 1;
         }
 
-        private async Task UploadFragment(string remoteName, int partNumber, byte[] data, int length, Boolean isLastPart) {
+        protected internal override async Task UploadFragment(string remoteName, int partNumber, byte[] data, int length, Boolean isLastPart) {
             // A negative length means the whole array is sent.
             if (length < 0) length = data.Length;
 

@@ -25,7 +25,7 @@ namespace CloudStorage2
             if (!(root.GetChild(0).GetChildCount() == 2)) throw new CodecException(447, "No more data.");
             AlgorithmIdentifierSequence protection = new AlgorithmIdentifierSequence();
             protection.Decode(root.GetChild(0).GetChild(0).GetBuffer());
-            string protectionOid = protection.algorithmIdentifier.ObjectId;
+            string protectionOid = protection.algorithmIdentifier.oid;
             // Only PBES2 protection is accepted here.
             if (!protectionOid.Equals("1.2.840.113549.1.5.13")) throw new CodecException("BCFKS KeyStore cannot recognize protection algorithm.");
             root.GetChild(0).GetChild(1).ParseChildren();
@@ -36,7 +36,7 @@ namespace CloudStorage2
             if (!(root.GetChild(1).GetChildCount() == 3)) throw new CodecException(447, "No more data.");
             AlgorithmIdentifierSequence macAlgorithm = new AlgorithmIdentifierSequence();
             macAlgorithm.Decode(root.GetChild(1).GetChild(0).GetBuffer());
-            string macOid = macAlgorithm.algorithmIdentifier.ObjectId;
+            string macOid = macAlgorithm.algorithmIdentifier.oid;
             // The variable is reused, so from here on it holds the key-derivation settings. The
             // MAC OID was captured on the line above.
             macAlgorithm = new AlgorithmIdentifierSequence();
@@ -132,7 +132,7 @@ namespace CloudStorage2
         {
             AlgorithmIdentifierSequence protection = new AlgorithmIdentifierSequence();
             protection.Decode(data.GetChild(0).GetBuffer());
-            string protectionOid = protection.algorithmIdentifier.ObjectId;
+            string protectionOid = protection.algorithmIdentifier.oid;
             if (!protectionOid.Equals("1.2.840.113549.1.5.13")) throw new CodecException("BCFKS KeyStore cannot recognize protection algorithm.");
             byte[] encrypted = data.GetChild(1).ReadContent();
             byte[] decrypted = Decrypt(encrypted, "SECRET_KEY_ENCRYPTION", protection.parametersNode);
@@ -149,13 +149,13 @@ namespace CloudStorage2
         {
             AlgorithmIdentifierSequence protection = new AlgorithmIdentifierSequence();
             protection.Decode(data.GetChild(0).GetBuffer());
-            string protectionOid = protection.algorithmIdentifier.ObjectId;
+            string protectionOid = protection.algorithmIdentifier.oid;
             if (!protectionOid.Equals("1.2.840.113549.1.5.13")) throw new CodecException("BCFKS KeyStore cannot recognize protection algorithm.");
             byte[] encrypted = data.GetChild(1).ReadContent();
             byte[] decrypted = Decrypt(encrypted, "PRIVATE_KEY_ENCRYPTION", protection.parametersNode);
             TbsCertificate3 privateKeyInfo = new TbsCertificate3();
             privateKeyInfo.Decode(decrypted);
-            privateKeyAlgorithm = privateKeyInfo.SerialNumber.algorithmIdentifier.ObjectId;
+            privateKeyAlgorithm = privateKeyInfo.SerialNumber.algorithmIdentifier.oid;
             PrivateKeyList.Add(StringUtil.AsciiToString(StringUtil.EncodePem(privateKeyInfo.GetEncodedBytes(), "PRIVATE KEY")));
         }
 
@@ -170,7 +170,7 @@ namespace CloudStorage2
             int iterations = 0;
             int keyLength = 0;
             AlgorithmIdentifierSequence prf = new AlgorithmIdentifierSequence();
-            if (!pbkdAlgorithm.algorithmIdentifier.ObjectId.Equals("1.2.840.113549.1.5.12")) throw new CodecException("BCFKS KeyStore: unrecognized MAC PBKD.");
+            if (!pbkdAlgorithm.algorithmIdentifier.oid.Equals("1.2.840.113549.1.5.12")) throw new CodecException("BCFKS KeyStore: unrecognized MAC PBKD.");
             AsnCodec parameters = new AsnCodec(pbkdAlgorithm.parametersNode.GetEncodedBytes());
             parameters.ParseRecursive();
             salt = parameters.GetChild(0).ReadContent();
@@ -193,7 +193,7 @@ namespace CloudStorage2
                     throw new CodecException("HMAC algorithm \"" + macOid + "\" is not supported.");
                 }
                 // Only HMAC-SHA512 is accepted for the MAC itself.
-                mac = CryptoEngine.ComputeHmac("HMACSHA512", DeriveKey("INTEGRITY_CHECK", salt, iterations, keyLength, prf.algorithmIdentifier.ObjectId), data);
+                mac = CryptoEngine.ComputeHmac("HMACSHA512", DeriveKey("INTEGRITY_CHECK", salt, iterations, keyLength, prf.algorithmIdentifier.oid), data);
             }
             catch (System.Exception)
             {
@@ -238,7 +238,7 @@ namespace CloudStorage2
                 nonce = node.GetChild(1).GetChild(1).GetChild(0).ReadContent();
                 tagLength = node.GetChild(1).GetChild(1).GetChild(1).ReadInteger();
             }
-            byte[] key = DeriveKey(purpose, salt, iterations, keyLength, prf.algorithmIdentifier.ObjectId);
+            byte[] key = DeriveKey(purpose, salt, iterations, keyLength, prf.algorithmIdentifier.oid);
             CryptoEngine engine;
             byte[] result;
             try

@@ -17,7 +17,7 @@ internal sealed class BcfksReader {
         if (!(store.tl(0).oQ() == 2)) throw new CryptoException(447, "No more data.");
         AlgorithmIdentifier protection = new AlgorithmIdentifier();
         protection.ReadAll(store.tl(0).tl(0).M());
-        string protectionOid = protection.algorithmOid.b;
+        string protectionOid = protection.algorithmOid.Oid;
         if (!protectionOid.Equals("1.2.840.113549.1.5.13")) throw new CryptoException("BCFKS KeyStore cannot recognize protection algorithm.");
         store.tl(0).tl(1).of();
         byte[] encryptedContent = store.tl(0).tl(1).t();
@@ -25,7 +25,7 @@ internal sealed class BcfksReader {
         if (!(store.tl(1).oQ() == 3)) throw new CryptoException(447, "No more data.");
         AlgorithmIdentifier macAlgorithm = new AlgorithmIdentifier();
         macAlgorithm.ReadAll(store.tl(1).tl(0).M());
-        string macOid = macAlgorithm.algorithmOid.b;
+        string macOid = macAlgorithm.algorithmOid.Oid;
         macAlgorithm = new AlgorithmIdentifier();
         macAlgorithm.ReadAll(store.tl(1).tl(1).M());
         store.tl(1).tl(2).of();
@@ -98,7 +98,7 @@ internal sealed class BcfksReader {
     private void ParseSecretKey(Asn1Builder secretData) {
         AlgorithmIdentifier protection = new AlgorithmIdentifier();
         protection.ReadAll(secretData.tl(0).M());
-        string protectionOid = protection.algorithmOid.b;
+        string protectionOid = protection.algorithmOid.Oid;
         if (!protectionOid.Equals("1.2.840.113549.1.5.13")) throw new CryptoException("BCFKS KeyStore cannot recognize protection algorithm.");
         byte[] encrypted = secretData.tl(1).t();
         byte[] decrypted = DecryptData(encrypted, "SECRET_KEY_ENCRYPTION", protection.parameters);
@@ -110,13 +110,13 @@ internal sealed class BcfksReader {
     private void ParsePrivateKey(Asn1Builder keyData) {
         AlgorithmIdentifier protection = new AlgorithmIdentifier();
         protection.ReadAll(keyData.tl(0).M());
-        string protectionOid = protection.algorithmOid.b;
+        string protectionOid = protection.algorithmOid.Oid;
         if (!protectionOid.Equals("1.2.840.113549.1.5.13")) throw new CryptoException("BCFKS KeyStore cannot recognize protection algorithm.");
         byte[] encrypted = keyData.tl(1).t();
         byte[] decrypted = DecryptData(encrypted, "PRIVATE_KEY_ENCRYPTION", protection.parameters);
         CertificateRequest keyInfo = new CertificateRequest();
         keyInfo.ReadAll(decrypted);
-        keyAlgorithm = keyInfo.SignatureAlgorithm.algorithmOid.b;
+        keyAlgorithm = keyInfo.SignatureAlgorithm.algorithmOid.Oid;
         this.privateKeyList.Add(ByteArrayHelper.dC(ByteArrayHelper.f(keyInfo.GetEncoded(), "PRIVATE KEY")));
     }
     private byte[] ComputeMac(byte[] data, string macOid, AlgorithmIdentifier kdfAlgorithm) {
@@ -124,7 +124,7 @@ internal sealed class BcfksReader {
         int iterations = 0;
         int keyLength = 0;
         AlgorithmIdentifier prf = new AlgorithmIdentifier();
-        if (!kdfAlgorithm.algorithmOid.b.Equals("1.2.840.113549.1.5.12")) throw new CryptoException("BCFKS KeyStore: unrecognized MAC PBKD.");
+        if (!kdfAlgorithm.algorithmOid.Oid.Equals("1.2.840.113549.1.5.12")) throw new CryptoException("BCFKS KeyStore: unrecognized MAC PBKD.");
         Asn1Builder kdfParams = new Asn1Builder(kdfAlgorithm.parameters.GetEncoded());
         kdfParams.oI();
         salt = kdfParams.tl(0).t();
@@ -143,7 +143,7 @@ internal sealed class BcfksReader {
             if (!macOid.Equals("1.2.840.113549.2.11")) {
                 throw new CryptoException("HMAC algorithm \"" + macOid + "\" is not supported.");
             }
-            return CryptoEngine2.ComputeHmac("HMACSHA512", DeriveKey("INTEGRITY_CHECK", salt, iterations, keyLength, prf.algorithmOid.b), data);
+            return CryptoEngine2.ComputeHmac("HMACSHA512", DeriveKey("INTEGRITY_CHECK", salt, iterations, keyLength, prf.algorithmOid.Oid), data);
         } catch (System.Exception) {
             return null;
         }
@@ -173,7 +173,7 @@ internal sealed class BcfksReader {
             nonce = pbes2.tl(1).tl(1).tl(0).t();
             tagLength = pbes2.tl(1).tl(1).tl(1).l();
         }
-        byte[] key = DeriveKey(label, salt, iterations, keyLength, prf.algorithmOid.b);
+        byte[] key = DeriveKey(label, salt, iterations, keyLength, prf.algorithmOid.Oid);
         try {
             CryptoEngine2 engine = new CryptoEngine2();
             // AES-CCM is used; any failure returns null, which LoadBcfks reports as a failed

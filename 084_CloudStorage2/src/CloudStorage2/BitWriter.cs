@@ -8,7 +8,7 @@ namespace CloudStorage2
 	/// encoding, compression output). Besides whole bytes it takes bit fields, least significant
 	/// bit first, as deflate writes them; a started byte is part of the content, padded with zeros.
 	/// </summary>
-	internal sealed class BitWriter
+	internal sealed partial class BitWriter
 	{
 		private byte[] data;
 		private int length;

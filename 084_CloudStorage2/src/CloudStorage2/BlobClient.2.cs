@@ -85,10 +85,10 @@ namespace CloudStorage2
 
 		private void AppendQueryString(TextBuilder3 url)
 		{
-			if (GetCharCount(GetQueryString()) > 0)
+			if (GetCharCount(sharedAccessSignature.GetText()) > 0)
 			{
 				TextBuilder3 query = new TextBuilder3();
-				query.Assign(GetQueryString());
+				query.Assign(sharedAccessSignature.GetText());
 				// Anything up to and including a leading '?' is stripped so the separator is not
 				// doubled.
 				int pos = query.IndexOf('?');
@@ -167,7 +167,7 @@ namespace CloudStorage2
 			QueryTokenizer locallines = new QueryTokenizer();
 			NameValue Header = null;
 
-			locallines.Load(responseHeaderText.GetText(), "\r\n");
+			locallines.Load(otherHeaders.GetText(), "\r\n");
 			locallines.SetSkipEmpty(true);
 
 			while (locallines.HasNext())
@@ -178,19 +178,19 @@ namespace CloudStorage2
 				if (p >= 0)
 				{
 					Header = new NameValue();
-					Header.SetNameFrom(header.GetText(), p);
+					Header.SetFirst(header.GetText().Substring(0, p));
 					// The value starts after the first ':' only, so later colons, as in a time
 					// value, stay in the value.
 					header.KeepFrom(p + 1);
 					header.Trim();
-					Header.SetValue(header.GetText());
+					Header.SetSecond(header.GetText());
 					RequestHeaders2.Add(Header);
 				}
 				else if (Header != null)
 				{
 					header.Trim();
-					Header.AppendValue(" ");
-					Header.AppendValue(header.GetText());
+					Header.AppendSecond(" ");
+					Header.AppendSecond(header.GetText());
 				}
 			}
 		}
@@ -200,7 +200,7 @@ namespace CloudStorage2
 			// The authorization source is chosen in this order: a literal value if one is set,
 			// then the extension handler's grant type, and only then a signature computed from the
 			// account credentials.
-			if (literalBody.GetLength() == 0)
+			if (authorization.GetLength() == 0)
 			{
 				if (GetCharCount(extensionHandler.GrantType()) > 0)
 				{
@@ -223,7 +223,7 @@ namespace CloudStorage2
 			}
 			else
 			{
-				base.SetAuthorizationHeader(literalBody.GetText());
+				base.SetAuthorizationHeader(authorization.GetText());
 			}
 		}
 
@@ -625,7 +625,7 @@ namespace CloudStorage2
 			RequireValue(copyIdValue, "CopyId must be specified when calling this method.");
 
 			TextBuilder3 blobName = new TextBuilder3();
-			BuildBlobPath(containerName.GetText(), destBlob, blobName);
+			BuildBlobUrl(containerName.GetText(), destBlob, blobName);
 
 			// comp=copy and copyid go in the query string, while the abort action goes in a
 			// header.
@@ -663,6 +663,98 @@ namespace CloudStorage2
 			meta.SetName(name);
 			meta.SetValue(value);
 			metadata.Add(meta);
+		}
+
+		/// <summary>
+		/// Turns an error reply into an exception: 603 for an authentication failure, 600 for any
+		/// other error, with the code, message, reason and the offending header or query parameter
+		/// in the text. A body that cannot be read as an error document raises nothing here.
+		/// </summary>
+		protected internal override async Task HandleError(TextBuilder3 errorText)
+		{
+			TextBuilder3 message = new TextBuilder3();
+			try
+			{
+				await base.FinishRequest(errorText);
+				GetAsync("/Error/Code");
+				message.SetFormat("Server Error [%s]", new object[] { GetProgressStep() });
+				if (await base.HeadAsync("/Error/Message"))
+				{
+					message.W(": ");
+					message.W(GetProgressStep());
+				}
+				if (await base.HeadAsync("/Error/Reason"))
+				{
+					message.W(" (Reason: ");
+					message.W(GetProgressStep());
+					message.o(')');
+				}
+				if (await base.HeadAsync("/Error/HeaderName"))
+				{
+					message.W(" (HeaderName: ");
+					message.W(GetProgressStep());
+					message.o(')');
+				}
+				if (await base.HeadAsync("/Error/QueryParameterName"))
+				{
+					message.W(" (QueryParameterName: ");
+					message.W(GetProgressStep());
+					message.o(')');
+				}
+			}
+			catch (Exception)
+			{
+				return;
+			}
+			if (message.VR("AuthenticationFailed"))
+			{
+				throw new CodecException(603, message.t());
+			}
+			throw new CodecException(600, message.t());
+		}
+
+		/// <summary>
+		/// Reads the access policies of the reply into signedIdentifiers: for each SignedIdentifier
+		/// its Id and, when present, the expiry, permission and start of its AccessPolicy. Child
+		/// indices are 1-based.
+		/// </summary>
+		private async Task ReadAccessPoliciesAsync()
+		{
+			if (await base.HeadAsync("/SignedIdentifiers"))
+			{
+				int count = GetStatusKind();
+				for (int i = 1; i <= count; i++)
+				{
+					StringStore policy = new StringStore();
+					MoveToIndexedPath("/SignedIdentifiers", i, "/Id");
+					policy.WriteSecond(GetProgressStep());
+					if (await MoveIndexedAsync("/SignedIdentifiers", i, "/AccessPolicy/Expiry"))
+					{
+						policy.WriteFirst(GetProgressStep());
+					}
+					if (await MoveIndexedAsync("/SignedIdentifiers", i, "/AccessPolicy/Permission"))
+					{
+						policy.WriteThird(GetProgressStep());
+					}
+					if (await MoveIndexedAsync("/SignedIdentifiers", i, "/AccessPolicy/Start"))
+					{
+						policy.WriteFourth(GetProgressStep());
+					}
+					signedIdentifiers.Add(policy);
+				}
+			}
+		}
+
+		/// <summary>
+		/// Reads the properties of a blob (or of one of its snapshots) with a HEAD request into info.
+		/// </summary>
+		private async Task FetchBlobPropertiesAsync(string blob, string snapshot, RequestContext info)
+		{
+			TextBuilder3 url = new TextBuilder3();
+			BuildBlobUrl(containerName.t(), blob, url);
+			AddHeader("snapshot", snapshot);
+			await SendFileAsync(url.t(), 3, "");
+			ReadBlobProperties(blob, snapshot, info);
 		}
 
 		public async Task SetRequestHeaderAsync(String name, String value)

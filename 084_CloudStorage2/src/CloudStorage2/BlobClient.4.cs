@@ -11,7 +11,7 @@ namespace CloudStorage2
             this.EnsureContainerSet();
             {
                 TextBuilder3 u = new TextBuilder3();
-                this.UrlEncodeParameter(this.containerName.ToText(), "", u);
+                this.BuildBlobUrl(this.containerName.ToText(), "", u);
                 this.AddCustomHeader("restype", "container");
                 this.AddCustomHeader("comp", "acl");
                 this.AddHeaderIfNotEmpty("x-ms-lease-id", this.leaseId.ToText());
@@ -32,7 +32,7 @@ namespace CloudStorage2
             this.EnsureContainerSet();
             {
                 TextBuilder3 u = new TextBuilder3();
-                this.UrlEncodeParameter(this.containerName.ToText(), "", u);
+                this.BuildBlobUrl(this.containerName.ToText(), "", u);
                 this.AddCustomHeader("restype", "container");
                 this.AddHeaderIfNotEmpty("x-ms-lease-id", this.leaseId.ToText());
 
@@ -44,17 +44,17 @@ namespace CloudStorage2
                 // Both lists are cleared so that after this call they hold only the single
                 // container and its metadata from this response.
                 this.containerList.Clear();
-                this.metadataList.Clear();
+                this.metadata.Clear();
                 this.containerList.Add(container);
-                this.ReadMetadataHeaders(this.metadataList);
+                this.ReadMetadataHeaders(this.metadata);
 
                 this.FireContainerList(container.GetCategory(), container.GetDescription(), container.GetName(), container.IsHidden(), container.GetLevel());
 
                 // One metadata event is raised per metadata header, each tagged with the
                 // container's category and empty blob fields.
-                for (int index = 0; index < this.metadataList.Count; index++)
+                for (int index = 0; index < this.metadata.Count; index++)
                 {
-                    BlobListing entry = (BlobListing)this.metadataList[index];
+                    BlobListing entry = (BlobListing)this.metadata[index];
                     this.FireMetadataList(container.GetCategory(), "", "", entry.GetName(), entry.GetValue());
                 }
             }
@@ -69,13 +69,13 @@ namespace CloudStorage2
 
                 u = new TextBuilder3();
 
-                this.UrlEncodeParameter(this.containerName.ToText(), "", u);
+                this.BuildBlobUrl(this.containerName.ToText(), "", u);
 
                 this.AddCustomHeader("restype", "container");
 
                 this.AddCustomHeader("comp", "list");
 
-                this.AddHeader("marker", this.scratchText.ToText());
+                this.AddHeader("marker", this.blobMarker.ToText());
 
                 this.AddHeader("prefix", this.prefix.ToText());
 
@@ -87,7 +87,7 @@ namespace CloudStorage2
 
                 a = new StringList();
 
-                if(this.includeDeleted == true)
+                if(this.includeSoftDeleted == true)
                     a.Add("deleted");
                 if(this.includeMetadata == true)
                     a.Add("metadata");
@@ -105,20 +105,20 @@ namespace CloudStorage2
                 // When the marker is empty this was the first page, so earlier results are dropped
                 // even when pages accumulate; a non-empty marker means a continuation request,
                 // whose items append only if AccumulatePages is set.
-                if (!this.AccumulatePages || this.scratchText.GetLength() == 0)
-                    this.blobList.Clear();
+                if (!this.AccumulatePages || this.blobMarker.GetLength() == 0)
+                    this.blobs.Clear();
                     
                 // Prefixes follow the same first-page rule as blobs but have their own accumulate
                 // flag, so they can reset while blobs keep collecting.
-                if (!this.accumulatePrefixes || this.scratchText.GetLength() == 0)
+                if (!this.storePrefixList || this.blobMarker.GetLength() == 0)
                     this.prefixes.Clear();
                 
                 await this.ParseBlobListAsync();
                 // A NextMarker in the response replaces the marker for the next call; without one
                 // the marker is cleared, so an empty marker after the call means the listing is
                 // complete and the next call starts over.
-                if(!await this.ConditionalMoveAsync("/EnumerationResults/NextMarker", this.scratchText))
-                    this.scratchText.Clear();
+                if(!await this.ConditionalMoveAsync("/EnumerationResults/NextMarker", this.blobMarker))
+                    this.blobMarker.Clear();
         }
 
         async System.Threading.Tasks.Task ListContainersAsyncImplementation()
@@ -130,7 +130,7 @@ namespace CloudStorage2
 
                 a = new StringList();
 
-                this.UrlEncodeParameter("", "", u);
+                this.BuildBlobUrl("", "", u);
 
                 this.AddCustomHeader("comp", "list");
 
@@ -142,9 +142,9 @@ namespace CloudStorage2
                 
                 if(this.includeMetadata == true)
                     a.Add("metadata");
-                if(this.includeDeleted == true)
+                if(this.includeSoftDeleted == true)
                     a.Add("deleted");
-                if(this.includeSystem == true)
+                if(this.includeSystemContainers == true)
                     a.Add("system");
                 this.JoinValues(a, ",", this.ContentBuffer);
                 this.AddHeader("include", this.ContentBuffer.ToText());
@@ -156,7 +156,7 @@ namespace CloudStorage2
                 if (!this.AccumulatePages || this.containerMarker.GetLength() == 0)
                     this.containerList.Clear();
                 
-                await this.ProcessAsync();
+                await this._ParseResponse();
                 // An absent NextMarker clears containerMarker, which signals the end of the
                 // container listing.
                 if(!await this.ConditionalMoveAsync("/EnumerationResults/NextMarker", this.containerMarker))
@@ -183,11 +183,11 @@ namespace CloudStorage2
 
                 u = new TextBuilder3();
 
-                this.UrlEncodeParameter(this.containerName.ToText(), blob, u);
+                this.BuildBlobUrl(this.containerName.ToText(), blob, u);
 
                 this.AddCustomHeader("comp", "lease");
 
-                this.WriteLeaseAction(leaseAction, this.ContentBuffer);
+                this.FormatLeaseAction(leaseAction, this.ContentBuffer);
                 this.AddHeader2("x-ms-lease-action", this.ContentBuffer.ToText());
 
                 // An empty blob name targets the container lease, which needs restype=container;
@@ -219,9 +219,9 @@ namespace CloudStorage2
                 else if(leaseAction == 3)
                     this.leaseId.Clear();
 
-                // leaseTime is only meaningful after action 4 and is reset to -1 after every other
+                // leaseBreakPeriod is only meaningful after action 4 and is reset to -1 after every other
                 // action.
-                this.leaseTime = leaseAction == 4 ? this.ParseInt(this.FindHeaderValue("x-ms-lease-time")) : -1;
+                this.leaseBreakPeriod = leaseAction == 4 ? this.ParseInt(this.FindHeaderValue("x-ms-lease-time")) : -1;
         }
 
         async System.Threading.Tasks.Task<string> PutBlockAsyncImplementation(string blockBlob, string blockId)
@@ -231,7 +231,7 @@ namespace CloudStorage2
                 // The blob name is checked here while the block id only needs to be non-empty.
                 this.ValidateValue(blockBlob, "BlockBlob must be specified when calling this method.", true);
                 this.RequireValue(blockId, "BlockId must be specified when calling this method.");
-                await this.SendRequestAsync(blockBlob, blockId, this.ContentBuffer, (ByteBuffer4)null);
+                await this._PutBlockWithBytes(blockBlob, blockId, this.ContentBuffer, (ByteBuffer4)null);
             }
             // The result is whatever SendRequestAsync left in ContentBuffer.
             return this.ContentBuffer.ToText();
@@ -243,11 +243,11 @@ namespace CloudStorage2
             {
                 this.ValidateValue(pageBlob, "PageBlob must be specified when calling this method.", true);
                 TextBuilder3 u = new TextBuilder3();
-                this.UrlEncodeParameter(this.containerName.ToText(), pageBlob, u);
+                this.BuildBlobUrl(this.containerName.ToText(), pageBlob, u);
                 this.AddCustomHeader("comp", "pagelist");
 
-                this.AddHeader("snapshot", this.snapshot.ToText());
-                this.AddHeader("prevsnapshot", this.prevSnapshot.ToText());
+                this.AddHeader("snapshot", this.snapshotId.ToText());
+                this.AddHeader("prevsnapshot", this.previousSnapshot.ToText());
 
                 this.AddHeaderIfNotEmpty("x-ms-lease-id", this.leaseId.ToText());
                 this.AddHeaderIfNotEmpty("If-Match", this.ifMatch.ToText());
@@ -274,29 +274,29 @@ namespace CloudStorage2
                 this.ValidateValue(blockBlob, "BlockBlob must be specified when calling this method.", true);
                 // The list type is validated only without a snapshot, because with a snapshot it
                 // is never sent.
-                if((this.snapshot.GetLength() == 0) && ((blockListType < 0) || (blockListType > 2)))  throw new CodecException(202, "BlockListType must be 0, 1, or 2.");
+                if((this.snapshotId.GetLength() == 0) && ((blockListType < 0) || (blockListType > 2)))  throw new CodecException(202, "BlockListType must be 0, 1, or 2.");
                 TextBuilder3 u = new TextBuilder3();
 
-                this.UrlEncodeParameter(this.containerName.ToText(), blockBlob, u);
+                this.BuildBlobUrl(this.containerName.ToText(), blockBlob, u);
 
                 this.AddCustomHeader("comp", "blocklist");
 
                 this.AddHeaderIfNotEmpty("x-ms-lease-id", this.leaseId.ToText());
 
                 // With a snapshot the request names the snapshot instead of a block list type.
-                if(this.snapshot.GetLength() > 0)
+                if(this.snapshotId.GetLength() > 0)
                 {
-                    this.AddCustomHeader("snapshot", this.snapshot.ToText());
+                    this.AddCustomHeader("snapshot", this.snapshotId.ToText());
                 }
                 else
                 {
-                    this.WriteBlockListType(blockListType, true, this.ContentBuffer);
+                    this.FormatBlockListType(blockListType, true, this.ContentBuffer);
                     this.AddCustomHeader("blocklisttype", this.ContentBuffer.ToText());
                 }
 
                 await this.SendFileAsync(u.ToText(), 1, "");
 
-                await this.ParseBlockListAsync();
+                await this.FetchBlockListAsync();
             }
         }
 
@@ -333,9 +333,9 @@ namespace CloudStorage2
                     {
                         // Resource type is "bs" for a blob snapshot, "b" for a blob and "c" for a
                         // container.
-                        if(this.snapshot.GetLength() > 0)
+                        if(this.snapshotId.GetLength() > 0)
                         {
-                            this.AddCustomHeader("snapshot", this.snapshot.ToText());
+                            this.AddCustomHeader("snapshot", this.snapshotId.ToText());
                             this.AddCustomHeader("sr", "bs");
                         }
                         else
@@ -366,7 +366,7 @@ namespace CloudStorage2
                     this.signer.Sign("blob", temp.ToText(), this.CustomHeaders, this.ContentBuffer);
                     this.AddCustomHeader("sig", this.ContentBuffer.ToText());
 
-                    this.UrlEncodeParameter(this.containerName.ToText(), blob, temp);
+                    this.BuildBlobUrl(this.containerName.ToText(), blob, temp);
                     // The signed query string written into ContentBuffer is what this method
                     // returns.
                     this.ParseQueryString(temp.ToText(), this.ContentBuffer);

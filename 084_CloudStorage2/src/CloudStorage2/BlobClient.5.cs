@@ -25,48 +25,48 @@ internal partial class BlobClient : XmlNavigatorBase, IAsyncComponent, IProgress
       RequestContext props = new RequestContext();
       ObjectList2 options = new ObjectList2();
 
-      AddHeaderIfNotEmpty("If-Match", dgk.t());
+      AddHeaderIfNotEmpty("If-Match", ifMatch.t());
 
       // The current response header text is saved and cleared before the property read, and put
       // back afterwards. This keeps the check at line 60 working on the caller's headers.
-      resource.Vt(responseHeaderText);
-      responseHeaderText.K();
+      resource.Vt(otherHeaders);
+      otherHeaders.K();
 
       // Any failure of the property read is ignored, so a blob that does not exist yet can still
       // be committed. In that case props and options stay empty.
       try {
-        await F(newBlob, "", props);
+        await FetchBlobPropertiesAsync(newBlob, "", props);
 
         ReadMetadataHeaders(options);
       }
       catch (Exception) {
       }
 
-      responseHeaderText.Vt(resource);
+      otherHeaders.Vt(resource);
 
       if (GetCharCount(props.GetQuery()) > 0 && props.GetPriority() != 0) {
         throw new CodecException(604, "The specified blob is not a block blob.");
       }
 
-      yP(blockListName);
+      ParseBlockListString(blockListName);
 
       TextBuilder3 url = new TextBuilder3();
-      c(containerName.t(), newBlob, url);
+      BuildBlobUrl(containerName.t(), newBlob, url);
 
       AddCustomHeader("comp", "blocklist");
 
       // An ETag read from the existing blob takes the place of the caller's If-Match value.
-      AddHeaderIfNotEmpty("If-Match", GetCharCount(props.GetOrigin()) > 0 ? props.GetOrigin() : dgk.t());
+      AddHeaderIfNotEmpty("If-Match", GetCharCount(props.GetOrigin()) > 0 ? props.GetOrigin() : ifMatch.t());
 
-      yC(sendMetadataOnPutBlockList ? dfu : options);
+      AddMetadataHeaders(sendMetadataOnPutBlockList ? metadata : options);
 
       if (props.IsSecure()) {
-        AddHeaderIfNotEmpty("x-ms-lease-id", dgq.t());
+        AddHeaderIfNotEmpty("x-ms-lease-id", leaseId.t());
       }
 
       // The stored content headers are copied only when the caller has set no x-ms-blob- header of
       // their own.
-      if (!responseHeaderText.VR("x-ms-blob-")) {
+      if (!otherHeaders.VR("x-ms-blob-")) {
         AddHeaderIfNotEmpty("x-ms-blob-cache-control", props.GetReferrer());
         AddHeaderIfNotEmpty("x-ms-blob-content-disposition", props.GetCharset());
         AddHeaderIfNotEmpty("x-ms-blob-content-encoding", props.GetAccept());
@@ -75,20 +75,20 @@ internal partial class BlobClient : XmlNavigatorBase, IAsyncComponent, IProgress
         AddHeaderIfNotEmpty("x-ms-blob-content-type", props.GetSession());
       }
 
-      u();
+      InitializeDocument();
 
-      await ikj.i("BlockList", "");
+      await Document.AddAttributeAsync("BlockList", "");
 
       TextBuilder3 value = new TextBuilder3();
 
       // One element is written per entry in dfs. The element name comes from the block's weight,
       // and the value comes from ContentBuffer or the label depending on dgj.
-      for(int index = 0; index < dfs.Count; ++index) {
-        StatusRecord3 block = (StatusRecord3)dfs[index];
+      for(int index = 0; index < blockList.Count; ++index) {
+        StatusRecord3 block = (StatusRecord3)blockList[index];
 
-        A(block.GetWeight(), false, value);
+        FormatBlockListType(block.GetWeight(), false, value);
 
-        if (dgj) {
+        if (encodeBlockIds) {
           block.CopyTo(ContentBuffer);
           await WriteElementAsync(value.t(), ContentBuffer.t());
         }
@@ -97,9 +97,9 @@ internal partial class BlobClient : XmlNavigatorBase, IAsyncComponent, IProgress
         }
       }
 
-      await ikj.G();
-      await ikj.f();
-      await SendFileAsync(url.t(), 5, ikj.n());
+      await Document.CancelIfRequested();
+      await Document.GetCharsetMode();
+      await SendFileAsync(url.t(), 5, Document.GetOutputText());
 
       url = null;
       resource = null;
@@ -151,30 +151,30 @@ internal partial class BlobClient : XmlNavigatorBase, IAsyncComponent, IProgress
     if (payloadSize == 0) {
       TextBuilder3 signatureResource = new TextBuilder3();
 
-      AwsRequestSigner.AppendCanonicalUri(dgg.t(), signatureResource);
+      AwsRequestSigner.AppendCanonicalUri(copySourceUrl.t(), signatureResource);
 
       TextBuilder3 sourceContainer = new TextBuilder3();
       TextBuilder3 signature = new TextBuilder3();
 
       TransferEngine.SplitPath(signatureResource.t(), sourceContainer, signature, true);
 
-      // yO works on containerName, so the field is pointed at the source container for that call
-      // and then put back. If yO throws, the field keeps the source container name.
+      // GetBlobInfoAsync works on containerName, so the field is pointed at the source container for that call
+      // and then put back. If GetBlobInfoAsync throws, the field keeps the source container name.
       string saveContainer = containerName.t();
       containerName.y(sourceContainer.t());
 
-      await yO(signature.t());
+      await GetBlobInfoAsync(signature.t());
       containerName.y(saveContainer);
 
       // An empty result means the source could not be read, so there is no length to build the
       // ranges from.
-      if (T.Count == 0) {
+      if (blobs.Count == 0) {
         TextBuilder3 error = new TextBuilder3();
-        error.i("Cannot get info from this url [%s]: ", new object[]{dgg.t()});
+        error.i("Cannot get info from this url [%s]: ", new object[]{copySourceUrl.t()});
         throw new CodecException(202, error.t());
       }
 
-      RequestContext Pd = (RequestContext) T[0];
+      RequestContext Pd = (RequestContext) blobs[0];
       payloadSize = Pd.GetTimestamp();
     }
 
@@ -195,21 +195,21 @@ internal partial class BlobClient : XmlNavigatorBase, IAsyncComponent, IProgress
 
     TextBuilder3 path = new TextBuilder3();
 
-    c(containerName.t(), blob, path);
+    BuildBlobUrl(containerName.t(), blob, path);
 
     if (GetCharCount(blob) > 0) {
-      AddHeader("snapshot", dgz.t());
+      AddHeader("snapshot", snapshotId.t());
     }
 
-    AddHeaderIfNotEmpty("x-ms-lease-id", dgq.t());
-    AddHeaderIfNotEmpty("If-Match", dgk.t());
+    AddHeaderIfNotEmpty("x-ms-lease-id", leaseId.t());
+    AddHeaderIfNotEmpty("If-Match", ifMatch.t());
 
     StartTransfer(false, -1, false);
 
     await SendDataAsync(path.t(), methodCode, requestBody, false);
-    await ProcessDataAsync(dgc, false);
+    await ProcessDataAsync(localData, false);
 
-    if (GetEncryptionIV()) {
+    if (((XmlNavigatorBase)this).GetEncryptionIV()) {
       TextBuilder3 path2 = new TextBuilder3();
       ReadResponseBody(path2);
 
@@ -233,10 +233,10 @@ internal partial class BlobClient : XmlNavigatorBase, IAsyncComponent, IProgress
 
     // With no copy source, the range covers the whole local content from WriteOffset. With a copy
     // source, both ranges come from ComputeCopyRanges.
-    if (dgg.W() == 0) {
+    if (copySourceUrl.W() == 0) {
       ValidateReadableFile();
 
-      long remaining = GetContentLength(dgc);
+      long remaining = GetContentLength(localData);
 
       Out_Range_Header.i("bytes=%lld-%lld", new object[]{WriteOffset, WriteOffset + remaining - 1});
     }
@@ -246,24 +246,24 @@ internal partial class BlobClient : XmlNavigatorBase, IAsyncComponent, IProgress
 
     TextBuilder3 reqpath = new TextBuilder3();
 
-    c(containerName.t(), PageBlob, reqpath);
+    BuildBlobUrl(containerName.t(), PageBlob, reqpath);
 
     AddCustomHeader("comp", "page");
 
     AddHeader2("x-ms-page-write", "update");
     AddHeader2("x-ms-range", Out_Range_Header.t());
 
-    AddHeaderIfNotEmpty("x-ms-lease-id", dgq.t());
-    AddHeaderIfNotEmpty("If-Match", dgk.t());
+    AddHeaderIfNotEmpty("x-ms-lease-id", leaseId.t());
+    AddHeaderIfNotEmpty("If-Match", ifMatch.t());
 
-    if (dgg.W() > 0) {
-      AddHeader2("x-ms-copy-source", dgg.t());
+    if (copySourceUrl.W() > 0) {
+      AddHeader2("x-ms-copy-source", copySourceUrl.t());
       AddHeader2("x-ms-source-range", Out_Source_Range.t());
 
       await SendFileAsync(reqpath.t(), 5, "");
     }
     else {
-      await SetFlagAsync(reqpath.t(), false);
+      await _UploadBlock(reqpath.t(), false);
     }
 
     Out_Range_Header = null;
@@ -281,44 +281,44 @@ internal partial class BlobClient : XmlNavigatorBase, IAsyncComponent, IProgress
 
     TextBuilder3 url = new TextBuilder3();
 
-    c(containerName.t(), "", url);
+    BuildBlobUrl(containerName.t(), "", url);
 
     AddCustomHeader("restype", "container");
     AddCustomHeader("comp", "acl");
 
-    AddHeaderIfNotEmpty("x-ms-lease-id", dgq.t());
+    AddHeaderIfNotEmpty("x-ms-lease-id", leaseId.t());
 
     if (publicAccess > 0) {
       AddHeader2("x-ms-blob-public-access", publicAccess == 1 ? "blob" : "container");
     }
 
-    u();
+    InitializeDocument();
 
-    await ikj.i("SignedIdentifiers", "");
+    await Document.AddAttributeAsync("SignedIdentifiers", "");
 
     // Each policy in dfr becomes one SignedIdentifier. An empty dfr sends an empty
     // SignedIdentifiers list.
-    for (int index = 0; index < dfr.Count; ++index) {
-      StringStore policy = (StringStore)dfr[index];
-      await ikj.i("SignedIdentifier", "");
+    for (int index = 0; index < signedIdentifiers.Count; ++index) {
+      StringStore policy = (StringStore)signedIdentifiers[index];
+      await Document.AddAttributeAsync("SignedIdentifier", "");
 
       await WriteElementAsync("Id", policy.ReadSecond());
 
-      await ikj.i("AccessPolicy", "");
+      await Document.AddAttributeAsync("AccessPolicy", "");
 
       await WriteElementAsync("Start", policy.ReadFourth());
       await WriteElementAsync("Expiry", policy.ReadFirst());
       await WriteElementAsync("Permission", policy.ReadThird());
 
       // Two closes end AccessPolicy and then SignedIdentifier.
-      await ikj.G();
-      await ikj.G();
+      await Document.CancelIfRequested();
+      await Document.CancelIfRequested();
     }
 
-    await ikj.G();
-    await ikj.f();
+    await Document.CancelIfRequested();
+    await Document.GetCharsetMode();
 
-    await SendFileAsync(url.t(), 5, ikj.n());
+    await SendFileAsync(url.t(), 5, Document.GetOutputText());
 
     url = null;
   }
@@ -329,7 +329,7 @@ internal partial class BlobClient : XmlNavigatorBase, IAsyncComponent, IProgress
 
     TextBuilder3 url = new TextBuilder3();
 
-    c(containerName.t(), Blob, url);
+    BuildBlobUrl(containerName.t(), Blob, url);
 
     AddCustomHeader("comp", "undelete");
 
@@ -343,7 +343,7 @@ internal partial class BlobClient : XmlNavigatorBase, IAsyncComponent, IProgress
 
     TextBuilder3 url = new TextBuilder3();
 
-    c(Container, "", url);
+    BuildBlobUrl(Container, "", url);
 
     AddCustomHeader("restype", "container");
     AddCustomHeader("comp", "undelete");

@@ -2,7 +2,7 @@ namespace CloudStorage2 {
     using System;
     using System.Threading.Tasks;
     internal partial class BlobClient : XmlNavigatorBase, IAsyncComponent, IProgressEvents, ISslEvents {
-        protected override async Task qI() {
+        private async Task ParseBlobListAsync() {
             Boolean containerNameFound;
             TextBuilder3 containerQuery;
             TextBuilder3 blobQuery;
@@ -81,7 +81,7 @@ namespace CloudStorage2 {
                             currentBlob.SetCached(((CryptoProviderBase)this).CompareOrdinal("infinite", ((XmlNavigatorBase)this).GetProgressStep()) == 0);
                         }
                         if (await this.MoveConcatAsync(blobQuery.t(), "/Properties/LeaseState")) {
-                            currentBlob.SetRetryCount(this.yX(((XmlNavigatorBase)this).GetProgressStep()));
+                            currentBlob.SetRetryCount(this.ParseLeaseState(((XmlNavigatorBase)this).GetProgressStep()));
                         }
                         if (await this.MoveConcatAsync(blobQuery.t(), "/Properties/RemainingRetentionDays")) {
                             currentBlob.SetStatusIndex(((XmlNavigatorBase)this).GetStartByte());
@@ -89,7 +89,7 @@ namespace CloudStorage2 {
                         if (await this.MoveConcatAsync(blobQuery.t(), "/Properties/Last-Modified")) {
                             // Last-Modified is parsed with a fixed GMT pattern, so a value in any
                             // other layout is handed to the parser as is.
-                            currentBlob.SetScheme(this.t(((XmlNavigatorBase)this).GetProgressStep(), "ddd, dd MMM yyyy HH':'mm':'ss 'GMT'", this.dgt));
+                            currentBlob.SetScheme(this.FormatTimestamp(((XmlNavigatorBase)this).GetProgressStep(), "ddd, dd MMM yyyy HH':'mm':'ss 'GMT'", this.dateFormat));
                         }
                         if (await this.MoveConcatAsync(blobQuery.t(), "/Name")) {
                             currentBlob.SetQuery(((XmlNavigatorBase)this).GetProgressStep());
@@ -107,16 +107,16 @@ namespace CloudStorage2 {
                             currentBlob.SetBody(((XmlNavigatorBase)this).GetProgressStep());
                         }
                         if (await this.MoveConcatAsync(blobQuery.t(), "/Properties/BlobType")) {
-                            currentBlob.SetPriority(this.yl(((XmlNavigatorBase)this).GetProgressStep()));
+                            currentBlob.SetPriority(this.ParseBlobType(((XmlNavigatorBase)this).GetProgressStep()));
                         }
                         // The record is stored before the event is raised, so handlers already
-                        // find it in T.
-                        this.T.Add(currentBlob);
+                        // find it in blobs.
+                        this.blobs.Add(currentBlob);
                         this.FireBlobList(currentBlob.GetQuery(), currentBlob.GetProtocol(), currentBlob.GetPriority(), currentBlob.GetFragment(), currentBlob.GetTimestamp(), currentBlob.GetSession(), currentBlob.GetRealm(), currentBlob.GetScheme(), currentBlob.GetOrigin(), currentBlob.IsCompressed(), currentBlob.IsSecure(), currentBlob.GetRetryCount());
                         // The conditions are checked left to right and stop early. The Metadata
                         // node is only visited when dgr is set, and only entries that have child
                         // elements are enumerated.
-                        if (this.dgr && await this.MoveConcatAsync(blobQuery.t(), "/Metadata") && ((XmlNavigatorBase)this).GetStatusKind() > 0)
+                        if (this.includeMetadata && await this.MoveConcatAsync(blobQuery.t(), "/Metadata") && ((XmlNavigatorBase)this).GetStatusKind() > 0)
                         {
                             // blobQuery now points at the Metadata node instead of the blob. No
                             // blob property is read after this point, and the next blob reloads
@@ -144,7 +144,7 @@ namespace CloudStorage2 {
                         // For a BlobPrefix entry only the Name child is read. Entries that are
                         // neither Blob nor BlobPrefix are ignored.
                         this.MoveToIndexedPath("/EnumerationResults/Blobs", blobIndex, "/Name");
-                        if (this.dha)
+                        if (this.storePrefixList)
                         {
                             // The prefix is stored only when dha is set, but the event below is
                             // raised either way.
@@ -168,7 +168,7 @@ namespace CloudStorage2 {
                     this.MoveToIndexedPath(containerName, blockIndex, "/Name");
                     // With dgj set, the name passes through ContentBuffer before it is stored.
                     // Otherwise the raw text from the listing is kept.
-                    if (this.dgj) {
+                    if (this.encodeBlockIds) {
                         ((TransferEngine)this).ContentBuffer.y(((XmlNavigatorBase)this).GetProgressStep());
                         ((TransferEngine)this).ContentBuffer.S();
                         currentBlock.SetLabel(((TransferEngine)this).ContentBuffer.t());
@@ -182,7 +182,7 @@ namespace CloudStorage2 {
                     currentBlock.SetWeight(listType);
                     // The block is stored before the event is raised, so handlers already find it
                     // in dfs.
-                    this.dfs.Add(currentBlock);
+                    this.blockList.Add(currentBlock);
                     this.FireBlockList(currentBlock.GetLabel(), currentBlock.GetWeight(), currentBlock.GetState());
                 }
             }
@@ -190,7 +190,7 @@ namespace CloudStorage2 {
 
         private async Task FetchBlockListAsync() {
             // Clearing first makes dfs hold only the result of this fetch.
-            this.dfs.Clear();
+            this.blockList.Clear();
             // Committed blocks are read before uncommitted ones, so in dfs and in the event order
             // all committed blocks come first.
             await this.ReadBlockListAsync("/BlockList/CommittedBlocks", 0);

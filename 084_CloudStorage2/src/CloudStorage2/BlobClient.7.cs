@@ -32,13 +32,13 @@ namespace CloudStorage2
           Properties.SetReadOnly(CompareOrdinal("infinite", GetProgressStep()) == 0);
 
         if (await MoveConcatAsync(Request.t(), "/Properties/LeaseState"))
-          Properties.SetLevel(yX(GetProgressStep()));
+          Properties.SetLevel(ParseLeaseState(GetProgressStep()));
         if (await MoveConcatAsync(Request.t(), "/Properties/Last-Modified"))
-          Properties.SetDescription(t(GetProgressStep(), "ddd, dd MMM yyyy HH':'mm':'ss 'GMT'", dgt));
+          Properties.SetDescription(FormatTimestamp(GetProgressStep(), "ddd, dd MMM yyyy HH':'mm':'ss 'GMT'", dateFormat));
         if (await MoveConcatAsync(Request.t(), "/Name"))
           Properties.SetCategory(GetProgressStep());
         if (await MoveConcatAsync(Request.t(), "/Properties/PublicAccess"))
-          Properties.SetLimit(yE(GetProgressStep()));
+          Properties.SetLimit(ParsePublicAccess(GetProgressStep()));
         if (await MoveConcatAsync(Request.t(), "/Deleted"))
           Properties.SetPinned(ReceiveAsync());
         if (await MoveConcatAsync(Request.t(), "/Version"))
@@ -46,10 +46,10 @@ namespace CloudStorage2
 
         // The container is stored before the event fires, so handlers already see it in the
         // collected list.
-        dft.Add(Properties);
+        blobs.Add(Properties);
         FireContainerList(Properties.GetCategory(), Properties.GetDescription(), Properties.GetName(), Properties.IsHidden(), Properties.GetLevel());
 
-        if (dgr)
+        if (includeMetadata)
         {
           // Metadata is read only when the flag is set and the element has at least one child.
           if (await MoveConcatAsync(Request.t(), "/Metadata") && GetStatusKind() > 0)
@@ -73,25 +73,25 @@ namespace CloudStorage2
     public async System.Threading.Tasks.Task _PutBlockWithBytes(string BlobName, string BlockName, TextBuilder3 BlockWriter, ByteBuffer4 Source)
     {
       TextBuilder3 RequestBuilder = new TextBuilder3();
-      c(containerName.t(), BlobName, RequestBuilder);
+      BuildBlobUrl(containerName.t(), BlobName, RequestBuilder);
       AddCustomHeader("comp", "block");
       // The block id builder is cleared first so an id from an earlier block cannot carry over.
       BlockWriter.K();
-      if (dgj)
+      if (encodeBlockIds)
         BlockWriter.Z(BlockName, GetCharCount(BlockName));
       else
         BlockWriter.y(BlockName);
       AddCustomHeader("blockid", BlockWriter.t());
-      AddHeaderIfNotEmpty("x-ms-lease-id", dgq.t());
+      AddHeaderIfNotEmpty("x-ms-lease-id", leaseId.t());
 
       // With no source buffer the request is sent without a body.
       if (Source != null)
         await UploadFragment(RequestBuilder.t(), 5, Source.b(), Source.W(), false);
       else
-        await SetFlagAsync(RequestBuilder.t(), false);
+        await _UploadBlock(RequestBuilder.t(), false);
 
-      if (dgb)
-        await r(BlockName, 1);
+      if (autoAddBlocks)
+        await AddBlockAsync(BlockName, 1);
     }
 
     public async System.Threading.Tasks.Task _UploadBlock(string BlobName, bool IsRetryEnabled)
@@ -99,7 +99,7 @@ namespace CloudStorage2
       ValidateReadableFile();
       TextBuilder3 RequestBuilder = new TextBuilder3();
       bool HasCommitted = false;
-      long RemainingBytes = GetContentLength(dgc);
+      long RemainingBytes = GetContentLength(localData);
       // The retry path only does work when there is data to send, either a nonzero length or an
       // open upload stream.
       if (IsRetryEnabled && (RemainingBytes > 0 || UploadStream != null))
@@ -109,7 +109,7 @@ namespace CloudStorage2
           ReadTempFileName(RequestBuilder);
           // Encrypted data is written to a temporary file first, and the size sent becomes that
           // file's length, which can differ from the plain length.
-          await TransferDataAsync(RequestBuilder.t(), true, dgc, UploadStream);
+          await TransferDataAsync(RequestBuilder.t(), true, localData, UploadStream);
           HasCommitted = true;
           RemainingBytes = GetFileLength(RequestBuilder.t());
         }
@@ -121,7 +121,7 @@ namespace CloudStorage2
         BeginProgressOnce(RemainingBytes);
         if (HasData)
         {
-          await UploadFragment(BlobName, 5, dgc.b(), dgc.W(), false);
+          await UploadFragment(BlobName, 5, localData.b(), localData.W(), false);
         }
         else
         {
@@ -154,23 +154,23 @@ namespace CloudStorage2
           // A start of zero means a fresh upload, so the block ids kept from any earlier attempt
           // are dropped.
           if (StartByte == 0)
-            dfs.Clear();
+            blockList.Clear();
           if (Offset > 0 || UploadStream != null)
           {
             if (HasEncryption())
             {
               ReadTempFileName(RequestBuilder);
-              await TransferDataAsync(RequestBuilder.t(), true, dgc, UploadStream);
+              await TransferDataAsync(RequestBuilder.t(), true, localData, UploadStream);
               HasWritten = true;
               Offset = GetFileLength(RequestBuilder.t());
             }
           }
 
-          bufferText.y(BlobName);
-          await SendFragmentsAsync(Offset, dgc, RequestBuilder.t());
+          uploadBlobName.y(BlobName);
+          await SendFragmentsAsync(Offset, localData, RequestBuilder.t());
         }
-        sendMetadataOnPutBlockList = dgv;
-        await O(BlobName, "");
+        sendMetadataOnPutBlockList = sendMetadata;
+        await PutBlobBlockList(BlobName, "");
         // The start position is reset only after the final request succeeds, so a failure leaves
         // it in place for a resume.
         StartByte = 0;
@@ -180,7 +180,7 @@ namespace CloudStorage2
         //reset values back
         sendMetadataOnPutBlockList = PreviousFlag;
         LogTransfers = false;
-        bufferText.K();
+        uploadBlobName.K();
         if (HasWritten)
           DeleteFileQuietly(RequestBuilder.t());
         ResetResponseState();
@@ -189,36 +189,36 @@ namespace CloudStorage2
 
     public async System.Threading.Tasks.Task _UploadChunk(ByteBuffer4 Source, long Count)
     {
-      bool SavedFlagA = dgb;
-      bool SavedFlagB = dgj;
+      bool SavedFlagA = autoAddBlocks;
+      bool SavedFlagB = encodeBlockIds;
       try
       {
         // Both flags are forced on for this chunk and restored in finally, so the caller's
         // settings survive an exception.
-        dgb = true;
-        dgj = true;
+        autoAddBlocks = true;
+        encodeBlockIds = true;
         
         TextBuilder3 RequestBuilder = new TextBuilder3();
         WriteDefaultUserAgent(RequestBuilder);
-        await SendRequestAsync(bufferText.t(), RequestBuilder.t(), ContentBuffer, Source);
+        await _PutBlockWithBytes(uploadBlobName.t(), RequestBuilder.t(), ContentBuffer, Source);
         // The start position advances by the bytes actually sent in this chunk.
         StartByte += Source.W();
       } finally
       {
-        dgb = SavedFlagA;
-        dgj = SavedFlagB;
+        autoAddBlocks = SavedFlagA;
+        encodeBlockIds = SavedFlagB;
       }
     }
 
-    public async System.Threading.Tasks.Task _UploadBlobFromBytes(string BlobName, int BlockNumber, byte[] Buffer, int Length, bool ForceOverwrite)
+    protected internal override async System.Threading.Tasks.Task UploadFragment(string BlobName, int BlockNumber, byte[] Buffer, int Length, bool ForceOverwrite)
     {
       // A negative length means the whole buffer is sent.
       if (Length < 0)
         Length = Buffer.Length;
-      if (extensionHandler.H() && extensionHandler.Q() && literalBody.W() == 0 && accountKey.W() == 0)
+      if (extensionHandler.GetStatusKind() && extensionHandler.GetPostData() && authorization.W() == 0 && accountKey.W() == 0)
       { 
-        await extensionHandler.t(false);
-        SetRawBody(extensionHandler.t());
+        await extensionHandler.ObtainTokenAsync2(false);
+        base.SetAuthorizationHeader(extensionHandler.GrantType());
       }
 
       try
@@ -231,7 +231,7 @@ namespace CloudStorage2
           signer.R((long)Length);
         SignAndSend(BlockNumber, RequestBuilder.t());
         BuildHeaderText();
-        SetPathSuffix(RequestBuilder.t());
+        SetUrl2(RequestBuilder.t());
 
         SetBodySegment(Buffer, 0, Length);
         await ExecuteRequestAsync(BlockNumber, ForceOverwrite);

@@ -2,73 +2,73 @@ using System;
 
 namespace CloudStorage2 {
 internal partial class BlobClient : XmlNavigatorBase, IAsyncComponent, IProgressEvents, ISslEvents {
-  private long responseStatus = -1L;
-  private bool checkStatus = true;
-  private ObjectList2 metadataHeaders = new ObjectList2();
-  private ObjectList2 blobEntries = new ObjectList2();
+  private long appendedBlockCount = -1L;
+  private bool autoAddBlocks = true;
+  private ObjectList2 signedIdentifiers = new ObjectList2();
+  private ObjectList2 blobs = new ObjectList2();
   private ObjectList2 blockList = new ObjectList2();
-  private ObjectList2 stepEntries = new ObjectList2();
-  private ObjectList2 rangeEntries = new ObjectList2();
-  private ObjectList2 tagEntries = new ObjectList2();
-  private ObjectList2 aclEntries = new ObjectList2();
-  private TextBuilder3 credentialKey = new TextBuilder3();
+  private ObjectList2 containerList = new ObjectList2();
+  private ObjectList2 metadata = new ObjectList2();
+  private ObjectList2 pageRanges = new ObjectList2();
+  private ObjectList2 requestHeaders = new ObjectList2();
+  private TextBuilder3 accountKey = new TextBuilder3();
   private TextBuilder3 accountName = new TextBuilder3();
   private TextBuilder3 apiVersion = new TextBuilder3();
-  private bool collectEntries = true;
-  private ByteBuffer4 requestBody = new ByteBuffer4();
-  private TextBuilder3 contentType = new TextBuilder3();
-  private TextBuilder3 cacheControl = new TextBuilder3();
+  private bool encodeBlockIds = true;
+  private ByteBuffer4 localData = new ByteBuffer4();
+  private TextBuilder3 delimiter = new TextBuilder3();
+  private TextBuilder3 blobMarker = new TextBuilder3();
   private TextBuilder3 blockListSeparator = new TextBuilder3();
-  private TextBuilder3 prefix = new TextBuilder3();
-  private TextBuilder3 leaseId = new TextBuilder3();
-  private TextBuilder3 queryText = new TextBuilder3();
-  private TextBuilder3 pathText = new TextBuilder3();
-  private TextBuilder3 optionText = new TextBuilder3();
-  private TextBuilder3 limitText = new TextBuilder3();
-  private TextBuilder3 statusText = new TextBuilder3();
+  private TextBuilder3 containerName = new TextBuilder3();
+  private TextBuilder3 containerMarker = new TextBuilder3();
+  private TextBuilder3 copyId = new TextBuilder3();
+  private TextBuilder3 copyProgress = new TextBuilder3();
+  private TextBuilder3 copySourceUrl = new TextBuilder3();
+  private TextBuilder3 copyStatus = new TextBuilder3();
+  private TextBuilder3 copyStatusDescription = new TextBuilder3();
   private bool includeSnapshots = false;
-  private bool includeUncommitted = false;
-  private bool includeDeleted = false;
-  private bool includeCopy = false;
-  private int rangeIndex = -1;
+  private bool includeSoftDeleted = false;
+  private bool includeSystemContainers = false;
+  private bool includeUncommittedBlobs = false;
+  private int leaseBreakPeriod = -1;
   private TextBuilder3 endpointSuffix = new TextBuilder3();
-  private bool requestPending = false;
-  private TextBuilder3 conditionText = new TextBuilder3();
+  private bool includeMetadata = false;
+  private TextBuilder3 ifMatch = new TextBuilder3();
   private int maxResults = -1;
-  private TextBuilder3 marker = new TextBuilder3();
+  private TextBuilder3 leaseId = new TextBuilder3();
   private TextBuilder3 dateFormat = new TextBuilder3();
-  private TextBuilder3 leaseIdValue = new TextBuilder3();
-  private StringList localParameters = new StringList();
-  private TextBuilder3 responseBody = new TextBuilder3();
-  private bool snapshotsOnly = false;
-  private bool deleteSnapshots = false;
-  private bool recovery = false;
-  private bool headersSent = false;
+  private TextBuilder3 prefix = new TextBuilder3();
+  private StringList prefixes = new StringList();
+  private TextBuilder3 previousSnapshot = new TextBuilder3();
+  private bool sendMetadata = false;
+  private bool sendMetadataOnCopy = false;
+  private bool sendMetadataOnPutBlockList = false;
+  private bool sendMetadataOnSnapshot = false;
   /// <summary>
   /// 268435456 bytes is 256 MiB. SetSimpleUploadLimit accepts -1 through 5368709120 (5 GiB), and
   /// ResetState restores this default.
   /// </summary>
   private long simpleUploadLimit = 268435456L;
-  private TextBuilder3 destinationUrl = new TextBuilder3();
-  private TextBuilder3 copySource = new TextBuilder3();
-  private bool overwrite = false;
-  private TextBuilder3 encryptionScope = new TextBuilder3();
+  private TextBuilder3 sharedAccessSignature = new TextBuilder3();
+  private TextBuilder3 snapshotId = new TextBuilder3();
+  private bool storePrefixList = false;
+  private TextBuilder3 authorization = new TextBuilder3();
   private bool useHttps = true;
-  private bool tokenRefreshPending = false;
-  private TextBuilder3 versionTag = new TextBuilder3();
-  private IAsyncComponent eventOwner = null;
-  private PathEncoder pathEncoder;
-  private OAuthSession oauthSession;
-  private TextBuilder3 scratchText = new TextBuilder3();
+  private bool deletePermanently = false;
+  private TextBuilder3 otherHeaders = new TextBuilder3();
+  private IAsyncComponent listener = null;
+  private PathEncoder signer;
+  private OAuthSession extensionHandler;
+  private TextBuilder3 uploadBlobName = new TextBuilder3();
   /// <summary>
   /// eventOwner stays null unless the owner implements IAsyncComponent. ResetState runs last
   /// because it may reconfigure oauthSession, which must already exist.
   /// </summary>
   public BlobClient(object owner, object context) : base(owner, context) {
-    if (owner is IAsyncComponent) eventOwner = (IAsyncComponent)owner;
-    pathEncoder = new PathEncoder(context);
-    oauthSession = new OAuthSession(null, context, this);
-    oauthSession.ConfigureCredentials("", "", "");
+    if (owner is IAsyncComponent) listener = (IAsyncComponent)owner;
+    signer = new PathEncoder(context);
+    extensionHandler = new OAuthSession(null, context, this);
+    extensionHandler.ConfigureCredentials("", "", "");
     ResetState();
   }
   /// <summary>
@@ -77,69 +77,69 @@ internal partial class BlobClient : XmlNavigatorBase, IAsyncComponent, IProgress
   /// out by the getters stay valid.
   /// </summary>
   private void ResetState() {
-    responseStatus = -1L;
-    checkStatus = true;
-    collectEntries = true;
-    ihs = 104857600;
+    appendedBlockCount = -1L;
+    autoAddBlocks = true;
+    encodeBlockIds = true;
+    FragmentSize = 104857600;
     includeSnapshots = false;
-    includeUncommitted = false;
-    includeDeleted = false;
-    includeCopy = false;
-    rangeIndex = -1;
-    requestPending = false;
+    includeSoftDeleted = false;
+    includeSystemContainers = false;
+    includeUncommittedBlobs = false;
+    leaseBreakPeriod = -1;
+    includeMetadata = false;
     maxResults = -1;
-    localParameters.b();
-    iil = true;
-    snapshotsOnly = false;
-    deleteSnapshots = false;
-    this.recovery = false;
-    headersSent = false;
+    prefixes.b();
+    SkipRangeCheck = true;
+    sendMetadata = false;
+    sendMetadataOnCopy = false;
+    this.sendMetadataOnPutBlockList = false;
+    sendMetadataOnSnapshot = false;
     simpleUploadLimit = 268435456L;
-    overwrite = false;
+    storePrefixList = false;
     useHttps = true;
-    tokenRefreshPending = false;
-    credentialKey.K();
-    metadataHeaders.Clear();
+    deletePermanently = false;
+    accountKey.K();
+    signedIdentifiers.Clear();
     accountName.K();
     apiVersion.y("2023-11-03");
-    blobEntries.Clear();
-    requestBody.E();
-    contentType.K();
-    cacheControl.K();
+    blobs.Clear();
+    localData.E();
+    delimiter.K();
+    blobMarker.K();
     blockList.Clear();
     blockListSeparator.y(",");
-    prefix.K();
-    stepEntries.Clear();
-    leaseId.K();
-    queryText.K();
-    pathText.K();
-    optionText.K();
-    limitText.K();
-    statusText.K();
+    containerName.K();
+    containerList.Clear();
+    containerMarker.K();
+    copyId.K();
+    copyProgress.K();
+    copySourceUrl.K();
+    copyStatus.K();
+    copyStatusDescription.K();
     dateFormat.K();
     endpointSuffix.y(".core.windows.net");
-    conditionText.K();
-    marker.K();
-    rangeEntries.Clear();
-    scratchText.K();
-    leaseIdValue.K();
-    responseBody.K();
-    tagEntries.Clear();
-    aclEntries.Clear();
-    destinationUrl.K();
-    copySource.K();
-    encryptionScope.K();
-    versionTag.K();
-    if (iic) oauthSession.ConfigureCredentials("", "", "");
+    ifMatch.K();
+    leaseId.K();
+    metadata.Clear();
+    uploadBlobName.K();
+    prefix.K();
+    previousSnapshot.K();
+    pageRanges.Clear();
+    requestHeaders.Clear();
+    sharedAccessSignature.K();
+    snapshotId.K();
+    authorization.K();
+    otherHeaders.K();
+    if (OAuthResetData) extensionHandler.ConfigureCredentials("", "", "");
   }
   public string GetCredentialKey() {
-    return credentialKey.t();
+    return accountKey.t();
   }
   public void SetCredentialKey(string value) {
-    credentialKey.y(value);
+    accountKey.y(value);
   }
   public ObjectList2 GetMetadataHeaders() {
-    return metadataHeaders;
+    return signedIdentifiers;
   }
   public string GetLocalFileStore() {
     return accountName.t();
@@ -147,60 +147,60 @@ internal partial class BlobClient : XmlNavigatorBase, IAsyncComponent, IProgress
   public void SetAccountName(string value) {
     accountName.y(value);
   }
-  public string ReceiveAsync() {
+  public string GetApiVersion() {
     return apiVersion.t();
   }
   public void SetApiVersion(string value) {
     apiVersion.y(value);
   }
   public string GetEncryptionScope() {
-    return encryptionScope.t();
+    return authorization.t();
   }
   public void HeadAsync(string value) {
-    encryptionScope.y(value);
+    authorization.y(value);
   }
   public ObjectList2 GetBlobEntries() {
-    return blobEntries;
+    return blobs;
   }
   public byte[] GetEncryptionKey() {
-    return requestBody.b();
+    return localData.b();
   }
   public void SetBody(byte[] value) {
-    requestBody.W(value);
+    localData.W(value);
   }
   public string GetContentType() {
-    return contentType.t();
+    return delimiter.t();
   }
   public void SetContentType(string value) {
-    contentType.y(value);
+    delimiter.y(value);
   }
   public string GetStartByte() {
-    return cacheControl.t();
+    return blobMarker.t();
   }
   public void SetCacheControl(string value) {
-    cacheControl.y(value);
+    blobMarker.y(value);
   }
   public ObjectList2 GetBlockList() {
     return blockList;
   }
   public string GetPrefix() {
-    return prefix.t();
+    return containerName.t();
   }
   public void SetPrefix(string value) {
-    prefix.y(value);
-    prefix.n("/", "");
-    prefix.R();
+    containerName.y(value);
+    containerName.n("/", "");
+    containerName.R();
   }
-  public ObjectList2 GetProgressStep() {
-    return stepEntries;
+  public ObjectList2 GetContainerList() {
+    return containerList;
   }
   public string GetEncryptionIV() {
-    return leaseId.t();
+    return containerMarker.t();
   }
   public void SetLeaseId(string value) {
-    leaseId.y(value);
+    containerMarker.y(value);
   }
-  public string GetStatusKind() {
+  public string GetEndpoint() {
     return endpointSuffix.t();
   }
   /// <summary>
@@ -208,7 +208,7 @@ internal partial class BlobClient : XmlNavigatorBase, IAsyncComponent, IProgress
   /// falls back to the default suffix. One trailing "/" is dropped so the URL builder's own "/" is
   /// not doubled.
   /// </summary>
-  public void SetEndpointSuffix(string value) {
+  public void SetEndpoint(string value) {
     endpointSuffix.y(value);
     endpointSuffix.J();
     if (endpointSuffix.W() == 0) {
@@ -218,10 +218,10 @@ internal partial class BlobClient : XmlNavigatorBase, IAsyncComponent, IProgress
     }
   }
   public string GetMarker() {
-    return marker.t();
+    return leaseId.t();
   }
   public void SetMarker(string value) {
-    marker.y(value);
+    leaseId.y(value);
   }
   private int GetMaxResults() {
     return maxResults;
@@ -234,25 +234,25 @@ internal partial class BlobClient : XmlNavigatorBase, IAsyncComponent, IProgress
     maxResults = value;
   }
   public ObjectList2 GetRangeList() {
-    return rangeEntries;
+    return metadata;
   }
   public string GetVersionTag() {
-    return versionTag.t();
+    return otherHeaders.t();
   }
   public void SetVersionTag(string value) {
-    versionTag.y(value);
+    otherHeaders.y(value);
   }
   public ObjectList2 GetTagList() {
-    return tagEntries;
+    return pageRanges;
   }
   public string GetLeaseIdValue() {
-    return leaseIdValue.t();
+    return prefix.t();
   }
   public void SetLeaseIdValue(string value) {
-    leaseIdValue.y(value);
+    prefix.y(value);
   }
   public ObjectList2 GetAclList() {
-    return aclEntries;
+    return requestHeaders;
   }
   public string GetBaseAddress() {
     return base.O.t();
@@ -261,7 +261,7 @@ internal partial class BlobClient : XmlNavigatorBase, IAsyncComponent, IProgress
     base.O.y(value);
   }
   public string GetDestinationUrl() {
-    return destinationUrl.t();
+    return sharedAccessSignature.t();
   }
   public long GetSimpleUploadLimit() {
     return simpleUploadLimit;
@@ -271,16 +271,16 @@ internal partial class BlobClient : XmlNavigatorBase, IAsyncComponent, IProgress
     simpleUploadLimit = value;
   }
   public string GetCopySource() {
-    return copySource.t();
+    return snapshotId.t();
   }
   public void SetCopySource(string value) {
-    copySource.y(value);
+    snapshotId.y(value);
   }
-  public bool IsOverwriteEnabled() {
-    return overwrite;
+  public bool GetStorePrefixList() {
+    return storePrefixList;
   }
-  public void SetOverwriteEnabled(bool value) {
-    overwrite = value;
+  public void SetStorePrefixList(bool value) {
+    storePrefixList = value;
   }
   public bool IsHttps() {
     return useHttps;
@@ -289,14 +289,14 @@ internal partial class BlobClient : XmlNavigatorBase, IAsyncComponent, IProgress
     useHttps = value;
   }
   public AuthorizationRequest2 GetOperationContext() {
-    return oauthSession.GrantPhase();
+    return extensionHandler.GrantPhase();
   }
   /// <summary>
   /// listType follows FormatBlockListType: 0 committed, 1 uncommitted, 2 latest. Entries are
   /// appended, so the same Id may appear more than once.
   /// </summary>
   public void SetIntValueAsync(string id, int listType) {
-    nH(id, "Id must be specified when calling this method.");
+    RequireValue(id, "Id must be specified when calling this method.");
     if (listType < 0 || listType > 2) throw new CodecException(202, "BlockListType must be 0, 1, or 2.");
     StatusRecord3 entry = new StatusRecord3();
     entry.SetLabel(id);
@@ -312,12 +312,12 @@ internal partial class BlobClient : XmlNavigatorBase, IAsyncComponent, IProgress
     TextBuilder3 name = new TextBuilder3();
     for (int index = 0; index < headers.Count; index++) {
       header = (BlobListing)headers[index];
-      name.y(header.o());
+      name.y(header.GetName());
       if (!name.b("x-ms-meta-")) {
         name.y("x-ms-meta-");
-        name.W(header.o());
+        name.W(header.GetName());
       }
-      u(name.t(), header.D());
+      AddHeader2(name.t(), header.GetValue());
     }
   }
   private void BuildBlobUrl(string container, string blob, TextBuilder3 url) {
@@ -345,7 +345,7 @@ internal partial class BlobClient : XmlNavigatorBase, IAsyncComponent, IProgress
   private void ParseBlockListString(string value) {
     if (((CryptoProviderBase)this).GetCharCount(value) == 0) return;
     StringList items = new StringList();
-    o(value, blockListSeparator.t(), items, false, false, true);
+    ParseHeaderValues(value, blockListSeparator.t(), items, false, false, true);
     if (items.o() == 0) throw new CodecException(202, "Malformed block list string.");
     blockList.Clear();
     for (int index = 0; index < items.o(); index++) {
@@ -362,8 +362,8 @@ internal partial class BlobClient : XmlNavigatorBase, IAsyncComponent, IProgress
   /// the first match, or null.
   /// </summary>
   private RequestContext FindEntryByName(string name) {
-    for (int index = 0; index < blobEntries.Count; index++) {
-      RequestContext entry = (RequestContext)blobEntries[index];
+    for (int index = 0; index < blobs.Count; index++) {
+      RequestContext entry = (RequestContext)blobs[index];
       if (((CryptoProviderBase)this).GetCharCount(entry.GetFragment()) == 0 && ((CryptoProviderBase)this).CompareOrdinal(name, entry.GetQuery()) == 0) return entry;
     }
     return null;
@@ -474,31 +474,31 @@ internal partial class BlobClient : XmlNavigatorBase, IAsyncComponent, IProgress
   /// </summary>
   private void ReadBlobProperties(string container, string snapshot, RequestContext entry) {
     entry.Reset();
-    entry.SetUri(dH("x-ms-access-tier"));
-    entry.SetMethod(dH("x-ms-access-tier-change-time"));
-    entry.SetActive(((CryptoProviderBase)this).CompareIgnoreCase("true", dH("x-ms-access-tier-inferred")) == 0);
-    entry.SetHost(dH("x-ms-archive-status"));
-    entry.SetReferrer(dH("Cache-Control"));
-    entry.SetProtocol(prefix.t());
-    entry.SetCharset(dH("Content-Disposition"));
-    entry.SetAccept(dH("Content-Encoding"));
-    entry.SetCookie(dH("Content-Language"));
-    entry.SetTimestamp(((CryptoProviderBase)this).ParseLong(dH("Content-Length")));
-    entry.SetToken(dH("Content-MD5"));
-    entry.SetSession(dH("Content-Type"));
-    entry.SetRealm(dH("x-ms-creation-time"));
-    entry.SetOrigin(dH("ETag"));
-    entry.SetSecure(((CryptoProviderBase)this).CompareIgnoreCase("locked", dH("x-ms-lease-status")) == 0);
-    entry.SetCached(((CryptoProviderBase)this).CompareIgnoreCase("infinite", dH("x-ms-lease-duration")) == 0);
-    entry.SetRetryCount(this.ParseLeaseState(dH("x-ms-lease-state")));
-    entry.SetScheme(this.FormatTimestamp(dH("Last-Modified"), "ddd, dd MMM yyyy HH':'mm':'ss 'GMT'", dateFormat));
+    entry.SetUri(FindHeaderValue("x-ms-access-tier"));
+    entry.SetMethod(FindHeaderValue("x-ms-access-tier-change-time"));
+    entry.SetActive(((CryptoProviderBase)this).CompareIgnoreCase("true", FindHeaderValue("x-ms-access-tier-inferred")) == 0);
+    entry.SetHost(FindHeaderValue("x-ms-archive-status"));
+    entry.SetReferrer(FindHeaderValue("Cache-Control"));
+    entry.SetProtocol(containerName.t());
+    entry.SetCharset(FindHeaderValue("Content-Disposition"));
+    entry.SetAccept(FindHeaderValue("Content-Encoding"));
+    entry.SetCookie(FindHeaderValue("Content-Language"));
+    entry.SetTimestamp(((CryptoProviderBase)this).ParseLong(FindHeaderValue("Content-Length")));
+    entry.SetToken(FindHeaderValue("Content-MD5"));
+    entry.SetSession(FindHeaderValue("Content-Type"));
+    entry.SetRealm(FindHeaderValue("x-ms-creation-time"));
+    entry.SetOrigin(FindHeaderValue("ETag"));
+    entry.SetSecure(((CryptoProviderBase)this).CompareIgnoreCase("locked", FindHeaderValue("x-ms-lease-status")) == 0);
+    entry.SetCached(((CryptoProviderBase)this).CompareIgnoreCase("infinite", FindHeaderValue("x-ms-lease-duration")) == 0);
+    entry.SetRetryCount(this.ParseLeaseState(FindHeaderValue("x-ms-lease-state")));
+    entry.SetScheme(this.FormatTimestamp(FindHeaderValue("Last-Modified"), "ddd, dd MMM yyyy HH':'mm':'ss 'GMT'", dateFormat));
     entry.SetQuery(container);
     entry.SetFragment(snapshot);
-    entry.SetPriority(this.ParseBlobType(dH("x-ms-blob-type")));
+    entry.SetPriority(this.ParseBlobType(FindHeaderValue("x-ms-blob-type")));
     // The sequence number is read only for page blobs (code 1). Other types keep the value Reset
     // left.
     if (entry.GetPriority() == 1) {
-      entry.SetContentLength(((CryptoProviderBase)this).ParseLong(dH("x-ms-blob-sequence-number")));
+      entry.SetContentLength(((CryptoProviderBase)this).ParseLong(FindHeaderValue("x-ms-blob-sequence-number")));
     }
   }
   /// <summary>
@@ -507,15 +507,15 @@ internal partial class BlobClient : XmlNavigatorBase, IAsyncComponent, IProgress
   /// </summary>
   private void ReadContainerProperties(string name, RequestOptions container) {
     container.Reset();
-    container.SetName(dH("ETag"));
-    container.SetDirty(((CryptoProviderBase)this).CompareIgnoreCase("true", dH("x-ms-has-immutability-policy")) == 0);
-    container.SetLocked(((CryptoProviderBase)this).CompareIgnoreCase("true", dH("x-ms-has-legal-hold")) == 0);
-    container.SetHidden(((CryptoProviderBase)this).CompareIgnoreCase("locked", dH("x-ms-lease-status")) == 0);
-    container.SetReadOnly(((CryptoProviderBase)this).CompareIgnoreCase("infinite", dH("x-ms-lease-duration")) == 0);
-    container.SetLevel(this.ParseLeaseState(dH("x-ms-lease-state")));
-    container.SetDescription(this.FormatTimestamp(dH("Last-Modified"), "ddd, dd MMM yyyy HH':'mm':'ss 'GMT'", dateFormat));
+    container.SetName(FindHeaderValue("ETag"));
+    container.SetDirty(((CryptoProviderBase)this).CompareIgnoreCase("true", FindHeaderValue("x-ms-has-immutability-policy")) == 0);
+    container.SetLocked(((CryptoProviderBase)this).CompareIgnoreCase("true", FindHeaderValue("x-ms-has-legal-hold")) == 0);
+    container.SetHidden(((CryptoProviderBase)this).CompareIgnoreCase("locked", FindHeaderValue("x-ms-lease-status")) == 0);
+    container.SetReadOnly(((CryptoProviderBase)this).CompareIgnoreCase("infinite", FindHeaderValue("x-ms-lease-duration")) == 0);
+    container.SetLevel(this.ParseLeaseState(FindHeaderValue("x-ms-lease-state")));
+    container.SetDescription(this.FormatTimestamp(FindHeaderValue("Last-Modified"), "ddd, dd MMM yyyy HH':'mm':'ss 'GMT'", dateFormat));
     container.SetCategory(name);
-    container.SetLimit(this.ParsePublicAccess(dH("x-ms-blob-public-access")));
+    container.SetLimit(this.ParsePublicAccess(FindHeaderValue("x-ms-blob-public-access")));
   }
 }
 }

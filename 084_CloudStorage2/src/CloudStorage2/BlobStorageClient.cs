@@ -1,8 +1,6 @@
 using System;
 
 using CloudStorage2;
-using CloudStorage2.usr;
-using CloudStorage2.res;
 
 namespace CloudStorage2 {
   internal class BlobStorageClient : XmlProviderBase, IBlobListEvents, ITransferEvents, ISslEventSink
@@ -32,7 +30,7 @@ namespace CloudStorage2 {
     private ObjectList queryParams = new ObjectList();
     private bool useHttps;
     private bool deletePermanently;
-    private SharedKeySigner signer;
+    private SharedKeyAuthorizer signer;
     private OAuthAuthenticator oauth;
     private TextBuffer accessKey = new TextBuffer();
     private TextBuffer account = new TextBuffer();
@@ -66,7 +64,7 @@ namespace CloudStorage2 {
       // Events are forwarded only when the owner implements the listing events, and are otherwise
       // dropped.
       if (owner is IBlobListEvents) listener = (IBlobListEvents)owner;
-      signer = new SharedKeySigner(context);
+      signer = new SharedKeyAuthorizer(context);
       oauth = new OAuthAuthenticator(null, context, this);
       oauth.ConfigureSettings("", "", "");
       ResetProperties();
@@ -485,7 +483,7 @@ namespace CloudStorage2 {
                 {
                   if (entry.o("LastStringToSign") && entry.R())
                   {
-                    return signer.b();
+                    return signer.GetStringToSign();
                   }
                   if (entry.o("LeaseBreakPeriod") && entry.R())
                   {
@@ -1028,8 +1026,8 @@ namespace CloudStorage2 {
           resource.y(blob);
         }
         ApplyQueryParams(true);
-        signer.n(account.R(), accessKey.R());
-        signer.n("blob", resource.R(), qss, qsy);
+        signer.SetCredentials(account.R(), accessKey.R());
+        signer.SignSasQuery("blob", resource.R(), qss, qsy);
         AbortMultipartUpload("sig", qsy.R());
         this.BuildUrl(container.R(), blob, resource);
         BuildRequestUrl(resource.R(), qsy);
@@ -1624,7 +1622,7 @@ namespace CloudStorage2 {
         if (((CryptoBase)this).GetStringLength(blob) > 0)
         {
           url.J('/');
-          SharedKeySigner.P(blob, url);
+          SharedKeyAuthorizer.EncodeUnreserved(blob, url);
         }
       }
       // The SAS is appended last, so every URL built here carries it.
@@ -2186,7 +2184,7 @@ namespace CloudStorage2 {
           OnData(url, 5, data.D(), data.f(), false);
         }
         else {
-          signer.b(size);
+          signer.SetContentLength(size);
           l(url, 5, "");
         }
       }
@@ -2362,7 +2360,7 @@ namespace CloudStorage2 {
       // The API version header is always sent, ahead of any caller headers.
       u("x-ms-version", apiVersion.R());
       StringTokenizer2 tokenizer = new StringTokenizer2();
-      Nil header = null;
+      CompareKey header = null;
       tokenizer.Initialize(otherHeaders.R(), "\r\n");
       tokenizer.SetSkipLeadingDelimiters(true);
       while (tokenizer.HasMoreTokens())
@@ -2373,7 +2371,7 @@ namespace CloudStorage2 {
         int colon = line.lf(':');
         if (!(colon < 0))
         {
-          header = new Nil();
+          header = new CompareKey();
           header.SetPrimaryIndexed(line.R(), colon);
           line.lT(colon + 1);
           line.D();
@@ -2403,8 +2401,8 @@ namespace CloudStorage2 {
           TextBuffer methodName = new TextBuffer();
           TextBuffer signature = new TextBuffer();
           this.y(method, methodName);
-          signer.n(account.R(), accessKey.R());
-          signer.o(methodName.R(), url, qss, qsr, signature);
+          signer.SetCredentials(account.R(), accessKey.R());
+          signer.Sign(methodName.R(), url, qss, qsr, signature);
           base.SetAuthorizationToken(signature.R());
         }
       }
@@ -2447,7 +2445,7 @@ namespace CloudStorage2 {
         AddRequestHeaders();
         if (length > 0)
         {
-          signer.b(length);
+          signer.SetContentLength(length);
         }
         SetAuthorization(method, requestUrl.R());
         ApplyHeaders();

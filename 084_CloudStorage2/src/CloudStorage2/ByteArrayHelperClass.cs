@@ -9,7 +9,7 @@ namespace CloudStorage2
     /// Java-style substrings (start and end index), splitting and fixed-width integers
     /// (big-endian: C, dy, t, l, gQ, P; little-endian: dC, gj, u).
     /// </summary>
-    internal static class ByteArrayHelper
+    internal static partial class ByteArrayHelper
     {
         static readonly DateTime epoch = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
 

@@ -7,7 +7,7 @@ namespace CloudStorage2
 	/// Growable byte buffer for encoders and protocol parsers: append, look at, cut and read back.
 	/// Text is read back in the buffer's charset, Latin-1 unless one is set.
 	/// </summary>
-	internal sealed class ByteBuffer3
+	internal sealed partial class ByteBuffer3
 	{
 		private byte[] data;
 		private int length;

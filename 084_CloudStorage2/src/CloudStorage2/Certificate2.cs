@@ -29,7 +29,7 @@ namespace CloudStorage2 {
 					blobCert.ImportBytes(store, true, storePassword);
 
 					st = blobCert.GetResultCode();
-					if (blobCert.HasPkcs12Source() && (blobCert.GetActiveKey().P() || blobCert.GetActiveKey().J())) {
+					if (blobCert.HasPkcs12Source() && (blobCert.GetActiveKey().IsEcdsa() || blobCert.GetActiveKey().IsEdDsa())) {
 						useInternalSecurityApi = true;
 					}
 				}
@@ -1065,7 +1065,7 @@ namespace CloudStorage2 {
 		public string GetIssuerNameFromChain() {
 			CertificateCollection p8 = ExportCertificate();
 			if (p8.SelectedCertificate() != null)
-				return p8.SelectedCertificate().Structure.S.v.izq.B.D.f;
+				return p8.SelectedCertificate().Structure.Certificate.SignedData.SignerSet.Algorithm.algorithmIdentifier.oid;
 			else
 				return "";
 		}
@@ -1073,7 +1073,7 @@ namespace CloudStorage2 {
 		public string GetSubjectNameFromChain() {
 			CertificateCollection p8 = ExportCertificate();
 			if (p8.SelectedCertificate() != null)
-				return p8.SelectedCertificate().Structure.S.v.izo.D.f;
+				return p8.SelectedCertificate().Structure.Certificate.SignedData.EncapContent.algorithmIdentifier.oid;
 			else
 				return "";
 		}

@@ -91,7 +91,7 @@ namespace CloudStorage2
 					CertificateStore2 probe = new CertificateStore2();
 					probe.LoadFromBytes(store, true, storePassword);
 					storeType = probe.GetPosition();
-					if (probe.HasPkcs12Entry() && (probe.GetKeyMaterial().P() || probe.GetKeyMaterial().J()))
+					if (probe.HasPkcs12Entry() && (probe.GetKeyMaterial().IsEc() || probe.GetKeyMaterial().IsEd()))
 					{
 						useInternalSecurityApi = true;
 					}
@@ -245,7 +245,7 @@ namespace CloudStorage2
 			else
 				if (storeType == 0 || storeType == 1)
 			{
-				storeProvider = new NOW();
+				storeProvider = new ManagedCertificateStore();
 			}
 			else
 				if (storeType >= 6)
@@ -391,9 +391,9 @@ namespace CloudStorage2
 						// fall through
 					}
 				}
-				if (storeProvider is NOW)
+				if (storeProvider is ManagedCertificateStore)
 				{
-					NOW userStore = (NOW)storeProvider;
+					ManagedCertificateStore userStore = (ManagedCertificateStore)storeProvider;
 					try
 					{
 						byte[] pfx = userStore.ExportPfx(storePassword);
@@ -569,7 +569,7 @@ namespace CloudStorage2
 			{
 				for (int i = 0; i < extensions.Count; i++)
 				{
-					ContentRecord record = (ContentRecord)extensions[i];
+					Envelope record = (Envelope)extensions[i];
 					if (oid.Equals(record.GetName()))
 					{
 						result = record.GetData();
@@ -593,14 +593,14 @@ namespace CloudStorage2
 			{
 				for (int i = 0; i < extensions.Count; i++)
 				{
-					ContentRecord record = (ContentRecord)extensions[i];
+					Envelope record = (Envelope)extensions[i];
 					if (oid.Equals(record.GetName()))
 					{
 						record.SetData(value);
 						return;
 					}
 				}
-				extensions.Add( new ContentRecord(oid, ByteArrayHelper.E(value), false));
+				extensions.Add( new Envelope(oid, ByteArrayHelper.E(value), false));
 			}
 		}
 		public ObjectList GetExtensions()
@@ -1025,7 +1025,7 @@ namespace CloudStorage2
 				{
 					for (int i = 0; i < extensions.Count; i++)
 					{
-						ContentRecord record = (ContentRecord)extensions[i];
+						Envelope record = (Envelope)extensions[i];
 						if ("2.5.29.15".Equals(record.GetName()))
 						{
 							extensions.RemoveAt(i);
@@ -1098,9 +1098,9 @@ namespace CloudStorage2
 						if (dsaKey != null)
 						{
 							writer.dk("");
-							writer.dx(dsaKey.GetParameters().jB().X());
-							writer.dx(dsaKey.GetParameters().jj().X());
-							writer.dx(dsaKey.GetParameters().jU().X());
+							writer.dx(dsaKey.GetParameters().GetPrime().X());
+							writer.dx(dsaKey.GetParameters().GetSubprime().X());
+							writer.dx(dsaKey.GetParameters().GetGenerator().X());
 							writer.dx(dsaKey.GetPublicValue().X());
 						}
 					}
@@ -1111,8 +1111,8 @@ namespace CloudStorage2
 						{
 							EcCurveInfo curve = new EcCurveInfo();
 							curve.owc = EcKeyData2.GetCurveIdFromParameters(ecKey.GetCurveParameters());
-							curve.ovy = EcCurveInfo.W(EcKeyData2.ToBytes(ecKey.GetKeyPair().n()), curve.R());
-							curve.O = EcCurveInfo.W(EcKeyData2.ToBytes(ecKey.GetKeyPair().y()), curve.R());
+							curve.ovy = EcCurveInfo.W(EcKeyData2.ToBytes(ecKey.GetKeyPair().GetX()), curve.R());
+							curve.O = EcCurveInfo.W(EcKeyData2.ToBytes(ecKey.GetKeyPair().GetY()), curve.R());
 							String curveName = EcKeyData2.GetCurveName(curve.owc);
 							writer.dk("ecdsa-sha2-" + curveName);
 							writer.dk(curveName);
@@ -1125,7 +1125,7 @@ namespace CloudStorage2
 						if (edKey != null)
 						{
 							EcCurveInfo curve = new EcCurveInfo();
-							curve.owc = edKey.GetKeyInfo().n();
+							curve.owc = edKey.GetKeyInfo().GetAlgorithm();
 							curve.owa = edKey.GetPayload();
 							if (curve.owc == 3)
 							{
@@ -1176,7 +1176,7 @@ namespace CloudStorage2
 			CertificateStore2 exported = ExportCertificate();
 			
 			if (exported.GetCertificate() != null) 
-				return exported.GetCertificate().Certificate.e.A.A.v.K.b;
+				return exported.GetCertificate().Certificate.SignedOption.SignedContent.Trailer.publicKeyAlgorithm.algorithmOid.Oid;
 			else
 				return "";
 			
@@ -1186,7 +1186,7 @@ namespace CloudStorage2
 			CertificateStore2 exported = ExportCertificate();
 			
 			if (exported.GetCertificate() != null) 
-				return exported.GetCertificate().Certificate.e.A.L.K.b;
+				return exported.GetCertificate().Certificate.SignedOption.SignedContent.DigestAlgorithms.algorithmOid.Oid;
 			else
 				return "";
 		}

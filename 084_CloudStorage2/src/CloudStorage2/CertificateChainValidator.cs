@@ -130,7 +130,7 @@ internal sealed class CertificateChainValidator {
     if (checkCaConstraints) {
       for (int index = 1; index < chain.Count; index++) {
         Certificate4 ca = chain[index];
-        if (!ca.GetBasicConstraints().B) {
+        if (!ca.GetBasicConstraints().Flag) {
           status[0] |= 1024;
           if (certStatus != null) certStatus[index] |= 8;
         }
@@ -316,12 +316,12 @@ internal sealed class CertificateChainValidator {
     if (response.certStatus == 1) {
       if (!String.IsNullOrEmpty(validationDate)) {
         DateTime checkDate = DateValue.ParseUniversal(validationDate);
-        DateTime revocationDate = DateValue.ParseExactCore(response.revokedInfo.D, new string[] {"yyyyMMddHHmmss"}, true);
+        DateTime revocationDate = DateValue.ParseExactCore(response.revokedInfo.revocationTime, new string[] {"yyyyMMddHHmmss"}, true);
         if (revocationDate.CompareTo(checkDate) > 0) {
           return;
         }
       }
-      throw new CryptoException(900, "The certificate was revoked. The revocation date is: " + response.revokedInfo.D + ". Reason: " + response.revokedInfo.B.ToString());
+      throw new CryptoException(900, "The certificate was revoked. The revocation date is: " + response.revokedInfo.revocationTime + ". Reason: " + response.revokedInfo.revocationReason.ToString());
     } else if (response.certStatus == 2) {
       throw new CryptoException(280, "Unknown certificate");
     }
@@ -553,7 +553,7 @@ internal sealed class CertificateChainValidator {
 
   public void DelegateRevocationFetch(Certificate4 certificate, Certificate4 issuer, string kind, string url, System.Collections.Generic.List<string> headers, byte[] body, System.Collections.Generic.List<byte[]> results) {
     if (revocationFetcher != null) {
-      revocationFetcher.o(certificate, issuer, kind, url, headers, body, results);
+      revocationFetcher.Send(certificate, issuer, kind, url, headers, body, results);
     }
   }
 

@@ -527,5 +527,11 @@ namespace CloudStorage2
 			}
 			return moved.o() > 0;
 		}
+
+		/// <summary>The short name the signer uses for GetActiveKey.</summary>
+		public KeyStore oY()
+		{
+			return GetActiveKey();
+		}
 	}
 }

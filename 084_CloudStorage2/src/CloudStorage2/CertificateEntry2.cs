@@ -12,7 +12,7 @@ namespace CloudStorage2
         {
             Structure = structure;
             Certificate = new KeyStore();
-            CertificateIssuer.LoadPublicKeyInto(Certificate, Structure.Certificate.TbsCertificate.SubjectPublicKeyInfo);
+            CertificateIssuer.LoadPublicKeyInto(Certificate, Structure.Certificate.SignedData.SignerSet);
         }
 
         public CertificateEntry2(byte[] data)
@@ -22,7 +22,7 @@ namespace CloudStorage2
             // Decoding happens before the key is loaded, so malformed data throws before the
             // KeyStore is filled.
             Structure.Decode(data);
-            CertificateIssuer.LoadPublicKeyInto(Certificate, Structure.Certificate.TbsCertificate.SubjectPublicKeyInfo);
+            CertificateIssuer.LoadPublicKeyInto(Certificate, Structure.Certificate.SignedData.SignerSet);
         }
 
         public byte[] GetEncoded()

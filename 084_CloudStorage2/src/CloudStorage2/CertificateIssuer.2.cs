@@ -7,7 +7,6 @@ namespace CloudStorage2
 {
   internal sealed partial class CertificateIssuer
   {
-    public static int Counter;
 
 
 
@@ -37,37 +36,37 @@ namespace CloudStorage2
 
 
       VersionInteger2 vp = new VersionInteger2();
-      vp.Q = 2;
+      vp.value = 2;
       SignedContentInfo result = new SignedContentInfo();
-      result.SignedData.A.o = vp;
-	  result.SignedData.izn.content = new BigNumber4(1, StringUtil.tf(serialNumber)).T();
+      result.SignedData.ExplicitVersion.Inner = vp;
+	  result.SignedData.DigestAlgorithms.content = new BigNumber4(1, StringUtil.tf(serialNumber)).T();
 	  if (issuerkey == null)
-	    result.SignedData.B.A = CreateOctetString(subject);
+	    result.SignedData.CertificateSet.innerSequence = CreateOctetString(subject);
 	  else
 	  {
 	    SignedContentInfo caCert = new SignedContentInfo();
 	    caCert.Decode(issuerkey.GetRawData());
-	    result.SignedData.B.A = caCert.SignedData.H.A;
+	    result.SignedData.CertificateSet.innerSequence = caCert.SignedData.CrlSet.innerSequence;
 	  }
 	  int[] remainingdays = new int[1];
-	  result.SignedData.izp.L.Text = FormatAsn1Time(DateTime.UtcNow.AddDays(startOffsetDays), remainingdays);
-	  result.SignedData.izp.L.tagNumber = remainingdays[0];
-	  result.SignedData.izp.k.Text = FormatAsn1Time(DateTime.UtcNow.AddDays(startOffsetDays).AddDays(validityDays), remainingdays);
-	  result.SignedData.izp.k.tagNumber = remainingdays[0];
-	  result.SignedData.H.A = CreateOctetString(subject);
+	  result.SignedData.Certificates.First.Text = FormatAsn1Time(DateTime.UtcNow.AddDays(startOffsetDays), remainingdays);
+	  result.SignedData.Certificates.First.tagNumber = remainingdays[0];
+	  result.SignedData.Certificates.Second.Text = FormatAsn1Time(DateTime.UtcNow.AddDays(startOffsetDays).AddDays(validityDays), remainingdays);
+	  result.SignedData.Certificates.Second.tagNumber = remainingdays[0];
+	  result.SignedData.CrlSet.innerSequence = CreateOctetString(subject);
 	  byte[] signature = null;
-      result.SignedData.izq = BuildPublicKeyInfo(cert);
-      result.SignedData.izo.D.f = sOID;
+      result.SignedData.SignerSet = BuildPublicKeyInfo(cert);
+      result.SignedData.EncapContent.algorithmIdentifier.oid = sOID;
       
       if (extensions != null && extensions.Count > 0) {
 		
-		result.SignedData.y.constructed = true;
+		result.SignedData.SignersTagged.constructed = true;
 		Extensions v4Ext = new Extensions();
 		for (int i = 0; i < extensions.Count; i++) {
 		  Envelope ext = (Envelope)extensions[i];
 		  string extOID = ext.GetName(); 
 		  Extension2 ex_2 = new Extension2();
-		  ex_2.Identifier.f = extOID;
+		  ex_2.Identifier.oid = extOID;
 		  ex_2.Value.content = ext.GetData();
 
 		  if (ext.IsFlagged()) {
@@ -78,11 +77,11 @@ namespace CloudStorage2
 
 		  v4Ext.AddChild(ex_2);
 		}
-		result.SignedData.y.content = v4Ext.GetEncodedBytes();
+		result.SignedData.SignersTagged.content = v4Ext.GetEncodedBytes();
       }
 
 
-      result.Encap.D.f = sOID;
+      result.Encap.algorithmIdentifier.oid = sOID;
 
       if (issuerkey != null) {
         if (issuerkey.GetKeyAlgorithmCode() == 1)
@@ -99,7 +98,7 @@ namespace CloudStorage2
 		  throw new CodecException("EdDSA issuing certificates are not supported.");
         }
       } else {
-        result.Encap.D.f = sOID;
+        result.Encap.algorithmIdentifier.oid = sOID;
         string algid = "SHA1";
         if (cert.IsRsa())
           algid = RsaSignatureHashName(sOID);
@@ -107,7 +106,7 @@ namespace CloudStorage2
           algid = EcdsaSignatureHashName(sOID);
         else if (cert.IsEdDsa()) {
           //sign ed25519 no need to specify curve parameters
-          result.Encap.o.o(false);
+          result.Encap.parametersNode.SetConstructed(false);
         }
         signature = DataSigner.SignWithKey(cert, result.SignedData.GetEncodedBytes(), algid, false, 1);
       }
@@ -124,37 +123,37 @@ namespace CloudStorage2
     public static CertificateRequest2 CreateCertificateRequest(KeyStore empty, string csr, string caname, ObjectList2 extensions)
     {
       CertificateRequest2 result = new CertificateRequest2();
-      result.Info.o.Q = 0;
-      result.Info.D.A = CreateOctetString(csr);
-      result.Info.e = BuildPublicKeyInfo(empty);
-      result.SignatureAlgorithm.D.f = SignatureOidFromHashName(caname);
+      result.Info.Version.value = 0;
+      result.Info.Subject.innerSequence = CreateOctetString(csr);
+      result.Info.PublicKey = BuildPublicKeyInfo(empty);
+      result.SignatureAlgorithm.algorithmIdentifier.oid = SignatureOidFromHashName(caname);
 	  if (extensions != null && extensions.Count > 0) {
-		result.Info.jal.constructed = true;
-        result.Info.jal.Children = extensions;
+		result.Info.Attributes.constructed = true;
+        result.Info.Attributes.Children = extensions;
       }
 
       if (empty.IsDsa())
       {
-        result.SignatureAlgorithm.D.f = "1.2.840.10040.4.3";
-        result.SignatureAlgorithm.o.o(false);
+        result.SignatureAlgorithm.algorithmIdentifier.oid = "1.2.840.10040.4.3";
+        result.SignatureAlgorithm.parametersNode.SetConstructed(false);
       }
 
       if (empty.IsEcdsa())
       {
-        result.SignatureAlgorithm.D.f = EcdsaOidForCurve(empty.EcdsaParameters.bgr);
-        result.SignatureAlgorithm.o.o(false);
+        result.SignatureAlgorithm.algorithmIdentifier.oid = EcdsaOidForCurve(empty.EcdsaParameters.bgr);
+        result.SignatureAlgorithm.parametersNode.SetConstructed(false);
 	  } else if (empty.IsEdDsa()) {
         //sign ed25519 no need to specify curve parameters
-        result.SignatureAlgorithm.D.f = empty.EdDsaParameters.R();
-		result.SignatureAlgorithm.o.o(false);
+        result.SignatureAlgorithm.algorithmIdentifier.oid = empty.EdDsaParameters.R();
+		result.SignatureAlgorithm.parametersNode.SetConstructed(false);
       }
 
       byte[] signature = null;
       string algid = "SHA1";
       if (empty.IsRsa())
-        algid = RsaSignatureHashName(result.SignatureAlgorithm.D.f);
+        algid = RsaSignatureHashName(result.SignatureAlgorithm.algorithmIdentifier.oid);
       else if (empty.IsEcdsa())
-        algid = EcdsaSignatureHashName(result.SignatureAlgorithm.D.f);
+        algid = EcdsaSignatureHashName(result.SignatureAlgorithm.algorithmIdentifier.oid);
 
       signature = DataSigner.SignWithKey(empty, result.Info.GetEncodedBytes(), algid, false, 1);
       byte[] result2 = new byte[signature.Length + 1];
@@ -190,9 +189,9 @@ namespace CloudStorage2
 		throw new CodecException(271, "Invalid CSR. " + CodecException.FormatMessage(e));
 	  }
 	  KeyStore csrObj = new KeyStore();
-      LoadPublicKeyInto(csrObj, request.Info.e);
-      string subject = EncodeBase64(request.Info.D.A);
-      ObjectList2 extensions = ToExtensionList(ParseCsrExtensions(request.Info.jal));
+      LoadPublicKeyInto(csrObj, request.Info.PublicKey);
+      string subject = EncodeBase64(request.Info.Subject.innerSequence);
+      ObjectList2 extensions = ToExtensionList(ParseCsrExtensions(request.Info.Attributes));
 
 
       try
@@ -226,7 +225,7 @@ namespace CloudStorage2
     public static bool VerifyIssuerSignature(SignedContentInfo cert, Certificate2 ca)
 	{
       AlgorithmIdentifier3 algid = new AlgorithmIdentifier3();
-      algid.Oid = cert.Encap.D.f;
+      algid.Oid = cert.Encap.algorithmIdentifier.oid;
 	  byte[] signature = StringUtil.v(cert.Signers.content, 1, cert.Signers.content.Length - 1);
 	  return CheckSignature(ca, signature, cert.SignedData.GetEncodedBytes(), algid);
     }
@@ -483,12 +482,12 @@ namespace CloudStorage2
     private static void AddCertificateBag(SafeContentsSequence2 contents, AttributeSetItem attribute, CertBagSequence certBag)
 		{
 			EncryptedContentSequence content = new EncryptedContentSequence();
-			content.contentTypeOid.f = "1.2.840.113549.1.9.22.1"; //x509Certificate
-			content.contentBytes.o = certBag;
+			content.contentTypeOid.oid = "1.2.840.113549.1.9.22.1"; //x509Certificate
+			content.contentBytes.Inner = certBag;
 
 			SafeBagSequence bag = new SafeBagSequence();
-			bag.contentTypeField.f = "1.2.840.113549.1.12.10.1.3"; //certBag
-			bag.bagValueField.o = content;
+			bag.contentTypeField.oid = "1.2.840.113549.1.12.10.1.3"; //certBag
+			bag.bagValueField.Inner = content;
 
 			if (attribute != null)
 				bag.attributesField.AddChild(attribute); //attr is optional
@@ -812,7 +811,7 @@ namespace CloudStorage2
             string part = ((string)parts[i]).ToLower(System.Globalization.CultureInfo.InvariantCulture);
             if (part.StartsWith("cn=", StringComparison.Ordinal))
             {
-              return PathComparer.i(host, StringUtil.ok(part, 3), true);
+              return WildcardMatcher.IsMatch(host, StringUtil.ok(part, 3), true);
             }
           }
           return false;
@@ -830,12 +829,12 @@ namespace CloudStorage2
             string part = ((string)parts[i]).ToLower(System.Globalization.CultureInfo.InvariantCulture);
             if (part.StartsWith("dns:", StringComparison.Ordinal))
             {
-              if (PathComparer.i(host, StringUtil.ok(part, 4), true))
+              if (WildcardMatcher.IsMatch(host, StringUtil.ok(part, 4), true))
                 return true;
             }
             else if (part.StartsWith("ip:", StringComparison.Ordinal))
             {
-              if (PathComparer.i(host, StringUtil.ok(part, 3), true))
+              if (WildcardMatcher.IsMatch(host, StringUtil.ok(part, 3), true))
                 return true;
             }
           }

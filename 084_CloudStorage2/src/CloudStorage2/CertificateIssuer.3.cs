@@ -408,13 +408,13 @@ namespace CloudStorage2 {
 				return ComputeKeyBitSize(((PublicKeyPairSequence) key).First.content);
 			} else if (key is Asn1OctetString2) {
 				IntegerTriple dsaParameters = new IntegerTriple();
-				dsaParameters.Decode(info.Algorithm.o.GetEncodedBytes());
+				dsaParameters.Decode(info.Algorithm.parametersNode.GetEncodedBytes());
 				return ComputeKeyBitSize(dsaParameters.FirstValue.content);
 			} else if (key is Asn1BitString) {
-				Asn1Element parameters = info.Algorithm.o;
+				Asn1Element parameters = info.Algorithm.parametersNode;
 				String oid;
 				if (parameters.constructed) oid = ((Asn1ObjectIdentifier) parameters).oid; else {
-					parameters = info.Algorithm.D;
+					parameters = info.Algorithm.algorithmIdentifier;
 					oid = ((Asn1ObjectIdentifier) parameters).oid;
 				}
 
@@ -423,7 +423,7 @@ namespace CloudStorage2 {
 		}
 
 		public static String GetKeyAlgorithmName(SubjectPublicKeyInfo4 info) {
-			String oid = info.Algorithm.D.oid;
+			String oid = info.Algorithm.algorithmIdentifier.oid;
 			if (oid.Equals("1.2.840.113549.1.1.1") || oid.Equals("1.2.840.113549.1.1.10")) {
 				return "RSA_RSA";
 			} else if (oid.Equals("1.2.840.10040.4.1")) {
@@ -462,7 +462,7 @@ namespace CloudStorage2 {
 			} else if (key is Asn1OctetString2) {
 				try {
 					IntegerTriple dsaParameters = new IntegerTriple();
-					dsaParameters.Decode(info.Algorithm.o.GetEncodedBytes());
+					dsaParameters.Decode(info.Algorithm.parametersNode.GetEncodedBytes());
 					BigNumber4 publicValue = new BigNumber4(1, ((Asn1OctetString2) key).content);
 					BigNumber4 prime = new BigNumber4(1, dsaParameters.FirstValue.content);
 					BigNumber4 subPrime = new BigNumber4(1, dsaParameters.SecondValue.content);
@@ -477,11 +477,11 @@ namespace CloudStorage2 {
 			} else if (key is Asn1BitString) {
 				try {
 					String oid = "";
-					Asn1Element parameters = info.Algorithm.o;
+					Asn1Element parameters = info.Algorithm.parametersNode;
 
 					if (parameters.constructed) oid = ((Asn1ObjectIdentifier) parameters).oid;
 					else {
-						parameters = info.Algorithm.D;
+						parameters = info.Algorithm.algorithmIdentifier;
 						oid = ((Asn1ObjectIdentifier) parameters).oid;
 					}
 					int curve = EcParams.R(oid);
@@ -741,8 +741,8 @@ namespace CloudStorage2 {
 				reader.SkipElements(1);
 				byte[] signedBytes = StringUtil.v(info, 0, reader.GetPosition());
 				CryptoEngine engine = new CryptoEngine();
-				object keyParameters = ToPublicParameters(csr.Info.e);
-				String hashName = HashNameFromOid(csr.SignatureAlgorithm.D.oid);
+				object keyParameters = ToPublicParameters(csr.Info.PublicKey);
+				String hashName = HashNameFromOid(csr.SignatureAlgorithm.algorithmIdentifier.oid);
 				byte[] hash = CryptoEngine.ComputeHash(hashName, signedBytes);
 				if (keyParameters is RSAParameters) {
 					engine.InitializeRsa((RSAParameters)keyParameters);
@@ -757,19 +757,19 @@ namespace CloudStorage2 {
 				throw new CodecException(0, "Failed to verify CSR signature. (Error: " + CodecException.FormatMessage(ex) + ")");
 			}
 
-			certificate = new Certificate2(StringUtil.fd(PublicKeyToPem(csr.Info.e)));
+			certificate = new Certificate2(StringUtil.fd(PublicKeyToPem(csr.Info.PublicKey)));
 			certificate.GetCertData().Wp(true);
-			certificate.GetCertData().WW((csr.Info.o.Q.ToString() ?? ""));
-			certificate.GetCertData().o(SignatureNameFromOid(csr.SignatureAlgorithm.D.oid));
-			certificate.GetCertData().f(EncodeBase64(csr.Info.D.A));
-			certificate.GetCertData().D(EncodeBase64Wrapped(csr.Info.D.A, true));
-			ObjectList2 extensions = ToExtensionList(ParseCsrExtensions(csr.Info.jal));
+			certificate.GetCertData().WW((csr.Info.Version.value.ToString() ?? ""));
+			certificate.GetCertData().o(SignatureNameFromOid(csr.SignatureAlgorithm.algorithmIdentifier.oid));
+			certificate.GetCertData().f(EncodeBase64(csr.Info.Subject.innerSequence));
+			certificate.GetCertData().D(EncodeBase64Wrapped(csr.Info.Subject.innerSequence, true));
+			ObjectList2 extensions = ToExtensionList(ParseCsrExtensions(csr.Info.Attributes));
 			certificate.GetCertData().J(extensions);
 			if (description != null && description.Length > 0) {
-				string text = "Certificate Request:\n    Data:\n        Version: {0} (0x{1})\n        Subject: {2}\n        Subject Public Key Info:\n            Public Key Algorithm: {3}\n                Public-Key: ({4} bit)\n" + DescribePublicKey(csr.Info.e, "                ", 16, "\n") + "        Attributes:\n" + FormatExtensions("        ", extensions) + FormatCsrAttributes("        ", csr.Info.jal) + "    Signature Algorithm: {5}\n" + FormatHex(csr.SignatureValue.content, "         ", ":", false, 16, "\n");
-				description[0] = text.Replace("{0}", certificate.GetPublicKeyHash()).Replace("{1}", StringUtil.fU(csr.Info.o.Q)).Replace("{2}", certificate.GetSubjectName())
-					.Replace("{3}", certificate.GetKeyAlgorithmName() + " (" + csr.Info.e.Algorithm.D.oid + ")").Replace("{4}", certificate.GetKeySize().ToString() ?? "")
-					.Replace("{5}", certificate.GetSerialNumber() + " (" + csr.SignatureAlgorithm.D.oid + ")");
+				string text = "Certificate Request:\n    Data:\n        Version: {0} (0x{1})\n        Subject: {2}\n        Subject Public Key Info:\n            Public Key Algorithm: {3}\n                Public-Key: ({4} bit)\n" + DescribePublicKey(csr.Info.PublicKey, "                ", 16, "\n") + "        Attributes:\n" + FormatExtensions("        ", extensions) + FormatCsrAttributes("        ", csr.Info.Attributes) + "    Signature Algorithm: {5}\n" + FormatHex(csr.SignatureValue.content, "         ", ":", false, 16, "\n");
+				description[0] = text.Replace("{0}", certificate.GetPublicKeyHash()).Replace("{1}", StringUtil.fU(csr.Info.Version.value)).Replace("{2}", certificate.GetSubjectName())
+					.Replace("{3}", certificate.GetKeyAlgorithmName() + " (" + csr.Info.PublicKey.Algorithm.algorithmIdentifier.oid + ")").Replace("{4}", certificate.GetKeySize().ToString() ?? "")
+					.Replace("{5}", certificate.GetSerialNumber() + " (" + csr.SignatureAlgorithm.algorithmIdentifier.oid + ")");
 			}
 
 			return certificate;

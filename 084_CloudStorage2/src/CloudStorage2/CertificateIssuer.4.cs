@@ -51,7 +51,7 @@ namespace CloudStorage2
 				try
 				{
 					IntegerTriple dsaParams = new IntegerTriple();
-					dsaParams.Decode(keyInfo.Algorithm.o.S());
+					dsaParams.Decode(keyInfo.Algorithm.parametersNode.GetEncodedBytes());
 					builder.Append(indent + "pub:\n");
 					builder.Append(FormatHex(((Asn1OctetString2)key).content, indent + "    ", ":", false, bytesPerLine, lineEnd));
 					builder.Append(indent + "P:\n");
@@ -92,7 +92,7 @@ namespace CloudStorage2
 				try
 				{
 					IntegerTriple dsaParams = new IntegerTriple();
-					dsaParams.Decode(keyInfo.Algorithm.o.S());
+					dsaParams.Decode(keyInfo.Algorithm.parametersNode.GetEncodedBytes());
 					return new System.Security.Cryptography.DSAParameters(){Y = ((Asn1OctetString2)key).content, P = dsaParams.FirstValue.content, Q = dsaParams.SecondValue.content, G = dsaParams.ThirdValue.content};
 				}
 				catch (Exception)

@@ -23,16 +23,16 @@ namespace CloudStorage2
                 rounds = 16;
             }
 
-            if (yaS.tt(password))
+            if (StringUtil.tt(password))
             {
                 cipher = "none";
                 kdfName = "none";
             }
-            else if (yaS.tt(cipher))
+            else if (StringUtil.tt(cipher))
             {
                 cipher = "aes256-cbc";
             }
-            else if (!yaS.op(cipher, "aes256-cbc"))
+            else if (!StringUtil.op(cipher, "aes256-cbc"))
             {
                 throw new CodecException(283, "Cannot encode certificate: unsupported encryption algorithm " + cipher);
             }
@@ -49,7 +49,7 @@ namespace CloudStorage2
             try
             {
                 // The KDF options (uint32 flag, string salt, uint32 rounds) and the cipher’s IV must be generated and stored in the private keyfile
-                if (yaS.op(kdfName, "bcrypt"))
+                if (StringUtil.op(kdfName, "bcrypt"))
                 {
                     byte[] salt = CryptoEngine.GenerateRandomBytes(16);
                     CertificateIssuer.DeriveBcryptKey(password, kdfName, salt, rounds, cipherKey, cipherIv);
@@ -60,7 +60,7 @@ namespace CloudStorage2
 
                     output.WriteLengthPrefixed(kdfOptions.ToArray());
                 }
-                else if (yaS.op(kdfName, "none"))
+                else if (StringUtil.op(kdfName, "none"))
                 {
                     output.WriteString(string.Empty);
                 }
@@ -180,7 +180,7 @@ namespace CloudStorage2
 
                 privateBlob.WriteBytes(padding);
                 byte[] data = privateBlob.ToArray();
-                if (yaS.op(cipher, "aes256-cbc"))
+                if (StringUtil.op(cipher, "aes256-cbc"))
                 {
                     // encrypt using all the 48 derived bytes
                     CryptoEngine engine = new CryptoEngine();
@@ -208,7 +208,7 @@ namespace CloudStorage2
         public static void DeriveBcryptKey(string password, string kdfName, byte[] salt, int rounds, byte[] key, byte[] iv)
         {
             // https://cvsweb.openbsd.org/cgi-bin/cvsweb/~checkout~/src/usr.bin/ssh/PROTOCOL.key
-            if (yaS.op(kdfName, "bcrypt"))
+            if (StringUtil.op(kdfName, "bcrypt"))
             {
                 if (CryptoProviderBase.useFipsCompliant)
                 {
@@ -224,7 +224,7 @@ namespace CloudStorage2
                 int totalLength = remaining;
                 CryptoEngine sha = new CryptoEngine();
                 sha.InitializeHash("sha512");
-                byte[] passwordBytes = yaS.fS(password);
+                byte[] passwordBytes = StringUtil.fS(password);
                 byte[] passwordHash = sha.HashBytes(passwordBytes);
                 byte[] countSalt = new byte[salt.Length + 4]; // salt + counter
                 NetHelpers.CopyBytes(salt, 0, countSalt, 0, salt.Length);
@@ -427,7 +427,7 @@ namespace CloudStorage2
                 string argonSalt = field[1];
                 try
                 {
-                    argonOutput = CryptoEngine.DeriveArgon2(CryptoEngine.ParseArgon2Type(kdf), yaS.fS(passphrase), yaS.fL(argonSalt), int.Parse(passes), int.Parse(memory), int.Parse(parallelism), 80);
+                    argonOutput = CryptoEngine.DeriveArgon2(CryptoEngine.ParseArgon2Type(kdf), StringUtil.fS(passphrase), StringUtil.fL(argonSalt), int.Parse(passes), int.Parse(memory), int.Parse(parallelism), 80);
                 }
                 catch (Exception)
                 {
@@ -451,8 +451,8 @@ namespace CloudStorage2
             }
 
             string mac = field[1];
-            byte[] privateBlob = CertificateIssuer.EnsureUnsignedBytes(yaS.fS(privateText));
-            byte[] publicBlob = CertificateIssuer.EnsureUnsignedBytes(yaS.fS(publicText));
+            byte[] privateBlob = CertificateIssuer.EnsureUnsignedBytes(StringUtil.fS(privateText));
+            byte[] publicBlob = CertificateIssuer.EnsureUnsignedBytes(StringUtil.fS(publicText));
             byte[] macKey;
             if (encryption.Equals("aes256-cbc"))
             {
@@ -470,7 +470,7 @@ namespace CloudStorage2
                     }
                     else
                     {
-                        byte[] passphraseBytes = yaS.fS(passphrase);
+                        byte[] passphraseBytes = StringUtil.fS(passphrase);
                         CryptoEngine sha = new CryptoEngine();
                         sha.InitializeHash("SHA1");
                         sha.UpdateHashRange(new byte[4], 0, 4, false);
@@ -481,7 +481,7 @@ namespace CloudStorage2
                         sha.UpdateHash(passphraseBytes, true);
                         NetHelpers.CopyBytes(sha.GetHashResult(), 0, aesKey, 20, 12);
                         sha.FinalizeProvider();
-                        sha.UpdateHash(yaS.fS("putty-private-key-file-mac-key"), false);
+                        sha.UpdateHash(StringUtil.fS("putty-private-key-file-mac-key"), false);
                         sha.UpdateHash(passphraseBytes, true);
                         macKey = sha.GetHashResult();
                     }
@@ -506,7 +506,7 @@ namespace CloudStorage2
                 }
                 else
                 {
-                    macKey = CryptoEngine.ComputeHash("sha1", yaS.fS("putty-private-key-file-mac-key"));
+                    macKey = CryptoEngine.ComputeHash("sha1", StringUtil.fS("putty-private-key-file-mac-key"));
                 }
             }
 
@@ -516,11 +516,11 @@ namespace CloudStorage2
             macData.WriteString(comment);
             macData.WriteLengthPrefixed(publicBlob);
             macData.WriteLengthPrefixed(privateBlob);
-            string computedMac = yaS.fc(CryptoEngine.ComputeHmac(
+            string computedMac = StringUtil.fc(CryptoEngine.ComputeHmac(
                 version == 3 ? "hmacsha256" : "hmacsha1",
                 macKey,
                 macData.ToArray()));
-            if (!yaS.op(mac, computedMac))
+            if (!StringUtil.op(mac, computedMac))
             {
                 if (encryption.Equals("aes256-cbc"))
                 {
@@ -546,7 +546,7 @@ namespace CloudStorage2
                 throw new CodecException(ex, 271, message);
             }
 
-            if (yaS.op(keyTypeName, "ssh-rsa"))
+            if (StringUtil.op(keyTypeName, "ssh-rsa"))
             {
                 key.keyType = 1;
                 try
@@ -563,7 +563,7 @@ namespace CloudStorage2
                     throw new CodecException(280, CertificateIssuer.BadPasswordMessage);
                 }
             }
-            else if (yaS.op(keyTypeName, "ssh-dss"))
+            else if (StringUtil.op(keyTypeName, "ssh-dss"))
             {
                 key.keyType = 2;
                 try
@@ -579,7 +579,7 @@ namespace CloudStorage2
                     throw new CodecException(280, CertificateIssuer.BadPasswordMessage);
                 }
             }
-            else if (yaS.op(keyTypeName, "ssh-ed25519") || yaS.op(keyTypeName, "ssh-ed448"))
+            else if (StringUtil.op(keyTypeName, "ssh-ed25519") || StringUtil.op(keyTypeName, "ssh-ed448"))
             {
                 key.keyType = 4;
                 byte[] privateBytes, publicBytes;
@@ -593,11 +593,11 @@ namespace CloudStorage2
                     throw new CodecException(280, CertificateIssuer.BadPasswordMessage);
                 }
 
-                key.EdDsaParameters.bgr = yaS.op(keyTypeName, "ssh-ed25519") ? 3 : 4;
+                key.EdDsaParameters.bgr = StringUtil.op(keyTypeName, "ssh-ed25519") ? 3 : 4;
                 key.EdDsaParameters.bgq = publicBytes;
                 key.EdDsaParameters.x = privateBytes;
             }
-            else if (yaS.op(keyTypeName, "ecdsa-sha2-" + "nistp256") || yaS.op(keyTypeName, "ecdsa-sha2-" + "nistp384") || yaS.op(keyTypeName, "ecdsa-sha2-" + "nistp521"))
+            else if (StringUtil.op(keyTypeName, "ecdsa-sha2-" + "nistp256") || StringUtil.op(keyTypeName, "ecdsa-sha2-" + "nistp384") || StringUtil.op(keyTypeName, "ecdsa-sha2-" + "nistp521"))
             {
                 key.keyType = 3;
                 try
@@ -630,8 +630,8 @@ namespace CloudStorage2
                 return position;
             }
 
-            field[0] = yaS.W(line[0], 0, colon).Trim();
-            field[1] = yaS.ok(line[0], colon + 1).Trim();
+            field[0] = StringUtil.W(line[0], 0, colon).Trim();
+            field[1] = StringUtil.ok(line[0], colon + 1).Trim();
             return position;
         }
 
@@ -736,22 +736,22 @@ namespace CloudStorage2
                     }
                     else if ("x".Equals(name))
                     {
-                        key.EcdsaParameters.bgo = yaS.Z(value);
+                        key.EcdsaParameters.bgo = StringUtil.Z(value);
                     }
                     else if ("y".Equals(name))
                     {
-                        key.EcdsaParameters.U = yaS.Z(value);
+                        key.EcdsaParameters.U = StringUtil.Z(value);
                     }
                     else if ("d".Equals(name))
                     {
-                        key.EcdsaParameters.bgn = yaS.Z(value);
+                        key.EcdsaParameters.bgn = StringUtil.Z(value);
                     }
                 }
 
                 if (key.keyType == 1)
                 {
                     // RSA key.
-                    byte[] bytes = yaS.Z(value);
+                    byte[] bytes = StringUtil.Z(value);
                     if ("n".Equals(name))
                     {
                         key.RsaParameters.Modulus = bytes;
@@ -814,11 +814,11 @@ namespace CloudStorage2
                     }
                     else if ("x".Equals(name))
                     {
-                        key.EdDsaParameters.bgq = yaS.Z(value);
+                        key.EdDsaParameters.bgq = StringUtil.Z(value);
                     }
                     else if ("d".Equals(name))
                     {
-                        key.EdDsaParameters.x = yaS.Z(value);
+                        key.EdDsaParameters.x = StringUtil.Z(value);
                     }
                 }
 
@@ -844,11 +844,11 @@ namespace CloudStorage2
             if (NetHelpers.SyncContains(key.metadata, "JWK_" + 1.ToString() + "_x5c"))
             {
                 string chainText = (string)NetHelpers.SyncGet(key.metadata, "JWK_" + 1.ToString() + "_x5c");
-                chainText = yaS.t(chainText, new char[] { '[', ']', '"', '\r', '\n' });
-                string[] chain = yaS.i(chainText, ",", true);
+                chainText = StringUtil.t(chainText, new char[] { '[', ']', '"', '\r', '\n' });
+                string[] chain = StringUtil.i(chainText, ",", true);
                 for (int c = 0; c < chain.Length; c++)
                 {
-                    chain[c] = "-----BEGIN CERTIFICATE-----\r\n" + yaS.t(chain[c], new char[] { ' ', '"' }) + "\r\n-----END CERTIFICATE-----";
+                    chain[c] = "-----BEGIN CERTIFICATE-----\r\n" + StringUtil.t(chain[c], new char[] { ' ', '"' }) + "\r\n-----END CERTIFICATE-----";
                 }
 
                 NetHelpers.SyncSet(key.metadata, "JWK-CertChain", chain);
@@ -862,13 +862,13 @@ namespace CloudStorage2
             if (NetHelpers.SyncContains(key.metadata, "JWK_" + 3.ToString() + "_nbf"))
             {
                 string notBefore = (string)NetHelpers.SyncGet(key.metadata, "JWK_" + 3.ToString() + "_nbf");
-                NetHelpers.SyncSet(key.metadata, "JWK-NotBefore", new FlexibleDateTime(yaS.fI(notBefore) * 1000L).FormatWithZone("dd-MMM-yyyy HH:mm:ss"));
+                NetHelpers.SyncSet(key.metadata, "JWK-NotBefore", new FlexibleDateTime(StringUtil.fI(notBefore) * 1000L).FormatWithZone("dd-MMM-yyyy HH:mm:ss"));
             }
 
             if (NetHelpers.SyncContains(key.metadata, "JWK_" + 3.ToString() + "_exp"))
             {
                 string notAfter = (string)NetHelpers.SyncGet(key.metadata, "JWK_" + 3.ToString() + "_exp");
-                NetHelpers.SyncSet(key.metadata, "JWK-NotAfter", new FlexibleDateTime(yaS.fI(notAfter) * 1000L).FormatWithZone("dd-MMM-yyyy HH:mm:ss"));
+                NetHelpers.SyncSet(key.metadata, "JWK-NotAfter", new FlexibleDateTime(StringUtil.fI(notAfter) * 1000L).FormatWithZone("dd-MMM-yyyy HH:mm:ss"));
             }
         }
 
@@ -1134,13 +1134,13 @@ namespace CloudStorage2
                 int space = line.IndexOf(' ');
                 int start = space + 1;
                 space = line.IndexOf(' ', start);
-                if (space > 0 && yaS.W(line, space + 1, line.Length).Trim().Length > 0)
+                if (space > 0 && StringUtil.W(line, space + 1, line.Length).Trim().Length > 0)
                 {
-                    NetHelpers.SyncSet(key.metadata, "Comment", yaS.W(line, space + 1, line.Length).Trim());
+                    NetHelpers.SyncSet(key.metadata, "Comment", StringUtil.W(line, space + 1, line.Length).Trim());
                 }
 
-                line = yaS.W(line, start, space > 0 ? space : line.Length);
-                CertificateIssuer.ParseSshPublicKeyBlob(key, yaS.fd(line));
+                line = StringUtil.W(line, start, space > 0 ? space : line.Length);
+                CertificateIssuer.ParseSshPublicKeyBlob(key, StringUtil.fd(line));
             }
             else
             {
@@ -1164,7 +1164,7 @@ namespace CloudStorage2
                 throw new CodecException(ex, 271, message);
             }
 
-            if (yaS.op(keyTypeName, "ssh-rsa"))
+            if (StringUtil.op(keyTypeName, "ssh-rsa"))
             {
                 try
                 {
@@ -1178,7 +1178,7 @@ namespace CloudStorage2
                     throw new CodecException(280, message);
                 }
             }
-            else if (yaS.op(keyTypeName, "ssh-dss"))
+            else if (StringUtil.op(keyTypeName, "ssh-dss"))
             {
                 try
                 {
@@ -1208,10 +1208,10 @@ namespace CloudStorage2
                     throw new CodecException(280, message);
                 }
             }
-            else if (yaS.op(keyTypeName, "ssh-ed25519") || yaS.op(keyTypeName, "ssh-ed448"))
+            else if (StringUtil.op(keyTypeName, "ssh-ed25519") || StringUtil.op(keyTypeName, "ssh-ed448"))
             {
                 key.keyType = 4;
-                key.EdDsaParameters.bgr = yaS.op(keyTypeName, "ssh-ed25519") ? 3 : 4;
+                key.EdDsaParameters.bgr = StringUtil.op(keyTypeName, "ssh-ed25519") ? 3 : 4;
                 key.EdDsaParameters.bgq = reader.ReadLengthPrefixed();
                 key.EdDsaParameters.x = null;
             }

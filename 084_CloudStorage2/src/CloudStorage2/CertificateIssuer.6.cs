@@ -651,7 +651,7 @@ namespace CloudStorage2
             {
                 if ((g.HasPkcs12Source()) && (j))
                 {
-                    return EncodePfx(g.SelectedCertificate().Structure.S, k, g.GetActiveKey(), null, q, u);
+                    return EncodePfx(g.SelectedCertificate().Structure.Certificate, k, g.GetActiveKey(), null, q, u);
                 }
                 else if (g.CertificateRawData().Length > 0)
                 {
@@ -672,7 +672,7 @@ namespace CloudStorage2
             {
                 if (g.HasPkcs12Source())
                 {
-                    return EncodePfx(g.SelectedCertificate().Structure.S, k, g.GetActiveKey(), null, q, u);
+                    return EncodePfx(g.SelectedCertificate().Structure.Certificate, k, g.GetActiveKey(), null, q, u);
                 }
                 else if (g.HasKey())
                 {
@@ -680,7 +680,7 @@ namespace CloudStorage2
                     // PFX can still be built. If the key lacks its required values, only that
                     // certificate is exported.
                     string fakeCertSubject = (string)NetHelpers.SyncGet(p, "FakeCertSubject");
-                    yMt cert = CreateSelfSignedCertificate(g.GetActiveKey(), fakeCertSubject);
+                    SignedContentInfo cert = CreateSelfSignedCertificate(g.GetActiveKey(), fakeCertSubject);
                     if (!g.GetActiveKey().HasRequiredValues())
                     {
                         return EncodePfx(cert, k, null, null, q, u);
@@ -689,7 +689,7 @@ namespace CloudStorage2
                 }
                 else if (g.HasCertificate())
                 {
-                    return EncodePfx(g.SelectedCertificate().Structure.S, k, null, null, q, u);
+                    return EncodePfx(g.SelectedCertificate().Structure.Certificate, k, null, null, q, u);
                 }
             }
             else if (h.Equals("P7B"))
@@ -707,7 +707,7 @@ namespace CloudStorage2
                     // P7B
                     EncapsulatedContentInfo signedData = Pkcs7Store2.NewSignedData();
                     Pkcs7Store2.AppendCertificate(signedData, g.CertificateRawData());
-                    return signedData.S();
+                    return signedData.GetEncodedBytes();
                 }
             }
             else if (h.Equals("X509"))

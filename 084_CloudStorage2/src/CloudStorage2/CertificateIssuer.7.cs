@@ -16,7 +16,7 @@ namespace CloudStorage2 {
 			for (var i = 0; i < nodes.Count; i++) {
 				if (nodes[i] == null) continue;
 				var n = (ExtendedCertificateOrCertificate)nodes[i];
-				var cn = EncodeBase64(n.Certificate.v.H.A); // subject
+				var cn = EncodeBase64(n.Certificate.SignedData.CrlSet.innerSequence); // subject
 				if ((subject == null) || (subject.Length == 0) || subject.Equals("*")) return i; // return first object if no criteria
 				// An exact match, on the raw or the normalized distinguished name, wins at once,
 				// even if an earlier entry already matched partially.
@@ -539,7 +539,7 @@ namespace CloudStorage2 {
 				// with the same password and parsed again. ParseKeyData resets tps, so the
 				// separate entries are replaced by the single PFX entry.
 				if ((pemHeadStrings.Count == 2) && (c != null) && (privk != null)) {
-					var pfx = EncodePfx(c.Structure.S, password, privk, null, "2.16.840.1.101.3.4.1.42", "2.16.840.1.101.3.4.1.42");
+					var pfx = EncodePfx(c.Structure.Certificate, password, privk, null, "2.16.840.1.101.3.4.1.42", "2.16.840.1.101.3.4.1.42");
 					ParseKeyData(tps, pfx, password);
 					if (detectType != null) detectType[0] = isfile ? 7 : 6;
 				} else if ((c != null) && (privk != null)) {
@@ -942,12 +942,12 @@ namespace CloudStorage2 {
 		/// only if they are byte-identical. A match is removed from yx before it is returned.
 		/// </summary>
 		private static ExtendedCertificateOrCertificate FindChainNeighbor(ExtendedCertificateOrCertificate qj, ObjectList2 yx, bool upward) {
-			var md = EncodeBase64(qj.Certificate.v.H.A); // the subject
-			var mb = EncodeBase64(qj.Certificate.v.B.A); // the issuer
+			var md = EncodeBase64(qj.Certificate.SignedData.CrlSet.innerSequence); // the subject
+			var mb = EncodeBase64(qj.Certificate.SignedData.CertificateSet.innerSequence); // the issuer
 			if (upward) {
 				for (var i = 0; i < yx.Count; i++) {
 					var mij = (ExtendedCertificateOrCertificate)yx[i];
-					var mik = EncodeBase64(mij.Certificate.v.H.A); // the supplied subject
+					var mik = EncodeBase64(mij.Certificate.SignedData.CrlSet.innerSequence); // the supplied subject
 					if (mb.Equals(mik)) {
 						yx.RemoveAt(i);
 						return mij;
@@ -956,7 +956,7 @@ namespace CloudStorage2 {
 			} else {
 				for (var i = 0; i < yx.Count; i++) {
 					var mij = (ExtendedCertificateOrCertificate)yx[i];
-					var mik = EncodeBase64(mij.Certificate.v.B.A); // the supplied issuer
+					var mik = EncodeBase64(mij.Certificate.SignedData.CertificateSet.innerSequence); // the supplied issuer
 					if (md.Equals(mik)) {
 						yx.RemoveAt(i);
 						return mij;

@@ -5,6 +5,56 @@ namespace CloudStorage2
 {
 	internal sealed partial class CertificateIssuer
 	{
+		/// <summary>
+		/// Configures a CertificateValidator from the arguments and awaits its verification of the
+		/// certificate; certificates and keys receive its texts. Options bits 1 and 2 are
+		/// exclusive, as are bits 4 and 8, and the lower bit wins (15 maps to 256 | 1024).
+		/// </summary>
+		public static async System.Threading.Tasks.Task<uint> LoadKeyWithOptionsAsync(Certificate2 source, string path, string password, string subject, string friendlyName, int keyFlags, string[] certificates, string[] keys, int options, bool persist, string label)
+		{
+			int mappedFlags = 0;
+			if ((options & 1) != 0)
+				mappedFlags |= 256;
+			else if ((options & 2) != 0)
+				mappedFlags |= 512;
+			if ((options & 4) != 0)
+				mappedFlags |= 1024;
+			else if ((options & 8) != 0)
+				mappedFlags |= 2048;
+			CertificateValidator importer = new CertificateValidator();
+			importer.SetIntermediateStorePath(path);
+			importer.SetTrustedStorePath(password);
+			importer.SetExcludedNames(subject);
+			importer.SetSystemStoreName(friendlyName);
+			importer.SetValidationFlags(keyFlags);
+			importer.SetRevocationMode(mappedFlags);
+			importer.SetIncludeSystemStore(persist);
+			importer.SetApplicationPolicy(label);
+			importer.SetUseNativeVerifier(CryptoProviderBase.usePlatformSecurity);
+			return await importer.VerifyCertificateAsync(source, certificates, keys);
+		}
+
+		/// <summary>LoadKeyWithOptionsAsync with no subject or label and the store included.</summary>
+		public static System.Threading.Tasks.Task<uint> LoadKeyWithIndexAsync(Certificate2 source, string path, string password, string name, int flags, string[] certificates, string[] keys, int options)
+		{
+			return LoadKeyWithOptionsAsync(source, path, password, "", name, flags, certificates, keys, options, true, "");
+		}
+
+		private sealed partial class ConvertStateMachine
+		{
+			public int State;
+			public AsyncTaskMethodBuilder<uint> Builder;
+			public Certificate2 Source;
+			public string Input;
+			public string Password;
+			public string Alias;
+			public int Flags;
+			public string[] Certificates;
+			public string[] Extras;
+			private uint Result;
+			private TaskAwaiter<uint> Awaiter;
+		}
+
 		private sealed partial class ConvertStateMachine : IAsyncStateMachine
 		{
 			/// <summary>

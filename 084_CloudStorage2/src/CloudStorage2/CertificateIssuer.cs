@@ -810,7 +810,7 @@ namespace CloudStorage2 {
         /// </summary>
         private static TbsCertificate3 BuildRsaKeyInfo(System.Security.Cryptography.RSAParameters parameters) {
             RsaPrivateKey2 privateKey = new RsaPrivateKey2();
-            privateKey.Version.Number = 0;
+            privateKey.Version.value = 0;
             privateKey.Modulus.content = PrependZeroByteIfNeeded(parameters.Modulus);
             privateKey.PublicExponent.content = PrependZeroByteIfNeeded(parameters.Exponent);
             privateKey.PrivateExponent.content = PrependZeroByteIfNeeded(parameters.D);
@@ -821,8 +821,8 @@ namespace CloudStorage2 {
             privateKey.Coefficient.content = PrependZeroByteIfNeeded(parameters.InverseQ);
             privateKey.OtherPrimes.constructed = false;
             TbsCertificate3 keyInfo = new TbsCertificate3();
-            keyInfo.Version.Number = 0;
-            keyInfo.SerialNumber.Algorithm.oid = "1.2.840.113549.1.1.1";
+            keyInfo.Version.value = 0;
+            keyInfo.SerialNumber.algorithmIdentifier.oid = "1.2.840.113549.1.1.1";
             keyInfo.SignatureAlgorithm.content = privateKey.GetEncodedBytes();
             keyInfo.Extensions.constructed = true;
             return keyInfo;
@@ -840,9 +840,9 @@ namespace CloudStorage2 {
             RsaInteger privateValue = new RsaInteger();
             privateValue.content = PrependZeroByteIfNeeded(parameters.X);
             TbsCertificate3 keyInfo = new TbsCertificate3();
-            keyInfo.Version.Number = 0;
-            keyInfo.SerialNumber.Algorithm.oid = "1.2.840.10040.4.1";
-            keyInfo.SerialNumber.Parameters = domain;
+            keyInfo.Version.value = 0;
+            keyInfo.SerialNumber.algorithmIdentifier.oid = "1.2.840.10040.4.1";
+            keyInfo.SerialNumber.parametersNode = domain;
             keyInfo.SignatureAlgorithm.content = privateValue.GetEncodedBytes();
             keyInfo.Extensions.constructed = true;
             return keyInfo;
@@ -850,7 +850,7 @@ namespace CloudStorage2 {
         
         private static TbsCertificate3 BuildEcKeyInfo(EcParams parameters) {
             TbsCertificate3 keyInfo = new TbsCertificate3();
-            keyInfo.Version.Number = 0;
+            keyInfo.Version.value = 0;
             // EdDSA keys wrap the raw private bytes in an OCTET STRING with absent algorithm
             // parameters. When a public value exists, the version becomes 1 and the public value
             // is appended under tag 129.
@@ -858,11 +858,11 @@ namespace CloudStorage2 {
                 AsnCodec privateKeyWriter = new AsnCodec();
                 privateKeyWriter.WriteOctetString(parameters.EdPrivateValue);
                 keyInfo.SignatureAlgorithm.content = privateKeyWriter.GetEncodedBytes();
-                keyInfo.SerialNumber.Algorithm.oid = parameters.GetCurveOid();
-                keyInfo.SerialNumber.Parameters.constructed = false;
+                keyInfo.SerialNumber.algorithmIdentifier.oid = parameters.GetCurveOid();
+                keyInfo.SerialNumber.parametersNode.constructed = false;
                 keyInfo.Extensions.constructed = false;
                 if (parameters.HasEdPublicValue()) {
-                    keyInfo.Version.Number = 1;
+                    keyInfo.Version.value = 1;
                     AsnCodec publicKeyWriter = new AsnCodec();
                     publicKeyWriter.WriteBytes(parameters.EdPublicValue, 129);
                     keyInfo.TrailingBytes = publicKeyWriter.GetEncodedBytes();
@@ -885,8 +885,8 @@ namespace CloudStorage2 {
                 keyInfo.SignatureAlgorithm.content = writer.GetEncodedBytes();
                 Asn1ObjectIdentifier curveOid = new Asn1ObjectIdentifier();
                 curveOid.oid = parameters.GetCurveOid();
-                keyInfo.SerialNumber.Algorithm.oid = "1.2.840.10045.2.1";
-                keyInfo.SerialNumber.Parameters = curveOid;
+                keyInfo.SerialNumber.algorithmIdentifier.oid = "1.2.840.10045.2.1";
+                keyInfo.SerialNumber.parametersNode = curveOid;
                 keyInfo.Extensions.constructed = true;
             }
             return keyInfo;
@@ -964,10 +964,10 @@ namespace CloudStorage2 {
             if (usePkcs12Pbe) {
                 DigestInfoSequence pbeParams = new DigestInfoSequence();
                 pbeParams.signatureBytes.content = salt;
-                pbeParams.intValue.Number = 2000;
-                encryptedKey.EncryptionAlgorithm.Algorithm.oid = keyAlgorithmOid;
-                encryptedKey.EncryptionAlgorithm.Parameters = pbeParams;
-                encryptedKey.EncryptedData.content = EncryptPkcs12(keyInfo.GetEncodedBytes(), keyAlgorithmOid, pbeParams.signatureBytes.content, pbeParams.intValue.Number, password);
+                pbeParams.intValue.value = 2000;
+                encryptedKey.Identifier.algorithmIdentifier.oid = keyAlgorithmOid;
+                encryptedKey.Identifier.parametersNode = pbeParams;
+                encryptedKey.Payload.content = EncryptPkcs12(keyInfo.GetEncodedBytes(), keyAlgorithmOid, pbeParams.signatureBytes.content, pbeParams.intValue.value, password);
             }
             else {
                 Int32 keyLength = 0;
@@ -1001,19 +1001,19 @@ namespace CloudStorage2 {
                 KeyDerivationBlock pbes2 = CreatePbes2Algorithm(keyAlgorithmOid, salt, 2000, iv);
                 AsnBuilder builder = new AsnBuilder();
                 pbes2.WriteHeader(builder);
-                encryptedKey.EncryptionAlgorithm.Algorithm.oid = "1.2.840.113549.1.5.13";
-                encryptedKey.EncryptionAlgorithm.Parameters.DecodeHeader(builder.GetEncoded());
-                encryptedKey.EncryptedData.content = EncryptWithCipherOid(keyInfo.GetEncodedBytes(), keyAlgorithmOid, cipherKey, iv);
+                encryptedKey.Identifier.algorithmIdentifier.oid = "1.2.840.113549.1.5.13";
+                encryptedKey.Identifier.parametersNode.DecodeHeader(builder.GetEncoded());
+                encryptedKey.Payload.content = EncryptWithCipherOid(keyInfo.GetEncodedBytes(), keyAlgorithmOid, cipherKey, iv);
             }
             // The localKeyId attribute ties the key bag to the leaf certificate bag, which
             // receives the same attribute. Chain certificates get none.
             AttributeSetItem localKeyId = new AttributeSetItem();
-            localKeyId.Type.oid = "1.2.840.113549.1.9.21";
+            localKeyId.versionPrimitive.oid = "1.2.840.113549.1.9.21";
             Asn1OctetString localKeyIdValue = new Asn1OctetString();
             localKeyIdValue.content = StringUtil.IntToBytes(16777216);
-            localKeyId.Values.AddChild(localKeyIdValue);
+            localKeyId.attrValues.AddChild(localKeyIdValue);
             AttributeSetItem friendlyName = new AttributeSetItem();
-            friendlyName.Type.oid = "1.2.840.113549.1.9.20";
+            friendlyName.versionPrimitive.oid = "1.2.840.113549.1.9.20";
             String friendlyNameText = "";
             // The friendly name is 18 random digits, each from NextRandomBelow(9), stored as a
             // BMPString.
@@ -1023,7 +1023,7 @@ namespace CloudStorage2 {
             Asn1Element friendlyNameValue = new Asn1Element();
             friendlyNameValue.SetTagNumber(30);
             friendlyNameValue.content = StringUtil.EncodeString(friendlyNameText, "UTF-16BE");
-            friendlyName.Values.AddChild(friendlyNameValue);
+            friendlyName.attrValues.AddChild(friendlyNameValue);
             SafeBagSequence keyBag = new SafeBagSequence();
             keyBag.contentTypeField.oid = "1.2.840.113549.1.12.10.1.2";
             keyBag.bagValueField.Inner = encryptedKey;
@@ -1061,15 +1061,15 @@ namespace CloudStorage2 {
             }
             CryptoEngine.FillRandom(salt, 0, salt.Length);
             DigestedDataContent encryptedData = new DigestedDataContent();
-            encryptedData.Header.Number = 0;
-            encryptedData.Body.ContentType.oid = "1.2.840.113549.1.7.1";
-            encryptedData.Body.EncryptionAlgorithm.Algorithm.oid = certAlgorithmOid;
+            encryptedData.Header.value = 0;
+            encryptedData.Body.firstNode.oid = "1.2.840.113549.1.7.1";
+            encryptedData.Body.secondNode.algorithmIdentifier.oid = certAlgorithmOid;
             if (usePkcs12PbeForCerts) {
                 DigestInfoSequence certPbeParams = new DigestInfoSequence();
                 certPbeParams.signatureBytes.content = salt;
-                certPbeParams.intValue.Number = 2000;
-                encryptedData.Body.EncryptionAlgorithm.Parameters = certPbeParams;
-                encryptedData.Body.EncryptedContent.content = EncryptPkcs12(certBags.GetEncodedBytes(), certAlgorithmOid, certPbeParams.signatureBytes.content, certPbeParams.intValue.Number, password);
+                certPbeParams.intValue.value = 2000;
+                encryptedData.Body.secondNode.parametersNode = certPbeParams;
+                encryptedData.Body.tagWrapper.content = EncryptPkcs12(certBags.GetEncodedBytes(), certAlgorithmOid, certPbeParams.signatureBytes.content, certPbeParams.intValue.value, password);
             }
             else {
                 Int32 certKeyLength = 0;
@@ -1100,9 +1100,9 @@ namespace CloudStorage2 {
                 KeyDerivationBlock certPbes2 = CreatePbes2Algorithm(certAlgorithmOid, salt, 2000, certIv);
                 AsnBuilder certBuilder = new AsnBuilder();
                 certPbes2.WriteHeader(certBuilder);
-                encryptedData.Body.EncryptionAlgorithm.Algorithm.oid = "1.2.840.113549.1.5.13";
-                encryptedData.Body.EncryptionAlgorithm.Parameters.DecodeHeader(certBuilder.GetEncoded());
-                encryptedData.Body.EncryptedContent.content = EncryptWithCipherOid(certBags.GetEncodedBytes(), certAlgorithmOid, certKey, certIv);
+                encryptedData.Body.secondNode.algorithmIdentifier.oid = "1.2.840.113549.1.5.13";
+                encryptedData.Body.secondNode.parametersNode.DecodeHeader(certBuilder.GetEncoded());
+                encryptedData.Body.tagWrapper.content = EncryptWithCipherOid(certBags.GetEncodedBytes(), certAlgorithmOid, certKey, certIv);
             }
             EncapsulatedContentInfo certContent = new EncapsulatedContentInfo();
             certContent.Info.oid = "1.2.840.113549.1.7.6";
@@ -1118,17 +1118,17 @@ namespace CloudStorage2 {
                 macData.SetConstructed(false);
             }
             else {
-                macData.versionField.DigestAlgorithm.Algorithm.oid = "1.3.14.3.2.26";
-                macData.versionField.DigestAlgorithm.Parameters.SetConstructed(false);
+                macData.versionField.Algorithm.algorithmIdentifier.oid = "1.3.14.3.2.26";
+                macData.versionField.Algorithm.parametersNode.SetConstructed(false);
                 salt = CryptoEngine.GenerateRandomBytes(20);
                 macData.contentField.content = salt;
-                macData.versionField.Digest.content = ComputePkcs12Mac(authSafe.GetEncodedBytes(), salt, password);
+                macData.versionField.Parameters.content = ComputePkcs12Mac(authSafe.GetEncodedBytes(), salt, password);
                 macData.optionalField.SetConstructed(false);
             }
             EncryptedInfoSequence pfx = new EncryptedInfoSequence();
             // The PFX version is 3. The authenticated safe is wrapped as a data content OCTET
             // STRING.
-            pfx.dataInfo.Number = 3;
+            pfx.dataInfo.value = 3;
             pfx.contentInfo.Info.oid = "1.2.840.113549.1.7.1";
             pfx.contentInfo.Trailer.Inner = new Asn1OctetString(authSafe.GetEncodedBytes());
             pfx.authSafe = macData;

@@ -13,6 +13,7 @@ namespace CloudStorage2
         private string subject = "";
         private string exportPassword = "";
         private byte[] keyData = CryptoProviderBase.emptyBytes;
+        private bool persistKey = true;
 
         /*
         * Constructors
@@ -28,6 +29,12 @@ namespace CloudStorage2
         {
             if (disposing) CloseStore();
             base.DisposeCore(disposing);
+        }
+
+        /// <summary>Whether a key added to the store is kept after the certificate object is released.</summary>
+        internal void SetPersistKey(bool value)
+        {
+            this.persistKey = value;
         }
 
         public void OpenStore(int location, byte[] storeName, string password)
@@ -285,7 +292,7 @@ namespace CloudStorage2
                     // Version 0 and no other-primes field give the two-prime form of a PKCS #1 RSA
                     // private key. Each component is built as a positive big number, so a value
                     // with its top bit set is not read as negative.
-                    rsaKey.Version.Value = 0;
+                    rsaKey.Version.value = 0;
                     rsaKey.Modulus.content = new BigNumber4(1, parameters.Modulus).ToByteArray();
                     rsaKey.PublicExponent.content = new BigNumber4(1, parameters.Exponent).ToByteArray();
                     rsaKey.PrivateExponent.content = new BigNumber4(1, parameters.D).ToByteArray();
@@ -299,8 +306,8 @@ namespace CloudStorage2
                     // The PKCS #1 structure is wrapped with version 0 and the rsaEncryption OID,
                     // so it can be written with the generic "PRIVATE KEY" PEM label.
                     TbsCertificate3 keyInfo = new TbsCertificate3();
-                    keyInfo.Version.Value = 0;
-                    keyInfo.SerialNumber.Oid.Value = "1.2.840.113549.1.1.1";
+                    keyInfo.Version.value = 0;
+                    keyInfo.SerialNumber.algorithmIdentifier.oid = "1.2.840.113549.1.1.1";
                     keyInfo.SignatureAlgorithm.content = rsaKey.GetEncodedBytes();
                     keyInfo.Extensions.constructed = false;
                     return StringUtil.EncodedToString(StringUtil.PemEncode(keyInfo.GetEncodedBytes(), "PRIVATE KEY"));
@@ -318,10 +325,10 @@ namespace CloudStorage2
                     privateValue.content = new BigNumber4(1, parameters.X).ToByteArray();
 
                     TbsCertificate3 keyInfo = new TbsCertificate3();
-                    keyInfo.Version.Value = 0;
-                    keyInfo.SerialNumber.Oid.Value = "1.2.840.10040.4.1";
-                    keyInfo.SerialNumber.Parameters.SetConstructed(true);
-                    keyInfo.SerialNumber.Parameters = domain;
+                    keyInfo.Version.value = 0;
+                    keyInfo.SerialNumber.algorithmIdentifier.oid = "1.2.840.10040.4.1";
+                    keyInfo.SerialNumber.parametersNode.SetConstructed(true);
+                    keyInfo.SerialNumber.parametersNode = domain;
                     keyInfo.SignatureAlgorithm.content = privateValue.GetEncodedBytes();
                     keyInfo.Extensions.constructed = false;
                     return StringUtil.EncodedToString(StringUtil.PemEncode(keyInfo.GetEncodedBytes(), "PRIVATE KEY"));
@@ -409,7 +416,7 @@ namespace CloudStorage2
                     Array.Copy(keyValue, 0, data, 1, keyValue.Length);
 
                     SubjectPublicKeyInfo4 keyInfo = new SubjectPublicKeyInfo4();
-                    keyInfo.Algorithm.Oid.Value = "1.2.840.113549.1.1.1";
+                    keyInfo.Algorithm.algorithmIdentifier.oid = "1.2.840.113549.1.1.1";
                     keyInfo.KeyBits.content = data;
                     return StringUtil.EncodedToString(StringUtil.PemEncode(keyInfo.GetEncodedBytes(), "PUBLIC KEY"));
                 }
@@ -425,10 +432,10 @@ namespace CloudStorage2
                     Array.Copy(keyValue, 0, data, 1, keyValue.Length);
 
                     SubjectPublicKeyInfo4 keyInfo = new SubjectPublicKeyInfo4();
-                    keyInfo.Algorithm.Oid.Value = "1.2.840.10040.4.1";
-                    keyInfo.Algorithm.Parameters.constructed = true;
-                    keyInfo.Algorithm.Parameters.tagNumber = 48;
-                    keyInfo.Algorithm.Parameters = parameters;
+                    keyInfo.Algorithm.algorithmIdentifier.oid = "1.2.840.10040.4.1";
+                    keyInfo.Algorithm.parametersNode.constructed = true;
+                    keyInfo.Algorithm.parametersNode.tagNumber = 48;
+                    keyInfo.Algorithm.parametersNode = parameters;
                     keyInfo.KeyBits.content = data;
                     return StringUtil.EncodedToString(StringUtil.PemEncode(keyInfo.GetEncodedBytes(), "PUBLIC KEY"));
                 }
@@ -554,7 +561,7 @@ namespace CloudStorage2
         /// <summary>
         /// Gets the public key object of the matching certificate.
         /// </summary>
-        public AsymmetricKey GetPublicKeyObject(string subjectDN, byte[] key)
+        public IEncodable GetPublicKeyObject(string subjectDN, byte[] key)
         {
             X509Certificate2 certificate = null;
             X509Certificate2Enumerator enumeration = store.Certificates.GetEnumerator();
@@ -748,10 +755,10 @@ namespace CloudStorage2
             // OpenStore, so that same password must be used to load it here.
             byte[] certEncoded = CertificateIssuer.CreatePfxFromKey(subjectName, serialNumber, exportPassword, startDays, validDays,
                                    issuer, issuerInfo, extensions, keySize, algorithm, keyUsage, extendedKeyUsage, alternateNames);
-            // PersistKeySet keeps the private key after the certificate object is released.
+            // PersistKeySet (unless SetPersistKey(false)) keeps the private key after the certificate object is released.
             // Exportable allows ExportPrivateKey to read it later. The key set follows the store
             // location, so a user store never gets a machine key.
-            X509KeyStorageFlags flags = X509KeyStorageFlags.PersistKeySet | X509KeyStorageFlags.Exportable |
+            X509KeyStorageFlags flags = (persistKey ? X509KeyStorageFlags.PersistKeySet : X509KeyStorageFlags.DefaultKeySet) | X509KeyStorageFlags.Exportable |
                 (store.Location == StoreLocation.CurrentUser ? X509KeyStorageFlags.UserKeySet : X509KeyStorageFlags.MachineKeySet);
             X509Certificate2 certificate = null;
             // An empty password is passed as null when loading the PFX.
@@ -800,7 +807,7 @@ namespace CloudStorage2
 
             store.Open(OpenFlags.ReadWrite);
             X509Certificate2 certificate = new X509Certificate2(value, password.Length == 0 ? null : password,
-                X509KeyStorageFlags.PersistKeySet | X509KeyStorageFlags.Exportable |
+                (persistKey ? X509KeyStorageFlags.PersistKeySet : X509KeyStorageFlags.DefaultKeySet) | X509KeyStorageFlags.Exportable |
                 (store.Location == StoreLocation.CurrentUser ? X509KeyStorageFlags.UserKeySet : X509KeyStorageFlags.MachineKeySet));
             store.Add(certificate);
             store.Close();
@@ -814,7 +821,7 @@ namespace CloudStorage2
         {
             byte[] certEncoded = CertificateIssuer.CreatePfxFromKey(subjectName, serialNumber, exportPassword, startDays, validDays,
                                    issuer, issuerInfo, extensions, keySize, algorithm, "", extendedKeyUsage, alternateNames);
-            X509KeyStorageFlags flags = X509KeyStorageFlags.PersistKeySet | X509KeyStorageFlags.Exportable |
+            X509KeyStorageFlags flags = (persistKey ? X509KeyStorageFlags.PersistKeySet : X509KeyStorageFlags.DefaultKeySet) | X509KeyStorageFlags.Exportable |
                 (store.Location == StoreLocation.CurrentUser ? X509KeyStorageFlags.UserKeySet : X509KeyStorageFlags.MachineKeySet);
             X509Certificate2 certificate = null;
             if (exportPassword.Length > 0)
@@ -836,42 +843,42 @@ namespace CloudStorage2
             CertificateRequest2 certificateRequest = new CertificateRequest2();
             certificateRequest.Decode(encoded);
             Asn1Integer version = new Asn1Integer();
-            version.Value = 2;
+            version.value = 2;
             SignedContentInfo signedCertificate = new SignedContentInfo();
-            signedCertificate.SignedData.VersionWrapper.Inner = version;
+            signedCertificate.SignedData.ExplicitVersion.Inner = version;
             // The serial number is encoded as a positive integer, so a value whose high bit is set
             // gets a leading zero byte.
-            signedCertificate.SignedData.SerialNumber.content = new BigNumber4(1, StringUtil.IntToBytes(serialNumber)).ToByteArray();
-            signedCertificate.SignedData.SignatureAlgorithm.Oid.Value = CertificateIssuer.SignatureOidFromHashName(hashAlgorithm);
-            signedCertificate.SignedData.Issuer.Name = CertificateIssuer.CreateOctetString(this.certificateInfo.GetMacAlgorithm());
+            signedCertificate.SignedData.DigestAlgorithms.content = new BigNumber4(1, StringUtil.IntToBytes(serialNumber)).ToByteArray();
+            signedCertificate.SignedData.EncapContent.algorithmIdentifier.oid = CertificateIssuer.SignatureOidFromHashName(hashAlgorithm);
+            signedCertificate.SignedData.CertificateSet.innerSequence = CertificateIssuer.CreateOctetString(this.certificateInfo.GetMacAlgorithm());
             // FormatAsn1Time reports the time tag it chose through this one-element array. The tag
             // is copied after each call because the array is reused for NotAfter.
             int[] timeTag = new int[1];
             DateTime now = DateTime.UtcNow;
-            signedCertificate.SignedData.Validity.NotBefore.Text = CertificateIssuer.FormatAsn1Time(now.AddDays(startDays), timeTag);
-            signedCertificate.SignedData.Validity.NotBefore.tagNumber = timeTag[0];
+            signedCertificate.SignedData.Certificates.First.Text = CertificateIssuer.FormatAsn1Time(now.AddDays(startDays), timeTag);
+            signedCertificate.SignedData.Certificates.First.tagNumber = timeTag[0];
             now = DateTime.UtcNow;
             // NotAfter is counted from the start date, not from today. Example: startDays = 1 and
             // validDays = 365 give a validity from tomorrow to 366 days from now.
             now = now.AddDays(startDays);
-            signedCertificate.SignedData.Validity.NotAfter.Text = CertificateIssuer.FormatAsn1Time(now.AddDays(validDays), timeTag);
-            signedCertificate.SignedData.Validity.NotAfter.tagNumber = timeTag[0];
-            signedCertificate.SignedData.Subject = certificateRequest.Info.Subject;
+            signedCertificate.SignedData.Certificates.Second.Text = CertificateIssuer.FormatAsn1Time(now.AddDays(validDays), timeTag);
+            signedCertificate.SignedData.Certificates.Second.tagNumber = timeTag[0];
+            signedCertificate.SignedData.CrlSet = certificateRequest.Info.Subject;
             // The subject public key is always labelled with the RSA OID. Only the key bits are
             // copied from the request.
-            signedCertificate.SignedData.SubjectPublicKeyInfo.Algorithm.Oid.Value = "1.2.840.113549.1.1.1";
-            signedCertificate.SignedData.SubjectPublicKeyInfo.KeyBits = certificateRequest.Info.SubjectPublicKeyInfo.KeyBits;
+            signedCertificate.SignedData.SignerSet.Algorithm.algorithmIdentifier.oid = "1.2.840.113549.1.1.1";
+            signedCertificate.SignedData.SignerSet.KeyBits = certificateRequest.Info.PublicKey.KeyBits;
             // The outer signature algorithm is set to the same OID as the inner one, because the
             // two must agree.
-            signedCertificate.Encap.Oid.Value = signedCertificate.SignedData.SignatureAlgorithm.Oid.Value;
+            signedCertificate.Encap.algorithmIdentifier.oid = signedCertificate.SignedData.EncapContent.algorithmIdentifier.oid;
 
             SetOfAttributeValues attributes = certificateRequest.Info.Attributes;
             // Extensions are written only when the request carries attributes. Otherwise the
             // extensions field is left unset.
             if (attributes != null && attributes.ChildCount() > 0) {
-                signedCertificate.SignedData.Extensions.constructed = true;
+                signedCertificate.SignedData.SignersTagged.constructed = true;
                 Extensions requestedExtensions = CertificateIssuer.ParseCsrExtensions(attributes);
-                signedCertificate.SignedData.Extensions.content = requestedExtensions.GetEncodedBytes();
+                signedCertificate.SignedData.SignersTagged.content = requestedExtensions.GetEncodedBytes();
             }
 
             // The private key comes from the certificate found by the last FindCertificate call.

@@ -29,6 +29,11 @@ namespace CloudStorage2 {
 
         protected internal System.Collections.Hashtable attributes = new System.Collections.Hashtable();
         private CertificateCollection collection = null;
+        /// <summary>
+        /// Set by a PFX store: when no key of the PFX was matched to the selected certificate, its
+        /// first key is taken.
+        /// </summary>
+        protected internal bool useFirstKey = false;
 
         protected internal CertificateStoreBase() : base(new object()) {
         }
@@ -67,6 +72,9 @@ namespace CloudStorage2 {
                 this.collection = new CertificateCollection();
                 // Whether private material is expected depends on the store type.
                 this.collection.ImportBytes(data, CertificateIssuer.IsPrivateTag(type), this.sourceName);
+                if (this.useFirstKey) {
+                    this.collection.AssignFirstKey();
+                }
 
                 if (this.collection.GetActiveKey() == null) {
                     errorReason = this.collection.GetFriendlyName();
@@ -141,7 +149,7 @@ namespace CloudStorage2 {
             try {
                 // Issues a certificate for the key with a random-suffixed subject, a 365-day
                 // validity and SHA1.
-                result.Certificate = CertificateIssuer.IssueCertificate(store, "CN=pem_key_" + StringUtil.t(), 1, 0, 365, null, null, "SHA1");
+                result.Certificate = CertificateIssuer.IssueCertificate(store, "CN=pem_key_" + StringUtil.NewGuid(), 1, 0, 365, null, null, "SHA1");
             }
             catch (System.Security.Cryptography.CryptographicException ex) {
                 throw new CodecException(ex);
@@ -327,19 +335,19 @@ namespace CloudStorage2 {
         }
 
         protected internal string GetNotBefore(ExtendedCertificateOrCertificate certificate) {
-            DateTime time = CertificateIssuer.ParseAsn1Time(certificate.Certificate.SignedData.izp.L.tagNumber, certificate.Certificate.SignedData.izp.L.X);
+            DateTime time = CertificateIssuer.ParseAsn1Time(certificate.Certificate.SignedData.Certificates.First.tagNumber, certificate.Certificate.SignedData.Certificates.First.Text);
             return FlexibleDateTime.FormatWithOffset(time, "dd-MMM-yyyy HH:mm:ss");
         }
 
         protected internal string GetNotAfter(ExtendedCertificateOrCertificate certificate) {
-            DateTime time = CertificateIssuer.ParseAsn1Time(certificate.Certificate.SignedData.izp.k.tagNumber, certificate.Certificate.SignedData.izp.k.X);
+            DateTime time = CertificateIssuer.ParseAsn1Time(certificate.Certificate.SignedData.Certificates.Second.tagNumber, certificate.Certificate.SignedData.Certificates.Second.Text);
             return FlexibleDateTime.FormatWithOffset(time, "dd-MMM-yyyy HH:mm:ss");
         }
 
         protected internal ObjectList2 GetExtensions(ExtendedCertificateOrCertificate certificate) {
-            if (certificate.Certificate.SignedData.y.constructed) {
+            if (certificate.Certificate.SignedData.SignersTagged.constructed) {
                 Extensions extensions = new Extensions();
-                extensions.Decode(certificate.Certificate.SignedData.y.content);
+                extensions.Decode(certificate.Certificate.SignedData.SignersTagged.content);
                 return CertificateIssuer.ToExtensionList(extensions);
             }
             else {
@@ -348,27 +356,27 @@ namespace CloudStorage2 {
         }
 
         protected internal string GetIssuerKey(ExtendedCertificateOrCertificate certificate) {
-            return CertificateIssuer.EncodeBase64(certificate.Certificate.SignedData.B.A);
+            return CertificateIssuer.EncodeBase64(certificate.Certificate.SignedData.CertificateSet.innerSequence);
         }
 
         protected internal string GetIssuerName(ExtendedCertificateOrCertificate certificate) {
-            return CertificateIssuer.EncodeBase64Wrapped(certificate.Certificate.SignedData.B.A, true);
+            return CertificateIssuer.EncodeBase64Wrapped(certificate.Certificate.SignedData.CertificateSet.innerSequence, true);
         }
 
         protected internal static string GetSerialNumber(ExtendedCertificateOrCertificate certificate) {
-            return CertificateIssuer.PublicKeyToPem(certificate.Certificate.SignedData.izq);
+            return CertificateIssuer.PublicKeyToPem(certificate.Certificate.SignedData.SignerSet);
         }
 
         protected internal string GetSignatureAlgorithm(ExtendedCertificateOrCertificate certificate) {
-            return CertificateIssuer.GetKeyAlgorithmName(certificate.Certificate.SignedData.izq);
+            return CertificateIssuer.GetKeyAlgorithmName(certificate.Certificate.SignedData.SignerSet);
         }
 
         protected internal int GetVersion(ExtendedCertificateOrCertificate certificate) {
-            return CertificateIssuer.GetPublicKeySize(certificate.Certificate.SignedData.izq);
+            return CertificateIssuer.GetPublicKeySize(certificate.Certificate.SignedData.SignerSet);
         }
 
         protected internal string GetSerialHex(ExtendedCertificateOrCertificate certificate) {
-            byte[] data = certificate.Certificate.SignedData.izn.content;
+            byte[] data = certificate.Certificate.SignedData.DigestAlgorithms.content;
             // The serial is printed as unsigned upper-case hex and left-padded to two digits per
             // byte, e.g. bytes 00 1A give "001A" instead of "1A".
             string result = new BigNumber4(1, data).s(16).ToUpper(CultureInfo.InvariantCulture);
@@ -381,21 +389,21 @@ namespace CloudStorage2 {
         }
 
         protected internal string GetPublicKeyAlgorithm(ExtendedCertificateOrCertificate certificate) {
-            string oid = certificate.Certificate.Encap.D.f;
+            string oid = certificate.Certificate.Encap.algorithmIdentifier.oid;
 
             return CertificateIssuer.SignatureNameFromOid(oid);
         }
 
         protected internal static string GetSubjectKey(ExtendedCertificateOrCertificate certificate) {
-            return CertificateIssuer.EncodeBase64(certificate.Certificate.SignedData.H.A);
+            return CertificateIssuer.EncodeBase64(certificate.Certificate.SignedData.CrlSet.innerSequence);
         }
 
         protected internal static string GetSubjectName(ExtendedCertificateOrCertificate certificate) {
-            return CertificateIssuer.EncodeBase64Wrapped(certificate.Certificate.SignedData.H.A, true);
+            return CertificateIssuer.EncodeBase64Wrapped(certificate.Certificate.SignedData.CrlSet.innerSequence, true);
         }
 
         protected internal string GetVersionLabel(ExtendedCertificateOrCertificate certificate) {
-            switch (((VersionInteger2)certificate.Certificate.SignedData.A.Inner).Q) {
+            switch (((VersionInteger2)certificate.Certificate.SignedData.ExplicitVersion.Inner).value) {
                 case 0:
                     return "V1";
                 case 1:
@@ -449,7 +457,7 @@ namespace CloudStorage2 {
                 return null;
             }
 
-            return CertificateIssuer.ParsePublicKey(certificate.Certificate.SignedData.izq);
+            return CertificateIssuer.ParsePublicKey(certificate.Certificate.SignedData.SignerSet);
         }
 
         public virtual string ExportPublicKey(string subject, byte[] certificateData) {

@@ -357,22 +357,22 @@ namespace CloudStorage2
 
 		protected internal string FormatNotBefore(CertificateChoice2 certificate)
 		{
-			DateTime time = KeyCertificateCodec.ParseDateTimeValue(certificate.SignedOption.A.pqd.A.Tag, certificate.SignedOption.A.pqd.A.R);
+			DateTime time = KeyCertificateCodec.ParseDateTimeValue(certificate.SignedOption.SignedContent.Crls.firstSequence.Tag, certificate.SignedOption.SignedContent.Crls.firstSequence.TimeText);
 			return DateValue.FormatDate(time, "dd-MMM-yyyy HH:mm:ss");
 		}
 
 		protected internal string FormatNotAfter(CertificateChoice2 certificate)
 		{
-			DateTime time = KeyCertificateCodec.ParseDateTimeValue(certificate.SignedOption.A.pqd.n.Tag, certificate.SignedOption.A.pqd.n.R);
+			DateTime time = KeyCertificateCodec.ParseDateTimeValue(certificate.SignedOption.SignedContent.Crls.secondSequence.Tag, certificate.SignedOption.SignedContent.Crls.secondSequence.TimeText);
 			return DateValue.FormatDate(time, "dd-MMM-yyyy HH:mm:ss");
 		}
 
 		protected internal ObjectList GetExtensions(CertificateChoice2 certificate)
 		{
-			if (certificate.SignedOption.A.y.Decoded)
+			if (certificate.SignedOption.SignedContent.ThirdTagged.Decoded)
 			{
 				ExtensionSet extensions = new ExtensionSet();
-				extensions.ReadAll(certificate.SignedOption.A.y.Content);
+				extensions.ReadAll(certificate.SignedOption.SignedContent.ThirdTagged.Content);
 				return KeyCertificateCodec.ConvertAttributesToList(extensions);
 			}
 			else
@@ -383,32 +383,32 @@ namespace CloudStorage2
 
 		protected internal string GetIssuer(CertificateChoice2 certificate)
 		{
-			return KeyCertificateCodec.ToBase64Text(certificate.SignedOption.A.D.X);
+			return KeyCertificateCodec.ToBase64Text(certificate.SignedOption.SignedContent.Certificates.nestedSequence);
 		}
 
 		protected internal string GetIssuerDisplayName(CertificateChoice2 certificate)
 		{
-			return KeyCertificateCodec.EncodeSequence(certificate.SignedOption.A.D.X, true);
+			return KeyCertificateCodec.EncodeSequence(certificate.SignedOption.SignedContent.Certificates.nestedSequence, true);
 		}
 		
 		protected internal static string GetSignatureOid(CertificateChoice2 certificate)
 		{
-			return KeyCertificateCodec.ExportPublicKeyPem(certificate.SignedOption.A.A);
+			return KeyCertificateCodec.ExportPublicKeyPem(certificate.SignedOption.SignedContent.Trailer);
 		}
 
 		protected internal string GetSignatureAlgorithmName(CertificateChoice2 certificate)
 		{
-			return KeyCertificateCodec.GetPublicKeyAlgorithmName(certificate.SignedOption.A.A);
+			return KeyCertificateCodec.GetPublicKeyAlgorithmName(certificate.SignedOption.SignedContent.Trailer);
 		}
 
 		protected internal int GetSignatureAlgorithmId(CertificateChoice2 certificate)
 		{
-			return KeyCertificateCodec.GetPublicKeySize(certificate.SignedOption.A.A);
+			return KeyCertificateCodec.GetPublicKeySize(certificate.SignedOption.SignedContent.Trailer);
 		}
 
 		protected internal string GetSerialNumberHex(CertificateChoice2 certificate)
 		{
-			byte[] serial = certificate.SignedOption.A.B.Content;
+			byte[] serial = certificate.SignedOption.SignedContent.Version.Content;
 			string hex = new BigNumber3(1, serial).ni(16).ToUpper(CultureInfo.InvariantCulture);
 			// Leading zero bytes of the serial are lost in the big-number conversion, so the hex
 			// text is padded back to two digits per byte. For example, bytes 00 0F give "F", which
@@ -422,25 +422,25 @@ namespace CloudStorage2
 
 		protected internal string GetPublicKeyAlgorithm(CertificateChoice2 certificate)
 		{
-			string algorithmOid = certificate.SignedOption.D.K.b;
+			string algorithmOid = certificate.SignedOption.Signers.algorithmOid.Oid;
 			return KeyCertificateCodec.GetSignatureAlgorithmName(algorithmOid);
 		}
 
 		protected internal static string GetSubject(CertificateChoice2 certificate)
 		{
-			return KeyCertificateCodec.ToBase64Text(certificate.SignedOption.A.W.X);
+			return KeyCertificateCodec.ToBase64Text(certificate.SignedOption.SignedContent.SignerInfos.nestedSequence);
 		}		// subject DN
 
 		protected internal static string GetSubjectDisplayName(CertificateChoice2 certificate)
 		{
-			return KeyCertificateCodec.EncodeSequence(certificate.SignedOption.A.W.X, true);
+			return KeyCertificateCodec.EncodeSequence(certificate.SignedOption.SignedContent.SignerInfos.nestedSequence, true);
 		}
 
 		protected internal string GetCertificateVersion(CertificateChoice2 certificate)
 		{
 			// The X.509 version field holds the version minus one: 0 is V1, 1 is V2 and 2 is V3.
 			// Any other value gives "".
-			switch (((VersionInteger)certificate.SignedOption.A.b.pqa).K)
+			switch (((VersionInteger)certificate.SignedOption.SignedContent.Header.wrappedValue).Value)
 			{
 			case 0:
 				return "V1";
@@ -510,7 +510,7 @@ namespace CloudStorage2
 			{
 				return null;
 			}
-			return KeyCertificateCodec.CreatePublicKeyObject(certificate.SignedOption.A.A);
+			return KeyCertificateCodec.CreatePublicKeyObject(certificate.SignedOption.SignedContent.Trailer);
 		}
 
 		public virtual string ExportPublicKeyPem(string subject, byte[] certData)
@@ -767,6 +767,24 @@ namespace CloudStorage2
 		{
 			throw new CryptoException(702, "Functionality not available");
 		}
+
+		// The short names the derived stores use for the members above.
+		protected internal ObjectList S { get { return Entries; } }
+		protected internal string ppe { get { return SelectedAlias; } set { SelectedAlias = value; } }
+		protected internal byte[] pph { get { return LastResultBytes; } set { LastResultBytes = value; } }
+		protected internal static string t(CertificateChoice2 certificate) { return GetSubject(certificate); }
+		protected internal static string Z(CertificateChoice2 certificate) { return GetSubjectDisplayName(certificate); }
+		protected internal byte[] b(CertificateChoice2 certificate) { return GetEncodedCertificate(certificate); }
+		protected internal string R(CertificateChoice2 certificate) { return FormatNotBefore(certificate); }
+		protected internal string E(CertificateChoice2 certificate) { return FormatNotAfter(certificate); }
+		protected internal ObjectList W(CertificateChoice2 certificate) { return GetExtensions(certificate); }
+		protected internal string i(CertificateChoice2 certificate) { return GetIssuer(certificate); }
+		protected internal string y(CertificateChoice2 certificate) { return GetIssuerDisplayName(certificate); }
+		protected internal string M(CertificateChoice2 certificate) { return GetSignatureAlgorithmName(certificate); }
+		protected internal int f(CertificateChoice2 certificate) { return GetSignatureAlgorithmId(certificate); }
+		protected internal string n(CertificateChoice2 certificate) { return GetSerialNumberHex(certificate); }
+		protected internal string G(CertificateChoice2 certificate) { return GetPublicKeyAlgorithm(certificate); }
+		protected internal string @do(CertificateChoice2 certificate) { return GetCertificateVersion(certificate); }
 	}
 	
 	//=====================================
@@ -779,6 +797,9 @@ namespace CloudStorage2
 		internal string Sha256Cache = "";
 		internal CertificateChoice2 Certificate = null;
 		internal bool IsPrivateKeyEntry = false;
+		internal CertificateChoice2 t { get { return Certificate; } set { Certificate = value; } }
+		internal string ppi { get { return LocalKeyId; } set { LocalKeyId = value; } }
+		internal string g { get { return FriendlyName; } set { FriendlyName = value; } }
 
 		/// <summary>
 		/// An empty cache means "not computed yet". If the hash comes out empty, it is computed
@@ -878,24 +899,24 @@ namespace CloudStorage2
 			SafeContentsReader reader = new SafeContentsReader();
 			// Only content held as an indefinite octet string is read. For any other form the
 			// reader stays empty and the store opens with no entries and no keys.
-			if (pfx.ContentData.U.pqa is IndefiniteOctetString) {
-				AsnReader asnReader = new AsnReader(((IndefiniteOctetString) pfx.ContentData.U.pqa).Content);
-				reader.n( asnReader);
+			if (pfx.ContentData.contentWrapper.wrappedValue is IndefiniteOctetString) {
+				AsnReader asnReader = new AsnReader(((IndefiniteOctetString) pfx.ContentData.contentWrapper.wrappedValue).Content);
+				reader.Decode(asnReader);
 			}
 
 			// Plain SafeContents are parsed directly. Encrypted ones are first decrypted with the
 			// store password, so a wrong password surfaces here.
-			for (int index = 0; index < reader.X.Count; index++)
+			for (int index = 0; index < reader.Items.Count; index++)
 			{
-				ContentItem item = reader.X[index];
-				if (item.D != null)
+				ContentItem item = reader.Items[index];
+				if (item.Data != null)
 				{
-					this.ParseSafeContents(item.D);
+					this.ParseSafeContents(item.Data);
 				}
-				else if (item.x != null)
+				else if (item.EncryptedContent != null)
 				{
-					EncryptedData2 encrypted = item.x;
-					byte[] decrypted = DecryptContent(encrypted.EncryptedContentInfo.y.t(), encrypted.EncryptedContentInfo.R);
+					EncryptedData2 encrypted = item.EncryptedContent;
+					byte[] decrypted = DecryptContent(encrypted.EncryptedContentInfo.EncryptedContent.t(), encrypted.EncryptedContentInfo.ContentEncryptionAlgorithm);
 					this.ParseSafeContents(decrypted);
 				}
 			}
@@ -908,14 +929,14 @@ namespace CloudStorage2
 			for (int index = 0; index < contents.G(); index++)
 			{
 				SafeBagEntry bag = (SafeBagEntry)contents.a(index);
-				if (bag.Content2.pqa is CertBagContent) {
-					CertBagContent certBag = (CertBagContent) bag.Content2.pqa;
+				if (bag.Content2.wrappedValue is CertBagContent) {
+					CertBagContent certBag = (CertBagContent) bag.Content2.wrappedValue;
 					// Only X.509 certificate bags are kept. Bags of any other certificate type are
 					// skipped without error.
 					if (certBag.CertTypeId.b.Equals("1.2.840.113549.1.9.22.1")) {
 						CertificateChoice2 certificate = new CertificateChoice2();
 
-						certificate.ReadAll(((X509CertificateOid) certBag.CertValue.pqa).Content);
+						certificate.ReadAll(((X509CertificateOid) certBag.CertValue.wrappedValue).Content);
 						CertificateEntry4 entry = new CertificateEntry4();
 						// These PKCS#9 attributes are localKeyId and friendlyName. The localKeyId
 						// is what FindKeyEntry later compares against to pair a certificate with
@@ -925,19 +946,19 @@ namespace CloudStorage2
 						entry.Certificate = certificate;
 						Entries.Add(entry);
 					}
-				} else if (bag.Content2.pqa is ShroudedKeyBagContent) {
+				} else if (bag.Content2.wrappedValue is ShroudedKeyBagContent) {
 					// Key bags are only queued here and decrypted on demand. Opening the store
 					// does not check the key password.
 					PendingEntry shroudedEntry = new PendingEntry();
 					shroudedEntry.Label = GetAttributeValue(bag.Attributes.d, "1.2.840.113549.1.9.21");
 					shroudedEntry.Value = GetAttributeValue(bag.Attributes.d, "1.2.840.113549.1.9.20");
-					shroudedEntry.Payload = (ShroudedKeyBagContent) bag.Content2.pqa;
+					shroudedEntry.Payload = (ShroudedKeyBagContent) bag.Content2.wrappedValue;
 					keyEntries.Add(shroudedEntry);
-				} else if (bag.Content2.pqa is KeyBagContent) {
+				} else if (bag.Content2.wrappedValue is KeyBagContent) {
 					PendingEntry plainEntry = new PendingEntry();
 					plainEntry.Label = GetAttributeValue(bag.Attributes.d, "1.2.840.113549.1.9.21");
 					plainEntry.Value = GetAttributeValue(bag.Attributes.d, "1.2.840.113549.1.9.20");
-					plainEntry.Reference = (KeyBagContent) bag.Content2.pqa;
+					plainEntry.Reference = (KeyBagContent) bag.Content2.wrappedValue;
 					keyEntries.Add(plainEntry);
 				}
 			}
@@ -948,9 +969,9 @@ namespace CloudStorage2
 			for (int index = 0; index < attributes.Count; index++)
 			{
 				AttributeItem attribute = (AttributeItem)attributes[index];
-				if (attribute.F.b.Equals(oid))
+				if (attribute.versionField.Oid.Equals(oid))
 				{
-					Asn1Node value = attribute.T.a(0);
+					Asn1Node value = attribute.attributeSet.GetChild(0);
 					byte[] content = value.Content;
 					// The localKeyId is read only from an OCTET STRING (tag 4) and the friendly
 					// name only from a BMPString (tag 30). Any other tag falls through, and the
@@ -1054,15 +1075,15 @@ namespace CloudStorage2
 			string algorithmOid = algorithm.algorithmOid;
 			int keyBits;
 			PbeParameter pbeParameter;
-			PbkdfGenerator generator;
+			Pkcs12KeyDerivation generator;
 			// This OID selects PBES2. Only an HMAC-SHA256 PRF and three CBC ciphers are accepted.
 			// Any other OID throws 271 with the OID in the message.
 			if (algorithmOid.Equals("1.2.840.113549.1.5.13"))
 			{
 				Pbes2Parameters pbes2 = (Pbes2Parameters)algorithm.parameterObject;
-				byte[] salt = pbes2.Pbkdf2Parameters.e;
-				int iterations = pbes2.Pbkdf2Parameters.plv;
-				string hashAlgorithm = pbes2.Pbkdf2Parameters.n.algorithmOid;
+				byte[] salt = pbes2.Pbkdf2Parameters.Salt;
+				int iterations = pbes2.Pbkdf2Parameters.IterationCount;
+				string hashAlgorithm = pbes2.Pbkdf2Parameters.Prf.algorithmOid;
 				string cipherAlgorithm = pbes2.EncryptionAlgorithm.algorithmOid;
 
 				// PBES2-params ::= SEQUENCE {
@@ -1141,7 +1162,7 @@ namespace CloudStorage2
 
 				pbeParameter = (PbeParameter)algorithm.parameterObject;
 
-				generator = new PbkdfGenerator();
+				generator = new Pkcs12KeyDerivation();
 				generator.H(pbeParameter.Salt);
 				generator.n("SHA1");
 				generator.y(this.Password);
@@ -1260,7 +1281,7 @@ namespace CloudStorage2
 			CertificateRequest keyInfo = new CertificateRequest();
 			keyInfo.ReadAll(decrypted); 
 
-			keyAlgorithmOid = keyInfo.SignatureAlgorithm.K.b;
+			keyAlgorithmOid = keyInfo.SignatureAlgorithm.algorithmOid.Oid;
 			if (keyAlgorithmOid.Equals("1.2.840.113549.1.1.1"))
 			{
 				byte[] rsaKey = ByteArrayHelper.E(keyInfo.Signature.Content);
@@ -1268,8 +1289,8 @@ namespace CloudStorage2
 				// The RSA key is wrapped again with version 0 and only the algorithm OID copied.
 				// DSA and EC below copy the whole algorithm identifier so that their domain
 				// parameters stay with the key.
-				keyInfo.Version.K = 0;
-				keyInfo.SignatureAlgorithm.K.b = keyAlgorithmOid;
+				keyInfo.Version.Value = 0;
+				keyInfo.SignatureAlgorithm.algorithmOid.Oid = keyAlgorithmOid;
 				keyInfo.Signature.Content = rsaKey;
 				return ByteArrayHelper.E(keyInfo.GetEncoded());
 			}
@@ -1277,7 +1298,7 @@ namespace CloudStorage2
 			{
 				byte[] dsaKey = ByteArrayHelper.E(keyInfo.Signature.Content);
 				CertificateRequest dsaInfo = new CertificateRequest();
-				dsaInfo.Version.K = 0;
+				dsaInfo.Version.Value = 0;
 				dsaInfo.SignatureAlgorithm = keyInfo.SignatureAlgorithm;
 				dsaInfo.Signature.Content = dsaKey;
 				return ByteArrayHelper.E(dsaInfo.GetEncoded());
@@ -1286,7 +1307,7 @@ namespace CloudStorage2
 			{
 				byte[] ecKey = ByteArrayHelper.E(keyInfo.Signature.Content);
 				CertificateRequest ecInfo = new CertificateRequest();
-				ecInfo.Version.K = 0;
+				ecInfo.Version.Value = 0;
 				ecInfo.SignatureAlgorithm = keyInfo.SignatureAlgorithm;
 				ecInfo.Signature.Content = ecKey;
 				return ByteArrayHelper.E(ecInfo.GetEncoded());
@@ -1297,7 +1318,7 @@ namespace CloudStorage2
 				CertificateRequest edInfo = new CertificateRequest();
 				// Ed25519 and Ed448 use version 1, which carries the public key after the private
 				// key.
-				edInfo.Version.K = 1;
+				edInfo.Version.Value = 1;
 				edInfo.SignatureAlgorithm = keyInfo.SignatureAlgorithm;
 				edInfo.Signature.Content = edKey;
 				// When the PKCS#8 has no public key, it is derived from the private key and stored
@@ -1306,7 +1327,7 @@ namespace CloudStorage2
 				{
 					// generate the public key, if it is not present in the PKCS#8
 					EcCurveInfo curve = new EcCurveInfo();
-					curve.H(keyInfo.SignatureAlgorithm.K.b);
+					curve.H(keyInfo.SignatureAlgorithm.algorithmOid.Oid);
 					Asn1Builder privateBuilder = new Asn1Builder(edKey);
 					curve.owb = privateBuilder.t();
 					curve.W();
@@ -1324,8 +1345,8 @@ namespace CloudStorage2
 		private byte[] DecryptShroudedKey(byte[] data)
 		{
 			ContentData info = new ContentData();
-			info.o(new AsnReader(data));
-			return DecryptContent(info.i, info.X);
+			info.Decode(new AsnReader(data));
+			return DecryptContent(info.Digest, info.Algorithm);
 		}
 		
 		public override bool HasPrivateKey(string alias)
@@ -1352,7 +1373,7 @@ namespace CloudStorage2
 				byte[] decrypted = DecryptShroudedKey(shroudedKey.GetEncoded());
 				CertificateRequest keyInfo = new CertificateRequest();
 				keyInfo.ReadAll(decrypted);
-				keyAlgorithmOid = keyInfo.SignatureAlgorithm.K.b;
+				keyAlgorithmOid = keyInfo.SignatureAlgorithm.algorithmOid.Oid;
 				if (keyAlgorithmOid.Equals("1.2.840.113549.1.1.1"))
 				{
 					return 1;
@@ -1402,7 +1423,7 @@ namespace CloudStorage2
 					keyInfo.ReadAll(decrypted);
 				}
 
-				keyAlgorithmOid = keyInfo.SignatureAlgorithm.K.b;
+				keyAlgorithmOid = keyInfo.SignatureAlgorithm.algorithmOid.Oid;
 				if (keyAlgorithmOid.Equals("1.2.840.113549.1.1.1"))
 				{
 					RsaPrivateKey rsaKey = new RsaPrivateKey();
@@ -1424,7 +1445,7 @@ namespace CloudStorage2
 				else if (keyAlgorithmOid.Equals("1.2.840.10040.4.1"))
 				{
 					PrimeTriple dsaParams = new PrimeTriple();
-					dsaParams.ReadAll(keyInfo.SignatureAlgorithm.w.GetEncoded());
+					dsaParams.ReadAll(keyInfo.SignatureAlgorithm.parameters.GetEncoded());
 					IntegerValue privateValue = new IntegerValue();
 					privateValue.ReadAll(keyInfo.Signature.Content);
 

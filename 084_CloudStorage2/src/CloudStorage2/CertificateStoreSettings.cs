@@ -759,7 +759,7 @@ namespace CloudStorage2
                 this.customExtensions.Clear();
                 for (int index = 0; index < entry.C(); index++)
                 {
-                    this.customExtensions.Add(new ContentRecord());
+                    this.customExtensions.Add(new Envelope());
                 }
             }
             else if (entry.o("CertCustomExtensionCritical"))
@@ -769,7 +769,7 @@ namespace CloudStorage2
                 {
                     throw new CryptoException(202, "Index out of Extensions boundary");
                 }
-                ContentRecord record = (ContentRecord)this.customExtensions.J(entry.o());
+                Envelope record = (Envelope)this.customExtensions.J(entry.o());
                 if (entry.R())
                 {
                     return record.IsEnabled().ToString();
@@ -782,7 +782,7 @@ namespace CloudStorage2
                 {
                     throw new CryptoException(202, "Index out of Extensions boundary");
                 }
-                ContentRecord record = (ContentRecord)this.customExtensions.J(entry.o());
+                Envelope record = (Envelope)this.customExtensions.J(entry.o());
                 if (entry.R())
                 {
                     return record.GetName();
@@ -795,7 +795,7 @@ namespace CloudStorage2
                 {
                     throw new CryptoException(202, "Index out of Extensions boundary");
                 }
-                ContentRecord record = (ContentRecord)this.customExtensions.J(entry.o());
+                Envelope record = (Envelope)this.customExtensions.J(entry.o());
                 if (entry.R())
                 {
                     return ByteArrayHelper.dE(record.GetData());
@@ -1120,7 +1120,7 @@ namespace CloudStorage2
             }
             else if (this.storeType == 0 || this.storeType == 1)
             {
-                store = new ManagedX509Store();
+                store = new ManagedCertificateStore();
             }
             else if (this.storeType >= 6)
             {
@@ -1168,7 +1168,7 @@ namespace CloudStorage2
         {
             if (this.events != null)
             {
-                this.events.e(encoded, subject, issuer, detail, firstValue, secondValue);
+                this.events.WriteFile(encoded, subject, issuer, detail, firstValue, secondValue);
             }
             // The two numeric values are written in hexadecimal.
             this.outputWriter.WriteLine("{0}\t{1}\t{2}\t{3:x}\t{4:x}", new object[] { subject, issuer, detail, firstValue, secondValue });
@@ -1178,7 +1178,7 @@ namespace CloudStorage2
         {
             if (this.events != null)
             {
-                this.events.D(encoded, subject, issuer, algorithm, hasKey);
+                this.events.AppendFile(encoded, subject, issuer, algorithm, hasKey);
             }
             this.outputWriter.WriteLine("{0}\t{1}\t{2}\t{3}", new object[] { subject, issuer, algorithm, hasKey });
         }
@@ -1187,7 +1187,7 @@ namespace CloudStorage2
         {
             if (this.events != null)
             {
-                this.events.o(name, firstValue, detail, secondValue);
+                this.events.ReportOperation(name, firstValue, detail, secondValue);
             }
             this.outputWriter.WriteLine("{0}\t{1}\t{2}\t{3}", new object[] { name, firstValue, detail, secondValue });
         }
@@ -1196,7 +1196,7 @@ namespace CloudStorage2
         {
             if (this.events != null)
             {
-                this.events.A(code, description);
+                this.events.ReportError(code, description);
             }
         }
 
@@ -1204,7 +1204,7 @@ namespace CloudStorage2
         {
             if (this.events != null)
             {
-                this.events.o(name);
+                this.events.ReportMessage(name);
             }
             this.outputWriter.WriteLine(name);
         }
@@ -1213,7 +1213,7 @@ namespace CloudStorage2
         {
             if (this.events != null)
             {
-                this.events.A(level, message, logType);
+                this.events.ReportLog(level, message, logType);
             }
         }
 
@@ -1305,7 +1305,7 @@ namespace CloudStorage2
         {
             for (int index = 0; index < this.customExtensions.Q(); index++)
             {
-                ContentRecord record = (ContentRecord)this.customExtensions.W(index);
+                Envelope record = (Envelope)this.customExtensions.W(index);
                 if (oid.Equals(record.GetName()))
                 {
                     if (value == null || value.Length == 0)
@@ -1314,14 +1314,14 @@ namespace CloudStorage2
                     }
                     else
                     {
-                        ((ContentRecord)this.customExtensions.J(index)).SetData(value);
+                        ((Envelope)this.customExtensions.J(index)).SetData(value);
                     }
                     return;
                 }
             }
             // Reached with a null value when no record matches, so a removal request can add an
             // empty record.
-            this.customExtensions.Add(new ContentRecord(oid, value, false));
+            this.customExtensions.Add(new Envelope(oid, value, false));
         }
 
         /// <summary>
@@ -1331,7 +1331,7 @@ namespace CloudStorage2
         {
             for (int index = 0; index < this.customExtensions.Q(); index++)
             {
-                ContentRecord record = (ContentRecord)this.customExtensions.J(index);
+                Envelope record = (Envelope)this.customExtensions.J(index);
                 if (oid.Equals(record.GetName()))
                 {
                     return record.GetData();

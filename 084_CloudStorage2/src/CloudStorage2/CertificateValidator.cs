@@ -169,7 +169,7 @@ internal sealed class CertificateValidator {
 		if (checkCaConstraints) {
 			for (int q = 1; q < chain.Count; q++) {
 				Certificate2 ca = chain[q];
-				if (!ca.GetBasicConstraints().o) {
+				if (!ca.GetBasicConstraints().IsCritical) {
 					status[0] |= 1024;
 					if (certStatus != null) certStatus[q] |= 8;
 				}
@@ -395,11 +395,11 @@ internal sealed class CertificateValidator {
 					DateTime checkDate;
 					checkDate = FlexibleDateTime.ParseUtcTime(checkTime);
 					DateTime dateTime;
-					dateTime = FlexibleDateTime.ParseExactWithFallback(single.RevokedInfo.o, new string[1] { "yyyyMMddHHmmss" }, true); // Date of revocation
+					dateTime = FlexibleDateTime.ParseExactWithFallback(single.RevokedInfo.RevocationTime, new string[1] { "yyyyMMddHHmmss" }, true); // Date of revocation
 					if (dateTime.CompareTo(checkDate) > 0) return;
 				}
 
-				throw new CodecException(900, "The certificate was revoked. The revocation date is: " + single.RevokedInfo.o + ". Reason: " + single.RevokedInfo.fno);
+				throw new CodecException(900, "The certificate was revoked. The revocation date is: " + single.RevokedInfo.RevocationTime + ". Reason: " + single.RevokedInfo.Reason);
 			}
 
 			if (num == 2) {

@@ -9,13 +9,13 @@ internal sealed class CertificateWrapper {
     public CertificateWrapper(CertificateChoice2 certificateChoice) {
         Certificate = certificateChoice;
         key = new KeyContainer();
-        KeyCertificateCodec.SetPublicKeyPem(key, Certificate.SignedOption.A.A);
+        KeyCertificateCodec.SetPublicKeyPem(key, Certificate.SignedOption.SignedContent.Trailer);
     }
     public CertificateWrapper(byte[] encoded) {
         Certificate = new CertificateChoice2();
         key = new KeyContainer();
         Certificate.ReadAll(encoded);
-        KeyCertificateCodec.SetPublicKeyPem(key, Certificate.SignedOption.A.A);
+        KeyCertificateCodec.SetPublicKeyPem(key, Certificate.SignedOption.SignedContent.Trailer);
     }
     /// <summary>
     /// Returns empty bytes when there is no certificate.

@@ -9,7 +9,7 @@ namespace CloudStorage2 {
     /// and the record sequence counter. The encrypt flag must be set before CreateEngine or Wrap,
     /// because both read it when building the engine.
     /// </summary>
-    internal sealed class CipherState {
+    internal sealed partial class CipherState {
         public CipherSuite2 cipher = null;
         private int level = 0;
 

@@ -698,12 +698,12 @@ namespace CloudStorage2
             {
                 if (!IsAead())
                 {
-                    CryptoUtilities.a(this.encAlgorithm, CipherMode.CBC);
+                    CryptoUtilities.SetCipherMode(this.encAlgorithm, CipherMode.CBC);
                     CryptoUtilities.SetPaddingMode(this.encAlgorithm, PaddingMode.None);
                 }
                 else if (this.encAlgorithm is PrimitiveGcmCipher)
                 {
-                    ((this.encAlgorithm as PrimitiveGcmCipher).SetStateFlag(true));
+                    (this.encAlgorithm as PrimitiveGcmCipher).SetStateFlag(true);
                 }
             }
             // ... and its corresponding hash algorithm
@@ -998,7 +998,7 @@ namespace CloudStorage2
 
         public int GetVersionFlag(int version)
         {
-            if (version == 771 || HandshakeState.IsTls13Version((short)(version & 65535)) || (version & 65535) == 65277)
+            if (version == 771 || HandshakeState.IsTls13Value((short)(version & 65535)) || (version & 65535) == 65277)
                 return this.sequenceOrder;
 
             return 0;

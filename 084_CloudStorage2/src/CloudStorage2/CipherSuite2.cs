@@ -755,6 +755,20 @@ namespace CloudStorage2 {
             }
             return result;
         }
+        public int v() { return GetBlockSize(); }
+        public bool nn() { return IsAead(); }
+        public int R() { return GetExplicitIvLength(); }
+        public void o(byte[] nonce, byte[] additionalData, byte[] tag) { SetAuthenticationData(nonce, additionalData, tag); }
+        public byte[] y(byte[] data) { return Encrypt(data); }
+        public byte[] C(byte[] data) { return Decrypt(data); }
+        public bool nA() { return IsRc4Cipher(); }
+        public int M() { return GetMacLength(); }
+        public byte[] K() { return GetIv(); }
+        public int f() { return GetKeyExchangeKind(); }
+        public bool nt() { return IsRsaKeyExchange(); }
+        public bool ns() { return IsWeak(); }
+        public bool nX() { return IsAnonymous(); }
+        public int nM() { return GetSuiteId(); }
         public string GetName() {
             return name;
         }

@@ -848,7 +848,7 @@ internal sealed class CryptoUtilities
     return false;
   }
 }
-internal abstract class CryptoProvider
+internal abstract partial class CryptoProvider
 {
   private static CryptoProvider defaultProvider = new DefaultCryptoProvider();
   public static object CreateInstanceOfType(Type a) {

@@ -45,6 +45,20 @@ namespace CloudStorage2
 			SetIdleRead(true);
 		}
 
+		// Closes every open connection, without waiting.
+		private void DisconnectAll(bool connect, bool wait)
+		{
+			System.Collections.Hashtable snapshot = (System.Collections.Hashtable)Connections.Clone();
+			foreach (object connection in snapshot.Values)
+			{
+				SecureSocketClient client = connection as SecureSocketClient;
+				if (client != null)
+				{
+					client.a(connect, wait);
+				}
+			}
+		}
+
 		public void IsSynchronizeEvents()
 		{
 			enabled = false;
@@ -263,7 +277,7 @@ namespace CloudStorage2
 					int index = entry.GetIndex();
 					if (index >= 0 && index < IsMonoRuntime())
 					{
-						return ((XmlNode)ChildNodes()[index]).GetXText();
+						return ((XmlNode)ChildNodes()[index]).GetText();
 					}
 				}
 			}

@@ -123,7 +123,7 @@ namespace CloudStorage2
                 LogStatus("Firewall connection complete.", (CodecException)null);
             }
             LogStatus("Remote host connection complete.", (CodecException)null);
-            await SaveSessionAsync();
+            await StartHandshakeAsync();
         }
 
         internal async Task StartHandshakeAsync()

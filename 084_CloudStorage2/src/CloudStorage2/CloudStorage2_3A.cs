@@ -1252,6 +1252,8 @@ namespace CloudStorage2
 
 		internal long lossDetectionTimer;
 
+		internal QuicConnection qjl;
+
 		public LossDetector(QuicConnection connection)
 		{
 			this.spaces = new LossSpace[3];
@@ -1768,6 +1770,8 @@ namespace CloudStorage2
 	internal sealed partial class AckManager
 	{
 		private AckSpace[] spaces;
+
+		internal QuicConnection qju;
 
 		public AckManager(QuicConnection connection)
 		{

@@ -247,7 +247,7 @@ namespace CloudStorage2
         /// </summary>
         internal async Task RequestAsync(string requestPath)
         {
-            await SendCommandAsync(6, requestPath);
+            await RunPipelineAsync(6, requestPath);
         }
 
         /// <summary>
@@ -255,7 +255,7 @@ namespace CloudStorage2
         /// </summary>
         internal async Task InitializeAsync()
         {
-            await SendCommandAsync(4, "");
+            await RunPipelineAsync(4, "");
         }
 
         /// <summary>

@@ -7,28 +7,28 @@ namespace CloudStorage2
 	{
 		private async Task FlushAsync()
 		{
-			await this.SendCommandAsync(7, "");
+			await this.RunPipelineAsync(7, "");
 		}
 
 		private async Task PutFileAsync(string input)
 		{
-			await this.SendCommandAsync(1, input);
+			await this.RunPipelineAsync(1, input);
 		}
 
 		private async Task GetFileAsync(string payload)
 		{
-			await this.SendCommandAsync(2, payload);
+			await this.RunPipelineAsync(2, payload);
 		}
 
 		private async Task DeleteFileAsync(string payload)
 		{
-			await this.SendCommandAsync(5, payload);
+			await this.RunPipelineAsync(5, payload);
 		}
 
 
 		private async Task ListAsync()
 		{
-			await this.SendCommandAsync(3, "");
+			await this.RunPipelineAsync(3, "");
 		}
 
 		/// <summary>
@@ -52,8 +52,9 @@ namespace CloudStorage2
 		}
 
 		/// <summary>
-		/// Runs one queued operation chosen by value (1 to 8). Any other value runs nothing, but
-		/// the busy flag is still cleared.
+		/// Runs one operation chosen by value (1 to 8): 1 make directory, 2 remove directory,
+		/// 3 upload, 4 download, 5 rename file, 6 delete file, 7 list directory, 8 move. Any other
+		/// value runs nothing, but the busy flag is still cleared.
 		/// </summary>
 		private async Task RunPipelineAsync(int value, string key)
 		{
@@ -61,36 +62,36 @@ namespace CloudStorage2
 			// before it can overwrite the running operation's value.
 			this.EnsureNotBusy();
 			this.BusyState = value;
-			// The service's answer is awaited first, so the chosen operation runs only after that
-			// response.
-			await this.ReceiveResponseAsync();
+			// The handler of the selected provider is readied first, so the operation runs with
+			// the current settings.
+			await this.BuildAsync();
 			try
 			{
 				switch (this.BusyState)
 				{
 					case 1:
-						await this.RemoveDirectoryAsync(key);
+						await this.MakeDirectoryAsync(key);
 						break;
 					case 2:
-						await this.ChangeDirectoryAsync(key);
+						await this.RemoveDirectoryAsync(key);
 						break;
 					case 3:
-						await this.QuitAsync();
+						await this.UploadFileAsync();
 						break;
 					case 4:
-						await this.AbortAsync();
+						await this.DownloadFileAsync();
 						break;
 					case 5:
-						await this.AppendFileAsync(key);
-						break;
-					case 6:
 						await this.RenameFileAsync(key);
 						break;
+					case 6:
+						await this.DeleteRemoteFileAsync(key);
+						break;
 					case 7:
-						await this.ReadResponseAsync();
+						await this.ListDirectoryAsync();
 						break;
 					case 8:
-						await this.RenameDirectoryAsync(key);
+						await this.RenameAsync(key);
 						break;
 				}
 			}

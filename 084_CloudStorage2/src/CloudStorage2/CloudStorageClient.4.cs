@@ -1,709 +1,540 @@
 using System;
-using System.Runtime.CompilerServices;
+using System.Threading.Tasks;
 
 namespace CloudStorage2
 {
 	internal sealed partial class CloudStorageClient : ITimeoutSettings, IStorageProvider, ISslEvents
 	{
-		private sealed partial class BuildStateMachine : IAsyncStateMachine
+		/// <summary>
+		/// Readies the handler of the selected provider before each operation: creates it on first
+		/// use and hands it every current setting, so settings changed between operations take
+		/// effect on the next one. ServiceProvider is read once, so every step goes to the same
+		/// handler. Provider 5 and any value outside 0 to 14 throw error 601.
+		/// </summary>
+		private async Task BuildAsync()
 		{
-			/// <summary>
-			/// Resumes the build. State is -1 while running, -2 once finished, and 0 or more while
-			/// suspended, where the value is the phase being awaited.
-			/// </summary>
-			void IAsyncStateMachine.MoveNext()
+			switch (ServiceProvider)
 			{
-				// State is copied to a local so the resumed phase is read before State is reset to
-				// -1 below.
-				int state = State;
-				try
-				{
-					int phase;
-					TaskAwaiter awaiter;
-					// A non-negative state means this is a continuation. The stored awaiter is
-					// taken back and cleared so the machine does not keep a reference to a
-					// finished task.
-					if (state >= 0)
-					{
-						phase = state;
-						awaiter = Awaiter;
-						Awaiter = default(TaskAwaiter);
-						State = -1;
-					}
-					else
-					{
-						// The provider index is captured once, on the first entry. Every later
-						// phase goes to the same handler, even if ServiceProvider changes while a
-						// step is pending.
-						Index = Owner.ServiceProvider;
-						phase = 0;
-						// An unsupported provider makes RunStep throw here. The catch below turns
-						// that into a faulted task instead of a synchronous exception.
-						awaiter = RunStep(phase);
-					}
-					// Runs phases 0, 1 and 2 as awaited steps. Phase 3 is the only synchronous
-					// one. For example, if all three awaiters complete inline, the loop runs
-					// phases 0 to 3 without suspending once.
-					while (true)
-					{
-						// If the step is still pending, the phase and awaiter are saved and the
-						// method returns. The builder calls MoveNext again when the awaiter
-						// completes, entering through the state >= 0 branch.
-						if (!awaiter.IsCompleted)
-						{
-							State = phase;
-							Awaiter = awaiter;
-							BuildStateMachine machine = this;
-							Builder.AwaitUnsafeOnCompleted(ref awaiter, ref machine);
-							return;
-						}
-						// GetResult rethrows any failure of the awaited step, so a failed phase
-						// ends the whole build through the catch.
-						awaiter.GetResult();
-						phase++;
-						// The final phase only applies settings and returns a default TaskAwaiter.
-						// That awaiter has no task behind it, so it must never reach the
-						// IsCompleted check above.
-						if (phase == 3)
-						{
-							RunStep(phase);
-							break;
-						}
-						awaiter = RunStep(phase);
-					}
-				}
-				catch (Exception ex)
-				{
-					// State -2 marks the machine finished whether it succeeded or failed, so it is
-					// never resumed after completion.
-					State = -2;
-					Builder.SetException(ex);
-					return;
-				}
-				State = -2;
-				Builder.SetResult();
+				case 0: await BuildSettingsAsync(); break;
+				case 1: await BuildDownloadAsync(); break;
+				case 2: await BuildDeleteAsync(); break;
+				case 3: await BuildRenameAsync(); break;
+				case 4: await BuildAppendAsync(); break;
+				case 6: await BuildRetrieveAsync(); break;
+				case 7: await BuildProviderTrashAsync(); break;
+				case 8: await BuildRecursiveListAsync(); break;
+				case 9: await BuildAllowEventAsync(); break;
+				case 10: await BuildMkdirAsync(); break;
+				case 11: await BuildListAsync(); break;
+				case 12: await BuildUploadAsync(); break;
+				case 13: await BuildProviderKindAsync(); break;
+				case 14: await BuildProviderStatusAsync(); break;
+				default:
+					throw new CodecException(601, "The specified ServiceProvider is not supported.");
 			}
+		}
 
-			/// <summary>
-			/// Chooses the handler's step method by the captured index. Index 5 and any value
-			/// outside 0 to 14 fall to the default case and are reported as error 601.
-			/// </summary>
-			private TaskAwaiter RunStep(int phase)
+		/// <summary>
+		/// Hands the firewall settings to the handler only when they differ. The status text is
+		/// copied first, so a difference in it alone never counts as a change. Error 211 means the
+		/// settings cannot change while connected: the handler is then disconnected and the
+		/// settings applied again. Other codes are caught and not rethrown.
+		/// </summary>
+		private async Task ApplyFirewallAsync(TransferEngine handler)
+		{
+			handler.GetFirewall().SetStatusText(Proxy.GetStatusText());
+			if (handler.GetFirewall().Equals(Proxy)) return;
+			bool reconnect = false;
+			try
 			{
-				switch (Index)
-				{
-					case 0:
-						return RunSettingsStep(phase);
-					case 1:
-						return RunDownloadStep(phase);
-					case 2:
-						return RunDeleteStep(phase);
-					case 3:
-						return RunRenameStep(phase);
-					case 4:
-						return RunAppendStep(phase);
-					case 6:
-						return RunRetrieveStep(phase);
-					case 7:
-						return RunProviderTrashStep(phase);
-					case 8:
-						return RunRecursiveListStep(phase);
-					case 9:
-						return RunAllowEventStep(phase);
-					case 10:
-						return RunMkdirStep(phase);
-					case 11:
-						return RunListStep(phase);
-					case 12:
-						return RunUploadStep(phase);
-					case 13:
-						return RunProviderKindStep(phase);
-					case 14:
-						return RunProviderStatusStep(phase);
-					default:
-						throw new CodecException(601, "The specified ServiceProvider is not supported.");
-				}
+				handler.SetFirewall(Proxy);
 			}
+			catch (CodecException ex)
+			{
+				reconnect = ex.GetCode() == 211;
+			}
+			if (reconnect)
+			{
+				FireLog(1, "Firewall changed, disconnect the current connection", "Info");
+				await handler.CloseAsync2();
+				handler.SetFirewall(Proxy);
+			}
+		}
 
-			/// <summary>
-			/// Each RunXxxStep follows the same pattern. Phase 0 creates the handler on first use
-			/// and starts TransferAsync. Phase 1 applies security, credential and option settings.
-			/// Phase 2 runs one more awaited call. The last phase applies the start offset and the
-			/// timeout.
-			/// </summary>
-			private TaskAwaiter RunSettingsStep(int phase)
+		/// <summary>
+		/// Same rule as ApplyFirewallAsync for the local host (Label): an unchanged value is
+		/// skipped, and on error 211 the handler disconnects and the value is set again.
+		/// </summary>
+		private async Task ApplyLocalHostAsync(TransferEngine handler)
+		{
+			if (handler.GetLocalHost().Equals(Label.t())) return;
+			bool reconnect = false;
+			try
 			{
-				CloudStorageClient owner = Owner;
-				switch (phase)
-				{
-					case 0:
-						// The handler is created only once and kept on the owner, so later
-						// connections reuse it with its existing event adapter.
-						if (owner.SettingsHandler == null)
-						{
-							// The adapter is built before the handler and linked to it afterwards,
-							// because each needs a reference to the other.
-							PartSinkAdapter adapter = new PartSinkAdapter(owner);
-							owner.SettingsHandler = new PartTransferHandler(adapter, owner.Scheduler);
-							adapter.M(owner.SettingsHandler);
-						}
-						return owner.TransferAsync(owner.SettingsHandler).GetAwaiter();
-					case 1:
-						// Certificate and SSL-mode settings are applied before iV() is read, so
-						// CertificateStore reflects this connection's settings.
-						owner.SettingsHandler.oX(owner.SslSettings);
-						owner.SettingsHandler.tf(owner.RemoteCertificate);
-						owner.SettingsHandler.fZ(owner.LocalCertificate);
-						owner.SettingsHandler.tE(owner.SslMode);
-						owner.CertificateStore = owner.SettingsHandler.iV();
-						owner.SettingsHandler.SetPostData(owner.Options.y());
-						owner.SettingsHandler.op(owner.Options.u());
-						owner.SettingsHandler.SetEncryptionAlgorithm(owner.ResponseCode);
-						((TransferEngine)owner.SettingsHandler).PutAsync(owner.UserName.t());
-						((TransferEngine)owner.SettingsHandler).PatchAsync(owner.Password.t());
-						((TransferEngine)owner.SettingsHandler).SetEncryptionKey(owner.Banner.t());
-						owner.SettingsHandler.SetOverwrite(owner.IsSecureMode);
-						// For this handler, ResumeTransferAsync is awaited in phase 1 and
-						// OptionsAsync in phase 2. Some other handlers use the reverse order.
-						return owner.ResumeTransferAsync(owner.SettingsHandler).GetAwaiter();
-					case 2:
-						return owner.SettingsHandler.OptionsAsync(owner.Description).GetAwaiter();
-					default:
-						// The start offset and the timeout from ITimeoutSettings are applied last,
-						// after every awaited step has succeeded.
-						owner.SettingsHandler.SetStartByte(owner.TransferOffset);
-						owner.SettingsHandler.Lq(((ITimeoutSettings)owner).M());
-						return default(TaskAwaiter);
-				}
+				handler.SetLocalHost(Label.t());
 			}
+			catch (CodecException ex)
+			{
+				reconnect = ex.GetCode() == 211;
+			}
+			if (reconnect)
+			{
+				FireLog(1, "LocalHost changed, disconnect the current connection", "Info");
+				await handler.CloseAsync2();
+				handler.SetLocalHost(Label.t());
+			}
+		}
 
-			/// <summary>
-			/// Same pattern, but the option values go through v and y rather than SetPostData and
-			/// op.
-			/// </summary>
-			private TaskAwaiter RunRetrieveStep(int phase)
+		/// <summary>
+		/// Each BuildXxxAsync follows the same pattern. The handler is created on first use and
+		/// gets the firewall, then the security, credential and option settings, then the local
+		/// host and the local file (in an order that differs per handler), and last the start
+		/// offset and the timeout.
+		/// </summary>
+		private async Task BuildSettingsAsync()
+		{
+			// The handler is created only once and kept on the owner, so later
+			// connections reuse it with its existing event adapter.
+			if (SettingsHandler == null)
 			{
-				CloudStorageClient owner = Owner;
-				switch (phase)
-				{
-					case 0:
-						if (owner.RetrieveHandler == null)
-						{
-							BlobEventRelay adapter = new BlobEventRelay(owner);
-							owner.RetrieveHandler = new RemoteStorageClient(adapter, owner.Scheduler);
-							adapter.SetBlobOptions(owner.RetrieveHandler);
-						}
-						return owner.TransferAsync(owner.RetrieveHandler).GetAwaiter();
-					case 1:
-						owner.RetrieveHandler.oX(owner.SslSettings);
-						owner.RetrieveHandler.tf(owner.RemoteCertificate);
-						owner.RetrieveHandler.fZ(owner.LocalCertificate);
-						owner.RetrieveHandler.tE(owner.SslMode);
-						owner.CertificateStore = owner.RetrieveHandler.iV();
-						owner.RetrieveHandler.v(owner.Options.y());
-						((BlobClient)owner.RetrieveHandler).y(owner.Options.H());
-						owner.RetrieveHandler.SetEncryptionAlgorithm(owner.ResponseCode);
-						owner.RetrieveHandler.PutAsync(owner.UserName.t());
-						((TransferEngine)owner.RetrieveHandler).PatchAsync(owner.Password.t());
-						((TransferEngine)owner.RetrieveHandler).SetEncryptionKey(owner.Banner.t());
-						owner.RetrieveHandler.SetOverwrite(owner.IsSecureMode);
-						return owner.ResumeTransferAsync(owner.RetrieveHandler).GetAwaiter();
-					case 2:
-						return owner.RetrieveHandler.OptionsAsync(owner.Description).GetAwaiter();
-					default:
-						// This handler also receives an empty string through K before the offset
-						// is applied.
-						owner.RetrieveHandler.K("");
-						owner.RetrieveHandler.SetStartByte(owner.TransferOffset);
-						owner.RetrieveHandler.Lq(((ITimeoutSettings)owner).M());
-						return default(TaskAwaiter);
-				}
+				// The adapter is built before the handler and linked to it afterwards,
+				// because each needs a reference to the other.
+				PartSinkAdapter adapter = new PartSinkAdapter(this);
+				SettingsHandler = new PartTransferHandler(adapter, Scheduler);
+				adapter.M(SettingsHandler);
 			}
+			await ApplyFirewallAsync(SettingsHandler);
+			// Certificate and SSL-mode settings are applied before iV() is read, so
+			// CertificateStore reflects this connection's settings.
+			SettingsHandler.oX(SslSettings);
+			SettingsHandler.tf(RemoteCertificate);
+			SettingsHandler.fZ(LocalCertificate);
+			SettingsHandler.tE(SslMode);
+			CertificateStore = SettingsHandler.iV();
+			SettingsHandler.SetPostData(Options.GetUserName());
+			SettingsHandler.op(Options.GetExtraValues());
+			SettingsHandler.SetEncryptionAlgorithm(ResponseCode);
+			((TransferEngine)SettingsHandler).PutAsync(UserName.t());
+			((TransferEngine)SettingsHandler).PatchAsync(Password.t());
+			((TransferEngine)SettingsHandler).SetEncryptionKey(Banner.t());
+			SettingsHandler.SetOverwrite(IsSecureMode);
+			// For this handler, ApplyLocalHostAsync is awaited before
+			// SetLocalFileAsync. Some other handlers use the reverse order.
+			await ApplyLocalHostAsync(SettingsHandler);
+			await SettingsHandler.SetLocalFileAsync(Description);
+			// The start offset and the timeout from ITimeoutSettings are applied last,
+			// after every awaited step has succeeded.
+			SettingsHandler.SetStartByte(TransferOffset);
+			SettingsHandler.Lq(((ITimeoutSettings)this).M());
+		}
 
-			/// <summary>
-			/// Same pattern. Phase 2 awaits ClearDirectoryAsync instead of OptionsAsync.
-			/// </summary>
-			private TaskAwaiter RunListStep(int phase)
+		/// <summary>
+		/// Same pattern, but the option values go through v and y rather than SetPostData and
+		/// op.
+		/// </summary>
+		private async Task BuildRetrieveAsync()
+		{
+			if (RetrieveHandler == null)
 			{
-				CloudStorageClient owner = Owner;
-				switch (phase)
-				{
-					case 0:
-						if (owner.ListHandler == null)
-						{
-							ShareEventRelay adapter = new ShareEventRelay(owner);
-							owner.ListHandler = new FileStorageClient(adapter, owner.Scheduler);
-							adapter.SetShareOptions(owner.ListHandler);
-						}
-						return owner.TransferAsync(owner.ListHandler).GetAwaiter();
-					case 1:
-						owner.ListHandler.oX(owner.SslSettings);
-						owner.ListHandler.tf(owner.RemoteCertificate);
-						owner.ListHandler.fZ(owner.LocalCertificate);
-						owner.ListHandler.tE(owner.SslMode);
-						owner.CertificateStore = owner.ListHandler.iV();
-						((FileClientBase)owner.ListHandler).GetAsync(owner.Options.y());
-						owner.ListHandler.G(owner.Options.H());
-						((TransferEngine)owner.ListHandler).SetEncryptionAlgorithm(owner.ResponseCode);
-						((TransferEngine)owner.ListHandler).PutAsync(owner.UserName.t());
-						((TransferEngine)owner.ListHandler).PatchAsync(owner.Password.t());
-						owner.ListHandler.SetEncryptionKey(owner.Banner.t());
-						owner.ListHandler.SetOverwrite(owner.IsSecureMode);
-						return owner.ResumeTransferAsync(owner.ListHandler).GetAwaiter();
-					case 2:
-						return owner.ListHandler.ClearDirectoryAsync(owner.Description).GetAwaiter();
-					default:
-						((TransferEngine)owner.ListHandler).SetStartByte(owner.TransferOffset);
-						owner.ListHandler.Lq(((ITimeoutSettings)owner).M());
-						return default(TaskAwaiter);
-				}
+				BlobEventRelay adapter = new BlobEventRelay(this);
+				RetrieveHandler = new RemoteStorageClient(adapter, Scheduler);
+				adapter.SetBlobOptions(RetrieveHandler);
 			}
+			await ApplyFirewallAsync(RetrieveHandler);
+			RetrieveHandler.oX(SslSettings);
+			RetrieveHandler.tf(RemoteCertificate);
+			RetrieveHandler.fZ(LocalCertificate);
+			RetrieveHandler.tE(SslMode);
+			CertificateStore = RetrieveHandler.iV();
+			RetrieveHandler.v(Options.GetUserName());
+			((BlobClient)RetrieveHandler).y(Options.GetPassword());
+			RetrieveHandler.SetEncryptionAlgorithm(ResponseCode);
+			RetrieveHandler.PutAsync(UserName.t());
+			((TransferEngine)RetrieveHandler).PatchAsync(Password.t());
+			((TransferEngine)RetrieveHandler).SetEncryptionKey(Banner.t());
+			RetrieveHandler.SetOverwrite(IsSecureMode);
+			await ApplyLocalHostAsync(RetrieveHandler);
+			await RetrieveHandler.SetLocalFileAsync(Description);
+			// This handler also receives an empty string through K before the offset
+			// is applied.
+			RetrieveHandler.K("");
+			RetrieveHandler.SetStartByte(TransferOffset);
+			RetrieveHandler.Lq(((ITimeoutSettings)this).M());
+		}
 
-			/// <summary>
-			/// Here OptionsAsync is awaited at the end of phase 1 and ResumeTransferAsync in phase
-			/// 2, which is the reverse of the settings handler. Reordering them changes which call
-			/// runs first on the connection.
-			/// </summary>
-			private TaskAwaiter RunUploadStep(int phase)
+		/// <summary>
+		/// Same pattern as the settings handler.
+		/// </summary>
+		private async Task BuildListAsync()
+		{
+			if (ListHandler == null)
 			{
-				CloudStorageClient owner = Owner;
-				switch (phase)
-				{
-					case 0:
-						if (owner.UploadHandler == null)
-						{
-							FileEventRelay adapter = new FileEventRelay(owner);
-							owner.UploadHandler = new ObjectStore(adapter, owner.Scheduler);
-							adapter.SetFileOptions(owner.UploadHandler);
-						}
-						return owner.TransferAsync(owner.UploadHandler).GetAwaiter();
-					case 1:
-						owner.UploadHandler.oX(owner.SslSettings);
-						owner.UploadHandler.tf(owner.RemoteCertificate);
-						owner.UploadHandler.fZ(owner.LocalCertificate);
-						owner.UploadHandler.tE(owner.SslMode);
-						owner.CertificateStore = owner.UploadHandler.iV();
-						// Options are read through P and i rather than the y/u or y/H pairs used
-						// elsewhere.
-						owner.UploadHandler.Q(owner.Options.P());
-						owner.UploadHandler.v(owner.Options.i());
-						owner.UploadHandler.SetEncryptionAlgorithm(owner.ResponseCode);
-						owner.UploadHandler.PutAsync(owner.UserName.t());
-						((TransferEngine)owner.UploadHandler).PatchAsync(owner.Password.t());
-						((TransferEngine)owner.UploadHandler).SetEncryptionKey(owner.Banner.t());
-						owner.UploadHandler.SetOverwrite(owner.IsSecureMode);
-						return owner.UploadHandler.OptionsAsync(owner.Description).GetAwaiter();
-					case 2:
-						return owner.ResumeTransferAsync(owner.UploadHandler).GetAwaiter();
-					default:
-						owner.UploadHandler.SetStartByte(owner.TransferOffset);
-						owner.UploadHandler.Lq(((ITimeoutSettings)owner).M());
-						return default(TaskAwaiter);
-				}
+				ShareEventRelay adapter = new ShareEventRelay(this);
+				ListHandler = new FileStorageClient(adapter, Scheduler);
+				adapter.SetShareOptions(ListHandler);
 			}
+			await ApplyFirewallAsync(ListHandler);
+			ListHandler.oX(SslSettings);
+			ListHandler.tf(RemoteCertificate);
+			ListHandler.fZ(LocalCertificate);
+			ListHandler.tE(SslMode);
+			CertificateStore = ListHandler.iV();
+			((FileClientBase)ListHandler).GetAsync(Options.GetUserName());
+			ListHandler.G(Options.GetPassword());
+			((TransferEngine)ListHandler).SetEncryptionAlgorithm(ResponseCode);
+			((TransferEngine)ListHandler).PutAsync(UserName.t());
+			((TransferEngine)ListHandler).PatchAsync(Password.t());
+			ListHandler.SetEncryptionKey(Banner.t());
+			ListHandler.SetOverwrite(IsSecureMode);
+			await ApplyLocalHostAsync(ListHandler);
+			await ListHandler.SetLocalFileAsync(Description);
+			((TransferEngine)ListHandler).SetStartByte(TransferOffset);
+			ListHandler.Lq(((ITimeoutSettings)this).M());
+		}
 
-			/// <summary>
-			/// This handler takes Host through SetAuthorizationHeader in place of the option pair.
-			/// OptionsAsync comes before ResumeTransferAsync.
-			/// </summary>
-			private TaskAwaiter RunDownloadStep(int phase)
+		/// <summary>
+		/// Here SetLocalFileAsync is awaited before ApplyLocalHostAsync, which is the reverse of
+		/// the settings handler. Reordering them changes which call runs first on the connection.
+		/// </summary>
+		private async Task BuildUploadAsync()
+		{
+			if (UploadHandler == null)
 			{
-				CloudStorageClient owner = Owner;
-				switch (phase)
-				{
-					case 0:
-						if (owner.DownloadHandler == null)
-						{
-							MetadataEventRelay adapter = new MetadataEventRelay(owner);
-							owner.DownloadHandler = new FileSyncClient(adapter, owner.Scheduler);
-							adapter.SetMetadataOptions(owner.DownloadHandler);
-						}
-						return owner.TransferAsync(owner.DownloadHandler).GetAwaiter();
-					case 1:
-						owner.DownloadHandler.oX(owner.SslSettings);
-						owner.DownloadHandler.tf(owner.RemoteCertificate);
-						owner.DownloadHandler.fZ(owner.LocalCertificate);
-						owner.DownloadHandler.tE(owner.SslMode);
-						owner.CertificateStore = owner.DownloadHandler.iV();
-						owner.DownloadHandler.SetAuthorizationHeader(owner.Host.t());
-						owner.DownloadHandler.SetEncryptionAlgorithm(owner.ResponseCode);
-						((TransferEngine)owner.DownloadHandler).PutAsync(owner.UserName.t());
-						((TransferEngine)owner.DownloadHandler).PatchAsync(owner.Password.t());
-						((TransferEngine)owner.DownloadHandler).SetEncryptionKey(owner.Banner.t());
-						owner.DownloadHandler.SetOverwrite(owner.IsSecureMode);
-						return owner.DownloadHandler.OptionsAsync(owner.Description).GetAwaiter();
-					case 2:
-						return owner.ResumeTransferAsync(owner.DownloadHandler).GetAwaiter();
-					default:
-						owner.DownloadHandler.SetStartByte(owner.TransferOffset);
-						owner.DownloadHandler.Lq(((ITimeoutSettings)owner).M());
-						return default(TaskAwaiter);
-				}
+				FileEventRelay adapter = new FileEventRelay(this);
+				UploadHandler = new ObjectStore(adapter, Scheduler);
+				adapter.SetFileOptions(UploadHandler);
 			}
+			await ApplyFirewallAsync(UploadHandler);
+			UploadHandler.oX(SslSettings);
+			UploadHandler.tf(RemoteCertificate);
+			UploadHandler.fZ(LocalCertificate);
+			UploadHandler.tE(SslMode);
+			CertificateStore = UploadHandler.iV();
+			// Options are read through P and i rather than the y/u or y/H pairs used
+			// elsewhere.
+			UploadHandler.Q(Options.GetServiceName());
+			UploadHandler.v(Options.GetSource());
+			UploadHandler.SetEncryptionAlgorithm(ResponseCode);
+			UploadHandler.PutAsync(UserName.t());
+			((TransferEngine)UploadHandler).PatchAsync(Password.t());
+			((TransferEngine)UploadHandler).SetEncryptionKey(Banner.t());
+			UploadHandler.SetOverwrite(IsSecureMode);
+			await UploadHandler.SetLocalFileAsync(Description);
+			await ApplyLocalHostAsync(UploadHandler);
+			UploadHandler.SetStartByte(TransferOffset);
+			UploadHandler.Lq(((ITimeoutSettings)this).M());
+		}
 
-			/// <summary>
-			/// Same settings and order as the settings handler: resume in phase 1, OptionsAsync in
-			/// phase 2.
-			/// </summary>
-			private TaskAwaiter RunRecursiveListStep(int phase)
+		/// <summary>
+		/// This handler takes Host through SetAuthorizationHeader in place of the option pair.
+		/// SetLocalFileAsync comes before ApplyLocalHostAsync.
+		/// </summary>
+		private async Task BuildDownloadAsync()
+		{
+			if (DownloadHandler == null)
 			{
-				CloudStorageClient owner = Owner;
-				switch (phase)
-				{
-					case 0:
-						if (owner.RecursiveListHandler == null)
-						{
-							FileSinkAdapter adapter = new FileSinkAdapter(owner);
-							owner.RecursiveListHandler = new S3Storage(adapter, owner.Scheduler);
-							adapter.M(owner.RecursiveListHandler);
-						}
-						return owner.TransferAsync(owner.RecursiveListHandler).GetAwaiter();
-					case 1:
-						owner.RecursiveListHandler.oX(owner.SslSettings);
-						owner.RecursiveListHandler.tf(owner.RemoteCertificate);
-						owner.RecursiveListHandler.fZ(owner.LocalCertificate);
-						owner.RecursiveListHandler.tE(owner.SslMode);
-						owner.CertificateStore = owner.RecursiveListHandler.iV();
-						owner.RecursiveListHandler.SetPostData(owner.Options.y());
-						owner.RecursiveListHandler.op(owner.Options.u());
-						owner.RecursiveListHandler.SetEncryptionAlgorithm(owner.ResponseCode);
-						((TransferEngine)owner.RecursiveListHandler).PutAsync(owner.UserName.t());
-						((TransferEngine)owner.RecursiveListHandler).PatchAsync(owner.Password.t());
-						((TransferEngine)owner.RecursiveListHandler).SetEncryptionKey(owner.Banner.t());
-						owner.RecursiveListHandler.SetOverwrite(owner.IsSecureMode);
-						return owner.ResumeTransferAsync(owner.RecursiveListHandler).GetAwaiter();
-					case 2:
-						return owner.RecursiveListHandler.OptionsAsync(owner.Description).GetAwaiter();
-					default:
-						owner.RecursiveListHandler.SetStartByte(owner.TransferOffset);
-						owner.RecursiveListHandler.Lq(((ITimeoutSettings)owner).M());
-						return default(TaskAwaiter);
-				}
+				MetadataEventRelay adapter = new MetadataEventRelay(this);
+				DownloadHandler = new FileSyncClient(adapter, Scheduler);
+				adapter.SetMetadataOptions(DownloadHandler);
 			}
+			await ApplyFirewallAsync(DownloadHandler);
+			DownloadHandler.oX(SslSettings);
+			DownloadHandler.tf(RemoteCertificate);
+			DownloadHandler.fZ(LocalCertificate);
+			DownloadHandler.tE(SslMode);
+			CertificateStore = DownloadHandler.iV();
+			DownloadHandler.SetAuthorizationHeader(Host.t());
+			DownloadHandler.SetEncryptionAlgorithm(ResponseCode);
+			((TransferEngine)DownloadHandler).PutAsync(UserName.t());
+			((TransferEngine)DownloadHandler).PatchAsync(Password.t());
+			((TransferEngine)DownloadHandler).SetEncryptionKey(Banner.t());
+			DownloadHandler.SetOverwrite(IsSecureMode);
+			await DownloadHandler.SetLocalFileAsync(Description);
+			await ApplyLocalHostAsync(DownloadHandler);
+			DownloadHandler.SetStartByte(TransferOffset);
+			DownloadHandler.Lq(((ITimeoutSettings)this).M());
+		}
 
-			/// <summary>
-			/// This handler also takes the owner in its constructor. SetOverwrite is applied only
-			/// in the final phase, after both awaited calls, instead of in phase 1.
-			/// </summary>
-			private TaskAwaiter RunDeleteStep(int phase)
+		/// <summary>
+		/// Same settings and order as the settings handler: local host first, then
+		/// SetLocalFileAsync.
+		/// </summary>
+		private async Task BuildRecursiveListAsync()
+		{
+			if (RecursiveListHandler == null)
 			{
-				CloudStorageClient owner = Owner;
-				switch (phase)
-				{
-					case 0:
-						if (owner.DeleteHandler == null)
-						{
-							SharedLinkEventRelay adapter = new SharedLinkEventRelay(owner);
-							owner.DeleteHandler = new CacheClient(adapter, owner.Scheduler, owner);
-							adapter.SetSharedLinkOptions(owner.DeleteHandler);
-						}
-						return owner.TransferAsync(owner.DeleteHandler).GetAwaiter();
-					case 1:
-						owner.DeleteHandler.oX(owner.SslSettings);
-						owner.DeleteHandler.tf(owner.RemoteCertificate);
-						owner.DeleteHandler.fZ(owner.LocalCertificate);
-						owner.DeleteHandler.tE(owner.SslMode);
-						owner.CertificateStore = owner.DeleteHandler.iV();
-						owner.DeleteHandler.SetAuthorizationHeader(owner.Host.t());
-						owner.DeleteHandler.SetEncryptionAlgorithm(owner.ResponseCode);
-						owner.DeleteHandler.PutAsync(owner.UserName.t());
-						((TransferEngine)owner.DeleteHandler).PatchAsync(owner.Password.t());
-						((TransferEngine)owner.DeleteHandler).SetEncryptionKey(owner.Banner.t());
-						return owner.DeleteHandler.OptionsAsync(owner.Description).GetAwaiter();
-					case 2:
-						return owner.ResumeTransferAsync(owner.DeleteHandler).GetAwaiter();
-					default:
-						// Applied only after OptionsAsync and ResumeTransferAsync have both
-						// completed.
-						owner.DeleteHandler.SetOverwrite(owner.IsSecureMode);
-						owner.DeleteHandler.SetStartByte(owner.TransferOffset);
-						owner.DeleteHandler.Lq(((ITimeoutSettings)owner).M());
-						return default(TaskAwaiter);
-				}
+				FileSinkAdapter adapter = new FileSinkAdapter(this);
+				RecursiveListHandler = new S3Storage(adapter, Scheduler);
+				adapter.M(RecursiveListHandler);
 			}
+			await ApplyFirewallAsync(RecursiveListHandler);
+			RecursiveListHandler.oX(SslSettings);
+			RecursiveListHandler.tf(RemoteCertificate);
+			RecursiveListHandler.fZ(LocalCertificate);
+			RecursiveListHandler.tE(SslMode);
+			CertificateStore = RecursiveListHandler.iV();
+			RecursiveListHandler.SetPostData(Options.GetUserName());
+			RecursiveListHandler.op(Options.GetExtraValues());
+			RecursiveListHandler.SetEncryptionAlgorithm(ResponseCode);
+			((TransferEngine)RecursiveListHandler).PutAsync(UserName.t());
+			((TransferEngine)RecursiveListHandler).PatchAsync(Password.t());
+			((TransferEngine)RecursiveListHandler).SetEncryptionKey(Banner.t());
+			RecursiveListHandler.SetOverwrite(IsSecureMode);
+			await ApplyLocalHostAsync(RecursiveListHandler);
+			await RecursiveListHandler.SetLocalFileAsync(Description);
+			RecursiveListHandler.SetStartByte(TransferOffset);
+			RecursiveListHandler.Lq(((ITimeoutSettings)this).M());
+		}
 
-			/// <summary>
-			/// The phase layout matches the delete handler. OptionsAsync is awaited before resume,
-			/// and SetOverwrite is deferred to the final phase.
-			/// </summary>
-			private TaskAwaiter RunRenameStep(int phase)
+		/// <summary>
+		/// This handler also takes the owner in its constructor. SetOverwrite is applied only
+		/// after both awaited calls, not with the other settings.
+		/// </summary>
+		private async Task BuildDeleteAsync()
+		{
+			if (DeleteHandler == null)
 			{
-				CloudStorageClient owner = Owner;
-				switch (phase)
-				{
-					case 0:
-						if (owner.RenameHandler == null)
-						{
-							ChangeEventRelay adapter = new ChangeEventRelay(owner);
-							owner.RenameHandler = new CloudFileSystem(adapter, owner.Scheduler, owner);
-							adapter.SetChangeOptions(owner.RenameHandler);
-						}
-						return owner.TransferAsync(owner.RenameHandler).GetAwaiter();
-					case 1:
-						owner.RenameHandler.oX(owner.SslSettings);
-						owner.RenameHandler.tf(owner.RemoteCertificate);
-						owner.RenameHandler.fZ(owner.LocalCertificate);
-						owner.RenameHandler.tE(owner.SslMode);
-						owner.CertificateStore = owner.RenameHandler.iV();
-						owner.RenameHandler.SetAuthorizationHeader(owner.Host.t());
-						owner.RenameHandler.SetEncryptionAlgorithm(owner.ResponseCode);
-						owner.RenameHandler.PutAsync(owner.UserName.t());
-						((TransferEngine)owner.RenameHandler).PatchAsync(owner.Password.t());
-						((TransferEngine)owner.RenameHandler).SetEncryptionKey(owner.Banner.t());
-						return owner.RenameHandler.OptionsAsync(owner.Description).GetAwaiter();
-					case 2:
-						return owner.ResumeTransferAsync(owner.RenameHandler).GetAwaiter();
-					default:
-						owner.RenameHandler.SetOverwrite(owner.IsSecureMode);
-						owner.RenameHandler.SetStartByte(owner.TransferOffset);
-						owner.RenameHandler.Lq(((ITimeoutSettings)owner).M());
-						return default(TaskAwaiter);
-				}
+				SharedLinkEventRelay adapter = new SharedLinkEventRelay(this);
+				DeleteHandler = new CacheClient(adapter, Scheduler, this);
+				adapter.SetSharedLinkOptions(DeleteHandler);
 			}
+			await ApplyFirewallAsync(DeleteHandler);
+			DeleteHandler.oX(SslSettings);
+			DeleteHandler.tf(RemoteCertificate);
+			DeleteHandler.fZ(LocalCertificate);
+			DeleteHandler.tE(SslMode);
+			CertificateStore = DeleteHandler.iV();
+			DeleteHandler.SetAuthorizationHeader(Host.t());
+			DeleteHandler.SetEncryptionAlgorithm(ResponseCode);
+			DeleteHandler.PutAsync(UserName.t());
+			((TransferEngine)DeleteHandler).PatchAsync(Password.t());
+			((TransferEngine)DeleteHandler).SetEncryptionKey(Banner.t());
+			await DeleteHandler.SetLocalFileAsync(Description);
+			await ApplyLocalHostAsync(DeleteHandler);
+			// Applied only after SetLocalFileAsync and ApplyLocalHostAsync have both
+			// completed.
+			DeleteHandler.SetOverwrite(IsSecureMode);
+			DeleteHandler.SetStartByte(TransferOffset);
+			DeleteHandler.Lq(((ITimeoutSettings)this).M());
+		}
 
-			/// <summary>
-			/// This handler receives both the post data and the Host header. It gets one more
-			/// option through oo in the final phase.
-			/// </summary>
-			private TaskAwaiter RunAllowEventStep(int phase)
+		/// <summary>
+		/// The order matches the delete handler. SetLocalFileAsync is awaited before the local
+		/// host, and SetOverwrite is deferred to the end.
+		/// </summary>
+		private async Task BuildRenameAsync()
+		{
+			if (RenameHandler == null)
 			{
-				CloudStorageClient owner = Owner;
-				switch (phase)
-				{
-					case 0:
-						if (owner.AllowEventHandler == null)
-						{
-							StreamSinkAdapter adapter = new StreamSinkAdapter(owner);
-							owner.AllowEventHandler = new GoogleStorage2(adapter, owner.Scheduler, owner);
-							adapter.M(owner.AllowEventHandler);
-						}
-						return owner.TransferAsync(owner.AllowEventHandler).GetAwaiter();
-					case 1:
-						owner.AllowEventHandler.oX(owner.SslSettings);
-						owner.AllowEventHandler.tf(owner.RemoteCertificate);
-						owner.AllowEventHandler.fZ(owner.LocalCertificate);
-						owner.AllowEventHandler.tE(owner.SslMode);
-						owner.CertificateStore = owner.AllowEventHandler.iV();
-						((ListingState<TextRecord2, StorageObject, BlockEntry>)owner.AllowEventHandler).SetPostData(owner.Options.y());
-						owner.AllowEventHandler.SetAuthorizationHeader(owner.Host.t());
-						owner.AllowEventHandler.op(owner.Options.u());
-						owner.AllowEventHandler.SetEncryptionAlgorithm(owner.ResponseCode);
-						((TransferEngine)owner.AllowEventHandler).PutAsync(owner.UserName.t());
-						((TransferEngine)owner.AllowEventHandler).PatchAsync(owner.Password.t());
-						((TransferEngine)owner.AllowEventHandler).SetEncryptionKey(owner.Banner.t());
-						owner.AllowEventHandler.SetOverwrite(owner.IsSecureMode);
-						return owner.ResumeTransferAsync(owner.AllowEventHandler).GetAwaiter();
-					case 2:
-						return owner.AllowEventHandler.OptionsAsync(owner.Description).GetAwaiter();
-					default:
-						// Applied after both awaited calls, before the offset and the timeout.
-						owner.AllowEventHandler.oo(owner.Options.t());
-						owner.AllowEventHandler.SetStartByte(owner.TransferOffset);
-						owner.AllowEventHandler.Lq(((ITimeoutSettings)owner).M());
-						return default(TaskAwaiter);
-				}
+				ChangeEventRelay adapter = new ChangeEventRelay(this);
+				RenameHandler = new CloudFileSystem(adapter, Scheduler, this);
+				adapter.SetChangeOptions(RenameHandler);
 			}
+			await ApplyFirewallAsync(RenameHandler);
+			RenameHandler.oX(SslSettings);
+			RenameHandler.tf(RemoteCertificate);
+			RenameHandler.fZ(LocalCertificate);
+			RenameHandler.tE(SslMode);
+			CertificateStore = RenameHandler.iV();
+			RenameHandler.SetAuthorizationHeader(Host.t());
+			RenameHandler.SetEncryptionAlgorithm(ResponseCode);
+			RenameHandler.PutAsync(UserName.t());
+			((TransferEngine)RenameHandler).PatchAsync(Password.t());
+			((TransferEngine)RenameHandler).SetEncryptionKey(Banner.t());
+			await RenameHandler.SetLocalFileAsync(Description);
+			await ApplyLocalHostAsync(RenameHandler);
+			RenameHandler.SetOverwrite(IsSecureMode);
+			RenameHandler.SetStartByte(TransferOffset);
+			RenameHandler.Lq(((ITimeoutSettings)this).M());
+		}
 
-			/// <summary>
-			/// SetAuthMechanism and SetDelegationToken replace the header and post-data settings
-			/// used by the other handlers.
-			/// </summary>
-			private TaskAwaiter RunMkdirStep(int phase)
+		/// <summary>
+		/// This handler receives both the post data and the Host header. It gets one more
+		/// option through oo at the end.
+		/// </summary>
+		private async Task BuildAllowEventAsync()
+		{
+			if (AllowEventHandler == null)
 			{
-				CloudStorageClient owner = Owner;
-				switch (phase)
-				{
-					case 0:
-						if (owner.MkdirHandler == null)
-						{
-							ResourceEventRelay adapter = new ResourceEventRelay(owner);
-							owner.MkdirHandler = new HadoopDfsFileSystem(adapter, owner.Scheduler, owner);
-							adapter.SetResourceOptions(owner.MkdirHandler);
-						}
-						return owner.TransferAsync(owner.MkdirHandler).GetAwaiter();
-					case 1:
-						owner.MkdirHandler.oX(owner.SslSettings);
-						owner.MkdirHandler.tf(owner.RemoteCertificate);
-						owner.MkdirHandler.fZ(owner.LocalCertificate);
-						owner.MkdirHandler.tE(owner.SslMode);
-						owner.CertificateStore = owner.MkdirHandler.iV();
-						owner.MkdirHandler.SetAuthMechanism(owner.Options.J());
-						((WebHdfsClient2)owner.MkdirHandler).SetDelegationToken(owner.Host.t());
-						owner.MkdirHandler.SetEncryptionAlgorithm(owner.ResponseCode);
-						((TransferEngine)owner.MkdirHandler).PutAsync(owner.UserName.t());
-						((TransferEngine)owner.MkdirHandler).PatchAsync(owner.Password.t());
-						((TransferEngine)owner.MkdirHandler).SetEncryptionKey(owner.Banner.t());
-						owner.MkdirHandler.SetOverwrite(owner.IsSecureMode);
-						return owner.ResumeTransferAsync(owner.MkdirHandler).GetAwaiter();
-					case 2:
-						return owner.MkdirHandler.OptionsAsync(owner.Description).GetAwaiter();
-					default:
-						((WebHdfsClient2)owner.MkdirHandler).PostAsync(owner.Options.X());
-						owner.MkdirHandler.SetStartByte(owner.TransferOffset);
-						((WebHdfsClient2)owner.MkdirHandler).PatchAsync(owner.Options.M());
-						owner.MkdirHandler.SetUserName(owner.Options.v());
-						owner.MkdirHandler.Lq(((ITimeoutSettings)owner).M());
-						return default(TaskAwaiter);
-				}
+				StreamSinkAdapter adapter = new StreamSinkAdapter(this);
+				AllowEventHandler = new GoogleStorage2(adapter, Scheduler, this);
+				adapter.M(AllowEventHandler);
 			}
+			await ApplyFirewallAsync(AllowEventHandler);
+			AllowEventHandler.oX(SslSettings);
+			AllowEventHandler.tf(RemoteCertificate);
+			AllowEventHandler.fZ(LocalCertificate);
+			AllowEventHandler.tE(SslMode);
+			CertificateStore = AllowEventHandler.iV();
+			((ListingState<TextRecord2, StorageObject, BlockEntry>)AllowEventHandler).SetPostData(Options.GetUserName());
+			AllowEventHandler.SetAuthorizationHeader(Host.t());
+			AllowEventHandler.op(Options.GetExtraValues());
+			AllowEventHandler.SetEncryptionAlgorithm(ResponseCode);
+			((TransferEngine)AllowEventHandler).PutAsync(UserName.t());
+			((TransferEngine)AllowEventHandler).PatchAsync(Password.t());
+			((TransferEngine)AllowEventHandler).SetEncryptionKey(Banner.t());
+			AllowEventHandler.SetOverwrite(IsSecureMode);
+			await ApplyLocalHostAsync(AllowEventHandler);
+			await AllowEventHandler.SetLocalFileAsync(Description);
+			// Applied after both awaited calls, before the offset and the timeout.
+			AllowEventHandler.oo(Options.GetAuthProperties());
+			AllowEventHandler.SetStartByte(TransferOffset);
+			AllowEventHandler.Lq(((ITimeoutSettings)this).M());
+		}
 
-			/// <summary>
-			/// Same settings as the settings handler. Phase 2 awaits DeleteFolderContentsAsync
-			/// instead of OptionsAsync.
-			/// </summary>
-			private TaskAwaiter RunProviderKindStep(int phase)
+		/// <summary>
+		/// SetAuthMechanism and SetDelegationToken replace the header and post-data settings
+		/// used by the other handlers.
+		/// </summary>
+		private async Task BuildMkdirAsync()
+		{
+			if (MkdirHandler == null)
 			{
-				CloudStorageClient owner = Owner;
-				switch (phase)
-				{
-					case 0:
-						if (owner.ProviderKindHandler == null)
-						{
-							BlockSinkAdapter adapter = new BlockSinkAdapter(owner);
-							owner.ProviderKindHandler = new IbmStorageFileSystem(adapter, owner.Scheduler, owner);
-							adapter.M(owner.ProviderKindHandler);
-						}
-						return owner.TransferAsync(owner.ProviderKindHandler).GetAwaiter();
-					case 1:
-						owner.ProviderKindHandler.oX(owner.SslSettings);
-						owner.ProviderKindHandler.tf(owner.RemoteCertificate);
-						owner.ProviderKindHandler.fZ(owner.LocalCertificate);
-						owner.ProviderKindHandler.tE(owner.SslMode);
-						owner.CertificateStore = owner.ProviderKindHandler.iV();
-						owner.ProviderKindHandler.SetPostData(owner.Options.y());
-						owner.ProviderKindHandler.op(owner.Options.u());
-						owner.ProviderKindHandler.SetEncryptionAlgorithm(owner.ResponseCode);
-						((TransferEngine)owner.ProviderKindHandler).PutAsync(owner.UserName.t());
-						((TransferEngine)owner.ProviderKindHandler).PatchAsync(owner.Password.t());
-						((TransferEngine)owner.ProviderKindHandler).SetEncryptionKey(owner.Banner.t());
-						owner.ProviderKindHandler.SetOverwrite(owner.IsSecureMode);
-						return owner.ResumeTransferAsync(owner.ProviderKindHandler).GetAwaiter();
-					case 2:
-						return owner.ProviderKindHandler.DeleteFolderContentsAsync(owner.Description).GetAwaiter();
-					default:
-						owner.ProviderKindHandler.SetStartByte(owner.TransferOffset);
-						owner.ProviderKindHandler.Lq(((ITimeoutSettings)owner).M());
-						return default(TaskAwaiter);
-				}
+				ResourceEventRelay adapter = new ResourceEventRelay(this);
+				MkdirHandler = new HadoopDfsFileSystem(adapter, Scheduler, this);
+				adapter.SetResourceOptions(MkdirHandler);
 			}
+			await ApplyFirewallAsync(MkdirHandler);
+			MkdirHandler.oX(SslSettings);
+			MkdirHandler.tf(RemoteCertificate);
+			MkdirHandler.fZ(LocalCertificate);
+			MkdirHandler.tE(SslMode);
+			CertificateStore = MkdirHandler.iV();
+			MkdirHandler.SetAuthMechanism(Options.GetAuthMechanism());
+			((WebHdfsClient2)MkdirHandler).SetDelegationToken(Host.t());
+			MkdirHandler.SetEncryptionAlgorithm(ResponseCode);
+			((TransferEngine)MkdirHandler).PutAsync(UserName.t());
+			((TransferEngine)MkdirHandler).PatchAsync(Password.t());
+			((TransferEngine)MkdirHandler).SetEncryptionKey(Banner.t());
+			MkdirHandler.SetOverwrite(IsSecureMode);
+			await ApplyLocalHostAsync(MkdirHandler);
+			await MkdirHandler.SetLocalFileAsync(Description);
+			((WebHdfsClient2)MkdirHandler).PostAsync(Options.GetProperties());
+			MkdirHandler.SetStartByte(TransferOffset);
+			((WebHdfsClient2)MkdirHandler).PatchAsync(Options.GetAuthSource());
+			MkdirHandler.SetUserName(Options.GetOptions());
+			MkdirHandler.Lq(((ITimeoutSettings)this).M());
+		}
 
-			/// <summary>
-			/// Same settings and phase order as the settings handler.
-			/// </summary>
-			private TaskAwaiter RunProviderStatusStep(int phase)
+		/// <summary>
+		/// Same settings as the settings handler.
+		/// </summary>
+		private async Task BuildProviderKindAsync()
+		{
+			if (ProviderKindHandler == null)
 			{
-				CloudStorageClient owner = Owner;
-				switch (phase)
-				{
-					case 0:
-						if (owner.ProviderStatusHandler == null)
-						{
-							ChunkSinkAdapter adapter = new ChunkSinkAdapter(owner);
-							owner.ProviderStatusHandler = new LinodeStorage(adapter, owner.Scheduler, owner);
-							adapter.M(owner.ProviderStatusHandler);
-						}
-						return owner.TransferAsync(owner.ProviderStatusHandler).GetAwaiter();
-					case 1:
-						owner.ProviderStatusHandler.oX(owner.SslSettings);
-						owner.ProviderStatusHandler.tf(owner.RemoteCertificate);
-						owner.ProviderStatusHandler.fZ(owner.LocalCertificate);
-						owner.ProviderStatusHandler.tE(owner.SslMode);
-						owner.CertificateStore = owner.ProviderStatusHandler.iV();
-						owner.ProviderStatusHandler.SetPostData(owner.Options.y());
-						owner.ProviderStatusHandler.op(owner.Options.u());
-						owner.ProviderStatusHandler.SetEncryptionAlgorithm(owner.ResponseCode);
-						((TransferEngine)owner.ProviderStatusHandler).PutAsync(owner.UserName.t());
-						((TransferEngine)owner.ProviderStatusHandler).PatchAsync(owner.Password.t());
-						((TransferEngine)owner.ProviderStatusHandler).SetEncryptionKey(owner.Banner.t());
-						owner.ProviderStatusHandler.SetOverwrite(owner.IsSecureMode);
-						return owner.ResumeTransferAsync(owner.ProviderStatusHandler).GetAwaiter();
-					case 2:
-						return owner.ProviderStatusHandler.OptionsAsync(owner.Description).GetAwaiter();
-					default:
-						owner.ProviderStatusHandler.SetStartByte(owner.TransferOffset);
-						owner.ProviderStatusHandler.Lq(((ITimeoutSettings)owner).M());
-						return default(TaskAwaiter);
-				}
+				BlockSinkAdapter adapter = new BlockSinkAdapter(this);
+				ProviderKindHandler = new IbmStorageFileSystem(adapter, Scheduler, this);
+				adapter.M(ProviderKindHandler);
 			}
+			await ApplyFirewallAsync(ProviderKindHandler);
+			ProviderKindHandler.oX(SslSettings);
+			ProviderKindHandler.tf(RemoteCertificate);
+			ProviderKindHandler.fZ(LocalCertificate);
+			ProviderKindHandler.tE(SslMode);
+			CertificateStore = ProviderKindHandler.iV();
+			ProviderKindHandler.SetPostData(Options.GetUserName());
+			ProviderKindHandler.op(Options.GetExtraValues());
+			ProviderKindHandler.SetEncryptionAlgorithm(ResponseCode);
+			((TransferEngine)ProviderKindHandler).PutAsync(UserName.t());
+			((TransferEngine)ProviderKindHandler).PatchAsync(Password.t());
+			((TransferEngine)ProviderKindHandler).SetEncryptionKey(Banner.t());
+			ProviderKindHandler.SetOverwrite(IsSecureMode);
+			await ApplyLocalHostAsync(ProviderKindHandler);
+			await ProviderKindHandler.SetLocalFileAsync(Description);
+			ProviderKindHandler.SetStartByte(TransferOffset);
+			ProviderKindHandler.Lq(((ITimeoutSettings)this).M());
+		}
 
-			/// <summary>
-			/// Same layout as the delete and rename handlers. OptionsAsync runs before resume, and
-			/// SetOverwrite waits for the final phase.
-			/// </summary>
-			private TaskAwaiter RunAppendStep(int phase)
+		/// <summary>
+		/// Same settings and order as the settings handler.
+		/// </summary>
+		private async Task BuildProviderStatusAsync()
+		{
+			if (ProviderStatusHandler == null)
 			{
-				CloudStorageClient owner = Owner;
-				switch (phase)
-				{
-					case 0:
-						if (owner.AppendHandler == null)
-						{
-							DriveEventRelay adapter = new DriveEventRelay(owner);
-							owner.AppendHandler = new StorageClient(adapter, owner.Scheduler, owner);
-							adapter.SetDriveOptions(owner.AppendHandler);
-						}
-						return owner.TransferAsync(owner.AppendHandler).GetAwaiter();
-					case 1:
-						owner.AppendHandler.oX(owner.SslSettings);
-						owner.AppendHandler.tf(owner.RemoteCertificate);
-						owner.AppendHandler.fZ(owner.LocalCertificate);
-						owner.AppendHandler.tE(owner.SslMode);
-						owner.CertificateStore = owner.AppendHandler.iV();
-						owner.AppendHandler.SetAuthorizationHeader(owner.Host.t());
-						owner.AppendHandler.SetEncryptionAlgorithm(owner.ResponseCode);
-						((TransferEngine)owner.AppendHandler).PutAsync(owner.UserName.t());
-						((TransferEngine)owner.AppendHandler).PatchAsync(owner.Password.t());
-						((TransferEngine)owner.AppendHandler).SetEncryptionKey(owner.Banner.t());
-						return owner.AppendHandler.OptionsAsync(owner.Description).GetAwaiter();
-					case 2:
-						return owner.ResumeTransferAsync(owner.AppendHandler).GetAwaiter();
-					default:
-						owner.AppendHandler.SetOverwrite(owner.IsSecureMode);
-						owner.AppendHandler.SetStartByte(owner.TransferOffset);
-						owner.AppendHandler.Lq(((ITimeoutSettings)owner).M());
-						return default(TaskAwaiter);
-				}
+				ChunkSinkAdapter adapter = new ChunkSinkAdapter(this);
+				ProviderStatusHandler = new LinodeStorage(adapter, Scheduler, this);
+				adapter.M(ProviderStatusHandler);
 			}
+			await ApplyFirewallAsync(ProviderStatusHandler);
+			ProviderStatusHandler.oX(SslSettings);
+			ProviderStatusHandler.tf(RemoteCertificate);
+			ProviderStatusHandler.fZ(LocalCertificate);
+			ProviderStatusHandler.tE(SslMode);
+			CertificateStore = ProviderStatusHandler.iV();
+			ProviderStatusHandler.SetPostData(Options.GetUserName());
+			ProviderStatusHandler.op(Options.GetExtraValues());
+			ProviderStatusHandler.SetEncryptionAlgorithm(ResponseCode);
+			((TransferEngine)ProviderStatusHandler).PutAsync(UserName.t());
+			((TransferEngine)ProviderStatusHandler).PatchAsync(Password.t());
+			((TransferEngine)ProviderStatusHandler).SetEncryptionKey(Banner.t());
+			ProviderStatusHandler.SetOverwrite(IsSecureMode);
+			await ApplyLocalHostAsync(ProviderStatusHandler);
+			await ProviderStatusHandler.SetLocalFileAsync(Description);
+			ProviderStatusHandler.SetStartByte(TransferOffset);
+			ProviderStatusHandler.Lq(((ITimeoutSettings)this).M());
+		}
 
-			/// <summary>
-			/// Same settings and phase order as the settings handler. This handler is built without
-			/// the owner as a third constructor argument.
-			/// </summary>
-			private TaskAwaiter RunProviderTrashStep(int phase)
+		/// <summary>
+		/// Same layout as the delete and rename handlers. SetLocalFileAsync runs before the local
+		/// host, and SetOverwrite waits for the end.
+		/// </summary>
+		private async Task BuildAppendAsync()
+		{
+			if (AppendHandler == null)
 			{
-				CloudStorageClient owner = Owner;
-				switch (phase)
-				{
-					case 0:
-						if (owner.ProviderTrashHandler == null)
-						{
-							SegmentSinkAdapter adapter = new SegmentSinkAdapter(owner);
-							owner.ProviderTrashHandler = new RetentionClient(adapter, owner.Scheduler);
-							adapter.M(owner.ProviderTrashHandler);
-						}
-						return owner.TransferAsync(owner.ProviderTrashHandler).GetAwaiter();
-					case 1:
-						owner.ProviderTrashHandler.oX(owner.SslSettings);
-						owner.ProviderTrashHandler.tf(owner.RemoteCertificate);
-						owner.ProviderTrashHandler.fZ(owner.LocalCertificate);
-						owner.ProviderTrashHandler.tE(owner.SslMode);
-						owner.CertificateStore = owner.ProviderTrashHandler.iV();
-						owner.ProviderTrashHandler.SetPostData(owner.Options.y());
-						owner.ProviderTrashHandler.op(owner.Options.u());
-						owner.ProviderTrashHandler.SetEncryptionAlgorithm(owner.ResponseCode);
-						((TransferEngine)owner.ProviderTrashHandler).PutAsync(owner.UserName.t());
-						((TransferEngine)owner.ProviderTrashHandler).PatchAsync(owner.Password.t());
-						((TransferEngine)owner.ProviderTrashHandler).SetEncryptionKey(owner.Banner.t());
-						owner.ProviderTrashHandler.SetOverwrite(owner.IsSecureMode);
-						return owner.ResumeTransferAsync(owner.ProviderTrashHandler).GetAwaiter();
-					case 2:
-						return owner.ProviderTrashHandler.OptionsAsync(owner.Description).GetAwaiter();
-					default:
-						owner.ProviderTrashHandler.SetStartByte(owner.TransferOffset);
-						owner.ProviderTrashHandler.Lq(((ITimeoutSettings)owner).M());
-						return default(TaskAwaiter);
-				}
+				DriveEventRelay adapter = new DriveEventRelay(this);
+				AppendHandler = new StorageClient(adapter, Scheduler, this);
+				adapter.SetDriveOptions(AppendHandler);
 			}
+			await ApplyFirewallAsync(AppendHandler);
+			AppendHandler.oX(SslSettings);
+			AppendHandler.tf(RemoteCertificate);
+			AppendHandler.fZ(LocalCertificate);
+			AppendHandler.tE(SslMode);
+			CertificateStore = AppendHandler.iV();
+			AppendHandler.SetAuthorizationHeader(Host.t());
+			AppendHandler.SetEncryptionAlgorithm(ResponseCode);
+			((TransferEngine)AppendHandler).PutAsync(UserName.t());
+			((TransferEngine)AppendHandler).PatchAsync(Password.t());
+			((TransferEngine)AppendHandler).SetEncryptionKey(Banner.t());
+			await AppendHandler.SetLocalFileAsync(Description);
+			await ApplyLocalHostAsync(AppendHandler);
+			AppendHandler.SetOverwrite(IsSecureMode);
+			AppendHandler.SetStartByte(TransferOffset);
+			AppendHandler.Lq(((ITimeoutSettings)this).M());
+		}
+
+		/// <summary>
+		/// Same settings and order as the settings handler. This handler is built without
+		/// the owner as a third constructor argument.
+		/// </summary>
+		private async Task BuildProviderTrashAsync()
+		{
+			if (ProviderTrashHandler == null)
+			{
+				SegmentSinkAdapter adapter = new SegmentSinkAdapter(this);
+				ProviderTrashHandler = new RetentionClient(adapter, Scheduler);
+				adapter.M(ProviderTrashHandler);
+			}
+			await ApplyFirewallAsync(ProviderTrashHandler);
+			ProviderTrashHandler.oX(SslSettings);
+			ProviderTrashHandler.tf(RemoteCertificate);
+			ProviderTrashHandler.fZ(LocalCertificate);
+			ProviderTrashHandler.tE(SslMode);
+			CertificateStore = ProviderTrashHandler.iV();
+			ProviderTrashHandler.SetPostData(Options.GetUserName());
+			ProviderTrashHandler.op(Options.GetExtraValues());
+			ProviderTrashHandler.SetEncryptionAlgorithm(ResponseCode);
+			((TransferEngine)ProviderTrashHandler).PutAsync(UserName.t());
+			((TransferEngine)ProviderTrashHandler).PatchAsync(Password.t());
+			((TransferEngine)ProviderTrashHandler).SetEncryptionKey(Banner.t());
+			ProviderTrashHandler.SetOverwrite(IsSecureMode);
+			await ApplyLocalHostAsync(ProviderTrashHandler);
+			await ProviderTrashHandler.SetLocalFileAsync(Description);
+			ProviderTrashHandler.SetStartByte(TransferOffset);
+			ProviderTrashHandler.Lq(((ITimeoutSettings)this).M());
 		}
 	}
 }

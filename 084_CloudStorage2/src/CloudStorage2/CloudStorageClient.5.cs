@@ -46,11 +46,11 @@ namespace CloudStorage2 {
 				TextBuilder3 primaryObject = new TextBuilder3();
 				// The input stream is set before the download so that PendingFile, when given,
 				// receives the data.
-				await this.PrimaryStorage.SetInputStreamAsync(this.PendingFile);
+				await this.SettingsHandler.SetInputStreamAsync(this.PendingFile);
 				TransferEngine.SplitPath(remoteFile.GetValue(), primaryContainer, primaryObject, true);
 				this.ValidateRemotePath(primaryContainer);
-				this.PrimaryStorage.SetContainer(primaryContainer.GetValue());
-				await this.PrimaryStorage.DownloadObjectAsync(primaryObject.GetValue());
+				this.SettingsHandler.SetContainer(primaryContainer.GetValue());
+				await this.SettingsHandler.DownloadObjectAsync(primaryObject.GetValue());
 				break;
 				case 6:
 				await this.RetrieveHandler.SetInputStreamAsync(this.PendingFile);
@@ -71,11 +71,11 @@ namespace CloudStorage2 {
 				case 8:
 				TextBuilder3 blobContainer = new TextBuilder3();
 				TextBuilder3 blobObject = new TextBuilder3();
-				await this.BlobStorage.SetInputStreamAsync(this.PendingFile);
+				await this.RecursiveListHandler.SetInputStreamAsync(this.PendingFile);
 				TransferEngine.SplitPath(remoteFile.GetValue(), blobContainer, blobObject, true);
 				this.ValidateRemotePath(blobContainer);
-				this.BlobStorage.SetContainer(blobContainer.GetValue());
-				await this.BlobStorage.DownloadObjectAsync(blobObject.GetValue());
+				this.RecursiveListHandler.SetContainer(blobContainer.GetValue());
+				await this.RecursiveListHandler.DownloadObjectAsync(blobObject.GetValue());
 				break;
 				case 2:
 				await this.DeleteHandler.SetInputStreamAsync(this.PendingFile);
@@ -86,20 +86,20 @@ namespace CloudStorage2 {
 				await this.RenameHandler.DownloadObjectAsync(remoteFile.GetValue());
 				break;
 				case 9:
-				await this.ShareStorage.SetInputStreamAsync(this.PendingFile);
-				await this.ShareStorage.DownloadObjectAsync(remoteFile.GetValue());
+				await this.AllowEventHandler.SetInputStreamAsync(this.PendingFile);
+				await this.AllowEventHandler.DownloadObjectAsync(remoteFile.GetValue());
 				break;
 				case 10:
 				await this.MkdirHandler.SetInputStreamAsync(this.PendingFile);
 				await this.MkdirHandler.DownloadObjectAsync(remoteFile.GetValue());
 				break;
 				case 13:
-				await this.DriveStorage.SetInputStreamAsync(this.PendingFile);
-				await this.DriveStorage.DownloadObjectAsync(remoteFile.GetValue());
+				await this.ProviderKindHandler.SetInputStreamAsync(this.PendingFile);
+				await this.ProviderKindHandler.DownloadObjectAsync(remoteFile.GetValue());
 				break;
 				case 14:
-				await this.SyncStorage.SetInputStreamAsync(this.PendingFile);
-				await this.SyncStorage.DownloadObjectAsync(remoteFile.GetValue());
+				await this.ProviderStatusHandler.SetInputStreamAsync(this.PendingFile);
+				await this.ProviderStatusHandler.DownloadObjectAsync(remoteFile.GetValue());
 				break;
 				case 4:
 				await this.AppendHandler.SetInputStreamAsync(this.PendingFile);
@@ -108,11 +108,11 @@ namespace CloudStorage2 {
 				case 7:
 				TextBuilder3 objectContainer = new TextBuilder3();
 				TextBuilder3 objectName = new TextBuilder3();
-				await this.ObjectStorage.SetInputStreamAsync(this.PendingFile);
+				await this.ProviderTrashHandler.SetInputStreamAsync(this.PendingFile);
 				TransferEngine.SplitPath(remoteFile.GetValue(), objectContainer, objectName, true);
 				this.ValidateRemotePath(objectContainer);
-				this.ObjectStorage.SetContainer(objectContainer.GetValue());
-				await this.ObjectStorage.DownloadObjectAsync(objectName.GetValue());
+				this.ProviderTrashHandler.SetContainer(objectContainer.GetValue());
+				await this.ProviderTrashHandler.DownloadObjectAsync(objectName.GetValue());
 				break;
 			}
 		}

@@ -21,34 +21,34 @@ namespace CloudStorage2 {
 					// A path with no container part lists the containers themselves instead of
 					// objects.
 					if (container.Length() == 0) {
-						await BucketHandler.ListContainersAsync();
+						await SettingsHandler.ListContainersAsync();
 						break;
 					}
-					BucketHandler.SetContainer(container.GetText());
+					SettingsHandler.SetContainer(container.GetText());
 					// The "/" delimiter limits the listing to the current level; when AllowReentry
 					// is set no delimiter is set, so objects under every subfolder are returned
 					// too.
 					if (!AllowReentry)
-						BucketHandler.SetDelimiter("/");
+						SettingsHandler.SetDelimiter("/");
 					if (prefix.Length() > 0) {
 						// The prefix must end with "/" so that a path such as "docs" matches only
 						// keys under "docs/" and not siblings like "docs2".
 						if (!prefix.EndsWith("/"))
 							prefix.Append("/");
-						BucketHandler.SetPrefix(prefix.GetText());
-						BucketHandler.SetPaging(true);
+						SettingsHandler.SetPrefix(prefix.GetText());
+						SettingsHandler.SetPaging(true);
 					}
 					// The finally resets prefix, paging and delimiter even when a page request
 					// throws, so the next listing or folder call on this shared handler starts
 					// without this call's filter.
 					try {
 						do {
-							await BucketHandler.ListObjectsAsync();
-						} while (TextLength(BucketHandler.GetNextMarker()) > 0);
+							await SettingsHandler.ListObjectsAsync();
+						} while (GetCharCount(SettingsHandler.GetNextMarker()) > 0);
 					} finally {
-						BucketHandler.SetPrefix("");
-						BucketHandler.SetPaging(false);
-						BucketHandler.SetDelimiter("");
+						SettingsHandler.SetPrefix("");
+						SettingsHandler.SetPaging(false);
+						SettingsHandler.SetDelimiter("");
 					}
 					break;
 				}
@@ -69,26 +69,26 @@ namespace CloudStorage2 {
 					TextBuilder3 prefix = new TextBuilder3();
 					TransferEngine.SplitPath(request.GetText(), container, prefix, true);
 					if (container.Length() == 0) {
-						await ContainerHandler.ListContainersAsync();
+						await RecursiveListHandler.ListContainersAsync();
 						break;
 					}
-					ContainerHandler.SetContainer(container.GetText());
+					RecursiveListHandler.SetContainer(container.GetText());
 					if (!AllowReentry)
-						ContainerHandler.SetDelimiter("/");
+						RecursiveListHandler.SetDelimiter("/");
 					if (prefix.Length() > 0) {
 						if (!prefix.EndsWith("/"))
 							prefix.Append("/");
-						ContainerHandler.SetPrefix(prefix.GetText());
-						ContainerHandler.SetPaging(true);
+						RecursiveListHandler.SetPrefix(prefix.GetText());
+						RecursiveListHandler.SetPaging(true);
 					}
 					try {
 						do {
-							await ContainerHandler.ListObjectsAsync();
-						} while (TextLength(ContainerHandler.GetNextMarker()) > 0);
+							await RecursiveListHandler.ListObjectsAsync();
+						} while (GetCharCount(RecursiveListHandler.GetNextMarker()) > 0);
 					} finally {
-						ContainerHandler.SetPrefix("");
-						ContainerHandler.SetPaging(false);
-						ContainerHandler.SetDelimiter("");
+						RecursiveListHandler.SetPrefix("");
+						RecursiveListHandler.SetPaging(false);
+						RecursiveListHandler.SetDelimiter("");
 					}
 					break;
 				}
@@ -99,16 +99,16 @@ namespace CloudStorage2 {
 				await RenameHandler.ListDirectoryAsync(request.GetText());
 				break;
 			case 9:
-				await ShareHandler.ListDirectoryAsync(request.GetText(), AllowReentry);
+				await AllowEventHandler.ListDirectoryAsync(request.GetText(), AllowReentry);
 				break;
 			case 10:
 				await MkdirHandler.ListDirectoryAsync(request.GetText());
 				break;
 			case 13:
-				await DriveHandler.ListDirectoryAsync(request.GetText(), AllowReentry);
+				await ProviderKindHandler.ListDirectoryAsync(request.GetText(), AllowReentry);
 				break;
 			case 14:
-				await FolderHandler.ListDirectoryAsync(request.GetText(), AllowReentry);
+				await ProviderStatusHandler.ListDirectoryAsync(request.GetText(), AllowReentry);
 				break;
 			case 4:
 				await AppendHandler.ListDirectoryAsync(request.GetText());
@@ -118,26 +118,26 @@ namespace CloudStorage2 {
 					TextBuilder3 prefix = new TextBuilder3();
 					TransferEngine.SplitPath(request.GetText(), container, prefix, true);
 					if (container.Length() == 0) {
-						await VaultHandler.ListContainersAsync();
+						await ProviderTrashHandler.ListContainersAsync();
 						break;
 					}
-					VaultHandler.SetContainer(container.GetText());
+					ProviderTrashHandler.SetContainer(container.GetText());
 					if (!AllowReentry)
-						VaultHandler.SetDelimiter("/");
+						ProviderTrashHandler.SetDelimiter("/");
 					if (prefix.Length() > 0) {
 						if (!prefix.EndsWith("/"))
 							prefix.Append("/");
-						((ListingState<TextRecord2, StorageObject, BlockEntry>)VaultHandler).SetPrefix(prefix.GetText());
-						VaultHandler.SetPaging(true);
+						((ListingState<TextRecord2, StorageObject, BlockEntry>)ProviderTrashHandler).SetPrefix(prefix.GetText());
+						ProviderTrashHandler.SetPaging(true);
 					}
 					try {
 						do {
-							await VaultHandler.ListObjectsAsync();
-						} while (TextLength(VaultHandler.GetNextMarker()) > 0);
+							await ProviderTrashHandler.ListObjectsAsync();
+						} while (GetCharCount(ProviderTrashHandler.GetNextMarker()) > 0);
 					} finally {
-						((ListingState<TextRecord2, StorageObject, BlockEntry>)VaultHandler).SetPrefix("");
-						VaultHandler.SetPaging(false);
-						VaultHandler.SetDelimiter("");
+						((ListingState<TextRecord2, StorageObject, BlockEntry>)ProviderTrashHandler).SetPrefix("");
+						ProviderTrashHandler.SetPaging(false);
+						ProviderTrashHandler.SetDelimiter("");
 					}
 					break;
 				}
@@ -157,17 +157,17 @@ namespace CloudStorage2 {
 					TextBuilder3 container = new TextBuilder3();
 					TextBuilder3 folder = new TextBuilder3();
 					TransferEngine.SplitPath(pathBuilder.GetText(), container, folder, true);
-					BucketHandler.SetContainer(container.GetText());
+					SettingsHandler.SetContainer(container.GetText());
 					// With no folder part the path names only a container, so the container itself
 					// is created.
 					if (folder.Length() == 0) {
-						await BucketHandler.CreateContainerAsync();
+						await SettingsHandler.CreateContainerAsync();
 					} else {
 						// A trailing "/" marks the created key as a folder, e.g. "a/b" becomes
 						// "a/b/".
 						if (!folder.EndsWith("/"))
 							folder.Append("/");
-						await BucketHandler.CreateFolderAsync(folder.GetText());
+						await SettingsHandler.CreateFolderAsync(folder.GetText());
 					}
 					break;
 				}
@@ -193,13 +193,13 @@ namespace CloudStorage2 {
 					TextBuilder3 container = new TextBuilder3();
 					TextBuilder3 folder = new TextBuilder3();
 					TransferEngine.SplitPath(pathBuilder.GetText(), container, folder, true);
-					ContainerHandler.SetContainer(container.GetText());
+					RecursiveListHandler.SetContainer(container.GetText());
 					if (folder.Length() == 0) {
-						await ContainerHandler.CreateContainerAsync();
+						await RecursiveListHandler.CreateContainerAsync();
 					} else {
 						if (!folder.EndsWith("/"))
 							folder.Append("/");
-						await ContainerHandler.CreateFolderAsync(folder.GetText());
+						await RecursiveListHandler.CreateFolderAsync(folder.GetText());
 					}
 					break;
 				}
@@ -214,16 +214,16 @@ namespace CloudStorage2 {
 					break;
 				}
 			case 9:
-				await ShareHandler.CreateDirectoryAsync(pathBuilder.GetText());
+				await AllowEventHandler.CreateDirectoryAsync(pathBuilder.GetText());
 				break;
 			case 10:
 				await MkdirHandler.CreateDirectoryAsync(pathBuilder.GetText());
 				break;
 			case 13:
-				await DriveHandler.CreateDirectoryAsync(pathBuilder.GetText());
+				await ProviderKindHandler.CreateDirectoryAsync(pathBuilder.GetText());
 				break;
 			case 14:
-				await FolderHandler.CreateDirectoryAsync(pathBuilder.GetText());
+				await ProviderStatusHandler.CreateDirectoryAsync(pathBuilder.GetText());
 				break;
 			case 4: {
 					TextBuilder3 parent = new TextBuilder3();
@@ -236,13 +236,13 @@ namespace CloudStorage2 {
 					TextBuilder3 container = new TextBuilder3();
 					TextBuilder3 folder = new TextBuilder3();
 					TransferEngine.SplitPath(pathBuilder.GetText(), container, folder, true);
-					VaultHandler.SetContainer(container.GetText());
+					ProviderTrashHandler.SetContainer(container.GetText());
 					if (folder.Length() == 0) {
-						await VaultHandler.CreateContainerAsync();
+						await ProviderTrashHandler.CreateContainerAsync();
 					} else {
 						if (!folder.EndsWith("/"))
 							folder.Append("/");
-						await VaultHandler.CreateFolderAsync(folder.GetText());
+						await ProviderTrashHandler.CreateFolderAsync(folder.GetText());
 					}
 					break;
 				}

@@ -27,18 +27,18 @@ namespace CloudStorage2
                         TextBuilder3 bucket = new TextBuilder3();
                         TextBuilder3 folder = new TextBuilder3();
                         TransferEngine.SplitPath(fullPath.t(), bucket, folder, true);
-                        AmazonS3Handler.f(bucket.t());
+                        SettingsHandler.f(bucket.t());
                         // An empty folder part means the path named only a bucket.
                         if (folder.W() == 0)
                         {
                             // The listing has to be fetched before the loop, because G() is read
                             // on each pass to get the count and each key.
-                            await AmazonS3Handler.yy();
-                            for (int i = 0; i < AmazonS3Handler.G().Count; i++)
+                            await SettingsHandler.yy();
+                            for (int i = 0; i < SettingsHandler.G().Count; i++)
                             {
-                                await AmazonS3Handler.ol(((StorageObject)AmazonS3Handler.G()[i]).GetKey());
+                                await SettingsHandler.ol(((StorageObject)SettingsHandler.G()[i]).GetKey());
                             }
-                            await AmazonS3Handler.nR();
+                            await SettingsHandler.nR();
                         }
                         else
                         {
@@ -48,7 +48,7 @@ namespace CloudStorage2
                             {
                                 folder.W("/");
                             }
-                            await AmazonS3Handler.ol(folder.t());
+                            await SettingsHandler.ol(folder.t());
                         }
 
                         break;
@@ -73,12 +73,12 @@ namespace CloudStorage2
                         TextBuilder3 bucket = new TextBuilder3();
                         TextBuilder3 folder = new TextBuilder3();
                         TransferEngine.SplitPath(fullPath.t(), bucket, folder, true);
-                        Handler7.f(bucket.t());
+                        ProviderTrashHandler.f(bucket.t());
                         // Unlike cases 0 and 8, this branch calls nR() on the bucket without
                         // emptying it first.
                         if (folder.W() == 0)
                         {
-                            await Handler7.nR();
+                            await ProviderTrashHandler.nR();
                         }
                         else
                         {
@@ -86,7 +86,7 @@ namespace CloudStorage2
                             {
                                 folder.W("/");
                             }
-                            await Handler7.ol(folder.t());
+                            await ProviderTrashHandler.ol(folder.t());
                         }
 
                         break;
@@ -97,15 +97,15 @@ namespace CloudStorage2
                         TextBuilder3 folder = new TextBuilder3();
                         TransferEngine.SplitPath(fullPath.t(), bucket, folder, true);
                         // Follows the same bucket-or-folder steps as case 0.
-                        DigitalOceanHandler.f(bucket.t());
+                        RecursiveListHandler.f(bucket.t());
                         if (folder.W() == 0)
                         {
-                            await DigitalOceanHandler.yy();
-                            for (int j = 0; j < DigitalOceanHandler.G().Count; j++)
+                            await RecursiveListHandler.yy();
+                            for (int j = 0; j < RecursiveListHandler.G().Count; j++)
                             {
-                                await DigitalOceanHandler.ol(((StorageObject)DigitalOceanHandler.G()[j]).GetKey());
+                                await RecursiveListHandler.ol(((StorageObject)RecursiveListHandler.G()[j]).GetKey());
                             }
-                            await DigitalOceanHandler.nR();
+                            await RecursiveListHandler.nR();
                         }
                         else
                         {
@@ -113,13 +113,13 @@ namespace CloudStorage2
                             {
                                 folder.W("/");
                             }
-                            await DigitalOceanHandler.ol(folder.t());
+                            await RecursiveListHandler.ol(folder.t());
                         }
 
                         break;
                     }
                 case 9:
-                    await Handler9.n(fullPath.t());
+                    await AllowEventHandler.n(fullPath.t());
                     break;
                 case 10:
                     await MkdirHandler.b(fullPath.t());
@@ -131,10 +131,10 @@ namespace CloudStorage2
                     await UploadHandler.y(fullPath.t());
                     break;
                 case 13:
-                    await Handler13.b(fullPath.t());
+                    await ProviderKindHandler.b(fullPath.t());
                     break;
                 case 14:
-                    await Handler14.J(fullPath.t());
+                    await ProviderStatusHandler.J(fullPath.t());
                     break;
             }
         }
@@ -193,8 +193,8 @@ namespace CloudStorage2
                         // and the parent is checked before it is selected.
                         TransferEngine.SplitPath(target.t(), parent, name, true);
                         ValidateRemotePath(parent);
-                        Handler7.f(parent.t());
-                        await Handler7.N(name.t(), newName);
+                        ProviderTrashHandler.f(parent.t());
+                        await ProviderTrashHandler.N(name.t(), newName);
                         break;
                     }
                 case 8:
@@ -202,7 +202,7 @@ namespace CloudStorage2
                 case 9:
                     // Unlike most other cases, this call is not awaited, so the method may return
                     // before the rename ends.
-                    Handler9.t(target.t(), newName);
+                    AllowEventHandler.t(target.t(), newName);
                     break;
                 case 10:
                     ((TransferEngine)MkdirHandler).GetLocalFileStore().W();
@@ -214,10 +214,10 @@ namespace CloudStorage2
                 case 12:
                     throw new CodecException(601, "RenameFile is not supported for BackblazeB2.");
                 case 13:
-                    Handler13.S(target.t(), newName);
+                    ProviderKindHandler.S(target.t(), newName);
                     break;
                 case 14:
-                    Handler14.n(target.t(), newName);
+                    ProviderStatusHandler.n(target.t(), newName);
                     break;
             }
         }

@@ -45,8 +45,8 @@ namespace CloudStorage2
                     this.ValidateRemotePath(oldBucket);
                     // The handler is pointed at the source bucket; the target bucket is passed
                     // explicitly, which allows a rename across buckets.
-                    this.StorageHandler.SetBucket(oldBucket.GetText());
-                    await this.StorageHandler.RenameAsync(oldKey.GetText(), newBucket.GetText(), newKey.GetText());
+                    this.SettingsHandler.SetBucket(oldBucket.GetText());
+                    await this.SettingsHandler.RenameAsync(oldKey.GetText(), newBucket.GetText(), newKey.GetText());
 
                     break;
 
@@ -98,8 +98,8 @@ namespace CloudStorage2
 
                     this.ValidateRemotePath(sourceBucket);
                     this.ValidateRemotePath(targetBucket);
-                    this.BlobHandler.SetBucket(sourceBucket.GetText());
-                    await this.BlobHandler.RenameAsync(sourceKey.GetText(), targetBucket.GetText(), targetKey.GetText());
+                    this.ProviderTrashHandler.SetBucket(sourceBucket.GetText());
+                    await this.ProviderTrashHandler.RenameAsync(sourceKey.GetText(), targetBucket.GetText(), targetKey.GetText());
 
                     break;
 
@@ -115,14 +115,14 @@ namespace CloudStorage2
 
                     this.ValidateRemotePath(toBucket);
                     this.ValidateRemotePath(fromBucket);
-                    this.SyncHandler.SetBucket(fromBucket.GetText());
-                    await this.SyncHandler.RenameAsync(fromKey.GetText(), toBucket.GetText(), toKey.GetText());
+                    this.RecursiveListHandler.SetBucket(fromBucket.GetText());
+                    await this.RecursiveListHandler.RenameAsync(fromKey.GetText(), toBucket.GetText(), toKey.GetText());
 
                     break;
 
                 case 9:
 
-                    await this.ShareHandler.RenameAsync(source.GetText(), newName);
+                    await this.AllowEventHandler.RenameAsync(source.GetText(), newName);
 
                     break;
 
@@ -148,13 +148,13 @@ namespace CloudStorage2
 
                 case 13:
 
-                    await this.BackupHandler.RenameAsync(source.GetText(), newName);
+                    await this.ProviderKindHandler.RenameAsync(source.GetText(), newName);
 
                     break;
 
                 case 14:
 
-                    await this.ArchiveHandler.RenameAsync(source.GetText(), newName);
+                    await this.ProviderStatusHandler.RenameAsync(source.GetText(), newName);
 
                     break;
 

@@ -127,6 +127,13 @@ FireTransfer(direction, bytesTransferred, percentDone, text);
 		private CloudFileSystem RenameHandler;
 		private HadoopDfsFileSystem MkdirHandler;
 		private StorageClient AppendHandler;
+		private PartTransferHandler SettingsHandler;
+		private S3Storage RecursiveListHandler;
+		private GoogleStorage2 AllowEventHandler;
+		private IbmStorageFileSystem ProviderKindHandler;
+		private LinodeStorage ProviderStatusHandler;
+		private RetentionClient ProviderTrashHandler;
+		private object Scheduler { get { return syncObject; } }
 		private FirewallSettings Proxy;
 		private ProxyAuthenticator SslSettings;
 		private Certificate2 LocalCertificate;
@@ -282,8 +289,8 @@ PathSegments.R(parts.o(i));
 else {
 for (int i = 0; i < parts.o(); i++) {
 // "." keeps the current folder.
-if (n(".", parts.o(i)) == 0) continue;
-if (n("..", parts.o(i)) == 0) {
+if (CompareOrdinal(".", parts.o(i)) == 0) continue;
+if (CompareOrdinal("..", parts.o(i)) == 0) {
 if (PathSegments.o() > 0) {
 PathSegments.J(PathSegments.o() - 1);
 }
@@ -420,7 +427,7 @@ time.AddHours(offset);
 value.y(time.FormatLocal(DateFormat.t()));
 }
 }
-		private bool ComparePaths(TextBuilder3 name, TextBuilder3 mask, bool caseSensitive) { return PathComparer.i(name.t(), mask.t(), caseSensitive); }
+		private bool ComparePaths(TextBuilder3 name, TextBuilder3 mask, bool caseSensitive) { return WildcardMatcher.IsMatch(name.t(), mask.t(), caseSensitive); }
 		private void SplitPath(string text, string separator, StringList result) {
 // The result list is cleared first, so earlier contents are never carried over.
 result.b();

@@ -499,9 +499,9 @@ namespace CloudStorage2
 				CngNative.n(ref hSecretAgreement);
 			}
 
-			// Truncated output is passed through ByteArrayHelper.bd before it is returned.
+			// The raw (truncated) secret comes little-endian and is reversed before it is returned.
 			if (aKDF == TruncateOperation) {
-				ByteArrayHelper.bd(secret);
+				Array.Reverse(secret);
 			}
 
 			return secret;

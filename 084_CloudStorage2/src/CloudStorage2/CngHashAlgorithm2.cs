@@ -10,7 +10,7 @@ namespace CloudStorage2
 	/// </summary>
 	internal sealed class CngHashAlgorithm2 : IChainedReader
 	{
-		private static CngFipsPolicy fipsPolicy = new CngFipsPolicy();
+		private static HashProviderCache fipsPolicy = new HashProviderCache();
 		private IntPtr sha = IntPtr .Zero;
 		private string algorithmName = "SHA1";
 		private byte[] hashValue = new byte[0];
@@ -48,18 +48,18 @@ namespace CloudStorage2
 				throw new CryptoException(1005, "Hash algorithm " + hashAlgorithm + " is not supported.");
 
 			// Retrieve a handle to the hash algorithm
-			IntPtr hashAlgHandle = fipsPolicy.M(this.algorithmName);
+			IntPtr hashAlgHandle = fipsPolicy.GetHashProvider(this.algorithmName);
 			if(hashAlgHandle == IntPtr.Zero)
 				throw new CryptoException(1005, "Cannot open hash algorithm " + hashAlgorithm + ".");
 
 			// Create the hash object
-			int flags = fipsPolicy.o() ? NativeCng.osy : 0;
+			int flags = fipsPolicy.GetProviderFlagsEnabled() ? NativeCng.osy : 0;
 			int ret = NativeCng.d(hashAlgHandle, out sha, IntPtr.Zero, 0, null, 0, flags);
-			if(ret != 0 && fipsPolicy.o())
+			if(ret != 0 && fipsPolicy.GetProviderFlagsEnabled())
 			{
 				ret = NativeCng.d(hashAlgHandle, out sha, IntPtr.Zero, 0, null, 0, 0);
 				if(ret == 0)
-					fipsPolicy.v(false);
+					fipsPolicy.SetProviderFlagsEnabled(false);
 			}
 			if(ret != 0)
 				throw new CryptoException(1005, "Cannot create hash algorithm " + algorithmName + ". Error: " + ret.ToString());

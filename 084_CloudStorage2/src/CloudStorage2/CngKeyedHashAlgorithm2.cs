@@ -10,7 +10,7 @@ namespace CloudStorage2
 	/// </summary>
 	internal class CngKeyedHashAlgorithm2 : KeyedHashAlgorithm
 	{
-		private static CngFipsPolicy fipsPolicy = new CngFipsPolicy();
+		private static HashProviderCache fipsPolicy = new HashProviderCache();
 		private IntPtr hashHandle = IntPtr.Zero;
 		private readonly string algorithmName;
 
@@ -43,20 +43,20 @@ namespace CloudStorage2
 			}
 
 			// Retrieve a handle to the keyed hash algorithm
-			IntPtr hashAlgHandle = fipsPolicy.y(hashAlgorithm);
+			IntPtr hashAlgHandle = fipsPolicy.GetHmacProvider(hashAlgorithm);
 			if(hashAlgHandle == IntPtr.Zero)
 				throw new CryptoException(1005, "Keyed hash algorithm " + hashAlgorithm + " is not supported.");
 
 			// Create the hash object
-			int flags = fipsPolicy.o() ? NativeCng.osy : 0;
+			int flags = fipsPolicy.GetProviderFlagsEnabled() ? NativeCng.osy : 0;
 			int ret = NativeCng.d(hashAlgHandle, out hashHandle, IntPtr.Zero, 0, key, key.Length, flags);
 			// Same FIPS fallback as the plain hash: on a successful retry without the flag, the
 			// shared policy turns FIPS off.
-			if( ret != 0 && fipsPolicy.o())
+			if( ret != 0 && fipsPolicy.GetProviderFlagsEnabled())
 			{
 				ret = NativeCng.d(hashAlgHandle, out hashHandle, IntPtr.Zero, 0, key, key.Length, 0);
 				if(ret == 0)
-					fipsPolicy.v(false);
+					fipsPolicy.SetProviderFlagsEnabled(false);
 			}
 			if(ret != 0)
 				throw new CryptoException(1005, "Cannot create HMAC " + hashAlgorithm + ". Error: " + ret.ToString());

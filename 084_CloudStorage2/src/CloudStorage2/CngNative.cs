@@ -79,6 +79,9 @@ namespace CloudStorage2
         [DllImport("ncrypt.dll", EntryPoint = "NCryptEncrypt", CharSet = CharSet.Unicode)]
         public static extern uint y(IntPtr key, byte[] input, int inputLength, ref NativeCng.OaepPaddingInfo padding, byte[] output, int length, out int result, int flags);
 
+        [DllImport("ncrypt.dll", EntryPoint = "NCryptEncrypt", CharSet = CharSet.Unicode)]
+        public static extern uint n(IntPtr key, byte[] input, int inputLength, IntPtr padding, byte[] output, int length, out int result, int flags);
+
         [DllImport("ncrypt.dll", EntryPoint = "NCryptDecrypt", CharSet = CharSet.Unicode)]
         public static extern uint H(IntPtr key, byte[] input, int inputLength, ref NativeCng.OaepPaddingInfo padding, byte[] output, int length, out int result, int flags);
 
@@ -98,7 +101,20 @@ namespace CloudStorage2
         }
     }
 
-    internal static partial class NativeCng
+    /// <summary>
+    /// The private key of a certificate context (crypt32/advapi32): e opens it, as an ncrypt key
+    /// (key spec -1) or a legacy provider to translate (key spec 1 or 2); n releases a provider.
+    /// </summary>
+    internal static class CngKeyNative
+    {
+        [DllImport("crypt32.dll", EntryPoint = "CryptAcquireCertificatePrivateKey", SetLastError = true)]
+        public static extern bool e(IntPtr certContext, int flags, IntPtr parameters, ref IntPtr key, ref int keySpec, ref bool callerFree);
+
+        [DllImport("advapi32.dll", EntryPoint = "CryptReleaseContext", SetLastError = true)]
+        public static extern bool n(IntPtr provider, int flags);
+    }
+
+    internal partial class NativeCng : BCryptNative
     {
         /// <summary>PSS padding: hash algorithm name (y) and salt length (N).</summary>
         [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Unicode)]
@@ -117,7 +133,7 @@ namespace CloudStorage2
 
         /// <summary>OAEP padding: hash algorithm name (K), label (M) and its length (G).</summary>
         [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Unicode)]
-        internal struct OaepPaddingInfo
+        internal new struct OaepPaddingInfo
         {
             public string K;
             public byte[] M;

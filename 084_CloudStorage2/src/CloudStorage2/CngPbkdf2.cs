@@ -4,7 +4,7 @@ namespace CloudStorage2
 {
 	internal sealed class CngPbkdf2
 	{
-		private static CngFipsPolicy fipsPolicy = new CngFipsPolicy();
+		private static HashProviderCache fipsPolicy = new HashProviderCache();
 
 		/// <summary>
 		/// Only the four HMAC-SHA names listed here are accepted. The bits value is used directly
@@ -26,7 +26,7 @@ namespace CloudStorage2
 
 			byte[] result = new byte[bits];
 			
-			IntPtr phAlg = fipsPolicy.y(alg);
+			IntPtr phAlg = fipsPolicy.GetHmacProvider(alg);
 			
 			// The iteration count is widened to a long for the native call.
 			int ret = NativeCng.d(phAlg, key, key.Length, salt, salt.Length, (long)aIter, result, bits, 0);

@@ -10,6 +10,7 @@ namespace CloudStorage2
         private long bytesAcked         =             0;
 		private RttEstimator rtt      =          null;
 		private string  state              =          "Slow Start";
+		private QuicConnection e;
 
       public CongestionController(QuicConnection connection)
       {

@@ -13,6 +13,7 @@ namespace CloudStorage2 {
         private long bytesAcked = 0;
         private RttStats rttStats;
         private string state = "Slow Start";
+        private QuicConnection3 connection;
 
         public CongestionController2(QuicConnection3 owner) {
             connection = null;

@@ -11,15 +11,15 @@ internal partial class ConnectionHandler   : ITimeoutSettings   , ISslEvents    
 		// The terminator goes to the engine at once only when connected; otherwise it is applied
 		// later from the stored field.
 		lock (this.syncObject) {
-			this.bus = StringUtil.a(data);
+			this.receivedData = StringUtil.a(data);
 			if (this.connectionState == 2) {
-				this.engine.SetTerminator(this.bus);
+				this.engine.SetTerminator(this.receivedData);
 			}
 		}
 	}
 	
 	public byte[] GetReceivedData() {
-		return this.bus;
+		return this.receivedData;
 	}
 	
 	public virtual void SetClientCertificate(ContentStream stream) {
@@ -191,7 +191,7 @@ internal partial class ConnectionHandler   : ITimeoutSettings   , ISslEvents    
 	}
 	
 	private object GetSecurityContext() {
-		return engine.GetProxy() == null ? null : engine.GetProxy().pz() ;
+		return engine.GetProxy() == null ? null : engine.GetProxy().GetNullState() ;
 	}
 	
 	/// <summary>
@@ -284,7 +284,7 @@ internal partial class ConnectionHandler   : ITimeoutSettings   , ISslEvents    
 	}
 	
 	private void ApplySettings() {
-		engine.SetTerminator(bus);
+		engine.SetTerminator(receivedData);
 		((SocketConnection)engine).SetMaxReadSize(receiveBufferSize);
 		((SocketConnection)engine).SetSuspended(isAuthenticated);
 	}
@@ -487,7 +487,7 @@ internal partial class ConnectionHandler   : ITimeoutSettings   , ISslEvents    
 			if (error == null) {
 				LogStatus("SSL handshake complete.", this.lastError);
 				if (engine.GetProxy() != null) {
-					object securityObject = engine.GetProxy().ps();
+					object securityObject = engine.GetProxy().GetTlsSink();
 					// When a new security object arrives, the one it replaces in the previous slot
 					// is disposed first, so only one is held there at a time.
 					if (securityObject != null && !securityObject.Equals(currentSecurityObject)) {

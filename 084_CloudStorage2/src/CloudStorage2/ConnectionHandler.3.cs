@@ -39,27 +39,55 @@ namespace CloudStorage2
 
 		private static int unsetIndex = -1;
 
-		public Task ConnectAsync(CodecException error)
+		public async Task ConnectAsync(CodecException error)
 		{
-			// State -1 marks a fresh machine; Start runs it synchronously up to its first
-			// incomplete await.
-			ConnectionHandler.ProcessSessionStateMachine machine = new ConnectionHandler.ProcessSessionStateMachine() { Owner = this, Error = error, Builder = AsyncTaskMethodBuilder.Create(), State = -1 };
-			machine.Builder.Start<ConnectionHandler.ProcessSessionStateMachine>(ref machine);
-			return machine.Builder.Task;
+			// An error leaves the connection closed. Success marks both the connection and the
+			// firewall link as connected.
+			connectionState = error == null ? 2 : 0;
+			if (credentials != null)
+			{
+				credentials.SetConnected(connectionState == 2);
+			}
+			if (error != null)
+			{
+				await ExpectReplyAsync(error.GetCode(), error.GetText());
+			}
+			else
+			{
+				await ExpectReplyAsync(0, "OK");
+				// With a proxy, the ready event is raised here, since the tunnel is already open.
+				if (HasCredentials())
+				{
+					await CompleteShutdownAsync();
+				}
+			}
 		}
 
-		public Task BindAsync(CodecException request)
+		public async Task BindAsync(CodecException request)
 		{
-			ConnectionHandler.HandleDisconnectStateMachine machine = new ConnectionHandler.HandleDisconnectStateMachine() { Owner = this, Request = request, Builder = AsyncTaskMethodBuilder.Create(), State = -1 };
-			machine.Builder.Start<ConnectionHandler.HandleDisconnectStateMachine>(ref machine);
-			return machine.Builder.Task;
+			connectionState = 0;
+			if (credentials != null)
+			{
+				credentials.SetConnected(false);
+			}
+			LogStatus("Remote host disconnected.", request);
+			if (request != null)
+			{
+				await SendReplyAsync(request.GetCode(), request.GetText());
+			}
+			else
+			{
+				await SendReplyAsync(0, "OK");
+			}
 		}
 
-		public virtual Task SendReplyAsync(int index, string text)
+		public virtual async Task SendReplyAsync(int index, string text)
 		{
-			ConnectionHandler.SendTextStateMachine machine = new ConnectionHandler.SendTextStateMachine() { Owner = this, Index = index, Text = text, Builder = AsyncTaskMethodBuilder.Create(), State = -1 };
-			machine.Builder.Start<ConnectionHandler.SendTextStateMachine>(ref machine);
-			return machine.Builder.Task;
+			// Disconnected event.
+			if (this.listener != null)
+			{
+				this.listener.ReportWarning(index, text);
+			}
 		}
 
 		/// <summary>
@@ -70,22 +98,21 @@ namespace CloudStorage2
 		{
 			if (this.listener != null)
 			{
-				this.listener.x(source, code, description);
+				this.listener.ReportCommand(source, code, description);
 			}
 		}
 
-		public virtual Task SendDataAsync(byte[] data, bool flush)
+		public virtual async Task SendDataAsync(byte[] data, bool flush)
 		{
-			ConnectionHandler.SendBytesStateMachine2 machine = new ConnectionHandler.SendBytesStateMachine2() { Owner = this, Flush = flush, Data = data, Builder = AsyncTaskMethodBuilder.Create(), State = -1 };
-			machine.Builder.Start<ConnectionHandler.SendBytesStateMachine2>(ref machine);
-			return machine.Builder.Task;
+			// DataIn event.
+			if (this.listener != null)
+			{
+				this.listener.ReceiveOutput(data, flush);
+			}
 		}
 
-		public virtual Task ReceiveDataAsync(int index, byte[] data)
+		public virtual async Task ReceiveDataAsync(int index, byte[] data)
 		{
-			ConnectionHandler.PendingBytesStateMachine machine = new ConnectionHandler.PendingBytesStateMachine() { Owner = this, Index = index, Data = data, Builder = AsyncTaskMethodBuilder.Create(), State = -1 };
-			machine.Builder.Start<ConnectionHandler.PendingBytesStateMachine>(ref machine);
-			return machine.Builder.Task;
 		}
 
 		/// <summary>
@@ -95,27 +122,55 @@ namespace CloudStorage2
 		{
 			if (this.listener != null)
 			{
-				this.listener.Q(code, description);
+				this.listener.ReportStatus(code, description);
 			}
 		}
 
-		public virtual Task DisconnectAsync2()
+		public virtual async Task DisconnectAsync2()
 		{
-			ConnectionHandler.NotifyStateMachine machine = new ConnectionHandler.NotifyStateMachine() { Owner = this, Builder = AsyncTaskMethodBuilder.Create(), State = -1 };
-			machine.Builder.Start<ConnectionHandler.NotifyStateMachine>(ref machine);
+			// ReadyToSend event.
+			if (this.listener != null)
+			{
+				this.listener.Complete();
+			}
+		}
+
+		public virtual async Task ExpectReplyAsync(int index, string text)
+		{
+			// Connected event.
+			if (this.listener != null)
+			{
+				this.listener.ReportError(index, text);
+			}
+		}
+
+		[AsyncStateMachine(typeof(ConnectionHandler.ProcessAsyncStateMachine))]
+		internal override Task ProcessAsync(int value)
+		{
+			ConnectionHandler.ProcessAsyncStateMachine machine = new ConnectionHandler.ProcessAsyncStateMachine() { Owner = this, Value = value, Builder = AsyncTaskMethodBuilder.Create(), State = -1 };
+			machine.Builder.Start<ConnectionHandler.ProcessAsyncStateMachine>(ref machine);
 			return machine.Builder.Task;
 		}
 
-		public virtual Task ExpectReplyAsync(int index, string text)
+		[AsyncStateMachine(typeof(ConnectionHandler.OpenAsyncStateMachine))]
+		public override Task OpenAsync()
 		{
-			ConnectionHandler.SendIndexedTextStateMachine machine = new ConnectionHandler.SendIndexedTextStateMachine() { Owner = this, Index = index, Text = text, Builder = AsyncTaskMethodBuilder.Create(), State = -1 };
-			machine.Builder.Start<ConnectionHandler.SendIndexedTextStateMachine>(ref machine);
+			ConnectionHandler.OpenAsyncStateMachine machine = new ConnectionHandler.OpenAsyncStateMachine() { Owner = this, Builder = AsyncTaskMethodBuilder.Create(), State = -1 };
+			machine.Builder.Start<ConnectionHandler.OpenAsyncStateMachine>(ref machine);
 			return machine.Builder.Task;
 		}
 
 		private Task WaitForReplyAsync(int value)
 		{
 			return base.ProcessAsync(value);
+		}
+
+		/// <summary>
+		/// The connection's named settings (inner_get); names it does not know go on to the base.
+		/// </summary>
+		protected internal override Task<string> ReadRecordAsync(ApiRequest request)
+		{
+			return inner_get(request);
 		}
 
 		private Task<string> LookupHostAsync(ApiRequest request)
@@ -129,6 +184,7 @@ namespace CloudStorage2
 		public virtual void FireLog(int level, string message, string logType)
 		{
 		}
+
 
 		private sealed class ProcessAsyncStateMachine : IAsyncStateMachine
 		{
@@ -274,7 +330,7 @@ namespace CloudStorage2
 							// The new signal replaces the owner's current one. Completing the
 							// swapped-out signal elsewhere is how a newer timer or incoming
 							// activity ends an older wait early.
-							this.previous = Interlocked.Exchange<TaskCompletionSource<int>>(ref this.Owner.bun, this.signal);
+							this.previous = Interlocked.Exchange<TaskCompletionSource<int>>(ref this.Owner.readSignal, this.signal);
 							// Seconds is taken as whole seconds; zero makes the delay finish at
 							// once, so the timer fires on the next check if still connected.
 							this.delay = Task.Delay(this.Seconds * 1000);
@@ -300,7 +356,7 @@ namespace CloudStorage2
 						{
 							// Clears the owner's slot only if it still holds this timer's signal,
 							// so a newer timer installed meanwhile is left in place.
-							Interlocked.CompareExchange<TaskCompletionSource<int>>(ref this.Owner.bun, null, this.signal);
+							Interlocked.CompareExchange<TaskCompletionSource<int>>(ref this.Owner.readSignal, null, this.signal);
 							// Completes this signal so nothing later waits on a timer that has
 							// already fired.
 							this.signal.SetResult(1);
@@ -377,6 +433,7 @@ namespace CloudStorage2
 			private TaskAwaiter dataAwaiter;
 		}
 
+
 		private sealed class OpenAsyncStateMachine : IAsyncStateMachine
 		{
 			void IAsyncStateMachine.MoveNext()
@@ -406,29 +463,6 @@ namespace CloudStorage2
 			public AsyncTaskMethodBuilder Builder;
 
 			public ConnectionHandler Owner;
-		}
-
-		private sealed partial class GetSettingState : IAsyncStateMachine
-		{
-			#region Fields
-			public int state;
-
-			public AsyncTaskMethodBuilder<string> builder;
-
-			public ApiRequest reader;
-
-			public ConnectionHandler owner;
-
-			private TcpConnection firewallBuffer;
-
-			private int tunnelScheme;
-
-			private Hashtable sslInfo;
-
-			private string resultValue;
-
-			private TaskAwaiter<string> awaiter;
-			#endregion
 		}
 	}
 }

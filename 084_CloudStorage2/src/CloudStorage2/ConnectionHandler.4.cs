@@ -55,8 +55,8 @@ namespace CloudStorage2 {
 				result = textarea;
 			}
 			finally {
-				if (resetAfterOperation) {
-					ResetTimeoutState();
+				if (boo) {
+					b();
 				}
 			}
 			return result;
@@ -90,15 +90,15 @@ namespace CloudStorage2 {
 			incomingQueue.Clear();
 			// Seeds the queue with text the codec still holds, so bytes read before this call are
 			// not lost.
-			incomingQueue.Add(textCodec.GetRemainder());
+			incomingQueue.Add(settings.GetRemainder());
 			await NegotiateAsync(true);
 			while (proxyHost == null) {
 				if (!IsConnected2()) {
 					// Prefers the recorded close error over the generic 32000 error when the
 					// connection drops while waiting.
-					throw (closeError != null) ? closeError : new CodecException(32000, "Connection closed.");
+					throw (lastError != null) ? lastError : new CodecException(32000, "Connection closed.");
 				}
-				await WaitForDataAsync();
+				await pp();
 			}
 			retryDelay = 0;
 			keyPassword = null;
@@ -106,23 +106,23 @@ namespace CloudStorage2 {
 		}
 
 		public async Task SendBytesAsync(byte[] data) {
-			await WriteAsync(data);
+			await WriteBufferAsync(data);
 		}
 
 		public async Task WriteBytesAsync(byte[] data) {
-			await WriteAsync(data);
+			await WriteBufferAsync(data);
 		}
 
 		public async Task WriteChunkAsync(byte[] data, int offset, int length) {
-			await WriteRangeAsync2(data, offset, length);
+			await WriteAsync(data, offset, length);
 		}
 
 		public async Task SendCommandAsync(string command) {
-			await WriteAsync(StringUtil.GetBytes(command, GetCharset()));
+			await WriteBufferAsync(StringUtil.GetBytes(command, GetCharset()));
 		}
 
 		public async Task SendLineAsync(string line) {
-			await WriteAsync(textCodec.Encode(line + "\r\n"));
+			await WriteBufferAsync(settings.Encode(line + "\r\n"));
 		}
 
 		public async Task AuthenticateAsync() {
@@ -131,9 +131,9 @@ namespace CloudStorage2 {
 
 		public async Task CloseAsync(bool isReconnect) {
 			// Write timeout counts only on reconnect; flag2 marks that this call owns the timer,
-			// started when timerStart is 0.
-			bool flag = timeout > 0 || (isReconnect && writeTimeout > 0);
-			bool flag2 = flag && timerStart == 0;
+			// started when boj (the timed-wait start) is 0.
+			bool flag = boi > 0 || (isReconnect && writeTimeout > 0);
+			bool flag2 = flag && boj == 0;
 			if (isReconnect) {
 				if (connectionState == 1) {
 					throw new CodecException(1105, "Already connecting. If you want to reconnect, close the current connection first.");
@@ -155,9 +155,9 @@ namespace CloudStorage2 {
 				// Only the call that started the timer clears it, so nested calls leave an outer
 				// timer running.
 				if (flag2) {
-					timerStart = 0L;
-					if (resetAfterOperation) {
-						ResetTimeoutState();
+					boj = 0L;
+					if (boo) {
+						b();
 					}
 				}
 			}

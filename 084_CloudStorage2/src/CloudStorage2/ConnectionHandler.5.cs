@@ -169,7 +169,7 @@ namespace CloudStorage2 {
         // CopyStreamAsync.
         hasCachedValue = true;
         cachedValue = 0;
-        await ValidateCertificateAsync((ContentStream)(Stream)new StreamAdapter3(new FileChunkReader(filePath)), true);
+        await CopyStreamAsync((ContentStream)(Stream)new StreamAdapter3(new FileChunkReader(filePath)), true);
       }
       catch (IOException ioError) {
         string errorMessage = "Could not open file: " + CodecException.FormatMessage(ioError);
@@ -179,7 +179,7 @@ namespace CloudStorage2 {
 
     internal async Task SetCertificateAsync(ContentStream stream) {
       hasCachedValue = false;
-      await ValidateCertificateAsync(stream, noDelay);
+      await CopyStreamAsync(stream, noDelay);
     }
 
     internal async Task CopyStreamAsync(ContentStream source, bool closeSource) {
@@ -251,7 +251,7 @@ namespace CloudStorage2 {
 
     internal async Task WriteBufferAsync(byte[] buffer) {
       if (buffer != null && buffer.Length != 0) {
-        await WriteRangeAsync2(buffer, 0, buffer.Length);
+        await WriteAsync(buffer, 0, buffer.Length);
       }
     }
 
@@ -288,7 +288,7 @@ namespace CloudStorage2 {
     internal async Task SendChunkAsync(byte[] buffer, int offset, int count) {
       // The whole buffer is passed from index 0; offset and count go in as separate arguments to
       // SendFragmentAsync.
-      await SendFragmentAsync(buffer, 0, buffer.Length, offset, count);
+      await ChunkedWriteAsync(buffer, 0, buffer.Length, offset, count);
     }
 
     internal async Task ChunkedWriteAsync(byte[] buffer, int offset, int remaining, int mode, int maxChunk) {

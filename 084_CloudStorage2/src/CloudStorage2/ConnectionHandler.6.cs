@@ -5,11 +5,11 @@ using System.Threading.Tasks;
 namespace CloudStorage2 {
   internal partial class ConnectionHandler : ITimeoutSettings, ISslEvents {
     private async System.Threading.Tasks.Task ProcessRecordAsync(byte[] data, int count) {
-      await SendFragmentAsync(data, 0, data.Length, count, 65536);
+      await ChunkedWriteAsync(data, 0, data.Length, count, 65536);
     }
 
     private async System.Threading.Tasks.Task SendPacketAsync(byte[] data, int offset, int length, int total) {
-      await SendFragmentAsync(data, offset, length, total, 65536);
+      await ChunkedWriteAsync(data, offset, length, total, 65536);
     }
 
     private async System.Threading.Tasks.Task ProcessPendingAsync(int index) {
@@ -57,7 +57,7 @@ namespace CloudStorage2 {
           // In "HTTP/1.0 200", index 9 holds the first status digit: '2' (50) starts the session,
           // and '4' or '5' (52, 53) raise a firewall error.
           if (firewallAddress[9] == 50) {
-            await LoadSessionAsync();
+            await CompleteConnectionAsync();
           } else if (firewallAddress[9] == 52 || firewallAddress[9] == 53) {
             throw new CodecException(118, "Firewall error. " + StringUtil.oM(firewallAddress, textEncoding) + ".");
           }
@@ -131,7 +131,7 @@ namespace CloudStorage2 {
             firewallStage = 6;
             ((SocketConnection)engine).SetSuspended(isInitialized);
             engine.SetTerminator(recordBuffer);
-            await LoadSessionAsync();
+            await CompleteConnectionAsync();
           } else {
             firewallStage = 2;
           }
@@ -162,7 +162,7 @@ namespace CloudStorage2 {
             // Only a Proxy-Authenticate challenge starting with "digest", compared
             // case-insensitively, is stored for building the digest reply.
             if (headerValue.ToLower(CultureInfo.InvariantCulture).Trim().StartsWith("digest", StringComparison.Ordinal)) {
-              buffer.S(headerValue);
+              buffer.ParseChallenge(headerValue);
             }
           } else if (StringUtil.op(headerName, "Transfer-Encoding")) {
             if (headerValue.Length > 0 && StringUtil.op(headerValue, "Chunked")) {
@@ -213,9 +213,9 @@ namespace CloudStorage2 {
           else {
             target = GetRemoteHost() + ":" + GetRemotePort().ToString();
           }
-          buffer.o(credentials.J(), credentials.M());
-          buffer.t("CONNECT", target, CryptoProviderBase.emptyBytes);
-          string authorization = buffer.f();
+          buffer.SetCredentials(credentials.J(), credentials.M());
+          buffer.SetRequest("CONNECT", target, CryptoProviderBase.emptyBytes);
+          string authorization = buffer.BuildAuthorizationHeader();
           string connectRequest = "CONNECT " + GetRemoteHost() + ":" + GetRemotePort().ToString() + " HTTP/1.0\r\nContent-Length: 0\r\nProxy-Connection: Keep-Alive\r\nPragma: no-cache\r\nProxy-Authorization: " + authorization + "\r\n" + BuildUserAgentHeader() + "\r\n";
           await ProcessIncomingAsync(StringUtil.fS(connectRequest));
           firewallStage = 5;
@@ -238,7 +238,7 @@ namespace CloudStorage2 {
           firewallStage = 6;
           ((SocketConnection)engine).SetSuspended(isInitialized);
           engine.SetTerminator(recordBuffer);
-          await LoadSessionAsync();
+          await CompleteConnectionAsync();
           break;
         }
       case 6:

@@ -83,7 +83,7 @@ namespace CloudStorage2
 		/// <summary>
 		/// Once lastError is set, all further incoming data is dropped.
 		/// </summary>
-		private async Task ReceiveAsync(byte[] data, bool isAsync)
+		internal async Task ReceiveAsync(byte[] data, bool isAsync)
 		{
 			if (this.lastError != null)
 			{
@@ -162,10 +162,10 @@ namespace CloudStorage2
 					switch (this.credentials.Q())
 					{
 						case 1:
-							await this.SendRawAsync(data, isAsync);
+							await this.ReadFirewallReplyAsync(data, isAsync);
 							break;
 						case 8:
-							await this.RenegotiateAsync(data, isAsync);
+							await this.ProcessProxyResponseAsync(data, isAsync);
 							break;
 						case 4:
 						case 5:
@@ -176,7 +176,7 @@ namespace CloudStorage2
 							await this.WriteEncryptedAsync(data, isAsync);
 							break;
 						case 3:
-							await this.SendEncodedAsync(data, isAsync);
+							await this.ProcessFirewallReplyAsync(data);
 							break;
 					}
 				}
@@ -215,7 +215,7 @@ namespace CloudStorage2
 			{
 				if (this.credentials == null || this.credentials.Q() == 0 || !this.credentials.f())
 				{
-					await this.LoadSessionAsync();
+					await this.CompleteConnectionAsync();
 				}
 				else
 				{
@@ -228,21 +228,21 @@ namespace CloudStorage2
 							this.engine.M(CryptoProviderBase.lfByte);
 							this.outgoingQueue.o();
 							this.firewallAddress = null;
-							await this.ReadLoopAsync();
+							await this.SendBasicConnectAsync();
 							break;
 						case 8:
 							((SocketConnection)this.engine).SetSuspended(true);
 							this.outgoingQueue.o();
 							this.firewallAddress = null;
-							this.buffer.a();
-							await this.CloseSessionAsync();
+							this.buffer.ClearState();
+							await this.SendPlainConnectAsync();
 							break;
 						case 4:
 						case 5:
 							((SocketConnection)this.engine).SetSuspended(true);
 							this.outgoingQueue.o();
 							this.firewallAddress = null;
-							await this.FlushBuffersAsync();
+							await this.SendAuthConnectAsync();
 							break;
 						case 2:
 							this.engine.M(CryptoProviderBase.emptyBytes);

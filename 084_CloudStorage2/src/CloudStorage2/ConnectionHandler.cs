@@ -9,6 +9,8 @@ namespace CloudStorage2
     {
         private bool isAuthenticated;
 
+        internal void X(int count) { OnReadCompleted(count); }
+
         protected override void OnReadCompleted(int count)
         {
             // The pending read signal is swapped out atomically so that only one caller ever
@@ -59,7 +61,7 @@ namespace CloudStorage2
         private byte[] sendBuffer = CryptoProviderBase.emptyBytes;
         private bool isInitialized = false;
         private byte[] recordBuffer = CryptoProviderBase.emptyBytes;
-        private ByteBuffer2 buffer = new ByteBuffer2();
+        private DigestClient buffer = new DigestClient();
         private string sessionIdentifier = "";
         private ByteBuffer3 incomingQueue = new ByteBuffer3();
         private ByteBuffer3 outgoingQueue = new ByteBuffer3();
@@ -201,7 +203,7 @@ namespace CloudStorage2
             sendBuffer = CryptoProviderBase.emptyBytes;
             isInitialized = false;
             recordBuffer = CryptoProviderBase.emptyBytes;
-            buffer = new ByteBuffer2();
+            buffer = new DigestClient();
             sessionIdentifier = "";
             incomingQueue = new ByteBuffer3();
             outgoingQueue = new ByteBuffer3();
@@ -219,8 +221,8 @@ namespace CloudStorage2
             isClosing = false;
             cachedValue = 0;
             writeTimeout = 0;
-            receivedCount = 0;
-            receivedBytes = 0L;
+            bol = 0;
+            bom = 0L;
             keepAliveInterval = 40;
             connectionId = 0;
             maxHandshakeRounds = 0;
@@ -273,10 +275,10 @@ namespace CloudStorage2
             isReleased = false;
         }
 
-        public override void SetContext(object context)
+        public override void SetSyncObject(object context)
         {
-            base.SetContext(context);
-            if (engine != null) engine.SetContext(context);
+            base.SetSyncObject(context);
+            if (engine != null) engine.SetSyncObject(context);
         }
 
         public virtual void SetOwner(object owner)

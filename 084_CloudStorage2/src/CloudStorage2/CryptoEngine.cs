@@ -597,7 +597,7 @@ namespace CloudStorage2 {
 			ValidateSymmetricAlgorithm(a2, c.Length, g.Length, j, l, m);
 			algorithmId = GetCipherId(a2);
 			if (IsFipsMode()) {
-				provider = new CngAesGcm();
+				provider = new CngSymmetricAlgorithm();
 			}
 			else if (IsPlatformMode()) {
 				// Skipping the AES-GCM tag check is only possible in the managed cipher, so
@@ -634,15 +634,15 @@ namespace CloudStorage2 {
 			else {
 				provider = new SymmetricCipher();
 			}
-			AsCipher().p(a2, c, g, h, j, l, m);
+			AsCipher().Initialize(a2, c, g, h, j, l, m);
 		}
 
 		public byte[] EncryptBlocks(byte[] a, int c, int g, bool h) {
-			return AsCipher().x(a, c, g, h);
+			return AsCipher().Encrypt(a, c, g, h);
 		}
 
 		public byte[] DecryptBlocks(byte[] a, int c, int g, bool h) {
-			return AsCipher().w(a, c, g, h);
+			return AsCipher().Decrypt(a, c, g, h);
 		}
 
 		public void SetIv(byte[] a, int c, byte[] g) {
@@ -652,14 +652,14 @@ namespace CloudStorage2 {
 		public void SetGcmIv(byte[] a, int c, byte[] g, bool h) {
 			// Only the CNG AES-GCM provider is limited to a 12-byte IV, and other providers accept
 			// any size.
-			if (AsCipher() is CngAesGcm && algorithmId == 15 && a.Length != 12) {
+			if (AsCipher() is CngSymmetricAlgorithm && algorithmId == 15 && a.Length != 12) {
 				throw new CryptographicException("Invalid IV size: Windows CNG requires that the IV size for AES-GCM must be 96 bits.");
 			}
-			AsCipher().T(a, c, g, h);
+			AsCipher().TransformBlock(a, c, g, h);
 		}
 
 		public byte[] FinalizeSymmetric(byte[] a, int c, int g, bool h) {
-			return AsCipher().B(a, c, g, h);
+			return AsCipher().EncryptBlocks(a, c, g, h);
 		}
 
 		private void ValidateSymmetricAlgorithm(string a, int c, int g, CipherMode h, PaddingMode j, string l) {

@@ -111,7 +111,7 @@ namespace CloudStorage2
 				// true forces the managed wrapper, which this mode rejects.
 				if (!IsPlatformSupported(c) || d)
 					throw new CryptographicException("Could not create hash algorithm: \"" + c + "\" is not supported in platform implementations.");
-				implementation = new CngHashProvider();
+				implementation = new PlatformHash();
 			}
 			else if (IsManagedProvider())
 				implementation = new HashWrapper();
@@ -120,7 +120,7 @@ namespace CloudStorage2
 				// With no explicit mode, the platform provider is preferred and the managed
 				// wrapper is the fallback.
 				if (IsPlatformSupported(e) && !d)
-					implementation = new CngHashProvider();
+					implementation = new PlatformHash();
 				else
 					implementation = new HashWrapper();
 			}
@@ -263,12 +263,12 @@ namespace CloudStorage2
 			algorithmId = GetHmacId(e);
 
 			if (IsFipsMode())
-				implementation = new CngHmacProvider();
+				implementation = new PlatformHmac();
 			else if (IsPlatformProvider())
 			{
 				// The provider is created before the support check, so an unsupported name still
 				// throws; only the order differs from the hash path.
-				implementation = new CngHmacProvider();
+				implementation = new PlatformHmac();
 
 				if (!IsPlatformSupported(c))
 					throw new CryptographicException("Could not create HMAC algorithm: \"" + c + "\" is not supported in platform implementations.");
@@ -278,7 +278,7 @@ namespace CloudStorage2
 			else
 			{
 				if (IsPlatformSupported(e))
-					implementation = new CngHmacProvider();
+					implementation = new PlatformHmac();
 				else
 					implementation = new KeyedHashWrapper();
 			}
@@ -342,11 +342,11 @@ namespace CloudStorage2
 			if (IsFipsMode() || IsPlatformProvider()) 
 			{
 				// On Windows, a key with primes but without the full CRT set (DP, DQ, InverseQ)
-				// goes to PrimitiveRsaKey; every other key uses FipsRsaProvider.
+				// goes to PrimitiveRsaKey; every other key uses PlatformRsa.
 				if (CryptoBase.IsWindowsPlatform() && c.P != null && c.Q != null && (!(c.DP != null && c.DQ != null) || c.InverseQ == null))
 					implementation = new PrimitiveRsaKey();
 				else
-					implementation = new FipsRsaProvider();
+					implementation = new PlatformRsa();
 			}
 			else
 				implementation = new RsaWrapper();
@@ -446,7 +446,7 @@ namespace CloudStorage2
 		{
 			if (IsFipsMode() || IsPlatformProvider())
 			{
-				var lM = new FipsRsaProvider();
+				var lM = new PlatformRsa();
 				return lM.ExportFullParameters(c);
 			}
 			else
@@ -637,7 +637,7 @@ namespace CloudStorage2
 			algorithmId = GetCipherId(m);
 
 			if (IsFipsMode())
-				implementation = new CngCipherProvider();
+				implementation = new PrimitiveSymmetricProvider();
 			else if (IsPlatformProvider())
 			{
 				// A platform provider cannot skip AES-GCM tag checks. In automatic mode, the same
@@ -648,10 +648,10 @@ namespace CloudStorage2
 				if (!IsPlatformCipherSupported(c, d.Length, e.Length, h, j, l))
 					throw new CryptographicException("Could not create symmetric algorithm: \"" + c + "\" is not supported in platform implementations.");
 
-				if (!CngCipherSupport.IsSupported(m, h))
+				if (!PlatformAes.X(m, h))
 					implementation = new PrimitiveSymmetricProvider();
 				else
-					implementation = new CngCipherSupport();
+					implementation = new PlatformAes();
 			}
 			else if (IsManagedProvider())
 				implementation = new SymmetricCipherFactory();
@@ -661,10 +661,10 @@ namespace CloudStorage2
 					implementation = new SymmetricCipherFactory();
 				else if (IsPlatformCipherSupported(m, d.Length, e.Length, h, j, l))
 				{
-					if (!CngCipherSupport.IsSupported(m, h))
+					if (!PlatformAes.X(m, h))
 						implementation = new PrimitiveSymmetricProvider();
 					else
-						implementation = new CngCipherSupport();
+						implementation = new PlatformAes();
 				}
 				else
 					implementation = new SymmetricCipherFactory();
@@ -675,12 +675,12 @@ namespace CloudStorage2
 
 		public byte[] EncryptBlock(byte[] c, int d, int e, bool g)
 		{
-			return ((IBlockCipher)implementation).EncryptBlock(c, d, e, g);
+			return ((IBlockCipher)implementation).Encrypt(c, d, e, g);
 		}
 
 		public byte[] DecryptBlock(byte[] c, int d, int e, bool g)
 		{
-			return ((IBlockCipher)implementation).DecryptBlock(c, d, e, g);
+			return ((IBlockCipher)implementation).Decrypt(c, d, e, g);
 		}
 
 		public void SetCipherParameters(byte[] c, int d, byte[] e)
@@ -691,15 +691,15 @@ namespace CloudStorage2
 		public void ValidateAndSetCipherIv(byte[] c, int d, byte[] e, bool g)
 		{
 			// On Windows CNG, 96-bit IV is required for AES-GCM
-			if ((implementation is CngCipherProvider) && algorithmId == 15 && c.Length != 12)
+			if ((implementation is PrimitiveSymmetricProvider) && algorithmId == 15 && c.Length != 12)
 				throw new CryptographicException("Invalid IV size: Windows CNG requires that the IV size for AES-GCM must be 96 bits.");
 
-			((IBlockCipher)implementation).SetIv(c, d, e, g);
+			((IBlockCipher)implementation).TransformBlock(c, d, e, g);
 		}
 
 		public byte[] FinalizeCipher(byte[] c, int d, int e, bool g)
 		{
-			return ((IBlockCipher)implementation).FinalizeBlock(c, d, e, g);
+			return ((IBlockCipher)implementation).EncryptBlocks(c, d, e, g);
 		}
 
 		private void ValidateCipherAlgorithm(string c, int d, int e, System.Security.Cryptography.CipherMode g, System.Security.Cryptography.PaddingMode h, string j)
@@ -794,7 +794,7 @@ namespace CloudStorage2
 				// If Hash_DRBG construction throws, the exception is swallowed and implementation
 				// may remain unset, so the next GetRng cast can fail.
 				try	{							
-					implementation = new HashDrbgRandomGenerator();
+					implementation = new HashDrbg();
 				}
 				catch (CryptographicException) { }
 			}
@@ -950,7 +950,7 @@ namespace CloudStorage2
 				lock (supportCache)
 				{
 					if (supportCache[ti] == 0)
-						supportCache[ti] = CngHashProvider.IsSupported(c) ? (byte)1 : (byte)2;
+						supportCache[ti] = PlatformHash.D(c) ? (byte)1 : (byte)2;
 
 					return supportCache[ti] == 1;
 				}
@@ -962,7 +962,7 @@ namespace CloudStorage2
 				lock (supportCache)
 				{
 					if (supportCache[ti] == 0)
-						supportCache[ti] = CngHmacProvider.IsSupported(c) ? (byte)1 : (byte)2;
+						supportCache[ti] = PlatformHmac.K(c) ? (byte)1 : (byte)2;
 
 					return supportCache[ti] == 1;
 				}
@@ -976,7 +976,7 @@ namespace CloudStorage2
 			var ti = GetCipherId(c);
 			if (ti != -1)
 			{
-				if (CngCipherSupport.IsSupported(c, g))
+				if (PlatformAes.X(c, g))
 					return true;
 
 				// Passes the IV length e as the size argument, which is checked as 12 for AES-GCM.

@@ -1,6 +1,6 @@
 namespace CloudStorage2
 {
-    internal class CryptoProviderBase : System.IDisposable
+    internal partial class CryptoProviderBase : System.IDisposable
     {
         public void SetCancellationToken(System.Threading.CancellationToken token)
         {

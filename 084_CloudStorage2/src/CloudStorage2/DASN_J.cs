@@ -32,7 +32,8 @@ namespace CloudStorage2
 			buffer.t((byte)(d.Length >> 8 & 255));
 			buffer.t((byte)(d.Length & 255));
 			buffer.M(d);
-			await this.WriteAsync(buffer.R());
+			byte[] record = buffer.R();
+			await this.WriteAsync(record, 0, record.Length);
 		}
 
 		public override async Task SendReplyAsync(int p, string e)
@@ -100,7 +101,7 @@ namespace CloudStorage2
 		}
 	}
 
-	internal sealed class SecureClient : ConnectionHandler, IDnsResolver
+	internal sealed partial class SecureClient : ConnectionHandler, IDnsResolver
 	{
 		private DnsResolver ctl;
 
@@ -228,7 +229,7 @@ namespace CloudStorage2
 		{
 			if (dackObj != null)
 			{
-				dackObj.R(p, t);
+				dackObj.ReportError(p, t);
 			}
 		}
 
@@ -236,7 +237,7 @@ namespace CloudStorage2
 		{
 			if (dackObj != null)
 			{
-				this.dackObj.a(this.GetRemoteAddress(), GetRemotePort(), s);
+				this.dackObj.ReportRedirect(this.GetRemoteAddress(), GetRemotePort(), s);
 			}
 		}
 
@@ -244,7 +245,7 @@ namespace CloudStorage2
 		{
 			if (dackObj != null)
 			{
-				this.dackObj.y(this.GetRemoteHost(), GetRemotePort(), d, c, m, n, o);
+				this.dackObj.ReportCertificate(this.GetRemoteHost(), GetRemotePort(), d, c, m, n, o);
 			}
 		}
 

@@ -191,13 +191,13 @@ System.Security.Cryptography.CryptographicException("Could not create " +
 				return new Md2HashAlgorithm();
 				
 			} else if (lower.Equals("md4")) {
-				return new Md4HashAlgorithm();
+				return new BlockDigest128();
 				
 			} else if (lower.Equals("md5")) {
-				return new Md5HashAlgorithm();
+				return new Md5Digest();
 				
 			} else if (lower.Equals("md5sha1")) {
-				return new Md5Sha1HashAlgorithm();
+				return new DualHashAlgorithm();
 				
 			} else if (lower.Equals("sha224") || lower.Equals("sha-224")) {
 				return new Sha224Hash();
@@ -219,7 +219,7 @@ System.Security.Cryptography.CryptographicException("Could not create " +
 
 			} else if (lower.Equals("ripemd160") || lower.Equals("ripemd-160") ||
 				lower.Equals("md160")) {
-				return new Ripemd160HashAlgorithm();
+				return new Digest160();
 				
 			} else if (lower.Equals("sha3_224") || lower.Equals("sha3-224")) {
 				return new Sha3224Hash();
@@ -323,7 +323,7 @@ System.Security.Cryptography.CryptographicException("Could not create hash " +
 			
 
 			} else if (lower.Equals("hash_drbg")) {
-				return new HashDrbgRandomGenerator();
+				return new HashDrbg();
 							
 			} else throw new System.Security.Cryptography.
 CryptographicException("Could not create random number generator: \"" +
@@ -351,7 +351,7 @@ CryptographicException("Could not create random number generator: \"" +
 				return new TripleDesAlgorithm();
 			
 			} else if (lower.Equals("des")) {
-				return new DesCipher();
+				return new DesAlgorithm();
 				
 			} else if (lower.Equals("rc2")) {
 				return new Rc2Algorithm();

@@ -1,6 +1,6 @@
 using System;
 using System.Collections;
-using nsoftware.Sys.Internal.Public.CDNSAPIDLL;
+using static nsoftware.Sys.Internal.Public.CDNSAPIDLL;
 
 
 namespace CloudStorage2
@@ -33,7 +33,7 @@ namespace CloudStorage2
 		private bool	 protocolLogEnabled    = false;
 		private TextBuilder	 protocolLog       = new TextBuilder();
 
-		private IStatusSink statusSink         = null;
+		private IResponseEvents statusSink         = null;
 
 		private TcpDnsStream tcpStream         = null;
 		private bool     useTcp                = false;
@@ -59,9 +59,9 @@ namespace CloudStorage2
 		//*************************************************************
 		public DnsQueryClient (object owner, object syncRoot) : base (owner, syncRoot)
 		{
-			if (owner is IStatusSink)
+			if (owner is IResponseEvents)
 			{
-				statusSink = (IStatusSink) owner;
+				statusSink = (IResponseEvents) owner;
 			}
 
 			Initialize();
@@ -317,7 +317,7 @@ namespace CloudStorage2
 
 			// The null is passed before either branch so that it applies whether TCP or the
 			// datagram transport is used.
-			tcpStream.f(null);
+			tcpStream.SetError(null);
 
 			if (useTcp)//ConnectionMode == TCP:
 			{
@@ -368,7 +368,7 @@ namespace CloudStorage2
 
 				ClearResults();
 
-				queryName = ByteArrayHelper.b(name);
+				queryName = StringUtil.f(name);
 
 				int requestType;
 
@@ -468,9 +468,9 @@ namespace CloudStorage2
 
 				nameBytes = ByteArrayHelper.dj(queryName);
 
-				if (useIdns == true && ByteArrayHelper.bb(queryName) == false)
+				if (useIdns == true && StringUtil.tY(queryName) == false)
 				{
-					nameBytes = ByteArrayHelper.dj(ByteArrayHelper.t(queryName));
+					nameBytes = ByteArrayHelper.dj(StringUtil.ff(queryName));
 				}
 
 				// Each dot-separated run becomes a length-prefixed label. For example, "a.bc"
@@ -579,7 +579,7 @@ namespace CloudStorage2
 			{
 				for (int i = 0; i < 4; i++) 
 				{
-					inAddrForm = ByteArrayHelper.Z(seps.J()).ToString() + "." + inAddrForm;
+					inAddrForm = StringUtil.ToInt32(seps.J()).ToString() + "." + inAddrForm;
 				}
 				inAddrForm = inAddrForm + "in-addr.arpa";
 			} 
@@ -672,16 +672,16 @@ namespace CloudStorage2
 
 		private void AddJsonRecords(XmlNode records, string title)
 		{
-			if(records.l() <= 0)
+			if(records.GetChildCount() <= 0)
 				return;
 			LogProtocol("\t" + title + ":");
-			for(int x = 0; x < records.l(); x++)
+			for(int x = 0; x < records.GetChildCount(); x++)
 			{
-				XmlNode rr = records.l(x);
-				int TTL = (int)ByteArrayHelper.dL(rr.G("TTL").X());
-				int type = (int)ByteArrayHelper.dL(rr.G("type").X());
+				XmlNode rr = records.GetChildAt(x);
+				int TTL = (int)ByteArrayHelper.dL(rr.FindChild("TTL").GetText());
+				int type = (int)ByteArrayHelper.dL(rr.FindChild("type").GetText());
 
-				ResourceRecord nr = new ResourceRecord(ByteArrayHelper.Z(rr.G("name").X(), new char[]{'.'}), type, TTL, rr.G("data").X());
+				ResourceRecord nr = new ResourceRecord(ByteArrayHelper.Z(rr.FindChild("name").GetText(), new char[]{'.'}), type, TTL, rr.FindChild("data").GetText());
 				if(title.Equals("ANSWERS"))
                     sections[0].Add(nr);
 				else if (title.Equals("AUTHORITY RECORDS"))
@@ -729,31 +729,31 @@ namespace CloudStorage2
 				XmlNode answers = GetJsonNodes(JSON, "/json/Answer");
 				XmlNode additional = GetJsonNodes(JSON, "/json/Additional");
 				XmlNode authority = GetJsonNodes(JSON, "/json/authority");
-				line = "\t\tquestions = " + questions.l().ToString();
-				line = line + ", answers = " + answers.l().ToString();
-				line = line + ", authority records = " + authority.l().ToString();
-				line = line + ", additional = " + additional.l().ToString();
+				line = "\t\tquestions = " + questions.GetChildCount().ToString();
+				line = line + ", answers = " + answers.GetChildCount().ToString();
+				line = line + ", authority records = " + authority.GetChildCount().ToString();
+				line = line + ", additional = " + additional.GetChildCount().ToString();
 				string questionName = "";
 				// A depth of 0 is read as a single question object rather than an array.
 				if (depth == 0)
 				{
-					questionName = ByteArrayHelper.Z(questions.G("name").X(), new char[] {'.'});
-					line = line + "\t\t" + questionName + ", type = " + questions.G("type").X();
+					questionName = ByteArrayHelper.Z(questions.FindChild("name").GetText(), new char[] {'.'});
+					line = line + "\t\t" + questionName + ", type = " + questions.FindChild("type").GetText();
 					LogProtocol(line);
 					line = "";
 				}
 				else
 				{
-					for(int x = 0; x < questions.l(); x++)
+					for(int x = 0; x < questions.GetChildCount(); x++)
 					{
 						if(x == 0)
 						{
 							LogProtocol(line + "\tQUESTIONS:");
 							line = "";
 						}
-						XmlNode question = questions.l(x);
-						questionName = ByteArrayHelper.Z(question.G("name").X(), new char[] {'.'});
-						line = line + "\t\t" + questionName + ", type = " + question.G("type").X();
+						XmlNode question = questions.GetChildAt(x);
+						questionName = ByteArrayHelper.Z(question.FindChild("name").GetText(), new char[] {'.'});
+						line = line + "\t\t" + questionName + ", type = " + question.FindChild("type").GetText();
 						LogProtocol(line);
 						line = "";
 					}
@@ -764,7 +764,7 @@ namespace CloudStorage2
 
 				// Authority records are not counted here, so a reply with only authority records
 				// still reports "No records were found".
-				if (answers.l() + additional.l() == 0) 
+				if (answers.GetChildCount() + additional.GetChildCount() == 0) 
 				{
 					responseCode = 100;
 					statusMessage  = "No records were found.";
@@ -1084,7 +1084,7 @@ namespace CloudStorage2
 	{
 		if (statusSink != null)
 		{
-			statusSink.A(requestId, domain, code, message, authenticated);
+			statusSink.ReportResponse(requestId, domain, code, message, authenticated);
 		}
 	}
 
@@ -1092,7 +1092,7 @@ namespace CloudStorage2
 	{
 		if (statusSink != null) 
 		{
-			statusSink.B(code, description);
+			statusSink.ReportError(code, description);
 		}
 	}
 
@@ -1100,7 +1100,7 @@ namespace CloudStorage2
 	{
 		if (statusSink != null)
 		{
-			statusSink.D(level, message, category);
+			statusSink.ReportStatus(level, message, category);
 		}
 	}
 

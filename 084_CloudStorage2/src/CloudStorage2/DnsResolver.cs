@@ -143,7 +143,21 @@ namespace CloudStorage2
         throw new CodecException(220, message);
       }
 
-      return StringUtil.fq(((DnsRecord)records[index]).GetFieldDataByName(fieldName));
+      return StringUtil.fq(GetFieldDataByName((ResourceRecord)records[index], fieldName));
+    }
+
+    /// <summary>
+    /// The value of the record's field with the given name (matched without regard to case), as
+    /// the record's field bytes; a name the record type does not have is an error.
+    /// </summary>
+    private static byte[] GetFieldDataByName(ResourceRecord record, string fieldName)
+    {
+      for (int index = 0; index < record.GetFieldCount(); index++)
+      {
+        record.SelectField(index);
+        if (StringUtil.op(fieldName, record.GetFieldName())) return record.GetFieldBytes();
+      }
+      throw new CodecException(221, "Field name not found.");
     }
 
     /// <summary> The way queries are sent to the name server.</summary>
@@ -232,9 +246,9 @@ namespace CloudStorage2
       if (useTcp && tcpSession.IsConnected2()) await tcpSession.DrainAsync();
     }
 
-    internal override async Task ProcessRecordAsync(int recordIndex)
+    internal override async Task ProcessAsync(int recordIndex)
     {
-      await base.ProcessRecordAsync(recordIndex);
+      await base.ProcessAsync(recordIndex);
       await tcpSession.ProcessAsync(recordIndex);
     }
     #endregion
@@ -491,7 +505,7 @@ namespace CloudStorage2
         sectionIndex = 0;
       }
 
-      recordSections[sectionIndex].Add(new DnsRecord(fields, recordClass, name, ttl, recordType));
+      recordSections[sectionIndex].Add(new ResourceRecord(fields, recordClass, name, ttl, recordType));
     }
     #endregion
 
@@ -530,7 +544,7 @@ namespace CloudStorage2
       {
         for (int part = 0; part < 4; part++)
         {
-          result = (StringUtil.ft(tokenizer.X()) + "." + result);
+          result = (StringUtil.ToInt32(tokenizer.X()) + "." + result);
         }
 
         result += "in-addr.arpa";
@@ -610,17 +624,17 @@ namespace CloudStorage2
 
     private void AddJsonRecords(JsonNode records, string sectionName)
     {
-      if (!(records.n() > 0)) return;
+      if (!(records.GetChildCount() > 0)) return;
 
       LogProtocol("\t" + sectionName + ":");
 
-      for (int index = 0; index < records.n(); index++)
+      for (int index = 0; index < records.GetChildCount(); index++)
       {
-        JsonNode entry = records.G(index);
+        JsonNode entry = records.GetChildAt(index);
 
-        int ttl = (int)StringUtil.fI(entry.X("TTL").Z());
-        int recordType = (int)StringUtil.fI(entry.X("type").Z());
-        DnsRecord record = new DnsRecord(StringUtil.t(entry.X("name").Z(), new char[] { '.' }), recordType, ttl, entry.X("data").Z());
+        int ttl = (int)StringUtil.fI(entry.FindChild("TTL").GetValue());
+        int recordType = (int)StringUtil.fI(entry.FindChild("type").GetValue());
+        ResourceRecord record = new ResourceRecord(StringUtil.t(entry.FindChild("name").GetValue(), new char[] { '.' }), recordType, ttl, entry.FindChild("data").GetValue());
 
         if (sectionName.Equals("ANSWERS")) recordSections[0].Add(record);
         else if (sectionName.Equals("AUTHORITY RECORDS")) recordSections[1].Add(record);
@@ -664,24 +678,24 @@ namespace CloudStorage2
         JsonNode additional = GetJsonNode(json, "/json/Additional");
         JsonNode authority = GetJsonNode(json, "/json/authority");
 
-        line = "\t\tquestions = " + questions.n().ToString();
-        line = line + ", answers = " + answers.n().ToString();
-        line = line + ", authority records = " + authority.n().ToString();
-        line = line + ", additional = " + additional.n().ToString();
+        line = "\t\tquestions = " + questions.GetChildCount().ToString();
+        line = line + ", answers = " + answers.GetChildCount().ToString();
+        line = line + ", authority records = " + authority.GetChildCount().ToString();
+        line = line + ", additional = " + additional.GetChildCount().ToString();
 
         string name = "";
 
         if (position == 0)
         {
-          name = StringUtil.t(questions.X("name").Z(), new char[] { '.' });
-          line = (line + "\t\t" + name + ", type = " + questions.X("type").Z());
+          name = StringUtil.t(questions.FindChild("name").GetValue(), new char[] { '.' });
+          line = (line + "\t\t" + name + ", type = " + questions.FindChild("type").GetValue());
 
           LogProtocol(line);
           line = "";
         }
         else
         {
-          for (int index = 0; index < questions.n(); index++)
+          for (int index = 0; index < questions.GetChildCount(); index++)
           {
             if (index == 0)
             {
@@ -689,10 +703,10 @@ namespace CloudStorage2
               line = "";
             }
 
-            JsonNode question = questions.G(index);
+            JsonNode question = questions.GetChildAt(index);
 
-            name = StringUtil.t(question.X("name").Z(), new char[] { '.' });
-            line = (line + "\t\t" + name + ", type = " + question.X("type").Z());
+            name = StringUtil.t(question.FindChild("name").GetValue(), new char[] { '.' });
+            line = (line + "\t\t" + name + ", type = " + question.FindChild("type").GetValue());
 
             LogProtocol(line);
             line = "";
@@ -700,7 +714,7 @@ namespace CloudStorage2
         }
 
         if (replyCode != 0) statusMessage = GetRcodeName(replyCode);
-        if (answers.n() + additional.n() == 0)
+        if (answers.GetChildCount() + additional.GetChildCount() == 0)
         {
           replyCode = 100;
           statusMessage = "No records were found.";
@@ -799,7 +813,7 @@ namespace CloudStorage2
           else if (index < answerCount + authorityCount) section = 1;
           else if (index < answerCount + authorityCount + additionalCount) section = 2;
 
-          recordSections[section].Add(new DnsRecord(response, offset, dataLength, recordName.Q(), ttl, recordType));
+          recordSections[section].Add(new ResourceRecord(response, offset, dataLength, recordName.Q(), ttl, recordType));
           offset += dataLength;
         }
 
@@ -813,7 +827,7 @@ namespace CloudStorage2
 
           for (int recordIndex = 0; recordIndex < recordSections[index].Count; recordIndex++)
           {
-            LogRecord((DnsRecord)recordSections[index][recordIndex]);
+            LogRecord((ResourceRecord)recordSections[index][recordIndex]);
           }
         }
 
@@ -908,7 +922,7 @@ namespace CloudStorage2
     {
       if (events != null)
       {
-        events.v(id, name, code, message, authoritative);
+        events.ReportResponse(id, name, code, message, authoritative);
       }
     }
 
@@ -923,7 +937,7 @@ namespace CloudStorage2
 
       if (events != null)
       {
-        events.R(code, description);
+        events.ReportError(code, description);
       }
     }
 
@@ -932,7 +946,7 @@ namespace CloudStorage2
 
       if (events != null)
       {
-        events.J(level, message, messageType);
+        events.ReportStatus(level, message, messageType);
       }
 
     }
@@ -1026,15 +1040,15 @@ namespace CloudStorage2
       LogAtLevel(3, message, messageType);
     }
 
-    private DnsResolver LogRecord(DnsRecord record)
+    private DnsResolver LogRecord(ResourceRecord record)
     {
       LogProtocol("\t->\t" + record.GetName());
       LogProtocol("\t\ttype\t= " + record.GetTypeName());
-      LogProtocol("\t\tttl\t= " + record.RecordClass().ToString());
+      LogProtocol("\t\tttl\t= " + record.GetRecordClass().ToString());
 
       for (int index = 0; index < record.GetFieldCount(); index++)
       {
-        record.SetFieldIndex(index);
+        record.SelectField(index);
         LogProtocol("\t\t" + record.GetFieldName() + "\t= " + record.GetFieldText());
       }
 

@@ -3,7 +3,7 @@ namespace CloudStorage2 {
 	using System.Text;
 
 
-	internal sealed class DocumentWriter : CryptoBase, IShareEvents, IErrorEvents
+	internal sealed partial class DocumentWriter : CryptoBase, IShareEvents, IErrorEvents
 	{
 		private MarkupParser parser;
 		private XmlTextOutput output;

@@ -17,7 +17,7 @@ namespace CloudStorage2
 
         public DohClient(Object sink, Object settings, DnsResolver resolver) : base(null, settings)
         {
-            fS(true);
+            SetSecurityModeFlag(true);
             this.resolver = resolver;
             // Without an IResponseEvents sink, errors and secure-connection events are silently
             // dropped.
@@ -60,22 +60,22 @@ namespace CloudStorage2
                     SetBodySegment(query, 0, length);
                     SetMethod("application/dns-message");
                     SetUserAgent("application/dns-message");
-                    await WriteAsync(2);
+                    await DrainResponseAsync(2);
                 }
                 else if (resolver.GetDoHMethod() == 1)
                 {
                     SetUrl2(StringUtil.t(resolver.GetDohUrl() + "?dns=" + StringUtil.n(query), new char[] { '=' }));
                     SetUserAgent("application/dns-message");
-                    await WriteAsync(1);
+                    await DrainResponseAsync(1);
                 }
                 else if (resolver.GetDoHMethod() == 2)
                 {
                     // The JSON form carries the server name and query type, not the query bytes.
                     string url = resolver.GetDohUrl() + "?name=" + resolver.GetServerName() + "&ct=application/dns-json&do=false&cd=1&type=" + resolver.GetQueryType();
                     SetUrl2(url);
-                    await WriteAsync(1);
+                    await DrainResponseAsync(1);
                 }
-                await ProcessResponseAsync(GetOutputBytes(), ix(), ip());
+                await ProcessResponseAsync(GetOutputBytes(), GetRemoteHost(), GetRemotePort());
             }
         }
 
@@ -111,14 +111,14 @@ namespace CloudStorage2
         public override void FireError(int code, string description)
         {
             if (events != null)
-                events.R(code, description);
+                events.ReportError(code, description);
         }
 
         public override void FireSSLStatus(string message)
         {
             if (events != null)
             {
-                events.a(ix(), ip(), message);
+                events.ReportRedirect(GetRemoteHost(), GetRemotePort(), message);
             }
         }
 
@@ -126,9 +126,16 @@ namespace CloudStorage2
         {
             if (events != null)
             {
-                events.y(ix(), ip(), certEncoded, certSubject, certIssuer, status, accept);
+                events.ReportCertificate(GetRemoteHost(), GetRemotePort(), certEncoded, certSubject, certIssuer, status, accept);
             }
         }
+
+        public bool xp() { return IsActive(); }
+        public void gU(bool active) { Activate(active); }
+        public Task gq(byte[] query) { return ResolveAsync(query); }
+        public Task xw() { return OpenAsync(); }
+        public void xg() { Stop(); }
+        public Task xx() { return CloseAsync(); }
 
         public void Stop()
         {

@@ -3,7 +3,7 @@ namespace CloudStorage2
 	internal sealed class DohTransport : HttpClientImpl, CloudStorage2.IWaitControl 
 	{
 		private DnsQueryClient   client = null;
-		private IStatusSink   statusSink = null;
+		private IResponseEvents   statusSink = null;
 
 		private System.Collections.Hashtable buffers		  = new System.Collections.Hashtable();
 		
@@ -13,9 +13,9 @@ namespace CloudStorage2
 		{
 			SetConnectionModeFlag (true);
 			client = parent;
-			if (owner is IStatusSink)
+			if (owner is IResponseEvents)
 			{
-				statusSink = (IStatusSink) owner;
+				statusSink = (IResponseEvents) owner;
 			}
 		}
 
@@ -100,20 +100,20 @@ namespace CloudStorage2
 
 		public override void FireError(int code, string description)
 		{
-			if (statusSink != null) statusSink.B(code, description);
+			if (statusSink != null) statusSink.ReportError(code, description);
 		}
 		public override void FireSSLStatus(string message)
 		{
 			if (statusSink != null )
 			{
-				statusSink.W(GetRemoteHost(), GetRemotePort(), message);
+				statusSink.ReportRedirect(GetRemoteHost(), GetRemotePort(), message);
 			}
 		}
 		public override void FireSSLServerAuthentication(byte[] certEncoded, string certSubject, string certIssuer, string status, bool[] accept)
 		{
 			if (statusSink != null )
 			{
-				statusSink.D(GetRemoteHost(), GetRemotePort(), certEncoded, certSubject, certIssuer, status, accept);
+				statusSink.ReportCertificate(GetRemoteHost(), GetRemotePort(), certEncoded, certSubject, certIssuer, status, accept);
 			}
 		}
 

@@ -117,7 +117,7 @@ namespace CloudStorage2
 		public new string GetTls13KeyShareGroups() { return changesPageToken.R(); }
 		public new void ParseLong(string value)
 		{
-			if (GetStringLength(value) > 0 && GetStringLength(UpdateIdleMark()) > 0) {
+			if (((CryptoBase)this).GetStringLength(value) > 0 && ((CryptoBase)this).GetStringLength(UpdateIdleMark()) > 0) {
 				SetSslServerCaCerts("");
 			}
 			changesPageToken.K(value);
@@ -167,7 +167,7 @@ namespace CloudStorage2
 		public new string UpdateIdleMark() { return startPageToken.R(); }
 		public new void SetSslServerCaCerts(string value)
 		{
-			if (GetStringLength(value) > 0 && GetStringLength(GetTls13KeyShareGroups()) > 0) {
+			if (((CryptoBase)this).GetStringLength(value) > 0 && ((CryptoBase)this).GetStringLength(GetTls13KeyShareGroups()) > 0) {
 				ParseLong("");
 			}
 			startPageToken.K(value);
@@ -811,7 +811,7 @@ namespace CloudStorage2
 				httpMethod != 6
 			)
 				throw new CryptoException(202, "HttpMethod must be GET, HEAD, POST, PUT, PATCH, or DELETE.");
-			if (GetStringLength(path) == 0)
+			if (((CryptoBase)this).GetStringLength(path) == 0)
 				throw new CryptoException(202, "RequestPath must not be empty.");
 			
 			TextBuffer requestPath = new TextBuffer();
@@ -889,7 +889,7 @@ namespace CloudStorage2
 		{
 			Z(driveId, "Must specify a shared drive Id when calling this method.", true);
 
-			if (GetStringLength(name) == 0 && setFlags == 0 && unsetFlags == 0)
+			if (((CryptoBase)this).GetStringLength(name) == 0 && setFlags == 0 && unsetFlags == 0)
 				return;
 			
 			int optionFlagAll = 15;
@@ -1720,7 +1720,7 @@ namespace CloudStorage2
 				requestHeaders.y("\r\n");
 			}
 			
-			if (GetStringLength(contentType) != 0) {
+			if (((CryptoBase)this).GetStringLength(contentType) != 0) {
 				requestHeaders.y("X-Upload-Content-Type");
 				requestHeaders.y(": ");
 				requestHeaders.y(contentType);
@@ -1729,7 +1729,7 @@ namespace CloudStorage2
 			
 			url.K("/upload/drive/v3/files");
 
-			if (GetStringLength(resourceId) > 0) {
+			if (((CryptoBase)this).GetStringLength(resourceId) > 0) {
 				url.J('/');
 				url.lw(resourceId);
 			}
@@ -1739,7 +1739,7 @@ namespace CloudStorage2
 
 			SetOtherHeaders(requestHeaders.R());
 			try {
-				a(url.R(), GetStringLength(resourceId) == 0 ? 2 : 7, PrimaryTree.E(), false);
+				a(url.R(), ((CryptoBase)this).GetStringLength(resourceId) == 0 ? 2 : 7, PrimaryTree.E(), false);
 			} finally {
 				SetOtherHeaders(requestHeadersBkp.R());
 			}
@@ -2030,7 +2030,7 @@ namespace CloudStorage2
 				CompareKey filter = (CompareKey) queryFilters[filterIndex];
 				if (base.CompareOrdinal(filter.GetPrimary(), "q") == 0) {
 					if (queryIndex >= 0) {
-						if (GetStringLength(filter.GetSecondary()) > 0) {
+						if (((CryptoBase)this).GetStringLength(filter.GetSecondary()) > 0) {
 							CompareKey existing = (CompareKey) qss[queryIndex];
 							TextBuffer combined = new TextBuffer();
 							combined.J('(');

@@ -136,7 +136,7 @@ namespace CloudStorage2
 				ParseUploadResponse();
 		}
 		
-		internal async Task SendContentAsync(string Method, int Length, byte[] Buffer, int ByteCount, Boolean Final)
+		protected internal override async Task UploadFragment(string Method, int Length, byte[] Buffer, int ByteCount, Boolean Final)
 		{
 			// A negative ByteCount means the whole buffer.
 			if (ByteCount < 0)
@@ -180,7 +180,7 @@ namespace CloudStorage2
 			}
 		}
 		
-		internal async Task ProcessBodyAsync(TextBuilder3 Request)
+		protected internal override async Task HandleError(TextBuilder3 Request)
 		{
 			TextBuilder3 errorText = new TextBuilder3();					
 			RemoveExpiredCookies();

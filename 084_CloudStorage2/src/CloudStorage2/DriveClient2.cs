@@ -148,7 +148,7 @@ namespace CloudStorage2
         {
             return resourceType.t();
         }
-        public string GetEncryptionKey()
+        public string GetLinkScope()
         {
             return this.linkScope.t();
         }
@@ -246,7 +246,7 @@ namespace CloudStorage2
         {
             return headers2;
         }
-        public string GetEncryptionIV()
+        public string GetRangeText()
         {
             return base.Range.t();
         }

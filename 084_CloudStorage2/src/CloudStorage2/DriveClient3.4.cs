@@ -53,23 +53,23 @@ namespace CloudStorage2
 	aE("canCreateDrives,storageQuota(usageInDrive,limit,usage,usageInDriveTrash),user(emailAddress,displayName,permissionId)");
 	await SendFileAsync("/drive/v3/about", 1, "");
 	// Earlier values are cleared first, so any field absent from the response stays unset.
-	eta.o();
+	eta.Reset();
 	if (await PatchAsync("/json/canCreateDrives"))
-	eta.b(IsTrue());
+	eta.IsComplete(IsTrue());
 	if (await PatchAsync("/json/storageQuota/usageInDrive"))
-	eta.v(GetEncryptionIV());
+	eta.BytesSent(GetEncryptionIV());
 	if (await PatchAsync("/json/user/emailAddress"))
-	eta.Q(GetEncryptionKey());
+	eta.Sender(GetEncryptionKey());
 	if (await PatchAsync("/json/user/displayName"))
-	eta.W(GetEncryptionKey());
+	eta.Recipient(GetEncryptionKey());
 	if (await PatchAsync("/json/user/permissionId"))
-	eta.n(GetEncryptionKey());
+	eta.Subject(GetEncryptionKey());
 	if (await PatchAsync("/json/storageQuota/limit"))
-	eta.t(GetEncryptionIV());
+	eta.BytesReceived(GetEncryptionIV());
 	if (await PatchAsync("/json/storageQuota/usage"))
-	eta.l(GetEncryptionIV());
+	eta.Offset(GetEncryptionIV());
 	if (await PatchAsync("/json/storageQuota/usageInDriveTrash"))
-	eta.M(GetEncryptionIV());
+	eta.Deadline(GetEncryptionIV());
     }
 
     /// <summary>
@@ -95,7 +95,7 @@ namespace CloudStorage2
 	// With neither a page token nor a start token held, one is fetched first so the request always
 	// carries a pageToken.
 	if (etg.W() == 0 && pathBuffer.W() == 0)
-	await LogTransfer();
+	await GetStartPageToken();
 	// A next-page token takes precedence over the start token, so paging continues where the
 	// previous response stopped.
 	AddCustomHeader("pageToken", etg.W() > 0 ? etg.t() : pathBuffer.t());

@@ -235,30 +235,30 @@ namespace CloudStorage2 {
         await ApplyChangeAsync(pathBuilder.t(), change);
         etb.Add(change);
 
-        FireChangeList(change.Identifier, change.Location, change.IsVerified, change.Reference, change.Attempts);
+        FireChangeList(change.Identifier(), change.Location(), change.IsVerified(), change.Reference(), change.Attempts());
       }
     }
 
     public async System.Threading.Tasks.Task ApplyChangeAsync(string changeJson, Checkpoint listener) {
       // Each field is set only if present, so missing fields keep the Checkpoint's defaults.
       if (await ExistsPathAsync(changeJson, "/removed")) {
-        listener.IsVerified = IsTrue();
+        listener.IsVerified(IsTrue());
       }
 
       if (await ExistsPathAsync(changeJson, "/fileId")) {
-        listener.Identifier = GetEncryptionKey();
+        listener.Identifier(GetEncryptionKey());
       }
 
       if (await ExistsPathAsync(changeJson, "/driveId")) {
-        listener.Location = GetEncryptionKey();
+        listener.Location(GetEncryptionKey());
       }
 
       if (await ExistsPathAsync(changeJson, "/time")) {
-        listener.Reference = GetEncryptionKey();
+        listener.Reference(GetEncryptionKey());
       }
 
       if (await ExistsPathAsync(changeJson, "/changeType")) {
-        listener.Attempts = ak(GetEncryptionKey());
+        listener.Attempts(ParseScopeKind(GetEncryptionKey()));
       }
     }
 
@@ -278,7 +278,7 @@ namespace CloudStorage2 {
         await GetFileAsync(pathBuilder.t(), permission);
         etd.Add(permission);
 
-        FirePermissionList(permission.Region, permission.Quota, permission.Threshold, permission.Voter, permission.Candidate, permission.IsSealed);
+        FirePermissionList(permission.Region(), permission.Quota(), permission.Threshold(), permission.Voter(), permission.Candidate(), permission.IsSealed());
       }
     }
   }

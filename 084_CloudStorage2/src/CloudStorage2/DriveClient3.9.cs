@@ -79,7 +79,7 @@ namespace CloudStorage2 {
 			}
 		}//UploadFileAsync()
 
-		public async System.Threading.Tasks.Task DataGrabber(TextBuilder3 response) {
+		protected internal override async System.Threading.Tasks.Task HandleError(TextBuilder3 response) {
 			TextBuilder3 op;
 			op = new TextBuilder3();
 			RemoveExpiredCookies();
@@ -97,7 +97,7 @@ namespace CloudStorage2 {
 			} else {
 				throw new CodecException(600, op.GetText());
 			}
-		}//DataGrabber()
+		}//HandleError()
 
 		public async System.Threading.Tasks.Task SetTrashedAsync(string fid, bool trashed) {
 			TextBuilder3 u;

@@ -56,52 +56,52 @@ namespace CloudStorage2{
 		/// when iic is set.
 		/// </summary>
 		private void Reset(){ stateFlag6 = false; stateFlag1 = false; stateFlag2 = true; listResourcesMode = 0; listResourcesScope = 0; maxPermissionResults = -1; maxResults = -1; maxSharedDriveResults = -1; stateFlag3 = false; stateFlag7 = false; stateFlag4 = false; stateFlag5 = false; fieldSelection = -1; oA("application/json"); transferInfo.Reset(); pendingItems.Clear(); changedItems.Clear(); parentId.K(); pageToken.K(); documentExportFormat.y("docx"); drawingExportFormat.y("png"); spreadsheetExportFormat.y("xlsx"); presentationExportFormat.y("pptx"); apiBaseUrl.y("https://www.googleapis.com"); folderPath.K(); resultItems.Clear(); searchQuery.K(); trashedItems.Clear(); permissions.Clear(); uploadBuffer.E(); userEmail.K(); fieldsSetting.y("default"); mimeType.K(); sharedDriveId.K(); removedItems.Clear(); ownerName.K(); extraText1.K(); extraText2.K(); domainName.K(); extraText3.K(); accessToken.K(); if(iic) { oauth.ConfigureCredentials("https://accounts.google.com/o/oauth2/auth", "https://accounts.google.com/o/oauth2/token", "https://www.googleapis.com/auth/drive"); } }
-		public Transfer GetPostData() { return transferInfo; }
+		public Transfer GetAbout() { return transferInfo; }
 		public override void SetAccessToken(string value) { accessToken.y(value); base.SetAccessToken(value); }
 		public override string GetAccessToken() { return accessToken.t(); }
-		public string GetEncryptionIV() { return parentId.t(); }
+		public string GetParentId() { return parentId.t(); }
 		/// <summary>
 		/// The parent ID and the folder path are mutually exclusive targets. A non-empty ID clears
-		/// an existing folder path (GetStartByte returns folderPath). Clearing with "" cannot loop
+		/// an existing folder path. Clearing with "" cannot loop
 		/// back, because SetFolderPath only calls SetParentId for a non-empty value.
 		/// </summary>
-		public void SetParentId(string value) { if (GetCharCount(value) > 0 && GetCharCount(GetStartByte()) > 0) { SetFolderPath(""); }  parentId.y(value); }
-		public string GetEncryptionKey() { return pageToken.t(); }
+		public void SetParentId(string value) { if (GetCharCount(value) > 0 && GetCharCount(GetFolderPath()) > 0) { SetFolderPath(""); }  parentId.y(value); }
+		public string GetPageToken() { return pageToken.t(); }
 		public void SetPageToken(string value) { pageToken.y(value); }
 		public ObjectList2 GetPendingItems() { return pendingItems; }
 		public ObjectList2 GetChangedItems() { return changedItems; }
-		public int GetLocalPath() { return listResourcesMode; }
+		public int GetListResourcesMode() { return listResourcesMode; }
 		/// <summary>
 		/// Only 0, 1 and 2 are accepted; any other value throws without changing the current mode.
 		/// </summary>
 		public void SetListResourcesMode(int value) { if(value < 0 || value > 2) { throw new CodecException(202, "ListResourcesMode must be set to 0, 1, or 2."); }  listResourcesMode = value; }
-		public int GetLocalFilePath() { return listResourcesScope; }
+		public int GetListResourcesScope() { return listResourcesScope; }
 		/// <summary>
 		/// Only 0 through 3 are accepted, which matches the cases WriteScopeName handles.
 		/// </summary>
 		public void SetListResourcesScope(int value) { if(value < 0 || value > 3) { throw new CodecException(202, "ListResourcesScope must be set to 0, 1, 2, or 3."); }  listResourcesScope = value; }
-		public int GetLocalFileStore() { return maxPermissionResults; }
+		public int GetMaxPermissionResults() { return maxPermissionResults; }
 		/// <summary>
 		/// 0 is rejected, so -1 is the only value below 1 that is allowed. For example, 100 passes
 		/// but 101 throws.
 		/// </summary>
 		public void SetMaxPermissionResults(int value) { if(!(value == -1 || value >= 1) || value > 100) { throw new CodecException(202, "Valid values for MaxPermissionResults are -1 or 1-100 (inclusive)."); }  maxPermissionResults = value; }
-		public int GetOverwrite() { return maxResults; }
+		public int GetMaxResults() { return maxResults; }
 		/// <summary>
 		/// This follows the same rule as the other limits, with a higher cap: -1 or 1 to 1000.
 		/// </summary>
 		public void SetMaxResults(int value) { if(!(value == -1 || value >= 1) || value > 1000) { throw new CodecException(202, "Valid values for MaxResults are -1 or 1-1000 (inclusive)."); }  maxResults = value; }
 		public void SetDomainName(string value) { domainName.y(value); }
-		public int GetProgressStep() { return maxSharedDriveResults; }
+		public int GetMaxSharedDriveResults() { return maxSharedDriveResults; }
 		public void SetMaxSharedDriveResults(int value) { if(!(value == -1 || value >= 1) || value > 100) { throw new CodecException(202, "Valid values for MaxSharedDriveResults are -1 or 1-100 (inclusive)."); }  maxSharedDriveResults = value; }
-		public string GetStartByte() { return folderPath.t(); }
+		public string GetFolderPath() { return folderPath.t(); }
 		/// <summary>
 		/// This mirrors SetParentId: a non-empty path clears an existing parent ID, and the
 		/// empty-value guard keeps the two setters from recursing.
 		/// </summary>
-		public void SetFolderPath(string value) { if (GetCharCount(value) > 0 && GetCharCount(this.GetEncryptionIV()) > 0) { SetParentId(""); }  folderPath.y(value); }
+		public void SetFolderPath(string value) { if (GetCharCount(value) > 0 && GetCharCount(this.GetParentId()) > 0) { SetParentId(""); }  folderPath.y(value); }
 		public string GetSearchQuery() { return searchQuery.t(); }
-		public void PatchAsync(string value) { searchQuery.y(value); }
+		public void SetSearchQuery(string value) { searchQuery.y(value); }
 		public ObjectList2 RunBaseAsync() { return resultItems; }
 		public ObjectList2 GetTrashedItems() { return trashedItems; }
 		public byte[] GetUploadBuffer() { return uploadBuffer.b(); }
@@ -118,10 +118,10 @@ namespace CloudStorage2{
 		public ObjectList2 GetRemovedItems() { return removedItems; }
 		public AuthorizationRequest2 GetAuthFlow() { return oauth.GrantPhase(); }
 		/// <summary>
-		/// When fieldsSetting is "default", the fields passed by the caller go through base.R. Any
-		/// other setting replaces them entirely through Z.
+		/// When fieldsSetting is "default", the fields passed by the caller are sent. Any other
+		/// setting replaces them entirely.
 		/// </summary>
-		private void ApplyFields(string fields) { if (fieldsSetting.u("default")) { base.R("fields", fields); } else { Z("fields", fieldsSetting.t()); } }
+		private void ApplyFields(string fields) { if (fieldsSetting.u("default")) { AddCustomHeader("fields", fields); } else { AddHeader("fields", fieldsSetting.t()); } }
 		/// <summary>
 		/// This is a linear ordinal search that returns the first permission whose Keywords()
 		/// matches, or null when none matches.

@@ -45,7 +45,7 @@ namespace CloudStorage2
             }
 
 
-            await ClearSessionAsync();
+            await LoadSharedLinksAsync();
             bool hasMore = await PatchAsync("/json/has_more");
             // Continuation needs both the has_more field and a true value.
             bool canContinue = hasMore && IsTrue();
@@ -58,7 +58,7 @@ namespace CloudStorage2
 
             // The stored cursor is replaced with the returned one only while more pages remain;
             // otherwise it is emptied, so the next call starts from the path.
-            SourceRevision(canContinue ? GetEncryptionKey() : "");
+            linkCursor.y(canContinue ? GetEncryptionKey() : "");
         }
 
 
@@ -73,7 +73,7 @@ namespace CloudStorage2
             // The destination is validated with the includeMediaInfo flag in the position the
             // other calls use for their own flags.
             ValidatePathParameter("ToResourcePath", toResourcePath, true, true, includeMediaInfo, false, false, toRequest);
-            await ListFolderAsync(fromRequest.GetText(), toRequest.GetText(), false);
+            await MoveOrCopyAsync(fromRequest.GetText(), toRequest.GetText(), false);
         }
 
 
@@ -126,7 +126,7 @@ namespace CloudStorage2
         {
             var folderRequest = new TextBuilder3();
             ValidatePathParameter("FolderResource", folderResourcePath, true, true, true, false, true, folderRequest);
-            await UploadBatchAsync(3, folderRequest.GetText(), folderId);
+            await ListFilesAsync(3, folderRequest.GetText(), folderId);
         }
 
 
@@ -197,7 +197,7 @@ namespace CloudStorage2
             var resourceBuilder = new TextBuilder3();
             // The third validation flag is true for update and overwrite and false for add.
             ValidatePathParameter("NewFileResource", newFileResource, true, true, !modeBuilder.EqualsText("add"), false, false, resourceBuilder);
-            await ConnectAsync(resourceBuilder.GetText(), modeBuilder.GetText());
+            await UploadFileAsync(resourceBuilder.GetText(), modeBuilder.GetText());
             ReadTextAsync("/json/id");
             return GetEncryptionKey();
         }

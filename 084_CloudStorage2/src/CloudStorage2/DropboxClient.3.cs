@@ -20,14 +20,14 @@ namespace CloudStorage2
                     throw new CodecException(508, "UploadSessionId must be set before attempting to commit a resumable upload.");
                 }
 
-                await this.Staging.b("cursor");
+                await this.Staging.WritePropertyNameAsync("cursor");
                 await this.Staging.Nq();
 
                 await this.WriteValueAsync("session_id", this.redirectUri.t());
                 await this.WriteLongAsync("offset", ByteCount);
                 await this.Staging.NA();
 
-                await this.Staging.b("commit");
+                await this.Staging.WritePropertyNameAsync("commit");
                 await this.Staging.Nq();
             }
 
@@ -37,7 +37,7 @@ namespace CloudStorage2
             // are a plain tag string.
             if (this.CompareOrdinal(Folder, "update") == 0)
             {
-                await this.Staging.b("mode");
+                await this.Staging.WritePropertyNameAsync("mode");
                 await this.Staging.Nq();
 
                 await this.WriteValueAsync(".tag", Folder);
@@ -122,6 +122,33 @@ namespace CloudStorage2
             }
 
             await this.ProcessDataAsync(this.fileContent, Overwrite);
+        }
+
+        protected internal async Task ProcessFileAsync(string Path, Track Options)
+        {
+            this.GetStartByte();
+            await this.Staging.Nq();
+            await this.WriteValueAsync("path", Path);
+            await this.WriteBoolAsync("include_deleted", this.allowsExpiry);
+            await this.Staging.NA();
+            await this.SendFileAsync("https://api.dropboxapi.com/2/files/get_metadata", 2, this.Staging.y());
+            // Metadata is read back from the response rather than from the requested path.
+            await this.ProcessEntryAsync("/json", Options);
+        }
+
+        /// <summary>
+        /// Cached entries match by exact id, by path ignoring case, or by exact "rev:" revision, so
+        /// items already listed need no metadata call. An empty path finds nothing.
+        /// </summary>
+        private Track FindEntry(string path)
+        {
+            if (GetCharCount(path) == 0) return null;
+            for (int index = 0; index < this.fileEntries.Count; index++)
+            {
+                Track entry = (Track)this.fileEntries[index];
+                if (!(CompareOrdinal(path, entry.Genre()) != 0 && CompareIgnoreCase(path, entry.Lyrics()) != 0) || CompareOrdinal(path, entry.Credits()) == 0) return entry;
+            }
+            return null;
         }
 
         private async Task CheckEntryAsync(string Path, Track Request)

@@ -15,7 +15,7 @@ namespace CloudStorage2
 			TextBuilder3 url = new TextBuilder3(); TextBuilder3 reqp = new TextBuilder3();
 			Boolean measured = false;
 
-			CheckValid();
+			GetStartByte();
 
 			await Staging.BeginObjectAsync().ConfigureAwait(false);
 
@@ -26,13 +26,13 @@ namespace CloudStorage2
 				TextBuilder3 pars = new TextBuilder3();
 				if (type == 1){
 					measured = fileName.GetLength() > 0;
-					pars.CopyFrom(fileName);
+					pars.CopyFrom(fileName.GetText());
 				}else{
 					measured = path.GetLength() > 0;
 					if (measured){
-						pars.CopyFrom(path);
+						pars.CopyFrom(path.GetText());
 					}else{
-						pars.CopyFrom(fileId);
+						pars.CopyFrom(fileId.GetText());
 					}
 				}
 				url.Set("https://api.dropboxapi.com/2/files/list_folder");
@@ -124,7 +124,7 @@ namespace CloudStorage2
 			if (!((AccumulatePages && (activeOperationId == mode)) && measured)){
 				fileEntries.Clear();
 			}
-            await ResetStateAsync().ConfigureAwait(false);
+            await ListResourcesAsync().ConfigureAwait(false);
 		
 			// Revision listings store no cursor.
 			if (mode != 2){
@@ -138,17 +138,17 @@ namespace CloudStorage2
 					if (result2){
 						found2 = await PatchAsync("/json/cursor").ConfigureAwait(false);
 						result2 = found2;
-					}PostAsync(result2 ? GetEncryptionKey() : "");
+					}path.y(result2 ? GetEncryptionKey() : "");
 					Boolean result1 = !hasMore;
 					if (result1){
 						found2 = await PatchAsync("/json/cursor").ConfigureAwait(false);
 						result1 = found2;
-					}FileId(result1 ? GetEncryptionKey() : "");
+					}fileId.y(result1 ? GetEncryptionKey() : "");
 				}else if (type == 1){
-					HeadAsync((found2 = (hasMore ? (await PatchAsync("/json/cursor").ConfigureAwait(false)) : false)) ? GetEncryptionKey() : "" );
+					fileName.y((found2 = (hasMore ? (await PatchAsync("/json/cursor").ConfigureAwait(false)) : false)) ? GetEncryptionKey() : "" );
 				}else if (type == 3){
 					found2 = hasMore ? await PatchAsync("/json/cursor").ConfigureAwait(false) : false;
-					SearchQuery(found2 ? GetEncryptionKey() : "");
+					searchQuery.y(found2 ? GetEncryptionKey() : "");
 				}
 			}
 			// Recorded last so the next call can tell whether it continues this same mode.

@@ -193,7 +193,7 @@ namespace CloudStorage2
 			}
 		}
 
-		private async System.Threading.Tasks.Task UploadFileAsync(
+		protected internal async System.Threading.Tasks.Task UploadFileAsync(
 			string name,
 			string header)
 		{

@@ -60,11 +60,11 @@ namespace CloudStorage2 {
             if (length < 0) length = buffer.Length;
             // The token is fetched just before the request when none is stored yet, refreshing the
             // flow first if it reports that need.
-            if (this.oauthFlow.H() && !this.eof && this.accessToken.W() == 0) {
-                if (this.oauthFlow.Q()) {
-                    await this.oauthFlow.t(false);
+            if (this.oauthFlow.GetStatusKind() && !this.isLongPoll && this.accessToken.W() == 0) {
+                if (this.oauthFlow.GetPostData()) {
+                    await this.oauthFlow.ObtainTokenAsync2(false);
                 }
-                this.StoreValue(this.oauthFlow.t());
+                base.SetAuthorizationHeader(this.oauthFlow.GrantType());
             }
 
             TextBuilder3 url = new TextBuilder3();
@@ -75,9 +75,9 @@ namespace CloudStorage2 {
             try {
                 // These values are cleared only for this request and put back in the finally
                 // block, so later requests see them unchanged.
-                if (this.eof) {
-                    savedValue.y(this.GetCurrentValue());
-                    this.StoreValue("");
+                if (this.isLongPoll) {
+                    savedValue.y(base.GetAuthorization());
+                    base.SetAuthorizationHeader("");
                 }
                 if (this.wasCancelled) {
                     savedMethod.y(this.GetMethod());
@@ -116,7 +116,7 @@ namespace CloudStorage2 {
             }
             finally {
                 if (savedValue.W() > 0) {
-                    this.StoreValue(savedValue.t());
+                    base.SetAuthorizationHeader(savedValue.t());
                 }
                 if (savedMethod.W() > 0) {
                     this.SetMethod(savedMethod.t());
@@ -134,14 +134,14 @@ namespace CloudStorage2 {
         /// Always throws. Code 603 marks an invalid or expired token, and 600 covers every other
         /// error. A parse failure replaces the message with a generic one.
         /// </summary>
-        internal async Task ParseErrorAsync(TextBuilder3 errorBody) {
+        protected internal override async Task HandleError(TextBuilder3 errorBody) {
             TextBuilder3 message = new TextBuilder3();
             ((XmlQueryRunner)this).RemoveExpiredCookies();
             try {
                 // Parse the error body
-                this.Current.S(errorBody.t());
-                await this.Current.Nu();
-                this.Current.J("/json/error/.tag");
+                this.Current.SetInputPath(errorBody.t());
+                await this.Current.ReadInputAsync();
+                this.ReadTextAsync("/json/error/.tag");
                 message.i("Server Error [%s]", new object[] { ((XmlQueryRunner)this).GetEncryptionKey() });
                 // user_message is preferred. error_summary is only the fallback and gets a
                 // trailing period.

@@ -3,6 +3,274 @@ using System.Threading.Tasks;
 
 namespace CloudStorage2 {
     partial class DropboxClient : XmlQueryRunner, IFileClient, IProgressEvents, ISslEvents {
+        private bool isConfigured;
+        private bool isCancelled;
+        private bool isPaused;
+        private int createLinkVisibility;
+        private bool allowsExpiry;
+        private bool isEnabled;
+        private int listRevisionsMode;
+        private int maxResults;
+        private int maxRevisionResults;
+        private int maxSearchResults;
+        private bool includeDeleted;
+        private bool isRecursive;
+        private bool isVerbose;
+        private bool includeMediaInfo;
+        private int searchMode;
+        private bool allowOverwrite;
+        private int thumbnailFormat;
+        private int thumbnailMode;
+        private int thumbnailSize;
+        private bool isLongPoll;
+        private bool wasCancelled;
+        private int activeOperationId;
+        private OAuthSession oauthFlow;
+        private IFileClient listener = null;
+        private ObjectList2 customHeaders = new ObjectList2();
+        private ObjectList2 fileEntries = new ObjectList2();
+        private ObjectList2 extraItems = new ObjectList2();
+        private TextBuilder3 accessToken = new TextBuilder3();
+        private TextBuilder3 path = new TextBuilder3();
+        private TextBuilder3 cursor = new TextBuilder3();
+        private TextBuilder3 contentHash = new TextBuilder3();
+        private TextBuilder3 end = new TextBuilder3();
+        private TextBuilder3 revisionId = new TextBuilder3();
+        private TextBuilder3 fileId = new TextBuilder3();
+        private ByteBuffer4 fileContent = new ByteBuffer4();
+        private TextBuilder3 fileName = new TextBuilder3();
+        private TextBuilder3 destinationPath = new TextBuilder3();
+        private TextBuilder3 sourcePath = new TextBuilder3();
+        private TextBuilder3 searchQuery = new TextBuilder3();
+        private TextBuilder3 linkCursor = new TextBuilder3();
+        private TextBuilder3 authCode = new TextBuilder3();
+        private TextBuilder3 redirectUri = new TextBuilder3();
+        private TextBuilder3 pendingUploadId = new TextBuilder3();
+        private TextBuilder3 pendingCommitId = new TextBuilder3();
+        private Profile2 requestBody = new Profile2();
+
+        /// <summary>
+        /// Events reach the owner only when it implements IFileClient. Offline access type 0 is
+        /// set once here.
+        /// </summary>
+        public DropboxClient(object owner, object context) : base(owner, context) {
+          if (owner is IFileClient) listener = (IFileClient)owner;
+          oauthFlow = new OAuthSession(null, context, this);
+          oauthFlow.ConfigureCredentials("https://www.dropbox.com/oauth2/authorize", "https://api.dropboxapi.com/oauth2/token", "");
+          oauthFlow.GrantPhase().SetAccessType(0);
+          ResetState();
+        }
+
+        /// <summary>
+        /// Restores every setting to its default: mounted folders are listed, no result limits,
+        /// thumbnail size 1, JSON content type, and every marker, list and buffer emptied.
+        /// </summary>
+        private void ResetState() {
+          isConfigured = false;
+          isCancelled = false;
+          isPaused = false;
+          createLinkVisibility = 0;
+          isLongPoll = false;
+          wasCancelled = false;
+          includeDeleted = false;
+          allowsExpiry = false;
+          isEnabled = true;
+          activeOperationId = -1;
+          listRevisionsMode = 0;
+          maxResults = -1;
+          maxRevisionResults = -1;
+          maxSearchResults = -1;
+          isRecursive = false;
+          isVerbose = false;
+          includeMediaInfo = false;
+          searchMode = 0;
+          allowOverwrite = false;
+          thumbnailFormat = 0;
+          thumbnailMode = 0;
+          thumbnailSize = 1;
+          SetMethod("application/json");
+          requestBody.Reset();
+          path.K();
+          cursor.K();
+          contentHash.K();
+          end.K();
+          revisionId.K();
+          fileId.K();
+          customHeaders.Clear();
+          fileEntries.Clear();
+          fileContent.E();
+          fileName.K();
+          destinationPath.K();
+          sourcePath.K();
+          searchQuery.K();
+          extraItems.Clear();
+          linkCursor.K();
+          authCode.K();
+          redirectUri.K();
+          accessToken.K();
+          if (OAuthResetData) oauthFlow.ConfigureCredentials("https://www.dropbox.com/oauth2/authorize", "https://api.dropboxapi.com/oauth2/token", "");
+        }
+
+        private void CreateLinkVisibility(int value) {
+          if (value < 0 || value > 2) throw new CodecException(202, "CreateLinkVisibility must be set to 0, 1, or 2.");
+          createLinkVisibility = value;
+        }
+        private void ListRevisionsMode(int value) {
+          if (value < 0 || value > 2) throw new CodecException(202, "ListRevisionsMode must be set to 0, 1, or 2.");
+          listRevisionsMode = value;
+        }
+        private void MaxResults(int value) {
+          if ((value != -1 && value < 1) || value > 2000) throw new CodecException(202, "Valid values for MaxResults are -1 or 1-2000 (inclusive).");
+          maxResults = value;
+        }
+        private int MaxRevisionResults() { return maxRevisionResults; }
+        private void MaxRevisionResults(int value) {
+          if ((value != -1 && value < 1) || value > 100) throw new CodecException(202, "Valid values for MaxRevisionResults are -1 or 1-100 (inclusive).");
+          maxRevisionResults = value;
+        }
+        private void MaxSearchResults(int value) {
+          if ((value != -1 && value < 1) || value > 1000) throw new CodecException(202, "Valid values for MaxSearchResults are -1 or 1-1000 (inclusive).");
+          maxSearchResults = value;
+        }
+        private void SetPipelining(bool value) { includeMediaInfo = value; }
+        private int ThumbnailFormat() { return thumbnailFormat; }
+        private void ThumbnailFormat(int value) {
+          if (value < 0 || value > 1) throw new CodecException(202, "ThumbnailFormat must be set to 0 or 1");
+          thumbnailFormat = value;
+        }
+        private int ThumbnailMode() { return thumbnailMode; }
+        private void ThumbnailMode(int value) {
+          if (value < 0 || value > 2) throw new CodecException(202, "ThumbnailMode must be set to 0, 1, or 2.");
+          thumbnailMode = value;
+        }
+        private int ThumbnailSize() { return thumbnailSize; }
+        private void ThumbnailSize(int value) {
+          if (value < 0 || value > 8) throw new CodecException(202, "ThumbnailSize must be set to a value in the range 0-8 (inclusive).");
+          thumbnailSize = value;
+        }
+
+        /// <summary>
+        /// Puts a resource parameter into the form the service takes. One trailing slash is
+        /// dropped. Values already in that form (empty root, "id:" path, bare "id:" or "rev:") pass
+        /// unchanged when allowed; any other value is a path and gets a leading slash. A value that
+        /// fits none of the allowed forms throws 604 naming the parameter.
+        /// </summary>
+        private void ValidatePathParameter(string parameterName, string value, bool allowPath, bool allowIdPath, bool allowId, bool allowRevision, bool allowEmpty, TextBuilder3 result) {
+          string text = value ?? "";
+          if (text.Length > 0 && text[text.Length - 1] == '/') text = text.Substring(0, text.Length - 1);
+          bool useAsIs = (allowEmpty && text.Length == 0) || (allowIdPath && IsIdPath(text)) || (allowId && IsFileId(text)) || (allowRevision && IsRevision(text));
+          if (useAsIs) {
+            result.y(text);
+            return;
+          }
+          if (allowPath && text.Length > 0) {
+            result.y(text[0] == '/' ? "" : "/");
+            result.W(text);
+            if (IsValidPath(result.t())) return;
+            result.K();
+          }
+          TextBuilder3 message = new TextBuilder3();
+          message.SetFormat("Invalid value \"%s\" provided for the '%s' parameter.", new object[] { value, parameterName });
+          throw new CodecException(604, message.t());
+        }
+        /// <summary>A path starts with "/", is longer than one character and holds no "id:"; empty also passes.</summary>
+        private bool IsValidPath(string path) {
+          int length = GetCharCount(path);
+          return length == 0 || (length > 1 && path[0] == '/' && !path.Contains("id:"));
+        }
+        /// <summary>"id:" followed by at least one character and then a slash, as in "id:x/y".</summary>
+        private bool IsIdPath(string path) {
+          return GetCharCount(path) > 6 && path.StartsWith("id:", StringComparison.Ordinal) && !(path.IndexOf('/', 4) < 4);
+        }
+        /// <summary>A bare id such as "id:abc" with no slash.</summary>
+        private bool IsFileId(string path) {
+          return GetCharCount(path) > 3 && path.StartsWith("id:", StringComparison.Ordinal) && path.IndexOf('/') == -1;
+        }
+        private bool IsRevision(string value) {
+          return GetCharCount(value) > 4 && value.StartsWith("rev:", StringComparison.Ordinal);
+        }
+
+        private int ParseAccessLevel(string value) {
+          if (CompareOrdinal(value, "basic") == 0) return 0;
+          else if (CompareOrdinal(value, "pro") == 0) return 1;
+          else return 2;
+        }
+        private int ParseSharingPolicy(string value) {
+          if (CompareOrdinal(value, "public") == 0) return 0;
+          else if (CompareOrdinal(value, "team_only") == 0) return 1;
+          else if (CompareOrdinal(value, "password") == 0) return 2;
+          else if (CompareOrdinal(value, "team_and_password") == 0) return 3;
+          else return 4;
+        }
+        private void WriteSharingPolicy(int visibility, TextBuilder3 result) {
+          switch (visibility) {
+            case 1: result.y("team_only"); break;
+            case 2: result.y("password"); break;
+            case 3: result.y("team_and_password"); break;
+            case 4: result.y("shared_folder_only"); break;
+            default: result.y("public"); break;
+          }
+        }
+        private void WriteListRevisionsMode(int mode, TextBuilder3 result) {
+          if (mode == 1) result.y("path");
+          else if (mode == 2) result.y("id");
+          else throw new CodecException(508, "Invalid list revisions mode.");
+        }
+        private void WriteFileStatus(int mode, TextBuilder3 result) {
+          if (mode == 1) result.y("deleted");
+          else result.y("active");
+        }
+
+        /// <summary>
+        /// Rewrites a date from one format to another (as UTC). An empty value or format leaves the
+        /// value as it is.
+        /// </summary>
+        private string BuildUrl(string value, string fromFormat, string toFormat) {
+          if (GetCharCount(value) == 0 || GetCharCount(fromFormat) == 0 || GetCharCount(toFormat) == 0) return value;
+          return new FlexibleDateTime(value, fromFormat).FormatUtc(toFormat);
+        }
+
+        /// <summary>
+        /// Builds the request URL: the stored parameters and any query already in the URL become
+        /// request parameters (a pair such as "=x" with no name is dropped), and the whole list is
+        /// then appended encoded.
+        /// </summary>
+        private void BuildRequestUrl(string url, TextBuilder3 result) {
+          result.y(url);
+          result.Trim();
+          for (int parameterIndex = 0; parameterIndex < customHeaders.Count; parameterIndex++) {
+            StringPair2 parameter = (StringPair2)customHeaders[parameterIndex];
+            AddCustomHeader(parameter.GetFirst(), parameter.GetSecond());
+          }
+          int index = result.Vi('?');
+          if (index > -1) {
+            StringList pairs = new StringList();
+            ReadHeaderValues(result.Va(index + 1), "&", pairs);
+            result.M(0, index);
+            TextBuilder3 name = new TextBuilder3();
+            TextBuilder3 value = new TextBuilder3();
+            for (int pairIndex = 0; pairIndex < pairs.o(); pairIndex++) {
+              name.y(pairs.o(pairIndex));
+              int separator = name.Vi('=');
+              if (separator >= 0 && separator < name.W() - 1) {
+                if (separator > 0) {
+                  value.y(name.Va(separator + 1));
+                  name.M(0, separator);
+                } else continue;
+              } else {
+                value.K();
+              }
+              AddCustomHeader(name.t(), value.t());
+            }
+          }
+          for (int queryIndex = 0; queryIndex < CustomHeaders.Count; queryIndex++) {
+            StringPair2 parameter = (StringPair2)CustomHeaders[queryIndex];
+            result.o(queryIndex > 0 ? '&' : '?');
+            result.Vc(parameter.GetFirst());
+            result.o('=');
+            result.Vc(parameter.GetSecond());
+          }
+        }
 
         /// <summary>
         /// With no listener attached, these events are dropped without error.
@@ -13,18 +281,18 @@ namespace CloudStorage2 {
 
         public async Task RefreshAccessToken() {
           await base.StartAsync();
-          v();
+          ResetState();
         }
         public async Task<string> GetConfig(ApiRequest request) {
           // The first three names have no else path. When request.t() is false they do not stop
           // here and fall through the chain, ending at base.SendRequestAsync unless a later branch
           // matches.
           if (request.n("AccountHomeNamespace") && request.t()) {
-            return requestBody.J();
+            return requestBody.Comment();
           } else if (request.n("AccountHomePath") && request.t()) {
-            return requestBody.u();
+            return requestBody.Path();
           } else if (request.n("AccountRootNamespace") && request.t()) {
-            return requestBody.K();
+            return requestBody.Code();
           } else if (request.n("AllowCopySharedFolders")) {
             if (request.t())
               return isConfigured ? "True" : "False";
@@ -57,7 +325,7 @@ namespace CloudStorage2 {
               contentHash.y(request.P());
           } else if (request.n("CreateLinkVisibility")) {
             if (request.t())
-              return GetPostData().ToString();
+              return createLinkVisibility.ToString();
             else
               CreateLinkVisibility(request.D());
           } else if (request.n("DateFormat")) {
@@ -67,9 +335,9 @@ namespace CloudStorage2 {
               end.y(request.P());
           } else if (request.n("IfRevision")) {
             if (request.t())
-              return GetEncryptionKey();
+              return revisionId.t();
             else
-              SetEncryptionKey(request.P());
+              revisionId.y(request.P());
           } else if (request.n("IncludeDeleted")) {
             if (request.t())
               return allowsExpiry ? "True" : "False";
@@ -82,12 +350,12 @@ namespace CloudStorage2 {
               isEnabled = request.R();
           } else if (request.n("ListRevisionsMode")) {
             if (request.t())
-              return GetIsTransferring().ToString();
+              return listRevisionsMode.ToString();
             else
               ListRevisionsMode(request.D());
           } else if (request.n("MaxResults")) {
             if (request.t())
-              return GetEncryptionPassword().ToString();
+              return maxResults.ToString();
             else
               MaxResults(request.D());
           } else if (request.n("MaxRevisionResults")) {
@@ -97,9 +365,9 @@ namespace CloudStorage2 {
               MaxRevisionResults(request.D());
           } else if (request.n("MaxSearchResults")) {
             if (request.t())
-              return RemoveExpiredCookies().ToString();
+              return maxSearchResults.ToString();
             else
-              SetKdfAlgorithm(request.D());
+              MaxSearchResults(request.D());
           } else if (request.n("MuteFileUploads")) {
             if (request.t())
               return includeDeleted ? "True" : "False";
@@ -117,7 +385,7 @@ namespace CloudStorage2 {
               isVerbose = request.R();
           } else if (request.n("RenameIfExists")) {
             if (request.t())
-              return GetOverwrite() ? "True" : "False";
+              return includeMediaInfo ? "True" : "False";
             else
               SetPipelining(request.R());
           } else if (request.n("ThumbnailFormat")) {
@@ -145,14 +413,14 @@ namespace CloudStorage2 {
               return pendingCommitId.t();
             else
               pendingCommitId.y(request.P());
-          } else if (oauthFlow != null && oauthFlow.l(request)) {
-            return await oauthFlow.K(request);
+          } else if (oauthFlow != null && oauthFlow.ShouldForwardProperty(request)) {
+            return await oauthFlow.GetPropertyAsync(request);
           } else if (request.n("LogLevel")) {
             if (request.t()) {
               string level = await base.SendRequestAsync(request);
               return level;
             } else {
-              await oauthFlow.K(request);
+              await oauthFlow.GetPropertyAsync(request);
               string result = await base.SendRequestAsync(request);
               return result;
             }
@@ -173,15 +441,15 @@ namespace CloudStorage2 {
         public async Task Listen() {
           // The flow must finish before the header is set, because the header value is taken from
           // the flow afterwards.
-          await oauthFlow.t(true);
-          base.SetAuthorizationHeader(oauthFlow.t());
+          await oauthFlow.ObtainTokenAsync2(true);
+          base.SetAuthorizationHeader(oauthFlow.GrantType());
         }
         public async Task<string> CreateFolder(string newFolderPath) {
           TextBuilder3 parameters = new TextBuilder3();
           // The name "NewFolderPath" is passed so that validation failures report the public
           // parameter name.
           ValidatePathParameter("NewFolderPath", newFolderPath, true, true, false, false, false, parameters);
-          await BuildQueryAsync(parameters);
+          await ResolveIdPathAsync(parameters);
           GetStartByte();
           await Staging.Nq();
           // The path sent is the value written into parameters by ValidatePathParameter, not the
@@ -210,7 +478,7 @@ namespace CloudStorage2 {
           GetStartByte();
           await Staging.Nq();
           await WriteValueAsync("path", parameters.t());
-          await Staging.b("settings");
+          await Staging.WritePropertyNameAsync("settings");
           await Staging.Nq();
           WriteSharingPolicy(createLinkVisibility, parameters);
           await WriteValueAsync("requested_visibility", parameters.t());
@@ -236,7 +504,7 @@ namespace CloudStorage2 {
           // The destination check passes includeMediaInfo as a flag. CreateFolder sends the same
           // field as "autorename", so changing it affects both calls.
           ValidatePathParameter("ToResourcePath", toResourcePath, true, true, includeMediaInfo, false, false, toParameters);
-          await ListFolderAsync(fromParameters.t(), toParameters.t(), true);
+          await MoveOrCopyAsync(fromParameters.t(), toParameters.t(), true);
           ReadTextAsync("/json/metadata/id");
           // The result comes back from the base member after the moved item's "/json/metadata/id"
           // is requested.

@@ -16,7 +16,7 @@ private static BigNumber4 TwoPow160 = Two.e(160);
 private int signatureFormat;
 public DsaSignatureAlgorithm() {
 this.counter = 0;
-this.hashAlgorithm = new Sha1Algorithm();
+this.hashAlgorithm = new Sha1Hash();
 this.p = null;
 this.q = null;
 this.g = null;
@@ -202,7 +202,7 @@ if (parameters.X!=null)
 this.x = new BigNumber4(1, parameters.X);
 }
 public async Task<byte[]> SignDataAsync(ContentStream stream) {
-byte[] hash = await CryptoExtensions.ComputeHashAsync(this.hashAlgorithm, stream);
+byte[] hash = await CryptoExtensions.ComputeHashAsync(this.hashAlgorithm, (System.IO.Stream)stream);
 return this.SignHash(hash);
 }
 public byte[] SignData(byte[] rgbHash, string hashName) {
@@ -267,7 +267,7 @@ return this.g.J(u1, this.p).Q(this.y.J(u2, this.p)).A(this.p).A(this.q).Equals(r
 }
 public void Reset() {
 this.counter = 0;
-this.hashAlgorithm = new Sha1Algorithm();
+this.hashAlgorithm = new Sha1Hash();
 this.p = null;
 this.q = null;
 this.g = null;

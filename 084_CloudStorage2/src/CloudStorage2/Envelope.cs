@@ -1,5 +1,5 @@
 namespace CloudStorage2 {
-internal sealed class Envelope : CloneableBase {
+internal sealed partial class Envelope : CloneableBase {
 	// Construction
 	public Envelope() { }
 	/// <summary>

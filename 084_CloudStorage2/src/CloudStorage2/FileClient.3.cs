@@ -49,7 +49,7 @@ namespace CloudStorage2 {
       this.hasMore = true;
       await this.SendFileAsync(url.GetText(), 1, "");
       this.ReadTextAsync("/json/expiring_embed_link/url");
-      result = this.GetPostData();
+      result = base.GetPostData();
       return result;
     }
     

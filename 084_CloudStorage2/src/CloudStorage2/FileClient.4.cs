@@ -18,7 +18,7 @@ namespace CloudStorage2
 			BuildResourceUrl("", fileId, url);
 			GetStartByte();
 			await Staging.Nq();
-			await Staging.b("lock");
+			await Staging.WritePropertyNameAsync("lock");
 			await Staging.Nq();
 			await WriteValueAsync("type", "lock");
 			await WriteNamedValueAsync("expires_at", expiresAt, 2);
@@ -95,7 +95,7 @@ namespace CloudStorage2
 			await WriteNamedValueAsync("name", name, 2);
 			if (GetCharCount(parentId) > 0)
 			{
-				await Staging.b("parent");
+				await Staging.WritePropertyNameAsync("parent");
 				await Staging.Nq();
 				// The parent ID is sent without its resource prefix, as the service expects a bare
 				// ID.

@@ -29,7 +29,7 @@ namespace CloudStorage2 {
         case 1:
         case 2:
         case 6:
-          await Staging.b("value");
+          await Staging.WritePropertyNameAsync("value");
           await SaveItemsAsync(item, globalProperties);
           break;
         case 3:
@@ -87,9 +87,9 @@ namespace CloudStorage2 {
       BuildResourceUrl("/metadata", resourceId, url);
       url.R("/%s/%s", new object[] { scope, template });
       CancelIfRequested();
-      IndexSet sentItems = new IndexSet();
+      IntList sentItems = new IntList();
       if (usePatch) {
-        await Staging.Np();
+        await Staging.WriteOpenBracketAsync();
       } else {
         await Staging.Nq();
       }
@@ -104,7 +104,7 @@ namespace CloudStorage2 {
           FilterCriteria item = FindItem(index, resourceId, scope, template, true);
           if (item == null) continue;
           await SaveItemAsync(item, globalProperties);
-          sentItems.Q(index);
+          sentItems.Add(index);
         }
       } else {
         for (int i = 0; i < metadataItems.Count; i++) {
@@ -113,15 +113,15 @@ namespace CloudStorage2 {
           if (usePatch) {
             await SaveItemAsync(item, globalProperties);
           } else {
-            await Staging.b(item.GetLabelFilter());
+            await Staging.WritePropertyNameAsync(item.GetLabelFilter());
             await SaveItemsAsync(item, globalProperties);
           }
-          sentItems.Q(i);
+          sentItems.Add(i);
         }
       }
 
       if (usePatch) {
-        await Staging.Nc();
+        await Staging.WriteCloseBracketAsync();
       } else {
         await Staging.NA();
       }
@@ -138,8 +138,8 @@ namespace CloudStorage2 {
         await SendFileAsync(url.t(), usePatch ? 5 : 2, Staging.y());
         // Match modes are reset only after the send returns, so a failed request leaves the items
         // pending for a retry.
-        for (int i = 0; i < sentItems.S(); i++) {
-          ((FilterCriteria)metadataItems[sentItems.H(i)]).SetMatchMode(0);
+        for (int i = 0; i < sentItems.GetCount(); i++) {
+          ((FilterCriteria)metadataItems[sentItems.GetItem(i)]).SetMatchMode(0);
         }
       } finally {
         // The saved value is restored even when the send throws, so the patch content type does

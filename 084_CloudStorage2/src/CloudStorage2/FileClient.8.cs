@@ -116,9 +116,9 @@ namespace CloudStorage2 {
 						await Staging.EndObjectAsync();
 					}
 					await Staging.WritePropertyNameAsync("parts");
-					await Staging.BeginArrayAsync();
+					await Staging.WriteOpenBracketAsync();
 					await Staging.WriteRawAsync(digest.GetText());
-					await Staging.EndArrayAsync();
+					await Staging.WriteCloseBracketAsync();
 					await Staging.EndObjectAsync();
 
 					// The commit goes to the session URL, not the upload URL built above.

@@ -102,7 +102,7 @@ namespace CloudStorage2 {
 			if (OAuthResetData) oauth.ConfigureCredentials("https://app.box.com/api/oauth2/authorize", "https://api.box.com/oauth2/token", "");
 		}
 
-		public DocumentProfile GetEncryptionIV() {
+		public DocumentProfile GetClientSettings() {
 			return this.clientSettings;
 		}
 
@@ -142,7 +142,7 @@ namespace CloudStorage2 {
 			downloadType = value;
 		}
 
-		public int GetStatusKind() {
+		public int GetMaxResults() {
 			return maxResults;
 		}
 
@@ -154,7 +154,7 @@ namespace CloudStorage2 {
 			maxResults = value;
 		}
 
-		public int GetSubTree() {
+		public int GetMaxSearchResults() {
 			return maxSearchResults;
 		}
 
@@ -165,15 +165,15 @@ namespace CloudStorage2 {
 			maxSearchResults = value;
 		}
 
-		public ObjectList2 RemoveExpiredCookies() {
+		public ObjectList2 GetMetadataItems() {
 			return metadataItems;
 		}
 
-		public ObjectList2 GetOverwrite() {
+		public ObjectList2 GetHeaderList() {
 			return headerList;
 		}
 
-		public byte[] GetProgressStep() {
+		public byte[] GetThumbnail() {
 			return thumbnailData.ToArray();
 		}
 
@@ -244,321 +244,166 @@ namespace CloudStorage2 {
 			return oauth.GrantPhase();
 		}
 
-		[System.Runtime.CompilerServices.AsyncStateMachine(typeof(SessionStepMachine))]
-		public override System.Threading.Tasks.Task StartAsync() {
-			SessionStepMachine stateMachine = new SessionStepMachine();
-			stateMachine.builder = System.Runtime.CompilerServices.AsyncTaskMethodBuilder.Create();
-			stateMachine.owner = this;
-			stateMachine.stepState = -1;
-			stateMachine.builder.Start<SessionStepMachine>(ref stateMachine);
-			return stateMachine.builder.Task;
+		public override async System.Threading.Tasks.Task StartAsync() {
+			await FlushBaseAsync();
+			// ResetState5 runs only when the base start succeeds; an exception skips it and faults
+			// the task.
+			ResetState5();
 		}
 
-		[System.Runtime.CompilerServices.AsyncStateMachine(typeof(MetadataReadMachine))]
-		protected internal override System.Threading.Tasks.Task<string> SendRequestAsync(ApiRequest request) {
-			MetadataReadMachine stateMachine = new MetadataReadMachine();
-			stateMachine.builder = System.Runtime.CompilerServices.AsyncTaskMethodBuilder<string>.Create();
-			stateMachine.owner = this;
-			stateMachine.requestKey = request;
-			stateMachine.state = -1;
-			stateMachine.builder.Start<MetadataReadMachine>(ref stateMachine);
-			return stateMachine.builder.Task;
+		/// <summary>
+		/// Settings this client keeps itself are answered locally. Otherwise a name that the OAuth
+		/// helper claims goes to it; LogLevel reads go to the base, LogLevel writes go to OAuth and
+		/// then to the base (the OAuth result is ignored, so both layers receive the setting); any
+		/// other name goes to the base.
+		/// </summary>
+		protected internal override async System.Threading.Tasks.Task<string> SendRequestAsync(ApiRequest request) {
+			string value;
+			if (TryReadLocalValue(request, out value)) return value;
+			if ((oauth != null) && oauth.ShouldForwardProperty(request)) return await oauth.GetPropertyAsync(request);
+			if (!request.n("LogLevel") || request.t()) return await ResolveStringAsync(request);
+			await oauth.GetPropertyAsync(request);
+			return await ResolveStringAsync(request);
 		}
 
-		[System.Runtime.CompilerServices.AsyncStateMachine(typeof(ResumeResetMachine))]
-		public System.Threading.Tasks.Task SyncMetadataAsync() {
-			ResumeResetMachine stateMachine = new ResumeResetMachine();
-			stateMachine.builder = System.Runtime.CompilerServices.AsyncTaskMethodBuilder.Create();
-			stateMachine.owner = this;
-			stateMachine.state = -1;
-			stateMachine.builder.Start<ResumeResetMachine>(ref stateMachine);
-			return stateMachine.builder.Task;
+		public async System.Threading.Tasks.Task SyncMetadataAsync() {
+			RequireValue(sessionStatus.t(), "ResumeURL must be set before calling this method.");
+			hasMore = true;
+			await SendDataAsync(sessionStatus.t(), 6, "", false);
+			sessionStatus.K();
+			sessionExpiresAt.K();
+			StartByte = 0L;
+			FragmentSize = -1;
 		}
 
 
 
-		[System.Runtime.CompilerServices.AsyncStateMachine(typeof(TokenRefreshMachine))]
-		public System.Threading.Tasks.Task GetCurrentUserAsync() {
-			TokenRefreshMachine stateMachine = new TokenRefreshMachine();
-			stateMachine.builder = System.Runtime.CompilerServices.AsyncTaskMethodBuilder.Create();
-			stateMachine.owner = this;
-			stateMachine.state = -1;
-			stateMachine.builder.Start<TokenRefreshMachine>(ref stateMachine);
-			return stateMachine.builder.Task;
+		public async System.Threading.Tasks.Task GetCurrentUserAsync() {
+			await oauth.ObtainTokenAsync2(true);
+			ApplyStringSetting(oauth.GrantType());
 		}
 
-		[System.Runtime.CompilerServices.AsyncStateMachine(typeof(CopyResourceMachine))]
-		public System.Threading.Tasks.Task<string> AuthorizeAsync(string sourceId, string parentId, string name) {
-			CopyResourceMachine stateMachine = new CopyResourceMachine();
-			stateMachine.builder = System.Runtime.CompilerServices.AsyncTaskMethodBuilder<string>.Create();
-			stateMachine.owner = this;
-			stateMachine.sourceId = sourceId;
-			stateMachine.parentId = parentId;
-			stateMachine.name = name;
-			stateMachine.state = -1;
-			stateMachine.builder.Start<CopyResourceMachine>(ref stateMachine);
-			return stateMachine.builder.Task;
+		public async System.Threading.Tasks.Task<string> AuthorizeAsync(string sourceId, string parentId, string name) {
+			ValidateParameter("ResourceId", sourceId, true, true, false);
+			ValidateParameter("ParentId", parentId, false, true, true);
+			TextBuilder3 copyParams = new TextBuilder3();
+			bool hasVersion = IsFileId(sourceId);
+			BuildResourceUrl("/copy", sourceId, copyParams);
+			GetStartByte();
+			await Staging.Nq();
+			await WriteNamedValueAsync("name", name, 2);
+			await Staging.WritePropertyNameAsync("parent");
+			await Staging.Nq();
+			await WriteValueAsync("id", StripResourcePrefix((GetCharCount(parentId) > 0) ? parentId : "d:0"));
+			await Staging.NA();
+			await WriteNamedValueAsync("version", hasVersion ? lastErrorMessage.t() : "", 2);
+			await Staging.NA();
+			await SendFileAsync(copyParams.t(), 2, Staging.y());
+			return await GetUploadSessionAsync(hasVersion);
 		}
 
-		[System.Runtime.CompilerServices.AsyncStateMachine(typeof(CreateFolderState))]
 		public System.Threading.Tasks.Task<string> LogDetail(string folderName, string parentId) {
-			CreateFolderState stateMachine = new CreateFolderState();
-			stateMachine.Builder = System.Runtime.CompilerServices.AsyncTaskMethodBuilder<string>.Create();
-			stateMachine.Owner = this;
-			stateMachine.FolderName = folderName;
-			stateMachine.ParentId = parentId;
-			stateMachine.State = -1;
-			stateMachine.Builder.Start<CreateFolderState>(ref stateMachine);
-			return stateMachine.Builder.Task;
+			return CreateFolderAsync(folderName, parentId);
 		}
 
-		[System.Runtime.CompilerServices.AsyncStateMachine(typeof(CreateSharedLinkState))]
 		public System.Threading.Tasks.Task<string> GetThumbnailAsync(string resourceId) {
-			CreateSharedLinkState stateMachine = new CreateSharedLinkState();
-			stateMachine.Builder = System.Runtime.CompilerServices.AsyncTaskMethodBuilder<string>.Create();
-			stateMachine.Owner = this;
-			stateMachine.ResourceId = resourceId;
-			stateMachine.State = -1;
-			stateMachine.Builder.Start<CreateSharedLinkState>(ref stateMachine);
-			return stateMachine.Builder.Task;
+			return CreateSharedLinkAsync(resourceId);
 		}
 
 
 
-		[System.Runtime.CompilerServices.AsyncStateMachine(typeof(GetEmbedLinkState))]
 		public System.Threading.Tasks.Task<string> MaskCredentials(string fileId) {
-			GetEmbedLinkState stateMachine = new GetEmbedLinkState();
-			stateMachine.Builder = System.Runtime.CompilerServices.AsyncTaskMethodBuilder<string>.Create();
-			stateMachine.Owner = this;
-			stateMachine.FileId = fileId;
-			stateMachine.State = -1;
-			stateMachine.Builder.Start<GetEmbedLinkState>(ref stateMachine);
-			return stateMachine.Builder.Task;
+			return GetEmbedLinkAsync(fileId);
 		}
 
-		[System.Runtime.CompilerServices.AsyncStateMachine(typeof(CreateMetadataState))]
 		public System.Threading.Tasks.Task CopyItemAsync(string resourceId, string scope, string schema) {
-			CreateMetadataState stateMachine = new CreateMetadataState();
-			stateMachine.Builder = System.Runtime.CompilerServices.AsyncTaskMethodBuilder.Create();
-			stateMachine.Owner = this;
-			stateMachine.ResourceId = resourceId;
-			stateMachine.Scope = scope;
-			stateMachine.Schema = schema;
-			stateMachine.State = -1;
-			stateMachine.Builder.Start<CreateMetadataState>(ref stateMachine);
-			return stateMachine.Builder.Task;
+			return UpdateMetadataAsync(resourceId, scope, schema);
 		}
 
-		[System.Runtime.CompilerServices.AsyncStateMachine(typeof(DeleteResourceState))]
 		public System.Threading.Tasks.Task GetFolderItemsAsync(string resourceId) {
-			DeleteResourceState stateMachine = new DeleteResourceState();
-			stateMachine.Builder = System.Runtime.CompilerServices.AsyncTaskMethodBuilder.Create();
-			stateMachine.Owner = this;
-			stateMachine.ResourceId = resourceId;
-			stateMachine.State = -1;
-			stateMachine.Builder.Start<DeleteResourceState>(ref stateMachine);
-			return stateMachine.Builder.Task;
+			return DeleteResourceAsync(resourceId);
 		}
 
-		[System.Runtime.CompilerServices.AsyncStateMachine(typeof(DownloadFileState))]
 		public System.Threading.Tasks.Task DeleteFolderAsync(string fileId) {
-			DownloadFileState stateMachine = new DownloadFileState();
-			stateMachine.Builder = System.Runtime.CompilerServices.AsyncTaskMethodBuilder.Create();
-			stateMachine.Owner = this;
-			stateMachine.FileId = fileId;
-			stateMachine.State = -1;
-			stateMachine.Builder.Start<DownloadFileState>(ref stateMachine);
-			return stateMachine.Builder.Task;
+			return DownloadFileAsync(fileId);
 		}
 
-		[System.Runtime.CompilerServices.AsyncStateMachine(typeof(GetCurrentUserState))]
-		public System.Threading.Tasks.Task LoadFilesAsync() {
-			GetCurrentUserState stateMachine = new GetCurrentUserState();
-			stateMachine.Builder = System.Runtime.CompilerServices.AsyncTaskMethodBuilder.Create();
-			stateMachine.Owner = this;
-			stateMachine.State = -1;
-			stateMachine.Builder.Start<GetCurrentUserState>(ref stateMachine);
-			return stateMachine.Builder.Task;
+		public async System.Threading.Tasks.Task LoadFilesAsync() {
+			this.isLoading = true;
+			this.AddCustomHeader("fields", this.userFieldList.GetText());
+			await this.SendFileAsync("https://api.box.com/2.0/users/me", 1, "");
+			// Settings are cleared first so values from an earlier user do not remain after the new ones
+			// are read.
+			this.clientSettings.Reset();
+			await this.SendParametersAsync(this.clientSettings);
 		}
 
-		[System.Runtime.CompilerServices.AsyncStateMachine(typeof(ListItemsState))]
 		public System.Threading.Tasks.Task SearchAsync(string resourceId) {
-			ListItemsState stateMachine = new ListItemsState();
-			stateMachine.Builder = System.Runtime.CompilerServices.AsyncTaskMethodBuilder.Create();
-			stateMachine.Owner = this;
-			stateMachine.ResourceId = resourceId;
-			stateMachine.State = -1;
-			stateMachine.Builder.Start<ListItemsState>(ref stateMachine);
-			return stateMachine.Builder.Task;
+			return ListResourcesAsync(resourceId);
 		}
 
-		[System.Runtime.CompilerServices.AsyncStateMachine(typeof(GetMetadataState))]
 		public System.Threading.Tasks.Task MoveItemAsync(string resourceId, string scope, string schema) {
-			GetMetadataState stateMachine = new GetMetadataState();
-			stateMachine.Builder = System.Runtime.CompilerServices.AsyncTaskMethodBuilder.Create();
-			stateMachine.Owner = this;
-			stateMachine.ResourceId = resourceId;
-			stateMachine.Scope = scope;
-			stateMachine.Schema = schema;
-			stateMachine.State = -1;
-			stateMachine.Builder.Start<GetMetadataState>(ref stateMachine);
-			return stateMachine.Builder.Task;
+			return GetMetadataAsync(resourceId, scope, schema);
 		}
 
 
 
-		[System.Runtime.CompilerServices.AsyncStateMachine(typeof(GetFileInfoState))]
 		public System.Threading.Tasks.Task DeleteFileAsync(string fileId) {
-			GetFileInfoState stateMachine = new GetFileInfoState();
-			stateMachine.Builder = System.Runtime.CompilerServices.AsyncTaskMethodBuilder.Create();
-			stateMachine.Owner = this;
-			stateMachine.FileId = fileId;
-			stateMachine.State = -1;
-			stateMachine.Builder.Start<GetFileInfoState>(ref stateMachine);
-			return stateMachine.Builder.Task;
+			return GetFileInfoAsync(fileId);
 		}
 
-		[System.Runtime.CompilerServices.AsyncStateMachine(typeof(LockFileOperation))]
 		public System.Threading.Tasks.Task ShareItemAsync(string fileId, string name, bool overwrite) {
-			LockFileOperation stateMachine = new LockFileOperation();
-			stateMachine.Builder = System.Runtime.CompilerServices.AsyncTaskMethodBuilder.Create();
-			stateMachine.Owner = this;
-			stateMachine.FileId = fileId;
-			stateMachine.Name = name;
-			stateMachine.Overwrite = overwrite;
-			stateMachine.State = -1;
-			stateMachine.Builder.Start<LockFileOperation>(ref stateMachine);
-			return stateMachine.Builder.Task;
+			return LockFileAsync(fileId, name, overwrite);
 		}
 
-		[System.Runtime.CompilerServices.AsyncStateMachine(typeof(CreateItemOperation))]
 		public System.Threading.Tasks.Task CreateSharedLinkAsync(string resourceId, string parentId, string name) {
-			CreateItemOperation stateMachine = new CreateItemOperation();
-			stateMachine.builder = System.Runtime.CompilerServices.AsyncTaskMethodBuilder.Create();
-			stateMachine.owner = this;
-			stateMachine.resourceId = resourceId;
-			stateMachine.parentId = parentId;
-			stateMachine.name = name;
-			stateMachine.state = -1;
-			stateMachine.builder.Start<CreateItemOperation>(ref stateMachine);
-			return stateMachine.builder.Task;
+			return CreateItemAsync(resourceId, parentId, name);
 		}
 
-		[System.Runtime.CompilerServices.AsyncStateMachine(typeof(RequestResumeOperation))]
 		public System.Threading.Tasks.Task ListUsersAsync() {
-			RequestResumeOperation stateMachine = new RequestResumeOperation();
-			stateMachine.builder = System.Runtime.CompilerServices.AsyncTaskMethodBuilder.Create();
-			stateMachine.owner = this;
-			stateMachine.state = -1;
-			stateMachine.builder.Start<RequestResumeOperation>(ref stateMachine);
-			return stateMachine.builder.Task;
+			return ResumeUploadAsync();
 		}
 
-		[System.Runtime.CompilerServices.AsyncStateMachine(typeof(PromoteVersionOperation))]
 		public System.Threading.Tasks.Task LogMessage(string fileId, string versionId) {
-			PromoteVersionOperation stateMachine = new PromoteVersionOperation();
-			stateMachine.builder = System.Runtime.CompilerServices.AsyncTaskMethodBuilder.Create();
-			stateMachine.owner = this;
-			stateMachine.fileId = fileId;
-			stateMachine.versionId = versionId;
-			stateMachine.state = -1;
-			stateMachine.builder.Start<PromoteVersionOperation>(ref stateMachine);
-			return stateMachine.builder.Task;
+			return PromoteVersionAsync(fileId, versionId);
 		}
 
-		[System.Runtime.CompilerServices.AsyncStateMachine(typeof(UpdateFileMetadataOperation))]
 		public System.Threading.Tasks.Task CreateFileAsync(string fileId, string parentId, string name) {
-			UpdateFileMetadataOperation stateMachine = new UpdateFileMetadataOperation();
-			stateMachine.builder = System.Runtime.CompilerServices.AsyncTaskMethodBuilder.Create();
-			stateMachine.owner = this;
-			stateMachine.fileId = fileId;
-			stateMachine.parentId = parentId;
-			stateMachine.name = name;
-			stateMachine.state = -1;
-			stateMachine.builder.Start<UpdateFileMetadataOperation>(ref stateMachine);
-			return stateMachine.builder.Task;
+			return UpdateItemAsync(fileId, parentId, name);
 		}
 
-		[System.Runtime.CompilerServices.AsyncStateMachine(typeof(FetchResourceOperation))]
 		public System.Threading.Tasks.Task GetCommentsAsync(string resourceId) {
-			FetchResourceOperation stateMachine = new FetchResourceOperation();
-			stateMachine.builder = System.Runtime.CompilerServices.AsyncTaskMethodBuilder.Create();
-			stateMachine.owner = this;
-			stateMachine.resourceId = resourceId;
-			stateMachine.state = -1;
-			stateMachine.builder.Start<FetchResourceOperation>(ref stateMachine);
-			return stateMachine.builder.Task;
+			return FetchResourceAsync(resourceId);
 		}
 
-		[System.Runtime.CompilerServices.AsyncStateMachine(typeof(GetFileOperation))]
 		public System.Threading.Tasks.Task GetTrashedItemAsync(string fileId) {
-			GetFileOperation stateMachine = new GetFileOperation();
-			stateMachine.builder = System.Runtime.CompilerServices.AsyncTaskMethodBuilder.Create();
-			stateMachine.owner = this;
-			stateMachine.fileId = fileId;
-			stateMachine.state = -1;
-			stateMachine.builder.Start<GetFileOperation>(ref stateMachine);
-			return stateMachine.builder.Task;
+			return GetFileAsync(fileId);
 		}
 
-		[System.Runtime.CompilerServices.AsyncStateMachine(typeof(SendRequestOperation))]
 		public System.Threading.Tasks.Task RestoreItemAsync(string method, string requestPath, string queryString) {
-			SendRequestOperation stateMachine = new SendRequestOperation();
-			stateMachine.builder = System.Runtime.CompilerServices.AsyncTaskMethodBuilder.Create();
-			stateMachine.owner = this;
-			stateMachine.method = method;
-			stateMachine.requestPath = requestPath;
-			stateMachine.queryString = queryString;
-			stateMachine.state = -1;
-			stateMachine.builder.Start<SendRequestOperation>(ref stateMachine);
-			return stateMachine.builder.Task;
+			return SendCustomRequestAsync(method, requestPath, queryString);
 		}
 
-		[System.Runtime.CompilerServices.AsyncStateMachine(typeof(RemoveLockOperation))]
 		public System.Threading.Tasks.Task GetWebLinkAsync(string fileId) {
-			RemoveLockOperation stateMachine = new RemoveLockOperation();
-			stateMachine.builder = System.Runtime.CompilerServices.AsyncTaskMethodBuilder.Create();
-			stateMachine.owner = this;
-			stateMachine.fileId = fileId;
-			stateMachine.state = -1;
-			stateMachine.builder.Start<RemoveLockOperation>(ref stateMachine);
-			return stateMachine.builder.Task;
+			return UnlockFileAsync(fileId);
 		}
 
-		[System.Runtime.CompilerServices.AsyncStateMachine(typeof(GetMetadataOperation))]
-		public System.Threading.Tasks.Task SetMetadataAsync(string itemId, string scope, string template) {
-			GetMetadataOperation stateMachine = new GetMetadataOperation();
-			stateMachine.builder = System.Runtime.CompilerServices.AsyncTaskMethodBuilder.Create();
-			stateMachine.owner = this;
-			stateMachine.itemId = itemId;
-			stateMachine.scope = scope;
-			stateMachine.template = template;
-			stateMachine.state = -1;
-			stateMachine.builder.Start<GetMetadataOperation>(ref stateMachine);
-			return stateMachine.builder.Task;
+		/// <summary>
+		/// Updates the metadata of an item (a JSON Patch request).
+		/// </summary>
+		public async System.Threading.Tasks.Task SetMetadataAsync(string itemId, string scope, string template)
+		{
+			ValidateParameter("ResourceId", itemId, true, true, false);
+			// Empty scope and template default to "global" and "properties".
+			await SyncFolderAsync(itemId, GetCharCount(scope) > 0 ? scope : "global", GetCharCount(template) > 0 ? template : "properties", true);
 		}
 
-		[System.Runtime.CompilerServices.AsyncStateMachine(typeof(ProcessItemOperation))]
 		public System.Threading.Tasks.Task GetTagsAsync(string itemId) {
-			ProcessItemOperation stateMachine = new ProcessItemOperation();
-			stateMachine.builder = System.Runtime.CompilerServices.AsyncTaskMethodBuilder.Create();
-			stateMachine.owner = this;
-			stateMachine.itemId = itemId;
-			stateMachine.state = -1;
-			stateMachine.builder.Start<ProcessItemOperation>(ref stateMachine);
-			return stateMachine.builder.Task;
+			return ProcessItemAsync(itemId);
 		}
 
-		[System.Runtime.CompilerServices.AsyncStateMachine(typeof(CreateItemStateMachine))]
 		public System.Threading.Tasks.Task<string> AddHeaderIfNotEmpty(string name, string value) {
-			CreateItemStateMachine stateMachine = new CreateItemStateMachine();
-			stateMachine.Builder = System.Runtime.CompilerServices.AsyncTaskMethodBuilder<string>.Create();
-			stateMachine.Owner = this;
-			stateMachine.Name = name;
-			stateMachine.Value = value;
-			stateMachine.State = -1;
-			stateMachine.Builder.Start<CreateItemStateMachine>(ref stateMachine);
-			return stateMachine.Builder.Task;
+			return UploadFileAsync(name, value);
 		}
 
 
@@ -581,15 +426,8 @@ namespace CloudStorage2 {
 			url.Append(suffix);
 		}
 
-		[System.Runtime.CompilerServices.AsyncStateMachine(typeof(LimitCheckStateMachine))]
 		private System.Threading.Tasks.Task SendRequestAsync(TextBuilder3 request) {
-			LimitCheckStateMachine stateMachine = new LimitCheckStateMachine();
-			stateMachine.Builder = System.Runtime.CompilerServices.AsyncTaskMethodBuilder.Create();
-			stateMachine.Owner = this;
-			stateMachine.Request = request;
-			stateMachine.State = -1;
-			stateMachine.Builder.Start<LimitCheckStateMachine>(ref stateMachine);
-			return stateMachine.Builder.Task;
+			return CheckLimitAsync(request);
 		}
 
 		private void ValidateParameter(string exceptionDetail, string resourceId, bool allowFiles, bool allowFolders, bool allowEmpty) {
@@ -621,16 +459,8 @@ namespace CloudStorage2 {
 			return null;
 		}
 
-		[System.Runtime.CompilerServices.AsyncStateMachine(typeof(FindOrCreateStateMachine))]
 		private System.Threading.Tasks.Task RemoveCollaborationAsync(string collaborationId, ItemRecord collaboration) {
-			FindOrCreateStateMachine stateMachine = new FindOrCreateStateMachine();
-			stateMachine.Builder = System.Runtime.CompilerServices.AsyncTaskMethodBuilder.Create();
-			stateMachine.Owner = this;
-			stateMachine.CollaborationId = collaborationId;
-			stateMachine.Collaboration = collaboration;
-			stateMachine.State = -1;
-			stateMachine.Builder.Start<FindOrCreateStateMachine>(ref stateMachine);
-			return stateMachine.Builder.Task;
+			return GetCollaborationAsync(collaborationId, collaboration);
 		}
 
 		/// <summary>
@@ -696,16 +526,8 @@ namespace CloudStorage2 {
 			}
 		}
 
-		[System.Runtime.CompilerServices.AsyncStateMachine(typeof(ChunkedWriteStateMachine))]
 		protected internal System.Threading.Tasks.Task ProcessCollaborationAsync(string folderId, ItemRecord entry) {
-			ChunkedWriteStateMachine stateMachine = new ChunkedWriteStateMachine();
-			stateMachine.Builder = System.Runtime.CompilerServices.AsyncTaskMethodBuilder.Create();
-			stateMachine.Owner = this;
-			stateMachine.FolderId = folderId;
-			stateMachine.Entry = entry;
-			stateMachine.State = -1;
-			stateMachine.Builder.Start<ChunkedWriteStateMachine>(ref stateMachine);
-			return stateMachine.Builder.Task;
+			return GetItemInfoAsync(folderId, entry);
 		}
 
 		/// <summary>
@@ -777,16 +599,8 @@ namespace CloudStorage2 {
 			return ContentBuffer.Get();
 		}
 
-		[System.Runtime.CompilerServices.AsyncStateMachine(typeof(ListItemsStateMachine))]
 		private System.Threading.Tasks.Task LoadPageAsync(int listMode, string folderId) {
-			ListItemsStateMachine stateMachine = new ListItemsStateMachine();
-			stateMachine.Builder = System.Runtime.CompilerServices.AsyncTaskMethodBuilder.Create();
-			stateMachine.Client = this;
-			stateMachine.ListMode = listMode;
-			stateMachine.FolderId = folderId;
-			stateMachine.State = -1;
-			stateMachine.Builder.Start<ListItemsStateMachine>(ref stateMachine);
-			return stateMachine.Builder.Task;
+			return ListAsync(listMode, folderId);
 		}
 
 		private string StripResourcePrefix(string id) {
@@ -797,15 +611,8 @@ namespace CloudStorage2 {
 			return ContentBuffer.Get();
 		}
 
-		[System.Runtime.CompilerServices.AsyncStateMachine(typeof(LoadUserStateMachine))]
 		private System.Threading.Tasks.Task SendParametersAsync(DocumentProfile info) {
-			LoadUserStateMachine stateMachine = new LoadUserStateMachine();
-			stateMachine.Builder = System.Runtime.CompilerServices.AsyncTaskMethodBuilder.Create();
-			stateMachine.Client = this;
-			stateMachine.Info = info;
-			stateMachine.State = -1;
-			stateMachine.Builder.Start<LoadUserStateMachine>(ref stateMachine);
-			return stateMachine.Builder.Task;
+			return LoadUserInfoAsync(info);
 		}
 
 		/// <summary>
@@ -893,38 +700,16 @@ namespace CloudStorage2 {
 			item.SetNoteFilter(node.GetValue());
 		}
 
-		[System.Runtime.CompilerServices.AsyncStateMachine(typeof(LoadEntriesStateMachine))]
 		private System.Threading.Tasks.Task DeleteMetadataAsync(string itemName) {
-			LoadEntriesStateMachine stateMachine = new LoadEntriesStateMachine();
-			stateMachine.Builder = System.Runtime.CompilerServices.AsyncTaskMethodBuilder.Create();
-			stateMachine.Client = this;
-			stateMachine.ItemName = itemName;
-			stateMachine.State = -1;
-			stateMachine.Builder.Start<LoadEntriesStateMachine>(ref stateMachine);
-			return stateMachine.Builder.Task;
+			return LoadEntriesAsync(itemName);
 		}
 
-		[System.Runtime.CompilerServices.AsyncStateMachine(typeof(AccountInfoStateMachine))]
 		private System.Threading.Tasks.Task UpdateCollaborationAsync(string label, ItemRecord entry) {
-			AccountInfoStateMachine stateMachine = new AccountInfoStateMachine();
-			stateMachine.Builder = System.Runtime.CompilerServices.AsyncTaskMethodBuilder.Create();
-			stateMachine.Client = this;
-			stateMachine.Label = label;
-			stateMachine.Entry = entry;
-			stateMachine.State = -1;
-			stateMachine.Builder.Start<AccountInfoStateMachine>(ref stateMachine);
-			return stateMachine.Builder.Task;
+			return ParseResourceAsync(label, entry);
 		}
 
-		[System.Runtime.CompilerServices.AsyncStateMachine(typeof(ResourceIdFetcher))]
 		private System.Threading.Tasks.Task<string> GetUploadSessionAsync(bool asFolder) {
-			ResourceIdFetcher stateMachine = new ResourceIdFetcher();
-			stateMachine.Builder = System.Runtime.CompilerServices.AsyncTaskMethodBuilder<string>.Create();
-			stateMachine.Client = this;
-			stateMachine.AsFolder = asFolder;
-			stateMachine.State = -1;
-			stateMachine.Builder.Start<ResourceIdFetcher>(ref stateMachine);
-			return stateMachine.Builder.Task;
+			return ParseResourceIdAsync(asFolder);
 		}
 
 		/// <summary>

@@ -3,7 +3,7 @@ using System;
 namespace CloudStorage2
 {
 	/// <summary>One file version of a B2 bucket: its id, name, action, content type, hashes, size and times.</summary>
-	internal sealed class FileInfo
+	internal sealed partial class FileInfo
 	{
 		private string action = "";
 		private string bucketId = "";

@@ -133,7 +133,7 @@ internal class FileServiceClient : XmlNodeProvider, ISharedLinkListEvents, ITran
 	}
 	public void SetLabel(string value) {
 		// See SetLocalCertName: setting a non-empty ResourceMarker clears NextChangeMarker.
-		if (this.GetStringLength(value) > 0 && this.GetStringLength(IsAbsoluteTimeout()) > 0) {
+		if (((CryptoBase)this).GetStringLength(value) > 0 && ((CryptoBase)this).GetStringLength(IsAbsoluteTimeout()) > 0) {
 			this.SetLocalCertName("");
 		}
 		this.resourceMarker.Set(value);
@@ -157,7 +157,7 @@ internal class FileServiceClient : XmlNodeProvider, ISharedLinkListEvents, ITran
 	}
 	public void SetDescription(string value) {
 		// An empty value clears the revision. A non-empty one must start with "rev:".
-		if (this.GetStringLength(value) > 0 && !IsRevision(value)) throw new CryptoException(202, "Invalid revision Id, must start with \"rev:\".");
+		if (((CryptoBase)this).GetStringLength(value) > 0 && !IsRevision(value)) throw new CryptoException(202, "Invalid revision Id, must start with \"rev:\".");
 		this.ifRevision.Set(value);
 	}
 	public int IsUseCustomAWTEventQueue() {
@@ -195,7 +195,7 @@ internal class FileServiceClient : XmlNodeProvider, ISharedLinkListEvents, ITran
 	public void SetLocalCertName(string value) {
 		// NextChangeMarker and ResourceMarker are never both set. Setting one to a non-empty value
 		// clears the other, so a listing resumes from only one cursor.
-		if (this.GetStringLength(value) > 0 && this.GetStringLength(this.IsSynchronizeEvents()) > 0) {
+		if (((CryptoBase)this).GetStringLength(value) > 0 && ((CryptoBase)this).GetStringLength(this.IsSynchronizeEvents()) > 0) {
 			this.SetLabel("");
 		}
 		this.nextChangeMarker.Set(value);
@@ -476,7 +476,7 @@ internal class FileServiceClient : XmlNodeProvider, ISharedLinkListEvents, ITran
 		bool isFolder = info.GetScore() == 1;
 		// Folders download as zip archives and only when that setting is enabled.
 		if (isFolder && !this.allowFolderDownloads) throw new CryptoException(607, "The AllowDownloadFolders configuration setting must be enabled before attempting to download a folder resource.");
-		bool isExport = !isFolder && this.GetStringLength(info.GetEmail()) > 0;
+		bool isExport = !isFolder && ((CryptoBase)this).GetStringLength(info.GetEmail()) > 0;
 		base.IsUseCustomAWTEventQueue();
 		this.PrimaryTree.BeginObject();
 		this.AddStringValue("path", path.Text());
@@ -659,7 +659,7 @@ internal class FileServiceClient : XmlNodeProvider, ISharedLinkListEvents, ITran
 		int method = this.ParseHttpMethod(httpMethod, 2);
 		// Method 1 is GET and method 2 is POST.
 		if (method != 1 && method != 2) throw new CryptoException(202, "HttpMethod must be GET or POST.");
-		if (this.GetStringLength(requestPath) == 0) throw new CryptoException(202, "RequestPath must not be empty.");
+		if (((CryptoBase)this).GetStringLength(requestPath) == 0) throw new CryptoException(202, "RequestPath must not be empty.");
 		TextBuffer url = new TextBuffer();
 		url.Set("https://api.dropboxapi.com/2");
 		// "files/x" and "/files/x" both resolve under the API base.
@@ -668,7 +668,7 @@ internal class FileServiceClient : XmlNodeProvider, ISharedLinkListEvents, ITran
 		}
 		url.Append(requestPath);
 		// An empty body is sent without a Content-Type.
-		if (this.GetStringLength(body) == 0) this.omitContentType = true;
+		if (((CryptoBase)this).GetStringLength(body) == 0) this.omitContentType = true;
 		this.ConfigureTransfer(false, -1L, false);
 		this.SendJsonRequest(url.Text(), method, body, false);
 		this.ReceiveBody(this.uploadData, false);
@@ -835,7 +835,7 @@ internal class FileServiceClient : XmlNodeProvider, ISharedLinkListEvents, ITran
 		this.ReceiveBody(this.uploadData, isFile);
 	}
 	private ContactRecord2 FindCachedResource(string path) {
-		if (this.GetStringLength(path) == 0) return null;
+		if (((CryptoBase)this).GetStringLength(path) == 0) return null;
 		else {
 			for (int index = 0; index < this.resources.Count; index++) {
 				ContactRecord2 resource = (ContactRecord2)this.resources[index];
@@ -855,7 +855,7 @@ internal class FileServiceClient : XmlNodeProvider, ISharedLinkListEvents, ITran
 		}
 	}
 	private string ConvertDate(string value, string fromFormat, string toFormat) {
-		if (this.GetStringLength(value) == 0 || this.GetStringLength(fromFormat) == 0 || this.GetStringLength(toFormat) == 0) return value;
+		if (((CryptoBase)this).GetStringLength(value) == 0 || ((CryptoBase)this).GetStringLength(fromFormat) == 0 || ((CryptoBase)this).GetStringLength(toFormat) == 0) return value;
 		else {
 			DateValue date = new DateValue(value, fromFormat);
 			return date.FormatUtc(toFormat);
@@ -961,7 +961,7 @@ internal class FileServiceClient : XmlNodeProvider, ISharedLinkListEvents, ITran
 		}
 	}
 	private bool IsValidPath(string path) {
-		int length = this.GetStringLength(path);
+		int length = ((CryptoBase)this).GetStringLength(path);
 		// A valid path starts with "/", is longer than one character and contains no "id:". An
 		// empty string also counts as valid.
 		return length == 0 || (length > 1 && (ComparePrefix("/", path, 1) == 0 && path.Contains("id:") == false));
@@ -969,15 +969,15 @@ internal class FileServiceClient : XmlNodeProvider, ISharedLinkListEvents, ITran
 	private bool IsIdPath(string path) {
 		// Matches "id:" followed by at least one character and then a slash, as in "id:x/y". The
 		// value must be longer than six characters in total.
-		return this.GetStringLength(path) > 6 && ComparePrefix("id:", path, 3) == 0 && !(path.IndexOf('/', 4) < 4);
+		return ((CryptoBase)this).GetStringLength(path) > 6 && ComparePrefix("id:", path, 3) == 0 && !(path.IndexOf('/', 4) < 4);
 	}
 	private bool IsId(string path) {
 		// A bare id such as "id:abc" with no slash. Anything that contains a slash is handled by
 		// IsIdPath instead.
-		return this.GetStringLength(path) > 3 && ComparePrefix("id:", path, 3) == 0 && path.IndexOf('/') == -1;
+		return ((CryptoBase)this).GetStringLength(path) > 3 && ComparePrefix("id:", path, 3) == 0 && path.IndexOf('/') == -1;
 	}
 	private bool IsRevision(string value) {
-		return this.GetStringLength(value) > 4 && ComparePrefix("rev:", value, 4) == 0; 
+		return ((CryptoBase)this).GetStringLength(value) > 4 && ComparePrefix("rev:", value, 4) == 0; 
 	}
 	private void ListEntries(int listType, string path, string query) {
 		TextBuffer url = new TextBuffer();

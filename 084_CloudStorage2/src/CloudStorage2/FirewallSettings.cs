@@ -7,7 +7,7 @@ namespace CloudStorage2
 	/// enabled and connected throws CodecException 211 while connected, so the values cannot change
 	/// under an open connection.
 	/// </summary>
-	internal sealed class FirewallSettings : BaseStream
+	internal sealed partial class FirewallSettings : BaseStream
 	{
 		private bool connected = false;
 

@@ -91,6 +91,7 @@ namespace CloudStorage2
         {
             contentBytes.W(value);
         }
+        public void SetArchiveBytes(byte[] value) { SetData(value); }
         public string GetSyncRoot()
         {
             return url.R();
@@ -118,6 +119,7 @@ namespace CloudStorage2
         {
             return jobMarker.R();
         }
+        public string GetJobMarker() { return IsUseMasterThread(); }
         public void SetLocalCertName(string value)
         {
             jobMarker.K(value);
@@ -1176,7 +1178,7 @@ namespace CloudStorage2
             // line without one is folded onto the value of the previous header, joined by a space.
             // A line without a colon that comes before any header is dropped.
             StringTokenizer2 lines = new StringTokenizer2();
-            HeaderField header = null;
+            CompareKey header = null;
             lines.Initialize(otherHeaders.R(), "\r\n");
             lines.SetSkipLeadingDelimiters(true);
             while (lines.HasMoreTokens())
@@ -1185,7 +1187,7 @@ namespace CloudStorage2
                 int colon = value.lf(':');
                 if (colon >= 0)
                 {
-                    header = new HeaderField();
+                    header = new CompareKey();
                     header.SetPrimaryIndexed(value.R(), colon);
                     value.lT(colon + 1);
 

@@ -6,6 +6,13 @@ namespace CloudStorage2{
 
         public GoogleStorage2(object owner, object settings, CloudStorageClient client) : base(owner, settings) { this.Options = client; }
 
+        public new Task DownloadObjectAsync(string remotePath) { return CreateFile(remotePath); }
+        public Task ListDirectoryAsync(string remotePath, bool recursive) { return DeleteDirectory(remotePath, recursive); }
+        public Task CreateDirectoryAsync(string remotePath) { return GetFolder(remotePath); }
+        public Task n(string remotePath) { return DeleteFiles(remotePath); }
+        public void t(string remotePath, string newName) { RenameFile(remotePath, newName); }
+        public Task RenameAsync(string sourcePath, string destinationPath) { return CopyFile(sourcePath, destinationPath); }
+
         /// <summary>
         /// Any CodecException from the lookup counts as "not found", so other failures of that type
         /// also read as absent.

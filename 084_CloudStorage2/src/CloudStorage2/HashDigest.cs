@@ -26,9 +26,9 @@ namespace CloudStorage2 {
 			// select the same algorithm. A null name throws before any algorithm is chosen.
 			string name = hashName.ToLower(CultureInfo.InvariantCulture);
 			if (name.Equals("sha1") || name.Equals("sha-1")) {
-				hashAlgorithm = new Sha1Algorithm();
+				hashAlgorithm = new Sha1Hash();
 			} else if (name.Equals("md2")) {
-				hashAlgorithm = new Md2Algorithm();
+				hashAlgorithm = new Md2HashAlgorithm();
 			} else if (name.Equals("md4")) {
 				hashAlgorithm = new BlockDigest128();
 			} else if (name.Equals("md5")) {
@@ -36,11 +36,11 @@ namespace CloudStorage2 {
 			} else if (name.Equals("md5sha1")) {
 				hashAlgorithm = new DualHashAlgorithm();
 			} else if (name.Equals("sha224") || name.Equals("sha-224")) {
-				hashAlgorithm = new Sha224Algorithm();
+				hashAlgorithm = new Sha224Hash();
 			} else if (name.Equals("sha256") || name.Equals("sha-256")) {
-				hashAlgorithm = new Sha256Algorithm();
+				hashAlgorithm = new Sha256Hash();
 			} else if (name.Equals("sha384") || name.Equals("sha-384")) {
-				hashAlgorithm = new Sha384Algorithm();
+				hashAlgorithm = new Sha384Hash();
 			} else if (name.Equals("sha512") || name.Equals("sha-512")) {
 				hashAlgorithm = new HashBase();
 			} else if (name.Equals("sha512/224") || name.Equals("sha-512/224")) {
@@ -50,31 +50,31 @@ namespace CloudStorage2 {
 			} else if (name.Equals("ripemd160") || name.Equals("ripemd-160") || name.Equals("md160")) {
 				hashAlgorithm = new Digest160();
 			} else if (name.Equals("sha3_224") || name.Equals("sha3-224")) {
-				hashAlgorithm = new Sha3_224Algorithm();
+				hashAlgorithm = new Sha3224Hash();
 			} else if (name.Equals("sha3_256") || name.Equals("sha3-256")) {
-				hashAlgorithm = new Sha3_256Algorithm();
+				hashAlgorithm = new Sha3256Hash();
 			} else if (name.Equals("sha3_384") || name.Equals("sha3-384")) {
-				hashAlgorithm = new Sha3_384Algorithm();
+				hashAlgorithm = new Sha3384Hash();
 			} else if (name.Equals("sha3_512") || name.Equals("sha3-512")) {
-				hashAlgorithm = new Sha3_512Algorithm();
+				hashAlgorithm = new KeccakBase();
 			} else if (name.Equals("keccak224")) {
 				// The keccak names reuse the SHA-3 classes and then switch them with i(true); the
 				// SHA-3 names never make that call.
-				hashAlgorithm = new Sha3_224Algorithm();
-				((Sha3_224Algorithm)hashAlgorithm).i(true);
+				hashAlgorithm = new Sha3224Hash();
+				((KeccakBase)hashAlgorithm).SetShakeMode(true);
 			} else if (name.Equals("keccak256")) {
-				hashAlgorithm = new Sha3_256Algorithm();
-				((Sha3_256Algorithm)hashAlgorithm).i(true);
+				hashAlgorithm = new Sha3256Hash();
+				((KeccakBase)hashAlgorithm).SetShakeMode(true);
 			} else if (name.Equals("keccak384")) {
-				hashAlgorithm = new Sha3_384Algorithm();
-				((Sha3_384Algorithm)hashAlgorithm).i(true);
+				hashAlgorithm = new Sha3384Hash();
+				((KeccakBase)hashAlgorithm).SetShakeMode(true);
 			} else if (name.Equals("keccak512")) {
-				hashAlgorithm = new Sha3_512Algorithm();
-				((Sha3_512Algorithm)hashAlgorithm).i(true);
+				hashAlgorithm = new KeccakBase();
+				((KeccakBase)hashAlgorithm).SetShakeMode(true);
 			} else if (name.Equals("shake256")) {
-				hashAlgorithm = new Shake256Algorithm();
+				hashAlgorithm = new Shake256Hash();
 			} else if (name.Equals("shake128")) {
-				hashAlgorithm = new Shake128Algorithm();
+				hashAlgorithm = new Shake128Hash();
 			} else if (name.Equals("blake2b")) {
 				hashAlgorithm = new Blake2bHash();
 			} else {
@@ -135,18 +135,18 @@ namespace CloudStorage2 {
 			try	{
 				if (this.hashAlgorithm is Md5Digest) {
 					hash.hashAlgorithm = (HashAlgorithm)((Md5Digest)this.hashAlgorithm).CreateCopy();
-				} else if (this.hashAlgorithm is Sha1Algorithm) {
-					hash.hashAlgorithm = (HashAlgorithm)((Sha1Algorithm)this.hashAlgorithm).b();
-				} else if (this.hashAlgorithm is Sha256Algorithm) {
-					hash.hashAlgorithm = (HashAlgorithm)((Sha256Algorithm)this.hashAlgorithm).s();
+				} else if (this.hashAlgorithm is Sha1Hash) {
+					hash.hashAlgorithm = (HashAlgorithm)((Sha1Hash)this.hashAlgorithm).Clone();
+				} else if (this.hashAlgorithm is Sha256Hash) {
+					hash.hashAlgorithm = (HashAlgorithm)((Sha256Hash)this.hashAlgorithm).Clone();
 				} else if (this.hashAlgorithm is HashBase) {
 					hash.hashAlgorithm = (HashAlgorithm)((HashBase)this.hashAlgorithm).z();
 				} else if (this.hashAlgorithm is Digest160) {
 					hash.hashAlgorithm = (HashAlgorithm)((Digest160)this.hashAlgorithm).Duplicate();
-				} else if (this.hashAlgorithm is Sha3_256Algorithm) {
-					hash.hashAlgorithm = (HashAlgorithm)((Sha3_256Algorithm)this.hashAlgorithm).Lm();
-				} else if (this.hashAlgorithm is Sha3_512Algorithm) {
-					hash.hashAlgorithm = (HashAlgorithm)((Sha3_512Algorithm)this.hashAlgorithm).Lm();
+				} else if (this.hashAlgorithm is Sha3256Hash) {
+					hash.hashAlgorithm = (HashAlgorithm)((Sha3256Hash)this.hashAlgorithm).Clone();
+				} else if (this.hashAlgorithm.GetType() == typeof(KeccakBase)) {
+					hash.hashAlgorithm = (HashAlgorithm)((KeccakBase)this.hashAlgorithm).Clone();
 				} else {
 					throw new CodecException("Cannot create hash algorithm.");
 				}

@@ -28,15 +28,15 @@ namespace CloudStorage2
 			}
 			else if (text.Equals("md4"))
 			{
-				this.hashAlgorithm = new Md4HashAlgorithm();
+				this.hashAlgorithm = new BlockDigest128();
 			}
 			else if (text.Equals("md5"))
 			{
-				this.hashAlgorithm = new Md5HashAlgorithm();
+				this.hashAlgorithm = new Md5Digest();
 			}
 			else if (text.Equals("md5sha1"))
 			{
-				this.hashAlgorithm = new Md5Sha1HashAlgorithm();
+				this.hashAlgorithm = new DualHashAlgorithm();
 			}
 			else if (text.Equals("sha224") || text.Equals("sha-224"))
 			{
@@ -64,7 +64,7 @@ namespace CloudStorage2
 			}
 			else if (text.Equals("ripemd160") || text.Equals("ripemd-160") || text.Equals("md160"))
 			{
-				this.hashAlgorithm = new Ripemd160HashAlgorithm();
+				this.hashAlgorithm = new Digest160();
 			}
 			else if (text.Equals("sha3_224") || text.Equals("sha3-224"))
 			{
@@ -164,9 +164,9 @@ namespace CloudStorage2
 			HashWrapper clone = new HashWrapper();
 			try
 			{
-				if (this.hashAlgorithm is Md5HashAlgorithm)
+				if (this.hashAlgorithm is Md5Digest)
 				{
-					clone.hashAlgorithm = (HashAlgorithm)((Md5HashAlgorithm)this.hashAlgorithm).o();
+					clone.hashAlgorithm = (HashAlgorithm)((Md5Digest)this.hashAlgorithm).CreateCopy();
 				}
 				else if (this.hashAlgorithm is Sha1Hash)
 				{
@@ -180,9 +180,9 @@ namespace CloudStorage2
 				{
 					clone.hashAlgorithm = (HashAlgorithm)((Sha512Hash)this.hashAlgorithm).Clone();
 				}
-				else if (this.hashAlgorithm is Ripemd160HashAlgorithm)
+				else if (this.hashAlgorithm is Digest160)
 				{
-					clone.hashAlgorithm = (HashAlgorithm)((Ripemd160HashAlgorithm)this.hashAlgorithm).v();
+					clone.hashAlgorithm = (HashAlgorithm)((Digest160)this.hashAlgorithm).Duplicate();
 				}
 				else if (this.hashAlgorithm is Sha3256Hash)
 				{

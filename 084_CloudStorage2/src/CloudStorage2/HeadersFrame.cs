@@ -170,7 +170,7 @@ internal sealed class HeadersFrame : Http2Frame
 		return value;
 		}
 
-	public static byte[] EncodeHeaders(bool huffman, ObjectList2 headerList, HeaderTable table, string sensitiveHeaders)
+	public static byte[] EncodeHeaders(bool huffman, ObjectList2 headerList, DynamicTable table, string sensitiveHeaders)
 		{
 		string[] sensitiveNames;
 		sensitiveNames = sensitiveHeaders.Length > 0 ? StringUtil.Split(sensitiveHeaders, ",", true) : new string[0];
@@ -180,8 +180,8 @@ internal sealed class HeadersFrame : Http2Frame
 			{
 			bool neverIndex;
 			neverIndex = false;
-			string name = ((HeaderField)headerList[i]).GetName().ToLower(System.Globalization.CultureInfo.InvariantCulture);
-			string value = ((HeaderField)headerList[i]).GetValue();
+			string name = ((HeaderField)headerList[i]).Name().ToLower(System.Globalization.CultureInfo.InvariantCulture);
+			string value = ((HeaderField)headerList[i]).Value();
 			int index;
 			for (int n = 0; n < sensitiveNames.Length; n++)
 				{
@@ -266,7 +266,7 @@ internal sealed class HeadersFrame : Http2Frame
 				if (!neverIndex)
 					{
 					table.Add(name, value);
-					table.SetMaxSize(4096);
+					table.Evict(4096);
 					}
 				}
 			}
@@ -293,7 +293,7 @@ internal sealed class HeadersFrame : Http2Frame
 
 	public static ObjectList2 DecodeHeaders(byte[] block, int offset, int length, MessageResolver resolver)
 		{
-		HeaderTable table;
+		DynamicTable table;
 		table = resolver.GetSession().GetDecoderTable();
 		ObjectList2 result;
 		result = new ObjectList2();
@@ -310,15 +310,15 @@ internal sealed class HeadersFrame : Http2Frame
 			if ((first & 128) == 128)
 				{
 				index = HeadersFrame.DecodeInteger(packet, 7);
-				name = table.GetEntry(index).GetName();
-				value = table.GetEntry(index).GetValue();
+				name = table.GetEntry(index).Name();
+				value = table.GetEntry(index).Value();
 				}
 			else if ((first & 64) == 64)
 				{
 				if (first != 64)
 					{
 					index = HeadersFrame.DecodeInteger(packet, 6);
-					name = table.GetEntry(index).GetName();
+					name = table.GetEntry(index).Name();
 					}
 				else
 					{
@@ -327,14 +327,14 @@ internal sealed class HeadersFrame : Http2Frame
 					}
 				value = HeadersFrame.DecodeString(packet);
 				table.Add(name, value);
-				table.SetMaxSize(resolver.GetSession().GetHeaderTableSize());
+				table.Evict(resolver.GetSession().GetHeaderTableSize());
 				}
 			else if ((first & 16) == 16)
 				{
 				if (first != 16)
 					{
 					index = HeadersFrame.DecodeInteger(packet, 4);
-					name = table.GetEntry(index).GetName();
+					name = table.GetEntry(index).Name();
 					}
 				else
 					{
@@ -348,7 +348,7 @@ internal sealed class HeadersFrame : Http2Frame
 				if (first != 0)
 					{
 					index = HeadersFrame.DecodeInteger(packet, 4);
-					name = table.GetEntry(index).GetName();
+					name = table.GetEntry(index).Name();
 					}
 				else
 					{
@@ -361,7 +361,7 @@ internal sealed class HeadersFrame : Http2Frame
 				{
 				int size = HeadersFrame.DecodeInteger(packet, 5);
 				resolver.GetSession().SetHeaderTableSize(size);
-				table.SetMaxSize(size);
+				table.Evict(size);
 				resolver.GetSession().Log("HTTP/2 Headers frame received. SETTINGS_HEADER_TABLE_SIZE : " + size + ".", "Info");
 				continue;
 				}

@@ -18,6 +18,8 @@ namespace CloudStorage2
         private int connectionWindowSize = 65535;
         private int maxFrameSize = 16384;
         private int maxHeaderListSize = 32768;
+        private DynamicTable encoderTable = new DynamicTable();
+        private DynamicTable decoderTable = new DynamicTable();
         public int SessionWindow = 65535;
         public int SendWindow = 65535;
         private string authority = "";
@@ -28,6 +30,16 @@ namespace CloudStorage2
         {
             this.owner = a;
             this.ResetState();
+        }
+
+        public DynamicTable GetEncoderTable()
+        {
+            return encoderTable;
+        }
+
+        public DynamicTable GetDecoderTable()
+        {
+            return decoderTable;
         }
 
         public Sl GetLocalSettings()

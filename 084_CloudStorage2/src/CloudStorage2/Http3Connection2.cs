@@ -8,6 +8,7 @@ namespace CloudStorage2 {
   internal sealed partial class Http3Connection2: IAsyncEvents, ISslEvents {
     private HttpSession session;
     private QpackCoder qpack;
+    private QuicEventRelay transport;
     private long localControlStreamId;
     private long peerControlStreamId;
     private long localEncoderStreamId;
@@ -66,6 +67,18 @@ namespace CloudStorage2 {
     public bool IsConnected() {
       return transport.IsConnected();
     }
+    public Task ConnectAsync() { return OpenConnectionAsync(); }
+    public string GetRemoteAddress() { return GetTransportInfo(); }
+    public long CreateStream() { return OpenRequestStream(); }
+    public Task SendStreamAsync(long streamId, ContentStream body, bool closeBody) { return SendBodyAsync(streamId, body, closeBody); }
+    public void Abort() { InitializeTransport(); }
+    public Task CloseStreamAsync(long streamId) { return CloseRequestStreamAsync(streamId); }
+    public Task CloseAsync() { return WaitForHandshakeAsync(); }
+    public Task M() { return WaitForHandshakeAsync(); }
+    public Task E(bool open) { return StartAsync(open); }
+    public bool y() { return IsZeroRttEnabled(); }
+    public void n(bool value) { SetZeroRttEnabled(value); }
+    public Task<string> o(ApiRequest request) { return GetSettingAsync(request); }
     public async Task StartAsync(bool open) {
       if (open) {
         await OpenConnectionAsync();
@@ -77,7 +90,7 @@ namespace CloudStorage2 {
       // Gives a fresh qpack coder and clears the stream IDs and tables, so a reconnect does not
       // reuse any dynamic-table state.
       Reset();
-      await transport.GetSettingAsync("ConnectionTimeout=" + ((ConnectionHandler)session).GetWriteTimeout().ToString());
+      await transport.GetConfigValueAsync("ConnectionTimeout=" + ((ConnectionHandler)session).GetWriteTimeout().ToString());
       transport.boi = ((ITimeoutSettings)session).M();
       await transport.ConnectAsync(session.GetRemoteHost(), session.GetRemotePort());
       localControlStreamId = transport.OpenUnidirectionalStreamId();
@@ -210,9 +223,9 @@ namespace CloudStorage2 {
     }
     public void InitializeTransport() {
       transport = new QuicEventRelay(this, session.O());
-      TaskHelper.S<string>(transport.GetSettingAsync("KeepAlive=true"));
+      TaskHelper.S<string>(transport.GetConfigValueAsync("KeepAlive=true"));
       transport.WriteInfoLog("h3");
-      TaskHelper.S<string>(transport.GetSettingAsync("MaxCloseDelay=0"));
+      TaskHelper.S<string>(transport.GetConfigValueAsync("MaxCloseDelay=0"));
       Reset();
     }
     public void ReleaseOwner() {
@@ -222,7 +235,7 @@ namespace CloudStorage2 {
       qpack = new QpackCoder(this);
       // The transport log level follows the session only when 0-RTT is enabled; otherwise
       // transport logging is turned off.
-      transport.LT((zeroRttEnabled) ? session.GetLogLevel() : 0);
+      transport.SetLogLevel((zeroRttEnabled) ? session.GetLogLevel() : 0);
       localControlStreamId = -1;
       peerControlStreamId = -1;
       localEncoderStreamId = -1;

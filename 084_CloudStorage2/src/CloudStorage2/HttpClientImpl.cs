@@ -1215,13 +1215,13 @@ namespace CloudStorage2
 					string sourceName = "";
 					if (decoder.IsFinished())
 					{
-						source = GetCompressedBody();
+						source = (Stream)GetCompressedBody();
 						closeSource = true;
 						sourceName = "DeflateStream";
 					}
 					else
 					{
-						source = SourceStream;
+						source = (Stream)SourceStream;
 						closeSource = closeStreamAfterTransfer;
 						sourceName = "UploadStream";
 						if (source == null && SourcePath != null && SourcePath.Length > 0)
@@ -1238,16 +1238,16 @@ namespace CloudStorage2
 							}
 						}
 						BytesReceived = 0L;
-						ProgressTrackers[0].X = 0L;
+						ProgressTrackers[0].Total = 0L;
 						if (postData != null)
 						{
-							ProgressTrackers[0].X += postData.Length;
+							ProgressTrackers[0].Total += postData.Length;
 						}
 						if (source != null)
 						{
-							ProgressTrackers[0].X += source.Length;
+							ProgressTrackers[0].Total += source.Length;
 						}
-						if (ProgressTrackers[0].X > 0L || alwaysFireStartTransfer)
+						if (ProgressTrackers[0].Total > 0L || alwaysFireStartTransfer)
 						{
 							FireStartTransfer(0);
 						}
@@ -1309,7 +1309,7 @@ namespace CloudStorage2
 							}
 						}
 					}
-					if (ProgressTrackers[0].X > 0L || alwaysFireStartTransfer)
+					if (ProgressTrackers[0].Total > 0L || alwaysFireStartTransfer)
 					{
 						FireEndTransfer(0);
 					}
@@ -1513,7 +1513,7 @@ namespace CloudStorage2
 		}
 		protected internal void SendHttp1(string method, bool hasBody)
 		{
-			ProgressTrackers[1].X = 0L;
+			ProgressTrackers[1].Total = 0L;
 			StatusLine = "";
 			authChallenge = "";
 			proxyAuthChallenge = "";
@@ -1590,7 +1590,7 @@ namespace CloudStorage2
 					else
 					{
 						LogVerbose("Upload Size: " + uploadSize, "Info");
-						ProgressTrackers[0].X = uploadSize;
+						ProgressTrackers[0].Total = uploadSize;
 						BytesReceived = 0L;
 						if (redirectLocation.Length == 0 || alwaysFireStartTransfer)
 						{
@@ -1757,7 +1757,7 @@ namespace CloudStorage2
 					if (hasUpload)
 					{
 						LogVerbose("Upload Size: " + uploadSize, "Info");
-						ProgressTrackers[0].X = uploadSize;
+						ProgressTrackers[0].Total = uploadSize;
 						BytesReceived = 0L;
 						if (redirectLocation.Length == 0 || alwaysFireStartTransfer)
 						{
@@ -1910,7 +1910,7 @@ namespace CloudStorage2
 				if (hasUpload)
 				{
 					LogVerbose("Upload Size: " + uploadSize, "Info");
-					ProgressTrackers[0].X = uploadSize;
+					ProgressTrackers[0].Total = uploadSize;
 					BytesReceived = 0L;
 					if (redirectLocation.Length == 0 || alwaysFireStartTransfer)
 					{
@@ -2004,7 +2004,7 @@ namespace CloudStorage2
 					}
 					if (logLevel >= 3)
 					{
-						LogDetail(ByteArrayHelper.gv(buffer, 0, read), "RequestBody");
+						LogDetail(StringUtil.t(buffer, 0, read), "RequestBody");
 					}
 					WriteBlock(buffer, 0, read, 2);
 					if (useChunkedEncoding)
@@ -2138,7 +2138,7 @@ namespace CloudStorage2
 				while (IsConnected() && ConnectionState == 0)
 				{
 					LogVerbose("Response Received", "Info");
-					StatusLine = l(0, GetHttpErrorEncoding());
+					StatusLine = ReadResponse(0, GetHttpErrorEncoding());
 					try
 					{
 						string code = ParseStatusCode(StatusLine);
@@ -2405,7 +2405,7 @@ namespace CloudStorage2
 				try
 				{
 					remainingLength = ParseNumber(value.Trim(), 10);
-					ProgressTrackers[1].X = remainingLength;
+					ProgressTrackers[1].Total = remainingLength;
 					lengthMode = 1;
 				}
 				catch (CryptoException ex)
@@ -2648,7 +2648,7 @@ namespace CloudStorage2
 							totalBytes += data.Length;
 							if (logLevel >= 3)
 							{
-								LogDetail(ByteArrayHelper.dW(data, length), "ResponseBody");
+								LogDetail(StringUtil.of(data, length), "ResponseBody");
 							}
 							if (bodyMode == 1)
 							{
@@ -2698,7 +2698,7 @@ namespace CloudStorage2
 							totalBytes += length;
 							if (logLevel >= 3)
 							{
-								LogDetail(ByteArrayHelper.dW(data, length), "ResponseBody");
+								LogDetail(StringUtil.of(data, length), "ResponseBody");
 							}
 						}
 						AdvanceChunkState();
@@ -2782,7 +2782,7 @@ namespace CloudStorage2
 					}
 					if (logLevel >= 3)
 					{
-						LogDetail(ByteArrayHelper.dW(data, length), "ResponseBody");
+						LogDetail(StringUtil.of(data, length), "ResponseBody");
 					}
 					bytesTransferred += received;
 					totalBytes += ((decoder.GetEncoding() != null && length > 0) ? length : received);
@@ -3420,7 +3420,7 @@ namespace CloudStorage2
 		{
 			bool[] isIPv6 = new[] {false};
 			string[] query = new[] {""};
-			ByteArrayHelper.D(requestUrl, scheme, urlHost, urlPath, query, user, pass, urlPort, isIPv6, isRedirect, encodeQueryString, encodeRedirectLocation, encodeUrl, HttpScheme, 80, HttpsScheme, 443, ((CryptoBase) this).GetCharsetName(), urlEncoder);
+			StringUtil.A(requestUrl, scheme, urlHost, urlPath, query, user, pass, urlPort, isIPv6, isRedirect, encodeQueryString, encodeRedirectLocation, encodeUrl, HttpScheme, 80, HttpsScheme, 443, ((CryptoBase) this).GetCharsetName(), urlEncoder);
 			if (isIPv6[0])
 			{
 				SetUseIPv6(true);
@@ -3430,15 +3430,19 @@ namespace CloudStorage2
 				urlPath[0] = urlPath[0] + "?" + query[0];
 			}
 		}
+		internal void y(byte[] data, int offset, int count, int dataType)
+		{
+			WriteBlock(data, offset, count, dataType);
+		}
 		public string GetHost()
 		{
 			return host;
 		}
 		private void ApplyHost(string hostName)
 		{
-			if (useIdns && !ByteArrayHelper.bb(hostName))
+			if (useIdns && !StringUtil.tY(hostName))
 			{
-				host = ByteArrayHelper.t(hostName);
+				host = StringUtil.ff(hostName);
 			}
 			else
 			{
@@ -3550,7 +3554,7 @@ namespace CloudStorage2
 					{
 						schemeName = proxySettings.CurrentSchemeName();
 						LogVerbose("Proxy AuthScheme: " + schemeName, "Info");
-						proxySettings.AuthorizationHeader = "Basic " + ByteArrayHelper.i(1, proxySettings.GetUserName() + ":" + proxySettings.GetPassword());
+						proxySettings.AuthorizationHeader = "Basic " + Convert.ToBase64String(ByteArrayHelper.dj(proxySettings.GetUserName() + ":" + proxySettings.GetPassword()));
 					}
 					break;
 				case 1:
@@ -3623,7 +3627,7 @@ namespace CloudStorage2
 						{
 							LogVerbose("AuthScheme: Basic", "Info");
 						}
-						authorization = "Basic " + ByteArrayHelper.i(1, userName + ":" + password);
+						authorization = "Basic " + Convert.ToBase64String(ByteArrayHelper.dj(userName + ":" + password));
 					}
 					break;
 				case 1:
@@ -3720,7 +3724,7 @@ namespace CloudStorage2
 		}
 		public virtual void SetUserName(string value)
 		{
-			userName = ByteArrayHelper.b(value);
+			userName = StringUtil.f(value);
 		}
 		public virtual string GetPassword()
 		{
@@ -3728,11 +3732,11 @@ namespace CloudStorage2
 		}
 		public virtual void SetPassword(string value)
 		{
-			password = ByteArrayHelper.b(value);
+			password = StringUtil.f(value);
 		}
 		public virtual void SetAuthorizationToken(string value)
 		{
-			authorization = ByteArrayHelper.b(value);
+			authorization = StringUtil.f(value);
 			if (base.Offset != 2 && base.Offset != 6)
 			{
 				base.Offset = 2;
@@ -3864,7 +3868,7 @@ namespace CloudStorage2
 		}
 		public void SetRequestMethodOverride(string method)
 		{
-			requestMethodOverride = ByteArrayHelper.b(method);
+			requestMethodOverride = StringUtil.f(method);
 		}
 		public byte[] GetResponseBytes()
 		{
@@ -4005,8 +4009,8 @@ namespace CloudStorage2
 			string response = CodePageState.X(GetResponseBytes());
 			parser.AppendText(response);
 			parser.ValidateXPath("/Envelope/Body/RequestSecurityTokenResponseCollection/RequestSecurityTokenResponse/BinaryExchange");
-			byte[] exchange = ByteArrayHelper.y(parser.GetCurrentValue());
-			client.ApplyConfigProperty("ParseAPRep=" + ByteArrayHelper.dy(ByteArrayHelper.o(ParseApRep(exchange), false)));
+			byte[] exchange = StringUtil.FromBase64(parser.GetCurrentValue());
+			client.ApplyConfigProperty("ParseAPRep=" + StringUtil.BytesToString(StringUtil.EncodeBase64(ParseApRep(exchange), false)));
 			parser.ValidateXPath("/Envelope/Body/RequestSecurityTokenResponseCollection/RequestSecurityTokenResponse/RequestedProofToken/EncryptedKey/CipherData/CipherValue");
 			string result = client.ApplyConfigProperty("DecryptIssuedKey=" + parser.GetCurrentValue());
 			parser.ValidateXPath("/Envelope/Body/RequestSecurityTokenResponseCollection/RequestSecurityTokenResponse/RequestedSecurityToken/SecurityContextToken");
@@ -4025,7 +4029,7 @@ namespace CloudStorage2
 			ntlm.SetSignAndSealRequested(true);
 			MarkupParser parser = new MarkupParser(null, SyncRoot);
 			parser.SetBuildDom(true);
-			string negotiateToken = ByteArrayHelper.M(ntlm.GenerateAuthToken("NTLM", userName, "", password, "", CryptoBase.EmptyBytes, null));
+			string negotiateToken = StringUtil.ToBase64String(ntlm.GenerateAuthToken("NTLM", userName, "", password, "", CryptoBase.EmptyBytes, null));
 			string messageId = ByteArrayHelper.M();
 			string contextId = ByteArrayHelper.M();
 			string envelope = "<s:Envelope xmlns:s=\"http://www.w3.org/2003/05/soap-envelope\" xmlns:a=\"http://www.w3.org/2005/08/addressing\">  <s:Header>    <a:Action s:mustUnderstand=\"1\">http://schemas.xmlsoap.org/ws/2005/02/trust/RST/Issue</a:Action>    <a:MessageID>urn:uuid:" + messageId + "</a:MessageID>    <a:ReplyTo>      <a:Address>http://www.w3.org/2005/08/addressing/anonymous</a:Address>    </a:ReplyTo>    <a:To s:mustUnderstand=\"1\">" + GetRequestUrl() + "</a:To>  </s:Header>  <s:Body>    <t:RequestSecurityToken Context=\"uuid-" + contextId + "-1\" xmlns:t=\"http://schemas.xmlsoap.org/ws/2005/02/trust\">      <t:TokenType>http://schemas.xmlsoap.org/ws/2005/02/sc/sct</t:TokenType>      <t:RequestType>http://schemas.xmlsoap.org/ws/2005/02/trust/Issue</t:RequestType>      <t:KeySize>256</t:KeySize>      <t:BinaryExchange ValueType=\"http://schemas.xmlsoap.org/ws/2005/02/trust/spnego\" EncodingType=\"http://docs.oasis-open.org/wss/2004/01/oasis-200401-wss-soap-message-security-1.0#Base64Binary\">" + negotiateToken + "</t:BinaryExchange>    </t:RequestSecurityToken>  </s:Body></s:Envelope>";
@@ -4034,8 +4038,8 @@ namespace CloudStorage2
 			string response = CodePageState.X(GetResponseBytes());
 			parser.AppendText(response);
 			parser.ValidateXPath("/Envelope/Body/RequestSecurityTokenResponse/BinaryExchange");
-			byte[] challenge = ByteArrayHelper.y(parser.GetCurrentValue());
-			string authenticateToken = ByteArrayHelper.M(ntlm.GenerateAuthToken("NTLM", userName, "", password, "", challenge, null));
+			byte[] challenge = StringUtil.FromBase64(parser.GetCurrentValue());
+			string authenticateToken = StringUtil.ToBase64String(ntlm.GenerateAuthToken("NTLM", userName, "", password, "", challenge, null));
 			messageId = ByteArrayHelper.M();
 			string responseEnvelope = "<s:Envelope xmlns:s=\"http://www.w3.org/2003/05/soap-envelope\" xmlns:a=\"http://www.w3.org/2005/08/addressing\">  <s:Header>    <a:Action s:mustUnderstand=\"1\">http://schemas.xmlsoap.org/ws/2005/02/trust/RSTR/Issue</a:Action>    <a:MessageID>urn:uuid:" + messageId + "</a:MessageID>    <a:ReplyTo>      <a:Address>http://www.w3.org/2005/08/addressing/anonymous</a:Address>    </a:ReplyTo>    <a:To s:mustUnderstand=\"1\">" + GetRequestUrl() + "</a:To>  </s:Header>  <s:Body>    <t:RequestSecurityTokenResponse Context=\"uuid-" + contextId + "-1\" xmlns:t=\"http://schemas.xmlsoap.org/ws/2005/02/trust\"  xmlns:u=\"http://docs.oasis-open.org/wss/2004/01/oasis-200401-wss-wssecurity-utility-1.0.xsd\">      <t:BinaryExchange ValueType=\"http://schemas.xmlsoap.org/ws/2005/02/trust/spnego\" EncodingType=\"http://docs.oasis-open.org/wss/2004/01/oasis-200401-wss-soap-message-security-1.0#Base64Binary\">" + authenticateToken + "</t:BinaryExchange>    </t:RequestSecurityTokenResponse>  </s:Body></s:Envelope>";
 			SetPostData(CodePageState.t(responseEnvelope));
@@ -4045,8 +4049,8 @@ namespace CloudStorage2
 			parser.AppendText(finalResponse);
 			bool[] secure = new[] {ByteArrayHelper.dh(urlScheme, HttpsScheme)};
 			parser.ValidateXPath("/Envelope/Body/RequestSecurityTokenResponseCollection/RequestSecurityTokenResponse/RequestedProofToken/EncryptedKey/CipherData/CipherValue");
-			byte[] encryptedKey = ByteArrayHelper.y(parser.GetCurrentValue());
-			string result = ByteArrayHelper.M(ntlm.UnsealMessage(encryptedKey, 0, secure));
+			byte[] encryptedKey = StringUtil.FromBase64(parser.GetCurrentValue());
+			string result = StringUtil.ToBase64String(ntlm.UnsealMessage(encryptedKey, 0, secure));
 			parser.ValidateXPath("/Envelope/Body/RequestSecurityTokenResponseCollection/RequestSecurityTokenResponse/RequestedSecurityToken/SecurityContextToken");
 			result = result + ";" + ((NodeAttribute) parser.GetAttributes()[0]).GetValue();
 			parser.ValidateXPath("/Envelope/Body/RequestSecurityTokenResponseCollection/RequestSecurityTokenResponse/RequestedSecurityToken/SecurityContextToken/Identifier");
@@ -4895,39 +4899,39 @@ namespace CloudStorage2
 		{
 			if (events != null)
 			{
-				events.F(code, description);
+				events.ReportConnected(code, description);
 			}
 		}
 		public override void FireLogEvent(string message, int level, string category, string detail)
 		{
 			if (events != null)
 			{
-				events.T(message, level, category);
+				events.ReportEntry(message, level, category);
 			}
 		}
 		public override void FireDisconnectEvent(int code, string description)
 		{
 			if (events != null)
 			{
-				events.v(code, description);
+				events.ReportDisconnected(code, description);
 			}
 		}
 		public override void FireStartTransfer(int direction)
 		{
 			if (events != null)
 			{
-				events.g(direction);
+				events.ReportStartTransfer(direction);
 			}
 		}
 		public override void OnData(int direction, long position, byte[] data)
 		{
-			FireTransfer(direction, position, ProgressTrackers[direction].K(position), data);
+			FireTransfer(direction, position, ProgressTrackers[direction].ComputePercent(position), data);
 		}
 		public virtual void FireTransfer(int direction, long position, int percent, byte[] data)
 		{
 			if (events != null)
 			{
-				events.f(direction, position, percent, data);
+				events.ReportTransfer(direction, position, percent, data);
 			}
 		}
 		public override void ProcessReceived(int count, byte[] data)
@@ -4943,14 +4947,14 @@ namespace CloudStorage2
 		{
 			if (events != null)
 			{
-				events.x(direction);
+				events.ReportEndTransfer(direction);
 			}
 		}
 		public override void FireError(int code, string description)
 		{
 			if (events != null)
 			{
-				events.c(code, description);
+				events.ReportError(code, description);
 			}
 		}
 		public void AddResponseHeader(string name, string value)
@@ -4969,21 +4973,21 @@ namespace CloudStorage2
 		{
 			if (events != null && Error == null)
 			{
-				events.P(name, value);
+				events.ReportHeader(name, value);
 			}
 		}
 		public virtual void FireStatusLine(string version, int statusCode, string description)
 		{
 			if (events != null)
 			{
-				events.m(version, statusCode, description);
+				events.ReportFile(version, statusCode, description);
 			}
 		}
 		public override void FireLog(int level, string message, string category)
 		{
 			if (events != null)
 			{
-				events.N(level, message, category);
+				events.ReportLog(level, message, category);
 			}
 		}
 		public void AddCookie(Cookie cookie)
@@ -5003,14 +5007,14 @@ namespace CloudStorage2
 		{
 			if (events != null && Error == null)
 			{
-				events.i(name, value, expires, domain, cookiePath, secure);
+				events.ReportStateChange(name, value, expires, domain, cookiePath, secure);
 			}
 		}
 		public virtual void FireRedirectDecision(string location, bool[] accept)
 		{
 			if (events != null)
 			{
-				events.l(location, accept);
+				events.ReportRedirect(location, accept);
 			}
 		}
 	}

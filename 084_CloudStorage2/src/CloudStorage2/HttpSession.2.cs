@@ -6,20 +6,20 @@ namespace CloudStorage2
     {
         if (eventSink != null)
         {
-            eventSink.R(connectionId);
+            eventSink.FireStartTransfer(connectionId);
         }
     }
     public override void ReceiveData(int connectionId, long transferredSoFar, byte[] bytes)
     {
         // The percentage comes from the per-connection entry in goh, so that entry must exist for
         // connectionId before data arrives.
-        FireTransfer(connectionId, transferredSoFar, goh[connectionId].D(transferredSoFar), bytes);
+        FireTransfer(connectionId, transferredSoFar, goh[connectionId].ComputePercent(transferredSoFar), bytes);
     }
     public virtual void FireTransfer(int connectionId, long transferredSoFar, int percentDone, byte[] bytes)
     {
         if (eventSink != null)
         {
-            eventSink.v(connectionId, transferredSoFar, percentDone, bytes);
+            eventSink.FireTransfer(connectionId, transferredSoFar, percentDone, bytes);
         }
     }
 
@@ -27,14 +27,14 @@ namespace CloudStorage2
     {
         if (eventSink != null)
         {
-            eventSink.y(connectionId);
+            eventSink.FireEndTransfer(connectionId);
         }
     }
     public override void FireError(int connectionId, string message)
     {
         if (eventSink != null)
         {
-            eventSink.D(connectionId, message);
+            eventSink.FireError(connectionId, message);
         }
     }
     public void AddHeader(string field, string value)
@@ -57,21 +57,21 @@ namespace CloudStorage2
         // Header and cookie events are suppressed while bdw is set.
         if ((eventSink != null) && (bdw == null))
         {
-            eventSink.p(field, value);
+            eventSink.FireHeader(field, value);
         }
     }
     public virtual void FireStatus(string connection, int status, string description)
     {
         if (eventSink != null)
         {
-            eventSink.D(connection, status, description);
+            eventSink.FireStatus(connection, status, description);
         }
     }
     public override void FireLog(int connectionId, string logType, string message)
     {
         if (eventSink != null)
         {
-            eventSink.M(connectionId, logType, message);
+            eventSink.FireLog(connectionId, logType, message);
         }
     }
     public void AddCookie(Cookie2 cook)
@@ -93,14 +93,14 @@ namespace CloudStorage2
     {
         if ((eventSink != null) && (bdw == null))
         {
-            eventSink.a(name, value, expires, domain, path, secure);
+            eventSink.FireSetCookie(name, value, expires, domain, path, secure);
         }
     }
     public virtual void FireFlags(string text, bool[] flags)
     {
         if (eventSink != null)
         {
-            eventSink.R(text, flags);
+            eventSink.FireRedirect(text, flags);
         }
     }
     private System.Threading.Tasks.Task DisconnectAsync()
@@ -134,9 +134,9 @@ namespace CloudStorage2
     public async System.Threading.Tasks.Task CloseConnectionAsync()
     {
         // Any pending work in responseCache is awaited before the connection itself is closed.
-        if (responseCache.i())
+        if (responseCache.IsConnected())
         {
-            await responseCache.tO();
+            await responseCache.FlushPendingAsync();
         }
         // HTTP 3.0 connections are closed through http3Session. Every other version uses the base
         // disconnect.
@@ -160,7 +160,7 @@ namespace CloudStorage2
         ResetCounters();
         this.isConnected = true;
         this.headers.Clear();
-        this.decompressor.R();
+        this.decompressor.Reset();
         this.UserAgent = "";
         this.redirectLocation = "";
         this.contentType = "";

@@ -15,7 +15,7 @@ namespace CloudStorage2 {
 						await CloseAsync2();
 					}
 					await y("0\r\n\r\n", 1);
-					await bva.vv();
+					await bva.FlushAsync();
 					await FailAsync(null);
 					td(false);
 					await H(false, false);
@@ -178,10 +178,10 @@ namespace CloudStorage2 {
 					// allowAutoRedirect is set when a streamed upload starts, so the length is
 					// unknown and the body goes out chunked.
 					if (allowAutoRedirect) {
-						if (decompressor.K()) headerWriter.wx("Content-encoding: gzip\r\n");
+						if (decompressor.IsFinished()) headerWriter.wx("Content-encoding: gzip\r\n");
 						headerWriter.wx("Transfer-Encoding: chunked\r\n");
 					}
-					else if (decompressor.K()) {
+					else if (decompressor.IsFinished()) {
 						headerWriter.wx("Content-encoding: gzip\r\n");
 						headerWriter.wx("Content-Length: " + (await ReadLineAsync()).ToString() + "\r\n");
 					}

@@ -160,24 +160,24 @@ namespace CloudStorage2
 			// A tunnel proxy from credentials takes precedence. The ProxyManager settings are
 			// consulted only when that produced no proxy.
 			bool proxyConfigured = false;
-			if (this.credentials.H())
+			if (this.credentials.GetAutoDetect())
 			{
 				((WebRequest)request).Proxy = WebProxy.GetDefaultProxy();
 				proxyConfigured = true;
 			}
 			else
 			{
-				switch (this.credentials.Q())
+				switch (this.credentials.GetFirewallType())
 				{
 				case 1:
 				case 4:
 				case 5:
-					((WebRequest)request).Proxy = new WebProxy(this.credentials.W(), this.credentials.G());
+					((WebRequest)request).Proxy = new WebProxy(this.credentials.GetHost(), this.credentials.GetPort());
 					proxyConfigured = true;
-					if (this.credentials.J() != null && this.credentials.J().Length > 0)
+					if (this.credentials.GetUser() != null && this.credentials.GetUser().Length > 0)
 					{
 						((WebRequest)request).Proxy.Credentials = 
-							new NetworkCredential(this.credentials.J(), this.credentials.M());
+							new NetworkCredential(this.credentials.GetUser(), this.credentials.GetPassword());
 					}
 					else
 					{
@@ -195,17 +195,17 @@ namespace CloudStorage2
 			}
 			if (!proxyConfigured)
 			{
-				if (this.ProxyManager.H())
+				if (this.ProxyManager.IsPreAuthenticated())
 				{
 					((WebRequest)request).Proxy = WebProxy.GetDefaultProxy();
 				}
-				else if (!StringUtil.tt(this.ProxyManager.t()))
+				else if (!StringUtil.tt(this.ProxyManager.GetHost()))
 				{
-					((WebRequest)request).Proxy = new WebProxy(this.ProxyManager.t(), this.ProxyManager.E());
-					if (!StringUtil.tt(this.ProxyManager.f()))
+					((WebRequest)request).Proxy = new WebProxy(this.ProxyManager.GetHost(), this.ProxyManager.GetPort());
+					if (!StringUtil.tt(this.ProxyManager.GetUserName()))
 					{
 						((WebRequest)request).Proxy.Credentials = 
-							new NetworkCredential(this.ProxyManager.f(), this.ProxyManager.o());
+							new NetworkCredential(this.ProxyManager.GetUserName(), this.ProxyManager.GetPassword());
 					}
 					else
 					{
@@ -252,7 +252,7 @@ namespace CloudStorage2
 					Stream source = null;
 					bool closeSource = false;
 					string sourceName = "";
-					if (this.decompressor.K())
+					if (this.decompressor.IsFinished())
 					{
 						source = (Stream)await this.ReadResponseAsync();
 						closeSource = true;
@@ -280,16 +280,16 @@ namespace CloudStorage2
 						// The expected upload size is the in-memory body plus the source stream
 						// length. Start/end transfer events fire only when that total is non-zero
 						// or the transfer is chunked.
-						this.goh[0].X = 0L;
+						this.goh[0].Total = 0L;
 						if (this.bodyBytes != null)
 						{
-							this.goh[0].X += this.bodyBytes.Length;
+							this.goh[0].Total += this.bodyBytes.Length;
 						}
 						if (source != null)
 						{
-							this.goh[0].X += source.Length;
+							this.goh[0].Total += source.Length;
 						}
-						if (this.goh[0].X > 0 || this.isChunked)
+						if (this.goh[0].Total > 0 || this.isChunked)
 						{
 							this.FireStartTransfer(0);
 						}
@@ -356,7 +356,7 @@ namespace CloudStorage2
 							}
 						}
 					}
-					if (this.goh[0].X > 0 || this.isChunked)
+					if (this.goh[0].Total > 0 || this.isChunked)
 					{
 						this.FireEndTransfer(0);
 					}
@@ -437,7 +437,7 @@ namespace CloudStorage2
 					for (int i = 0; i < values.Length; i++)
 					{
 						string value = values[i];
-						this.headersOut.P(StringUtil.oI(key + ": " + value + "\r\n", this.settings.Q()));
+						this.headersOut.P(StringUtil.oI(key + ": " + value + "\r\n", this.settings.GetCharset()));
 						this.ProcessResponseHeader(key, value);
 					}
 				}

@@ -13,7 +13,7 @@ namespace CloudStorage2 {
         /// <param name="url">The URL to request.</param>
         /// <param name="sendBody">Whether to include the request body.</param>
 		internal async Task ReceiveResponseAsync(string url, bool sendBody) {
-			goh[1].X = 0L;
+			goh[1].Total = 0L;
 			UserAgent = "";
 			realm = "";
 			domain = "";
@@ -49,7 +49,7 @@ namespace CloudStorage2 {
 			}
 
 			string requestHeaders = await DownloadStringAsync(url);
-			ResponseBody = settings.M(requestHeaders);
+			ResponseBody = settings.EncodeBytes(requestHeaders);
 			LogDebug("Sending Headers", "Info");
 			if (logLevel >= 3) {
 				requestHeaders = MaskCredentials(requestHeaders);
@@ -64,7 +64,7 @@ namespace CloudStorage2 {
 
 					long uploadSize = 0L;
 					if (sendBody && NeedsAuthentication()) {
-						if (decompressor.K()) {
+						if (decompressor.IsFinished()) {
 							if (!allowAutoRedirect) {
 								uploadSize = await ReadLineAsync();
 							}
@@ -77,7 +77,7 @@ namespace CloudStorage2 {
 					// marked by the terminating chunk rather than by a length.
 					if (uploadSize > 0L || (allowAutoRedirect && requestHeaders.Contains("Transfer-Encoding: chunked"))) {
 						LogDetail("Upload Size: " + uploadSize.ToString(), "Info");
-						goh[0].X = uploadSize;
+						goh[0].Total = uploadSize;
 						base.A = 0L;
 						// Transfer events fire only when no redirect location is pending, unless
 						// the request is chunked.
@@ -88,7 +88,7 @@ namespace CloudStorage2 {
 						// A compressed body is read back through the decompressor and sent as one
 						// stream; post data, upload stream and attached file are skipped on this
 						// path.
-						if (decompressor.K()) {
+						if (decompressor.IsFinished()) {
 							ContentStream compressed = await ReadResponseAsync();
 							// The upload stream is closed and released only when it is absent or
 							// bvt is set, so a caller-owned stream stays open for reuse.

@@ -11,7 +11,7 @@ namespace CloudStorage2
 
 			if (httpVersion.Equals("2.0") && localAddress.Equals("2.0"))
 			{
-				await responseCache.E(Buffer, ByteCount, CloseSource);
+				await responseCache.SendHeadersAsync(Buffer, ByteCount, CloseSource);
 				return;
 			}
 
@@ -21,7 +21,7 @@ namespace CloudStorage2
 				case 1: // response headers
 					if (ByteCount > 0)
 					{
-						headersOut.W(Buffer, 0, ByteCount).M(CryptoProviderBase.crLfBytes);
+						headersOut.W(Buffer, 0, ByteCount); headersOut.M(CryptoProviderBase.crLfBytes);
 
 						string Line = StringUtil.t(Buffer, 0, ByteCount);
 						string HeaderName = HeaderParser.GetName(Line);
@@ -188,7 +188,7 @@ namespace CloudStorage2
 						//last chunk received, grab terminal headers
 						if (ByteCount > 0)
 						{
-							headersOut.W(Buffer, 0, ByteCount).M(CryptoProviderBase.crLfBytes);
+							headersOut.W(Buffer, 0, ByteCount); headersOut.M(CryptoProviderBase.crLfBytes);
 
 							string TrailerLine = StringUtil.t(Buffer, 0, ByteCount);
 							string TrailerName = HeaderParser.GetName(TrailerLine);
@@ -244,20 +244,20 @@ namespace CloudStorage2
 							// replaces Buffer and ByteCount.
 							int ChunkWritten = length;
 
-							if (decompressor.Q() != null) //Decompress
+							if (decompressor.GetEncoding() != null) //Decompress
 							{
-								if (!decompressor.y(Buffer, 0, ByteCount))
+								if (!decompressor.DecodeInput(Buffer, 0, ByteCount))
 								{
 									await FinishRequestAsync();
 									break;
 								}
 
-								Buffer = decompressor.C();
-								ByteCount = decompressor.D();
+								Buffer = decompressor.GetOutput();
+								ByteCount = decompressor.GetOutputLength();
 
 								if (!fT && !(Buffer.Length == ByteCount))
 								{
-									Buffer = decompressor.v();
+									Buffer = decompressor.ReadOutput();
 								}
 							}
 
@@ -351,7 +351,7 @@ namespace CloudStorage2
 				string HeaderName = (string) ((ObjectList2) Input)[0];
 				string HeaderValue = (string) ((ObjectList2) Input)[1];
 				byte[] HeaderBytes = StringUtil.fh(HeaderName + ":" + HeaderValue);
-				headersOut.P(HeaderBytes).M(CryptoProviderBase.crLfBytes);
+				headersOut.P(HeaderBytes); headersOut.M(CryptoProviderBase.crLfBytes);
 				if (!(logLevel < 3))
 				{
 					LogDebug(StringUtil.fR(HeaderBytes), "ResponseHeaders");
@@ -413,14 +413,14 @@ namespace CloudStorage2
 				{
 					int BodyLength = BodyBytes.Length;
 					int BodyCount = BodyBytes.Length;
-					if (decompressor.Q() != null) //Decompress
+					if (decompressor.GetEncoding() != null) //Decompress
 					{
-						decompressor.y(BodyBytes, 0, BodyBytes.Length);
-						BodyBytes = decompressor.C();
-						BodyCount = decompressor.D();
+						decompressor.DecodeInput(BodyBytes, 0, BodyBytes.Length);
+						BodyBytes = decompressor.GetOutput();
+						BodyCount = decompressor.GetOutputLength();
 						if (!fT && !(BodyBytes.Length == BodyCount))
 						{
-							BodyBytes = decompressor.v();
+							BodyBytes = decompressor.ReadOutput();
 						}
 					}
 
@@ -432,7 +432,7 @@ namespace CloudStorage2
 					bytesReceived2 += BodyLength;
 					// When decompression produced output, the decompressed count is recorded;
 					// otherwise the raw count is.
-					bytesReceived += (decompressor.Q() != null && BodyCount > 0) ? BodyCount : BodyLength;
+					bytesReceived += (decompressor.GetEncoding() != null && BodyCount > 0) ? BodyCount : BodyLength;
 
 					if (BufferOffset == 1) // memory
 					{
@@ -570,8 +570,8 @@ namespace CloudStorage2
 		private async Task<ContentStream> GetPostData()
 		{
 			// The compressed post data is built only once; later calls reuse the result from
-			// decompressor.f().
-			if (decompressor.f() == null)
+			// decompressor.GetResultStream().
+			if (decompressor.GetResultStream() == null)
 			{
 				try
 				{
@@ -581,13 +581,13 @@ namespace CloudStorage2
 					if (Stream == null && !StringUtil.tt(goe))
 					{
 						// no stream supplied, use our internal source stream with the compressor.
-						Stream = new StreamAdapter3(new FileChunkReader(goe));
+						Stream = new FileChunkReader(goe);
 						OwnsStream = true;
 					}
 
 					try
 					{
-						await decompressor.R(bodyBytes, Stream, allowAutoRedirect);
+						await decompressor.CompressAsync(bodyBytes, Stream, allowAutoRedirect);
 					}
 					finally
 					{
@@ -614,7 +614,7 @@ namespace CloudStorage2
 				}
 			}
 
-			return decompressor.f();
+			return decompressor.GetResultStream();
 		}
 	}
 }

@@ -80,10 +80,10 @@ namespace CloudStorage2
 			string token = StringUtil.BytesToString(StringUtil.EncodeBase64(BuildNegotiateToken(client.GetTicket()), false));
 			string messageId = StringUtil.NewGuid();
 			string contextId = StringUtil.NewGuid();
-			SetBody(settings.GetBytes(BuildIssueRequest(messageId, contextId, token)));
+			SetBody(settings.EncodeBytes(BuildIssueRequest(messageId, contextId, token)));
 			await DrainResponseAsync(2);
 
-			string responseText = settings.GetString(GetOutputBytes());
+			string responseText = settings.ToText(GetOutputBytes());
 			await parser.AppendTextAsync(responseText);
 			parser.ValidateXPath(TokenResponsePath + "/BinaryExchange");
 			byte[] replyBytes = StringUtil.FromBase64(parser.GetNodeValue());
@@ -97,37 +97,37 @@ namespace CloudStorage2
 
 		private async Task<string> IssueNtlmTokenAsync()
 		{
-			NtlmAuthenticator authenticator = new NtlmAuthenticator(false, false, false);
+			NtlmAuthenticator2 authenticator = new NtlmAuthenticator2(false, false, false);
 			// Sealing is requested because the issued key in the final response is unsealed with
 			// this same authenticator.
-			authenticator.SetSessionKeyRequested(RequiresSessionKey());
-			authenticator.SetRequestSealing(true);
+			authenticator.SetNtlmV2Enabled(RequiresSessionKey());
+			authenticator.SetSignAndSealRequested(true);
 			XmlPushParser parser = new XmlPushParser(null, syncObject);
 			parser.SetBuildDom(true);
 
 			// The first token is built with an empty challenge, which makes it the negotiate
 			// message. The second call passes the server's challenge.
-			string negotiateToken = StringUtil.ToBase64String(authenticator.GetAuthenticationToken("NTLM", acceptLanguage, "", acceptHeader, "", CryptoProviderBase.emptyBytes, null));
+			string negotiateToken = StringUtil.ToBase64String(authenticator.GenerateAuthToken("NTLM", acceptLanguage, "", acceptHeader, "", CryptoProviderBase.emptyBytes, null));
 			string messageId = StringUtil.NewGuid();
 			string contextId = StringUtil.NewGuid();
-			SetBody(settings.GetBytes(BuildIssueRequest(messageId, contextId, negotiateToken)));
+			SetBody(settings.EncodeBytes(BuildIssueRequest(messageId, contextId, negotiateToken)));
 			await DrainResponseAsync(2);
 
-			string challengeText = settings.GetString(GetOutputBytes());
+			string challengeText = settings.ToText(GetOutputBytes());
 			await parser.AppendTextAsync(challengeText);
 			parser.ValidateXPath("/Envelope/Body/RequestSecurityTokenResponse/BinaryExchange");
 			byte[] challengeBytes = StringUtil.FromBase64(parser.GetNodeValue());
-			string authenticateToken = StringUtil.ToBase64String(authenticator.GetAuthenticationToken("NTLM", acceptLanguage, "", acceptHeader, "", challengeBytes, null));
+			string authenticateToken = StringUtil.ToBase64String(authenticator.GenerateAuthToken("NTLM", acceptLanguage, "", acceptHeader, "", challengeBytes, null));
 			messageId = StringUtil.NewGuid();
 			// The second leg reuses contextId so the service can tie this authenticate message to
 			// the negotiation it started. Only the MessageID is new.
 			string body = "<t:RequestSecurityTokenResponse Context=\"uuid-" + contextId + "-1\" xmlns:t=\"http://schemas.xmlsoap.org/ws/2005/02/trust\"  xmlns:u=\"http://docs.oasis-open.org/wss/2004/01/oasis-200401-wss-wssecurity-utility-1.0.xsd\">"
 				+ "      <t:BinaryExchange ValueType=\"http://schemas.xmlsoap.org/ws/2005/02/trust/spnego\" EncodingType=\"http://docs.oasis-open.org/wss/2004/01/oasis-200401-wss-soap-message-security-1.0#Base64Binary\">" + authenticateToken + "</t:BinaryExchange>"
 				+ "    </t:RequestSecurityTokenResponse>";
-			SetBody(settings.GetBytes(BuildTrustEnvelope("http://schemas.xmlsoap.org/ws/2005/02/trust/RSTR/Issue", messageId, body)));
+			SetBody(settings.EncodeBytes(BuildTrustEnvelope("http://schemas.xmlsoap.org/ws/2005/02/trust/RSTR/Issue", messageId, body)));
 			await DrainResponseAsync(2);
 
-			string responseText = settings.GetString(GetOutputBytes());
+			string responseText = settings.ToText(GetOutputBytes());
 			// The parser still holds the challenge document, so it is reset before the final
 			// response is parsed into it.
 			parser.ResetParser();

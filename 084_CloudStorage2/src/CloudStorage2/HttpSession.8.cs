@@ -47,7 +47,7 @@ internal partial class HttpSession : HttpClientBase
    else if (Options.n("AuthorizationString"))
    { if (Options.t())
      { TaskHelper.n(ApplyAuthenticationAsync(false));
-       return GetPostData();
+       return GetAuthorizationString();
      }
      SetPostData(Options.y());
    }
@@ -90,43 +90,43 @@ internal partial class HttpSession : HttpClientBase
    }
    else if (Options.n("ProxyAuthScheme"))
    { if (Options.t())
-       return ProxyManager.G().ToString();
-     ProxyManager.Q(Options.D());
+       return ProxyManager.GetScheme().ToString();
+     ProxyManager.SetScheme(Options.D());
    }
    else if (Options.n("ProxyAuthorization"))
    { if (Options.t())
-       return ProxyManager.D();
-     ProxyManager.t(Options.y());
+       return ProxyManager.GetHeader();
+     ProxyManager.SetProprietaryHeader(Options.y());
    }
    else if (Options.n("ProxyPassword"))
    { if (Options.t())
-       return ProxyManager.o();
-     ProxyManager.J(Options.y());
+       return ProxyManager.GetPassword();
+     ProxyManager.SetPassword(Options.y());
    }
    else if (Options.n("ProxyUser"))
    { if (Options.t())
-       return ProxyManager.f();
-     ProxyManager.D(Options.y());
+       return ProxyManager.GetUserName();
+     ProxyManager.SetUserName(Options.y());
    }
    else if (Options.n("ProxyServer"))
    { if (Options.t())
-       return ProxyManager.t();
-     ProxyManager.y(Options.y());
+       return ProxyManager.GetHost();
+     ProxyManager.SetHost(Options.y());
    }
    else if (Options.n("ProxyPort"))
    { if (Options.t())
-       return ProxyManager.E().ToString();
-     ProxyManager.P(Options.D());
+       return ProxyManager.GetPort().ToString();
+     ProxyManager.SetPort(Options.D());
    }
    else if (Options.n("ProxySSL"))
    { if (Options.t())
-       return ProxyManager.l().ToString();
-     ProxyManager.R(Options.D());
+       return ProxyManager.GetMode().ToString();
+     ProxyManager.SetMode(Options.D());
    }
    else if (Options.n("ProxyKerberosSPN"))
    { if (Options.t())
-       return ProxyManager.b();
-     ProxyManager.W(Options.y());
+       return ProxyManager.GetChallenge();
+     ProxyManager.SetChallenge(Options.y());
    }
    else if (Options.n("IfModifiedSince"))
    { if (Options.t())
@@ -224,7 +224,7 @@ internal partial class HttpSession : HttpClientBase
    { if (Options.t())
        return maxBufferSize.ToString();
      maxBufferSize = Options.D();
-     responseCache.Q(maxBufferSize);
+     responseCache.SetMaxFrameSize(maxBufferSize);
    }
    else if (Options.n("AllowIdenticalRedirectURL"))
    { if (Options.t())
@@ -270,8 +270,8 @@ internal partial class HttpSession : HttpClientBase
    }
    else if (Options.n("HTTP2HeadersWithoutIndexing"))
    { if (Options.t())
-       return responseCache.X();
-     responseCache.J(Options.y());
+       return responseCache.GetAuthority();
+     responseCache.SetAuthority(Options.y());
    }
    else if (Options.n("UseInternalKerberos"))
    { if (Options.t())
@@ -388,13 +388,13 @@ internal partial class HttpSession : HttpClientBase
    }
    else if (Options.n("UsePlatformDeflate"))
    { if (Options.t())
-       return decompressor.G().ToString();
-     decompressor.S(Options.R());
+       return decompressor.GetInflateMode().ToString();
+     decompressor.SetInflateMode(Options.R());
    }
    else if (Options.n("CompressHTTPRequest"))
    { if (Options.t())
-       return decompressor.K().ToString();
-     decompressor.E(Options.R());
+       return decompressor.IsFinished().ToString();
+     decompressor.SetFinished(Options.R());
    }
    else if (Options.n("CalculateAuthorization"))
    { if (Options.t())
@@ -407,8 +407,8 @@ internal partial class HttpSession : HttpClientBase
    }
    else if (Options.n("HTTP2LocalWindowSize"))
    { if (Options.t())
-       return responseCache.b().ToString();
-     responseCache.M(Options.D());
+       return responseCache.GetInitialWindowSize().ToString();
+     responseCache.SetInitialWindowSize(Options.D());
    }
    else if (Options.n("ReuseDigest"))
    { if (Options.t())
@@ -417,8 +417,8 @@ internal partial class HttpSession : HttpClientBase
    }
    else if (Options.n("HTTP2KeepaliveInterval"))
    { if (Options.t())
-       return responseCache.Q().ToString();
-     responseCache.W(Options.D());
+       return responseCache.GetTimeoutSeconds().ToString();
+     responseCache.SetTimeoutSeconds(Options.D());
    }
    else if (Options.n("FallBackToHttpProxy"))
    { if (Options.t())

@@ -23,13 +23,13 @@ namespace CloudStorage2
         private async Task SendAsync(int a, string b)
         {
             if (this.eventSink != null)
-                this.eventSink.o(a, b);
+                this.eventSink.FireConnected(a, b);
         }   
         
         private async Task LogAsync(int a, string b)
         {
             if (this.eventSink != null)
-                this.eventSink.V(a, b);
+                this.eventSink.FireDisconnected(a, b);
         }
     }
 }

@@ -7,10 +7,10 @@ namespace CloudStorage2 {
 		#region Authentication parse
 		protected internal string ParseStatusCode(string ae) {
 			try {
-				HttpStatusLineParser bd = new HttpStatusLineParser(ae);
+				StringTokenizer bd = new StringTokenizer(ae);
 				// skip statusline
-				bd.X();
-				return bd.X(); // status element
+				bd.J();
+				return bd.J(); // status element
 			} catch (System.Exception) {
 				string bf = "HTTP protocol error. Cannot parse status line";
 				if (ae != null) {
@@ -23,10 +23,10 @@ namespace CloudStorage2 {
 
 		protected internal string ReadStatusText(string ae) {
 			try {
-				HttpStatusLineParser bd = new HttpStatusLineParser(ae);
+				StringTokenizer bd = new StringTokenizer(ae);
 				// skip statusline
-				bd.X();
-				string bf = bd.X();
+				bd.J();
+				string bf = bd.J();
 				// Returns the text after the status code and the single space that follows it. For
 				// "HTTP/1.1 404 Not Found" that is "Not Found". On any parse failure an empty
 				// string comes back instead of an exception, so callers can always append the
@@ -150,10 +150,10 @@ namespace CloudStorage2 {
 				// empty credentialToken means this is the first round of the handshake.
 				if (ai.StartsWith("ntlm", System.StringComparison.Ordinal) || ai.StartsWith("negotiate", System.StringComparison.Ordinal)) {
 					// strip off the keys (response is directly after authentication request)
-					HttpStatusLineParser bd = new HttpStatusLineParser(ae);
-					authScheme = bd.X();
-					if (bd.l()) {
-						credentialToken = bd.X();
+					StringTokenizer bd = new StringTokenizer(ae);
+					authScheme = bd.J();
+					if (bd.a()) {
+						credentialToken = bd.J();
 					} else {
 						credentialToken = "";
 					}
@@ -190,7 +190,7 @@ namespace CloudStorage2 {
 					ParseChallengeToken(realm);
 				} else if ((gog == 7 || gog == 1) && bn.IndexOf("digest", System.StringComparison.Ordinal) > -1) {
 					realm = ai;
-					digestAuth.S(realm);
+					digestAuth.ParseChallenge(realm);
 				} else if ((gog == 7 || gog == 4) && bn.IndexOf("ntlm", System.StringComparison.Ordinal) > -1) {
 					realm = ai;
 					ParseChallengeToken(realm);
@@ -213,7 +213,7 @@ namespace CloudStorage2 {
 					ParseChallengeToken(domain);
 				} else if ((ca == 6 || ca == 1) && cb.IndexOf("digest", System.StringComparison.Ordinal) > -1) {
 					domain = ai;
-					proxyDigestAuth.S(domain);
+					proxyDigestAuth.ParseChallenge(domain);
 				} else if ((ca == 6 || ca == 4) && (cb.IndexOf("ntlm", System.StringComparison.Ordinal) > -1 || cb.IndexOf("negotiate", System.StringComparison.Ordinal) > -1)) {
 					domain = ai;
 					ParseChallengeToken(domain);
@@ -228,7 +228,7 @@ namespace CloudStorage2 {
 			} else if (ae.StartsWith("content-length", System.StringComparison.Ordinal) && bodyMode == 0) {
 				try {
 					bytesSent = ParseNumber(ai.Trim(), 10);
-					goh[1].X = bytesSent;
+					goh[1].Total = bytesSent;
 					bodyMode = 1;
 				} catch (CodecException cl) {
 					ReportError(cl);
@@ -288,8 +288,8 @@ namespace CloudStorage2 {
 			base.w = goe = UserAgent = cacheControl = proxyAuthorization = "";
 			acceptEncoding2 = acceptLanguage2 = accept = responseText = "";
 			contentType = method = lastHost = proxyAddress = "";
-			digestAuth.a();
-			proxyDigestAuth.a();
+			digestAuth.Reset();
+			proxyDigestAuth.Reset();
 			// NTLM and Negotiate (4, 5) need several round trips, so this flag is set again from
 			// the scheme rather than simply cleared.
 			followRedirects = gog == 4 || gog == 5;
@@ -375,7 +375,7 @@ namespace CloudStorage2 {
 							} else if (authorizationHeader.Length == 0 || credentialToken.Length != 0) {
 								// A header that already holds an NTLM token is not sent again.
 								// This stops an endless challenge loop.
-								if (!NtlmAuthenticator.IsNtlmToken(authorizationHeader)) {
+								if (!NtlmAuthenticator2.IsAuthenticateMessage(authorizationHeader)) {
 									SetPostData(null);
 									ai = true;
 									ae[0] = false;
@@ -463,8 +463,8 @@ namespace CloudStorage2 {
 				if (bb[0] != 0) {
 					port = bb[0];
 				}
-				if (bo || !reuseConnection) digestAuth.a(); // clear any Digest nonce count from previous domain
-				proxyDigestAuth.a();
+				if (bo || !reuseConnection) digestAuth.Reset(); // clear any Digest nonce count from previous domain
+				proxyDigestAuth.Reset();
 				hostName = bd[0];
 				SetPath(bf[0]);
 				port = bb[0];
@@ -603,7 +603,7 @@ namespace CloudStorage2 {
 					if (ProxyManager.GetUserName().Length != 0 || ProxyManager.GetPassword().Length != 0) {
 						ae = ProxyManager.GetSchemeName();
 						LogDetail("Proxy AuthScheme: " + ae, "Info");
-						ProxyManager.AuthorizationHeader = "Basic " + StringUtil.Q(1, ProxyManager.GetUserName() + ":" + ProxyManager.GetPassword());
+						ProxyManager.AuthorizationHeader = "Basic " + Convert.ToBase64String(StringUtil.GetBytes(ProxyManager.GetUserName() + ":" + ProxyManager.GetPassword()));
 					}
 					break;
 				case 1: // Digest
@@ -611,9 +611,9 @@ namespace CloudStorage2 {
 					if ((ProxyManager.GetUserName().Length != 0 || ProxyManager.GetPassword().Length != 0) && domain.Length > 0) {
 						ae = ProxyManager.GetSchemeName();
 						LogDetail("Proxy AuthScheme: " + ae, "Info");
-						proxyDigestAuth.o(ProxyManager.GetUserName(), ProxyManager.GetPassword());
-						proxyDigestAuth.t(hostKey, GetLastHost(), GetBody());
-						ProxyManager.AuthorizationHeader = proxyDigestAuth.f();
+						proxyDigestAuth.SetCredentials(ProxyManager.GetUserName(), ProxyManager.GetPassword());
+						proxyDigestAuth.SetRequest(hostKey, GetLastHost(), GetBody());
+						ProxyManager.AuthorizationHeader = proxyDigestAuth.BuildAuthorizationHeader();
 					}
 					break;
 				case 4: // NTLM
@@ -928,7 +928,7 @@ namespace CloudStorage2 {
 			if (Object.ReferenceEquals(eventSink, null)) {
 				return;
 			}
-			eventSink.v(ae, ai, bb);
+			eventSink.FireConnectionStatus(ae, ai, bb);
 		} // NotifyProgress
 		#endregion
 	} // HttpSession

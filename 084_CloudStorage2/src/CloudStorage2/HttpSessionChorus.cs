@@ -72,7 +72,7 @@ namespace CloudStorage2
                     headerText = (headerText + ((string)(requestHeaders[index]) + (": " + ((string)(requestHeaders[(index + 1)])) + "\r\n")));
                 }
 
-                ResponseBody = settings.GetBytes(headerText);
+                ResponseBody = settings.EncodeBytes(headerText);
                 LogDebug("Sending Headers", "Info");
                 if ((logLevel >= 3))
                 {
@@ -91,7 +91,7 @@ namespace CloudStorage2
                 if (sendsBody)
                 {
                     LogDetail(("Upload Size: " + uploadSize.ToString()), "Info");
-                    transferProgress[0].TotalBytes = uploadSize;
+                    goh[0].Total = uploadSize;
                     bytesTransferred = 0;
                     if (((redirectLocation.Length == 0) || isChunked))
                         FireStartTransfer(0);
@@ -115,7 +115,7 @@ namespace CloudStorage2
                     {
                         try
                         {
-                            await http3Session.SendStreamAsync(streamId, new StreamAdapter3(new FileChunkReader(attachedFile)), true);
+                            await http3Session.SendStreamAsync(streamId, new FileChunkReader(attachedFile), true);
                         }
                         catch (IOException fileError)
                         {
@@ -249,14 +249,14 @@ namespace CloudStorage2
                 LogDetail("Sending Body", "Info");
                 // Blocks match the cache's chunk size, so each read maps onto one WriteChunkAsync
                 // call.
-                buffer = new byte[responseCache.GetChunkSize()];
+                buffer = new byte[responseCache.GetMaxFrameSize()];
                 while ((count = await source.ReadChunkAsync(buffer, 0, buffer.Length)) > 0)
                 {
                     if ((logLevel >= 3))
                     {
                         LogDebug(StringUtil.FormatLogText(StringUtil.EncodeBytes(8, buffer, 0, count, true)), "RequestBody");
                     }
-                    await responseCache.WriteChunkAsync(buffer, 0, count, false);
+                    await responseCache.SendDataAsync(buffer, 0, count, false);
                 }
 
                 buffer = null;
@@ -282,7 +282,7 @@ namespace CloudStorage2
         {
             try
             {
-                transferMonitor.SetActive(true);
+                ((ITimeoutSettings)this).G();
                 // ChunkSize drives the response state. At 0 the code reads a status line, at 1 it
                 // processes headers, at 2 it handles an unparseable response, and 3 counts as
                 // complete.
@@ -379,7 +379,7 @@ namespace CloudStorage2
             finally
             {
                 await ProcessPendingAsync(false);
-                transferMonitor.SetActive(false);
+                ((ITimeoutSettings)this).b();
                 // The code stays -1 when UserAgent holds no parseable status, so neither 401 nor
                 // 407 matches.
                 int responseCode = -1;

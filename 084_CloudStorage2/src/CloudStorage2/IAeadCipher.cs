@@ -8,7 +8,7 @@ namespace CloudStorage2
 	/// legal sizes (ous); the subclass creates its transforms in CreateEncryptorCore and
 	/// CreateDecryptorCore.
 	/// </summary>
-	internal abstract class IAeadCipher : SymmetricAlgorithm
+	internal abstract partial class IAeadCipher : SymmetricAlgorithm
 	{
 		/// <summary>The legal tag sizes in bits.</summary>
 		protected KeySizes[] ous = new KeySizes[] { new KeySizes(96, 128, 8) };

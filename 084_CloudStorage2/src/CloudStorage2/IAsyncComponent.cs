@@ -1,7 +1,7 @@
 namespace CloudStorage2
 {
 	/// <summary>The component that owns a blob-storage engine; the engine keeps it to report to.</summary>
-	internal interface IAsyncComponent
+	internal partial interface IAsyncComponent
 	{
 	}
 }

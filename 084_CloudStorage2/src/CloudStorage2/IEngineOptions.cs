@@ -4,7 +4,7 @@ using System.Security.Cryptography;
 using nsoftware.CloudStorage;
 
 namespace CloudStorage2 {
-	internal abstract class IEngineOptions : HttpClientImpl {
+	internal abstract partial class IEngineOptions : HttpClientImpl {
 		protected internal bool accumulatePages = true;
 		private bool allowTransferEventOnly = false;
 		protected internal long transferredDataLimit = 0, startByte = 0;
@@ -165,6 +165,24 @@ namespace CloudStorage2 {
 		public void SetStartByte(long m) {
 			startByte = (m < 0L ? 0L : m);
 		}
+		public void u(long m) {
+			SetStartByte(m);
+		}
+		/// <summary>
+		/// Whether the download appends to the local file (a resumed download) or writes it anew.
+		/// </summary>
+		protected internal void b(bool m) {
+			SetLogSslPackets(m);
+		}
+		// The settings under the short names the engines' owners set them by.
+		public void n(int m) { SetEncryptionAlgorithm(m); }
+		public void i(string m) { SetThreadUICulture(m); }
+		public void y(string m) { SetThreadCulture(m); }
+		public void H(string m) { GetStringLength(m); }
+		public void X(bool m) { SetSynchronizeEvents(m); }
+		public void M(TextBuffer2 m) { SetLocalFile(m); }
+		public void E(StreamAdapter m) { SetDownloadStream(m); }
+		public void K(StreamAdapter m) { SetUploadStream(m); }
 		public bool GetError() {
 			return customFlag;
 		}

@@ -1,7 +1,7 @@
 namespace CloudStorage2
 {
 	/// <summary>The component that owns a file-service engine.</summary>
-	internal interface IFileClient
+	internal partial interface IFileClient
 	{
 	}
 }

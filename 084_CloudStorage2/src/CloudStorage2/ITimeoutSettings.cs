@@ -11,7 +11,7 @@ namespace CloudStorage2
 	/// offered to each of the hooks below in turn (a subclass overrides one of them and passes on
 	/// what it does not know to its base), and what none of them knows goes to the base class.
 	/// </summary>
-	internal abstract class ITimeoutSettings : CryptoProviderBase
+	internal abstract partial class ITimeoutSettings : CryptoProviderBase
 	{
 		/// <summary>Timeout of blocking operations in seconds; 0 means operations do not block.</summary>
 		protected internal int boi = 60;

@@ -16,6 +16,15 @@ namespace CloudStorage2
             this.n = global;
         }
 
+        private CloudStorageClient n;
+
+        public new Task DownloadObjectAsync(string RemotePath) { return RemoveDirectoryAsync(RemotePath); }
+        public Task ListDirectoryAsync(string RemotePath, bool Recursive) { return CreateDirectoryTreeAsync(RemotePath, Recursive); }
+        public Task CreateDirectoryAsync(string RemotePath) { return ResolveFolderAsync(RemotePath); }
+        public Task b(string RemotePath) { return DeleteFolderContentsAsync(RemotePath); }
+        public void S(string RemotePath, string NewPath) { RenameFile(RemotePath, NewPath); }
+        public Task RenameAsync(string RemotePath, string Bucket) { return MoveFileAsync(RemotePath, Bucket); }
+
         // *** private methods
         private async Task<bool> FileExists(string Path)
         {
@@ -43,7 +52,7 @@ namespace CloudStorage2
         }
 
         // *** members
-        public async Task CreateDirectoryAsync(string RemotePath)
+        public async Task DeleteFileAsync(string RemotePath)
         {
             TextBuilder3 bucketFile = new TextBuilder3();
             TextBuilder3 remoteFile = new TextBuilder3();

@@ -3,7 +3,7 @@ using System;
 namespace CloudStorage2
 {
 	/// <summary>The metadata fields of one item of a drive listing.</summary>
-	internal sealed class ItemRecord
+	internal sealed partial class ItemRecord
 	{
 		private string author = "";
 		private string banner = "";

@@ -2,7 +2,7 @@ using System;
 
 namespace CloudStorage2
 {
-    internal sealed class JsonStreamConverter : ITimeoutSettings, IAsyncPathEvents
+    internal sealed partial class JsonStreamConverter : ITimeoutSettings, IAsyncPathEvents
     {
         private JsonCursor reader;
         private bool started;

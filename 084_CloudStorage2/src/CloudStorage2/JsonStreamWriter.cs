@@ -4,7 +4,7 @@ using System.Globalization;
 
 namespace CloudStorage2
 {
-	internal sealed class JsonStreamWriter : ExpectSession, IStatusEvents
+	internal sealed partial class JsonStreamWriter : ExpectSession, IStatusEvents
 	{
 		private JsonResponseReader reader;
 

@@ -27,19 +27,19 @@ namespace CloudStorage2 {
 			// family listed here is accepted.
 			string name = hashName.ToLower(CultureInfo.InvariantCulture);
 			if (name.Equals("hmacsha1")) {
-				keyedHash = new HmacSha1(key);
+				keyedHash = new HmacSha1Algorithm(key);
 			} else if (name.Equals("hmacmd5")) {
-				keyedHash = new HmacMd5(key);
+				keyedHash = new HmacMd5Algorithm(key);
 			} else if (name.Equals("hmacsha256")) {
-				keyedHash = new HmacSha256(key);
+				keyedHash = new HmacSha256Algorithm(key);
 			} else if (name.Equals("hmacsha224")) {
-				keyedHash = new HmacSha224(key);
+				keyedHash = new HmacSha224Algorithm(key);
 			} else if (name.Equals("hmacsha384")) {
-				keyedHash = new HmacSha384(key);
+				keyedHash = new HmacSha384Algorithm(key);
 			} else if (name.Equals("hmacsha512")) {
-				keyedHash = new HmacSha512(key);
+				keyedHash = new HmacSha512Algorithm(key);
 			} else if (name.Equals("hmacripemd160")) {
-				keyedHash = new HmacRipeMd160(key);
+				keyedHash = new HmacRipemd160Algorithm(key);
 			} else {
 				throw new CryptographicException("Could not create keyed hash algorithm: \"" + hashName + "\" not supported.");
 			}

@@ -2,6 +2,15 @@ using System.Threading.Tasks;
 
 namespace CloudStorage2 {
 	sealed partial class LinodeStorage : FragmentSession {
+		private CloudStorageClient Options;
+
+		public new Task DownloadObjectAsync ( string path ) { return RemoveFolder ( path ); }
+		public Task ListDirectoryAsync ( string path , bool recursive ) { return OpenFolder ( path , recursive ); }
+		public Task CreateDirectoryAsync ( string path ) { return DeleteFile ( path ); }
+		public Task J ( string path ) { return DeleteFolderTree ( path ); }
+		public void n ( string path , string newName ) { RenameFile ( path , newName ); }
+		public Task RenameAsync ( string sourcePath , string targetPath ) { return CopyFile ( sourcePath , targetPath ); }
+
 		public LinodeStorage ( object owner , object context , CloudStorageClient client ) : base ( owner , context ) {
 			Options = client;
 		}

@@ -29,7 +29,7 @@ namespace CloudStorage2
 				{
 					this.LastAckElicitingTime = sent.SendTime;
 				}
-				this.sendManager.hul.gX(sent);
+				this.sendManager.hul.UpdateCongestionWindow(sent);
 			}
 		}
 
@@ -53,13 +53,13 @@ namespace CloudStorage2
 				int ackDelay = 0;
 				if (last.IsProbe())
 				{
-					long decodedDelay = AckFrame2.DecodeAckDelay(ack.AckDelay, this.sendManager.hul.b());
-					ackDelay = (int)Math.Min(decodedDelay, (long)this.sendManager.hul.te().L);
+					long decodedDelay = AckFrame2.DecodeAckDelay(ack.AckDelay, this.sendManager.hul.GetStreamCountLimit());
+					ackDelay = (int)Math.Min(decodedDelay, (long)this.sendManager.hul.GetPeerTransportParams().MaxAckDelay);
 				}
-				this.sendManager.Rtt.H((int)(receiveTime - last.SendTime), ackDelay);
-				if (this.sendManager.hul.tt())
+				this.sendManager.Rtt.UpdateRtt((int)(receiveTime - last.SendTime), ackDelay);
+				if (this.sendManager.hul.IsRttLogEnabled())
 				{
-					this.sendManager.hul.X(this.sendManager.Rtt.ToString());
+					this.sendManager.hul.LogDebug(this.sendManager.Rtt.ToString());
 				}
 			}
 			// Loss detection runs after LargestAcked is updated so the packet threshold uses the
@@ -67,9 +67,9 @@ namespace CloudStorage2
 			ObjectList2 lost = this.DetectLostPackets();
 			if (lost.Count > 0)
 			{
-				this.sendManager.hul.gv(lost);
+				this.sendManager.hul.HandleLostPackets(lost);
 			}
-			this.sendManager.hul.gb(acked);
+			this.sendManager.hul.ProcessAckPackets(acked);
 			this.LogPackets("On receive ACK", acked, lost);
 			return acked.Count > 0;
 		}
@@ -79,7 +79,7 @@ namespace CloudStorage2
 			DoublyLinkedList.ListNode node = this.SentPackets.GetHead();
 			while (node != null)
 			{
-				SentPacket2 sent = (SentPacket2)node.D;
+				SentPacket2 sent = (SentPacket2)node.value;
 				if (!sent.AckEliciting)
 				{
 					node = node.next;
@@ -105,7 +105,7 @@ namespace CloudStorage2
 			{
 				return this.ackedPackets;
 			}
-			SentPacket2 sent = (SentPacket2)node.D;
+			SentPacket2 sent = (SentPacket2)node.value;
 			int num = ack.AckRanges.Length - 2;
 			while (node != null && num >= 0)
 			{
@@ -122,7 +122,7 @@ namespace CloudStorage2
 						node = node.next;
 						if (node != null)
 						{
-							sent = (SentPacket2)node.D;
+							sent = (SentPacket2)node.value;
 						}
 					}
 					this.SentPackets.ReplaceNode(first, lastNode);
@@ -141,7 +141,7 @@ namespace CloudStorage2
 							node = node.next;
 							if (node != null)
 							{
-								sent = (SentPacket2)node.D;
+								sent = (SentPacket2)node.value;
 							}
 						}
 					}
@@ -156,14 +156,14 @@ namespace CloudStorage2
 			this.LossTime3 = 0L;
 			// The loss delay is 1.125 times the larger of the two RTT values, and at least 1; for
 			// example an RTT of 100 gives 112.
-			long num = (long)(LossDetector2.TimeThreshold * Math.Max(this.sendManager.Rtt.l(), this.sendManager.Rtt.v()));
+			long num = (long)(LossDetector2.TimeThreshold * Math.Max(this.sendManager.Rtt.GetLatestRtt(), this.sendManager.Rtt.GetSmoothedRtt()));
 			num = Math.Max(num, 1L);
 			long num2 = Clock.o() - num;
 			DoublyLinkedList.ListNode node = this.SentPackets.GetHead();
 			while (node != null)
 			{
 				DoublyLinkedList.ListNode current = node;
-				SentPacket2 sent = (SentPacket2)current.D;
+				SentPacket2 sent = (SentPacket2)current.value;
 				node = node.next;
 				// Packets above the largest acknowledged number are never declared lost.
 				if (sent.PacketNumber > this.LargestAcked)
@@ -178,14 +178,14 @@ namespace CloudStorage2
 					this.lostPackets.Add(sent);
 					if (sent.SendTime <= num2)
 					{
-						if (this.sendManager.hul.tN())
+						if (this.sendManager.hul.IsLossLogEnabled())
 						{
 							this.sendManager.LogMessage("Packet lost detected: PktNum(" + sent.PacketNumber.ToString() + "), Reason: Time threshold exceed. SendTime(" + sent.SendTime.ToString() + "), LossTime(" + num2.ToString() + ")");
 						}
 					}
 					else
 					{
-						if (this.sendManager.hul.tN())
+						if (this.sendManager.hul.IsLossLogEnabled())
 						{
 							this.sendManager.LogMessage("Packet lost detected: PktNum(" + sent.PacketNumber.ToString() + "), Reason: Packet threshold exceed. CurrentAckedPacketNum(" + this.LargestAcked.ToString() + ")");
 						}
@@ -225,7 +225,7 @@ namespace CloudStorage2
 			{
 				DoublyLinkedList.ListNode current = node;
 				node = node.next;
-				SentPacket2 sent = (SentPacket2)current.D;
+				SentPacket2 sent = (SentPacket2)current.value;
 				ObjectList2 frames = sent.GetPacket().GetFrames();
 				for (int i = 0; i < frames.Count; i++)
 				{
@@ -260,7 +260,7 @@ namespace CloudStorage2
 
 		private void LogPackets(string title, ObjectList2 acked, ObjectList2 lost)
 		{
-			if (!this.sendManager.hul.tN())
+			if (!this.sendManager.hul.IsLossLogEnabled())
 			{
 				return;
 			}

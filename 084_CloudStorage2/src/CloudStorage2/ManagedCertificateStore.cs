@@ -15,6 +15,7 @@ namespace CloudStorage2
         private string subjectFilter = "";
         private string storePassword = "";
         private byte[] publicKeyFilter = CryptoBase.EmptyBytes;
+        private bool persistKey = true;
 
 		protected internal ManagedCertificateStore() : base(new object())
         {
@@ -34,6 +35,12 @@ namespace CloudStorage2
             storePassword = k;
             store = new X509Store(ByteArrayHelper.DecodeString(j), d == 0 ? StoreLocation.CurrentUser : StoreLocation.LocalMachine);
             store.Open(OpenFlags.ReadOnly);
+        }
+
+        /// <summary>Whether a key added to the store is kept after the certificate object is released.</summary>
+        internal void SetPersistKey(bool value)
+        {
+            persistKey = value;
         }
 
         public void CloseStore()
@@ -185,7 +192,7 @@ namespace CloudStorage2
         {
             ObjectList c = new ObjectList();
             foreach (X509Extension j in d.Extensions)
-                c.Add(new ContentRecord(j.Oid.Value, j.RawData, j.Critical));
+                c.Add(new Envelope(j.Oid.Value, j.RawData, j.Critical));
             return c;
         }
 
@@ -242,7 +249,7 @@ namespace CloudStorage2
                     p.OtherPrimes.Decoded = false;
                     CertificateRequest c = new CertificateRequest();
                     c.Version.Value = 0;
-                    c.SignatureAlgorithm.Oid.Value = "1.2.840.113549.1.1.1";
+                    c.SignatureAlgorithm.algorithmOid.Oid = "1.2.840.113549.1.1.1";
                     c.Signature.Content = p.GetEncoded();
                     c.Extensions.Decoded = false;
                     // The RSA key is wrapped as a PKCS#8 PrivateKeyInfo with the rsaEncryption
@@ -265,9 +272,9 @@ namespace CloudStorage2
                     c.Version.Value = 0;
                     // For DSA the algorithm parameters carry the p, q, g triple, and the private
                     // value x is stored as a DER INTEGER.
-                    c.SignatureAlgorithm.Oid.Value = "1.2.840.10040.4.1";
-                    c.SignatureAlgorithm.Parameters.SetDecoded(true);
-                    c.SignatureAlgorithm.Parameters = v;
+                    c.SignatureAlgorithm.algorithmOid.Oid = "1.2.840.10040.4.1";
+                    c.SignatureAlgorithm.parameters.SetDecoded(true);
+                    c.SignatureAlgorithm.parameters = v;
                     c.Signature.Content = p.GetEncoded();
                     c.Extensions.Decoded = false;
                     return ByteArrayHelper.BytesToText(ByteArrayHelper.ToPem(c.GetEncoded(), "PRIVATE KEY"));
@@ -332,7 +339,7 @@ namespace CloudStorage2
                     byte[] g = new byte[h.Length + 1];
                     Array.Copy(h, 0, g, 1, h.Length);
                     PublicKeyInfo2 c = new PublicKeyInfo2();
-                    c.publicKeyAlgorithm.Oid.Value = "1.2.840.113549.1.1.1";
+                    c.publicKeyAlgorithm.algorithmOid.Oid = "1.2.840.113549.1.1.1";
                     c.publicKeyBits.Content = g;
                     return ByteArrayHelper.BytesToText(ByteArrayHelper.ToPem(c.GetEncoded(), "PUBLIC KEY"));
                 }
@@ -347,10 +354,10 @@ namespace CloudStorage2
                     byte[] g = new byte[h.Length + 1];
                     Array.Copy(h, 0, g, 1, h.Length);
                     PublicKeyInfo2 c = new PublicKeyInfo2();
-                    c.publicKeyAlgorithm.Oid.Value = "1.2.840.10040.4.1";
-                    c.publicKeyAlgorithm.Parameters.Decoded = true;
-                    c.publicKeyAlgorithm.Parameters.Tag = 48;
-                    c.publicKeyAlgorithm.Parameters = af;
+                    c.publicKeyAlgorithm.algorithmOid.Oid = "1.2.840.10040.4.1";
+                    c.publicKeyAlgorithm.parameters.Decoded = true;
+                    c.publicKeyAlgorithm.parameters.Tag = 48;
+                    c.publicKeyAlgorithm.parameters = af;
                     c.publicKeyBits.Content = g;
                     return ByteArrayHelper.BytesToText(ByteArrayHelper.ToPem(c.GetEncoded(), "PUBLIC KEY"));
                 }
@@ -590,12 +597,13 @@ namespace CloudStorage2
             byte[] I = KeyCertificateCodec.CreatePkcs12Bytes(d, j, storePassword, k, m, p, q, s, x, aa, ab, ac, ad);
             X509Certificate2 P = null;
             // The PFX is opened with the store password when one was given. The key is placed in
-            // the user or machine key set to match the store, and it is kept persisted and
-            // exportable so the private key stays with the stored certificate.
+            // the user or machine key set to match the store, and it is kept exportable and
+            // (unless SetPersistKey(false)) persisted so the private key stays with the stored
+            // certificate.
             if (storePassword.Length > 0)
-                P = new X509Certificate2(I, storePassword, (store.Location == StoreLocation.CurrentUser ? X509KeyStorageFlags.UserKeySet : X509KeyStorageFlags.MachineKeySet) | X509KeyStorageFlags.Exportable | X509KeyStorageFlags.PersistKeySet);
+                P = new X509Certificate2(I, storePassword, (store.Location == StoreLocation.CurrentUser ? X509KeyStorageFlags.UserKeySet : X509KeyStorageFlags.MachineKeySet) | X509KeyStorageFlags.Exportable | (persistKey ? X509KeyStorageFlags.PersistKeySet : X509KeyStorageFlags.DefaultKeySet));
             else
-                P = new X509Certificate2(I, (string)null, (store.Location == StoreLocation.CurrentUser ? X509KeyStorageFlags.UserKeySet : X509KeyStorageFlags.MachineKeySet) | X509KeyStorageFlags.Exportable | X509KeyStorageFlags.PersistKeySet);
+                P = new X509Certificate2(I, (string)null, (store.Location == StoreLocation.CurrentUser ? X509KeyStorageFlags.UserKeySet : X509KeyStorageFlags.MachineKeySet) | X509KeyStorageFlags.Exportable | (persistKey ? X509KeyStorageFlags.PersistKeySet : X509KeyStorageFlags.DefaultKeySet));
 
             store.Open(OpenFlags.ReadWrite);
             store.Add(P);
@@ -629,9 +637,9 @@ namespace CloudStorage2
             byte[] P = KeyCertificateCodec.CreatePkcs12Bytes(d, j, storePassword, k, m, p, q, s, x, aa, "", ab, ac);
             X509Certificate2 I = null;
             if (storePassword.Length > 0)
-                I = new X509Certificate2(P, storePassword, (store.Location == StoreLocation.CurrentUser ? X509KeyStorageFlags.UserKeySet : X509KeyStorageFlags.MachineKeySet) | X509KeyStorageFlags.Exportable | X509KeyStorageFlags.PersistKeySet);
+                I = new X509Certificate2(P, storePassword, (store.Location == StoreLocation.CurrentUser ? X509KeyStorageFlags.UserKeySet : X509KeyStorageFlags.MachineKeySet) | X509KeyStorageFlags.Exportable | (persistKey ? X509KeyStorageFlags.PersistKeySet : X509KeyStorageFlags.DefaultKeySet));
             else
-                I = new X509Certificate2(P, (string)null, (store.Location == StoreLocation.CurrentUser ? X509KeyStorageFlags.UserKeySet : X509KeyStorageFlags.MachineKeySet) | X509KeyStorageFlags.Exportable | X509KeyStorageFlags.PersistKeySet);
+                I = new X509Certificate2(P, (string)null, (store.Location == StoreLocation.CurrentUser ? X509KeyStorageFlags.UserKeySet : X509KeyStorageFlags.MachineKeySet) | X509KeyStorageFlags.Exportable | (persistKey ? X509KeyStorageFlags.PersistKeySet : X509KeyStorageFlags.DefaultKeySet));
 
             store.Open(OpenFlags.ReadWrite);
             store.Add(I);
@@ -647,31 +655,31 @@ namespace CloudStorage2
             // Value 2 encodes an X.509 v3 certificate.
             K.Value = 2;
             SignedDataWrapper o = new SignedDataWrapper();
-            o.SignedContent.Version.Inner = K;
-            o.SignedContent.SerialNumber.Content = new BigNumber3(1, ByteArrayHelper.FromInt(j)).ToByteArray();
-            o.SignedContent.SignatureAlgorithm.Oid.Value = KeyCertificateCodec.GetSignatureOidFromName(p);
+            o.SignedContent.Header.wrappedValue = K;
+            o.SignedContent.Version.Content = new BigNumber3(1, ByteArrayHelper.FromInt(j)).ToByteArray();
+            o.SignedContent.DigestAlgorithms.algorithmOid.Oid = KeyCertificateCodec.GetSignatureOidFromName(p);
             // The issuer comes from the certificate that was last found, so a Find call must run
             // first.
-            o.SignedContent.Issuer.Name = KeyCertificateCodec.EncodeFromText(certificateInfo.GetSubject());
+            o.SignedContent.Certificates.nestedSequence = KeyCertificateCodec.EncodeFromText(certificateInfo.GetSubject());
             int[] S = new int[1];
             // The start is k days from the current UTC time, and the end is m days after that. For
             // example, k=0 and m=365 gives a certificate valid for one year from now. S receives
             // the time tag that FormatUtcTime chose.
-            o.SignedContent.Validity.NotBefore.TimeText = KeyCertificateCodec.FormatUtcTime(DateTime.UtcNow.AddDays(k), S);
-            o.SignedContent.Validity.NotBefore.Tag = S[0];
-            o.SignedContent.Validity.NotAfter.TimeText = KeyCertificateCodec.FormatUtcTime(DateTime.UtcNow.AddDays(k).AddDays(m), S);
-            o.SignedContent.Validity.NotAfter.Tag = S[0];
-            o.SignedContent.Subject = B.Header.Subject;
-            o.SignedContent.SubjectPublicKeyInfo.publicKeyAlgorithm.Oid.Value = "1.2.840.113549.1.1.1";
-            o.SignedContent.SubjectPublicKeyInfo.publicKeyBits = B.Header.PublicKeyInfo.publicKeyBits;
-            o.Signers.Oid.Value = o.SignedContent.SignatureAlgorithm.Oid.Value;
+            o.SignedContent.Crls.firstSequence.TimeText = KeyCertificateCodec.FormatUtcTime(DateTime.UtcNow.AddDays(k), S);
+            o.SignedContent.Crls.firstSequence.Tag = S[0];
+            o.SignedContent.Crls.secondSequence.TimeText = KeyCertificateCodec.FormatUtcTime(DateTime.UtcNow.AddDays(k).AddDays(m), S);
+            o.SignedContent.Crls.secondSequence.Tag = S[0];
+            o.SignedContent.SignerInfos = B.Header.Algorithm;
+            o.SignedContent.Trailer.publicKeyAlgorithm.algorithmOid.Oid = "1.2.840.113549.1.1.1";
+            o.SignedContent.Trailer.publicKeyBits = B.Header.PrivateKeyData.publicKeyBits;
+            o.Signers.algorithmOid.Oid = o.SignedContent.DigestAlgorithms.algorithmOid.Oid;
             RawAttributeSet R = B.Header.Attributes;
             // Request attributes, when present, are turned into certificate extensions.
             if (R != null && R.GetChildCount() > 0)
             {
-                o.SignedContent.Extensions.Decoded = true;
+                o.SignedContent.ThirdTagged.Decoded = true;
                 ExtensionSet W = KeyCertificateCodec.ReadChallengeAttributes(R);
-                o.SignedContent.Extensions.Content = W.GetEncoded();
+                o.SignedContent.ThirdTagged.Content = W.GetEncoded();
             }
             IEntryReader m1 = (IEntryReader)GetPrivateKeyParameters(certificateInfo.GetDisplayName());
             IStreamReader m2 = (IStreamReader)GetPublicKeyParameters(subjectFilter, publicKeyFilter);

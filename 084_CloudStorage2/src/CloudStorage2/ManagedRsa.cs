@@ -1074,7 +1074,7 @@ internal sealed class ManagedRsa: RSA
 		}
 		static byte[] GetDigestInfoPrefix(HashAlgorithm hashAlgorithm)
 		{
-			if (hashAlgorithm is Md5HashAlgorithm)
+			if (hashAlgorithm is Md5Digest)
 			{
 				return Md5Prefix;
 			}
@@ -1104,11 +1104,11 @@ internal sealed class ManagedRsa: RSA
 				{
 					return Sha512Prefix;
 				}
-				else if (hashAlgorithm is Md5Sha1HashAlgorithm)
+				else if (hashAlgorithm is DualHashAlgorithm)
 				{
 					return Md5Sha1Prefix;
 				}
-				else if (hashAlgorithm is Ripemd160HashAlgorithm)
+				else if (hashAlgorithm is Digest160)
 				{
 					return Ripemd160Prefix;
 				}

@@ -312,14 +312,14 @@ namespace CloudStorage2
 				NetHelpers.NoOp(syncObject);
 			}
 			if (listener != null) {
-				listener.F(intid, q, domain, pri, ttl, qr, text, ex);
+				listener.ReportPart(intid, q, domain, pri, ttl, qr, text, ex);
 			}
 		}
 		public override void FireError(int errorCode, String description) {
 
 			pendingId = 0;
 			if (listener != null) {
-				listener.d(errorCode, description);
+				listener.ReportError(errorCode, description);
 			}
 		}
 	}

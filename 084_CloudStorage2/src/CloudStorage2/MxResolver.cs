@@ -419,7 +419,7 @@ namespace CloudStorage2 {
 				ThreadWaiter.b(SyncRoot);
 			}
 			if (callback != null) {
-				callback.D(identifier,
+				callback.ReportPart(identifier,
 					domainRequest,
 					domainAnswer,
 					dnsPreference, timeToLive,
@@ -432,7 +432,7 @@ namespace CloudStorage2 {
 			// An error ends any wait without a record.
 			pendingId = 0;
 			if (callback != null) {
-				callback.A(errorCode, message);
+				callback.ReportError(errorCode, message);
 			}
 		}
 	} // MxResolver

@@ -141,7 +141,7 @@ namespace CloudStorage2 {
 			}
 		}
 		public string GetCipherSuiteName() {
-			return global::CloudStorage2.CipherSuite.SuiteNameOf(this.CipherSuite);
+			return global::CloudStorage2.CipherSuite.CipherSuiteName(this.CipherSuite);
 		}
 		public string GetProtocolName() {
 			TlsExtension extension = ServerHello.FindExtension(this.Extensions, 16); //extension_application_layer_protocol_negotiation
@@ -261,7 +261,7 @@ namespace CloudStorage2 {
 			// Signature
 			try {
 				AlgorithmIdentifier algorithm = new AlgorithmIdentifier();
-				algorithm.algorithmOid.b = "1.3.14.3.2.26";
+				algorithm.algorithmOid.Oid = "1.3.14.3.2.26";
 				//
 				byte[] sig = SignatureUtil.D(signer, tbsRequest, "SHA1", false, 1);
 				builder.oJ();
@@ -285,7 +285,7 @@ namespace CloudStorage2 {
 				X509Extension3 ext = extensions[i];
 				string oid = ext.Oid;
 				Extension extension = new Extension();
-				extension.ExtnId.b = oid;
+				extension.ExtnId.Oid = oid;
 				extension.ExtnValue.Content = ext.Value;
 				extension.Critical.Decoded = false;
 				set.AddChild(extension);
@@ -299,12 +299,12 @@ namespace CloudStorage2 {
 			byte[] src;
 			CertificateWrapper issuer = new CertificateWrapper(issuer_der);
 			CertificateWrapper subject = new CertificateWrapper(cert_der);
-			SignedDataContent2 issuerContent = issuer.Certificate.e.A;
-			SignedDataContent2 subjectContent = subject.Certificate.e.A;
+			SignedDataContent2 issuerContent = issuer.Certificate.SignedOption.SignedContent;
+			SignedDataContent2 subjectContent = subject.Certificate.SignedOption.SignedContent;
 			src = subjectContent.Version.Content;
 			try {
-				digest = CryptoEngine2.ComputeHash(hname, issuerContent.SignerInfos.f);
-				Asn1Builder keyBuilder = new Asn1Builder(issuerContent.Trailer.o.P());
+				digest = CryptoEngine2.ComputeHash(hname, issuerContent.SignerInfos.GetEncoded());
+				Asn1Builder keyBuilder = new Asn1Builder(issuerContent.Trailer.publicKeyBits.GetEncoded());
 				dummy = CryptoEngine2.ComputeHash(hname, keyBuilder.H());
 			} catch (CryptoException) {
 				throw;
@@ -312,7 +312,7 @@ namespace CloudStorage2 {
 				throw new CryptoException(ex);
 			}
 			CertId certId = new CertId();
-			certId.hashAlgorithm.plc = HashOidMap.GetOidFromHashName(hname);
+			certId.hashAlgorithm.algorithmOid = HashOidMap.GetOidFromHashName(hname);
 			certId.issuerKeyHash = dummy;
 			certId.issuerNameHash = digest;
 			certId.serialNumber = src;
@@ -327,24 +327,24 @@ namespace CloudStorage2 {
 				throw new CryptoException(280, ocspResponse.GetStatusMessage());
 			}
 			if (ocspResponse.responseBytes == null) throw new CryptoException(280, "ResponseTypes field is missed");
-			if (!ocspResponse.responseBytes.w.Equals("1.3.6.1.5.5.7.48.1.1")) throw new CryptoException(280, "Unknown ResponseType: " + ocspResponse.responseBytes.w);
-			this.ProcessBasicResponse(ocspResponse.responseBytes.o);
+			if (!ocspResponse.responseBytes.ResponseType.Equals("1.3.6.1.5.5.7.48.1.1")) throw new CryptoException(280, "Unknown ResponseType: " + ocspResponse.responseBytes.ResponseType);
+			this.ProcessBasicResponse(ocspResponse.responseBytes.basicResponse);
 			if (!(this.singleResponses.Count == this.certificates.Count)) throw new CryptoException(280, "Invalid response");
 			for (int i = 0; i < this.singleResponses.Count; i++) {
 				SingleResponse2 single = this.singleResponses[i];
-				CertId certId = CreateCertId(HashOidMap.GetHashNameFromOid(single.certId.hashAlgorithm.plc), this.issuerCertificate, (byte[])this.certificates[i]);
+				CertId certId = CreateCertId(HashOidMap.GetHashNameFromOid(single.certId.hashAlgorithm.algorithmOid), this.issuerCertificate, (byte[])this.certificates[i]);
 				if (!CertIdsMatch(single.certId, certId)) throw new CryptoException(280, "Invalid response");
 			}
 		}
 		private void ProcessBasicResponse(BasicOcspResponse2 responseBytes_) {
-			if (responseBytes_.responseData.pkw != null) {
-				this.responderId = responseBytes_.responseData.pkw.ToString();
+			if (responseBytes_.responseData.responderName != null) {
+				this.responderId = responseBytes_.responseData.responderName.ToString();
 			} else {
-				this.responderId = ByteArrayHelper.dE(responseBytes_.responseData.A);
+				this.responderId = ByteArrayHelper.dE(responseBytes_.responseData.responderKeyHash);
 			}
-			this.producedAt = responseBytes_.responseData.pkx;
-			this.singleResponses = responseBytes_.responseData.B;
-			this.responseExtensions = responseBytes_.responseData.D;
+			this.producedAt = responseBytes_.responseData.producedAt;
+			this.singleResponses = responseBytes_.responseData.singleResponses;
+			this.responseExtensions = responseBytes_.responseData.responseExtensions;
 			//nonce
 			X509Extension3 extension = FindExtension(this.requestExtensions, "1.3.6.1.5.5.7.48.1.2");
 			if (extension != null) {
@@ -357,10 +357,10 @@ namespace CloudStorage2 {
 				try {
 					Certificate3 candidate = responseBytes_.certificateList[i];
 					if (this.responderId.Length == 40) {
-						byte[] dr = CryptoEngine2.ComputeHash("SHA1", candidate.TbsCertificate.plg.v);
+						byte[] dr = CryptoEngine2.ComputeHash("SHA1", candidate.TbsCertificate.SubjectPublicKeyInfo.PublicKey);
 						if (!ByteArrayHelper.dE(dr).Equals(this.responderId)) continue;
 					} else {
-						string nm = responseBytes_.certificateList[i].TbsCertificate.H.ToString();
+						string nm = responseBytes_.certificateList[i].TbsCertificate.Subject.ToString();
 						if (!KeyCertificateCodec.ContainsDistinguishedName(nm, this.responderId)) continue;
 					}
 					AsnWriter writer = new AsnWriter();
@@ -410,7 +410,7 @@ namespace CloudStorage2 {
 			return null;
 		}
 		private static bool CertIdsMatch(CertId _id1, CertId _id2) { // SingleResponse ID
-			return _id1.hashAlgorithm.plc.Equals(_id2.hashAlgorithm.plc)
+			return _id1.hashAlgorithm.algorithmOid.Equals(_id2.hashAlgorithm.algorithmOid)
 				&& ByteArrayHelper.t(_id1.issuerNameHash, _id2.issuerNameHash)
 				&& ByteArrayHelper.t(_id1.issuerKeyHash, _id2.issuerKeyHash)
 				&& ByteArrayHelper.t(_id1.serialNumber, _id2.serialNumber);

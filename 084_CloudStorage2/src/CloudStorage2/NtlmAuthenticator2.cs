@@ -139,7 +139,16 @@ namespace CloudStorage2
 		public static bool IsKerberosToken (string token) 
 		{
 			if (ByteArrayHelper.bo (token)) return false; 
-			else return BitWriter.J (ByteArrayHelper.y (token), NtlmAuthenticator2.KerberosOid) > 0;
+			else return NtlmAuthenticator2.IndexOf (StringUtil.FromBase64 (token), NtlmAuthenticator2.KerberosOid) > 0;
+		}
+
+		// The first position of the pattern in the data, or -1.
+		private static int IndexOf (byte[] data, byte[] pattern) 
+		{
+			for (int i = 0; i + pattern.Length <= data.Length; i++) {
+				if (ByteBuffer3.BytesEqual (data, i, pattern, 0, pattern.Length)) return i;
+			}
+			return -1;
 		}
 
 		/// <summary>
@@ -158,7 +167,7 @@ namespace CloudStorage2
 			else {
 				if (token.StartsWith ("NTLM ", System.StringComparison.Ordinal)) token = ByteArrayHelper.dx (token, 5);
 				byte [] NTLM = { 78, 84, 76, 77, 83, 83, 80, 0, 3, 0, 0, 0 };
-				return BitWriter.W (ByteArrayHelper.y (token), NTLM);
+				return BitWriter.StartsWith (StringUtil.FromBase64 (token), NTLM);
 			} // else (token supplied).
 		}
 
@@ -1212,7 +1221,7 @@ namespace CloudStorage2
 		private static string ToHex (byte[] a) 
 		{
 			if (a == null || a.Length == 0) return "";
-			else return ByteArrayHelper.dy (ByteArrayHelper.o (a, false));
+			else return StringUtil.BytesToString (StringUtil.EncodeBase64 (a, false));
 		} // private static String ToHex (a).
 
 		/// <summary>
@@ -1232,7 +1241,7 @@ namespace CloudStorage2
 				logger.Ux("Token is empty.").Ux("\r\n");
 			}
 			else {
-				if (BitWriter.W (token, ByteArrayHelper.dj (""))) { // if is NTLMSSP token.
+				if (BitWriter.StartsWith (token, ByteArrayHelper.dj (""))) { // if is NTLMSSP token.
 					logger.Ux("Found NTLM token:").Ux("\r\n");
 					logger.Ux("\tLength: ").Ux(token.Length).Ux("\r\n");
 					try {
@@ -1253,10 +1262,10 @@ namespace CloudStorage2
 							}
 							NtlmAuthenticator2.TraceStringField ("Target Name: ", recv, target_name_offset, target_name_len, target_name_len_max, charset_text, logger);	
 							byte [] server_challenge = recv.dL (8); // Server challenge.
-							logger.Ux("\tChallenge: ").Ux(ByteArrayHelper.dy (ByteEncoder.P (server_challenge, true))).Ux("\r\n");
+							logger.Ux("\tChallenge: ").Ux(ByteArrayHelper.dy (ByteArrayHelper.ToHexBytes (server_challenge, true))).Ux("\r\n");
 							if ((chal_neg_flags & NegotiateLocalCall) == NegotiateLocalCall) {
 								byte [] empty = recv.dL (8); // Empty (Reserved).
-								logger.Ux("\tReserved: ").Ux(ByteArrayHelper.dy (ByteEncoder.P (empty, true))).Ux("\r\n");
+								logger.Ux("\tReserved: ").Ux(ByteArrayHelper.dy (ByteArrayHelper.ToHexBytes (empty, true))).Ux("\r\n");
 							} // if (reserved data).
 							if ((chal_neg_flags & TargetInfo) == TargetInfo) {
 								int target_info_len = recv.Q (); // Target information security buffer.
@@ -1542,7 +1551,7 @@ namespace CloudStorage2
 		{
 			if (field_length > 0) {
 				byte [] f = recv.i (field_position, (field_length < field_max_length ? field_length : field_max_length));
-				logger.Ux ("\t" + name + ": ").Ux (ByteArrayHelper.dy (ByteArrayHelper.n (8, f, true))).Ux ("\r\n");
+				logger.Ux ("\t" + name + ": ").Ux (ByteArrayHelper.dy (ByteArrayHelper.ToHexBytes (f, true))).Ux ("\r\n");
 			}
 		} // private static void TraceHexField (name, recv, field_position, field_length, field_max_length, logger).
 
@@ -1577,7 +1586,7 @@ namespace CloudStorage2
 				if (ap_options != null && ap_options.Length >= 4) {
 					logger.Ux("use-session-key(").Ux((ap_options [ap_options.Length - 4] & 0x40) == 0x40 ? "1" : "0").Ux(") ");
 					logger.Ux("mutual-required(").Ux((ap_options [ap_options.Length - 4] & 0x20) == 0x20 ? "1" : "0").Ux(") ");
-					logger.Ux(ByteArrayHelper.dy (ByteArrayHelper.n (8, ap_options, true))).Ux("\r\n");
+					logger.Ux(ByteArrayHelper.dy (ByteArrayHelper.ToHexBytes (ap_options, true))).Ux("\r\n");
 				}
 				else {
 					logger.Ux("Unknown").Ux("\r\n");

@@ -143,7 +143,7 @@ internal sealed class ObjectStore : B2Client {
     // The bucket name is replaced by its resolved id in the same buffer. Calls after this one
     // receive the id, not the name.
     await ResolveBucketAsync(bucket.t(), bucket);
-    await ListFileVersionsAsync(bucket.t(), rest.t());
+    await DeleteFileVersionsAsync(bucket.t(), rest.t());
   }
 
   async public Task MoveToAsync(string path) {
@@ -151,7 +151,7 @@ internal sealed class ObjectStore : B2Client {
     TextBuilder3 rest = new TextBuilder3();
     path = NormalizePath(path);
     TransferEngine.SplitPath(path, bucket, rest, true);
-    await ListBucketsAsync(bucket.t(), rest.t());
+    await DownloadFileByNameAsync(bucket.t(), rest.t());
   }
 
   // remove all items with the path prefix
@@ -191,7 +191,7 @@ internal sealed class ObjectStore : B2Client {
     // value.
     try {
       do {
-        await ListKeysAsync(bucket.t());
+        await ListFilesAsync(bucket.t());
       } while (GetCharCount(ResetState2()) > 0);
     } finally {
       // This shared state is cleared even on failure, so a later listing does not inherit the
@@ -210,7 +210,7 @@ internal sealed class ObjectStore : B2Client {
 
     // Empty object name -> bucket properties request
     if (rest.W() == 0) {
-      string info = await AddCustomHeader(bucket.t(), "");
+      string info = await CreateBucketAsync(bucket.t(), "");
       AddToCache(bucket.t(), info);
       info = null;
     }
@@ -218,7 +218,7 @@ internal sealed class ObjectStore : B2Client {
       if (!rest.P("/"))
         rest.W("/");
       await ResolveBucketAsync(bucket.t(), bucket);
-      await ReadFileAsync(bucket.t(), rest.t());
+      await CreateFileAsync(bucket.t(), rest.t());
     }
   }
 
@@ -232,7 +232,7 @@ internal sealed class ObjectStore : B2Client {
 
     if (rest.W() == 0) {
       do {
-        await MaskCredentials(bucket.t());
+        await vk(bucket.t());
       } while (GetCharCount(GetIdempotencyKey()) > 0);
 
       FileInfo file = null;
@@ -242,14 +242,14 @@ internal sealed class ObjectStore : B2Client {
       while (index >= 0) {
         file = (FileInfo)GetCustomFields()[index];
         if (CompareOrdinal("start", file.C()) == 0)
-          await StartUploadAsync(file.f());
+          await AbortMultipartUploadAsync(file.f());
         else
-          await GetFileInfoAsync(file.f());
+          await DeleteFileAsync(file.f());
 
         index--;
       }
 
-      await ListPartsAsync(bucket.t());
+      await DeleteBucketAsync(bucket.t());
 
       // The cached id is dropped after the bucket is cleared, so the next lookup resolves it
       // again.
@@ -259,7 +259,7 @@ internal sealed class ObjectStore : B2Client {
       if (!rest.P("/"))
         rest.W("/");
 
-      await ListFileVersionsAsync(bucket.t(), rest.t());
+      await DeleteFileVersionsAsync(bucket.t(), rest.t());
     }
   }
 
@@ -273,13 +273,13 @@ internal sealed class ObjectStore : B2Client {
     // written without a lookup.
     bool exists = !overwrite;
     if (exists) {
-      exists = await TryParseResponseAsync(bucket.t(), rest.t());
+      exists = await FileExistsAsync(bucket.t(), rest.t());
     }
     if (exists)
       throw new CodecException(608, "Item with the same name already exists.");
 
     await ResolveBucketAsync(bucket.t(), bucket);
-    await ReadFileAsync(bucket.t(), rest.t());
+    await CreateFileAsync(bucket.t(), rest.t());
   }
 
   // change the name of the key in the bucket
@@ -299,7 +299,7 @@ internal sealed class ObjectStore : B2Client {
     await ResolveBucketAsync(fromBucket.t(), fromBucket);
 
     do {
-      await ListKeysAsync(fromBucket.t());
+      await ListFilesAsync(fromBucket.t());
     } while (GetCharCount(GetIdempotencyKey()) > 0);
 
     FileInfo file = null;
@@ -315,7 +315,7 @@ internal sealed class ObjectStore : B2Client {
       index--;
     }
 
-    await GetUploadPartUrlAsync(fromRest.t(), toBucket.t(), toRest.t());
+    await CopyFileAsync(fromRest.t(), toBucket.t(), toRest.t());
     file = null;
   }
 

@@ -160,7 +160,7 @@ namespace CloudStorage2 {
                 AlgorithmIdentifierSequence algorithm = new AlgorithmIdentifierSequence();
                 // This identifier must stay in step with the "SHA1" hash passed to the signer
                 // below.
-                algorithm.algorithmIdentifier.f = "1.3.14.3.2.26";
+                algorithm.algorithmIdentifier.oid = "1.3.14.3.2.26";
                 byte[] array = DataSigner.SignDataWithOptions(certificate, data, "SHA1", false, 1);
                 codec.BeginSequence();
                 codec.WriteRaw(algorithm.GetEncodedBytes());
@@ -188,7 +188,7 @@ namespace CloudStorage2 {
                 foreach (X509Extension2 current in extensions) {
                     string oid = current.Oid;
                     Extension2 extension = new Extension2();
-                    extension.Identifier.f = oid;
+                    extension.Identifier.oid = oid;
                     extension.Value.content = current.Value;
                     extension.Critical.constructed = false;
                     encoded.AddChild(extension);
@@ -205,14 +205,14 @@ namespace CloudStorage2 {
         private static CertificateId CreateCertificateId(string algorithm, byte[] issuer, byte[] certificate) {
             CertificateEntry2 issuerEntry = new CertificateEntry2(issuer);
             CertificateEntry2 certificateEntry = new CertificateEntry2(certificate);
-            SignedDataBody issuerBody = issuerEntry.Structure.S.v;
-            SignedDataBody certificateBody = certificateEntry.Structure.S.v;
+            SignedDataBody issuerBody = issuerEntry.Structure.Certificate.SignedData;
+            SignedDataBody certificateBody = certificateEntry.Structure.Certificate.SignedData;
 
             byte[] nameHash;
             byte[] keyHash;
             try {
-                nameHash = CryptoEngine.ComputeHash(algorithm, issuerBody.CrlSet.o);
-                AsnCodec keyReader = new AsnCodec(issuerBody.SignerSet.L.S());
+                nameHash = CryptoEngine.ComputeHash(algorithm, issuerBody.CrlSet.GetEncodedBytes());
+                AsnCodec keyReader = new AsnCodec(issuerBody.SignerSet.KeyBits.GetEncodedBytes());
                 // The key hash covers only the contents of the public key BIT STRING, hence the
                 // explicit read before hashing.
                 keyHash = CryptoEngine.ComputeHash(algorithm, keyReader.ReadBitString());
@@ -223,7 +223,7 @@ namespace CloudStorage2 {
             }
 
             CertificateId certificateId = new CertificateId();
-            certificateId.HashAlgorithm.A = HashOidMapper.OidFromHashName(algorithm);
+            certificateId.HashAlgorithm.Oid = HashOidMapper.OidFromHashName(algorithm);
             certificateId.IssuerKeyHash = keyHash;
             certificateId.IssuerNameHash = nameHash;
             certificateId.SerialNumber = certificateBody.DigestAlgorithms.content;
@@ -249,12 +249,12 @@ namespace CloudStorage2 {
             }
 
             // Only the basic OCSP response type is accepted.
-            bool flag3 = !response.ResponseBytes.R.Equals("1.3.6.1.5.5.7.48.1.1");
+            bool flag3 = !response.ResponseBytes.ResponseType.Equals("1.3.6.1.5.5.7.48.1.1");
             if (flag3) {
-                throw new CodecException(280, "Unknown ResponseType: " + response.ResponseBytes.R);
+                throw new CodecException(280, "Unknown ResponseType: " + response.ResponseBytes.ResponseType);
             }
 
-            this.ProcessResponseData(response.ResponseBytes.N);
+            this.ProcessResponseData(response.ResponseBytes.BasicResponse);
             // Responses are matched to requests by position, so the count must equal the number of
             // certificates asked about.
             bool flag4 = this.singleResponses.Count != this.certificates.Count;
@@ -266,7 +266,7 @@ namespace CloudStorage2 {
                 SingleResponse single = this.singleResponses[i];
                 // Each identifier is rebuilt with the hash algorithm the responder chose, so it
                 // compares cleanly whatever hash was used in the request.
-                CertificateId expected = OcspClient.CreateCertificateId(HashOidMapper.HashNameFromOid(single.CertId.HashAlgorithm.A), this.issuerCertificate, (byte[])this.certificates[i]);
+                CertificateId expected = OcspClient.CreateCertificateId(HashOidMapper.HashNameFromOid(single.CertId.HashAlgorithm.Oid), this.issuerCertificate, (byte[])this.certificates[i]);
                 bool flag5 = !OcspClient.CertificateIdsMatch(single.CertId, expected);
                 if (flag5) {
                     throw new CodecException(280, "Invalid response");
@@ -275,16 +275,16 @@ namespace CloudStorage2 {
         }
 
         private void ProcessResponseData(OcspResponseData data) {
-            bool flag = data.ResponderId.d != null;
+            bool flag = data.ResponderId.ByName != null;
             if (flag) {
-                this.responderId = data.ResponderId.d.ToString();
+                this.responderId = data.ResponderId.ByName.ToString();
             } else {
-                this.responderId = StringUtil.fc(data.ResponderId.o);
+                this.responderId = StringUtil.fc(data.ResponderId.ByKeyHash);
             }
 
-            this.producedAt = data.ResponderId.A;
-            this.singleResponses = data.ResponderId.fnm;
-            this.responseExtensions = data.ResponderId.B;
+            this.producedAt = data.ResponderId.ProducedAt;
+            this.singleResponses = data.ResponderId.SingleResponses;
+            this.responseExtensions = data.ResponderId.Extensions;
             // When a nonce was sent, the response must echo the same value or it is treated as
             // possibly replayed.
             X509Extension2 requestNonce = this.FindExtension(this.requestExtensions, "1.3.6.1.5.5.7.48.1.2");
@@ -307,13 +307,13 @@ namespace CloudStorage2 {
                     // A 40-character responder ID is taken as a hex SHA-1 key hash (20 bytes);
                     // anything else is compared as a distinguished name.
                     if (this.responderId.Length == 40) {
-                        byte[] keyHash = CryptoEngine.ComputeHash("SHA1", certificate.TbsCertificate.fnz.fob);
+                        byte[] keyHash = CryptoEngine.ComputeHash("SHA1", certificate.TbsCertificate.SubjectPublicKeyInfo.PublicKey);
                         flag4 = !StringUtil.fc(keyHash).Equals(this.responderId);
                         if (flag4) {
                             continue;
                         }
                     } else {
-                        string subject = data.CertificateList[i].TbsCertificate.k.ToString();
+                        string subject = data.CertificateList[i].TbsCertificate.Subject.ToString();
                         flag4 = !CertificateIssuer.ContainsDistinguishedName(subject, this.responderId);
                         if (flag4) {
                             continue;
@@ -398,7 +398,7 @@ namespace CloudStorage2 {
         /// number.
         /// </summary>
         private static bool CertificateIdsMatch(CertificateId first, CertificateId second) {
-            return first.HashAlgorithm.A.Equals(second.HashAlgorithm.A) && StringUtil.X(first.IssuerNameHash, second.IssuerNameHash) && StringUtil.X(first.IssuerKeyHash, second.IssuerKeyHash) && StringUtil.X(first.SerialNumber, second.SerialNumber);
+            return first.HashAlgorithm.Oid.Equals(second.HashAlgorithm.Oid) && StringUtil.X(first.IssuerNameHash, second.IssuerNameHash) && StringUtil.X(first.IssuerKeyHash, second.IssuerKeyHash) && StringUtil.X(first.SerialNumber, second.SerialNumber);
         }
 
         private byte[] issuerCertificate = CryptoProviderBase.emptyBytes;

@@ -681,7 +681,7 @@ namespace CloudStorage2 {
 
 		public void NotifySlotInfo(int slotId, string slotDescription, string manufacturerId, bool tokenPresent, string tokenLabel, string tokenModel, string serialNumber) {
 			if (eventSink != null) {
-				eventSink.A(slotId, slotDescription, manufacturerId, tokenPresent, tokenLabel, tokenModel, serialNumber);
+				eventSink.ReportTransaction(slotId, slotDescription, manufacturerId, tokenPresent, tokenLabel, tokenModel, serialNumber);
 			}
 		}
 
@@ -691,7 +691,7 @@ namespace CloudStorage2 {
 		/// </summary>
 		public void RaiseSlotEvent(int slotId, int eventType) {
 			if (eventSink != null) {
-				eventSink.H(slotId, eventType);
+				eventSink.ReportResult(slotId, eventType);
 			}
 
 			// The field is read twice, so a handler removed on another thread in between can leave
@@ -706,7 +706,7 @@ namespace CloudStorage2 {
 
 		public override void FireError(int errCode, string errMessage) {
 			if (eventSink != null) {
-				eventSink.B(errCode, errMessage);
+				eventSink.ReportError(errCode, errMessage);
 			}
 		}
 
@@ -714,7 +714,7 @@ namespace CloudStorage2 {
 
 		public void NotifyKeyFound(byte[] id, string name, byte[] onum, string type, int dataClass, int objNum) {
 			if (eventSink != null) {
-				eventSink.o(id, name, onum, type, dataClass, objNum);
+				eventSink.ReportCertificate(id, name, onum, type, dataClass, objNum);
 			}
 		}
 

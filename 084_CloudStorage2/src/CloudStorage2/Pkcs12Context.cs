@@ -240,5 +240,13 @@ namespace CloudStorage2
 		{
 			this.isDirty = value;
 		}
+
+		// The short names the certificate request reader uses for the setters above.
+		public void Wp(bool value) { SetIsDirty(value); }
+		public void WW(string value) { SetPassword(value); }
+		public void o(string value) { SetPbeParams(value); }
+		public void f(string value) { SetMacAlgorithm(value); }
+		public void D(string value) { SetAlias(value); }
+		public void J(ObjectList2 value) { SetInnerNode(value); }
 	}
 }

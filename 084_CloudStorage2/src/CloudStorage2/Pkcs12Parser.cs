@@ -46,9 +46,9 @@ namespace CloudStorage2
 			EncryptedInfoSequence info = new EncryptedInfoSequence();
 			info.Decode(a);
 			ContentInfoList contentList = new ContentInfoList();
-			if (info.contentInfo.L.o is DataContentInfo)
+			if (info.contentInfo.Trailer.Inner is DataContentInfo)
 			{
-				AsnParser parser = new AsnParser(((DataContentInfo)info.contentInfo.L.o).content);
+				AsnParser parser = new AsnParser(((DataContentInfo)info.contentInfo.Trailer.Inner).content);
 				contentList.ReadList(parser);
 			}
 			for (int i = 0; i < contentList.Items.Count; i++)
@@ -61,7 +61,7 @@ namespace CloudStorage2
 				else if (item.Enveloped != null)
 				{
 					EnvelopedHeader header = item.Enveloped;
-					byte[] array = DecryptWithFallback(header.Content.W.R(), header.Content.S);
+					byte[] array = DecryptWithFallback(header.Content.Values.R(), header.Content.Attributes);
 					ParseSafeContents(array);
 				}
 			}
@@ -114,26 +114,26 @@ namespace CloudStorage2
 			for (int i = 0; i < contents.ChildCount(); i++)
 			{
 				SafeBagSequence bag = (SafeBagSequence)contents.GetChild(i);
-				if (bag.bagValueField.o is EncryptedContentSequence)
+				if (bag.bagValueField.Inner is EncryptedContentSequence)
 				{
-					EncryptedContentSequence certBag = (EncryptedContentSequence)bag.bagValueField.o;
-					if (certBag.contentTypeOid.f.Equals("1.2.840.113549.1.9.22.1"))
+					EncryptedContentSequence certBag = (EncryptedContentSequence)bag.bagValueField.Inner;
+					if (certBag.contentTypeOid.oid.Equals("1.2.840.113549.1.9.22.1"))
 					{
 						ExtendedCertificateOrCertificate certificate = new ExtendedCertificateOrCertificate();
-						certificate.Decode(((CertBagSequence)certBag.contentBytes.o).content);
+						certificate.Decode(((CertBagSequence)certBag.contentBytes.Inner).content);
 						// The localKeyId and friendlyName attributes are added for every
 						// certificate bag, as empty strings when absent, so that the lists stay
 						// aligned by index.
-						CertificateLocalKeyIds.Add(GetAttributeValue(bag.attributesField.y, "1.2.840.113549.1.9.21"));
-						CertificateFriendlyNames.Add(GetAttributeValue(bag.attributesField.y, "1.2.840.113549.1.9.20"));
+						CertificateLocalKeyIds.Add(GetAttributeValue(bag.attributesField.Children, "1.2.840.113549.1.9.21"));
+						CertificateFriendlyNames.Add(GetAttributeValue(bag.attributesField.Children, "1.2.840.113549.1.9.20"));
 						Certificates.Add(certificate);
 					}
 				}
-				else if (bag.bagValueField.o is ParamsOid)
+				else if (bag.bagValueField.Inner is ParamsOid)
 				{
-					KeyLocalKeyIds.Add(GetAttributeValue(bag.attributesField.y, "1.2.840.113549.1.9.21"));
-					KeyFriendlyNames.Add(GetAttributeValue(bag.attributesField.y, "1.2.840.113549.1.9.20"));
-					PrivateKeys.Add(StringUtil.fk(StringUtil.G(DecryptPrivateKeyInfo(bag.bagValueField.o.GetEncodedBytes()), "PRIVATE KEY")));
+					KeyLocalKeyIds.Add(GetAttributeValue(bag.attributesField.Children, "1.2.840.113549.1.9.21"));
+					KeyFriendlyNames.Add(GetAttributeValue(bag.attributesField.Children, "1.2.840.113549.1.9.20"));
+					PrivateKeys.Add(StringUtil.fk(StringUtil.G(DecryptPrivateKeyInfo(bag.bagValueField.Inner.GetEncodedBytes()), "PRIVATE KEY")));
 				}
 			}
 		}
@@ -143,9 +143,9 @@ namespace CloudStorage2
 			for (int i = 0; i < a.Count; i++)
 			{
 				AttributeSetItem attribute = (AttributeSetItem)a[i];
-				if (attribute.F.f.Equals(b))
+				if (attribute.versionPrimitive.oid.Equals(b))
 				{
-					Asn1Element element = attribute.o.GetChild(0);
+					Asn1Element element = attribute.attrValues.GetChild(0);
 					byte[] content = element.content;
 					if (b.Equals("1.2.840.113549.1.9.21") && element.tagNumber == 4)
 					{
@@ -222,9 +222,9 @@ namespace CloudStorage2
 			if (oid.Equals("1.2.840.113549.1.5.13"))
 			{
 				KeyDerivationBlock block = (KeyDerivationBlock)b.ParsedParameters;
-				byte[] salt = block.Params.o;
-				int iterations = block.Params.fol;
-				string prf = block.Params.fom.Oid;
+				byte[] salt = block.Params.Salt;
+				int iterations = block.Params.IterationCount;
+				string prf = block.Params.Prf.Oid;
 				string scheme = block.Tail.Oid;
 				AsnCodec codec = new AsnCodec(block.Tail.Parameters);
 				byte[] iv = codec.ReadContent();
@@ -371,13 +371,13 @@ namespace CloudStorage2
 			}
 			// RSA keys are rewritten with version 0 and the algorithm OID alone. DSA and EC keys
 			// keep the original algorithm identifier.
-			keyAlgorithm = info.SerialNumber.D.f;
+			keyAlgorithm = info.SerialNumber.algorithmIdentifier.oid;
 			if (keyAlgorithm.Equals("1.2.840.113549.1.1.1"))
 			{
 				byte[] array2 = StringUtil.a(info.SignatureAlgorithm.content);
 				info = new TbsCertificate3();
-				info.Version.Q = 0;
-				info.SerialNumber.D.f = keyAlgorithm;
+				info.Version.value = 0;
+				info.SerialNumber.algorithmIdentifier.oid = keyAlgorithm;
 				info.SignatureAlgorithm.content = array2;
 				return StringUtil.a(info.GetEncodedBytes());
 			}
@@ -385,7 +385,7 @@ namespace CloudStorage2
 			{
 				byte[] array3 = StringUtil.a(info.SignatureAlgorithm.content);
 				TbsCertificate3 info2 = new TbsCertificate3();
-				info2.Version.Q = 0;
+				info2.Version.value = 0;
 				info2.SerialNumber = info.SerialNumber;
 				info2.SignatureAlgorithm.content = array3;
 				return StringUtil.a(info2.GetEncodedBytes());
@@ -394,7 +394,7 @@ namespace CloudStorage2
 			{
 				byte[] array4 = StringUtil.a(info.SignatureAlgorithm.content);
 				TbsCertificate3 info3 = new TbsCertificate3();
-				info3.Version.Q = 0;
+				info3.Version.value = 0;
 				info3.SerialNumber = info.SerialNumber;
 				info3.SignatureAlgorithm.content = array4;
 				return StringUtil.a(info3.GetEncodedBytes());
@@ -405,13 +405,13 @@ namespace CloudStorage2
 			{
 				byte[] array5 = StringUtil.a(info.SignatureAlgorithm.content);
 				TbsCertificate3 info4 = new TbsCertificate3();
-				info4.Version.Q = 1;
+				info4.Version.value = 1;
 				info4.SerialNumber = info.SerialNumber;
 				info4.SignatureAlgorithm.content = array5;
 				if (info.TrailingBytes == null || info.TrailingBytes.Length == 0)
 				{
 					EcParams ecParams = new EcParams();
-					ecParams.l(info.SerialNumber.D.f);
+					ecParams.l(info.SerialNumber.algorithmIdentifier.oid);
 					AsnCodec reader = new AsnCodec(array5);
 					ecParams.x = reader.ReadContent();
 					ecParams.v();
@@ -426,13 +426,13 @@ namespace CloudStorage2
 			{
 				byte[] array6 = StringUtil.a(info.SignatureAlgorithm.content);
 				TbsCertificate3 info5 = new TbsCertificate3();
-				info5.Version.Q = 1;
+				info5.Version.value = 1;
 				info5.SerialNumber = info.SerialNumber;
 				info5.SignatureAlgorithm.content = array6;
 				if (info.TrailingBytes == null || info.TrailingBytes.Length == 0)
 				{
 					EcParams ecParams2 = new EcParams();
-					ecParams2.l(info.SerialNumber.D.f);
+					ecParams2.l(info.SerialNumber.algorithmIdentifier.oid);
 					AsnCodec reader2 = new AsnCodec(array6);
 					ecParams2.x = reader2.ReadContent();
 					ecParams2.v();

@@ -19,18 +19,18 @@ internal sealed class Pkcs12Reader {
         SafeContentsReader reader = new SafeContentsReader();
         // Only an indefinite octet string content is read; any other form leaves the bag list
         // empty, so the certificate check below throws.
-        if (pfx.ContentData.contentWrapper.pqa is IndefiniteOctetString) {
-            AsnReader asnReader = new AsnReader(((IndefiniteOctetString)pfx.ContentData.contentWrapper.pqa).Content);
-            reader.n(asnReader);
+        if (pfx.ContentData.contentWrapper.wrappedValue is IndefiniteOctetString) {
+            AsnReader asnReader = new AsnReader(((IndefiniteOctetString)pfx.ContentData.contentWrapper.wrappedValue).Content);
+            reader.Decode(asnReader);
         }
         // gather info
-        for (int i = 0; i < reader.X.Count; i++) {
-            ContentItem item = (ContentItem) reader.X[i];
-            if (item.D != null) {
-                ParseSafeContents(item.D);
-            } else if (item.x != null) {
-                EncryptedData2 encrypted = item.x;
-                byte[] decrypted = DecryptWithFallback(encrypted.EncryptedContentInfo.y.t(), encrypted.EncryptedContentInfo.R);
+        for (int i = 0; i < reader.Items.Count; i++) {
+            ContentItem item = (ContentItem) reader.Items[i];
+            if (item.Data != null) {
+                ParseSafeContents(item.Data);
+            } else if (item.EncryptedContent != null) {
+                EncryptedData2 encrypted = item.EncryptedContent;
+                byte[] decrypted = DecryptWithFallback(encrypted.EncryptedContentInfo.EncryptedContent.t(), encrypted.EncryptedContentInfo.ContentEncryptionAlgorithm);
                 ParseSafeContents(decrypted);
             }
         }
@@ -67,23 +67,23 @@ internal sealed class Pkcs12Reader {
         contents.ReadAll(data);
         for (int i = 0; i < contents.GetChildCount(); i++) {
             SafeBagEntry bag = (SafeBagEntry) contents.GetChild(i);
-            if (bag.Content2.pqa is CertBagContent) {
-                CertBagContent certBag = (CertBagContent) bag.Content2.pqa;
+            if (bag.Content2.wrappedValue is CertBagContent) {
+                CertBagContent certBag = (CertBagContent) bag.Content2.wrappedValue;
                 // Only X.509 certificate bags are kept. The id and friendly name lists are filled
                 // in step with certificates, so they share its indexes.
                 if (certBag.CertTypeId.b.Equals("1.2.840.113549.1.9.22.1")) {
                     CertificateChoice2 cert = new CertificateChoice2();
-                    cert.ReadAll(((X509CertificateOid) certBag.CertValue.pqa).Content);
+                    cert.ReadAll(((X509CertificateOid) certBag.CertValue.wrappedValue).Content);
                     certLocalKeyIds.Add(GetAttributeValue(bag.Attributes.children, "1.2.840.113549.1.9.21"));
                     certFriendlyNames.Add(GetAttributeValue(bag.Attributes.children, "1.2.840.113549.1.9.20"));
                     certificates.Add(cert);
                 }
-            } else if (bag.Content2.pqa is ShroudedKeyBagContent) {
+            } else if (bag.Content2.wrappedValue is ShroudedKeyBagContent) {
                 // Key ids, names and PEM keys are filled in step, so GetKeyByFriendlyName can
                 // index keyPrivateKeys by the position of the id.
                 keyLocalKeyIds.Add(GetAttributeValue(bag.Attributes.children, "1.2.840.113549.1.9.21"));
                 keyFriendlyNames.Add(GetAttributeValue(bag.Attributes.children, "1.2.840.113549.1.9.20"));
-                keyPrivateKeys.Add(ByteArrayHelper.dC(ByteArrayHelper.f(DecodeShroudedKey(bag.Content2.pqa.GetEncoded()), "PRIVATE KEY")));
+                keyPrivateKeys.Add(ByteArrayHelper.dC(ByteArrayHelper.f(DecodeShroudedKey(bag.Content2.wrappedValue.GetEncoded()), "PRIVATE KEY")));
             }
         }
     }
@@ -94,8 +94,8 @@ internal sealed class Pkcs12Reader {
     private string GetAttributeValue(ObjectList attributes, string oid) {
         for (int i = 0; i < attributes.Count; i++) {
             AttributeItem attribute = (AttributeItem) attributes[i];
-            if (attribute.F.b.Equals(oid)) {
-                Asn1Node value = attribute.T.GetChild(0);
+            if (attribute.versionField.Oid.Equals(oid)) {
+                Asn1Node value = attribute.attributeSet.GetChild(0);
                 byte[] content = value.Content;
                 if (oid.Equals("1.2.840.113549.1.9.21") && value.Tag == 4) {
                     return ByteArrayHelper.t(content, 0, content.Length).ToString() ?? "";
@@ -139,14 +139,14 @@ internal sealed class Pkcs12Reader {
         string oid = algorithm.algorithmOid;
         int keyBits;
         PbeParameter pbeParameter;
-        PbkdfGenerator generator;
+        Pkcs12KeyDerivation generator;
         // PBES2 accepts only HMAC-SHA256 as the PRF and AES-256, AES-128 or 3DES CBC as the
         // cipher; anything else throws code 271.
         if (oid.Equals("1.2.840.113549.1.5.13")) {
             Pbes2Parameters pbes2 = (Pbes2Parameters) algorithm.parameterObject;
-            byte[] salt = pbes2.Pbkdf2Parameters.e;
-            int iterations = pbes2.Pbkdf2Parameters.plv;
-            string hashAlgorithm = pbes2.Pbkdf2Parameters.n.algorithmOid;
+            byte[] salt = pbes2.Pbkdf2Parameters.Salt;
+            int iterations = pbes2.Pbkdf2Parameters.IterationCount;
+            string hashAlgorithm = pbes2.Pbkdf2Parameters.Prf.algorithmOid;
             string cipherAlgorithm = pbes2.EncryptionAlgorithm.algorithmOid;
             Asn1Builder ivReader = new Asn1Builder(pbes2.EncryptionAlgorithm.parameters);
             byte[] iv = ivReader.t();
@@ -188,7 +188,7 @@ internal sealed class Pkcs12Reader {
                 keyBits = 40;
             }
             pbeParameter = (PbeParameter) algorithm.parameterObject;
-            generator = new PbkdfGenerator();
+            generator = new Pkcs12KeyDerivation();
             generator.H(pbeParameter.Salt);
             generator.n("SHA1");
             generator.y(password);
@@ -239,8 +239,8 @@ internal sealed class Pkcs12Reader {
         byte[] decrypted = null;
         if (data != null) {
             ContentData content = new ContentData();
-            content.o(new AsnReader(data));
-            decrypted = DecryptWithFallback(content.i, content.X);
+            content.Decode(new AsnReader(data));
+            decrypted = DecryptWithFallback(content.Digest, content.Algorithm);
         }
         CertificateRequest keyInfo = new CertificateRequest();
         try {
@@ -248,26 +248,26 @@ internal sealed class Pkcs12Reader {
         } catch (System.Exception) {
             throw new CryptoException(500, "Private key could not be parsed.");
         }
-        keyAlgorithm = keyInfo.SignatureAlgorithm.algorithmOid.b;
+        keyAlgorithm = keyInfo.SignatureAlgorithm.algorithmOid.Oid;
         if (keyAlgorithm.Equals("1.2.840.113549.1.1.1")) {
             byte[] rsaKey = ByteArrayHelper.E(keyInfo.Signature.Content);
             keyInfo = new CertificateRequest();
-            keyInfo.Version.K = 0;
-            keyInfo.SignatureAlgorithm.algorithmOid.b = keyAlgorithm;
+            keyInfo.Version.Value = 0;
+            keyInfo.SignatureAlgorithm.algorithmOid.Oid = keyAlgorithm;
             keyInfo.Signature.Content = rsaKey;
             // RSA gets a fresh version-0 structure with only the oid and no algorithm parameters.
             return ByteArrayHelper.E(keyInfo.GetEncoded());
         } else if (keyAlgorithm.Equals("1.2.840.10040.4.1")) {
             byte[] dsaKey = ByteArrayHelper.E(keyInfo.Signature.Content);
             CertificateRequest dsaInfo = new CertificateRequest();
-            dsaInfo.Version.K = 0;
+            dsaInfo.Version.Value = 0;
             dsaInfo.SignatureAlgorithm = keyInfo.SignatureAlgorithm;
             dsaInfo.Signature.Content = dsaKey;
             return ByteArrayHelper.E(dsaInfo.GetEncoded());
         } else if (keyAlgorithm.Equals("1.2.840.10045.2.1")) {
             byte[] ecKey = ByteArrayHelper.E(keyInfo.Signature.Content);
             CertificateRequest ecInfo = new CertificateRequest();
-            ecInfo.Version.K = 0;
+            ecInfo.Version.Value = 0;
             ecInfo.SignatureAlgorithm = keyInfo.SignatureAlgorithm;
             ecInfo.Signature.Content = ecKey;
             return ByteArrayHelper.E(ecInfo.GetEncoded());
@@ -275,14 +275,14 @@ internal sealed class Pkcs12Reader {
             byte[] edKey = ByteArrayHelper.E(keyInfo.Signature.Content);
             CertificateRequest edInfo = new CertificateRequest();
             // Ed25519/Ed448 and X25519/X448 use version 1 so that the public key can be carried.
-            edInfo.Version.K = 1;
+            edInfo.Version.Value = 1;
             edInfo.SignatureAlgorithm = keyInfo.SignatureAlgorithm;
             edInfo.Signature.Content = edKey;
             // When no public key is present it is derived from the private key and stored under
             // context tag 129.
             if (keyInfo.TrailingBytes == null || keyInfo.TrailingBytes.Length == 0) {
                 EcCurveInfo curve = new EcCurveInfo();
-                curve.H(keyInfo.SignatureAlgorithm.algorithmOid.b);
+                curve.H(keyInfo.SignatureAlgorithm.algorithmOid.Oid);
                 Asn1Builder keyReader = new Asn1Builder(edKey);
                 curve.owb = keyReader.t();
                 curve.W();
@@ -295,12 +295,12 @@ internal sealed class Pkcs12Reader {
         } else if (keyAlgorithm.Equals("1.3.101.110") || keyAlgorithm.Equals("1.3.101.111")) {
             byte[] xKey = ByteArrayHelper.E(keyInfo.Signature.Content);
             CertificateRequest xInfo = new CertificateRequest();
-            xInfo.Version.K = 1;
+            xInfo.Version.Value = 1;
             xInfo.SignatureAlgorithm = keyInfo.SignatureAlgorithm;
             xInfo.Signature.Content = xKey;
             if (keyInfo.TrailingBytes == null || keyInfo.TrailingBytes.Length == 0) {
                 EcCurveInfo curve = new EcCurveInfo();
-                curve.H(keyInfo.SignatureAlgorithm.algorithmOid.b);
+                curve.H(keyInfo.SignatureAlgorithm.algorithmOid.Oid);
                 Asn1Builder keyReader = new Asn1Builder(xKey);
                 curve.owb = keyReader.t();
                 curve.W();

@@ -65,11 +65,11 @@ internal sealed class Pkcs7CertificateStore : CertificateStoreBase2, IClientConn
 
   private void ParseSignedData(byte[] data) {
     ContentInfoSequence2 content = new ContentInfoSequence2();
-    content.i(data);
-    if (!(content.contentWrapper.pqa is SignedData)) {
+    content.ReadAll(data);
+    if (!(content.contentWrapper.wrappedValue is SignedData)) {
       throw new CryptoException(271, "Blob is not a correct PKCS7 structure.");
     }
-    SignedData signedData = (SignedData)content.contentWrapper.pqa;
+    SignedData signedData = (SignedData)content.contentWrapper.wrappedValue;
     for (int index = 0; index < signedData.Certificates.G(); index++) {
       CertificateEntry4 entry = new CertificateEntry4();
       entry.t = (CertificateChoice2)signedData.Certificates.a(index);

@@ -10,8 +10,8 @@ internal sealed class Pkcs7Reader {
     public void LoadPkcs7(byte[] blob) {
         ContentInfoSequence2 contentInfo = new ContentInfoSequence2();
         contentInfo.ReadAll(blob);
-        if (!(contentInfo.contentWrapper.pqa is SignedData)) throw new CryptoException(271, "Blob is not a correct PKCS7 structure.");
-        SignedData signedData = (SignedData)contentInfo.contentWrapper.pqa;
+        if (!(contentInfo.contentWrapper.wrappedValue is SignedData)) throw new CryptoException(271, "Blob is not a correct PKCS7 structure.");
+        SignedData signedData = (SignedData)contentInfo.contentWrapper.wrappedValue;
         for (int i = 0; i < signedData.Certificates.GetChildCount(); i++) {
             certificates.Add(signedData.Certificates.GetChild(i));
         }

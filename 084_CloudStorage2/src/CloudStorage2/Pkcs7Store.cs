@@ -10,8 +10,8 @@ namespace CloudStorage2
             EncapsulatedContentInfo contentInfo = new EncapsulatedContentInfo();
             contentInfo.Decode(data);
             // Only signed data is accepted, because other content types carry no certificate set.
-            if (!(contentInfo.Trailer.Value is SignedDataContent3)) throw new CodecException(271, "Blob is not a correct PKCS7 structure.");
-            SignedDataContent3 signedData = (SignedDataContent3)contentInfo.Trailer.Value;
+            if (!(contentInfo.Trailer.Inner is SignedDataContent3)) throw new CodecException(271, "Blob is not a correct PKCS7 structure.");
+            SignedDataContent3 signedData = (SignedDataContent3)contentInfo.Trailer.Inner;
             for (int index = 0; index < signedData.Certificates.ChildCount(); index++)
             {
                 this.CertificateList.Add(signedData.Certificates.GetChild(index));

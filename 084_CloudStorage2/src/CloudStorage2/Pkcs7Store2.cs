@@ -270,11 +270,11 @@ namespace CloudStorage2 {
             SignedDataContent3 signedData = new SignedDataContent3();
             info.Trailer.Inner = signedData;
             // The inner content is typed as PKCS#7 data and the outer structure as signed data.
-            signedData.Content.Info.f = "1.2.840.113549.1.7.1";
+            signedData.Content.Info.oid = "1.2.840.113549.1.7.1";
             signedData.Content.Info.SetConstructed(false);
             signedData.Content.Trailer.SetConstructed(false);
 
-            info.Info.f = "1.2.840.113549.1.7.2";
+            info.Info.oid = "1.2.840.113549.1.7.2";
 
             return info;
         }
@@ -296,7 +296,7 @@ namespace CloudStorage2 {
             if (signedData == null) {
                 signedData = new SignedDataContent3();
                 info.Trailer.Inner = signedData;
-                signedData.Content.Info.f = "1.2.840.113549.1.7.1";
+                signedData.Content.Info.oid = "1.2.840.113549.1.7.1";
                 signedData.Content.Info.SetConstructed(false);
                 signedData.Content.Trailer.SetConstructed(false);
             }

@@ -210,7 +210,7 @@ namespace CloudStorage2
 			
 			try
 			{
-				result = RegistryReader.o("Software\\Microsoft\\Windows\\CurrentVersion\\Internet Settings", "ProxyEnable").Equals("1");
+				result = RegistryReader2.ReadRegistryString("Software\\Microsoft\\Windows\\CurrentVersion\\Internet Settings", "ProxyEnable").Equals("1");
 			}
 			catch (Exception ex)
 			{
@@ -236,7 +236,7 @@ namespace CloudStorage2
 			string result;
 			try
 			{
-				result = RegistryReader.o("Software\\Microsoft\\Windows\\CurrentVersion\\Internet Settings", "ProxyServer");
+				result = RegistryReader2.ReadRegistryString("Software\\Microsoft\\Windows\\CurrentVersion\\Internet Settings", "ProxyServer");
 			}
 			catch (Exception ex)
 			{
@@ -258,7 +258,7 @@ namespace CloudStorage2
 			
 			try
 			{
-				string bypassList = RegistryReader.o("Software\\Microsoft\\Windows\\CurrentVersion\\Internet Settings", "ProxyOverride");
+				string bypassList = RegistryReader2.ReadRegistryString("Software\\Microsoft\\Windows\\CurrentVersion\\Internet Settings", "ProxyOverride");
 				return MatchesBypassList(bypassList, host, port, protocol);
 			}
 			catch
@@ -450,7 +450,7 @@ namespace CloudStorage2
 				case 0:
 					// Only scheme 0 builds a header here; for schemes 1 and 4 the existing header
 					// is left as it is.
-					AuthorizationHeader = "Basic " + StringUtil.M(1, userName + ":" + password);
+					AuthorizationHeader = "Basic " + Convert.ToBase64String(StringUtil.GetBytes(userName + ":" + password));
 					break;
 				case 1:
 					

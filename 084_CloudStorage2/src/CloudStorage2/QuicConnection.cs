@@ -5,6 +5,60 @@ using System.Threading;
 
 namespace CloudStorage2 {
 internal partial class QuicConnection : ForwardingChannel {
+private PacketSender packetSink;
+private int quicVersion;
+private TlsHandshake handshake;
+private TransportParameters localParameters;
+private TransportParameters peerParameters;
+private CryptoStream cryptoStream;
+private SequenceCache streams;
+private LossDetector packetSpaces;
+private AckManager frameScheduler;
+private RttEstimator rttEstimator;
+private CongestionController flowControl;
+private ConnectionFlowControl connectionFlow;
+private int state;
+private Thread senderThread;
+private readonly object senderLock = new object();
+private int senderAction;
+private bool sendEnabled;
+private bool handshakeConfirmed;
+private bool ackedFirstPacket;
+private Hashtable pendingStreams;
+private ObjectList sendableStreams;
+private ObjectList pendingFrames;
+private ObjectList pendingPackets;
+private bool initialKeysDropped;
+private bool handshakeKeysDropped;
+private long idleTimeoutMs;
+private long activityMarker;
+private long lastActivity;
+private byte[] destinationId;
+private long receiveWindowInitial;
+private long receiveWindowMax;
+private long streamWindowDefault;
+private long connectionWindowDefault;
+private bool keepAlive;
+private bool logCongestionControl;
+private bool logFlowControl;
+private bool logRtt;
+private bool logLossDetection;
+private bool logReceivedPackets;
+private bool useBidirectionalStream;
+private int connectionTimeout;
+private int maxCloseDelay;
+private VarIntBuffer packetBuffer;
+private SegmentedBuffer cryptoInitial;
+private SegmentedBuffer Settings;
+private ObjectList queuedHandshakePackets;
+private ObjectList queuedAppPackets;
+private long streamId;
+private byte[] sendBuffer;
+private int sendOffset;
+private int sendLength;
+private bool sendFin;
+private bool blockingWrite;
+private long errorCode;
 public QuicConnection(object owner, object context, PacketSender sink) : base(owner, context) {
 	packetSink = null;
 	quicVersion = 1;
@@ -626,7 +680,7 @@ private void ProcessPacket(QuicPacket packet) {
 					QuicStream stream = streams.GetEntry(blockedFrame.StreamId);
 					if (stream == null) {
 						LogError(1001, "Received a STREAM_DATA_BLOCKED for an unknow stream: " + blockedFrame.StreamId.ToString());
-					} else if (stream.GetFlowController().S()) {
+					} else if (stream.GetFlowController().ShouldUpdateStreamWindow()) {
 						QueueMaxDataFrame(true, blockedFrame.StreamId);
 					} else {
 						LogVerbose("Received a STREAM_DATA_BLOCKED frame for stream: " + blockedFrame.StreamId.ToString() + ", but the receive window is large enough, ignore it");
@@ -1449,6 +1503,29 @@ private void InitializeState() {
 	queuedHandshakePackets.Clear();
 	queuedAppPackets.Clear();
 }
+public void P(string message) { LogDebug(message); }
+public ConnectionFlowControl dC() { return GetConnectionFlow(); }
+public bool dE() { return IsAddressValidated(); }
+public TransportParameters dM() { return GetPeerParameters(); }
+public bool dV() { return IsZeroRttAccepted(); }
+public bool dW() { return IsHandshakeConfirmed(); }
+public void df() { Refresh(); }
+public TlsHandshake dp() { return GetHandshake(); }
+public RttEstimator dy() { return GetRttEstimator(); }
+public void nn(ObjectList lostPackets) { OnPacketsLost(lostPackets); }
+public void y(int space, bool ptoTimeout) { RequestProbe(space, ptoTimeout); }
+public string kd() { return GetRemoteHostName(); }
+public void J(string message) { LogVerbose(message); }
+public void t(byte[] data) { SendCryptoData(data); }
+public void dG() { OnApplicationKeysReady(); }
+public void jp(string message) { OnSslStatus(message); }
+public void Ld(byte[] certEncoded, string certSubject, string certIssuer, string status, bool[] accept) { OnSslServerAuthentication(certEncoded, certSubject, certIssuer, status, accept); }
+public void e(string remoteAddress, byte[] certEncoded, string certSubject, string certIssuer, string status, bool[] accept) { OnSslClientAuthentication(remoteAddress, certEncoded, certSubject, certIssuer, status, accept); }
+public void D(string hash, string algorithm) { OnSignRequest(hash, algorithm); }
+public void H(string certSubject, string certIssuer, string hint, int[] types, string[] issuers, string[] algorithms, string[] extra) { OnCertificateSelect(certSubject, certIssuer, hint, types, issuers, algorithms, extra); }
+public void Z(SentPacket sentPacket) { RecordSentPacket(sentPacket); }
+public bool Z() { return ShouldLogReceivedPackets(); }
+public void nA(ObjectList ackedPackets) { OnPacketsAcked(ackedPackets); }
 public virtual void OnConnected(int code, string  description) {
 }
 public virtual void OnConnectionStatus(string  eventName, int code, string  description) {

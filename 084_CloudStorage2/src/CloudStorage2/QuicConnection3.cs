@@ -862,7 +862,7 @@ namespace CloudStorage2
                             {
                                 ReportError(1001, "Received a STREAM_DATA_BLOCKED for an unknow stream: " + blockedFrame.StreamId.ToString());
                             }
-                            else if (stream.GetFlowController().D())
+                            else if (stream.GetFlowController().NeedsWindowUpdate())
                             {
                                 SendBlockedFrame(true, blockedFrame.StreamId);
                             }

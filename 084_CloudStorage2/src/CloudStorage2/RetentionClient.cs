@@ -89,6 +89,42 @@ namespace CloudStorage2 {
     }
 
 
+    public new Record y()
+    {
+      return bucketCompliance;
+    }
+
+
+    public void W(object value)
+    {
+      SetBucketCompliance(value as Record ?? new Record());
+    }
+
+
+    public new Quartet H()
+    {
+      return objectCompliance;
+    }
+
+
+    public void i(object value)
+    {
+      SetObjectCompliance(value as Quartet ?? new Quartet());
+    }
+
+
+    public System.Threading.Tasks.Task W(string objectName)
+    {
+      return WriteComplianceAsync(objectName);
+    }
+
+
+    public System.Threading.Tasks.Task GetComplianceSettings(string objectName)
+    {
+      return LoadComplianceAsync(objectName);
+    }
+
+
     public override async System.Threading.Tasks.Task InitializeAsync()
     {
       await base.InitializeAsync();
@@ -197,6 +233,12 @@ namespace CloudStorage2 {
       AddHeader2("Destination", destination);
 
       await SendFileAsync(url.t(), 8, "");
+    }
+
+
+    public System.Threading.Tasks.Task N(string path, string destination)
+    {
+      return CopyObjectAsync(path, destination);
     }
 
 
@@ -315,6 +357,9 @@ namespace CloudStorage2 {
     Quartet objectCompliance;
 
     IStorageProvider2 eventSink;
+
+    // OverwriteOnRename.
+    new bool X;
   }
 
 }

@@ -27,15 +27,15 @@ private static byte[] noPrefix = new byte[] { };
 private static byte[] GetDigestInfoPrefix(HashAlgorithm a) {
  if (a is Md5Digest) {
   return md5Prefix;
- } else if (a is Md2Algorithm) {
+ } else if (a is Md2HashAlgorithm) {
   return md2Prefix;
- } else if (a is Sha1Algorithm) {
+ } else if (a is Sha1Hash) {
   return sha1Prefix;
- } else if (a is Sha224Algorithm) {
+ } else if (a is Sha224Hash) {
   return sha224Prefix;
- } else if (a is Sha256Algorithm) {
+ } else if (a is Sha256Hash) {
   return sha256Prefix;
- } else if (a is Sha384Algorithm) {
+ } else if (a is Sha384Hash) {
   return sha384Prefix;
  } else if (a is HashBase) {
   return sha512Prefix;
@@ -168,22 +168,22 @@ internal byte[] DecryptOaep(byte[] a, byte[] c, object e, string f) {
  }
  byte[] r = new byte[k];
  System.Array.Copy(q, 0, r, (k - q.Length), q.Length);
- gl z = new gl();
+ MaskGenerator z = new MaskGenerator();
  if (!StringUtil.tt(f)) {
   try {
-   z.K(f);
+   z.D(f);
   } catch (Exception ex) {
    throw (new CryptographicException(ex.Message));
   }
  }
  byte[] t = new byte[k - l - 1];
  System.Array.Copy(r, l + 1, t, 0, k - l - 1);
- byte[] aa = z.x(t, l);
+ byte[] aa = z.Lc(t, l);
  byte[] ab = new byte[l];
  for (int ac = 0; (ac < l); ac++) {
   ab[ac] = ((byte)((r[ac + 1] ^ aa[ac])));
  }
- byte[] ad = z.x(ab, t.Length);
+ byte[] ad = z.Lc(ab, t.Length);
  for (int ae = 0; (ae < t.Length); ae++) {
   t[ae] ^= ad[ae];
  }
@@ -326,20 +326,20 @@ internal byte[] EncryptOaep(byte[] a, byte[] c, byte[] e, object f, string l) {
  t += aa;
  k[t++] = 1;
  System.Array.Copy(a, 0, k, t, a.Length);
- gl ab = new gl();
+ MaskGenerator ab = new MaskGenerator();
  if (!StringUtil.tt(l)) {
   try {
-   ab.K(l);
+   ab.D(l);
   } catch (Exception ex) {
    throw (new CryptographicException(ex.Message));
   }
  }
  byte[] ac = CryptoHelpers.GenerateRandomBytes(q);
- byte[] ad = ab.x(ac, k.Length);
+ byte[] ad = ab.Lc(ac, k.Length);
  for (int ae = 0; (ae < k.Length); ae++) {
   k[ae] ^= ad[ae];
  }
- byte[] af = ab.x(k, q);
+ byte[] af = ab.Lc(k, q);
  for (int ag = 0; (ag < q); ag++) {
   ac[ag] ^= af[ag];
  }
@@ -542,13 +542,13 @@ byte[] EncodePss(byte[] a, object c, string e, int f, int l) {
  halg.TransformFinalBlock(array, 0, array.Length);
  array2 = halg.Hash;
  int num = i - a.Length - 1;
- gl gL = new gl();
+ MaskGenerator gL = new MaskGenerator();
  try {
-  gL.K(e);
+  gL.D(e);
  } catch (Exception ex) {
   throw new CryptographicException(ex.Message);
  }
- byte[] array4 = gL.x(array2, num);
+ byte[] array4 = gL.Lc(array2, num);
  byte[] array5 = new byte[num];
  array5[num - l - 1] = 1;
  Array.Copy(array, 0, array5, num - l, l);
@@ -634,13 +634,13 @@ bool VerifyPssEncoding(byte[] a, byte[] c, object e, string f, int l, int q) {
  byte[] ac = new byte[k];
  System.Array.Copy(c, 0, ab, 0, ab.Length);
  System.Array.Copy(c, ab.Length, ac, 0, k);
- gl ad = new gl();
+ MaskGenerator ad = new MaskGenerator();
  try {
-  ad.K(f);
+  ad.D(f);
  } catch (Exception ex) {
   throw (new CryptographicException(ex.Message));
  }
- byte[] ae = ad.x(ac, aa);
+ byte[] ae = ad.Lc(ac, aa);
  byte[] af = new byte[aa];
  for (int ag = 0; (ag < aa); ag++) {
   af[ag] = ((byte)((ab[ag] ^ ae[ag])));

@@ -332,7 +332,7 @@ internal class SecureServer :  TcpServer {
 					throw new CryptoException(202, "TLS1.3 is not supported on the current version of Windows.");
 				}
 			}
-			SecureSocketClient.ValidateCipherSuites(HasStatus(), GetSslCipherSuites());
+			SecureSocketClient.ValidateCipherSuites(((CryptoBase)this).HasStatus(), GetSslCipherSuites());
 		}
 		base.SetListening( value);
 	}
@@ -389,8 +389,8 @@ internal class SecureServer :  TcpServer {
 			starter.Connection.SetSslProviderName( GetSslProviderName());
 			starter.Connection.SetClientMode( false);
 			starter.Connection.SetClientCertificate( GetClientCertificate());
-			starter.Connection.SetCodePage( base.ThrowPendingErrors());
-			starter.Connection.SetThreadCulture( IsMacOSX());
+			starter.Connection.SetSslServerCaCerts( base.ThrowPendingErrors());
+			starter.Connection.SetThreadCulture( ((SecureSocketClient)this).IsMacOSX());
 			starter.Connection.OnSetBlockingFlag( IsCertChainAvailable());
 			starter.Connection.CopySslSettingsFrom(this);
 			starter.Connection.SetSslRenegotiation(GetSslRenegotiation());
@@ -529,7 +529,7 @@ internal class SecureServer :  TcpServer {
 
 	protected internal virtual void OnAuthorize( string address, int port,  bool[] accept){
 		if(events!=null){
-			events.G( address, port, accept);
+			events.ConfirmRequest( address, port, accept);
 		}
 	}
 
@@ -551,7 +551,7 @@ internal class SecureServer :  TcpServer {
 
 	protected internal virtual void NotifyClosed( string connectionId,  int code,  string description){
 		if(events!=null){
-			events.u( connectionId, code, description);
+			events.ReportRequest( connectionId, code, description);
 		}
 	}
 
@@ -562,7 +562,7 @@ internal class SecureServer :  TcpServer {
 
 	protected internal virtual void NotifyData( string connectionId,  byte[] data,  bool isLast){
 		if(events!=null){
-			events.K( connectionId, data, isLast);
+			events.ReportData( connectionId, data, isLast);
 		}
 	}
 	
@@ -582,7 +582,7 @@ internal class SecureServer :  TcpServer {
 
 	protected internal virtual void NotifyDisconnected( string connectionId,  int code,  string description){
 		if(events!=null){
-			events.W( connectionId, code, description);
+			events.ReportResponse( connectionId, code, description);
 		}
 	}
 
@@ -594,7 +594,7 @@ internal class SecureServer :  TcpServer {
 
 	public virtual void NotifyTimeout( string connectionId){
 		if(events!=null){
-			events.v( connectionId);
+			events.ReportUrl( connectionId);
 		}
 	}
 
@@ -605,7 +605,7 @@ internal class SecureServer :  TcpServer {
 
 	protected internal virtual void NotifyError( string connectionId, int code, string description){
 		if(events!=null){
-			events.e( connectionId, code, connectionId+": "+description);
+			events.ReportFailure( connectionId, code, connectionId+": "+description);
 		}
 	}
 

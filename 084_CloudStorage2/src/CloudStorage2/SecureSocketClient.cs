@@ -1902,12 +1902,18 @@ namespace CloudStorage2
     {
       SetRemoteHost(host);
       SetRemotePort(port);
-      SetConnected(true);
+      TF(true);
     }
 
     public virtual void DisconnectNow()
     {
-      SetConnected(false);
+      TF(false);
+    }
+
+    /// <summary>Connects (true) or disconnects; subclasses that route the connection elsewhere override this.</summary>
+    public virtual void TF(bool connect)
+    {
+      SetConnected(connect);
     }
 
 
@@ -2198,6 +2204,11 @@ namespace CloudStorage2
           }
         }
       }
+    }
+
+    internal void a(bool connect, bool wait)
+    {
+      ConnectOrDisconnect(connect, wait);
     }
 
     internal virtual void ConnectOrDisconnect(bool connect, bool wait)
@@ -4815,7 +4826,7 @@ namespace CloudStorage2
     {
       if (commandEvents != null)
       {
-        commandEvents.X(code, description);
+        commandEvents.ReportError(code, description);
       }
     }
 
@@ -4823,7 +4834,7 @@ namespace CloudStorage2
     {
       if (commandEvents != null)
       {
-        commandEvents.D(description, code, status);
+        commandEvents.ReportCommand(description, code, status);
       }
     }
 
@@ -4831,7 +4842,7 @@ namespace CloudStorage2
     {
       if (commandEvents != null)
       {
-        commandEvents.T(data, lineEnd);
+        commandEvents.ReceiveOutput(data, lineEnd);
       }
     }
 
@@ -4841,14 +4852,14 @@ namespace CloudStorage2
 
     public override void FireError(int code, string description)
     {
-      if (commandEvents != null) commandEvents.C(code, description);
+      if (commandEvents != null) commandEvents.ReportStatus(code, description);
     }
 
     public virtual void OnReadyEvent()
     {
       if (commandEvents != null)
       {
-        commandEvents.t();
+        commandEvents.Complete();
       }
     }
 
@@ -4856,7 +4867,7 @@ namespace CloudStorage2
     {
       if (commandEvents != null)
       {
-        commandEvents.r(code, description);
+        commandEvents.ReportWarning(code, description);
       }
     }
 

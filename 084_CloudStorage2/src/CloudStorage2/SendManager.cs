@@ -1,6 +1,6 @@
 namespace CloudStorage2
 {
-    internal sealed class SendManager
+    internal sealed partial class SendManager
     {
         LossDetector2[] packetNumSpaces;
 

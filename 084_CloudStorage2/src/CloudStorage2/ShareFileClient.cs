@@ -738,7 +738,7 @@ namespace CloudStorage2
 			}
 			else
 				throw new CryptoException(202, "Invalid HTTP Method.");
-			if (GetStringLength(path) == 0)
+			if (((CryptoBase)this).GetStringLength(path) == 0)
 				throw new CryptoException(202, "RequestPath must not be empty.");
 			customPath.K(path);
 			requestBody.K(body);
@@ -886,7 +886,7 @@ namespace CloudStorage2
 		private StateRecord FindItem(string id)
 		{
 			// An empty or null id never matches, even if a cached record has an empty id.
-			if (GetStringLength(id) == 0)
+			if (((CryptoBase)this).GetStringLength(id) == 0)
 				return null;
 			for (int i = 0; i < items.Count; i++)
 			{
@@ -899,7 +899,7 @@ namespace CloudStorage2
 
 		private ConnectionState FindLink(string id)
 		{
-			if (GetStringLength(id) == 0)
+			if (((CryptoBase)this).GetStringLength(id) == 0)
 				return null;
 			for (int i = 0; i < links.Count; i++)
 			{
@@ -1426,7 +1426,7 @@ namespace CloudStorage2
 			// when set, and do not get the user's queued query parameters.
 			if (operation == 8)
 			{
-				if (GetStringLength(resumeChunkUri.R()) != 0)
+				if (((CryptoBase)this).GetStringLength(resumeChunkUri.R()) != 0)
 				{
 					url.K(resumeChunkUri.R());
 				}
@@ -1596,7 +1596,7 @@ namespace CloudStorage2
 				}
 				case 19:
 				{
-					if (GetStringLength(userEmail.R()) == 0)
+					if (((CryptoBase)this).GetStringLength(userEmail.R()) == 0)
 					{
 						url.y("/Users([USERID])");
 					}
@@ -2230,13 +2230,13 @@ namespace CloudStorage2
 				requestBody.t(shareBody.R());
 				requestBody.t("\",\r\n");
 			}
-			if (GetStringLength(settings.GetNote()) != 0)
+			if (((CryptoBase)this).GetStringLength(settings.GetNote()) != 0)
 			{
 				requestBody.t("\"Title\":\"");
 				requestBody.t(settings.GetNote());
 				requestBody.t("\",\r\n");
 			}
-			if (GetStringLength(settings.GetSubtitle()) != 0)
+			if (((CryptoBase)this).GetStringLength(settings.GetSubtitle()) != 0)
 			{
 				requestBody.t("\"ExpirationDate\":\"");
 				requestBody.t(settings.GetSubtitle());

@@ -14,7 +14,7 @@ namespace CloudStorage2
 	/// Plain holder of settings; every string starts empty and data starts as an empty array, never
 	/// null.
 	/// </summary>
-	internal sealed class ProviderSettings
+	internal sealed partial class ProviderSettings
 	{
 		private byte[] data = CryptoBase.EmptyBytes;
 		private int index = 0;

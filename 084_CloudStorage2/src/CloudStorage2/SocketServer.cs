@@ -135,7 +135,7 @@ namespace CloudStorage2
 
 		public async Task WriteBytesAsync(object connectionId, byte[] data)
 		{
-			await GetConnection(connectionId).WriteAsync(data);
+			await GetConnection(connectionId).WriteBufferAsync(data);
 		}
 
 		public async Task SendDataAsync(object connectionId, byte[] data)
@@ -145,7 +145,7 @@ namespace CloudStorage2
 
 		public async Task WriteSegmentAsync(object connectionId, byte[] data, int offset, int length)
 		{
-			await GetConnection(connectionId).WriteRangeAsync(data, offset, length);
+			await GetConnection(connectionId).WriteAsync(data, offset, length);
 		}
 
 		public virtual async Task SendStringAsync(object connectionId, string text)
@@ -160,7 +160,7 @@ namespace CloudStorage2
 
 		public async Task SendLineAsync(object connectionId, string text)
 		{
-			await GetConnection(connectionId).WriteAsync(settings.GetBytes(text + "\r\n"));
+			await GetConnection(connectionId).WriteBufferAsync(StringUtil.GetBytes(text + "\r\n"));
 		}
 
 		public async Task PostAsync(object connectionId, ContentStream stream)
@@ -237,7 +237,7 @@ namespace CloudStorage2
 				// until that count reaches the number of tracked connections.
 				while (pendingCloses.Count < NetHelpers.SyncCount(connections))
 				{
-					await WaitBrieflyAsync();
+					await pp();
 				}
 				// The keys are walked over a snapshot because connections are removed from the
 				// dictionary while this loop runs. TryGetValue can then return null for an id
@@ -258,7 +258,7 @@ namespace CloudStorage2
 				// ends.
 				while (NetHelpers.SyncCount(connections) > 0)
 				{
-					await WaitBrieflyAsync();
+					await pp();
 				}
 				CryptoExtensions.ClearBag<object>(pendingCloses);
 			}
@@ -271,7 +271,7 @@ namespace CloudStorage2
 		public async Task ClearConnectionAsync(object connectionId)
 		{
 			ConnectionHandler connection = GetConnection(connectionId);
-			await connection.WriteAsync(((ITimeoutSettings)connection).GetCloseCode());
+			await connection.WriteBufferAsync(((ITimeoutSettings)connection).GetCloseCode());
 		}
 
 		public async Task ReleaseConnectionAsync(object connectionId)
@@ -560,7 +560,7 @@ namespace CloudStorage2
 		public virtual void SetVerbosity(int value)
 		{
 			verbosity = value;
-			engine.SetVerbose(value > 0);
+			engine.SetDebugEnabled(value > 0);
 		}
 
 		public int GetClientId()
@@ -824,7 +824,7 @@ namespace CloudStorage2
 				string candidate = allowed[i].Trim();
 				// Each entry is first matched as a pattern against the address. Only host-name
 				// entries are then resolved by DNS, which happens on every accept.
-				if (PathComparer.IsMatch(client, candidate))
+				if (WildcardMatcher.IsMatch(client, candidate))
 					return true;
 				if (IsDomainName(candidate))
 				{
@@ -857,7 +857,7 @@ namespace CloudStorage2
 			for (int i = 0; i < aBlocked.Length; i++)
 			{
 				string candidate = aBlocked[i].Trim();
-				if (PathComparer.IsMatch(client, candidate))
+				if (WildcardMatcher.IsMatch(client, candidate))
 					return true;
 				if (IsDomainName(candidate))
 				{
@@ -879,7 +879,7 @@ namespace CloudStorage2
 		{
 			if (serverEvents != null)
 			{
-				serverEvents.FireConnectionRequest(remoteHost, remotePort, accept);
+				serverEvents.ConfirmRequest(remoteHost, remotePort, accept);
 			}
 		}
 
@@ -912,7 +912,7 @@ namespace CloudStorage2
 		{
 			if (serverEvents != null)
 			{
-				serverEvents.FireDisconnected(connectionId, statusCode, description);
+				serverEvents.ReportResponse(connectionId, statusCode, description);
 			}
 		}
 
@@ -925,7 +925,7 @@ namespace CloudStorage2
 		{
 			if (serverEvents != null)
 			{
-				serverEvents.FireDataIn(connectionId, data, endOfMessage);
+				serverEvents.ReportData(connectionId, data, endOfMessage);
 			}
 		}
 
@@ -951,7 +951,7 @@ namespace CloudStorage2
 		{
 			if (serverEvents != null)
 			{
-				serverEvents.FireConnected(connectionId, statusCode, description);
+				serverEvents.ReportRequest(connectionId, statusCode, description);
 			}
 		}
 
@@ -964,7 +964,7 @@ namespace CloudStorage2
 		{
 			if (serverEvents != null)
 			{
-				serverEvents.FireLog(message);
+				serverEvents.ReportUrl(message);
 			}
 		}
 
@@ -977,7 +977,7 @@ namespace CloudStorage2
 		{
 			if (serverEvents != null)
 			{
-				serverEvents.FireError(connectionId, errorCode, connectionId + ": " + description);
+				serverEvents.ReportFailure(connectionId, errorCode, connectionId + ": " + description);
 			}
 		}
 

@@ -88,6 +88,13 @@ namespace CloudStorage2 {
 		public void SetDhKeySize(int value) { // DHKeySize
 			dhKeySize = value;
 		}
+		public void Q(bool value) { SetRecordStateEnabled(value); }
+		public void P(string value) { SetTls12SignatureAlgorithms(value); }
+		public void J(string value) { SetTls12SupportedGroups(value); }
+		public void y(string value) { SetTls13SignatureAlgorithms(value); }
+		public void D(string value) { SetTls13KeyShareGroups(value); }
+		public void G(string value) { SetAlpnProtocols(value); }
+		public void Z(int value) { SetDhKeySize(value); }
 		public void SetServerName(string value) {
 			certificateServerName = value;
 		}
@@ -1560,7 +1567,7 @@ namespace CloudStorage2 {
 						secureRenegotiation = true;
 						clientVerifyData = serverVerifyData = CryptoBase.EmptyBytes;
 					}
-					string suiteName = CipherSuite.SuiteNameOf(suites[suiteIndex]);
+					string suiteName = CipherSuite.CipherSuiteName(suites[suiteIndex]);
 					if (suiteName.StartsWith("Unknown", System.StringComparison.Ordinal)) {	// clients may offer unknown suites
 					}
 					else {
@@ -2077,7 +2084,7 @@ namespace CloudStorage2 {
 				if (!suiteOffered) {
 					FailWithAlert(47, "Cipher suite invalid.");
 				}
-				this.FireStatus("Selected cipher suite: " + CipherSuite.SuiteNameOf(suiteId));
+				this.FireStatus("Selected cipher suite: " + CipherSuite.CipherSuiteName(suiteId));
 				handshakeState.ReadState.CreateTransform(suiteId);
 				handshakeState.WriteState.CreateTransform(suiteId);
 				byte compression = reader.X();
@@ -3610,7 +3617,7 @@ namespace CloudStorage2 {
 			preMaster[1] = (byte)(handshakeState.CipherSuite & 0xFF);
 			ByteReader message = NewHandshakeMessage(16); // ClientKeyExchange
 			
-			handshakeState.EncryptPreMaster(preMaster, message);
+			handshakeState.WriteEncryptedPreMaster(preMaster, message);
 			SendHandshake(message);
 			FireStatus("ClientKeyExchange message with encrypted pre-master-secret sent");
 			this.ComputeMasterSecret(preMaster);
@@ -4283,7 +4290,7 @@ namespace CloudStorage2 {
 			text.Ux("Cipher Suites:\r\n    ");
 			for (int i = 0; i < suites.Length; i++) {
 				if (i > 0) text.Ux(";\r\n    ");
-				text.Ux(CipherSuite.SuiteNameOf(suites[i]));
+				text.Ux(CipherSuite.CipherSuiteName(suites[i]));
 			}
 			return text.Q();
 		}

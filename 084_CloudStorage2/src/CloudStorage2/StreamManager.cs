@@ -12,6 +12,7 @@ namespace CloudStorage2 {
         private long uniStreamLimit = 0;
         private long peerBidiStreamLimit = 0;
         private long peerUniStreamLimit = 0;
+        private QuicConnection3 connection;
 
         public StreamManager(QuicConnection3 owner) {
             connection = owner;

@@ -9,7 +9,7 @@ namespace CloudStorage2
     /// ranges, comparisons, text and byte conversions, Java-style substrings, splitting, PEM and
     /// base64 forms and fixed-width integers.
     /// </summary>
-    internal class StringUtil
+    internal partial class StringUtil
     {
         public static byte[] fd(string text) { return ByteArrayHelper.dj(text); }
         public static byte[] fS(string text) { return ByteArrayHelper.dj(text); }

@@ -22,7 +22,7 @@ namespace CloudStorage2
 			}
 			else if (text.Equals("des"))
 			{
-				this.t = new DesCipher();
+				this.t = new DesAlgorithm();
 			}
 			else if (text.Equals("rc2"))
 			{
@@ -204,15 +204,15 @@ namespace CloudStorage2
 			}
 			// The tweak and data-unit values are passed on only to this transform type and only
 			// when positive.
-			if (this.v is PassthroughTransform)
+			if (this.v is AesCmacCtrTransform)
 			{
 				if (num2 > 0L)
 				{
-					((PassthroughTransform)this.v).o(num2);
+					((AesCmacCtrTransform)this.v).SetCounter(num2);
 				}
 				if (num3 > 0)
 				{
-					((PassthroughTransform)this.v).b(num3);
+					((AesCmacCtrTransform)this.v).SetStreamBlockSize(num3);
 				}
 			}
 		}

@@ -57,6 +57,18 @@ namespace CloudStorage2 {
         internal TcpConnection(ConnectionHandler host, Socket socket, object owner) : base(host, socket, owner) {
         }
 
+        public Task y(int milliseconds) { return WaitForReconnect(milliseconds); }
+        public Task K(string host) { return SetRemoteHostAsync(host); }
+        public void X(int port) { SetMaxReadSize(port); }
+        public Task G(bool buffered, bool onlyForReading) { return CloseAsync(buffered, onlyForReading); }
+        public object E() { return GetActiveSocket(); }
+        public void M(byte[] terminator) { SetTerminator(terminator); }
+        public Task N(byte[] data, int offset, int count) { return SendRangeAsync(data, offset, count); }
+        public Task F(byte[] data, int offset, int count, int flags) { return TransmitAsync(data, offset, count, flags); }
+        public IAsyncStreamControl GetStreamControl() { return GetProxy(); }
+        public bool Z() { return GetBlocking(); }
+        public bool y() { return IsSuspended(); }
+
         public string GetRemoteAddress() {
             if (ActiveSocket != null && ActiveSocket.RemoteEndPoint != null) {
                 try {
@@ -412,9 +424,9 @@ namespace CloudStorage2 {
                 // of the socket. Otherwise the receive goes into the separate replay buffer from
                 // offset 0, using its full length.
                 if (Proxy != null) {
-                    if (Proxy.gp()) {
+                    if (Proxy.HasReadAhead()) {
                         int written;
-                        written = Proxy.U(buffer, offset, free);
+                        written = Proxy.ReadFromAhead(buffer, offset, free);
                         Host.A(1, buffer, offset, written);
                         // The write offset wraps around the ring buffer. For example, with a
                         // 1024-byte buffer, offset 1000 plus 100 bytes written lands at 76, if
@@ -751,7 +763,7 @@ namespace CloudStorage2 {
                             try {
                                 PendingSignal = new TaskCompletionSource<int>();
                                 SocketAwaitable connectAwaiter = SocketExtensions.ConnectAwaitable(ActiveSocket, awaitable).GetAwaiter();
-                                if (!connectAwaiter.IsCompleted()) {
+                                if (!connectAwaiter.IsCompleted) {
                                     TaskCompletionSource<int> completion = new TaskCompletionSource<int>();
                                     ((INotifyCompletion)connectAwaiter).OnCompleted(() => completion.TrySetResult(0));
                                     await completion.Task;

@@ -530,9 +530,9 @@ namespace CloudStorage2
       {
         // When the handler already holds decoded bytes, they go straight into the ring buffer with
         // no socket read, and processing is scheduled again.
-        if (this.handler.BO())
+        if (this.handler.HasPendingAppData())
         {
-          int produced = this.handler.Lz(buffer, offset, length);
+          int produced = this.handler.ReadAppData(buffer, offset, length);
           this.owner.RecordCommand(1, buffer, offset, produced);
           this.writeEnd = this.AdvanceIndex(this.writeEnd, produced);
           this.receivedData = true;
@@ -743,7 +743,7 @@ namespace CloudStorage2
       finally
       {
         this.closing = false;
-        this.ioThread = (object) null;
+        this.ioThread = null;
       }
     }
 

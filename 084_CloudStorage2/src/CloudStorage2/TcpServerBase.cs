@@ -102,7 +102,7 @@ namespace CloudStorage2
         /// </summary>
         public override void SetLocalPort(int value)
         {
-            lock (this.bea)
+            lock (this.syncObject)
             {
                 if (this.listening)
                 {
@@ -114,20 +114,20 @@ namespace CloudStorage2
 
         public override void SetLocalHost(string value)
         {
-            lock (this.bea)
+            lock (this.syncObject)
             {
                 if (this.listening)
                 {
                     throw new CodecException(107, "Cannot change LocalHost when Listening is true.");
                 }
-                this.buy = value;
-                this.engine.l(StringUtil.f(value));
+                this.localHostName = value;
+                this.engine.SetLocalHost(StringUtil.NullToEmpty(value));
             }
         }
 
         public override int GetLocalPort()
         {
-            lock (this.bea)
+            lock (this.syncObject)
             {
                 // While listening the address actually bound is reported, which differs from the
                 // configured one when a port range or wildcard was used.
@@ -137,7 +137,7 @@ namespace CloudStorage2
 
         public override string GetLocalHost()
         {
-            lock (this.bea)
+            lock (this.syncObject)
             {
                 if (this.listening)
                 {
@@ -145,9 +145,9 @@ namespace CloudStorage2
                 }
                 // Order of preference when not listening: the explicit host, then the machine host
                 // name if enabled, else empty, meaning any address.
-                if (this.buy != null && this.buy.Length > 0)
+                if (this.localHostName != null && this.localHostName.Length > 0)
                 {
-                    return this.buy;
+                    return this.localHostName;
                 }
                 if (this.useLocalHostName)
                 {
@@ -198,7 +198,7 @@ namespace CloudStorage2
                         throw new CodecException(282, message);
                     }
                     this.ValidateSslProtocols();
-                    ConnectionHandler.ValidateCipherSuites(this.I(), this.GetCipherSuites());
+                    ConnectionHandler.ValidateCipherSuites(this.HasStatusFlags(), this.GetCipherSuites());
                 }
                 System.Net.IPAddress address = null;
                 string host = this.GetLocalHost();
@@ -465,14 +465,14 @@ namespace CloudStorage2
                 {
                 }
             }
-            NetHelpers.NoOp(this.bea);
+            NetHelpers.NoOp(this.syncObject);
             // When draining, this waits until the accept loop has cleared listenThread and
             // serverSocket, which it does as it exits.
             if (waitForDrain)
             {
                 while (this.listenThread != null)
                 {
-                    await NetHelpers.DelayMilliseconds(this.bea, 20);
+                    await NetHelpers.DelayMilliseconds(this.syncObject, 20);
                 }
                 while (this.serverSocket != null)
                 {
@@ -490,7 +490,7 @@ namespace CloudStorage2
             {
                 // listening is rechecked under the lock so a stop requested between iterations
                 // ends the loop before another accept starts.
-                lock (this.bea)
+                lock (this.syncObject)
                 {
                     if (!this.listening)
                     {
@@ -554,7 +554,7 @@ namespace CloudStorage2
                             {
                                 this.serverSocket = null;
                                 this.listenThread = null;
-                                NetHelpers.NoOp(this.bea);
+                                NetHelpers.NoOp(this.syncObject);
                                 return;
                             }
                         }
@@ -593,10 +593,10 @@ namespace CloudStorage2
             }
             // Clearing serverSocket under the lock releases CloseSocketAsync, which waits for it
             // to become null.
-            lock (this.bea)
+            lock (this.syncObject)
             {
                 this.serverSocket = null;
-                NetHelpers.NoOp(this.bea);
+                NetHelpers.NoOp(this.syncObject);
             }
             this.listenThread = null;
         }

@@ -8,7 +8,7 @@ namespace CloudStorage2
 	/// Mutable text value of the engine's older generation: set, append, search and cut in place.
 	/// Bytes are taken and given as Latin-1 (one char per byte), formats use %s / %d / %lld placeholders.
 	/// </summary>
-	internal class TextBuffer
+	internal partial class TextBuffer
 	{
 		private StringBuilder text = new StringBuilder();
 

@@ -1,6 +1,6 @@
 namespace CloudStorage2
 {
-	internal sealed  class TextBuffer2
+	internal sealed partial class TextBuffer2
 	{
 		public int Length()
 		{

@@ -8,7 +8,7 @@ namespace CloudStorage2
 	/// Mutable text value of the engine: set, append, search and cut in place, read back as a string.
 	/// Bytes are taken and given as Latin-1 (one char per byte), formats use %s / %d placeholders.
 	/// </summary>
-	internal class TextBuilder3
+	internal partial class TextBuilder3
 	{
 		private StringBuilder text = new StringBuilder();
 

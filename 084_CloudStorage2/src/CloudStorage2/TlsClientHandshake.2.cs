@@ -327,7 +327,7 @@ namespace CloudStorage2
                         if (offerKey)
                         {
                             KeyAgreement agreement;
-                            if (this.IsEllipticCurveGroup(groupId))
+                            if (TlsClientHandshake.IsEllipticCurveGroup(groupId))
                             {
                                 agreement = KeyAgreement.CreateEcdhAgreement();
                                 EcdhKeyAgreement ecdh = (EcdhKeyAgreement)(object)agreement;
@@ -373,7 +373,7 @@ namespace CloudStorage2
                 this.WriteExtension(extensions, 45, modes.ToArray(), 1); //TLS extensions: psk_key_exchange_modes        
             }
             /// Send SNI
-            if (this.IsIpAddress(this.serverName2))
+            if (TlsClientHandshake.IsIpAddress(this.serverName2))
             {
                 byte[] hostBytes = StringUtil.fh(this.serverName2);
                 extensions.WriteInt16(0x000);
@@ -421,7 +421,7 @@ namespace CloudStorage2
                 /// Send signature algorithm parameters
                 if (this.HasSignFlags() && !StringUtil.tt(this.signatureAlgorithms))
                 {
-                    byte[] algorithms = this.ParseSignatureAlgorithms(this.signatureAlgorithms);
+                    byte[] algorithms = TlsClientHandshake.ParseSignatureAlgorithms(this.signatureAlgorithms);
                     if (algorithms.Length != 0)
                     {
                         extensions.WriteInt16(13);

@@ -140,14 +140,7 @@ namespace CloudStorage2
 			return false;
 		}
 		private Task<bool> HandleMessageAsync(Certificate2 certificate, ObjectList2 candidates) {
-			CertificateVerificationStateMachine machine = new CertificateVerificationStateMachine();
-			machine.Builder = AsyncTaskMethodBuilder<bool>.Create();
-			machine.Owner = this;
-			machine.Certificate = certificate;
-			machine.Candidates = candidates;
-			machine.State = -1;
-			machine.Builder.Start(ref machine);
-			return machine.Builder.Task;
+			return VerifyCertificateAsync(certificate, candidates);
 		}
 		private void EncryptAndAppend(byte[] data, PacketBuffer output, long sequence, byte contentType) { // Encrypt
 			byte[] encrypted = EncryptRecord(activeState.ServerKeyState, data, 0, data.Length, sequence, contentType);
@@ -193,16 +186,7 @@ namespace CloudStorage2
 			return algorithm.ComputeHash(data);
 		}
 		private Task SendHandshakeAsync(byte[] signature, PacketBuffer keyExchange, string algorithmName, bool verifyFlag) {
-			KeyExchangeVerificationStateMachine machine = new KeyExchangeVerificationStateMachine();
-			machine.builder = AsyncTaskMethodBuilder.Create();
-			machine.owner = this;
-			machine.signature = signature;
-			machine.keyExchange = keyExchange;
-			machine.hashName = algorithmName;
-			machine.verifyFlag = verifyFlag;
-			machine.state = -1;
-			machine.builder.Start(ref machine);
-			return machine.builder.Task;
+			return VerifyKeyExchangeSignatureAsync(signature, keyExchange, algorithmName, verifyFlag);
 		}
 		private byte[] ComputeFinishedData(byte[] parameters, string algorithmName) { // GenerateParamsSignature
 			byte[] data = TlsConstants.ConcatThreeBytes(pendingState.SessionId, pendingState.MasterSecret, parameters);
@@ -271,22 +255,10 @@ namespace CloudStorage2
 			return "Unknown SSL/TLS version";
 		}
 		private Task<short> SelectVersionAsync(short version) {
-			NegotiateVersionStateMachine machine = new NegotiateVersionStateMachine();
-			machine.builder = AsyncTaskMethodBuilder<short>.Create();
-			machine.owner = this;
-			machine.version = version;
-			machine.state = -1;
-			machine.builder.Start(ref machine);
-			return machine.builder.Task;
+			return NegotiateVersionAsync(version);
 		}
 		private Task<short> ProcessServerHelloAsync(ClientHello hello) {
-			NegotiateVersionStateMachine2 machine = new NegotiateVersionStateMachine2();
-			machine.builder = AsyncTaskMethodBuilder<short>.Create();
-			machine.owner = this;
-			machine.clientHello = hello;
-			machine.state = -1;
-			machine.builder.Start(ref machine);
-			return machine.builder.Task;
+			return NegotiateClientVersionAsync(hello);
 		}
 		private bool IsResumptionAvailable() { // CanResumePreviousSession
 			return resumeRequested && resumableSession != null && resumableSession.IsValid();
@@ -917,21 +889,6 @@ namespace CloudStorage2
 			}
 			void IAsyncStateMachine.SetStateMachine(IAsyncStateMachine stateMachine) {
 			}
-		}
-		private sealed partial class AppendPayloadStateMachine : IAsyncStateMachine {
-			public int State;
-			public AsyncTaskMethodBuilder Builder;
-			public byte[] Data;
-			public int Offset;
-			public int Count;
-			public TlsClientHandshake Owner;
-			private Exception exception;
-			private PacketBuffer buffer;
-			private object lockObject;
-			private bool flag;
-			private int bufferLength;
-			private Exception caughtError;
-			private TaskAwaiter awaiter;
 		}
 		#endregion
 	}

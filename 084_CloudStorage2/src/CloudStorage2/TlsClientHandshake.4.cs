@@ -40,14 +40,14 @@ namespace CloudStorage2 {
       }
 
       if (this.connectionState == 20 && this.alertSink != null) {
-        this.alertSink.pT(true);
+        this.alertSink.Disconnect(true);
       }
     }
 
     public async Task SendRecordAsync(byte[] data, int offset, int count, int flags)
     {
       if (this.connectionState == 20 && this.alertSink != null) {
-        await this.alertSink.d(data, offset, count, flags, count);
+        await this.alertSink.SendFrameAsync(data, offset, count, flags, count);
         return;
       }
 
@@ -79,7 +79,7 @@ namespace CloudStorage2 {
       }
 
       if (this.alertSink != null) {
-        this.alertSink.pw(codecError);
+        this.alertSink.OnError(codecError);
       }
 
       if (this.eventSink != null) {
@@ -104,7 +104,7 @@ namespace CloudStorage2 {
       }
 
       if (this.alertSink != null) {
-        await this.alertSink.pe();
+        await this.alertSink.NoOpAsync();
       }
     }
 
@@ -114,7 +114,7 @@ namespace CloudStorage2 {
         return;
       }
 
-      await this.alertSink.pA();
+      await this.alertSink.HostCloseAsync();
     }
 
     private async Task SendBufferAsync()
@@ -141,10 +141,10 @@ namespace CloudStorage2 {
         await this.SendEncryptedAsync((byte)23, this.activeState.A, data, offset, chunkLength);
         if (mode == 2 && this.alertSink != null) {
           byte[] chunk = CloudStorage2.StringUtil.v(data, offset, chunkLength);
-          this.alertSink.px(chunk);
+          this.alertSink.SendRaw(chunk);
         }
         else if (mode == 3 && this.alertSink != null) {
-          this.alertSink.px(null);
+          this.alertSink.SendRaw(null);
         }
 
         offset += chunkLength;
@@ -325,7 +325,7 @@ namespace CloudStorage2 {
       // gathered for a later SendBufferAsync.
       if (this.receiveBuffer == null) {
         if (this.alertSink != null) {
-          await this.alertSink.d(N, 0, W, 1, W);
+          await this.alertSink.SendFrameAsync(N, 0, W, 1, W);
         }
       }
       else {

@@ -86,7 +86,7 @@ namespace CloudStorage2 {
             PacketBuffer record = input;
             PacketBuffer rawCopy = new PacketBuffer();
             if (this.connectionState == 20) {
-                await this.ReadRecordBodyAsync(record.GetBuffer(), 0, record.GetLength());
+                await this.ReadIntoReaderAsync(record.GetBuffer(), 0, record.GetLength());
                 return;
             }
             // Get the type for reuse and then pull content into a decryptable buffer

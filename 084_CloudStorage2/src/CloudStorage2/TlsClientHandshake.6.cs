@@ -38,7 +38,7 @@ namespace CloudStorage2
 								}
 								else
 								{
-									taskAwaiter = this.Owner.ReadRecordBodyAsync(this.Owner.readAhead, 0, this.Owner.readAhead.Length).GetAwaiter();
+									taskAwaiter = this.Owner.ReadIntoReaderAsync(this.Owner.readAhead, 0, this.Owner.readAhead.Length).GetAwaiter();
 									if (!taskAwaiter.IsCompleted)
 									{
 										this.State = 0;
@@ -76,7 +76,7 @@ namespace CloudStorage2
 							}
 							else
 							{
-								taskAwaiter2 = this.Owner.ReadRecordBodyAsync(this.Buffer, this.Limit, this.Count).GetAwaiter();
+								taskAwaiter2 = this.Owner.ReadIntoReaderAsync(this.Buffer, this.Limit, this.Count).GetAwaiter();
 								if (!taskAwaiter2.IsCompleted)
 								{
 									this.State = 1;
@@ -115,6 +115,30 @@ namespace CloudStorage2
 			void IAsyncStateMachine.SetStateMachine(IAsyncStateMachine g)
 			{
 			}
+
+			public int State;
+
+			public AsyncTaskMethodBuilder Builder;
+
+			public TlsClientHandshake Owner;
+
+			public PacketBuffer Fragment;
+
+			public int Count;
+
+			private int Index;
+
+			private int Limit;
+
+			private byte[] Buffer;
+
+			private int Total;
+
+			private int Remaining;
+
+			private PacketBuffer Data;
+
+			private TaskAwaiter<int> IntAwaiter;
 		}
 
 		private sealed class ReadBytesStateMachine : IAsyncStateMachine
@@ -135,7 +159,7 @@ namespace CloudStorage2
 						TaskAwaiter<int> taskAwaiter;
 						if (num != 0)
 						{
-							taskAwaiter = this.Owner.alertSink.j(this.Data, this.Offset, this.Count).GetAwaiter();
+							taskAwaiter = this.Owner.alertSink.ReadIntoBufferAsync(this.Data, this.Offset, this.Count).GetAwaiter();
 							if (!taskAwaiter.IsCompleted)
 							{
 								this.State = 0;
@@ -199,7 +223,7 @@ namespace CloudStorage2
 						// otherwise it stays as is.
 						if (this.Owner.alertSink != null && this.Owner.readAhead != null)
 						{
-							TaskAwaiter<int> taskAwaiter = this.Owner.ReadRecordBodyAsync(this.Owner.readAhead, 0, this.Owner.readAhead.Length).GetAwaiter();
+							TaskAwaiter<int> taskAwaiter = this.Owner.ReadIntoReaderAsync(this.Owner.readAhead, 0, this.Owner.readAhead.Length).GetAwaiter();
 							if (!taskAwaiter.IsCompleted)
 							{
 								this.State = 0;
@@ -638,37 +662,6 @@ namespace CloudStorage2
 			private bool pendingLockTaken;
 
 			private TaskAwaiter awaiter;
-		}
-
-		private sealed partial class HandshakeMessageProcessor : IAsyncStateMachine
-		{
-			public int State;
-
-			public AsyncTaskMethodBuilder Builder;
-
-			public PacketBuffer Buffer;
-
-			public TlsClientHandshake Owner;
-
-			private int position;
-
-			private byte flags;
-
-			private int expectedLength;
-
-			private int bodyEnd;
-
-			private byte contentType;
-
-			private int lastSequence;
-
-			private int actualLength;
-
-			private int index;
-
-			private TaskAwaiter awaiter;
-
-			private TaskAwaiter<int> intAwaiter;
 		}
 	}
 }

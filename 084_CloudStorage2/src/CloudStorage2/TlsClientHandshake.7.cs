@@ -20,7 +20,7 @@ namespace CloudStorage2
 			switch (messageType)
 			{
 				case 0:
-					await ProcessHelloAsync(buffer, bodyLength);
+					await ProcessHelloRequestAsync(buffer, bodyLength);
 					break;
 				case 1:
 					// After a retry request has been seen in TLS 1.3, the earlier transcript is
@@ -36,7 +36,7 @@ namespace CloudStorage2
 				case 2:
 					if (debugEnabled) LogHexDump("ServerHello", buffer.GetSegment(position, messageLength));
 					UpdateRecordHash(messageType, buffer, position, messageLength);
-					await SendHandshakeAsync(buffer, bodyLength);
+					await ProcessHelloAsync(buffer, bodyLength);
 					break;
 				case 4:
 					if (debugEnabled) LogHexDump("NEW_SESSION_TICKET", buffer.GetSegment(position, messageLength));
@@ -67,7 +67,7 @@ namespace CloudStorage2
 				case 11:
 					if (debugEnabled) LogHexDump("CERTIFICATE", buffer.GetSegment(position, messageLength));
 					UpdateRecordHash(messageType, buffer, position, messageLength);
-					await ReadCertificateVerifyAsync(buffer, bodyLength);
+					await ReadCertificateAsync(buffer, bodyLength);
 					break;
 				case 12:
 					UpdateRecordHash(messageType, buffer, position, messageLength);
@@ -92,7 +92,7 @@ namespace CloudStorage2
 					if (debugEnabled) LogHexDump("CERTIFICATE_VERIFY", buffer.GetSegment(position, messageLength));
 					// This message is processed before it is hashed, so the handler sees a
 					// transcript that does not yet include it.
-					await ReadClientFinishedAsync(buffer, bodyLength);
+					await ProcessCertificateVerifyAsync(buffer, bodyLength);
 					UpdateRecordHash(messageType, buffer, position, messageLength);
 					break;
 				case 16:

@@ -7,6 +7,54 @@ namespace CloudStorage2
 {
 	sealed partial class TlsClientHandshake : IAsyncStreamControl
 	{
+		/// <summary>
+		/// A server's handling of an SSL 2.0 format ClientHello that offers SSL 3.0 or later: the version
+		/// and suite are agreed on, and the random and session id are taken from the old message form.
+		/// </summary>
+		[System.Runtime.CompilerServices.AsyncStateMachine(typeof(TlsClientHandshake.ClientHelloStateMachine))]
+		private Task AcceptSsl2ClientHelloAsync(PacketBuffer buffer)
+		{
+			TlsClientHandshake.ClientHelloStateMachine machine = new TlsClientHandshake.ClientHelloStateMachine();
+			machine.Builder = System.Runtime.CompilerServices.AsyncTaskMethodBuilder.Create();
+			machine.Server = this;
+			machine.Buffer = buffer;
+			machine.State = -1;
+			machine.Builder.Start<TlsClientHandshake.ClientHelloStateMachine>(ref machine);
+			return machine.Builder.Task;
+		}
+
+		/// <summary>Sends the (empty) EncryptedExtensions message of a TLS 1.3 server.</summary>
+		[System.Runtime.CompilerServices.AsyncStateMachine(typeof(TlsClientHandshake.EncryptedExtensionsStateMachine))]
+		private Task SendServerHelloAsync(TlsConnectionState state)
+		{
+			TlsClientHandshake.EncryptedExtensionsStateMachine machine = new TlsClientHandshake.EncryptedExtensionsStateMachine();
+			machine.Builder = System.Runtime.CompilerServices.AsyncTaskMethodBuilder.Create();
+			machine.Server = this;
+			machine.Message = state;
+			machine.State = -1;
+			machine.Builder.Start<TlsClientHandshake.EncryptedExtensionsStateMachine>(ref machine);
+			return machine.Builder.Task;
+		}
+
+		/// <summary>
+		/// The server's flight after a ClientHello. TLS 1.3: ServerHello, then (with the handshake keys)
+		/// EncryptedExtensions, CertificateRequest when client certificates are required, Certificate and
+		/// CertificateVerify unless the session resumes, and Finished. Earlier versions resume the cached
+		/// session given (ChangeCipherSpec and Finished), or send Certificate, ServerKeyExchange,
+		/// CertificateRequest and ServerHelloDone in one gathered write.
+		/// </summary>
+		[System.Runtime.CompilerServices.AsyncStateMachine(typeof(TlsClientHandshake.HandshakeFlightStateMachine))]
+		private Task SendCertificateAsync(CacheEntry3 clientAuth)
+		{
+			TlsClientHandshake.HandshakeFlightStateMachine machine = new TlsClientHandshake.HandshakeFlightStateMachine();
+			machine.Builder = System.Runtime.CompilerServices.AsyncTaskMethodBuilder.Create();
+			machine.Server = this;
+			machine.clientAuth = clientAuth;
+			machine.State = -1;
+			machine.Builder.Start<TlsClientHandshake.HandshakeFlightStateMachine>(ref machine);
+			return machine.Builder.Task;
+		}
+
 		private sealed partial class ApplicationFlightStateMachine : System.Runtime.CompilerServices.IAsyncStateMachine
 		{
 			public int State;
@@ -473,6 +521,42 @@ namespace CloudStorage2
 
 		private sealed partial class ClientHelloStateMachine : System.Runtime.CompilerServices.IAsyncStateMachine
 		{
+			public int State;
+
+			public System.Runtime.CompilerServices.AsyncTaskMethodBuilder Builder;
+
+			public PacketBuffer Buffer;
+
+			public TlsClientHandshake Server;
+
+			private short protocolVersion;
+
+			private short clientVersion;
+
+			private int cipherCount;
+
+			private int sessionIdLength;
+
+			private int challengeLength;
+
+			private int index;
+
+			private int[] cipherSuites;
+
+			private CipherSuite2 selectedSuite;
+
+			private byte[] sessionId;
+
+			private byte[] challenge;
+
+			private byte[] paddedChallenge;
+
+			private byte[] trimmedChallenge;
+
+			private System.Runtime.CompilerServices.TaskAwaiter<short> versionAwaiter;
+
+			private System.Runtime.CompilerServices.TaskAwaiter m;
+
 			void System.Runtime.CompilerServices.IAsyncStateMachine.MoveNext()
 			{
 				try

@@ -272,7 +272,7 @@ namespace CloudStorage2
    allowResume = false;
    // Resumption needs a stored session whose id equals the non-empty id just received; otherwise
    // the full handshake goes on in state 1.
-   if (resumableSession == null || sessionId.Length == 0 || !resumableSession.Matches(sessionId))
+   if (resumableSession == null || sessionId.Length == 0 || !resumableSession.MatchesCertificate(sessionId))
    {
     return;
    }

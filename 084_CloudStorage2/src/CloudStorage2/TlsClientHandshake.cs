@@ -1,6 +1,5 @@
 namespace CloudStorage2 {
 	internal sealed partial class TlsClientHandshake : IAsyncStreamControl {
-		public static int[] ConnectionCounter;
 
 		[System.Runtime.CompilerServices.AsyncStateMachine(typeof(TlsClientHandshake.WriteLockStateMachine))]
 		private System.Threading.Tasks.Task StartHandshakeAsync() {
@@ -410,20 +409,9 @@ namespace CloudStorage2 {
 			return count;
 		}
 
-		[System.Runtime.CompilerServices.AsyncStateMachine(typeof(TlsClientHandshake.AppendPayloadStateMachine))]
 		public System.Threading.Tasks.Task WriteAsync(byte[] data, int offset, int count) {
-			TlsClientHandshake.AppendPayloadStateMachine machine = new TlsClientHandshake.AppendPayloadStateMachine();
-			machine.Builder = System.Runtime.CompilerServices.AsyncTaskMethodBuilder.Create();
-			machine.Owner = this;
-			machine.Data = data;
-			machine.Offset = offset;
-			machine.Count = count;
-			machine.State = -1;
-			machine.Builder.Start<TlsClientHandshake.AppendPayloadStateMachine>(ref machine);
-			return machine.Builder.Task;
+			return ReadRecordBodyAsync(data, offset, count);
 		}
-
-
 
 		/// <summary>
 		/// A single object may fill both sinks when it implements both interfaces.
@@ -460,8 +448,6 @@ namespace CloudStorage2 {
 			}
 		}
 
-
-
 		private void RaiseSslStatus(string message) {
 			if (eventSink != null) {
 				eventSink.FireSSLStatus(message);
@@ -473,7 +459,7 @@ namespace CloudStorage2 {
 				// The negotiated key exchange is published before the host sees the certificate.
 				// TLS 1.3 reads it from activeState and earlier versions read it from
 				// pendingState.
-				string keyExchange = isTls13 ? TlsConstants.GetGroupName(activeState.CipherContext.D()) : pendingState.ClientKeyState.L.GetKeyExchangeName();
+				string keyExchange = isTls13 ? TlsConstants.GetGroupName(activeState.CipherContext.GetRequestedSize()) : pendingState.ClientKeyState.L.GetKeyExchangeName();
 				NetHelpers.SyncSet((System.Collections.IDictionary)sslParameters, (object)"SSLNegotiatedKeyExchange", (object)keyExchange);
 				// The host gets a one-element array preset to accept only when status equals
 				// NullVersionValue. It can overturn that decision by changing the element.
@@ -487,8 +473,6 @@ namespace CloudStorage2 {
 				return accept[0];
 			} else return status == TlsConstants.NullVersionValue;
 		}
-
-
 
 		private void RaiseCertificateEvent(string first, string second, int[] ids, string[] names, string[] values, string[] extras) {
 			if (certEventSink != null) certEventSink.RaiseClientExtensions("", first, second, ids, names, values, extras);
@@ -509,14 +493,8 @@ namespace CloudStorage2 {
 			} else return status == TlsConstants.NullVersionValue;
 		}
 
-		[System.Runtime.CompilerServices.AsyncStateMachine(typeof(TlsClientHandshake.FlushStateMachine))]
 		private System.Threading.Tasks.Task ReceiveLoopAsync() {
-			TlsClientHandshake.FlushStateMachine machine = new TlsClientHandshake.FlushStateMachine();
-			machine.Builder = System.Runtime.CompilerServices.AsyncTaskMethodBuilder.Create();
-			machine.Owner = this;
-			machine.State = -1;
-			machine.Builder.Start<TlsClientHandshake.FlushStateMachine>(ref machine);
-			return machine.Builder.Task;
+			return FlushAsync();
 		}
 
 		private void InitReceiveBuffer() {
@@ -524,31 +502,12 @@ namespace CloudStorage2 {
 			receiveBuffer = new PacketBuffer(16384);
 		}
 
-		[System.Runtime.CompilerServices.AsyncStateMachine(typeof(TlsClientHandshake.SendBufferStateMachine))]
 		private System.Threading.Tasks.Task FlushPendingAsync() {
-			TlsClientHandshake.SendBufferStateMachine machine = new TlsClientHandshake.SendBufferStateMachine();
-			machine.Builder = System.Runtime.CompilerServices.AsyncTaskMethodBuilder.Create();
-			machine.Owner = this;
-			machine.State = -1;
-			machine.Builder.Start<TlsClientHandshake.SendBufferStateMachine>(ref machine);
-			return machine.Builder.Task;
+			return SendBufferAsync();
 		}
 
-
-
-
-
-
-
-		[System.Runtime.CompilerServices.AsyncStateMachine(typeof(TlsClientHandshake.SendHandshakeStateMachine))]
 		private System.Threading.Tasks.Task SendBufferAsync(PacketBuffer buffer) {
-			TlsClientHandshake.SendHandshakeStateMachine machine = new TlsClientHandshake.SendHandshakeStateMachine();
-			machine.Builder = System.Runtime.CompilerServices.AsyncTaskMethodBuilder.Create();
-			machine.Owner = this;
-			machine.buffer = buffer;
-			machine.State = -1;
-			machine.Builder.Start<TlsClientHandshake.SendHandshakeStateMachine>(ref machine);
-			return machine.Builder.Task;
+			return SendHandshakeMessageAsync(buffer);
 		}
 
 		/// <summary>
@@ -560,21 +519,12 @@ namespace CloudStorage2 {
 			buffer.SetInt24(1, length);
 		}
 
-		[System.Runtime.CompilerServices.AsyncStateMachine(typeof(TlsClientHandshake.HandshakeStateMachine2))]
-		private System.Threading.Tasks.Task SendPlainAlertAsync(int level, string message) {
-			TlsClientHandshake.HandshakeStateMachine2 machine = new TlsClientHandshake.HandshakeStateMachine2();
-			machine.Builder = System.Runtime.CompilerServices.AsyncTaskMethodBuilder.Create();
-			machine.Owner = this;
-			machine.Level = level;
-			machine.Message = message;
-			machine.State = -1;
-			machine.Builder.Start<TlsClientHandshake.HandshakeStateMachine2>(ref machine);
-			return machine.Builder.Task;
+		private async System.Threading.Tasks.Task SendPlainAlertAsync(int level, string message) {
+			// A fatal alert with the given description is sent before the exception is thrown, so
+			// the peer is told the reason.
+			await ReadPskBindersAsync(2, level);
+			throw new CodecException(message);
 		}
-
-
-
-
 
 		private PacketBuffer CreateRecordBuffer(byte type, short version) {
 			PacketBuffer buffer = new PacketBuffer();
@@ -729,15 +679,8 @@ namespace CloudStorage2 {
 			return consumed;
 		}
 
-		[System.Runtime.CompilerServices.AsyncStateMachine(typeof(TlsClientHandshake.ExtensionParser))]
 		private System.Threading.Tasks.Task<int> ReadRecordsAsync(PacketBuffer reader) {
-			TlsClientHandshake.ExtensionParser machine = new TlsClientHandshake.ExtensionParser();
-			machine.Builder = System.Runtime.CompilerServices.AsyncTaskMethodBuilder<int>.Create();
-			machine.Protocol = this;
-			machine.Reader = reader;
-			machine.State = -1;
-			machine.Builder.Start<TlsClientHandshake.ExtensionParser>(ref machine);
-			return machine.Builder.Task;
+			return ParseEncryptedExtensionsAsync(reader);
 		}
 
 		/// <summary>
@@ -768,37 +711,16 @@ namespace CloudStorage2 {
 			return reader.GetPosition() - start;
 		}
 
-		[System.Runtime.CompilerServices.AsyncStateMachine(typeof(TlsClientHandshake.SessionTicketSender))]
 		private System.Threading.Tasks.Task SendChangeCipherAsync(bool shouldSend) {
-			TlsClientHandshake.SessionTicketSender machine = new TlsClientHandshake.SessionTicketSender();
-			machine.Builder = System.Runtime.CompilerServices.AsyncTaskMethodBuilder.Create();
-			machine.Protocol = this;
-			machine.ShouldSend = shouldSend;
-			machine.State = -1;
-			machine.Builder.Start<TlsClientHandshake.SessionTicketSender>(ref machine);
-			return machine.Builder.Task;
+			return SendNewSessionTicketAsync(shouldSend);
 		}
 
-		[System.Runtime.CompilerServices.AsyncStateMachine(typeof(TlsClientHandshake.RecordReceiver))]
 		private System.Threading.Tasks.Task ProcessServerHelloAsync(PacketBuffer input) {
-			TlsClientHandshake.RecordReceiver machine = new TlsClientHandshake.RecordReceiver();
-			machine.Builder = System.Runtime.CompilerServices.AsyncTaskMethodBuilder.Create();
-			machine.Protocol = this;
-			machine.Input = input;
-			machine.State = -1;
-			machine.Builder.Start<TlsClientHandshake.RecordReceiver>(ref machine);
-			return machine.Builder.Task;
+			return ProcessRecordAsync(input);
 		}
 
-		[System.Runtime.CompilerServices.AsyncStateMachine(typeof(TlsClientHandshake.LegacySslRejector))]
 		private System.Threading.Tasks.Task ProcessCertificateAsync(PacketBuffer input) {
-			TlsClientHandshake.LegacySslRejector machine = new TlsClientHandshake.LegacySslRejector();
-			machine.Builder = System.Runtime.CompilerServices.AsyncTaskMethodBuilder.Create();
-			machine.Protocol = this;
-			machine.Input = input;
-			machine.State = -1;
-			machine.Builder.Start<TlsClientHandshake.LegacySslRejector>(ref machine);
-			return machine.Builder.Task;
+			return RejectLegacyHelloAsync(input);
 		}
 
 		private void UpdateRecordHash(byte type, PacketBuffer data, int offset, int count) {
@@ -821,15 +743,8 @@ namespace CloudStorage2 {
 			return nonce;
 		}
 
-		[System.Runtime.CompilerServices.AsyncStateMachine(typeof(TlsClientHandshake.AeadRecordDecryptor))]
 		private System.Threading.Tasks.Task<PacketBuffer> ReadHandshakeMessageAsync(PacketBuffer input) {
-			TlsClientHandshake.AeadRecordDecryptor machine = new TlsClientHandshake.AeadRecordDecryptor();
-			machine.Builder = System.Runtime.CompilerServices.AsyncTaskMethodBuilder<PacketBuffer>.Create();
-			machine.Protocol = this;
-			machine.Input = input;
-			machine.State = -1;
-			machine.Builder.Start<TlsClientHandshake.AeadRecordDecryptor>(ref machine);
-			return machine.Builder.Task;
+			return DecryptRecordAsync(input);
 		}
 
 		/// <summary>
@@ -890,15 +805,8 @@ namespace CloudStorage2 {
 			}
 		}
 
-		[System.Runtime.CompilerServices.AsyncStateMachine(typeof(TlsClientHandshake.FragmentCopier))]
 		private System.Threading.Tasks.Task HandleRecordAsync(PacketBuffer input) {
-			TlsClientHandshake.FragmentCopier machine = new TlsClientHandshake.FragmentCopier();
-			machine.Builder = System.Runtime.CompilerServices.AsyncTaskMethodBuilder.Create();
-			machine.Protocol = this;
-			machine.Input = input;
-			machine.State = -1;
-			machine.Builder.Start<TlsClientHandshake.FragmentCopier>(ref machine);
-			return machine.Builder.Task;
+			return ProcessBufferedRecordsAsync(input);
 		}
 
 		[System.Runtime.CompilerServices.AsyncStateMachine(typeof(TlsClientHandshake.BufferFillStateMachine))]
@@ -913,7 +821,22 @@ namespace CloudStorage2 {
 			return machine.Builder.Task;
 		}
 
-
+		/// <summary>
+		/// Hands decrypted application data to the reader and returns how many bytes it took;
+		/// without a reader all of it counts as taken.
+		/// </summary>
+		[System.Runtime.CompilerServices.AsyncStateMachine(typeof(TlsClientHandshake.ReadBytesStateMachine))]
+		private System.Threading.Tasks.Task<int> ReadIntoReaderAsync(byte[] data, int offset, int count) {
+			TlsClientHandshake.ReadBytesStateMachine machine = new TlsClientHandshake.ReadBytesStateMachine();
+			machine.Builder = System.Runtime.CompilerServices.AsyncTaskMethodBuilder<int>.Create();
+			machine.Owner = this;
+			machine.Data = data;
+			machine.Offset = offset;
+			machine.Count = count;
+			machine.State = -1;
+			machine.Builder.Start<TlsClientHandshake.ReadBytesStateMachine>(ref machine);
+			return machine.Builder.Task;
+		}
 
 		[System.Runtime.CompilerServices.AsyncStateMachine(typeof(TlsClientHandshake.FlushPendingStateMachine))]
 		private System.Threading.Tasks.Task SendClientFinishedAsync() {
@@ -981,15 +904,8 @@ namespace CloudStorage2 {
 			return machine.Builder.Task;
 		}
 
-		[System.Runtime.CompilerServices.AsyncStateMachine(typeof(TlsClientHandshake.HandshakeMessageProcessor))]
 		public System.Threading.Tasks.Task ProcessKeyExchangeAsync(PacketBuffer buffer) {
-			TlsClientHandshake.HandshakeMessageProcessor machine = new TlsClientHandshake.HandshakeMessageProcessor();
-			machine.Builder = System.Runtime.CompilerServices.AsyncTaskMethodBuilder.Create();
-			machine.Owner = this;
-			machine.Buffer = buffer;
-			machine.State = -1;
-			machine.Builder.Start<TlsClientHandshake.HandshakeMessageProcessor>(ref machine);
-			return machine.Builder.Task;
+			return ProcessHandshakeMessageAsync(buffer);
 		}
 
 		/// <summary>
@@ -1026,12 +942,6 @@ namespace CloudStorage2 {
 			activeState.PskIdentity = CipherSuite2.ComputeTlsPrf(suite.GetHashKind(), serverTrafficSecret, StringUtil.fd("iv"), CryptoProviderBase.emptyBytes, suite.GetNonceLength(), TlsConstants.EmptyLabel);
 			LogHexDump("context.Tls13_ServerTrafficIV", activeState.PskIdentity);
 		}
-
-
-
-
-
-
 
 		/// <summary>
 		/// Turns the comma-separated scheme names into ids and keeps only those the certificate's

@@ -43,6 +43,7 @@ namespace CloudStorage2
 		private Certificate4 trustedCertificate;
 		private Certificate4 serverCertificate;
 		private Certificate4 clientCertificate;
+		private QuicConnection qkt;
 
 
       public TlsHandshake(QuicConnection connection)
@@ -206,6 +207,10 @@ namespace CloudStorage2
          }
          keys.PacketNumber = packetNumber;
       }
+
+      public void b(int level, bool sending, long packetNumber) { SetPacketNumberForLevel(level, sending, packetNumber); }
+      public PacketProtection E() { return GetHandshakeClientKeys(); }
+      public PacketProtection u() { return GetHandshakeServerKeys(); }
 
       public bool HasHandshakeSecrets()
       {

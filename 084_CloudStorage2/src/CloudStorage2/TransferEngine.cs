@@ -127,8 +127,8 @@ namespace CloudStorage2
 			TempPath.K();
 			TaskHelper.S(base.GetConfigValueAsync("AlwaysFireStartTransfer=True"));
 			allowTransferEventOnly = false;
-			settings.K("utf-8");
-			settings.D("utf-8");
+			settings.SetCharset("utf-8");
+			settings.SetFallbackCharset("utf-8");
 			compressionMethod = 0;
 
 		}
@@ -1132,7 +1132,7 @@ namespace CloudStorage2
 
 		protected internal void EnsureDownloadFile()
 		{
-			if (goh[1].X == 0)
+			if (goh[1].Total == 0)
 			{
 				try
 				{
@@ -1308,7 +1308,7 @@ namespace CloudStorage2
 							throw new CodecException(610, "DownloadTempFile must be specified when resuming download of an encrypted file.");
 						ReadTempFileName(this.DownloadTempFile);
 					}
-					base.ReadTextAsync(this.DownloadTempFile.t());
+					((HttpClientBase)this).t(this.DownloadTempFile.t());
 				}
 			}
 			else
@@ -1319,7 +1319,7 @@ namespace CloudStorage2
 				}
 				else if (LocalFile.D() > 0)
 				{
-					base.ReadTextAsync(GetLocalPath());
+					((HttpClientBase)this).t(GetLocalPath());
 				}
 			}
 
@@ -1692,7 +1692,7 @@ namespace CloudStorage2
 						}
 						else
 						{
-							progressTotal = goh[1].X;
+							progressTotal = goh[1].Total;
 
 							if (ProgressAbsolute)
 								progressTotal += StartByte;
@@ -1745,7 +1745,7 @@ namespace CloudStorage2
 
 		protected internal async Task SendDataAsync(string path, int action, string text, bool sendFile)
 		{
-			await UploadFragment(path, action, settings.M(text), -1, sendFile);
+			await UploadFragment(path, action, settings.EncodeBytes(text), -1, sendFile);
 		}
 
 		public static byte[] Utf8Bom = new byte[] { (byte) 239, (byte) 187, (byte) 191 };
@@ -1755,7 +1755,7 @@ namespace CloudStorage2
 			RequestHeaders2.Clear();
 			CustomHeaders.Clear();
             
-			base.ReadTextAsync("");
+			((HttpClientBase)this).t("");
             ((HttpClientBase)this).J("");
 
 			ContentStream stream = base.t();
@@ -1770,9 +1770,9 @@ namespace CloudStorage2
 			byte[] body = GetOutputBytes();	
 
 			if (ByteBuffer3.i(body, Utf8Bom))
-				output.y(settings.G(body, Utf8Bom.Length, body.Length - Utf8Bom.Length));
+				output.y(settings.DecodeBytes(body, Utf8Bom.Length, body.Length - Utf8Bom.Length));
 			else
-				output.y(settings.C(body));
+				output.y(settings.ToText(body));
 		}
 
 		protected internal virtual void OnRetry()
@@ -2171,7 +2171,7 @@ namespace CloudStorage2
 			if (progressEvents != null)
 				progressEvents.FireTransfer(direction, bytesTransferred, percentDone, text);
 
-			UpdateProgress(direction, GetContentLength());
+			UpdateProgress(direction, bytesTransferred);
 		}
 	}
 }

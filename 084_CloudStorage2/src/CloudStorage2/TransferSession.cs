@@ -431,6 +431,9 @@ namespace CloudStorage2 {
 			return percent;
 		}
 		internal long Total=0;
+		// The total under the names the HTTP and transfer code read and set it by.
+		internal long X { get { return Total; } set { Total = value; } }
+		internal long Length { get { return Total; } set { Total = value; } }
 		private int percent=-1;
 	}
 	#endregion

@@ -23,13 +23,13 @@ namespace CloudStorage2 {
 
 		public override ICryptoTransform CreateDecryptor(byte[] rgbKey, byte[] rgbIV) {
 			if(this.ModeValue==(CipherMode)7) {
-				return new PassthroughTransform(rgbKey, false);
+				return new AesCmacCtrTransform(rgbKey, false);
 			}
 			return new BlockCipherDecryptor(rgbKey, rgbIV, this.ModeValue, this.PaddingValue, this.FeedbackSizeValue);
 		}
 		public override ICryptoTransform CreateEncryptor(byte[] rgbKey, byte[] rgbIV) {
 			if(this.ModeValue==(CipherMode)7) {
-				return new PassthroughTransform(rgbKey, true);
+				return new AesCmacCtrTransform(rgbKey, true);
 			}
 			return new BlockCipherEncryptor(rgbKey, rgbIV, this.ModeValue, this.PaddingValue, this.FeedbackSizeValue);
 		}

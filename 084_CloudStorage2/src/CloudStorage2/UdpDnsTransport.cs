@@ -5,7 +5,7 @@ namespace CloudStorage2
 	internal sealed class UdpDnsTransport : SecureSocketClient, CloudStorage2.IWaitControl
 	{
 		private DnsQueryClient client = null;
-		private CloudStorage2.IStatusSink statusSink = null;
+		private CloudStorage2.IResponseEvents statusSink = null;
 
 		private System.Collections.Hashtable buffers 	= new System.Collections.Hashtable();
 
@@ -14,9 +14,9 @@ namespace CloudStorage2
 		public UdpDnsTransport(object owner, object syncRoot, DnsQueryClient parent) : base((object)null, syncRoot)
 		{
 			client = parent;
-			if (owner is CloudStorage2.IStatusSink)
+			if (owner is CloudStorage2.IResponseEvents)
 			{
-				statusSink = (CloudStorage2.IStatusSink)owner;
+				statusSink = (CloudStorage2.IResponseEvents)owner;
 			}
 
 			// Mode 2 sets the connection-mode flag on the socket.
@@ -141,20 +141,20 @@ namespace CloudStorage2
 		}
 		public override void FireError(int code, string description)
 		{
-			if (statusSink != null ) statusSink.B(code, description);
+			if (statusSink != null ) statusSink.ReportError(code, description);
 		}
 		public override void FireSSLStatus(string message)
 		{
 			if (statusSink != null)
 			{
-				statusSink.W(GetRemoteHostIp(), GetRemotePort(), message);
+				statusSink.ReportRedirect(GetRemoteHostIp(), GetRemotePort(), message);
 			}
 		}
 		public override void FireSSLServerAuthentication(byte[] certEncoded, string certSubject, string certIssuer, string status, bool[] accept)
 		{
 			if (statusSink != null)
 			{
-				statusSink.D(GetRemoteHost(), GetRemotePort(), certEncoded, certSubject, certIssuer, status, accept);
+				statusSink.ReportCertificate(GetRemoteHost(), GetRemotePort(), certEncoded, certSubject, certIssuer, status, accept);
 			}
 		}
 

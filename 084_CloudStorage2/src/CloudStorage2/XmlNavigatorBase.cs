@@ -100,7 +100,7 @@ namespace CloudStorage2
             // an indexing error, so a caller may probe past the last child.
             if (index >= 0 && index < GetStatusKind())
             {
-              result = ((JsonNode)GetKdfAlgorithm()[index]).R();
+              result = ((JsonNode)GetKdfAlgorithm()[index]).GetName();
             }
             else
             {
@@ -121,7 +121,7 @@ namespace CloudStorage2
               int index = request.H();
               if (index >= 0 && index < GetStatusKind())
               {
-                result = ((JsonNode)GetKdfAlgorithm()[index]).Z();
+                result = ((JsonNode)GetKdfAlgorithm()[index]).GetValue();
               }
               else
               {

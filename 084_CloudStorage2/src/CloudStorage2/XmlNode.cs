@@ -6,7 +6,7 @@ namespace CloudStorage2{
     * A node in the tree formed by parsing a document. Nodes can be located by path queries,
     * either by name, by numeric index or by a last() selector.
     */
-    internal sealed class XmlNode : BaseCertificate {
+    internal sealed partial class XmlNode : BaseCertificate {
         private XmlNode parent;
         private XmlNode lastChild;
         private XmlNode firstChild;

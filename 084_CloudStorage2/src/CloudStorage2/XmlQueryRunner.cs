@@ -62,6 +62,17 @@ namespace CloudStorage2
 			return Current.GetErrorMessage();
 		}
 
+		public virtual void SetAccessToken(string ae)
+		{
+			SetAuthorizationHeader(StringUtil.tt(ae) ? "" : "Bearer " + ae);
+		}
+
+		public virtual string GetAccessToken()
+		{
+			string ai = GetAuthorization();
+			return ai.StartsWith("Bearer ", System.StringComparison.Ordinal) ? ai.Substring(7) : "";
+		}
+
 		public override async System.Threading.Tasks.Task StartAsync()
 		{
 			await base.StartAsync();
@@ -92,7 +103,7 @@ namespace CloudStorage2
 					// An index outside 0..count-1 leaves the reply empty rather than throwing.
 					if ((bb >= 0) && (bb < GetLocalPath()))
 					{
-						ai = ((JsonNode)GetLocalFilePath()[bb]).R();
+						ai = ((JsonNode)GetLocalFilePath()[bb]).GetName();
 					}
 				}
 			}
@@ -103,7 +114,7 @@ namespace CloudStorage2
 					int bb = ae.H();
 					if ((bb >= 0) && (bb < GetLocalPath()))
 					{
-						ai = ((JsonNode)GetLocalFilePath()[bb]).Z();
+						ai = ((JsonNode)GetLocalFilePath()[bb]).GetValue();
 					}
 				}
 			}
@@ -288,7 +299,7 @@ namespace CloudStorage2
 				// and 2 in order.
 				for (int bd = GetLocalPath(), bf = 0; bf < bd; bf++)
 				{
-					ae.R(((JsonNode)bb[bf]).Z());
+					ae.R(((JsonNode)bb[bf]).GetValue());
 				}
 			}
 			finally

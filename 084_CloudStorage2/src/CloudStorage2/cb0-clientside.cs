@@ -6,6 +6,8 @@ namespace CloudStorage2 {
     using System.Threading.Tasks;
 
     internal sealed partial class QuicEventRelay : QuicConnection3 {
+        private IAsyncEvents events;
+
         /// <summary>
         /// When the owner does not implement IAsyncEvents, events stays null and every override
         /// below does nothing.
@@ -33,7 +35,7 @@ namespace CloudStorage2 {
             if (events != null) events.RaiseError(code, message);
         }
 
-        public override void LogQuic(int level, string message, string detail) {
+        public override void OnLog(int level, string message, string detail) {
             if (events != null) events.LogQuic(level, message, detail);
         }
 
@@ -100,6 +102,10 @@ namespace CloudStorage2 {
     }
 
     internal sealed partial class StreamFlow : FlowControllerBase {
+        private ConnectionFlow connectionFlow;
+        private long streamId;
+        private bool finished;
+
         public StreamFlow(QuicConnection3 connection, long id, long initialWindow, long maxWindow, long initialSendWindow) : base(connection) {
             connectionFlow = null;
             streamId = 0;
@@ -167,6 +173,11 @@ namespace CloudStorage2 {
     }
 
     internal sealed class QuicServer : ConnectionBase2 {
+        private System.Collections.Hashtable connections = new System.Collections.Hashtable();
+
+        public QuicServer(object owner, object syncObject) : base(owner, syncObject) {
+        }
+
         public async Task StartAsync(bool active) {
             await base.SetActiveAsync(active);
         }
@@ -216,7 +227,7 @@ namespace CloudStorage2 {
         }
 
         public async Task CloseConnectionAsync(string connectionId) {
-            await GetConnection(connectionId).DisconnectAsync();
+            await GetConnection(connectionId).ShutdownAsync();
         }
 
         public async Task ResetConnectionAsync(string connectionId) {
@@ -251,13 +262,15 @@ namespace CloudStorage2 {
     }
 
     internal sealed partial class ClientConnection2 : QuicConnection3 {
+        private string connectionId;
+
         public ClientConnection2(object owner, object lockObject, QuicServer server, string id) : base(owner, lockObject, server) {
             this.connectionId = "";
             this.connectionId = id;
         }
     }
 
-    internal sealed class StorageClient2 : ListingState<TextRecord2, StorageObject, BlockEntry> {
+    internal sealed partial class StorageClient2 : ListingState<TextRecord2, StorageObject, BlockEntry> {
         protected internal override TextRecord2 CreateBucket() {
             return new TextRecord2();
         }

@@ -1740,7 +1740,7 @@ namespace nsoftware.CloudStorage {
 		{
 			RTKCheck();
 			try {
-				obj.SetDownloadStream(downloadStream); 
+				obj.SetDownloadStream((StreamAdapter)downloadStream); 
 			} catch (CryptoException ex) {
 				CloudStorageException e = new CloudStorageException(ex, "AmazonGlacier");
 				throw e;
@@ -1766,7 +1766,7 @@ namespace nsoftware.CloudStorage {
 		{
 			RTKCheck();
 			try {
-				obj.SetUploadStream(uploadStream); 
+				obj.SetUploadStream((StreamAdapter)uploadStream); 
 			} catch (CryptoException ex) {
 				CloudStorageException e = new CloudStorageException(ex, "AmazonGlacier");
 				throw e;

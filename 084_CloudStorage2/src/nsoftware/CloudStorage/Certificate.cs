@@ -31,6 +31,12 @@ namespace nsoftware.CloudStorage
 			cert = new Certificate4(encoded);
 		}
 
+		/// <summary>The certificate the designer's certificate editor picked.</summary>
+		internal static Certificate Create(string store, string storePassword, int storeType, string subject)
+		{
+			return new Certificate(storeType, store, storePassword, subject);
+		}
+
 		internal Certificate4 Unwrap()
 		{
 			return cert;

@@ -1673,7 +1673,7 @@ public class HadoopDFS : System.ComponentModel.Component, IResourceListEvents, I
 		RTKCheck();
 		#region Try
 		try {
-			obj.SetDownloadStream(downloadStream);
+			obj.SetDownloadStream((CloudStorage2.StreamAdapter)downloadStream);
 		} catch (CryptoException e) {
 				throw new CloudStorageException(e, "HadoopDFS");
 			}
@@ -1728,7 +1728,7 @@ public class HadoopDFS : System.ComponentModel.Component, IResourceListEvents, I
 		RTKCheck();
 		#region Try
 		try {
-			obj.SetUploadStream(uploadStream);
+			obj.SetUploadStream((CloudStorage2.StreamAdapter)uploadStream);
 		} catch (CryptoException e) {
 				throw new CloudStorageException(e, "HadoopDFS");
 			}

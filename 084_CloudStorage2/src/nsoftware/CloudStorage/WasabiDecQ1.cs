@@ -2,6 +2,9 @@ using CloudStorage2;
 using System;
 using System.ComponentModel;
 using System.IO;
+using NlE = CloudStorage2.ProviderContainer;
+using NlF = CloudStorage2.ProviderItem;
+using Nlt = CloudStorage2.ProviderResult;
 
 namespace nsoftware.CloudStorage {
 	[DefaultEvent("OnTransfer")]

@@ -366,7 +366,7 @@ public partial class AmazonS3 : System.ComponentModel.Component, CloudStorage2.I
         get {
             try
             {
-                CloudStorage2.Certificate2 retval = obj.GetSSLAcceptServerCert();
+                CloudStorage2.Certificate2 retval = obj.GetLocalCertificate();
                 // Null stays null. A non-null certificate is wrapped anew on each read.
                 return (retval != null ? new Certificate(retval) : null);
             }
@@ -380,7 +380,7 @@ public partial class AmazonS3 : System.ComponentModel.Component, CloudStorage2.I
             try
             {
                 // Passing null clears the accepted certificate in obj.
-                obj.SetSSLAcceptServerCert((value != null ? value.Unwrap() : null));
+                obj.SetLocalCertificate((value != null ? value.Unwrap() : null));
             }
             catch (CloudStorage2.CodecException ex)
             {
@@ -405,7 +405,7 @@ public partial class AmazonS3 : System.ComponentModel.Component, CloudStorage2.I
         get {
             try
             {
-                CloudStorage2.Certificate2 retval = obj.GetSSLCert();
+                CloudStorage2.Certificate2 retval = obj.GetSigningCertificate();
                 return (retval != null ? new Certificate(retval) : null);
             }
             catch (CloudStorage2.CodecException ex)
@@ -419,7 +419,7 @@ public partial class AmazonS3 : System.ComponentModel.Component, CloudStorage2.I
             {
                 // Null clears the client certificate. Otherwise the underlying Certificate2 is
                 // stored.
-                obj.SetSSLCert((value != null ? value.Unwrap() : null));
+                obj.SetSigningCertificate((value != null ? value.Unwrap() : null));
             }
             catch (CloudStorage2.CodecException ex)
             {
@@ -445,7 +445,7 @@ public partial class AmazonS3 : System.ComponentModel.Component, CloudStorage2.I
             {
                 // The int from obj is cast directly to the enum. A value with no matching member
                 // comes back as an unnamed enum value instead of causing an error.
-                return (AmazonS3SSLProviders)obj.GetSSLProvider();
+                return (AmazonS3SSLProviders)obj.GetSslProvider();
             }
             catch (CloudStorage2.CodecException ex)
             {
@@ -457,7 +457,7 @@ public partial class AmazonS3 : System.ComponentModel.Component, CloudStorage2.I
             try
             {
                 // The enum is sent as its underlying int, and no range check is done here.
-                obj.SetSSLProvider((int)value);
+                obj.SetSslProvider((int)value);
             }
             catch (CloudStorage2.CodecException ex)
             {
@@ -479,7 +479,7 @@ public partial class AmazonS3 : System.ComponentModel.Component, CloudStorage2.I
         get {
             try
             {
-                CloudStorage2.Certificate2 retval = obj.GetSSLServerCert();
+                CloudStorage2.Certificate2 retval = obj.GetCertificateOverride();
                 return (retval != null ? new Certificate(retval) : null);
             }
             catch (CloudStorage2.CodecException ex)

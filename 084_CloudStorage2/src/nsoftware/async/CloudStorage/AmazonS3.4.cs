@@ -127,23 +127,8 @@ namespace nsoftware.@async.CloudStorage {
         /// </summary>
         /// <remarks>ListParts is used to view information about the parts that have been uploaded thus far for a specific multipart upload. Refer to the MultipartUpload Internet-standard for more information on multipart uploads.  After calling this method, the parts may be listed by referring to the items in the Parts array.
         ///The object name and upload id  (returned by the StartMultipartUpload method) for the multipart upload of interest must be supplied to this method.</remarks>
-		public async System.Threading.Tasks.Task ListParts(String objectName, String uploadId, System.Threading.CancellationToken cancellationToken) {
-			// RTKCheck runs before the try block.
-			RTKCheck();
-			try {
-				// The token is stored before the awaited request starts.
-				obj.e(cancellationToken);
-				// Both arguments are passed through unchanged, with no validation at this level.
-				// Per the remarks, results appear in the Parts array.
-				await obj.i(objectName, uploadId);
-			} catch (CodecException ex) {
-				// The cancellation check runs before wrapping.
-				CheckCancelException(ex);
-				throw new nsoftware.@async.CloudStorage.CloudStorageException(ex, "AmazonS3");
-			} finally {
-				// Always clears the token.
-				obj.e(System.Threading.CancellationToken.None);
-			}
+		public System.Threading.Tasks.Task ListParts(String objectName, String uploadId, System.Threading.CancellationToken cancellationToken) {
+			return ListPartsAsyncInternal(objectName, uploadId, cancellationToken);
 		}
 		/// <summary>
         /// Lists all versions of the objects in a versioning-enabled Amazon container.
@@ -175,23 +160,8 @@ namespace nsoftware.@async.CloudStorage {
         ///|"max-keys"|Integer|Limits the response to max-keys. This will be the maximum number of version entries returned. If more than are available are requested, the remainder will be truncated. The maximum possible value is 1000.|
         ///|"prefix"|String|Restricts the response to those objects an prefix set to the value of "prefix". A good example usage of this would be to specify "prefix=/". This would list versions of all toplevel objects.|
         ///|"version-id-marker"|String|The start of a ListVersions continuation (see above for a description of the method of usage). version-id-marker limits versions returned to those with version ids greater than or equal to the value of version-id-marker. version-id-marker may only be specified in conjunction with key-marker.|</remarks>
-		public async System.Threading.Tasks.Task ListVersions(System.Threading.CancellationToken cancellationToken) {
-			// RTKCheck runs before the try block, so it is not wrapped.
-			RTKCheck();
-			try {
-				// Store the token before the request. Continuation markers such as "key-marker"
-				// must already be set as query parameters, because this method takes no arguments.
-				obj.e(cancellationToken);
-				// Results are read through VersionCount and Versions once the task completes.
-				await obj.R();
-			} catch (CodecException ex) {
-				// The cancellation check runs before wrapping.
-				CheckCancelException(ex);
-				throw new nsoftware.@async.CloudStorage.CloudStorageException(ex, "AmazonS3");
-			} finally {
-				// The token is reset on every path.
-				obj.e(System.Threading.CancellationToken.None);
-			}
+		public System.Threading.Tasks.Task ListVersions(System.Threading.CancellationToken cancellationToken) {
+			return ListVersionsAsyncInternal(cancellationToken);
 		}
 		/// <summary>
         /// Resets the class to its initial state.
@@ -205,23 +175,8 @@ namespace nsoftware.@async.CloudStorage {
         /// Resets the class to its initial state.
         /// </summary>
         /// <remarks>Calling Reset clears all the class properties and resets them to their default values.</remarks>
-		public async System.Threading.Tasks.Task Reset(System.Threading.CancellationToken cancellationToken) {
-			// RTKCheck runs even for Reset and sits outside the try block.
-			RTKCheck();
-			try {
-				// The token is stored before the awaited reset. It is the same token slot that the
-				// reset itself operates on.
-				obj.e(cancellationToken);
-				// The remarks say Reset restores the properties to their defaults.
-				await obj.T();
-			} catch (CodecException ex) {
-				// The cancellation check runs before wrapping.
-				CheckCancelException(ex);
-				throw new nsoftware.@async.CloudStorage.CloudStorageException(ex, "AmazonS3");
-			} finally {
-				// Runs after the reset, so None is what remains stored afterwards.
-				obj.e(System.Threading.CancellationToken.None);
-			}
+		public System.Threading.Tasks.Task Reset(System.Threading.CancellationToken cancellationToken) {
+			return ResetAsyncInternal(cancellationToken);
 		}
 		/// <summary>
         /// Resets the Headers collection to its initial settings.
@@ -235,22 +190,8 @@ namespace nsoftware.@async.CloudStorage {
         /// Resets the Headers collection to its initial settings.
         /// </summary>
         /// <remarks>The Headers collection will be cleared and all properties will be reset to their default values.</remarks>
-		public async System.Threading.Tasks.Task ResetHeaders(System.Threading.CancellationToken cancellationToken) {
-			// RTKCheck runs before the try block.
-			RTKCheck();
-			try {
-				// The token is stored first.
-				obj.e(cancellationToken);
-				// Per the remarks, this clears only the Headers collection.
-				await obj.U();
-			} catch (CodecException ex) {
-				// The cancellation check runs before wrapping.
-				CheckCancelException(ex);
-				throw new nsoftware.@async.CloudStorage.CloudStorageException(ex, "AmazonS3");
-			} finally {
-				// The token is always cleared.
-				obj.e(System.Threading.CancellationToken.None);
-			}
+		public System.Threading.Tasks.Task ResetHeaders(System.Threading.CancellationToken cancellationToken) {
+			return ResetHeadersAsyncInternal(cancellationToken);
 		}
 		/// <summary>
         /// Performs a custom request against a specific object.
@@ -266,24 +207,8 @@ namespace nsoftware.@async.CloudStorage {
         /// </summary>
         /// <remarks>SendCustomRequest will cause a custom HTTP request to be performed against the resource specified by ObjectName, using the HTTP method specified in HttpMethod. In addition to specifying the HTTP method, query string parameters may be optionally included. Refer to the ExtraParams property for a list of the query string parameter. Optionally, a request body may be specified by setting RequestBody.
         ///After this method has returned, information and headers from the response may be accessed by referring to the Response property. The response body may be obtained from either the ResponseBody property or from the response stream.</remarks>
-		public async System.Threading.Tasks.Task SendCustomRequest(String httpMethod, String objectName, String requestBody, System.Threading.CancellationToken cancellationToken) {
-			// RTKCheck runs before the try block, so it is not wrapped.
-			RTKCheck();
-			try {
-				// The token is stored before the request is sent.
-				obj.e(cancellationToken);
-				// The arguments are passed through unchanged, in the order method, object, body.
-				// The response is not returned here; per the remarks, it is read from Response and
-				// ResponseBody.
-				await obj.a(httpMethod, objectName, requestBody);
-			} catch (CodecException ex) {
-				// The cancellation check runs before wrapping.
-				CheckCancelException(ex);
-				throw new nsoftware.@async.CloudStorage.CloudStorageException(ex, "AmazonS3");
-			} finally {
-				// The token is always cleared.
-				obj.e(System.Threading.CancellationToken.None);
-			}
+		public System.Threading.Tasks.Task SendCustomRequest(String httpMethod, String objectName, String requestBody, System.Threading.CancellationToken cancellationToken) {
+			return SendCustomRequestAsyncInternal(httpMethod, objectName, requestBody, cancellationToken);
 		}
 		/// <summary>
         /// Sets the stream that the object is downloaded to when DownloadFile is called.
@@ -297,23 +222,8 @@ namespace nsoftware.@async.CloudStorage {
         /// Sets the stream that the object is downloaded to when DownloadFile is called.
         /// </summary>
         /// <remarks>If SetDownloadStream is called with a non-nil Stream, the Objects's data will be downloaded to the Stream. This method must be called prior to performing the download.</remarks>
-		public async System.Threading.Tasks.Task SetDownloadStream(System.IO.Stream downloadStream, System.Threading.CancellationToken cancellationToken) {
-			// RTKCheck runs before the try block.
-			RTKCheck();
-			try {
-				// The token is stored first.
-				obj.e(cancellationToken);
-				// The stream is passed through to obj as-is and is not disposed here. Per the
-				// remarks, it must be set before DownloadFile runs.
-				await obj.w(downloadStream);
-			} catch (CodecException ex) {
-				// The cancellation check runs before wrapping.
-				CheckCancelException(ex);
-				throw new nsoftware.@async.CloudStorage.CloudStorageException(ex, "AmazonS3");
-			} finally {
-				// The token is always cleared.
-				obj.e(System.Threading.CancellationToken.None);
-			}
+		public System.Threading.Tasks.Task SetDownloadStream(System.IO.Stream downloadStream, System.Threading.CancellationToken cancellationToken) {
+			return SetDownloadStreamAsyncInternal(downloadStream, cancellationToken);
 		}
 		/// <summary>
         /// Sets the stream that the object is uploaded from when UploadFile is called.
@@ -327,23 +237,8 @@ namespace nsoftware.@async.CloudStorage {
         /// Sets the stream that the object is uploaded from when UploadFile is called.
         /// </summary>
         /// <remarks>If SetUploadStream is called with a non-nil Stream, the Objects's data will be uploaded from the Stream. The Stream must support seeking if resumable uploads are desirable. This method must be called prior to performing the upload.</remarks>
-		public async System.Threading.Tasks.Task SetUploadStream(System.IO.Stream uploadStream, System.Threading.CancellationToken cancellationToken) {
-			// RTKCheck runs before the try block.
-			RTKCheck();
-			try {
-				// The token is stored first.
-				obj.e(cancellationToken);
-				// The stream is passed through as-is and is not disposed here. Per the remarks,
-				// resumable uploads need a seekable stream.
-				await obj.Z(uploadStream);
-			} catch (CodecException ex) {
-				// The cancellation check runs before wrapping.
-				CheckCancelException(ex);
-				throw new nsoftware.@async.CloudStorage.CloudStorageException(ex, "AmazonS3");
-			} finally {
-				// The token is always cleared.
-				obj.e(System.Threading.CancellationToken.None);
-			}
+		public System.Threading.Tasks.Task SetUploadStream(System.IO.Stream uploadStream, System.Threading.CancellationToken cancellationToken) {
+			return SetUploadStreamAsyncInternal(uploadStream, cancellationToken);
 		}
 		/// <summary>
         /// Starts a multipart upload for the specified object.
@@ -364,25 +259,8 @@ namespace nsoftware.@async.CloudStorage {
         ///The method will return an upload ID that must be supplied to subsequent multipart upload methods, such as UploadPart and CompleteMultipartUpload.  The typical sequence of events for a multipart upload is: 1. StartMultipartUpload, 2. Call UploadPart for each part of the file, or UploadFile with a specified PartNumber and UploadID, 3. Call CompleteMultipartUpload to inform S3 that the upload is done and the service should assemble the file.
         ///Simply call StartMultipartUpload once for each part to start uploading multiple parts concurrently using multiple threads.  Each individual part may also be uploaded using the UploadFile method by setting its UploadID and PartNumber properties.
         ///</remarks>
-		public async System.Threading.Tasks.Task<String> StartMultipartUpload(String objectName, System.Threading.CancellationToken cancellationToken) {
-			// RTKCheck runs before the try block.
-			RTKCheck();
-			try {
-				// The token is stored first.
-				obj.e(cancellationToken);
-				// The upload id is returned to the caller and not kept by this wrapper, so the
-				// caller must hold on to it.
-				string retval = await obj.x(objectName);
-				return retval;
-			} catch (CodecException ex) {
-				// The cancellation check runs before wrapping.
-				CheckCancelException(ex);
-				throw new nsoftware.@async.CloudStorage.CloudStorageException(ex, "AmazonS3");
-			} finally {
-				// This still runs after the return statement above, so the token is cleared even
-				// on success.
-				obj.e(System.Threading.CancellationToken.None);
-			}
+		public System.Threading.Tasks.Task<String> StartMultipartUpload(String objectName, System.Threading.CancellationToken cancellationToken) {
+			return StartMultipartUploadAsyncInternal(objectName, cancellationToken);
 		}
 		/// <summary>
         /// Sets the access control list for the container.
@@ -396,24 +274,8 @@ namespace nsoftware.@async.CloudStorage {
         /// Sets the access control list for the container.
         /// </summary>
         /// <remarks>UpdateBucketACL sets the ACL (Access Control List) settings for the container. An ACL is specified as a document that is contained in the Data property. Before calling this method, set the Data property to the string containing the ACL document data, and set the DataType to either 'text/xml' or 'application/xml'.</remarks>
-		public async System.Threading.Tasks.Task UpdateBucketACL(System.Threading.CancellationToken cancellationToken) {
-			// RTKCheck runs before the try block.
-			RTKCheck();
-			try {
-				// Per the remarks, Data and DataType must already hold the ACL document before
-				// this call. The token is stored here.
-				obj.e(cancellationToken);
-				// Takes no arguments, so the target container is whatever Bucket is set to on the
-				// component.
-				await obj.Y();
-			} catch (CodecException ex) {
-				// The cancellation check runs before wrapping.
-				CheckCancelException(ex);
-				throw new nsoftware.@async.CloudStorage.CloudStorageException(ex, "AmazonS3");
-			} finally {
-				// The token is always cleared.
-				obj.e(System.Threading.CancellationToken.None);
-			}
+		public System.Threading.Tasks.Task UpdateBucketACL(System.Threading.CancellationToken cancellationToken) {
+			return UpdateBucketACLAsyncInternal(cancellationToken);
 		}
 		/// <summary>
         /// Sets the access control list for the specified object.
@@ -427,24 +289,8 @@ namespace nsoftware.@async.CloudStorage {
         /// Sets the access control list for the specified object.
         /// </summary>
         /// <remarks>UpdateObjectACL sets the ACL (Access Control List) settings for the object named by the ObjectName property. An ACL is specified as a document that is contained in the Data property. Before calling this method, set the Data property to the string containing the ACL document data, and set the DataType to either 'text/xml' or 'application/xml'.</remarks>
-		public async System.Threading.Tasks.Task UpdateObjectACL(String objectName, System.Threading.CancellationToken cancellationToken) {
-			// RTKCheck runs before the try block.
-			RTKCheck();
-			try {
-				// Per the remarks, Data and DataType must be set beforehand. The token is stored
-				// first.
-				obj.e(cancellationToken);
-				// The object name is passed as an argument. Everything else comes from the
-				// component's state.
-				await obj.aq(objectName);
-			} catch (CodecException ex) {
-				// The cancellation check runs before wrapping.
-				CheckCancelException(ex);
-				throw new nsoftware.@async.CloudStorage.CloudStorageException(ex, "AmazonS3");
-			} finally {
-				// The token is always cleared.
-				obj.e(System.Threading.CancellationToken.None);
-			}
+		public System.Threading.Tasks.Task UpdateObjectACL(String objectName, System.Threading.CancellationToken cancellationToken) {
+			return UpdateObjectACLAsyncInternal(objectName, cancellationToken);
 		}
 		/// <summary>
         /// Uploads a single part to a multipart upload.
@@ -463,23 +309,8 @@ namespace nsoftware.@async.CloudStorage {
         /// <remarks>UploadPart performs the actual upload of data for a given multipart upload.  The part's data is supplied by setting either UploadFile or LocalFile before calling the method. The method will fire the Transfer event to track the progress of the upload, however note that AvgBytesPerSec and TimeRemaining may be incorrect as they are calculated if the Transfer object has done the entire upload.
         ///Before calling UploadPart, the objectName, partNumber, and uploadId properties must all be set.  The partNumber must be a value between 1 and 10000.  Note that each part to upload cannot be smaller than 5MB.
         ///After a multipart upload has been complete, calling CompleteMultipartUpload causes S3 to assemble the parts in the order of their part numbers. S3 treats the upload as a single object with a single object name.</remarks>
-		public async System.Threading.Tasks.Task UploadPart(String objectName, int partNumber, String uploadId, System.Threading.CancellationToken cancellationToken) {
-			// RTKCheck runs before the try block.
-			RTKCheck();
-			try {
-				// The token is stored first.
-				obj.e(cancellationToken);
-				// partNumber is passed through without a range check at this level. The part data
-				// comes from UploadFile or LocalFile.
-				await obj.W(objectName, partNumber, uploadId);
-			} catch (CodecException ex) {
-				// The cancellation check runs before wrapping.
-				CheckCancelException(ex);
-				throw new nsoftware.@async.CloudStorage.CloudStorageException(ex, "AmazonS3");
-			} finally {
-				// The token is always cleared.
-				obj.e(System.Threading.CancellationToken.None);
-			}
+		public System.Threading.Tasks.Task UploadPart(String objectName, int partNumber, String uploadId, System.Threading.CancellationToken cancellationToken) {
+			return UploadPartAsyncInternal(objectName, partNumber, uploadId, cancellationToken);
 		}
 	}
 	#endregion

@@ -190,5 +190,221 @@ namespace nsoftware.@async.CloudStorage {
 			}
 		}
 
+  
+
+		// The same operations as AmazonS3.7.cs's guarded versions, which the public methods now run.
+		public async System.Threading.Tasks.Task ListParts(String objectName, String uploadId, System.Threading.CancellationToken cancellationToken) {
+			// RTKCheck runs before the try block.
+			RTKCheck();
+			try {
+				// The token is stored before the awaited request starts.
+				obj.e(cancellationToken);
+				// Both arguments are passed through unchanged, with no validation at this level.
+				// Per the remarks, results appear in the Parts array.
+				await obj.i(objectName, uploadId);
+			} catch (CodecException ex) {
+				// The cancellation check runs before wrapping.
+				CheckCancelException(ex);
+				throw new nsoftware.@async.CloudStorage.CloudStorageException(ex, "AmazonS3");
+			} finally {
+				// Always clears the token.
+				obj.e(System.Threading.CancellationToken.None);
+			}
+		}
+
+		public async System.Threading.Tasks.Task ListVersions(System.Threading.CancellationToken cancellationToken) {
+			// RTKCheck runs before the try block, so it is not wrapped.
+			RTKCheck();
+			try {
+				// Store the token before the request. Continuation markers such as "key-marker"
+				// must already be set as query parameters, because this method takes no arguments.
+				obj.e(cancellationToken);
+				// Results are read through VersionCount and Versions once the task completes.
+				await obj.R();
+			} catch (CodecException ex) {
+				// The cancellation check runs before wrapping.
+				CheckCancelException(ex);
+				throw new nsoftware.@async.CloudStorage.CloudStorageException(ex, "AmazonS3");
+			} finally {
+				// The token is reset on every path.
+				obj.e(System.Threading.CancellationToken.None);
+			}
+		}
+
+		public async System.Threading.Tasks.Task Reset(System.Threading.CancellationToken cancellationToken) {
+			// RTKCheck runs even for Reset and sits outside the try block.
+			RTKCheck();
+			try {
+				// The token is stored before the awaited reset. It is the same token slot that the
+				// reset itself operates on.
+				obj.e(cancellationToken);
+				// The remarks say Reset restores the properties to their defaults.
+				await obj.T();
+			} catch (CodecException ex) {
+				// The cancellation check runs before wrapping.
+				CheckCancelException(ex);
+				throw new nsoftware.@async.CloudStorage.CloudStorageException(ex, "AmazonS3");
+			} finally {
+				// Runs after the reset, so None is what remains stored afterwards.
+				obj.e(System.Threading.CancellationToken.None);
+			}
+		}
+
+		public async System.Threading.Tasks.Task ResetHeaders(System.Threading.CancellationToken cancellationToken) {
+			// RTKCheck runs before the try block.
+			RTKCheck();
+			try {
+				// The token is stored first.
+				obj.e(cancellationToken);
+				// Per the remarks, this clears only the Headers collection.
+				await obj.U();
+			} catch (CodecException ex) {
+				// The cancellation check runs before wrapping.
+				CheckCancelException(ex);
+				throw new nsoftware.@async.CloudStorage.CloudStorageException(ex, "AmazonS3");
+			} finally {
+				// The token is always cleared.
+				obj.e(System.Threading.CancellationToken.None);
+			}
+		}
+
+		public async System.Threading.Tasks.Task SendCustomRequest(String httpMethod, String objectName, String requestBody, System.Threading.CancellationToken cancellationToken) {
+			// RTKCheck runs before the try block, so it is not wrapped.
+			RTKCheck();
+			try {
+				// The token is stored before the request is sent.
+				obj.e(cancellationToken);
+				// The arguments are passed through unchanged, in the order method, object, body.
+				// The response is not returned here; per the remarks, it is read from Response and
+				// ResponseBody.
+				await obj.a(httpMethod, objectName, requestBody);
+			} catch (CodecException ex) {
+				// The cancellation check runs before wrapping.
+				CheckCancelException(ex);
+				throw new nsoftware.@async.CloudStorage.CloudStorageException(ex, "AmazonS3");
+			} finally {
+				// The token is always cleared.
+				obj.e(System.Threading.CancellationToken.None);
+			}
+		}
+
+		public async System.Threading.Tasks.Task SetDownloadStream(System.IO.Stream downloadStream, System.Threading.CancellationToken cancellationToken) {
+			// RTKCheck runs before the try block.
+			RTKCheck();
+			try {
+				// The token is stored first.
+				obj.e(cancellationToken);
+				// The stream is passed through to obj as-is and is not disposed here. Per the
+				// remarks, it must be set before DownloadFile runs.
+				await obj.w(downloadStream);
+			} catch (CodecException ex) {
+				// The cancellation check runs before wrapping.
+				CheckCancelException(ex);
+				throw new nsoftware.@async.CloudStorage.CloudStorageException(ex, "AmazonS3");
+			} finally {
+				// The token is always cleared.
+				obj.e(System.Threading.CancellationToken.None);
+			}
+		}
+
+		public async System.Threading.Tasks.Task SetUploadStream(System.IO.Stream uploadStream, System.Threading.CancellationToken cancellationToken) {
+			// RTKCheck runs before the try block.
+			RTKCheck();
+			try {
+				// The token is stored first.
+				obj.e(cancellationToken);
+				// The stream is passed through as-is and is not disposed here. Per the remarks,
+				// resumable uploads need a seekable stream.
+				await obj.Z(uploadStream);
+			} catch (CodecException ex) {
+				// The cancellation check runs before wrapping.
+				CheckCancelException(ex);
+				throw new nsoftware.@async.CloudStorage.CloudStorageException(ex, "AmazonS3");
+			} finally {
+				// The token is always cleared.
+				obj.e(System.Threading.CancellationToken.None);
+			}
+		}
+
+		public async System.Threading.Tasks.Task<String> StartMultipartUpload(String objectName, System.Threading.CancellationToken cancellationToken) {
+			// RTKCheck runs before the try block.
+			RTKCheck();
+			try {
+				// The token is stored first.
+				obj.e(cancellationToken);
+				// The upload id is returned to the caller and not kept by this wrapper, so the
+				// caller must hold on to it.
+				string retval = await obj.x(objectName);
+				return retval;
+			} catch (CodecException ex) {
+				// The cancellation check runs before wrapping.
+				CheckCancelException(ex);
+				throw new nsoftware.@async.CloudStorage.CloudStorageException(ex, "AmazonS3");
+			} finally {
+				// This still runs after the return statement above, so the token is cleared even
+				// on success.
+				obj.e(System.Threading.CancellationToken.None);
+			}
+		}
+
+		public async System.Threading.Tasks.Task UpdateBucketACL(System.Threading.CancellationToken cancellationToken) {
+			// RTKCheck runs before the try block.
+			RTKCheck();
+			try {
+				// Per the remarks, Data and DataType must already hold the ACL document before
+				// this call. The token is stored here.
+				obj.e(cancellationToken);
+				// Takes no arguments, so the target container is whatever Bucket is set to on the
+				// component.
+				await obj.Y();
+			} catch (CodecException ex) {
+				// The cancellation check runs before wrapping.
+				CheckCancelException(ex);
+				throw new nsoftware.@async.CloudStorage.CloudStorageException(ex, "AmazonS3");
+			} finally {
+				// The token is always cleared.
+				obj.e(System.Threading.CancellationToken.None);
+			}
+		}
+
+		public async System.Threading.Tasks.Task UpdateObjectACL(String objectName, System.Threading.CancellationToken cancellationToken) {
+			// RTKCheck runs before the try block.
+			RTKCheck();
+			try {
+				// Per the remarks, Data and DataType must be set beforehand. The token is stored
+				// first.
+				obj.e(cancellationToken);
+				// The object name is passed as an argument. Everything else comes from the
+				// component's state.
+				await obj.aq(objectName);
+			} catch (CodecException ex) {
+				// The cancellation check runs before wrapping.
+				CheckCancelException(ex);
+				throw new nsoftware.@async.CloudStorage.CloudStorageException(ex, "AmazonS3");
+			} finally {
+				// The token is always cleared.
+				obj.e(System.Threading.CancellationToken.None);
+			}
+		}
+
+		public async System.Threading.Tasks.Task UploadPart(String objectName, int partNumber, String uploadId, System.Threading.CancellationToken cancellationToken) {
+			// RTKCheck runs before the try block.
+			RTKCheck();
+			try {
+				// The token is stored first.
+				obj.e(cancellationToken);
+				// partNumber is passed through without a range check at this level. The part data
+				// comes from UploadFile or LocalFile.
+				await obj.W(objectName, partNumber, uploadId);
+			} catch (CodecException ex) {
+				// The cancellation check runs before wrapping.
+				CheckCancelException(ex);
+				throw new nsoftware.@async.CloudStorage.CloudStorageException(ex, "AmazonS3");
+			} finally {
+				// The token is always cleared.
+				obj.e(System.Threading.CancellationToken.None);
+			}
+		}
+
   }
 }

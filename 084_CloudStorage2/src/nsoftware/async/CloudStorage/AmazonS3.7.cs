@@ -202,8 +202,8 @@ namespace nsoftware.async.CloudStorage {
 
 			obj.e(cancellationToken);
 			// partNumber and uploadId are passed through unchecked. Any validation happens inside
-			// obj.J, and its failures arrive wrapped as CloudStorageException.
-			await obj.J(objectName, partNumber, uploadId);
+			// obj.D, and its failures arrive wrapped as CloudStorageException.
+			await obj.D(objectName, partNumber, uploadId);
 		} catch (CodecException ex) {
 			CheckCancelException(ex);
 			throw new CloudStorageException(ex, "AmazonS3");

@@ -1,7 +1,10 @@
 using System;
+using System.ComponentModel;
 using System.Threading;
+using CloudStorage2;
 
 namespace nsoftware.async.CloudStorage {
+  [LicenseProvider(typeof(AmazonS3ExtraValues))]
   public partial class AmazonS3 {
     private bool disposed;
     private SynchronizationContext invoker;
@@ -52,6 +55,95 @@ namespace nsoftware.async.CloudStorage {
     private readonly SemaphoreSlim UpdateObjectACLGuard = new SemaphoreSlim(1, 1);
     private readonly SemaphoreSlim UploadPartGuard = new SemaphoreSlim(1, 1);
 
+    private PartTransferHandler obj;
+    private string rtk;
+    private bool rtk_pass;
+    private License lob;
+
+    public AmazonS3() : this(null, null) {
+    }
+
+    public AmazonS3(string runtimeLicense) : this(null, runtimeLicense) {
+    }
+
+    public AmazonS3(IContainer container) : this(container, null) {
+    }
+
+    /// <summary>
+    /// Every other constructor ends here. The component joins the container before the engine
+    /// exists, so Dispose is reached even if the engine cannot be set up.
+    /// </summary>
+    public AmazonS3(IContainer container, string runtimeLicense) {
+      if (container != null) container.Add(this);
+      obj = new PartTransferHandler(this, syncObj);
+      // A key passed to the constructor is checked at once; otherwise on the first call through RTKCheck.
+      if (runtimeLicense != null) {
+        rtk = runtimeLicense;
+        RTKCheck();
+      }
+      else if (httpCtx != null && LicenseManager.CurrentContext.UsageMode == LicenseUsageMode.Runtime) {
+        lock (typeof(LicenseManager)) {
+          LicenseContext oldContext = LicenseManager.CurrentContext;
+          try {
+            LicenseManager.CurrentContext = new RuntimeLicenseContext();
+            LicenseManager.LockContext(licenseManagerLock);
+            LicenseManager.Validate(typeof(AmazonS3), this);
+          }
+          catch (Exception) { }
+          finally {
+            LicenseManager.UnlockContext(licenseManagerLock);
+            LicenseManager.CurrentContext = oldContext;
+          }
+        }
+      }
+      else {
+        lob = LicenseManager.Validate(typeof(AmazonS3), this);
+      }
+    }
+
+    [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
+    [DefaultValue("")]
+    [Browsable(false)]
+    [Category("AmazonS3")]
+    [Description("Runtime license key (derived automatically from the development license).")]
+    public string RuntimeLicense {
+      get {
+        if (rtk != null && rtk.Length > 0) return rtk;
+        try {
+          int result = 0;
+          rtk = LicenseHelper.F(16, typeof(AmazonS3), ref result);
+        }
+        catch (Exception) {
+        }
+        return rtk != null ? rtk : "";
+      }
+      // "-" clears the key; null or empty values leave it as it is.
+      set {
+        if (value != null && value.Length > 0) rtk = value;
+        if (value == "-") rtk = null;
+      }
+    }
+
+    /// <summary>Checks the runtime key once; a call that throws is checked again on the next call.</summary>
+    private void RTKCheck() {
+      if (!rtk_pass) {
+        LicenseHelper2.ValidateRuntimeKey(16, typeof(AmazonS3), rtk);
+        rtk_pass = true;
+      }
+    }
+
+    private sealed partial class UploadPartStateMachine {
+      public int State;
+      public System.Runtime.CompilerServices.AsyncTaskMethodBuilder Builder;
+      public string objectName;
+      public int partNumber;
+      public string uploadId;
+      public CancellationToken cancellationToken;
+      public AmazonS3 Owner;
+      private CodecException exception;
+      private System.Runtime.CompilerServices.TaskAwaiter awaiter;
+    }
+
     /// <summary>An engine error that a cancelled token caused is thrown as the cancellation itself.</summary>
     private void CheckCancelException(CloudStorage2.CodecException ex) {
       if (ex.InnerException is OperationCanceledException) throw ex.InnerException;
@@ -59,7 +151,16 @@ namespace nsoftware.async.CloudStorage {
 
     protected override void Dispose(bool disposing) {
       disposed = true;
-      base.Dispose(disposing);
+      try {
+        if (lob != null) {
+          lob.Dispose();
+          lob = null;
+        }
+        if (obj != null) obj.Dispose();
+      }
+      finally {
+        base.Dispose(disposing);
+      }
     }
   }
 }

@@ -5,7 +5,6 @@ using System.ComponentModel;
 using System.Drawing.Design;
 using CloudStorage2;
 using CertificateUITypeEditor = nsoftware.CloudStorage.CertificateUITypeEditor;
-using nsoftware.@async.CloudStorage.Types.AzureBlob;
 
 namespace nsoftware.@async.CloudStorage {
     public partial class AzureBlob : Component, IAsyncComponent, IProgressEvents, ISslEvents
@@ -23,7 +22,7 @@ namespace nsoftware.@async.CloudStorage {
         public string LocalHost {
             get {
                 try {
-                    return obj.ph();
+                    return obj.GetLocalHost();
                 }
                 catch(CodecException ex) {
                     throw new CloudStorageException(ex, "AzureBlob");
@@ -31,7 +30,7 @@ namespace nsoftware.@async.CloudStorage {
             }
             set {
                 try {
-                    obj.LA(value);
+                    obj.SetLocalHost(value);
                 }
                 catch(CodecException ex) {
                     throw new CloudStorageException(ex, "AzureBlob");
@@ -300,7 +299,7 @@ namespace nsoftware.@async.CloudStorage {
         public Certificate SSLAcceptServerCert {
             get {
                 try {
-                    Certificate2 retVal__ = obj.Gz();
+                    Certificate2 retVal__ = obj.GetLocalCertificate();
                     return retVal__ != null ? new Certificate(retVal__) : null;
                 }
                 catch(CodecException ex) {
@@ -311,7 +310,7 @@ namespace nsoftware.@async.CloudStorage {
                 try {
                     // Null is passed through unchanged, so setting null clears the accepted
                     // certificate instead of unwrapping a null object.
-                    obj.fZ(value == null ? null : value.Unwrap());
+                    obj.SetLocalCertificate(value == null ? null : value.Unwrap());
                 }
                 catch(CodecException ex) {
                     throw new CloudStorageException(ex, "AzureBlob");
@@ -333,7 +332,7 @@ namespace nsoftware.@async.CloudStorage {
         public Certificate SSLCert {
             get {
                 try {
-                    Certificate2 retVal__ = obj.iG();
+                    Certificate2 retVal__ = obj.GetSigningCertificate();
                     return retVal__ != null ? new Certificate(retVal__) : null;
                 }
                 catch(CodecException ex) {
@@ -344,7 +343,7 @@ namespace nsoftware.@async.CloudStorage {
                 try {
                     // As with SSLAcceptServerCert, null is forwarded as null and any other value
                     // is unwrapped first.
-                    obj.tf(value == null ? null : value.Unwrap());
+                    obj.SetSigningCertificate(value == null ? null : value.Unwrap());
                 }
                 catch(CodecException ex) {
                     throw new CloudStorageException(ex, "AzureBlob");
@@ -367,7 +366,7 @@ namespace nsoftware.@async.CloudStorage {
                     // The enum is cast to and from int with no range check. The
                     // AzureBlobSSLProviders values must therefore keep the numbers that obj.ii and
                     // obj.tE use.
-                    return (AzureBlobSSLProviders) obj.ii();
+                    return (AzureBlobSSLProviders) obj.GetSslProvider();
                 }
                 catch(CodecException ex) {
                     throw new CloudStorageException(ex, "AzureBlob");
@@ -375,7 +374,7 @@ namespace nsoftware.@async.CloudStorage {
             }
             set {
                 try {
-                    obj.tE((int) value);
+                    obj.SetSslProvider((int) value);
                 }
                 catch(CodecException ex) {
                     throw new CloudStorageException(ex, "AzureBlob");
@@ -391,7 +390,7 @@ namespace nsoftware.@async.CloudStorage {
         public Certificate SSLServerCert {
             get {
                 try {
-                    Certificate2 retVal__ = obj.iV();
+                    Certificate2 retVal__ = obj.GetCertificateOverride();
                     // This is only meaningful after a connection has been made, and it is null
                     // until then.
                     return retVal__ != null ? new Certificate(retVal__) : null;

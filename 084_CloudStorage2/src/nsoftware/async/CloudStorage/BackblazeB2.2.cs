@@ -247,7 +247,7 @@ namespace nsoftware.@async.CloudStorage {
 				CloudStorage2.Certificate2 cert;
 
 				try {
-					cert = obj.GetSslAcceptServerCert();
+					cert = obj.GetLocalCertificate();
 					// A null engine certificate maps to null, which
 					// ShouldSerializeSSLAcceptServerCert relies on.
 					result = (cert == null) ? null : new Certificate(cert);
@@ -260,7 +260,7 @@ namespace nsoftware.@async.CloudStorage {
 
 			set {
 				try {
-					obj.SetSslAcceptServerCert(value != null ? value.Unwrap() : null);
+					obj.SetLocalCertificate(value != null ? value.Unwrap() : null);
 				}
 				catch (CodecException __ex) {
 					throw new CloudStorageException(__ex, "BackblazeB2");
@@ -288,7 +288,7 @@ namespace nsoftware.@async.CloudStorage {
 				CloudStorage2.Certificate2 cert;
 
 				try {
-					cert = obj.GetSslCert();
+					cert = obj.GetSigningCertificate();
 					result = (cert == null) ? null : new Certificate(cert);
 				}
 				catch (CodecException __ex) {
@@ -300,7 +300,7 @@ namespace nsoftware.@async.CloudStorage {
 
 			set {
 				try {
-					obj.SetSslCert(value != null ? value.Unwrap() : null);
+					obj.SetSigningCertificate(value != null ? value.Unwrap() : null);
 				}
 				catch (CodecException __ex) {
 					throw new CloudStorageException(__ex, "BackblazeB2");
@@ -362,7 +362,7 @@ namespace nsoftware.@async.CloudStorage {
 				CloudStorage2.Certificate2 cert;
 
 				try {
-					cert = obj.GetSslServerCert();
+					cert = obj.GetCertificateOverride();
 					result = (cert == null) ? null : new Certificate(cert);
 				}
 				catch (CodecException __ex) {

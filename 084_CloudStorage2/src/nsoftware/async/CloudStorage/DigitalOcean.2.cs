@@ -204,13 +204,13 @@ namespace nsoftware.@async.CloudStorage {
         try {
           // A null certificate from the inner object gives a null property value, not an empty
           // Certificate.
-          CloudStorage2.Certificate2 certificate = obj.Gz();
+          CloudStorage2.Certificate2 certificate = obj.GetLocalCertificate();
           return certificate != null ? new Certificate(certificate) : null;
         } catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "DigitalOcean"); }
       }
       // A null certificate is passed through as null, so assigning null clears the accepted server
       // certificate instead of throwing when Unwrap would be called.
-      set { try { obj.fZ(value != null ? value.Unwrap() : null); } catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "DigitalOcean"); } }
+      set { try { obj.SetLocalCertificate(value != null ? value.Unwrap() : null); } catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "DigitalOcean"); } }
     }
 
     /// <summary>
@@ -234,12 +234,12 @@ namespace nsoftware.@async.CloudStorage {
         try {
           // Same null mapping as SSLAcceptServerCert. Null means no client certificate is
           // configured.
-          CloudStorage2.Certificate2 certificate = obj.iG();
+          CloudStorage2.Certificate2 certificate = obj.GetSigningCertificate();
           return certificate != null ? new Certificate(certificate) : null;
         } catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "DigitalOcean"); }
       }
       // Assigning null removes the client certificate.
-      set { try { obj.tf(value != null ? value.Unwrap() : null); } catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "DigitalOcean"); } }
+      set { try { obj.SetSigningCertificate(value != null ? value.Unwrap() : null); } catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "DigitalOcean"); } }
     }
 
     /// <summary>
@@ -260,9 +260,9 @@ namespace nsoftware.@async.CloudStorage {
       // The enum is cast to and from int, so the numeric values of DigitalOceanSSLProviders must
       // match the integers the inner object uses. An unknown int read back becomes an unnamed enum
       // value rather than an error.
-      get { try { return (DigitalOceanSSLProviders) obj.ii(); } catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "DigitalOcean"); } }
+      get { try { return (DigitalOceanSSLProviders) obj.GetSslProvider(); } catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "DigitalOcean"); } }
       // Any int-backed value of the enum is forwarded as is. No range check is made here.
-      set { try { obj.tE((int) value); } catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "DigitalOcean"); } }
+      set { try { obj.SetSslProvider((int) value); } catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "DigitalOcean"); } }
     }
 
     /// <summary>
@@ -278,7 +278,7 @@ namespace nsoftware.@async.CloudStorage {
         try {
           // The value is read-only and reflects only the last established connection. Before any
           // connection it may be null.
-          CloudStorage2.Certificate2 certificate = obj.iV();
+          CloudStorage2.Certificate2 certificate = obj.GetCertificateOverride();
           return certificate != null ? new Certificate(certificate) : null;
         } catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "DigitalOcean"); }
       }
@@ -434,12 +434,8 @@ namespace nsoftware.@async.CloudStorage {
       return Config(configurationString, new CancellationToken(false));
     }
 
-    public async Task<string> Config(string configurationString, CancellationToken cancellationToken) {
-      try {
-        // The same string both sets and reads a setting, and the result is whatever the inner
-        // object returns for that string.
-        return await obj.Y(configurationString, cancellationToken);
-      } catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "DigitalOcean"); } 
+    public Task<string> Config(string configurationString, CancellationToken cancellationToken) {
+      return ConfigAsync(configurationString, cancellationToken);
     }
 
     /// <summary>
@@ -449,10 +445,8 @@ namespace nsoftware.@async.CloudStorage {
       return CopyObject(srcObjectName, destBucket, destObjectName, new CancellationToken(false));
     }
 
-    public async Task CopyObject(string srcObjectName, string destBucket, string destObjectName, CancellationToken cancellationToken) {
-      try {
-        obj.nU(srcObjectName, destBucket, destObjectName, cancellationToken);
-      } catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "DigitalOcean"); } 
+    public Task CopyObject(string srcObjectName, string destBucket, string destObjectName, CancellationToken cancellationToken) {
+      return CopyObjectAsync(srcObjectName, destBucket, destObjectName, cancellationToken);
     }
 
     /// <summary>
@@ -462,12 +456,8 @@ namespace nsoftware.@async.CloudStorage {
       return CopyPart(srcObjectName, destBucket, destObjectName, destPartNumber, destUploadId, new CancellationToken(false));
     }
 
-    public async Task CopyPart(string srcObjectName, string destBucket, string destObjectName, int destPartNumber, string destUploadId, CancellationToken cancellationToken) {
-      try {
-        // destPartNumber and destUploadId must name an upload already started for the destination
-        // object. No check is made here.
-        obj.nV(srcObjectName, destBucket, destObjectName, destPartNumber, destUploadId, cancellationToken);
-      } catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "DigitalOcean"); } 
+    public Task CopyPart(string srcObjectName, string destBucket, string destObjectName, int destPartNumber, string destUploadId, CancellationToken cancellationToken) {
+      return CopyPartAsync(srcObjectName, destBucket, destObjectName, destPartNumber, destUploadId, cancellationToken);
     }
 
     /// <summary>
@@ -477,10 +467,8 @@ namespace nsoftware.@async.CloudStorage {
       return CreateBucket(new CancellationToken(false));
     }
 
-    public async Task CreateBucket(CancellationToken cancellationToken) {
-      try {
-        obj.nW(cancellationToken);
-      } catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "DigitalOcean"); } 
+    public Task CreateBucket(CancellationToken cancellationToken) {
+      return CreateBucketAsync(cancellationToken);
     }
 
     /// <summary>
@@ -490,10 +478,8 @@ namespace nsoftware.@async.CloudStorage {
       return CreateObject(objectName, new CancellationToken(false));
     }
 
-    public async Task CreateObject(string objectName, CancellationToken cancellationToken) {
-      try {
-        obj.nX(objectName, cancellationToken);
-      } catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "DigitalOcean"); } 
+    public Task CreateObject(string objectName, CancellationToken cancellationToken) {
+      return CreateObjectAsync(objectName, cancellationToken);
     }
 
     /// <summary>
@@ -503,10 +489,8 @@ namespace nsoftware.@async.CloudStorage {
       return DeleteBucket(new CancellationToken(false));
     }
 
-    public async Task DeleteBucket(CancellationToken cancellationToken) {
-      try {
-        obj.nY(cancellationToken);
-      } catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "DigitalOcean"); } 
+    public Task DeleteBucket(CancellationToken cancellationToken) {
+      return DeleteBucketAsync(cancellationToken);
     }
 
     /// <summary>
@@ -516,10 +500,8 @@ namespace nsoftware.@async.CloudStorage {
       return DeleteObject(objectName, new CancellationToken(false));
     }
 
-    public async Task DeleteObject(string objectName, CancellationToken cancellationToken) {
-      try {
-        obj.nZ(objectName, cancellationToken);
-      } catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "DigitalOcean"); } 
+    public Task DeleteObject(string objectName, CancellationToken cancellationToken) {
+      return DeleteObjectAsync(objectName, cancellationToken);
     }
 
     /// <summary>
@@ -529,10 +511,8 @@ namespace nsoftware.@async.CloudStorage {
       return DisableVersioning(new CancellationToken(false));
     }
 
-    public async Task DisableVersioning(CancellationToken cancellationToken) {
-      try {
-        obj.na(cancellationToken);
-      } catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "DigitalOcean"); } 
+    public Task DisableVersioning(CancellationToken cancellationToken) {
+      return DisableVersioningAsync(cancellationToken);
     }
 
     /// <summary>
@@ -542,11 +522,8 @@ namespace nsoftware.@async.CloudStorage {
       return DoEvents(new CancellationToken(false));
     }
 
-    public async Task DoEvents(CancellationToken cancellationToken) {
-      try {
-        // This call is awaited, so the task does not complete until event processing has finished.
-        await obj.nN(cancellationToken);
-      } catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "DigitalOcean"); } 
+    public Task DoEvents(CancellationToken cancellationToken) {
+      return DoEventsAsync(cancellationToken);
     }
 
     /// <summary>
@@ -556,10 +533,8 @@ namespace nsoftware.@async.CloudStorage {
       return EnableVersioning(new CancellationToken(false));
     }
 
-    public async Task EnableVersioning(CancellationToken cancellationToken) {
-      try {
-        obj.nb(cancellationToken);
-      } catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "DigitalOcean"); } 
+    public Task EnableVersioning(CancellationToken cancellationToken) {
+      return EnableVersioningAsync(cancellationToken);
     }
 
     /// <summary>
@@ -569,12 +544,8 @@ namespace nsoftware.@async.CloudStorage {
       return GetBucketLocation(new CancellationToken(false));
     }
 
-    public async Task<string> GetBucketLocation(CancellationToken cancellationToken) {
-      try {
-        // This calls the overload of ni that takes a token and returns a task. The parameterless
-        // ni behind QueryParams is a different member.
-        return await obj.ni(cancellationToken);
-      } catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "DigitalOcean"); } 
+    public Task<string> GetBucketLocation(CancellationToken cancellationToken) {
+      return GetBucketLocationAsync(cancellationToken);
     }
 
     /// <summary>
@@ -584,12 +555,8 @@ namespace nsoftware.@async.CloudStorage {
       return GetLink(objectName, expires, new CancellationToken(false));
     }
 
-    public async Task<string> GetLink(string objectName, int expires, CancellationToken cancellationToken) {
-      try {
-        // expires is passed through unchecked. Its unit and allowed range are decided by the inner
-        // object.
-        return await obj.nj(objectName, expires, cancellationToken);
-      } catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "DigitalOcean"); } 
+    public Task<string> GetLink(string objectName, int expires, CancellationToken cancellationToken) {
+      return GetLinkAsync(objectName, expires, cancellationToken);
     }
 
     /// <summary>
@@ -599,10 +566,8 @@ namespace nsoftware.@async.CloudStorage {
       return GetObject(objectName, new CancellationToken(false));
     }
 
-    public async Task GetObject(string objectName, CancellationToken cancellationToken) {
-      try {
-        obj.nk(objectName, cancellationToken);
-      } catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "DigitalOcean"); } 
+    public Task GetObject(string objectName, CancellationToken cancellationToken) {
+      return GetObjectAsync(objectName, cancellationToken);
     }
 
     /// <summary>
@@ -612,10 +577,8 @@ namespace nsoftware.@async.CloudStorage {
       return GetObjectInfo(objectName, new CancellationToken(false));
     }
 
-    public async Task GetObjectInfo(string objectName, CancellationToken cancellationToken) {
-      try {
-        obj.nl(objectName, cancellationToken);
-      } catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "DigitalOcean"); } 
+    public Task GetObjectInfo(string objectName, CancellationToken cancellationToken) {
+      return GetObjectInfoAsync(objectName, cancellationToken);
     }
 
     /// <summary>

@@ -56,5 +56,101 @@ namespace nsoftware.@async.CloudStorage {
       } catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "DigitalOcean"); } 
     }
 
+  
+
+    // The same operations as DigitalOcean.4/.5's guarded versions, which the public methods now run.
+    public async Task<string> Config(string configurationString, CancellationToken cancellationToken) {
+      try {
+        // The same string both sets and reads a setting, and the result is whatever the inner
+        // object returns for that string.
+        return await obj.Y(configurationString, cancellationToken);
+      } catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "DigitalOcean"); } 
+    }
+
+    public async Task CopyObject(string srcObjectName, string destBucket, string destObjectName, CancellationToken cancellationToken) {
+      try {
+        obj.nU(srcObjectName, destBucket, destObjectName, cancellationToken);
+      } catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "DigitalOcean"); } 
+    }
+
+    public async Task CopyPart(string srcObjectName, string destBucket, string destObjectName, int destPartNumber, string destUploadId, CancellationToken cancellationToken) {
+      try {
+        // destPartNumber and destUploadId must name an upload already started for the destination
+        // object. No check is made here.
+        obj.nV(srcObjectName, destBucket, destObjectName, destPartNumber, destUploadId, cancellationToken);
+      } catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "DigitalOcean"); } 
+    }
+
+    public async Task CreateBucket(CancellationToken cancellationToken) {
+      try {
+        obj.nW(cancellationToken);
+      } catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "DigitalOcean"); } 
+    }
+
+    public async Task CreateObject(string objectName, CancellationToken cancellationToken) {
+      try {
+        obj.nX(objectName, cancellationToken);
+      } catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "DigitalOcean"); } 
+    }
+
+    public async Task DeleteBucket(CancellationToken cancellationToken) {
+      try {
+        obj.nY(cancellationToken);
+      } catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "DigitalOcean"); } 
+    }
+
+    public async Task DeleteObject(string objectName, CancellationToken cancellationToken) {
+      try {
+        obj.nZ(objectName, cancellationToken);
+      } catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "DigitalOcean"); } 
+    }
+
+    public async Task DisableVersioning(CancellationToken cancellationToken) {
+      try {
+        obj.na(cancellationToken);
+      } catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "DigitalOcean"); } 
+    }
+
+    public async Task DoEvents(CancellationToken cancellationToken) {
+      try {
+        // This call is awaited, so the task does not complete until event processing has finished.
+        await obj.nN(cancellationToken);
+      } catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "DigitalOcean"); } 
+    }
+
+    public async Task EnableVersioning(CancellationToken cancellationToken) {
+      try {
+        obj.nb(cancellationToken);
+      } catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "DigitalOcean"); } 
+    }
+
+    public async Task<string> GetBucketLocation(CancellationToken cancellationToken) {
+      try {
+        // This calls the overload of ni that takes a token and returns a task. The parameterless
+        // ni behind QueryParams is a different member.
+        return await obj.ni(cancellationToken);
+      } catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "DigitalOcean"); } 
+    }
+
+    public async Task<string> GetLink(string objectName, int expires, CancellationToken cancellationToken) {
+      try {
+        // expires is passed through unchecked. Its unit and allowed range are decided by the inner
+        // object.
+        return await obj.nj(objectName, expires, cancellationToken);
+      } catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "DigitalOcean"); } 
+    }
+
+    public async Task GetObject(string objectName, CancellationToken cancellationToken) {
+      try {
+        obj.nk(objectName, cancellationToken);
+      } catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "DigitalOcean"); } 
+    }
+
+    public async Task GetObjectInfo(string objectName, CancellationToken cancellationToken) {
+      try {
+        obj.nl(objectName, cancellationToken);
+      } catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "DigitalOcean"); } 
+    }
+
   }
 }

@@ -41,7 +41,7 @@ namespace nsoftware.@async.CloudStorage {
 				// next call on this component. Every action method repeats this set-then-reset
 				// pattern.
 				obj.e(cancellationToken);
-				await obj.nO();
+				await obj.yA();
 			}
 			catch(CloudStorage2.CodecException ex) {
 				// A cancellation surfaced as a CodecException is handled by CheckCancelException
@@ -66,7 +66,7 @@ namespace nsoftware.@async.CloudStorage {
 			RTKCheck();
 			try  {
 				obj.e(cancellationToken);
-				await obj.nG();
+				await obj.yn();
 			}
 			catch(CloudStorage2.CodecException ex) {
 				CheckCancelException(ex);
@@ -88,7 +88,7 @@ namespace nsoftware.@async.CloudStorage {
 			RTKCheck();
 			try  {
 				obj.e(cancellationToken);
-				await obj.nK();
+				await obj.yy();
 			}
 			catch(CloudStorage2.CodecException ex) {
 				CheckCancelException(ex);
@@ -110,7 +110,7 @@ namespace nsoftware.@async.CloudStorage {
 			RTKCheck();
 			try  {
 				obj.e(cancellationToken);
-				await obj.j(objectName, uploadId);
+				await obj.f(objectName, uploadId);
 			}
 			catch(CloudStorage2.CodecException ex) {
 				CheckCancelException(ex);
@@ -132,7 +132,7 @@ namespace nsoftware.@async.CloudStorage {
 			RTKCheck();
 			try  {
 				obj.e(cancellationToken);
-				await obj.nI();
+				await obj.yd();
 			}
 			catch(CloudStorage2.CodecException ex) {
 				CheckCancelException(ex);
@@ -157,7 +157,7 @@ namespace nsoftware.@async.CloudStorage {
 				// Properties are reset before headers, and the header reset passes the same token;
 				// that nested call sets and then clears the token on the inner object, so ei must
 				// finish before it runs.
-				await obj.ei();
+				await obj.pj();
 				await ResetHeaders(cancellationToken);
 			}
 			catch(CloudStorage2.CodecException ex) {
@@ -180,7 +180,7 @@ namespace nsoftware.@async.CloudStorage {
 			RTKCheck();
 			try  {
 				obj.e(cancellationToken);
-				await obj.ef();
+				await obj.xT();
 			}
 			catch(CloudStorage2.CodecException ex) {
 				CheckCancelException(ex);
@@ -219,7 +219,7 @@ namespace nsoftware.@async.CloudStorage {
 				// checked for parent-directory segments instead; a bucket of exactly ".." or one
 				// containing "../", "/.." or "/../" is rejected with code 502 before any request
 				// is built.
-				if(((objectName == null || objectName == "")) && (CloudStorage2.yx.d(BucketName, "/../") || CloudStorage2.yx.d(BucketName, "/..") || CloudStorage2.yx.d(BucketName, "../") || BucketName == "..")) {
+				if(((objectName == null || objectName == "")) && (CloudStorage2.yx.d(Bucket, "/../") || CloudStorage2.yx.d(Bucket, "/..") || CloudStorage2.yx.d(Bucket, "../") || Bucket == "..")) {
 					throw new CloudStorage2.CodecException(502, @""+"DigitalOcean"+": "+xxx.Translate(147));
 				}
 				// Any object name containing "../" is rejected here with code 406, so the broader
@@ -232,7 +232,7 @@ namespace nsoftware.@async.CloudStorage {
 					throw new CloudStorage2.CodecException(514, @""+"DigitalOcean"+": "+xxx.Translate(149));
 				}
 				obj.e(cancellationToken);
-				await obj.f(httpMethod, objectName, requestBody);
+				await obj.K(httpMethod, objectName, requestBody);
 			}
 			catch(CloudStorage2.CodecException ex) {
 				CheckCancelException(ex);
@@ -257,7 +257,7 @@ namespace nsoftware.@async.CloudStorage {
 			RTKCheck();
 			try  {
 				obj.e(cancellationToken);
-				await obj.cP(downloadStream);
+				await obj.gJ((CloudStorage2.ContentStream)downloadStream);
 			}
 			catch(CloudStorage2.CodecException ex) {
 				CheckCancelException(ex);
@@ -282,7 +282,7 @@ namespace nsoftware.@async.CloudStorage {
 			RTKCheck();
 			try  {
 				obj.e(cancellationToken);
-				await obj.cO(uploadStream);
+				await obj.gl((CloudStorage2.ContentStream)uploadStream);
 			}
 			catch(CloudStorage2.CodecException ex) {
 				CheckCancelException(ex);
@@ -307,11 +307,7 @@ namespace nsoftware.@async.CloudStorage {
 			RTKCheck();
 			try  {
 				obj.e(cancellationToken);
-				// The upload is started first and the upload ID is then read back from the inner
-				// object, so the returned string belongs to this call only while no other action
-				// runs in between on the same component.
-				await obj.D(objectName);
-				return await obj.C();
+				return await obj.oA(objectName);
 			}
 			catch(CloudStorage2.CodecException ex) {
 				CheckCancelException(ex);
@@ -333,7 +329,7 @@ namespace nsoftware.@async.CloudStorage {
 			RTKCheck();
 			try  {
 				obj.e(cancellationToken);
-				await obj.nP();
+				await obj.yH();
 			}
 			catch(CloudStorage2.CodecException ex) {
 				CheckCancelException(ex);
@@ -358,7 +354,7 @@ namespace nsoftware.@async.CloudStorage {
 				// SendCustomRequest, with the same codes and order: 502 for a bad bucket when no
 				// object is named, 406 for any "../" in the name, and 514 for names ending in
 				// "/.." or equal to "..".
-				if(((objectName == null || objectName == "")) && (CloudStorage2.yx.d(BucketName, "/../") || CloudStorage2.yx.d(BucketName, "/..") || CloudStorage2.yx.d(BucketName, "../") || BucketName == "..")) {
+				if(((objectName == null || objectName == "")) && (CloudStorage2.yx.d(Bucket, "/../") || CloudStorage2.yx.d(Bucket, "/..") || CloudStorage2.yx.d(Bucket, "../") || Bucket == "..")) {
 					throw new CloudStorage2.CodecException(502, @""+"DigitalOcean"+": "+xxx.Translate(147));
 				}
 				if(!((objectName == null || objectName == "")) && CloudStorage2.yx.d(objectName, "../")) {
@@ -368,7 +364,7 @@ namespace nsoftware.@async.CloudStorage {
 					throw new CloudStorage2.CodecException(514, @""+"DigitalOcean"+": "+xxx.Translate(149));
 				}
 				obj.e(cancellationToken);
-				await obj.nU(objectName);
+				await obj.oH(objectName);
 			}
 			catch(CloudStorage2.CodecException ex) {
 				CheckCancelException(ex);
@@ -398,9 +394,7 @@ namespace nsoftware.@async.CloudStorage {
 					throw new CloudStorage2.CodecException(612, @""+"DigitalOcean"+": "+xxx.Translate(157));
 				}
 				obj.e(cancellationToken);
-				// An empty string is passed as the last argument; it is the only value this method
-				// ever sends there.
-				await obj.g(objectName, partNumber, uploadId, @"");
+				await obj.D(objectName, partNumber, uploadId);
 			}
 			catch(CloudStorage2.CodecException ex) {
 				CheckCancelException(ex);
@@ -419,7 +413,7 @@ namespace nsoftware.@async.CloudStorage {
 			// while another action holds the inner object; it still clears the token in finally,
 			// which also drops the token of any action still in progress.
 			try  {
-				await obj.a();
+				await obj.px();
 			}
 			catch(CloudStorage2.CodecException ex) {
 				CheckCancelException(ex);
@@ -524,8 +518,6 @@ namespace nsoftware.@async.CloudStorage {
 		public async Task<bool> BucketExists(CancellationToken cancellationToken) {
 			RTKCheck();
 			try  {
-				// BucketExists calls the same inner method as ListBuckets and returns its boolean
-				// result, so both operations share one code path on the inner object.
 				if(!disposed) await BucketExistsGuard.WaitAsync(cancellationToken);
 				obj.e(cancellationToken);
 				bool bRtmp = await obj.nO();
@@ -547,8 +539,6 @@ namespace nsoftware.@async.CloudStorage {
 		public async Task<bool> CheckVersioningEnabled(CancellationToken cancellationToken) {
 			RTKCheck();
 			try  {
-				// CheckVersioningEnabled calls the same inner method as ListMultipartUploads and
-				// returns its boolean result.
 				if(!disposed) await CheckVersioningEnabledGuard.WaitAsync(cancellationToken);
 				obj.e(cancellationToken);
 				bool bRtmp = await obj.nG();

@@ -611,7 +611,7 @@ namespace nsoftware.@async.CloudStorage {
     public Firewall Firewall {
       get {
         try {
-          FirewallSettings ret = obj.ir();
+          FirewallSettings ret = obj.GetFirewall();
           // A null settings object maps to a null Firewall rather than an empty wrapper, and that
           // null is what ShouldSerializeFirewall tests.
           return ret != null ? new Firewall(ret) : null;
@@ -623,7 +623,7 @@ namespace nsoftware.@async.CloudStorage {
       set {
         try {
           // The wrapper is unwrapped to its settings object, and null clears the setting.
-          obj.tq(value != null ? value.Unwrap() : null);
+          obj.SetFirewall(value != null ? value.Unwrap() : null);
         }
         catch (CodecException ex) {
           throw new CloudStorageException(ex, "DigitalOcean");
@@ -729,7 +729,7 @@ namespace nsoftware.@async.CloudStorage {
     public string LocalHost {
       get {
         try {
-          return obj.ph();
+          return obj.GetLocalHost();
         }
         catch (CloudStorage2.CodecException ye) {
           throw new CloudStorageException(ye, "DigitalOcean");
@@ -737,7 +737,7 @@ namespace nsoftware.@async.CloudStorage {
       }
       set {
         try {
-          obj.LA(value);
+          obj.SetLocalHost(value);
         }
         catch (CloudStorage2.CodecException ye) {
           throw new CloudStorageException(ye, "DigitalOcean");

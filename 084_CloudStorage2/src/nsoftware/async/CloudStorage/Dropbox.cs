@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using nsoftware.CloudStorage;
-using nsoftware.Async;
 
 namespace nsoftware.@async.CloudStorage {
   #region Event Args Classes

@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.ComponentModel.Design;
 using System.Drawing.Design;
 using System.Windows.Forms;
-using nsoftware.async.CloudStorageInternal;
 namespace nsoftware.async.CloudStorage {
 	/// <summary>
 	/// Read-only to handlers; the component fills the internal fields before raising the event.

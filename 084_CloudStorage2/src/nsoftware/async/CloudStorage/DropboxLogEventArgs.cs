@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel.Design;
 using System.Drawing.Design;
 using System.Windows.Forms;
-using nsoftware.async.CloudStorageInternal;
 namespace nsoftware.async.CloudStorage {
 	/// <summary>
 	/// Handlers can only read these values, since every setter is internal. Unset fields keep their

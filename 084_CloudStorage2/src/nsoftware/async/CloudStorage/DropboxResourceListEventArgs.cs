@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel.Design;
 using System.Drawing.Design;
 using System.Windows.Forms;
-using nsoftware.async.CloudStorageInternal;
 namespace nsoftware.async.CloudStorage {
 	/// <summary>
 	/// One instance per listed file or folder; every property is read-only to handlers. Fields the

@@ -17,7 +17,7 @@ namespace nsoftware.async.CloudStorage {
     internal byte[] _CertEncodedB = null;
 
     ///<summary>The server certificate presented by the server, as a string decoded from the certificate bytes using the configured charset.</summary>
-    public string CertEncoded { get {return nsoftware.async.CloudStorage.CloudStorage2.TextEncoding.Decode(CertEncodedB, Charset);} }
+    public string CertEncoded { get {return global::CloudStorage2.TextEncoding.Decode(CertEncodedB, Charset);} }
     
     ///<summary>The subject of the server certificate.</summary>
     public string CertSubject { get {return _CertSubject;} }

@@ -30,7 +30,7 @@ namespace nsoftware.async.CloudStorage {
     internal byte[] _TextB = null;
 
     ///<summary>Text read or written.</summary>
-    public string Text { get {return nsoftware.async.CloudStorage.CloudStorage2.TextEncoding.Decode(TextB, Charset);} }
+    public string Text { get {return global::CloudStorage2.TextEncoding.Decode(TextB, Charset);} }
     
     #region Constructor(s)
     public DropboxTransferEventArgs () :

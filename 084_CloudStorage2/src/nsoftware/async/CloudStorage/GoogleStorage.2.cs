@@ -356,7 +356,7 @@ namespace nsoftware.async.CloudStorage {
 		public Certificate SSLAcceptServerCert {
 			get {
 				try {
-					CloudStorage2.Certificate2 _val = storageClient.Gz();
+					CloudStorage2.Certificate2 _val = storageClient.GetLocalCertificate();
 					// A null certificate maps to null, which lets
 					// ShouldSerializeSSLAcceptServerCert skip saving it.
 					return _val == null ? null : new Certificate(_val);
@@ -368,7 +368,7 @@ namespace nsoftware.async.CloudStorage {
 			set {
 				try {
 					// Setting null removes any pinned server certificate.
-					storageClient.fZ((value == null ? null : value.Unwrap())) ;
+					storageClient.SetLocalCertificate((value == null ? null : value.Unwrap())) ;
 				}
 				catch (CloudStorage2.CodecException _ex) {
 					throw new CloudStorageException(_ex, "GoogleStorage");
@@ -389,7 +389,7 @@ namespace nsoftware.async.CloudStorage {
 		public Certificate SSLCert {
 			get {
 				try {
-					CloudStorage2.Certificate2 _val = storageClient.iG();
+					CloudStorage2.Certificate2 _val = storageClient.GetSigningCertificate();
 					return _val == null ? null : new Certificate(_val);
 				}
 				catch (CloudStorage2.CodecException _ex) {
@@ -398,7 +398,7 @@ namespace nsoftware.async.CloudStorage {
 			}
 			set {
 				try {
-					storageClient.tf((value == null ? null : value.Unwrap())) ;
+					storageClient.SetSigningCertificate((value == null ? null : value.Unwrap())) ;
 				}
 				catch (CloudStorage2.CodecException _ex) {
 					throw new CloudStorageException(_ex, "GoogleStorage");
@@ -421,7 +421,7 @@ namespace nsoftware.async.CloudStorage {
 				try {
 					// The int from storageClient is cast without a range check. A value outside
 					// GoogleStorageSSLProviders still comes back as that enum type.
-					return (GoogleStorageSSLProviders)storageClient.ii();
+					return (GoogleStorageSSLProviders)storageClient.GetSslProvider();
 				}
 				catch (CloudStorage2.CodecException _ex) {
 					throw new CloudStorageException(_ex, "GoogleStorage");
@@ -431,7 +431,7 @@ namespace nsoftware.async.CloudStorage {
 				try {
 					// The enum is sent as its underlying int. Any int cast to the enum passes
 					// through unvalidated.
-					storageClient.tE((int)value) ;
+					storageClient.SetSslProvider((int)value) ;
 				}
 				catch (CloudStorage2.CodecException _ex) {
 					throw new CloudStorageException(_ex, "GoogleStorage");
@@ -451,7 +451,7 @@ namespace nsoftware.async.CloudStorage {
 		public Certificate SSLServerCert {
 			get {
 				try {
-					CloudStorage2.Certificate2 _val = storageClient.iV();
+					CloudStorage2.Certificate2 _val = storageClient.GetCertificateOverride();
 					return _val == null ? null : new Certificate(_val);
 				}
 				catch (CloudStorage2.CodecException _ex) {

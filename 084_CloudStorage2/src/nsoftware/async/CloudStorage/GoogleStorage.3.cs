@@ -29,7 +29,7 @@ namespace nsoftware.@async.CloudStorage {
 				storageClient.e(cancellationToken);
 				// The await sits inside the try block, so faults from the returned task are caught
 				// and wrapped like synchronous ones.
-				return await storageClient.fm();
+				return await storageClient.nZ();
 			}
 			catch(CodecException ex) {
 				// This runs before wrapping. Any exception it throws replaces the
@@ -60,7 +60,7 @@ namespace nsoftware.@async.CloudStorage {
 			try {
 				if (!disposed) await GetObjectGuard.WaitAsync(cancellationToken);
 				storageClient.e(cancellationToken);
-				await storageClient.ac(objectName);
+				await storageClient.oS(objectName);
 			}
 			catch(CodecException ex) {
 				CheckCancelException(ex);
@@ -81,7 +81,7 @@ namespace nsoftware.@async.CloudStorage {
 			try {
 				if (!disposed) await GetObjectInfoGuard.WaitAsync(cancellationToken);
 				storageClient.e(cancellationToken);
-				await storageClient.bd(objectName);
+				await storageClient.oX(objectName);
 			}
 			catch(CodecException ex) {
 				CheckCancelException(ex);
@@ -106,7 +106,7 @@ namespace nsoftware.@async.CloudStorage {
 			try {
 				if (!disposed) await InterruptGuard.WaitAsync(cancellationToken);
 				storageClient.e(cancellationToken);
-				await storageClient.p();
+				await storageClient.px();
 			}
 			catch(CodecException ex) {
 				CheckCancelException(ex);
@@ -127,7 +127,7 @@ namespace nsoftware.@async.CloudStorage {
 			try {
 				if (!disposed) await ListBucketsGuard.WaitAsync(cancellationToken);
 				storageClient.e(cancellationToken);
-				await storageClient.fS();
+				await storageClient.yA();
 			}
 			catch(CodecException ex) {
 				CheckCancelException(ex);
@@ -148,7 +148,7 @@ namespace nsoftware.@async.CloudStorage {
 			try {
 				if (!disposed) await ListMultipartUploadsGuard.WaitAsync(cancellationToken);
 				storageClient.e(cancellationToken);
-				await storageClient.bv();
+				await storageClient.yn();
 			}
 			catch(CodecException ex) {
 				CheckCancelException(ex);
@@ -169,7 +169,7 @@ namespace nsoftware.@async.CloudStorage {
 			try {
 				if (!disposed) await ListObjectsGuard.WaitAsync(cancellationToken);
 				storageClient.e(cancellationToken);
-				await storageClient.cq();
+				await storageClient.yy();
 			}
 			catch(CodecException ex) {
 				CheckCancelException(ex);
@@ -190,7 +190,7 @@ namespace nsoftware.@async.CloudStorage {
 			try {
 				if (!disposed) await ListPartsGuard.WaitAsync(cancellationToken);
 				storageClient.e(cancellationToken);
-				await storageClient.cx(objectName, uploadId);
+				await storageClient.f(objectName, uploadId);
 			}
 			catch(CodecException ex) {
 				CheckCancelException(ex);
@@ -211,7 +211,7 @@ namespace nsoftware.@async.CloudStorage {
 			try {
 				if (!disposed) await ListVersionsGuard.WaitAsync(cancellationToken);
 				storageClient.e(cancellationToken);
-				await storageClient.cI();
+				await storageClient.yd();
 			}
 			catch(CodecException ex) {
 				CheckCancelException(ex);

@@ -21,7 +21,7 @@ try {
 // client holds one callback at a time, overlapping calls of different kinds each replace the
 // other's token.
 storageClient.RegisterCancellationCallback(cancellationToken);
-await storageClient.DoEventsAsync();
+await storageClient.Y();
 } catch (CloudStorage2.CodecException ex) {
 // Gives a cancelled call the chance to surface as a cancellation instead of a
 // CloudStorageException. Only CodecException is caught; any other exception passes through
@@ -49,7 +49,7 @@ RTKCheck();
 if (!disposed) await EnableVersioningGuard.WaitAsync(cancellationToken);
 try {
 storageClient.RegisterCancellationCallback(cancellationToken);
-await storageClient.EnableVersioningAsync();
+await storageClient.nw();
 } catch (CloudStorage2.CodecException ex) {
 CheckCancelException(ex);
 throw new CloudStorageException(ex, "GoogleStorage");
@@ -69,7 +69,7 @@ try {
 storageClient.RegisterCancellationCallback(cancellationToken);
 // The returned location comes from storageClient unchanged. The finally block still runs after the
 // value is produced and before the task completes.
-return await storageClient.GetBucketLocationAsync();
+return await storageClient.nZ();
 } catch (CloudStorage2.CodecException ex) {
 CheckCancelException(ex);
 throw new CloudStorageException(ex, "GoogleStorage");
@@ -89,7 +89,7 @@ try {
 storageClient.RegisterCancellationCallback(cancellationToken);
 // objectName is passed on without any check here, so an empty or null name is handled entirely by
 // storageClient.
-await storageClient.GetObjectAsync(objectName);
+await storageClient.oS(objectName);
 } catch (CloudStorage2.CodecException ex) {
 CheckCancelException(ex);
 throw new CloudStorageException(ex, "GoogleStorage");
@@ -107,7 +107,7 @@ RTKCheck();
 if (!disposed) await GetObjectInfoGuard.WaitAsync(cancellationToken);
 try {
 storageClient.RegisterCancellationCallback(cancellationToken);
-await storageClient.GetObjectInfoAsync(objectName);
+await storageClient.oX(objectName);
 } catch (CloudStorage2.CodecException ex) {
 CheckCancelException(ex);
 throw new CloudStorageException(ex, "GoogleStorage");
@@ -126,7 +126,7 @@ RTKCheck();
 if (!disposed) await InterruptGuard.WaitAsync(cancellationToken);
 try {
 storageClient.RegisterCancellationCallback(cancellationToken);
-await storageClient.InterruptAsync();
+await storageClient.px();
 } catch (CloudStorage2.CodecException ex) {
 CheckCancelException(ex);
 throw new CloudStorageException(ex, "GoogleStorage");
@@ -143,7 +143,7 @@ RTKCheck();
 if (!disposed) await ListBucketsGuard.WaitAsync(cancellationToken);
 try {
 storageClient.RegisterCancellationCallback(cancellationToken);
-await storageClient.ListBucketsAsync();
+await storageClient.yA();
 } catch (CloudStorage2.CodecException ex) {
 CheckCancelException(ex);
 throw new CloudStorageException(ex, "GoogleStorage");
@@ -160,7 +160,7 @@ RTKCheck();
 if (!disposed) await ListMultipartUploadsGuard.WaitAsync(cancellationToken);
 try {
 storageClient.RegisterCancellationCallback(cancellationToken);
-await storageClient.ListMultipartUploadsAsync();
+await storageClient.yn();
 } catch (CloudStorage2.CodecException ex) {
 CheckCancelException(ex);
 throw new CloudStorageException(ex, "GoogleStorage");
@@ -177,7 +177,7 @@ RTKCheck();
 if (!disposed) await ListObjectsGuard.WaitAsync(cancellationToken);
 try {
 storageClient.RegisterCancellationCallback(cancellationToken);
-await storageClient.ListObjectsAsync();
+await storageClient.yy();
 } catch (CloudStorage2.CodecException ex) {
 CheckCancelException(ex);
 throw new CloudStorageException(ex, "GoogleStorage");
@@ -198,7 +198,7 @@ try {
 storageClient.RegisterCancellationCallback(cancellationToken);
 // Both arguments are passed on unchecked. Calls for different uploads still share ListPartsGuard
 // and so run one at a time.
-await storageClient.ListPartsAsync(objectName, uploadId);
+await storageClient.f(objectName, uploadId);
 } catch (CloudStorage2.CodecException ex) {
 CheckCancelException(ex);
 throw new CloudStorageException(ex, "GoogleStorage");
@@ -215,7 +215,7 @@ RTKCheck();
 if (!disposed) await ListVersionsGuard.WaitAsync(cancellationToken);
 try {
 storageClient.RegisterCancellationCallback(cancellationToken);
-await storageClient.ListVersionsAsync();
+await storageClient.yd();
 } catch (CloudStorage2.CodecException ex) {
 CheckCancelException(ex);
 throw new CloudStorageException(ex, "GoogleStorage");

@@ -219,7 +219,7 @@ namespace nsoftware.@async.CloudStorage {
 		public Firewall Firewall {
 			get {
 				try {
-					FirewallSettings cfg = storageClient.ir();
+					FirewallSettings cfg = storageClient.GetFirewall();
 					// Returns null when the client has no firewall settings. Otherwise it wraps
 					// the settings in a new Firewall object on every read.
 					return (cfg != null ? new Firewall(cfg) : null);
@@ -231,7 +231,7 @@ namespace nsoftware.@async.CloudStorage {
 			set {
 				try {
 					// A null value is passed through as null, which clears the client's settings.
-					storageClient.tq(value != null ? value.Unwrap() : null);
+					storageClient.SetFirewall(value != null ? value.Unwrap() : null);
 				}
 				catch (CodecException ex) {
 					throw new CloudStorageException(ex, "GoogleStorage");
@@ -326,7 +326,7 @@ namespace nsoftware.@async.CloudStorage {
 		public String LocalHost {
 			get {
 				try {
-					return storageClient.ph();
+					return storageClient.GetLocalHost();
 				}
 				catch (CodecException ex) {
 					throw new CloudStorageException(ex, "GoogleStorage");
@@ -334,7 +334,7 @@ namespace nsoftware.@async.CloudStorage {
 			}
 			set {
 				try {
-					storageClient.LA(value);
+					storageClient.SetLocalHost(value);
 				}
 				catch (CodecException ex) {
 					throw new CloudStorageException(ex, "GoogleStorage");
@@ -369,7 +369,7 @@ namespace nsoftware.@async.CloudStorage {
 		public OAuthSettings OAuth {
 			get {
 				try {
-					AuthorizationRequest2 cfg = storageClient.E();
+					AuthorizationRequest2 cfg = storageClient.GetConfig();
 					// Returns a new wrapper on each read, or null when the client has none.
 					return (cfg != null ? new OAuthSettings(cfg) : null);
 				}

@@ -29,18 +29,17 @@ namespace nsoftware.@async.CloudStorage{
         /// </summary>
         public async System.Threading.Tasks.Task AbortMultipartUpload(string objectName, string uploadId, System.Threading.CancellationToken cancellationToken)
         {
+            RTKCheck();
             try {
-                // Completion alone does not mean success. LastError must be inspected after the
-                // await, because a failed request can still finish without throwing.
-                await obj.AbortMultipartUpload(objectName, uploadId, cancellationToken);
-                if (obj != null && obj.LastError != null) {
-                    // Raised before the throw so that handlers attached to the exception event are
-                    // notified even if the caller swallows the exception.
-                    IBMStorage.InvokeExceptionEvent(obj.LastError);
-                    throw new CloudStorageException(obj.LastError, "IBMStorage");
-                }
+                if (!disposed) await AbortMultipartUploadGuard.WaitAsync(cancellationToken);
+                obj.e(cancellationToken);
+                await obj.J(objectName, uploadId);
             } catch (CodecException ex) {
+                CheckCancelException(ex);
                 throw new CloudStorageException(ex, "IBMStorage");
+            } finally {
+                obj.e(System.Threading.CancellationToken.None);
+                if (!disposed) AbortMultipartUploadGuard.Release();
             }
         }
 
@@ -55,14 +54,17 @@ namespace nsoftware.@async.CloudStorage{
         /// </summary>
         public async System.Threading.Tasks.Task AddMetadata(string name, string value, System.Threading.CancellationToken cancellationToken)
         {
+            RTKCheck();
             try {
-                await obj.AddMetadata(name, value, cancellationToken);
-                if (obj != null && obj.LastError != null) {
-                    IBMStorage.InvokeExceptionEvent(obj.LastError);
-                    throw new CloudStorageException(obj.LastError, "IBMStorage");
-                }
+                if (!disposed) await AddMetadataGuard.WaitAsync(cancellationToken);
+                obj.e(cancellationToken);
+                await obj.a(name, value);
             } catch (CodecException ex) {
+                CheckCancelException(ex);
                 throw new CloudStorageException(ex, "IBMStorage");
+            } finally {
+                obj.e(System.Threading.CancellationToken.None);
+                if (!disposed) AddMetadataGuard.Release();
             }
         }
 
@@ -77,14 +79,17 @@ namespace nsoftware.@async.CloudStorage{
         /// </summary>
         public async System.Threading.Tasks.Task AddQueryParam(string name, string value, System.Threading.CancellationToken cancellationToken)
         {
+            RTKCheck();
             try {
-                await obj.AddQueryParam(name, value, cancellationToken);
-                if (obj != null && obj.LastError != null) {
-                    IBMStorage.InvokeExceptionEvent(obj.LastError);
-                    throw new CloudStorageException(obj.LastError, "IBMStorage");
-                }
+                if (!disposed) await AddQueryParamGuard.WaitAsync(cancellationToken);
+                obj.e(cancellationToken);
+                await obj.M(name, value);
             } catch (CodecException ex) {
+                CheckCancelException(ex);
                 throw new CloudStorageException(ex, "IBMStorage");
+            } finally {
+                obj.e(System.Threading.CancellationToken.None);
+                if (!disposed) AddQueryParamGuard.Release();
             }
         }
 
@@ -95,17 +100,17 @@ namespace nsoftware.@async.CloudStorage{
 
         public async System.Threading.Tasks.Task<bool> BucketExists(System.Threading.CancellationToken cancellationToken)
         {
+            RTKCheck();
             try {
-                // The result is held in a local until LastError has been checked, so a failed call
-                // never returns a value.
-                bool _retval = await obj.BucketExists(cancellationToken);
-                if (obj.LastError != null) {
-                    IBMStorage.InvokeExceptionEvent(obj.LastError);
-                    throw new CloudStorageException(obj.LastError, "IBMStorage");
-                }
-                return _retval;
+                if (!disposed) await BucketExistsGuard.WaitAsync(cancellationToken);
+                obj.e(cancellationToken);
+                return await obj.nO();
             } catch (CodecException ex) {
+                CheckCancelException(ex);
                 throw new CloudStorageException(ex, "IBMStorage");
+            } finally {
+                obj.e(System.Threading.CancellationToken.None);
+                if (!disposed) BucketExistsGuard.Release();
             }
         }
 
@@ -120,15 +125,17 @@ namespace nsoftware.@async.CloudStorage{
         /// </summary>
         public async System.Threading.Tasks.Task<bool> CheckVersioningEnabled(System.Threading.CancellationToken cancellationToken)
         {
+            RTKCheck();
             try {
-                bool _retval = await obj.CheckVersioningEnabled(cancellationToken);
-                if (obj.LastError != null) {
-                    IBMStorage.InvokeExceptionEvent(obj.LastError);
-                    throw new CloudStorageException(obj.LastError, "IBMStorage");
-                }
-                return _retval;
+                if (!disposed) await CheckVersioningEnabledGuard.WaitAsync(cancellationToken);
+                obj.e(cancellationToken);
+                return await obj.nG();
             } catch (CodecException ex) {
+                CheckCancelException(ex);
                 throw new CloudStorageException(ex, "IBMStorage");
+            } finally {
+                obj.e(System.Threading.CancellationToken.None);
+                if (!disposed) CheckVersioningEnabledGuard.Release();
             }
         }
 
@@ -143,14 +150,17 @@ namespace nsoftware.@async.CloudStorage{
         /// </summary>
         public async System.Threading.Tasks.Task CompleteMultipartUpload(string objectName, string uploadId, System.Threading.CancellationToken cancellationToken)
         {
+            RTKCheck();
             try {
-                await obj.CompleteMultipartUpload(objectName, uploadId, cancellationToken);
-                if (obj != null && obj.LastError != null) {
-                    IBMStorage.InvokeExceptionEvent(obj.LastError);
-                    throw new CloudStorageException(obj.LastError, "IBMStorage");
-                }
+                if (!disposed) await CompleteMultipartUploadGuard.WaitAsync(cancellationToken);
+                obj.e(cancellationToken);
+                await obj.l(objectName, uploadId);
             } catch (CodecException ex) {
+                CheckCancelException(ex);
                 throw new CloudStorageException(ex, "IBMStorage");
+            } finally {
+                obj.e(System.Threading.CancellationToken.None);
+                if (!disposed) CompleteMultipartUploadGuard.Release();
             }
         }
 
@@ -163,18 +173,9 @@ namespace nsoftware.@async.CloudStorage{
         /// Passes a raw configuration string through and returns whatever the inner object answers.
         /// Errors are surfaced the same way as for the requests.
         /// </summary>
-        public async System.Threading.Tasks.Task<string> Config(string configurationString, System.Threading.CancellationToken cancellationToken)
+        public System.Threading.Tasks.Task<string> Config(string configurationString, System.Threading.CancellationToken cancellationToken)
         {
-            try {
-                string _retval = await obj.Config(configurationString, cancellationToken);
-                if (obj.LastError != null) {
-                    IBMStorage.InvokeExceptionEvent(obj.LastError);
-                    throw new CloudStorageException(obj.LastError, "IBMStorage");
-                }
-                return _retval;
-            } catch (CodecException ex) {
-                throw new CloudStorageException(ex, "IBMStorage");
-            }
+            return ConfigAsync(configurationString, cancellationToken);
         }
 
         public System.Threading.Tasks.Task CopyObject(string srcObjectName, string destBucket, string destObjectName)
@@ -182,17 +183,9 @@ namespace nsoftware.@async.CloudStorage{
             return CopyObject(srcObjectName, destBucket, destObjectName, System.Threading.CancellationToken.None);
         }
 
-        public async System.Threading.Tasks.Task CopyObject(string srcObjectName, string destBucket, string destObjectName, System.Threading.CancellationToken cancellationToken)
+        public System.Threading.Tasks.Task CopyObject(string srcObjectName, string destBucket, string destObjectName, System.Threading.CancellationToken cancellationToken)
         {
-            try {
-                await obj.CopyObject(srcObjectName, destBucket, destObjectName, cancellationToken);
-                if (obj != null && obj.LastError != null) {
-                    IBMStorage.InvokeExceptionEvent(obj.LastError);
-                    throw new CloudStorageException(obj.LastError, "IBMStorage");
-                }
-            } catch (CodecException ex) {
-                throw new CloudStorageException(ex, "IBMStorage");
-            }
+            return CopyObjectAsync(srcObjectName, destBucket, destObjectName, cancellationToken);
         }
 
         public System.Threading.Tasks.Task CopyPart(string srcObjectName, string destBucket, string destObjectName, int destPartNumber, string destUploadId)
@@ -204,17 +197,9 @@ namespace nsoftware.@async.CloudStorage{
         /// destPartNumber and destUploadId refer to an existing multipart upload on the
         /// destination. The copied data becomes that numbered part.
         /// </summary>
-        public async System.Threading.Tasks.Task CopyPart(string srcObjectName, string destBucket, string destObjectName, int destPartNumber, string destUploadId, System.Threading.CancellationToken cancellationToken)
+        public System.Threading.Tasks.Task CopyPart(string srcObjectName, string destBucket, string destObjectName, int destPartNumber, string destUploadId, System.Threading.CancellationToken cancellationToken)
         {
-            try {
-                await obj.CopyPart(srcObjectName, destBucket, destObjectName, destPartNumber, destUploadId, cancellationToken);
-                if (obj != null && obj.LastError != null) {
-                    IBMStorage.InvokeExceptionEvent(obj.LastError);
-                    throw new CloudStorageException(obj.LastError, "IBMStorage");
-                }
-            } catch (CodecException ex) {
-                throw new CloudStorageException(ex, "IBMStorage");
-            }
+            return CopyPartAsync(srcObjectName, destBucket, destObjectName, destPartNumber, destUploadId, cancellationToken);
         }
 
         public System.Threading.Tasks.Task CreateBucket()
@@ -222,17 +207,9 @@ namespace nsoftware.@async.CloudStorage{
             return CreateBucket(System.Threading.CancellationToken.None);
         }
 
-        public async System.Threading.Tasks.Task CreateBucket(System.Threading.CancellationToken cancellationToken)
+        public System.Threading.Tasks.Task CreateBucket(System.Threading.CancellationToken cancellationToken)
         {
-            try {
-                await obj.CreateBucket(cancellationToken);
-                if (obj != null && obj.LastError != null) {
-                    IBMStorage.InvokeExceptionEvent(obj.LastError);
-                    throw new CloudStorageException(obj.LastError, "IBMStorage");
-                }
-            } catch (CodecException ex) {
-                throw new CloudStorageException(ex, "IBMStorage");
-            }
+            return CreateBucketAsync(cancellationToken);
         }
 
         public System.Threading.Tasks.Task CreateObject(string objectName)
@@ -244,17 +221,9 @@ namespace nsoftware.@async.CloudStorage{
         /// StartByte is applied here. The documentation on StartByte says it resets to zero after
         /// each upload, so set it again before every resumed transfer.
         /// </summary>
-        public async System.Threading.Tasks.Task CreateObject(string objectName, System.Threading.CancellationToken cancellationToken)
+        public System.Threading.Tasks.Task CreateObject(string objectName, System.Threading.CancellationToken cancellationToken)
         {
-            try {
-                await obj.CreateObject(objectName, cancellationToken);
-                if (obj != null && obj.LastError != null) {
-                    IBMStorage.InvokeExceptionEvent(obj.LastError);
-                    throw new CloudStorageException(obj.LastError, "IBMStorage");
-                }
-            } catch (CodecException ex) {
-                throw new CloudStorageException(ex, "IBMStorage");
-            }
+            return CreateObjectAsync(objectName, cancellationToken);
         }
 
         public System.Threading.Tasks.Task DeleteBucket()
@@ -262,17 +231,9 @@ namespace nsoftware.@async.CloudStorage{
             return DeleteBucket(System.Threading.CancellationToken.None);
         }
 
-        public async System.Threading.Tasks.Task DeleteBucket(System.Threading.CancellationToken cancellationToken)
+        public System.Threading.Tasks.Task DeleteBucket(System.Threading.CancellationToken cancellationToken)
         {
-            try {
-                await obj.DeleteBucket(cancellationToken);
-                if (obj != null && obj.LastError != null) {
-                    IBMStorage.InvokeExceptionEvent(obj.LastError);
-                    throw new CloudStorageException(obj.LastError, "IBMStorage");
-                }
-            } catch (CodecException ex) {
-                throw new CloudStorageException(ex, "IBMStorage");
-            }
+            return DeleteBucketAsync(cancellationToken);
         }
 
         public System.Threading.Tasks.Task DeleteObject(string objectName)
@@ -280,17 +241,9 @@ namespace nsoftware.@async.CloudStorage{
             return DeleteObject(objectName, System.Threading.CancellationToken.None);
         }
 
-        public async System.Threading.Tasks.Task DeleteObject(string objectName, System.Threading.CancellationToken cancellationToken)
+        public System.Threading.Tasks.Task DeleteObject(string objectName, System.Threading.CancellationToken cancellationToken)
         {
-            try {
-                await obj.DeleteObject(objectName, cancellationToken);
-                if (obj != null && obj.LastError != null) {
-                    IBMStorage.InvokeExceptionEvent(obj.LastError);
-                    throw new CloudStorageException(obj.LastError, "IBMStorage");
-                }
-            } catch (CodecException ex) {
-                throw new CloudStorageException(ex, "IBMStorage");
-            }
+            return DeleteObjectAsync(objectName, cancellationToken);
         }
 
         public System.Threading.Tasks.Task DisableVersioning()
@@ -298,17 +251,9 @@ namespace nsoftware.@async.CloudStorage{
             return DisableVersioning(System.Threading.CancellationToken.None);
         }
 
-        public async System.Threading.Tasks.Task DisableVersioning(System.Threading.CancellationToken cancellationToken)
+        public System.Threading.Tasks.Task DisableVersioning(System.Threading.CancellationToken cancellationToken)
         {
-            try {
-                await obj.DisableVersioning(cancellationToken);
-                if (obj != null && obj.LastError != null) {
-                    IBMStorage.InvokeExceptionEvent(obj.LastError);
-                    throw new CloudStorageException(obj.LastError, "IBMStorage");
-                }
-            } catch (CodecException ex) {
-                throw new CloudStorageException(ex, "IBMStorage");
-            }
+            return DisableVersioningAsync(cancellationToken);
         }
 
         public System.Threading.Tasks.Task DoEvents()
@@ -320,17 +265,9 @@ namespace nsoftware.@async.CloudStorage{
         /// Lets the inner object process pending events. It goes through the same LastError check
         /// as a network request.
         /// </summary>
-        public async System.Threading.Tasks.Task DoEvents(System.Threading.CancellationToken cancellationToken)
+        public System.Threading.Tasks.Task DoEvents(System.Threading.CancellationToken cancellationToken)
         {
-            try {
-                await obj.DoEvents(cancellationToken);
-                if (obj != null && obj.LastError != null) {
-                    IBMStorage.InvokeExceptionEvent(obj.LastError);
-                    throw new CloudStorageException(obj.LastError, "IBMStorage");
-                }
-            } catch (CodecException ex) {
-                throw new CloudStorageException(ex, "IBMStorage");
-            }
+            return DoEventsAsync(cancellationToken);
         }
 
         public System.Threading.Tasks.Task EnableVersioning()
@@ -338,17 +275,9 @@ namespace nsoftware.@async.CloudStorage{
             return EnableVersioning(System.Threading.CancellationToken.None);
         }
 
-        public async System.Threading.Tasks.Task EnableVersioning(System.Threading.CancellationToken cancellationToken)
+        public System.Threading.Tasks.Task EnableVersioning(System.Threading.CancellationToken cancellationToken)
         {
-            try {
-                await obj.EnableVersioning(cancellationToken);
-                if (obj != null && obj.LastError != null) {
-                    IBMStorage.InvokeExceptionEvent(obj.LastError);
-                    throw new CloudStorageException(obj.LastError, "IBMStorage");
-                }
-            } catch (CodecException ex) {
-                throw new CloudStorageException(ex, "IBMStorage");
-            }
+            return EnableVersioningAsync(cancellationToken);
         }
 
         public System.Threading.Tasks.Task<string> GetBucketLocation()
@@ -356,18 +285,9 @@ namespace nsoftware.@async.CloudStorage{
             return GetBucketLocation(System.Threading.CancellationToken.None);
         }
 
-        public async System.Threading.Tasks.Task<string> GetBucketLocation(System.Threading.CancellationToken cancellationToken)
+        public System.Threading.Tasks.Task<string> GetBucketLocation(System.Threading.CancellationToken cancellationToken)
         {
-            try {
-                string _retval = await obj.GetBucketLocation(cancellationToken);
-                if (obj.LastError != null) {
-                    IBMStorage.InvokeExceptionEvent(obj.LastError);
-                    throw new CloudStorageException(obj.LastError, "IBMStorage");
-                }
-                return _retval;
-            } catch (CodecException ex) {
-                throw new CloudStorageException(ex, "IBMStorage");
-            }
+            return GetBucketLocationAsync(cancellationToken);
         }
 
         public System.Threading.Tasks.Task<string> GetLink(string objectName, int expires)
@@ -379,18 +299,9 @@ namespace nsoftware.@async.CloudStorage{
         /// expires is an int passed straight through. Only a link string is returned, and that
         /// value is produced only when LastError is clear.
         /// </summary>
-        public async System.Threading.Tasks.Task<string> GetLink(string objectName, int expires, System.Threading.CancellationToken cancellationToken)
+        public System.Threading.Tasks.Task<string> GetLink(string objectName, int expires, System.Threading.CancellationToken cancellationToken)
         {
-            try {
-                string _retval = await obj.GetLink(objectName, expires, cancellationToken);
-                if (obj.LastError != null) {
-                    IBMStorage.InvokeExceptionEvent(obj.LastError);
-                    throw new CloudStorageException(obj.LastError, "IBMStorage");
-                }
-                return _retval;
-            } catch (CodecException ex) {
-                throw new CloudStorageException(ex, "IBMStorage");
-            }
+            return GetLinkAsync(objectName, expires, cancellationToken);
         }
 
         public System.Threading.Tasks.Task GetObject(string objectName)
@@ -402,17 +313,9 @@ namespace nsoftware.@async.CloudStorage{
         /// StartByte and Range shape what is downloaded. Overwrite decides whether an existing
         /// local file may be replaced.
         /// </summary>
-        public async System.Threading.Tasks.Task GetObject(string objectName, System.Threading.CancellationToken cancellationToken)
+        public System.Threading.Tasks.Task GetObject(string objectName, System.Threading.CancellationToken cancellationToken)
         {
-            try {
-                await obj.GetObject(objectName, cancellationToken);
-                if (obj != null && obj.LastError != null) {
-                    IBMStorage.InvokeExceptionEvent(obj.LastError);
-                    throw new CloudStorageException(obj.LastError, "IBMStorage");
-                }
-            } catch (CodecException ex) {
-                throw new CloudStorageException(ex, "IBMStorage");
-            }
+            return GetObjectAsync(objectName, cancellationToken);
         }
 
         public System.Threading.Tasks.Task GetObjectInfo(string objectName)
@@ -424,17 +327,9 @@ namespace nsoftware.@async.CloudStorage{
         /// Returns nothing directly. Results appear on the component's properties, such as
         /// ParsedHeaders, after the call completes.
         /// </summary>
-        public async System.Threading.Tasks.Task GetObjectInfo(string objectName, System.Threading.CancellationToken cancellationToken)
+        public System.Threading.Tasks.Task GetObjectInfo(string objectName, System.Threading.CancellationToken cancellationToken)
         {
-            try {
-                await obj.GetObjectInfo(objectName, cancellationToken);
-                if (obj != null && obj.LastError != null) {
-                    IBMStorage.InvokeExceptionEvent(obj.LastError);
-                    throw new CloudStorageException(obj.LastError, "IBMStorage");
-                }
-            } catch (CodecException ex) {
-                throw new CloudStorageException(ex, "IBMStorage");
-            }
+            return GetObjectInfoAsync(objectName, cancellationToken);
         }
 
         public System.Threading.Tasks.Task Interrupt()
@@ -446,17 +341,9 @@ namespace nsoftware.@async.CloudStorage{
         /// Interrupt is itself awaited and error-checked. A failure to interrupt surfaces as a
         /// CloudStorageException like any other failure.
         /// </summary>
-        public async System.Threading.Tasks.Task Interrupt(System.Threading.CancellationToken cancellationToken)
+        public System.Threading.Tasks.Task Interrupt(System.Threading.CancellationToken cancellationToken)
         {
-            try {
-                await obj.Interrupt(cancellationToken);
-                if (obj != null && obj.LastError != null) {
-                    IBMStorage.InvokeExceptionEvent(obj.LastError);
-                    throw new CloudStorageException(obj.LastError, "IBMStorage");
-                }
-            } catch (CodecException ex) {
-                throw new CloudStorageException(ex, "IBMStorage");
-            }
+            return InterruptAsync(cancellationToken);
         }
 
         #region "Properties"
@@ -642,7 +529,7 @@ namespace nsoftware.@async.CloudStorage{
         public Certificate SSLCert {
             get{
                 try {
-                    Certificate2 value = obj.GetSSLCert();
+                    Certificate2 value = obj.GetSigningCertificate();
                     // Each read wraps the inner certificate in a new Certificate. A null inner
                     // value stays null.
                     return value==null?null:new Certificate(value);
@@ -653,7 +540,7 @@ namespace nsoftware.@async.CloudStorage{
             }
             set {
                 try {
-                    obj.SetSSLCert(value==null?null:value.Unwrap());
+                    obj.SetSigningCertificate(value==null?null:value.Unwrap());
                 }
                 catch (CodecException ex){
                     throw new CloudStorageException(ex, "IBMStorage");
@@ -683,7 +570,7 @@ namespace nsoftware.@async.CloudStorage{
                 try {
                     // The cast relies on the enum values of IBMStorageSSLProviders matching the
                     // integers used by the inner object. The setter casts the other way.
-                    return (IBMStorageSSLProviders) obj.GetSSLProvider();
+                    return (IBMStorageSSLProviders) obj.GetSslProvider();
                 }
                 catch (CodecException ex){
                     throw new CloudStorageException(ex, "IBMStorage");
@@ -691,7 +578,7 @@ namespace nsoftware.@async.CloudStorage{
             }
             set {
                 try {
-                    obj.SetSSLProvider((int) value);
+                    obj.SetSslProvider((int) value);
                 }
                 catch (CodecException ex){
                     throw new CloudStorageException(ex, "IBMStorage");
@@ -709,7 +596,7 @@ namespace nsoftware.@async.CloudStorage{
         public Certificate SSLServerCert {
             get{
                 try {
-                    Certificate2 value = obj.GetSSLServerCert();
+                    Certificate2 value = obj.GetCertificateOverride();
                     return value==null?null:new Certificate(value);
                 }
                 catch (CodecException ex){
@@ -743,7 +630,7 @@ namespace nsoftware.@async.CloudStorage{
         public Certificate SSLAcceptServerCert {
             get{
                 try {
-                    Certificate2 value = obj.GetSSLAcceptServerCert();
+                    Certificate2 value = obj.GetLocalCertificate();
                     return value==null?null:new Certificate(value);
                 }
                 catch (CodecException ex){
@@ -752,7 +639,7 @@ namespace nsoftware.@async.CloudStorage{
             }
             set {
                 try {
-                    obj.SetSSLAcceptServerCert(value==null?null:value.Unwrap());
+                    obj.SetLocalCertificate(value==null?null:value.Unwrap());
                 }
                 catch (CodecException ex){
                     throw new CloudStorageException(ex, "IBMStorage");

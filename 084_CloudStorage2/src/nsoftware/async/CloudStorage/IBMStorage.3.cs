@@ -3,7 +3,6 @@
 using System;
 using System.ComponentModel;
 
-using nsoftware.@async.CloudStorageInternal;
 namespace nsoftware.@async.CloudStorage {
 	
 	public partial class IBMStorage : System.ComponentModel.Component, CloudStorage2.IBlockSink, CloudStorage2.IFragmentListEvents, CloudStorage2.IObjectListEvents, CloudStorage2.IProgressEvents, CloudStorage2.ISslEvents {
@@ -39,7 +38,7 @@ namespace nsoftware.@async.CloudStorage {
 			obj.e(cancellationToken);
 			// Only CodecException is wrapped in CloudStorageException. Other exception types,
 			// including any thrown by the guard wait, reach the caller unchanged.
-			await obj.J();
+			await obj.yA();
 			}catch(CloudStorage2.CodecException ex){CheckCancelException(ex);throw new CloudStorageException(ex, "IBMStorage");}finally{obj.e(System.Threading.CancellationToken.None);if (!disposed) this.ListBucketsGuard.Release();}
 		}
 		public System.Threading.Tasks.Task ListMultipartUploads() { return ListMultipartUploads(new System.Threading.CancellationToken()); }
@@ -55,7 +54,7 @@ namespace nsoftware.@async.CloudStorage {
 			// ListObjects on this instance.
 			try { if (!disposed) await this.ListMultipartUploadsGuard.WaitAsync(cancellationToken);
 			obj.e(cancellationToken);
-			await obj.l();
+			await obj.yn();
 			}catch(CloudStorage2.CodecException ex){CheckCancelException(ex);throw new CloudStorageException(ex, "IBMStorage");}finally{obj.e(System.Threading.CancellationToken.None);if (!disposed) this.ListMultipartUploadsGuard.Release();}
 		}
 		public System.Threading.Tasks.Task ListObjects() { return ListObjects(new System.Threading.CancellationToken()); }
@@ -71,7 +70,7 @@ namespace nsoftware.@async.CloudStorage {
 			// component.
 			try { if (!disposed) await this.ListObjectsGuard.WaitAsync(cancellationToken);
 			obj.e(cancellationToken);
-			await obj.n();
+			await obj.yy();
 			}catch(CloudStorage2.CodecException ex){CheckCancelException(ex);throw new CloudStorageException(ex, "IBMStorage");}finally{obj.e(System.Threading.CancellationToken.None);if (!disposed) this.ListObjectsGuard.Release();}
 		}
 		public System.Threading.Tasks.Task ListParts(string objectName, string uploadId) { return ListParts(objectName, uploadId, new System.Threading.CancellationToken()); }
@@ -89,7 +88,7 @@ namespace nsoftware.@async.CloudStorage {
 			obj.e(cancellationToken);
 			// The call takes two strings, like the three-string call in SendCustomRequest. The
 			// overloads are told apart only by argument count.
-			await obj.p(objectName, uploadId);
+			await obj.f(objectName, uploadId);
 			}catch(CloudStorage2.CodecException ex){CheckCancelException(ex);throw new CloudStorageException(ex, "IBMStorage");}finally{obj.e(System.Threading.CancellationToken.None);if (!disposed) this.ListPartsGuard.Release();}
 		}
 		public System.Threading.Tasks.Task ListVersions() { return ListVersions(new System.Threading.CancellationToken()); }
@@ -103,7 +102,7 @@ namespace nsoftware.@async.CloudStorage {
 			RTKCheck();
 			try { if (!disposed) await this.ListVersionsGuard.WaitAsync(cancellationToken);
 			obj.e(cancellationToken);
-			await obj.v();
+			await obj.yd();
 			}catch(CloudStorage2.CodecException ex){CheckCancelException(ex);throw new CloudStorageException(ex, "IBMStorage");}finally{obj.e(System.Threading.CancellationToken.None);if (!disposed) this.ListVersionsGuard.Release();}
 		}
 		public System.Threading.Tasks.Task Reset() { return Reset(new System.Threading.CancellationToken()); }
@@ -120,7 +119,7 @@ namespace nsoftware.@async.CloudStorage {
 			try { if (!disposed) await this.ResetGuard.WaitAsync(cancellationToken);
 			obj.e(cancellationToken);
 			// Any CodecException raised here is wrapped like those from the network operations.
-			await obj.a();
+			await obj.pj();
 			}catch(CloudStorage2.CodecException ex){CheckCancelException(ex);throw new CloudStorageException(ex, "IBMStorage");}finally{obj.e(System.Threading.CancellationToken.None);if (!disposed) this.ResetGuard.Release();}
 		}
 		public System.Threading.Tasks.Task ResetHeaders() { return ResetHeaders(new System.Threading.CancellationToken()); }
@@ -135,7 +134,7 @@ namespace nsoftware.@async.CloudStorage {
 			// using the same headers.
 			try { if (!disposed) await this.ResetHeadersGuard.WaitAsync(cancellationToken);
 			obj.e(cancellationToken);
-			await obj.t();
+			await obj.xT();
 			}catch(CloudStorage2.CodecException ex){CheckCancelException(ex);throw new CloudStorageException(ex, "IBMStorage");}finally{obj.e(System.Threading.CancellationToken.None);if (!disposed) this.ResetHeadersGuard.Release();}
 		}
 		public System.Threading.Tasks.Task SendCustomRequest(string httpMethod, string objectName, string requestBody) { return SendCustomRequest(httpMethod, objectName, requestBody, new System.Threading.CancellationToken()); }
@@ -156,7 +155,7 @@ namespace nsoftware.@async.CloudStorage {
 			// requestBody strings are forwarded as given.
 			try { if (!disposed) await this.SendCustomRequestGuard.WaitAsync(cancellationToken);
 			obj.e(cancellationToken);
-			await obj.p(httpMethod, objectName, requestBody);
+			await obj.K(httpMethod, objectName, requestBody);
 			}catch(CloudStorage2.CodecException ex){CheckCancelException(ex);throw new CloudStorageException(ex, "IBMStorage");}finally{obj.e(System.Threading.CancellationToken.None);if (!disposed) this.SendCustomRequestGuard.Release();}
 		}
 		public System.Threading.Tasks.Task SetDownloadStream(System.IO.Stream downloadStream) { return SetDownloadStream(downloadStream, new System.Threading.CancellationToken()); }
@@ -176,7 +175,7 @@ namespace nsoftware.@async.CloudStorage {
 			obj.e(cancellationToken);
 			// The call takes one Stream argument, which tells it apart from the three-argument
 			// call used by UploadPart.
-			await obj.r(downloadStream);
+			await obj.gJ((CloudStorage2.ContentStream)downloadStream);
 			}catch(CloudStorage2.CodecException ex){CheckCancelException(ex);throw new CloudStorageException(ex, "IBMStorage");}finally{obj.e(System.Threading.CancellationToken.None);if (!disposed) this.SetDownloadStreamGuard.Release();}
 		}
 		public System.Threading.Tasks.Task SetUploadStream(System.IO.Stream uploadStream) { return SetUploadStream(uploadStream, new System.Threading.CancellationToken()); }
@@ -194,7 +193,7 @@ namespace nsoftware.@async.CloudStorage {
 			// wait for a part upload in progress.
 			try { if (!disposed) await this.SetUploadStreamGuard.WaitAsync(cancellationToken);
 			obj.e(cancellationToken);
-			await obj.s(uploadStream);
+			await obj.gl((CloudStorage2.ContentStream)uploadStream);
 			}catch(CloudStorage2.CodecException ex){CheckCancelException(ex);throw new CloudStorageException(ex, "IBMStorage");}finally{obj.e(System.Threading.CancellationToken.None);if (!disposed) this.SetUploadStreamGuard.Release();}
 		}
 		public System.Threading.Tasks.Task<string> StartMultipartUpload(string objectName) { return StartMultipartUpload(objectName, new System.Threading.CancellationToken()); }
@@ -213,7 +212,7 @@ namespace nsoftware.@async.CloudStorage {
 			obj.e(cancellationToken);
 			// The awaited result is returned from inside the try block. The finally block still
 			// runs and clears the token before the caller receives the string.
-			return await obj.g(objectName);
+			return await obj.oA(objectName);
 			}catch(CloudStorage2.CodecException ex){CheckCancelException(ex);throw new CloudStorageException(ex, "IBMStorage");}finally{obj.e(System.Threading.CancellationToken.None);if (!disposed) this.StartMultipartUploadGuard.Release();}
 		}
 		public System.Threading.Tasks.Task UpdateBucketACL() { return UpdateBucketACL(new System.Threading.CancellationToken()); }
@@ -229,7 +228,7 @@ namespace nsoftware.@async.CloudStorage {
 			// on one instance.
 			try { if (!disposed) await this.UpdateBucketACLGuard.WaitAsync(cancellationToken);
 			obj.e(cancellationToken);
-			await obj.x();
+			await obj.yH();
 			}catch(CloudStorage2.CodecException ex){CheckCancelException(ex);throw new CloudStorageException(ex, "IBMStorage");}finally{obj.e(System.Threading.CancellationToken.None);if (!disposed) this.UpdateBucketACLGuard.Release();}
 		}
 		public System.Threading.Tasks.Task UpdateObjectACL(string objectName) { return UpdateObjectACL(objectName, new System.Threading.CancellationToken()); }
@@ -246,7 +245,7 @@ namespace nsoftware.@async.CloudStorage {
 			// UpdateObjectACL calls.
 			try { if (!disposed) await this.UpdateObjectACLGuard.WaitAsync(cancellationToken);
 			obj.e(cancellationToken);
-			await obj.D(objectName);
+			await obj.oH(objectName);
 			}catch(CloudStorage2.CodecException ex){CheckCancelException(ex);throw new CloudStorageException(ex, "IBMStorage");}finally{obj.e(System.Threading.CancellationToken.None);if (!disposed) this.UpdateObjectACLGuard.Release();}
 		}
 		public System.Threading.Tasks.Task UploadPart(string objectName, int partNumber, string uploadId) { return UploadPart(objectName, partNumber, uploadId, new System.Threading.CancellationToken()); }
@@ -267,7 +266,7 @@ namespace nsoftware.@async.CloudStorage {
 			obj.e(cancellationToken);
 			// The partNumber is forwarded unchanged, so zero or negative values are not rejected
 			// before this call.
-			await obj.r(objectName, partNumber, uploadId);
+			await obj.D(objectName, partNumber, uploadId);
 			}catch(CloudStorage2.CodecException ex){CheckCancelException(ex);throw new CloudStorageException(ex, "IBMStorage");}finally{obj.e(System.Threading.CancellationToken.None);if (!disposed) this.UploadPartGuard.Release();}
 		}
 	}

@@ -1,11 +1,20 @@
 using System;
+using System.ComponentModel;
 using System.Threading;
+using CloudStorage2;
 
 namespace nsoftware.async.CloudStorage {
+  [LicenseProvider(typeof(IBMStorageExtraValues))]
   public partial class IBMStorage {
     private bool disposed;
     private SynchronizationContext invoker;
     private object syncObj = new object();
+    private readonly SemaphoreSlim AbortMultipartUploadGuard = new SemaphoreSlim(1, 1);
+    private readonly SemaphoreSlim AddMetadataGuard = new SemaphoreSlim(1, 1);
+    private readonly SemaphoreSlim AddQueryParamGuard = new SemaphoreSlim(1, 1);
+    private readonly SemaphoreSlim BucketExistsGuard = new SemaphoreSlim(1, 1);
+    private readonly SemaphoreSlim CheckVersioningEnabledGuard = new SemaphoreSlim(1, 1);
+    private readonly SemaphoreSlim CompleteMultipartUploadGuard = new SemaphoreSlim(1, 1);
     private EventHandler<IBMStorageErrorEventArgs> errorHandler;
     private EventHandler<IBMStoragePartListEventArgs> partListHandler;
     private EventHandler<IBMStoragePrefixListEventArgs> prefixListHandler;
@@ -44,6 +53,83 @@ namespace nsoftware.async.CloudStorage {
     private readonly SemaphoreSlim UpdateObjectACLGuard = new SemaphoreSlim(1, 1);
     private readonly SemaphoreSlim UploadPartGuard = new SemaphoreSlim(1, 1);
 
+    private PartListSession obj;
+    private string rtk;
+    private bool rtk_pass;
+    private License lob;
+
+    public IBMStorage() : this(null, null) {
+    }
+
+    public IBMStorage(string runtimeLicense) : this(null, runtimeLicense) {
+    }
+
+    public IBMStorage(IContainer container) : this(container, null) {
+    }
+
+    /// <summary>
+    /// Every other constructor ends here. The component joins the container before the engine
+    /// exists, so Dispose is reached even if the engine cannot be set up.
+    /// </summary>
+    public IBMStorage(IContainer container, string runtimeLicense) {
+      if (container != null) container.Add(this);
+      obj = new PartListSession(this, syncObj);
+      // A key passed to the constructor is checked at once; otherwise on the first call through RTKCheck.
+      if (runtimeLicense != null) {
+        rtk = runtimeLicense;
+        RTKCheck();
+      }
+      else if (httpCtx != null && LicenseManager.CurrentContext.UsageMode == LicenseUsageMode.Runtime) {
+        lock (typeof(LicenseManager)) {
+          LicenseContext oldContext = LicenseManager.CurrentContext;
+          try {
+            LicenseManager.CurrentContext = new RuntimeLicenseContext();
+            LicenseManager.LockContext(licenseManagerLock);
+            LicenseManager.Validate(typeof(IBMStorage), this);
+          }
+          catch (Exception) { }
+          finally {
+            LicenseManager.UnlockContext(licenseManagerLock);
+            LicenseManager.CurrentContext = oldContext;
+          }
+        }
+      }
+      else {
+        lob = LicenseManager.Validate(typeof(IBMStorage), this);
+      }
+    }
+
+    [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
+    [DefaultValue("")]
+    [Browsable(false)]
+    [Category("IBMStorage")]
+    [Description("Runtime license key (derived automatically from the development license).")]
+    public string RuntimeLicense {
+      get {
+        if (rtk != null && rtk.Length > 0) return rtk;
+        try {
+          int result = 0;
+          rtk = LicenseHelper.F(79, typeof(IBMStorage), ref result);
+        }
+        catch (Exception) {
+        }
+        return rtk != null ? rtk : "";
+      }
+      // "-" clears the key; null or empty values leave it as it is.
+      set {
+        if (value != null && value.Length > 0) rtk = value;
+        if (value == "-") rtk = null;
+      }
+    }
+
+    /// <summary>Checks the runtime key once; a call that throws is checked again on the next call.</summary>
+    private void RTKCheck() {
+      if (!rtk_pass) {
+        LicenseHelper2.ValidateRuntimeKey(79, typeof(IBMStorage), rtk);
+        rtk_pass = true;
+      }
+    }
+
     /// <summary>An engine error that a cancelled token caused is thrown as the cancellation itself.</summary>
     private void CheckCancelException(CloudStorage2.CodecException ex) {
       if (ex.InnerException is OperationCanceledException) throw ex.InnerException;
@@ -51,7 +137,16 @@ namespace nsoftware.async.CloudStorage {
 
     protected override void Dispose(bool disposing) {
       disposed = true;
-      base.Dispose(disposing);
+      try {
+        if (lob != null) {
+          lob.Dispose();
+          lob = null;
+        }
+        if (obj != null) obj.Dispose();
+      }
+      finally {
+        base.Dispose(disposing);
+      }
     }
   }
 }

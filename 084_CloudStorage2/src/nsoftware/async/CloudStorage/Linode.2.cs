@@ -153,9 +153,9 @@ namespace nsoftware.async.CloudStorage {
 		public Certificate SSLAcceptServerCert
 		{
 			// A null certificate is returned as null rather than wrapped.
-			get { try { Certificate2 temp = obj.Gz(); return (temp==null)?null:new Certificate(temp);} catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "Linode");} }
+			get { try { Certificate2 temp = obj.GetLocalCertificate(); return (temp==null)?null:new Certificate(temp);} catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "Linode");} }
 			// A null value clears the accepted certificate without calling Unwrap on null.
-			set { try { obj.fZ(((value == null) ? null : value.Unwrap()));} catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "Linode");} }
+			set { try { obj.SetLocalCertificate(((value == null) ? null : value.Unwrap()));} catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "Linode");} }
 		}
 		[EditorBrowsable(EditorBrowsableState.Never)]
 		private bool ShouldSerializeSSLAcceptServerCert()
@@ -175,8 +175,8 @@ namespace nsoftware.async.CloudStorage {
 
 		public Certificate SSLCert
 		{
-			get { try { Certificate2 temp = obj.iG(); return (temp==null)?null:new Certificate(temp);} catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "Linode");} }
-			set { try { obj.tf(((value == null) ? null : value.Unwrap()));} catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "Linode");} }
+			get { try { Certificate2 temp = obj.GetSigningCertificate(); return (temp==null)?null:new Certificate(temp);} catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "Linode");} }
+			set { try { obj.SetSigningCertificate(((value == null) ? null : value.Unwrap()));} catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "Linode");} }
 		}
 		[EditorBrowsable(EditorBrowsableState.Never)]
 		private bool ShouldSerializeSSLCert()
@@ -196,8 +196,8 @@ namespace nsoftware.async.CloudStorage {
 		{
 			// The enum goes to and from the inner object as an int. The LinodeSSLProviders values
 			// must keep the same integer codes.
-			get { try { return (LinodeSSLProviders) obj.ii();} catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "Linode");} }
-			set { try { obj.tE((int) value);} catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "Linode");} }
+			get { try { return (LinodeSSLProviders) obj.GetSslProvider();} catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "Linode");} }
+			set { try { obj.SetSslProvider((int) value);} catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "Linode");} }
 		}
 
 		/// <summary>
@@ -211,7 +211,7 @@ namespace nsoftware.async.CloudStorage {
 		public Certificate SSLServerCert
 		{
 			// The server certificate reflects the last connection, so it is only read here.
-			get { try { Certificate2 temp = obj.iV(); return (temp==null)?null:new Certificate(temp);} catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "Linode");} }
+			get { try { Certificate2 temp = obj.GetCertificateOverride(); return (temp==null)?null:new Certificate(temp);} catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "Linode");} }
 		}
 		[EditorBrowsable(EditorBrowsableState.Never)]
 		private bool ShouldSerializeSSLServerCert()
@@ -353,18 +353,18 @@ namespace nsoftware.async.CloudStorage {
 		/// <returns>A task representing the asynchronous operation.</returns>		
 		public async Task<bool> BucketExists(CancellationToken cancellationToken)
 		{
-			try
-			{
-				// The call with only the context checks existence. The same method name with a
-				// bool argument, used by DisableVersioning and EnableVersioning, sets versioning,
-				// so the overloads must not be swapped.
-				CloudStorage2.E results = await obj.zS(CodeContext.Async).ConfigureAwait(false);
-				// The first result slot is cast to bool. If it held another type, the
-				// InvalidCastException would reach the last catch and be wrapped as
-				// CloudStorageException.
-				return (bool) results.l(0);
-      } catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "Linode");} catch (System.OperationCanceledException ex) { throw ex;} catch (System.TimeoutException ex) { throw ex;
-      } catch (System.Exception ex) { throw new CloudStorageException(ex);}
+			RTKCheck();
+			try {
+				if (!disposed) await BucketExistsGuard.WaitAsync(cancellationToken);
+				obj.e(cancellationToken);
+				return await obj.nO();
+			} catch (CodecException ex) {
+				CheckCancelException(ex);
+				throw new CloudStorageException(ex, "Linode");
+			} finally {
+				obj.e(CancellationToken.None);
+				if (!disposed) BucketExistsGuard.Release();
+			}
 		}
 
 		/// <summary>
@@ -421,13 +421,18 @@ namespace nsoftware.async.CloudStorage {
 		/// <returns>A task representing the asynchronous operation.</returns>		
 		public async Task CopyObject(string srcObjectName, string destBucket, string destObjectName, CancellationToken cancellationToken)
 		{
-			try
-			{
-				// The source bucket is not an argument here. Only the destination bucket is
-				// passed.
-				await obj.BN(CodeContext.Async, srcObjectName, destBucket, destObjectName).ConfigureAwait(false);
-      } catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "Linode");} catch (System.OperationCanceledException ex) { throw ex;} catch (System.TimeoutException ex) { throw ex;
-      } catch (System.Exception ex) { throw new CloudStorageException(ex);}
+			RTKCheck();
+			try {
+				if (!disposed) await CopyObjectGuard.WaitAsync(cancellationToken);
+				obj.e(cancellationToken);
+				await obj.S(srcObjectName, destBucket, destObjectName);
+			} catch (CodecException ex) {
+				CheckCancelException(ex);
+				throw new CloudStorageException(ex, "Linode");
+			} finally {
+				obj.e(CancellationToken.None);
+				if (!disposed) CopyObjectGuard.Release();
+			}
 		}
 
 		/// <summary>
@@ -453,14 +458,9 @@ namespace nsoftware.async.CloudStorage {
 		/// <param name="destUploadId">The uploadId for the multipart upload being copied to.</param>
 		/// <param name="cancellationToken">The cancellation token.</param>
 		/// <returns>A task representing the asynchronous operation.</returns>		
-		public async Task CopyPart(string srcObjectName, string destBucket, string destObjectName, int destPartNumber, string destUploadId, CancellationToken cancellationToken)
+		public Task CopyPart(string srcObjectName, string destBucket, string destObjectName, int destPartNumber, string destUploadId, CancellationToken cancellationToken)
 		{
-			try
-			{
-				// The part number goes through as given, with no range check in this wrapper.
-				await obj.AZ(CodeContext.Async, srcObjectName, destBucket, destObjectName, destPartNumber, destUploadId).ConfigureAwait(false);
-      } catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "Linode");} catch (System.OperationCanceledException ex) { throw ex;} catch (System.TimeoutException ex) { throw ex;
-      } catch (System.Exception ex) { throw new CloudStorageException(ex);}
+			return CopyObjectPartAsync(srcObjectName, destBucket, destObjectName, destPartNumber, destUploadId, cancellationToken);
 		}
 
 		/// <summary>
@@ -476,13 +476,9 @@ namespace nsoftware.async.CloudStorage {
 		/// </summary>
 		/// <param name="cancellationToken">The cancellation token.</param>
 		/// <returns>A task representing the asynchronous operation.</returns>		
-		public async Task CreateBucket(CancellationToken cancellationToken)
+		public Task CreateBucket(CancellationToken cancellationToken)
 		{
-			try
-			{
-				await obj.wE(CodeContext.Async).ConfigureAwait(false);
-      } catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "Linode");} catch (System.OperationCanceledException ex) { throw ex;} catch (System.TimeoutException ex) { throw ex;
-      } catch (System.Exception ex) { throw new CloudStorageException(ex);}
+			return CreateBucketAsync(cancellationToken);
 		}
 
 		/// <summary>
@@ -500,13 +496,9 @@ namespace nsoftware.async.CloudStorage {
 		/// <param name="objectName">The name of the object being created.</param>
 		/// <param name="cancellationToken">The cancellation token.</param>
 		/// <returns>A task representing the asynchronous operation.</returns>		
-		public async Task CreateObject(string objectName, CancellationToken cancellationToken)
+		public Task CreateObject(string objectName, CancellationToken cancellationToken)
 		{
-			try
-			{
-				await obj.wN(CodeContext.Async, objectName).ConfigureAwait(false);
-      } catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "Linode");} catch (System.OperationCanceledException ex) { throw ex;} catch (System.TimeoutException ex) { throw ex;
-      } catch (System.Exception ex) { throw new CloudStorageException(ex);}
+			return CreateObjectAsync(objectName, cancellationToken);
 		}
 
 		/// <summary>
@@ -522,13 +514,9 @@ namespace nsoftware.async.CloudStorage {
 		/// </summary>
 		/// <param name="cancellationToken">The cancellation token.</param>
 		/// <returns>A task representing the asynchronous operation.</returns>		
-		public async Task DeleteBucket(CancellationToken cancellationToken)
+		public Task DeleteBucket(CancellationToken cancellationToken)
 		{
-			try
-			{
-				await obj.zJ(CodeContext.Async).ConfigureAwait(false);
-      } catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "Linode");} catch (System.OperationCanceledException ex) { throw ex;} catch (System.TimeoutException ex) { throw ex;
-      } catch (System.Exception ex) { throw new CloudStorageException(ex);}
+			return DeleteBucketAsync(cancellationToken);
 		}
 
 		/// <summary>
@@ -546,13 +534,9 @@ namespace nsoftware.async.CloudStorage {
 		/// <param name="objectName">The name of the object to be deleted.</param>
 		/// <param name="cancellationToken">The cancellation token.</param>
 		/// <returns>A task representing the asynchronous operation.</returns>		
-		public async Task DeleteObject(string objectName, CancellationToken cancellationToken)
+		public Task DeleteObject(string objectName, CancellationToken cancellationToken)
 		{
-			try
-			{
-				await obj.zX(CodeContext.Async, objectName).ConfigureAwait(false);
-      } catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "Linode");} catch (System.OperationCanceledException ex) { throw ex;} catch (System.TimeoutException ex) { throw ex;
-      } catch (System.Exception ex) { throw new CloudStorageException(ex);}
+			return DeleteObjectAsync(objectName, cancellationToken);
 		}
 
 		/// <summary>
@@ -568,15 +552,9 @@ namespace nsoftware.async.CloudStorage {
 		/// </summary>
 		/// <param name="cancellationToken">The cancellation token.</param>
 		/// <returns>A task representing the asynchronous operation.</returns>		
-		public async Task DisableVersioning(CancellationToken cancellationToken)
+		public Task DisableVersioning(CancellationToken cancellationToken)
 		{
-			try
-			{
-				// The false argument turns versioning off. This is the bool overload, not the
-				// existence check used by BucketExists.
-				await obj.zS(CodeContext.Async, false).ConfigureAwait(false);
-      } catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "Linode");} catch (System.OperationCanceledException ex) { throw ex;} catch (System.TimeoutException ex) { throw ex;
-      } catch (System.Exception ex) { throw new CloudStorageException(ex);}
+			return DisableVersioningAsync(cancellationToken);
 		}
 
 		/// <summary>
@@ -592,13 +570,9 @@ namespace nsoftware.async.CloudStorage {
 		/// </summary>
 		/// <param name="cancellationToken">The cancellation token.</param>
 		/// <returns>A task representing the asynchronous operation.</returns>		
-		public async Task DoEvents(CancellationToken cancellationToken)
+		public Task DoEvents(CancellationToken cancellationToken)
 		{
-			try
-			{
-				await obj.Qt(CodeContext.Async).ConfigureAwait(false);
-      } catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "Linode");} catch (System.OperationCanceledException ex) { throw ex;} catch (System.TimeoutException ex) { throw ex;
-      } catch (System.Exception ex) { throw new CloudStorageException(ex);}
+			return DoEventsAsync(cancellationToken);
 		}
 
 		/// <summary>
@@ -614,15 +588,9 @@ namespace nsoftware.async.CloudStorage {
 		/// </summary>
 		/// <param name="cancellationToken">The cancellation token.</param>
 		/// <returns>A task representing the asynchronous operation.</returns>		
-		public async Task EnableVersioning(CancellationToken cancellationToken)
+		public Task EnableVersioning(CancellationToken cancellationToken)
 		{
-			try
-			{
-				// The true argument turns versioning on, through the same overload as
-				// DisableVersioning.
-				await obj.zS(CodeContext.Async, true).ConfigureAwait(false);
-      } catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "Linode");} catch (System.OperationCanceledException ex) { throw ex;} catch (System.TimeoutException ex) { throw ex;
-      } catch (System.Exception ex) { throw new CloudStorageException(ex);}
+			return EnableVersioningAsync(cancellationToken);
 		}
 
 		/// <summary>
@@ -638,15 +606,9 @@ namespace nsoftware.async.CloudStorage {
 		/// </summary>
 		/// <param name="cancellationToken">The cancellation token.</param>
 		/// <returns>A task representing the asynchronous operation.</returns>		
-		public async Task<string> GetBucketLocation(CancellationToken cancellationToken)
+		public Task<string> GetBucketLocation(CancellationToken cancellationToken)
 		{
-			try
-			{
-				CloudStorage2.E results = await obj.zV(CodeContext.Async).ConfigureAwait(false);
-				// Slot 0 holds the location as a string.
-				return (string) results.l(0);
-      } catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "Linode");} catch (System.OperationCanceledException ex) { throw ex;} catch (System.TimeoutException ex) { throw ex;
-      } catch (System.Exception ex) { throw new CloudStorageException(ex);}
+			return GetBucketLocationAsync(cancellationToken);
 		}
 
 		/// <summary>
@@ -666,17 +628,9 @@ namespace nsoftware.async.CloudStorage {
 		/// <param name="expires">The lifespan of the link in minutes.</param>
 		/// <param name="cancellationToken">The cancellation token.</param>
 		/// <returns>A task whose result is a string that links to the object</returns>		
-		public async Task<string> GetLink(string objectName, int expires, CancellationToken cancellationToken)
+		public Task<string> GetLink(string objectName, int expires, CancellationToken cancellationToken)
 		{
-			try
-			{
-				// expires is the link lifespan in minutes, so 60 gives a link valid for one hour.
-				// The value is passed on unchanged.
-				CloudStorage2.E results = await obj.iA(CodeContext.Async, objectName, expires).ConfigureAwait(false);
-				// Slot 0 holds the generated link as a string.
-				return (string) results.l(0);
-      } catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "Linode");} catch (System.OperationCanceledException ex) { throw ex;} catch (System.TimeoutException ex) { throw ex;
-      } catch (System.Exception ex) { throw new CloudStorageException(ex);}
+			return GetLinkAsync(objectName, expires, cancellationToken);
 		}
 
 		/// <summary>
@@ -694,13 +648,9 @@ namespace nsoftware.async.CloudStorage {
 		/// <param name="objectName">The name of the object.</param>
 		/// <param name="cancellationToken">The cancellation token.</param>
 		/// <returns>A task representing the asynchronous operation.</returns>		
-		public async Task GetObject(string objectName, CancellationToken cancellationToken)
+		public Task GetObject(string objectName, CancellationToken cancellationToken)
 		{
-			try
-			{
-				await obj.xb(CodeContext.Async, objectName).ConfigureAwait(false);
-      } catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "Linode");} catch (System.OperationCanceledException ex) { throw ex;} catch (System.TimeoutException ex) { throw ex;
-      } catch (System.Exception ex) { throw new CloudStorageException(ex);}
+			return GetObjectAsync(objectName, cancellationToken);
 		}
 
 		/// <summary>
@@ -718,13 +668,9 @@ namespace nsoftware.async.CloudStorage {
 		/// <param name="objectName">The name of the object.</param>
 		/// <param name="cancellationToken">The cancellation token.</param>
 		/// <returns>A task representing the asynchronous operation.</returns>		
-		public async Task GetObjectInfo(string objectName, CancellationToken cancellationToken)
+		public Task GetObjectInfo(string objectName, CancellationToken cancellationToken)
 		{
-			try
-			{
-				await obj.xZ(CodeContext.Async, objectName).ConfigureAwait(false);
-      } catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "Linode");} catch (System.OperationCanceledException ex) { throw ex;} catch (System.TimeoutException ex) { throw ex;
-      } catch (System.Exception ex) { throw new CloudStorageException(ex);}
+			return GetObjectInfoAsync(objectName, cancellationToken);
 		}
 
 		/// <summary>
@@ -740,15 +686,9 @@ namespace nsoftware.async.CloudStorage {
 		/// </summary>
 		/// <param name="cancellationToken">The cancellation token.</param>
 		/// <returns>A task representing the asynchronous operation.</returns>		
-		public async Task Interrupt(CancellationToken cancellationToken)
+		public Task Interrupt(CancellationToken cancellationToken)
 		{
-			try
-			{
-				// Interrupt is awaited like any other call, and its failures map to the same
-				// exception types.
-				await obj.yB(CodeContext.Async).ConfigureAwait(false);
-      } catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "Linode");} catch (System.OperationCanceledException ex) { throw ex;} catch (System.TimeoutException ex) { throw ex;
-      } catch (System.Exception ex) { throw new CloudStorageException(ex);}
+			return InterruptAsync(cancellationToken);
 		}
 
 		/// <summary>
@@ -764,13 +704,9 @@ namespace nsoftware.async.CloudStorage {
 		/// </summary>
 		/// <param name="cancellationToken">The cancellation token.</param>
 		/// <returns>A task representing the asynchronous operation.</returns>		
-		public async Task ListBuckets(CancellationToken cancellationToken)
+		public Task ListBuckets(CancellationToken cancellationToken)
 		{
-			try
-			{
-				await obj.yM(CodeContext.Async).ConfigureAwait(false);
-      } catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "Linode");} catch (System.OperationCanceledException ex) { throw ex;} catch (System.TimeoutException ex) { throw ex;
-      } catch (System.Exception ex) { throw new CloudStorageException(ex);}
+			return ListBucketsAsync(cancellationToken);
 		}
 
 		/// <summary>
@@ -786,13 +722,9 @@ namespace nsoftware.async.CloudStorage {
 		/// </summary>
 		/// <param name="cancellationToken">The cancellation token.</param>
 		/// <returns>A task representing the asynchronous operation.</returns>		
-		public async Task ListMultipartUploads(CancellationToken cancellationToken)
+		public Task ListMultipartUploads(CancellationToken cancellationToken)
 		{
-			try
-			{
-				await obj.CA(CodeContext.Async).ConfigureAwait(false);
-      } catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "Linode");} catch (System.OperationCanceledException ex) { throw ex;} catch (System.TimeoutException ex) { throw ex;
-      } catch (System.Exception ex) { throw new CloudStorageException(ex);}
+			return ListMultipartUploadsAsync(cancellationToken);
 		}
 
 		/// <summary>
@@ -808,13 +740,9 @@ namespace nsoftware.async.CloudStorage {
 		/// </summary>
 		/// <param name="cancellationToken">The cancellation token.</param>
 		/// <returns>A task representing the asynchronous operation.</returns>		
-		public async Task ListObjects(CancellationToken cancellationToken)
+		public Task ListObjects(CancellationToken cancellationToken)
 		{
-			try
-			{
-				await obj.CC(CodeContext.Async).ConfigureAwait(false);
-      } catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "Linode");} catch (System.OperationCanceledException ex) { throw ex;} catch (System.TimeoutException ex) { throw ex;
-      } catch (System.Exception ex) { throw new CloudStorageException(ex);}
+			return ListObjectsAsync(cancellationToken);
 		}
 
 		/// <summary>
@@ -834,13 +762,9 @@ namespace nsoftware.async.CloudStorage {
 		/// <param name="uploadId">The identifier for the multipart upload being listed.</param>
 		/// <param name="cancellationToken">The cancellation token.</param>
 		/// <returns>A task representing the asynchronous operation.</returns>		
-		public async Task ListParts(string objectName, string uploadId, CancellationToken cancellationToken)
+		public Task ListParts(string objectName, string uploadId, CancellationToken cancellationToken)
 		{
-			try
-			{
-				await obj.CG(CodeContext.Async, objectName, uploadId).ConfigureAwait(false);
-      } catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "Linode");} catch (System.OperationCanceledException ex) { throw ex;} catch (System.TimeoutException ex) { throw ex;
-      } catch (System.Exception ex) { throw new CloudStorageException(ex);}
+			return ListPartsAsync(objectName, uploadId, cancellationToken);
 		}
 
 		/// <summary>
@@ -856,13 +780,9 @@ namespace nsoftware.async.CloudStorage {
 		/// </summary>
 		/// <param name="cancellationToken">The cancellation token.</param>
 		/// <returns>A task representing the asynchronous operation.</returns>		
-		public async Task ListVersions(CancellationToken cancellationToken)
+		public Task ListVersions(CancellationToken cancellationToken)
 		{
-			try
-			{
-				await obj.CH(CodeContext.Async).ConfigureAwait(false);
-      } catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "Linode");} catch (System.OperationCanceledException ex) { throw ex;} catch (System.TimeoutException ex) { throw ex;
-      } catch (System.Exception ex) { throw new CloudStorageException(ex);}
+			return ListVersionsAsync(cancellationToken);
 		}
 
 		/// <summary>

@@ -112,5 +112,210 @@ namespace nsoftware.async.CloudStorage {
       } catch (System.Exception ex) { throw new CloudStorageException(ex);}
 		}
 
+  
+
+		// The same operations as the Linode.4/.5 guarded versions, which the public methods now run.
+		public async Task<bool> BucketExists(CancellationToken cancellationToken)
+		{
+			try
+			{
+				// The call with only the context checks existence. The same method name with a
+				// bool argument, used by DisableVersioning and EnableVersioning, sets versioning,
+				// so the overloads must not be swapped.
+				CloudStorage2.E results = await obj.zS(CodeContext.Async).ConfigureAwait(false);
+				// The first result slot is cast to bool. If it held another type, the
+				// InvalidCastException would reach the last catch and be wrapped as
+				// CloudStorageException.
+				return (bool) results.l(0);
+      } catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "Linode");} catch (System.OperationCanceledException ex) { throw ex;} catch (System.TimeoutException ex) { throw ex;
+      } catch (System.Exception ex) { throw new CloudStorageException(ex);}
+		}
+
+		public async Task CopyObject(string srcObjectName, string destBucket, string destObjectName, CancellationToken cancellationToken)
+		{
+			try
+			{
+				// The source bucket is not an argument here. Only the destination bucket is
+				// passed.
+				await obj.BN(CodeContext.Async, srcObjectName, destBucket, destObjectName).ConfigureAwait(false);
+      } catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "Linode");} catch (System.OperationCanceledException ex) { throw ex;} catch (System.TimeoutException ex) { throw ex;
+      } catch (System.Exception ex) { throw new CloudStorageException(ex);}
+		}
+
+		public async Task CopyPart(string srcObjectName, string destBucket, string destObjectName, int destPartNumber, string destUploadId, CancellationToken cancellationToken)
+		{
+			try
+			{
+				// The part number goes through as given, with no range check in this wrapper.
+				await obj.AZ(CodeContext.Async, srcObjectName, destBucket, destObjectName, destPartNumber, destUploadId).ConfigureAwait(false);
+      } catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "Linode");} catch (System.OperationCanceledException ex) { throw ex;} catch (System.TimeoutException ex) { throw ex;
+      } catch (System.Exception ex) { throw new CloudStorageException(ex);}
+		}
+
+		public async Task CreateBucket(CancellationToken cancellationToken)
+		{
+			try
+			{
+				await obj.wE(CodeContext.Async).ConfigureAwait(false);
+      } catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "Linode");} catch (System.OperationCanceledException ex) { throw ex;} catch (System.TimeoutException ex) { throw ex;
+      } catch (System.Exception ex) { throw new CloudStorageException(ex);}
+		}
+
+		public async Task CreateObject(string objectName, CancellationToken cancellationToken)
+		{
+			try
+			{
+				await obj.wN(CodeContext.Async, objectName).ConfigureAwait(false);
+      } catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "Linode");} catch (System.OperationCanceledException ex) { throw ex;} catch (System.TimeoutException ex) { throw ex;
+      } catch (System.Exception ex) { throw new CloudStorageException(ex);}
+		}
+
+		public async Task DeleteBucket(CancellationToken cancellationToken)
+		{
+			try
+			{
+				await obj.zJ(CodeContext.Async).ConfigureAwait(false);
+      } catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "Linode");} catch (System.OperationCanceledException ex) { throw ex;} catch (System.TimeoutException ex) { throw ex;
+      } catch (System.Exception ex) { throw new CloudStorageException(ex);}
+		}
+
+		public async Task DeleteObject(string objectName, CancellationToken cancellationToken)
+		{
+			try
+			{
+				await obj.zX(CodeContext.Async, objectName).ConfigureAwait(false);
+      } catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "Linode");} catch (System.OperationCanceledException ex) { throw ex;} catch (System.TimeoutException ex) { throw ex;
+      } catch (System.Exception ex) { throw new CloudStorageException(ex);}
+		}
+
+		public async Task DisableVersioning(CancellationToken cancellationToken)
+		{
+			try
+			{
+				// The false argument turns versioning off. This is the bool overload, not the
+				// existence check used by BucketExists.
+				await obj.zS(CodeContext.Async, false).ConfigureAwait(false);
+      } catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "Linode");} catch (System.OperationCanceledException ex) { throw ex;} catch (System.TimeoutException ex) { throw ex;
+      } catch (System.Exception ex) { throw new CloudStorageException(ex);}
+		}
+
+		public async Task DoEvents(CancellationToken cancellationToken)
+		{
+			try
+			{
+				await obj.Qt(CodeContext.Async).ConfigureAwait(false);
+      } catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "Linode");} catch (System.OperationCanceledException ex) { throw ex;} catch (System.TimeoutException ex) { throw ex;
+      } catch (System.Exception ex) { throw new CloudStorageException(ex);}
+		}
+
+		public async Task EnableVersioning(CancellationToken cancellationToken)
+		{
+			try
+			{
+				// The true argument turns versioning on, through the same overload as
+				// DisableVersioning.
+				await obj.zS(CodeContext.Async, true).ConfigureAwait(false);
+      } catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "Linode");} catch (System.OperationCanceledException ex) { throw ex;} catch (System.TimeoutException ex) { throw ex;
+      } catch (System.Exception ex) { throw new CloudStorageException(ex);}
+		}
+
+		public async Task<string> GetBucketLocation(CancellationToken cancellationToken)
+		{
+			try
+			{
+				CloudStorage2.E results = await obj.zV(CodeContext.Async).ConfigureAwait(false);
+				// Slot 0 holds the location as a string.
+				return (string) results.l(0);
+      } catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "Linode");} catch (System.OperationCanceledException ex) { throw ex;} catch (System.TimeoutException ex) { throw ex;
+      } catch (System.Exception ex) { throw new CloudStorageException(ex);}
+		}
+
+		public async Task<string> GetLink(string objectName, int expires, CancellationToken cancellationToken)
+		{
+			try
+			{
+				// expires is the link lifespan in minutes, so 60 gives a link valid for one hour.
+				// The value is passed on unchanged.
+				CloudStorage2.E results = await obj.iA(CodeContext.Async, objectName, expires).ConfigureAwait(false);
+				// Slot 0 holds the generated link as a string.
+				return (string) results.l(0);
+      } catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "Linode");} catch (System.OperationCanceledException ex) { throw ex;} catch (System.TimeoutException ex) { throw ex;
+      } catch (System.Exception ex) { throw new CloudStorageException(ex);}
+		}
+
+		public async Task GetObject(string objectName, CancellationToken cancellationToken)
+		{
+			try
+			{
+				await obj.xb(CodeContext.Async, objectName).ConfigureAwait(false);
+      } catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "Linode");} catch (System.OperationCanceledException ex) { throw ex;} catch (System.TimeoutException ex) { throw ex;
+      } catch (System.Exception ex) { throw new CloudStorageException(ex);}
+		}
+
+		public async Task GetObjectInfo(string objectName, CancellationToken cancellationToken)
+		{
+			try
+			{
+				await obj.xZ(CodeContext.Async, objectName).ConfigureAwait(false);
+      } catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "Linode");} catch (System.OperationCanceledException ex) { throw ex;} catch (System.TimeoutException ex) { throw ex;
+      } catch (System.Exception ex) { throw new CloudStorageException(ex);}
+		}
+
+		public async Task Interrupt(CancellationToken cancellationToken)
+		{
+			try
+			{
+				// Interrupt is awaited like any other call, and its failures map to the same
+				// exception types.
+				await obj.yB(CodeContext.Async).ConfigureAwait(false);
+      } catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "Linode");} catch (System.OperationCanceledException ex) { throw ex;} catch (System.TimeoutException ex) { throw ex;
+      } catch (System.Exception ex) { throw new CloudStorageException(ex);}
+		}
+
+		public async Task ListBuckets(CancellationToken cancellationToken)
+		{
+			try
+			{
+				await obj.yM(CodeContext.Async).ConfigureAwait(false);
+      } catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "Linode");} catch (System.OperationCanceledException ex) { throw ex;} catch (System.TimeoutException ex) { throw ex;
+      } catch (System.Exception ex) { throw new CloudStorageException(ex);}
+		}
+
+		public async Task ListMultipartUploads(CancellationToken cancellationToken)
+		{
+			try
+			{
+				await obj.CA(CodeContext.Async).ConfigureAwait(false);
+      } catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "Linode");} catch (System.OperationCanceledException ex) { throw ex;} catch (System.TimeoutException ex) { throw ex;
+      } catch (System.Exception ex) { throw new CloudStorageException(ex);}
+		}
+
+		public async Task ListObjects(CancellationToken cancellationToken)
+		{
+			try
+			{
+				await obj.CC(CodeContext.Async).ConfigureAwait(false);
+      } catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "Linode");} catch (System.OperationCanceledException ex) { throw ex;} catch (System.TimeoutException ex) { throw ex;
+      } catch (System.Exception ex) { throw new CloudStorageException(ex);}
+		}
+
+		public async Task ListParts(string objectName, string uploadId, CancellationToken cancellationToken)
+		{
+			try
+			{
+				await obj.CG(CodeContext.Async, objectName, uploadId).ConfigureAwait(false);
+      } catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "Linode");} catch (System.OperationCanceledException ex) { throw ex;} catch (System.TimeoutException ex) { throw ex;
+      } catch (System.Exception ex) { throw new CloudStorageException(ex);}
+		}
+
+		public async Task ListVersions(CancellationToken cancellationToken)
+		{
+			try
+			{
+				await obj.CH(CodeContext.Async).ConfigureAwait(false);
+      } catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "Linode");} catch (System.OperationCanceledException ex) { throw ex;} catch (System.TimeoutException ex) { throw ex;
+      } catch (System.Exception ex) { throw new CloudStorageException(ex);}
+		}
+
   }
 }

@@ -1,6 +1,5 @@
 using System;
 using CloudStorage2;
-using CloudStorage2.yj.yi;
 using System.IO;
 using System.Threading.Tasks;
 using System.Threading;
@@ -99,17 +98,11 @@ public async Task CopyObjectPart(string srcObjectName,string destBucket,string d
                     obj.e(cancellationToken);
                     // destPartNumber and destUploadId select the part slot in a multipart upload
                     // already started at the destination.
-                    await obj.R(srcObjectName,destBucket,destObjectName,destPartNumber,destUploadId);
+                    await obj.D(srcObjectName,destBucket,destObjectName,destPartNumber,destUploadId);
                     }catch (CodecException __ex){CheckCancelException(__ex);throw new CloudStorageException(__ex,"Linode");}finally {obj.e(CancellationToken.None);
                     if (!disposed) CopyObjectPartGuard.Release();}}
 
-/// <summary>
-/// Reset takes no guard, so it can run while a guarded call is in progress. When disposed it
-/// returns at once, but the inner finally still calls obj.fe with the caller's token.
-/// </summary>
-public async Task Reset(CancellationToken cancellationToken){try {RTKCheck();try {if (disposed)
-                    return
-;yb.HI.E(ref httpCtx);obj.h();}finally {this.obj.fe(cancellationToken);}}catch (CodecException __ex){CheckCancelException(__ex);throw new CloudStorageException(__ex,"Linode");}}
+public Task Reset(CancellationToken cancellationToken){return ResetAsync(cancellationToken);}
 
         /// <summary>
         /// These overloads pass CancellationToken.None, so those calls cannot be cancelled once
@@ -120,7 +113,7 @@ public async Task Reset(CancellationToken cancellationToken){try {RTKCheck();try
         public async Task ResetHeaders(CancellationToken cancellationToken){RTKCheck();try {if (!disposed)
                     await ResetHeadersGuard.WaitAsync(cancellationToken);
                     obj.e(cancellationToken);
-                    await obj.md();
+                    await obj.xT();
                     }catch (CodecException __ex){CheckCancelException(__ex);throw new CloudStorageException(__ex,"Linode");}finally {obj.e(CancellationToken.None);
                     if (!disposed) ResetHeadersGuard.Release();}}
 
@@ -130,7 +123,7 @@ public async Task Reset(CancellationToken cancellationToken){try {RTKCheck();try
 public async Task SendCustomRequest(string httpMethod,string objectName,string requestBody, CancellationToken cancellationToken){RTKCheck();try {if (!disposed)
                     await SendCustomRequestGuard.WaitAsync(cancellationToken);
                     obj.e(cancellationToken);
-                    await obj.o(httpMethod,objectName,requestBody);
+                    await obj.K(httpMethod,objectName,requestBody);
                     }catch (CodecException __ex){CheckCancelException(__ex);throw new CloudStorageException(__ex,"Linode");}finally {obj.e(CancellationToken.None);
                     if (!disposed) SendCustomRequestGuard.Release();}}
 
@@ -141,7 +134,7 @@ public async Task SendCustomRequest(string httpMethod,string objectName,string r
                     obj.e(cancellationToken);
                     // The stream is handed to obj, and the caller keeps it. The call opens and
                     // closes nothing.
-                    await obj.I(downloadStream);
+                    await obj.gJ((CloudStorage2.ContentStream)downloadStream);
                     }catch (CodecException __ex){CheckCancelException(__ex);throw new CloudStorageException(__ex,"Linode");}finally {obj.e(CancellationToken.None);
                     if (!disposed) SetDownloadStreamGuard.Release();}}
 
@@ -150,7 +143,7 @@ public async Task SendCustomRequest(string httpMethod,string objectName,string r
         public async Task SetUploadStream(Stream uploadStream, CancellationToken cancellationToken){RTKCheck();try {if (!disposed)
                     await SetUploadStreamGuard.WaitAsync(cancellationToken);
                     obj.e(cancellationToken);
-                    await obj.i(uploadStream);
+                    await obj.gl((CloudStorage2.ContentStream)uploadStream);
                     }catch (CodecException __ex){CheckCancelException(__ex);throw new CloudStorageException(__ex,"Linode");}finally {obj.e(CancellationToken.None);
                     if (!disposed) SetUploadStreamGuard.Release();}}
 
@@ -162,7 +155,7 @@ public async Task SendCustomRequest(string httpMethod,string objectName,string r
                     // The returned string identifies the upload. It is the uploadId that
                     // UploadPart, CopyObjectPart, CompleteMultipartUpload and AbortMultipartUpload
                     // take.
-                    rVal=await obj.u(objectName);
+                    rVal=await obj.oA(objectName);
                     return rVal;
                     }catch (CodecException __ex){CheckCancelException(__ex);throw new CloudStorageException(__ex,"Linode");}finally {obj.e(CancellationToken.None);
                     if (!disposed) StartMultipartUploadGuard.Release();}}
@@ -172,7 +165,7 @@ public async Task SendCustomRequest(string httpMethod,string objectName,string r
         public async Task UpdateBucketACL(CancellationToken cancellationToken){RTKCheck();try {if (!disposed)
                     await UpdateBucketACLGuard.WaitAsync(cancellationToken);
                     obj.e(cancellationToken);
-                    await obj.bm();
+                    await obj.yH();
                     }catch (CodecException __ex){CheckCancelException(__ex);throw new CloudStorageException(__ex,"Linode");}finally {obj.e(CancellationToken.None);
                     if (!disposed) UpdateBucketACLGuard.Release();}}
 
@@ -181,7 +174,7 @@ public async Task SendCustomRequest(string httpMethod,string objectName,string r
         public async Task UpdateObjectACL(string objectName, CancellationToken cancellationToken){RTKCheck();try {if (!disposed)
                     await UpdateObjectACLGuard.WaitAsync(cancellationToken);
                     obj.e(cancellationToken);
-                    await obj.t(objectName);
+                    await obj.oH(objectName);
                     }catch (CodecException __ex){CheckCancelException(__ex);throw new CloudStorageException(__ex,"Linode");}finally {obj.e(CancellationToken.None);
                     if (!disposed) UpdateObjectACLGuard.Release();}}
 
@@ -190,9 +183,7 @@ public async Task SendCustomRequest(string httpMethod,string objectName,string r
         public async Task UploadPart(string objectName,int partNumber,string uploadId, CancellationToken cancellationToken){RTKCheck();try {if (!disposed)
                     await UploadPartGuard.WaitAsync(cancellationToken);
                     obj.e(cancellationToken);
-                    // This e has three parameters and differs from the single-token e used to set
-                    // cancellation.
-                    await obj.e(objectName,partNumber,uploadId);
+                    await obj.D(objectName,partNumber,uploadId);
                     }catch (CodecException __ex){CheckCancelException(__ex);throw new CloudStorageException(__ex,"Linode");}finally {obj.e(CancellationToken.None);
                     if (!disposed) UploadPartGuard.Release();}}
     }

@@ -23,5 +23,12 @@ public async Task CopyObject(string srcObjectName,string destBucket,string destO
                     }catch (CodecException __ex){CheckCancelException(__ex);throw new CloudStorageException(__ex,"Linode");}finally {obj.e(CancellationToken.None);
                     if (!disposed) CopyObjectGuard.Release();}}
 
+  
+
+// The same operation as Linode.5's guarded ResetAsync, which Reset now runs.
+public async Task Reset(CancellationToken cancellationToken){try {RTKCheck();try {if (disposed)
+                    return
+;yb.HI.E(ref httpCtx);obj.h();}finally {this.obj.fe(cancellationToken);}}catch (CodecException __ex){CheckCancelException(__ex);throw new CloudStorageException(__ex,"Linode");}}
+
   }
 }

@@ -30,7 +30,7 @@ namespace nsoftware.@async.CloudStorage {
 				obj.SetCancellationToken(cancellationToken);
 				// The object reads the token stored above rather than taking one as an argument,
 				// which is why it must be set before this call.
-				await obj.CopyObjectPartAsync(srcObjectName, destBucket, destObjectName, destPartNumber, destUploadId);
+				await obj.D(srcObjectName, destBucket, destObjectName, destPartNumber, destUploadId);
 			} catch (CodecException ex) {
 				// This step runs before wrapping, so a failure caused by cancellation can surface
 				// as such instead of as a provider error.
@@ -59,7 +59,7 @@ namespace nsoftware.@async.CloudStorage {
 				// same pattern as the copy-part method above.
 				if (!disposed) await CreateBucketGuard.WaitAsync(cancellationToken);
 				obj.SetCancellationToken(cancellationToken);
-				await obj.CreateBucketAsync();
+				await obj.nL();
 			} catch (CodecException ex) {
 				CheckCancelException(ex);
 				throw new CloudStorageException(ex, "Linode");
@@ -81,7 +81,7 @@ namespace nsoftware.@async.CloudStorage {
 				// shared with bucket creation.
 				if (!disposed) await CreateObjectGuard.WaitAsync(cancellationToken);
 				obj.SetCancellationToken(cancellationToken);
-				await obj.CreateObjectAsync(objectName);
+				await obj.oG(objectName);
 			} catch (CodecException ex) {
 				CheckCancelException(ex);
 				throw new CloudStorageException(ex, "Linode");
@@ -100,7 +100,7 @@ namespace nsoftware.@async.CloudStorage {
 			try {
 				if (!disposed) await DeleteBucketGuard.WaitAsync(cancellationToken);
 				obj.SetCancellationToken(cancellationToken);
-				await obj.DeleteBucketAsync();
+				await obj.nR();
 			} catch (CodecException ex) {
 				CheckCancelException(ex);
 				throw new CloudStorageException(ex, "Linode");
@@ -122,7 +122,7 @@ namespace nsoftware.@async.CloudStorage {
 				// wait on it.
 				if (!disposed) await DeleteObjectGuard.WaitAsync(cancellationToken);
 				obj.SetCancellationToken(cancellationToken);
-				await obj.DeleteObjectAsync(objectName);
+				await obj.ol(objectName);
 			} catch (CodecException ex) {
 				CheckCancelException(ex);
 				throw new CloudStorageException(ex, "Linode");
@@ -143,7 +143,7 @@ namespace nsoftware.@async.CloudStorage {
 				// does not wait on a call of the other.
 				if (!disposed) await DisableVersioningGuard.WaitAsync(cancellationToken);
 				obj.SetCancellationToken(cancellationToken);
-				await obj.DisableVersioningAsync();
+				await obj.nE();
 			} catch (CodecException ex) {
 				CheckCancelException(ex);
 				throw new CloudStorageException(ex, "Linode");
@@ -162,7 +162,7 @@ namespace nsoftware.@async.CloudStorage {
 			try {
 				if (!disposed) await DoEventsGuard.WaitAsync(cancellationToken);
 				obj.SetCancellationToken(cancellationToken);
-				await obj.DoEventsAsync();
+				await obj.Y();
 			} catch (CodecException ex) {
 				CheckCancelException(ex);
 				throw new CloudStorageException(ex, "Linode");
@@ -181,7 +181,7 @@ namespace nsoftware.@async.CloudStorage {
 			try {
 				if (!disposed) await EnableVersioningGuard.WaitAsync(cancellationToken);
 				obj.SetCancellationToken(cancellationToken);
-				await obj.EnableVersioningAsync();
+				await obj.nw();
 			} catch (CodecException ex) {
 				CheckCancelException(ex);
 				throw new CloudStorageException(ex, "Linode");
@@ -202,7 +202,7 @@ namespace nsoftware.@async.CloudStorage {
 				obj.SetCancellationToken(cancellationToken);
 				// Returning from inside the try still runs the finally block, which resets the
 				// token and releases the guard after the result is obtained.
-				return await obj.GetBucketLocationAsync();
+				return await obj.nZ();
 			} catch (CodecException ex) {
 				CheckCancelException(ex);
 				throw new CloudStorageException(ex, "Linode");
@@ -225,7 +225,7 @@ namespace nsoftware.@async.CloudStorage {
 				obj.SetCancellationToken(cancellationToken);
 				// The expires value is passed through unchanged in seconds; for example, 3600 asks
 				// for a link valid for one hour.
-				return await obj.GetLinkAsync(objectName, expires);
+				return await obj.Q(objectName, expires);
 			} catch (CodecException ex) {
 				CheckCancelException(ex);
 				throw new CloudStorageException(ex, "Linode");
@@ -247,7 +247,7 @@ namespace nsoftware.@async.CloudStorage {
 				// any request is made.
 				if (!disposed) await GetObjectGuard.WaitAsync(cancellationToken);
 				obj.SetCancellationToken(cancellationToken);
-				await obj.GetObjectAsync(objectName);
+				await obj.oS(objectName);
 			} catch (CodecException ex) {
 				CheckCancelException(ex);
 				throw new CloudStorageException(ex, "Linode");

@@ -323,7 +323,7 @@ namespace nsoftware.@async.CloudStorage
 
                 obj.e(cancellationToken);
                 // The stream is forwarded without a cast, so any Stream type is accepted here.
-                await obj.jV(uploadStream);
+                await obj.gl((CloudStorage2.ContentStream)uploadStream);
             }
             catch (CodecException ex)
             {

@@ -597,7 +597,7 @@ namespace nsoftware.@async.CloudStorage {
 		public LinodeEncryptionAlgorithms EncryptionAlgorithm {
 			get {
 				try {
-					return (LinodeEncryptionAlgorithms) obj.Q();
+					return (LinodeEncryptionAlgorithms) obj.GetEncryptionAlgorithm();
 				} catch (CodecException ex) {
 					throw new CloudStorageException(ex, "Linode");
 				}
@@ -648,7 +648,7 @@ namespace nsoftware.@async.CloudStorage {
 		public Firewall Firewall {
 			get {
 				try {
-					FirewallSettings settings = obj.ir();
+					FirewallSettings settings = obj.GetFirewall();
 					// A null settings object maps to a null Firewall, and setting null passes null
 					// through, so a round trip keeps the absent state.
 					return (settings == null) ? null : new Firewall(settings);
@@ -659,7 +659,7 @@ namespace nsoftware.@async.CloudStorage {
 			
 			set {
 				try {
-					obj.tq((value == null) ? null : value.Unwrap());
+					obj.SetFirewall((value == null) ? null : value.Unwrap());
 				} catch (CodecException ex) {
 					throw new CloudStorageException(ex, "Linode");
 				}
@@ -752,7 +752,7 @@ namespace nsoftware.@async.CloudStorage {
 		public String LocalHost {
 			get {
 				try {
-					return obj.ph();
+					return obj.GetLocalHost();
 				} catch (CodecException ex) {
 					throw new CloudStorageException(ex, "Linode");
 				}
@@ -760,7 +760,7 @@ namespace nsoftware.@async.CloudStorage {
 			
 			set {
 				try {
-					obj.LA(value);
+					obj.SetLocalHost(value);
 				} catch (CodecException ex) {
 					throw new CloudStorageException(ex, "Linode");
 				}

@@ -1,8 +1,6 @@
 using System;
 using nsoftware.async;
 namespace nsoftware.@async.CloudStorage {
-	using CloudStorageInterface = nsoftware.@async.CloudStorage.CloudStorageInterface;
-	using CloudStorageKeys = nsoftware.@async.CloudStorage.CloudStorageKeys;
 /// <summary>
 /// Carries one listed drive to the handler. Fields are internal and properties read-only, so only
 /// code inside this assembly fills them; a value never set stays null or zero.

@@ -1,8 +1,6 @@
 using System;
 using nsoftware.async;
 namespace nsoftware.@async.CloudStorage {
-	using CloudStorageInterface = nsoftware.@async.CloudStorage.CloudStorageInterface;
-	using CloudStorageKeys = nsoftware.@async.CloudStorage.CloudStorageKeys;
 /// <summary>
 /// Carries one error to the handler; values are fixed by the assembly before it is raised.
 /// </summary>

@@ -1,8 +1,6 @@
 using System;
 using nsoftware.async;
 namespace nsoftware.@async.CloudStorage {
-	using CloudStorageInterface = nsoftware.@async.CloudStorage.CloudStorageInterface;
-	using CloudStorageKeys = nsoftware.@async.CloudStorage.CloudStorageKeys;
 /// <summary>
 /// Carries one listed item, set inside this assembly and read-only to handlers.
 /// </summary>

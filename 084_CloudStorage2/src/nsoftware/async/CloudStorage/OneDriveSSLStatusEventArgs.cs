@@ -1,8 +1,6 @@
 using System;
 using nsoftware.async;
 namespace nsoftware.@async.CloudStorage {
-	using CloudStorageInterface = nsoftware.@async.CloudStorage.CloudStorageInterface;
-	using CloudStorageKeys = nsoftware.@async.CloudStorage.CloudStorageKeys;
 /// <summary>
 /// Carries one secure connection status message; null when nothing was set.
 /// </summary>

@@ -36,7 +36,7 @@ namespace nsoftware.@async.CloudStorage {
         // can carry its own token; overlapping calls on one instance would overwrite each other's
         // token.
         obj.e(cancellationToken);
-        await obj.vK();
+        await obj.yn();
       }
       catch (CodecException ex) {
         // CheckCancelException runs before wrapping so that a cancellation can surface as its own
@@ -74,7 +74,7 @@ namespace nsoftware.@async.CloudStorage {
       try {
         // Same token discipline as the other operations: set before the call, cleared in finally.
         obj.e(cancellationToken);
-        await obj.vM();
+        await obj.yy();
       }
       catch (CodecException ex) {
         CheckCancelException(ex);
@@ -100,7 +100,7 @@ namespace nsoftware.@async.CloudStorage {
         obj.e(cancellationToken);
         // objectName and uploadId are passed through unchecked; null or empty values reach obj as
         // given.
-        await obj.vL(objectName, uploadId);
+        await obj.f(objectName, uploadId);
       }
       catch (CodecException ex) {
         CheckCancelException(ex);
@@ -124,7 +124,7 @@ namespace nsoftware.@async.CloudStorage {
         return;
       try {
         obj.e(cancellationToken);
-        await obj.vO();
+        await obj.yd();
       }
       catch (CodecException ex) {
         CheckCancelException(ex);
@@ -156,7 +156,7 @@ namespace nsoftware.@async.CloudStorage {
         obj.e(cancellationToken);
         // Runs with the caller's token like every other operation, so even a reset can be
         // cancelled partway.
-        await obj.vN();
+        await obj.pj();
       }
       catch (CodecException ex) {
         CheckCancelException(ex);
@@ -180,7 +180,7 @@ namespace nsoftware.@async.CloudStorage {
         return;
       try {
         obj.e(cancellationToken);
-        await obj.vP();
+        await obj.xT();
       }
       catch (CodecException ex) {
         CheckCancelException(ex);
@@ -211,7 +211,7 @@ namespace nsoftware.@async.CloudStorage {
       try {
         obj.e(cancellationToken);
         // httpMethod, objectName and requestBody go to obj as given, with no checks here.
-        await obj.vQ(httpMethod, objectName, requestBody);
+        await obj.K(httpMethod, objectName, requestBody);
       }
       catch (CodecException ex) {
         CheckCancelException(ex);
@@ -242,7 +242,7 @@ namespace nsoftware.@async.CloudStorage {
       try {
         obj.e(cancellationToken);
         // The stream is handed to obj as given; this method does not check it for null.
-        await obj.vR(downloadStream);
+        await obj.gJ((CloudStorage2.ContentStream)downloadStream);
       }
       catch (CodecException ex) {
         CheckCancelException(ex);
@@ -273,7 +273,7 @@ namespace nsoftware.@async.CloudStorage {
       try {
         obj.e(cancellationToken);
         // The stream is handed to obj as given; this method does not check it for null.
-        await obj.vS(uploadStream);
+        await obj.gl((CloudStorage2.ContentStream)uploadStream);
       }
       catch (CodecException ex) {
         CheckCancelException(ex);
@@ -309,7 +309,7 @@ namespace nsoftware.@async.CloudStorage {
         obj.e(cancellationToken);
         // The id is returned from inside try, so the finally block still clears the token after
         // the await completes and before the caller receives the id.
-        return await obj.vT(objectName);
+        return await obj.oA(objectName);
       }
       catch (CodecException ex) {
         CheckCancelException(ex);
@@ -333,7 +333,7 @@ namespace nsoftware.@async.CloudStorage {
         return;
       try {
         obj.e(cancellationToken);
-        await obj.vU();
+        await obj.yH();
       }
       catch (CodecException ex) {
         CheckCancelException(ex);
@@ -357,7 +357,7 @@ namespace nsoftware.@async.CloudStorage {
         return;
       try {
         obj.e(cancellationToken);
-        await obj.vV(objectName);
+        await obj.oH(objectName);
       }
       catch (CodecException ex) {
         CheckCancelException(ex);
@@ -391,7 +391,7 @@ namespace nsoftware.@async.CloudStorage {
         obj.e(cancellationToken);
         // partNumber is forwarded unchecked, so zero or negative values are not rejected here;
         // uploadId is expected to come from StartMultipartUpload.
-        await obj.vW(objectName, partNumber, uploadId);
+        await obj.D(objectName, partNumber, uploadId);
       }
       catch (CodecException ex) {
         CheckCancelException(ex);

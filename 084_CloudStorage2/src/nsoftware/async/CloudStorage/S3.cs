@@ -339,7 +339,7 @@ namespace nsoftware.@async.CloudStorage
 			{
 				try
 				{
-					CloudStorage2.Certificate2 value = obj.GetSSLAcceptServerCert();
+					CloudStorage2.Certificate2 value = obj.GetLocalCertificate();
 					// A null certificate from obj maps to null, so
 					// ShouldSerializeSSLAcceptServerCert can tell whether one is set.
 					return value == null ? null : new Certificate(value);
@@ -353,7 +353,7 @@ namespace nsoftware.@async.CloudStorage
 			{
 				try
 				{
-					obj.SetSSLAcceptServerCert(value == null ? null : value.Unwrap());
+					obj.SetLocalCertificate(value == null ? null : value.Unwrap());
 				}
 				catch (CloudStorage2.CodecException ex)
 				{
@@ -381,7 +381,7 @@ namespace nsoftware.@async.CloudStorage
 			{
 				try
 				{
-					CloudStorage2.Certificate2 value = obj.GetSSLCert();
+					CloudStorage2.Certificate2 value = obj.GetSigningCertificate();
 					return value == null ? null : new Certificate(value);
 				}
 				catch (CloudStorage2.CodecException ex)
@@ -393,7 +393,7 @@ namespace nsoftware.@async.CloudStorage
 			{
 				try
 				{
-					obj.SetSSLCert(value == null ? null : value.Unwrap());
+					obj.SetSigningCertificate(value == null ? null : value.Unwrap());
 				}
 				catch (CloudStorage2.CodecException ex)
 				{
@@ -422,7 +422,7 @@ namespace nsoftware.@async.CloudStorage
 				{
 					// The int from obj is cast to the enum without validation, as with
 					// ServiceProvider.
-					return (S3SSLProviders) obj.GetSSLProvider();
+					return (S3SSLProviders) obj.GetSslProvider();
 				}
 				catch (CloudStorage2.CodecException ex)
 				{
@@ -433,7 +433,7 @@ namespace nsoftware.@async.CloudStorage
 			{
 				try
 				{
-					obj.SetSSLProvider((int) value);
+					obj.SetSslProvider((int) value);
 				}
 				catch (CloudStorage2.CodecException ex)
 				{
@@ -453,7 +453,7 @@ namespace nsoftware.@async.CloudStorage
 			{
 				try
 				{
-					CloudStorage2.Certificate2 value = obj.GetSSLServerCert();
+					CloudStorage2.Certificate2 value = obj.GetCertificateOverride();
 					// The value reflects only the last connection that was established, and it is
 					// null when obj has none.
 					return value == null ? null : new Certificate(value);

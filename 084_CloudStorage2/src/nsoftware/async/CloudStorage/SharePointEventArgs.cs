@@ -1,6 +1,5 @@
 using nsoftware.async.CloudStorage;
 using System;
-using nsoftware.async.CloudStorage.CloudStorageInternal;
 
 namespace nsoftware.async.CloudStorage {
   public class SharePointDocumentLibraryListEventArgs : EventArgs {

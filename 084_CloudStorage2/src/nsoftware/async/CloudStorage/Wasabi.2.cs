@@ -412,7 +412,7 @@ namespace nsoftware.@async.CloudStorage {
     public Certificate SSLAcceptServerCert {
       get {
         try {
-          QCHTTP.Certificate2 val = obj.Gz();
+          QCHTTP.Certificate2 val = obj.GetLocalCertificate();
           // Null maps to null, so an unset certificate is never presented as an empty Certificate
           // object.
           return val != null ? new Certificate(val) : null;
@@ -424,7 +424,7 @@ namespace nsoftware.@async.CloudStorage {
       set {
         try {
           // Passing null removes any certificate previously set to be accepted.
-          obj.fZ((value != null) ? value.Unwrap() : null);
+          obj.SetLocalCertificate((value != null) ? value.Unwrap() : null);
         }
         catch(QCHTTP.CodecException ex) {
           throw new CloudStorageException(ex, "Wasabi");
@@ -450,7 +450,7 @@ namespace nsoftware.@async.CloudStorage {
     public Certificate SSLCert {
       get {
         try {
-          QCHTTP.Certificate2 val = obj.iG();
+          QCHTTP.Certificate2 val = obj.GetSigningCertificate();
           return val != null ? new Certificate(val) : null;
         }
         catch(QCHTTP.CodecException ex) {
@@ -460,7 +460,7 @@ namespace nsoftware.@async.CloudStorage {
       set {
         try {
           // Null clears the client certificate.
-          obj.tf((value != null) ? value.Unwrap() : null);
+          obj.SetSigningCertificate((value != null) ? value.Unwrap() : null);
         }
         catch(QCHTTP.CodecException ex) {
           throw new CloudStorageException(ex, "Wasabi");
@@ -485,7 +485,7 @@ namespace nsoftware.@async.CloudStorage {
         try {
           // The provider is stored as an int and cast back without a range check. An integer with
           // no matching WasabiSSLProviders member is returned as an unnamed enum value.
-          return (WasabiSSLProviders)(obj.ii());
+          return (WasabiSSLProviders)(obj.GetSslProvider());
         }
         catch(QCHTTP.CodecException ex) {
           throw new CloudStorageException(ex, "Wasabi");
@@ -494,7 +494,7 @@ namespace nsoftware.@async.CloudStorage {
       set {
         try {
           // The cast lets any int reach the setter. Validation, if any, happens inside obj.
-          obj.tE((int)value);
+          obj.SetSslProvider((int)value);
         }
         catch(QCHTTP.CodecException ex) {
           throw new CloudStorageException(ex, "Wasabi");
@@ -512,7 +512,7 @@ namespace nsoftware.@async.CloudStorage {
     public Certificate SSLServerCert {
       get {
         try {
-          QCHTTP.Certificate2 val = obj.iV();
+          QCHTTP.Certificate2 val = obj.GetCertificateOverride();
           return val != null ? new Certificate(val) : null;
         }
         catch(QCHTTP.CodecException ex) {
@@ -706,7 +706,7 @@ namespace nsoftware.@async.CloudStorage {
       CancellationTokenRegistration cancellationTokenRegistration =
         cancellationToken.Register(() => { obj.ol(); });
       try {
-        await obj.Uz(objectName, uploadId);
+        await obj.J(objectName, uploadId);
       }
       catch(QCHTTP.CodecException ex) {
         // Only CodecException is converted into CloudStorageException, tagged with "Wasabi". Any
@@ -733,7 +733,7 @@ namespace nsoftware.@async.CloudStorage {
       CancellationTokenRegistration cancellationTokenRegistration =
         cancellationToken.Register(() => { obj.ol(); });
       try {
-        await obj.UJ(name, value);
+        await obj.a(name, value);
       }
       catch(QCHTTP.CodecException ex) {
         throw new CloudStorageException(ex, "Wasabi");
@@ -754,7 +754,7 @@ namespace nsoftware.@async.CloudStorage {
       CancellationTokenRegistration cancellationTokenRegistration =
         cancellationToken.Register(() => { obj.ol(); });
       try {
-        await obj.UK(name, value);
+        await obj.M(name, value);
       }
       catch(QCHTTP.CodecException ex) {
         throw new CloudStorageException(ex, "Wasabi");
@@ -777,7 +777,7 @@ namespace nsoftware.@async.CloudStorage {
       CancellationTokenRegistration cancellationTokenRegistration =
         cancellationToken.Register(() => { obj.ol(); });
       try {
-        await obj.UA(objectName);
+        await obj.oU(objectName);
       }
       catch(QCHTTP.CodecException ex) {
         throw new CloudStorageException(ex, "Wasabi");
@@ -800,7 +800,7 @@ namespace nsoftware.@async.CloudStorage {
       try {
         // The result of the awaited call is returned as is. Only a CodecException is turned into
         // an error, so a false result is a normal outcome, not a failure.
-        return await obj.UB();
+        return await obj.nO();
       }
       catch(QCHTTP.CodecException ex) {
         throw new CloudStorageException(ex, "Wasabi");
@@ -818,7 +818,7 @@ namespace nsoftware.@async.CloudStorage {
       CancellationTokenRegistration cancellationTokenRegistration =
         cancellationToken.Register(() => { obj.ol(); });
       try {
-        return await obj.UC();
+        return await obj.nG();
       }
       catch(QCHTTP.CodecException ex) {
         throw new CloudStorageException(ex, "Wasabi");
@@ -837,7 +837,7 @@ namespace nsoftware.@async.CloudStorage {
       CancellationTokenRegistration cancellationTokenRegistration =
         cancellationToken.Register(() => { obj.ol(); });
       try {
-        await obj.UD(objectName, uploadId);
+        await obj.l(objectName, uploadId);
       }
       catch(QCHTTP.CodecException ex) {
         throw new CloudStorageException(ex, "Wasabi");
@@ -856,7 +856,7 @@ namespace nsoftware.@async.CloudStorage {
       CancellationTokenRegistration cancellationTokenRegistration =
         cancellationToken.Register(() => { obj.ol(); });
       try {
-        await obj.UE(composedObjectName);
+        await obj.oc(composedObjectName);
       }
       catch(QCHTTP.CodecException ex) {
         throw new CloudStorageException(ex, "Wasabi");
@@ -881,7 +881,7 @@ namespace nsoftware.@async.CloudStorage {
       try {
         // The same entry point both sets and queries settings. The returned string is whatever
         // obj.UF produces for the given configuration string.
-        return await obj.UF(configurationString);
+        return await obj.k(configurationString);
       }
       catch(QCHTTP.CodecException ex) {
         throw new CloudStorageException(ex, "Wasabi");
@@ -904,7 +904,7 @@ namespace nsoftware.@async.CloudStorage {
       CancellationTokenRegistration cancellationTokenRegistration =
         cancellationToken.Register(() => { obj.ol(); });
       try {
-        await obj.UG(srcObjectName, destBucket, destObjectName);
+        await obj.S(srcObjectName, destBucket, destObjectName);
       }
       catch(QCHTTP.CodecException ex) {
         throw new CloudStorageException(ex, "Wasabi");
@@ -931,7 +931,7 @@ namespace nsoftware.@async.CloudStorage {
       CancellationTokenRegistration cancellationTokenRegistration =
         cancellationToken.Register(() => { obj.ol(); });
       try {
-        await obj.UH(srcObjectName, destBucket, destObjectName, destPartNumber, destUploadId);
+        await obj.D(srcObjectName, destBucket, destObjectName, destPartNumber, destUploadId);
       }
       catch(QCHTTP.CodecException ex) {
         throw new CloudStorageException(ex, "Wasabi");
@@ -952,7 +952,7 @@ namespace nsoftware.@async.CloudStorage {
       CancellationTokenRegistration cancellationTokenRegistration =
         cancellationToken.Register(() => { obj.ol(); });
       try {
-        await obj.UI();
+        await obj.nL();
       }
       catch(QCHTTP.CodecException ex) {
         throw new CloudStorageException(ex, "Wasabi");
@@ -977,7 +977,7 @@ namespace nsoftware.@async.CloudStorage {
       try {
         // This calls UJ with one argument, while AddMetadata calls UJ with two. These are separate
         // overloads, and the argument count selects which one runs.
-        await obj.UJ(objectName);
+        await obj.oG(objectName);
       }
       catch(QCHTTP.CodecException ex) {
         throw new CloudStorageException(ex, "Wasabi");
@@ -1000,7 +1000,7 @@ namespace nsoftware.@async.CloudStorage {
       try {
         // UK is called with no arguments here, while AddQueryParam calls UK with two. Keep the
         // argument lists intact when editing, or the wrong operation runs.
-        await obj.UK();
+        await obj.nR();
       }
       catch(QCHTTP.CodecException ex) {
         throw new CloudStorageException(ex, "Wasabi");
@@ -1023,7 +1023,7 @@ namespace nsoftware.@async.CloudStorage {
       CancellationTokenRegistration cancellationTokenRegistration =
         cancellationToken.Register(() => { obj.ol(); });
       try {
-        await obj.UL(objectName);
+        await obj.ol(objectName);
       }
       catch(QCHTTP.CodecException ex) {
         throw new CloudStorageException(ex, "Wasabi");
@@ -1041,7 +1041,7 @@ namespace nsoftware.@async.CloudStorage {
       CancellationTokenRegistration cancellationTokenRegistration =
         cancellationToken.Register(() => { obj.ol(); });
       try {
-        await obj.UM();
+        await obj.nE();
       }
       catch(QCHTTP.CodecException ex) {
         throw new CloudStorageException(ex, "Wasabi");
@@ -1064,7 +1064,7 @@ namespace nsoftware.@async.CloudStorage {
       try {
         // This is awaited like any request, so the registration and the exception wrapping apply
         // here as well.
-        await obj.UN();
+        await obj.Y();
       }
       catch(QCHTTP.CodecException ex) {
         throw new CloudStorageException(ex, "Wasabi");

@@ -56,9 +56,7 @@ namespace nsoftware.async.CloudStorage{
 				// The token is handed over only after the guard is held, so a second caller of the
 				// same method cannot replace it mid-call.
 				obj.e(cancellationToken);
-				// This passes the same pair of strings that the caller's intent needs.
-				// GetCompliance reaches the same member with "object-lock" and an empty value.
-				await obj.M("versioning", "Enabled");
+				await obj.nw();
 			}
 			catch (CodecException ex){
 				// This runs before the wrap, so any exception it raises escapes in place of the
@@ -104,7 +102,7 @@ namespace nsoftware.async.CloudStorage{
 				obj.e(cancellationToken);
 				// Awaiting the call inside the try lets the finally keep the guard held until the
 				// result is produced.
-				return await obj.GetBucketLocation();
+				return await obj.nZ();
 			}
 			catch (CodecException ex){
 				CheckCancelException(ex);
@@ -133,10 +131,6 @@ namespace nsoftware.async.CloudStorage{
 			return GetCompliance(objectName, CancellationToken.None);
 		}
 
-		/// <summary>
-		/// This calls the same member as EnableVersioning, with "object-lock" and an empty string
-		/// in place of the versioning pair.
-		/// </summary>
 		public async Task GetCompliance(string objectName, CancellationToken cancellationToken) {
 			RTKCheck();
 			try {
@@ -145,8 +139,7 @@ namespace nsoftware.async.CloudStorage{
 				}
 
 				obj.e(cancellationToken);
-				// The second argument is an empty string, not null.
-				await obj.M("object-lock", "");
+				await obj.GetComplianceSettings(objectName);
 			}
 			catch (CodecException ex){
 				CheckCancelException(ex);
@@ -184,7 +177,7 @@ namespace nsoftware.async.CloudStorage{
 				obj.e(cancellationToken);
 				// The link string comes back only after the guard is released in the finally
 				// block.
-				return await obj.L(objectName, expires);
+				return await obj.Q(objectName, expires);
 			}
 			catch (CodecException ex){
 				CheckCancelException(ex);
@@ -226,7 +219,7 @@ namespace nsoftware.async.CloudStorage{
 				obj.e(cancellationToken);
 				// The call is awaited while the guard is held, so a second GetObject on this
 				// instance waits for the whole transfer.
-				await obj.r(objectName);
+				await obj.oS(objectName);
 			}
 			catch (CodecException ex) {
 				CheckCancelException(ex);
@@ -261,7 +254,7 @@ namespace nsoftware.async.CloudStorage{
 			try {
 				if (!disposed) await GetObjectInfoGuard.WaitAsync(cancellationToken);
 				obj.e(cancellationToken);
-				await obj.v(objectName);
+				await obj.oX(objectName);
 			}
 			catch (CodecException ex) {
 				CheckCancelException(ex);
@@ -296,7 +289,7 @@ namespace nsoftware.async.CloudStorage{
 				obj.e(cancellationToken);
 				// The token set just before this belongs to the Interrupt call itself, not to the
 				// operation being interrupted.
-				await obj.kA();
+				await obj.px();
 			}
 			catch (CodecException ex) {
 				CheckCancelException(ex);
@@ -330,7 +323,7 @@ namespace nsoftware.async.CloudStorage{
 			try {
 				if (!disposed) await ListBucketsGuard.WaitAsync(cancellationToken);
 				obj.e(cancellationToken);
-				await obj.N();
+				await obj.yA();
 			}
 			catch (CodecException ex) {
 				CheckCancelException(ex);
@@ -363,7 +356,7 @@ namespace nsoftware.async.CloudStorage{
 			try {
 				if (!disposed) await ListMultipartUploadsGuard.WaitAsync(cancellationToken);
 				obj.e(cancellationToken);
-				await obj.O();
+				await obj.yn();
 			}
 			catch (CodecException ex) {
 				CheckCancelException(ex);
@@ -396,7 +389,7 @@ namespace nsoftware.async.CloudStorage{
 			try {
 				if (!disposed) await ListObjectsGuard.WaitAsync(cancellationToken);
 				obj.e(cancellationToken);
-				await obj.P();
+				await obj.yy();
 			}
 			catch (CodecException ex) {
 				CheckCancelException(ex);
@@ -427,7 +420,7 @@ namespace nsoftware.async.CloudStorage{
 			try {
 				if (!disposed) await ListPartsGuard.WaitAsync(cancellationToken);
 				obj.e(cancellationToken);
-				await obj.J(objectName, uploadId);
+				await obj.f(objectName, uploadId);
 			}
 			catch (CodecException ex) {
 				CheckCancelException(ex);
@@ -459,7 +452,7 @@ namespace nsoftware.async.CloudStorage{
 			try {
 				if (!disposed) await ListVersionsGuard.WaitAsync(cancellationToken);
 				obj.e(cancellationToken);
-				await obj.Q();
+				await obj.yd();
 			}
 			catch (CodecException ex) {
 				CheckCancelException(ex);
@@ -491,7 +484,7 @@ namespace nsoftware.async.CloudStorage{
 			try {
 				if (!disposed) await RenameBucketGuard.WaitAsync(cancellationToken);
 				obj.e(cancellationToken);
-				await obj.ds(bucketName, newName);
+				await obj.RenameBucket(bucketName, newName);
 			}
 			catch (CodecException ex) {
 				CheckCancelException(ex);
@@ -527,7 +520,7 @@ namespace nsoftware.async.CloudStorage{
 			try {
 				if (!disposed) await RenameFolderGuard.WaitAsync(cancellationToken);
 				obj.e(cancellationToken);
-				await obj.du(folderName, newName);
+				await obj.RenameFolder(folderName, newName);
 			}
 			catch (CodecException ex) {
 				CheckCancelException(ex);
@@ -560,7 +553,7 @@ namespace nsoftware.async.CloudStorage{
 			try {
 				if (!disposed) await RenameObjectGuard.WaitAsync(cancellationToken);
 				obj.e(cancellationToken);
-				await obj.dt(objectName, newName);
+				await obj.RenameObject(objectName, newName);
 			}
 			catch (CodecException ex) {
 				CheckCancelException(ex);
@@ -593,7 +586,7 @@ namespace nsoftware.async.CloudStorage{
 			try {
 				if (!disposed) await ResetGuard.WaitAsync(cancellationToken);
 				obj.e(cancellationToken);
-				await obj.dv();
+				await obj.pj();
 			}
 			catch (CodecException ex) {
 				CheckCancelException(ex);
@@ -625,7 +618,7 @@ namespace nsoftware.async.CloudStorage{
 			try {
 				if (!disposed) await ResetHeadersGuard.WaitAsync(cancellationToken);
 				obj.e(cancellationToken);
-				await obj.dw();
+				await obj.xT();
 			}
 			catch (CodecException ex) {
 				CheckCancelException(ex);
@@ -657,7 +650,7 @@ namespace nsoftware.async.CloudStorage{
 			try {
 				if (!disposed) await SendCustomRequestGuard.WaitAsync(cancellationToken);
 				obj.e(cancellationToken);
-				await obj.dx(httpMethod, objectName, requestBody);
+				await obj.K(httpMethod, objectName, requestBody);
 			}
 			catch (CodecException ex) {
 				CheckCancelException(ex);
@@ -691,7 +684,7 @@ namespace nsoftware.async.CloudStorage{
 			try {
 				if (!disposed) await SetDownloadStreamGuard.WaitAsync(cancellationToken);
 				obj.e(cancellationToken);
-				await obj.dy(downloadStream);
+				await obj.gJ((CloudStorage2.ContentStream)downloadStream);
 			}
 			catch (CodecException ex) {
 				CheckCancelException(ex);
@@ -724,7 +717,7 @@ namespace nsoftware.async.CloudStorage{
 			try {
 				if (!disposed) await SetUploadStreamGuard.WaitAsync(cancellationToken);
 				obj.e(cancellationToken);
-				await obj.dz(uploadStream);
+				await obj.gl((CloudStorage2.ContentStream)uploadStream);
 			}
 			catch (CodecException ex) {
 				CheckCancelException(ex);
@@ -761,7 +754,7 @@ namespace nsoftware.async.CloudStorage{
 			try {
 				if (!disposed) await StartMultipartUploadGuard.WaitAsync(cancellationToken);
 				obj.e(cancellationToken);
-				return await obj.R(objectName);
+				return await obj.oA(objectName);
 			}
 			catch (CodecException ex) {
 				CheckCancelException(ex);
@@ -794,7 +787,7 @@ namespace nsoftware.async.CloudStorage{
 			try {
 				if (!disposed) await UpdateBucketACLGuard.WaitAsync(cancellationToken);
 				obj.e(cancellationToken);
-				await obj.U();
+				await obj.yH();
 			}
 			catch (CodecException ex) {
 				CheckCancelException(ex);
@@ -860,7 +853,7 @@ namespace nsoftware.async.CloudStorage{
 			try {
 				if (!disposed) await UpdateObjectACLGuard.WaitAsync(cancellationToken);
 				obj.e(cancellationToken);
-				await obj.X(objectName);
+				await obj.oH(objectName);
 			}
 			catch (CodecException ex) {
 				CheckCancelException(ex);
@@ -895,7 +888,7 @@ namespace nsoftware.async.CloudStorage{
 			try {
 				if (!disposed) await UploadPartGuard.WaitAsync(cancellationToken);
 				obj.e(cancellationToken);
-				await obj.Y(objectName, partNumber, uploadId);
+				await obj.D(objectName, partNumber, uploadId);
 			}
 			catch (CodecException ex) {
 				CheckCancelException(ex);

@@ -26,7 +26,7 @@ namespace nsoftware.async.CloudStorage {
         // The token is set on the shared obj inside the try, so the finally always clears it, even
         // when the call fails.
         obj.CancellationToken = cancellationToken;
-        await obj.DeleteObject(objectName);
+        await obj.ol(objectName);
       } catch (CodecException ex) {
         // This runs before the wrap, so it sees the original CodecException, not the
         // CloudStorageException built below.
@@ -57,7 +57,7 @@ namespace nsoftware.async.CloudStorage {
       if (!disposed) await DisableVersioningGuard.WaitAsync(cancellationToken);
       try {
         obj.CancellationToken = cancellationToken;
-        await obj.DisableVersioning();
+        await obj.nE();
       } catch (CodecException ex) {
         CheckCancelException(ex);
         throw new CloudStorageException(ex, "Wasabi");
@@ -80,7 +80,7 @@ namespace nsoftware.async.CloudStorage {
       if (!disposed) await DoEventsGuard.WaitAsync(cancellationToken);
       try {
         obj.CancellationToken = cancellationToken;
-        await obj.DoEvents();
+        await obj.Y();
       } catch (CodecException ex) {
         CheckCancelException(ex);
         throw new CloudStorageException(ex, "Wasabi");
@@ -104,7 +104,7 @@ namespace nsoftware.async.CloudStorage {
       if (!disposed) await EnableVersioningGuard.WaitAsync(cancellationToken);
       try {
         obj.CancellationToken = cancellationToken;
-        await obj.EnableVersioning();
+        await obj.nw();
       } catch (CodecException ex) {
         CheckCancelException(ex);
         throw new CloudStorageException(ex, "Wasabi");
@@ -125,7 +125,7 @@ namespace nsoftware.async.CloudStorage {
       if (!disposed) await GetBucketLocationGuard.WaitAsync(cancellationToken);
       try {
         obj.CancellationToken = cancellationToken;
-        string location = await obj.GetBucketLocation();
+        string location = await obj.nZ();
         // The location string from obj is returned unchanged.
         result = location;
         return result;
@@ -168,7 +168,7 @@ namespace nsoftware.async.CloudStorage {
     public System.Threading.Tasks.Task GetComplianceSettingsAsync(string objectName) => GetComplianceSettingsAsync(objectName, System.Threading.CancellationToken.None);
 
     /// <summary>
-    /// The expires value is passed to obj.GetLink without a range check, so zero or negative values
+    /// The expires value is passed to obj.Q without a range check, so zero or negative values
     /// reach it as given.
     /// </summary>
     private async System.Threading.Tasks.Task<string> GetLinkAsync(string objectName, int expires, System.Threading.CancellationToken cancellationToken) {
@@ -178,7 +178,7 @@ namespace nsoftware.async.CloudStorage {
       try {
         obj.CancellationToken = cancellationToken;
         // The link string from obj is returned unchanged.
-        string retVal = await obj.GetLink(objectName, expires);
+        string retVal = await obj.Q(objectName, expires);
         result = retVal;
         return result;
       } catch (CodecException ex) {
@@ -196,7 +196,7 @@ namespace nsoftware.async.CloudStorage {
     public System.Threading.Tasks.Task<string> GetLinkAsync(string objectName, int expires) => GetLinkAsync(objectName, expires, System.Threading.CancellationToken.None);
 
     /// <summary>
-    /// Returns no value. The object data fetched by obj.GetObject is not returned through this
+    /// Returns no value. The object data fetched by obj.oS is not returned through this
     /// Task.
     /// </summary>
     private async System.Threading.Tasks.Task GetObjectAsync(string objectName, System.Threading.CancellationToken cancellationToken) {
@@ -204,7 +204,7 @@ namespace nsoftware.async.CloudStorage {
       if (!disposed) await GetObjectGuard.WaitAsync(cancellationToken);
       try {
         obj.CancellationToken = cancellationToken;
-        await obj.GetObject(objectName);
+        await obj.oS(objectName);
       } catch (CodecException ex) {
         CheckCancelException(ex);
         throw new CloudStorageException(ex, "Wasabi");
@@ -220,7 +220,7 @@ namespace nsoftware.async.CloudStorage {
     public System.Threading.Tasks.Task GetObjectAsync(string objectName) => GetObjectAsync(objectName, System.Threading.CancellationToken.None);
 
     /// <summary>
-    /// Returns no value. The metadata fetched by obj.GetObjectInfo is not returned through this
+    /// Returns no value. The metadata fetched by obj.oX is not returned through this
     /// Task.
     /// </summary>
     private async System.Threading.Tasks.Task GetObjectInfoAsync(string objectName, System.Threading.CancellationToken cancellationToken) {
@@ -228,7 +228,7 @@ namespace nsoftware.async.CloudStorage {
       if (!disposed) await GetObjectInfoGuard.WaitAsync(cancellationToken);
       try {
         obj.CancellationToken = cancellationToken;
-        await obj.GetObjectInfo(objectName);
+        await obj.oX(objectName);
       } catch (CodecException ex) {
         CheckCancelException(ex);
         throw new CloudStorageException(ex, "Wasabi");
@@ -254,7 +254,7 @@ namespace nsoftware.async.CloudStorage {
         obj.CancellationToken = cancellationToken;
         // Runs with this call's token on obj, which replaces any token another operation placed on
         // the same obj.
-        await obj.Interrupt();
+        await obj.px();
       } catch (CodecException ex) {
         CheckCancelException(ex);
         throw new CloudStorageException(ex, "Wasabi");
@@ -270,14 +270,14 @@ namespace nsoftware.async.CloudStorage {
     public System.Threading.Tasks.Task InterruptAsync() => InterruptAsync(System.Threading.CancellationToken.None);
 
     /// <summary>
-    /// Returns no value. The bucket list from obj.ListBuckets is not returned through this Task.
+    /// Returns no value. The bucket list from obj.yA is not returned through this Task.
     /// </summary>
     private async System.Threading.Tasks.Task ListBucketsAsync(System.Threading.CancellationToken cancellationToken) {
       RTKCheck();
       if (!disposed) await ListBucketsGuard.WaitAsync(cancellationToken);
       try {
         obj.CancellationToken = cancellationToken;
-        await obj.ListBuckets();
+        await obj.yA();
       } catch (CodecException ex) {
         CheckCancelException(ex);
         throw new CloudStorageException(ex, "Wasabi");

@@ -43,7 +43,7 @@ namespace nsoftware.@async.CloudStorage
                     // ConfigureAwait(false) means the rest of the method does not come back to the
                     // caller's synchronization context. The finally block may run on a thread-pool
                     // thread.
-                    await obj.ListMultipartUploads().ConfigureAwait(false);
+                    await obj.yn().ConfigureAwait(false);
                 }
                 catch (CodecException ex)
                 {
@@ -88,7 +88,7 @@ namespace nsoftware.@async.CloudStorage
 
                 try
                 {
-                    await obj.ListObjects().ConfigureAwait(false);
+                    await obj.yy().ConfigureAwait(false);
                 }
                 catch (CodecException ex)
                 {
@@ -127,8 +127,8 @@ namespace nsoftware.@async.CloudStorage
                 try
                 {
                     // objectName and uploadId are passed on unchecked. Null or empty values are
-                    // handled, or rejected, inside obj.ListParts.
-                    await obj.ListParts(objectName, uploadId).ConfigureAwait(false);
+                    // handled, or rejected, inside obj.f.
+                    await obj.f(objectName, uploadId).ConfigureAwait(false);
                 }
                 catch (CodecException ex)
                 {
@@ -164,7 +164,7 @@ namespace nsoftware.@async.CloudStorage
 
                 try
                 {
-                    await obj.ListVersions().ConfigureAwait(false);
+                    await obj.yd().ConfigureAwait(false);
                 }
                 catch (CodecException ex)
                 {
@@ -320,7 +320,7 @@ namespace nsoftware.@async.CloudStorage
                 {
                     // Reset runs under its own guard. It can overlap with a request running under
                     // another guard on the same obj.
-                    await obj.Reset().ConfigureAwait(false);
+                    await obj.pj().ConfigureAwait(false);
                 }
                 catch (CodecException ex)
                 {
@@ -358,7 +358,7 @@ namespace nsoftware.@async.CloudStorage
                 {
                     // Only the custom headers are cleared here. The rest of obj's state is not
                     // reset by this call.
-                    await obj.ResetHeaders().ConfigureAwait(false);
+                    await obj.xT().ConfigureAwait(false);
                 }
                 catch (CodecException ex)
                 {
@@ -399,7 +399,7 @@ namespace nsoftware.@async.CloudStorage
                 {
                     // httpMethod, objectName and requestBody are passed to obj exactly as given.
                     // No validation or encoding happens in this method.
-                    await obj.SendCustomRequest(httpMethod, objectName, requestBody).ConfigureAwait(false);
+                    await obj.K(httpMethod, objectName, requestBody).ConfigureAwait(false);
                 }
                 catch (CodecException ex)
                 {
@@ -440,7 +440,7 @@ namespace nsoftware.@async.CloudStorage
                     // Stream, such as a FileStream, throws InvalidCastException at this cast. That
                     // exception is not a CodecException, so it is not wrapped. A null argument
                     // passes the cast as null.
-                    await obj.SetDownloadStream((CloudStorage2.ContentStream)downloadStream).ConfigureAwait(false);
+                    await obj.gJ((CloudStorage2.ContentStream)downloadStream).ConfigureAwait(false);
                 }
                 catch (CodecException ex)
                 {
@@ -479,7 +479,7 @@ namespace nsoftware.@async.CloudStorage
                 {
                     // The same cast rule applies to the upload stream. Only a
                     // CloudStorage2.ContentStream or null gets past this line.
-                    await obj.SetUploadStream((CloudStorage2.ContentStream)uploadStream).ConfigureAwait(false);
+                    await obj.gl((CloudStorage2.ContentStream)uploadStream).ConfigureAwait(false);
                 }
                 catch (CodecException ex)
                 {

@@ -549,7 +549,7 @@ namespace nsoftware.@async.CloudStorage {
       get {
         try {
           // The enum is read back from an integer, as with AccessPolicy.
-          return (WasabiEncryptionAlgorithms) obj.Q();
+          return (WasabiEncryptionAlgorithms) obj.GetEncryptionAlgorithm();
         }
         catch (CodecException e) {
           throw new CloudStorageException(e, "Wasabi");
@@ -597,7 +597,7 @@ namespace nsoftware.@async.CloudStorage {
       get {
         try {
           // A null FirewallSettings gives a null Firewall. Setting null passes null down.
-          FirewallSettings retval = obj.ir();
+          FirewallSettings retval = obj.GetFirewall();
           return (retval == null) ? null : new Firewall(retval);
         }
         catch (CodecException e) {
@@ -606,7 +606,7 @@ namespace nsoftware.@async.CloudStorage {
       }
       set {
         try {
-          obj.tq((value != null) ? value.Unwrap() : null);
+          obj.SetFirewall((value != null) ? value.Unwrap() : null);
         }
         catch (CodecException e) {
           throw new CloudStorageException(e, "Wasabi");
@@ -701,7 +701,7 @@ namespace nsoftware.@async.CloudStorage {
     public string LocalHost {
       get {
         try {
-          return obj.ph();
+          return obj.GetLocalHost();
         }
         catch (CodecException e) {
           throw new CloudStorageException(e, "Wasabi");
@@ -709,7 +709,7 @@ namespace nsoftware.@async.CloudStorage {
       }
       set {
         try {
-          obj.LA(value);
+          obj.SetLocalHost(value);
         }
         catch (CodecException e) {
           throw new CloudStorageException(e, "Wasabi");

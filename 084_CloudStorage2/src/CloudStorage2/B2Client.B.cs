@@ -1,0 +1,330 @@
+using System.Threading.Tasks;
+
+namespace CloudStorage2 {
+	internal partial class B2Client {
+		protected internal override Task HandleError(TextBuilder3 body)
+		{
+			return ThrowErrorResponseAsync(body);
+		}
+
+		private TextBuilder3 authorizationUrl = new TextBuilder3();
+
+		/// <summary>
+		/// URL: the authorization endpoint; DownloadURL and DownloadAuthToken: the download
+		/// address and token to use instead of the authorized ones.
+		/// </summary>
+		protected internal override async Task<string> SendRequestAsync(ApiRequest request)
+		{
+			TextBuilder3 setting = null;
+			if (request.n("URL")) setting = authorizationUrl;
+			else if (request.n("DownloadURL")) setting = fileNameBuffer;
+			else if (request.n("DownloadAuthToken")) setting = sha1Buffer;
+			if (setting == null) return await base.SendRequestAsync(request);
+			if (request.t()) return setting.t();
+			setting.y(request.P());
+			return "";
+		}
+
+		/// <summary>
+		/// Authorizes the account with the application key id and key (Basic authorization); the
+		/// reply gives the API and download addresses and the token of the later requests.
+		/// </summary>
+		private async Task AbortUploadAsync()
+		{
+			if (authorizationUrl.W() == 0) throw new CodecException(604, "The URL config must be set to the authorization endpoint.");
+			TextBuilder3 request = new TextBuilder3();
+			request.y(authorizationUrl.t().TrimEnd('/'));
+			request.W("/b2api/v2/b2_authorize_account");
+			int savedState = authorizationState;
+			authorizationState = 1;
+			try {
+				SetAuthorizationHeader("Basic " + System.Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes(contentTypeBuffer.t() + ":" + checksumBuffer.t())));
+				await SendFileAsync(request.t(), 1, "");
+			} finally {
+				authorizationState = savedState;
+			}
+			await ParseAuthorizationAsync();
+		}
+
+		public Task AuthorizeAsync()
+		{
+			return AbortUploadAsync();
+		}
+
+		/// <summary>
+		/// Reads the files of a listing reply.
+		/// </summary>
+		private Task CloseStreamAsync()
+		{
+			return ParseFileListAsync();
+		}
+
+		/// <summary>
+		/// Downloads the address with the given token as its authorization.
+		/// </summary>
+		private async Task SendRequestAsync(string address, string token)
+		{
+			try {
+				await ReadFileAsync(address, token);
+			} finally {
+				authorizationState = 0;
+			}
+		}
+
+		public async Task ListBucketsAsync()
+		{
+			await CleanupAsync();
+			TextBuilder3 request = new TextBuilder3();
+			BuildRequestPath("b2_list_buckets", request);
+			AddCustomHeader("accountId", options.b());
+			await SendFileAsync(request.t(), 1, "");
+			tagList.Clear();
+			await ParseBucketListAsync(true, false);
+		}
+
+		public async Task ListAppKeysAsync()
+		{
+			await CleanupAsync();
+			TextBuilder3 request = new TextBuilder3();
+			BuildRequestPath("b2_list_keys", request);
+			AddCustomHeader("accountId", options.b());
+			AddIntHeaderIf(maxAppKeyResults > 0, "maxKeyCount", maxAppKeyResults);
+			await SendFileAsync(request.t(), 1, "");
+			partList.Clear();
+			await ParseKeysAsync();
+		}
+
+		/// <summary>
+		/// The request address: the path, then the query parameters of this request.
+		/// </summary>
+		private void AppendQueryParameters(string path, TextBuilder3 address)
+		{
+			address.y(path);
+			for (int i = 0; i < CustomHeaders.Count; i++) {
+				StringPair2 pair = (StringPair2)CustomHeaders[i];
+				address.o(i == 0 && path.IndexOf('?') < 0 ? '?' : '&');
+				address.Vc(pair.GetFirst());
+				address.o('=');
+				address.Vc(pair.GetSecond());
+			}
+			for (int i = 0; i < queryParams.Count; i++) {
+				StringPair2 pair = (StringPair2)queryParams[i];
+				address.o(CustomHeaders.Count == 0 && i == 0 && path.IndexOf('?') < 0 ? '?' : '&');
+				address.Vc(pair.GetFirst());
+				address.o('=');
+				address.Vc(pair.GetSecond());
+			}
+		}
+
+		/// <summary>
+		/// Adds the headers set through the component to this request's headers.
+		/// </summary>
+		private void ParseResponseHeaders()
+		{
+			for (int i = 0; i < requestHeaders.Count; i++) RequestHeaders2.Add(requestHeaders[i]);
+		}
+
+		/// <summary>
+		/// Sends this request's headers as the other headers.
+		/// </summary>
+		private void SerializeHeaders()
+		{
+			TextBuilder3 headers = new TextBuilder3();
+			for (int i = 0; i < RequestHeaders2.Count; i++) {
+				StringPair2 header = (StringPair2)RequestHeaders2[i];
+				headers.W(header.GetFirst());
+				headers.W(": ");
+				headers.W(header.GetSecond());
+				headers.W("\r\n");
+			}
+			SetReferrer(headers.t());
+		}
+
+		private int CompareText(string first, string second)
+		{
+			return string.CompareOrdinal(first, second);
+		}
+
+		public void FireAppKeyList(string keyId, string keyName, string capabilities, string bucketId, string namePrefix, long expirationTimestamp)
+		{
+			if (listener != null) listener.FireAppKeyList(keyId, keyName, capabilities, bucketId, namePrefix, expirationTimestamp);
+		}
+
+		public void FireBucketList(string bucketId, string bucketName, string bucketType, long revision)
+		{
+			if (listener != null) listener.FireBucketList(bucketId, bucketName, bucketType, revision);
+		}
+
+		public void FireFileList(string fileId, string fileName, string bucketId, long size, string contentType, long uploadTimestamp, long uploadSequence, string action, string contentSha1)
+		{
+			if (listener != null) listener.FireFileList(fileId, fileName, bucketId, size, contentType, uploadTimestamp, uploadSequence, action, contentSha1);
+		}
+
+		public void FireFileList(string fileId, string fileName, string bucketId, string contentType, long size, string contentSha1, string contentMd5, long uploadTimestamp, string action)
+		{
+			FireFileList(fileId, fileName, bucketId, size, contentType, uploadTimestamp, 0L, action, contentSha1);
+		}
+
+		public void FireMetadataList(string fileId, string fileName, string name, string value)
+		{
+			if (listener != null) listener.FireMetadataList(fileId, fileName, name, value);
+		}
+
+		public void FirePartList(int partNumber, string fileId, long size, long uploadTimestamp, string contentSha1)
+		{
+			if (listener != null) listener.FirePartList(partNumber, fileId, size, uploadTimestamp, contentSha1);
+		}
+
+		public void FirePartList(string contentSha1, int partNumber, long size, string contentMd5, long uploadTimestamp)
+		{
+			FirePartList(partNumber, "", size, uploadTimestamp, contentSha1);
+		}
+	
+		private ObjectList2 queryParams = new ObjectList2();
+
+		/// <summary>
+		/// The version ids of the named file (all versions whose name starts with it are listed,
+		/// those of other names dropped).
+		/// </summary>
+		private Task ParseUploadResultAsync(string bucketId, string fileName, StringList fileIds)
+		{
+			return CollectFileIdsAsync(bucketId, fileName, fileIds);
+		}
+
+		public async Task AbortMultipartUploadAsync(string multipartFileId)
+		{
+			await CleanupAsync();
+			ValidateValue(multipartFileId, "MultipartFileId must be specified when calling this method.", true);
+			TextBuilder3 request = new TextBuilder3();
+			BuildRequestPath("b2_cancel_large_file", request);
+			AddCustomHeader("fileId", multipartFileId);
+			await SendFileAsync(request.t(), 1, "");
+		}
+
+		/// <summary>
+		/// Finishes a large file with the SHA-1 hashes of the parts the service lists for it.
+		/// </summary>
+		public async Task CompleteMultipartUploadAsync(string multipartFileId)
+		{
+			await CleanupAsync();
+			ValidateValue(multipartFileId, "MultipartFileId must be specified when calling this method.", true);
+			ObjectList2 parts = new ObjectList2();
+			TextBuilder3 cursor = new TextBuilder3();
+			do {
+				await ListPartsAsync(multipartFileId, -1, false, parts, cursor);
+			} while (cursor.W() > 0);
+			System.Text.StringBuilder body = new System.Text.StringBuilder("{\"fileId\":\"").Append(multipartFileId).Append("\",\"partSha1Array\":[");
+			for (int i = 0; i < parts.Count; i++) {
+				PartRecord part = (PartRecord)parts[i];
+				body.Append(i > 0 ? "," : "").Append('"').Append(part.GetContentSha1()).Append('"');
+			}
+			body.Append("]}");
+			TextBuilder3 request = new TextBuilder3();
+			BuildRequestPath("b2_finish_large_file", request);
+			await SendFileAsync(request.t(), 2, body.ToString());
+		}
+
+		public async Task AddMetadataAsync(string name, string value)
+		{
+			FileInfoEntry entry = new FileInfoEntry();
+			entry.H(name);
+			entry.Q(value);
+			fileFilterList.Add(entry);
+		}
+
+		public async Task AddQueryParamAsync(string name, string value)
+		{
+			queryParams.Add(new StringPair2(name, value));
+		}
+
+		public async Task<string> ConfigAsync(string configurationString)
+		{
+			return await SendRequestAsync(new ApiRequest(configurationString));
+		}
+
+		public Task<string> CreateAppKeyAsync(string keyName, string capabilities, string allowedBucketId, string allowedPrefix, long validityDuration) { return CreateKeyAsync(keyName, capabilities, allowedBucketId, allowedPrefix, validityDuration); }
+		public Task DeleteAppKeyAsync(string keyId) { return DeleteKeyAsync(keyId); }
+		public Task DeleteFileAsync(string bucketId, string fileName) { return DeleteFileVersionsAsync(bucketId, fileName); }
+		public Task DeleteFileVersionAsync(string fileId) { return DeleteFileAsync(fileId); }
+		public Task DownloadFileAsync(string bucketName, string fileName) { return DownloadFileByNameAsync(bucketName, fileName); }
+		public Task GetBucketInfoAsync(string bucketId) { return GetBucketAsync(bucketId); }
+		public Task<string> GetDownloadAuthTokenAsync(string bucketId, string namePrefix, int validityDuration) { return GetDownloadAuthorizationAsync(bucketId, namePrefix, validityDuration); }
+
+		public async Task ListFilesAsync(string bucketId)
+		{
+			await CleanupAsync();
+			await ListFilesAsync(0, bucketId);
+		}
+
+		// src_last_modified_millis of an upload (file info the copy REPLACE branch also counts).
+		private TextBuilder3 lastModifiedBuffer = new TextBuilder3();
+		private TextBuilder3 metadataBuffer { get { return lastModifiedBuffer; } }
+
+		/// <summary>
+		/// The authorization of the next request (an upload token); the name the upload paths
+		/// use for it.
+		/// </summary>
+		private void SetFileId(string authorization) { SetAuthorizationHeader(authorization); }
+
+		private void SetBucketId(string contentType) { AddHeader2("Content-Type", contentType); }
+
+		private Task VerifyPartAsync(string uploadUrl, string authorization, bool encrypt) { return UploadSimpleAsync(uploadUrl, authorization, encrypt); }
+
+		private Task J(ByteBuffer4 source, string sha1) { return SendPartAsync(source, sha1); }
+
+		public async Task vk(string bucketId) { await CleanupAsync(); await ListFilesAsync(2, bucketId); }
+		public async Task vl(string bucketId) { await CleanupAsync(); await ListFilesAsync(1, bucketId); }
+		public async Task vm(string multipartFileId)
+		{
+			await CleanupAsync();
+			ValidateValue(multipartFileId, "MultipartFileId must be specified when calling this method.", true);
+			await ListPartsAsync(multipartFileId, maxPartResults, true, labelList, targetPathBuffer);
+		}
+		public async Task vn() { await StartAsync(); }
+
+		/// <summary>
+		/// Sends the named operation with the method and body; the reply goes to the file data.
+		/// </summary>
+		public async Task em(string httpMethod, string operation, string requestBody)
+		{
+			await CleanupAsync();
+			TextBuilder3 request = new TextBuilder3();
+			BuildRequestPath(operation, request);
+			await SendDataAsync(request.t(), ParseHttpAction(httpMethod, 2), requestBody ?? "", true);
+			payloadBuffer.E();
+			payloadBuffer.W(GetOutputBytes() ?? new byte[0]);
+		}
+
+		public async Task eu(ContentStream stream) { await SetInputStreamAsync(stream); }
+		public async Task ev(ContentStream stream) { await SetOutputStreamAsync(stream); }
+		public Task eu(System.IO.Stream stream) { return eu((ContentStream)stream); }
+		public Task ev(System.IO.Stream stream) { return ev((ContentStream)stream); }
+		public Task<string> ew(string bucketId, string fileName) { return StartLargeFileAsync(bucketId, fileName); }
+
+		/// <summary>
+		/// Starts a large file and returns its id (the id its parts are uploaded to).
+		/// </summary>
+		private async Task<string> StartLargeFileAsync(string bucketId, string fileName)
+		{
+			await CleanupAsync();
+			ValidateValue(bucketId, "BucketId must be specified when calling this method.", true);
+			ValidateValue(fileName, "FileName must be specified when calling this method.", true);
+			TextBuilder3 request = new TextBuilder3();
+			BuildRequestPath("b2_start_large_file", request);
+			GetStartByte();
+			await Staging.BeginObjectAsync();
+			await WriteValueAsync("bucketId", bucketId);
+			await WriteValueAsync("fileName", fileName);
+			await WriteValueAsync("contentType", ownerBuffer.GetLength() > 0 ? ownerBuffer.GetText() : "b2/x-auto");
+			await ValidateFileAsync("fileInfo", false);
+			await Staging.EndObjectAsync();
+			await SendFileAsync(request.t(), 2, Staging.GetText());
+			ReadTextAsync("/json/fileId");
+			return GetEncryptionKey();
+		}
+		public Task ex(string bucketId, string newKind, bool newMetadata) { return SetFileFlagAsync(bucketId, newKind, newMetadata); }
+		public Task<string> ey(string bucketId, string fileName) { return CreateFileAsync(bucketId, fileName); }
+		public Task ez(string multipartFileId, int partNumber) { return WriteFileAsync(multipartFileId, partNumber); }
+		public Task<string> k(string configurationString) { return ConfigAsync(configurationString); }
+}
+}

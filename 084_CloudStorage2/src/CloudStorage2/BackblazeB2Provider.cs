@@ -1,0 +1,201 @@
+using System;
+using System.Globalization;
+
+namespace CloudStorage2 {
+	/// <summary>
+	/// The B2 engine of CloudTransferClient: the operations of BackblazeOptions on paths of the
+	/// form "bucket/folder/file" (list, download, upload, delete, folders, rename), with the
+	/// listings going to BucketListEvents as directory entries. Folders are the "folder/"
+	/// marker files and the prefixes a listing with the "/" delimiter gives.
+	/// </summary>
+	internal sealed class BackblazeB2Provider : BackblazeOptions {
+		/// <summary>
+		/// Set while names are looked up internally, so those listings are not reported.
+		/// </summary>
+		public bool w;
+
+		public BackblazeB2Provider(object owner, object syncRoot) : base(owner, syncRoot) {
+		}
+
+		/// <summary>
+		/// An upload time in milliseconds since 1970 as text.
+		/// </summary>
+		public string b(long uploaded) {
+			if (uploaded <= 0) return "";
+			return new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc).AddMilliseconds(uploaded).ToString("yyyy-MM-dd'T'HH:mm:ss.fff'Z'", CultureInfo.InvariantCulture);
+		}
+
+		private void Split(string path, out string bucket, out string key) {
+			string trimmed = (path ?? "").Trim('/');
+			int slash = trimmed.IndexOf('/');
+			bucket = slash < 0 ? trimmed : trimmed.Substring(0, slash);
+			key = slash < 0 ? "" : trimmed.Substring(slash + 1);
+			if (bucket.Length == 0) throw new CryptoException(604, "RemotePath must be specified.");
+			if (!IsAuthorized()) Fj();
+		}
+
+		// The id of the named bucket, from a bucket listing that is not reported.
+		private string BucketId(string bucketName) {
+			bool saved = w;
+			w = true;
+			try {
+				Fn();
+			} finally {
+				w = saved;
+			}
+			for (int i = 0; i < R().Count; i++) {
+				CompareKey entry = (CompareKey)R()[i];
+				if (entry.GetSecondary() == bucketName) return entry.GetPrimary();
+			}
+			throw new CryptoException(604, "Bucket \"" + bucketName + "\" not found.");
+		}
+
+		/// <summary>
+		/// Lists the buckets (empty path) or the folder's files and folders (all below it when
+		/// recursive).
+		/// </summary>
+		public void f(string path, bool recursive) {
+			if ((path ?? "").Trim('/').Length == 0) {
+				if (!IsAuthorized()) Fj();
+				Fn();
+				return;
+			}
+			string bucket, key;
+			Split(path, out bucket, out key);
+			string bucketId = BucketId(bucket);
+			SetPrefix(key.Length > 0 ? key + "/" : "");
+			SetDelimiter(recursive ? "" : "/");
+			SetFileMarker("");
+			try {
+				do {
+					gK(bucketId);
+				} while (GetFileMarker().Length > 0);
+			} finally {
+				SetPrefix("");
+				SetDelimiter("");
+				SetFileMarker("");
+			}
+		}
+
+		public new void n(string path) {
+			string bucket, key;
+			Split(path, out bucket, out key);
+			Q(bucket, key);
+		}
+
+		/// <summary>
+		/// Uploads the upload stream or the local file to the path; with overwrite off an
+		/// existing file of that name is refused.
+		/// </summary>
+		public void H(string path, bool overwrite) {
+			string bucket, key;
+			Split(path, out bucket, out key);
+			string bucketId = BucketId(bucket);
+			if (!overwrite && Exists(bucketId, key)) throw new CryptoException(608, "Item with the same name already exists.");
+			H(bucketId, key);
+		}
+
+		private bool Exists(string bucketId, string key) {
+			bool saved = w;
+			w = true;
+			SetPrefix(key);
+			SetDelimiter("");
+			SetFileMarker(key);
+			try {
+				gK(bucketId);
+				for (int i = 0; i < t().Count; i++)
+					if (((CompareKey)t()[i]).GetSecondary() == key) return true;
+				return false;
+			} finally {
+				w = saved;
+				SetPrefix("");
+				SetFileMarker("");
+			}
+		}
+
+		public new void W(string path) {
+			string bucket, key;
+			Split(path, out bucket, out key);
+			G(BucketId(bucket), key);
+		}
+
+		/// <summary>
+		/// Creates the bucket (a path of a bucket only, private) or the folder's marker file.
+		/// </summary>
+		public void t(string path) {
+			string bucket, key;
+			Split(path, out bucket, out key);
+			if (key.Length == 0) {
+				M(bucket, "allPrivate");
+				return;
+			}
+			byte[] data = C();
+			t(new byte[0]);
+			try {
+				H(BucketId(bucket), key.TrimEnd('/') + "/");
+			} finally {
+				t(data);
+			}
+		}
+
+		/// <summary>
+		/// Removes the bucket with every file in it (a path of a bucket only) or the folder's
+		/// marker file.
+		/// </summary>
+		public new void l(string path) {
+			string bucket, key;
+			Split(path, out bucket, out key);
+			string bucketId = BucketId(bucket);
+			if (key.Length > 0) {
+				G(bucketId, key.TrimEnd('/') + "/");
+				return;
+			}
+			bool saved = w;
+			w = true;
+			try {
+				SetFileMarker("");
+				do {
+					vb(bucketId);
+					for (int i = 0; i < t().Count; i++) {
+						CompareKey entry = (CompareKey)t()[i];
+						gi(entry.GetPrimary());
+					}
+				} while (GetFileMarker().Length > 0);
+			} finally {
+				w = saved;
+				SetFileMarker("");
+			}
+			gM(bucketId);
+		}
+
+		/// <summary>
+		/// Renames (moves) a file: a copy under the new path, then every version of the old one
+		/// deleted.
+		/// </summary>
+		public void X(string path, string destination) {
+			string bucket, key, targetBucket, targetKey;
+			Split(path, out bucket, out key);
+			Split(destination, out targetBucket, out targetKey);
+			string bucketId = BucketId(bucket);
+			bool saved = w;
+			w = true;
+			try {
+				SetPrefix(key);
+				SetFileMarker(key);
+				gK(bucketId);
+			} finally {
+				w = saved;
+				SetPrefix("");
+				SetFileMarker("");
+			}
+			string fileId = "";
+			for (int i = 0; i < t().Count; i++) {
+				CompareKey entry = (CompareKey)t()[i];
+				if (entry.GetSecondary() == key) fileId = entry.GetPrimary();
+			}
+			if (fileId.Length == 0) throw new CryptoException(604, "File \"" + path + "\" not found.");
+			D(fileId, BucketId(targetBucket), targetKey);
+			G(bucketId, key);
+		}
+	}
+}

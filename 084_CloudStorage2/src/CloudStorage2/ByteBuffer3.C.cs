@@ -1,0 +1,12 @@
+namespace CloudStorage2
+{
+	internal sealed partial class ByteBuffer3
+	{
+		/// <summary>Whether the data starts with the prefix.</summary>
+		public static bool i(byte[] data, byte[] prefix)
+		{
+			if (data == null || prefix == null || data.Length < prefix.Length) return false;
+			return BytesEqual(data, 0, prefix, 0, prefix.Length);
+		}
+	}
+}

@@ -1,0 +1,9 @@
+// Left out of the build (see the csproj): a member that CertificateIssuer declares twice; the copy
+// with its initializer in CertificateIssuer.7.cs is built.
+namespace CloudStorage2
+{
+  internal sealed partial class CertificateIssuer
+  {
+    public static int Counter;
+  }
+}

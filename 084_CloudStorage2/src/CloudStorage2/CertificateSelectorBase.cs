@@ -1,0 +1,20 @@
+using System.Windows.Forms;
+
+namespace CloudStorage2
+{
+    /// <summary>The base of the designer's certificate selector form: the certificate it shows and gives back.</summary>
+    internal class CertificateSelectorBase : Form
+    {
+        private Certificate4 certificate;
+
+        protected Certificate4 WQ()
+        {
+            return certificate;
+        }
+
+        protected void WJ(Certificate4 value)
+        {
+            certificate = value;
+        }
+    }
+}

@@ -1,0 +1,47 @@
+using System.Threading.Tasks;
+
+namespace CloudStorage2
+{
+    /// <summary>
+    /// UDP endpoint base of the newer-generation datagram clients (MX lookup, QUIC connection and
+    /// server). The first argument is the client that receives the events (the subclass keeps it),
+    /// the second the object the whole client locks on. A received datagram goes to the subclass's
+    /// handler under either of its two names.
+    /// </summary>
+    internal class ConnectionBase2 : DatagramSocket
+    {
+        protected internal object Owner = null;
+
+        internal ConnectionBase2(object owner, object syncObject) : base(syncObject)
+        {
+            Owner = owner;
+        }
+
+        protected internal int bml { get { return LogLevel; } }
+        public int LV() { return GetLogLevel(); }
+        public bool K() { return IsActive(); }
+        public Task M(bool active) { return SetActiveAsync(active); }
+        public void nn(string host) { SetRemoteHost(host); }
+        public void nH(int port) { SetRemotePort(port); }
+        public string We() { return GetOriginalRemoteHost(); }
+        public string WK() { return GetRemoteHost(); }
+        public string WV() { return GetRemoteAddressText(); }
+        public int Wi() { return GetRemotePort(); }
+        public int WH() { return GetLocalPort(); }
+        public Task v(byte[] data) { return SendAsync(data, 0, data.Length); }
+        public Task E(byte[] data, int offset, int count) { return SendAsync(data, offset, count); }
+
+        internal virtual Task ProbeAsync() { return Task.FromResult(0); }
+
+        public override Task ResetAsync() { return ResetConnectionAsync(); }
+        public virtual Task ResetConnectionAsync() { return InitializeAsync(); }
+        public virtual Task InitializeAsync() { return base.ResetAsync(); }
+
+        public override Task ReceiveDataAsync(byte[] data, string host, int port) { return ProcessPacketAsync(data, host, port); }
+        public virtual Task ProcessPacketAsync(byte[] data, string host, int port) { return ParseResponseAsync(data, host, port); }
+        public virtual Task ParseResponseAsync(byte[] data, string host, int port) { return Task.FromResult(0); }
+
+        public override void OnWriteReady() { EnableSending(); }
+        public virtual void EnableSending() { }
+    }
+}

@@ -1,0 +1,88 @@
+using System;
+
+namespace CloudStorage2
+{
+    /// <summary>
+    /// The managed EC engine under the newer generation's names, over an EcCurveInfo key: the
+    /// same object that the provider hands to both generations, so it is an EdDsaCore.
+    /// </summary>
+    internal sealed class EccAlgorithm : EdDsaCore
+    {
+        private EcCurveInfo info = new EcCurveInfo();
+
+        private static EcParams ToParams(EcCurveInfo k)
+        {
+            EcParams p = new EcParams();
+            p.bgr = k.owc; p.bgp = k.ovz; p.bgo = k.ovy; p.U = k.O; p.bgn = k.F; p.bgq = k.owa; p.x = k.owb;
+            return p;
+        }
+
+        private static EcCurveInfo ToInfo(EcParams p)
+        {
+            EcCurveInfo k = new EcCurveInfo();
+            k.owc = p.bgr; k.ovz = p.bgp; k.ovy = p.bgo; k.O = p.U; k.F = p.bgn; k.owa = p.bgq; k.owb = p.x;
+            return k;
+        }
+
+        /// <summary>Takes the key (the object itself, not a copy).</summary>
+        public void E(EcCurveInfo key)
+        {
+            info = key;
+            i(ToParams(key));
+        }
+
+        public void LoadParameters(EcCurveInfo key) { E(key); }
+
+        public EcCurveInfo GetParameters() { return info; }
+
+        /// <summary>A copy of the key, its private values only when asked.</summary>
+        public EcCurveInfo R(bool includePrivate)
+        {
+            return ToInfo(H(includePrivate));
+        }
+
+        public EcCurveInfo ExportParameters(bool includePrivate) { return R(includePrivate); }
+
+        /// <summary>Makes a new key pair on the curve.</summary>
+        public void b(int curve)
+        {
+            y(curve);
+            info = ToInfo(o());
+        }
+
+        public void GenerateKey(int curve) { b(curve); }
+
+        public void o(int value) { n(value); }
+        public void SetContextLength(int value) { n(value); }
+
+        /// <summary>ECDSA signature of a hash, and its check.</summary>
+        public byte[] i(byte[] hash) { return J(hash); }
+        public bool y(byte[] hash, byte[] signature) { return a(hash, signature); }
+
+        /// <summary>EdDSA signature of a message, and its check.</summary>
+        public byte[] W(byte[] message) { return P(message); }
+        public bool n(byte[] message, byte[] signature) { return S(message, signature); }
+
+        public byte[] Sign(byte[] data) { return J(data); }
+        public bool Verify(byte[] data, byte[] signature) { return a(data, signature); }
+        public byte[] ComputeSignature(byte[] message, bool prehash, byte[] context) { return W(message, prehash, context); }
+        public bool VerifyWithOptions(byte[] message, byte[] signature, bool prehash, byte[] context) { return Q(message, signature, prehash, context); }
+
+        /// <summary>Key agreement with the peer's key and the KDF of the kind (see EdDsaCore.S).</summary>
+        public byte[] Seal(EcCurveInfo peer, int kind, byte[] prepend, byte[] append, byte[] hmacKey)
+        {
+            return S(ToParams(peer), kind, prepend, append, hmacKey);
+        }
+
+        public byte[] Open(EcCurveInfo peer, string hashName, byte[] algorithmId, byte[] partyUInfo, byte[] partyVInfo, byte[] suppPubInfo, byte[] suppPrivInfo)
+        {
+            return y(ToParams(peer), hashName, algorithmId, partyUInfo, partyVInfo, suppPubInfo, suppPrivInfo);
+        }
+
+        /// <summary>The raw shared secret of a private and a public key on the same curve.</summary>
+        public static byte[] H(EcCurveInfo privateKey, EcCurveInfo publicKey, bool flag)
+        {
+            return e(ToParams(privateKey), ToParams(publicKey), flag);
+        }
+    }
+}

@@ -1,0 +1,26 @@
+namespace CloudStorage2
+{
+	/// <summary>
+	/// The newer generation's name for the string tokenizer: splits text at any of the delimiter
+	/// chars (blanks when none are given) and skips empty tokens.
+	/// </summary>
+	internal sealed class HttpStatusLineParser
+	{
+		private readonly StringTokenizer tokenizer;
+
+		public HttpStatusLineParser(string text)
+		{
+			tokenizer = new StringTokenizer(text);
+		}
+
+		public HttpStatusLineParser(string text, string delimiters)
+		{
+			tokenizer = new StringTokenizer(text, delimiters);
+		}
+
+		public bool l() { return tokenizer.a(); }
+		public bool HasMoreTokens() { return tokenizer.a(); }
+		public string X() { return tokenizer.J(); }
+		public string NextToken() { return tokenizer.J(); }
+	}
+}

@@ -1,0 +1,26 @@
+namespace CloudStorage2
+{
+	internal abstract partial class IAeadCipher
+	{
+		public int R() { return tagSize; }
+		public byte[] o() { return associatedData; }
+		public byte[] b() { return expectedTag; }
+		public void a(byte[] value) { SetAssociatedData(value); }
+		public void S(byte[] value) { SetExpectedTag(value); }
+
+		/// <summary>The nonce: any length the mode takes (12 bytes for GCM), not only one block.</summary>
+		public override byte[] IV
+		{
+			get
+			{
+				if (IVValue == null) GenerateIV();
+				return (byte[])IVValue.Clone();
+			}
+			set
+			{
+				if (value == null) throw new System.ArgumentNullException("value");
+				IVValue = (byte[])value.Clone();
+			}
+		}
+	}
+}

@@ -1,0 +1,122 @@
+namespace CloudStorage2 {
+	// The short names under which the provider clients (BlobStorageClient, BoxApiClient, DriveClient,
+	// OneDriveClient, ShareFileClient, WebHdfsClient, GlacierClient, FileServiceClient) call the members
+	// of this base. requestHeaders holds the query parameters (replaced by name) and queryParameters the
+	// request headers (added in order): the clients build the query string from qss and sign qsr as headers.
+	internal abstract partial class IEngineOptions {
+		protected internal bool qsb { get { return accumulatePages; } set { accumulatePages = value; } }
+		protected internal bool c { get { return oauthResetData; } set { oauthResetData = value; } }
+		protected internal bool s { get { return overwrite; } set { overwrite = value; } }
+		protected internal bool qsm { get { return customFlag; } set { customFlag = value; } }
+		protected internal bool qst { get { return rawMarkers; } set { rawMarkers = value; } }
+		protected internal bool qsx { get { return ignoreRange; } set { ignoreRange = value; } }
+		protected internal int qsf { get { return fragmentSize; } set { fragmentSize = value; } }
+		protected internal long qsj { get { return startByte; } set { startByte = value; } }
+		protected internal StreamAdapter qsp { get { return downloadStream; } set { downloadStream = value; } }
+		protected internal StreamAdapter qsq { get { return uploadStream; } set { uploadStream = value; } }
+		protected internal TextBuffer2 qsg { get { return localFile; } }
+		protected internal TextBuffer qsc { get { return downloadTempFile; } }
+		protected internal TextBuffer qsh { get { return range; } }
+		protected internal TextBuffer qsy { get { return extraData; } }
+		protected internal ObjectList qss { get { return requestHeaders; } }
+		protected internal ObjectList qsr { get { return queryParameters; } }
+
+		protected internal void l(string url, int method, string body) { LogText(url, method, body); }
+		protected internal void a(string url, int method, string body, bool readResponse) { LogText(url, method, body, readResponse); }
+		protected internal void t(int method, bool readResponse) { ExecuteRequest(method, readResponse); }
+		protected internal int n(string method, int defaultMethod) { return ParseHttpMethod(method, defaultMethod); }
+		protected internal void y(int method, TextBuffer name) { GetHttpMethodName(method, name); }
+		protected internal void ya() { CaptureRawData(); }
+		protected internal void yJ() { ClearRawData(); }
+		protected internal void yh() { CheckLocalFileReadable(); }
+		protected internal void yM() { CancelTransfer(); }
+		protected internal void yO() { CheckOverwrite(); }
+		protected internal void yN() { EnsureLocalFileCreated(); }
+		protected internal void yQ() { EndProgress(); }
+		protected internal void nX(long total) { StartUploadProgress(total); }
+		protected internal void jF(TextBuffer2 file) { OnLocalFileChanged(file); }
+		protected internal bool oR() { return GetCloseStreamAfterTransfer(); }
+		protected internal void Fq(bool value) { SetCloseStreamAfterTransfer(value); }
+		protected internal bool u() { return GetMaxRevisionResults(); }
+		protected internal void R(long position) { SeekUploadStream(position); }
+
+		protected internal void nd(string value, string message) { RequireValue(value, message); }
+		protected internal void Z(string value, string message, bool missing) { RequireValue(value, message, missing); }
+		protected internal void nd(TextBuffer path) { CreateTempFileName(path); }
+		protected internal long nH(string path) { return ListPermissions(path); }
+		protected internal void ny(string path) { SetParentsQuery(path); }
+		protected internal bool nB(string path) { return DownloadResource(path); }
+		protected internal long ni(ByteBuffer data) { return GetUploadLength(data); }
+		protected internal void E(string file, bool encrypt, ByteBuffer data, StreamAdapter stream) { EncryptOrDecrypt(file, encrypt, data, stream); }
+		protected internal void E(string algorithm, string file, ByteBuffer data, ByteBuffer fallback, bool closeStream, bool hex, TextBuffer hash) { ComputeDataHash(algorithm, file, data, fallback, closeStream, hex, hash); }
+		protected internal void y(long size, ByteBuffer data, string file) { UploadFragments(size, data, file); }
+		protected internal static void y(string path, TextBuffer first, TextBuffer rest, bool fromStart) { SplitPath(path, first, rest, fromStart); }
+
+		protected internal void nq(bool decrypt) { PrepareResume(decrypt); }
+		protected internal void nJ(bool decrypt) { PrepareDownload(decrypt); }
+		protected internal void J(bool decrypt, long size) { PrepareDownload(decrypt, size); }
+		protected internal void C(bool decrypt, long size, bool progress) { PrepareDownload(decrypt, size, progress); }
+		protected internal void M(ByteBuffer data, bool decrypt) { CompleteDownload(data, decrypt); }
+		protected internal void nP(TextBuffer header) { BuildRangeHeader(header); }
+		protected internal void ns(TextBuffer text) { GetResponseText(text); }
+		protected internal void nc(ByteBuffer data) { CopyResponseBytes(data); }
+		protected internal string nG(string name) { return GetResponseHeader(name); }
+		protected internal void nE(TextBuffer id) { SetGeneratedId(id); }
+		protected internal string nJ() { return GetReturnedContentType(); }
+
+		// Query parameters.
+		protected internal void R(string name, string value) { AbortMultipartUpload(name, value); }
+		protected internal void Z(string name, string value) { AddHeaderIfSet(name, value); }
+		protected internal void E(string name, int value) { AddHeader(name, value); }
+		protected internal void K(string name, long value) { AddHeader(name, value); }
+		protected internal void n(bool condition, string name, int value) { AddHeaderIf(condition, name, value); }
+		protected internal void D(bool condition, string name, string value) { AddHeaderIf(condition, name, value); }
+		// Request headers.
+		protected internal void u(string name, string value) { AddQueryParameter(name, value); }
+		protected internal void G(string name, string value) { AddQueryParameterIfSet(name, value); }
+		protected internal void f(string name, long value) { AddQueryParameter(name, value); }
+
+		protected internal void H(ObjectList list, string name, string value, bool append) { AddEntry(list, name, value, append); }
+		protected internal bool nA(ObjectList list, string name) { return ContainsEntry(list, name); }
+		protected internal int nn(ObjectList list, string name) { return IndexOfEntry(list, name); }
+		protected internal bool ny(int value, int flags) { return HasFlags(value, flags); }
+		protected internal void u(ValueList values, string separator, TextBuffer text) { JoinValues(values, separator, text); }
+		protected internal void K(string text, string separator, ValueList values) { SplitValues(text, separator, values); }
+		protected internal void e(string text, string separator, ValueList values, bool trim, bool keepEmpty, bool keepDuplicates) { SplitValues(text, separator, values, trim, keepEmpty, keepDuplicates); }
+		protected internal void G(string text, string separator, TextBuffer result) { NormalizeList(text, separator, result); }
+
+		// The names FileServiceClient uses.
+		protected internal bool appendResults { get { return accumulatePages; } set { accumulatePages = value; } }
+		protected internal bool resetOAuthEndpoints { get { return oauthResetData; } set { oauthResetData = value; } }
+		protected internal bool resumableUpload { get { return customFlag; } set { customFlag = value; } }
+		protected internal bool inBatch { get { return rawMarkers; } set { rawMarkers = value; } }
+		protected internal StreamAdapter outputStream { get { return downloadStream; } }
+		protected internal ObjectList queryParams { get { return requestHeaders; } }
+		protected internal void SendJson(string url, int method, string body) { LogText(url, method, body); }
+		protected internal void SendJsonRequest(string url, int method, string body, bool readResponse) { LogText(url, method, body, readResponse); }
+		protected internal void Transmit(int method, bool readResponse) { ExecuteRequest(method, readResponse); }
+		protected internal void ResetResponse() { ClearRawData(); }
+		protected internal void EndRequest() { CaptureRawData(); }
+		protected internal void SetListEntry(ObjectList list, string name, string value, bool append) { AddEntry(list, name, value, append); }
+		protected internal void Split(string text, string separator, ValueList values) { SplitValues(text, separator, values); }
+		protected internal void ConfigureTransfer(bool decrypt, long size, bool progress) { PrepareDownload(decrypt, size, progress); }
+		protected internal void BeginDownload(bool decrypt) { PrepareDownload(decrypt); }
+		protected internal void EndDownload() { CancelTransfer(); }
+		protected internal void ReceiveBody(ByteBuffer data, bool decrypt) { CompleteDownload(data, decrypt); }
+		protected internal void ReadResponseText(TextBuffer text) { GetResponseText(text); }
+		protected internal void ValidateUploadSource() { CheckLocalFileReadable(); }
+		protected internal long GetUploadSize(ByteBuffer data) { return GetUploadLength(data); }
+		protected internal void WriteTempFile(string file, bool encrypt, ByteBuffer data, StreamAdapter stream) { EncryptOrDecrypt(file, encrypt, data, stream); }
+		protected internal void UploadInChunks(long size, ByteBuffer data, string file) { UploadFragments(size, data, file); }
+		protected internal void BeginUpload(long total) { StartUploadProgress(total); }
+		protected internal void EndUpload() { EndProgress(); }
+
+		// The names the public components use.
+		public void SetUseResumableUpload(bool value) { SetCustomFlag(value); }
+		public string GetEncryptionPassword() { return ChildNodes(); }
+		public void SetEncryptionPassword(string value) { SetThreadUICulture(value); }
+		public void SetOverwrite(bool value) { SetSynchronizeEvents(value); }
+		public string GetLocalFile() { return GetLabel(); }
+		public void SetLocalFile(string path) { SetPartMarker(path); }
+	}
+}

@@ -1,0 +1,1120 @@
+using System;
+using System.IO;
+using System.Threading.Tasks;
+using System.Xml;
+
+namespace CloudStorage2 {
+/// <summary>
+/// The S3-protocol object-store session that every provider session derives from (the
+/// service provider numbers are those of S3ServiceProviders): buckets, object listings with
+/// prefix, delimiter and marker, object create/get/info/copy/delete, signed with AWS
+/// Signature Version 4 or sent with an OAuth authorization.
+/// The subclasses come from several generations and override the same hooks under other
+/// names; each hook's default hands on to the next name, so whichever one a subclass
+/// overrides is the one that runs.
+/// </summary>
+internal abstract class ListingState<TBucket, TObject, TPart> : XmlNavigatorBase
+	where TBucket : class where TObject : class where TPart : class
+{
+	protected internal int serviceProvider;
+	protected internal IFragmentListEvents owner;
+	protected internal ICloudStorage2 Listener;
+
+	// The three lists, under the names the subclasses use for them.
+	protected internal ObjectList2 bucketList = new ObjectList2(), objectList = new ObjectList2(), partList = new ObjectList2();
+	protected internal ObjectList2 Containers, Objects, Parts, Fragments, Blocks;
+
+	protected internal TextBuilder3 hyo = new TextBuilder3();   // bucket
+	protected internal ByteBuffer4 hyx = new ByteBuffer4();     // object data
+	protected internal TextBuilder3 accessKey = new TextBuilder3(), secretKey = new TextBuilder3(), region = new TextBuilder3();
+	protected internal TextBuilder3 prefix = new TextBuilder3(), delimiter = new TextBuilder3(), marker = new TextBuilder3();
+	protected internal TextBuilder3 oauthAuthorization = new TextBuilder3(), googleProjectId = new TextBuilder3(), url = new TextBuilder3();
+	protected internal TextBuilder3 contentType = new TextBuilder3(), versionId = new TextBuilder3();
+	protected internal TextBuilder3 contentDisposition = new TextBuilder3(), otherHeaders = new TextBuilder3();
+	protected internal TextBuilder3 partMarker = new TextBuilder3(), versionMarker = new TextBuilder3(), uploadMarker = new TextBuilder3();
+	protected internal ObjectList2 metadata = new ObjectList2(), queryParams = new ObjectList2();
+	protected internal bool paging, useVirtualHosting, useSsl = true;
+	protected internal int accessPolicy;
+	protected internal StorageObject objectInfo = new StorageObject();
+
+	protected ListingState() : this(null, null, 0)
+	{
+	}
+
+	public ListingState(object owner, object context, int provider) : base(owner, context)
+	{
+		serviceProvider = provider;
+		if (owner is IFragmentListEvents) this.owner = (IFragmentListEvents)owner;
+		ResetState();
+	}
+
+	private void ResetState()
+	{
+		hyo.K();
+		hyx.E();
+		prefix.K();
+		delimiter.K();
+		marker.K();
+		contentType.K();
+		versionId.K();
+		contentDisposition.K();
+		otherHeaders.K();
+		partMarker.K();
+		versionMarker.K();
+		uploadMarker.K();
+		metadata.Clear();
+		queryParams.Clear();
+		paging = useVirtualHosting = false;
+		useSsl = true;
+		accessPolicy = 0;
+		region.y(DefaultRegion());
+		bucketList.Clear();
+		objectList.Clear();
+		partList.Clear();
+	}
+
+	private string DefaultRegion()
+	{
+		switch (serviceProvider) {
+			case 1: return "nyc3";
+			case 2: return "US";
+			case 7: return "us";
+			default: return "us-east-1";
+		}
+	}
+
+	/// <summary>
+	/// OAuthResetData: whether a reset also clears the OAuth settings.
+	/// </summary>
+	protected internal bool iic { get { return OAuthResetData; } }
+
+	// ---- record factories (bucket, object, part) ----
+	protected internal virtual TBucket CreateSettings() { return CreateContainer(); }
+	protected internal virtual TBucket CreateContainer() { return CreateRequestOptions(); }
+	protected internal virtual TBucket CreateRequestOptions() { return CreateBucket(); }
+	protected internal virtual TBucket CreateBucket() { return gg(); }
+	protected internal virtual TBucket gg() { return null; }
+
+	protected internal virtual TObject CreateContext() { return CreateObject(); }
+	protected internal virtual TObject CreateObject() { return CreateResponseOptions(); }
+	protected internal virtual TObject CreateResponseOptions() { return gx(); }
+	protected internal virtual TObject gx() { return null; }
+
+	protected internal virtual TPart CreateResult() { return CreatePart(); }
+	protected internal virtual TPart CreatePart() { return CreateErrorOptions(); }
+	protected internal virtual TPart CreateErrorOptions() { return gw(); }
+	protected internal virtual TPart gw() { return null; }
+
+	// ---- the lists ----
+	protected internal virtual ObjectList2 GetFragments() { return GetContainers(); }
+	protected internal virtual ObjectList2 GetContainers() { return GetConfigTree(); }
+	protected internal virtual ObjectList2 GetConfigTree() { return GetBuckets(); }
+	protected internal virtual ObjectList2 GetBuckets() { return gT(); }
+	protected internal virtual ObjectList2 gT() { return bucketList; }
+
+	protected internal virtual ObjectList2 GetBlocks() { return GetObjects(); }
+	protected internal virtual ObjectList2 GetObjects() { return GetObjectTree(); }
+	protected internal virtual ObjectList2 GetObjectTree() { return gV(); }
+	protected internal virtual ObjectList2 gV() { return objectList; }
+
+	protected internal virtual ObjectList2 GetParts() { return GetBucketTree(); }
+	protected internal virtual ObjectList2 GetBucketTree() { return gB(); }
+	protected internal virtual ObjectList2 gB() { return partList; }
+
+	public ObjectList2 J() { return GetFragments(); }
+	public ObjectList2 G() { return GetBlocks(); }
+
+	// ---- events ----
+	public virtual void OnBucketList(string name, string creationDate, string ownerId, string ownerName)
+	{
+		if (owner != null) owner.FireBucketList(name, creationDate, ownerId, ownerName);
+	}
+
+	public virtual void OnMetadataList(string name, string value)
+	{
+		if (owner != null) owner.FireMetadataList(name, value);
+	}
+
+	public virtual void OnObjectList(string bucketName, string objectName, string lastModified, long size, string eTag, string ownerId, string ownerName, string uploadId, string versionId, bool latestVersion, bool deleted)
+	{
+		if (owner != null) owner.FireObjectList(bucketName, objectName, lastModified, size, eTag, ownerId, ownerName, uploadId, versionId, latestVersion, deleted);
+	}
+
+	public virtual void OnPrefixList(string bucketName, string prefix)
+	{
+		if (owner != null) owner.FirePrefixList(bucketName, prefix);
+	}
+
+	public virtual void FirePartList(int partNumber, string objectName, string lastModified, long size, string eTag, string ownerId, string ownerName)
+	{
+		g(partNumber, objectName, lastModified, size, eTag, ownerId, ownerName);
+	}
+
+	public virtual void g(int partNumber, string objectName, string lastModified, long size, string eTag, string ownerId, string ownerName)
+	{
+		ForwardPartList(partNumber, objectName, lastModified, size, eTag, ownerId, ownerName);
+	}
+
+	public virtual void ForwardPartList(int partNumber, string objectName, string lastModified, long size, string eTag, string ownerId, string ownerName)
+	{
+		OnPartList(partNumber, objectName, lastModified, size, eTag, ownerId, ownerName);
+	}
+
+	public virtual void OnPartList(int partNumber, string objectName, string lastModified, long size, string eTag, string ownerId, string ownerName)
+	{
+		if (owner != null) owner.FirePartList(partNumber, objectName, lastModified, size, eTag, ownerId, ownerName);
+	}
+
+	// ---- reset ----
+	public override async Task StartAsync()
+	{
+		await pj();
+	}
+
+	public virtual async Task pj()
+	{
+		await InitializeAsync();
+	}
+
+	public virtual async Task InitializeAsync()
+	{
+		await base.StartAsync();
+		ResetState();
+		if (OAuthResetData) oauthAuthorization.K();
+	}
+
+	// ---- settings ----
+	protected internal override async Task<string> SendRequestAsync(ApiRequest request)
+	{
+		return await ReadConfigValue(request);
+	}
+
+	protected internal virtual async Task<string> ReadConfigValue(ApiRequest request) { return await k(request); }
+	protected internal virtual async Task<string> k(ApiRequest request) { return await GetOptionAsync(request); }
+	protected internal virtual async Task<string> GetOptionAsync(ApiRequest request) { return await ResolveRenameTargetAsync(request); }
+
+	protected internal virtual async Task<string> ResolveRenameTargetAsync(ApiRequest request)
+	{
+		TextBuilder3 setting = null;
+		if (request.n("URL")) setting = url;
+		else if (request.n("Region")) setting = region;
+		else if (request.n("AccessKey")) setting = accessKey;
+		else if (request.n("SecretKey")) setting = secretKey;
+		if (setting == null) return await base.SendRequestAsync(request);
+		if (request.t()) return setting.t();
+		setting.y(request.P());
+		return "";
+	}
+
+	public string y() { return accessKey.t(); }
+	public void o(string value) { accessKey.y(value); }
+	public void SetPostData(string value) { o(value); }
+	public string nB() { return secretKey.t(); }
+	public void op(string value) { secretKey.y(value); }
+	public int H() { return accessPolicy; }
+	public byte[] E() { return hyx.b(); }
+
+	public virtual void pz(string value) { oauthAuthorization.y(value); }
+	public virtual string gh() { return oauthAuthorization.t(); }
+	public void SetOAuthAuthorization(string value) { pz(value); }
+	public string GetOAuthAuthorization() { return gh(); }
+	public void SetGoogleProjectId(string value) { googleProjectId.y(value); }
+	public string GetGoogleProjectId() { return googleProjectId.t(); }
+	public void oo(string value) { SetGoogleProjectId(value); }
+
+	public void f(string bucket) { hyo.y(bucket); }
+	public void SetBucket(string bucket) { f(bucket); }
+	public void SetContainer(string bucket) { f(bucket); }
+	public void t(string value) { prefix.y(value); }
+	public void SetPrefix(string value) { t(value); }
+	public string Z() { return prefix.t(); }
+	public string GetPrefix() { return prefix.t(); }
+	public void S(string value) { delimiter.y(value); }
+	public void SetDelimiter(string value) { S(value); }
+	public void X(string value) { marker.y(value); }
+	public string R() { return marker.t(); }
+	public string GetNextMarker() { return R(); }
+
+	/// <summary>
+	/// Set while a folder is listed: the folder's own marker object (the key equal to the
+	/// prefix) is then not reported.
+	/// </summary>
+	public void oR(bool value) { paging = value; }
+	public void SetPaging(bool value) { oR(value); }
+
+	/// <summary>
+	/// Refuses an operation on the bucket while no bucket is selected.
+	/// </summary>
+	protected internal void dy()
+	{
+		if (hyo.W() == 0) throw new CodecException(604, "Bucket must be specified.");
+	}
+
+	// ---- requests ----
+
+	/// <summary>
+	/// The endpoint: the URL setting when given, else the provider's own host.
+	/// </summary>
+	private string GetBaseUrl()
+	{
+		string address = url.t();
+		if (address.Length == 0) {
+			switch (serviceProvider) {
+				case 0: address = "s3." + region.t() + ".amazonaws.com"; break;
+				case 2: address = "storage.googleapis.com"; break;
+				case 7: address = "s3." + region.t() + ".cloud-object-storage.appdomain.cloud"; break;
+				default: throw new CodecException(604, "URL must be specified for this service provider.");
+			}
+			address = (useSsl ? "https://" : "http://") + address;
+		}
+		return address.TrimEnd('/');
+	}
+
+	/// <summary>
+	/// Path-style address of a bucket ("" for the service) and an object key in it.
+	/// </summary>
+	protected internal void f(string bucket, string key, TextBuilder3 address)
+	{
+		address.y(GetBaseUrl());
+		if (bucket.Length > 0 && useVirtualHosting) {
+			Uri uri = new Uri(address.t());
+			address.y(uri.Scheme + "://" + bucket + "." + uri.Authority + uri.AbsolutePath.TrimEnd('/'));
+			address.W("/");
+			address.W(AwsSigV4.UriEncode(key, false));
+			return;
+		}
+		address.W("/");
+		if (bucket.Length > 0) {
+			address.W(AwsSigV4.UriEncode(bucket, true));
+			if (key.Length > 0) {
+				address.W("/");
+				address.W(AwsSigV4.UriEncode(key, false));
+			}
+		}
+	}
+
+	protected internal override async Task UploadFragment(string path, int action, byte[] data, int length, bool readResponse)
+	{
+		await F(path, action, data, length, readResponse);
+	}
+
+	/// <summary>
+	/// Sends one request: the query parameters are the custom headers, the request headers
+	/// are signed (or the OAuth authorization is sent), and the body is data[0..length).
+	/// </summary>
+	protected internal virtual async Task F(string path, int action, byte[] data, int length, bool readResponse)
+	{
+		if (data == null) data = new byte[0];
+		if (length < 0) length = data.Length;
+		for (int i = 0; i < queryParams.Count; i++) CustomHeaders.Add(queryParams[i]);
+		try {
+			TextBuilder3 address = new TextBuilder3();
+			address.y(path);
+			for (int i = 0; i < CustomHeaders.Count; i++) {
+				StringPair2 pair = (StringPair2)CustomHeaders[i];
+				address.W(i == 0 ? "?" : "&");
+				address.W(AwsSigV4.UriEncode(pair.GetFirst(), true));
+				if (pair.GetSecond().Length > 0) {
+					address.W("=");
+					address.W(AwsSigV4.UriEncode(pair.GetSecond(), true));
+				}
+			}
+			byte[] body = new byte[length];
+			Array.Copy(data, body, length);
+			string payloadHash = AwsSigV4.ToHex(AwsSigV4.Sha256(body));
+			AddHeader2("x-amz-content-sha256", payloadHash);
+			if (gh().Length > 0) {
+				SetAuthorizationHeader(gh());
+			} else {
+				System.Collections.Generic.List<System.Collections.Generic.KeyValuePair<string, string>> query = new System.Collections.Generic.List<System.Collections.Generic.KeyValuePair<string, string>>();
+				for (int i = 0; i < CustomHeaders.Count; i++) {
+					StringPair2 pair = (StringPair2)CustomHeaders[i];
+					query.Add(new System.Collections.Generic.KeyValuePair<string, string>(pair.GetFirst(), pair.GetSecond()));
+				}
+				System.Collections.Generic.List<System.Collections.Generic.KeyValuePair<string, string>> headers = new System.Collections.Generic.List<System.Collections.Generic.KeyValuePair<string, string>>();
+				for (int i = 0; i < RequestHeaders2.Count; i++) {
+					StringPair2 pair = (StringPair2)RequestHeaders2[i];
+					headers.Add(new System.Collections.Generic.KeyValuePair<string, string>(pair.GetFirst(), pair.GetSecond()));
+				}
+				string canonicalRequest, stringToSign, amzDate;
+				string authorization = AwsSigV4.Sign(DateTime.UtcNow, accessKey.t(), secretKey.t(), serviceProvider == 2 ? "auto" : region.t(), "s3", MethodName(action), path, query, headers, payloadHash, out canonicalRequest, out stringToSign, out amzDate);
+				AddHeader2("x-amz-date", amzDate);
+				SetAuthorizationHeader(authorization);
+			}
+			TextBuilder3 other = new TextBuilder3();
+			for (int i = 0; i < RequestHeaders2.Count; i++) {
+				StringPair2 pair = (StringPair2)RequestHeaders2[i];
+				other.W(pair.GetFirst());
+				other.W(": ");
+				other.W(pair.GetSecond());
+				other.W("\r\n");
+			}
+			if (otherHeaders.W() > 0) {
+				other.W(otherHeaders.t().TrimEnd('\r', '\n'));
+				other.W("\r\n");
+			}
+			SetReferrer(other.t());
+			SetUrl2(address.t());
+			SetBodySegment(body, 0, length);
+			await ExecuteRequestAsync(action, readResponse);
+		} finally {
+			if (!LogTransfers) ClearTraceBuffers();
+			LogTransfer();
+			ResetResponseState();
+		}
+	}
+
+	private static string MethodName(int action)
+	{
+		switch (action) {
+			case 2: return "POST";
+			case 3: return "HEAD";
+			case 5: return "PUT";
+			case 6: return "DELETE";
+			case 7: return "PATCH";
+			case 8: return "MOVE";
+			default: return "GET";
+		}
+	}
+
+	/// <summary>
+	/// The S3 error body (Error/Code, Error/Message) becomes the exception's text.
+	/// </summary>
+	protected internal override async Task HandleError(TextBuilder3 body)
+	{
+		XmlDocument document = ParseXml(body.t());
+		string code = document == null ? "" : ReadText(document.DocumentElement, "Code");
+		string message = document == null ? "" : ReadText(document.DocumentElement, "Message");
+		if (code.Length == 0 && message.Length == 0) return;
+		throw new CodecException(600, code + ": " + message);
+	}
+
+	/// <summary>
+	/// Sends a request whose body is the given data.
+	/// </summary>
+	protected internal async Task C(string address, int action, ByteBuffer4 data)
+	{
+		byte[] body = data == null ? new byte[0] : data.b();
+		await UploadFragment(address, action, body, body.Length, true);
+	}
+
+	private string ResponseText()
+	{
+		TextBuilder3 text = new TextBuilder3();
+		ReadResponseBody(text);
+		return text.t();
+	}
+
+	private static XmlDocument ParseXml(string text)
+	{
+		if (text == null || text.Trim().Length == 0) return null;
+		try {
+			XmlDocument document = new XmlDocument();
+			document.LoadXml(text);
+			return document;
+		} catch (XmlException) {
+			return null;
+		}
+	}
+
+	// The text of the first child element of that local name (name spaces are ignored).
+	private static string ReadText(System.Xml.XmlNode node, string path)
+	{
+		foreach (string name in path.Split('/')) {
+			System.Xml.XmlNode next = null;
+			if (node != null) {
+				foreach (System.Xml.XmlNode child in node.ChildNodes) {
+					if (child.NodeType == System.Xml.XmlNodeType.Element && child.LocalName == name) { next = child; break; }
+				}
+			}
+			node = next;
+		}
+		return node == null ? "" : node.InnerText;
+	}
+
+	private static System.Collections.Generic.IEnumerable<System.Xml.XmlNode> Elements(System.Xml.XmlNode node)
+	{
+		if (node == null) yield break;
+		foreach (System.Xml.XmlNode child in node.ChildNodes)
+			if (child.NodeType == System.Xml.XmlNodeType.Element) yield return child;
+	}
+
+	private static System.Collections.Generic.List<System.Xml.XmlNode> Children(System.Xml.XmlNode node, string name)
+	{
+		System.Collections.Generic.List<System.Xml.XmlNode> result = new System.Collections.Generic.List<System.Xml.XmlNode>();
+		if (node == null) return result;
+		foreach (System.Xml.XmlNode child in node.ChildNodes) {
+			if (child.NodeType == System.Xml.XmlNodeType.Element && child.LocalName == name) result.Add(child);
+		}
+		return result;
+	}
+
+	private static long ToLong(string value)
+	{
+		long result;
+		return long.TryParse(value, out result) ? result : 0L;
+	}
+
+	/// <summary>
+	/// Lists the buckets of the account.
+	/// </summary>
+	public async Task yA()
+	{
+		TextBuilder3 address = new TextBuilder3();
+		f("", "", address);
+		if (googleProjectId.W() > 0) AddHeader2("x-goog-project-id", googleProjectId.t());
+		GetFragments().Clear();
+		await SendFileAsync(address.t(), 1, "");
+		XmlDocument document = ParseXml(ResponseText());
+		if (document == null) return;
+		string ownerId = ReadText(document.DocumentElement, "Owner/ID");
+		string ownerName = ReadText(document.DocumentElement, "Owner/DisplayName");
+		foreach (System.Xml.XmlNode bucket in Children(Children(document.DocumentElement, "Buckets").Count > 0 ? Children(document.DocumentElement, "Buckets")[0] : null, "Bucket")) {
+			string name = ReadText(bucket, "Name");
+			string created = ReadText(bucket, "CreationDate");
+			TextRecord2 record = CreateSettings() as TextRecord2;
+			if (record != null) {
+				record.SetFirst(name);
+				record.SetSecond(created);
+				record.SetThird(ownerId);
+				record.SetFourth(ownerName);
+				GetFragments().Add(record);
+			}
+			OnBucketList(name, created, ownerId, ownerName);
+		}
+	}
+	public async Task ListContainersAsync() { await yA(); }
+
+	/// <summary>
+	/// Lists one page of the bucket's objects under the prefix and delimiter, from the marker;
+	/// afterwards the marker holds where the next page starts, or is empty after the last page.
+	/// </summary>
+	public async Task yy()
+	{
+		dy();
+		TextBuilder3 address = new TextBuilder3();
+		f(hyo.t(), "", address);
+		if (delimiter.W() > 0) AddCustomHeader("delimiter", delimiter.t());
+		if (marker.W() > 0) AddCustomHeader("marker", marker.t());
+		if (prefix.W() > 0) AddCustomHeader("prefix", prefix.t());
+		GetBlocks().Clear();
+		await SendFileAsync(address.t(), 1, "");
+		XmlDocument document = ParseXml(ResponseText());
+		marker.K();
+		if (document == null) return;
+		System.Xml.XmlNode root = document.DocumentElement;
+		string lastKey = "";
+		foreach (System.Xml.XmlNode item in Children(root, "Contents")) {
+			string key = ReadText(item, "Key");
+			lastKey = key;
+			if (paging && key == prefix.t()) continue;
+			string modified = ReadText(item, "LastModified");
+			string eTag = ReadText(item, "ETag").Trim('"');
+			long size = ToLong(ReadText(item, "Size"));
+			string ownerId = ReadText(item, "Owner/ID");
+			string ownerName = ReadText(item, "Owner/DisplayName");
+			StorageObject record = CreateContext() as StorageObject;
+			if (record != null) {
+				record.SetKey(key);
+				record.SetLastModified(modified);
+				record.SetSize(size);
+				record.SetOwner(ownerName.Length > 0 ? ownerName : ownerId);
+				record.SetStorageClass(ReadText(item, "StorageClass"));
+				GetBlocks().Add(record);
+			}
+			OnObjectList(hyo.t(), key, modified, size, eTag, ownerId, ownerName, "", "", true, false);
+		}
+		foreach (System.Xml.XmlNode item in Children(root, "CommonPrefixes")) {
+			string name = ReadText(item, "Prefix");
+			if (name.CompareTo(lastKey) > 0) lastKey = name;
+			OnPrefixList(hyo.t(), name);
+		}
+		if (string.Equals(ReadText(root, "IsTruncated"), "true", StringComparison.OrdinalIgnoreCase)) {
+			string next = ReadText(root, "NextMarker");
+			marker.y(next.Length > 0 ? next : lastKey);
+		}
+	}
+	public async Task ListObjectsAsync() { await yy(); }
+
+	/// <summary>
+	/// Creates the bucket; outside the default region of the first provider the region goes
+	/// into the body.
+	/// </summary>
+	public async Task nL()
+	{
+		dy();
+		TextBuilder3 address = new TextBuilder3();
+		f(hyo.t(), "", address);
+		string body = "";
+		if (serviceProvider == 0 && region.t() != "us-east-1")
+			body = "<CreateBucketConfiguration><LocationConstraint>" + region.t() + "</LocationConstraint></CreateBucketConfiguration>";
+		if (googleProjectId.W() > 0) AddHeader2("x-goog-project-id", googleProjectId.t());
+		await SendFileAsync(address.t(), 5, body);
+	}
+	public async Task CreateContainerAsync() { await nL(); }
+
+	public async Task nR()
+	{
+		dy();
+		TextBuilder3 address = new TextBuilder3();
+		f(hyo.t(), "", address);
+		await SendFileAsync(address.t(), 6, "");
+	}
+
+	/// <summary>
+	/// Creates (uploads) the object: from the object data when set, else from the local file,
+	/// else empty (a folder marker such as "docs/").
+	/// </summary>
+	public async Task oG(string key)
+	{
+		dy();
+		TextBuilder3 address = new TextBuilder3();
+		f(hyo.t(), key, address);
+		byte[] body = hyx.W() > 0 ? hyx.b() : ReadStream(UploadStream);
+		string file = GetLocalFilePath();
+		if (body.Length == 0 && file.Length > 0 && !key.EndsWith("/", StringComparison.Ordinal)) {
+			try {
+				body = File.ReadAllBytes(file);
+			} catch (IOException ex) {
+				throw new CodecException(305, "An I/O exception has occurred: " + CodecException.FormatMessage(ex));
+			}
+		}
+		if (contentType.W() > 0) AddHeader2("Content-Type", contentType.t());
+		if (contentDisposition.W() > 0) AddHeader2("Content-Disposition", contentDisposition.t());
+		AddAclHeader();
+		for (int i = 0; i < metadata.Count; i++) {
+			StringPair2 entry = (StringPair2)metadata[i];
+			AddHeader2("x-amz-meta-" + entry.GetFirst(), entry.GetSecond());
+		}
+		await UploadFragment(address.t(), 5, body, body.Length, true);
+	}
+	public async Task CreateFolderAsync(string key) { await oG(key); }
+
+	/// <summary>
+	/// Gets the object: into the local file when one is set (refused when it exists and
+	/// Overwrite is off), else into the object data.
+	/// </summary>
+	public async Task oS(string key)
+	{
+		dy();
+		string file = GetLocalFilePath();
+		if (file.Length > 0) ValidateOverwrite();
+		TextBuilder3 address = new TextBuilder3();
+		f(hyo.t(), key, address);
+		hyx.E();
+		if (Range.W() > 0) AddHeader2("Range", "bytes=" + Range.t());
+		if (versionId.W() > 0) AddCustomHeader("versionId", versionId.t());
+		await SendDataAsync(address.t(), 1, "", false);
+		byte[] data = GetOutputBytes() ?? new byte[0];
+		if (InputStream != null) {
+			InputStream.Write(data, 0, data.Length);
+		} else if (file.Length > 0) {
+			try {
+				File.WriteAllBytes(file, data);
+			} catch (IOException ex) {
+				throw new CodecException(305, "An I/O exception has occurred: " + CodecException.FormatMessage(ex));
+			}
+		} else {
+			hyx.W(data);
+		}
+	}
+	public async Task DownloadObjectAsync(string key) { await oS(key); }
+
+	/// <summary>
+	/// Reads the object's information (HEAD); a missing object fails with the request's error.
+	/// </summary>
+	public async Task oX(string key)
+	{
+		dy();
+		TextBuilder3 address = new TextBuilder3();
+		f(hyo.t(), key, address);
+		if (versionId.W() > 0) AddCustomHeader("versionId", versionId.t());
+		await SendDataAsync(address.t(), 3, "", false);
+		objectInfo.Reset();
+		objectInfo.SetKey(key);
+		objectInfo.SetSize(ToLong(FindHeaderValue("Content-Length")));
+		objectInfo.SetContentType(FindHeaderValue("Content-Type"));
+		objectInfo.SetLastModified(FindHeaderValue("Last-Modified"));
+		objectInfo.SetVersionId(FindHeaderValue("x-amz-version-id"));
+		for (int i = 0; i < GetHeaders().Count; i++) {
+			OptionPair header = (OptionPair)GetHeaders()[i];
+			string name = header.GetName();
+			if (name.StartsWith("x-amz-meta-", StringComparison.OrdinalIgnoreCase)) OnMetadataList(name.Substring(11), header.GetValue());
+		}
+	}
+
+	public async Task ol(string key)
+	{
+		dy();
+		TextBuilder3 address = new TextBuilder3();
+		f(hyo.t(), key, address);
+		if (versionId.W() > 0) AddCustomHeader("versionId", versionId.t());
+		await SendFileAsync(address.t(), 6, "");
+	}
+
+	/// <summary>
+	/// Copies an object of the selected bucket to another bucket and key.
+	/// </summary>
+	public async Task S(string key, string targetBucket, string targetKey)
+	{
+		dy();
+		TextBuilder3 address = new TextBuilder3();
+		f(targetBucket, targetKey, address);
+		AddHeader2("x-amz-copy-source", CopySource(key));
+		AddAclHeader();
+		await SendFileAsync(address.t(), 5, "");
+	}
+
+	/// <summary>
+	/// Renames by copying to the target and deleting the source.
+	/// </summary>
+	public async Task RenameAsync(string key, string targetBucket, string targetKey)
+	{
+		await S(key, targetBucket, targetKey);
+		await ol(key);
+	}
+
+	private string CopySource(string key)
+	{
+		return "/" + AwsSigV4.UriEncode(hyo.t(), true) + "/" + AwsSigV4.UriEncode(key, false) + (versionId.W() > 0 ? "?versionId=" + AwsSigV4.UriEncode(versionId.t(), true) : "");
+	}
+
+	private void AddAclHeader()
+	{
+		string[] acl = { "private", "public-read", "public-read-write", "authenticated-read", "bucket-owner-read", "bucket-owner-full-control" };
+		if (accessPolicy > 0 && accessPolicy < acl.Length) AddHeader2("x-amz-acl", acl[accessPolicy]);
+	}
+
+	private static byte[] ReadStream(ContentStream stream)
+	{
+		if (stream == null) return new byte[0];
+		MemoryStream data = new MemoryStream();
+		byte[] buffer = new byte[65536];
+		int count;
+		while ((count = stream.Read(buffer, 0, buffer.Length)) > 0) data.Write(buffer, 0, count);
+		return data.ToArray();
+	}
+
+	private byte[] ReadUploadData()
+	{
+		byte[] body = hyx.W() > 0 ? hyx.b() : ReadStream(UploadStream);
+		string file = GetLocalFilePath();
+		if (body.Length == 0 && file.Length > 0) {
+			try {
+				body = File.ReadAllBytes(file);
+			} catch (IOException ex) {
+				throw new CodecException(305, "An I/O exception has occurred: " + CodecException.FormatMessage(ex));
+			}
+		}
+		return body;
+	}
+
+	private async Task<XmlDocument> SendForXml(string address, int action, string body)
+	{
+		await SendFileAsync(address, action, body);
+		return ParseXml(ResponseText());
+	}
+
+	// ---- versioning, location, ACLs ----
+	public async Task nw() { await SetVersioning("Enabled"); }
+	public async Task nE() { await SetVersioning("Suspended"); }
+
+	private async Task SetVersioning(string status)
+	{
+		dy();
+		TextBuilder3 address = new TextBuilder3();
+		f(hyo.t(), "", address);
+		AddCustomHeader("versioning", "");
+		await SendFileAsync(address.t(), 5, "<VersioningConfiguration><Status>" + status + "</Status></VersioningConfiguration>");
+	}
+
+	public async Task<bool> nG()
+	{
+		dy();
+		TextBuilder3 address = new TextBuilder3();
+		f(hyo.t(), "", address);
+		AddCustomHeader("versioning", "");
+		XmlDocument document = await SendForXml(address.t(), 1, "");
+		return document != null && ReadText(document.DocumentElement, "Status") == "Enabled";
+	}
+
+	/// <summary>
+	/// Whether the bucket exists: a reply of 404 means it does not.
+	/// </summary>
+	public async Task<bool> nO()
+	{
+		dy();
+		TextBuilder3 address = new TextBuilder3();
+		f(hyo.t(), "", address);
+		try {
+			await SendDataAsync(address.t(), 3, "", false);
+			return true;
+		} catch (CodecException ex) {
+			if (ex.Message.Contains("404")) return false;
+			throw;
+		}
+	}
+
+	public async Task<string> nZ()
+	{
+		dy();
+		TextBuilder3 address = new TextBuilder3();
+		f(hyo.t(), "", address);
+		AddCustomHeader("location", "");
+		XmlDocument document = await SendForXml(address.t(), 1, "");
+		return document == null ? "" : document.DocumentElement.InnerText;
+	}
+
+	public async Task yH()
+	{
+		dy();
+		TextBuilder3 address = new TextBuilder3();
+		f(hyo.t(), "", address);
+		AddCustomHeader("acl", "");
+		AddAclHeader();
+		await SendFileAsync(address.t(), 5, "");
+	}
+
+	public async Task oH(string key)
+	{
+		dy();
+		TextBuilder3 address = new TextBuilder3();
+		f(hyo.t(), key, address);
+		AddCustomHeader("acl", "");
+		AddAclHeader();
+		await SendFileAsync(address.t(), 5, "");
+	}
+
+	/// <summary>
+	/// A presigned GET address of the object, valid for the given seconds.
+	/// </summary>
+	public async Task<string> Q(string key, int expires)
+	{
+		dy();
+		TextBuilder3 address = new TextBuilder3();
+		f(hyo.t(), key, address);
+		return GenericProviderBase<ProviderContainer, ProviderItem, ProviderResult>.Presign(DateTime.UtcNow, address.t(), region.t(), accessKey.t(), secretKey.t(), expires);
+	}
+
+	// ---- listings of versions, uploads and parts ----
+	public async Task yd()
+	{
+		dy();
+		TextBuilder3 address = new TextBuilder3();
+		f(hyo.t(), "", address);
+		AddCustomHeader("versions", "");
+		if (delimiter.W() > 0) AddCustomHeader("delimiter", delimiter.t());
+		if (marker.W() > 0) AddCustomHeader("key-marker", marker.t());
+		if (prefix.W() > 0) AddCustomHeader("prefix", prefix.t());
+		if (versionMarker.W() > 0) AddCustomHeader("version-id-marker", versionMarker.t());
+		GetBlocks().Clear();
+		XmlDocument document = await SendForXml(address.t(), 1, "");
+		marker.K();
+		versionMarker.K();
+		if (document == null) return;
+		XmlElement root = document.DocumentElement;
+		foreach (System.Xml.XmlNode item in Elements(root)) {
+			if (item.LocalName != "Version" && item.LocalName != "DeleteMarker") continue;
+			AddObject(item, ReadText(item, "VersionId"), "", ReadText(item, "IsLatest") == "true", item.LocalName == "DeleteMarker");
+		}
+		foreach (System.Xml.XmlNode item in Children(root, "CommonPrefixes")) OnPrefixList(hyo.t(), ReadText(item, "Prefix"));
+		if (string.Equals(ReadText(root, "IsTruncated"), "true", StringComparison.OrdinalIgnoreCase)) {
+			marker.y(ReadText(root, "NextKeyMarker"));
+			versionMarker.y(ReadText(root, "NextVersionIdMarker"));
+		}
+	}
+
+	public async Task yn()
+	{
+		dy();
+		TextBuilder3 address = new TextBuilder3();
+		f(hyo.t(), "", address);
+		AddCustomHeader("uploads", "");
+		if (delimiter.W() > 0) AddCustomHeader("delimiter", delimiter.t());
+		if (marker.W() > 0) AddCustomHeader("key-marker", marker.t());
+		if (prefix.W() > 0) AddCustomHeader("prefix", prefix.t());
+		if (uploadMarker.W() > 0) AddCustomHeader("upload-id-marker", uploadMarker.t());
+		GetBlocks().Clear();
+		XmlDocument document = await SendForXml(address.t(), 1, "");
+		marker.K();
+		uploadMarker.K();
+		if (document == null) return;
+		XmlElement root = document.DocumentElement;
+		foreach (System.Xml.XmlNode item in Children(root, "Upload")) AddObject(item, "", ReadText(item, "UploadId"), true, false);
+		foreach (System.Xml.XmlNode item in Children(root, "CommonPrefixes")) OnPrefixList(hyo.t(), ReadText(item, "Prefix"));
+		if (string.Equals(ReadText(root, "IsTruncated"), "true", StringComparison.OrdinalIgnoreCase)) {
+			marker.y(ReadText(root, "NextKeyMarker"));
+			uploadMarker.y(ReadText(root, "NextUploadIdMarker"));
+		}
+	}
+
+	private void AddObject(System.Xml.XmlNode item, string itemVersionId, string uploadId, bool latest, bool deleted)
+	{
+		string key = ReadText(item, "Key");
+		string modified = ReadText(item, "LastModified").Length > 0 ? ReadText(item, "LastModified") : ReadText(item, "Initiated");
+		long size = ToLong(ReadText(item, "Size"));
+		string ownerId = ReadText(item, "Owner/ID"), ownerName = ReadText(item, "Owner/DisplayName");
+		StorageObject record = CreateContext() as StorageObject;
+		if (record != null) {
+			record.SetKey(key);
+			record.SetLastModified(modified);
+			record.SetSize(size);
+			record.SetOwner(ownerName.Length > 0 ? ownerName : ownerId);
+			record.SetVersionId(itemVersionId);
+			GetBlocks().Add(record);
+		}
+		OnObjectList(hyo.t(), key, modified, size, ReadText(item, "ETag").Trim('"'), ownerId, ownerName, uploadId, itemVersionId, latest, deleted);
+	}
+
+	/// <summary>
+	/// Lists the parts of a multipart upload from the part marker.
+	/// </summary>
+	public async Task f(string key, string uploadId)
+	{
+		dy();
+		TextBuilder3 address = new TextBuilder3();
+		f(hyo.t(), key, address);
+		AddCustomHeader("uploadId", uploadId);
+		if (partMarker.W() > 0) AddCustomHeader("part-number-marker", partMarker.t());
+		GetParts().Clear();
+		XmlDocument document = await SendForXml(address.t(), 1, "");
+		partMarker.K();
+		if (document == null) return;
+		XmlElement root = document.DocumentElement;
+		string ownerId = ReadText(root, "Owner/ID"), ownerName = ReadText(root, "Owner/DisplayName");
+		foreach (System.Xml.XmlNode item in Children(root, "Part")) {
+			int number;
+			int.TryParse(ReadText(item, "PartNumber"), out number);
+			string modified = ReadText(item, "LastModified"), eTag = ReadText(item, "ETag").Trim('"');
+			long size = ToLong(ReadText(item, "Size"));
+			BlockEntry record = CreateResult() as BlockEntry;
+			if (record != null) {
+				record.SetBlockIndex(number);
+				record.SetName(key);
+				record.SetHash(eTag);
+				record.SetBlockSize(size);
+				record.SetPath(modified);
+				GetParts().Add(record);
+			}
+			FirePartList(number, key, modified, size, eTag, ownerId, ownerName);
+		}
+		if (string.Equals(ReadText(root, "IsTruncated"), "true", StringComparison.OrdinalIgnoreCase)) partMarker.y(ReadText(root, "NextPartNumberMarker"));
+	}
+
+	// ---- multipart uploads ----
+	public async Task<string> oA(string key)
+	{
+		dy();
+		TextBuilder3 address = new TextBuilder3();
+		f(hyo.t(), key, address);
+		AddCustomHeader("uploads", "");
+		if (contentType.W() > 0) AddHeader2("Content-Type", contentType.t());
+		AddAclHeader();
+		XmlDocument document = await SendForXml(address.t(), 2, "");
+		return document == null ? "" : ReadText(document.DocumentElement, "UploadId");
+	}
+
+	/// <summary>
+	/// Uploads one part from the object data, the upload stream or the local file.
+	/// </summary>
+	public async Task D(string key, int partNumber, string uploadId)
+	{
+		dy();
+		TextBuilder3 address = new TextBuilder3();
+		f(hyo.t(), key, address);
+		AddCustomHeader("partNumber", partNumber.ToString());
+		AddCustomHeader("uploadId", uploadId);
+		byte[] body = ReadUploadData();
+		await UploadFragment(address.t(), 5, body, body.Length, true);
+	}
+
+	public async Task D(string key, string targetBucket, string targetKey, int partNumber, string uploadId)
+	{
+		dy();
+		TextBuilder3 address = new TextBuilder3();
+		f(targetBucket, targetKey, address);
+		AddCustomHeader("partNumber", partNumber.ToString());
+		AddCustomHeader("uploadId", uploadId);
+		AddHeader2("x-amz-copy-source", CopySource(key));
+		await SendFileAsync(address.t(), 5, "");
+	}
+
+	/// <summary>
+	/// Completes the upload with the parts the service lists for it.
+	/// </summary>
+	public async Task l(string key, string uploadId)
+	{
+		string saved = partMarker.t();
+		System.Text.StringBuilder body = new System.Text.StringBuilder("<CompleteMultipartUpload>");
+		partMarker.K();
+		try {
+			do {
+				await f(key, uploadId);
+				for (int i = 0; i < GetParts().Count; i++) {
+					BlockEntry part = GetParts()[i] as BlockEntry;
+					if (part != null) body.Append("<Part><PartNumber>").Append(part.GetBlockIndex()).Append("</PartNumber><ETag>\"").Append(part.GetHash()).Append("\"</ETag></Part>");
+				}
+			} while (partMarker.W() > 0);
+		} finally {
+			partMarker.y(saved);
+		}
+		body.Append("</CompleteMultipartUpload>");
+		TextBuilder3 address = new TextBuilder3();
+		f(hyo.t(), key, address);
+		AddCustomHeader("uploadId", uploadId);
+		await SendFileAsync(address.t(), 2, body.ToString());
+	}
+
+	public async Task J(string key, string uploadId)
+	{
+		dy();
+		TextBuilder3 address = new TextBuilder3();
+		f(hyo.t(), key, address);
+		AddCustomHeader("uploadId", uploadId);
+		await SendFileAsync(address.t(), 6, "");
+	}
+
+	/// <summary>
+	/// Appends the object data to the object (the providers that support appends).
+	/// </summary>
+	public async Task oU(string key)
+	{
+		dy();
+		TextBuilder3 address = new TextBuilder3();
+		f(hyo.t(), key, address);
+		AddCustomHeader("append", "");
+		await C(address.t(), 5, hyx);
+	}
+
+	/// <summary>
+	/// Sends a request of the given method for the object (or the bucket); the reply body goes
+	/// to the object data.
+	/// </summary>
+	public async Task K(string httpMethod, string key, string requestBody)
+	{
+		TextBuilder3 address = new TextBuilder3();
+		f(hyo.t(), key ?? "", address);
+		int action = ParseHttpAction(httpMethod, 1);
+		await SendDataAsync(address.t(), action, requestBody ?? "", false);
+		hyx.E();
+		hyx.W(GetOutputBytes() ?? new byte[0]);
+	}
+
+	// ---- settings under the names the components use ----
+	public async Task<string> k(string configurationString) { return await SendRequestAsync(new ApiRequest(configurationString)); }
+	public async Task Y() { await Task.Yield(); }
+	public async Task px() { await InterruptAsync(); }
+	public void ol() { TaskHelper.S(InterruptAsync()); }
+	public async Task xT()
+	{
+		contentType.K();
+		contentDisposition.K();
+		otherHeaders.K();
+		metadata.Clear();
+		queryParams.Clear();
+		Range.K();
+	}
+	public async Task gJ(ContentStream stream) { await SetInputStreamAsync(stream); }
+	public async Task gl(ContentStream stream) { await SetOutputStreamAsync(stream); }
+
+	public void D(int value) { accessPolicy = value; }
+	public string P() { return hyo.t(); }
+	public string X() { return contentDisposition.t(); }
+	public void b(string value) { contentDisposition.y(value); }
+	public string t() { return contentType.t(); }
+	public void J(string value) { contentType.y(value); }
+	public ObjectList2 f() { return metadata; }
+	public void l(byte[] value) { hyx.E(); hyx.W(value); }
+	public string K() { return delimiter.t(); }
+	public string nn() { return otherHeaders.t(); }
+	public void Z(string value) { otherHeaders.y(value); }
+	public string nd() { return partMarker.t(); }
+	public void oe(string value) { partMarker.y(value); }
+	public ObjectList2 ny() { return GetParts(); }
+	public ObjectList2 ni() { return queryParams; }
+	public string nP() { return Range.t(); }
+	public void oV(string value) { Range.y(value); }
+	public string nq() { return region.t(); }
+	public void oD(string value) { region.y(value); }
+	public bool ns() { return useVirtualHosting; }
+	public void oI(bool value) { useVirtualHosting = value; }
+	public string nc() { return versionId.t(); }
+	public void ob(string value) { versionId.y(value); }
+	public string nv() { return versionMarker.t(); }
+	public void oJ(string value) { versionMarker.y(value); }
+	public bool nu() { return useSsl; }
+	public void of(bool value) { useSsl = value; }
+	public string nH() { return googleProjectId.t(); }
+	public void a(string name, string value) { metadata.Add(new StringPair2(name, value)); }
+	public void M(string name, string value) { queryParams.Add(new StringPair2(name, value)); }
+
+	// ---- the long names of the same settings and operations ----
+	public string GetAccessKey() { return y(); }
+	public void SetAccessKey(string value) { o(value); }
+	public int GetAccessPolicy() { return H(); }
+	public void SetAccessPolicy(int value) { D(value); }
+	public string GetBucket() { return P(); }
+	public ObjectList2 GetBucketList() { return J(); }
+	public string GetContentDisposition() { return X(); }
+	public void SetContentDisposition(string value) { b(value); }
+	public string GetContentType() { return t(); }
+	public void SetContentType(string value) { J(value); }
+	public int GetEncryptionAlgorithm() { return GetPostData(); }
+	public ObjectList2 GetMetadata() { return f(); }
+	public byte[] GetObjectData() { return E(); }
+	public void SetObjectData(byte[] value) { l(value); }
+	public string GetObjectDelimiter() { return K(); }
+	public void SetObjectDelimiter(string value) { S(value); }
+	public string GetObjectMarker() { return R(); }
+	public void SetObjectMarker(string value) { X(value); }
+	public string GetObjectPrefix() { return Z(); }
+	public void SetObjectPrefix(string value) { t(value); }
+	public string GetOtherHeaders() { return nn(); }
+	public void SetOtherHeaders(string value) { Z(value); }
+	public string GetPartMarker() { return nd(); }
+	public void SetPartMarker(string value) { oe(value); }
+	public ObjectList2 GetQueryParams() { return ni(); }
+	public string GetRange() { return nP(); }
+	public void SetRange(string value) { oV(value); }
+	public string GetRegion() { return nq(); }
+	public void SetRegion(string value) { oD(value); }
+	public string GetSecretKey() { return nB(); }
+	public void SetSecretKey(string value) { op(value); }
+	public int GetServiceProvider() { return serviceProvider; }
+	public void SetServiceProvider(int value) { serviceProvider = value; }
+	public bool GetUseSSL() { return nu(); }
+	public void SetUseSSL(bool value) { of(value); }
+	public bool GetUseVirtualHosting() { return ns(); }
+	public void SetUseVirtualHosting(bool value) { oI(value); }
+	public string GetVersionId() { return nc(); }
+	public void SetVersionId(string value) { ob(value); }
+	public string GetVersionMarker() { return nv(); }
+	public void SetVersionMarker(string value) { oJ(value); }
+
+	public Task AbortMultipartUpload(string key, string uploadId) { return J(key, uploadId); }
+	public Task AddMetadata(string name, string value) { a(name, value); return Task.FromResult(0); }
+	public Task AddQueryParam(string name, string value) { M(name, value); return Task.FromResult(0); }
+	public Task AppendObject(string key) { return oU(key); }
+	public Task<bool> BucketExists() { return nO(); }
+	public Task<bool> CheckVersioningEnabled() { return nG(); }
+	public Task CompleteMultipartUpload(string key, string uploadId) { return l(key, uploadId); }
+	public Task<string> Config(string configurationString) { return k(configurationString); }
+	public Task CopyObject(string key, string targetBucket, string targetKey) { return S(key, targetBucket, targetKey); }
+	public Task CopyPart(string key, string targetBucket, string targetKey, int partNumber, string uploadId) { return D(key, targetBucket, targetKey, partNumber, uploadId); }
+	public Task CreateObject(string key) { return oG(key); }
+	public Task DeleteBucket() { return nR(); }
+	public Task DeleteObject(string key) { return ol(key); }
+	public Task DisableVersioning() { return nE(); }
+	public Task EnableVersioning() { return nw(); }
+	public Task EnableVersioningAsync() { return nw(); }
+	public Task DoEventsAsync() { return Y(); }
+	public Task<string> GetBucketLocation() { return nZ(); }
+	public Task<string> GetBucketLocationAsync() { return nZ(); }
+	public Task<string> GetLink(string key, int expires) { return Q(key, expires); }
+	public Task GetObject(string key) { return oS(key); }
+	public Task GetObjectAsync(string key) { return oS(key); }
+	public Task GetObjectInfo(string key) { return oX(key); }
+	public Task Interrupt() { return px(); }
+	public Task ListBuckets() { return yA(); }
+}
+}

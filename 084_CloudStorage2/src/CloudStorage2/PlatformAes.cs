@@ -1,0 +1,52 @@
+using System;
+using System.Globalization;
+using System.Security.Cryptography;
+
+namespace CloudStorage2
+{
+    /// <summary>
+    /// AES and 3DES through the framework's own cipher classes (the platform implementation) in
+    /// ECB or CBC mode; X tells which name and mode it takes.
+    /// </summary>
+    internal sealed class PlatformAes : CipherProviderBase
+    {
+        public static bool X(string name, CipherMode mode)
+        {
+            string text = name.ToLower(CultureInfo.InvariantCulture);
+            bool known = text.Equals("aes") || text.Equals("3des") || text.Equals("tripledes");
+            return known && (mode == CipherMode.CBC || mode == CipherMode.ECB);
+        }
+
+        public override void Configure(string algorithm, byte[] key, byte[] iv, bool decrypt, CipherMode mode, PaddingMode padding, string options)
+        {
+            string text = algorithm.ToLower(CultureInfo.InvariantCulture);
+            if (text.Equals("aes"))
+            {
+                bew = Aes.Create();
+            }
+            else if (text.Equals("3des") || text.Equals("tripledes"))
+            {
+                bew = TripleDES.Create();
+            }
+            else
+            {
+                throw new CryptographicException("Could not create symmetric algorithm: \"" + algorithm + "\" is not supported in platform implementations.");
+            }
+            bew.Key = key;
+            if (iv.Length != 0)
+            {
+                bew.IV = iv;
+            }
+            if (mode > 0)
+            {
+                bew.Mode = mode;
+            }
+            if (padding > 0)
+            {
+                bew.Padding = padding;
+            }
+            m = decrypt;
+            bex = decrypt ? bew.CreateDecryptor() : bew.CreateEncryptor();
+        }
+    }
+}

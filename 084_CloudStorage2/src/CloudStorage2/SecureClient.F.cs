@@ -1,0 +1,14 @@
+using System.Threading.Tasks;
+
+namespace CloudStorage2
+{
+	internal sealed partial class SecureClient
+	{
+		public bool xp() { return IsActive(); }
+		public void gU(bool active) { SetActive(active); }
+		public Task gq(byte[] query) { return SendAsync(query); }
+		public Task xw() { return ClearAsync(); }
+		public void xg() { ResetSession(); }
+		public Task xx() { return CloseAsync(); }
+	}
+}

@@ -1,0 +1,7 @@
+namespace CloudStorage2
+{
+    internal partial class StringUtil
+    {
+        public static bool tP(byte[] data) { return ByteArrayHelper.bk(data); }
+    }
+}

@@ -1,0 +1,357 @@
+using System.Collections.Generic;
+using System.Text;
+
+namespace CloudStorage2 {
+	/// <summary>
+	/// The object-store engine of the DigitalOcean component (S3ServiceProviders 1).
+	/// </summary>
+	internal sealed class DigitalOceanProvider : GenericProviderBase<ProviderContainer, ProviderItem, ProviderResult> {
+		public DigitalOceanProvider(object owner, object syncRoot) : base(owner, syncRoot, 1) {
+		}
+	}
+
+	/// <summary>
+	/// The object-store engine of the IBMStorage component (S3ServiceProviders 7).
+	/// </summary>
+	internal sealed class StorageEngine : GenericProviderBase<ProviderContainer, ProviderItem, ProviderResult> {
+		public StorageEngine(object owner, object syncRoot) : base(owner, syncRoot, 7) {
+		}
+	}
+
+	/// <summary>
+	/// The object-store engine of the GoogleStorage component (S3ServiceProviders 2): besides
+	/// HMAC keys it signs in through OAuth, and sends the project id when buckets are listed
+	/// or created.
+	/// </summary>
+	internal sealed class CloudEngine2 : GenericProviderBase<ProviderContainer, ProviderItem, ProviderResult> {
+		private OAuthAuthenticator authenticator;
+		private string projectId = "";
+
+		public CloudEngine2(object owner, object syncRoot) : base(owner, syncRoot, 2) {
+			authenticator = new OAuthAuthenticator(null, syncRoot, this);
+			authenticator.ConfigureSettings("https://accounts.google.com/o/oauth2/auth", "https://accounts.google.com/o/oauth2/token", "https://www.googleapis.com/auth/cloud-platform");
+			authenticator.IsMacOSX().SetOfflineAccessMode(1);
+		}
+
+		public string dh() { return projectId; }
+		public void nA(string value) { projectId = value ?? ""; }
+		public new AuthorizationRequest y() { return authenticator.IsMacOSX(); }
+
+		/// <summary>
+		/// Gets an OAuth token now (Authorize).
+		/// </summary>
+		public new void l() {
+			authenticator.AuthorizeRequest(true);
+			SetAuthorizationToken(authenticator.IsAbsoluteTimeout());
+		}
+
+		protected internal override void BeforeRequest() {
+			if (authenticator.GetCharsetName() && b().Length == 0) {
+				if (authenticator.IsMonoRuntime()) authenticator.AuthorizeRequest(false);
+				SetAuthorizationToken(authenticator.IsAbsoluteTimeout());
+			}
+		}
+
+		protected internal override void AddProviderHeaders(List<KeyValuePair<string, string>> headers) {
+			if (projectId.Length > 0) headers.Add(new KeyValuePair<string, string>("x-goog-project-id", projectId));
+		}
+
+		protected internal override string ApplyConfigProperty(ConfigEntry entry) {
+			if (authenticator != null && authenticator.IsOAuthPropertyName(entry)) return authenticator.GetOAuthProperty(entry);
+			return base.ApplyConfigProperty(entry);
+		}
+	}
+
+	/// <summary>
+	/// The object-store engine of the Wasabi component (S3ServiceProviders 3): bucket and object
+	/// compliance settings, appends and renames.
+	/// </summary>
+	internal sealed class SevenProvider : GenericProviderBase<ProviderContainer, ProviderItem, ProviderResult> {
+		// Status, LockTime, IsLocked (description), RetentionDays (quantity), ConditionalHold, DeleteAfterRetention.
+		private ProductRecord bucketCompliance = new ProductRecord();
+		// RetentionTime, ConditionalHold, LegalHold, SHA256 (extra).
+		private ContactRecord objectCompliance = new ContactRecord();
+
+		public SevenProvider(object owner, object syncRoot) : base(owner, syncRoot, 3) {
+		}
+
+		public new ProductRecord b() { return bucketCompliance; }
+		public void o(object value) { bucketCompliance = value as ProductRecord ?? new ProductRecord(); }
+		public new ContactRecord R() { return objectCompliance; }
+		public void b(object value) { objectCompliance = value as ContactRecord ?? new ContactRecord(); }
+
+		/// <summary>
+		/// Reads the bucket's compliance settings (empty object name) or the object's.
+		/// </summary>
+		public new void E(string objectName) {
+			RequireBucket();
+			System.Xml.XmlElement root = Send("GET", W(), objectName ?? "", new string[] { "compliance", "" }, null);
+			if (string.IsNullOrEmpty(objectName)) {
+				bucketCompliance.Reset();
+				bucketCompliance.SetSku(Text(root, "Status"));
+				bucketCompliance.SetProductName(Text(root, "LockTime"));
+				bucketCompliance.SetDescription(Text(root, "IsLocked"));
+				int days;
+				bucketCompliance.SetQuantity(int.TryParse(Text(root, "RetentionDays"), out days) ? days : -1);
+				bucketCompliance.SetColor(Text(root, "ConditionalHold"));
+				bucketCompliance.SetSize(Text(root, "DeleteAfterRetention"));
+			} else {
+				objectCompliance.Reset();
+				objectCompliance.SetCode(Text(root, "RetentionTime"));
+				objectCompliance.SetTitle(Text(root, "ConditionalHold"));
+				objectCompliance.SetSummary(Text(root, "LegalHold"));
+				objectCompliance.SetExtra(Text(root, "SHA256"));
+			}
+		}
+
+		/// <summary>
+		/// Writes the bucket's compliance settings (empty object name) or the object's; with the
+		/// status "disabled" only the status is sent.
+		/// </summary>
+		public void W(string objectName) {
+			RequireBucket();
+			StringBuilder body = new StringBuilder();
+			if (string.IsNullOrEmpty(objectName)) {
+				body.Append("<BucketComplianceConfiguration><Status>").Append(bucketCompliance.GetSku()).Append("</Status>");
+				if (bucketCompliance.GetSku().ToLowerInvariant().IndexOf("disabled") < 0) {
+					body.Append("<LockTime>").Append(bucketCompliance.GetProductName()).Append("</LockTime>");
+					if (bucketCompliance.GetQuantity() > -1) body.Append("<RetentionDays>").Append(bucketCompliance.GetQuantity()).Append("</RetentionDays>");
+					body.Append("<ConditionalHold>").Append(bucketCompliance.GetColor()).Append("</ConditionalHold>");
+					body.Append("<DeleteAfterRetention>").Append(bucketCompliance.GetSize()).Append("</DeleteAfterRetention>");
+				}
+				body.Append("</BucketComplianceConfiguration>");
+			} else {
+				body.Append("<ObjectComplianceConfiguration><RetentionTime>").Append(objectCompliance.GetCode()).Append("</RetentionTime>");
+				body.Append("<ConditionalHold>").Append(objectCompliance.GetTitle()).Append("</ConditionalHold>");
+				body.Append("<LegalHold>").Append(objectCompliance.GetSummary()).Append("</LegalHold></ObjectComplianceConfiguration>");
+			}
+			Send("PUT", W(), objectName ?? "", new string[] { "compliance", "" }, Encoding.UTF8.GetBytes(body.ToString()));
+		}
+
+		/// <summary>
+		/// Appends the upload data to the object.
+		/// </summary>
+		public new void R(string objectName) {
+			RequireBucket();
+			Send("PUT", W(), objectName, new string[] { "append", "" }, UploadData());
+		}
+
+		private byte[] UploadData() {
+			return Z();
+		}
+
+		/// <summary>
+		/// Renames an object: a copy under the new name, then the old one deleted.
+		/// </summary>
+		public new void H(string objectName, string newName) {
+			E(objectName, W(), newName);
+			nf(objectName);
+		}
+
+		/// <summary>
+		/// Renames a folder: every object under "folder/" is renamed to the same path under
+		/// "newName/".
+		/// </summary>
+		public new void y(string folderName, string newName) {
+			string from = folderName.EndsWith("/") ? folderName : folderName + "/";
+			string to = newName.EndsWith("/") ? newName : newName + "/";
+			string prefix = db(), delimiter = @do(), marker = dd();
+			List<string> keys = new List<string>();
+			try {
+				E(from);
+				f("");
+				G("");
+				do {
+					bU();
+					for (int i = 0; i < t().Count; i++) keys.Add(((ProviderItem)t()[i]).GetKey());
+				} while (dd().Length > 0);
+			} finally {
+				E(prefix);
+				f(delimiter);
+				G(marker);
+			}
+			foreach (string key in keys) H(key, to + key.Substring(from.Length));
+		}
+
+		/// <summary>
+		/// A bucket cannot be renamed through copies.
+		/// </summary>
+		public new void n(string bucketName, string newName) {
+			throw new CryptoException(601, "RenameBucket is not supported.");
+		}
+	}
+}
+
+namespace CloudStorage2 {
+	/// <summary>
+	/// The object-store engine of the S3 component, for every S3ServiceProviders value (set
+	/// through SetServiceProvider), under the long names that component calls.
+	/// </summary>
+	internal sealed class StorageEngine2 : GenericProviderBase<ProviderContainer, ProviderItem, ProviderResult> {
+		public StorageEngine2(object owner, object syncRoot) : base(owner, syncRoot, 0) {
+		}
+
+		public int GetServiceProvider() { return serviceProvider; }
+		public void SetServiceProvider(int value) { serviceProvider = value; }
+
+		public string GetAccessKey() { return b(); }
+		public void SetAccessKey(string value) { n(value); }
+		public string GetSecretKey() { return di(); }
+		public void SetSecretKey(string value) { nH(value); }
+		public int GetAccessPolicy() { return R(); }
+		public void SetAccessPolicy(int value) { y(value); }
+		public string GetBucket() { return W(); }
+		public void SetBucket(string value) { P(value); }
+		public ObjectList GetBuckets() { return i(); }
+		public int GetCompressionMethod() { return GetReadLength(); }
+		public void SetCompressionMethod(int value) { SetThumbnailSize(value); }
+		public string GetContentDisposition() { return C(); }
+		public void SetContentDisposition(string value) { M(value); }
+		public string GetObjectContentType() { return M(); }
+		public void SetObjectContentType(string value) { X(value); }
+		public string GetCustomHeaders() { return dU(); }
+		public void SetCustomHeaders(string value) { R(value); }
+		public ObjectList GetMetadata() { return G(); }
+		public byte[] GetObjectData() { return Z(); }
+		public void SetObjectBytes(byte[] value) { v(value); }
+		public string GetObjectDelimiter() { return @do(); }
+		public void SetObjectDelimiter(string value) { f(value); }
+		public string GetObjectMarker() { return dd(); }
+		public void SetObjectMarker(string value) { G(value); }
+		public string GetObjectPrefix() { return db(); }
+		public void SetObjectPrefix(string value) { E(value); }
+		public ObjectList GetObjects() { return t(); }
+		public bool GetOverwrite() { return l(); }
+		public void SetOverwrite(bool value) { X(value); }
+		public ObjectList GetParts() { return dk(); }
+		public string GetPartsMarker() { return dx(); }
+		public void SetPartsMarker(string value) { Z(value); }
+		public ObjectList GetQueryParams() { return dq(); }
+		public string GetRange() { return dL(); }
+		public void SetRange(string value) { nn(value); }
+		public string GetRegion() { return dE(); }
+		public void SetRegion(string value) { ny(value); }
+		public bool GetUseSsl() { return dM(); }
+		public void SetUseSsl(bool value) { nJ(value); }
+		public bool GetUseVirtualHosting() { return dj(); }
+		public void SetUseVirtualHosting(bool value) { nB(value); }
+		public string GetVersionId() { return df(); }
+		public void SetVersionId(string value) { nX(value); }
+		public string GetVersionMarker() { return dV(); }
+		public void SetVersionMarker(string value) { nt(value); }
+		public void SetDownloadTarget(StreamAdapter stream) { E(stream); }
+		public void SetUploadSource(StreamAdapter stream) { K(stream); }
+
+		public void AbortUpload(string objectName, string uploadId) { n(objectName, uploadId); }
+		public void AddMetadataItem(string name, string value) { y(name, value); }
+		public void AddQueryParameter(string name, string value) { H(name, value); }
+		public string BeginMultipartUpload(string objectName) { return nO(objectName); }
+		public bool CheckBucketExists() { return dA(); }
+		public void CompleteUpload(string objectName, string uploadId) { i(objectName, uploadId); }
+		public void CopyObjectTo(string srcObjectName, string destBucket, string destObjectName) { E(srcObjectName, destBucket, destObjectName); }
+		public void CopyPartTo(string srcObjectName, string destBucket, string destObjectName, int destPartNumber, string destUploadId) { o(srcObjectName, destBucket, destObjectName, destPartNumber, destUploadId); }
+		public void CreateNewBucket() { dZ(); }
+		public void CreateNewObject(string objectName) { nv(objectName); }
+		public void DisableBucketVersioning() { dt(); }
+		public void EnableBucketVersioning() { ds(); }
+		public void DownloadObject(string objectName) { nG(objectName); }
+		public string GetLocation() { return bd(); }
+		public string GetObjectLink(string objectName, int expires) { return P(objectName, expires); }
+		public bool IsVersioningEnabled() { return dG(); }
+		public void ListAllBuckets() { bb(); }
+		public void ListAllObjects() { bU(); }
+		public void ListObjectVersions() { bk(); }
+		public void ListUploadParts(string objectName, string uploadId) { J(objectName, uploadId); }
+		public void ListUploads() { bR(); }
+		public void RemoveBucket() { bo(); }
+		public void RemoveObject(string objectName) { nf(objectName); }
+		public void RetrieveObjectInfo(string objectName) { nE(objectName); }
+		public void SendCustom(string httpMethod, string objectName, string requestBody) { S(httpMethod, objectName, requestBody); }
+		public void UpdateBucketAcl() { bx(); }
+		public void UpdateObjectAcl(string objectName) { nK(objectName); }
+		public void UploadObjectPart(string objectName, int partNumber, string uploadId) { J(objectName, partNumber, uploadId); }
+
+		/// <summary>
+		/// Appends the object data to the object (the providers that support appends).
+		/// </summary>
+		public void AppendToObject(string objectName) {
+			RequireBucket();
+			Send("PUT", W(), objectName, new string[] { "append", "" }, Z());
+		}
+	}
+}
+
+namespace CloudStorage2 {
+	/// <summary>
+	/// The Amazon S3 engine of CloudTransferClient (S3ServiceProviders 0).
+	/// </summary>
+	internal sealed class AmazonS3Provider : GenericProviderBase<ProviderContainer, ProviderItem, ProviderResult> {
+		public AmazonS3Provider(object owner, object syncRoot) : base(owner, syncRoot, 0) {
+		}
+	}
+
+	/// <summary>
+	/// Turns the bucket, object and prefix listings of one object-store engine into directory
+	/// entries of CloudTransferClient, with the listing prefix removed.
+	/// </summary>
+	internal abstract class ObjectStoreHost : EventRaiserBase, IFragmentEvents, IObjectEvents, ITransferEvents, ISslEventSink {
+		private GenericProviderBase<ProviderContainer, ProviderItem, ProviderResult> provider;
+
+		public ObjectStoreHost(CloudTransferClient listener) : base(listener) {
+		}
+
+		protected void SetProvider(GenericProviderBase<ProviderContainer, ProviderItem, ProviderResult> value) {
+			provider = value;
+		}
+
+		public void FireBucketList(string bucketName, string creationDate, string ownerId, string ownerName) {
+			if (Listener != null) Listener.HandleDirEntry(bucketName, true, 0, creationDate, "");
+		}
+
+		public void FireMetadataList(string name, string value) {
+		}
+
+		public void FireObjectList(string bucketName, string objectName, string lastModified, long size, string eTag, string ownerId, string ownerName, string uploadId, string versionId, bool latestVersion, bool deleted) {
+			AddEntry(objectName, size, lastModified);
+		}
+
+		public void FirePartList(int partNumber, string objectName, string lastModified, long size, string eTag, string ownerId, string ownerName) {
+		}
+
+		public void FirePrefixList(string bucketName, string prefix) {
+			AddEntry(prefix, 0, "");
+		}
+
+		// "docs/a/" under the prefix "docs/" is the folder "a".
+		private void AddEntry(string name, long size, string lastModified) {
+			if (Listener == null) return;
+			string prefix = provider != null ? provider.db() : "";
+			bool isDir = name.EndsWith("/", System.StringComparison.Ordinal);
+			if (isDir) name = name.Substring(0, name.Length - 1);
+			if (prefix.Length > 0 && name.StartsWith(prefix, System.StringComparison.Ordinal)) name = name.Substring(prefix.Length);
+			if (name.Length == 0) return;
+			Listener.HandleDirEntry(name, isDir, size, lastModified, "");
+		}
+	}
+
+	internal sealed class AmazonS3Host : ObjectStoreHost {
+		public AmazonS3Host(CloudTransferClient listener) : base(listener) {
+		}
+
+		public void R(AmazonS3Provider value) { SetProvider(value); }
+	}
+
+	internal sealed class DigitalOceanHost : ObjectStoreHost {
+		public DigitalOceanHost(CloudTransferClient listener) : base(listener) {
+		}
+
+		public void R(DigitalOceanProvider value) { SetProvider(value); }
+	}
+
+	internal sealed class SevenHost : ObjectStoreHost {
+		public SevenHost(CloudTransferClient listener) : base(listener) {
+		}
+
+		public void R(SevenProvider value) { SetProvider(value); }
+	}
+}

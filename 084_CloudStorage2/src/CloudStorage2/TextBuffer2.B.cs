@@ -1,0 +1,7 @@
+namespace CloudStorage2
+{
+	internal sealed partial class TextBuffer2
+	{
+		public int P() { return Reset(); }
+	}
+}

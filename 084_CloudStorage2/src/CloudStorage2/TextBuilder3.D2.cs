@@ -1,0 +1,13 @@
+using System.Text;
+
+namespace CloudStorage2
+{
+	internal partial class TextBuilder3
+	{
+		// Trims in place (a URL before its trailing "/" is checked).
+		public void o() { y(text.ToString().Trim()); }
+
+		// Sets the text from UTF-8 bytes.
+		public void M(byte[] utf8) { y(Encoding.UTF8.GetString(utf8 ?? new byte[0])); }
+	}
+}

@@ -189,7 +189,7 @@ namespace CloudStorage2
 		private async Task LoadItemsPageAsync(string FolderId)
 		{
 			SessionState itemInfo = new SessionState();
-			await DeleteItemAsync(FolderId, itemInfo);
+			await ReadItemInfoAsync(FolderId, itemInfo);
 			items.Add(itemInfo);
 			FireItemList(itemInfo.GetPhone(), itemInfo.GetEmail(), itemInfo.GetWebsite(), itemInfo.GetDescription(), itemInfo.GetComment(), itemInfo.GetLevel(), itemInfo.GetNotes(), itemInfo.GetLabel(), itemInfo.GetAddress(), itemInfo.GetFirstName(), itemInfo.GetStamp());
 		}

@@ -277,23 +277,23 @@ namespace CloudStorage2
 			return StartAndResolvePathAsync();
 		}
 
-		public System.Threading.Tasks.Task UploadFileAsync(string localFile, string remotePath)
+		public System.Threading.Tasks.Task AddQueryParamAsync(string name, string value)
 		{
-			return AddParameterAsync(localFile, remotePath);
+			return AddParameterAsync(name, value);
 		}
-		public System.Threading.Tasks.Task GetCompressionMethod()
+		public System.Threading.Tasks.Task AuthorizeAsync()
 		{
 			return ApplyAccessTokenAsync();
 		}
-		public System.Threading.Tasks.Task<string> AuthorizeAsync(string authorizationCode, string redirect)
+		public System.Threading.Tasks.Task<string> CopyItemAsync(string itemId, string parentId)
 		{
-			return CopyAsync(authorizationCode, redirect);
+			return CopyAsync(itemId, parentId);
 		}
-		public System.Threading.Tasks.Task<string> RefreshAccessTokenAsync(string refreshToken, string scope)
+		public System.Threading.Tasks.Task<string> CreateFolderAsync(string name, string parentId)
 		{
-			return AddFolderAsync(refreshToken, scope);
+			return AddFolderAsync(name, parentId);
 		}
-		public async System.Threading.Tasks.Task<string> GetItemAsync(string ids)
+		public async System.Threading.Tasks.Task<string> CreateLinkAsync(string ids)
 		{
 			EnsureAccountSubdomain();
 			RequireValue(ids, "ItemIds must be set before calling this method.");
@@ -308,7 +308,7 @@ namespace CloudStorage2
 			}
 			return shareBuffer.t();
 		}
-		public async System.Threading.Tasks.Task<string> CreateFolderAsync(string ids, string emailList, string subjectText, string label)
+		public async System.Threading.Tasks.Task<string> CreateAndEmailLinkAsync(string ids, string emailList, string subjectText, string label)
 		{
 			EnsureAccountSubdomain();
 			RequireValue(ids, "ItemIds must be set before calling this method.");
@@ -328,7 +328,7 @@ namespace CloudStorage2
 			}
 			return shareBuffer.t();
 		}
-		public async System.Threading.Tasks.Task<string> DeleteAsync(string folderId)
+		public async System.Threading.Tasks.Task<string> CreateRequestLinkAsync(string folderId)
 		{
 			EnsureAccountSubdomain();
 			RequireValue(folderId, "FolderId must be set before calling this method.");
@@ -336,7 +336,7 @@ namespace CloudStorage2
 			await ExecuteRequestAsync(29);
 			return shareBuffer.t();
 		}
-		public async System.Threading.Tasks.Task<string> MoveItemAsync(string folderId, string emailList, string subjectText, string tag)
+		public async System.Threading.Tasks.Task<string> CreateAndEmailRequestLinkAsync(string folderId, string emailList, string subjectText, string tag)
 		{
 			EnsureAccountSubdomain();
 			RequireValue(folderId, "FolderId must be set before calling this method.");
@@ -349,7 +349,7 @@ namespace CloudStorage2
 			await ExecuteRequestAsync(31);
 			return shareBuffer.t();
 		}
-		public async System.Threading.Tasks.Task<string> CopyItemAsync(string firstName, string lastName, string email, string company)
+		public async System.Threading.Tasks.Task<string> CreateClientAsync(string firstName, string lastName, string email, string company)
 		{
 			EnsureAccountSubdomain();
 			RequireValue(firstName, "FirstName must be set before calling this method.");
@@ -373,7 +373,7 @@ namespace CloudStorage2
 		/// <summary>
 		/// The enabled flag is passed to the state machine unchanged; the task carries no result.
 		/// </summary>
-		public async System.Threading.Tasks.Task ShareItemAsync(string folderId, string user, bool enabled)
+		public async System.Threading.Tasks.Task CreatePermissionAsync(string folderId, string user, bool enabled)
 		{
 			EnsureAccountSubdomain();
 			RequireValue(folderId, "Folder id must be set before calling this method.");
@@ -383,14 +383,14 @@ namespace CloudStorage2
 			isCompleted = enabled;
 			await ExecuteRequestAsync(21);
 		}
-		public async System.Threading.Tasks.Task RenameAsync(string id)
+		public async System.Threading.Tasks.Task DeleteItemAsync(string id)
 		{
 			EnsureAccountSubdomain();
 			RequireValue(id, "Item id must be set before calling this method.");
 			itemId.y(id);
 			await ExecuteRequestAsync(3);
 		}
-		public async System.Threading.Tasks.Task LogDebug(string parent, string ids)
+		public async System.Threading.Tasks.Task DeleteChildItemsAsync(string parent, string ids)
 		{
 			EnsureAccountSubdomain();
 			RequireValue(parent, "Parent Id must be set before calling this method.");
@@ -399,14 +399,14 @@ namespace CloudStorage2
 			itemId.y(parent);
 			await ExecuteRequestAsync(33);
 		}
-		public async System.Threading.Tasks.Task ListChildrenAsync(string link)
+		public async System.Threading.Tasks.Task DeleteLinkAsync(string link)
 		{
 			EnsureAccountSubdomain();
 			RequireValue(link, "Link id must be set before calling this method.");
 			linkId.y(link);
 			await ExecuteRequestAsync(11);
 		}
-		public async System.Threading.Tasks.Task RemoveAccessControlAsync(string folderId, string user)
+		public async System.Threading.Tasks.Task DeletePermissionAsync(string folderId, string user)
 		{
 			EnsureAccountSubdomain();
 			RequireValue(folderId, "Folder id must be set before calling this method.");
@@ -415,14 +415,14 @@ namespace CloudStorage2
 			userId.y(user);
 			await ExecuteRequestAsync(32);
 		}
-		public async System.Threading.Tasks.Task ExpireLinkAsync(string id)
+		public async System.Threading.Tasks.Task DeleteClientAsync(string id)
 		{
 			EnsureAccountSubdomain();
 			RequireValue(id, "Item id must be set before calling this method.");
 			userId.y(id);
 			await ExecuteRequestAsync(17);
 		}
-		public async System.Threading.Tasks.Task ListNotesAsync(string id)
+		public async System.Threading.Tasks.Task DownloadFileAsync(string id)
 		{
 			EnsureAccountSubdomain();
 			RequireValue(id, "Item id must be set before calling this method.");
@@ -443,7 +443,7 @@ namespace CloudStorage2
 			}
 			await ProcessDataAsync(fileContent, true);
 		}
-		public async System.Threading.Tasks.Task AddNoteAsync(string id)
+		public async System.Threading.Tasks.Task GetItemInfoAsync(string id)
 		{
 			EnsureAccountSubdomain();
 			if (id == null) throw new CodecException(202, "Item id can not be null when calling this method.");
@@ -460,14 +460,14 @@ namespace CloudStorage2
 			}
 			await ExecuteRequestAsync(5);
 		}
-		public async System.Threading.Tasks.Task RemoveNoteAsync(string link)
+		public async System.Threading.Tasks.Task GetLinkInfoAsync(string link)
 		{
 			EnsureAccountSubdomain();
 			RequireValue(link, "Link id must be set before calling this method.");
 			linkId.y(link);
 			await ExecuteRequestAsync(13);
 		}
-		public async System.Threading.Tasks.Task GetUserAsync(string userOrEmail)
+		public async System.Threading.Tasks.Task GetUserInfoAsync(string userOrEmail)
 		{
 			EnsureAccountSubdomain();
 			if (userOrEmail == null) throw new CodecException(202, "user id or email address can not be null when calling this method.");
@@ -489,7 +489,7 @@ namespace CloudStorage2
 				emailAddress.K();
 			}
 		}
-		public async System.Threading.Tasks.Task InviteUserAsync(string folderId, string user)
+		public async System.Threading.Tasks.Task GetPermissionInfoAsync(string folderId, string user)
 		{
 			EnsureAccountSubdomain();
 			RequireValue(folderId, "Folder id must be set before calling this method.");
@@ -498,45 +498,45 @@ namespace CloudStorage2
 			userId.y(user);
 			await ExecuteRequestAsync(23);
 		}
-		public async System.Threading.Tasks.Task RemoveUserAsync(string id)
+		public async System.Threading.Tasks.Task ListItemsAsync(string id)
 		{
 			EnsureAccountSubdomain();
 			itemId.y(id);
 			await ExecuteRequestAsync(6);
 		}
-		public System.Threading.Tasks.Task LogoutAsync()
+		public System.Threading.Tasks.Task ListLinksAsync()
 		{
 			return DisconnectAsync();
 		}
-		public System.Threading.Tasks.Task SearchAsync(string link)
+		public System.Threading.Tasks.Task ListLinkItemsAsync(string link)
 		{
 			return ResolveLinkAsync(link);
 		}
-		public System.Threading.Tasks.Task UploadChunkAsync(string folderId)
+		public System.Threading.Tasks.Task ListPermissionsAsync(string folderId)
 		{
 			return GetFolderAsync(folderId);
 		}
-		public System.Threading.Tasks.Task FlushAsync2()
+		public System.Threading.Tasks.Task ListUsersAsync()
 		{
 			return SyncAsync();
 		}
-		public System.Threading.Tasks.Task SendEmailAsync(string id, string parent, string name)
+		public System.Threading.Tasks.Task MoveItemAsync(string id, string parent, string name)
 		{
 			return UpdateItemAsync(id, parent, name);
 		}
-		public System.Threading.Tasks.Task NotifyAsync(string entryId)
+		public System.Threading.Tasks.Task SearchAsync(string query)
 		{
-			return RemoveEntryAsync(entryId);
+			return RemoveEntryAsync(query);
 		}
-		public System.Threading.Tasks.Task TransferAsync(string method, string path, string payload)
+		public System.Threading.Tasks.Task SendCustomRequestAsync(string method, string path, string payload)
 		{
 			return SendRequestAsync2(method, path, payload);
 		}
-		public System.Threading.Tasks.Task ValidateTokenAsync(string id)
+		public System.Threading.Tasks.Task UpdateItemInfoAsync(string id)
 		{
 			return LoadItemsAsync(id);
 		}
-		public System.Threading.Tasks.Task ResolvePathAsync(string id)
+		public System.Threading.Tasks.Task UpdateLinkAsync(string id)
 		{
 			return LoadCollaborationsAsync(id);
 		}
@@ -544,15 +544,15 @@ namespace CloudStorage2
 		/// The index is forwarded without a range check here; any bounds check would happen inside
 		/// the state machine.
 		/// </summary>
-		public System.Threading.Tasks.Task SetTimeoutAsync(int index, bool selected)
+		public System.Threading.Tasks.Task UpdatePermissionAsync(int index, bool recursive)
 		{
-			return SelectEntryAsync(index, selected);
+			return SelectEntryAsync(index, recursive);
 		}
-		public System.Threading.Tasks.Task CreateUploadAsync(string user, string email, string name, string department, string timezone)
+		public System.Threading.Tasks.Task UpdateClientAsync(string user, string email, string name, string department, string timezone)
 		{
 			return UpdateUserAsync(user, email, name, department, timezone);
 		}
-		public System.Threading.Tasks.Task<string> LogMessage(string name, string parent)
+		public System.Threading.Tasks.Task<string> UploadFileAsync(string name, string parent)
 		{
 			return ResolveFileNameAsync(name, parent);
 		}
@@ -710,7 +710,7 @@ namespace CloudStorage2
 		{
 			return LoadPermissionFlagsAsync(id, sink);
 		}
-		private async System.Threading.Tasks.Task DeleteItemAsync(string itemKey, SessionState sink)
+		private async System.Threading.Tasks.Task ReadItemInfoAsync(string itemKey, SessionState sink)
 		{
 			if (await ExistsPathAsync(itemKey, "CreatorFirstName"))
 				sink.SetDescription(GetEncryptionKey());

@@ -70,6 +70,12 @@ internal sealed class AttributeEntry : BaseStream {
     return RawValue;
   }
 
+  public string o() { return GetName(); }
+  public string R() { return GetPrefix(); }
+  public string b() { return GetValue(); }
+  public string E() { return GetRawValue(); }
+  public void n(string value) { SetValue(value); }
+
   /// <summary>
   /// Returns whether the passed in name is equal to the name of this attribute.
   /// The name can be the fully qualified QName.

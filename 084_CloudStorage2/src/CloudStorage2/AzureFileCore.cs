@@ -11,7 +11,7 @@ namespace CloudStorage2 {
 	/// explicit Authorization value or an OAuth token. The host is https://{account}.file plus
 	/// the endpoint suffix, or the "URL" setting.
 	/// </summary>
-	internal sealed class AzureFileCore : IEngineOptions {
+	internal class AzureFileCore : IEngineOptions {
 		private const string ApiVersion = "2021-08-06";
 		private const int MaxRange = 4 * 1024 * 1024;
 

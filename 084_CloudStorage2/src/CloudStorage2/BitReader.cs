@@ -1226,18 +1226,18 @@ namespace CloudStorage2 {
         public void WriteData(byte[] data, int offset, int count) {
             if (pendingCount != 0) {
                 if (this.stream != null) this.stream.LO(this.pendingBuffer, 0, pendingCount);
-                if (writer != null) writer.A(this.pendingBuffer, 0, pendingCount);
+                if (writer != null) writer.Write(this.pendingBuffer, 0, pendingCount);
                 pendingCount = 0;
             }
             if (count != 0) {
                 if (this.stream != null) this.stream.LO(data, offset, count);
-                if (writer != null) writer.A(data, offset, count);
+                if (writer != null) writer.Write(data, offset, count);
             }
         }
         public void WriteByte(int value) {
             if (pendingCount == this.pendingBuffer.Length) {
                 if (this.stream != null) this.stream.LO(this.pendingBuffer, 0, this.pendingBuffer.Length);
-                if (writer != null) writer.A(this.pendingBuffer, 0, this.pendingBuffer.Length);
+                if (writer != null) writer.Write(this.pendingBuffer, 0, this.pendingBuffer.Length);
                 pendingCount = 0;
             }
             this.pendingBuffer[pendingCount++] = (byte)value;

@@ -72,6 +72,37 @@ namespace CloudStorage2
 			}
 		}
 
+		public static bool W(byte[] data, byte[] prefix) { return StartsWith(data, prefix); }
+
+		/// <summary>Where pattern first lies wholly inside data[start..end), or -1.</summary>
+		public static int J(byte[] data, byte[] pattern, int start, int end)
+		{
+			for (int i = Math.Max(start, 0); i + pattern.Length <= end; i++)
+			{
+				int k = 0;
+				while (k < pattern.Length && data[i + k] == pattern[k]) k++;
+				if (k == pattern.Length) return i;
+			}
+			return -1;
+		}
+
+		/// <summary>True when no whole byte is waiting; a started bit byte does not count.</summary>
+		public bool i() { return (bitCount == 0 ? length : length - 1) <= 0; }
+
+		/// <summary>Closes a started bit byte, so that it is taken out with the others.</summary>
+		public void H() { bitCount = 0; }
+
+		/// <summary>Moves up to count whole bytes from the front into output.</summary>
+		public int Drain(byte[] output, int offset, int count)
+		{
+			int n = Math.Min(bitCount == 0 ? length : length - 1, count);
+			if (n <= 0) return 0;
+			Buffer.BlockCopy(data, 0, output, offset, n);
+			Buffer.BlockCopy(data, n, data, 0, length - n);
+			length -= n;
+			return n;
+		}
+
 		// appending bytes
 		public BitWriter i(byte[] value) { return AppendRange(value, 0, value == null ? 0 : value.Length); }
 		public BitWriter i(byte[] value, int offset, int count) { return AppendRange(value, offset, count); }

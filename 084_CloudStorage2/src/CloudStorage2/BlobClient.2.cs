@@ -72,11 +72,11 @@ namespace CloudStorage2
 
 		private void ApplyHeaders(bool skipExisting)
 		{
-			for (int i = 0; i < requestHeaders.Count; i++)
+			for (int i = 0; i < queryParams.Count; i++)
 			{
-				StringPair2 header = (StringPair2)requestHeaders[i];
+				StringPair2 header = (StringPair2)queryParams[i];
 				// When skipExisting is true, a query parameter that is already set wins over the
-				// stored request header of the same name.
+				// stored query parameter of the same name.
 				if (skipExisting && ContainsHeader(CustomHeaders, header.GetFirst()))
 					continue;
 				AddCustomHeader(header.GetFirst(), header.GetSecond());
@@ -254,7 +254,9 @@ namespace CloudStorage2
 			base.SetAuthorizationHeader("");
 			base.SetMethod("");
 			base.SetReferrer("");
-			base.SetHostname("");
+			// The Range value is cleared after every request too, as BlobStorageClient.FinishRequest
+			// (the sync engine) does, so one request's range does not carry over to the next.
+			Range.K();
 		}
 
 		protected internal override void OnRetry()
@@ -757,10 +759,10 @@ namespace CloudStorage2
 			ReadBlobProperties(blob, snapshot, info);
 		}
 
-		public async Task SetRequestHeaderAsync(String name, String value)
+		public async Task AddQueryParamAsync(String name, String value)
 		{
-			// Stored headers are applied later by ApplyHeaders.
-			SetHeader(requestHeaders, name, value, false);
+			// Stored query parameters are applied later by ApplyHeaders.
+			SetHeader(queryParams, name, value, false);
 		}
 	}
 }

@@ -40,10 +40,10 @@ namespace CloudStorage2
     }
 
     /// <summary>
-    /// Fetches an OAuth token and puts it into the authorization header; the header is set only
-    /// after the token call completes without error.
+    /// The component's Authorize: fetches an OAuth token and puts it into the authorization
+    /// header; the header is set only after the token call completes without error.
     /// </summary>
-    private async Task ApplyStoredFlagAsync()
+    public async Task AuthorizeAsync()
     {
       await extensionHandler.ObtainTokenAsync2(true);
       base.SetAuthorizationHeader(extensionHandler.GrantType());

@@ -6,7 +6,7 @@ namespace CloudStorage2
     internal partial class BlobClient : XmlNavigatorBase, IAsyncComponent, IProgressEvents, ISslEvents
     {
         /*** Implementation Methods ******************************************/
-        async System.Threading.Tasks.Task<int> GetContainerPublicAccessAsyncImplementation()
+        public async System.Threading.Tasks.Task<int> GetContainerACLAsync()
         {
             this.EnsureContainerSet();
             {
@@ -27,7 +27,7 @@ namespace CloudStorage2
             return this.ParsePublicAccess(this.FindHeaderValue("x-ms-blob-public-access"));
         }
 
-        async System.Threading.Tasks.Task GetContainerPropertiesAsyncImplementation()
+        public async System.Threading.Tasks.Task GetContainerInfoAsync()
         {
             this.EnsureContainerSet();
             {
@@ -60,7 +60,7 @@ namespace CloudStorage2
             }
         }
 
-        async System.Threading.Tasks.Task ListBlobsAsyncImplementation()
+        public async System.Threading.Tasks.Task ListBlobsAsync()
         {
             TextBuilder3 u = default(TextBuilder3);
             StringList a = default(StringList);
@@ -121,7 +121,7 @@ namespace CloudStorage2
                     this.blobMarker.Clear();
         }
 
-        async System.Threading.Tasks.Task ListContainersAsyncImplementation()
+        public async System.Threading.Tasks.Task ListContainersAsync()
         {
             TextBuilder3 u = default(TextBuilder3);
             StringList a = default(StringList);
@@ -163,7 +163,7 @@ namespace CloudStorage2
                     this.containerMarker.Clear();
         }
 
-        async System.Threading.Tasks.Task LeaseBlobAsyncImplementation(string blob, int leaseAction, string newLeaseId, int duration)
+        public async System.Threading.Tasks.Task LeaseBlobAsync(string blob, int leaseAction, string newLeaseId, int duration)
         {
             TextBuilder3 u = default(TextBuilder3);
 
@@ -224,7 +224,7 @@ namespace CloudStorage2
                 this.leaseBreakPeriod = leaseAction == 4 ? this.ParseInt(this.FindHeaderValue("x-ms-lease-time")) : -1;
         }
 
-        async System.Threading.Tasks.Task<string> PutBlockAsyncImplementation(string blockBlob, string blockId)
+        public async System.Threading.Tasks.Task<string> PutBlockAsync(string blockBlob, string blockId)
         {
             this.EnsureContainerSet();
             {
@@ -237,7 +237,7 @@ namespace CloudStorage2
             return this.ContentBuffer.ToText();
         }
 
-        async System.Threading.Tasks.Task ListPageBlobRangesAsyncImplementation(string pageBlob)
+        public async System.Threading.Tasks.Task ListPageRangesAsync(string pageBlob)
         {
             this.EnsureContainerSet();
             {
@@ -267,7 +267,7 @@ namespace CloudStorage2
             }
         }
 
-        async System.Threading.Tasks.Task ListBlockListAsyncImplementation(string blockBlob, int blockListType)
+        public async System.Threading.Tasks.Task ListBlocksAsync(string blockBlob, int blockListType)
         {
             this.EnsureContainerSet();
             {
@@ -300,17 +300,17 @@ namespace CloudStorage2
             }
         }
 
-        async System.Threading.Tasks.Task<string> CreateSasAsyncImplementation(string blob, string permissions, string startTime, string expiryTime)
+        public async System.Threading.Tasks.Task<string> GetLinkAsync(string blob, string permissions, string startTime, string expiryTime)
         {
             this.EnsureContainerSet();
             {
                 this.RequireValue(this.accountName.ToText(), "The Account property must be set before calling this method.");
                 this.RequireValue(this.accountKey.ToText(), "The AccessKey property must be set before calling this method.");
 
-                int m = this.IndexOfHeader(this.requestHeaders, "si");
+                int m = this.IndexOfHeader(this.queryParams, "si");
                 // A non-empty "si" parameter lets a stored access policy supply permissions and
                 // expiry; otherwise both must be given here.
-                if(m < 0 || this.GetCharCount(((StringPair2)this.requestHeaders[m]).GetSecond()) == 0)
+                if(m < 0 || this.GetCharCount(((StringPair2)this.queryParams[m]).GetSecond()) == 0)
                 {
                     this.RequireValue(permissions, "Permissions must be specified when calling this method unless a non-empty \"si\" query parameter is present.");
                     this.RequireValue(expiryTime, "ExpiryTime must be specified when calling this method unless a non-empty \"si\" query parameter is present.");

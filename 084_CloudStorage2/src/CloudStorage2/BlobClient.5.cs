@@ -9,7 +9,7 @@ internal partial class BlobClient : XmlNavigatorBase, IAsyncComponent, IProgress
   /// Commits the block list for newBlob. It first reads the blob's current properties, so that
   /// existing content headers and metadata are sent again with the commit.
   /// </summary>
-  public async Task PutBlobBlockList(string newBlob, string blockListName) {
+  public async Task PutBlockListAsync(string newBlob, string blockListName) {
     EnsureContainerSet();
     ValidateValue(newBlob, "BlockBlob must be specified when calling this method.", true);
 
@@ -182,7 +182,7 @@ internal partial class BlobClient : XmlNavigatorBase, IAsyncComponent, IProgress
     sourceRangeHeader.i("bytes=%lld-%lld", new object[]{startByte, startByte + payloadSize - 1L});
   }
 
-  public async Task SendBlobRequest(string httpMethod, string blob, string requestBody) {
+  public async Task SendCustomRequestAsync(string httpMethod, string blob, string requestBody) {
     if (containerName.W() == 0 && GetCharCount(blob) > 0) {
       throw new CodecException(202, "The Container property must be set if Blob is non-empty.");
     }
@@ -219,7 +219,7 @@ internal partial class BlobClient : XmlNavigatorBase, IAsyncComponent, IProgress
     path = null;
   }
 
-  public async Task PageBlobWritePage(string PageBlob, long WriteOffset) {
+  public async Task PutPagesAsync(string PageBlob, long WriteOffset) {
     EnsureContainerSet();
     ValidateValue(PageBlob, "PageBlob must be specified when calling this method.", true);
 

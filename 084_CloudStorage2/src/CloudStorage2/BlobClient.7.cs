@@ -170,7 +170,7 @@ namespace CloudStorage2
           await SendFragmentsAsync(Offset, localData, RequestBuilder.t());
         }
         sendMetadataOnPutBlockList = sendMetadata;
-        await PutBlobBlockList(BlobName, "");
+        await PutBlockListAsync(BlobName, "");
         // The start position is reset only after the final request succeeds, so a failure leaves
         // it in place for a resume.
         StartByte = 0;

@@ -10,7 +10,7 @@ internal partial class BlobClient : XmlNavigatorBase, IAsyncComponent, IProgress
   private ObjectList2 containerList = new ObjectList2();
   private ObjectList2 metadata = new ObjectList2();
   private ObjectList2 pageRanges = new ObjectList2();
-  private ObjectList2 requestHeaders = new ObjectList2();
+  private ObjectList2 queryParams = new ObjectList2();
   private TextBuilder3 accountKey = new TextBuilder3();
   private TextBuilder3 accountName = new TextBuilder3();
   private TextBuilder3 apiVersion = new TextBuilder3();
@@ -125,26 +125,26 @@ internal partial class BlobClient : XmlNavigatorBase, IAsyncComponent, IProgress
     prefix.K();
     previousSnapshot.K();
     pageRanges.Clear();
-    requestHeaders.Clear();
+    queryParams.Clear();
     sharedAccessSignature.K();
     snapshotId.K();
     authorization.K();
     otherHeaders.K();
     if (OAuthResetData) extensionHandler.ConfigureCredentials("", "", "");
   }
-  public string GetCredentialKey() {
+  public string GetAccessKey() {
     return accountKey.t();
   }
-  public void SetCredentialKey(string value) {
+  public void SetAccessKey(string value) {
     accountKey.y(value);
   }
-  public ObjectList2 GetMetadataHeaders() {
+  public ObjectList2 GetAccessPolicies() {
     return signedIdentifiers;
   }
-  public string GetLocalFileStore() {
+  public string GetAccount() {
     return accountName.t();
   }
-  public void SetAccountName(string value) {
+  public void SetAccount(string value) {
     accountName.y(value);
   }
   public string GetApiVersion() {
@@ -153,51 +153,69 @@ internal partial class BlobClient : XmlNavigatorBase, IAsyncComponent, IProgress
   public void SetApiVersion(string value) {
     apiVersion.y(value);
   }
-  public string GetEncryptionScope() {
+  /// <summary>
+  /// The Azure Authorization value. It hides HttpSession.GetAuthorization, which stays the
+  /// session's own header value for callers that see the handler as an HttpSession.
+  /// </summary>
+  public new string GetAuthorization() {
     return authorization.t();
   }
-  public void HeadAsync(string value) {
+  public void SetAuthorization(string value) {
     authorization.y(value);
   }
-  public ObjectList2 GetBlobEntries() {
+  public ObjectList2 GetBlobs() {
     return blobs;
   }
-  public byte[] GetEncryptionKey() {
+  public byte[] GetBlobData() {
     return localData.b();
   }
-  public void SetBody(byte[] value) {
+  public void SetBlobData(byte[] value) {
     localData.W(value);
   }
-  public string GetContentType() {
+  public string GetBlobDelimiter() {
     return delimiter.t();
   }
-  public void SetContentType(string value) {
+  public void SetBlobDelimiter(string value) {
     delimiter.y(value);
   }
+  /// <summary>
+  /// Same value as GetBlobMarker; RemoteStorageClient reads the next-page marker under this name.
+  /// It hides TransferEngine.GetStartByte for callers that see a BlobClient.
+  /// </summary>
   public string GetStartByte() {
     return blobMarker.t();
   }
-  public void SetCacheControl(string value) {
+  public string GetBlobMarker() {
+    return blobMarker.t();
+  }
+  public void SetBlobMarker(string value) {
     blobMarker.y(value);
   }
-  public ObjectList2 GetBlockList() {
+  public ObjectList2 GetBlocks() {
     return blockList;
   }
-  public string GetPrefix() {
+  public string GetContainer() {
     return containerName.t();
   }
-  public void SetPrefix(string value) {
+  public void SetContainer(string value) {
     containerName.y(value);
     containerName.n("/", "");
     containerName.R();
   }
-  public ObjectList2 GetContainerList() {
+  public ObjectList2 GetContainers() {
     return containerList;
   }
+  /// <summary>
+  /// Same value as GetContainerMarker; RemoteStorageClient reads the next-page marker of the
+  /// container listing under this name.
+  /// </summary>
   public string GetEncryptionIV() {
     return containerMarker.t();
   }
-  public void SetLeaseId(string value) {
+  public string GetContainerMarker() {
+    return containerMarker.t();
+  }
+  public void SetContainerMarker(string value) {
     containerMarker.y(value);
   }
   public string GetEndpoint() {
@@ -217,10 +235,10 @@ internal partial class BlobClient : XmlNavigatorBase, IAsyncComponent, IProgress
       endpointSuffix.M(0, endpointSuffix.W() - 1);
     }
   }
-  public string GetMarker() {
+  public string GetLeaseId() {
     return leaseId.t();
   }
-  public void SetMarker(string value) {
+  public void SetLeaseId(string value) {
     leaseId.y(value);
   }
   private int GetMaxResults() {
@@ -233,34 +251,34 @@ internal partial class BlobClient : XmlNavigatorBase, IAsyncComponent, IProgress
     if (!(value == -1 || value >= 1) || value > 5000) throw new CodecException(202, "Valid values for MaxResults are -1 or 1-5000 (inclusive).");
     maxResults = value;
   }
-  public ObjectList2 GetRangeList() {
+  public ObjectList2 GetMetadata() {
     return metadata;
   }
-  public string GetVersionTag() {
+  public string GetOtherHeaders() {
     return otherHeaders.t();
   }
-  public void SetVersionTag(string value) {
+  public void SetOtherHeaders(string value) {
     otherHeaders.y(value);
   }
-  public ObjectList2 GetTagList() {
+  public ObjectList2 GetPageRanges() {
     return pageRanges;
   }
-  public string GetLeaseIdValue() {
+  public string GetPrefix() {
     return prefix.t();
   }
-  public void SetLeaseIdValue(string value) {
+  public void SetPrefix(string value) {
     prefix.y(value);
   }
-  public ObjectList2 GetAclList() {
-    return requestHeaders;
+  public ObjectList2 GetQueryParams() {
+    return queryParams;
   }
-  public string GetBaseAddress() {
-    return base.O.t();
+  public string GetRange() {
+    return Range.t();
   }
-  public void SetBaseAddress(string value) {
-    base.O.y(value);
+  public void SetRange(string value) {
+    Range.y(value);
   }
-  public string GetDestinationUrl() {
+  public string GetSharedAccessSignature() {
     return sharedAccessSignature.t();
   }
   public long GetSimpleUploadLimit() {
@@ -270,10 +288,10 @@ internal partial class BlobClient : XmlNavigatorBase, IAsyncComponent, IProgress
     if (value < -1L || value > 5368709120L) throw new CodecException(202, "Invalid SimpleUploadLimit value.");
     simpleUploadLimit = value;
   }
-  public string GetCopySource() {
+  public string GetSnapshot() {
     return snapshotId.t();
   }
-  public void SetCopySource(string value) {
+  public void SetSnapshot(string value) {
     snapshotId.y(value);
   }
   public bool GetStorePrefixList() {

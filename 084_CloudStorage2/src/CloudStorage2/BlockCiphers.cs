@@ -576,7 +576,7 @@ namespace CloudStorage2
         }
 
         /// <summary>
-        /// The bcrypt hash of bcrypt_pbkdf (OpenSSH keys): eksblowfish keyed by the SHA-512 of
+        /// The bcrypt hash of bcrypt_pbkdf (SSH private key files): eksblowfish keyed by the SHA-512 of
         /// the password and of the salt, then "OxychromaticBlowfishSwatDynamite" enciphered 64
         /// times; 32 bytes out, words little-endian.
         /// </summary>

@@ -1,3 +1,4 @@
+using CloudStorage2.ShortNames;
 using System;
 using System.IO;
 using System.Runtime.Serialization.Formatters;

@@ -232,5 +232,186 @@ namespace CloudStorage2
         }
 
         public static byte[] FromPem(byte[] pem, string label) { return n(pem, label); }
+
+        // Numbered encodings: 1 base64, 3 URL (percent) encoding, 8 hexadecimal, 14 base64url
+        // without padding. upperCase sets the case of hexadecimal digits.
+        public static byte[] Q(int format, byte[] data, int offset, int count, bool encode)
+        {
+            byte[] part = b(data, offset, count);
+            return encode ? EncodeFormat(format, part, true) : R(format, part);
+        }
+
+        public static byte[] y(int format, byte[] data) { return EncodeFormat(format, data, true); }
+        public static byte[] EncodeBytes(int format, byte[] data) { return EncodeFormat(format, data, true); }
+        public static string Encode(int format, string text) { return Encoding.ASCII.GetString(EncodeFormat(format, Encoding.UTF8.GetBytes(text ?? ""), true)); }
+
+        public static byte[] EncodeFormat(int format, byte[] data, bool upperCase)
+        {
+            if (data == null) data = new byte[0];
+            switch (format)
+            {
+                case 1: return Encoding.ASCII.GetBytes(Convert.ToBase64String(data));
+                case 2: return EncodeQuotedPrintable(data);
+                case 3:
+                    StringBuilder url = new StringBuilder();
+                    foreach (byte c in data)
+                    {
+                        if (c >= 'A' && c <= 'Z' || c >= 'a' && c <= 'z' || c >= '0' && c <= '9' || c == '-' || c == '_' || c == '.' || c == '~') url.Append((char)c);
+                        else url.Append('%').Append(c.ToString("X2", CultureInfo.InvariantCulture));
+                    }
+                    return Encoding.ASCII.GetBytes(url.ToString());
+                case 8: return ToHexBytes(data, !upperCase);
+                case 14: return Encoding.ASCII.GetBytes(Convert.ToBase64String(data).TrimEnd('=').Replace('+', '-').Replace('/', '_'));
+                default: throw new CryptoException(0, "Unsupported encoding: " + format + ".");
+            }
+        }
+
+        public static byte[] R(int format, byte[] data)
+        {
+            string text = Encoding.ASCII.GetString(data ?? new byte[0]);
+            switch (format)
+            {
+                case 1: return Convert.FromBase64String(StripSpace(text));
+                case 2: return DecodeQuotedPrintable(data ?? new byte[0], true);
+                case 3:
+                    System.IO.MemoryStream bytes = new System.IO.MemoryStream();
+                    for (int k = 0; k < text.Length; k++)
+                    {
+                        if (text[k] == '%' && k + 2 < text.Length && HexValue((byte)text[k + 1]) >= 0 && HexValue((byte)text[k + 2]) >= 0)
+                        {
+                            bytes.WriteByte((byte)(HexValue((byte)text[k + 1]) * 16 + HexValue((byte)text[k + 2])));
+                            k += 2;
+                        }
+                        else bytes.WriteByte(text[k] == '+' ? (byte)' ' : (byte)text[k]);
+                    }
+                    return bytes.ToArray();
+                case 8: return HexToBytes(StripSpace(text));
+                case 14: return FromBase64Url(text);
+                default: throw new CryptoException(0, "Unsupported encoding: " + format + ".");
+            }
+        }
+
+        /// <summary>Quoted-printable (RFC 2045): printable ASCII as it is, others as =XX, lines of at most 76.</summary>
+        public static byte[] EncodeQuotedPrintable(byte[] data)
+        {
+            StringBuilder text = new StringBuilder();
+            int column = 0;
+            for (int i = 0; i < data.Length; i++)
+            {
+                byte c = data[i];
+                if (c == '\r' && i + 1 < data.Length && data[i + 1] == '\n') { text.Append("\r\n"); column = 0; i++; continue; }
+                bool last = i + 1 == data.Length || data[i + 1] == '\r';
+                string piece = (c >= 33 && c <= 126 && c != '=') || ((c == ' ' || c == '\t') && !last) ? ((char)c).ToString() : "=" + c.ToString("X2", CultureInfo.InvariantCulture);
+                if (column + piece.Length > 75) { text.Append("=\r\n"); column = 0; }
+                text.Append(piece);
+                column += piece.Length;
+            }
+            return Encoding.ASCII.GetBytes(text.ToString());
+        }
+
+        /// <summary>Quoted-printable to bytes; a bad =XX is kept as it is when ignoreInvalid is set.</summary>
+        public static byte[] DecodeQuotedPrintable(byte[] data, bool ignoreInvalid)
+        {
+            System.IO.MemoryStream output = new System.IO.MemoryStream();
+            for (int i = 0; i < data.Length; i++)
+            {
+                byte c = data[i];
+                if (c != '=') { output.WriteByte(c); continue; }
+                if (i + 2 < data.Length && data[i + 1] == '\r' && data[i + 2] == '\n') { i += 2; continue; }
+                if (i + 1 < data.Length && data[i + 1] == '\n') { i += 1; continue; }
+                int high = i + 1 < data.Length ? HexValue(data[i + 1]) : -1;
+                int low = i + 2 < data.Length ? HexValue(data[i + 2]) : -1;
+                if (high >= 0 && low >= 0) { output.WriteByte((byte)(high * 16 + low)); i += 2; continue; }
+                if (!ignoreInvalid) throw new CryptoException(0, "Invalid quoted-printable data.");
+                output.WriteByte(c);
+            }
+            return output.ToArray();
+        }
+
+        private static int HexValue(byte c)
+        {
+            if (c >= '0' && c <= '9') return c - '0';
+            if (c >= 'A' && c <= 'F') return c - 'A' + 10;
+            if (c >= 'a' && c <= 'f') return c - 'a' + 10;
+            return -1;
+        }
+
+        private static string StripSpace(string text) { return text.Replace("\r", "").Replace("\n", "").Replace("\t", "").Replace(" ", ""); }
+
+        /// <summary>Base64url text, with or without padding, to its bytes.</summary>
+        public static byte[] FromBase64Url(string text)
+        {
+            text = StripSpace(text ?? "").TrimEnd('=').Replace('-', '+').Replace('_', '/');
+            return Convert.FromBase64String(text + new string('=', (4 - text.Length % 4) % 4));
+        }
+
+        /// <summary>Base64 of a range, broken into lines of lineLength when wrap is set.</summary>
+        public static byte[] H(byte[] data, int offset, int count, bool wrap, int lineLength)
+        {
+            string body = Convert.ToBase64String(data, offset, count);
+            if (!wrap || lineLength <= 0) return Encoding.ASCII.GetBytes(body);
+            StringBuilder text = new StringBuilder();
+            for (int i = 0; i < body.Length; i += lineLength)
+            {
+                if (i > 0) text.Append("\r\n");
+                text.Append(body, i, Math.Min(lineLength, body.Length - i));
+            }
+            return Encoding.ASCII.GetBytes(text.ToString());
+        }
+
+        /// <summary>True when the data is not printable text (DER rather than base64 or PEM).</summary>
+        public static bool dk(byte[] data)
+        {
+            if (data == null) return false;
+            foreach (byte c in data) if (c < 9 || (c > 13 && c < 32) || c > 126) return true;
+            return false;
+        }
+
+        /// <summary>True when the data is printable text.</summary>
+        public static bool bU(byte[] data) { return !dk(data); }
+
+        /// <summary>The four bytes of a value, most significant first.</summary>
+        public static byte[] dZ(int value) { return new byte[] { (byte)(value >> 24), (byte)(value >> 16), (byte)(value >> 8), (byte)value }; }
+        public static byte[] FromInt(int value) { return dZ(value); }
+
+        /// <summary>A four-byte value, most significant byte first.</summary>
+        public static int dA(byte[] data) { return (int)P(data, 0, 4, true); }
+        public static int ToInt32(byte[] data) { return dA(data); }
+
+        /// <summary>A hexadecimal number (a character reference such as "&amp;#x41;").</summary>
+        public static int dG(string hex) { return int.Parse(hex, NumberStyles.HexNumber, CultureInfo.InvariantCulture); }
+
+        /// <summary>Raw bytes of a protocol line as text.</summary>
+        public static string dR(byte[] data) { return data == null ? "" : ToRawString(data); }
+
+        /// <summary>Whether the value already reads as non-negative in two's complement.</summary>
+        public static bool IsUnsignedForm(byte[] data) { return data == null || data.Length == 0 || (data[0] & 0x80) == 0; }
+
+        public static byte[] PrependZeros(int count, byte[] data)
+        {
+            byte[] result = new byte[count + data.Length];
+            Buffer.BlockCopy(data, 0, result, count, data.Length);
+            return result;
+        }
+
+        /// <summary>PEM text bytes: dashes of the given count around the label, optional header lines, lines of lineLength.</summary>
+        public static byte[] FormatPem(byte[] der, string label, int dashes, int lineLength, string headers)
+        {
+            string dash = new string('-', dashes);
+            StringBuilder text = new StringBuilder(dash + "BEGIN " + label + dash + "\r\n");
+            if (!string.IsNullOrEmpty(headers)) text.Append(headers);
+            string body = Convert.ToBase64String(der);
+            for (int i = 0; i < body.Length; i += lineLength) text.Append(body, i, Math.Min(lineLength, body.Length - i)).Append("\r\n");
+            text.Append(dash + "END " + label + dash + "\r\n");
+            return Encoding.ASCII.GetBytes(text.ToString());
+        }
+
+        /// <summary>The DER bytes of a PEM block under the label, or of base64 text without one.</summary>
+        public static byte[] PemOrBase64(byte[] data, string label)
+        {
+            string text = Encoding.ASCII.GetString(data);
+            if (text.IndexOf("-----BEGIN " + label + "-----", StringComparison.Ordinal) >= 0) return n(data, label);
+            return Convert.FromBase64String(StripSpace(text));
+        }
     }
 }

@@ -2,6 +2,12 @@ namespace CloudStorage2
 {
 	internal sealed partial class ByteBuffer3
 	{
+		/// <summary>Makes room for at least capacity bytes (InBufferSize).</summary>
+		public void y(int capacity)
+		{
+			if (capacity > length) Ensure(capacity - length);
+		}
+
 		/// <summary>Whether the data starts with the prefix.</summary>
 		public static bool i(byte[] data, byte[] prefix)
 		{

@@ -12,6 +12,9 @@ namespace CloudStorage2
 		private byte[] data;
 		private int length;
 
+		/// <summary>Where pattern first lies wholly inside data[start..end), or -1.</summary>
+		public static int IndexOf(byte[] data, byte[] pattern, int start, int end) { return BitWriter.J(data, pattern, start, end); }
+
 		private void Ensure(int more)
 		{
 			if (length + more <= data.Length) return;

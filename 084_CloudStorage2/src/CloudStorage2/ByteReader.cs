@@ -150,6 +150,7 @@ namespace CloudStorage2
 		public byte b(int at) { return data[at]; }
 		public int R(int at) { return (data[at] << 8) | data[at + 1]; }
 		public int W(int at) { return (data[at] << 16) | (data[at + 1] << 8) | data[at + 2]; }
+		public int E(int at) { return (data[at] << 24) | (data[at + 1] << 16) | (data[at + 2] << 8) | data[at + 3]; }
 
 		public byte[] i(int at, int count)
 		{

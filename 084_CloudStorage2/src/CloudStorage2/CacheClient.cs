@@ -18,6 +18,14 @@ namespace CloudStorage2
                 client.SetDescriptionBuffer(message);
         }
 
+        // The names under which CloudStorageClient calls the operations.
+        public Task ListDirectoryAsync(string path) { return FileId(path); }
+        public Task CreateDirectoryAsync(string path) { return ReadTextAsync2(path); }
+        public Task b(string path) { return OptionsAsync(path); }
+        public Task D(string path, string newName) { return AppendPath(path, newName); }
+        public Task RenameAsync(string path, string destination) { return ExistsPathAsync(path, destination); }
+        public Task DownloadObjectAsync(string path) { return DestinationPath(path); }
+
         async public Task FetchValueAsync(string path)
         {
             await DeleteFileAsync(path);
@@ -27,9 +35,9 @@ namespace CloudStorage2
         {
             Track track = new Track();
             await ProcessFileAsync(path, track);
-            GetLocalFilePath().Clear();
-            GetLocalFilePath().Add(track);
-            await CreateFolderAsync(path);
+            GetResources().Clear();
+            GetResources().Add(track);
+            await DownloadFileAsync(path);
         }
 
         // Checks whether a file or folder exists at the specified path.
@@ -51,14 +59,14 @@ namespace CloudStorage2
 
         async public Task FileId(string path)
         {
-            await CreateSharedLinkAsync(path);
-            while (GetCharCount(GetEncryptionIV()) > 0) await CreateSharedLinkAsync(path);
+            await ListFolderAsync(path);
+            while (GetCharCount(GetListCursor()) > 0) await ListFolderAsync(path);
         }
 
         async public Task ReadTextAsync2(string path)
         {
             string _;
-            _ = await GetMetadataAsync(path);
+            _ = await CreateFolder(path);
 
         }
 
@@ -73,19 +81,19 @@ namespace CloudStorage2
             builder.y(path);
             builder.M(0, builder.Vx('/') + 1);
             builder.W(content);
-            await UploadFileAsync(path, builder.t());
+            await MoveFile(path, builder.t());
         }
 
         async public Task SourcePath(string path)
         {
                 SetIsTransferring(true);
                 SetFragmentSize(5 * 1048576);
-                await GetTemporaryLinkAsync(path);
+                await UploadNewFileAsync(path);
         }
 
         async public Task ExistsPathAsync(string path, string value)
         {
-            await this.DownloadFileAsync(path, value);
+            await this.CopyAsync(path, value);
         }
 		
     }

@@ -538,7 +538,7 @@ namespace CloudStorage2 {
         public static void MarkIfTrustedRoot(Byte[] rootData, System.Collections.Generic.List<Certificate2> trusted, Int32[] status) {
             for (Int32 index = 0; index < trusted.Count; index++) {
                 Byte[] trustedData = trusted[index].GetRawData();
-                if (ByteBuffer3.AreEqual(rootData, trustedData)) {
+                if (StringUtil.BytesEqual(rootData, trustedData)) {
                     status[0] &= ~32;
                     return;
                 }

@@ -20,13 +20,13 @@ internal sealed class ClientConnection : SecureSocketClient, ICloneable, IFolder
 	}
 
 	public void SetLabel( string filter){
-		if(DebugLog.rC()!=null)
-			DebugLog.rC().SetCipherFilter( filter);
+		if(connection.GetHandler()!=null)
+			connection.GetHandler().SetCipherFilter( filter);
 	}
 
 	public string UpdateDeadline(){
-		if(DebugLog.rC()!=null)
-			return ((SslEngine)DebugLog.rC()).GetCipherFilter();
+		if(connection.GetHandler()!=null)
+			return ((SslEngine)connection.GetHandler()).GetCipherFilter();
 		 else
 			return "*";
 	}

@@ -41,7 +41,7 @@ namespace CloudStorage2
 			paths.b();
 			Document root = new Document();
 			await this.C("root", "id", root);
-			ids.R(root.Keywords);
+			ids.R(root.Keywords());
 			paths.R("/");
 		}
 
@@ -125,7 +125,7 @@ namespace CloudStorage2
 				if (id.W() > 0)
 				{
 					TextBuilder3 query = new TextBuilder3();
-					base.ThrowIfInterrupted().Clear();
+					base.GetTrashedItems().Clear();
 					query.o('\'');
 					query.W(id.t());
 					query.W("' in parents");
@@ -134,22 +134,22 @@ namespace CloudStorage2
 					do
 					{
 						await this.HD();
-						for (int index = 0; index < base.HasEncryption().Count; index++)
+						for (int index = 0; index < base.GetPermissions().Count; index++)
 						{
-							Document document = (Document)base.HasEncryption()[index];
+							Document document = (Document)base.GetPermissions()[index];
 							current.y(parent.t());
 							current.o('/');
-							current.W(document.Header);
-							this.AddPath(current.t(), document.Keywords);
+							current.W(document.Header());
+							this.AddPath(current.t(), document.Keywords());
 							if (current.u(path))
 							{
-								id.y(document.Keywords);
+								id.y(document.Keywords());
 								found = true;
 								break;
 							}
 						}
 					}
-					while (GetCharCount(base.GetUploadPosition()) > 0);
+					while (GetCharCount(base.GetUserEmail()) > 0);
 					if (!found)
 					{
 						// Clears the partial id before throwing, so callers that catch error 604
@@ -163,6 +163,13 @@ namespace CloudStorage2
 				}
 			}
 		}
+
+		// The names under which CloudStorageClient calls the operations.
+		public Task ListDirectoryAsync(string path) { return PatchAsync(path); }
+		public Task CreateDirectoryAsync(string parent, string name) { return AddHeaderIfNotEmpty(parent, name); }
+		public Task P(string path) { return RemoveTreeAsync(path); }
+		public Task N(string path, string newName) { return UploadAsync(path, newName); }
+		public Task DownloadObjectAsync(string path) { return HeadAsync(path); }
 
 		public async Task DeleteEntryAsync(string path)
 		{
@@ -220,7 +227,7 @@ namespace CloudStorage2
 			if (id.W() > 0)
 			{
 				query = new TextBuilder3();
-				base.ThrowIfInterrupted().Clear();
+				base.GetTrashedItems().Clear();
 				query.o('\'');
 				query.W(id.t());
 				query.W("' in parents");
@@ -229,7 +236,7 @@ namespace CloudStorage2
 				{
 					await this.HD();
 				}
-				while (GetCharCount(base.GetUploadPosition()) > 0);
+				while (GetCharCount(base.GetUserEmail()) > 0);
 			}
 		}
 
@@ -248,8 +255,8 @@ namespace CloudStorage2
 				await this.C(text, "*", document);
 				childPath.y(path);
 				childPath.o('/');
-				childPath.W(document.Header);
-				this.AddPath(childPath.t(), document.Keywords);
+				childPath.W(document.Header());
+				this.AddPath(childPath.t(), document.Keywords());
 			}
 		}
 
@@ -277,17 +284,17 @@ namespace CloudStorage2
 				parent = new TextBuilder3();
 				name = new TextBuilder3();
 				await this.C(id.t(), "*", document);
-				document.Header = content;
-				base.HasEncryption().Clear();
-				base.HasEncryption().Add(document);
-				await this.aH(document.Keywords);
+				document.Header(content);
+				base.GetPermissions().Clear();
+				base.GetPermissions().Add(document);
+				await this.aH(document.Keywords());
 				// The old path is dropped and the item is re-added under its parent with the
 				// header returned after the update.
 				this.RemovePath(path, false);
 				TransferEngine.SplitPath(path, parent, name, false);
 				parent.o('/');
-				parent.W(document.Header);
-				this.AddPath(parent.t(), document.Keywords);
+				parent.W(document.Header());
+				this.AddPath(parent.t(), document.Keywords());
 			}
 		}
 
@@ -303,19 +310,19 @@ namespace CloudStorage2
 				Document folder = new Document();
 				Document uploaded = new Document();
 				TextBuilder3 childPath = new TextBuilder3();
-				base.HasEncryption().Clear();
+				base.GetPermissions().Clear();
 				// The folder's id is passed as the destination so the new file is created inside
 				// it.
-				folder.Destination = id.t();
-				base.HasEncryption().Add(folder);
+				folder.Destination(id.t());
+				base.GetPermissions().Add(folder);
 				string text = await this.H(fileName, "");
 				string value = text;
-				base.HasEncryption().Clear();
+				base.GetPermissions().Clear();
 				await this.C(value, "*", uploaded);
 				childPath.y(path);
 				childPath.o('/');
-				childPath.W(uploaded.Header);
-				this.AddPath(childPath.t(), uploaded.Keywords);
+				childPath.W(uploaded.Header());
+				this.AddPath(childPath.t(), uploaded.Keywords());
 			}
 		}
 

@@ -1255,6 +1255,7 @@ internal sealed class QuicStream : BaseCertificate {
 	private long resetErrorCode;
 
 	private StreamFlowControl flowControl; // For check of space available
+	private QuicConnection L;
 
 	public QuicStream (QuicConnection connection, long id) {
 		streamId = 0;

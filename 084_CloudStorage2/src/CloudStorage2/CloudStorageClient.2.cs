@@ -13,16 +13,15 @@ namespace CloudStorage2
         /// </summary>
         public override async Task<string> ExecuteCommandAsync(ApiRequest context)
         {
-            // Writing this setting stores the value parsed by context.R() into IsCallbackActive.
             // Reading it returns the bool as "True" or "False".
             if (context.n("AllowTransferEventOnly"))
             {
                 if ((context.t()) == false)
                 {
-                    IsCallbackActive = context.R();
+                    AllowTransferEventOnly = context.R();
                     return "";
                 }
-                return IsCallbackActive.ToString() ?? "";
+                return AllowTransferEventOnly.ToString() ?? "";
             }
             if (context.n("DateFormat"))
             {
@@ -33,27 +32,27 @@ namespace CloudStorage2
                 }
                 return DateFormat.t();
             }
-            // The IV goes through SetPassword and GetPassword. Both the read and the write use the
+            // The IV goes through SetEncryptionIV and GetEncryptionIV. Both the read and the write use the
             // same pair, so one value is stored and returned.
             if (context.n("EncryptionIV"))
             {
                 if ((context.t()) == false)
                 {
-                    SetPassword(context.P());
+                    SetEncryptionIV(context.P());
                     return "";
                 }
-                return this.GetPassword();
+                return this.GetEncryptionIV();
             }
-            // The key is kept through SetBanner and GetBanner, which likewise form the write and
+            // The key is kept through SetEncryptionKey and GetEncryptionKey, which likewise form the write and
             // read pair for this setting.
             if (context.n("EncryptionKey"))
             {
                 if ((context.t()) == false)
                 {
-                    SetBanner(context.P());
+                    SetEncryptionKey(context.P());
                     return "";
                 }
-                return this.GetBanner();
+                return this.GetEncryptionKey();
             }
             // IgnoreFileMaskCasing is stored in IsCaseSensitive as given. The value is not
             // inverted here.
@@ -102,15 +101,14 @@ namespace CloudStorage2
                     return "";
                 }
             }
-            // RecursiveDirList is kept in AllowReentry.
             if (context.n("RecursiveDirList"))
             {
                 if ((context.t()) == false)
                 {
-                    AllowReentry = context.R();
+                    RecursiveDirList = context.R();
                     return "";
                 }
-                return AllowReentry.ToString() ?? "";
+                return RecursiveDirList.ToString() ?? "";
             }
             // Each provider's handler is created on first use and then kept in its own field.
             // Later calls reuse it, and switching ServiceProvider leaves the earlier handlers in

@@ -42,12 +42,12 @@ namespace CloudStorage2
 		/// </summary>
 		private async Task ApplyFirewallAsync(TransferEngine handler)
 		{
-			handler.GetFirewall().SetStatusText(Proxy.GetStatusText());
-			if (handler.GetFirewall().Equals(Proxy)) return;
+			handler.GetFirewall().SetStatusText(Firewall.GetStatusText());
+			if (handler.GetFirewall().Equals(Firewall)) return;
 			bool reconnect = false;
 			try
 			{
-				handler.SetFirewall(Proxy);
+				handler.SetFirewall(Firewall);
 			}
 			catch (CodecException ex)
 			{
@@ -57,21 +57,21 @@ namespace CloudStorage2
 			{
 				FireLog(1, "Firewall changed, disconnect the current connection", "Info");
 				await handler.CloseAsync2();
-				handler.SetFirewall(Proxy);
+				handler.SetFirewall(Firewall);
 			}
 		}
 
 		/// <summary>
-		/// Same rule as ApplyFirewallAsync for the local host (Label): an unchanged value is
+		/// Same rule as ApplyFirewallAsync for the local host: an unchanged value is
 		/// skipped, and on error 211 the handler disconnects and the value is set again.
 		/// </summary>
 		private async Task ApplyLocalHostAsync(TransferEngine handler)
 		{
-			if (handler.GetLocalHost().Equals(Label.t())) return;
+			if (handler.GetLocalHost().Equals(LocalHost.t())) return;
 			bool reconnect = false;
 			try
 			{
-				handler.SetLocalHost(Label.t());
+				handler.SetLocalHost(LocalHost.t());
 			}
 			catch (CodecException ex)
 			{
@@ -81,7 +81,7 @@ namespace CloudStorage2
 			{
 				FireLog(1, "LocalHost changed, disconnect the current connection", "Info");
 				await handler.CloseAsync2();
-				handler.SetLocalHost(Label.t());
+				handler.SetLocalHost(LocalHost.t());
 			}
 		}
 
@@ -104,32 +104,36 @@ namespace CloudStorage2
 				adapter.M(SettingsHandler);
 			}
 			await ApplyFirewallAsync(SettingsHandler);
-			// Certificate and SSL-mode settings are applied before iV() is read, so
-			// CertificateStore reflects this connection's settings.
-			SettingsHandler.oX(SslSettings);
-			SettingsHandler.tf(RemoteCertificate);
-			SettingsHandler.fZ(LocalCertificate);
-			SettingsHandler.tE(SslMode);
-			CertificateStore = SettingsHandler.iV();
+			// Proxy, certificate and SSL-provider settings are applied before
+			// GetCertificateOverride() is read, so ServerCertificate reflects this
+			// connection's settings. The accessors are the ones the public components
+			// use: SSLCert (ClientCertificate) goes to SetSigningCertificate,
+			// SSLAcceptServerCert (LocalCertificate) to SetLocalCertificate, SSLServerCert
+			// (ServerCertificate) comes from GetCertificateOverride.
+			SettingsHandler.SetProxy(Proxy);
+			SettingsHandler.SetSigningCertificate(ClientCertificate);
+			SettingsHandler.SetLocalCertificate(LocalCertificate);
+			SettingsHandler.SetSslProvider(SslProvider);
+			ServerCertificate = SettingsHandler.GetCertificateOverride();
 			SettingsHandler.SetPostData(Options.GetUserName());
 			SettingsHandler.op(Options.GetExtraValues());
-			SettingsHandler.SetEncryptionAlgorithm(ResponseCode);
-			((TransferEngine)SettingsHandler).PutAsync(UserName.t());
-			((TransferEngine)SettingsHandler).PatchAsync(Password.t());
-			((TransferEngine)SettingsHandler).SetEncryptionKey(Banner.t());
-			SettingsHandler.SetOverwrite(IsSecureMode);
+			SettingsHandler.SetEncryptionAlgorithm(EncryptionAlgorithm);
+			((TransferEngine)SettingsHandler).PutAsync(EncryptionPassword.t());
+			((TransferEngine)SettingsHandler).PatchAsync(EncryptionIV.t());
+			((TransferEngine)SettingsHandler).SetEncryptionKey(EncryptionKey.t());
+			SettingsHandler.SetOverwrite(Overwrite);
 			// For this handler, ApplyLocalHostAsync is awaited before
 			// SetLocalFileAsync. Some other handlers use the reverse order.
 			await ApplyLocalHostAsync(SettingsHandler);
 			await SettingsHandler.SetLocalFileAsync(Description);
 			// The start offset and the timeout from ITimeoutSettings are applied last,
 			// after every awaited step has succeeded.
-			SettingsHandler.SetStartByte(TransferOffset);
+			SettingsHandler.SetStartByte(StartByte);
 			SettingsHandler.Lq(((ITimeoutSettings)this).M());
 		}
 
 		/// <summary>
-		/// Same pattern, but the option values go through v and y rather than SetPostData and
+		/// Same pattern, but the option values go to the access key and account rather than SetPostData and
 		/// op.
 		/// </summary>
 		private async Task BuildRetrieveAsync()
@@ -141,24 +145,26 @@ namespace CloudStorage2
 				adapter.SetBlobOptions(RetrieveHandler);
 			}
 			await ApplyFirewallAsync(RetrieveHandler);
-			RetrieveHandler.oX(SslSettings);
-			RetrieveHandler.tf(RemoteCertificate);
-			RetrieveHandler.fZ(LocalCertificate);
-			RetrieveHandler.tE(SslMode);
-			CertificateStore = RetrieveHandler.iV();
-			RetrieveHandler.v(Options.GetUserName());
-			((BlobClient)RetrieveHandler).y(Options.GetPassword());
-			RetrieveHandler.SetEncryptionAlgorithm(ResponseCode);
-			RetrieveHandler.PutAsync(UserName.t());
-			((TransferEngine)RetrieveHandler).PatchAsync(Password.t());
-			((TransferEngine)RetrieveHandler).SetEncryptionKey(Banner.t());
-			RetrieveHandler.SetOverwrite(IsSecureMode);
+			RetrieveHandler.SetProxy(Proxy);
+			RetrieveHandler.SetSigningCertificate(ClientCertificate);
+			RetrieveHandler.SetLocalCertificate(LocalCertificate);
+			RetrieveHandler.SetSslProvider(SslProvider);
+			ServerCertificate = RetrieveHandler.GetCertificateOverride();
+			// As in CloudTransferClient's AzureBlob provider, the user-name value is the
+			// access key and the password value is the account name.
+			RetrieveHandler.SetAccessKey(Options.GetUserName());
+			RetrieveHandler.SetAccount(Options.GetPassword());
+			RetrieveHandler.SetEncryptionAlgorithm(EncryptionAlgorithm);
+			RetrieveHandler.PutAsync(EncryptionPassword.t());
+			((TransferEngine)RetrieveHandler).PatchAsync(EncryptionIV.t());
+			((TransferEngine)RetrieveHandler).SetEncryptionKey(EncryptionKey.t());
+			RetrieveHandler.SetOverwrite(Overwrite);
 			await ApplyLocalHostAsync(RetrieveHandler);
 			await RetrieveHandler.SetLocalFileAsync(Description);
-			// This handler also receives an empty string through K before the offset
-			// is applied.
-			RetrieveHandler.K("");
-			RetrieveHandler.SetStartByte(TransferOffset);
+			// This handler also has its listing prefix cleared before the offset is
+			// applied (CloudTransferClient's AzureBlob provider does the same).
+			RetrieveHandler.SetPrefix("");
+			RetrieveHandler.SetStartByte(StartByte);
 			RetrieveHandler.Lq(((ITimeoutSettings)this).M());
 		}
 
@@ -174,21 +180,21 @@ namespace CloudStorage2
 				adapter.SetShareOptions(ListHandler);
 			}
 			await ApplyFirewallAsync(ListHandler);
-			ListHandler.oX(SslSettings);
-			ListHandler.tf(RemoteCertificate);
-			ListHandler.fZ(LocalCertificate);
-			ListHandler.tE(SslMode);
-			CertificateStore = ListHandler.iV();
+			ListHandler.SetProxy(Proxy);
+			ListHandler.SetSigningCertificate(ClientCertificate);
+			ListHandler.SetLocalCertificate(LocalCertificate);
+			ListHandler.SetSslProvider(SslProvider);
+			ServerCertificate = ListHandler.GetCertificateOverride();
 			((FileClientBase)ListHandler).GetAsync(Options.GetUserName());
 			ListHandler.G(Options.GetPassword());
-			((TransferEngine)ListHandler).SetEncryptionAlgorithm(ResponseCode);
-			((TransferEngine)ListHandler).PutAsync(UserName.t());
-			((TransferEngine)ListHandler).PatchAsync(Password.t());
-			ListHandler.SetEncryptionKey(Banner.t());
-			ListHandler.SetOverwrite(IsSecureMode);
+			((TransferEngine)ListHandler).SetEncryptionAlgorithm(EncryptionAlgorithm);
+			((TransferEngine)ListHandler).PutAsync(EncryptionPassword.t());
+			((TransferEngine)ListHandler).PatchAsync(EncryptionIV.t());
+			ListHandler.SetEncryptionKey(EncryptionKey.t());
+			ListHandler.SetOverwrite(Overwrite);
 			await ApplyLocalHostAsync(ListHandler);
 			await ListHandler.SetLocalFileAsync(Description);
-			((TransferEngine)ListHandler).SetStartByte(TransferOffset);
+			((TransferEngine)ListHandler).SetStartByte(StartByte);
 			ListHandler.Lq(((ITimeoutSettings)this).M());
 		}
 
@@ -205,28 +211,29 @@ namespace CloudStorage2
 				adapter.SetFileOptions(UploadHandler);
 			}
 			await ApplyFirewallAsync(UploadHandler);
-			UploadHandler.oX(SslSettings);
-			UploadHandler.tf(RemoteCertificate);
-			UploadHandler.fZ(LocalCertificate);
-			UploadHandler.tE(SslMode);
-			CertificateStore = UploadHandler.iV();
-			// Options are read through P and i rather than the y/u or y/H pairs used
-			// elsewhere.
-			UploadHandler.Q(Options.GetServiceName());
-			UploadHandler.v(Options.GetSource());
-			UploadHandler.SetEncryptionAlgorithm(ResponseCode);
-			UploadHandler.PutAsync(UserName.t());
-			((TransferEngine)UploadHandler).PatchAsync(Password.t());
-			((TransferEngine)UploadHandler).SetEncryptionKey(Banner.t());
-			UploadHandler.SetOverwrite(IsSecureMode);
+			UploadHandler.SetProxy(Proxy);
+			UploadHandler.SetSigningCertificate(ClientCertificate);
+			UploadHandler.SetLocalCertificate(LocalCertificate);
+			UploadHandler.SetSslProvider(SslProvider);
+			ServerCertificate = UploadHandler.GetCertificateOverride();
+			// The B2 application key id and application key, as the sync generation hands
+			// them over (BackblazeOptions Q = key id, v = key). B2Client's setters for them are
+			// the ones the BackblazeB2 component's ApplicationKeyId and ApplicationKey use.
+			UploadHandler.HeadAsync(Options.GetServiceName());
+			UploadHandler.SetChecksum(Options.GetSource());
+			UploadHandler.SetEncryptionAlgorithm(EncryptionAlgorithm);
+			UploadHandler.PutAsync(EncryptionPassword.t());
+			((TransferEngine)UploadHandler).PatchAsync(EncryptionIV.t());
+			((TransferEngine)UploadHandler).SetEncryptionKey(EncryptionKey.t());
+			UploadHandler.SetOverwrite(Overwrite);
 			await UploadHandler.SetLocalFileAsync(Description);
 			await ApplyLocalHostAsync(UploadHandler);
-			UploadHandler.SetStartByte(TransferOffset);
+			UploadHandler.SetStartByte(StartByte);
 			UploadHandler.Lq(((ITimeoutSettings)this).M());
 		}
 
 		/// <summary>
-		/// This handler takes Host through SetAuthorizationHeader in place of the option pair.
+		/// This handler takes the Authorization value through SetAuthorizationHeader in place of the option pair.
 		/// SetLocalFileAsync comes before ApplyLocalHostAsync.
 		/// </summary>
 		private async Task BuildDownloadAsync()
@@ -238,20 +245,20 @@ namespace CloudStorage2
 				adapter.SetMetadataOptions(DownloadHandler);
 			}
 			await ApplyFirewallAsync(DownloadHandler);
-			DownloadHandler.oX(SslSettings);
-			DownloadHandler.tf(RemoteCertificate);
-			DownloadHandler.fZ(LocalCertificate);
-			DownloadHandler.tE(SslMode);
-			CertificateStore = DownloadHandler.iV();
-			DownloadHandler.SetAuthorizationHeader(Host.t());
-			DownloadHandler.SetEncryptionAlgorithm(ResponseCode);
-			((TransferEngine)DownloadHandler).PutAsync(UserName.t());
-			((TransferEngine)DownloadHandler).PatchAsync(Password.t());
-			((TransferEngine)DownloadHandler).SetEncryptionKey(Banner.t());
-			DownloadHandler.SetOverwrite(IsSecureMode);
+			DownloadHandler.SetProxy(Proxy);
+			DownloadHandler.SetSigningCertificate(ClientCertificate);
+			DownloadHandler.SetLocalCertificate(LocalCertificate);
+			DownloadHandler.SetSslProvider(SslProvider);
+			ServerCertificate = DownloadHandler.GetCertificateOverride();
+			DownloadHandler.SetAuthorizationHeader(Authorization.t());
+			DownloadHandler.SetEncryptionAlgorithm(EncryptionAlgorithm);
+			((TransferEngine)DownloadHandler).PutAsync(EncryptionPassword.t());
+			((TransferEngine)DownloadHandler).PatchAsync(EncryptionIV.t());
+			((TransferEngine)DownloadHandler).SetEncryptionKey(EncryptionKey.t());
+			DownloadHandler.SetOverwrite(Overwrite);
 			await DownloadHandler.SetLocalFileAsync(Description);
 			await ApplyLocalHostAsync(DownloadHandler);
-			DownloadHandler.SetStartByte(TransferOffset);
+			DownloadHandler.SetStartByte(StartByte);
 			DownloadHandler.Lq(((ITimeoutSettings)this).M());
 		}
 
@@ -268,21 +275,21 @@ namespace CloudStorage2
 				adapter.M(RecursiveListHandler);
 			}
 			await ApplyFirewallAsync(RecursiveListHandler);
-			RecursiveListHandler.oX(SslSettings);
-			RecursiveListHandler.tf(RemoteCertificate);
-			RecursiveListHandler.fZ(LocalCertificate);
-			RecursiveListHandler.tE(SslMode);
-			CertificateStore = RecursiveListHandler.iV();
+			RecursiveListHandler.SetProxy(Proxy);
+			RecursiveListHandler.SetSigningCertificate(ClientCertificate);
+			RecursiveListHandler.SetLocalCertificate(LocalCertificate);
+			RecursiveListHandler.SetSslProvider(SslProvider);
+			ServerCertificate = RecursiveListHandler.GetCertificateOverride();
 			RecursiveListHandler.SetPostData(Options.GetUserName());
 			RecursiveListHandler.op(Options.GetExtraValues());
-			RecursiveListHandler.SetEncryptionAlgorithm(ResponseCode);
-			((TransferEngine)RecursiveListHandler).PutAsync(UserName.t());
-			((TransferEngine)RecursiveListHandler).PatchAsync(Password.t());
-			((TransferEngine)RecursiveListHandler).SetEncryptionKey(Banner.t());
-			RecursiveListHandler.SetOverwrite(IsSecureMode);
+			RecursiveListHandler.SetEncryptionAlgorithm(EncryptionAlgorithm);
+			((TransferEngine)RecursiveListHandler).PutAsync(EncryptionPassword.t());
+			((TransferEngine)RecursiveListHandler).PatchAsync(EncryptionIV.t());
+			((TransferEngine)RecursiveListHandler).SetEncryptionKey(EncryptionKey.t());
+			RecursiveListHandler.SetOverwrite(Overwrite);
 			await ApplyLocalHostAsync(RecursiveListHandler);
 			await RecursiveListHandler.SetLocalFileAsync(Description);
-			RecursiveListHandler.SetStartByte(TransferOffset);
+			RecursiveListHandler.SetStartByte(StartByte);
 			RecursiveListHandler.Lq(((ITimeoutSettings)this).M());
 		}
 
@@ -299,22 +306,22 @@ namespace CloudStorage2
 				adapter.SetSharedLinkOptions(DeleteHandler);
 			}
 			await ApplyFirewallAsync(DeleteHandler);
-			DeleteHandler.oX(SslSettings);
-			DeleteHandler.tf(RemoteCertificate);
-			DeleteHandler.fZ(LocalCertificate);
-			DeleteHandler.tE(SslMode);
-			CertificateStore = DeleteHandler.iV();
-			DeleteHandler.SetAuthorizationHeader(Host.t());
-			DeleteHandler.SetEncryptionAlgorithm(ResponseCode);
-			DeleteHandler.PutAsync(UserName.t());
-			((TransferEngine)DeleteHandler).PatchAsync(Password.t());
-			((TransferEngine)DeleteHandler).SetEncryptionKey(Banner.t());
+			DeleteHandler.SetProxy(Proxy);
+			DeleteHandler.SetSigningCertificate(ClientCertificate);
+			DeleteHandler.SetLocalCertificate(LocalCertificate);
+			DeleteHandler.SetSslProvider(SslProvider);
+			ServerCertificate = DeleteHandler.GetCertificateOverride();
+			DeleteHandler.SetAuthorizationHeader(Authorization.t());
+			DeleteHandler.SetEncryptionAlgorithm(EncryptionAlgorithm);
+			DeleteHandler.PutAsync(EncryptionPassword.t());
+			((TransferEngine)DeleteHandler).PatchAsync(EncryptionIV.t());
+			((TransferEngine)DeleteHandler).SetEncryptionKey(EncryptionKey.t());
 			await DeleteHandler.SetLocalFileAsync(Description);
 			await ApplyLocalHostAsync(DeleteHandler);
 			// Applied only after SetLocalFileAsync and ApplyLocalHostAsync have both
 			// completed.
-			DeleteHandler.SetOverwrite(IsSecureMode);
-			DeleteHandler.SetStartByte(TransferOffset);
+			DeleteHandler.SetOverwrite(Overwrite);
+			DeleteHandler.SetStartByte(StartByte);
 			DeleteHandler.Lq(((ITimeoutSettings)this).M());
 		}
 
@@ -331,25 +338,25 @@ namespace CloudStorage2
 				adapter.SetChangeOptions(RenameHandler);
 			}
 			await ApplyFirewallAsync(RenameHandler);
-			RenameHandler.oX(SslSettings);
-			RenameHandler.tf(RemoteCertificate);
-			RenameHandler.fZ(LocalCertificate);
-			RenameHandler.tE(SslMode);
-			CertificateStore = RenameHandler.iV();
-			RenameHandler.SetAuthorizationHeader(Host.t());
-			RenameHandler.SetEncryptionAlgorithm(ResponseCode);
-			RenameHandler.PutAsync(UserName.t());
-			((TransferEngine)RenameHandler).PatchAsync(Password.t());
-			((TransferEngine)RenameHandler).SetEncryptionKey(Banner.t());
+			RenameHandler.SetProxy(Proxy);
+			RenameHandler.SetSigningCertificate(ClientCertificate);
+			RenameHandler.SetLocalCertificate(LocalCertificate);
+			RenameHandler.SetSslProvider(SslProvider);
+			ServerCertificate = RenameHandler.GetCertificateOverride();
+			RenameHandler.SetAuthorizationHeader(Authorization.t());
+			RenameHandler.SetEncryptionAlgorithm(EncryptionAlgorithm);
+			RenameHandler.PutAsync(EncryptionPassword.t());
+			((TransferEngine)RenameHandler).PatchAsync(EncryptionIV.t());
+			((TransferEngine)RenameHandler).SetEncryptionKey(EncryptionKey.t());
 			await RenameHandler.SetLocalFileAsync(Description);
 			await ApplyLocalHostAsync(RenameHandler);
-			RenameHandler.SetOverwrite(IsSecureMode);
-			RenameHandler.SetStartByte(TransferOffset);
+			RenameHandler.SetOverwrite(Overwrite);
+			RenameHandler.SetStartByte(StartByte);
 			RenameHandler.Lq(((ITimeoutSettings)this).M());
 		}
 
 		/// <summary>
-		/// This handler receives both the post data and the Host header. It gets one more
+		/// This handler receives both the post data and the Authorization value. It gets one more
 		/// option through oo at the end.
 		/// </summary>
 		private async Task BuildAllowEventAsync()
@@ -361,24 +368,24 @@ namespace CloudStorage2
 				adapter.M(AllowEventHandler);
 			}
 			await ApplyFirewallAsync(AllowEventHandler);
-			AllowEventHandler.oX(SslSettings);
-			AllowEventHandler.tf(RemoteCertificate);
-			AllowEventHandler.fZ(LocalCertificate);
-			AllowEventHandler.tE(SslMode);
-			CertificateStore = AllowEventHandler.iV();
+			AllowEventHandler.SetProxy(Proxy);
+			AllowEventHandler.SetSigningCertificate(ClientCertificate);
+			AllowEventHandler.SetLocalCertificate(LocalCertificate);
+			AllowEventHandler.SetSslProvider(SslProvider);
+			ServerCertificate = AllowEventHandler.GetCertificateOverride();
 			((ListingState<TextRecord2, StorageObject, BlockEntry>)AllowEventHandler).SetPostData(Options.GetUserName());
-			AllowEventHandler.SetAuthorizationHeader(Host.t());
+			AllowEventHandler.SetAuthorizationHeader(Authorization.t());
 			AllowEventHandler.op(Options.GetExtraValues());
-			AllowEventHandler.SetEncryptionAlgorithm(ResponseCode);
-			((TransferEngine)AllowEventHandler).PutAsync(UserName.t());
-			((TransferEngine)AllowEventHandler).PatchAsync(Password.t());
-			((TransferEngine)AllowEventHandler).SetEncryptionKey(Banner.t());
-			AllowEventHandler.SetOverwrite(IsSecureMode);
+			AllowEventHandler.SetEncryptionAlgorithm(EncryptionAlgorithm);
+			((TransferEngine)AllowEventHandler).PutAsync(EncryptionPassword.t());
+			((TransferEngine)AllowEventHandler).PatchAsync(EncryptionIV.t());
+			((TransferEngine)AllowEventHandler).SetEncryptionKey(EncryptionKey.t());
+			AllowEventHandler.SetOverwrite(Overwrite);
 			await ApplyLocalHostAsync(AllowEventHandler);
 			await AllowEventHandler.SetLocalFileAsync(Description);
 			// Applied after both awaited calls, before the offset and the timeout.
 			AllowEventHandler.oo(Options.GetAuthProperties());
-			AllowEventHandler.SetStartByte(TransferOffset);
+			AllowEventHandler.SetStartByte(StartByte);
 			AllowEventHandler.Lq(((ITimeoutSettings)this).M());
 		}
 
@@ -395,22 +402,22 @@ namespace CloudStorage2
 				adapter.SetResourceOptions(MkdirHandler);
 			}
 			await ApplyFirewallAsync(MkdirHandler);
-			MkdirHandler.oX(SslSettings);
-			MkdirHandler.tf(RemoteCertificate);
-			MkdirHandler.fZ(LocalCertificate);
-			MkdirHandler.tE(SslMode);
-			CertificateStore = MkdirHandler.iV();
+			MkdirHandler.SetProxy(Proxy);
+			MkdirHandler.SetSigningCertificate(ClientCertificate);
+			MkdirHandler.SetLocalCertificate(LocalCertificate);
+			MkdirHandler.SetSslProvider(SslProvider);
+			ServerCertificate = MkdirHandler.GetCertificateOverride();
 			MkdirHandler.SetAuthMechanism(Options.GetAuthMechanism());
-			((WebHdfsClient2)MkdirHandler).SetDelegationToken(Host.t());
-			MkdirHandler.SetEncryptionAlgorithm(ResponseCode);
-			((TransferEngine)MkdirHandler).PutAsync(UserName.t());
-			((TransferEngine)MkdirHandler).PatchAsync(Password.t());
-			((TransferEngine)MkdirHandler).SetEncryptionKey(Banner.t());
-			MkdirHandler.SetOverwrite(IsSecureMode);
+			((WebHdfsClient2)MkdirHandler).SetDelegationToken(Authorization.t());
+			MkdirHandler.SetEncryptionAlgorithm(EncryptionAlgorithm);
+			((TransferEngine)MkdirHandler).PutAsync(EncryptionPassword.t());
+			((TransferEngine)MkdirHandler).PatchAsync(EncryptionIV.t());
+			((TransferEngine)MkdirHandler).SetEncryptionKey(EncryptionKey.t());
+			MkdirHandler.SetOverwrite(Overwrite);
 			await ApplyLocalHostAsync(MkdirHandler);
 			await MkdirHandler.SetLocalFileAsync(Description);
 			((WebHdfsClient2)MkdirHandler).PostAsync(Options.GetProperties());
-			MkdirHandler.SetStartByte(TransferOffset);
+			MkdirHandler.SetStartByte(StartByte);
 			((WebHdfsClient2)MkdirHandler).PatchAsync(Options.GetAuthSource());
 			MkdirHandler.SetUserName(Options.GetOptions());
 			MkdirHandler.Lq(((ITimeoutSettings)this).M());
@@ -428,21 +435,21 @@ namespace CloudStorage2
 				adapter.M(ProviderKindHandler);
 			}
 			await ApplyFirewallAsync(ProviderKindHandler);
-			ProviderKindHandler.oX(SslSettings);
-			ProviderKindHandler.tf(RemoteCertificate);
-			ProviderKindHandler.fZ(LocalCertificate);
-			ProviderKindHandler.tE(SslMode);
-			CertificateStore = ProviderKindHandler.iV();
+			ProviderKindHandler.SetProxy(Proxy);
+			ProviderKindHandler.SetSigningCertificate(ClientCertificate);
+			ProviderKindHandler.SetLocalCertificate(LocalCertificate);
+			ProviderKindHandler.SetSslProvider(SslProvider);
+			ServerCertificate = ProviderKindHandler.GetCertificateOverride();
 			ProviderKindHandler.SetPostData(Options.GetUserName());
 			ProviderKindHandler.op(Options.GetExtraValues());
-			ProviderKindHandler.SetEncryptionAlgorithm(ResponseCode);
-			((TransferEngine)ProviderKindHandler).PutAsync(UserName.t());
-			((TransferEngine)ProviderKindHandler).PatchAsync(Password.t());
-			((TransferEngine)ProviderKindHandler).SetEncryptionKey(Banner.t());
-			ProviderKindHandler.SetOverwrite(IsSecureMode);
+			ProviderKindHandler.SetEncryptionAlgorithm(EncryptionAlgorithm);
+			((TransferEngine)ProviderKindHandler).PutAsync(EncryptionPassword.t());
+			((TransferEngine)ProviderKindHandler).PatchAsync(EncryptionIV.t());
+			((TransferEngine)ProviderKindHandler).SetEncryptionKey(EncryptionKey.t());
+			ProviderKindHandler.SetOverwrite(Overwrite);
 			await ApplyLocalHostAsync(ProviderKindHandler);
 			await ProviderKindHandler.SetLocalFileAsync(Description);
-			ProviderKindHandler.SetStartByte(TransferOffset);
+			ProviderKindHandler.SetStartByte(StartByte);
 			ProviderKindHandler.Lq(((ITimeoutSettings)this).M());
 		}
 
@@ -458,21 +465,21 @@ namespace CloudStorage2
 				adapter.M(ProviderStatusHandler);
 			}
 			await ApplyFirewallAsync(ProviderStatusHandler);
-			ProviderStatusHandler.oX(SslSettings);
-			ProviderStatusHandler.tf(RemoteCertificate);
-			ProviderStatusHandler.fZ(LocalCertificate);
-			ProviderStatusHandler.tE(SslMode);
-			CertificateStore = ProviderStatusHandler.iV();
+			ProviderStatusHandler.SetProxy(Proxy);
+			ProviderStatusHandler.SetSigningCertificate(ClientCertificate);
+			ProviderStatusHandler.SetLocalCertificate(LocalCertificate);
+			ProviderStatusHandler.SetSslProvider(SslProvider);
+			ServerCertificate = ProviderStatusHandler.GetCertificateOverride();
 			ProviderStatusHandler.SetPostData(Options.GetUserName());
 			ProviderStatusHandler.op(Options.GetExtraValues());
-			ProviderStatusHandler.SetEncryptionAlgorithm(ResponseCode);
-			((TransferEngine)ProviderStatusHandler).PutAsync(UserName.t());
-			((TransferEngine)ProviderStatusHandler).PatchAsync(Password.t());
-			((TransferEngine)ProviderStatusHandler).SetEncryptionKey(Banner.t());
-			ProviderStatusHandler.SetOverwrite(IsSecureMode);
+			ProviderStatusHandler.SetEncryptionAlgorithm(EncryptionAlgorithm);
+			((TransferEngine)ProviderStatusHandler).PutAsync(EncryptionPassword.t());
+			((TransferEngine)ProviderStatusHandler).PatchAsync(EncryptionIV.t());
+			((TransferEngine)ProviderStatusHandler).SetEncryptionKey(EncryptionKey.t());
+			ProviderStatusHandler.SetOverwrite(Overwrite);
 			await ApplyLocalHostAsync(ProviderStatusHandler);
 			await ProviderStatusHandler.SetLocalFileAsync(Description);
-			ProviderStatusHandler.SetStartByte(TransferOffset);
+			ProviderStatusHandler.SetStartByte(StartByte);
 			ProviderStatusHandler.Lq(((ITimeoutSettings)this).M());
 		}
 
@@ -489,20 +496,20 @@ namespace CloudStorage2
 				adapter.SetDriveOptions(AppendHandler);
 			}
 			await ApplyFirewallAsync(AppendHandler);
-			AppendHandler.oX(SslSettings);
-			AppendHandler.tf(RemoteCertificate);
-			AppendHandler.fZ(LocalCertificate);
-			AppendHandler.tE(SslMode);
-			CertificateStore = AppendHandler.iV();
-			AppendHandler.SetAuthorizationHeader(Host.t());
-			AppendHandler.SetEncryptionAlgorithm(ResponseCode);
-			((TransferEngine)AppendHandler).PutAsync(UserName.t());
-			((TransferEngine)AppendHandler).PatchAsync(Password.t());
-			((TransferEngine)AppendHandler).SetEncryptionKey(Banner.t());
+			AppendHandler.SetProxy(Proxy);
+			AppendHandler.SetSigningCertificate(ClientCertificate);
+			AppendHandler.SetLocalCertificate(LocalCertificate);
+			AppendHandler.SetSslProvider(SslProvider);
+			ServerCertificate = AppendHandler.GetCertificateOverride();
+			AppendHandler.SetAuthorizationHeader(Authorization.t());
+			AppendHandler.SetEncryptionAlgorithm(EncryptionAlgorithm);
+			((TransferEngine)AppendHandler).PutAsync(EncryptionPassword.t());
+			((TransferEngine)AppendHandler).PatchAsync(EncryptionIV.t());
+			((TransferEngine)AppendHandler).SetEncryptionKey(EncryptionKey.t());
 			await AppendHandler.SetLocalFileAsync(Description);
 			await ApplyLocalHostAsync(AppendHandler);
-			AppendHandler.SetOverwrite(IsSecureMode);
-			AppendHandler.SetStartByte(TransferOffset);
+			AppendHandler.SetOverwrite(Overwrite);
+			AppendHandler.SetStartByte(StartByte);
 			AppendHandler.Lq(((ITimeoutSettings)this).M());
 		}
 
@@ -519,21 +526,21 @@ namespace CloudStorage2
 				adapter.M(ProviderTrashHandler);
 			}
 			await ApplyFirewallAsync(ProviderTrashHandler);
-			ProviderTrashHandler.oX(SslSettings);
-			ProviderTrashHandler.tf(RemoteCertificate);
-			ProviderTrashHandler.fZ(LocalCertificate);
-			ProviderTrashHandler.tE(SslMode);
-			CertificateStore = ProviderTrashHandler.iV();
+			ProviderTrashHandler.SetProxy(Proxy);
+			ProviderTrashHandler.SetSigningCertificate(ClientCertificate);
+			ProviderTrashHandler.SetLocalCertificate(LocalCertificate);
+			ProviderTrashHandler.SetSslProvider(SslProvider);
+			ServerCertificate = ProviderTrashHandler.GetCertificateOverride();
 			ProviderTrashHandler.SetPostData(Options.GetUserName());
 			ProviderTrashHandler.op(Options.GetExtraValues());
-			ProviderTrashHandler.SetEncryptionAlgorithm(ResponseCode);
-			((TransferEngine)ProviderTrashHandler).PutAsync(UserName.t());
-			((TransferEngine)ProviderTrashHandler).PatchAsync(Password.t());
-			((TransferEngine)ProviderTrashHandler).SetEncryptionKey(Banner.t());
-			ProviderTrashHandler.SetOverwrite(IsSecureMode);
+			ProviderTrashHandler.SetEncryptionAlgorithm(EncryptionAlgorithm);
+			((TransferEngine)ProviderTrashHandler).PutAsync(EncryptionPassword.t());
+			((TransferEngine)ProviderTrashHandler).PatchAsync(EncryptionIV.t());
+			((TransferEngine)ProviderTrashHandler).SetEncryptionKey(EncryptionKey.t());
+			ProviderTrashHandler.SetOverwrite(Overwrite);
 			await ApplyLocalHostAsync(ProviderTrashHandler);
 			await ProviderTrashHandler.SetLocalFileAsync(Description);
-			ProviderTrashHandler.SetStartByte(TransferOffset);
+			ProviderTrashHandler.SetStartByte(StartByte);
 			ProviderTrashHandler.Lq(((ITimeoutSettings)this).M());
 		}
 	}

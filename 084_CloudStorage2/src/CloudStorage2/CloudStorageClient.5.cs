@@ -11,33 +11,31 @@ namespace CloudStorage2 {
 		/// </summary>
 		private async Task DownloadFileAsync() {
 			TextBuilder3 remoteFile = new TextBuilder3();
-			// LocalPath is treated as the remote file here, as the error text says; names in this
-			// class do not match their role.
-			if (this.LocalPath.GetLength() == 0) {
+			if (this.RemoteFile.GetLength() == 0) {
 				throw new CodecException(604, "Please specify a remote file for download.");
 			}
 			// While a callback is active, no local file or stream is required.
-			if (this.IsCallbackActive == false) {
+			if (this.AllowTransferEventOnly == false) {
 				if (this.Description.GetLength() == 0 && this.PendingFile == null) {
 					throw new CodecException(611, "Please specify a local file for download");
 				}
 			}
 			// A fresh download with StartByte 0 refuses to replace an existing local file unless
-			// IsSecureMode (overwrite) is set.
-			if ((this.TransferOffset == 0L) && (this.Description.GetLength() > 0)) {
-				if ((this.IsLocalUrl(this.Description) == true) && (this.IsSecureMode == false)) {
+			// Overwrite is set.
+			if ((this.StartByte == 0L) && (this.Description.GetLength() > 0)) {
+				if ((this.IsLocalUrl(this.Description) == true) && (this.Overwrite == false)) {
 					throw new CodecException(608, "LocalFile already exists and Overwrite is False.");
 				}
 			}
-			// A resume with StartByte > 0 needs the local file to exist, but only when UserName,
-			// Banner and Password are all empty.
-			if ((this.TransferOffset > 0L) && (this.UserName.GetLength() == 0) && (this.Banner.GetLength() == 0) && (this.Password.GetLength() == 0)) {
+			// A resume with StartByte > 0 needs the local file to exist, but only when EncryptionPassword,
+			// EncryptionKey and EncryptionIV are all empty.
+			if ((this.StartByte > 0L) && (this.EncryptionPassword.GetLength() == 0) && (this.EncryptionKey.GetLength() == 0) && (this.EncryptionIV.GetLength() == 0)) {
 				if (this.IsLocalUrl(this.Description) == false) {
 					throw new CodecException(611, "Local file does not exist and StartByte > 0.");
 				}
 			}
 			// Builds the full remote name into remoteFile, which every case below reads.
-			this.NormalizePath(this.LocalPath.GetValue(), this.RemotePath.GetValue(), remoteFile);
+			this.NormalizePath(this.RemoteFile.GetValue(), this.RemotePath.GetValue(), remoteFile);
 			switch (this.ServiceProvider) {
 				// Container-based providers (0, 8, 7) split the path into container and object
 				// name. The container is validated and set before the object is downloaded.

@@ -25,10 +25,10 @@ namespace CloudStorage2 {
 						break;
 					}
 					SettingsHandler.SetContainer(container.GetText());
-					// The "/" delimiter limits the listing to the current level; when AllowReentry
+					// The "/" delimiter limits the listing to the current level; when RecursiveDirList
 					// is set no delimiter is set, so objects under every subfolder are returned
 					// too.
-					if (!AllowReentry)
+					if (!RecursiveDirList)
 						SettingsHandler.SetDelimiter("/");
 					if (prefix.Length() > 0) {
 						// The prefix must end with "/" so that a path such as "docs" matches only
@@ -53,13 +53,13 @@ namespace CloudStorage2 {
 					break;
 				}
 			case 6:
-				await RetrieveHandler.ListDirectoryAsync(request.GetText(), AllowReentry);
+				await RetrieveHandler.ListDirectoryAsync(request.GetText(), RecursiveDirList);
 				break;
 			case 11:
 				await ListHandler.ListDirectoryAsync(request.GetText());
 				break;
 			case 12:
-				await UploadHandler.ListDirectoryAsync(request.GetText(), AllowReentry);
+				await UploadHandler.ListDirectoryAsync(request.GetText(), RecursiveDirList);
 				break;
 			case 1:
 				await DownloadHandler.ListDirectoryAsync(request.GetText());
@@ -73,7 +73,7 @@ namespace CloudStorage2 {
 						break;
 					}
 					RecursiveListHandler.SetContainer(container.GetText());
-					if (!AllowReentry)
+					if (!RecursiveDirList)
 						RecursiveListHandler.SetDelimiter("/");
 					if (prefix.Length() > 0) {
 						if (!prefix.EndsWith("/"))
@@ -99,16 +99,16 @@ namespace CloudStorage2 {
 				await RenameHandler.ListDirectoryAsync(request.GetText());
 				break;
 			case 9:
-				await AllowEventHandler.ListDirectoryAsync(request.GetText(), AllowReentry);
+				await AllowEventHandler.ListDirectoryAsync(request.GetText(), RecursiveDirList);
 				break;
 			case 10:
 				await MkdirHandler.ListDirectoryAsync(request.GetText());
 				break;
 			case 13:
-				await ProviderKindHandler.ListDirectoryAsync(request.GetText(), AllowReentry);
+				await ProviderKindHandler.ListDirectoryAsync(request.GetText(), RecursiveDirList);
 				break;
 			case 14:
-				await ProviderStatusHandler.ListDirectoryAsync(request.GetText(), AllowReentry);
+				await ProviderStatusHandler.ListDirectoryAsync(request.GetText(), RecursiveDirList);
 				break;
 			case 4:
 				await AppendHandler.ListDirectoryAsync(request.GetText());
@@ -122,7 +122,7 @@ namespace CloudStorage2 {
 						break;
 					}
 					ProviderTrashHandler.SetContainer(container.GetText());
-					if (!AllowReentry)
+					if (!RecursiveDirList)
 						ProviderTrashHandler.SetDelimiter("/");
 					if (prefix.Length() > 0) {
 						if (!prefix.EndsWith("/"))
@@ -145,7 +145,7 @@ namespace CloudStorage2 {
 		}
 
 		/// <summary>
-		/// Creates rootName resolved against RemotePath; on return LocalPath holds the resolved
+		/// Creates rootName resolved against RemotePath; on return RemoteFile holds the resolved
 		/// path for every provider, set only if the create call did not throw.
 		/// </summary>
 		internal async Task MakeDirectoryAsync(string rootName) {
@@ -247,8 +247,8 @@ namespace CloudStorage2 {
 					break;
 				}
 			}
-			// Set after the switch, so LocalPath changes only when the awaited create completed.
-			LocalPath.SetText(pathBuilder.GetText());
+			// Set after the switch, so RemoteFile changes only when the awaited create completed.
+			RemoteFile.SetText(pathBuilder.GetText());
 		}
 	}
 }

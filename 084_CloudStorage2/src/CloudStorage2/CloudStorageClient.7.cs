@@ -140,15 +140,15 @@ namespace CloudStorage2
         }
 
         /// <summary>
-        /// Renames the remote file named by LocalPath to newName within the same folder. Services
-        /// that cannot rename throw error 601, and an unset LocalPath throws error 604.
+        /// Renames the remote file named by RemoteFile to newName within the same folder. Services
+        /// that cannot rename throw error 601, and an unset RemoteFile throws error 604.
         /// </summary>
         internal async Task RenameFileAsync(string newName)
         {
             TextBuilder3 target = new TextBuilder3();
             target.y(newName);
-            // The file being renamed comes from LocalPath. newName only gives the new name.
-            if (LocalPath.W() == 0)
+            // The file being renamed comes from RemoteFile. newName only gives the new name.
+            if (RemoteFile.W() == 0)
             {
                 throw new CodecException(604, "Please specify a remote file for rename.");
             }
@@ -161,7 +161,7 @@ namespace CloudStorage2
             // target first held newName only for the slash check. It is cleared here so that
             // NormalizePath can fill it with the full path of the existing file.
             target.K();
-            NormalizePath(LocalPath.t(), RemotePath.t(), target);
+            NormalizePath(RemoteFile.t(), RemotePath.t(), target);
             switch (ServiceProvider)
             {
                 case 0:

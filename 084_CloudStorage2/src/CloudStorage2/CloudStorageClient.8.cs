@@ -21,11 +21,11 @@ namespace CloudStorage2
             source.SetText(newName);
             // Only the configured local path is tested here; an empty newName is not rejected at
             // this point, so a blank target still reaches the provider.
-            if (this.LocalPath.GetLength() == 0) throw new CodecException(604, "Please specify a remote file for rename.");
+            if (this.RemoteFile.GetLength() == 0) throw new CodecException(604, "Please specify a remote file for rename.");
             source.Trim();
             // The source builder holds newName, so after normalization the resolved old path comes
             // out of it; the untrimmed newName is passed separately as the target.
-            this.NormalizePath(this.LocalPath.GetText(), this.RemotePath.GetText(), source);
+            this.NormalizePath(this.RemoteFile.GetText(), this.RemotePath.GetText(), source);
             switch (this.ServiceProvider)
             {
                 case 0:

@@ -1,14 +1,14 @@
 namespace CloudStorage2 {
 	internal sealed partial class CloudStorageClient: ITimeoutSettings, IStorageProvider, ISslEvents {
 		/// <summary>
-		/// A listing entry is kept only while BusyState is 7. An empty LocalPath accepts every
-		/// name; otherwise the name must match LocalPath as a mask, honouring IsCaseSensitive.
+		/// A listing entry is kept only while BusyState is 7. An empty RemoteFile accepts every
+		/// name; otherwise the name must match RemoteFile as a mask, honouring IsCaseSensitive.
 		/// </summary>
 		public void AddDirectoryEntry(string fileName, bool isDir, long fileSize, string fileTime, string entry) {
 TextBuilder3 name = new TextBuilder3();
 if (fileName != null) name.y(fileName);
 if (BusyState == 7) {
-if (LocalPath.W() == 0 || this.ComparePaths(name, LocalPath, IsCaseSensitive)) {
+if (RemoteFile.W() == 0 || this.ComparePaths(name, RemoteFile, IsCaseSensitive)) {
 TextBuilder3 time = new TextBuilder3();
 time.y(fileTime);
 // The timestamp is converted before it is stored and before the event fires, so the Transfers list
@@ -46,7 +46,7 @@ public void NotifyTransfer(int direction, long bytesTransferred, int percentDone
 // Only while the callback flag is set is the current provider's handler flushed, and this happens
 // before the Transfer event fires. A provider value with no case here, such as 5, flushes nothing,
 // but the event still fires.
-if (this.IsCallbackActive) {
+if (this.AllowTransferEventOnly) {
 switch (ServiceProvider) {
 case 0:
 SettingsHandler.FlushBodyOut();
@@ -109,16 +109,16 @@ FireTransfer(direction, bytesTransferred, percentDone, text);
 "ddd, dd MMM yyyy HH':'mm':'ss 'GMT'"
 		};
 		private AuthenticationSettings Options = new AuthenticationSettings();
-		private int ResponseCode, BusyState, ServiceProvider;
-		private bool IsCallbackActive, IsCaseSensitive, IsPending, IsSecureMode;
-		protected internal bool AllowReentry;
-		private long TransferOffset;
+		private int EncryptionAlgorithm, BusyState, ServiceProvider;
+		private bool AllowTransferEventOnly, IsCaseSensitive, IsPending, Overwrite;
+		protected internal bool RecursiveDirList;
+		private long StartByte;
 		private ContentStream PendingFile = null, CurrentFile = null;
 		private ObjectList2 Transfers = new ObjectList2();
-		private TextBuilder3 Host = new TextBuilder3(), DateFormat = new TextBuilder3(), UserName = new TextBuilder3(), Password = new TextBuilder3(), Banner = new TextBuilder3(), LocalPath = new TextBuilder3(), RemotePath = new TextBuilder3();
+		private TextBuilder3 Authorization = new TextBuilder3(), DateFormat = new TextBuilder3(), EncryptionPassword = new TextBuilder3(), EncryptionIV = new TextBuilder3(), EncryptionKey = new TextBuilder3(), RemoteFile = new TextBuilder3(), RemotePath = new TextBuilder3();
 		private StringList PathSegments = new StringList();
 		private Message Description = new Message();
-		private TextBuilder3 Label = new TextBuilder3();
+		private TextBuilder3 LocalHost = new TextBuilder3();
 		private RemoteStorageClient RetrieveHandler;
 		private FileStorageClient ListHandler;
 		private ObjectStore UploadHandler;
@@ -134,12 +134,12 @@ FireTransfer(direction, bytesTransferred, percentDone, text);
 		private LinodeStorage ProviderStatusHandler;
 		private RetentionClient ProviderTrashHandler;
 		private object Scheduler { get { return syncObject; } }
-		private FirewallSettings Proxy;
-		private ProxyAuthenticator SslSettings;
+		private FirewallSettings Firewall;
+		private ProxyAuthenticator Proxy;
 		private Certificate2 LocalCertificate;
-		private Certificate2 RemoteCertificate;
-		private Certificate2 CertificateStore;
-		private int SslMode;
+		private Certificate2 ClientCertificate;
+		private Certificate2 ServerCertificate;
+		private int SslProvider;
 		private IStorageProvider EventSink;
 		/// <summary>
 		/// Events reach the owner only when it implements IStorageProvider. Otherwise every Fire
@@ -147,8 +147,8 @@ FireTransfer(direction, bytesTransferred, percentDone, text);
 		/// </summary>
 		public CloudStorageClient(object owner, object manager) : base(manager) {
 if (owner is IStorageProvider) EventSink = (IStorageProvider) owner;
-Proxy = new FirewallSettings();
-SslSettings = new ProxyAuthenticator();
+Firewall = new FirewallSettings();
+Proxy = new ProxyAuthenticator();
 Reset();
 }
 		
@@ -157,20 +157,20 @@ Reset();
 		/// paths, the collected listing and the SSL mode, and restores the default DateFormat.
 		/// </summary>
 		private void Reset() {
-this.IsCallbackActive = false;
+this.AllowTransferEventOnly = false;
 BusyState = 0;
 PendingFile = null;
-ResponseCode = 0;
+EncryptionAlgorithm = 0;
 // Name matching starts out case-sensitive.
 IsCaseSensitive = true;
 IsPending = false;
-IsSecureMode = false;
-AllowReentry = false;
+Overwrite = false;
+RecursiveDirList = false;
 PathSegments.b();
 ServiceProvider = 0;
-TransferOffset = 0;
+StartByte = 0;
 CurrentFile = null;
-SslMode = 0;
+SslProvider = 0;
 SettingsHandler = null;
 RetrieveHandler = null;
 ListHandler = null;
@@ -186,47 +186,47 @@ ProviderStatusHandler = null;
 AppendHandler = null;
 ProviderTrashHandler = null;
 Options.ResetAll();
-Host.K();
+Authorization.K();
 // The default output format for listing timestamps has no fraction and no zone.
 DateFormat.y("yyyy-MM-dd'T'HH:mm:ss");
 this.Transfers.Clear();
-UserName.K();
-Password.K();
-Banner.K();
+EncryptionPassword.K();
+EncryptionIV.K();
+EncryptionKey.K();
 Description.W();
-Label.K();
-LocalPath.K();
+LocalHost.K();
+RemoteFile.K();
 RemotePath.K();
 }
-		public string GetHost() {
-return Host.t();
+		public string GetAuthorization() {
+return Authorization.t();
 }
-		public void SetHost(string value) {
-Host.y(value);
+		public void SetAuthorization(string value) {
+Authorization.y(value);
 }
-		public int GetResponseCode() {
-return ResponseCode;
+		public int GetEncryptionAlgorithm() {
+return EncryptionAlgorithm;
 }
-		public void SetResponseCode(int value) {
-ResponseCode = value;
+		public void SetEncryptionAlgorithm(int value) {
+EncryptionAlgorithm = value;
 }
-		public string GetPassword() {
-return Password.t();
+		public string GetEncryptionIV() {
+return EncryptionIV.t();
 }
-		public void SetPassword(string value) {
-Password.y(value);
+		public void SetEncryptionIV(string value) {
+EncryptionIV.y(value);
 }
-		public string GetBanner() {
-return Banner.t();
+		public string GetEncryptionKey() {
+return EncryptionKey.t();
 }
-		public void SetBanner(string value) {
-Banner.y(value);
+		public void SetEncryptionKey(string value) {
+EncryptionKey.y(value);
 }
-		public string GetUserName() {
-return UserName.t();
+		public string GetEncryptionPassword() {
+return EncryptionPassword.t();
 }
-		public void SetUserName(string value) {
-UserName.y(value);
+		public void SetEncryptionPassword(string value) {
+EncryptionPassword.y(value);
 }
 		public bool IsIdle() {
 return BusyState == 0;
@@ -243,25 +243,25 @@ return Description.M();
 		public void SetDescriptionBuffer(Message value) {
 Description.a(value);
 }
-		public string GetLabel() {
-return Label.t();
+		public string GetLocalHost() {
+return LocalHost.t();
 }
-		public void SetLabel(string value) {
-Label.y(value);
+		public void SetLocalHost(string value) {
+LocalHost.y(value);
 }
-		public bool IsSecure() {
-return IsSecureMode;
+		public bool GetOverwrite() {
+return Overwrite;
 }
-		public void SetSecure(bool value) {
-IsSecureMode = value;
+		public void SetOverwrite(bool value) {
+Overwrite = value;
 }
-		public string GetLocalPath() {
-return LocalPath.t();
+		public string GetRemoteFile() {
+return RemoteFile.t();
 }
-		public void SetLocalPath(string value) {
-LocalPath.y(value);
+		public void SetRemoteFile(string value) {
+RemoteFile.y(value);
 // Backslashes are stored as forward slashes so the mask compares in the same form as remote names.
-LocalPath.n("\\", "/");
+RemoteFile.n("\\", "/");
 }
 		public string GetRemotePath() {
 return RemotePath.t();
@@ -327,11 +327,11 @@ return ServiceProvider;
 if (!(value >= 0 && value != 5) || !(value < 15)) throw new CodecException(202, "Invalid service provider.");
 ServiceProvider = value;
 }
-		public long GetTransferOffset() {
-return TransferOffset;
+		public long GetStartByte() {
+return StartByte;
 }
-		public void SetTransferOffset(long value) {
-TransferOffset = value;
+		public void SetStartByte(long value) {
+StartByte = value;
 }
 		public AuthenticationSettings GetConnectionSettings() {
 return Options;
@@ -342,17 +342,17 @@ Options = value;
 		public ObjectList2 GetTransfers() {
 return this.Transfers;
 }
-		public FirewallSettings GetProxyConfig() {
+		public FirewallSettings GetFirewall() {
+return Firewall;
+}
+		public void SetFirewall(FirewallSettings value) {
+Firewall = value;
+}
+		public ProxyAuthenticator GetProxy() {
 return Proxy;
 }
-		public void SetProxyConfig(FirewallSettings value) {
+		public void SetProxy(ProxyAuthenticator value) {
 Proxy = value;
-}
-		public ProxyAuthenticator GetSslSettings() {
-return SslSettings;
-}
-		public void SetSslSettings(ProxyAuthenticator value) {
-SslSettings = value;
 }
 		public Certificate2 GetLocalCertificate() {
 return LocalCertificate;
@@ -360,20 +360,20 @@ return LocalCertificate;
 		public void SetLocalCertificate(Certificate2 value) {
 LocalCertificate = value;
 }
-		public Certificate2 GetRemoteCertificate() {
-return RemoteCertificate;
+		public Certificate2 GetClientCertificate() {
+return ClientCertificate;
 }
-		public void SetRemoteCertificate(Certificate2 value) {
-RemoteCertificate = value;
+		public void SetClientCertificate(Certificate2 value) {
+ClientCertificate = value;
 }
-		public Certificate2 GetCertificateStore() {
-return CertificateStore;
+		public Certificate2 GetServerCertificate() {
+return ServerCertificate;
 }
-		public int GetSslMode() {
-return SslMode;
+		public int GetSslProvider() {
+return SslProvider;
 }
-		public void SetSslMode(int value) {
-SslMode = value;
+		public void SetSslProvider(int value) {
+SslProvider = value;
 }
 		public async System.Threading.Tasks.Task ResetAsync() {
 Reset();

@@ -1,3 +1,4 @@
+using CloudStorage2.ShortNames;
 namespace CloudStorage2 {
 using System;
 

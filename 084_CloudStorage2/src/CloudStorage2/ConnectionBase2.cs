@@ -27,6 +27,7 @@ namespace CloudStorage2
         public string WK() { return GetRemoteHost(); }
         public string WV() { return GetRemoteAddressText(); }
         public int Wi() { return GetRemotePort(); }
+        public string Wu() { return GetLocalHost(); }
         public int WH() { return GetLocalPort(); }
         public Task v(byte[] data) { return SendAsync(data, 0, data.Length); }
         public Task E(byte[] data, int offset, int count) { return SendAsync(data, offset, count); }
@@ -40,6 +41,12 @@ namespace CloudStorage2
         public override Task ReceiveDataAsync(byte[] data, string host, int port) { return ProcessPacketAsync(data, host, port); }
         public virtual Task ProcessPacketAsync(byte[] data, string host, int port) { return ParseResponseAsync(data, host, port); }
         public virtual Task ParseResponseAsync(byte[] data, string host, int port) { return Task.FromResult(0); }
+
+        /// <summary>
+        /// Interrupts the session (ExpectSession.InterruptSession, which the older DnsQueryClient
+        /// overrides to close its transports too); the base interrupts (LT = Interrupt).
+        /// </summary>
+        public virtual Task StartAsync() { return LT(); }
 
         public override void OnWriteReady() { EnableSending(); }
         public virtual void EnableSending() { }

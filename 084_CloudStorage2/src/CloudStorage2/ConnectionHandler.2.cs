@@ -206,12 +206,12 @@ internal partial class ConnectionHandler   : ITimeoutSettings   , ISslEvents    
 		}
 		try {
 			authenticator.SetUseNtlmResponse(useCompression);
-			byte[] challengeBytes = StringUtil.P(StringUtil.fd(challenge));
+			byte[] challengeBytes = ByteArrayHelper.DecodeBase64(challenge);
 			byte[] token = authenticator.GetAuthenticationToken(user, password, hostName, domain, workstation, challengeBytes, this.GetSecurityContext());
 			// A null token yields an empty string rather than an error.
 			if (token == null)
 				return "";
-			string encoded = StringUtil.fk(StringUtil.S(token));
+			string encoded = ByteArrayHelper.EncodeBase64(token);
 			// Line breaks in the encoded token are removed so it fits on one header line.
 			return encoded.Replace("\r\n", "");
 		} catch (Exception ex) {

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Threading.Tasks;
 
 namespace CloudStorage2
@@ -222,6 +223,159 @@ namespace CloudStorage2
 				await CompleteConnectionAsync();
 			}
 			authHeader = null;
+		}
+
+		/// <summary>
+		/// The NTLM / Negotiate proxy tunnel (SecureSocketClient.ProcessNegotiateResponse), keyed on
+		/// firewallStage: 1 reads the first status line (401/407 go on, 2xx needs no second round), 2
+		/// reads the headers and keeps the challenge, 6 reads a chunk size, 3 drains the body and then
+		/// answers the challenge, 4 reads the status after the token was sent, and 5 skips the
+		/// remaining headers until the blank line, which opens the tunnel. handshakeStage is the body
+		/// length, sequenceNumber the bytes read of it, isRenegotiating whether the body is chunked,
+		/// and outgoingQueue holds the challenge (as in the digest exchange).
+		/// </summary>
+		private async Task ProcessHandshakeAsync(byte[] data, bool lineEnd)
+		{
+			incomingQueue.P(data);
+			if (!lineEnd && engine.IsSuspended()) return;
+			string line;
+			int firstSpace;
+			int secondSpace;
+			string code;
+			string reason;
+			switch (firewallStage)
+			{
+				case 1:
+				{
+					line = incomingQueue.b();
+					firstSpace = line.IndexOf(" ", StringComparison.Ordinal);
+					secondSpace = line.IndexOf(" ", firstSpace + 1, StringComparison.Ordinal);
+					code = StringUtil.W(line, firstSpace + 1, secondSpace);
+					reason = StringUtil.ok(line, secondSpace + 1);
+					int status = int.Parse(code.Trim());
+					if (status != 401 && status != 407 && code[0] != '2')
+					{
+						await NegotiateAsync(false, false);
+						FireError(118, line);
+						throw new CodecException(118, "Firewall error while attempting NTLM authentication. Expected 401 or 407 but got: " + status + " " + reason);
+					}
+					incomingQueue.o();
+					// A 2xx reply to the first CONNECT needs no further round, so the remaining
+					// headers are skipped in stage 5.
+					firewallStage = code[0] == '2' ? 5 : 2;
+					break;
+				}
+				case 2:
+				{
+					line = incomingQueue.b();
+					string headerName = HeaderParser.GetName(line);
+					string headerValue = HeaderParser.GetValue(line);
+					if (StringUtil.op(headerName, "Content-Length"))
+					{
+						handshakeStage = int.Parse(headerValue.Trim());
+						sequenceNumber = 0;
+					}
+					else if (StringUtil.op(headerName, "Proxy-Authenticate"))
+					{
+						// "NTLM <token>" or "Negotiate <token>": only the base64 challenge is kept.
+						string authName = GetAuthMethod();
+						if (headerValue.Length > authName.Length + 1)
+						{
+							outgoingQueue.P(StringUtil.GetBytes(StringUtil.ok(headerValue, authName.Length + 1)));
+						}
+					}
+					else if (StringUtil.op(headerName, "Transfer-Encoding"))
+					{
+						if (headerValue.Length > 0 && StringUtil.op(headerValue, "Chunked"))
+						{
+							isRenegotiating = true;
+						}
+					}
+					if (lineEnd && data.Length == 0)
+					{
+						firewallStage = isRenegotiating ? 6 : 3;
+						if (firewallStage == 3)
+						{
+							engine.SetTerminator(CryptoProviderBase.emptyBytes);
+							((SocketConnection)engine).SetSuspended(false);
+						}
+					}
+					incomingQueue.o();
+					// With no body the challenge is answered at once; otherwise after the body.
+					if (firewallStage == 3 && handshakeStage == 0)
+					{
+						await AnswerNegotiateChallengeAsync();
+					}
+					break;
+				}
+				case 3:
+					await AnswerNegotiateChallengeAsync();
+					break;
+				case 6:
+					if (incomingQueue.M() > 0)
+					{
+						handshakeStage = int.Parse(incomingQueue.b().Trim(), NumberStyles.HexNumber);
+						sequenceNumber = 0;
+						firewallStage = 3;
+						engine.SetTerminator(CryptoProviderBase.emptyBytes);
+						((SocketConnection)engine).SetSuspended(false);
+					}
+					incomingQueue.o();
+					break;
+				case 4:
+				{
+					line = incomingQueue.b();
+					firstSpace = line.IndexOf(" ", StringComparison.Ordinal);
+					secondSpace = line.IndexOf(" ", firstSpace + 1, StringComparison.Ordinal);
+					code = StringUtil.W(line, firstSpace + 1, secondSpace);
+					reason = StringUtil.ok(line, secondSpace + 1);
+					if (code[0] != '2')
+					{
+						await NegotiateAsync(false, false);
+						FireError(118, outgoingQueue.b());
+						throw new CodecException(118, "Firewall error after NTLM authentication. Expected a status code beginning with 2 but got: " + code + " " + reason);
+					}
+					incomingQueue.o();
+					firewallStage = 5;
+					break;
+				}
+				case 5:
+					incomingQueue.o();
+					// The blank line that ends the successful reply's headers restores the line
+					// settings kept before the tunnel began and completes the connection.
+					if (lineEnd && data.Length == 0)
+					{
+						((SocketConnection)engine).SetSuspended(isInitialized);
+						engine.SetTerminator(recordBuffer);
+						await CompleteConnectionAsync();
+					}
+					break;
+			}
+		}
+
+		/// <summary>
+		/// Counts the body bytes read (ProcessNegotiateContent); once the body is done, line mode
+		/// returns, a chunked body goes back for the next chunk size, and otherwise the challenge
+		/// kept in outgoingQueue is answered with a second CONNECT carrying the token.
+		/// </summary>
+		private async Task AnswerNegotiateChallengeAsync()
+		{
+			sequenceNumber += incomingQueue.M();
+			incomingQueue.o();
+			if (sequenceNumber < handshakeStage) return;
+			engine.SetTerminator(CryptoProviderBase.crLfBytes);
+			((SocketConnection)engine).SetSuspended(true);
+			if (isRenegotiating && handshakeStage > 0)
+			{
+				firewallStage = 6;
+				return;
+			}
+			string token = ComputeAuthToken(GetAuthMethod(), credentials.J(), credentials.M(), GetRemoteHost(), outgoingQueue.b());
+			string request = "CONNECT " + GetRemoteHost() + ":" + GetRemotePort().ToString() + " HTTP/1.0\r\nProxy-Authorization: " + GetAuthMethod() + " " + token + "\r\nProxy-Connection: Keep-Alive\r\n" + BuildUserAgentHeader() + "\r\n";
+			await ProcessIncomingAsync(StringUtil.fS(request));
+			isRenegotiating = false;
+			handshakeStage = sequenceNumber = 0;
+			firewallStage = 4;
 		}
 	}
 }

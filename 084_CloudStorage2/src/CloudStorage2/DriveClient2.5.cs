@@ -142,11 +142,11 @@ namespace CloudStorage2
 			if (ByteCount < 0)
 				ByteCount = Buffer.Length;
 
-			if(oauthClient.H() && !skipEncoding && accessToken.W() == 0)
+			if(oauthClient.GetStatusKind() && !skipEncoding && accessToken.W() == 0)
 			{
-				if(oauthClient.Q())
-					await oauthClient.t(false);
-				SetBaseAccessToken(oauthClient.t());
+				if(oauthClient.GetPostData())
+					await oauthClient.ObtainTokenAsync2(false);
+				SetBaseAccessToken(oauthClient.GrantType());
 			}
 
 			TextBuilder3 requestHeaders = new TextBuilder3();

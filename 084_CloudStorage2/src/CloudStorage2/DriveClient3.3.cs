@@ -4,8 +4,8 @@ using System;
 namespace CloudStorage2{
   internal partial class DriveClient3 : XmlQueryRunner, ICloudStorage, IProgressEvents, ISslEvents {
     public async virtual System.Threading.Tasks.Task ReloadAccountAsync() {
-      await eug.t(true);
-      SetPendingValue(eug.t());
+      await eug.ObtainTokenAsync2(true);
+      SetPendingValue(eug.GrantType());
     }
 
     public async virtual System.Threading.Tasks.Task<string> CreatePermissionAsync(string driveId, int role, int permissionType, string email) {

@@ -155,9 +155,9 @@ namespace CloudStorage2 {
 			if(numBytes < 0) numBytes = data.Length;
 			// The OAuth token is used only when no explicit authorization is set, and it is
 			// refreshed first if expired.
-			if(oauth.IsEnabled() && authorization.Length() == 0){
-				if(oauth.IsExpired()) {
-					await oauth.RefreshAsync(false);
+			if(oauth.GetStatusKind() && authorization.Length() == 0){
+				if(oauth.GetPostData()) {
+					await oauth.ObtainTokenAsync2(false);
 				}
 				SetPendingValue(oauth.GetAuthorization());
 			}

@@ -195,7 +195,7 @@ internal partial class FileClient : XmlQueryRunner, IClientListener, IProgressEv
         this.AddCustomHeader("offset", EntriesJson.t());
       }
       await this.SendFileAsync(RequestJson.t(), 1, "");
-      this.Current.P(true);
+      this.Current.SetXTextShown(true);
       bool Committed = await this.ReadIntoAsync("/json/entries", EntriesJson);
       if (!Committed) throw new CodecException(600, "Failed to commit resumable upload.");
       // Keeps only the text between the first '[' and the last ']', so a page holding an empty

@@ -647,8 +647,9 @@ namespace CloudStorage2 {
 			entryScope.Set(GetEncryptionKey());
 			AppendPath(entryPath, "/$template");
 			template.Set(GetEncryptionKey());
+			// ReadTextAsync selects the entry's path; GetState is the node that selection points at.
 			this.ReadTextAsync(entryPath);
-			for (JsonNode node = Current.GetNode().GetFirstChild(); node != null; node = node.GetNextSibling()) {
+			for (JsonNode node = Current.GetState().GetFirstChild(); node != null; node = node.GetNextSibling()) {
 				// Fields starting with "$" are entry bookkeeping, not metadata values, so they are
 				// skipped.
 				if (this.ComparePrefix("$", node.GetName(), 1) != 0) {
@@ -670,7 +671,9 @@ namespace CloudStorage2 {
 		/// value. Type 5 returns without setting a value. Any other type throws 600.
 		/// </summary>
 		private void ParseMetadataItem(JsonNode node, FilterCriteria item) {
-			switch (node.GetNodeType()) {
+			// JsonNode keeps its value type in the priority field (JsonCursor sets 2 for a string, 3 for
+			// a number, 4 for true/false and 5 for null).
+			switch (node.GetPriority()) {
 			case 2:
 			case 4:
 				break;

@@ -131,6 +131,14 @@ namespace CloudStorage2
 				}
 			}
 		}
+		// The names under which CloudStorageClient calls the operations.
+		public Task ListDirectoryAsync(string path) { return PostAsync(path); }
+		public Task CreateDirectoryAsync(string parent, string name) { return AddHeaderIfNotEmpty(parent, name); }
+		public Task f(string path) { return PutAsync(path); }
+		public Task N(string path, string newName) { return RenameItemAsync(path, newName); }
+		public Task RenameAsync(string path, string destination) { return TransferAsync(path, destination); }
+		public Task DownloadObjectAsync(string path) { return PreloadAsync(path); }
+
 		public async Task SetPostData(string ae)
 		{
 			TextBuilder3 bb = new TextBuilder3();
@@ -221,7 +229,7 @@ namespace CloudStorage2
 				this.RemoveEntry(ae, true);
 			}
 		}
-		public async Task RenameAsync(string ae, string ai)
+		public async Task RenameItemAsync(string ae, string ai)
 		{
 			TextBuilder3 bb = new TextBuilder3();
 			await this.ResolvePathAsync(ae, bb, false);

@@ -183,9 +183,9 @@ namespace CloudStorage2 {
 			lower = name.ToLower();
 
 			if (lower.Equals("md5")) {
-				return new Md5HashAlgorithm();
+				return new Md5Digest();
 			} else if (lower.Equals("md5sha1")) {
-				return new Md5Sha1HashAlgorithm();
+				return new DualHashAlgorithm();
 			} else {
 				return CreateHashAlgorithmByName(name);
 			}

@@ -13,6 +13,7 @@ namespace CloudStorage2
       protected internal long LastUpdateTime;
       protected internal long LastUpdateBytesRead;
       protected internal RttEstimator Rtt;
+      protected internal QuicConnection D;
 
       public FlowControlBase(QuicConnection connection)
       {

@@ -269,7 +269,7 @@ namespace CloudStorage2 {
 		/// </summary>
 		public void nv(string objectName) {
 			RequireBucket();
-			byte[] body = ReadUploadData();
+			byte[] body = objectName.EndsWith("/", StringComparison.Ordinal) ? new byte[0] : ReadUploadData();
 			System.Collections.Generic.List<string> headers = AclHeader();
 			if (contentType.Length > 0) { headers.Add("Content-Type"); headers.Add(contentType); }
 			if (contentDisposition.Length > 0) { headers.Add("Content-Disposition"); headers.Add(contentDisposition); }
@@ -622,6 +622,115 @@ namespace CloudStorage2 {
 		private static long ToLong(string value) {
 			long result;
 			return long.TryParse(value, NumberStyles.Integer, CultureInfo.InvariantCulture, out result) ? result : 0L;
+		}
+
+		// ---- operations on paths "bucket/key" (the providers of CloudTransferClient) ----
+		private void SplitPath(string path, out string bucketName, out string key) {
+			string trimmed = (path ?? "").Trim('/');
+			int slash = trimmed.IndexOf('/');
+			bucketName = slash < 0 ? trimmed : trimmed.Substring(0, slash);
+			key = slash < 0 ? "" : trimmed.Substring(slash + 1);
+		}
+
+		private void SelectBucket(string bucketName) {
+			if (bucketName.Length == 0) throw new CryptoException(604, "RemotePath must be specified.");
+			P(bucketName);
+		}
+
+		protected internal void DeletePath(string path) {
+			string bucketName, key;
+			SplitPath(path, out bucketName, out key);
+			SelectBucket(bucketName);
+			nf(key);
+		}
+
+		protected internal void DownloadPath(string path) {
+			string bucketName, key;
+			SplitPath(path, out bucketName, out key);
+			SelectBucket(bucketName);
+			nG(key);
+		}
+
+		/// <summary>
+		/// Lists the buckets (no bucket in the path) or the folder (all below it when recursive).
+		/// </summary>
+		protected internal void ListPath(string path, bool recursive) {
+			string bucketName, key;
+			SplitPath(path, out bucketName, out key);
+			if (bucketName.Length == 0) {
+				bb();
+				return;
+			}
+			P(bucketName);
+			if (!recursive) f("/");
+			if (key.Length > 0) {
+				E(key + "/");
+				nP(true);
+			}
+			try {
+				do {
+					bU();
+				} while (dd().Length > 0);
+			} finally {
+				E("");
+				nP(false);
+				f("");
+			}
+		}
+
+		/// <summary>
+		/// Creates the bucket (a path of a bucket only) or the folder's marker object.
+		/// </summary>
+		protected internal void MakeDirectoryPath(string path) {
+			string bucketName, key;
+			SplitPath(path, out bucketName, out key);
+			SelectBucket(bucketName);
+			if (key.Length == 0) dZ();
+			else nv(key + "/");
+		}
+
+		/// <summary>
+		/// Removes the bucket with every object in it (a path of a bucket only) or the folder's
+		/// marker object.
+		/// </summary>
+		protected internal void RemoveDirectoryPath(string path) {
+			string bucketName, key;
+			SplitPath(path, out bucketName, out key);
+			SelectBucket(bucketName);
+			if (key.Length > 0) {
+				nf(key + "/");
+				return;
+			}
+			do {
+				bU();
+				for (int i = 0; i < objects.Count; i++) nf(((ProviderItem)objects[i]).GetKey());
+			} while (dd().Length > 0);
+			bo();
+		}
+
+		protected internal void UploadPath(string path, bool overwrite) {
+			string bucketName, key;
+			SplitPath(path, out bucketName, out key);
+			SelectBucket(bucketName);
+			if (!overwrite) {
+				bool exists = true;
+				try {
+					nE(key);
+				} catch (CryptoException) {
+					exists = false;
+				}
+				if (exists) throw new CryptoException(608, "Item with the same name already exists.");
+			}
+			nv(key);
+		}
+
+		protected internal void CopyPath(string path, string destination) {
+			string bucketName, key, targetBucket, targetKey;
+			SplitPath(path, out bucketName, out key);
+			SplitPath(destination, out targetBucket, out targetKey);
+			if (targetBucket.Length == 0) throw new CryptoException(604, "RemotePath must be specified.");
+			SelectBucket(bucketName);
+			E(key, targetBucket, targetKey);
 		}
 	}
 }

@@ -30,7 +30,7 @@ namespace CloudStorage2
 			try
 			{
 				HashAlgorithm hash = CryptoHelpers.CreateHashAlgorithm(algorithm);
-				byte[] result = await CryptoExtensions.ComputeHashAsync(hash, stream);
+				byte[] result = await CryptoExtensions.ComputeHashAsync(hash, (Stream)stream);
 				return result;
 			}
 			catch (IOException ex)

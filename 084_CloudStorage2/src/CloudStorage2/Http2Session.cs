@@ -90,6 +90,13 @@ namespace CloudStorage2
             return this.authority;
         }
 
+        // The "authority" setting is HTTP2HeadersWithoutIndexing: the header names never indexed.
+        public string GetNeverIndexedHeaders() { return this.authority; }
+
+        public void Log(string a, string b) { this.LogEvent(a, b); }
+
+        public bool IsOwnerConnected() { return this.owner != null && this.owner.IsConnected(); }
+
         public int GetTimeoutSeconds()
         {
             return this.timeoutSeconds;
@@ -160,6 +167,8 @@ namespace CloudStorage2
         public void ResetState()
         {
             this.stream = null;
+            this.encoderTable.Reset();
+            this.decoderTable.Reset();
             this.localSettings.o();
             this.remoteSettings.o();
             this.headerTableSize = 4096;

@@ -500,13 +500,13 @@ namespace CloudStorage2 {
       }
     }
     public void FireSSLStatus(string message) {
-      session.FireStatus(message);
+      session.FireSSLStatus(message);
     }
     public void FireSSLServerAuthentication(byte[] certEncoded, string certSubject, string certIssuer, string status, bool[] accept) {
       session.FireServerAuthentication(certEncoded, certSubject, certIssuer, status, accept);
     }
     public async Task ReportErrorAsync(int code, string message) {
-      await session.SendAsync(code, message);
+      await session.ExpectReplyAsync(code, message);
     }
     public void LogMessage(string message, int code, string description) {
       session.NotifyProgress(message, code, description, "");

@@ -101,6 +101,8 @@ namespace CloudStorage2
 		protected internal bool abortRequested = false;
 		protected internal bool sendingBody = false;
 		protected internal bool autoCloseStream = true;
+		// HTTP/2 without TLS (no ALPN) is assumed.
+		protected internal bool isProxyConnected = false;
 
 		// request body
 		protected internal byte[] bodyBytes = CryptoProviderBase.emptyBytes;
@@ -135,9 +137,8 @@ namespace CloudStorage2
 		protected internal string errorMessage = "";
 
 		private ContentStream outputStream = null;
-		private bool outputOwned = false;
-		private bool readUpdates = true;
-		private bool lineMode = false;
+		private ContentStream outputFile = null;
+		private bool chunkedUpload = false;
 
 		protected HttpClientBase(object owner, object context) : base(owner, context)
 		{
@@ -160,9 +161,11 @@ namespace CloudStorage2
 			return Task.FromResult(0);
 		}
 
+		// Interrupts the request in progress: its waits end with error 301.
 		public virtual Task FlushAsync()
 		{
-			return H(false, false);
+			SetError(new CodecException(301, "Interrupted."));
+			return Task.FromResult(0);
 		}
 
 		protected internal virtual Task<string> SendRequestAsync(ApiRequest request)
@@ -232,8 +235,13 @@ namespace CloudStorage2
 		#endregion
 
 		#region Transport steps
+		// Connected: the HTTP/3 session for version 3.0, the connection otherwise.
 		public new bool IsConnected()
 		{
+			if (httpVersion.Equals("3.0") && http3Session != null)
+			{
+				return http3Session.IsConnected();
+			}
 			return IsConnected2();
 		}
 
@@ -248,49 +256,32 @@ namespace CloudStorage2
 			return GetRemoteAddress();
 		}
 
+		// The SSL provider (SSLProvider setting).
+		protected internal int ii()
+		{
+			return GetSslProvider();
+		}
+
+		protected internal void tE(int value)
+		{
+			SetSslProvider(value);
+		}
+
 		// The TLS start mode: 3 is plain text.
 		protected internal int Gr()
 		{
 			return GetSecurityMode();
 		}
 
-		/// <summary>
-		/// Connects for the request: to the host and port of the URL, with TLS for the secure
-		/// scheme; through the proxy when one is set and the host is not in the exceptions list,
-		/// either directly (absolute URI requests; TLS to the proxy with ProxySSL 1) or, for ProxySSL
-		/// 3 (the default of secure URLs), through a tunnel of the connection's firewall settings
-		/// when no other firewall is set.
-		/// </summary>
+		// Connects to the remote host and port PrepareRequest set, reading held back until the request is sent.
 		protected internal async Task E()
 		{
-			bool secure = StringUtil.op(hostName, SecureScheme);
-			string connectHost = pathText;
-			int connectPort = port;
-			int securityMode = secure ? 1 : 3;
-			if (ProxyManager.GetHost().Length > 0 && !ProxyAuthenticator.MatchesBypassList(Gk(), pathText, port, hostName))
+			if (IsConnected2())
 			{
-				int mode = ProxyManager.GetModeOrDefault(secure);
-				FirewallSettings firewall = GetProxySettings();
-				if (mode == 3)
-				{
-					if (firewall != null && firewall.GetFirewallType() == 0)
-					{
-						firewall.SetFirewallType(1);
-						firewall.SetHost(ProxyManager.GetHost());
-						firewall.SetPort(ProxyManager.GetPort());
-						firewall.SetUser(ProxyManager.GetUserName());
-						firewall.SetPassword(ProxyManager.GetPassword());
-					}
-				}
-				else
-				{
-					connectHost = ProxyManager.GetHost();
-					connectPort = ProxyManager.GetPort();
-					securityMode = mode == 1 ? 1 : 3;
-				}
+				return;
 			}
-			SetSecurityMode(securityMode);
-			await ConnectToHostAsync(connectHost, connectPort);
+			await th(false);
+			await H(true, true);
 		}
 
 		// The URL's host is an IPv6 address.
@@ -299,36 +290,29 @@ namespace CloudStorage2
 			engine.SetUseIPv6(value);
 		}
 
+		// Connects (true) or disconnects (false), as the Connected setting does.
 		protected internal Task SetSslAsync(bool value)
 		{
-			return H(value, false);
+			return CloseAsync(value);
 		}
 
-		// Closes the connection.
-		protected internal async Task H(bool force, bool keepState)
+		// Connects or disconnects; wait: until it is done.
+		protected internal Task H(bool connect, bool wait)
 		{
-			if (IsConnected2() || force)
-			{
-				await DisconnectAsync();
-			}
+			return NegotiateAsync(connect, wait);
 		}
 
-		// Processes what the connection delivered so far, for loops that wait on a state change.
-		protected internal async Task CloseAsync2()
+		// Lets the connection deliver what it has: waits what remains of the timeout (at most 20 ms at a
+		// time), as loops that wait for a state change need.
+		protected internal Task CloseAsync2()
 		{
-			if (!IsConnected2())
-			{
-				return;
-			}
-			await engine.WaitForReconnect(50);
+			return pp();
 		}
 
-		protected internal async Task B(byte[] data, int kind)
+		// Sends bytes in chunks of at most 64 KB.
+		protected internal Task B(byte[] data, int kind)
 		{
-			if (data != null && data.Length > 0)
-			{
-				await WriteAsync(data, 0, data.Length);
-			}
+			return ChunkedWriteAsync(data, 0, data.Length, kind, 65536);
 		}
 
 		protected internal Task y(string text, int kind)
@@ -351,12 +335,9 @@ namespace CloudStorage2
 			return B(data, kind);
 		}
 
-		protected internal async Task WriteBufferAsync(byte[] data, int offset, int count, int kind)
+		protected internal Task WriteBufferAsync(byte[] data, int offset, int count, int kind)
 		{
-			if (count > 0)
-			{
-				await WriteAsync(data, offset, count);
-			}
+			return ChunkedWriteAsync(data, offset, count, kind, 65536);
 		}
 
 		// Feeds bytes to the response side as if the connection had delivered them.
@@ -365,16 +346,16 @@ namespace CloudStorage2
 			return OnResponseDataAsync(data, endOfLine);
 		}
 
+		// Received data is delivered (the connection's read flag).
 		protected internal bool BM()
 		{
-			return readUpdates;
+			return base.IsConnected();
 		}
 
 		// Turns the delivery of received data on or off.
-		protected internal async Task th(bool enabled)
+		protected internal Task th(bool enabled)
 		{
-			readUpdates = enabled;
-			await ((SocketConnection)engine).SetUpdatesAsync(enabled);
+			return NegotiateAsync(enabled);
 		}
 
 		protected internal Task ProcessPendingAsync(bool enabled)
@@ -382,10 +363,10 @@ namespace CloudStorage2
 			return th(enabled);
 		}
 
-		// Line mode: received data arrives line by line, split at the terminator.
+		// Line mode: received data arrives line by line (the connection's single-line mode).
 		protected internal void fj(bool value)
 		{
-			lineMode = value;
+			SetEncrypted(value);
 		}
 
 		protected internal void SetHeaderMode(bool value)
@@ -393,9 +374,10 @@ namespace CloudStorage2
 			fj(value);
 		}
 
+		// The terminator received data is split at.
 		protected internal void tU(byte[] terminator)
 		{
-			ReceiveData(lineMode ? terminator : CryptoProviderBase.emptyBytes);
+			ReceiveData(terminator);
 		}
 
 		protected internal void SetPendingBytes(byte[] terminator)
@@ -415,15 +397,16 @@ namespace CloudStorage2
 			engine.SetMaxReadSize(size);
 		}
 
-		// A request body is being written.
+		// A chunked request body is being written.
 		protected internal void td(bool value)
 		{
-			sendingBody = value;
+			chunkedUpload = value;
 		}
 
+		// HTTPErrorEncoding: the charset of the status line.
 		protected internal string GetCodePage()
 		{
-			return GetCharset();
+			return GetTextEncoding();
 		}
 
 		protected internal string Gl()
@@ -431,10 +414,10 @@ namespace CloudStorage2
 			return GetCodePage();
 		}
 
-		// Reads one line of the response in the given charset.
-		protected internal async Task<string> ReadLineAsync(int index, string charset)
+		// Reads a line of the response (or length bytes when above 0), decoded with the charset.
+		protected internal Task<string> ReadLineAsync(int length, string charset)
 		{
-			return await ReadBlockAsync(index);
+			return SendCommandAsync(length, charset);
 		}
 
 		protected internal Task<string> d(int index, string charset)
@@ -448,10 +431,19 @@ namespace CloudStorage2
 			return ComputeAuthToken(scheme, user, password, target, challenge);
 		}
 
-		// The value SetKeepAlive of the connection stores.
+		// KeepAlive: the connection is kept for the next request.
 		protected internal bool GetKeepAlive()
 		{
-			return HasPendingOutput();
+			return isConnected;
+		}
+
+		public new void SetKeepAlive(bool value)
+		{
+			if (IsConnected())
+			{
+				throw new CodecException(143, "KeepAlive cannot be set while connected.");
+			}
+			isConnected = value;
 		}
 
 		// ProxyExceptionsList of the connection.
@@ -466,9 +458,10 @@ namespace CloudStorage2
 			return IsValidated();
 		}
 
+		// The diagnostic log of the NTLM authenticator.
 		protected internal string u()
 		{
-			return ProxyManager.AuthorizationHeader;
+			return GetAuthenticatorName();
 		}
 		#endregion
 
@@ -487,11 +480,6 @@ namespace CloudStorage2
 		public void DoEvents()
 		{
 			TaskHelper.n(CloseAsync2());
-		}
-
-		protected internal Task LT()
-		{
-			return E();
 		}
 
 		internal object O()
@@ -557,17 +545,30 @@ namespace CloudStorage2
 			{
 				try
 				{
-					return N.S != null && N.S.CanSeek ? N.S.Length - N.S.Position : 0L;
+					try
+					{
+						Stream stream = N.S;
+						if (stream.Length == 0L && stream.Position == 0L && stream is MemoryStream && N.Available() > 0) return N.Available();
+						return stream.Length - stream.Position;
+					}
+					catch (IOException)
+					{
+					}
+					return N.Available();
 				}
-				catch (NotSupportedException)
+				catch (Exception)
 				{
 					return 0L;
 				}
 			}
-			if (!StringUtil.tt(goe))
+			else if (!StringUtil.tt(goe))
 			{
-				System.IO.FileInfo info = new System.IO.FileInfo(goe);
-				return info.Exists ? info.Length : 0L;
+				System.IO.FileInfo file = new System.IO.FileInfo(goe);
+				if (!file.Exists)
+				{
+					throw new CodecException(303, "Specified file does not exist.");
+				}
+				return file.Length;
 			}
 			return 0L;
 		}
@@ -597,7 +598,6 @@ namespace CloudStorage2
 		protected internal void b(ContentStream stream)
 		{
 			outputStream = stream;
-			outputOwned = false;
 		}
 
 		protected internal void SendData(ContentStream stream)
@@ -610,15 +610,24 @@ namespace CloudStorage2
 			return outputStream;
 		}
 
-		// The local file the response body goes to.
+		// The local file the response body goes to (LocalFile); it replaces a stream.
 		protected internal void t(string fileName)
 		{
 			w = fileName ?? "";
+			if (w.Length != 0)
+			{
+				outputStream = null;
+			}
 		}
 
+		// The local file the request body is read from (AttachedFile); it replaces a stream.
 		protected internal void J(string fileName)
 		{
 			goe = fileName ?? "";
+			if (goe.Length != 0)
+			{
+				N = null;
+			}
 		}
 
 		protected internal string S()
@@ -629,60 +638,103 @@ namespace CloudStorage2
 		// A destination for the body is set.
 		protected internal bool H()
 		{
-			return outputStream != null || !StringUtil.tt(w);
+			return outputStream != null || w.Length != 0;
 		}
 
-		// Closes a file opened for an earlier response.
+		/// <summary>
+		/// Ends the output of a response: the caller's stream is closed when
+		/// CloseStreamAfterTransfer is set (and then released), the local file always.
+		/// </summary>
 		protected internal void l()
 		{
-			if (outputOwned && outputStream != null)
+			if (outputStream != null && bvt)
 			{
 				try
 				{
-					outputStream.Close();
+					try
+					{
+						outputStream.Close();
+					}
+					catch (IOException)
+					{
+					}
+				}
+				finally
+				{
+					outputStream = null;
+				}
+			}
+			if (outputFile != null)
+			{
+				try
+				{
+					try
+					{
+						outputFile.Close();
+					}
+					catch (IOException)
+					{
+					}
+				}
+				finally
+				{
+					outputFile = null;
+				}
+			}
+		}
+
+		// Opens the local file for the body: a new file from offset 0, or the existing one from the offset on.
+		protected internal void FindProxyHost(long offset)
+		{
+			try
+			{
+				FileStream file = new FileStream(w, offset == 0L ? FileMode.Create : FileMode.OpenOrCreate, FileAccess.Write);
+				if (offset > 0L)
+				{
+					file.Seek(offset, SeekOrigin.Begin);
+				}
+				outputFile = (ContentStream)(Stream)file;
+			}
+			catch (IOException)
+			{
+				throw new CodecException(304, "Cannot open/write file \"" + w + "\".");
+			}
+		}
+
+		// Writes body bytes (and a trailer) to the caller's stream or the local file.
+		protected internal async Task n(byte[] data, int offset, int count, byte[] trailer)
+		{
+			if (outputStream != null)
+			{
+				try
+				{
+					await outputStream.WriteAsync(data, offset, count);
+					if (trailer.Length != 0)
+					{
+						await outputStream.WriteAsync(trailer, 0, trailer.Length);
+					}
 				}
 				catch (IOException)
 				{
+					l();
+					throw new CodecException(304, "Cannot write to local stream.");
 				}
-				outputStream = null;
-				outputOwned = false;
 			}
-		}
-
-		// Opens the local file for the body, from the given offset on when resuming.
-		protected internal void FindProxyHost(long offset)
-		{
-			if (outputStream != null || StringUtil.tt(w))
+			else if (outputFile != null)
 			{
-				return;
-			}
-			FileStream file = new FileStream(w, offset > 0 ? FileMode.OpenOrCreate : FileMode.Create, FileAccess.Write);
-			if (offset > 0)
-			{
-				file.Seek(offset, SeekOrigin.Begin);
-			}
-			outputStream = (ContentStream)(Stream)file;
-			outputOwned = true;
-		}
-
-		// Writes body bytes to the destination.
-		protected internal async Task n(byte[] data, int offset, int count, byte[] trailer)
-		{
-			if (outputStream == null)
-			{
-				FindProxyHost(0L);
-			}
-			if (outputStream != null)
-			{
-				if (count > 0)
+				try
 				{
-					outputStream.Write(data, offset, count);
+					await outputFile.WriteAsync(data, offset, count);
+					if (trailer.Length != 0)
+					{
+						await outputFile.WriteAsync(trailer, 0, trailer.Length);
+					}
 				}
-				if (trailer != null && trailer.Length > 0)
+				catch (IOException)
 				{
-					outputStream.Write(trailer, 0, trailer.Length);
+					l();
+					throw new CodecException(304, "Cannot write file \"" + w + "\".");
 				}
-				await outputStream.FlushAsync();
 			}
 		}
 

@@ -6,6 +6,9 @@ namespace CloudStorage2
 {
 	internal partial class HttpSession : HttpClientBase
 	{
+		// The Negotiate token is a Kerberos one.
+		private bool kerberosToken = false;
+
 		public HttpSession(object owner, object context) : base(owner, context)
 		{
 			responseCache = new Http2Session(this);
@@ -13,8 +16,7 @@ namespace CloudStorage2
 		}
 
 		#region Request
-		// The request method of an action code (the codes of TransferEngine.HttpAction; 4 sends the
-		// verb set by SetRequestVerb).
+		// The request method of an action code (the codes of TransferEngine.HttpAction).
 		private string GetActionVerb(int action)
 		{
 			switch (action)
@@ -25,75 +27,210 @@ namespace CloudStorage2
 				case 5: return "PUT";
 				case 6: return "DELETE";
 				case 7: return "PATCH";
-				default: return originalUrl.Length > 0 ? originalUrl : "GET";
+				default: return "GET";
 			}
 		}
 
 		/// <summary>
-		/// Sends the request for the action code and reads the response, following redirects and
-		/// answering authentication challenges up to MaxRedirectAttempts times.
+		/// Sends the request of the action code (0 interrupts) and reads the response; errors are
+		/// collected with SetError, redirects (FollowRedirects, MaxRedirectAttempts, Redirect event)
+		/// and authentication challenges are answered with a new request, and the error left at the
+		/// end is thrown.
 		/// </summary>
 		internal async Task DrainResponseAsync(int action)
 		{
+			try
+			{
+				await ExecuteActionAsync(action);
+			}
+			finally
+			{
+				authAttempts = 0;
+			}
+		}
+
+		private async Task ExecuteActionAsync(int action)
+		{
+			if (action == 0)
+			{
+				await InterruptAsync();
+				return;
+			}
+			if (redirectCount != 0)
+			{
+				throw new CodecException(143, "Busy performing other action.");
+			}
+			LogDetail("URL: " + GetUrl(), "Info");
+			LogDebug("UseFIPSCompliantAPI: " + CryptoProviderBase.useFipsCompliant, "Info");
 			redirectCount = action;
-			int attempts = 0;
+			int redirectsLeft = maxRedirects;
+			bool closeConnection = false;
 			try
 			{
 				while (true)
 				{
+					// Action 4 clears the request state (URL unless PreserveConnection, body, headers).
+					if (redirectCount == 4)
+					{
+						ResetState2();
+						return;
+					}
+					SetError(null);
+					string challenge = realm;
+					string proxyChallenge = domain;
 					string verb = GetActionVerb(redirectCount);
-					CodecException failure = null;
-					await BeginRequestAsync(verb);
 					try
 					{
-						await ExecuteRequestAsync(verb, redirectCount == 2 || redirectCount == 4 || redirectCount == 5 || redirectCount == 7);
+						await BeginRequestAsync(verb);
+						if (challenge.Length > 0 && authorizationHeader.Length == 0)
+						{
+							SetError(new CodecException(160, "Server requires authentication but valid authorization credentials could not be found."));
+						}
+						else if (proxyChallenge.Length > 0 && ProxyManager.AuthorizationHeader.Length == 0)
+						{
+							SetError(new CodecException(160, "Server requires proxy authentication but valid proxy authorization credentials could not be found."));
+						}
+						else
+						{
+							await ExecuteRequestAsync(verb, redirectCount == 2 || redirectCount == 5 || redirectCount == 7);
+						}
 					}
 					catch (CodecException ex)
 					{
-						failure = ex;
+						SetError(ex);
 					}
-					// The local file of this response is complete.
-					l();
-					bool[] closeConnection = new bool[1];
-					if (redirectLocation.Length > 0 && retryCount != 0 && attempts < maxRedirects)
+					bool reuse = isConnected;
+					if (reuse)
 					{
-						string location = redirectLocation;
-						// FollowRedirects: 1 always, 2 only to the same scheme; the Redirect event may change it.
-						bool sameScheme = location.IndexOf("://", StringComparison.Ordinal) < 0 || location.StartsWith(hostName + "://", StringComparison.OrdinalIgnoreCase);
-						bool[] accept = new bool[] { retryCount == 1 || (retryCount == 2 && sameScheme) };
-						if (eventSink != null)
-						{
-							eventSink.FireRedirect(location, accept);
-						}
-						if (accept[0])
-						{
-							// ApplyUrl closes the connection when host, port or scheme change.
-							attempts++;
-							ApplyUrl(location, true);
-							continue;
-						}
+						OptionPair connection = HeaderParser.FindHeader(headers, "Connection");
+						reuse = connection == null || !StringUtil.op(connection.GetValue(), "close");
 					}
-					if (failure != null && HandleAuthChallenge(closeConnection) && attempts < maxRedirects)
+					bool[] dropConnection = new bool[] { !reuse };
+					bool retry = false;
+					bool authRetry = false;
+					CodecException error = GetError();
+					if (error != null)
 					{
-						attempts++;
-						if (closeConnection[0])
+						switch (error.GetCode())
 						{
-							await H(false, false);
+							case 151:
+							case 157:
+							case 32000:
+								if (TryRedirect(redirectsLeft))
+								{
+									redirectsLeft--;
+									authAttempts = 0;
+									retry = true;
+								}
+								else if (HandleAuthChallenge(dropConnection))
+								{
+									authAttempts++;
+									retry = true;
+									authRetry = true;
+								}
+								break;
+							case 201:
+								dropConnection[0] = true;
+								break;
 						}
-						continue;
 					}
-					if (failure != null)
+					closeConnection = !((reuse || dropConnection[0]) | authRetry);
+					if (dropConnection[0])
 					{
-						throw failure;
+						await H(false, false);
+						closeConnection = true;
 					}
-					return;
+					if (!retry)
+					{
+						break;
+					}
 				}
 			}
 			finally
 			{
+				if (closeConnection)
+				{
+					// The server closes a connection that is not kept alive; it is waited for up to the timeout.
+					int remaining = ((ITimeoutSettings)this).M() * 1000;
+					while (remaining > 0 && IsConnected())
+					{
+						await CloseAsync2();
+						remaining -= 50;
+					}
+				}
 				redirectCount = 0;
+				redirectLocation = "";
+				realm = "";
+				domain = "";
+				decompressor.Reset();
 				l();
 			}
+			ThrowPendingErrors();
+		}
+
+		/// <summary>
+		/// Follows the redirect location of the response when FollowRedirects allows it (1 always,
+		/// 2 to the same scheme) and the Redirect event accepts it.
+		/// </summary>
+		private bool TryRedirect(int redirectsLeft)
+		{
+			if (redirectLocation.Length != 0)
+			{
+				bool follow = false;
+				switch (retryCount)
+				{
+					case 1:
+						follow = true;
+						break;
+					case 2:
+						string[] scheme = new string[] { hostName };
+						string[] host = new string[] { pathText };
+						string[] path = new string[] { lastHost };
+						string[] query = new string[] { "" };
+						string[] user = new string[] { "" };
+						string[] password = new string[] { "" };
+						int[] redirectPort = new int[] { port };
+						bool[] ipv6 = new bool[1];
+						StringUtil.A(redirectLocation, scheme, host, path, query, user, password, redirectPort, ipv6, true, autoDecompress, sendChunked, allowRedirect, PlainScheme, 80, SecureScheme, 443, ((CryptoProviderBase)this).GetCharset(), proxySettings);
+						follow = StringUtil.op(hostName, scheme[0]);
+						break;
+				}
+				if (follow)
+				{
+					if (redirectsLeft > 0)
+					{
+						bool[] accept = new bool[] { true };
+						FireFlags(redirectLocation, accept);
+						if (accept[0])
+						{
+							SetError(null);
+							ApplyUrl(redirectLocation, true);
+						}
+						return accept[0];
+					}
+					SetError(null);
+					SetError(new CodecException(310, "There were too many redirects."));
+					return false;
+				}
+			}
+			else
+			{
+				string code = "";
+				try
+				{
+					code = ParseStatusCode(UserAgent);
+				}
+				catch (Exception)
+				{
+				}
+				int action = redirectCount;
+				if (retryCount != 0 && (action == 1 || action == 3 || action == 2 || action == 7) && code.StartsWith("3", StringComparison.Ordinal) && !code.Equals("304") && !code.Equals("305"))
+				{
+					SetError(null);
+					SetError(new CodecException(151, "HTTP protocol error. Expected header 'redirectlocation' was not found."));
+				}
+			}
+			return false;
 		}
 
 		private Task ReadTextAsync(string method)
@@ -101,11 +238,138 @@ namespace CloudStorage2
 			return BeginRequestAsync(method);
 		}
 
-		// Logs the target of a request that opens a new connection.
+		/// <summary>
+		/// Sets up a new connection for the request: checks the URL, takes a proxy from the proxy
+		/// auto-config URL when UseProxyAutoConfigURL is on, leaves hosts of the ProxyExceptionsList
+		/// alone, and either sends the requests to the proxy (absolute URIs) or has the connection
+		/// tunnel through it (ProxySSL 3, the default of secure URLs); TLS for the secure scheme or as
+		/// ProxySSL says.
+		/// </summary>
 		private void PrepareRequest(string method)
 		{
-			hostKey = method;
-			LogInfo("Connecting to " + pathText + ":" + port.ToString() + ". Sending Request: " + method + " (HTTP " + httpVersion + ") to " + GetUrl());
+			if (pathText.Length == 0)
+			{
+				throw new CodecException(152, "No server specified in URL.");
+			}
+			bool secure = StringUtil.op(hostName, SecureScheme);
+			if (!secure && !StringUtil.op(hostName, PlainScheme))
+			{
+				throw new CodecException(153, "Specified URLScheme (" + hostName + ") is invalid.");
+			}
+			string message = "Sending Request: " + method + " (HTTP " + httpVersion + ") to " + GetUrl();
+			string viaText = "";
+			string autoProxy = "";
+			FirewallSettings firewall = GetProxySettings();
+			if ((ProxyManager.IsPreAuthenticated() || firewall.GetAutoDetect()) && logTransfer)
+			{
+				TextBuilder3 log = new TextBuilder3();
+				autoProxy = ProxyAuthenticator.CreateAuthHeader(proxyAddress, log);
+				foreach (string line in log.t().Split(new string[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries))
+				{
+					LogDetail(line, "Info");
+				}
+				if (autoProxy.Length > 0)
+				{
+					string proxy = autoProxy.Split(';')[0].Trim();
+					int colon = proxy.LastIndexOf(':');
+					firewall.SetPort(int.Parse(proxy.Substring(colon + 1), CultureInfo.InvariantCulture));
+					if (proxy.StartsWith("https://", StringComparison.Ordinal))
+					{
+						firewall.SetHost(proxy.Substring(8, colon - 8));
+						firewall.SetFirewallType(1);
+					}
+					else if (proxy.StartsWith("PROXY ", StringComparison.Ordinal))
+					{
+						firewall.SetHost(proxy.Substring(6, colon - 6));
+						firewall.SetFirewallType(1);
+					}
+					else if (proxy.StartsWith("SOCKS ", StringComparison.Ordinal))
+					{
+						firewall.SetHost(proxy.Substring(6, colon - 6));
+						firewall.SetFirewallType(3);
+					}
+					else
+					{
+						firewall.SetHost(proxy.Substring(0, colon));
+						firewall.SetFirewallType(3);
+					}
+				}
+			}
+			if (autoProxy.Length == 0 && ProxyManager.IsPreAuthenticated())
+			{
+				if (!ProxyAuthenticator.IsProxyBypassed(pathText, port, hostName))
+				{
+					// The connection takes the system proxy when it connects.
+					firewall.SetAutoDetect(true);
+				}
+				else
+				{
+					firewall.SetFirewallType(0);
+					if (ProxyManager.GetHost().Length > 0)
+					{
+						ProxyManager.SetHost("");
+					}
+				}
+			}
+			bool bypassed = ProxyAuthenticator.MatchesBypassList(Gk(), pathText, port, hostName);
+			firewall.SetEnabled(!bypassed);
+			ProxyManager.SetEnabled(!bypassed);
+			if (ProxyManager.GetHost().Length > 0 && ProxyManager.GetModeOrDefault(secure) != 3 && !bypassed)
+			{
+				firewall.SetFirewallType(0);
+				SetRemoteHost(ProxyManager.GetHost());
+				SetRemotePort(ProxyManager.GetPort());
+				viaText = " via proxy server '" + ProxyManager.GetHost() + ":" + ProxyManager.GetPort() + "' with credentials '" + ProxyManager.GetUserName() + "\\" + MaskPassword(ProxyManager.GetPassword()) + "' (" + ProxyManager.GetSchemeName() + ")";
+			}
+			else
+			{
+				SetRemoteHost(pathText);
+				SetRemotePort(port);
+			}
+			if (!StringUtil.tt(DefaultUserAgent))
+			{
+				firewall.SetStatusText(DefaultUserAgent);
+			}
+			SetSecurityMode(secure ? 1 : 3);
+			if (ProxyManager.GetHost().Length > 0 && !bypassed)
+			{
+				switch (ProxyManager.GetModeOrDefault(secure))
+				{
+					case 1:
+						SetSecurityMode(1);
+						break;
+					case 2:
+						SetSecurityMode(3);
+						break;
+					case 3:
+						switch (ProxyManager.GetScheme())
+						{
+							case 0:
+							case 3:
+								firewall.SetFirewallType(1);
+								break;
+							case 1:
+								firewall.SetFirewallType(8);
+								break;
+							case 4:
+								firewall.SetFirewallType(4);
+								break;
+							case 5:
+								firewall.SetFirewallType(5);
+								break;
+						}
+						firewall.SetHost(ProxyManager.GetHost());
+						firewall.SetPort(ProxyManager.GetPort());
+						firewall.SetUser(ProxyManager.GetUserName());
+						firewall.SetPassword(ProxyManager.GetPassword());
+						break;
+				}
+			}
+			if (firewall.GetFirewallType() != 0 && !bypassed)
+			{
+				viaText = " via proxy server '" + firewall.GetHost() + ":" + firewall.GetPort() + "' with credentials '" + firewall.GetUser() + "\\" + MaskPassword(firewall.GetPassword()) + "' (" + ProxyManager.GetSchemeName() + ")";
+			}
+			LogInfo(message + viaText);
 		}
 
 		private Task FailAsync(Exception error)
@@ -125,17 +389,37 @@ namespace CloudStorage2
 			return GetPostData();
 		}
 
-		// The request body goes out now: during the first leg of an NTLM or Negotiate handshake it
-		// waits unless PostDataAfterNegotiate is off.
+		// The request body goes out now: with PostDataAfterNegotiate it waits for the answer to the
+		// Digest or NTLM/Negotiate challenge (a Kerberos token needs no second leg).
 		private bool NeedsAuthentication()
 		{
-			return !(autoAuthenticate && followRedirects && (gog == 4 || gog == 5) && authorizationHeader.Length > 0 && credentialToken.Length == 0);
+			if (!autoAuthenticate)
+			{
+				return true;
+			}
+			if (isAuthenticated)
+			{
+				return true;
+			}
+			switch (gog)
+			{
+				case 1:
+					return authAttempts > 0 || (reuseConnection && authorizationHeader.Length > 0);
+				case 4:
+				case 5:
+					if (gog == 5 && kerberosToken)
+					{
+						return true;
+					}
+					return credentialToken != null && credentialToken.Length > 0;
+			}
+			return true;
 		}
 
-		// HTTPMethodOverride: the request line says POST and the verb goes in a header.
+		// HTTPMethodOverride: the request line says POST and the verb goes in a header (HTTP/1.x only).
 		private bool UsesHttp1()
 		{
-			return sendFullUrl;
+			return sendFullUrl && !httpVersion.Equals("2.0") && !httpVersion.Equals("3.0");
 		}
 
 		protected internal virtual void OnHeaders(TextBuilder2 headerWriter)
@@ -163,47 +447,99 @@ namespace CloudStorage2
 		}
 
 		/// <summary>
-		/// Builds the Authorization header of the selected scheme from the user and password: Basic
-		/// at once, Digest and NTLM/Negotiate once the server's challenge is in. A header set
-		/// directly (scheme 2) is kept.
+		/// Builds the Authorization header of the AuthScheme from the user and password when
+		/// CalculateAuthorization is on: Basic at once, Digest once a challenge is in (or with
+		/// ReuseDigest), NTLM and Negotiate with PreAuthenticate or once challenged (Negotiate falls
+		/// back to NTLM with AllowNTLMFallback when the server offers NTLM; with UseInternalKerberos or
+		/// a keytab the Kerberos client makes the token). A header set directly (scheme 2) is kept.
 		/// </summary>
-		private async Task ApplyAuthenticationAsync(bool forRequest)
+		private async Task ApplyAuthenticationAsync(bool logIt)
 		{
+			if (!logProxyAuth)
+			{
+				return;
+			}
+			kerberosToken = false;
 			string user = acceptLanguage;
 			string password = acceptHeader;
-			switch (gog)
+			int scheme = gog;
+			if (headersSent && scheme == 5 && realm.ToLower(CultureInfo.InvariantCulture).IndexOf("ntlm", StringComparison.Ordinal) > -1)
 			{
-				case 0: // Basic
-					if (user.Length > 0 || password.Length > 0)
+				scheme = 4;
+			}
+			if (!IsConnected())
+			{
+				credentialToken = "";
+			}
+			switch (scheme)
+			{
+				case 0:
+					authorizationHeader = "";
+					if (user.Length != 0 || password.Length != 0)
 					{
+						if (logIt) LogDetail("AuthScheme: Basic", "Info");
 						authorizationHeader = "Basic " + Convert.ToBase64String(StringUtil.GetBytes(user + ":" + password));
 					}
 					break;
-				case 1: // Digest
-					if ((user.Length > 0 || password.Length > 0) && realm.Length > 0)
+				case 1:
+					authorizationHeader = "";
+					if ((user.Length != 0 || password.Length != 0) && (realm.Length > 0 || reuseConnection))
 					{
+						if (logIt) LogDetail("AuthScheme: Digest", "Info");
 						digestAuth.SetCredentials(user, password);
 						digestAuth.SetRequest(hostKey, GetLastHost(), GetBody());
 						authorizationHeader = digestAuth.BuildAuthorizationHeader();
-						if (forRequest)
-						{
-							authAttempts++;
-						}
 					}
 					break;
-				case 4: // NTLM
-				case 5: // Negotiate
-					if (followRedirects && (credentialToken.Length > 0 || authorizationHeader.Length == 0))
+				case 4:
+					authorizationHeader = "";
+					if ((keepProxyAuth && credentialToken.Length == 0) || realm.Length > 0)
 					{
-						string scheme = authScheme.Length > 0 ? authScheme : (gog == 4 ? "NTLM" : "Negotiate");
-						string target = gog == 5 ? GetServicePrincipalName() : pathText;
-						if (StringUtil.tt(target))
-						{
-							target = "HTTP/" + pathText;
-						}
-						authorizationHeader = scheme + " " + d(scheme, user, password, target, credentialToken);
+						if (logIt) LogDetail("AuthScheme: NTLM", "Info");
+						string ntlmScheme = authScheme.Length > 0 ? authScheme : "NTLM";
+						authorizationHeader = ntlmScheme + " " + d(ntlmScheme, user, password, pathText, credentialToken);
+						if (logIt) LogDetail(u(), "Info");
 					}
 					break;
+				case 5:
+					authorizationHeader = "";
+					if (keepProxyAuth || realm.Length > 0)
+					{
+						if (logIt) LogDetail("AuthScheme: Negotiate", "Info");
+						string spn = GetServicePrincipalName();
+						if (StringUtil.tt(spn))
+						{
+							spn = "HTTP/" + pathText;
+						}
+						string token;
+						if (streamClosed || !StringUtil.tt(kerberosSettings.GetKeytabFile()))
+						{
+							if (StringUtil.tt(kerberosSettings.GetKeytabFile()) && StringUtil.tt(kerberosSettings.GetCacheFile()))
+							{
+								kerberosSettings.SetPassword(password);
+							}
+							kerberosSettings.SetSpn(spn);
+							kerberosSettings.SetUser(user);
+							if (StringUtil.tt(kerberosSettings.GetKdcHost()))
+							{
+								kerberosSettings.SetKdcHost(pathText);
+							}
+							await kerberosSettings.AuthenticateAsync();
+							token = Convert.ToBase64String(BuildNegotiateToken(kerberosSettings.GetTicket()));
+						}
+						else
+						{
+							token = d("Negotiate", user, password, spn, credentialToken);
+							if (logIt) LogDetail(u(), "Info");
+						}
+						kerberosToken = NtlmAuthenticator2.IsKerberosToken(token);
+						authorizationHeader = "Negotiate " + token;
+					}
+					break;
+			}
+			if (logIt)
+			{
+				LogDetail("Authorization: " + MaskCredentials(authorizationHeader), "Info");
 			}
 		}
 
@@ -225,8 +561,7 @@ namespace CloudStorage2
 		{
 			for (int i = 0; i < cookies.Count; i++)
 			{
-				Cookie2 other = (Cookie2)cookies[i];
-				if (other != null && StringUtil.op(other.GetName(), cookie.GetName()) && other.GetDomain() == cookie.GetDomain() && other.GetPath() == cookie.GetPath())
+				if (cookie.Equals(cookies[i]))
 				{
 					return i;
 				}
@@ -234,12 +569,20 @@ namespace CloudStorage2
 			return -1;
 		}
 
-		// Cookies belong to the earlier target unless DontClearCookiesOnUrlChange is set.
+		// On a change of URL only the cookies added by the caller stay, unless DontClearCookiesOnUrlChange is set.
 		public void RemoveExpiredCookies()
 		{
-			if (!cookiesDisabled)
+			if (cookiesDisabled || cookies.Count == 0)
 			{
-				cookies.Clear();
+				return;
+			}
+			for (int i = cookies.Count - 1; i >= 0; i--)
+			{
+				Cookie2 cookie = (Cookie2)cookies[i];
+				if (cookie == null || !cookie.IsSession())
+				{
+					cookies.RemoveAt(i);
+				}
 			}
 		}
 
@@ -262,7 +605,7 @@ namespace CloudStorage2
 				string name = lines[i].Substring(0, colon).Trim();
 				foreach (string field in fields)
 				{
-					if (field.Trim() == "*" || string.Equals(field.Trim(), name, StringComparison.OrdinalIgnoreCase))
+					if (string.Equals(field.Trim(), name, StringComparison.OrdinalIgnoreCase))
 					{
 						lines[i] = lines[i].Substring(0, colon + 1) + " ******";
 						break;
@@ -288,43 +631,140 @@ namespace CloudStorage2
 		#region HTTP/2 and HTTP/3 responses
 		/// <summary>
 		/// A decoded HTTP/2 or HTTP/3 response event: 0 one header (name, value), 1 the end of the
-		/// headers, 2 body data, 3 the end of the stream. They run through the HTTP/1 response
-		/// states.
+		/// headers, 2 body data, 3 the end of the stream.
 		/// </summary>
 		internal async Task SendMessageAsync(int kind, object data)
 		{
-			string negotiated = localAddress;
-			localAddress = "";
-			try
+			if (kind == 0)
 			{
-				switch (kind)
+				ObjectList2 header = (ObjectList2)data;
+				string name = (string)header[0];
+				string value = (string)header[1];
+				byte[] headerBytes = StringUtil.GetBytes(name + ":" + value);
+				headersOut.P(headerBytes);
+				headersOut.M(CryptoProviderBase.crLfBytes);
+				if (logLevel >= 3)
 				{
-					case 0:
-						ObjectList2 header = (ObjectList2)data;
-						string name = (string)header[0];
-						string value = (string)header[1];
-						headersOut.P(settings.EncodeBytes(name + ": " + value + "\r\n"));
-						ProcessResponseHeader(name, value);
-						break;
-					case 1:
-						ChunkSize = 1;
-						await ProcessResponseDataAsync(CryptoProviderBase.emptyBytes, false);
-						break;
-					case 2:
-						byte[] body = data as byte[];
-						if (body != null && body.Length > 0)
+					LogDebug(StringUtil.of(headerBytes, headerBytes.Length), "ResponseHeaders");
+				}
+				ProcessResponseHeader(name, value);
+			}
+			else if (kind == 1)
+			{
+				LogDetail("Response: " + UserAgent, "Info");
+				int status = int.Parse(ParseStatusCode(UserAgent).Trim());
+				closeAfterSend = (status == 401 || status == 407) && !sendingBody;
+				if ((bodyMode == 1 && bytesSent == 0) || status == 204 || status == 304 || status == 101)
+				{
+					if (bodyMode == 1 && bytesSent == 0 && isChunked)
+					{
+						FireStartTransfer(1);
+					}
+					ChunkSize = 3;
+				}
+				if (redirectLocation.Length == 0)
+				{
+					bool toFile = H();
+					if (status != 200 && status != 206 && hostName2.Length == 0)
+					{
+						toFile = false;
+					}
+					if (toFile)
+					{
+						BufferOffset = 2;
+						if (w.Length != 0)
 						{
-							await ProcessResponseDataAsync(body, false);
+							try
+							{
+								FindProxyHost(GetCachedLength());
+							}
+							catch (CodecException ex)
+							{
+								SetError(ex);
+								ReportError(ex);
+							}
 						}
-						break;
-					case 3:
-						ChunkSize = 3;
-						break;
+					}
+					else
+					{
+						BufferOffset = 1;
+					}
+					FireStartTransfer(1);
 				}
 			}
-			finally
+			else if (kind == 2)
 			{
-				localAddress = negotiated;
+				byte[] body = (byte[])data;
+				if (redirectLocation.Length == 0)
+				{
+					int received = body.Length;
+					int length = body.Length;
+					if (decompressor.GetEncoding() != null)
+					{
+						decompressor.DecodeInput(body, 0, body.Length);
+						body = decompressor.GetOutput();
+						length = decompressor.GetOutputLength();
+						if (!fT && body.Length != length)
+						{
+							body = decompressor.ReadOutput();
+						}
+					}
+					if (logLevel >= 3)
+					{
+						LogDebug(StringUtil.of(body, length), "ResponseBody");
+					}
+					bytesReceived2 += received;
+					bytesReceived += (decompressor.GetEncoding() != null && length > 0) ? length : received;
+					if (BufferOffset == 1)
+					{
+						int count = length;
+						if (contentOffset > 0)
+						{
+							count = Math.Min(count, (int)(contentOffset - bodyOut.M()));
+						}
+						if (count > 0)
+						{
+							bodyOut.W(body, 0, count);
+						}
+						if (fT)
+						{
+							activeRequests = length;
+						}
+						if (!closeAfterSend && length > 0)
+						{
+							ReceiveData(1, bytesReceived2, body);
+						}
+					}
+					else if (BufferOffset == 2)
+					{
+						try
+						{
+							await n(body, 0, length, CryptoProviderBase.emptyBytes);
+							if (!closeAfterSend && length > 0)
+							{
+								ReceiveData(1, bytesReceived2, CryptoProviderBase.emptyBytes);
+							}
+						}
+						catch (CodecException ex)
+						{
+							BufferOffset = 0;
+							SetError(ex);
+							ReportError(ex);
+						}
+					}
+				}
+				else
+				{
+					bytesReceived2 += body.Length;
+					bytesReceived += body.Length;
+				}
+			}
+			else if (kind == 3)
+			{
+				ChunkSize = 4;
+				LogDetail("Response Received", "Info");
+				LogInfo("Response:" + UserAgent + ", " + GetOutputBytes().Length + " Bytes Transferred");
+				FireEndTransfer(1);
 			}
 		}
 		#endregion

@@ -354,7 +354,7 @@ namespace CloudStorage2 {
 							// Digest is retried only once per URL. authAttempts is reset in
 							// ApplyUrl.
 							if (authAttempts == 0) {
-								SetPostData(null);
+								SetError(null);
 								ai = true;
 							}
 						}
@@ -367,7 +367,7 @@ namespace CloudStorage2 {
 								// server returned a continuation token. ae[0] reports whether the
 								// proxy asked to close the connection.
 								if (ProxyManager.AuthorizationHeader.Length == 0 || credentialToken.Length != 0) {
-									SetPostData(null);
+									SetError(null);
 									ai = true;
 								}
 								OptionPair bq = HeaderParser.FindHeader(headers, "Proxy-Connection");
@@ -376,7 +376,7 @@ namespace CloudStorage2 {
 								// A header that already holds an NTLM token is not sent again.
 								// This stops an endless challenge loop.
 								if (!NtlmAuthenticator2.IsAuthenticateMessage(authorizationHeader)) {
-									SetPostData(null);
+									SetError(null);
 									ai = true;
 									ae[0] = false;
 								}

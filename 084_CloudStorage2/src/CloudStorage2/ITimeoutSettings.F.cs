@@ -8,8 +8,23 @@ namespace CloudStorage2
 		/// <summary>Starts the idle period anew (bom, when an idle timeout bol is set).</summary>
 		internal void t() { bom = bol == 0 ? 0 : Clock.o(); }
 
+		/// <summary>Whether events are fired from the owning (master) thread, as t(bool) sets it (HF12FireFromMasterThread).</summary>
+		internal bool R() { return bon != null; }
+
 		/// <summary>Keeps the error for the caller's next check (SetError).</summary>
 		public void o(System.Exception error) { SetError(error); }
+
+		/// <summary>Whether the timeout runs from the start of the operation (AbsoluteTimeout, status flag 1) rather than from the last activity.</summary>
+		internal bool GetAbsoluteTimeout() { return (statusFlags & 1) != 0; }
+
+		/// <summary>Data moved: the idle period starts anew and, unless the timeout is absolute, so does the running timeout (ExpectSession.Refresh).</summary>
+		internal void RecordActivity(int count)
+		{
+			t();
+			if (!GetAbsoluteTimeout() && boj != 0) G();
+		}
+
+		internal void ClearLastError() { lastError = null; }
 
 		/// <summary>Sets the timeout of blocking operations, in seconds.</summary>
 		public void Lq(int seconds) { boi = seconds; }
@@ -29,6 +44,12 @@ namespace CloudStorage2
 		}
 
 		internal Task Lj(int milliseconds) { return DelayAndCheckIdleAsync(milliseconds); }
+
+		/// <summary>
+		/// Interrupts the operation in progress (ExpectSession.Interrupt, whose newer virtual is
+		/// CloseAsync: DatagramSocket overrides it as UdpSocket overrides Interrupt).
+		/// </summary>
+		internal Task LT() { return CloseAsync(); }
 
 		/// <summary>
 		/// Waits at most 20 ms at a time, so that pending errors are seen soon; callers loop until their

@@ -4,7 +4,7 @@ using System.Text;
 using System.Threading.Tasks;
 
 namespace CloudStorage2 {
-	internal sealed class JsonCursor : ITimeoutSettings {
+	internal sealed partial class JsonCursor : ITimeoutSettings {
 		private int tokenStart;
 		private IntStack2 containerStack = new IntStack2();
 		private ComponentStack scopeStack = new ComponentStack();
@@ -57,7 +57,7 @@ namespace CloudStorage2 {
 		/// first three. scopeStack is replaced, so references obtained earlier from GetScopeStack
 		/// keep the old stack.
 		/// </summary>
-		private void Reset() {
+		internal void Reset() {
 			lastChar = '\0';
 			escapeCount = 0;
 			position = 0;
@@ -71,7 +71,7 @@ namespace CloudStorage2 {
 			CurrentNode = null;
 			SelectedNode = null;
 			delimiterMatch.K();
-			J("utf-8");
+			settings.ParseCharsetSpec("utf-8");
 		}
 
 		public void RestartParse() {
@@ -360,7 +360,7 @@ namespace CloudStorage2 {
 			else {
 				// Slash paths start at the root when they begin with '/' or nothing is selected.
 				bool fromRoot = path.StartsWith("/", System.StringComparison.Ordinal) || SelectedNode == null;
-				PathTokenizer2 segments = new PathTokenizer2(path, "/");
+				HttpStatusLineParser segments = new HttpStatusLineParser(path, "/");
 				if (fromRoot) node = this.CurrentNode;
 				if (segments.l() && node != null) {
 					node = node.SelectNode(segments, fromRoot, this.matchExact);

@@ -105,6 +105,13 @@ namespace CloudStorage2 {
             return next;
         }
 
+        public string R() { return GetName(); }
+        public string Name() { return GetName(); }
+        public string Z() { return GetValue(); }
+        public string Text() { return GetValue(); }
+        public JsonNode FirstChild() { return GetFirstChild(); }
+        public JsonNode M() { return GetNextSibling(); }
+        public JsonNode Next() { return GetNextSibling(); }
         public JsonNode GetParent() {
             return parent;
         }

@@ -1,3 +1,4 @@
+using CloudStorage2.ShortNames;
 using System;
 
 namespace CloudStorage2
@@ -33,8 +34,8 @@ namespace CloudStorage2
             if (callback is IBucketEvents) {
                 events = (IBucketEvents)callback;
             }
-            reader = new JsonCursor(this, bea);
-            TextEncoding.a("UTF-8");
+            reader = new JsonCursor(this, syncObject);
+            settings.ParseCharsetSpec("UTF-8");
             try {
                 this.Reset();
             } catch (CodecException) {
@@ -396,13 +397,13 @@ namespace CloudStorage2
             if (reader.Q() != 0) {
                 if (IsRunning()) throw new CodecException(202, "When InputFormat is not SINGLE(0), BuildDOM should be set to false.");
             }
-            if (!(inputStream != null ? true : W(inputFile) > 0)) {
+            if (!(inputStream != null ? true : GetCharCount(inputFile) > 0)) {
                 await reader.aD(inputData);
             } else {
                 // The parser state is cleared before streamed input, so chunks from an earlier run
                 // are not mixed in.
                 reader.t();
-                if (W(inputFile) > 0) {
+                if (GetCharCount(inputFile) > 0) {
                     inputStream = new FileChunkReader(inputFile);
                     // A file opened here is always closed. A caller's stream follows the
                     // CloseInputStreamAfterProcess setting.
@@ -412,7 +413,7 @@ namespace CloudStorage2
                 }
                 char[] buffer;
                 try {
-                    System.IO.TextReader textReader = NetHelpers.CreateTextReader(inputStream, TextEncoding.Q());
+                    System.IO.TextReader textReader = NetHelpers.CreateTextReader(inputStream, settings.GetCharset());
                     // Input is fed to the parser in chunks of up to 131072 chars, so large files
                     // never need to be held whole in memory.
                     buffer = new char[131072];
@@ -657,9 +658,9 @@ namespace CloudStorage2
         /// </summary>
         private void OpenOutput()
         {
-            if ((outputStream != null || W(outputFile) > 0)) {
+            if ((outputStream != null || GetCharCount(outputFile) > 0)) {
                 try {
-                    if (W(outputFile) > 0) {
+                    if (GetCharCount(outputFile) > 0) {
                         outputStream = new FileChunkWriter(outputFile);
                         closeOutput = true;
                     } else {
@@ -714,7 +715,7 @@ namespace CloudStorage2
             if (outputStream != null) {
                 byte[] bytes;
                 try {
-                    bytes = StringUtil.oI(text, TextEncoding.W());
+                    bytes = StringUtil.oI(text, settings.W());
                     await outputStream.a(bytes, 0, bytes.Length);
                     bytes = null;
                 } catch (System.IO.IOException ex) {

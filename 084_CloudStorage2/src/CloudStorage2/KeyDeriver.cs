@@ -5,7 +5,7 @@ namespace CloudStorage2
 {
     /// <summary>
     /// The password key derivation of encrypted PEM keys and encrypted transfers (PBKDF1 as
-    /// OpenSSL extends it): D1 = H^n(password || salt), Di = H^n(Di-1 || password || salt), their
+    /// common key-file tools extend it): D1 = H^n(password || salt), Di = H^n(Di-1 || password || salt), their
     /// bytes filling the key and then the IV. The hash is MD5 unless set; there is no salt unless
     /// set.
     /// </summary>

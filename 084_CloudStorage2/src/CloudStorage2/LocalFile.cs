@@ -67,6 +67,8 @@ namespace CloudStorage2
 			return new FileStream(path, mode, access, share);
 		}
 
+		public static LocalFile S(string folder) { return CreateTemp(folder); }
+
 		/// <summary>A new empty file with a unique name in the folder (the system's temp folder when none is given).</summary>
 		public static LocalFile CreateTemp(string folder)
 		{

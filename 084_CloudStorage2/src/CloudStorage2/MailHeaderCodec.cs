@@ -432,5 +432,13 @@ namespace CloudStorage2
         {
             return !(fallbackCharset == null || fallbackCharset.Length <= 0) ? StringUtil.oI(str, fallbackCharset) : StringUtil.fS(str);
         }
+        internal byte[] M(string text) { return EncodeBytes(text); }
+        internal string v() { return GetCharset(); }
+        internal string C(byte[] bytes) { return ToText(bytes); }
+        internal string H(string header) { return DecodeHeader(header); }
+        internal string R(string prefix, string text, int maxLength) { return EncodeWithFallback(prefix, text, maxLength); }
+        internal byte[] Encode(string text) { return EncodeBytes(text); }
+        /// <summary>The name of the charset that M and Encode write in.</summary>
+        internal string W() { return GetFallbackCharset(); }
     }
 }

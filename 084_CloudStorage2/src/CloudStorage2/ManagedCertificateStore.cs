@@ -382,7 +382,7 @@ namespace CloudStorage2
             {
                 // If the raw certificate cannot be parsed, or has no key usage, this returns 0
                 // instead of throwing.
-                return new CertificateWrapper(d.RawData).key.GetUsageFlags();
+                return new Certificate4(d.RawData).GetKeyUsageFlags();
             }
             catch (Exception)
             {

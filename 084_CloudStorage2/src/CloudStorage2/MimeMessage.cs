@@ -1,3 +1,4 @@
+using CloudStorage2.ShortNames;
 namespace CloudStorage2
 {
 #pragma warning disable
@@ -295,7 +296,7 @@ namespace CloudStorage2
 		
 		public void SetTempFilePath(string newTempFile)
 		{
-			tempFilePath = ByteArrayHelper.b(newTempFile);
+			tempFilePath = StringUtil.f(newTempFile);
 		}
 		
 		/// <summary>Specifies the temporary file used during certain operations on large messages.</summary>

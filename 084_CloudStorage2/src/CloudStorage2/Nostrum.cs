@@ -661,7 +661,7 @@ namespace CloudStorage2
         public override void Initialize()
         {
             md5 = new Md5Digest();
-            sha1 = new Sha1Algorithm();
+            sha1 = new Sha1Hash();
         }
     }
 }

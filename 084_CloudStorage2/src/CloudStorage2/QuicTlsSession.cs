@@ -201,6 +201,9 @@ namespace CloudStorage2
             keys.packetNumber = packetNumber;
         }
 
+        /// <summary>The name the send and receive managers call (SetKeysPacketNumber).</summary>
+        public void M(int level, bool outgoing, long packetNumber) { SetKeysPacketNumber(level, outgoing, packetNumber); }
+
         public bool HasHandshakeKeys() {
             return tlsHandshake.GetClientWriteKey() != null && tlsHandshake.GetServerWriteKey() != null;
         }
@@ -322,7 +325,7 @@ namespace CloudStorage2
                 CipherSuite2 suite = TrafficKeys.CreateAes128Suite();
                 if (suite.GetCipher() is CngAesGcm2)
                 {
-                    ((CngAesGcm2) suite.GetCipher()).M(false);    
+                    ((CngAesGcm2) suite.GetCipher()).SetPersistent(false);    
                 }
                 suite.SetCipherKey(retryKey, CryptoProviderBase.emptyBytes);
                 suite.SetAuthenticationData(retryNonce, pseudoPacket.ToArray(), null);

@@ -12,7 +12,7 @@ namespace CloudStorage2
         }
 
         /// <summary>
-        /// Probes by awaiting yO on the path: completion means the item exists, and a
+        /// Probes by awaiting GetBlobInfoAsync on the path: completion means the item exists, and a
         /// CodecException is read as "does not exist". Any other exception escapes with IsBusy
         /// still true, because the reset is outside the try.
         /// </summary>
@@ -22,7 +22,7 @@ namespace CloudStorage2
             try
             {
                 this.IsBusy = true;
-                await yO(path);
+                await GetBlobInfoAsync(path);
                 exists = true;
             }
             catch (CodecException)
@@ -35,10 +35,17 @@ namespace CloudStorage2
 
         private void ValidateRemotePath(TextBuilder3 folder)
         {
-            // An empty folder part is rejected with code 604 before base.P receives the folder.
+            // An empty folder part is rejected with code 604 before SetContainer receives the folder.
             if (folder.W() == 0) throw new CodecException(604, "RemotePath must be specified.");
-            base.P(folder.t());
+            base.SetContainer(folder.t());
         }
+
+        // The names under which CloudStorageClient calls the operations.
+        public Task ListDirectoryAsync(string path, bool recursive) { return ChangeDirectoryAsync(path, recursive); }
+        public Task CreateDirectoryAsync(string path) { return UploadFileAsync(path); }
+        public Task y(string path) { return SynchronizeFolderAsync(path); }
+        public Task DownloadObjectAsync(string path) { return PatchAsync(path); }
+        public Task RenameAsync(string sourcePath, string targetPath) { return RenameItemAsync(sourcePath, targetPath); }
 
         public async Task ReadTextAsync(string path)
         {
@@ -47,7 +54,7 @@ namespace CloudStorage2
             TransferEngine.SplitPath(path, folder, name, true);
             this.ValidateRemotePath(folder);
             if (name.W() == 0) throw new CodecException(604, "Invalid file name.");
-            await this.G(name.t(), 0);
+            await this.DeleteBlobAsync(name.t(), 0);
         }
 
         public async Task PatchAsync(string path)
@@ -57,7 +64,7 @@ namespace CloudStorage2
             TransferEngine.SplitPath(path, folder, name, true);
             this.ValidateRemotePath(folder);
             if (name.W() == 0) throw new CodecException(604, "Invalid file name.");
-            await this.yh(name.t());
+            await this.GetBlobAsync(name.t());
         }
 
         public async Task ChangeDirectoryAsync(string path, bool isAbsolute)
@@ -65,22 +72,22 @@ namespace CloudStorage2
             TextBuilder3 folder = new TextBuilder3();
             TextBuilder3 name = new TextBuilder3();
             TransferEngine.SplitPath(path, folder, name, true);
-            // With no folder part, oN is repeated until the count taken from GetEncryptionIV
-            // reaches zero. The folder state set in the else branch is never touched here.
+            // With no folder part, ListContainersAsync is repeated until the container
+            // marker taken from GetEncryptionIV is empty. The folder state set in the else branch is never touched here.
             if (folder.W() == 0)
             {
                 do
                 {
-                    await oN();
+                    await ListContainersAsync();
                 }
                 while (base.GetCharCount(base.GetEncryptionIV()) > 0);
             }
             else
             {
-                base.P(folder.t());
+                base.SetContainer(folder.t());
                 if (!isAbsolute)
                 {
-                    base.PatchAsync("/");
+                    base.SetBlobDelimiter("/");
                 }
                 if (name.W() > 0)
                 {
@@ -90,24 +97,24 @@ namespace CloudStorage2
                     {
                         name.W("/");
                     }
-                    this.K(name.t());
-                    this.u(true);
+                    this.SetPrefix(name.t());
+                    this.SetStorePrefixList(true);
                 }
-                // The finally block resets the values set above (PatchAsync, K and u) even when ol
-                // throws. Later calls then do not inherit this call's name filter.
+                // The finally block resets the values set above (delimiter, prefix and prefix
+                // list) even when ListBlobsAsync throws. Later calls then do not inherit this call's name filter.
                 try
                 {
                     do
                     {
-                        await this.ol();
+                        await this.ListBlobsAsync();
                     }
                     while (base.GetCharCount(this.GetStartByte()) > 0);
                 }
                 finally
                 {
-                    base.PatchAsync("");
-                    this.K("");
-                    this.u(false);
+                    base.SetBlobDelimiter("");
+                    this.SetPrefix("");
+                    this.SetStorePrefixList(false);
                 }
             }
         }
@@ -118,18 +125,18 @@ namespace CloudStorage2
             TextBuilder3 name = new TextBuilder3();
             TransferEngine.SplitPath(path, folder, name, true);
             this.ValidateRemotePath(folder);
-            // An empty name goes to oW instead of Q, so the call acts on the folder itself.
+            // An empty name goes to CreateContainerAsync instead of CreateBlobAsync, so the call acts on the folder itself.
             if (name.W() > 0)
             {
                 if (!name.P("/"))
                 {
                     name.W("/");
                 }
-                await this.Q(name.t(), 0, -1L);
+                await this.CreateBlobAsync(name.t(), 0, -1L);
             }
             else
             {
-                await this.oW();
+                await this.CreateContainerAsync();
             }
         }
 
@@ -146,36 +153,36 @@ namespace CloudStorage2
                     name.W("/");
                 }
                 // IsBusy covers only the listing loop. It is cleared in the finally block before
-                // the per-entry G calls run.
+                // the per-entry DeleteBlobAsync calls run.
                 this.IsBusy = true;
                 try
                 {
-                    this.K(name.t());
+                    this.SetPrefix(name.t());
                     do
                     {
-                        await this.ol();
+                        await this.ListBlobsAsync();
                     }
                     while (base.GetCharCount(this.GetStartByte()) > 0);
                 }
                 finally
                 {
                     this.IsBusy = false;
-                    this.K("");
+                    this.SetPrefix("");
                 }
-                // Each entry collected by the ol loop is passed to G unless name.u accepts its
+                // Each entry collected by the ListBlobsAsync loop is deleted unless name.u accepts its
                 // query. The folder name itself is handled last, after the loop.
-                for (int index = 0; index < this.b().Count; index++)
+                for (int index = 0; index < this.GetBlobs().Count; index++)
                 {
-                    if (!name.u(((RequestContext)this.b()[index]).GetQuery()))
+                    if (!name.u(((RequestContext)this.GetBlobs()[index]).GetQuery()))
                     {
-                        await this.G(((RequestContext)this.b()[index]).GetQuery(), 0);
+                        await this.DeleteBlobAsync(((RequestContext)this.GetBlobs()[index]).GetQuery(), 0);
                     }
                 }
-                await this.G(name.t(), 0);
+                await this.DeleteBlobAsync(name.t(), 0);
             }
             else
             {
-                await this.oU();
+                await this.DeleteContainerAsync();
             }
         }
 
@@ -186,9 +193,9 @@ namespace CloudStorage2
             TransferEngine.SplitPath(path, folder, name, true);
             this.ValidateRemotePath(folder);
             if (name.W() == 0) throw new CodecException(604, "Cannot upload files to the root of an AzureBlob account.");
-            // The existence probe runs only when Overwrite is off. With Overwrite on, Q is called
+            // The existence probe runs only when Overwrite is off. With Overwrite on, CreateBlobAsync is called
             // directly and no round trip is made to check for a clash.
-            bool flag = !this.Overwrite;
+            bool flag = !this.GetOverwrite();
             bool flag2 = flag;
             if (flag2)
             {
@@ -197,7 +204,7 @@ namespace CloudStorage2
             // Error 608 is raised only when Overwrite is off and the probe found an item under the
             // same name.
             if (flag2) throw new CodecException(608, "Item with the same name already exists.");
-            await this.Q(name.t(), 0, -1L);
+            await this.CreateBlobAsync(name.t(), 0, -1L);
         }
 
         public async Task RenameItemAsync(string sourcePath, string targetPath)
@@ -214,7 +221,7 @@ namespace CloudStorage2
             this.ValidateRemotePath(sourceFolder);
             if (sourceName.W() == 0) throw new CodecException(604, "Invalid file name.");
             if (targetName.W() == 0) throw new CodecException(604, "Invalid file name.");
-            await this.v(sourceName.t(), targetName.t(), targetFolder.t());
+            await this.CopyBlobAsync(sourceName.t(), targetName.t(), targetFolder.t());
         }
     }
 }

@@ -10,5 +10,8 @@ namespace CloudStorage2
 		public Task xw() { return ClearAsync(); }
 		public void xg() { ResetSession(); }
 		public Task xx() { return CloseAsync(); }
+
+		/// <summary>Writes the framed query (UdpDnsTransport's SendBufferSegment = WriteAsync).</summary>
+		internal Task WriteRangeAsync2(byte[] data, int offset, int count) { return WriteAsync(data, offset, count); }
 	}
 }

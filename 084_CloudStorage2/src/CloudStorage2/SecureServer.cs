@@ -287,7 +287,7 @@ internal class SecureServer :  TcpServer {
 
   public virtual void SetDebugLevel(int value) {
     debugLevel = value;
-    this.DebugLog.Ap(value > 0);
+    this.connection.SetDebug(value > 0);
   }
 
   public int GetDefaultConnectionTimeout() {

@@ -1730,7 +1730,7 @@ namespace CloudStorage2
     {
       lock (SyncRoot)
       {
-        sslProviderName = ByteArrayHelper.b(value);
+        sslProviderName = StringUtil.f(value);
       }
     }
 
@@ -2048,7 +2048,7 @@ namespace CloudStorage2
         if (connectionState == StateClosed || connectionState == StateDisconnecting)
         {
           localHost = host;
-          connection.SetLocalHost(ByteArrayHelper.b(host));
+          connection.SetLocalHost(StringUtil.f(host));
         }
         else
         {
@@ -2101,7 +2101,7 @@ namespace CloudStorage2
       {
         if (connectionState == StateClosed || connectionState == StateDisconnecting)
         {
-          remoteHost = ByteArrayHelper.b(host);
+          remoteHost = StringUtil.f(host);
         }
         else
         {
@@ -2986,13 +2986,13 @@ namespace CloudStorage2
         ntlmAuthenticator.SetSendNtlmResponse(noLmResponse);
         // The challenge arrives base64-encoded. An empty challenge string produces the initial
         // token sent in SendNegotiateConnect.
-        byte[] challengeBytes = ByteArrayHelper.i(ByteArrayHelper.df(challenge));
+        byte[] challengeBytes = ByteArrayHelper.DecodeBase64(challenge);
         byte[] token = ntlmAuthenticator.GenerateAuthToken(scheme, user, domain, password, host, challengeBytes, this.GetChannelBindingSession());
         if (token == null)
         {
           return "";
         }
-        string encoded = ByteArrayHelper.dC(ByteArrayHelper.C(token));
+        string encoded = ByteArrayHelper.EncodeBase64(token);
         // Line breaks from the base64 encoder are removed because the token must fit on a single
         // header line.
         return encoded.Replace("\r\n", "");
@@ -3342,7 +3342,7 @@ namespace CloudStorage2
             // scheme name plus one space keeps only the base64 challenge.
             if (headerValue.Length > authName.Length + 1) // skip " "
             {
-              proxyResponseBuffer.Q(ByteArrayHelper.dx(headerValue, authName.Length + 1));
+              proxyResponseBuffer.Q(ByteArrayHelper.df(ByteArrayHelper.dx(headerValue, authName.Length + 1)));
             }
           }
           else if (ByteArrayHelper.dh(headerName, "Transfer-Encoding"))
@@ -4736,6 +4736,11 @@ namespace CloudStorage2
       connectionPending = true;
       OnReadyEvent();
     }
+
+    // The names the queued-event runner (DigestCommandRunner) calls on the owning thread.
+    internal void E(byte[] certificate, string subject, string issuer, string status, bool[] accept) { FireSSLServerAuthentication(certificate, subject, issuer, status, accept); }
+    internal void t(CryptoException error, object handler, object session) { OnHandshakeFinished(error, handler, session); }
+    internal void vF(string description, CryptoException error) { FireConnectionStatus(description, error); }
 
     public void FireConnectionStatus(string description, CryptoException error)
     {

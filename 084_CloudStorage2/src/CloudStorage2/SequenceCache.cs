@@ -3,6 +3,7 @@ namespace CloudStorage2
 	internal sealed partial class SequenceCache
 	{
 			private System.Collections.Hashtable streams;
+			private QuicConnection o;
 			private long nextSequence;
 			private ObjectList retired;
 			private long limitA;

@@ -125,12 +125,12 @@ namespace CloudStorage2
 
 		public virtual async Task SetConnectionHostNameAsync(object connectionId, string hostName)
 		{
-			await GetConnection(connectionId).SetHostNameAsync(hostName);
+			await GetConnection(connectionId).OpenFileAsync(hostName);
 		}
 
 		public async Task RouteToConnectionAsync(object connectionId, ContentStream stream)
 		{
-			await GetConnection(connectionId).LoadCertificateAsync(stream);
+			await GetConnection(connectionId).AssignStreamAsync(stream);
 		}
 
 		public async Task WriteBytesAsync(object connectionId, byte[] data)
@@ -140,7 +140,7 @@ namespace CloudStorage2
 
 		public async Task SendDataAsync(object connectionId, byte[] data)
 		{
-			await GetConnection(connectionId).WriteDataAsync(data);
+			await GetConnection(connectionId).WriteBufferAsync(data);
 		}
 
 		public async Task WriteSegmentAsync(object connectionId, byte[] data, int offset, int length)
@@ -999,6 +999,12 @@ namespace CloudStorage2
 			{
 				callbacks.RaiseAlert((string)connectionId, message);
 			}
+		}
+
+		/// <summary>A connection's SSLStatus (the name the per-connection handler calls; = RaiseAlert).</summary>
+		public void NotifyStatus(object connectionId, string message)
+		{
+			RaiseAlert(connectionId, message);
 		}
 
 		public virtual void NotifyBinary(object connectionId, byte[] data, string first, string second, string third, bool[] accept)

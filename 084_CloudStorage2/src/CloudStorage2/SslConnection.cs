@@ -1857,7 +1857,7 @@ namespace CloudStorage2
 
                     if (index > 0) text.Ux(";\r\n    ");
 
-                    text.Ux(CipherSuite.SuiteNameOf(suiteId));
+                    text.Ux(CipherSuite.CipherSuiteName(suiteId));
                 }
             }
             catch

@@ -144,5 +144,24 @@ namespace CloudStorage2
         public static long GetNumberReversed(byte[] data, int offset, int length) { return ByteArrayHelper.P(data, offset, length, false); }
         public static long ReadInteger(byte[] data, int offset, int length) { return ByteArrayHelper.P(data, offset, length, false); }
         public static long u(byte[] data, int offset, int length) { return ByteArrayHelper.P(data, offset, length, false); }
+
+        public static byte[] R(string base64) { return ByteArrayHelper.R(1, ByteArrayHelper.dj(base64)); }
+        public static byte[] R(int format, byte[] data) { return ByteArrayHelper.R(format, data); }
+        public static byte[] b(int format, byte[] data) { return ByteArrayHelper.y(format, data); }
+        public static byte[] Z(string base64Url) { return ByteArrayHelper.FromBase64Url(base64Url); }
+        public static byte[] Encode(int format, byte[] data, int offset, int count) { return ByteArrayHelper.Q(format, data, offset, count, true); }
+        public static byte[] EncodeBytes(int format, byte[] data, bool upperCase) { return ByteArrayHelper.EncodeFormat(format, data, upperCase); }
+        public static byte[] EncodeBytes(int format, byte[] data, int offset, int count, bool upperCase) { return ByteArrayHelper.EncodeFormat(format, ByteArrayHelper.b(data, offset, count), upperCase); }
+        public static string FormatLogText(byte[] data) { return ByteArrayHelper.ToRawString(data); }
+        public static byte[] l(byte[] data, string label) { return ByteArrayHelper.PemOrBase64(data, label); }
+        public static bool fV(byte[] data) { return ByteArrayHelper.dk(data); }
+        public static bool tO(byte[] data) { return ByteArrayHelper.bU(data); }
+        public static int tE(byte[] data) { return ByteArrayHelper.dA(data); }
+        public static int fM(string hex) { return ByteArrayHelper.dG(hex); }
+        public static string fO(byte[] data) { return ByteArrayHelper.dR(data); }
+        public static string E(byte[] data) { return ByteArrayHelper.dM(data); }
+        public static bool IsUnsignedForm(byte[] data) { return ByteArrayHelper.IsUnsignedForm(data); }
+        public static byte[] PrependZeros(int count, byte[] data) { return ByteArrayHelper.PrependZeros(count, data); }
+        public static byte[] FormatPem(byte[] der, string label, int dashes, int lineLength, string headers) { return ByteArrayHelper.FormatPem(der, label, dashes, lineLength, headers); }
     }
 }

@@ -13,7 +13,7 @@ namespace CloudStorage2 {
 	/// <summary>
 	/// The object-store engine of the IBMStorage component (S3ServiceProviders 7).
 	/// </summary>
-	internal sealed class StorageEngine : GenericProviderBase<ProviderContainer, ProviderItem, ProviderResult> {
+	internal class StorageEngine : GenericProviderBase<ProviderContainer, ProviderItem, ProviderResult> {
 		public StorageEngine(object owner, object syncRoot) : base(owner, syncRoot, 7) {
 		}
 	}
@@ -23,7 +23,7 @@ namespace CloudStorage2 {
 	/// HMAC keys it signs in through OAuth, and sends the project id when buckets are listed
 	/// or created.
 	/// </summary>
-	internal sealed class CloudEngine2 : GenericProviderBase<ProviderContainer, ProviderItem, ProviderResult> {
+	internal class CloudEngine2 : GenericProviderBase<ProviderContainer, ProviderItem, ProviderResult> {
 		private OAuthAuthenticator authenticator;
 		private string projectId = "";
 
@@ -353,5 +353,79 @@ namespace CloudStorage2 {
 		}
 
 		public void R(SevenProvider value) { SetProvider(value); }
+	}
+}
+
+namespace CloudStorage2 {
+	/// <summary>
+	/// The GoogleStorage provider of CloudTransferClient: the engine of CloudEngine2 on paths.
+	/// </summary>
+	internal sealed class NineProvider : CloudEngine2 {
+		public NineProvider(object owner, object syncRoot, CloudTransferClient client) : base(owner, syncRoot) {
+		}
+
+		public new void H(string path) { DeletePath(path); }
+		public new void i(string path) { DownloadPath(path); }
+		public void D(string path, bool recursive) { ListPath(path, recursive); }
+		public new void P(string path) { MakeDirectoryPath(path); }
+		public new void J(string path) { RemoveDirectoryPath(path); }
+		public void W(string path, string newName) { throw new CryptoException(601, "RenameFile is not supported for GoogleStorage."); }
+		public void M(string path, bool overwrite) { UploadPath(path, overwrite); }
+		public void G(string path, string destination) { CopyPath(path, destination); }
+	}
+
+	/// <summary>
+	/// The IBMStorage provider of CloudTransferClient: the engine of StorageEngine on paths.
+	/// </summary>
+	internal sealed class ThirteenProvider : StorageEngine {
+		public ThirteenProvider(object owner, object syncRoot, CloudTransferClient client) : base(owner, syncRoot) {
+		}
+
+		public void t(string path) { DeletePath(path); }
+		public new void J(string path) { DownloadPath(path); }
+		public void D(string path, bool recursive) { ListPath(path, recursive); }
+		public new void P(string path) { MakeDirectoryPath(path); }
+		public new void y(string path) { RemoveDirectoryPath(path); }
+		public void W(string path, string newName) { throw new CryptoException(601, "RenameFile is not supported for IBMStorage."); }
+		public void M(string path, bool overwrite) { UploadPath(path, overwrite); }
+		public void G(string path, string destination) { CopyPath(path, destination); }
+	}
+
+	/// <summary>
+	/// The Linode provider of CloudTransferClient (S3ServiceProviders 9) on paths.
+	/// </summary>
+	internal sealed class FourteenProvider : GenericProviderBase<ProviderContainer, ProviderItem, ProviderResult> {
+		public FourteenProvider(object owner, object syncRoot, CloudTransferClient client) : base(owner, syncRoot, 9) {
+		}
+
+		public new void J(string path) { DeletePath(path); }
+		public void C(string path) { DownloadPath(path); }
+		public void n(string path, bool recursive) { ListPath(path, recursive); }
+		public new void P(string path) { MakeDirectoryPath(path); }
+		public void b(string path) { RemoveDirectoryPath(path); }
+		public new void y(string path, string newName) { throw new CryptoException(601, "RenameFile is not supported for Linode."); }
+		public void H(string path, bool overwrite) { UploadPath(path, overwrite); }
+		public new void i(string path, string destination) { CopyPath(path, destination); }
+	}
+
+	internal sealed class NineHost : ObjectStoreHost {
+		public NineHost(CloudTransferClient listener) : base(listener) {
+		}
+
+		public void R(NineProvider value) { SetProvider(value); }
+	}
+
+	internal sealed class ThirteenHost : ObjectStoreHost {
+		public ThirteenHost(CloudTransferClient listener) : base(listener) {
+		}
+
+		public void R(ThirteenProvider value) { SetProvider(value); }
+	}
+
+	internal sealed class FourteenHost : ObjectStoreHost {
+		public FourteenHost(CloudTransferClient listener) : base(listener) {
+		}
+
+		public void R(FourteenProvider value) { SetProvider(value); }
 	}
 }

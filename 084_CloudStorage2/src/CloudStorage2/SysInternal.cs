@@ -317,7 +317,7 @@ namespace nsoftware.Sys.Internal.Public
                 }
                 SecHandle handle = new SecHandle();
                 long expiry;
-                string package = string.IsNullOrEmpty(packageName) ? "Microsoft Unified Security Protocol Provider" : packageName;
+                string package = string.IsNullOrEmpty(packageName) ? "Schannel" : packageName;
                 int status = AcquireCredentialsHandle(null, package, isClient ? 2 : 1, IntPtr.Zero, ref cred, IntPtr.Zero, IntPtr.Zero, handle, out expiry);
                 if (status != 0) throw new NSSystemException(status);
                 return handle;

@@ -101,7 +101,7 @@ namespace CloudStorage2
 					throw new CryptoException(107, "Cannot change LocalHost when Listening is true.");
 				}
 				localHost = iNewValue;
-				DebugLog.S(ByteArrayHelper.b(iNewValue));
+				connection.SetLocalHost(StringUtil.f(iNewValue));
 			}
 		}
 		
@@ -181,7 +181,7 @@ namespace CloudStorage2
 						throw new CryptoException(282, uvnmsg);
 					}
 					ValidateSslProtocols();
-					SecureSocketClient.ValidateCipherSuites(HasStatus(), GetSslCipherSuites());
+					SecureSocketClient.ValidateCipherSuites(((CryptoBase)this).HasStatus(), GetSslCipherSuites());
 				}
 				
 				System.Net.IPAddress addr = null;
@@ -236,7 +236,7 @@ namespace CloudStorage2
 					if (serverSocket == null)
 					if ((hst == null || hst.Length == 0) && useAnyFallback)
 					{
-						addr = FallbackAddressProvider.n();
+						addr = AnyAddressProvider.n();
 						serverSocket = new Socket(addr.AddressFamily, System.Net.Sockets.SocketType.Stream, System.Net.Sockets.ProtocolType.Tcp);
 					}
 				}

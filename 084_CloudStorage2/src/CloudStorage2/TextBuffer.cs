@@ -136,6 +136,9 @@ namespace CloudStorage2
 		/// <summary>URL-decodes the text in place.</summary>
 		public void GR() { K(Uri.UnescapeDataString(text.ToString().Replace('+', ' '))); }
 
+		internal static int n(string first, string second) { return string.Compare(first, second, StringComparison.OrdinalIgnoreCase); }
+		internal static int M(string first, string second) { return string.CompareOrdinal(first, second); }
+
 		private static string FormatText(string format, object[] args)
 		{
 			return TextBuilder3.FormatText(format == null ? null : format.Replace("%lld", "%d").Replace("%ld", "%d"), args);

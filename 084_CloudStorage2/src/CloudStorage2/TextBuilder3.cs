@@ -155,6 +155,11 @@ namespace CloudStorage2
 		/// <summary>URL-decodes the text in place.</summary>
 		public void Decode() { y(Uri.UnescapeDataString(text.ToString().Replace('+', ' '))); }
 
+		/// <summary>printf-style text; %lld and %ld are read as %d.</summary>
+		internal static string db(string format, params object[] args) { return FormatText(format == null ? null : format.Replace("%lld", "%d").Replace("%ld", "%d"), args); }
+		internal static int dd(string first, string second) { return string.Compare(first, second, StringComparison.OrdinalIgnoreCase); }
+		internal static int @do(string first, string second) { return string.CompareOrdinal(first, second); }
+
 		internal static string FormatText(string format, object[] args)
 		{
 			if (format == null) return "";

@@ -69,7 +69,7 @@ namespace CloudStorage2 {
 		/// earlier stream. An empty path leaves any stream in place.
 		/// </summary>
 		public virtual void SetCharsetName(string newLocalPath) {
-			LocalPath = ByteArrayHelper.b(newLocalPath);
+			LocalPath = StringUtil.NullToEmpty(newLocalPath);
 			if (LocalPath.Length != 0) {
 				LocalStream=null;
 			}
@@ -88,7 +88,7 @@ namespace CloudStorage2 {
 		/// SourceStream.
 		/// </summary>
 		public void GetStringLength(string newSourcePath) {
-			SourcePath=ByteArrayHelper.b(newSourcePath);
+			SourcePath=StringUtil.NullToEmpty(newSourcePath);
 			if (SourcePath.Length != 0) {
 				SourceStream=null;
 			}

@@ -113,9 +113,9 @@ namespace CloudStorage2
 			}
 			SerialNumber = reader.ReadOctetString();
 			Signature.ReadAlgorithmIdentifier(reader);
-			this.Issuer.v(reader);
+			this.Issuer.ReadName(reader);
 			Validity.Decode(reader);
-			Subject.v(reader);
+			Subject.ReadName(reader);
 			SubjectPublicKeyInfo.Decode(reader);
 			// Trailing optional fields may follow in any order here: the two unique identifiers as
 			// implicit tags 1 and 2 (129, 130) and extensions as explicit tag 3 (163). Any other
@@ -161,9 +161,9 @@ namespace CloudStorage2
 			}
 			writer.WriteIntegerBytes(SerialNumber);
 			Signature.WriteAlgorithmIdentifier(writer);
-			this.Issuer.P(writer);
+			this.Issuer.WriteName(writer);
 			Validity.Encode(writer);
-			Subject.P(writer);
+			Subject.WriteName(writer);
 			SubjectPublicKeyInfo.Encode(writer);	
 			// A null unique identifier is skipped, whereas an empty array is still written as a
 			// tagged bit string.
@@ -488,7 +488,7 @@ namespace CloudStorage2
 				case 164:
 					reader.ExpectTag(tag);
 					DirectoryName = new IssuerName();
-					DirectoryName.v(reader);
+					DirectoryName.ReadName(reader);
 					reader.EndElement();
 					break;
 				case 165:
@@ -925,7 +925,7 @@ namespace CloudStorage2
 		public void Decode(AsnReader reader)
 		{
 			reader.BeginSequence();
-			Issuer.v(reader);
+			Issuer.ReadName(reader);
 			SerialNumber = reader.ReadValueBytes();
 			reader.EndSequence();
 		}

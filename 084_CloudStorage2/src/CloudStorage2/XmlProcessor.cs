@@ -1,3 +1,4 @@
+using CloudStorage2.ShortNames;
 using System;
 using System.Text;
 using System.IO;
@@ -80,7 +81,7 @@ namespace CloudStorage2
         public override void DisposeCore(bool disposing)
         {
             parser.DisposeCore(disposing);
-            writer.q(disposing);
+            writer.DisposeCore(disposing);
             base.DisposeCore(disposing);
         }
 
@@ -207,7 +208,7 @@ namespace CloudStorage2
                         // own stream.
                         closeInputStream = closeInputStreamAfterProcess;
                     }
-                    TextReader inputReader = NetHelpers.CreateTextReader(inputStream, settings.Q());
+                    TextReader inputReader = NetHelpers.CreateTextReader(inputStream, settings.GetCharset());
                     // The buffer holds 4096 * 32 = 131072 chars, so a 300000-char input reaches
                     // the parser in three chunks of 131072, 131072 and 35856 chars.
                     char[] array = new char[4096 * 32];

@@ -434,7 +434,7 @@ public class SharePoint : Component, IDocumentLibraryListEvents, ITransferEvents
       SharePointDocumentLibraryListEventArgs e = new SharePointDocumentLibraryListEventArgs();
       // Each event carries the engine's current charset so that byte-valued fields can later be
       // decoded with it.
-      e.Charset = ((CryptoBase)obj).GetCharsetName();
+      e.Charset = ((CryptoBase)obj).GetCodePage();
 
       e._Id = id;
       e._Name = name;
@@ -470,7 +470,7 @@ public class SharePoint : Component, IDocumentLibraryListEvents, ITransferEvents
   {
     if (OnEndTransfer != null) {
       SharePointEndTransferEventArgs e = new SharePointEndTransferEventArgs();
-      e.Charset = ((CryptoBase)obj).GetCharsetName();
+      e.Charset = ((CryptoBase)obj).GetCodePage();
 
       e._Direction = direction;
       try {
@@ -497,7 +497,7 @@ public class SharePoint : Component, IDocumentLibraryListEvents, ITransferEvents
   {
     if (OnError != null) {
       SharePointErrorEventArgs e = new SharePointErrorEventArgs();
-      e.Charset = ((CryptoBase)obj).GetCharsetName();
+      e.Charset = ((CryptoBase)obj).GetCodePage();
 
       e._ErrorCode = errorCode;
       e._Description = description;
@@ -526,7 +526,7 @@ public class SharePoint : Component, IDocumentLibraryListEvents, ITransferEvents
   {
     if (OnFragmentComplete != null) {
       SharePointFragmentCompleteEventArgs e = new SharePointFragmentCompleteEventArgs();
-      e.Charset = ((CryptoBase)obj).GetCharsetName();
+      e.Charset = ((CryptoBase)obj).GetCodePage();
 
       e._FragmentNumber = fragmentNumber;
       e._FragmentCount = fragmentCount;
@@ -560,7 +560,7 @@ public class SharePoint : Component, IDocumentLibraryListEvents, ITransferEvents
   {
     if (OnHeader != null) {
       SharePointHeaderEventArgs e = new SharePointHeaderEventArgs();
-      e.Charset = ((CryptoBase)obj).GetCharsetName();
+      e.Charset = ((CryptoBase)obj).GetCodePage();
 
       e._Field = field;
       e._Value = value;
@@ -588,7 +588,7 @@ public class SharePoint : Component, IDocumentLibraryListEvents, ITransferEvents
   {
     if (OnLog != null) {
       SharePointLogEventArgs e = new SharePointLogEventArgs();
-      e.Charset = ((CryptoBase)obj).GetCharsetName();
+      e.Charset = ((CryptoBase)obj).GetCodePage();
 
       e._LogLevel = logLevel;
       e._Message = message;
@@ -617,7 +617,7 @@ public class SharePoint : Component, IDocumentLibraryListEvents, ITransferEvents
   {
     if (OnProgress != null) {
       SharePointProgressEventArgs e = new SharePointProgressEventArgs();
-      e.Charset = ((CryptoBase)obj).GetCharsetName();
+      e.Charset = ((CryptoBase)obj).GetCodePage();
 
       e._Direction = direction;
       e._BytesTransferred = bytesTransferred;
@@ -647,7 +647,7 @@ public class SharePoint : Component, IDocumentLibraryListEvents, ITransferEvents
   {
     if (OnResourceList != null) {
       SharePointResourceListEventArgs e = new SharePointResourceListEventArgs();
-      e.Charset = ((CryptoBase)obj).GetCharsetName();
+      e.Charset = ((CryptoBase)obj).GetCodePage();
 
       e._Id = id;
       e._Name = name;
@@ -682,7 +682,7 @@ public class SharePoint : Component, IDocumentLibraryListEvents, ITransferEvents
   {
     if (OnSiteList != null) {
       SharePointSiteListEventArgs e = new SharePointSiteListEventArgs();
-      e.Charset = ((CryptoBase)obj).GetCharsetName();
+      e.Charset = ((CryptoBase)obj).GetCodePage();
 
       e._Id = id;
       e._Name = name;
@@ -711,7 +711,7 @@ public class SharePoint : Component, IDocumentLibraryListEvents, ITransferEvents
   {
     if (OnSSLServerAuthentication != null) {
       SharePointSSLServerAuthenticationEventArgs e = new SharePointSSLServerAuthenticationEventArgs();
-      e.Charset = ((CryptoBase)obj).GetCharsetName();
+      e.Charset = ((CryptoBase)obj).GetCodePage();
 
       e._CertEncodedB = certEncoded;
       e._CertSubject = certSubject;
@@ -747,7 +747,7 @@ public class SharePoint : Component, IDocumentLibraryListEvents, ITransferEvents
   {
     if (OnSSLStatus != null) {
       SharePointSSLStatusEventArgs e = new SharePointSSLStatusEventArgs();
-      e.Charset = ((CryptoBase)obj).GetCharsetName();
+      e.Charset = ((CryptoBase)obj).GetCodePage();
 
       e._Message = message;
       try {
@@ -774,7 +774,7 @@ public class SharePoint : Component, IDocumentLibraryListEvents, ITransferEvents
   {
     if (OnStartTransfer != null) {
       SharePointStartTransferEventArgs e = new SharePointStartTransferEventArgs();
-      e.Charset = ((CryptoBase)obj).GetCharsetName();
+      e.Charset = ((CryptoBase)obj).GetCodePage();
 
       e._Direction = direction;
       try {
@@ -801,7 +801,7 @@ public class SharePoint : Component, IDocumentLibraryListEvents, ITransferEvents
   {
     if (OnTransfer != null) {
       SharePointTransferEventArgs e = new SharePointTransferEventArgs();
-      e.Charset = ((CryptoBase)obj).GetCharsetName();
+      e.Charset = ((CryptoBase)obj).GetCodePage();
 
       e._Direction = direction;
       e._BytesTransferred = bytesTransferred;

@@ -175,7 +175,7 @@ namespace nsoftware.@async.CloudStorage {
         public string Prefix {
             get {
                 try {
-                    return obj.ok();
+                    return obj.GetPrefix();
                 }
                 catch(CodecException ex) {
                     throw new CloudStorageException(ex, "AzureBlob");
@@ -183,7 +183,7 @@ namespace nsoftware.@async.CloudStorage {
             }
             set {
                 try {
-                    obj.K(value);
+                    obj.SetPrefix(value);
                 }
                 catch(CodecException ex) {
                     throw new CloudStorageException(ex, "AzureBlob");
@@ -595,7 +595,7 @@ namespace nsoftware.@async.CloudStorage {
             RegisterCancellationToken(cancellationToken);
             try
             {
-              await Task.Run(() => obj.rh(blob));
+              await Task.Run(() => obj.GetBlobInfoAsync(blob));
             }
             finally
             {

@@ -23,7 +23,7 @@ namespace nsoftware.@async.CloudStorage {
         // The token is handed to obj just for this call, so a cancellation requested during the
         // request reaches the running operation.
         obj.e(cancellationToken);
-        await obj.M(destBlob, copyId);
+        await obj.AbortCopyAsync(destBlob, copyId);
       }
       catch (CodecException __ex) {
         // A cancellation raised inside obj is rethrown as cancellation here, before any service
@@ -295,7 +295,7 @@ namespace nsoftware.@async.CloudStorage {
       try {
         if (!disposed) await AuthorizeGuard.WaitAsync(cancellationToken);
         obj.e(cancellationToken);
-        await obj.Rw(publicAccess);
+        await obj.SetContainerACL(publicAccess);
       }
       catch (CodecException __ex) {
         CheckCancelException(__ex);
@@ -369,7 +369,7 @@ namespace nsoftware.@async.CloudStorage {
       try {
         if (!disposed) await AuthorizeGuard.WaitAsync(cancellationToken);
         obj.e(cancellationToken);
-        await obj.Tc(blob);
+        await obj.UndeleteBlob(blob);
       }
       catch (CodecException __ex) {
         CheckCancelException(__ex);
@@ -391,7 +391,7 @@ namespace nsoftware.@async.CloudStorage {
       try {
         if (!disposed) await AuthorizeGuard.WaitAsync(cancellationToken);
         obj.e(cancellationToken);
-        await obj.Ul(container, deletedVersion);
+        await obj.UndeleteContainer(container, deletedVersion);
       }
       catch (CodecException __ex) {
         CheckCancelException(__ex);
@@ -484,7 +484,7 @@ namespace nsoftware.@async.CloudStorage {
       try {
         if (!disposed) await AddBlockGuard.WaitAsync(cancellationToken);
         obj.e(cancellationToken);
-        await obj.r(id, blockListType);
+        await obj.AddBlockAsync(id, blockListType);
       }
       catch (CodecException __ex) {
         CheckCancelException(__ex);
@@ -507,7 +507,7 @@ namespace nsoftware.@async.CloudStorage {
       try {
         if (!disposed) await AddMetadataGuard.WaitAsync(cancellationToken);
         obj.e(cancellationToken);
-        await obj.i(name, value);
+        await obj.AddMetadataAsync(name, value);
       }
       catch (CodecException __ex) {
         CheckCancelException(__ex);
@@ -553,7 +553,7 @@ namespace nsoftware.@async.CloudStorage {
       try {
         if (!disposed) await AppendBlockGuard.WaitAsync(cancellationToken);
         obj.e(cancellationToken);
-        await obj.yy(appendBlob);
+        await obj.AppendBlockAsync(appendBlob);
       }
       catch (CodecException __ex) {
         CheckCancelException(__ex);

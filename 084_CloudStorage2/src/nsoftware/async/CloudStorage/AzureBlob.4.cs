@@ -42,7 +42,7 @@ using System.Threading.Tasks;
 						await ClearPagesGuard.WaitAsync(cancellationToken);
 					}
 					obj.e(cancellationToken);
-					await obj.b(pageBlob, byteOffset, pageCount);
+					await obj.ClearPagesAsync(pageBlob, byteOffset, pageCount);
 				}
 				catch (CodecException ex) {
 					CheckCancelException(ex);
@@ -95,7 +95,7 @@ using System.Threading.Tasks;
 					await CopyBlobGuard.WaitAsync(cancellationToken);
 				}
 				obj.e(cancellationToken);
-				return await obj.v(srcBlob, destBlob, destContainer);
+				return await obj.CopyBlobAsync(srcBlob, destBlob, destContainer);
 			}
 			catch (CodecException ex) {
 				CheckCancelException(ex);
@@ -116,7 +116,7 @@ using System.Threading.Tasks;
 						await CreateBlobGuard.WaitAsync(cancellationToken);
 					}
 					obj.e(cancellationToken);
-					await obj.Q(blob, blobType, pageBlobSize);
+					await obj.CreateBlobAsync(blob, blobType, pageBlobSize);
 				}
 				catch (CodecException ex) {
 					CheckCancelException(ex);
@@ -138,7 +138,7 @@ using System.Threading.Tasks;
 						await CreateContainerGuard.WaitAsync(cancellationToken);
 					}
 					obj.e(cancellationToken);
-					await obj.oW();
+					await obj.CreateContainerAsync();
 				}
 				catch (CodecException ex) {
 					CheckCancelException(ex);
@@ -159,7 +159,7 @@ using System.Threading.Tasks;
 					await CreateSnapshotGuard.WaitAsync(cancellationToken);
 				}
 				obj.e(cancellationToken);
-				return await obj.yN(blob);
+				return await obj.CreateSnapshotAsync(blob);
 			}
 			catch (CodecException ex) {
 				CheckCancelException(ex);
@@ -180,7 +180,7 @@ using System.Threading.Tasks;
 						await DeleteBlobGuard.WaitAsync(cancellationToken);
 					}
 					obj.e(cancellationToken);
-					await obj.G(blob, deleteAction);
+					await obj.DeleteBlobAsync(blob, deleteAction);
 				}
 				catch (CodecException ex) {
 					CheckCancelException(ex);
@@ -202,7 +202,7 @@ using System.Threading.Tasks;
 						await DeleteContainerGuard.WaitAsync(cancellationToken);
 					}
 					obj.e(cancellationToken);
-					await obj.oU();
+					await obj.DeleteContainerAsync();
 				}
 				catch (CodecException ex) {
 					CheckCancelException(ex);
@@ -224,7 +224,7 @@ using System.Threading.Tasks;
 						await GetBlobGuard.WaitAsync(cancellationToken);
 					}
 					obj.e(cancellationToken);
-					await obj.yh(blob);
+					await obj.GetBlobAsync(blob);
 				}
 				catch (CodecException ex) {
 					CheckCancelException(ex);

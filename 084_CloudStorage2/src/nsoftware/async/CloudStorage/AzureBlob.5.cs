@@ -170,7 +170,7 @@ namespace nsoftware.@async.CloudStorage {
       try {
         if (!disposed) await GetBlobInfoGuard.WaitAsync(cancellationToken);
         obj.e(cancellationToken);
-        await obj.yO(blob);
+        await obj.GetBlobInfoAsync(blob);
       } catch (CodecException ex) {
         CheckCancelException(ex);
         throw new CloudStorageException(ex, "AzureBlob");

@@ -205,7 +205,7 @@ namespace nsoftware.@async.CloudStorage
                     mustRelease = true;
                 }
                 obj.SetDefaultCancellationToken(cancellationToken);
-                await obj.SetContainerACLAsync(publicAccess);
+                await obj.SetContainerACL(publicAccess);
             }
             catch (CodecException e)
             {
@@ -296,7 +296,7 @@ namespace nsoftware.@async.CloudStorage
                     mustRelease = true;
                 }
                 obj.SetDefaultCancellationToken(cancellationToken);
-                await obj.UndeleteBlobAsync(blob);
+                await obj.UndeleteBlob(blob);
             }
             catch (CodecException e)
             {

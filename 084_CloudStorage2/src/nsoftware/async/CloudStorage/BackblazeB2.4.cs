@@ -70,7 +70,7 @@ public partial class BackblazeB2 : System.ComponentModel.Component, CloudStorage
 						// The token is handed to the inner object before the call so the call can
 						// observe cancellation. It is reset in the finally.
 						Owner.obj.e(cancellationToken);
-						waiter = Owner.obj.i(srcFileId, multipartFileId, partNumber).GetAwaiter();
+						waiter = Owner.obj.CopyPartAsync(srcFileId, multipartFileId, partNumber).GetAwaiter();
 						if (!waiter.IsCompleted)
 						{
 							num = (State = 1);
@@ -208,7 +208,7 @@ public partial class BackblazeB2 : System.ComponentModel.Component, CloudStorage
 						// The token is bound for the duration of the key call and reset to None in
 						// the finally.
 						Owner.obj.e(cancellationToken);
-						keyWaiter = Owner.obj.H(keyName, capabilities, allowedBucketId, allowedPrefix, validityDuration).GetAwaiter();
+						keyWaiter = Owner.obj.CreateAppKeyAsync(keyName, capabilities, allowedBucketId, allowedPrefix, validityDuration).GetAwaiter();
 						if (!keyWaiter.IsCompleted)
 						{
 							num = (State = 1);
@@ -322,7 +322,7 @@ public partial class BackblazeB2 : System.ComponentModel.Component, CloudStorage
 						Owner.obj.e(cancellationToken);
 						// This call runs only after the guard has been entered, or skipped when
 						// the owner is disposed.
-						bucketWaiter = Owner.obj.R(bucketName, kind).GetAwaiter();
+						bucketWaiter = Owner.obj.CreateBucketAsync(bucketName, kind).GetAwaiter();
 						if (!bucketWaiter.IsCompleted)
 						{
 							num = (State = 1);
@@ -427,7 +427,7 @@ public partial class BackblazeB2 : System.ComponentModel.Component, CloudStorage
 						Owner.obj.e(cancellationToken);
 						// The same awaiter field serves both awaits, because the guard wait and
 						// the delete call both return a plain Task.
-						waiter = Owner.obj.gx(keyId).GetAwaiter();
+						waiter = Owner.obj.DeleteAppKeyAsync(keyId).GetAwaiter();
 						if (!waiter.IsCompleted)
 						{
 							num = (State = 1);
@@ -532,7 +532,7 @@ public partial class BackblazeB2 : System.ComponentModel.Component, CloudStorage
 						Owner.obj.e(cancellationToken);
 						// The id is passed through unchanged. Null or empty values are left to the
 						// inner call.
-						waiter = Owner.obj.gW(bucketId).GetAwaiter();
+						waiter = Owner.obj.DeleteBucketAsync(bucketId).GetAwaiter();
 						if (!waiter.IsCompleted)
 						{
 							num = (State = 1);
@@ -634,7 +634,7 @@ public partial class BackblazeB2 : System.ComponentModel.Component, CloudStorage
 						}
 						Owner.obj.e(cancellationToken);
 						// Both the bucket id and the file name are passed through without checks.
-						waiter = Owner.obj.F(bucketId, fileName).GetAwaiter();
+						waiter = Owner.obj.DeleteFileAsync(bucketId, fileName).GetAwaiter();
 						if (!waiter.IsCompleted)
 						{
 							num = (State = 1);
@@ -736,7 +736,7 @@ public partial class BackblazeB2 : System.ComponentModel.Component, CloudStorage
 						Owner.obj.e(cancellationToken);
 						// A codec failure here is wrapped as a storage error after the
 						// cancellation check.
-						waiter = Owner.obj.gn(fileId).GetAwaiter();
+						waiter = Owner.obj.DeleteFileVersionAsync(fileId).GetAwaiter();
 						if (!waiter.IsCompleted)
 						{
 							num = (State = 1);
@@ -840,7 +840,7 @@ public partial class BackblazeB2 : System.ComponentModel.Component, CloudStorage
 						Owner.obj.e(cancellationToken);
 						// The task completes with no value, so any downloaded data is delivered
 						// through the inner object and not through this result.
-						waiter = Owner.obj.d(bucketName, fileName).GetAwaiter();
+						waiter = Owner.obj.DownloadFileAsync(bucketName, fileName).GetAwaiter();
 						if (!waiter.IsCompleted)
 						{
 							num = (State = 1);
@@ -941,7 +941,7 @@ public partial class BackblazeB2 : System.ComponentModel.Component, CloudStorage
 						}
 						Owner.obj.e(cancellationToken);
 						// Only the file id is supplied; no bucket is given.
-						waiter = Owner.obj.gc(fileId).GetAwaiter();
+						waiter = Owner.obj.DownloadFileByIdAsync(fileId).GetAwaiter();
 						if (!waiter.IsCompleted)
 						{
 							num = (State = 1);
@@ -1044,7 +1044,7 @@ public partial class BackblazeB2 : System.ComponentModel.Component, CloudStorage
 						Owner.obj.e(cancellationToken);
 						// Runs with the caller's token bound. The token is reset to None even if
 						// this call throws.
-						waiter = Owner.obj.gt(bucketId).GetAwaiter();
+						waiter = Owner.obj.GetBucketInfoAsync(bucketId).GetAwaiter();
 						if (!waiter.IsCompleted)
 						{
 							num = (State = 1);

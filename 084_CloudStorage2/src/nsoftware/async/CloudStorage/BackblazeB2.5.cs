@@ -61,7 +61,7 @@ namespace nsoftware.@async.CloudStorage{
                 // still waiting cannot replace the token of a call already running.
                 obj.e(cancellationToken);
                 // validityDuration is in seconds, so 3600 asks for a token valid for one hour.
-                return await obj.e(allowedBucketId, allowedPrefix, validityDuration);
+                return await obj.GetDownloadAuthorizationAsync(allowedBucketId, allowedPrefix, validityDuration);
             } catch(CodecException e) {
                 // CheckCancelException runs before wrapping, so a cancelled call can surface as a
                 // cancellation rather than as a CloudStorageException.
@@ -103,7 +103,7 @@ namespace nsoftware.@async.CloudStorage{
                 // applied to one file lookup.
                 if (!disposed) await GetFileInfoGuard.WaitAsync(cancellationToken);
                 obj.e(cancellationToken);
-                await obj.gF(fileId);
+                await obj.GetFileInfoAsync(fileId);
             } catch(CodecException e) {
                 CheckCancelException(e);
                 throw new CloudStorageException(e, "BackblazeB2");
@@ -141,7 +141,7 @@ namespace nsoftware.@async.CloudStorage{
                 // hidden-marker version, not the id of the file being hidden.
                 if (!disposed) await HideFileGuard.WaitAsync(cancellationToken);
                 obj.e(cancellationToken);
-                return await obj.l(bucketId, fileName);
+                return await obj.HideFileAsync(bucketId, fileName);
             } catch(CodecException e) {
                 CheckCancelException(e);
                 throw new CloudStorageException(e, "BackblazeB2");
@@ -175,7 +175,7 @@ namespace nsoftware.@async.CloudStorage{
                 // events rather than returned.
                 if (!disposed) await ListAppKeysGuard.WaitAsync(cancellationToken);
                 obj.e(cancellationToken);
-                await obj.kG();
+                await obj.ListAppKeysAsync();
             } catch(CodecException e) {
                 CheckCancelException(e);
                 throw new CloudStorageException(e, "BackblazeB2");
@@ -208,7 +208,7 @@ namespace nsoftware.@async.CloudStorage{
                 // Same pattern. Results arrive through events, each carrying the bucket id.
                 if (!disposed) await ListBucketsGuard.WaitAsync(cancellationToken);
                 obj.e(cancellationToken);
-                await obj.ka();
+                await obj.ListBucketsAsync();
             } catch(CodecException e) {
                 CheckCancelException(e);
                 throw new CloudStorageException(e, "BackblazeB2");
@@ -241,7 +241,7 @@ namespace nsoftware.@async.CloudStorage{
                 // Same pattern. Results arrive through events, each carrying the file id.
                 if (!disposed) await ListFilesGuard.WaitAsync(cancellationToken);
                 obj.e(cancellationToken);
-                await obj.gA(bucketId);
+                await obj.ListFilesAsync(bucketId);
             } catch(CodecException e) {
                 CheckCancelException(e);
                 throw new CloudStorageException(e, "BackblazeB2");
@@ -273,7 +273,7 @@ namespace nsoftware.@async.CloudStorage{
                 // Same pattern as ListFilesAsync, but behind its own guard.
                 if (!disposed) await ListFileVersionsGuard.WaitAsync(cancellationToken);
                 obj.e(cancellationToken);
-                await obj.gY(bucketId);
+                await obj.vk(bucketId);
             } catch(CodecException e) {
                 CheckCancelException(e);
                 throw new CloudStorageException(e, "BackblazeB2");
@@ -305,7 +305,7 @@ namespace nsoftware.@async.CloudStorage{
                 // Same pattern. The events carry the multipart file id.
                 if (!disposed) await ListMultipartUploadsGuard.WaitAsync(cancellationToken);
                 obj.e(cancellationToken);
-                await obj.gl(bucketId);
+                await obj.vl(bucketId);
             } catch(CodecException e) {
                 CheckCancelException(e);
                 throw new CloudStorageException(e, "BackblazeB2");
@@ -337,7 +337,7 @@ namespace nsoftware.@async.CloudStorage{
                 // Same pattern, keyed by the multipart file id rather than by a bucket id.
                 if (!disposed) await ListPartsGuard.WaitAsync(cancellationToken);
                 obj.e(cancellationToken);
-                await obj.gM(multipartFileId);
+                await obj.vm(multipartFileId);
             } catch(CodecException e) {
                 CheckCancelException(e);
                 throw new CloudStorageException(e, "BackblazeB2");
@@ -365,7 +365,7 @@ namespace nsoftware.@async.CloudStorage{
                 // The token given here applies to the interrupt call itself, not to the operation
                 // being interrupted.
                 obj.e(cancellationToken);
-                await obj.px();
+                await obj.InterruptAsync();
             } catch(CodecException e) {
                 CheckCancelException(e);
                 throw new CloudStorageException(e, "BackblazeB2");
@@ -388,7 +388,7 @@ namespace nsoftware.@async.CloudStorage{
                 // ResetAsync follows the same guard and token sequence as every other operation.
                 if (!disposed) await ResetGuard.WaitAsync(cancellationToken);
                 obj.e(cancellationToken);
-                await obj.pj();
+                await obj.vn();
             } catch(CodecException e) {
                 CheckCancelException(e);
                 throw new CloudStorageException(e, "BackblazeB2");

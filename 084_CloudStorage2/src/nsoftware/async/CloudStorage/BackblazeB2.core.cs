@@ -171,7 +171,7 @@ namespace nsoftware.async.CloudStorage {
                 waiter.GetResult();
               }
               Owner.obj.e(cancellationToken);
-              tokenWaiter = Owner.obj.e(allowedBucketId, allowedPrefix, validityDuration).GetAwaiter();
+              tokenWaiter = Owner.obj.GetDownloadAuthorizationAsync(allowedBucketId, allowedPrefix, validityDuration).GetAwaiter();
               if (!tokenWaiter.IsCompleted) {
                 num = (State = 1);
                 TokenAwaiter = tokenWaiter;

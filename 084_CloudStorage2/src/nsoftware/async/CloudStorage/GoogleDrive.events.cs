@@ -328,22 +328,22 @@ namespace nsoftware.@async.CloudStorage {
       }
     }
 
-    private EventHandler<GoogleDriveSSLStatusEventArgs> sSLStatusHandler;
+    private EventHandler<GoogleDriveSSLStatusEventArgs> sslStatusHandler;
     [Description("Fired when secure connection progress messages are available.")]
     public event EventHandler<GoogleDriveSSLStatusEventArgs> OnSSLStatus {
-      add { EventHandler<GoogleDriveSSLStatusEventArgs> current = sSLStatusHandler, seen; do { seen = current; current = Interlocked.CompareExchange(ref sSLStatusHandler, (EventHandler<GoogleDriveSSLStatusEventArgs>)Delegate.Combine(seen, value), seen); } while (current != seen); }
-      remove { EventHandler<GoogleDriveSSLStatusEventArgs> current = sSLStatusHandler, seen; do { seen = current; current = Interlocked.CompareExchange(ref sSLStatusHandler, (EventHandler<GoogleDriveSSLStatusEventArgs>)Delegate.Remove(seen, value), seen); } while (current != seen); }
+      add { EventHandler<GoogleDriveSSLStatusEventArgs> current = sslStatusHandler, seen; do { seen = current; current = Interlocked.CompareExchange(ref sslStatusHandler, (EventHandler<GoogleDriveSSLStatusEventArgs>)Delegate.Combine(seen, value), seen); } while (current != seen); }
+      remove { EventHandler<GoogleDriveSSLStatusEventArgs> current = sslStatusHandler, seen; do { seen = current; current = Interlocked.CompareExchange(ref sslStatusHandler, (EventHandler<GoogleDriveSSLStatusEventArgs>)Delegate.Remove(seen, value), seen); } while (current != seen); }
     }
 
     [EditorBrowsable(EditorBrowsableState.Never)]
     public void FireSSLStatus(string message) {
-      if (sSLStatusHandler == null) return;
+      if (sslStatusHandler == null) return;
       GoogleDriveSSLStatusEventArgs e = new GoogleDriveSSLStatusEventArgs();
       e.Charset = ((CryptoProviderBase)obj).GetCharset();
       e._Message = message;
       try {
-        if (invoker != null && invoker != SynchronizationContext.Current) InvokeEvent(sSLStatusHandler, e);
-        else sSLStatusHandler(this, e);
+        if (invoker != null && invoker != SynchronizationContext.Current) InvokeEvent(sslStatusHandler, e);
+        else sslStatusHandler(this, e);
       }
       catch (Exception ex) {
         CodecException ce = new CodecException(ex, -1, "An unhandled error occurred in the SSLStatus event handler: " + ex.Message);
@@ -352,16 +352,16 @@ namespace nsoftware.@async.CloudStorage {
       }
     }
 
-    private EventHandler<GoogleDriveSSLServerAuthenticationEventArgs> sSLServerAuthenticationHandler;
+    private EventHandler<GoogleDriveSSLServerAuthenticationEventArgs> sslServerAuthenticationHandler;
     [Description("Fired after the server presents its certificate to the client.")]
     public event EventHandler<GoogleDriveSSLServerAuthenticationEventArgs> OnSSLServerAuthentication {
-      add { EventHandler<GoogleDriveSSLServerAuthenticationEventArgs> current = sSLServerAuthenticationHandler, seen; do { seen = current; current = Interlocked.CompareExchange(ref sSLServerAuthenticationHandler, (EventHandler<GoogleDriveSSLServerAuthenticationEventArgs>)Delegate.Combine(seen, value), seen); } while (current != seen); }
-      remove { EventHandler<GoogleDriveSSLServerAuthenticationEventArgs> current = sSLServerAuthenticationHandler, seen; do { seen = current; current = Interlocked.CompareExchange(ref sSLServerAuthenticationHandler, (EventHandler<GoogleDriveSSLServerAuthenticationEventArgs>)Delegate.Remove(seen, value), seen); } while (current != seen); }
+      add { EventHandler<GoogleDriveSSLServerAuthenticationEventArgs> current = sslServerAuthenticationHandler, seen; do { seen = current; current = Interlocked.CompareExchange(ref sslServerAuthenticationHandler, (EventHandler<GoogleDriveSSLServerAuthenticationEventArgs>)Delegate.Combine(seen, value), seen); } while (current != seen); }
+      remove { EventHandler<GoogleDriveSSLServerAuthenticationEventArgs> current = sslServerAuthenticationHandler, seen; do { seen = current; current = Interlocked.CompareExchange(ref sslServerAuthenticationHandler, (EventHandler<GoogleDriveSSLServerAuthenticationEventArgs>)Delegate.Remove(seen, value), seen); } while (current != seen); }
     }
 
     [EditorBrowsable(EditorBrowsableState.Never)]
     public void FireSSLServerAuthentication(byte[] certEncodedB, string certSubject, string certIssuer, string status, bool[] accept) {
-      if (sSLServerAuthenticationHandler == null) return;
+      if (sslServerAuthenticationHandler == null) return;
       GoogleDriveSSLServerAuthenticationEventArgs e = new GoogleDriveSSLServerAuthenticationEventArgs();
       e.Charset = ((CryptoProviderBase)obj).GetCharset();
       e._CertEncodedB = certEncodedB;
@@ -370,8 +370,8 @@ namespace nsoftware.@async.CloudStorage {
       e._Status = status;
       e._Accept = accept[0];
       try {
-        if (invoker != null && invoker != SynchronizationContext.Current) InvokeEvent(sSLServerAuthenticationHandler, e);
-        else sSLServerAuthenticationHandler(this, e);
+        if (invoker != null && invoker != SynchronizationContext.Current) InvokeEvent(sslServerAuthenticationHandler, e);
+        else sslServerAuthenticationHandler(this, e);
       }
       catch (Exception ex) {
         CodecException ce = new CodecException(ex, -1, "An unhandled error occurred in the SSLServerAuthentication event handler: " + ex.Message);

@@ -350,22 +350,22 @@ namespace nsoftware.@async.CloudStorage {
       }
     }
 
-    private EventHandler<S3SSLStatusEventArgs> sSLStatusHandler;
+    private EventHandler<S3SSLStatusEventArgs> sslStatusHandler;
     [Description("Fired when secure connection progress messages are available.")]
     public event EventHandler<S3SSLStatusEventArgs> OnSSLStatus {
-      add { EventHandler<S3SSLStatusEventArgs> current = sSLStatusHandler, seen; do { seen = current; current = Interlocked.CompareExchange(ref sSLStatusHandler, (EventHandler<S3SSLStatusEventArgs>)Delegate.Combine(seen, value), seen); } while (current != seen); }
-      remove { EventHandler<S3SSLStatusEventArgs> current = sSLStatusHandler, seen; do { seen = current; current = Interlocked.CompareExchange(ref sSLStatusHandler, (EventHandler<S3SSLStatusEventArgs>)Delegate.Remove(seen, value), seen); } while (current != seen); }
+      add { EventHandler<S3SSLStatusEventArgs> current = sslStatusHandler, seen; do { seen = current; current = Interlocked.CompareExchange(ref sslStatusHandler, (EventHandler<S3SSLStatusEventArgs>)Delegate.Combine(seen, value), seen); } while (current != seen); }
+      remove { EventHandler<S3SSLStatusEventArgs> current = sslStatusHandler, seen; do { seen = current; current = Interlocked.CompareExchange(ref sslStatusHandler, (EventHandler<S3SSLStatusEventArgs>)Delegate.Remove(seen, value), seen); } while (current != seen); }
     }
 
     [EditorBrowsable(EditorBrowsableState.Never)]
     public void FireSSLStatus(string message) {
-      if (sSLStatusHandler == null) return;
+      if (sslStatusHandler == null) return;
       S3SSLStatusEventArgs e = new S3SSLStatusEventArgs();
       e.Charset = ((CryptoProviderBase)obj).GetCharset();
       e._Message = message;
       try {
-        if (invoker != null && invoker != SynchronizationContext.Current) InvokeEvent(sSLStatusHandler, e);
-        else sSLStatusHandler(this, e);
+        if (invoker != null && invoker != SynchronizationContext.Current) InvokeEvent(sslStatusHandler, e);
+        else sslStatusHandler(this, e);
       }
       catch (Exception ex) {
         CodecException ce = new CodecException(ex, -1, "An unhandled error occurred in the SSLStatus event handler: " + ex.Message);
@@ -374,16 +374,16 @@ namespace nsoftware.@async.CloudStorage {
       }
     }
 
-    private EventHandler<S3SSLServerAuthenticationEventArgs> sSLServerAuthenticationHandler;
+    private EventHandler<S3SSLServerAuthenticationEventArgs> sslServerAuthenticationHandler;
     [Description("Fired after the server presents its certificate to the client.")]
     public event EventHandler<S3SSLServerAuthenticationEventArgs> OnSSLServerAuthentication {
-      add { EventHandler<S3SSLServerAuthenticationEventArgs> current = sSLServerAuthenticationHandler, seen; do { seen = current; current = Interlocked.CompareExchange(ref sSLServerAuthenticationHandler, (EventHandler<S3SSLServerAuthenticationEventArgs>)Delegate.Combine(seen, value), seen); } while (current != seen); }
-      remove { EventHandler<S3SSLServerAuthenticationEventArgs> current = sSLServerAuthenticationHandler, seen; do { seen = current; current = Interlocked.CompareExchange(ref sSLServerAuthenticationHandler, (EventHandler<S3SSLServerAuthenticationEventArgs>)Delegate.Remove(seen, value), seen); } while (current != seen); }
+      add { EventHandler<S3SSLServerAuthenticationEventArgs> current = sslServerAuthenticationHandler, seen; do { seen = current; current = Interlocked.CompareExchange(ref sslServerAuthenticationHandler, (EventHandler<S3SSLServerAuthenticationEventArgs>)Delegate.Combine(seen, value), seen); } while (current != seen); }
+      remove { EventHandler<S3SSLServerAuthenticationEventArgs> current = sslServerAuthenticationHandler, seen; do { seen = current; current = Interlocked.CompareExchange(ref sslServerAuthenticationHandler, (EventHandler<S3SSLServerAuthenticationEventArgs>)Delegate.Remove(seen, value), seen); } while (current != seen); }
     }
 
     [EditorBrowsable(EditorBrowsableState.Never)]
     public void FireSSLServerAuthentication(byte[] certEncodedB, string certSubject, string certIssuer, string status, bool[] accept) {
-      if (sSLServerAuthenticationHandler == null) return;
+      if (sslServerAuthenticationHandler == null) return;
       S3SSLServerAuthenticationEventArgs e = new S3SSLServerAuthenticationEventArgs();
       e.Charset = ((CryptoProviderBase)obj).GetCharset();
       e._CertEncodedB = certEncodedB;
@@ -392,8 +392,8 @@ namespace nsoftware.@async.CloudStorage {
       e._Status = status;
       e._Accept = accept[0];
       try {
-        if (invoker != null && invoker != SynchronizationContext.Current) InvokeEvent(sSLServerAuthenticationHandler, e);
-        else sSLServerAuthenticationHandler(this, e);
+        if (invoker != null && invoker != SynchronizationContext.Current) InvokeEvent(sslServerAuthenticationHandler, e);
+        else sslServerAuthenticationHandler(this, e);
       }
       catch (Exception ex) {
         CodecException ce = new CodecException(ex, -1, "An unhandled error occurred in the SSLServerAuthentication event handler: " + ex.Message);

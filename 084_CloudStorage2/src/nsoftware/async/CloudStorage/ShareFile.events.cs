@@ -339,22 +339,22 @@ namespace nsoftware.@async.CloudStorage {
       }
     }
 
-    private EventHandler<ShareFileSSLStatusEventArgs> sSLStatusHandler;
+    private EventHandler<ShareFileSSLStatusEventArgs> sslStatusHandler;
     [Description("Fired when secure connection progress messages are available.")]
     public event EventHandler<ShareFileSSLStatusEventArgs> OnSSLStatus {
-      add { EventHandler<ShareFileSSLStatusEventArgs> current = sSLStatusHandler, seen; do { seen = current; current = Interlocked.CompareExchange(ref sSLStatusHandler, (EventHandler<ShareFileSSLStatusEventArgs>)Delegate.Combine(seen, value), seen); } while (current != seen); }
-      remove { EventHandler<ShareFileSSLStatusEventArgs> current = sSLStatusHandler, seen; do { seen = current; current = Interlocked.CompareExchange(ref sSLStatusHandler, (EventHandler<ShareFileSSLStatusEventArgs>)Delegate.Remove(seen, value), seen); } while (current != seen); }
+      add { EventHandler<ShareFileSSLStatusEventArgs> current = sslStatusHandler, seen; do { seen = current; current = Interlocked.CompareExchange(ref sslStatusHandler, (EventHandler<ShareFileSSLStatusEventArgs>)Delegate.Combine(seen, value), seen); } while (current != seen); }
+      remove { EventHandler<ShareFileSSLStatusEventArgs> current = sslStatusHandler, seen; do { seen = current; current = Interlocked.CompareExchange(ref sslStatusHandler, (EventHandler<ShareFileSSLStatusEventArgs>)Delegate.Remove(seen, value), seen); } while (current != seen); }
     }
 
     [EditorBrowsable(EditorBrowsableState.Never)]
     public void FireSSLStatus(string message) {
-      if (sSLStatusHandler == null) return;
+      if (sslStatusHandler == null) return;
       ShareFileSSLStatusEventArgs e = new ShareFileSSLStatusEventArgs();
       e.Charset = ((CryptoProviderBase)obj).GetCharset();
       e._Message = message;
       try {
-        if (invoker != null && invoker != SynchronizationContext.Current) InvokeEvent(sSLStatusHandler, e);
-        else sSLStatusHandler(this, e);
+        if (invoker != null && invoker != SynchronizationContext.Current) InvokeEvent(sslStatusHandler, e);
+        else sslStatusHandler(this, e);
       }
       catch (Exception ex) {
         CodecException ce = new CodecException(ex, -1, "An unhandled error occurred in the SSLStatus event handler: " + ex.Message);
@@ -363,16 +363,16 @@ namespace nsoftware.@async.CloudStorage {
       }
     }
 
-    private EventHandler<ShareFileSSLServerAuthenticationEventArgs> sSLServerAuthenticationHandler;
+    private EventHandler<ShareFileSSLServerAuthenticationEventArgs> sslServerAuthenticationHandler;
     [Description("Fired after the server presents its certificate to the client.")]
     public event EventHandler<ShareFileSSLServerAuthenticationEventArgs> OnSSLServerAuthentication {
-      add { EventHandler<ShareFileSSLServerAuthenticationEventArgs> current = sSLServerAuthenticationHandler, seen; do { seen = current; current = Interlocked.CompareExchange(ref sSLServerAuthenticationHandler, (EventHandler<ShareFileSSLServerAuthenticationEventArgs>)Delegate.Combine(seen, value), seen); } while (current != seen); }
-      remove { EventHandler<ShareFileSSLServerAuthenticationEventArgs> current = sSLServerAuthenticationHandler, seen; do { seen = current; current = Interlocked.CompareExchange(ref sSLServerAuthenticationHandler, (EventHandler<ShareFileSSLServerAuthenticationEventArgs>)Delegate.Remove(seen, value), seen); } while (current != seen); }
+      add { EventHandler<ShareFileSSLServerAuthenticationEventArgs> current = sslServerAuthenticationHandler, seen; do { seen = current; current = Interlocked.CompareExchange(ref sslServerAuthenticationHandler, (EventHandler<ShareFileSSLServerAuthenticationEventArgs>)Delegate.Combine(seen, value), seen); } while (current != seen); }
+      remove { EventHandler<ShareFileSSLServerAuthenticationEventArgs> current = sslServerAuthenticationHandler, seen; do { seen = current; current = Interlocked.CompareExchange(ref sslServerAuthenticationHandler, (EventHandler<ShareFileSSLServerAuthenticationEventArgs>)Delegate.Remove(seen, value), seen); } while (current != seen); }
     }
 
     [EditorBrowsable(EditorBrowsableState.Never)]
     public void FireSSLServerAuthentication(byte[] certEncodedB, string certSubject, string certIssuer, string status, bool[] accept) {
-      if (sSLServerAuthenticationHandler == null) return;
+      if (sslServerAuthenticationHandler == null) return;
       ShareFileSSLServerAuthenticationEventArgs e = new ShareFileSSLServerAuthenticationEventArgs();
       e.Charset = ((CryptoProviderBase)obj).GetCharset();
       e._CertEncodedB = certEncodedB;
@@ -381,8 +381,8 @@ namespace nsoftware.@async.CloudStorage {
       e._Status = status;
       e._Accept = accept[0];
       try {
-        if (invoker != null && invoker != SynchronizationContext.Current) InvokeEvent(sSLServerAuthenticationHandler, e);
-        else sSLServerAuthenticationHandler(this, e);
+        if (invoker != null && invoker != SynchronizationContext.Current) InvokeEvent(sslServerAuthenticationHandler, e);
+        else sslServerAuthenticationHandler(this, e);
       }
       catch (Exception ex) {
         CodecException ce = new CodecException(ex, -1, "An unhandled error occurred in the SSLServerAuthentication event handler: " + ex.Message);

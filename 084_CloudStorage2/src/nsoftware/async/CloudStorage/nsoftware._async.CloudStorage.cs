@@ -34,7 +34,7 @@ namespace nsoftware.@async.CloudStorage
                 // The token is handed to obj before the request starts, so cancellation can reach
                 // the operation while it runs.
                 obj.e(cancellationToken);
-                await obj.K(httpMethod, operation, requestBody);
+                await obj.em(httpMethod, operation, requestBody);
             }
             catch(CodecException ex)
             {
@@ -70,7 +70,7 @@ namespace nsoftware.@async.CloudStorage
                 // throws InvalidCastException, which is not a CodecException, so it leaves
                 // unwrapped and the finally block still releases the guard. A null argument passes
                 // the cast unchanged.
-                await obj.gJ((ContentStream)downloadStream);
+                await obj.eu((ContentStream)downloadStream);
             }
             catch(CodecException ex)
             {
@@ -96,7 +96,7 @@ namespace nsoftware.@async.CloudStorage
                 obj.e(cancellationToken);
                 // The same cast rule applies here. The upload source must be a ContentStream or
                 // null.
-                await obj.gl((ContentStream)uploadStream);
+                await obj.ev((ContentStream)uploadStream);
             }
             catch(CodecException ex)
             {
@@ -122,7 +122,7 @@ namespace nsoftware.@async.CloudStorage
                 obj.e(cancellationToken);
                 // The string from obj is passed straight back as the result, and the guard is
                 // released only after the await completes.
-                return await obj.W(bucketId, fileName);
+                return await obj.ew(bucketId, fileName);
             }
             catch(CodecException ex)
             {
@@ -146,7 +146,7 @@ namespace nsoftware.@async.CloudStorage
             try
             {
                 obj.e(cancellationToken);
-                await obj.t(bucketId, newKind, newMetadata);
+                await obj.ex(bucketId, newKind, newMetadata);
             }
             catch(CodecException ex)
             {
@@ -172,7 +172,7 @@ namespace nsoftware.@async.CloudStorage
                 obj.e(cancellationToken);
                 // This has the same shape as StartMultipartUploadAsync, with its own guard. A file
                 // upload and a multipart start can therefore run at the same time.
-                return await obj.t(bucketId, fileName);
+                return await obj.ey(bucketId, fileName);
             }
             catch(CodecException ex)
             {
@@ -198,7 +198,7 @@ namespace nsoftware.@async.CloudStorage
                 obj.e(cancellationToken);
                 // The part number is passed through unchecked, so any range rules for it are
                 // enforced by obj.
-                await obj.c(multipartFileId, partNumber);
+                await obj.ez(multipartFileId, partNumber);
             }
             catch(CodecException ex)
             {

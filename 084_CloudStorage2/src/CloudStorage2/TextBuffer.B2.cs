@@ -1,0 +1,11 @@
+using System;
+
+namespace CloudStorage2
+{
+	internal partial class TextBuffer
+	{
+		// Encodes the bytes held (one char per byte) as base64 in place: a digest appended as raw
+		// bytes becomes its base64 text.
+		public void Commit() { K(Convert.ToBase64String(G())); }
+	}
+}

@@ -306,7 +306,7 @@ internal partial class BlobClient : XmlNavigatorBase, IAsyncComponent, IProgress
   public void SetHttps(bool value) {
     useHttps = value;
   }
-  public AuthorizationRequest2 GetOperationContext() {
+  public AuthorizationRequest2 GetOAuth() {
     return extensionHandler.GrantPhase();
   }
   /// <summary>

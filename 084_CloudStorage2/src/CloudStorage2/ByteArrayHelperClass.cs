@@ -76,6 +76,7 @@ namespace CloudStorage2
         public static byte[] ToAsciiBytes(string text) { return Encoding.ASCII.GetBytes(text); }
 
         public static string dM(byte[] data) { return Encoding.UTF8.GetString(data); }
+        public static string o(byte[] data) { return dM(data); }
         public static string dy(byte[] data) { return Encoding.UTF8.GetString(data); }
         public static string dC(byte[] data) { return Encoding.UTF8.GetString(data); }
         public static string dE(byte[] data) { return data == null ? null : Encoding.UTF8.GetString(data); }

@@ -8,11 +8,13 @@ namespace CloudStorage2
 	/// handshakes, HTTP/2 and HTTP/3 frames, SSH blobs, DNS records). Writes append at the end,
 	/// reads take from the read position; numbers are big-endian.
 	/// </summary>
-	internal class ByteReader
+	internal partial class ByteReader
 	{
 		private byte[] data;
 		private int length;
 		private int position;
+		protected int pbx { get { return position; } set { position = value; } }
+		protected int pbv { get { return length; } set { length = value; } }
 
 		public ByteReader() : this(64)
 		{
@@ -41,7 +43,8 @@ namespace CloudStorage2
 			position = 0;
 		}
 
-		public void v() { Reset(); }
+		/// <summary>Rewinds: reading starts again at the first byte.</summary>
+		public void v() { position = 0; }
 		public void Vm() { Reset(); }
 
 		/// <summary>Replaces the content with the bytes and reads from the start.</summary>

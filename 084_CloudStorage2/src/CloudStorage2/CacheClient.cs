@@ -81,7 +81,8 @@ namespace CloudStorage2
             builder.y(path);
             builder.M(0, builder.Vx('/') + 1);
             builder.W(content);
-            await MoveFile(path, builder.t());
+            // DropboxClient's CopyAsync is the one that moves (move_v2); MoveFile copies.
+            await CopyAsync(path, builder.t());
         }
 
         async public Task SourcePath(string path)
@@ -93,7 +94,7 @@ namespace CloudStorage2
 
         async public Task ExistsPathAsync(string path, string value)
         {
-            await this.CopyAsync(path, value);
+            await this.MoveFile(path, value);
         }
 		
     }

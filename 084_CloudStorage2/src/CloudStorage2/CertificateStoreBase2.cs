@@ -122,7 +122,7 @@ namespace CloudStorage2
 			{
 				CertificateEntry4 keyEntry = new CertificateEntry4();
 				keyEntry.Certificate = CreatePlaceholderCertificate(PrivateKey);
-				string encodedText = ByteArrayHelper.M(GetEncodedCertificate(keyEntry.Certificate));
+				string encodedText = ByteArrayHelper.ToBase64(GetEncodedCertificate(keyEntry.Certificate));
 				keyEntry.LocalKeyId = GetSubject(keyEntry.Certificate);
 				keyEntry.IsPrivateKeyEntry = true;
 				this.Entries.Add(keyEntry);

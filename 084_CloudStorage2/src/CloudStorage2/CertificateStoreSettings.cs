@@ -258,7 +258,7 @@ namespace CloudStorage2
                 value = "";
             }
             // A null label is stored as an empty string before conversion.
-            this.label = ByteArrayHelper.E(8, value);
+            this.label = ByteArrayHelper.Encode(8, value);
         }
 
         internal void SetSignatureAlgorithm(string value)

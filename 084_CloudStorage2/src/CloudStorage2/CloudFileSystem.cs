@@ -170,6 +170,9 @@ namespace CloudStorage2
 		public Task P(string path) { return RemoveTreeAsync(path); }
 		public Task N(string path, string newName) { return UploadAsync(path, newName); }
 		public Task DownloadObjectAsync(string path) { return HeadAsync(path); }
+		// The resources list and a config setting read, as ChangeEventRelay names them.
+		public ObjectList2 GetResources() { return GetPermissions(); }
+		public Task<string> Config(string setting) { return GetConfigValueAsync(setting); }
 
 		public async Task DeleteEntryAsync(string path)
 		{

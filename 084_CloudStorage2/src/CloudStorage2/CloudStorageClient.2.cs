@@ -65,16 +65,15 @@ namespace CloudStorage2
                 }
                 return IsCaseSensitive.ToString() ?? "";
             }
-            // NewVersionOnOverwrite is kept in IsPending and read back as the literal "True" or
-            // "False".
+            // Read back as the literal "True" or "False".
             if (context.n("NewVersionOnOverwrite"))
             {
                 if ((context.t()) == false)
                 {
-                    IsPending = context.R();
+                    NewVersionOnOverwrite = context.R();
                     return "";
                 }
-                return IsPending ? "True" : "False";
+                return NewVersionOnOverwrite ? "True" : "False";
             }
             // NormalizedFileName can only be read. When context.t() is false this block returns
             // nothing and control falls through to the provider handler below, so writing it

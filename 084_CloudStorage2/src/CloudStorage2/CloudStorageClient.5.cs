@@ -14,7 +14,8 @@ namespace CloudStorage2 {
 			if (this.RemoteFile.GetLength() == 0) {
 				throw new CodecException(604, "Please specify a remote file for download.");
 			}
-			// While a callback is active, no local file or stream is required.
+			// With AllowTransferEventOnly set the data goes to the Transfer event only, so no local file
+			// or stream is required.
 			if (this.AllowTransferEventOnly == false) {
 				if (this.Description.GetLength() == 0 && this.PendingFile == null) {
 					throw new CodecException(611, "Please specify a local file for download");

@@ -43,7 +43,7 @@ public void RaiseStartTransfer(int direction) {
 FireStartTransfer(direction);
 }
 public void NotifyTransfer(int direction, long bytesTransferred, int percentDone, byte[] text) {
-// Only while the callback flag is set is the current provider's handler flushed, and this happens
+// Only while AllowTransferEventOnly is set is the current provider's handler flushed, and this happens
 // before the Transfer event fires. A provider value with no case here, such as 5, flushes nothing,
 // but the event still fires.
 if (this.AllowTransferEventOnly) {
@@ -110,7 +110,7 @@ FireTransfer(direction, bytesTransferred, percentDone, text);
 		};
 		private AuthenticationSettings Options = new AuthenticationSettings();
 		private int EncryptionAlgorithm, BusyState, ServiceProvider;
-		private bool AllowTransferEventOnly, IsCaseSensitive, IsPending, Overwrite;
+		private bool AllowTransferEventOnly, IsCaseSensitive, NewVersionOnOverwrite, Overwrite;
 		protected internal bool RecursiveDirList;
 		private long StartByte;
 		private ContentStream PendingFile = null, CurrentFile = null;
@@ -163,7 +163,7 @@ PendingFile = null;
 EncryptionAlgorithm = 0;
 // Name matching starts out case-sensitive.
 IsCaseSensitive = true;
-IsPending = false;
+NewVersionOnOverwrite = false;
 Overwrite = false;
 RecursiveDirList = false;
 PathSegments.b();

@@ -51,7 +51,7 @@ namespace CloudStorage2
 			this.Mode = mode;
 		}
 
-		private CodecTransform CreateDecoder(System.IO.Stream source)
+		private CodecTransform CreateDecoder(ContentStream source)
 		{
 			try
 			{
@@ -77,7 +77,7 @@ namespace CloudStorage2
 
 		public async System.Threading.Tasks.Task <ContentStream> OpenAsync(ContentStream source)
 		{
-			this.decoder = this.CreateDecoder((System.IO.Stream)(Object)source);
+			this.decoder = this.CreateDecoder(source);
 			if (this.decoder is GZipInputStream)
 			{
 				try
@@ -101,7 +101,7 @@ namespace CloudStorage2
 			return new TransformStream(this.decoder);
 		}
 
-		private ContentStream CreateEncoder(System.IO.Stream target)
+		private ContentStream CreateEncoder(ContentStream target)
 		{
 			BufferedCompressionStream stream = null;
 			if (this.Mode == ModeGzip)
@@ -119,7 +119,7 @@ namespace CloudStorage2
 
 		public async System.Threading.Tasks.Task <ContentStream> WrapAsync(ContentStream target)
 		{
-			return this.CreateEncoder((System.IO.Stream)(Object)target);
+			return this.CreateEncoder(target);
 		}
 
 		public async System.Threading.Tasks.Task  FlushAsync(bool finish)
@@ -132,7 +132,7 @@ namespace CloudStorage2
 					{
 						this.outputBuffer = new MemoryBuffer();
 					}
-					this.encoder = this.CreateEncoder((System.IO.Stream)(Object)this.outputBuffer);
+					this.encoder = this.CreateEncoder(this.outputBuffer);
 				}
 				if (this.pendingInput != null && this.pendingInput.Length != 0)
 				{
@@ -178,7 +178,7 @@ namespace CloudStorage2
 					{
 						this.outputBuffer = new MemoryBuffer();
 					}
-					this.encoder = this.CreateEncoder((System.IO.Stream)(Object)this.outputBuffer);
+					this.encoder = this.CreateEncoder(this.outputBuffer);
 				}
 				if (this.pendingInput != null && this.pendingInput.Length != 0)
 				{
@@ -258,7 +258,7 @@ namespace CloudStorage2
 				}
 				if (this.decoder == null)
 				{
-					this.decoder = this.CreateDecoder((System.IO.Stream)(Object)this.inputStream);
+					this.decoder = this.CreateDecoder(this.inputStream);
 					// The decoder is built once and kept across calls, so chunks are read as one
 					// continuous stream and the decoder must not close the shared input buffer.
 					this.decoder.SetPartialInput(true);
@@ -329,7 +329,7 @@ namespace CloudStorage2
 				}
 				if (this.decoder == null)
 				{
-					this.decoder = this.CreateDecoder((System.IO.Stream)(Object)this.inputStream);
+					this.decoder = this.CreateDecoder(this.inputStream);
 					this.decoder.SetPartialInput(true);
 					this.decoder.SetKeepOpen(true);
 				}

@@ -1,3 +1,4 @@
+using CloudStorage2.ShortNames;
 using System;
 using CloudStorage2;
 

@@ -83,7 +83,7 @@ internal sealed class DateTimeFormatter {
 	/// </summary>
 	public void SetFromTicks(  long ticks){
 		utcOffsetHours = 0;
-		SetFrom( new DateTime(NFK.y(ticks)));
+		SetFrom( new DateTime(DateUtil.y(ticks)));
 	}
 
 	public int GetHour12(){

@@ -61,5 +61,6 @@ namespace CloudStorage2.ShortNames
 		public static void i(this IPartSink s, int value) { s.OnPartStarted(value); }
 
 		public static System.Threading.Tasks.Task n(this IAsyncWriter w, byte[] data, int offset, int count) { return w.WriteAsync(data, offset, count); }
+		public static void o(this IBlockWriterSink s, byte[] data, int offset, int count) { s.Write(data, offset, count); }
 	}
 }

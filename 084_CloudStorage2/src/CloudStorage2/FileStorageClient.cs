@@ -11,6 +11,14 @@ internal sealed class FileStorageClient : FileClientBase
         this.IsBusy = false;
     }
 
+    // The names under which CloudStorageClient calls the operations.
+    public Task ListDirectoryAsync(string path) { return EnsureDirectoryAsync(path); }
+    public Task CreateDirectoryAsync(string path) { return DeleteDirectoryAsync(path); }
+    public Task b(string path) { return ClearDirectoryAsync(path); }
+    public Task b(string path, string newName) { return RenameFileAsync(path, newName); }
+    public Task RenameAsync(string path, string destination) { return CopyFileAsync(path, destination); }
+    public Task DownloadObjectAsync(string path) { return DeleteFileAsync(path); }
+
     private async Task<bool> ExistsAsync(string ae)
     {
         bool bd;
@@ -19,7 +27,7 @@ internal sealed class FileStorageClient : FileClientBase
             IsBusy = true;
             // Any CodecException from the property lookup is read as "does not exist". Other
             // exceptions pass through and leave IsBusy true.
-            await GetItemPropertiesAsync(ae);
+            await GetFileInfoAsync(ae);
             bd = true;
         }
         catch (CodecException)
@@ -34,10 +42,10 @@ internal sealed class FileStorageClient : FileClientBase
         // An empty share part is rejected with code 604 before any remote call is made.
         if (ae.GetLength() == 0)
             throw new CodecException(604, "RemotePath must be specified.");
-        SetLocalFile(ae.GetValue());
+        SetShare(ae.GetValue());
     }
 
-    public async Task CreateDirectoryAsync(string ae)
+    public async Task RemoveFileAsync(string ae)
     {
         TextBuilder3 bb = new TextBuilder3();
         TextBuilder3 bd = new TextBuilder3();
@@ -45,7 +53,7 @@ internal sealed class FileStorageClient : FileClientBase
         SetRemotePath(bb);
         if (bd.GetLength() == 0)
             throw new CodecException(604, "Invalid file name.");
-        await CreateItemAsync(bd.GetValue());
+        await DeleteShareFileAsync(bd.GetValue());
     }
 
     public async Task DeleteFileAsync(string ae)
@@ -57,7 +65,7 @@ internal sealed class FileStorageClient : FileClientBase
         if (bd.GetLength() == 0)
             throw new CodecException(604, "Invalid file name.");
 
-        await DeleteItemAsync(bd.GetValue());
+        await FetchFileAsync(bd.GetValue());
     }
 
     public async Task EnsureDirectoryAsync(string ae)
@@ -65,21 +73,21 @@ internal sealed class FileStorageClient : FileClientBase
         TextBuilder3 bb = new TextBuilder3();
         TextBuilder3 bd = new TextBuilder3();
         TransferEngine.SplitPath(ae, bb, bd, true);
-        // The loop runs at least once and repeats while RemainingCount reports work left.
+        // The loop runs at least once and repeats while a marker of the next page is left.
         if (bb.GetLength() != 0)
         {
-            SetLocalFile(bb.GetValue());
+            SetShare(bb.GetValue());
             do
             {
-                await CreateDirectoryItemAsync(bd.GetValue());
-            } while (RemainingCount(GetStartByte()) > 0);
+                await ListFolderAsync(bd.GetValue());
+            } while (GetCharCount(GetResourceMarker()) > 0);
         }
         else
         {
             do
             {
-                await RestartTransfer();
-            } while (RemainingCount(IsProgressActive()) > 0);
+                await ListSharesAsync();
+            } while (GetCharCount(GetShareMarker()) > 0);
         }
     }
 
@@ -89,12 +97,12 @@ internal sealed class FileStorageClient : FileClientBase
         TextBuilder3 bd = new TextBuilder3();
         TransferEngine.SplitPath(ae, bb, bd, true);
         SetRemotePath(bb);
-        // An empty item path, which is only the share, takes a separate branch instead of deleting
+        // An empty item path, which is only the share, takes a separate branch instead of creating
         // a named directory.
         if (bd.GetLength() == 0)
-            await EnsureDownloadFile();
+            await CreateShareAsync();
         else
-            await DeleteDirectoryItemAsync(bd.GetValue());
+            await MakeFolderAsync(bd.GetValue());
     }
 
     public async Task ClearDirectoryAsync(string ae)
@@ -104,9 +112,9 @@ internal sealed class FileStorageClient : FileClientBase
         TransferEngine.SplitPath(ae, bb, bd, true);
         SetRemotePath(bb);
         if (bd.GetLength() == 0)
-            await ValidateReadableFile();
+            await DeleteShareAsync();
         else
-            await ClearItemsAsync(bd.GetValue());
+            await RemoveFolderAsync(bd.GetValue());
     }
 
     public async Task UploadFileAsync(string ae)
@@ -120,15 +128,15 @@ internal sealed class FileStorageClient : FileClientBase
             throw new CodecException(604, "Cannot upload files to the root of an AzureFile account.");
 
         // An existing item is refused with error 608 unless Overwrite is set. When it is set, the
-        // item is created again before the upload.
+        // item is deleted before the upload.
         if (await ExistsAsync(bd.GetValue()))
         {
-            if (!Overwrite)
+            if (!GetOverwrite())
                 throw new CodecException(608, "Item with the same name already exists.");
-            await CreateItemAsync(bd.GetValue());
+            await DeleteShareFileAsync(bd.GetValue());
         }
 
-        await UploadItemAsync(bd.GetValue());
+        await PutFileAsync(bd.GetValue());
     }
 
     public async Task CopyFileAsync(string ae, string ai)
@@ -148,7 +156,7 @@ internal sealed class FileStorageClient : FileClientBase
         if (bg.GetLength() == 0)
             throw new CodecException(604, "Invalid file name.");
 
-        await CopyItemAsync(bd.GetValue(), bg.GetValue(), bf.GetValue());
+        await CopyShareFileAsync(bd.GetValue(), bg.GetValue(), bf.GetValue());
     }
 
     public async Task RenameFileAsync(string ae, string ai)
@@ -169,7 +177,7 @@ internal sealed class FileStorageClient : FileClientBase
         if (bf.GetLength() == 0)
             throw new CodecException(604, "Invalid new file path.");
 
-        await RenameItemAsync(bd.GetValue(), bf.GetValue());
+        await MoveFileAsync(bd.GetValue(), bf.GetValue());
     }
 }
 }

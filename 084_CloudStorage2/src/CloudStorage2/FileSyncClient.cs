@@ -103,7 +103,7 @@ namespace CloudStorage2
 					{
 						// Repeats while the post data is non-empty, fetching one page of the
 						// listing per pass.
-						await this.GetFileInfoAsync(ai.t());
+						await this.ListResourcesAsync(ai.t());
 						foreach (ItemRecord bm in this.GetCollaborations())
 						{
 							bh.y(bd.t());
@@ -196,7 +196,7 @@ namespace CloudStorage2
 			{
 				do
 				{
-					await this.GetFileInfoAsync(bb.t());
+					await this.ListResourcesAsync(bb.t());
 				}
 				while (this.GetCharCount(this.GetPostData()) > 0);
 			}

@@ -24,9 +24,14 @@ namespace CloudStorage2 {
 		private void ListChildren(string folderId) {
 			GetFilterList().Clear();
 			AddFilterClause("q", "'" + folderId + "' in parents");
-			do {
-				ListFiles();
-			} while (GetFolderPageToken().Length > 0);
+			try {
+				do {
+					ListFiles();
+				} while (GetFolderPageToken().Length > 0);
+			} finally {
+				// The filter goes with every request while it is set, so it is dropped here.
+				GetFilterList().Clear();
+			}
 		}
 
 		private string Resolve(string path) {
@@ -44,15 +49,19 @@ namespace CloudStorage2 {
 			string found = "";
 			GetFilterList().Clear();
 			AddFilterClause("q", "'" + parentId + "' in parents");
-			do {
-				ListFiles();
-				for (int index = 0; index < GetResourceList().Count; index++) {
-					DetailRecord md = (DetailRecord)GetResourceList()[index];
-					string childPath = PathIdCache.Child(parent.R(), md.GetVolume());
-					cache.Add(childPath, md.GetPublisher());
-					if (found.Length == 0 && childPath == path) found = md.GetPublisher();
-				}
-			} while (GetFolderPageToken().Length > 0);
+			try {
+				do {
+					ListFiles();
+					for (int index = 0; index < GetResourceList().Count; index++) {
+						DetailRecord md = (DetailRecord)GetResourceList()[index];
+						string childPath = PathIdCache.Child(parent.R(), md.GetVolume());
+						cache.Add(childPath, md.GetPublisher());
+						if (found.Length == 0 && childPath == path) found = md.GetPublisher();
+					}
+				} while (GetFolderPageToken().Length > 0);
+			} finally {
+				GetFilterList().Clear();
+			}
 			if (found.Length == 0) throw new CryptoException(604, "File not found: " + path);
 			return found;
 		}

@@ -22,6 +22,9 @@ namespace CloudStorage2
         private DynamicTable decoderTable = new DynamicTable();
         public int SessionWindow = 65535;
         public int SendWindow = 65535;
+        // Received bytes not yet forming a whole frame; kept here so a frame cut between two reads survives a new stream.
+        internal byte[] ReceiveBuffer = new byte[16393];
+        internal int ReceiveCount = 0;
         private string authority = "";
         private int timeoutSeconds = 0;
         private long deadline = 0L;
@@ -169,6 +172,7 @@ namespace CloudStorage2
             this.stream = null;
             this.encoderTable.Reset();
             this.decoderTable.Reset();
+            this.ReceiveCount = 0;
             this.localSettings.o();
             this.remoteSettings.o();
             this.headerTableSize = 4096;

@@ -2891,7 +2891,7 @@ namespace CloudStorage2
 			SetIdleRead(false);
 			SetSingleLineMode(lineMode);
 			SetOutboundFilter((lineMode) ? CryptoBase.CrLfBytes : CryptoBase.EmptyBytes);
-			DebugLog.E((int) byteCount);
+			connection.SetReadLimit((int) byteCount);
 			SetIdleRead(idleRead);
 		}
 		protected internal virtual void IsUseCustomAWTEventQueue()

@@ -92,6 +92,18 @@ namespace CloudStorage2
 				threadUICulture = request.P();
 				return Task.FromResult("");
 			}
+			if (request.n("RecordToFile"))
+			{
+				if (request.t()) return Task.FromResult(GetRecordToFile());
+				SetRecordToFile(request.P());
+				return Task.FromResult("");
+			}
+			if (request.n("RecordToString"))
+			{
+				if (request.t()) return Task.FromResult(GetRecordToString());
+				SetRecordToString(request.P());
+				return Task.FromResult("");
+			}
 			return base.ProcessConfigItemAsync(request);
 		}
 

@@ -2,7 +2,7 @@ using System;
 
 namespace CloudStorage2
 {
-	internal sealed class InputBufferStream : ByteSourceStream
+	internal sealed class InputBufferStream : ContentStream
 	{
 		private ByteBuffer3 data = new ByteBuffer3();
 

@@ -591,6 +591,33 @@ internal abstract class ListingState<TBucket, TObject, TPart> : XmlNavigatorBase
 	public async Task CreateFolderAsync(string key) { await oG(key); }
 
 	/// <summary>
+	/// Joins the objects of the objects list, in list order, into one object of that name.
+	/// </summary>
+	public async Task oc(string composedObjectName)
+	{
+		dy();
+		TextBuilder3 address = new TextBuilder3();
+		f(hyo.t(), composedObjectName, address);
+		System.Text.StringBuilder body = new System.Text.StringBuilder("<ComposeRequest>");
+		for (int index = 0; index < G().Count; index++) {
+			StorageObject item = G()[index] as StorageObject;
+			if (item != null) body.Append("<Component><Name>").Append(System.Security.SecurityElement.Escape(item.GetKey())).Append("</Name></Component>");
+		}
+		body.Append("</ComposeRequest>");
+		AddCustomHeader("compose", "");
+		await SendFileAsync(address.t(), 5, body.ToString());
+	}
+
+	/// <summary>
+	/// Gets the object's torrent file, where the object itself would go.
+	/// </summary>
+	public async Task ot(string key)
+	{
+		AddCustomHeader("torrent", "");
+		await oS(key);
+	}
+
+	/// <summary>
 	/// Gets the object: into the local file when one is set (refused when it exists and
 	/// Overwrite is off), else into the object data.
 	/// </summary>
@@ -1045,8 +1072,8 @@ internal abstract class ListingState<TBucket, TObject, TPart> : XmlNavigatorBase
 	public bool nu() { return useSsl; }
 	public void of(bool value) { useSsl = value; }
 	public string nH() { return googleProjectId.t(); }
-	public void a(string name, string value) { metadata.Add(new StringPair2(name, value)); }
-	public void M(string name, string value) { queryParams.Add(new StringPair2(name, value)); }
+	public Task a(string name, string value) { metadata.Add(new StringPair2(name, value)); return Task.FromResult(0); }
+	public Task M(string name, string value) { queryParams.Add(new StringPair2(name, value)); return Task.FromResult(0); }
 
 	// ---- the long names of the same settings and operations ----
 	public string GetAccessKey() { return y(); }

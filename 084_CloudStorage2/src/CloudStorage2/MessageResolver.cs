@@ -14,8 +14,6 @@ namespace CloudStorage2
         private Http2Session session = null;
         private int streamId = 0;
         private ObjectList2 headers = new ObjectList2();
-        private byte[] received = new byte[16393];
-        private int receivedCount = 0;
         private int sendWindow = 65535;
         private int receiveWindow = 65535;
         private bool localClosed = false;
@@ -42,11 +40,12 @@ namespace CloudStorage2
         }
 
         /// <summary>
-        /// The session while the stream is open; null once both sides have ended it or it was reset.
+        /// The session. It stays set after the stream has ended, because frames of the connection
+        /// (SETTINGS, PING, the rest of a cut frame) still arrive through the last stream.
         /// </summary>
         public Http2Session D()
         {
-            return (this.localClosed && this.remoteClosed) ? null : this.session;
+            return this.session;
         }
 
         public void E(int a)
@@ -84,6 +83,7 @@ namespace CloudStorage2
         /// </summary>
         public async Task n(byte[] a, int c, int d, bool g)
         {
+            if (this.localClosed) return;
             if (a == null)
             {
                 a = CryptoProviderBase.emptyBytes;
@@ -120,22 +120,24 @@ namespace CloudStorage2
         /// </summary>
         public async Task H(byte[] a, int c, bool d)
         {
-            if (this.receivedCount + c > this.received.Length)
+            Http2Session s = this.session;
+            if (s.ReceiveCount + c > s.ReceiveBuffer.Length)
             {
-                byte[] larger = new byte[Math.Max(this.received.Length * 2, this.receivedCount + c)];
-                Array.Copy(this.received, 0, larger, 0, this.receivedCount);
-                this.received = larger;
+                byte[] larger = new byte[Math.Max(s.ReceiveBuffer.Length * 2, s.ReceiveCount + c)];
+                Array.Copy(s.ReceiveBuffer, 0, larger, 0, s.ReceiveCount);
+                s.ReceiveBuffer = larger;
             }
-            Array.Copy(a, 0, this.received, this.receivedCount, c);
-            this.receivedCount += c;
-            while (this.receivedCount >= 9)
+            Array.Copy(a, 0, s.ReceiveBuffer, s.ReceiveCount, c);
+            s.ReceiveCount += c;
+            while (s.ReceiveCount >= 9)
             {
-                int length = ((this.received[0] & 255) << 16) | ((this.received[1] & 255) << 8) | (this.received[2] & 255);
-                if (this.receivedCount < 9 + length) break;
+                byte[] received = s.ReceiveBuffer;
+                int length = ((received[0] & 255) << 16) | ((received[1] & 255) << 8) | (received[2] & 255);
+                if (s.ReceiveCount < 9 + length) break;
                 byte[] frame = new byte[9 + length];
-                Array.Copy(this.received, 0, frame, 0, frame.Length);
-                this.receivedCount -= frame.Length;
-                Array.Copy(this.received, frame.Length, this.received, 0, this.receivedCount);
+                Array.Copy(received, 0, frame, 0, frame.Length);
+                s.ReceiveCount -= frame.Length;
+                Array.Copy(received, frame.Length, received, 0, s.ReceiveCount);
                 await this.DispatchAsync(frame);
             }
         }
@@ -145,6 +147,7 @@ namespace CloudStorage2
         /// </summary>
         public async Task f()
         {
+            if (this.localClosed && this.remoteClosed) return;
             await this.ResetAsync();
             throw new CodecException(201, "Timeout.");
         }

@@ -289,7 +289,7 @@ namespace CloudStorage2 {
 
       jsonCursor.aK("/");
 
-      JsonNode item = jsonCursor.A.C();
+      JsonNode item = jsonCursor.Current.FirstChild();
       while (item != null) {
         // Entries are added with the flag false, so the loop below handles each one.
         headerEntries.Add(new StringPair(item.R(), item.Z(), false));

@@ -24,7 +24,7 @@ namespace CloudStorage2
             {
                 errors.Add(ex);
             }
-            string payload = this.settings.GetString(this.GetOutputBytes());
+            string payload = this.settings.C(this.GetOutputBytes());
             if (errors.Count > 0 && OAuthClient2.IsNullOrEmpty(payload))
                 throw errors[0];
             string errorText = "";
@@ -59,7 +59,7 @@ namespace CloudStorage2
         /// </summary>
         /// <param name="request">The request naming the setting and, for a set, carrying the new value</param>
         /// <returns>The setting value as a string, or an empty string after a set</returns>
-        public async Task<string> GetSettingAsync(ApiRequest request)
+        protected internal override async Task<string> GetSettingAsync(ApiRequest request)
         {
             if (request.Matches("AuthorizationURL"))
             {

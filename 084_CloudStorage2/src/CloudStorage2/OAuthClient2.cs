@@ -293,7 +293,7 @@ namespace CloudStorage2
 		private void SetPollInterval(string value) {
 			// An empty value keeps the previous interval.
 			if (!IsNullOrEmpty(value)) {
-				pollIntervalMs = c(value);
+				pollIntervalMs = ParseInt(value);
 			}
 		}
 		

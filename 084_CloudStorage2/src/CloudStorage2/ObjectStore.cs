@@ -30,6 +30,8 @@ internal sealed class ObjectStore : B2Client {
   public Task DownloadObjectAsync(string path) { return MoveToAsync(path); }
   public void Q(string keyId) { HeadAsync(keyId); }
   public void v(string key) { SetChecksum(key); }
+  // The listing prefix (FileEventRelay strips it from the names it reports).
+  public string GetPrefix() { return GetDescription(); }
 
   // setup default values
   private void initSettings() {

@@ -54,7 +54,7 @@ namespace CloudStorage2
 			do
 			{
 				ListChildren();
-			} while (GetStringLength(GetNextPageUrl()) > 0);
+			} while (GetNextPageUrl().Length > 0);
 		}
 		public void OpenWithTarget(string path, string folderName)
 		{

@@ -30,6 +30,8 @@ namespace CloudStorage2
 
         /// <summary>True for a file (not a folder).</summary>
         public bool o() { return File.Exists(path); }
+        /// <summary>Whether the text names an existing file.</summary>
+        public bool IsValid() { return o(); }
 
         public long J() { return GetLength(); }
 

@@ -129,7 +129,7 @@ namespace CloudStorage2
 			writer.tS((byte[])ThreadWaiter.Q((IDictionary)Attributes, (object)"PKCS11_CERT_SUBJECT"));
 			writer.oW();
 			return lib + "\n-----BEGIN SECURITY KEY-----\n" +
-			       ByteArrayHelper.M(writer.oR()) + "\n-----END SECURITY KEY-----";
+			       ByteArrayHelper.ToBase64(writer.oR()) + "\n-----END SECURITY KEY-----";
 		}
 
     public CertificateWrapper Certificate = null;

@@ -42,7 +42,7 @@ internal sealed class Pkcs7CertificateStore : CertificateStoreBase2, IClientConn
       for (; end >= 0; end--) {
         if (storeData[end] != '\r' && storeData[end] != '\n') break;
       }
-      storeData = ByteArrayHelper.i(ByteArrayHelper.b(storeData, start, end - start + 1));
+      storeData = ByteArrayHelper.R(1, ByteArrayHelper.b(storeData, start, end - start + 1));
     } else if (ByteArrayHelper.bU(storeData)) {
       string text = ByteArrayHelper.dM(storeData);
       int begin = text.IndexOf("-----BEGIN PKCS #7 SIGNED DATA-----", StringComparison.Ordinal);

@@ -64,7 +64,7 @@ namespace CloudStorage2 {
                 while (end >= 0 &&
                     (data[end] == 13 || data[end] == 10)) end--;
 
-                data = StringUtil.P(StringUtil.v(data, content, end - content + 1));
+                data = StringUtil.R(1, StringUtil.v(data, content, end - content + 1));
             }
             else if (StringUtil.tO(data)) {
                 string text = StringUtil.fR(data);

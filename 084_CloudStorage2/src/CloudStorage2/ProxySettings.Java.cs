@@ -196,7 +196,10 @@ namespace CloudStorage2
 		{
 			if (CryptoProviderBase.IsWindows())
 			{
-				return AuthHeaderBuilder.M(value, builder);
+				TextBuffer log = new TextBuffer();
+				string proxy = WinHttpProxyResolver.FindProxyForUrl(value, log);
+				builder.Append(log.R());
+				return proxy;
 			}
 			else
 			{

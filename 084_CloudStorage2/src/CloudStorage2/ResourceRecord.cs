@@ -213,7 +213,7 @@ namespace CloudStorage2
                 {
                     string[] parts = ByteArrayHelper.@do(zoneData, " ");
                     string part = index >= 0 ? parts[index] : parts[parts.Length - 1];
-                    fieldBuffer.Q(ByteArrayHelper.Z(part, new char[]{'.'}));
+                    fieldBuffer.Q(ByteArrayHelper.dj(ByteArrayHelper.Z(part, new char[]{'.'})));
                 }
                 return fieldBuffer.t();
             }

@@ -236,6 +236,11 @@ namespace CloudStorage2 {
     }
 
 
+    // The names under which the async Wasabi component calls the three renames (MOVE requests).
+    public System.Threading.Tasks.Task RenameBucket(string bucketName, string newName) { return SetDestinationAsync(bucketName, newName); }
+    public System.Threading.Tasks.Task RenameFolder(string folderName, string newName) { return PutWithFlagAsync(folderName, newName); }
+    public System.Threading.Tasks.Task RenameObject(string objectName, string newName) { return CopyObjectAsync(objectName, newName); }
+
     public System.Threading.Tasks.Task N(string path, string destination)
     {
       return CopyObjectAsync(path, destination);

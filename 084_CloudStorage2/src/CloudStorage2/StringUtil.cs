@@ -148,6 +148,7 @@ namespace CloudStorage2
         public static byte[] R(string base64) { return ByteArrayHelper.R(1, ByteArrayHelper.dj(base64)); }
         public static byte[] R(int format, byte[] data) { return ByteArrayHelper.R(format, data); }
         public static byte[] b(int format, byte[] data) { return ByteArrayHelper.y(format, data); }
+        public static string f(int format, string text) { return ByteArrayHelper.Encode(format, text); }
         public static byte[] Z(string base64Url) { return ByteArrayHelper.FromBase64Url(base64Url); }
         public static byte[] Encode(int format, byte[] data, int offset, int count) { return ByteArrayHelper.Q(format, data, offset, count, true); }
         public static byte[] EncodeBytes(int format, byte[] data, bool upperCase) { return ByteArrayHelper.EncodeFormat(format, data, upperCase); }

@@ -67,7 +67,7 @@ namespace CloudStorage2
 		}
 
 		// appending
-		public void y(string value) { text.Append(value); }
+		public int y(string value) { text.Append(value); return text.Length; }
 		public void Append(string value) { text.Append(value); }
 		public void Append(byte[] value) { f(value, value == null ? 0 : value.Length); }
 		public void AppendBytes(byte[] value) { Append(value); }

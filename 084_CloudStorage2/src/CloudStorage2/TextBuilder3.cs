@@ -68,7 +68,7 @@ namespace CloudStorage2
 		public void Z(string value, int length) { W(value, length); }
 		public void W(string value, int length) { if (value != null) text.Append(value, 0, Math.Min(length, value.Length)); }
 		public void W(byte[] value, int length) { text.Append(FromBytes(value, length)); }
-		public void Append(string value) { text.Append(value); }
+		public int Append(string value) { text.Append(value); return text.Length; }
 		public void Append(char value) { text.Append(value); }
 		public void Append(byte[] value) { text.Append(FromBytes(value, value == null ? 0 : value.Length)); }
 		public void append(string value) { text.Append(value); }

@@ -36,7 +36,7 @@ namespace CloudStorage2
 				case 2:
 					if (debugEnabled) LogHexDump("ServerHello", buffer.GetSegment(position, messageLength));
 					UpdateRecordHash(messageType, buffer, position, messageLength);
-					await ProcessHelloAsync(buffer, bodyLength);
+					await SendHandshakeAsync(buffer, bodyLength);
 					break;
 				case 4:
 					if (debugEnabled) LogHexDump("NEW_SESSION_TICKET", buffer.GetSegment(position, messageLength));

@@ -15,6 +15,11 @@ internal sealed class XmlElementWriter : TextBuffer
     escapeNames = escape;
   }
 
+  private void AppendEscaped(string text)
+  {
+    this.Append(TextBuilder3.XmlEscape(text));
+  }
+
   public int WriteOpenTagLine(string name)
   {
     return WriteOpenTag(name, true);

@@ -166,7 +166,7 @@ namespace CloudStorage2
 
 		internal void AddArrayValues(string name, ValueList values, int valueType)
 		{
-			if (name != null && this.GetStringLength(name) > 0)
+			if (name != null && name.Length > 0)
 			{
 				PrimaryTree.WriteProperty(name);
 			}
@@ -182,7 +182,7 @@ namespace CloudStorage2
 		{
 			// Nothing is written when the name is null or empty or the list is null or empty, so
 			// no empty array property is emitted.
-			if (!(name != null && this.GetStringLength(name) > 0 && values != null) || values.GetCount() == 0) return;
+			if (!(name != null && name.Length > 0 && values != null) || values.GetCount() == 0) return;
 			AddArrayValues(name, values, valueType);
 		}
 
@@ -196,7 +196,7 @@ namespace CloudStorage2
 		{
 			// Nothing is written for a null or empty name or value, so the property is left out
 			// entirely.
-			if (!(name != null && this.GetStringLength(name) > 0 && value != null) || !(this.GetStringLength(value) > 0)) return;
+			if (!(name != null && name.Length > 0 && value != null) || !(value.Length > 0)) return;
 			PrimaryTree.WritePropertyWithValue(name, value, valueType);
 		}
 

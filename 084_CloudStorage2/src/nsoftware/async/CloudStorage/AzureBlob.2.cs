@@ -48,7 +48,7 @@ namespace nsoftware.@async.CloudStorage {
                     // Each read builds a new AzureMetadataList wrapper around obj.oo(). The flag
                     // passed here is false, unlike PageRanges and ParsedHeaders, so keep the flag
                     // matched to the collection if it is copied.
-                    return new AzureMetadataList(obj.oo(), false);
+                    return new AzureMetadataList(obj.GetMetadata(), false);
                 }
                 catch(CodecException ex) {
                     throw new CloudStorageException(ex, "AzureBlob");
@@ -91,7 +91,7 @@ namespace nsoftware.@async.CloudStorage {
         public string OtherHeaders {
             get {
                 try {
-                    return obj.oV();
+                    return obj.GetOtherHeaders();
                 }
                 catch(CodecException ex) {
                     throw new CloudStorageException(ex, "AzureBlob");
@@ -99,7 +99,7 @@ namespace nsoftware.@async.CloudStorage {
             }
             set {
                 try {
-                    obj.W(value);
+                    obj.SetOtherHeaders(value);
                 }
                 catch(CodecException ex) {
                     throw new CloudStorageException(ex, "AzureBlob");
@@ -142,7 +142,7 @@ namespace nsoftware.@async.CloudStorage {
                 try {
                     // This is built with the flag set to true, as ParsedHeaders is. A fresh
                     // wrapper is returned on every read.
-                    return new AzureRangeList(obj.oD(), true);
+                    return new AzureRangeList(obj.GetPageRanges(), true);
                 }
                 catch(CodecException ex) {
                     throw new CloudStorageException(ex, "AzureBlob");
@@ -235,7 +235,7 @@ namespace nsoftware.@async.CloudStorage {
                     // There is no setter. Parameters are added through the returned collection or
                     // AddQueryParam, and the Content visibility makes the designer serialize the
                     // items themselves.
-                    return new QueryParamList(obj.op(), false);
+                    return new QueryParamList(obj.GetQueryParams(), false);
                 }
                 catch(CodecException ex) {
                     throw new CloudStorageException(ex, "AzureBlob");
@@ -251,7 +251,7 @@ namespace nsoftware.@async.CloudStorage {
         public string Range {
             get {
                 try {
-                    return obj.oY();
+                    return obj.GetRange();
                 }
                 catch(CodecException ex) {
                     throw new CloudStorageException(ex, "AzureBlob");
@@ -275,7 +275,7 @@ namespace nsoftware.@async.CloudStorage {
         public string Snapshot {
             get {
                 try {
-                    return obj.of();
+                    return obj.GetSnapshot();
                 }
                 catch(CodecException ex) {
                     throw new CloudStorageException(ex, "AzureBlob");
@@ -614,7 +614,7 @@ namespace nsoftware.@async.CloudStorage {
             {
               // The int returned by obj.dg is passed back without conversion, so callers depend on
               // the numbering obj uses.
-              var retVal = await Task.Run(() => obj.dg());
+              var retVal = await Task.Run(() => obj.GetContainerACLAsync());
               return retVal;
             }
             finally
@@ -632,7 +632,7 @@ namespace nsoftware.@async.CloudStorage {
             RegisterCancellationToken(cancellationToken);
             try
             {
-              await Task.Run(() => obj.hO());
+              await Task.Run(() => obj.GetContainerInfoAsync());
             }
             finally
             {
@@ -649,7 +649,7 @@ namespace nsoftware.@async.CloudStorage {
             RegisterCancellationToken(cancellationToken);
             try
             {
-              var retVal = await Task.Run(() => obj.Cc(blob, permissions, startTime, expiryTime));
+              var retVal = await Task.Run(() => obj.GetLinkAsync(blob, permissions, startTime, expiryTime));
               return retVal;
             }
             finally
@@ -667,7 +667,7 @@ namespace nsoftware.@async.CloudStorage {
             RegisterCancellationToken(cancellationToken);
             try
             {
-              await Task.Run(() => obj.of(startTime, expiryTime));
+              await Task.Run(() => obj.F(startTime, expiryTime));
             }
             finally
             {
@@ -689,7 +689,7 @@ namespace nsoftware.@async.CloudStorage {
             RegisterCancellationToken(cancellationToken);
             try
             {
-              await Task.Run(() => obj.SM());
+              await Task.Run(() => obj.px());
             }
             finally
             {

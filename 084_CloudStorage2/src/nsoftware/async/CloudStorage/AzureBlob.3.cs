@@ -55,7 +55,7 @@ namespace nsoftware.@async.CloudStorage {
         // lease call made on the same instance.
         if (!disposed) await AuthorizeGuard.WaitAsync(cancellationToken);
         obj.e(cancellationToken);
-        await obj.IO(blob, leaseAction, newLeaseId, duration);
+        await obj.W(blob, leaseAction, newLeaseId, duration);
       }
       catch (CodecException __ex) {
         CheckCancelException(__ex);
@@ -85,7 +85,7 @@ namespace nsoftware.@async.CloudStorage {
       try {
         if (!disposed) await AuthorizeGuard.WaitAsync(cancellationToken);
         obj.e(cancellationToken);
-        await obj.IR();
+        await obj.ListBlobsAsync();
       }
       catch (CodecException __ex) {
         CheckCancelException(__ex);
@@ -107,7 +107,7 @@ namespace nsoftware.@async.CloudStorage {
       try {
         if (!disposed) await AuthorizeGuard.WaitAsync(cancellationToken);
         obj.e(cancellationToken);
-        await obj.KO(blockBlob, blockListType);
+        await obj.ListBlocksAsync(blockBlob, blockListType);
       }
       catch (CodecException __ex) {
         CheckCancelException(__ex);
@@ -129,7 +129,7 @@ namespace nsoftware.@async.CloudStorage {
       try {
         if (!disposed) await AuthorizeGuard.WaitAsync(cancellationToken);
         obj.e(cancellationToken);
-        await obj.La();
+        await obj.ListContainersAsync();
       }
       catch (CodecException __ex) {
         CheckCancelException(__ex);
@@ -151,7 +151,7 @@ namespace nsoftware.@async.CloudStorage {
       try {
         if (!disposed) await AuthorizeGuard.WaitAsync(cancellationToken);
         obj.e(cancellationToken);
-        await obj.Pj(pageBlob);
+        await obj.ListPageRangesAsync(pageBlob);
       }
       catch (CodecException __ex) {
         CheckCancelException(__ex);
@@ -175,7 +175,7 @@ namespace nsoftware.@async.CloudStorage {
         obj.e(cancellationToken);
         // The value from obj is returned inside the try, so the finally block still clears the
         // token and releases the guard before the caller sees the result.
-        var resultValue = await obj.Q(blockBlob, blockId);
+        var resultValue = await obj.PutBlockAsync(blockBlob, blockId);
         return resultValue;
       }
       catch (CodecException __ex) {
@@ -197,7 +197,7 @@ namespace nsoftware.@async.CloudStorage {
       try {
         if (!disposed) await AuthorizeGuard.WaitAsync(cancellationToken);
         obj.e(cancellationToken);
-        await obj.Qk(blockBlob, blockList);
+        await obj.PutBlockListAsync(blockBlob, blockList);
       }
       catch (CodecException __ex) {
         CheckCancelException(__ex);
@@ -222,7 +222,7 @@ namespace nsoftware.@async.CloudStorage {
       try {
         if (!disposed) await AuthorizeGuard.WaitAsync(cancellationToken);
         obj.e(cancellationToken);
-        await obj.Qy(pageBlob, writeOffset);
+        await obj.PutPagesAsync(pageBlob, writeOffset);
       }
       catch (CodecException __ex) {
         CheckCancelException(__ex);
@@ -273,7 +273,7 @@ namespace nsoftware.@async.CloudStorage {
       try {
         if (!disposed) await AuthorizeGuard.WaitAsync(cancellationToken);
         obj.e(cancellationToken);
-        await obj.QF(httpMethod, blob, requestBody);
+        await obj.SendCustomRequestAsync(httpMethod, blob, requestBody);
       }
       catch (CodecException __ex) {
         CheckCancelException(__ex);
@@ -321,7 +321,7 @@ namespace nsoftware.@async.CloudStorage {
       try {
         if (!disposed) await AuthorizeGuard.WaitAsync(cancellationToken);
         obj.e(cancellationToken);
-        await obj.Sk(downloadStream);
+        await obj.SetDownloadStreamAsync((ContentStream)downloadStream);
       }
       catch (CodecException __ex) {
         CheckCancelException(__ex);
@@ -347,7 +347,7 @@ namespace nsoftware.@async.CloudStorage {
       try {
         if (!disposed) await AuthorizeGuard.WaitAsync(cancellationToken);
         obj.e(cancellationToken);
-        await obj.SY(uploadStream);
+        await obj.SetUploadStreamAsync((ContentStream)uploadStream);
       }
       catch (CodecException __ex) {
         CheckCancelException(__ex);
@@ -413,7 +413,7 @@ namespace nsoftware.@async.CloudStorage {
       try {
         if (!disposed) await AuthorizeGuard.WaitAsync(cancellationToken);
         obj.e(cancellationToken);
-        await obj.Vc(blob);
+        await obj.UpdateBlobInfo(blob);
       }
       catch (CodecException __ex) {
         CheckCancelException(__ex);
@@ -435,7 +435,7 @@ namespace nsoftware.@async.CloudStorage {
       try {
         if (!disposed) await AuthorizeGuard.WaitAsync(cancellationToken);
         obj.e(cancellationToken);
-        await obj.Vt(blob);
+        await obj.UpdateMetadata(blob);
       }
       catch (CodecException __ex) {
         CheckCancelException(__ex);
@@ -461,7 +461,7 @@ namespace nsoftware.@async.CloudStorage {
       try {
         if (!disposed) await AuthorizeGuard.WaitAsync(cancellationToken);
         obj.e(cancellationToken);
-        await obj.WT(pageBlob, newSize, sequenceNumAction, newSequenceNum);
+        await obj.UpdatePageBlob(pageBlob, newSize, sequenceNumAction, newSequenceNum);
       }
       catch (CodecException __ex) {
         CheckCancelException(__ex);
@@ -576,7 +576,7 @@ namespace nsoftware.@async.CloudStorage {
       try {
         if (!disposed) await AuthorizeGuard.WaitAsync(cancellationToken);
         obj.e(cancellationToken);
-        await obj.oJ();
+        await obj.AuthorizeAsync();
       }
       catch (CodecException __ex) {
         CheckCancelException(__ex);

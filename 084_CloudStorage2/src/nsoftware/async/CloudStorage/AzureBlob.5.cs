@@ -23,7 +23,7 @@ namespace nsoftware.@async.CloudStorage {
         if (!disposed) await ListContainersGuard.WaitAsync(cancellationToken);
         // The token is handed to obj before the call so the work can observe cancellation.
         obj.e(cancellationToken);
-        await obj.oN();
+        await obj.ListContainersAsync();
       } catch (CodecException ex) {
         // This check runs before the wrap, so the cancellation check always sees the raw
         // CodecException.
@@ -58,7 +58,7 @@ namespace nsoftware.@async.CloudStorage {
       try {
         if (!disposed) await ListBlobsGuard.WaitAsync(cancellationToken);
         obj.e(cancellationToken);
-        await obj.ol();
+        await obj.ListBlobsAsync();
       } catch (CodecException ex) {
         CheckCancelException(ex);
         throw new CloudStorageException(ex, "AzureBlob");
@@ -117,7 +117,7 @@ namespace nsoftware.@async.CloudStorage {
       try {
         if (!disposed) await GetLinkGuard.WaitAsync(cancellationToken);
         obj.e(cancellationToken);
-        result = await obj.D(blob, permissions, startTime, expiryTime);
+        result = await obj.GetLinkAsync(blob, permissions, startTime, expiryTime);
       } catch (CodecException ex) {
         CheckCancelException(ex);
         throw new CloudStorageException(ex, "AzureBlob");
@@ -133,7 +133,7 @@ namespace nsoftware.@async.CloudStorage {
       try {
         if (!disposed) await GetContainerInfoGuard.WaitAsync(cancellationToken);
         obj.e(cancellationToken);
-        await obj.oG();
+        await obj.GetContainerInfoAsync();
       } catch (CodecException ex) {
         CheckCancelException(ex);
         throw new CloudStorageException(ex, "AzureBlob");
@@ -151,7 +151,7 @@ namespace nsoftware.@async.CloudStorage {
       try {
         if (!disposed) await GetContainerACLGuard.WaitAsync(cancellationToken);
         obj.e(cancellationToken);
-        result = await obj.oc();
+        result = await obj.GetContainerACLAsync();
       } catch (CodecException ex) {
         CheckCancelException(ex);
         throw new CloudStorageException(ex, "AzureBlob");

@@ -8,6 +8,7 @@ namespace nsoftware.async.CloudStorage {
     private bool disposed;
     private SynchronizationContext invoker;
     private object syncObj = new object();
+    private readonly SemaphoreSlim CalcAuthorizationGuard = new SemaphoreSlim(1, 1);
     private readonly SemaphoreSlim AuthorizeGuard = new SemaphoreSlim(1, 1);
     private readonly SemaphoreSlim AbortMultipartUploadGuard = new SemaphoreSlim(1, 1);
     private readonly SemaphoreSlim AddMetadataGuard = new SemaphoreSlim(1, 1);
@@ -188,6 +189,22 @@ namespace nsoftware.async.CloudStorage {
       } finally {
         storageClient.e(CancellationToken.None);
         if (!disposed) AuthorizeGuard.Release();
+      }
+    }
+
+    /// <summary>Works out the Authorization header for the next request (as AzureBlob and ShareFile do).</summary>
+    public async System.Threading.Tasks.Task CalcAuthorization(CancellationToken cancellationToken) {
+      RTKCheck();
+      try {
+        if (!disposed) await CalcAuthorizationGuard.WaitAsync(cancellationToken);
+        storageClient.e(cancellationToken);
+        await ((HttpSession)storageClient).ReceiveAsync();
+      } catch (CodecException ex) {
+        CheckCancelException(ex);
+        throw new CloudStorageException(ex, "GoogleStorage");
+      } finally {
+        storageClient.e(CancellationToken.None);
+        if (!disposed) CalcAuthorizationGuard.Release();
       }
     }
 

@@ -47,7 +47,7 @@ namespace nsoftware.@async.CloudStorage {
 				// this operation. The finally block clears it afterwards.
 				obj.e(cancellationToken);
 				// The folder ID returned by the service is passed straight back to the caller.
-				return await obj.X(name, parentId);
+				return await obj.CreateFolderAsync(name, parentId);
 			} catch(CodecException ex) {
 				// CheckCancelException runs before the error is wrapped, so a cancellation can
 				// surface differently from a service failure. A service failure is rethrown as
@@ -86,7 +86,7 @@ namespace nsoftware.@async.CloudStorage {
 				obj.e(cancellationToken);
 				// itemIds is passed through unchanged as a single string. Any splitting into
 				// separate items happens inside obj.
-				return await obj.K(itemIds);
+				return await obj.CreateLinkAsync(itemIds);
 			} catch(CodecException ex) {
 				CheckCancelException(ex);
 				throw new CloudStorageException(ex, "ShareFile");
@@ -118,7 +118,7 @@ namespace nsoftware.@async.CloudStorage {
 				obj.e(cancellationToken);
 				// When recursive is true, the permission is requested for the folder's child
 				// folders as well.
-				await obj.y(folderId, userId, recursive);
+				await obj.CreatePermissionAsync(folderId, userId, recursive);
 			} catch(CodecException ex) {
 				CheckCancelException(ex);
 				throw new CloudStorageException(ex, "ShareFile");
@@ -146,7 +146,7 @@ namespace nsoftware.@async.CloudStorage {
 				if (!disposed)
 					await CreateRequestLinkGuard.WaitAsync(cancellationToken);
 				obj.e(cancellationToken);
-				return await obj.G(folderId);
+				return await obj.CreateRequestLinkAsync(folderId);
 			} catch(CodecException ex) {
 				CheckCancelException(ex);
 				throw new CloudStorageException(ex, "ShareFile");
@@ -177,7 +177,7 @@ namespace nsoftware.@async.CloudStorage {
 				obj.e(cancellationToken);
 				// itemIds is a semicolon-separated list and is passed through unchanged as a
 				// single string together with parentId.
-				await obj.e(parentId, itemIds);
+				await obj.DeleteChildItemsAsync(parentId, itemIds);
 			} catch(CodecException ex) {
 				CheckCancelException(ex);
 				throw new CloudStorageException(ex, "ShareFile");
@@ -205,7 +205,7 @@ namespace nsoftware.@async.CloudStorage {
 				if (!disposed)
 					await DeleteClientGuard.WaitAsync(cancellationToken);
 				obj.e(cancellationToken);
-				await obj.TT(userId);
+				await obj.DeleteClientAsync(userId);
 			} catch(CodecException ex) {
 				CheckCancelException(ex);
 				throw new CloudStorageException(ex, "ShareFile");
@@ -236,7 +236,7 @@ namespace nsoftware.@async.CloudStorage {
 				// If a protection policy is enabled for the item, the service refuses the delete.
 				// That refusal arrives here as a CodecException and is rethrown as
 				// CloudStorageException.
-				await obj.Z(itemId);
+				await obj.DeleteItemAsync(itemId);
 			} catch(CodecException ex) {
 				CheckCancelException(ex);
 				throw new CloudStorageException(ex, "ShareFile");
@@ -264,7 +264,7 @@ namespace nsoftware.@async.CloudStorage {
 				if (!disposed)
 					await DeleteLinkGuard.WaitAsync(cancellationToken);
 				obj.e(cancellationToken);
-				await obj.TX(linkId);
+				await obj.DeleteLinkAsync(linkId);
 			} catch(CodecException ex) {
 				CheckCancelException(ex);
 				throw new CloudStorageException(ex, "ShareFile");
@@ -293,7 +293,7 @@ namespace nsoftware.@async.CloudStorage {
 				if (!disposed)
 					await DeletePermissionGuard.WaitAsync(cancellationToken);
 				obj.e(cancellationToken);
-				await obj.W(folderId, userId);
+				await obj.DeletePermissionAsync(folderId, userId);
 			} catch(CodecException ex) {
 				CheckCancelException(ex);
 				throw new CloudStorageException(ex, "ShareFile");
@@ -322,7 +322,7 @@ namespace nsoftware.@async.CloudStorage {
 					await DownloadFileGuard.WaitAsync(cancellationToken);
 				obj.e(cancellationToken);
 				// The result of the download is not returned from this method.
-				await obj.Tr(itemId);
+				await obj.DownloadFileAsync(itemId);
 			} catch(CodecException ex) {
 				CheckCancelException(ex);
 				throw new CloudStorageException(ex, "ShareFile");

@@ -27,7 +27,7 @@ public async System.Threading.Tasks.Task GetItemInfoAsync (string itemId, System
 												// it applies to this call alone and not to a call
 												// still queued on the same guard.
 												this.obj.e (cancellationToken);
-		await obj.TC(itemId);
+		await obj.GetItemInfoAsync(itemId);
 		} catch (CloudStorage2.CodecException e) { 
 			  // A CodecException that stems from cancellation goes through CheckCancelException
 			  // first; any other falls through and is wrapped with the component name, so callers
@@ -48,7 +48,7 @@ public async System.Threading.Tasks.Task GetLinkInfoAsync (string linkId, System
 										if (!disposed) await GetLinkInfoGuard.WaitAsync(cancellationToken);
 										try {
 												this.obj.e (cancellationToken);
-		await obj.Ty(linkId);
+		await obj.GetLinkInfoAsync(linkId);
 		} catch (CloudStorage2.CodecException e) { 
 			  CheckCancelException(e);
 			  throw new CloudStorageException(e, "ShareFile");
@@ -64,7 +64,7 @@ public async System.Threading.Tasks.Task GetPermissionInfoAsync (string folderId
 										if (!disposed) await GetPermissionInfoGuard.WaitAsync(cancellationToken);
 										try {
 												this.obj.e (cancellationToken);
-		await obj.t(folderId, userId);
+		await obj.GetPermissionInfoAsync(folderId, userId);
 		} catch (CloudStorage2.CodecException e) { 
 			  CheckCancelException(e);
 			  throw new CloudStorageException(e, "ShareFile");
@@ -80,7 +80,7 @@ public async System.Threading.Tasks.Task GetUserInfoAsync (string userId, System
 										if (!disposed) await GetUserInfoGuard.WaitAsync(cancellationToken);
 										try {
 												this.obj.e (cancellationToken);
-		await obj.Tl(userId);
+		await obj.GetUserInfoAsync(userId);
 		} catch (CloudStorage2.CodecException e) { 
 			  CheckCancelException(e);
 			  throw new CloudStorageException(e, "ShareFile");
@@ -115,7 +115,7 @@ public async System.Threading.Tasks.Task ListItemsAsync (string folderId, System
 										if (!disposed) await ListItemsGuard.WaitAsync(cancellationToken);
 										try {
 												this.obj.e (cancellationToken);
-		await obj.To(folderId);
+		await obj.ListItemsAsync(folderId);
 		} catch (CloudStorage2.CodecException e) { 
 			  CheckCancelException(e);
 			  throw new CloudStorageException(e, "ShareFile");
@@ -131,7 +131,7 @@ public async System.Threading.Tasks.Task ListLinkItemsAsync (string linkId, Syst
 										if (!disposed) await ListLinkItemsGuard.WaitAsync(cancellationToken);
 										try {
 												this.obj.e (cancellationToken);
-		await obj.TI(linkId);
+		await obj.ListLinkItemsAsync(linkId);
 		} catch (CloudStorage2.CodecException e) { 
 			  CheckCancelException(e);
 			  throw new CloudStorageException(e, "ShareFile");
@@ -147,7 +147,7 @@ public async System.Threading.Tasks.Task ListLinksAsync (System.Threading.Cancel
 										if (!disposed) await ListLinksGuard.WaitAsync(cancellationToken);
 										try {
 												this.obj.e (cancellationToken);
-		await obj.WD();
+		await obj.ListLinksAsync();
 		} catch (CloudStorage2.CodecException e) { 
 			  CheckCancelException(e);
 			  throw new CloudStorageException(e, "ShareFile");
@@ -163,7 +163,7 @@ public async System.Threading.Tasks.Task ListPermissionsAsync (string folderId, 
 										if (!disposed) await ListPermissionsGuard.WaitAsync(cancellationToken);
 										try {
 												this.obj.e (cancellationToken);
-		await obj.Th(folderId);
+		await obj.ListPermissionsAsync(folderId);
 		} catch (CloudStorage2.CodecException e) { 
 			  CheckCancelException(e);
 			  throw new CloudStorageException(e, "ShareFile");
@@ -179,7 +179,7 @@ public async System.Threading.Tasks.Task ListUsersAsync (System.Threading.Cancel
 										if (!disposed) await ListUsersGuard.WaitAsync(cancellationToken);
 										try {
 												this.obj.e (cancellationToken);
-		await obj.WW();
+		await obj.ListUsersAsync();
 		} catch (CloudStorage2.CodecException e) { 
 			  CheckCancelException(e);
 			  throw new CloudStorageException(e, "ShareFile");
@@ -196,7 +196,7 @@ public async System.Threading.Tasks.Task MoveItemAsync (string itemId, string pa
 										try {
 												this.obj.e (cancellationToken);
 		// All three strings go to obj unchanged; any check for null or empty is left to obj.
-		await obj.R(itemId, parentId, newName);
+		await obj.MoveItemAsync(itemId, parentId, newName);
 		} catch (CloudStorage2.CodecException e) { 
 			  CheckCancelException(e);
 			  throw new CloudStorageException(e, "ShareFile");

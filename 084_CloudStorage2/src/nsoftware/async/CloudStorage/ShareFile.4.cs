@@ -26,7 +26,7 @@ namespace nsoftware.@async.CloudStorage{
             // CancellationToken.None so a later call does not keep this token.
             obj.e(cancellationToken);
             // The returned string is the id of the new file.
-            return await obj.c(fileName, parentId);
+            return await obj.UploadFileAsync(fileName, parentId);
             } catch (CloudStorage2.CodecException ex) {
               // A codec error that stems from cancellation is handled by CheckCancelException
               // first. Any other codec error is rethrown as CloudStorageException tagged
@@ -73,7 +73,7 @@ namespace nsoftware.@async.CloudStorage{
               await SearchGuard.WaitAsync(cancellationToken);
             }
             obj.e(cancellationToken);
-            await obj.Tw(query);
+            await obj.SearchAsync(query);
             } catch (CloudStorage2.CodecException ex) {
               CheckCancelException(ex);
               throw new CloudStorageException(ex, "ShareFile");
@@ -95,7 +95,7 @@ namespace nsoftware.@async.CloudStorage{
               await SendCustomRequestGuard.WaitAsync(cancellationToken);
             }
             obj.e(cancellationToken);
-            await obj.d(httpMethod, requestPath, requestBody);
+            await obj.SendCustomRequestAsync(httpMethod, requestPath, requestBody);
             } catch (CloudStorage2.CodecException ex) {
               CheckCancelException(ex);
               throw new CloudStorageException(ex, "ShareFile");
@@ -166,7 +166,7 @@ namespace nsoftware.@async.CloudStorage{
               await UpdateClientGuard.WaitAsync(cancellationToken);
             }
             obj.e(cancellationToken);
-            await obj.H(userId, firstName, lastName, email, company);
+            await obj.UpdateClientAsync(userId, firstName, lastName, email, company);
             } catch (CloudStorage2.CodecException ex) {
               CheckCancelException(ex);
               throw new CloudStorageException(ex, "ShareFile");
@@ -188,7 +188,7 @@ namespace nsoftware.@async.CloudStorage{
               await UpdateItemInfoGuard.WaitAsync(cancellationToken);
             }
             obj.e(cancellationToken);
-            await obj.TB(itemId);
+            await obj.UpdateItemInfoAsync(itemId);
             } catch (CloudStorage2.CodecException ex) {
               CheckCancelException(ex);
               throw new CloudStorageException(ex, "ShareFile");
@@ -210,7 +210,7 @@ namespace nsoftware.@async.CloudStorage{
               await UpdateLinkGuard.WaitAsync(cancellationToken);
             }
             obj.e(cancellationToken);
-            await obj.Ts(linkId);
+            await obj.UpdateLinkAsync(linkId);
             } catch (CloudStorage2.CodecException ex) {
               CheckCancelException(ex);
               throw new CloudStorageException(ex, "ShareFile");
@@ -232,7 +232,7 @@ namespace nsoftware.@async.CloudStorage{
               await UpdatePermissionGuard.WaitAsync(cancellationToken);
             }
             obj.e(cancellationToken);
-            await obj.b(index, recursive);
+            await obj.UpdatePermissionAsync(index, recursive);
             } catch (CloudStorage2.CodecException ex) {
               CheckCancelException(ex);
               throw new CloudStorageException(ex, "ShareFile");

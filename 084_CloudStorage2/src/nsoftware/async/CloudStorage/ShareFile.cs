@@ -31,7 +31,7 @@ namespace nsoftware.@async.CloudStorage {
 				// The token is stored on obj only while the guard is held, so a cancellation
 				// reaches only the operation that owns the guard.
 				obj.e(cancellationToken);
-				await obj.V(downloadStream);
+				await obj.gJ((CloudStorage2.ContentStream)downloadStream);
 			}
 			catch (CodecException e) {
 				// A CodecException caused by cancellation is handled by CheckCancelException;
@@ -68,7 +68,7 @@ namespace nsoftware.@async.CloudStorage {
 				if (!disposed) await ConfigGuard.WaitAsync(cancellationToken);
 
 				obj.e(cancellationToken);
-				await obj.U(uploadStream);
+				await obj.gl((CloudStorage2.ContentStream)uploadStream);
 			}
 			catch (CodecException e) {
 				CheckCancelException(e);
@@ -98,7 +98,7 @@ namespace nsoftware.@async.CloudStorage {
 				if (!disposed) await CreateClientGuard.WaitAsync(cancellationToken);
 
 				obj.e(cancellationToken);
-				await obj.n(userId, firstName, lastName, email, company);
+				await obj.UpdateClientAsync(userId, firstName, lastName, email, company);
 			}
 			catch (CodecException e) {
 				CheckCancelException(e);
@@ -128,7 +128,7 @@ namespace nsoftware.@async.CloudStorage {
 				if (!disposed) await DeleteItemGuard.WaitAsync(cancellationToken);
 
 				obj.e(cancellationToken);
-				await obj.ac(itemId);
+				await obj.UpdateItemInfoAsync(itemId);
 			}
 			catch (CodecException e) {
 				CheckCancelException(e);
@@ -158,7 +158,7 @@ namespace nsoftware.@async.CloudStorage {
 				if (!disposed) await DeleteLinkGuard.WaitAsync(cancellationToken);
 
 				obj.e(cancellationToken);
-				await obj.ai(linkId);
+				await obj.UpdateLinkAsync(linkId);
 			}
 			catch (CodecException e) {
 				CheckCancelException(e);
@@ -188,7 +188,7 @@ namespace nsoftware.@async.CloudStorage {
 				if (!disposed) await SetAclGuard.WaitAsync(cancellationToken);
 
 				obj.e(cancellationToken);
-				await obj.af(index, recursive);
+				await obj.UpdatePermissionAsync(index, recursive);
 			}
 			catch (CodecException e) {
 				CheckCancelException(e);
@@ -219,7 +219,7 @@ namespace nsoftware.@async.CloudStorage {
 
 				obj.e(cancellationToken);
 				// The string returned by obj is passed back to the caller unchanged.
-				return await obj.Q(fileName, parentId);
+				return await obj.UploadFileAsync(fileName, parentId);
 			}
 			catch (CodecException e) {
 				CheckCancelException(e);
@@ -242,7 +242,7 @@ namespace nsoftware.@async.CloudStorage {
 				if (!disposed) await AddQueryParamGuard.WaitAsync(cancellationToken);
 
 				obj.e(cancellationToken);
-				await obj.K(name, value);
+				await obj.AddQueryParamAsync(name, value);
 			}
 			catch (CodecException e) {
 				CheckCancelException(e);
@@ -264,7 +264,7 @@ namespace nsoftware.@async.CloudStorage {
 				if (!disposed) await AuthorizeGuard.WaitAsync(cancellationToken);
 
 				obj.e(cancellationToken);
-				await obj.Z();
+				await obj.AuthorizeAsync();
 			}
 			catch (CodecException e) {
 				CheckCancelException(e);
@@ -357,7 +357,7 @@ namespace nsoftware.@async.CloudStorage {
 
 				obj.e(cancellationToken);
 				// The caller receives whatever string obj returns for the copy.
-				return await obj.l(itemId, parentId);
+				return await obj.CopyItemAsync(itemId, parentId);
 			}
 			catch (CodecException e) {
 				CheckCancelException(e);
@@ -387,7 +387,7 @@ namespace nsoftware.@async.CloudStorage {
 				obj.e(cancellationToken);
 				// itemIds and emails are each single strings, passed on as given. Any splitting of
 				// several values is left to obj.
-				return await obj.v(itemIds, emails, subject, note);
+				return await obj.CreateAndEmailLinkAsync(itemIds, emails, subject, note);
 			}
 			catch (CodecException e) {
 				CheckCancelException(e);
@@ -416,7 +416,7 @@ namespace nsoftware.@async.CloudStorage {
 
 				obj.e(cancellationToken);
 				// The value returned by obj comes back to the caller unchanged.
-				return await obj.i(folderId, emails, subject, note);
+				return await obj.CreateAndEmailRequestLinkAsync(folderId, emails, subject, note);
 			}
 			catch (CodecException e) {
 				CheckCancelException(e);
@@ -446,7 +446,7 @@ namespace nsoftware.@async.CloudStorage {
 				obj.e(cancellationToken);
 				// The string from obj is returned as is. It runs under the same guard as
 				// UpdateClient.
-				return await obj.R(firstName, lastName, email, company);
+				return await obj.CreateClientAsync(firstName, lastName, email, company);
 			}
 			catch (CodecException e) {
 				CheckCancelException(e);

@@ -247,7 +247,7 @@ namespace CloudStorage2
                 //encode data with specified hash algorithm
                 byte[] hash = CryptoEngine.ComputeHash(hashName, data);
                 Attributes pssParams = (Attributes)algid.ParsedParameters;
-                return engine.VerifyRsaFull(sig, hash, hashName, true, pssParams.Extras.A, pssParams.Version, true);
+                return engine.VerifyRsaFull(sig, hash, hashName, true, pssParams.Extras.Oid, pssParams.Version, true);
               }
             }
             else if (cert.GetKeyAlgorithmCode() == 3)

@@ -761,7 +761,7 @@ namespace CloudStorage2
 			            line = "ssh-ed448 ";
 			        }
 			    }
-				line += StringUtil.fq(StringUtil.S(blob.ToArray())).Replace("\r\n", "");
+				line += StringUtil.fq(StringUtil.EncodeBase64(blob.ToArray(), true)).Replace("\r\n", "");
 				if (comment.Length > 0)
 				{
 					line = line + " " + comment;

@@ -723,7 +723,7 @@ namespace CloudStorage2
                 if ((!j) && g.CertificateRawData().Length > 0)
                 {
                     // append the certificate directly to the XML document
-                    return StringUtil.fd("<X509Data><X509Certificate>" + StringUtil.fk(StringUtil.S(g.CertificateRawData()))
+                    return StringUtil.fd("<X509Data><X509Certificate>" + StringUtil.fk(StringUtil.EncodeBase64(g.CertificateRawData(), true))
                                  + "</X509Certificate></X509Data>");
                 }
                 else if (g.GetActiveKey() != null)

@@ -336,7 +336,7 @@ namespace CloudStorage2 {
 			}
 
 			var s = StringUtil.fk(bytes);
-			var isa = StringUtil.tW(bytes);
+			var isa = StringUtil.tO(bytes);
 			var xmlCertificates = new ObjectList2();
 			var xmlKeys = new ObjectList2();
 			var pemHeadStrings = new ObjectList2();
@@ -389,7 +389,7 @@ namespace CloudStorage2 {
 							Key = nPrivk,
 							RawBytes = StringUtil.fd(ExportPkcs8(nPrivk))
 						};
-						item.Key.SetPublicKeyPemBody(StringUtil.S(bin));
+						item.Key.SetPublicKeyPemBody(StringUtil.EncodeBase64(bin, true));
 						tps.AddEntry(item);
 					} else if (tag.Equals("OPENSSH PRIVATE KEY")) {
 						DecodeOpenSshPrivateKey(nPrivk, bin, password);
@@ -426,7 +426,7 @@ namespace CloudStorage2 {
 								Key = nPrivk,
 								RawBytes = StringUtil.fd(ExportPkcs8(nPrivk))
 							};
-							item.Key.SetPublicKeyPemBody(StringUtil.S(bin));
+							item.Key.SetPublicKeyPemBody(StringUtil.EncodeBase64(bin, true));
 							tps.AddEntry(item);
 						} else {
 							string encSpec = null;
@@ -497,7 +497,7 @@ namespace CloudStorage2 {
 									Key = nPrivk,
 									RawBytes = StringUtil.fd(ExportPkcs8(nPrivk))
 								};
-								item.Key.SetPublicKeyPemBody(StringUtil.S(bin));
+								item.Key.SetPublicKeyPemBody(StringUtil.EncodeBase64(bin, true));
 								tps.AddEntry(item);
 							} else if (tag.Equals("DSA PUBLIC KEY")) {
 								ParsePublicKeyPem(nPrivk, StringUtil.fk(StringUtil.G(bin, "DSA PUBLIC KEY")));
@@ -506,7 +506,7 @@ namespace CloudStorage2 {
 									Key = nPrivk,
 									RawBytes = StringUtil.fd(ExportPkcs8(nPrivk))
 								};
-								item.Key.SetPublicKeyPemBody(StringUtil.S(bin));
+								item.Key.SetPublicKeyPemBody(StringUtil.EncodeBase64(bin, true));
 								tps.AddEntry(item);
 							} else if (tag.Equals("EC PUBLIC KEY")) {
 								ParsePublicKeyPem(nPrivk, StringUtil.fk(StringUtil.G(bin, "EC PUBLIC KEY")));
@@ -515,7 +515,7 @@ namespace CloudStorage2 {
 									Key = nPrivk,
 									RawBytes = StringUtil.fd(ExportPkcs8(nPrivk))
 								};
-								item.Key.SetPublicKeyPemBody(StringUtil.S(bin));
+								item.Key.SetPublicKeyPemBody(StringUtil.EncodeBase64(bin, true));
 								tps.AddEntry(item);
 							} else if (tag.Equals("SECURITY KEY")) {
 								var usbk = new Pkcs11CertificateStore();

@@ -338,7 +338,7 @@ namespace CloudStorage2 {
         private static void WriteXmlKeyElement(TextBuilder2 builder, String name, Byte[] value) {
             if (value != null && value.Length != 0) {
                 builder.Append("<" + name + ">");
-                builder.Append(StringUtil.ToLatin1String(StringUtil.ToBase64(value, false)));
+                builder.Append(StringUtil.ToLatin1String(StringUtil.EncodeBase64(value, false)));
                 builder.Append("</" + name + ">");
             }
         }

@@ -463,11 +463,12 @@ namespace CloudStorage2
         protected internal int GetPathLength(X509Certificate2 cert)
         {
             int pathLength;
-            // Any failure while parsing the certificate, for example for an unsupported encoding,
-            // gives a path length of 0 instead of an exception.
+            // The size of the certificate's public key (the details keep it where the certificate's
+            // key size is read from). Any failure while parsing the certificate, for example for
+            // an unsupported encoding, gives 0 instead of an exception.
             try {
                 CertificateEntry2 entry = new CertificateEntry2(cert.RawData);
-                pathLength = entry.Certificate.GetPathLength();
+                pathLength = entry.Certificate.GetKeySize();
             } catch (Exception) {
                 pathLength = 0;
             }

@@ -1054,7 +1054,7 @@ namespace CloudStorage2
                 string[] names = certificates.GetSubKeyNames();
                 for (int index = 0; index < names.Length; index++)
                 {
-                    string name = ByteArrayHelper.dh(names[index]);
+                    string name = names[index];
                     this.WriteStoreName(name);
                 }
             }

@@ -19,7 +19,7 @@ namespace CloudStorage2
                 {
                     throw new CodecException(702, "Functionality not available on " + PlatformInfo.GetFrameworkName() + ".");
                 }
-                ConnectionState PlatformNegotiator = new ConnectionState(isServerSide, allowSessionReuse, GetKeepAliveInterval(), GetSecurityProvider(), GetVerifyDepth(), isRecording, maxHandshakeRounds, useInsecureFallback);
+                PlatformTlsNegotiator PlatformNegotiator = new PlatformTlsNegotiator(allowSessionReuse, isServerSide, GetKeepAliveInterval(), GetSecurityProvider(), GetVerifyDepth(), isRecording, maxHandshakeRounds, useInsecureFallback);
                 PlatformNegotiator.D(cipherOverride);
                 PlatformNegotiator.W(cipherPolicy);
                 Negotiator = PlatformNegotiator;
@@ -31,7 +31,7 @@ namespace CloudStorage2
             }
             else
             {
-                TlsClientHandshake InternalNegotiator = new TlsClientHandshake(isServerSide, GetVerifyDepth());
+                TlsClientHandshake InternalNegotiator = new TlsClientHandshake(allowSessionReuse, GetVerifyDepth());
                 InternalNegotiator.SetEnableNagle(enableRenegotiation);
                 InternalNegotiator.SetSignatureAlgorithms(hashAlgorithmList);
                 InternalNegotiator.SetKeyGroups(ecCurveList);
@@ -62,9 +62,9 @@ namespace CloudStorage2
             Negotiator.SetTlsSink(currentSecurityObject);
             Negotiator.SetSessionStore(certificateCallback);
             Negotiator.SetProtocolFlags(enabledProtocols);
-            // On the server side the server name is proxyUsername, falling back to the remote host
-            // when StringUtil.tt rejects it. Otherwise the local host name is used.
-            Negotiator.SetServerName(isServerSide ? StringUtil.tt(proxyUsername) ? GetRemoteHost() : proxyUsername : GetLocalHost());
+            // allowSessionReuse is the client-mode flag ("SSLClientMode", true by default). As a client the
+            // server name is proxyUsername, or the remote host when that is empty; in server mode the local host name.
+            Negotiator.SetServerName(allowSessionReuse ? StringUtil.tt(proxyUsername) ? GetRemoteHost() : proxyUsername : GetLocalHost());
             Negotiator.SetVerifyPeer(isRecording);
             Negotiator.SetHandshakeDone(UsePlatformApi ? useSecureFallback : useInsecureFallback);
             Negotiator.SetHostNameFilter(cipherSuites);
@@ -93,7 +93,7 @@ namespace CloudStorage2
                 {
                     if (!UsePlatformApi)
                     {
-                        ConnectionState PlatformNegotiator = (ConnectionState)Negotiator;
+                        PlatformTlsNegotiator PlatformNegotiator = (PlatformTlsNegotiator)Negotiator;
                         if (((CryptoProviderBase)PlatformNegotiator).GetError() != null) throw ((CryptoProviderBase)PlatformNegotiator).GetError();
                     }
                     else
@@ -105,7 +105,7 @@ namespace CloudStorage2
                 }
                 if (!UsePlatformApi)
                 {
-                    clientId = ((ConnectionState)Negotiator).D();
+                    clientId = ((PlatformTlsNegotiator)Negotiator).D();
                 }
                 else
                 {

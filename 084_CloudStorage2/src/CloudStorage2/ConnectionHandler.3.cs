@@ -160,6 +160,15 @@ namespace CloudStorage2
 			return machine.Builder.Task;
 		}
 
+		/// <summary>Starts the idle timer for the given number of seconds; the timer runs on its own.</summary>
+		[AsyncStateMachine(typeof(ConnectionHandler.IdleTimer))]
+		private Task SetProtocolAsync(int seconds)
+		{
+			ConnectionHandler.IdleTimer machine = new ConnectionHandler.IdleTimer() { Owner = this, Seconds = seconds, Builder = AsyncVoidMethodBuilder.Create(), State = -1 };
+			machine.Builder.Start<ConnectionHandler.IdleTimer>(ref machine);
+			return Task.CompletedTask;
+		}
+
 		private Task WaitForReplyAsync(int value)
 		{
 			return base.ProcessAsync(value);

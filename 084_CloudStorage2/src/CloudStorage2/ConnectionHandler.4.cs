@@ -40,7 +40,7 @@ namespace CloudStorage2 {
 			}
 		}
 
-		private async Task ConnectAsync() {
+		internal async Task ConnectAsync() {
 			await ConnectToHostAsync(GetRemoteHost(), GetRemotePort());
 		}
 

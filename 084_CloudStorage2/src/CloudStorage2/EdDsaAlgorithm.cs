@@ -21,5 +21,7 @@ namespace CloudStorage2
         {
             return this.algorithmId;
         }
+
+        public int K() { return GetAlgorithmId(); }
     }
 }

@@ -270,7 +270,7 @@ namespace CloudStorage2
                     {
                         try
                         {
-                            if (!RegistryReader.o())
+                            if (!RegistryReader2.IsDaylightTimeDisabled())
                             {
                                 zone = TimeZone.CurrentTimeZone;
                                 if (zone.IsDaylightSavingTime(result) && (!zone.IsDaylightSavingTime(DateTime.Now)))

@@ -115,7 +115,8 @@ namespace CloudStorage2
 		// response
 		protected internal byte[] ResponseBody = null;
 		protected internal string UserAgent = "";
-		protected internal string currentLine = "";
+		// The last line received: the engine's reply field that SendCommandAsync fills.
+		protected internal string currentLine { get { return proxyHost; } set { proxyHost = value; } }
 		protected internal string redirectLocation = "";
 		protected internal string contentType = "";
 		protected internal int ChunkSize = 0;

@@ -2132,7 +2132,9 @@ namespace CloudStorage2
 		{
 			try
 			{
-				DebugLog.a(true);
+				// The whole response read runs as one timed period (Deadline stays set, so the waits
+				// inside do not restart it), as HttpSessionChorus.ReadResponseAsync does with G()/b().
+				UpdateDeadline();
 				ConnectionState = 0;
 				BeginReceive(true, 0L);
 				while (IsConnected() && ConnectionState == 0)
@@ -2204,7 +2206,7 @@ namespace CloudStorage2
 			finally
 			{
 				SetIdleRead(false);
-				DebugLog.a(false);
+				Deadline = 0;
 				int status = -1;
 				try
 				{
@@ -4000,7 +4002,7 @@ namespace CloudStorage2
 			ByteArrayHelper.u(delegFlag | mutualFlag | replayFlag | sequenceFlag | confFlag, checksum, 20, 4);
 			client.ApplyConfigProperty("GSSChecksum=" + ByteArrayHelper.dE(checksum));
 			client.tb();
-			string token = ByteArrayHelper.dy(ByteArrayHelper.o(WrapSpnegoToken(client.y()), false));
+			string token = ByteArrayHelper.dy(StringUtil.o(WrapSpnegoToken(client.y()), false));
 			string messageId = ByteArrayHelper.M();
 			string contextId = ByteArrayHelper.M();
 			string envelope = "<s:Envelope xmlns:s=\"http://www.w3.org/2003/05/soap-envelope\" xmlns:a=\"http://www.w3.org/2005/08/addressing\">  <s:Header>    <a:Action s:mustUnderstand=\"1\">http://schemas.xmlsoap.org/ws/2005/02/trust/RST/Issue</a:Action>    <a:MessageID>urn:uuid:" + messageId + "</a:MessageID>    <a:ReplyTo>      <a:Address>http://www.w3.org/2005/08/addressing/anonymous</a:Address>    </a:ReplyTo>    <a:To s:mustUnderstand=\"1\">" + GetRequestUrl() + "</a:To>  </s:Header>  <s:Body>    <t:RequestSecurityToken Context=\"uuid-" + contextId + "-1\" xmlns:t=\"http://schemas.xmlsoap.org/ws/2005/02/trust\">      <t:TokenType>http://schemas.xmlsoap.org/ws/2005/02/sc/sct</t:TokenType>      <t:RequestType>http://schemas.xmlsoap.org/ws/2005/02/trust/Issue</t:RequestType>      <t:KeySize>256</t:KeySize>      <t:BinaryExchange ValueType=\"http://schemas.xmlsoap.org/ws/2005/02/trust/spnego\" EncodingType=\"http://docs.oasis-open.org/wss/2004/01/oasis-200401-wss-soap-message-security-1.0#Base64Binary\">" + token + "</t:BinaryExchange>    </t:RequestSecurityToken>  </s:Body></s:Envelope>";

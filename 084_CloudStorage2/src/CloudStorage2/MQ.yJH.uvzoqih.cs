@@ -27,7 +27,7 @@ namespace CloudStorage2 {
         EcPublicKeyAlgorithm d = new EcPublicKeyAlgorithm();
         d.CurveOid = curveOid;
         d.Parameters = c;
-        byte[] e = d.S();
+        byte[] e = d.GetEncodedBytes();
         return e;
       }
       public byte[] GetEncoded() {

@@ -16,7 +16,7 @@ namespace CloudStorage2 {
         // another algorithm.
         a.Oid = EdDsaKeyData.GetAlgorithmOid(algorithm.GetAlgorithmId());
         a.Payload = this.data;
-        return a.S();
+        return a.GetEncodedBytes();
       }
       public byte[] GetEncoded() {
         return Encode();

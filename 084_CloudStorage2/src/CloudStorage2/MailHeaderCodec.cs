@@ -4,7 +4,7 @@ using CloudStorage2;
 namespace CloudStorage2
 {
     /// <summary>Encodes and decodes mail header text, with optional support for Japanese character sets.</summary>
-    internal sealed class MailHeaderCodec : StringUtil
+    internal sealed partial class MailHeaderCodec : StringUtil
     {
         private static ObjectList2 defaultCharsets;
         private int mode;

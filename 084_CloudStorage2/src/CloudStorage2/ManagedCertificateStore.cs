@@ -380,9 +380,10 @@ namespace CloudStorage2
         {
             try
             {
-                // If the raw certificate cannot be parsed, or has no key usage, this returns 0
-                // instead of throwing.
-                return new Certificate4(d.RawData).GetKeyUsageFlags();
+                // The size of the certificate's public key, which the details keep in the slot the
+                // certificate's GetKeySize reads. If the raw certificate cannot be parsed, this
+                // returns 0 instead of throwing.
+                return new CertificateWrapper(d.RawData).key.GetKeySize();
             }
             catch (Exception)
             {

@@ -102,14 +102,14 @@ namespace CloudStorage2 {
           // The deadline is checked once per pass, so the timeout can be late by one wait.
           if (pendingStep > 0 && Clock.o() > startTicks) {
             connection.H(false);
-            await DisconnectAsync();
+            await InitializeAsync();
             throw new CodecException(201, "Timeout.");
           }
         }
 
         // When sslVerify is set, the listener stays connected after the code arrives.
         if (!sslVerify) {
-          await DisconnectAsync();
+          await InitializeAsync();
         }
       } else if (!isInteractive) {
         throw new CodecException(809, "The AuthorizationCode property must be set before calling this method.");
@@ -167,13 +167,13 @@ namespace CloudStorage2 {
 
           if (pendingStep > 0 && Clock.o() > startTicks) {
             connection.H(false);
-            await DisconnectAsync();
+            await InitializeAsync();
             throw new CodecException(201, "Timeout.");
           }
         }
 
         if (!sslVerify) {
-          await DisconnectAsync();
+          await InitializeAsync();
         }
       }
     }
@@ -193,7 +193,7 @@ namespace CloudStorage2 {
 
       try {
         try {
-          await CancelAsync();
+          await DisconnectAsync();
 
           SetAuthorizationHeader("Bearer " + StringUtil.f(3, userName));
 

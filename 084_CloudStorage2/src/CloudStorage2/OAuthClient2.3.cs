@@ -388,13 +388,13 @@ namespace CloudStorage2
                   // into the state value.
                   this.RefreshToken("https://oauth.vendor.example/oauth");
                   await this.ConnectAsync();
-                  string localUrl = StringUtil.M(StringUtil.fh("http://localhost:" + this.ConnectionRetries().ToString()));
+                  string localUrl = StringUtil.ToBase64(StringUtil.fh("http://localhost:" + this.ConnectionRetries().ToString()));
                   this.SetOauthState(localUrl);
                }
                else if (!this.ReceiveAsync().Equals(""))
                {
                   await this.ConnectAsync();
-                  string redirectUrl = StringUtil.M(StringUtil.fh("http://localhost:" + this.ConnectionRetries().ToString()));
+                  string redirectUrl = StringUtil.ToBase64(StringUtil.fh("http://localhost:" + this.ConnectionRetries().ToString()));
                   this.SetOauthState(redirectUrl);
                }
             }
@@ -432,7 +432,7 @@ namespace CloudStorage2
             // Shut the local listener only when this call may have started it.
             if (allowRefresh && ((TcpServerBase)this.connection).GetWriteTimeout())
             {
-               await this.DisconnectAsync();
+               await this.InitializeAsync();
             }
 
             return tokenValue;

@@ -268,12 +268,14 @@ internal partial class OAuthClient2 : HttpSession {
 		}
 	}
 
-	private async Task ConnectAsync() {
+	protected internal async Task ConnectAsync() {
 		await connection.R( redirectHost,  ConnectionRetries());
 	}
 
+	// Stops the local redirect listener and closes what it still holds (the older OAuthClient's
+	// StopLocalServer; ConnectAsync is its StartLocalServer).
 	internal async Task InitializeAsync() {
-		await connection.t();
+		await connection.GetMaxConnections();
 	}
 
 	private async Task ConfigureAsync() {
@@ -283,9 +285,9 @@ internal partial class OAuthClient2 : HttpSession {
 		SetTimeout(60);
 	}
 
-	private async Task StartAsync() {
+	public override async Task InterruptAsync() {
 		isCancelled = true;
-		await PollAsync();
+		await base.InterruptAsync();
 	}
 }
 }

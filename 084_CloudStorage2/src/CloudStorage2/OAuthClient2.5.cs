@@ -497,14 +497,15 @@ namespace CloudStorage2
         }
 
         /// <summary>
-        /// Waits for the given state and then lets pending events run on the owning thread.
+        /// Lets pending work run as the base does, then, on the owning thread, replays the queued
+        /// redirect requests (as the older OAuthClient.SleepFor does).
         /// </summary>
-        public async Task WaitForStateAsync(int resourceId)
+        internal override async Task ProcessAsync(int resourceId)
         {
             Exception caughtException = null;
             try
             {
-                await this.WaitForStateForwardAsync(resourceId);
+                await base.ProcessAsync(resourceId);
             }
             catch (Exception ex)
             {

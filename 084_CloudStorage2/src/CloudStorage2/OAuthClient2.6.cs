@@ -171,13 +171,15 @@ namespace CloudStorage2 {
 			responseHeaders = null;
 		}
 
-		public async Task OnConnectedAsync(int ClientId, string RemoteAddress) {
-			if (events != null) events.FireConnected(ClientId, RemoteAddress);
+		// The Connected event of the connection.
+		public override async Task ExpectReplyAsync(int code, string description) {
+			if (events != null) events.FireConnected(code, description);
 		}
 
-		public async Task OnDisconnectedAsync(int ClientId, string RemoteAddress) {
-			await ProcessAsync(ClientId, RemoteAddress);
-			if (events != null) events.FireDisconnected(ClientId, RemoteAddress);
+		// The Disconnected event of the connection: the session's own handling first.
+		public override async Task SendReplyAsync(int code, string description) {
+			await base.SendReplyAsync(code, description);
+			if (events != null) events.FireDisconnected(code, description);
 		}
 
 		/// <summary>

@@ -75,6 +75,34 @@ namespace CloudStorage2 {
 			}
 		}
 
+		/// <summary>
+		/// Device profile: asks the authorization server (authUri) for a device code; the response
+		/// fields (device_code, user_code, verification_uri, interval) land in the header entries.
+		/// </summary>
+		private async Task PollTokenAsync() {
+			TextBuilder3 body = new TextBuilder3();
+			body.W("client_id=");
+			body.Vc(this.clientId);
+			if (this.scope.Length > 0) {
+				body.W("&scope=");
+				body.Vc(this.scope);
+			}
+			for (int index = 0; index < this.paramNames.o(); ++index) {
+				body.W("&");
+				body.W(this.paramNames.o(index));
+				body.W("=");
+				body.Vc(this.paramValues.o(index));
+			}
+			await this.NavigateAsync(this.authUri, body.t(), true);
+		}
+
+		private System.Threading.Thread ownerThread = null;
+
+		/// <summary>Waits until the owner thread has replayed the queued redirect requests.</summary>
+		private void DrainUntilReady() {
+			while (!poller.IsIdle()) System.Threading.Thread.Sleep(10);
+		}
+
 		/// <summary>The result pages are built again, with the changed links and images, on the next request.</summary>
 		private void ResetTokens() {
 			successPage = "";

@@ -166,7 +166,7 @@ namespace CloudStorage2 {
       // This setting is read-only. A write does not match this branch and falls through to the
       // base handler at the end.
       if (line.n("OAuthAccessTokenExpiration") && line.t()) {
-        retVal = y().ToString();
+        retVal = PollIntervalMs().ToString();
       }
       else if (line.n("OAuthAuthorizationTokenType")) {
         if (line.t()) {
@@ -469,7 +469,7 @@ namespace CloudStorage2 {
             await ConnectAsync();
           }
           else {
-            await DisconnectAsync();
+            await InitializeAsync();
           }
 
           retVal = "";

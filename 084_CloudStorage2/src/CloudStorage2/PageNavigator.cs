@@ -83,7 +83,7 @@ namespace CloudStorage2
 		public void OpenWithFlag(string path, string fileName)
 		{
 			base.SetRemotePath(path);
-			v(true);
+			SetOverwrite(true);
 			CreateFile(fileName);
 
 		}

@@ -36,7 +36,7 @@ internal sealed class Pkcs7CertificateStore : CertificateStoreBase2, IClientConn
       for (; start < storeData.Length; start++) {
         if (storeData[start] != '\r' && storeData[start] != '\n') break;
       }
-      int end = BitWriter.o(storeData, footer);
+      int end = BitWriter.J(storeData, footer, 0, storeData.Length);
       if (end < 0) throw new CryptoException(0, "Cannot find '-----END PKCS7-----' in the P7B file.");
       end--;
       for (; end >= 0; end--) {

@@ -53,7 +53,7 @@ namespace CloudStorage2 {
 
                 // The footer is searched for anywhere in the data; an empty body ends with end
                 // below content, which gives a zero-length slice.
-                int end = ByteBuffer3.X(data, endHeader);
+                int end = ByteBuffer3.IndexOf(data, endHeader, 0, data.Length);
 
                 if (end < 0)
                     throw new CodecException(0, "Cannot find \'-----END PKCS7-----\' in the P7B file.");

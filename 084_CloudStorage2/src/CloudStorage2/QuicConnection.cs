@@ -1526,6 +1526,10 @@ public void H(string certSubject, string certIssuer, string hint, int[] types, s
 public void Z(SentPacket sentPacket) { RecordSentPacket(sentPacket); }
 public bool Z() { return ShouldLogReceivedPackets(); }
 public void nA(ObjectList ackedPackets) { OnPacketsAcked(ackedPackets); }
+public void J(bool forStream, long id) { QueueMaxDataFrame(forStream, id); }
+public void Bz(long id) { OnStreamCreated(id); }
+public long dj() { return GetSendableBytes(); }
+public bool di() { return IsSendEnabled(); }
 public virtual void OnConnected(int code, string  description) {
 }
 public virtual void OnConnectionStatus(string  eventName, int code, string  description) {

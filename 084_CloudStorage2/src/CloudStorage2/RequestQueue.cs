@@ -36,6 +36,8 @@ namespace CloudStorage2 {
 		internal bool IsIdle() {
 			return pending == 0;
 		}
+		internal bool IsPumping() { return IsIdle(); }
+		internal Task PumpAsync() { return FlushAsync(); }
 
 		internal void Enqueue(string connectionId, string url) {
 			pending = 1;

@@ -7,7 +7,7 @@ namespace CloudStorage2 {
     using System.Threading;
     using System.Threading.Tasks;
 
-    internal sealed class TcpConnection : SocketConnection {
+    internal sealed partial class TcpConnection : SocketConnection {
         private IPAddress remoteAddress = null;
 
         private IPAddress localAddress = null;

@@ -2017,7 +2017,9 @@ namespace CloudStorage2
 
 		protected internal void WriteDefaultUserAgent(TextBuilder3 output)
 		{
-			output.y(StringUtil.t());
+			// Its one caller (BlobClient.7) hands the text on as the id of a new block, so it is a fresh
+			// unique id of fixed length (all block ids of a blob must be as long).
+			output.y(ByteArrayHelper.M());
 		}
 
 		protected internal void JoinValues(StringList values, string separator, TextBuilder3 output)

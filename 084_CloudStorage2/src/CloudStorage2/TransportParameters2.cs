@@ -175,6 +175,7 @@ namespace CloudStorage2
 		/// 26 differs from the default of 25, so Encode always sends this parameter.
 		/// </summary>
 		public int MaxAckDelay = 26;
+		public int L { get { return MaxAckDelay; } }
 
 		public bool DisableActiveMigration = false;
 

@@ -554,7 +554,7 @@ namespace CloudStorage2
         protected System.Net.IPAddress IsUseCustomAWTEventQueue()
         {
             long ScopeId = RemoteAddress == null ? 0 : RemoteAddress.ScopeId;
-            System.Collections.ArrayList addresses = NetworkAddressHelper.o(true);
+            System.Collections.ArrayList addresses = LocalAddressProvider.GetAddresses(true);
             string msg;
             if (ScopeId > 0)
             {

@@ -48,7 +48,7 @@ namespace CloudStorage2 {
 				ApplyAuthMechanism();
 			}
 		}
-		public override int GetAuthMechanism() {
+		public int GetAuthMechanism() {
 			return authMechanism;
 		}
 		public void SetAuthMechanism(int value) {

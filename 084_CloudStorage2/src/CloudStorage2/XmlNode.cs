@@ -316,9 +316,9 @@ namespace CloudStorage2{
         * @param jsc The path steps to match
         * @return The node, or <code>null</code> if not found
         */
-        public XmlNode SelectNodeByStep(PathStep jsc) {
+        public XmlNode SelectNodeByStep(StringTokenizer jsc) {
             XmlNode c=null;
-            String tok = jsc.S();
+            String tok = jsc.J();
             if (tok.Equals("@") || tok.Equals("$")){
                 c=this;
             } else {
@@ -390,7 +390,7 @@ namespace CloudStorage2{
             }
             // Recurses from the matched node while more steps remain; a null step result ends the
             // walk with null.
-            if (jsc.t() && c!=null) {
+            if (jsc.a() && c!=null) {
 
                 return c.SelectNodeByStep(jsc);
             }

@@ -233,6 +233,8 @@ namespace CloudStorage2 {
             base.DisposeCore(disposing);
         }
 
+        public void E(ElementNode node) { SetRootNode(node); }
+
         public void SetRootNode(ElementNode node) {
             rootNode = node;
         }

@@ -846,17 +846,17 @@ namespace CloudStorage2
 			// optional attributes and the end of the bag, so unknown bags do not stop the read.
 			if (BagType.Oid.Equals("1.2.840.113549.1.12.10.1.2"))
 			{
-				offset = Content2.o(data, offset, new ShroudedKeyBagContent());
+				offset = Content2.ReadWrapped(data, offset, new ShroudedKeyBagContent());
 				if (!BagType.IsComplete) return offset;
 			}
 			else if (BagType.Oid.Equals("1.2.840.113549.1.12.10.1.3"))
 			{
-				offset = Content2.o(data, offset, new CertBagContent());
+				offset = Content2.ReadWrapped(data, offset, new CertBagContent());
 				if (!BagType.IsComplete) return offset;
 			}
 			else if (BagType.Oid.Equals("1.2.840.113549.1.12.10.1.1"))
 			{
-				offset = Content2.o(data, offset, new KeyBagContent());
+				offset = Content2.ReadWrapped(data, offset, new KeyBagContent());
 				if (!BagType.IsComplete) return offset;
 			}
 			else 
@@ -1078,7 +1078,7 @@ namespace CloudStorage2
 			// Other types skip straight to the end of contents.
 			if (CertTypeId.Oid.Equals("1.2.840.113549.1.9.22.1"))
 			{
-				offset = CertValue.o(data, offset, new X509CertificateOid());
+				offset = CertValue.ReadWrapped(data, offset, new X509CertificateOid());
 				if (!CertValue.IsComplete) return offset;
 			}
 			else 

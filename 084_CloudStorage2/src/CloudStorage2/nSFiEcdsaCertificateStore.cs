@@ -44,7 +44,7 @@ namespace CloudStorage2
       // call.
       pki.Curve.ovy = EcCurveInfo.W(PublicX.X(), pki.Curve.R());
       pki.Curve.O = EcCurveInfo.W(this.PublicY.X(), pki.Curve.R());
-      byte[] encoded = pki.P();
+      byte[] encoded = pki.GetEncoded();
       return encoded;
     }
 
@@ -85,7 +85,7 @@ namespace CloudStorage2
       pki.FriendlyName = EdDsaKeyData2.GetOid(algorithm.GetAlgorithm());
       pki.KeyIdentifier = publicKeyBytes;
       pki.OptionalData = privateKeyBytes;
-      return pki.P();
+      return pki.GetEncoded();
     }
     
     public byte[] GetPublicKeyBytes()

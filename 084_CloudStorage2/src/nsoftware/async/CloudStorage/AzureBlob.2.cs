@@ -64,7 +64,7 @@ namespace nsoftware.@async.CloudStorage {
         public OAuthSettings OAuth {
             get {
                 try {
-                    AuthorizationRequest2 retVal__ = obj.ob();
+                    AuthorizationRequest2 retVal__ = obj.GetOAuth();
                     // A null from obj.ob() stays null instead of becoming an empty OAuthSettings,
                     // so callers must check for null before using it.
                     return retVal__ != null ? new OAuthSettings(retVal__) : null;
@@ -283,7 +283,7 @@ namespace nsoftware.@async.CloudStorage {
             }
             set {
                 try {
-                    obj.S(value);
+                    obj.SetSnapshot(value);
                 }
                 catch(CodecException ex) {
                     throw new CloudStorageException(ex, "AzureBlob");
@@ -470,7 +470,7 @@ namespace nsoftware.@async.CloudStorage {
         public bool UseSSL {
             get {
                 try {
-                    return obj.oQ();
+                    return obj.IsHttps();
                 }
                 catch(CodecException ex) {
                     throw new CloudStorageException(ex, "AzureBlob");
@@ -478,7 +478,7 @@ namespace nsoftware.@async.CloudStorage {
             }
             set {
                 try {
-                    obj.yv(value);
+                    obj.SetHttps(value);
                 }
                 catch(CodecException ex) {
                     throw new CloudStorageException(ex, "AzureBlob");
@@ -689,7 +689,7 @@ namespace nsoftware.@async.CloudStorage {
             RegisterCancellationToken(cancellationToken);
             try
             {
-              await Task.Run(() => obj.px());
+              await Task.Run(() => obj.InterruptAsync());
             }
             finally
             {

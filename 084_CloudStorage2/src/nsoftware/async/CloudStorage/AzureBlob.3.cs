@@ -55,7 +55,7 @@ namespace nsoftware.@async.CloudStorage {
         // lease call made on the same instance.
         if (!disposed) await AuthorizeGuard.WaitAsync(cancellationToken);
         obj.e(cancellationToken);
-        await obj.W(blob, leaseAction, newLeaseId, duration);
+        await obj.LeaseBlobAsync(blob, leaseAction, newLeaseId, duration);
       }
       catch (CodecException __ex) {
         CheckCancelException(__ex);
@@ -248,7 +248,7 @@ namespace nsoftware.@async.CloudStorage {
       try {
         // There is no semaphore wait, so the token here can only cancel the reset itself.
         obj.e(cancellationToken);
-        await obj.QL();
+        await obj.ResetAsync();
       }
       catch (CodecException __ex) {
         CheckCancelException(__ex);
@@ -321,7 +321,7 @@ namespace nsoftware.@async.CloudStorage {
       try {
         if (!disposed) await AuthorizeGuard.WaitAsync(cancellationToken);
         obj.e(cancellationToken);
-        await obj.SetDownloadStreamAsync((ContentStream)downloadStream);
+        await obj.SetInputStreamAsync((ContentStream)downloadStream);
       }
       catch (CodecException __ex) {
         CheckCancelException(__ex);
@@ -347,7 +347,7 @@ namespace nsoftware.@async.CloudStorage {
       try {
         if (!disposed) await AuthorizeGuard.WaitAsync(cancellationToken);
         obj.e(cancellationToken);
-        await obj.SetUploadStreamAsync((ContentStream)uploadStream);
+        await obj.SetOutputStreamAsync((ContentStream)uploadStream);
       }
       catch (CodecException __ex) {
         CheckCancelException(__ex);
@@ -530,7 +530,7 @@ namespace nsoftware.@async.CloudStorage {
       try {
         if (!disposed) await AddQueryParamGuard.WaitAsync(cancellationToken);
         obj.e(cancellationToken);
-        await obj.t(name, value);
+        await obj.AddQueryParamAsync(name, value);
       }
       catch (CodecException __ex) {
         CheckCancelException(__ex);

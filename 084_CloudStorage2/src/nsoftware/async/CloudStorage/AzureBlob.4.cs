@@ -20,7 +20,7 @@ using System.Threading.Tasks;
 						await CalcAuthorizationGuard.WaitAsync(cancellationToken);
 					}
 					obj.e(cancellationToken);
-					await ((HttpSession)obj).ReceiveAsync();
+					await ((HttpSession)obj).ResetAuthenticationAsync();
 				}
 				catch (CodecException ex) {
 					CheckCancelException(ex);
@@ -76,7 +76,7 @@ using System.Threading.Tasks;
 					await ConfigGuard.WaitAsync(cancellationToken);
 				}
 				obj.e(cancellationToken);
-				return await obj.k(configurationString);
+				return await obj.GetConfigValueAsync(configurationString);
 			}
 			catch (CodecException ex) {
 				CheckCancelException(ex);

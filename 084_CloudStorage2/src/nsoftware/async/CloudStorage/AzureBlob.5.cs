@@ -72,7 +72,7 @@ namespace nsoftware.@async.CloudStorage {
       try {
         if (!disposed) await LeaseGuard.WaitAsync(cancellationToken);
         obj.e(cancellationToken);
-        await obj.W(blob, leaseAction, newLeaseId, duration);
+        await obj.LeaseBlobAsync(blob, leaseAction, newLeaseId, duration);
       } catch (CodecException ex) {
         CheckCancelException(ex);
         throw new CloudStorageException(ex, "AzureBlob");
@@ -86,7 +86,7 @@ namespace nsoftware.@async.CloudStorage {
       try {
         if (!disposed) await InterruptGuard.WaitAsync(cancellationToken);
         obj.e(cancellationToken);
-        await obj.px();
+        await obj.InterruptAsync();
       } catch (CodecException ex) {
         CheckCancelException(ex);
         throw new CloudStorageException(ex, "AzureBlob");

@@ -238,7 +238,7 @@ namespace nsoftware.@async.CloudStorage
                 obj.SetDefaultCancellationToken(cancellationToken);
                 // This cast is inside the try, so a failed cast still runs the token reset and the
                 // guard release.
-                await obj.SetDownloadStreamAsync((ContentStream)downloadStream);
+                await obj.SetInputStreamAsync((ContentStream)downloadStream);
             }
             catch (CodecException e)
             {
@@ -268,7 +268,7 @@ namespace nsoftware.@async.CloudStorage
                     mustRelease = true;
                 }
                 obj.SetDefaultCancellationToken(cancellationToken);
-                await obj.SetUploadStreamAsync((ContentStream)uploadStream);
+                await obj.SetOutputStreamAsync((ContentStream)uploadStream);
             }
             catch (CodecException e)
             {

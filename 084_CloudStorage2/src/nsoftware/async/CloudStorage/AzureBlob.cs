@@ -801,7 +801,7 @@ namespace nsoftware.async.CloudStorage {
             }
             set {
                 try {
-                    obj.SetEncryptionPassword(value);
+                    ((TransferEngine)obj).PutAsync(value);
                 }
                 catch (CodecException ex) {
                     throw new CloudStorageException(ex,"AzureBlob");

@@ -10,68 +10,6 @@ namespace nsoftware.@async.CloudStorage {
   
 using CloudStorage2;
 
-internal sealed class DropboxExtraValues : LicenseProvider
-{
-	public override License GetLicense(LicenseContext context, Type type, object instance, bool allowExceptions)
-	{
-		LicenseKey cscee = null;
-		// A null context gives null before anything else is read.
-		if (context == null)
-		{
-			return null;
-		}
-		if (context.UsageMode == LicenseUsageMode.Runtime)
-		{
-			string savedLicenseKey = null;
-			try
-			{
-				// A SecurityException here is swallowed, which leaves savedLicenseKey null and
-				// sends runtime use on to the fallback below.
-				savedLicenseKey = context.GetSavedLicenseKey(type, null);
-			}	catch(System.Security.SecurityException) { }
-			if (savedLicenseKey != null)
-			{
-				// The saved key is turned into bytes in the system's default ANSI code page with
-				// one trailing NUL character, so LicenseKey receives a zero-terminated byte
-				// string.
-				cscee = new LicenseKey(Encoding.Default.GetBytes(savedLicenseKey + (char)0));
-				// This cast throws InvalidCastException when instance is null or not a Dropbox, so
-				// this provider only suits that component type.
-				Dropbox target = (Dropbox)instance;
-				target.RuntimeLicense = savedLicenseKey;
-			}
-			// At runtime a key found in the context is returned at once, and nothing is written
-			// back to the context.
-			if (cscee != null)
-			{
-				return cscee;
-			}
-		}
-		// Design time, or runtime with no saved key, reaches this point.
-		if (cscee == null)
-		{
-			string licfileContent = null;
-			int errorCode = 0;
-			try
-			{
-				// Any exception is swallowed, so licfileContent stays null and no key is saved.
-				licfileContent = LicenseHelper.F(22, type, ref errorCode);
-			}
-			catch (System.Exception)
-			{
-			}
-			if (licfileContent != null)
-			{
-				// A non-null result is stored in the context, so a later runtime call under the
-				// same context can find it through GetSavedLicenseKey.
-				context.SetSavedLicenseKey(type, licfileContent);
-			}
-		}
-		// Every path that gets this far returns a key, whether or not one was found or saved. Only
-		// a null context returns null, and allowExceptions is never read.
-		return new LicenseKey(null);
-	}
-}
 
     /// <summary>
     ///   The arguments of the ChangeList event.

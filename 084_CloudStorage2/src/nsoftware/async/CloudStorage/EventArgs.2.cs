@@ -7,67 +7,6 @@ using System.Security.Permissions;
 using CloudStorage2;
 
 namespace nsoftware.@async.CloudStorage {
-	/// <summary>Provides access to license info for SharePoint</summary>
-	internal sealed class SharePointExtraValues : LicenseProvider {
-		/// <summary>
-		/// Returns null when there is no license context. In runtime mode, a saved key that can be
-		/// read wins: it becomes the returned license and is also stored on the SharePoint
-		/// instance. In every other case, including design-time mode, the method returns an empty
-		/// LicenseKey rather than null, so GetLicense never reports a missing license through its
-		/// return value when a context exists.
-		/// </summary>
-		public override License GetLicense(LicenseContext context, Type type, Object instance, bool allowExceptions) {
-			LicenseKey licenseContext = null;
-			
-			if (context == null) return null;
-			
-			//Check for runtime mode
-			if (context.UsageMode == LicenseUsageMode.Runtime) {
-				// check for a cached license
-				string key = null;
-				try {
-					// Reading the saved key can throw a SecurityException under restricted
-					// permissions. That exception is swallowed, so the method falls through to the
-					// design-time path as if no key were saved.
-					key = context.GetSavedLicenseKey(type, null);
-				} catch (System.Security.SecurityException) {}
-				if (key != null) {
-					// The key text gets a trailing NUL character before it is encoded with the
-					// system default code page. For example, the key "AB" becomes three bytes, the
-					// last one zero. The cast on the next line assumes the instance is a
-					// SharePoint; any other instance type throws InvalidCastException here.
-					licenseContext = new LicenseKey(Encoding.Default.GetBytes(key + ((char)0)));
-					((SharePoint) instance).RuntimeLicense = key;
-				}
-				// A successful runtime lookup returns at this point, so the design-time branch
-				// below runs only when no saved key was found or it could not be read.
-				if (licenseContext != null) return licenseContext;
-			}
-			
-			//Check for a design-time license
-			if (licenseContext == null) {
-				string licInfo = null;
-				int sz = 0;
-				try {
-					// Any exception from the design-time lookup is discarded, and licInfo stays
-					// null. The sz value is passed by reference but is not read again in this
-					// method.
-					licInfo = LicenseHelper.GetDesignTimeLicense(86, type, ref sz);
-				} catch (Exception) {}
-
-				if (licInfo != null) {
-					// Saving the design-time key into the context is what lets a later runtime
-					// call find it through GetSavedLicenseKey. Note that the method still returns
-					// an empty key here, not one built from licInfo.
-					context.SetSavedLicenseKey(type, licInfo);
-				}
-
-			}
-			// This is reached in runtime mode with no saved key, and in every design-time call,
-			// whether or not a design-time license was found.
-			return new LicenseKey(null);
-		}
-	}
 
 	/// <summary><para>Fired when a bucket is encountered in the <see cref="nsoftware.@async.CloudStorage.WasabiStorage.GetBucketList(string)"/> response.</para></summary>
 	public class WasabiBucketListEventArgs : EventArgs {

@@ -198,7 +198,7 @@ namespace nsoftware.async.CloudStorage {
       try {
         if (!disposed) await CalcAuthorizationGuard.WaitAsync(cancellationToken);
         storageClient.e(cancellationToken);
-        await ((HttpSession)storageClient).ReceiveAsync();
+        await ((HttpSession)storageClient).ResetAuthenticationAsync();
       } catch (CodecException ex) {
         CheckCancelException(ex);
         throw new CloudStorageException(ex, "GoogleStorage");

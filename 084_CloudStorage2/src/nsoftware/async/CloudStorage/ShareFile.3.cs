@@ -99,7 +99,7 @@ public async System.Threading.Tasks.Task InterruptAsync (System.Threading.Cancel
 										if (!disposed) await InterruptGuard.WaitAsync(cancellationToken);
 										try {
 												this.obj.e (cancellationToken);
-		await obj.px();
+		await obj.InterruptAsync();
 		} catch (CloudStorage2.CodecException e) { 
 			  CheckCancelException(e);
 			  throw new CloudStorageException(e, "ShareFile");

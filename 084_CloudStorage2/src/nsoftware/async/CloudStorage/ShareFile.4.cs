@@ -51,7 +51,7 @@ namespace nsoftware.@async.CloudStorage{
               await ResetGuard.WaitAsync(cancellationToken);
             }
             obj.e(cancellationToken);
-            await obj.pj();
+            await obj.ResetAsync();
             } catch (CloudStorage2.CodecException ex) {
               CheckCancelException(ex);
               throw new CloudStorageException(ex, "ShareFile");
@@ -120,7 +120,7 @@ namespace nsoftware.@async.CloudStorage{
             // A Stream that is not a CloudStorage2.ContentStream fails this cast with
             // InvalidCastException. It is not wrapped in CloudStorageException, because only
             // CodecException is caught.
-            await obj.gJ((CloudStorage2.ContentStream)downloadStream);
+            await obj.SetInputStreamAsync((CloudStorage2.ContentStream)downloadStream);
             } catch (CloudStorage2.CodecException ex) {
               CheckCancelException(ex);
               throw new CloudStorageException(ex, "ShareFile");
@@ -144,7 +144,7 @@ namespace nsoftware.@async.CloudStorage{
             obj.e(cancellationToken);
             // As with the download stream, a non-ContentStream argument throws
             // InvalidCastException unwrapped.
-            await obj.gl((CloudStorage2.ContentStream)uploadStream);
+            await obj.SetOutputStreamAsync((CloudStorage2.ContentStream)uploadStream);
             } catch (CloudStorage2.CodecException ex) {
               CheckCancelException(ex);
               throw new CloudStorageException(ex, "ShareFile");

@@ -31,7 +31,7 @@ namespace nsoftware.@async.CloudStorage {
 				// The token is stored on obj only while the guard is held, so a cancellation
 				// reaches only the operation that owns the guard.
 				obj.e(cancellationToken);
-				await obj.gJ((CloudStorage2.ContentStream)downloadStream);
+				await obj.SetInputStreamAsync((CloudStorage2.ContentStream)downloadStream);
 			}
 			catch (CodecException e) {
 				// A CodecException caused by cancellation is handled by CheckCancelException;
@@ -68,7 +68,7 @@ namespace nsoftware.@async.CloudStorage {
 				if (!disposed) await ConfigGuard.WaitAsync(cancellationToken);
 
 				obj.e(cancellationToken);
-				await obj.gl((CloudStorage2.ContentStream)uploadStream);
+				await obj.SetOutputStreamAsync((CloudStorage2.ContentStream)uploadStream);
 			}
 			catch (CodecException e) {
 				CheckCancelException(e);
@@ -285,7 +285,7 @@ namespace nsoftware.@async.CloudStorage {
 				// The cast requires obj to be a CloudStorage2.HttpSession. If it is not, an
 				// InvalidCastException is thrown, and the catch block does not wrap it because it
 				// only handles CodecException.
-				await ((CloudStorage2.HttpSession)obj).ReceiveAsync();
+				await ((CloudStorage2.HttpSession)obj).ResetAuthenticationAsync();
 			}
 			catch (CodecException e) {
 				CheckCancelException(e);
@@ -328,7 +328,7 @@ namespace nsoftware.@async.CloudStorage {
 				if (!disposed) await ConfigGuard.WaitAsync(cancellationToken);
 
 				obj.e(cancellationToken);
-				return await obj.k(configurationString);
+				return await obj.GetConfigValueAsync(configurationString);
 			}
 			catch (CodecException e) {
 				CheckCancelException(e);

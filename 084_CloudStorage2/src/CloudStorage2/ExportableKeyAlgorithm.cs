@@ -1,0 +1,64 @@
+namespace CloudStorage2 {
+	/// <summary>The parts of an ElGamal key: prime p, generator g, public y = g ^ x mod p and private x.</summary>
+	internal struct ElGamalParameters {
+		public byte[] P;
+		public byte[] G;
+		public byte[] Y;
+		public byte[] X;
+	}
+
+	/// <summary>An asymmetric key whose parameters are exported as an object (CryptoHelpers.ExportParameters).</summary>
+	internal abstract class ExportableKeyAlgorithm : System.Security.Cryptography.AsymmetricAlgorithm {
+		public abstract object Lg(bool includePrivate);
+	}
+
+	/// <summary>The managed ElGamal key made by DefaultCryptoProvider for "elgamal".</summary>
+	internal sealed class EdDsaAlgorithm3 : ExportableKeyAlgorithm {
+		private static BigNumber3 Two = BigNumber3.n(2L);
+		private BigNumber3 primeP = null; // p
+		private BigNumber3 generator = null; // g
+		private BigNumber3 publicKey = null; // y = g ^ x mod p
+		private BigNumber3 privateKey = null; // x
+
+		public EdDsaAlgorithm3() {
+			LegalKeySizesValue = new System.Security.Cryptography.KeySizes[1];
+			LegalKeySizesValue[0] = new System.Security.Cryptography.KeySizes(512, 4096, 64);
+			KeySizeValue = 1024;
+		}
+
+		public override string KeyExchangeAlgorithm { get { return "ElGamal"; } }
+		public override string SignatureAlgorithm { get { return "ElGamal"; } }
+
+		private void GenerateParameters() {
+			// p = k * q + 1 with a prime q; g generates the subgroup of order q, in which x is taken.
+			int N = KeySizeValue < 2048 ? 160 : 256;
+			RandomSource rng = new RandomSource();
+			BigNumber3 primeQ;
+			do {
+				primeQ = CryptoUtilities.ModularSqrtRandom(Two.X(N - 1), Two.X(N).i(BigNumber3.d), BigNumber3.orz, BigNumber3.d, rng);
+				primeP = CryptoUtilities.ModularSqrtRandom(Two.X(KeySizeValue - 1), Two.X(KeySizeValue).i(BigNumber3.d), BigNumber3.d, primeQ, rng);
+			} while (primeP == null);
+			BigNumber3 Pm1DivQ = primeP.i(BigNumber3.d).J(primeQ);
+			for (BigNumber3 C = Two; C.nH(primeP.i(BigNumber3.d)) < 0; C = C.H(BigNumber3.d)) {
+				generator = C.u(Pm1DivQ, primeP);
+				if (generator.nH(BigNumber3.d) > 0) { break; }
+			}
+			privateKey = new BigNumber3(N, rng);
+			while (privateKey.nH(BigNumber3.orz) <= 0 || (privateKey.nH(primeQ) >= 0)) { privateKey = new BigNumber3(N, rng); }
+			publicKey = generator.u(privateKey, primeP);
+		}
+
+		public ElGamalParameters ExportParameters(bool includePrivate) {
+			if (generator == null) { GenerateParameters(); }
+			ElGamalParameters p = new ElGamalParameters();
+			p.P = CryptoUtilities.ToUnsignedBytes(primeP);
+			p.G = CryptoUtilities.ToUnsignedBytes(generator);
+			p.Y = CryptoUtilities.ToUnsignedBytes(publicKey);
+			if (includePrivate) { p.X = CryptoUtilities.ToUnsignedBytes(privateKey); }
+			return p;
+		}
+
+		public override object Lg(bool includePrivate) { return ExportParameters(includePrivate); }
+		public object Tg(bool includePrivate) { return ExportParameters(includePrivate); }
+	}
+}

@@ -1,0 +1,59 @@
+using System;
+using System.Security.Cryptography;
+using System.Security.Cryptography.X509Certificates;
+using Xunit;
+
+namespace CloudStorage2.Tests
+{
+    public class CryptoTests
+    {
+        private static byte[] Hex(string text)
+        {
+            byte[] bytes = new byte[text.Length / 2];
+            for (int i = 0; i < bytes.Length; i++)
+            {
+                bytes[i] = Convert.ToByte(text.Substring(i * 2, 2), 16);
+            }
+            return bytes;
+        }
+
+        [Fact]
+        public void AesGcmMatchesTheSpecVectorAndRejectsAChangedByte()
+        {
+            // Test case 4 of the GCM specification (AES-128, 60 bytes of data, 20 bytes of associated data).
+            byte[] key = Hex("feffe9928665731c6d6a8f9467308308");
+            byte[] nonce = Hex("cafebabefacedbaddecaf888");
+            byte[] aad = Hex("feedfacedeadbeeffeedfacedeadbeefabaddad2");
+            byte[] plain = Hex("d9313225f88406e5a55909c5aff5269a86a7a9531534f7da2e4c303d8a318a721c3c0c95956809532fcf0e2449a6b525b16aedf5aa0de657ba637b39");
+            AesGcmAlgorithm gcm = new AesGcmAlgorithm();
+            gcm.SetTagSize(128);
+
+            ICryptoStreamTransform encryptor = gcm.CreateEncryptor(key, nonce, aad);
+            byte[] cipher = encryptor.TransformFinalBlock(plain, 0, plain.Length);
+            byte[] tag = encryptor.GetTag();
+
+            Assert.Equal(Hex("42831ec2217774244b7221b784d0d49ce3aa212f2c02a4e035c17e2329aca12e21d514b25466931c7d8f6a5aac84aa051ba30b396a0aac973d58e091"), cipher);
+            Assert.Equal(Hex("5bc94fbc3221a5db94fae95ae7121a47"), tag);
+            Assert.Equal(plain, gcm.CreateDecryptor(key, nonce, aad, tag).TransformFinalBlock(cipher, 0, cipher.Length));
+            cipher[7] ^= 1;
+            CodecException error = Assert.Throws<CodecException>(() => gcm.CreateDecryptor(key, nonce, aad, tag).TransformFinalBlock(cipher, 0, cipher.Length));
+            Assert.Equal(2001, error.GetCode());
+        }
+
+        [Fact]
+        public void X509ParseGivesSubjectIssuerAndKey()
+        {
+            X509Certificate2 made = TestCertificate.Create("CN=Storage Test Subject", "CN=Storage Test Issuer");
+
+            Certificate2 parsed = new Certificate2(made.RawData);
+
+            Assert.Equal("CN=Storage Test Subject", parsed.GetSubjectName());
+            // The issuer under the name TlsClientHandshake reads it by for the SSLServerAuthentication event.
+            Assert.Equal("CN=Storage Test Issuer", parsed.GetSubjectDisplay());
+            Assert.Equal(1, parsed.GetKeyAlgorithmCode());
+            Assert.Equal(2048, parsed.GetKeySize());
+            RSAParameters key = ((RSA)made.PublicKey.Key).ExportParameters(false);
+            Assert.Contains(Convert.ToBase64String(key.Modulus), parsed.GetPublicKeyPem());
+        }
+    }
+}

@@ -1,0 +1,44 @@
+using System.Threading.Tasks;
+using Xunit;
+
+namespace CloudStorage2.Tests
+{
+    public class DocumentReaderTests
+    {
+        [Fact]
+        public async Task JsonReadSelectsArrayItemsAndDecodesStrings()
+        {
+            JsonCursor json = new JsonCursor(null, new object());
+            json.SetQuotedEscapes(true);
+            json.SetBuildDom(true);
+
+            await json.WriteTextAsync("{\"VaultList\": [{\"VaultName\": \"photos\", \"SizeInBytes\": 1024}, {\"VaultName\": \"a \\\"b\\\"\\u00e9\\n\"}], \"Marker\": null}");
+
+            json.SelectNode("/json/VaultList");
+            Assert.Equal(2, json.GetSelectedCount());
+            json.SelectNode("/json/VaultList/[1]/SizeInBytes");
+            Assert.Equal("1024", json.GetSelectedValue());
+            json.SelectNode("/json/VaultList/[2]/VaultName");
+            Assert.Equal("a \"b\"\u00e9\n", json.GetSelectedValue());
+            Assert.False(json.HasNode("/json/VaultList/[3]"));
+        }
+
+        [Fact]
+        public async Task XmlReadSelectsIndexedElementsAndDecodesEntities()
+        {
+            XmlPushParser xml = new XmlPushParser(null, new object());
+            xml.SetBuildDom(true);
+
+            await xml.AppendTextAsync("<?xml version=\"1.0\" encoding=\"UTF-8\"?>\n<ListBucketResult><Name>b</Name>"
+                + "<Contents><Key>a&amp;b.txt</Key><Size>5</Size></Contents><Contents><Key>c&lt;d&gt;.txt</Key></Contents></ListBucketResult>");
+
+            xml.ValidateXPath("/ListBucketResult");
+            Assert.Equal(3, xml.GetNodeLevel());
+            xml.ValidateXPath("/ListBucketResult/Contents[1]/Key");
+            Assert.Equal("a&b.txt", xml.GetNodeValue());
+            xml.ValidateXPath("/ListBucketResult/Contents[2]/Key");
+            Assert.Equal("c<d>.txt", xml.GetNodeValue());
+            Assert.False(xml.MatchesPath("/ListBucketResult/Contents[3]"));
+        }
+    }
+}

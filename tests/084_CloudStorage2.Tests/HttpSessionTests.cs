@@ -1,0 +1,67 @@
+using System.Security.Cryptography.X509Certificates;
+using System.Text;
+using System.Threading.Tasks;
+using Xunit;
+
+namespace CloudStorage2.Tests
+{
+    public class HttpSessionTests
+    {
+        /// <summary>The session as a component uses it, with the component's answer to the server certificate.</summary>
+        private sealed class Session : HttpSession
+        {
+            public string ServerSubject = "";
+
+            public Session() : base(null, new object())
+            {
+                // The component's Timeout (seconds), so a stalled exchange fails with the session's own error.
+                Lq(20);
+            }
+
+            public override void FireSSLServerAuthentication(byte[] certEncoded, string certSubject, string certIssuer, string status, bool[] accept)
+            {
+                base.FireSSLServerAuthentication(certEncoded, certSubject, certIssuer, status, accept);
+                ServerSubject = certSubject;
+                accept[0] = true;
+            }
+        }
+
+        [Fact(Timeout = 60000)]
+        public async Task PostSendsTheBodyAndReadsStatusHeadersAndBody()
+        {
+            using (LoopbackServer server = new LoopbackServer("HTTP/1.1 201 Created\r\nContent-Type: text/plain\r\nX-Id: 42\r\nContent-Length: 6\r\nConnection: close\r\n\r\nstored"))
+            {
+                Session session = new Session();
+                session.SetUrl2("http://127.0.0.1:" + server.Port + "/bucket/key.txt?part=1");
+                session.SetBody(Encoding.ASCII.GetBytes("hello world"));
+
+                await session.DrainResponseAsync((int)TransferEngine.HttpAction.Post);
+
+                string request = await server.Request;
+                Assert.StartsWith("POST /bucket/key.txt?part=1 HTTP/1.1\r\n", request);
+                Assert.Contains("\r\nHost: 127.0.0.1", request);
+                Assert.EndsWith("\r\n\r\nhello world", request);
+                Assert.Contains("201", session.GetStatusLine());
+                Assert.Equal("42", HeaderParser.FindHeader(session.GetHeaders(), "X-Id").GetValue());
+                Assert.Equal("stored", Encoding.ASCII.GetString(session.GetOutputBytes()));
+            }
+        }
+
+        [Fact(Timeout = 60000)]
+        public async Task TlsHandshakeWithALocalServerCarriesTheRequest()
+        {
+            X509Certificate2 certificate = TestCertificate.Create("CN=127.0.0.1", "CN=127.0.0.1");
+            using (LoopbackServer server = new LoopbackServer("HTTP/1.1 200 OK\r\nContent-Length: 6\r\nConnection: close\r\n\r\nsecret", certificate))
+            {
+                Session session = new Session();
+                session.SetUrl2("https://127.0.0.1:" + server.Port + "/secure");
+
+                await session.DrainResponseAsync((int)TransferEngine.HttpAction.Get);
+
+                Assert.StartsWith("GET /secure HTTP/1.1\r\n", await server.Request);
+                Assert.Contains("CN=127.0.0.1", session.ServerSubject);
+                Assert.Equal("secret", Encoding.ASCII.GetString(session.GetOutputBytes()));
+            }
+        }
+    }
+}

@@ -278,9 +278,9 @@ namespace CloudStorage2
         public override ICryptoTransform CreateDecryptor(byte[] key, byte[] iv) { return Inner.CreateDecryptor(key, iv); }
     }
 
-    internal sealed class AesGcmAlgorithm2 : AeadAlgorithmWrapper
+    /// <summary>AesGcmAlgorithm under the factories' name: an AeadCipher, as the TLS suites (CipherSuite2.IsAead) take it.</summary>
+    internal sealed class AesGcmAlgorithm2 : AesGcmAlgorithm
     {
-        public AesGcmAlgorithm2() : base(new AesGcmAlgorithm()) { }
     }
 
     internal sealed class AesCcmAlgorithm2 : AeadAlgorithmWrapper

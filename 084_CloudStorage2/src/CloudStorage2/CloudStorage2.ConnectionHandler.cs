@@ -80,9 +80,9 @@ namespace CloudStorage2
                 // that deadline.
                 long Deadline = Clock.o() + RetryCount * 1000;
                 int LastBufferedLength = connectionState;
-                // The loop stops once pingCount reaches 3 or connectionState moves away from the
-                // value captured before negotiation began, so any state change ends the wait.
-                while (pingCount != 3 && connectionState == LastBufferedLength)
+                // The loop stops once the handshake state bytesSent reaches 3 (OnHandshakeComplete) or connectionState
+                // moves away from the value captured before negotiation began, so any state change ends the wait.
+                while (bytesSent != 3 && connectionState == LastBufferedLength)
                 {
                     await ProcessAsync((int)(Deadline - Clock.o()));
                 }
@@ -145,16 +145,16 @@ namespace CloudStorage2
                         IsHandshaking = await TryReadAsync(Timeout);
                         break;
                     case 2:
-                        // In mode 2 the first pass, with pingCount at 1, only moves to state 2 and
+                        // In mode 2 the first pass, with bytesSent at 1, only moves to state 2 and
                         // switches to CRLF-terminated input, then returns without negotiating. A
-                        // later call with pingCount at 2 performs the handshake.
-                        switch (pingCount)
+                        // later call with bytesSent at 2 performs the handshake.
+                        switch (bytesSent)
                         {
                             case 2:
                                 IsHandshaking = await TryReadAsync(Timeout);
                                 break;
                             case 1:
-                                pingCount = 2;
+                                bytesSent = 2;
                                 engine.SetTerminator(CryptoProviderBase.crLfBytes);
                                 await ((SocketConnection)engine).SetUpdatesAsync(true);
                                 return;
@@ -319,9 +319,9 @@ namespace CloudStorage2
             {
                 await ConnectAsync(Error);
             }
-            // Setting pingCount to 3 marks the connection as ended and stops the wait loop in
+            // Setting bytesSent to 3 marks the handshake as ended and stops the wait loop in
             // TryReadAsync.
-            pingCount = 3;
+            bytesSent = 3;
         }
 
         internal async Task CompleteShutdownAsync()

@@ -475,7 +475,7 @@ namespace CloudStorage2 {
 					default: ((HttpClientImpl)this).SetThreadUICulture(target.ToString()); break;
 				}
 			} catch (CryptoException ex) {
-				System.Xml.XmlDocument error = Parse(((HttpClientImpl)this).GetResponseBytes());
+				System.Xml.XmlDocument error = ParseXmlDocument(((HttpClientImpl)this).GetResponseBytes());
 				string code = error == null ? "" : Text(error.DocumentElement, "Code");
 				string message = error == null ? "" : Text(error.DocumentElement, "Message");
 				if (code.Length == 0 && message.Length == 0) throw;
@@ -483,25 +483,8 @@ namespace CloudStorage2 {
 			}
 			eTag = FindHeader("ETag");
 			if (!parse) return null;
-			System.Xml.XmlDocument document = Parse(((HttpClientImpl)this).GetResponseBytes());
+			System.Xml.XmlDocument document = ParseXmlDocument(((HttpClientImpl)this).GetResponseBytes());
 			return document == null ? null : document.DocumentElement;
-		}
-
-		private static System.Xml.XmlDocument Parse(byte[] data) {
-			if (data == null || data.Length == 0) return null;
-			try {
-				System.Xml.XmlDocument document = new System.Xml.XmlDocument();
-				document.LoadXml(Encoding.UTF8.GetString(data).TrimStart('\uFEFF'));
-				return document;
-			} catch (System.Xml.XmlException) {
-				return null;
-			}
-		}
-
-		private static System.Collections.Generic.IEnumerable<System.Xml.XmlNode> Elements(System.Xml.XmlNode node) {
-			if (node == null) yield break;
-			foreach (System.Xml.XmlNode child in node.ChildNodes)
-				if (child.NodeType == System.Xml.XmlNodeType.Element) yield return child;
 		}
 
 		private static System.Collections.Generic.List<System.Xml.XmlNode> Children(System.Xml.XmlNode node, string name) {
@@ -520,9 +503,5 @@ namespace CloudStorage2 {
 			return node == null ? "" : node.InnerText;
 		}
 
-		private static long ToLong(string value) {
-			long result;
-			return long.TryParse(value, NumberStyles.Integer, CultureInfo.InvariantCulture, out result) ? result : 0L;
-		}
 	}
 }

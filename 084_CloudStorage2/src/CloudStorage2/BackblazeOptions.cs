@@ -519,12 +519,6 @@ namespace CloudStorage2 {
 			return item != null ? item.Value : node.LocalName;
 		}
 
-		private static System.Collections.Generic.IEnumerable<System.Xml.XmlNode> Elements(System.Xml.XmlNode node) {
-			if (node == null) yield break;
-			foreach (System.Xml.XmlNode child in node.ChildNodes)
-				if (child.NodeType == System.Xml.XmlNodeType.Element) yield return child;
-		}
-
 		private static System.Xml.XmlNode First(System.Xml.XmlNode node, string name) {
 			foreach (System.Xml.XmlNode child in Elements(node)) if (ItemName(child) == name) return child;
 			return null;
@@ -545,9 +539,5 @@ namespace CloudStorage2 {
 			return found == null ? "" : found.InnerText;
 		}
 
-		private static long ToLong(string value) {
-			long result;
-			return long.TryParse(value, NumberStyles.Integer, CultureInfo.InvariantCulture, out result) ? result : 0L;
-		}
 	}
 }

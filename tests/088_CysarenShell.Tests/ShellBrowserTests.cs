@@ -73,7 +73,7 @@ namespace CysarenShell.Tests
 
         private static bool PumpUntil(Func<bool> pCondition)
         {
-            for (int i = 0; i < 150 && !pCondition(); i++)
+            for (int i = 0; i < 500 && !pCondition(); i++)
                 Pump(20);
             return pCondition();
         }

@@ -23,16 +23,27 @@ namespace dradaria.agent.Tests
 
         public AgentFixture()
         {
-            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            Port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
+            // A free port, probed again if another test process took it before the server started.
+            for (int attempt = 1; ; attempt++)
+            {
+                TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+                probe.Start();
+                Port = ((IPEndPoint)probe.LocalEndpoint).Port;
+                probe.Stop();
+                server = new CentralServer.CentralServer(Port, Data);
+                try
+                {
+                    server.Start();
+                    break;
+                }
+                catch (SocketException) when (attempt < 5)
+                {
+                }
+            }
             LogSetup.Configure(Path.Combine(Utility.GetLogFolder(), "agent.log"));
             File.WriteAllText(Path.Combine(Utility.GetConfigFolder(), "ApplianceConfig.xml"),
                 "<ApplianceConfig><ApplianceID>7</ApplianceID><ApplianceVersion>1.0.0.0</ApplianceVersion><DeployType>N_ABLE_AGENT</DeployType>"
                 + "<ServerIP>127.0.0.1</ServerIP><Port>" + Port + "</Port><Protocol>http</Protocol><CountNewUpdate>2</CountNewUpdate></ApplianceConfig>");
-            server = new CentralServer.CentralServer(Port, Data);
-            server.Start();
             host.Agent.ServeRemotingObject();
             dradaria.agent.framework.rpc.ServerProxy.Instance.SessionHello();
         }

@@ -746,44 +746,11 @@ namespace CloudStorage2
 			if (await ExistsPathAsync(id, "CreatedDate"))
 				target.SetLine2(GetEncryptionKey());
 		}
-		private async System.Threading.Tasks.Task LoadItemAsync(string itemUrl)
+		// Reads the entries below the URL one by one: JSON array positions are 1-based, so entry i
+		// is read from "value/[i+1]/". A missing odata.count gives no entries.
+		private async System.Threading.Tasks.Task ReadValuesAsync(string url, Func<string, System.Threading.Tasks.Task> read)
 		{
-			items.Clear();
 			TextBuilder3 entry = new TextBuilder3();
-			// JSON array positions are 1-based, so entry i is read from "value/[i+1]/". A missing
-			// odata.count gives no entries.
-			int count = await ExistsPathAsync(itemUrl, "odata.count") ? GetProgressStep() : 0;
-			for (int i = 0; i < count; i++)
-			{
-				entry.y(itemUrl);
-				entry.W("value/[");
-				entry.K(i + 1);
-				entry.W("]/");
-				await ApplyFilterAsync(entry.t());
-			}
-		}
-		private async System.Threading.Tasks.Task ReadFileAsync(string listUrl)
-		{
-			folders.Clear();
-			TextBuilder3 entry = new TextBuilder3();
-			// JSON array positions are 1-based, so entry i is read from "value/[i+1]/". A missing
-			// odata.count gives no entries.
-			int count = await ExistsPathAsync(listUrl, "odata.count") ? GetProgressStep() : 0;
-			for (int i = 0; i < count; i++)
-			{
-				entry.y(listUrl);
-				entry.W("value/[");
-				entry.K(i + 1);
-				entry.W("]/");
-				await WriteLogAsync(entry.t(), true);
-			}
-		}
-		private async System.Threading.Tasks.Task WriteFileAsync(string url)
-		{
-			links.Clear();
-			TextBuilder3 entry = new TextBuilder3();
-			// JSON array positions are 1-based, so entry i is read from "value/[i+1]/". A missing
-			// odata.count gives no entries.
 			int count = await ExistsPathAsync(url, "odata.count") ? GetProgressStep() : 0;
 			for (int i = 0; i < count; i++)
 			{
@@ -791,8 +758,23 @@ namespace CloudStorage2
 				entry.W("value/[");
 				entry.K(i + 1);
 				entry.W("]/");
-				await WriteCacheAsync(entry.t());
+				await read(entry.t());
 			}
+		}
+		private async System.Threading.Tasks.Task LoadItemAsync(string itemUrl)
+		{
+			items.Clear();
+			await ReadValuesAsync(itemUrl, ApplyFilterAsync);
+		}
+		private async System.Threading.Tasks.Task ReadFileAsync(string listUrl)
+		{
+			folders.Clear();
+			await ReadValuesAsync(listUrl, entry => WriteLogAsync(entry, true));
+		}
+		private async System.Threading.Tasks.Task WriteFileAsync(string url)
+		{
+			links.Clear();
+			await ReadValuesAsync(url, WriteCacheAsync);
 		}
 		private async System.Threading.Tasks.Task PollStatusAsync()
 		{
@@ -819,18 +801,7 @@ namespace CloudStorage2
 		private async System.Threading.Tasks.Task ReportErrorAsync(string url)
 		{
 			notes.Clear();
-			TextBuilder3 entry = new TextBuilder3();
-			// JSON array positions are 1-based, so entry i is read from "value/[i+1]/". A missing
-			// odata.count gives no entries.
-			int count = await ExistsPathAsync(url, "odata.count") ? GetProgressStep() : 0;
-			for (int i = 0; i < count; i++)
-			{
-				entry.y(url);
-				entry.W("value/[");
-				entry.K(i + 1);
-				entry.W("]/");
-				await ReadCacheAsync(entry.t());
-			}
+			await ReadValuesAsync(url, ReadCacheAsync);
 		}
 		private async System.Threading.Tasks.Task CloseAsync()
 		{

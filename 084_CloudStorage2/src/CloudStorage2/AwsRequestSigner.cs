@@ -57,9 +57,9 @@ namespace CloudStorage2
 		public static void UrlEncode(string value, TextBuilder3 result) { result.Append(AwsSigV4.UriEncode(value, true)); }
 		public static void AppendCanonicalUri(string url, TextBuilder3 path) { path.Append(AwsSigV4.GetPath(url)); }
 		public static void Sha256Hash(TextBuilder3 data, TextBuilder3 result) { result.y(AwsSigV4.Sha256(data.l())); }
-		public static void HexEncode(TextBuilder3 data, TextBuilder3 result) { result.y(AwsSigV4.ToHex(data.l())); }
+		public static void HexEncode(TextBuilder3 data, TextBuilder3 result) { result.y(StringUtil.ToHex(data.l())); }
 		// Hex text to raw bytes (a listed part hash).
 		public static void Base64Encode(TextBuilder3 hex, TextBuilder3 result) { result.y(AwsSigV4.FromHex(hex.t())); }
-		public static void HashSha256Hex(TextBuilder3 data, TextBuilder3 result) { result.y(AwsSigV4.ToHex(AwsSigV4.Sha256(data.l()))); }
+		public static void HashSha256Hex(TextBuilder3 data, TextBuilder3 result) { result.y(StringUtil.ToHex(AwsSigV4.Sha256(data.l()))); }
 	}
 }

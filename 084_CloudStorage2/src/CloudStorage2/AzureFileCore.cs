@@ -192,7 +192,7 @@ namespace CloudStorage2 {
 		/// </summary>
 		public string UploadFile(string newFilePath) {
 			RequireShare();
-			byte[] data = ReadUploadData();
+			byte[] data = ReadUploadData(resourceData);
 			CreateFile(newFilePath, data.Length);
 			for (long offset = 0; offset < data.Length; offset += MaxRange) {
 				int count = (int)Math.Min(MaxRange, data.Length - offset);
@@ -208,7 +208,7 @@ namespace CloudStorage2 {
 		/// </summary>
 		public void PutRange(string filePath, long writeOffset) {
 			RequireShare();
-			WriteRange(filePath, writeOffset, ReadUploadData());
+			WriteRange(filePath, writeOffset, ReadUploadData(resourceData));
 		}
 
 		private void WriteRange(string filePath, long offset, byte[] data) {
@@ -286,7 +286,7 @@ namespace CloudStorage2 {
 			} finally {
 				share = saved;
 			}
-			return FindHeader("x-ms-copy-id");
+			return GetResponseHeader("x-ms-copy-id");
 		}
 
 		public void AbortCopy(string destFilePath, string copyId) {
@@ -373,34 +373,6 @@ namespace CloudStorage2 {
 			}
 		}
 
-		private string FindHeader(string name) {
-			ObjectList headers = GetResponseHeaders();
-			for (int i = 0; i < headers.Count; i++) {
-				CommandLine header = (CommandLine)headers[i];
-				if (header.IsCommand(name)) return header.GetArguments();
-			}
-			return "";
-		}
-
-		private byte[] ReadUploadData() {
-			if (uploadStream != null) {
-				MemoryStream data = new MemoryStream();
-				byte[] buffer = new byte[65536];
-				int count;
-				while ((count = uploadStream.Read(buffer, 0, buffer.Length)) > 0) data.Write(buffer, 0, count);
-				return data.ToArray();
-			}
-			string file = GetLabel();
-			if (file.Length > 0) {
-				try {
-					return File.ReadAllBytes(file);
-				} catch (IOException ex) {
-					throw new CryptoException(611, "Cannot open file \"" + file + "\" for reading: " + ex.Message);
-				}
-			}
-			return resourceData;
-		}
-
 		private string BuildUrl(string shareName, string path) {
 			string address = url;
 			if (address.Length == 0) {
@@ -481,26 +453,10 @@ namespace CloudStorage2 {
 				if (code.Length == 0 && message.Length == 0) throw;
 				throw new CryptoException(600, code + ": " + message);
 			}
-			eTag = FindHeader("ETag");
+			eTag = GetResponseHeader("ETag");
 			if (!parse) return null;
 			System.Xml.XmlDocument document = ParseXmlDocument(((HttpClientImpl)this).GetResponseBytes());
 			return document == null ? null : document.DocumentElement;
-		}
-
-		private static System.Collections.Generic.List<System.Xml.XmlNode> Children(System.Xml.XmlNode node, string name) {
-			System.Collections.Generic.List<System.Xml.XmlNode> result = new System.Collections.Generic.List<System.Xml.XmlNode>();
-			foreach (System.Xml.XmlNode child in Elements(node)) if (child.LocalName == name) result.Add(child);
-			return result;
-		}
-
-		private static System.Xml.XmlNode First(System.Xml.XmlNode node, string name) {
-			System.Collections.Generic.List<System.Xml.XmlNode> found = Children(node, name);
-			return found.Count > 0 ? found[0] : null;
-		}
-
-		private static string Text(System.Xml.XmlNode node, string path) {
-			foreach (string name in path.Split('/')) node = First(node, name);
-			return node == null ? "" : node.InnerText;
 		}
 
 	}

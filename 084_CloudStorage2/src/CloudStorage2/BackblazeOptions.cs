@@ -255,7 +255,7 @@ namespace CloudStorage2 {
 		/// </summary>
 		public string H(string bucketId, string fileName) {
 			System.Xml.XmlElement target = Api("b2_get_upload_url", Json("bucketId", bucketId));
-			byte[] data = ReadUploadData();
+			byte[] data = ReadUploadData(fileData);
 			System.Collections.Generic.List<string> headers = new System.Collections.Generic.List<string>();
 			headers.Add("X-Bz-File-Name"); headers.Add(Uri.EscapeDataString(fileName).Replace("%2F", "/"));
 			headers.Add("Content-Type"); headers.Add(contentType.Length > 0 ? contentType : "b2/x-auto");
@@ -342,7 +342,7 @@ namespace CloudStorage2 {
 
 		public void C(string multipartFileId, int partNumber) {
 			System.Xml.XmlElement target = Api("b2_get_upload_part_url", Json("fileId", multipartFileId));
-			byte[] data = ReadUploadData();
+			byte[] data = ReadUploadData(fileData);
 			System.Collections.Generic.List<string> headers = new System.Collections.Generic.List<string>();
 			headers.Add("X-Bz-Part-Number"); headers.Add(partNumber.ToString(CultureInfo.InvariantCulture));
 			headers.Add("X-Bz-Content-Sha1"); headers.Add(Sha1Hex(data));
@@ -445,25 +445,6 @@ namespace CloudStorage2 {
 			return document == null ? null : document.DocumentElement;
 		}
 
-		private byte[] ReadUploadData() {
-			if (uploadStream != null) {
-				MemoryStream data = new MemoryStream();
-				byte[] buffer = new byte[65536];
-				int count;
-				while ((count = uploadStream.Read(buffer, 0, buffer.Length)) > 0) data.Write(buffer, 0, count);
-				return data.ToArray();
-			}
-			string file = GetLabel();
-			if (file.Length > 0) {
-				try {
-					return File.ReadAllBytes(file);
-				} catch (IOException ex) {
-					throw new CryptoException(611, "Cannot open file \"" + file + "\" for reading: " + ex.Message);
-				}
-			}
-			return fileData;
-		}
-
 		private string MetadataJson() {
 			StringBuilder result = new StringBuilder("{");
 			for (int i = 0; i < metadata.Count; i++) {
@@ -496,7 +477,7 @@ namespace CloudStorage2 {
 
 		private static string Sha1Hex(byte[] data) {
 			using (System.Security.Cryptography.SHA1 sha1 = System.Security.Cryptography.SHA1.Create()) {
-				return AwsSigV4.ToHex(sha1.ComputeHash(data));
+				return StringUtil.ToHex(sha1.ComputeHash(data));
 			}
 		}
 
@@ -519,7 +500,7 @@ namespace CloudStorage2 {
 			return item != null ? item.Value : node.LocalName;
 		}
 
-		private static System.Xml.XmlNode First(System.Xml.XmlNode node, string name) {
+		private new static System.Xml.XmlNode First(System.Xml.XmlNode node, string name) {
 			foreach (System.Xml.XmlNode child in Elements(node)) if (ItemName(child) == name) return child;
 			return null;
 		}
@@ -534,7 +515,7 @@ namespace CloudStorage2 {
 			return result.ToArray();
 		}
 
-		private static string Text(System.Xml.XmlNode node, string name) {
+		private new static string Text(System.Xml.XmlNode node, string name) {
 			System.Xml.XmlNode found = First(node, name);
 			return found == null ? "" : found.InnerText;
 		}

@@ -72,6 +72,8 @@ namespace CloudStorage2
 			}
 		}
 
+		/// <summary>Whether the data begins with the prefix's bytes.</summary>
+		public static bool StartsWith(byte[] data, byte[] prefix) { return ByteBuffer3.i(data, prefix); }
 		public static bool W(byte[] data, byte[] prefix) { return StartsWith(data, prefix); }
 
 		/// <summary>Where pattern first lies wholly inside data[start..end), or -1.</summary>

@@ -15,25 +15,20 @@ namespace CloudStorage2
 
 		public byte[] Serialize()
 		{
-			System.IO.MemoryStream output = new System.IO.MemoryStream();
-			WriteInt(output, InitiatorType);
+			ByteWriter output = new ByteWriter();
+			output.db(InitiatorType);
 			WriteBlock(output, Initiator);
-			WriteInt(output, AcceptorType);
+			output.db(AcceptorType);
 			WriteBlock(output, Acceptor);
 			WriteBlock(output, Footer);
-			return output.ToArray();
+			return output.u();
 		}
 
-		private static void WriteInt(System.IO.MemoryStream output, int value)
-		{
-			for (int i = 0; i < 4; i++) output.WriteByte((byte)(value >> (8 * i)));
-		}
-
-		private static void WriteBlock(System.IO.MemoryStream output, byte[] data)
+		private static void WriteBlock(ByteWriter output, byte[] data)
 		{
 			data = data ?? CryptoBase.EmptyBytes;
-			WriteInt(output, data.Length);
-			output.Write(data, 0, data.Length);
+			output.db(data.Length);
+			output.f(data);
 		}
 	}
 }

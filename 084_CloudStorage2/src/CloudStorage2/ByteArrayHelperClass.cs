@@ -208,14 +208,7 @@ namespace CloudStorage2
         public static byte[] dW(byte[] data) { return ToHexBytes(data, false); }
 
         /// <summary>DER bytes as PEM text bytes under the label.</summary>
-        public static byte[] f(byte[] der, string label)
-        {
-            StringBuilder text = new StringBuilder("-----BEGIN " + label + "-----\r\n");
-            string body = Convert.ToBase64String(der);
-            for (int i = 0; i < body.Length; i += 64) text.Append(body, i, Math.Min(64, body.Length - i)).Append("\r\n");
-            text.Append("-----END " + label + "-----\r\n");
-            return Encoding.ASCII.GetBytes(text.ToString());
-        }
+        public static byte[] f(byte[] der, string label) { return FormatPem(der, label, 5, 64, null); }
 
         public static byte[] ToPem(byte[] der, string label) { return f(der, label); }
 
@@ -253,14 +246,7 @@ namespace CloudStorage2
             {
                 case 1: return Encoding.ASCII.GetBytes(Convert.ToBase64String(data));
                 case 2: return EncodeQuotedPrintable(data);
-                case 3:
-                    StringBuilder url = new StringBuilder();
-                    foreach (byte c in data)
-                    {
-                        if (c >= 'A' && c <= 'Z' || c >= 'a' && c <= 'z' || c >= '0' && c <= '9' || c == '-' || c == '_' || c == '.' || c == '~') url.Append((char)c);
-                        else url.Append('%').Append(c.ToString("X2", CultureInfo.InvariantCulture));
-                    }
-                    return Encoding.ASCII.GetBytes(url.ToString());
+                case 3: return Encoding.ASCII.GetBytes(TextBuilder3.UrlEncode(data));
                 case 8: return ToHexBytes(data, !upperCase);
                 case 14: return Encoding.ASCII.GetBytes(Convert.ToBase64String(data).TrimEnd('=').Replace('+', '-').Replace('/', '_'));
                 default: throw new CryptoException(0, "Unsupported encoding: " + format + ".");

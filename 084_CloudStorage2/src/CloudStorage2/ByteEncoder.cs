@@ -45,8 +45,7 @@ namespace CloudStorage2
 				output = format == 2 ? ByteArrayHelper.DecodeQuotedPrintable(input, !strict) : ByteArrayHelper.R(format, input);
 				return;
 			}
-			byte[] encoded = ByteArrayHelper.EncodeFormat(format, input, true);
-			if (format == 1) encoded = CharsetConverter.WrapLines(encoded, lineLength);
+			byte[] encoded = format == 1 ? ByteArrayHelper.H(input, 0, input.Length, true, lineLength) : ByteArrayHelper.EncodeFormat(format, input, true);
 			if (format == 3) encoded = ApplyUrlChars(encoded);
 			output = encoded;
 		}
@@ -87,7 +86,7 @@ namespace CloudStorage2
 		public void X() { }
 		public void oJ() { Write(CharsetConverter.DecodeUu(ReadSource())); }
 		public void oU() { Write(ByteArrayHelper.EncodeQuotedPrintable(ReadSource())); }
-		public void oV() { Write(CharsetConverter.WrapLines(ByteArrayHelper.EncodeFormat(1, ReadSource(), true), lineLength)); }
+		public void oV() { byte[] data = ReadSource(); Write(ByteArrayHelper.H(data, 0, data.Length, true, lineLength)); }
 
 		public void Dispose()
 		{

@@ -18,9 +18,7 @@ namespace CloudStorage2
 
         private void WriteLittleEndian(long value, int bytes)
         {
-            byte[] b = new byte[bytes];
-            for (int i = 0; i < bytes; i++) b[i] = (byte)(value >> (8 * i));
-            f(b);
+            f(ByteArrayHelper.dC(value, bytes));
         }
 
         public new void G(int value) { WriteLittleEndian(value, 1); }

@@ -40,28 +40,10 @@ namespace CloudStorage2
 		/// <summary>1 decodes the input, 2 encodes it.</summary>
 		public void u(int action)
 		{
-			output = action == 1 ? ByteArrayHelper.R(format, input) : Wrap(ByteArrayHelper.EncodeFormat(format, input, true));
+			output = action == 1 ? ByteArrayHelper.R(format, input) : format == 1 ? ByteArrayHelper.H(input, 0, input.Length, wrapLines, lineLength) : ByteArrayHelper.EncodeFormat(format, input, true);
 		}
 
 		public void o() { u(2); }
-
-		private byte[] Wrap(byte[] encoded)
-		{
-			return format == 1 && wrapLines ? WrapLines(encoded, lineLength) : encoded;
-		}
-
-		/// <summary>Base64 text broken into lines of lineLength with CRLF.</summary>
-		internal static byte[] WrapLines(byte[] encoded, int lineLength)
-		{
-			if (lineLength <= 0 || encoded.Length <= lineLength) return encoded;
-			MemoryStream text = new MemoryStream();
-			for (int k = 0; k < encoded.Length; k += lineLength)
-			{
-				if (k > 0) text.Write(new byte[] { 13, 10 }, 0, 2);
-				text.Write(encoded, k, Math.Min(lineLength, encoded.Length - k));
-			}
-			return text.ToArray();
-		}
 
 		/// <summary>The data as hexadecimal digits.</summary>
 		public static byte[] E(byte[] data, bool upperCase)
@@ -105,8 +87,7 @@ namespace CloudStorage2
 		private byte[] EncodeBase64(byte[] data)
 		{
 			format = 1;
-			byte[] encoded = Wrap(ByteArrayHelper.EncodeFormat(1, data, true));
-			return encoded;
+			return ByteArrayHelper.H(data, 0, data.Length, wrapLines, lineLength);
 		}
 
 		/// <summary>Uuencoded lines between "begin" and "end"; each line starts with its byte count.</summary>

@@ -19,7 +19,7 @@ internal sealed class ChunkProcessor
 
   private MemoryStream packed = null;
   private Stream packer = null;
-  private uint adler = 1;
+  private Adler32 adler = new Adler32();
 
   private Inflater inflater = null;
   private byte[] header = new byte[0];
@@ -56,13 +56,13 @@ internal sealed class ChunkProcessor
     }
     if (input != null && input.Length > 0) {
       packer.Write(input, 0, input.Length);
-      adler = Adler32(adler, input);
+      adler.Update(input, 0, input.Length);
     }
     input = null;
     if (final) {
       packer.Dispose();
       if (mode == 1) {
-        for (int shift = 24; shift >= 0; shift -= 8) packed.WriteByte((byte)(adler >> shift));
+        packed.Write(adler.GetChecksumBytes(), 0, 4);
       }
     }
     if (packed.Length > 0) {
@@ -118,16 +118,6 @@ internal sealed class ChunkProcessor
     }
     if ((flags & 2) != 0) at += 2;
     return at > data.Length ? -1 : at;
-  }
-
-  private static uint Adler32(uint value, byte[] data)
-  {
-    uint a = value & 0xFFFF, b = value >> 16;
-    foreach (byte x in data) {
-      a = (a + x) % 65521;
-      b = (b + a) % 65521;
-    }
-    return (b << 16) | a;
   }
 }
 }

@@ -179,7 +179,7 @@ namespace CloudStorage2
                 {
                     throw new CryptographicException("TLSSeed and TLSLabel must be set.");
                 }
-                return TlsPrf(secret, Concat(prepend, append), 48);
+                return PrfFunctions.M(secret, Concat(prepend, append), 48);
             }
             string hashName = HashName(kind);
             byte[] data = Concat(prepend ?? new byte[0], secret, append ?? new byte[0]);
@@ -232,22 +232,6 @@ namespace CloudStorage2
                 case 6: case 11: return "md5";
                 default: return "sha256";
             }
-        }
-
-        private static byte[] TlsPrf(byte[] secret, byte[] seed, int length)
-        {
-            byte[] output = new byte[length];
-            byte[] a = seed;
-            int done = 0;
-            while (done < length)
-            {
-                a = CryptoUtilities.ComputeHmac("hmacsha256", secret, a);
-                byte[] block = CryptoUtilities.ComputeHmac("hmacsha256", secret, Concat(a, seed));
-                int n = Math.Min(block.Length, length - done);
-                Array.Copy(block, 0, output, done, n);
-                done += n;
-            }
-            return output;
         }
 
         /// <summary>Fills in the public value from the private one where it is missing.</summary>

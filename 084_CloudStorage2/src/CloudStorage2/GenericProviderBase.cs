@@ -269,7 +269,7 @@ namespace CloudStorage2 {
 		/// </summary>
 		public void nv(string objectName) {
 			RequireBucket();
-			byte[] body = objectName.EndsWith("/", StringComparison.Ordinal) ? new byte[0] : ReadUploadData();
+			byte[] body = objectName.EndsWith("/", StringComparison.Ordinal) ? new byte[0] : ReadUploadData(objectData);
 			System.Collections.Generic.List<string> headers = AclHeader();
 			if (contentType.Length > 0) { headers.Add("Content-Type"); headers.Add(contentType); }
 			if (contentDisposition.Length > 0) { headers.Add("Content-Disposition"); headers.Add(contentDisposition); }
@@ -348,7 +348,7 @@ namespace CloudStorage2 {
 
 		public void J(string objectName, int partNumber, string uploadId) {
 			RequireBucket();
-			Send("PUT", bucket, objectName, new string[] { "partNumber", partNumber.ToString(CultureInfo.InvariantCulture), "uploadId", uploadId }, ReadUploadData());
+			Send("PUT", bucket, objectName, new string[] { "partNumber", partNumber.ToString(CultureInfo.InvariantCulture), "uploadId", uploadId }, ReadUploadData(objectData));
 		}
 
 		/// <summary>
@@ -401,18 +401,12 @@ namespace CloudStorage2 {
 			Uri uri = new Uri(address);
 			string host = uri.IsDefaultPort ? uri.Host : uri.Host + ":" + uri.Port;
 			string canonical = "GET\n" + uri.AbsolutePath + "\n" + queryText + "\nhost:" + host + "\n\nhost\nUNSIGNED-PAYLOAD";
-			string toSign = "AWS4-HMAC-SHA256\n" + amzDate + "\n" + scope + "\n" + AwsSigV4.ToHex(AwsSigV4.Sha256(Encoding.UTF8.GetBytes(canonical)));
-			byte[] key = Hmac(Encoding.UTF8.GetBytes("AWS4" + secretKey), amzDate.Substring(0, 8));
-			key = Hmac(key, region);
-			key = Hmac(key, "s3");
-			key = Hmac(key, "aws4_request");
-			return address + "?" + queryText + "&X-Amz-Signature=" + AwsSigV4.ToHex(Hmac(key, toSign));
-		}
-
-		private static byte[] Hmac(byte[] key, string data) {
-			using (System.Security.Cryptography.HMACSHA256 hmac = new System.Security.Cryptography.HMACSHA256(key)) {
-				return hmac.ComputeHash(Encoding.UTF8.GetBytes(data));
-			}
+			string toSign = "AWS4-HMAC-SHA256\n" + amzDate + "\n" + scope + "\n" + StringUtil.ToHex(AwsSigV4.Sha256(Encoding.UTF8.GetBytes(canonical)));
+			byte[] key = AwsSigV4.Hmac(Encoding.UTF8.GetBytes("AWS4" + secretKey), amzDate.Substring(0, 8));
+			key = AwsSigV4.Hmac(key, region);
+			key = AwsSigV4.Hmac(key, "s3");
+			key = AwsSigV4.Hmac(key, "aws4_request");
+			return address + "?" + queryText + "&X-Amz-Signature=" + StringUtil.ToHex(AwsSigV4.Hmac(key, toSign));
 		}
 
 		// ---- request helpers ----
@@ -448,25 +442,6 @@ namespace CloudStorage2 {
 			if (first != null) first.CopyTo(result, 0);
 			if (second != null) second.CopyTo(result, result.Length - second.Length);
 			return result;
-		}
-
-		private byte[] ReadUploadData() {
-			if (uploadStream != null) {
-				MemoryStream data = new MemoryStream();
-				byte[] buffer = new byte[65536];
-				int count;
-				while ((count = uploadStream.Read(buffer, 0, buffer.Length)) > 0) data.Write(buffer, 0, count);
-				return data.ToArray();
-			}
-			string file = GetLabel();
-			if (file.Length > 0) {
-				try {
-					return File.ReadAllBytes(file);
-				} catch (IOException ex) {
-					throw new CryptoException(611, "Cannot open file \"" + file + "\" for reading: " + ex.Message);
-				}
-			}
-			return objectData;
 		}
 
 		private void AddItem(System.Xml.XmlNode node, string key, string uploadId, string itemVersionId, bool latest, bool deleted) {
@@ -550,7 +525,7 @@ namespace CloudStorage2 {
 			System.Collections.Generic.List<System.Collections.Generic.KeyValuePair<string, string>> headerList = new System.Collections.Generic.List<System.Collections.Generic.KeyValuePair<string, string>>();
 			for (int i = 0; headers != null && i + 1 < headers.Count; i += 2) headerList.Add(new System.Collections.Generic.KeyValuePair<string, string>(headers[i], headers[i + 1]));
 			AddProviderHeaders(headerList);
-			string payloadHash = AwsSigV4.ToHex(AwsSigV4.Sha256(body));
+			string payloadHash = StringUtil.ToHex(AwsSigV4.Sha256(body));
 			headerList.Add(new System.Collections.Generic.KeyValuePair<string, string>("x-amz-content-sha256", payloadHash));
 			if (GetAuthorizationValue().Length == 0 || accessKey.Length > 0) {
 				string canonicalRequest, stringToSign, amzDate;
@@ -583,23 +558,6 @@ namespace CloudStorage2 {
 			if (!parse) return null;
 			System.Xml.XmlDocument document = ParseXmlDocument(((HttpClientImpl)this).GetResponseBytes());
 			return document == null ? null : document.DocumentElement;
-		}
-
-		protected internal static System.Collections.Generic.List<System.Xml.XmlNode> Children(System.Xml.XmlNode node, string name) {
-			System.Collections.Generic.List<System.Xml.XmlNode> result = new System.Collections.Generic.List<System.Xml.XmlNode>();
-			foreach (System.Xml.XmlNode child in Elements(node)) if (child.LocalName == name) result.Add(child);
-			return result;
-		}
-
-		protected internal static System.Xml.XmlNode First(System.Xml.XmlNode node, string name) {
-			System.Collections.Generic.List<System.Xml.XmlNode> found = Children(node, name);
-			return found.Count > 0 ? found[0] : null;
-		}
-
-		// The text at a path of element names below the node ("" when absent).
-		protected internal static string Text(System.Xml.XmlNode node, string path) {
-			foreach (string name in path.Split('/')) node = First(node, name);
-			return node == null ? "" : node.InnerText;
 		}
 
 		// ---- operations on paths "bucket/key" (the providers of CloudTransferClient) ----

@@ -1238,16 +1238,16 @@ namespace CloudStorage2
 							}
 						}
 						BytesReceived = 0L;
-						ProgressTrackers[0].Total = 0L;
+						ProgressTrackers[0].X = 0L;
 						if (postData != null)
 						{
-							ProgressTrackers[0].Total += postData.Length;
+							ProgressTrackers[0].X += postData.Length;
 						}
 						if (source != null)
 						{
-							ProgressTrackers[0].Total += source.Length;
+							ProgressTrackers[0].X += source.Length;
 						}
-						if (ProgressTrackers[0].Total > 0L || alwaysFireStartTransfer)
+						if (ProgressTrackers[0].X > 0L || alwaysFireStartTransfer)
 						{
 							FireStartTransfer(0);
 						}
@@ -1309,7 +1309,7 @@ namespace CloudStorage2
 							}
 						}
 					}
-					if (ProgressTrackers[0].Total > 0L || alwaysFireStartTransfer)
+					if (ProgressTrackers[0].X > 0L || alwaysFireStartTransfer)
 					{
 						FireEndTransfer(0);
 					}
@@ -1513,7 +1513,7 @@ namespace CloudStorage2
 		}
 		protected internal void SendHttp1(string method, bool hasBody)
 		{
-			ProgressTrackers[1].Total = 0L;
+			ProgressTrackers[1].X = 0L;
 			StatusLine = "";
 			authChallenge = "";
 			proxyAuthChallenge = "";
@@ -1590,7 +1590,7 @@ namespace CloudStorage2
 					else
 					{
 						LogVerbose("Upload Size: " + uploadSize, "Info");
-						ProgressTrackers[0].Total = uploadSize;
+						ProgressTrackers[0].X = uploadSize;
 						BytesReceived = 0L;
 						if (redirectLocation.Length == 0 || alwaysFireStartTransfer)
 						{
@@ -1757,7 +1757,7 @@ namespace CloudStorage2
 					if (hasUpload)
 					{
 						LogVerbose("Upload Size: " + uploadSize, "Info");
-						ProgressTrackers[0].Total = uploadSize;
+						ProgressTrackers[0].X = uploadSize;
 						BytesReceived = 0L;
 						if (redirectLocation.Length == 0 || alwaysFireStartTransfer)
 						{
@@ -1910,7 +1910,7 @@ namespace CloudStorage2
 				if (hasUpload)
 				{
 					LogVerbose("Upload Size: " + uploadSize, "Info");
-					ProgressTrackers[0].Total = uploadSize;
+					ProgressTrackers[0].X = uploadSize;
 					BytesReceived = 0L;
 					if (redirectLocation.Length == 0 || alwaysFireStartTransfer)
 					{
@@ -2407,7 +2407,7 @@ namespace CloudStorage2
 				try
 				{
 					remainingLength = ParseNumber(value.Trim(), 10);
-					ProgressTrackers[1].Total = remainingLength;
+					ProgressTrackers[1].X = remainingLength;
 					lengthMode = 1;
 				}
 				catch (CryptoException ex)
@@ -3442,7 +3442,7 @@ namespace CloudStorage2
 		}
 		private void ApplyHost(string hostName)
 		{
-			if (useIdns && !StringUtil.tY(hostName))
+			if (useIdns && !ByteArrayHelper.bb(hostName))
 			{
 				host = StringUtil.ff(hostName);
 			}

@@ -160,24 +160,24 @@ namespace CloudStorage2
 			// A tunnel proxy from credentials takes precedence. The ProxyManager settings are
 			// consulted only when that produced no proxy.
 			bool proxyConfigured = false;
-			if (this.credentials.GetAutoDetect())
+			if (this.credentials.H())
 			{
 				((WebRequest)request).Proxy = WebProxy.GetDefaultProxy();
 				proxyConfigured = true;
 			}
 			else
 			{
-				switch (this.credentials.GetFirewallType())
+				switch (this.credentials.Q())
 				{
 				case 1:
 				case 4:
 				case 5:
-					((WebRequest)request).Proxy = new WebProxy(this.credentials.GetHost(), this.credentials.GetPort());
+					((WebRequest)request).Proxy = new WebProxy(this.credentials.W(), this.credentials.G());
 					proxyConfigured = true;
-					if (this.credentials.GetUser() != null && this.credentials.GetUser().Length > 0)
+					if (this.credentials.J() != null && this.credentials.J().Length > 0)
 					{
 						((WebRequest)request).Proxy.Credentials = 
-							new NetworkCredential(this.credentials.GetUser(), this.credentials.GetPassword());
+							new NetworkCredential(this.credentials.J(), this.credentials.M());
 					}
 					else
 					{
@@ -280,16 +280,16 @@ namespace CloudStorage2
 						// The expected upload size is the in-memory body plus the source stream
 						// length. Start/end transfer events fire only when that total is non-zero
 						// or the transfer is chunked.
-						this.goh[0].Total = 0L;
+						this.goh[0].X = 0L;
 						if (this.bodyBytes != null)
 						{
-							this.goh[0].Total += this.bodyBytes.Length;
+							this.goh[0].X += this.bodyBytes.Length;
 						}
 						if (source != null)
 						{
-							this.goh[0].Total += source.Length;
+							this.goh[0].X += source.Length;
 						}
-						if (this.goh[0].Total > 0 || this.isChunked)
+						if (this.goh[0].X > 0 || this.isChunked)
 						{
 							this.FireStartTransfer(0);
 						}
@@ -356,7 +356,7 @@ namespace CloudStorage2
 							}
 						}
 					}
-					if (this.goh[0].Total > 0 || this.isChunked)
+					if (this.goh[0].X > 0 || this.isChunked)
 					{
 						this.FireEndTransfer(0);
 					}

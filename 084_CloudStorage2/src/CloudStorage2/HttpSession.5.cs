@@ -13,7 +13,7 @@ namespace CloudStorage2 {
         /// <param name="url">The URL to request.</param>
         /// <param name="sendBody">Whether to include the request body.</param>
 		internal async Task ReceiveResponseAsync(string url, bool sendBody) {
-			goh[1].Total = 0L;
+			goh[1].X = 0L;
 			UserAgent = "";
 			realm = "";
 			domain = "";
@@ -49,7 +49,7 @@ namespace CloudStorage2 {
 			}
 
 			string requestHeaders = await DownloadStringAsync(url);
-			ResponseBody = settings.EncodeBytes(requestHeaders);
+			ResponseBody = settings.M(requestHeaders);
 			LogDebug("Sending Headers", "Info");
 			if (logLevel >= 3) {
 				requestHeaders = MaskCredentials(requestHeaders);
@@ -77,7 +77,7 @@ namespace CloudStorage2 {
 					// marked by the terminating chunk rather than by a length.
 					if (uploadSize > 0L || (allowAutoRedirect && requestHeaders.Contains("Transfer-Encoding: chunked"))) {
 						LogDetail("Upload Size: " + uploadSize.ToString(), "Info");
-						goh[0].Total = uploadSize;
+						goh[0].X = uploadSize;
 						base.A = 0L;
 						// Transfer events fire only when no redirect location is pending, unless
 						// the request is chunked.
@@ -242,7 +242,7 @@ namespace CloudStorage2 {
 				hasUpload = contentLength > 0L || (allowAutoRedirect && base.N != null);
 				if (hasUpload) {
 					LogDetail("Upload Size: " + contentLength.ToString(), "Info");
-					goh[0].Total = contentLength;
+					goh[0].X = contentLength;
 					base.A = 0L;
 					if (redirectLocation.Length == 0 || isChunked) {
 						FireStartTransfer(0);

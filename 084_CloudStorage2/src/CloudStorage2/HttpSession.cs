@@ -7,10 +7,10 @@ namespace CloudStorage2 {
 		#region Authentication parse
 		protected internal string ParseStatusCode(string ae) {
 			try {
-				StringTokenizer bd = new StringTokenizer(ae);
+				HttpStatusLineParser bd = new HttpStatusLineParser(ae);
 				// skip statusline
-				bd.J();
-				return bd.J(); // status element
+				bd.X();
+				return bd.X(); // status element
 			} catch (System.Exception) {
 				string bf = "HTTP protocol error. Cannot parse status line";
 				if (ae != null) {
@@ -23,10 +23,10 @@ namespace CloudStorage2 {
 
 		protected internal string ReadStatusText(string ae) {
 			try {
-				StringTokenizer bd = new StringTokenizer(ae);
+				HttpStatusLineParser bd = new HttpStatusLineParser(ae);
 				// skip statusline
-				bd.J();
-				string bf = bd.J();
+				bd.X();
+				string bf = bd.X();
 				// Returns the text after the status code and the single space that follows it. For
 				// "HTTP/1.1 404 Not Found" that is "Not Found". On any parse failure an empty
 				// string comes back instead of an exception, so callers can always append the
@@ -150,10 +150,10 @@ namespace CloudStorage2 {
 				// empty credentialToken means this is the first round of the handshake.
 				if (ai.StartsWith("ntlm", System.StringComparison.Ordinal) || ai.StartsWith("negotiate", System.StringComparison.Ordinal)) {
 					// strip off the keys (response is directly after authentication request)
-					StringTokenizer bd = new StringTokenizer(ae);
-					authScheme = bd.J();
-					if (bd.a()) {
-						credentialToken = bd.J();
+					HttpStatusLineParser bd = new HttpStatusLineParser(ae);
+					authScheme = bd.X();
+					if (bd.l()) {
+						credentialToken = bd.X();
 					} else {
 						credentialToken = "";
 					}
@@ -228,7 +228,7 @@ namespace CloudStorage2 {
 			} else if (ae.StartsWith("content-length", System.StringComparison.Ordinal) && bodyMode == 0) {
 				try {
 					bytesSent = ParseNumber(ai.Trim(), 10);
-					goh[1].Total = bytesSent;
+					goh[1].X = bytesSent;
 					bodyMode = 1;
 				} catch (CodecException cl) {
 					ReportError(cl);

@@ -9,8 +9,6 @@ namespace CloudStorage2
 
         public static string GetLicenseKey(int product, Type type, ref int result) { return LicenseHelper2.C(product, type, ref result); }
 
-        public static string GetDesignTimeLicense(int product, Type type, ref int result) { return LicenseHelper2.C(product, type, ref result); }
-
         public static string D(int product, Type type, string key, string extra) { return LicenseHelper2.GetLicenseInfo(product, type, key, extra); }
 
         public static void o(string key) { LicenseHelper2.EnableFipsCompliance(key); }

@@ -34,10 +34,6 @@ namespace CloudStorage2
 
         public static string GetRuntimeLicense(int product, Type type, ref int result) { return C(product, type, ref result); }
 
-        public static string ReadKey(int product, Type type, ref int result) { return C(product, type, ref result); }
-
-        public static string GetExtendedLicense(int product, Type type, ref int result) { return C(product, type, ref result); }
-
         public static string GenerateKey(int product, Type type, ref int result) { return C(product, type, ref result); }
 
         /// <summary>Checks a component's runtime key: refuses.</summary>

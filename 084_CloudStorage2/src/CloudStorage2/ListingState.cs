@@ -321,7 +321,7 @@ internal abstract class ListingState<TBucket, TObject, TPart> : XmlNavigatorBase
 			}
 			byte[] body = new byte[length];
 			Array.Copy(data, body, length);
-			string payloadHash = AwsSigV4.ToHex(AwsSigV4.Sha256(body));
+			string payloadHash = StringUtil.ToHex(AwsSigV4.Sha256(body));
 			AddHeader2("x-amz-content-sha256", payloadHash);
 			if (gh().Length > 0) {
 				SetAuthorizationHeader(gh());
@@ -1081,7 +1081,6 @@ internal abstract class ListingState<TBucket, TObject, TPart> : XmlNavigatorBase
 	public int GetAccessPolicy() { return H(); }
 	public void SetAccessPolicy(int value) { D(value); }
 	public string GetBucket() { return P(); }
-	public ObjectList2 GetBucketList() { return J(); }
 	public string GetContentDisposition() { return X(); }
 	public void SetContentDisposition(string value) { b(value); }
 	public string GetContentType() { return t(); }
@@ -1133,13 +1132,9 @@ internal abstract class ListingState<TBucket, TObject, TPart> : XmlNavigatorBase
 	public Task DeleteObject(string key) { return ol(key); }
 	public Task DisableVersioning() { return nE(); }
 	public Task EnableVersioning() { return nw(); }
-	public Task EnableVersioningAsync() { return nw(); }
-	public Task DoEventsAsync() { return Y(); }
 	public Task<string> GetBucketLocation() { return nZ(); }
-	public Task<string> GetBucketLocationAsync() { return nZ(); }
 	public Task<string> GetLink(string key, int expires) { return Q(key, expires); }
 	public Task GetObject(string key) { return oS(key); }
-	public Task GetObjectAsync(string key) { return oS(key); }
 	public Task GetObjectInfo(string key) { return oX(key); }
 	public Task Interrupt() { return px(); }
 	public Task ListBuckets() { return yA(); }

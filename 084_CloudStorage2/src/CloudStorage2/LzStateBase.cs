@@ -35,6 +35,19 @@ namespace CloudStorage2
 		/// <summary>Compresses what it can and copies finished output bytes into output.</summary>
 		public abstract int pU(byte[] output, int offset, int count);
 
+		/// <summary>The next output bytes, running the stage on while it can make more; 0 when it needs input or is done.</summary>
+		public int NextOutput(byte[] output, int offset, int count)
+		{
+			while (true)
+			{
+				int n = pU(output, offset, count);
+				if (n > 0) return n;
+				if (U == 0 && !NeedsInput()) continue;
+				if (U == 1 || U == 3) continue;
+				return 0;
+			}
+		}
+
 		public void SetInput(byte[] data, int offset, int count)
 		{
 			F = data;
@@ -80,14 +93,8 @@ namespace CloudStorage2
 
 		private void Drain()
 		{
-			while (true)
-			{
-				int n = deflater.pU(buffer, 0, buffer.Length);
-				if (n > 0) { A.WriteData(buffer, 0, n); continue; }
-				if (deflater.U == 0 && !deflater.NeedsInput()) continue;
-				if (deflater.U == 1 || deflater.U == 3) continue;
-				return;
-			}
+			int n;
+			while ((n = deflater.NextOutput(buffer, 0, buffer.Length)) > 0) A.WriteData(buffer, 0, n);
 		}
 
 		public new virtual void LO(byte[] data, int offset, int count)

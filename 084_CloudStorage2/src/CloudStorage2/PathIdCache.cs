@@ -12,11 +12,6 @@ namespace CloudStorage2 {
 			return paths.GetCount();
 		}
 
-		public void Reset() {
-			paths.Clear();
-			ids.Clear();
-		}
-
 		/// <summary>
 		/// Only the first id seen for a path is kept; a duplicate path is ignored.
 		/// </summary>

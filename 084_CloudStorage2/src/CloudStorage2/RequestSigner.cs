@@ -61,9 +61,9 @@ namespace CloudStorage2
 		public static void M(string value, TextBuffer result) { result.y(AwsSigV4.UriEncode(value, true)); }
 		public static void y(string url, TextBuffer path) { path.y(AwsSigV4.GetPath(url)); }
 		public static void f(TextBuffer data, TextBuffer result) { result.Q(AwsSigV4.Sha256(data.G())); }
-		public static void t(TextBuffer data, TextBuffer result) { result.K(AwsSigV4.ToHex(data.G())); }
+		public static void t(TextBuffer data, TextBuffer result) { result.K(StringUtil.ToHex(data.G())); }
 		public static void X(TextBuffer hex, TextBuffer result) { result.Q(AwsSigV4.FromHex(hex.R())); }
-		public static void u(TextBuffer data, TextBuffer result) { result.K(AwsSigV4.ToHex(AwsSigV4.Sha256(data.G()))); }
+		public static void u(TextBuffer data, TextBuffer result) { result.K(StringUtil.ToHex(AwsSigV4.Sha256(data.G()))); }
 	}
 
 	/// <summary>The Signature Version 4 steps shared by RequestSigner and AwsRequestSigner.</summary>
@@ -103,34 +103,26 @@ namespace CloudStorage2
 			request.Append('\n');
 			string signedHeaders = string.Join(";", new List<string>(canonicalHeaders.Keys).ToArray());
 			request.Append(signedHeaders).Append('\n');
-			request.Append(string.IsNullOrEmpty(payloadHash) ? ToHex(Sha256(new byte[0])) : payloadHash);
+			request.Append(string.IsNullOrEmpty(payloadHash) ? StringUtil.ToHex(Sha256(new byte[0])) : payloadHash);
 			canonicalRequest = request.ToString();
 
 			string scope = day + "/" + region + "/" + service + "/aws4_request";
-			stringToSign = "AWS4-HMAC-SHA256\n" + amzDate + "\n" + scope + "\n" + ToHex(Sha256(Encoding.UTF8.GetBytes(canonicalRequest)));
+			stringToSign = "AWS4-HMAC-SHA256\n" + amzDate + "\n" + scope + "\n" + StringUtil.ToHex(Sha256(Encoding.UTF8.GetBytes(canonicalRequest)));
 
 			byte[] key = Hmac(Encoding.UTF8.GetBytes("AWS4" + secretKey), day);
 			key = Hmac(key, region);
 			key = Hmac(key, service);
 			key = Hmac(key, "aws4_request");
-			string signature = ToHex(Hmac(key, stringToSign));
+			string signature = StringUtil.ToHex(Hmac(key, stringToSign));
 			return "AWS4-HMAC-SHA256 Credential=" + accessKey + "/" + scope + ", SignedHeaders=" + signedHeaders + ", Signature=" + signature;
 		}
 
-		// RFC 3986 unreserved characters stay, everything else is %XX of its UTF-8 bytes; with
-		// encodeSlash false a "/" stays as well.
+		// RFC 3986 unreserved characters stay, everything else is %XX of its UTF-8 bytes
+		// (TextBuilder3.UrlEncode); with encodeSlash false a "/" stays as well.
 		internal static string UriEncode(string value, bool encodeSlash)
 		{
-			StringBuilder result = new StringBuilder();
-			foreach (byte b in Encoding.UTF8.GetBytes(value ?? ""))
-			{
-				char c = (char)b;
-				if ((c >= 'A' && c <= 'Z') || (c >= 'a' && c <= 'z') || (c >= '0' && c <= '9') || c == '-' || c == '_' || c == '.' || c == '~' || (c == '/' && !encodeSlash))
-					result.Append(c);
-				else
-					result.Append('%').Append(b.ToString("X2", CultureInfo.InvariantCulture));
-			}
-			return result.ToString();
+			string encoded = TextBuilder3.UrlEncode(value);
+			return encodeSlash ? encoded : encoded.Replace("%2F", "/");
 		}
 
 		// The path of a URL: no scheme, host or query; "/" when empty.
@@ -186,25 +178,14 @@ namespace CloudStorage2
 			using (SHA256 sha = SHA256.Create()) return sha.ComputeHash(data ?? new byte[0]);
 		}
 
-		private static byte[] Hmac(byte[] key, string data)
+		internal static byte[] Hmac(byte[] key, string data)
 		{
 			using (HMACSHA256 hmac = new HMACSHA256(key)) return hmac.ComputeHash(Encoding.UTF8.GetBytes(data));
 		}
 
-		internal static string ToHex(byte[] data)
-		{
-			StringBuilder result = new StringBuilder();
-			foreach (byte b in data) result.Append(b.ToString("x2", CultureInfo.InvariantCulture));
-			return result.ToString();
-		}
-
 		internal static byte[] FromHex(string hex)
 		{
-			hex = (hex ?? "").Trim();
-			byte[] result = new byte[hex.Length / 2];
-			for (int i = 0; i < result.Length; i++)
-				result[i] = byte.Parse(hex.Substring(i * 2, 2), NumberStyles.HexNumber, CultureInfo.InvariantCulture);
-			return result;
+			return ByteArrayHelper.HexToBytes((hex ?? "").Trim());
 		}
 	}
 }

@@ -15,15 +15,7 @@ namespace CloudStorage2
         public static byte[] fh(string text) { return GetBytes(text); }
 
         /// <summary>Whether the text is plain ASCII, so it needs no IDN encoding.</summary>
-        public static bool tY(string text)
-        {
-            if (text == null) return true;
-            foreach (char c in text)
-            {
-                if (c > 127) return false;
-            }
-            return true;
-        }
+        public static bool tY(string text) { return ByteArrayHelper.bb(text); }
 
         /// <summary>The ASCII (IDN) form of a host name.</summary>
         public static string ff(string host) { return new IdnMapping().GetAscii(host); }

@@ -300,7 +300,7 @@ namespace CloudStorage2 {
 		public ObjectStoreHost(CloudTransferClient listener) : base(listener) {
 		}
 
-		protected void SetProvider(GenericProviderBase<ProviderContainer, ProviderItem, ProviderResult> value) {
+		public void R(GenericProviderBase<ProviderContainer, ProviderItem, ProviderResult> value) {
 			provider = value;
 		}
 
@@ -337,22 +337,16 @@ namespace CloudStorage2 {
 	internal sealed class AmazonS3Host : ObjectStoreHost {
 		public AmazonS3Host(CloudTransferClient listener) : base(listener) {
 		}
-
-		public void R(AmazonS3Provider value) { SetProvider(value); }
 	}
 
 	internal sealed class DigitalOceanHost : ObjectStoreHost {
 		public DigitalOceanHost(CloudTransferClient listener) : base(listener) {
 		}
-
-		public void R(DigitalOceanProvider value) { SetProvider(value); }
 	}
 
 	internal sealed class SevenHost : ObjectStoreHost {
 		public SevenHost(CloudTransferClient listener) : base(listener) {
 		}
-
-		public void R(SevenProvider value) { SetProvider(value); }
 	}
 }
 
@@ -411,21 +405,15 @@ namespace CloudStorage2 {
 	internal sealed class NineHost : ObjectStoreHost {
 		public NineHost(CloudTransferClient listener) : base(listener) {
 		}
-
-		public void R(NineProvider value) { SetProvider(value); }
 	}
 
 	internal sealed class ThirteenHost : ObjectStoreHost {
 		public ThirteenHost(CloudTransferClient listener) : base(listener) {
 		}
-
-		public void R(ThirteenProvider value) { SetProvider(value); }
 	}
 
 	internal sealed class FourteenHost : ObjectStoreHost {
 		public FourteenHost(CloudTransferClient listener) : base(listener) {
 		}
-
-		public void R(FourteenProvider value) { SetProvider(value); }
 	}
 }

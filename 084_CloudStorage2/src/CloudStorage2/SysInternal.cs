@@ -530,6 +530,21 @@ namespace nsoftware.Sys.Internal.Public
             }
         }
 
+        /// <summary>A handshake step over the input buffers; the context, output and attributes come back as the step leaves them.</summary>
+        private static int Handshake(SecHandle credentials, string targetName, uint flags, bool isServer, SecBuffer[] input, ref SecBuffer outBuffer, ref SecHandle context, ref uint attributes, ref ulong expiry)
+        {
+            SecBuffer result = outBuffer;
+            SecHandle newContext = context;
+            uint attrs = attributes;
+            ulong exp = expiry;
+            int status = WithBuffers(input, desc => Handshake(credentials, newContext, targetName, flags, isServer, desc, ref result, ref newContext, ref attrs, ref exp));
+            outBuffer = result;
+            context = newContext;
+            attributes = attrs;
+            expiry = exp;
+            return status;
+        }
+
         /// <summary>
         /// A client handshake step with no peer input: the first flight (with the ALPN list as an
         /// application-protocols input buffer when given) or, after a control token, the alert.
@@ -544,16 +559,7 @@ namespace nsoftware.Sys.Internal.Public
             try
             {
                 SecBuffer[] buffers = { new SecBuffer { cbBuffer = input.Length, BufferType = (uint)inputType, pvBuffer = data } };
-                SecBuffer result = outBuffer;
-                SecHandle newContext = context;
-                uint attrs = attributes;
-                ulong exp = expiry;
-                int status = WithBuffers(buffers, desc => Handshake(credentials, newContext, targetName, flags, false, desc, ref result, ref newContext, ref attrs, ref exp));
-                outBuffer = result;
-                context = newContext;
-                attributes = attrs;
-                expiry = exp;
-                return status;
+                return Handshake(credentials, targetName, flags, false, buffers, ref outBuffer, ref context, ref attributes, ref expiry);
             }
             finally
             {
@@ -572,15 +578,7 @@ namespace nsoftware.Sys.Internal.Public
             try
             {
                 SecBuffer[] input = { new SecBuffer { cbBuffer = count, BufferType = Token, pvBuffer = data }, new SecBuffer { BufferType = Empty } };
-                SecBuffer result = outBuffer;
-                SecHandle newContext = context;
-                uint attrs = attributes;
-                ulong exp = expiry;
-                int status = WithBuffers(input, desc => Handshake(credentials, newContext, null, flags, isServer, desc, ref result, ref newContext, ref attrs, ref exp));
-                outBuffer = result;
-                context = newContext;
-                attributes = attrs;
-                expiry = exp;
+                int status = Handshake(credentials, null, flags, isServer, input, ref outBuffer, ref context, ref attributes, ref expiry);
                 int left = status == IncompleteMessage ? count : (input[1].BufferType == Extra ? input[1].cbBuffer : 0);
                 extra[0] = new SecBuffer { BufferType = Empty };
                 extra[1] = left > 0 ? new SecBuffer { cbBuffer = left, BufferType = Extra, pvBuffer = Copy(buffer, bufferLength - left, left) } : new SecBuffer { BufferType = Empty };

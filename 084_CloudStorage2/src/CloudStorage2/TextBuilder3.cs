@@ -188,9 +188,14 @@ namespace CloudStorage2
 
 		internal static string UrlEncode(string value)
 		{
-			if (value == null) return "";
+			return value == null ? "" : UrlEncode(Encoding.UTF8.GetBytes(value));
+		}
+
+		/// <summary>The bytes percent-encoded: all but letters, digits and "-_.~" as %XX.</summary>
+		internal static string UrlEncode(byte[] value)
+		{
 			StringBuilder sb = new StringBuilder();
-			foreach (byte b in Encoding.UTF8.GetBytes(value))
+			foreach (byte b in value)
 			{
 				char c = (char)b;
 				if ((c >= 'A' && c <= 'Z') || (c >= 'a' && c <= 'z') || (c >= '0' && c <= '9') || c == '-' || c == '_' || c == '.' || c == '~') sb.Append(c);

@@ -267,16 +267,7 @@ namespace CloudStorage2
 			{
 				bool pss = false;
 				string hashName = pendingState.ClientKeyState.cipher.IsRsaKeyExchange() ? "MD5SHA1" : "SHA1";
-				if (pendingState.IsTls12Version())
-				{
-					int scheme = reader.ReadInt16();
-					if (pendingState.ClientKeyState.cipher.IsRsaKeyExchange())
-					{
-						hashName = "SHA256";
-						if (pendingState.TlsVersionIndex == 2) hashName = "SHA384";
-					}
-					hashName = SelectSchemeHash(scheme, hashName, ref pss, "onServerDHKeyExchange");
-				}
+				if (pendingState.IsTls12Version()) hashName = SelectSchemeHash(reader, hashName, ref pss, "onServerDHKeyExchange");
 				await SendHandshakeAsync(data, reader, hashName, pss);
 				trustedAuthorities = FormatSignatureName(pendingState.LocalCertificate, hashName, pss);
 			}
@@ -293,24 +284,24 @@ namespace CloudStorage2
 			byte[] data = reader.GetSegment(start, reader.GetPosition() - start);
 			bool pss = false;
 			string hashName = pendingState.ClientKeyState.cipher.IsRsaKeyExchange() ? "MD5SHA1" : "SHA1";
-			if (pendingState.IsTls12Version())
-			{
-				int scheme = reader.ReadInt16();
-				if (pendingState.ClientKeyState.cipher.IsRsaKeyExchange())
-				{
-					hashName = "SHA256";
-					if (pendingState.TlsVersionIndex == 2) hashName = "SHA384";
-				}
-				hashName = SelectSchemeHash(scheme, hashName, ref pss, "onServerRSAKeyExchange");
-			}
+			if (pendingState.IsTls12Version()) hashName = SelectSchemeHash(reader, hashName, ref pss, "onServerRSAKeyExchange");
 			await SendHandshakeAsync(data, reader, hashName, pss);
 			pendingState.SetRsaParameters(parameters);
 			trustedAuthorities = FormatSignatureName(pendingState.LocalCertificate, hashName, pss);
 		}
 
-		/// <summary>The hash of a TLS 1.2 signature scheme (RSA/ECDSA PKCS#1 or PSS); other values keep the given hash.</summary>
-		private string SelectSchemeHash(int scheme, string hashName, ref bool pss, string source)
+		/// <summary>
+		/// Reads a TLS 1.2 signature scheme and returns its hash (RSA/ECDSA PKCS#1 or PSS); with RSA key
+		/// exchange the suite's SHA-2 hash comes first, and other values keep that hash.
+		/// </summary>
+		private string SelectSchemeHash(PacketBuffer reader, string hashName, ref bool pss, string source)
 		{
+			int scheme = reader.ReadInt16();
+			if (pendingState.ClientKeyState.cipher.IsRsaKeyExchange())
+			{
+				hashName = "SHA256";
+				if (pendingState.TlsVersionIndex == 2) hashName = "SHA384";
+			}
 			if (scheme == 513) return "SHA1";
 			if (scheme == 1025) return "SHA256";
 			if (scheme == 1537) return "SHA512";

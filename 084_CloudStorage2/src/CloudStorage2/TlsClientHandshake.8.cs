@@ -7,22 +7,6 @@ namespace CloudStorage2
 {
 	sealed partial class TlsClientHandshake : IAsyncStreamControl
 	{
-		/// <summary>
-		/// A server's handling of an SSL 2.0 format ClientHello that offers SSL 3.0 or later: the version
-		/// and suite are agreed on, and the random and session id are taken from the old message form.
-		/// </summary>
-		[System.Runtime.CompilerServices.AsyncStateMachine(typeof(TlsClientHandshake.ClientHelloStateMachine))]
-		private Task AcceptSsl2ClientHelloAsync(PacketBuffer buffer)
-		{
-			TlsClientHandshake.ClientHelloStateMachine machine = new TlsClientHandshake.ClientHelloStateMachine();
-			machine.Builder = System.Runtime.CompilerServices.AsyncTaskMethodBuilder.Create();
-			machine.Server = this;
-			machine.Buffer = buffer;
-			machine.State = -1;
-			machine.Builder.Start<TlsClientHandshake.ClientHelloStateMachine>(ref machine);
-			return machine.Builder.Task;
-		}
-
 		/// <summary>Sends the (empty) EncryptedExtensions message of a TLS 1.3 server.</summary>
 		[System.Runtime.CompilerServices.AsyncStateMachine(typeof(TlsClientHandshake.EncryptedExtensionsStateMachine))]
 		private Task SendServerHelloAsync(TlsConnectionState state)

@@ -138,28 +138,16 @@ namespace CloudStorage2
 			output.Write(new byte[] { (byte)value, (byte)(value >> 8), (byte)(value >> 16), (byte)(value >> 24) }, 0, 4);
 		}
 
-		private int Next()
-		{
-			while (true)
-			{
-				int n = deflater.pU(buffer, 0, buffer.Length);
-				if (n > 0) return n;
-				if (deflater.U == 0 && !deflater.NeedsInput()) continue;
-				if (deflater.U == 1 || deflater.U == 3) continue;
-				return 0;
-			}
-		}
-
 		private void Run()
 		{
 			int n;
-			while ((n = Next()) > 0) output.Write(buffer, 0, n);
+			while ((n = deflater.NextOutput(buffer, 0, buffer.Length)) > 0) output.Write(buffer, 0, n);
 		}
 
 		private async Task RunAsync()
 		{
 			int n;
-			while ((n = Next()) > 0) await output.WriteAsync(buffer, 0, n);
+			while ((n = deflater.NextOutput(buffer, 0, buffer.Length)) > 0) await output.WriteAsync(buffer, 0, n);
 		}
 
 		public void n(byte[] data, int offset, int count)

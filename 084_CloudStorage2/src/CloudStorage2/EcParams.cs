@@ -330,13 +330,13 @@ namespace CloudStorage2
             return be;
         }
 
-        static BigInteger Mod(BigInteger v, BigInteger p)
+        internal static BigInteger Mod(BigInteger v, BigInteger p)
         {
             v %= p;
             return v.Sign < 0 ? v + p : v;
         }
 
-        static BigInteger[] Add(BigInteger[] s, BigInteger[] t, BigInteger p, BigInteger a)
+        internal static BigInteger[] Add(BigInteger[] s, BigInteger[] t, BigInteger p, BigInteger a)
         {
             if (s == null) return t;
             if (t == null) return s;

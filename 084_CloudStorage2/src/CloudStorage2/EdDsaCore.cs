@@ -273,8 +273,7 @@ namespace CloudStorage2
 
         private static BigInteger Mod(BigInteger v, BigInteger m)
         {
-            v %= m;
-            return v.Sign < 0 ? v + m : v;
+            return EcMath.Mod(v, m);
         }
 
         private static BigInteger EcMathLe(byte[] le)
@@ -335,21 +334,7 @@ namespace CloudStorage2
 
             public BigInteger[] Add(BigInteger[] s, BigInteger[] t)
             {
-                if (s == null) return t;
-                if (t == null) return s;
-                BigInteger l;
-                if (s[0] == t[0])
-                {
-                    if (Mod(s[1] + t[1], P).IsZero) return null;
-                    l = Mod(3 * s[0] * s[0] + A, P) * BigInteger.ModPow(Mod(2 * s[1], P), P - 2, P);
-                }
-                else
-                {
-                    l = Mod(t[1] - s[1], P) * BigInteger.ModPow(Mod(t[0] - s[0], P), P - 2, P);
-                }
-                l = Mod(l, P);
-                BigInteger x = Mod(l * l - s[0] - t[0], P);
-                return new[] { x, Mod(l * (s[0] - x) - s[1], P) };
+                return EcMath.Add(s, t, P, A);
             }
 
             /// <summary>The hash as a number, cut to the bit length of N.</summary>

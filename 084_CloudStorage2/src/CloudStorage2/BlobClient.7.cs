@@ -137,6 +137,7 @@ namespace CloudStorage2
           DeleteFileQuietly(RequestBuilder.t());
       }
     }
+    private System.Threading.Tasks.Task SetFlagAsync(string BlobName, bool IsRetryEnabled) { return _UploadBlock(BlobName, IsRetryEnabled); }
 
     public async System.Threading.Tasks.Task _UploadBlob(string BlobName, long Offset)
     {
@@ -186,6 +187,7 @@ namespace CloudStorage2
         ResetResponseState();
       }
     }
+    private System.Threading.Tasks.Task SetSizeAsync(string BlobName, long Offset) { return _UploadBlob(BlobName, Offset); }
 
     public async System.Threading.Tasks.Task _UploadChunk(ByteBuffer4 Source, long Count)
     {
@@ -246,5 +248,6 @@ namespace CloudStorage2
         ResetResponseState();
       }
     }
+    private void SetRawBody(string value) { base.SetAuthorizationHeader(value); }
   }
 }

@@ -3,6 +3,7 @@ using System;
 namespace CloudStorage2 {
 internal partial class BlobClient : XmlNavigatorBase, IAsyncComponent, IProgressEvents, ISslEvents {
   private long appendedBlockCount = -1L;
+  private long committedBlockCount { get { return appendedBlockCount; } set { appendedBlockCount = value; } }
   private bool autoAddBlocks = true;
   private ObjectList2 signedIdentifiers = new ObjectList2();
   private ObjectList2 blobs = new ObjectList2();
@@ -41,6 +42,7 @@ internal partial class BlobClient : XmlNavigatorBase, IAsyncComponent, IProgress
   private StringList prefixes = new StringList();
   private TextBuilder3 previousSnapshot = new TextBuilder3();
   private bool sendMetadata = false;
+  private bool sendMetadataOnCreate { get { return sendMetadata; } }
   private bool sendMetadataOnCopy = false;
   private bool sendMetadataOnPutBlockList = false;
   private bool sendMetadataOnSnapshot = false;
@@ -49,12 +51,15 @@ internal partial class BlobClient : XmlNavigatorBase, IAsyncComponent, IProgress
   /// ResetState restores this default.
   /// </summary>
   private long simpleUploadLimit = 268435456L;
+  private long maxSingleUploadSize { get { return simpleUploadLimit; } }
   private TextBuilder3 sharedAccessSignature = new TextBuilder3();
   private TextBuilder3 snapshotId = new TextBuilder3();
   private bool storePrefixList = false;
   private TextBuilder3 authorization = new TextBuilder3();
   private bool useHttps = true;
+  private bool fullUrlMode { get { return useHttps; } set { useHttps = value; } }
   private bool deletePermanently = false;
+  private bool permanentDelete { get { return deletePermanently; } }
   private TextBuilder3 otherHeaders = new TextBuilder3();
   private IAsyncComponent listener = null;
   private PathEncoder signer;
@@ -354,6 +359,7 @@ internal partial class BlobClient : XmlNavigatorBase, IAsyncComponent, IProgress
     }
     this.AppendQueryString(url);
   }
+  private void BuildResourceUrl(string container, string blob, TextBuilder3 url) { BuildBlobUrl(container, blob, url); }
   /// <summary>
   /// Splits the string on blockListSeparator (default ",") and replaces blockList. An empty or null
   /// string returns early and leaves the current list untouched. The list is cleared only after the
@@ -420,6 +426,7 @@ internal partial class BlobClient : XmlNavigatorBase, IAsyncComponent, IProgress
         break;
     }
   }
+  private void WriteBlobType(int blobType, TextBuilder3 result) { FormatBlobType(blobType, result); }
   /// <summary>
   /// For code 2 the lower-case form is "all", not "latest".
   /// </summary>

@@ -1,547 +1,708 @@
 using System;
-using System.Threading.Tasks;
+using System.Runtime.CompilerServices;
 
 namespace CloudStorage2
 {
 	internal sealed partial class CloudStorageClient : ITimeoutSettings, IStorageProvider, ISslEvents
 	{
-		/// <summary>
-		/// Readies the handler of the selected provider before each operation: creates it on first
-		/// use and hands it every current setting, so settings changed between operations take
-		/// effect on the next one. ServiceProvider is read once, so every step goes to the same
-		/// handler. Provider 5 and any value outside 0 to 14 throw error 601.
-		/// </summary>
-		private async Task BuildAsync()
+		private sealed partial class BuildStateMachine : IAsyncStateMachine
 		{
-			switch (ServiceProvider)
+			/// <summary>
+			/// Resumes the build. State is -1 while running, -2 once finished, and 0 or more while
+			/// suspended, where the value is the phase being awaited.
+			/// </summary>
+			void IAsyncStateMachine.MoveNext()
 			{
-				case 0: await BuildSettingsAsync(); break;
-				case 1: await BuildDownloadAsync(); break;
-				case 2: await BuildDeleteAsync(); break;
-				case 3: await BuildRenameAsync(); break;
-				case 4: await BuildAppendAsync(); break;
-				case 6: await BuildRetrieveAsync(); break;
-				case 7: await BuildProviderTrashAsync(); break;
-				case 8: await BuildRecursiveListAsync(); break;
-				case 9: await BuildAllowEventAsync(); break;
-				case 10: await BuildMkdirAsync(); break;
-				case 11: await BuildListAsync(); break;
-				case 12: await BuildUploadAsync(); break;
-				case 13: await BuildProviderKindAsync(); break;
-				case 14: await BuildProviderStatusAsync(); break;
-				default:
-					throw new CodecException(601, "The specified ServiceProvider is not supported.");
+				// State is copied to a local so the resumed phase is read before State is reset to
+				// -1 below.
+				int state = State;
+				try
+				{
+					int phase;
+					TaskAwaiter awaiter;
+					// A non-negative state means this is a continuation. The stored awaiter is
+					// taken back and cleared so the machine does not keep a reference to a
+					// finished task.
+					if (state >= 0)
+					{
+						phase = state;
+						awaiter = Awaiter;
+						Awaiter = default(TaskAwaiter);
+						State = -1;
+					}
+					else
+					{
+						// The provider index is captured once, on the first entry. Every later
+						// phase goes to the same handler, even if ServiceProvider changes while a
+						// step is pending.
+						Index = Owner.ServiceProvider;
+						phase = 0;
+						// An unsupported provider makes RunStep throw here. The catch below turns
+						// that into a faulted task instead of a synchronous exception.
+						awaiter = RunStep(phase);
+					}
+					// Runs phases 0, 1 and 2 as awaited steps. Phase 3 is the only synchronous
+					// one. For example, if all three awaiters complete inline, the loop runs
+					// phases 0 to 3 without suspending once.
+					while (true)
+					{
+						// If the step is still pending, the phase and awaiter are saved and the
+						// method returns. The builder calls MoveNext again when the awaiter
+						// completes, entering through the state >= 0 branch.
+						if (!awaiter.IsCompleted)
+						{
+							State = phase;
+							Awaiter = awaiter;
+							BuildStateMachine machine = this;
+							Builder.AwaitUnsafeOnCompleted(ref awaiter, ref machine);
+							return;
+						}
+						// GetResult rethrows any failure of the awaited step, so a failed phase
+						// ends the whole build through the catch.
+						awaiter.GetResult();
+						phase++;
+						// The final phase only applies settings and returns a default TaskAwaiter.
+						// That awaiter has no task behind it, so it must never reach the
+						// IsCompleted check above.
+						if (phase == 3)
+						{
+							RunStep(phase);
+							break;
+						}
+						awaiter = RunStep(phase);
+					}
+				}
+				catch (Exception ex)
+				{
+					// State -2 marks the machine finished whether it succeeded or failed, so it is
+					// never resumed after completion.
+					State = -2;
+					Builder.SetException(ex);
+					return;
+				}
+				State = -2;
+				Builder.SetResult();
 			}
-		}
 
-		/// <summary>
-		/// Hands the firewall settings to the handler only when they differ. The status text is
-		/// copied first, so a difference in it alone never counts as a change. Error 211 means the
-		/// settings cannot change while connected: the handler is then disconnected and the
-		/// settings applied again. Other codes are caught and not rethrown.
-		/// </summary>
-		private async Task ApplyFirewallAsync(TransferEngine handler)
-		{
-			handler.GetFirewall().SetStatusText(Firewall.GetStatusText());
-			if (handler.GetFirewall().Equals(Firewall)) return;
-			bool reconnect = false;
-			try
+			/// <summary>
+			/// Chooses the handler's step method by the captured index. Index 5 and any value
+			/// outside 0 to 14 fall to the default case and are reported as error 601.
+			/// </summary>
+			private TaskAwaiter RunStep(int phase)
 			{
-				handler.SetFirewall(Firewall);
+				switch (Index)
+				{
+					case 0:
+						return RunSettingsStep(phase);
+					case 1:
+						return RunDownloadStep(phase);
+					case 2:
+						return RunDeleteStep(phase);
+					case 3:
+						return RunRenameStep(phase);
+					case 4:
+						return RunAppendStep(phase);
+					case 6:
+						return RunRetrieveStep(phase);
+					case 7:
+						return RunProviderTrashStep(phase);
+					case 8:
+						return RunRecursiveListStep(phase);
+					case 9:
+						return RunAllowEventStep(phase);
+					case 10:
+						return RunMkdirStep(phase);
+					case 11:
+						return RunListStep(phase);
+					case 12:
+						return RunUploadStep(phase);
+					case 13:
+						return RunProviderKindStep(phase);
+					case 14:
+						return RunProviderStatusStep(phase);
+					default:
+						throw new CodecException(601, "The specified ServiceProvider is not supported.");
+				}
 			}
-			catch (CodecException ex)
-			{
-				reconnect = ex.GetCode() == 211;
-			}
-			if (reconnect)
-			{
-				FireLog(1, "Firewall changed, disconnect the current connection", "Info");
-				await handler.CloseAsync2();
-				handler.SetFirewall(Firewall);
-			}
-		}
 
-		/// <summary>
-		/// Same rule as ApplyFirewallAsync for the local host: an unchanged value is
-		/// skipped, and on error 211 the handler disconnects and the value is set again.
-		/// </summary>
-		private async Task ApplyLocalHostAsync(TransferEngine handler)
-		{
-			if (handler.GetLocalHost().Equals(LocalHost.t())) return;
-			bool reconnect = false;
-			try
+			/// <summary>
+			/// Each RunXxxStep follows the same pattern. Phase 0 creates the handler on first use
+			/// and starts TransferAsync. Phase 1 applies security, credential and option settings.
+			/// Phase 2 runs one more awaited call. The last phase applies the start offset and the
+			/// timeout.
+			/// </summary>
+			private TaskAwaiter RunSettingsStep(int phase)
 			{
-				handler.SetLocalHost(LocalHost.t());
+				CloudStorageClient owner = Owner;
+				switch (phase)
+				{
+					case 0:
+						// The handler is created only once and kept on the owner, so later
+						// connections reuse it with its existing event adapter.
+						if (owner.SettingsHandler == null)
+						{
+							// The adapter is built before the handler and linked to it afterwards,
+							// because each needs a reference to the other.
+							PartSinkAdapter adapter = new PartSinkAdapter(owner);
+							owner.SettingsHandler = new PartTransferHandler(adapter, owner.Scheduler);
+							adapter.M(owner.SettingsHandler);
+						}
+						return owner.TransferAsync(owner.SettingsHandler).GetAwaiter();
+					case 1:
+						// Certificate and SSL-mode settings are applied before GetCertificateOverride() is read, so
+						// CertificateStore reflects this connection's settings.
+						owner.SettingsHandler.SetProxy(owner.SslSettings);
+						owner.SettingsHandler.SetSigningCertificate(owner.RemoteCertificate);
+						owner.SettingsHandler.SetLocalCertificate(owner.LocalCertificate);
+						owner.SettingsHandler.tE(owner.SslMode);
+						owner.CertificateStore = owner.SettingsHandler.GetCertificateOverride();
+						owner.SettingsHandler.SetPostData(owner.Options.GetUserName());
+						owner.SettingsHandler.op(owner.Options.GetExtraValues());
+						owner.SettingsHandler.SetEncryptionAlgorithm(owner.ResponseCode);
+						((TransferEngine)owner.SettingsHandler).PutAsync(owner.UserName.t());
+						((TransferEngine)owner.SettingsHandler).PatchAsync(owner.Password.t());
+						((TransferEngine)owner.SettingsHandler).SetEncryptionKey(owner.Banner.t());
+						owner.SettingsHandler.SetOverwrite(owner.IsSecureMode);
+						// For this handler, ResumeTransferAsync is awaited in phase 1 and
+						// SetLocalFileAsync in phase 2. Some other handlers use the reverse order.
+						return owner.ResumeTransferAsync(owner.SettingsHandler).GetAwaiter();
+					case 2:
+						return owner.SettingsHandler.SetLocalFileAsync(owner.Description).GetAwaiter();
+					default:
+						// The start offset and the timeout from ITimeoutSettings are applied last,
+						// after every awaited step has succeeded.
+						owner.SettingsHandler.SetStartByte(owner.TransferOffset);
+						owner.SettingsHandler.Lq(((ITimeoutSettings)owner).M());
+						return default(TaskAwaiter);
+				}
 			}
-			catch (CodecException ex)
-			{
-				reconnect = ex.GetCode() == 211;
-			}
-			if (reconnect)
-			{
-				FireLog(1, "LocalHost changed, disconnect the current connection", "Info");
-				await handler.CloseAsync2();
-				handler.SetLocalHost(LocalHost.t());
-			}
-		}
 
-		/// <summary>
-		/// Each BuildXxxAsync follows the same pattern. The handler is created on first use and
-		/// gets the firewall, then the security, credential and option settings, then the local
-		/// host and the local file (in an order that differs per handler), and last the start
-		/// offset and the timeout.
-		/// </summary>
-		private async Task BuildSettingsAsync()
-		{
-			// The handler is created only once and kept on the owner, so later
-			// connections reuse it with its existing event adapter.
-			if (SettingsHandler == null)
+			/// <summary>
+			/// Same pattern, but the option values go through SetAccessKey and SetAccount rather than SetPostData and
+			/// op.
+			/// </summary>
+			private TaskAwaiter RunRetrieveStep(int phase)
 			{
-				// The adapter is built before the handler and linked to it afterwards,
-				// because each needs a reference to the other.
-				PartSinkAdapter adapter = new PartSinkAdapter(this);
-				SettingsHandler = new PartTransferHandler(adapter, Scheduler);
-				adapter.M(SettingsHandler);
+				CloudStorageClient owner = Owner;
+				switch (phase)
+				{
+					case 0:
+						if (owner.RetrieveHandler == null)
+						{
+							BlobEventRelay adapter = new BlobEventRelay(owner);
+							owner.RetrieveHandler = new RemoteStorageClient(adapter, owner.Scheduler);
+							adapter.SetBlobOptions(owner.RetrieveHandler);
+						}
+						return owner.TransferAsync(owner.RetrieveHandler).GetAwaiter();
+					case 1:
+						owner.RetrieveHandler.SetProxy(owner.SslSettings);
+						owner.RetrieveHandler.SetSigningCertificate(owner.RemoteCertificate);
+						owner.RetrieveHandler.SetLocalCertificate(owner.LocalCertificate);
+						owner.RetrieveHandler.tE(owner.SslMode);
+						owner.CertificateStore = owner.RetrieveHandler.GetCertificateOverride();
+						owner.RetrieveHandler.SetAccessKey(owner.Options.GetUserName());
+						((BlobClient)owner.RetrieveHandler).SetAccount(owner.Options.GetPassword());
+						owner.RetrieveHandler.SetEncryptionAlgorithm(owner.ResponseCode);
+						owner.RetrieveHandler.PutAsync(owner.UserName.t());
+						((TransferEngine)owner.RetrieveHandler).PatchAsync(owner.Password.t());
+						((TransferEngine)owner.RetrieveHandler).SetEncryptionKey(owner.Banner.t());
+						owner.RetrieveHandler.SetOverwrite(owner.IsSecureMode);
+						return owner.ResumeTransferAsync(owner.RetrieveHandler).GetAwaiter();
+					case 2:
+						return owner.RetrieveHandler.SetLocalFileAsync(owner.Description).GetAwaiter();
+					default:
+						// This handler also receives an empty string through SetPrefix before the offset
+						// is applied.
+						owner.RetrieveHandler.SetPrefix("");
+						owner.RetrieveHandler.SetStartByte(owner.TransferOffset);
+						owner.RetrieveHandler.Lq(((ITimeoutSettings)owner).M());
+						return default(TaskAwaiter);
+				}
 			}
-			await ApplyFirewallAsync(SettingsHandler);
-			// Proxy, certificate and SSL-provider settings are applied before
-			// GetCertificateOverride() is read, so ServerCertificate reflects this
-			// connection's settings. The accessors are the ones the public components
-			// use: SSLCert (ClientCertificate) goes to SetSigningCertificate,
-			// SSLAcceptServerCert (LocalCertificate) to SetLocalCertificate, SSLServerCert
-			// (ServerCertificate) comes from GetCertificateOverride.
-			SettingsHandler.SetProxy(Proxy);
-			SettingsHandler.SetSigningCertificate(ClientCertificate);
-			SettingsHandler.SetLocalCertificate(LocalCertificate);
-			SettingsHandler.SetSslProvider(SslProvider);
-			ServerCertificate = SettingsHandler.GetCertificateOverride();
-			SettingsHandler.SetPostData(Options.GetUserName());
-			SettingsHandler.op(Options.GetExtraValues());
-			SettingsHandler.SetEncryptionAlgorithm(EncryptionAlgorithm);
-			((TransferEngine)SettingsHandler).PutAsync(EncryptionPassword.t());
-			((TransferEngine)SettingsHandler).PatchAsync(EncryptionIV.t());
-			((TransferEngine)SettingsHandler).SetEncryptionKey(EncryptionKey.t());
-			SettingsHandler.SetOverwrite(Overwrite);
-			// For this handler, ApplyLocalHostAsync is awaited before
-			// SetLocalFileAsync. Some other handlers use the reverse order.
-			await ApplyLocalHostAsync(SettingsHandler);
-			await SettingsHandler.SetLocalFileAsync(Description);
-			// The start offset and the timeout from ITimeoutSettings are applied last,
-			// after every awaited step has succeeded.
-			SettingsHandler.SetStartByte(StartByte);
-			SettingsHandler.Lq(((ITimeoutSettings)this).M());
-		}
 
-		/// <summary>
-		/// Same pattern, but the option values go to the access key and account rather than SetPostData and
-		/// op.
-		/// </summary>
-		private async Task BuildRetrieveAsync()
-		{
-			if (RetrieveHandler == null)
+			/// <summary>
+			/// Same pattern.
+			/// </summary>
+			private TaskAwaiter RunListStep(int phase)
 			{
-				BlobEventRelay adapter = new BlobEventRelay(this);
-				RetrieveHandler = new RemoteStorageClient(adapter, Scheduler);
-				adapter.SetBlobOptions(RetrieveHandler);
+				CloudStorageClient owner = Owner;
+				switch (phase)
+				{
+					case 0:
+						if (owner.ListHandler == null)
+						{
+							ShareEventRelay adapter = new ShareEventRelay(owner);
+							owner.ListHandler = new FileStorageClient(adapter, owner.Scheduler);
+							adapter.SetShareOptions(owner.ListHandler);
+						}
+						return owner.TransferAsync(owner.ListHandler).GetAwaiter();
+					case 1:
+						owner.ListHandler.SetProxy(owner.SslSettings);
+						owner.ListHandler.SetSigningCertificate(owner.RemoteCertificate);
+						owner.ListHandler.SetLocalCertificate(owner.LocalCertificate);
+						owner.ListHandler.tE(owner.SslMode);
+						owner.CertificateStore = owner.ListHandler.GetCertificateOverride();
+						((FileClientBase)owner.ListHandler).GetAsync(owner.Options.GetUserName());
+						owner.ListHandler.G(owner.Options.GetPassword());
+						((TransferEngine)owner.ListHandler).SetEncryptionAlgorithm(owner.ResponseCode);
+						((TransferEngine)owner.ListHandler).PutAsync(owner.UserName.t());
+						((TransferEngine)owner.ListHandler).PatchAsync(owner.Password.t());
+						owner.ListHandler.SetEncryptionKey(owner.Banner.t());
+						owner.ListHandler.SetOverwrite(owner.IsSecureMode);
+						return owner.ResumeTransferAsync(owner.ListHandler).GetAwaiter();
+					case 2:
+						return owner.ListHandler.SetLocalFileAsync(owner.Description).GetAwaiter();
+					default:
+						((TransferEngine)owner.ListHandler).SetStartByte(owner.TransferOffset);
+						owner.ListHandler.Lq(((ITimeoutSettings)owner).M());
+						return default(TaskAwaiter);
+				}
 			}
-			await ApplyFirewallAsync(RetrieveHandler);
-			RetrieveHandler.SetProxy(Proxy);
-			RetrieveHandler.SetSigningCertificate(ClientCertificate);
-			RetrieveHandler.SetLocalCertificate(LocalCertificate);
-			RetrieveHandler.SetSslProvider(SslProvider);
-			ServerCertificate = RetrieveHandler.GetCertificateOverride();
-			// As in CloudTransferClient's AzureBlob provider, the user-name value is the
-			// access key and the password value is the account name.
-			RetrieveHandler.SetAccessKey(Options.GetUserName());
-			RetrieveHandler.SetAccount(Options.GetPassword());
-			RetrieveHandler.SetEncryptionAlgorithm(EncryptionAlgorithm);
-			RetrieveHandler.PutAsync(EncryptionPassword.t());
-			((TransferEngine)RetrieveHandler).PatchAsync(EncryptionIV.t());
-			((TransferEngine)RetrieveHandler).SetEncryptionKey(EncryptionKey.t());
-			RetrieveHandler.SetOverwrite(Overwrite);
-			await ApplyLocalHostAsync(RetrieveHandler);
-			await RetrieveHandler.SetLocalFileAsync(Description);
-			// This handler also has its listing prefix cleared before the offset is
-			// applied (CloudTransferClient's AzureBlob provider does the same).
-			RetrieveHandler.SetPrefix("");
-			RetrieveHandler.SetStartByte(StartByte);
-			RetrieveHandler.Lq(((ITimeoutSettings)this).M());
-		}
 
-		/// <summary>
-		/// Same pattern as the settings handler.
-		/// </summary>
-		private async Task BuildListAsync()
-		{
-			if (ListHandler == null)
+			/// <summary>
+			/// Here SetLocalFileAsync is awaited at the end of phase 1 and ResumeTransferAsync in phase
+			/// 2, which is the reverse of the settings handler. Reordering them changes which call
+			/// runs first on the connection.
+			/// </summary>
+			private TaskAwaiter RunUploadStep(int phase)
 			{
-				ShareEventRelay adapter = new ShareEventRelay(this);
-				ListHandler = new FileStorageClient(adapter, Scheduler);
-				adapter.SetShareOptions(ListHandler);
+				CloudStorageClient owner = Owner;
+				switch (phase)
+				{
+					case 0:
+						if (owner.UploadHandler == null)
+						{
+							FileEventRelay adapter = new FileEventRelay(owner);
+							owner.UploadHandler = new ObjectStore(adapter, owner.Scheduler);
+							adapter.SetFileOptions(owner.UploadHandler);
+						}
+						return owner.TransferAsync(owner.UploadHandler).GetAwaiter();
+					case 1:
+						owner.UploadHandler.SetProxy(owner.SslSettings);
+						owner.UploadHandler.SetSigningCertificate(owner.RemoteCertificate);
+						owner.UploadHandler.SetLocalCertificate(owner.LocalCertificate);
+						owner.UploadHandler.tE(owner.SslMode);
+						owner.CertificateStore = owner.UploadHandler.GetCertificateOverride();
+						// Options are read through GetServiceName and GetSource rather than the pairs used
+						// elsewhere.
+						owner.UploadHandler.HeadAsync(owner.Options.GetServiceName());
+						owner.UploadHandler.SetChecksum(owner.Options.GetSource());
+						owner.UploadHandler.SetEncryptionAlgorithm(owner.ResponseCode);
+						owner.UploadHandler.PutAsync(owner.UserName.t());
+						((TransferEngine)owner.UploadHandler).PatchAsync(owner.Password.t());
+						((TransferEngine)owner.UploadHandler).SetEncryptionKey(owner.Banner.t());
+						owner.UploadHandler.SetOverwrite(owner.IsSecureMode);
+						return owner.UploadHandler.SetLocalFileAsync(owner.Description).GetAwaiter();
+					case 2:
+						return owner.ResumeTransferAsync(owner.UploadHandler).GetAwaiter();
+					default:
+						owner.UploadHandler.SetStartByte(owner.TransferOffset);
+						owner.UploadHandler.Lq(((ITimeoutSettings)owner).M());
+						return default(TaskAwaiter);
+				}
 			}
-			await ApplyFirewallAsync(ListHandler);
-			ListHandler.SetProxy(Proxy);
-			ListHandler.SetSigningCertificate(ClientCertificate);
-			ListHandler.SetLocalCertificate(LocalCertificate);
-			ListHandler.SetSslProvider(SslProvider);
-			ServerCertificate = ListHandler.GetCertificateOverride();
-			((FileClientBase)ListHandler).GetAsync(Options.GetUserName());
-			ListHandler.G(Options.GetPassword());
-			((TransferEngine)ListHandler).SetEncryptionAlgorithm(EncryptionAlgorithm);
-			((TransferEngine)ListHandler).PutAsync(EncryptionPassword.t());
-			((TransferEngine)ListHandler).PatchAsync(EncryptionIV.t());
-			ListHandler.SetEncryptionKey(EncryptionKey.t());
-			ListHandler.SetOverwrite(Overwrite);
-			await ApplyLocalHostAsync(ListHandler);
-			await ListHandler.SetLocalFileAsync(Description);
-			((TransferEngine)ListHandler).SetStartByte(StartByte);
-			ListHandler.Lq(((ITimeoutSettings)this).M());
-		}
 
-		/// <summary>
-		/// Here SetLocalFileAsync is awaited before ApplyLocalHostAsync, which is the reverse of
-		/// the settings handler. Reordering them changes which call runs first on the connection.
-		/// </summary>
-		private async Task BuildUploadAsync()
-		{
-			if (UploadHandler == null)
+			/// <summary>
+			/// This handler takes Host through SetAuthorizationHeader in place of the option pair.
+			/// SetLocalFileAsync comes before ResumeTransferAsync.
+			/// </summary>
+			private TaskAwaiter RunDownloadStep(int phase)
 			{
-				FileEventRelay adapter = new FileEventRelay(this);
-				UploadHandler = new ObjectStore(adapter, Scheduler);
-				adapter.SetFileOptions(UploadHandler);
+				CloudStorageClient owner = Owner;
+				switch (phase)
+				{
+					case 0:
+						if (owner.DownloadHandler == null)
+						{
+							MetadataEventRelay adapter = new MetadataEventRelay(owner);
+							owner.DownloadHandler = new FileSyncClient(adapter, owner.Scheduler);
+							adapter.SetMetadataOptions(owner.DownloadHandler);
+						}
+						return owner.TransferAsync(owner.DownloadHandler).GetAwaiter();
+					case 1:
+						owner.DownloadHandler.SetProxy(owner.SslSettings);
+						owner.DownloadHandler.SetSigningCertificate(owner.RemoteCertificate);
+						owner.DownloadHandler.SetLocalCertificate(owner.LocalCertificate);
+						owner.DownloadHandler.tE(owner.SslMode);
+						owner.CertificateStore = owner.DownloadHandler.GetCertificateOverride();
+						owner.DownloadHandler.SetAuthorizationHeader(owner.Host.t());
+						owner.DownloadHandler.SetEncryptionAlgorithm(owner.ResponseCode);
+						((TransferEngine)owner.DownloadHandler).PutAsync(owner.UserName.t());
+						((TransferEngine)owner.DownloadHandler).PatchAsync(owner.Password.t());
+						((TransferEngine)owner.DownloadHandler).SetEncryptionKey(owner.Banner.t());
+						owner.DownloadHandler.SetOverwrite(owner.IsSecureMode);
+						return owner.DownloadHandler.SetLocalFileAsync(owner.Description).GetAwaiter();
+					case 2:
+						return owner.ResumeTransferAsync(owner.DownloadHandler).GetAwaiter();
+					default:
+						owner.DownloadHandler.SetStartByte(owner.TransferOffset);
+						owner.DownloadHandler.Lq(((ITimeoutSettings)owner).M());
+						return default(TaskAwaiter);
+				}
 			}
-			await ApplyFirewallAsync(UploadHandler);
-			UploadHandler.SetProxy(Proxy);
-			UploadHandler.SetSigningCertificate(ClientCertificate);
-			UploadHandler.SetLocalCertificate(LocalCertificate);
-			UploadHandler.SetSslProvider(SslProvider);
-			ServerCertificate = UploadHandler.GetCertificateOverride();
-			// The B2 application key id and application key, as the sync generation hands
-			// them over (BackblazeOptions Q = key id, v = key). B2Client's setters for them are
-			// the ones the BackblazeB2 component's ApplicationKeyId and ApplicationKey use.
-			UploadHandler.HeadAsync(Options.GetServiceName());
-			UploadHandler.SetChecksum(Options.GetSource());
-			UploadHandler.SetEncryptionAlgorithm(EncryptionAlgorithm);
-			UploadHandler.PutAsync(EncryptionPassword.t());
-			((TransferEngine)UploadHandler).PatchAsync(EncryptionIV.t());
-			((TransferEngine)UploadHandler).SetEncryptionKey(EncryptionKey.t());
-			UploadHandler.SetOverwrite(Overwrite);
-			await UploadHandler.SetLocalFileAsync(Description);
-			await ApplyLocalHostAsync(UploadHandler);
-			UploadHandler.SetStartByte(StartByte);
-			UploadHandler.Lq(((ITimeoutSettings)this).M());
-		}
 
-		/// <summary>
-		/// This handler takes the Authorization value through SetAuthorizationHeader in place of the option pair.
-		/// SetLocalFileAsync comes before ApplyLocalHostAsync.
-		/// </summary>
-		private async Task BuildDownloadAsync()
-		{
-			if (DownloadHandler == null)
+			/// <summary>
+			/// Same settings and order as the settings handler: resume in phase 1, SetLocalFileAsync in
+			/// phase 2.
+			/// </summary>
+			private TaskAwaiter RunRecursiveListStep(int phase)
 			{
-				MetadataEventRelay adapter = new MetadataEventRelay(this);
-				DownloadHandler = new FileSyncClient(adapter, Scheduler);
-				adapter.SetMetadataOptions(DownloadHandler);
+				CloudStorageClient owner = Owner;
+				switch (phase)
+				{
+					case 0:
+						if (owner.RecursiveListHandler == null)
+						{
+							FileSinkAdapter adapter = new FileSinkAdapter(owner);
+							owner.RecursiveListHandler = new S3Storage(adapter, owner.Scheduler);
+							adapter.M(owner.RecursiveListHandler);
+						}
+						return owner.TransferAsync(owner.RecursiveListHandler).GetAwaiter();
+					case 1:
+						owner.RecursiveListHandler.SetProxy(owner.SslSettings);
+						owner.RecursiveListHandler.SetSigningCertificate(owner.RemoteCertificate);
+						owner.RecursiveListHandler.SetLocalCertificate(owner.LocalCertificate);
+						owner.RecursiveListHandler.tE(owner.SslMode);
+						owner.CertificateStore = owner.RecursiveListHandler.GetCertificateOverride();
+						owner.RecursiveListHandler.SetPostData(owner.Options.GetUserName());
+						owner.RecursiveListHandler.op(owner.Options.GetExtraValues());
+						owner.RecursiveListHandler.SetEncryptionAlgorithm(owner.ResponseCode);
+						((TransferEngine)owner.RecursiveListHandler).PutAsync(owner.UserName.t());
+						((TransferEngine)owner.RecursiveListHandler).PatchAsync(owner.Password.t());
+						((TransferEngine)owner.RecursiveListHandler).SetEncryptionKey(owner.Banner.t());
+						owner.RecursiveListHandler.SetOverwrite(owner.IsSecureMode);
+						return owner.ResumeTransferAsync(owner.RecursiveListHandler).GetAwaiter();
+					case 2:
+						return owner.RecursiveListHandler.SetLocalFileAsync(owner.Description).GetAwaiter();
+					default:
+						owner.RecursiveListHandler.SetStartByte(owner.TransferOffset);
+						owner.RecursiveListHandler.Lq(((ITimeoutSettings)owner).M());
+						return default(TaskAwaiter);
+				}
 			}
-			await ApplyFirewallAsync(DownloadHandler);
-			DownloadHandler.SetProxy(Proxy);
-			DownloadHandler.SetSigningCertificate(ClientCertificate);
-			DownloadHandler.SetLocalCertificate(LocalCertificate);
-			DownloadHandler.SetSslProvider(SslProvider);
-			ServerCertificate = DownloadHandler.GetCertificateOverride();
-			DownloadHandler.SetAuthorizationHeader(Authorization.t());
-			DownloadHandler.SetEncryptionAlgorithm(EncryptionAlgorithm);
-			((TransferEngine)DownloadHandler).PutAsync(EncryptionPassword.t());
-			((TransferEngine)DownloadHandler).PatchAsync(EncryptionIV.t());
-			((TransferEngine)DownloadHandler).SetEncryptionKey(EncryptionKey.t());
-			DownloadHandler.SetOverwrite(Overwrite);
-			await DownloadHandler.SetLocalFileAsync(Description);
-			await ApplyLocalHostAsync(DownloadHandler);
-			DownloadHandler.SetStartByte(StartByte);
-			DownloadHandler.Lq(((ITimeoutSettings)this).M());
-		}
 
-		/// <summary>
-		/// Same settings and order as the settings handler: local host first, then
-		/// SetLocalFileAsync.
-		/// </summary>
-		private async Task BuildRecursiveListAsync()
-		{
-			if (RecursiveListHandler == null)
+			/// <summary>
+			/// This handler also takes the owner in its constructor. SetOverwrite is applied only
+			/// in the final phase, after both awaited calls, instead of in phase 1.
+			/// </summary>
+			private TaskAwaiter RunDeleteStep(int phase)
 			{
-				FileSinkAdapter adapter = new FileSinkAdapter(this);
-				RecursiveListHandler = new S3Storage(adapter, Scheduler);
-				adapter.M(RecursiveListHandler);
+				CloudStorageClient owner = Owner;
+				switch (phase)
+				{
+					case 0:
+						if (owner.DeleteHandler == null)
+						{
+							SharedLinkEventRelay adapter = new SharedLinkEventRelay(owner);
+							owner.DeleteHandler = new CacheClient(adapter, owner.Scheduler, owner);
+							adapter.SetSharedLinkOptions(owner.DeleteHandler);
+						}
+						return owner.TransferAsync(owner.DeleteHandler).GetAwaiter();
+					case 1:
+						owner.DeleteHandler.SetProxy(owner.SslSettings);
+						owner.DeleteHandler.SetSigningCertificate(owner.RemoteCertificate);
+						owner.DeleteHandler.SetLocalCertificate(owner.LocalCertificate);
+						owner.DeleteHandler.tE(owner.SslMode);
+						owner.CertificateStore = owner.DeleteHandler.GetCertificateOverride();
+						owner.DeleteHandler.SetAuthorizationHeader(owner.Host.t());
+						owner.DeleteHandler.SetEncryptionAlgorithm(owner.ResponseCode);
+						owner.DeleteHandler.PutAsync(owner.UserName.t());
+						((TransferEngine)owner.DeleteHandler).PatchAsync(owner.Password.t());
+						((TransferEngine)owner.DeleteHandler).SetEncryptionKey(owner.Banner.t());
+						return owner.DeleteHandler.SetLocalFileAsync(owner.Description).GetAwaiter();
+					case 2:
+						return owner.ResumeTransferAsync(owner.DeleteHandler).GetAwaiter();
+					default:
+						// Applied only after SetLocalFileAsync and ResumeTransferAsync have both
+						// completed.
+						owner.DeleteHandler.SetOverwrite(owner.IsSecureMode);
+						owner.DeleteHandler.SetStartByte(owner.TransferOffset);
+						owner.DeleteHandler.Lq(((ITimeoutSettings)owner).M());
+						return default(TaskAwaiter);
+				}
 			}
-			await ApplyFirewallAsync(RecursiveListHandler);
-			RecursiveListHandler.SetProxy(Proxy);
-			RecursiveListHandler.SetSigningCertificate(ClientCertificate);
-			RecursiveListHandler.SetLocalCertificate(LocalCertificate);
-			RecursiveListHandler.SetSslProvider(SslProvider);
-			ServerCertificate = RecursiveListHandler.GetCertificateOverride();
-			RecursiveListHandler.SetPostData(Options.GetUserName());
-			RecursiveListHandler.op(Options.GetExtraValues());
-			RecursiveListHandler.SetEncryptionAlgorithm(EncryptionAlgorithm);
-			((TransferEngine)RecursiveListHandler).PutAsync(EncryptionPassword.t());
-			((TransferEngine)RecursiveListHandler).PatchAsync(EncryptionIV.t());
-			((TransferEngine)RecursiveListHandler).SetEncryptionKey(EncryptionKey.t());
-			RecursiveListHandler.SetOverwrite(Overwrite);
-			await ApplyLocalHostAsync(RecursiveListHandler);
-			await RecursiveListHandler.SetLocalFileAsync(Description);
-			RecursiveListHandler.SetStartByte(StartByte);
-			RecursiveListHandler.Lq(((ITimeoutSettings)this).M());
-		}
 
-		/// <summary>
-		/// This handler also takes the owner in its constructor. SetOverwrite is applied only
-		/// after both awaited calls, not with the other settings.
-		/// </summary>
-		private async Task BuildDeleteAsync()
-		{
-			if (DeleteHandler == null)
+			/// <summary>
+			/// The phase layout matches the delete handler. SetLocalFileAsync is awaited before resume,
+			/// and SetOverwrite is deferred to the final phase.
+			/// </summary>
+			private TaskAwaiter RunRenameStep(int phase)
 			{
-				SharedLinkEventRelay adapter = new SharedLinkEventRelay(this);
-				DeleteHandler = new CacheClient(adapter, Scheduler, this);
-				adapter.SetSharedLinkOptions(DeleteHandler);
+				CloudStorageClient owner = Owner;
+				switch (phase)
+				{
+					case 0:
+						if (owner.RenameHandler == null)
+						{
+							ChangeEventRelay adapter = new ChangeEventRelay(owner);
+							owner.RenameHandler = new CloudFileSystem(adapter, owner.Scheduler, owner);
+							adapter.SetChangeOptions(owner.RenameHandler);
+						}
+						return owner.TransferAsync(owner.RenameHandler).GetAwaiter();
+					case 1:
+						owner.RenameHandler.SetProxy(owner.SslSettings);
+						owner.RenameHandler.SetSigningCertificate(owner.RemoteCertificate);
+						owner.RenameHandler.SetLocalCertificate(owner.LocalCertificate);
+						owner.RenameHandler.tE(owner.SslMode);
+						owner.CertificateStore = owner.RenameHandler.GetCertificateOverride();
+						owner.RenameHandler.SetAuthorizationHeader(owner.Host.t());
+						owner.RenameHandler.SetEncryptionAlgorithm(owner.ResponseCode);
+						owner.RenameHandler.PutAsync(owner.UserName.t());
+						((TransferEngine)owner.RenameHandler).PatchAsync(owner.Password.t());
+						((TransferEngine)owner.RenameHandler).SetEncryptionKey(owner.Banner.t());
+						return owner.RenameHandler.SetLocalFileAsync(owner.Description).GetAwaiter();
+					case 2:
+						return owner.ResumeTransferAsync(owner.RenameHandler).GetAwaiter();
+					default:
+						owner.RenameHandler.SetOverwrite(owner.IsSecureMode);
+						owner.RenameHandler.SetStartByte(owner.TransferOffset);
+						owner.RenameHandler.Lq(((ITimeoutSettings)owner).M());
+						return default(TaskAwaiter);
+				}
 			}
-			await ApplyFirewallAsync(DeleteHandler);
-			DeleteHandler.SetProxy(Proxy);
-			DeleteHandler.SetSigningCertificate(ClientCertificate);
-			DeleteHandler.SetLocalCertificate(LocalCertificate);
-			DeleteHandler.SetSslProvider(SslProvider);
-			ServerCertificate = DeleteHandler.GetCertificateOverride();
-			DeleteHandler.SetAuthorizationHeader(Authorization.t());
-			DeleteHandler.SetEncryptionAlgorithm(EncryptionAlgorithm);
-			DeleteHandler.PutAsync(EncryptionPassword.t());
-			((TransferEngine)DeleteHandler).PatchAsync(EncryptionIV.t());
-			((TransferEngine)DeleteHandler).SetEncryptionKey(EncryptionKey.t());
-			await DeleteHandler.SetLocalFileAsync(Description);
-			await ApplyLocalHostAsync(DeleteHandler);
-			// Applied only after SetLocalFileAsync and ApplyLocalHostAsync have both
-			// completed.
-			DeleteHandler.SetOverwrite(Overwrite);
-			DeleteHandler.SetStartByte(StartByte);
-			DeleteHandler.Lq(((ITimeoutSettings)this).M());
-		}
 
-		/// <summary>
-		/// The order matches the delete handler. SetLocalFileAsync is awaited before the local
-		/// host, and SetOverwrite is deferred to the end.
-		/// </summary>
-		private async Task BuildRenameAsync()
-		{
-			if (RenameHandler == null)
+			/// <summary>
+			/// This handler receives both the post data and the Host header. It gets one more
+			/// option through oo in the final phase.
+			/// </summary>
+			private TaskAwaiter RunAllowEventStep(int phase)
 			{
-				ChangeEventRelay adapter = new ChangeEventRelay(this);
-				RenameHandler = new CloudFileSystem(adapter, Scheduler, this);
-				adapter.SetChangeOptions(RenameHandler);
+				CloudStorageClient owner = Owner;
+				switch (phase)
+				{
+					case 0:
+						if (owner.AllowEventHandler == null)
+						{
+							StreamSinkAdapter adapter = new StreamSinkAdapter(owner);
+							owner.AllowEventHandler = new GoogleStorage2(adapter, owner.Scheduler, owner);
+							adapter.M(owner.AllowEventHandler);
+						}
+						return owner.TransferAsync(owner.AllowEventHandler).GetAwaiter();
+					case 1:
+						owner.AllowEventHandler.SetProxy(owner.SslSettings);
+						owner.AllowEventHandler.SetSigningCertificate(owner.RemoteCertificate);
+						owner.AllowEventHandler.SetLocalCertificate(owner.LocalCertificate);
+						owner.AllowEventHandler.tE(owner.SslMode);
+						owner.CertificateStore = owner.AllowEventHandler.GetCertificateOverride();
+						((ListingState<TextRecord2, StorageObject, BlockEntry>)owner.AllowEventHandler).SetPostData(owner.Options.GetUserName());
+						owner.AllowEventHandler.SetAuthorizationHeader(owner.Host.t());
+						owner.AllowEventHandler.op(owner.Options.GetExtraValues());
+						owner.AllowEventHandler.SetEncryptionAlgorithm(owner.ResponseCode);
+						((TransferEngine)owner.AllowEventHandler).PutAsync(owner.UserName.t());
+						((TransferEngine)owner.AllowEventHandler).PatchAsync(owner.Password.t());
+						((TransferEngine)owner.AllowEventHandler).SetEncryptionKey(owner.Banner.t());
+						owner.AllowEventHandler.SetOverwrite(owner.IsSecureMode);
+						return owner.ResumeTransferAsync(owner.AllowEventHandler).GetAwaiter();
+					case 2:
+						return owner.AllowEventHandler.SetLocalFileAsync(owner.Description).GetAwaiter();
+					default:
+						// Applied after both awaited calls, before the offset and the timeout.
+						owner.AllowEventHandler.oo(owner.Options.GetAuthProperties());
+						owner.AllowEventHandler.SetStartByte(owner.TransferOffset);
+						owner.AllowEventHandler.Lq(((ITimeoutSettings)owner).M());
+						return default(TaskAwaiter);
+				}
 			}
-			await ApplyFirewallAsync(RenameHandler);
-			RenameHandler.SetProxy(Proxy);
-			RenameHandler.SetSigningCertificate(ClientCertificate);
-			RenameHandler.SetLocalCertificate(LocalCertificate);
-			RenameHandler.SetSslProvider(SslProvider);
-			ServerCertificate = RenameHandler.GetCertificateOverride();
-			RenameHandler.SetAuthorizationHeader(Authorization.t());
-			RenameHandler.SetEncryptionAlgorithm(EncryptionAlgorithm);
-			RenameHandler.PutAsync(EncryptionPassword.t());
-			((TransferEngine)RenameHandler).PatchAsync(EncryptionIV.t());
-			((TransferEngine)RenameHandler).SetEncryptionKey(EncryptionKey.t());
-			await RenameHandler.SetLocalFileAsync(Description);
-			await ApplyLocalHostAsync(RenameHandler);
-			RenameHandler.SetOverwrite(Overwrite);
-			RenameHandler.SetStartByte(StartByte);
-			RenameHandler.Lq(((ITimeoutSettings)this).M());
-		}
 
-		/// <summary>
-		/// This handler receives both the post data and the Authorization value. It gets one more
-		/// option through oo at the end.
-		/// </summary>
-		private async Task BuildAllowEventAsync()
-		{
-			if (AllowEventHandler == null)
+			/// <summary>
+			/// SetAuthMechanism and SetDelegationToken replace the header and post-data settings
+			/// used by the other handlers.
+			/// </summary>
+			private TaskAwaiter RunMkdirStep(int phase)
 			{
-				StreamSinkAdapter adapter = new StreamSinkAdapter(this);
-				AllowEventHandler = new GoogleStorage2(adapter, Scheduler, this);
-				adapter.M(AllowEventHandler);
+				CloudStorageClient owner = Owner;
+				switch (phase)
+				{
+					case 0:
+						if (owner.MkdirHandler == null)
+						{
+							ResourceEventRelay adapter = new ResourceEventRelay(owner);
+							owner.MkdirHandler = new HadoopDfsFileSystem(adapter, owner.Scheduler, owner);
+							adapter.SetResourceOptions(owner.MkdirHandler);
+						}
+						return owner.TransferAsync(owner.MkdirHandler).GetAwaiter();
+					case 1:
+						owner.MkdirHandler.SetProxy(owner.SslSettings);
+						owner.MkdirHandler.SetSigningCertificate(owner.RemoteCertificate);
+						owner.MkdirHandler.SetLocalCertificate(owner.LocalCertificate);
+						owner.MkdirHandler.tE(owner.SslMode);
+						owner.CertificateStore = owner.MkdirHandler.GetCertificateOverride();
+						owner.MkdirHandler.SetAuthMechanism(owner.Options.GetAuthMechanism());
+						((WebHdfsClient2)owner.MkdirHandler).SetDelegationToken(owner.Host.t());
+						owner.MkdirHandler.SetEncryptionAlgorithm(owner.ResponseCode);
+						((TransferEngine)owner.MkdirHandler).PutAsync(owner.UserName.t());
+						((TransferEngine)owner.MkdirHandler).PatchAsync(owner.Password.t());
+						((TransferEngine)owner.MkdirHandler).SetEncryptionKey(owner.Banner.t());
+						owner.MkdirHandler.SetOverwrite(owner.IsSecureMode);
+						return owner.ResumeTransferAsync(owner.MkdirHandler).GetAwaiter();
+					case 2:
+						return owner.MkdirHandler.SetLocalFileAsync(owner.Description).GetAwaiter();
+					default:
+						((WebHdfsClient2)owner.MkdirHandler).PostAsync(owner.Options.GetProperties());
+						owner.MkdirHandler.SetStartByte(owner.TransferOffset);
+						((WebHdfsClient2)owner.MkdirHandler).PatchAsync(owner.Options.GetAuthSource());
+						owner.MkdirHandler.SetUserName(owner.Options.GetOptions());
+						owner.MkdirHandler.Lq(((ITimeoutSettings)owner).M());
+						return default(TaskAwaiter);
+				}
 			}
-			await ApplyFirewallAsync(AllowEventHandler);
-			AllowEventHandler.SetProxy(Proxy);
-			AllowEventHandler.SetSigningCertificate(ClientCertificate);
-			AllowEventHandler.SetLocalCertificate(LocalCertificate);
-			AllowEventHandler.SetSslProvider(SslProvider);
-			ServerCertificate = AllowEventHandler.GetCertificateOverride();
-			((ListingState<TextRecord2, StorageObject, BlockEntry>)AllowEventHandler).SetPostData(Options.GetUserName());
-			AllowEventHandler.SetAuthorizationHeader(Authorization.t());
-			AllowEventHandler.op(Options.GetExtraValues());
-			AllowEventHandler.SetEncryptionAlgorithm(EncryptionAlgorithm);
-			((TransferEngine)AllowEventHandler).PutAsync(EncryptionPassword.t());
-			((TransferEngine)AllowEventHandler).PatchAsync(EncryptionIV.t());
-			((TransferEngine)AllowEventHandler).SetEncryptionKey(EncryptionKey.t());
-			AllowEventHandler.SetOverwrite(Overwrite);
-			await ApplyLocalHostAsync(AllowEventHandler);
-			await AllowEventHandler.SetLocalFileAsync(Description);
-			// Applied after both awaited calls, before the offset and the timeout.
-			AllowEventHandler.oo(Options.GetAuthProperties());
-			AllowEventHandler.SetStartByte(StartByte);
-			AllowEventHandler.Lq(((ITimeoutSettings)this).M());
-		}
 
-		/// <summary>
-		/// SetAuthMechanism and SetDelegationToken replace the header and post-data settings
-		/// used by the other handlers.
-		/// </summary>
-		private async Task BuildMkdirAsync()
-		{
-			if (MkdirHandler == null)
+			/// <summary>
+			/// Same settings as the settings handler.
+			/// </summary>
+			private TaskAwaiter RunProviderKindStep(int phase)
 			{
-				ResourceEventRelay adapter = new ResourceEventRelay(this);
-				MkdirHandler = new HadoopDfsFileSystem(adapter, Scheduler, this);
-				adapter.SetResourceOptions(MkdirHandler);
+				CloudStorageClient owner = Owner;
+				switch (phase)
+				{
+					case 0:
+						if (owner.ProviderKindHandler == null)
+						{
+							BlockSinkAdapter adapter = new BlockSinkAdapter(owner);
+							owner.ProviderKindHandler = new IbmStorageFileSystem(adapter, owner.Scheduler, owner);
+							adapter.M(owner.ProviderKindHandler);
+						}
+						return owner.TransferAsync(owner.ProviderKindHandler).GetAwaiter();
+					case 1:
+						owner.ProviderKindHandler.SetProxy(owner.SslSettings);
+						owner.ProviderKindHandler.SetSigningCertificate(owner.RemoteCertificate);
+						owner.ProviderKindHandler.SetLocalCertificate(owner.LocalCertificate);
+						owner.ProviderKindHandler.tE(owner.SslMode);
+						owner.CertificateStore = owner.ProviderKindHandler.GetCertificateOverride();
+						owner.ProviderKindHandler.SetPostData(owner.Options.GetUserName());
+						owner.ProviderKindHandler.op(owner.Options.GetExtraValues());
+						owner.ProviderKindHandler.SetEncryptionAlgorithm(owner.ResponseCode);
+						((TransferEngine)owner.ProviderKindHandler).PutAsync(owner.UserName.t());
+						((TransferEngine)owner.ProviderKindHandler).PatchAsync(owner.Password.t());
+						((TransferEngine)owner.ProviderKindHandler).SetEncryptionKey(owner.Banner.t());
+						owner.ProviderKindHandler.SetOverwrite(owner.IsSecureMode);
+						return owner.ResumeTransferAsync(owner.ProviderKindHandler).GetAwaiter();
+					case 2:
+						return owner.ProviderKindHandler.SetLocalFileAsync(owner.Description).GetAwaiter();
+					default:
+						owner.ProviderKindHandler.SetStartByte(owner.TransferOffset);
+						owner.ProviderKindHandler.Lq(((ITimeoutSettings)owner).M());
+						return default(TaskAwaiter);
+				}
 			}
-			await ApplyFirewallAsync(MkdirHandler);
-			MkdirHandler.SetProxy(Proxy);
-			MkdirHandler.SetSigningCertificate(ClientCertificate);
-			MkdirHandler.SetLocalCertificate(LocalCertificate);
-			MkdirHandler.SetSslProvider(SslProvider);
-			ServerCertificate = MkdirHandler.GetCertificateOverride();
-			MkdirHandler.SetAuthMechanism(Options.GetAuthMechanism());
-			((WebHdfsClient2)MkdirHandler).SetDelegationToken(Authorization.t());
-			MkdirHandler.SetEncryptionAlgorithm(EncryptionAlgorithm);
-			((TransferEngine)MkdirHandler).PutAsync(EncryptionPassword.t());
-			((TransferEngine)MkdirHandler).PatchAsync(EncryptionIV.t());
-			((TransferEngine)MkdirHandler).SetEncryptionKey(EncryptionKey.t());
-			MkdirHandler.SetOverwrite(Overwrite);
-			await ApplyLocalHostAsync(MkdirHandler);
-			await MkdirHandler.SetLocalFileAsync(Description);
-			((WebHdfsClient2)MkdirHandler).PostAsync(Options.GetProperties());
-			MkdirHandler.SetStartByte(StartByte);
-			((WebHdfsClient2)MkdirHandler).PatchAsync(Options.GetAuthSource());
-			MkdirHandler.SetUserName(Options.GetOptions());
-			MkdirHandler.Lq(((ITimeoutSettings)this).M());
-		}
 
-		/// <summary>
-		/// Same settings as the settings handler.
-		/// </summary>
-		private async Task BuildProviderKindAsync()
-		{
-			if (ProviderKindHandler == null)
+			/// <summary>
+			/// Same settings and phase order as the settings handler.
+			/// </summary>
+			private TaskAwaiter RunProviderStatusStep(int phase)
 			{
-				BlockSinkAdapter adapter = new BlockSinkAdapter(this);
-				ProviderKindHandler = new IbmStorageFileSystem(adapter, Scheduler, this);
-				adapter.M(ProviderKindHandler);
+				CloudStorageClient owner = Owner;
+				switch (phase)
+				{
+					case 0:
+						if (owner.ProviderStatusHandler == null)
+						{
+							ChunkSinkAdapter adapter = new ChunkSinkAdapter(owner);
+							owner.ProviderStatusHandler = new LinodeStorage(adapter, owner.Scheduler, owner);
+							adapter.M(owner.ProviderStatusHandler);
+						}
+						return owner.TransferAsync(owner.ProviderStatusHandler).GetAwaiter();
+					case 1:
+						owner.ProviderStatusHandler.SetProxy(owner.SslSettings);
+						owner.ProviderStatusHandler.SetSigningCertificate(owner.RemoteCertificate);
+						owner.ProviderStatusHandler.SetLocalCertificate(owner.LocalCertificate);
+						owner.ProviderStatusHandler.tE(owner.SslMode);
+						owner.CertificateStore = owner.ProviderStatusHandler.GetCertificateOverride();
+						owner.ProviderStatusHandler.SetPostData(owner.Options.GetUserName());
+						owner.ProviderStatusHandler.op(owner.Options.GetExtraValues());
+						owner.ProviderStatusHandler.SetEncryptionAlgorithm(owner.ResponseCode);
+						((TransferEngine)owner.ProviderStatusHandler).PutAsync(owner.UserName.t());
+						((TransferEngine)owner.ProviderStatusHandler).PatchAsync(owner.Password.t());
+						((TransferEngine)owner.ProviderStatusHandler).SetEncryptionKey(owner.Banner.t());
+						owner.ProviderStatusHandler.SetOverwrite(owner.IsSecureMode);
+						return owner.ResumeTransferAsync(owner.ProviderStatusHandler).GetAwaiter();
+					case 2:
+						return owner.ProviderStatusHandler.SetLocalFileAsync(owner.Description).GetAwaiter();
+					default:
+						owner.ProviderStatusHandler.SetStartByte(owner.TransferOffset);
+						owner.ProviderStatusHandler.Lq(((ITimeoutSettings)owner).M());
+						return default(TaskAwaiter);
+				}
 			}
-			await ApplyFirewallAsync(ProviderKindHandler);
-			ProviderKindHandler.SetProxy(Proxy);
-			ProviderKindHandler.SetSigningCertificate(ClientCertificate);
-			ProviderKindHandler.SetLocalCertificate(LocalCertificate);
-			ProviderKindHandler.SetSslProvider(SslProvider);
-			ServerCertificate = ProviderKindHandler.GetCertificateOverride();
-			ProviderKindHandler.SetPostData(Options.GetUserName());
-			ProviderKindHandler.op(Options.GetExtraValues());
-			ProviderKindHandler.SetEncryptionAlgorithm(EncryptionAlgorithm);
-			((TransferEngine)ProviderKindHandler).PutAsync(EncryptionPassword.t());
-			((TransferEngine)ProviderKindHandler).PatchAsync(EncryptionIV.t());
-			((TransferEngine)ProviderKindHandler).SetEncryptionKey(EncryptionKey.t());
-			ProviderKindHandler.SetOverwrite(Overwrite);
-			await ApplyLocalHostAsync(ProviderKindHandler);
-			await ProviderKindHandler.SetLocalFileAsync(Description);
-			ProviderKindHandler.SetStartByte(StartByte);
-			ProviderKindHandler.Lq(((ITimeoutSettings)this).M());
-		}
 
-		/// <summary>
-		/// Same settings and order as the settings handler.
-		/// </summary>
-		private async Task BuildProviderStatusAsync()
-		{
-			if (ProviderStatusHandler == null)
+			/// <summary>
+			/// Same layout as the delete and rename handlers. SetLocalFileAsync runs before resume, and
+			/// SetOverwrite waits for the final phase.
+			/// </summary>
+			private TaskAwaiter RunAppendStep(int phase)
 			{
-				ChunkSinkAdapter adapter = new ChunkSinkAdapter(this);
-				ProviderStatusHandler = new LinodeStorage(adapter, Scheduler, this);
-				adapter.M(ProviderStatusHandler);
+				CloudStorageClient owner = Owner;
+				switch (phase)
+				{
+					case 0:
+						if (owner.AppendHandler == null)
+						{
+							DriveEventRelay adapter = new DriveEventRelay(owner);
+							owner.AppendHandler = new StorageClient(adapter, owner.Scheduler, owner);
+							adapter.SetDriveOptions(owner.AppendHandler);
+						}
+						return owner.TransferAsync(owner.AppendHandler).GetAwaiter();
+					case 1:
+						owner.AppendHandler.SetProxy(owner.SslSettings);
+						owner.AppendHandler.SetSigningCertificate(owner.RemoteCertificate);
+						owner.AppendHandler.SetLocalCertificate(owner.LocalCertificate);
+						owner.AppendHandler.tE(owner.SslMode);
+						owner.CertificateStore = owner.AppendHandler.GetCertificateOverride();
+						owner.AppendHandler.SetAuthorizationHeader(owner.Host.t());
+						owner.AppendHandler.SetEncryptionAlgorithm(owner.ResponseCode);
+						((TransferEngine)owner.AppendHandler).PutAsync(owner.UserName.t());
+						((TransferEngine)owner.AppendHandler).PatchAsync(owner.Password.t());
+						((TransferEngine)owner.AppendHandler).SetEncryptionKey(owner.Banner.t());
+						return owner.AppendHandler.SetLocalFileAsync(owner.Description).GetAwaiter();
+					case 2:
+						return owner.ResumeTransferAsync(owner.AppendHandler).GetAwaiter();
+					default:
+						owner.AppendHandler.SetOverwrite(owner.IsSecureMode);
+						owner.AppendHandler.SetStartByte(owner.TransferOffset);
+						owner.AppendHandler.Lq(((ITimeoutSettings)owner).M());
+						return default(TaskAwaiter);
+				}
 			}
-			await ApplyFirewallAsync(ProviderStatusHandler);
-			ProviderStatusHandler.SetProxy(Proxy);
-			ProviderStatusHandler.SetSigningCertificate(ClientCertificate);
-			ProviderStatusHandler.SetLocalCertificate(LocalCertificate);
-			ProviderStatusHandler.SetSslProvider(SslProvider);
-			ServerCertificate = ProviderStatusHandler.GetCertificateOverride();
-			ProviderStatusHandler.SetPostData(Options.GetUserName());
-			ProviderStatusHandler.op(Options.GetExtraValues());
-			ProviderStatusHandler.SetEncryptionAlgorithm(EncryptionAlgorithm);
-			((TransferEngine)ProviderStatusHandler).PutAsync(EncryptionPassword.t());
-			((TransferEngine)ProviderStatusHandler).PatchAsync(EncryptionIV.t());
-			((TransferEngine)ProviderStatusHandler).SetEncryptionKey(EncryptionKey.t());
-			ProviderStatusHandler.SetOverwrite(Overwrite);
-			await ApplyLocalHostAsync(ProviderStatusHandler);
-			await ProviderStatusHandler.SetLocalFileAsync(Description);
-			ProviderStatusHandler.SetStartByte(StartByte);
-			ProviderStatusHandler.Lq(((ITimeoutSettings)this).M());
-		}
 
-		/// <summary>
-		/// Same layout as the delete and rename handlers. SetLocalFileAsync runs before the local
-		/// host, and SetOverwrite waits for the end.
-		/// </summary>
-		private async Task BuildAppendAsync()
-		{
-			if (AppendHandler == null)
+			/// <summary>
+			/// Same settings and phase order as the settings handler. This handler is built without
+			/// the owner as a third constructor argument.
+			/// </summary>
+			private TaskAwaiter RunProviderTrashStep(int phase)
 			{
-				DriveEventRelay adapter = new DriveEventRelay(this);
-				AppendHandler = new StorageClient(adapter, Scheduler, this);
-				adapter.SetDriveOptions(AppendHandler);
+				CloudStorageClient owner = Owner;
+				switch (phase)
+				{
+					case 0:
+						if (owner.ProviderTrashHandler == null)
+						{
+							SegmentSinkAdapter adapter = new SegmentSinkAdapter(owner);
+							owner.ProviderTrashHandler = new RetentionClient(adapter, owner.Scheduler);
+							adapter.M(owner.ProviderTrashHandler);
+						}
+						return owner.TransferAsync(owner.ProviderTrashHandler).GetAwaiter();
+					case 1:
+						owner.ProviderTrashHandler.SetProxy(owner.SslSettings);
+						owner.ProviderTrashHandler.SetSigningCertificate(owner.RemoteCertificate);
+						owner.ProviderTrashHandler.SetLocalCertificate(owner.LocalCertificate);
+						owner.ProviderTrashHandler.tE(owner.SslMode);
+						owner.CertificateStore = owner.ProviderTrashHandler.GetCertificateOverride();
+						owner.ProviderTrashHandler.SetPostData(owner.Options.GetUserName());
+						owner.ProviderTrashHandler.op(owner.Options.GetExtraValues());
+						owner.ProviderTrashHandler.SetEncryptionAlgorithm(owner.ResponseCode);
+						((TransferEngine)owner.ProviderTrashHandler).PutAsync(owner.UserName.t());
+						((TransferEngine)owner.ProviderTrashHandler).PatchAsync(owner.Password.t());
+						((TransferEngine)owner.ProviderTrashHandler).SetEncryptionKey(owner.Banner.t());
+						owner.ProviderTrashHandler.SetOverwrite(owner.IsSecureMode);
+						return owner.ResumeTransferAsync(owner.ProviderTrashHandler).GetAwaiter();
+					case 2:
+						return owner.ProviderTrashHandler.SetLocalFileAsync(owner.Description).GetAwaiter();
+					default:
+						owner.ProviderTrashHandler.SetStartByte(owner.TransferOffset);
+						owner.ProviderTrashHandler.Lq(((ITimeoutSettings)owner).M());
+						return default(TaskAwaiter);
+				}
 			}
-			await ApplyFirewallAsync(AppendHandler);
-			AppendHandler.SetProxy(Proxy);
-			AppendHandler.SetSigningCertificate(ClientCertificate);
-			AppendHandler.SetLocalCertificate(LocalCertificate);
-			AppendHandler.SetSslProvider(SslProvider);
-			ServerCertificate = AppendHandler.GetCertificateOverride();
-			AppendHandler.SetAuthorizationHeader(Authorization.t());
-			AppendHandler.SetEncryptionAlgorithm(EncryptionAlgorithm);
-			((TransferEngine)AppendHandler).PutAsync(EncryptionPassword.t());
-			((TransferEngine)AppendHandler).PatchAsync(EncryptionIV.t());
-			((TransferEngine)AppendHandler).SetEncryptionKey(EncryptionKey.t());
-			await AppendHandler.SetLocalFileAsync(Description);
-			await ApplyLocalHostAsync(AppendHandler);
-			AppendHandler.SetOverwrite(Overwrite);
-			AppendHandler.SetStartByte(StartByte);
-			AppendHandler.Lq(((ITimeoutSettings)this).M());
-		}
-
-		/// <summary>
-		/// Same settings and order as the settings handler. This handler is built without
-		/// the owner as a third constructor argument.
-		/// </summary>
-		private async Task BuildProviderTrashAsync()
-		{
-			if (ProviderTrashHandler == null)
-			{
-				SegmentSinkAdapter adapter = new SegmentSinkAdapter(this);
-				ProviderTrashHandler = new RetentionClient(adapter, Scheduler);
-				adapter.M(ProviderTrashHandler);
-			}
-			await ApplyFirewallAsync(ProviderTrashHandler);
-			ProviderTrashHandler.SetProxy(Proxy);
-			ProviderTrashHandler.SetSigningCertificate(ClientCertificate);
-			ProviderTrashHandler.SetLocalCertificate(LocalCertificate);
-			ProviderTrashHandler.SetSslProvider(SslProvider);
-			ServerCertificate = ProviderTrashHandler.GetCertificateOverride();
-			ProviderTrashHandler.SetPostData(Options.GetUserName());
-			ProviderTrashHandler.op(Options.GetExtraValues());
-			ProviderTrashHandler.SetEncryptionAlgorithm(EncryptionAlgorithm);
-			((TransferEngine)ProviderTrashHandler).PutAsync(EncryptionPassword.t());
-			((TransferEngine)ProviderTrashHandler).PatchAsync(EncryptionIV.t());
-			((TransferEngine)ProviderTrashHandler).SetEncryptionKey(EncryptionKey.t());
-			ProviderTrashHandler.SetOverwrite(Overwrite);
-			await ApplyLocalHostAsync(ProviderTrashHandler);
-			await ProviderTrashHandler.SetLocalFileAsync(Description);
-			ProviderTrashHandler.SetStartByte(StartByte);
-			ProviderTrashHandler.Lq(((ITimeoutSettings)this).M());
 		}
 	}
 }

@@ -7,202 +7,90 @@ using System.Threading.Tasks;
 namespace CloudStorage2 {
 	partial class FileClient : XmlQueryRunner, IClientListener, IProgressEvents, ISslEvents {
 		private Task StartPairOperationAsync(string uploadUrl, string body) {
-			return CommitUploadSessionAsync(uploadUrl, body);
+			PairOperationMachine machine = new PairOperationMachine();
+			machine.Builder = AsyncTaskMethodBuilder.Create();
+			machine.Client = this;
+			machine.UploadUrl = uploadUrl;
+			machine.Body = body;
+			machine.State = -1;
+			machine.Builder.Start(ref machine);
+			return machine.Builder.Task;
 		}
 		private Task ProcessQueryAsync(TextBuilder3 partsJson) {
-			return ListUploadedPartsAsync(partsJson);
+			QueryMachine machine = new QueryMachine();
+			machine.Builder = AsyncTaskMethodBuilder.Create();
+			machine.Client = this;
+			machine.PartsJson = partsJson;
+			machine.State = -1;
+			machine.Builder.Start(ref machine);
+			return machine.Builder.Task;
 		}
 		private Task SubmitResourceAsync(ItemRecord item, bool forceRefresh) {
-			return UploadItemAsync(item, forceRefresh);
+			ListingStateMachine machine = new ListingStateMachine();
+			machine.Builder = AsyncTaskMethodBuilder.Create();
+			machine.Client = this;
+			machine.Sink = item;
+			machine.ForceRefresh = forceRefresh;
+			machine.State = -1;
+			machine.Builder.Start(ref machine);
+			return machine.Builder.Task;
 		}
 		private Task<long> GetContentLengthAsync(string fileId, string version) {
-			return GetFileSizeAsync(fileId, version);
+			FileSizeStateMachine machine = new FileSizeStateMachine();
+			machine.Builder = AsyncTaskMethodBuilder<long>.Create();
+			machine.Owner = this;
+			machine.FileId = fileId;
+			machine.Version = version;
+			machine.State = -1;
+			machine.Builder.Start(ref machine);
+			return machine.Builder.Task;
 		}
-		/// <summary>
-		/// Sends the item's changes. With isNamed only the parent and the name are sent (a move);
-		/// otherwise name, description and tags, and for folders the sync state. The item's etag
-		/// goes as If-Match, so an item changed since it was read is not overwritten.
-		/// </summary>
-		private async Task SetResourceStateAsync(ItemRecord request, bool isNamed) {
-			TextBuilder3 text = new TextBuilder3();
-			GetStartByte();
-			await Staging.Nq();
-			text.y(StripResourcePrefix(request.GetEdition()));
-			if (text.W() > 0) {
-				await Staging.WritePropertyNameAsync("parent");
-				await Staging.Nq();
-				await WriteValueAsync("id", text.t());
-				await Staging.NA();
-			}
-			if (isNamed) {
-				await WriteNamedValueAsync("name", request.GetLanguage(), 2);
-			}
-			else {
-				StringList tags = new StringList();
-				await WriteValueAsync("name", request.GetLanguage());
-				await WriteValueAsync("description", request.GetOrigin());
-				ReadHeaderValues(request.GetTheme(), ",", tags);
-				await WriteArrayAsync("tags", tags, 2);
-				if (request.GetRevision() == 1) {
-					AppendSyncState(request.GetSequence(), text);
-					await WriteNamedValueAsync("sync_state", text.t(), 2);
-				}
-			}
-			await Staging.NA();
-			TextBuilder3 url = new TextBuilder3();
-			TextBuilder3 headers = new TextBuilder3();
-			TextBuilder3 savedHeaders = new TextBuilder3();
-			BuildResourceUrl("", request.GetKeyword(), url);
-			savedHeaders.y(GetReferrer());
-			if (GetCharCount(request.GetChannel()) > 0) {
-				headers.SetFormat("If-Match: %s\r\n", new object[] { request.GetChannel() });
-			}
-			try {
-				hasMore = true;
-				SetReferrer(headers.t());
-				AddCustomHeader("fields", itemFieldList.t());
-				await SendFileAsync(url.t(), 5, Staging.y());
-			}
-			finally {
-				SetReferrer(savedHeaders.t());
-				ResetResponseState();
-			}
+		private Task SetResourceStateAsync(ItemRecord request, bool isNamed) {
+			ResourceStateMachine machine = new ResourceStateMachine();
+			machine.Builder = AsyncTaskMethodBuilder.Create();
+			machine.Owner = this;
+			machine.Request = request;
+			machine.IsNamed = isNamed;
+			machine.State = -1;
+			machine.Builder.Start(ref machine);
+			return machine.Builder.Task;
 		}
-		/// <summary>
-		/// Sets the shared link of the item (access, expiry, password and, unless the link is
-		/// limited to collaborators, the download permission), or removes it when hasSharedLink is
-		/// set. The password "null" clears an existing password; an empty one leaves it unchanged.
-		/// </summary>
-		private async Task ApplyFlagSettingAsync(string filePath, bool hasSharedLink) {
-			GetStartByte();
-			await Staging.Nq();
-			if (hasSharedLink) {
-				await SetEncryptionKey("shared_link");
-			}
-			else {
-				TextBuilder3 access = new TextBuilder3();
-				AppendSharingAccess(createLinkAccess, access);
-				await Staging.WritePropertyNameAsync("shared_link");
-				await Staging.Nq();
-				await WriteValueAsync("access", access.t());
-				await WriteNamedValueAsync("unshared_at", cacheKeyBuilder.t(), 2);
-				if (string.Equals(linkPasswordBuffer.t(), "null", StringComparison.OrdinalIgnoreCase)) {
-					await SetEncryptionKey("password");
-				}
-				else if (linkPasswordBuffer.W() > 0) {
-					await WriteValueAsync("password", linkPasswordBuffer.t());
-				}
-				if (createLinkAccess != 2) {
-					await Staging.WritePropertyNameAsync("permissions");
-					await Staging.Nq();
-					await WriteBoolAsync("can_download", initialized);
-					await Staging.NA();
-				}
-				await Staging.NA();
-			}
-			await Staging.NA();
-			TextBuilder3 url = new TextBuilder3();
-			BuildResourceUrl("", filePath, url);
-			AddCustomHeader("fields", "shared_link");
-			hasMore = true;
-			await SendFileAsync(url.t(), 5, Staging.y());
+		private Task ApplyFlagSettingAsync(string filePath, bool hasSharedLink) {
+			FlagMachine machine = new FlagMachine();
+			machine.Builder = AsyncTaskMethodBuilder.Create();
+			machine.Owner = this;
+			machine.FilePath = filePath;
+			machine.HasSharedLink = hasSharedLink;
+			machine.State = -1;
+			machine.Builder.Start(ref machine);
+			return machine.Builder.Task;
 		}
-		/// <summary>
-		/// Uploads through a multipart/form-data body: an "attributes" JSON part when attributes are
-		/// given, then the "file" part taken from contentSource (a file), the upload stream, the
-		/// local file or the in-memory data, in that order. With UploadTempFile set the body is built
-		/// in that file, which is removed afterwards; otherwise it is built in memory. A SHA-1 of the
-		/// source goes as Content-MD5 when HashSimpleUploads is set, and ifMatch as If-Match.
-		/// </summary>
-		private async Task SendFormRequestAsync(string fileId, string fileName, string ifMatch, TextBuilder3 attributes, string contentSource) {
-			TextBuilder3 headers = new TextBuilder3();
-			if (isSyncing) {
-				TextBuilder3 hash = new TextBuilder3();
-				AppendSha1Hash(null, contentSource, false, false, hash);
-				headers.SetFormat("Content-MD5: %s\r\n", new object[] { hash.t() });
-			}
-			if (GetCharCount(ifMatch) > 0) {
-				headers.R("If-Match: %s\r\n", new object[] { ifMatch });
-			}
-			// Parts from earlier uploads are cleared so they are not sent again.
-			transport.ClearPartsAction();
-			if (attributes.W() > 0) {
-				MimePart2 attributesPart = new MimePart2();
-				attributesPart.SetBody(ByteArrayHelper.dV(attributes.t()));
-				attributesPart.SetTransferEncoding(4);
-				attributesPart.ParseHeaders("Content-Disposition: form-data; name=\"attributes\"\r\nContent-Type: application/json\r\n");
-				transport.AddPart(attributesPart);
-			}
-			MimePart2 filePart = new MimePart2();
-			if (GetCharCount(contentSource) > 0) {
-				filePart.SetTextContent(contentSource, false);
-			}
-			else if (UploadStream != null) {
-				filePart.SetBodyStream(UploadStream);
-			}
-			else if (LocalFile.D() > 0) {
-				filePart.SetTextContent(LocalFile.M(), false);
-			}
-			else if (thumbnailData.Length() > 0) {
-				filePart.SetBody(thumbnailData.GetBytes());
-			}
-			TextBuilder3 partHeaders = new TextBuilder3();
-			partHeaders.SetFormat("Content-Disposition: form-data; name=\"file\"; filename=\"%s\"\r\nContent-Type: application/octet-stream\r\n", new object[] { fileName });
-			filePart.SetTransferEncoding(4);
-			filePart.ParseHeaders(partHeaders.t());
-			transport.AddPart(filePart);
-			bool useTempFile = false;
-			try {
-				if (pathBuilder.W() > 0) {
-					useTempFile = true;
-					transport.SetTempFilePath(pathBuilder.t());
-					await transport.SaveToFileAsync();
-					LocalFile.S(pathBuilder.t());
-				}
-				else {
-					await transport.SaveToMemoryAsync();
-				}
-				TextBuilder3 contentType = new TextBuilder3();
-				contentType.SetFormat("multipart/form-data; boundary=\"%s\"", new object[] { transport.GetBoundary() });
-				SetMethod(contentType.t());
-				SetReferrer(headers.t());
-				hasMore = true;
-				if (useTempFile) {
-					BeginProgressOnce(GetFileLength(pathBuilder.t()));
-					await SendFileAsync(fileId, 2, "");
-				}
-				else {
-					byte[] data = transport.GetDocumentBytes();
-					BeginProgressOnce(data.Length);
-					await UploadFragment(fileId, 2, data, data.Length, true);
-				}
-			}
-			finally {
-				EndProgress();
-				if (useTempFile) {
-					DeleteFileQuietly(pathBuilder.t());
-				}
-			}
+		private Task SendFormRequestAsync(string fileId, string fileName, string ifMatch, TextBuilder3 attributes, string contentSource) {
+			FormRequestMachine machine = new FormRequestMachine();
+			machine.Builder = AsyncTaskMethodBuilder.Create();
+			machine.Owner = this;
+			machine.FileId = fileId;
+			machine.FileName = fileName;
+			machine.IfMatch = ifMatch;
+			machine.Attributes = attributes;
+			machine.ContentSource = contentSource;
+			machine.State = -1;
+			machine.Builder.Start(ref machine);
+			return machine.Builder.Task;
 		}
-		/// <summary>
-		/// Sends one part of an upload session. Content-Range is inclusive at both ends, so a
-		/// 1000-byte chunk at offset 0 is sent as "bytes 0-999/total". StartByte advances only after
-		/// the part is sent, so a failed part is sent again from the same offset.
-		/// </summary>
-		protected internal override async Task OnFragmentCompleteAsync(ByteBuffer4 chunk, long totalSize) {
-			hasMore = true;
-			TextBuilder3 hash = new TextBuilder3();
-			TextBuilder3 headers = new TextBuilder3();
-			AppendSha1Hash(chunk, "", false, true, hash);
-			headers.SetFormat("Content-Range: bytes %lld-%lld/%lld\r\nDigest: sha=%s\r\n", new object[] { StartByte, (StartByte + chunk.Length()) - 1, totalSize, hash.t() });
-			SetReferrer(headers.t());
-			SetMethod("application/octet-stream");
-			await UploadFragment(sessionStatus.t(), 5, chunk.GetBytes(), chunk.Length(), true);
-			StartByte += chunk.Length();
+		protected internal override Task OnFragmentCompleteAsync(ByteBuffer4 chunk, long totalSize) {
+			ChunkUploadStateMachine machine = new ChunkUploadStateMachine();
+			machine.Builder = AsyncTaskMethodBuilder.Create();
+			machine.Owner = this;
+			machine.Chunk = chunk;
+			machine.TotalSize = totalSize;
+			machine.State = -1;
+			machine.Builder.Start(ref machine);
+			return machine.Builder.Task;
 		}
 		private void AppendQueryParameters(string url, TextBuilder3 target) {
 			target.y(url);
-			target.Trim();
+			target.o();
 			// Stored header pairs are replayed as query parameters only when no paged request is
 			// in progress; during continuation the current list is used as it stands.
 			if (hasMore == false) {
@@ -248,45 +136,18 @@ namespace CloudStorage2 {
 				target.Vc(parameter.GetSecond());
 			}
 		}
-		/// <summary>
-		/// Sends one request. A negative length sends the whole buffer. With OAuth set up and no
-		/// explicit authorization, the OAuth token is fetched (refreshed first when automatic
-		/// refresh is on) and used. A request without a body goes without a content type, which is
-		/// put back afterwards.
-		/// </summary>
-		protected internal override async Task UploadFragment(string path, Int32 offset, byte[] buffer, Int32 length, bool isFinal) {
-			if (length < 0) {
-				length = buffer.Length;
-			}
-			if (oauth.GetStatusKind() && authorizationCode.Length() == 0) {
-				if (oauth.GetPostData()) {
-					await oauth.ObtainTokenAsync2(false);
-				}
-				ApplyStringSetting(oauth.GrantType());
-			}
-			TextBuilder3 url = new TextBuilder3();
-			TextBuilder3 savedContentType = new TextBuilder3();
-			try {
-				if (isLoading) {
-					savedContentType.y(GetMethod());
-					SetMethod("");
-				}
-				AppendQueryParameters(path, url);
-				SetUrl2(url.t());
-				SetBodySegment(buffer, 0, length);
-				await ExecuteRequestAsync(offset, isFinal);
-			}
-			finally {
-				if (savedContentType.W() > 0) {
-					SetMethod(savedContentType.t());
-				}
-				// During an upload the trace buffers are kept across the many part requests.
-				if (!LogTransfers) {
-					ClearTraceBuffers();
-				}
-				LogTransfer();
-				ResetResponseState();
-			}
+		protected internal override Task UploadFragment(string path, Int32 offset, byte[] buffer, Int32 length, bool isFinal) {
+			AppendStateMachine machine = new AppendStateMachine();
+			machine.Builder = AsyncTaskMethodBuilder.Create();
+			machine.Owner = this;
+			machine.Path = path;
+			machine.Offset = offset;
+			machine.Buffer = buffer;
+			machine.Length = length;
+			machine.IsFinal = isFinal;
+			machine.State = -1;
+			machine.Builder.Start(ref machine);
+			return machine.Builder.Task;
 		}
 		protected internal override void ResetResponseState() {
 			// After disposal the reset is skipped completely, including the base reset.
@@ -296,32 +157,14 @@ namespace CloudStorage2 {
 				base.ResetResponseState();
 			}
 		}
-		/// <summary>
-		/// Always throws: authorization failures as 603, trashed items as 702 (GetItemInfoAsync
-		/// depends on it), everything else as 600.
-		/// </summary>
-		protected internal override async Task HandleError(TextBuilder3 errorText) {
-			TextBuilder3 message = new TextBuilder3();
-			RemoveExpiredCookies();
-			try {
-				Current.SetInputPath(errorText.t());
-				await Current.ReadInputAsync();
-				ReadTextAsync("/json/code");
-				message.SetFormat("Server Error [%s]", new object[] { GetEncryptionKey() });
-				if (await PatchAsync("/json/message")) {
-					message.R(": %s", new object[] { GetEncryptionKey() });
-				}
-			}
-			catch (Exception) {
-				message.y("Unable to parse the response error from the received data.");
-			}
-			if (message.VR("unauthorized") || message.VR("invalid_grant") || message.VR("access_denied_insufficient_permissions")) {
-				throw new CodecException(603, message.t());
-			}
-			if (message.VR("[trashed]")) {
-				throw new CodecException(702, message.t());
-			}
-			throw new CodecException(600, message.t());
+		protected internal override Task HandleError(TextBuilder3 errorText) {
+			ErrorStateMachine machine = new ErrorStateMachine();
+			machine.Builder = AsyncTaskMethodBuilder.Create();
+			machine.Owner = this;
+			machine.Path = errorText;
+			machine.State = -1;
+			machine.Builder.Start(ref machine);
+			return machine.Builder.Task;
 		}
 		public override void FireFragmentComplete(Int32 fragmentNumber, Int32 fragmentCount, bool[] interrupt) {
 			if (eventListener != null) {
@@ -338,229 +181,9 @@ namespace CloudStorage2 {
 				eventListener.FireResourceList(id, name, parentId, type, createdTime, modifiedTime, size, mimeType, ownerId, sharedLinkUrl, isShared, extra);
 			}
 		}
-		private bool TryReadLocalValue(ApiRequest request, out string value) {
-			FileClient client = this;
-			value = "";
-			// This setting and the index-based Resource* names, UploadExpDate and the
-			// fragment-size names have no write branch here; a write to them falls through to
-			// a remote step, except fragment size, which returns true and drops the write.
-			if (request.n("AccountMaxFileSize") && request.t()) {
-				value = client.clientSettings.GetStartTicks().ToString() ?? "";
-				return true;
-			}
-			if (request.n("ClientCreatedTime")) {
-				if (request.t()) {
-					value = client.partSizeText.t();
-				}
-				else {
-					client.partSizeText.y(request.P());
-				}
-				return true;
-			}
-			if (request.n("ClientModifiedTime")) {
-				if (request.t()) {
-					value = client.partsProcessedText.t();
-				}
-				else {
-					client.partsProcessedText.y(request.P());
-				}
-				return true;
-			}
-			if (request.n("CreateLinkAccess")) {
-				if (request.t()) {
-					value = client.GetBodyMode().ToString() ?? "";
-				}
-				else {
-					client.SetCreateLinkAccess(request.D());
-				}
-				return true;
-			}
-			if (request.n("CreateLinkAllowDownloads")) {
-				if (request.t()) {
-					value = client.initialized ? "True" : "False";
-				}
-				else {
-					client.initialized = request.R();
-				}
-				return true;
-			}
-			if (request.n("CreateLinkExpiration")) {
-				if (request.t()) {
-					value = client.cacheKeyBuilder.t();
-				}
-				else {
-					client.cacheKeyBuilder.y(request.P());
-				}
-				return true;
-			}
-			if (request.n("CreateLinkPassword")) {
-				if (request.t()) {
-					value = client.linkPasswordBuffer.t();
-				}
-				else {
-					client.linkPasswordBuffer.y(request.P());
-				}
-				return true;
-			}
-			if (request.n("DefaultAccountFields")) {
-				if (request.t()) {
-					value = client.userFieldList.t();
-				}
-				else {
-					client.userFieldList.y(request.P());
-				}
-				return true;
-			}
-			if (request.n("DefaultResourceFields")) {
-				if (request.t()) {
-					value = client.itemFieldList.t();
-				}
-				else {
-					client.itemFieldList.y(request.P());
-				}
-				return true;
-			}
-			if (request.n("HashSimpleUploads")) {
-				if (request.t()) {
-					value = client.isSyncing ? "True" : "False";
-				}
-				else {
-					client.isSyncing = request.R();
-				}
-				return true;
-			}
-			if (request.n("MaxResults")) {
-				if (request.t()) {
-					value = client.GetMaxResults().ToString() ?? "";
-				}
-				else {
-					client.SetMaxResults(request.D());
-				}
-				return true;
-			}
-			if (request.n("MaxSearchResults")) {
-				if (request.t()) {
-					value = client.GetMaxSearchResults().ToString() ?? "";
-				}
-				else {
-					client.SetMaxSearchResults(request.D());
-				}
-				return true;
-			}
-			if (request.n("MetadataUpdateOrder")) {
-				if (request.t()) {
-					value = client.requestBody.t();
-				}
-				else {
-					client.requestBody.y(request.P());
-				}
-				return true;
-			}
-			if (request.n("ResourceClientCreatedTime") && request.t()) {
-				int createdTimeIndex = request.H();
-				// Index must lie in 0..Count-1 of collaborations; for example with 3 items,
-				// index 3 or -1 raises error 605 before any lookup.
-				if ((createdTimeIndex < 0) || (createdTimeIndex >= client.collaborations.Count)) throw new CodecException(605, "Invalid index.");
-				value = ((ItemRecord)client.collaborations[createdTimeIndex]).GetTitle();
-				return true;
-			}
-			if (request.n("ResourceClientModifiedTime") && request.t()) {
-				int modifiedTimeIndex = request.H();
-				if ((modifiedTimeIndex < 0) || (modifiedTimeIndex >= client.collaborations.Count)) throw new CodecException(605, "Invalid index.");
-				value = ((ItemRecord)client.collaborations[modifiedTimeIndex]).GetSubtitle();
-				return true;
-			}
-			if (request.n("ResourceExpirationTime") && request.t()) {
-				int expirationTimeIndex = request.H();
-				if ((expirationTimeIndex < 0) || (expirationTimeIndex >= client.collaborations.Count)) throw new CodecException(605, "Invalid index.");
-				value = ((ItemRecord)client.collaborations[expirationTimeIndex]).GetCategory();
-				return true;
-			}
-			if (request.n("ResourcePurgeTime") && request.t()) {
-				int purgeTimeIndex = request.H();
-				if ((purgeTimeIndex < 0) || (purgeTimeIndex >= client.collaborations.Count)) throw new CodecException(605, "Invalid index.");
-				value = ((ItemRecord)client.collaborations[purgeTimeIndex]).GetSource();
-				return true;
-			}
-			if (request.n("ResourceSharedLinkCanDownload") && request.t()) {
-				int canDownloadIndex = request.H();
-				if ((canDownloadIndex < 0) || (canDownloadIndex >= client.collaborations.Count)) throw new CodecException(605, "Invalid index.");
-				value = ((ItemRecord)client.collaborations[canDownloadIndex]).IsEnabled() ? "True" : "False";
-				return true;
-			}
-			if (request.n("ResourceSharedLinkDownloadURL") && request.t()) {
-				int downloadUrlIndex = request.H();
-				if ((downloadUrlIndex < 0) || (downloadUrlIndex >= client.collaborations.Count)) throw new CodecException(605, "Invalid index.");
-				value = ((ItemRecord)client.collaborations[downloadUrlIndex]).GetFooter();
-				return true;
-			}
-			if (request.n("ResourceSharedLinkExpiration") && request.t()) {
-				int sharedExpirationIndex = request.H();
-				if ((sharedExpirationIndex < 0) || (sharedExpirationIndex >= client.collaborations.Count)) throw new CodecException(605, "Invalid index.");
-				value = ((ItemRecord)client.collaborations[sharedExpirationIndex]).GetBanner();
-				return true;
-			}
-			if (request.n("RetryAfter")) {
-				if (request.t()) {
-					value = client.lastResponseBody.t();
-				}
-				else {
-					client.lastResponseBody.y(request.P());
-				}
-				return true;
-			}
-			if (request.n("ThumbnailFormat")) {
-				if (request.t()) {
-					value = client.GetThumbnailFormat().ToString() ?? "";
-				}
-				else {
-					client.SetThumbnailFormat(request.D());
-				}
-				return true;
-			}
-			if (request.n("ThumbnailSize")) {
-				if (request.t()) {
-					value = client.GetThumbnailSize().ToString() ?? "";
-				}
-				else {
-					client.SetThumbnailSize(request.D());
-				}
-				return true;
-			}
-			if (request.n("UploadExpDate") && request.t()) {
-				value = client.sessionExpiresAt.t();
-				return true;
-			}
-			// Both names map to one value; a write is accepted and ignored, with an empty
-			// result.
-			if (request.n("UploadFragmentSize") || request.n("FragmentSize")) {
-				if (request.t()) {
-					value = client.FragmentSize.ToString() ?? "";
-				}
-				return true;
-			}
-			if (request.n("UploadTempFile")) {
-				if (request.t()) {
-					value = client.pathBuilder.t();
-				}
-				else {
-					client.pathBuilder.y(request.P());
-				}
-				return true;
-			}
-			if (request.n("VersionId")) {
-				if (request.t()) {
-					value = client.lastErrorMessage.t();
-				}
-				else {
-					client.lastErrorMessage.y(request.P());
-				}
-				return true;
-			}
-			return false;
-		}
 		private Task FlushBaseAsync() {
-			// These wrappers reach the base-class members that this class overrides.
+			// These wrappers let the nested state machines reach base-class members, which they
+			// cannot call through owner directly.
 			return base.StartAsync();
 		}
 		private Task<string> ResolveStringAsync(ApiRequest request) {
@@ -568,6 +191,436 @@ namespace CloudStorage2 {
 		}
 		private void ApplyStringSetting(string value) {
 			base.SetAuthorizationHeader(value);
+		}
+		private sealed class SessionStepMachine : IAsyncStateMachine {
+			public int stepState;
+			public AsyncTaskMethodBuilder builder;
+			public FileClient owner;
+			private TaskAwaiter pendingAwaiter;
+			void IAsyncStateMachine.MoveNext() {
+				int currentState = this.stepState;
+				try {
+					TaskAwaiter awaiter;
+					if (currentState != 0) {
+						awaiter = this.owner.FlushBaseAsync().GetAwaiter();
+						if (!awaiter.IsCompleted) {
+							this.stepState = currentState = 0;
+							this.pendingAwaiter = awaiter;
+							SessionStepMachine machine = this;
+							this.builder.AwaitUnsafeOnCompleted(ref awaiter, ref machine);
+							return;
+						}
+					}
+					else {
+						awaiter = this.pendingAwaiter;
+						this.pendingAwaiter = default(TaskAwaiter);
+						this.stepState = currentState = -1;
+					}
+					awaiter.GetResult();
+					// ResetState5 runs only when the base start succeeds; an exception skips it
+					// and faults the task.
+					this.owner.ResetState5();
+				}
+				catch (Exception error) {
+					this.stepState = -2;
+					this.builder.SetException(error);
+					return;
+				}
+				this.stepState = -2;
+				this.builder.SetResult();
+			}
+			void IAsyncStateMachine.SetStateMachine(IAsyncStateMachine stateMachine) {
+			}
+		}
+		private sealed class MetadataReadMachine : IAsyncStateMachine {
+			public int state;
+			public AsyncTaskMethodBuilder<string> builder;
+			public ApiRequest requestKey;
+			public FileClient owner;
+			private int createdTimeIndex;
+			private int modifiedTimeIndex;
+			private int expirationTimeIndex;
+			private int purgeTimeIndex;
+			private int canDownloadIndex;
+			private int downloadUrlIndex;
+			private int sharedExpirationIndex;
+			private string resultValue;
+			private string logLevelValue;
+			private string fallbackValue;
+			private string defaultValue;
+			private TaskAwaiter<string> pendingAwaiter;
+			/// <summary>
+			/// Steps: 0 forwards to the OAuth helper and returns its value; 1 sends LogLevel reads
+			/// to the base request; 2 sends LogLevel writes to OAuth, then continues with step 3; 3
+			/// writes the same request through the base; 4 sends any other unknown name to the
+			/// base. A negative step ends the loop.
+			/// </summary>
+			void IAsyncStateMachine.MoveNext() {
+				int currentState = this.state;
+				string result = null;
+				try {
+					int step = -1;
+					TaskAwaiter<string> awaiter = default(TaskAwaiter<string>);
+					// A non-negative state means the machine is resuming after an await, so step
+					// and awaiter come from the stored fields and no new request is started.
+					bool resumed = currentState >= 0;
+					if (resumed) {
+						step = currentState;
+						awaiter = this.pendingAwaiter;
+						this.pendingAwaiter = default(TaskAwaiter<string>);
+						this.state = currentState = -1;
+					}
+					else if (!TryReadLocalValue(out result)) {
+						step = FirstRemoteStep();
+					}
+					while (step >= 0) {
+						if (!resumed) {
+							awaiter = StartStep(step).GetAwaiter();
+							if (!awaiter.IsCompleted) {
+								this.state = currentState = step;
+								this.pendingAwaiter = awaiter;
+								MetadataReadMachine machine = this;
+								this.builder.AwaitUnsafeOnCompleted(ref awaiter, ref machine);
+								return;
+							}
+						}
+						// After the first pass, resumption is over and each later step must start
+						// its own task; keeping this true would reuse a finished awaiter.
+						resumed = false;
+						string value = awaiter.GetResult();
+						switch (step) {
+							case 0:
+								this.resultValue = value;
+								result = value;
+								step = -1;
+								break;
+							case 1:
+								this.logLevelValue = value;
+								result = value;
+								step = -1;
+								break;
+							case 2:
+								// The OAuth result of a LogLevel write is ignored; the value
+								// returned is the one from step 3, so both layers receive the
+								// setting.
+								step = 3;
+								break;
+							case 3:
+								this.fallbackValue = value;
+								result = value;
+								step = -1;
+								break;
+							default:
+								this.defaultValue = value;
+								result = value;
+								step = -1;
+								break;
+						}
+					}
+				}
+				catch (Exception error) {
+					this.state = -2;
+					this.builder.SetException(error);
+					return;
+				}
+				this.state = -2;
+				this.builder.SetResult(result);
+			}
+			private int FirstRemoteStep() {
+				// Forwarding to OAuth is checked first, so a name that the OAuth helper claims
+				// never reaches the LogLevel or base handling.
+				if ((this.owner.oauth != null) && this.owner.oauth.ShouldForwardProperty(this.requestKey)) {
+					return 0;
+				}
+				if (!this.requestKey.n("LogLevel")) {
+					return 4;
+				}
+				// For LogLevel the request's t() flag picks the path: true gives step 1 (base
+				// only), false gives step 2 (OAuth then base).
+				return this.requestKey.t() ? 1 : 2;
+			}
+			private Task<string> StartStep(int step) {
+				if ((step == 0) || (step == 2)) {
+					return this.owner.oauth.GetPropertyAsync(this.requestKey);
+				}
+				return this.owner.ResolveStringAsync(this.requestKey);
+			}
+			private bool TryReadLocalValue(out string value) {
+				FileClient client = this.owner;
+				ApiRequest request = this.requestKey;
+				value = "";
+				// This setting and the index-based Resource* names, UploadExpDate and the
+				// fragment-size names have no write branch here; a write to them falls through to
+				// a remote step, except fragment size, which returns true and drops the write.
+				if (request.n("AccountMaxFileSize") && request.t()) {
+					value = client.clientSettings.GetStartTicks().ToString() ?? "";
+					return true;
+				}
+				if (request.n("ClientCreatedTime")) {
+					if (request.t()) {
+						value = client.partSizeText.t();
+					}
+					else {
+						client.partSizeText.y(request.P());
+					}
+					return true;
+				}
+				if (request.n("ClientModifiedTime")) {
+					if (request.t()) {
+						value = client.partsProcessedText.t();
+					}
+					else {
+						client.partsProcessedText.y(request.P());
+					}
+					return true;
+				}
+				if (request.n("CreateLinkAccess")) {
+					if (request.t()) {
+						value = client.GetBodyMode().ToString() ?? "";
+					}
+					else {
+						client.SetCreateLinkAccess(request.D());
+					}
+					return true;
+				}
+				if (request.n("CreateLinkAllowDownloads")) {
+					if (request.t()) {
+						value = client.initialized ? "True" : "False";
+					}
+					else {
+						client.initialized = request.R();
+					}
+					return true;
+				}
+				if (request.n("CreateLinkExpiration")) {
+					if (request.t()) {
+						value = client.cacheKeyBuilder.t();
+					}
+					else {
+						client.cacheKeyBuilder.y(request.P());
+					}
+					return true;
+				}
+				if (request.n("CreateLinkPassword")) {
+					if (request.t()) {
+						value = client.linkPasswordBuffer.t();
+					}
+					else {
+						client.linkPasswordBuffer.y(request.P());
+					}
+					return true;
+				}
+				if (request.n("DefaultAccountFields")) {
+					if (request.t()) {
+						value = client.userFieldList.t();
+					}
+					else {
+						client.userFieldList.y(request.P());
+					}
+					return true;
+				}
+				if (request.n("DefaultResourceFields")) {
+					if (request.t()) {
+						value = client.itemFieldList.t();
+					}
+					else {
+						client.itemFieldList.y(request.P());
+					}
+					return true;
+				}
+				if (request.n("HashSimpleUploads")) {
+					if (request.t()) {
+						value = client.isSyncing ? "True" : "False";
+					}
+					else {
+						client.isSyncing = request.R();
+					}
+					return true;
+				}
+				if (request.n("MaxResults")) {
+					if (request.t()) {
+						value = client.GetMaxResults().ToString() ?? "";
+					}
+					else {
+						client.SetMaxResults(request.D());
+					}
+					return true;
+				}
+				if (request.n("MaxSearchResults")) {
+					if (request.t()) {
+						value = client.GetMaxSearchResults().ToString() ?? "";
+					}
+					else {
+						client.SetMaxSearchResults(request.D());
+					}
+					return true;
+				}
+				if (request.n("MetadataUpdateOrder")) {
+					if (request.t()) {
+						value = client.requestBody.t();
+					}
+					else {
+						client.requestBody.y(request.P());
+					}
+					return true;
+				}
+				if (request.n("ResourceClientCreatedTime") && request.t()) {
+					this.createdTimeIndex = request.H();
+					// Index must lie in 0..Count-1 of collaborations; for example with 3 items,
+					// index 3 or -1 raises error 605 before any lookup.
+					if ((this.createdTimeIndex < 0) || (this.createdTimeIndex >= client.collaborations.Count)) throw new CodecException(605, "Invalid index.");
+					value = ((ItemRecord)client.collaborations[this.createdTimeIndex]).GetTitle();
+					return true;
+				}
+				if (request.n("ResourceClientModifiedTime") && request.t()) {
+					this.modifiedTimeIndex = request.H();
+					if ((this.modifiedTimeIndex < 0) || (this.modifiedTimeIndex >= client.collaborations.Count)) throw new CodecException(605, "Invalid index.");
+					value = ((ItemRecord)client.collaborations[this.modifiedTimeIndex]).GetSubtitle();
+					return true;
+				}
+				if (request.n("ResourceExpirationTime") && request.t()) {
+					this.expirationTimeIndex = request.H();
+					if ((this.expirationTimeIndex < 0) || (this.expirationTimeIndex >= client.collaborations.Count)) throw new CodecException(605, "Invalid index.");
+					value = ((ItemRecord)client.collaborations[this.expirationTimeIndex]).GetCategory();
+					return true;
+				}
+				if (request.n("ResourcePurgeTime") && request.t()) {
+					this.purgeTimeIndex = request.H();
+					if ((this.purgeTimeIndex < 0) || (this.purgeTimeIndex >= client.collaborations.Count)) throw new CodecException(605, "Invalid index.");
+					value = ((ItemRecord)client.collaborations[this.purgeTimeIndex]).GetSource();
+					return true;
+				}
+				if (request.n("ResourceSharedLinkCanDownload") && request.t()) {
+					this.canDownloadIndex = request.H();
+					if ((this.canDownloadIndex < 0) || (this.canDownloadIndex >= client.collaborations.Count)) throw new CodecException(605, "Invalid index.");
+					value = ((ItemRecord)client.collaborations[this.canDownloadIndex]).IsEnabled() ? "True" : "False";
+					return true;
+				}
+				if (request.n("ResourceSharedLinkDownloadURL") && request.t()) {
+					this.downloadUrlIndex = request.H();
+					if ((this.downloadUrlIndex < 0) || (this.downloadUrlIndex >= client.collaborations.Count)) throw new CodecException(605, "Invalid index.");
+					value = ((ItemRecord)client.collaborations[this.downloadUrlIndex]).GetFooter();
+					return true;
+				}
+				if (request.n("ResourceSharedLinkExpiration") && request.t()) {
+					this.sharedExpirationIndex = request.H();
+					if ((this.sharedExpirationIndex < 0) || (this.sharedExpirationIndex >= client.collaborations.Count)) throw new CodecException(605, "Invalid index.");
+					value = ((ItemRecord)client.collaborations[this.sharedExpirationIndex]).GetBanner();
+					return true;
+				}
+				if (request.n("RetryAfter")) {
+					if (request.t()) {
+						value = client.lastResponseBody.t();
+					}
+					else {
+						client.lastResponseBody.y(request.P());
+					}
+					return true;
+				}
+				if (request.n("ThumbnailFormat")) {
+					if (request.t()) {
+						value = client.GetThumbnailFormat().ToString() ?? "";
+					}
+					else {
+						client.SetThumbnailFormat(request.D());
+					}
+					return true;
+				}
+				if (request.n("ThumbnailSize")) {
+					if (request.t()) {
+						value = client.GetThumbnailSize().ToString() ?? "";
+					}
+					else {
+						client.SetThumbnailSize(request.D());
+					}
+					return true;
+				}
+				if (request.n("UploadExpDate") && request.t()) {
+					value = client.sessionExpiresAt.t();
+					return true;
+				}
+				// Both names map to one value; a write is accepted and ignored, with an empty
+				// result.
+				if (request.n("UploadFragmentSize") || request.n("FragmentSize")) {
+					if (request.t()) {
+						value = client.FragmentSize.ToString() ?? "";
+					}
+					return true;
+				}
+				if (request.n("UploadTempFile")) {
+					if (request.t()) {
+						value = client.pathBuilder.t();
+					}
+					else {
+						client.pathBuilder.y(request.P());
+					}
+					return true;
+				}
+				if (request.n("VersionId")) {
+					if (request.t()) {
+						value = client.lastErrorMessage.t();
+					}
+					else {
+						client.lastErrorMessage.y(request.P());
+					}
+					return true;
+				}
+				return false;
+			}
+			void IAsyncStateMachine.SetStateMachine(IAsyncStateMachine stateMachine) {
+			}
+		}
+		private sealed class ResumeResetMachine : IAsyncStateMachine {
+			public int state;
+			public AsyncTaskMethodBuilder builder;
+			public FileClient owner;
+			private TaskAwaiter pendingAwaiter;
+			void IAsyncStateMachine.MoveNext() {
+				int currentState = this.state;
+				try {
+					TaskAwaiter awaiter;
+					if (currentState != 0) {
+						// A resume URL is required; this check throws before any request is sent
+						// or hasMore is changed.
+						this.owner.RequireValue(this.owner.sessionStatus.t(), "ResumeURL must be set before calling this method.");
+						// Setting hasMore before sending means ResetResponseState, or another
+						// reset, sees the session as active during the request.
+						this.owner.hasMore = true;
+						awaiter = this.owner.SendDataAsync(this.owner.sessionStatus.t(), 6, "", false).GetAwaiter();
+						if (!awaiter.IsCompleted) {
+							this.state = currentState = 0;
+							this.pendingAwaiter = awaiter;
+							ResumeResetMachine machine = this;
+							this.builder.AwaitUnsafeOnCompleted(ref awaiter, ref machine);
+							return;
+						}
+					}
+					else {
+						awaiter = this.pendingAwaiter;
+						this.pendingAwaiter = default(TaskAwaiter);
+						this.state = currentState = -1;
+					}
+					awaiter.GetResult();
+					// Session fields are cleared only after the request completes; if it throws,
+					// the URL, expiry, start byte and fragment size stay as they were, so the call
+					// can be retried.
+					this.owner.sessionStatus.K();
+					this.owner.sessionExpiresAt.K();
+					this.owner.StartByte = 0L;
+					// -1 for FragmentSize marks it as not yet known for the next session, set
+					// apart from any real size.
+					this.owner.FragmentSize = -1;
+				}
+				catch (Exception error) {
+					this.state = -2;
+					this.builder.SetException(error);
+					return;
+				}
+				this.state = -2;
+				this.builder.SetResult();
+			}
+			void IAsyncStateMachine.SetStateMachine(IAsyncStateMachine stateMachine) {
+			}
 		}
 		private sealed class PendingFlushMachine : IAsyncStateMachine {
 			public int state;
@@ -591,6 +644,162 @@ namespace CloudStorage2 {
 			}
 			void IAsyncStateMachine.SetStateMachine(IAsyncStateMachine stateMachine) {
 			}
+		}
+		private sealed class TokenRefreshMachine : IAsyncStateMachine {
+			public int state;
+			public AsyncTaskMethodBuilder builder;
+			public FileClient owner;
+			private TaskAwaiter pendingAwaiter;
+			void IAsyncStateMachine.MoveNext() {
+				int currentState = this.state;
+				try {
+					TaskAwaiter awaiter;
+					if (currentState != 0) {
+						awaiter = this.owner.oauth.ObtainTokenAsync2(true).GetAwaiter();
+						if (!awaiter.IsCompleted) {
+							this.state = currentState = 0;
+							this.pendingAwaiter = awaiter;
+							TokenRefreshMachine machine = this;
+							this.builder.AwaitUnsafeOnCompleted(ref awaiter, ref machine);
+							return;
+						}
+					}
+					else {
+						awaiter = this.pendingAwaiter;
+						this.pendingAwaiter = default(TaskAwaiter);
+						this.state = currentState = -1;
+					}
+					awaiter.GetResult();
+					// The new grant is used as the authorization header only after the forced
+					// token fetch finishes; if the fetch fails, the old header stays.
+					this.owner.ApplyStringSetting(this.owner.oauth.GrantType());
+				}
+				catch (Exception error) {
+					this.state = -2;
+					this.builder.SetException(error);
+					return;
+				}
+				this.state = -2;
+				this.builder.SetResult();
+			}
+			void IAsyncStateMachine.SetStateMachine(IAsyncStateMachine stateMachine) {
+			}
+		}
+		private sealed class CopyResourceMachine : IAsyncStateMachine {
+			public int state;
+			public AsyncTaskMethodBuilder<string> builder;
+			public string sourceId;
+			public string parentId;
+			public string name;
+			public FileClient owner;
+			private TextBuilder3 copyParams;
+			private bool hasVersion;
+			private string resultValue;
+			private TaskAwaiter pendingAwaiter;
+			private TaskAwaiter<string> pendingStringAwaiter;
+			void IAsyncStateMachine.MoveNext() {
+				int currentState = this.state;
+				string result;
+				try {
+					TaskAwaiter<string> stringAwaiter;
+					// State 9 is the final string await; states 0..8 are the JSON-building steps.
+					// Resuming at state n finishes step n and goes on at n+1.
+					if (currentState != 9) {
+						int step = 0;
+						if (currentState >= 0) {
+							TaskAwaiter resumedAwaiter = this.pendingAwaiter;
+							this.pendingAwaiter = default(TaskAwaiter);
+							this.state = -1;
+							resumedAwaiter.GetResult();
+							step = currentState + 1;
+						}
+						else {
+							// Checking both ids before anything is staged means a bad id throws
+							// before any JSON is written or a request is sent.
+							this.owner.ValidateParameter("ResourceId", this.sourceId, true, true, false);
+							this.owner.ValidateParameter("ParentId", this.parentId, false, true, true);
+							this.copyParams = new TextBuilder3();
+							// Whether the source is a file decides both the version field in step
+							// 6 and the argument passed to GetUploadSessionAsync.
+							this.hasVersion = this.owner.IsFileId(this.sourceId);
+							this.owner.BuildResourceUrl("/copy", this.sourceId, this.copyParams);
+							// GetStartByte() runs once, before the first staging step, on the first call only
+							// and never on a resume.
+							this.owner.GetStartByte();
+						}
+						for (; step < 9; step++) {
+							TaskAwaiter awaiter = StartStep(step).GetAwaiter();
+							if (!awaiter.IsCompleted) {
+								this.state = step;
+								this.pendingAwaiter = awaiter;
+								CopyResourceMachine machine = this;
+								this.builder.AwaitUnsafeOnCompleted(ref awaiter, ref machine);
+								return;
+							}
+							awaiter.GetResult();
+						}
+						stringAwaiter = this.owner.GetUploadSessionAsync(this.hasVersion).GetAwaiter();
+						if (!stringAwaiter.IsCompleted) {
+							this.state = 9;
+							this.pendingStringAwaiter = stringAwaiter;
+							CopyResourceMachine machine = this;
+							this.builder.AwaitUnsafeOnCompleted(ref stringAwaiter, ref machine);
+							return;
+						}
+					}
+					else {
+						stringAwaiter = this.pendingStringAwaiter;
+						this.pendingStringAwaiter = default(TaskAwaiter<string>);
+						this.state = -1;
+					}
+					this.resultValue = stringAwaiter.GetResult();
+					result = this.resultValue;
+				}
+				catch (Exception error) {
+					this.state = -2;
+					// copyParams is dropped both on failure and on success, so the machine keeps
+					// no URL builder after it finishes.
+					this.copyParams = null;
+					this.builder.SetException(error);
+					return;
+				}
+				this.state = -2;
+				this.copyParams = null;
+				this.builder.SetResult(result);
+			}
+			private Task StartStep(int step) {
+				switch (step) {
+					// Steps 0..7 build the body in order: open the object, write the name, open
+					// "parent", write its id, close it, write the version, then close the object.
+					// Reordering them breaks the nesting.
+					case 0: return this.owner.Staging.Nq();
+					case 1: return this.owner.WriteNamedValueAsync("name", this.name, 2);
+					case 2: return this.owner.Staging.b("parent");
+					case 3: return this.owner.Staging.Nq();
+					// An empty parent id falls back to "d:0" before the prefix is stripped.
+					case 4: return this.owner.WriteValueAsync("id", this.owner.StripResourcePrefix((this.owner.GetCharCount(this.parentId) > 0) ? this.parentId : "d:0"));
+					case 5: return this.owner.Staging.NA();
+					// For a source that is not a file an empty version is written, not the stored
+					// VersionId value.
+					case 6: return this.owner.WriteNamedValueAsync("version", this.hasVersion ? this.owner.lastErrorMessage.t() : "", 2);
+					case 7: return this.owner.Staging.NA();
+					// Step 8 sends the staged body to the copy URL built earlier; no step after it
+					// adds to the body.
+					default: return this.owner.SendFileAsync(this.copyParams.t(), 2, this.owner.Staging.y());
+				}
+			}
+			void IAsyncStateMachine.SetStateMachine(IAsyncStateMachine stateMachine) {
+			}
+		}
+		private sealed partial class CreateFolderState : IAsyncStateMachine {
+			public int State;
+			public AsyncTaskMethodBuilder<string> Builder;
+			public string FolderName;
+			public string ParentId;
+			public FileClient Owner;
+			private string Result;
+			private TaskAwaiter Awaiter;
+			private TaskAwaiter<string> StringAwaiter;
 		}
 	}
 }

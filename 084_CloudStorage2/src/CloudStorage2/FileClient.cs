@@ -244,66 +244,70 @@ namespace CloudStorage2 {
 			return oauth.GrantPhase();
 		}
 
-		public override async System.Threading.Tasks.Task StartAsync() {
-			await FlushBaseAsync();
-			// ResetState5 runs only when the base start succeeds; an exception skips it and faults
-			// the task.
-			ResetState5();
+		[System.Runtime.CompilerServices.AsyncStateMachine(typeof(SessionStepMachine))]
+		public override System.Threading.Tasks.Task StartAsync() {
+			SessionStepMachine stateMachine = new SessionStepMachine();
+			stateMachine.builder = System.Runtime.CompilerServices.AsyncTaskMethodBuilder.Create();
+			stateMachine.owner = this;
+			stateMachine.stepState = -1;
+			stateMachine.builder.Start<SessionStepMachine>(ref stateMachine);
+			return stateMachine.builder.Task;
 		}
 
-		/// <summary>
-		/// Settings this client keeps itself are answered locally. Otherwise a name that the OAuth
-		/// helper claims goes to it; LogLevel reads go to the base, LogLevel writes go to OAuth and
-		/// then to the base (the OAuth result is ignored, so both layers receive the setting); any
-		/// other name goes to the base.
-		/// </summary>
-		protected internal override async System.Threading.Tasks.Task<string> SendRequestAsync(ApiRequest request) {
-			string value;
-			if (TryReadLocalValue(request, out value)) return value;
-			if ((oauth != null) && oauth.ShouldForwardProperty(request)) return await oauth.GetPropertyAsync(request);
-			if (!request.n("LogLevel") || request.t()) return await ResolveStringAsync(request);
-			await oauth.GetPropertyAsync(request);
-			return await ResolveStringAsync(request);
+		[System.Runtime.CompilerServices.AsyncStateMachine(typeof(MetadataReadMachine))]
+		protected internal override System.Threading.Tasks.Task<string> SendRequestAsync(ApiRequest request) {
+			MetadataReadMachine stateMachine = new MetadataReadMachine();
+			stateMachine.builder = System.Runtime.CompilerServices.AsyncTaskMethodBuilder<string>.Create();
+			stateMachine.owner = this;
+			stateMachine.requestKey = request;
+			stateMachine.state = -1;
+			stateMachine.builder.Start<MetadataReadMachine>(ref stateMachine);
+			return stateMachine.builder.Task;
 		}
 
-		public async System.Threading.Tasks.Task SyncMetadataAsync() {
-			RequireValue(sessionStatus.t(), "ResumeURL must be set before calling this method.");
-			hasMore = true;
-			await SendDataAsync(sessionStatus.t(), 6, "", false);
-			sessionStatus.K();
-			sessionExpiresAt.K();
-			StartByte = 0L;
-			FragmentSize = -1;
+		[System.Runtime.CompilerServices.AsyncStateMachine(typeof(ResumeResetMachine))]
+		public System.Threading.Tasks.Task SyncMetadataAsync() {
+			ResumeResetMachine stateMachine = new ResumeResetMachine();
+			stateMachine.builder = System.Runtime.CompilerServices.AsyncTaskMethodBuilder.Create();
+			stateMachine.owner = this;
+			stateMachine.state = -1;
+			stateMachine.builder.Start<ResumeResetMachine>(ref stateMachine);
+			return stateMachine.builder.Task;
 		}
 
-
-
-		public async System.Threading.Tasks.Task GetCurrentUserAsync() {
-			await oauth.ObtainTokenAsync2(true);
-			ApplyStringSetting(oauth.GrantType());
+		[System.Runtime.CompilerServices.AsyncStateMachine(typeof(TokenRefreshMachine))]
+		public System.Threading.Tasks.Task GetCurrentUserAsync() {
+			TokenRefreshMachine stateMachine = new TokenRefreshMachine();
+			stateMachine.builder = System.Runtime.CompilerServices.AsyncTaskMethodBuilder.Create();
+			stateMachine.owner = this;
+			stateMachine.state = -1;
+			stateMachine.builder.Start<TokenRefreshMachine>(ref stateMachine);
+			return stateMachine.builder.Task;
 		}
 
-		public async System.Threading.Tasks.Task<string> AuthorizeAsync(string sourceId, string parentId, string name) {
-			ValidateParameter("ResourceId", sourceId, true, true, false);
-			ValidateParameter("ParentId", parentId, false, true, true);
-			TextBuilder3 copyParams = new TextBuilder3();
-			bool hasVersion = IsFileId(sourceId);
-			BuildResourceUrl("/copy", sourceId, copyParams);
-			GetStartByte();
-			await Staging.Nq();
-			await WriteNamedValueAsync("name", name, 2);
-			await Staging.WritePropertyNameAsync("parent");
-			await Staging.Nq();
-			await WriteValueAsync("id", StripResourcePrefix((GetCharCount(parentId) > 0) ? parentId : "d:0"));
-			await Staging.NA();
-			await WriteNamedValueAsync("version", hasVersion ? lastErrorMessage.t() : "", 2);
-			await Staging.NA();
-			await SendFileAsync(copyParams.t(), 2, Staging.y());
-			return await GetUploadSessionAsync(hasVersion);
+		[System.Runtime.CompilerServices.AsyncStateMachine(typeof(CopyResourceMachine))]
+		public System.Threading.Tasks.Task<string> AuthorizeAsync(string sourceId, string parentId, string name) {
+			CopyResourceMachine stateMachine = new CopyResourceMachine();
+			stateMachine.builder = System.Runtime.CompilerServices.AsyncTaskMethodBuilder<string>.Create();
+			stateMachine.owner = this;
+			stateMachine.sourceId = sourceId;
+			stateMachine.parentId = parentId;
+			stateMachine.name = name;
+			stateMachine.state = -1;
+			stateMachine.builder.Start<CopyResourceMachine>(ref stateMachine);
+			return stateMachine.builder.Task;
 		}
 
+		[System.Runtime.CompilerServices.AsyncStateMachine(typeof(CreateFolderState))]
 		public System.Threading.Tasks.Task<string> LogDetail(string folderName, string parentId) {
-			return CreateFolderAsync(folderName, parentId);
+			CreateFolderState stateMachine = new CreateFolderState();
+			stateMachine.Builder = System.Runtime.CompilerServices.AsyncTaskMethodBuilder<string>.Create();
+			stateMachine.Owner = this;
+			stateMachine.FolderName = folderName;
+			stateMachine.ParentId = parentId;
+			stateMachine.State = -1;
+			stateMachine.Builder.Start<CreateFolderState>(ref stateMachine);
+			return stateMachine.Builder.Task;
 		}
 
 		public System.Threading.Tasks.Task<string> GetThumbnailAsync(string resourceId) {

@@ -14,6 +14,11 @@ namespace Cyleno.Backup.Common
         {
         }
 
+        public CAppException(string format, params object[] args)
+            : base(string.Format(format, args))
+        {
+        }
+
         protected CAppException(SerializationInfo info, StreamingContext context)
             : base(info, context)
         {

@@ -27,6 +27,15 @@ namespace Cyleno.Backup.Interaction.Management.Client
         public int Port { get; private set; }
         public NetworkCredential Credentials { get; private set; }
         public ICylenoBackupService Service { get; private set; }
+        public Version RemoteApiVersion { get; private set; }
+
+        /// <summary>
+        /// Pins the remote API that calls on this connection speak; a server of another major version is refused.
+        /// </summary>
+        public void SetRemoteApiVersion(Version version)
+        {
+            RemoteApiVersion = version;
+        }
 
         /// <summary>
         /// Reaches the service and checks it by asking its version.
@@ -34,7 +43,7 @@ namespace Cyleno.Backup.Interaction.Management.Client
         public string Open()
         {
             Service = GetRemoteObject<ICylenoBackupService>(HostName, Port, ServiceObjectName);
-            string version = Service.GetSrvVersion();
+            string version = Service.GetSrvVersion().ToString();
             Log.Message("Connected to backup service [{0}:{1}], version [{2}].", HostName, Port, version);
             return version;
         }

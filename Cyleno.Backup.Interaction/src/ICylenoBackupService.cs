@@ -7,7 +7,8 @@ namespace Cyleno.Backup.Interaction.Management
     /// </summary>
     public interface ICylenoBackupService
     {
-        string GetSrvVersion();
+        Version GetSrvVersion();
+        ISession OpenSession();
         CBackupInfo[] GetBackups();
         COibInfo[] GetOibs(Guid backupId);
         /// <summary>Starts the restore of a restore point to a cloud VM; returns the restore session id.</summary>

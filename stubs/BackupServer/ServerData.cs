@@ -63,9 +63,14 @@ namespace BackupServer
             return null;
         }
 
-        public string GetSrvVersion()
+        public Version GetSrvVersion()
         {
-            return m_data.Version;
+            return new Version(m_data.Version);
+        }
+
+        public ISession OpenSession()
+        {
+            return new ServerSession(m_data);
         }
 
         public CBackupInfo[] GetBackups()

@@ -1,5 +1,6 @@
 namespace VimPbmApi {
     using System;
+    using VimSpsApi;
     using System.Web.Services;
     using System.Diagnostics;
     using System.Web.Services.Protocols;

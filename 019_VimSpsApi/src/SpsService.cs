@@ -11,7 +11,6 @@ namespace VimSpsApi {
     [System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "4.6.1586.0")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlSerializerAssemblyAttribute(AssemblyName="SpsService.XmlSerializers")]
     [System.Web.Services.WebServiceBindingAttribute(Name="SpsBinding", Namespace="urn:sps")]
     public class SpsService : System.Web.Services.Protocols.SoapHttpClientProtocol {
         

@@ -296,6 +296,7 @@ namespace VimSpsApi
     }
 
     [Serializable(), GeneratedCode("wsdl", "4.6.1586.0"), DebuggerStepThrough(), DesignerCategory("code"), XmlType(Namespace="urn:sps")]
+    [XmlInclude(typeof(SpsStorageProfileLabelConfigSpec))]
     public class SpsStorageProfileLabelConfigSpecBase
     {
     }

@@ -1,4 +1,5 @@
 namespace InventoryServiceApi {
+    using VimSpsApi;
     using System.Diagnostics;
     using System.Xml.Serialization;
     using System;
@@ -11,7 +12,6 @@ namespace InventoryServiceApi {
     [System.CodeDom.Compiler.GeneratedCodeAttribute("wsdl", "4.6.1586.0")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlSerializerAssemblyAttribute(AssemblyName="InvService.XmlSerializers")]
     [System.Web.Services.WebServiceBindingAttribute(Name="DataserviceBinding", Namespace="urn:inventoryservice")]
     public class DataserviceService : System.Web.Services.Protocols.SoapHttpClientProtocol {
         

@@ -17,7 +17,7 @@ using VimApi;
 
 namespace Vim25Server
 {
-    public class Vim25Server
+    public partial class Vim25Server
     {
         private const string VimNs = "urn:vim25";
         private const string SoapNs = "http://schemas.xmlsoap.org/soap/envelope/";
@@ -102,6 +102,10 @@ namespace Vim25Server
             string name = op.LocalName;
             Actions.Add(name + " " + context.Request.Headers["SOAPAction"]);
             Console.WriteLine(Actions[Actions.Count - 1]);
+            if (HandleService(context, doc, op))
+            {
+                return;
+            }
 
             Cookie cookie = context.Request.Cookies[CookieName];
             UserSession session = cookie != null && _sessions.ContainsKey(cookie.Value) ? _sessions[cookie.Value] : null;

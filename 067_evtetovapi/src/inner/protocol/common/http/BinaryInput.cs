@@ -1,0 +1,4 @@
+namespace evteto.vapi.inner.protocol.common.http {
+   public class BinaryInput {
+   }
+}

@@ -1,0 +1,7 @@
+namespace evteto.vapi.protocol {
+   public class ClientConfiguration {
+   }
+
+   public class HttpConfiguration {
+   }
+}

@@ -1,0 +1,4 @@
+namespace evteto.vapi.util.security {
+   public class SamlToken {
+   }
+}

@@ -119,7 +119,7 @@ namespace WaykSharee
             {
                 try
                 {
-                    RestClient client = new RestClient("https://link-service.example/");
+                    RestClient client = new RestClient(Settings.LinkServiceUrl);
                     RestRequest request = new RestRequest("key/" + Settings.UniqueID, Method.GET);
 
                     IRestResponse response = client.Execute(request);

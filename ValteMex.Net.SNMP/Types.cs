@@ -77,8 +77,8 @@ namespace ValteMex.Net.SNMP
     }
 
     /// <summary>
-    /// Error numbers: 31000 + the agent's error-status, 31040 timeout; an SNMPv2 noSuchObject counts as noSuchName
-    /// (the object is not supported), noSuchInstance and endOfMibView have their own numbers.
+    /// Error numbers: 31000 + the agent's error-status, 31040 timeout; an SNMPv2 noSuchObject or noSuchInstance counts
+    /// as noSuchName (what v1 answers for both), endOfMibView has its own number.
     /// </summary>
     public static class SnmpErrorCodes
     {
@@ -88,7 +88,7 @@ namespace ValteMex.Net.SNMP
         public const uint DecodeError = 31041;
         public const uint AuthenticationError = 31042;
         public const uint NoSuchObject = NoSuchName;
-        public const uint NoSuchInstance = 31129;
+        public const uint NoSuchInstance = NoSuchName;
         public const uint EndOfMibView = 31130;
     }
 

@@ -292,7 +292,11 @@ namespace ValteMex.Orion.Pollers.Framework
             return result;
         }
 
-        protected abstract PollerResultBase DoPoll(PollerSettingsBase pollerSettings);
+        /// <summary>The poll itself; a poller that overrides the public DoPoll need not override this.</summary>
+        protected virtual PollerResultBase DoPoll(PollerSettingsBase pollerSettings)
+        {
+            throw new NotSupportedException(string.Format("Poller {0} polls through its public DoPoll", GetType().Name));
+        }
 
         protected abstract PollerResultBase CreateResultInstance();
 

@@ -81,7 +81,7 @@ namespace ValteMex.Orion.Pollers.Framework.SNMP
         [DataMember] public IndexingSupportOptions SupportsIndexing { get; set; }
     }
 
-    /// <summary>An SNMP error: ErrorNumber is 31000 + the agent's error-status (31002 also for noSuchObject), 31040 for a timeout, 31129 for noSuchInstance.</summary>
+    /// <summary>An SNMP error: ErrorNumber is 31000 + the agent's error-status (31002 also for noSuchObject and noSuchInstance), 31040 for a timeout.</summary>
     public class SnmpResponseException : Exception
     {
         public SnmpResponseException(uint errorNumber, string message) : base(message)

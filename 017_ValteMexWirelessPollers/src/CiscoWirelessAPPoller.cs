@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using ValteMex.Net.Snmp;
+using ValteMex.Net.SNMP;
 using ValteMex.Orion.Pollers.Framework;
 using ValteMex.Wireless.Pollers.Models;
 using ValteMex.Wireless.Pollers;

@@ -209,7 +209,7 @@ namespace ValteMex.Wireless.Pollers
                 foreach (var iAP in GetTable<ThinAPInterface>())
                 {
                     string macId = Parser.SubOID(iAP.Key, 0, 6);
-                    string macHex = Parser.OID2Hex(macId, includeSeparators: false, remove0: true);
+                    string macHex = Parser.OID2Hex(macId, dots: false, toUpper: true);
                     // The last OID component is the radio slot. For example MAC components
                     // 0.11.133.1.2.3 with slot 1 give an id like "000B85010203.1", depending on
                     // Parser formatting.
@@ -257,7 +257,7 @@ namespace ValteMex.Wireless.Pollers
                         WLClient wlClient = new WLClient()
                         {
                             RowID = clientId,
-                            MACAddress = Parser.OID2Hex(clientId, includeSeparators: false, remove0: true),
+                            MACAddress = Parser.OID2Hex(clientId, dots: false, toUpper: true),
                             Name = client.Value.Name,
                             SSID = client.Value.SSID,
                             IPAddress = client.Value.IPAddress,
@@ -290,7 +290,7 @@ namespace ValteMex.Wireless.Pollers
                         controller.Rogues.Add(new WLRogue
                         {
                             RowID = id,
-                            MACAddress = Parser.OID2Hex(id, includeSeparators: false, remove0: true),
+                            MACAddress = Parser.OID2Hex(id, dots: false, toUpper: true),
                             CurrentChannel = rogue.Value.CurrentChannel,
                             SSID = rogue.Value.SSID
                         });

@@ -30,7 +30,10 @@ namespace ValteMex.Wireless.Pollers
 		{
 			// Keeps the settings for DoPoll() overrides, which take no parameter.
 			PollerSettings = pollerSettings;
-			return DoPoll();
+			var result = DoPoll();
+			if (result is Models.WirelessPackagePollerResult)
+				Models.WirelessPollerResultHelper.LogWirelessPollerResult(log, (Models.WirelessPackagePollerResult)result);
+			return result;
 		}
 
 		/// <summary>

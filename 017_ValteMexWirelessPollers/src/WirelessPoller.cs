@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using ValteMex.Orion.Pollers.Framework;
-using ValteMex.Net.Snmp;
+using ValteMex.Net.SNMP;
 using ValteMex.Wireless.Pollers.Models;
 using ValteMex.Wireless.Pollers;
 using ValteMex.Wireless.Pollers.Helpers;

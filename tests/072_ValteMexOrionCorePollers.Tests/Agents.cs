@@ -1,12 +1,14 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
 using System.Threading;
 using ValteMex.Net.SNMP;
 using ValteMex.Orion.Core.Models.Credentials;
-using ValteMex.Orion.Core.Pollers;
 using ValteMex.Orion.Pollers.Framework;
 using ValteMex.Orion.Pollers.Framework.SNMP;
 using Xunit;
@@ -14,20 +16,25 @@ using Xunit;
 namespace ValteMex.Orion.Core.Pollers.Tests
 {
     /// <summary>
-    /// The SNMP agents of the tests on 127.0.0.1, each with its own files in a temporary folder: snmpd on port 1161
-    /// (community "public", v3 users "v3sha" SHA/AES and "v3md5" MD5/DES) and snmpsimd on port 1162 replaying the
-    /// vendor records of community "vendor".
+    /// The SNMP agents of the tests on 127.0.0.1, on free ports, each with its own files in a temporary folder: snmpd
+    /// (community "public", v3 users "v3sha" SHA/AES and "v3md5" MD5/DES) and snmpsimd replaying records, one
+    /// community each (here the vendor records of community "vendor"; lines in any order, '#' lines are comments).
     /// </summary>
-    public sealed class Agents : IDisposable
+    public class Agents : IDisposable
     {
-        public const int SnmpdPort = 1161;
-        public const int SnmpsimPort = 1162;
+        public static readonly int SnmpdPort = FreePort();
+        public static readonly int SnmpsimPort = FreePort();
 
         private readonly string folder = Path.Combine(Path.GetTempPath(), "pollers072-" + Guid.NewGuid().ToString("N"));
         private readonly Process snmpd;
         private readonly Process snmpsim;
 
-        public Agents()
+        public Agents() : this(new Dictionary<string, string> { { "vendor", VendorRecords } })
+        {
+        }
+
+        /// <summary>snmpsimd serves each record set under its community.</summary>
+        protected Agents(IDictionary<string, string> records)
         {
             Directory.CreateDirectory(folder);
             File.WriteAllLines(Path.Combine(folder, "snmpd.conf"), new[]
@@ -48,13 +55,27 @@ namespace ValteMex.Orion.Core.Pollers.Tests
             var data = Path.Combine(folder, "data");
             Directory.CreateDirectory(data);
             Directory.CreateDirectory(Path.Combine(folder, "cache"));
-            File.WriteAllText(Path.Combine(data, "vendor.snmprec"), VendorRecords);
+            foreach (var community in records)
+                File.WriteAllLines(Path.Combine(data, community.Key + ".snmprec"), SortedByOid(community.Value));
             var user = Environment.UserName == "root" ? " --process-user=nobody --process-group=nogroup" : string.Empty;
             Process.Start("chmod", "-R a+rwX " + folder).WaitForExit();
             snmpsim = Process.Start(new ProcessStartInfo("snmpsimd", string.Format("--data-dir={0}/data --cache-dir={0}/cache --agent-udpv4-endpoint=127.0.0.1:{1} --logging-method=null{2}", folder, SnmpsimPort, user)) { UseShellExecute = false });
 
             WaitFor(SnmpdPort, "public");
-            WaitFor(SnmpsimPort, "vendor");
+            WaitFor(SnmpsimPort, records.Keys.First());
+        }
+
+        /// <summary>The record lines in OID order, as snmpsim needs them; lines starting with '#' are left out.</summary>
+        private static IEnumerable<string> SortedByOid(string records)
+        {
+            return records.Split(new[] { '\n', '\r' }, StringSplitOptions.RemoveEmptyEntries).Where(l => !l.StartsWith("#"))
+                .OrderBy(l => string.Concat(l.Substring(0, l.IndexOf('|')).Split('.').Select(n => uint.Parse(n).ToString("D10") + ".")), StringComparer.Ordinal);
+        }
+
+        private static int FreePort()
+        {
+            using (var udp = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0)))
+                return ((IPEndPoint)udp.Client.LocalEndPoint).Port;
         }
 
         /// <summary>Vendor records (sorted by OID, as snmpsim needs): CPU load, memory pools and buffers, CDP cache, bridge forwarding table and LLDP neighbours of a switch.</summary>
@@ -114,7 +135,7 @@ namespace ValteMex.Orion.Core.Pollers.Tests
             throw new InvalidOperationException("SNMP agent on port " + port + " did not start");
         }
 
-        public void Dispose()
+        public virtual void Dispose()
         {
             foreach (var process in new[] { snmpd, snmpsim })
             {
@@ -145,9 +166,34 @@ namespace ValteMex.Orion.Core.Pollers.Tests
 
         public static PollerResultBase Poll(string pollerType, int port, SnmpCredentials credentials, PollerSettingsBase settings = null)
         {
-            GC.KeepAlive(typeof(CorePollersPluginInfo));
+            LoadPlugins();
             var poller = PollerFactory.GetInstance().CreatePoller(pollerType);
             return poller.DoPoll(new SnmpGlobalSettings(), Node(port, credentials is SnmpCredentialsV3), settings ?? new PollerSettingsBase(), credentials);
+        }
+
+        /// <summary>The plug-ins that the tests reference, loaded before the poller factory looks for them.</summary>
+        public static void LoadPlugins()
+        {
+            foreach (var name in Assembly.GetExecutingAssembly().GetReferencedAssemblies())
+                Assembly.Load(name);
+        }
+
+        /// <summary>Runs the poller host with the arguments; its printed result.</summary>
+        public static string Host(params string[] args)
+        {
+            LoadPlugins();
+            var output = new StringWriter();
+            var previous = Console.Out;
+            Console.SetOut(output);
+            try
+            {
+                Program.Main(args);
+            }
+            finally
+            {
+                Console.SetOut(previous);
+            }
+            return output.ToString();
         }
 
         public static void AssertSuccess(PollerResultBase result)

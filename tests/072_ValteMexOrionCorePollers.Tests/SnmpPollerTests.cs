@@ -27,7 +27,7 @@ namespace ValteMex.Orion.Core.Pollers.Tests
     [Collection("agents")]
     public class SnmpPollerTests
     {
-        private const int Port = Agents.SnmpdPort;
+        private static readonly int Port = Agents.SnmpdPort;
 
         [Fact]
         public void CpuRawCountersFromUcdSystemStats()
@@ -182,6 +182,39 @@ namespace ValteMex.Orion.Core.Pollers.Tests
             var cdp = Assert.Single(result.CdpConnections);
             Assert.Equal("10.0.0.2", cdp.IpAddress);
             Assert.Equal("router2", cdp.DeviceId);
+        }
+    }
+
+    /// <summary>The poller host: it gives each poller and inventory its settings type and the node's facts.</summary>
+    [Collection("agents")]
+    public class HostTests
+    {
+        [Fact]
+        public void InventoriesRunWithTheSettingsTypeAndSysObjectIDTheHostGives()
+        {
+            var cpu = Agents.Host("CpuSnmpInventory", "127.0.0.1:" + Agents.SnmpsimPort, "vendor");
+            var node = Agents.Host("NodeSnmpInventory", "127.0.0.1:" + Agents.SnmpdPort, "public");
+
+            Assert.Contains("  - N.Cpu.SNMP.CiscoGen3", cpu);
+            Assert.StartsWith("NodeInventoryResult", node);
+            Assert.Contains("  - N.Uptime.SNMP.Generic", node);
+        }
+
+        [Fact]
+        public void StaleVolumeIndexIsFoundAgainOverV2c()
+        {
+            var output = Agents.Host("V.Statistics.SNMP.Generic", "127.0.0.1:" + Agents.SnmpdPort, "public", "VolumeIndex=999", "VolumeDescription=/");
+
+            Assert.Contains("Outcome: Success", output);
+            Assert.DoesNotContain("VolumeIndex: 999", output);
+        }
+
+        [Fact]
+        public void NodeFactThatCannotBeReadEndsInFailed()
+        {
+            var output = Agents.Host("CpuSnmpInventory", "127.0.0.1:" + Agents.SnmpdPort, "wrong-community");
+
+            Assert.Contains("Error: " + SnmpErrorCodes.Timeout, output);
         }
     }
 }

@@ -80,6 +80,18 @@ namespace ValteMex.Orion.Core.Pollers.Tests
         }
 
         [Fact]
+        public void HostGivesVolumePollersAndInventoryTheirSettingsType()
+        {
+            var details = Agents.Host("N.Details.WMI.Generic", "127.0.0.1", "admin:secret", "CollectMAC=true");
+            var volume = Agents.Host("V.Details.WMI.Windows", "127.0.0.1", "admin:secret", "Caption=C:");
+            var inventory = Agents.Host("VolumesWmiInventory", "127.0.0.1", "admin:secret");
+
+            Assert.Contains("Domain: example.local", details);
+            Assert.Contains("VolumeFound: True", volume);
+            Assert.Contains("  - V.Status.WMI.Windows", inventory);
+        }
+
+        [Fact]
         public void WrongPasswordIsReported()
         {
             var result = Poll("N.Cpu.WMI.Windows", password: "wrong");

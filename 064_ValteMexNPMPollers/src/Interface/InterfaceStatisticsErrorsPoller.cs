@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using ValteMex.Logging;
-using ValteMex.NPM.Ucs;
+using ValteMex.NPM.UCS;
 using ValteMex.Net.SNMP;
 using ValteMex.NPM.Common;
 using ValteMex.NPM.Common.Models.Discovery;

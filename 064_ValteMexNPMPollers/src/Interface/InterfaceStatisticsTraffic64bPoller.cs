@@ -5,7 +5,6 @@ using ValteMex.Net.SNMP;
 using ValteMex.NPM.Pollers.OIDs;
 using ValteMex.Orion.Pollers.Framework;
 using ValteMex.Orion.Pollers.Framework.SNMP;
-using ValteMex.Orion.Pollers.Framework.SNMP.Models;
 
 namespace ValteMex.NPM.Pollers.Interface
 {

@@ -5,7 +5,6 @@ using ValteMex.Net.SNMP;
 using ValteMex.NPM.Common;
 using ValteMex.NPM.Pollers.Helpers;
 using ValteMex.Orion.Pollers.Framework;
-using ValteMex.Orion.Pollers.Framework.Assignments;
 using ValteMex.Orion.Pollers.Framework.SNMP;
 
 namespace ValteMex.NPM.Pollers.Netscreen

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using ValteMex.Logging;
 using ValteMex.NPM.Common;
-using ValteMex.NPM.Common.Utility.SNMP;
 using ValteMex.NPM.Pollers.Helpers;
 using ValteMex.Orion.Pollers.Framework;
 using ValteMex.Orion.Pollers.Framework.SNMP;

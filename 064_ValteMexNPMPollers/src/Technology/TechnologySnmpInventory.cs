@@ -5,7 +5,6 @@ using ValteMex.NPM.Pollers.Technology.EnergyWise;
 using ValteMex.NPM.Pollers.Technology.FibreChannel;
 using ValteMex.Orion.Pollers.Framework;
 using ValteMex.Orion.Pollers.Framework.SNMP;
-using ValteMex.Orion.Pollers.Framework.SNMP.Models;
 
 namespace ValteMex.NPM.Pollers.Technology
 {

@@ -4,7 +4,6 @@ using ValteMex.Logging;
 using ValteMex.Net.SNMP;
 using ValteMex.NPM.Pollers.Helpers;
 using ValteMex.Orion.Pollers.Framework.SNMP;
-using ValteMex.Orion.Pollers.Framework.SNMP.Models;
 
 namespace ValteMex.NPM.Pollers.Interface.Discovery
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Runtime.Serialization;
 
 using ValteMex.NPM.Common.Models.Discovery;
-using ValteMex.NPM.Common.Models.SNMP;
 using ValteMex.Orion.Pollers.Framework;
 
 namespace ValteMex.NPM.Pollers.Interface.Discovery

@@ -11,7 +11,6 @@ using ValteMex.NPM.Pollers.Interface.Discovery;
 using ValteMex.NPM.Pollers.OIDs;
 using ValteMex.Orion.Pollers.Framework;
 using ValteMex.Orion.Pollers.Framework.SNMP;
-using ValteMex.Orion.Pollers.Framework.SNMP.Models;
 
 namespace ValteMex.NPM.Pollers.Netscreen.Discovery
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Runtime.Serialization;
 
 using ValteMex.NPM.Common;
-using ValteMex.NPM.Common.Utility.SNMP.EnergyWise;
 using ValteMex.NPM.Pollers.Technology.EnergyWise.Models;
 using ValteMex.Orion.Pollers.Framework;
 

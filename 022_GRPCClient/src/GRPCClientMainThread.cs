@@ -27,6 +27,11 @@ namespace GRPCClient
 
                 string[] args = GRPCClientServiceManager.CommandLineArguments;
 
+                // As a service or in debug mode no agent has set the server's address: it comes from
+                // the same settings.
+                DataStore.GrpcService.Host = ServerConfig.Instance.ServerIP;
+                DataStore.GrpcService.Port = uint.Parse(ServerConfig.Instance.Port.ToString());
+
                 // The session and appliance ids are set before Start. Any exception here is only
                 // logged.
                 GRPCMainService.Instance.SetSessionId(StatusMachine.Instance.GetSessionId(ServerProxyType.Normal));

@@ -13,6 +13,21 @@ namespace System.ServiceProcess
 
         public int ExitCode { get; set; }
 
+        public bool CanStop { get; set; } = true;
+
+        public bool CanShutdown { get; set; }
+
+        public bool CanPauseAndContinue { get; set; }
+
+        public bool CanHandlePowerEvent { get; set; }
+
+        /// <summary>
+        /// The host here gives a service all the time it takes to start and stop: there is nothing to extend.
+        /// </summary>
+        public void RequestAdditionalTime(int milliseconds)
+        {
+        }
+
         protected virtual void OnStart(string[] args)
         {
         }

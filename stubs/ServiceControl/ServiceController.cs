@@ -121,6 +121,20 @@ namespace System.ServiceProcess
             }
         }
 
+        /// <summary>
+        /// A custom command (128 to 255) for a running service. No service here handles one (ServiceBase's own
+        /// handling does nothing with it), so it is checked and goes no further.
+        /// </summary>
+        public void ExecuteCommand(int command)
+        {
+            CheckInstalled().Close();
+            int processId;
+            if (command < 128 || command > 255)
+                throw Failure("control", new Win32Exception(87, "The parameter is incorrect."));
+            if (ServiceTable.ReadState(name, out processId) != ServiceControllerStatus.Running)
+                throw Failure("control", new Win32Exception(1062, "The service has not been started."));
+        }
+
         public void WaitForStatus(ServiceControllerStatus desiredStatus)
         {
             WaitForStatus(desiredStatus, TimeSpan.MaxValue);

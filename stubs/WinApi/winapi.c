@@ -499,3 +499,152 @@ int CloseServiceHandle(void *handle)
     free(handle);
     return 1;
 }
+
+/* kernel32 thread calls: GetCurrentThreadId is the kernel's id of the calling thread (as /proc/self/task lists it);
+   OpenThread hands that id back as the thread's handle; GetThreadTimes reads the thread's user and kernel time from
+   /proc/self/task/<id>/stat (in 100 ns units, as FILETIME counts); CloseHandle has nothing to free for it. */
+#include <stdint.h>
+#include <sys/syscall.h>
+#include <unistd.h>
+
+typedef struct { unsigned low, high; } filetime_t;
+
+unsigned GetCurrentThreadId(void)
+{
+    return (unsigned)syscall(SYS_gettid);
+}
+
+void *OpenThread(unsigned desiredAccess, int inheritHandle, unsigned threadId)
+{
+    char path[64];
+    (void)desiredAccess; (void)inheritHandle;
+    snprintf(path, sizeof path, "/proc/self/task/%u", threadId);
+    return threadId != 0 && access(path, F_OK) == 0 ? (void *)(uintptr_t)threadId : NULL;
+}
+
+static void set_filetime(filetime_t *t, unsigned long long clockTicks)
+{
+    unsigned long long units = clockTicks * (10000000ULL / (unsigned long long)sysconf(_SC_CLK_TCK));
+    t->low = (unsigned)units;
+    t->high = (unsigned)(units >> 32);
+}
+
+int GetThreadTimes(void *thread, filetime_t *creation, filetime_t *exitTime, filetime_t *kernel, filetime_t *user)
+{
+    char path[64], line[1024], *p = NULL;
+    unsigned long long utime, stime;
+    FILE *f;
+    snprintf(path, sizeof path, "/proc/self/task/%u/stat", (unsigned)(uintptr_t)thread);
+    if (thread == NULL || (f = fopen(path, "r")) == NULL)
+        return 0;
+    if (fgets(line, sizeof line, f))
+        p = strrchr(line, ')');
+    fclose(f);
+    /* after the name in parentheses: state, ppid, pgrp, session, tty, tpgid, flags, 4 fault counts, utime, stime */
+    if (p == NULL || sscanf(p + 2, "%*c %*d %*d %*d %*d %*d %*u %*u %*u %*u %*u %llu %llu", &utime, &stime) != 2)
+        return 0;
+    memset(creation, 0, sizeof *creation);
+    memset(exitTime, 0, sizeof *exitTime);
+    set_filetime(kernel, stime);
+    set_filetime(user, utime);
+    return 1;
+}
+
+int CloseHandle(void *handle)
+{
+    (void)handle;
+    return 1;
+}
+
+/* kernel32 MoveFileExW (UTF-16) and MoveFileEx (UTF-8, as Mono marshals CharSet Auto): with MOVEFILE_DELAY_UNTIL_REBOOT
+   the move is only recorded, as Windows records it, in the REG_MULTI_SZ value PendingFileRenameOperations of
+   HKLM\SYSTEM\CurrentControlSet\Control\Session Manager (Mono's registry, through the runtime as above): the source
+   "\??\<path>", then the target "\??\<path>" ("!" ahead of it with MOVEFILE_REPLACE_EXISTING), or "" for a delete.
+   Without the flag the file is moved at once. */
+#include <stdint.h>
+#include <unistd.h>
+
+typedef struct _MonoArray MonoArray;
+extern MonoClass *mono_get_string_class(void);
+extern MonoClass *mono_array_class_get(MonoClass *element, unsigned rank);
+extern MonoClass *mono_object_get_class(MonoObject *obj);
+extern MonoArray *mono_array_new(MonoDomain *domain, MonoClass *element, uintptr_t n);
+extern uintptr_t mono_array_length(MonoArray *array);
+extern char *mono_array_addr_with_size(MonoArray *array, int size, uintptr_t index);
+extern void mono_gc_wbarrier_set_arrayref(MonoArray *array, void *slot, MonoObject *value);
+
+#define MOVEFILE_REPLACE_EXISTING 1
+#define MOVEFILE_DELAY_UNTIL_REBOOT 4
+
+static MonoObject *nt_path(MonoDomain *domain, const char *mark, const char *path)
+{
+    char *text;
+    MonoObject *s;
+    if (path == NULL)
+        return (MonoObject *)mono_string_new(domain, "");
+    text = malloc(strlen(path) + 6);
+    sprintf(text, "%s\\??\\%s", mark, path);
+    s = (MonoObject *)mono_string_new(domain, text);
+    free(text);
+    return s;
+}
+
+static int move_file_ex(const char *source, const char *target, unsigned flags)
+{
+    MonoDomain *domain = mono_domain_get();
+    MonoClass *registry = mono_class_from_name(mono_get_corlib(), "Microsoft.Win32", "Registry");
+    MonoObject *exc = NULL, *old;
+    MonoArray *list;
+    uintptr_t n = 0, i;
+    void *args[3];
+
+    if (!(flags & MOVEFILE_DELAY_UNTIL_REBOOT)) {
+        char *from = unix_path(source), *to = target ? unix_path(target) : NULL;
+        int ok = to != NULL && ((flags & MOVEFILE_REPLACE_EXISTING) || access(to, F_OK) != 0) && rename(from, to) == 0;
+        free(from);
+        free(to);
+        return ok;
+    }
+    args[0] = mono_string_new(domain, "HKEY_LOCAL_MACHINE\\SYSTEM\\CurrentControlSet\\Control\\Session Manager");
+    args[1] = mono_string_new(domain, "PendingFileRenameOperations");
+    args[2] = NULL;
+    old = mono_runtime_invoke(mono_class_get_method_from_name(registry, "GetValue", 3), NULL, args, &exc);
+    if (exc)
+        return 0;
+    if (old && mono_object_get_class(old) == mono_array_class_get(mono_get_string_class(), 1))
+        n = mono_array_length((MonoArray *)old);
+    list = mono_array_new(domain, mono_get_string_class(), n + 2);
+    for (i = 0; i < n; i++)
+        mono_gc_wbarrier_set_arrayref(list, mono_array_addr_with_size(list, sizeof(void *), i),
+                                      *(MonoObject **)mono_array_addr_with_size((MonoArray *)old, sizeof(void *), i));
+    mono_gc_wbarrier_set_arrayref(list, mono_array_addr_with_size(list, sizeof(void *), n), nt_path(domain, "", source));
+    mono_gc_wbarrier_set_arrayref(list, mono_array_addr_with_size(list, sizeof(void *), n + 1),
+                                  nt_path(domain, (flags & MOVEFILE_REPLACE_EXISTING) ? "!" : "", target));
+    args[2] = list;
+    mono_runtime_invoke(mono_class_get_method_from_name(registry, "SetValue", 3), NULL, args, &exc);
+    return exc == NULL;
+}
+
+int MoveFileEx(const char *source, const char *target, unsigned flags)
+{
+    return move_file_ex(source, target, flags);
+}
+
+int MoveFileExW(const unsigned short *source, const unsigned short *target, unsigned flags)
+{
+    char *from = utf8_of(source), *to = target ? utf8_of(target) : NULL;
+    int ok = move_file_ex(from, to, flags);
+    free(from);
+    free(to);
+    return ok;
+}
+
+/* kernel32 Sleep: callers declare the milliseconds as a 64-bit integer. */
+#include <time.h>
+
+void Sleep(long long milliseconds)
+{
+    struct timespec wait = { (time_t)(milliseconds / 1000), (long)(milliseconds % 1000) * 1000000L };
+    while (nanosleep(&wait, &wait) != 0 && errno == EINTR)
+        ;
+}

@@ -9,6 +9,7 @@ using System.IO;
 using System.Xml;
 using System.Collections.Generic;
 using System.Text;
+using dradaria.agent.framework;
 
 namespace GRPCLogger
 {

@@ -25,6 +25,11 @@ namespace dradaria.agent.framework.rpc
             get { return instance; }
         }
 
+        public int SessionID
+        {
+            get { return sessionID; }
+        }
+
         public int SessionHello()
         {
             sessionID = server.SessionHello("1.0", ApplianceConfig.Instance.ApplianceVersion, Environment.OSVersion.Platform.ToString(),

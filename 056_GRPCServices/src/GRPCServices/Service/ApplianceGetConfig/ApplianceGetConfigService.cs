@@ -2,7 +2,7 @@ using GRPCClient.ThreadManager;
 using GRPCClient.Utilities;
 using GRPCLogger;
 using GRPCServices.Models;
-using static Ncentral.Queue.V1.QueueAPI;
+using static Dravovik.Queue.V1.QueueAPI;
 using Grpc.Core;
 using System;
 using System.Collections.Generic;
@@ -53,7 +53,7 @@ namespace GRPCServices.Service.ApplianceGetConfig
                             Logger.DebugFormat("ApplianceGetConfigServiceThread => Sending ConfigTypes to ApplianceGetConfig: [{0}]", types);
                         }
 
-                        foreach (Ncentral.Queue.V1.TConfig input in req.InputParameters)
+                        foreach (Dravovik.Queue.V1.TConfig input in req.InputParameters)
                         {
                             Logger.DebugFormat("ApplianceGetConfigServiceThread => Sending InputParameters to ApplianceGetConfig, AgentType: [{0}], ItemType: [{1}], Key1: [{2}], Key2: [{3}], Values: [{4}], ValueType: [{5}]", input.AgentType, input.ItemType, input.Key1, input.Key2, input.Values, input.ValueType);
                         }
@@ -143,7 +143,7 @@ namespace GRPCServices.Service.ApplianceGetConfig
                         Logger.DebugFormat("ApplianceGetConfigServiceThread => Sending ConfigTypes to ApplianceGetConfig: [{0}], ApplianceId: [{1}]", types, req.ApplianceId);
                     }
 
-                    foreach (Ncentral.Queue.V1.TConfig input in req.InputParameters)
+                    foreach (Dravovik.Queue.V1.TConfig input in req.InputParameters)
                     {
                         Logger.DebugFormat("ApplianceGetConfigServiceThread => Sending InputParameters to ApplianceGetConfig, AgentType: [{0}], ItemType: [{1}], Key1: [{2}], Key2: [{3}], Values: [{4}], ValueType: [{5}]", input.AgentType, input.ItemType, input.Key1, input.Key2, input.Values, input.ValueType);
                     }
@@ -163,7 +163,7 @@ namespace GRPCServices.Service.ApplianceGetConfig
 
                             if (Logger != null && Logger.IsDebugEnabled)
                             {
-                                foreach (Ncentral.Queue.V1.TConfig conf in result.Configs)
+                                foreach (Dravovik.Queue.V1.TConfig conf in result.Configs)
                                 {
                                     Logger.DebugFormat("ApplianceGetConfigServiceThread => Original response received the following configurations, AgentType: [{0}], ItemType: [{1}], Key1: [{2}], Key2: [{3}], Values: [{4}], ValueType: [{5}], ApplianceId: [{6}]", conf.AgentType, conf.ItemType, conf.Key1, conf.Key2, conf.Values, conf.ValueType, result.ApplianceId);
                                 }

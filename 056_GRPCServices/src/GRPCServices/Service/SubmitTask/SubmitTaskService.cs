@@ -2,7 +2,7 @@ using GRPCClient.ThreadManager;
 using GRPCClient.Utilities;
 using GRPCLogger;
 using GRPCServices.Models;
-using static Ncentral.Queue.V1.QueueAPI;
+using static Dravovik.Queue.V1.QueueAPI;
 using Grpc.Core;
 using System;
 using System.Collections.Generic;
@@ -55,7 +55,7 @@ namespace GRPCServices.Service.SubmitTask
                 if (Logger != null && Logger.IsInfoEnabled)
                     Logger.InfoFormat("TaskSubmitServiceThread => Sending TaskSubmit to service: ApplianceId: [{0}] RequestId: [{1}]", req.ApplianceId, req.RequestId);
 
-                var response = client.SubmitTaskData(new Ncentral.Queue.V1.QueueMessageRequest { AgentId = 1 });
+                var response = client.SubmitTaskData(new Dravovik.Queue.V1.QueueMessageRequest { AgentId = 1 });
 
                 if (Logger != null && Logger.IsInfoEnabled)
                     Logger.InfoFormat("TaskSubmitServiceThread => Receiving TaskSubmit response with MessageId: [{0}]", response.MessageId);
@@ -92,7 +92,7 @@ namespace GRPCServices.Service.SubmitTask
                 {
                     // The guard checks Debug, but each line is written at Info level, so the lines
                     // appear only when Debug is enabled.
-                    foreach (Ncentral.Queue.V1.TDataWithState data in req.DataArray)
+                    foreach (Dravovik.Queue.V1.TDataWithState data in req.DataArray)
                     {
                         Logger.InfoFormat("TaskSubmitServiceThread => Sending TaskSubmit to service: TaskID: [{0}] TaskState: [{1}], ApplianceID: [{2}]", data.TaskId, data.TaskState, req.ApplianceId);
                     }
@@ -129,7 +129,7 @@ namespace GRPCServices.Service.SubmitTask
                 // succeeds or fails.
                 var client = new QueueAPIClient(channel);
 
-                var response = client.SubmitTaskData(new Ncentral.Queue.V1.QueueMessageRequest { AgentId = 1 });
+                var response = client.SubmitTaskData(new Dravovik.Queue.V1.QueueMessageRequest { AgentId = 1 });
 
                 if (Logger != null && Logger.IsInfoEnabled)
                     Logger.InfoFormat("TaskSubmitServiceThread => Receiving TaskSubmit response with MessageId: [{0}]", response.MessageId);

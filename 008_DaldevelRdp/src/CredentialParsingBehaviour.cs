@@ -3,6 +3,8 @@ namespace Daldevel.Rdp
     public enum CredentialParsingBehaviour
     {
         None,
-        Mstsc
+        Mstsc,
+        Disable = None,
+        Enable = Mstsc
     }
 }

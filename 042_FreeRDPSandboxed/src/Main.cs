@@ -96,9 +96,8 @@ namespace FreeRDPSandboxed
                 new NSString("NSWorkspaceDidTerminateApplicationNotification"),
                 null);
 
-            // A single extra argument would make appArguments[2] throw; int.Parse also throws on a
-            // non-numeric pid.
-            if (appArguments.Length > 1)
+            // Both arguments come after the program's path; int.Parse throws on a non-numeric pid.
+            if (appArguments.Length > 2)
             {
                 appId = appArguments[1];
                 processID = int.Parse(appArguments[2]);

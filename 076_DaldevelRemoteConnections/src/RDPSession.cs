@@ -297,9 +297,11 @@ namespace Daldevel.RemoteConnections
 			else
 			{
 				int errorCode = GetLastError();
-				// The instance is freed after a failed connect, but its entry remains in
-				// SessionsByContext.
+				// The instance is freed after a failed connect, and its entry in SessionsByContext
+				// and its frame buffer go with it.
+				SessionsByContext.Remove(Instance);
 				NativeRdp.Free(Rdp);
+				MemoryBuffer.Dispose();
 
 				if (errorCode != 0)
 				{
@@ -516,7 +518,7 @@ namespace Daldevel.RemoteConnections
 			RDPSession session = SessionsByContext[instance];
 			if (session.OnFreeCursor != null)
 			{				
-				return session.OnFreeCursor(id.ToInt64());
+				return (IntPtr)session.OnFreeCursor(id.ToInt64());
 			}
 			else
 			{
@@ -670,6 +672,9 @@ namespace Daldevel.RemoteConnections
 					Disconnect();
 				}
 
+				// Free clears the handle, so the entry is found by the pointer taken before it.
+				var instance = session.Instance;
+
 				// Exceptions from the native disconnect or free are swallowed, so the remaining
 				// cleanup and the completion notification still run.
 				try
@@ -682,9 +687,9 @@ namespace Daldevel.RemoteConnections
 
 				}
 
-				if (SessionsByContext.ContainsKey(Instance))
+				if (SessionsByContext.ContainsKey(instance))
 				{
-					SessionsByContext.Remove(Instance);
+					SessionsByContext.Remove(instance);
 				}
 			}
 

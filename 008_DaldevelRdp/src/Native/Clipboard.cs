@@ -3,7 +3,7 @@ using System.Runtime.InteropServices;
 
 namespace Daldevel.Rdp.Native
 {
-	internal class Clipboard : IDisposable
+	internal partial class Clipboard : IDisposable
 	{
 		[UnmanagedFunctionPointer(CallingConvention.Cdecl)]
 		internal delegate IntPtr CLIPBOARD_SYNTHESIZE_FN(IntPtr clipboard, uint formatId, IntPtr data, ref uint pSize);

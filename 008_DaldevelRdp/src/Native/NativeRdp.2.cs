@@ -620,7 +620,9 @@ namespace Daldevel.Rdp.Native
             AUTH_RDP,
             GW_AUTH_HTTP,
             GW_AUTH_RDG,
-            GW_AUTH_RPC
+            GW_AUTH_RPC,
+            INVALID_USERNAME,
+            INVALID_PASSWORD
         }
 
         /// <summary>

@@ -56,6 +56,7 @@ namespace Daldevel.Rdp.Native
         protected enum MessageFlags : short
         {
             ResponseOk = 0x0001,
+            Response = ResponseOk,
             ResponseFail = 0x0002,
             AsciiNames = 0x0004
         }

@@ -79,12 +79,6 @@ namespace Daldevel.Rdp.Native
         internal CLIPRDR_HEADER common;
     }
 
-    internal struct CLIPRDR_FORMAT
-    {
-        internal uint formatId;
-        internal IntPtr formatName;
-    }
-
     internal struct CLIPRDR_FORMAT_DATA_REQUEST
     {
         internal CLIPRDR_HEADER common;

@@ -328,8 +328,8 @@ partial class PasteboardCliprdr
         }
 
         var response = new CLIPRDR_FILE_CONTENTS_RESPONSE();
-        response.common.msgType = (ushort)MessageType.CB_FILECONTENTS_RESPONSE;
-        response.common.msgFlags = (ushort)MessageFlags.Response;
+        response.common.msgType = (short)MessageType.CB_FILECONTENTS_RESPONSE;
+        response.common.msgFlags = (short)MessageFlags.Response;
         response.streamId = fileContentsRequest.streamId;
 
         using (var manager = NSFileManager.DefaultManager)

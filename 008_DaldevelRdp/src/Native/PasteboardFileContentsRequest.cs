@@ -13,7 +13,7 @@ namespace Daldevel.Rdp.Native
 
         internal DoSendFileContentsRequest Request { get; set; }
         internal int StreamId { get; private set; }
-        public override NSOperationQueue PesentedItemOperationQueue => operationQueue;
+        public override NSOperationQueue PresentedItemOperationQueue => operationQueue;
         public override NSUrl PresentedItemURL => pasteboardFilePath;
 
         const uint CHUNK_SIZE = 65536;
@@ -266,7 +266,7 @@ namespace Daldevel.Rdp.Native
 
         private uint SendRequest(CLIPRDR_FILE_CONTENTS_REQUEST request)
         {
-            request.common.msgType = (UInt16)CB_MSG_TYPE.CB_MSG_TYPE_FILECONTENTS_REQUEST;
+            request.common.msgType = (short)CB_MSG_TYPE.CB_MSG_TYPE_FILECONTENTS_REQUEST;
             request.common.msgFlags = 0;
             request.streamId = (uint)StreamId;
             request.listIndex = (uint)listIndex;

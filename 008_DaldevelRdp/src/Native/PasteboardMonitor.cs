@@ -12,7 +12,7 @@ namespace Daldevel.Rdp.Native
         private static readonly Lazy<PasteboardMonitor> instance = new Lazy<PasteboardMonitor>(() => new PasteboardMonitor());
         internal static PasteboardMonitor Instance => instance.Value;
 
-        private System.nint changeCount = 0;
+        private nint changeCount = 0;
         private NSPasteboard pasteboard;
         private Timer timer;
 

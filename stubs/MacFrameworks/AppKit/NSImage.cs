@@ -143,7 +143,7 @@ namespace AppKit
 		}
 	}
 
-	public class NSBitmapImageRep : NSImageRep
+	public partial class NSBitmapImageRep : NSImageRep
 	{
 		static readonly Dictionary<NSBitmapImageFileType, ImageFormat> formats = new Dictionary<NSBitmapImageFileType, ImageFormat>
 		{

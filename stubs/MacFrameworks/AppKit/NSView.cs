@@ -40,6 +40,7 @@ namespace AppKit
 		ShiftKeyMask = 1 << 17,
 		ControlKeyMask = 1 << 18,
 		AlternateKeyMask = 1 << 19,
+		AlphaShiftKeyMask = 1 << 16,
 		CommandKeyMask = 1 << 20,
 	}
 
@@ -89,7 +90,7 @@ namespace AppKit
 	{
 	}
 
-	public class NSWindow : NSObject
+	public partial class NSWindow : NSObject
 	{
 	}
 }

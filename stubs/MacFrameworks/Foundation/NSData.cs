@@ -3,7 +3,7 @@ using System.IO;
 
 namespace Foundation
 {
-	public class NSData : NSObject
+	public partial class NSData : NSObject
 	{
 		readonly byte[] bytes;
 

@@ -5,7 +5,7 @@ using System.Collections.Generic;
 
 namespace Foundation
 {
-	public class NSDictionary : NSObject, IEnumerable<KeyValuePair<NSObject, NSObject>>
+	public partial class NSDictionary : NSObject, IEnumerable<KeyValuePair<NSObject, NSObject>>
 	{
 		readonly Dictionary<NSObject, NSObject> items = new Dictionary<NSObject, NSObject>();
 

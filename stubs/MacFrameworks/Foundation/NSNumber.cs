@@ -3,7 +3,7 @@ using System.Globalization;
 
 namespace Foundation
 {
-	public class NSNumber : NSObject
+	public partial class NSNumber : NSObject
 	{
 		public NSNumber(double value)
 		{

@@ -19,6 +19,11 @@ namespace Foundation
 	[AttributeUsage(AttributeTargets.Class | AttributeTargets.Interface)]
 	public sealed class RegisterAttribute : Attribute
 	{
+		public RegisterAttribute(string name)
+			: this(name, false)
+		{
+		}
+
 		public RegisterAttribute(string name, bool isWrapper)
 		{
 			Name = name;

@@ -1,7 +1,7 @@
 // Stand-in for the macOS Foundation string object: a managed string, equal by value.
 namespace Foundation
 {
-	public class NSString : NSObject
+	public partial class NSString : NSObject
 	{
 		readonly string value;
 

@@ -4,7 +4,7 @@ using System.Net;
 
 namespace Foundation
 {
-	public class NSArray : NSObject
+	public partial class NSArray : NSObject
 	{
 	}
 

@@ -27,7 +27,7 @@ namespace ObjCRuntime
 		}
 	}
 
-	public class Selector
+	public partial class Selector
 	{
 		public static IntPtr GetHandle(string name)
 		{

@@ -286,6 +286,10 @@ namespace Daldevel.Ard.Native
             Step2Passed = 6,
             Authenticated = 7,
             NotAuthenticated = 8,
+            Step2Auth = 9,
+            PasswordExpired = -7,
+            ConnectionFailed = -8,
+            AuthDisabled = -9,
         }
 
         /// <summary>
@@ -388,6 +392,24 @@ namespace Daldevel.Ard.Native
             TaskServerBytesTransferred = 0x38,
             TaskServerCacheState = 0x39,
             TaskServerClientDisconnected = 0x3a,
+            SendSpeed = FileSendSpeed,
+            SendErrorType = FileSendErrorType,
+            SendErrorCode = FileSendErrorCode,
+            SendTotalBytes = FileSendBytesTotal,
+            SendTotalBytesTransferred = FileSendBytesTransferredTotal,
+            SendCurrentTotalBytes = FileSendCurrentSize,
+            SendCurrentBytesTransferred = FileSendCurrentBytesTransferred,
+            SendCurrentItemName = FileSendCurrentItemName,
+            SendDuplicatedItemAsk = FileSendDuplicateName,
+            RecvSpeed = FileRecvSpeed,
+            RecvErrorType = FileRecvErrorType,
+            RecvErrorCode = FileRecvErrorCode,
+            RecvTotalBytes = FileRecvBytesTotal,
+            RecvTotalBytesTransferred = FileRecvBytesTransferredTotal,
+            RecvCurrentTotalBytes = FileRecvCurrentSize,
+            RecvCurrentBytesTransferred = FileRecvCurrentBytesTransferred,
+            RecvCurrentItemName = FileRecvCurrentItemName,
+            RecvDuplicateItemAsk = FileRecvDuplicateName,
         }
 
         /// <summary>

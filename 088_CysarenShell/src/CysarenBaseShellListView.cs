@@ -586,21 +586,28 @@ namespace Cysaren.Shell
         /// <summary>
         /// The control's check box shows the item's check state (grayed shows as unchecked).
         /// </summary>
-        protected override void OnDrawItem(DrawListViewItemEventArgs e)
+        internal void ShowCheckState(ShellListBaseItem pItem)
         {
-            ShellListBaseItem item = e.Item as ShellListBaseItem;
-            if (CheckBoxes && item != null && item.Checked != (item.CheckState == CheckState.Checked))
+            ListViewItem box = pItem;
+            if (CheckBoxes && box.Checked != (pItem.CheckState == CheckState.Checked))
             {
                 syncingChecks = true;
                 try
                 {
-                    item.Checked = item.CheckState == CheckState.Checked;
+                    box.Checked = pItem.CheckState == CheckState.Checked;
                 }
                 finally
                 {
                     syncingChecks = false;
                 }
             }
+        }
+
+        protected override void OnDrawItem(DrawListViewItemEventArgs e)
+        {
+            ShellListBaseItem item = e.Item as ShellListBaseItem;
+            if (item != null)
+                ShowCheckState(item);
             base.OnDrawItem(e);
         }
 

@@ -575,6 +575,7 @@ namespace Cysaren.Shell
     /// <param name="pNewPath"></param>
     public override void PathWasRenamed(string pOldPath, string pNewPath)
     {
+      BeginUpdate();
       List<string> renamedPaths = new List<string>();
 
       for (int i = 0; i < this.Count; i++)
@@ -602,6 +603,7 @@ namespace Cysaren.Shell
       // while it is being walked by index.
       foreach (string s in renamedPaths)
         AddPath(s);
+      EndUpdate();
     }
 
     // -------------------------------------------------------------------------

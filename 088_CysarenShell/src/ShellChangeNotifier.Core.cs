@@ -40,7 +40,7 @@ namespace Cysaren.Shell
         private readonly IShellChangeNotifier target;
         private readonly PathCollection directories = new PathCollection();
         private readonly List<FileSystemWatcher> watchers = new List<FileSystemWatcher>();
-        private SynchronizationContext context;
+        private System.Windows.Forms.Control invoker;
         private ItemIdList rootFolder;
         private NotificationEvents eventFilter = NotificationEvents.SHCNE_ALLEVENTS;
         private bool enabled;
@@ -148,7 +148,13 @@ namespace Cysaren.Shell
             Stop();
             if (!enabled)
                 return;
-            context = SynchronizationContext.Current ?? context;
+            // Mono's WinForms synchronization context posts to the first UI thread of the process,
+            // so the changes go through a control of the thread that starts the watchers.
+            if (invoker == null && SynchronizationContext.Current != null)
+            {
+                invoker = new System.Windows.Forms.Control();
+                invoker.CreateControl();
+            }
             List<string> paths = new List<string>();
             if ((object)rootFolder != null && !string.IsNullOrEmpty(rootFolder.Path))
                 paths.Add(rootFolder.Path);
@@ -250,8 +256,17 @@ namespace Cysaren.Shell
                 target.OnChange(pEvent, pPath1, pPath2);
                 target.OnChangePIDL(pEvent, new ItemIdList(pPath1), pPath2 == null ? null : new ItemIdList(pPath2));
             };
-            if (context != null)
-                context.Post(deliver, null);
+            if (invoker != null)
+            {
+                try
+                {
+                    invoker.BeginInvoke(deliver, new object[] { null });
+                }
+                catch (InvalidOperationException)
+                {
+                    // The control is gone with its thread.
+                }
+            }
             else
                 deliver(null);
         }
@@ -260,6 +275,8 @@ namespace Cysaren.Shell
         {
             enabled = false;
             Stop();
+            if (invoker != null)
+                invoker.Dispose();
         }
     }
 }

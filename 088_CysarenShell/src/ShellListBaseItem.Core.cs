@@ -20,6 +20,7 @@ namespace Cysaren.Shell
         private ItemState m_ItemState;
         internal object[] m_VariantColumnTexts;
         private int m_OverlayImage = -1;
+        private int m_CheckStateLookup;
         [NonSerialized]
         private CysarenBaseShellListView m_ShellListView;
 

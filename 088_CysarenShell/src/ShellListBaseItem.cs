@@ -177,9 +177,11 @@ namespace Cysaren.Shell
 				// simply casts it back; the early return above keeps an unchanged value from
 				// touching the selection list.
 				StateImageIndex = (int)value;
+				m_CheckStateLookup++;
 				CysarenBaseShellListView shellListView = ListView as CysarenBaseShellListView;
 				if (shellListView == null)
 					return;
+				shellListView.ShowCheckState(this);
 
 				if (shellListView.ShellControlConnector == null)
 					return;
@@ -707,7 +709,7 @@ namespace Cysaren.Shell
 			// the path up in the selection list.
 			CheckState = CheckState.Grayed;
 			WaitCallback waitCallback = new WaitCallback(RefreshCheckStateCallback);
-			WorkerThreadPool.Instance.QueueUserWorkItem(waitCallback, null, shellListView.WorkItemTag);
+			WorkerThreadPool.Instance.QueueUserWorkItem(waitCallback, ++m_CheckStateLookup, shellListView.WorkItemTag);
 			
 		}
 
@@ -726,10 +728,10 @@ namespace Cysaren.Shell
 			// SetCheckStateCallback.
 			CheckState newState = shellListView.ShellControlConnector.SelectionList.GetItemIdCheckState(AbsoluteItemIdList);
 
-			SetCheckStateCallback(newState);
+			SetCheckStateCallback(newState, (int)state);
 		}
 
-		private void SetCheckStateCallback(CheckState newState)
+		private void SetCheckStateCallback(CheckState newState, int lookup)
 		{
 			try
 			{
@@ -743,7 +745,7 @@ namespace Cysaren.Shell
 					// false and the else branch applies the state.
 					ListView.BeginInvoke(new MethodInvoker(delegate
 					{
-						SetCheckStateCallback(newState);
+						SetCheckStateCallback(newState, lookup);
 					}));
 				}
 				else
@@ -751,9 +753,10 @@ namespace Cysaren.Shell
 					// This writes StateImageIndex directly instead of going through CheckState, so
 					// the shared selection list, which supplied this value, is not written back
 					// to.
-					if (StateImageIndex == (int)newState) return;
+					if (StateImageIndex == (int)newState || lookup != m_CheckStateLookup) return;
 					CheckState oldState = (CheckState)StateImageIndex;
 					StateImageIndex = (int)newState;
+					((CysarenBaseShellListView)ListView).ShowCheckState(this);
 					// Leaving the Disabled state raises no check-state-changed event.
 					if (oldState != CheckState.Disabled)
 					{

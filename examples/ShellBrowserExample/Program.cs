@@ -112,6 +112,11 @@ namespace ShellBrowserExample
             return string.Join(", ", pList.Items.Cast<ListViewItem>().Select(i => i.Text));
         }
 
+        private static string Boxes(ShellListView pList)
+        {
+            return string.Join(", ", pList.Items.Cast<ListViewItem>().Select(i => i.Text + (i.Checked ? " [x]" : " [ ]")));
+        }
+
         public static bool Run(MainForm pForm, string pFolder, int pStep, string pScreenshot)
         {
             ShellTreeView tree = pForm.Tree;
@@ -142,32 +147,34 @@ namespace ShellBrowserExample
                     Console.WriteLine("sort by name (" + list.Sorting + "): " + ListText(list));
                     return false;
                 case 4:
-                    ShellListItem renamed = list.Items.Cast<ShellListItem>().First(i => i.Text == "notes.txt");
-                    Console.WriteLine("rename notes.txt -> memo.txt: " + renamed.Rename("memo.txt") + ", on disk: " + File.Exists(Path.Combine(list.Path, "memo.txt")) + ", item text: " + renamed.Text);
+                    ((ShellTreeNode)tree.SelectedNode).CheckState = Cysaren.Shell.CheckState.Checked;
+                    Console.WriteLine("check docs in the tree: selection = " + string.Join(", ", pForm.Connector.SelectionList));
                     return false;
                 case 5:
-                    ShellListItem check = list.Items.Cast<ShellListItem>().First(i => i.Text == "memo.txt");
-                    check.CheckState = Cysaren.Shell.CheckState.Checked;
-                    Console.WriteLine("check memo.txt: selection = " + string.Join(", ", pForm.Connector.SelectionList));
+                    Console.WriteLine("  list boxes: " + Boxes(list));
+                    ShellListItem renamed = list.Items.Cast<ShellListItem>().First(i => i.Text == "notes.txt");
+                    Console.WriteLine("rename notes.txt -> memo.txt: " + renamed.Rename("memo.txt") + ", on disk: " + File.Exists(Path.Combine(list.Path, "memo.txt")) + ", item text: " + renamed.Text + ", selection = " + string.Join(", ", pForm.Connector.SelectionList));
                     return false;
                 case 6:
-                    Console.WriteLine("  tree node docs: " + ((ShellTreeNode)tree.SelectedNode).CheckState);
+                    Console.WriteLine("  list boxes: " + Boxes(list));
+                    File.WriteAllText(Path.Combine(list.Path, "created.txt"), "new file");
                     return false;
                 case 7:
+                    Console.WriteLine("change notification: list shows " + ListText(list));
+                    Console.WriteLine("  list boxes: " + Boxes(list));
                     pForm.Connector.SelectionList.AddPathToSelection(Path.Combine(pFolder, "pics"));
                     Console.WriteLine("check pics: selection = " + string.Join(", ", pForm.Connector.SelectionList));
                     ShellListItem uncheck = list.Items.Cast<ShellListItem>().First(i => i.Text == "memo.txt");
                     uncheck.CheckState = Cysaren.Shell.CheckState.UnChecked;
-                    Console.WriteLine("uncheck memo.txt: selection = " + string.Join(", ", pForm.Connector.SelectionList));
-                    File.WriteAllText(Path.Combine(list.Path, "created.txt"), "new file");
+                    Console.WriteLine("uncheck memo.txt in the list: selection = " + string.Join(", ", pForm.Connector.SelectionList));
                     return false;
                 case 8:
+                    Console.WriteLine("  list boxes: " + Boxes(list));
                     Console.WriteLine("  tree node docs: " + ((ShellTreeNode)tree.SelectedNode).CheckState + ", pics: " + ((ShellTreeNode)tree.Nodes[0].Nodes.Cast<TreeNode>().First(n => n.Text == "pics")).CheckState);
                     return false;
                 case 9:
                     return false;
                 case 10:
-                    Console.WriteLine("change notification: list shows " + ListText(list));
                     using (Bitmap bitmap = new Bitmap(pForm.Width, pForm.Height))
                     {
                         using (Graphics g = Graphics.FromImage(bitmap))

@@ -27,6 +27,8 @@ namespace System.Configuration.Install
 
         public InstallContext Context { get; set; }
 
+        public event InstallEventHandler AfterInstall;
+
         public virtual void Install(IDictionary stateSaver)
         {
             if (stateSaver == null)
@@ -36,6 +38,8 @@ namespace System.Configuration.Install
                 installer.Context = Context;
                 installer.Install(stateSaver);
             }
+            if (AfterInstall != null)
+                AfterInstall(this, new InstallEventArgs(stateSaver));
         }
 
         public virtual void Uninstall(IDictionary savedState)

@@ -48,6 +48,8 @@ namespace System.ServiceProcess
 
         public string DisplayName { get; set; } = string.Empty;
 
+        public string Description { get; set; } = string.Empty;
+
         public ServiceStartMode StartType { get; set; } = ServiceStartMode.Manual;
 
         public override void Install(IDictionary stateSaver)
@@ -75,6 +77,7 @@ namespace System.ServiceProcess
                 key.SetValue("Start", (int)StartType, RegistryValueKind.DWord);
                 key.SetValue("ErrorControl", 1, RegistryValueKind.DWord);
                 key.SetValue("DisplayName", string.IsNullOrEmpty(DisplayName) ? ServiceName : DisplayName);
+                key.SetValue("Description", Description);
                 key.SetValue("ObjectName", process.ObjectName ?? "LocalSystem");
             }
         }

@@ -151,6 +151,7 @@ namespace Vim25Server
                         name = name,
                         uuid = vmNode.GetAttribute("uuid"),
                         guestFullName = vmNode.GetAttribute("guest"),
+                        template = vmNode.GetAttribute("template") == "true",
                         files = new VirtualMachineFileInfo { vmPathName = folder + "/" + name + ".vmx", snapshotDirectory = folder + "/", suspendDirectory = folder + "/", logDirectory = folder + "/" },
                         hardware = new VirtualHardware { numCPU = 2, memoryMB = 4096, device = new VirtualDevice[0] }
                     };
@@ -158,7 +159,7 @@ namespace Vim25Server
                     vm.Properties["guest"] = new GuestInfo
                     {
                         guestFullName = vmNode.GetAttribute("guest"),
-                        hostName = name,
+                        hostName = vmNode.HasAttribute("hostname") ? vmNode.GetAttribute("hostname") : name,
                         ipAddress = vmNode.SelectNodes("nic").Cast<XmlElement>().Select(c => c.GetAttribute("ip")).FirstOrDefault(),
                         disk = vmNode.SelectNodes("disk").Cast<XmlElement>().Select(d => new GuestDiskInfo
                         {
@@ -208,6 +209,16 @@ namespace Vim25Server
 
         public ObjectContent[] Retrieve(PropertyFilterSpec[] specSet)
         {
+            // A task that nobody polls has run a second after it was queued.
+            foreach (string id in _work.Keys.ToArray())
+            {
+                TaskInfo info = (TaskInfo)_objects[id].Properties["info"];
+                if (DateTime.UtcNow - info.queueTime > TimeSpan.FromSeconds(1))
+                {
+                    info.state = TaskInfoState.running;
+                    Complete(_objects[id]);
+                }
+            }
             List<ObjectContent> result = new List<ObjectContent>();
             foreach (PropertyFilterSpec spec in specSet)
             {
@@ -322,7 +333,7 @@ namespace Vim25Server
                     }
                 }
             }
-            return new ObjectContent { obj = mo.Ref, propSet = props.ToArray() };
+            return new ObjectContent { obj = mo.Ref, propSet = props.OrderBy(p => p.name, StringComparer.Ordinal).ToArray() };
         }
 
         private static object Read(ManagedObject mo, string path)

@@ -199,6 +199,42 @@ namespace CysarenShell.Tests
         }
 
         [Fact]
+        public void ListCheckBoxesShowTheSelection()
+        {
+            WithForm(form =>
+            {
+                PathSelectionList selection = form.Connector.SelectionList;
+                Func<bool> shown = () => form.List.Items.Cast<ShellListItem>().All(i => i.CheckState != Cysaren.Shell.CheckState.Grayed &&
+                    ((ListViewItem)i).Checked == (selection.IsPathSelected(i.FullPath) == Cysaren.Shell.CheckState.Checked));
+                ShellTreeNode docs = (ShellTreeNode)Child(form.Tree.Nodes[0], "docs");
+                form.Tree.SelectedNode = docs;
+                PumpUntil(() => form.List.Path == Path.Combine(root, "docs"));
+
+                docs.CheckState = Cysaren.Shell.CheckState.Checked;
+                Assert.True(PumpUntil(shown));
+                Assert.Equal(4, form.List.CheckedItems.Count);
+
+                // Unchecked while the lookups started by checking pics are still on their way.
+                ((ShellTreeNode)Child(form.Tree.Nodes[0], "pics")).CheckState = Cysaren.Shell.CheckState.Checked;
+                ShellListItem notes = form.List.Items.Cast<ShellListItem>().First(i => i.Text == "notes.txt");
+                notes.CheckState = Cysaren.Shell.CheckState.UnChecked;
+                Assert.True(PumpUntil(shown));
+                Assert.False(((ListViewItem)notes).Checked);
+
+                ShellListItem big = form.List.Items.Cast<ShellListItem>().First(i => i.Text == "big.bin");
+                Assert.True(big.Rename("large.bin"));
+                Assert.True(PumpUntil(shown));
+                Assert.True(((ListViewItem)big).Checked);
+
+                form.List.Path = Path.Combine(root, "docs", "sub");
+                Pump(200);
+                File.WriteAllText(Path.Combine(root, "docs", "sub", "new.txt"), "new");
+                Assert.True(PumpUntil(() => Names(form.List).Contains("new.txt") && shown()));
+                Assert.True(form.List.Items.Cast<ListViewItem>().First(i => i.Text == "new.txt").Checked);
+            });
+        }
+
+        [Fact]
         public void ANewFileAppearsThroughChangeNotification()
         {
             WithForm(form =>

@@ -7,6 +7,7 @@ using System.Net.Security;
 using System.Security.Cryptography.X509Certificates;
 
 using Microsoft.VisualBasic;
+using VimApi;
 
 namespace VIClient
 {

@@ -1,12 +1,15 @@
 // Stand-in for the runtime's COM registration (System.Runtime.InteropServices.RegistrationServices,
 // which throws under Mono): writes and removes the class registrations of an assembly's COM-visible
-// classes in the registry's classes root (Mono keeps it under ~/.mono/registry), as regasm does.
+// classes in the registry's classes root (Mono keeps it with HKLM, under /etc/mono/registry when run as root), as
+// regasm does.
 // Where the runtime has COM registration (not Mono), it hands on to it.
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.InteropServices;
+using System.Security.Cryptography;
+using System.Text;
 using Microsoft.Win32;
 
 namespace AssemblyRegistration
@@ -27,7 +30,7 @@ namespace AssemblyRegistration
             List<Type> types = GetRegistrableTypes(assembly);
             foreach (Type type in types)
             {
-                string clsid = type.GUID.ToString("B").ToUpperInvariant();
+                string clsid = GetClsid(type);
                 string progId = GetProgId(type);
                 using (RegistryKey key = Registry.ClassesRoot.CreateSubKey(@"CLSID\" + clsid))
                 {
@@ -70,7 +73,7 @@ namespace AssemblyRegistration
             bool removed = false;
             foreach (Type type in GetRegistrableTypes(assembly))
             {
-                string clsid = type.GUID.ToString("B").ToUpperInvariant();
+                string clsid = GetClsid(type);
                 if (Registry.ClassesRoot.OpenSubKey(@"CLSID\" + clsid) != null)
                 {
                     Registry.ClassesRoot.DeleteSubKeyTree(@"CLSID\" + clsid);
@@ -94,6 +97,26 @@ namespace AssemblyRegistration
             return assembly.GetExportedTypes().Where(t => t.IsClass && !t.IsAbstract && !t.IsGenericTypeDefinition
                 && t.GetConstructor(Type.EmptyTypes) != null
                 && ((ComVisibleAttribute)Attribute.GetCustomAttribute(t, typeof(ComVisibleAttribute)) ?? assemblyVisible ?? new ComVisibleAttribute(true)).Value).ToList();
+        }
+
+        /// <summary>
+        /// The class's [Guid], else the id that its name determines (Mono gives every class without [Guid] the empty
+        /// one): a name-based id of the full class name and the assembly's name.
+        /// </summary>
+        private static string GetClsid(Type type)
+        {
+            if (Attribute.IsDefined(type, typeof(GuidAttribute)))
+            {
+                return type.GUID.ToString("B").ToUpperInvariant();
+            }
+            byte[] id = new byte[16];
+            using (SHA1 sha1 = SHA1.Create())
+            {
+                Array.Copy(sha1.ComputeHash(Encoding.UTF8.GetBytes(type.FullName + ", " + type.Assembly.GetName().Name)), id, 16);
+            }
+            id[7] = (byte)((id[7] & 0x0F) | 0x50);
+            id[8] = (byte)((id[8] & 0x3F) | 0x80);
+            return new Guid(id).ToString("B").ToUpperInvariant();
         }
 
         private static string GetProgId(Type type)

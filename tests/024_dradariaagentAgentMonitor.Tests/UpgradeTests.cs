@@ -1,6 +1,8 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Security.Cryptography;
+using System.ServiceProcess;
 using dradaria.agent.framework.util;
 using dradaria.agent.host;
 using Xunit;
@@ -21,6 +23,9 @@ namespace dradaria.agent.Tests
                 dir = Path.GetDirectoryName(dir);
             }
             Environment.SetEnvironmentVariable("LD_LIBRARY_PATH", Path.Combine(dir, "stubs", "WinTrust", "bin", "Debug", "net48"));
+            // The updater runs from the agent's Temp folder: it finds the service control stand-in through MONO_PATH.
+            Environment.SetEnvironmentVariable("MONO_PATH", Path.Combine(dir, "stubs", "ServiceControl", "bin", "Debug", "net48"));
+            Environment.SetEnvironmentVariable("MONO_IOMAP", "all");
             File.WriteAllText(Path.Combine(Utility.GetBinFolder(), "agentAssetImageMap.txt"), "meta:assetimagelabel:agent-1.0.0\n");
         }
 
@@ -94,6 +99,56 @@ namespace dradaria.agent.Tests
             new Agent().Poll();
 
             Assert.Equal("102 Source directory is empty, module upgrade has been cancelled.", agent.Result(203));
+        }
+
+        [Fact]
+        public void UpdaterStopsTheAgentServiceAndStartsItAgain()
+        {
+            // The agent's service: its image records its pid, reports itself running as a service host does, and sleeps.
+            const string services = @"SYSTEM\CurrentControlSet\Services\";
+            string pids = Path.Combine(agent.Data, "agent-service.pids");
+            string image = Path.Combine(agent.Data, "agent-service.sh");
+            string state = Path.Combine(Path.GetTempPath(), "ServiceControl", "agentservice.state");
+            File.WriteAllText(image, "#!/bin/sh\necho $$ >> '" + pids + "'\nsleep 0.2\necho \"$$ Running\" > '" + state + "'\nexec sleep 300\n");
+            System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("chmod", "+x " + image) { UseShellExecute = false }).WaitForExit();
+            using (Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.LocalMachine.CreateSubKey(services + "AgentService"))
+            {
+                key.SetValue("ImagePath", image);
+                key.SetValue("Type", 16, Microsoft.Win32.RegistryValueKind.DWord);
+                key.SetValue("ServiceName", "AgentService");
+            }
+            ServiceController service = new ServiceController("AgentService");
+            try
+            {
+                service.Start();
+                service.WaitForStatus(ServiceControllerStatus.Running, TimeSpan.FromSeconds(30));
+                PutImage("agent-4.0.0", true);
+                PutUpgradeTask(204, "agent-4.0.0", "0");
+                File.Delete(Path.Combine(Utility.GetLogFolder(), "FentaTra.log"));
+                new Agent().Poll();
+
+                Assert.Equal("200 Upgraded to agent-4.0.0", agent.Result(204));
+                string log = File.ReadAllText(Path.Combine(Utility.GetLogFolder(), "FentaTra.log"));
+                Assert.Contains("StartService: stopping:AgentService", log);
+                Assert.Contains("StartService: starting:AgentService", log);
+                Assert.Contains("stopping service [AgentMaintenanceService] Error:Service AgentMaintenanceService was not found", log);
+                service.Refresh();
+                Assert.Equal(ServiceControllerStatus.Running, service.Status);
+                Assert.Equal(2, File.ReadAllLines(pids).Distinct().Count());
+                Assert.StartsWith("AgentSessionId=-1", File.ReadAllText(Path.Combine(Utility.GetBinFolder(), "Startup.ini")));
+            }
+            finally
+            {
+                service.Refresh();
+                if (service.Status != ServiceControllerStatus.Stopped)
+                {
+                    service.Stop();
+                    service.WaitForStatus(ServiceControllerStatus.Stopped, TimeSpan.FromSeconds(30));
+                }
+                Microsoft.Win32.Registry.LocalMachine.DeleteSubKeyTree(services + "AgentService");
+                File.Delete(state);
+                File.Delete(Path.ChangeExtension(state, ".out"));
+            }
         }
     }
 }

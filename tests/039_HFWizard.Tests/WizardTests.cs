@@ -202,5 +202,87 @@ namespace HFWizard.Tests
                 }
             }
         }
+
+        /// <summary>
+        /// A plan with an operation of each of the ten plug-ins that the wizard's build carries. The wizard keeps HKLM in a
+        /// registry of its own (MONO_REGISTRY_PATH), written first by csharp: the web server, the reporting product and a
+        /// stopped service; the global assembly cache is one of its own too (MONO_GAC_PREFIX).
+        /// </summary>
+        [Fact]
+        public void APlanNamingEveryPlugInRollsBackOnAnErrorAndRunsThemAllOnceTheErrorIsGone()
+        {
+            string registry = Path.Combine(m_folder, "registry");
+            string plugin = Path.Combine(m_folder, "Reporting", "WebApp", "static", "plugin");
+            string wmiServer = Path.Combine(m_folder, "WmiServer", "WmiServer.exe");
+            string config = Path.Combine(m_folder, "inetsrv", "config", "applicationHost.config");
+            string package = "hfwizard-tests-package-" + Guid.NewGuid().ToString("N") + ".sh";
+            Directory.CreateDirectory(plugin);
+            Directory.CreateDirectory(Path.GetDirectoryName(wmiServer));
+            Directory.CreateDirectory(Path.GetDirectoryName(config));
+            File.WriteAllText(Path.Combine(plugin, "plugin.in"), "package\n");
+            File.Copy(Path.Combine(Bin, "Cyleno.Backup.Setup.dll"), Path.Combine(m_folder, "Reporting", "Cyleno.Backup.Setup.dll"));
+            File.WriteAllText(wmiServer, "");
+            File.Copy(Path.Combine(Bin, "Cyleno.Backup.WmiServer.Core.dll"), Path.Combine(m_folder, "WmiServer", "Cyleno.Backup.WmiServer.Core.dll"));
+            File.Copy(Path.Combine(Bin, "xunit.abstractions.dll"), Path.Combine(m_folder, "product", "xunit.abstractions.dll"));
+            File.WriteAllText(config, "<configuration><system.applicationHost><sites><site name=\"Demo Site\" id=\"1\" state=\"Started\"><bindings /></site>"
+                + "<site name=\"Reporting Site\" id=\"2\" state=\"Started\"><bindings><binding protocol=\"https\" bindingInformation=\"*:9443:\" certificateHash=\"0A1B2C\" /></bindings></site>"
+                + "</sites></system.applicationHost></configuration>");
+            File.WriteAllText(Path.Combine(Bin, package), "#!/bin/sh\necho \"$@\" >> '" + m_folder + "/package.log'\n");
+            Process.Start(new ProcessStartInfo("chmod", "+x " + Path.Combine(Bin, package)) { UseShellExecute = false }).WaitForExit();
+            string script = Path.Combine(m_folder, "registry.csx");
+            File.WriteAllText(script, "using Microsoft.Win32;\n"
+                + "using (var k = Registry.LocalMachine.CreateSubKey(@\"Software\\Microsoft\\InetStp\")) { k.SetValue(\"MajorVersion\", 10, RegistryValueKind.DWord); k.SetValue(\"InstallPath\", \"" + m_folder + "/inetsrv\"); }\n"
+                + "using (var k = Registry.LocalMachine.CreateSubKey(@\"SOFTWARE\\Cyleno\\Cyleno Backup Reporting\")) { k.SetValue(\"WebSSLPort\", \"9443\"); k.SetValue(\"ServicePath\", \"" + m_folder + "/Reporting\"); }\n"
+                + "using (var k = Registry.LocalMachine.CreateSubKey(@\"SYSTEM\\CurrentControlSet\\Services\\hfwizard-tests\")) { k.SetValue(\"ImagePath\", \"/bin/true\"); k.SetValue(\"Type\", 16); k.SetValue(\"Start\", 2); k.SetValue(\"ServiceName\", \"hfwizard-tests\"); }\n");
+            ProcessStartInfo setup = new ProcessStartInfo("csharp", script);
+            setup.UseShellExecute = false;
+            setup.EnvironmentVariables["MONO_REGISTRY_PATH"] = registry;
+            Process.Start(setup).WaitForExit();
+            string[,] operations =
+            {
+                { "CheckProcessOperation", "001_HotFix.dll", "demo-console|%ComponentFolder%/demo-console" },
+                { "ServiceOperation", "087_HotFix.dll", "hfwizard-tests" },
+                { "WebSiteOperation", "054_HotFix.dll", "Demo Site" },
+                { "WmiSvcRegOperation", "068_HotFix.dll", wmiServer },
+                { "GACOperation", "015_HotFix.dll", "%ComponentFolder%/xunit.abstractions.dll|true" },
+                { "PackageOperation", "053_HotFix.dll", package + "|0|100|Demo update|{AAAAAAAA-BBBB-CCCC-DDDD-FFFFFFFFFFFF}|" + Product },
+                { "FileOperation", "075_FileOperation.dll", m_folder + "/Demo.txt|%ComponentFolder%/Demo.txt|true" },
+                { "ExecuteAssemblyOperation", "049_HotFix.dll", "%HotfixFolder%/045_AppHostAdminLibrary.dll|ConfigureEMPlugin.PluginConfigurator|ConfigureEMPlugin|" + plugin + "|plugin.in|plugin2.out" },
+                { "PluginConfigOperation", "085_AppHostAdminLibrary.dll", plugin + "|plugin.in|plugin.out" },
+                { "RegistryOperation", "069_HotFix.dll", "SetValue|HKEY_CURRENT_USER\\" + Key + "\\PatchLevel|[PATCHLEVEL]|String" },
+            };
+            string extensions = "", component = "";
+            for (int i = 0; i < operations.GetLength(0); i++)
+            {
+                extensions += "<newoperation name=\"" + operations[i, 0] + "\" assembly=\"" + operations[i, 1] + "\" />";
+                component += "<operation Type=\"" + operations[i, 0] + "\"><parameter>" + operations[i, 2].Replace("|", "</parameter><parameter>") + "</parameter></operation>";
+            }
+            File.WriteAllText(Path.Combine(Bin, "BackupSettings.xml"), "<hotfix><extensions>" + extensions + "</extensions><product ProductCode=\"" + Product
+                + "\"><component Id=\"" + Component + "\">" + component + "</component></product></hotfix>");
+            string gac = Path.Combine(m_folder, "gac");
+            try
+            {
+                // The registry value that the last operation sets is missing: it fails, and all before it roll back.
+                string interrupted = Run("PATCHLEVEL=3", "MONO_REGISTRY_PATH", registry, "MONO_GAC_PREFIX", gac);
+                Assert.Contains("page: HFPage_Finish: Installation was interrupted", interrupted);
+                Assert.Equal("old", File.ReadAllText(m_target));
+                Assert.Contains("state=\"Started\"", File.ReadAllText(config));
+                Assert.Equal(new[] { "MsiUninstall " + wmiServer, "MsiInstall " + wmiServer }, File.ReadAllLines(Path.Combine(m_folder, "WmiServer", "wmi-installer.log")));
+
+                Registry.CurrentUser.CreateSubKey(Key).SetValue("PatchLevel", "2");
+                string installed = Run("PATCHLEVEL=3", "MONO_REGISTRY_PATH", registry, "MONO_GAC_PREFIX", gac, "HF_VALUE", @"HKEY_CURRENT_USER\" + Key);
+                Assert.Contains("has been installed successfully", installed);
+                Assert.Contains("value: 3", installed);
+                Assert.Equal("new", File.ReadAllText(m_target));
+                Assert.Contains("certificate=0A1B2C", File.ReadAllText(Path.Combine(plugin, "plugin.out")));
+                Assert.Contains("notfound=", File.ReadAllText(Path.Combine(plugin, "plugin2.out")));
+                Assert.Single(Directory.GetFiles(gac, "xunit.abstractions.dll", SearchOption.AllDirectories));
+                Assert.Contains("/q /norestart", File.ReadAllText(Path.Combine(m_folder, "package.log")));
+            }
+            finally
+            {
+                File.Delete(Path.Combine(Bin, package));
+            }
+        }
     }
 }

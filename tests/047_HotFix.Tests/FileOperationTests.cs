@@ -1,6 +1,9 @@
 using System;
+using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Text;
+using Cyleno.Backup.Setup;
 using Cyleno.Backup.WmiServer.Core;
 using Microsoft.Win32;
 using VmManagedSetupLibRestricted;
@@ -11,7 +14,8 @@ namespace HotFix.Tests
     /// <summary>
     /// Replaces a library of an installed product: the installer catalogue (stubs/WindowsInstaller,
     /// MSI_CATALOGUE) names the product's cached package, whose Binary row is updated too, and the
-    /// new library is registered for COM (stubs/AssemblyRegistration).
+    /// new library is registered for COM (stubs/AssemblyRegistration, in this process or through its regasm.exe and
+    /// regsvr32.exe, which the operation runs from the current folder: the test's).
     /// </summary>
     public sealed class FileOperationTests : IDisposable
     {
@@ -39,7 +43,36 @@ namespace HotFix.Tests
         public void Dispose()
         {
             Environment.SetEnvironmentVariable("MSI_CATALOGUE", null);
+            Environment.SetEnvironmentVariable("COMSERVER_LOG", null);
+            new AssemblyRegistration.RegistrationServices().UnregisterAssembly(typeof(CWmiInstaller).Assembly);
+            new AssemblyRegistration.RegistrationServices().UnregisterAssembly(typeof(RestApiConfigHelper).Assembly);
             m_wizard.Dispose();
+        }
+
+        /// <summary>
+        /// The class registered under its ProgId (its full name): the CLSID that the ProgId names, whose server is the class.
+        /// </summary>
+        private static string RegisteredClsid(Type type)
+        {
+            using (RegistryKey progId = Registry.ClassesRoot.OpenSubKey(type.FullName + @"\CLSID"))
+            {
+                Assert.NotNull(progId);
+                string clsid = (string)progId.GetValue("");
+                using (RegistryKey server = Registry.ClassesRoot.OpenSubKey(@"CLSID\" + clsid + @"\InprocServer32"))
+                {
+                    Assert.Equal(type.FullName, server.GetValue("Class"));
+                }
+                return clsid;
+            }
+        }
+
+        private static void Run(string program, string arguments)
+        {
+            using (Process process = Process.Start(new ProcessStartInfo(program, arguments) { UseShellExecute = false }))
+            {
+                process.WaitForExit();
+                Assert.Equal(0, process.ExitCode);
+            }
         }
 
         private static void CreatePackage(string path, string binary, string content)
@@ -73,7 +106,6 @@ namespace HotFix.Tests
         [Fact]
         public void CommitLeavesTheNewFileRegisteredAndInTheCachedPackage()
         {
-            string clsid = @"CLSID\" + typeof(CWmiInstaller).GUID.ToString("B").ToUpperInvariant();
             HotFixOperation op = Create();
 
             op.Backup();
@@ -84,13 +116,10 @@ namespace HotFix.Tests
             Assert.Single(Directory.GetFiles(Path.GetDirectoryName(m_target)));
             Assert.True(PackageHolds("MsiUninstall"));
             Assert.Equal(m_target, op.GetFileToCheck());
-            using (RegistryKey server = Registry.ClassesRoot.OpenSubKey(clsid + @"\InprocServer32"))
+            using (RegistryKey server = Registry.ClassesRoot.OpenSubKey(@"CLSID\" + RegisteredClsid(typeof(CWmiInstaller)) + @"\InprocServer32"))
             {
-                Assert.Equal(typeof(CWmiInstaller).FullName, server.GetValue("Class"));
                 Assert.EndsWith(Path.GetFileName(m_target), (string)server.GetValue("CodeBase"));
             }
-            Registry.ClassesRoot.DeleteSubKeyTree(clsid);
-            Registry.ClassesRoot.DeleteSubKeyTree(typeof(CWmiInstaller).FullName);
         }
 
         [Fact]
@@ -106,6 +135,115 @@ namespace HotFix.Tests
             Assert.Equal(File.ReadAllBytes(Path.Combine(Wizard.BinFolder, "Cyleno.Backup.Setup.dll")), File.ReadAllBytes(m_target));
             Assert.Single(Directory.GetFiles(Path.GetDirectoryName(m_target)));
             Assert.Equal(package, File.ReadAllBytes(m_package));
+        }
+
+        [Fact]
+        public void AnAssemblyRegisteredAs32BitGoesThroughRegasmAndRollbackRegistersTheOldOneAgain()
+        {
+            HotFixOperation op = m_wizard.Create("075_FileOperation.dll", "FileOperation", m_source, m_target, false, true, false, false, true);
+
+            op.Backup();
+            op.Install();
+            op.Rollback();
+
+            Assert.True(m_wizard.Logged("Regasm returned 0"));
+            Assert.True(m_wizard.Logged("Assembly has been successfully registered."));
+            // Two COM-visible classes without [Guid]: each has a CLSID of its own.
+            Assert.NotEqual(RegisteredClsid(typeof(RestApiConfigHelper)), RegisteredClsid(typeof(RestApiReconfigurator)));
+        }
+
+        [Fact]
+        public void ACommittedAssemblyIsRegisteredAs32BitThroughRegasm()
+        {
+            HotFixOperation op = m_wizard.Create("075_FileOperation.dll", "FileOperation", m_source, m_target, false, true, false, false, true);
+
+            op.Backup();
+            op.Install();
+            op.Commit();
+
+            Assert.True(m_wizard.Logged("Assembly has been successfully registered."));
+            RegisteredClsid(typeof(CWmiInstaller));
+        }
+
+        /// <summary>
+        /// A COM server (old in the product, new in the hotfix) whose entry points write what they did, and which
+        /// copy, to the file named by COMSERVER_LOG.
+        /// </summary>
+        private HotFixOperation ComServerOperation(string log)
+        {
+            string newServer = ComServer("new", Path.Combine(m_wizard.Folder, "hotfix", "server.so"));
+            string oldServer = ComServer("old", Path.Combine(m_wizard.Folder, "product", "server.so"));
+            Environment.SetEnvironmentVariable("COMSERVER_LOG", log);
+            return m_wizard.Create("075_FileOperation.dll", "FileOperation", newServer, oldServer, true, false, false, true);
+        }
+
+        private string ComServer(string name, string library)
+        {
+            string source = m_wizard.Write(name + ".c", "#include <stdio.h>\n#include <stdlib.h>\n"
+                + "static int log_line(const char *what) { FILE *f = fopen(getenv(\"COMSERVER_LOG\"), \"a\"); fprintf(f, \"%s " + name + "\\n\", what); fclose(f); return 0; }\n"
+                + "int DllRegisterServer(void) { return log_line(\"register\"); }\nint DllUnregisterServer(void) { return log_line(\"unregister\"); }\n");
+            Run("gcc", "-shared -fPIC -o " + library + " " + source);
+            return library;
+        }
+
+        [Fact]
+        public void ACommittedComServerIsRegisteredThroughRegsvr32()
+        {
+            string log = Path.Combine(m_wizard.Folder, "server.log");
+            HotFixOperation op = ComServerOperation(log);
+
+            op.Backup();
+            op.Install();
+            op.Commit();
+
+            Assert.Equal(new[] { "unregister old", "register new" }, File.ReadAllLines(log));
+        }
+
+        [Fact]
+        public void RollbackRegistersTheOldComServerThroughRegsvr32Again()
+        {
+            string log = Path.Combine(m_wizard.Folder, "server.log");
+            HotFixOperation op = ComServerOperation(log);
+
+            op.Backup();
+            op.Install();
+            op.Rollback();
+
+            Assert.Equal(new[] { "unregister old", "unregister new", "register old" }, File.ReadAllLines(log));
+        }
+
+        [Fact]
+        public void ABackupThatCannotBeDeletedIsDeletedAtRebootAndTheRestartIsAsked()
+        {
+            using (RegistryKey sessionManager = Registry.LocalMachine.CreateSubKey(@"SYSTEM\CurrentControlSet\Control\Session Manager"))
+            {
+                string[] pending = (string[])sessionManager.GetValue("PendingFileRenameOperations");
+                HotFixOperation op = m_wizard.Create("075_FileOperation.dll", "FileOperation", m_source, m_target, true);
+                string folder = Path.GetDirectoryName(m_target);
+                op.Backup();
+                op.Install();
+                string backup = Directory.GetFiles(folder).Single(f => f != m_target);
+                // A folder whose files cannot be deleted, as a file that a process holds on Windows.
+                Run("chattr", "+i " + folder);
+                try
+                {
+                    op.Commit();
+                    Assert.Equal((pending ?? new string[0]).Concat(new[] { @"\??\" + backup, "" }), (string[])sessionManager.GetValue("PendingFileRenameOperations"));
+                    Assert.Contains(m_wizard.Events, e => (e.Flags & ProgressEvent.ProgressEventFlags.ProgressEvent_RequireReboot) != 0);
+                }
+                finally
+                {
+                    Run("chattr", "-i " + folder);
+                    if (pending == null)
+                    {
+                        sessionManager.DeleteValue("PendingFileRenameOperations", false);
+                    }
+                    else
+                    {
+                        sessionManager.SetValue("PendingFileRenameOperations", pending);
+                    }
+                }
+            }
         }
     }
 }

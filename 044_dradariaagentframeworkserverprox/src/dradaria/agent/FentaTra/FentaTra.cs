@@ -421,7 +421,7 @@ namespace dradaria.agent.FentaTra
 
         public void ClearSessionID()
         {
-            string startupIniFile = Path.Combine(_basePath, @"bin\Startup.ini");
+            string startupIniFile = Path.Combine(Path.GetDirectoryName(_localImageMap), "Startup.ini");
 #pragma warning disable CA1416 // Validate platform compatibility
             try
             {

@@ -135,7 +135,7 @@ namespace ValteMex.NPM.Common.Models.Discovery
     /// <summary>An interface found on a node by an interface inventory, with the poller types it supports.</summary>
     [Serializable]
     [DataContract(Namespace = "http://schemas.valtemex.com/2008/NPM")]
-    public class DiscoveredInterface
+    public partial class DiscoveredInterface
     {
         public DiscoveredInterface()
         {

@@ -29,7 +29,7 @@ namespace ValteMex.Net.ICMP
         public long ResponseTime { get; set; }
     }
 
-    public static class ICMP
+    public partial class ICMP
     {
         public static EchoReply Echo(EchoRequest request, IPAddress address)
         {

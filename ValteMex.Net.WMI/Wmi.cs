@@ -158,7 +158,7 @@ namespace ValteMex.Net.WMI
             }
             catch (UnauthorizedAccessException ex)
             {
-                throw new WmiExceptionBase(0x80070005, string.Format("Access to WMI on {0} denied: {1}", Host, ex.Message), ex);
+                throw new WmiSecurityException(string.Format("Access to WMI on {0} denied: {1}", Host, ex.Message), ex);
             }
             catch (ManagementException ex)
             {

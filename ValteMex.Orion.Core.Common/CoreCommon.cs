@@ -38,6 +38,13 @@ namespace ValteMex.Orion.Core.Common
         {
             return address.AddressFamily == AddressFamily.InterNetworkV6 ? "[" + address + "]" : address.ToString();
         }
+
+        /// <summary>An address text as a URI host: an IPv6 address in brackets, anything else as it is.</summary>
+        public static string ToStringIpForUri(this string address)
+        {
+            IPAddress ip;
+            return address != null && address.Contains(":") && IPAddress.TryParse(address, out ip) ? ToStringIpForUri(ip) : address;
+        }
     }
 
     /// <summary>A volume's caption, name and serial number joined into one identifier string, and split again.</summary>

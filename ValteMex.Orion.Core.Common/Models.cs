@@ -34,6 +34,7 @@ namespace ValteMex.Orion.Core.Common.Models
         }
 
         [DataMember] public string NetObjectPrefix { get; set; }
+        public string NetObjectType { get { return NetObjectPrefix; } set { NetObjectPrefix = value; } }
         [DataMember] public int NetObjectID { get; set; }
         [DataMember] public string PollerType { get; set; }
         [DataMember] public bool Enabled { get; set; }
@@ -75,7 +76,7 @@ namespace ValteMex.Orion.Core.Common.DALs
         {
             lock (assignments)
                 return assignments.Where(a => a.NetObjectPrefix == netObjectPrefix && a.NetObjectID == netObjectID
-                    && (pollerTypes == null || pollerTypes.Contains(a.PollerType))).ToList();
+                    && (pollerTypes == null || pollerTypes.Any(t => t.EndsWith("%") ? a.PollerType.StartsWith(t.TrimEnd('%'), StringComparison.OrdinalIgnoreCase) : t == a.PollerType))).ToList();
         }
 
         public void Insert(PollerAssignment assignment)

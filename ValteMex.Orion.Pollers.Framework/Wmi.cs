@@ -17,11 +17,12 @@ namespace ValteMex.Orion.Pollers.Framework.WMI
         public WmiGlobalSettings()
         {
             WmiRetries = 1;
-            WmiRetryInterval = TimeSpan.FromSeconds(1);
+            WmiRetryInterval = 1000;
         }
 
         [DataMember] public int WmiRetries { get; set; }
-        [DataMember] public TimeSpan WmiRetryInterval { get; set; }
+        /// <summary>Wait between retries, in milliseconds.</summary>
+        [DataMember] public int WmiRetryInterval { get; set; }
         [DataMember] public bool WmiAutoCorrectRDNSInconsistency { get; set; }
     }
 

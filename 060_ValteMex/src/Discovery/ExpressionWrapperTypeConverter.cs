@@ -34,6 +34,8 @@ namespace ValteMex.Discovery
 				// Values that are not strings go to the base TypeConverter.
 				return base.ConvertFrom(context, culture, value);
 			}
+			// The helper is closed over the type argument of the property being set, which the context names.
+			this.helper = this.helper ?? this.GetTypeConverterHelper(context.PropertyDescriptor.PropertyType, this.baseType, this.helperType);
 			return this.helper.ConvertFromStringToObject(stringValue);
 		}
 

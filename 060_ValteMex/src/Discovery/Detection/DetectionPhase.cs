@@ -7,12 +7,12 @@ using ValteMex.Common.Collections;
 using ValteMex.Discovery;
 using ValteMex.Discovery.Statements;
 using ValteMex.Logging;
-using ValteMex.Dravonix.Core.Common.Credentials;
-using ValteMex.Dravonix.Core.Models;
-using ValteMex.Dravonix.Core.Models.Discovery;
-using ValteMex.Dravonix.Discovery.Contract;
-using ValteMex.Dravonix.Discovery.Contract.Interfaces;
-using ValteMex.Dravonix.Discovery.Framework;
+using ValteMex.Orion.Core.SharedCredentials.Credentials;
+using ValteMex.Orion.Core.Models;
+using ValteMex.Orion.Core.Models.Discovery;
+using ValteMex.Orion.Discovery.Contract;
+using ValteMex.Orion.Discovery.Contract.Interfaces;
+using ValteMex.Orion.Discovery.Framework;
 using System.Windows.Markup;
 
 namespace ValteMex.Discovery.Detection

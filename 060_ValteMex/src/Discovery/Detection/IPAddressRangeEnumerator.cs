@@ -5,6 +5,7 @@ using System.Net.NetworkInformation;
 using System.Threading;
 using ValteMex.Orion.Discovery.Contract;
 using ValteMex.Orion.Discovery.Contract.Models;
+using Contract = ValteMex.Orion.Discovery.Contract;
 
 namespace ValteMex.Discovery.Detection
 {

@@ -2,7 +2,7 @@ using System;
 using System.Linq;
 
 
-namespace ValteMex.Dravonix.Discovery.Framework
+namespace ValteMex.Orion.Discovery.Framework
 {
     /// <summary>
     /// Contains settings node specific for the discovery process.

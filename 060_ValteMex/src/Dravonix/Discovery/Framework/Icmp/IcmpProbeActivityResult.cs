@@ -1,6 +1,6 @@
-using ValteMex.Dravonix.Discovery.Contract;
+using ValteMex.Orion.Discovery.Contract;
 
-namespace ValteMex.Dravonix.Discovery.Framework.Icmp
+namespace ValteMex.Orion.Discovery.Framework.Icmp
 {
     public sealed class IcmpProbeActivityResult : ActivityResultBase
     {

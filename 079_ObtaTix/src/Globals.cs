@@ -6,7 +6,7 @@ using System.Management;
 
 namespace ObtaTix
 {
-    class Globals
+    public class Globals
     {
         public static ManagementScope manScopeCim = null;
 
@@ -31,6 +31,7 @@ namespace ObtaTix
         /// Null until a connection is made, so callers must connect before querying.
         /// </summary>
         public static ManagementScope manScope = null;
+        public static ManagementScope clusterManScope = null;
         public static ConnectionOptions connOpts = null;
         public static bool UseMIV2 = false;
         public static String stringConn = "";

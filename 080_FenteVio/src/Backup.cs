@@ -795,7 +795,7 @@ namespace FenteVio
                 // FileMode.CreateNew throws if the change file already exists. Incremental and
                 // differential folders are emptied earlier, so that holds unless a disk id
                 // repeats.
-                using (IperiusVDL.VirtualDisk sourceDisk = OpenDisk(vhdFile, FileAccess.Read))
+                using (DiscUtils.VirtualDisk sourceDisk = OpenDisk(vhdFile, FileAccess.Read))
                 using (FileStream target = new FileStream(changesFile, FileMode.CreateNew, FileAccess.ReadWrite, FileShare.None))
                 {
                     varglobal.ini.IniWriteValue("BACKUP", "CurrentFile", changesFile);
@@ -851,8 +851,8 @@ namespace FenteVio
 
                     string targetDisk = vhdMainBackupFolder + "\\" + Path.GetFileName(vhdFile);
                     string patchedFile = vhdMainBackupFolder + "\\" + diskId + ".vhdx";
-                    using (IperiusVDL.VirtualDisk sourceDisk = OpenDisk(vhdFile, FileAccess.Read))
-                    using (IperiusVDL.VirtualDisk destinationDisk = OpenDisk(targetDisk, FileAccess.ReadWrite))
+                    using (DiscUtils.VirtualDisk sourceDisk = OpenDisk(vhdFile, FileAccess.Read))
+                    using (DiscUtils.VirtualDisk destinationDisk = OpenDisk(targetDisk, FileAccess.ReadWrite))
                     {
                         Utility.log("Patching file: " + patchedFile);
                         varglobal.ini.IniWriteValue("BACKUP", "CurrentFile", patchedFile);
@@ -1583,7 +1583,7 @@ namespace FenteVio
             // The drive part of the path is replaced by the link to its shadow copy. For example,
             // "D:\VMs\a.vmcx" with root "D:\" has "D:" replaced by the link path. The lookup uses
             // the upper-cased root, so a volume that was never linked throws KeyNotFoundException.
-            return file.Replace(root.TrimEnd('\\'), varglobal.VolumeVss[root.ToUpper()]);
+            return varglobal.VolumeVss[root.ToUpper()] + file.Substring(root.TrimEnd('\\', '/').Length);
         }
 
         private static VSS.IVssBackupComponents CreateBackupComponents()
@@ -1652,7 +1652,10 @@ namespace FenteVio
             UpdateLastWrite();
             // The COM object is released only after the set is deleted, because the delete needs
             // it.
-            Marshal.ReleaseComObject(backupComponents);
+            if (Marshal.IsComObject(backupComponents))
+            {
+                Marshal.ReleaseComObject(backupComponents);
+            }
             Utility.log("Snapshots deleted successfully.");
             UpdateLastWrite();
         }
@@ -1825,14 +1828,14 @@ namespace FenteVio
             return changes;
         }
 
-        private static IperiusVDL.VirtualDisk OpenDisk(string path, FileAccess access)
+        private static DiscUtils.VirtualDisk OpenDisk(string path, FileAccess access)
         {
             // A ".vhd" extension opens the older format. Anything else is opened as VHDX.
             if (Path.GetExtension(path).ToUpper() == ".VHD")
             {
-                return new IperiusVDL.Vhd.Disk(path, access);
+                return new DiscUtils.Vhd.Disk(path, access);
             }
-            return new IperiusVDL.Vhdx.Disk(path, access);
+            return new DiscUtils.Vhdx.Disk(path, access);
         }
 
         /// <summary>

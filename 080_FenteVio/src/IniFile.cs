@@ -13,9 +13,9 @@ namespace FenteVio
         public string path;
 
         #region Functions
-        [DllImport("kernel32", CharSet = CharSet.Auto, SetLastError = true)]
+        [DllImport("kernel32", CharSet = CharSet.Unicode, SetLastError = true)]
         static extern long WritePrivateProfileStringW(string section, string key, string val, string filePath);
-        [DllImport("kernel32.dll", CharSet = CharSet.Auto)]
+        [DllImport("kernel32.dll", CharSet = CharSet.Unicode)]
         static extern int GetPrivateProfileStringW(string section, string key, string def, System.Text.StringBuilder retVal, int size, string filePath);
         [DllImport("Kernel32.dll", CharSet = CharSet.Ansi)]
         private static extern uint GetPrivateProfileSectionW([In, MarshalAs(UnmanagedType.LPStr)] string strSectionName, [In] IntPtr pReturnedString, [In] uint nSize, [In, MarshalAs(UnmanagedType.LPStr)] string strFileName);

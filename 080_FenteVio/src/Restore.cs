@@ -927,7 +927,7 @@ namespace FenteVio
                     // other extension is opened as VHD.
                     if (Path.GetExtension(dskFullPath).ToUpper() == ".VHDX")
                     {
-                        using (var diskVhdx = new IperiusVDL.Vhdx.Disk(dskFullPath, FileAccess.ReadWrite))
+                        using (var diskVhdx = new DiscUtils.Vhdx.Disk(dskFullPath, FileAccess.ReadWrite))
                         {
                             Utility.log(string.Format("Appliying .ibct diff file {0} to disk {1}", vhdRestoreFolder + "\\" + vhdId + ".ibct", dskFullPath));
                             // Sections are read in ascending numeric order, which must match the
@@ -945,7 +945,7 @@ namespace FenteVio
                     }
                     else
                     {
-                        using (var diskVhd = new IperiusVDL.Vhd.Disk(dskFullPath, FileAccess.ReadWrite))
+                        using (var diskVhd = new DiscUtils.Vhd.Disk(dskFullPath, FileAccess.ReadWrite))
                         {
                             Utility.log(string.Format("Appliying .ibct diff file {0} to disk {1}", vhdRestoreFolder + "\\" + vhdId + ".ibct", dskFullPath));
                             for (int j = 0; j < totBlocks; j++)

@@ -5,7 +5,6 @@ using System.Management;
 using System.Management.Automation;
 using System.Management.Automation.Runspaces;
 using System.Reflection;
-using ClassLibrary2;
 using FenteVio.IniFiles;
 
 namespace FenteVio

@@ -5,15 +5,15 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.ComponentModel;
 
-using IperiusVDL;
-using IperiusVDL.Streams;
-using IperiusVDL.Ntfs;
-using IperiusVDL.Ext;
-using IperiusVDL.Fat;
-using IperiusVDL.Xfs;
+using DiscUtils;
+using DiscUtils.Streams;
+using DiscUtils.Ntfs;
+using DiscUtils.Ext;
+using DiscUtils.Fat;
+using DiscUtils.Xfs;
 
-using File = Pri.LongPath.File;
-using Directory = Pri.LongPath.Directory;
+using File = System.IO.File;
+using Directory = System.IO.Directory;
 
 namespace ValdaNor
 {
@@ -140,7 +140,7 @@ namespace ValdaNor
 
                             using (Stream inputFileStreamToRestore = fileSystem.OpenFile(input.inputFilePath, FileMode.Open, FileAccess.Read))
                             {
-                                // File here is the Pri.LongPath alias from the usings. An existing
+                                // File here is the System.IO alias from the usings. An existing
                                 // file at the output path is overwritten.
                                 using (FileStream outputFileStreamToRestore = File.Create(input.outputFilePath))
                                 {
@@ -590,7 +590,7 @@ namespace ValdaNor
                     Directory.CreateDirectory(outputPath);
                 }
 
-                string[] files = fileSystem.GetFiles(folderPath);
+                string[] files = fileSystem.GetFiles(folderPath).ToArray();
                 foreach (var file in files)
                 {
                     // The target name comes from the file system entry rather than from splitting
@@ -619,7 +619,7 @@ namespace ValdaNor
                     System.IO.File.SetLastWriteTimeUtc(destFile, dfi.LastWriteTimeUtc);
                 }
 
-                string[] folders = fileSystem.GetDirectories(folderPath);
+                string[] folders = fileSystem.GetDirectories(folderPath).ToArray();
                 foreach (var folder in folders)
                 {
                     // Each subfolder is given the folder just created as its parent, so the tree

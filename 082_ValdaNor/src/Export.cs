@@ -1,10 +1,10 @@
 namespace ValdaNor
 {
-    using IxlebexVDL;
-    using IxlebexVDL.Ext;
-    using IxlebexVDL.Fat;
-    using IxlebexVDL.Ntfs;
-    using IxlebexVDL.Streams;
+    using DiscUtils;
+    using DiscUtils.Ext;
+    using DiscUtils.Fat;
+    using DiscUtils.Ntfs;
+    using DiscUtils.Streams;
     using System;
     using System.IO;
 

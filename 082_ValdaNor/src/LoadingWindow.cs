@@ -1,5 +1,5 @@
 using ValdaNor.VhdxClass;
-using IxlebexVDL;
+using DiscUtils;
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
@@ -41,7 +41,7 @@ namespace ValdaNor
         /// </summary>
         /// <param name="VhdxDisk">Virtual Disk</param>
         /// <param name="fullExtension">Disk extension</param>
-        public LoadingWindow(ref IxlebexVDL.VirtualDisk VhdxDisk, String fullExtension)
+        public LoadingWindow(ref DiscUtils.VirtualDisk VhdxDisk, String fullExtension)
         {
             // Windows Forms design
             InitializeComponent();
@@ -55,7 +55,7 @@ namespace ValdaNor
         /// </summary>
         /// <param name="VhdxDisk"></param>
         /// <param name="fullExtension"></param>
-        public void LoadDiskData(IxlebexVDL.VirtualDisk VhdxDisk, String fullExtension)
+        public void LoadDiskData(DiscUtils.VirtualDisk VhdxDisk, String fullExtension)
         {
             // Initialize a background worker thread
             BackgroundWorker bgw = new BackgroundWorker();

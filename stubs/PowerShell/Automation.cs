@@ -32,6 +32,7 @@ namespace System.Management.Automation
         public PSObject(object obj) { BaseObject = obj; }
         public object BaseObject { get; }
         public PSMemberInfoCollection<PSPropertyInfo> Properties { get; } = new PSMemberInfoCollection<PSPropertyInfo>();
+        public PSMethodInfoCollection Methods { get { return new PSMethodInfoCollection(this); } }
 
         internal void Add(string name, object value) { Properties.Add(new PSPropertyInfo(name, value)); }
 
@@ -201,6 +202,7 @@ namespace System.Management.Automation
 
         public Runspace Runspace { get; set; }
         public PSDataStreams Streams { get; } = new PSDataStreams();
+        public PSCommand Commands { get { return new PSCommand(commands); } }
         public PSInvocationStateInfo InvocationStateInfo { get; private set; } = new PSInvocationStateInfo(PSInvocationState.NotStarted);
 
         public PowerShell AddCommand(string cmdlet) { commands.Add(new Command(cmdlet)); return this; }
@@ -489,5 +491,6 @@ namespace System.Management.Automation.Runspaces
     public sealed class CommandParameterCollection : Collection<CommandParameter>
     {
         public void Add(string name, object value) { Add(new CommandParameter(name, value)); }
+        public void Add(string name) { Add(new CommandParameter(name, null)); }
     }
 }

@@ -416,6 +416,11 @@ namespace System.Management.Automation
                     Threading.Thread.Sleep((int)Script.Convert(p.TryGetValue("m", out v) || p.TryGetValue("Milliseconds", out v) ? v : 0, typeof(int)));
                     return output;
                 case "new-pssession":
+                    if (p.ContainsKey("ComputerName"))
+                    {
+                        output.Add(HostCommands.Session(p));
+                        return output;
+                    }
                     {
                         var uri = new Uri(Script.Text(p["ConnectionUri"]));
                         var credential = Script.Base(p["Credential"]) as PSCredential;
@@ -438,7 +443,10 @@ namespace System.Management.Automation
                 case "invoke-command":
                     {
                         var block = (ScriptBlock)Script.Base(p.TryGetValue("ScriptBlock", out v) || p.TryGetValue("Script", out v) ? v : positional[0]);
-                        block.Body(s, output);
+                        bool hadArgs = s.Vars.TryGetValue("args", out object oldArgs);
+                        if (p.TryGetValue("ArgumentList", out v)) { s.Vars["args"] = Script.Items(v).ToArray(); }
+                        try { block.Body(s, output); }
+                        finally { if (hadArgs) { s.Vars["args"] = oldArgs; } else { s.Vars.Remove("args"); } }
                         return output;
                     }
                 case "where-object":
@@ -522,6 +530,7 @@ namespace System.Management.Automation
                         return output;
                     }
             }
+            if (HostCommands.Invoke(s, name, p, positional, input, output)) { return output; }
             var errors = new List<ErrorRecord>();
             var args = new Dictionary<string, object>(p, StringComparer.OrdinalIgnoreCase);
             args.Remove("ErrorAction");
@@ -888,8 +897,18 @@ namespace System.Management.Automation
             };
         }
 
-        /// <summary>One command argument: a value expression without operators, or a bare word.</summary>
+        /// <summary>One command argument; items joined by commas make an array.</summary>
         private Expr Argument()
+        {
+            Expr first = ArgumentItem();
+            if (Cur != ',') { return first; }
+            var items = new List<Expr> { first };
+            while (Accept(",")) { items.Add(ArgumentItem()); }
+            return s => items.Select(e => e(s)).ToArray();
+        }
+
+        /// <summary>A value expression without operators, or a bare word.</summary>
+        private Expr ArgumentItem()
         {
             Skip();
             char c = Cur;
@@ -898,7 +917,7 @@ namespace System.Management.Automation
                 return Postfix(Primary());
             }
             int start = pos;
-            while (pos < src.Length && !" \t\r\n;|)}".Contains(Cur)) { pos++; }
+            while (pos < src.Length && !" \t\r\n;|)},".Contains(Cur)) { pos++; }
             string word = src.Substring(start, pos - start);
             return s => word;
         }

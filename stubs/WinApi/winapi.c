@@ -648,3 +648,65 @@ void Sleep(long long milliseconds)
     while (nanosleep(&wait, &wait) != 0 && errno == EINTR)
         ;
 }
+
+/* kernel32 CreateSymbolicLink(W): a symbolic link at link to target (the directory flag needs nothing more here);
+   nonzero when made, else 0 with errno as the last error. */
+static int create_symbolic_link(const char *link, const char *target)
+{
+    char *l = unix_path(link), *t = unix_path(target);
+    int ok = symlink(t, l) == 0;
+    free(l);
+    free(t);
+    return ok;
+}
+
+int CreateSymbolicLink(const char *link, const char *target, unsigned flags)
+{
+    return create_symbolic_link(link, target);
+}
+
+int CreateSymbolicLinkW(const unsigned short *link, const unsigned short *target, unsigned flags)
+{
+    char *l = utf8_of(link), *t = utf8_of(target);
+    int ok = create_symbolic_link(l, t);
+    free(l);
+    free(t);
+    return ok;
+}
+
+/* advapi32 LogonUserW: there is no Windows logon here. An account is valid when the file named by the environment
+   variable WINAPI_ACCOUNTS has the line "domain\user:password" (or "user:password" for a local account: no domain
+   or "."); names match in any case, the password exactly. Without the file every logon fails (ERROR_LOGON_FAILURE).
+   The token handed out needs no closing (CloseHandle). */
+int LogonUserW(const unsigned short *user, const unsigned short *domain, const unsigned short *password,
+               unsigned logonType, unsigned logonProvider, void **token)
+{
+    const char *accounts = getenv("WINAPI_ACCOUNTS");
+    char *u = utf8_of(user), *d = utf8_of(domain), *p = utf8_of(password), name[512], line[1024];
+    int found = 0;
+    FILE *f = accounts ? fopen(accounts, "r") : NULL;
+    (void)logonType; (void)logonProvider;
+    if (d == NULL || d[0] == 0 || strcmp(d, ".") == 0)
+        snprintf(name, sizeof name, "%s", u ? u : "");
+    else
+        snprintf(name, sizeof name, "%s\\%s", d, u ? u : "");
+    while (f && !found && fgets(line, sizeof line, f))
+    {
+        char *colon = strchr(line, ':');
+        line[strcspn(line, "\r\n")] = 0;
+        if (colon != NULL)
+        {
+            *colon = 0;
+            found = strcasecmp(line, name) == 0 && strcmp(colon + 1, p ? p : "") == 0;
+        }
+    }
+    if (f)
+        fclose(f);
+    free(u);
+    free(d);
+    free(p);
+    *token = found ? (void *)1 : NULL;
+    if (!found)
+        errno = 1326;
+    return found;
+}

@@ -41,6 +41,10 @@ namespace System.Management
             HResult = (int)errorCode;
         }
 
+        public ManagementException(string message) : this(ManagementStatus.Failed, message)
+        {
+        }
+
         public ManagementStatus ErrorCode { get { return errorCode; } }
     }
 
@@ -345,6 +349,8 @@ namespace System.Management
 
         public string Name { get; private set; }
         public object Value { get { return owner[Name]; } set { owner[Name] = value; } }
+        public CimType Type { get { return RegistryProvider.TypeOf(owner, Name); } }
+        public bool IsArray { get { return Value is Array; } }
     }
 
     public class PropertyDataCollection : IEnumerable<PropertyData>
@@ -522,6 +528,12 @@ namespace System.Management
             return Method(methodName).Invoke(Scope, MethodClass, MethodTarget, inParameters ?? new ManagementBaseObject());
         }
 
+        // The method's ReturnValue; arguments are taken by the method's parameter order, which this stand-in does not know.
+        public object InvokeMethod(string methodName, object[] args)
+        {
+            return InvokeMethod(methodName, null, null)["ReturnValue"];
+        }
+
         public ManagementObjectCollection GetRelated(string relatedClass)
         {
             return GetRelated(relatedClass, null, null, null, null, null, false, null);
@@ -562,6 +574,7 @@ namespace System.Management
             i.Class.Namespace.Instances.Remove(i);
             if (i.Element != null)
                 i.Element.ParentNode.RemoveChild(i.Element);
+            HyperV.Deleted(i);
             i.Class.Namespace.Repository.Save();
         }
     }
@@ -583,6 +596,12 @@ namespace System.Management
 
         internal override WmiInstance MethodTarget { get { return null; } }
 
+        // A new instance of the class that holds its values until it is handed to a method (embedded instance).
+        public ManagementObject CreateInstance()
+        {
+            return new ManagementObject { className = Path.ClassName };
+        }
+
         public ManagementObjectCollection GetInstances()
         {
             return new ManagementObjectSearcher(Scope, new SelectQuery(Path.ClassName)).Get();
@@ -603,6 +622,10 @@ namespace System.Management
 
         internal ManagementBaseObject Invoke(ManagementScope scope, WmiClass cls, WmiInstance target, ManagementBaseObject inParams)
         {
+            if (element.GetAttribute("handler") == "StdRegProv")
+                return RegistryProvider.Invoke(element.GetAttribute("name"), inParams);
+            if (element.HasAttribute("handler"))
+                return HyperV.Invoke(element.GetAttribute("handler"), scope, cls, target, inParams);
             var outParams = new ManagementBaseObject();
             outParams["ReturnValue"] = 0u;
             bool changed = false;

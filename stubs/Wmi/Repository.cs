@@ -125,7 +125,49 @@ namespace System.Management
         private XmlDocument document;
         private string file;
 
+        // One process sees one state of a repository file: its document and the repositories of its hosts are kept
+        // until the file changes on disk (another process, a test putting a fresh copy there).
+        private static readonly Dictionary<string, Repository> opened = new Dictionary<string, Repository>();
+        private static readonly Dictionary<string, XmlDocument> documents = new Dictionary<string, XmlDocument>();
+        private static readonly Dictionary<string, DateTime> stamps = new Dictionary<string, DateTime>();
+
         internal static Repository Open(string server, ConnectionOptions options)
+        {
+            string path = Environment.GetEnvironmentVariable("WMI_REPOSITORY");
+            lock (opened)
+            {
+                Repository r;
+                string key = path + "|" + server.ToLowerInvariant();
+                if (!string.IsNullOrEmpty(path) && File.Exists(path) && stamps.ContainsKey(path) && stamps[path] == File.GetLastWriteTimeUtc(path))
+                {
+                    if (opened.TryGetValue(key, out r))
+                    {
+                        r.CheckCredentials(options);
+                        return r;
+                    }
+                }
+                else if (!string.IsNullOrEmpty(path))
+                {
+                    foreach (string k in opened.Keys.Where(k => k.StartsWith(path + "|")).ToList())
+                        opened.Remove(k);
+                    documents.Remove(path);
+                }
+                r = Load(server, options);
+                if (r.document != null)
+                    opened[key] = r;
+                return r;
+            }
+        }
+
+        private XmlElement hostElement;
+
+        private void CheckCredentials(ConnectionOptions options)
+        {
+            if (hostElement != null && hostElement.HasAttribute("user") && (options.Username != hostElement.GetAttribute("user") || options.Password != hostElement.GetAttribute("password")))
+                throw new UnauthorizedAccessException("Access is denied. (Exception from HRESULT: 0x80070005 (E_ACCESSDENIED))");
+        }
+
+        private static Repository Load(string server, ConnectionOptions options)
         {
             var r = new Repository { Server = server };
             r.Local = server == "." || string.Equals(server, "localhost", StringComparison.OrdinalIgnoreCase) || server == "127.0.0.1"
@@ -134,8 +176,13 @@ namespace System.Management
             XmlElement host = null;
             if (!string.IsNullOrEmpty(r.file) && File.Exists(r.file))
             {
-                r.document = new XmlDocument();
-                r.document.Load(r.file);
+                if (!documents.TryGetValue(r.file, out r.document))
+                {
+                    r.document = new XmlDocument();
+                    r.document.Load(r.file);
+                    documents[r.file] = r.document;
+                    stamps[r.file] = File.GetLastWriteTimeUtc(r.file);
+                }
                 foreach (XmlElement h in r.document.DocumentElement.SelectNodes("host"))
                 {
                     string name = h.GetAttribute("name");
@@ -145,13 +192,14 @@ namespace System.Management
             }
             if (host == null && !r.Local)
                 throw new COMException("The RPC server is unavailable. (Exception from HRESULT: 0x800706BA)", unchecked((int)0x800706BA));
-            if (host != null && host.HasAttribute("user") && (options.Username != host.GetAttribute("user") || options.Password != host.GetAttribute("password")))
-                throw new UnauthorizedAccessException("Access is denied. (Exception from HRESULT: 0x80070005 (E_ACCESSDENIED))");
+            r.hostElement = host;
+            r.CheckCredentials(options);
             if (host != null)
                 foreach (XmlElement n in host.SelectNodes("namespace"))
                     r.Load(n);
             if (r.Local)
                 r.AddProcesses();
+            RegistryProvider.Add(r);
             return r;
         }
 
@@ -233,7 +281,13 @@ namespace System.Management
         internal void Save()
         {
             if (document != null)
-                document.Save(file);
+            {
+                lock (opened)
+                {
+                    document.Save(file);
+                    stamps[file] = File.GetLastWriteTimeUtc(file);
+                }
+            }
         }
 
         internal static object Convert(object value, string type)

@@ -1,10 +1,10 @@
 using System;
 using System.Management.Automation;
 using System.Management.Automation.Runspaces;
-using IxlebexVDL.Vhdx;
-using IxlebexVDL.Vhd;
-using IxlebexVDL.Streams;
-using IxlebexVDL.Core;
+using DiscUtils.Vhdx;
+using DiscUtils.Vhd;
+using DiscUtils.Streams;
+using DiscUtils;
 
 namespace FenteVio.RCT
 {

@@ -59,5 +59,17 @@ namespace ValdaNor.Properties
                 return ((global::System.Drawing.Bitmap)(obj));
             }
         }
+
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        /// </summary>
+        internal static global::System.Drawing.Bitmap time_clock_icon
+        {
+            get
+            {
+                object obj = ResourceManager.GetObject("time_clock_icon", resourceCulture);
+                return ((global::System.Drawing.Bitmap)(obj));
+            }
+        }
     }
 }

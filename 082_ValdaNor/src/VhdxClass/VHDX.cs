@@ -1,8 +1,9 @@
-using IxlebexVDL;
-using IxlebexVDL.Ext;
-using IxlebexVDL.Fat;
-using IxlebexVDL.Ntfs;
-using IxlebexVDL.Streams;
+using DiscUtils;
+using DiscUtils.Ext;
+using DiscUtils.Fat;
+using DiscUtils.Ntfs;
+using DiscUtils.Streams;
+using DiscUtils.Vhdx;
 using IxlebexVDL.Vhdx;
 using System;
 using System.Collections.Generic;
@@ -48,15 +49,15 @@ namespace ValdaNor.VhdxClass
         /// <summary>
         /// LVM manager of the virtual disk for browsing the logical volumes
         /// </summary>
-        public IxlebexVDL.Lvm.LogicalVolumeManager VolumeManager;
+        public DiscUtils.Lvm.LogicalVolumeManager VolumeManager;
         /// <summary>
         /// Managed Ixlebex Virtual Disk from IxlebexVDL library
         /// </summary>
-        public IxlebexVDL.VirtualDisk VhdxDisk;
+        public DiscUtils.VirtualDisk VhdxDisk;
         /// <summary>
         /// Partitions of the virtual disk
         /// </summary>
-        public IxlebexVDL.Partitions.PartitionInfo[] VhdxPartitions; 
+        public DiscUtils.Partitions.PartitionInfo[] VhdxPartitions; 
         /// <summary>
         /// Type of the virtual disk (if MBR, GPT or unknown type)
         /// </summary>
@@ -118,15 +119,15 @@ namespace ValdaNor.VhdxClass
                         //apertura del disco virtuale singolo senza considerare backup precedenti
                         if (ext == ".VHDX" || ext == ".AVHDX")
                         {
-                            VhdxDisk = new IxlebexVDL.Vhdx.Disk(path, FileAccess.Read);
+                            VhdxDisk = new DiscUtils.Vhdx.Disk(path, FileAccess.Read);
                             Type = DetectDiskType((Disk)VhdxDisk);
                             BackupFileType = VhdxBackupFileType.Vhdx;
                             FullBackupType = VirtualDiskExtension.VHDX;
                         }
                         else if (ext == ".VHD")
                         {
-                            VhdxDisk = new IxlebexVDL.Vhd.Disk(path, FileAccess.Read);
-                            Type = DetectDiskType((IxlebexVDL.Vhd.Disk)VhdxDisk);
+                            VhdxDisk = new DiscUtils.Vhd.Disk(path, FileAccess.Read);
+                            Type = DetectDiskType((DiscUtils.Vhd.Disk)VhdxDisk);
                             BackupFileType = VhdxBackupFileType.Vhdx;
                             FullBackupType = VirtualDiskExtension.VHD;
                         }
@@ -164,14 +165,14 @@ namespace ValdaNor.VhdxClass
                     //apertura del disco virtuale singolo senza considerare backup precedenti
                     if (ext == ".VHDX" || ext == ".AVHDX")
                     {
-                        VhdxDisk = new IxlebexVDL.Vhdx.Disk(path, FileAccess.Read);
+                        VhdxDisk = new DiscUtils.Vhdx.Disk(path, FileAccess.Read);
                         Type = DetectDiskType(VhdxDisk);
                         BackupFileType = VhdxBackupFileType.Vhdx;
                         FullBackupType = VirtualDiskExtension.VHDX;
                     }
                     else if (ext == ".VHD")
                     {
-                        VhdxDisk = new IxlebexVDL.Vhd.Disk(path, FileAccess.Read);
+                        VhdxDisk = new DiscUtils.Vhd.Disk(path, FileAccess.Read);
                         Type = DetectDiskType(VhdxDisk);
                         BackupFileType = VhdxBackupFileType.Vhdx;
                         FullBackupType = VirtualDiskExtension.VHD;
@@ -233,7 +234,7 @@ namespace ValdaNor.VhdxClass
                 {
                     // The array is sized from the same partition list that the loop walks, so
                     // count never runs past its end.
-                    VhdxPartitions = new IxlebexVDL.Partitions.PartitionInfo[VhdxDisk.Partitions.Partitions.Count];
+                    VhdxPartitions = new DiscUtils.Partitions.PartitionInfo[VhdxDisk.Partitions.Partitions.Count];
                     int count = 0;
                     foreach (var partition in VhdxDisk.Partitions.Partitions)
                     {
@@ -292,12 +293,12 @@ namespace ValdaNor.VhdxClass
                     Utilities.log("Detecting disk type...");
                     // Exact type comparison: a subclass of either table type is reported as
                     // Unknown.
-                    if (disk.Partitions.GetType() == typeof(IxlebexVDL.Partitions.BiosPartitionTable))
+                    if (disk.Partitions.GetType() == typeof(DiscUtils.Partitions.BiosPartitionTable))
                     {
                         Utilities.log("MBR disk type found.");
                         return DiskType.MBR;
                     }
-                    else if (disk.Partitions.GetType() == typeof(IxlebexVDL.Partitions.GuidPartitionTable))
+                    else if (disk.Partitions.GetType() == typeof(DiscUtils.Partitions.GuidPartitionTable))
                     {
                         Utilities.log("GPT disk type found.");
                         return DiskType.GPT;
@@ -345,7 +346,7 @@ namespace ValdaNor.VhdxClass
         /// <param name="vDisk">The managed Ixlebex Virtual Disk class from IxlebexVDL library</param>
         /// <param name="partition">The PartitionInfo class of the selected partition</param>
         /// <returns>Array of ManageableVolumeInfo class for browsing in interface</returns>
-        private static IxlebexVDL.VolumeInfo[] DetectVolumes(VirtualDisk vDisk,IxlebexVDL.Partitions.PartitionInfo partition)
+        private static DiscUtils.VolumeInfo[] DetectVolumes(VirtualDisk vDisk,DiscUtils.Partitions.PartitionInfo partition)
         {
             // Type is static, so this reflects whichever disk was last opened, not necessarily
             // vDisk.
@@ -360,29 +361,29 @@ namespace ValdaNor.VhdxClass
                         case BiosPartType.LinuxSwap:
                             // Physical volumes are matched to this partition by first sector,
                             // since GetPhysicalVolumes returns every volume on the disk.
-                            IxlebexVDL.PhysicalVolumeInfo[] pv_swap = IxlebexVDL.VolumeManager.GetPhysicalVolumes(vDisk).Where(v => v.Partition.FirstSector == partition.FirstSector).ToArray();
+                            DiscUtils.PhysicalVolumeInfo[] pv_swap = DiscUtils.VolumeManager.GetPhysicalVolumes(vDisk).Where(v => v.Partition.FirstSector == partition.FirstSector).ToArray();
                             return pv_swap;
                         case BiosPartType.LinuxLVM:
                             // The LVM manager scans the whole disk, so each LVM partition on it
                             // returns every logical volume, and a disk with two such partitions
                             // lists them twice.
-                            var lvmManager = new IxlebexVDL.Lvm.LogicalVolumeManager(new VirtualDisk[] { vDisk });
+                            var lvmManager = new DiscUtils.Lvm.LogicalVolumeManager(new VirtualDisk[] { vDisk });
                             var volGroups = lvmManager._volumeGroups;
                             var lvols = lvmManager.GetLogicalVolumes();
                             return lvols;
                         case BiosPartType.Linux:
-                            IxlebexVDL.PhysicalVolumeInfo[] pv_lin = IxlebexVDL.VolumeManager.GetPhysicalVolumes(vDisk).Where(v => v.Partition.FirstSector == partition.FirstSector).ToArray();
+                            DiscUtils.PhysicalVolumeInfo[] pv_lin = DiscUtils.VolumeManager.GetPhysicalVolumes(vDisk).Where(v => v.Partition.FirstSector == partition.FirstSector).ToArray();
                             return pv_lin;
                         case BiosPartType.IFS:
-                            var volumeManager = new IxlebexVDL.VolumeManager(vDisk);
+                            var volumeManager = new DiscUtils.VolumeManager(vDisk);
                             var pvols = volumeManager.GetPhysicalVolumes().Where(v => v.Partition.FirstSector == partition.FirstSector).ToArray();
                             return pvols;
                         case BiosPartType.WindowsLV:
                             // Dynamic-disk volumes are likewise gathered for the whole disk, not
                             // for this partition alone.
-                            var dynDiskManager = new IxlebexVDL.LogicalDiskManager.DynamicDiskManager(vDisk);
+                            var dynDiskManager = new DiscUtils.LogicalDiskManager.DynamicDiskManager(vDisk);
                             var dvols = dynDiskManager.GetLogicalVolumes();
-                            return dvols;
+                            return dvols.ToArray();
                         default:
                             return null;
                     }
@@ -391,23 +392,23 @@ namespace ValdaNor.VhdxClass
                     Utilities.log("GPT Disk found. Checking Guid partition type...");
                     var guidtype = partition.GuidType;
                     Utilities.log("Partition Type: " + guidtype.ToString());
-                    var pvols2 = new IxlebexVDL.VolumeManager(vDisk).GetPhysicalVolumes().Where(v => v.Partition.FirstSector == partition.FirstSector).ToArray();
+                    var pvols2 = new DiscUtils.VolumeManager(vDisk).GetPhysicalVolumes().Where(v => v.Partition.FirstSector == partition.FirstSector).ToArray();
                     // When no physical volume starts at this partition's first sector, the empty
                     // array is returned and nothing is added.
                     if(pvols2.Length > 0)
                     {
                         if(pvols2[0].Partition.GuidType == GuidPartitionType.LINUX_LVM)
                         {
-                            var lvmManager = new IxlebexVDL.Lvm.LogicalVolumeManager(new VirtualDisk[] { vDisk });
+                            var lvmManager = new DiscUtils.Lvm.LogicalVolumeManager(new VirtualDisk[] { vDisk });
                             var volGroups = lvmManager._volumeGroups;
                             var lvols = lvmManager.GetLogicalVolumes();
                             return lvols;
                         }
                         else if (pvols2[0].Partition.GuidType == GuidPartitionType.LDM)
                         {
-                            var ldmManager = new IxlebexVDL.LogicalDiskManager.DynamicDiskManager(vDisk);
+                            var ldmManager = new DiscUtils.LogicalDiskManager.DynamicDiskManager(vDisk);
                             var volGroups = ldmManager.GetLogicalVolumes();
-                            return volGroups;
+                            return volGroups.ToArray();
                         }
                         else if (pvols2[0].Partition.GuidType == GuidPartitionType.MRS)
                         {
@@ -452,9 +453,9 @@ namespace ValdaNor.VhdxClass
                             return "FAT";
                         if (ExtFileSystem.Detect(stream))
                             return "EXT";
-                        if (IxlebexVDL.Swap.SwapFileSystem.Detect(stream))
+                        if (DiscUtils.Swap.SwapFileSystem.Detect(stream))
                             return "SWAP";
-                        if (IxlebexVDL.Xfs.XfsFileSystem.Detect(stream))
+                        if (DiscUtils.Xfs.XfsFileSystem.Detect(stream))
                             return "XFS";
                         else
                             return "UNK";

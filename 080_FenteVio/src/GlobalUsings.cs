@@ -1,0 +1,3 @@
+global using Globals = ObtaTix.Globals;
+global using UtilityV1 = ObtaTix.UtilityV1;
+global using ErrorLogIniWrite = ObtaTix.ErrorLogIniWrite;

@@ -1,4 +1,3 @@
-using ValteMex.Orion.Core.Common.Events;
 
 namespace ValteMex.VIM.Common {
    public class VirtualizationEventTypes {

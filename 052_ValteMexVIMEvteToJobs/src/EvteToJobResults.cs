@@ -10,7 +10,7 @@ using ValteMex.VIM.Common.Models;
 using ValteMex.VIM.EvteTo.Util;
 using ValteMex.VIM.EvteTo.Util.EvteToEntities;
 using ValteMex.VIM.Contract;
-using Vim25Api;
+using VimApi;
 using ValteMex.VIM.Common.EvteToAPI;
 
 namespace ValteMex.VIM.EvteTo.Jobs
@@ -239,14 +239,14 @@ namespace ValteMex.VIM.EvteTo.Jobs
 
             // Guest state reported for a VM that is off or suspended is stale. Standby,
             // shutting-down and disconnected states are replaced with Unknown.
-            if ((virtualMachine.PowerState.StateType == VirtualMachineStateType.Off)
+            if ((virtualMachine.PowerState.StateType == VirtualMachineStateType.PoweredOff)
                  || (virtualMachine.PowerState.StateType == VirtualMachineStateType.Suspended))
             {
                 // If the vm guest has disconnected state but power state is not powered on -
                 // power off vm then guest state would be unknown
                 //vCenter show unknown guest state. CPU, Memory Stats etc are not collected for this case.
                 if ((virtualMachine.GuestState.StateType == GuestStateType.Standby) ||
-                    (virtualMachine.GuestState.StateType == GuestStateType.Shuttingdown) ||
+                    (virtualMachine.GuestState.StateType == GuestStateType.ShuttingDown) ||
                     (virtualMachine.GuestState.StateType == GuestStateType.Disconnected))
                 {
                     virtualMachine.GuestState = new GuestState(GuestStateType.Unknown);
@@ -392,7 +392,7 @@ namespace ValteMex.VIM.EvteTo.Jobs
             host.ManagedObjectID = vellatroHostSystem.ObjectID;
             host.EvteToProductName = vellatroHostSystem.ProductName;
             host.EvteToProductVersion = vellatroHostSystem.ProductVersion;
-            host.Platform = VirtualizationPlatform.EvteTo;
+            host.Platform = VirtualizationPlatform.Evteto;
             host.HostName = vellatroHostSystem.HostName;
             host.Model = vellatroHostSystem.Model;
             host.Vendor = vellatroHostSystem.Vendor;

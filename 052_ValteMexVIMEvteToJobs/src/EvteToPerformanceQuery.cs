@@ -21,7 +21,7 @@ namespace ValteMex.VIM.EvteTo.Jobs
             NameKey = withoutSuffix[1];
             // Enum.Parse is case-sensitive here, so the rollup part must match a PerfSummaryType
             // member exactly, or it throws.
-            RollupType = (Vim25Api.PerfSummaryType)Enum.Parse(typeof(Vim25Api.PerfSummaryType), withoutSuffix[2]);
+            RollupType = (VimApi.PerfSummaryType)Enum.Parse(typeof(VimApi.PerfSummaryType), withoutSuffix[2]);
             AllInstances = withoutSuffix[3].Equals("all", StringComparison.InvariantCultureIgnoreCase);
         }
 
@@ -29,7 +29,7 @@ namespace ValteMex.VIM.EvteTo.Jobs
         public string Name { get; set; }
         public string GroupKey { get; set; }
         public string NameKey { get; set; }
-        public Vim25Api.PerfSummaryType RollupType { get; set; }
+        public VimApi.PerfSummaryType RollupType { get; set; }
         public string Unit { get; set; }
 
         public bool AllInstances { get; set; }

@@ -21,7 +21,7 @@ namespace Vim25Server
         }
     }
 
-    public class Inventory
+    public partial class Inventory
     {
         private readonly Dictionary<string, ManagedObject> _objects = new Dictionary<string, ManagedObject>();
         private readonly Dictionary<string, List<KeyValuePair<string, long>>> _files = new Dictionary<string, List<KeyValuePair<string, long>>>();
@@ -199,6 +199,7 @@ namespace Vim25Server
                 }
             }
             root.Properties["childEntity"] = Refs(datacenters);
+            inv.LoadPolling(doc);
             return inv;
         }
 
@@ -302,11 +303,11 @@ namespace Vim25Server
             }
         }
 
-        private static readonly string[] Entities = { "Folder", "Datacenter", "ComputeResource", "HostSystem", "VirtualMachine", "Datastore" };
+        private static readonly string[] Entities = { "Folder", "Datacenter", "ComputeResource", "ClusterComputeResource", "ResourcePool", "HostSystem", "VirtualMachine", "Datastore" };
 
         private static bool IsA(ManagedObject mo, string type)
         {
-            return type == mo.Ref.type || type == "ManagedEntity" && Entities.Contains(mo.Ref.type);
+            return type == mo.Ref.type || type == "ManagedEntity" && Entities.Contains(mo.Ref.type) || type == "ComputeResource" && mo.Ref.type == "ClusterComputeResource";
         }
 
         private ObjectContent Content(ManagedObject mo, PropertySpec[] propSet)
@@ -347,6 +348,11 @@ namespace Vim25Server
             for (int i = 1; i < parts.Length && value != null; i++)
             {
                 MemberInfo member = value.GetType().GetMember(parts[i]).FirstOrDefault();
+                PropertyInfo specified = value.GetType().GetProperty(parts[i] + "Specified");
+                if (specified != null && !(bool)specified.GetValue(value, null))
+                {
+                    return null;
+                }
                 value = member is PropertyInfo ? ((PropertyInfo)member).GetValue(value, null) : member is FieldInfo ? ((FieldInfo)member).GetValue(value) : null;
             }
             return value;

@@ -94,6 +94,11 @@ namespace Vim25Server
 
         private void Handle(HttpListenerContext context)
         {
+            if (context.Request.HttpMethod == "GET" && context.Request.Url.AbsolutePath.EndsWith("/vimServiceVersions.xml"))
+            {
+                Write(context, 200, "<namespaces version=\"1.0\">" + string.Concat(_inventory.ServiceVersions.Select(v => "<namespace><name>" + v + "</name><version>" + _inventory.ServiceContent.about.apiVersion + "</version></namespace>")) + "</namespaces>");
+                return;
+            }
             XmlDocument doc = new XmlDocument();
             doc.Load(context.Request.InputStream);
             XmlNamespaceManager ns = new XmlNamespaceManager(doc.NameTable);
@@ -201,6 +206,9 @@ namespace Vim25Server
                     break;
                 case "QueryPerf":
                     result = _inventory.QueryPerf(Args<PerfQuerySpec>(op, "querySpec"));
+                    break;
+                case "QueryPerfProviderSummary":
+                    result = _inventory.QueryPerfProviderSummary(Mor(op, "entity"));
                     break;
                 default:
                     Write(context, 500, Fault("ServerFaultCode", "Method " + name + " is not served.", new RuntimeFault()));

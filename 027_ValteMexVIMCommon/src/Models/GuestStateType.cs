@@ -9,6 +9,7 @@ namespace ValteMex.VIM.Common.Models
         ShuttingDown = 4,
         Standby = 5,
         VMToolsNotInstalled = 6,
+        Disconnected = 7,
     }
 
     public enum ConnectionStateType

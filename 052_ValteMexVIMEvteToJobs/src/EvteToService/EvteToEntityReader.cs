@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Vim25Api = global::Vim25Api;
+using Vim25Api = global::VimApi;
 using ValteMex.Common.Collections;
 using ValteMex.VIM.Common;
 using ValteMex.VIM.Common.EvteToAPI;

@@ -187,7 +187,7 @@ namespace ValteMex.VIM.EvteTo.Jobs.EvteToService
     /// "HostAgent" means a host. Any other value, or a null service content, gives an AboutInfo
     /// with its defaults.
     /// </summary>
-    private AboutInfo ParseServiceContent(Vim25Api.ServiceContent serviceContent)
+    private AboutInfo ParseServiceContent(VimApi.ServiceContent serviceContent)
 
     {
       AboutInfo aboutContent = new AboutInfo();

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Vim25Api;
+using VimApi;
 using ValteMex.VIM.EvteTo.Util.EvteToService;
 using ValteMex.VIM.EvteTo.Util.EvteToEntities;
 using ValteMex.Logging;

@@ -4,9 +4,7 @@ using System.Linq;
 
 using ValteMex.VIM.EvteTo.Util.EvteToService;
 using ValteMex.VIM.Common.EvteToAPI;
-using VimApi = Vim25Api;
 using ValteMex.VIM.Common.Helpers;
-using ValteMex.VIM.Enums;
 using ValteMex.Logging;
 using ValteMex.VIM.EvteTo.Util.EvteToEntities;
 

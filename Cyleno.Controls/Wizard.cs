@@ -55,14 +55,13 @@ namespace Cyleno.Controls
 
         public Wizard()
         {
-            m_pages = new WizardPagesCollection(this);
+            m_pages = CreatePages();
             Dock = DockStyle.Fill;
 
             panelWizard.Name = "panelWizard";
             panelWizard.Dock = DockStyle.Fill;
             groupBox1.Name = "groupBox1";
             groupBox1.Height = 2;
-            groupBox1.Anchor = AnchorStyles.Left | AnchorStyles.Right | AnchorStyles.Bottom;
             buttonBack.Name = "buttonBack";
             buttonBack.Text = "< &Back";
             buttonBack.Click += (s, e) => Back();
@@ -71,15 +70,36 @@ namespace Cyleno.Controls
             buttonNext.Click += (s, e) => Next();
             buttonCancel.Name = "buttonCancel";
             buttonCancel.Text = "Cancel";
-            buttonCancel.Click += (s, e) => { Form form = FindForm(); if (form != null) form.Close(); };
+            buttonCancel.Click += (s, e) => OnCancel();
             foreach (Button button in new[] { buttonBack, buttonNext, buttonCancel })
             {
                 button.Size = new Size(75, 23);
-                button.Anchor = AnchorStyles.Right | AnchorStyles.Bottom;
             }
             panelWizard.Controls.AddRange(new Control[] { groupBox1, buttonBack, buttonNext, buttonCancel });
             Controls.Add(panelWizard);
             LayoutButtons();
+        }
+
+        protected virtual WizardPagesCollection CreatePages()
+        {
+            return new WizardPagesCollection(this);
+        }
+
+        /// <summary>
+        /// Cancel closes the form that holds the wizard.
+        /// </summary>
+        protected virtual void OnCancel()
+        {
+            Form form = FindForm();
+            if (form != null)
+                form.Close();
+        }
+
+        /// <summary>
+        /// Called when a page is shown, after the buttons are set for it.
+        /// </summary>
+        protected virtual void OnPageShown(int index)
+        {
         }
 
         public WizardPagesCollection WizardPages
@@ -119,7 +139,7 @@ namespace Cyleno.Controls
             set { buttonCancel.Enabled = value; }
         }
 
-        public void Next()
+        public virtual void Next()
         {
             if (m_selectedIndex + 1 < m_pages.Count)
             {
@@ -154,7 +174,13 @@ namespace Cyleno.Controls
             LayoutButtons();
         }
 
-        private void SwitchTo(int index)
+        protected override void OnLayout(LayoutEventArgs e)
+        {
+            base.OnLayout(e);
+            LayoutButtons();
+        }
+
+        protected void SwitchTo(int index)
         {
             BeforeSwitchPagesEventArgs before = new BeforeSwitchPagesEventArgs(m_selectedIndex, index);
             if (BeforeSwitchPages != null)
@@ -167,10 +193,11 @@ namespace Cyleno.Controls
             }
         }
 
-        private void ShowPage(int index)
+        protected void ShowPage(int index)
         {
             int oldIndex = m_selectedIndex;
             m_selectedIndex = index;
+            m_pages[index].SetBounds(0, 0, ClientSize.Width, ClientSize.Height - ButtonsHeight);
             for (int i = 0; i < m_pages.Count; i++)
             {
                 m_pages[i].Visible = i == index;
@@ -178,6 +205,7 @@ namespace Cyleno.Controls
             buttonBack.Enabled = index > 0;
             buttonNext.Enabled = index + 1 < m_pages.Count;
             buttonCancel.Text = m_pages[index].Style == WizardPageStyle.Finish ? "&Finish" : "Cancel";
+            OnPageShown(index);
             if (AfterSwitchPages != null)
             {
                 AfterSwitchPages(this, new AfterSwitchPagesEventArgs(oldIndex, index));

@@ -3,6 +3,7 @@ using System.Windows.Forms;
 using Cyleno.Backup.Common;
 using Cyleno.Backup.Core;
 using Cyleno.Backup.Model;
+using Cyleno.Backup.UI;
 using Cyleno.Backup.UI.Base;
 
 namespace Cyleno.Backup.FileRestore

@@ -15,10 +15,10 @@ namespace Cyleno.Backup.FileRestore
       readonly Func<CLinInteractiveRestorer> _proc;
       readonly IAsyncResult _asyncResult;
 
-      private CLinInteractiveRestorerCreator(CLinuxFlrSpec flrSpec, CUiFlrInteractionMediator flrMediator)
+      private CLinInteractiveRestorerCreator(CLinuxFlrSpec flrSpec, IApplianceFlrOptions applianceSpec, CUiFlrInteractionMediator flrMediator)
       {
          _flrMediator = flrMediator;
-         _proc = () => new CLinInteractiveRestorer(flrSpec, flrMediator);
+         _proc = () => new CLinInteractiveRestorer(flrSpec, applianceSpec, flrMediator);
          // The callback fires whether the constructor succeeds or throws, so the modal dialog
          // never stays open. Any exception is rethrown later by EndInvoke.
          _asyncResult = _proc.BeginInvoke(HideWaitingFormCallback, null);
@@ -26,7 +26,12 @@ namespace Cyleno.Backup.FileRestore
 
       public static CLinInteractiveRestorerCreator CreateAsync(CLinuxFlrSpec flrSpec, CUiFlrInteractionMediator flrMediator)
       {
-         return new CLinInteractiveRestorerCreator(flrSpec, flrMediator);
+         return CreateAsync(flrSpec, null, flrMediator);
+      }
+
+      public static CLinInteractiveRestorerCreator CreateAsync(CLinuxFlrSpec flrSpec, IApplianceFlrOptions applianceSpec, CUiFlrInteractionMediator flrMediator)
+      {
+         return new CLinInteractiveRestorerCreator(flrSpec, applianceSpec, flrMediator);
       }
 
       public CLinInteractiveRestorer WaitForRestorerCreated()

@@ -251,17 +251,12 @@ namespace Cyleno.Backup.FileRestore
 
 			if (SOptions.Instance.RunWpfWindowsFlr)
 			{
-				// Only one WPF Application may exist per AppDomain, so this path can run once per
-				// process. app.Run blocks until the window closes.
-				System.Windows.Application app = new System.Windows.Application();
-				BrowserWindow window = new BrowserWindow();
-				CLinFlrBrowserViewModel vm = new CLinFlrBrowserViewModel(oib, restorer, session, window, addInsManager, null);
-				window.DataContext = vm;
-				app.Run(window);
+				ShowWpfBrowser(session, restorer, addInsManager, oib);
 			}
 			else
 			{
-				using (FileManagerForm explorer = new FileManagerForm(restorer, session))
+				using (FileManagerForm explorer = new FileManagerForm(restorer.FileCommander, restorer.Host, restorer.Mapping, restorer.Content,
+					session, restorer.RestoreToOriginal, restorer.UpdateActivity))
 				{
 					explorer.SetHeaderText(oib.DisplayName, oib.FormatCreationTime());
 					Log.Message("Starting file manager");
@@ -271,6 +266,21 @@ namespace Cyleno.Backup.FileRestore
 				}
 			}
 			Log.Message("[UI] File manager was closed.");
+		}
+
+		/// <summary>
+		/// Kept apart from ShowFileManager, so that the WPF assemblies load only when this branch runs.
+		/// </summary>
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		private static void ShowWpfBrowser(CRestoreSession session, CLinInteractiveRestorer restorer, CAddInsManager addInsManager, COib oib)
+		{
+				// Only one WPF Application may exist per AppDomain, so this path can run once per
+				// process. app.Run blocks until the window closes.
+				System.Windows.Application app = new System.Windows.Application();
+				BrowserWindow window = new BrowserWindow();
+				CLinFlrBrowserViewModel vm = new CLinFlrBrowserViewModel(oib, restorer, session, window, addInsManager, null);
+				window.DataContext = vm;
+				app.Run(window);
 		}
 
 		#endregion

@@ -138,6 +138,26 @@ namespace Cyleno.Backup.FileRestore
          get { return _colorTheme; }
       }
 
+      public string BackupServer
+      {
+         get { return _backupserver; }
+      }
+
+      public int BackupServerPort
+      {
+         get { return _backupServerPort; }
+      }
+
+      public string UserName
+      {
+         get { return _username; }
+      }
+
+      public string DomainName
+      {
+         get { return _domainName; }
+      }
+
       #endregion
 
       #region Methods

@@ -156,6 +156,15 @@ namespace Cyleno.Backup.FileRestore
                 _restoreSessionUid, _leaseId, ApplianceHost.IsEsxOrEsxi() ? EPlatform.EEsx : EPlatform.EHyperV );
         }
 
+        /// <summary>
+        /// The spec with the helper appliance settings it was composed from.
+        /// </summary>
+        public CLinuxFlrSpec ComposeFlrSpec(string reason, out IApplianceFlrOptions applianceSpec)
+        {
+            applianceSpec = _flrOptions;
+            return ComposeFlrSpec(reason);
+        }
+
         public void SetRestoreSessionUid(CRestoreSessionUid restoreSessionUid, Guid leaseId)
         {
             // Must be called before ComposeFlrSpec, which passes both values into the spec.

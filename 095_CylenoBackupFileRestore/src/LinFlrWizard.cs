@@ -1,6 +1,7 @@
 using System;
 using System.Windows.Forms;
 using System.ComponentModel;
+using Cyleno.Backup.Common;
 using Cyleno.Backup.Core;
 using Cyleno.Backup.Model;
 using Cyleno.Backup.Interaction.Management;

@@ -12,7 +12,7 @@ namespace Cyleno.Backup.Common
     /// <summary>
     /// Message boxes shown to the user.
     /// </summary>
-    public static class Informer
+    public static partial class Informer
     {
         public const string DefaultCaption = "Cyleno Backup & Replication";
 

@@ -7,7 +7,7 @@ namespace Cyleno.Backup.Common
     /// Process-wide log. Lines go to the file opened by NewFileLog; before that they go to the
     /// console only.
     /// </summary>
-    public static class Log
+    public static partial class Log
     {
         private static readonly object m_Lock = new object();
         private static string m_FileName;

@@ -6,7 +6,7 @@ namespace Cyleno.Backup.Common
     /// <summary>
     /// Opens the log of a component in the product's common log folder.
     /// </summary>
-    public static class LogFactory
+    public static partial class LogFactory
     {
         public static string LogFolder
         {

@@ -6,7 +6,7 @@ namespace Cyleno.Backup.Core
     /// <summary>
     /// A backup of the backup server and its restore points.
     /// </summary>
-    public class CBackup
+    public partial class CBackup
     {
         private readonly CBackupInfo m_info;
 
@@ -32,7 +32,7 @@ namespace Cyleno.Backup.Core
     /// <summary>
     /// A restore point of one object (VM) in a backup.
     /// </summary>
-    public class COib
+    public partial class COib
     {
         private readonly COibInfo m_info;
 

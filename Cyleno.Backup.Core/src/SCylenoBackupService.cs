@@ -10,7 +10,7 @@ namespace Cyleno.Backup.Core
     /// The process's connection to the backup service. Without an explicit Connect the first use
     /// connects to the local service (CServiceConnectionSpec.Default).
     /// </summary>
-    public class SCylenoBackupService
+    public partial class SCylenoBackupService
     {
         private static readonly SCylenoBackupService s_instance = new SCylenoBackupService();
         private readonly object m_lock = new object();

@@ -21,6 +21,7 @@ namespace Cyleno.Backup.Interaction.Management
     {
         public Guid Id;
         public string JobName;
+        public Cyleno.Backup.Model.EPlatform Platform;
     }
 
     [Serializable]
@@ -31,5 +32,9 @@ namespace Cyleno.Backup.Interaction.Management
         public string ObjectName;
         public DateTime CreationTime;
         public bool HasIndex;
+        /// <summary>The guest OS type (EGuestOsType name), the VM's reference and its host.</summary>
+        public string GuestOs;
+        public string ObjectId;
+        public Guid HostId;
     }
 }

@@ -7,6 +7,11 @@ namespace Cyleno.Backup.Model
     {
         EEvteto,
         EHyperV,
+        EEsx,
+        EVcd,
+        EAWS,
+        EEndpointWindows,
+        EEndpointAnyLinux,
     }
 
     /// <summary>
@@ -73,6 +78,13 @@ namespace Cyleno.Backup.Model
     [Serializable]
     public class CDbBackupJobInfo
     {
+        [Flags]
+        public enum ETargetTypeFlags
+        {
+            None = 0,
+            Repository = 1,
+        }
+
         public Guid Id { get; set; }
         public string Name { get; set; }
         public string Description { get; set; }

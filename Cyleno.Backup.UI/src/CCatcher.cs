@@ -8,7 +8,7 @@ namespace Cyleno.Backup.UI
     /// <summary>
     /// Logs an exception and shows its message to the user.
     /// </summary>
-    public static class CCatcher
+    public static partial class CCatcher
     {
         public static void Show(Exception ex)
         {
@@ -62,7 +62,7 @@ namespace Cyleno.Backup.UI
     /// <summary>
     /// Shows the wait cursor until disposed.
     /// </summary>
-    public class CWaitCursor : IDisposable
+    public partial class CWaitCursor : IDisposable
     {
         private readonly Cursor m_previous;
 
@@ -81,7 +81,7 @@ namespace Cyleno.Backup.UI
     /// <summary>
     /// Opens the help page of a window's topic when the user asks for help (F1).
     /// </summary>
-    public static class CUIManager
+    public static partial class CUIManager
     {
         public const string HelpUrlFormat = "https://helpcenter.example/backup/help.html?topic={0}";
 

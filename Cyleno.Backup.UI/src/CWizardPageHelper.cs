@@ -6,7 +6,7 @@ namespace Cyleno.Backup.UI.Common
     /// <summary>
     /// Runs a UI command so that its failure does not escape the event handler.
     /// </summary>
-    public static class CWizardPageHelper
+    public static partial class CWizardPageHelper
     {
         /// <summary>
         /// A failure is shown to the user.

@@ -44,6 +44,7 @@ namespace BackupServer
             Listen("catalog", data.CatalogPort);
             RemotingServices.Marshal(new BackupService(data), "CylenoBackupService");
             RemotingServices.Marshal(new CatalogManager(data), "CatalogManager");
+            RemotingServices.Marshal(new LinuxFlrService(data), "LinuxFlrService");
             Console.WriteLine("Backup server stand-in listens on 127.0.0.1:{0} (backup service) and 127.0.0.1:{1} (catalog manager).",
                 data.Port, data.CatalogPort);
             Thread.Sleep(Timeout.Infinite);

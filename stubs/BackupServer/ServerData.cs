@@ -76,7 +76,12 @@ namespace BackupServer
         public CBackupInfo[] GetBackups()
         {
             return m_data.Read(root => root.Elements("Backup")
-                .Select(b => new CBackupInfo { Id = (Guid)b.Attribute("id"), JobName = (string)b.Attribute("job") }).ToArray());
+                .Select(b => new CBackupInfo
+                {
+                    Id = (Guid)b.Attribute("id"),
+                    JobName = (string)b.Attribute("job"),
+                    Platform = (Cyleno.Backup.Model.EPlatform)Enum.Parse(typeof(Cyleno.Backup.Model.EPlatform), (string)b.Attribute("platform") ?? "EEvteto"),
+                }).ToArray());
         }
 
         public COibInfo[] GetOibs(Guid backupId)
@@ -89,6 +94,9 @@ namespace BackupServer
                     ObjectName = (string)o.Attribute("object"),
                     CreationTime = DateTime.Parse((string)o.Attribute("time"), CultureInfo.InvariantCulture),
                     HasIndex = (bool?)o.Attribute("indexed") ?? false,
+                    GuestOs = (string)o.Attribute("guest"),
+                    ObjectId = (string)o.Attribute("objectId"),
+                    HostId = (Guid?)o.Attribute("host") ?? Guid.Empty,
                 }).ToArray());
         }
 

@@ -21,7 +21,7 @@ namespace AppKit
 		}
 	}
 
-	public class NSApplication : NSObject
+	public partial class NSApplication : NSObject
 	{
 		static NSApplication shared;
 		readonly ManualResetEvent terminated = new ManualResetEvent(false);
@@ -137,7 +137,7 @@ namespace AppKit
 		}
 	}
 
-	public class NSEvent : NSObject
+	public partial class NSEvent : NSObject
 	{
 		public static NSEventModifierMask CurrentModifierFlags
 		{

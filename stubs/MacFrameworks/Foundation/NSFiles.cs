@@ -9,7 +9,7 @@ using System.Linq;
 
 namespace Foundation
 {
-	public class NSUrl : NSObject
+	public partial class NSUrl : NSObject
 	{
 		NSUrl(string path)
 		{
@@ -75,7 +75,7 @@ namespace Foundation
 		public ulong? Size { get; set; }
 	}
 
-	public class NSFileManager : NSObject
+	public partial class NSFileManager : NSObject
 	{
 		public static readonly NSString ModificationDate = new NSString("NSFileModificationDate");
 

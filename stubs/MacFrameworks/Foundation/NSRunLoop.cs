@@ -38,7 +38,7 @@ namespace Foundation
 		}
 	}
 
-	public class NSProcessInfo : NSObject
+	public partial class NSProcessInfo : NSObject
 	{
 		public static readonly NSProcessInfo ProcessInfo = new NSProcessInfo();
 

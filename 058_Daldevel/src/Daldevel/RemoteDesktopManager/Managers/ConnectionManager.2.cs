@@ -413,7 +413,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
             if (dups.Count > 0)
             {
                 if (OptionManager.Options.IsDebugLevel(DebugLevel.Information))
-                    dups.ForEach(clone => RemoteDesktopManager.Kernel.LogError("Remove duplicate id "+clone.ID));
+                    dups.ForEach(clone => LogManager.LogError("Remove duplicate id "+clone.ID));
 
                 dups.ForEach(c => connections.Remove(c));
             }

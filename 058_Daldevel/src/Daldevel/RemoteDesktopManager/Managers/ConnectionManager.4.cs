@@ -180,7 +180,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
                             }
                         }
 
-                        Connection rootConnection = connections.FirstOrDefault(_connection => _connection is { Favorite: true, ID: RootConnectionManager.Identifier });
+                        Connection rootConnection = connections.FirstOrDefault(_connection => _connection is { Favorite: true } && _connection.ID == RootConnectionManager.Identifier);
                         if (rootConnection != null)
                         {
                             RootConnectionManager.RootConnection = rootConnection;

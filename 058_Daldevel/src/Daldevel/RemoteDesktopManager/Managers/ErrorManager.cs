@@ -164,7 +164,7 @@ DPI: {12}
 ApplicationDirectory: {13}
 
 Proxy: {14}", dsTypeText, dsInfoText, dupText, rnText, upExpText,
- Application.CurrentCulture.Name, SystemService.OSInfo, ApplicationManager.RunningSinceText, ApplicationManager.MemoryUsageText,
+ System.Windows.Forms.Application.CurrentCulture.Name, SystemService.OSInfo, ApplicationManager.RunningSinceText, ApplicationManager.MemoryUsageText,
  EmbeddedViewService.ConnectionCount, SystemUtils.IsRunningInTerminalServices.ToString().ToLower(), content, DpiManager.ScalePercent, FileManager.ApplicationDirectory, OptionManager.Options.DefaultProxy.ProxySettingType.ToString());
 
             if (!String.IsNullOrEmpty(details))

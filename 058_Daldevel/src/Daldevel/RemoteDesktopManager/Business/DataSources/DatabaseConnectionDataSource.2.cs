@@ -86,7 +86,7 @@ namespace Daldevel.RemoteDesktopManager.Business.DataSources
                             option.Substring(option.IndexOf("=") + 1)))
                     .Where(option => !string.IsNullOrWhiteSpace(option.Item1)).ToList();
 
-            List<Tuple<string, string>> otherOptions = attrOptions.Where(option => !string.Equals(option.Item1.Trim(), "userid", StringComparison.OrdinalIgnoreCase) && !string.Equals(option.Item1.Trim(), "password", StringComparison.OrdinalIgnoreCase)).ToList();
+            List<Tuple<string, string>> otherOptions = attrOptions.ToList();
 
             // keep only the last value of a repeated option
             attrOptions.ForEach(attrOption =>

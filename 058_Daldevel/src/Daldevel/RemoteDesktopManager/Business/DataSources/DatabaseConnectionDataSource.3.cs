@@ -16,6 +16,7 @@ using Daldevel.RemoteDesktopManager.Security;
 using Daldevel.RemoteDesktopManager.Services;
 using Daldevel.Sparkle;
 using Daldevel.Utils;
+using Daldevel.Hub.Interoperability.Common;
 using Environment = System.Environment;
 
 namespace Daldevel.RemoteDesktopManager.Business.DataSources
@@ -151,7 +152,7 @@ namespace Daldevel.RemoteDesktopManager.Business.DataSources
 
             // The table prefix is substituted last because every SQL fragment joined above carries
             // the same "[|PREFIX|" token.
-            sql = sql.Replace("[|PREFIX|", SQLTablePrefix);
+            sql = sql.Replace("|PREFIX|", SQLTablePrefix);
 
 
             int px = ExecuteNonQuery(sql, dbTransaction, parameters.ToArray());

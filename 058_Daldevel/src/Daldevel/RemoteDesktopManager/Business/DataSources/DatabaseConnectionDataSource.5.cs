@@ -6,7 +6,6 @@ using System.Text.RegularExpressions;
 using Daldevel.Extensions;
 using Daldevel.RemoteDesktopManager.Business.CSV;
 using Daldevel.RemoteDesktopManager.Business.Interfaces;
-using Itenso.TimePeriod;
 
 namespace Daldevel.RemoteDesktopManager.Business.DataSources
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using System.Security;
 using System.Linq;
 using Daldevel.RemoteDesktopManager.Business;
 using Daldevel.RemoteDesktopManager.Business.DataSources;
@@ -443,7 +442,7 @@ namespace Daldevel.RemoteDesktopManager.Business.DataSources
             }
             else
             {
-                sql = string.Format(sql, SQLTablePrefix, string.Empty);
+                sql = string.Format(sql, SQLTablePrefix, "1 = 1");
             }
 
             DataTable dt = this.GetData(sql, parameters);

@@ -1,3 +1,4 @@
+using Daldevel.Recording.Info;
 using Daldevel.RemoteDesktopManager.Business.Entities;
 using Daldevel.RemoteDesktopManager.Kernel;
 using Daldevel.RemoteDesktopManager.Managers;

@@ -506,7 +506,7 @@ namespace Daldevel.RemoteDesktopManager.Business.DataSources
 			// The bytes are reversed before conversion, so the stored version is read as
 			// big-endian on a little-endian host. It must stay the exact inverse of
 			// ConvertVersionToBytes.
-			return BitConverter.ToUInt64(bytes.Reverse().ToArray(), 0);
+			return BitConverter.ToUInt64(Enumerable.Reverse(bytes).ToArray(), 0);
 		}
 
 		public override byte[] ConvertVersionToBytes(object value)
@@ -517,7 +517,7 @@ namespace Daldevel.RemoteDesktopManager.Business.DataSources
 				// The bytes are reversed into big-endian order to match ConvertVersionFromBytes.
 				// For example, 1 becomes 00 00 00 00 00 00 00 01. Values that are not ulong keep
 				// the base encoding.
-				return BitConverter.GetBytes(longValue).Reverse().ToArray();
+				return Enumerable.Reverse(BitConverter.GetBytes(longValue)).ToArray();
 			}
 			else
 			{
@@ -968,7 +968,7 @@ namespace Daldevel.RemoteDesktopManager.Business.DataSources
 			{
 				// Each clone keeps the original connection, transaction and parameters, and only
 				// its text is replaced.
-				var cloned = (dbCommand as MySqlCommand).Clone();
+				var cloned = (MySqlCommand)(dbCommand as MySqlCommand).Clone();
 				cloned.CommandText = command;
 				cmds.Add(cloned);
 			}

@@ -217,10 +217,6 @@ namespace Daldevel.RemoteDesktopManager.Business.DataSources
                 _databaseConnectionDataSource.CreateParameter("CurrentDate", DateTime.UtcNow)
               };
 
-            // The provider's named form for parameter index 1 replaces the literal @CurrentDate.
-            // The @ExpirationDate replace has nothing to match, because this query only names the
-            // column as [ExpirationDate].
-            query = query.Replace("@CurrentDate", _databaseConnectionDataSource.PrepareNamedParameter(1)).Replace("@ExpirationDate", _databaseConnectionDataSource.PrepareParameterReference(1));
 
             try
             {
@@ -316,7 +312,6 @@ namespace Daldevel.RemoteDesktopManager.Business.DataSources
                 _databaseConnectionDataSource.CreateParameter("CurrentDate", DateTime.UtcNow)
               };
 
-            query = query.Replace("@CurrentDate", _databaseConnectionDataSource.PrepareNamedParameter(1)).Replace("@ExpirationDate", _databaseConnectionDataSource.PrepareParameterReference(1));
 
             using (var conn = _databaseConnectionDataSource.CreateDbConnection())
             {

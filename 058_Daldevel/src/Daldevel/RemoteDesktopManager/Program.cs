@@ -1,0 +1,600 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using Daldevel.Recording.Info;
+using Daldevel.RemoteDesktopManager.Business;
+using Daldevel.RemoteDesktopManager.Business.DataSources;
+using Daldevel.RemoteDesktopManager.Kernel;
+using Daldevel.RemoteDesktopManager.Managers;
+using Daldevel.RemoteDesktopManager.Services;
+using Daldevel.RemoteDesktopManager.Services.Managers;
+using Daldevel.Utils;
+
+namespace Daldevel.RemoteDesktopManager
+{
+    /// <summary>
+    /// The start of the client: the options are read from the settings folder, the data source
+    /// named (or the first one) is opened through the entry manager, then typed commands act on
+    /// its entries. The client's macOS windows are not part of this program; its messages and
+    /// questions go to this console (UIService).
+    /// Arguments: [-settings FOLDER] [-datasource NAME]; commands come from standard input.
+    /// </summary>
+    public class Program : IMainForm
+    {
+        private readonly TextReader input;
+        private readonly TextWriter output;
+        private readonly Dictionary<string, Action<string[]>> commands;
+
+        public Program(TextReader input, TextWriter output)
+        {
+            this.input = input;
+            this.output = output;
+            commands = new Dictionary<string, Action<string[]>>(StringComparer.OrdinalIgnoreCase)
+            {
+                ["help"] = Help,
+                ["datasources"] = ListDataSources,
+                ["export-datasources"] = ExportDataSources,
+                ["import-datasources"] = ImportDataSources,
+                ["add-sqlite"] = a => AddDataSource(new SQLiteConnectionDataSource { Name = a[1], FileName = a[2] }),
+                ["add-mysql"] = a => AddDataSource(new MySQLConnectionDataSource { Name = a[1], Host = a[2], Port = int.Parse(a[3]), Database = a[4], User = a[5], Password = a.Length > 6 ? a[6] : string.Empty }),
+                ["add-mariadb"] = a => AddDataSource(new MariaDBConnectionDataSource { Name = a[1], Host = a[2], Port = int.Parse(a[3]), Database = a[4], User = a[5], Password = a.Length > 6 ? a[6] : string.Empty }),
+                ["add-online"] = a => AddDataSource(new RDMOConnectionDataSource { Name = a[1], Server = a[2], DataSourceID = a[3], UserName = a[4], ConnectionMode = RDMOConnectionMode.AppToken, ApplicationPassword = a.Length > 5 ? a[5] : string.Empty }),
+                ["add-server"] = a => AddDataSource(new RDMSConnectionDataSource { Name = a[1], Url = a[2], UserName = a[3], Password = a.Length > 4 ? a[4] : string.Empty }),
+                ["open"] = a => failures += Open(a[1]) ? 0 : 1,
+                ["info"] = Info,
+                ["ping"] = a => output.WriteLine(DataSource.PingOnline() ? "online" : "offline"),
+                ["versions"] = Versions,
+                ["settings"] = a => output.WriteLine(SerializationManager.SaveObjectToString(DataSource.GetDataSourceSettings())),
+                ["settings-set"] = SetSetting,
+                ["roaming"] = a => output.WriteLine(DataSource.GetUserRoamingSettings(ParseEnum<UserRoamingSettingType>(a[1]), a.Length > 2 ? a[2] : null) ?? "(none)"),
+                ["roaming-set"] = a => Database.SaveUserRoamingSettings(ParseEnum<UserRoamingSettingType>(a[1]), null, string.Join(" ", a.Skip(2))),
+                ["databases"] = Databases,
+                ["vaults"] = Vaults,
+                ["subscription"] = a => output.WriteLine(Cloud.GetDataSourceSubscriptionType(Cloud.Server, Cloud.UserName, Cloud.DataSourceID)),
+                ["apply-license"] = a => output.WriteLine(Cloud.ApplyLicense(a[1])),
+                ["server-info"] = ServerInfo,
+                ["remove-duplicate-folders"] = a => Database.RemoveDuplicateFolders(),
+                ["list"] = List,
+                ["show"] = a => output.WriteLine(Find(a[1]).ToXml()),
+                ["add"] = Add,
+                ["set"] = Set,
+                ["delete"] = a => output.WriteLine(ConnectionManager.DeleteConnection(Find(a[1])) ? "deleted" : "not deleted"),
+                ["search"] = Search,
+                ["reload"] = a => output.WriteLine(ConnectionManager.RefreshConnections() ? "reloaded" : "not reloaded"),
+                ["connect"] = Connect,
+                ["close"] = a => output.WriteLine(ConnectionManager.CloseConnection(Find(a[1])) ? "closed" : "not opened"),
+                ["quick"] = a => QuickConnectManager.QuickConnect(new QuickConnectParameter { HostName = a[1], QuickConnectType = a.Length > 2 ? a[2] : "Default" }),
+                ["resolve"] = Resolve,
+                ["connstr"] = ConnectionString,
+                ["connstr-set"] = SetConnectionString,
+                ["templates"] = a => Print(new TemplateService().Templates),
+                ["template-add"] = AddTemplate,
+                ["template-new"] = NewFromTemplate,
+                ["status"] = Status,
+                ["checkout"] = a => output.WriteLine(DataSource.State.CheckOut(Find(a[1]), string.Join(" ", a.Skip(2)), null) ? "checked out" : "not checked out"),
+                ["checkin"] = a => output.WriteLine(DataSource.State.CheckIn(Find(a[1]).ID) ? "checked in" : "not checked in"),
+                ["lock"] = a => output.WriteLine(DataSource.State.LockEdit(Find(a[1])) ? "locked" : "not locked"),
+                ["unlock"] = a => output.WriteLine(DataSource.State.ReleaseLockEdit(Find(a[1]).ID) ? "unlocked" : "not unlocked"),
+                ["state"] = State,
+                ["states"] = a => Print(DataSource.State.GetAllConnectionStates()?.Select(s => string.Format("{0} {1} {2}", s.ConnectionID, s.State, s.MachineName))),
+                ["log"] = Log,
+                ["history"] = a => Print(DataSource.Log.GetHistory(Find(a[1]).ID)?.Select(h => string.Format("{0} {1:u} {2} {3}", h.ID, h.DateTime, h.ConnectionName, h.Username))),
+                ["history-data"] = a => output.WriteLine(DataSource.Log.GetHistoryData(Find(a[1]).ID, int.Parse(a[2])) ?? "(none)"),
+                ["server-log"] = a => DataSource.Log.LogServer(new LogServerInfo { Title = a[1], Message = string.Join(" ", a.Skip(2)), MessageType = 1, MessageCategory = 1 }),
+                ["server-logs"] = a => Print(DataSource.Log.GetServerLogs(new LogServerFilter())?.Select(l => string.Format("{0:u} {1} {2}", l.CreationDate, l.Title, l.Message))),
+                ["delete-logs"] = a => output.WriteLine(DataSource.Log.DeleteLogs(new DeleteConnectionLogFilter { Date = DateTime.Parse(a[1], CultureInfo.InvariantCulture), AllRepositories = true, IncludeAdministrationLogs = true }) ? "deleted" : "not deleted"),
+                ["backup-logs"] = a => output.WriteLine(DataSource.Log.BackupLogs(new DeleteConnectionLogFilter { Date = DateTime.Parse(a[1], CultureInfo.InvariantCulture), AllRepositories = true, IncludeAdministrationLogs = true }, a[2]) ? "saved" : "not saved"),
+                ["save-recording"] = a => output.WriteLine(DataSource.Log.SaveRecording(SessionRecordingInfo.FromFile(a[1])) ? "saved" : "not saved"),
+                ["recordings"] = a => Print(DataSource.Log.GetRecordingEpisodes(new SessionRecordingFilter { StartDate = DateTime.UtcNow.AddDays(-1) })?.Select(r => string.Format("{0} {1} {2}", r.ID, r.FileName, r.SessionID))),
+                ["offline"] = GoOffline,
+                ["online"] = a => { OfflineManager.GoOnline(); ConnectionManager.ChangeDataSource(DataSource); },
+            };
+        }
+
+        private static BaseConnectionDataSource DataSource => ConnectionManager.DataSource ?? throw new InvalidOperationException("No data source is open.");
+
+        private static RDMOConnectionDataSource Cloud => DataSource as RDMOConnectionDataSource ?? throw new InvalidOperationException("The data source is not an online vault.");
+
+        /// <summary>
+        /// The commands that did not go through (the exit code is 2 when there are any).
+        /// </summary>
+        private int failures;
+
+        private static DatabaseConnectionDataSource Database => DataSource as DatabaseConnectionDataSource ?? throw new InvalidOperationException("The data source is not a database.");
+
+        public static int Main(string[] args)
+        {
+            return Run(args, Console.In, Console.Out);
+        }
+
+        /// <summary>
+        /// Runs the client on the given console; 0 when every command went through.
+        /// </summary>
+        public static int Run(string[] args, TextReader input, TextWriter output)
+        {
+            var settings = ArgumentValue(args, "-settings");
+            if (settings != null)
+            {
+                OptionManager.SettingsFolder = Path.GetFullPath(settings);
+                OptionManager.Reload();
+            }
+
+            var program = new Program(input, output);
+            UIService.Output = output;
+            UIService.Input = input;
+            UIService.FrmMain = program;
+            ServiceContainer.Register<ITemplateService>(new TemplateService());
+            ServiceContainer.Register<ILucidService>(new ConsoleLucidService());
+
+            var authority = ArgumentValue(args, "-authority");
+            if (authority != null)
+            {
+                Daldevel.IdentityModel.DaldevelAuthenticationContext.AuthorityOverride = authority;
+            }
+
+            var dataSourceName = ArgumentValue(args, "-datasource");
+            if (dataSourceName != null && !program.Open(dataSourceName))
+            {
+                return 1;
+            }
+
+            return program.CommandLoop();
+        }
+
+        private static string ArgumentValue(string[] args, string name)
+        {
+            var index = Array.FindIndex(args, a => string.Equals(a, name, StringComparison.OrdinalIgnoreCase));
+            return index >= 0 && index + 1 < args.Length ? args[index + 1] : null;
+        }
+
+        private int CommandLoop()
+        {
+            failures = 0;
+            string line;
+            while ((line = input.ReadLine()) != null)
+            {
+                var words = Split(line);
+                if (words.Length == 0 || words[0].StartsWith("#", StringComparison.Ordinal))
+                {
+                    continue;
+                }
+
+                if (string.Equals(words[0], "quit", StringComparison.OrdinalIgnoreCase))
+                {
+                    break;
+                }
+
+                output.WriteLine("> " + line);
+                if (!commands.TryGetValue(words[0], out var command))
+                {
+                    output.WriteLine("Unknown command, see help.");
+                    failures++;
+                    continue;
+                }
+
+                try
+                {
+                    command(words);
+                }
+                catch (Exception ex) when (!(ex is StackOverflowException))
+                {
+                    failures++;
+                    LogManager.LogSilentError(ex);
+                    output.WriteLine("Error: " + (ex is IndexOutOfRangeException ? "missing argument" : ex.Message));
+                }
+            }
+
+            return failures == 0 ? 0 : 2;
+        }
+
+        /// <summary>
+        /// Words separated by spaces; text in double quotes is one word.
+        /// </summary>
+        private static string[] Split(string line)
+        {
+            var words = new List<string>();
+            var parts = line.Split('"');
+            for (var i = 0; i < parts.Length; i++)
+            {
+                if (i % 2 == 1)
+                {
+                    words.Add(parts[i]);
+                }
+                else
+                {
+                    words.AddRange(parts[i].Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries));
+                }
+            }
+
+            return words.ToArray();
+        }
+
+        private void Help(string[] args)
+        {
+            output.WriteLine("Commands: " + string.Join(" ", commands.Keys.OrderBy(k => k)) + " quit");
+        }
+
+        private void ListDataSources(string[] args)
+        {
+            foreach (var dataSource in DataSourceManager.DataSources)
+            {
+                output.WriteLine(string.Format("{0} [{1}] {2}", dataSource.Name, dataSource.TypeName, dataSource.ID));
+            }
+        }
+
+        private void AddDataSource(BaseConnectionDataSource dataSource, bool prepareDatabase = true)
+        {
+            var existing = DataSourceManager.FindDataSource(dataSource.Name);
+            if (existing != null)
+            {
+                OptionManager.Options.DataSourceList.Remove(existing);
+            }
+
+            OptionManager.Options.DataSourceList.Add(dataSource);
+            OptionManager.SaveOptions();
+            output.WriteLine(string.Format("Data source {0} added.", dataSource.Name));
+            if (prepareDatabase && dataSource is DatabaseConnectionDataSource database)
+            {
+                database.UpgradeSchema();
+                output.WriteLine(string.Format("Database of {0} ready.", dataSource.Name));
+            }
+        }
+
+        /// <summary>
+        /// Writes the configured data sources (all, or those named) to an XML file.
+        /// </summary>
+        private void ExportDataSources(string[] args)
+        {
+            var exporter = new DataSourceExporter();
+            foreach (var dataSource in OptionManager.Options.DataSourceList.Where(d => args.Length < 3 || args.Skip(2).Contains(d.Name, StringComparer.OrdinalIgnoreCase)))
+            {
+                exporter.DataSourceList.Add(dataSource);
+            }
+
+            File.WriteAllText(args[1], SerializationUtils.SaveObjectToString(exporter));
+            output.WriteLine(string.Format("{0} data sources exported", exporter.DataSourceList.Count));
+        }
+
+        /// <summary>
+        /// Adds the data sources of an exported file; one of the same name is replaced.
+        /// </summary>
+        private void ImportDataSources(string[] args)
+        {
+            var exporter = SerializationUtils.LoadObjectFromString<DataSourceExporter>(File.ReadAllText(args[1]), true);
+            foreach (var dataSource in exporter.DataSourceList)
+            {
+                AddDataSource(dataSource, false);
+            }
+        }
+
+        /// <summary>
+        /// The vaults of the online vault's user.
+        /// </summary>
+        private void Vaults(string[] args)
+        {
+            var table = Cloud.GetDataSources(Cloud.Server, Cloud.UserName);
+            Print(table?.Rows.Cast<System.Data.DataRow>().Select(r => string.Format("{0} {1} ({2}) subscription {3}", r["ID"], r["Name"], r["Description"], RDMOManager.ToRDMOSubscriptionType(Convert.ToInt32(r["SubscriptionType"], CultureInfo.InvariantCulture)))));
+        }
+
+        /// <summary>
+        /// What a server of the client says about itself (the open data source's, or the one of the
+        /// address given).
+        /// </summary>
+        private void ServerInfo(string[] args)
+        {
+            var url = args.Length > 1 ? args[1] : (DataSource as RDMSConnectionDataSource)?.Url ?? throw new InvalidOperationException("The data source is not a server.");
+            var info = new RDMSClient(url).GetServerInfo();
+            if (info == null || info.Failed)
+            {
+                output.WriteLine("No answer from " + url + (info?.Exception == null ? string.Empty : ": " + info.Exception.Message));
+                return;
+            }
+
+            output.WriteLine(string.Format("{0} version {1}, marks running sessions closed: {2}", info.Name, info.Version, info.SupportsMarkAsClosedRunnings ? "yes" : "no"));
+        }
+
+        private bool Open(string name)
+        {
+            var dataSource = DataSourceManager.FindDataSource(name);
+            if (dataSource == null)
+            {
+                output.WriteLine("Unknown data source: " + name);
+                return false;
+            }
+
+            if (!ConnectionManager.ChangeDataSource(dataSource))
+            {
+                output.WriteLine(string.Format("The data source {0} was not opened.", dataSource.Name));
+                return false;
+            }
+
+            output.WriteLine(string.Format("{0} [{1}]: {2} entries{3}", dataSource.Name, dataSource.TypeName, ConnectionManager.Connections.Length, OfflineManager.IsOffline ? " (offline)" : string.Empty));
+            return true;
+        }
+
+        private void Info(string[] args)
+        {
+            output.WriteLine(string.Format("{0} [{1}] user {2}", DataSource.Description, DataSource.TypeName, SecurityManager.CurrentLoggedUserName));
+            output.WriteLine(string.Format("Entries {0}: sessions {1}, folders {2}, credentials {3}, data entries {4}, documents {5}", ConnectionManager.EntryCount, ConnectionManager.SessionCount, ConnectionManager.GroupCount, ConnectionManager.CredentialCount, ConnectionManager.DataEntryCount, ConnectionManager.DocumentCount));
+            output.WriteLine(string.Format("Logs {0}, states {1}, offline {2}, licence: {3}", DataSource.Log.IsSupported ? "on" : "off", DataSource.State.IsSupported ? "on" : "off", OfflineManager.IsOffline, RegistrationManager.GetExpirationLabel()));
+        }
+
+        private void Versions(string[] args)
+        {
+            var versions = DataSource.GetServerVersions();
+            output.WriteLine(versions == null ? "(none)" : string.Format("data source {0}, cache {1}", versions[0].ByteArrayToHexString(), versions[1].ByteArrayToHexString()));
+        }
+
+        private void SetSetting(string[] args)
+        {
+            var settings = DataSource.GetDataSourceSettings();
+            var property = typeof(DataSourceSettings).GetProperty(args[1]) ?? throw new InvalidOperationException("Unknown setting: " + args[1]);
+            property.SetValue(settings, Convert.ChangeType(args[2], property.PropertyType, CultureInfo.InvariantCulture));
+            DataSource.SaveDataSourceSettings(settings);
+            DataSourceManager.DataSourceSettings = settings;
+            output.WriteLine(string.Format("{0} = {1}", args[1], property.GetValue(settings)));
+        }
+
+        private void Databases(string[] args)
+        {
+            var table = MySQLConnectionDataSource.GetDatabases((DataSource as MySQLConnectionDataSource ?? throw new InvalidOperationException("Not a MySQL data source.")).MySqlConnectionString);
+            Print(table.Rows.Cast<System.Data.DataRow>().Select(row => Convert.ToString(row["database_name"])));
+        }
+
+        private void List(string[] args)
+        {
+            foreach (var connection in ConnectionManager.Connections.OrderBy(c => c.Group).ThenBy(c => c.Name))
+            {
+                output.WriteLine(Describe(connection));
+            }
+        }
+
+        private static string Describe(Connection connection)
+        {
+            return string.Format("{0} [{1}] folder={2} host={3} user={4}{5}", connection.Name, connection.ConnectionTypeName, connection.Group, connection.HostWithPort, connection.HostUserName, string.IsNullOrEmpty(connection.Status) ? string.Empty : " status=" + connection.Status);
+        }
+
+        private static Connection Find(string name)
+        {
+            return ConnectionManager.FindConnectionByName(name) ?? throw new InvalidOperationException("Unknown entry: " + name);
+        }
+
+        /// <summary>
+        /// add TYPE NAME [HOST] [USER] [PASSWORD] [FOLDER]
+        /// </summary>
+        private void Add(string[] args)
+        {
+            var connection = ConnectionManager.CreateConnectionDynamicInstance(ParseEnum<ConnectionType>(args[1]));
+            connection.Name = args[2];
+            connection.HostWithPort = args.Length > 3 ? args[3] : string.Empty;
+            connection.HostUserName = args.Length > 4 ? args[4] : null;
+            connection.HostPassword = args.Length > 5 ? args[5] : null;
+            connection.Group = args.Length > 6 ? args[6] : string.Empty;
+            output.WriteLine(ConnectionManager.SaveConnection(DataSource, connection) ? "saved " + connection.Name : "not saved");
+        }
+
+        /// <summary>
+        /// set ENTRY FIELD VALUE (fields: host, user, domain, password, folder, description,
+        /// credential, checkout, status, expiration, type).
+        /// </summary>
+        private void Set(string[] args)
+        {
+            var connection = Find(args[1]).Clone();
+            var value = string.Join(" ", args.Skip(3));
+            switch (args[2].ToLowerInvariant())
+            {
+                case "host":
+                    connection.HostWithPort = value;
+                    break;
+                case "user":
+                    connection.HostUserName = value;
+                    break;
+                case "domain":
+                    connection.HostDomain = value;
+                    break;
+                case "password":
+                    connection.HostPassword = value;
+                    break;
+                case "folder":
+                    connection.Group = value;
+                    break;
+                case "description":
+                    connection.Description = value;
+                    break;
+                case "credential":
+                    connection.CredentialConnectionID = Find(value).ID.ToString();
+                    break;
+                case "checkout":
+                    connection.Security.CheckOutMode = ParseEnum<CheckOutMode>(value);
+                    break;
+                case "status":
+                    ConnectionStatusUIManager.StatusClick(ConnectionStatusManager.Find(value) ?? throw new InvalidOperationException("Unknown status: " + value), Find(args[1]));
+                    output.WriteLine("status " + Find(args[1]).Status);
+                    return;
+                case "expiration":
+                    connection.MetaInformation.Expiration = DateTime.Parse(value, CultureInfo.InvariantCulture);
+                    break;
+                case "credential-type":
+                    connection.Credentials.CredentialType = ParseEnum<CredentialResolverConnectionType>(value);
+                    break;
+                default:
+                    throw new InvalidOperationException("Unknown field: " + args[2]);
+            }
+
+            output.WriteLine(ConnectionManager.SaveConnection(DataSource, connection) ? "saved " + connection.Name : "not saved");
+        }
+
+        private void Search(string[] args)
+        {
+            var text = string.Join(" ", args.Skip(1));
+            var found = DataSource is DatabaseConnectionDataSource database
+                ? database.DoWildCardSearch(text, null, 0, 100).Items
+                : ConnectionManager.Search(text);
+            Print(found.Select(Describe));
+        }
+
+        private void Connect(string[] args)
+        {
+            var result = ConnectionManager.OpenConnection(Find(args[1]), OpenConnectionMode.Default);
+            output.WriteLine(result == null ? "not opened" : "opened: " + result.Message);
+        }
+
+        private void Resolve(string[] args)
+        {
+            var connection = Find(args[1]).Clone();
+            ActionManager.ResolveSensitivesAndPasswords(connection);
+            output.WriteLine(string.Format("{0}: user={1} domain={2} password={3}", connection.Name, connection.HostUserName, connection.HostDomain, connection.HostPassword));
+        }
+
+        private void ConnectionString(string[] args)
+        {
+            var connection = Find(args[1]);
+            if (!ConnectionStringManager.SupportConnectionString(connection))
+            {
+                output.WriteLine(connection.Name + " has no connection string.");
+                return;
+            }
+
+            var connectionString = connection.Credentials.ConnectionString;
+            output.WriteLine(string.Format("host={0} user={1} provider={2}", ConnectionStringManager.GetParamValueFromConnectionString(connectionString, ConnectionStringManager.HostParamNames), ConnectionStringManager.GetParamValueFromConnectionString(connectionString, ConnectionStringManager.UserIdParamNames), ConnectionStringManager.GetDataProviderDisplayNameFromType(connection.Credentials.DataProviderType)));
+        }
+
+        /// <summary>
+        /// connstr-set ENTRY (text|host|user|password) VALUE
+        /// </summary>
+        private void SetConnectionString(string[] args)
+        {
+            var connection = Find(args[1]).Clone();
+            var value = string.Join(" ", args.Skip(3));
+            var credentials = connection.Credentials;
+            switch (args[2].ToLowerInvariant())
+            {
+                case "text":
+                    credentials.ConnectionString = value;
+                    break;
+                case "host":
+                    credentials.ConnectionString = ConnectionStringManager.UpdateConnectionStringToNewValue(credentials.ConnectionString, ConnectionStringManager.HostParamNames, value, credentials.DataProviderType);
+                    break;
+                case "user":
+                    credentials.ConnectionString = ConnectionStringManager.UpdateConnectionStringToNewValue(credentials.ConnectionString, ConnectionStringManager.UserIdParamNames, value, credentials.DataProviderType);
+                    break;
+                case "password":
+                    credentials.ConnectionString = ConnectionStringManager.UpdateConnectionStringToNewValue(credentials.ConnectionString, ConnectionStringManager.PasswordParamNames, value, credentials.DataProviderType);
+                    break;
+                default:
+                    throw new InvalidOperationException("Unknown part: " + args[2]);
+            }
+
+            output.WriteLine(ConnectionManager.SaveConnection(DataSource, connection) ? credentials.ConnectionString : "not saved");
+        }
+
+        private void AddTemplate(string[] args)
+        {
+            var template = Find(args[1]).Clone(false);
+            template.Name = args.Length > 2 ? args[2] : template.Name;
+            new TemplateService().AddLocalTemplate(template);
+            output.WriteLine("template " + template.Name);
+        }
+
+        private void NewFromTemplate(string[] args)
+        {
+            var connection = new TemplateService().CreateFromTemplate(args[1]) ?? throw new InvalidOperationException("Unknown template: " + args[1]);
+            connection.Name = args[2];
+            if (args.Length > 3)
+            {
+                connection.HostWithPort = args[3];
+            }
+
+            output.WriteLine(ConnectionManager.SaveConnection(DataSource, connection) ? "saved " + connection.Name : "not saved");
+        }
+
+        /// <summary>
+        /// Whether the entry may be opened now (status, check-out, hours), as opening checks it.
+        /// </summary>
+        private void Status(string[] args)
+        {
+            var connection = Find(args[1]);
+            output.WriteLine(ConnectionStatusUIManager.ProcessStatus(connection, false) ? connection.Name + " can be opened" : connection.Name + " cannot be opened");
+        }
+
+        private void State(string[] args)
+        {
+            var connection = Find(args[1]);
+            var checkOut = DataSource.State.GetCheckOut(connection.ID.ToString());
+            var lockEdit = DataSource.State.GetLockEdit(connection.ID.ToString());
+            output.WriteLine(checkOut == null ? "not checked out" : string.Format("checked out by {0} on {1} ({2}) until {3}", checkOut.CreationLoggedUserName, checkOut.MachineName, checkOut.Comment, checkOut.ExpirationDate?.ToString("u") ?? "checked in"));
+            output.WriteLine(lockEdit == null ? "not locked" : string.Format("locked by {0}", lockEdit.CreationLoggedUserName));
+        }
+
+        private void Log(string[] args)
+        {
+            if (!DataSource.Log.IsSupported)
+            {
+                output.WriteLine(DataSource is SQLiteConnectionDataSource ? "The logs of this data source are not part of this edition." : "This data source keeps no logs.");
+                return;
+            }
+
+            var filter = new LogFilter { StartDate = DateTime.Now.AddDays(-1) };
+            if (args.Length > 1)
+            {
+                filter.ConnectionID = Find(args[1]).ID;
+            }
+
+            Print(DataSource.Log.GetLog(filter)?.Select(e => e.ToString()));
+            Print(DataSource.Log.GetAdministrationLog(new LogAdministrationFilter { StartDate = DateTime.Now.AddDays(-1) })?.Select(e => e.ToString()));
+        }
+
+        /// <summary>
+        /// Goes offline: the entries are loaded again from the data source's offline copy.
+        /// </summary>
+        private void GoOffline(string[] args)
+        {
+            var dataSource = DataSource;
+            OfflineManager.GoOffline(dataSource, true);
+            if (!OfflineManager.IsOffline)
+            {
+                output.WriteLine("No offline copy of " + dataSource.Name);
+                return;
+            }
+
+            ConnectionManager.LoadConnections(dataSource);
+            output.WriteLine(string.Format("{0} entries from the offline copy", ConnectionManager.Connections.Length));
+        }
+
+        private void Print(IEnumerable<string> lines)
+        {
+            var count = 0;
+            foreach (var line in lines ?? new string[0])
+            {
+                output.WriteLine(line);
+                count++;
+            }
+
+            output.WriteLine(string.Format("({0})", count));
+        }
+
+        private void Print(IEnumerable<Connection> connections)
+        {
+            Print(connections?.Select(Describe));
+        }
+
+        private static T ParseEnum<T>(string value) where T : struct
+        {
+            return Enum.TryParse(value, true, out T parsed) ? parsed : throw new InvalidOperationException("Unknown value: " + value);
+        }
+
+        public void LoadAllConnectionView(bool sendToHistory)
+        {
+        }
+
+        public void RefreshRepositories()
+        {
+        }
+
+        public void RefreshView(bool force)
+        {
+        }
+    }
+}

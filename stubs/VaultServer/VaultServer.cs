@@ -1,0 +1,550 @@
+// Stand-in for the services the client's online data sources talk to, in one small HTTP server on
+// 127.0.0.1:
+// - the sign-in service (OpenID Connect discovery and token endpoint): an application password or
+//   a refresh token is exchanged for a bearer token;
+// - the online vault's API under /api/: login to a vault with the bearer token, the vault's
+//   information, settings and entries (kept as the client sends them: encrypted data, readable
+//   metadata), saving and deleting entries; a request without a valid bearer token gets 401,
+//   except login, which answers InvalidCredentials;
+// - the entry server's API under /api/rdm/: serverInfo (XML) without sign-in, then, with the
+//   user's name and password (basic authentication), its entries, settings, check-outs and edit
+//   locks.
+// Nothing is written back to the data file: what the clients change lives as long as the server.
+namespace VaultServer
+{
+    using System;
+    using System.Collections.Generic;
+    using System.IO;
+    using System.Linq;
+    using System.Net;
+    using System.Security.Cryptography;
+    using System.Text;
+    using System.Threading;
+    using System.Web;
+    using Newtonsoft.Json;
+    using Newtonsoft.Json.Linq;
+
+    public class VaultServer
+    {
+        // Values of the client's enumerations as they travel in JSON.
+        private const int SaveSuccess = 1;
+        private const int SaveSaved = 2;
+        private const int SaveDeleted = 4;
+        private const int SaveAccessDenied = 5;
+        private const int SaveNotFound = 6;
+        private const int LoginSuccess = 1;
+        private const int LoginInvalidCredentials = 3;
+        private const int LicenseInvalid = 3;
+        private const int StateCheckOut = 4;
+        private const int StateLockEdit = 5;
+        private const int StateOpened = 1;
+        private const int StateRunning = 2;
+
+        private readonly JObject data;
+        private readonly Dictionary<string, Session> accessTokens = new Dictionary<string, Session>();
+        private readonly Dictionary<string, string> refreshTokens = new Dictionary<string, string>();
+        private HttpListener listener;
+        private string baseAddress;
+
+        /// <param name="data">
+        /// { "users": [ { "name", "email", "applicationPassword", "password" } ],
+        ///   "vaults": [ { "id", "name", "description", "subscriptionType", "users": [ name ],
+        ///                 "allowAttachments", "allowConnectionLogs", "allowSharing", "settings",
+        ///                 "entries": [ { "ID", "Data", "MetaData": { "Name", "Group", "ConnectionType", "Host", "UserName" }, "SecurityGroup" } ] } ],
+        ///   "server": { "name", "version", "supportsMarkAsClosedRunnings", "settings", "entries": [ ... ] } }
+        /// </param>
+        public VaultServer(JObject data)
+        {
+            this.data = data;
+        }
+
+        public void Start(int port)
+        {
+            this.baseAddress = "http://127.0.0.1:" + port + "/";
+            this.listener = new HttpListener();
+            this.listener.Prefixes.Add(this.baseAddress);
+            this.listener.Start();
+            new Thread(this.Listen) { IsBackground = true }.Start();
+        }
+
+        public void Stop()
+        {
+            this.listener.Close();
+        }
+
+        private void Listen()
+        {
+            while (true)
+            {
+                HttpListenerContext context;
+                try
+                {
+                    context = this.listener.GetContext();
+                }
+                catch (Exception)
+                {
+                    return;
+                }
+
+                ThreadPool.QueueUserWorkItem(_ => this.Handle(context));
+            }
+        }
+
+        private void Handle(HttpListenerContext context)
+        {
+            var request = context.Request;
+            var reply = new Reply();
+
+            try
+            {
+                lock (this.data)
+                {
+                    this.Route(request, request.Url.AbsolutePath.TrimEnd('/'), reply);
+                }
+            }
+            catch (Exception ex)
+            {
+                reply.Status = 500;
+                reply.Json(new { error = ex.Message });
+            }
+
+            var body = Encoding.UTF8.GetBytes(reply.Body ?? string.Empty);
+            context.Response.StatusCode = reply.Status;
+            context.Response.ContentType = reply.ContentType;
+            context.Response.ContentLength64 = body.Length;
+            context.Response.OutputStream.Write(body, 0, body.Length);
+            context.Response.Close();
+        }
+
+        private void Route(HttpListenerRequest request, string path, Reply reply)
+        {
+            var method = request.HttpMethod;
+
+            if (method == "GET" && path == "/.well-known/openid-configuration")
+            {
+                reply.Json(new
+                {
+                    issuer = this.baseAddress,
+                    token_endpoint = this.baseAddress + "connect/token",
+                    authorization_endpoint = this.baseAddress + "connect/authorize",
+                });
+                return;
+            }
+
+            if (method == "POST" && path == "/connect/token")
+            {
+                this.Token(HttpUtility.ParseQueryString(ReadBody(request)), reply);
+                return;
+            }
+
+            if (path.StartsWith("/api/rdm/", StringComparison.Ordinal))
+            {
+                this.RouteServer(request, path.Substring("/api/rdm/".Length), reply);
+                return;
+            }
+
+            if (path.StartsWith("/api/", StringComparison.Ordinal))
+            {
+                this.RouteVault(request, path.Substring("/api/".Length), reply);
+                return;
+            }
+
+            reply.NotFound();
+        }
+
+        #region Sign-in service
+
+        private void Token(System.Collections.Specialized.NameValueCollection form, Reply reply)
+        {
+            string userName = null;
+            switch (form["grant_type"])
+            {
+                case "password":
+                    var user = this.User(form["username"]);
+                    if (user != null && !string.IsNullOrEmpty((string)user["applicationPassword"]) && (string)user["applicationPassword"] == form["password"])
+                    {
+                        userName = (string)user["name"];
+                    }
+
+                    break;
+                case "refresh_token":
+                    var refreshToken = form["refresh_token"] ?? string.Empty;
+                    if (this.refreshTokens.TryGetValue(refreshToken, out userName))
+                    {
+                        this.refreshTokens.Remove(refreshToken);
+                    }
+
+                    break;
+            }
+
+            if (userName == null)
+            {
+                reply.Status = 400;
+                reply.Json(new { error = "invalid_grant" });
+                return;
+            }
+
+            var accessToken = NewToken();
+            var newRefreshToken = NewToken();
+            this.accessTokens[accessToken] = new Session { UserName = userName };
+            this.refreshTokens[newRefreshToken] = userName;
+            reply.Json(new { access_token = accessToken, refresh_token = newRefreshToken, token_type = "Bearer", expires_in = 3600 });
+        }
+
+        #endregion
+
+        #region Online vault
+
+        private void RouteVault(HttpListenerRequest request, string route, Reply reply)
+        {
+            var method = request.HttpMethod;
+            var authorization = request.Headers["Authorization"] ?? string.Empty;
+            Session session = null;
+            if (authorization.StartsWith("Bearer ", StringComparison.Ordinal))
+            {
+                this.accessTokens.TryGetValue(authorization.Substring("Bearer ".Length), out session);
+            }
+
+            if (method == "POST" && route == "login")
+            {
+                var vaultID = (string)JObject.Parse(ReadBody(request))["DataSourceID"];
+                var vault = session == null ? null : this.Vault(vaultID);
+                if (vault == null || !vault["users"].Values<string>().Contains(session.UserName, StringComparer.OrdinalIgnoreCase))
+                {
+                    reply.Json(new { Result = SaveSuccess, Data = new { Result = LoginInvalidCredentials } });
+                    return;
+                }
+
+                session.VaultID = (string)vault["id"];
+                var user = this.User(session.UserName);
+                reply.Json(new { Result = SaveSuccess, Data = new { Result = LoginSuccess, UserName = (string)user["name"], Email = (string)user["email"] } });
+                return;
+            }
+
+            if (session == null)
+            {
+                reply.Status = 401;
+                reply.Json(new { error = "invalid_token" });
+                return;
+            }
+
+            if (method == "GET" && route == "datasources")
+            {
+                var mine = this.data["vaults"].Where(v => v["users"].Values<string>().Contains(session.UserName, StringComparer.OrdinalIgnoreCase));
+                reply.Json(new { Result = SaveSuccess, Data = mine.Select(v => new { ID = (string)v["id"], Name = (string)v["name"], Description = (string)v["description"], SubscriptionType = (int?)v["subscriptionType"] ?? 0 }) });
+                return;
+            }
+
+            if (method == "POST" && route == "logout")
+            {
+                this.accessTokens.Remove(authorization.Substring("Bearer ".Length));
+                reply.Json(new { Result = SaveSuccess });
+                return;
+            }
+
+            if (method == "POST" && route == "license")
+            {
+                // The stand-in knows no licence key.
+                reply.Json(new { Result = SaveSuccess, Data = LicenseInvalid });
+                return;
+            }
+
+            var current = this.Vault(session.VaultID);
+            if (current == null)
+            {
+                reply.Status = 401;
+                reply.Json(new { error = "not signed in to a vault" });
+                return;
+            }
+
+            var entries = (JArray)(current["entries"] ?? (current["entries"] = new JArray()));
+            switch (method + " " + route.Split('/')[0])
+            {
+                case "GET datasourceinfo":
+                    reply.Json(new
+                    {
+                        Result = SaveSuccess,
+                        Data = new
+                        {
+                            AllowAttachments = (bool?)current["allowAttachments"] ?? false,
+                            AllowConnectionLogs = (bool?)current["allowConnectionLogs"] ?? false,
+                            AllowSharing = (bool?)current["allowSharing"] ?? false,
+                            SubscriptionType = (int?)current["subscriptionType"] ?? 0,
+                        },
+                    });
+                    return;
+                case "GET settings":
+                    reply.Json(new
+                    {
+                        Result = SaveSuccess,
+                        Data = new
+                        {
+                            Settings = (string)current["settings"],
+                            IncludeConnections = true,
+                            Connections = entries,
+                            ConnectionCacheID = CacheID(current),
+                            IntelligentCacheID = CacheID(current),
+                            Version = Version(current),
+                        },
+                    });
+                    return;
+                case "GET connections":
+                    reply.Json(new { Result = SaveSuccess, Data = new { Connections = entries, Version = Version(current) } });
+                    return;
+                case "GET cache":
+                    reply.Json(new { Result = SaveSuccess, Data = new { ConnectionCacheID = CacheID(current), IntelligentCacheID = CacheID(current), Version = Version(current) } });
+                    return;
+                case "GET maxsessionversion":
+                    reply.Json(new { Result = SaveSuccess, Data = Version(current) });
+                    return;
+                case "POST connection":
+                    Store(current, entries, JObject.Parse(ReadBody(request)));
+                    reply.Json(new { Result = SaveSuccess, Exists = true });
+                    return;
+                case "POST connections":
+                    foreach (var entry in JArray.Parse(ReadBody(request)).OfType<JObject>())
+                    {
+                        Store(current, entries, entry);
+                    }
+
+                    reply.Json(new { Result = SaveSuccess, Exists = true });
+                    return;
+                case "DELETE connection":
+                    var removed = Remove(current, entries, route.Substring("connection/".Length));
+                    reply.Json(new { Result = removed ? SaveSuccess : SaveNotFound });
+                    return;
+                case "POST settings":
+                    current["settings"] = (string)JObject.Parse(ReadBody(request))["Settings"];
+                    reply.Json(new { Result = SaveSuccess });
+                    return;
+                case "POST override":
+                    current["override"] = JObject.Parse(ReadBody(request));
+                    reply.Json(new { Result = SaveSuccess });
+                    return;
+            }
+
+            reply.NotFound();
+        }
+
+        private JObject Vault(string id)
+        {
+            return this.data["vaults"].OfType<JObject>().FirstOrDefault(v => string.Equals((string)v["id"], id, StringComparison.OrdinalIgnoreCase));
+        }
+
+        private static string CacheID(JObject holder)
+        {
+            return (string)holder["id"] + "-" + ((long?)holder["entriesVersion"] ?? 0);
+        }
+
+        private static byte[] Version(JObject holder)
+        {
+            var bytes = BitConverter.GetBytes((long?)holder["entriesVersion"] ?? 0);
+            Array.Reverse(bytes);
+            return bytes;
+        }
+
+        #endregion
+
+        #region Entry server
+
+        private void RouteServer(HttpListenerRequest request, string route, Reply reply)
+        {
+            var server = (JObject)this.data["server"];
+            var method = request.HttpMethod;
+
+            if (method == "GET" && route == "serverInfo")
+            {
+                reply.ContentType = "text/xml";
+                reply.Body = string.Format(
+                    "<?xml version=\"1.0\" encoding=\"utf-8\"?><WebServerInfo><Name>{0}</Name><Version>{1}</Version><SupportsMarkAsClosedRunnings>{2}</SupportsMarkAsClosedRunnings></WebServerInfo>",
+                    HttpUtility.HtmlEncode((string)server["name"]),
+                    HttpUtility.HtmlEncode((string)server["version"]),
+                    ((bool?)server["supportsMarkAsClosedRunnings"] ?? false) ? "true" : "false");
+                return;
+            }
+
+            var userName = this.BasicUser(request.Headers["Authorization"]);
+            if (userName == null)
+            {
+                reply.Status = 401;
+                reply.Json(new { error = "invalid user name or password" });
+                return;
+            }
+
+            var entries = (JArray)(server["entries"] ?? (server["entries"] = new JArray()));
+            var states = (JArray)(server["states"] ?? (server["states"] = new JArray()));
+            var parts = route.Split('/');
+            var id = parts.Length > 1 ? parts[1] : null;
+            switch (method + " " + parts[0])
+            {
+                case "GET connections":
+                    reply.Json(entries);
+                    return;
+                case "POST connection":
+                    Store(server, entries, JObject.Parse(ReadBody(request)));
+                    reply.Json(new { Result = SaveSaved });
+                    return;
+                case "DELETE connection":
+                    reply.Json(new { Result = Remove(server, entries, id) ? SaveDeleted : SaveNotFound });
+                    return;
+                case "GET settings":
+                    reply.Json(new { Settings = (string)server["settings"] });
+                    return;
+                case "POST settings":
+                    server["settings"] = (string)JObject.Parse(ReadBody(request))["Settings"];
+                    reply.Json(new { Result = SaveSaved });
+                    return;
+                case "GET states":
+                    reply.Json(states);
+                    return;
+                case "GET checkout":
+                    reply.Json(State(states, id, StateCheckOut));
+                    return;
+                case "GET lockedit":
+                    reply.Json(State(states, id, StateLockEdit));
+                    return;
+                case "POST checkout":
+                case "POST lockedit":
+                    var type = parts[0] == "checkout" ? StateCheckOut : StateLockEdit;
+                    var held = State(states, id, type);
+                    if (held != null && !string.Equals((string)held["CreationUsername"], userName, StringComparison.OrdinalIgnoreCase))
+                    {
+                        reply.Json(new { Result = SaveAccessDenied, ErrorMessage = "Held by " + (string)held["CreationUsername"] });
+                        return;
+                    }
+
+                    held?.Remove();
+                    var body = JObject.Parse(ReadBody(request));
+                    states.Add(new JObject
+                    {
+                        ["ConnectionID"] = id,
+                        ["State"] = type,
+                        ["ExpirationDate"] = body["ExpirationDate"],
+                        ["MachineName"] = body["MachineName"],
+                        ["Comment"] = body["Comment"],
+                        ["CreationDate"] = DateTime.UtcNow,
+                        ["CreationUsername"] = userName,
+                        ["CreationLoggedUserName"] = userName,
+                    });
+                    reply.Json(new { Result = SaveSaved });
+                    return;
+                case "POST checkin":
+                case "POST releaselockedit":
+                    var state = State(states, id, parts[0] == "checkin" ? StateCheckOut : StateLockEdit);
+                    state?.Remove();
+                    reply.Json(new { Result = state == null ? SaveNotFound : SaveSaved });
+                    return;
+                case "POST markasclosed":
+                case "POST markasclosedrunnings":
+                    foreach (var running in states.Where(s => (string)s["ConnectionID"] == id && ((int)s["State"] == StateOpened || (int)s["State"] == StateRunning)).ToList())
+                    {
+                        running.Remove();
+                    }
+
+                    reply.Json(new { Result = SaveSaved });
+                    return;
+            }
+
+            reply.NotFound();
+        }
+
+        private string BasicUser(string authorization)
+        {
+            if (authorization == null || !authorization.StartsWith("Basic ", StringComparison.Ordinal))
+            {
+                return null;
+            }
+
+            string[] pair;
+            try
+            {
+                pair = Encoding.UTF8.GetString(Convert.FromBase64String(authorization.Substring("Basic ".Length))).Split(new[] { ':' }, 2);
+            }
+            catch (FormatException)
+            {
+                return null;
+            }
+
+            var user = pair.Length == 2 ? this.User(pair[0]) : null;
+            return user != null && !string.IsNullOrEmpty((string)user["password"]) && (string)user["password"] == pair[1] ? (string)user["name"] : null;
+        }
+
+        private static JObject State(JArray states, string id, int type)
+        {
+            return states.OfType<JObject>().FirstOrDefault(s => string.Equals((string)s["ConnectionID"], id, StringComparison.OrdinalIgnoreCase) && (int)s["State"] == type);
+        }
+
+        #endregion
+
+        private JObject User(string name)
+        {
+            return this.data["users"].OfType<JObject>().FirstOrDefault(u => string.Equals((string)u["name"], name, StringComparison.OrdinalIgnoreCase));
+        }
+
+        private static void Store(JObject holder, JArray entries, JObject entry)
+        {
+            Remove(holder, entries, (string)entry["ID"]);
+            entries.Add(entry);
+            holder["entriesVersion"] = ((long?)holder["entriesVersion"] ?? 0) + 1;
+        }
+
+        private static bool Remove(JObject holder, JArray entries, string id)
+        {
+            var existing = entries.OfType<JObject>().FirstOrDefault(e => string.Equals((string)e["ID"], id, StringComparison.OrdinalIgnoreCase));
+            if (existing == null)
+            {
+                return false;
+            }
+
+            existing.Remove();
+            holder["entriesVersion"] = ((long?)holder["entriesVersion"] ?? 0) + 1;
+            return true;
+        }
+
+        private static string NewToken()
+        {
+            var bytes = new byte[32];
+            using (var random = RandomNumberGenerator.Create())
+            {
+                random.GetBytes(bytes);
+            }
+
+            return Convert.ToBase64String(bytes).TrimEnd('=').Replace('+', '-').Replace('/', '_');
+        }
+
+        private static string ReadBody(HttpListenerRequest request)
+        {
+            using (var reader = new StreamReader(request.InputStream, request.ContentEncoding ?? Encoding.UTF8))
+            {
+                return reader.ReadToEnd();
+            }
+        }
+
+        private class Session
+        {
+            public string UserName { get; set; }
+
+            public string VaultID { get; set; }
+        }
+
+        private class Reply
+        {
+            public int Status { get; set; } = 200;
+
+            public string ContentType { get; set; } = "application/json";
+
+            public string Body { get; set; }
+
+            public void Json(object value)
+            {
+                this.Body = JsonConvert.SerializeObject(value);
+            }
+
+            public void NotFound()
+            {
+                this.Status = 404;
+                this.Json(new { error = "not found" });
+            }
+        }
+    }
+}

@@ -102,7 +102,7 @@ namespace CloudStorage2 {
 			return options;
 		}
 
-		public string GetEncryptionKey()
+		public string GetAppKeyMarker()
 		{
 			return nameBuffer.t();
 		}
@@ -146,7 +146,7 @@ namespace CloudStorage2 {
 			return tagList;
 		}
 
-		public string GetStartByte()
+		public string GetContentType()
 		{
 			return ownerBuffer.t();
 		}

@@ -67,7 +67,8 @@ namespace CloudStorage2
         public static string Z(string text, char[] characters) { return text.TrimEnd(characters); }
 
         public static byte[] dj(string text) { return Encoding.UTF8.GetBytes(text); }
-        public static byte[] df(string text) { return Encoding.UTF8.GetBytes(text); }
+        /// <summary>The text as bytes, one byte per char (Latin-1): the inverse of dC, so text buffers that hold binary data give it back whole.</summary>
+        public static byte[] df(string text) { return TextBuilder3.ToBytes(text); }
         public static byte[] dV(string text) { return Encoding.UTF8.GetBytes(text); }
         public static byte[] di(string text) { return Encoding.UTF8.GetBytes(text); }
         public static byte[] di(string text, string charset) { return Encoding.GetEncoding(charset).GetBytes(text); }
@@ -78,7 +79,8 @@ namespace CloudStorage2
         public static string dM(byte[] data) { return Encoding.UTF8.GetString(data); }
         public static string o(byte[] data) { return dM(data); }
         public static string dy(byte[] data) { return Encoding.UTF8.GetString(data); }
-        public static string dC(byte[] data) { return Encoding.UTF8.GetString(data); }
+        /// <summary>The bytes as text, one char per byte (Latin-1), so binary data such as a MAC comes back whole.</summary>
+        public static string dC(byte[] data) { return TextBuilder3.FromBytes(data, data.Length); }
         public static string dE(byte[] data) { return data == null ? null : Encoding.UTF8.GetString(data); }
         public static string dE(byte[] data, string charset) { return Encoding.GetEncoding(charset).GetString(data); }
         public static string dL(byte[] data, string charset) { return Encoding.GetEncoding(charset).GetString(data); }

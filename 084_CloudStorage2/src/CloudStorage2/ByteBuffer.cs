@@ -81,10 +81,11 @@ namespace CloudStorage2
 		/// <summary>Drops the first count bytes.</summary>
 		public void Discard(int count) { RemoveFront(0, count); }
 
-		public void W(byte[] value) { if (value != null) AppendRange(value, 0, value.Length); }
+		/// <summary>Makes the content the given bytes (the setter of every engine's data property).</summary>
+		public void W(byte[] value) { length = 0; if (value != null) AppendRange(value, 0, value.Length); }
 		public void Append(byte[] value, int count) { AppendRange(value, 0, value == null ? 0 : Math.Min(count, value.Length)); }
 		public void J(byte value) { AppendOne(value); }
-		public void t(string text) { W(Encoding.UTF8.GetBytes(text ?? "")); }
+		public void t(string text) { byte[] bytes = Encoding.UTF8.GetBytes(text ?? ""); AppendRange(bytes, 0, bytes.Length); }
 		public void l(int value) { t(value.ToString(CultureInfo.InvariantCulture)); }
 	}
 }

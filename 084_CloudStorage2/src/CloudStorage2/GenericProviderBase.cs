@@ -343,19 +343,25 @@ namespace CloudStorage2 {
 		public string nO(string objectName) {
 			RequireBucket();
 			System.Xml.XmlElement root = Send("POST", bucket, objectName, new string[] { "uploads", "" }, null, AclHeader());
+			parts.Clear();
 			return Text(root, "UploadId");
 		}
 
+		/// <summary>
+		/// Uploads one part; it is added to the parts with the ETag the service answered.
+		/// </summary>
 		public void J(string objectName, int partNumber, string uploadId) {
 			RequireBucket();
-			Send("PUT", bucket, objectName, new string[] { "partNumber", partNumber.ToString(CultureInfo.InvariantCulture), "uploadId", uploadId }, ReadUploadData(objectData));
+			byte[] body = ReadUploadData(objectData);
+			Send("PUT", bucket, objectName, new string[] { "partNumber", partNumber.ToString(CultureInfo.InvariantCulture), "uploadId", uploadId }, body, null, false);
+			parts.Add(new ProviderResult(partNumber, objectName, "", body.Length, GetResponseHeader("ETag").Trim('"')));
 		}
 
 		/// <summary>
-		/// Completes the upload with the parts the service lists for it.
+		/// Completes the upload with the parts uploaded since it started, else the parts the service lists for it.
 		/// </summary>
 		public void i(string objectName, string uploadId) {
-			J(objectName, uploadId);
+			if (parts.Count == 0) J(objectName, uploadId);
 			StringBuilder body = new StringBuilder("<CompleteMultipartUpload>");
 			for (int index = 0; index < parts.Count; index++) {
 				ProviderResult part = (ProviderResult)parts[index];

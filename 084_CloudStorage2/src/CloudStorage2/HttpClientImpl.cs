@@ -2134,7 +2134,7 @@ namespace CloudStorage2
 			{
 				// The whole response read runs as one timed period (Deadline stays set, so the waits
 				// inside do not restart it), as HttpSessionChorus.ReadResponseAsync does with G()/b().
-				UpdateDeadline();
+				((ExpectSession)this).UpdateDeadline();
 				ConnectionState = 0;
 				BeginReceive(true, 0L);
 				while (IsConnected() && ConnectionState == 0)

@@ -938,11 +938,13 @@ internal abstract class ListingState<TBucket, TObject, TPart> : XmlNavigatorBase
 		if (contentType.W() > 0) AddHeader2("Content-Type", contentType.t());
 		AddAclHeader();
 		XmlDocument document = await SendForXml(address.t(), 2, "");
+		GetParts().Clear();
 		return document == null ? "" : ReadText(document.DocumentElement, "UploadId");
 	}
 
 	/// <summary>
-	/// Uploads one part from the object data, the upload stream or the local file.
+	/// Uploads one part from the object data, the upload stream or the local file; it is added
+	/// to the parts with the ETag the service answered.
 	/// </summary>
 	public async Task D(string key, int partNumber, string uploadId)
 	{
@@ -953,6 +955,13 @@ internal abstract class ListingState<TBucket, TObject, TPart> : XmlNavigatorBase
 		AddCustomHeader("uploadId", uploadId);
 		byte[] body = ReadUploadData();
 		await UploadFragment(address.t(), 5, body, body.Length, true);
+		BlockEntry record = CreateResult() as BlockEntry;
+		if (record == null) return;
+		record.SetBlockIndex(partNumber);
+		record.SetName(key);
+		record.SetHash(FindHeaderValue("ETag").Trim('"'));
+		record.SetBlockSize(body.Length);
+		GetParts().Add(record);
 	}
 
 	public async Task D(string key, string targetBucket, string targetKey, int partNumber, string uploadId)
@@ -967,16 +976,17 @@ internal abstract class ListingState<TBucket, TObject, TPart> : XmlNavigatorBase
 	}
 
 	/// <summary>
-	/// Completes the upload with the parts the service lists for it.
+	/// Completes the upload with the parts uploaded since it started, else the parts the service lists for it.
 	/// </summary>
 	public async Task l(string key, string uploadId)
 	{
 		string saved = partMarker.t();
 		System.Text.StringBuilder body = new System.Text.StringBuilder("<CompleteMultipartUpload>");
 		partMarker.K();
+		bool list = GetParts().Count == 0;
 		try {
 			do {
-				await f(key, uploadId);
+				if (list) await f(key, uploadId);
 				for (int i = 0; i < GetParts().Count; i++) {
 					BlockEntry part = GetParts()[i] as BlockEntry;
 					if (part != null) body.Append("<Part><PartNumber>").Append(part.GetBlockIndex()).Append("</PartNumber><ETag>\"").Append(part.GetHash()).Append("\"</ETag></Part>");

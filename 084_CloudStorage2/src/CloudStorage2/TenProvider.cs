@@ -67,7 +67,7 @@ namespace CloudStorage2 {
 
 		public void FireResourceList(string name, string path, int resourceType, long modificationTime, long accessTime, long size, string permission, string owner, string group, int replication) {
 			if (Listener == null) return;
-			string modified = modificationTime > 0 ? new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc).AddMilliseconds(modificationTime).ToString("yyyy-MM-dd'T'HH:mm:ss", CultureInfo.InvariantCulture) : "";
+			string modified = modificationTime > 0 ? new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc).AddMilliseconds(modificationTime).ToString("yyyy-MM-dd'T'HH:mm:ss'Z'", CultureInfo.InvariantCulture) : "";
 			Listener.HandleDirEntry(name, resourceType == 1, size, modified, "");
 		}
 	}

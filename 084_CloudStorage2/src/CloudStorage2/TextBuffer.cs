@@ -46,10 +46,11 @@ namespace CloudStorage2
 		public void Q(byte[] value) { K(TextBuilder3.FromBytes(value, value == null ? 0 : value.Length)); }
 		public void l(byte[] value) { Q(value); }
 		public void SetBytes(byte[] value) { Q(value); }
-		public void v(int value) { K(value.ToString(CultureInfo.InvariantCulture)); }
+		public void v(int value) { text.Append(value.ToString(CultureInfo.InvariantCulture)); }
 		public void C(long value) { K(value.ToString(CultureInfo.InvariantCulture)); }
 		public void o(string value, int length) { K(value == null ? null : value.Substring(0, Math.Min(length, value.Length))); }
-		public void R(string value, int length) { o(value, length); }
+		/// <summary>Appends the base64 text of the first length chars taken as bytes (Latin-1).</summary>
+		public void R(string value, int length) { text.Append(Convert.ToBase64String(TextBuilder3.ToBytes(value.Substring(0, Math.Min(length, value.Length))))); }
 		public void t(string format, params object[] args) { K(FormatText(format, args)); }
 		public void Format(string format, params object[] args) { t(format, args); }
 		public void Q() { text.Length = 0; }

@@ -354,7 +354,7 @@ namespace nsoftware.@async.CloudStorage {
 			{
 				try
 				{
-					return obj.GetEncryptionKey();
+					return obj.GetAppKeyMarker();
 				}
 				catch(CloudStorage2.CodecException ex)
 				{
@@ -489,7 +489,7 @@ namespace nsoftware.@async.CloudStorage {
 			{
 				try
 				{
-					return obj.GetStartByte();
+					return obj.GetContentType();
 				}
 				catch(CloudStorage2.CodecException ex)
 				{

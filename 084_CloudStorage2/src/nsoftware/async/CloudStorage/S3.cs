@@ -794,7 +794,7 @@ namespace nsoftware.@async.CloudStorage
 		}
 		public async System.Threading.Tasks.Task CreateBucket(System.Threading.CancellationToken cancellationToken)
 		{
-			var task = System.Threading.Tasks.Task.Run(() => obj.CreateBucket(), cancellationToken);
+			var task = System.Threading.Tasks.Task.Run(() => obj.nL(), cancellationToken);
 			await task;
 		}
 

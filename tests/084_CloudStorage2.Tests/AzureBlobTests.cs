@@ -1,0 +1,97 @@
+using System;
+using System.Collections.Generic;
+using System.Text;
+using System.Threading.Tasks;
+using Xunit;
+
+namespace CloudStorage2.Tests
+{
+    /// <summary>
+    /// The async AzureBlob component's jobs against azurite, through the engine the component creates. The engine
+    /// names its host from the account and the Endpoint setting (account.blob + suffix); it reaches the server on
+    /// 127.0.0.1 through its proxy setting, and the server takes the account from that host name.
+    /// </summary>
+    public class AzureBlobTests
+    {
+        private const string Key = "c2VjcmV0LWtleS1vZi10aGUtdGVzdC1hY2NvdW50LTAxMjM0NTY3ODk=";
+
+        private sealed class BlobEvents : IAsyncComponent
+        {
+            public readonly List<string> Blobs = new List<string>();
+            public readonly List<string> Blocks = new List<string>();
+
+            public void FireBlobList(string name, string snapshot, int blobType, string contentType, long contentLength, string contentMD5, string eTag, string lastModified, string leaseState, bool isCurrentVersion, bool isDeleted, int accessTier) { Blobs.Add(name); }
+            public void FireBlockList(string id, int blockType, int size) { Blocks.Add(id + ":" + size); }
+            public void FireContainerList(string name, string lastModified, string eTag, bool hasLegalHold, int leaseState) { }
+            public void FireFragmentComplete(int fragmentNumber, int fragmentCount, bool[] interrupt) { }
+            public void FireMetadataList(string name, string value, string blobName, string containerName, string snapshot) { }
+            public void FirePrefixList(string name) { }
+        }
+
+        private static ServedProcess StartServer()
+        {
+            return new ServedProcess("azurite-blob", "--blobHost 127.0.0.1 --blobPort {0} -l {1} --silent --skipApiVersionCheck --disableTelemetry", "AZURITE_ACCOUNTS", "testacct:" + Key);
+        }
+
+        private static BlobClient Engine(ServedProcess server, BlobEvents events, string key = Key)
+        {
+            BlobClient engine = new BlobClient(events, new object());
+            engine.SetAccount("testacct");
+            engine.SetAccessKey(key);
+            engine.SetHttps(false);
+            engine.SetEndpoint(".test");
+            engine.SetProxy(new ProxyAuthenticator("127.0.0.1", server.Port));
+            return engine;
+        }
+
+        [Fact]
+        public async Task ContainerBlobsCopyDeleteAndBlocks()
+        {
+            using (ServedProcess server = StartServer())
+            {
+                BlobEvents events = new BlobEvents();
+                BlobClient engine = Engine(server, events);
+                engine.SetContainer("photos");
+                await engine.CreateContainerAsync();
+                engine.SetBlobData(Encoding.UTF8.GetBytes("first file"));
+                await engine.CreateBlobAsync("a.txt", 0, 0);
+                engine.SetBlobData(Encoding.UTF8.GetBytes("second, longer file"));
+                await engine.CreateBlobAsync("b.txt", 0, 0);
+                await engine.ListBlobsAsync();
+                Assert.Equal(new[] { "a.txt", "b.txt" }, events.Blobs);
+                engine.SetBlobData(new byte[0]);
+                await engine.GetBlobAsync("b.txt");
+                Assert.Equal("second, longer file", Encoding.UTF8.GetString(engine.GetBlobData()));
+
+                await engine.CopyBlobAsync("a.txt", "c.txt", "");
+                await engine.DeleteBlobAsync("a.txt", 0);
+                events.Blobs.Clear();
+                await engine.ListBlobsAsync();
+                Assert.Equal(new[] { "b.txt", "c.txt" }, events.Blobs);
+
+                engine.SetBlobData(Encoding.UTF8.GetBytes("block one "));
+                await engine.PutBlockAsync("blocks.txt", "MDAx");
+                engine.SetBlobData(Encoding.UTF8.GetBytes("block two"));
+                await engine.PutBlockAsync("blocks.txt", "MDAy");
+                await engine.PutBlockListAsync("blocks.txt", "U:MDAx,U:MDAy");
+                await engine.ListBlocksAsync("blocks.txt", 0);
+                Assert.Equal(new[] { "MDAx:10", "MDAy:9" }, events.Blocks);
+                engine.SetBlobData(new byte[0]);
+                await engine.GetBlobAsync("blocks.txt");
+                Assert.Equal("block one block two", Encoding.UTF8.GetString(engine.GetBlobData()));
+            }
+        }
+
+        [Fact]
+        public async Task WrongKeyIsRefused()
+        {
+            using (ServedProcess server = StartServer())
+            {
+                BlobClient engine = Engine(server, new BlobEvents(), Convert.ToBase64String(new byte[32]));
+                engine.SetContainer("photos");
+                CodecException error = await Assert.ThrowsAsync<CodecException>(() => engine.CreateContainerAsync());
+                Assert.Contains("AuthorizationFailure", error.Message);
+            }
+        }
+    }
+}

@@ -1,0 +1,142 @@
+using System;
+using System.Collections.Generic;
+using System.Text;
+using System.Threading.Tasks;
+using Xunit;
+
+namespace CloudStorage2.Tests
+{
+    /// <summary>
+    /// The BackblazeB2 component's jobs (both layers) against the bucket-service stand-in (stubs/BucketServer), through
+    /// the engine each layer's component creates, with the sign-in address in its URL setting.
+    /// </summary>
+    public class BackblazeB2Tests : IDisposable
+    {
+        private readonly BucketServer.BucketServer server = new BucketServer.BucketServer("key-id", "application-key");
+        private readonly string url;
+
+        public BackblazeB2Tests()
+        {
+            int port = ServedProcess.FreePort();
+            server.Start(port);
+            url = "http://127.0.0.1:" + port;
+        }
+
+        public void Dispose()
+        {
+            server.Stop();
+        }
+
+        private sealed class FileEvents : IAppKeyListEvents, IApiEvents
+        {
+            public readonly List<string> Files = new List<string>();
+
+            public void FireFileList(string fileId, string fileName, string bucketId, long size, string contentType, long uploadTimestamp, long uploadSequence, string action, string contentSha1) { Files.Add(fileName + ":" + size); }
+            public void FireAppKeyList(string keyId, string keyName, string capabilities, string bucketId, string namePrefix, long expirationTimestamp) { }
+            public void FireBucketList(string bucketId, string bucketName, string bucketType, long revision) { }
+            public void FireMetadataList(string fileId, string fileName, string name, string value) { }
+            public void FirePartList(int partNumber, string fileId, long size, long uploadTimestamp, string contentSha1) { }
+            public void FireFragmentComplete(int fragmentNumber, int fragmentCount, bool[] interrupt) { }
+            public void FireEndTransfer(int direction) { }
+            public void FireError(int errorCode, string description) { }
+            public void FireHeader(string field, string value) { }
+            public void FireLog(int logLevel, string message, string logType) { }
+            public void FireProgress(int direction, long bytesTransferred, long totalBytes, int percentDone) { }
+            public void FireStartTransfer(int direction) { }
+            public void FireTransfer(int direction, long bytesTransferred, int percentDone, byte[] text) { }
+            public void FireSSLStatus(string message) { }
+            public void FireSSLServerAuthentication(byte[] certEncoded, string certSubject, string certIssuer, string status, bool[] accept) { }
+        }
+
+        private static byte[] Part()
+        {
+            byte[] part = new byte[5 * 1024 * 1024];
+            new Random(1).NextBytes(part);
+            return part;
+        }
+
+        [Fact]
+        public void SyncBucketFilesCopyDeleteAndLargeFile()
+        {
+            FileEvents events = new FileEvents();
+            BackblazeOptions engine = new BackblazeOptions(events, new object());
+            engine.ApplyConfigProperty("URL=" + url);
+            engine.Q("key-id");
+            engine.v("application-key");
+            engine.Fj();
+            string bucketId = engine.M("photos", "allPrivate");
+            engine.t(Encoding.UTF8.GetBytes("first file"));
+            string firstId = engine.H(bucketId, "a.txt");
+            engine.t(Encoding.UTF8.GetBytes("second, longer file"));
+            engine.H(bucketId, "b.txt");
+            engine.gK(bucketId);
+            Assert.Equal(new[] { "a.txt:10", "b.txt:19" }, events.Files);
+            engine.t(new byte[0]);
+            engine.Q("photos", "b.txt");
+            Assert.Equal("second, longer file", Encoding.UTF8.GetString(engine.C()));
+
+            engine.D(firstId, bucketId, "c.txt");
+            engine.G(bucketId, "a.txt");
+            events.Files.Clear();
+            engine.gK(bucketId);
+            Assert.Equal(new[] { "b.txt:19", "c.txt:10" }, events.Files);
+
+            string largeId = engine.u(bucketId, "big.bin");
+            engine.t(Part());
+            engine.C(largeId, 1);
+            engine.t(Encoding.UTF8.GetBytes("tail"));
+            engine.C(largeId, 2);
+            engine.gt(largeId);
+            engine.Q("photos", "big.bin");
+            Assert.Equal(Part().Length + 4, engine.C().Length);
+        }
+
+        [Fact]
+        public async Task AsyncBucketFilesCopyDeleteAndLargeFile()
+        {
+            FileEvents events = new FileEvents();
+            B2Client engine = new B2Client(events, new object());
+            await engine.k("URL=" + url);
+            engine.HeadAsync("key-id");
+            engine.SetChecksum("application-key");
+            await engine.AuthorizeAsync();
+            string bucketId = await engine.CreateBucketAsync("photos", "allPrivate");
+            engine.SetPayload(Encoding.UTF8.GetBytes("first file"));
+            string firstId = await engine.ey(bucketId, "a.txt");
+            engine.SetPayload(Encoding.UTF8.GetBytes("second, longer file"));
+            await engine.ey(bucketId, "b.txt");
+            await engine.ListFilesAsync(bucketId);
+            Assert.Equal(new[] { "a.txt:10", "b.txt:19" }, events.Files);
+            engine.SetPayload(new byte[0]);
+            await engine.DownloadFileAsync("photos", "b.txt");
+            Assert.Equal("second, longer file", Encoding.UTF8.GetString(engine.ReceiveAsync()));
+
+            await engine.CopyFileAsync(firstId, bucketId, "c.txt");
+            await engine.DeleteFileAsync(bucketId, "a.txt");
+            events.Files.Clear();
+            await engine.ListFilesAsync(bucketId);
+            Assert.Equal(new[] { "b.txt:19", "c.txt:10" }, events.Files);
+
+            string largeId = await engine.ew(bucketId, "big.bin");
+            engine.SetPayload(Part());
+            await engine.ez(largeId, 1);
+            engine.SetPayload(Encoding.UTF8.GetBytes("tail"));
+            await engine.ez(largeId, 2);
+            await engine.CompleteMultipartUploadAsync(largeId);
+            engine.SetPayload(new byte[0]);
+            await engine.DownloadFileAsync("photos", "big.bin");
+            Assert.Equal(Part().Length + 4, engine.ReceiveAsync().Length);
+        }
+
+        [Fact]
+        public void WrongKeyIsRefused()
+        {
+            BackblazeOptions engine = new BackblazeOptions(new FileEvents(), new object());
+            engine.ApplyConfigProperty("URL=" + url);
+            engine.Q("key-id");
+            engine.v("wrong");
+            CryptoException error = Assert.Throws<CryptoException>(() => engine.Fj());
+            Assert.Equal(603, error.GetCode());
+        }
+    }
+}

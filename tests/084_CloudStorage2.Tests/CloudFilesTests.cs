@@ -1,0 +1,133 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using Xunit;
+
+namespace CloudStorage2.Tests
+{
+    /// <summary>
+    /// The CloudFiles component's jobs with each object-store provider, through the engine the component creates:
+    /// files move between local files and remote paths "/bucket/name" (share, bucket or folder), on s3rver for the
+    /// S3-protocol providers and on the stand-ins for AzureFile, BackblazeB2 and HadoopDFS.
+    /// </summary>
+    public class CloudFilesTests
+    {
+        private sealed class DirEvents : IDirListEvents
+        {
+            public readonly List<string> Entries = new List<string>();
+
+            public void FireDirList(string item, bool isDir, long fileSize, string modifiedDate) { Entries.Add(item + ":" + fileSize); }
+            public void FireEndTransfer(int direction) { }
+            public void FireError(int errorCode, string description) { }
+            public void FireLog(int logLevel, string message, string logType) { }
+            public void FireProgress(int direction, long totalSize, long totalTransferred, int percentDone) { }
+            public void FireStartTransfer(int direction) { }
+            public void FireTransfer(int direction, long bytesTransferred, int percentDone, byte[] text) { }
+            public void FireSSLStatus(string message) { }
+            public void FireSSLServerAuthentication(byte[] certEncoded, string certSubject, string certIssuer, string status, bool[] accept) { }
+        }
+
+        // The provider's server, and the account settings the component hands the provider.
+        private static IDisposable Serve(int provider, CloudTransferClient engine, ConnectionSettings account)
+        {
+            int port = ServedProcess.FreePort();
+            switch (provider)
+            {
+                case 10:
+                    DfsServer.DfsServer hdfs = new DfsServer.DfsServer("hdfs");
+                    hdfs.Start(port);
+                    account.SetAuthMechanism(1);
+                    account.SetDatabase("hdfs");
+                    account.SetReplicaSet("http://127.0.0.1:" + port + "/webhdfs/v1");
+                    return new Stopper(hdfs.Stop);
+                case 11:
+                    FileShareServer.FileShareServer files = new FileShareServer.FileShareServer("testaccount", "dGVzdC1rZXk=");
+                    files.Start(port);
+                    account.SetUserName("testaccount");
+                    account.SetPassword("dGVzdC1rZXk=");
+                    engine.ApplyConfigProperty("URL=http://127.0.0.1:" + port);
+                    return new Stopper(files.Stop);
+                case 12:
+                    BucketServer.BucketServer buckets = new BucketServer.BucketServer("key-id", "application-key");
+                    buckets.Start(port);
+                    account.SetHost("key-id");
+                    account.SetAuthSource("application-key");
+                    engine.ApplyConfigProperty("URL=http://127.0.0.1:" + port);
+                    return new Stopper(buckets.Stop);
+                default:
+                    ServedProcess s3 = new ServedProcess("s3rver", "-d {1}/data -a 127.0.0.1 -p {0} -s");
+                    account.SetUserName("S3RVER");
+                    account.SetCertificatePath("S3RVER");
+                    engine.ApplyConfigProperty("URL=" + s3.Url);
+                    return s3;
+            }
+        }
+
+        private sealed class Stopper : IDisposable
+        {
+            private readonly Action stop;
+
+            public Stopper(Action stop)
+            {
+                this.stop = stop;
+            }
+
+            public void Dispose()
+            {
+                stop();
+            }
+        }
+
+        [Theory]
+        [InlineData(0)]
+        [InlineData(7)]
+        [InlineData(8)]
+        [InlineData(9)]
+        [InlineData(10)]
+        [InlineData(11)]
+        [InlineData(12)]
+        [InlineData(13)]
+        [InlineData(14)]
+        public void FolderFilesCopyDelete(int provider)
+        {
+            string local = Path.Combine(Path.GetTempPath(), "cs084-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(local);
+            File.WriteAllText(Path.Combine(local, "a.txt"), "first file");
+            File.WriteAllText(Path.Combine(local, "b.txt"), "second, longer file");
+            DirEvents events = new DirEvents();
+            CloudTransferClient engine = new CloudTransferClient(events, new object());
+            engine.SetServiceProvider(provider);
+            ConnectionSettings account = new ConnectionSettings();
+            engine.SetOptions(account);
+            using (Serve(provider, engine, account))
+            {
+                engine.BeginDelete("/photos");
+                engine.ChangeDirectory("/photos");
+                foreach (string name in new[] { "a.txt", "b.txt" })
+                {
+                    engine.SetRemoteFilePath(name);
+                    engine.SetThreadCulture(Path.Combine(local, name));
+                    engine.BeginUpload();
+                }
+
+                engine.SetRemoteFilePath("*.txt");
+                engine.BeginList();
+                Assert.Equal(new[] { "a.txt:10", "b.txt:19" }, events.Entries);
+                engine.SetRemoteFilePath("b.txt");
+                engine.SetThreadCulture(Path.Combine(local, "b.copy"));
+                engine.BeginDownload();
+                Assert.Equal("second, longer file", File.ReadAllText(Path.Combine(local, "b.copy")));
+
+                engine.SetRemoteFilePath("a.txt");
+                engine.BeginMove("/photos/c.txt");
+                engine.BeginSetRemotePath("a.txt");
+                events.Entries.Clear();
+                engine.SetRemoteFilePath("");
+                engine.BeginList();
+                Assert.Equal(new[] { "b.txt:19", "c.txt:10" }, events.Entries);
+            }
+
+            Directory.Delete(local, true);
+        }
+    }
+}

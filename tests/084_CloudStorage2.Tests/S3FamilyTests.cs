@@ -1,0 +1,136 @@
+using System;
+using System.Text;
+using System.Threading.Tasks;
+using Xunit;
+
+namespace CloudStorage2.Tests
+{
+    /// <summary>
+    /// The jobs of the other S3-protocol components against s3rver, each through the engine its component creates,
+    /// called under the names that component's methods call (the sync ones share the older engine base, the async
+    /// ones the newer session).
+    /// </summary>
+    public class S3FamilyTests
+    {
+        private static GenericProviderBase<ProviderContainer, ProviderItem, ProviderResult> SyncEngine(string component, StoreEvents events)
+        {
+            switch (component)
+            {
+                case "DigitalOcean": return new DigitalOceanProvider(events, new object());
+                case "GoogleStorage": return new CloudEngine2(events, new object());
+                case "IBMStorage": return new StorageEngine(events, new object());
+                default: return new SevenProvider(events, new object());
+            }
+        }
+
+        private static ListingState<TextRecord2, StorageObject, BlockEntry> AsyncEngine(string component, StoreEvents events)
+        {
+            switch (component)
+            {
+                case "AmazonS3": return new PartTransferHandler(events, new object());
+                case "DigitalOcean": return new S3Storage(events, new object());
+                case "Linode": return new FragmentSession(events, new object());
+                case "IBMStorage": return new PartListSession(events, new object());
+                case "GoogleStorage": return new CloudTransferSession(events, new object());
+                default: return new RetentionClient(events, new object());
+            }
+        }
+
+        private static byte[] Part()
+        {
+            byte[] part = new byte[5 * 1024 * 1024];
+            new Random(1).NextBytes(part);
+            return part;
+        }
+
+        [Theory]
+        [InlineData("DigitalOcean")]
+        [InlineData("GoogleStorage")]
+        [InlineData("IBMStorage")]
+        [InlineData("Wasabi")]
+        public void SyncJobs(string component)
+        {
+            using (ServedProcess server = new ServedProcess("s3rver", "-d {1}/data -a 127.0.0.1 -p {0} -s"))
+            {
+                StoreEvents events = new StoreEvents();
+                GenericProviderBase<ProviderContainer, ProviderItem, ProviderResult> engine = SyncEngine(component, events);
+                engine.ApplyConfigProperty("URL=" + server.Url);
+                engine.n("S3RVER");
+                engine.nH("S3RVER");
+                engine.P("photos");
+                engine.dZ();
+                engine.v(Encoding.UTF8.GetBytes("first file"));
+                engine.nv("a.txt");
+                engine.v(Encoding.UTF8.GetBytes("second, longer file"));
+                engine.nv("b.txt");
+                engine.bU();
+                Assert.Equal(new[] { "a.txt:10", "b.txt:19" }, events.Objects);
+                engine.v(new byte[0]);
+                engine.nG("b.txt");
+                Assert.Equal("second, longer file", Encoding.UTF8.GetString(engine.Z()));
+
+                engine.E("a.txt", "photos", "c.txt");
+                engine.nf("a.txt");
+                events.Objects.Clear();
+                engine.bU();
+                Assert.Equal(new[] { "b.txt:19", "c.txt:10" }, events.Objects);
+
+                string uploadId = engine.nO("big.bin");
+                engine.v(Part());
+                engine.J("big.bin", 1, uploadId);
+                engine.v(Encoding.UTF8.GetBytes("tail"));
+                engine.J("big.bin", 2, uploadId);
+                engine.i("big.bin", uploadId);
+                engine.v(new byte[0]);
+                engine.nG("big.bin");
+                Assert.Equal(Part().Length + 4, engine.Z().Length);
+            }
+        }
+
+        [Theory]
+        [InlineData("AmazonS3")]
+        [InlineData("DigitalOcean")]
+        [InlineData("GoogleStorage")]
+        [InlineData("IBMStorage")]
+        [InlineData("Linode")]
+        [InlineData("Wasabi")]
+        public async Task AsyncJobs(string component)
+        {
+            using (ServedProcess server = new ServedProcess("s3rver", "-d {1}/data -a 127.0.0.1 -p {0} -s"))
+            {
+                StoreEvents events = new StoreEvents();
+                ListingState<TextRecord2, StorageObject, BlockEntry> engine = AsyncEngine(component, events);
+                await engine.k("URL=" + server.Url);
+                engine.o("S3RVER");
+                engine.op("S3RVER");
+                engine.f("photos");
+                await engine.nL();
+                engine.l(Encoding.UTF8.GetBytes("first file"));
+                await engine.oG("a.txt");
+                engine.l(Encoding.UTF8.GetBytes("second, longer file"));
+                await engine.oG("b.txt");
+                await engine.yy();
+                Assert.Equal(new[] { "a.txt:10", "b.txt:19" }, events.Objects);
+                engine.l(new byte[0]);
+                await engine.oS("b.txt");
+                Assert.Equal("second, longer file", Encoding.UTF8.GetString(engine.E()));
+
+                await engine.S("a.txt", "photos", "c.txt");
+                await engine.ol("a.txt");
+                events.Objects.Clear();
+                await engine.yy();
+                Assert.Equal(new[] { "b.txt:19", "c.txt:10" }, events.Objects);
+
+                string uploadId = await engine.oA("big.bin");
+                engine.l(Part());
+                await engine.D("big.bin", 1, uploadId);
+                engine.l(Encoding.UTF8.GetBytes("tail"));
+                await engine.D("big.bin", 2, uploadId);
+                await engine.l("big.bin", uploadId);
+                engine.l(new byte[0]);
+                await engine.oS("big.bin");
+                Assert.Equal(Part().Length + 4, engine.E().Length);
+            }
+        }
+    }
+}

@@ -1,0 +1,139 @@
+using System;
+using System.Text;
+using System.Threading.Tasks;
+using Xunit;
+
+namespace CloudStorage2.Tests
+{
+    /// <summary>
+    /// The S3 component's jobs against a served S3-protocol server (s3rver), through the engine the component creates,
+    /// called as the component's methods call it (the component itself refuses to start without a runtime key).
+    /// </summary>
+    public class S3Tests
+    {
+        private static ServedProcess StartServer()
+        {
+            return new ServedProcess("s3rver", "-d {1}/data -a 127.0.0.1 -p {0} -s");
+        }
+
+        private static StorageEngine2 Engine(ServedProcess server, StoreEvents events, string accessKey = "S3RVER")
+        {
+            StorageEngine2 engine = new StorageEngine2(events, new object());
+            engine.SetServiceProvider(0);
+            engine.SetAccessKey(accessKey);
+            engine.SetSecretKey("S3RVER");
+            engine.ApplyConfigProperty("URL=" + server.Url);
+            return engine;
+        }
+
+        [Fact]
+        public void SyncBucketObjectsCopyDeleteAndMultipart()
+        {
+            using (ServedProcess server = StartServer())
+            {
+                StoreEvents events = new StoreEvents();
+                StorageEngine2 engine = Engine(server, events);
+                engine.SetBucket("photos");
+                engine.CreateNewBucket();
+                engine.SetObjectBytes(Encoding.UTF8.GetBytes("first file"));
+                engine.CreateNewObject("a.txt");
+                engine.SetObjectBytes(Encoding.UTF8.GetBytes("second, longer file"));
+                engine.CreateNewObject("b.txt");
+                engine.ListAllObjects();
+                Assert.Equal(new[] { "a.txt:10", "b.txt:19" }, events.Objects);
+
+                engine.SetObjectBytes(new byte[0]);
+                engine.DownloadObject("b.txt");
+                Assert.Equal("second, longer file", Encoding.UTF8.GetString(engine.GetObjectData()));
+
+                engine.CopyObjectTo("a.txt", "photos", "c.txt");
+                engine.RemoveObject("a.txt");
+                events.Objects.Clear();
+                engine.ListAllObjects();
+                Assert.Equal(new[] { "b.txt:19", "c.txt:10" }, events.Objects);
+
+                string uploadId = engine.BeginMultipartUpload("big.bin");
+                byte[] part = new byte[5 * 1024 * 1024];
+                new Random(1).NextBytes(part);
+                engine.SetObjectBytes(part);
+                engine.UploadObjectPart("big.bin", 1, uploadId);
+                engine.SetObjectBytes(Encoding.UTF8.GetBytes("tail"));
+                engine.UploadObjectPart("big.bin", 2, uploadId);
+                engine.CompleteUpload("big.bin", uploadId);
+                engine.SetObjectBytes(new byte[0]);
+                engine.DownloadObject("big.bin");
+                Assert.Equal(part.Length + 4, engine.GetObjectData().Length);
+            }
+        }
+
+        [Fact]
+        public void SyncWrongAccessKeyIsRefused()
+        {
+            using (ServedProcess server = StartServer())
+            {
+                StorageEngine2 engine = Engine(server, new StoreEvents(), "wrong");
+                engine.SetBucket("photos");
+                CryptoException error = Assert.Throws<CryptoException>(() => engine.CreateNewBucket());
+                Assert.Contains("InvalidAccessKeyId", error.Message);
+            }
+        }
+
+        [Fact]
+        public async Task AsyncBucketObjectsCopyDeleteAndMultipart()
+        {
+            using (ServedProcess server = StartServer())
+            {
+                StoreEvents events = new StoreEvents();
+                StorageClient2 engine = new StorageClient2(events, new object());
+                await engine.Config("URL=" + server.Url);
+                engine.SetAccessKey("S3RVER");
+                engine.SetSecretKey("S3RVER");
+                engine.SetBucket("photos");
+                await Task.Run(() => engine.nL());
+                engine.SetObjectData(Encoding.UTF8.GetBytes("first file"));
+                await Task.Run(() => engine.CreateObject("a.txt"));
+                engine.SetObjectData(Encoding.UTF8.GetBytes("second, longer file"));
+                await Task.Run(() => engine.CreateObject("b.txt"));
+                await engine.yy();
+                Assert.Equal(new[] { "a.txt:10", "b.txt:19" }, events.Objects);
+
+                engine.SetObjectData(new byte[0]);
+                await Task.Run(() => engine.GetObject("b.txt"));
+                Assert.Equal("second, longer file", Encoding.UTF8.GetString(engine.GetObjectData()));
+
+                await Task.Run(() => engine.CopyObject("a.txt", "photos", "c.txt"));
+                await Task.Run(() => engine.DeleteObject("a.txt"));
+                events.Objects.Clear();
+                await engine.yy();
+                Assert.Equal(new[] { "b.txt:19", "c.txt:10" }, events.Objects);
+
+                string uploadId = await engine.oA("big.bin");
+                byte[] part = new byte[5 * 1024 * 1024];
+                new Random(1).NextBytes(part);
+                engine.SetObjectData(part);
+                await engine.D("big.bin", 1, uploadId);
+                engine.SetObjectData(Encoding.UTF8.GetBytes("tail"));
+                await engine.D("big.bin", 2, uploadId);
+                await Task.Run(() => engine.CompleteMultipartUpload("big.bin", uploadId));
+                engine.SetObjectData(new byte[0]);
+                await Task.Run(() => engine.GetObject("big.bin"));
+                Assert.Equal(part.Length + 4, engine.GetObjectData().Length);
+            }
+        }
+
+        [Fact]
+        public async Task AsyncWrongAccessKeyIsRefused()
+        {
+            using (ServedProcess server = StartServer())
+            {
+                StorageClient2 engine = new StorageClient2(new StoreEvents(), new object());
+                await engine.Config("URL=" + server.Url);
+                engine.SetAccessKey("WRONG");
+                engine.SetSecretKey("S3RVER");
+                engine.SetBucket("photos");
+                CodecException error = await Assert.ThrowsAsync<CodecException>(() => engine.nL());
+                Assert.Contains("InvalidAccessKeyId", error.Message);
+            }
+        }
+    }
+}

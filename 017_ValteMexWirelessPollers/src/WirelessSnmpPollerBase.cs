@@ -44,11 +44,9 @@ namespace ValteMex.Wireless.Pollers
             if (PollerSettings.RDNSTimeout > 0 && client != null && !string.IsNullOrEmpty(client.IPAddress) && client.IPAddress != "0.0.0.0")
             {
                 log.DebugFormat("Starting async rdns request for {0} [{1}]", client.IPAddress, asyncCallCount);
-                Dns.BeginGetHostEntry(client.IPAddress, onDnsResolved, client);
-                // The count is raised after BeginGetHostEntry returns, so a callback that finishes
-                // very quickly can see the count before this increment.
-                asyncCallCount++;
+                Interlocked.Increment(ref asyncCallCount);
                 lastAsyncCall = DateTime.Now;
+                Dns.BeginGetHostEntry(client.IPAddress, onDnsResolved, client);
             }
         }
 
@@ -95,7 +93,7 @@ namespace ValteMex.Wireless.Pollers
 
                 finally
                 {
-                    asyncCallCount--;
+                    Interlocked.Decrement(ref asyncCallCount);
                 }
             }
         }

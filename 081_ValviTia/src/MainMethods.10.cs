@@ -4,9 +4,9 @@ using System.IO;
 using System.Linq;
 using System.Runtime.InteropServices;
 
-using IxlebexVDL;
-using IxlebexVDL.Partitions;
-using IxlebexVDL.Streams;
+using DiscUtils;
+using DiscUtils.Partitions;
+using DiscUtils.Streams;
 
 namespace ValviTia
 {
@@ -127,7 +127,7 @@ namespace ValviTia
                         try
                         {
                             Geometry biosGeometry = sourceDisk.BiosGeometry;
-                            Geometry nativeGeometry = sourceDisk.Geometry;
+                            Geometry nativeGeometry = (DiscUtils.Geometry)sourceDisk.Geometry;
                             long diskCapacity = sourceDisk.Capacity;
                             int blockSize = sourceDisk.BlockSize;
 
@@ -163,7 +163,7 @@ namespace ValviTia
                                 // partition, not from the snapshot, before any copying starts.
                                 using (SparseStream ss = SparseStream.FromStream(sourceDisk.Partitions.Partitions[vpartitionN].Open(), Ownership.None))
                                 {
-                                    using (IxlebexVDL.Ntfs.NtfsFileSystem srcfileSystem = new IxlebexVDL.Ntfs.NtfsFileSystem(ss))
+                                    using (DiscUtils.Ntfs.NtfsFileSystem srcfileSystem = new DiscUtils.Ntfs.NtfsFileSystem(ss))
                                     {
                                         // Calculate SHA256 of the specified file to check
                                         try
@@ -207,7 +207,7 @@ namespace ValviTia
                             // partitions are looked up by the source loop's index.
                             using (Stream image = new FileStream(outputPath, FileMode.Open, FileAccess.ReadWrite, FileShare.None))
                             {
-                                using (var destinationDisk = new IxlebexVDL.Vhdx.Disk(image, Ownership.None))
+                                using (var destinationDisk = new DiscUtils.Vhdx.Disk(image, Ownership.None))
                                 {
                                     Utilities.log("Initializing VHDX...");
                                     GuidPartitionTable destinationGpt = (GuidPartitionTable)destinationDisk.Partitions;
@@ -275,7 +275,7 @@ namespace ValviTia
 
                                             var parts2ss = new DiskCloningClasses.Volume(vol.SnapshotProperties.SnapshotDeviceObject, vol.SourceExtent.ExtentLength);
 
-                                            var clone = new IxlebexVDL.Streams.SnapshotStream(
+                                            var clone = new DiscUtils.Streams.SnapshotStream(
                                                     parts2ss.Content,
                                                     Ownership.None);
 
@@ -288,7 +288,7 @@ namespace ValviTia
                                             int clusterSize;
                                             // Hidden, system and metadata files are made visible
                                             // so that $Bitmap and the files below can be found.
-                                            using (var fs = new IxlebexVDL.Ntfs.NtfsFileSystem(clone))
+                                            using (var fs = new DiscUtils.Ntfs.NtfsFileSystem(clone))
                                             {
                                                 fs.NtfsOptions.HideSystemFiles = false;
                                                 fs.NtfsOptions.HideHiddenFiles = false;
@@ -416,15 +416,15 @@ namespace ValviTia
                                     {
                                         Utilities.log("Preparing to restore boot to Win Volume: " + winVolume);
 
-                                        var vm = new IxlebexVDL.VolumeManager(destinationDisk);
+                                        var vm = new DiscUtils.VolumeManager(destinationDisk);
                                         var physicalVolumes = vm.GetPhysicalVolumes();
 
                                         // The partition at biosPartition is opened as FAT. This
                                         // index is 0 when no EFI system partition was found.
                                         SparseStream fatEFI = SparseStream.FromStream(destinationGpt.Partitions[biosPartition].Open(), Ownership.None); // we suppose it's the ESP partition
-                                        using (IxlebexVDL.Fat.FatFileSystem srcFatfileSystem = new IxlebexVDL.Fat.FatFileSystem(fatEFI))
+                                        using (DiscUtils.Fat.FatFileSystem srcFatfileSystem = new DiscUtils.Fat.FatFileSystem(fatEFI))
                                         {
-                                            IxlebexVDL.Fat.FatFileSystem fatfileSystem = srcFatfileSystem;
+                                            DiscUtils.Fat.FatFileSystem fatfileSystem = srcFatfileSystem;
                                             var main_folders = fatfileSystem.GetDirectories(@"\EFI");
                                             var files = fatfileSystem.GetFiles(@"\EFI", "*", System.IO.SearchOption.AllDirectories);
                                             // Every file under \EFI, at any depth, is opened
@@ -436,30 +436,30 @@ namespace ValviTia
 
                                                 using (SparseStream regStream = fatfileSystem.OpenFile(file, System.IO.FileMode.Open, System.IO.FileAccess.ReadWrite))
                                                 {
-                                                    using (IxlebexVDL.Registry.RegistryHive hive = new IxlebexVDL.Registry.RegistryHive(regStream))
+                                                    using (DiscUtils.Registry.RegistryHive hive = new DiscUtils.Registry.RegistryHive(regStream))
                                                     {
-                                                        IxlebexVDL.Registry.RegistryHive regHive = hive;
+                                                        DiscUtils.Registry.RegistryHive regHive = hive;
 
                                                         string[] subKeys = regHive.Root.GetSubKeyNames();
 
-                                                        var config = new IxlebexVDL.BootConfig.Store(hive.Root);
+                                                        var config = new DiscUtils.BootConfig.Store(hive.Root);
                                                         var objs = config.Objects;
                                                         foreach (var obj in config.Objects)
                                                         {
                                                             // Only Windows Boot application objects are changed.
                                                             // Every device element in them is pointed at the
                                                             // same partition.
-                                                            if (obj.ApplicationImageType == IxlebexVDL.BootConfig.ApplicationImageType.WindowsBoot)
+                                                            if (obj.ApplicationImageType == DiscUtils.BootConfig.ApplicationImageType.WindowsBoot)
                                                             {
                                                                 foreach (var objElem in obj.Elements)
                                                                 {
-                                                                    if (objElem.Format == IxlebexVDL.BootConfig.ElementFormat.Device)
+                                                                    if (objElem.Format == DiscUtils.BootConfig.ElementFormat.Device)
                                                                     {
                                                                         // The target volume is found by the Windows
                                                                         // partition's identity. If no identity was recorded,
                                                                         // WinPartId is still the empty GUID, and
                                                                         // FirstOrDefault may return null.
-                                                                        objElem.Value = IxlebexVDL.BootConfig.ElementValue.ForDevice(
+                                                                        objElem.Value = DiscUtils.BootConfig.ElementValue.ForDevice(
                                                                                 objElem.Value.ParentObject,
                                                                                 vm.GetPhysicalVolumes().Where(v => v.PartitionIdentity == WinPartId).FirstOrDefault());
                                                                     }
@@ -486,7 +486,7 @@ namespace ValviTia
                                         // order. The same file path is used there.
                                         using (SparseStream ss = SparseStream.FromStream(destinationGpt.Partitions[vpartitionN].Open(), Ownership.None))
                                         {
-                                            using (IxlebexVDL.Ntfs.NtfsFileSystem srcfileSystem = new IxlebexVDL.Ntfs.NtfsFileSystem(ss))
+                                            using (DiscUtils.Ntfs.NtfsFileSystem srcfileSystem = new DiscUtils.Ntfs.NtfsFileSystem(ss))
                                             {
                                                 // Verify SHA256 of the file to check 
                                                 using (var sha256 = System.Security.Cryptography.SHA256.Create())
@@ -542,7 +542,7 @@ namespace ValviTia
 
                         // The COM reference is released only after the snapshots are deleted,
                         // because DeleteSnapshots needs it.
-                        Marshal.ReleaseComObject(backupComponents);
+                        if (Marshal.IsComObject(backupComponents)) Marshal.ReleaseComObject(backupComponents);
                         Utilities.log("Snapshots deleted successfully.");
 
                         break;
@@ -580,7 +580,7 @@ namespace ValviTia
                         try
                         {
                             Geometry biosGeometry = sourceDiskN.BiosGeometry;
-                            Geometry nativeGeometry = sourceDiskN.Geometry;
+                            Geometry nativeGeometry = (DiscUtils.Geometry)sourceDiskN.Geometry;
                             long diskCapacity = sourceDiskN.Capacity;
                             int blockSize = sourceDiskN.BlockSize;
 
@@ -607,7 +607,7 @@ namespace ValviTia
                                 doVerification = true;
                                 using (SparseStream ss = SparseStream.FromStream(sourceDiskN.Partitions.Partitions[vpartitionN].Open(), Ownership.None))
                                 {
-                                    using (IxlebexVDL.Ntfs.NtfsFileSystem srcfileSystem = new IxlebexVDL.Ntfs.NtfsFileSystem(ss))
+                                    using (DiscUtils.Ntfs.NtfsFileSystem srcfileSystem = new DiscUtils.Ntfs.NtfsFileSystem(ss))
                                     {
                                         // Calculate SHA256 of the specified file to check
                                         try
@@ -642,7 +642,7 @@ namespace ValviTia
                                 Utilities.log("Initializing VHD...");
                                 // The dynamic VHD has the same capacity as the source disk and
                                 // uses blocks of 2097152 bytes (2 MiB).
-                                var destinationDisk = IxlebexVDL.Vhd.Disk.InitializeDynamic(image, Ownership.None, diskCapacity, 2097152);
+                                var destinationDisk = DiscUtils.Vhd.Disk.InitializeDynamic(image, Ownership.None, diskCapacity, 2097152);
 
                                 Utilities.log("Initializing VHDX Guid Partition Table (GPT) ...");
                                 // A new, empty GPT is written, so each partition must be created
@@ -702,7 +702,7 @@ namespace ValviTia
 
                                         var parts2ss = new DiskCloningClasses.Volume(vol.SnapshotProperties.SnapshotDeviceObject, vol.SourceExtent.ExtentLength);
 
-                                        var clone = new IxlebexVDL.Streams.SnapshotStream(
+                                        var clone = new DiscUtils.Streams.SnapshotStream(
                                                 parts2ss.Content,
                                                 Ownership.None);
 
@@ -710,7 +710,7 @@ namespace ValviTia
 
                                         byte[] bitmap;
                                         int clusterSize;
-                                        using (var fs = new IxlebexVDL.Ntfs.NtfsFileSystem(clone))
+                                        using (var fs = new DiscUtils.Ntfs.NtfsFileSystem(clone))
                                         {
                                             fs.NtfsOptions.HideSystemFiles = false;
                                             fs.NtfsOptions.HideHiddenFiles = false;
@@ -765,7 +765,7 @@ namespace ValviTia
 
                                         // This branch uses StreamPump, which takes no
                                         // per-partition log path.
-                                        var cloneS = new IxlebexVDL.Streams.StreamPump()
+                                        var cloneS = new DiscUtils.Streams.StreamPump()
                                         {
                                             InputStream = filteredVolume,
                                             OutputStream = destPartStream,
@@ -790,7 +790,7 @@ namespace ValviTia
                                         var srcPartStream = SparseStream.FromStream(sourceDiskN.Partitions[partN].Open(), Ownership.None);
                                         destPartStream.Position = 0L;
                                         srcPartStream.Position = 0L;
-                                        var cloneS = new IxlebexVDL.Streams.StreamPump()
+                                        var cloneS = new DiscUtils.Streams.StreamPump()
                                         {
                                             InputStream = srcPartStream,
                                             OutputStream = destPartStream,
@@ -820,15 +820,15 @@ namespace ValviTia
 
                                     // The volume manager reads the new GPT to find the volume
                                     // whose partition identity matches WinPartId.
-                                    var vm = new IxlebexVDL.VolumeManager(destinationDisk);
+                                    var vm = new DiscUtils.VolumeManager(destinationDisk);
                                     var physicalVolumes = vm.GetPhysicalVolumes();
 
                                     // The partition at biosPartition is opened as FAT. This index
                                     // is 0 when no EFI system partition was found.
                                     SparseStream fatEFI = SparseStream.FromStream(destinationGpt.Partitions[biosPartition].Open(), Ownership.None); // we suppose it's the ESP partition
-                                    using (IxlebexVDL.Fat.FatFileSystem srcFatfileSystem = new IxlebexVDL.Fat.FatFileSystem(fatEFI))
+                                    using (DiscUtils.Fat.FatFileSystem srcFatfileSystem = new DiscUtils.Fat.FatFileSystem(fatEFI))
                                     {
-                                        IxlebexVDL.Fat.FatFileSystem fatfileSystem = srcFatfileSystem;
+                                        DiscUtils.Fat.FatFileSystem fatfileSystem = srcFatfileSystem;
                                         var main_folders = fatfileSystem.GetDirectories(@"\EFI");
                                         var files = fatfileSystem.GetFiles(@"\EFI", "*", System.IO.SearchOption.AllDirectories);
                                         // Every file under \EFI, at any depth, is opened
@@ -839,27 +839,27 @@ namespace ValviTia
 
                                             using (SparseStream regStream = fatfileSystem.OpenFile(file, System.IO.FileMode.Open, System.IO.FileAccess.ReadWrite))
                                             {
-                                                using (IxlebexVDL.Registry.RegistryHive hive = new IxlebexVDL.Registry.RegistryHive(regStream))
+                                                using (DiscUtils.Registry.RegistryHive hive = new DiscUtils.Registry.RegistryHive(regStream))
                                                 {
-                                                    IxlebexVDL.Registry.RegistryHive regHive = hive;
+                                                    DiscUtils.Registry.RegistryHive regHive = hive;
 
                                                     string[] subKeys = regHive.Root.GetSubKeyNames();
 
-                                                    var config = new IxlebexVDL.BootConfig.Store(hive.Root);
+                                                    var config = new DiscUtils.BootConfig.Store(hive.Root);
                                                     var objs = config.Objects;
                                                     foreach (var obj in config.Objects)
                                                     {
-                                                        if (obj.ApplicationImageType == IxlebexVDL.BootConfig.ApplicationImageType.WindowsBoot)
+                                                        if (obj.ApplicationImageType == DiscUtils.BootConfig.ApplicationImageType.WindowsBoot)
                                                         {
                                                             foreach (var objElem in obj.Elements)
                                                             {
-                                                                if (objElem.Format == IxlebexVDL.BootConfig.ElementFormat.Device)
+                                                                if (objElem.Format == DiscUtils.BootConfig.ElementFormat.Device)
                                                                 {
                                                                     // The target volume is found by the Windows
                                                                     // partition's identity. If no partition had
                                                                     // \Windows\System32, WinPartId is the empty GUID,
                                                                     // and FirstOrDefault may return null.
-                                                                    objElem.Value = IxlebexVDL.BootConfig.ElementValue.ForDevice(
+                                                                    objElem.Value = DiscUtils.BootConfig.ElementValue.ForDevice(
                                                                             objElem.Value.ParentObject,
                                                                             vm.GetPhysicalVolumes().Where(v => v.PartitionIdentity == WinPartId).FirstOrDefault());
                                                                 }
@@ -885,7 +885,7 @@ namespace ValviTia
                                     // follow creation order in the loop.
                                     using (SparseStream ss = SparseStream.FromStream(destinationGpt.Partitions[vpartitionN].Open(), Ownership.None))
                                     {
-                                        using (IxlebexVDL.Ntfs.NtfsFileSystem srcfileSystem = new IxlebexVDL.Ntfs.NtfsFileSystem(ss))
+                                        using (DiscUtils.Ntfs.NtfsFileSystem srcfileSystem = new DiscUtils.Ntfs.NtfsFileSystem(ss))
                                         {
                                             // Verify SHA256 of the file to check 
                                             using (var sha256 = System.Security.Cryptography.SHA256.Create())
@@ -932,7 +932,7 @@ namespace ValviTia
 
                         // The COM reference is released only after the snapshots are deleted,
                         // because DeleteSnapshots needs it.
-                        Marshal.ReleaseComObject(vbackupComponents);
+                        if (Marshal.IsComObject(vbackupComponents)) Marshal.ReleaseComObject(vbackupComponents);
                         Utilities.log("Snapshots deleted successfully.");
 
                         break;

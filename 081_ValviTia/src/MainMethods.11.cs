@@ -10,15 +10,14 @@ using System.IO;
 using System.Threading;
 
 using DiskCloningClasses;
-using IxlebexVDL;
-using IxlebexVDL.Streams;
-using IxlebexVDL.Partitions;
-using IxlebexVDL.Vhdx;
-using IxlebexVDL.Registry;
-using IxlebexVDL.BootConfig;
-using IxlebexVDL.Fat;
-using IxlebexVDL.Vmdk;
-using RawDisk.Scripts.Service;
+using DiscUtils;
+using DiscUtils.Streams;
+using DiscUtils.Partitions;
+using DiscUtils.Vhdx;
+using DiscUtils.Registry;
+using DiscUtils.BootConfig;
+using DiscUtils.Fat;
+using DiscUtils.Vmdk;
 
 
 namespace ValviTia
@@ -123,7 +122,7 @@ namespace ValviTia
 
 
                                 Geometry sourceGeometry = diskObj.BiosGeometry;  //Needed to convert LBA<->CHS
-                                Geometry source_WD_Geometry = diskObj.Geometry;  //Needed to convert LBA<->CHS  
+                                Geometry source_WD_Geometry = (DiscUtils.Geometry)diskObj.Geometry;  //Needed to convert LBA<->CHS  
                                 long Capacity = diskObj.Capacity;
 
                                 int block_size = diskObj.BlockSize;
@@ -174,7 +173,7 @@ namespace ValviTia
                                     {
 
 
-                                        using (IxlebexVDL.Ntfs.NtfsFileSystem sourceFs = new IxlebexVDL.Ntfs.NtfsFileSystem(sourcePartitionStream))
+                                        using (DiscUtils.Ntfs.NtfsFileSystem sourceFs = new DiscUtils.Ntfs.NtfsFileSystem(sourcePartitionStream))
                                         {
                                             try
                                             {
@@ -220,7 +219,7 @@ namespace ValviTia
                                     // The dynamic VHDX has the same capacity as the source disk
                                     // and uses 32 MiB blocks, so untouched blocks take up no room
                                     // in the file.
-                                    IxlebexVDL.Vhdx.Disk destinationDiskVHDX = IxlebexVDL.Vhdx.Disk.InitializeDynamic(destinationFileStream, Ownership.None, Capacity, 32 * Sizes.OneMiB);
+                                    DiscUtils.Vhdx.Disk destinationDiskVHDX = DiscUtils.Vhdx.Disk.InitializeDynamic(destinationFileStream, Ownership.None, Capacity, 32 * Sizes.OneMiB);
 
                                     // Prepariamo la struttura della partizione sul VHDX, GPT o MBR?
                                     Utilities.log("Initializing VHDX Bios Partition Table (MBR) ...");
@@ -246,7 +245,7 @@ namespace ValviTia
                                     // that sector is LBA 63, which follows the classic BIOS
                                     // alignment. The value is worked out from the geometry of the
                                     // destination VHDX, not from the source disk.
-                                    long nextLBA = destinationDiskVHDX.Geometry.ToLogicalBlockAddress(hiddenSectorBIOSAlignment);
+                                    long nextLBA = destinationDiskVHDX.Geometry.Value.ToLogicalBlockAddress(hiddenSectorBIOSAlignment);
                                     long sectorSize = diskObj.SectorSize;
 
                                     long nextSector = nextLBA;
@@ -345,7 +344,7 @@ namespace ValviTia
                                                 s.Snapshot();
                                                 byte[] old_bitmap = null;
                                                 int clusterBytes;
-                                                using (IxlebexVDL.Ntfs.NtfsFileSystem fs = new IxlebexVDL.Ntfs.NtfsFileSystem(s))
+                                                using (DiscUtils.Ntfs.NtfsFileSystem fs = new DiscUtils.Ntfs.NtfsFileSystem(s))
                                                 {
                                                     // All three hide options are switched off so that
                                                     // GetFiles and FileExists can see the system, hidden
@@ -509,7 +508,7 @@ namespace ValviTia
                                         // partitions create no destination entry.
                                         using (SparseStream destinationPartitionStream = SparseStream.FromStream(destPartitionTable.Partitions[source_part_index].Open(), Ownership.None))
                                         {
-                                            using (IxlebexVDL.Ntfs.NtfsFileSystem destinationFs = new IxlebexVDL.Ntfs.NtfsFileSystem(destinationPartitionStream))
+                                            using (DiscUtils.Ntfs.NtfsFileSystem destinationFs = new DiscUtils.Ntfs.NtfsFileSystem(destinationPartitionStream))
                                             {
 
                                                 string[] list_files_NTFS = null;
@@ -573,7 +572,7 @@ namespace ValviTia
                             bc.DeleteSnapshots(snapshotSetId, VSS_OBJECT_TYPE.VSS_OBJECT_SNAPSHOT_SET, true, out tmpLong, out tmpGUID);
                             // The COM reference is released only after the snapshots are deleted,
                             // because DeleteSnapshots needs the live component.
-                            Marshal.ReleaseComObject(bc);
+                            if (Marshal.IsComObject(bc)) Marshal.ReleaseComObject(bc);
                             Utilities.log("Snapshots deleted successfully.");
 
                             break;  //VHDX
@@ -607,7 +606,7 @@ namespace ValviTia
 
                                 // Capture source disk properties
                                 Geometry bios1 = disk1.BiosGeometry;
-                                Geometry WD1 = disk1.Geometry;
+                                Geometry WD1 = (DiscUtils.Geometry)disk1.Geometry;
                                 long capacity = disk1.Capacity;
 
                                 int blockSize = disk1.BlockSize;
@@ -644,7 +643,7 @@ namespace ValviTia
                                     {
 
 
-                                        using (IxlebexVDL.Ntfs.NtfsFileSystem sourceFs = new IxlebexVDL.Ntfs.NtfsFileSystem(sourcePartitionStream))
+                                        using (DiscUtils.Ntfs.NtfsFileSystem sourceFs = new DiscUtils.Ntfs.NtfsFileSystem(sourcePartitionStream))
                                         {
                                             try
                                             {
@@ -689,7 +688,7 @@ namespace ValviTia
                                 {
                                     // The dynamic VHD has the same capacity as the source disk and
                                     // uses 2 MiB blocks.
-                                    IxlebexVDL.Vhd.Disk destinationDiskVHD = IxlebexVDL.Vhd.Disk.InitializeDynamic(fileStream, Ownership.None, capacity, 2 * Sizes.OneMiB);
+                                    DiscUtils.Vhd.Disk destinationDiskVHD = DiscUtils.Vhd.Disk.InitializeDynamic(fileStream, Ownership.None, capacity, 2 * Sizes.OneMiB);
 
                                     GuidPartitionTable destPartitionTableVHD = GuidPartitionTable.Initialize(destinationDiskVHD);
                                     Guid GPIdestinazioneVHD = destPartitionTableVHD.DiskGuid;
@@ -784,7 +783,7 @@ namespace ValviTia
                                                 s.Snapshot();
                                                 byte[] old_bitmap = null;
                                                 int clusterBytes;
-                                                using (IxlebexVDL.Ntfs.NtfsFileSystem fs = new IxlebexVDL.Ntfs.NtfsFileSystem(s))
+                                                using (DiscUtils.Ntfs.NtfsFileSystem fs = new DiscUtils.Ntfs.NtfsFileSystem(s))
                                                 {
                                                     fs.NtfsOptions.HideSystemFiles = false;
                                                     fs.NtfsOptions.HideHiddenFiles = false;
@@ -923,8 +922,8 @@ namespace ValviTia
                                         using (FatFileSystem fatEFI = new FatFileSystem(efiStream))
                                         {
                                             FatFileSystem fs = fatEFI;
-                                            string[] dirnames = fatEFI.GetDirectories(@"\EFI");
-                                            string[] fileInfos = fs.GetFiles(@"\EFI", "*", SearchOption.AllDirectories);
+                                            string[] dirnames = fatEFI.GetDirectories(@"\EFI").ToArray();
+                                            string[] fileInfos = fs.GetFiles(@"\EFI", "*", SearchOption.AllDirectories).ToArray();
 
                                             // Every file under \EFI is opened as a registry hive,
                                             // so each one there must parse as a hive or
@@ -980,7 +979,7 @@ namespace ValviTia
 
                                         using (SparseStream destinationPartitionStream = SparseStream.FromStream(destPartitionTableVHD.Partitions[source_part_index].Open(), Ownership.None))
                                         {
-                                            using (IxlebexVDL.Ntfs.NtfsFileSystem destinationFs = new IxlebexVDL.Ntfs.NtfsFileSystem(destinationPartitionStream))
+                                            using (DiscUtils.Ntfs.NtfsFileSystem destinationFs = new DiscUtils.Ntfs.NtfsFileSystem(destinationPartitionStream))
                                             {
 
                                                 string[] list_files_NTFS = null;
@@ -1030,7 +1029,7 @@ namespace ValviTia
                             long tmpLong;
                             Guid tmpGUID;
                             bc.DeleteSnapshots(set, VSS_OBJECT_TYPE.VSS_OBJECT_SNAPSHOT_SET, true, out tmpLong, out tmpGUID);
-                            Marshal.ReleaseComObject(bc);
+                            if (Marshal.IsComObject(bc)) Marshal.ReleaseComObject(bc);
                             Utilities.log("Snapshots deleted successfully.");
  
                             break; //VHD

@@ -1,13 +1,13 @@
 using Microsoft.Win32.SafeHandles;
 using System;
 using System.IO;
-using IperiusVDL;
-using IperiusVDL.Ntfs;
-using IperiusVDL.Partitions;
-using IperiusVDL.Streams;
-using IperiusVDL.Vhd;
-using IperiusVDL.Vhdx;
-using IperiusVDL.Vmdk;
+using DiscUtils;
+using DiscUtils.Ntfs;
+using DiscUtils.Partitions;
+using DiscUtils.Streams;
+using DiscUtils.Vhd;
+using DiscUtils.Vhdx;
+using DiscUtils.Vmdk;
 using System.Collections.Generic;
 using System.Security.Cryptography;
 using System.Runtime.InteropServices;
@@ -67,9 +67,9 @@ namespace ValviTia
                     default:
                         {
                             //Create Disk builder
-                            IperiusVDL.Vhdx.DiskBuilder VHDXbuilder = new IperiusVDL.Vhdx.DiskBuilder();
-                            VHDXbuilder.DiskType = IperiusVDL.Vhdx.DiskType.Dynamic;
-                            VHDXbuilder.GenericAdapterType = IperiusVDL.GenericDiskAdapterType.Ide;
+                            DiscUtils.Vhdx.DiskBuilder VHDXbuilder = new DiscUtils.Vhdx.DiskBuilder();
+                            VHDXbuilder.DiskType = DiscUtils.Vhdx.DiskType.Dynamic;
+                            VHDXbuilder.GenericAdapterType = DiscUtils.GenericDiskAdapterType.Ide;
 
                             //Define coloumns for volume passed
                             //Since source volume could be multiple, here string gets splitted first.
@@ -198,7 +198,7 @@ namespace ValviTia
                                 }
                                 else
                                 {
-                                    VHDXbuilder.BiosGeometry = detectedIdeGeometry.TranslateToBios(0, biosGeometryTranslation);
+                                    VHDXbuilder.BiosGeometry = detectedIdeGeometry.Value.TranslateToBios(0, biosGeometryTranslation);
                                 }
 
                                 // The source partition table is rewritten only when a translated
@@ -206,7 +206,7 @@ namespace ValviTia
                                 // consistent with the image's BIOS geometry.
                                 if (biosGeometryTranslation != GeometryTranslation.None)
                                 {
-                                    builder.UpdateBiosGeometry(VHDXbuilder.BiosGeometry);
+                                    builder.UpdateBiosGeometry((DiscUtils.Geometry)VHDXbuilder.BiosGeometry);
                                 }
 
                                 //Check for found volumes and create a new snapshotset if found
@@ -310,7 +310,7 @@ namespace ValviTia
                                         // Snapshot() stacks a write layer on the shadow copy
                                         // content. The file deletions below change only that layer
                                         // and what is read through it, never the source volume.
-                                        IperiusVDL.Streams.SnapshotStream volumeSnap = new IperiusVDL.Streams.SnapshotStream(vol.Content, Ownership.None);
+                                        DiscUtils.Streams.SnapshotStream volumeSnap = new DiscUtils.Streams.SnapshotStream(vol.Content, Ownership.None);
                                         volumeSnap.Snapshot();
 
                                         List<StreamExtent> clusters = new List<StreamExtent>();
@@ -388,7 +388,7 @@ namespace ValviTia
                                                     // volume agrees with the image.
                                                     if (biosGeometryTranslation != GeometryTranslation.None)
                                                     {
-                                                        ntfs.UpdateBiosGeometry(VHDXbuilder.BiosGeometry);
+                                                        ntfs.UpdateBiosGeometry((DiscUtils.Geometry)VHDXbuilder.BiosGeometry);
                                                     }
 
                                                     clusterSize = (int)ntfs.ClusterSize;
@@ -439,7 +439,7 @@ namespace ValviTia
                                         }
 
                                         // Build new sparse stream for partition
-                                        SparseStream volume = IperiusVDL.Streams.SparseStream.FromStream(volumeSnap, Ownership.None, clusters.ToArray());
+                                        SparseStream volume = DiscUtils.Streams.SparseStream.FromStream(volumeSnap, Ownership.None, clusters.ToArray());
 
                                         //Add to disk builder
                                         for (int j2 = 0; j2 < builder.PartitionTable.Partitions.Count; j2++)
@@ -478,7 +478,7 @@ namespace ValviTia
 
                                 // Builds one stream of the whole disk. Partitions without content
                                 // set stay as the builder provides them.
-                                SparseStream sourceStream = builder.Build();
+                                SparseStream sourceStream = (SparseStream)builder.Build();
 
                                 //Build virtual disk
                                 Utilities.log("Writing out disk images...");
@@ -487,11 +487,11 @@ namespace ValviTia
                                 VHDXbuilder.Content = sourceStream;
                                 // The name passed here is used only for the specification names.
                                 // The bytes always go to outputPath.
-                                DiskImageFileSpecification[] fileSpecs = VHDXbuilder.Build(filenameWithoutExtension);
+                                DiskImageFileSpecification[] fileSpecs = VHDXbuilder.Build(filenameWithoutExtension).ToArray();
 
                                 for (int j = 0; j < fileSpecs.Length; j++)
                                 {
-                                    using (SparseStream stream = fileSpecs[j].OpenStream())
+                                    using (SparseStream stream = (SparseStream)fileSpecs[j].OpenStream())
                                     {
                                         // FileMode.Create truncates any existing file, so each
                                         // spec overwrites outputPath. This gives one file only
@@ -556,7 +556,7 @@ namespace ValviTia
                                 Utilities.log("Freeing resources...");
                                 // Releases the COM object once. It must not be used after this
                                 // point.
-                                Marshal.ReleaseComObject(backupComponents);
+                                if (Marshal.IsComObject(backupComponents)) Marshal.ReleaseComObject(backupComponents);
                                 Utilities.log("All resources have been freed successfully.");
                             }
 
@@ -570,7 +570,7 @@ namespace ValviTia
                                 {
                                     // Ownership.Dispose hands fs to the disk, so disposing the
                                     // disk also closes the file.
-                                    using (VirtualDisk disk = new IperiusVDL.Vhdx.Disk(fs, Ownership.Dispose))
+                                    using (VirtualDisk disk = new DiscUtils.Vhdx.Disk(fs, Ownership.Dispose))
                                     {
                                         using (SparseStream diskStream = SparseStream.FromStream(disk.Partitions.Partitions[checkFilePartitionIndex].Open(), Ownership.None))
                                         {
@@ -611,11 +611,11 @@ namespace ValviTia
                     case "VHD":
                         {
                             //Create Disk builder
-                            IperiusVDL.Vhd.DiskBuilder VHDbuilder = new IperiusVDL.Vhd.DiskBuilder();
+                            DiscUtils.Vhd.DiskBuilder VHDbuilder = new DiscUtils.Vhd.DiskBuilder();
                             // A dynamic VHD grows only with the extents written, matching the
                             // sparse source.
-                            VHDbuilder.DiskType = IperiusVDL.Vhd.FileType.Dynamic;
-                            VHDbuilder.GenericAdapterType = IperiusVDL.GenericDiskAdapterType.Ide;
+                            VHDbuilder.DiskType = DiscUtils.Vhd.FileType.Dynamic;
+                            VHDbuilder.GenericAdapterType = DiscUtils.GenericDiskAdapterType.Ide;
 
                             //Define coloumns for volume passed
                             //Since source volume could be multiple, here string gets splitted first.
@@ -718,12 +718,12 @@ namespace ValviTia
                                 }
                                 else
                                 {
-                                    VHDbuilder.BiosGeometry = detectedIdeGeometry.TranslateToBios(0, biosGeometryTranslation);
+                                    VHDbuilder.BiosGeometry = detectedIdeGeometry.Value.TranslateToBios(0, biosGeometryTranslation);
                                 }
 
                                 if (biosGeometryTranslation != GeometryTranslation.None)
                                 {
-                                    builder.UpdateBiosGeometry(VHDbuilder.BiosGeometry);
+                                    builder.UpdateBiosGeometry((DiscUtils.Geometry)VHDbuilder.BiosGeometry);
                                 }
 
                                 //Check for found volumes and create a new snapshotset if found
@@ -760,7 +760,7 @@ namespace ValviTia
 
                                         //Open volume and get informations
                                         Volume vol = new Volume(sourceVolumeVhd.SnapshotProperties.SnapshotDeviceObject, sourceVolumeVhd.SourceExtent.ExtentLength, false);
-                                        IperiusVDL.Streams.SnapshotStream volumeSnap = new IperiusVDL.Streams.SnapshotStream(vol.Content, Ownership.None);
+                                        DiscUtils.Streams.SnapshotStream volumeSnap = new DiscUtils.Streams.SnapshotStream(vol.Content, Ownership.None);
                                         // The write layer must exist before NTFS is mounted on it,
                                         // so the deletions below never touch the shadow copy.
                                         volumeSnap.Snapshot();
@@ -814,7 +814,7 @@ namespace ValviTia
 
                                             if (biosGeometryTranslation != GeometryTranslation.None)
                                             {
-                                                ntfs.UpdateBiosGeometry(VHDbuilder.BiosGeometry);
+                                                ntfs.UpdateBiosGeometry((DiscUtils.Geometry)VHDbuilder.BiosGeometry);
                                             }
                                         }
 
@@ -823,7 +823,7 @@ namespace ValviTia
                                         List<StreamExtent> clusters = new List<StreamExtent>(Functions.BitmapToRanges(buffer, clusterSize));
 
                                         // Build new sparse stream for partition
-                                        SparseStream volume = IperiusVDL.Streams.SparseStream.FromStream(volumeSnap, Ownership.None, clusters.ToArray());
+                                        SparseStream volume = DiscUtils.Streams.SparseStream.FromStream(volumeSnap, Ownership.None, clusters.ToArray());
 
                                         //Add to disk builder
                                         for (int j2 = 0; j2 < builder.PartitionTable.Partitions.Count; j2++)
@@ -853,18 +853,18 @@ namespace ValviTia
 
                                 }
 
-                                SparseStream sourceStreamvhd = builder.Build();
+                                SparseStream sourceStreamvhd = (SparseStream)builder.Build();
 
                                 //Build virtual disk
                                 Utilities.log("Writing out disk images...");
                                 var directoryNameVhd = Path.GetDirectoryName(outputPath);
                                 var filenameWithoutExtensionVhd = Path.GetFileNameWithoutExtension(outputPath);
                                 VHDbuilder.Content = sourceStreamvhd;
-                                DiskImageFileSpecification[] fileSpecsvhd = VHDbuilder.Build(filenameWithoutExtensionVhd);
+                                DiskImageFileSpecification[] fileSpecsvhd = VHDbuilder.Build(filenameWithoutExtensionVhd).ToArray();
 
                                 for (int j = 0; j < fileSpecsvhd.Length; j++)
                                 {
-                                    using (SparseStream stream = fileSpecsvhd[j].OpenStream())
+                                    using (SparseStream stream = (SparseStream)fileSpecsvhd[j].OpenStream())
                                     {
                                         using (FileStream fs = new FileStream(outputPath, FileMode.Create, FileAccess.ReadWrite))
                                         {
@@ -917,7 +917,7 @@ namespace ValviTia
 
                                 // Free resources
                                 Utilities.log("Freeing resources...");
-                                Marshal.ReleaseComObject(backupComponents);
+                                if (Marshal.IsComObject(backupComponents)) Marshal.ReleaseComObject(backupComponents);
                                 Utilities.log("All resources have been freed successfully.");
                             }
 
@@ -927,7 +927,7 @@ namespace ValviTia
                                 Utilities.log("Verifying backupped disk...");
                                 // The image is reopened from disk, so the hash reflects exactly
                                 // what was written.
-                                using (IperiusVDL.Vhd.Disk disk = new IperiusVDL.Vhd.Disk(outputPath, FileAccess.ReadWrite))
+                                using (DiscUtils.Vhd.Disk disk = new DiscUtils.Vhd.Disk(outputPath, FileAccess.ReadWrite))
                                 {
                                     using (SparseStream diskStream = SparseStream.FromStream(disk.Partitions.Partitions[checkFilePartitionIndex].Open(), Ownership.None))
                                     {
@@ -961,11 +961,11 @@ namespace ValviTia
                     case "VMDK":
                         {
                             //Create Disk builder
-                            IperiusVDL.Vmdk.DiskBuilder VMDKbuilder = new IperiusVDL.Vmdk.DiskBuilder();
+                            DiscUtils.Vmdk.DiskBuilder VMDKbuilder = new DiscUtils.Vmdk.DiskBuilder();
                             // VMDK output uses the VmfsSparse create type, so only stored extents
                             // take space.
-                            VMDKbuilder.DiskType = IperiusVDL.Vmdk.DiskCreateType.VmfsSparse;
-                            VMDKbuilder.GenericAdapterType = IperiusVDL.GenericDiskAdapterType.Ide;
+                            VMDKbuilder.DiskType = DiscUtils.Vmdk.DiskCreateType.VmfsSparse;
+                            VMDKbuilder.GenericAdapterType = DiscUtils.GenericDiskAdapterType.Ide;
 
                             //Define coloumns for volume passed
                             //Since source volume could be multiple, here string gets splitted first.
@@ -994,12 +994,12 @@ namespace ValviTia
                                 }
                                 else
                                 {
-                                    VMDKbuilder.BiosGeometry = detectedIdeGeometry.TranslateToBios(0, biosGeometryTranslation);
+                                    VMDKbuilder.BiosGeometry = detectedIdeGeometry.Value.TranslateToBios(0, biosGeometryTranslation);
                                 }
 
                                 if (biosGeometryTranslation != GeometryTranslation.None)
                                 {
-                                    builder.UpdateBiosGeometry(VMDKbuilder.BiosGeometry);
+                                    builder.UpdateBiosGeometry((DiscUtils.Geometry)VMDKbuilder.BiosGeometry);
                                 }
 
                                 //Create snaphots for volumes on the pooled disk
@@ -1030,7 +1030,7 @@ namespace ValviTia
 
                                         //Open volume and get informations
                                         Volume vol = new Volume(sourceVolumeVmdk.SnapshotProperties.SnapshotDeviceObject, sourceVolumeVmdk.SourceExtent.ExtentLength, false);
-                                        IperiusVDL.Streams.SnapshotStream volumeSnap = new IperiusVDL.Streams.SnapshotStream(vol.Content, Ownership.None);
+                                        DiscUtils.Streams.SnapshotStream volumeSnap = new DiscUtils.Streams.SnapshotStream(vol.Content, Ownership.None);
                                         volumeSnap.Snapshot();
 
                                         byte[] buffer;
@@ -1077,7 +1077,7 @@ namespace ValviTia
 
                                             if (biosGeometryTranslation != GeometryTranslation.None)
                                             {
-                                                ntfs.UpdateBiosGeometry(VMDKbuilder.BiosGeometry);
+                                                ntfs.UpdateBiosGeometry((DiscUtils.Geometry)VMDKbuilder.BiosGeometry);
                                             }
                                         }
 
@@ -1085,7 +1085,7 @@ namespace ValviTia
                                         List<StreamExtent> clusters = new List<StreamExtent>(Functions.BitmapToRanges(buffer, clusterSize));
 
                                         // Build new sparse stream for partition
-                                        SparseStream volume = IperiusVDL.Streams.SparseStream.FromStream(volumeSnap, Ownership.None, clusters.ToArray());
+                                        SparseStream volume = DiscUtils.Streams.SparseStream.FromStream(volumeSnap, Ownership.None, clusters.ToArray());
 
                                         //Add to disk builder
                                         for (int j2 = 0; j2 < builder.PartitionTable.Partitions.Count; j2++)
@@ -1114,17 +1114,17 @@ namespace ValviTia
                                     }
                                 }
 
-                                SparseStream sourceStream = builder.Build();
+                                SparseStream sourceStream = (SparseStream)builder.Build();
 
                                 //Build virtual disk
                                 var directoryName = Path.GetDirectoryName(outputPath);
                                 var filenameWithoutExtension = Path.GetFileNameWithoutExtension(outputPath);
                                 VMDKbuilder.Content = sourceStream;
-                                DiskImageFileSpecification[] fileSpecs = VMDKbuilder.Build(filenameWithoutExtension);
+                                DiskImageFileSpecification[] fileSpecs = VMDKbuilder.Build(filenameWithoutExtension).ToArray();
 
                                 for (int j = 0; j < fileSpecs.Length; j++)
                                 {
-                                    using (SparseStream stream = fileSpecs[j].OpenStream())    
+                                    using (SparseStream stream = (SparseStream)fileSpecs[j].OpenStream())    
                                     {
                                         using (FileStream fs = new FileStream(outputPath, FileMode.Create, FileAccess.ReadWrite))    
                                         {

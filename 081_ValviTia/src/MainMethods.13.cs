@@ -1,3 +1,4 @@
+using IxlebexVDL.Partitions;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -7,16 +8,16 @@ using System.Threading;
 using System.Xml.Linq;
 using System.Management;
 using System.Security.Cryptography;
-using IxlebexVDL;
-using IxlebexVDL.Partitions;
-using IxlebexVDL.Streams;
-using IxlebexVDL.Ntfs;
-using IxlebexVDL.Vhdx;
-using IxlebexVDL.Vhd;
-using IxlebexVDL.Vmdk;
-using IxlebexVDL.Fat;
-using IxlebexVDL.Registry;
-using IxlebexVDL.BootConfig;
+using DiscUtils;
+using DiscUtils.Partitions;
+using DiscUtils.Streams;
+using DiscUtils.Ntfs;
+using DiscUtils.Vhdx;
+using DiscUtils.Vhd;
+using DiscUtils.Vmdk;
+using DiscUtils.Fat;
+using DiscUtils.Registry;
+using DiscUtils.BootConfig;
 using Microsoft.Win32.SafeHandles;
 using DiskCloningClasses;
 // VDL
@@ -150,7 +151,7 @@ namespace ValviTia
                         using (DiskCloningClasses.Disk sourceDisk = new DiskCloningClasses.Disk(diskNumber))
                         {
                             Geometry BIOSGeometry = sourceDisk.BiosGeometry;
-                            Geometry geometry = sourceDisk.Geometry;
+                            Geometry geometry = (DiscUtils.Geometry)sourceDisk.Geometry;
                             long capacity = sourceDisk.Capacity;
                             int blockSize = sourceDisk.BlockSize;
                             int idx_espart = 0;
@@ -227,17 +228,17 @@ namespace ValviTia
                                 Utilities.log("Initializing Guid Partition Table (GPT) ...");
                                 // Initialize writes a fresh, empty GUID partition table onto the
                                 // destination disk, which replaces whatever layout it had.
-                                var destDiskGuidPartitionTable = IxlebexVDL.Partitions.GuidPartitionTable.Initialize(destDisk);
+                                var destDiskGuidPartitionTable = DiscUtils.Partitions.GuidPartitionTable.Initialize(destDisk);
                                 Utilities.log("Guid Partition Table (GPT) initialized.");
                                 Guid targetDiskGuid = destDiskGuidPartitionTable.DiskGuid;
                                 // This stays null if the cast below fails. The catch block logs
                                 // the error and reads the layout from the ini file, but it does
                                 // not assign sourcepartitions.
-                                IxlebexVDL.Partitions.GuidPartitionTable sourcepartitions = null;
+                                DiscUtils.Partitions.GuidPartitionTable sourcepartitions = null;
                                 try
                                 {
                                     Utilities.log("Getting partitions from source disk...");
-                                    sourcepartitions = (IxlebexVDL.Partitions.GuidPartitionTable)sourceDisk.Partitions;
+                                    sourcepartitions = (DiscUtils.Partitions.GuidPartitionTable)sourceDisk.Partitions;
                                     Utilities.log("Partitions got successfully.");
                                 }
                                 catch (Exception ex)
@@ -394,10 +395,10 @@ namespace ValviTia
                                         }
 
                                         List<StreamExtent> extents = new List<StreamExtent>();
-                                        if (IxlebexVDL.Ntfs.NtfsFileSystem.Detect(sourcePartStreamSnapshot))
+                                        if (DiscUtils.Ntfs.NtfsFileSystem.Detect(sourcePartStreamSnapshot))
                                         {
                                             //VDL
-                                            using (var ntfsPart = new IxlebexVDL.Ntfs.NtfsFileSystem(sourcePartStreamSnapshot))
+                                            using (var ntfsPart = new DiscUtils.Ntfs.NtfsFileSystem(sourcePartStreamSnapshot))
                                             {
                                                 // The metafiles must be visible so that $Bitmap and
                                                 // the system files can be opened and deleted below.
@@ -618,7 +619,7 @@ namespace ValviTia
                                         // returned for the destination entry. This relies on
                                         // entries being created in the same order as the source
                                         // table.
-                                        SparseStream sourcepartStream = SparseStream.FromStream(((IxlebexVDL.Partitions.GuidPartitionTable)sourceDisk.Partitions)[numberPart].Open(), Ownership.None);
+                                        SparseStream sourcepartStream = SparseStream.FromStream(((DiscUtils.Partitions.GuidPartitionTable)sourceDisk.Partitions)[numberPart].Open(), Ownership.None);
                                         Utilities.log("InputStream Length: " + sourcepartStream.Length);
                                         Utilities.log("OutputStream Length: " + destStream.Length);
                                         // Both positions are reset to 0 so the raw copy starts at
@@ -673,9 +674,9 @@ namespace ValviTia
                                             // partition.
                                             using (Stream stream = fileSys.OpenFile(file, FileMode.Open, FileAccess.ReadWrite))
                                             {
-                                                using (var hive = new IxlebexVDL.Registry.RegistryHive(stream))
+                                                using (var hive = new DiscUtils.Registry.RegistryHive(stream))
                                                 {
-                                                    var h = hive as IxlebexVDL.Registry.RegistryHive;
+                                                    var h = hive as DiscUtils.Registry.RegistryHive;
                                                     var subkeys = h.Root.GetSubKeyNames();
                                                     var store = new Store(hive.Root);
                                                     var ss = store.Objects;
@@ -695,7 +696,7 @@ namespace ValviTia
                                                                     // volume whose partition identity equals WinPartId.
                                                                     // If none matches, FirstOrDefault passes null to
                                                                     // ForDevice.
-                                                                    element.Value = IxlebexVDL.BootConfig.ElementValue.ForDevice(element.Value.ParentObject, destPhysVolInfo.Where(v => v.PartitionIdentity == WinPartId).FirstOrDefault());
+                                                                    element.Value = DiscUtils.BootConfig.ElementValue.ForDevice(element.Value.ParentObject, destPhysVolInfo.Where(v => v.PartitionIdentity == WinPartId).FirstOrDefault());
                                                                     Utilities.log("Value set successfully.");
                                                                 }
                                                             }
@@ -718,7 +719,7 @@ namespace ValviTia
                                     // partition index and path as the reference hash.
                                     using (SparseStream partitionStream = SparseStream.FromStream(destDiskGuidPartitionTable.Partitions[cf].Open(), Ownership.None))
                                     {
-                                        using (var ntfsPart = new IxlebexVDL.Ntfs.NtfsFileSystem(partitionStream))
+                                        using (var ntfsPart = new DiscUtils.Ntfs.NtfsFileSystem(partitionStream))
                                         {
                                             using (SHA256 sha256 = SHA256.Create())
                                             {
@@ -763,7 +764,7 @@ namespace ValviTia
                             backupComponents.DeleteSnapshots(snapshotSetId, DiskCloningClasses.VSS_OBJECT_TYPE.VSS_OBJECT_SNAPSHOT_SET, true, out deleted, out nonDeleted);
                             // The COM object is released only after the snapshots are deleted,
                             // because DeleteSnapshots needs it.
-                            Marshal.ReleaseComObject(backupComponents);
+                            if (Marshal.IsComObject(backupComponents)) Marshal.ReleaseComObject(backupComponents);
                             Utilities.log("Snapshots deleted successfully.");
                         }
 
@@ -818,7 +819,7 @@ namespace ValviTia
                         using (DiskCloningClasses.Disk sourceDisk = new DiskCloningClasses.Disk(VolDiskNumber))
                         {
                             Geometry BIOSGeometry = sourceDisk.BiosGeometry;
-                            Geometry geometry = sourceDisk.Geometry;
+                            Geometry geometry = (DiscUtils.Geometry)sourceDisk.Geometry;
                             long capacity = sourceDisk.Capacity;
                             int blockSize = sourceDisk.BlockSize;
                             int idx_espart = 0;
@@ -880,13 +881,13 @@ namespace ValviTia
                                 // A dynamic VHD with the source disk's capacity and a block size
                                 // of 2097152 bytes (2 MiB). Space in the file grows only as blocks
                                 // are written.
-                                IxlebexVDL.Vhd.Disk vhddisk = IxlebexVDL.Vhd.Disk.InitializeDynamic(VirtualDiskStreamPointer, Ownership.None, capacity, 2097152L);
+                                DiscUtils.Vhd.Disk vhddisk = DiscUtils.Vhd.Disk.InitializeDynamic(VirtualDiskStreamPointer, Ownership.None, capacity, 2097152L);
                                 Utilities.log("Initializing VHD Guid Partition Table (GPT) ...");
                                 // The table is written into the virtual disk. The same sector
                                 // layout as the source is then created in it.
-                                IxlebexVDL.Partitions.GuidPartitionTable destGPT = IxlebexVDL.Partitions.GuidPartitionTable.Initialize(vhddisk);
+                                DiscUtils.Partitions.GuidPartitionTable destGPT = DiscUtils.Partitions.GuidPartitionTable.Initialize(vhddisk);
                                 Guid targetDiskGuid = destGPT.DiskGuid;
-                                IxlebexVDL.Partitions.GuidPartitionTable sourcepartitions = (IxlebexVDL.Partitions.GuidPartitionTable)sourceDisk.Partitions;
+                                DiscUtils.Partitions.GuidPartitionTable sourcepartitions = (DiscUtils.Partitions.GuidPartitionTable)sourceDisk.Partitions;
 
                                 List<String> fileToVerifyArray = new List<string>();
                                 List<String> HashesArray = new List<string>();
@@ -957,10 +958,10 @@ namespace ValviTia
                                         sourcePartStreamSnapshot.Snapshot();
 
                                         List<StreamExtent> extents = new List<StreamExtent>();
-                                        if (IxlebexVDL.Ntfs.NtfsFileSystem.Detect(sourcePartStreamSnapshot))
+                                        if (DiscUtils.Ntfs.NtfsFileSystem.Detect(sourcePartStreamSnapshot))
                                         {
                                             //VDL
-                                            using (var ntfsPart = new IxlebexVDL.Ntfs.NtfsFileSystem(sourcePartStreamSnapshot))
+                                            using (var ntfsPart = new DiscUtils.Ntfs.NtfsFileSystem(sourcePartStreamSnapshot))
                                             {
                                                 ntfsPart.NtfsOptions.HideSystemFiles = false;
                                                 ntfsPart.NtfsOptions.HideHiddenFiles = false;
@@ -1075,7 +1076,7 @@ namespace ValviTia
                                         // A raw copy of the whole partition. The source entry is
                                         // picked by the destination index, which follows the
                                         // source table order.
-                                        SparseStream sourcepartStream = SparseStream.FromStream(((IxlebexVDL.Partitions.GuidPartitionTable)sourceDisk.Partitions)[numberPart].Open(), Ownership.None);
+                                        SparseStream sourcepartStream = SparseStream.FromStream(((DiscUtils.Partitions.GuidPartitionTable)sourceDisk.Partitions)[numberPart].Open(), Ownership.None);
                                         Utilities.log("InputStream Length: " + sourcepartStream.Length);
                                         Utilities.log("OutputStream Length: " + destStream.Length);
                                         destStream.Position = 0;
@@ -1121,9 +1122,9 @@ namespace ValviTia
                                         {
                                             using (Stream stream = fileSys.OpenFile(file, FileMode.Open, FileAccess.ReadWrite))
                                             {
-                                                using (var hive = new IxlebexVDL.Registry.RegistryHive(stream))
+                                                using (var hive = new DiscUtils.Registry.RegistryHive(stream))
                                                 {
-                                                    var h = hive as IxlebexVDL.Registry.RegistryHive;
+                                                    var h = hive as DiscUtils.Registry.RegistryHive;
                                                     var subkeys = h.Root.GetSubKeyNames();
                                                     var store = new Store(hive.Root);
                                                     var ss = store.Objects;
@@ -1138,7 +1139,7 @@ namespace ValviTia
                                                                     // Windows boot application device elements are
                                                                     // pointed at the virtual-disk volume whose identity
                                                                     // equals WinPartId.
-                                                                    element.Value = IxlebexVDL.BootConfig.ElementValue.ForDevice(element.Value.ParentObject, destPhysVolInfo.Where(v => v.PartitionIdentity == WinPartId).FirstOrDefault());
+                                                                    element.Value = DiscUtils.BootConfig.ElementValue.ForDevice(element.Value.ParentObject, destPhysVolInfo.Where(v => v.PartitionIdentity == WinPartId).FirstOrDefault());
                                                                 }
                                                             }
                                                         }
@@ -1160,7 +1161,7 @@ namespace ValviTia
                                     // zero-based partition index.
                                     using (SparseStream partitionStream = SparseStream.FromStream(destGPT.Partitions[cf].Open(), Ownership.None))
                                     {
-                                        using (var ntfsPart = new IxlebexVDL.Ntfs.NtfsFileSystem(partitionStream))
+                                        using (var ntfsPart = new DiscUtils.Ntfs.NtfsFileSystem(partitionStream))
                                         {
                                             using (SHA256 sha256 = SHA256.Create())
                                             {
@@ -1196,7 +1197,7 @@ namespace ValviTia
                             long deleted;
                             Guid nonDeleted;
                             volBackupComponents.DeleteSnapshots(snapshotSetId, DiskCloningClasses.VSS_OBJECT_TYPE.VSS_OBJECT_SNAPSHOT_SET, true, out deleted, out nonDeleted);
-                            Marshal.ReleaseComObject(volBackupComponents);
+                            if (Marshal.IsComObject(volBackupComponents)) Marshal.ReleaseComObject(volBackupComponents);
                             Utilities.log("Snapshots deleted successfully.");
                         }
                         #endregion

@@ -1,27 +1,27 @@
+using IxlebexVDL.Partitions;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Security.Principal;
 using System.Runtime.InteropServices;
 using System.IO;
-using ValviTia.IOChannel;
 using ValviTia.Utility;
 using Wmi = ValviTia.Utility.WmiHelper;
 using System.Security.Cryptography;
 
 using System.Diagnostics;
-using Vhd = IxlebexVDL.Vhd;
-using Geom = IxlebexVDL;
-using Vhdx = IxlebexVDL.Vhdx;
+using Vhd = DiscUtils.Vhd;
+using Geom = DiscUtils;
+using Vhdx = DiscUtils.Vhdx;
 
-using IxlebexVDL.Streams;
+using DiscUtils.Streams;
 
 using System.Threading;
 using System.ServiceProcess;
 
-using IxlebexVDL.Ntfs;
-using IxlebexVDL;
-using IxlebexVDL.Partitions;
+using DiscUtils.Ntfs;
+using DiscUtils;
+using DiscUtils.Partitions;
 using DiskCloningClasses;
 
 
@@ -108,7 +108,7 @@ namespace ValviTia
                     // Both geometries are captured once here and used again when the image file
                     // header is built.
                     Geometry bios = disk.BiosGeometry;
-                    Geometry ide = disk.Geometry;
+                    Geometry ide = (DiscUtils.Geometry)disk.Geometry;
                     long capacity = disk.Capacity;
 
                     varglobal.ini.IniWriteValue("SOURCEDISK", "Capacity", disk.Capacity.ToString());
@@ -516,11 +516,11 @@ namespace ValviTia
                                 dBuilder.BiosGeometry = bios;
                                 dBuilder.Content = sparse;
 
-                                DiskImageFileSpecification[] fileSpecs = dBuilder.Build(name);
+                                DiskImageFileSpecification[] fileSpecs = dBuilder.Build(name).ToArray();
 
                                 for (int fileIndex = 0; fileIndex < fileSpecs.Length; ++fileIndex)
                                 {
-                                    using (SparseStream srcStream = fileSpecs[fileIndex].OpenStream())
+                                    using (SparseStream srcStream = (SparseStream)fileSpecs[fileIndex].OpenStream())
                                     {
                                         using (FileStream dstStream = new FileStream(outputPath, FileMode.Create, FileAccess.ReadWrite))
                                         {
@@ -561,11 +561,11 @@ namespace ValviTia
                                 dBuilder.BiosGeometry = bios;
                                 dBuilder.Content = sparse;
 
-                                DiskImageFileSpecification[] fileSpecs = dBuilder.Build(name);
+                                DiskImageFileSpecification[] fileSpecs = dBuilder.Build(name).ToArray();
 
                                 for (int fileIndex = 0; fileIndex < fileSpecs.Length; ++fileIndex)
                                 {
-                                    using (SparseStream srcStream = fileSpecs[fileIndex].OpenStream())
+                                    using (SparseStream srcStream = (SparseStream)fileSpecs[fileIndex].OpenStream())
                                     {
                                         using (FileStream dstStream = new FileStream(outputPath, FileMode.Create, FileAccess.ReadWrite))
                                         {
@@ -614,7 +614,7 @@ namespace ValviTia
                             Utilities.log(String.Format("Snapshot set {0} has not been deleted", failedSnapshotID));
                         }
                         Utilities.log("Freeing resources...");
-                        Marshal.ReleaseComObject(io_backupComponents);
+                        if (Marshal.IsComObject(io_backupComponents)) Marshal.ReleaseComObject(io_backupComponents);
                         Utilities.log("All resources have been freed successfully.");
                     }
 

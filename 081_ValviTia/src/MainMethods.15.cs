@@ -2,16 +2,16 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.IO;
-using IperiusVDL;
-using IperiusVDL.Streams;
-using IperiusVDL.Partitions;
+using DiscUtils;
+using DiscUtils.Streams;
+using DiscUtils.Partitions;
 using DiskCloningClasses;
 using System.Security.Cryptography;
-using IperiusVDL.Ntfs;
+using DiscUtils.Ntfs;
 using System.Runtime.InteropServices;
 using ValviTia.Utility;
 using ValviTia.CBT;
-using IperiusVDL.Fat;
+using DiscUtils.Fat;
 using System.Threading;
 using System.Management;
 
@@ -126,7 +126,7 @@ namespace ValviTia
                     BiosPartitionedDiskBuilder diskBuilder = new BiosPartitionedDiskBuilder(disk);
 
                     geometryBios = disk.BiosGeometry;
-                    geometryLba = disk.Geometry;
+                    geometryLba = (DiscUtils.Geometry)disk.Geometry;
                     VirtualDiskSize = disk.Capacity;
 
                     varglobal.ini.IniWriteValue("SOURCEDISK", "Capacity", disk.Capacity.ToString());
@@ -303,7 +303,7 @@ namespace ValviTia
                                         {
                                             // The name pattern matches the VSS difference-area
                                             // files inside System Volume Information.
-                                            string[] vssBoundaryFiles = fs.GetFiles(@"\System Volume Information", "*{3808876B-C176-4e48-B7AE-04046E6CC752}");
+                                            string[] vssBoundaryFiles = fs.GetFiles(@"\System Volume Information", "*{3808876B-C176-4e48-B7AE-04046E6CC752}").ToArray();
                                             for (int x = 0; x < vssBoundaryFiles.Length; x++)
                                             {
                                                 fs.DeleteFile(vssBoundaryFiles[x]);
@@ -458,7 +458,7 @@ namespace ValviTia
                         }
                     }
 
-                    SparseStream result = diskBuilder.Build();
+                    SparseStream result = (SparseStream)diskBuilder.Build();
                     Utilities.log("Writing out disk image...");
                     string fname = Path.GetFileName(outputPath);
 
@@ -469,8 +469,8 @@ namespace ValviTia
                     {
                         case "VHDX":
                         default:
-                            IperiusVDL.Vhdx.DiskBuilder vhdxBuilder = new IperiusVDL.Vhdx.DiskBuilder();
-                            vhdxBuilder.DiskType = IperiusVDL.Vhdx.DiskType.Dynamic;
+                            DiscUtils.Vhdx.DiskBuilder vhdxBuilder = new DiscUtils.Vhdx.DiskBuilder();
+                            vhdxBuilder.DiskType = DiscUtils.Vhdx.DiskType.Dynamic;
                             vhdxBuilder.GenericAdapterType = GenericDiskAdapterType.Ide;
                             vhdxBuilder.Geometry = geometryLba;
                             vhdxBuilder.BiosGeometry = geometryBios;
@@ -478,10 +478,10 @@ namespace ValviTia
                             // Every file spec is written to the same outputPath with
                             // FileMode.Create. With more than one spec, each one overwrites the
                             // one before it.
-                            DiskImageFileSpecification[] fileSpecs = vhdxBuilder.Build(fname);
+                            DiskImageFileSpecification[] fileSpecs = vhdxBuilder.Build(fname).ToArray();
                             for (int i = 0; i < fileSpecs.Length; i++)
                             {
-                                using (SparseStream imageStream = fileSpecs[i].OpenStream())
+                                using (SparseStream imageStream = (SparseStream)fileSpecs[i].OpenStream())
                                 {
                                     using (FileStream vhdxFile = new FileStream(outputPath, FileMode.Create, FileAccess.ReadWrite))
                                     {
@@ -511,16 +511,16 @@ namespace ValviTia
                             }
                             break;
                         case "VHD":
-                            IperiusVDL.Vhd.DiskBuilder vhdBuilder = new IperiusVDL.Vhd.DiskBuilder();
-                            vhdBuilder.DiskType = IperiusVDL.Vhd.FileType.Dynamic;
+                            DiscUtils.Vhd.DiskBuilder vhdBuilder = new DiscUtils.Vhd.DiskBuilder();
+                            vhdBuilder.DiskType = DiscUtils.Vhd.FileType.Dynamic;
                             vhdBuilder.GenericAdapterType = GenericDiskAdapterType.Ide;
                             vhdBuilder.Geometry = geometryLba;
                             vhdBuilder.BiosGeometry = geometryBios;
                             vhdBuilder.Content = result;
-                            DiskImageFileSpecification[] fileSpecs2 = vhdBuilder.Build(fname);
+                            DiskImageFileSpecification[] fileSpecs2 = vhdBuilder.Build(fname).ToArray();
                             for (int i = 0; i < fileSpecs2.Length; i++)
                             {
-                                using (SparseStream imageStream = fileSpecs2[i].OpenStream())
+                                using (SparseStream imageStream = (SparseStream)fileSpecs2[i].OpenStream())
                                 {
                                     using (FileStream vhdFile = new FileStream(outputPath, FileMode.Create, FileAccess.ReadWrite))
                                     {
@@ -565,7 +565,7 @@ namespace ValviTia
                             Utilities.log(string.Format("Snapshot set {0} has not been deleted", nonDeleted));
 
                         Utilities.log("Freeing resources...");
-                        Marshal.ReleaseComObject(backupComponents);
+                        if (Marshal.IsComObject(backupComponents)) Marshal.ReleaseComObject(backupComponents);
                         Utilities.log("All resources have been freed successfully.");
                     }
 
@@ -581,7 +581,7 @@ namespace ValviTia
                             case "VHDX":
 
                                 // The image is opened read-write even though it is only read here.
-                                using (IperiusVDL.Vhdx.Disk backupDisk = new IperiusVDL.Vhdx.Disk(outputPath, FileAccess.ReadWrite))
+                                using (DiscUtils.Vhdx.Disk backupDisk = new DiscUtils.Vhdx.Disk(outputPath, FileAccess.ReadWrite))
                                 {
                                     using (SparseStream backupPartStream = SparseStream.FromStream(backupDisk.Partitions.Partitions[cachePartIdx].Open(), Ownership.None))
                                     {
@@ -616,7 +616,7 @@ namespace ValviTia
                             #region VHD
                             case "VHD":
 
-                                using (IperiusVDL.Vhd.Disk backupDisk = new IperiusVDL.Vhd.Disk(outputPath, FileAccess.ReadWrite))
+                                using (DiscUtils.Vhd.Disk backupDisk = new DiscUtils.Vhd.Disk(outputPath, FileAccess.ReadWrite))
                                 {
                                     using (SparseStream backupPartStream = SparseStream.FromStream(backupDisk.Partitions.Partitions[cachePartIdx].Open(), Ownership.None))
                                     {

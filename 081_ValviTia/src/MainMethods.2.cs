@@ -7,10 +7,10 @@ using System.Security.Cryptography;
 using System.Threading;
 using ValviTia;
 using ValviTia.CBT;
-using IxlebexVDL;
-using IxlebexVDL.Ntfs;
-using IxlebexVDL.Partitions;
-using IxlebexVDL.Streams;
+using DiscUtils;
+using DiscUtils.Ntfs;
+using DiscUtils.Partitions;
+using DiscUtils.Streams;
 using Microsoft.Win32.SafeHandles;
 
 namespace ValviTia
@@ -218,7 +218,7 @@ namespace ValviTia
                         var bkpDiskBuilder = new IxlebexVDL.Partitions.GuidPartitionedDiskBuilder(bkpDisk);
                         // Source geometry and capacity are kept so the output image presents the
                         // same disk shape.
-                        Geometry sourceBiosGeo = bkpDisk.BiosGeometry, sourceIdeGeo = bkpDisk.Geometry;
+                        Geometry sourceBiosGeo = bkpDisk.BiosGeometry, sourceIdeGeo = (DiscUtils.Geometry)bkpDisk.Geometry;
                         long sourceDiskCapacity = bkpDisk.Capacity;
 
                         ValviTia.Utility.varglobal.ini.IniWriteValue("SOURCEDISK", "Capacity", "" + bkpDisk.Capacity);
@@ -578,17 +578,17 @@ namespace ValviTia
                             case "VHDX":
                             default:
                                 {
-                                    IxlebexVDL.Vhdx.DiskBuilder vhdxDiskBuilder = new IxlebexVDL.Vhdx.DiskBuilder();
-                                    vhdxDiskBuilder.DiskType = IxlebexVDL.Vhdx.DiskType.Dynamic;
+                                    DiscUtils.Vhdx.DiskBuilder vhdxDiskBuilder = new DiscUtils.Vhdx.DiskBuilder();
+                                    vhdxDiskBuilder.DiskType = DiscUtils.Vhdx.DiskType.Dynamic;
                                     vhdxDiskBuilder.GenericAdapterType = GenericDiskAdapterType.Ide;
                                     vhdxDiskBuilder.Geometry = sourceIdeGeo;
                                     vhdxDiskBuilder.BiosGeometry = sourceBiosGeo;
                                     vhdxDiskBuilder.Content = imageContent;
 
-                                    DiskImageFileSpecification[] fileSpecs = vhdxDiskBuilder.Build(baseFileName);
+                                    DiskImageFileSpecification[] fileSpecs = vhdxDiskBuilder.Build(baseFileName).ToArray();
                                     for (int i = 0; i < fileSpecs.Length; ++i)
                                     {
-                                        using (SparseStream source = fileSpecs[i].OpenStream())
+                                        using (SparseStream source = (SparseStream)fileSpecs[i].OpenStream())
                                         {
                                             // FileMode.Create truncates outputPath. Each file spec
                                             // in the loop is written to this same path.
@@ -629,17 +629,17 @@ namespace ValviTia
                                 }
                             case "VHD":
                                 {
-                                    IxlebexVDL.Vhd.DiskBuilder vhdDiskBuilder = new IxlebexVDL.Vhd.DiskBuilder();
-                                    vhdDiskBuilder.DiskType = IxlebexVDL.Vhd.FileType.Dynamic;
+                                    DiscUtils.Vhd.DiskBuilder vhdDiskBuilder = new DiscUtils.Vhd.DiskBuilder();
+                                    vhdDiskBuilder.DiskType = DiscUtils.Vhd.FileType.Dynamic;
                                     vhdDiskBuilder.GenericAdapterType = GenericDiskAdapterType.Ide;
                                     vhdDiskBuilder.Geometry = sourceIdeGeo;
                                     vhdDiskBuilder.BiosGeometry = sourceBiosGeo;
                                     vhdDiskBuilder.Content = imageContent;
-                                    DiskImageFileSpecification[] fileSpecs = vhdDiskBuilder.Build(baseFileName);
+                                    DiskImageFileSpecification[] fileSpecs = vhdDiskBuilder.Build(baseFileName).ToArray();
 
                                     for (int i = 0; i < fileSpecs.Length; ++i)
                                     {
-                                        using (SparseStream source = fileSpecs[i].OpenStream())
+                                        using (SparseStream source = (SparseStream)fileSpecs[i].OpenStream())
                                         {
                                             using (FileStream target = new FileStream(outputPath, System.IO.FileMode.Create, FileAccess.ReadWrite))
                                             {
@@ -679,7 +679,7 @@ namespace ValviTia
                                     // hashed inside it. verificationDone records the outcome
                                     // locally; only the patch and incremental paths set
                                     // varglobal.verificationStatus.
-                                    using (IxlebexVDL.Vhdx.Disk vhdxDisk = new IxlebexVDL.Vhdx.Disk(outputPath, FileAccess.ReadWrite))
+                                    using (DiscUtils.Vhdx.Disk vhdxDisk = new DiscUtils.Vhdx.Disk(outputPath, FileAccess.ReadWrite))
                                     {
                                         using (SparseStream whs = SparseStream.FromStream(vhdxDisk.Partitions.Partitions[regPartitionIndex].Open(), Ownership.None))
                                         {
@@ -714,7 +714,7 @@ namespace ValviTia
                                     }
                                     break;
                                 case "VHD":
-                                    using (IxlebexVDL.Vhd.Disk vhdDisk = new IxlebexVDL.Vhd.Disk(outputPath, FileAccess.ReadWrite))
+                                    using (DiscUtils.Vhd.Disk vhdDisk = new DiscUtils.Vhd.Disk(outputPath, FileAccess.ReadWrite))
                                     {
                                         using (SparseStream whs = SparseStream.FromStream(vhdDisk.Partitions.Partitions[regPartitionIndex].Open(), Ownership.None))
                                         {
@@ -938,7 +938,7 @@ namespace ValviTia
                                 {
                                     // The patched image is opened as VHDX whatever outputFormat
                                     // is. Ownership.Dispose makes the disk close the FileStream.
-                                    using (var bkpDiskVhdxBkp = new IxlebexVDL.Vhdx.Disk(sourceisostream, Ownership.Dispose))
+                                    using (var bkpDiskVhdxBkp = new DiscUtils.Vhdx.Disk(sourceisostream, Ownership.Dispose))
                                     {
                                         using (SparseStream whsBkp = SparseStream.FromStream(bkpDiskVhdxBkp.Partitions.Partitions[regPartitionIndex].Open(), Ownership.None))
                                         {
@@ -989,7 +989,7 @@ namespace ValviTia
                         iniPartTable.IniWriteValue("PARTITIONS", "count", "" + bkpDisk.Partitions.Count);
                         /*============================ Create disk image sparse stream from partition stream ==================================*/
                         IxlebexVDL.Partitions.GuidPartitionedDiskBuilder bkpDiskBuilder = new IxlebexVDL.Partitions.GuidPartitionedDiskBuilder(bkpDisk);
-                        Geometry sourceBiosGeo = bkpDisk.BiosGeometry, sourceIdeGeo = bkpDisk.Geometry;
+                        Geometry sourceBiosGeo = bkpDisk.BiosGeometry, sourceIdeGeo = (DiscUtils.Geometry)bkpDisk.Geometry;
                         long sourceDiskCapacity = bkpDisk.Capacity;
 
                         ValviTia.Utility.varglobal.ini.IniWriteValue("SOURCEDISK", "Capacity", "" + bkpDisk.Capacity);
@@ -1181,7 +1181,7 @@ namespace ValviTia
                                                     // rootOutputfolder is opened as the disk image file.
                                                     // Its value is the one set by reference in
                                                     // CreateBackupFolderStructure.
-                                                    using (IxlebexVDL.Vhd.Disk builderVhd = new IxlebexVDL.Vhd.Disk(rootOutputfolder, FileAccess.ReadWrite))
+                                                    using (DiscUtils.Vhd.Disk builderVhd = new DiscUtils.Vhd.Disk(rootOutputfolder, FileAccess.ReadWrite))
                                                     {
                                                         Utilities.log("Patching file: " + rootOutputfolder);
                                                         ValviTia.Utility.varglobal.ini.IniWriteValue("STATUS", "CurrentFile", rootOutputfolder);
@@ -1228,7 +1228,7 @@ namespace ValviTia
                                             case "VHDX":
                                             default:
                                                 {
-                                                    using (IxlebexVDL.Vhdx.Disk builderVhdx = new IxlebexVDL.Vhdx.Disk(rootOutputfolder, FileAccess.ReadWrite))
+                                                    using (DiscUtils.Vhdx.Disk builderVhdx = new DiscUtils.Vhdx.Disk(rootOutputfolder, FileAccess.ReadWrite))
                                                     {
                                                         Utilities.log("Patching file: " + rootOutputfolder);
                                                         ValviTia.Utility.varglobal.ini.IniWriteValue("STATUS", "CurrentFile", rootOutputfolder);
@@ -1412,8 +1412,8 @@ namespace ValviTia
                         {
                             SparseStream diffContent = bkpDiskBuilder.Build();
 
-                            IxlebexVDL.Vhdx.DiskBuilder diffVhdxDiskBuilder = new IxlebexVDL.Vhdx.DiskBuilder();
-                            diffVhdxDiskBuilder.DiskType = IxlebexVDL.Vhdx.DiskType.Dynamic;
+                            DiscUtils.Vhdx.DiskBuilder diffVhdxDiskBuilder = new DiscUtils.Vhdx.DiskBuilder();
+                            diffVhdxDiskBuilder.DiskType = DiscUtils.Vhdx.DiskType.Dynamic;
                             diffVhdxDiskBuilder.GenericAdapterType = GenericDiskAdapterType.Ide;
                             diffVhdxDiskBuilder.Geometry = sourceIdeGeo;
                             diffVhdxDiskBuilder.BiosGeometry = sourceBiosGeo;
@@ -1423,11 +1423,11 @@ namespace ValviTia
                             // 3 gives "disk.vhdx3".
                             string baseFileName = Path.GetFileName(outputPath) + CurrentBackup.CurrentCopyNumber;
 
-                            DiskImageFileSpecification[] diffFileSpecs = diffVhdxDiskBuilder.Build(baseFileName);
+                            DiskImageFileSpecification[] diffFileSpecs = diffVhdxDiskBuilder.Build(baseFileName).ToArray();
                             for (int diffFsIndex = 0; diffFsIndex < diffFileSpecs.Length; ++diffFsIndex)
                             {
 
-                                using (SparseStream diffSource = diffFileSpecs[diffFsIndex].OpenStream())
+                                using (SparseStream diffSource = (SparseStream)diffFileSpecs[diffFsIndex].OpenStream())
                                 {
                                     // DiffCopyN.ibvhd in the backup folder, replaced if present.
                                     using (FileStream diffTarget = new FileStream(Path.Combine(CurrentBackup.BackupFolder, "DiffCopy"+CurrentBackup.CurrentCopyNumber+".ibvhd"), System.IO.FileMode.Create, FileAccess.ReadWrite))
@@ -1491,7 +1491,7 @@ namespace ValviTia
                     Utilities.log("Freeing resources...");
                     // Releases the COM backup component. vssBackup is null when no volume was
                     // snapshotted, and then this whole block is skipped.
-                    Marshal.ReleaseComObject(vssBackup);
+                    if (Marshal.IsComObject(vssBackup)) Marshal.ReleaseComObject(vssBackup);
                     Utilities.log("All resources have been freed successfully.");
                 }
                 #endregion

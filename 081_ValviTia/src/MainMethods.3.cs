@@ -5,11 +5,11 @@ using System.IO;
 using System.Linq;
 using System.Runtime.InteropServices;
 using System.Security.Cryptography;
-using IxlebexVDL;
-using IxlebexVDL.Ntfs;
-using IxlebexVDL.Streams;
+using DiscUtils;
+using DiscUtils.Ntfs;
+using DiscUtils.Streams;
 using DiskCloningClasses;
-using IxlebexVDL.Partitions;
+using DiscUtils.Partitions;
 using ValviTia.CBT;
 using ValviTia.Utility;
 using Microsoft.Win32.SafeHandles;
@@ -249,7 +249,7 @@ namespace ValviTia
                             try
                             {
                                 using (var partition = SparseStream.FromStream(rawDisk.Partitions.Partitions[filePartToVerify].Open(), Ownership.None))
-                                using (var ntfsFs = new IxlebexVDL.Ntfs.NtfsFileSystem(partition))
+                                using (var ntfsFs = new DiscUtils.Ntfs.NtfsFileSystem(partition))
                                 using (SHA256 sha256 = SHA256.Create())
                                 using (Stream fileStream = ntfsFs.OpenFile(fileToVerify, FileMode.Open, FileAccess.Read))
                                 {
@@ -577,21 +577,21 @@ namespace ValviTia
                         // after upper-casing.
                         if (currentOperation != "VHD")
                         {
-                            IxlebexVDL.Vhdx.DiskBuilder diskBuilder = new IxlebexVDL.Vhdx.DiskBuilder();
-                            diskBuilder.DiskType = IxlebexVDL.Vhdx.DiskType.Dynamic;
-                            diskBuilder.GenericAdapterType = IxlebexVDL.GenericDiskAdapterType.Ide;
+                            DiscUtils.Vhdx.DiskBuilder diskBuilder = new DiscUtils.Vhdx.DiskBuilder();
+                            diskBuilder.DiskType = DiscUtils.Vhdx.DiskType.Dynamic;
+                            diskBuilder.GenericAdapterType = DiscUtils.GenericDiskAdapterType.Ide;
 
                             diskBuilder.Geometry = diskLbaGeometry;
                             diskBuilder.BiosGeometry = diskChsGeometry;
-                            diskBuilder.Content = diskImage;
+                            diskBuilder.Content = (SparseStream)diskImage;
 
                             string destinationFilename = Path.GetFileName(outputPath);
-                            DiskImageFileSpecification[] files = diskBuilder.Build(destinationFilename);
+                            DiskImageFileSpecification[] files = diskBuilder.Build(destinationFilename).ToArray();
 
                             for (int i = 0; i < files.Length; ++i)
                             {
 
-                                using (SparseStream vhdxStream = files[i].OpenStream())
+                                using (SparseStream vhdxStream = (SparseStream)files[i].OpenStream())
                                 {
                                     using (var fileStream = new FileStream(outputPath, FileMode.Create, FileAccess.ReadWrite))
                                     {
@@ -627,21 +627,21 @@ namespace ValviTia
                         }
                         else
                         {
-                            IxlebexVDL.Vhd.DiskBuilder diskBuilder = new IxlebexVDL.Vhd.DiskBuilder();
-                            diskBuilder.DiskType = IxlebexVDL.Vhd.FileType.Dynamic;
-                            diskBuilder.GenericAdapterType = IxlebexVDL.GenericDiskAdapterType.Ide;
+                            DiscUtils.Vhd.DiskBuilder diskBuilder = new DiscUtils.Vhd.DiskBuilder();
+                            diskBuilder.DiskType = DiscUtils.Vhd.FileType.Dynamic;
+                            diskBuilder.GenericAdapterType = DiscUtils.GenericDiskAdapterType.Ide;
 
                             diskBuilder.Geometry = diskLbaGeometry;
                             diskBuilder.BiosGeometry = diskChsGeometry;
-                            diskBuilder.Content = diskImage;
+                            diskBuilder.Content = (SparseStream)diskImage;
 
                             string destinationFilename = Path.GetFileName(outputPath);
-                            DiskImageFileSpecification[] files = diskBuilder.Build(destinationFilename);
+                            DiskImageFileSpecification[] files = diskBuilder.Build(destinationFilename).ToArray();
 
                             for (int i = 0; i < files.Length; ++i)
                             {
 
-                                using (SparseStream vhdxStream = files[i].OpenStream())
+                                using (SparseStream vhdxStream = (SparseStream)files[i].OpenStream())
                                 {
                                     using (var fileStream = new FileStream(outputPath, FileMode.Create, FileAccess.ReadWrite))
                                     {
@@ -678,9 +678,9 @@ namespace ValviTia
                             string operationType = outputFormat.ToUpper();
                             if (operationType == "VHDX")
                             {
-                                using (IxlebexVDL.Vhdx.Disk vhdxDisk = new IxlebexVDL.Vhdx.Disk(outputPath, FileAccess.ReadWrite))
+                                using (DiscUtils.Vhdx.Disk vhdxDisk = new DiscUtils.Vhdx.Disk(outputPath, FileAccess.ReadWrite))
                                 using (SparseStream destPartitionStream = SparseStream.FromStream(vhdxDisk.Partitions.Partitions[filePartToVerify].Open(), Ownership.None))
-                                using (var destNtfsFs = new IxlebexVDL.Ntfs.NtfsFileSystem(destPartitionStream))
+                                using (var destNtfsFs = new DiscUtils.Ntfs.NtfsFileSystem(destPartitionStream))
                                 {
                                     using (SHA256 sha256 = SHA256.Create())
                                     using (Stream fileStreamTemp = destNtfsFs.OpenFile(fileToVerify, FileMode.Open, FileAccess.Read))
@@ -708,9 +708,9 @@ namespace ValviTia
                             }
                             else if (operationType == "VHD")
                             {
-                                using (IxlebexVDL.Vhd.Disk vhdxDisk = new IxlebexVDL.Vhd.Disk(outputPath, FileAccess.ReadWrite))
+                                using (DiscUtils.Vhd.Disk vhdxDisk = new DiscUtils.Vhd.Disk(outputPath, FileAccess.ReadWrite))
                                 using (SparseStream destPartitionStream = SparseStream.FromStream(vhdxDisk.Partitions.Partitions[filePartToVerify].Open(), Ownership.None))
-                                using (var destNtfsFs = new IxlebexVDL.Ntfs.NtfsFileSystem(destPartitionStream))
+                                using (var destNtfsFs = new DiscUtils.Ntfs.NtfsFileSystem(destPartitionStream))
                                 {
                                     using (SHA256 sha256 = SHA256.Create())
                                     using (Stream fileStreamTemp = destNtfsFs.OpenFile(fileToVerify, FileMode.Open, FileAccess.Read))
@@ -1025,7 +1025,7 @@ namespace ValviTia
                                     //FOR F BACKPUP PATCHING
                                     if (outputFormat == "VHD")
                                     {
-                                        using (var vhdFile = new IxlebexVDL.Vhd.Disk(mainBackupFolder, FileAccess.ReadWrite))
+                                        using (var vhdFile = new DiscUtils.Vhd.Disk(mainBackupFolder, FileAccess.ReadWrite))
                                         {
                                             Utilities.log("Patching file: " + mainBackupFolder);
                                             varglobal.ini.IniWriteValue("BACKUP", "CurrentFile", mainBackupFolder);
@@ -1066,7 +1066,7 @@ namespace ValviTia
                                     }
                                     else
                                     {
-                                        using (var vhdxFile = new IxlebexVDL.Vhdx.Disk(mainBackupFolder, FileAccess.ReadWrite))
+                                        using (var vhdxFile = new DiscUtils.Vhdx.Disk(mainBackupFolder, FileAccess.ReadWrite))
                                         {
                                             Utilities.log("Patching file: " + mainBackupFolder);
                                             varglobal.ini.IniWriteValue("BACKUP", "CurrentFile", mainBackupFolder);
@@ -1163,7 +1163,7 @@ namespace ValviTia
                                 // CreateNew fails if the file already exists.
                                 using (FileStream vhdxFile = new FileStream(tempVhdxPart2Path, FileMode.CreateNew, FileAccess.ReadWrite, FileShare.None))
                                 {
-                                    IxlebexVDL.Streams.StreamPump pump = new IxlebexVDL.Streams.StreamPump();
+                                    DiscUtils.Streams.StreamPump pump = new DiscUtils.Streams.StreamPump();
                                     pump.SparseChunkSize = 512 * 1024;
                                     pump.InputStream = partitionStream;
                                     pump.OutputStream = vhdxFile;
@@ -1212,7 +1212,7 @@ namespace ValviTia
                     Utilities.log("Freeing resources...");
                     // The COM object is released only after the snapshots are deleted, because the
                     // deletion goes through it.
-                    Marshal.ReleaseComObject(backupObject);
+                    if (Marshal.IsComObject(backupObject)) Marshal.ReleaseComObject(backupObject);
                     Utilities.log("All resources have been freed successfully.");
                 }
 

@@ -1,11 +1,12 @@
+using Disk = DiscUtils.Vhdx.Disk;
 using System;
 using System.Collections.Generic;
-using IxlebexVDL.Streams;
+using DiscUtils.Streams;
 using DiskCloningClasses;
 using System.Globalization;
 using System.IO;
-using IxlebexVDL.Partitions;
-using IxlebexVDL.Vhdx;
+using DiscUtils.Partitions;
+using DiscUtils.Vhdx;
 using System.Linq;
 using System.Runtime.InteropServices;
 using System.Threading;
@@ -602,28 +603,6 @@ namespace ValviTia
             }
         }
 
-        class IBRestoreProcess
-        {
-            public DateTime BackupDate { get; set; }
-            public String DiskId { get; set; }
-            public int DiskIndex { get; set; }
-            public String BackupType { get; set; }
-
-            public int PartitionCount { get; set; }
-            public IBPartition[] Partitions { get; set; }
-        }
-
-        class IBPartition
-        {
-            public bool CbtEnabled { get; set; }
-            public long FirstSector { get; set; }
-            public long LasttSector { get; set; }
-            public long SectorCount { get; set; }
-            public long Size { get; set; }
-            public CBT_STATUS CbtStatus { get; set; }
-            public string BitmapName { get; set; }
-        }
-
         /// <summary>
         /// Loads the header and per-partition sections P_0 through P_{count-1}. A missing or badly
         /// formed value throws FormatException, because the defaults are empty strings.
@@ -704,7 +683,7 @@ namespace ValviTia
                                             pos = (long)changes[c].ByteOffset;
                                             backup_partition_stream.Position = pos;
 
-                                            long minPosOfDiffFile = (long)(pos + changes[c].ByteLength);
+                                            long minPosOfDiffFile = pos + (long)changes[c].ByteLength;
                                             patching_partition_stream.Position = pos;
 
                                             while (patching_partition_stream.Position < minPosOfDiffFile)

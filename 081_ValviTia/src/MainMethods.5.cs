@@ -1,20 +1,16 @@
 using System;
 using System.IO;
 using System.Security.AccessControl;
-using IperiusVDL.Core;
-using IperiusVDL.Streams;
-using IperiusVDL.Vhdx;
-using IperiusVDL.BootConfig;
-using IperiusVDL.BootConfig.Objects;
-using IperiusVDL.Ntfs;
-using ValviTia.Driver;
+using DiscUtils.Streams;
+using DiscUtils.Vhdx;
+using DiscUtils.BootConfig;
+using DiscUtils.Ntfs;
 using ValviTia.Utility;
 using Microsoft.Win32;
-using IperiusVDL.Registry;
+using DiscUtils.Registry;
 
 using System.Data.SqlClient;
 using System.Diagnostics;
-using ValviTia.Recovery;
 using System.Linq;
 using System.Collections.Generic;
 using ValviTia.CBT;
@@ -48,7 +44,7 @@ namespace ValviTia
                 // next one is opened.
                 using (DiskCloningClasses.Disk source = new DiskCloningClasses.Disk(diskToRestoreIndex))
                 {
-                    using (IperiusVDL.VirtualDisk destinationVd = new IperiusVDL.Vhdx.Disk(restoreBackupIncrementalPaths[incrementalPathIndex], FileAccess.ReadWrite))
+                    using (DiscUtils.VirtualDisk destinationVd = new DiscUtils.Vhdx.Disk(restoreBackupIncrementalPaths[incrementalPathIndex], FileAccess.ReadWrite))
                     {
                         // One partition index is used for the config, the physical disk and the
                         // virtual disk, so all three must list partitions in the same order.

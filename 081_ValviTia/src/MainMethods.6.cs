@@ -4,7 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using ValviTia.WMIWin32Classes;
-using DiskCloningClasses.NativeMethods;
+using static DiskCloningClasses.NativeMethods;
 using DiskCloningClasses;
 using Microsoft.Win32.SafeHandles;
 

@@ -6,10 +6,10 @@ using System.Security.Cryptography;
 using System.Threading;
 using ValviTia.CBT;
 using System.Runtime.InteropServices;
-using IxlebexVDL;
-using IxlebexVDL.Ntfs;
-using IxlebexVDL.Streams;
-using IxlebexVDL.Partitions;
+using DiscUtils;
+using DiscUtils.Ntfs;
+using DiscUtils.Streams;
+using DiscUtils.Partitions;
 namespace ValviTia
 {
     public partial class MainMethods
@@ -70,9 +70,9 @@ namespace ValviTia
                         case "VHDX":
                         default:
                             {
-                                IxlebexVDL.Vhdx.DiskBuilder dspec = new IxlebexVDL.Vhdx.DiskBuilder();
-                                dspec.DiskType = IxlebexVDL.Vhdx.DiskType.Dynamic;
-                                dspec.GenericAdapterType = IxlebexVDL.GenericDiskAdapterType.Ide;
+                                DiscUtils.Vhdx.DiskBuilder dspec = new DiscUtils.Vhdx.DiskBuilder();
+                                dspec.DiskType = DiscUtils.Vhdx.DiskType.Dynamic;
+                                dspec.GenericAdapterType = DiscUtils.GenericDiskAdapterType.Ide;
                                 // Split keeps empty entries, such as the one after a trailing
                                 // comma. These take the live-partition path in the loop below.
                                 string[] sourceVolume = volumesToSnapshot.Split(',');
@@ -104,9 +104,9 @@ namespace ValviTia
                                     // The builder starts from the source disk's partition table.
                                     // Partition contents are filled in by SetPartitionContent
                                     // below.
-                                    var dbuild = new IxlebexVDL.Partitions.BiosPartitionedDiskBuilder(vd);
-                                    IxlebexVDL.Geometry VDbGeometry = vd.BiosGeometry;
-                                    IxlebexVDL.Geometry VDGeometry = vd.Geometry;
+                                    var dbuild = new DiscUtils.Partitions.BiosPartitionedDiskBuilder(vd);
+                                    DiscUtils.Geometry VDbGeometry = vd.BiosGeometry;
+                                    DiscUtils.Geometry VDGeometry = (DiscUtils.Geometry)vd.Geometry;
                                     long vdCapacity = vd.Capacity;
 
                                     // Capacity and both geometries of the source are recorded
@@ -181,25 +181,25 @@ namespace ValviTia
                                     }
 
                                     dspec.Geometry = VDGeometry;
-                                    var diskTranslation = IxlebexVDL.GeometryTranslation.Auto;
+                                    var diskTranslation = DiscUtils.GeometryTranslation.Auto;
                                     // If the builder keeps BIOS geometry, the source's own BIOS
                                     // geometry is reused and translation is switched off, so
                                     // neither the partition table nor the NTFS boot sectors are
                                     // rewritten. Otherwise the IDE geometry is translated, and
                                     // both are updated to match.
-                                    if (dspec.PreservesBiosGeometry && diskTranslation == IxlebexVDL.GeometryTranslation.Auto)
+                                    if (dspec.PreservesBiosGeometry && diskTranslation == DiscUtils.GeometryTranslation.Auto)
                                     {
                                         dspec.BiosGeometry = VDbGeometry;
-                                        diskTranslation = IxlebexVDL.GeometryTranslation.None;
+                                        diskTranslation = DiscUtils.GeometryTranslation.None;
                                     }
                                     else
                                     {
                                         dspec.BiosGeometry = VDGeometry.TranslateToBios(0, diskTranslation);
                                     }
 
-                                    if (diskTranslation != IxlebexVDL.GeometryTranslation.None)
+                                    if (diskTranslation != DiscUtils.GeometryTranslation.None)
                                     {
-                                        dbuild.UpdateBiosGeometry(dspec.BiosGeometry);
+                                        dbuild.UpdateBiosGeometry((DiscUtils.Geometry)dspec.BiosGeometry);
                                     }
 
                                     if (adds.Count != 0)
@@ -283,7 +283,7 @@ namespace ValviTia
                                                 // below, so their clusters count as free and are
                                                 // left out of the image. Reading the bitmap first
                                                 // would copy them.
-                                                string[] vssFiles = fs.GetFiles(@"\System Volume Information", "*{3808876B-C176-4e48-B7AE-04046E6CC752}");
+                                                string[] vssFiles = fs.GetFiles(@"\System Volume Information", "*{3808876B-C176-4e48-B7AE-04046E6CC752}").ToArray();
                                                 foreach (var file in vssFiles)
                                                 {
                                                     fs.DeleteFile(file);
@@ -318,11 +318,11 @@ namespace ValviTia
                                             // block.
                                             clusterSize = (int)fs.ClusterSize;
 
-                                            if (diskTranslation != IxlebexVDL.GeometryTranslation.None)
+                                            if (diskTranslation != DiscUtils.GeometryTranslation.None)
                                             {
                                                 // This call needs the file system still mounted, so
                                                 // it stays inside the using block.
-                                                fs.UpdateBiosGeometry(dspec.BiosGeometry);
+                                                fs.UpdateBiosGeometry((DiscUtils.Geometry)dspec.BiosGeometry);
                                             }
                                         }
                                         // Only the ranges in extents are exposed as data by
@@ -369,14 +369,14 @@ namespace ValviTia
                                     Utilities.log("Writing out disk images..."); 
                                     string dir = Path.GetDirectoryName(outputPath);
                                     string fileName = Path.GetFileNameWithoutExtension(outputPath); 
-                                    dspec.Content = disk;
+                                    dspec.Content = (SparseStream)disk;
                                     // dspec.Build may return several file specs. Each is streamed
                                     // to outputPath, which FileMode.Create creates or truncates.
-                                    var fileSpecs = dspec.Build(fileName);
+                                    var fileSpecs = dspec.Build(fileName).ToArray();
 
                                     for(int i = 0; i< fileSpecs.Length; i++)
                                     {
-                                        using (SparseStream destStream = fileSpecs[i].OpenStream())
+                                        using (SparseStream destStream = (SparseStream)fileSpecs[i].OpenStream())
                                         {
                                             using (FileStream fs = new FileStream(outputPath, FileMode.Create, FileAccess.ReadWrite))
                                             {
@@ -431,7 +431,7 @@ namespace ValviTia
                                     
                                     Utilities.log("Freeing resources...");
                                     // After this call backupComponents must not be used again.
-                                    Marshal.ReleaseComObject(backupComponents);
+                                    if (Marshal.IsComObject(backupComponents)) Marshal.ReleaseComObject(backupComponents);
                                     Utilities.log("All resources have been freed successfully.");
                                 }
 
@@ -446,7 +446,7 @@ namespace ValviTia
                                     {
                                         // Ownership.Dispose hands dr to the disk, so disposing the
                                         // disk also closes the file.
-                                        using (var diskToVerify = new IxlebexVDL.Vhdx.Disk(dr, Ownership.Dispose))
+                                        using (var diskToVerify = new DiscUtils.Vhdx.Disk(dr, Ownership.Dispose))
                                         {
                                             using (var dbroll = SparseStream.FromStream(diskToVerify.Partitions.Partitions[partCheck].Open(), Ownership.None))
                                             {
@@ -493,9 +493,9 @@ namespace ValviTia
                             {
                                 // Same steps as the VHDX case, with a VHD builder and a dynamic
                                 // file type.
-                                IxlebexVDL.Vhd.DiskBuilder dspec = new IxlebexVDL.Vhd.DiskBuilder();
-                                dspec.DiskType = IxlebexVDL.Vhd.FileType.Dynamic;
-                                dspec.GenericAdapterType = IxlebexVDL.GenericDiskAdapterType.Ide;
+                                DiscUtils.Vhd.DiskBuilder dspec = new DiscUtils.Vhd.DiskBuilder();
+                                dspec.DiskType = DiscUtils.Vhd.FileType.Dynamic;
+                                dspec.GenericAdapterType = DiscUtils.GenericDiskAdapterType.Ide;
                                 string[] sourceVolume = volumesToSnapshot.Split(',');
                                 Utilities.log("Gathering volumes...");
                                 uint diskId;
@@ -519,9 +519,9 @@ namespace ValviTia
 
                                 using (DiskCloningClasses.Disk v = new DiskCloningClasses.Disk(diskId))
                                 {
-                                    var vbuild = new IxlebexVDL.Partitions.BiosPartitionedDiskBuilder(v);
-                                    IxlebexVDL.Geometry VbGeometry = v.BiosGeometry;
-                                    IxlebexVDL.Geometry VGeometry = v.Geometry;
+                                    var vbuild = new DiscUtils.Partitions.BiosPartitionedDiskBuilder(v);
+                                    DiscUtils.Geometry VbGeometry = v.BiosGeometry;
+                                    DiscUtils.Geometry VGeometry = (DiscUtils.Geometry)v.Geometry;
                                     long vCapacity = v.Capacity;
                                     Utility.varglobal.ini.IniWriteValue("SOURCEDISK_" + diskIndex, "Capacity", v.Capacity.ToString());
                                     Utility.varglobal.ini.IniWriteValue("SOURCEDISK_" + diskIndex, "IdeGeometry", v.Geometry.ToString());
@@ -592,23 +592,23 @@ namespace ValviTia
 
 
                                     dspec.Geometry = VGeometry;
-                                    var diskTranslation = IxlebexVDL.GeometryTranslation.Auto;
+                                    var diskTranslation = DiscUtils.GeometryTranslation.Auto;
                                     // Same geometry rule as the VHDX case: keep the BIOS geometry
                                     // untouched, or translate and update the partition table and
                                     // boot sectors.
-                                    if (dspec.PreservesBiosGeometry && diskTranslation == IxlebexVDL.GeometryTranslation.Auto)
+                                    if (dspec.PreservesBiosGeometry && diskTranslation == DiscUtils.GeometryTranslation.Auto)
                                     {
                                         dspec.BiosGeometry = VbGeometry;
-                                        diskTranslation = IxlebexVDL.GeometryTranslation.None;
+                                        diskTranslation = DiscUtils.GeometryTranslation.None;
                                     }
                                     else
                                     {
                                         dspec.BiosGeometry = VGeometry.TranslateToBios(0, diskTranslation);
                                     }
 
-                                    if (diskTranslation != IxlebexVDL.GeometryTranslation.None)
+                                    if (diskTranslation != DiscUtils.GeometryTranslation.None)
                                     {
-                                        vbuild.UpdateBiosGeometry(dspec.BiosGeometry);
+                                        vbuild.UpdateBiosGeometry((DiscUtils.Geometry)dspec.BiosGeometry);
                                     }
 
                                     // No snapshot set is made when no volume was gathered. The
@@ -672,7 +672,7 @@ namespace ValviTia
                                                 {
                                                     // Deleted before $Bitmap is read, so their clusters
                                                     // are left out of the image.
-                                                    string[] vssFiles = fs.GetFiles(@"\System Volume Information", "*{3808876B-C176-4e48-B7AE-04046E6CC752}");
+                                                    string[] vssFiles = fs.GetFiles(@"\System Volume Information", "*{3808876B-C176-4e48-B7AE-04046E6CC752}").ToArray();
                                                     foreach (var file in vssFiles)
                                                     {
                                                         fs.DeleteFile(file);
@@ -699,9 +699,9 @@ namespace ValviTia
                                                 }
                                                 clusterSize = (int)fs.ClusterSize;
 
-                                                if (diskTranslation != IxlebexVDL.GeometryTranslation.None)
+                                                if (diskTranslation != DiscUtils.GeometryTranslation.None)
                                                 {
-                                                    fs.UpdateBiosGeometry(dspec.BiosGeometry);
+                                                    fs.UpdateBiosGeometry((DiscUtils.Geometry)dspec.BiosGeometry);
                                                 }
                                             }
                                             extents = new List<StreamExtent>(DiskCloningClasses.Functions.BitmapToRanges(bitmap, clusterSize));
@@ -737,12 +737,12 @@ namespace ValviTia
                                     Utilities.log("Writing out disk images...");  
                                     string dir = Path.GetDirectoryName(outputPath);
                                     string fileName = Path.GetFileNameWithoutExtension(outputPath); 
-                                    dspec.Content = disk;
-                                    var fileSpecs = dspec.Build(fileName);
+                                    dspec.Content = (SparseStream)disk;
+                                    var fileSpecs = dspec.Build(fileName).ToArray();
 
                                     for (int i = 0; i < fileSpecs.Length; i++)
                                     {
-                                        using (SparseStream destStream = fileSpecs[i].OpenStream())
+                                        using (SparseStream destStream = (SparseStream)fileSpecs[i].OpenStream())
                                         {
                                             using (FileStream fs = new FileStream(outputPath, FileMode.Create, FileAccess.ReadWrite))
                                             {
@@ -796,7 +796,7 @@ namespace ValviTia
                                         Utilities.log("Snapshot has been deleted successfully!");
                                     }
                                     Utilities.log("Freeing resources...");
-                                    Marshal.ReleaseComObject(backupComponents);
+                                    if (Marshal.IsComObject(backupComponents)) Marshal.ReleaseComObject(backupComponents);
                                     Utilities.log("All resources have been freed successfully.");
                                 }
 
@@ -808,7 +808,7 @@ namespace ValviTia
                                     Utilities.log("Verifying backupped disk...");
                                     // The image is reopened by path, and the same file is hashed
                                     // in partition partCheck.
-                                    using (var dr = new IxlebexVDL.Vhd.Disk(outputPath, FileAccess.ReadWrite))
+                                    using (var dr = new DiscUtils.Vhd.Disk(outputPath, FileAccess.ReadWrite))
                                     {
                                         using (var dbroll = SparseStream.FromStream(dr.Partitions.Partitions[partCheck].Open(), Ownership.None))
                                         {
@@ -852,10 +852,10 @@ namespace ValviTia
                             break;
                         case "VMDK":
                             {
-                                IxlebexVDL.Vmdk.DiskBuilder dspec = new IxlebexVDL.Vmdk.DiskBuilder();
+                                DiscUtils.Vmdk.DiskBuilder dspec = new DiscUtils.Vmdk.DiskBuilder();
                                 // The VMDK builder is set to VmfsSparse with an IDE adapter.
-                                dspec.DiskType = IxlebexVDL.Vmdk.DiskCreateType.VmfsSparse;
-                                dspec.GenericAdapterType = IxlebexVDL.GenericDiskAdapterType.Ide;
+                                dspec.DiskType = DiscUtils.Vmdk.DiskCreateType.VmfsSparse;
+                                dspec.GenericAdapterType = DiscUtils.GenericDiskAdapterType.Ide;
                                 string[] sourceVolume = volumesToSnapshot.Split(',');
                                 
                                 uint diskId;
@@ -866,27 +866,27 @@ namespace ValviTia
                                 // and does no hash check.
                                 using (DiskCloningClasses.Disk v = new DiskCloningClasses.Disk(diskId))
                                 {
-                                    var vbuild = new IxlebexVDL.Partitions.BiosPartitionedDiskBuilder(v);
-                                    IxlebexVDL.Geometry VbGeometry = v.BiosGeometry;
-                                    IxlebexVDL.Geometry VGeometry = v.Geometry;
+                                    var vbuild = new DiscUtils.Partitions.BiosPartitionedDiskBuilder(v);
+                                    DiscUtils.Geometry VbGeometry = v.BiosGeometry;
+                                    DiscUtils.Geometry VGeometry = (DiscUtils.Geometry)v.Geometry;
                                     long vCapacity = v.Capacity;
 
 
                                     dspec.Geometry = VGeometry;
-                                    var diskTranslation = IxlebexVDL.GeometryTranslation.Auto;
-                                    if (dspec.PreservesBiosGeometry && diskTranslation == IxlebexVDL.GeometryTranslation.Auto)
+                                    var diskTranslation = DiscUtils.GeometryTranslation.Auto;
+                                    if (dspec.PreservesBiosGeometry && diskTranslation == DiscUtils.GeometryTranslation.Auto)
                                     {
                                         dspec.BiosGeometry = VbGeometry;
-                                        diskTranslation = IxlebexVDL.GeometryTranslation.None;
+                                        diskTranslation = DiscUtils.GeometryTranslation.None;
                                     }
                                     else
                                     {
                                         dspec.BiosGeometry = VGeometry.TranslateToBios(0, diskTranslation);
                                     }
 
-                                    if (diskTranslation != IxlebexVDL.GeometryTranslation.None)
+                                    if (diskTranslation != DiscUtils.GeometryTranslation.None)
                                     {
-                                        vbuild.UpdateBiosGeometry(dspec.BiosGeometry);
+                                        vbuild.UpdateBiosGeometry((DiscUtils.Geometry)dspec.BiosGeometry);
                                     }
 
                                     DiskCloningClasses.IVssBackupComponents backupComponents;
@@ -938,7 +938,7 @@ namespace ValviTia
 
                                                 // Deleted before $Bitmap is read, so their clusters
                                                 // are skipped.
-                                                string[] vssFiles = fs.GetFiles(@"\System Volume Information", "*{3808876B-C176-4e48-B7AE-04046E6CC752}");
+                                                string[] vssFiles = fs.GetFiles(@"\System Volume Information", "*{3808876B-C176-4e48-B7AE-04046E6CC752}").ToArray();
                                                 foreach (var file in vssFiles)
                                                 {
                                                     fs.DeleteFile(file);
@@ -962,9 +962,9 @@ namespace ValviTia
                                                 }
                                                 clusterSize = (int)fs.ClusterSize;
 
-                                                if (diskTranslation != IxlebexVDL.GeometryTranslation.None)
+                                                if (diskTranslation != DiscUtils.GeometryTranslation.None)
                                                 {
-                                                    fs.UpdateBiosGeometry(dspec.BiosGeometry);
+                                                    fs.UpdateBiosGeometry((DiscUtils.Geometry)dspec.BiosGeometry);
                                                 }
                                             }
                                             extents = new List<StreamExtent>(DiskCloningClasses.Functions.BitmapToRanges(bitmap, clusterSize));
@@ -999,11 +999,11 @@ namespace ValviTia
                                    
                                     string dir = Path.GetDirectoryName(outputPath);
                                     string fileName = Path.GetFileNameWithoutExtension(outputPath);
-                                    dspec.Content = disk;
-                                    var fileSpecs = dspec.Build(fileName);
+                                    dspec.Content = (SparseStream)disk;
+                                    var fileSpecs = dspec.Build(fileName).ToArray();
                                     for (int i = 0; i < fileSpecs.Length; i++)
                                     {
-                                        using (SparseStream destStream = fileSpecs[i].OpenStream())
+                                        using (SparseStream destStream = (SparseStream)fileSpecs[i].OpenStream())
                                         {
                                             using (FileStream fs = new FileStream(outputPath, FileMode.Create, FileAccess.ReadWrite))
                                             {

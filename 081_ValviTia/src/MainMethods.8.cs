@@ -5,12 +5,12 @@ using System.Linq;
 using System.Runtime.InteropServices;
 using System.IO;
 using System.Security.Cryptography;
-using IxlebexVDL.Partitions;
-using IxlebexVDL.Streams;
+using DiscUtils.Partitions;
+using DiscUtils.Streams;
 using DiskCloningClasses;
 using ValviTia;
-using IxlebexVDL;
-using IxlebexVDL.Ntfs;
+using DiscUtils;
+using DiscUtils.Ntfs;
 using System.Threading;
 using System.Security.Principal;
 using System.Management;
@@ -76,8 +76,8 @@ namespace ValviTia
                     default:
                         {
 
-                            var builder = new IxlebexVDL.Vhdx.DiskBuilder();
-                            builder.DiskType = IxlebexVDL.Vhdx.DiskType.Dynamic;
+                            var builder = new DiscUtils.Vhdx.DiskBuilder();
+                            builder.DiskType = DiscUtils.Vhdx.DiskType.Dynamic;
                             builder.GenericAdapterType = GenericDiskAdapterType.Ide;
 
                             var sourceVolume = volumesToSnapshot.Split(',');
@@ -109,7 +109,7 @@ namespace ValviTia
                             using (var disk = new Disk(sourceDiskIndex))
                             {
                                 // Don't dispose of this, as we don't own the stream
-                                var biosPartTable = new IxlebexVDL.Partitions.BiosPartitionedDiskBuilder(disk);
+                                var biosPartTable = new DiscUtils.Partitions.BiosPartitionedDiskBuilder(disk);
 
                                 var oldBiosGeometry = disk.BiosGeometry;
                                 var oldGeometry = disk.Geometry;
@@ -140,9 +140,9 @@ namespace ValviTia
                                     compareHash = true;
                                     try
                                     {
-                                        using (var preliminaryDiskPartZeroStream = IxlebexVDL.Streams.SparseStream.FromStream(disk.Partitions[partID].Open(), Ownership.None))
+                                        using (var preliminaryDiskPartZeroStream = DiscUtils.Streams.SparseStream.FromStream(disk.Partitions[partID].Open(), Ownership.None))
                                         {
-                                            using (IxlebexVDL.Ntfs.NtfsFileSystem ntfsDriveToCopy = new IxlebexVDL.Ntfs.NtfsFileSystem(preliminaryDiskPartZeroStream))
+                                            using (DiscUtils.Ntfs.NtfsFileSystem ntfsDriveToCopy = new DiscUtils.Ntfs.NtfsFileSystem(preliminaryDiskPartZeroStream))
                                             {
 
                                                 // The hash is lowercase hex without dashes, 64
@@ -188,12 +188,12 @@ namespace ValviTia
                                 }
                                 else
                                 {
-                                    builder.BiosGeometry = oldGeometry.TranslateToBios(0, translation);
+                                    builder.BiosGeometry = oldGeometry.Value.TranslateToBios(0, translation);
                                 }
 
                                 if (translation != GeometryTranslation.None)
                                 {
-                                    biosPartTable.UpdateBiosGeometry(builder.BiosGeometry);
+                                    biosPartTable.UpdateBiosGeometry((DiscUtils.Geometry)builder.BiosGeometry);
                                 }
 
                                 // With no gathered volumes, no shadow copy is made and
@@ -252,7 +252,7 @@ namespace ValviTia
                                         var volToBackup = volumes.Where(cv => cv.Path == sourceVolume[i]).FirstOrDefault();
                                         
                                         var bkpVol = new Volume(volToBackup.SnapshotProperties.SnapshotDeviceObject, volToBackup.SourceExtent.ExtentLength, false);
-                                        var _snapshotStream = new IxlebexVDL.Streams.SnapshotStream(bkpVol.Content, Ownership.None);
+                                        var _snapshotStream = new DiscUtils.Streams.SnapshotStream(bkpVol.Content, Ownership.None);
                                         // After Snapshot(), writes through _snapshotStream are
                                         // kept by the wrapper and do not reach the shadow copy.
                                         // The deletions and the geometry update below therefore
@@ -261,7 +261,7 @@ namespace ValviTia
 
                                         byte[] bitmap;
                                         int clusterSize;
-                                        using (IxlebexVDL.Ntfs.NtfsFileSystem snapshotNtfsDrive = new IxlebexVDL.Ntfs.NtfsFileSystem(_snapshotStream))
+                                        using (DiscUtils.Ntfs.NtfsFileSystem snapshotNtfsDrive = new DiscUtils.Ntfs.NtfsFileSystem(_snapshotStream))
                                         {
                                             // Metafiles, system files and hidden files must be
                                             // visible. Otherwise FileExists and OpenFile would not
@@ -319,7 +319,7 @@ namespace ValviTia
                                             // shadow copy.
                                             if (translation != GeometryTranslation.None)
                                             {
-                                                snapshotNtfsDrive.UpdateBiosGeometry(builder.BiosGeometry);
+                                                snapshotNtfsDrive.UpdateBiosGeometry((DiscUtils.Geometry)builder.BiosGeometry);
                                             }
                                         }
 
@@ -374,13 +374,13 @@ namespace ValviTia
                                 Utilities.log("Writing out disk images...");
                                 var directory = Path.GetDirectoryName(outputPath);
                                 var fileName = Path.GetFileNameWithoutExtension(outputPath);
-                                builder.Content = content;
-                                var fileSpecs = builder.Build(fileName);
+                                builder.Content = (SparseStream)content;
+                                var fileSpecs = builder.Build(fileName).ToArray();
 
                                 i = 0;
                                 while (i < fileSpecs.Length)
                                 {
-                                    using (var input = fileSpecs[i].OpenStream())
+                                    using (var input = (SparseStream)fileSpecs[i].OpenStream())
                                     {
                                         // FileMode.Create replaces any existing file at
                                         // outputPath.
@@ -442,7 +442,7 @@ namespace ValviTia
                                 Utilities.log("Freeing resources...");
                                 // Released last, because BackupComplete and DeleteSnapshots both
                                 // need the object.
-                                Marshal.ReleaseComObject(backupComponents);
+                                if (Marshal.IsComObject(backupComponents)) Marshal.ReleaseComObject(backupComponents);
                                 Utilities.log("All resources have been freed successfully.");
                                
                             }
@@ -454,11 +454,11 @@ namespace ValviTia
                             { 
                                 Utilities.log("Verifying backupped disk...");
 
-                                using (var destinationVhdx = new IxlebexVDL.Vhdx.Disk(outputPath, FileAccess.ReadWrite))
+                                using (var destinationVhdx = new DiscUtils.Vhdx.Disk(outputPath, FileAccess.ReadWrite))
                                 {
-                                    using (var diskPartZeroStream = IxlebexVDL.Streams.SparseStream.FromStream(destinationVhdx.Partitions.Partitions[partID].Open(), Ownership.None))
+                                    using (var diskPartZeroStream = DiscUtils.Streams.SparseStream.FromStream(destinationVhdx.Partitions.Partitions[partID].Open(), Ownership.None))
                                     {
-                                        using (IxlebexVDL.Ntfs.NtfsFileSystem ntfsDriveToCopy = new IxlebexVDL.Ntfs.NtfsFileSystem(diskPartZeroStream))
+                                        using (DiscUtils.Ntfs.NtfsFileSystem ntfsDriveToCopy = new DiscUtils.Ntfs.NtfsFileSystem(diskPartZeroStream))
                                         {
                                             string[] files = null;
 
@@ -500,8 +500,8 @@ namespace ValviTia
                     // the output as a VHD.
                     case "VHD": //VHD
                         {
-                            var builder = new IxlebexVDL.Vhd.DiskBuilder();
-                            builder.DiskType = IxlebexVDL.Vhd.FileType.Dynamic;
+                            var builder = new DiscUtils.Vhd.DiskBuilder();
+                            builder.DiskType = DiscUtils.Vhd.FileType.Dynamic;
                             builder.GenericAdapterType = GenericDiskAdapterType.Ide;
 
                             var sourceVolume = volumesToSnapshot.Split(',');
@@ -528,7 +528,7 @@ namespace ValviTia
                             using (var disk = new Disk(sourceDiskIndex))
                             {
                                 // Don't dispose of this, as we don't own the stream
-                                var biosPartTable = new IxlebexVDL.Partitions.BiosPartitionedDiskBuilder(disk);
+                                var biosPartTable = new DiscUtils.Partitions.BiosPartitionedDiskBuilder(disk);
 
                                 var oldBiosGeometry = disk.BiosGeometry;
                                 var oldGeometry = disk.Geometry;
@@ -553,9 +553,9 @@ namespace ValviTia
                                     compareHash = true;
                                     try
                                     {
-                                        using (var preliminaryDiskPartZeroStream = IxlebexVDL.Streams.SparseStream.FromStream(disk.Partitions[partID].Open(), Ownership.None))
+                                        using (var preliminaryDiskPartZeroStream = DiscUtils.Streams.SparseStream.FromStream(disk.Partitions[partID].Open(), Ownership.None))
                                         {
-                                            using (IxlebexVDL.Ntfs.NtfsFileSystem ntfsDriveToCopy = new IxlebexVDL.Ntfs.NtfsFileSystem(preliminaryDiskPartZeroStream))
+                                            using (DiscUtils.Ntfs.NtfsFileSystem ntfsDriveToCopy = new DiscUtils.Ntfs.NtfsFileSystem(preliminaryDiskPartZeroStream))
                                             {
 
                                                 using (var sha256 = SHA256.Create())
@@ -591,12 +591,12 @@ namespace ValviTia
                                 }
                                 else
                                 {
-                                    builder.BiosGeometry = oldGeometry.TranslateToBios(0, translation);
+                                    builder.BiosGeometry = oldGeometry.Value.TranslateToBios(0, translation);
                                 }
 
                                 if (translation != GeometryTranslation.None)
                                 {
-                                    biosPartTable.UpdateBiosGeometry(builder.BiosGeometry);
+                                    biosPartTable.UpdateBiosGeometry((DiscUtils.Geometry)builder.BiosGeometry);
                                 }
 
                                 if (volumes.Count != 0)
@@ -635,12 +635,12 @@ namespace ValviTia
                                         var volToBackup = volumes.Where(cv => cv.Path == sourceVolume[i]).FirstOrDefault();
                                         var bkpVol = new Volume(volToBackup.SnapshotProperties.SnapshotDeviceObject, volToBackup.SourceExtent.ExtentLength, false);
 
-                                        var _snapshotStream = new IxlebexVDL.Streams.SnapshotStream(bkpVol.Content, Ownership.None);
+                                        var _snapshotStream = new DiscUtils.Streams.SnapshotStream(bkpVol.Content, Ownership.None);
                                         _snapshotStream.Snapshot();
 
                                         byte[] bitmap;
                                         int clusterSize;
-                                        using (IxlebexVDL.Ntfs.NtfsFileSystem snapshotNtfsDrive = new IxlebexVDL.Ntfs.NtfsFileSystem(_snapshotStream))
+                                        using (DiscUtils.Ntfs.NtfsFileSystem snapshotNtfsDrive = new DiscUtils.Ntfs.NtfsFileSystem(_snapshotStream))
                                         {
                                             snapshotNtfsDrive.NtfsOptions.HideSystemFiles = false;
                                             snapshotNtfsDrive.NtfsOptions.HideHiddenFiles = false;
@@ -683,7 +683,7 @@ namespace ValviTia
 
                                             if (translation != GeometryTranslation.None)
                                             {
-                                                snapshotNtfsDrive.UpdateBiosGeometry(builder.BiosGeometry);
+                                                snapshotNtfsDrive.UpdateBiosGeometry((DiscUtils.Geometry)builder.BiosGeometry);
                                             }
                                         }
 
@@ -725,13 +725,13 @@ namespace ValviTia
                                 Utilities.log("Writing out disk images...");
                                 var directory = Path.GetDirectoryName(outputPath);
                                 var fileName = Path.GetFileNameWithoutExtension(outputPath);
-                                builder.Content = content;
-                                var fileSpecs = builder.Build(fileName);
+                                builder.Content = (SparseStream)content;
+                                var fileSpecs = builder.Build(fileName).ToArray();
 
                                 i = 0;
                                 while (i < fileSpecs.Length)
                                 {
-                                    using (var input = fileSpecs[i].OpenStream())
+                                    using (var input = (SparseStream)fileSpecs[i].OpenStream())
                                     {
                                         using (var output = new FileStream(outputPath, FileMode.Create, FileAccess.ReadWrite))
                                         {
@@ -788,7 +788,7 @@ namespace ValviTia
                                 
 
                                 Utilities.log("Freeing resources...");
-                                Marshal.ReleaseComObject(backupComponents);
+                                if (Marshal.IsComObject(backupComponents)) Marshal.ReleaseComObject(backupComponents);
                                 Utilities.log("All resources have been freed successfully.");
                                 
                             }
@@ -796,11 +796,11 @@ namespace ValviTia
                             {
                                 Utilities.log("Verifying backupped disk...");
 
-                                using (var destinationVhdx = new IxlebexVDL.Vhd.Disk(outputPath, FileAccess.ReadWrite))
+                                using (var destinationVhdx = new DiscUtils.Vhd.Disk(outputPath, FileAccess.ReadWrite))
                                 {
-                                    using (var diskPartZeroStream = IxlebexVDL.Streams.SparseStream.FromStream(destinationVhdx.Partitions.Partitions[partID].Open(), Ownership.None))
+                                    using (var diskPartZeroStream = DiscUtils.Streams.SparseStream.FromStream(destinationVhdx.Partitions.Partitions[partID].Open(), Ownership.None))
                                     {
-                                        using (IxlebexVDL.Ntfs.NtfsFileSystem ntfsDriveToCopy = new IxlebexVDL.Ntfs.NtfsFileSystem(diskPartZeroStream))
+                                        using (DiscUtils.Ntfs.NtfsFileSystem ntfsDriveToCopy = new DiscUtils.Ntfs.NtfsFileSystem(diskPartZeroStream))
                                         {
                                             string[] files = null;
 
@@ -841,8 +841,8 @@ namespace ValviTia
                     // volumes, not diskIndex.
                     case "VMDK": //VMDK
                         {
-                            var builder = new IxlebexVDL.Vmdk.DiskBuilder();
-                            builder.DiskType = IxlebexVDL.Vmdk.DiskCreateType.VmfsSparse;
+                            var builder = new DiscUtils.Vmdk.DiskBuilder();
+                            builder.DiskType = DiscUtils.Vmdk.DiskCreateType.VmfsSparse;
                             builder.GenericAdapterType = GenericDiskAdapterType.Ide;
 
                             var sourceVolume = volumesToSnapshot.Split(',');
@@ -859,10 +859,10 @@ namespace ValviTia
                             using (var disk = new Disk(sourceDiskIndex))
                             {
                                 // Don't dispose of this, as we don't own the stream
-                                biosPartTable = new IxlebexVDL.Partitions.BiosPartitionedDiskBuilder(disk);
+                                biosPartTable = new DiscUtils.Partitions.BiosPartitionedDiskBuilder(disk);
 
                                 oldBiosGeometry = disk.BiosGeometry;
-                                oldGeometry = disk.Geometry;
+                                oldGeometry = (DiscUtils.Geometry)disk.Geometry;
                                 capacity = disk.Capacity;
                             }
                             builder.Geometry = oldGeometry;
@@ -880,7 +880,7 @@ namespace ValviTia
 
                             if (translation != GeometryTranslation.None)
                             {
-                                biosPartTable.UpdateBiosGeometry(builder.BiosGeometry);
+                                biosPartTable.UpdateBiosGeometry((DiscUtils.Geometry)builder.BiosGeometry);
                             }
 
                             // VSS components and a snapshot set are created here whether or not
@@ -904,12 +904,12 @@ namespace ValviTia
                             {
                                 var bkpVol = new Volume(vol.SnapshotProperties.SnapshotDeviceObject, vol.SourceExtent.ExtentLength, false);
 
-                                var _snapshotStream = new IxlebexVDL.Streams.SnapshotStream(bkpVol.Content, Ownership.None);
+                                var _snapshotStream = new DiscUtils.Streams.SnapshotStream(bkpVol.Content, Ownership.None);
                                 _snapshotStream.Snapshot();
 
                                 byte[] bitmap;
                                 int clusterSize;
-                                using (IxlebexVDL.Ntfs.NtfsFileSystem snapshotNtfsDrive = new IxlebexVDL.Ntfs.NtfsFileSystem(_snapshotStream))
+                                using (DiscUtils.Ntfs.NtfsFileSystem snapshotNtfsDrive = new DiscUtils.Ntfs.NtfsFileSystem(_snapshotStream))
                                 {
                                     snapshotNtfsDrive.NtfsOptions.HideSystemFiles = false;
                                     snapshotNtfsDrive.NtfsOptions.HideHiddenFiles = false;
@@ -946,7 +946,7 @@ namespace ValviTia
 
                                     if (translation != GeometryTranslation.None)
                                     {
-                                        snapshotNtfsDrive.UpdateBiosGeometry(builder.BiosGeometry);
+                                        snapshotNtfsDrive.UpdateBiosGeometry((DiscUtils.Geometry)builder.BiosGeometry);
                                     }
                                 }
 
@@ -969,13 +969,13 @@ namespace ValviTia
 
                             var directory = Path.GetDirectoryName(outputPath);
                             var fileName = Path.GetFileNameWithoutExtension(outputPath);
-                            builder.Content = content;
-                            var fileSpecs = builder.Build(fileName);
+                            builder.Content = (SparseStream)content;
+                            var fileSpecs = builder.Build(fileName).ToArray();
 
                             var i_ = 0;
                             while (i_ < fileSpecs.Length)
                             {
-                                using (var input = fileSpecs[i_].OpenStream())
+                                using (var input = (SparseStream)fileSpecs[i_].OpenStream())
                                 {
                                     using (var output = new FileStream(outputPath, FileMode.Create, FileAccess.ReadWrite))
                                     {

@@ -1,15 +1,16 @@
+using IxlebexVDL.Partitions;
 using DiskCloningClasses;
 
 using ValviTia.CBT;
 using ValviTia.Utility;
 
-using IxlebexVDL;
-using IxlebexVDL.BootConfig;
-using IxlebexVDL.Fat;
-using IxlebexVDL.Ntfs;
-using IxlebexVDL.Partitions;
-using IxlebexVDL.Registry;
-using IxlebexVDL.Streams;
+using DiscUtils;
+using DiscUtils.BootConfig;
+using DiscUtils.Fat;
+using DiscUtils.Ntfs;
+using DiscUtils.Partitions;
+using DiscUtils.Registry;
+using DiscUtils.Streams;
 
 using Microsoft.Win32.SafeHandles;
 
@@ -187,7 +188,7 @@ namespace ValviTia
                             {
                                 Geometry SourceDiskBiosGeometry = SourceDisk.BiosGeometry;
 
-                                Geometry SourceDiskDiodGeometry = SourceDisk.Geometry;
+                                Geometry SourceDiskDiodGeometry = (DiscUtils.Geometry)SourceDisk.Geometry;
 
                                 long SourceDiskCapacity = SourceDisk.Capacity;
 
@@ -277,7 +278,7 @@ namespace ValviTia
                                     // A dynamic VHDX with 32 MiB blocks is the same size as the
                                     // source disk. Only blocks that receive data take up space in
                                     // the file.
-                                    IxlebexVDL.Vhdx.Disk vHDXDisk = IxlebexVDL.Vhdx.Disk.InitializeDynamic(trgStream, Ownership.None, SourceDiskCapacity, 32 * Sizes.OneMiB);
+                                    DiscUtils.Vhdx.Disk vHDXDisk = DiscUtils.Vhdx.Disk.InitializeDynamic(trgStream, Ownership.None, SourceDiskCapacity, 32 * Sizes.OneMiB);
 
                                     Utilities.log("Initializing VHDX Guid Partition Table (GPT) ...");
 
@@ -768,12 +769,12 @@ namespace ValviTia
                                         {
                                             FatFileSystem outFat = fatOut;
 
-                                            string[] directories = fatOut.GetDirectories(@"\EFI");
+                                            string[] directories = fatOut.GetDirectories(@"\EFI").ToArray();
 
                                             // Every file under \EFI is opened as a registry hive.
                                             // A file that is not a valid hive throws and puts the
                                             // run into the error path.
-                                            string[] files = outFat.GetFiles(@"\EFI", @"*", SearchOption.AllDirectories);
+                                            string[] files = outFat.GetFiles(@"\EFI", @"*", SearchOption.AllDirectories).ToArray();
 
                                             foreach (string file in files)
                                             {
@@ -880,7 +881,7 @@ namespace ValviTia
                                 backup.DeleteSnapshots(snapshotSetId, VSS_OBJECT_TYPE.VSS_OBJECT_SNAPSHOT_SET, true, out deleted, out failedId);
                                 // Releases the COM reference so the VSS backup components can be
                                 // freed right away instead of waiting for the finalizer.
-                                Marshal.ReleaseComObject(backup);
+                                if (Marshal.IsComObject(backup)) Marshal.ReleaseComObject(backup);
 
                                 Utilities.log("Snapshots deleted successfully.");
                             }
@@ -943,7 +944,7 @@ namespace ValviTia
                             {
                                 Geometry SourceDiskBiosGeometry = SourceDisk.BiosGeometry;
 
-                                Geometry SourceDiskDiodGeometry = SourceDisk.Geometry;
+                                Geometry SourceDiskDiodGeometry = (DiscUtils.Geometry)SourceDisk.Geometry;
 
                                 long SourceDiskCapacity = SourceDisk.Capacity;
 
@@ -1012,7 +1013,7 @@ namespace ValviTia
                                 {
                                     // A dynamic VHD uses 2 MiB blocks, so unused regions take up
                                     // no space in the file.
-                                    IxlebexVDL.Vhd.Disk vHdxDisk = IxlebexVDL.Vhd.Disk.InitializeDynamic(trgStream, Ownership.None, SourceDiskCapacity, 2 * Sizes.OneMiB);
+                                    DiscUtils.Vhd.Disk vHdxDisk = DiscUtils.Vhd.Disk.InitializeDynamic(trgStream, Ownership.None, SourceDiskCapacity, 2 * Sizes.OneMiB);
 
                                     GuidPartitionTable vHdxGptDisk = GuidPartitionTable.Initialize(vHdxDisk);
                                     Guid vHDXDiskGuidIdentity = vHdxGptDisk.DiskGuid;
@@ -1315,9 +1316,9 @@ namespace ValviTia
 
                                         using (FatFileSystem fatOut = new FatFileSystem(newVolume))
                                         {
-                                            string[] directories = fatOut.GetDirectories(@"\EFI");
+                                            string[] directories = fatOut.GetDirectories(@"\EFI").ToArray();
 
-                                            string[] files = fatOut.GetFiles(@"\EFI", @"*", SearchOption.AllDirectories);
+                                            string[] files = fatOut.GetFiles(@"\EFI", @"*", SearchOption.AllDirectories).ToArray();
 
                                             foreach (string file in files)
                                             {
@@ -1407,7 +1408,7 @@ namespace ValviTia
                                 long deleted;
                                 Guid failedId;
                                 backup.DeleteSnapshots(snapshotSetId, VSS_OBJECT_TYPE.VSS_OBJECT_SNAPSHOT_SET, true, out deleted, out failedId);
-                                Marshal.ReleaseComObject(backup);
+                                if (Marshal.IsComObject(backup)) Marshal.ReleaseComObject(backup);
 
                                 Utilities.log("Snapshots deleted successfully.");
                             }

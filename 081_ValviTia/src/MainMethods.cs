@@ -40,15 +40,15 @@ namespace ValviTia
         /// <param name="vhdPath">the target path of the virtual hard disk image</param>
         /// <param name="outputFormat">the output format, VHD or VHDX</param>
         /// <returns></returns>
-        internal static IxlebexVDL.VirtualDisk GetVhdHandle(string vhdPath, string outputFormat)
+        internal static DiscUtils.VirtualDisk GetVhdHandle(string vhdPath, string outputFormat)
         {
             if (outputFormat == "VHDX")
             {
-                return new IxlebexVDL.Vhdx.Disk(vhdPath, FileAccess.ReadWrite);
+                return new DiscUtils.Vhdx.Disk(vhdPath, FileAccess.ReadWrite);
             }
             else
             {
-                return new IxlebexVDL.Vhd.Disk(vhdPath, FileAccess.ReadWrite);
+                return new DiscUtils.Vhd.Disk(vhdPath, FileAccess.ReadWrite);
             }
         }
 

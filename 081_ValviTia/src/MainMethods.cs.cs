@@ -1,3 +1,4 @@
+using IxlebexVDL.Partitions;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -10,15 +11,15 @@ using System.Security.Cryptography.X509Certificates;
 using System.Threading;
 using System.Timers;
 using System.Xml.Linq;
-using IperiusVDL;
-using IperiusVDL.Fat;
-using IperiusVDL.Ntfs;
-using IperiusVDL.Partitions;
-using IperiusVDL.Registry;
-using IperiusVDL.Streams;
+using DiscUtils;
+using DiscUtils.Fat;
+using DiscUtils.Ntfs;
+using DiscUtils.Partitions;
+using DiscUtils.Registry;
+using DiscUtils.Streams;
 using ValviTia.Utility;
 using Microsoft.Win32.SafeHandles;
-using IperiusVDL.BootConfig;
+using DiscUtils.BootConfig;
 using System.Security.Principal;
 using System.Runtime.CompilerServices;
 namespace ValviTia
@@ -147,7 +148,7 @@ namespace ValviTia
 
                         {
                             Geometry biosGeometry = sourceDisk.BiosGeometry;
-                            Geometry geometry = sourceDisk.Geometry;
+                            Geometry geometry = (DiscUtils.Geometry)sourceDisk.Geometry;
                             long capacity = sourceDisk.Capacity;
                             int blockSize = sourceDisk.BlockSize;
 
@@ -236,7 +237,7 @@ namespace ValviTia
                                 // The block size is 0x2000000 bytes, which is 32 MiB.
                                 // Ownership.None leaves the underlying file stream to the
                                 // enclosing using.
-                                IperiusVDL.Vhdx.Disk disk = IperiusVDL.Vhdx.Disk.InitializeDynamic(stream, Ownership.None, capacity, 0x2000000);
+                                DiscUtils.Vhdx.Disk disk = DiscUtils.Vhdx.Disk.InitializeDynamic(stream, Ownership.None, capacity, 0x2000000);
 
 
                                 Utilities.log("Initializing VHDX Guid Partition Table (GPT) ...");
@@ -502,7 +503,7 @@ namespace ValviTia
                                                 }
                                                 else if (filesystembitmap)
                                                 {
-                                                    clustersList = new List<StreamExtent>(DiskCloningClasses.Functions.BitmapToRanges(bitmaplist, clustersize));
+                                                    clustersList = new List<StreamExtent>(DiskCloningClasses.Functions.BitmapToRanges(bitmaplist, clustersize, 0));
                                                     int indexll = 0;
                                                     var ListadaRimuovere = new List<StreamExtent>();
                                                     var ListadaAggiungere = new List<StreamExtent>();
@@ -572,7 +573,7 @@ namespace ValviTia
                                                 }
                                                 else if (filesystembitmap)
                                                 {
-                                                    clustersList = new List<StreamExtent>(DiskCloningClasses.Functions.BitmapToRanges(bitmaplist, clustersize1));
+                                                    clustersList = new List<StreamExtent>(DiskCloningClasses.Functions.BitmapToRanges(bitmaplist, clustersize1, 0));
                                                     int indexll = 0;
                                                     var ListadaRimuovere = new List<StreamExtent>();
                                                     var ListadaAggiungere = new List<StreamExtent>();
@@ -636,7 +637,7 @@ namespace ValviTia
                                             }
                                             else if (filesystembitmap)
                                             {
-                                                clustersList = new List<StreamExtent>(DiskCloningClasses.Functions.BitmapToRanges(bitmaplist, clustersize1));
+                                                clustersList = new List<StreamExtent>(DiskCloningClasses.Functions.BitmapToRanges(bitmaplist, clustersize1, 0));
                                                 int indexll = 0;
                                                 var ListadaRimuovere = new List<StreamExtent>();
                                                 var ListadaAggiungere = new List<StreamExtent>();
@@ -822,7 +823,7 @@ namespace ValviTia
                                                     var root = hive.Root;
 
                                                     var subKeyNames = root.GetSubKeyNames();
-                                                    var bcdStore = new IperiusVDL.BootConfig.Store(hive.Root);
+                                                    var bcdStore = new DiscUtils.BootConfig.Store(hive.Root);
                                                     var bcdObjects = bcdStore.Objects;
                                                     foreach (var bcdObj in bcdStore.Objects)
                                                     {
@@ -934,7 +935,7 @@ namespace ValviTia
                             backupComponents.DeleteSnapshots(snapshotSetId, 2, true, out deleted, out idSource);
                             // Releases the COM object so that the VSS session ends in this
                             // process.
-                            Marshal.ReleaseComObject(backupComponents);
+                            if (Marshal.IsComObject(backupComponents)) Marshal.ReleaseComObject(backupComponents);
                             Utilities.log("Snapshots deleted successfully.");
 
                         }
@@ -999,7 +1000,7 @@ namespace ValviTia
 
                         {
                             Geometry biosGeometry = sourceDisk.BiosGeometry;
-                            Geometry geometry = sourceDisk.Geometry;
+                            Geometry geometry = (DiscUtils.Geometry)sourceDisk.Geometry;
                             long capacity = sourceDisk.Capacity;
                             int blockSize = sourceDisk.BlockSize;
                             int indiceefi = 0;
@@ -1070,7 +1071,7 @@ namespace ValviTia
                             {
                                 Utilities.log("Initializing VHD...");
                                 // The block size is 0x200000 bytes, which is 2 MiB.
-                                IperiusVDL.Vhd.Disk disk = IperiusVDL.Vhd.Disk.InitializeDynamic(stream, Ownership.None, capacity, 0x200000);
+                                DiscUtils.Vhd.Disk disk = DiscUtils.Vhd.Disk.InitializeDynamic(stream, Ownership.None, capacity, 0x200000);
 
                                 Utilities.log("Initializing VHD Guid Partition Table (GPT) ...");
                                 GuidPartitionTable gpt = GuidPartitionTable.Initialize(disk);
@@ -1375,7 +1376,7 @@ namespace ValviTia
                                                     var root = hive.Root;
 
                                                     var subKeyNames = root.GetSubKeyNames();
-                                                    var bcdStore = new IperiusVDL.BootConfig.Store(hive.Root);
+                                                    var bcdStore = new DiscUtils.BootConfig.Store(hive.Root);
                                                     var bcdObjects = bcdStore.Objects;
 
                                                     foreach (var bcdObj in bcdStore.Objects)
@@ -1475,7 +1476,7 @@ namespace ValviTia
                             long deleted;
                             Guid idSource;
                             backupComponents2.DeleteSnapshots(snapshotSetId, 2, true, out deleted, out idSource);
-                            Marshal.ReleaseComObject(backupComponents2);
+                            if (Marshal.IsComObject(backupComponents2)) Marshal.ReleaseComObject(backupComponents2);
                             Utilities.log("Snapshots deleted successfully.");
                         }
 

@@ -10,7 +10,7 @@ using DiscUtils.Streams;
 
 namespace DiscUtils.Vhdx
 {
-    public sealed class Disk : VirtualDisk
+    public sealed partial class Disk : VirtualDisk
     {
         private static readonly Guid BatRegion = new Guid("2DC27766-F623-4200-9D64-115E9BFD4A08");
         private static readonly Guid MetadataRegion = new Guid("8B7CA206-4790-4B9A-B8FE-575F050F886E");

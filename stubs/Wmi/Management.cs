@@ -349,7 +349,7 @@ namespace System.Management
 
         public string Name { get; private set; }
         public object Value { get { return owner[Name]; } set { owner[Name] = value; } }
-        public CimType Type { get { return RegistryProvider.TypeOf(owner, Name); } }
+        public CimType Type { get { return Providers.TypeOf(owner, Name); } }
         public bool IsArray { get { return Value is Array; } }
     }
 
@@ -623,7 +623,9 @@ namespace System.Management
         internal ManagementBaseObject Invoke(ManagementScope scope, WmiClass cls, WmiInstance target, ManagementBaseObject inParams)
         {
             if (element.GetAttribute("handler") == "StdRegProv")
-                return RegistryProvider.Invoke(element.GetAttribute("name"), inParams);
+                return Providers.Invoke(element.GetAttribute("name"), inParams);
+            if (element.GetAttribute("handler") == "Win32_Process")
+                return Providers.Create(element, inParams);
             if (element.HasAttribute("handler"))
                 return HyperV.Invoke(element.GetAttribute("handler"), scope, cls, target, inParams);
             var outParams = new ManagementBaseObject();

@@ -198,8 +198,12 @@ namespace System.Management
                 foreach (XmlElement n in host.SelectNodes("namespace"))
                     r.Load(n);
             if (r.Local)
+            {
                 r.AddProcesses();
-            RegistryProvider.Add(r);
+                Storage.Add(r);
+            }
+            Providers.Add(r);
+            Providers.AddCreate(r, host);
             return r;
         }
 

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Text;
-using IxlebexVDL.Streams;
+using DiscUtils.Streams;
 using System.Runtime.InteropServices;
 using System.ComponentModel;
 using ValviTia;

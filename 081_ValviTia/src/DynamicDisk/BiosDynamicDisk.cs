@@ -1,3 +1,4 @@
+using ValviTia.DynamicDisk.VBLKTYPES;
 using DiskCloningClasses;
 using IxlebexVDL.Streams;
 using System;

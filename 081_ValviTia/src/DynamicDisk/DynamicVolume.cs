@@ -1,3 +1,4 @@
+using ValviTia.DynamicDisk.VBLKTYPES;
 using System;
 using System.Linq;
 

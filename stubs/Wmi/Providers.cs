@@ -3,9 +3,13 @@
 // MONO_REGISTRY_PATH moves it). Methods: EnumKey, GetStringValue, GetExpandedStringValue, GetDWORDValue,
 // GetQWORDValue, GetMultiStringValue, SetStringValue, SetDWORDValue, SetMultiStringValue, CreateKey, DeleteKey;
 // ReturnValue 0, or 2 (ERROR_FILE_NOT_FOUND) for a key or value that is not there.
+// Win32_Process.Create on this machine: the command line's program is started (a .exe under mono) and its process
+// id answered, ReturnValue 9 when the program is not there. A Windows path "C:\..." of the command line is a path
+// below the folder that the host's "systemDrive" attribute names (<host name="." systemDrive="/srv/c">).
 // Also the property types of the repository's classes as CimType (PropertyData.Type).
 using System.Collections.Generic;
 using System.Linq;
+using System.Xml;
 using Microsoft.Win32;
 
 namespace System.Management
@@ -16,7 +20,7 @@ namespace System.Management
         UInt16 = 18, UInt32 = 19, SInt64 = 20, UInt64 = 21, DateTime = 101, Reference = 102, Char16 = 103,
     }
 
-    internal static class RegistryProvider
+    internal static class Providers
     {
         private static readonly string[] Methods =
         {
@@ -32,15 +36,62 @@ namespace System.Management
             if (ns.Classes.ContainsKey("StdRegProv"))
                 return;
             var c = new WmiClass { Name = "StdRegProv", Namespace = ns };
-            var doc = new Xml.XmlDocument();
+            var doc = new XmlDocument();
             foreach (string m in Methods)
             {
-                Xml.XmlElement e = doc.CreateElement("method");
+                XmlElement e = doc.CreateElement("method");
                 e.SetAttribute("name", m);
                 e.SetAttribute("handler", "StdRegProv");
                 c.Methods[m] = e;
             }
             ns.Classes[c.Name] = c;
+        }
+
+        internal static void AddCreate(Repository r, XmlElement host)
+        {
+            WmiNamespace ns;
+            WmiClass process;
+            if (!r.Namespaces.TryGetValue(@"root\cimv2", out ns) || !ns.Classes.TryGetValue("Win32_Process", out process) || process.Methods.ContainsKey("Create"))
+                return;
+            XmlElement e = new XmlDocument().CreateElement("method");
+            e.SetAttribute("name", "Create");
+            e.SetAttribute("handler", "Win32_Process");
+            e.SetAttribute("systemDrive", host == null ? "" : host.GetAttribute("systemDrive"));
+            process.Methods["Create"] = e;
+        }
+
+        internal static ManagementBaseObject Create(XmlElement method, ManagementBaseObject inParams)
+        {
+            var outParams = new ManagementBaseObject();
+            string line = ((string)inParams["CommandLine"] ?? "").Trim();
+            string program, arguments = "";
+            if (line.StartsWith("\""))
+            {
+                int end = line.IndexOf('"', 1);
+                program = line.Substring(1, end - 1);
+                arguments = line.Substring(end + 1).Trim();
+            }
+            else
+            {
+                int space = line.IndexOf(' ');
+                program = space < 0 ? line : line.Substring(0, space);
+                arguments = space < 0 ? "" : line.Substring(space + 1);
+            }
+            if (program.Length > 2 && program[1] == ':' && method.GetAttribute("systemDrive") != "")
+                program = IO.Path.Combine(method.GetAttribute("systemDrive"), program.Substring(2).Replace('\\', '/').TrimStart('/'));
+            if (!IO.File.Exists(program))
+            {
+                outParams["ReturnValue"] = 9u;
+                return outParams;
+            }
+            bool managed = program.EndsWith(".exe", StringComparison.OrdinalIgnoreCase);
+            var start = new Diagnostics.ProcessStartInfo(managed ? "mono" : program, managed ? "\"" + program + "\" " + arguments : arguments) { UseShellExecute = false };
+            if (inParams["CurrentDirectory"] != null)
+                start.WorkingDirectory = (string)inParams["CurrentDirectory"];
+            using (Diagnostics.Process p = Diagnostics.Process.Start(start))
+                outParams["ProcessId"] = (uint)p.Id;
+            outParams["ReturnValue"] = 0u;
+            return outParams;
         }
 
         internal static CimType TypeOf(ManagementBaseObject owner, string property)

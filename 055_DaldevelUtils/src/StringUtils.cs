@@ -27,6 +27,51 @@ namespace Daldevel.Utils
             return string.Equals(first, second, StringComparison.OrdinalIgnoreCase);
         }
 
+        public static SecureString ToSecureString(string value)
+        {
+            var secure = new SecureString();
+            foreach (var c in value ?? string.Empty)
+            {
+                secure.AppendChar(c);
+            }
+
+            return secure;
+        }
+
+        public static string FromSecureString(SecureString value)
+        {
+            if (value == null)
+            {
+                return null;
+            }
+
+            var pointer = System.Runtime.InteropServices.Marshal.SecureStringToGlobalAllocUnicode(value);
+            try
+            {
+                return System.Runtime.InteropServices.Marshal.PtrToStringUni(pointer);
+            }
+            finally
+            {
+                System.Runtime.InteropServices.Marshal.ZeroFreeGlobalAllocUnicode(pointer);
+            }
+        }
+
+        public static string NullToEmpty(string value)
+        {
+            return value ?? string.Empty;
+        }
+
+        public static byte[] HexStringToByteArray(string value)
+        {
+            var bytes = new byte[(value ?? string.Empty).Length / 2];
+            for (var i = 0; i < bytes.Length; i++)
+            {
+                bytes[i] = Convert.ToByte(value.Substring(i * 2, 2), 16);
+            }
+
+            return bytes;
+        }
+
         public static bool IsGuid(string value)
         {
             return Guid.TryParse(value, out _);

@@ -18,5 +18,10 @@ namespace Daldevel.Drawing
 		{
 			return image == null ? null : new Image(image);
 		}
+
+		public static explicit operator NSImage(Image image)
+		{
+			return image?.NativeImage;
+		}
 	}
 }

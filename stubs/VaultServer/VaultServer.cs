@@ -9,6 +9,15 @@
 // - the entry server's API under /api/rdm/: serverInfo (XML) without sign-in, then, with the
 //   user's name and password (basic authentication), its entries, settings, check-outs and edit
 //   locks.
+// The sign-in service also signs an ID token (RS256, key published at /.well-known/jwks) for the
+// scope openid: issuer, audience (the client id), subject, sign-in time, provider, method and the
+// user's "claims" of the data.
+// - the password manager's REST API under /PWMP/API/v20/ (its "pmpro" data): resources, their
+//   accounts, an account's details and password, for a known AUTHTOKEN (query string); any other
+//   token gets the status "Failed".
+// - the password service of the password-manager library's stand-in (stubs/PasswordManagerAccess):
+//   POST /lastpass/login with a user's name and master password gives the user's accounts of
+//   its "lastpass" data; a wrong password gets 401.
 // Nothing is written back to the data file: what the clients change lives as long as the server.
 namespace VaultServer
 {
@@ -43,6 +52,7 @@ namespace VaultServer
         private readonly JObject data;
         private readonly Dictionary<string, Session> accessTokens = new Dictionary<string, Session>();
         private readonly Dictionary<string, string> refreshTokens = new Dictionary<string, string>();
+        private readonly RSA signingKey = new RSACryptoServiceProvider(2048);
         private HttpListener listener;
         private string baseAddress;
 
@@ -127,13 +137,42 @@ namespace VaultServer
                     issuer = this.baseAddress,
                     token_endpoint = this.baseAddress + "connect/token",
                     authorization_endpoint = this.baseAddress + "connect/authorize",
+                    jwks_uri = this.baseAddress + ".well-known/jwks",
                 });
+                return;
+            }
+
+            if (method == "GET" && path == "/.well-known/jwks")
+            {
+                var key = this.signingKey.ExportParameters(false);
+                reply.Json(new { keys = new[] { new { kty = "RSA", use = "sig", alg = "RS256", kid = "vault", e = Base64Url(key.Exponent), n = Base64Url(key.Modulus) } } });
                 return;
             }
 
             if (method == "POST" && path == "/connect/token")
             {
                 this.Token(HttpUtility.ParseQueryString(ReadBody(request)), reply);
+                return;
+            }
+
+            if (method == "POST" && path == "/lastpass/login")
+            {
+                var form = HttpUtility.ParseQueryString(ReadBody(request));
+                var user = this.data["lastpass"]?["users"].OfType<JObject>().FirstOrDefault(u => (string)u["username"] == form["username"] && (string)u["password"] == form["password"]);
+                if (user == null)
+                {
+                    reply.Status = 401;
+                    reply.Json(new { error = "invalid_credentials" });
+                    return;
+                }
+
+                reply.Json(user["accounts"]);
+                return;
+            }
+
+            if (path.StartsWith("/PWMP/API/v20/", StringComparison.Ordinal))
+            {
+                this.PasswordManager(request.QueryString, path.Substring("/PWMP/API/v20/".Length), reply);
                 return;
             }
 
@@ -188,7 +227,79 @@ namespace VaultServer
             var newRefreshToken = NewToken();
             this.accessTokens[accessToken] = new Session { UserName = userName };
             this.refreshTokens[newRefreshToken] = userName;
-            reply.Json(new { access_token = accessToken, refresh_token = newRefreshToken, token_type = "Bearer", expires_in = 3600 });
+            var scopes = (form["scope"] ?? string.Empty).Split(' ');
+            var idToken = scopes.Contains("openid") ? this.IdToken(userName, form["client_id"]) : null;
+            reply.Json(new { access_token = accessToken, refresh_token = newRefreshToken, token_type = "Bearer", expires_in = 3600, id_token = idToken });
+        }
+
+        private string IdToken(string userName, string clientId)
+        {
+            var now = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+            var claims = new JObject
+            {
+                ["iss"] = this.baseAddress,
+                ["aud"] = clientId,
+                ["sub"] = userName,
+                ["iat"] = now,
+                ["nbf"] = now,
+                ["exp"] = now + 3600,
+                ["auth_time"] = now,
+                ["idp"] = "local",
+                ["amr"] = new JArray("pwd"),
+            };
+            if (this.User(userName)?["claims"] is JObject extra)
+            {
+                claims.Merge(extra);
+            }
+
+            var header = Base64Url(Encoding.UTF8.GetBytes(new JObject { ["alg"] = "RS256", ["typ"] = "JWT", ["kid"] = "vault" }.ToString(Formatting.None)));
+            var payload = Base64Url(Encoding.UTF8.GetBytes(claims.ToString(Formatting.None)));
+            var signature = this.signingKey.SignData(Encoding.ASCII.GetBytes(header + "." + payload), HashAlgorithmName.SHA256, RSASignaturePadding.Pkcs1);
+            return header + "." + payload + "." + Base64Url(signature);
+        }
+
+        private static string Base64Url(byte[] bytes)
+        {
+            return Convert.ToBase64String(bytes).TrimEnd('=').Replace('+', '-').Replace('/', '_');
+        }
+
+        #endregion
+
+        #region Password manager
+
+        private void PasswordManager(System.Collections.Specialized.NameValueCollection query, string operation, Reply reply)
+        {
+            var manager = (JObject)this.data["pmpro"];
+            if (manager == null || !manager["tokens"].Values<string>().Contains(query["AUTHTOKEN"] ?? string.Empty))
+            {
+                reply.Json(new { operation = new { result = new { status = "Failed", message = "Invalid authentication token." } } });
+                return;
+            }
+
+            var resources = manager["resources"].OfType<JObject>().ToArray();
+            var resource = resources.FirstOrDefault(r => (string)r["ResourceID"] == query["RESOURCEID"]);
+            var account = resource?["Accounts"].OfType<JObject>().FirstOrDefault(a => (string)a["AccountID"] == query["ACCOUNTID"]);
+            object details;
+            switch (operation)
+            {
+                case "GetResources":
+                    details = resources.Select(r => new { ResourceID = r["ResourceID"], ResourceName = r["ResourceName"], ResourceDescription = r["ResourceDescription"] });
+                    break;
+                case "GetResourceAccountList" when resource != null:
+                    details = new { Accounts = resource["Accounts"].OfType<JObject>().Select(a => new { AccountID = a["AccountID"], AccountName = a["AccountName"] }) };
+                    break;
+                case "GetResourceAccountDetails" when account != null:
+                    details = new { ResourceName = resource["ResourceName"], AccountName = account["AccountName"], Description = account["Description"] };
+                    break;
+                case "GetPasswordValue" when account != null:
+                    details = new { Password = account["Password"] };
+                    break;
+                default:
+                    reply.Json(new { operation = new { result = new { status = "Failed", message = "No such resource or account." } } });
+                    return;
+            }
+
+            reply.Json(new { operation = new { result = new { status = "Successful", message = string.Empty }, Details = details } });
         }
 
         #endregion

@@ -27,6 +27,12 @@ namespace Daldevel.Tests
 
         public int ExitCode { get; private set; }
 
+        /// <summary>The client's keychain folder (the macOS stand-in's MACFRAMEWORKS_KEYCHAIN), inside the client's folder.</summary>
+        public string Keychain => Path.Combine(Folder, "keychain");
+
+        /// <summary>The password service of the password-manager library's stand-in (PASSWORDMANAGERACCESS_LASTPASS_URL).</summary>
+        public string PasswordService { get; set; }
+
         public string Run(params string[] commands)
         {
             var exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "058_Daldevel.exe");
@@ -39,6 +45,8 @@ namespace Daldevel.Tests
                 RedirectStandardError = true,
                 WorkingDirectory = Folder,
             };
+            start.EnvironmentVariables["MACFRAMEWORKS_KEYCHAIN"] = Keychain;
+            start.EnvironmentVariables["PASSWORDMANAGERACCESS_LASTPASS_URL"] = PasswordService ?? string.Empty;
             using (var process = Process.Start(start))
             {
                 var error = new StringBuilder();

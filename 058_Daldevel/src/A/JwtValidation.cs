@@ -107,7 +107,7 @@ namespace A
         }
 
         static ClaimsPrincipal ValidateToken(string tokenString, JwtSecurityTokenHandler tokenHandler
-                                             , TokenValidationParameters validationParameters, JsonWebKeySet jsonWebKeySet)
+                                             , TokenValidationParameters validationParameters, IdentityModel.Jwk.JsonWebKeySet jsonWebKeySet)
         {
             // Only RSA keys with both exponent and modulus are used. A key with no "use" value is
             // accepted, while any other use besides signing is skipped.

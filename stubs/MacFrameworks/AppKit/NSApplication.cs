@@ -93,7 +93,7 @@ namespace AppKit
 		public NSWindow Window { get; set; }
 	}
 
-	public class NSWorkspace : NSObject
+	public partial class NSWorkspace : NSObject
 	{
 		static readonly Lazy<NSWorkspace> shared = new Lazy<NSWorkspace>(() => new NSWorkspace());
 		readonly NSNotificationCenter center = new NSNotificationCenter();

@@ -114,7 +114,7 @@ namespace AppKit
 		}
 	}
 
-	public class NSImageRep : NSObject
+	public partial class NSImageRep : NSObject
 	{
 		internal static Bitmap Decode(NSData data)
 		{

@@ -7,7 +7,7 @@ namespace Foundation
 	{
 		readonly byte[] bytes;
 
-		NSData(byte[] bytes)
+		protected NSData(byte[] bytes)
 		{
 			this.bytes = bytes;
 		}

@@ -29,7 +29,7 @@ namespace Foundation
 		}
 	}
 
-	public class NSDate : NSObject
+	public partial class NSDate : NSObject
 	{
 		readonly DateTime utc;
 
@@ -54,7 +54,7 @@ namespace Foundation
 		}
 	}
 
-	public class NSError : NSObject
+	public partial class NSError : NSObject
 	{
 		internal NSError(string description)
 		{

@@ -10,6 +10,51 @@ namespace Daldevel.Cryptography
     /// </summary>
     public static class Managed
     {
+        /// <summary>
+        /// A salted PBKDF2 hash of a password: salt (16 bytes), iterations (4 bytes), hash (32 bytes).
+        /// </summary>
+        public static byte[] HashPassword(byte[] password, int iterations)
+        {
+            var salt = new byte[16];
+            using (var random = RandomNumberGenerator.Create())
+            {
+                random.GetBytes(salt);
+            }
+
+            var hash = new byte[52];
+            Buffer.BlockCopy(salt, 0, hash, 0, 16);
+            Buffer.BlockCopy(BitConverter.GetBytes(iterations), 0, hash, 16, 4);
+            Buffer.BlockCopy(Derive(password, salt, iterations), 0, hash, 20, 32);
+            return hash;
+        }
+
+        public static bool VerifyPassword(byte[] password, byte[] hash)
+        {
+            if (hash == null || hash.Length != 52)
+            {
+                return false;
+            }
+
+            var salt = new byte[16];
+            Buffer.BlockCopy(hash, 0, salt, 0, 16);
+            var derived = Derive(password, salt, BitConverter.ToInt32(hash, 16));
+            var same = true;
+            for (var i = 0; i < 32; i++)
+            {
+                same &= derived[i] == hash[20 + i];
+            }
+
+            return same;
+        }
+
+        private static byte[] Derive(byte[] password, byte[] salt, int iterations)
+        {
+            using (var pbkdf2 = new Rfc2898DeriveBytes(password, salt, iterations))
+            {
+                return pbkdf2.GetBytes(32);
+            }
+        }
+
         public static string EncryptWithKeyAsBase64String(string value, byte[] key, CipherVersion version)
         {
             using (var aes = Aes.Create())
@@ -50,6 +95,17 @@ namespace Daldevel.Cryptography
             {
                 return key != null && key.Length == 32 ? key : sha.ComputeHash(key ?? new byte[0]);
             }
+        }
+    }
+}
+
+namespace Daldevel.Cryptography
+{
+    public static class Utils
+    {
+        public static byte[] StringToUtf8ByteArray(string value)
+        {
+            return Encoding.UTF8.GetBytes(value ?? string.Empty);
         }
     }
 }

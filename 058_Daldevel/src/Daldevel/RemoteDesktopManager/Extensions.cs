@@ -93,7 +93,7 @@ namespace Daldevel.RemoteDesktopManager
 
         public static void SetAppearanceName(this NSImageRep imageRepresentation, NSString appearanceName)
         {
-            if (imageRepresentation == null || Client.SystemHelper.GetOSXVersion() < Client.SystemHelper.MacOSMojave)
+            if (imageRepresentation == null || Client.SystemHelper.GetOSXVersion() < Client.SystemHelper.OSXMojave)
             {
                 return;
             }

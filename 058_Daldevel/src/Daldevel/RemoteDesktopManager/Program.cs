@@ -90,6 +90,39 @@ namespace Daldevel.RemoteDesktopManager
                 ["recordings"] = a => Print(DataSource.Log.GetRecordingEpisodes(new SessionRecordingFilter { StartDate = DateTime.UtcNow.AddDays(-1) })?.Select(r => string.Format("{0} {1} {2}", r.ID, r.FileName, r.SessionID))),
                 ["offline"] = GoOffline,
                 ["online"] = a => { OfflineManager.GoOnline(); ConnectionManager.ChangeDataSource(DataSource); },
+                ["agent-start"] = a => { KeyAgentManager.StartAgent(); output.WriteLine(KeyAgentManager.IsRunning ? "agent running" : "agent stopped"); },
+                ["agent-stop"] = a => { KeyAgentManager.StopAgent(); output.WriteLine("agent stopped"); },
+                ["agent-add"] = a => KeyAgentManager.AddKeyFromFile(a[1], true, a.Length > 2 ? a[2] : null, false),
+                ["agent-keys"] = a => Print(KeyAgentManager.GetAllKeys().Select(k => string.Format("{0} {1} {2}", k.Name, k.Algorithm, k.Fingerprint))),
+                ["agent-remove"] = a => KeyAgentManager.RemoveKey(KeyAgentManager.GetAllKeys().FirstOrDefault(k => k.Name == a[1] || k.Fingerprint == a[1]) ?? throw new InvalidOperationException("Unknown key: " + a[1])),
+                ["agent-remove-all"] = a => KeyAgentManager.RemoveAllKeys(),
+                ["app-lock-set"] = a => { Lock.SaveApplicationLogon(a[1]); output.WriteLine("application password set"); },
+                ["app-lock-clear"] = a => { Lock.ClearApplicationLogon(); output.WriteLine("application password cleared"); },
+                ["app-lock-2fa"] = a => { LockManager.GoogleAuthenticatorKey = a.Length > 1 ? a[1] : null; OptionManager.SaveOptions(); },
+                ["app-lock"] = a => { Lock.Lock(false); output.WriteLine(Lock.IsLocked ? "locked" : "not locked"); },
+                ["app-unlock"] = a => output.WriteLine(Lock.EnsureApplicationUnlocked(a.Length > 1 ? a[1] : string.Empty) ? "unlocked" : "still locked"),
+                ["send"] = a => { SendKeyManager.Send(string.Join(" ", a.Skip(2)), 100, 50, Find(a[1]), true); ThreadManager.WaitForBackground(); },
+                ["pmpro-resources"] = a => Print(PMProManager.GetResources(a[1], a[2]).Select(r => r.Key + " " + r.Value)),
+                ["pmpro-accounts"] = a => Print(PMProManager.GetAccounts(a[1], a[2], a[3]).Select(r => r.Key + " " + r.Value)),
+                ["pmpro-link"] = LinkPasswordManager,
+                ["pmpro-password"] = PasswordManagerPassword,
+                ["lastpass-link"] = LinkLastPass,
+                ["lastpass-accounts"] = a => { var service = OpenLastPass(a[1]); Print(service?.AccountList().Select(x => string.Format("{0} {1} ({2})", x.Id, x.Name, x.Username))); },
+                ["lastpass"] = LastPassAccount,
+                ["vpn-import"] = ImportVpn,
+                ["vpn-export"] = a => output.WriteLine(global::RemoteDesktopManager.AddOn.OpenVPNHelper.Export(global::RemoteDesktopManager.AddOn.OpenVPNConfiguration.FromXml(Find(a[1]).VPN.AddOn.Properties), a[2], true) ?? "not exported"),
+                ["terminal"] = OpenTerminal,
+                ["terminal-send"] = a => output.WriteLine(DaldevelTerminalManager.ExecuteTerminalScript(Find(a[1]), new[] { string.Join(" ", a.Skip(2)) }, 100) ? "sent" : "no terminal open for " + a[1]),
+                ["terminal-wait"] = WaitTerminal,
+                ["terminal-close"] = a => { TabPanelManager.RemoveEmbeddedTerminal(Find(a[1]))?.Disconnect(); output.WriteLine("closed"); },
+                ["id-token"] = CheckIdToken,
+                ["keychain-save"] = a => output.WriteLine(new KeychainService().SaveByteArrayToKeychain(a[1], a[2], System.Text.Encoding.UTF8.GetBytes(string.Join(" ", a.Skip(3)))) ? "saved" : "not saved"),
+                ["keychain-load"] = a => output.WriteLine(new KeychainService().LoadByteArrayFromKeychain(a[1], a[2]) is byte[] bytes ? System.Text.Encoding.UTF8.GetString(bytes) : "(none)"),
+                ["keychain-save-secret"] = a => output.WriteLine(new KeychainService().SaveObjectToEncryptedKeychainPassword(a[1], a[2], a[3], a.Length > 4 ? a[4] : string.Empty) ? "saved" : "not saved"),
+                ["keychain-load-secret"] = a => output.WriteLine(new KeychainService().LoadObjectFromEncryptedKeychainPassword<string>(a[1], a[2], a.Length > 3 ? a[3] : null) ?? "(none)"),
+                ["certificate"] = a => output.WriteLine(new CertificateService().IsValidateCertificate(new CertificateSecurityProviderConfiguration { Thumbprint = a[1] }) ? "certificate found" : "no certificate " + a[1] + " in the keychain"),
+                ["2fa-set"] = SetTwoFactor,
+                ["2fa"] = a => output.WriteLine(TwoFactorManager.ValidateDataSourceMode(DataSource.TwoFactorInfo, DataSource) ? "second factor accepted" : "second factor refused"),
             };
         }
 
@@ -101,6 +134,8 @@ namespace Daldevel.RemoteDesktopManager
         /// The commands that did not go through (the exit code is 2 when there are any).
         /// </summary>
         private int failures;
+
+        private static ILockService Lock => ServiceContainer.Resolve<ILockService>();
 
         private static DatabaseConnectionDataSource Database => DataSource as DatabaseConnectionDataSource ?? throw new InvalidOperationException("The data source is not a database.");
 
@@ -127,6 +162,8 @@ namespace Daldevel.RemoteDesktopManager
             UIService.FrmMain = program;
             ServiceContainer.Register<ITemplateService>(new TemplateService());
             ServiceContainer.Register<ILucidService>(new ConsoleLucidService());
+            ServiceContainer.Register<ILockService>(new LockService());
+            ServiceContainer.Register<BaseKeyboardSimulator>(new ConsoleKeyboardSimulator());
 
             var authority = ArgumentValue(args, "-authority");
             if (authority != null)
@@ -416,6 +453,22 @@ namespace Daldevel.RemoteDesktopManager
                 case "expiration":
                     connection.MetaInformation.Expiration = DateTime.Parse(value, CultureInfo.InvariantCulture);
                     break;
+                case "key":
+                    connection.Terminal.PrivateKeyType = PrivateKeyType.File;
+                    connection.Terminal.PrivateKeyFileName = value;
+                    break;
+                case "passphrase":
+                    connection.Terminal.PrivateKeyPassPhrase = value;
+                    break;
+                case "agent":
+                    connection.Terminal.TryAgent = string.Equals(value, "on", StringComparison.OrdinalIgnoreCase);
+                    break;
+                case "command":
+                    connection.Terminal.RemoteCommand = value;
+                    break;
+                case "forward":
+                    connection.Terminal.PortForwards = connection.Terminal.PortForwards.Concat(new[] { ParseForward(value) }).ToArray();
+                    break;
                 case "credential-type":
                     connection.Credentials.CredentialType = ParseEnum<CredentialResolverConnectionType>(value);
                     break;
@@ -561,6 +614,190 @@ namespace Daldevel.RemoteDesktopManager
 
             ConnectionManager.LoadConnections(dataSource);
             output.WriteLine(string.Format("{0} entries from the offline copy", ConnectionManager.Connections.Length));
+        }
+
+        /// <summary>
+        /// pmpro-link ENTRY URL TOKEN RESOURCEID ACCOUNTID: the entry's password comes from an
+        /// account of the password manager.
+        /// </summary>
+        private void LinkPasswordManager(string[] args)
+        {
+            var connection = Find(args[1]).Clone();
+            connection.Credentials.PMProWebUrl = args[2];
+            connection.Credentials.PMProAuthToken = args[3];
+            connection.Credentials.PMProResourceID = args[4];
+            connection.Credentials.PMProAccountID = args[5];
+            output.WriteLine(ConnectionManager.SaveConnection(DataSource, connection) ? "saved " + connection.Name : "not saved");
+        }
+
+        private void PasswordManagerPassword(string[] args)
+        {
+            var credentials = Find(args[1]).Credentials;
+            var password = PMProManager.GetPassword(credentials);
+            if (password == null)
+            {
+                failures++;
+                output.WriteLine("no password from the password manager");
+                return;
+            }
+
+            output.WriteLine(string.Format("{0} / {1}: {2}", PMProManager.GetResourceName(credentials), PMProManager.GetAccountName(credentials), password));
+        }
+
+        /// <summary>
+        /// lastpass-link ENTRY USER MASTERPASSWORD [ACCOUNTID]: the credential entry's user and password
+        /// come from an account of the user's password-manager vault.
+        /// </summary>
+        private void LinkLastPass(string[] args)
+        {
+            var connection = Find(args[1]).Clone();
+            connection.Credentials.LastPassUserName = args[2];
+            connection.Credentials.LastPassPassword = args[3];
+            connection.Credentials.LastPassAccountID = args.Length > 4 ? args[4] : null;
+            output.WriteLine(ConnectionManager.SaveConnection(DataSource, connection) ? "saved " + connection.Name : "not saved");
+        }
+
+        private ILastPassService OpenLastPass(string entry)
+        {
+            var service = new LastPassService();
+            service.Init(Find(entry).Credentials);
+            if (!service.IsInitialized)
+            {
+                failures++;
+                output.WriteLine("the vault of " + entry + " is not open");
+                return null;
+            }
+
+            return service;
+        }
+
+        private void LastPassAccount(string[] args)
+        {
+            var connection = Find(args[1]);
+            var account = OpenLastPass(args[1])?.SelectLastPassEntry(connection.Credentials);
+            output.WriteLine(account == null ? "no account" : string.Format("{0}: {1} / {2} ({3})", account.Name, account.Username, account.Password, account.Url));
+        }
+
+        /// <summary>
+        /// vpn-import ENTRY FILE: the VPN configuration file (with the files it names) becomes the
+        /// entry's VPN add-on settings.
+        /// </summary>
+        private void ImportVpn(string[] args)
+        {
+            var connection = Find(args[1]).Clone();
+            var configuration = global::RemoteDesktopManager.AddOn.OpenVPNHelper.Import(args[2]);
+            if (configuration == null)
+            {
+                failures++;
+                return;
+            }
+
+            connection.VPN.Enabled = true;
+            connection.VPN.AddOn.Properties = configuration.ToXml();
+            output.WriteLine(ConnectionManager.SaveConnection(DataSource, connection) ? string.Format("saved {0}: VPN {1}, {2} remotes", connection.Name, configuration.Name, configuration.HostConfigurations.Count) : "not saved");
+        }
+
+        /// <summary>
+        /// terminal ENTRY: opens the SSH terminal of the entry (its host, user and password, the
+        /// terminal settings set up by the terminal manager) and shows what the host sent.
+        /// </summary>
+        private void OpenTerminal(string[] args)
+        {
+            var connection = Find(args[1]);
+            var entry = connection.Clone();
+            ActionManager.ResolveSensitivesAndPasswords(entry);
+            var settings = entry.Terminal;
+            settings.Host = string.IsNullOrEmpty(settings.Host) ? entry.Host : settings.Host;
+            settings.HostPort = settings.HostPort > 0 ? settings.HostPort : entry.HostPort;
+            settings.Username = string.IsNullOrEmpty(settings.Username) ? entry.HostUserName : settings.Username;
+            settings.Password = string.IsNullOrEmpty(settings.Password) ? entry.HostPassword : settings.Password;
+
+            var terminal = new Daldevel.Protocols.XtermSsh();
+            DaldevelTerminalManager.SetupSshTerminal(terminal, entry);
+            terminal.ConnectionFailed += (sender, code) => output.WriteLine(DaldevelTerminalManager.GetTerminalErrorMessage(code, terminal.Log.LastOrDefault()));
+            terminal.Connect();
+            if (!terminal.IsConnected)
+            {
+                failures++;
+                return;
+            }
+
+            foreach (var line in terminal.Log)
+            {
+                output.WriteLine(line);
+            }
+
+            if (!string.IsNullOrEmpty(settings.RemoteCommand))
+            {
+                output.WriteLine(terminal.Text.TrimEnd());
+                terminal.Disconnect();
+                return;
+            }
+
+            TabPanelManager.AddEmbeddedTerminal(connection, terminal);
+            output.WriteLine(string.Format("terminal {0} open ({1})", connection.Name, terminal.TerminalType));
+        }
+
+        /// <summary>
+        /// terminal-wait ENTRY TEXT: waits (10 s at most) until the terminal shows the text.
+        /// </summary>
+        private void WaitTerminal(string[] args)
+        {
+            var terminal = TabPanelManager.GetOpenedEmbeddedTerminal(Find(args[1])) ?? throw new InvalidOperationException("No terminal open for " + args[1]);
+            var text = string.Join(" ", args.Skip(2));
+            if (terminal.WaitFor(text, 10000))
+            {
+                output.WriteLine("terminal shows " + text);
+                return;
+            }
+
+            failures++;
+            output.WriteLine("terminal does not show " + text);
+        }
+
+        private static PortForward ParseForward(string value)
+        {
+            var parts = value.Split(':');
+            return new PortForward(string.Empty, int.Parse(parts[0], CultureInfo.InvariantCulture), parts[1], int.Parse(parts[2], CultureInfo.InvariantCulture), PortForwardMode.Normal, null);
+        }
+
+        /// <summary>
+        /// id-token USER PASSWORD: signs in at the cloud's sign-in service (its discovery and token
+        /// endpoint) and checks the ID token it gives (issuer, audience, signature, claims).
+        /// </summary>
+        private void CheckIdToken(string[] args)
+        {
+            var parameters = CloudManager.GetLoginParameters();
+            var authority = new Daldevel.IdentityModel.DaldevelAuthenticationContext(null, parameters.Authority, parameters.RedirectUri, parameters.ClientID, parameters.Scope).Authority;
+            using (var http = new System.Net.Http.HttpClient())
+            {
+                var discovery = global::IdentityModel.Client.HttpClientDiscoveryExtensions.GetDiscoveryDocumentAsync(http, authority).Result;
+                if (discovery.IsError)
+                {
+                    throw new InvalidOperationException("No discovery document at " + authority + ": " + discovery.Error);
+                }
+
+                var token = global::IdentityModel.Client.HttpClientTokenRequestExtensions.RequestPasswordTokenAsync(http, new global::IdentityModel.Client.PasswordTokenRequest { Address = discovery.TokenEndpoint, ClientId = parameters.ClientID, UserName = args[1], Password = args.Length > 2 ? args[2] : string.Empty, Scope = string.Join(" ", parameters.Scope) }).Result;
+                if (token.IsError)
+                {
+                    output.WriteLine("sign-in refused: " + token.Error);
+                    failures++;
+                    return;
+                }
+
+                var validation = A.JwtValidation.Validate(token.IdentityToken, parameters.ClientID, new Business.WebAuthentication.Endpoints(discovery));
+                output.WriteLine(validation == null ? "ID token not valid" : string.Format("ID token valid ({0}): subject {1}", validation.Algorithm, validation.GetClaimValue("sub")));
+            }
+        }
+
+        /// <summary>
+        /// 2fa-set TYPE [DATA]: the second factor the open data source asks for.
+        /// </summary>
+        private void SetTwoFactor(string[] args)
+        {
+            DataSource.TwoFactorInfo = new TwoFactorInfo { AuthenticationType = ParseEnum<TwoFactorAuthenticationType>(args[1]), Data = args.Length > 2 ? args[2] : null };
+            OptionManager.SaveOptions();
+            output.WriteLine(string.Format("{0}: two-factor {1}", DataSource.Name, DataSource.TwoFactorInfo.AuthenticationType));
         }
 
         private void Print(IEnumerable<string> lines)

@@ -15,6 +15,7 @@ namespace Daldevel.RemoteDesktopManager
         SHIFT = 0x38,
         CONTROL = 0x3b,
         MENU = 0x3a,
+        ALTGR = 0x3d,
         CAPITAL = 0x39,
         ESCAPE = 0x35,
         SPACE = 0x31,

@@ -104,6 +104,11 @@ namespace Daldevel.Utils
             return value == null ? null : Convert.ToBase64String(Encoding.UTF8.GetBytes(value));
         }
 
+        public static bool AreEqual(this byte[] value, byte[] other)
+        {
+            return value != null && other != null && value.Length == other.Length && ByteArrayComparer.CompareArray(value, other) == 0;
+        }
+
         public static string GetBase64String(this byte[] value)
         {
             return value == null ? null : Convert.ToBase64String(value);

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Xml.Serialization;
 
@@ -166,6 +167,92 @@ namespace RemoteDesktopManager.AddOn
 
         public string OTPConnectionID { get; set; }
 
+        public string Name { get; set; }
+
+        public string ConfigFile { get; set; }
+
+        public List<OpenVPNConnection> HostConfigurations { get; set; } = new List<OpenVPNConnection>();
+
+        public List<string> AdditionalParameters { get; set; } = new List<string>();
+
+        public string Protocol { get; set; }
+
+        public string Device { get; set; }
+
+        public string DeviceNode { get; set; }
+
+        public int LocalPort { get; set; }
+
+        public bool RemoteRandom { get; set; }
+
+        public string ResolveRetry { get; set; }
+
+        public bool NoBind { get; set; }
+
+        public bool AllowFloat { get; set; }
+
+        public bool PersistKey { get; set; }
+
+        public bool PersistTun { get; set; }
+
+        public int ConnectRetry { get; set; }
+
+        public int ConnectRetryMax { get; set; }
+
+        public string HttpProxy { get; set; }
+
+        public string HttpProxyPort { get; set; }
+
+        public int HttpProxyTimeout { get; set; }
+
+        public bool HttpProxyRetry { get; set; }
+
+        public string SocksProxy { get; set; }
+
+        public string SocksProxyPort { get; set; }
+
+        public bool SocksProxyRetry { get; set; }
+
+        public bool MuteReplayWarnings { get; set; }
+
+        public bool NSCertType { get; set; }
+
+        public string Cipher { get; set; }
+
+        public bool CompLZO { get; set; }
+
+        public int Verb { get; set; }
+
+        public int Mute { get; set; }
+
+        public bool ExplicitExitNotify { get; set; }
+
+        public string AuthRetry { get; set; }
+
+        public bool UsePKCS12 { get; set; }
+
+        public string PKCS12FileName { get; set; }
+
+        public byte[] PKCS12FileData { get; set; }
+
+        public string CAFileName { get; set; }
+
+        public byte[] CAFileData { get; set; }
+
+        public string CertFileName { get; set; }
+
+        public byte[] CertFileData { get; set; }
+
+        public string KeyFileName { get; set; }
+
+        public byte[] KeyFileData { get; set; }
+
+        public string TLSKey { get; set; }
+
+        public byte[] TLSKeyFile { get; set; }
+
+        public int TLSType { get; set; }
+
         public static OpenVPNConfiguration FromXml(string xml) => AddOnConfigurationReader.FromXml<OpenVPNConfiguration>(xml);
 
         public string ToXml() => AddOnConfigurationReader.ToXml(this);
@@ -191,5 +278,92 @@ namespace RemoteDesktopManager.AddOn
         public static SophosVPNConfiguration FromXml(string xml) => AddOnConfigurationReader.FromXml<SophosVPNConfiguration>(xml);
 
         public string ToXml() => AddOnConfigurationReader.ToXml(this);
+    }
+}
+
+namespace RemoteDesktopManager.AddOn
+{
+    /// <summary>
+    /// The user and password a VPN add-on hands to the VPN program when it connects.
+    /// </summary>
+    public class OpenVPNCredentialsParameters
+    {
+        public string UserName { get; set; }
+
+        public string Password { get; set; }
+    }
+
+    /// <summary>
+    /// One remote of a VPN configuration (a "remote" line with the settings that follow it).
+    /// </summary>
+    [Serializable]
+    public class OpenVPNConnection
+    {
+        public OpenVPNConnection()
+        {
+        }
+
+        public OpenVPNConnection(string host, int port)
+        {
+            Host = host;
+            Port = port;
+        }
+
+        public string Host { get; set; }
+
+        public int Port { get; set; }
+
+        public string Proto { get; set; }
+
+        public int LPort { get; set; }
+
+        public int ConnectRetry { get; set; }
+
+        public int ConnectRetryMax { get; set; }
+
+        public string HttpProxyHost { get; set; }
+
+        public int HttpProxyHostPort { get; set; }
+
+        public int HttpProxyTimeout { get; set; }
+
+        public bool HttpProxyRetry { get; set; }
+
+        public string SocksProxyHost { get; set; }
+
+        public int SocksProxyHostPort { get; set; }
+
+        public bool SocksProxyRetry { get; set; }
+
+        public bool NoBind { get; set; }
+
+        public bool AllowFloat { get; set; }
+    }
+}
+
+namespace RemoteDesktopManager.AddOn.Properties
+{
+    public static class OpenVPNResources
+    {
+        public static string ConfigExportedToX => "Configuration exported to {0}.";
+        public static string CouldNotExportConfigurationMakeSureYouHavePermission => "Could not export the configuration, make sure you have permission to write to ";
+        public static string CouldNotCreateTempFilesForConnection => "Could not create the temporary files of the connection.";
+        public static string ImportFailedVerifyThatAtLeastOneRemoteLineExistsInTheFileAndTryAgain => "Import failed, verify that at least one remote line exists in the file and try again.";
+        public static string ImportSuccessful => "Import successful.";
+        public static string ImportFailedPleaseReportThisErrorToUs => "Import failed, please report this error to us.";
+    }
+}
+
+namespace Daldevel.RemoteDesktopManager.Business
+{
+    public static class ProcessArgumentBuilder
+    {
+        /// <summary>
+        /// The value in double quotes (inner quotes doubled), as one argument of a command line.
+        /// </summary>
+        public static string QuoteString(string value)
+        {
+            return "\"" + (value ?? string.Empty).Replace("\"", "\"\"") + "\"";
+        }
     }
 }

@@ -16,7 +16,7 @@ namespace Daldevel.RemoteDesktopManager.Business
     /// </summary>
     [Serializable]
     [XmlRoot("Connection")]
-    public class Connection : IDisposable
+    public partial class Connection : IDisposable
     {
         private static readonly XmlSerializer Serializer = new XmlSerializer(typeof(Connection));
 

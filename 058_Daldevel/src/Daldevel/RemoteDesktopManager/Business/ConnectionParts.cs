@@ -9,6 +9,10 @@ namespace Daldevel.RemoteDesktopManager.Business
     [Serializable]
     public class VPNConnection
     {
+        public bool UseUnifiedVPN { get; set; }
+
+        public VPNMode Mode { get; set; }
+
         [DefaultValue(false)]
         public bool Enabled { get; set; }
 
@@ -139,7 +143,7 @@ namespace Daldevel.RemoteDesktopManager.Business
     }
 
     [Serializable]
-    public class CredentialsConnection
+    public partial class CredentialsConnection
     {
         [DefaultValue(CredentialResolverConnectionType.Default)]
         public CredentialResolverConnectionType CredentialType { get; set; }
@@ -151,6 +155,23 @@ namespace Daldevel.RemoteDesktopManager.Business
 
         [DefaultValue(ConnectionStringDataProviderType.SqlClient)]
         public ConnectionStringDataProviderType DataProviderType { get; set; }
+
+        [DefaultValue(PrivateKeyType.None)]
+        public PrivateKeyType PrivateKeyType { get; set; }
+
+        public string PrivateKeyFileName { get; set; }
+
+        public string PrivateKeyData { get; set; }
+
+        public string PrivateKeyPassPhrase { get; set; }
+
+        public bool PrivateKeyPromptForPassPhrase { get; set; }
+
+        public bool PrivateKeyAutomaticallyLoadToKeyAgent { get; set; }
+
+        public string PrivateKeyOverrideUsername { get; set; }
+
+        public string PrivateKeyOverridePassword { get; set; }
     }
 
     public enum DocumentDataMode { Embedded, Link }

@@ -68,6 +68,12 @@ namespace Daldevel.RemoteDesktopManager.Business
 
         public int AutoLockTimeOut { get; set; }
 
+        public DefaultBoolean AutoLockGoOfflineIfAvailable { get; set; }
+
+        public DefaultBoolean AutoLockAutomaticallyReconnectOnActivity { get; set; }
+
+        public DefaultBoolean AutoLockOnStandby { get; set; }
+
         public bool CheckMinimalVersion { get; set; }
 
         public bool CheckMinimalVersionMac { get; set; }
@@ -171,7 +177,7 @@ namespace Daldevel.RemoteDesktopManager.Business
     }
 
     [Serializable]
-    public class TwoFactorInfo
+    public partial class TwoFactorInfo
     {
         public string Type { get; set; }
 

@@ -33,6 +33,11 @@ namespace Daldevel.RemoteDesktopManager.Business
         VMRC = 28,
         PasswordPublicLink = 29,
         Shortcut = 30,
+        SSHTunnel = 31,
+        SSHPortForward = 32,
+        TelnetShell = 33,
+        RemoteCommand = 34,
+        PrivateCredential = 35,
     }
 
     public enum GroupConnectionType { Folder, Company, Customer, Device, Domain, Server, Site, SqlServer, Workstation, Identity }
@@ -41,7 +46,7 @@ namespace Daldevel.RemoteDesktopManager.Business
 
     public enum DocumentConnectionType { Document, Certificate, Image, Pdf }
 
-    public enum CredentialResolverConnectionType { Default, CredentialSqlServer, MyPersonalCredentials, PrivateKey, ConnectionString }
+    public enum CredentialResolverConnectionType { Default, CredentialSqlServer, MyPersonalCredentials, Windows_PrivateKey, ConnectionString, PrivateSenssionCloud }
 
     public enum ConnectionStateType { None = 0, Opened = 1, Running = 2, Closed = 3, CheckOut = 4, LockEdit = 5 }
 
@@ -53,7 +58,7 @@ namespace Daldevel.RemoteDesktopManager.Business
 
     public enum ProfilerLevel { System, Cache, InnerConnectioncache, SqlCommand, Diag, Verbose, Custom_0 }
 
-    public enum DebugLevel { None = 0, Low = 1, Information = 2, ConnectionService = 3, CredentialsRepositoryOCP = 4, IntelligentCache = 5 }
+    public enum DebugLevel { None = 0, Low = 1, Information = 2, ConnectionService = 3, CredentialsRepositoryOCP = 4, IntelligentCache = 5, Verbose = 6 }
 
     public enum DataSourceType { XML, SQLite, SQLServer, MySQLDatabase, MariaDB, RDMO, RDMS, RDP, Dps, Web, WebDav, Ftp, SFTP, S3, GoogleDrive, DropBox, DaldevelOnlineDrive }
 
@@ -103,17 +108,17 @@ namespace Daldevel.RemoteDesktopManager.Business
 
     public enum ConnectionUserNameFormat { None, DomainUser, UserAtDomain, UserOnly }
 
-    public enum CredentialRepositoryDestination { UseOverrideCredential, UseCredential }
+    public enum CredentialRepositoryDestination { UseOverrideCredential, UseCredential, Kernel, Terminal }
 
-    public enum CredentialResolveMode { Default, UseDynamicConnectionPlaceHolder }
+    public enum CredentialResolveMode { Default, UseDynamicConnectionPlaceHolder, Update, Background }
 
     public enum OverrideMode { ConnectionList, OpenConnection }
 
     public enum ConnectionDisplayMode { External, Embedded, EmbeddedInDocument, Window, Undocked }
 
-    public enum DefaultBoolean { Default, True, False }
+    public enum DefaultBoolean { Default, True, False, None = Default }
 
-    public enum CredentialSourceMode { NONE, USE_EMBEDDED_DATA, CONNECTION_CREDENTIAL, CONNECTION_CREDENTIAL_PRIVATE, USE_PRIVATE_VAULT, USE_GENERATOR, PROMPT_ON_CONNECT }
+    public enum CredentialSourceMode { NONE, USE_EMBEDDED_DATA, CONNECTION_CREDENTIAL, CONNECTION_CREDENTIAL_PRIVATE, USE_PRIVATE_VAULT, USE_GENERATOR, PROMPT_ON_CONNECT, PROMPT_PASSWORD, SYSTEM_CREDENTIALS, None = NONE, Specific = USE_EMBEDDED_DATA, InheritedCredential = CONNECTION_CREDENTIAL, MyPersonalCredentials = CONNECTION_CREDENTIAL_PRIVATE, PrivateVaultCredentials = USE_PRIVATE_VAULT, Ask = PROMPT_ON_CONNECT, AskPassword = PROMPT_PASSWORD, MySystemCredentials = SYSTEM_CREDENTIALS }
 
     public enum OTPCombineMode { None, PasteOTPOnCurrentPassword, PasteOTPBeforeCurrentPassword }
 

@@ -29,6 +29,66 @@ namespace Daldevel.RemoteDesktopManager.Kernel
             Output.WriteLine(message);
         }
 
+        public static bool ShowErrorMessage(string message, string details, bool showDetails)
+        {
+            Output.WriteLine("Error: " + message + (string.IsNullOrEmpty(details) ? string.Empty : " (" + details + ")"));
+            return true;
+        }
+
+        /// <summary>
+        /// The application is locked: the main window hides the entries until it is unlocked.
+        /// </summary>
+        public static void LockUI()
+        {
+            Output.WriteLine("The application is locked.");
+        }
+
+        public static void Invoke(Action action)
+        {
+            action();
+        }
+
+        /// <summary>
+        /// Asks whether to try again (y/yes).
+        /// </summary>
+        public static bool ShowRetryMessage(string message)
+        {
+            return Ask(message + " Retry?");
+        }
+
+        /// <summary>
+        /// Asks for the password manager's token of the user (an empty answer cancels).
+        /// </summary>
+        public static PMProToken ShowPMProAccountEditor(object owner, PMProToken token, bool allowUserNameChange, bool isNew)
+        {
+            var answer = Prompt(string.Format("Password manager token of {0} on {1}", token.UserName, token.Workstation));
+            if (string.IsNullOrEmpty(answer))
+            {
+                return null;
+            }
+
+            token.Token = answer;
+            return token;
+        }
+
+        public static void Sleep(int milliseconds)
+        {
+            System.Threading.Thread.Sleep(milliseconds);
+        }
+
+        public static void MessageBox(string message)
+        {
+            Output.WriteLine(message);
+        }
+
+        /// <summary>
+        /// Asks for the passphrase of a key the agent loads; empty or no answer cancels.
+        /// </summary>
+        public static string ShowKeyAgentKeyPassword(string keyName)
+        {
+            return Prompt("Passphrase of " + keyName);
+        }
+
         public static bool ShowErrorMessage(string message, bool details = true)
         {
             Output.WriteLine("Error: " + message);

@@ -1,8 +1,10 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Security.Cryptography;
 using System.Text;
 using System.Threading;
+using System.Threading.Tasks;
 using System.Xml.Serialization;
 using Daldevel.RemoteDesktopManager.Business;
 using Daldevel.RemoteDesktopManager.Business.Options;
@@ -99,6 +101,14 @@ namespace Daldevel.RemoteDesktopManager.Managers
         }
 
         /// <summary>
+        /// A key of the key agent was offered to a host.
+        /// </summary>
+        public static void LogKeyAgentKeyUsed(string message)
+        {
+            Write("KEYAGENT", message);
+        }
+
+        /// <summary>
         /// An administration event goes to the data source's log when the source keeps logs and
         /// its settings allow them.
         /// </summary>
@@ -172,6 +182,8 @@ namespace Daldevel.RemoteDesktopManager.Managers
     public static class OptionManager
     {
         private static Option options;
+        private static OptionExtension optionExtension;
+        private static OptionEncryption optionEncryption;
         private static XmlSerializer serializer;
 
         /// <summary>
@@ -208,9 +220,51 @@ namespace Daldevel.RemoteDesktopManager.Managers
         public static void Reload()
         {
             options = LoadOptions();
+            optionExtension = null;
+            optionEncryption = null;
         }
 
-        public static void SaveOptions(bool notify = false)
+        public static OptionExtension OptionExtension
+        {
+            get
+            {
+                var fileName = Path.Combine(SettingsFolder, "OptionsExtension.xml");
+                return optionExtension ?? (optionExtension = File.Exists(fileName) ? SerializationUtils.LoadObjectFromString<OptionExtension>(File.ReadAllText(fileName), true) : new OptionExtension());
+            }
+        }
+
+        public static void SaveOptionExtension()
+        {
+            Directory.CreateDirectory(SettingsFolder);
+            File.WriteAllText(Path.Combine(SettingsFolder, "OptionsExtension.xml"), SerializationUtils.SaveObjectToString(OptionExtension));
+        }
+
+        public static OptionEncryption OptionEncryption
+        {
+            get
+            {
+                var fileName = Path.Combine(SettingsFolder, "OptionsEncryption.xml");
+                return optionEncryption ?? (optionEncryption = File.Exists(fileName) ? SerializationUtils.LoadObjectFromString<OptionEncryption>(File.ReadAllText(fileName), true) : new OptionEncryption());
+            }
+        }
+
+        public static OptionSensitive OptionSensitive { get; } = new OptionSensitive();
+
+        public static void SaveOptionsEncryption()
+        {
+            Directory.CreateDirectory(SettingsFolder);
+            File.WriteAllText(Path.Combine(SettingsFolder, "OptionsEncryption.xml"), SerializationUtils.SaveObjectToString(OptionEncryption));
+        }
+
+        /// <summary>
+        /// The data sources are part of the options file.
+        /// </summary>
+        public static void SaveOptionsSensitive()
+        {
+            SaveOptions();
+        }
+
+        public static void SaveOptions(bool notify = false, bool saveOptionsSensitive = true)
         {
             Directory.CreateDirectory(SettingsFolder);
             using (var stream = File.Create(OptionsFileName))
@@ -250,6 +304,10 @@ namespace Daldevel.RemoteDesktopManager.Managers
         public static EncryptionService EncryptionService { get; } = new EncryptionService();
 
         public static ProfilerService ProfilerService { get; } = new ProfilerService();
+
+        public static HelperService HelperService { get; } = new HelperService();
+
+        public static ConnectionService ConnectionService { get; } = new ConnectionService();
     }
 
     /// <summary>
@@ -343,6 +401,31 @@ namespace Daldevel.RemoteDesktopManager.Managers
         /// <summary>
         /// Runs the action later, on a pool thread, after delay milliseconds.
         /// </summary>
+        private static readonly List<Task> Background = new List<Task>();
+
+        /// <summary>
+        /// Runs the work on a pool thread; WaitForBackground waits for what was started.
+        /// </summary>
+        public static void ExecuteInBackground(Action<object> work)
+        {
+            lock (Background)
+            {
+                Background.Add(Task.Run(() => work(null)));
+            }
+        }
+
+        public static void WaitForBackground()
+        {
+            Task[] tasks;
+            lock (Background)
+            {
+                tasks = Background.ToArray();
+                Background.Clear();
+            }
+
+            Task.WaitAll(tasks);
+        }
+
         public static void Push(Action action, int delay)
         {
             ThreadPool.QueueUserWorkItem(_ =>
@@ -433,6 +516,19 @@ namespace Daldevel.RemoteDesktopManager.Managers
 
     public static class LocalizationManager
     {
+        /// <summary>
+        /// The client's translations; this client is in English only (a key is its text).
+        /// </summary>
+        public static LocalizationSource Source { get; } = new LocalizationSource();
+
+        public class LocalizationSource
+        {
+            public string GetTranslation(string key)
+            {
+                return key;
+            }
+        }
+
         public static string GetEnumText(Enum value)
         {
             return value.ToString();

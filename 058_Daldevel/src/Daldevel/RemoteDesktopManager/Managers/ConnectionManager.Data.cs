@@ -148,6 +148,17 @@ namespace Daldevel.RemoteDesktopManager.Managers
         /// <summary>
         /// Reloads the entries of the open data source.
         /// </summary>
+        /// <summary>
+        /// Logs the user off the open data source (the lock's idle time-out).
+        /// </summary>
+        public static void Logoff()
+        {
+            if (DataSource != null)
+            {
+                DataSourceAuthenticationManager.Logoff(DataSource);
+            }
+        }
+
         public static bool RefreshConnections()
         {
             return DataSource != null && LoadConnections(DataSource);
@@ -504,6 +515,17 @@ namespace Daldevel.RemoteDesktopManager.Managers
         private static bool Contains(string value, string text)
         {
             return value != null && value.IndexOf(text, StringComparison.OrdinalIgnoreCase) >= 0;
+        }
+
+        public static string ExtractUserName(Connection connection, bool resolve)
+        {
+            return ConnectionTypeManager.GetHostUserName(connection, resolve);
+        }
+
+        public static string ExtractDomain(Connection connection, bool resolve)
+        {
+            var credential = CredentialTypeManager.GetInheritedCredentialConnection(connection);
+            return credential?.HostDomain ?? connection?.HostDomain;
         }
 
         public static string ExtractPassword(Connection connection, bool resolve)

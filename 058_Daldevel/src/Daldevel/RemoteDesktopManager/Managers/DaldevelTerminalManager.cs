@@ -9,8 +9,8 @@ using Daldevel.RemoteDesktopManager.Business;
 using Daldevel.RemoteDesktopManager.Business.Options;
 using Daldevel.RemoteDesktopManager.Properties;
 using Daldevel.RemoteDesktopManager.Helpers;
+using Daldevel.Hub.Interoperability.Common;
 using Daldevel.RemoteDesktopManager.Kernel;
-using Daldevel.RemoteDesktopManager.Utils;
 using Daldevel.Utils;
 
 namespace Daldevel.RemoteDesktopManager.Managers
@@ -53,10 +53,9 @@ namespace Daldevel.RemoteDesktopManager.Managers
                     {
                         var cmd = VariableManager.ExpandVariables(command);
                         // "[ENTER]" in any letter case becomes a newline only when some character
-                        // other than a backslash comes before it. That character is consumed too,
-                        // so "ls[ENTER]" is sent as "l\n". A token at the very start of the text
-                        // is never replaced.
-                        cmd = Regex.Replace(cmd, @"[^\\]\[[Ee][Nn][Tt][Ee][Rr]\]", "\n", RegexOptions.Multiline);
+                        // other than a backslash comes before it, so "ls[ENTER]" is sent as
+                        // "ls\n". A token at the very start of the text is never replaced.
+                        cmd = Regex.Replace(cmd, @"(?<=[^\\])\[[Ee][Nn][Tt][Ee][Rr]\]", "\n", RegexOptions.Multiline);
                         if (!string.IsNullOrWhiteSpace(cmd))
                         {
                             try

@@ -24,6 +24,26 @@ namespace Daldevel.RemoteDesktopManager.Managers
 
         public static BaseConnectionDataSource DataSource { get; set; }
 
+        private static UserSettings userSettings;
+
+        /// <summary>
+        /// The user's settings of this machine, in UserSettings.xml of the settings folder.
+        /// </summary>
+        public static UserSettings UserSettings
+        {
+            get
+            {
+                var fileName = System.IO.Path.Combine(OptionManager.SettingsFolder, "UserSettings.xml");
+                return userSettings ?? (userSettings = System.IO.File.Exists(fileName) ? SerializationUtils.LoadObjectFromString<UserSettings>(System.IO.File.ReadAllText(fileName), true) : new UserSettings());
+            }
+        }
+
+        public static void SaveUserSettings()
+        {
+            System.IO.Directory.CreateDirectory(OptionManager.SettingsFolder);
+            System.IO.File.WriteAllText(System.IO.Path.Combine(OptionManager.SettingsFolder, "UserSettings.xml"), SerializationUtils.SaveObjectToString(UserSettings));
+        }
+
         public static Guid DataSourceID => DataSource?.ID ?? Guid.Empty;
 
         public static DataSourceSettings DataSourceSettings { get; set; }
@@ -188,6 +208,11 @@ namespace Daldevel.RemoteDesktopManager.Managers
         public static DataSourceSettings GetDataSourceSettings(BaseConnectionDataSource dataSource)
         {
             return Load(dataSource)?.Settings;
+        }
+
+        public static void GoOffline(ConnectionEngine engine, bool notify)
+        {
+            GoOffline(ConnectionManager.DataSource, notify);
         }
 
         public static void GoOffline(BaseConnectionDataSource dataSource, bool notify)

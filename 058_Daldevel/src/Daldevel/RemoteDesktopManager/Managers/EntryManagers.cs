@@ -472,6 +472,14 @@ namespace Daldevel.RemoteDesktopManager.Managers
             }
         }
 
+        /// <summary>
+        /// The personal credential files of this client are kept in the options, not encrypted
+        /// under the application's master key: a new key leaves them as they are.
+        /// </summary>
+        public static void RekeyMyPersonnalFiles(byte[] oldKey, byte[] newKey)
+        {
+        }
+
         public static Connection CreateMyPersonalCredentials(bool allowNull = false)
         {
             return CreateDefaultTypeTemplate(CredentialResolverConnectionType.MyPersonalCredentials, string.Empty, allowNull, string.Empty);
@@ -479,7 +487,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
 
         public static Connection CreateMyPersonalPrivateKey(bool allowNull = false)
         {
-            return CreateDefaultTypeTemplate(CredentialResolverConnectionType.PrivateKey, string.Empty, allowNull, string.Empty);
+            return CreateDefaultTypeTemplate(CredentialResolverConnectionType.Windows_PrivateKey, string.Empty, allowNull, string.Empty);
         }
 
         public static CredentialMyPersonalCredentialResolver ResolveMyDefaultCredentials()
@@ -639,6 +647,16 @@ namespace Daldevel.RemoteDesktopManager.Managers
             return string.IsNullOrEmpty(id) ? null : ConnectionManager.FindConnection(id);
         }
 
+        /// <summary>
+        /// Links the entry to the credential and resolves its user and password into it.
+        /// </summary>
+        public static bool PrepareCredentials(Connection connection, string credentialConnectionID, CredentialRepositoryDestination destination, string privateVaultSearchString, CredentialResolveMode mode)
+        {
+            PrepareCredentials(connection, credentialConnectionID, destination, (Connection)null);
+            ActionManager.ResolveSensitivesAndPasswords(connection);
+            return !string.IsNullOrEmpty(connection.HostUserName);
+        }
+
         public static void PrepareCredentials(Connection connection, string credentialConnectionID, CredentialRepositoryDestination destination, Connection parent)
         {
             if (!string.IsNullOrEmpty(credentialConnectionID))
@@ -655,6 +673,28 @@ namespace Daldevel.RemoteDesktopManager.Managers
     public static class VariableManager
     {
         private static readonly Regex Variable = new Regex(@"\$([A-Za-z_][A-Za-z0-9_]*)\$");
+
+        /// <summary>
+        /// A copy of the entry with the variables of its host, user and key fields replaced.
+        /// </summary>
+        public static Connection ApplyVariables(bool escape, bool quickConnect, Connection connection)
+        {
+            var resolved = connection.Clone();
+            resolved.HostWithPort = ReplaceVariables(resolved.HostWithPort, connection);
+            resolved.HostUserName = ReplaceVariables(resolved.HostUserName, connection);
+            resolved.Credentials.PrivateKeyFileName = ReplaceVariables(resolved.Credentials.PrivateKeyFileName, connection);
+            return resolved;
+        }
+
+        public static string ExpandVariables(string value)
+        {
+            return ReplaceVariables(value, null);
+        }
+
+        public static string ReplaceVariables(string value, bool escape, bool quickConnect, Connection connection, int depth, bool includeEnvironment, bool prompt)
+        {
+            return ReplaceVariables(value, connection, depth, escape);
+        }
 
         public static string ReplaceVariables(string value, Connection connection, int depth = 0, bool escape = false)
         {
@@ -894,6 +934,13 @@ namespace Daldevel.RemoteDesktopManager.Managers
     public static class PrivateConnectionManager
     {
         public static Connection[] Connections => new Connection[0];
+
+        public static ConnectionEngine Engine { get; } = new ConnectionEngine(() => Connections);
+
+        public static ConnectionIDSearchResult FindConnectionIDByName(string name, ConnectionType connectionType, CredentialResolverConnectionType credentialType)
+        {
+            return new ConnectionIDSearchResult(Connections.Where(c => c.Name == name && c.ConnectionType == connectionType).ToArray());
+        }
     }
 
     public static class AttachmentManager

@@ -14,7 +14,7 @@ using Daldevel.Utils;
 
 namespace Daldevel.RemoteDesktopManager.Managers
 {
-    public static class LockManager
+    public static partial class LockManager
     {
         public const string IntegratedValue = "[INTEGRATED]";
 

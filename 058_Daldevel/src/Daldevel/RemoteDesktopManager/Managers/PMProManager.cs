@@ -303,8 +303,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
 		}
 
 		/// <summary>
-		/// All values are bound as UrlSegment parameters, so they fill placeholders only where the
-		/// resource path contains matching names.
+		/// All values are sent as query-string parameters of the resource path.
 		/// </summary>
 		public static RestSharp.RestRequest GetPasswordRequest(string resourceID, string accountID, string authToken)
         {
@@ -313,10 +312,10 @@ namespace Daldevel.RemoteDesktopManager.Managers
                 Resource = "PWMP/API/v20/GetPasswordValue"
             };
 
-            request.AddParameter(DefaultParameters.ResourceID, resourceID, ParameterType.UrlSegment);
-            request.AddParameter(DefaultParameters.AccountID, accountID, ParameterType.UrlSegment);
-            request.AddParameter(DefaultParameters.AuthToken, authToken, ParameterType.UrlSegment);
-            request.AddParameter(DefaultParameters.ApplicationName, ApplicationService.ApplicationName, ParameterType.UrlSegment);
+            request.AddParameter(DefaultParameters.ResourceID, resourceID, ParameterType.QueryString);
+            request.AddParameter(DefaultParameters.AccountID, accountID, ParameterType.QueryString);
+            request.AddParameter(DefaultParameters.AuthToken, authToken, ParameterType.QueryString);
+            request.AddParameter(DefaultParameters.ApplicationName, ApplicationService.ApplicationName, ParameterType.QueryString);
 
             return request;
 		}
@@ -328,9 +327,9 @@ namespace Daldevel.RemoteDesktopManager.Managers
                 Resource = "PWMP/API/v20/GetResourceAccountDetails"
             };
 
-            request.AddParameter(DefaultParameters.ResourceID, resourceID, ParameterType.UrlSegment);
-            request.AddParameter(DefaultParameters.AccountID, accountID, ParameterType.UrlSegment);
-			request.AddParameter(DefaultParameters.AuthToken, authToken, ParameterType.UrlSegment);
+            request.AddParameter(DefaultParameters.ResourceID, resourceID, ParameterType.QueryString);
+            request.AddParameter(DefaultParameters.AccountID, accountID, ParameterType.QueryString);
+			request.AddParameter(DefaultParameters.AuthToken, authToken, ParameterType.QueryString);
 
 			return request;
 		}
@@ -342,8 +341,8 @@ namespace Daldevel.RemoteDesktopManager.Managers
                 Resource = "PWMP/API/v20/GetResourceAccountList"
             };
 
-            request.AddParameter(DefaultParameters.ResourceID, resourceID, ParameterType.UrlSegment);
-            request.AddParameter(DefaultParameters.AuthToken, authToken, ParameterType.UrlSegment);
+            request.AddParameter(DefaultParameters.ResourceID, resourceID, ParameterType.QueryString);
+            request.AddParameter(DefaultParameters.AuthToken, authToken, ParameterType.QueryString);
 
 			return request;
 		}
@@ -455,7 +454,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
                 Resource = "PWMP/API/v20/GetResources"
             };
 
-            request.AddParameter(DefaultParameters.AuthToken, authToken, ParameterType.UrlSegment);
+            request.AddParameter(DefaultParameters.AuthToken, authToken, ParameterType.QueryString);
 
 			return request;
 		}

@@ -2,6 +2,7 @@ using Daldevel.RemoteDesktopManager;
 using Daldevel.RemoteDesktopManager.Business;
 using Daldevel.RemoteDesktopManager.Kernel;
 using Daldevel.RemoteDesktopManager.Properties;
+using Daldevel.RemoteDesktopManager.Services;
 using System;
 using System.Collections.Generic;
 using System.Threading;
@@ -402,7 +403,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
 			// escaping or token parsing.
 			bool useMacroOptimization = !OptionManager.Options.DisableTypingMacroOptimization && RebexHelper.IsTerminalScriptSupported(connection);
 		
-			bool useNativeSshApi = NativeSshManager.IsTerminalScriptSupported(connection);
+			bool useNativeSshApi = DaldevelTerminalManager.IsTerminalScriptSupported(connection);
 
 			// Placeholders are replaced before variables are expanded, so variable values are not
 			// searched for these placeholders.
@@ -457,7 +458,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
 
 			if (useNativeSshApi)
 			{
-				UIService.Invoke((Action)(() => NativeSshManager.ExecuteTerminalScript(connection, new[] { sequence }, delay)));
+				UIService.Invoke((Action)(() => DaldevelTerminalManager.ExecuteTerminalScript(connection, new[] { sequence }, delay)));
 				return;
 			}
 

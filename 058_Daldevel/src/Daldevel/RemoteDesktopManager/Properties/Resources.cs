@@ -53,6 +53,26 @@ namespace Daldevel.RemoteDesktopManager.Properties
         public static string UserXHasNotBeenGrantedAccessRightsToRepositoryYPleaseContactYourSystemAdministrator => "User {0} has not been granted access rights to the vault {1}, please contact your system administrator.";
         public static string XCannotBeOpenedAtThisTime => "{0} cannot be opened at this time.";
         public static string YourUnderlyingDatabaseHasInconsistencyIssues => "Your database has inconsistency issues.";
+        public static string FatalErrorPleaseMakeSureYourConnectionSettingsAreValid => "Fatal error, please make sure your connection settings are valid.";
+        public static string ErrorKeyFileNotFoundOrDenied => "Error: the key file was not found or was denied.";
+        public static string ErrorUnableToEstablishTheTunnelConnectionPleaseMakeSureYourConnectionSettingsAreValid => "Error: unable to establish the tunnel connection, please make sure your connection settings are valid.";
+        public static string ErrorUnableToEstablishTheConnectionPleaseMakeSureYourConnectionSettingsAreValid => "Error: unable to establish the connection, please make sure your connection settings are valid.";
+        public static string ErrorPasswordAuthenticationDenied => "Error: password authentication denied.";
+        public static string ErrorAnUnknownErrorHasOccuredWithTheDaldevelTerminal => "Error: an unknown error has occurred with the terminal.";
+        public static string UnableToFindAWindowContainingTheTitleX => "Unable to find a window containing the title {0}.";
+        public static string UnableToExecuteTheMacroCrLfCrLf => "Unable to execute the macro." + System.Environment.NewLine + System.Environment.NewLine;
+        public static string TheApplicationLockMustBeConfigured => "The application lock must be configured.";
+        public static string UnlockX => "Unlock {0}";
+        public static string BiometryAuthenticationFailed => "Biometric authentication failed.";
+        public static string UnlockBiometryAuthentication => "Unlock the biometric authentication";
+        public static string FailedToUnlockBiometryAuthentication => "Failed to unlock the biometric authentication.";
+        public static string CantAuthenticateWithBiometrics => "Can't authenticate with biometrics.";
+        public static string BiometryAuthenticationIsOnlyAvailableOnMacOSSierraOrHigher => "Biometric authentication is only available on macOS Sierra or higher.";
+        public static string ThePrivateKeyIsAlreadyAddedToTheKeyAgent => "The private key is already added to the key agent.";
+        public static string ThePrivateKeyFormatIsNotSupportedByTheKeyAgent => "The private key format is not supported by the key agent.";
+        public static string TheEnteredPasswordIsInvalid => "The entered password is invalid.";
+        public static string UnableToAddThePrivateKeyPleaseCheckTheLogs => "Unable to add the private key, please check the logs.";
+        public static string UnableToStartTheKeyAgent => "Unable to start the key agent.";
         public static string YourUnderlyingDatabaseHasInconsistencyIssuesFixIT => "Your database has inconsistency issues; reset the connection history to fix it.";
     }
 

@@ -172,10 +172,10 @@ namespace Daldevel.RemoteDesktopManager.Services
 			if (!ValidateBiometricAuth())
 				return false;
 
-			if (!TwoFactorDescriptors.YubikeyDescriptor.ValidateApplicationMode())
+			if (!TwoFactorManager.YubikeyDescriptor.ValidateApplicationMode())
 				return false;
 
-			if (!TwoFactorDescriptors.GoogleAuthenticatorDescriptor.ValidateApplicationMode())
+			if (!TwoFactorManager.GoogleAuthenticatorDescriptor.ValidateApplicationMode())
 				return false;
 
 			LockManager.IsLocked = false;

@@ -178,6 +178,27 @@ namespace Daldevel.RemoteDesktopManager.Business.DataSources
 
         public virtual bool IsTwoFactorLocked => false;
 
+        /// <summary>
+        /// Asks for the data source's second factor (TwoFactorInfo).
+        /// </summary>
+        public virtual bool UnlockTwoFactor(bool silent)
+        {
+            return Managers.TwoFactorManager.ValidateDataSourceMode(TwoFactorInfo, this);
+        }
+
+        /// <summary>
+        /// The legacy lock info of the options (a hash of the application password).
+        /// </summary>
+        public string VersionStamp { get; set; }
+
+        public bool ProtectWithFingerprint { get; set; }
+
+        public string Yubikey { get; set; }
+
+        public string GoogleAuthenticator { get; set; }
+
+        public string Duo { get; set; }
+
         public virtual bool IsDisableSqlUserManagementSupported => false;
 
         public virtual bool IsDuplicateFolderRemovalSupported => false;

@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
+using System.Xml.Serialization;
 
 namespace Daldevel.RemoteDesktopManager.Business.Options
 {
@@ -55,6 +57,35 @@ namespace Daldevel.RemoteDesktopManager.Business.Options
         public string Font { get; set; } = "Menlo";
 
         public int FontSize { get; set; } = 12;
+
+        public DefaultBoolean AntialiasText { get; set; }
+
+        public TerminalBackspaceKeyMode BackspaceKeyMode { get; set; }
+
+        public DefaultBoolean DisableKeypadMode { get; set; }
+
+        public string DoubleClickDelimiters { get; set; }
+
+        public string FontMac { get; set; } = "Menlo";
+
+        public int FontSizeMac { get; set; } = 12;
+
+        public DefaultBoolean ForceScrollHistory { get; set; }
+
+        public DefaultBoolean InteractiveAuthOnTerminal { get; set; }
+
+        public TerminalKeypadMode KeypadMode { get; set; }
+
+        public string LogPath { get; set; }
+
+        public DefaultBoolean ResetScrollOnDisplay { get; set; }
+
+        public string SmartCardPKCSProviderPathMac { get; set; }
+
+        public List<SyntaxHighlightingItem> SyntaxHighlightingItems { get; set; } = new List<SyntaxHighlightingItem>();
+
+        [XmlIgnore]
+        public SyntaxHighlightingItem[] SyntaxHighlightingItemArray => SyntaxHighlightingItems.ToArray();
     }
 
     [Serializable]

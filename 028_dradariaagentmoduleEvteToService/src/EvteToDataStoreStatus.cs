@@ -4,7 +4,6 @@ using System.Diagnostics;
 using dradaria.agent.framework.exception;
 using dradaria.agent.framework;
 using dradaria.agent.framework.util;
-using dradaria.agent.framework.AgentTask;
 using dradaria.agent.framework.serverproxy;
 using EvteTo;
 

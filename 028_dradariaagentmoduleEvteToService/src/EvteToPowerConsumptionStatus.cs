@@ -3,10 +3,8 @@ using System.Collections;
 using System.Collections.Generic;
 using dradaria.agent.framework.exception;
 using dradaria.agent.framework.util;
-using dradaria.agent.framework.AgentTask;
 using dradaria.agent.framework;
 using EvteTo;
-using dradaria.agent.framework.communication.MessageQ;
 using dradaria.agent.framework.serverproxy;
 
 

@@ -2,7 +2,6 @@ namespace dradaria.agent.module.EvteToServiceModule
 {
     using dradaria.agent.framework;
     using dradaria.agent.framework.exception;
-    using dradaria.agent.framework.json;
     using dradaria.agent.framework.serverproxy;
     using dradaria.agent.framework.util;
     using System;

@@ -1070,7 +1070,8 @@ namespace dradaria.agent.module.GenericWMIModule
         /// Collects the distinct non-negative integers found at position fieldIndex of the
         /// dot-separated keys that start with prefix. For example "Matrix.2.Var.5.Property" with
         /// fieldIndex 3 yields 5. A count that differs from expectedCount is only logged, so
-        /// callers that loop to expectedCount can index past the end of the collection.
+        /// callers that loop to expectedCount can index past the end of the collection. The indexes come in
+        /// ascending order, so matrices, variables and scan details keep the order their keys number.
         /// </summary>
         public static Collection<int> extractKeyIndexes(Hashtable parameters, string prefix, int fieldIndex, int expectedCount, IAgentLog logger)
         {
@@ -1114,7 +1115,7 @@ namespace dradaria.agent.module.GenericWMIModule
                         expectedCount);
                 }
             }
-            return indexes;
+            return new Collection<int>(indexes.OrderBy(x => x).ToList());
         }
 
         public static String DumpMatrixIntoString(Collection<Matrix> matrixs, Collection<ScanDetail> scanDetails)

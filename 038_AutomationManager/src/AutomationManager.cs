@@ -16,16 +16,13 @@ using AutomationManager.Utilities;
 using AutomationManagerCommonIntegration;
 using dradaria.agent.framework.util;
 using Contracts;
-using Xml;
 using dradaria.agent.framework;
-using dradaria.agent.framework.integration;
 using System.Security.AccessControl;
 using log4net;
 using log4net.Layout;
 using log4net.Appender;
 using log4net.Repository.Hierarchy;
 using System.Text;
-using dradaria.agent.framework.jobs;
 
 namespace AutomationManager
 {

@@ -18,6 +18,12 @@ namespace dradaria.agent.framework.serverproxy
     [XmlType(Namespace = "http://mms2.nobj.branovik.com/")]
     public class T_ActionReport
     {
+        /// <remarks/>
+        public int ActionID { get; set; }
+        /// <remarks/>
+        public string ActionStatus { get; set; }
+        /// <remarks/>
+        [XmlElement("ResultsDetail")] public string[] ResultsDetail { get; set; }
     }
 
     /// <remarks/>
@@ -26,6 +32,10 @@ namespace dradaria.agent.framework.serverproxy
     [XmlType(Namespace = "http://mms2.nobj.branovik.com/")]
     public class T_ApplianceAction
     {
+        /// <remarks/>
+        public string ActionType { get; set; }
+        /// <remarks/>
+        [XmlElement("ActionDetails")] public T_KeyValuePair[] ActionDetails { get; set; }
     }
 
     /// <remarks/>
@@ -66,6 +76,16 @@ namespace dradaria.agent.framework.serverproxy
     [XmlType(Namespace = "http://mms2.nobj.branovik.com/")]
     public class T_Config
     {
+        /// <remarks/>
+        public string Itemtype { get; set; }
+        /// <remarks/>
+        public string Key1 { get; set; }
+        /// <remarks/>
+        public string Key2 { get; set; }
+        /// <remarks/>
+        [XmlElement("Values")] public string[] Values { get; set; }
+        /// <remarks/>
+        [XmlElement("ComplexValues")] public T_Config[] ComplexValues { get; set; }
     }
 
     /// <remarks/>
@@ -156,6 +176,8 @@ namespace dradaria.agent.framework.serverproxy
         public string ModuleFile { get; set; }
         /// <remarks/>
         [XmlElement("Parameters")] public T_KeyValuePair[] Parameters { get; set; }
+        /// <remarks/>
+        [XmlElement("Thresholds")] public ThresholdParams[] Thresholds { get; set; }
     }
 
     /// <remarks/>

@@ -4,9 +4,7 @@ using System.IO;
 using System.Text;
 using Renci.SshNet;
 using dradaria.agent.framework;
-using dradaria.agent.framework.taskset;
 using dradaria.agent.framework.util;
-using dradaria.agent.framework.taskContext;
 
 namespace dradaria.agent.module.RemediationModule
 {

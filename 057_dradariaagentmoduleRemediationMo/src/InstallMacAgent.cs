@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Collections.Generic;
 using dradaria.agent.framework;
-using dradaria.agent.framework.taskContext;
 using dradaria.agent.framework.util;
 using Renci.SshNet;
 using Renci.SshNet.Common;

@@ -1455,7 +1455,7 @@ namespace dradaria.agent.module.RemediationModule
                         if (index > -1)
                         {
                             //We are going for the .NET legacy version
-                            String System32Folder = GetSystem32Folder(wmiConnectionRegistry, OnWin64);
+                            String System32Folder = GetSystem32Folder(wmiConnection, OnWin64);
                             if (String.IsNullOrEmpty(System32Folder))
                             {
                                 if (Logger.IsErrorEnabled)

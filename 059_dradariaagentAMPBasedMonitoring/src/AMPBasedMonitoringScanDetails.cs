@@ -148,7 +148,7 @@ namespace dradaria.agent.AMPBasedMonitoring
             IExecuteAutomationPolicy executeAutomationPolicy = GetExecuteAutomationPolicy;
             string errorMessage =  string.Empty;
             bool status = executeAutomationPolicy.Execute(this.remediationParameters, m_taskID.ToString(),
-                ampExecutionParameters,  ref errorMessage);
+                ampExecutionParameters,  out errorMessage);
 
             if (logger.IsInfoEnabled)
             {

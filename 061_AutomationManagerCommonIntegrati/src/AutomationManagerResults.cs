@@ -15,6 +15,9 @@ namespace AutomationManagerCommonIntegration
             FAIL = 1,
             UNKNOWN = 2,
             BUSY = 3,
+            Success = SUCCESS,
+            FAILED = FAIL,
+            Error = FAIL,
         }
 
         /// <summary>
@@ -157,6 +160,9 @@ namespace AutomationManagerCommonIntegration
             Reading = 3,
             Started = 4,
             Executing = 5,
+            RUNNING = Executing,
+            COMPLETED = Done,
+            Finished = Done,
         }
         #endregion
 

@@ -1,3 +1,4 @@
+using System;
 using dradaria.agent.framework;
 using dradaria.agent.framework.util;
 using Microsoft.Win32;

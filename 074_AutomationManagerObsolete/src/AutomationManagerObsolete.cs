@@ -4,7 +4,7 @@ using System.Security.AccessControl;
 using System.Security.Principal;
 using System.Text;
 using log4net;
-using NCentralAutomation;
+using AutomationEngine;
 using dradaria.agent.framework;
 using dradaria.agent.framework.util;
 using AutomationManagerCommonIntegration;

@@ -132,7 +132,7 @@ namespace dradaria.agent.TopologyCommon {
             request.ServiceID = serviceId;
             request.SetTaskParameters(taskParams);
 
-            request.TaskType = dradaria.agent.framework.TaskTypes.ESAAS_TASK;
+            request.TaskType = dradaria.agent.framework.TaskTypes.ET_TopologyScan;
 
             // The dump is done only when debug is on, so the job walk costs nothing otherwise.
             if (logger.IsDebugEnabled) {

@@ -7,7 +7,7 @@ namespace dradaria.agent.framework
     /// A module's answer: the scan data to submit, or one entry that carries a status message
     /// ("101 ...", "102 ...", "201 ...") for the task.
     /// </summary>
-    public class DTOResponse
+    public partial class DTOResponse
     {
         private T_Data[] data;
 
@@ -28,6 +28,22 @@ namespace dradaria.agent.framework
             item.LocalScanTime = localScanTime;
             item.StatusMessage = statusMessage;
             data = new T_Data[] { item };
+        }
+
+        /// <summary>
+        /// A remediation's answer: its action reports, sent to the server as such.
+        /// </summary>
+        public DTOResponse(T_ActionReport[] items, int taskId, bool status)
+        {
+            actionReports = items;
+            data = new T_Data[0];
+        }
+
+        private T_ActionReport[] actionReports;
+
+        public T_ActionReport[] GetActionReports()
+        {
+            return actionReports;
         }
 
         public T_Data[] GetData()

@@ -24,5 +24,6 @@ namespace dradaria.agent.framework
         void InfoFormat(string format, params object[] args);
         void WarnFormat(string format, params object[] args);
         void ErrorFormat(string format, params object[] args);
+        void TraceFormat(string format, params object[] args);
     }
 }

@@ -7,6 +7,7 @@ using System.Runtime.Remoting;
 using System.Runtime.Remoting.Channels;
 using System.Runtime.Remoting.Channels.Ipc;
 using System.Threading;
+using AutomationManager.Utilities;
 using dradaria.agent.framework;
 using dradaria.agent.framework.logger;
 using dradaria.agent.framework.rpc;
@@ -21,7 +22,7 @@ namespace dradaria.agent.host
     /// tasks the server lists, runs the module each task names and submits the responses.
     /// A task that comes again keeps the parameters its module wrote on earlier runs.
     /// </summary>
-    public class Agent
+    public partial class Agent
     {
         private static readonly AgentLog Logger = new AgentLog(LogManager.GetLogger(typeof(Agent)), null, null);
 
@@ -32,9 +33,11 @@ namespace dradaria.agent.host
             LogSetup.Configure(Path.Combine(Utility.GetLogFolder(), "agent.log"));
             ServeRemotingObject();
             bool stop = false;
-            Console.CancelKeyPress += (sender, e) => { e.Cancel = true; stop = true; };
+            Console.CancelKeyPress += (sender, e) => { e.Cancel = true; stop = true; StatusMachine.Instance.Status = AgentStatus.Shutdown; };
+            StartAutomationManager();
             Agent agent = new Agent();
             Console.WriteLine("Agent: session {0} with {1}:{2}", ServerProxy.Instance.SessionHello(), ServerConfig.Instance.ServerIP, ServerConfig.Instance.Port);
+            StartRemoteControl();
             while (!stop)
             {
                 try
@@ -51,8 +54,53 @@ namespace dradaria.agent.host
                     Thread.Sleep(100);
                 }
             }
+            StopRemoteControl();
+            StopAutomationManager();
             ServerProxy.Instance.SessionQuit(true);
             return 0;
+        }
+
+        /// <summary>
+        /// Starts the automation manager's upkeep (temporary files, download cache): the agent
+        /// service's when its endpoint is installed, else the in-process engine's. Each is touched
+        /// only in its own method, so that the other is never created.
+        /// </summary>
+        public static void StartAutomationManager()
+        {
+            if (IntegrationPointManager.IsAmAgentEndpointPresent())
+                StartAutomationManagerService();
+            else
+                StartAutomationEngine();
+        }
+
+        public static void StopAutomationManager()
+        {
+            if (IntegrationPointManager.IsAmAgentEndpointPresent())
+                StopAutomationManagerService();
+            else
+                StopAutomationEngine();
+        }
+
+        private static void StartAutomationManagerService()
+        {
+            AutomationManager.AutomationManager.Instance.Start();
+        }
+
+        private static void StartAutomationEngine()
+        {
+            AutomationManagerObsolete.AutomationManagerObsolete.Instance.Start();
+        }
+
+        private static void StopAutomationManagerService()
+        {
+            AutomationManager.AutomationManager.Instance.Stop();
+            AutomationManager.AutomationManager.Instance.Shutdown();
+        }
+
+        private static void StopAutomationEngine()
+        {
+            AutomationManagerObsolete.AutomationManagerObsolete.Instance.Stop();
+            AutomationManagerObsolete.AutomationManagerObsolete.Instance.Shutdown();
         }
 
         public static void ServeRemotingObject()
@@ -72,8 +120,13 @@ namespace dradaria.agent.host
                 DTORequest request = Take(task);
                 DTOResponse response = Run(request);
                 DataSender.getInstance().EnqueueForSubmit(response, request.TaskID);
+                if (response.GetActionReports() != null)
+                {
+                    ServerProxy.Instance.RemediationActionReport(response.GetActionReports());
+                }
                 Console.WriteLine("Agent: task {0} ran {1}", request.TaskID, request.ImplementationClass);
             }
+            RunScanTasks();
             DataSender.getInstance().Submit();
             return list.Length;
         }
@@ -88,12 +141,25 @@ namespace dradaria.agent.host
                 tasks[task.TaskID] = request;
             }
             request.ServiceID = task.ServiceID;
+            request.NextUTCScanTime = DateTime.UtcNow;
+            Dictionary<string, ThresholdParams> thresholds = new Dictionary<string, ThresholdParams>();
+            foreach (ThresholdParams threshold in task.Thresholds ?? new ThresholdParams[0])
+            {
+                thresholds[threshold.ScanDetail_Name] = threshold;
+            }
+            request.setThresholdParamList(thresholds);
             request.setImplementationClass(task.ImplementationClass, task.ModuleFile);
             Hashtable parameters = request.getTaskParameter();
-            parameters[Keys.TASK_ID] = task.TaskID.ToString();
+            parameters[Keys.TASK_ID] = task.TaskID;
+            parameters[Keys.SERVICE_ID] = task.ServiceID;
             foreach (T_KeyValuePair pair in task.Parameters ?? new T_KeyValuePair[0])
             {
                 parameters[pair.Key] = pair.Value;
+            }
+            if (parameters.ContainsKey(Keys.SCAN_INTERVAL))
+            {
+                QSchedulerUtil.SetJobNextScanTimeUTC(task.TaskID.ToString(), Keys.Q_SERVICE_TASK,
+                    request.NextUTCScanTime.AddMinutes(Double.Parse((string)parameters[Keys.SCAN_INTERVAL])));
             }
             return request;
         }

@@ -3,11 +3,19 @@
 // TaskSubmit, ApplianceUpgradeStatusSend), and the file download of asset images.
 // It works on a data folder:
 //   tasks/*.task    tasks a test or user puts in, one "Key=Value" a line: TaskID, ServiceID,
-//                   ImplementationClass, ModuleFile; every other key is a task parameter. The next
+//                   ImplementationClass, ModuleFile; Threshold=<scan detail name>|<cook id> (a scan
+//                   detail the task reports); every other key is a task parameter. The next
 //                   TaskList hands each out once and moves it to tasks/done/.
 //   results/        what comes back: task-<TaskID>-<n>.xml per submitted data item,
 //                   upgrade-status-<n>.xml, and calls.log (one line per call).
 //   download/<label>/<file>  served for GET /download/<label>/.../<label>/<file>.
+//   config/<type>.xml  the answer to ApplianceGetConfig for that config type: <return> elements of T_Config
+//                   (<return><Itemtype>AgentCaching</Itemtype><ComplexValues><Key1>Version</Key1><Values>1.2.3.4</Values>
+//                   </ComplexValues></return>). Remediation action reports go to results/action-<ActionID>-<n>.xml.
+//                   Appliance action updates (ApplianceActionUpdate) go to results/appliance-action-<n>.xml.
+//   Component status updates (ComponentStatusUpdate) go to results/component-status-<n>.xml, remote-support
+//                   agent events (MspaEvent) to results/mspa-event-<n>.xml; maintactions.txt holds the maintenance
+//                   actions (one a line, e.g. RESTART) that the next MaintActionGet hands out once.
 // Start: CentralServer.exe <port> <data folder>; the port is the one the agent's
 // Config/ApplianceConfig.xml names (Port), with ServerIP 127.0.0.1 and Protocol http.
 using System;
@@ -62,6 +70,29 @@ namespace CentralServer
                     ThreadPool.QueueUserWorkItem(_ => Serve(context));
                 }
             }) { IsBackground = true }.Start();
+        }
+
+        /// <summary>
+        /// A server on a free port of 127.0.0.1, probed again if another process took the port before it started.
+        /// </summary>
+        public static CentralServer StartOnFreePort(string folder, out int port)
+        {
+            for (int attempt = 1; ; attempt++)
+            {
+                System.Net.Sockets.TcpListener probe = new System.Net.Sockets.TcpListener(IPAddress.Loopback, 0);
+                probe.Start();
+                port = ((IPEndPoint)probe.LocalEndpoint).Port;
+                probe.Stop();
+                CentralServer server = new CentralServer(port, folder);
+                try
+                {
+                    server.Start();
+                    return server;
+                }
+                catch (System.Net.Sockets.SocketException) when (attempt < 5)
+                {
+                }
+            }
         }
 
         public void Stop()
@@ -122,6 +153,51 @@ namespace CentralServer
                         Save("task-" + Value(data, "TaskID"), data);
                     }
                     return "<return/>";
+                case "RemediationActionReport":
+                    foreach (XmlElement job in call.SelectNodes("*[local-name()='job']"))
+                    {
+                        Save("action-" + Value(job, "ActionID"), job);
+                    }
+                    return "<return>OK</return>";
+                case "ApplianceGetConfig":
+                    StringBuilder configs = new StringBuilder();
+                    foreach (XmlElement type in call.SelectNodes("*[local-name()='configTypes']"))
+                    {
+                        string file = Path.Combine(folder, "config", type.InnerText + ".xml");
+                        if (File.Exists(file))
+                        {
+                            configs.Append(File.ReadAllText(file));
+                        }
+                    }
+                    return configs.ToString();
+                case "ApplianceActionUpdate":
+                    foreach (XmlElement action in call.SelectNodes("*[local-name()='actionDetail']"))
+                    {
+                        Save("appliance-action", action);
+                    }
+                    return "<return>OK</return>";
+                case "ComponentStatusUpdate":
+                    foreach (XmlElement update in call.SelectNodes("*[local-name()='configUpdate']"))
+                    {
+                        Save("component-status", update);
+                    }
+                    return "<return>OK</return>";
+                case "MspaEvent":
+                    Save("mspa-event", call);
+                    return "";
+                case "MaintActionGet":
+                    StringBuilder actions = new StringBuilder();
+                    string actionFile = Path.Combine(folder, "maintactions.txt");
+                    if (File.Exists(actionFile))
+                    {
+                        foreach (string action in File.ReadAllLines(actionFile))
+                        {
+                            if (action.Trim().Length > 0)
+                                actions.Append("<return>" + SecurityElementEscape(action.Trim()) + "</return>");
+                        }
+                        File.Delete(actionFile);
+                    }
+                    return actions.ToString();
                 case "ApplianceUpgradeStatusSend":
                     Save("upgrade-status", (XmlElement)call.SelectSingleNode("*[local-name()='info']"));
                     return "";
@@ -136,6 +212,7 @@ namespace CentralServer
             {
                 StringBuilder task = new StringBuilder();
                 StringBuilder parameters = new StringBuilder();
+                StringBuilder thresholds = new StringBuilder();
                 foreach (string line in File.ReadAllLines(file))
                 {
                     int eq = line.IndexOf('=');
@@ -149,12 +226,18 @@ namespace CentralServer
                     {
                         task.Append("<" + key + ">" + value + "</" + key + ">");
                     }
+                    else if (key == "Threshold")
+                    {
+                        string[] threshold = line.Substring(eq + 1).Trim().Split('|');
+                        thresholds.Append("<Thresholds><ScanDetail_Name>" + SecurityElementEscape(threshold[0]) + "</ScanDetail_Name><CookID>"
+                            + (threshold.Length > 1 ? threshold[1] : "1") + "</CookID></Thresholds>");
+                    }
                     else
                     {
                         parameters.Append("<Parameters><Key>" + SecurityElementEscape(key) + "</Key><Value>" + value + "</Value></Parameters>");
                     }
                 }
-                xml.Append("<Tasks>").Append(task).Append(parameters).Append("</Tasks>");
+                xml.Append("<Tasks>").Append(task).Append(parameters).Append(thresholds).Append("</Tasks>");
                 string done = Path.Combine(folder, "tasks", "done", Path.GetFileName(file));
                 File.Delete(done);
                 File.Move(file, done);

@@ -45,9 +45,34 @@ namespace System.ServiceProcess
             this.name = name;
         }
 
+        // The service control manager of another computer cannot be reached here: only this machine's (".",
+        // localhost, 127.0.0.1 or its name) answers.
+        public ServiceController(string name, string machineName) : this(name)
+        {
+            this.machineName = machineName;
+        }
+
+        private readonly string machineName = ".";
+
+        public void Close()
+        {
+        }
+
         public string ServiceName
         {
             get { return name; }
+        }
+
+        /// <summary>
+        /// The name the service was installed with for display (its service name when it has none).
+        /// </summary>
+        public string DisplayName
+        {
+            get
+            {
+                using (RegistryKey key = CheckInstalled())
+                    return (string)key.GetValue("DisplayName") ?? name;
+            }
         }
 
         /// <summary>
@@ -155,6 +180,8 @@ namespace System.ServiceProcess
 
         private RegistryKey CheckInstalled()
         {
+            if (machineName != "." && machineName != "localhost" && machineName != "127.0.0.1" && !string.Equals(machineName, Environment.MachineName, StringComparison.OrdinalIgnoreCase))
+                throw new InvalidOperationException(string.Format("Cannot open Service Control Manager on computer '{0}'.", machineName));
             RegistryKey key = ServiceTable.OpenService(name, false);
             if (key == null || key.GetValue("ImagePath") == null)
             {

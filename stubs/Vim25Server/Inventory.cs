@@ -200,6 +200,7 @@ namespace Vim25Server
             }
             root.Properties["childEntity"] = Refs(datacenters);
             inv.LoadPolling(doc);
+            inv.LoadHealth(doc);
             return inv;
         }
 

@@ -59,11 +59,13 @@ namespace Vim25Server
         {
             _listener.Start();
             _listener.BeginGetContext(OnContext, null);
+            StartTlsEndpoints();
         }
 
         public void Stop()
         {
             _listener.Close();
+            StopTlsEndpoints();
         }
 
         private void OnContext(IAsyncResult ar)
@@ -173,7 +175,7 @@ namespace Vim25Server
                     result = Page(rest.Key, rest.Value);
                     break;
                 case "FindByUuid":
-                    result = _inventory.FindByUuid(Text(op, "uuid"));
+                    result = Text(op, "vmSearch") == "false" ? _inventory.FindHostByUuid(Text(op, "uuid")) : _inventory.FindByUuid(Text(op, "uuid"));
                     break;
                 case "FindByIp":
                     string ip = Text(op, "ip");

@@ -710,3 +710,15 @@ int LogonUserW(const unsigned short *user, const unsigned short *domain, const u
         errno = 1326;
     return found;
 }
+
+/* mpr: WNetAddConnection2W, WNetCancelConnection2W. No other machine's share can be reached from here: connecting
+   to one answers ERROR_BAD_NETPATH (53, "The network path was not found"), cancelling one ERROR_NOT_CONNECTED. */
+unsigned WNetAddConnection2W(void *netResource, const unsigned short *password, const unsigned short *userName, unsigned flags)
+{
+    return 53;
+}
+
+unsigned WNetCancelConnection2W(const unsigned short *name, unsigned flags, int force)
+{
+    return 2250;
+}

@@ -43,6 +43,7 @@ namespace Contracts.Rpc
         /// </summary>
         None = 0,
         Tcp = 1,
-        Pipes = 2
+        Pipes = 2,
+        NamedPipe = Pipes
     }
 }

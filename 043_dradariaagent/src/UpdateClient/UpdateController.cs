@@ -118,7 +118,7 @@ namespace dradaria.agent.UpdateClient
                     Directory.CreateDirectory(codeDropTempDir);
                 }
 
-                codeDropWatcher = new FileSystemWatcher(codeDropTempDir);
+                codeDropWatcher = new FileSystemWatcher(Path.GetFullPath(codeDropTempDir));
                 codeDropWatcher.NotifyFilter = NotifyFilters.FileName;
 
                 codeDropWatcher.Filter = "*.codedrop";

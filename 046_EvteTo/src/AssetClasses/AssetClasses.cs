@@ -324,6 +324,11 @@ namespace EvteTo.AssetClasses
         public int UnitModifier { get { return _nsInfo.unitModifier; } }
 
         #endregion
+
+        /// <summary>
+        /// The sensor's health label, as the DIMM status lists it after the sensor's name.
+        /// </summary>
+        public override string ToString() { return HealthState; }
     }
 
     internal abstract class BaseCim

@@ -783,6 +783,7 @@ namespace RemoteControl
 
         private void ExecuteProxyCheck()
         {
+            BitsAdminConfiguration.Instance.ConfigureProxy();
         }
 
         /// <summary>

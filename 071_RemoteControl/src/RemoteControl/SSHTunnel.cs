@@ -7,9 +7,7 @@ using Renci.SshNet;
 using dradaria.agent.framework;
 using dradaria.agent.module.tunnel_common;
 using dradaria.agent.module.tunnel_common.interfaces;
-using dradaria.agent.framework.encryption;
-using dradaria.agent.framework.threadpool;
-using dradaria.agent.framework.application.operationmanager;
+using RemoteControlType = dradaria.agent.module.tunnel_common.TunnelID.RemoteControlType;
 
 namespace RemoteControl
 {

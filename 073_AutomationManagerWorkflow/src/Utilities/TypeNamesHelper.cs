@@ -25,12 +25,12 @@ namespace AutomationManager.Workflow.Utilities
       };
     }
 
-    public static Type GetTypeByLiteral(string literal)
+    public static Type GetTypeByLiteral(this string literal)
     {
       return _typeNamesDictionary[literal];
     }
 
-    public static string GetLiteralByType(Type type)
+    public static string GetLiteralByType(this Type type)
     {
       // Several literals map to one type, so the first matching key in the dictionary is returned;
       // an unmapped type throws.

@@ -48,6 +48,46 @@ namespace dradaria.agent.framework.rpc
             server.TaskSubmit(sessionID, data);
         }
 
+        public T_Config[] GetConfig(string[] configTypes)
+        {
+            return server.ApplianceGetConfig(sessionID, configTypes, new T_Config[0]);
+        }
+
+        public string RemediationActionReport(T_ActionReport[] reports)
+        {
+            return server.RemediationActionReport(sessionID, reports);
+        }
+
+        /// <summary>
+        /// Sends the appliance's action updates (e.g. a job's state); the server's answers, one a line.
+        /// </summary>
+        public string SubmitApplianceActionUpdateRetString(T_ApplianceAction[] actions)
+        {
+            string[] answers = server.ApplianceActionUpdate(sessionID, ApplianceConfig.Instance.ApplianceID, actions);
+            return answers == null ? "" : string.Join(Environment.NewLine, answers);
+        }
+
+        /// <summary>
+        /// Reports the state of the appliance's components (one T_Config per component, its values as complex values).
+        /// </summary>
+        public string ComponentStatusUpdate(T_Config[] configUpdate)
+        {
+            return server.ComponentStatusUpdate(sessionID, ApplianceConfig.Instance.ApplianceID, configUpdate);
+        }
+
+        /// <summary>
+        /// The maintenance actions the server asks of this appliance (e.g. "RESTART").
+        /// </summary>
+        public string[] MaintActionGet()
+        {
+            return server.MaintActionGet(sessionID, ApplianceConfig.Instance.ApplianceID) ?? new string[0];
+        }
+
+        public void MspaEvent(int mspaEvent)
+        {
+            server.MspaEvent(sessionID, ApplianceConfig.Instance.ApplianceID, mspaEvent);
+        }
+
         public string SessionQuit(bool shutdown)
         {
             return server.SessionQuit(sessionID, shutdown);

@@ -9,9 +9,26 @@ namespace dradaria.agent.framework.rpc
     }
 
     /// <summary>
-    /// The agent's state towards the central server: the session that each kind of connection holds.
+    /// The agent's run states: work that waits watches for the one that ends it.
     /// </summary>
-    public class StatusMachine
+    public enum AgentStatus
+    {
+        Running,
+        STOPPING,
+        Shutdown,
+        RebootManager_Stop
+    }
+
+    public interface IStatusMachine
+    {
+        AgentStatus Status { get; }
+    }
+
+    /// <summary>
+    /// The agent's state towards the central server: its run state and the session that each kind
+    /// of connection holds.
+    /// </summary>
+    public class StatusMachine : IStatusMachine
     {
         private static readonly StatusMachine instance = new StatusMachine();
 
@@ -19,6 +36,8 @@ namespace dradaria.agent.framework.rpc
         {
             get { return instance; }
         }
+
+        public AgentStatus Status { get; set; }
 
         /// <summary>
         /// The session id of the connection, -1 while it has opened none.

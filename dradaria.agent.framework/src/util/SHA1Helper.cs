@@ -9,6 +9,18 @@ namespace dradaria.agent.framework.util
         /// <summary>
         /// Hex SHA-1 of the text's UTF-8 bytes.
         /// </summary>
+        /// <summary>
+        /// Hex SHA-1 of the file's content.
+        /// </summary>
+        public static string encodeFile(string path, AgentLog logger)
+        {
+            using (SHA1 sha1 = SHA1.Create())
+            using (System.IO.FileStream stream = System.IO.File.OpenRead(path))
+            {
+                return BitConverter.ToString(sha1.ComputeHash(stream)).Replace("-", "");
+            }
+        }
+
         public static string encodeString(string text, AgentLog logger)
         {
             using (SHA1 sha1 = SHA1.Create())

@@ -8,7 +8,7 @@ namespace dradaria.agent.framework.util
     /// Folders of the installed appliance (the program's folder is bin, its parent the base)
     /// and the time format of scan results.
     /// </summary>
-    public static class Utility
+    public static partial class Utility
     {
         public static string ApplianceBaseDirectory
         {

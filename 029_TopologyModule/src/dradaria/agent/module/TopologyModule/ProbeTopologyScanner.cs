@@ -1,10 +1,8 @@
 using System;
-using dradaria.agent.debug;
 using dradaria.agent.framework;
 using dradaria.agent.module.TopologyModule;
 using dradaria.agent.module.TopologyModule.Contracts;
 using dradaria.agent.TopologyCommon.AssetTag.Contracts;
-using dradaria.agent.TopologyCommon.Models;
 using Newtonsoft.Json;
 using ValteMex.MSP.Topology.Adapter;
 using ValteMex.MSP.Topology.Models.Models;

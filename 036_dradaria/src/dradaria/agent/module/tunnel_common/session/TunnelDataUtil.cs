@@ -11,6 +11,9 @@ namespace dradaria.agent.module.tunnel_common.session
     /// </summary>
     public class TunnelDataUtil
     {
+        /// <summary>The method of an acknowledgement report packet.</summary>
+        public const int TDATA_ACK = TunnelData.ACK;
+
         //
         // This method creates the send type of TunnelData from the specified
 		// byte array, and returns the created TunnelData object to the caller.  

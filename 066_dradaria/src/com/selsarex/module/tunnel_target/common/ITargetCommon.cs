@@ -1,7 +1,9 @@
-using Session             = com.selsarex.module.tunnel_common.session.Session;
-using com.selsarex.module.tunnel_common.interfaces;
+using Session             = dradaria.agent.module.tunnel_common.session.Session;
+using dradaria.agent.module.tunnel_common.interfaces;
+using dradaria.agent.module.tunnel_common.http;
+using dradaria.agent.module.tunnel_common.io;
 
-namespace com.selsarex.module.tunnel_target.common
+namespace dradaria.agent.module.tunnel_target.common
 {
     /// <summary>
     /// Target side channel towards the local application.
@@ -15,5 +17,9 @@ namespace com.selsarex.module.tunnel_target.common
         /// submitted for that session.
         /// </summary>
         void startSessionWithApplication(Session session);
+
+        TargetIdentification TargetIdentification { get; }
+        ClientIdentification ClientIdentification { get; }
+        TunnelProperties PropertiesLoader { get; }
 	}
 }

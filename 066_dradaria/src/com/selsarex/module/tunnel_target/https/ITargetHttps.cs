@@ -1,8 +1,8 @@
-using com.selsarex.module.tunnel_common.interfaces;
-using com.selsarex.module.tunnel_common.util;
-using com.selsarex.module.tunnel_target.common;
+using dradaria.agent.module.tunnel_common.interfaces;
+using dradaria.agent.module.tunnel_common.util;
+using dradaria.agent.module.tunnel_target.common;
 
-namespace com.selsarex.module.tunnel_target.https
+namespace dradaria.agent.module.tunnel_target.https
 {
     /// <summary>
     /// HTTPS variant of the target channel; registration with the server is set separately from
@@ -13,5 +13,9 @@ namespace com.selsarex.module.tunnel_target.https
         void startReceivingHTTPSPackets();
         void setRegisteredWithServer(bool registrationWithServer);
         TunnelLogger getLogger();
+
+        /// <summary>Routes the packets of a server reply to their sessions.</summary>
+        void processResponse(System.Object response);
+        void stop();
     }
 }

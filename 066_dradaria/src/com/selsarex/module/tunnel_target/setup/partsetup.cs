@@ -1,19 +1,19 @@
-using com.selsarex.module.tunnel_common.io;
-using com.selsarex.module.tunnel_common.util;
-using com.selsarex.module.tunnel_common;
+using dradaria.agent.module.tunnel_common.io;
+using dradaria.agent.module.tunnel_common.util;
+using dradaria.agent.module.tunnel_common;
 using System;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
 using System.Xml.Schema;
-using com.selsarex.module.tunnel_target.https;
+using dradaria.agent.module.tunnel_target.https;
 using log4net;
-using com.selsarex.module.tunnel_common.udp;
-using com.selsarex.module.tunnel_common.interfaces;
-using com.selsarex.module.tunnel_target.udp;
+using dradaria.agent.module.tunnel_common.udp;
+using dradaria.agent.module.tunnel_common.interfaces;
+using dradaria.agent.module.tunnel_target.udp;
 
-namespace com.selsarex.module.tunnel_target.setup
+namespace dradaria.agent.module.tunnel_target.setup
 {
     /// <summary>
     /// Contract behind XmlMessageUtil; the add methods build the outgoing message and parseMessage
@@ -43,7 +43,7 @@ namespace com.selsarex.module.tunnel_target.setup
 
         private UDPSocket udpSocket;
         private SupportClass.UdpClientSupport datagramSocket;
-        private com.selsarex.module.tunnel_target.udp.TargetUDPImpl targetUDP;
+        private dradaria.agent.module.tunnel_target.udp.TargetUDPImpl targetUDP;
         private TargetHttps targetHttps;
         private ActiveTunnels agentsActiveTunnels;
         /// <summary>
@@ -473,7 +473,7 @@ namespace com.selsarex.module.tunnel_target.setup
 			}			
 		}
 
-        public virtual com.selsarex.module.tunnel_target.udp.TargetUDPImpl TargetUDP
+        public virtual dradaria.agent.module.tunnel_target.udp.TargetUDPImpl TargetUDP
 		{
 			get
 			{

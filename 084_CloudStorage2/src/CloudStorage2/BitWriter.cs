@@ -151,8 +151,8 @@ namespace CloudStorage2
 			}
 			return this;
 		}
-		/// <summary>Sets the charset that text is written and read in.</summary>
-		public void R(string name) { charset = Encoding.GetEncoding(name); }
+		/// <summary>Sets the charset that text is written and read in (none: one char per byte).</summary>
+		public void R(string name) { charset = Encoding.GetEncoding(name.Length == 0 ? "iso-8859-1" : name); }
 
 		// reading
 		public byte[] t() { return Copy(0, length); }

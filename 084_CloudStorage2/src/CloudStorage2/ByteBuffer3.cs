@@ -125,7 +125,8 @@ namespace CloudStorage2
 		public void n(byte[] value, int count) { length = 0; AppendRange(value, 0, Math.Min(count, value.Length)); }
 		/// <summary>Sets the charset that text is read back in.</summary>
 		public void n(string name) { charset = Encoding.GetEncoding(name); }
-		public void J(string name) { n(name); }
+		/// <summary>Appends the text, one byte per char (a header's "Name: " that the value is folded after).</summary>
+		public void J(string text) { M(Encoding.GetEncoding(28591).GetBytes(text)); }
 
 		// appending
 		public ByteBuffer3 M(byte[] value) { if (value != null) AppendRange(value, 0, value.Length); return this; }

@@ -55,8 +55,8 @@ namespace CloudStorage2
 		}
 
 		// the content
-		/// <summary>The array under the buffer; the content is its first G() bytes.</summary>
-		public byte[] S() { return data; }
+		/// <summary>The content (its G() bytes), as the callers that take the array whole need it.</summary>
+		public byte[] S() { return u(); }
 		public int G() { return length; }
 		public byte[] u()
 		{
@@ -86,13 +86,13 @@ namespace CloudStorage2
 			for (int i = bytes - 1; i >= 0; i--) data[length++] = (byte)(value >> (8 * i));
 		}
 
-		public void G(int value) { WriteNumber(value, 1); }
-		public void Z(int value) { WriteNumber(value, 2); }
+		public virtual void G(int value) { WriteNumber(value, 1); }
+		public virtual void Z(int value) { WriteNumber(value, 2); }
 		public void @do(short value) { WriteNumber(value, 2); }
 		public void dd(int value) { WriteNumber(value, 3); }
-		public void db(int value) { WriteNumber(value, 4); }
+		public virtual void db(int value) { WriteNumber(value, 4); }
 		public void dR(long value) { WriteNumber(value, 4); }
-		public void dU(long value) { WriteNumber(value, 4); }
+		public virtual void dU(long value) { WriteNumber(value, 8); }
 
 		public void f(byte[] source)
 		{
@@ -139,9 +139,12 @@ namespace CloudStorage2
 		// changing what is written
 		public void b(int at, byte value) { data[at] = value; }
 
+		/// <summary>Whether numbers are read and put little-endian (ByteWriter) rather than big-endian.</summary>
+		protected virtual bool LittleEndian { get { return false; } }
+
 		private void PutNumber(int at, long value, int bytes)
 		{
-			for (int i = 0; i < bytes; i++) data[at + i] = (byte)(value >> (8 * (bytes - 1 - i)));
+			for (int i = 0; i < bytes; i++) data[at + i] = (byte)(value >> (8 * (LittleEndian ? i : bytes - 1 - i)));
 		}
 
 		public void R(int at, long value) { PutNumber(at, value, 2); }
@@ -176,7 +179,7 @@ namespace CloudStorage2
 		{
 			if (position + bytes > length) throw new CryptoException(1, "Unexpected end of data.");
 			long v = 0;
-			for (int k = 0; k < bytes; k++) v = (v << 8) | data[position++];
+			for (int k = 0; k < bytes; k++) v = LittleEndian ? v | ((long)data[position++] << (8 * k)) : (v << 8) | data[position++];
 			return v;
 		}
 

@@ -807,7 +807,7 @@ namespace CloudStorage2
         }
 
         public bool IsAead() {
-            return (this.encAlgorithm is IAeadCipher);
+            return (this.encAlgorithm is IAeadCipher) || (this.encAlgorithm is AeadCipher);
         }
 
         /// <summary>
@@ -899,15 +899,20 @@ namespace CloudStorage2
         public void UpdateAeadState(byte[] nonce, byte[] additionalData, byte[] tag)
         {
             if (!IsAead()) return;
+            // The managed AEAD ciphers (AeadCipher) hand out transforms of the common bases.
             if (tag != null && tag.Length != 0)
             {
-                ChainedBlockTransformWide decryptor = (ChainedBlockTransformWide)GetDecryptor();
-                decryptor.Lj(nonce, additionalData, tag, 128);
+                if (GetDecryptor() is ChainedBlockTransformWide)
+                    ((ChainedBlockTransformWide)GetDecryptor()).Lj(nonce, additionalData, tag, 128);
+                else
+                    ((AeadDecryptor)GetDecryptor()).SetAuthData(nonce, additionalData, tag, 128);
             }
             else
             {
-                BlockTransformBase encryptor = (BlockTransformBase)GetEncryptor();
-                encryptor.Ld(nonce, additionalData, 128);
+                if (GetEncryptor() is BlockTransformBase)
+                    ((BlockTransformBase)GetEncryptor()).Ld(nonce, additionalData, 128);
+                else
+                    ((AeadEncryptor)GetEncryptor()).SetAuthData(nonce, additionalData, 128);
             }
         }
 
@@ -918,7 +923,7 @@ namespace CloudStorage2
             if (IsAead())
             {
                 byte[] encrypted = transform.TransformFinalBlock(input, 0, input.Length);
-                output = TlsUtilities.ConcatBytes(encrypted, ((IStreamCryptoTransform)transform).GetTag());
+                output = TlsUtilities.ConcatBytes(encrypted, transform is IStreamCryptoTransform ? ((IStreamCryptoTransform)transform).GetTag() : ((ICryptoStreamTransform)transform).GetTag());
             }
             else
             {

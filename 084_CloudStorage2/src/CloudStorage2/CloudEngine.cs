@@ -59,11 +59,11 @@ namespace CloudStorage2 {
 		}
 
 		/// <summary>
-		/// The drive's description and owner go to the document library event; its kind is
-		/// dropped.
+		/// The drive's name (which ReadDrive hands on as description), description and owner go to
+		/// the document library event; its kind is dropped.
 		/// </summary>
 		protected internal override void RaiseDriveList(string id, string description, string name, int driveType, string ownerId, string ownerName) {
-			if (libraryEvents != null) libraryEvents.FireDocumentLibraryList(id, name, description, ownerId, ownerName);
+			if (libraryEvents != null) libraryEvents.FireDocumentLibraryList(id, description, name, ownerId, ownerName);
 		}
 
 		public override void FireFragmentComplete(int fragment, int fragmentCount, bool[] interrupt) {

@@ -159,7 +159,7 @@ namespace CloudStorage2 {
 				if(oauth.GetPostData()) {
 					await oauth.ObtainTokenAsync2(false);
 				}
-				SetPendingValue(oauth.GetAuthorization());
+				SetPendingValue(oauth.GrantType());
 			}
 			TextBuilder3 block;
 			block = new TextBuilder3();

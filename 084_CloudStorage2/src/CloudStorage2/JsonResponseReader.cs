@@ -238,6 +238,8 @@ namespace CloudStorage2
 		private XmlNode Find(string path)
 		{
 			if (path == null) return null;
+			// "/" alone is the top value, whose members its callers walk.
+			if (path == "/") return document.GetFirstChild() ?? document;
 			XmlNode node = path.StartsWith("/", StringComparison.Ordinal) ? document : pso;
 			foreach (string step in path.Split('/'))
 			{

@@ -121,7 +121,7 @@ namespace CloudStorage2
 			return (c & 65408) != 0 ? "UTF-8" : "";
 		}
         /// <summary>Encodes header text, using the fallback charset for non-ASCII words.</summary>
-        /// <param name="bufferCharset">The charset of the output buffer.</param>
+        /// <param name="bufferCharset">The text the output starts with (the header name and ": ").</param>
         /// <param name="text">The header text to encode.</param>
         /// <param name="maxLength">The maximum line length.</param>
         /// <returns>The encoded string.</returns>
@@ -244,7 +244,7 @@ namespace CloudStorage2
 			}
         }
         /// <summary>Encodes header text, writing non-ASCII words as Base64 encoded words and folding long lines.</summary>
-        /// <param name="bufferCharset">The charset of the output buffer.</param>
+        /// <param name="bufferCharset">The text the output starts with (the header name and ": ").</param>
         /// <param name="text">The header text to encode.</param>
         /// <param name="maxLength">The maximum line length.</param>
         /// <param name="forcedCharset">The charset to use for encoded words, or an empty string to detect one.</param>

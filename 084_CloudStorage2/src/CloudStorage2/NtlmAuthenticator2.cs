@@ -543,7 +543,7 @@ namespace CloudStorage2
 		{
 			ByteReader buff = new ByteWriter ();
 			// Signature fields (8 bytes)
-			buff.n ("");
+			buff.n ("NTLMSSP\0");
 			buff.db(1); // type 1
 			buff.db(0); // flags
 			buff.dU(0); // domain
@@ -638,7 +638,7 @@ namespace CloudStorage2
 				received_buffer.X (); // NTLM Current Revision.
 			} // if (OS version).
 			ByteReader resp_buf = new ByteWriter ();
-			resp_buf.n ("");
+			resp_buf.n ("NTLMSSP\0");
 			resp_buf.db (3); // type 3
 			resp_buf.dU (0L); // LM response
 			resp_buf.dU (0L); // NTLM response

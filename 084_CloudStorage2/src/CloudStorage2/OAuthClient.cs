@@ -1690,7 +1690,7 @@ namespace CloudStorage2
         string codeChallenge = "";
         try {
           byte[] challenge = CryptoUtilities.ComputeHash2("SHA256", ByteArrayHelper.ToAsciiBytes(codeVerifier));
-          codeChallenge = ByteArrayHelper.EncodeBase64(challenge);
+          codeChallenge = ByteArrayHelper.EncodeBase64(challenge).TrimEnd('=').Replace("+", "-").Replace("/", "_");
         } catch (System.Exception) {
         }
         return codeChallenge;

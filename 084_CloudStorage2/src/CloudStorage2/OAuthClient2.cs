@@ -957,7 +957,7 @@ namespace CloudStorage2
 			this.pkceVerifier = this.pkceVerifier.Replace("/", "_");
 			
 			// Method 1 sends the verifier itself as the challenge, and method 2 sends a SHA-256
-			// hash of it. Any other value yields an empty challenge.
+			// hash of it, URL-safe like the verifier. Any other value yields an empty challenge.
 			if (pkceMethod == 1) {
 				return this.pkceVerifier;
 			}
@@ -965,7 +965,7 @@ namespace CloudStorage2
 				string challenge = "";
 				try {
 					byte[] hash = CryptoHelpers.ComputeHashOf("SHA256", StringUtil.fS(this.pkceVerifier));
-					challenge = StringUtil.n(hash);
+					challenge = StringUtil.n(hash).TrimEnd('=').Replace("+", "-").Replace("/", "_");
 				} catch (Exception) {
 				}
 				return challenge;

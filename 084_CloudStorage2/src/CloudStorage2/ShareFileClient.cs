@@ -2072,23 +2072,23 @@ namespace CloudStorage2
 						base.SetDescription(url);
 					else
 						if (method.Z("POST"))
-						base.SetThreadUICulture(url);
+						((HttpClientImpl) this).SetThreadUICulture(url);
 					else
 						if (method.Z("PUT"))
-						base.SetThreadCulture(url);
+						((HttpClientImpl) this).SetThreadCulture(url);
 					else
 						if (method.Z("DELETE"))
 						base.Delete(url);
 					else
 						if (method.Z("HEAD"))
-						base.Head(url);
+						((HttpClientImpl) this).Head(url);
 					else
 						if (method.Z("PATCH"))
 					{
 						// PATCH goes out as a PUT-style call with a method override. The override
 						// is cleared in finally so it cannot leak into the next request.
 						SetRequestMethodOverride("PATCH");
-						base.SetThreadCulture(url);
+						((HttpClientImpl) this).SetThreadCulture(url);
 					}
 				}
 				catch (CryptoException ex)

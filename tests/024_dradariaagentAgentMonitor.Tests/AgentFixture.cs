@@ -23,23 +23,7 @@ namespace dradaria.agent.Tests
 
         public AgentFixture()
         {
-            // A free port, probed again if another test process took it before the server started.
-            for (int attempt = 1; ; attempt++)
-            {
-                TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-                probe.Start();
-                Port = ((IPEndPoint)probe.LocalEndpoint).Port;
-                probe.Stop();
-                server = new CentralServer.CentralServer(Port, Data);
-                try
-                {
-                    server.Start();
-                    break;
-                }
-                catch (SocketException) when (attempt < 5)
-                {
-                }
-            }
+            server = CentralServer.CentralServer.StartOnFreePort(Data, out Port);
             LogSetup.Configure(Path.Combine(Utility.GetLogFolder(), "agent.log"));
             File.WriteAllText(Path.Combine(Utility.GetConfigFolder(), "ApplianceConfig.xml"),
                 "<ApplianceConfig><ApplianceID>7</ApplianceID><ApplianceVersion>1.0.0.0</ApplianceVersion><DeployType>N_ABLE_AGENT</DeployType>"

@@ -34,18 +34,7 @@ namespace dradaria.agent.module.EvteToServiceModule.Tests
         public EvteToFixture()
         {
             int centralPort;
-            for (int attempt = 1; ; attempt++)
-            {
-                central = new CentralServer.CentralServer(centralPort = FreePort(), Data);
-                try
-                {
-                    central.Start();
-                    break;
-                }
-                catch (SocketException) when (attempt < 5)
-                {
-                }
-            }
+            central = CentralServer.CentralServer.StartOnFreePort(Data, out centralPort);
             LogSetup.Configure(Path.Combine(Utility.GetLogFolder(), "agent.log"));
             File.WriteAllText(Path.Combine(Utility.GetConfigFolder(), "ApplianceConfig.xml"),
                 "<ApplianceConfig><ApplianceID>7</ApplianceID><ApplianceVersion>1.0.0.0</ApplianceVersion><DeployType>N_ABLE_AGENT</DeployType>"

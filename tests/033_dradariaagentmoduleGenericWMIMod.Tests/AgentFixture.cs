@@ -30,22 +30,7 @@ namespace dradaria.agent.module.Tests
             Environment.SetEnvironmentVariable("WMI_REPOSITORY", Repository);
             Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", Path.Combine(Data, "registry"));
             Environment.SetEnvironmentVariable("MONO_EVENTLOG_TYPE", "local:" + Path.Combine(Data, "eventlog"));
-            for (int attempt = 1; ; attempt++)
-            {
-                TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-                probe.Start();
-                Port = ((IPEndPoint)probe.LocalEndpoint).Port;
-                probe.Stop();
-                server = new CentralServer.CentralServer(Port, Data);
-                try
-                {
-                    server.Start();
-                    break;
-                }
-                catch (SocketException) when (attempt < 5)
-                {
-                }
-            }
+            server = CentralServer.CentralServer.StartOnFreePort(Data, out Port);
             LogSetup.Configure(Path.Combine(Utility.GetLogFolder(), "agent.log"));
             File.WriteAllText(Path.Combine(Utility.GetConfigFolder(), "ApplianceConfig.xml"),
                 "<ApplianceConfig><ApplianceID>7</ApplianceID><ApplianceVersion>12.0.0.0</ApplianceVersion><DeployType>N_ABLE_AGENT</DeployType>"

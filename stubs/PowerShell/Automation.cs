@@ -116,7 +116,7 @@ namespace System.Management.Automation
     public enum ErrorCategory
     {
         NotSpecified = 0, OpenError = 1, InvalidArgument = 5, InvalidData = 6, InvalidOperation = 7, ObjectNotFound = 13,
-        OperationStopped = 14, ParserError = 17, PermissionDenied = 18
+        OperationStopped = 14, ParserError = 17, PermissionDenied = 18, ResourceExists = 31
     }
 
     public class InvocationInfo
@@ -146,14 +146,22 @@ namespace System.Management.Automation
         public int Index { get; }
     }
 
+    /// <summary>A stream that the pipeline's thread adds to while the caller reads it: reading takes a copy.</summary>
     public class PSDataCollection<T> : Collection<T>
     {
         public event EventHandler<DataAddedEventArgs> DataAdded;
 
         protected override void InsertItem(int index, T item)
         {
-            base.InsertItem(index, item);
+            lock (this)
+                base.InsertItem(index, item);
             DataAdded?.Invoke(this, new DataAddedEventArgs(index));
+        }
+
+        public new IEnumerator<T> GetEnumerator()
+        {
+            lock (this)
+                return new List<T>(Items).GetEnumerator();
         }
     }
 

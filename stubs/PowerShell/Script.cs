@@ -27,6 +27,10 @@ namespace System.Management.Automation
         public override string ToString() { return Text; }
     }
 
+    internal sealed class LoopBreak : Exception
+    {
+    }
+
     internal sealed class ScriptThrow : Exception
     {
         internal ScriptThrow(ErrorRecord record) : base(record.Exception.Message) { Record = record; }
@@ -42,6 +46,15 @@ namespace System.Management.Automation
             internal IList<ErrorRecord> Stream;
             internal string User;
             internal int TryDepth;
+            internal Dictionary<string, ScriptBlock> Functions = new Dictionary<string, ScriptBlock>(StringComparer.OrdinalIgnoreCase);
+            internal HostSession Session;
+
+            /// <summary>A scope of its own variables (a function's, a job's, a session's) that shares the error lists.</summary>
+            internal Scope Child(Dictionary<string, object> vars)
+            {
+                vars["Error"] = Errors;
+                return new Scope { Vars = vars, Errors = Errors, Stream = Stream, User = User, Functions = Functions, Session = Session };
+            }
         }
 
         internal static Collection<PSObject> Run(IEnumerable<Command> commands, Runspace runspace, IList<ErrorRecord> errors)
@@ -111,7 +124,7 @@ namespace System.Management.Automation
             return System.Convert.ToString(v, CultureInfo.InvariantCulture);
         }
 
-        private static bool IsNumber(object v) { return v is int || v is long || v is double || v is uint; }
+        private static bool IsNumber(object v) { return v is int || v is long || v is double || v is uint || v is float || v is ulong; }
 
         internal static object Convert(object v, Type t)
         {
@@ -119,6 +132,7 @@ namespace System.Management.Automation
             if (t == typeof(object)) { return v; }
             if (t == typeof(void)) { return null; }
             if (t == typeof(char[]) && v is string) { return ((string)v).ToCharArray(); }
+            if (t.IsArray && t.IsInstanceOfType(v)) { return v; }
             if (t.IsArray)
             {
                 if (v == null) { return null; }
@@ -190,7 +204,15 @@ namespace System.Management.Automation
                     return Arith(a, b, (x, y) => x + y);
                 case "-": return Arith(a, b, (x, y) => x - y);
                 case "*": return Arith(a, b, (x, y) => x * y);
-                case "/": return System.Convert.ToDouble(Convert(a, typeof(double))) / System.Convert.ToDouble(Convert(b, typeof(double)));
+                case "/":
+                case "%":
+                    double divisor = System.Convert.ToDouble(Convert(b, typeof(double)));
+                    if (divisor == 0) { throw Fail("Attempted to divide by zero.", "RuntimeException", ErrorCategory.NotSpecified, null); }
+                    return op == "/" ? System.Convert.ToDouble(Convert(a, typeof(double))) / divisor : Arith(a, b, (x, y) => x % y);
+                case "-f": return string.Format(CultureInfo.CurrentCulture, Text(a), Items(b).Select(Base).ToArray());
+                case "-replace":
+                    object[] pair = Items(b).ToArray();
+                    return System.Text.RegularExpressions.Regex.Replace(Text(a), Text(pair.ElementAtOrDefault(0)), Text(pair.ElementAtOrDefault(1)), System.Text.RegularExpressions.RegexOptions.IgnoreCase);
             }
             throw new NotSupportedException("Operator " + op);
         }
@@ -198,7 +220,8 @@ namespace System.Management.Automation
         private static object Arith(object a, object b, Func<double, double, double> f)
         {
             double r = f(System.Convert.ToDouble(Convert(a, typeof(double))), System.Convert.ToDouble(Convert(b, typeof(double))));
-            return (Base(a) is double || Base(b) is double || r != Math.Floor(r)) ? (object)r : (int)r;
+            if (Base(a) is double || Base(b) is double || r != Math.Floor(r)) { return r; }
+            return Math.Abs(r) <= int.MaxValue ? (object)(int)r : (long)r;
         }
 
         // ---- members ----
@@ -398,10 +421,18 @@ namespace System.Management.Automation
     /// <summary>Commands of the engine itself; the others go to the mail server.</summary>
     internal static class Commands
     {
-        internal static List<object> Invoke(Script.Scope s, string name, Dictionary<string, object> p, List<object> positional, List<object> input)
+        internal static List<object> Invoke(Script.Scope s, string name, Dictionary<string, object> p, List<object> positional, List<object> input, List<object> sink = null)
         {
             var output = new List<object>();
             object v;
+            if (s.Functions.TryGetValue(name, out ScriptBlock function))
+            {
+                Script.Scope call = s.Child(new Dictionary<string, object>(s.Vars, StringComparer.OrdinalIgnoreCase));
+                call.Vars["args"] = positional.ToArray();
+                call.Vars["PSBoundParameters"] = p;
+                function.Body(call, sink ?? output);
+                return output;
+            }
             switch (name.ToLowerInvariant())
             {
                 case "set-variable":
@@ -409,8 +440,10 @@ namespace System.Management.Automation
                     return output;
                 case "set-executionpolicy":
                 case "import-pssession":
-                case "remove-pssession":
                 case "out-null":
+                    return output;
+                case "remove-pssession":
+                    HostCommands.Close(p, positional);
                     return output;
                 case "start-sleep":
                     Threading.Thread.Sleep((int)Script.Convert(p.TryGetValue("m", out v) || p.TryGetValue("Milliseconds", out v) ? v : 0, typeof(int)));
@@ -443,6 +476,16 @@ namespace System.Management.Automation
                 case "invoke-command":
                     {
                         var block = (ScriptBlock)Script.Base(p.TryGetValue("ScriptBlock", out v) || p.TryGetValue("Script", out v) ? v : positional[0]);
+                        var session = p.TryGetValue("Session", out v) ? Script.Base(v) as HostSession : null;
+                        if (session != null)
+                        {
+                            // A session keeps its own variables between calls; -ArgumentList is its $args.
+                            Script.Scope remote = s.Child(session.Vars);
+                            remote.Session = session;
+                            remote.Vars["args"] = p.TryGetValue("ArgumentList", out v) ? Script.Items(v).ToArray() : new object[0];
+                            block.Body(remote, output);
+                            return output;
+                        }
                         bool hadArgs = s.Vars.TryGetValue("args", out object oldArgs);
                         if (p.TryGetValue("ArgumentList", out v)) { s.Vars["args"] = Script.Items(v).ToArray(); }
                         try { block.Body(s, output); }
@@ -480,8 +523,13 @@ namespace System.Management.Automation
                         return output;
                     }
                 case "measure-object":
+                case "measure":
                     {
-                        var numbers = (input ?? new List<object>()).Select(x => (double)Script.Convert(x, typeof(double))).ToList();
+                        string property = Script.Text(p.TryGetValue("Property", out v) ? v : positional.ElementAtOrDefault(0));
+                        // A switch followed by a word (measure -Sum length) took the word, which is the property.
+                        foreach (string key in new[] { "Sum", "Average" }.Where(k => p.ContainsKey(k) && !(p[k] is bool))) { property = Script.Text(p[key]); }
+                        var values = (input ?? new List<object>()).Select(x => property == "" ? x : HostCommands.Property(x, property));
+                        var numbers = values.Where(x => x != null).Select(x => (double)Script.Convert(x, typeof(double))).ToList();
                         var m = new PSObject(null);
                         m.Add("Count", numbers.Count);
                         m.Add("Average", p.ContainsKey("Average") && numbers.Count > 0 ? (object)numbers.Average() : null);
@@ -510,8 +558,8 @@ namespace System.Management.Automation
                 case "get-childitem":
                 case "gci":
                     {
-                        string dir = MailStore.LocalPath(Script.Text(p.TryGetValue("Path", out v) ? v : positional[0]));
-                        output.AddRange(new DirectoryInfo(dir).GetFileSystemInfos().OrderBy(f => f.Name, StringComparer.Ordinal));
+                        string path = Script.Text(p.TryGetValue("Path", out v) ? v : positional[0]);
+                        output.AddRange(HostCommands.ChildItems(s, path, p));
                         return output;
                     }
                 case "get-item":
@@ -633,12 +681,56 @@ namespace System.Management.Automation
                 Skip(true);
                 while (Cur == ';') { pos++; Skip(true); }
                 if (pos >= src.Length || Cur == end) { break; }
+                if (list.Count == 0 && AtParamBlock()) { list.Add(ParamBlock()); continue; }
                 list.Add(Statement());
                 Skip();
                 if (Cur == ';' || Cur == '\n') { pos++; }
                 else if (Cur != end && pos < src.Length) { throw Error("Unexpected token '" + Cur + "' in statement."); }
             }
             return (s, o) => { foreach (Stmt st in list) { st(s, o); } };
+        }
+
+        private bool AtParamBlock()
+        {
+            int saved = pos;
+            bool found = Accept("param") && Cur == '(';
+            pos = saved;
+            return found;
+        }
+
+        /// <summary>param([type]$name [= default], ...): binds the arguments ($args, or by name) to the block's variables.</summary>
+        private Stmt ParamBlock()
+        {
+            Expect("param");
+            Expect("(");
+            parens++;
+            var names = new List<Tuple<string, string, Expr>>();
+            Skip();
+            while (Cur != ')')
+            {
+                string type = null;
+                if (Cur == '[' && TypeAhead(out type)) { Skip(); }
+                Expect("$");
+                string name = VarName();
+                Expr value = Accept("=") ? Binary(0) : null;
+                names.Add(Tuple.Create(name, type, value));
+                if (!Accept(",")) { break; }
+                Skip();
+            }
+            parens--;
+            Expect(")");
+            return (s, o) =>
+            {
+                var args = Script.Items(s.Vars.TryGetValue("args", out object a) ? a : null).ToList();
+                var bound = s.Vars.TryGetValue("PSBoundParameters", out object b) ? b as IDictionary<string, object> : null;
+                int next = 0;
+                foreach (var n in names)
+                {
+                    object v = bound != null && bound.TryGetValue(n.Item1, out object named) ? named : next < args.Count ? args[next++] : n.Item3?.Invoke(s);
+                    s.Vars[n.Item1] = n.Item2 == null ? v : Script.Convert(v, Script.FindType(n.Item2));
+                }
+                s.Vars["args"] = args.Skip(next).ToArray();
+            };
         }
 
         private Stmt Block()
@@ -714,7 +806,8 @@ namespace System.Management.Automation
                         Stmt body = Block();
                         return (s, o) =>
                         {
-                            for (init?.Invoke(s, o); cond == null || Script.True(cond(s)); next?.Invoke(s, o)) { body(s, o); }
+                            try { for (init?.Invoke(s, o); cond == null || Script.True(cond(s)); next?.Invoke(s, o)) { body(s, o); } }
+                            catch (LoopBreak) { }
                         };
                     }
                 case "foreach":
@@ -732,7 +825,8 @@ namespace System.Management.Automation
                         Stmt body = Block();
                         return (s, o) =>
                         {
-                            foreach (object item in Script.Items(items(s)).ToList()) { s.Vars[name] = item; body(s, o); }
+                            try { foreach (object item in Script.Items(items(s)).ToList()) { s.Vars[name] = item; body(s, o); } }
+                            catch (LoopBreak) { }
                         };
                     }
                 case "do":
@@ -742,13 +836,21 @@ namespace System.Management.Automation
                         bool until = Accept("until");
                         if (!until) { Expect("while"); }
                         Expr cond = Condition();
-                        return (s, o) => { do { body(s, o); } while (Script.True(cond(s)) != until); };
+                        return (s, o) =>
+                        {
+                            try { do { body(s, o); } while (Script.True(cond(s)) != until); }
+                            catch (LoopBreak) { }
+                        };
                     }
                 case "while":
                     {
                         Expr cond = Condition();
                         Stmt body = Block();
-                        return (s, o) => { while (Script.True(cond(s))) { body(s, o); } };
+                        return (s, o) =>
+                        {
+                            try { while (Script.True(cond(s))) { body(s, o); } }
+                            catch (LoopBreak) { }
+                        };
                     }
                 case "try":
                     {
@@ -775,20 +877,38 @@ namespace System.Management.Automation
                             s.TryDepth--;
                         };
                     }
+                case "break":
+                    return (s, o) => { throw new LoopBreak(); };
+                case "function":
+                    {
+                        Skip();
+                        string name = Word();
+                        int bodyStart = pos;
+                        Stmt body = Block();
+                        var block = new ScriptBlock { Body = body, Text = src.Substring(bodyStart, pos - bodyStart) };
+                        return (s, o) => s.Functions[name] = block;
+                    }
                 case "throw":
                     {
                         Skip();
                         Expr e = Cur == ';' || Cur == '\n' || Cur == '}' || pos >= src.Length ? null : Expression();
                         return (s, o) =>
                         {
-                            string message = e == null ? "ScriptHalted" : Script.Text(e(s));
+                            object thrown = e == null ? null : e(s);
+                            string message = thrown == null ? "ScriptHalted" : Script.Text(thrown);
                             throw new ScriptThrow(new ErrorRecord(new RuntimeException(message), message, ErrorCategory.OperationStopped, null) { Activity = "" });
                         };
                     }
             }
             pos = start;
             Expr pipeline = Pipeline(out Func<Script.Scope, List<object>> run);
-            return (s, o) => o.AddRange(run(s));
+            var command = singleCommand;
+            if (command != null)
+            {
+                // A command alone is a statement: a function's output goes straight to the statement's output, as it comes.
+                return (s, o) => { List<object> r = command(s, null, o); lock (o) { o.AddRange(r); } };
+            }
+            return (s, o) => { List<object> r = run(s); lock (o) { o.AddRange(r); } };
         }
 
         /// <summary>A pipeline whose results are one value (as an assignment or a condition takes them).</summary>
@@ -804,7 +924,7 @@ namespace System.Management.Automation
             int saved = pos;
             string w = Word();
             pos = saved;
-            return !new[] { "if", "for", "foreach", "do", "while", "try", "throw" }.Contains(w.ToLowerInvariant());
+            return !new[] { "if", "for", "foreach", "do", "while", "try", "throw", "break", "function" }.Contains(w.ToLowerInvariant());
         }
 
         /// <summary>Parses expr-or-command { | command } or an assignment; run gives its output.</summary>
@@ -812,10 +932,12 @@ namespace System.Management.Automation
         {
             var stages = new List<Func<Script.Scope, List<object>, List<object>>>();
             Expr single = null;
+            Func<Script.Scope, List<object>, List<object>, List<object>> firstCommand = null;
             Skip();
             if (IsCommandStart())
             {
-                stages.Add(CommandStage());
+                firstCommand = CommandStage();
+                stages.Add((s, input) => firstCommand(s, input, null));
             }
             else
             {
@@ -838,7 +960,8 @@ namespace System.Management.Automation
                         return new List<object>();
                     };
                     run = assignment;
-                    return s => { assignment(s); return null; };
+                    singleCommand = null;
+                    return s => { assignment(s); return target(s); };
                 }
                 stages.Add((s, input) => Script.Items(first(s)).ToList());
                 single = first;
@@ -849,8 +972,10 @@ namespace System.Management.Automation
                 if (Cur != '|' || At(1) == '|') { break; }
                 pos++;
                 Skip(true);
-                stages.Add(CommandStage());
+                var next = CommandStage();
+                stages.Add((s, input) => next(s, input, null));
             }
+            singleCommand = stages.Count == 1 ? firstCommand : null;
             run = s =>
             {
                 List<object> data = null;
@@ -862,7 +987,9 @@ namespace System.Management.Automation
             return s => Script.Unwrap(r(s));
         }
 
-        private Func<Script.Scope, List<object>, List<object>> CommandStage()
+        private Func<Script.Scope, List<object>, List<object>, List<object>> singleCommand;
+
+        private Func<Script.Scope, List<object>, List<object>, List<object>> CommandStage()
         {
             Skip();
             string name = Word();
@@ -888,12 +1015,12 @@ namespace System.Management.Automation
                 }
                 positional.Add(Argument());
             }
-            return (s, input) =>
+            return (s, input, sink) =>
             {
                 var p = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
                 foreach (var n in named) { p[n.Item1] = n.Item2(s); }
                 var args = positional.Select(e => e(s)).ToList();
-                return Commands.Invoke(s, name, p, args, input);
+                return Commands.Invoke(s, name, p, args, input, sink);
             };
         }
 
@@ -927,9 +1054,10 @@ namespace System.Management.Automation
         private static readonly string[][] Levels =
         {
             new[] { "-and", "-or" },
-            new[] { "-eq", "-ne", "-lt", "-le", "-gt", "-ge", "-contains", "-notcontains", "-as" },
+            new[] { "-eq", "-ne", "-lt", "-le", "-gt", "-ge", "-contains", "-notcontains", "-as", "-replace" },
             new[] { "+", "-" },
-            new[] { "*", "/" }
+            new[] { "*", "/", "%" },
+            new[] { "-f" }
         };
 
         /// <summary>An expression, or several joined by commas into an array.</summary>
@@ -992,7 +1120,8 @@ namespace System.Management.Automation
                     return isStatic ? Postfix(Primary()) : s => Script.FindType(typeName);
                 }
                 Expr e = Unary();
-                lastLValue = null;
+                var variable = lastLValue;
+                lastLValue = variable == null ? null : (Action<Script.Scope, object>)((s, v) => variable(s, Script.Convert(v, Script.FindType(typeName))));
                 return s =>
                 {
                     Type t = Script.FindType(typeName);
@@ -1040,6 +1169,32 @@ namespace System.Management.Automation
                 Expect(")");
                 return s => { var o = new List<object>(); body(s, o); return Script.Unwrap(o); };
             }
+            if (c == '@' && At(1) == '{')
+            {
+                pos += 2;
+                int saved = parens;
+                parens = 0;
+                var entries = new List<Tuple<string, Expr>>();
+                while (true)
+                {
+                    Skip(true);
+                    while (Cur == ';') { pos++; Skip(true); }
+                    if (Cur == '}' || pos >= src.Length) { break; }
+                    string key = Word();
+                    Expect("=");
+                    Skip(true);
+                    entries.Add(Tuple.Create(key, PipelineExpr()));
+                }
+                parens = saved;
+                Expect("}");
+                lastLValue = null;
+                return s =>
+                {
+                    var table = new Hashtable(StringComparer.OrdinalIgnoreCase);
+                    foreach (var e in entries) { table[e.Item1] = e.Item2(s); }
+                    return table;
+                };
+            }
             if (c == '@' && At(1) == '(')
             {
                 pos += 2;
@@ -1057,7 +1212,7 @@ namespace System.Management.Automation
                 {
                     case "true": return s => true;
                     case "false": return s => false;
-                    case "null": return s => null;
+                    case "null": lastLValue = (s, v) => { }; return s => null;
                 }
                 lastLValue = (s, v) => s.Vars[name] = v;
                 return s => s.Vars.TryGetValue(name, out object v) ? v : null;
@@ -1102,6 +1257,13 @@ namespace System.Management.Automation
                 while (char.IsDigit(Cur) || Cur == '.') { pos++; }
                 string n = src.Substring(start, pos - start);
                 object value = n.Contains('.') ? (object)double.Parse(n, CultureInfo.InvariantCulture) : int.Parse(n, CultureInfo.InvariantCulture);
+                int unit = Array.FindIndex(new[] { "kb", "mb", "gb", "tb", "pb" }, u => string.Compare(src, pos, u, 0, 2, StringComparison.OrdinalIgnoreCase) == 0 && !IsWordChar(At(2)));
+                if (unit >= 0)
+                {
+                    pos += 2;
+                    object scaled = Script.Binary("*", value, Math.Pow(1024, unit + 1));
+                    value = scaled is double && (double)scaled == Math.Floor((double)scaled) ? Script.Convert(scaled, Math.Abs((double)scaled) <= int.MaxValue ? typeof(int) : typeof(long)) : scaled;
+                }
                 return s => value;
             }
             if (c == '[' && TypeAhead(out string typeName))

@@ -17,7 +17,7 @@ using System.Xml;
 
 namespace System.Management
 {
-    internal static class HyperV
+    internal static partial class HyperV
     {
         private const long RctBlock = 1024 * 1024;
         private const string Realized = "Microsoft:Hyper-V:System:Realized";
@@ -51,7 +51,10 @@ namespace System.Management
                 case "ModifySystemSettings": h.Modify(new[] { (string)inParams["SystemSettings"] }); h.Job(null); break;
                 case "ModifyResourceSettings": h.Modify((string[])inParams["ResourceSettings"]); h.Job(null); break;
                 case "RemoveResourceSettings": foreach (string p in (string[])inParams["ResourceSettings"]) h.Remove(h.Ns.Find(p)); h.Job(null); break;
-                default: throw new ManagementException(ManagementStatus.InvalidMethod, "No host method " + handler);
+                default:
+                    if (!h.HostMethod(handler))
+                        throw new ManagementException(ManagementStatus.InvalidMethod, "No host method " + handler);
+                    break;
             }
             h.Ns.Repository.Save();
             return h.Out;
@@ -62,9 +65,11 @@ namespace System.Management
         {
             if (instance.Class.Name.Equals("Win32_ShadowCopy", StringComparison.OrdinalIgnoreCase) && instance.Values.ContainsKey("DeviceObject"))
                 unlink((string)instance.Values["DeviceObject"]);
+            if (instance.Class.Name.Equals("Win32_Share", StringComparison.OrdinalIgnoreCase))
+                Unshare(instance);
         }
 
-        private class Call
+        private partial class Call
         {
             internal ManagementScope Scope;
             internal WmiNamespace Ns;

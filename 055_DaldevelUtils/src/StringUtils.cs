@@ -22,6 +22,37 @@ namespace Daldevel.Utils
 
         public static SecureString EmptySecureString => new SecureString();
 
+        public static bool IsNullOrEmpty(SecureString value)
+        {
+            return value == null || value.Length == 0;
+        }
+
+        public static string XmlEncode(string value)
+        {
+            return System.Security.SecurityElement.Escape(value ?? string.Empty);
+        }
+
+        /// <summary>
+        /// The text without the double quotes around it.
+        /// </summary>
+        public static string RemoveQuotes(string value)
+        {
+            return value != null && value.Length >= 2 && value[0] == '"' && value[value.Length - 1] == '"' ? value.Substring(1, value.Length - 2) : value;
+        }
+
+        /// <summary>
+        /// The text up to its first line break.
+        /// </summary>
+        public static string FirstLine(string value)
+        {
+            return (value ?? string.Empty).Split(new[] { '\r', '\n' }, 2)[0];
+        }
+
+        public static string Concat(string[] values, string separator)
+        {
+            return string.Join(separator, values ?? new string[0]);
+        }
+
         public static bool AreCaseInsensitiveEquals(string first, string second)
         {
             return string.Equals(first, second, StringComparison.OrdinalIgnoreCase);

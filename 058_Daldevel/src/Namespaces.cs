@@ -151,3 +151,11 @@ namespace Daldevel.Utils.DbProvider
 namespace Daldevel.Utils.Mac
 {
 }
+
+namespace Daldevel.Compression
+{
+}
+
+namespace Daldevel.RemoteDesktopManager.Diagnostic
+{
+}

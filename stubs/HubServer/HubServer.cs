@@ -36,6 +36,12 @@ namespace HubServer
 
         public string AccessToken { get; private set; }
 
+        /// <summary>
+        /// Other bearer tokens to take (those of a sign-in service of its own, such as the vault
+        /// stand-in's), besides AccessToken.
+        /// </summary>
+        public Func<string, bool> AcceptsToken { get; set; }
+
         public string RefreshToken { get; }
 
         public void Start(int port)
@@ -116,7 +122,8 @@ namespace HubServer
                 return new { error = "not found" };
             }
 
-            if (request.Headers["Authorization"] != "Bearer " + this.AccessToken)
+            var authorization = request.Headers["Authorization"] ?? string.Empty;
+            if (authorization != "Bearer " + this.AccessToken && !(authorization.StartsWith("Bearer ", StringComparison.Ordinal) && (this.AcceptsToken?.Invoke(authorization.Substring(7)) ?? false)))
             {
                 status = 401;
                 return new { error = "invalid_token" };

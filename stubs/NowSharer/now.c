@@ -1252,3 +1252,18 @@ EXPORT exec_session *NowExec_Execute(now_channel *c, exec_params *p)
     pthread_create(&e->thread, NULL, exec_run, e);
     return e;
 }
+
+/* The library's log (called by 058's WaykManager.InitLog): the log file FILENAME in the folder PATH is opened
+   for appending and gets a first line with the level and the filter. */
+int NowLog_Init(int level, const char *filter, const char *path, const char *filename)
+{
+    char full[4096];
+    FILE *log;
+    snprintf(full, sizeof full, "%s/%s", path ? path : ".", filename ? filename : "now.log");
+    log = fopen(full, "a");
+    if (!log)
+        return -1;
+    fprintf(log, "NowLog started: level %d, filter %s\n", level, filter ? filter : "");
+    fclose(log);
+    return 0;
+}

@@ -17,7 +17,10 @@
 //   token gets the status "Failed".
 // - the password service of the password-manager library's stand-in (stubs/PasswordManagerAccess):
 //   POST /lastpass/login with a user's name and master password gives the user's accounts of
-//   its "lastpass" data; a wrong password gets 401.
+//   its "lastpass" data; a wrong password gets 401. POST /onepassword/vaults with a user's name,
+//   master password and account key gives the vaults of its "onepassword" data (401 otherwise).
+// - GET /api/hubs with a bearer token: the password hubs of the user ("hubs" of the user's data:
+//   url and name); IsAccessToken tells a hub stand-in which bearer tokens this service gave out.
 // Nothing is written back to the data file: what the clients change lives as long as the server.
 namespace VaultServer
 {
@@ -33,7 +36,7 @@ namespace VaultServer
     using Newtonsoft.Json;
     using Newtonsoft.Json.Linq;
 
-    public class VaultServer
+    public partial class VaultServer
     {
         // Values of the client's enumerations as they travel in JSON.
         private const int SaveSuccess = 1;
@@ -118,7 +121,17 @@ namespace VaultServer
                 reply.Json(new { error = ex.Message });
             }
 
-            var body = Encoding.UTF8.GetBytes(reply.Body ?? string.Empty);
+            var body = reply.Bytes ?? Encoding.UTF8.GetBytes(reply.Body ?? string.Empty);
+            if (reply.Authenticate != null)
+            {
+                context.Response.AddHeader("WWW-Authenticate", reply.Authenticate);
+            }
+
+            if (reply.LastModified != null)
+            {
+                context.Response.AddHeader("Last-Modified", reply.LastModified.Value.ToString("R"));
+            }
+
             context.Response.StatusCode = reply.Status;
             context.Response.ContentType = reply.ContentType;
             context.Response.ContentLength64 = body.Length;
@@ -129,6 +142,11 @@ namespace VaultServer
         private void Route(HttpListenerRequest request, string path, Reply reply)
         {
             var method = request.HttpMethod;
+
+            if (this.RouteMachine(request, path, reply))
+            {
+                return;
+            }
 
             if (method == "GET" && path == "/.well-known/openid-configuration")
             {
@@ -167,6 +185,21 @@ namespace VaultServer
                 }
 
                 reply.Json(user["accounts"]);
+                return;
+            }
+
+            if (method == "POST" && path == "/onepassword/vaults")
+            {
+                var form = HttpUtility.ParseQueryString(ReadBody(request));
+                var user = this.data["onepassword"]?["users"].OfType<JObject>().FirstOrDefault(u => (string)u["username"] == form["username"] && (string)u["password"] == form["password"] && (string)u["accountKey"] == form["accountKey"]);
+                if (user == null)
+                {
+                    reply.Status = 401;
+                    reply.Json(new { error = "invalid_credentials" });
+                    return;
+                }
+
+                reply.Json(user["vaults"]);
                 return;
             }
 
@@ -306,6 +339,17 @@ namespace VaultServer
 
         #region Online vault
 
+        /// <summary>
+        /// Whether the token is a bearer token this service gave out (and did not take back).
+        /// </summary>
+        public bool IsAccessToken(string token)
+        {
+            lock (this.data)
+            {
+                return token != null && this.accessTokens.ContainsKey(token);
+            }
+        }
+
         private void RouteVault(HttpListenerRequest request, string route, Reply reply)
         {
             var method = request.HttpMethod;
@@ -343,6 +387,12 @@ namespace VaultServer
             {
                 var mine = this.data["vaults"].Where(v => v["users"].Values<string>().Contains(session.UserName, StringComparer.OrdinalIgnoreCase));
                 reply.Json(new { Result = SaveSuccess, Data = mine.Select(v => new { ID = (string)v["id"], Name = (string)v["name"], Description = (string)v["description"], SubscriptionType = (int?)v["subscriptionType"] ?? 0 }) });
+                return;
+            }
+
+            if (method == "GET" && route == "hubs")
+            {
+                reply.Json(new { Result = SaveSuccess, Data = this.User(session.UserName)?["hubs"] ?? new JArray() });
                 return;
             }
 
@@ -645,6 +695,12 @@ namespace VaultServer
             public string ContentType { get; set; } = "application/json";
 
             public string Body { get; set; }
+
+            public byte[] Bytes { get; set; }
+
+            public string Authenticate { get; set; }
+
+            public DateTime? LastModified { get; set; }
 
             public void Json(object value)
             {

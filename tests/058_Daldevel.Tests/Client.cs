@@ -22,6 +22,9 @@ namespace Daldevel.Tests
 
         public string Settings => Path.Combine(Folder, "settings");
 
+        /// <summary>More arguments of the client (-gravatar URL ...).</summary>
+        public string Arguments { get; set; }
+
         /// <summary>The sign-in authority handed to the client (-authority).</summary>
         public string Authority { get; set; }
 
@@ -33,10 +36,16 @@ namespace Daldevel.Tests
         /// <summary>The password service of the password-manager library's stand-in (PASSWORDMANAGERACCESS_LASTPASS_URL).</summary>
         public string PasswordService { get; set; }
 
+        /// <summary>The folder of the other programs the client's AppleScript reaches (MACFRAMEWORKS_APPLICATIONS).</summary>
+        public string Applications { get; set; }
+
+        /// <summary>A folder of system commands for the client, put first on its PATH.</summary>
+        public string Programs { get; set; }
+
         public string Run(params string[] commands)
         {
             var exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "058_Daldevel.exe");
-            var arguments = string.Format("\"{0}\" -settings \"{1}\"{2}", exe, Settings, Authority == null ? string.Empty : " -authority " + Authority);
+            var arguments = string.Format("\"{0}\" -settings \"{1}\"{2} {3}", exe, Settings, Authority == null ? string.Empty : " -authority " + Authority, Arguments);
             var start = new ProcessStartInfo("mono", arguments)
             {
                 UseShellExecute = false,
@@ -47,6 +56,11 @@ namespace Daldevel.Tests
             };
             start.EnvironmentVariables["MACFRAMEWORKS_KEYCHAIN"] = Keychain;
             start.EnvironmentVariables["PASSWORDMANAGERACCESS_LASTPASS_URL"] = PasswordService ?? string.Empty;
+            start.EnvironmentVariables["MACFRAMEWORKS_APPLICATIONS"] = Applications ?? string.Empty;
+            if (Programs != null)
+            {
+                start.EnvironmentVariables["PATH"] = Programs + Path.PathSeparator + start.EnvironmentVariables["PATH"];
+            }
             using (var process = Process.Start(start))
             {
                 var error = new StringBuilder();

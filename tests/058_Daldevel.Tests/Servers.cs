@@ -74,11 +74,11 @@ namespace Daldevel.Tests
 
         private readonly VaultServer.VaultServer server;
 
-        public Vault()
+        public Vault(int port = 0)
         {
             Data = JObject.Parse(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "vault-data.json")));
             server = new VaultServer.VaultServer(Data);
-            var port = Client.FreePort();
+            port = port > 0 ? port : Client.FreePort();
             server.Start(port);
             Url = "http://127.0.0.1:" + port;
         }
@@ -86,6 +86,8 @@ namespace Daldevel.Tests
         public JObject Data { get; }
 
         public string Url { get; }
+
+        public VaultServer.VaultServer Server => server;
 
         public void Dispose()
         {

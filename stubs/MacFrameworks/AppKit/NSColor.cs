@@ -8,7 +8,7 @@ using Foundation;
 
 namespace AppKit
 {
-	public class NSColor : NSObject
+	public partial class NSColor : NSObject
 	{
 		NSColor(float red, float green, float blue, float alpha)
 		{

@@ -41,6 +41,15 @@ namespace AppKit
 	{
 		Bitmap bitmap;
 
+		public static NSImage FromStream(Stream stream)
+		{
+			using (var buffer = new MemoryStream())
+			{
+				stream.CopyTo(buffer);
+				return new NSImage(NSData.FromArray(buffer.ToArray()));
+			}
+		}
+
 		public NSImage(NSData data)
 		{
 			bitmap = NSImageRep.Decode(data);

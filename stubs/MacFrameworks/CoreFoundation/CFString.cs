@@ -3,7 +3,7 @@ using System;
 
 namespace CoreFoundation
 {
-	public class CFString : IDisposable
+	public partial class CFString : IDisposable
 	{
 		readonly string value;
 

@@ -11,7 +11,7 @@ namespace Foundation
 {
 	public partial class NSUrl : NSObject
 	{
-		NSUrl(string path)
+		public NSUrl(string path)
 		{
 			Path = path;
 		}

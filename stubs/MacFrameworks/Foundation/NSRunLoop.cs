@@ -10,7 +10,7 @@ using ObjCRuntime;
 
 namespace Foundation
 {
-	public class NSRunLoop : NSObject
+	public partial class NSRunLoop : NSObject
 	{
 		public static readonly NSRunLoop Main = new NSRunLoop();
 

@@ -89,6 +89,40 @@ namespace Daldevel.Cryptography
             }
         }
 
+        /// <summary>
+        /// Encrypts under a key derived from the password (PBKDF2, random salt): salt (16 bytes),
+        /// iterations (4 bytes), then the text encrypted as by EncryptWithKeyAsBase64String.
+        /// </summary>
+        public static string EncryptWithPasswordAsBase64String(string value, string password, uint iterations, CipherVersion version)
+        {
+            var salt = new byte[16];
+            using (var random = RandomNumberGenerator.Create())
+            {
+                random.GetBytes(salt);
+            }
+
+            var cipher = Convert.FromBase64String(EncryptWithKeyAsBase64String(value, Derive(Encoding.UTF8.GetBytes(password), salt, (int)iterations), version));
+            var result = new byte[20 + cipher.Length];
+            Buffer.BlockCopy(salt, 0, result, 0, 16);
+            Buffer.BlockCopy(BitConverter.GetBytes(iterations), 0, result, 16, 4);
+            Buffer.BlockCopy(cipher, 0, result, 20, cipher.Length);
+            return Convert.ToBase64String(result);
+        }
+
+        public static string DecryptWithPasswordAsUtf8String(string value, string password)
+        {
+            var data = Convert.FromBase64String(value);
+            if (data.Length < 52)
+            {
+                throw new DaldevelCryptoException("The data is too short.");
+            }
+
+            var salt = new byte[16];
+            Buffer.BlockCopy(data, 0, salt, 0, 16);
+            var key = Derive(Encoding.UTF8.GetBytes(password), salt, (int)BitConverter.ToUInt32(data, 16));
+            return DecryptWithKeyAsUtf8String(Convert.ToBase64String(data, 20, data.Length - 20), key);
+        }
+
         private static byte[] NormalizeKey(byte[] key)
         {
             using (var sha = SHA256.Create())
@@ -106,6 +140,30 @@ namespace Daldevel.Cryptography
         public static byte[] StringToUtf8ByteArray(string value)
         {
             return Encoding.UTF8.GetBytes(value ?? string.Empty);
+        }
+
+        /// <summary>
+        /// The 256-bit key written as Base64; null when the text is no such key (a password).
+        /// </summary>
+        public static byte[] DecodeFromBase64(string value)
+        {
+            try
+            {
+                var key = Convert.FromBase64String(value ?? string.Empty);
+                return key.Length == 32 ? key : null;
+            }
+            catch (FormatException)
+            {
+                return null;
+            }
+        }
+    }
+
+    public class DaldevelCryptoException : Exception
+    {
+        public DaldevelCryptoException(string message)
+            : base(message)
+        {
         }
     }
 }

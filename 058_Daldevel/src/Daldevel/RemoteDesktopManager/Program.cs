@@ -19,7 +19,9 @@ namespace Daldevel.RemoteDesktopManager
     /// named (or the first one) is opened through the entry manager, then typed commands act on
     /// its entries. The client's macOS windows are not part of this program; its messages and
     /// questions go to this console (UIService).
-    /// Arguments: [-settings FOLDER] [-datasource NAME]; commands come from standard input.
+    /// Arguments: [-settings FOLDER] [-datasource NAME] [-authority URL] [-gravatar URL]
+    /// [-update-feed URL]; commands
+    /// come from standard input.
     /// </summary>
     public class Program : IMainForm
     {
@@ -121,6 +123,63 @@ namespace Daldevel.RemoteDesktopManager
                 ["keychain-save-secret"] = a => output.WriteLine(new KeychainService().SaveObjectToEncryptedKeychainPassword(a[1], a[2], a[3], a.Length > 4 ? a[4] : string.Empty) ? "saved" : "not saved"),
                 ["keychain-load-secret"] = a => output.WriteLine(new KeychainService().LoadObjectFromEncryptedKeychainPassword<string>(a[1], a[2], a.Length > 3 ? a[3] : null) ?? "(none)"),
                 ["certificate"] = a => output.WriteLine(new CertificateService().IsValidateCertificate(new CertificateSecurityProviderConfiguration { Thumbprint = a[1] }) ? "certificate found" : "no certificate " + a[1] + " in the keychain"),
+                ["onepassword-link"] = LinkOnePassword,
+                ["onepassword-vaults"] = a => { var service = new OnePasswordService(); var keychain = service.GetKeyChain(Find(a[1]).Credentials); Print(keychain == null ? null : service.Vaults.Select(v => string.Format("{0} {1} ({2} items)", v.Id, v.Name, v.Items.Length))); },
+                ["onepassword"] = a => { var item = new OnePasswordService().SelectOnePasswordEntry(Find(a[1]).Credentials); failures += item == null ? 1 : 0; output.WriteLine(item == null ? "no item" : string.Format("{0}: {1} / {2} ({3})", item.Title, item.UserName, item.Password, item.Url)); },
+                ["hub-link"] = LinkHub,
+                ["hub-servers"] = a => { var id = Find(a[1]).ID; var service = new DaldevelHubService(); Print(service.LoginToLucid(Business.DataSources.RDMO.Clients.RDMOWebApiClientRegistry.Get(id)) ? global::Devolution.RemoteDesktopManager.Managers.DaldevelHubManager.GetPasswordHubUrls(id)?.Select(h => h.Name + " " + h.Url) : null); },
+                ["hub-vaults"] = HubVaults,
+                ["hub"] = HubEntry,
+                ["option"] = SetOption,
+                ["amt-link"] = a => { var connection = Find(a[1]).Clone(); connection.Intel.Username = a[2]; connection.Intel.Password = a[3]; output.WriteLine(ConnectionManager.SaveConnection(DataSource, connection) ? "saved " + connection.Name : "not saved"); },
+                ["amt"] = a => { IntelAMTManager.RequestPowerStateChange(Find(a[1]), ParseEnum<PowerState>(a[2]), a[2]); output.WriteLine("sent " + a[2]); },
+                ["gravatar"] = a => { var image = (AppKit.NSImage)GravatarManager.GetGravatar(a[1]); failures += image == null ? 1 : 0; output.WriteLine(image == null ? "no avatar for " + a[1] : string.Format("avatar of {0}: {1}x{2}", a[1], image.Size.Width, image.Size.Height)); },
+                ["country"] = a => output.WriteLine(CountryManager.GetCountryName(a[1]) is string name && name.Length > 0 ? name : "unknown country " + a[1]),
+                ["country-code"] = a => output.WriteLine(CountryManager.GetCountryCode(string.Join(" ", a.Skip(1))) is string code && code.Length > 0 ? code : "unknown country"),
+                ["layout-save"] = a => { Services.Managers.LayoutManager.SaveLayout(new Business.Options.OptionUILayout { ShowNavigationPane = a[1] == "on", NavigationPaneWidth = int.Parse(a[2]) }); output.WriteLine("layout saved"); },
+                ["layout"] = a => { var layout = Services.Managers.LayoutManager.LoadLayout<Business.Options.OptionUILayout>(); output.WriteLine(layout == null ? "no layout" : string.Format("navigation pane {0}, width {1}", layout.ShowNavigationPane ? "on" : "off", layout.NavigationPaneWidth)); },
+                ["rtf-text"] = a => output.WriteLine(RtfHelper.ToText(File.ReadAllText(a[1]))),
+                ["tcp-check"] = a => { using (var tcp = new TcpClientHelper(a[1], int.Parse(a[2]), a.Length > 3 ? int.Parse(a[3]) : 5000).Connect()) { output.WriteLine(string.Format("connected to {0}:{1}", a[1], a[2])); } },
+                ["vpn-set"] = SetVpnAddOn,
+                ["vpn-open"] = a => { var result = Daldevel.RemoteDesktopManager.AddOn.AddOnManager.FindVPNAddOn(a[2]).Open(Find(a[1]).VPN.AddOn.Properties, a.Length > 3 ? a[3] : null); failures += result == null ? 1 : 0; output.WriteLine(result == null ? "VPN not opened" : string.Format("VPN {0} opened: {1}", result.VpnName, result.Success)); },
+                ["vpn-close"] = a => output.WriteLine(Daldevel.RemoteDesktopManager.AddOn.AddOnManager.FindVPNAddOn(a[2]).Close(a.Length > 3 ? a[3] : null, Find(a[1]).VPN.AddOn.Properties) ? "VPN closed" : "VPN not closed"),
+                ["tunnelblick-connect"] = a => output.WriteLine(new TunnelblickService().Connect(a[1], a.Length > 3, a.Length > 3 ? a[2] : null, a.Length > 3 ? a[3] : null, false, null) ? "connected " + a[1] : "not connected"),
+                ["tunnelblick-disconnect"] = a => output.WriteLine(new TunnelblickService().Disconnect(a[1]) ? "disconnected " + a[1] : "not disconnected"),
+                ["addons"] = a => Print(Daldevel.RemoteDesktopManager.AddOn.AddOnManager.VPNAddOns.Cast<global::RemoteDesktopManager.AddOn.BaseAddOn>().Concat(Daldevel.RemoteDesktopManager.AddOn.AddOnManager.SessionAddOns).Select(x => string.Format("{0} {1:B} {2}", x.Name, x.AddOnID, x.AddOnDescription))),
+                ["addon-set"] = SetSessionAddOn,
+                ["addon-connect"] = ConnectSessionAddOn,
+                ["batch"] = RunBatchAction,
+                ["update-check"] = a => output.WriteLine(AppStartup.IsUpdateAvailable() ? "update available" : "no update (version " + SystemService.AssemblyVersion + ")"),
+                ["update"] = a => { AppStartup.UpdateSparkle(); output.WriteLine("updater: newest " + (Daldevel.Sparkle.SUUpdater.SharedUpdater.LastFoundVersion?.ToString() ?? "(none)")); },
+                ["update-history"] = a => { output.WriteLine(UpdateManager.UpdateHistory() ? "version " + ApplicationManager.Version + " recorded" : "version already recorded"); Print(UpdateManager.GetUpdateHistory().Items.Select(i => i.Version + " " + i.Date)); },
+                ["web-login"] = WebLogin,
+                ["web-get"] = a => output.WriteLine(WebBrowserManager.ReadFileContentFromWeb(a[1])),
+                ["web-put"] = a => { using (var response = WebBrowserManager.SaveFileStreamToWeb(a[1], string.Join(" ", a.Skip(2)))) { output.WriteLine("sent: " + (int)response.StatusCode); } },
+                ["web-size"] = a => output.WriteLine("size " + WebBrowserManager.GetWebFileSize(a[1])),
+                ["web-if-modified"] = a => { var response = WebBrowserManager.ReadBytesFromWebIfModifiedSince(a[1], a.Length > 2 ? DateTime.Parse(string.Join(" ", a.Skip(2)), CultureInfo.InvariantCulture).ToUniversalTime() : DateTime.MinValue); output.WriteLine(response == null ? "no answer" : string.Format("{0} {1}", (int)response.StatusCode, response.ByteArray == null ? "(not sent)" : System.Text.Encoding.UTF8.GetString(response.ByteArray))); },
+                ["watch"] = StartWatch,
+                ["watch-stop"] = StopWatch,
+                ["system"] = a =>
+                {
+                    output.WriteLine("CPU: " + SystemManager.DeviceCPU);
+                    output.WriteLine("Memory: " + SystemManager.DeviceMemory);
+                    output.WriteLine("Model: " + SystemManager.DeviceModel);
+                    output.WriteLine("Graphics: " + (SystemManager.DeviceGPUs.Length == 0 ? "(none)" : string.Join(", ", SystemManager.DeviceGPUs)));
+                    output.WriteLine(string.Format("Version {0}, {1}, ARM64 {2}", SystemManager.AssemblyVersion, SystemManager.DotNetRunTimeLabel, SystemManager.IsARM64Architecture));
+                    output.WriteLine(string.Format("System {0} (macOS {1}), volumes: {2}", Client.SystemHelper.OSVersion, Client.SystemHelper.GetOSXVersion(), string.Join(", ", Client.SystemHelper.GetDrivesDisplayName())));
+                    output.WriteLine("Serial ports: " + string.Join(", ", Client.SystemHelper.GetSerialPorts().Select(p => p.Key + " " + p.Value)));
+                },
+                ["wayk-log"] = a => { WaykManager.InitLog(); output.WriteLine(File.Exists(OptionManager.Options.WaykNowLogPath ?? string.Empty) ? "log " + OptionManager.Options.WaykNowLogPath : "no log"); },
+                ["cd"] = a => { CurrentGroup = a.Length > 1 ? string.Join(" ", a.Skip(1)) : null; output.WriteLine("folder " + (CurrentGroup ?? "(root)")); },
+                ["export-csv"] = a => ImportExportManager.ExportConnectionToCsvFile(Selection(a, 3), a[1], a[2]),
+                ["export-html"] = a => ImportExportManager.ExportConnectionToHtmlFile(Selection(a, 3), a[1], a[2]),
+                ["export-xml"] = a => ImportExportManager.ExportConnectionToXmlFile(Selection(a, 3), a[1], a[2]),
+                ["export-hosts"] = a => ImportExportManager.ExportToCsvFile(a[1], Selection(a, 3), a.Length > 2 && a[2] == "details"),
+                ["export-rdm"] = a => ImportExportManager.ExportToRDMFile(a[1], Selection(a, 3), true, true, true, a[2] == "-" ? null : a[2].ToSecureString()),
+                ["export-rdp"] = a => ImportExportManager.ExportToRDPFile(Find(a[1]), a[2], OpenConnectionMode.Default),
+                ["import-rdm"] = ImportRdm,
+                ["import-rdp"] = ImportRdp,
+                ["import-files"] = a => output.WriteLine(ImportExportManager.ImportOrLinkFiles(a.Skip(1), CurrentGroup) ? "files read" : "nothing imported"),
                 ["2fa-set"] = SetTwoFactor,
                 ["2fa"] = a => output.WriteLine(TwoFactorManager.ValidateDataSourceMode(DataSource.TwoFactorInfo, DataSource) ? "second factor accepted" : "second factor refused"),
             };
@@ -160,10 +219,14 @@ namespace Daldevel.RemoteDesktopManager
             UIService.Output = output;
             UIService.Input = input;
             UIService.FrmMain = program;
+            AppKit.NSApplication.Init();
             ServiceContainer.Register<ITemplateService>(new TemplateService());
             ServiceContainer.Register<ILucidService>(new ConsoleLucidService());
             ServiceContainer.Register<ILockService>(new LockService());
             ServiceContainer.Register<BaseKeyboardSimulator>(new ConsoleKeyboardSimulator());
+
+            GravatarManager.ServerUrl = ArgumentValue(args, "-gravatar") ?? GravatarManager.ServerUrl;
+            ApplicationManager.Descriptor.UpdateFeedUrl = ArgumentValue(args, "-update-feed");
 
             var authority = ArgumentValue(args, "-authority");
             if (authority != null)
@@ -374,6 +437,167 @@ namespace Daldevel.RemoteDesktopManager
             output.WriteLine(string.Format("{0} = {1}", args[1], property.GetValue(settings)));
         }
 
+        /// <summary>
+        /// option NAME VALUE: an option of the client (saved with the options).
+        /// </summary>
+        private void SetOption(string[] args)
+        {
+            var property = typeof(Business.Options.Option).GetProperty(args[1]) ?? throw new InvalidOperationException("Unknown option: " + args[1]);
+            property.SetValue(OptionManager.Options, property.PropertyType.IsEnum ? Enum.Parse(property.PropertyType, args[2], true) : Convert.ChangeType(args[2], property.PropertyType, CultureInfo.InvariantCulture));
+            OptionManager.SaveOptions();
+            output.WriteLine(string.Format("{0} = {1}", args[1], property.GetValue(OptionManager.Options)));
+        }
+
+        /// <summary>
+        /// vpn-set ENTRY ADDON host|user|domain|password|connection VALUE: a setting of the entry's
+        /// VPN add-on (kept as the add-on's XML on the entry).
+        /// </summary>
+        private void SetVpnAddOn(string[] args)
+        {
+            var connection = Find(args[1]).Clone();
+            var addOn = Daldevel.RemoteDesktopManager.AddOn.AddOnManager.FindVPNAddOn(args[2]) ?? throw new InvalidOperationException("Unknown VPN add-on: " + args[2]);
+            var properties = connection.VPN.AddOn.Properties;
+            var value = string.Join(" ", args.Skip(4));
+            switch (args[3].ToLowerInvariant())
+            {
+                case "host":
+                    properties = addOn.SetHost(properties, value);
+                    break;
+                case "user":
+                    properties = addOn.SetUserName(properties, value);
+                    break;
+                case "domain":
+                    properties = addOn.SetDomain(properties, value);
+                    break;
+                case "password":
+                    properties = addOn.SetPassword(properties, value);
+                    break;
+                case "connection":
+                    properties = new global::RemoteDesktopManager.AddOn.ViscosityConfiguration { ConnectionName = value }.ToXml();
+                    break;
+                default:
+                    throw new InvalidOperationException("Unknown field: " + args[3]);
+            }
+
+            connection.VPN.Enabled = true;
+            connection.VPN.AddOn.Properties = properties;
+            output.WriteLine(ConnectionManager.SaveConnection(DataSource, connection) ? string.Format("saved {0}: {1} {2}", connection.Name, addOn.Name, addOn.GetHost(properties) ?? value) : "not saved");
+        }
+
+        /// <summary>
+        /// addon-set ENTRY ADDON user|password|settings VALUE: the entry opens through the session
+        /// add-on, with one of its settings (settings: the add-on's whole XML).
+        /// </summary>
+        private void SetSessionAddOn(string[] args)
+        {
+            var connection = Find(args[1]).Clone();
+            var addOn = Daldevel.RemoteDesktopManager.AddOn.AddOnManager.FindSessionAddOn(args[2]) ?? throw new InvalidOperationException("Unknown session add-on: " + args[2]);
+            var properties = connection.ConnectionSubType == addOn.AddOnID.ToString() ? connection.AddOn.Properties : null;
+            var value = string.Join(" ", args.Skip(4));
+            switch (args[3].ToLowerInvariant())
+            {
+                case "user":
+                    properties = addOn.SetUserName(properties, value);
+                    break;
+                case "password":
+                    properties = addOn.SetPassword(properties, value);
+                    break;
+                case "settings":
+                    properties = value;
+                    break;
+                default:
+                    throw new InvalidOperationException("Unknown field: " + args[3]);
+            }
+
+            connection.ConnectionType = ConnectionType.AddOn;
+            connection.ConnectionSubType = addOn.AddOnID.ToString();
+            connection.AddOn.Properties = properties;
+            output.WriteLine(ConnectionManager.SaveConnection(DataSource, connection) ? string.Format("saved {0}: {1} {2}", connection.Name, addOn.Name, addOn.GetHost(properties)) : "not saved");
+        }
+
+        /// <summary>
+        /// addon-connect ENTRY: the entry's session add-on opens it in its own program.
+        /// </summary>
+        private void ConnectSessionAddOn(string[] args)
+        {
+            var connection = Find(args[1]);
+            var addOn = Daldevel.RemoteDesktopManager.AddOn.AddOnManager.FindSessionAddOn(connection.ConnectionSubType) ?? throw new InvalidOperationException(connection.Name + " opens through no session add-on.");
+            var process = addOn.ConnectExternal(connection.AddOn.Properties);
+            process?.WaitForExit();
+            output.WriteLine(string.Format("{0}: {1}", addOn.Name, process == null ? "no process handed back" : "exit " + process.ExitCode));
+        }
+
+        /// <summary>
+        /// batch ACTION [ENTRY...]: a batch action (DetectMacAddress, CustomAppleScript,
+        /// ConvertSshToITerm, ConvertITermToSsh, ConvertDaldevelTerminalToPuttyRebex,
+        /// ConvertPuttyRebexToDaldevelTerminal, AutoDiscoverWeb, AutomaticWeb) on the entries
+        /// named, or all: its set-up asks what it needs, it runs on each entry it can, then shows
+        /// the results.
+        /// </summary>
+        private void RunBatchAction(string[] args)
+        {
+            var type = typeof(BaseBatchAction).Assembly.GetType("Daldevel.RemoteDesktopManager.Business.BatchAction" + args[1]) ?? throw new InvalidOperationException("Unknown batch action: " + args[1]);
+            var action = (BaseBatchAction)Activator.CreateInstance(type);
+            var connections = Selection(args, 2);
+            var parameter = action.Setup(connections);
+            if (parameter == null)
+            {
+                output.WriteLine(action.Name + ": canceled");
+                return;
+            }
+
+            var results = new BatchActionResults();
+            foreach (var connection in connections.Where(c => action.CanExecute(c, parameter)))
+            {
+                results.Add(action.Execute(connection.Clone(), parameter));
+            }
+
+            output.WriteLine(string.Format("{0}: {1} entries", action.Name, results.Count));
+            action.Commit(results);
+        }
+
+        /// <summary>
+        /// web-login ENTRY: loads the entry's web page, fills in its login with the entry's user and
+        /// password and submits it; shows the page it leads to.
+        /// </summary>
+        private void WebLogin(string[] args)
+        {
+            var connection = Find(args[1]).Clone();
+            ActionManager.ResolveSensitivesAndPasswords(connection);
+            var view = new WebKit.WebView();
+            Services.Extensions.Navigate(view, connection.WebBrowserUrl);
+            var filled = WebBrowserManager.FillAutoLogin(view, connection.Web, false, out var submitted);
+            var document = view.MainFrame.DomDocument;
+            output.WriteLine(string.Format("filled {0}, submitted {1}: {2} ({3})", filled, submitted, document?.Title, document?.body?.TextContent.Trim()));
+        }
+
+        private Services.FileSystemWatcher watcher;
+
+        private readonly List<string> watched = new List<string>();
+
+        /// <summary>
+        /// watch FOLDER [FILTER]: the changes of the folder's files (whose path holds FILTER) are
+        /// noted until watch-stop, which shows them.
+        /// </summary>
+        private void StartWatch(string[] args)
+        {
+            watcher = new Services.FileSystemWatcher { Path = args[1], Filter = args.Length > 2 ? args[2] : null, NotifyFilter = NotifyFilters.FileName | NotifyFilters.LastWrite | NotifyFilters.DirectoryName | NotifyFilters.CreationTime };
+            watcher.Changed += (sender, e) => { lock (watched) { watched.Add(string.Format("{0} {1}", e.ChangeType, e.Name)); } };
+            watcher.EnableRaisingEvents = true;
+            output.WriteLine("watching " + args[1]);
+        }
+
+        private void StopWatch(string[] args)
+        {
+            System.Threading.Thread.Sleep(1000);
+            watcher.EnableRaisingEvents = false;
+            lock (watched)
+            {
+                Print(watched.Distinct().ToArray());
+                watched.Clear();
+            }
+        }
+
         private void Databases(string[] args)
         {
             var table = MySQLConnectionDataSource.GetDatabases((DataSource as MySQLConnectionDataSource ?? throw new InvalidOperationException("Not a MySQL data source.")).MySqlConnectionString);
@@ -468,6 +692,9 @@ namespace Daldevel.RemoteDesktopManager
                     break;
                 case "forward":
                     connection.Terminal.PortForwards = connection.Terminal.PortForwards.Concat(new[] { ParseForward(value) }).ToArray();
+                    break;
+                case "url":
+                    connection.WebBrowserUrl = value;
                     break;
                 case "credential-type":
                     connection.Credentials.CredentialType = ParseEnum<CredentialResolverConnectionType>(value);
@@ -657,6 +884,82 @@ namespace Daldevel.RemoteDesktopManager
             output.WriteLine(ConnectionManager.SaveConnection(DataSource, connection) ? "saved " + connection.Name : "not saved");
         }
 
+        /// <summary>
+        /// onepassword-link ENTRY URL USER MASTERPASSWORD ACCOUNTKEY VAULT [ITEMID]: the credential
+        /// entry's user and password come from an item of a vault of the user's account.
+        /// </summary>
+        private void LinkOnePassword(string[] args)
+        {
+            var connection = Find(args[1]).Clone();
+            var credentials = connection.Credentials;
+            credentials.OnePasswordUrl = args[2];
+            credentials.OnePasswordUserName = args[3];
+            credentials.OnePasswordPassword = args[4];
+            credentials.OnePasswordAccountKey = args[5];
+            credentials.OnePasswordVaultName = args[6];
+            credentials.OnePasswordItemID = args.Length > 7 ? args[7] : null;
+            output.WriteLine(ConnectionManager.SaveConnection(DataSource, connection) ? "saved " + connection.Name : "not saved");
+        }
+
+        /// <summary>
+        /// hub-link ENTRY HUBURL MASTERKEY CLOUDSERVER USER APPLICATIONPASSWORD [VAULTID ENTRYID]: the
+        /// credential entry's user and password come from an entry of a password hub, signed in
+        /// with the cloud account.
+        /// </summary>
+        private void LinkHub(string[] args)
+        {
+            var connection = Find(args[1]).Clone();
+            var credentials = connection.Credentials;
+            credentials.DaldevelHubUrl = args[2];
+            credentials.DaldevelHubMasterKey = args[3];
+            credentials.DaldevelHubCloudServer = args[4];
+            credentials.DaldevelHubCloudUserName = args[5];
+            credentials.DaldevelHubCloudApplicationPassword = args[6];
+            credentials.DaldevelHubVaultID = args.Length > 7 ? new Guid(args[7]) : Guid.Empty;
+            credentials.DaldevelHubEntryID = args.Length > 8 ? new Guid(args[8]) : Guid.Empty;
+            output.WriteLine(ConnectionManager.SaveConnection(DataSource, connection) ? "saved " + connection.Name : "not saved");
+        }
+
+        /// <summary>
+        /// The hub instance of the credential entry, connected with its master key (null when the
+        /// hub or the cloud refuses).
+        /// </summary>
+        private Daldevel.Hub.Interoperability.Entities.Instances.HubInstance ConnectHub(Connection connection)
+        {
+            var credentials = connection.Credentials;
+            if (!new DaldevelHubService().ConnectToHub(credentials.DaldevelHubUrl, credentials.DaldevelHubMasterKey, connection.ID))
+            {
+                failures++;
+                return null;
+            }
+
+            return Daldevel.Hub.Interoperability.Manager.HubInstanceRegistry.Get(credentials.DaldevelHubUrl, Business.DataSources.RDMO.Clients.RDMOWebApiClientRegistry.Get(connection.ID).Email);
+        }
+
+        private void HubVaults(string[] args)
+        {
+            var instance = ConnectHub(Find(args[1]));
+            if (instance == null)
+            {
+                return;
+            }
+
+            var service = new DaldevelHubService();
+            foreach (var vault in service.GetVaults(instance))
+            {
+                output.WriteLine(string.Format("{0} {1}", vault.Id, vault.Name));
+                Print(service.GetEntries(instance, vault.Id)?.Select(e => string.Format("  {0} {1} {2}", e.Id, e.Name, e.Host)));
+            }
+        }
+
+        private void HubEntry(string[] args)
+        {
+            var connection = Find(args[1]);
+            var instance = ConnectHub(connection);
+            var entry = instance == null ? null : new DaldevelHubService().GetEntry(instance, connection.Credentials.DaldevelHubEntryID);
+            output.WriteLine(entry == null ? "no hub entry" : string.Format("{0}: {1} / {2} ({3})", entry.Name, entry.Username, entry.Password, entry.Host));
+        }
+
         private ILastPassService OpenLastPass(string entry)
         {
             var service = new LastPassService();
@@ -791,6 +1094,49 @@ namespace Daldevel.RemoteDesktopManager
         }
 
         /// <summary>
+        /// The entries named from the argument at index on, or all of them.
+        /// </summary>
+        private static Connection[] Selection(string[] args, int index)
+        {
+            return args.Length > index ? args.Skip(index).Select(Find).ToArray() : ConnectionManager.Connections;
+        }
+
+        /// <summary>
+        /// import-rdm FILE [ask|ignore|overwrite|duplicate]: the entries of an export file (its
+        /// master key is asked for when it is protected) go into the current folder.
+        /// </summary>
+        private void ImportRdm(string[] args)
+        {
+            var parameters = new ImportParameter { DuplicationAction = args.Length > 2 ? ParseEnum<DuplicateAction>(args[2]) : DuplicateAction.Ask };
+            var result = ImportExportManager.ImportFromRDMFile(CurrentGroup, args[1], parameters);
+            if (result == null)
+            {
+                failures++;
+                output.WriteLine("nothing imported");
+                return;
+            }
+
+            ImportExportManager.ShowImportStatus(result, ImportMode.Import);
+        }
+
+        /// <summary>
+        /// import-rdp NAME FILE: a remote desktop entry with the settings of an .rdp file.
+        /// </summary>
+        private void ImportRdp(string[] args)
+        {
+            var connection = ConnectionManager.CreateConnectionDynamicInstance(ConnectionType.RDPConfigured);
+            connection.Name = args[1];
+            connection.Group = CurrentGroup ?? string.Empty;
+            if (!ImportExportManager.ImportFromRDPFile(connection, args[2]))
+            {
+                failures++;
+                return;
+            }
+
+            output.WriteLine(ConnectionManager.SaveConnection(DataSource, connection) ? string.Format("saved {0}: {1} user {2}, screen {3}, {4} bits", connection.Name, connection.Url, connection.RDP.UserNameFull, connection.ScreenSize, (int)connection.ScreenColor) : "not saved");
+        }
+
+        /// <summary>
         /// 2fa-set TYPE [DATA]: the second factor the open data source asks for.
         /// </summary>
         private void SetTwoFactor(string[] args)
@@ -821,6 +1167,11 @@ namespace Daldevel.RemoteDesktopManager
         {
             return Enum.TryParse(value, true, out T parsed) ? parsed : throw new InvalidOperationException("Unknown value: " + value);
         }
+
+        /// <summary>
+        /// The folder new and imported entries go to (cd FOLDER).
+        /// </summary>
+        public string CurrentGroup { get; private set; }
 
         public void LoadAllConnectionView(bool sendToHistory)
         {

@@ -30,6 +30,11 @@ namespace Daldevel.Utils
     /// </summary>
     public static class ExtensionUtils
     {
+        public static T[] ToSingleArray<T>(this T item)
+        {
+            return new[] { item };
+        }
+
         public static bool IsNullOrEmpty<T>(this T[] array)
         {
             return array == null || array.Length == 0;
@@ -75,6 +80,14 @@ namespace Daldevel.Utils
         {
             var index = value.IndexOf(search, StringComparison.Ordinal);
             return index < 0 ? value : value.Substring(0, index) + replacement + value.Substring(index + search.Length);
+        }
+
+        public static void ForEach<T>(this IEnumerable<T> items, Action<T> action)
+        {
+            foreach (var item in items)
+            {
+                action(item);
+            }
         }
 
         /// <summary>

@@ -38,7 +38,7 @@ namespace RemoteDesktopManager.AddOn
         {
             get
             {
-                var d = NSDictionary.FromFile(Extensions.ExpandTildeInPath("~/Library/Preferences/com.vandyke.SecureCRT.plist"));
+                var d = NSDictionary.FromFile(Daldevel.RemoteDesktopManager.Extensions.ExpandTildeInPath("~/Library/Preferences/com.vandyke.SecureCRT.plist"));
                 if (d != null)
                 {
                     return d.ValueForKey((NSString)"DATA LOCATION").ToString();

@@ -89,7 +89,7 @@ namespace RemoteDesktopManager.AddOn
         /// </summary>
         public override bool Close(string vpnName, string parameters)
         {
-            var currentDetectedExePath = Kernel.InstallationPathService.GetFullPathForApplication(APPLICATION_NAME);
+            var currentDetectedExePath = InstallationPathService.GetFullPathForApplication(APPLICATION_NAME);
             var optParameters = ViscosityConfiguration.FromXml(parameters);
 
             StringBuilder stringBuilder = new StringBuilder();
@@ -121,7 +121,7 @@ namespace RemoteDesktopManager.AddOn
         /// </summary>
         public override VPNOpenResult Open(string parameters, string oneTimePassword)
         {
-            var currentDetectedExePath = Kernel.InstallationPathService.GetFullPathForApplication(APPLICATION_NAME);
+            var currentDetectedExePath = InstallationPathService.GetFullPathForApplication(APPLICATION_NAME);
 
             var optParameters = ViscosityConfiguration.FromXml(parameters);
 

@@ -354,10 +354,41 @@ namespace RemoteDesktopManager.AddOn.Properties
     }
 }
 
-namespace Daldevel.RemoteDesktopManager.Business
+namespace Daldevel.RemoteDesktopManager.Kernel
 {
-    public static class ProcessArgumentBuilder
+    /// <summary>
+    /// A command line built from switches and values.
+    /// </summary>
+    public class ProcessArgumentBuilder
     {
+        private readonly System.Collections.Generic.List<string> arguments = new System.Collections.Generic.List<string>();
+
+        public ProcessArgumentBuilder(string first)
+        {
+            AddValue(first);
+        }
+
+        public void AddValue(string value)
+        {
+            arguments.Add(value);
+        }
+
+        public void AddSwitch(string name)
+        {
+            arguments.Add(name);
+        }
+
+        public void AddSwitchAndValue(string name, string value)
+        {
+            arguments.Add(name);
+            arguments.Add(value);
+        }
+
+        public override string ToString()
+        {
+            return string.Join(" ", arguments);
+        }
+
         /// <summary>
         /// The value in double quotes (inner quotes doubled), as one argument of a command line.
         /// </summary>

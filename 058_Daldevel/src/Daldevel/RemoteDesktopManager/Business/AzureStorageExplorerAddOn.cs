@@ -1,6 +1,7 @@
 using System;
 using RemoteDesktopManager.AddOn;
 using Daldevel.RemoteDesktopManager.Managers;
+using Daldevel.RemoteDesktopManager.Properties;
 
 namespace Daldevel.RemoteDesktopManager.Business
 {

@@ -41,7 +41,7 @@ namespace Daldevel.RemoteDesktopManager.Business
 				
 				// Putty settings are built from Terminal before Terminal is reset, so these lines
 				// can't be swapped.
-				connection.Putty = NativeSshManager.ToPuttyConnection(connection.Terminal);
+				connection.Putty = DaldevelTerminalManager.ToPuttyConnection(connection.Terminal);
 				connection.Terminal = new TerminalConnection();
 				connection.ConnectionType = ConnectionType.Putty;
 				

@@ -56,7 +56,7 @@ namespace Daldevel.RemoteDesktopManager.Business
 
                 // The terminal settings are built from the iTerm data before that data is
                 // replaced, so this order must stay.
-                connection.Terminal = NativeSshManager.FromITermConnection(connection);
+                connection.Terminal = DaldevelTerminalManager.FromITermConnection(connection);
 
                 connection.ITerm = new ITermConnection();
 

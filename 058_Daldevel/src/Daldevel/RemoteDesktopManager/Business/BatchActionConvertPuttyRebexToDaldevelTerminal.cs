@@ -48,7 +48,7 @@ namespace Daldevel.RemoteDesktopManager.Business
 
 	            // Terminal settings are built from the Putty settings before those are reset, so
 	            // the order of these two lines matters.
-	            connection.Terminal = NativeSshManager.FromPuttyConnection(connection.Putty);
+	            connection.Terminal = DaldevelTerminalManager.FromPuttyConnection(connection.Putty);
 				connection.Putty = new PuttyConnection();
 
 				// A target type not listed below leaves ConnectionType as Putty, while the Putty

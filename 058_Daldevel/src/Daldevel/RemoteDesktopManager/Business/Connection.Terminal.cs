@@ -24,6 +24,11 @@ namespace Daldevel.RemoteDesktopManager.Business
 
         public ITermConnection ITerm { get; set; } = new ITermConnection();
 
+        /// <summary>
+        /// The settings of the external SSH client's kind of entry.
+        /// </summary>
+        public PuttyConnection Putty { get; set; } = new PuttyConnection();
+
         public ProxyTunnelConnection ProxyTunnel { get; set; }
 
         public int SubMode { get; set; }

@@ -42,7 +42,7 @@ namespace Daldevel.RemoteDesktopManager.Business
             AddOn = new AddOnConnection();
             AzureStorage = new AzureStorageConnection();
             VMRC = new VMRCConnection();
-            Web = new WebConnection();
+            Web = new WebConnection { Owner = this };
             FileExplorer = new FileExplorerConnection();
             OTP = new OTPConnection();
             Security = new ConnectionSecurity();
@@ -74,8 +74,18 @@ namespace Daldevel.RemoteDesktopManager.Business
             set { group = value ?? string.Empty; }
         }
 
+        /// <summary>
+        /// The folders of the entry; one empty name for an entry at the root.
+        /// </summary>
         [XmlIgnore]
-        public string[] Groups => Group.Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries).Select(g => g.Trim()).ToArray();
+        public string[] Groups
+        {
+            get
+            {
+                var groups = Group.Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries).Select(g => g.Trim()).ToArray();
+                return groups.Length == 0 ? new[] { string.Empty } : groups;
+            }
+        }
 
         /// <summary>
         /// The folder this listing of the entry is shown in (the first one unless a copy was made
@@ -307,7 +317,18 @@ namespace Daldevel.RemoteDesktopManager.Business
 
         public ConnectionMetaInformation MetaInformation { get; set; }
 
-        public RDPConnection RDP { get; set; }
+        public RDPConnection RDP
+        {
+            get { return rdp; }
+            set
+            {
+                rdp = value;
+                if (rdp != null)
+                {
+                    rdp.Owner = this;
+                }
+            }
+        }
 
         public GroupConnection GroupDetails { get; set; }
 
@@ -352,6 +373,7 @@ namespace Daldevel.RemoteDesktopManager.Business
             AzureStorage = AzureStorage ?? new AzureStorageConnection();
             VMRC = VMRC ?? new VMRCConnection();
             Web = Web ?? new WebConnection();
+            Web.Owner = this;
             FileExplorer = FileExplorer ?? new FileExplorerConnection();
             OTP = OTP ?? new OTPConnection();
             Security = Security ?? new ConnectionSecurity();

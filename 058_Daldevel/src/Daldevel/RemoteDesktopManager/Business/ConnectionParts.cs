@@ -79,6 +79,11 @@ namespace Daldevel.RemoteDesktopManager.Business
         public DateTime? Expiration { get; set; }
 
         public string Keywords { get; set; }
+
+        /// <summary>
+        /// The machine's network card address (for wake-on-LAN).
+        /// </summary>
+        public string MAC { get; set; }
     }
 
     public enum CheckOutMode { Default, Never, Optional, Required, Automatic }
@@ -120,6 +125,102 @@ namespace Daldevel.RemoteDesktopManager.Business
     [Serializable]
     public class RDPConnection
     {
+        /// <summary>
+        /// The entry these settings belong to: its user name and domain are the session's.
+        /// </summary>
+        [XmlIgnore]
+        public Connection Owner { get; set; }
+
+        [XmlIgnore]
+        public string UserName
+        {
+            get { return Owner?.HostUserName; }
+            set { Owner.HostUserName = value; }
+        }
+
+        [XmlIgnore]
+        public string Domain
+        {
+            get { return Owner?.HostDomain; }
+            set { Owner.HostDomain = value; }
+        }
+
+        /// <summary>
+        /// DOMAIN\user, or the user alone without a domain.
+        /// </summary>
+        [XmlIgnore]
+        public string UserNameFull => string.IsNullOrEmpty(Domain) ? UserName : Domain + "\\" + UserName;
+
+        [DefaultValue(RDPType.Normal)]
+        public RDPType RDPType { get; set; }
+
+        [DefaultValue(true)]
+        public bool Compression { get; set; } = true;
+
+        [DefaultValue(true)]
+        public bool NetworkAutoDetect { get; set; } = true;
+
+        [DefaultValue(true)]
+        public bool BandWidthAutoDetect { get; set; } = true;
+
+        [DefaultValue(DefaultBoolean.Default)]
+        public DefaultBoolean EnableCredSSPSupport { get; set; }
+
+        public bool NetworkLevelAuthentication { get; set; }
+
+        public bool BarPinned { get; set; }
+
+        [DefaultValue(RDPScreenSizingMode.Default)]
+        public RDPScreenSizingMode ScreenSizingMode { get; set; }
+
+        public int CustomWidth { get; set; }
+
+        public int CustomHeight { get; set; }
+
+        public bool MultiMonitors { get; set; }
+
+        public bool RedirectDirectX { get; set; }
+
+        public bool AudioCaptureRedirectionMode { get; set; }
+
+        [DefaultValue(RDPVideoPlaybackMode.HighQuality)]
+        public RDPVideoPlaybackMode VideoPlaybackMode { get; set; }
+
+        [DefaultValue(RDPNetworkConnectionType.Default)]
+        public RDPNetworkConnectionType ConnectionType { get; set; }
+
+        /// <summary>
+        /// The drives a session redirects; empty (or "True" first) means all.
+        /// </summary>
+        public string[] RedirectedDrives { get; set; }
+
+        public bool PromptCredentialOnce { get; set; }
+
+        [DefaultValue(RDPGatewayCredentialsSource.UserPass)]
+        public RDPGatewayCredentialsSource GatewayCredentialsSource { get; set; }
+
+        public string GatewayAccessToken { get; set; }
+
+        public string GatewayCredentialConnectionID { get; set; }
+
+        public bool RemoteApp { get; set; }
+
+        public string RemoteApplicationProgram { get; set; }
+
+        public string RemoteApplicationCmdLine { get; set; }
+
+        public string LoadBalanceInfo { get; set; }
+
+        public string WorkspaceId { get; set; }
+
+        public string AlternateFullAddress { get; set; }
+
+        public bool UseRedirectionServerName { get; set; }
+
+        public string AzureRoleName { get; set; }
+
+        public int AzureInstanceID { get; set; }
+
         public string GatewayHostname { get; set; }
 
         [DefaultValue(RDPGatewayProfileUsageMethod.Default)]
@@ -152,6 +253,11 @@ namespace Daldevel.RemoteDesktopManager.Business
         /// The database connection string of a SQL server credential, folder or macro entry.
         /// </summary>
         public string ConnectionString { get; set; }
+
+        /// <summary>
+        /// A connection string an imported file gives in clear text.
+        /// </summary>
+        public string ClearTextConnectionString { get; set; }
 
         [DefaultValue(ConnectionStringDataProviderType.SqlClient)]
         public ConnectionStringDataProviderType DataProviderType { get; set; }
@@ -210,6 +316,8 @@ namespace Daldevel.RemoteDesktopManager.Business
     {
         public DataEntryConnectionType DataEntryConnectionType { get; set; }
 
+        public string SubConnectionType { get; set; }
+
         public string SafeData { get; set; }
 
         internal DataEntryValue[] ParseSafeData()
@@ -231,6 +339,15 @@ namespace Daldevel.RemoteDesktopManager.Business
         public DataEntryValue[] Others { get; set; }
 
         public string SecureNoteRtf { get; set; }
+
+        /// <summary>
+        /// A secure note an imported file gives in clear text; the import stores it as RTF.
+        /// </summary>
+        public string ClearTextSecureNote { get; set; }
+
+        public string Url { get; set; }
+
+        public string CredentialConnectionID { get; set; }
 
         [DefaultValue(SecureNoteType.Text)]
         public SecureNoteType SecureNoteType { get; set; }
@@ -340,7 +457,7 @@ namespace Daldevel.RemoteDesktopManager.Business
     }
 
     [Serializable]
-    public class WebConnection
+    public partial class WebConnection
     {
         public string OTPKey { get; set; }
 

@@ -38,6 +38,16 @@ namespace Daldevel.RemoteDesktopManager.Business
 
         public bool AllowLocalSpecificSettings { get; set; }
 
+        /// <summary>
+        /// Users who are not administrators may not export entries.
+        /// </summary>
+        public bool DisableExport { get; set; }
+
+        /// <summary>
+        /// Passwords are not shown (nor exported) to users who are not administrators.
+        /// </summary>
+        public bool DisablePasswordReveal { get; set; }
+
         public bool AllowLogCommentsEditing { get; set; }
 
         [DefaultValue(true)]

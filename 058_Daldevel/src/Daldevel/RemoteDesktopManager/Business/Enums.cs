@@ -38,15 +38,24 @@ namespace Daldevel.RemoteDesktopManager.Business
         TelnetShell = 33,
         RemoteCommand = 34,
         PrivateCredential = 35,
+        PleaseWait = 36,
+        ExternalRdp = 37,
+        ExternalVnc = 38,
+        ITerm = 39,
+        MacTerminal = 40,
+        MacIterm = 41,
+        MacKeepass = 42,
+        MacTerminus = 43,
+        RebexTermBlackMac = 44,
+        RebexTermWhiteMac = 45,
+        RebexTermVGA = 46,
     }
 
     public enum GroupConnectionType { Folder, Company, Customer, Device, Domain, Server, Site, SqlServer, Workstation, Identity }
 
-    public enum DataEntryConnectionType { Credentials, Wallet, Passport, Identity, Alarm, Custom, Telnet, SecureNote, Software, Email }
-
     public enum DocumentConnectionType { Document, Certificate, Image, Pdf }
 
-    public enum CredentialResolverConnectionType { Default, CredentialSqlServer, MyPersonalCredentials, Windows_PrivateKey, ConnectionString, PrivateSenssionCloud }
+    public enum CredentialResolverConnectionType { Default, CredentialSqlServer, MyPersonalCredentials, Windows_PrivateKey, ConnectionString, PrivateSenssionCloud, Database = Default }
 
     public enum ConnectionStateType { None = 0, Opened = 1, Running = 2, Closed = 3, CheckOut = 4, LockEdit = 5 }
 
@@ -58,7 +67,7 @@ namespace Daldevel.RemoteDesktopManager.Business
 
     public enum ProfilerLevel { System, Cache, InnerConnectioncache, SqlCommand, Diag, Verbose, Custom_0 }
 
-    public enum DebugLevel { None = 0, Low = 1, Information = 2, ConnectionService = 3, CredentialsRepositoryOCP = 4, IntelligentCache = 5, Verbose = 6 }
+    public enum DebugLevel { None = 0, Low = 1, Information = 2, ConnectionService = 3, CredentialsRepositoryOCP = 4, IntelligentCache = 5, Verbose = 6, Error = Low }
 
     public enum DataSourceType { XML, SQLite, SQLServer, MySQLDatabase, MariaDB, RDMO, RDMS, RDP, Dps, Web, WebDav, Ftp, SFTP, S3, GoogleDrive, DropBox, DaldevelOnlineDrive }
 
@@ -80,7 +89,7 @@ namespace Daldevel.RemoteDesktopManager.Business
 
     public enum SessionCachingType { None, ServerSession, Offline }
 
-    public enum OpenConnectionMode { Default, Normal, Embedded, External, JumpTo, Jump, BypassTunnel, RdmJump }
+    public enum OpenConnectionMode { Default, Normal, Embedded, External, JumpTo, Jump, BypassTunnel, RdmJump, Forced, Console, AdminMode, RestrictedAdminMode, RemoteCredentialGuard }
 
     public enum JumpType { None, Tunnel, ConnectionId }
 
@@ -116,15 +125,13 @@ namespace Daldevel.RemoteDesktopManager.Business
 
     public enum ConnectionDisplayMode { External, Embedded, EmbeddedInDocument, Window, Undocked }
 
-    public enum DefaultBoolean { Default, True, False, None = Default }
-
     public enum CredentialSourceMode { NONE, USE_EMBEDDED_DATA, CONNECTION_CREDENTIAL, CONNECTION_CREDENTIAL_PRIVATE, USE_PRIVATE_VAULT, USE_GENERATOR, PROMPT_ON_CONNECT, PROMPT_PASSWORD, SYSTEM_CREDENTIALS, None = NONE, Specific = USE_EMBEDDED_DATA, InheritedCredential = CONNECTION_CREDENTIAL, MyPersonalCredentials = CONNECTION_CREDENTIAL_PRIVATE, PrivateVaultCredentials = USE_PRIVATE_VAULT, Ask = PROMPT_ON_CONNECT, AskPassword = PROMPT_PASSWORD, MySystemCredentials = SYSTEM_CREDENTIALS }
 
     public enum OTPCombineMode { None, PasteOTPOnCurrentPassword, PasteOTPBeforeCurrentPassword }
 
     public enum OTPHashAlgorithm { Sha1, Sha256, Sha512 }
 
-    public enum OTPCodeSize { Code6Digits = 6, Code8Digits = 8 }
+    public enum OTPCodeSize { Code6Digits = 6, Code8Digits = 8, Six = Code6Digits, Eight = Code8Digits }
 
     public enum DataEntryWalletType { Wallet, PassportNumber, SocialSecurity, CreditCard }
 
@@ -133,10 +140,6 @@ namespace Daldevel.RemoteDesktopManager.Business
     public enum ConnectionStringDataSourceType { MicrosoftSQLServer, MicrosoftSQLServerFile, OracleDatabase, MicrosoftAccess, MicrosoftOdbc }
 
     public enum ConnectionStringDataProviderType { SqlClient, OleDb, Oracle, Odbc }
-
-    public enum RDPGatewayUsageMethod { Never, Always, DetectGatewayServerSettings }
-
-    public enum RDPGatewayProfileUsageMethod { Default, SpecificSettings, Existing }
 
     public enum ConnectionStatusBehavior { None, Warning, Locked, Expired, Disabled }
 
@@ -160,7 +163,7 @@ namespace Daldevel.RemoteDesktopManager.Business
 
     public enum RDMOApplyLicenseResult { Success, Error, Error_Login, Error_InvalidLicense }
 
-    public enum RDMOLoginResult { Error, Success, UserRegistered, InvalidCredentials, Locked }
+    public enum RDMOLoginResult { Error, Success, UserRegistered, InvalidCredentials, Locked, UserAlreadyLogged, Granted = Success }
 
     public enum RDMOSubscriptionType { None, Free, TrialExpired, Team, Professional, Enterprise }
 
@@ -170,11 +173,10 @@ namespace Daldevel.RemoteDesktopManager.Business
 
     public enum IntelAMTAuthMethodType { HTTPDigest, Kerberos }
 
-    public enum IntelAMTWebSecurityType { None, TLS }
+    public enum IntelAMTWebSecurityType { None, TLS, Tls = TLS }
 
     public enum IntelAMTKVMRedirectionType { WindowsApp, VNC }
 
-    public enum DisplayMonitor { Primary, Current, SpanAllDisplays, Secondary }
 
     public enum TelnetColors { Black, White, Red, Green, Blue, Yellow, Gray }
 
@@ -196,7 +198,6 @@ namespace Daldevel.RemoteDesktopManager.Business
 
     public enum OfflineSecurity { None, AES }
 
-    public enum RDPScreenSizingMode { Auto, Custom, Fit }
 
     public enum RDPVersion { Auto, v708 }
 
@@ -234,7 +235,7 @@ namespace Daldevel.RemoteDesktopManager.Business
 
     public enum ScreenConnectVersion { V5, V6 }
 
-    public enum AutoUpdateType { StableVersion, BetaVersion }
+    public enum AutoUpdateType { StableVersion, BetaVersion, DailyBuild, Beta = BetaVersion }
 
     public enum ConnectionConstructorType { Standard, Advanced }
 

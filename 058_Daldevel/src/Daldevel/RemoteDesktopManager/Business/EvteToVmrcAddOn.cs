@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using RemoteDesktopManager.AddOn;
 using Core.Graphics;
 using Daldevel.RemoteDesktopManager.Managers;
+using Daldevel.RemoteDesktopManager.Properties;
 
 namespace Daldevel.RemoteDesktopManager.Business
 {

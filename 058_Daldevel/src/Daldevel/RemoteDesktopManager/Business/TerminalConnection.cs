@@ -248,7 +248,7 @@ namespace Daldevel.RemoteDesktopManager.Business
     /// <summary>
     /// The settings of a terminal entry (SSH, Telnet, serial) for the client's terminal engine.
     /// </summary>
-    public class TerminalConnection : PrivateKeyHolder
+    public partial class TerminalConnection : PrivateKeyHolder
     {
         public string Host { get; set; }
 

@@ -13,7 +13,7 @@ namespace Daldevel.RemoteDesktopManager.Kernel
     /// The client's windows are not part of this program, so they go to the text console the
     /// program was started on (Output), and answers are read from Input.
     /// </summary>
-    public static class UIService
+    public static partial class UIService
     {
         public static TextWriter Output { get; set; } = Console.Out;
 
@@ -105,7 +105,7 @@ namespace Daldevel.RemoteDesktopManager.Kernel
             FrmMain?.RefreshView(false);
         }
 
-        public static void ShowWarningMessage(string message)
+        public static void ShowWarningMessage(string message, bool details = true)
         {
             Output.WriteLine("Warning: " + message);
         }
@@ -281,6 +281,11 @@ namespace Daldevel.RemoteDesktopManager.Kernel
     /// </summary>
     public interface IMainForm : IConnectionSource
     {
+        /// <summary>
+        /// The folder selected in the tree (new and imported entries go there).
+        /// </summary>
+        string CurrentGroup { get; }
+
         void LoadAllConnectionView(bool sendToHistory);
 
         void RefreshRepositories();

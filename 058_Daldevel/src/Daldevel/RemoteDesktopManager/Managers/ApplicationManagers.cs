@@ -100,6 +100,11 @@ namespace Daldevel.RemoteDesktopManager.Managers
             LogAdministration(connection, "Permissions changed");
         }
 
+        public static void LogConnectionExported(Connection connection, LogConnectionExportedFormat format)
+        {
+            LogAdministration(connection, "Entry exported (" + format + ")");
+        }
+
         /// <summary>
         /// A key of the key agent was offered to a host.
         /// </summary>
@@ -287,6 +292,20 @@ namespace Daldevel.RemoteDesktopManager.Managers
 
         public static string ApplicationName => "Remote Desktop Manager";
 
+        /// <summary>
+        /// This client is the one of the desktop of the other operating system (not the Windows one).
+        /// </summary>
+        public static bool IsMac => true;
+
+        /// <summary>
+        /// Whether the client may drive other programs' windows (the system's assistive access);
+        /// this system sets no such restriction.
+        /// </summary>
+        public static bool CheckAssistiveAccessEnabled()
+        {
+            return true;
+        }
+
         public static bool IsRemoteDesktopManager => true;
 
         public static string Version => SystemService.AssemblyVersion;
@@ -297,6 +316,21 @@ namespace Daldevel.RemoteDesktopManager.Managers
     public class ApplicationDescriptor
     {
         public string ClientApplication => "RDMMac";
+
+        public Core.Graphics.IImage ApplicationLarge { get; } = new Core.Graphics.NamedImage("ApplicationLarge");
+
+        /// <summary>
+        /// The update feed of the released versions (the program's -update-feed option).
+        /// </summary>
+        public string UpdateFeedUrl { get; set; }
+
+        public string UpdateFeedBetaUrl
+        {
+            get { return updateFeedBetaUrl ?? UpdateFeedUrl; }
+            set { updateFeedBetaUrl = value; }
+        }
+
+        private string updateFeedBetaUrl;
     }
 
     public static class BusinessManager
@@ -545,6 +579,58 @@ namespace Daldevel.RemoteDesktopManager.Managers
         public static string ApplicationDirectory => AppDomain.CurrentDomain.BaseDirectory;
 
         public static string TempDirectory => Path.GetTempPath();
+
+        public static string ExecutablePath => System.Reflection.Assembly.GetEntryAssembly()?.Location;
+
+        /// <summary>
+        /// The window layout of the options (the settings folder's Layout.xml).
+        /// </summary>
+        public static string UpdateHistoryFileName => Path.Combine(OptionManager.SettingsFolder, "UpdateHistory.xml");
+
+        public static string CurrentOptionLayoutFileName => Path.Combine(OptionManager.SettingsFolder, "Layout.xml");
+
+        /// <summary>
+        /// The full path of a file name, "~" standing for the home folder.
+        /// </summary>
+        public static string GetFullPath(string fileName)
+        {
+            return Path.GetFullPath(fileName.StartsWith("~/", StringComparison.Ordinal) ? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), fileName.Substring(2)) : fileName);
+        }
+
+        public static void WriteAllText(string fileName, string content)
+        {
+            File.WriteAllText(fileName, content);
+        }
+
+        public static void WriteAllText(string fileName, string content, Encoding encoding)
+        {
+            File.WriteAllText(fileName, content, encoding);
+        }
+
+        public static bool IsRDPConfigurationFile(string fileName)
+        {
+            return HasExtension(fileName, ".rdp");
+        }
+
+        public static bool IsVNCConfigurationFile(string fileName)
+        {
+            return HasExtension(fileName, ".vnc");
+        }
+
+        public static bool IsRDMFile(string fileName)
+        {
+            return HasExtension(fileName, ".rdm");
+        }
+
+        public static bool IsPVMFile(string fileName)
+        {
+            return HasExtension(fileName, ".pvm");
+        }
+
+        private static bool HasExtension(string fileName, string extension)
+        {
+            return string.Equals(Path.GetExtension(fileName ?? string.Empty), extension, StringComparison.OrdinalIgnoreCase);
+        }
     }
 
     /// <summary>
@@ -565,6 +651,49 @@ namespace Daldevel.RemoteDesktopManager.Managers
         public static T LoadObjectFromString<T>(string xml, bool throwOnError)
         {
             return SerializationUtils.LoadObjectFromString<T>(xml, throwOnError);
+        }
+
+        public static object LoadObjectFromString(string xml, Type type)
+        {
+            using (var reader = new StringReader(xml))
+            {
+                return new System.Xml.Serialization.XmlSerializer(type).Deserialize(reader);
+            }
+        }
+
+        public static XmlSerializer GetSerializer(Type type)
+        {
+            return new XmlSerializer(type);
+        }
+
+        public static T LoadObjectFromFile<T>(string fileName, bool throwOnError)
+        {
+            return SerializationUtils.LoadObjectFromString<T>(File.ReadAllText(fileName), throwOnError);
+        }
+
+        public static object LoadObjectFromFile(string fileName, Type type)
+        {
+            return LoadObjectFromString(File.ReadAllText(fileName), type);
+        }
+
+        public static void SaveObjectToFile<T>(string fileName, T value)
+        {
+            Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(fileName)));
+            File.WriteAllText(fileName, SaveObjectToString(value));
+        }
+
+        public static bool IsXml(string value)
+        {
+            return SerializationUtils.IsXml(value);
+        }
+
+        /// <summary>
+        /// The file holds no XML element (empty, blank or only a declaration).
+        /// </summary>
+        public static bool IsEmptyXmlFile(string fileName)
+        {
+            var text = File.ReadAllText(fileName).Trim();
+            return text.Length == 0 || !System.Text.RegularExpressions.Regex.IsMatch(text, @"<[A-Za-z_]");
         }
     }
 }

@@ -471,6 +471,37 @@ namespace Daldevel.RemoteDesktopManager.Managers
             return SaveConnection(DataSource, connection);
         }
 
+        /// <summary>
+        /// Saves the entry where the destination says (this client has one data source open).
+        /// </summary>
+        public static bool SaveConnection(BaseConnectionDataSource dataSource, Connection connection, Connection original, ConnectionDataSourceDestination destination, bool refresh)
+        {
+            return SaveConnection(dataSource, connection);
+        }
+
+        /// <summary>
+        /// The host of the entry as a name or address (its variables replaced; without the port).
+        /// </summary>
+        public static string ExtractHostName(Connection connection, bool resolveVariables)
+        {
+            return resolveVariables ? connection.HostExpanded : connection.Host;
+        }
+
+        public static bool Exists(Guid id)
+        {
+            return FindConnection(id) != null;
+        }
+
+        /// <summary>
+        /// Adds an entry (an import's, a paste's) to the data source; a shared template goes to
+        /// the templates too.
+        /// </summary>
+        public static bool AddConnection(BaseConnectionDataSource dataSource, Connection connection, bool sharedTemplate)
+        {
+            connection.SharedTemplate = sharedTemplate;
+            return SaveConnection(dataSource, connection);
+        }
+
         public static bool DeleteConnection(Connection connection)
         {
             if (connection == null || DataSource == null)

@@ -388,6 +388,45 @@ namespace Daldevel.RemoteDesktopManager.Managers
         public static bool IsAdministrator => SecurityDataSource?.IsSystemAdministrator ?? true;
 
         /// <summary>
+        /// Whether the user may export entries: an administrator always, another user unless the
+        /// data source's settings forbid it.
+        /// </summary>
+        public static bool CanExport => IsAdministrator || !PolicyManager.Policy.DisableExport;
+
+        /// <summary>
+        /// The data source's settings forbid showing passwords.
+        /// </summary>
+        public static bool RevealPasswordDisabled => PolicyManager.Policy.DisablePasswordReveal;
+
+        public static bool AllowRevealPassword(Connection connection, bool showMessage)
+        {
+            return IsAdministrator || connection == null || !ConnectionStatusManager.IsLocked(connection, CurrentLoggedUserName, false);
+        }
+
+        /// <summary>
+        /// Whether the user may add entries in the folder: an administrator always, another user
+        /// in a folder whose folder entry (if any) is open to the user.
+        /// </summary>
+        public static CanSaveResult CanAddInGroup(string group)
+        {
+            if (IsAdministrator)
+            {
+                return new CanSaveResult { Result = true };
+            }
+
+            var folder = ConnectionManager.Connections.FirstOrDefault(c => ConnectionDefinitionManager.IsGroupType(c) && string.Equals(GroupConnectionTypeManager.GetGroupPath(c), group, StringComparison.OrdinalIgnoreCase));
+            var groups = GetUserGroupInfos(UserInfoID ?? Guid.Empty, true);
+            return folder == null || HasAccess(folder.SecurityGroup, groups)
+                ? new CanSaveResult { Result = true }
+                : new CanSaveResult { Result = false, Name = group };
+        }
+
+        public static string GetSecurityGroupName(string securityGroup, GroupInfoEntity[] groups)
+        {
+            return (groups ?? new GroupInfoEntity[0]).FirstOrDefault(g => string.Equals(g.ID, securityGroup, StringComparison.OrdinalIgnoreCase))?.Name ?? string.Empty;
+        }
+
+        /// <summary>
         /// The security settings of the current user.
         /// </summary>
         public static CustomSecurity CustomSecurity { get; set; } = new CustomSecurity();
@@ -471,6 +510,14 @@ namespace Daldevel.RemoteDesktopManager.Managers
 
     public static class GroupInfoManager
     {
+        /// <summary>
+        /// The security groups of the data source (none where the source has no security).
+        /// </summary>
+        public static GroupInfoEntity[] GetAllGroupInfos()
+        {
+            return DataSourceManager.DataSource?.Security?.GetGroupInfos() ?? new GroupInfoEntity[0];
+        }
+
         public static Guid[] GetOfflineUserGroupInfos()
         {
             return new Guid[0];
@@ -596,12 +643,12 @@ namespace Daldevel.RemoteDesktopManager.Managers
     {
         public static readonly Guid DefaultRepositoryID = new Guid("00000000-0000-0000-0000-000000000000");
 
-        public static bool IsGroupType(Connection connection, bool includeVirtual)
+        public static bool IsGroupType(Connection connection, bool includeVirtual = true)
         {
             return connection.ConnectionType == ConnectionType.Group || (includeVirtual && connection.ConnectionType == ConnectionType.VirtualGroup);
         }
 
-        public static bool IsCredentialType(Connection connection, bool includeAll)
+        public static bool IsCredentialType(Connection connection, bool includeAll = true)
         {
             return connection.ConnectionType == ConnectionType.Credential || connection.ConnectionType == ConnectionType.CredentialEntryDependant;
         }
@@ -657,6 +704,20 @@ namespace Daldevel.RemoteDesktopManager.Managers
         public static bool IsRegisteredJump => false;
 
         public static DateTime? UpgradeExpiration => null;
+
+        /// <summary>
+        /// This build is a released one, not a beta.
+        /// </summary>
+        public static bool IsBeta => false;
+
+        /// <summary>
+        /// Updates are free within the licence's upgrade period; without a validated licence
+        /// (a trial) there is none.
+        /// </summary>
+        public static bool CanUpdate()
+        {
+            return IsEnterpriseEdition && (UpgradeExpiration == null || UpgradeExpiration.Value >= DateTime.Today);
+        }
 
         public static string GetExpirationLabel()
         {

@@ -18,7 +18,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
     /// <summary>
     /// What each kind of entry is: its name, port, and how its sessions are logged.
     /// </summary>
-    public class ConnectionTypeDescriptor
+    public partial class ConnectionTypeDescriptor
     {
         public ConnectionTypeDescriptor(ConnectionType connectionType, string name, int defaultPort)
         {
@@ -91,6 +91,17 @@ namespace Daldevel.RemoteDesktopManager.Managers
         public static string GetName(Connection connection)
         {
             return Find(connection)?.Name ?? connection.ConnectionType.ToString();
+        }
+
+        public static string GetTypeName(Connection connection)
+        {
+            return connection.ConnectionType.ToString();
+        }
+
+        public static bool SetHostPassword(Connection connection, string password)
+        {
+            connection.HostPassword = password;
+            return true;
         }
 
         public static int GetDefaultPort(ConnectionType connectionType)
@@ -616,6 +627,21 @@ namespace Daldevel.RemoteDesktopManager.Managers
             return string.IsNullOrEmpty(group.Group) ? group.Name : group.Group + "\\" + group.Name;
         }
 
+        /// <summary>
+        /// A folder entry is a duplicate when a folder of the same path is there already (under
+        /// another ID).
+        /// </summary>
+        public static bool IsDuplicate(Connection connection, bool includeVirtual, bool checkID)
+        {
+            if (!ConnectionDefinitionManager.IsGroupType(connection, includeVirtual))
+            {
+                return false;
+            }
+
+            var path = GetGroupPath(connection);
+            return ConnectionManager.Connections.Any(c => ConnectionDefinitionManager.IsGroupType(c, includeVirtual) && (!checkID || c.ID != connection.ID) && string.Equals(GetGroupPath(c), path, StringComparison.OrdinalIgnoreCase));
+        }
+
         public static void EnsureNonVirtualGroup(Connection connection)
         {
             if (connection.ConnectionType == ConnectionType.VirtualGroup)
@@ -626,7 +652,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
         }
     }
 
-    public static class CredentialTypeManager
+    public static partial class CredentialTypeManager
     {
         /// <summary>
         /// The credential entry the entry uses: its own link, else the nearest folder's.
@@ -686,9 +712,22 @@ namespace Daldevel.RemoteDesktopManager.Managers
             return resolved;
         }
 
+        public static Connection ApplyVariables(bool escape, bool quickConnect, Connection connection, int depth)
+        {
+            return ApplyVariables(escape, quickConnect, connection);
+        }
+
         public static string ExpandVariables(string value)
         {
             return ReplaceVariables(value, null);
+        }
+
+        /// <summary>
+        /// A value of the entry with its variables replaced, for a list or an export.
+        /// </summary>
+        public static string FormatAddhoc(string value, bool escape, Connection connection, int depth)
+        {
+            return ReplaceVariables(value, connection, depth, escape);
         }
 
         public static string ReplaceVariables(string value, bool escape, bool quickConnect, Connection connection, int depth, bool includeEnvironment, bool prompt)
@@ -937,6 +976,13 @@ namespace Daldevel.RemoteDesktopManager.Managers
 
         public static ConnectionEngine Engine { get; } = new ConnectionEngine(() => Connections);
 
+        public static bool IsCurrent => false;
+
+        public static bool Exists(Guid id)
+        {
+            return Connections.Any(c => c.ID == id);
+        }
+
         public static ConnectionIDSearchResult FindConnectionIDByName(string name, ConnectionType connectionType, CredentialResolverConnectionType credentialType)
         {
             return new ConnectionIDSearchResult(Connections.Where(c => c.Name == name && c.ConnectionType == connectionType).ToArray());
@@ -1021,6 +1067,31 @@ namespace Daldevel.RemoteDesktopManager.Managers
     /// </summary>
     public static class PingManager
     {
+        /// <summary>
+        /// The network card address of a host of the local network ("AA-BB-CC-DD-EE-FF"): one of
+        /// this machine's own addresses gives its interface's, another host the one the system's
+        /// neighbour table holds for it after a ping; null when there is none.
+        /// </summary>
+        public static string GetMACAddress(string host)
+        {
+            var address = Dns.GetHostAddresses(host ?? string.Empty).FirstOrDefault();
+            if (address == null)
+            {
+                return null;
+            }
+
+            var own = System.Net.NetworkInformation.NetworkInterface.GetAllNetworkInterfaces().FirstOrDefault(n => n.GetIPProperties().UnicastAddresses.Any(u => u.Address.Equals(address)));
+            var bytes = own?.GetPhysicalAddress().GetAddressBytes();
+            if (bytes == null)
+            {
+                new System.Net.NetworkInformation.Ping().Send(address, 1000);
+                var neighbour = File.Exists("/proc/net/arp") ? File.ReadAllLines("/proc/net/arp").Skip(1).Select(l => l.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries)).FirstOrDefault(f => f.Length > 3 && f[0] == address.ToString()) : null;
+                bytes = neighbour == null ? null : neighbour[3].Split(':').Select(h => Convert.ToByte(h, 16)).ToArray();
+            }
+
+            return bytes == null || bytes.Length == 0 || bytes.All(b => b == 0) ? null : string.Join("-", bytes.Select(b => b.ToString("X2")));
+        }
+
         public static bool IsOnline(IsOnlineParameter parameter)
         {
             if (parameter == null || string.IsNullOrEmpty(parameter.Host))
@@ -1076,7 +1147,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
         /// <summary>
         /// The proxy of the options, when one is set.
         /// </summary>
-        public static void ApplyProxy(HttpWebRequest request)
+        public static void ApplyProxy(WebRequest request)
         {
             var proxy = OptionManager.Options.DefaultProxy;
             if (proxy != null && proxy.Enabled && !string.IsNullOrEmpty(proxy.Host))

@@ -26,6 +26,11 @@ namespace Daldevel.RemoteDesktopManager.Managers
         
         public static int DefaultSize { get; private set; } = 80;
 
+        /// <summary>
+        /// The avatar service (the program's -gravatar option points it elsewhere).
+        /// </summary>
+        public static string ServerUrl { get; set; } = "https://www.gravatar.com";
+
         public static Daldevel.Drawing.Image GetGravatar(string email, string displayName = null)
         {
             if (string.IsNullOrEmpty(email)) return null;
@@ -67,7 +72,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
             if (size <= 0) size = DefaultSize;
 
             string normalizedEmail = MD5Hash(email.ToLowerInvariant());
-            return String.Format("https://www.gravatar.com/avatar/{0}?s={1}&d={2}", normalizedEmail, size, GetDefaultGravatar(displayName, size));
+            return String.Format(ServerUrl + "/avatar/{0}?s={1}&d={2}", normalizedEmail, size, GetDefaultGravatar(displayName, size));
         }
 
         private static string MD5Hash(string input)

@@ -11,6 +11,7 @@ using System.Xml;
 using Core;
 using Core.Graphics;
 using Daldevel.Cryptography;
+using Daldevel.Hub.Interoperability.Common;
 using Daldevel.RemoteDesktopManager.Business;
 using Daldevel.RemoteDesktopManager.Business.DataSources;
 using Daldevel.RemoteDesktopManager.Business.Entities;
@@ -159,7 +160,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
             // starts.
             connections.ForEach(connection =>
                 {
-                    if (connection.ConnectionType == ConnectionType.Credential)
+                    if (connection.ConnectionType == ConnectionType.DataEntry)
                     {
                         if (!headerValues.Contains("CredentialUrl"))
                         {
@@ -194,7 +195,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
                                 }
                             });
                     }
-                    else if (connection.ConnectionType == ConnectionType.CredentialConnection)
+                    else if (connection.ConnectionType == ConnectionType.Credential)
                     {
                         // Credential connections are resolved through the entry itself rather than
                         // by type and subtype.
@@ -312,7 +313,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
                             row.SetValue(7, string.Empty);
                         }
 
-                        if (connection.ConnectionType == ConnectionType.Credential)
+                        if (connection.ConnectionType == ConnectionType.DataEntry)
                         {
                             var refConnection = connection;
 
@@ -340,7 +341,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
                                     }
                                 });
                         }
-                        else if (connection.ConnectionType == ConnectionType.CredentialConnection)
+                        else if (connection.ConnectionType == ConnectionType.Credential)
                         {
                             var cr = CredentialTypeManager.Find(connection);
 
@@ -480,7 +481,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
                             break;
                     }
 
-                    if (connection.ConnectionType == ConnectionType.Credential)
+                    if (connection.ConnectionType == ConnectionType.DataEntry)
                     {
                         AddXmlNode(sb, "CredentialUrl", connection.DataEntry.Url, true);
 
@@ -767,7 +768,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
 
             GroupInfoEntity[] listGroupInfo = SecurityGroupManager.GetAllSecurityGroups();
 
-            Connection[] listConnectionSecurityGroupNotNull = connections.Where(item => item.SecurityGroup != Guid.Empty).ToArray();
+            Connection[] listConnectionSecurityGroupNotNull = connections.Where(item => !string.IsNullOrEmpty(item.SecurityGroup)).ToArray();
             for (int i = 0; i < listConnectionSecurityGroupNotNull.Length; i++)
             {
                 Connection connection = listConnectionSecurityGroupNotNull[i];
@@ -775,7 +776,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
                 // if the SecurityGroup not exist on current datasource, we remove the security group
                 if (listGroupInfo.All(groupInfo => groupInfo.ID != connection.SecurityGroup))
                 {
-                    connection.SecurityGroup = Guid.Empty;
+                    connection.SecurityGroup = null;
                 }
             }
 
@@ -2447,7 +2448,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
         {
             // A credential connection with no resolver yields 0 rows, so it is left out of the
             // CSV.
-            if (connection.ConnectionType == ConnectionType.CredentialConnection)
+            if (connection.ConnectionType == ConnectionType.Credential)
             {
                 var cr = CredentialTypeManager.Find(connection);
                 if (cr == null)

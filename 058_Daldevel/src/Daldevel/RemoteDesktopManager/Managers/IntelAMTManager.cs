@@ -132,21 +132,24 @@ namespace Daldevel.RemoteDesktopManager.Managers
 			// string, the same as for an empty reply.
 			try
 			{
-				var reader = new StreamReader(request.GetResponse().GetResponseStream());
-				var charBuffer = new char[256];
-				var builder = new StringBuilder();
-
-				// Reads in 256-character chunks until Read returns 0 at end of stream.
-				var count = reader.Read(charBuffer, 0, 256);
-
-				while (count > 0)
+				// The response is closed once read, so its connection goes back for the next request.
+				using (var reader = new StreamReader(request.GetResponse().GetResponseStream()))
 				{
-					var str = new string(charBuffer, 0, count);
-					builder.Append(str);
-					count = reader.Read(charBuffer, 0, 256);
-				}
+					var charBuffer = new char[256];
+					var builder = new StringBuilder();
 
-				stringResponse = builder.ToString();
+					// Reads in 256-character chunks until Read returns 0 at end of stream.
+					var count = reader.Read(charBuffer, 0, 256);
+
+					while (count > 0)
+					{
+						var str = new string(charBuffer, 0, count);
+						builder.Append(str);
+						count = reader.Read(charBuffer, 0, 256);
+					}
+
+					stringResponse = builder.ToString();
+				}
 			}
 			catch (WebException e)
 			{

@@ -156,6 +156,16 @@ namespace Daldevel.RemoteDesktopManager.Kernel
             Managers.LogManager.LogSilentError(message);
         }
 
+        public static void LogSilentError(Exception ex)
+        {
+            Managers.LogManager.LogSilentError(ex);
+        }
+
+        public static void LogDebug(Exception ex)
+        {
+            Managers.LogManager.LogDebug(ex);
+        }
+
         public static bool LogError(Exception ex)
         {
             Managers.LogManager.LogError(ex);

@@ -1,5 +1,7 @@
 using Daldevel.RemoteDesktopManager.Business;
+using Daldevel.RemoteDesktopManager.Business.Entities;
 using Daldevel.RemoteDesktopManager.Kernel;
+using Daldevel.RemoteDesktopManager.Properties;
 
 namespace Daldevel.RemoteDesktopManager.Managers
 {
@@ -13,6 +15,17 @@ namespace Daldevel.RemoteDesktopManager.Managers
         public static void ShowSaveResultError(SaveResult result, string message)
         {
             UIService.ShowErrorMessage(string.IsNullOrEmpty(message) ? "The online vault did not save the entry (" + result + ")." : message);
+        }
+
+        /// <summary>
+        /// The messages a sign-in answer carries for the user (a refused sign-in says so).
+        /// </summary>
+        public static void ProcessMessages(RDMOLoginEntity loginResult)
+        {
+            if (loginResult?.Result == RDMOLoginResult.InvalidCredentials || loginResult?.Result == RDMOLoginResult.Locked)
+            {
+                UIService.ShowErrorMessage(loginResult.Result == RDMOLoginResult.Locked ? "The cloud account is locked." : MsgResources.InvalidUserNameOrPasswordPleaseVerifyYourCredentials);
+            }
         }
 
         public static RDMOSubscriptionType ToRDMOSubscriptionType(int subscriptionType)

@@ -80,25 +80,6 @@ namespace Daldevel.RemoteDesktopManager.Managers
         public string Password { get; set; }
     }
 
-    public class ConnectionService
-    {
-        /// <summary>
-        /// The user and password of a credential entry, resolved for the entry that links it.
-        /// </summary>
-        public ResolvedCredential GetCredentialResolved(Connection connection, string credentialConnectionID, CredentialRepositoryDestination destination)
-        {
-            var credential = ConnectionManager.FindConnection(credentialConnectionID);
-            if (credential == null)
-            {
-                return null;
-            }
-
-            var resolved = credential.Clone();
-            ActionManager.ResolveSensitivesAndPasswords(resolved);
-            return new ResolvedCredential { UserName = resolved.HostUserName, Password = resolved.HostPassword };
-        }
-    }
-
     /// <summary>
     /// Entries of the private vault found by name; this client has no private vault.
     /// </summary>
@@ -114,6 +95,42 @@ namespace Daldevel.RemoteDesktopManager.Managers
         public string GetConnectionID()
         {
             return connections.Length == 1 ? connections[0].ID.ToString() : null;
+        }
+    }
+}
+
+namespace Daldevel.RemoteDesktopManager.Kernel
+{
+    using Daldevel.RemoteDesktopManager.Managers;
+
+    public class ConnectionService
+    {
+        public static Business.DataSources.BaseConnectionDataSource DataSource => ConnectionManager.DataSource;
+
+        public static Connection FindConnection(string id)
+        {
+            return ConnectionManager.FindConnection(id);
+        }
+
+        public static bool SaveConnection(Business.DataSources.BaseConnectionDataSource dataSource, Connection connection, Connection original, ConnectionDataSourceDestination destination, bool refresh)
+        {
+            return ConnectionManager.SaveConnection(dataSource, connection, original, destination, refresh);
+        }
+
+        /// <summary>
+        /// The user and password of a credential entry, resolved for the entry that links it.
+        /// </summary>
+        public ResolvedCredential GetCredentialResolved(Connection connection, string credentialConnectionID, CredentialRepositoryDestination destination)
+        {
+            var credential = ConnectionManager.FindConnection(credentialConnectionID);
+            if (credential == null)
+            {
+                return null;
+            }
+
+            var resolved = credential.Clone();
+            ActionManager.ResolveSensitivesAndPasswords(resolved);
+            return new ResolvedCredential { UserName = resolved.HostUserName, Password = resolved.HostPassword };
         }
     }
 }

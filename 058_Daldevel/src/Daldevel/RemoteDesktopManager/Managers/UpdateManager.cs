@@ -1,5 +1,4 @@
 using Daldevel.Compression;
-using Daldevel.RemoteDesktopManager.Business.Properties;
 using Daldevel.RemoteDesktopManager.Business;
 using Daldevel.RemoteDesktopManager.Diagnostic;
 using Daldevel.RemoteDesktopManager.Kernel;

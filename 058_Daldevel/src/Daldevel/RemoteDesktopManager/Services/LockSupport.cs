@@ -67,5 +67,7 @@ namespace Daldevel.RemoteDesktopManager.Kernel
     public static class ApplicationService
     {
         public static string ApplicationName => ApplicationManager.ApplicationName;
+
+        public static ApplicationDescriptor Descriptor => ApplicationManager.Descriptor;
     }
 }

@@ -5,6 +5,7 @@ using Core;
 using RemoteDesktopManager.AddOn;
 using Core.Graphics;
 using Daldevel.RemoteDesktopManager.Managers;
+using Daldevel.RemoteDesktopManager.Properties;
 
 namespace Daldevel.RemoteDesktopManager.Services
 {

@@ -16,6 +16,7 @@ using Daldevel.RemoteDesktopManager.Kernel;
 using Daldevel.RemoteDesktopManager.Managers;
 using Daldevel.RemoteDesktopManager.Properties;
 using Daldevel.RemoteDesktopManager.RDMOProxy;
+using SaveResult = Daldevel.Hub.Interoperability.Common.SaveResult;
 
 namespace Devolution.RemoteDesktopManager.Managers
 {

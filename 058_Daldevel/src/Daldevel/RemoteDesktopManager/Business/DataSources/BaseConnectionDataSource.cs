@@ -361,6 +361,17 @@ namespace Daldevel.RemoteDesktopManager.Business.DataSources
         }
 
         /// <summary>
+        /// Many entries are saved one after another (an import); EndBatch ends it.
+        /// </summary>
+        public virtual void BeginBatch()
+        {
+        }
+
+        public virtual void EndBatch()
+        {
+        }
+
+        /// <summary>
         /// The entries of the current load, kept here so that a reload or a merge works on them.
         /// </summary>
         public void SetWorkingCache(IEnumerable<Connection> connections)

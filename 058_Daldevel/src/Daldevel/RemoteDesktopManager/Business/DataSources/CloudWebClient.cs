@@ -94,7 +94,7 @@ namespace Daldevel.RemoteDesktopManager.Business.DataSources
     /// The REST client of the online vault: JSON over HTTP with the bearer token of the signed-in
     /// user. A refused token (401) is refreshed once through OnRefreshToken.
     /// </summary>
-    public class CloudWebClient
+    public partial class CloudWebClient
     {
         private readonly string baseAddress;
 

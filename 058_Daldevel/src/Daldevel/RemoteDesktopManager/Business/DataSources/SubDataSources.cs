@@ -304,6 +304,11 @@ namespace Daldevel.RemoteDesktopManager.Business.DataSources
         {
             return new UserEntity { Name = CurrentLoggedUserName, IsAdministrator = IsSystemAdministrator, HasAccess = true };
         }
+
+        public virtual GroupInfoEntity[] GetGroupInfos()
+        {
+            return new GroupInfoEntity[0];
+        }
     }
 
     public class AttachmentSubDataSource : SubDataSource

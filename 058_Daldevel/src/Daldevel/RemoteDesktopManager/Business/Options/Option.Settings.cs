@@ -194,6 +194,13 @@ namespace Daldevel.RemoteDesktopManager.Business.Options
         [DefaultValue(true)]
         public bool CheckForUpdateAtStartup { get; set; }
 
+        public bool CheckForUpdateIncludeBeta { get; set; }
+
+        /// <summary>
+        /// The next start looks for an update whatever the settings say.
+        /// </summary>
+        public bool ForceUpdate { get; set; }
+
         [DefaultValue(PingConnectionMode.Ping)]
         public PingConnectionMode PingConnectionMode { get; set; }
 
@@ -455,6 +462,11 @@ namespace Daldevel.RemoteDesktopManager.Business.Options
 
         [DefaultValue(RDPScreenSizingMode.Custom)]
         public RDPScreenSizingMode RDPScreenSizingMode { get; set; }
+
+        /// <summary>
+        /// The .rdp files written leave the window's place to the remote desktop client.
+        /// </summary>
+        public bool DisableRDPWinposstr { get; set; }
 
         [DefaultValue(RDPVersion.v708)]
         public RDPVersion RDPVersion { get; set; }

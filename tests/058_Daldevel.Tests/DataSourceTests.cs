@@ -148,6 +148,21 @@ namespace Daldevel.Tests
         }
 
         [Fact]
+        public void AServerThatCannotBeReachedIsReportedByTheErrorHandler()
+        {
+            using (var client = new Client())
+            {
+                var output = client.Run(
+                    "add-server Srv http://127.0.0.1:" + Client.FreePort() + " alice@example.test server-secret-1",
+                    "open Srv");
+
+                Assert.Contains("Error: ", output);
+                Assert.Contains("The data source Srv was not opened.", output);
+                Assert.DoesNotContain("Exception", output);
+            }
+        }
+
+        [Fact]
         public void DataSourcesAreExportedAndImported()
         {
             using (var first = new Client())

@@ -62,7 +62,7 @@ namespace Daldevel.Ard.Tests
             Assert.Equal("admin", session.Username);
             Assert.True(session.CanChat && session.CanTransferFiles && session.CanSendUnixCommand);
             Assert.Equal(new Version(3, 9, 8), session.MachineInfo.ArdVersion);
-            Assert.Equal(Environment.ProcessorCount, session.MachineInfo.CpuCoreCount);
+            Assert.Equal(File.ReadLines("/proc/cpuinfo").Count(l => l.StartsWith("processor")), session.MachineInfo.CpuCoreCount);
             Assert.False(string.IsNullOrEmpty(session.MachineInfo.BootVolume));
         }
 

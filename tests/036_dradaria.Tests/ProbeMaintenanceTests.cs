@@ -114,8 +114,13 @@ namespace dradaria.tunnel.Tests
             File.WriteAllText(Path.Combine(source, "module.dll"), "new module");
             Hashtable info = new Hashtable { { "SourceDirectory", source }, { "DestDirectory", destination }, { "FileList", new[] { "module.dll" } } };
             string description = Path.Combine(shared, "module.xml");
-            using (FileStream stream = File.Create(description))
+            // Written in one piece: the controller reads the file on its first change and deletes it, also when
+            // it could not read it yet.
+            using (MemoryStream stream = new MemoryStream())
+            {
                 new SoapFormatter().Serialize(stream, info);
+                File.WriteAllBytes(description, stream.ToArray());
+            }
 
             AgentFixture.WaitFor(() => File.Exists(Path.Combine(destination, "module.dll")), 120, "the update copied");
             Assert.Equal("new module", File.ReadAllText(Path.Combine(destination, "module.dll")));

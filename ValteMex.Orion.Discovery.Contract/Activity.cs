@@ -86,13 +86,6 @@ namespace ValteMex.Orion.Discovery.Contract
             endpoint.IsAlive = true;
         }
 
-        protected void RaiseActivityProgress(EventArgs e)
-        {
-            var handler = OnActivityProgress;
-            if (handler != null)
-                handler(this, e);
-        }
-
         private sealed class NoOpActivity : Activity
         {
             protected override void Execute(ActivityContext activityContext, DiscoveredEndpoint endpoint)

@@ -8,10 +8,6 @@ namespace Daldevel.Cloud.ApiWrapper.ServiceDiscovery
 {
 }
 
-namespace Daldevel.Cloud.ApiWrapper
-{
-}
-
 namespace Daldevel.Cloud.RestApiContracts.Asset.Arguments
 {
 }
@@ -120,10 +116,6 @@ namespace Daldevel.RemoteDesktopManager.OS
 {
 }
 
-namespace Daldevel.RemoteDesktopManager.RDMOProxy
-{
-}
-
 namespace Daldevel.RemoteDesktopManager.SchemaUpgrade
 {
 }
@@ -137,10 +129,6 @@ namespace Daldevel.RemoteDesktopManager.Security
 }
 
 namespace Daldevel.Resources
-{
-}
-
-namespace Daldevel.Sparkle
 {
 }
 

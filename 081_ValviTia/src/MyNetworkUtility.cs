@@ -95,9 +95,9 @@ namespace ValviTia
 namespace ValviTia
 {
     /// <summary>
-    /// Runs the thread as another Windows user until disposed: the impersonation of 080, compiled in.
+    /// Runs the thread as another Windows user until disposed: the impersonation of 078.
     /// </summary>
-    class Impersonation : FenteVio.Impersonation
+    class Impersonation : FenriRo.Impersonation
     {
         public Impersonation(string domain, string user, string password)
             : base(domain, user, password)

@@ -15,10 +15,10 @@ namespace Cyleno.Backup.FileRestore
       readonly Func<CLinInteractiveRestorer> _proc;
       readonly IAsyncResult _asyncResult;
 
-      private CLinInteractiveRestorerCreator(CLinuxFlrSpec flrSpec, IApplianceFlrOptions applianceSpec, CUiFlrInteractionMediator flrMediator)
+      private CLinInteractiveRestorerCreator(CLinuxFlrSpec flrSpec, CUiFlrInteractionMediator flrMediator)
       {
          _flrMediator = flrMediator;
-         _proc = () => new CLinInteractiveRestorer(flrSpec, applianceSpec, flrMediator);
+         _proc = () => new CLinInteractiveRestorer(flrSpec, flrMediator);
          // The callback fires whether the constructor succeeds or throws, so the modal dialog
          // never stays open. Any exception is rethrown later by EndInvoke.
          _asyncResult = _proc.BeginInvoke(HideWaitingFormCallback, null);
@@ -26,12 +26,15 @@ namespace Cyleno.Backup.FileRestore
 
       public static CLinInteractiveRestorerCreator CreateAsync(CLinuxFlrSpec flrSpec, CUiFlrInteractionMediator flrMediator)
       {
-         return CreateAsync(flrSpec, null, flrMediator);
+         return new CLinInteractiveRestorerCreator(flrSpec, flrMediator);
       }
 
+      /// <summary>
+      /// The appliance settings are in the spec already (ComposeFlrSpec puts them there).
+      /// </summary>
       public static CLinInteractiveRestorerCreator CreateAsync(CLinuxFlrSpec flrSpec, IApplianceFlrOptions applianceSpec, CUiFlrInteractionMediator flrMediator)
       {
-         return new CLinInteractiveRestorerCreator(flrSpec, applianceSpec, flrMediator);
+         return CreateAsync(flrSpec, flrMediator);
       }
 
       public CLinInteractiveRestorer WaitForRestorerCreated()

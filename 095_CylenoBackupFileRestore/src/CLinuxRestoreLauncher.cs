@@ -255,8 +255,7 @@ namespace Cyleno.Backup.FileRestore
 			}
 			else
 			{
-				using (FileManagerForm explorer = new FileManagerForm(restorer.FileCommander, restorer.Host, restorer.Mapping, restorer.Content,
-					session, restorer.RestoreToOriginal, restorer.UpdateActivity))
+				using (FileManagerForm explorer = new FileManagerForm(restorer, session))
 				{
 					explorer.SetHeaderText(oib.DisplayName, oib.FormatCreationTime());
 					Log.Message("Starting file manager");

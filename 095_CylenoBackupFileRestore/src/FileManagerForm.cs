@@ -68,6 +68,11 @@ namespace Cyleno.Backup.FileRestore
       private readonly bool _restoreAllowed;
       private CTargetVmInfo _vmInfo;
 
+      public FileManagerForm(CLinInteractiveRestorer restorer, CRestoreSession restoreSession)
+         : this(restorer.FileCommander, restorer.Host, restorer.Mapping, restorer.Content, restoreSession, restorer.RestoreToOriginal, restorer.UpdateActivity)
+      {
+      }
+
       public FileManagerForm(ISshFileCommander fileCommander, CHost host, CMountPointsMapping mapping, Content content, CRestoreSession restoreSession, Core.Restore.Linux.CFLRReadyEventArgs.CFlrRestoreToOriginalDelegate originalRestoreHandler, Action updateActivityAction)
       {
          InitializeComponent();

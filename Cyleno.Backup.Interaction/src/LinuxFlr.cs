@@ -169,7 +169,6 @@ namespace Cyleno.Backup.Model
     {
         Other,
         Windows,
-        Debian_64,
         Ubuntu_64,
         CentOS,
         CentOS_64,

@@ -15,12 +15,7 @@ namespace IxlebexVDL.Streams
             return Encoding.GetEncoding("iso-8859-1").GetString(data, offset, count);
         }
 
-        public static byte[] ToByteArray(byte[] buffer, int offset, int length)
-        {
-            var result = new byte[length];
-            Array.Copy(buffer, offset, result, 0, length);
-            return result;
-        }
+        public static byte[] ToByteArray(byte[] buffer, int offset, int length) => DiscUtils.Streams.EndianUtilities.ToByteArray(buffer, offset, length);
 
         public static short ToInt16BigEndian(byte[] buffer, int offset) => DiscUtils.Streams.EndianUtilities.ToInt16BigEndian(buffer, offset);
         public static int ToInt32BigEndian(byte[] buffer, int offset) => DiscUtils.Streams.EndianUtilities.ToInt32BigEndian(buffer, offset);

@@ -6,7 +6,7 @@
 //   <Host id="{guid}" name="esx01" type="EEsx" reference="host-1" network="VM Network" connected="true" />
 //   <Appliance address="127.0.0.1" port="22" user="root" keyFile="/path/id_rsa" drive="sda1" fs="ext4" />
 //   <Backup id="{guid}" job="Daily" platform="EEsx">
-//     <Oib id="{guid}" object="web01" time="..." guest="Debian_64" objectId="vm-101" host="{host guid}" disk="web01.vmdk">
+//     <Oib id="{guid}" object="web01" time="..." guest="Ubuntu_64" objectId="vm-101" host="{host guid}" disk="web01.vmdk">
 //       <File path="etc/hostname">web01</File>
 //       <Guest address="127.0.0.1" port="22" user="root" keyFile="/path/id_rsa" root="/tmp/web01" />
 //     </Oib>

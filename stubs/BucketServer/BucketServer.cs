@@ -11,7 +11,6 @@ namespace BucketServer
     using System.Net;
     using System.Security.Cryptography;
     using System.Text;
-    using System.Threading;
     using System.Web;
     using System.Web.Script.Serialization;
 
@@ -65,33 +64,12 @@ namespace BucketServer
         public void Start(int port)
         {
             this.baseUrl = "http://127.0.0.1:" + port;
-            this.listener = new HttpListener();
-            this.listener.Prefixes.Add(this.baseUrl + "/");
-            this.listener.Start();
-            new Thread(this.Listen) { IsBackground = true }.Start();
+            this.listener = RequestLoop.Start(port, this.Handle);
         }
 
         public void Stop()
         {
             this.listener.Close();
-        }
-
-        private void Listen()
-        {
-            while (true)
-            {
-                HttpListenerContext context;
-                try
-                {
-                    context = this.listener.GetContext();
-                }
-                catch (Exception)
-                {
-                    return;
-                }
-
-                ThreadPool.QueueUserWorkItem(_ => this.Handle(context));
-            }
         }
 
         private void Handle(HttpListenerContext context)

@@ -11,7 +11,6 @@ namespace DfsServer
     using System.Linq;
     using System.Net;
     using System.Text;
-    using System.Threading;
     using System.Web.Script.Serialization;
 
     public class DfsServer
@@ -53,33 +52,12 @@ namespace DfsServer
         public void Start(int port)
         {
             this.baseUrl = "http://127.0.0.1:" + port;
-            this.listener = new HttpListener();
-            this.listener.Prefixes.Add(this.baseUrl + "/");
-            this.listener.Start();
-            new Thread(this.Listen) { IsBackground = true }.Start();
+            this.listener = RequestLoop.Start(port, this.Handle);
         }
 
         public void Stop()
         {
             this.listener.Close();
-        }
-
-        private void Listen()
-        {
-            while (true)
-            {
-                HttpListenerContext context;
-                try
-                {
-                    context = this.listener.GetContext();
-                }
-                catch (Exception)
-                {
-                    return;
-                }
-
-                ThreadPool.QueueUserWorkItem(_ => this.Handle(context));
-            }
         }
 
         private void Handle(HttpListenerContext context)
@@ -109,7 +87,7 @@ namespace DfsServer
                 response.ContentType = "application/json";
                 reply = Encoding.UTF8.GetBytes(this.json.Serialize(new Dictionary<string, object>
                 {
-                    { "RemoteException", new Dictionary<string, object> { { "exception", failure.Exception }, { "javaClassName", "org.apache.hadoop.security." + failure.Exception }, { "message", failure.Message } } },
+                    { "RemoteException", new Dictionary<string, object> { { "exception", failure.Exception }, { "message", failure.Message } } },
                 }));
             }
 

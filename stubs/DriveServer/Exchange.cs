@@ -1,5 +1,6 @@
 // The requests and responses of the drive-service stand-in (DriveServer.cs): an HTTP/1.1 request
-// read from a connection (origin form, absolute form for a proxy, CONNECT), a response, JSON.
+// read from a connection (origin form, absolute form for a proxy, CONNECT), a response, a refused
+// request, JSON.
 namespace DriveServer
 {
     using System;
@@ -17,6 +18,19 @@ namespace DriveServer
         bool Claims(Request request);
 
         Response Serve(Request request);
+    }
+
+    /// <summary>A request that a route family refuses: the status, and the error code its error body names.</summary>
+    internal sealed class Failure : Exception
+    {
+        public readonly int Status;
+        public readonly string Code;
+
+        public Failure(int status, string code, string message) : base(message)
+        {
+            this.Status = status;
+            this.Code = code;
+        }
     }
 
     public sealed class Request

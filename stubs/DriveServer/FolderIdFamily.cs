@@ -20,18 +20,6 @@ namespace DriveServer
             this.signIn = signIn;
         }
 
-        private sealed class Failure : Exception
-        {
-            public readonly int Status;
-            public readonly string Code;
-
-            public Failure(int status, string code, string message) : base(message)
-            {
-                this.Status = status;
-                this.Code = code;
-            }
-        }
-
         public bool Claims(Request request)
         {
             return request.Path.StartsWith("/2.0/", StringComparison.Ordinal) || request.Path.StartsWith("/api/2.0/", StringComparison.Ordinal);

@@ -48,18 +48,6 @@ namespace DriveServer
             }
         }
 
-        private sealed class Failure : Exception
-        {
-            public readonly int Status;
-            public readonly string Code;
-
-            public Failure(int status, string code, string message) : base(message)
-            {
-                this.Status = status;
-                this.Code = code;
-            }
-        }
-
         public bool Claims(Request request)
         {
             return request.Path.StartsWith("/v1.0/", StringComparison.Ordinal) || request.Path.StartsWith("/graph-sessions/", StringComparison.Ordinal);

@@ -25,18 +25,6 @@ namespace DriveServer
             this.signIn = signIn;
         }
 
-        private sealed class Failure : Exception
-        {
-            public readonly int Status;
-            public readonly string Code;
-
-            public Failure(int status, string code, string message) : base(message)
-            {
-                this.Status = status;
-                this.Code = code;
-            }
-        }
-
         public bool Claims(Request request)
         {
             return request.Path.StartsWith("/sf/v3/", StringComparison.Ordinal);

@@ -12,7 +12,6 @@ namespace FileShareServer
     using System.Net;
     using System.Security.Cryptography;
     using System.Text;
-    using System.Threading;
     using System.Web;
 
     public class FileShareServer
@@ -51,33 +50,12 @@ namespace FileShareServer
 
         public void Start(int port)
         {
-            this.listener = new HttpListener();
-            this.listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
-            this.listener.Start();
-            new Thread(this.Listen) { IsBackground = true }.Start();
+            this.listener = RequestLoop.Start(port, this.Handle);
         }
 
         public void Stop()
         {
             this.listener.Close();
-        }
-
-        private void Listen()
-        {
-            while (true)
-            {
-                HttpListenerContext context;
-                try
-                {
-                    context = this.listener.GetContext();
-                }
-                catch (Exception)
-                {
-                    return;
-                }
-
-                ThreadPool.QueueUserWorkItem(_ => this.Handle(context));
-            }
         }
 
         private void Handle(HttpListenerContext context)

@@ -1255,7 +1255,7 @@ EXPORT exec_session *NowExec_Execute(now_channel *c, exec_params *p)
 
 /* The library's log (called by 058's WaykManager.InitLog): the log file FILENAME in the folder PATH is opened
    for appending and gets a first line with the level and the filter. */
-int NowLog_Init(int level, const char *filter, const char *path, const char *filename)
+EXPORT int NowLog_Init(int level, const char *filter, const char *path, const char *filename)
 {
     char full[4096];
     FILE *log;

@@ -67,24 +67,10 @@ namespace PasswordManagerAccess.LastPass
                 throw new NetworkErrorException("No password service is set (PASSWORDMANAGERACCESS_LASTPASS_URL).", null);
             }
 
-            var body = Encoding.UTF8.GetBytes("username=" + Uri.EscapeDataString(username ?? string.Empty) + "&password=" + Uri.EscapeDataString(password ?? string.Empty));
-            var request = (HttpWebRequest)WebRequest.Create(baseUrl.TrimEnd('/') + "/lastpass/login");
-            request.Method = "POST";
-            request.ContentType = "application/x-www-form-urlencoded";
-            request.ContentLength = body.Length;
             try
             {
-                using (var stream = request.GetRequestStream())
-                {
-                    stream.Write(body, 0, body.Length);
-                }
-
-                using (var response = request.GetResponse())
-                using (var reader = new StreamReader(response.GetResponseStream()))
-                {
-                    var accounts = JArray.Parse(reader.ReadToEnd());
-                    return new Vault(accounts.Select(a => new Account((string)a["id"], (string)a["name"], (string)a["username"], (string)a["password"], (string)a["url"], (string)a["group"], (string)a["notes"])).ToArray());
-                }
+                var accounts = JArray.Parse(Form.Post(baseUrl.TrimEnd('/') + "/lastpass/login", "username=" + Uri.EscapeDataString(username ?? string.Empty) + "&password=" + Uri.EscapeDataString(password ?? string.Empty)));
+                return new Vault(accounts.Select(a => new Account((string)a["id"], (string)a["name"], (string)a["username"], (string)a["password"], (string)a["url"], (string)a["group"], (string)a["notes"])).ToArray());
             }
             catch (WebException ex) when ((ex.Response as HttpWebResponse)?.StatusCode == HttpStatusCode.Unauthorized)
             {
@@ -93,6 +79,34 @@ namespace PasswordManagerAccess.LastPass
             catch (WebException ex)
             {
                 throw new NetworkErrorException("The password service did not answer.", ex);
+            }
+        }
+    }
+}
+
+namespace PasswordManagerAccess
+{
+    internal static class Form
+    {
+        /// <summary>
+        /// Posts the form (URL-encoded) to the address and gives back the answer's text.
+        /// </summary>
+        internal static string Post(string url, string form)
+        {
+            var body = Encoding.UTF8.GetBytes(form);
+            var request = (HttpWebRequest)WebRequest.Create(url);
+            request.Method = "POST";
+            request.ContentType = "application/x-www-form-urlencoded";
+            request.ContentLength = body.Length;
+            using (var stream = request.GetRequestStream())
+            {
+                stream.Write(body, 0, body.Length);
+            }
+
+            using (var response = request.GetResponse())
+            using (var reader = new StreamReader(response.GetResponseStream()))
+            {
+                return reader.ReadToEnd();
             }
         }
     }

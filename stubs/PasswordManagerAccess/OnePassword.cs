@@ -4,10 +4,8 @@
 // at the address given (the route family /onepassword/ of stubs/VaultServer here); a wrong
 // password or key is refused.
 using System;
-using System.IO;
 using System.Linq;
 using System.Net;
-using System.Text;
 using Newtonsoft.Json.Linq;
 
 namespace PasswordManagerAccess.OnePassword
@@ -45,28 +43,15 @@ namespace PasswordManagerAccess.OnePassword
         /// </summary>
         public static Vault[] OpenAllVaults(string url, string username, string password, string accountKey, string uuid)
         {
-            var body = Encoding.UTF8.GetBytes(string.Format("username={0}&password={1}&accountKey={2}&uuid={3}", Uri.EscapeDataString(username ?? string.Empty), Uri.EscapeDataString(password ?? string.Empty), Uri.EscapeDataString(accountKey ?? string.Empty), Uri.EscapeDataString(uuid ?? string.Empty)));
-            var request = (HttpWebRequest)WebRequest.Create(url.TrimEnd('/') + "/onepassword/vaults");
-            request.Method = "POST";
-            request.ContentType = "application/x-www-form-urlencoded";
-            request.ContentLength = body.Length;
+            var form = string.Format("username={0}&password={1}&accountKey={2}&uuid={3}", Uri.EscapeDataString(username ?? string.Empty), Uri.EscapeDataString(password ?? string.Empty), Uri.EscapeDataString(accountKey ?? string.Empty), Uri.EscapeDataString(uuid ?? string.Empty));
             try
             {
-                using (var stream = request.GetRequestStream())
+                return JArray.Parse(Form.Post(url.TrimEnd('/') + "/onepassword/vaults", form)).Select(v => new Vault
                 {
-                    stream.Write(body, 0, body.Length);
-                }
-
-                using (var response = request.GetResponse())
-                using (var reader = new StreamReader(response.GetResponseStream()))
-                {
-                    return JArray.Parse(reader.ReadToEnd()).Select(v => new Vault
-                    {
-                        Id = (string)v["id"],
-                        Name = (string)v["name"],
-                        Items = v["items"].Select(i => new VaultItem { Id = (string)i["id"], Name = (string)i["name"], Username = (string)i["username"], Password = (string)i["password"], Url = (string)i["url"], Note = (string)i["note"] }).ToArray(),
-                    }).ToArray();
-                }
+                    Id = (string)v["id"],
+                    Name = (string)v["name"],
+                    Items = v["items"].Select(i => new VaultItem { Id = (string)i["id"], Name = (string)i["name"], Username = (string)i["username"], Password = (string)i["password"], Url = (string)i["url"], Note = (string)i["note"] }).ToArray(),
+                }).ToArray();
             }
             catch (WebException ex) when ((ex.Response as HttpWebResponse)?.StatusCode == HttpStatusCode.Unauthorized)
             {

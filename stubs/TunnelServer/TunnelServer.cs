@@ -186,7 +186,7 @@ namespace TunnelServer
                     answer.AddRange(pending);
                     pending.Clear();
                 }
-                byte[] bytes = HttpResponseWrapper.toByteArray(answer);
+                byte[] bytes = ToByteArray(answer);
                 context.Response.ContentType = "application/octet-stream";
                 context.Response.ContentLength64 = bytes.Length;
                 context.Response.OutputStream.Write(bytes, 0, bytes.Length);
@@ -200,6 +200,21 @@ namespace TunnelServer
             {
                 context.Response.Close();
             }
+        }
+
+        /// <summary>
+        /// The answer's packets as HttpResponseWrapper.parse reads them: each a 4-byte big-endian length and its bytes.
+        /// </summary>
+        private static byte[] ToByteArray(List<TunnelData> tunnelDataList)
+        {
+            MemoryStream content = new MemoryStream();
+            foreach (TunnelData tunnelData in tunnelDataList)
+            {
+                byte[] packet = SupportClass.ToByteArray(tunnelData.toByteArray());
+                content.Write(new byte[] { (byte)(packet.Length >> 24), (byte)(packet.Length >> 16), (byte)(packet.Length >> 8), (byte)packet.Length }, 0, 4);
+                content.Write(packet, 0, packet.Length);
+            }
+            return content.ToArray();
         }
 
         public void Dispose()

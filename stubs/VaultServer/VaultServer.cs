@@ -670,7 +670,7 @@ namespace VaultServer
                 random.GetBytes(bytes);
             }
 
-            return Convert.ToBase64String(bytes).TrimEnd('=').Replace('+', '-').Replace('/', '_');
+            return Base64Url(bytes);
         }
 
         private static string ReadBody(HttpListenerRequest request)

@@ -33,9 +33,8 @@ namespace AutomationManager.Tests
             Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", Path.Combine(Data, "registry"));
             Accounts = Path.Combine(Data, "accounts.txt");
             Environment.SetEnvironmentVariable("WINAPI_ACCOUNTS", Accounts);
-            int port = FreePort();
-            server = new CentralServer.CentralServer(port, Data);
-            server.Start();
+            int port;
+            server = CentralServer.CentralServer.StartOnFreePort(Data, out port);
             Directory.CreateDirectory(Path.Combine(Data, "download", "amp"));
             LogSetup.Configure(Path.Combine(Utility.GetLogFolder(), "agent.log"));
             File.WriteAllText(Path.Combine(Utility.GetConfigFolder(), "ApplianceConfig.xml"),

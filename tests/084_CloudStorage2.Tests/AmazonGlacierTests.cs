@@ -24,7 +24,7 @@ namespace CloudStorage2.Tests
             server.Stop();
         }
 
-        private sealed class VaultEvents : IJobListEvents
+        private sealed class VaultEvents : QuietEvents, IJobListEvents
         {
             public readonly List<string> Vaults = new List<string>();
             public readonly List<string> Jobs = new List<string>();
@@ -33,15 +33,6 @@ namespace CloudStorage2.Tests
             public void FireJobList(int action, string archive, long archiveSize, string archiveHash, bool completed, string completionDate, string creationDate, string description, string job, string topic, string treeHash, int statusCode, string statusMessage, string vaultArn, long inventorySize) { Jobs.Add(action + ":" + completed); }
             public void FirePartList(string description, string creationDate, string upload, long rangeStart, long rangeLength, string treeHash, string vaultArn) { }
             public void FireMultipartUploadList(string description, string creationDate, string upload, string vaultArn, int partSizeMB) { }
-            public void FireEndTransfer(int direction) { }
-            public void FireError(int errorCode, string description) { }
-            public void FireHeader(string field, string value) { }
-            public void FireLog(int logLevel, string message, string logType) { }
-            public void FireProgress(int direction, long bytesTransferred, long totalBytes, int percentDone) { }
-            public void FireStartTransfer(int direction) { }
-            public void FireTransfer(int direction, long bytesTransferred, int percentDone, byte[] text) { }
-            public void FireSSLStatus(string message) { }
-            public void FireSSLServerAuthentication(byte[] certEncoded, string certSubject, string certIssuer, string status, bool[] accept) { }
         }
 
         private GlacierClient Engine(VaultEvents events, string secret = "test-secret")

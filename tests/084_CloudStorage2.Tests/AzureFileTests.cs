@@ -12,22 +12,13 @@ namespace CloudStorage2.Tests
     {
         private const string Key = "dGVzdC1rZXktb2YtdGhlLWZpbGUtc2hhcmUtYWNjb3VudA==";
 
-        private sealed class ShareEvents : IShareListEvents
+        private sealed class ShareEvents : QuietEvents, IShareListEvents
         {
             public readonly List<string> Resources = new List<string>();
 
             public void FireResourceList(string name, string path, string share, int type, string modified, long size, string eTag) { Resources.Add(path + ":" + size); }
             public void FireShareList(string name, string modified, string eTag, int quota) { }
             public void FireFragmentComplete(int fragmentNumber, int fragmentCount, bool[] interrupt) { }
-            public void FireEndTransfer(int direction) { }
-            public void FireError(int errorCode, string description) { }
-            public void FireHeader(string field, string value) { }
-            public void FireLog(int logLevel, string message, string logType) { }
-            public void FireProgress(int direction, long bytesTransferred, long totalBytes, int percentDone) { }
-            public void FireStartTransfer(int direction) { }
-            public void FireTransfer(int direction, long bytesTransferred, int percentDone, byte[] text) { }
-            public void FireSSLStatus(string message) { }
-            public void FireSSLServerAuthentication(byte[] certEncoded, string certSubject, string certIssuer, string status, bool[] accept) { }
         }
 
         private static AzureFileCore Engine(int port, ShareEvents events, string key = Key)

@@ -27,7 +27,7 @@ namespace CloudStorage2.Tests
             server.Stop();
         }
 
-        private sealed class FileEvents : IAppKeyListEvents, IApiEvents
+        private sealed class FileEvents : QuietEvents, IAppKeyListEvents, IApiEvents
         {
             public readonly List<string> Files = new List<string>();
 
@@ -37,15 +37,6 @@ namespace CloudStorage2.Tests
             public void FireMetadataList(string fileId, string fileName, string name, string value) { }
             public void FirePartList(int partNumber, string fileId, long size, long uploadTimestamp, string contentSha1) { }
             public void FireFragmentComplete(int fragmentNumber, int fragmentCount, bool[] interrupt) { }
-            public void FireEndTransfer(int direction) { }
-            public void FireError(int errorCode, string description) { }
-            public void FireHeader(string field, string value) { }
-            public void FireLog(int logLevel, string message, string logType) { }
-            public void FireProgress(int direction, long bytesTransferred, long totalBytes, int percentDone) { }
-            public void FireStartTransfer(int direction) { }
-            public void FireTransfer(int direction, long bytesTransferred, int percentDone, byte[] text) { }
-            public void FireSSLStatus(string message) { }
-            public void FireSSLServerAuthentication(byte[] certEncoded, string certSubject, string certIssuer, string status, bool[] accept) { }
         }
 
         private static byte[] Part()

@@ -12,19 +12,11 @@ namespace CloudStorage2.Tests
     /// </summary>
     public class CloudFilesTests
     {
-        private sealed class DirEvents : IDirListEvents
+        private sealed class DirEvents : QuietEvents, IDirListEvents
         {
             public readonly List<string> Entries = new List<string>();
 
             public void FireDirList(string item, bool isDir, long fileSize, string modifiedDate) { Entries.Add(item + ":" + fileSize); }
-            public void FireEndTransfer(int direction) { }
-            public void FireError(int errorCode, string description) { }
-            public void FireLog(int logLevel, string message, string logType) { }
-            public void FireProgress(int direction, long totalSize, long totalTransferred, int percentDone) { }
-            public void FireStartTransfer(int direction) { }
-            public void FireTransfer(int direction, long bytesTransferred, int percentDone, byte[] text) { }
-            public void FireSSLStatus(string message) { }
-            public void FireSSLServerAuthentication(byte[] certEncoded, string certSubject, string certIssuer, string status, bool[] accept) { }
         }
 
         // The provider's server, and the account settings the component hands the provider.

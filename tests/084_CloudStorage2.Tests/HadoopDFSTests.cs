@@ -24,20 +24,11 @@ namespace CloudStorage2.Tests
             server.Stop();
         }
 
-        private sealed class ResourceEvents : IResourceListEvents
+        private sealed class ResourceEvents : QuietEvents, IResourceListEvents
         {
             public readonly List<string> Resources = new List<string>();
 
             public void FireResourceList(string name, string path, int type, long modified, long accessed, long size, string permission, string owner, string group, int replication) { Resources.Add(path + ":" + size); }
-            public void FireEndTransfer(int direction) { }
-            public void FireError(int errorCode, string description) { }
-            public void FireHeader(string field, string value) { }
-            public void FireLog(int logLevel, string message, string logType) { }
-            public void FireProgress(int direction, long bytesTransferred, long totalBytes, int percentDone) { }
-            public void FireStartTransfer(int direction) { }
-            public void FireTransfer(int direction, long bytesTransferred, int percentDone, byte[] text) { }
-            public void FireSSLStatus(string message) { }
-            public void FireSSLServerAuthentication(byte[] certEncoded, string certSubject, string certIssuer, string status, bool[] accept) { }
         }
 
         private WebHdfsClient Engine(ResourceEvents events, string user)

@@ -5,7 +5,7 @@ namespace CloudStorage2.Tests
     /// <summary>
     /// The events a component hands on from its engine, kept as the component's handlers would see them.
     /// </summary>
-    internal sealed class StoreEvents : IFragmentEvents, IFragmentListEvents
+    internal sealed class StoreEvents : QuietEvents, IFragmentEvents, IFragmentListEvents
     {
         public readonly List<string> Buckets = new List<string>();
         public readonly List<string> Objects = new List<string>();
@@ -19,6 +19,13 @@ namespace CloudStorage2.Tests
         public void FirePrefixList(string bucketName, string prefix) { Prefixes.Add(prefix); }
         public void FirePartList(int partNumber, string objectName, string lastModified, long size, string eTag, string ownerId, string ownerName) { Parts.Add(partNumber + ":" + size); }
         public void FireFragmentComplete(int fragmentNumber, int fragmentCount, bool[] interrupt) { }
+    }
+
+    /// <summary>
+    /// The transfer, log and TLS events that every engine hands on and the tests do not look at.
+    /// </summary>
+    internal abstract class QuietEvents
+    {
         public void FireEndTransfer(int direction) { }
         public void FireError(int errorCode, string description) { }
         public void FireHeader(string field, string value) { }

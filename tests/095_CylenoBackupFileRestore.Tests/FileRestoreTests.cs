@@ -46,7 +46,7 @@ namespace Cyleno.Backup.FileRestore.Tests
                 endpoint("Appliance"),
                 new XElement("Backup", new XAttribute("id", Guid.NewGuid()), new XAttribute("job", "Linux servers"), new XAttribute("platform", "EEsx"),
                     new XElement("Oib", new XAttribute("id", PointId), new XAttribute("object", "web01"), new XAttribute("time", "2026-12-10T22:00:00"),
-                        new XAttribute("guest", "Debian_64"), new XAttribute("objectId", "vm-101"), new XAttribute("host", HostId),
+                        new XAttribute("guest", "Ubuntu_64"), new XAttribute("objectId", "vm-101"), new XAttribute("host", HostId),
                         new XElement("File", new XAttribute("path", "etc/hostname"), "web01\n"),
                         new XElement("File", new XAttribute("path", "etc/motd"), "Welcome\n"),
                         new XElement("File", new XAttribute("path", "home/alice/notes.txt"), "old notes\n"),

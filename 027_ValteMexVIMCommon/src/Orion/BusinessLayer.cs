@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Configuration;
 using System.Data;
 using System.Data.SqlClient;
-using System.IO;
 using System.Runtime.Serialization;
 using System.ServiceModel;
 using System.ServiceModel.Channels;
@@ -192,11 +191,7 @@ namespace ValteMex.Orion.Common
 
         public static T FromXmlString<T>(string xml)
         {
-            var serializer = new DataContractSerializer(typeof(T));
-            using (var reader = XmlReader.Create(new StringReader(xml)))
-            {
-                return (T)serializer.ReadObject(reader);
-            }
+            return SerializationHelper.FromXmlString<T>(xml);
         }
     }
 }

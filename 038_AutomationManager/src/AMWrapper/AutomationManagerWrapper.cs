@@ -22,14 +22,9 @@ namespace AutomationManager.AMWrapper
         private IRpcClient _client;
 
         public AutomationManagerWrapper(IAppConfiguration configuration)
-            : this(configuration, new ServiceControllerWrapper(new AgentLog(Log)))
-        {
-        }
-
-        public AutomationManagerWrapper(IAppConfiguration configuration, IServiceControllerWrapper serviceController)
         {
             _configuration = configuration;
-            _serviceController = serviceController;
+            _serviceController = new ServiceControllerWrapper(new AgentLog(Log));
         }
 
         public void StartAMAgentIfNeeded()

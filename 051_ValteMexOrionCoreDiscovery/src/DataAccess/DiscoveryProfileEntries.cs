@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
 using System.Linq;
+using ValteMex.Orion.Core.Common;
 using ValteMex.Orion.Core.Common.Models;
 using ValteMex.Orion.Core.Common.SNMP;
 using ValteMex.Orion.Core.Models.OldDiscoveryModels;
@@ -130,7 +131,7 @@ namespace ValteMex.Orion.Core.Discovery.DataAccess
         /// <summary>Stores the credential and returns its id.</summary>
         public static int Insert(BaseSNMPCredentials.SnmpVersions version, string community)
         {
-            return Convert.ToInt32(SqlHelperCall.Scalar("INSERT INTO DiscoverySNMPCredentials (Version, Community) VALUES (@Version, @Community) RETURNING ID",
+            return Convert.ToInt32(SqlHelper.ExecuteScalar("INSERT INTO DiscoverySNMPCredentials (Version, Community) VALUES (@Version, @Community) RETURNING ID",
                 new SqlParameter("@Version", (int)version), new SqlParameter("@Community", community)));
         }
     }
@@ -146,26 +147,13 @@ namespace ValteMex.Orion.Core.Discovery.DataAccess
         public static int Insert(string userName, string context, string authPassword, string privPassword, AuthenticationLevels authLevel,
             AuthenticationMethods authMethod, EncryptionMethods privMethod, bool authIsKey, bool privIsKey)
         {
-            return Convert.ToInt32(SqlHelperCall.Scalar(
+            return Convert.ToInt32(SqlHelper.ExecuteScalar(
                 "INSERT INTO DiscoverySNMPCredentialsV3 (UserName, Context, AuthPassword, PrivPassword, AuthLevel, AuthMethod, PrivMethod, AuthIsKey, PrivIsKey) " +
                 "VALUES (@UserName, @Context, @AuthPassword, @PrivPassword, @AuthLevel, @AuthMethod, @PrivMethod, @AuthIsKey, @PrivIsKey) RETURNING ID",
                 new SqlParameter("@UserName", userName), new SqlParameter("@Context", (object)context ?? DBNull.Value),
                 new SqlParameter("@AuthPassword", (object)authPassword ?? DBNull.Value), new SqlParameter("@PrivPassword", (object)privPassword ?? DBNull.Value),
                 new SqlParameter("@AuthLevel", (int)authLevel), new SqlParameter("@AuthMethod", (int)authMethod), new SqlParameter("@PrivMethod", (int)privMethod),
                 new SqlParameter("@AuthIsKey", authIsKey), new SqlParameter("@PrivIsKey", privIsKey)));
-        }
-    }
-
-    internal static class SqlHelperCall
-    {
-        public static object Scalar(string query, params SqlParameter[] parameters)
-        {
-            return ValteMex.Orion.Core.Common.SqlHelper.ExecuteScalar(query, parameters);
-        }
-
-        public static int NonQuery(string query, params SqlParameter[] parameters)
-        {
-            return ValteMex.Orion.Core.Common.SqlHelper.ExecuteNonQuery(query, parameters);
         }
     }
 
@@ -267,14 +255,14 @@ namespace ValteMex.Orion.Core.Discovery.DataAccess
     {
         public static void Insert(int profileID, int orderID, UsernamePasswordCredential credential)
         {
-            SqlHelperCall.NonQuery("INSERT INTO DiscoveryProfileEvteToCredentials (ProfileID, OrderID, UserName, Password) VALUES (@ProfileID, @OrderID, @UserName, @Password)",
+            SqlHelper.ExecuteNonQuery("INSERT INTO DiscoveryProfileEvteToCredentials (ProfileID, OrderID, UserName, Password) VALUES (@ProfileID, @OrderID, @UserName, @Password)",
                 new SqlParameter("@ProfileID", profileID), new SqlParameter("@OrderID", orderID), new SqlParameter("@UserName", credential.Username),
                 new SqlParameter("@Password", credential.Password));
         }
 
         public static void DeleteEvteToCredentialsByProfile(int profileID)
         {
-            SqlHelperCall.NonQuery("DELETE FROM DiscoveryProfileEvteToCredentials WHERE ProfileID = @ProfileID", new SqlParameter("@ProfileID", profileID));
+            SqlHelper.ExecuteNonQuery("DELETE FROM DiscoveryProfileEvteToCredentials WHERE ProfileID = @ProfileID", new SqlParameter("@ProfileID", profileID));
         }
     }
 

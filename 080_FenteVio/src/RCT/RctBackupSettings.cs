@@ -1,9 +1,9 @@
 using System;
 using System.Management.Automation;
 using System.Management.Automation.Runspaces;
-using DiscUtils.Vhdx;
-using DiscUtils.Vhd;
-using DiscUtils.Streams;
+using IxlebexVDL.Vhdx;
+using IxlebexVDL.Vhd;
+using IxlebexVDL.Streams;
 using DiscUtils;
 
 namespace FenteVio.RCT

@@ -68,7 +68,7 @@ namespace Cyleno.Backup.Core
         private readonly CFileRestoreServiceClient m_restoreService;
         private CDbCredentials m_credentials;
 
-        public CLinInteractiveRestorer(CLinuxFlrSpec spec, IApplianceFlrOptions applianceOptions, IFlrInteractionMediator mediator)
+        public CLinInteractiveRestorer(CLinuxFlrSpec spec, IFlrInteractionMediator mediator)
         {
             m_spec = spec;
             m_mediator = mediator;

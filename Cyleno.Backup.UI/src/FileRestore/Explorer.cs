@@ -399,11 +399,8 @@ namespace Cyleno.Backup.UI.Explorer
         public event EventHandler StartingRestore;
         public event EventHandler RestoreDone;
 
-        public GetSpecFlr SpecProvider { get; private set; }
-
         public void Init(GetSpecFlr specProvider)
         {
-            SpecProvider = specProvider;
             if (StartingRestore != null)
                 StartingRestore(this, EventArgs.Empty);
             CLinuxFlrSpec spec = specProvider();

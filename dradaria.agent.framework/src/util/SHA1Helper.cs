@@ -7,9 +7,6 @@ namespace dradaria.agent.framework.util
     public static class SHA1Helper
     {
         /// <summary>
-        /// Hex SHA-1 of the text's UTF-8 bytes.
-        /// </summary>
-        /// <summary>
         /// Hex SHA-1 of the file's content.
         /// </summary>
         public static string encodeFile(string path, AgentLog logger)
@@ -21,6 +18,9 @@ namespace dradaria.agent.framework.util
             }
         }
 
+        /// <summary>
+        /// Hex SHA-1 of the text's UTF-8 bytes.
+        /// </summary>
         public static string encodeString(string text, AgentLog logger)
         {
             using (SHA1 sha1 = SHA1.Create())

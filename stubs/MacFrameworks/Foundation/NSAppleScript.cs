@@ -26,9 +26,6 @@ namespace Foundation
 		public string StringValue { get; }
 
 		/// <summary>
-		/// The result read as a boolean ("true" or "1").
-		/// </summary>
-		/// <summary>
 		/// A text result is no list: it has no items.
 		/// </summary>
 		public nint NumberOfItems => 0;
@@ -38,6 +35,9 @@ namespace Foundation
 			return null;
 		}
 
+		/// <summary>
+		/// The result read as a boolean ("true" or "1").
+		/// </summary>
 		public bool BooleanValue => string.Equals(StringValue, "true", StringComparison.OrdinalIgnoreCase) || StringValue == "1";
 
 		public override string ToString()

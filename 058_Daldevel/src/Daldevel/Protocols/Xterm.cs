@@ -468,8 +468,6 @@ namespace Daldevel.Protocols
             tunnels.Add(c => Start(c, new ForwardedPortDynamic(source, (uint)sourcePort)));
         }
 
-        public int TunnelCount => tunnels.Count;
-
         public override void Connect()
         {
             string host = null;

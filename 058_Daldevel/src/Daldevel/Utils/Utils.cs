@@ -240,11 +240,6 @@ namespace Daldevel.Utils
             return row.Table.Columns.Contains(name) && row[name] != DBNull.Value ? Convert.ToInt32(row[name]) : defaultValue;
         }
 
-        public static bool GetBoolField(DataRow row, string name)
-        {
-            return row.Table.Columns.Contains(name) && row[name] != DBNull.Value && Convert.ToBoolean(row[name]);
-        }
-
         public static DateTime? GetDateTimeField(DataRow row, string name)
         {
             return row.Table.Columns.Contains(name) && row[name] != DBNull.Value ? (DateTime?)Convert.ToDateTime(row[name]) : null;

@@ -1,46 +1,10 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Xml.Serialization;
+using Daldevel.Utils;
 
 namespace Daldevel.RemoteDesktopManager.Business
 {
-    /// <summary>
-    /// Reads the XML that an add-on kept in an entry's properties; empty or unreadable XML gives
-    /// the defaults.
-    /// </summary>
-    public static class AddOnConfigurationReader
-    {
-        public static T FromXml<T>(string xml) where T : new()
-        {
-            if (string.IsNullOrWhiteSpace(xml))
-            {
-                return new T();
-            }
-
-            try
-            {
-                using (var reader = new StringReader(xml))
-                {
-                    return (T)new XmlSerializer(typeof(T)).Deserialize(reader);
-                }
-            }
-            catch (InvalidOperationException)
-            {
-                return new T();
-            }
-        }
-
-        public static string ToXml<T>(T value)
-        {
-            using (var writer = new StringWriter())
-            {
-                new XmlSerializer(typeof(T)).Serialize(writer, value);
-                return writer.ToString();
-            }
-        }
-    }
-
     /// <summary>
     /// The settings of the former Windows Explorer add-on.
     /// </summary>
@@ -70,7 +34,7 @@ namespace Daldevel.RemoteDesktopManager.Business
 
         public int ViewStyle { get; set; }
 
-        public static WindowsExplorerConfiguration FromXml(string xml) => AddOnConfigurationReader.FromXml<WindowsExplorerConfiguration>(xml);
+        public static WindowsExplorerConfiguration FromXml(string xml) => SerializationUtils.LoadObjectFromString<WindowsExplorerConfiguration>(xml, false) ?? new WindowsExplorerConfiguration();
     }
 
     [Serializable]
@@ -97,7 +61,7 @@ namespace Daldevel.RemoteDesktopManager.Business
 
         public bool UseXLargeImageForRoot { get; set; }
 
-        public static AzureStorageExplorerConfiguration FromXml(string xml) => AddOnConfigurationReader.FromXml<AzureStorageExplorerConfiguration>(xml);
+        public static AzureStorageExplorerConfiguration FromXml(string xml) => SerializationUtils.LoadObjectFromString<AzureStorageExplorerConfiguration>(xml, false) ?? new AzureStorageExplorerConfiguration();
     }
 
     [Serializable]
@@ -128,7 +92,7 @@ namespace Daldevel.RemoteDesktopManager.Business
 
         public bool EvteToConsole { get; set; }
 
-        public static VmrcConfiguration FromXml(string xml) => AddOnConfigurationReader.FromXml<VmrcConfiguration>(xml);
+        public static VmrcConfiguration FromXml(string xml) => SerializationUtils.LoadObjectFromString<VmrcConfiguration>(xml, false) ?? new VmrcConfiguration();
     }
 
     [Serializable]
@@ -139,7 +103,7 @@ namespace Daldevel.RemoteDesktopManager.Business
 
         public DocumentDataMode DocumentDataMode { get; set; }
 
-        public static OfficeConfiguration FromXml(string xml) => AddOnConfigurationReader.FromXml<OfficeConfiguration>(xml);
+        public static OfficeConfiguration FromXml(string xml) => SerializationUtils.LoadObjectFromString<OfficeConfiguration>(xml, false) ?? new OfficeConfiguration();
     }
 }
 
@@ -253,9 +217,9 @@ namespace RemoteDesktopManager.AddOn
 
         public int TLSType { get; set; }
 
-        public static OpenVPNConfiguration FromXml(string xml) => AddOnConfigurationReader.FromXml<OpenVPNConfiguration>(xml);
+        public static OpenVPNConfiguration FromXml(string xml) => SerializationUtils.LoadObjectFromString<OpenVPNConfiguration>(xml, false) ?? new OpenVPNConfiguration();
 
-        public string ToXml() => AddOnConfigurationReader.ToXml(this);
+        public string ToXml() => SerializationUtils.SaveObjectToString(this);
     }
 
     [Serializable]
@@ -275,9 +239,9 @@ namespace RemoteDesktopManager.AddOn
 
         public string OTPConnectionID { get; set; }
 
-        public static SophosVPNConfiguration FromXml(string xml) => AddOnConfigurationReader.FromXml<SophosVPNConfiguration>(xml);
+        public static SophosVPNConfiguration FromXml(string xml) => SerializationUtils.LoadObjectFromString<SophosVPNConfiguration>(xml, false) ?? new SophosVPNConfiguration();
 
-        public string ToXml() => AddOnConfigurationReader.ToXml(this);
+        public string ToXml() => SerializationUtils.SaveObjectToString(this);
     }
 }
 

@@ -379,11 +379,6 @@ namespace Daldevel.RemoteDesktopManager.Business
             Security = Security ?? new ConnectionSecurity();
         }
 
-        public void AddChild(Connection connection)
-        {
-            children.Add(connection);
-        }
-
         /// <summary>
         /// A deep copy through the entry's XML; with keepID false it gets a new ID.
         /// </summary>

@@ -78,8 +78,6 @@ namespace Daldevel.RemoteDesktopManager.Business
 
         public DateTime? Expiration { get; set; }
 
-        public string Keywords { get; set; }
-
         /// <summary>
         /// The machine's network card address (for wake-on-LAN).
         /// </summary>

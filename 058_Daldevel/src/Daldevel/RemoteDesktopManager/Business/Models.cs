@@ -253,8 +253,6 @@ namespace Daldevel.RemoteDesktopManager.Business
     {
         public DateTime ModifiedDate { get; set; }
 
-        public string ModifiedBy { get; set; }
-
         public string SafePassword { get; set; }
     }
 

@@ -16,11 +16,6 @@ namespace Daldevel.RemoteDesktopManager.Kernel
             return ShowErrorMessage(message, details, true);
         }
 
-        public static bool ShowConfirmationMessage(string message)
-        {
-            return Ask(message + " (y/n)");
-        }
-
         public static bool ShowConfirmationMessage(string message, bool showCancel = false, MessageBoxIcon icon = MessageBoxIcon.Question)
         {
             return Ask((icon == MessageBoxIcon.Warning ? "Warning: " : string.Empty) + message + " (y/n)");

@@ -362,24 +362,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
 
         public static string EncryptBasic(string value, string key)
         {
-            if (value == null)
-            {
-                return null;
-            }
-
-            using (var aes = CreateAes(key))
-            {
-                aes.GenerateIV();
-                using (var encryptor = aes.CreateEncryptor())
-                {
-                    var plain = Encoding.UTF8.GetBytes(value);
-                    var cipher = encryptor.TransformFinalBlock(plain, 0, plain.Length);
-                    var result = new byte[aes.IV.Length + cipher.Length];
-                    Buffer.BlockCopy(aes.IV, 0, result, 0, aes.IV.Length);
-                    Buffer.BlockCopy(cipher, 0, result, aes.IV.Length, cipher.Length);
-                    return Convert.ToBase64String(result);
-                }
-            }
+            return value == null ? null : Cryptography.Managed.EncryptWithKeyAsBase64String(value, CreateKey(key), CipherVersion.Latest);
         }
 
         /// <summary>
@@ -387,33 +370,15 @@ namespace Daldevel.RemoteDesktopManager.Managers
         /// </summary>
         public static string DecryptBasic(string value, string key)
         {
-            if (value == null)
-            {
-                return null;
-            }
-
-            var data = Convert.FromBase64String(value);
-            using (var aes = CreateAes(key))
-            {
-                var iv = new byte[16];
-                Buffer.BlockCopy(data, 0, iv, 0, iv.Length);
-                aes.IV = iv;
-                using (var decryptor = aes.CreateDecryptor())
-                {
-                    return Encoding.UTF8.GetString(decryptor.TransformFinalBlock(data, iv.Length, data.Length - iv.Length));
-                }
-            }
+            return value == null ? null : Cryptography.Managed.DecryptWithKeyAsUtf8String(value, CreateKey(key));
         }
 
-        private static Aes CreateAes(string key)
+        private static byte[] CreateKey(string key)
         {
-            var aes = Aes.Create();
             using (var derive = new Rfc2898DeriveBytes(key ?? string.Empty, Salt, 1000))
             {
-                aes.Key = derive.GetBytes(32);
+                return derive.GetBytes(32);
             }
-
-            return aes;
         }
     }
 
@@ -432,9 +397,6 @@ namespace Daldevel.RemoteDesktopManager.Managers
             action();
         }
 
-        /// <summary>
-        /// Runs the action later, on a pool thread, after delay milliseconds.
-        /// </summary>
         private static readonly List<Task> Background = new List<Task>();
 
         /// <summary>
@@ -460,6 +422,9 @@ namespace Daldevel.RemoteDesktopManager.Managers
             Task.WaitAll(tasks);
         }
 
+        /// <summary>
+        /// Runs the action later, on a pool thread, after delay milliseconds.
+        /// </summary>
         public static void Push(Action action, int delay)
         {
             ThreadPool.QueueUserWorkItem(_ =>

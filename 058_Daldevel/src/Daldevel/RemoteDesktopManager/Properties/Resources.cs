@@ -400,7 +400,6 @@ namespace Daldevel.RemoteDesktopManager.Properties
         public static string DataSourceType_SQLite => "SQLite";
         public static string DataSourceType_SQLServer => "SQL server";
         public static string DataSourceType_RDMS => "Server";
-        public static string DataSourceType_XML => "XML file";
     }
 
     public static class DocResources

@@ -449,11 +449,6 @@ namespace Daldevel.RemoteDesktopManager.Business.DataSources
             return new SaveInfoEntity(SaveResult.Error);
         }
 
-        public BaseResultEntity SaveLicenses(DataSourceLicense[] licenses)
-        {
-            return SaveLicense(licenses);
-        }
-
         #endregion
 
         #region Session with the source

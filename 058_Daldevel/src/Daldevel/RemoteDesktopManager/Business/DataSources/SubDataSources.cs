@@ -157,13 +157,7 @@ namespace Daldevel.RemoteDesktopManager.Business.DataSources
 
         public void LogConnectionOpened(LogConnectionOpenedInfo info) => InsertLog(info);
 
-        public void LogVPNOpened(LogVPNOpenedInfo info) => InsertLog(info);
-
-        public void LogVPNClosed(LogVPNClosedInfo info) => InsertLog(info);
-
         public void LogAdministrationAudit(LogAdministrationAuditInfo info) => InsertLog(info);
-
-        public void LogMacroScriptToolExecution(LogMacroScriptToolExecutionInfo info) => InsertLog(info);
 
         public void LogServer(LogServerInfo info) => InsertLog(info);
 

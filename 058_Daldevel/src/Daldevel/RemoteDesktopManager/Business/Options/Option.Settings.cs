@@ -1115,12 +1115,6 @@ namespace Daldevel.RemoteDesktopManager.Business.Options
         [XmlIgnore]
         public List<IgnoredKeyCombination> ResolvedIgnoredKeyCombinations => ignoredKeyCombinations.Count > 0 ? ignoredKeyCombinations : DefaultIgnoredKeyCombinations.ToList();
 
-        public void AddVariable(string name, string value)
-        {
-            variables.RemoveAll(v => string.Equals(v.Name, name, StringComparison.OrdinalIgnoreCase));
-            variables.Add(new OptionVariable { Name = name, Value = value });
-        }
-
         /// <summary>
         /// The folder where the client keeps the links it opens, under the user's documents.
         /// </summary>

@@ -91,13 +91,11 @@ namespace Daldevel.RemoteDesktopManager.Business.Options
     [Serializable]
     public class InventoryOption
     {
-        public bool IncludeSoftware { get; set; } = true;
     }
 
     [Serializable]
     public class TodoFilterOption
     {
-        public bool ShowCompleted { get; set; }
     }
 
     public enum ProxySettingType { None, Default, Custom }
@@ -193,9 +191,6 @@ namespace Daldevel.RemoteDesktopManager.Business.Options
     [Serializable]
     public class DuplicateEntryReportConfiguration
     {
-        public bool CompareHost { get; set; } = true;
-
-        public bool CompareName { get; set; } = true;
     }
 
     [Serializable]

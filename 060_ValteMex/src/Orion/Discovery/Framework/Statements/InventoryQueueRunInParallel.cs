@@ -9,12 +9,9 @@ namespace ValteMex.Orion.Discovery.Framework.Statements
 	/// </summary>
 	internal class InventoryQueueRunInParallel : InventoryQueueRun
 	{
-		private readonly int threadCount;
-
 		public InventoryQueueRunInParallel(IEnumerable<InventoryStep> steps, int threads)
 			: base(steps)
 		{
-			this.threadCount = threads;
 		}
 	}
 }

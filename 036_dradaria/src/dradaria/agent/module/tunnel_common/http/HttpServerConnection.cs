@@ -103,17 +103,5 @@ namespace dradaria.agent.module.tunnel_common.http
 			}
 			return list;
 		}
-
-		public static byte[] toByteArray(IEnumerable tunnelDataList)
-		{
-			MemoryStream content = new MemoryStream();
-			foreach (TunnelData tunnelData in tunnelDataList)
-			{
-				byte[] packet = SupportClass.ToByteArray(tunnelData.toByteArray());
-				content.Write(new byte[] { (byte) (packet.Length >> 24), (byte) (packet.Length >> 16), (byte) (packet.Length >> 8), (byte) packet.Length }, 0, 4);
-				content.Write(packet, 0, packet.Length);
-			}
-			return content.ToArray();
-		}
 	}
 }

@@ -290,8 +290,6 @@ namespace Daldevel.RemoteDesktopManager.Business.DataSources
 
         internal override string SQLNewGuid => "NEWID()";
 
-        internal override string SQLTop(int recordCount = 1) => string.Format(" TOP ({0}) ", Math.Max(recordCount, 1));
-
         public override string SQLGetDateAdd(string datepart, int number, string dateString) => string.Format("DATEADD({0}, {1}, {2})", datepart, number, dateString);
 
         public override string ConnectionString

@@ -466,7 +466,10 @@ namespace ValteMex.Orion.Pollers.Framework.SNMP
             Credentials = SettingsHelper.ValidateCredentials<SnmpCredentials>(credentials);
             try
             {
-                return DoInventory(inventorySettings);
+                var result = DoInventory(inventorySettings);
+                if (result.Outcome == ResultState.Unknown && result.Error == null)
+                    result.Outcome = ResultState.Success;
+                return result;
             }
             catch (SnmpResponseException ex)
             {

@@ -5,12 +5,19 @@ using System.Net;
 using System.Net.Sockets;
 using ValteMex.NPM.Common.Enums;
 using ValteMex.NPM.Common.Models;
+using ValteMex.NPM.DiscoveryPlugin.Activities;
+using ValteMex.NPM.DiscoveryPlugin.Features;
 using ValteMex.NPM.Pollers.Interface.Discovery;
 using ValteMex.NPM.Pollers.NodeRemap;
 using ValteMex.NPM.Pollers.Technology.EnergyWise.Models;
 using ValteMex.NPM.Pollers.Technology.FibreChannel.Models;
+using ValteMex.Orion.Core.DiscoveryPlugin.Features;
 using ValteMex.Orion.Core.Models.Credentials;
+using ValteMex.Orion.Core.Models.DiscoveredObjects;
 using ValteMex.Orion.Core.Pollers.Tests;
+using ValteMex.Orion.Discovery.Contract;
+using ValteMex.Orion.Discovery.Contract.Enums;
+using ValteMex.Orion.Discovery.Contract.Protocols;
 using ValteMex.Orion.Pollers.Framework;
 using ValteMex.Orion.Pollers.Framework.SNMP;
 using Xunit;
@@ -58,10 +65,12 @@ namespace ValteMex.NPM.Pollers.Tests
         [Fact]
         public void VendorInterfaceTableInventoryStatusAndRediscovery()
         {
-            var interfaces = Inventory(new Netscreen.Discovery.InterfacesSnmpInventory(), Sim, "firewall").Interfaces.OrderBy(i => i.InterfaceIndex).ToList();
+            var inventory = Inventory(new Netscreen.Discovery.InterfacesSnmpInventory(), Sim, "firewall");
+            var interfaces = inventory.Interfaces.OrderBy(i => i.InterfaceIndex).ToList();
             var down = (NPMPollerResult)Agents.Poll("I.Status.SNMP.nsIfTable", Sim, "firewall", new NPMPollerSetting { InterfaceIndex = 2 });
             var again = (NPMPollerResult)Agents.Poll("I.Rediscovery.SNMP.nsIfTable", Sim, "firewall", new NPMPollerSetting { InterfaceIndex = 2 });
 
+            Assert.Equal(ResultState.Success, inventory.Outcome);
             Assert.Equal(new[] { "ethernet0/1", "ethernet0/2" }, interfaces.Select(i => i.InterfaceName));
             Assert.Contains("I.StatisticsTraffic.SNMP.Universal", interfaces[0].Pollers);
             Assert.DoesNotContain("I.StatisticsTraffic.SNMP.Universal", interfaces[1].Pollers);
@@ -69,6 +78,19 @@ namespace ValteMex.NPM.Pollers.Tests
             Assert.Equal((int)IfOperStatus.Down, down.GetPropertyValue("OperStatus", 0));
             Assert.Equal("0010DB000002", again.GetPropertyValue("PhysicalAddress", string.Empty));
             Assert.Equal("outside", again.GetPropertyValue("InterfaceAlias", string.Empty));
+        }
+
+        [Fact]
+        public void VendorInterfaceStepOfDiscovery()
+        {
+            var endpoint = new DiscoveredEndpoint("fw1");
+            endpoint.Protocols.Add(new DiscoveredSnmpContext { GlobalSettings = new SnmpGlobalSettings(), Settings = Agents.Node(Sim), Credentials = new SnmpCredentialsV2 { Community = "firewall" } });
+            endpoint.AddFeature(new DiscoveredSnmpNodeDetails { Node = new DiscoveredNode { SysObjectID = "1.3.6.1.4.1.3224.1.50" } });
+
+            new NetscreenInterfacesSnmpInventoryStep().Invoke(null, endpoint);
+
+            Assert.Equal(DiscoveryOutcome.Success, endpoint.ActivityResults.Single().Outcome);
+            Assert.Equal(2, endpoint.GetFirstFeatureOfType<DiscoveredSnmpInterfaces>().Interfaces.Count);
         }
 
         [Fact]

@@ -36,6 +36,7 @@ namespace Daldevel.Tests
                     "vpn-set cisco Cisco host vpn.example.test",
                     "vpn-open cisco Cisco",
                     "vpn-open cisco TheGreenBow",
+                    "vpn-close cisco Other",
                     "tunnelblick-connect home",
                     "tunnelblick-disconnect home",
                     "tunnelblick-connect work");
@@ -45,6 +46,7 @@ namespace Daldevel.Tests
                 Assert.Contains("saved cisco: Cisco AnyConnect Secure Mobility Client vpn.example.test", output);
                 Assert.Contains("Error: Unable to find the Cisco AnyConnect Secure Mobility Client application, make sure it's installed.\nVPN not opened", output);
                 Assert.Contains("> vpn-open cisco TheGreenBow\nVPN not opened", output);
+                Assert.Contains("> vpn-close cisco Other\nError: Unknown VPN add-on: Other", output);
                 Assert.Contains("> tunnelblick-connect home\nconnected home\n> tunnelblick-disconnect home\ndisconnected home", output);
                 Assert.Contains("Error: Could not connect to the VPN configuration work. (Can't get configuration work)\nnot connected", output);
                 Assert.Equal("connect office\ndisconnect office\nget home\ndisconnect home\n", File.ReadAllText(Path.Combine(client.Applications, "vpn.log")));

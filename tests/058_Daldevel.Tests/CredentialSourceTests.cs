@@ -25,11 +25,15 @@ namespace Daldevel.Tests
                     "onepassword-link switch " + vault.Url + " dave@example.test One-Master-7 A3-KEY-0042 Private i11",
                     "onepassword-vaults switch",
                     "onepassword switch",
+                    "add SSHShell sw01 switch01.corp.local",
+                    "set sw01 credential switch",
+                    "resolve sw01",
                     "onepassword-link switch " + vault.Url + " dave@example.test One-Master-7 WRONG-KEY Private i11",
                     "onepassword switch");
 
                 Assert.Contains("v1 Private (1 items)\nv2 Shared (1 items)\n(2)", output);
                 Assert.Contains("switch01: admin / Switch-Secret (https://switch01.corp.local)", output);
+                Assert.Contains("sw01: user=admin domain= password=Switch-Secret", output);
                 Assert.EndsWith("Error: Invalid username, password or account key\nno item\n", output);
             }
         }
@@ -60,6 +64,9 @@ namespace Daldevel.Tests
                         "hub-servers web1",
                         "hub-vaults web1",
                         "hub web1",
+                        "add SSHShell web1-ssh web1.example.lan",
+                        "set web1-ssh credential web1",
+                        "resolve web1-ssh",
                         "add Credential other",
                         "hub-link other " + hubUrl + " wrong-key " + vault.Url + " alice@example.test app-secret-1 " + VaultID + " " + EntryID,
                         "hub other",
@@ -70,6 +77,7 @@ namespace Daldevel.Tests
                     Assert.Contains("Main hub " + hubUrl + "\n(1)", output);
                     Assert.Contains(VaultID + " Servers\n  " + EntryID + " Web 1 web1.example.lan\n(1)", output);
                     Assert.Contains("Web 1: admin / Summer,2024! (web1.example.lan)", output);
+                    Assert.Contains("web1-ssh: user=admin domain= password=Summer,2024!", output);
                     Assert.Contains("> hub other\nError: Access denied, make sure your host and master key are valid.\nno hub entry", output);
                     Assert.Contains("> hub nobody\nError: Invalid user name or password, please verify your credentials.\nError: Failed to connect to the cloud account.\nno hub entry", output);
                 }

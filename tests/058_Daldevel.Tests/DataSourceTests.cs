@@ -17,12 +17,13 @@ namespace Daldevel.Tests
             using (var client = new Client())
             {
                 var file = Path.Combine(client.Folder, "entries.db");
-                client.Run(
+                var added = client.Run(
                     "add-sqlite Local " + file,
                     "open Local",
                     "add RDPConfigured web01 web01.corp.local admin Secret1 Servers",
                     "add Putty db01 db01.corp.local:22 root Secret2 Linux",
-                    "add VNC kiosk01 kiosk01.corp.local viewer Secret3 Kiosks");
+                    "add VNC kiosk01 kiosk01.corp.local viewer Secret3 Kiosks",
+                    "info");
 
                 var output = client.Run(
                     "open Local",
@@ -33,6 +34,7 @@ namespace Daldevel.Tests
                     "roaming-set Favorites Servers",
                     "roaming Favorites");
 
+                Assert.Contains("Entries 3: sessions 3,", added);
                 Assert.Contains("Local [SQLite]: 3 entries", output);
                 Assert.Contains("web01 [Remote desktop] folder=Servers host=web01.corp.local user=admin", output);
                 Assert.Contains("kiosk01 [VNC] folder=Kiosks", output);

@@ -45,6 +45,19 @@ namespace Daldevel.Tests
         }
 
         [Fact]
+        public void AWrongPassphraseOfAPemKeyIsRefusedAndTheKeyStaysSaved()
+        {
+            using (var client = new Client())
+            {
+                var pem = Key(client.Folder, "pem", "pempass", "-t rsa -b 2048 -m PEM");
+                var output = client.Run("agent-start", "agent-add " + pem + " pempass", "agent-add " + pem + " wrong", "agent-stop", "agent-start", "pempass", "agent-keys");
+
+                Assert.Contains("> agent-add " + pem + " wrong\nThe entered password is invalid.", output);
+                Assert.EndsWith("(1)\n", output);
+            }
+        }
+
+        [Fact]
         public void TheLockOpensWithTheApplicationPasswordOnly()
         {
             using (var client = new Client())
@@ -85,6 +98,7 @@ namespace Daldevel.Tests
                 Assert.Contains("Error: Invalid authenticator code.\nsecond factor refused", output);
                 Assert.Contains("Authenticator code of Local: \nsecond factor accepted", output);
                 Assert.EndsWith("The two-factor authentication Yubikey is not available in this client.\nsecond factor refused\n", output);
+                Assert.Equal(2, client.ExitCode);
             }
         }
 
@@ -141,12 +155,16 @@ namespace Daldevel.Tests
                     "add Credential db01-sa",
                     "pmpro-link db01-sa " + vault.Url + " " + token + " 301 3011",
                     "pmpro-password db01-sa",
+                    "add RDPConfigured db01 db01.corp.local",
+                    "set db01 credential db01-sa",
+                    "resolve db01",
                     "pmpro-link db01-sa " + vault.Url + " stale-token 301 3011",
                     "pmpro-password db01-sa");
 
                 Assert.Contains("301 db01 (Finance database)\n302 web01\n(2)", output);
                 Assert.Contains("3011 sa\n3012 report\n(2)", output);
                 Assert.Contains("db01 (Finance database) / sa: Db-Owner-Secret", output);
+                Assert.Contains("db01: user=sa domain= password=Db-Owner-Secret", output);
                 Assert.EndsWith("Error: Invalid authentication token.\nno password from the password manager\n", output);
             }
         }
@@ -164,19 +182,23 @@ namespace Daldevel.Tests
                     "lastpass-link router carol@example.test Master-Secret-9 4401",
                     "lastpass-accounts router",
                     "lastpass router",
+                    "add RDPConfigured gw01 gw01.corp.local",
+                    "set gw01 credential router",
+                    "resolve gw01",
                     "lastpass-link router carol@example.test wrong",
                     "lastpass router");
 
                 Assert.Contains("4401 router01 (netadmin)\n4402 mail (carol)\n(2)", output);
                 Assert.Contains("router01: netadmin / Router-Secret (https://router01.corp.local)", output);
+                Assert.Contains("gw01: user=netadmin domain= password=Router-Secret", output);
                 Assert.EndsWith("Error: Invalid username or password\nthe vault of router is not open\nno account\n", output);
             }
         }
 
-        private static string Key(string folder, string name, string passphrase)
+        private static string Key(string folder, string name, string passphrase, string type = null)
         {
             var path = Path.Combine(folder, name);
-            var type = passphrase.Length == 0 ? "-t rsa -b 2048 -m PEM" : "-t ed25519";
+            type = type ?? (passphrase.Length == 0 ? "-t rsa -b 2048 -m PEM" : "-t ed25519");
             using (var process = Process.Start(new ProcessStartInfo("ssh-keygen", string.Format("-q {0} -N \"{1}\" -f \"{2}\"", type, passphrase, path)) { UseShellExecute = false }))
             {
                 process.WaitForExit();

@@ -170,12 +170,12 @@ namespace Daldevel.Protocols
                 {
                     privateKey = Parse(data, asked);
                 }
-                catch (Exception ex) when (ex is SshException || ex is CryptographicException || ex is ArgumentException)
+                catch (Exception ex) when (ex is SshException || ex is CryptographicException || ex is ArgumentException || ex is InvalidOperationException)
                 {
                     return CompletionCode.BadPassword;
                 }
             }
-            catch (Exception ex) when (ex is SshException || ex is CryptographicException || ex is ArgumentException)
+            catch (Exception ex) when (ex is SshException || ex is CryptographicException || ex is ArgumentException || ex is InvalidOperationException)
             {
                 // An encrypted key that does not open with the password given is a bad password;
                 // text that is no key at all is a format the agent does not know.

@@ -141,8 +141,8 @@ namespace Daldevel.RemoteDesktopManager
                 ["rtf-text"] = a => output.WriteLine(RtfHelper.ToText(File.ReadAllText(a[1]))),
                 ["tcp-check"] = a => { using (var tcp = new TcpClientHelper(a[1], int.Parse(a[2]), a.Length > 3 ? int.Parse(a[3]) : 5000).Connect()) { output.WriteLine(string.Format("connected to {0}:{1}", a[1], a[2])); } },
                 ["vpn-set"] = SetVpnAddOn,
-                ["vpn-open"] = a => { var result = Daldevel.RemoteDesktopManager.AddOn.AddOnManager.FindVPNAddOn(a[2]).Open(Find(a[1]).VPN.AddOn.Properties, a.Length > 3 ? a[3] : null); failures += result == null ? 1 : 0; output.WriteLine(result == null ? "VPN not opened" : string.Format("VPN {0} opened: {1}", result.VpnName, result.Success)); },
-                ["vpn-close"] = a => output.WriteLine(Daldevel.RemoteDesktopManager.AddOn.AddOnManager.FindVPNAddOn(a[2]).Close(a.Length > 3 ? a[3] : null, Find(a[1]).VPN.AddOn.Properties) ? "VPN closed" : "VPN not closed"),
+                ["vpn-open"] = a => { var result = (Daldevel.RemoteDesktopManager.AddOn.AddOnManager.FindVPNAddOn(a[2]) ?? throw new InvalidOperationException("Unknown VPN add-on: " + a[2])).Open(Find(a[1]).VPN.AddOn.Properties, a.Length > 3 ? a[3] : null); failures += result == null ? 1 : 0; output.WriteLine(result == null ? "VPN not opened" : string.Format("VPN {0} opened: {1}", result.VpnName, result.Success)); },
+                ["vpn-close"] = a => output.WriteLine((Daldevel.RemoteDesktopManager.AddOn.AddOnManager.FindVPNAddOn(a[2]) ?? throw new InvalidOperationException("Unknown VPN add-on: " + a[2])).Close(a.Length > 3 ? a[3] : null, Find(a[1]).VPN.AddOn.Properties) ? "VPN closed" : "VPN not closed"),
                 ["tunnelblick-connect"] = a => output.WriteLine(new TunnelblickService().Connect(a[1], a.Length > 3, a.Length > 3 ? a[2] : null, a.Length > 3 ? a[3] : null, false, null) ? "connected " + a[1] : "not connected"),
                 ["tunnelblick-disconnect"] = a => output.WriteLine(new TunnelblickService().Disconnect(a[1]) ? "disconnected " + a[1] : "not disconnected"),
                 ["addons"] = a => Print(Daldevel.RemoteDesktopManager.AddOn.AddOnManager.VPNAddOns.Cast<global::RemoteDesktopManager.AddOn.BaseAddOn>().Concat(Daldevel.RemoteDesktopManager.AddOn.AddOnManager.SessionAddOns).Select(x => string.Format("{0} {1:B} {2}", x.Name, x.AddOnID, x.AddOnDescription))),
@@ -181,7 +181,7 @@ namespace Daldevel.RemoteDesktopManager
                 ["import-rdp"] = ImportRdp,
                 ["import-files"] = a => output.WriteLine(ImportExportManager.ImportOrLinkFiles(a.Skip(1), CurrentGroup) ? "files read" : "nothing imported"),
                 ["2fa-set"] = SetTwoFactor,
-                ["2fa"] = a => output.WriteLine(TwoFactorManager.ValidateDataSourceMode(DataSource.TwoFactorInfo, DataSource) ? "second factor accepted" : "second factor refused"),
+                ["2fa"] = a => { var accepted = TwoFactorManager.ValidateDataSourceMode(DataSource.TwoFactorInfo, DataSource); failures += accepted ? 0 : 1; output.WriteLine(accepted ? "second factor accepted" : "second factor refused"); },
             };
         }
 

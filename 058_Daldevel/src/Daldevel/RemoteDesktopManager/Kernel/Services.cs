@@ -5,6 +5,7 @@ using System.Reflection;
 using Daldevel.RemoteDesktopManager.Business;
 using Daldevel.RemoteDesktopManager.Business.Connectors.Results;
 using Daldevel.RemoteDesktopManager.Managers;
+using Daldevel.RemoteDesktopManager.Services;
 
 namespace Daldevel.RemoteDesktopManager.Kernel
 {
@@ -88,7 +89,50 @@ namespace Daldevel.RemoteDesktopManager.Kernel
                 connection.HostPassword = credential.HostPassword;
             }
 
+            ResolveExternalCredentials(connection, credential ?? connection);
             connection.HostPassword = VariableManager.ReplaceVariables(connection.HostPassword, connection);
+        }
+
+        /// <summary>
+        /// Puts the user and password that the credential entry's external source keeps (the
+        /// password manager, the password services, a password hub) on the entry.
+        /// </summary>
+        private static void ResolveExternalCredentials(Connection connection, Connection credential)
+        {
+            var source = credential.Credentials;
+            string userName = null, password = null;
+            if (!string.IsNullOrEmpty(source.PMProWebUrl))
+            {
+                password = PMProManager.GetPassword(source);
+                userName = password == null ? null : PMProManager.GetAccountName(source);
+            }
+            else if (!string.IsNullOrEmpty(source.LastPassUserName))
+            {
+                var lastPass = new LastPassService();
+                lastPass.Init(source);
+                var account = lastPass.IsInitialized ? lastPass.SelectLastPassEntry(source) : null;
+                userName = account?.Username;
+                password = account?.Password;
+            }
+            else if (!string.IsNullOrEmpty(source.OnePasswordUserName))
+            {
+                var item = new OnePasswordService().SelectOnePasswordEntry(source);
+                userName = item?.UserName;
+                password = item?.Password;
+            }
+            else if (!string.IsNullOrEmpty(source.DaldevelHubUrl))
+            {
+                var hub = new DaldevelHubService();
+                var entry = hub.ConnectToHub(source.DaldevelHubUrl, source.DaldevelHubMasterKey, credential.ID) ? hub.GetEntry(Daldevel.Hub.Interoperability.Manager.HubInstanceRegistry.Get(source.DaldevelHubUrl, Business.DataSources.RDMO.Clients.RDMOWebApiClientRegistry.Get(credential.ID).Email), source.DaldevelHubEntryID) : null;
+                userName = entry?.Username;
+                password = entry?.Password;
+            }
+
+            if (password != null)
+            {
+                connection.HostUserName = userName;
+                connection.HostPassword = password;
+            }
         }
 
         public static void ResolvePasswords(Connection connection, AttachmentItem attachment)

@@ -462,6 +462,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
             dataSource.MergeConnection(connection);
             OfflineManager.Merge(connection, dataSource);
             LogConnectionAction(logResult, connection);
+            UpdateNonVPNCount();
             NotifyConnectionsChanged();
             return true;
         }

@@ -3,8 +3,8 @@
 // as a host, so the client also opens the hosts' CIM) gets, from its host elements: the hardware uuid (`uuid`), the
 // CPU power policy and technology, maintenance mode, numeric sensors (`sensor`), memory module status (`memory`), the
 // SCSI LUNs (`lun`, served as the host property storageDeviceInfo) and the CIM instances of the host's CIM server
-// (`cim`, on the host's `cimPort`); from its VM elements the tools status (`tools`), the connection state
-// (`connection`, e.g. orphaned) and the allocations; the licence manager's licences (`license`) and the counters of
+// (`cim`, on the host's `cimPort`); from its VM elements the tools status (`tools`) and the connection state
+// (`connection`, e.g. orphaned); the licence manager's licences (`license`) and the counters of
 // CPU ready time, disk, active and ballooned memory, power and dropped packets. `securePort` is the port of the
 // TLS endpoint in front of /sdk (see TlsEndpoints.cs).
 using System;
@@ -105,16 +105,6 @@ namespace Vim25Server
                 guest.toolsRunningStatus = runtime.powerState == VirtualMachinePowerState.poweredOn && guest.toolsVersionStatus != "guestToolsNotInstalled" ? "guestToolsRunning" : "guestToolsNotRunning";
                 runtime.connectionState = (VirtualMachineConnectionState)Enum.Parse(typeof(VirtualMachineConnectionState), Attr(node, "connection", "connected"));
                 config.instanceUuid = Attr(node, "instanceUuid", "50" + config.uuid.Substring(2));
-                config.cpuAllocation.reservation = Int(node, "cpuReservation", 0);
-                config.cpuAllocation.limit = Int(node, "cpuLimit", -1);
-                config.memoryAllocation = new ResourceAllocationInfo
-                {
-                    shares = new SharesInfo { shares = 10 * config.hardware.memoryMB, level = SharesLevel.normal },
-                    reservation = Int(node, "memoryReservation", 0),
-                    limit = Int(node, "memoryLimit", -1)
-                };
-                config.cpuAllocation.reservationSpecified = config.cpuAllocation.limitSpecified = true;
-                config.memoryAllocation.reservationSpecified = config.memoryAllocation.limitSpecified = true;
                 foreach (VirtualDisk disk in config.hardware.device.OfType<VirtualDisk>())
                 {
                     disk.shares = new SharesInfo { shares = 1000, level = SharesLevel.normal };

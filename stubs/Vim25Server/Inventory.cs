@@ -545,21 +545,37 @@ namespace Vim25Server
         public PerfEntityMetricBase[] QueryPerf(PerfQuerySpec[] specs)
         {
             List<PerfEntityMetricBase> result = new List<PerfEntityMetricBase>();
+            Dictionary<int, string> names = ((PerfCounterInfo[])_objects["PerfMgr"].Properties["perfCounter"]).ToDictionary(c => c.key, c => c.groupInfo.key + "." + c.nameInfo.key);
             foreach (PerfQuerySpec spec in specs)
             {
                 ManagedObject mo = Find(spec.entity);
                 int samples = spec.maxSampleSpecified && spec.maxSample > 0 ? spec.maxSample : 1;
                 int interval = spec.intervalIdSpecified ? spec.intervalId : 20;
+                List<PerfMetricIntSeries> series = new List<PerfMetricIntSeries>();
+                foreach (PerfMetricId m in spec.metricId ?? new PerfMetricId[0])
+                {
+                    string name;
+                    names.TryGetValue(m.counterId, out name);
+                    foreach (XmlElement perf in _perf.Where(p => ((XmlElement)p.ParentNode).GetAttribute("id") == mo.Ref.Value && name != null && p.HasAttribute(name)
+                        && (m.instance == "*" || p.GetAttribute("instance") == (m.instance ?? ""))))
+                    {
+                        long[] values = perf.GetAttribute(name).Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries).Select(long.Parse).ToArray();
+                        series.Add(new PerfMetricIntSeries { id = new PerfMetricId { counterId = m.counterId, instance = perf.GetAttribute("instance") }, value = values.Skip(Math.Max(0, values.Length - samples)).ToArray() });
+                    }
+                }
+                if (series.Count == 0)
+                {
+                    continue;
+                }
+                // Series of one answer share its sample times: a shorter one is filled with -1 (no value) at the front.
+                int count = series.Max(v => v.value.Length);
+                series.ForEach(v => v.value = Enumerable.Repeat(-1L, count - v.value.Length).Concat(v.value).ToArray());
                 DateTime now = DateTime.UtcNow;
                 result.Add(new PerfEntityMetric
                 {
                     entity = mo.Ref,
-                    sampleInfo = Enumerable.Range(0, samples).Select(i => new PerfSampleInfo { timestamp = now.AddSeconds(-interval * (samples - 1 - i)), interval = interval }).ToArray(),
-                    value = (spec.metricId ?? new PerfMetricId[0]).Select(m => (PerfMetricSeries)new PerfMetricIntSeries
-                    {
-                        id = new PerfMetricId { counterId = m.counterId, instance = m.instance ?? "" },
-                        value = Enumerable.Range(0, samples).Select(i => (long)((m.counterId * 37 + i * 11 + mo.Ref.Value.Length) % 10000)).ToArray()
-                    }).ToArray()
+                    sampleInfo = Enumerable.Range(0, count).Select(i => new PerfSampleInfo { timestamp = now.AddSeconds(-interval * (count - 1 - i)), interval = interval }).ToArray(),
+                    value = series.ToArray<PerfMetricSeries>()
                 });
             }
             return result.ToArray();

@@ -1,10 +1,12 @@
 // Stand-in for the vim25 management server: what the polling jobs (052) read beyond the base inventory.
-// From the inventory file it adds host hardware, product, network (virtual and physical NICs, port groups) and
-// storage adapters, clusters of hosts with their DRS/HA settings, resource pools, VM power, tools, devices,
-// allocation and quick stats; the inventory's root attributes `apiType` (VirtualCenter or HostAgent) and
-// `versions` (the SOAP interfaces listed at /sdk/vimServiceVersions.xml) say what kind of server it is. The
+// From the inventory file it adds host hardware, product, network (virtual NICs, port groups, the physical NICs of
+// the host's `pnic` elements) and storage adapters, clusters of hosts with their DRS/HA settings, resource pools
+// (usage: the quick stats and reservations of the running VMs in them; maximum: their hosts' capacity), VM power,
+// tools, devices, allocation and quick stats; the inventory's root attributes `apiType` (VirtualCenter or HostAgent)
+// and `versions` (the SOAP interfaces listed at /sdk/vimServiceVersions.xml) say what kind of server it is. The
 // performance manager gets the counters the jobs ask for and answers QueryPerfProviderSummary: hosts and VMs
-// have real-time statistics every 20 s, the other objects only the historical interval.
+// have real-time statistics every 20 s, the other objects only the historical interval. QueryPerf answers the
+// values of an entity's `perf` elements (one attribute a counter, its samples oldest first; `instance` names one).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -18,6 +20,8 @@ namespace Vim25Server
     public partial class Inventory
     {
         public string[] ServiceVersions { get; private set; }
+
+        private XmlElement[] _perf;
 
         private static string Attr(XmlElement e, string name, string fallback)
         {
@@ -85,11 +89,12 @@ namespace Vim25Server
                 {
                     LoadVm(_objects[vmNode.GetAttribute("id")], vmNode, dcNode);
                 }
-                foreach (ManagedObject pool in _objects.Values.Where(o => o.Ref.type == "ResourcePool").ToList())
-                {
-                    LoadPool(pool);
-                }
             }
+            foreach (ManagedObject pool in _objects.Values.Where(o => o.Ref.type == "ResourcePool").ToList())
+            {
+                LoadPool(pool);
+            }
+            _perf = root.SelectNodes("//perf").Cast<XmlElement>().ToArray();
         }
 
         private void LoadHost(ManagedObject host, XmlElement node, AboutInfo about)
@@ -126,7 +131,7 @@ namespace Vim25Server
                     numCpuPkgs = (short)Int(node, "packages", 2),
                     numCpuCores = (short)Int(node, "cores", 16),
                     numCpuThreads = (short)(2 * Int(node, "cores", 16)),
-                    numNics = 2,
+                    numNics = node.SelectNodes("pnic").Count,
                     numHBAs = 2
                 },
                 config = new HostConfigSummary { name = (string)host.Properties["name"], product = new AboutInfo { name = "stand-in hypervisor", fullName = "stand-in hypervisor " + about.version, version = about.version, build = about.build, apiType = "HostAgent", apiVersion = about.apiVersion } },
@@ -140,11 +145,12 @@ namespace Vim25Server
                 network = new HostNetworkInfo
                 {
                     vnic = new[] { management },
-                    pnic = new[]
+                    pnic = node.SelectNodes("pnic").Cast<XmlElement>().Select(p => new PhysicalNic
                     {
-                        new PhysicalNic { key = "key-vim.host.PhysicalNic-vmnic0", device = "vmnic0", linkSpeed = new PhysicalNicLinkInfo { speedMb = 1000, duplex = true } },
-                        new PhysicalNic { key = "key-vim.host.PhysicalNic-vmnic1", device = "vmnic1", linkSpeed = new PhysicalNicLinkInfo { speedMb = 1000, duplex = false } }
-                    },
+                        key = "key-vim.host.PhysicalNic-" + p.GetAttribute("device"),
+                        device = p.GetAttribute("device"),
+                        linkSpeed = p.HasAttribute("speed") ? new PhysicalNicLinkInfo { speedMb = Int(p, "speed", 0), duplex = Attr(p, "duplex", "false") == "true" } : null
+                    }).ToArray(),
                     portgroup = new[] { new HostPortGroup { key = "key-vim.host.PortGroup-Management Network", port = new[] { new HostPortGroupPort { key = management.port, type = "host" } } } }
                 },
                 storageDevice = new HostStorageDeviceInfo
@@ -183,8 +189,8 @@ namespace Vim25Server
                 totalMemory = hardware.Sum(h => h.memorySize),
                 numCpuCores = (short)hardware.Sum(h => h.numCpuCores),
                 numCpuThreads = (short)hardware.Sum(h => h.numCpuThreads),
-                effectiveCpu = hardware.Sum(h => h.cpuMhz * h.numCpuCores) * 9 / 10,
-                effectiveMemory = hardware.Sum(h => h.memorySize) / 1048576 * 9 / 10,
+                effectiveCpu = Int(node, "effectiveCpu", hardware.Sum(h => h.cpuMhz * h.numCpuCores)),
+                effectiveMemory = Int(node, "effectiveMemoryMB", (int)(hardware.Sum(h => h.memorySize) / 1048576)),
                 numHosts = hosts.Count,
                 numEffectiveHosts = hosts.Count,
                 overallStatus = ManagedEntityStatus.green
@@ -215,10 +221,18 @@ namespace Vim25Server
             config.hardware.numCPU = Int(node, "cpus", config.hardware.numCPU);
             config.hardware.device = nics.Select((c, i) => (VirtualDevice)new VirtualVmxnet3 { addressType = "assigned", macAddress = c.GetAttribute("mac") })
                 .Concat(node.SelectNodes("disk").Cast<XmlElement>().Select(d => (VirtualDevice)new VirtualDisk())).ToArray();
-            config.cpuAllocation = new ResourceAllocationInfo { shares = new SharesInfo { shares = 1000 * config.hardware.numCPU, level = SharesLevel.normal } };
+            config.cpuAllocation = new ResourceAllocationInfo { shares = new SharesInfo { shares = 1000 * config.hardware.numCPU, level = SharesLevel.normal }, reservation = Int(node, "cpuReservation", 0), limit = Int(node, "cpuLimit", -1) };
+            config.memoryAllocation = new ResourceAllocationInfo
+            {
+                shares = new SharesInfo { shares = 10 * config.hardware.memoryMB, level = SharesLevel.normal },
+                reservation = Int(node, "memoryReservation", 0),
+                limit = Int(node, "memoryLimit", -1)
+            };
             config.datastoreUrl = ((ManagedObjectReference[])vm.Properties["datastore"]).Select(ds => new VirtualMachineConfigInfoDatastoreUrlPair { name = (string)_objects[ds.Value].Properties["name"], url = "/vmfs/volumes/" + ds.Value }).ToArray();
             Specified(runtime);
             Specified(config.cpuAllocation);
+            config.cpuAllocation.reservationSpecified = config.cpuAllocation.limitSpecified = true;
+            config.memoryAllocation.reservationSpecified = config.memoryAllocation.limitSpecified = true;
             guest.guestState = on ? "running" : "notRunning";
             guest.toolsStatus = on ? VirtualMachineToolsStatus.toolsOk : VirtualMachineToolsStatus.toolsNotRunning;
             guest.toolsVersion = "12325";
@@ -243,7 +257,7 @@ namespace Vim25Server
             vm.Properties["summary"] = Specified(new VirtualMachineSummary
             {
                 vm = vm.Ref,
-                quickStats = new VirtualMachineQuickStats { hostMemoryUsage = on ? config.hardware.memoryMB / 4 : 0, overallCpuUsage = on ? 240 : 0 },
+                quickStats = new VirtualMachineQuickStats { hostMemoryUsage = on ? Int(node, "hostMemoryMB", 0) : 0, overallCpuUsage = on ? Int(node, "cpuUsageMhz", 0) : 0 },
                 config = new VirtualMachineConfigSummary { name = config.name, vmPathName = config.files.vmPathName, memorySizeMB = config.hardware.memoryMB, numCpu = config.hardware.numCPU, numEthernetCards = nics.Length, numVirtualDisks = node.SelectNodes("disk").Count, uuid = config.uuid, guestFullName = config.guestFullName },
                 overallStatus = ManagedEntityStatus.green
             });
@@ -257,11 +271,22 @@ namespace Vim25Server
             pool.Properties["overallStatus"] = ManagedEntityStatus.green;
             pool.Properties["configStatus"] = ManagedEntityStatus.green;
             pool.Properties["resourcePool"] = Refs(_objects.Values.Where(o => o.Ref.type == "ResourcePool" && ((ManagedObjectReference)o.Properties["parent"]).Value == pool.Ref.Value));
-            int vms = pool.Properties.ContainsKey("vm") ? ((ManagedObjectReference[])pool.Properties["vm"]).Length : 0;
+            ManagedObject owner = pool;
+            while (owner.Ref.type == "ResourcePool")
+            {
+                owner = _objects[((ManagedObjectReference)owner.Properties["parent"]).Value];
+            }
+            List<HostHardwareSummary> hardware = ((ManagedObjectReference[])owner.Properties["host"]).Select(h => ((HostListSummary)_objects[h.Value].Properties["summary"]).hardware).ToList();
+            List<ManagedObject> vms = _objects.Values.Where(o => o.Ref.type == "VirtualMachine" && Within((ManagedObjectReference)o.Properties["resourcePool"], pool)
+                && ((VirtualMachineRuntimeInfo)o.Properties["runtime"]).powerState == VirtualMachinePowerState.poweredOn).ToList();
+            List<VirtualMachineConfigInfo> configs = vms.Select(v => (VirtualMachineConfigInfo)v.Properties["config"]).ToList();
+            List<VirtualMachineQuickStats> stats = vms.Select(v => ((VirtualMachineSummary)v.Properties["summary"]).quickStats).ToList();
+            long cpuReserved = configs.Sum(c => c.cpuAllocation.reservation);
+            long memoryReserved = configs.Sum(c => c.memoryAllocation.reservation) * 1048576;
             pool.Properties["runtime"] = new ResourcePoolRuntimeInfo
             {
-                cpu = new ResourcePoolResourceUsage { reservationUsed = 500 * vms, reservationUsedForVm = 500 * vms, overallUsage = 240 * vms, maxUsage = 38400 },
-                memory = new ResourcePoolResourceUsage { reservationUsed = 1073741824L * vms, reservationUsedForVm = 1073741824L * vms, overallUsage = 536870912L * vms, maxUsage = 68719476736L },
+                cpu = new ResourcePoolResourceUsage { reservationUsed = cpuReserved, reservationUsedForVm = cpuReserved, overallUsage = stats.Sum(q => (long)q.overallCpuUsage), maxUsage = hardware.Sum(h => (long)h.cpuMhz * h.numCpuCores) },
+                memory = new ResourcePoolResourceUsage { reservationUsed = memoryReserved, reservationUsedForVm = memoryReserved, overallUsage = stats.Sum(q => q.hostMemoryUsage * 1048576L), maxUsage = hardware.Sum(h => h.memorySize) },
                 overallStatus = ManagedEntityStatus.green
             };
             pool.Properties["config"] = Specified(new ResourceConfigSpec
@@ -271,6 +296,15 @@ namespace Vim25Server
                 cpuAllocation = new ResourceAllocationInfo { reservation = 0, expandableReservation = true, limit = -1, shares = new SharesInfo { shares = 4000, level = SharesLevel.normal } },
                 memoryAllocation = new ResourceAllocationInfo { reservation = 0, expandableReservation = true, limit = -1, shares = new SharesInfo { shares = 163840, level = SharesLevel.normal } }
             });
+        }
+
+        private bool Within(ManagedObjectReference pool, ManagedObject within)
+        {
+            while (pool.type == "ResourcePool" && pool.Value != within.Ref.Value)
+            {
+                pool = (ManagedObjectReference)_objects[pool.Value].Properties["parent"];
+            }
+            return pool.Value == within.Ref.Value;
         }
 
         /// <summary>Marks each optional member that holds a value as given (its xSpecified flag), through the whole object.</summary>

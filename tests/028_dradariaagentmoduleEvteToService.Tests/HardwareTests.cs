@@ -73,6 +73,7 @@ namespace dradaria.agent.module.EvteToServiceModule.Tests
         {
             string result = evteto.Run(1890, 189, evteto.CimPort2, Password, "Host_UUID=" + Host2, "NIC_Name=vmnic1");
             Assert.Equal("VM189_STATE=2\nVM189_STATE_DESC=MajorFailure\nVM189_ENABLED=0\nVM189_ENABLED_DESC=Enabled\nVM189_SPEED=1000\nVM189_DUPLEX=0\n", result);
+            Assert.Equal("VM189_SPEED=10000\nVM189_DUPLEX=1\n", evteto.Run(1891, 189, evteto.CimPort2, Password, "Host_UUID=" + Host2, "NIC_Name=vmnic5"));
         }
 
         [Fact]

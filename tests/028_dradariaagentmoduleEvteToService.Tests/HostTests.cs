@@ -23,14 +23,14 @@ namespace dradaria.agent.module.EvteToServiceModule.Tests
         [Fact]
         public void CpuAndMemoryUsageAreAveragedOverTheScanInterval()
         {
-            Assert.Matches("^CPU_USAGE=[0-9]+\n$", evteto.Run(1900, 190, evteto.CimPort1, Password, "Host_UUID=" + Host1));
-            Assert.Matches("^MEMORY_USAGE=[0-9]+\n$", evteto.Run(1910, 191, evteto.CimPort1, Password, "Host_UUID=" + Host1));
+            Assert.Equal("CPU_USAGE=1570\n", evteto.Run(1900, 190, evteto.CimPort1, Password, "Host_UUID=" + Host1));
+            Assert.Equal("MEMORY_USAGE=4250\n", evteto.Run(1910, 191, evteto.CimPort1, Password, "Host_UUID=" + Host1));
         }
 
         [Fact]
         public void PowerConsumptionReportsPolicyTechnologyAndUsage()
         {
-            Assert.Matches("^VM251_POWER_POLICY=Balanced\nVM251_POWER_TECHNOLOGY=ACPI P-states\nVM251_POWER_USAGE=[0-9]+\n$",
+            Assert.Equal("VM251_POWER_POLICY=Balanced\nVM251_POWER_TECHNOLOGY=ACPI P-states\nVM251_POWER_USAGE=209\n",
                 evteto.Run(2510, 251, evteto.CimPort1, Password, "Host_UUID=" + Host1));
         }
 
@@ -44,7 +44,8 @@ namespace dradaria.agent.module.EvteToServiceModule.Tests
             Assert.Contains("VM250_CPU_Count=2\nVM250_DISK_SHARES=2000\n", result);
             Assert.Contains("VM250_DISK_PROVISIONED_SPACE=171798691840\nVM250_DISK_USED=96636764160\nVM250_DISK_USAGE=56\n", result);
             Assert.Contains("VM250_MEMORY_SHARES=40960\nVM250_MEMORY_PROVISIONED=4096\nVM250_MEMORY_LIMIT=8192\nVM250_MEMORY_RESERVED=0\n", result);
-            Assert.Contains("VM250_GUESTNETRECEIVED=", result);
+            Assert.Contains("VM250_CPU_CONSUMED=620 (MHz)\n", result);
+            Assert.Contains("VM250_GUESTNETRECEIVED=112640\n", result);
         }
 
         [Fact]

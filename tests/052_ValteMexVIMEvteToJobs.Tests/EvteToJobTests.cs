@@ -42,6 +42,7 @@ namespace ValteMex.VIM.EvteTo.Jobs.Tests
             var cluster = Item(results, "Clusters", "domain-c7");
             Assert.Equal("datacenter-2", (string)cluster.Element("DataCenterManagedID"));
             Assert.Equal("fullyAutomated", (string)cluster.Element("DrsBehaviour"));
+            Assert.Equal(12000, Avg(cluster, "CpuUsageMHz"));
             var esx02 = Item(results, "HostSystems", "host-11");
             Assert.Equal("domain-c7", (string)esx02.Element("ClusterManagedID"));
             Assert.Equal("datacenter-2", (string)esx02.Element("DataCenterManagedID"));
@@ -58,9 +59,13 @@ namespace ValteMex.VIM.EvteTo.Jobs.Tests
             Assert.Equal("PoweredOff", (string)old01.Element("PowerState").Element("StateType"));
             Assert.Equal("NotRunning", (string)old01.Element("GuestState").Element("StateType"));
             // Percent counters come back divided by 100; memory use in MB is the percentage of the configured size.
-            double usage = Avg(web02, "MemoryUsage");
-            Assert.InRange(usage, 0.01, 100);
-            Assert.Equal(2048 * usage / 100, Avg(web02, "MemoryUsageMB"), 6);
+            Assert.Equal(25, Avg(web02, "MemoryUsage"));
+            Assert.Equal(512, Avg(web02, "MemoryUsageMB"));
+            Assert.Equal("768", (string)web02.Element("MemoryShares"));
+            Assert.Equal(22, Avg(Item(results, "HostSystems", "host-10"), "CpuLoad"));
+            Assert.Equal("1", (string)esx02.Element("NicCount"));
+            var pool = Item(results, "ResourcePools", "resgroup-20");
+            Assert.Equal(new[] { "62400", "930", "500" }, new[] { "CpuMaxUsage", "CpuOverallUsage", "CpuReservationUsed" }.Select(n => (string)pool.Element(n)));
         }
 
         [Fact]

@@ -13,7 +13,7 @@ namespace CloudStorage2.Tests
     /// </summary>
     public class AzureBlobTests
     {
-        private const string Key = "c2VjcmV0LWtleS1vZi10aGUtdGVzdC1hY2NvdW50LTAxMjM0NTY3ODk=";
+        internal const string Key = "c2VjcmV0LWtleS1vZi10aGUtdGVzdC1hY2NvdW50LTAxMjM0NTY3ODk=";
 
         private sealed class BlobEvents : IAsyncComponent
         {

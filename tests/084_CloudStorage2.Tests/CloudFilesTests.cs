@@ -8,7 +8,8 @@ namespace CloudStorage2.Tests
     /// <summary>
     /// The CloudFiles component's jobs with each object-store provider, through the engine the component creates:
     /// files move between local files and remote paths "/bucket/name" (share, bucket or folder), on s3rver for the
-    /// S3-protocol providers and on the stand-ins for AzureFile, BackblazeB2 and HadoopDFS.
+    /// S3-protocol providers, azurite for AzureBlob and the stand-ins for AzureFile, BackblazeB2, HadoopDFS and the
+    /// drive providers (signed in through the engine's OAuth class, the token handed on as the Authorization setting).
     /// </summary>
     public class CloudFilesTests
     {
@@ -46,6 +47,28 @@ namespace CloudStorage2.Tests
                     account.SetAuthSource("application-key");
                     engine.ApplyConfigProperty("URL=http://127.0.0.1:" + port);
                     return new Stopper(buckets.Stop);
+                case 1:
+                case 2:
+                case 3:
+                case 4:
+                    DriveFixture drive = new DriveFixture();
+                    OAuthAuthenticator oauth = new OAuthAuthenticator(null, new object(), null);
+                    drive.SignIn(oauth.IsMacOSX());
+                    oauth.AuthorizeRequest(true);
+                    engine.GetStringLength(oauth.IsAbsoluteTimeout());
+                    engine.SetProxy(drive.Proxy());
+                    if (provider > 2)
+                    {
+                        engine.ApplyConfigProperty("URL=" + drive.Url);
+                    }
+
+                    return drive;
+                case 6:
+                    ServedProcess blobs = new ServedProcess("azurite-blob", "--blobHost 127.0.0.1 --blobPort {0} -l {1} --silent --skipApiVersionCheck --disableTelemetry", "AZURITE_ACCOUNTS", "testacct:" + AzureBlobTests.Key);
+                    account.SetUserName(AzureBlobTests.Key);
+                    account.SetPassword("testacct");
+                    engine.SetProxy(new AuthCredentials("127.0.0.1", blobs.Port, "", "", 2, false));
+                    return blobs;
                 default:
                     ServedProcess s3 = new ServedProcess("s3rver", "-d {1}/data -a 127.0.0.1 -p {0} -s");
                     account.SetUserName("S3RVER");
@@ -72,6 +95,11 @@ namespace CloudStorage2.Tests
 
         [Theory]
         [InlineData(0)]
+        [InlineData(1)]
+        [InlineData(2)]
+        [InlineData(3)]
+        [InlineData(4)]
+        [InlineData(6)]
         [InlineData(7)]
         [InlineData(8)]
         [InlineData(9)]

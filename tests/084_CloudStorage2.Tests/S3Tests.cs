@@ -1,5 +1,8 @@
 using System;
+using System.Collections.Generic;
+using System.Security.Cryptography;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using Xunit;
 
@@ -64,6 +67,72 @@ namespace CloudStorage2.Tests
                 engine.DownloadObject("big.bin");
                 Assert.Equal(part.Length + 4, engine.GetObjectData().Length);
             }
+        }
+
+        [Fact]
+        public void SyncReservedCharactersInNameSignedAsS3SignsThem()
+        {
+            const string name = "notes (final).md";
+            using (ServedProcess server = StartServer())
+            {
+                StoreEvents events = new StoreEvents();
+                StorageEngine2 engine = Engine(server, events);
+                engine.SetBucket("notes");
+                engine.CreateNewBucket();
+                engine.SetObjectBytes(Encoding.UTF8.GetBytes("final text"));
+                engine.CreateNewObject(name);
+                engine.ListAllObjects();
+                Assert.Equal(new[] { name + ":10" }, events.Objects);
+                engine.SetObjectBytes(new byte[0]);
+                engine.DownloadObject(name);
+                Assert.Equal("final text", Encoding.UTF8.GetString(engine.GetObjectData()));
+                engine.RemoveObject(name);
+                events.Objects.Clear();
+                engine.ListAllObjects();
+                Assert.Empty(events.Objects);
+            }
+
+            using (LoopbackServer server = new LoopbackServer("HTTP/1.1 204 No Content\r\nContent-Length: 0\r\n\r\n"))
+            {
+                StorageEngine2 engine = new StorageEngine2(new StoreEvents(), new object());
+                engine.SetAccessKey("AKIDEXAMPLE");
+                engine.SetSecretKey("wJalrXUtnFEMI/K7MDENG+bPxRfiCYEXAMPLEKEY");
+                engine.ApplyConfigProperty("URL=http://127.0.0.1:" + server.Port);
+                engine.SetBucket("notes");
+                engine.RemoveObject(name);
+                string[] lines = server.Request.Result.Split(new[] { "\r\n" }, StringSplitOptions.None);
+                Dictionary<string, string> headers = new Dictionary<string, string>();
+                for (int i = 1; lines[i].Length > 0; i++)
+                {
+                    headers[lines[i].Substring(0, lines[i].IndexOf(':')).ToLowerInvariant()] = lines[i].Substring(lines[i].IndexOf(':') + 1).Trim();
+                }
+
+                // The S3 canonical URI is the path as sent: each byte outside A-Z a-z 0-9 - _ . ~ encoded once.
+                Assert.Equal("DELETE /notes/notes%20%28final%29.md HTTP/1.1", lines[0]);
+                Match authorization = Regex.Match(headers["authorization"], "Credential=AKIDEXAMPLE/(\\d{8})/([^/]+)/s3/aws4_request, SignedHeaders=([^,]+), Signature=([0-9a-f]{64})");
+                string signed = authorization.Groups[3].Value;
+                StringBuilder canonical = new StringBuilder("DELETE\n/notes/notes%20%28final%29.md\n\n");
+                foreach (string header in signed.Split(';'))
+                {
+                    canonical.Append(header).Append(':').Append(headers[header]).Append('\n');
+                }
+
+                canonical.Append('\n').Append(signed).Append("\ne3b0c44298fc1c149afbf4c8996fb92427ae41e4649b934ca495991b7852b855");
+                string scope = authorization.Groups[1].Value + "/" + authorization.Groups[2].Value + "/s3/aws4_request";
+                string toSign = "AWS4-HMAC-SHA256\n" + headers["x-amz-date"] + "\n" + scope + "\n" + Hex(SHA256.Create().ComputeHash(Encoding.UTF8.GetBytes(canonical.ToString())));
+                byte[] key = Encoding.UTF8.GetBytes("AWS4wJalrXUtnFEMI/K7MDENG+bPxRfiCYEXAMPLEKEY");
+                foreach (string part in new[] { authorization.Groups[1].Value, authorization.Groups[2].Value, "s3", "aws4_request", toSign })
+                {
+                    key = new HMACSHA256(key).ComputeHash(Encoding.UTF8.GetBytes(part));
+                }
+
+                Assert.Equal(Hex(key), authorization.Groups[4].Value);
+            }
+        }
+
+        private static string Hex(byte[] data)
+        {
+            return BitConverter.ToString(data).Replace("-", "").ToLowerInvariant();
         }
 
         [Fact]

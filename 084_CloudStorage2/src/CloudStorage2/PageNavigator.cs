@@ -104,6 +104,7 @@ namespace CloudStorage2
 
 			Head(source.GetPrefix());
 			CopyItem(target.GetPrefix(), leafName.R());
+			Head("");
 		}
     }
 }

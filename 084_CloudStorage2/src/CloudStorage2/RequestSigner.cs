@@ -96,7 +96,7 @@ namespace CloudStorage2
 
 			StringBuilder request = new StringBuilder();
 			request.Append(method.ToUpperInvariant()).Append('\n');
-			request.Append(CanonicalUri(GetPath(url))).Append('\n');
+			request.Append(service == "s3" ? GetPath(url) : CanonicalUri(GetPath(url))).Append('\n');
 			request.Append(string.Join("&", pairs.ToArray())).Append('\n');
 			foreach (KeyValuePair<string, string> header in canonicalHeaders)
 				request.Append(header.Key).Append(':').Append(header.Value).Append('\n');

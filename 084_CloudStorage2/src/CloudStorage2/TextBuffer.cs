@@ -55,16 +55,16 @@ namespace CloudStorage2
 		public void Format(string format, params object[] args) { t(format, args); }
 		public void Q() { text.Length = 0; }
 		public void Clear() { text.Length = 0; }
-		/// <summary>Sets the text to value, percent-encoding every char whose entry in the table is not set.</summary>
+		/// <summary>Appends value, percent-encoding every char whose entry in the table (from char 32 on) is not set.</summary>
 		public void Q(string value, bool[] unreserved, string prefix)
 		{
 			StringBuilder sb = new StringBuilder(prefix);
 			foreach (byte b in Encoding.UTF8.GetBytes(value ?? ""))
 			{
-				if (b < unreserved.Length && unreserved[b]) sb.Append((char)b);
+				if (b >= 32 && b - 32 < unreserved.Length && unreserved[b - 32]) sb.Append((char)b);
 				else sb.Append('%').Append(b.ToString("X2"));
 			}
-			K(sb.ToString());
+			text.Append(sb);
 		}
 
 		// appending

@@ -15,6 +15,7 @@ namespace CloudStorage2 {
 		/// </summary>
 		public void E(string path) {
 			SetLabel("");
+			SetLocalCertName("");
 			do {
 				ListFolderPage(path);
 			} while (IsSynchronizeEvents().Length > 0);
@@ -39,6 +40,6 @@ namespace CloudStorage2 {
 		}
 
 		public new void y(string path) { UploadFile(path); }
-		public void Q(string path, string destination) { MoveResource(path, destination); }
+		public void Q(string path, string destination) { CopyResource(path, destination); }
 	}
 }

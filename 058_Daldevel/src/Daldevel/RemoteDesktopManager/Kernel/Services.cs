@@ -123,9 +123,13 @@ namespace Daldevel.RemoteDesktopManager.Kernel
             else if (!string.IsNullOrEmpty(source.DaldevelHubUrl))
             {
                 var hub = new DaldevelHubService();
-                var entry = hub.ConnectToHub(source.DaldevelHubUrl, source.DaldevelHubMasterKey, credential.ID) ? hub.GetEntry(Daldevel.Hub.Interoperability.Manager.HubInstanceRegistry.Get(source.DaldevelHubUrl, Business.DataSources.RDMO.Clients.RDMOWebApiClientRegistry.Get(credential.ID).Email), source.DaldevelHubEntryID) : null;
-                userName = entry?.Username;
-                password = entry?.Password;
+                if (hub.ConnectToHub(source.DaldevelHubUrl, source.DaldevelHubMasterKey, credential.ID))
+                {
+                    var instance = Daldevel.Hub.Interoperability.Manager.HubInstanceRegistry.Get(source.DaldevelHubUrl, Business.DataSources.RDMO.Clients.RDMOWebApiClientRegistry.Get(credential.ID).Email);
+                    var entry = hub.GetEntry(instance, source.DaldevelHubEntryID);
+                    userName = entry?.Username;
+                    password = entry?.Password;
+                }
             }
 
             if (password != null)

@@ -1042,13 +1042,13 @@ namespace Daldevel.RemoteDesktopManager
         }
 
         /// <summary>
-        /// terminal-wait ENTRY TEXT: waits (30 s at most) until the terminal shows the text.
+        /// terminal-wait ENTRY TEXT: waits (10 s at most) until the terminal shows the text.
         /// </summary>
         private void WaitTerminal(string[] args)
         {
             var terminal = TabPanelManager.GetOpenedEmbeddedTerminal(Find(args[1])) ?? throw new InvalidOperationException("No terminal open for " + args[1]);
             var text = string.Join(" ", args.Skip(2));
-            if (terminal.WaitFor(text, 30000))
+            if (terminal.WaitFor(text, 10000))
             {
                 output.WriteLine("terminal shows " + text);
                 return;

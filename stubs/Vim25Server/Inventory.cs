@@ -555,8 +555,11 @@ namespace Vim25Server
                 foreach (PerfMetricId m in spec.metricId ?? new PerfMetricId[0])
                 {
                     string name;
-                    names.TryGetValue(m.counterId, out name);
-                    foreach (XmlElement perf in _perf.Where(p => ((XmlElement)p.ParentNode).GetAttribute("id") == mo.Ref.Value && name != null && p.HasAttribute(name)
+                    if (!names.TryGetValue(m.counterId, out name))
+                    {
+                        continue;
+                    }
+                    foreach (XmlElement perf in _perf.Where(p => ((XmlElement)p.ParentNode).GetAttribute("id") == mo.Ref.Value && p.HasAttribute(name)
                         && (m.instance == "*" || p.GetAttribute("instance") == (m.instance ?? ""))))
                     {
                         long[] values = perf.GetAttribute(name).Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries).Select(long.Parse).ToArray();

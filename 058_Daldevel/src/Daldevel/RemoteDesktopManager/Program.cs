@@ -141,8 +141,8 @@ namespace Daldevel.RemoteDesktopManager
                 ["rtf-text"] = a => output.WriteLine(RtfHelper.ToText(File.ReadAllText(a[1]))),
                 ["tcp-check"] = a => { using (var tcp = new TcpClientHelper(a[1], int.Parse(a[2]), a.Length > 3 ? int.Parse(a[3]) : 5000).Connect()) { output.WriteLine(string.Format("connected to {0}:{1}", a[1], a[2])); } },
                 ["vpn-set"] = SetVpnAddOn,
-                ["vpn-open"] = a => { var result = (Daldevel.RemoteDesktopManager.AddOn.AddOnManager.FindVPNAddOn(a[2]) ?? throw new InvalidOperationException("Unknown VPN add-on: " + a[2])).Open(Find(a[1]).VPN.AddOn.Properties, a.Length > 3 ? a[3] : null); failures += result == null ? 1 : 0; output.WriteLine(result == null ? "VPN not opened" : string.Format("VPN {0} opened: {1}", result.VpnName, result.Success)); },
-                ["vpn-close"] = a => output.WriteLine((Daldevel.RemoteDesktopManager.AddOn.AddOnManager.FindVPNAddOn(a[2]) ?? throw new InvalidOperationException("Unknown VPN add-on: " + a[2])).Close(a.Length > 3 ? a[3] : null, Find(a[1]).VPN.AddOn.Properties) ? "VPN closed" : "VPN not closed"),
+                ["vpn-open"] = a => { var result = FindVpnAddOn(a[2]).Open(Find(a[1]).VPN.AddOn.Properties, a.Length > 3 ? a[3] : null); failures += result == null ? 1 : 0; output.WriteLine(result == null ? "VPN not opened" : string.Format("VPN {0} opened: {1}", result.VpnName, result.Success)); },
+                ["vpn-close"] = a => output.WriteLine(FindVpnAddOn(a[2]).Close(a.Length > 3 ? a[3] : null, Find(a[1]).VPN.AddOn.Properties) ? "VPN closed" : "VPN not closed"),
                 ["tunnelblick-connect"] = a => output.WriteLine(new TunnelblickService().Connect(a[1], a.Length > 3, a.Length > 3 ? a[2] : null, a.Length > 3 ? a[3] : null, false, null) ? "connected " + a[1] : "not connected"),
                 ["tunnelblick-disconnect"] = a => output.WriteLine(new TunnelblickService().Disconnect(a[1]) ? "disconnected " + a[1] : "not disconnected"),
                 ["addons"] = a => Print(Daldevel.RemoteDesktopManager.AddOn.AddOnManager.VPNAddOns.Cast<global::RemoteDesktopManager.AddOn.BaseAddOn>().Concat(Daldevel.RemoteDesktopManager.AddOn.AddOnManager.SessionAddOns).Select(x => string.Format("{0} {1:B} {2}", x.Name, x.AddOnID, x.AddOnDescription))),
@@ -448,6 +448,11 @@ namespace Daldevel.RemoteDesktopManager
             output.WriteLine(string.Format("{0} = {1}", args[1], property.GetValue(OptionManager.Options)));
         }
 
+        private static global::RemoteDesktopManager.AddOn.BaseVPNAddOn3 FindVpnAddOn(string name)
+        {
+            return Daldevel.RemoteDesktopManager.AddOn.AddOnManager.FindVPNAddOn(name) ?? throw new InvalidOperationException("Unknown VPN add-on: " + name);
+        }
+
         /// <summary>
         /// vpn-set ENTRY ADDON host|user|domain|password|connection VALUE: a setting of the entry's
         /// VPN add-on (kept as the add-on's XML on the entry).
@@ -455,7 +460,7 @@ namespace Daldevel.RemoteDesktopManager
         private void SetVpnAddOn(string[] args)
         {
             var connection = Find(args[1]).Clone();
-            var addOn = Daldevel.RemoteDesktopManager.AddOn.AddOnManager.FindVPNAddOn(args[2]) ?? throw new InvalidOperationException("Unknown VPN add-on: " + args[2]);
+            var addOn = FindVpnAddOn(args[2]);
             var properties = connection.VPN.AddOn.Properties;
             var value = string.Join(" ", args.Skip(4));
             switch (args[3].ToLowerInvariant())

@@ -329,12 +329,17 @@ namespace Daldevel.Hub.Interoperability.Api
                 }
                 else
                 {
-                    // Clears the endpoint and calls again, which then returns false at the first
-                    // check; that result is discarded and this method goes on to read the first
-                    // response.
+                    // Calls again once with the retry flag set and returns that result; a second
+                    // non-OK reply throws.
                     this.LucidTokenEndPointRetry = true;
-                    this.LucidContext.LucidTokenEndPoint = string.Empty;
-                    this.RefreshAccessToken();
+                    try
+                    {
+                        return this.RefreshAccessToken();
+                    }
+                    finally
+                    {
+                        this.LucidTokenEndPointRetry = false;
+                    }
                 }
             }
 

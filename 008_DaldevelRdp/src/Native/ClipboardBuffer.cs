@@ -60,7 +60,9 @@ namespace Daldevel.Rdp.Native
         {
             // The block is owned but not initialized; the caller must fill all Length bytes before
             // reading.
-            return new ClipboardBuffer(Marshal.AllocHGlobal((int)length), length, true);
+            var buffer = new ClipboardBuffer(Marshal.AllocHGlobal((int)length), length, false);
+            buffer.owner = true;
+            return buffer;
         }
 
         #endregion

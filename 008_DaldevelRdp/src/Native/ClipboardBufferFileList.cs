@@ -28,7 +28,15 @@ namespace Daldevel.Rdp.Native
         /// </summary>
         internal static ClipboardBufferFileList WithLength(uint length)
         {
-            return new ClipboardBufferFileList(Marshal.AllocHGlobal((int)length), length, true);
+            System.IntPtr block = Marshal.AllocHGlobal((int)length);
+            try
+            {
+                return new ClipboardBufferFileList(block, length, true);
+            }
+            finally
+            {
+                Marshal.FreeHGlobal(block);
+            }
         }
     }
 }

@@ -29,7 +29,15 @@ namespace Daldevel.Rdp.Native
         /// </summary>
         internal static ClipboardBufferFileRequestList WithLength(uint length)
         {
-            return new ClipboardBufferFileRequestList(Marshal.AllocHGlobal((int)length), length, true);
+            System.IntPtr block = Marshal.AllocHGlobal((int)length);
+            try
+            {
+                return new ClipboardBufferFileRequestList(block, length, true);
+            }
+            finally
+            {
+                Marshal.FreeHGlobal(block);
+            }
         }
     }
 }

@@ -168,7 +168,7 @@ namespace Daldevel.Rdp.Native
                     {
                         channel.OnBeforeClientCopy += OnBeforeClientCopyEventHandler;
                         channel.OnBeforeServerCopy += OnBeforeServerCopyEventHandler;
-                        channel.OnClipboardOperationFailed += this.OnClipboardOperationFailed;
+                        channel.OnClipboardOperationFailed += OnClipboardOperationFailedEventHandler;
                     }
                 }
                 
@@ -207,11 +207,9 @@ namespace Daldevel.Rdp.Native
                 }
                 else if (clipboardChannel != null)
                 {
-                    // These remove the public events, while connect added the private forwarding
-                    // methods for the two copy checks, so those two subscriptions stay attached.
-                    clipboardChannel.OnBeforeClientCopy -= this.OnBeforeClientCopy;
-                    clipboardChannel.OnBeforeServerCopy -= this.OnBeforeServerCopy;
-                    clipboardChannel.OnClipboardOperationFailed -= this.OnClipboardOperationFailed;
+                    clipboardChannel.OnBeforeClientCopy -= OnBeforeClientCopyEventHandler;
+                    clipboardChannel.OnBeforeServerCopy -= OnBeforeServerCopyEventHandler;
+                    clipboardChannel.OnClipboardOperationFailed -= OnClipboardOperationFailedEventHandler;
                 }
                 handled = clipboardChannel != null;
                 // The field keeps the disposed object after this call, so the type checks in

@@ -14,7 +14,7 @@ namespace Daldevel.Rdp.Native
 
         internal static int Atoi(this string s)
         {
-            return int.Parse(new string(s.Trim().TakeWhile(char.IsDigit).ToArray()));
+            return int.Parse(new string(s.Trim().TakeWhile((c, i) => char.IsDigit(c) || (i == 0 && c == '-')).ToArray()));
         }
 
         internal unsafe static IntPtr Strdup(this IntPtr ptr)

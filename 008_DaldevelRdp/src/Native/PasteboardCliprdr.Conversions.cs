@@ -270,7 +270,7 @@ partial class PasteboardCliprdr
         }
 
         serverFormats = keys.ToArray();
-        var nativeClientFormats = serverFormats.Select(x => x.From);
+        var nativeClientFormats = serverFormats.Select(x => x.To);
         var conversions = serverFormats.SelectMany(serverFormat => formatters.GetConversionsFrom(serverFormat.To));
         var localFormats = nativeClientFormats.Concat(conversions).Distinct();
         types = localFormats.Distinct()
@@ -415,11 +415,11 @@ partial class PasteboardCliprdr
 
         var typeId = Clipboard.GetFormatId(type);
         ClipboardFormatterKey formatterKey;
-        if (serverFormats.Any(serverFormat => serverFormat.From == typeId))
+        if (serverFormats.Any(serverFormat => serverFormat.To == typeId))
         {
             // This type is supported natively by the server
             // e.g 'HTML Format: HTML Format' is supported by windows servers
-            formatterKey = serverFormats.First(serverFormat => serverFormat.From == typeId);
+            formatterKey = serverFormats.First(serverFormat => serverFormat.To == typeId);
         }
         else
         {
@@ -593,8 +593,8 @@ partial class PasteboardCliprdr
             var byteSpan = new Span<byte>(data.ToPointer(), (int)length);
             var htmlFormat = System.Text.Encoding.UTF8.GetString(byteSpan).TrimFromZero();
 
-            var tmpHtml = htmlFormat.IndexOf(TAG_START_HTML);
-            var tmpEndHtml = htmlFormat.IndexOf(TAG_END_HTML);
+            var tmpHtml = htmlFormat.IndexOf(TAG_START_HTML, StringComparison.OrdinalIgnoreCase);
+            var tmpEndHtml = htmlFormat.IndexOf(TAG_END_HTML, StringComparison.OrdinalIgnoreCase);
 
             if (tmpHtml < 0 || tmpEndHtml < 0)
             {

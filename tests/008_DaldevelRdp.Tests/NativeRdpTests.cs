@@ -211,6 +211,16 @@ namespace Daldevel.Rdp.Tests
         }
 
         [Fact]
+        public void PasteboardClipboardOffersLocalUtf16Text()
+        {
+            var pasteboard = NSPasteboard.GeneralPasteboard;
+            pasteboard.ClearContents();
+            pasteboard.SetDataForType(NSData.FromArray(Encoding.Unicode.GetBytes("wide\ntext")), "public.utf16-plain-text");
+            Assert.True(Connect("localhost", configure: r => NativeRdp.SetRedirectClipboard(r, true)));
+            Assert.True(WaitForLog("clipboard from the client: \"wide\r\ntext\""));
+        }
+
+        [Fact]
         public void LogFileGetsTheMessagesOfItsLevel()
         {
             var folder = Path.Combine(Path.GetTempPath(), "rdplog" + Guid.NewGuid().ToString("N"));

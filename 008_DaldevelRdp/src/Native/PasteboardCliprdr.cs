@@ -212,7 +212,7 @@ namespace Daldevel.Rdp.Native
             var cfBuffer = ClipboardBuffer.Empty();
             var utf16Data = new Span<byte>(srcData.ToPointer(), (int)size);
             string? text = null;
-            if (from == Clipboard.GetFormatId(public_utf16_external))
+            if (from == Clipboard.GetFormatId(public_utf16_external) || from == Clipboard.GetFormatId(public_utf16))
             {
                 text = System.Text.Encoding.Unicode.GetString(utf16Data).TrimFromZero();
             }
@@ -351,7 +351,7 @@ namespace Daldevel.Rdp.Native
                     return cfBuffer;
                 }
 
-                if (SupportLargeFiles)
+                if (!SupportLargeFiles)
                 {
                     if (fileSize.HighDWORD() > 0 || fileSize.LowDWORD() >= MAX_FILE_SIZE)
                     {
@@ -525,6 +525,7 @@ namespace Daldevel.Rdp.Native
                         }
                     }
                 }
+                Marshal.FreeHGlobal(packedBmp);
             }
 
             return cfBuffer;

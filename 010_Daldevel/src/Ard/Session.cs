@@ -297,6 +297,8 @@ namespace Daldevel.Ard
                 int num = unattended.MainConnect(cachePolicy);
                 if (num != 0)
                 {
+                    connectionTimer.Dispose();
+                    cancellationTokenRegistration.Dispose();
                     Disconnect();
                     OnConnectionFailed?.Invoke(this, Session.ConnectionFailureReason.Unknown);
                     return;

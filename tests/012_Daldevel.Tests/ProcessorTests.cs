@@ -165,6 +165,7 @@ namespace Daldevel.Tests
                 Assert.Equal("AQI=", (string)saved["HashValue"]);
 
                 Assert.Null(DPSClient.CreateClient(new Settings(), NullLogger.Instance));
+                Assert.Null(DPSClient.CreateClient(new Settings { DPSUrl = url, DPSApiKey = ApiKey }, NullLogger.Instance));
             }
 
             Assert.False(DPSClient.CreateClient(new Settings { DPSUrl = "http://127.0.0.1:1", DPSApiKey = ApiKey, DPSApiKeyPasswordCommandLine = Password }, NullLogger.Instance)
@@ -201,6 +202,8 @@ namespace Daldevel.Tests
             Assert.False(switched.ValidateSettings(null));
 
             Assert.False(Bind("-m", root, "-du", "http://127.0.0.1:9").ValidateSettings(NullLogger.Instance));
+            File.WriteAllText(cfg, "<configuration />");
+            Assert.False(Bind("-m", root, "-o", root, "-du", "http://127.0.0.1:9", "-dk", "key").ValidateSettings(NullLogger.Instance));
         }
 
         [Fact]

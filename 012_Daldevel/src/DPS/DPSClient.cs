@@ -42,8 +42,8 @@ namespace Daldevel.DPS
                 return null;
             }
 
-            // A null password passes this check, because ?. gives null and null == 0 is false.
-            if (string.IsNullOrWhiteSpace(settings.DPSApiKey) || settings.DPSApiKeyPassword?.Length == 0)
+            // A null password is treated like an empty one, because ?? turns the missing length into 0.
+            if (string.IsNullOrWhiteSpace(settings.DPSApiKey) || (settings.DPSApiKeyPassword?.Length ?? 0) == 0)
             {
                 logger.LogError("You need a DPSApiKey and Password to communicate with DPS");
                 return null;

@@ -10,9 +10,9 @@ namespace Daldevel.Recording
         /// loaded later.
         /// </summary>
         const int RTLD_NOW = 0x002;
-        const int RTLD_GLOBAL = 0x008;
+        const int RTLD_GLOBAL = 0x100;
 
-        [DllImport("libdl.so")]
+        [DllImport("libdl.so.2")]
         internal static extern nint dlopen(String filename, int flags);
 
         internal static nint LoadLibrary(string fileName)

@@ -88,7 +88,7 @@ namespace Daldevel.Recording.Logs
                 {
                     string directoryPath = Path.GetDirectoryName(filename);
                     
-                    if (!Directory.Exists(directoryPath))
+                    if (!string.IsNullOrEmpty(directoryPath) && !Directory.Exists(directoryPath))
                     {
                         Directory.CreateDirectory(directoryPath);
                     }

@@ -121,9 +121,9 @@ namespace Daldevel.Recording
                     return false;
                 }
 
-                // A null password (nothing configured) has no Length, so this check only fails on
-                // an empty password.
-                if (DPSApiKeyPassword?.Length == 0)
+                // A null password (nothing configured) counts as empty, so this check fails on a
+                // missing or empty password.
+                if ((DPSApiKeyPassword?.Length ?? 0) == 0)
                 {
                     logger.LogError("A valid DPS Api password is required to communicate with DPS");
                     return false;

@@ -69,6 +69,7 @@ namespace VmSetupHelpLib.Tests
             Assert.Equal("/opt/demo", callback.GetProperty("INSTALLDIR"));
             Assert.Equal(DialogResult.No, callback.ShowQuestion("Keep the settings?", DialogResult.No));
             Assert.Contains("Keep the settings?", File.ReadAllText(m_log));
+            Assert.Contains("Message 0x03000024: Keep the settings?", File.ReadAllText(m_log));
         }
 
         [Fact]

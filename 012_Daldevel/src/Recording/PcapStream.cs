@@ -41,7 +41,7 @@ namespace Daldevel.Recording
             try
             {
                 // A missing or locked file throws here. The catch below then returns null.
-                var stream = new PcapStream(new FileStream(path, FileMode.Open), logger);
+                var stream = new PcapStream(new FileStream(path, FileMode.Open, FileAccess.Read), logger);
                 stream.ReadHeader();
 
                 // Every failure path closes the file and returns null.

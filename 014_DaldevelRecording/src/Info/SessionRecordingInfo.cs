@@ -80,7 +80,7 @@ namespace Daldevel.Recording.Info
                     return null;
 
                 XmlSerializer ser = new XmlSerializer(typeof(SessionRecordingInfo));
-                using FileStream fs = new FileStream(path, FileMode.Open);
+                using FileStream fs = new FileStream(path, FileMode.Open, FileAccess.Read);
                 return ser.Deserialize(fs) as SessionRecordingInfo;
             }
             catch (Exception ex)

@@ -62,7 +62,7 @@ namespace Daldevel.Recording.Info
                     return null;
                 }
                 var serializer = new XmlSerializer(typeof(SessionRecordingInfo));
-                using (var reader = new FileStream(path, FileMode.Open))
+                using (var reader = new FileStream(path, FileMode.Open, FileAccess.Read))
                 {
                     return serializer.Deserialize(reader) as SessionRecordingInfo;
                 }

@@ -130,10 +130,11 @@ namespace ValteMex.Wireless.Pollers
                 foreach (var ssidrow in GetTable<coDeviceWirelessDetectedAPTable>())
                 {
                     var ap = Parser.SubOID(ssidrow.Key, 0, 1);
-                    // Detected-network rows are looked up under "ap.InterfaceIndex"; this works
-                    // only where that key matches a radio row key in interfaces.
-                    var index = ap + "." + ssidrow.Value.InterfaceIndex;
-                    if (interfaces.ContainsKey(index) && !string.IsNullOrEmpty(ssidrow.Value.SSID))
+                    // Detected-network rows are looked up under "ap.InterfaceIndex"; that key is
+                    // translated to the radio row key through ils.
+                    var ifKey = ap + "." + ssidrow.Value.InterfaceIndex;
+                    string index;
+                    if (ils.TryGetValue(ifKey, out index) && interfaces.ContainsKey(index) && !string.IsNullOrEmpty(ssidrow.Value.SSID))
                     {
 
                         WLInterface il = interfaces[index];

@@ -147,10 +147,26 @@ namespace VimPbmApi {
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("urn:pbm/1.0", RequestNamespace="urn:pbm", ResponseNamespace="urn:pbm", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         [return: System.Xml.Serialization.XmlElementAttribute("returnval")]
         public PbmProfile[] PbmRetrieveContent_1_0(ManagedObjectReference _this, [System.Xml.Serialization.XmlElementAttribute("profileIds")] PbmProfileId[] profileIds) {
-            object[] results = this.Invoke("PbmRetrieveContent", new object[] {
-                        _this,
-                        profileIds});
-            return ((PbmProfile[])(results[0]));
+            this.actionOverride = "urn:pbm/1.0";
+            try {
+                object[] results = this.Invoke("PbmRetrieveContent", new object[] {
+                            _this,
+                            profileIds});
+                return ((PbmProfile[])(results[0]));
+            }
+            finally {
+                this.actionOverride = null;
+            }
+        }
+        
+        private string actionOverride;
+        
+        /// <remarks/>
+        protected override System.Net.WebResponse GetWebResponse(System.Net.WebRequest request) {
+            if (this.actionOverride != null) {
+                request.Headers.Set("SOAPAction", "\"" + this.actionOverride + "\"");
+            }
+            return base.GetWebResponse(request);
         }
         
         /// <remarks/>

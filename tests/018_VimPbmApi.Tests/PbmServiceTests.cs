@@ -80,6 +80,17 @@ namespace VimPbmApi.Tests
         }
 
         [Fact]
+        public void VersionOneReadSendsItsAction()
+        {
+            PbmProfileId id = Create("Profiles-v1", "ssd", false);
+            Assert.Equal("Profiles-v1", _pbm.PbmRetrieveContent_1_0(_content.profileManager, new[] { id }).Single().name);
+            Assert.Equal("PbmRetrieveContent \"urn:pbm/1.0\"", _server.Server.Actions.Last());
+            _pbm.PbmRetrieveContent(_content.profileManager, new[] { id });
+            Assert.Equal("PbmRetrieveContent \"urn:pbm/6.5\"", _server.Server.Actions.Last());
+            _pbm.PbmDelete(_content.profileManager, new[] { id });
+        }
+
+        [Fact]
         public void ProfileWithACapabilityOutsideTheCatalogueIsRefused()
         {
             PbmCapabilitySubProfile[] rules = Require("ssd", true);

@@ -23,6 +23,7 @@ namespace PassMan.Client {
 
         private static DateTimeOffset _tokenExpiry;
         private static string _token;
+        private static string _tokenOwner;
         public string TwoFactorProvider { get; set; }
         public string TwoFactorToken { get; set; }
 
@@ -107,7 +108,8 @@ namespace PassMan.Client {
         }
 
         private string GetAccessToken() {
-            if (Token != null) {
+            string owner = _tokenEndpoint + "\n" + _username;
+            if (Token != null && _tokenOwner == owner) {
                 return Token;
             }
 
@@ -138,6 +140,7 @@ namespace PassMan.Client {
                         "Failed to receive access token from authorization server.");
                 }
                 Token = dictionary["access_token"];
+                _tokenOwner = owner;
                 _tokenExpiry = DateTimeOffset.Now.AddSeconds(double.Parse(dictionary["expires_in"]));
 
                 return dictionary["access_token"];

@@ -61,6 +61,7 @@ namespace PassMan.Client.Tests
             Assert.Equal("admin", client.GetCredential(WebId).Username);
             Assert.Equal("web-pass-1", client.GetCredentialPassword(WebId));
             Assert.Equal("Web server", Assert.Single(client.GetUserFavourites()).Name);
+            Assert.Throws<PassManTwoFactorException>(() => Client("bob", "bob-secret").GetServerInfo());
         }
 
         [Fact]

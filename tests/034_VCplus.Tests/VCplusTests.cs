@@ -96,6 +96,18 @@ namespace VCplus.Tests
         }
 
         [Fact]
+        public void ClientConnectsAgainAfterAFailedLogin()
+        {
+            VIClient.VIClient client = new VIClient.VIClient();
+            client.CreateServiceRef("ServiceInstance");
+            Assert.Throws<SoapException>(() => client.Connect(url, "administrator", "wrong"));
+
+            client.Connect(url, "administrator", "secret");
+            Assert.Equal(4, client.GetVMList().Length);
+            client.Disconnect();
+        }
+
+        [Fact]
         public void ClientAcceptsOnlyCertificatesWithoutErrors()
         {
             new VIClient.VIClient().CreateServiceRef("ServiceInstance");

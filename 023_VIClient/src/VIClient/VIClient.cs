@@ -67,10 +67,22 @@ namespace VIClient
         {
 	        if ((System.Object)_service != null)
 	        {
-		        _service.Logout(_sic.sessionManager);
-		        _service.Dispose();
-		        _service = null;
-		        _sic = null;
+		        try
+		        {
+			        if ((System.Object)_sic != null && (System.Object)_sic.sessionManager != null)
+			        {
+				        _service.Logout(_sic.sessionManager);
+			        }
+		        }
+		        catch (SoapException)
+		        {
+		        }
+		        finally
+		        {
+			        _service.Dispose();
+			        _service = null;
+			        _sic = null;
+		        }
 	        }
         }
 		

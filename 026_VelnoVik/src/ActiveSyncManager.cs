@@ -1889,14 +1889,14 @@ namespace VelnoVik
             string lViewRoot = (string)MrRegistry.GetValue(KRegProductKeyWow, "ViewRoot", null);
             // The (int) cast requires ViewForest to be a DWORD; a value of any other type throws
             // here.
-            int lViewForest = (int)MrRegistry.GetValue(KRegProductKeyWow, "ViewForest", KUncheckedValue);
+            int lViewForest = (int)(MrRegistry.GetValue(KRegProductKeyWow, "ViewForest", KUncheckedValue) ?? KUncheckedValue);
 
-            // When the Wow key has a ViewRoot but no ViewForest, both values are read again from
-            // the native key, and the Wow ViewRoot is discarded even if the native key has none.
-            if ((!StringIsNullOrWhiteSpace(lViewRoot)) && (lViewForest == KUncheckedValue))
+            // When the Wow key has neither a ViewRoot nor a ViewForest, both values are read again
+            // from the native key.
+            if ((StringIsNullOrWhiteSpace(lViewRoot)) && (lViewForest == KUncheckedValue))
             {
                 lViewRoot = (string)MrRegistry.GetValue(KRegProductKey, "ViewRoot", null);
-                lViewForest = (int)MrRegistry.GetValue(KRegProductKey, "ViewForest", KUncheckedValue);
+                lViewForest = (int)(MrRegistry.GetValue(KRegProductKey, "ViewForest", KUncheckedValue) ?? KUncheckedValue);
             }
 
 
@@ -2061,10 +2061,11 @@ namespace VelnoVik
 
         /// <summary>
         /// This is safe to call more than once, because the field is cleared after disposal. After
-        /// this call, InitRunspace will not reconnect while mIsInitialized is still true.
+        /// this call, InitRunspace connects again.
         /// </summary>
         public void CloseRunspace()
         {
+            mIsInitialized = false;
             if (mRunspace != null)
             {
                 mRunspace.Dispose();

@@ -17,6 +17,7 @@ namespace ValteMex.VIM.Common.Models
 		public const string VM_GUEST_STANDBY = "standby";
 		public const string VM_GUEST_UNKNOWN = "unknown";
 
+		[DataMember]
 		public GuestStateType StateType { get; set; }
 
 		public GuestState()

@@ -1,11 +1,12 @@
 using System;
 using System.Runtime.Serialization;
+using System.Xml.Serialization;
 using ValteMex.Orion.Core.Common.Models;
 
 namespace ValteMex.VIM.Common.Models
 {
     /// <summary>
-    /// A management server node. PollingMethod is fixed at Directly and has no setter.
+    /// A management server node. PollingMethod is fixed at Directly; its setter ignores values.
     /// </summary>
     [Serializable]
     [DataContract(Name = "VCenter", Namespace = "http://schemas.vendor.example/2008/Virtualization")]
@@ -60,11 +61,12 @@ namespace ValteMex.VIM.Common.Models
         public string ManagedStatusMessage { get; set; }
 
         /// <summary>
-        /// A DataMember without a setter serializes fine, but DataContractSerializer cannot set it
-        /// on read, so deserializing this type may fail.
+        /// A private setter that ignores the value lets DataContractSerializer write and read
+        /// this member while it stays fixed at Directly; XmlSerializer leaves it out.
         /// </summary>
         [DataMember]
-        public HostPollingMethod PollingMethod { get { return HostPollingMethod.Directly; } }
+        [XmlIgnore]
+        public HostPollingMethod PollingMethod { get { return HostPollingMethod.Directly; } private set { } }
 
         [DataMember]
         public string TriggeredAlarmDescription { get; set; }

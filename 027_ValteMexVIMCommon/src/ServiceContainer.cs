@@ -115,7 +115,7 @@ namespace ValteMex.VIM.Common
         {
             lock (this.services)
             {
-                InitializeInternal(this.services.Keys, new HashSet<Type>(), new HashSet<object>());
+                InitializeInternal(this.services.Keys.ToList(), new HashSet<Type>(), new HashSet<object>());
             }
         }
 

@@ -223,9 +223,10 @@ namespace dradaria.agent.module.EvteToServiceModule
 						}
 						else
 						{
-							// A UUID that resolves to a VM with a different name is rejected. The
-							// catch below only logs it, and vm keeps the object that was already
-							// resolved, so a mismatch does not by itself clear vm.
+							// A UUID that resolves to a VM with a different name is rejected. vm
+							// is cleared before the catch below logs it, so the null check stops
+							// the task.
+							vm = null;
 							throw new Exception("SMBIOS UUID doesn't match the Guest name");
 						}
 					}
@@ -1249,12 +1250,9 @@ namespace dradaria.agent.module.EvteToServiceModule
 						// Are there any datapoints with valid values
 						if(((PerformanceData[])usage[a]).Length - datapointCount > 0)
 						{
-							// Unlike the receive and transmit loops, this line assigns the per-NIC
-							// average and does not add it. The reported usage is therefore the
-							// average of whichever key the dictionary enumerates last that has a
-							// non-negative sample. Keys whose samples are all negative leave the
-							// previous value in place.
-							total = sum / (((PerformanceData[])usage[a]).Length - datapointCount);
+							// As in the receive and transmit loops, each NIC's average is added
+							// to the total across NICs.
+							total = total + (sum / (((PerformanceData[])usage[a]).Length - datapointCount));
 							if(Logger.IsDebugEnabled)
 							{
 								Logger.DebugFormat("Guest Network Performance Usage for NIC: {0}, Average: {1}", a, total);

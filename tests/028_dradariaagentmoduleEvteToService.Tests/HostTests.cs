@@ -55,6 +55,9 @@ namespace dradaria.agent.module.EvteToServiceModule.Tests
                 evteto.Run(2501, 250, evteto.CimPort1, Password, "Host_UUID=" + Host1, "Guest_ID=old01"));
             Assert.Contains("VM250_TOOLS_STATUS=1\nVM250_TOOLS_STATUS_DESC=EvteTo Tools is installed but the version is not current.\n",
                 evteto.Run(2502, 250, evteto.CimPort2, Password, "Host_UUID=" + Host2, "Guest_ID=web02", "Guest_BIOS_UUID=4210aa01-0000-0000-0000-000000000002"));
+            // A BIOS UUID of another guest gives no data rather than that guest's.
+            Assert.Equal("201 No data could be retrieved",
+                evteto.Run(2503, 250, evteto.CimPort2, Password, "Host_UUID=" + Host2, "Guest_ID=db01", "Guest_BIOS_UUID=4210aa01-0000-0000-0000-000000000002"));
         }
 
         [Fact]

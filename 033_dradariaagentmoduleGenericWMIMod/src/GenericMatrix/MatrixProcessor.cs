@@ -128,8 +128,7 @@ namespace dradaria.agent.module.GenericWMIModule.GenericMatrix
             {
                 // At most two attempts: the first with the current options, the second after
                 // raising authentication to PacketPrivacy on an access denial. If the second
-                // attempt is also denied, the loop ends without throwing, so the matrix's values
-                // are left unprocessed.
+                // attempt is also denied, the access denial is rethrown to the caller.
                 for (int i = 0; i < 2; ++i)
                 {
                     try
@@ -166,6 +165,10 @@ namespace dradaria.agent.module.GenericWMIModule.GenericMatrix
                         if (Logger.IsDebugEnabled)
                         {
                             Logger.DebugFormat("Run: access denied exception - retrying with PacketPrivacy: {0}", e.Message);
+                        }
+                        if (i == 1)
+                        {
+                            throw;
                         }
                         try
                         {

@@ -94,8 +94,14 @@ namespace dradaria.agent.module.Tests
             };
             PutWmiTask(302, "localhost", matrix);
             PutWmiTask(303, "srv01", matrix);
+            PutWmiTask(309, "srv01", "Matrix.MatrixSize=1", "Matrix.0.NameSpace=root\\default", "Matrix.0.WMIClassName=StdRegProv", "Matrix.0.ImpMethod=REGISTRY",
+                "Matrix.0.ProcessingType=VALUE", "Matrix.0.VarSize=1", "Matrix.0.Var.0.Property=Build", "Matrix.0.Var.0.VarName=Build", "Matrix.0.ConstraintSize=3",
+                "Matrix.0.Constraint.0.Para=RootKey", "Matrix.0.Constraint.0.Value=HKEY_LOCAL_MACHINE",
+                "Matrix.0.Constraint.1.Para=SubKey", "Matrix.0.Constraint.1.Value=Software\\ExampleVendor\\Apps\\Viewer",
+                "Matrix.0.Constraint.2.Para=Method", "Matrix.0.Constraint.2.Value=GetStringValue",
+                "Scandetail.Size=1", "Scandetail.0.Name=build", "Scandetail.0.Recipe=$Build", "Scandetail.0.Type=STRING");
 
-            int before302 = agent.Results(302), before303 = agent.Results(303);
+            int before302 = agent.Results(302), before303 = agent.Results(303), before309 = agent.Results(309);
             new Agent().Poll();
 
             // The 32-bit mirror's keys (Legacy, then the key itself) first, then the native keys below Apps, recursively,
@@ -104,6 +110,8 @@ namespace dradaria.agent.module.Tests
             Assert.Equal("versions=1.0,null,2.1,null,0.9,null,null\nkeys=5\n\n", agent.Result(302, before302));
             // srv01 is a 32-bit node: no mirror.
             Assert.Equal("versions=2.1,null,0.9,null,null\nkeys=3\n\n", agent.Result(303, before303));
+            // A value read from the registry keeps the type the read reported, so a string recipe takes it.
+            Assert.Equal("build=7\n\n", agent.Result(309, before309));
         }
 
         [Fact]

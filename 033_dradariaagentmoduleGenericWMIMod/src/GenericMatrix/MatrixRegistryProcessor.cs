@@ -155,9 +155,8 @@ namespace dradaria.agent.module.GenericWMIModule.GenericMatrix
                                   valueName,
                                   null
                                   );
-                            // value_type is never assigned after its default, so a non-null value
-                            // sets DataType to the AgentDataType default rather than to the type
-                            // GetData reported.
+                            // A non-null value sets DataType to the type GetData reported.
+                            value_type = data_value.DataType;
                             matrix.Variables[i].AddValue(data_value.DataValue);
                             if (data_value.DataValue != null)
                             {

@@ -557,7 +557,7 @@ namespace dradaria.agent.module.GenericWMIModule.GenericMatrix
 				ulong delta, delayTime;
 				// The gap is cut to whole seconds. Scans must be at least one second apart: a
 				// shorter gap gives 0, and the ulong division below then throws
-				// DivideByZeroException, which none of the catches here handle. Both scan times
+				// DivideByZeroException, which is reported as AG_ERR_WMI_025. Both scan times
 				// are read as set by the caller; nothing here updates them.
 				delayTime = (ulong)m_curScanTime.Subtract(m_lastScanTime).TotalSeconds;
 				switch(m_dataType)
@@ -714,6 +714,12 @@ namespace dradaria.agent.module.GenericWMIModule.GenericMatrix
 				// ArgumentException, so both catches must stay above that one.
 				if (Logger.IsErrorEnabled)
 					Logger.Error ("GetAverageValue: ArgumentOutOfRangeException",exp);
+				throw new GenericException (NLocalMsg.Get_Exception_String("AG_ERR_WMI_025",2) + m_name);
+			}
+			catch (System.DivideByZeroException exp)
+			{
+				if (Logger.IsErrorEnabled)
+					Logger.Error ("GetAverageValue: DivideByZeroException", exp);
 				throw new GenericException (NLocalMsg.Get_Exception_String("AG_ERR_WMI_025",2) + m_name);
 			}
 			catch (System.ArgumentException exp)

@@ -696,10 +696,10 @@ namespace dradaria.agent.module.GenericWMIModule
             }
 
             // For Win32_Process constraints the value gets ".exe" appended when missing. EndsWith
-            // is case-sensitive here, so "APP.EXE" becomes "APP.EXE.exe".
+            // ignores case here, so "APP.EXE" is kept as it is.
             if(String.Compare(wmiClassNameValue, "Win32_Process", true) == 0)
             {
-                if( ! keyValue.EndsWith(DOT_EXE))
+                if( ! keyValue.EndsWith(DOT_EXE, StringComparison.OrdinalIgnoreCase))
                 {
                     keyValue +=DOT_EXE;
                 }

@@ -14,8 +14,13 @@ namespace VCplus
         /// <summary>
         /// Blocks the calling thread for the given milliseconds between task status checks.
         /// </summary>
+        public static void Sleep(long dwMilliseconds)
+        {
+            SleepNative(unchecked((uint)dwMilliseconds));
+        }
+
         [DllImport("kernel32", EntryPoint = "Sleep", ExactSpelling = true, CharSet = CharSet.Ansi, SetLastError = true)]
-        public static extern void Sleep(long dwMilliseconds);
+        private static extern void SleepNative(uint dwMilliseconds);
 
         public static object Runupdate()
         {
@@ -241,10 +246,9 @@ namespace VCplus
                     }
 
                     if (debugtxt) Console.WriteLine("check : " + is_template + " - " + setname);
-                    // Runs on every property iteration, so the rename may be requested more than
-                    // once per machine; it only fires once the config and guest properties have
-                    // both been read in this order.
-                    if (is_template == false && setname == true && !(displayname == hostname) && hostname.Length > 1)
+                    // Runs once, after the last property, so the config and guest properties
+                    // have both been read whatever their order.
+                    if (z == allProperties.Length - 1 && is_template == false && setname == true && !(displayname == hostname) && hostname.Length > 1)
                     {
                         if (debugtxt) Console.WriteLine("Need to sync: " + hostname + " -> " + displayname);
                         VirtualMachineConfigSpec vmconfig = new VirtualMachineConfigSpec();

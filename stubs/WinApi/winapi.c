@@ -639,10 +639,10 @@ int MoveFileExW(const unsigned short *source, const unsigned short *target, unsi
     return ok;
 }
 
-/* kernel32 Sleep: callers declare the milliseconds as a 64-bit integer. */
+/* kernel32 Sleep: the milliseconds as a 32-bit DWORD. */
 #include <time.h>
 
-void Sleep(long long milliseconds)
+void Sleep(unsigned int milliseconds)
 {
     struct timespec wait = { (time_t)(milliseconds / 1000), (long)(milliseconds % 1000) * 1000000L };
     while (nanosleep(&wait, &wait) != 0 && errno == EINTR)

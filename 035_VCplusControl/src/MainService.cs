@@ -18,8 +18,13 @@ namespace VCplus_Control
         /// Blocks the calling thread for the given milliseconds. It is used to space out task
         /// polling.
         /// </summary>
+        public static void Sleep(long dwMilliseconds)
+        {
+            SleepNative(unchecked((uint)dwMilliseconds));
+        }
+
         [DllImport("kernel32", EntryPoint = "Sleep", ExactSpelling = true, CharSet = CharSet.Ansi, SetLastError = true)]
-        public static extern void Sleep(long dwMilliseconds);
+        private static extern void SleepNative(uint dwMilliseconds);
 
         /// <summary>
         /// This one shared service connection is logged in by VCLogin and used by every call below.
@@ -275,10 +280,10 @@ namespace VCplus_Control
                     if (debug)
                         MyProject.Forms.Form1.log.Items.Add("check : " + template + " - " + syncIt);
                     MyProject.Forms.Form1.log.Update();
-                    // The check runs after each property, using host and display_name as gathered
-                    // so far. Templates are never renamed, and a host name must be longer than one
+                    // The check runs once, after the last property, using host and display_name as
+                    // gathered. Templates are never renamed, and a host name must be longer than one
                     // character. The & operators evaluate every operand.
-                    if (!template & syncIt & !(Operators.CompareString(host, display_name, false) == 0) & host.Length > 1)
+                    if (k == vm1propset.Length - 1 & !template & syncIt & !(Operators.CompareString(host, display_name, false) == 0) & host.Length > 1)
                     {
                         if (debug)
                             MyProject.Forms.Form1.log.Items.Add("Need to sync: " + host + " -> " + display_name);

@@ -131,8 +131,9 @@ namespace AutomationManager
         }
 
         /// <summary>
-        /// Creates the folder if needed, then removes the first access rule found for Authenticated
-        /// Users, so that group no longer gets that entry's access. Failures are only logged, and
+        /// Creates the folder if needed, turns inherited rules into explicit copies, then removes the
+        /// first access rule found for Authenticated Users, so that group no longer gets that entry's
+        /// access. Failures are only logged, and
         /// the constructor continues either way.
         /// </summary>
         private void CreateFolderWithPermissions(string path)
@@ -155,6 +156,9 @@ namespace AutomationManager
                 {
                     DirectoryInfo folderInfo = new DirectoryInfo(path);
                     DirectorySecurity folderSecurity = folderInfo.GetAccessControl(AccessControlSections.Access);
+                    folderSecurity.SetAccessRuleProtection(true, true);
+                    folderInfo.SetAccessControl(folderSecurity);
+                    folderSecurity = folderInfo.GetAccessControl(AccessControlSections.Access);
                     // Inherited rules are included in the search as well as explicit ones.
                     AuthorizationRuleCollection accessRules = folderSecurity.GetAccessRules(true, true, typeof(System.Security.Principal.NTAccount));
 
@@ -473,7 +477,7 @@ namespace AutomationManager
                         }
                     }
                     // On success, Data is 5 for a running policy and otherwise the policy status.
-                    isRunning = true;
+                    isRunning = data.IsRunning;
                     return new AutomationManagerResult(AutomationManagerResult.Type.SUCCESS,
                                                        (data.IsRunning) ? 5 : data.PolicyStatus);
                 }

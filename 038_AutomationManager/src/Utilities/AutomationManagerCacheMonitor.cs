@@ -29,15 +29,18 @@ namespace AutomationManager.Utilities
         private string _source;
         private string _sourceApplianceId;
         private readonly object _lock;
+        private volatile bool _running;
 
         public void Start()
         {
             _logger.Trace("Started AM cache monitoring");
+            _running = true;
             _timer.Enabled = true;
         }
 
         public void Stop()
         {
+            _running = false;
             if (!_timer.Enabled)
             {
                 return;
@@ -165,7 +168,10 @@ namespace AutomationManager.Utilities
                 }
                 _logger.DebugFormat("OnTimer Cache Check END ------------------");
             }
-            _timer.Enabled = true;
+            if (_running)
+            {
+                _timer.Enabled = true;
+            }
         }
 
         private void FindNewCacheSource()

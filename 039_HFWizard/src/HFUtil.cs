@@ -70,29 +70,29 @@ namespace HFWizard
             int productType = GetProductType();
             if (5 == Environment.OSVersion.Version.Major)
             {
-                ret = (2 == Environment.OSVersion.Version.Minor) ? ((3 == productType) ? OSVersion.Win2003 : OSVersion.WinXP) : OSVersion.WinXP;
+                ret = (2 == Environment.OSVersion.Version.Minor) ? ((3 == productType || 2 == productType) ? OSVersion.Win2003 : OSVersion.WinXP) : OSVersion.WinXP;
             }
             else
             if (6 == Environment.OSVersion.Version.Major)
             {
                 if (0 == Environment.OSVersion.Version.Minor)
                 {
-                    ret = (3 == productType) ? OSVersion.Win2008 : OSVersion.WinVista;
+                    ret = (3 == productType || 2 == productType) ? OSVersion.Win2008 : OSVersion.WinVista;
                 }
                 else 
                     if (1 == Environment.OSVersion.Version.Minor)
                     {
-                        ret = (3 == productType) ? OSVersion.Win2008R2 : OSVersion.Win7;
+                        ret = (3 == productType || 2 == productType) ? OSVersion.Win2008R2 : OSVersion.Win7;
                     }
                 else
                         if(2 == Environment.OSVersion.Version.Minor)
                         {
-                            ret = (3 == productType) ? OSVersion.Win2012 : OSVersion.Win8;
+                            ret = (3 == productType || 2 == productType) ? OSVersion.Win2012 : OSVersion.Win8;
                         }                
                     else 
                         if(3 == Environment.OSVersion.Version.Minor)
                         {
-                            ret = (3 == productType) ? OSVersion.Win2012r2 : OSVersion.Win81;
+                            ret = (3 == productType || 2 == productType) ? OSVersion.Win2012r2 : OSVersion.Win81;
                         }
                         else
                         if (3 < Environment.OSVersion.Version.Minor)
@@ -101,7 +101,7 @@ namespace HFWizard
                         }
             }
             else
-                if (7 == Environment.OSVersion.Version.Major)
+                if (7 <= Environment.OSVersion.Version.Major)
                 {
                     ret = OSVersion.Greater;
                 }

@@ -106,7 +106,7 @@ namespace HFWizard
         public string[] GetFilesToCheck()
         {
             ArrayList arr = new ArrayList();              
-            foreach (HotFixOperation element in m_Operations)
+            foreach (HotFixOperation element in m_Operations ?? new List<HotFixOperation>())
             {
                 if (element.HasFileToCheckLock())
                 {
@@ -215,7 +215,7 @@ namespace HFWizard
         public List<HotFixOperation> ExtractOperations(Type t)
         {
             List<HotFixOperation> extractedOps = new List<HotFixOperation>();
-            foreach (HotFixOperation element in m_Operations)
+            foreach (HotFixOperation element in m_Operations ?? new List<HotFixOperation>())
             {
                 HotFixOperation hotFixOp = (HotFixOperation)element;
                 if (((HotFixOperationInvoker)hotFixOp).m_OpType.Equals(t))
@@ -268,7 +268,7 @@ namespace HFWizard
         {
             ArrayList arr = new ArrayList();
 
-            foreach (Component element in m_arrComponents)
+            foreach (Component element in m_arrComponents ?? new List<Component>())
             {
                 string[] list = element.GetFilesToCheck();
                 if (0 < list.Length)
@@ -519,7 +519,7 @@ namespace HFWizard
         public List<HotFixOperation> ExtractOperations(Type t)
         {
             List<HotFixOperation> extractedOps = new List<HotFixOperation>();
-            foreach (var element in m_arrComponents)
+            foreach (var element in m_arrComponents ?? new List<Component>())
             {
                 extractedOps.AddRange(element.ExtractOperations(t));
             }

@@ -125,6 +125,18 @@ namespace HFWizard.Tests
         }
 
         [Fact]
+        public void AProductWithoutItsComponentInstalledHasNothingToPatch()
+        {
+            File.WriteAllText(Path.Combine(m_folder, "catalogue"), "product\t" + Product + "\tVersionString\t7.0.0.100\n");
+            Plan();
+
+            string output = Run("PATCHLEVEL=3");
+
+            Assert.Contains("has been installed successfully", output);
+            Assert.Equal("old", File.ReadAllText(m_target));
+        }
+
+        [Fact]
         public void AnOpenMutexKeepsTheWizardOnTheWelcomePageWhenTheUserCancels()
         {
             Plan(mutex: "<mutex Name=\"HFWizardTestsMutex\" Message=\"Close the other setup.\" />");

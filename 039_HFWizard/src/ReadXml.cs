@@ -119,6 +119,7 @@ namespace HFWizard
                                     m_Operations.Add(xmlReader["name"], xmlReader["assembly"]);
                                     break;
                                 case 3:
+                                case 4:
                                     m_Operations.Add(xmlReader["name"], xmlReader["assembly"]);
                                     // The flags match "true" case-insensitively; an absent
                                     // attribute compares unequal, so the name is not added.

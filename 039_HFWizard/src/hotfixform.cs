@@ -371,7 +371,7 @@ namespace HFWizard
                 // Leaving the ready page forward locks all three buttons before the requirement
                 // check runs, so the user cannot click again while it runs or before the install
                 // page starts.
-                if (e.NewIndex > e.OldIndex)
+                if (!e.Cancel && e.NewIndex > e.OldIndex)
                 {
                     this.HotFixWizard.NextEnabled   = false;
                     this.HotFixWizard.BackEnabled   = false;
@@ -380,6 +380,9 @@ namespace HFWizard
                     if (!m_hf.CheckRequirements())
                     {
                         e.NewIndex = e.OldIndex;
+                        this.HotFixWizard.NextEnabled   = true;
+                        this.HotFixWizard.BackEnabled   = true;
+                        this.HotFixWizard.CancelEnabled = true;
                     }
                 }
             }
@@ -461,7 +464,7 @@ namespace HFWizard
             }
 
             // m_hf is disposed here whether the install succeeded or failed. The final event
-            // either raises the internal error path or is an empty event with no flags.
+            // either raises the internal error path or moves the wizard to the next page.
             m_hf.Dispose();
             if (bError)
             {
@@ -593,7 +596,8 @@ namespace HFWizard
                 // Cancel
                 if (TestFlag(ProgressEvent.ProgressEventFlags.INTERNAL_ERROR, evt.Flags))
                 {
-                    throw new OperationCanceledException();
+                    this.HotFixWizard.Next();
+                    this.HotFixWizard.CancelEnabled = true;
                 }
                 // Reboot required
                 if (TestFlag(ProgressEvent.ProgressEventFlags.REBOOT, evt.Flags))

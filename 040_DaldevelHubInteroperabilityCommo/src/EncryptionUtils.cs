@@ -13,8 +13,11 @@ namespace Daldevel.Hub.Interoperability.Common
         private static readonly Dictionary<string, ICryptoTransform> encryptorTransforms = new Dictionary<string, ICryptoTransform>();
         private static readonly byte[] GibberishAesSaltedBytes = { 0x53, 0x61, 0x6c, 0x74, 0x65, 0x64, 0x5f, 0x5f }; //"Salted__" in Ascii
         private static bool? isDPAPISupported;
+        [ThreadStatic]
         private static MD5? md5;
+        [ThreadStatic]
         private static MD5CryptoServiceProvider? mdfiveCryptoServiceProvider;
+        [ThreadStatic]
         private static SHA512CryptoServiceProvider? sha512;
         private static RNGCryptoServiceProvider? rngProvider;
         private static RNGCryptoServiceProvider RngProvider => rngProvider ?? (rngProvider = new RNGCryptoServiceProvider());
@@ -309,7 +312,12 @@ namespace Daldevel.Hub.Interoperability.Common
             {
                 try
                 {
-                    resultArray = GetDecryptorTransform(key).TransformFinalBlock(data, 0, data.Length);
+                    var decryptor = GetDecryptorTransform(key);
+
+                    lock (decryptor)
+                    {
+                        resultArray = decryptor.TransformFinalBlock(data, 0, data.Length);
+                    }
 
                     break;
                 }
@@ -424,7 +432,12 @@ namespace Daldevel.Hub.Interoperability.Common
                 return null;
             }
 
-            return GetEncryptorTransform(key).TransformFinalBlock(bytes, 0, bytes.Length);
+            var encryptor = GetEncryptorTransform(key);
+
+            lock (encryptor)
+            {
+                return encryptor.TransformFinalBlock(bytes, 0, bytes.Length);
+            }
         }
 
         public static bool EncryptWithSalt(Stream source, Stream destination, string passPhrase, string saltValue, string initVector)

@@ -88,14 +88,14 @@ namespace dradaria.agent.FentaTra
                         // Peeks at the byte before the line feed so that a CRLF pair counts as one
                         // line break.
                         ch = Read();
-                        if (ch == '\r')
-                        { // Found Carriage Return + Line feed, return string right away
+                        if (ch == '\r' || ch == -1)
+                        { // Found Carriage Return + Line feed, or the start of the stream, return string right away
                             break;
                         }
                         // The peeked byte belongs to the next line, so the position is moved back
                         // onto it and it will be read again.
                         _position++;  // We just consume a char out of the stream
-                        BaseStream.Seek(1, SeekOrigin.Current);
+                        BaseStream.Seek(_position, SeekOrigin.Begin);
                         break;
                     }
                     builder.Append((char)ch);

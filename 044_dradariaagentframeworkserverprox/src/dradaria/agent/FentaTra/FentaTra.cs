@@ -475,7 +475,9 @@ namespace dradaria.agent.FentaTra
             try
             {
                 Uri uri = new Uri(_downloadPath);
-                int index = _downloadPath.LastIndexOf(uri.Port.ToString()) + uri.Port.ToString().Length;
+                int index = _downloadPath.IndexOf('/', _downloadPath.IndexOf("://", StringComparison.Ordinal) + 3);
+                if (index < 0)
+                    index = _downloadPath.Length;
                 return _downloadPath.Substring(0, index) + "/dms2/services2/ServerMMS2";
             }
             catch (Exception ex)

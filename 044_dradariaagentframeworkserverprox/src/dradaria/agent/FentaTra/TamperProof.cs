@@ -382,6 +382,7 @@ namespace dradaria.agent.FentaTra
                 // hWVTStateData; it reuses the same unmanaged buffers, and its result is ignored
                 // so only the Verify status is returned.
                 wdFileData.dwStateAction = StateAction.Close;
+                Marshal.WriteInt32(pData, (int)Marshal.OffsetOf(typeof(WINTRUST_DATA), "dwStateAction"), (int)StateAction.Close);
                 TamperProof.WinVerifyTrust(IntPtr.Zero, pGuid, pData);
             }
 
@@ -552,15 +553,16 @@ namespace dradaria.agent.FentaTra
                 }
 
                 IntPtr pMbr = IntPtr.Zero;
-                // Passing IntPtr.Zero as the previous member returns the first member; if the
-                // catalog has no members pMbr stays zero and the attribute loop finds nothing.
-                pMbr = CryptCATEnumerateMember(hCatAdmin, pMbr);
+                // Passing IntPtr.Zero as the previous member returns the first member; each
+                // member is then passed back to get the next, until zero ends the walk.
+                while ((pMbr = CryptCATEnumerateMember(hCatAdmin, pMbr)) != IntPtr.Zero)
+                {
 
                 IntPtr pAttr = IntPtr.Zero;
                 CRYPTCATATTRIBUTE cAttr;
 
-                // Walks the attributes of the first catalog member only, and stops at the first
-                // "FilePath" attribute, so at most one entry is ever added to the dictionary.
+                // Walks the attributes of the current catalog member, and stops at its first
+                // "FilePath" attribute, so at most one entry is added per member.
                 while ((pAttr = CryptCATEnumerateAttr(hCatAdmin, pMbr, pAttr)) != IntPtr.Zero)
                 {
                     cAttr = (TamperProof.CRYPTCATATTRIBUTE)Marshal.PtrToStructure(pAttr, typeof(CRYPTCATATTRIBUTE));
@@ -602,6 +604,7 @@ namespace dradaria.agent.FentaTra
                         thumbprints[thumbprintData.Filename] = thumbprintData;
                         break;
                     }
+                }
                 }
 
                 // Reached only when no exception is thrown; an exception after CryptCATOpen

@@ -38,6 +38,11 @@ namespace AppHostAdminLibrary
                 m_element = element;
             }
 
+            public string Name
+            {
+                get { return m_element.Name.LocalName; }
+            }
+
             public IAppHostElementCollection Collection
             {
                 get { return new ElementCollection(m_element.Elements().Where(e => e.Name.LocalName + "s" == m_element.Name.LocalName).ToList()); }
@@ -51,6 +56,11 @@ namespace AppHostAdminLibrary
             public IAppHostChildElementCollection ChildElements
             {
                 get { return this; }
+            }
+
+            uint IAppHostChildElementCollection.Count
+            {
+                get { return (uint)m_element.Elements().Count(); }
             }
 
             IAppHostElement IAppHostChildElementCollection.this[object cIndex]

@@ -35,6 +35,12 @@ namespace AppHostAdminLibrary
         /// their order and number decide which native slot each call reaches, so members must not
         /// be reordered or removed.
         /// </summary>
+        string Name
+        {
+            [return: MarshalAs(UnmanagedType.BStr)]
+            get;
+        }
+
         IAppHostElementCollection Collection
         {
             [return: MarshalAs(UnmanagedType.Interface)]
@@ -63,6 +69,11 @@ namespace AppHostAdminLibrary
     [ComImport]
     public interface IAppHostChildElementCollection
     {
+        uint Count
+        {
+            get;
+        }
+
         /// <summary>
         /// The index is marshalled as a VARIANT, so it may be a name such as "bindings" or a
         /// numeric position.

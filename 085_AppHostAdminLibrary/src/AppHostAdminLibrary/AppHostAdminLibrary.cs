@@ -13,6 +13,11 @@ namespace AppHostAdminLibrary
     [InterfaceType(ComInterfaceType.InterfaceIsIUnknown)]
     public interface IAppHostChildElementCollection
     {
+        uint Count
+        {
+            get;
+        }
+
         /// <summary>
         /// The object index is marshaled as a VARIANT, so it accepts either a position or a name,
         /// as in siteChildElements["bindings"].
@@ -34,6 +39,12 @@ namespace AppHostAdminLibrary
         /// On an IUnknown-based interface, members map to vtable slots in declaration order.
         /// Reordering them changes which native method is called.
         /// </summary>
+        string Name
+        {
+            [return: MarshalAs(UnmanagedType.BStr)]
+            get;
+        }
+
         IAppHostElementCollection Collection
         {
             [return: MarshalAs(UnmanagedType.Interface)]

@@ -123,7 +123,7 @@ namespace ConfigureEMPlugin
             var webSSLPort = (string)Registry.GetValue(reporterKey, "WebSSLPort", "9443");
             // ToString accepts either a string or a DWORD, so the API port may be stored in either
             // form.
-            var apiSSLPort = Registry.GetValue(restKey, "HttpsPort", 9398).ToString();
+            var apiSSLPort = (Registry.GetValue(restKey, "HttpsPort", 9398) ?? 9398).ToString();
 
             m_strSiteUrl = string.Format("https://{0}:{1}/", GetFQDN(), webSSLPort);
             m_strRestApiUrl = string.Format("https://{0}:{1}/api/", GetFQDN(), apiSSLPort);

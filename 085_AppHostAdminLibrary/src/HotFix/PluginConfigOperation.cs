@@ -231,7 +231,7 @@ namespace HotFix
                 string strPwebPort = (string)Registry.GetValue(strReportingKeyName, "WebSSLPort", "9443");
                 // HttpsPort may be stored as a number, so it is turned into text. For example, a
                 // DWORD 9398 becomes "9398".
-                string strApiPort = Registry.GetValue(strApiKeyName, "HttpsPort", 9398).ToString();
+                string strApiPort = (Registry.GetValue(strApiKeyName, "HttpsPort", 9398) ?? 9398).ToString();
 
                 m_strSiteUrl = string.Format(@"https://{0}:{1}/", GetFQDN(), strPwebPort);
                 m_strRestApiUrl = string.Format(@"https://{0}:{1}/api/", GetFQDN(), strApiPort);

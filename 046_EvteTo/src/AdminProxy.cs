@@ -88,8 +88,8 @@ namespace EvteTo
                     if (Logger != null && Logger.IsDebugEnabled)
                         Logger.DebugFormat("GetEvteToSession: session key not found. Creating new: key:{0}", sessionParams.GetKeyForLogging());
                     
-                    // This cast succeeds even when the call returns null, so a failed connection
-                    // is still cached as a session with no service instance until it expires.
+                    // This cast succeeds even when the call returns null; a failed connection is
+                    // returned as a session with no service instance but is not cached.
                     ServiceInstance si = (ServiceInstance)GetServiceInstance(
                                                 sessionParams.ServerName,
                                                 sessionParams.UserName,
@@ -98,6 +98,9 @@ namespace EvteTo
                                                 sessionParams.WebPort,
                                                 sessionParams.CimPorts,
                                                 sessionParams.Logger);
+
+                    if (si == null)
+                        return new EvteToSession(sessionParams, si);
 
                     s_Sessions[sKey] = new EvteToSession(sessionParams, si);
                 }

@@ -61,11 +61,15 @@ namespace EvteTo
                         return;
                     }
 
-                    // recreate cache
-                    _ServiceInstance = (ServiceInstance)AdminProxy.GetServiceInstance(
+                    // recreate cache; a failed connection keeps the old instance, so the next
+                    // call tries again
+                    ServiceInstance si = (ServiceInstance)AdminProxy.GetServiceInstance(
                             _params.ServerName, _params.UserName, _params.Password,
                             _params.WebPortSecure, _params.WebPort, _params.CimPorts, _params.Logger);
+                    if (si == null)
+                        return;
 
+                    _ServiceInstance = si;
                     _CreationTime = DateTime.Now;
 
                     _ServiceInstance.Log("Debug", "RefreshCache: done " + DateTime.Now.ToString());

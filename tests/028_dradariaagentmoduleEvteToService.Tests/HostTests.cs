@@ -108,6 +108,15 @@ namespace dradaria.agent.module.EvteToServiceModule.Tests
         }
 
         [Fact]
+        public void AFailedConnectionIsNotKeptForTheNextCall()
+        {
+            var parameters = new EvteToSessionParams("tests", 10, "127.0.0.1", User, Password, FreePort(), true, new[] { evteto.CimPort1 }, Log);
+            IVMwareSession failed = AdminProxy.GetEvteToSession(parameters, Log);
+            Assert.Null(failed.GetServiceInstance());
+            Assert.NotSame(failed, AdminProxy.GetEvteToSession(parameters, Log));
+        }
+
+        [Fact]
         public void InventoryTreeAndOrphanedGuests()
         {
             IServiceInstance server = AdminProxy.GetEvteToSession(new EvteToSessionParams("tests", 10, "127.0.0.1", User, Password, evteto.WebPort, true, new[] { evteto.CimPort1 }, Log), Log).GetServiceInstance();

@@ -282,12 +282,12 @@ namespace HotFix
         };
 
         /// <summary>
-        /// The value 3 from GetProductType picks the server release of each major/minor pair; any
-        /// other value, including -1, picks the desktop one.
+        /// The values 3 (server) and 2 (domain controller) from GetProductType pick the server release
+        /// of each major/minor pair; any other value, including -1, picks the desktop one.
         /// </summary>
         public static OSVersion GetOSVersion()
         {
-            // Major versions other than 5, 6 and 7, and 5 or 6 with a minor not tested below, all
+            // Major versions below 5, and 5 or 6 with a minor not tested below, all
             // return this default.
             OSVersion osver = OSVersion.WinXP;
 
@@ -301,7 +301,7 @@ namespace HotFix
                 }
                 else if (System.Environment.OSVersion.Version.Minor == 2)
                 {
-                    if (3 == productType)
+                    if (3 == productType || 2 == productType)
                     {
                         osver = OSVersion.Win2003;
                     }
@@ -315,7 +315,7 @@ namespace HotFix
             {
                 if (System.Environment.OSVersion.Version.Minor == 0)
                 {
-                    if (3 == productType)
+                    if (3 == productType || 2 == productType)
                     {
                         osver = OSVersion.Win2008;
                     }
@@ -326,7 +326,7 @@ namespace HotFix
                 }
                 else if (System.Environment.OSVersion.Version.Minor == 1)
                 {
-                    if (3 == productType)
+                    if (3 == productType || 2 == productType)
                     {
                         osver = OSVersion.Win2008R2;
                     }
@@ -337,7 +337,7 @@ namespace HotFix
                 }
                 else if (System.Environment.OSVersion.Version.Minor == 2)
                 {
-                    if (3 == productType)
+                    if (3 == productType || 2 == productType)
                     {
                         osver = OSVersion.Win2012;
                     }
@@ -348,7 +348,7 @@ namespace HotFix
                 }
                 else if (System.Environment.OSVersion.Version.Minor == 3)
                 {
-                    if (3 == productType)
+                    if (3 == productType || 2 == productType)
                     {
                         osver = OSVersion.Win2012r2;
                     }
@@ -362,7 +362,7 @@ namespace HotFix
                     osver = OSVersion.Greater;
                 }
             }
-            else if (7 == System.Environment.OSVersion.Version.Major)
+            else if (7 <= System.Environment.OSVersion.Version.Major)
             {
                 osver = OSVersion.Greater;
             }

@@ -133,8 +133,8 @@ namespace ValteMex.Orion.Core.Discovery.DataAccess
         /// </summary>
         public static Dictionary<int, DiscoveryNodeStorageEntry> GetStorageByNodeIndexedByID(int nodeID, int profileID, int managedNodeID, bool loadIgnored)
         {
-            // This filter uses DV.NodeID, while GetStorageByNode filters on DV.DiscoveredNodeID.
-            DataTable table = ExecuteDataTable(GetBaseSqlSelect(managedNodeID, loadIgnored) + " AND DV.NodeID = @NodeID AND DV.ProfileID = @ProfileID",
+            // This filter uses DV.DiscoveredNodeID, as GetStorageByNode does.
+            DataTable table = ExecuteDataTable(GetBaseSqlSelect(managedNodeID, loadIgnored) + " AND DV.DiscoveredNodeID = @NodeID AND DV.ProfileID = @ProfileID",
                 new SqlParameter("@NodeID", nodeID),
                 new SqlParameter("@ProfileID", profileID));
 

@@ -119,7 +119,7 @@ namespace ValteMex.Orion.Core.Discovery.DataAccess
                                         @",[IsHidden],[IsAutoImport] FROM [DiscoveryProfiles] WHERE [ProfileID] = @ProfileID",
 											new SqlParameter("@ProfileID", profileID)
 										);
-			if (tbl == null)
+			if (tbl == null || tbl.Rows.Count == 0)
 				return null;
 
 			if (tbl.Rows.Count > 1)

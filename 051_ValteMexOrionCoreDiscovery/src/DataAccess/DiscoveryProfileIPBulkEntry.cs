@@ -43,11 +43,10 @@ namespace ValteMex.Orion.Core.Discovery.DataAccess
                 new SqlParameter("@ProfileID", profileID),
                 new SqlParameter("@Host", host));
 
-            if (table == null)
+            if (table == null || table.Rows.Count == 0)
                 return null;
 
-            // More than one match throws. Zero rows reach Rows[0], which throws
-            // IndexOutOfRangeException instead of returning null.
+            // More than one match throws.
             if (table.Rows.Count > 1)
                 throw new ResultCountException(1, table.Rows.Count);
 

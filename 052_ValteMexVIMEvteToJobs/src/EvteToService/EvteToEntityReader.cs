@@ -35,30 +35,50 @@ namespace ValteMex.VIM.EvteTo.Jobs.EvteToService
       var connection = new EvteToVim25Connection("ServiceInstance");
       try
       {
-        connection.Connect(timeout, url, userName, password);
+        try
+        {
+          connection.Connect(timeout, url, userName, password);
+        }
+        catch (EvtetoLoginFailedException)
+        {
+          log.ErrorFormat("Reading ESX hosts from {0} failed", url);
+          return null;
+        }
+
+        var poller = new EvtetoVim25Poller(url);
+        var properties = EvteToJobPropertyDescription.CreateForHosts(EvtetoApiVersion.EvteToVim25);
+        var provider = poller.ReadProperties(connection, properties);
+
+        // A null return means the property read failed, which is different from an empty host list.
+        if (provider == null)
+        {
+          log.ErrorFormat("Cannot get provider for EvteTo objects.");
+          return null;
+        }
+
+        var esxInfo = new EvteToLoadEntityInfo<VellaTroHostSystem>("HostSystem", provider);
+
+        List<VellaTroHostSystem> hosts = esxInfo.GetEntities();
+        log.DebugFormat("Loaded {0} of ESX hosts.", hosts.Count);
+        return hosts;
       }
-      catch (EvtetoLoginFailedException)
+      finally
       {
-        log.ErrorFormat("Reading ESX hosts from {0} failed", url);
-        return null;
+        ReleaseConnection(connection);
       }
+    }
 
-      var poller = new EvtetoVim25Poller(url);
-      var properties = EvteToJobPropertyDescription.CreateForHosts(EvtetoApiVersion.EvteToVim25);
-      var provider = poller.ReadProperties(connection, properties);
-
-      // A null return means the property read failed, which is different from an empty host list.
-      if (provider == null)
+    private static void ReleaseConnection(EvteToConnection connection)
+    {
+      // A logout failure is only logged, so it does not replace the read hosts or the original exception.
+      try
       {
-        log.ErrorFormat("Cannot get provider for EvteTo objects.");
-        return null;
+        connection.Disconnect();
       }
-
-      var esxInfo = new EvteToLoadEntityInfo<VellaTroHostSystem>("HostSystem", provider);
-
-      List<VellaTroHostSystem> hosts = esxInfo.GetEntities();
-      log.DebugFormat("Loaded {0} of ESX hosts.", hosts.Count);
-      return hosts;
+      catch (Exception ex)
+      {
+        log.Warn("Unable to disconnect EvteTo connection", ex);
+      }
     }
 
     /// <summary>
@@ -168,35 +188,42 @@ namespace ValteMex.VIM.EvteTo.Jobs.EvteToService
       var connection = new EvteToVim25Connection("ServiceInstance");
       try
       {
-        connection.Connect(timeout, url, userName, password);
+        try
+        {
+          connection.Connect(timeout, url, userName, password);
+        }
+        catch (EvtetoLoginFailedException)
+        {
+          log.ErrorFormat("Reading ESX hosts and virtual machines from {0} failed", url);
+          return null;
+        }
+
+        var poller = new EvtetoVim25Poller(url);
+        var properties = EvteToJobPropertyDescription.CreateForHostsAndMachines(EvtetoApiVersion.EvteToVim25);
+        var provider = poller.ReadProperties(connection, properties);
+
+        if (provider == null)
+        {
+          log.ErrorFormat("Cannot get provider for EvteTo objects.");
+          return null;
+        }
+
+        var esxInfo = new EvteToLoadEntityInfo<VellaTroHostSystem>("HostSystem", provider);
+
+        List<VellaTroHostSystem> hosts = esxInfo.GetEntities();
+        log.DebugFormat("Loaded {0} of ESX hosts.", hosts.Count);
+
+        var vmInfo = new EvteToLoadEntityInfo<VellaTroVirtualMachine>("VirtualMachine", provider);
+
+        List<VellaTroVirtualMachine> virtualMachines = vmInfo.GetEntities();
+        log.DebugFormat("Loaded {0} of virtual machines.", virtualMachines.Count);
+
+        return SWTuple.Create(hosts, virtualMachines);
       }
-      catch (EvtetoLoginFailedException)
+      finally
       {
-        log.ErrorFormat("Reading ESX hosts and virtual machines from {0} failed", url);
-        return null;
+        ReleaseConnection(connection);
       }
-
-      var poller = new EvtetoVim25Poller(url);
-      var properties = EvteToJobPropertyDescription.CreateForHostsAndMachines(EvtetoApiVersion.EvteToVim25);
-      var provider = poller.ReadProperties(connection, properties);
-
-      if (provider == null)
-      {
-        log.ErrorFormat("Cannot get provider for EvteTo objects.");
-        return null;
-      }
-
-      var esxInfo = new EvteToLoadEntityInfo<VellaTroHostSystem>("HostSystem", provider);
-
-      List<VellaTroHostSystem> hosts = esxInfo.GetEntities();
-      log.DebugFormat("Loaded {0} of ESX hosts.", hosts.Count);
-
-      var vmInfo = new EvteToLoadEntityInfo<VellaTroVirtualMachine>("VirtualMachine", provider);
-
-      List<VellaTroVirtualMachine> virtualMachines = vmInfo.GetEntities();
-      log.DebugFormat("Loaded {0} of virtual machines.", virtualMachines.Count);
-
-      return SWTuple.Create(hosts, virtualMachines);
     }
   }
 }

@@ -50,10 +50,9 @@ namespace ValteMex.VIM.EvteTo.Jobs.EvteToService
     {
       IEnumerable<EvteToObject> objects = this.ObjectProvider();
 
-      // Contains is a substring test on this.ClassName. An object whose ClassName is a substring
-      // of it, such as an empty string, also matches.
+      // Only objects whose ClassName equals this.ClassName match.
       List<EvteToObject> listOfEntities = objects
-        .Where(item => this.ClassName.Contains(item.ClassName)).ToList();
+        .Where(item => string.Equals(this.ClassName, item.ClassName)).ToList();
 
       var transformedData = new Dictionary<string, List<EvteToObject>>();
       // The dictionary holds only this class's key, mapped to the filtered objects.

@@ -58,6 +58,15 @@ namespace HotFix.Tests
         }
 
         [Fact]
+        public void APackageThatCannotRunFailsTheBackup()
+        {
+            HotFixOperation op = m_wizard.Create("053_HotFix.dll", "PackageOperation", "missing-" + m_package, "0", "10", "Update 1", NewPatch, Product);
+
+            Assert.ThrowsAny<Exception>(() => op.Backup());
+            Assert.False(op.m_bBackedup);
+        }
+
+        [Fact]
         public void APatchAlreadyAppliedToAProductIsNotInstalledAgain()
         {
             HotFixOperation op = Create(AppliedPatch, "0", "10");

@@ -158,6 +158,7 @@ namespace HotFix
             catch (Exception e)
             {
                 m_logFunc(string.Format("Exeption occured while installing {0}. Error: {1}", m_packageName, e.Message));
+                throw;
             }
             finally
             {

@@ -64,6 +64,9 @@ namespace PackageOperation
                         lastResult = 0;
                         break;
                     case WINERROR.ERROR_MORE_DATA:
+                        lastResult = 0;
+                        // The size written back leaves out the terminator.
+                        dwTransformsBufSize++;
                         retryEnumeration = true;
                         break;
                     // No more items, an unknown product or any other code leaves lastResult

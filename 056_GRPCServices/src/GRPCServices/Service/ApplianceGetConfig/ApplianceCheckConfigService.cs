@@ -34,20 +34,20 @@ namespace GRPCServices.Service.ApplianceGetConfig
 		/// Each pass rebuilds the request from the stored model and reads the stream to its end,
 		/// discarding every response.
 		/// </summary>
-		protected override async void ThreadMain()
+		protected override void ThreadMain()
 		{
 			var client = new QueueAPI.QueueAPIClient(channel);
 
 			while (!ShouldStop())
 			{
-				var applianceCheckConfigRequest = setupApplianceConfig.GenerateGRPCApplianceCheckConfigRequest(this.applianceCheckConfigRequest);
-
-				if (Logger != null && Logger.IsDebugEnabled) Logger.DebugFormat("ApplianceCheckConfigServiceThread => Sending CheckConfigTypes to SessionId: [{0}]", applianceCheckConfigRequest.SessionId);
 				try
 				{
+					var applianceCheckConfigRequest = setupApplianceConfig.GenerateGRPCApplianceCheckConfigRequest(this.applianceCheckConfigRequest);
+
+					if (Logger != null && Logger.IsDebugEnabled) Logger.DebugFormat("ApplianceCheckConfigServiceThread => Sending CheckConfigTypes to SessionId: [{0}]", applianceCheckConfigRequest.SessionId);
 					using (var serverStreamingCall = client.CheckApplianceConfig(applianceCheckConfigRequest))
 					{
-						while (await serverStreamingCall.ResponseStream.MoveNext())
+						while (serverStreamingCall.ResponseStream.MoveNext().GetAwaiter().GetResult())
 						{
 						}
 					}

@@ -34,7 +34,7 @@ namespace GRPCServices.Service.ApplianceGetConfig
         /// <summary>
         /// ThreadMain implement infinite get config call and retry when feedback channel in broken.
         /// </summary>
-        protected override async void ThreadMain()
+        protected override void ThreadMain()
         {
             try
             {
@@ -67,7 +67,7 @@ namespace GRPCServices.Service.ApplianceGetConfig
                         {
                             // Responses are read to the end of the stream and then dropped, so
                             // this loop keeps the stream open and returns nothing to callers.
-                            while (await call.ResponseStream.MoveNext())
+                            while (call.ResponseStream.MoveNext().GetAwaiter().GetResult())
                             {
                                 var response = call.ResponseStream.Current;
                             }

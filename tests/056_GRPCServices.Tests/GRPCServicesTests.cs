@@ -54,6 +54,7 @@ namespace GRPCServices.Tests
             try
             {
                 QueueServerFixture.WaitFor(() => DataStore.GeneralQueueMessages.Count == 2);
+                Assert.Equal(1, GRPCClientThreadManager.Count());
                 service.AddInvalidTaskToDataStore(new RepeatedField<long> { 22, 24 });
 
                 Assert.Equal(new[] { 21, 22, 24 }, GRPCMainService.Instance.InvalidTaskListIds());

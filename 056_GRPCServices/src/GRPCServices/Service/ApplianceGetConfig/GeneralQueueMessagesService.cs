@@ -33,7 +33,7 @@ namespace GRPCServices.Service.ApplianceGetConfig
 		/// A new client and registration request are built on each pass over the same channel; a
 		/// normal end of stream also goes through the 30 second wait.
 		/// </summary>
-		protected override async void ThreadMain()
+		protected override void ThreadMain()
 		{
 			while (!ShouldStop())
 			{
@@ -46,7 +46,7 @@ namespace GRPCServices.Service.ApplianceGetConfig
 				{
 					using (var serverStreamingCall = client.RegisterForQueueMessages(queueRegistrationRequest))
 					{
-						while (await serverStreamingCall.ResponseStream.MoveNext())
+						while (serverStreamingCall.ResponseStream.MoveNext().GetAwaiter().GetResult())
 						{
 							var queueNotificationResponse = serverStreamingCall.ResponseStream.Current;
 

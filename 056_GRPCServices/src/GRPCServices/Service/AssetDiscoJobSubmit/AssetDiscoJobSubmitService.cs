@@ -27,10 +27,9 @@ namespace GRPCServices.Service.AssetDiscoJobSubmit
         }
         
         /// <summary>
-        /// Loops until ShouldStop() returns true. This is async void, so an exception thrown
-        /// outside the try block cannot be observed by the thread base.
+        /// Loops until the job is submitted or ShouldStop() returns true.
         /// </summary>
-        protected override async void ThreadMain()
+        protected override void ThreadMain()
         {
             var client = new QueueAPI.QueueAPIClient(channel);
             while (!ShouldStop())
@@ -55,10 +54,11 @@ namespace GRPCServices.Service.AssetDiscoJobSubmit
 
                     // The stream is read to the end only so the call can finish. The replies are
                     // thrown away, because this loop has no caller to return them to.
-                    while (await call.ResponseStream.MoveNext())
+                    while (call.ResponseStream.MoveNext().GetAwaiter().GetResult())
                     {
                         _ = call.ResponseStream.Current;
                     }
+                    break;
                 }
                 catch (RpcException ex)
                 {
@@ -90,8 +90,8 @@ namespace GRPCServices.Service.AssetDiscoJobSubmit
                     Logger.ErrorFormat("AssetDiscoJobSubmitServiceThread => Received error in ApplianceGetConfig: [{0}]", e.ToString());
                 }
                 
-                // This runs after every pass, including successful ones, so the same request is
-                // rebuilt and sent again every 30 seconds until ShouldStop() returns true.
+                // This runs after every failed pass, so the same request is rebuilt and sent
+                // again every 30 seconds until it succeeds or ShouldStop() returns true.
                 Thread.Sleep(30000);
             }
         }

@@ -437,6 +437,7 @@ namespace dradaria.agent.module.RemediationModule
                     if (OnWin64)
                     {
                         systemDir = KEY_SYSWOW64;
+                        installationTimeout = frameworkInstallationTimeout * 1000;
                     }
                     else
                     {
@@ -1514,6 +1515,7 @@ namespace dradaria.agent.module.RemediationModule
                             uninstallResults = true;
                         }
                     }
+                    serverDataClear = true;
                     //END DUAL
                 }
             }

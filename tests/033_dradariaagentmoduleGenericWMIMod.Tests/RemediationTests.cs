@@ -134,6 +134,7 @@ namespace dradaria.agent.module.Tests
             string noProbe = Run(510, "ActionType=Uninstall", "UninstallerType=Probe", "TargetURI=localhost");
 
             // The 64-bit node's 32-bit view holds the product; its msiexec runs from SysWOW64 and removes it.
+            Assert.StartsWith("COMPLETED\n", agentRemoved);
             Assert.Contains("AG_ERR_REMI_016 (.NET version)", agentRemoved);
             Assert.Null(Registry.LocalMachine.OpenSubKey(Uninstall + @"\" + Code));
             Assert.Contains(".NETAG_ERR_REMI_019 ", noProbe);

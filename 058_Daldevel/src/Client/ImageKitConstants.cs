@@ -18,7 +18,7 @@ namespace Client
 
         private static NSString GetConstantImageKit(string name)
         {
-            return GetConstant(name, "/System/Library/Frameworks/ImageKit.framework/ImageKit");
+            return GetConstant(name, "/System/Library/Frameworks/Quartz.framework/Frameworks/ImageKit.framework/ImageKit");
         }
 
         /// <summary>

@@ -13,6 +13,6 @@ namespace Client
             kCGEventSourceStateHIDSystemState = 1
         }
 
-        public const int kCGAnyInputEventType = -2;
+        public const int kCGAnyInputEventType = -1;
     }
 }

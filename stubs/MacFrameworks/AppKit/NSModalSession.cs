@@ -2,7 +2,7 @@
 // EndModalSession), the window made for one (NSWindow with a frame, style and content view) and
 // the current run loop's RunUntil. There is no window system and no event: a session runs on as
 // long as nobody ends it, and running the run loop only lets other threads' timers go on for a
-// moment (10 ms) before it returns.
+// moment (10 ms) before it returns. Closing a window lets go of its content view.
 using System.Collections.Generic;
 using System.Threading;
 using CoreGraphics;
@@ -41,6 +41,11 @@ namespace AppKit
 		public bool ReleasedWhenClosed { get; set; }
 
 		public NSView ContentView { get; set; }
+
+		public void Close()
+		{
+			ContentView = null;
+		}
 	}
 
 	public partial class NSApplication

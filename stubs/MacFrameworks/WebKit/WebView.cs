@@ -3,7 +3,8 @@
 // with HtmlAgilityPack into a DOM of elements, inputs and forms whose attributes and values can be
 // read and set; a form's submission (or a click on its submit input or button) sends its inputs
 // to the form's action (GET or POST) and loads the answer. Nothing is drawn and no script runs:
-// evaluating a script gives no result (WKWebView hands its completion an error).
+// evaluating a script gives no result (WKWebView hands its completion an error). A closed view lets
+// go of its page.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -217,7 +218,7 @@ namespace WebKit
 			this.cookies = cookies;
 		}
 
-		public DomDocument DomDocument { get; private set; }
+		public DomDocument DomDocument { get; internal set; }
 
 		public WebFrame[] ChildFrames => new WebFrame[0];
 
@@ -294,6 +295,11 @@ namespace WebKit
 		public bool IsLoading => false;
 
 		public WebScriptObject WindowScriptObject { get; } = new WebScriptObject();
+
+		public void Close()
+		{
+			MainFrame.DomDocument = null;
+		}
 	}
 
 	public class WKWebView : NSObject

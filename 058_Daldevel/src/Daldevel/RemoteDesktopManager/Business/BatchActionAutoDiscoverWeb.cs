@@ -135,6 +135,9 @@ namespace Daldevel.RemoteDesktopManager.Business
             }
             finally
             {
+                webView.Close();
+                window.Close();
+
                 // EndBatch always pairs with BeginBatch, even if loading or saving throws.
                 Kernel.ConnectionService.DataSource.EndBatch();
             }

@@ -109,8 +109,8 @@ namespace Daldevel.RemoteDesktopManager.Business
 		    var errorMessage = new StringBuilder();
 		    try
 		    {
-			    // An exception here is reported as a Warning, but the code continues to the checks
-			    // below, and with both values null it ends in Success.
+			    // An exception here is reported as a Warning, and the method returns without
+			    // running the checks below.
 			    eventDescriptor = theScript.ExecuteAndReturnError(out errors);
 		    }
 		    catch (Exception ex)
@@ -120,6 +120,7 @@ namespace Daldevel.RemoteDesktopManager.Business
 			    result.Message = errorMessage.ToString();
 			    eventDescriptor = null;
 			    errors = null;
+			    return;
 		    }
 
 		    // A non-empty script return value is put into the message even when the run succeeds.

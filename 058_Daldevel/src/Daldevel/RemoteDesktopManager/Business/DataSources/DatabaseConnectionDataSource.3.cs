@@ -124,12 +124,11 @@ namespace Daldevel.RemoteDesktopManager.Business.DataSources
                     // The OriginalRepositoryID branch is spliced in only when that column is
                     // supported. Otherwise the marker is replaced by an empty string.
                     string origRepoIDStringPart = IsOriginalRepositoryIDSupported == false ? string.Empty : @"| WHEN [OriginalRepositoryID] IS NULL THEN @OriginalRepositoryID";
-                    sql = originalRepoCaseSetString.Replace(@"| MarkerRepositoryIDCasePart", origRepoIDStringPart).Replace(MarkerSqlUpsertRevision, sql);
+                    originalRepoCaseSetString = originalRepoCaseSetString.Replace(@"| MarkerRepositoryIDCasePart", origRepoIDStringPart);
 
-                    // This replacement has to run after the CASE text above has been merged into
-                    // sql, because that is the step that brings the repository marker into the
-                    // statement.
-                    sql = sql.Replace(MarkerSqlRepositoryIDRevision, string.Format(@", [RepositoryID] =CASE {0}", "RepositoryID"));
+                    // This replacement has to run after the CASE text above has been completed,
+                    // because it splices that text into the statement at the repository marker.
+                    sql = sql.Replace(MarkerSqlRepositoryIDRevision, string.Format(@", [RepositoryID] =CASE {0}", originalRepoCaseSetString));
 
                     parameters.Add(CreateParameter("@RepositoryID", GetRepositoryID(connection, repositoryID)));
                     parameters.Add(CreateParameter("@ID", GetGuidValue(connection.ID)));
@@ -415,6 +414,7 @@ namespace Daldevel.RemoteDesktopManager.Business.DataSources
                                 // wildcards.
                                 predicates.Add(string.Format("([Name] LIKE @name{0} OR [Description] LIKE @description{0})", index));
                                 listOfParameter.Add(CreateParameter("@name" + index, searchItem.Value));
+                                listOfParameter.Add(CreateParameter("@description" + index, searchItem.Value));
                                 continue;
                             }
                             // AnyPosition sets both flags, so wildcards are requested at both
@@ -434,6 +434,8 @@ namespace Daldevel.RemoteDesktopManager.Business.DataSources
                                 {
                                     predicates.Add(string.Format("([MetaData] LIKE @MetaDataName{0} OR [Name] LIKE @name{0} OR [Description] LIKE @description{0})", index));
                                     listOfParameter.Add(CreateParameter("@MetaDataName" + index, searchItem.Value));
+                                    listOfParameter.Add(CreateParameter("@name" + index, searchItem.Value));
+                                    listOfParameter.Add(CreateParameter("@description" + index, searchItem.Value));
                                     continue;
                                 }
                                 bool anyStart2 = searchItem.ExpressionOption == SearchItemText.AnyBegining || searchItem.ExpressionOption == SearchItemText.AnyPosition;

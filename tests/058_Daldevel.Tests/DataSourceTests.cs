@@ -284,6 +284,7 @@ namespace Daldevel.Tests
                 Assert.Contains("Maintenance backup finished", output);
                 Assert.Contains("logs01-session.webm 6a1f0b8e-0c61-4b59-9b7e-2f1d3c4b5a01", output);
                 Assert.Contains("Password changed", File.ReadAllText(Path.Combine(client.Folder, "logs.xml")));
+                Assert.All(File.ReadAllLines(Path.Combine(client.Folder, "logs.xml")).Where(l => l.Contains("<LoggedUserName>")), l => Assert.Contains("<LoggedUserName>rdm</LoggedUserName>", l));
                 Assert.EndsWith("(0)\n(0)\n", output.Replace("\r", string.Empty));
             }
         }

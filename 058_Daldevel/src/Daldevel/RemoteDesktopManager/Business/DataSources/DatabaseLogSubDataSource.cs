@@ -656,10 +656,10 @@ namespace Daldevel.RemoteDesktopManager.Business.DataSources
                 }
                 else
                 {
-                    conditions.Add("CreationDate <= ?");
-                    // With only FromDate set, the single bound is an upper bound at the end of
-                    // that day.
-                    var param = _connectionDataSource.CreateParameter("P_DateS", DbType.DateTime, filter.FromDate.Value.AddDays(1).AddMilliseconds(-1));
+                    conditions.Add("CreationDate >= ?");
+                    // With only FromDate set, the single bound is a lower bound at the given
+                    // date.
+                    var param = _connectionDataSource.CreateParameter("P_DateS", DbType.DateTime, filter.FromDate.Value);
                     parameters.Add(param);
                 }
             }
@@ -716,7 +716,7 @@ namespace Daldevel.RemoteDesktopManager.Business.DataSources
 
             if (info.CloseMode != LogConnectionClosedMode.OutOfProcessClose)
             {
-                currentWindowsUserName = info.StartDateTime;
+                currentWindowsUserName = SubDataSource.ToDBString(SecurityManager.CurrentLoggedUserName, 256);
                 tempuser = SecurityManager.CurrentWindowsUserName;
             }
 
@@ -1397,6 +1397,7 @@ namespace Daldevel.RemoteDesktopManager.Business.DataSources
 
             if (repoID != DBNull.Value)
             {
+                parameters.Add(_connectionDataSource.CreateParameter("RepositoryIDDefault", ConnectionDefinitionManager.DefaultRepositoryID.ToString()));
                 parameters.Add(_connectionDataSource.CreateParameter("RepositoryID", repoID));
             }
             return query;
@@ -1447,6 +1448,10 @@ namespace Daldevel.RemoteDesktopManager.Business.DataSources
                 else
                 {
                     commandText += " and " + (filter.IncludeAdministrationLogs ? " convert(char(36),RepositoryID) = '00000000-0000-0000-0000-000000000000'" : "RepositoryID = ?");
+                    if (!filter.IncludeAdministrationLogs)
+                    {
+                        parameters.Add(parent.CreateParameter("RepositoryID", ToDBGuid(string.IsNullOrWhiteSpace(Parent.RepositoryID) ? ConnectionDefinitionManager.DefaultRepositoryID.ToString() : Parent.RepositoryID)));
+                    }
                 }
             }
 

@@ -857,7 +857,7 @@ namespace Daldevel.RemoteDesktopManager.Business.DataSources
 			{
 				// The timeout is raised to at least 15 before use, so a request of 5 is treated as
 				// 15. Command and connection timeouts then share the resulting value.
-				newCs.ConnectionTimeout = Convert.ToUInt32(Math.Max(timeoutSecond.Value, 15)) * 1000;
+				newCs.ConnectionTimeout = Convert.ToUInt32(Math.Max(timeoutSecond.Value, 15));
 				newCs.DefaultCommandTimeout = newCs.ConnectionTimeout;
 				// Pooling is also turned off here, so connections built with the changed timeouts
 				// are not taken from or returned to a pool shared with the original string.
@@ -876,7 +876,7 @@ namespace Daldevel.RemoteDesktopManager.Business.DataSources
 			if (recordCount < 1)
 				recordCount = 1;
 
-			return string.Format(" LIMIT ({0})", recordCount);
+			return string.Format(" LIMIT {0}", recordCount);
 		}
 
 		protected override AttachmentSubDataSource CreateAttachmentSubDataSource()

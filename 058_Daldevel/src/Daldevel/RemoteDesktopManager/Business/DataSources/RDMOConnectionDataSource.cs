@@ -447,6 +447,11 @@ namespace Daldevel.RemoteDesktopManager.Business.DataSources
                             return this.Client.GetConnectionsEx( this.ConnectionCacheVersion )?.Data;
                         } );
 
+                        if ( connectionsResult == null )
+                        {
+                            return null;
+                        }
+
                         cacheEntities = connectionsResult.Connections.Select( connectionInfo => new DataEntity() { ConnectionInfo = connectionInfo } ).ToList();
 
                         this.ConnectionCacheVersion = connectionsResult.Version;
@@ -782,6 +787,11 @@ namespace Daldevel.RemoteDesktopManager.Business.DataSources
             } );
 
             CacheValues cacheValues = infoResult?.Data;
+
+            if ( cacheValues == null )
+            {
+                return true;
+            }
 
             // The version read here is kept so HasSessionChanged can reuse it without another
             // request.
@@ -1200,12 +1210,12 @@ namespace Daldevel.RemoteDesktopManager.Business.DataSources
             try
             {
                 string applicationPassword = oldMasterKey != null
-                    ? Managed.DecryptWithKeyAsUtf8String( this.ApplicationPassword, oldMasterKey )
-                    : Encoding.UTF8.GetString( StringUtils.DecodeBase64( this.ApplicationPassword ) );
+                    ? Managed.DecryptWithKeyAsUtf8String( this.SafeApplicationPassword, oldMasterKey )
+                    : Encoding.UTF8.GetString( StringUtils.DecodeBase64( this.SafeApplicationPassword ) );
 
                 if ( !string.IsNullOrWhiteSpace( applicationPassword ) )
                 {
-                    this.ApplicationPassword = newMasterKey != null
+                    this.SafeApplicationPassword = newMasterKey != null
                         ? Managed.EncryptWithKeyAsBase64String( applicationPassword, newMasterKey, CipherVersion.Latest )
                         : StringUtils.EncodeBase64( Encoding.UTF8.GetBytes( applicationPassword ) );
                 }

@@ -150,6 +150,25 @@ namespace Daldevel.Tests
         }
 
         [Fact]
+        public void EntryServerRefusesACheckOutAndLockHeldByAnotherUser()
+        {
+            using (var vault = new Vault())
+            using (var alice = new Client())
+            using (var bob = new Client())
+            {
+                alice.Run("add-server Srv " + vault.Url + " alice@example.test server-secret-1", "open Srv", "checkout db01 maintenance", "lock db01");
+                var output = bob.Run(
+                    "add-server Srv " + vault.Url + " bob@example.test server-secret-2",
+                    "open Srv",
+                    "checkout db01 mine",
+                    "lock db01");
+
+                Assert.Contains("> checkout db01 mine\nnot checked out", output);
+                Assert.Contains("> lock db01\nnot locked", output);
+            }
+        }
+
+        [Fact]
         public void AServerThatCannotBeReachedIsReportedByTheErrorHandler()
         {
             using (var client = new Client())

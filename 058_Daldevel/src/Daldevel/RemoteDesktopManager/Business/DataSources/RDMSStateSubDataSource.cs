@@ -83,7 +83,7 @@ namespace Daldevel.RemoteDesktopManager.Business.DataSources
 			}
 			
 			var result = this.DataSource.Client.CheckOut(connection.ID, comment, expirationDate);
-			return true;
+			return result.Result == SaveResult.Saved;
 		}
 
 		public override bool DeleteAllStatesFromConnection(Guid connectionID)
@@ -226,7 +226,7 @@ namespace Daldevel.RemoteDesktopManager.Business.DataSources
 				return false;
 			}
 			var result = this.DataSource.Client.LockEdit(connection.ID);
-			return true;
+			return result.Result == SaveResult.Saved;
 		}
 
 		public override bool MarkAsClosed(Guid connectionID)

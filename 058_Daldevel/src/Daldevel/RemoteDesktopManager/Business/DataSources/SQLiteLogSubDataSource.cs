@@ -554,12 +554,13 @@ namespace Daldevel.RemoteDesktopManager.Business.DataSources
                 var transaction = connection.BeginTransaction();
                 try
                 {
+                    var rows2 = this.DataSource.ExecuteNonQuery("DELETE FROM ConnectionHistoryData WHERE ID IN (SELECT HistoryData FROM ConnectionHistory WHERE DateTime <= @Date OR UTCDateTime <= @Date)", transaction,
+                        new IDbDataParameter[] { this.DataSource.CreateParameter("@Date", date.Value) });
+
                     // A row goes when either its local or its UTC time is at or before the date,
                     // so both time columns are tested against the same value.
                     int rows = this.DataSource.ExecuteNonQuery("DELETE FROM ConnectionHistory WHERE DateTime <= @Date OR UTCDateTime <= @Date", transaction,
                         new IDbDataParameter[] { this.DataSource.CreateParameter("@Date", date.Value) });
-
-                    var rows2 = this.DataSource.ExecuteNonQuery("DELETE FROM ConnectionHistoryData", transaction);
 
                     transaction.Commit();
                 }
@@ -654,7 +655,7 @@ namespace Daldevel.RemoteDesktopManager.Business.DataSources
 
                     try
                     {
-                        var rows = this.DataSource.ExecuteNonQuery("DELETE FROM ConnectionHistoryData", transaction);
+                        var rows = this.DataSource.ExecuteNonQuery("DELETE FROM ConnectionHistoryData WHERE ID IN (SELECT HistoryData FROM ConnectionHistory" + sql.Substring("DELETE FROM ConnectionHistory".Length) + ")", transaction, parameters.Select(p => this.DataSource.CreateParameter(p.ParameterName, p.Value)).ToArray());
                         rows = this.DataSource.ExecuteNonQuery(sql, transaction, parameters.ToArray());
                         transaction.Commit();
                     }
@@ -929,6 +930,7 @@ namespace Daldevel.RemoteDesktopManager.Business.DataSources
                 this.DataSource.CreateParameter("@ConnectionName", DBNull.Value), //ConnectionName
                 this.DataSource.CreateParameter("@ConnectionTypeName", DBNull.Value), //ConnectionTypeName
                 this.DataSource.CreateParameter("@ConnectionID", DBNull.Value), //ConnectionID´
+                this.DataSource.CreateParameter("@ConnectionUserName", DBNull.Value), //ConnectionUserName
                 this.DataSource.CreateParameter("@StartDateTime", info.StartDateTime), //StartDateTime
                 this.DataSource.CreateParameter("@EndDateTime", DBNull.Value), //EndDateTime
                 this.DataSource.CreateParameter("@StartDateTimeUTC", info.StartDateTimeUtc), //StartDateTimeUTC
@@ -936,7 +938,6 @@ namespace Daldevel.RemoteDesktopManager.Business.DataSources
                 this.DataSource.CreateParameter("@GroupName", DBNull.Value), //GroupName
                 this.DataSource.CreateParameter("@Comment", ToDBString(info.Comment)), //Comment
                 this.DataSource.CreateParameter("@LoggedUserName", ToDBString(SecurityManager.CurrentLoggedUserName, 256)), //LoggedUserName
-                this.DataSource.CreateParameter("@ConnectionUserName", DBNull.Value), //ConnectionUserName
                 this.DataSource.CreateParameter("@Prompt", DBNull.Value), //Prompt
                 this.DataSource.CreateParameter("@TicketNumber", DBNull.Value), //TicketNumber
                 this.DataSource.CreateParameter("@SecurityGroup", DBNull.Value), //SecurityGroup

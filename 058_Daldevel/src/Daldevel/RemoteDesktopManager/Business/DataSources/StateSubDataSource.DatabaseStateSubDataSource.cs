@@ -146,9 +146,9 @@ namespace Daldevel.RemoteDesktopManager.Business.DataSources
 
                     // Removes rows with State 1 whose LastUpdateDate is older than the expression
                     // passed here, before the read below, so the returned list never includes
-                    // them. Only {0} and {1} appear in the format string, so the SQLGetDateAdd
-                    // argument at index 2 is never substituted.
-                    int status = _databaseConnectionDataSource.ExecuteNonQuery(String.Format(@"DELETE FROM [{0}ConnectionState] WHERE [State] = 1 AND [LastUpdateDate] < {1}", _databaseConnectionDataSource.SQLTablePrefix,
+                    // them. Only {0} and {2} appear in the format string, so the SQLGetUtcDate
+                    // argument at index 1 is never substituted.
+                    int status = _databaseConnectionDataSource.ExecuteNonQuery(String.Format(@"DELETE FROM [{0}ConnectionState] WHERE [State] = 1 AND [LastUpdateDate] < {2}", _databaseConnectionDataSource.SQLTablePrefix,
                         _databaseConnectionDataSource.SQLGetUtcDate,
                         _databaseConnectionDataSource.SQLGetDateAdd("mi", -30, _databaseConnectionDataSource.SQLGetUtcDate))
                     , conn);
@@ -465,8 +465,8 @@ namespace Daldevel.RemoteDesktopManager.Business.DataSources
         }
 
         /// <summary>
-        /// Returns true when any CheckOut row exists for the connection, including expired ones,
-        /// since ExpirationDate is not filtered. An expired check-out therefore still blocks a new
+        /// Returns true when a non-expired CheckOut row exists for the connection. Rows whose
+        /// ExpirationDate has passed are ignored, so an expired check-out does not block a new
         /// CheckOut.
         /// </summary>
         protected virtual bool CheckOutExists(Guid connectionID)
@@ -494,7 +494,9 @@ namespace Daldevel.RemoteDesktopManager.Business.DataSources
             return _databaseConnectionDataSource.ExecuteScalar<object>(String.Format(@"SELECT
                                                                    [ConnectionID]
 		                                                         FROM [{0}ConnectionState]
-		                                                         WHERE [ConnectionID] = @ConnectionID AND [State] = @State", _databaseConnectionDataSource.SQLTablePrefix), parameters) != null;
+		                                                         WHERE [ConnectionID] = @ConnectionID AND [State] = @State AND
+		                                                         ([ExpirationDate] IS NULL OR ([ExpirationDate]{1}{2}))", _databaseConnectionDataSource.SQLTablePrefix,
+                                                                   _databaseConnectionDataSource.SQLGetBiggerThan, _databaseConnectionDataSource.SQLGetUtcDate), parameters) != null;
         }
 
         /// <summary>

@@ -565,7 +565,10 @@ namespace Daldevel.RemoteDesktopManager.Business
 
 			//Not modified or WebResource doesn't exit, return status code without reading the webresponse
 			if (response.StatusCode == HttpStatusCode.NotModified || response.StatusCode == HttpStatusCode.NotFound || response.StatusCode == HttpStatusCode.Forbidden)
+			{
+				response.Close();
 				return modifiedSinceResponse;
+			}
 
 			modifiedSinceResponse.LastModified = response.LastModified;
 
@@ -644,10 +647,7 @@ namespace Daldevel.RemoteDesktopManager.Business
                 dataStream.Write(dataArray, 0, dataArray.Length);
             }
 
-            using (var x = (HttpWebResponse) httpWebRequest.GetResponse())
-            {
-                return x;
-            }
+            return (HttpWebResponse) httpWebRequest.GetResponse();
         }
 
         private static HttpWebResponse GetWebResponse(string url, DateTime lastModifiedUtc)

@@ -67,7 +67,7 @@ namespace Daldevel.RemoteDesktopManager.Business
 				StartInfo = new ProcessStartInfo()
 				{
 					FileName = "/usr/bin/xar",
-					Arguments = $"-tvf \"{EscapeArgument(xarFilename)}\" \"{EscapeArgument(internalFilename)}\".fastmigrate",
+					Arguments = $"-tvf \"{EscapeArgument(xarFilename)}\" \"{EscapeArgument(internalFilename)}\"",
 					UseShellExecute = false,
 					RedirectStandardOutput = true
 				}

@@ -44,9 +44,9 @@ namespace Daldevel.RemoteDesktopManager.Managers
             // window.
             LucidDecorator v2Browser = new LucidDecorator(authenticationWindow);
 
-            // When UseLegacyLoginMethod is set, the LucidDecorator wrapper is passed on; otherwise
-            // the bare authentication window is used. Both wrap the same window instance.
-            IDaldevelAuthenticationBrowser authenticationBrowser = OptionManager.Options.UseLegacyLoginMethod ? v2Browser : authenticationWindow;
+            // When UseLegacyLoginMethod is set, the bare authentication window is used; otherwise
+            // the LucidDecorator wrapper is passed on. Both wrap the same window instance.
+            IDaldevelAuthenticationBrowser authenticationBrowser = OptionManager.Options.UseLegacyLoginMethod ? authenticationWindow : v2Browser;
 
             return new DaldevelAuthenticationContext(authenticationBrowser, parameters.Authority, parameters.RedirectUri, parameters.ClientID, parameters.Scope);
 		}

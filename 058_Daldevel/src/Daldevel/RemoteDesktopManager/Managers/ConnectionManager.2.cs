@@ -96,7 +96,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
 
             p_arrayConnections = FilterMultiGroupConnection(p_arrayConnections);
 
-            if (!p_bReplaceVar || OfflineManager.IsOffline)
+            if (p_bReplaceVar || OfflineManager.IsOffline)
             {
                 p_arrayConnections = ReplaceConnectionsVariables(p_arrayConnections, OfflineManager.IsOffline);
                 p_arrayConnections = SecurityRoleManager.FilterSecurity(p_arrayConnections);

@@ -81,10 +81,32 @@ namespace Daldevel.Tests
                     "set sqlcred credential-type CredentialSqlServer",
                     "connstr-set sqlcred text \"Data Source=sql01;Initial Catalog=rdm;User Id=sa;Password=old\"",
                     "connstr-set sqlcred user operator",
-                    "connstr sqlcred");
+                    "connstr sqlcred",
+                    "add CredentialEntryDependant sqlnew",
+                    "set sqlnew credential-type CredentialSqlServer",
+                    "connstr-set sqlnew host sql02");
 
                 Assert.Contains("Data Source=sql01;Initial Catalog=rdm;User ID=operator;Password=old", output);
                 Assert.Contains("host=sql01 user=operator provider=.NET Framework Data Provider for SQL Server", output);
+                Assert.EndsWith("connstr-set sqlnew host sql02\nData Source=sql02\n", output);
+            }
+        }
+
+        [Fact]
+        public void AnUpgradedVpnEntryKeepsItsVariables()
+        {
+            using (var client = new Client())
+            {
+                File.WriteAllText(Path.Combine(client.Folder, "in.rdm"), "<?xml version=\"1.0\"?><ArrayOfConnection><Connection><Name>vpn01</Name><ConnectionType>VPN</ConnectionType><Host>gw.example.test</Host><VPN><AddOn><Properties>&lt;OpenVPNConfiguration&gt;&lt;AuthUserPass&gt;true&lt;/AuthUserPass&gt;&lt;AuthStoreCredentials&gt;true&lt;/AuthStoreCredentials&gt;&lt;TwoFactorAuthenticatorType&gt;ETS_PacketiX_OTP&lt;/TwoFactorAuthenticatorType&gt;&lt;Name&gt;$HOST$&lt;/Name&gt;&lt;/OpenVPNConfiguration&gt;</Properties></AddOn></VPN></Connection></ArrayOfConnection>");
+                var output = client.Run(
+                    "add-sqlite Local " + Path.Combine(client.Folder, "entries.db"),
+                    "open Local",
+                    "import-rdm " + Path.Combine(client.Folder, "in.rdm"),
+                    "reload",
+                    "show vpn01");
+
+                Assert.Contains("&lt;TwoFactorAuthenticatorType&gt;NoTwoFactorAuthenticator&lt;", output);
+                Assert.Contains("&lt;Name&gt;$HOST$&lt;/Name&gt;", output);
             }
         }
 

@@ -475,12 +475,12 @@ namespace Daldevel.RemoteDesktopManager.Managers
         }
 
         /// <summary>
-        /// If the connection string is empty, the result is empty even when newValue is set, so a
-        /// key is never added to an empty string. Parse errors also return an empty string.
+        /// If both the connection string and newValue are empty, the result is empty; a set
+        /// newValue on an empty string adds the key. Parse errors also return an empty string.
         /// </summary>
         private static string UpdateConnectionStringWithNewValueForKey(string connectionString, string paramName, string newValue)
         {
-            if (string.IsNullOrEmpty(connectionString))
+            if (string.IsNullOrEmpty(connectionString) && string.IsNullOrEmpty(newValue))
             {
                 return string.Empty;
             }

@@ -86,7 +86,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
         {
             string escapedText = Uri.EscapeDataString(text);
             string backgroundColor = AvatarBackgroundColors[text.Sum(t => t) % AvatarBackgroundColors.Length];
-            return string.Format("https://daldevel.net/gravatar-avatar-generator/%3Ftext={0}%26size={1}%26bc={2}%26fc={3}", escapedText, size, backgroundColor, "FFFFFF");
+            return string.Format("https://daldevel.net/gravatar-avatar-generator/%3Ftext={0}%26size={1}%26bc={2}%26fc={3}", escapedText, size, Uri.EscapeDataString(backgroundColor), "FFFFFF");
         }
     }
 }

@@ -1461,9 +1461,9 @@ namespace Daldevel.RemoteDesktopManager.Managers
                 {
                     Daldevel.Drawing.Image image = GetImageFromImageBytes(connection.Image, 32);
                     AddImageToLists(image, image, connection.ImageMD5, false);
-                    // This returns after the first connection with embedded image bytes.
-                    // Connections after it in the list are not processed in this call.
-                    return;
+                    // The connection is done once its embedded image bytes are registered.
+                    // Connections after it in the list are still processed in this call.
+                    continue;
                 }
 
                 if (!string.IsNullOrEmpty(connection.ImageName))

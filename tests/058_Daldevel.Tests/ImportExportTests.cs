@@ -86,6 +86,25 @@ namespace Daldevel.Tests
             }
         }
 
+        [Fact]
+        public void ADataEntrysUrlIsExportedInItsOwnColumn()
+        {
+            using (var client = new Client())
+            {
+                File.WriteAllText(Path.Combine(client.Folder, "in.rdm"), "<?xml version=\"1.0\"?><ArrayOfConnection><Connection><Name>wifi</Name><ConnectionType>DataEntry</ConnectionType><DataEntry><ConnectionTypes><DataEntryConnectionTypeInfo><DataEntryConnectionType>Credentials</DataEntryConnectionType></DataEntryConnectionTypeInfo></ConnectionTypes><Url>http://portal.example.test</Url></DataEntry></Connection></ArrayOfConnection>");
+                client.Run(
+                    "add-sqlite Local " + Path.Combine(client.Folder, "entries.db"),
+                    "open Local",
+                    "add RDPConfigured web01 web01.corp.local:3389 admin Secret1",
+                    "import-rdm " + Path.Combine(client.Folder, "in.rdm"),
+                    "export-csv " + Path.Combine(client.Folder, "out.zip") + " ZipPass");
+
+                var csv = ReadZip(Path.Combine(client.Folder, "out.zip"), "out.csv", "ZipPass");
+                Assert.StartsWith("Data Type,Data Type Parent,Sub Mode,Name,Group,Description,Expiration,Parent,Host,Port,Username,Domain,Password,CredentialUrl,Url Protocol", csv);
+                Assert.Contains(",wifi,,,,,,,,,,http://portal.example.test,", csv);
+            }
+        }
+
         private static string ReadZip(string fileName, string entryName, string password)
         {
             using (var zip = new ZipFile(fileName) { Password = password })

@@ -319,8 +319,8 @@ namespace Daldevel.RemoteDesktopManager.Managers
 
                             connection.DataEntry.ConnectionTypes.ForEach(typeInfo =>
                                 {
-                                    // Column 8 receives the data entry URL.
-                                    row.SetValue(8, refConnection.DataEntry.Url);
+                                    // The CredentialUrl column receives the data entry URL.
+                                    row.SetValue(headerValues.IndexOf("CredentialUrl"), refConnection.DataEntry.Url);
                                     DataEntryConnectionTypeDescriptor de = DataEntryConnectionTypeManager.Find(typeInfo.DataEntryConnectionType, typeInfo.SubConnectionType);
 
                                     if (de != null)
@@ -491,7 +491,10 @@ namespace Daldevel.RemoteDesktopManager.Managers
 
                                 // Each data entry type contributes its own XML fragment, appended
                                 // inside the entry's element.
-                                sb.AppendLine(de.ExportToXml(connection));
+                                if (de != null)
+                                {
+                                    sb.AppendLine(de.ExportToXml(connection));
+                                }
                             });
                     }
                     else

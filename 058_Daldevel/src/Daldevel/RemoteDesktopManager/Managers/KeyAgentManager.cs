@@ -274,11 +274,10 @@ namespace Daldevel.RemoteDesktopManager.Managers
                                 // the real values, not placeholders.
                                 var resolvedConnection = VariableManager.ApplyVariables(false, false, cred);
                                 var k = PrivateKeyManager.ResolvePrivateKey(resolvedConnection);
-                                // Returns from StartAgent, not just the loop, so later credentials
-                                // and the saved key files are skipped when one key cannot be
-                                // resolved.
+                                // A key that cannot be resolved is skipped; later credentials and
+                                // the saved key files are still loaded.
                                 if (k == null)
-                                    return;
+                                    continue;
 
                                 System.Security.SecureString secureString = new System.Security.SecureString();
                                 var pwd = k.PrivateKeyPassPhrase;

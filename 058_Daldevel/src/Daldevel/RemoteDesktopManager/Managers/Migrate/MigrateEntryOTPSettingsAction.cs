@@ -142,7 +142,7 @@ namespace Daldevel.RemoteDesktopManager.Managers.Migrate
                                             connection.OTP.SourceMode = CredentialSourceMode.PROMPT_ON_CONNECT;
                                         }
                                         connection.OTP.CombineMode = OTPCombineMode.PasteOTPOnCurrentPassword;
-                                        ClearOldProperties(connection, cfg);
+                                        ClearOldProperties(connection, SophosVPNConfiguration.FromXml(connection.VPN.AddOn.Properties));
 
                                         return true;
                                     }
@@ -167,7 +167,7 @@ namespace Daldevel.RemoteDesktopManager.Managers.Migrate
                                                 connection.OTP.SourceMode = CredentialSourceMode.PROMPT_ON_CONNECT;
                                             }
                                             connection.OTP.CombineMode = OTPCombineMode.PasteOTPOnCurrentPassword;
-                                            ClearOldProperties(connection, cfg);
+                                            ClearOldProperties(connection, OpenVPNConfiguration.FromXml(connection.VPN.AddOn.Properties));
                                             return true;
                                         }
                                     }

@@ -212,7 +212,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
 
 		static string GetSystemInfoByName(string name)
 		{
-			IntPtr pointer = Marshal.AllocHGlobal(sizeof(int));
+			IntPtr pointer = Marshal.AllocHGlobal(IntPtr.Size);
 			// The first sysctlbyname call passes no buffer, so it only writes the value's byte
 			// size into pointer; that size then sizes the second call's buffer.
 			int error = sysctlbyname(name, IntPtr.Zero, pointer, IntPtr.Zero, 0);
@@ -230,7 +230,7 @@ namespace Daldevel.RemoteDesktopManager.Managers
 
 		static long GetSystemInfoLong(string name)
 		{
-			IntPtr pointer = Marshal.AllocHGlobal(sizeof(int));
+			IntPtr pointer = Marshal.AllocHGlobal(IntPtr.Size);
 			int error = sysctlbyname(name, IntPtr.Zero, pointer, IntPtr.Zero, 0);
 
 			// hw.memsize reports 8 bytes, so count is 8 and ToInt64 reads the whole value; a

@@ -134,7 +134,6 @@ namespace Daldevel.RemoteDesktopManager.Services
             new ConnectionSettingsCategoryEntity(SettingsSection.SubConnection, true),
             new ConnectionSettingsCategoryEntity(SettingsSection.Logs, true),
             new ConnectionSettingsCategoryEntity(SettingsSection.Documentation, true),
-            new ConnectionSettingsCategoryEntity(SettingsSection.Advanced, true),
             new ConnectionSettingsCategoryEntity(SettingsSection.HomePage, true),
             new ConnectionSettingsCategoryEntity(SettingsSection.WakeOnLan, true),
             new ConnectionSettingsCategoryEntity(SettingsSection.Advanced, true),

@@ -78,6 +78,10 @@ namespace Daldevel.Tests
                     "add-sqlite Local " + Path.Combine(client.Folder, "entries.db"),
                     "open Local",
                     "add RDPConfigured web01 web01.corp.local",
+                    "watch " + Path.Combine(client.Settings, "Offline"),
+                    "settings-set AllowOfflineCaching False",
+                    "open Local",
+                    "watch-stop",
                     "watch " + folder,
                     "export-hosts " + Path.Combine(folder, "hosts.csv"),
                     "watch-stop",
@@ -86,6 +90,7 @@ namespace Daldevel.Tests
                     "export-hosts " + Path.Combine(folder, "list.txt"),
                     "watch-stop");
 
+                Assert.Contains("> watch-stop\nDeleted ", output);
                 var first = output.Substring(output.IndexOf("> watch-stop"));
                 Assert.Contains("Created hosts.csv", first);
                 var second = output.Substring(output.LastIndexOf("> watch-stop"));

@@ -222,11 +222,11 @@ namespace Daldevel.RemoteDesktopManager.Services
                 eventStreamFiltering |= CoreServices.FSEventStreamEventFlags.ItemCreated;
             }
 
-            // Directory and file name filters both map to the rename flag; they are not told
-            // apart.
+            // Directory and file name filters both map to the rename and removed flags; they are
+            // not told apart.
             if ((filter & NotifyFilters.DirectoryName) == NotifyFilters.DirectoryName || (filter & NotifyFilters.FileName) == NotifyFilters.FileName)
             {
-                eventStreamFiltering |= CoreServices.FSEventStreamEventFlags.ItemRenamed;
+                eventStreamFiltering |= CoreServices.FSEventStreamEventFlags.ItemRenamed | CoreServices.FSEventStreamEventFlags.ItemRemoved;
             }
 
             if ((filter & NotifyFilters.LastWrite) == NotifyFilters.LastWrite)

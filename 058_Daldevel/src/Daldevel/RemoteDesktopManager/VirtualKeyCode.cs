@@ -111,7 +111,7 @@ namespace Daldevel.RemoteDesktopManager
         F18 = 0x4f,
         F19 = 0x50,
         F20 = 0x5a,
-        RSHIFT = 0x45,
+        RSHIFT = 0x3C,
         RCONTROL = 0x3E,
         NOOP = 0xFF
     }

@@ -60,9 +60,8 @@ namespace RemoteDesktopManager.AddOn
             this.lastVersion = string.Empty;
             this.lastVersionDescription = string.Empty;
             this.changeHistory = string.Empty;
-            // LanguageID starts empty although its DefaultValue is "EN", so the serializer writes
-            // it out when it is empty and skips it only when it is "EN".
-            this.languageID = string.Empty;
+            // LanguageID starts at its DefaultValue of "EN", so an omitted element loads as "EN".
+            this.languageID = "EN";
             this.InstalledVersion = string.Empty;
             this.name = string.Empty;
             this.sourcesUrl = string.Empty;

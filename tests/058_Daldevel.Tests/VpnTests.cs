@@ -18,6 +18,7 @@ namespace Daldevel.Tests
                 File.WriteAllText(Path.Combine(client.Folder, "ta.key"), "TA\n");
                 File.WriteAllText(Path.Combine(client.Folder, "office.ovpn"), "client\ndev tun\nproto udp\nremote vpn1.example.test 1194\nremote vpn2.example.test 443\nnobind\nca ca.crt\ntls-auth \"ta.key\" 1\n# note\nroute-method exe\n");
                 File.WriteAllText(Path.Combine(client.Folder, "broken.ovpn"), "remote vpn3.example.test\nca missing.crt\n");
+                File.WriteAllText(Path.Combine(client.Folder, "home.ovpn"), "remote vpn4.example.test\ntls-auth ta.key\n");
                 var output = client.Run(
                     "add-sqlite Local " + Path.Combine(client.Folder, "entries.db"),
                     "open Local",
@@ -25,7 +26,10 @@ namespace Daldevel.Tests
                     "vpn-import office " + Path.Combine(client.Folder, "office.ovpn"),
                     "reload",
                     "vpn-export office " + Path.Combine(client.Folder, "out"),
-                    "vpn-import office " + Path.Combine(client.Folder, "broken.ovpn"));
+                    "vpn-import office " + Path.Combine(client.Folder, "broken.ovpn"),
+                    "add VPN home",
+                    "vpn-import home " + Path.Combine(client.Folder, "home.ovpn"),
+                    "vpn-export home " + Path.Combine(client.Folder, "home"));
 
                 Assert.Contains("saved office: VPN vpn1.example.test, 2 remotes", output);
                 Assert.Contains("Error: Import failed, please report this error to us.", output);
@@ -35,6 +39,7 @@ namespace Daldevel.Tests
                 Assert.Contains("ca \"ca.crt\"\nroute-method exe\n", exported);
                 Assert.DoesNotContain("# note", exported);
                 Assert.Equal("CA\n", File.ReadAllText(Path.Combine(client.Folder, "out", "ca.crt")));
+                Assert.Contains("tls-auth \"ta.key\"\n", File.ReadAllText(Path.Combine(client.Folder, "home", "configFile.ovpn")));
             }
         }
     }

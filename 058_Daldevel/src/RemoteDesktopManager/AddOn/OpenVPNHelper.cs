@@ -445,7 +445,7 @@ namespace RemoteDesktopManager.AddOn
                                         if (!string.IsNullOrEmpty(parameters[1]))
                                             config.TLSKeyFile = File.ReadAllBytes(Path.Combine(ovpnFileInfo.DirectoryName, parameters[1]));
                                     }
-                                    config.TLSType = Convert.ToInt32(parameters[2]);
+                                    config.TLSType = parameters.Length > 2 ? Convert.ToInt32(parameters[2]) : 2;
                                     break;
                                 case ("ca"):
                                     config.CAFileName = parameters[1];

@@ -149,7 +149,7 @@ namespace RemoteDesktopManager.AddOn
         {
             var installationPath = InstallationPathService.GetFullPathForApplication("SecureCRT");
 
-            if (string.IsNullOrEmpty(installationPath) || installationPath.Trim().Length == 0 || installationPath.Contains("SecureCRT.app"))
+            if (string.IsNullOrEmpty(installationPath) || installationPath.Trim().Length == 0)
             {
                 UIService.ShowErrorMessage(string.Format(MsgResources.UnableToFindTheXApplicationMakeSureItSInstalled, "SecureCRT"), false);
                 return null;
@@ -251,7 +251,7 @@ namespace RemoteDesktopManager.AddOn
         public override Process[] GetOpenedConnections()
         {
             var processes = new List<Process>();
-            var procArray = Process.GetProcessesByName(APPLICATION_EXECUTABLE);
+            var procArray = Process.GetProcessesByName(APPLICATION_NAME);
             if (procArray.Length > 0)
             {
                 processes.AddRange(procArray);

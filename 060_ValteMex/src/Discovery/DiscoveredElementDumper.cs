@@ -47,9 +47,8 @@ namespace ValteMex.Discovery
 				if (p.Type.IsValueType == true)
 				{
 					defaultvalue = defaultValues.GetDefaultValueForType(p.Type);
-					// Throws on a null value in a nullable value-type property, since p.Value is
-					// dereferenced without a check.
-					if (p.Value.Equals(defaultvalue) == true)
+					// A null value in a nullable value-type property is skipped like a default.
+					if (p.Value == null || p.Value.Equals(defaultvalue) == true)
 					{
 						continue;	// skip dumping of same as default
 					}

@@ -169,6 +169,25 @@ namespace ValteMex.Discovery.Tests
             }
         }
 
+        private class Failing : Activity
+        {
+            protected override void Execute(ActivityContext activityContext, DiscoveredEndpoint endpoint)
+            {
+                throw new InvalidOperationException("probe failed");
+            }
+        }
+
+        [Fact]
+        public void Phase_AnEndpointWhoseActivityThrowsIsNotMarkedSuccessful()
+        {
+            var endpoint = new DiscoveredEndpoint("a") { IPAddress = System.Net.IPAddress.Loopback, DiscoveryStatus = Orion.Discovery.Contract.Enums.DiscoveryOutcome.InProgress };
+
+            new Inventory.IdentificationAndInventoryPhase(new Orion.Discovery.Contract.Inventory.InventoryStep[0])
+                .AnalyzeEndpoint(null, new DiscoveryProcessFlags(), null, null, endpoint, new Failing(), null);
+
+            Assert.Equal(Orion.Discovery.Contract.Enums.DiscoveryOutcome.InProgress, endpoint.DiscoveryStatus);
+        }
+
         [Fact]
         public void PolledEntities_MatchTheirPollerTypes()
         {

@@ -117,6 +117,7 @@ namespace ValteMex.Discovery
 
 
 			// call activity
+            bool activityFailed = false;
             try
             {
                 // Activity exceptions are only logged, so a failure in one endpoint does not stop
@@ -126,11 +127,12 @@ namespace ValteMex.Discovery
             catch (Exception ex)
             {
                 log.Error(string.Format("Unhandled exception occured when analyzing endpoint {0}", mainAddress), ex);
+                activityFailed = true;
             }
 
-		    // An endpoint still marked executing is treated as success, including when the
-		    // activity threw without setting a status.
-		    if (endpoint.DiscoveryStatus == DiscoveryOutcome.executing)
+		    // An endpoint still marked executing is treated as success, unless the
+		    // activity threw.
+		    if (!activityFailed && endpoint.DiscoveryStatus == DiscoveryOutcome.executing)
 		    {
                 endpoint.DiscoveryStatus = DiscoveryOutcome.success;
 		    }

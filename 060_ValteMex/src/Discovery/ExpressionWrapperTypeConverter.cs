@@ -20,6 +20,11 @@ namespace ValteMex.Discovery
 			this.helperType = typeof (ExpressionTypeConverterHelper<>);
 		}
 
+		public ExpressionWrapperTypeConverter(Type type) : this()
+		{
+			this.helper = this.GetTypeConverterHelper(type, this.baseType, this.helperType);
+		}
+
 		public override bool CanConvertFrom(ITypeDescriptorContext context, Type sourceType)
 		{
 			// Only string sources are accepted, matched by full type name without regard to case.

@@ -54,8 +54,10 @@ namespace ValteMex.Orion.Discovery.Framework
         public void Dispose()
         {
             var manualEvent = new AutoResetEvent(false);
-            checkActivityTimer.Dispose(manualEvent);
-            manualEvent.WaitOne();
+            if (checkActivityTimer.Dispose(manualEvent))
+            {
+                manualEvent.WaitOne();
+            }
         }
 
         public void AddActivity(string ip, string activityType)

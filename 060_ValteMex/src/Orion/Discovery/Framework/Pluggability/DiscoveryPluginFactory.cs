@@ -55,10 +55,18 @@ namespace ValteMex.Orion.Discovery.Framework.Pluggability
                 // load the plugins if the folder exists
                 if (discoveryPluginFolder != null && Directory.Exists(discoveryPluginFolder))
                 {
-                    // Errors from this call are not caught, so a missing assembly file or a type
-                    // that cannot be created here stops the whole method instead of falling
-                    // through to the second pass.
-                    var plugins = GetPlugins(new[] { discoveryPluginInfo }, discoveryPluginFolder);
+                    // Errors from this call are logged and treated like an empty result, so the
+                    // description falls through to the second pass.
+                    IList<IDiscoveryPlugin> plugins;
+                    try
+                    {
+                        plugins = GetPlugins(new[] { discoveryPluginInfo }, discoveryPluginFolder);
+                    }
+                    catch (Exception ex)
+                    {
+                        log.Error(string.Format("Unable to load discovery plugin from [{0}]", discoveryPluginFolder), ex);
+                        plugins = null;
+                    }
 
                     // successfully loaded
                     if (plugins != null && plugins.Any())
@@ -88,10 +96,15 @@ namespace ValteMex.Orion.Discovery.Framework.Pluggability
                 .Select(currentPath => Path.Combine(currentPath, "Discovery")).ToList();
 
             // Only the first existing candidate is used, so "." shadows the base directory and the
-            // install path. If none exists this is null and the call below throws
-            // ArgumentException, even when there is nothing left to retry.
+            // install path. If none exists this is null, and the call below throws
+            // ArgumentException when there is something left to retry.
             var targetPath = targetPaths
                 .FirstOrDefault(Directory.Exists);
+
+            if (targetPath == null && noRootPathPluginInfos.Count == 0)
+            {
+                return discoveryPlugins;
+            }
 
             {
                 var plugins = GetPlugins(noRootPathPluginInfos, targetPath);

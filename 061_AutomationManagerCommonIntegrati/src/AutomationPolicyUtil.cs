@@ -49,10 +49,9 @@ namespace AutomationManagerCommonIntegration
 
                 if (string.IsNullOrEmpty(strRegError) && regValue == 1)
                 {
-                    // A Client-only install still returns false for both, so callers learn only
-                    // about the Full profile.
+                    // A Client-only install returns true, with isFull left false.
                     isFull = false;
-                    isInstalled = false;
+                    isInstalled = true;
                 }
             }
 

@@ -521,7 +521,7 @@ namespace dradaria.agent.module.tunnel_target.setup
         /// <returns></returns>
         public bool isHTTPStarted()
         {
-            return targetHttps.isStarted();
+            return targetHttps != null && targetHttps.isStarted();
         }
         /// <summary>
         /// Passthrough function to ITunnel
@@ -529,7 +529,7 @@ namespace dradaria.agent.module.tunnel_target.setup
         /// <returns></returns>
         public bool isHttpsStopped()
         {
-            return targetHttps.isStopped();
+            return targetHttps == null || targetHttps.isStopped();
         }
         /// <summary>
         /// Passthrough function to ITunnel
@@ -537,7 +537,7 @@ namespace dradaria.agent.module.tunnel_target.setup
         /// <returns></returns>
         public DateTime lastUpdatedHttps()
         {
-            return targetHttps.LastUpdated;
+            return targetHttps != null ? targetHttps.LastUpdated : DateTime.MinValue;
         }
         /// <summary>
         /// Passthrough function to ITunnel
@@ -545,7 +545,7 @@ namespace dradaria.agent.module.tunnel_target.setup
         /// <returns></returns>
         public bool isUDPStarted()
         {
-            return targetUDP.isStarted();
+            return targetUDP != null && targetUDP.isStarted();
         }
         /// <summary>
         /// Passthrough function to ITunnel
@@ -553,7 +553,7 @@ namespace dradaria.agent.module.tunnel_target.setup
         /// <returns></returns>
         public bool isUDPStopped()
         {
-            return targetUDP.isStopped();
+            return targetUDP == null || targetUDP.isStopped();
         }
         /// <summary>
         /// Passthrough function to ITunnel
@@ -561,7 +561,7 @@ namespace dradaria.agent.module.tunnel_target.setup
         /// <returns></returns>
         public DateTime lastUpdatedUDP()
         {            
-            return targetUDP.LastUpdated;
+            return targetUDP != null ? targetUDP.LastUpdated : DateTime.MinValue;
         }
     }
 

@@ -58,14 +58,13 @@ namespace HotFix
         void BackupOp()
         {
             RegistryKey regHKey = StringToRegistryKey(m_regHKey);
-            // OpenSubKey returns null when the subkey is missing; only the delete path checks for
-            // that.
+            // OpenSubKey returns null when the subkey is missing; then no value is found.
             using (RegistryKey regKey = regHKey.OpenSubKey(m_regSubKey, true))
             {
                 // check value exists in this subkey
                 bool bValueIsFound = false;
                 // Value names are compared case-insensitively, as the registry itself treats them.
-                string[] valueNames = regKey.GetValueNames();
+                string[] valueNames = regKey != null ? regKey.GetValueNames() : new string[0];
                 foreach (string name in valueNames)
                 {
                     if (String.Compare(name, m_regValue, true) == 0)

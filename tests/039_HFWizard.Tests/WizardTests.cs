@@ -279,7 +279,7 @@ namespace HFWizard.Tests
                 Assert.Contains("page: HFPage_Finish: Installation was interrupted", interrupted);
                 Assert.Equal("old", File.ReadAllText(m_target));
                 Assert.Contains("state=\"Started\"", File.ReadAllText(config));
-                Assert.Equal(new[] { "MsiUninstall " + wmiServer, "MsiInstall " + wmiServer }, File.ReadAllLines(Path.Combine(m_folder, "WmiServer", "wmi-installer.log")));
+                Assert.Equal(new[] { "MsiUninstall " + wmiServer, "MsiInstall " + wmiServer, "MsiUninstall " + wmiServer, "MsiInstall " + wmiServer }, File.ReadAllLines(Path.Combine(m_folder, "WmiServer", "wmi-installer.log")));
 
                 Registry.CurrentUser.CreateSubKey(Key).SetValue("PatchLevel", "2");
                 string installed = Run("PATCHLEVEL=3", "MONO_REGISTRY_PATH", registry, "MONO_GAC_PREFIX", gac, "HF_VALUE", @"HKEY_CURRENT_USER\" + Key);

@@ -59,5 +59,20 @@ namespace HotFix.Tests
                 }
             }
         }
+
+        [Fact]
+        public void DeleteValueUnderAMissingKeyLeavesItMissing()
+        {
+            using (Wizard wizard = new Wizard())
+            {
+                HotFixOperation op = wizard.Create("069_HotFix.dll", "RegistryOperation", "DeleteValue", @"HKEY_CURRENT_USER\" + Key + @"\Mode", "");
+
+                op.Backup();
+                op.Install();
+                op.Rollback();
+
+                Assert.Null(Registry.CurrentUser.OpenSubKey(Key));
+            }
+        }
     }
 }

@@ -80,10 +80,11 @@ namespace Cyleno.Backup.FileRestore.Service
             }
             catch (Exception ex)
             {
-                // Failures are only logged and reported through ExitCode. OnStart returns
-                // normally, so the service still counts as started.
+                // Failures are logged, reported through ExitCode and rethrown, so the service
+                // control manager does not count the service as started.
                 Log.Exception(ex);
                 this.ExitCode = 1;
+                throw;
             }
         }
 

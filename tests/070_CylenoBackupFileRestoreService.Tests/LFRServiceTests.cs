@@ -64,6 +64,15 @@ namespace Cyleno.Backup.FileRestore.Service.Tests
         }
 
         [Fact]
+        public void AServiceWhosePlayerCannotBeStartedDoesNotRun()
+        {
+            LFRService.Install(Path.Combine(folder, "missing", "VMPlayer.exe"), Path.Combine(folder, "flr.vmx"), folder);
+            LFRService.Start();
+
+            new ServiceController("FLR").WaitForStatus(ServiceControllerStatus.Stopped, TimeSpan.FromSeconds(30));
+        }
+
+        [Fact]
         public void StopEndsTheVirtualMachineAndThePlayer()
         {
             InstallAndStart();

@@ -189,8 +189,8 @@ namespace Cyleno.Backup.FileRestore.Service
             string str1 = @"pref.eula.0.appName = ""EvteTo Player""";
             string str2 = string.Format(@"pref.eula.0.buildNumber = ""{0}""", GetVMPlayerBuildNumber(GetVMPlayerPath()));
 
-            // Returns false only when both lines are absent; either one alone counts as accepted.
-            if (!IsStringExistInFile(sPreferences, str1) &&
+            // Returns false when either line is absent; both must be present to count as accepted.
+            if (!IsStringExistInFile(sPreferences, str1) ||
                 !IsStringExistInFile(sPreferences, str2))
                 return false;
 

@@ -166,6 +166,10 @@ namespace RemoteControl
             {
                 lastAgentProxyString = ServerConfig.Instance.Proxy;
             }
+            else
+            {
+                lastAgentProxyString = string.Empty;
+            }
         }
 
         /// <summary>

@@ -98,10 +98,11 @@ namespace RemoteControl
                             // the failing read.
                             rsmCommand = valueKey.GetValue(UninstallString).ToString();
                             if (logger.IsInfoEnabled) logger.InfoFormat("RSM  UnInstallString {0} detected", rsmCommand);
-                            // Removes only the exact "MsiExec.exe " prefix, so "MsiExec.exe
-                            // /I{...}" becomes "/I{...}" for use as msiexec arguments; any other
-                            // casing is left as is.
-                            rsmCommand = rsmCommand.Replace("MsiExec.exe ", "");
+                            // Removes only the exact "MsiExec.exe " prefix and turns the install
+                            // switch into the remove switch, so "MsiExec.exe /I{...}" becomes
+                            // "/X{...}" for use as msiexec arguments; any other prefix casing is
+                            // left as is.
+                            rsmCommand = rsmCommand.Replace("MsiExec.exe ", "").Replace("/I", "/X").Replace("/i", "/X");
                             break;
                         }
                     }

@@ -511,6 +511,12 @@ namespace RemoteControl
 					this.mspaReinstallWatcher.RegisterForChanges();
 				}
 
+				if (!this.mspaDataSendingWatcher.WatcherIsRegistered())
+				{
+					Logger.Info("MSPA data sending watcher is NOT registered. Going to start monitor.");
+					this.mspaDataSendingWatcher.RegisterForChanges();
+				}
+
 				// As in the constructor, the install watcher is started only while the secret key
 				// is empty.
 				if (!this.mspaInstallWatcher.WatcherIsRegistered() && String.IsNullOrWhiteSpace(RCConfig.Instance.MSPASecretKey))

@@ -75,6 +75,7 @@ namespace RemoteControl
         private AgentLog logger = new AgentLog(log4net.LogManager.GetLogger(typeof(SSHTunnelManager)));
 
         const string LAUNCH_TUNNEL_APPLICATION_FILENAME = "LaunchPelveRo.exe";
+        const int TUNNEL_CONNECT_TIMEOUT_MILLISECONDS = 30000;
 
         private static readonly SSHTunnelManager instance = new SSHTunnelManager();
         private SSHTunnelManager()
@@ -132,17 +133,29 @@ namespace RemoteControl
                     return false;
                 }
 
-                string line;
                 // Returns true at the first output line containing "Tunnel Connected"; if the
-                // helper closes its output first, the result is false. The helper is left running
-                // after this returns.
-                while ((line = testProcess.StandardOutput.ReadLine()) != null)
+                // helper closes its output first, or no such line arrives in time, the result is
+                // false. The helper is left running after this returns.
+                ManualResetEvent outputDone = new ManualResetEvent(false);
+                bool sawConnected = false;
+                testProcess.OutputDataReceived += (sender, args) =>
                 {
-                    if (line.Contains("Tunnel Connected"))
+                    if (args.Data == null)
                     {
-                        connected = true;
-                        break;
+                        outputDone.Set();
                     }
+                    else if (args.Data.Contains("Tunnel Connected"))
+                    {
+                        sawConnected = true;
+                        outputDone.Set();
+                    }
+                };
+                testProcess.BeginErrorReadLine();
+                testProcess.BeginOutputReadLine();
+
+                if (outputDone.WaitOne(TUNNEL_CONNECT_TIMEOUT_MILLISECONDS))
+                {
+                    connected = sawConnected;
                 }
 
                 return connected;

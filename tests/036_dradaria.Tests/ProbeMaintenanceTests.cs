@@ -162,5 +162,26 @@ namespace dradaria.tunnel.Tests
             Assert.Contains("fix.dll", report);
             Assert.False(File.Exists(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "CodeDropStop.cfg")));
         }
+
+        [Fact]
+        public void CodeDropLeftWithTheAgentStoppedIsReportedAsFailedOnce()
+        {
+            CodeDropStats stats = new CodeDropStats { CodeDropID = "CD-37" };
+            stats.Status = CodeDropStats.CodeDropStatus.agentstopped;
+            stats.Save();
+
+            RemoteControlMainentance.Instance.Start();
+            try
+            {
+                RemoteControlMainentance.Instance.ExecuteNow();
+                AgentFixture.WaitFor(() => agent.Results("component-status").Any(r => r.Contains("CD-37")), 60, "the code drop reported");
+            }
+            finally
+            {
+                RemoteControlMainentance.Instance.Stop();
+            }
+            Assert.Contains("Code drop apply failed.", agent.Results("component-status").Last(r => r.Contains("CD-37")));
+            Assert.False(File.Exists(stats.UploadTriggerFileName));
+        }
     }
 }

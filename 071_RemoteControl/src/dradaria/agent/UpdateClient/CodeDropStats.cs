@@ -36,6 +36,8 @@ namespace dradaria.agent.UpdateClient
         private ILog logger;
         private string codeDropFolder;
         CodeDropStatus status;
+        [ThreadStatic]
+        private static bool reading;
         #endregion PrivateVars
 
         #region Construction
@@ -109,8 +111,9 @@ namespace dradaria.agent.UpdateClient
             {
                 status = value;
                 // Setting agentstopped writes the upload trigger as a side effect, on every
-                // assignment of that value, even when the status is already agentstopped.
-                if (status == CodeDropStatus.agentstopped)
+                // assignment of that value, even when the status is already agentstopped; not
+                // while ReadXML reads a stored file.
+                if (status == CodeDropStatus.agentstopped && !reading)
                 {
                     CreateResultUploadTriggerFile();
                 }
@@ -266,7 +269,16 @@ namespace dradaria.agent.UpdateClient
                 StreamReader myFileStreamReader = new StreamReader(myFileName);
                 // The returned object is a new instance built by XmlSerializer. It has no logger,
                 // and its Init ran with the current clock and folder.
-                CodeDropStats myObject = (CodeDropStats)mySerializer.Deserialize(myFileStreamReader);
+                CodeDropStats myObject;
+                reading = true;
+                try
+                {
+                    myObject = (CodeDropStats)mySerializer.Deserialize(myFileStreamReader);
+                }
+                finally
+                {
+                    reading = false;
+                }
                 // The reader is not closed if Deserialize throws; the method then returns null.
                 myFileStreamReader.Close();
                 return myObject;

@@ -9,7 +9,7 @@ namespace ValteMex.Orion.Core.Pollers.Memory.SNMP
 		public const string PollerType = "N.Memory.SNMP.ApresiaAeos";
 
 		/// <summary>
-		/// This reports the CiscoExtreme poller type, not the value of PollerType.
+		/// This reports the value of PollerType.
 		/// </summary>
 		public override PollerDescription Description
 		{
@@ -17,7 +17,7 @@ namespace ValteMex.Orion.Core.Pollers.Memory.SNMP
 			{
 				return new PollerDescription()
 				{
-					PollerType = "N.Memory.SNMP.CiscoExtreme",
+					PollerType = MemoryApresiaAeos.PollerType,
 					ResultType = typeof(BasicMemoryResult).Name
 				};
 			}

@@ -98,10 +98,10 @@ namespace ValteMex.Orion.Core.Pollers.Memory.WMI
                 new[] {"TotalVirtualMemorySize", "FreeVirtualMemory"});
 
             var request = CreateWmiRequest(query);
-            // A supplied connection is used in place of a new one, but the using block still
-            // disposes it after this poll.
+            // A supplied connection is used in place of a new one and is left open for its owner;
+            // only a connection opened here is disposed after this poll.
             var conn = GroupingCachedConnection ?? Manager.OpenConnection(request);
-            using (conn)
+            using (GroupingCachedConnection != null ? null : conn)
             using (var reader = Manager.Query(request, conn))
             {
                 // If the query returns no row the result stays Unreachable.

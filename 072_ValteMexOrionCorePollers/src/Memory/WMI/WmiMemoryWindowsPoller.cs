@@ -35,8 +35,8 @@ namespace ValteMex.Orion.Core.Pollers.Memory.WMI
             var queryMemory = WmiQueryBuilder.GetSelectQuery("Win32_OperatingSystem", new[] { "TotalVisibleMemorySize", "FreePhysicalMemory" });
             var request = CreateWmiRequest(queryMemory);
             var connection = GroupingCachedConnection ?? Manager.OpenConnection(request);
-            // The connection is disposed after the query, including one that was passed in.
-            using (connection)
+            // The connection is disposed after the query only if it was opened here.
+            using (GroupingCachedConnection == null ? connection : null)
             {
                 using (var reader = Manager.Query(request, connection))
                 {

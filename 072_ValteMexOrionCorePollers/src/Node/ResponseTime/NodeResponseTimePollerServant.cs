@@ -160,7 +160,9 @@ namespace ValteMex.Orion.Core.Pollers.Node.ResponseTime
 
         private void SendUpdateProgress(INodeResponseTimePoller poller, long counter)
         {
-            poller.PollerProgressService.UpdateProgress(new NodeResponseTimeProgress() { ObservationTime = DateTime.UtcNow, PolledData = poller.PollerSettings.PolledData, ProgressCounter = counter });
+            var progressService = poller.PollerProgressService;
+            if (progressService == null) { return; }
+            progressService.UpdateProgress(new NodeResponseTimeProgress() { ObservationTime = DateTime.UtcNow, PolledData = poller.PollerSettings.PolledData, ProgressCounter = counter });
         }
 
         /// <summary>

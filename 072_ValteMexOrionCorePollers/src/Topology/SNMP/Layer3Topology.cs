@@ -102,8 +102,15 @@ namespace ValteMex.Orion.Core.Pollers.Topology.SNMP
                         results.Layer3RouteResult.RoutingData = ipfRoute.RoutingData;
                     }
 
-                    // Outcome and Error come from the merged route result, which may be the
-                    // earlier poller's and not this one's.
+                    // A successful forwarding-table poll carries its Outcome and Error onto the
+                    // merged route result.
+                    if (ipfRoute.Outcome == ResultState.Success)
+                    {
+                        results.Layer3RouteResult.Outcome = ipfRoute.Outcome;
+                        results.Layer3RouteResult.Error = ipfRoute.Error;
+                    }
+
+                    // Outcome and Error come from the merged route result.
                     results.Outcome = results.Layer3RouteResult.Outcome;
                     results.Error = results.Layer3RouteResult.Error;
                 }
@@ -129,6 +136,12 @@ namespace ValteMex.Orion.Core.Pollers.Topology.SNMP
                     else if (ipCidrRoute.RoutingData != null && ipCidrRoute.RoutingData.Length > 0)
                     {
                         results.Layer3RouteResult.RoutingData = ipCidrRoute.RoutingData;
+                    }
+
+                    if (ipCidrRoute.Outcome == ResultState.Success)
+                    {
+                        results.Layer3RouteResult.Outcome = ipCidrRoute.Outcome;
+                        results.Layer3RouteResult.Error = ipCidrRoute.Error;
                     }
 
                     results.Outcome = results.Layer3RouteResult.Outcome;

@@ -100,9 +100,10 @@ namespace ValteMex.Orion.Core.Pollers.Topology.SNMP
             // Keying by local port alone loses distinct neighbours on one port. The last one
             // enumerated wins.
             var newMap = PortToIPAddressMapByLocalPortNumberRemIndex(oids);
-            return newMap.ToDictionary(
-                it => it.Key.Item1, // local port number (we drop the lldpRemIndex)
-                it => it.Value      // ip address for it
+            return newMap.GroupBy(it => it.Key.Item1) // local port number (we drop the lldpRemIndex)
+                .ToDictionary(
+                g => g.Key,
+                g => g.Last().Value // ip address for it
             );
         }
         /// <param name="oids">Should be not null, and have three members (in this implementation only)</param>

@@ -77,7 +77,7 @@ namespace ValteMex.Orion.Core.Pollers.Topology.SNMP
 				// Rows are grouped by the last OID component, the VLAN ID. When several rows share
 				// it, only the last one is used.
 				var lastMembershipData = vlanIdMembership.Last();
-                if (lastMembershipData[0].HexValue != null && lastMembershipData[1].HexValue != null )
+                if (lastMembershipData[0] != null && lastMembershipData[1] != null && lastMembershipData[0].HexValue != null && lastMembershipData[1].HexValue != null )
 				{
 					// An all-zero egress bitmap means no member ports, so nothing is added for
 					// that VLAN.

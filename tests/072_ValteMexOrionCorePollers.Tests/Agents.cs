@@ -78,7 +78,7 @@ namespace ValteMex.Orion.Core.Pollers.Tests
                 return ((IPEndPoint)udp.Client.LocalEndPoint).Port;
         }
 
-        /// <summary>Vendor records (sorted by OID, as snmpsim needs): CPU load, memory pools and buffers, CDP cache, bridge forwarding table and LLDP neighbours of a switch.</summary>
+        /// <summary>Vendor records (sorted by OID, as snmpsim needs): CPU load, memory pools and buffers, CDP cache, bridge forwarding table, LLDP neighbours and VLANs of a switch.</summary>
         private const string VendorRecords =
             "1.0.8802.1.1.2.1.4.1.1.5.0.3.1|4|switch3\n" +
             "1.0.8802.1.1.2.1.4.1.1.7.0.3.1|4|Gi0/24\n" +
@@ -114,7 +114,11 @@ namespace ValteMex.Orion.Core.Pollers.Tests
             "1.3.6.1.4.1.9.9.109.1.1.1.1.7.1|66|12\n" +
             "1.3.6.1.4.1.9.9.109.1.1.1.1.7.2|66|20\n" +
             "1.3.6.1.4.1.9.9.109.1.1.1.1.8.1|66|15\n" +
-            "1.3.6.1.4.1.9.9.109.1.1.1.1.8.2|66|25\n";
+            "1.3.6.1.4.1.9.9.109.1.1.1.1.8.2|66|25\n" +
+            "1.3.6.1.4.1.2636.3.40.1.5.1.5.1.2.5|4|users\n" +
+            "1.3.6.1.4.1.2636.3.40.1.5.1.5.1.5.5|2|10\n" +
+            "1.3.6.1.4.1.2636.3.40.1.5.1.5.1.5.6|2|20\n" +
+            "1.3.6.1.4.1.2636.3.40.1.5.1.6.1.8.6|2|513\n";
 
         private static void WaitFor(int port, string community)
         {

@@ -158,6 +158,16 @@ namespace ValteMex.Orion.Core.Pollers.Tests
         }
 
         [Fact]
+        public void JuniperVlansWithoutANameOrPortStatus()
+        {
+            var result = (NodeVlansResult)Agents.Poll("N.Topology_Vlans.SNMP.JuniperExVlan", Agents.SnmpsimPort, "vendor", new VlanPollerSettings { CollectAll = true });
+
+            Agents.AssertSuccess(result);
+            Assert.Equal(new[] { 10, 20 }, result.Vlans.Select(v => v.VlanID));
+            Assert.Equal(513, result.Vlans[1].VlanIfIndex);
+        }
+
+        [Fact]
         public void Layer2TopologyRunsItsSubPollersByType()
         {
             var settings = new Layer2TopologyPollerSettings

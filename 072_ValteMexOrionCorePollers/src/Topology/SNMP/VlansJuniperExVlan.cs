@@ -61,7 +61,7 @@ namespace ValteMex.Orion.Core.Pollers.Topology.SNMP
                                                VlanIfIndex = null
                                            });
                         // When the same index appears twice, the later row wins in the map.
-                        dicTempIndexToVlanId[SnmpHelper.GetIndexFromOid(vlanBaseTable[1][i])] = (int)vlanBaseTable[2][i].NumberValue;
+                        dicTempIndexToVlanId[SnmpHelper.GetIndexFromOid(vlanBaseTable[2][i])] = (int)vlanBaseTable[2][i].NumberValue;
                     }
                 }
             }
@@ -78,7 +78,7 @@ namespace ValteMex.Orion.Core.Pollers.Topology.SNMP
             {
                 for (int i = 0; i < vlanBaseTable[0].Length; i++)
                 {
-                    int tempIndex = SnmpHelper.GetIndexFromOid(vlanBaseTable[1][i]);
+                    int tempIndex = SnmpHelper.GetIndexFromOid(vlanBaseTable[0][i]);
                     if (dicTempIndexToVlanId.ContainsKey(tempIndex))
                     {
                         var vlanId = dicTempIndexToVlanId[tempIndex];

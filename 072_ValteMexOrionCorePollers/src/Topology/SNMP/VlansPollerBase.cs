@@ -48,8 +48,7 @@ namespace ValteMex.Orion.Core.Pollers.Topology.SNMP
 			}
 
 			this.pollerType = pollerType;
-			// The list lives in the instance and is never cleared, so repeated polls on one
-			// instance add onto earlier results.
+			// The list lives in the instance and is cleared at the start of each poll.
 			this._vlans =new List<VlanItem>();
 		}
 		#endregion
@@ -76,6 +75,7 @@ namespace ValteMex.Orion.Core.Pollers.Topology.SNMP
 			this.Globals.MaxReplies = 5;
 
 			// call inner poller's data retrieval method
+			this._vlans.Clear();
 			this.DoPollInternal(this._vlans);
 
 			// re-format resulting array

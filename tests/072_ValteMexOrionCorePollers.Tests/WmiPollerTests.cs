@@ -80,6 +80,15 @@ namespace ValteMex.Orion.Core.Pollers.Tests
         }
 
         [Fact]
+        public void MountPointStatisticsFindTheVolumeByItsPath()
+        {
+            var result = (VolumeWmiStatisticsResult)Poll("V.Statistics.WMI.MountPoint", new WmiVolumePollerSetting { Caption = @"C:\Data\", VolumeSerialNumber = "1A2B3C4E" });
+
+            Assert.Equal(53687091200UL, result.Size);
+            Assert.Equal(32212254720UL, result.UsedSpace);
+        }
+
+        [Fact]
         public void HostGivesVolumePollersAndInventoryTheirSettingsType()
         {
             var details = Agents.Host("N.Details.WMI.Generic", "127.0.0.1", "admin:secret", "CollectMAC=true");

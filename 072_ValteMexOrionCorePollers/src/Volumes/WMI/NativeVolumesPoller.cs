@@ -172,15 +172,15 @@ namespace ValteMex.Orion.Core.Pollers.Volumes.WMI
         }
 
         /// <summary>
-        /// Escapes double quotes so the value stays inside a double-quoted WQL string literal.
+        /// Escapes backslashes and double quotes so the value stays inside a double-quoted WQL string literal.
         /// </summary>
         /// <param name="value">Value to be placed into a WQL string literal</param>
         /// <returns>The escaped value</returns>
         protected static string EscapeWqlString(string value)
         {
-            // Only double quotes are escaped, which matches the double-quoted literals built by
-            // the Add*Condition methods.
-            return value == null ? null : value.Replace("\"", "\\\"");
+            // Backslashes are doubled first, then double quotes are escaped, which matches the
+            // double-quoted literals built by the Add*Condition methods.
+            return value == null ? null : value.Replace("\\", "\\\\").Replace("\"", "\\\"");
         }
 
         /// <summary>

@@ -39,7 +39,8 @@ namespace AutomationManager.Workflow.ActivityAccessors
 				   		DisplayName = inArg.DisplayName,
 				   		Type = inArg.ArgType.GetTypeByLiteral(),
 				   		DisplayValue = inArg.DisplayArg,
-				   		Value = ((InArgument)inArg.Arg).GetValueDescription()
+				   		Value = ((InArgument)(inArg.Arg ?? inArg.Item)).GetValueDescription(),
+				   		SourceValuePropertyName = inArg.ItemProp
 				   	};
 		}
 

@@ -41,7 +41,8 @@ namespace AutomationManager.Workflow
 
             if (expressionType == typeof(ObjectLiteral))
             {
-                return new InArgumentValue(InArgumentExpressionType.Literal, ((ObjectLiteral)arg.Expression).Value.ToString());
+                var objectValue = ((ObjectLiteral)arg.Expression).Value;
+                return new InArgumentValue(InArgumentExpressionType.Literal, objectValue == null ? null : objectValue.ToString());
             }
 
             return null;

@@ -55,22 +55,19 @@ namespace AutomationManager.Workflow
             var newVariables = policy.Find<OutArgumentDescription>(arg =>
                 arg.Parent.ParentSequence.Variables.All(v => v.Name != arg.ReferenceValue));
 
-            // Names are computed before any variable is added. Each name is checked only against
-            // existing variables, so two new arguments could be given the same name.
-            var entries = new List<KeyValuePair<string, OutArgumentDescription>>(
-                newVariables.Select(m => new KeyValuePair<string, OutArgumentDescription>(
-                    policy.NamingScheme.GetNameForVariable(policy, m),
-                    m)));
+            // Each name is computed right after the previous variable is added, so it is checked
+            // against the variables already created in this pass.
+            var entries = newVariables.ToList();
 
             _dispatcher.Invoke(DispatcherPriority.Normal, new Action(() =>
             {
                 foreach (var e in entries)
                 {
-                    var v = policy.Editor.AddVariable(e.Value.Parent.ParentSequence,
-                        e.Key,
-                        e.Value.Type,
-                        e.Value.DefaultValue);
-                    policy.Editor.SetOutputArgumentToReference(e.Value, v);
+                    var v = policy.Editor.AddVariable(e.Parent.ParentSequence,
+                        policy.NamingScheme.GetNameForVariable(policy, e),
+                        e.Type,
+                        e.DefaultValue);
+                    policy.Editor.SetOutputArgumentToReference(e, v);
                 }
             }));
         }

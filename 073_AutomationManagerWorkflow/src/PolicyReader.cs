@@ -55,7 +55,7 @@ namespace AutomationManager.Workflow
             var result = _rawPolicyDataFormat.SequenceAccessor.Read(sequence);
             result.Activities =
                 _rawPolicyDataFormat.SequenceAccessor.GetActivityObjects(sequence).Select(
-                    activity => ReadActivity(activity, rawPolicyData)).ToList();
+                    activity => ReadActivity(activity, rawPolicyData)).Where(activity => activity != null).ToList();
             foreach (ActivityDescription activity in result.Activities)
             {
                 activity.ParentSequence = result;

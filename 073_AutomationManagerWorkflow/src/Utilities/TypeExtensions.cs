@@ -41,7 +41,7 @@ namespace AutomationManager.Workflow.Utilities
         {
             // Type.GetProperty throws AmbiguousMatchException when a hidden property shares the
             // name.
-            return type.GetProperty(propertyName) != null;
+            return type.GetProperties().Any(p => p.Name == propertyName);
         }
 
         public static PropertyInfo GetAccesibleProperty(this Type type, string propertyName)

@@ -128,7 +128,13 @@ namespace AutomationManagerObsolete
                     // settings are left as they are.
                     DirectorySecurity dir_security = dir_info.GetAccessControl(AccessControlSections.Access);
 
-                    // Inherited rules are included, but RemoveAccessRule only alters explicit
+                    // Inheritance is turned off with the inherited rules kept as explicit copies,
+                    // then the access list is read again so those copies can be removed.
+                    dir_security.SetAccessRuleProtection(true, true);
+                    dir_info.SetAccessControl(dir_security);
+                    dir_security = dir_info.GetAccessControl(AccessControlSections.Access);
+
+                    // Inherited rules are included, but PurgeAccessRules only alters explicit
                     // rules in the folder's own descriptor.
                     AuthorizationRuleCollection rules = dir_security.GetAccessRules(true, true, typeof(NTAccount));
 
@@ -136,9 +142,9 @@ namespace AutomationManagerObsolete
                     {
                         if (rule.IdentityReference.Value.Equals(@"NT AUTHORITY\Authenticated Users"))
                         {
-                            dir_security.RemoveAccessRule(rule);
-                            // Only the first matching Authenticated Users rule is removed per
-                            // call.
+                            dir_security.PurgeAccessRules(rule.IdentityReference);
+                            // All explicit Authenticated Users rules are removed at once, so the
+                            // loop stops at the first match.
                             break;
                         }
                     }

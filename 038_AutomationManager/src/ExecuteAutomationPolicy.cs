@@ -110,7 +110,7 @@ namespace AutomationManager
         {
             int defaultSleepTimeInMs = 5000;
 
-            // If the agent shuts down while polling, the loop exits and the method returns true
+            // If the agent shuts down while polling, the loop exits and the method returns false
             // without collecting results.
             while (StatusMachineInstance.Status != AgentStatus.Shutdown)
             {
@@ -210,7 +210,8 @@ namespace AutomationManager
                 catch (Exception) { }
             }
             if (Logger.IsDebugEnabled) Logger.DebugFormat("TaskID: {0}, ExecuteAutomationPolicy completed.", TaskID);
-            return true;
+            ErrorMsg = FAILED_TO_EXECUTE_POLICY_GENERIC;
+            return false;
         }
 
         /// <summary>

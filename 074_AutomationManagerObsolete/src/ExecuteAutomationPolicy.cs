@@ -250,7 +250,8 @@ namespace AutomationManagerObsolete
             {
                 Logger.DebugFormat("TaskID: {0}, ExecuteAutomationPolicy completed.", TaskID);
             }
-            return true;
+            ErrorMsg = FAILED_TO_EXECUTE_POLICY_GENERIC;
+            return false;
         }
 
         /// <summary>

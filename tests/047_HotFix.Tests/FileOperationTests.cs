@@ -138,6 +138,30 @@ namespace HotFix.Tests
         }
 
         [Fact]
+        public void APackageThatCouldNotBeBackedUpIsLeftAsItWas()
+        {
+            byte[] package = File.ReadAllBytes(m_package);
+            // A file that cannot be overwritten where the package's backup copy would go.
+            string backup = Path.Combine(Path.GetTempPath(), Path.GetFileName(m_package));
+            File.WriteAllText(backup, "");
+            Run("chattr", "+i " + backup);
+            try
+            {
+                HotFixOperation op = Create();
+
+                op.Backup();
+                op.Install();
+                op.Rollback();
+            }
+            finally
+            {
+                Run("chattr", "-i " + backup);
+                File.Delete(backup);
+            }
+            Assert.Equal(package, File.ReadAllBytes(m_package));
+        }
+
+        [Fact]
         public void AnAssemblyRegisteredAs32BitGoesThroughRegasmAndRollbackRegistersTheOldOneAgain()
         {
             HotFixOperation op = m_wizard.Create("075_FileOperation.dll", "FileOperation", m_source, m_target, false, true, false, false, true);

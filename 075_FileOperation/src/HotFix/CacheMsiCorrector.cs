@@ -68,6 +68,7 @@ namespace HotFix
             }
             catch (Exception e)
             {
+                m_cacheMsiPathSource = string.Empty;
                 WriteLine(String.Format("Error. {0}", e.Message));
             }
         }

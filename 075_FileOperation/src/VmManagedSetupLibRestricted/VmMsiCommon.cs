@@ -174,7 +174,11 @@ namespace VmManagedSetupLibRestricted
 
         ~VmMsiView()
         {
-            Dispose();
+            if (Handle != IntPtr.Zero)
+            {
+                MsiViewClose(Handle);
+            }
+            Dispose(false);
         }
 
         /// <summary>
@@ -234,7 +238,9 @@ namespace VmManagedSetupLibRestricted
         {
             if (Handle != IntPtr.Zero)
             {
-                CheckError(MsiViewClose(Handle));
+                uint result = MsiViewClose(Handle);
+                CloseHandle();
+                CheckError(result);
             }
         }
 

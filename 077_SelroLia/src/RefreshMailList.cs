@@ -164,6 +164,7 @@ namespace SelroLia
 
                 // Controlla se ci sono errori di PowerShell durante il tempo di attesa dell'esecuzione dello script, e segnala eventuali errori:
                 bool InitialCheckCompleted = true;
+                int loggedErrors = 0;
 
                 // Spins on this thread until the script ends, watching the session fields the
                 // script writes.
@@ -212,8 +213,10 @@ namespace SelroLia
                     if (psconn.Streams.Error.Count() != 0)
                     {
                         varglobal.Sflag = false;
-                        foreach (var err in psconn.Streams.Error)
+                        int errCount = psconn.Streams.Error.Count;
+                        for (; loggedErrors < errCount; loggedErrors++)
                         {
+                            var err = psconn.Streams.Error[loggedErrors];
                             varglobal.ErrorID = "PSWHILE_ERR";
                             varglobal.Error = err.ToString();
 

@@ -17,6 +17,8 @@ namespace SelroLia
         public static void BackupCasella(string sNomeCasella, string sPercorsoDest, string sNomeOutput, ref ProgressBar ProgPercent, string sLogDest, string user, string pass, bool flagdate, bool folderflag, CheckedListBox folderlist, out string sErrorMessage)
         {
             sErrorMessage = "";
+            Runspace runconn = null;
+            PowerShell psconn = null;
             try
             {
                 string username = user;
@@ -31,9 +33,9 @@ namespace SelroLia
                 string nomedominio = "testdomain.example";
                 string exconnstring = @"http://" + nomeserver + "." + nomedominio + "/powershell";
                 PSCredential credcon = new PSCredential(username, secpasscon);
-                Runspace runconn = RunspaceFactory.CreateRunspace(InitialSessionState.CreateDefault());
+                runconn = RunspaceFactory.CreateRunspace(InitialSessionState.CreateDefault());
                 runconn.Open();
-                PowerShell psconn = PowerShell.Create();
+                psconn = PowerShell.Create();
                 psconn.Runspace = runconn;
                 psconn.Streams.Error.Clear();
                 psconn.Streams.Warning.Clear();
@@ -73,7 +75,7 @@ namespace SelroLia
                 "[void](New-MailboxExportRequest -Mailbox $casella " + filter + " -FilePath $filepst | Out-File ($cartellalog + '\\pre.txt'))" + Environment.NewLine +
                 "$max = 100" + Environment.NewLine +
                 "$data=get-date" + Environment.NewLine +
-                "do {[void] ($ExportStats = (Get-MailboxExportRequest -Mailbox $casella | Get-MailboxExportRequestStatistics)); [SelroLia.varglobal]::Valore = $ExportStats.PercentComplete; Write-Output ($data,  [SelroLia.varglobal]::Valore) | Out-File ($cartellalog + '\\percent.txt') -Append} while ([SelroLia.varglobal]::Valore -ne $max)" + Environment.NewLine +
+                "do {[void] ($ExportStats = (Get-MailboxExportRequest -Mailbox $casella | Get-MailboxExportRequestStatistics)); [SelroLia.varglobal]::Valore = $ExportStats.PercentComplete; Write-Output ($data,  [SelroLia.varglobal]::Valore) | Out-File ($cartellalog + '\\percent.txt') -Append} while ($ExportStats -ne $null -and [SelroLia.varglobal]::Valore -ne $max -and [string]$ExportStats.Status -ne 'Failed')" + Environment.NewLine +
                 "Get-Mailbox | Out-File ($cartellalog + '\\post.txt')" + Environment.NewLine +
                 "Remove-PSSession $S";
                 psconn.AddScript(PSScript);
@@ -90,13 +92,14 @@ namespace SelroLia
                         foreach (var err in psconn.Streams.Error)
                         {
                             MessageBox.Show(err.ToString());
-                            // If there is exactly one error, the method returns without EndInvoke
-                            // and leaves the remote script running.
+                            // If there is exactly one error, the method returns without EndInvoke;
+                            // the pipeline is stopped when it is disposed.
                             if (psconn.Streams.Error.Count() == 1)
                             {
                                 return;
                             }
                         }
+                        return;
                     }
                     else 
                     {
@@ -112,6 +115,11 @@ namespace SelroLia
             catch (Exception exception)
             {
                 MessageBox.Show(exception.Message);
+            }
+            finally
+            {
+                if (psconn != null) psconn.Dispose();
+                if (runconn != null) runconn.Dispose();
             }
         }
     }

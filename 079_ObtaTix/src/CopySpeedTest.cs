@@ -216,7 +216,7 @@ namespace ObtaTix
                         @"$c = Invoke-Command -Session $St -Scriptblock {$b | where-object {($_ -ne $null) -and ($_ -ne """")}};" +
                 @"if (($c -ne """") -and ($c -ne $null)) {[ObtaTix.varglobal]::speedrate = $c} ;" +
                 @"$jobstate = Invoke-Command -session $St -Scriptblock { (get-job -name COPY).state};[ObtaTix.varglobal]::CopyJobState = $jobstate; if ($jobstate -eq ""Failed"") {[ObtaTix.varglobal]::flagfail = $true} " +
-                @"} while (($jobstate -ne ""Completed"") -or ($jobstate -eq ""Failed""));[ObtaTix.varglobal]::completedFLAG = $true;" + Environment.NewLine +
+                @"} while (($jobstate -ne ""Completed"") -and ($jobstate -ne ""Failed""));[ObtaTix.varglobal]::completedFLAG = $true;" + Environment.NewLine +
 
             "$fname = split-path $sourcepath -leaf;" + Environment.NewLine +
             @"$todelpath = """ + PsEscape(temp) + @"\"" + ""$([ObtaTix.varglobal]::filetotest)"";" + Environment.NewLine +
@@ -250,6 +250,7 @@ namespace ObtaTix
 
                 List<string> speedTestArray = new List<string>();
                 Boolean iniflag = false;
+                int loggedErr = 0;
 
                 while (!ar.IsCompleted)
                 {
@@ -275,14 +276,14 @@ namespace ObtaTix
                     }
 
                     #endregion
-                    // Errors are logged on every poll, so the same record is logged again on each
-                    // loop pass.
+                    // Each error record is logged once, on the first poll that sees it.
                     if (ps.Streams.Error.Count() != 0)
                     {
                         
 
-                        foreach (ErrorRecord errff in ps.Streams.Error)
+                        for (; loggedErr < ps.Streams.Error.Count; loggedErr++)
                         {
+                            ErrorRecord errff = ps.Streams.Error[loggedErr];
                             varglobal.ErrorID = "EXCEXPT. ERR IN PS";
                             varglobal.Error = errff.ToString();
                             Utility.log(varglobal.ErrorID + ": " + varglobal.Error);

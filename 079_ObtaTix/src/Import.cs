@@ -236,6 +236,7 @@ namespace ObtaTix
                 varglobal.Pflag = true;
                 varglobal.check = true;
                 bool ok = true;
+                int loggedErr = 0;
                 varglobal.abortcalled = false;
 
 
@@ -248,8 +249,9 @@ namespace ObtaTix
                     if (PowerShellInstance.Streams.Error.Count() != 0)
                     {
                         varglobal.Risultato = "E";
-                        foreach (var error1 in PowerShellInstance.Streams.Error)
+                        for (; loggedErr < PowerShellInstance.Streams.Error.Count; loggedErr++)
                         {
+                            var error1 = PowerShellInstance.Streams.Error[loggedErr];
 
                             varglobal.ErrorID = "EXCEXPT. ERR IN PS";
                             varglobal.Error = error1.ToString();
@@ -340,8 +342,8 @@ namespace ObtaTix
                 // speedrate is scaled by 1024 * 1024 to match totalsize in bytes. For example,
                 // 21474836480 bytes at a speedrate of 50 gives 21474836480 / 52428800 = 409
                 // (integer division), which is the approxTime the poll loop divides by.
-                speedrate2 = (Convert.ToInt64(varglobal.speedrate) * 1024) * 1024;
-                varglobal.approxTime = (totalsizecalc / speedrate2);
+                speedrate2 = Math.Max(1L, (Convert.ToInt64(varglobal.speedrate) * 1024) * 1024);
+                varglobal.approxTime = Math.Max(1L, (totalsizecalc / speedrate2));
 
 
 
@@ -389,6 +391,7 @@ namespace ObtaTix
                 Utility.log("Powershell IMPORT Invoke Avviato");
 
                 DateTime IMPbackup = DateTime.Now;
+                loggedErr = PowerShellInstance.Streams.Error.Count;
                 // While the import runs, progress, job state and elapsed seconds are copied to the
                 // status file on every pass. All three values come from the script's own poll
                 // loop.
@@ -413,8 +416,9 @@ namespace ObtaTix
 
                     if (PowerShellInstance.Streams.Error.Count() != 0)
                     {
-                        foreach (var error1 in PowerShellInstance.Streams.Error)
+                        for (; loggedErr < PowerShellInstance.Streams.Error.Count; loggedErr++)
                         {
+                            var error1 = PowerShellInstance.Streams.Error[loggedErr];
 
                             varglobal.ErrorID = "EXCEXPT. ERR IN PS";
                             varglobal.Error = error1.ToString();

@@ -62,10 +62,10 @@ namespace ObtaTix
                                   "[ObtaTix.varglobal]::dimensione = $Vminfo.count" + System.Environment.NewLine +
                                   "$dim = $VMinfo.count" + System.Environment.NewLine +
                                   "[ObtaTix.IniWriteVMInfo]::WriteInfo($VMinfo.name,$VMinfo.id.guid,$VMinfo.snapshotfilelocation,$VMinfo.state,$VMinfo.memoryassigned,$VMinfo.processorcount,$VMinfo.harddrives.path)" + System.Environment.NewLine +
-                                  "for($i=0;$i -lt $dim;$i++) {$a=(get-vmsnapshot -vm $vmlist[$i]).harddrives.path; New-Variable -Name \"VMlinkHD_$i\" -Value $a}" + System.Environment.NewLine +
+                                  "for($i=0;$i -lt $dim;$i++) {$a=(get-vmsnapshot -vm $VMinfo[$i]).harddrives.path; New-Variable -Name \"VMlinkHD_$i\" -Value $a}" + System.Environment.NewLine +
                                   "$arrayA = @()" + System.Environment.NewLine +
                                   "$arrayB = @()" + System.Environment.NewLine +
-                                  "for($i=0; $i -lt $dim; $i++) {[ObtaTix.varglobal]::stringarray += @($email.name[$i])}" + System.Environment.NewLine +
+                                  "for($i=0; $i -lt $dim; $i++) {[ObtaTix.varglobal]::stringarray += @($VMinfo[$i].name)}" + System.Environment.NewLine +
                                   "$a=($emailstats.totalitemsize.value -as [string[]]).TrimEnd(\" bytes)\").Split(\"(\")" + System.Environment.NewLine +
                                   "for($i=1; $i -lt $a.count; $i=$i+2) {$arrayA += $a[$i]}" + System.Environment.NewLine +
                                   "$arrayA=$arrayA.replace(\",\",\"\")" + System.Environment.NewLine +

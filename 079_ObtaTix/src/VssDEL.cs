@@ -70,8 +70,8 @@ namespace ObtaTix
                 "$dim = [ObtaTix.varglobal]::IndexDim" + Environment.NewLine +
                 "$VolNum = [ObtaTix.varglobal]::NofVssToDel" + Environment.NewLine +
 
-                "if ($VolNum -eq 1) {$VssIdArrayPS = [ObtaTix.varglobal]::VssToDel[0];$VssPathNamePS = [ObtaTix.varglobal]::VssPathToDel[0]; Invoke-Command -session $S -argumentlist $VssIdArrayPS,$VssPathNamePS -scriptblock {$shName=$args[0];$shpath=$args[1]; Get-SmbShare -Name $shName | Remove-SmbShare -Confirm:$false; $a = $shname; $b = $a.tolower(); $c = $b.replace(\"{\", \"\");$d = $c.replace(\"}\", \"\");$e = '\"{' +$d.tostring() + '}\"';cmd /c \"vssadmin delete shadows /shadow=$e /quiet\";cmd.exe /c \"RD /S /Q $shpath \"}}" +                
-                "else {Invoke-command -session $S -argumentlist $([ObtaTix.varglobal]::VssToDel),$([ObtaTix.varglobal]::VssPathToDel) -scriptblock {for ($i=0;$i -lt $args[0].count;$i++) {$shName=$args[0][$i];$shpath=$args[1][$i];Get-SmbShare -Name $shName | Remove-SmbShare -Confirm:$false;$a = $shname; $b = $a.tolower(); $c = $b.replace(\"{\", \"\");$d = $c.replace(\"}\", \"\");$e = '\"{' +$d.tostring() + '}\"';cmd /c \"vssadmin delete shadows /shadow=$e /quiet\";cmd.exe /c \"RD /S /Q $shpath \"}}}" + Environment.NewLine +
+                "if ($VolNum -eq 1) {$VssIdArrayPS = [ObtaTix.varglobal]::VssToDel[0];$VssPathNamePS = [ObtaTix.varglobal]::VssPathToDel[0]; Invoke-Command -session $S -argumentlist $VssIdArrayPS,$VssPathNamePS -scriptblock {$shName=$args[0];$shpath=$args[1]; Get-SmbShare -Name $shName | Remove-SmbShare -Confirm:$false; $a = $shname; $b = $a.tolower(); $c = $b.replace(\"{\", \"\");$d = $c.replace(\"}\", \"\");$e = '\"{' +$d.tostring() + '}\"';cmd /c \"vssadmin delete shadows /shadow=$e /quiet\";cmd.exe /c RD /S /Q $shpath}}" +
+                "else {Invoke-command -session $S -argumentlist $([ObtaTix.varglobal]::VssToDel),$([ObtaTix.varglobal]::VssPathToDel) -scriptblock {for ($i=0;$i -lt $args[0].count;$i++) {$shName=$args[0][$i];$shpath=$args[1][$i];Get-SmbShare -Name $shName | Remove-SmbShare -Confirm:$false;$a = $shname; $b = $a.tolower(); $c = $b.replace(\"{\", \"\");$d = $c.replace(\"}\", \"\");$e = '\"{' +$d.tostring() + '}\"';cmd /c \"vssadmin delete shadows /shadow=$e /quiet\";cmd.exe /c RD /S /Q $shpath}}}" + Environment.NewLine +
                 
                 "[ObtaTix.varglobal]::prova2 = " + '"' + "DELETE OK" + '"' + Environment.NewLine +
                 "[ObtaTix.varglobal]::prova3 = "+ '"' + "DELETE FOLDER OK" + '"' + Environment.NewLine +
@@ -96,6 +96,7 @@ namespace ObtaTix
             IAsyncResult result = ps.BeginInvoke();
             Utility.log("Powershell Invoke DEL Avviato");
             bool callonce=false, callonce2=true;
+            int loggedErr = 0;
 
             while (result.IsCompleted == false)
             {
@@ -104,8 +105,7 @@ namespace ObtaTix
                 if (varglobal.ini.IniReadValue("STATUS", "Action", "") == "AB" && !callonce)
                 {
                     varglobal.abortcalled = true;
-                    ps.EndInvoke(result);
-                    ps.Dispose();
+                    ps.Stop();
                     callonce = true;
                 }
 
@@ -141,8 +141,9 @@ namespace ObtaTix
 
                 if (ps.Streams.Error.Count() != 0)
                 {
-                    foreach (ErrorRecord err in ps.Streams.Error)
+                    for (; loggedErr < ps.Streams.Error.Count; loggedErr++)
                     {
+                        ErrorRecord err = ps.Streams.Error[loggedErr];
                         varglobal.ErrorID = "PS_ERR";
                         varglobal.Error = err.ToString();
                         Utility.log(varglobal.ErrorID + ": " + Regex.Replace(varglobal.Error, @"\r\n?|\n", " "));
@@ -153,7 +154,7 @@ namespace ObtaTix
             }
 
             // end invoke
-            ps.EndInvoke(result);
+            if (!callonce) ps.EndInvoke(result);
             
             //Conclusione Script Powershell
             if (varglobal.IfErr == false && ps.Streams.Error.Count() == 0 && varglobal.flagfail == false)
@@ -198,7 +199,7 @@ namespace ObtaTix
                     varglobal.status = "F";
                 }
             }
-            else
+            else if (varglobal.IfErr == false && varglobal.flagfail == false)
             {
                 varglobal.Risultato = "O";
                 varglobal.status = "F";

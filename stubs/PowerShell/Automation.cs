@@ -94,6 +94,11 @@ namespace System.Management.Automation
         public RuntimeException(string message) : base(message) { }
     }
 
+    public class PipelineStoppedException : RuntimeException
+    {
+        public PipelineStoppedException() : base("The pipeline has been stopped.") { }
+    }
+
     public class PSArgumentException : ArgumentException
     {
         public PSArgumentException(string message) : base(message) { }
@@ -203,6 +208,8 @@ namespace System.Management.Automation
     public sealed class PowerShell : IDisposable
     {
         private readonly List<Command> commands = new List<Command>();
+        private volatile bool stopping;
+        private IAsyncResult running;
 
         private PowerShell() { }
 
@@ -230,7 +237,7 @@ namespace System.Management.Automation
             }
             if (commands.Any(c => c.IsScript))
             {
-                return Script.Run(commands, Runspace, Streams.Error);
+                return Script.Run(commands, Runspace, Streams.Error, () => stopping);
             }
             return MailStore.Run(Runspace.User, commands, Streams.Error);
         }
@@ -239,12 +246,15 @@ namespace System.Management.Automation
         {
             var done = new ManualResetEvent(false);
             var result = new Invocation(done);
+            stopping = false;
+            running = result;
             InvocationStateInfo = new PSInvocationStateInfo(PSInvocationState.Running);
             ThreadPool.QueueUserWorkItem(delegate
             {
                 try { result.Output = Invoke(); }
                 catch (Exception ex) { result.Failure = ex; }
-                InvocationStateInfo = new PSInvocationStateInfo(result.Failure == null ? PSInvocationState.Completed : PSInvocationState.Failed);
+                InvocationStateInfo = new PSInvocationStateInfo(result.Failure == null ? PSInvocationState.Completed
+                    : result.Failure is PipelineStoppedException ? PSInvocationState.Stopped : PSInvocationState.Failed);
                 result.IsCompleted = true;
                 done.Set();
             });
@@ -257,6 +267,14 @@ namespace System.Management.Automation
             r.AsyncWaitHandle.WaitOne();
             if (r.Failure != null) { throw r.Failure; }
             return r.Output;
+        }
+
+        /// <summary>Stops the running invocation: its script ends before its next statement, and this returns when it has.</summary>
+        public void Stop()
+        {
+            if (running == null || running.IsCompleted) { return; }
+            stopping = true;
+            running.AsyncWaitHandle.WaitOne();
         }
 
         public void Dispose() { }

@@ -48,18 +48,19 @@ namespace System.Management.Automation
             internal int TryDepth;
             internal Dictionary<string, ScriptBlock> Functions = new Dictionary<string, ScriptBlock>(StringComparer.OrdinalIgnoreCase);
             internal HostSession Session;
+            internal Func<bool> Stopping = () => false;
 
             /// <summary>A scope of its own variables (a function's, a job's, a session's) that shares the error lists.</summary>
             internal Scope Child(Dictionary<string, object> vars)
             {
                 vars["Error"] = Errors;
-                return new Scope { Vars = vars, Errors = Errors, Stream = Stream, User = User, Functions = Functions, Session = Session };
+                return new Scope { Vars = vars, Errors = Errors, Stream = Stream, User = User, Functions = Functions, Session = Session, Stopping = Stopping };
             }
         }
 
-        internal static Collection<PSObject> Run(IEnumerable<Command> commands, Runspace runspace, IList<ErrorRecord> errors)
+        internal static Collection<PSObject> Run(IEnumerable<Command> commands, Runspace runspace, IList<ErrorRecord> errors, Func<bool> stopping)
         {
-            var scope = new Scope { Vars = runspace.Variables, Stream = errors, User = runspace.User };
+            var scope = new Scope { Vars = runspace.Variables, Stream = errors, User = runspace.User, Stopping = stopping };
             scope.Vars["Error"] = scope.Errors;
             var output = new List<object>();
             foreach (Command c in commands)
@@ -687,7 +688,7 @@ namespace System.Management.Automation
                 if (Cur == ';' || Cur == '\n') { pos++; }
                 else if (Cur != end && pos < src.Length) { throw Error("Unexpected token '" + Cur + "' in statement."); }
             }
-            return (s, o) => { foreach (Stmt st in list) { st(s, o); } };
+            return (s, o) => { foreach (Stmt st in list) { if (s.Stopping()) { throw new PipelineStoppedException(); } st(s, o); } };
         }
 
         private bool AtParamBlock()

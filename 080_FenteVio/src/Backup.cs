@@ -449,6 +449,7 @@ namespace FenteVio
                     if (isCluster)
                     {
                         string upperConfigFile = configFile.ToUpper();
+                        bool configAdded = false;
                         foreach (CsvVolume csv in csvVolumes)
                         {
                             string upperCsvName = csv.Name.ToUpper();
@@ -467,11 +468,13 @@ namespace FenteVio
                                 {
                                     varglobal.vmConfig_vssPaths.Add(ToVssPath(configFile));
                                 }
+                                configAdded = true;
+                                break;
                             }
-                            else
-                            {
-                                varglobal.vmConfig_vssPaths.Add(ToVssPath(configFile));
-                            }
+                        }
+                        if (!configAdded)
+                        {
+                            varglobal.vmConfig_vssPaths.Add(ToVssPath(configFile));
                         }
                         continue;
                     }
@@ -640,7 +643,7 @@ namespace FenteVio
             RCTini.IniWriteValue("BACKUP", "LastCopy", copyNumber.ToString());
             // A set counts as complete when the last copy slot is written. The next run then moves
             // on to the following set.
-            if (varglobal.useBackupSets && copyNumber == numberOfCopies)
+            if (varglobal.useBackupSets && (copyNumber == numberOfCopies || backupType == "F" && numberOfCopies == 1))
             {
                 BkpSetsIni.IniWriteValue("BACKUP", "CurrentSetCompleted", "true");
             }
@@ -960,7 +963,7 @@ namespace FenteVio
                 ManagementObject replicaVm = WmiUtilities.GetFirstObjectFromCollection(vmSearcher.Get());
                 // EnabledState 3 is the CIM "disabled" state. The replica has to be off before its
                 // files can be replaced.
-                if ((ushort)replicaVm["EnabledState"] != 3)
+                if (replicaVm != null && (ushort)replicaVm["EnabledState"] != 3)
                 {
                     throw new Exception("VM Replica is not turned off, aborting backup...");
                 }
@@ -973,7 +976,7 @@ namespace FenteVio
                     throw new Exception("VM configuration not found.");
                 }
                 Console.WriteLine(vmSettings.GetText(TextFormat.WmiDtd20));
-                string lastStateChange = (string)replicaVm["TimeOfLastStateChange"];
+                string lastStateChange = replicaVm != null ? (string)replicaVm["TimeOfLastStateChange"] : "";
                 foreach (ManagementBaseObject resource in managementService.GetResourceAllocationSettingData(vmSettings))
                 {
                     Console.WriteLine(resource["ResourceType"]);
@@ -1203,7 +1206,10 @@ namespace FenteVio
                 // next time.
                 if (replicaCreated)
                 {
-                    managementService.DestroySystem(ref replicaVm);
+                    if (replicaVm != null)
+                    {
+                        managementService.DestroySystem(ref replicaVm);
+                    }
                     // From here until a new replica is realized, the tracking file shows that no
                     // replica exists.
                     replicaCreated = false;
@@ -1321,8 +1327,7 @@ namespace FenteVio
                                 varglobal.ini.IniWriteValue("BACKUP", "CurrentOperation", "FIX");
                                 fixResults.Add(incompatibilities.FixIncompatibility(error));
                             }
-                            // If any fix fails, the import stops. The outer empty catch lets the
-                            // copy still finish.
+                            // If any fix fails, the import stops and the replica run fails.
                             if (fixResults.Contains(false))
                             {
                                 Utility.log("Validation of the virtual machine failed.");
@@ -1342,9 +1347,14 @@ namespace FenteVio
                         // The imported planned definition is destroyed whether or not it was
                         // realized, so no planned system is left behind.
                         managementService.DestroySystem(ref importedDefinition);
+                        if (!replicaCreated)
+                        {
+                            throw new Exception("Validation of the virtual machine failed.");
+                        }
                     }
                     catch (Exception)
                     {
+                        throw;
                     }
                 }
 
@@ -1354,11 +1364,12 @@ namespace FenteVio
             }
             catch (AggregateException aggregateException)
             {
-                // A task failure during a replica run is only recorded. No rollback runs for it.
+                // A task failure during a replica run is recorded and rolled back like other errors.
                 varglobal.status = "F";
                 varglobal.Risultato = "E";
                 UpdateLastWrite();
                 WriteAggregateErrors(aggregateException);
+                CleanupFailedBackup(vmId, vmName, BackupType, aggregateException.InnerException != null ? aggregateException.InnerException.Message : aggregateException.Message, true);
             }
             catch (Exception ex)
             {
@@ -1488,9 +1499,9 @@ namespace FenteVio
             {
                 DeleteShare(remoteCimManagScope, replicaInstance);
             }
-            if (mainBackupFolderCreated)
+            if (mainBackupFolderCreated || overwrite && Directory.Exists(Utility.GetTempBackupFolderName(mainBackupFolder, vmId, copyNumber)))
             {
-                // A rollback is done only when this run created the main folder.
+                // A rollback is done when this run created the main folder or set an old copy aside.
                 DiscardBackup(mainBackupFolder, vmId, vmName, type, copyNumber, bkpFolder, errorMessage);
             }
             // After a user abort, the copy folder is also deleted, even if DiscardBackup has

@@ -76,6 +76,27 @@ namespace FenteVio.Tests
         }
 
         [Fact]
+        public void AFullCopyThatFailsPutsThePreviousFullCopyBack()
+        {
+            string folder = Path.Combine(lab.Folder, "chain");
+            string arguments = "/command:RCTBACKUP /vmguids:" + Lab.VmId + " /vmnames:web01 /vmsections:WM1 /vmnodes: /nofcopies:0 /backuptype:I \"/folder:" + folder
+                + "\" \"/listinipath:" + Path.Combine(lab.Folder, "list.ini") + "\" \"/tempfolder:" + Path.Combine(lab.Folder, "temp") + "\"";
+            Assert.Equal("O", Lab.Value(lab.Run("080_FenteVio.exe", Path.Combine(lab.Folder, "chain1.ini"), arguments), "STATUS", "Result"));
+            string state = Path.Combine(lab.Folder, "VMs/web01/Virtual Machines", Lab.VmId + ".VMRS");
+            File.Move(state, state + ".away");
+            try
+            {
+                Assert.Equal("E", Lab.Value(lab.Run("080_FenteVio.exe", Path.Combine(lab.Folder, "chain2.ini"), arguments), "STATUS", "Result"));
+            }
+            finally
+            {
+                File.Move(state + ".away", state);
+            }
+            string full = Path.Combine(folder, "web01", "FULL_" + Lab.VmId);
+            Assert.Equal("hello from the guest", Lab.ReadFile(Path.Combine(full, "Virtual Hard Disks", "web01.vhdx"), "docs\\readme.txt"));
+        }
+
+        [Fact]
         public void RestoreOfTheIncrementalCopyLaysItsChangesOnTheFullDiskAndRealizesTheMachine()
         {
             string target = Path.Combine(lab.Folder, "restore");

@@ -198,7 +198,7 @@ namespace FenteVio.Cluster
                         idxcsv++;
                     }
 
-                    varglobal.FIni.IniWriteValue("CLUSTER_SHARED_VOLUME", "Count", idxcsv.ToString());
+                    varglobal.FIni.IniWriteValue("CLUSTER_SHARED_VOLUME", "Count", (idxcsv - 1).ToString());
 
                     // Nodes come through the cluster object's associations, so ND numbering covers
                     // only this cluster's nodes.
@@ -244,7 +244,7 @@ namespace FenteVio.Cluster
 
                         // Written after the group loop, so it comes from the final idxrg value for
                         // this node.
-                        varglobal.FIni.IniWriteValue("ND" + idxnd.ToString(), "VmCount", idxrg.ToString());
+                        varglobal.FIni.IniWriteValue("ND" + idxnd.ToString(), "VmCount", (idxrg - 1).ToString());
 
 
                         // The VM details are written under this node's index and linked to volumes
@@ -427,7 +427,7 @@ namespace FenteVio.Cluster
                     }
 
                     // The CSVn sections are saved together with this count, not one by one.
-                    varglobal.newFIni["CLUSTER_SHARED_VOLUME"]["Count"] = idxcsv.ToString();
+                    varglobal.newFIni["CLUSTER_SHARED_VOLUME"]["Count"] = (idxcsv - 1).ToString();
                     varglobal.newFIni.Save(CommandLine.Parameters.Statusfilename);
 
                     varglobal.newFIni.Save(CommandLine.Parameters.Statusfilename);
@@ -471,7 +471,7 @@ namespace FenteVio.Cluster
 
                         // The Save that follows this value comes from the VM writer or the next
                         // node, or from the save after the node loop; it is not saved here.
-                        varglobal.newFIni["ND" + idxnd.ToString()]["VmCount"] = idxrg.ToString();
+                        varglobal.newFIni["ND" + idxnd.ToString()]["VmCount"] = (idxrg - 1).ToString();
                         
                         // Called with the full csvList built so far, which holds the volumes of
                         // this cluster and of any cluster walked before it.
@@ -500,9 +500,13 @@ namespace FenteVio.Cluster
                 Utility.log(string.Format("ErrorCode: {0}", e.HResult));
 
 
-                varglobal.FIni.IniWriteValue("STATUS", "Result", "E");
-                varglobal.FIni.IniWriteValue("STATUS", "Error", e.Message);
-                varglobal.FIni.IniWriteValue("STATUS", "Status", "F");
+                if (varglobal.newFIni != null)
+                {
+                    varglobal.newFIni["STATUS"]["Result"] = "E";
+                    varglobal.newFIni["STATUS"]["Error"] = e.Message;
+                    varglobal.newFIni["STATUS"]["Status"] = "F";
+                    varglobal.newFIni.Save(CommandLine.Parameters.Statusfilename);
+                }
                 return false;
             }
 

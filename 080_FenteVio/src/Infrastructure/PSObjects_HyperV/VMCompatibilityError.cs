@@ -42,7 +42,10 @@ namespace FenteVio.Infrastructure.PSObjects_HyperV
             {
                 case 33012:
                     Utility.log("Solving Network Adapter incompatibility");
-                    Source.Methods["Disconnect-VMNetworkAdapter"].Invoke();
+                    using (PowerShell ps = PowerShell.Create())
+                    {
+                        ps.AddCommand("Disconnect-VMNetworkAdapter").AddParameter("VMNetworkAdapter", Source).Invoke();
+                    }
                     break;
 
                 case 40010:

@@ -17,8 +17,8 @@ namespace FenteVio
         static extern long WritePrivateProfileStringW(string section, string key, string val, string filePath);
         [DllImport("kernel32.dll", CharSet = CharSet.Unicode)]
         static extern int GetPrivateProfileStringW(string section, string key, string def, System.Text.StringBuilder retVal, int size, string filePath);
-        [DllImport("Kernel32.dll", CharSet = CharSet.Ansi)]
-        private static extern uint GetPrivateProfileSectionW([In, MarshalAs(UnmanagedType.LPStr)] string strSectionName, [In] IntPtr pReturnedString, [In] uint nSize, [In, MarshalAs(UnmanagedType.LPStr)] string strFileName);
+        [DllImport("Kernel32.dll", CharSet = CharSet.Unicode)]
+        private static extern uint GetPrivateProfileSectionW([In, MarshalAs(UnmanagedType.LPWStr)] string strSectionName, [In] IntPtr pReturnedString, [In] uint nSize, [In, MarshalAs(UnmanagedType.LPWStr)] string strFileName);
         Mutex iniMut = new Mutex();
         #endregion
         #region Constructor
@@ -31,7 +31,7 @@ namespace FenteVio
             path = INIPath;
             string folder = System.IO.Path.GetDirectoryName(path);
 
-            if (!System.IO.Directory.Exists(folder))
+            if (!string.IsNullOrEmpty(folder) && !System.IO.Directory.Exists(folder))
             {
                 System.IO.Directory.CreateDirectory(folder);
             }
@@ -130,31 +130,31 @@ namespace FenteVio
         }
 
         /// <summary>
-        /// The buffer holds 32767 bytes, but the API is told it is 1000000; the result is read as
-        /// null-separated ANSI strings until the returned count is used up.
+        /// The buffer holds 32767 characters, and the API is told the same size; the result is read as
+        /// null-separated Unicode strings until the returned count is used up.
         /// </summary>
         public string[] GetAllKeysInIniFileSection(string strSectionName)
         {
             //declare the variable representing the pointer to the buffer
-            IntPtr pBuffer = System.Runtime.InteropServices.Marshal.AllocHGlobal(32767);
+            IntPtr pBuffer = System.Runtime.InteropServices.Marshal.AllocHGlobal(32767 * sizeof(char));
             string[] strArray = new string[0];
             //varible to hold the number of returned characterr returned by the DLLImport
 
             uint s = 0;
-            s = GetPrivateProfileSectionW(strSectionName, pBuffer, 1000000, path);
+            s = GetPrivateProfileSectionW(strSectionName, pBuffer, 32767, path);
 
 
-            // The pointer is converted to a 32-bit int, which holds only when running as a 32-bit
-            // process.
-            int k = pBuffer.ToInt32();  // start point
-            int end = k + (int)s;
+            // The pointer is converted to a 64-bit value, which holds in both 32-bit and 64-bit
+            // processes.
+            long k = pBuffer.ToInt64();  // start point
+            long end = k + (long)s * sizeof(char);
             while (k < end)
             {
                 int ll = strArray.Length;
                 System.Array.Resize<string>(ref strArray, ll + 1);
-                string strResult = System.Runtime.InteropServices.Marshal.PtrToStringAnsi((System.IntPtr)k); //lets copy the values in string
+                string strResult = System.Runtime.InteropServices.Marshal.PtrToStringUni(new System.IntPtr(k)); //lets copy the values in string
                 strArray[ll] = strResult;
-                k = k + strResult.Length + 1;
+                k = k + (strResult.Length + 1) * sizeof(char);
             }
             System.Runtime.InteropServices.Marshal.FreeHGlobal(pBuffer);
             pBuffer = IntPtr.Zero;

@@ -165,6 +165,7 @@ namespace FenteVio
                 Win32Share share = new Win32Share(NewScope);
 
                 Utility.log("Ixlebex will delete following shadow copies: " + VSSguids);
+                bool vssDelFailed = false;
 
                 foreach (string VSSid in varglobal.VssToDel)
                 {
@@ -232,6 +233,7 @@ namespace FenteVio
                                     {
                                         varglobal.ini.IniWriteValue("VSSDEL", VSSid, "False");
                                         varglobal.Risultato = "E";
+                                        vssDelFailed = true;
                                         varglobal.Error = ex.Message;
                                         varglobal.ErrorID = "VSSDEL_ERR";
                                         Utility.log("Error " + ex.Message + " while deleting share for shadow copy: " + VSSid);
@@ -250,11 +252,11 @@ namespace FenteVio
 
                 }
 
-                // This point is reached even after a shadow copy delete fails, and Risultato is
-                // then overwritten to "O".
+                // This point is reached even after a shadow copy delete fails, and Risultato then
+                // stays "E".
                 Utility.log("All ShadowCopies have been deleted successfully");
                 varglobal.status = "F";
-                varglobal.Risultato = "O";
+                varglobal.Risultato = vssDelFailed ? "E" : "O";
 
             }
             catch (Exception ex)
@@ -569,14 +571,15 @@ namespace FenteVio
                         //Delete current snapshot
                         Utility.log("Deleting snapshot previosly done...");
                         varglobal.ini.IniWriteValue("BACKUP", "CurrentOperation", "DEL_SNAP");
-                        // exported is reused here to hold the delete result. Risultato is set only
-                        // when the delete fails, so a failed export that cleans up fully does not
-                        // set "E" here.
+                        // exported is reused here to hold the delete result. Risultato is set to
+                        // "E" whether or not the delete succeeds, since the export failed.
                         exported = RCTHyperV.VmSnapshot.DeleteSnapshot(VmSvcMgmt, snapshot);
                         if (exported)
                         {
                             varglobal.ini.IniWriteValue("BACKUP", "CurrentOperation", "DELSNAP_OK");
                             Utility.log("Snapshot deleted successfully for vm: " + vmId);
+                            varglobal.status = "F";
+                            varglobal.Risultato = "E";
                         }
                         else
                         {

@@ -17,6 +17,8 @@ namespace FenteVio.OldCode
     {
         public static void speedtest(string sPercorsoDest, string source, string server, string user, string pass, string NetUser, string NetPass, string temp)
         {
+            Runspace rs = null;
+            PowerShell ps = null;
             try
             {
 
@@ -56,13 +58,13 @@ namespace FenteVio.OldCode
                 PSCredential cred = new PSCredential(username, secpass);
 
                 //PowerShell Runspace
-                Runspace rs = RunspaceFactory.CreateRunspace(InitialSessionState.CreateDefault());
+                rs = RunspaceFactory.CreateRunspace(InitialSessionState.CreateDefault());
                 rs.Open();
                  Utility.log("Creazione e apertura Runspace");
 
                 //Create the PowerShell Instance and Add Commands and Scripts
                 
-                PowerShell ps = PowerShell.Create();
+                ps = PowerShell.Create();
                 ps.Runspace = rs;
                 
                  Utility.log("Creazione Powershell");
@@ -221,6 +223,7 @@ namespace FenteVio.OldCode
                   varglobal.currInCopy = "Init";
                   varglobal.CopyJobState = "ToBeStarted";
                   varglobal.IfErr = false;
+                  varglobal.flagfail = false;
 
 
 
@@ -352,6 +355,18 @@ namespace FenteVio.OldCode
                 // set for script failures.
                 varglobal.status = "F";
                 varglobal.Risultato = "E";
+            }
+            finally
+            {
+                if (ps != null)
+                {
+                    ps.Streams.Error.DataAdded -= new EventHandler<DataAddedEventArgs>(_oldPSErrorAdd.Error_DataAdded);
+                    ps.Dispose();
+                }
+                if (rs != null)
+                {
+                    rs.Dispose();
+                }
             }
         }
     }

@@ -825,6 +825,11 @@ namespace FenteVio
                 varglobal.ini.IniWriteValue("BACKUP", "CurrentOperation", "RESTORE");
                 virtualSysMgmtService.RealizePlannedSystem(ref importedPlannedSystem);
                 }
+                else
+                {
+                    Utility.log("Validation of the virtual machine failed.");
+                    throw new Exception("Validation of the virtual machine failed.");
+                }
 
                 varglobal.status = "F";
                 varglobal.Risultato = "O";
@@ -871,9 +876,13 @@ namespace FenteVio
                 byte[] restoreBuff = new byte[Math.Min(RestoreBlockSize, chBlockLength - startblock)];
 
                 ret = ibctStream.Read(restoreBuff, 0, restoreBuff.Length);
+                if (ret <= 0)
+                {
+                    throw new EndOfStreamException("Unexpected end of .ibct data while reading a changed block.");
+                }
 
                 //writes changed block
-                diskStream.Write(restoreBuff, 0, restoreBuff.Length);
+                diskStream.Write(restoreBuff, 0, ret);
 
                 // The loop advances by the count Read actually returned, so a short read leads to
                 // another pass for the rest of the block.

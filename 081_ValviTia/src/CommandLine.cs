@@ -61,6 +61,13 @@ namespace ValviTia
     class CommandLine
     {
         internal static CommandLineParameters Parameters;
+        private static int LastKeyIndex(string cmd, string key)
+        {
+            int index = cmd.LastIndexOf(key);
+            while (index >= 0 && index + key.Length < cmd.Length && char.IsLetterOrDigit(cmd[index + key.Length]))
+                index = cmd.Substring(0, index).LastIndexOf(key);
+            return index;
+        }
         private static string FindParameter(string parameterName)
         {
             // The search runs on a lowercased copy but the value is cut from the original, so
@@ -70,22 +77,24 @@ namespace ValviTia
             string paramkey = " /" + parameterName.ToLower(); //parameter key with space in front must exist! e.g. " /param1"
             string paramkey2 = " -" + parameterName.ToLower(); //or " -param1"
             // A match needs a leading space, so a key at the very start of the line is never
-            // found. Prefix keys also match, e.g. " /user" matches inside " /username".
+            // found. A key followed by a letter or digit is skipped, so " /user" does not match " /username".
             if (CMD.Contains(paramkey) || CMD.Contains(paramkey2))
             {
                 // The last occurrence wins. The '-' form is used only when no '/' form exists.
-                int startindex = CMD.LastIndexOf(paramkey); //param key position in string
+                int startindex = LastKeyIndex(CMD, paramkey); //param key position in string
                 if (startindex <= 0)
-                    startindex = CMD.LastIndexOf(paramkey2); //param key position in string
+                    startindex = LastKeyIndex(CMD, paramkey2); //param key position in string
 
                 if (startindex > 0)
                 {
                     // Skips the space, the '/' or '-', the name and one separator character, e.g.
                     // " /source=abc" starts the value at "abc". If the key ends the line,
-                    // CMD[startindex] throws.
+                    // the value is "".
                     int paramLength = 2 + parameterName.Length + 1; // / + parameterName + space
                     int valueLength = 0;
                     startindex += paramLength;
+                    if (startindex >= CMD.Length)
+                        return "";
                     if (CMD[startindex] == '\"')
                     { // inside " we have the value. i.e /param1="2-c:\Program Files\File.vmdk,1-c:\File2.vmdk"
                         // An unclosed quote takes the rest of the line. Because of the -1 below,

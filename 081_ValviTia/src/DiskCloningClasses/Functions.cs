@@ -99,13 +99,14 @@ namespace DiskCloningClasses
 
         /// <summary>
         /// Joins the touching extents that the overload above leaves split at bitmap boundaries.
-        /// Each adjacent pair found is removed and replaced by one combined extent.
+        /// Each run of touching extents found is removed and replaced by one combined extent.
         /// </summary>
         internal static void FixBitmapExtents(List<byte[]> bitmapArray, int clusterSize, out List<StreamExtent> extents)
         {
 
             extents = new List<StreamExtent>(BitmapToRanges(bitmapArray, clusterSize, 0));
             int i = 0;
+            long runStart = -1;
             List<StreamExtent> extensToRemove = new List<StreamExtent>();
             List<StreamExtent> extensToAdd = new List<StreamExtent>();
             foreach (StreamExtent extent in extents)
@@ -118,10 +119,18 @@ namespace DiskCloningClasses
 
                 if (extent.Start + extent.Length == extents[i + 1].Start)
                 {
-                    StreamExtent extToAdd = new StreamExtent(extent.Start, extent.Length + extents[i + 1].Length);
-                    extensToRemove.Add(extent);
+                    if (runStart < 0)
+                    {
+                        runStart = extent.Start;
+                        extensToRemove.Add(extent);
+                    }
                     extensToRemove.Add(extents[i + 1]);
-                    extensToAdd.Add(extToAdd);
+                    if (i + 1 == extents.Count - 1 || extents[i + 1].Start + extents[i + 1].Length != extents[i + 2].Start)
+                    {
+                        StreamExtent extToAdd = new StreamExtent(runStart, extents[i + 1].Start + extents[i + 1].Length - runStart);
+                        extensToAdd.Add(extToAdd);
+                        runStart = -1;
+                    }
                 }
 
                 i++;
@@ -627,10 +636,16 @@ namespace DiskCloningClasses
             int reserved = 0;
             uint hr;
             method(out result);
-            // Waits at most 60 seconds, and the status is read whether or not the work has
-            // finished.
+            // Waits in steps of 60 seconds, reading the status after each, until the work is no
+            // longer pending.
             result.Wait(60 * 1000); // In milliseconds
             result.QueryStatus(out hr, ref reserved);
+            // 0x00042309 is VSS_S_ASYNC_PENDING: the work is still running.
+            while (hr == 0x00042309)
+            {
+                result.Wait(60 * 1000); // In milliseconds
+                result.QueryStatus(out hr, ref reserved);
+            }
 
             // Only S_OK and VSS_S_ASYNC_FINISHED pass; any other status goes to
             // ThrowExceptionForHR.

@@ -285,10 +285,9 @@ namespace ValviTia.DynamicDisk
                                 // object id: one length byte, then that many id bytes.
                                 byte[] wip = EndianUtilities.ToByteArray(tdat, 24, 1);
                                 byte[] id = EndianUtilities.ToByteArray(tdat, 25, wip[0]);
-                                // Only the first byte of the id is kept. Ids longer than one byte
-                                // are therefore cut to their low-address byte, and every id match
-                                // in the layout step depends on this.
-                                cv.objectId = id[0];
+                                // The whole id is decoded as a variable-width integer, and every
+                                // id match in the layout step depends on this.
+                                cv.objectId = PropertyReader.ReadVariableProperty(id, wip[0]);
                                 // The next field starts right after the id bytes. For example, a
                                 // 2-byte id puts the name length at 25 + 2 = 27.
                                 int index = 25 + id.Length;
@@ -333,7 +332,7 @@ namespace ValviTia.DynamicDisk
                                 index += 1;
                                 b = EndianUtilities.ToByteArray(tdat, index, wip[0]);
                                 // This is the id of the owning volume. The layout step compares it
-                                // against a volume's one-byte objectId.
+                                // against a volume's objectId.
                                 cv.volumeId = PropertyReader.ReadVariableProperty(b, wip[0]);
                                 index += wip[0];
 
@@ -357,7 +356,7 @@ namespace ValviTia.DynamicDisk
                                 // instead.
                                 byte[] wip = EndianUtilities.ToByteArray(tdat, 24, 1);
                                 byte[] id = EndianUtilities.ToByteArray(tdat, 25, wip[0]);
-                                dv.objectId = id[0];
+                                dv.objectId = PropertyReader.ReadVariableProperty(id, wip[0]);
                                 int index = 25 + id.Length;
 
                                 wip = EndianUtilities.ToByteArray(tdat, index, 1);
@@ -394,7 +393,7 @@ namespace ValviTia.DynamicDisk
                                 Disk2Vblk dv = new Disk2Vblk();
                                 byte[] wip = EndianUtilities.ToByteArray(tdat, 24, 1);
                                 byte[] id = EndianUtilities.ToByteArray(tdat, 25, wip[0]);
-                                dv.objectId = id[0];
+                                dv.objectId = PropertyReader.ReadVariableProperty(id, wip[0]);
                                 int index = 25 + id.Length;
 
                                 wip = EndianUtilities.ToByteArray(tdat, index, 1);
@@ -433,7 +432,7 @@ namespace ValviTia.DynamicDisk
                                 DiskGroup1Vblk dgv = new DiskGroup1Vblk();
                                 byte[] wip = EndianUtilities.ToByteArray(tdat, 24, 1);
                                 byte[] id = EndianUtilities.ToByteArray(tdat, 25, wip[0]);
-                                dgv.objectId = id[0];
+                                dgv.objectId = PropertyReader.ReadVariableProperty(id, wip[0]);
                                 int index = 25 + id.Length;
 
                                 wip = EndianUtilities.ToByteArray(tdat, index, 1);
@@ -461,7 +460,7 @@ namespace ValviTia.DynamicDisk
                                 DiskGroup2Vblk dgv = new DiskGroup2Vblk();
                                 byte[] wip = EndianUtilities.ToByteArray(tdat, 24, 1);
                                 byte[] id = EndianUtilities.ToByteArray(tdat, 25, wip[0]);
-                                dgv.objectId = id[0];
+                                dgv.objectId = PropertyReader.ReadVariableProperty(id, wip[0]);
                                 int index = 25 + id.Length;
 
                                 wip = EndianUtilities.ToByteArray(tdat, index, 1);
@@ -489,7 +488,7 @@ namespace ValviTia.DynamicDisk
                                 PartitionVblk pv = new PartitionVblk();
                                 byte[] wip = EndianUtilities.ToByteArray(tdat, 24, 1);
                                 byte[] id = EndianUtilities.ToByteArray(tdat, 25, wip[0]);
-                                pv.objectId = id[0];
+                                pv.objectId = PropertyReader.ReadVariableProperty(id, wip[0]);
                                 int index = 25 + id.Length;
 
                                 wip = EndianUtilities.ToByteArray(tdat, index, 1);
@@ -526,7 +525,7 @@ namespace ValviTia.DynamicDisk
                                 index += 1;
                                 b = EndianUtilities.ToByteArray(tdat, index, wip[0]);
                                 // The component id and disk id are full variable-width values.
-                                // They are matched in the layout step against one-byte object ids.
+                                // They are matched in the layout step against object ids.
                                 pv.componentId = PropertyReader.ReadVariableProperty(b, wip[0]);
                                 index += wip[0];
 
@@ -544,7 +543,7 @@ namespace ValviTia.DynamicDisk
 
                                 byte[] wip = EndianUtilities.ToByteArray(tdat, 24, 1);
                                 byte[] id = EndianUtilities.ToByteArray(tdat, 25, wip[0]);
-                                vv.objectId = id[0];
+                                vv.objectId = PropertyReader.ReadVariableProperty(id, wip[0]);
                                 int index = 25 + id.Length;
 
                                 wip = EndianUtilities.ToByteArray(tdat, index, 1);
@@ -950,9 +949,9 @@ namespace ValviTia.DynamicDisk
                                     ComponentVblk cv = new ComponentVblk();
                                     byte[] wip = EndianUtilities.ToByteArray(tdat, 24, 1);
                                     byte[] id = EndianUtilities.ToByteArray(tdat, 25, wip[0]);
-                                    // Only the first id byte is kept. All id matching in the
-                                    // layout step compares against this one byte.
-                                    cv.objectId = id[0];
+                                    // The whole id is decoded as a variable-width integer. All id
+                                    // matching in the layout step compares against this value.
+                                    cv.objectId = PropertyReader.ReadVariableProperty(id, wip[0]);
                                     int index = 25 + id.Length;
 
                                     wip = EndianUtilities.ToByteArray(tdat, index, 1);
@@ -1004,7 +1003,7 @@ namespace ValviTia.DynamicDisk
                                     Disk1Vblk dv = new Disk1Vblk();
                                     byte[] wip = EndianUtilities.ToByteArray(tdat, 24, 1);
                                     byte[] id = EndianUtilities.ToByteArray(tdat, 25, wip[0]);
-                                    dv.objectId = id[0];
+                                    dv.objectId = PropertyReader.ReadVariableProperty(id, wip[0]);
                                     int index = 25 + id.Length;
 
                                     wip = EndianUtilities.ToByteArray(tdat, index, 1);
@@ -1039,7 +1038,7 @@ namespace ValviTia.DynamicDisk
                                     Disk2Vblk dv = new Disk2Vblk();
                                     byte[] wip = EndianUtilities.ToByteArray(tdat, 24, 1);
                                     byte[] id = EndianUtilities.ToByteArray(tdat, 25, wip[0]);
-                                    dv.objectId = id[0];
+                                    dv.objectId = PropertyReader.ReadVariableProperty(id, wip[0]);
                                     int index = 25 + id.Length;
 
                                     wip = EndianUtilities.ToByteArray(tdat, index, 1);
@@ -1076,7 +1075,7 @@ namespace ValviTia.DynamicDisk
                                     DiskGroup1Vblk dgv = new DiskGroup1Vblk();
                                     byte[] wip = EndianUtilities.ToByteArray(tdat, 24, 1);
                                     byte[] id = EndianUtilities.ToByteArray(tdat, 25, wip[0]);
-                                    dgv.objectId = id[0];
+                                    dgv.objectId = PropertyReader.ReadVariableProperty(id, wip[0]);
                                     int index = 25 + id.Length;
 
                                     wip = EndianUtilities.ToByteArray(tdat, index, 1);
@@ -1104,7 +1103,7 @@ namespace ValviTia.DynamicDisk
                                     DiskGroup2Vblk dgv = new DiskGroup2Vblk();
                                     byte[] wip = EndianUtilities.ToByteArray(tdat, 24, 1);
                                     byte[] id = EndianUtilities.ToByteArray(tdat, 25, wip[0]);
-                                    dgv.objectId = id[0];
+                                    dgv.objectId = PropertyReader.ReadVariableProperty(id, wip[0]);
                                     int index = 25 + id.Length;
 
                                     wip = EndianUtilities.ToByteArray(tdat, index, 1);
@@ -1132,7 +1131,7 @@ namespace ValviTia.DynamicDisk
                                     PartitionVblk pv = new PartitionVblk();
                                     byte[] wip = EndianUtilities.ToByteArray(tdat, 24, 1);
                                     byte[] id = EndianUtilities.ToByteArray(tdat, 25, wip[0]);
-                                    pv.objectId = id[0];
+                                    pv.objectId = PropertyReader.ReadVariableProperty(id, wip[0]);
                                     int index = 25 + id.Length;
 
                                     wip = EndianUtilities.ToByteArray(tdat, index, 1);
@@ -1179,7 +1178,7 @@ namespace ValviTia.DynamicDisk
 
                                     byte[] wip = EndianUtilities.ToByteArray(tdat, 24, 1);
                                     byte[] id = EndianUtilities.ToByteArray(tdat, 25, wip[0]);
-                                    vv.objectId = id[0];
+                                    vv.objectId = PropertyReader.ReadVariableProperty(id, wip[0]);
                                     int index = 25 + id.Length;
 
                                     wip = EndianUtilities.ToByteArray(tdat, index, 1);

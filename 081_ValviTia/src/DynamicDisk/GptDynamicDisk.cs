@@ -134,6 +134,7 @@ namespace ValviTia.DynamicDisk
                     readed = disk.Content.Read(buffer, 0, buffer.Length);
                     m2 = buffer.Take(4).ToArray(); //getting the magic number "VBLK"
                     m2str = Encoding.UTF8.GetString(m2);
+                    isValid = true;
                     while (m2str == "VBLK")
                     {
                         disk.Content.Position = firstVblk + vblkNr * 128;
@@ -141,6 +142,7 @@ namespace ValviTia.DynamicDisk
                         readed = disk.Content.Read(buffer, 0, buffer.Length);
                         m2 = buffer.Take(4).ToArray(); //getting the magic number "VBLK"
                         m2str = Encoding.UTF8.GetString(m2);
+                        if (m2str != "VBLK") break;
 
                         VblkHeader vblkheader = new VblkHeader()
                         {
@@ -168,7 +170,7 @@ namespace ValviTia.DynamicDisk
                                 ComponentVblk componentVblk_record = new ComponentVblk();
                                 var grsizebyte = EndianUtilities.ToByteArray(buffer, 24, 1);
                                 var nameoffset = EndianUtilities.ToByteArray(buffer, 25, grsizebyte[0]);
-                                componentVblk_record.objectId = nameoffset[0];
+                                componentVblk_record.objectId = PropertyReader.ReadVariableProperty(nameoffset, nameoffset.Length);
                                 int indexOfArray = 25 + nameoffset.Length;
                                 var namesize = EndianUtilities.ToByteArray(buffer, indexOfArray, 1);
                                 indexOfArray++;
@@ -222,7 +224,7 @@ namespace ValviTia.DynamicDisk
                                 Disk1Vblk disk1Vblk = new Disk1Vblk();
                                 var dgsizebyte = EndianUtilities.ToByteArray(buffer, 24, 1);
                                 var offset = EndianUtilities.ToByteArray(buffer, 25, dgsizebyte[0]);
-                                disk1Vblk.objectId = offset[0];
+                                disk1Vblk.objectId = PropertyReader.ReadVariableProperty(offset, offset.Length);
                                 int index = 25 + offset.Length;
                                 var nsize = EndianUtilities.ToByteArray(buffer, index, 1);
                                 index++;
@@ -256,7 +258,7 @@ namespace ValviTia.DynamicDisk
                                 Disk2Vblk disk2Vblk = new Disk2Vblk();
                                 var dg2sizebyte = EndianUtilities.ToByteArray(buffer, 24, 1);
                                 var offsetdd = EndianUtilities.ToByteArray(buffer, 25, dg2sizebyte[0]);
-                                disk2Vblk.objectId = offsetdd[0];
+                                disk2Vblk.objectId = PropertyReader.ReadVariableProperty(offsetdd, offsetdd.Length);
                                 int indexdd = 25 + offsetdd.Length;
                                 var nsizedd = EndianUtilities.ToByteArray(buffer, indexdd, 1);
                                 indexdd++;
@@ -290,7 +292,7 @@ namespace ValviTia.DynamicDisk
                                 DiskGroup1Vblk diskGroup1Vblk = new DiskGroup1Vblk();
                                 var dgsizebyteDg = EndianUtilities.ToByteArray(buffer, 24, 1);
                                 var offsetDg = EndianUtilities.ToByteArray(buffer, 25, dgsizebyteDg[0]);
-                                diskGroup1Vblk.objectId = offsetDg[0];
+                                diskGroup1Vblk.objectId = PropertyReader.ReadVariableProperty(offsetDg, offsetDg.Length);
                                 int indexDg = 25 + offsetDg.Length;
                                 var nsizeDg = EndianUtilities.ToByteArray(buffer, indexDg, 1);
                                 indexDg++;
@@ -317,7 +319,7 @@ namespace ValviTia.DynamicDisk
                                 DiskGroup2Vblk diskGroup2Vblk = new DiskGroup2Vblk();
                                 var dgsizebyteDg2 = EndianUtilities.ToByteArray(buffer, 24, 1);
                                 var offsetDg2 = EndianUtilities.ToByteArray(buffer, 25, dgsizebyteDg2[0]);
-                                diskGroup2Vblk.objectId = offsetDg2[0];
+                                diskGroup2Vblk.objectId = PropertyReader.ReadVariableProperty(offsetDg2, offsetDg2.Length);
                                 int indexDg2 = 25 + offsetDg2.Length;
                                 var nsizeDg2 = EndianUtilities.ToByteArray(buffer, indexDg2, 1);
                                 indexDg2++;
@@ -344,7 +346,7 @@ namespace ValviTia.DynamicDisk
                                 PartitionVblk partitionVblk = new PartitionVblk();
                                 var dgsizebyteprt = EndianUtilities.ToByteArray(buffer, 24, 1);
                                 var offsetprt = EndianUtilities.ToByteArray(buffer, 25, dgsizebyteprt[0]);
-                                partitionVblk.objectId = offsetprt[0];
+                                partitionVblk.objectId = PropertyReader.ReadVariableProperty(offsetprt, offsetprt.Length);
                                 int indexprt = 25 + offsetprt.Length;
                                 var nsizeprt = EndianUtilities.ToByteArray(buffer, indexprt, 1);
                                 indexprt++;
@@ -391,7 +393,7 @@ namespace ValviTia.DynamicDisk
                                 VolumeVblk volume_record = new VolumeVblk();
                                 var szebyte = EndianUtilities.ToByteArray(buffer, 24, 1);
                                 var offsetvol = EndianUtilities.ToByteArray(buffer, 25, szebyte[0]);
-                                volume_record.objectId = offsetvol[0];
+                                volume_record.objectId = PropertyReader.ReadVariableProperty(offsetvol, offsetvol.Length);
                                 int indexvol = 25 + offsetvol.Length;
                                 var n3size = EndianUtilities.ToByteArray(buffer, indexvol, 1);
                                 indexvol++;
@@ -636,6 +638,7 @@ namespace ValviTia.DynamicDisk
                             readed = disk.Content.Read(buffer, 0, buffer.Length);
                             m2 = buffer.Take(4).ToArray(); //getting the magic number "VBLK"
                             m2str = Encoding.UTF8.GetString(m2);
+                            if (m2str != "VBLK") break;
                             VblkHeader vblkheader = new VblkHeader()
                             {
                                 VlbkMagicNumber = m2str,
@@ -661,7 +664,7 @@ namespace ValviTia.DynamicDisk
                                     ComponentVblk componentVblk_record = new ComponentVblk();
                                     var grsizebyte = EndianUtilities.ToByteArray(buffer, 24, 1);
                                     var offset = EndianUtilities.ToByteArray(buffer, 25, grsizebyte[0]);
-                                    componentVblk_record.objectId = offset[0];
+                                    componentVblk_record.objectId = PropertyReader.ReadVariableProperty(offset, offset.Length);
                                     int index = 25 + offset.Length;
                                     var nsize = EndianUtilities.ToByteArray(buffer, index, 1);
                                     index++;
@@ -707,7 +710,7 @@ namespace ValviTia.DynamicDisk
                                     Disk1Vblk disk1Vblk = new Disk1Vblk();
                                     var dgsizebyte = EndianUtilities.ToByteArray(buffer, 24, 1);
                                     var offsetd = EndianUtilities.ToByteArray(buffer, 25, dgsizebyte[0]);
-                                    disk1Vblk.objectId = offsetd[0];
+                                    disk1Vblk.objectId = PropertyReader.ReadVariableProperty(offsetd, offsetd.Length);
                                     int indexd = 25 + offsetd.Length;
                                     var nsized = EndianUtilities.ToByteArray(buffer, indexd, 1);
                                     indexd++;
@@ -741,7 +744,7 @@ namespace ValviTia.DynamicDisk
                                     Disk2Vblk disk2Vblk = new Disk2Vblk();
                                     var dg2sizebyte = EndianUtilities.ToByteArray(buffer, 24, 1);
                                     var offsetdd = EndianUtilities.ToByteArray(buffer, 25, dg2sizebyte[0]);
-                                    disk2Vblk.objectId = offsetdd[0];
+                                    disk2Vblk.objectId = PropertyReader.ReadVariableProperty(offsetdd, offsetdd.Length);
                                     int indexdd = 25 + offsetdd.Length;
                                     var nsizedd = EndianUtilities.ToByteArray(buffer, indexdd, 1);
                                     indexdd++;
@@ -776,7 +779,7 @@ namespace ValviTia.DynamicDisk
                                     DiskGroup1Vblk diskGroup1Vblk = new DiskGroup1Vblk();
                                     var dgsizebyteDg = EndianUtilities.ToByteArray(buffer, 24, 1);
                                     var offsetDg = EndianUtilities.ToByteArray(buffer, 25, dgsizebyteDg[0]);
-                                    diskGroup1Vblk.objectId = offsetDg[0];
+                                    diskGroup1Vblk.objectId = PropertyReader.ReadVariableProperty(offsetDg, offsetDg.Length);
                                     int indexDg = 25 + offsetDg.Length;
                                     var nsizeDg = EndianUtilities.ToByteArray(buffer, indexDg, 1);
                                     indexDg++;
@@ -804,7 +807,7 @@ namespace ValviTia.DynamicDisk
                                     DiskGroup2Vblk diskGroup2Vblk = new DiskGroup2Vblk();
                                     var dgsizebyteDg2 = EndianUtilities.ToByteArray(buffer, 24, 1);
                                     var offsetDg2 = EndianUtilities.ToByteArray(buffer, 25, dgsizebyteDg2[0]);
-                                    diskGroup2Vblk.objectId = offsetDg2[0];
+                                    diskGroup2Vblk.objectId = PropertyReader.ReadVariableProperty(offsetDg2, offsetDg2.Length);
                                     int indexDg2 = 25 + offsetDg2.Length;
                                     var nsizeDg2 = EndianUtilities.ToByteArray(buffer, indexDg2, 1);
                                     indexDg2++;
@@ -831,7 +834,7 @@ namespace ValviTia.DynamicDisk
                                     PartitionVblk partitionVblk = new PartitionVblk();
                                     var dgsizebyteprt = EndianUtilities.ToByteArray(buffer, 24, 1);
                                     var offsetprt = EndianUtilities.ToByteArray(buffer, 25, dgsizebyteprt[0]);
-                                    partitionVblk.objectId = offsetprt[0];
+                                    partitionVblk.objectId = PropertyReader.ReadVariableProperty(offsetprt, offsetprt.Length);
                                     int indexprt = 25 + offsetprt.Length;
                                     var nsizeprt = EndianUtilities.ToByteArray(buffer, indexprt, 1);
                                     indexprt++;
@@ -875,7 +878,7 @@ namespace ValviTia.DynamicDisk
                                     VolumeVblk volume_record = new VolumeVblk();
                                     var szebyte = EndianUtilities.ToByteArray(buffer, 24, 1);
                                     var offsetvol = EndianUtilities.ToByteArray(buffer, 25, szebyte[0]);
-                                    volume_record.objectId = offsetvol[0];
+                                    volume_record.objectId = PropertyReader.ReadVariableProperty(offsetvol, offsetvol.Length);
                                     int indexvol = 25 + offsetvol.Length;
                                     var n3size = EndianUtilities.ToByteArray(buffer, indexvol, 1);
                                     indexvol++;

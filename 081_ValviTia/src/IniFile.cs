@@ -34,7 +34,7 @@ namespace ValviTia
 
             // Path.GetDirectoryName returns "" for a bare file name, and CreateDirectory("")
             // throws.
-            if (!Directory.Exists(directory))
+            if (!string.IsNullOrEmpty(directory) && !Directory.Exists(directory))
             {
                 Directory.CreateDirectory(directory);
             }
@@ -102,14 +102,14 @@ namespace ValviTia
             {
                 return DefaultValue;
             }
-            // TryParse writes 0 into DefaultValue on failure, so an unparsable value returns 0 and
-            // the log reports 0, not the caller's default.
-            bool TryParseSuccess = int.TryParse(stringBuilder.ToString(), out DefaultValue);
+            // An unparsable value returns the caller's default, and the log reports it.
+            int parsedValue;
+            bool TryParseSuccess = int.TryParse(stringBuilder.ToString(), out parsedValue);
             if (!TryParseSuccess)
             {
                 Utilities.log(string.Format("Error in parsing integer from key {0} in section {1} from file {2}. DefaultValue = {3}", Key, Section, this.path, DefaultValue));
             }
-            return DefaultValue;
+            return TryParseSuccess ? parsedValue : DefaultValue;
         }
 
 
@@ -121,13 +121,14 @@ namespace ValviTia
             {
                 return DefaultValue;
             }
-            // Same rule as the integer read: a failed parse returns 0, not the caller's default.
-            bool TryParseSuccess = long.TryParse(stringBuilder.ToString(), out DefaultValue);
+            // Same rule as the integer read: a failed parse returns the caller's default.
+            long parsedValue;
+            bool TryParseSuccess = long.TryParse(stringBuilder.ToString(), out parsedValue);
             if (!TryParseSuccess)
             {
                 Utilities.log(string.Format("Error in parsing long from key {0} in section {1} from file {2}. DefaultValue = {3}", Key, Section, this.path, DefaultValue));
             }
-            return DefaultValue;
+            return TryParseSuccess ? parsedValue : DefaultValue;
         }
     }
 }

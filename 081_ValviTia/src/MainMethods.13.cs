@@ -373,8 +373,9 @@ namespace ValviTia
                                             Utilities.log("$Bitmap file will be used.");
                                             // On failure both bitmap flags stay false. The NTFS
                                             // path then falls back to $Bitmap, and the other path
-                                            // has no fallback.
+                                            // copies the whole volume.
                                             useIOCTLBitmap = false;
+                                            useStreamBitmap = false;
                                         }
 
                                         // VDL
@@ -481,6 +482,7 @@ namespace ValviTia
                                                         // touch are joined. For example, (0, 4096) and
                                                         // (4096, 8192) become (0, 12288).
                                                         int k = 0;
+                                                        long runStart = -1;
                                                         List<StreamExtent> removeExtent = new List<StreamExtent>();
                                                         List<StreamExtent> addExtent = new List<StreamExtent>();
                                                         foreach (var extent in extents)
@@ -493,11 +495,17 @@ namespace ValviTia
                                                             }
                                                             if ((extent.Start + extent.Length) == extents[k + 1].Start)
                                                             {
-                                                                var extentToAdd = new StreamExtent(extent.Start, extent.Length + extents[k + 1].Length);
-
-                                                                removeExtent.Add(extent);
+                                                                if (runStart < 0)
+                                                                {
+                                                                    runStart = extent.Start;
+                                                                    removeExtent.Add(extent);
+                                                                }
                                                                 removeExtent.Add(extents[k + 1]);
-                                                                addExtent.Add(extentToAdd);
+                                                                if (k + 1 == extents.Count - 1 || extents[k + 1].Start + extents[k + 1].Length != extents[k + 2].Start)
+                                                                {
+                                                                    addExtent.Add(new StreamExtent(runStart, extents[k + 1].Start + extents[k + 1].Length - runStart));
+                                                                    runStart = -1;
+                                                                }
                                                             }
 
                                                             k += 1;
@@ -530,7 +538,8 @@ namespace ValviTia
                                             Utilities.log("Clustersize: " + sourcePartVolume.VolumeData.BytesPerCluster);
                                             // Non-NTFS volumes have no $Bitmap to read, so here
                                             // the cluster size comes from the volume data. Only
-                                            // the IOCTL or long bitmap can supply the extents.
+                                            // the IOCTL or long bitmap can supply the extents;
+                                            // without them the whole volume is copied.
                                             int ClusterSize = (int)sourcePartVolume.VolumeData.BytesPerCluster;
                                             if (useIOCTLBitmap)
                                             {
@@ -541,6 +550,7 @@ namespace ValviTia
                                                 extents = new List<StreamExtent>(Functions.BitmapToRanges(streamBitmapData, ClusterSize, 0));
 
                                                 int k = 0;
+                                                long runStart = -1;
                                                 List<StreamExtent> removeExtent = new List<StreamExtent>();
                                                 List<StreamExtent> addExtent = new List<StreamExtent>();
                                                 foreach (var extent in extents)
@@ -551,11 +561,17 @@ namespace ValviTia
                                                     }
                                                     if ((extent.Start + extent.Length) == extents[k + 1].Start)
                                                     {
-                                                        var extentToAdd = new StreamExtent(extent.Start, extent.Length + extents[k + 1].Length);
-
-                                                        removeExtent.Add(extent);
+                                                        if (runStart < 0)
+                                                        {
+                                                            runStart = extent.Start;
+                                                            removeExtent.Add(extent);
+                                                        }
                                                         removeExtent.Add(extents[k + 1]);
-                                                        addExtent.Add(extentToAdd);
+                                                        if (k + 1 == extents.Count - 1 || extents[k + 1].Start + extents[k + 1].Length != extents[k + 2].Start)
+                                                        {
+                                                            addExtent.Add(new StreamExtent(runStart, extents[k + 1].Start + extents[k + 1].Length - runStart));
+                                                            runStart = -1;
+                                                        }
                                                     }
 
                                                     k += 1;
@@ -568,6 +584,10 @@ namespace ValviTia
 
                                                 extents.AddRange(addExtent);
                                                 extents.Sort();
+                                            }
+                                            else
+                                            {
+                                                extents.Add(new StreamExtent(0, sourcePartStreamSnapshot.Length));
                                             }
                                         }
 
@@ -663,11 +683,10 @@ namespace ValviTia
                                     {
                                         var efid = fileSys as DiscFileSystem;
                                         var efi = fileSys.GetDirectories(@"\EFI");
-                                        // Every file under \EFI is opened as a registry hive, so
-                                        // any file that is not a hive there throws and fails the
-                                        // clone.
+                                        // Only the BCD store files under \EFI are opened as
+                                        // registry hives. Other boot files there are skipped.
                                         var files = efid.GetFiles(@"\EFI", "*", SearchOption.AllDirectories);
-                                        foreach (string file in files)
+                                        foreach (string file in files.Where(f => string.Equals(Path.GetFileName(f), "BCD", StringComparison.OrdinalIgnoreCase)))
                                         {
                                             // Opening for read and write lets the changed BCD
                                             // entries be written back into the copied EFI
@@ -924,6 +943,10 @@ namespace ValviTia
                                     if (!string.IsNullOrEmpty(sourceVolumes[counter]) && (sourceVolumes[counter].Length > 3))
                                     {
                                         var volumeToClone = volToClone.Where(cv => cv.Path == sourceVolumes[counter]).FirstOrDefault();
+                                        if (volumeToClone.Path == winVolume)
+                                        {
+                                            WinPartId = ((GuidPartitionInfo)destGPT.Partitions[numberPart]).Identity;
+                                        }
 
                                         bool useIOCTLBitmap = false;     // bitmap using IOCTL_VOLUME_BITMAP control code
                                         try
@@ -938,9 +961,8 @@ namespace ValviTia
                                             sfh.Close();
                                             sfh.Dispose();
                                             // useIOCTLBitmap is set only after a successful call.
-                                            // Unlike the disk branch, a BitmapSize of 0 is still
-                                            // accepted here.
-                                            useIOCTLBitmap = true;
+                                            // A BitmapSize of 0 is treated as unusable.
+                                            useIOCTLBitmap = bitmap.BitmapSize != 0;
                                         }
                                         catch (Exception ex)
                                         {
@@ -1023,12 +1045,16 @@ namespace ValviTia
                                             Utilities.log("ReFs partition encountered.");
                                             Utilities.log("Clustersize: " + sourcePartVolume.VolumeData.BytesPerCluster);
                                             // For non-NTFS volumes this branch has only the IOCTL
-                                            // bitmap. Without it, extents stays empty.
+                                            // bitmap. Without it, the whole volume is copied.
                                             int ClusterSize = (int)sourcePartVolume.VolumeData.BytesPerCluster;
 
                                             if (useIOCTLBitmap)
                                             {
                                                 extents = new List<StreamExtent>(Functions.BitmapToRanges(bitmap.Buffer, ClusterSize));
+                                            }
+                                            else
+                                            {
+                                                extents.Add(new StreamExtent(0, sourcePartStreamSnapshot.Length));
                                             }
 
                                         }
@@ -1118,7 +1144,7 @@ namespace ValviTia
                                         var efid = fileSys as DiscFileSystem;
                                         var efi = fileSys.GetDirectories(@"\EFI");
                                         var files = efid.GetFiles(@"\EFI", "*", SearchOption.AllDirectories);
-                                        foreach (string file in files)
+                                        foreach (string file in files.Where(f => string.Equals(Path.GetFileName(f), "BCD", StringComparison.OrdinalIgnoreCase)))
                                         {
                                             using (Stream stream = fileSys.OpenFile(file, FileMode.Open, FileAccess.ReadWrite))
                                             {

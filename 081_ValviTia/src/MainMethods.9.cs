@@ -458,6 +458,7 @@ namespace ValviTia
                                                 Utilities.log("$Bitmap file will be used.");
 
                                                 IOCTLBitmap = false;
+                                                ReverseBits = false;
                                             }
 
                                             Volume vol = new Volume(cloneVol.SnapshotProperties.SnapshotDeviceObject, cloneVol.SourceExtent.ExtentLength, false);
@@ -564,13 +565,13 @@ namespace ValviTia
                                                     streamExtents = new List<StreamExtent>(Functions.BitmapToRanges(longBitmapList, ret, 0));
 
                                                     int m = 0;
+                                                    long runStart = -1;
                                                     List<StreamExtent> removeExtents = new List<StreamExtent>();
                                                     List<StreamExtent> addExtents = new List<StreamExtent>();
 
                                                     // Joins each extent to the one that follows it when
                                                     // they touch, so that 0+4096 and 4096+4096 become
-                                                    // 0+8192. Three extents in a row that all touch end
-                                                    // up as overlapping merged pairs.
+                                                    // 0+8192. A run of touching extents becomes one extent.
                                                     foreach (StreamExtent extent in streamExtents)
                                                     {
                                                         if (m == streamExtents.Count - 1)
@@ -579,10 +580,17 @@ namespace ValviTia
                                                         }
                                                         else if ((extent.Start + extent.Length) == streamExtents[m + 1].Start)
                                                         {
-                                                            StreamExtent newExtent = new StreamExtent(extent.Start, (extent.Length + streamExtents[m + 1].Length));
-                                                            removeExtents.Add(extent);
+                                                            if (runStart < 0)
+                                                            {
+                                                                runStart = extent.Start;
+                                                                removeExtents.Add(extent);
+                                                            }
                                                             removeExtents.Add(streamExtents[m + 1]);
-                                                            addExtents.Add(newExtent);
+                                                            if (m + 1 == streamExtents.Count - 1 || streamExtents[m + 1].Start + streamExtents[m + 1].Length != streamExtents[m + 2].Start)
+                                                            {
+                                                                addExtents.Add(new StreamExtent(runStart, streamExtents[m + 1].Start + streamExtents[m + 1].Length - runStart));
+                                                                runStart = -1;
+                                                            }
                                                         }
 
                                                         m++;
@@ -622,6 +630,7 @@ namespace ValviTia
                                                     streamExtents = new List<StreamExtent>(Functions.BitmapToRanges(longBitmapList, ret, 0));
 
                                                     int m = 0;
+                                                    long runStart = -1;
                                                     List<StreamExtent> removeExtents = new List<StreamExtent>();
                                                     List<StreamExtent> addExtents = new List<StreamExtent>();
 
@@ -633,10 +642,17 @@ namespace ValviTia
                                                         }
                                                         else if ((extent.Start + extent.Length) == streamExtents[m + 1].Start)
                                                         {
-                                                            StreamExtent newExtent = new StreamExtent(extent.Start, (extent.Length + streamExtents[m + 1].Length));
-                                                            removeExtents.Add(extent);
+                                                            if (runStart < 0)
+                                                            {
+                                                                runStart = extent.Start;
+                                                                removeExtents.Add(extent);
+                                                            }
                                                             removeExtents.Add(streamExtents[m + 1]);
-                                                            addExtents.Add(newExtent);
+                                                            if (m + 1 == streamExtents.Count - 1 || streamExtents[m + 1].Start + streamExtents[m + 1].Length != streamExtents[m + 2].Start)
+                                                            {
+                                                                addExtents.Add(new StreamExtent(runStart, streamExtents[m + 1].Start + streamExtents[m + 1].Length - runStart));
+                                                                runStart = -1;
+                                                            }
                                                         }
 
                                                         m++;
@@ -649,6 +665,10 @@ namespace ValviTia
 
                                                     streamExtents.AddRange(addExtents);
                                                     streamExtents.Sort();
+                                                }
+                                                else
+                                                {
+                                                    streamExtents.Add(new StreamExtent(0, snapStream.Length));
                                                 }
                                             }
 
@@ -771,10 +791,9 @@ namespace ValviTia
 
                                             string[] directories = fatOut.GetDirectories(@"\EFI").ToArray();
 
-                                            // Every file under \EFI is opened as a registry hive.
-                                            // A file that is not a valid hive throws and puts the
-                                            // run into the error path.
-                                            string[] files = outFat.GetFiles(@"\EFI", @"*", SearchOption.AllDirectories).ToArray();
+                                            // Only the BCD files under \EFI are opened as registry
+                                            // hives. Other boot files there are skipped.
+                                            string[] files = outFat.GetFiles(@"\EFI", @"*", SearchOption.AllDirectories).Where(p => string.Equals(Path.GetFileName(p), "BCD", StringComparison.OrdinalIgnoreCase)).ToArray();
 
                                             foreach (string file in files)
                                             {
@@ -1212,12 +1231,15 @@ namespace ValviTia
 
                                                 ret = (int)vol.VolumeData.BytesPerCluster;
 
-                                                // If the control code failed on ReFS, no extents are
-                                                // built. The sparse input then holds no data, and
-                                                // the partition is left empty in the image.
+                                                // If the control code failed on ReFS, the whole
+                                                // volume is copied.
                                                 if (IOCTLBitmap)
                                                 {
                                                     streamExtents = new List<StreamExtent>(Functions.BitmapToRanges(bitmap.Buffer, ret));
+                                                }
+                                                else
+                                                {
+                                                    streamExtents.Add(new StreamExtent(0, snapStream.Length));
                                                 }
                                             }
 
@@ -1318,7 +1340,7 @@ namespace ValviTia
                                         {
                                             string[] directories = fatOut.GetDirectories(@"\EFI").ToArray();
 
-                                            string[] files = fatOut.GetFiles(@"\EFI", @"*", SearchOption.AllDirectories).ToArray();
+                                            string[] files = fatOut.GetFiles(@"\EFI", @"*", SearchOption.AllDirectories).Where(p => string.Equals(Path.GetFileName(p), "BCD", StringComparison.OrdinalIgnoreCase)).ToArray();
 
                                             foreach (string file in files)
                                             {

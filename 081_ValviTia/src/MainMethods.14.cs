@@ -224,9 +224,9 @@ namespace ValviTia
                     {
                         // i2 counts only the snapshotted partitions, while i counts every entry in
                         // the volume list.
-                        SparseStream partitionStream = SparseStream.FromStream(disk.Partitions[i2].Open(), Ownership.None);
+                        SparseStream partitionStream = SparseStream.FromStream(disk.Partitions[i].Open(), Ownership.None);
 
-                        Utilities.log(string.Format("Partition {0}: FirstSector: {1} - LastSector: {2} - SectorCount: {3}", i2, disk.Partitions[i2].FirstSector, disk.Partitions[i2].LastSector, disk.Partitions[i2].SectorCount));
+                        Utilities.log(string.Format("Partition {0}: FirstSector: {1} - LastSector: {2} - SectorCount: {3}", i, disk.Partitions[i].FirstSector, disk.Partitions[i].LastSector, disk.Partitions[i].SectorCount));
 
                         // A skipped entry still advances i, so the next entry lines up with the
                         // next position.
@@ -280,6 +280,7 @@ namespace ValviTia
                                 // When both IOCTL flags are false, only the NTFS $Bitmap can
                                 // supply the used clusters.
                                 isIOCTL = false;
+                                isLong = false;
                             }
 
                             Volume snapVolume = new Volume(volume.SnapshotProperties.SnapshotDeviceObject, volume.SourceExtent.ExtentLength, false);

@@ -273,6 +273,7 @@ namespace ValviTia
                                 Utilities.log("Source: " + ex.Source);
                                 Utilities.log("$Bitmap file will be used.");
                                 ioctlBitmap = false;
+                                rawBitmap = false;
                             }
 
                             Volume volume = new Volume(cv.SnapshotProperties.SnapshotDeviceObject, cv.SourceExtent.ExtentLength, false);

@@ -372,6 +372,7 @@ namespace ValviTia
                                         Utilities.log("Source: " + ex2.Source);
                                         Utilities.log("$Bitmap file will be used.");
                                         bitmapFromIOCTL = false;
+                                        longBitmap = false;
                                     }
 
                                     DiskCloningClasses.Volume vol = new DiskCloningClasses.Volume(pVolume.SnapshotProperties.SnapshotDeviceObject, pVolume.SourceExtent.ExtentLength, false);

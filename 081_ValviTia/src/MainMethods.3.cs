@@ -364,6 +364,7 @@ namespace ValviTia
                                     Utilities.log("Source: " + ex.Source);
                                     Utilities.log("$Bitmap file will be used.");
                                     bitmapFromIOCTL = false;
+                                    useLongBitmap = false;
                                 }
 
                                 // This flag is false here and in the incremental branch, but true

@@ -646,15 +646,14 @@ namespace ValviTia
         /// </summary>
         internal static void PatchDiskFromMainDiffFiles(String fullBkp, List<String> incrementalBkps, List<String> bitmaps)
         {
-            CBTWrapper.LoadLibraryX("C:\\Users\\teste\\Documents\\Projects\\ib-cbt-driver\\EnterVolCbt\\bin\\x64\\Release\\Lib_IxlebexVolCbt_DriverAPI.dll", "");
-            CBTWrapper.LoadLibraryX("C:\\Users\\teste\\Documents\\Projects\\ib-cbt-driver\\EnterVolCbt\\Libs\\Lib_IxlebexVolCbt_BitmapAPI\\bin\\x64\\Release\\Lib_IxlebexVolCbt_BitmapAPI.dll", "");
-
-            string bkpCfg = @"F:\backupDest\PC-TEST-Disk0-3a19b27d-de47-4402-b0fe-cb273730119a\001\bkpcfg.ibin";
-            IBRestoreProcess fromCfg = ParseRestoreFromConfig(bkpCfg);
-            string cfgPath = Path.GetDirectoryName(bkpCfg);
+            LoadCbtDlls();
 
             for(int i = 0; i < incrementalBkps.Count; i++)
             {
+                string bkpCfg = Path.Combine(Path.GetDirectoryName(incrementalBkps[i]), "bkpcfg.ibin");
+                IBRestoreProcess fromCfg = ParseRestoreFromConfig(bkpCfg);
+                string cfgPath = Path.GetDirectoryName(bkpCfg);
+
                 using (Disk restoredDisk = new Disk(fullBkp, FileAccess.ReadWrite))
                 {
                     using (Disk bkpDisk = new Disk(incrementalBkps[i], FileAccess.ReadWrite))

@@ -27,8 +27,7 @@ namespace ValviTia
                                                          string restoreConfigFilePath,
                                                          int NthIncremental)
         {            
-            CBTWrapper.LoadLibraryX(@"C:\Users\devuser\Documents\Projects\ib-cbt-driver\EnterVolCbt\bin\x64\Release\Lib_IperiusVolCbt_DriverAPI.dll", "");
-            CBTWrapper.LoadLibraryX(@"C:\Users\devuser\Documents\Projects\ib-cbt-driver\EnterVolCbt\Libs\Lib_IperiusVolCbt_BitmapAPI\bin\x64\Release\Lib_IperiusVolCbt_BitmapAPI.dll", "");
+            LoadCbtDlls();
 
             MainMethods.IBRestoreProcess processConfig = MainMethods.ParseRestoreFromConfig(restoreConfigFilePath);
             var restoreDirectory = Path.GetDirectoryName(restoreConfigFilePath);

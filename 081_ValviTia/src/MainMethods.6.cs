@@ -99,11 +99,18 @@ namespace ValviTia
                     {
                         Utilities.log("Dynamic Disk detected.");
                         // The LDM metadata partition's starting offset is passed to
-                        // GptDynamicDisk; the disk is flagged dynamic even when only an LDM data
-                        // partition exists, in which case FirstOrDefault gives null here.
+                        // GptDynamicDisk; when only an LDM data partition exists, FirstOrDefault
+                        // gives null here and the disk is not flagged dynamic.
                         PartitionInformationGPT firstEntryPartition = ((DiskLayoutGPT)diskLayout).Partitions.Where(p => p.PartitionType == LDM_METADATA).FirstOrDefault();
-                        diskLayout.IsDynamic = true;
-                        ((DiskLayoutGPT)diskLayout).gptDynamicDisk = new DynamicDisk.GptDynamicDisk(disk.Index.Value, firstEntryPartition.StartingOffset);
+                        if (firstEntryPartition != null)
+                        {
+                            diskLayout.IsDynamic = true;
+                            ((DiskLayoutGPT)diskLayout).gptDynamicDisk = new DynamicDisk.GptDynamicDisk(disk.Index.Value, firstEntryPartition.StartingOffset);
+                        }
+                        else
+                        {
+                            Utilities.log("LDM metadata partition not found; disk will be treated as basic.");
+                        }
                     }
                 }
                 else

@@ -426,11 +426,10 @@ namespace ValviTia
                                         {
                                             DiscUtils.Fat.FatFileSystem fatfileSystem = srcFatfileSystem;
                                             var main_folders = fatfileSystem.GetDirectories(@"\EFI");
-                                            var files = fatfileSystem.GetFiles(@"\EFI", "*", System.IO.SearchOption.AllDirectories);
-                                            // Every file under \EFI, at any depth, is opened
-                                            // read-write as a registry hive. A file that is not a
-                                            // hive throws, and the exception reaches the outer
-                                            // handler, which records the error.
+                                            var files = fatfileSystem.GetFiles(@"\EFI", "*", System.IO.SearchOption.AllDirectories).Where(p => string.Equals(System.IO.Path.GetFileName(p), "BCD", StringComparison.OrdinalIgnoreCase));
+                                            // Every BCD file under \EFI, at any depth, is opened
+                                            // read-write as a registry hive. Other boot files are
+                                            // skipped.
                                             foreach (var file in files)
                                             {
 
@@ -830,10 +829,10 @@ namespace ValviTia
                                     {
                                         DiscUtils.Fat.FatFileSystem fatfileSystem = srcFatfileSystem;
                                         var main_folders = fatfileSystem.GetDirectories(@"\EFI");
-                                        var files = fatfileSystem.GetFiles(@"\EFI", "*", System.IO.SearchOption.AllDirectories);
-                                        // Every file under \EFI, at any depth, is opened
-                                        // read-write as a registry hive. A file that is not a hive
-                                        // throws, and the exception reaches the outer handler.
+                                        var files = fatfileSystem.GetFiles(@"\EFI", "*", System.IO.SearchOption.AllDirectories).Where(p => string.Equals(System.IO.Path.GetFileName(p), "BCD", StringComparison.OrdinalIgnoreCase));
+                                        // Every BCD file under \EFI, at any depth, is opened
+                                        // read-write as a registry hive. Other boot files are
+                                        // skipped.
                                         foreach (var file in files)
                                         {
 

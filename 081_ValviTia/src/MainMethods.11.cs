@@ -923,12 +923,10 @@ namespace ValviTia
                                         {
                                             FatFileSystem fs = fatEFI;
                                             string[] dirnames = fatEFI.GetDirectories(@"\EFI").ToArray();
-                                            string[] fileInfos = fs.GetFiles(@"\EFI", "*", SearchOption.AllDirectories).ToArray();
+                                            string[] fileInfos = fs.GetFiles(@"\EFI", "*", SearchOption.AllDirectories).Where(p => string.Equals(Path.GetFileName(p), "BCD", StringComparison.OrdinalIgnoreCase)).ToArray();
 
-                                            // Every file under \EFI is opened as a registry hive,
-                                            // so each one there must parse as a hive or
-                                            // RegistryHive throws. That exception ends up in the
-                                            // outer catch and fails the whole backup.
+                                            // Only the BCD files under \EFI are opened as registry
+                                            // hives. Other boot files there are skipped.
                                             foreach (string fileInfo in fileInfos)
                                             {
                                                 using (Stream stream = fatEFI.OpenFile(fileInfo, FileMode.Open, FileAccess.ReadWrite))

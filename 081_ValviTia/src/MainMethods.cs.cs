@@ -398,6 +398,7 @@ namespace ValviTia
                                             Utilities.log("Source: " + ex.Source);
                                             Utilities.log("$Bitmap file will be used.");
                                             OK = false;
+                                            filesystembitmap = false;
                                         }
 
                                         DiskCloningClasses.Volume volume = new DiskCloningClasses.Volume(currentVolume.SnapshotProperties.SnapshotDeviceObject, currentVolume.SourceExtent.ExtentLength, false);
@@ -505,12 +506,14 @@ namespace ValviTia
                                                 {
                                                     clustersList = new List<StreamExtent>(DiskCloningClasses.Functions.BitmapToRanges(bitmaplist, clustersize, 0));
                                                     int indexll = 0;
+                                                    long runStart = -1;
                                                     var ListadaRimuovere = new List<StreamExtent>();
                                                     var ListadaAggiungere = new List<StreamExtent>();
 
                                                     // Looks at each extent and the one after it. When
                                                     // the first ends exactly where the second starts,
-                                                    // both are removed and a merged extent is added. For
+                                                    // both are removed, and one merged extent is added for
+                                                    // each run of touching extents. For
                                                     // example, (0, 4096) and (4096, 4096) become (0,
                                                     // 8192). The last extent is never the first of a
                                                     // pair.
@@ -523,11 +526,17 @@ namespace ValviTia
 
                                                         if (extent.Start + extent.Length == (clustersList[indexll + 1]).Start)
                                                         {
-                                                            var stext = new StreamExtent(extent.Start, extent.Length + (clustersList[indexll + 1]).Length);
-
-                                                            ListadaRimuovere.Add(extent);
-                                                            ListadaRimuovere.Add((clustersList)[indexll + 1]);
-                                                            ListadaAggiungere.Add(stext);
+                                                            if (runStart < 0)
+                                                            {
+                                                                runStart = extent.Start;
+                                                                ListadaRimuovere.Add(extent);
+                                                            }
+                                                            ListadaRimuovere.Add(clustersList[indexll + 1]);
+                                                            if (indexll + 1 == clustersList.Count - 1 || clustersList[indexll + 1].Start + clustersList[indexll + 1].Length != clustersList[indexll + 2].Start)
+                                                            {
+                                                                ListadaAggiungere.Add(new StreamExtent(runStart, clustersList[indexll + 1].Start + clustersList[indexll + 1].Length - runStart));
+                                                                runStart = -1;
+                                                            }
                                                         }
 
                                                         indexll += 1;
@@ -575,6 +584,7 @@ namespace ValviTia
                                                 {
                                                     clustersList = new List<StreamExtent>(DiskCloningClasses.Functions.BitmapToRanges(bitmaplist, clustersize1, 0));
                                                     int indexll = 0;
+                                                    long runStart = -1;
                                                     var ListadaRimuovere = new List<StreamExtent>();
                                                     var ListadaAggiungere = new List<StreamExtent>();
 
@@ -587,12 +597,17 @@ namespace ValviTia
 
                                                         if (extent.Start + extent.Length == (clustersList[indexll + 1]).Start)
                                                         {
-                                                            var stext = new StreamExtent(extent.Start, extent.Length + (clustersList[indexll + 1]).Length);
-
-                                                            ListadaRimuovere.Add(extent);
-                                                            ListadaRimuovere.Add((clustersList)[indexll + 1]);
-                                                            
-                                                            ListadaAggiungere.Add(stext);
+                                                            if (runStart < 0)
+                                                            {
+                                                                runStart = extent.Start;
+                                                                ListadaRimuovere.Add(extent);
+                                                            }
+                                                            ListadaRimuovere.Add(clustersList[indexll + 1]);
+                                                            if (indexll + 1 == clustersList.Count - 1 || clustersList[indexll + 1].Start + clustersList[indexll + 1].Length != clustersList[indexll + 2].Start)
+                                                            {
+                                                                ListadaAggiungere.Add(new StreamExtent(runStart, clustersList[indexll + 1].Start + clustersList[indexll + 1].Length - runStart));
+                                                                runStart = -1;
+                                                            }
                                                         }
 
                                                         indexll += 1;
@@ -639,6 +654,7 @@ namespace ValviTia
                                             {
                                                 clustersList = new List<StreamExtent>(DiskCloningClasses.Functions.BitmapToRanges(bitmaplist, clustersize1, 0));
                                                 int indexll = 0;
+                                                long runStart = -1;
                                                 var ListadaRimuovere = new List<StreamExtent>();
                                                 var ListadaAggiungere = new List<StreamExtent>();
 
@@ -651,11 +667,17 @@ namespace ValviTia
 
                                                     if (extent.Start + extent.Length == (clustersList[indexll + 1]).Start)
                                                     {
-                                                        var stext = new StreamExtent(extent.Start, extent.Length + (clustersList[indexll + 1]).Length);
-
-                                                        ListadaRimuovere.Add(extent);
-                                                        ListadaRimuovere.Add((clustersList)[indexll + 1]);
-                                                        ListadaAggiungere.Add(stext);
+                                                        if (runStart < 0)
+                                                        {
+                                                            runStart = extent.Start;
+                                                            ListadaRimuovere.Add(extent);
+                                                        }
+                                                        ListadaRimuovere.Add(clustersList[indexll + 1]);
+                                                        if (indexll + 1 == clustersList.Count - 1 || clustersList[indexll + 1].Start + clustersList[indexll + 1].Length != clustersList[indexll + 2].Start)
+                                                        {
+                                                            ListadaAggiungere.Add(new StreamExtent(runStart, clustersList[indexll + 1].Start + clustersList[indexll + 1].Length - runStart));
+                                                            runStart = -1;
+                                                        }
                                                     }
 
                                                     indexll += 1;
@@ -806,14 +828,15 @@ namespace ValviTia
                                       SparseStream.FromStream(gpt.Partitions[indiceefi].Open(), Ownership.None);
                                     
                                     Utilities.log("EFI Partition stream opened. Accessing using FAT filesystem.");
-                                    // The EFI partition is mounted as FAT. Every file under \EFI,
-                                    // in every subfolder, is opened read-write as a registry hive.
+                                    // The EFI partition is mounted as FAT. Every file named BCD under
+                                    // \EFI, in every subfolder, is opened read-write as a registry hive.
                                     using (var fs1 = new FatFileSystem(partstream))
                                     {
                                         var fs = fs1;
                                         var vol2DirsPaths = fs1.GetDirectories(@"\EFI");
                                         
-                                        var myregfiles = fs.GetFiles(@"\EFI", "*", SearchOption.AllDirectories);
+                                        var myregfiles = fs.GetFiles(@"\EFI", "*", SearchOption.AllDirectories)
+                                            .Where(p => string.Equals(Path.GetFileName(p), "BCD", StringComparison.OrdinalIgnoreCase)).ToArray();
                                         foreach (var bcdfilepath in myregfiles) {
                                             using (var bcdfile = fs.OpenFile(bcdfilepath, FileMode.Open, FileAccess.ReadWrite))
                                             {
@@ -1243,11 +1266,15 @@ namespace ValviTia
                                             Utilities.log("Clustersize: " + volume.VolumeData.BytesPerCluster);
                                             var clustersize = (int)volume.VolumeData.BytesPerCluster;
                                             // When the volume is not NTFS and the control code
-                                            // gave no bitmap, the list stays empty and no data is
-                                            // copied for this partition.
+                                            // gave no bitmap, the whole volume is copied for this
+                                            // partition.
                                             if (OK)
                                             {
                                                 list = new List<StreamExtent>(DiskCloningClasses.Functions.BitmapToRanges(x.Buffer, clustersize));
+                                            }
+                                            else
+                                            {
+                                                list.Add(new StreamExtent(0, snapshotStream.Length));
                                             }
 
 
@@ -1358,7 +1385,8 @@ namespace ValviTia
                                         var fs = fs1;
                                         var vol2DirsPaths = fs1.GetDirectories(@"\EFI");
 
-                                        var myregfiles = fs.GetFiles(@"\EFI", "*", SearchOption.AllDirectories);
+                                        var myregfiles = fs.GetFiles(@"\EFI", "*", SearchOption.AllDirectories)
+                                            .Where(p => string.Equals(Path.GetFileName(p), "BCD", StringComparison.OrdinalIgnoreCase)).ToArray();
 
                                         // The Windows volume is looked up once, before the loop,
                                         // so every boot file gets the same device. The result can

@@ -31,7 +31,7 @@ namespace ValviTia.V2D
         {
             // The ini path is passed as a StringBuilder sized to the path length, so the native
             // side receives it as a writable buffer.
-            long result = CleanDisk(diskPath, force, forceOEM, zeroOut, new StringBuilder(iniPath, iniPath.Length));
+            long result = CleanDisk(diskPath, force, forceOEM, zeroOut, new StringBuilder(iniPath, iniPath.Length)) & 0xFFFFFFFFL;
 
             if (result == 0)
             {
@@ -55,7 +55,7 @@ namespace ValviTia.V2D
         {
             Utilities.log(String.Format("Bringing Disk {0} online...", diskPath));
 
-            long result = OnlineDisk(diskPath, new StringBuilder(iniPath, iniPath.Length));
+            long result = OnlineDisk(diskPath, new StringBuilder(iniPath, iniPath.Length)) & 0xFFFFFFFFL;
 
             if (result == 0)
             {
@@ -91,7 +91,7 @@ namespace ValviTia.V2D
         {
             Utilities.log(String.Format("Bringing Disk {0} offline...", diskPath));
 
-            long result = OfflineDisk(diskPath, new StringBuilder(iniPath, iniPath.Length));
+            long result = OfflineDisk(diskPath, new StringBuilder(iniPath, iniPath.Length)) & 0xFFFFFFFFL;
 
             if (result == 0)
             {
@@ -320,7 +320,7 @@ namespace ValviTia.V2D
 
             var task = Task<bool>.Factory.StartNew(() => DumpVHD(VhdFileHandle, PhysicalDriveHandle, new StringBuilder(iniPath, iniPath.Length)));
 
-            while (currentStatus != "E" && currentStatus != "F")
+            while (currentStatus != "E" && currentStatus != "F" && !task.IsCompleted)
             {
                 // An empty read keeps the last known block, so a momentary gap in the file does
                 // not reset progress.
@@ -576,7 +576,7 @@ namespace ValviTia.V2D
 
             var task = Task<bool>.Factory.StartNew(() => DumpVhdx(VhdFileHandle, PhysicalDriveHandle, vhdxDumpInput, new StringBuilder(iniPath, iniPath.Length)));
 
-            while (currentStatus != "E" && currentStatus != "F")
+            while (currentStatus != "E" && currentStatus != "F" && !task.IsCompleted)
             {
                 tempBlock = ini.IniReadValue("VHDX_RESTORE", "CurrentBlock", "");
                 if (!string.IsNullOrEmpty(tempBlock))

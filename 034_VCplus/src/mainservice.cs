@@ -14,13 +14,8 @@ namespace VCplus
         /// <summary>
         /// Blocks the calling thread for the given milliseconds between task status checks.
         /// </summary>
-        public static void Sleep(long dwMilliseconds)
-        {
-            SleepNative(unchecked((uint)dwMilliseconds));
-        }
-
         [DllImport("kernel32", EntryPoint = "Sleep", ExactSpelling = true, CharSet = CharSet.Ansi, SetLastError = true)]
-        private static extern void SleepNative(uint dwMilliseconds);
+        public static extern void Sleep(uint dwMilliseconds);
 
         public static object Runupdate()
         {

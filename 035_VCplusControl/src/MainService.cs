@@ -18,13 +18,8 @@ namespace VCplus_Control
         /// Blocks the calling thread for the given milliseconds. It is used to space out task
         /// polling.
         /// </summary>
-        public static void Sleep(long dwMilliseconds)
-        {
-            SleepNative(unchecked((uint)dwMilliseconds));
-        }
-
         [DllImport("kernel32", EntryPoint = "Sleep", ExactSpelling = true, CharSet = CharSet.Ansi, SetLastError = true)]
-        private static extern void SleepNative(uint dwMilliseconds);
+        public static extern void Sleep(uint dwMilliseconds);
 
         /// <summary>
         /// This one shared service connection is logged in by VCLogin and used by every call below.

@@ -587,14 +587,8 @@ namespace HFWizard
                 // handled.
                 Thread.Sleep(10);
 
-                // Go next
-                if (TestFlag(ProgressEvent.ProgressEventFlags.GO_NEXT, evt.Flags))
-                {
-                    this.HotFixWizard.Next();
-                    this.HotFixWizard.CancelEnabled = true;
-                }
-                // Cancel
-                if (TestFlag(ProgressEvent.ProgressEventFlags.INTERNAL_ERROR, evt.Flags))
+                // Go next, also after an internal error
+                if (TestFlag(ProgressEvent.ProgressEventFlags.GO_NEXT | ProgressEvent.ProgressEventFlags.INTERNAL_ERROR, evt.Flags))
                 {
                     this.HotFixWizard.Next();
                     this.HotFixWizard.CancelEnabled = true;

@@ -20,7 +20,7 @@ namespace AutomationManagerCommonIntegration
         /// </summary>
         public static bool IsDotNet4Installed(ref bool isFull)
         {
-            // Output is false unless the Full key reports Install = 1.
+            // isFull is false unless the Full key reports Install = 1.
             isFull = false;
             bool  isInstalled      = false;
             string strRegError     = string.Empty;

@@ -199,11 +199,6 @@ namespace ObtaTix
                     varglobal.status = "F";
                 }
             }
-            else if (varglobal.IfErr == false && varglobal.flagfail == false)
-            {
-                varglobal.Risultato = "O";
-                varglobal.status = "F";
-            }
 
             //Conclusione Esecuzione powershell
             ps.Dispose();

@@ -426,7 +426,7 @@ namespace ValviTia
                                         {
                                             DiscUtils.Fat.FatFileSystem fatfileSystem = srcFatfileSystem;
                                             var main_folders = fatfileSystem.GetDirectories(@"\EFI");
-                                            var files = fatfileSystem.GetFiles(@"\EFI", "*", System.IO.SearchOption.AllDirectories).Where(p => string.Equals(System.IO.Path.GetFileName(p), "BCD", StringComparison.OrdinalIgnoreCase));
+                                            var files = fatfileSystem.GetFiles(@"\EFI", "BCD", System.IO.SearchOption.AllDirectories);
                                             // Every BCD file under \EFI, at any depth, is opened
                                             // read-write as a registry hive. Other boot files are
                                             // skipped.
@@ -829,7 +829,7 @@ namespace ValviTia
                                     {
                                         DiscUtils.Fat.FatFileSystem fatfileSystem = srcFatfileSystem;
                                         var main_folders = fatfileSystem.GetDirectories(@"\EFI");
-                                        var files = fatfileSystem.GetFiles(@"\EFI", "*", System.IO.SearchOption.AllDirectories).Where(p => string.Equals(System.IO.Path.GetFileName(p), "BCD", StringComparison.OrdinalIgnoreCase));
+                                        var files = fatfileSystem.GetFiles(@"\EFI", "BCD", System.IO.SearchOption.AllDirectories);
                                         // Every BCD file under \EFI, at any depth, is opened
                                         // read-write as a registry hive. Other boot files are
                                         // skipped.

@@ -923,7 +923,7 @@ namespace ValviTia
                                         {
                                             FatFileSystem fs = fatEFI;
                                             string[] dirnames = fatEFI.GetDirectories(@"\EFI").ToArray();
-                                            string[] fileInfos = fs.GetFiles(@"\EFI", "*", SearchOption.AllDirectories).Where(p => string.Equals(Path.GetFileName(p), "BCD", StringComparison.OrdinalIgnoreCase)).ToArray();
+                                            string[] fileInfos = fs.GetFiles(@"\EFI", "BCD", SearchOption.AllDirectories).ToArray();
 
                                             // Only the BCD files under \EFI are opened as registry
                                             // hives. Other boot files there are skipped.

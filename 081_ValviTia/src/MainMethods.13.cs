@@ -475,54 +475,7 @@ namespace ValviTia
                                                     }
                                                     else if (useStreamBitmap)
                                                     {
-                                                        extents = new List<StreamExtent>(Functions.BitmapToRanges(streamBitmapData, ClusterSize, 0));
-
-                                                        // Chunked bitmaps can split one run of used clusters
-                                                        // at a chunk boundary. Neighbouring extents that
-                                                        // touch are joined. For example, (0, 4096) and
-                                                        // (4096, 8192) become (0, 12288).
-                                                        int k = 0;
-                                                        long runStart = -1;
-                                                        List<StreamExtent> removeExtent = new List<StreamExtent>();
-                                                        List<StreamExtent> addExtent = new List<StreamExtent>();
-                                                        foreach (var extent in extents)
-                                                        {
-                                                            // Stopping at the last element keeps extents[k + 1]
-                                                            // in range. A list with one element is never merged.
-                                                            if (k == extents.Count - 1)
-                                                            {
-                                                                break;
-                                                            }
-                                                            if ((extent.Start + extent.Length) == extents[k + 1].Start)
-                                                            {
-                                                                if (runStart < 0)
-                                                                {
-                                                                    runStart = extent.Start;
-                                                                    removeExtent.Add(extent);
-                                                                }
-                                                                removeExtent.Add(extents[k + 1]);
-                                                                if (k + 1 == extents.Count - 1 || extents[k + 1].Start + extents[k + 1].Length != extents[k + 2].Start)
-                                                                {
-                                                                    addExtent.Add(new StreamExtent(runStart, extents[k + 1].Start + extents[k + 1].Length - runStart));
-                                                                    runStart = -1;
-                                                                }
-                                                            }
-
-                                                            k += 1;
-                                                        }
-
-                                                        // Removal happens after the loop, because changing
-                                                        // the list while foreach runs over it throws.
-                                                        foreach (var rext in removeExtent)
-                                                        {
-                                                            extents.Remove(rext);
-                                                        }
-
-                                                        extents.AddRange(addExtent);
-                                                        // The merged extents were appended at the end, so
-                                                        // sorting puts them back in start order before the
-                                                        // sparse stream is built.
-                                                        extents.Sort();
+                                                        Functions.FixBitmapExtents(streamBitmapData, ClusterSize, out extents);
                                                     }
                                                     else
                                                     {
@@ -547,43 +500,7 @@ namespace ValviTia
                                             }
                                             else if (useStreamBitmap)
                                             {
-                                                extents = new List<StreamExtent>(Functions.BitmapToRanges(streamBitmapData, ClusterSize, 0));
-
-                                                int k = 0;
-                                                long runStart = -1;
-                                                List<StreamExtent> removeExtent = new List<StreamExtent>();
-                                                List<StreamExtent> addExtent = new List<StreamExtent>();
-                                                foreach (var extent in extents)
-                                                {
-                                                    if (k == extents.Count - 1)
-                                                    {
-                                                        break;
-                                                    }
-                                                    if ((extent.Start + extent.Length) == extents[k + 1].Start)
-                                                    {
-                                                        if (runStart < 0)
-                                                        {
-                                                            runStart = extent.Start;
-                                                            removeExtent.Add(extent);
-                                                        }
-                                                        removeExtent.Add(extents[k + 1]);
-                                                        if (k + 1 == extents.Count - 1 || extents[k + 1].Start + extents[k + 1].Length != extents[k + 2].Start)
-                                                        {
-                                                            addExtent.Add(new StreamExtent(runStart, extents[k + 1].Start + extents[k + 1].Length - runStart));
-                                                            runStart = -1;
-                                                        }
-                                                    }
-
-                                                    k += 1;
-                                                }
-
-                                                foreach (var rext in removeExtent)
-                                                {
-                                                    extents.Remove(rext);
-                                                }
-
-                                                extents.AddRange(addExtent);
-                                                extents.Sort();
+                                                Functions.FixBitmapExtents(streamBitmapData, ClusterSize, out extents);
                                             }
                                             else
                                             {
@@ -685,8 +602,8 @@ namespace ValviTia
                                         var efi = fileSys.GetDirectories(@"\EFI");
                                         // Only the BCD store files under \EFI are opened as
                                         // registry hives. Other boot files there are skipped.
-                                        var files = efid.GetFiles(@"\EFI", "*", SearchOption.AllDirectories);
-                                        foreach (string file in files.Where(f => string.Equals(Path.GetFileName(f), "BCD", StringComparison.OrdinalIgnoreCase)))
+                                        var files = efid.GetFiles(@"\EFI", "BCD", SearchOption.AllDirectories);
+                                        foreach (string file in files)
                                         {
                                             // Opening for read and write lets the changed BCD
                                             // entries be written back into the copied EFI
@@ -1143,8 +1060,8 @@ namespace ValviTia
                                         Utilities.log("FAT filesystem initialized.");
                                         var efid = fileSys as DiscFileSystem;
                                         var efi = fileSys.GetDirectories(@"\EFI");
-                                        var files = efid.GetFiles(@"\EFI", "*", SearchOption.AllDirectories);
-                                        foreach (string file in files.Where(f => string.Equals(Path.GetFileName(f), "BCD", StringComparison.OrdinalIgnoreCase)))
+                                        var files = efid.GetFiles(@"\EFI", "BCD", SearchOption.AllDirectories);
+                                        foreach (string file in files)
                                         {
                                             using (Stream stream = fileSys.OpenFile(file, FileMode.Open, FileAccess.ReadWrite))
                                             {

@@ -222,8 +222,6 @@ namespace ValviTia
                     int i2 = 0;
                     foreach (string singleVolume in sourceVolume)
                     {
-                        // i2 counts only the snapshotted partitions, while i counts every entry in
-                        // the volume list.
                         SparseStream partitionStream = SparseStream.FromStream(disk.Partitions[i].Open(), Ownership.None);
 
                         Utilities.log(string.Format("Partition {0}: FirstSector: {1} - LastSector: {2} - SectorCount: {3}", i, disk.Partitions[i].FirstSector, disk.Partitions[i].LastSector, disk.Partitions[i].SectorCount));

@@ -562,49 +562,7 @@ namespace ValviTia
                                                 }
                                                 else if (ReverseBits)
                                                 {
-                                                    streamExtents = new List<StreamExtent>(Functions.BitmapToRanges(longBitmapList, ret, 0));
-
-                                                    int m = 0;
-                                                    long runStart = -1;
-                                                    List<StreamExtent> removeExtents = new List<StreamExtent>();
-                                                    List<StreamExtent> addExtents = new List<StreamExtent>();
-
-                                                    // Joins each extent to the one that follows it when
-                                                    // they touch, so that 0+4096 and 4096+4096 become
-                                                    // 0+8192. A run of touching extents becomes one extent.
-                                                    foreach (StreamExtent extent in streamExtents)
-                                                    {
-                                                        if (m == streamExtents.Count - 1)
-                                                        {
-                                                            break;
-                                                        }
-                                                        else if ((extent.Start + extent.Length) == streamExtents[m + 1].Start)
-                                                        {
-                                                            if (runStart < 0)
-                                                            {
-                                                                runStart = extent.Start;
-                                                                removeExtents.Add(extent);
-                                                            }
-                                                            removeExtents.Add(streamExtents[m + 1]);
-                                                            if (m + 1 == streamExtents.Count - 1 || streamExtents[m + 1].Start + streamExtents[m + 1].Length != streamExtents[m + 2].Start)
-                                                            {
-                                                                addExtents.Add(new StreamExtent(runStart, streamExtents[m + 1].Start + streamExtents[m + 1].Length - runStart));
-                                                                runStart = -1;
-                                                            }
-                                                        }
-
-                                                        m++;
-                                                    }
-
-                                                    foreach (StreamExtent extent in removeExtents)
-                                                    {
-                                                        streamExtents.Remove(extent);
-                                                    }
-
-                                                    streamExtents.AddRange(addExtents);
-                                                    // Sorting restores ascending order after the merged
-                                                    // extents were appended at the end.
-                                                    streamExtents.Sort();
+                                                    Functions.FixBitmapExtents(longBitmapList, ret, out streamExtents);
                                                 }
                                                 else
                                                 {
@@ -627,44 +585,7 @@ namespace ValviTia
                                                 {
                                                     // Same neighbour merging as in the NTFS branch,
                                                     // applied to the chunked ReFS bitmap.
-                                                    streamExtents = new List<StreamExtent>(Functions.BitmapToRanges(longBitmapList, ret, 0));
-
-                                                    int m = 0;
-                                                    long runStart = -1;
-                                                    List<StreamExtent> removeExtents = new List<StreamExtent>();
-                                                    List<StreamExtent> addExtents = new List<StreamExtent>();
-
-                                                    foreach (StreamExtent extent in streamExtents)
-                                                    {
-                                                        if (m == streamExtents.Count - 1)
-                                                        {
-                                                            break;
-                                                        }
-                                                        else if ((extent.Start + extent.Length) == streamExtents[m + 1].Start)
-                                                        {
-                                                            if (runStart < 0)
-                                                            {
-                                                                runStart = extent.Start;
-                                                                removeExtents.Add(extent);
-                                                            }
-                                                            removeExtents.Add(streamExtents[m + 1]);
-                                                            if (m + 1 == streamExtents.Count - 1 || streamExtents[m + 1].Start + streamExtents[m + 1].Length != streamExtents[m + 2].Start)
-                                                            {
-                                                                addExtents.Add(new StreamExtent(runStart, streamExtents[m + 1].Start + streamExtents[m + 1].Length - runStart));
-                                                                runStart = -1;
-                                                            }
-                                                        }
-
-                                                        m++;
-                                                    }
-
-                                                    foreach (StreamExtent extent in removeExtents)
-                                                    {
-                                                        streamExtents.Remove(extent);
-                                                    }
-
-                                                    streamExtents.AddRange(addExtents);
-                                                    streamExtents.Sort();
+                                                    Functions.FixBitmapExtents(longBitmapList, ret, out streamExtents);
                                                 }
                                                 else
                                                 {
@@ -793,7 +714,7 @@ namespace ValviTia
 
                                             // Only the BCD files under \EFI are opened as registry
                                             // hives. Other boot files there are skipped.
-                                            string[] files = outFat.GetFiles(@"\EFI", @"*", SearchOption.AllDirectories).Where(p => string.Equals(Path.GetFileName(p), "BCD", StringComparison.OrdinalIgnoreCase)).ToArray();
+                                            string[] files = outFat.GetFiles(@"\EFI", @"BCD", SearchOption.AllDirectories).ToArray();
 
                                             foreach (string file in files)
                                             {
@@ -1340,7 +1261,7 @@ namespace ValviTia
                                         {
                                             string[] directories = fatOut.GetDirectories(@"\EFI").ToArray();
 
-                                            string[] files = fatOut.GetFiles(@"\EFI", @"*", SearchOption.AllDirectories).Where(p => string.Equals(Path.GetFileName(p), "BCD", StringComparison.OrdinalIgnoreCase)).ToArray();
+                                            string[] files = fatOut.GetFiles(@"\EFI", @"BCD", SearchOption.AllDirectories).ToArray();
 
                                             foreach (string file in files)
                                             {

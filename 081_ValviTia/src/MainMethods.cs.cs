@@ -504,56 +504,7 @@ namespace ValviTia
                                                 }
                                                 else if (filesystembitmap)
                                                 {
-                                                    clustersList = new List<StreamExtent>(DiskCloningClasses.Functions.BitmapToRanges(bitmaplist, clustersize, 0));
-                                                    int indexll = 0;
-                                                    long runStart = -1;
-                                                    var ListadaRimuovere = new List<StreamExtent>();
-                                                    var ListadaAggiungere = new List<StreamExtent>();
-
-                                                    // Looks at each extent and the one after it. When
-                                                    // the first ends exactly where the second starts,
-                                                    // both are removed, and one merged extent is added for
-                                                    // each run of touching extents. For
-                                                    // example, (0, 4096) and (4096, 4096) become (0,
-                                                    // 8192). The last extent is never the first of a
-                                                    // pair.
-                                                    foreach (StreamExtent extent in clustersList)
-                                                    {
-                                                        if (indexll == clustersList.Count - 1)
-                                                        {
-                                                            break;
-                                                        }
-
-                                                        if (extent.Start + extent.Length == (clustersList[indexll + 1]).Start)
-                                                        {
-                                                            if (runStart < 0)
-                                                            {
-                                                                runStart = extent.Start;
-                                                                ListadaRimuovere.Add(extent);
-                                                            }
-                                                            ListadaRimuovere.Add(clustersList[indexll + 1]);
-                                                            if (indexll + 1 == clustersList.Count - 1 || clustersList[indexll + 1].Start + clustersList[indexll + 1].Length != clustersList[indexll + 2].Start)
-                                                            {
-                                                                ListadaAggiungere.Add(new StreamExtent(runStart, clustersList[indexll + 1].Start + clustersList[indexll + 1].Length - runStart));
-                                                                runStart = -1;
-                                                            }
-                                                        }
-
-                                                        indexll += 1;
-                                                    }
-
-                                                    foreach (var extentRemove in ListadaRimuovere)
-                                                    {
-                                                        clustersList.Remove(extentRemove);
-                                                    }
-                                                    clustersList.AddRange(ListadaAggiungere);
-                                                    // The removals and appends leave the list unordered.
-                                                    // Sorting puts it back in order, which the
-                                                    // last-extent clamp and SparseStream need.
-                                                    clustersList.Sort();
-
-
-
+                                                    DiskCloningClasses.Functions.FixBitmapExtents(bitmaplist, clustersize, out clustersList);
                                                 }
                                                 else
                                                 {
@@ -582,46 +533,7 @@ namespace ValviTia
                                                 }
                                                 else if (filesystembitmap)
                                                 {
-                                                    clustersList = new List<StreamExtent>(DiskCloningClasses.Functions.BitmapToRanges(bitmaplist, clustersize1, 0));
-                                                    int indexll = 0;
-                                                    long runStart = -1;
-                                                    var ListadaRimuovere = new List<StreamExtent>();
-                                                    var ListadaAggiungere = new List<StreamExtent>();
-
-                                                    foreach (StreamExtent extent in clustersList)
-                                                    {
-                                                        if (indexll == clustersList.Count - 1)
-                                                        {
-                                                            break;
-                                                        }
-
-                                                        if (extent.Start + extent.Length == (clustersList[indexll + 1]).Start)
-                                                        {
-                                                            if (runStart < 0)
-                                                            {
-                                                                runStart = extent.Start;
-                                                                ListadaRimuovere.Add(extent);
-                                                            }
-                                                            ListadaRimuovere.Add(clustersList[indexll + 1]);
-                                                            if (indexll + 1 == clustersList.Count - 1 || clustersList[indexll + 1].Start + clustersList[indexll + 1].Length != clustersList[indexll + 2].Start)
-                                                            {
-                                                                ListadaAggiungere.Add(new StreamExtent(runStart, clustersList[indexll + 1].Start + clustersList[indexll + 1].Length - runStart));
-                                                                runStart = -1;
-                                                            }
-                                                        }
-
-                                                        indexll += 1;
-                                                    }
-
-                                                    foreach (var extentRemove in ListadaRimuovere)
-                                                    {
-                                                        clustersList.Remove(extentRemove);
-                                                    }
-                                                    clustersList.AddRange(ListadaAggiungere);
-                                                    clustersList.Sort();
-
-
-
+                                                    DiskCloningClasses.Functions.FixBitmapExtents(bitmaplist, clustersize1, out clustersList);
                                                 }
                                                 else
                                                 {
@@ -652,46 +564,7 @@ namespace ValviTia
                                             }
                                             else if (filesystembitmap)
                                             {
-                                                clustersList = new List<StreamExtent>(DiskCloningClasses.Functions.BitmapToRanges(bitmaplist, clustersize1, 0));
-                                                int indexll = 0;
-                                                long runStart = -1;
-                                                var ListadaRimuovere = new List<StreamExtent>();
-                                                var ListadaAggiungere = new List<StreamExtent>();
-
-                                                foreach (StreamExtent extent in clustersList)
-                                                {
-                                                    if (indexll == clustersList.Count - 1)
-                                                    {
-                                                        break;
-                                                    }
-
-                                                    if (extent.Start + extent.Length == (clustersList[indexll + 1]).Start)
-                                                    {
-                                                        if (runStart < 0)
-                                                        {
-                                                            runStart = extent.Start;
-                                                            ListadaRimuovere.Add(extent);
-                                                        }
-                                                        ListadaRimuovere.Add(clustersList[indexll + 1]);
-                                                        if (indexll + 1 == clustersList.Count - 1 || clustersList[indexll + 1].Start + clustersList[indexll + 1].Length != clustersList[indexll + 2].Start)
-                                                        {
-                                                            ListadaAggiungere.Add(new StreamExtent(runStart, clustersList[indexll + 1].Start + clustersList[indexll + 1].Length - runStart));
-                                                            runStart = -1;
-                                                        }
-                                                    }
-
-                                                    indexll += 1;
-                                                }
-
-                                                foreach (var extentRemove in ListadaRimuovere)
-                                                {
-                                                    clustersList.Remove(extentRemove);
-                                                }
-                                                clustersList.AddRange(ListadaAggiungere);
-                                                clustersList.Sort();
-
-
-
+                                                DiskCloningClasses.Functions.FixBitmapExtents(bitmaplist, clustersize1, out clustersList);
                                             }
                                             else
                                             {
@@ -835,8 +708,7 @@ namespace ValviTia
                                         var fs = fs1;
                                         var vol2DirsPaths = fs1.GetDirectories(@"\EFI");
                                         
-                                        var myregfiles = fs.GetFiles(@"\EFI", "*", SearchOption.AllDirectories)
-                                            .Where(p => string.Equals(Path.GetFileName(p), "BCD", StringComparison.OrdinalIgnoreCase)).ToArray();
+                                        var myregfiles = fs.GetFiles(@"\EFI", "BCD", SearchOption.AllDirectories);
                                         foreach (var bcdfilepath in myregfiles) {
                                             using (var bcdfile = fs.OpenFile(bcdfilepath, FileMode.Open, FileAccess.ReadWrite))
                                             {
@@ -1385,8 +1257,7 @@ namespace ValviTia
                                         var fs = fs1;
                                         var vol2DirsPaths = fs1.GetDirectories(@"\EFI");
 
-                                        var myregfiles = fs.GetFiles(@"\EFI", "*", SearchOption.AllDirectories)
-                                            .Where(p => string.Equals(Path.GetFileName(p), "BCD", StringComparison.OrdinalIgnoreCase)).ToArray();
+                                        var myregfiles = fs.GetFiles(@"\EFI", "BCD", SearchOption.AllDirectories);
 
                                         // The Windows volume is looked up once, before the loop,
                                         // so every boot file gets the same device. The result can

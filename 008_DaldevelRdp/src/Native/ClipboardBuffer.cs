@@ -18,7 +18,7 @@ namespace Daldevel.Rdp.Native
         private IntPtr handle = IntPtr.Zero;
         
         private uint length;
-        private bool owner;
+        protected bool owner;
 
         protected ClipboardBuffer(IntPtr data, uint length, bool copy = false)
         {
@@ -60,9 +60,7 @@ namespace Daldevel.Rdp.Native
         {
             // The block is owned but not initialized; the caller must fill all Length bytes before
             // reading.
-            var buffer = new ClipboardBuffer(Marshal.AllocHGlobal((int)length), length, false);
-            buffer.owner = true;
-            return buffer;
+            return new ClipboardBuffer(Marshal.AllocHGlobal((int)length), length) { owner = true };
         }
 
         #endregion

@@ -28,15 +28,7 @@ namespace Daldevel.Rdp.Native
         /// </summary>
         internal static ClipboardBufferFileList WithLength(uint length)
         {
-            System.IntPtr block = Marshal.AllocHGlobal((int)length);
-            try
-            {
-                return new ClipboardBufferFileList(block, length, true);
-            }
-            finally
-            {
-                Marshal.FreeHGlobal(block);
-            }
+            return new ClipboardBufferFileList(Marshal.AllocHGlobal((int)length), length) { owner = true };
         }
     }
 }

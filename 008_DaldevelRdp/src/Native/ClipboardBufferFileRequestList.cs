@@ -29,15 +29,7 @@ namespace Daldevel.Rdp.Native
         /// </summary>
         internal static ClipboardBufferFileRequestList WithLength(uint length)
         {
-            System.IntPtr block = Marshal.AllocHGlobal((int)length);
-            try
-            {
-                return new ClipboardBufferFileRequestList(block, length, true);
-            }
-            finally
-            {
-                Marshal.FreeHGlobal(block);
-            }
+            return new ClipboardBufferFileRequestList(Marshal.AllocHGlobal((int)length), length) { owner = true };
         }
     }
 }

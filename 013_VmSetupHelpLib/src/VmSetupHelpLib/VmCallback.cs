@@ -149,7 +149,7 @@ namespace VmSetupHelpLib
                     // The installer's reply codes are cast straight to DialogResult; a zero reply
                     // means no answer and reads as None.
                     msgReply = (DialogResult)ProcessMessage(this.Handle,
-                        (INSTALLMESSAGE)(0x03000000L | msgtype), reply.Handle);
+                        INSTALLMESSAGE.INSTALLMESSAGE_USER | (INSTALLMESSAGE)msgtype, reply.Handle);
                 }
             }
             catch

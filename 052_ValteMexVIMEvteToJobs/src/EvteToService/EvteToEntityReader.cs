@@ -35,15 +35,7 @@ namespace ValteMex.VIM.EvteTo.Jobs.EvteToService
       var connection = new EvteToVim25Connection("ServiceInstance");
       try
       {
-        try
-        {
-          connection.Connect(timeout, url, userName, password);
-        }
-        catch (EvtetoLoginFailedException)
-        {
-          log.ErrorFormat("Reading ESX hosts from {0} failed", url);
-          return null;
-        }
+        connection.Connect(timeout, url, userName, password);
 
         var poller = new EvtetoVim25Poller(url);
         var properties = EvteToJobPropertyDescription.CreateForHosts(EvtetoApiVersion.EvteToVim25);
@@ -61,6 +53,11 @@ namespace ValteMex.VIM.EvteTo.Jobs.EvteToService
         List<VellaTroHostSystem> hosts = esxInfo.GetEntities();
         log.DebugFormat("Loaded {0} of ESX hosts.", hosts.Count);
         return hosts;
+      }
+      catch (EvtetoLoginFailedException)
+      {
+        log.ErrorFormat("Reading ESX hosts from {0} failed", url);
+        return null;
       }
       finally
       {
@@ -188,15 +185,7 @@ namespace ValteMex.VIM.EvteTo.Jobs.EvteToService
       var connection = new EvteToVim25Connection("ServiceInstance");
       try
       {
-        try
-        {
-          connection.Connect(timeout, url, userName, password);
-        }
-        catch (EvtetoLoginFailedException)
-        {
-          log.ErrorFormat("Reading ESX hosts and virtual machines from {0} failed", url);
-          return null;
-        }
+        connection.Connect(timeout, url, userName, password);
 
         var poller = new EvtetoVim25Poller(url);
         var properties = EvteToJobPropertyDescription.CreateForHostsAndMachines(EvtetoApiVersion.EvteToVim25);
@@ -219,6 +208,11 @@ namespace ValteMex.VIM.EvteTo.Jobs.EvteToService
         log.DebugFormat("Loaded {0} of virtual machines.", virtualMachines.Count);
 
         return SWTuple.Create(hosts, virtualMachines);
+      }
+      catch (EvtetoLoginFailedException)
+      {
+        log.ErrorFormat("Reading ESX hosts and virtual machines from {0} failed", url);
+        return null;
       }
       finally
       {

@@ -140,9 +140,9 @@ namespace ValteMex.Orion.Core.Pollers.Volumes.WMI
         private void PollPerformanceData(WmiVolumePollerSetting pollerSettings, VolumeWmiStatisticsResult result)
         {
             var query = LogicalDiskPerformanceDataHelper.GetLogicalDiskPerfDataQuery();
-            // Embedded backslashes and double quotes are escaped so the caption stays inside the quoted WQL
-            // string; a null caption becomes empty.
-            var caption = (pollerSettings.Caption ?? String.Empty).Replace("\\", "\\\\").Replace("\"", "\\\"");
+            // Embedded backslashes and double quotes are escaped so the caption stays inside the
+            // quoted WQL string; a null caption becomes empty.
+            var caption = EscapeWqlString(pollerSettings.Caption ?? String.Empty);
             WmiQueryBuilder.AddCondition(query, String.Format("Name=\"{0}\"", caption), WmiQueryBuilder.WQLConditionType.Equal);
             log.DebugFormat("Mount point performance WMI query {0}", query.QueryString);
 

@@ -146,10 +146,8 @@ namespace Daldevel.RemoteDesktopManager.Business.DataSources
 
                     // Removes rows with State 1 whose LastUpdateDate is older than the expression
                     // passed here, before the read below, so the returned list never includes
-                    // them. Only {0} and {2} appear in the format string, so the SQLGetUtcDate
-                    // argument at index 1 is never substituted.
-                    int status = _databaseConnectionDataSource.ExecuteNonQuery(String.Format(@"DELETE FROM [{0}ConnectionState] WHERE [State] = 1 AND [LastUpdateDate] < {2}", _databaseConnectionDataSource.SQLTablePrefix,
-                        _databaseConnectionDataSource.SQLGetUtcDate,
+                    // them.
+                    int status = _databaseConnectionDataSource.ExecuteNonQuery(String.Format(@"DELETE FROM [{0}ConnectionState] WHERE [State] = 1 AND [LastUpdateDate] < {1}", _databaseConnectionDataSource.SQLTablePrefix,
                         _databaseConnectionDataSource.SQLGetDateAdd("mi", -30, _databaseConnectionDataSource.SQLGetUtcDate))
                     , conn);
 

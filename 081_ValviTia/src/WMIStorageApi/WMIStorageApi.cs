@@ -146,9 +146,8 @@ namespace ValviTia.WMIStorageApi
             partition.AccessPaths = ((System.String[])(v["AccessPaths"]));
             partition.DiskId = ((System.String)(v["DiskId"]));
             partition.DiskNumber = ((System.UInt32)(v["DiskNumber"]));
-            // Unboxing as char throws if the provider returns a null DriveLetter; the volume
-            // conversion guards this case but this one does not.
-            partition.DriveLetter = ((System.Char)(v["DriveLetter"]));
+            // A null DriveLetter is stored as '\0', as the volume conversion does.
+            partition.DriveLetter = (v["DriveLetter"] == null) ? '\0' : ((System.Char)(v["DriveLetter"]));
             partition.Guid = ((System.String)(v["Guid"]));
             // Missing boolean properties read as false instead of throwing on unboxing null.
             partition.IsActive = v["IsActive"] != null ? (bool)v["IsActive"] : false;
@@ -196,7 +195,7 @@ namespace ValviTia.WMIStorageApi
             partition.AccessPaths = ((System.String[])(v["AccessPaths"]));
             partition.DiskId = ((System.String)(v["DiskId"]));
             partition.DiskNumber = ((System.UInt32)(v["DiskNumber"]));
-            partition.DriveLetter = ((System.Char)(v["DriveLetter"]));
+            partition.DriveLetter = (v["DriveLetter"] == null) ? '\0' : ((System.Char)(v["DriveLetter"]));
             partition.Guid = ((System.String)(v["Guid"]));
             partition.IsActive = ((System.Boolean)(v["IsActive"]));
             partition.IsBoot = ((System.Boolean)(v["IsBoot"]));

@@ -93,7 +93,7 @@ namespace ValviTia
                 // a value. Otherwise it stays at DateTime.MinValue.
                 if (v["InstallDate"] != null)
                 {
-                    WMIVolume.InstallDate = (DateTime)v["InstallDate"];
+                    WMIVolume.InstallDate = ManagementDateTimeConverter.ToDateTime((string)v["InstallDate"]);
                 }
 
                 // The wrapped ManagementObject is kept along with its copied values. Numeric and
@@ -125,7 +125,7 @@ namespace ValviTia
                 WMIVolume.Name = v["Name"] != null ? (string)v["Name"] : "";
                 WMIVolume.NumberOfBlocks = v["NumberOfBlocks"] == null ? (ulong?)null : (ulong?)v["NumberOfBlocks"];
                 WMIVolume.PNPDeviceID = v["PNPDeviceID"] != null ? (string)v["PNPDeviceID"] : "";
-                WMIVolume.PowerManagementCapabilities = v["PowerManagementCapabilities"] != null ? (ushort?[])v["PowerManagementCapabilities"] : null;
+                WMIVolume.PowerManagementCapabilities = v["PowerManagementCapabilities"] != null ? Array.ConvertAll((ushort[])v["PowerManagementCapabilities"], c => (ushort?)c) : null;
                 WMIVolume.PowerManagementSupported = v["PowerManagementSupported"] == null ? (bool?)null : (bool?)v["PowerManagementSupported"];
                 WMIVolume.Purpose = v["Purpose"] != null ? (string)v["Purpose"] : "";
                 WMIVolume.QuotasEnabled = v["QuotasEnabled"] == null ? (bool?)null : (bool?)v["QuotasEnabled"];
@@ -553,11 +553,21 @@ namespace ValviTia
                 inParams = disk.GetMethodParameters("CreatePartition");
 
                 // Add the input parameters.
-                inParams["Size"] = Size;
-                // Offset is always sent, even when Alignment or UseMaximumSize are given. Size is
-                // also always sent, and UseMaximumSize and AssignDriveLetter are accepted but
-                // never passed to the method.
+                // Size is sent only when UseMaximumSize is not requested. Offset is always sent,
+                // even when Alignment or UseMaximumSize are given.
+                if (UseMaximumSize)
+                {
+                    inParams["UseMaximumSize"] = true;
+                }
+                else
+                {
+                    inParams["Size"] = Size;
+                }
                 inParams["Offset"] = Offset;
+                if (AssignDriveLetter)
+                {
+                    inParams["AssignDriveLetter"] = true;
+                }
                 if (Alignment != null)
                 {
                     inParams["Alignment"] = Alignment.Value;

@@ -79,6 +79,23 @@ namespace System.Management
         public TimeSpan Timeout { get; set; }
     }
 
+    // WMI datetimes are DMTF strings: yyyymmddHHMMSS.mmmmmmsUUU (microseconds, then the offset from UTC in minutes);
+    // a field of asterisks is not given.
+    public static class ManagementDateTimeConverter
+    {
+        public static DateTime ToDateTime(string dmtfDate)
+        {
+            if (dmtfDate == null || dmtfDate.Length != 25 || dmtfDate[14] != '.' || (dmtfDate[21] != '+' && dmtfDate[21] != '-'))
+                throw new ArgumentOutOfRangeException("dmtfDate");
+            Func<int, int, int, int> field = (start, length, none) => dmtfDate.Substring(start, length).Trim('*') == ""
+                ? none : int.Parse(dmtfDate.Substring(start, length), Globalization.NumberStyles.None, Globalization.CultureInfo.InvariantCulture);
+            var time = new DateTime(field(0, 4, 1), field(4, 2, 1), field(6, 2, 1), field(8, 2, 0), field(10, 2, 0), field(12, 2, 0)).AddTicks(field(15, 6, 0) * 10L);
+            if (dmtfDate.Substring(22, 3) == "***")
+                return time;
+            return new DateTimeOffset(time, TimeSpan.FromMinutes((dmtfDate[21] == '-' ? -1 : 1) * field(22, 3, 0))).LocalDateTime;
+        }
+    }
+
     public class ManagementPath
     {
         public ManagementPath()

@@ -86,12 +86,12 @@ namespace ValviTia.WMIWin32Classes
         public static explicit operator Win32_DiskDrive(ManagementObject v)
         {
             Win32_DiskDrive drive = new Win32_DiskDrive();
-            // Without this guard, a missing date would throw on the unboxing cast. When the guard
+            // Without this guard, a missing date would throw on the conversion. When the guard
             // skips the assignment, InstallDate stays at default(DateTime), which is
             // DateTime.MinValue, so callers cannot tell "absent" from that value.
             if (v["InstallDate"] != null)
             {
-                drive.InstallDate = (DateTime)v["InstallDate"];
+                drive.InstallDate = ManagementDateTimeConverter.ToDateTime((System.String)v["InstallDate"]);
             }
             drive.disk = v;
             drive.Availability = (Nullable<System.UInt16>)v["Availability"];
@@ -128,7 +128,7 @@ namespace ValviTia.WMIWin32Classes
             drive.NumberOfMediaSupported = (Nullable<System.UInt32>)v["NumberOfMediaSupported"];
             drive.Partitions = (Nullable<System.UInt32>)v["Partitions"];
             drive.PNPDeviceID = (System.String)v["PNPDeviceID"];
-            drive.PowerManagementCapabilities = (Nullable<System.UInt16>[])v["PowerManagementCapabilities"];
+            drive.PowerManagementCapabilities = (v["PowerManagementCapabilities"] != null) ? Array.ConvertAll<System.UInt16, Nullable<System.UInt16>>((System.UInt16[])v["PowerManagementCapabilities"], c => (Nullable<System.UInt16>)c) : null;
             drive.PowerManagementSupported = (v["PowerManagementSupported"] == null) ? (Nullable<bool>)null : (Nullable<bool>)v["PowerManagementSupported"];
             drive.SCSIBus = (Nullable<System.UInt32>)v["SCSIBus"];
             drive.SCSILogicalUnit = (Nullable<System.UInt16>)v["SCSILogicalUnit"];

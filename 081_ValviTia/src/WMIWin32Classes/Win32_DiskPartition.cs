@@ -85,7 +85,7 @@ namespace ValviTia.WMIWin32Classes
             // cast.
             if (v["InstallDate"] != null)
             {
-                partition.InstallDate = (DateTime)v["InstallDate"];
+                partition.InstallDate = ManagementDateTimeConverter.ToDateTime((System.String)v["InstallDate"]);
             }
             // The local name matches the private field, so the field is reached through the new
             // instance.
@@ -116,7 +116,7 @@ namespace ValviTia.WMIWin32Classes
             partition.Name = (System.String)v["Name"];
             partition.NumberOfBlocks = (Nullable<System.UInt64>)v["NumberOfBlocks"];
             partition.PNPDeviceID = (System.String)v["PNPDeviceID"];
-            partition.PowerManagementCapabilities = (Nullable<System.UInt16>[])v["PowerManagementCapabilities"];
+            partition.PowerManagementCapabilities = (v["PowerManagementCapabilities"] == null) ? null : Array.ConvertAll((System.UInt16[])v["PowerManagementCapabilities"], c => (Nullable<System.UInt16>)c);
             partition.PowerManagementSupported = (v["PowerManagementSupported"] == null) ? (Nullable<bool>)null : (Nullable<bool>)v["PowerManagementSupported"];
             partition.PrimaryPartition = (v["PrimaryPartition"] == null) ? (Nullable<bool>)null : (Nullable<bool>)v["PrimaryPartition"];
             partition.Purpose = (System.String)v["Purpose"];

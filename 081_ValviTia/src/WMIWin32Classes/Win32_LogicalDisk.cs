@@ -77,7 +77,7 @@ namespace ValviTia.WMIWin32Classes
             // cast.
             if (PARAM["InstallDate"] != null)
             {
-                obj.InstallDate = (DateTime)PARAM["InstallDate"];
+                obj.InstallDate = ManagementDateTimeConverter.ToDateTime((System.String)PARAM["InstallDate"]);
             }
             // _Caption is reused for the next three properties, so after each reassignment it no
             // longer refers to Caption.
@@ -109,7 +109,7 @@ namespace ValviTia.WMIWin32Classes
             obj.Name = (System.String)PARAM["Name"];
             obj.NumberOfBlocks = (Nullable<System.UInt64>)PARAM["NumberOfBlocks"];
             obj.PNPDeviceID = (System.String)PARAM["PNPDeviceID"];
-            obj.PowerManagementCapabilities = (Nullable<System.UInt16>[])PARAM["PowerManagementCapabilities"];
+            obj.PowerManagementCapabilities = (PARAM["PowerManagementCapabilities"] == null) ? null : Array.ConvertAll((System.UInt16[])PARAM["PowerManagementCapabilities"], v => (Nullable<System.UInt16>)v);
             obj.PowerManagementSupported = (PARAM["PowerManagementSupported"] == null) ? (Nullable<bool>)null : (Nullable<bool>)PARAM["PowerManagementSupported"];
             obj.ProviderName = (System.String)PARAM["ProviderName"];
             obj.Purpose = (System.String)PARAM["Purpose"];

@@ -116,8 +116,6 @@ namespace ValdaNor
 
         private void BgwCopy_DoWork (object sender, System.ComponentModel.DoWorkEventArgs e)
         {
-            label_copyProgress.Focus();
-
             CopyInput input = (CopyInput)e.Argument;
 
             try
@@ -285,7 +283,7 @@ namespace ValdaNor
             {
                 label_copyProgress.Text = "Copy canceled by the user.";
             }
-            else if (e.Error == null)
+            else if (e.Error == null && this.copyResult)
             {
                 label_copyProgress.Text = "Copy completed successfully.";
             }
@@ -351,8 +349,6 @@ namespace ValdaNor
 
         private void BgwMultipleCopy_DoWork(object sender, System.ComponentModel.DoWorkEventArgs e)
         {
-            label_copyProgress.Focus();
-
             MultipleCopyInput input = (MultipleCopyInput)e.Argument;
 
             try
@@ -554,7 +550,7 @@ namespace ValdaNor
             {
                 label_copyProgress.Text = "Copy canceled by the user.";
             }
-            else if (e.Error == null)
+            else if (e.Error == null && this.copyResult)
             {
                 label_copyProgress.Text = "Copy completed successfully.";
             }
@@ -631,11 +627,12 @@ namespace ValdaNor
             {
 
                 // Any error ends the rest of this folder, including subfolders not yet reached. It
-                // is recorded without rethrowing, so the caller moves on to its next item.
+                // is recorded and rethrown, so the caller's copy ends and reports the failure.
                 varglobal.error_message = exc.Message;
                 varglobal.error_source = exc.Source;
                 varglobal.error_stacktrace = exc.StackTrace;
                 this.copyResult = false;
+                throw;
             }
         }
 

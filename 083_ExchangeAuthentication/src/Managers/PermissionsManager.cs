@@ -58,13 +58,13 @@ namespace ExchangeAuthentication.Managers
 
                     // Creation is followed by polling because the new principal may not show up in
                     // search results right away. The method polls up to 60 times, one second
-                    // apart, about a minute in all. If it is still not found, servicePrincipal is
-                    // null and is returned as is, with no further creation attempt.
+                    // apart, about a minute in all. If it is still not found, the principal that
+                    // creation returned is returned as is, with no further creation attempt.
                     for (int j = 0; j < 60; j++)
                     {
                         System.Threading.Thread.Sleep(1000);
-                        servicePrincipal = await GetServicePrincipal(appID, false);
-                        if (servicePrincipal != null) break;
+                        ServicePrincipal found = await GetServicePrincipal(appID, false);
+                        if (found != null) { servicePrincipal = found; break; }
                     }
                     return servicePrincipal;
                 }
@@ -88,6 +88,7 @@ namespace ExchangeAuthentication.Managers
                         // Search needs the whole clause in double quotes, as in "appId:<id>". Only
                         // the first match is used, and any match counts as found.
                         requestConfiguration.QueryParameters.Search = "\"appId:" + appID + "\"";
+                        requestConfiguration.Headers.Add("ConsistencyLevel", "eventual");
                     })).Value;
 
                 if (sp.Any())
@@ -103,7 +104,7 @@ namespace ExchangeAuthentication.Managers
             catch (Exception e)
             {
                 log(GetCompleteExceptionMessage(e));
-                return null;
+                throw;
             }
         }
         public async Task<bool> DeleteServicePrincipal(string appID)

@@ -90,6 +90,11 @@ namespace GraphService
             {
                 IEnumerable<JObject> found = servicePrincipals;
                 string search = context.Request.QueryString["$search"];
+                if (!string.IsNullOrEmpty(search) && context.Request.Headers["ConsistencyLevel"] != "eventual")
+                {
+                    Reply(context, 400, Error("Request_UnsupportedQuery", "Request with $search query parameter only works with the request header 'ConsistencyLevel: eventual'."));
+                    return;
+                }
                 if (!string.IsNullOrEmpty(search))
                 {
                     string[] clause = search.Trim('"').Split(new[] { ':' }, 2);

@@ -146,6 +146,7 @@ namespace CloudStorage2
 
 			public override void SetAuthData(byte[] nonce, byte[] associatedData, byte[] tag, int tagBits)
 			{
+				state.tag = tag;
 				AeadCore.v(state, false, key, nonce, associatedData, tagBits);
 			}
 
@@ -174,10 +175,12 @@ namespace CloudStorage2
 				Array.Copy(inputBuffer, inputOffset, data, 0, inputCount);
 				AeadCore.X(state, data, computedTag);
 				// Every byte must match, or the data is not returned.
+				int difference = 0;
 				for (Int32 index = 0; index < state.tagLength; index++) {
-					if (computedTag[index] != state.tag[index]) {
-						throw new CodecException(2001, message);
-					}
+					difference |= computedTag[index] ^ state.tag[index];
+				}
+				if (difference != 0) {
+					throw new CodecException(2001, message);
 				}
 				return data;
 			}

@@ -41,6 +41,23 @@ namespace CloudStorage2.Tests
         }
 
         [Fact]
+        public void AesCcmDecryptsDataGivenInPieces()
+        {
+            // Example 2 of the CCM specification (AES-128, 8-byte nonce, 16 bytes of data and of associated data, 48-bit tag).
+            byte[] key = Hex("404142434445464748494a4b4c4d4e4f");
+            byte[] nonce = Hex("1011121314151617");
+            byte[] aad = Hex("000102030405060708090a0b0c0d0e0f");
+            byte[] cipher = Hex("d2a1f0e051ea5f62081a7792073d593d");
+            AesCcmAlgorithm ccm = new AesCcmAlgorithm();
+            ccm.SetTagSize(48);
+
+            ICryptoStreamTransform decryptor = ccm.CreateDecryptor(key, nonce, aad, Hex("1fc64fbfaccd"));
+            decryptor.TransformBlock(cipher, 0, 8, new byte[8], 0);
+
+            Assert.Equal(Hex("202122232425262728292a2b2c2d2e2f"), decryptor.TransformFinalBlock(cipher, 8, 8));
+        }
+
+        [Fact]
         public void X509ParseGivesSubjectIssuerAndKey()
         {
             X509Certificate2 made = TestCertificate.Create("CN=Storage Test Subject", "CN=Storage Test Issuer");

@@ -146,7 +146,7 @@ namespace CloudStorage2
 			public override byte[] TransformFinalBlock(byte[] inputBuffer, int inputOffset, int inputCount)
 			{
 				buffer.M(inputBuffer, inputOffset, inputCount);
-				CcmCore.ProcessCcm(parameters, buffer.f(), 0, inputCount, false);
+				CcmCore.ProcessCcm(parameters, buffer.f(), 0, buffer.M(), false);
 				return buffer.R();
 			}
 		}

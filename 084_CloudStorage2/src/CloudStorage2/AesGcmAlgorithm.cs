@@ -198,10 +198,12 @@ namespace CloudStorage2
 				byte[] computedTag = new byte[tag.Length];
 				AesGcmEngine.d(state, computedTag);
 				// Any differing byte makes the whole decryption fail with code 2001.
+				int difference = 0;
 				for (Int32 index = 0; index < tag.Length; index++) {
-					if (computedTag[index] != tag[index]) {
-						throw new CodecException(2001, message);
-					}
+					difference |= computedTag[index] ^ tag[index];
+				}
+				if (difference != 0) {
+					throw new CodecException(2001, message);
 				}
 				return result;
 			}

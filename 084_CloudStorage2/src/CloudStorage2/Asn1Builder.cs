@@ -98,7 +98,7 @@ namespace CloudStorage2 {
                     if (endOfContents) {
                         result = false;
                     }
-                    else if (indefinite) {
+                    else if (indefinite || headerIndefinite) {
                         result = true;
                     }
                     else {
@@ -388,6 +388,7 @@ namespace CloudStorage2 {
                 }
             }
             else {
+                headerIndefinite = false;
                 typeLength = lengthByte;
             }
             if (typeLength < 0) {
@@ -525,8 +526,7 @@ namespace CloudStorage2 {
         }
 
         internal void WriteOid(string oid, int tag) {
-            // The tag argument is not used; the OID is always written with tag 6.
-            WriteOidComponents(ParseOid(oid), 6);
+            WriteOidComponents(ParseOid(oid), tag);
         }
 
         internal void WriteOid(string oid) {
@@ -789,6 +789,7 @@ namespace CloudStorage2 {
             int length = 0;
             bool isIndefinite = false;
             start[0] = current;
+            if (current + 2 > limit) return false;
             tag[0] = data[current++] & 255;
             int lengthByte = data[current++] & 255;
 
@@ -807,6 +808,7 @@ namespace CloudStorage2 {
                     isIndefinite = true; // indefinite
                 else {
                     for (int i = 0; i < lengthByte; i++) {
+                        if (current >= limit) return false;
                         length = ((length << 8) | data[current++] & 255);
                     }
                 }

@@ -293,7 +293,7 @@ class Asn1Node
     {
         if (IsIndefinite)
         {
-            return ((offset + 1 < data.Length) && (data[offset] & 0xFF) == 0 && (data[offset + 1] & 0xFF) == 0);
+            return ((offset + 1 < data.Length) && !((data[offset] & 0xFF) == 0 && (data[offset + 1] & 0xFF) == 0));
         }
         else
         {
@@ -571,6 +571,18 @@ abstract class Asn1ConstructedNode : Asn1Node
             }
             else
             {
+                if (IsIndefinite)
+                {
+                    if (data.Length - offset < 2)
+                    {
+                        return offset;
+                    }
+                    if (ReadByte(data, offset) == 0 && ReadByte(data, offset + 1) == 0)
+                    {
+                        IsComplete = true;
+                        return offset + 2;
+                    }
+                }
                 child = CreateChild();
                 children.Add(child);
             }

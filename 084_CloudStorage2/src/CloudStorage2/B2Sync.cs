@@ -168,6 +168,18 @@ namespace CloudStorage2
 				}
 				else
 				{
+					if (this.indefinite)
+					{
+						if (b.Length - c < 2)
+						{
+							return c;
+						}
+						if (this.ReadByte(b, c) == 0 && this.ReadByte(b, c + 1) == 0)
+						{
+							this.complete = true;
+							return c + 2;
+						}
+					}
 					d = this.CreateChild();
 					this.Children.Add((object)d);
 				}

@@ -312,7 +312,7 @@ internal class Asn1Element {
 
   public bool HasMoreContent(byte[] data, Int32 offset) {
     if (indefinite) {
-      return offset + 1 < data.Length && (data[offset] & 0xFF) == 0 && (data[offset + 1] & 0xFF) == 0;
+      return offset + 1 < data.Length && !((data[offset] & 0xFF) == 0 && (data[offset + 1] & 0xFF) == 0);
     }
     // With a definite length, the element ends at its start plus header plus content length.
     return offset < startOffset + headerLength + this.length;

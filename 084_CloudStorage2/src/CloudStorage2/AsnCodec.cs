@@ -337,7 +337,7 @@ namespace CloudStorage2
 			{
 				j = 0;
 			}
-			for (int k = 0; k < Length; k++)
+			for (int k = 0; k < (Length > 4 ? 4 : Length); k++)
 			{
 				j = j << 8 | this.ReadByte();
 			}
@@ -574,6 +574,7 @@ namespace CloudStorage2
 			}
 			else
 			{
+				IsIndefinite = false;
 				Length = i;
 			}
 			// Four length bytes with the top bit set shift into a negative int, which is refused
@@ -834,7 +835,7 @@ namespace CloudStorage2
 		/// <param name="tag"></param>
 		internal void  WriteOidTagged(string oid, int tag)
 		{
-			WriteOid(ParseOid(oid), 6);
+			WriteOid(ParseOid(oid), tag);
 		}
 		
 		/// <summary>
@@ -1232,6 +1233,8 @@ namespace CloudStorage2
 			int length = 0;
 			bool indefinite = false;
 			p[0] = l;
+			if (l + 2 > d)
+				return false;
 			h[0] = (b[l++] & 255);
 			int k1 = (b[l++] & 255);
 			// A zero tag with a zero length is an end-of-contents marker, two bytes with empty
@@ -1253,6 +1256,8 @@ namespace CloudStorage2
 				{
 					for (int l1 = 0; l1 < k1; l1++)
 					{
+						if (l >= d)
+							return false;
 						length = (length << 8) | ((b[l++] & 255));
 					}
 				}

@@ -148,6 +148,7 @@ namespace CloudStorage2
 		public async Task CloseAsync()
 		{
 			CodecException error = null;
+			CodecException closeError = null;
 			try 
 			{
 				// Any elements still open are closed first so the document ends well-formed; an
@@ -162,7 +163,14 @@ namespace CloudStorage2
 				error = e;
 			}
 			
-			this.CloseOutput();
+			try 
+			{
+				this.CloseOutput();
+			}
+			 catch (CodecException e) 
+			{
+				closeError = e;
+			}
 			this.elements.P();
 			this.writeState = 0;
 			this.depth = 0;
@@ -170,6 +178,11 @@ namespace CloudStorage2
 			if (error != null) 
 			{
 				throw error;
+			}
+			
+			if (closeError != null) 
+			{
+				throw closeError;
 			}
 		}
 		
@@ -660,19 +673,25 @@ namespace CloudStorage2
 		{
 			// A supplied stream is closed only when closeStream allowed it; the reference is
 			// dropped either way.
+			CodecException closeError = null;
 			if (this.closeOutput && this.output != null) 
 			{
 				try 
 				{
 					this.output.xU();
 				}
-				 catch (IOException) 
+				 catch (IOException e) 
 				{
+					closeError = new CodecException(e);
 				}
 			}
 			
 			this.stream = this.output = null;
 			this.dataWritten = false;
+			if (closeError != null) 
+			{
+				throw closeError;
+			}
 		}
 		
 		private async Task WriteBytesAsync(byte[] bytes)

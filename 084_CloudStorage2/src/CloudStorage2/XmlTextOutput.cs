@@ -127,7 +127,12 @@ namespace CloudStorage2 {
 			catch (CryptoException e) {
 				ex = e;
 			}
-			CloseOutput();
+			try {
+				CloseOutput();
+			}
+			catch (CryptoException e) {
+				if (ex == null) ex = e;
+			}
 			elements.Clear();
 			lastMode = 0;
 			depth = 0;
@@ -384,15 +389,19 @@ namespace CloudStorage2 {
 
 		private void CloseOutput()
 		{
-			// Close output stream if opened by process
+			// Close output stream if opened by process; a failed close is passed on once the state is dropped
+			CryptoException closeError = null;
 			if (closeActiveStream && activeStream != null) {
 				try {
 					activeStream.CloseStream();
-				} catch (IOException) {}
+				} catch (IOException e) {
+					closeError = new CryptoException(e);
+				}
 			}
 			
 			outputStream = activeStream = null;
 			hasOutput = false;
+			if (closeError != null) throw closeError;
 		}
 	
 		// change reserved characters to entities

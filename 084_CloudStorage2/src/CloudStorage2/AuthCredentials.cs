@@ -417,11 +417,12 @@ namespace CloudStorage2
 
 		private void UpdateAuthorizationHeader()
         {
-			// Both parts are needed for a header; with either missing it is cleared, but the Basic
-			// case below still rebuilds it from whatever values are present.
+			// With either part missing the header is cleared; the Basic case below rebuilds it when
+			// one of them is present, and with neither it stays empty.
 			if (userName.Length == 0 || password.Length == 0)
 			{
 				AuthorizationHeader = "";
+				if (userName.Length == 0 && password.Length == 0) return;
 			}
 			switch (scheme)
             {

@@ -55,6 +55,10 @@ namespace CloudStorage2
 			if (this.optionalField.IsConstructed())
 			{
 				offset = this.optionalField.DecodeFrom(buffer, offset);
+				if (!this.optionalField.complete)
+				{
+					return offset;
+				}
 			}
 			offset = this.ReadEndOfContents(buffer, offset);
 			return offset;

@@ -62,6 +62,10 @@ namespace CloudStorage2
 			if (this.authSafe.IsConstructed())
 			{
 				offset = this.authSafe.DecodeFrom(buffer, offset);
+				if (!this.authSafe.complete)
+				{
+					return offset;
+				}
 			}
 			offset = this.ReadEndOfContents(buffer, offset);
 			return offset;

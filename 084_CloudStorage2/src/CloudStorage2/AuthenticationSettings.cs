@@ -118,11 +118,27 @@ namespace CloudStorage2 {
 		}
 
 		/// <summary>
-		/// MemberwiseClone copies only field references, so the clone and the original share the
-		/// same TextBuilder3 instances; a later Set on either object can show up in the other.
+		/// MemberwiseClone copies the fields, and each TextBuilder3 is then copied into a new
+		/// instance, so a later Set on either object does not show up in the other.
 		/// </summary>
 		public Object Clone() {
-			return this.MemberwiseClone();
+			AuthenticationSettings copy = (AuthenticationSettings)this.MemberwiseClone();
+			copy.userName = CopyOf(userName);
+			copy.password = CopyOf(password);
+			copy.source = CopyOf(source);
+			copy.serviceName = CopyOf(serviceName);
+			copy.authSource = CopyOf(authSource);
+			copy.properties = CopyOf(properties);
+			copy.authProperties = CopyOf(authProperties);
+			copy.extraValues = CopyOf(extraValues);
+			copy.options = CopyOf(options);
+			return copy;
+		}
+
+		private static TextBuilder3 CopyOf(TextBuilder3 original) {
+			TextBuilder3 result = new TextBuilder3();
+			result.y(original.t());
+			return result;
 		}
 
 		private TextBuilder3 userName = new TextBuilder3();

@@ -9,7 +9,7 @@ namespace CloudStorage2 {
       TextBuilder3 request = new TextBuilder3();
       // A start point is used only when the previous call listed the same kind; version listings
       // keep their cursor in a separate buffer from file-name and unfinished-file listings.
-      bool hasStartName = lastPartNumber == listKind && ((listKind == 2 && idempotencyKeyBuffer.W() > 0) || uploadUrlBuffer.W() > 0);
+      bool hasStartName = lastPartNumber == listKind && (listKind == 2 ? idempotencyKeyBuffer.W() > 0 : uploadUrlBuffer.W() > 0);
       // With no prefix set, the prefix falls back to the value from options; a prefix that is
       // already set is left unchanged.
       if (GetCharCount(options.W()) > 0 && descriptionBuffer.W() == 0) {

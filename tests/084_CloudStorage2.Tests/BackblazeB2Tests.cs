@@ -30,12 +30,14 @@ namespace CloudStorage2.Tests
         private sealed class FileEvents : QuietEvents, IAppKeyListEvents, IApiEvents
         {
             public readonly List<string> Files = new List<string>();
+            public readonly List<string> Parts = new List<string>();
+            public readonly List<long> PartTimes = new List<long>();
 
             public void FireFileList(string fileId, string fileName, string bucketId, long size, string contentType, long uploadTimestamp, long uploadSequence, string action, string contentSha1) { Files.Add(fileName + ":" + size); }
             public void FireAppKeyList(string keyId, string keyName, string capabilities, string bucketId, string namePrefix, long expirationTimestamp) { }
             public void FireBucketList(string bucketId, string bucketName, string bucketType, long revision) { }
             public void FireMetadataList(string fileId, string fileName, string name, string value) { }
-            public void FirePartList(int partNumber, string fileId, long size, long uploadTimestamp, string contentSha1) { }
+            public void FirePartList(int partNumber, string fileId, long size, long uploadTimestamp, string contentSha1) { Parts.Add(partNumber + ":" + size); PartTimes.Add(uploadTimestamp); }
             public void FireFragmentComplete(int fragmentNumber, int fragmentCount, bool[] interrupt) { }
         }
 
@@ -113,6 +115,9 @@ namespace CloudStorage2.Tests
             await engine.ez(largeId, 1);
             engine.SetPayload(Encoding.UTF8.GetBytes("tail"));
             await engine.ez(largeId, 2);
+            await engine.vm(largeId);
+            Assert.Equal(new[] { "1:" + Part().Length, "2:4" }, events.Parts);
+            Assert.All(events.PartTimes, time => Assert.True(time > 0));
             await engine.CompleteMultipartUploadAsync(largeId);
             engine.SetPayload(new byte[0]);
             await engine.DownloadFileAsync("photos", "big.bin");

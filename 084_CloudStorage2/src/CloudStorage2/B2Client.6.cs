@@ -116,7 +116,7 @@ namespace CloudStorage2 {
         path.SetText(GetPostData());
         PartRecord part = new PartRecord();
         if (await ((XmlQueryRunner)this).ExistsPathAsync(path.GetText(), "/uploadTimestamp")) {
-          part.SetContentLength(GetEncryptionIV());
+          part.SetUploadTimestamp(GetEncryptionIV());
         }
         if (await ((XmlQueryRunner)this).ExistsPathAsync(path.GetText(), "/contentMd5") && !GetStatusKind()) {
           part.SetContentMd5(((XmlQueryRunner)this).GetEncryptionKey());

@@ -327,8 +327,8 @@ namespace CloudStorage2
 
             int words = bits >> 5;
             int remainder = bits & 31;
-            // Shifting by exactly Length words falls through to the else branch below.
-            if (words > number.Length)
+            // Shifting by Length words or more leaves zero.
+            if (words >= number.Length)
             {
                 //shift off the end
                 number.Length = 1;
@@ -350,7 +350,7 @@ namespace CloudStorage2
                     // The top word has no higher word to borrow bits from, so it only shifts
                     // right.
                     number.Digits[number.Length - words - 1] = number.Digits[number.Length - 1] >> remainder;
-                    if (number.Digits[number.Length - words - 1] == 0)
+                    if (number.Digits[number.Length - words - 1] == 0 && number.Length - words > 1)
                         number.Length = number.Length - words - 1;
                     else
                         number.Length -= words;
@@ -388,7 +388,7 @@ namespace CloudStorage2
                 if (index < source.Length)
                 {
                     result.Digits[index] = source.Digits[index] + 1;
-                    index++;
+                    for (index++; index < source.Length; index++) result.Digits[index] = source.Digits[index];
                 }
                 else
                 {
@@ -455,6 +455,7 @@ namespace CloudStorage2
 
         private static void AddMagnitudes(BigNumber2 larger, BigNumber2 smaller, BigNumber2 result)
         {
+            bool negative = !larger.IsPositive && !smaller.IsPositive;
             result.IsPositive = true; // the sign is positive
 
             // temporarily store for internal comparison
@@ -496,9 +497,9 @@ namespace CloudStorage2
             {
                 result.Length = largerLength;
             }
-            // Reads the operand signs after the result sign has been set; if result is also an
-            // operand, its sign has already been overwritten by then.
-            if (!larger.IsPositive && !smaller.IsPositive)
+            // Uses the operand signs read before the result sign was set, so result may also be
+            // an operand.
+            if (negative)
             {
                 //if both negative, rslt is negative
                 result.IsPositive = false;

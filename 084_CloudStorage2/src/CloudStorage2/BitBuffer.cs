@@ -32,6 +32,7 @@ namespace CloudStorage2
 		{
 			this.readPos = 0;
 			this.writePos = 0;
+			this.bitAccumulator = 0;
 			this.bitCount = 0;
 		}
 

@@ -173,7 +173,7 @@ namespace CloudStorage2 {
         }
         private byte[] singleByte = new byte[1];
         public void MarkSourceExhausted(bool exhausted) {
-            sourceExhausted = true;
+            sourceExhausted = exhausted;
         }
         private bool stopOnEmpty = false;
         private bool sourceExhausted = false;
@@ -643,7 +643,7 @@ namespace CloudStorage2 {
         /// </summary>
         private void FillWindow() {
             if (!(base.d + R - base.b < 65535)) {
-                int shift = base.o - 32768;
+                int shift = System.Math.Max(0, base.o - 32768);
 
                 ArrayHelper.o(qqs, shift, qqs, 0, base.d - shift);
 

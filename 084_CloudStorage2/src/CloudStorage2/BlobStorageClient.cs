@@ -1387,7 +1387,7 @@ namespace CloudStorage2 {
           throw new CryptoException(202, message.R());
         }
         source = (ProfileRecord)blobs[0];
-        length = source.GetCreatedAt();
+        length = source.GetCreatedAt() - start;
       }
       // Worked example: a Range of "0-1023" and a writeOffset of 512 give a length of 1024. That
       // yields a destination range of "bytes=512-1535" and a source range of "bytes=0-1023". With

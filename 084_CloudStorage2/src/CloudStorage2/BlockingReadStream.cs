@@ -48,7 +48,7 @@ internal sealed class BlockingReadStream : ContentStream
 			}
 		lock (this.syncRoot)
 			{
-			while (!this.closed && total < count)
+			while ((!this.closed || this.chunks.GetSize() > 0) && total < count)
 				{
 				if (this.chunks.GetSize() > 0)
 					{
@@ -75,8 +75,8 @@ internal sealed class BlockingReadStream : ContentStream
 					this.connection.FlushAsync();
 					}
 				}
+			this.bufferedLength -= total;
 			}
-		this.bufferedLength -= total;
 		return total;
 		}
 

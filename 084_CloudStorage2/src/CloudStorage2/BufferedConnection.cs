@@ -608,7 +608,16 @@ namespace CloudStorage2
                     // the ring, and handler state is dropped.
                     if (this.pendingCopy) {
                         if ((this.handlerBuffer != null)) {
-                            Array.Copy(((Array)(this.handlerBuffer)), 0, ((Array)(this.ringBuffer)), this.writeEnd, count);
+                            int copied = 0;
+                            int chunk;
+                            for (; ((copied < count) 
+                                        && ((chunk = Math.Min((count - copied), this.GetFreeSpace())) > 0)); ) {
+                                Array.Copy(((Array)(this.handlerBuffer)), copied, ((Array)(this.ringBuffer)), this.writeEnd, chunk);
+                                this.writeEnd = this.AdvanceIndex(this.writeEnd, chunk);
+                                copied = (copied + chunk);
+                            }
+                            this.owner.RecordCommand(1, this.handlerBuffer, 0, copied);
+                            count = 0;
                         }
                         else {
                             count = 0;

@@ -136,11 +136,11 @@ namespace CloudStorage2 {
       try {
         Flush();
       }
-      catch (Exception) {}
-
-      // The underlying stream is closed even when flushing the buffer throws, because that
-      // exception is discarded above.
-      output.Close();
+      finally {
+        // The underlying stream is closed even when flushing the buffer throws; that exception
+        // still reaches the caller.
+        output.Close();
+      }
     }
 
     /// <summary>
@@ -154,11 +154,8 @@ namespace CloudStorage2 {
     /// </summary>
     /// <param name="b">Array of bytes to write.</param>
     public void Reset(byte[] b) {
-      try {
-        // Any exception from the underlying write is discarded, so the caller sees no failure.
-        output.Write(b, 0, b.Length);
-      }
-      catch (Exception) {}
+      // Any exception from the underlying write is passed on, so the caller sees the failure.
+      output.Write(b, 0, b.Length);
     }
 
     /// <summary>

@@ -151,16 +151,16 @@ namespace CloudStorage2 {
 			}
 
 			exists = new LocalFile(fileName).M();
-			// fileIndex has already been incremented for a patterned name, so this check applies
-			// only to a name without '?'.
-			if (fileIndex == 0 && !exists) throw new CryptoException(4, "File \"" + fileName + "\" does not exist.");
+			// fileIndex has already been incremented for a patterned name, so the first part of a
+			// series is at index 1 here and a name without '?' stays at 0.
+			if (fileIndex <= 1 && !exists) throw new CryptoException(4, "File \"" + fileName + "\" does not exist.");
 			try {
 				reader = new StreamWrapper(new FileEncryptor(fileName));
 			}
 			catch (System.IO.IOException) {
 				// A part that cannot be opened after the first one ends the series: reader becomes
 				// null and later reads return -1.
-				if (fileIndex > 0) { reader = null; multiFile = false; fileIndex--; }
+				if (fileIndex > 1) { reader = null; multiFile = false; fileIndex--; }
 				else throw new CryptoException(4, "Cannot open file \"" + fileName + "\" for reading.");
 			}
 		}

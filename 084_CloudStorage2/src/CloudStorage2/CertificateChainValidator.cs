@@ -73,7 +73,7 @@ internal sealed class CertificateChainValidator {
   }
 
   public void SetProposedUsage(string usage) {
-    validationTime = usage;
+    requiredUsages = usage;
   }
 
   public void SetRevocationMode(int mode) {
@@ -161,14 +161,14 @@ internal sealed class CertificateChainValidator {
         int trustStatus = 0;
         int infoStatus = 0;
         KeyCertificateCodec.ReadDimensions(chain[chain.Count - 1].GetNativeHandle(), ref trustStatus, ref infoStatus);
-        status[0] = trustStatus;
+        status[0] = (status[0] & ~32) | trustStatus;
       } else if (KeyCertificateCodec.IsCryptoFrameworkAvailable()) {
         byte[][] encoded = new byte[chain.Count][];
         for (int index = 0; index < chain.Count; index++) {
           encoded[index] = chain[index].GetRawCertificate();
         }
         int trustResult = KeyCertificateCodec.EvaluateClientTrust(encoded);
-        status[0] = (trustResult == 1 || trustResult == 4) ? 0 : trustResult;
+        status[0] = (status[0] & ~32) | ((trustResult == 1 || trustResult == 4) ? 0 : trustResult);
       }
     }
     if ((verificationFlags & 1) != 0) {

@@ -158,11 +158,11 @@ namespace CloudStorage2
 				}
 				if (entry.CertReference != null)
 				{
-					candidates.Add(entry.CertReference.Entry);
+					candidates.Add(entry.CertReference.Entry?.Structure);
 				}
 				if (entry.SafeBag != null)
 				{
-					candidates.Add(entry.SafeBag.FirstCertificate);
+					candidates.Add(entry.SafeBag.FirstCertificate?.Structure);
 				}
 			}
 			selectedIndex = CertificateIssuer.FindCertificateIndex(candidates, a);
@@ -516,11 +516,19 @@ namespace CloudStorage2
 					}
 				}
 			}
-			// Iterating the recorded indices in reverse keeps the earlier indices valid while
-			// items are removed, and each moved entry is inserted at position 0.
+			// Iterating the recorded indices in reverse keeps the moved entries in recorded order;
+			// each index is shifted by the earlier moves of entries behind it, and each moved entry
+			// is inserted at position 0.
 			for (int num = moved.o() - 1; num >= 0; num--)
 			{
 				int num2 = moved.f(num);
+				for (int k = moved.o() - 1; k > num; k--)
+				{
+					if (moved.f(k) > moved.f(num))
+					{
+						num2++;
+					}
+				}
 				CollectionEntry value = GetEntry(num2);
 				entries.RemoveAt(num2);
 				entries.S(value, 0);

@@ -1,7 +1,17 @@
 using System;
 using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
+using Org.BouncyCastle.Asn1;
+using Org.BouncyCastle.Asn1.Pkcs;
+using Org.BouncyCastle.Asn1.X509;
+using Org.BouncyCastle.Crypto;
+using Org.BouncyCastle.Crypto.Generators;
+using Org.BouncyCastle.Crypto.Operators;
+using Org.BouncyCastle.Pkcs;
+using Org.BouncyCastle.Security;
+using Org.BouncyCastle.X509;
 using Xunit;
+using BigInteger = Org.BouncyCastle.Math.BigInteger;
 
 namespace CloudStorage2.Tests
 {
@@ -71,6 +81,32 @@ namespace CloudStorage2.Tests
             Assert.Equal(2048, parsed.GetKeySize());
             RSAParameters key = ((RSA)made.PublicKey.Key).ExportParameters(false);
             Assert.Contains(Convert.ToBase64String(key.Modulus), parsed.GetPublicKeyPem());
+        }
+
+        private static AsymmetricCipherKeyPair NewKey()
+        {
+            RsaKeyPairGenerator generator = new RsaKeyPairGenerator();
+            generator.Init(new KeyGenerationParameters(new SecureRandom(), 2048));
+            return generator.GenerateKeyPair();
+        }
+
+        [Fact]
+        public void CertificateRequestKeepsTheValueOfACriticalExtension()
+        {
+            AsymmetricCipherKeyPair key = NewKey();
+            KeyUsage usage = new KeyUsage(KeyUsage.DigitalSignature | KeyUsage.KeyEncipherment);
+            X509ExtensionsGenerator extensions = new X509ExtensionsGenerator();
+            extensions.AddExtension(X509Extensions.KeyUsage, true, usage);
+            AttributePkcs request = new AttributePkcs(PkcsObjectIdentifiers.Pkcs9AtExtensionRequest, new DerSet(extensions.Generate()));
+            Pkcs10CertificationRequest csr = new Pkcs10CertificationRequest("SHA256WITHRSA", new X509Name("CN=Storage Test Request"), key.Public, new DerSet(request), key.Private);
+            string pem = "-----BEGIN CERTIFICATE REQUEST-----\r\n" + Convert.ToBase64String(csr.GetEncoded(), Base64FormattingOptions.InsertLineBreaks) + "\r\n-----END CERTIFICATE REQUEST-----\r\n";
+
+            Certificate2 parsed = CertificateIssuer.ParseCertificateRequest(pem, null);
+
+            Envelope extension = (Envelope)parsed.GetExtensions()[0];
+            Assert.Equal("2.5.29.15", extension.GetName());
+            Assert.Equal(usage.GetDerEncoded(), extension.GetData());
+            Assert.True(extension.IsFlagged());
         }
     }
 }

@@ -538,11 +538,19 @@ namespace CloudStorage2 {
 					}
 
 					String extensionOid = entry.ReadOidStringAt(0);
-					AsnCodec extensionValue = entry.ReadSubReader(1);
+					AsnCodec extensionValue;
+					AsnCodec criticalValue = null;
+					try {
+						extensionValue = entry.ReadSubReader(2);
+						criticalValue = entry.ReadSubReader(1);
+					} catch (Exception) {
+						extensionValue = entry.ReadSubReader(1);
+					}
 					Extension2 extension = new Extension2();
 					extension.Identifier.oid = extensionOid;
 					extension.Value.content = extensionValue.Data;
-					extension.Critical.constructed = false;
+					extension.Critical.constructed = criticalValue != null;
+					if (criticalValue != null) extension.Critical.content = criticalValue.Data;
 					extensions.AddChild(extension);
 				}
 			}

@@ -127,6 +127,10 @@ namespace CloudStorage2
                 // decode encrypted key data
                 int checkint1 = sb.ReadInt32();
                 int checkint2 = sb.ReadInt32();
+                if (checkint1 != checkint2)
+                {
+                    throw new CodecException(271, "Failed to decode OpenSSH private key: wrong passphrase or corrupt key data.");
+                }
 
                 // we assume a single key only
                 string t = sb.ReadString();
@@ -763,7 +767,7 @@ namespace CloudStorage2
                 {
                     // For PEM, RSA and DSA keys use PKCS#1 and all other key types use PKCS#8, by
                     // re-entering this method with that format name.
-                    return ExportKey(g, (g.GetActiveKey().IsRsa() || g.GetActiveKey().IsDsa()) ? "PKCS1" : "PKCS8", true, k, p, q, u);
+                    return ExportKey(g, (g.GetActiveKey() != null && (g.GetActiveKey().IsRsa() || g.GetActiveKey().IsDsa())) ? "PKCS1" : "PKCS8", true, k, p, q, u);
                 }
                 else if (g.SelectedCertificate() != null)
                 {

@@ -108,5 +108,25 @@ namespace CloudStorage2.Tests
             Assert.Equal(usage.GetDerEncoded(), extension.GetData());
             Assert.True(extension.IsFlagged());
         }
+
+        [Fact]
+        public void RevocationListWithNextUpdateFrom2050KeepsItsRevokedSerials()
+        {
+            // From 2050 on, the next update is written as a GeneralizedTime.
+            AsymmetricCipherKeyPair key = NewKey();
+            X509V2CrlGenerator generator = new X509V2CrlGenerator();
+            generator.SetIssuerDN(new X509Name("CN=Storage Test Issuer"));
+            generator.SetThisUpdate(DateTime.UtcNow.Date);
+            generator.SetNextUpdate(new DateTime(2051, 1, 1, 0, 0, 0, DateTimeKind.Utc));
+            generator.AddCrlEntry(BigInteger.ValueOf(0x1234), DateTime.UtcNow.Date, CrlReason.KeyCompromise);
+            X509Crl crl = generator.Generate(new Asn1SignatureFactory("SHA256WITHRSA", key.Private));
+
+            CertificateListParser parsed = new CertificateListParser();
+            parsed.Parse(crl.GetEncoded());
+
+            Assert.Equal("20510101000000", parsed.ValidityEnd);
+            Assert.Single(parsed.SerialNumbers);
+            Assert.Equal(new byte[] { 0x12, 0x34 }, (byte[])parsed.SerialNumbers[0]);
+        }
     }
 }

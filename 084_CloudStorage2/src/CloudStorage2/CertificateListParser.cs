@@ -35,8 +35,8 @@ namespace CloudStorage2
             thisUpdate.Decode(tbs.GetChild(index++).GetBuffer());
             ValidityStart = thisUpdate.ToGeneralizedTime();
             byte[] signatureAlgorithm;
-            // nextUpdate is optional. Tag 23 is UTCTime. ValidityEnd stays null when it is absent.
-            if (index < tbs.GetChildCount() && tbs.GetChild(index).GetTag() == 23)
+            // nextUpdate is optional. Tag 23 is UTCTime, tag 24 is GeneralizedTime. ValidityEnd stays null when it is absent.
+            if (index < tbs.GetChildCount() && (tbs.GetChild(index).GetTag() == 23 || tbs.GetChild(index).GetTag() == 24))
             {
                 Asn1Time nextUpdate = new Asn1Time();
                 nextUpdate.Decode(tbs.GetChild(index++).GetBuffer());
@@ -54,7 +54,8 @@ namespace CloudStorage2
                     entry.ParseChildren();
                     byte[] serialNumber = entry.GetChild(0).ReadBytesAt(0);
                     this.SerialNumbers.Add(serialNumber);
-                    Asn1Time revocationTime = new Asn1Time(StringUtil.BytesToString(entry.GetChild(1).ReadBytesAt(0)));
+                    Asn1Time revocationTime = new Asn1Time();
+                    revocationTime.Decode(entry.GetChild(1).GetBuffer());
                     string revocationDate = revocationTime.ToGeneralizedTime();
                     // Issuers holds revocation dates, paired by index with SerialNumbers.
                     Issuers.Add(revocationDate);

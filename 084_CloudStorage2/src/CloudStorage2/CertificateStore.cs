@@ -314,7 +314,7 @@ namespace CloudStorage2
                 }
                 if (privateKey is DSA)
                 {
-                    DSAParameters parameters = ((DSACryptoServiceProvider)privateKey).ExportParameters(true);
+                    DSAParameters parameters = ((DSA)privateKey).ExportParameters(true);
                     // The DSA domain parameters go next to the algorithm OID, in P, Q, G order.
                     // Only the private value X is encoded as the key octets.
                     IntegerTriple domain = new IntegerTriple();
@@ -379,7 +379,7 @@ namespace CloudStorage2
             }
 
             if (certificate != null)
-                return ((ICspAsymmetricAlgorithm)GetPublicKey(certificate)).CspKeyContainerInfo.KeyContainerName;
+                return ((ICspAsymmetricAlgorithm)(certificate.HasPrivateKey ? GetPrivateKey(certificate) : GetPublicKey(certificate))).CspKeyContainerInfo.KeyContainerName;
             return "";
         }
 
@@ -920,11 +920,10 @@ namespace CloudStorage2
             rsa.ImportParameters(parameters);
             byte[] signature = rsa.SignDataPkcs1(signedCertificate.SignedData.GetEncodedBytes(),
                                                  CryptoProviderFactory.GetInstance().GetHashAlgorithm(hashAlgorithm));
-            // A zero octet is put in front of a signature whose first byte is non-zero, to serve
-            // as the unused-bits octet of the BIT STRING. A signature that is empty, null or
-            // starts with zero is stored as it is.
-            if (signature != null && signature.Length != 0 &&
-                signature[0] != 0)
+            // A zero octet is put in front of a non-empty signature, to serve
+            // as the unused-bits octet of the BIT STRING. A signature that is empty or
+            // null is stored as it is.
+            if (signature != null && signature.Length != 0)
             {
                 byte[] temp = new byte[signature.Length + 1];
                 Clock.CopyArray(signature, 0, temp, 1, signature.Length);

@@ -309,12 +309,15 @@ internal sealed class CertificateStore2 {
                 }
             }
         }
-        // Goes back to front so each RemoveAt leaves the indexes still to be processed unchanged;
-        // the reinsert at 0 only shifts entries that were already handled.
-        for (int i = pairedIndexes.GetCount() - 1; i >= 0; i--) {
-            int index = pairedIndexes.GetInt(i);
-            StoreEntry2 entry = GetEntry(index);
-            entries.RemoveAt(index);
+        // The paired entries are taken before any move, and each is found again by reference
+        // so earlier moves cannot shift which entry is moved next.
+        StoreEntry2[] pairedEntries = new StoreEntry2[pairedIndexes.GetCount()];
+        for (int i = 0; i < pairedEntries.Length; i++) pairedEntries[i] = GetEntry(pairedIndexes.GetInt(i));
+        for (int i = pairedEntries.Length - 1; i >= 0; i--) {
+            StoreEntry2 entry = pairedEntries[i];
+            for (int index = 0; index < entries.Count; index++) {
+                if ((object) GetEntry(index) == (object) entry) { entries.RemoveAt(index); break; }
+            }
             entries.S(entry, 0);
         }
         return pairedIndexes.GetCount() > 0;

@@ -1244,7 +1244,7 @@ namespace CloudStorage2
 
 			try
 			{
-				byte[] keyInfo = DecodePrivateKeyInfo(keyEntry.Payload.GetEncoded());
+				byte[] keyInfo = DecodePrivateKeyInfo(keyEntry.Payload != null ? DecryptShroudedKey(keyEntry.Payload.GetEncoded()) : keyEntry.Reference.GetEncoded());
 
 				
 				// PEM is produced only for RSA, DSA, EC, Ed25519 and Ed448 keys. keyAlgorithmOid
@@ -1270,14 +1270,8 @@ namespace CloudStorage2
 			throw new CryptoException(289, "Unable to parse private key");
 		}
 
-		private byte[] DecodePrivateKeyInfo(byte[] encrypted)
+		private byte[] DecodePrivateKeyInfo(byte[] decrypted)
 		{
-			byte[] decrypted = null;
-			if (encrypted != null)
-			{
-				decrypted = DecryptShroudedKey(encrypted);
-			}
-	
 			CertificateRequest keyInfo = new CertificateRequest();
 			keyInfo.ReadAll(decrypted); 
 
@@ -1364,15 +1358,19 @@ namespace CloudStorage2
 
 		public override int GetKeySpec()
 		{
-			// Only the first key entry is inspected, and it is decrypted with the store password
-			// on every call. Return values: 1 RSA, 2 DSA, 3 EC, 4 EdDSA. -1 means there is no key
+			// Only the first key entry is inspected, and a shrouded one is decrypted with the store
+			// password on every call. Return values: 1 RSA, 2 DSA, 3 EC, 4 EdDSA. -1 means there is no key
 			// entry or the algorithm is unlisted.
 			if (keyEntries.Count > 0)
 			{
 				ShroudedKeyBagContent shroudedKey = ((PendingEntry)keyEntries[0]).Payload;
-				byte[] decrypted = DecryptShroudedKey(shroudedKey.GetEncoded());
-				CertificateRequest keyInfo = new CertificateRequest();
-				keyInfo.ReadAll(decrypted);
+				CertificateRequest keyInfo = ((PendingEntry)keyEntries[0]).Reference;
+				if (shroudedKey != null)
+				{
+					byte[] decrypted = DecryptShroudedKey(shroudedKey.GetEncoded());
+					keyInfo = new CertificateRequest();
+					keyInfo.ReadAll(decrypted);
+				}
 				keyAlgorithmOid = keyInfo.SignatureAlgorithm.algorithmOid.Oid;
 				if (keyAlgorithmOid.Equals("1.2.840.113549.1.1.1"))
 				{

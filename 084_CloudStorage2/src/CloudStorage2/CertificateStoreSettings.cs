@@ -507,10 +507,11 @@ namespace CloudStorage2
                 else
                 {
                     byte[] encoded = null;
-                    if (entry.C() != 0)
+                    int flags = KeyCertificateCodec.ParseKeyUsageNames(entry.W());
+                    if (flags != 0)
                     {
                         Asn1BitString2 bits = new Asn1BitString2();
-                        bits.Content = ByteArrayHelper.C(entry.C(), 2);
+                        bits.Content = ByteArrayHelper.C(flags, 2);
                         encoded = bits.GetEncoded();
                     }
                     this.SetPendingExtension("2.5.29.15", encoded);

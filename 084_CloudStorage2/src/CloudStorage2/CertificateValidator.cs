@@ -96,7 +96,7 @@ internal sealed class CertificateValidator {
 	}
 
 	public void SetApplicationPolicy(string value) {
-		validationTime = value;
+		requiredUsages = value;
 	}
 
 	public void SetRevocationMode(int value) {
@@ -208,14 +208,14 @@ internal sealed class CertificateValidator {
 				int nativeStatus = 0;
 				int num = 0;
 				CertificateIssuer.ReadCertificateValidity(chain[chain.Count - 1].GetNativeHandle(), ref nativeStatus, ref num);
-				status[0] = nativeStatus;
+				status[0] = (status[0] & ~32) | nativeStatus;
 			} else if (CertificateIssuer.IsClientTrustAvailable()) {
 				byte[][] encoded;
 				encoded = new byte[chain.Count][];
 				for (int c = 0; c < chain.Count; c++) encoded[c] = chain[c].GetRawData();
 				int num;
 				num = CertificateIssuer.EvaluateClientTrust(encoded);
-				status[0] = ((num == 1 || num == 4) ? 0 : num);
+				status[0] = (status[0] & ~32) | ((num == 1 || num == 4) ? 0 : num);
 			}
 		}
 

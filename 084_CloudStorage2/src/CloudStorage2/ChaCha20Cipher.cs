@@ -192,8 +192,8 @@ namespace CloudStorage2
             }
             else if (nonce.Length == 8)
             {
-                state[12] = (uint)(initialCounter >> 32);
-                state[13] = (uint)initialCounter;
+                state[12] = (uint)initialCounter;
+                state[13] = (uint)(initialCounter >> 32);
                 state[14] = ReadUInt32LE(nonce, 0);
                 state[15] = ReadUInt32LE(nonce, 4);
             }

@@ -64,13 +64,12 @@ internal sealed class ChunkedWriteStream : StreamAdapter, IChunkSink2
 
   public override void Close()
   {
-    // A failed final flush is ignored so that the output still gets closed.
+    // The output is closed even when the final flush fails; that error still reaches the caller.
     try {
       Flush();
-    } catch (Exception) {
+    } finally {
+      output.Close();
     }
-
-    output.Close();
   }
 
   public void ReceiveData(byte[] data)
@@ -79,11 +78,8 @@ internal sealed class ChunkedWriteStream : StreamAdapter, IChunkSink2
 
   public void ReceiveBlock(byte[] data)
   {
-    // Errors writing encoded blocks are swallowed here, so they never reach the caller.
-    try {
-      output.Write(data, 0, data.Length);
-    } catch (Exception) {
-    }
+    // Errors writing encoded blocks are passed on, so they reach the caller.
+    output.Write(data, 0, data.Length);
   }
 
   public void ReceiveStatus(int code, string message)

@@ -1203,7 +1203,7 @@ namespace CloudStorage2
         /// </summary>
         public CipherSuite Copy(bool enableFIPS)
         {
-            CipherSuite retVal = new CipherSuite(this.algName, this.cipherSuiteCode, this.keyExchange, this.macAlg, this.encAlgName, this.exportableKeyLen * 8, this.sequenceOrder, this.keyMaterial);
+            CipherSuite retVal = new CipherSuite(this.algName, this.cipherSuiteCode, this.keyExchange, this.macAlg, this.encAlgName, this.exportableKeyLen * 8, this.sequenceOrder, this.keyMaterial, this.minSsl);
             retVal.Initialize(enableFIPS);
 
             return retVal;

@@ -886,7 +886,7 @@ namespace CloudStorage2 {
             return ids;
         }
         public CipherSuite2 CloneInitialized(bool usePlatformProvider) {
-            CipherSuite2 suite = new CipherSuite2(name, suiteId, keyExchange, hashKind, cipherName, keyLength << 3, strength, securityLevel);
+            CipherSuite2 suite = new CipherSuite2(name, suiteId, keyExchange, hashKind, cipherName, keyLength << 3, strength, securityLevel, protocolVersion);
             suite.Initialize(usePlatformProvider);
             return suite;
         }

@@ -58,9 +58,9 @@ internal sealed class ClientConnection : SecureSocketClient, ICloneable, IFolder
 	}
 
 	public override void FireReadEvent( byte[] data,  bool isLast){
-		// Checks the first four bytes, so data shorter than four bytes throws while a skip is
+		// Checks the first four bytes, when at least four are present, while a skip is
 		// pending. After any read the skip is cleared either way.
-		if(skipCount>0 && data[0]==20 && data[1]==0 && data[2]==0 && data[3]==12)
+		if(skipCount>0 && data.Length>=4 && data[0]==20 && data[1]==0 && data[2]==0 && data[3]==12)
 			skipCount= 0;
 		 else{
 			skipCount= 0;

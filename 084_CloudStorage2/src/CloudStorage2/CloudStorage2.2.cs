@@ -717,7 +717,7 @@ internal sealed class CryptoUtilities
     Array.Copy(p, i, h.B, 0, ii);
     i += ii;
     // At least the tag and length bytes of the second INTEGER must remain.
-    if (!(i < l))
+    if (!(i + 1 < l))
       return false;
     if (p[i++] != 2)
       return false;

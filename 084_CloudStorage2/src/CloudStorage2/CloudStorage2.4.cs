@@ -416,13 +416,13 @@ for(int index=2;index<values.Length;index++){
 long remaining=values[index];
 // Base-128 digits are written most significant first, with 0x80 set on all but the last. For
 // example, 840 becomes 86 48.
-while(remaining>128){
-long divisor=128;
-while(divisor*128<remaining){
+long divisor=1;
+while(divisor*128<=remaining){
 divisor*=128;}
+while(divisor>1){
 long digit=remaining/divisor;
 encoded.J((byte)(digit|128));
-remaining-=digit*divisor;}
+remaining-=digit*divisor;divisor/=128;}
 encoded.J((byte)(remaining&255));}
 byte[] content=encoded.t();
 WriteElement(tag,content);}

@@ -675,7 +675,7 @@ internal class QuicPacket {
         // tack on the packet number size and the tag size
         byte[] pay = EncodeFrames();
 
-		int len = pay.Length + GetPacketNumberSize() + 16; // need to use the actual, header length when calculating tag length
+		int len = pay.Length + GetPacketNumberLength(PacketNumber, keys) + 16; // need to use the actual, header length when calculating tag length
 		buffer.WriteVarInt(len);
 
 		try {
@@ -1309,7 +1309,7 @@ internal sealed class QuicStream : BaseCertificate {
 
 	public byte[] ReceiveStreamFrame(StreamFrame frame) {
 		hasWritten = true;
-		receivedFin = frame.IsFinished();
+		receivedFin |= frame.IsFinished();
         long offset = (frame.HasOffset()) ? frame.Offset : 0;
         int result = receiveBuffer.WriteAt(offset, frame.Data);
         switch (result) {
@@ -1482,7 +1482,7 @@ internal sealed class QuicStream : BaseCertificate {
 					throw new CryptoException(0x3eb, "Server cannot write to a Client-Initiated Unidirectional Stream");
 				break;
 			case 3: // Server - Initiated, Unidirectional
-				if (!L.GetCharsetName())
+				if (L.GetCharsetName())
 					throw new CryptoException(0x3eb, "Client cannot write to a Server-Initiated Unidirectional Stream");
 				break;
 		}

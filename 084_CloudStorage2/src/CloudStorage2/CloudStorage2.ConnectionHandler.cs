@@ -231,8 +231,8 @@ namespace CloudStorage2
 
         internal async Task DrainAsync()
         {
-            // PendingTask is taken before negotiation, and a second LT call is awaited afterwards.
-            // CodecException from negotiation is ignored so that the second LT call is still
+            // PendingTask is taken before negotiation and awaited afterwards.
+            // CodecException from negotiation is ignored so that PendingTask is still
             // awaited.
             Task PendingTask = LT();
             try
@@ -242,7 +242,7 @@ namespace CloudStorage2
             catch (CodecException)
             {
             }
-            await LT();
+            await PendingTask;
         }
 
         internal async Task ProcessErrorAsync(CodecException Error, object Context, object Data)

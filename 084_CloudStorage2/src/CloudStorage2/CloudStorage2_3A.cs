@@ -153,9 +153,9 @@ namespace CloudStorage2
 			this.entries.Add(new HeaderField("accept", "application/dns-message"));
 			this.entries.Add(new HeaderField("accept-encoding", "gzip, deflate, br"));
 			this.entries.Add(new HeaderField("accept-ranges", "bytes"));
-			this.entries.Add(new HeaderField("accept-control-allow-headers", "cache-control"));
-			this.entries.Add(new HeaderField("accept-control-allow-headers", "content-type"));
-			this.entries.Add(new HeaderField("accept-control-allow-origin", "*"));
+			this.entries.Add(new HeaderField("access-control-allow-headers", "cache-control"));
+			this.entries.Add(new HeaderField("access-control-allow-headers", "content-type"));
+			this.entries.Add(new HeaderField("access-control-allow-origin", "*"));
 			this.entries.Add(new HeaderField("cache-control", "max-age=0"));
 			this.entries.Add(new HeaderField("cache-control", "max-age=2592000"));
 			this.entries.Add(new HeaderField("cache-control", "max-age=604800"));
@@ -195,12 +195,12 @@ namespace CloudStorage2
 			this.entries.Add(new HeaderField("accept-language", ""));
 			this.entries.Add(new HeaderField("access-control-allow-credentials", "FALSE"));
 			this.entries.Add(new HeaderField("access-control-allow-credentials", "TRUE"));
-			this.entries.Add(new HeaderField("accept-control-allow-headers", "*"));
-			this.entries.Add(new HeaderField("accept-control-allow-methods", "get"));
-			this.entries.Add(new HeaderField("accept-control-allow-methods", "get, post, options"));
-			this.entries.Add(new HeaderField("accept-control-allow-methods", "options"));
-			this.entries.Add(new HeaderField("accept-control-expose-headers", "content-length"));
-			this.entries.Add(new HeaderField("accept-control-request-headers", "content-type"));
+			this.entries.Add(new HeaderField("access-control-allow-headers", "*"));
+			this.entries.Add(new HeaderField("access-control-allow-methods", "get"));
+			this.entries.Add(new HeaderField("access-control-allow-methods", "get, post, options"));
+			this.entries.Add(new HeaderField("access-control-allow-methods", "options"));
+			this.entries.Add(new HeaderField("access-control-expose-headers", "content-length"));
+			this.entries.Add(new HeaderField("access-control-request-headers", "content-type"));
 			this.entries.Add(new HeaderField("access-control-request-method", "get"));
 			this.entries.Add(new HeaderField("access-control-request-method", "post"));
 			this.entries.Add(new HeaderField("alt-svc", "clear"));
@@ -1582,7 +1582,7 @@ namespace CloudStorage2
 		/// </summary>
 		public void MarkAckedRanges(long[] ranges)
 		{
-			ObjectList acked = this.ReceivedRanges.Subtract(ranges);
+			ObjectList acked = this.ReceivedRanges.Subtract(AckSpace.ToAscendingPairs(ranges));
 			if (!this.manager.qju.Z())
 			{
 				return;
@@ -1738,9 +1738,20 @@ namespace CloudStorage2
 			long[] dropped = new long[all.Length - 2 * count];
 			ArrayHelper.o(all, 0, kept, 0, count * 2);
 			ArrayHelper.o(all, count * 2, dropped, 0, all.Length - count * 2);
-			this.ReceivedRanges.Subtract(dropped);
+			this.ReceivedRanges.Subtract(AckSpace.ToAscendingPairs(dropped));
 			this.manager.Log("The number of Ack ranges are too large, drop the Ack ranges below " + dropped[1].ToString());
 			return kept;
+		}
+
+		internal static long[] ToAscendingPairs(long[] ranges)
+		{
+			long[] result = new long[ranges.Length];
+			for (int i = 0; i + 1 < ranges.Length; i += 2)
+			{
+				result[ranges.Length - 2 - i] = ranges[i];
+				result[ranges.Length - 1 - i] = ranges[i + 1];
+			}
+			return result;
 		}
 
 		private void LogState(string title)

@@ -51,7 +51,7 @@ namespace CloudStorage2
         }
 
         public void LogAckedRanges(long[] ackRngs) {
-            ObjectList2 pktsAck = ReceivedRanges.RemoveRanges(ackRngs);
+            ObjectList2 pktsAck = ReceivedRanges.RemoveRanges(AckSpace.ToAscendingPairs(ackRngs));
 
             if (recvManager.receiv.IsPacketLogEnabled())
             {
@@ -171,7 +171,7 @@ namespace CloudStorage2
             long[] remaining = new long[numbers.Length - 2 * numOfRanges];
             System.Array.Copy(numbers, 0, ret, 0, numOfRanges * 2);
             System.Array.Copy(numbers, numOfRanges * 2, remaining, 0, numbers.Length - numOfRanges * 2);
-            ReceivedRanges.RemoveRanges(remaining);
+            ReceivedRanges.RemoveRanges(AckSpace.ToAscendingPairs(remaining));
 
             recvManager.Log("The number of Ack ranges are too large, drop the Ack ranges below " + remaining[1]);
 

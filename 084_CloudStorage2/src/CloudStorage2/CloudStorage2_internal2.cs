@@ -87,12 +87,12 @@ internal sealed class FirewallSettings2 : BaseCertificate {
 
 	public void SetDomain(string value)
 	{
-		domain=value;
+		domain=(value!=null ? value : "");
 	}
 
 	public void SetLabel(string value)
 	{
-		label=value;
+		label=(value!=null ? value : "");
 	}
 
 	void UpdateAuthorization()

@@ -1,3 +1,6 @@
+using System;
+using System.IO;
+using System.IO.Compression;
 using System.Security.Cryptography.X509Certificates;
 using System.Text;
 using System.Threading.Tasks;
@@ -62,6 +65,30 @@ namespace CloudStorage2.Tests
                 Assert.Contains("CN=127.0.0.1", session.ServerSubject);
                 Assert.Equal("secret", Encoding.ASCII.GetString(session.GetOutputBytes()));
             }
+        }
+
+        [Fact]
+        public void StreamedRequestCompressionGunzipsToTheBody()
+        {
+            // The body that a chunked request with CompressHTTPRequest set streams out.
+            byte[] body = new byte[300000];
+            new Random(7).NextBytes(body);
+            StreamAdapter compressed = new ContentDecoder().Compress(null, (StreamAdapter)new MemoryStream(body), true);
+            MemoryStream sent = new MemoryStream();
+            byte[] block = new byte[8192];
+            int read;
+            while ((read = compressed.Lc(block, 0, block.Length)) > 0)
+            {
+                sent.Write(block, 0, read);
+            }
+
+            sent.Position = 0;
+            MemoryStream received = new MemoryStream();
+            using (GZipStream gzip = new GZipStream(sent, CompressionMode.Decompress))
+            {
+                gzip.CopyTo(received);
+            }
+            Assert.Equal(body, received.ToArray());
         }
     }
 }

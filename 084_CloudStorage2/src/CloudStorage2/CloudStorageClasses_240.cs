@@ -553,12 +553,14 @@ internal sealed class GzipCompressStream : StreamAdapter
                 position = 0;
                 pendingLength = pending.Length;
                 buffer.D();
-                gzip = new System.IO.Compression.GZipStream((System.IO.Stream)(StreamAdapter)buffer, System.IO.Compression.CompressionMode.Compress);
               }
           }
         else
           {
             gzip.Close();
+            pending = buffer.G();
+            position = 0;
+            pendingLength = pending.Length;
             finished = true;
             return ;
           }
@@ -677,7 +679,7 @@ internal sealed class DataFrame3 : Http2Frame2
     data = new byte[count];
     if (count > 0)
       {
-        ArrayHelper.o(source, 0, data, 0, count);
+        ArrayHelper.o(source, offset, data, 0, count);
       }
   }
 
@@ -1032,7 +1034,7 @@ internal sealed class HeadersFrame3 : Http2Frame2
               table.Evict(owner.y().GetHeaderTableSize());
             }
           else
-            if ((first & 16) == 16)
+            if ((first & 240) == 16)
               {
                 if (!(first == 16))
                   {

@@ -149,5 +149,32 @@ namespace CloudStorage2.Tests
 
             Directory.Delete(local, true);
         }
+
+        [Fact]
+        public void DownloadIntoAStreamResumesAtStartByte()
+        {
+            string local = Path.Combine(Path.GetTempPath(), "cs084-" + Guid.NewGuid().ToString("N") + ".txt");
+            File.WriteAllText(local, "second, longer file");
+            CloudTransferClient engine = new CloudTransferClient(new DirEvents(), new object());
+            engine.SetServiceProvider(11);
+            ConnectionSettings account = new ConnectionSettings();
+            engine.SetOptions(account);
+            using (Serve(11, engine, account))
+            {
+                engine.BeginDelete("/photos");
+                engine.ChangeDirectory("/photos");
+                engine.SetRemoteFilePath("b.txt");
+                engine.SetThreadCulture(local);
+                engine.BeginUpload();
+
+                MemoryStream rest = new MemoryStream();
+                engine.SetDownloadStream((StreamAdapter)rest);
+                engine.SetStartByte(8);
+                engine.BeginDownload();
+                Assert.Equal("longer file", System.Text.Encoding.UTF8.GetString(rest.ToArray()));
+            }
+
+            File.Delete(local);
+        }
     }
 }

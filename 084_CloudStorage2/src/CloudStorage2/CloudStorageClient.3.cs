@@ -64,9 +64,9 @@ namespace CloudStorage2
 			this.BusyState = value;
 			// The handler of the selected provider is readied first, so the operation runs with
 			// the current settings.
-			await this.BuildAsync();
 			try
 			{
+				await this.BuildAsync();
 				switch (this.BusyState)
 				{
 					case 1:

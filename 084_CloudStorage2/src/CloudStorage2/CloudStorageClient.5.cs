@@ -28,9 +28,9 @@ namespace CloudStorage2 {
 					throw new CodecException(608, "LocalFile already exists and Overwrite is False.");
 				}
 			}
-			// A resume with StartByte > 0 needs the local file to exist, but only when EncryptionPassword,
-			// EncryptionKey and EncryptionIV are all empty.
-			if ((this.StartByte > 0L) && (this.EncryptionPassword.GetLength() == 0) && (this.EncryptionKey.GetLength() == 0) && (this.EncryptionIV.GetLength() == 0)) {
+			// A resume with StartByte > 0 needs the local file to exist, but only when no stream is pending
+			// and EncryptionPassword, EncryptionKey and EncryptionIV are all empty.
+			if ((this.StartByte > 0L) && (this.PendingFile == null) && (this.EncryptionPassword.GetLength() == 0) && (this.EncryptionKey.GetLength() == 0) && (this.EncryptionIV.GetLength() == 0)) {
 				if (this.IsLocalUrl(this.Description) == false) {
 					throw new CodecException(611, "Local file does not exist and StartByte > 0.");
 				}

@@ -602,8 +602,8 @@ namespace CloudStorage2 {
         private void RunAction(int action, string argument) {
             this.CheckNotBusy();
             this.currentAction = action;
-            this.PrepareProvider();
             try {
+                this.PrepareProvider();
                 switch (this.currentAction) {
                     case 6: 
                         this.ExecuteSetRemotePath(argument);
@@ -1107,8 +1107,8 @@ namespace CloudStorage2 {
             // or an empty LocalFile skips this check.
             if (((this.startByte == 0)) && (this.localFile.Length() > 0) && this.LocalFileExists(this.localFile) && !this.overwrite) throw new CryptoException(608, "LocalFile already exists and Overwrite is False.");
             // A resumed download (StartByte > 0) needs the local file to exist already. This only
-            // applies when no password, key or IV is set.
-            if (((this.startByte > 0)) && (this.password.C() == 0) && (this.encryptionKey.C() == 0) && (this.encryptionIV.C() == 0) && !this.LocalFileExists(this.localFile)) throw new CryptoException(611, "Local file does not exist and StartByte > 0.");
+            // applies when no download stream, password, key or IV is set.
+            if (((this.startByte > 0)) && (this.downloadStream == null) && (this.password.C() == 0) && (this.encryptionKey.C() == 0) && (this.encryptionIV.C() == 0) && !this.LocalFileExists(this.localFile)) throw new CryptoException(611, "Local file does not exist and StartByte > 0.");
             this.ResolvePath(this.remoteFile.R(), this.remotePath.R(), fullPath);
             switch (this.serviceProvider) {
                 case 0: 

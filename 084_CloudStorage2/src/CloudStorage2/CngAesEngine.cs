@@ -52,6 +52,7 @@ namespace CloudStorage2
 			int status = 0;
 			this.paddingMode = padding;
 			this.cipherMode = mode;
+			this.counterOffset = 0;
 			// XTS ignores the IV, padding and feedback size and starts with a 512-byte data unit,
 			// which SetBlockLength can change later.
 			if(this.cipherMode == XtsMode) {

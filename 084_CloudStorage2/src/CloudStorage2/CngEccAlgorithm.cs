@@ -617,9 +617,17 @@ namespace CloudStorage2
 					CheckStatus(status);
 				}
 			} finally {
-				CngNative.n(ref pAlgorithmID);
-				CngNative.n(ref pPartyUInfo);
-				CngNative.n(ref pPartyVInfo);
+				if (pAlgorithmID != IntPtr.Zero) {
+					Marshal.FreeHGlobal (pAlgorithmID);
+				}
+
+				if (pPartyUInfo != IntPtr.Zero) {
+					Marshal.FreeHGlobal (pPartyUInfo);
+				}
+
+				if (pPartyVInfo != IntPtr.Zero) {
+					Marshal.FreeHGlobal (pPartyVInfo);
+				}
 
 				if (pSuppPubInfo != IntPtr.Zero) {
 					Marshal.FreeHGlobal (pSuppPubInfo);

@@ -125,7 +125,7 @@ namespace CloudStorage2
 			}
 
 			// We need to translate the provided handle into a CNG key handle that is exportable.
-			if (!CngKeyNative.e(key, 65537, IntPtr.Zero, ref asyncProvHandle, ref publicHandleType, ref needToSwitch))
+			if (!CngKeyNative.e(key, 65536, IntPtr.Zero, ref asyncProvHandle, ref publicHandleType, ref needToSwitch))
 			{
 				throw new CryptoException("Inner Error: Cannot acquire this non-exportable private key");
 			}

@@ -140,7 +140,7 @@ namespace CloudStorage2 {
 				NCryptNative.FreeHandle(ref keyHandle);
 				keyHandle = IntPtr.Zero;
 			}
-			if (!CryptApiNative.AcquireCertificatePrivateKey(certContext, 65537, IntPtr.Zero, ref legacyKey, ref keySpec, ref callerFree)) {
+			if (!CryptApiNative.AcquireCertificatePrivateKey(certContext, 65536, IntPtr.Zero, ref legacyKey, ref keySpec, ref callerFree)) {
 				throw new CodecException("Inner Error: Cannot acquire this non-exportable private key");
 			}
 			// A keySpec of -1 already denotes a CNG key. Values 1 and 2 are legacy key specs that

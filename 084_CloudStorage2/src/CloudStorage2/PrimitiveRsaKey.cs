@@ -355,7 +355,7 @@ namespace CloudStorage2 {
 				keyHandle = IntPtr.Zero;
 			}
 
-			if (!CngKeyNative.e(phPrivateKey, 0x10001, IntPtr.Zero, ref pszPassword, ref pdwExportPolicy, ref IsMachine) == true) {
+			if (!CngKeyNative.e(phPrivateKey, 0x10000, IntPtr.Zero, ref pszPassword, ref pdwExportPolicy, ref IsMachine) == true) {
 				throw new CryptoException("Inner Error: Cannot acquire this non-exportable private key");
 			}
 			

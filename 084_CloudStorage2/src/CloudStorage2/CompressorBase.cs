@@ -48,7 +48,7 @@ namespace CloudStorage2
 		public bool IsFinalBlock()
 		{
 			// Reports the final block only when all of its output has been drained.
-			return this.state == 2 && this.bits.IsEmpty();
+			return this.state == 3 && this.bits.IsEmpty();
 		}
 
 		public bool IsHeaderPending()

@@ -355,7 +355,7 @@ namespace CloudStorage2
 		{
 			// Restores defaults (level 4, raw mode) and closes every stream; close errors are
 			// ignored so that one failure cannot stop the rest of the cleanup.
-			this.innerFlag = true;
+			this.innerFlag = false;
 			this.level = 4;
 			this.Mode = 0;
 			if (this.encoder != null)

@@ -71,8 +71,8 @@ namespace CloudStorage2
             bytesAcked  += packet.PacketSize;
             if (!(bytesAcked < congestionWindow))
             {
+               bytesAcked  -= congestionWindow;
                congestionWindow  += maxDatagramSize;
-               bytesAcked  -= maxDatagramSize;
             }
          }
 

@@ -64,8 +64,8 @@ namespace CloudStorage2 {
                 // In congestion avoidance one datagram is added per window of acked bytes, e.g.
                 // after 12000 bytes with a 12000-byte window.
                 if (bytesAcked >= congestionWindow) {
+                    bytesAcked = bytesAcked - congestionWindow;
                     congestionWindow += maxDatagramSize;
-                    bytesAcked = bytesAcked - maxDatagramSize;
                 }
             }
             LogCongestionEvent("On packet acked");

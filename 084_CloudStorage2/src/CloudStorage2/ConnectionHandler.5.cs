@@ -101,9 +101,8 @@ namespace CloudStorage2 {
 
         if (pendingLength == 1) {
           // With one pending item, the loop keeps calling pp until connectionState moves off the
-          // value it had before the engine call; while enableDebugLog is true it also keeps
-          // looping after the state changes.
-          while (previousState == connectionState || enableDebugLog) {
+          // value it had before the engine call.
+          while (previousState == connectionState) {
             try {
               await pp();
             }

@@ -153,12 +153,29 @@ namespace CloudStorage2
 		}
 
 		/// <summary>
-		/// MemberwiseClone makes a shallow copy, so the clone and the original share the same
-		/// TextBuffer objects; only authMechanism gets its own copy.
+		/// MemberwiseClone makes a shallow copy, then each TextBuffer is replaced by its own copy,
+		/// so the clone and the original share no TextBuffer objects.
 		/// </summary>
 		public object Clone()
 		{
-			return MemberwiseClone();
+			ConnectionSettings c = (ConnectionSettings)MemberwiseClone();
+			c.userName = CopyBuffer(userName);
+			c.password = CopyBuffer(password);
+			c.authSource = CopyBuffer(authSource);
+			c.host = CopyBuffer(host);
+			c.replicaSet = CopyBuffer(replicaSet);
+			c.database = CopyBuffer(database);
+			c.appName = CopyBuffer(appName);
+			c.certificatePath = CopyBuffer(certificatePath);
+			c.proxyHost = CopyBuffer(proxyHost);
+			return c;
+		}
+
+		private static TextBuffer CopyBuffer(TextBuffer b)
+		{
+			TextBuffer t = new TextBuffer();
+			t.K(b.R());
+			return t;
 		}
 	}
 }

@@ -90,5 +90,28 @@ namespace CloudStorage2.Tests
             }
             Assert.Equal(body, received.ToArray());
         }
+
+        [Fact]
+        public void GzipBodyWithAFileCommentIsDecoded()
+        {
+            byte[] body = Encoding.ASCII.GetBytes(new StringBuilder().Insert(0, "stored line of text\n", 5000).ToString());
+            MemoryStream packed = new MemoryStream();
+            using (GZipStream gzip = new GZipStream(packed, CompressionMode.Compress, true))
+            {
+                gzip.Write(body, 0, body.Length);
+            }
+            // The same member with the comment flag set and a comment after the 10-byte header.
+            MemoryStream member = new MemoryStream();
+            member.Write(packed.GetBuffer(), 0, 3);
+            member.WriteByte(0x10);
+            member.Write(packed.GetBuffer(), 4, 6);
+            member.Write(Encoding.ASCII.GetBytes("daily export\0"), 0, 13);
+            member.Write(packed.GetBuffer(), 10, (int)packed.Length - 10);
+            ContentCodec decompressor = new ContentCodec();
+            decompressor.SetEncoding("gzip");
+
+            Assert.True(decompressor.DecodeInput(member.ToArray(), 0, (int)member.Length));
+            Assert.Equal(body, decompressor.ReadOutput());
+        }
     }
 }

@@ -302,7 +302,7 @@ internal sealed class ContentDecoder
         if (pos + 7 > header.Length)
           return false;
         int flags = header[pos++];
-        if ((flags & 208) != 0)
+        if ((flags & 224) != 0)
           throw new CryptoException(102, "The GZIP header is invalid.");
         pos = pos + 4;
         pos++;

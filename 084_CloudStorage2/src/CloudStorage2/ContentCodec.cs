@@ -98,7 +98,7 @@ internal sealed class ContentCodec
 				return false;
 				}
 			int flags = header[pos++];
-			if ((flags & 0xD0) != 0)
+			if ((flags & 0xE0) != 0)
 				{
 				throw new CodecException(102, "The GZIP header is invalid.");
 				}

@@ -81,6 +81,7 @@ namespace CloudStorage2
 				wrapper.X(0xa1);
 				inner.Q(wrapper.oM());
 			}
+			if (!string.IsNullOrEmpty(this.contentAlgorithm.algorithmOid.Oid))
 			{
 				Asn1Builder wrapper = new Asn1Builder();
 				this.contentAlgorithm.Encode(wrapper);
@@ -136,6 +137,7 @@ namespace CloudStorage2
 
 			// The presence test runs once; a resumed call must not test again at an offset already
 			// inside the parameters.
+			bool firstPass = !this.parametersChecked;
 			if (!this.parametersChecked)
 			{
 				this.CheckParameters(this.algorithmOid.HeaderLength + this.algorithmOid.Length, data, offset);
@@ -143,6 +145,11 @@ namespace CloudStorage2
 
 			if (this.parameters.IsDecoded())
 			{
+				if (!firstPass)
+				{
+					// A resumed read keeps the partly read parameters object.
+				}
+				else
 				if (this.algorithmOid.Oid.Equals("1.2.840.113549.1.1.10"))
 				{
 					this.parameters = new RsaPssParameters();
@@ -526,6 +533,8 @@ namespace CloudStorage2
 			if (this.signedAttributes.IsDecoded())
 			{
 				offset = this.signedAttributes.ReadFrom(data, offset);
+				if (!this.signedAttributes.IsComplete)
+					return offset;
 			}
 			offset = this.digestValue.ReadFrom(data, offset);
 			if (!this.digestValue.IsComplete)
@@ -875,15 +884,14 @@ namespace CloudStorage2
 			{
 				while (!reader.AtEndOfContent())
 				{
+					byte[] block;
 					try
 					{
 						// offset is moved to the start of each block before reading it, so a
-						// failure resumes at that block and skips those already passed to the
+						// read failure resumes at that block and skips those already passed to the
 						// sink.
 						offset = reader.Position();
-						byte[] block = reader.ReadValueBytes();
-						this.compressedLength += block.Length;
-						this.contentSink.o(block, 0, block.Length);
+						block = reader.ReadValueBytes();
 					}
 					catch (ArgumentException ex)
 					{
@@ -893,6 +901,8 @@ namespace CloudStorage2
 					{
 						return offset;
 					}
+					this.compressedLength += block.Length;
+					this.contentSink.o(block, 0, block.Length);
 				}
 				this.IsComplete = true;
 				// Plus 2 steps past the two end-of-contents bytes.
@@ -902,15 +912,11 @@ namespace CloudStorage2
 			{
 				while (this.consumedLength < this.declaredLength)
 				{
+					byte[] block;
 					try
 					{
 						offset = reader.Position();
-						byte[] block = reader.ReadValueBytes();
-						// Counts encoded bytes, header included, toward the declared length;
-						// compressedLength counts only the value bytes.
-						this.consumedLength += reader.Position() - offset;
-						this.compressedLength += block.Length;
-						this.contentSink.o(block, 0, block.Length);
+						block = reader.ReadValueBytes();
 					}
 					catch (ArgumentException ex)
 					{
@@ -920,6 +926,11 @@ namespace CloudStorage2
 					{
 						return offset;
 					}
+					// Counts encoded bytes, header included, toward the declared length;
+					// compressedLength counts only the value bytes.
+					this.consumedLength += reader.Position() - offset;
+					this.compressedLength += block.Length;
+					this.contentSink.o(block, 0, block.Length);
 				}
 				this.IsComplete = true;
 				return reader.Position();

@@ -115,7 +115,7 @@ namespace CloudStorage2 {
         }
 
         public override int GetHashCode() {
-            return base.GetHashCode();
+            return name == null ? 0 : name.GetHashCode();
         }
         public override String ToString() {
             // Only name and value are written, in the form a request cookie header uses, for

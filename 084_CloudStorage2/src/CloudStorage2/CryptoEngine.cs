@@ -747,6 +747,16 @@ namespace CloudStorage2 {
 			Array.Copy(array, 0, a, c, g);
 		}
 
+		private void FillRandomRange(byte[] a, int c, int g) {
+			if (a == null || g == 0) {
+				return;
+			}
+			g = System.Math.Min(g, a.Length - c);
+			byte[] array = new byte[g];
+			AsRandom().GetBytes(array);
+			Array.Copy(array, 0, a, c, g);
+		}
+
 		public void InitializeRandom(string a) {
 			algorithmId = 54;
 			string a2 = a.ToLower(CultureInfo.InvariantCulture);
@@ -776,31 +786,36 @@ namespace CloudStorage2 {
 		}
 
 		/// <summary>
-		/// Uses one shared lazily created generator per source. Initialisation is not locked, so
-		/// concurrent first calls can each create a provider. Every source gives only non-zero
-		/// bytes.
+		/// Uses one shared lazily created generator per source, initialised under a lock on it.
+		/// Every source gives uniformly random bytes, zero included.
 		/// </summary>
 		public static void FillRandom(byte[] a, int c, int g) {
 			if (CryptoProviderBase.rngAlgorithm == 2) {
 				if (IsFipsMode()) {
 					throw new CodecException("Hash_DRBG is not supported in FIPS mode.");
 				}
-				if (drbgRandom.IsUnset()) {
-					drbgRandom.InitializeRandom("hash_drbg");
+				lock (drbgRandom) {
+					if (drbgRandom.IsUnset()) {
+						drbgRandom.InitializeRandom("hash_drbg");
+					}
 				}
-				drbgRandom.FillNonZeroRandom(a, c, g);
+				drbgRandom.FillRandomRange(a, c, g);
 			}
 			else if (IsFipsMode()) {
-				if (fipsRandom.IsUnset()) {
-					fipsRandom.InitializeRandom("rng");
+				lock (fipsRandom) {
+					if (fipsRandom.IsUnset()) {
+						fipsRandom.InitializeRandom("rng");
+					}
 				}
-				fipsRandom.FillNonZeroRandom(a, c, g);
+				fipsRandom.FillRandomRange(a, c, g);
 			}
 			else {
-				if (defaultRandom.IsUnset()) {
-					defaultRandom.InitializeRandom("rng");
+				lock (defaultRandom) {
+					if (defaultRandom.IsUnset()) {
+						defaultRandom.InitializeRandom("rng");
+					}
 				}
-				defaultRandom.FillNonZeroRandom(a, c, g);
+				defaultRandom.FillRandomRange(a, c, g);
 			}
 		}
 

@@ -766,10 +766,9 @@ namespace CloudStorage2
 			if (c == null || e == 0)
 				return;
 
-			// GetNonZeroBytes never yields a zero byte, so this output is not uniform over all
-			// byte values.
+			// GetBytes yields uniform output over all byte values.
 			if (d == 0 && e == c.Length)
-				GetRng().GetNonZeroBytes(c);
+				GetRng().GetBytes(c);
 			else
 			{
 				// The count is clamped to the space left after offset d, so a too-large count
@@ -777,7 +776,7 @@ namespace CloudStorage2
 				e = Math.Min(e, c.Length - d);
 
 				var array = new byte[e];
-				GetRng().GetNonZeroBytes(array);
+				GetRng().GetBytes(array);
 				Array.Copy(array, 0, c, d, e);
 			}
 		}
@@ -812,27 +811,33 @@ namespace CloudStorage2
 		public static void FillSecureRandom(byte[] c, int d, int e)
 		{
 			// RngAlgorithm 2 selects the shared Hash_DRBG engine; all three static engines are
-			// initialized lazily on first use, without locking.
+			// initialized lazily on first use, under a lock on the engine.
 			if (CryptoBase.RngAlgorithm == 2) {
 				if (IsFipsMode())
 					throw new CryptoException("Hash_DRBG is not supported in FIPS mode.");
 				
-				if (drbgRng.IsUninitialized())
-					drbgRng.InitializeRng("hash_drbg");
+				lock (drbgRng) {
+					if (drbgRng.IsUninitialized())
+						drbgRng.InitializeRng("hash_drbg");
+				}
 				
 				drbgRng.FillRandomBytes(c, d, e);
 				return;
 			}
 
 			if (IsFipsMode()) {
-				if (fipsRng.IsUninitialized())
-					fipsRng.InitializeRng("rng");
+				lock (fipsRng) {
+					if (fipsRng.IsUninitialized())
+						fipsRng.InitializeRng("rng");
+				}
 				
 				fipsRng.FillRandomBytes(c, d, e);
 			}
 			else {
-				if (defaultRng.IsUninitialized())
-					defaultRng.InitializeRng("rng");
+				lock (defaultRng) {
+					if (defaultRng.IsUninitialized())
+						defaultRng.InitializeRng("rng");
+				}
 				
 				defaultRng.FillRandomBytes(c, d, e);
 			}

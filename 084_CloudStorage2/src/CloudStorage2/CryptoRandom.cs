@@ -7,7 +7,7 @@ namespace CloudStorage2 {
 internal sealed class CryptoRandom : System.Random {
     public override int Next() {
       NextBytes(this.buffer);
-      return BitConverter.ToInt32(this.buffer, 0);
+      return BitConverter.ToInt32(this.buffer, 0) & int.MaxValue;
     }
 
     public override int Next(int a) {

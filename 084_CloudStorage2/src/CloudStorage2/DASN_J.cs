@@ -206,7 +206,7 @@ namespace CloudStorage2
 			// reply needs size + 2 bytes; a 300-byte reply is taken out once 302 bytes are
 			// present.
 			int size = StringUtil.J(buffer.R(), 0, 2);
-			if (buffer.M() >= size)
+			if (buffer.M() >= size + 2)
 			{
 				await this.ctl.ParseResponseAsync(buffer.K(2), host, port);
 				buffer.y(0, size + 2);

@@ -118,10 +118,10 @@ namespace CloudStorage2
 			// depends on how that helper handles short input.
 			int length = ByteArrayHelper.t(buffer.t(), 0, 2);
 
-			// Waits until at least the prefixed length is buffered. The message is delivered
-			// without its prefix, and only length+2 bytes are removed, so any trailing bytes stay
-			// for the next message.
-			if (!(buffer.Q() < length))
+			// Waits until the two-byte prefix and the whole message are buffered. The message is
+			// delivered without its prefix, and only length+2 bytes are removed, so any trailing
+			// bytes stay for the next message.
+			if (!(buffer.Q() < length + 2))
 			{
 				client.OnDataReceived(buffer.fR(2), host, port);
 				buffer.G(0, length + 2);

@@ -64,8 +64,8 @@ internal sealed class DecodingReadStream : StreamAdapter, IChunkSink2
   private void Fill()
   {
     byte[] chunk = new byte[65536];
-    // Each refill starts at offset 0, so decoded output from a single fill must fit in 327680
-    // bytes.
+    // Each refill starts at offset 0; ReceiveData enlarges the decoded buffer when a single fill
+    // produces more than it holds.
     available = position = 0;
     // Keeps reading until the decoder produces output, because one input chunk may decode to
     // nothing.
@@ -87,6 +87,11 @@ internal sealed class DecodingReadStream : StreamAdapter, IChunkSink2
 
   public void ReceiveData(byte[] data)
   {
+    if (available + data.Length > decoded.Length) {
+      byte[] grown = new byte[available + data.Length + decoded.Length];
+      ArrayHelper.Copy(decoded, 0, grown, 0, available);
+      decoded = grown;
+    }
     ArrayHelper.Copy(data, 0, decoded, available, data.Length);
     available += data.Length;
   }

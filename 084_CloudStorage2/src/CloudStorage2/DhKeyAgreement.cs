@@ -170,6 +170,7 @@ namespace CloudStorage2
             IntPtr hashMemory = IntPtr.Zero;
 
             NativeCng.CryptoBuffer[] buffers = new NativeCng.CryptoBuffer[3];
+            GCHandle buffersHandle = new GCHandle();
             byte[] blob = null;
 
             // Open DH algorithm
@@ -298,6 +299,7 @@ namespace CloudStorage2
 
                     parameterList.Q = buffers.Length;
                     // UnsafeAddrOfPinnedArrayElement does not pin the array itself.
+                    buffersHandle = GCHandle.Alloc(buffers, GCHandleType.Pinned);
                     parameterList.J = Marshal.UnsafeAddrOfPinnedArrayElement(buffers, 0);
                     parameterList.K = 0;
                 }
@@ -335,6 +337,8 @@ namespace CloudStorage2
                     Marshal.FreeHGlobal(partyVMemory);
                 if (partyUMemory != IntPtr.Zero)
                     Marshal.FreeHGlobal(partyUMemory);
+                if (buffersHandle.IsAllocated)
+                    buffersHandle.Free();
 
                 // Cleanup all handles
                 if (secretHandle != IntPtr.Zero)

@@ -117,6 +117,7 @@ namespace CloudStorage2
 			IntPtr appendPtr = IntPtr.Zero;
 			IntPtr hashNamePtr = IntPtr.Zero;
 			var kdfParameters = new BCryptNative.L[3];
+			GCHandle kdfParametersHandle = default(GCHandle);
 			byte[] array = null;
 
 			// Open Diffie Helman algorithm provider
@@ -231,8 +232,9 @@ namespace CloudStorage2
 					}
 					kdfParameters[2].W = appendPtr;
 					parameterList.g = kdfParameters.Length;
-					// This takes the address of an array element that is not pinned here, so the
-					// array has to stay at the same place until both derive calls have finished.
+					// This takes the address of an array element; the handle keeps the array pinned
+					// at the same place until both derive calls have finished.
+					kdfParametersHandle = GCHandle.Alloc(kdfParameters, GCHandleType.Pinned);
 					parameterList.S = Marshal.UnsafeAddrOfPinnedArrayElement<BCryptNative.L>(kdfParameters, 0);
 					parameterList.b = 0;
 				}
@@ -254,6 +256,10 @@ namespace CloudStorage2
 			}
 			finally
 			{
+				if (kdfParametersHandle.IsAllocated)
+				{
+					kdfParametersHandle.Free();
+				}
 				if (hashNamePtr != IntPtr.Zero)
 				{
 					Marshal.FreeCoTaskMem(hashNamePtr);

@@ -81,7 +81,7 @@ namespace CloudStorage2{
 
 			// write in the byte count (bits, little endian)
 			state[14] = (uint)(((int)byteCount) << 3);
-			state[15] = (uint)((((int)byteCount) >> 29) | (((int)byteCountHigh) << 3));
+			state[15] = (uint)((((uint)byteCount) >> 29) | (((uint)byteCountHigh) << 3));
 
 			// process the last block and add the state to the result
 			Transform(state);

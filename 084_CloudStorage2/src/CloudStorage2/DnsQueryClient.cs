@@ -728,7 +728,7 @@ namespace CloudStorage2
 				int depth = JSON.GetMarkupDepth();
 				XmlNode answers = GetJsonNodes(JSON, "/json/Answer");
 				XmlNode additional = GetJsonNodes(JSON, "/json/Additional");
-				XmlNode authority = GetJsonNodes(JSON, "/json/authority");
+				XmlNode authority = GetJsonNodes(JSON, "/json/Authority");
 				line = "\t\tquestions = " + questions.GetChildCount().ToString();
 				line = line + ", answers = " + answers.GetChildCount().ToString();
 				line = line + ", authority records = " + authority.GetChildCount().ToString();

@@ -676,7 +676,7 @@ namespace CloudStorage2
         int position = json.GetPosition();
         JsonNode answers = GetJsonNode(json, "/json/Answer");
         JsonNode additional = GetJsonNode(json, "/json/Additional");
-        JsonNode authority = GetJsonNode(json, "/json/authority");
+        JsonNode authority = GetJsonNode(json, "/json/Authority");
 
         line = "\t\tquestions = " + questions.GetChildCount().ToString();
         line = line + ", answers = " + answers.GetChildCount().ToString();

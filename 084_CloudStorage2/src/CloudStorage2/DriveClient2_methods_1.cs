@@ -114,6 +114,8 @@ namespace CloudStorage2
 				cleanupBuilder = new TextBuilder3(),
 				rangeValue = new TextBuilder3();
 
+			cleanupBuilder.Assign(GetReferrer());
+
 			try
 			{
 				AppendResourcePath("content", "", contentBuilder);
@@ -123,7 +125,6 @@ namespace CloudStorage2
 				if (StartByte > 0L || ((TransferEngine)this).Range.GetLength() > 0)
 				{
 					rangeHeaders.Assign(GetReferrer());
-					cleanupBuilder.Assign(GetReferrer());
 					if (rangeHeaders.GetLength() > 0 && !rangeHeaders.EndsWith("\r\n"))
 						rangeHeaders.Append("\r\n");
 					BuildRangeHeader(rangeValue);
@@ -138,8 +139,7 @@ namespace CloudStorage2
 			}
 			finally
 			{
-				// Restores the headers saved before the Range line was added; it stays empty when
-				// no range was needed, which clears the headers.
+				// Restores the headers saved before the Range line was added.
 				SetReferrer(cleanupBuilder.GetText());
 				RestartTransfer();
 			}
@@ -363,6 +363,10 @@ namespace CloudStorage2
 				case 1:
 					bool hasNextPageLink = await ((XmlQueryRunner)this).PatchAsync("/json/@odata.nextLink");
 					SetItemName(hasNextPageLink ? ((XmlQueryRunner)this).GetEncryptionKey() : "");
+					break;
+				case 3:
+					bool hasSharedNextLink = await ((XmlQueryRunner)this).PatchAsync("/json/@odata.nextLink");
+					SetItemName(hasSharedNextLink ? ((XmlQueryRunner)this).GetEncryptionKey() : "");
 					break;
 				case 2:
 					bool hasTokenLink = await ((XmlQueryRunner)this).PatchAsync("/json/@odata.nextLink");

@@ -106,6 +106,21 @@ namespace CloudStorage2.Tests
             engine.DownloadFile(file, "");
             Assert.Equal("version one", Encoding.UTF8.GetString(engine.GetUploadBuffer()));
         }
+
+        // A download from the first byte leaves the caller's extra headers (OtherHeaders) as they were set.
+        [Fact]
+        public void DownloadKeepsOtherHeaders()
+        {
+            DriveEvents events = new DriveEvents();
+            DriveClient engine = Engine(fixture, events);
+            engine.RefreshAccessToken();
+            string file = Upload(engine, "tagged.txt", "tagged file", "");
+            engine.SetOtherHeaders("X-Request-Tag: reports");
+            engine.SetUploadBuffer(new byte[0]);
+            engine.DownloadFile(file, "");
+            Assert.Equal("tagged file", Encoding.UTF8.GetString(engine.GetUploadBuffer()));
+            Assert.Equal("X-Request-Tag: reports\r\n", engine.GetOtherHeaders());
+        }
     
         // The async component's UploadFile also takes the parents from the first entry of its Resources collection.
         private static async Task<string> UploadAsync(DriveClient3 engine, string name, string text, string parent)

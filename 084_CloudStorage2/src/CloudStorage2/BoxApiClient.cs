@@ -973,13 +973,13 @@ namespace CloudStorage2 {
     private void DownloadContent(string url, bool isContent, long size) {
       TextBuffer headers = new TextBuffer();
       TextBuffer savedHeaders = new TextBuffer();
+      savedHeaders.K(GetOtherHeaders());
       try {
         nq(isContent);
         // A nonzero offset resumes the download with an open-ended Range header starting at that
         // byte.
         if (qsj > 0) {
           headers.K(GetOtherHeaders());
-          savedHeaders.K(GetOtherHeaders());
           if (headers.C() > 0 && !headers.ll("\r\n")) {
             headers.y("\r\n");
           }

@@ -1058,6 +1058,7 @@ namespace CloudStorage2
 			TextBuffer url = new TextBuffer();
 			TextBuffer range = new TextBuffer();
 			TextBuffer rangeBkp = new TextBuffer();
+			rangeBkp.K(GetOtherHeaders());
 			try {
 				url.K("/drive/v3/files");
 				url.J('/');
@@ -1071,7 +1072,6 @@ namespace CloudStorage2
 				}
 				if (qsj > 0L) {
 					range.K(GetOtherHeaders());
-					rangeBkp.K(GetOtherHeaders());
 					if (range.C() > 0 && !range.ll("\r\n")) {
 						range.y("\r\n");
 					}

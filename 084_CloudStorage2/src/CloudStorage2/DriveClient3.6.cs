@@ -9,6 +9,7 @@ namespace CloudStorage2 {
       TextBuilder3 pathBuilder = new TextBuilder3();
       TextBuilder3 rangeHeaders = new TextBuilder3();
       TextBuilder3 savedHeaders = new TextBuilder3();
+      savedHeaders.y(GetReferrer());
 
       try {
         pathBuilder.y("/drive/v3/files");
@@ -26,10 +27,7 @@ namespace CloudStorage2 {
         // A Range header is sent only for a positive StartByte; zero or negative downloads the
         // whole file from the start.
         if (StartByte > 0L) {
-          // The current extra headers are kept in savedHeaders so the finally block can put them
-          // back after the resumed request.
           rangeHeaders.y(GetReferrer());
-          savedHeaders.y(GetReferrer());
           // The Range line is appended to any existing extra headers, so a CRLF separator is added
           // first unless one is already there.
           if (rangeHeaders.W() > 0 && !rangeHeaders.P("\r\n")) {
@@ -46,8 +44,7 @@ namespace CloudStorage2 {
         BeginTransferAt(true, size);
         await SendDataAsync(pathBuilder.t(), 1, "", false);
       } finally {
-        // Runs even when the request throws; savedHeaders is empty when no Range was added, so the
-        // headers are reset to an empty value.
+        // Runs even when the request throws, so the Range header never stays in the headers.
         SetReferrer(savedHeaders.t());
         RestartTransfer();
       }

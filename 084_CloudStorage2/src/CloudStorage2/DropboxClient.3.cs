@@ -117,7 +117,10 @@ namespace CloudStorage2
             {
                 // Restored even when the send throws, so the Range header never leaks into later
                 // requests.
-                this.SetReferrer(RestoreHeaders.t());
+                if (RangeHeaders.W() > 0)
+                {
+                    this.SetReferrer(RestoreHeaders.t());
+                }
                 this.RestartTransfer();
             }
 

@@ -810,13 +810,13 @@ internal class FileServiceClient : XmlNodeProvider, ISharedLinkListEvents, ITran
 	private void DownloadFrom(string url, bool isFile) {
 		TextBuffer headers = new TextBuffer();
 		TextBuffer savedHeaders = new TextBuffer();
+		savedHeaders.Set(this.GetOtherHeaders());
 		try {
 			this.PrepareDownload(isFile);
 			// A nonzero StartByte resumes a download with an open-ended Range. For example, 1000
 			// gives "Range: bytes=1000-". The caller's headers are restored afterwards.
 			if (this.startByte > 0L) {
 				headers.Set(this.GetOtherHeaders());
-				savedHeaders.Set(this.GetOtherHeaders());
 				if (headers.Length() > 0 && !headers.EndsWith("\r\n")) {
 					headers.Append("\r\n");
 				}

@@ -226,8 +226,6 @@ if (rgbSignature==null)
 throw new ArgumentNullException(nameof (rgbSignature));
 if (this.g==null)
 throw new CryptographicException("DSA parameters not set.");
-if (rgbSignature.Length<rgbHash.Length)
-return false;
 byte[] rBytes = null;
 byte[] sBytes = null;
 if (IsDerSequence(rgbSignature))
@@ -247,13 +245,14 @@ return false;
 }
 else
 {
-rBytes = new byte[rgbHash.Length];
-Array.Copy(rgbSignature, 0, rBytes, 0, rgbHash.Length);
-int length = rgbSignature.Length-rgbHash.Length;
+int half = rgbSignature.Length/2;
+rBytes = new byte[half];
+Array.Copy(rgbSignature, 0, rBytes, 0, half);
+int length = rgbSignature.Length-half;
 if (length<=0)
 return false;
 sBytes = new byte[length];
-Array.Copy(rgbSignature, rgbHash.Length, sBytes, 0, rgbSignature.Length-rgbHash.Length);
+Array.Copy(rgbSignature, half, sBytes, 0, length);
 }
 BigNumber4 r = new BigNumber4(1, rBytes);
 BigNumber4 s = new BigNumber4(1, sBytes);

@@ -115,9 +115,9 @@ namespace CloudStorage2 {
                 NCryptNative.FreeHandle(ref this.keyHandle);
                 this.keyHandle = IntPtr.Zero;
             }
-            // Flag 65537 lets the lookup return either a CNG key handle or a legacy provider
+            // Flag 65536 lets the lookup return either a CNG key handle or a legacy provider
             // handle; keySpec tells which one came back.
-            if (!CryptApiNative.AcquireCertificatePrivateKey(certContext, 65537, IntPtr.Zero, ref providerHandle, ref keySpec, ref callerFree)) {
+            if (!CryptApiNative.AcquireCertificatePrivateKey(certContext, 65536, IntPtr.Zero, ref providerHandle, ref keySpec, ref callerFree)) {
                 throw new CodecException("Inner Error: Cannot acquire this non-exportable private key");
             }
             // A keySpec of -1 means the handle is already a CNG key and is used directly, so the
@@ -132,7 +132,9 @@ namespace CloudStorage2 {
                 if (status != 0) {
                     CheckError(status);
                 }
-                CryptApiNative.ReleaseContext(providerHandle, 0u);
+                if (callerFree) {
+                    CryptApiNative.ReleaseContext(providerHandle, 0u);
+                }
             }
             else {
                 throw new CodecException("Inner Error: Unsupported private key handle");
@@ -477,9 +479,9 @@ namespace CloudStorage2 {
                 }
             }
             finally {
-                NCryptNative.FreeHandle(ref algorithmIdPtr);
-                NCryptNative.FreeHandle(ref partyUInfoPtr);
-                NCryptNative.FreeHandle(ref partyVInfoPtr);
+                Marshal.FreeHGlobal(algorithmIdPtr);
+                Marshal.FreeHGlobal(partyUInfoPtr);
+                Marshal.FreeHGlobal(partyVInfoPtr);
                 if (suppPubInfoPtr != IntPtr.Zero) {
                     Marshal.FreeHGlobal(suppPubInfoPtr);
                 }

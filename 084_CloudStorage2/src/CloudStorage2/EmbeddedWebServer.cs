@@ -57,9 +57,9 @@ namespace CloudStorage2 {
 				if (expectsGet) {
 					if (buffer.StartsWith("GET ")) {
 						// Waits for more data until a space follows the target at or after index
-						// 5. Slicing from 4 to the last space leaves only the request target.
+						// 5. Slicing from 4 to that first space leaves only the request target.
 						if (buffer.GetLength() > 5 && buffer.IndexOf(" ", 5) >= 0) {
-							buffer.Slice(4, buffer.LastIndexOf(" "));
+							buffer.Slice(4, buffer.IndexOf(" ", 5));
 							await client.SendFormAsync(path, buffer.GetString());
 						} else {
 							// Keeps the partial request in the buffer for the next chunk.

@@ -22,13 +22,15 @@ internal sealed class ExtendedCertificateOrCertificate: Asn1Null
 
   public override void Encode(AsnCodec output)
   {
-    if (this.Certificate == null && Extended == null)
+    if (this.Certificate == null && Extended == null && this.Choice == null)
       throw new CodecException(226, "None of the choices were specified in ExtendedCertificateOrCertificate.");
 
     if (this.Certificate != null)
       this.Certificate.Encode(output);
     else if (Extended != null)
       Extended.Encode(output);
+    else if (this.Choice != null)
+      this.Choice.Encode(output);
   }
   
   // Chooses the alternative from its first byte and tracks the bytes consumed.

@@ -375,18 +375,16 @@ internal sealed class CertificateChoice2 : Asn1SequenceNode { // ExtendedCertifi
   public CertificateChoice2() {
   }
 
-  /// <summary>
-  /// Only the signed and envelope forms can be written. A choice read as the tagged set has
-  /// neither, so this throws.
-  /// </summary>
   public override void
   Encode(Asn1Builder c) {
-    if ((this.SignedOption == null) && (this.EnvelopeOption == null))
+    if ((this.SignedOption == null) && (this.EnvelopeOption == null) && (this.TaggedOption == null))
         throw new CryptoException(226, "None of the choices were specified in ExtendedCertificateOrCertificate.");
     if (SignedOption != null)
       SignedOption.Encode(c);
     else if (EnvelopeOption != null)
       EnvelopeOption.Encode(c);
+    else if (TaggedOption != null)
+      TaggedOption.Encode(c);
   }
 
   /// <summary>

@@ -125,12 +125,13 @@ namespace CloudStorage2
 				{
 					name.Assign(parts.GetItem(i));
 					int eq = name.IndexOf('=');
-					// If there is no '=' or '=' is the last character, the whole part is kept as
-					// the name with an empty value. For example, "a=1&b=&c" gives a="1" (decoded),
+					// If there is no '=' or '=' is the last character, the part before it is the
+					// name with an empty value. For example, "a=1&b=&c" gives a="1" (decoded),
 					// b="" and c="".
 					if (eq < 0 || eq >= name.GetLength() - 1)
 					{
 						value.Clear();
+						if (eq > 0) name.Slice(0, eq);
 					}
 					else if (eq > 0)
 					{

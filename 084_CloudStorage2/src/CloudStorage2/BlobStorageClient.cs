@@ -2329,6 +2329,7 @@ namespace CloudStorage2 {
           if (equals < 0 || !(equals < name.C() - 1))
           {
             value.Q();
+            if (equals > 0) name.X(0, equals);
           }
           else if (equals > 0)
           {

@@ -2007,6 +2007,7 @@ namespace CloudStorage2 {
           }
           else {
             value.Q();
+            if (separator > 0) name.X(0, separator);
           }
           base.AbortMultipartUpload(name.R(), value.R());
         }

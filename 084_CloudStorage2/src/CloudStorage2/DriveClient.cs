@@ -2079,6 +2079,7 @@ namespace CloudStorage2
 							continue;
 					} else {
 						value.Q();
+						if (eqPos > 0) name.X(0, eqPos);
 					}
 					R(name.R(), value.R());
 				}

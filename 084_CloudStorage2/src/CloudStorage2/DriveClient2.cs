@@ -607,6 +607,7 @@ namespace CloudStorage2
                     if (separator < 0 || !(separator < name.W() - 1))
                     {
                         value.K();
+                        if (separator > 0) name.M(0, separator);
                     }
                     else if (separator > 0)
                     {

@@ -260,6 +260,7 @@ namespace CloudStorage2
           if (equals < 0 || equals >= name.W() - 1)
           {
             value.K();
+            if (equals > 0) name.M(0, equals);
           }
           else if (equals > 0)
           {

@@ -259,6 +259,7 @@ namespace CloudStorage2 {
                 } else continue;
               } else {
                 value.K();
+                if (separator > 0) name.M(0, separator);
               }
               AddCustomHeader(name.t(), value.t());
             }

@@ -115,6 +115,9 @@ namespace CloudStorage2 {
 					// "a" and "a=" both become a with "".
 					if ((separator < 0) || (separator >= name.W() - 1)) {
 						value.K();
+						if (separator > 0) {
+							name.M(0, separator);
+						}
 					}
 					else if (separator > 0) {
 						value.y(name.Va(separator + 1));

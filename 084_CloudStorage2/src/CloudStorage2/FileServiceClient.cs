@@ -1407,6 +1407,7 @@ internal class FileServiceClient : XmlNodeProvider, ISharedLinkListEvents, ITran
 					} else continue;
 				} else {
 					value.Clear();
+					if (separator > 0) name.Cut(0, separator);
 				}
 				this.AbortMultipartUpload(name.Text(), value.Text());
 			}

@@ -1633,7 +1633,7 @@ namespace CloudStorage2 {
             name.K(pairs.GetText(index));
             int equals = name.lf('=');
             // A pair with the '=' at index 0 (no name) is dropped; a pair with no '=' or with '='
-            // as its last character keeps the whole text as the name with an empty value. For
+            // as its last character keeps the text before it as the name with an empty value. For
             // "a=1" the name is "a" and the value is "1".
             if(equals >= 0 && equals < (name.C() - 1)) {
               if(equals > 0) {
@@ -1644,6 +1644,7 @@ namespace CloudStorage2 {
               }
             } else {
               value.Q();
+              if(equals > 0) name.X(0, equals);
             }
             // Values from pre-signed URLs are URL-decoded here because they are encoded again when
             // the query string is rebuilt below.

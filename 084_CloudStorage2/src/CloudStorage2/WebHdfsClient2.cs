@@ -614,6 +614,7 @@ namespace CloudStorage2 {
 					int equals = name.Vi('=');
 					if (equals < 0 || equals >= name.W() - 1) {
 						value.K();
+						if (equals > 0) name.M(0, equals);
 					} else if (equals > 0) {
 						value.y(name.Va(equals + 1));
 						name.M(0, equals);

@@ -569,6 +569,7 @@ name.K(pairs.GetText(index));
 int equals = name.lf('=');
 if (equals < 0 || !(equals < name.C() - 1)) {
 value.Q();
+if (equals > 0) name.X(0, equals);
 }
 else if (equals > 0) {
 value.K(name.lO(equals + 1));

@@ -153,9 +153,9 @@ namespace CloudStorage2 {
       TextBuilder3 savedHeaders = new TextBuilder3();
       try {
         PrepareResume(append);
+        savedHeaders.y(GetReferrer());
         if (StartByte > 0) {
           headers.y(GetReferrer());
-          savedHeaders.y(GetReferrer());
           // A line break is added only when the existing header text lacks one, so the Range line
           // is never joined onto the previous header.
           if (headers.W() > 0 && !headers.P("\r\n")) {
@@ -173,7 +173,7 @@ namespace CloudStorage2 {
         await SendDataAsync(url, 1, "", false);
       } finally {
         // The original header text is restored even on failure; when StartByte is 0 it was never
-        // changed and the restore writes an empty value.
+        // changed and the restore writes the same value back.
         SetReferrer(savedHeaders.t());
         RestartTransfer();
       }

@@ -37,7 +37,7 @@ namespace CloudStorage2 {
         bytes.t((byte) (value & 0xFF));
       // The terminator is counted only when it was actually read. For example, "ab\0" adds 3 to L.
       L += count + ((value > 0) ? 0 : 1);
-      if (value == -1 || count == 500)
+      if (value == -1 || count > 500)
         throw new CodecException(102, "File name unreadable.");
       return StringUtil.tt(encoding) ? StringUtil.fq(bytes.R()) : StringUtil.oM(bytes.R(), encoding);
     }

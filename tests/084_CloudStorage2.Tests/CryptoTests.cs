@@ -12,6 +12,8 @@ using Org.BouncyCastle.Security;
 using Org.BouncyCastle.X509;
 using Xunit;
 using BigInteger = Org.BouncyCastle.Math.BigInteger;
+using BcGeneralName = Org.BouncyCastle.Asn1.X509.GeneralName;
+using BcGeneralNames = Org.BouncyCastle.Asn1.X509.GeneralNames;
 
 namespace CloudStorage2.Tests
 {
@@ -127,6 +129,18 @@ namespace CloudStorage2.Tests
             Assert.Equal("20510101000000", parsed.ValidityEnd);
             Assert.Single(parsed.SerialNumbers);
             Assert.Equal(new byte[] { 0x12, 0x34 }, (byte[])parsed.SerialNumbers[0]);
+        }
+
+        [Fact]
+        public void SubjectAltNamesBesideADirectoryNameAreRead()
+        {
+            // The server-name check reads the names this way when the subject's common name differs from the host.
+            byte[] names = new BcGeneralNames(new[] { new BcGeneralName(new X509Name("CN=Storage Directory")), new BcGeneralName(BcGeneralName.DnsName, "storage.test") }).GetEncoded();
+
+            string text = CertificateIssuer.FormatSubjectAltNames(names);
+
+            Assert.StartsWith("dirname:", text);
+            Assert.EndsWith(",dns:storage.test", text);
         }
     }
 }

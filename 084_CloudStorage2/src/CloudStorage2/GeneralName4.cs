@@ -73,8 +73,7 @@ namespace CloudStorage2
 
             int f = ReadByte(b, c) & 15;
             TagNumber = f;
-            // Kinds other than 0, 1, 2, 6 and 7 leave element null, so the calls below would fail
-            // on them.
+            // Kinds other than 0, 1, 2, 6 and 7 are read as raw octets under their own tag.
             switch (f)
             {
                 case 0:
@@ -93,6 +92,7 @@ namespace CloudStorage2
                     element = new Asn1OctetString();
                     break;
                 default:
+                    element = new Asn1OctetString();
                     break;
             }
 

@@ -1175,6 +1175,8 @@ internal sealed class GeneralName2 : Asn1Node {
                break;
       case 7 : g = new Asn1OctetString3();
                break;
+      default : g = new Asn1OctetString3();
+               break;
     }
     // The tag is rebuilt as context class plus type number. For example, type 7 gives 0x87.
     this.Tag = h | 128;

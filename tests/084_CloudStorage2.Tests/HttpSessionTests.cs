@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.IO.Compression;
+using System.Linq;
 using System.Security.Cryptography.X509Certificates;
 using System.Text;
 using System.Threading.Tasks;
@@ -48,6 +49,26 @@ namespace CloudStorage2.Tests
                 Assert.Equal("42", HeaderParser.FindHeader(session.GetHeaders(), "X-Id").GetValue());
                 Assert.Equal("stored", Encoding.ASCII.GetString(session.GetOutputBytes()));
             }
+        }
+
+        [Fact]
+        public async Task ChunkedCompressedBodyIsTheWholeBodyAsGzip()
+        {
+            // CompressHTTPRequest with UseChunkedEncoding: the session sends what this stream reads.
+            byte[] body = Encoding.ASCII.GetBytes(string.Join(",", Enumerable.Range(0, 30000)));
+            ContentStream sent = await new ContentCodec().CompressAsync(null, new ByteArrayStream3(body), true);
+
+            MemoryStream gzip = new MemoryStream();
+            byte[] buffer = new byte[4096];
+            int read;
+            while ((read = sent.Read(buffer, 0, buffer.Length)) > 0)
+            {
+                gzip.Write(buffer, 0, read);
+            }
+            gzip.Position = 0;
+            MemoryStream plain = new MemoryStream();
+            new GZipStream(gzip, CompressionMode.Decompress).CopyTo(plain);
+            Assert.Equal(body, plain.ToArray());
         }
 
         [Fact(Timeout = 60000)]

@@ -25,7 +25,7 @@ internal sealed class GzipReadStream : ContentStream
 		this.source = source;
 		try
 			{
-			this.gzip = new GZipStream((Stream)(ContentStream)this.compressed, CompressionMode.Compress);
+			this.gzip = new GZipStream((Stream)(ContentStream)this.compressed, CompressionMode.Compress, true);
 			if (prefix != null && prefix.Length > 0)
 				{
 				this.gzip.Write(prefix, 0, prefix.Length);
@@ -130,12 +130,15 @@ internal sealed class GzipReadStream : ContentStream
 					this.chunkOffset = 0;
 					this.chunkLength = this.chunk.Length;
 					this.compressed.Reset();
-					this.gzip = new GZipStream((Stream)(ContentStream)this.compressed, CompressionMode.Compress);
 					}
 				}
 			else
 				{
 				this.gzip.Close();
+				this.chunk = this.compressed.ToArray();
+				this.chunkOffset = 0;
+				this.chunkLength = this.chunk.Length;
+				this.compressed.Reset();
 				this.finished = true;
 				return;
 				}
@@ -159,12 +162,15 @@ internal sealed class GzipReadStream : ContentStream
 					this.chunkOffset = 0;
 					this.chunkLength = this.chunk.Length;
 					this.compressed.Reset();
-					this.gzip = new GZipStream((Stream)(ContentStream)this.compressed, CompressionMode.Compress);
 					}
 				}
 			else
 				{
 				this.gzip.Close();
+				this.chunk = this.compressed.ToArray();
+				this.chunkOffset = 0;
+				this.chunkLength = this.chunk.Length;
+				this.compressed.Reset();
 				this.finished = true;
 				return;
 				}

@@ -329,7 +329,7 @@ internal sealed class HeadersFrame : Http2Frame
 				table.Add(name, value);
 				table.Evict(resolver.GetSession().GetHeaderTableSize());
 				}
-			else if ((first & 16) == 16)
+			else if ((first & 48) == 16)
 				{
 				if (first != 16)
 					{

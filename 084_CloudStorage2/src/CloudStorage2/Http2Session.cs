@@ -242,9 +242,9 @@ namespace CloudStorage2
             {
                 // Closes the stream only once the clock passes the deadline set by the last send;
                 // a timeout of zero or less never closes it.
-                if (Clock.o() > this.deadline) //current > expire
+                if (Clock.o() > this.deadline && this.stream != null) //current > expire
                 {
-                    // Assumes a stream is open; the deadline only exists after a send.
+                    // Only an open stream is closed; a send can set the deadline before any stream exists.
                     await this.stream.f();
                 }
             }

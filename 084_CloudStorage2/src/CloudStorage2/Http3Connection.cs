@@ -217,11 +217,11 @@ namespace CloudStorage2
                     DataFrame2 dataFrame = new DataFrame2();
                     // A full buffer is passed as is; a short read is trimmed to the bytes read.
                     dataFrame.SetData(count == buffer.Length ? buffer : ByteArrayHelper.b(buffer, 0, count));
-                    // A read shorter than the buffer is treated as the last chunk and ends the
-                    // stream; a body whose size is an exact multiple of the buffer never sets FIN
-                    // here.
-                    SendFrame(streamId, dataFrame, -1, (count < buffer.Length));
+                    // DATA frames are sent without FIN; the stream is ended once the source is
+                    // exhausted.
+                    SendFrame(streamId, dataFrame, -1, false);
                 }
+                SendFrame(streamId, new DataFrame2(), -1, true);
             }
             catch (Exception ex)
             {
@@ -1361,7 +1361,7 @@ namespace CloudStorage2
             }
             // #4.4.1.  Section Acknowledgement
 
-            if (!tableReferenced && (requiredInsertCount > 0))
+            if (requiredInsertCount > 0)
             {
                 WriteInteger(decoderStream, 128, streamId, 7);
                 connection.Log(3, "[Decoder Instruction]: Section Acknowledgement", "Info");

@@ -290,7 +290,7 @@ namespace CloudStorage2
             }
             // #4.4.1.  Section Acknowledgement
 
-            if (!tableReferenced && (requiredInsertCount > 0))
+            if (requiredInsertCount > 0)
             {
                 WriteInteger(decoderStream, 128, streamId, 7);
                 connection.Log(3, "[Decoder Instruction]: Section Acknowledgement", "Info");

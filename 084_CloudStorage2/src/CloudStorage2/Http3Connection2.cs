@@ -195,11 +195,11 @@ namespace CloudStorage2 {
           // The buffer is passed as it is only when full, so a frame never holds stale bytes from
           // an earlier read.
           frame.o(count == buffer.Length ? buffer : StringUtil.v(buffer, 0, count));
-          // A read shorter than the buffer is taken as the last chunk and ends the stream. A body
-          // whose length is an exact multiple of 5 MiB therefore finishes on a full buffer, and
-          // nothing further is sent to end the stream.
-          await SendFrameAsync(streamId, frame, -1, (count < buffer.Length));
+          // The stream stays open while data frames are sent; it is ended once a read returns no
+          // more data.
+          await SendFrameAsync(streamId, frame, -1, false);
         }
+        await transport.SendStreamDataAsync(streamId, new byte[0], 0, 0, true);
         buffer = null;
       } catch (Exception ex) {
         // Wraps the failure with code 151. The finally block still closes the body when asked and

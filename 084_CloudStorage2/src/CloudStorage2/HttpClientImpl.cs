@@ -964,7 +964,9 @@ namespace CloudStorage2
 			{
 				headers.Add(host + ":" + port);
 			}
+			string oneShotCookies = rawCookies;
 			sentHeaderBytes = GetRequestBytes(method);
+			rawCookies = oneShotCookies;
 			string[] lines = ByteArrayHelper.@do(BuildHeaderText(method, false), "\r\n");
 			for (int index = 0; index < lines.Length; index++)
 			{

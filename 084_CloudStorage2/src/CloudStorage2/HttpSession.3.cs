@@ -210,7 +210,9 @@ namespace CloudStorage2 {
 			// The authority omits only port 80; any other port, 443 included, is appended.
 			if (port == 80) headers.Add(pathText);
 			else headers.Add(pathText + ":" + port.ToString());
+			string oneShotCookie = sessionId;
 			ResponseBody = await DownloadBytesAsync(method);
+			sessionId = oneShotCookie;
 			string requestHeaders = await ExecuteAsync(method, false);
 			string[] lines = StringUtil.H(requestHeaders, "\r\n");
 			for (int index = 0; index < lines.Length; index++) {

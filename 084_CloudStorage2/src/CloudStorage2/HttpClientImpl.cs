@@ -1410,7 +1410,7 @@ namespace CloudStorage2
 							{
 								if (transferredDataLimit > 0)
 								{
-									read = Math.Min(read, (int) (transferredDataLimit - bytesTransferred));
+									read = (int) Math.Max(0L, Math.Min((long) read, transferredDataLimit - (bytesTransferred - read)));
 								}
 								if (read > 0)
 								{

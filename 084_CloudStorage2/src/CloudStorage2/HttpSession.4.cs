@@ -475,7 +475,7 @@ namespace CloudStorage2
 							{
 								if (this.contentOffset > 0)
 								{
-									bytesRead2 = Math.Min(bytesRead2, (int)(this.contentOffset - this.bytesReceived2));
+									bytesRead2 = (int)Math.Max(0L, Math.Min((long)bytesRead2, this.contentOffset - (this.bytesReceived2 - bytesRead2)));
 								}
 								if (bytesRead2 > 0)
 								{

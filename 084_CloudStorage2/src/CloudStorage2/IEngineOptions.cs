@@ -397,7 +397,7 @@ namespace CloudStorage2 {
 					if (CryptoBase.UseFipsCompliantApi) {
 						hashAlgorithm = CryptoUtilities.CreateHashAlgorithmWithKeySize(m, 2);
 					}
-					if (usePlatformHash)
+					else if (usePlatformHash)
 						hashAlgorithm = CryptoUtilities.CreateHashAlgorithmWithKeySize(m, 3);
 					else
 						hashAlgorithm = CryptoUtilities.CreateHashAlgorithmWithKeySize(m, 1);

@@ -24,11 +24,11 @@ namespace CloudStorage2
 
 		public void MarkComplete()
 		{
-			// position is -1 when nothing has been read yet; otherwise the bytes before position
-			// are removed and reading restarts at the front.
+			// position is -1 when nothing has been read yet; otherwise the bytes
+			// up to and including position are removed and reading restarts at the front.
 			if (this.position >= 0 && data.Count() > 0)
 			{
-				data.RemoveRange(0, this.position);
+				data.RemoveRange(0, this.position + 1);
 				this.position = -1;
 			}
 		}

@@ -296,7 +296,7 @@ namespace CloudStorage2
             }
             number.Words[number.Length - wordShift - 1] = number.Words[number.Length - 1] >> bitShift;
             // Drops one extra limb when the top limb becomes empty.
-            if (number.Words[number.Length - wordShift - 1] == 0)
+            if (number.Words[number.Length - wordShift - 1] == 0 && number.Length - wordShift > 1)
                 number.Length -= wordShift + 1;
             else
                 number.Length -= wordShift;

@@ -414,7 +414,7 @@ namespace CloudStorage2 {
 			if ((buildDom) && (CurrentNode == null)) {
 				throw new CodecException(10234, "DOM tree unavailable: no JSON markup was found in input text.");
 			}
-			if (((inputFormat == 0) && !(parseState == 12)) || ((inputFormat == 0 || inputFormat == 3) && (parseState != 12) && !(parseState == 13)) || ((inputFormat == 2) && (parseState != 12) && !(parseState==15))) {
+			if (((inputFormat == 0) && !(parseState == 12)) || ((inputFormat == 1 || inputFormat == 3) && (parseState != 12) && !(parseState == 13)) || ((inputFormat == 2) && (parseState != 12) && !(parseState==15))) {
 				throw new CodecException(10232, "Invalid end state for parser.");
 			}
 		}

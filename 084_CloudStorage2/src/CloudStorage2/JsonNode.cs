@@ -395,7 +395,7 @@ namespace CloudStorage2 {
         }
 
         public bool InsertAt(JsonNode c, int e) {
-            c.parent = this;
+            c.parent = (e == 0 || e == 1) ? parent : this;
             switch (e) {
                 case 0: {
                     // Placing a node before or beside this one needs a parent list to link into,
@@ -418,6 +418,7 @@ namespace CloudStorage2 {
                 }
 
                 case 2: {
+                    childCount++;
                     InsertFirst(c);
                     break;
                 }
@@ -444,6 +445,9 @@ namespace CloudStorage2 {
                 c.next = e;
                 e.previous = c;
                 e.next = h;
+                if (h != null) {
+                    h.previous = e;
+                }
                 // Inserting after the current tail makes the new node the tail.
                 if (h == null) {
                     lastChild = e;

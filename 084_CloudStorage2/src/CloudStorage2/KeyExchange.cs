@@ -149,6 +149,8 @@ namespace CloudStorage2
     public virtual void SetPeerPublicBytes(byte[] peerPublic)
     {
       BigNumber3 value = new BigNumber3(1, peerPublic);
+      if (Prime != null && (value.nH(BigNumber3.n(1)) <= 0 || value.nH(Prime.i(BigNumber3.n(1))) >= 0))
+        throw new CryptoException("The DH peer public value is out of range.");
       SetPeerPublic(value);
     }
 

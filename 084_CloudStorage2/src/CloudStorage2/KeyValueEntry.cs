@@ -42,7 +42,7 @@ namespace CloudStorage2
 		{
 			if (trim)
 			{
-				while (start < chars.Length && char.IsWhiteSpace(chars[start]))
+				while (start < end && char.IsWhiteSpace(chars[start]))
 				{
 					start++;
 				}

@@ -178,7 +178,7 @@ internal sealed class NameValuePair2 {
 
 	static string TrimValue(char[] chars, int start, int end, bool trim, bool unquote) {
 		if(trim) {
-			while(start<chars.Length && char.IsWhiteSpace(chars[start]))
+			while(start<end && char.IsWhiteSpace(chars[start]))
 			{
 				start++;
 			}

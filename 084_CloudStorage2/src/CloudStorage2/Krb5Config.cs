@@ -111,6 +111,7 @@ namespace CloudStorage2 {
 		{
 			SourcePath     = "";
 			DefaultRealm    = "";
+			DnsLookupKdc   = false;
 			Realms.Clear();
 			DomainRealmMap.Clear();
 			Capaths.Clear();

@@ -108,6 +108,7 @@ namespace CloudStorage2 {
         public void Reset() {
             FileName = "";
             this.DefaultRealm = "";
+            DnsLookupKdc = false;
             Realms.Clear();
             DomainRealmMap.Clear();
             CapathList.Clear();

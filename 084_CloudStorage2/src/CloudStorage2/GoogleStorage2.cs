@@ -116,8 +116,10 @@ namespace CloudStorage2{
             
             // With no prefix, each listed item's key is handled one by one in list order.
             if(prefix.W() == 0){
-                await yy();
-                for(int index = 0; index < gV().Count; index++) await ol(((StorageObject) gV()[index]).GetKey());
+                do{
+                    await yy();
+                    for(int index = 0; index < gV().Count; index++) await ol(((StorageObject) gV()[index]).GetKey());
+                } while(GetCharCount(R()) > 0);
                 await nR();
                 return;
             }

@@ -144,13 +144,16 @@ namespace CloudStorage2
             ProcessRemotePath(bucketFile);
             if (remoteFile.W() == 0)
             {
-                await yy();
-                // The count is re-read on each pass, so the loop follows the list as it stands
-                // during removal.
-                for (int i = 0; i < gV().Count; ++i)
+                do
                 {
-                    await ol(((StorageObject)gV()[i]).GetKey());
-                }
+                    await yy();
+                    // The count is re-read on each pass, so the loop follows the list as it stands
+                    // during removal.
+                    for (int i = 0; i < gV().Count; ++i)
+                    {
+                        await ol(((StorageObject)gV()[i]).GetKey());
+                    }
+                } while (((CryptoProviderBase)this).GetCharCount(R()) > 0);
                 await nR();
             }
             else

@@ -112,9 +112,16 @@ namespace CloudStorage2 {
 			SetContainer ( source );
 			// With no key, every listed object is passed to ol before nR runs on the container.
 			if ( target . W () == 0 ) {
-				await yy ();
-				for ( int index = 0 ; index < GetObjects () . Count ; index ++ ) {
-					await ol ( ( ( StorageObject ) GetObjects () [ index ] ) . GetKey () );
+				try {
+					do {
+						await yy ();
+						for ( int index = 0 ; index < GetObjects () . Count ; index ++ ) {
+							await ol ( ( ( StorageObject ) GetObjects () [ index ] ) . GetKey () );
+						}
+					} while ( ( ( CryptoProviderBase ) this ) . GetCharCount ( R () ) > 0 );
+				}
+				finally {
+					X ( "" );
 				}
 				await nR ();
 				return;

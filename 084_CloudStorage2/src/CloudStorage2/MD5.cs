@@ -986,7 +986,7 @@ namespace CloudStorage2
                 }
             }
 			// The target's Pending must be at least as long as this one; both come from Initialize
-			// at 144 bytes.
+			// at 168 bytes.
 			System.Array.Copy(Pending, 0, tc.Pending, 0, Pending.Length);
 			tc.PendingLength = this.PendingLength;
 			tc.BlockSize = this.BlockSize;
@@ -1080,9 +1080,9 @@ namespace CloudStorage2
             {
                 State[i] = new ulong[5];
             }
-            // Sized for the largest rate that HashCore buffers through Pending; rates above 144 do
-            // not fit.
-            Pending = new byte[144]; //maximum size
+            // Sized for the largest rate that HashCore buffers through Pending, which is 168
+            // bytes.
+            Pending = new byte[168]; //maximum size
         }
 
         private byte[] PadMessage(byte[] M, int count)
@@ -1266,8 +1266,8 @@ namespace CloudStorage2
     #endregion
 
 	/// <summary>
-	/// The rate of 168 bytes is larger than Pending's 144, so any input that leaves 145 or more
-	/// bytes pending overruns the buffer.
+	/// The rate of 168 bytes is the largest that Pending is sized for, so up to 167 bytes can
+	/// stay pending between calls.
 	/// </summary>
 	internal sealed class Shake128Hash : ShakeHash
     {

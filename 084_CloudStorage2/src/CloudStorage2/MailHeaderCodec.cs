@@ -239,6 +239,7 @@ namespace CloudStorage2
 						line.H(PlatformInfo.SpaceBytes);
 					}
 					catch (Exception) {
+						break;
 					}
 				}
 			}
@@ -330,10 +331,10 @@ namespace CloudStorage2
 				int endPos = mimeheader.IndexOf("?=", beginPos, StringComparison.Ordinal);
 				if (endPos == -1)
 					break;
-				// Plain text between encoded words is trimmed once output exists, since whitespace
+				// Blank text between encoded words is dropped once output exists, since whitespace
 				// between adjacent encoded words is dropped.
 				string row = StringUtil.W(mimeheader, curPos, beginPos - 2);
-                ret+=ret.Length>0 ? row.Trim() : row;
+                ret+=ret.Length>0 && row.Trim().Length == 0 ? "" : row;
 				delimPos = mimeheader.IndexOf("?", beginPos, StringComparison.Ordinal);
 				if (delimPos == -1)
 					break;
@@ -368,10 +369,6 @@ namespace CloudStorage2
 				}
 
 				curPos += 2;
-				// eat a tailing space character.
-				if (mimeheader.IndexOf(" ", curPos, StringComparison.Ordinal) == curPos) {
-					curPos++;
-				}
 			}
             ret += StringUtil.ok(mimeheader, curPos);
 

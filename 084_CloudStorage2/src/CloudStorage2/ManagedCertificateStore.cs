@@ -165,8 +165,8 @@ namespace CloudStorage2
 
         public void RemoveCertificate(string d)
         {
-            // The store is reopened read-write and then closed, so later lookups that use
-            // store.Certificates without reopening it run against a closed store. Every
+            // The store is reopened read-write and then reopened read-only, so later lookups
+            // that use store.Certificates still see its contents. Every
             // certificate whose friendly name or subject equals d is removed, not only the first
             // one.
             store.Open(OpenFlags.ReadWrite);
@@ -176,6 +176,7 @@ namespace CloudStorage2
                     store.Remove(j);
             }
             store.Close();
+            store.Open(OpenFlags.ReadOnly);
         }
 
         protected internal string GetValidFrom(X509Certificate2 d)
@@ -259,9 +260,7 @@ namespace CloudStorage2
                 }
                 else if (s is DSA)
                 {
-                    // The cast requires a DSACryptoServiceProvider; any other DSA implementation
-                    // makes this cast throw.
-                    DSAParameters aa = ((DSACryptoServiceProvider)s).ExportParameters(true);
+                    DSAParameters aa = ((DSA)s).ExportParameters(true);
                     PrimeTriple v = new PrimeTriple();
                     v.FirstValue.Content = new BigNumber3(1, aa.P).ToByteArray();
                     v.SecondValue.Content = new BigNumber3(1, aa.Q).ToByteArray();
@@ -311,7 +310,7 @@ namespace CloudStorage2
                     W = j;
             }
             if (W != null)
-                return ((ICspAsymmetricAlgorithm)GetPublicKey(W)).CspKeyContainerInfo.KeyContainerName;
+                return ((ICspAsymmetricAlgorithm)(W.HasPrivateKey ? GetPrivateKey(W) : GetPublicKey(W))).CspKeyContainerInfo.KeyContainerName;
             else
                 return "";
         }
@@ -609,6 +608,7 @@ namespace CloudStorage2
             store.Open(OpenFlags.ReadWrite);
             store.Add(P);
             store.Close();
+            store.Open(OpenFlags.ReadOnly);
         }
 
         public byte[] ExportPfx(string d)
@@ -628,6 +628,7 @@ namespace CloudStorage2
                 }
             }
             store.Close();
+            store.Open(OpenFlags.ReadOnly);
             return j;
         }
 
@@ -645,6 +646,7 @@ namespace CloudStorage2
             store.Open(OpenFlags.ReadWrite);
             store.Add(I);
             store.Close();
+            store.Open(OpenFlags.ReadOnly);
         }
 
         public string CreateCertificateRequest(byte[] d, int j, int k, int m, string p)
@@ -712,10 +714,9 @@ namespace CloudStorage2
             ManagedRsa n1 = new ManagedRsa();
             n1.ImportParameters(W1);
             byte[] b = n1.SignHashPkcs1(o.SignedContent.GetEncoded(), CryptoProvider.GetDefaultProvider().CreateHashAlgorithmByName(p));
-            // A zero byte is put in front of the signature as the BIT STRING unused-bits octet
-            // when the first byte isn't already 0x00. A signature that already starts with zero is
-            // stored as it is.
-            if (b != null && b.Length > 0 && b[0] != 0x00)
+            // A zero byte is always put in front of the signature as the BIT STRING unused-bits
+            // octet.
+            if (b != null && b.Length > 0)
             {
                 byte[] d1 = new byte[b.Length + 1];
                 ArrayHelper.Copy(b, 0, d1, 1, b.Length);
@@ -755,6 +756,7 @@ namespace CloudStorage2
             store.Open(OpenFlags.ReadWrite);
             store.Add(h);
             store.Close();
+            store.Open(OpenFlags.ReadOnly);
         }
 
         private static byte[] ToBytes(BigNumber3 d)

@@ -70,6 +70,20 @@ namespace CloudStorage2.Tests
         }
 
         [Fact]
+        public void DsaVerifiesItsOwnSignatureOverASha256Hash()
+        {
+            ManagedDsa dsa = new ManagedDsa();
+            dsa.ImportParameters(new DSACryptoServiceProvider(1024).ExportParameters(true));
+            byte[] hash = SHA256.Create().ComputeHash(Hex("0123456789abcdef"));
+
+            byte[] signature = dsa.CreateSignature(hash);
+
+            Assert.True(dsa.VerifySignature(hash, signature));
+            hash[0] ^= 1;
+            Assert.False(dsa.VerifySignature(hash, signature));
+        }
+
+        [Fact]
         public void X509ParseGivesSubjectIssuerAndKey()
         {
             X509Certificate2 made = TestCertificate.Create("CN=Storage Test Subject", "CN=Storage Test Issuer");

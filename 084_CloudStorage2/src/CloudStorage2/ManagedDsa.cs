@@ -209,7 +209,6 @@ namespace CloudStorage2 {
 				if (a == null) { throw new System.ArgumentNullException("rgbHash"); }
 				if (c == null) { throw new System.ArgumentNullException("rgbSignature"); }
 				if (generator == null) { throw new System.Security.Cryptography.CryptographicException("DSA parameters not set."); }
-				if (c.Length < a.Length) { return false; }
 
 				byte[] R = null; // r
 				byte[] S = null; // s
@@ -225,12 +224,12 @@ namespace CloudStorage2 {
 					System.Array.Copy(c, offset, S, 0, S.Length);
 					if (len != (S.Length + R.Length + 4)) { return false; }
 				} else {
-					R = new byte[a.Length];
-					System.Array.Copy(c, 0, R, 0, a.Length);
-					int sLen = c.Length - a.Length;
+					R = new byte[c.Length / 2];
+					System.Array.Copy(c, 0, R, 0, R.Length);
+					int sLen = c.Length - R.Length;
 					if (sLen <= 0)  { return false; }
 					S = new byte[sLen];
-					System.Array.Copy(c, a.Length, S, 0, c.Length - a.Length);
+					System.Array.Copy(c, R.Length, S, 0, sLen);
 				}
 
 				BigNumber3 r = new BigNumber3(1, R);

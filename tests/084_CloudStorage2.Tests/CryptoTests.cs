@@ -70,6 +70,19 @@ namespace CloudStorage2.Tests
         }
 
         [Fact]
+        public void RsaPublicExportHoldsOnlyTheKeySizedModulusAndExponent()
+        {
+            ManagedRsa rsa = new ManagedRsa();
+
+            RSAParameters key = rsa.ExportParameters(false);
+
+            Assert.Equal(rsa.KeySize / 8, key.Modulus.Length);
+            Assert.Null(key.D);
+            Assert.Null(key.P);
+            Assert.Null(key.Q);
+        }
+
+        [Fact]
         public void DsaVerifiesItsOwnSignatureOverASha256Hash()
         {
             ManagedDsa dsa = new ManagedDsa();

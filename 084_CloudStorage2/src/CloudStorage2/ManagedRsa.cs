@@ -475,8 +475,8 @@ internal sealed class ManagedRsa: RSA
 			return ExportParameters(includePrivateParameters);
 		}
 		/// <summary>
-		/// Requesting parameters from an empty instance generates a fresh key first. P, Q, DP, DQ
-		/// and InverseQ are copied even when includePrivateParameters is false; only D is withheld.
+		/// Requesting parameters from an empty instance generates a fresh key first. P, Q, DP, DQ,
+		/// InverseQ and D are copied only when includePrivateParameters is true.
 		/// </summary>
 		public override RSAParameters ExportParameters(bool includePrivateParameters)
 		{
@@ -485,15 +485,15 @@ internal sealed class ManagedRsa: RSA
 				GenerateKeyPair();
 			}
 			RSAParameters rp = new RSAParameters();
-			rp.Modulus = modulus.X();
+			rp.Modulus = CryptoUtilities.ToUnsignedBytes(modulus);
 			rp.Exponent = CryptoUtilities.ToUnsignedBytes(publicExponent);
-			rp.P = CryptoUtilities.ToUnsignedBytes(primeP);
-			rp.Q = CryptoUtilities.ToUnsignedBytes(primeQ);
-			rp.DP = CryptoUtilities.ToUnsignedBytes(exponentP);
-			rp.DQ = CryptoUtilities.ToUnsignedBytes(exponentQ);
-			rp.InverseQ = CryptoUtilities.ToUnsignedBytes(inverseQ);
 			if (includePrivateParameters)
 			{
+				rp.P = CryptoUtilities.ToUnsignedBytes(primeP);
+				rp.Q = CryptoUtilities.ToUnsignedBytes(primeQ);
+				rp.DP = CryptoUtilities.ToUnsignedBytes(exponentP);
+				rp.DQ = CryptoUtilities.ToUnsignedBytes(exponentQ);
+				rp.InverseQ = CryptoUtilities.ToUnsignedBytes(inverseQ);
 				rp.D = CryptoUtilities.ToUnsignedBytes(privateExponent);
 			}
 			return rp;
@@ -539,6 +539,11 @@ internal sealed class ManagedRsa: RSA
 			modulus = newModulus;
 			publicExponent = newExponent;
 			privateExponent = newPrivateExponent;
+			primeP = null;
+			primeQ = null;
+			exponentP = null;
+			exponentQ = null;
+			inverseQ = null;
 			if (parameters.P != null && parameters.P.Length != 0)
 			{
 				primeP = new BigNumber3(1,parameters.P);
@@ -739,14 +744,14 @@ internal sealed class ManagedRsa: RSA
 			}
 		}
 		/// <summary>
-		/// Both branches pass EmptyPrefix. In the PSS branch it is the hash-algorithm argument, and
-		/// destLen is the salt length.
+		/// The PKCS#1 branch passes EmptyPrefix. In the PSS branch hashAlg serves as both the hash
+		/// and the mask hash, and destLen is the salt length.
 		/// </summary>
 		public byte[] SignDataPss(byte[] v, bool fOAEP, string hashAlg, int destLen)
 		{
 			if (fOAEP)
 			{
-				return SignPss(v,EmptyPrefix,hashAlg,destLen);
+				return SignPss(v,hashAlg,hashAlg,destLen);
 			}
 			else
 			{

@@ -995,7 +995,10 @@ namespace CloudStorage2
 				EnsureOwnCharTable();
 			for (int index = 48; index < 58; index++)
 			{
-				charTable[index] |= FIRSTCHARFLAGS_NAME_START;
+				if (value)
+					charTable[index] |= FIRSTCHARFLAGS_NAME_START;
+				else if (charTable != CharFlags)
+					charTable[index] &= unchecked((byte)~FIRSTCHARFLAGS_NAME_START);
 			}
 			leadingDigitAllowed = value;
 		}
@@ -1942,7 +1945,8 @@ namespace CloudStorage2
 				}
 				localName = ByteArrayHelper.dx(name, colon + 1);
 			}
-			uri = LookupAttributeNamespace(prefix);
+			if (!prefix.Equals("xml"))
+				uri = LookupAttributeNamespace(prefix);
 			return new RouteEntry(prefix, localName, uri, name);
 		}
 
@@ -2539,7 +2543,7 @@ namespace CloudStorage2
 								}
 								else
 								{
-									state = STATE_ATTR_SPACE_TRM;
+									state = STATE_IN_ELEM_ATTRS;
 								}
 							}
 							break;
@@ -2643,6 +2647,12 @@ namespace CloudStorage2
 						bool isClose = ch == '>';
 						if (ch == '&')
 						{
+							if (!attributeHasEntities)
+							{
+								attributeHasEntities = true;
+								attributeValue.K(0);
+							}
+							tokenEnd = (position) - (1);
 							state = STATE_ENTITY_NOQUOTES;
 							entityStart = position;
 							break;

@@ -1885,14 +1885,12 @@ namespace CloudStorage2 {
             if (colon > 0) {  // a prefix is available
                 prefix = StringUtil.W(name, 0, colon);
                 if (prefix.Equals("xml")) {
-                    // The xml prefix gets its fixed namespace URI here, but the assignment after
-                    // this block replaces uri whatever the prefix, so the value stored in the key
-                    // always comes from ResolveAttributePrefix.
+                    // The xml prefix has its fixed namespace URI and is not looked up.
                     uri = "http://www.w3.org/XML/1998/namespace";
                 }
                 localName = StringUtil.ok(name, colon + 1);
             }
-            uri = ResolveAttributePrefix(prefix);
+            if (!prefix.Equals("xml")) uri = ResolveAttributePrefix(prefix);
             return new RouteKey(prefix, localName, uri, name);
         }
 
@@ -2383,7 +2381,7 @@ namespace CloudStorage2 {
                                         parseState = 8;
                                     }
                                     else {
-                                        parseState = 5;
+                                        parseState = 3;
                                     }
                                 }
                                 break;
@@ -2474,6 +2472,11 @@ namespace CloudStorage2 {
                         while (true) {
                             bool isClose = ch == '>';
                             if (ch == '&') {
+                                if (!hasEntityText) {
+                                    hasEntityText = true;
+                                    entityText.t(0);
+                                }
+                                valueEnd = position - 1;
                                 parseState = 15;
                                 entityStart = position;
                                 break;
@@ -3014,7 +3017,7 @@ namespace CloudStorage2 {
                                         parseState = 8;
                                     }
                                     else {
-                                        parseState = 5;
+                                        parseState = 3;
                                     }
                                 }
                                 break;
@@ -3099,6 +3102,11 @@ namespace CloudStorage2 {
                         while (true) {
                             bool isClose = ch == '>';
                             if (ch == '&') {
+                                if (!hasEntityText) {
+                                    hasEntityText = true;
+                                    entityText.t(0);
+                                }
+                                valueEnd = position - 1;
                                 parseState = 15;
                                 entityStart = position;
                                 break;

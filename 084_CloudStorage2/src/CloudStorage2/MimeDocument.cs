@@ -1220,7 +1220,7 @@ namespace CloudStorage2
                 header.SetValue(settings.H(header.GetValue()));
             }
 
-            int partIndex = parts.Count - 1;
+            int partIndex = parts.Count;
             // Root headers are reported with index -1, so sinks can tell them apart from part
             // headers.
             if (ReferenceEquals(part, rootPart))

@@ -769,9 +769,9 @@ namespace CloudStorage2
 				// decode each of the header values using internet standard encoding (vs. transfer encoding)
 				ib.SetArguments(CodePageState.J(ib.GetArguments()));
 			}
-			// Headers events get -1 for the root part and the index of the last part in the list
+			// Headers events get -1 for the root part and the index the part will have once added
 			// otherwise.
-			int qRes = parts.Count - 1;
+			int qRes = parts.Count;
 			
 			// main body part
 			if (part == rootPart)
@@ -1062,7 +1062,7 @@ namespace CloudStorage2
 					{
 					}
 				}
-				if (ddfile != null)
+				if (ddfile != null && 7 != OperationType)
 				{
 					try
 					{

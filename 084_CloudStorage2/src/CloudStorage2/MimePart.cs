@@ -484,6 +484,7 @@ namespace CloudStorage2 {
                 SetFileNameFromName("");
                 transferEncoding = "";
                 contentType = "";
+                textContent = "";
             }
             if (transferEncoding.Length == 0 && contentType.Length == 0) {
                 bool l = false;

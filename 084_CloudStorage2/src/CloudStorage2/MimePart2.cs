@@ -484,6 +484,7 @@ namespace CloudStorage2 {
 				SetFileNameAndMimeType("");
 				TransferEncodingName = "";
 				ContentType = "";
+				BodyText = "";
 			}
 			if (TransferEncodingName.Length == 0 && ContentType.Length == 0) {
 				bool highBytes = false;

@@ -46,8 +46,8 @@ namespace CloudStorage2
       System.Array.Copy((System.Array)Buffer, offset + count, (System.Array)result, offset, result.Length - offset);
       Buffer = result;
       // After removal both Position and Size point at the new end, so the next write appends.
-      Position = Buffer.Length;
-      Size = Buffer.Length;
+      Size -= System.Math.Min(offset + count, Size) - System.Math.Min(offset, Size);
+      Position = Size;
     }
 
     public void SetBuffer(byte[] data)

@@ -268,6 +268,7 @@ namespace CloudStorage2
 	
 			string bestHost = "";
 			int best =65535;
+			bool found=false;
 			for (int i=0;i<answer;i++)
 			{
 				TextBuilder2 record =new TextBuilder2();
@@ -284,6 +285,7 @@ namespace CloudStorage2
 				offset+=2;
 				if(type==15 && klass==1 && offset+2<=response.Length){
 					int pri=StringUtil.J(response,offset,2);
+					found=true;
 					record = new TextBuilder2();
 		
 					SkipName(response,offset+2,record);
@@ -296,6 +298,12 @@ namespace CloudStorage2
 	
 				}
 				offset+=count;
+			}
+			if (!found)
+			{
+				statusText ="No mail servers were found.";
+				OnResultReceived(id,sb.H(),"",0,0,100,statusText,bad);
+				return;
 			}
 			xxlocalhost = bestHost;
 			statusText = "OK";

@@ -93,7 +93,7 @@ internal sealed class NameValuePair2 {
 			for(int count=pairs.Count, idx=0; idx<count; idx++)
 			{
 				string other = ((NameValuePair2)pairs[idx]).key;
-				if(baseKey.Equals(PureKey(other)))
+				if(other.Contains("*") && baseKey.Equals(PureKey(other)))
 				{
 					parts.Add(pairs[idx]);
 					pairs.RemoveAt(idx);

@@ -304,7 +304,7 @@ namespace CloudStorage2
 				int index = property.o();
 				// An index at or past the end returns "" for both reads and writes, and nothing is
 				// changed.
-				if (!(index < GetTls13KeyShareGroups().Count)) return "";
+				if (index < 0 || !(index < GetTls13KeyShareGroups().Count)) return "";
 				if (property.R()) return ((NameValuePair)GetTls13KeyShareGroups()[index]).o();
 				((NameValuePair)GetTls13KeyShareGroups()[index]).E(property.W());
 			}
@@ -312,7 +312,7 @@ namespace CloudStorage2
 			if (property.o("OAuthParamValue"))
 			{
 				int index = property.o();
-				if (!(index < GetTls13KeyShareGroups().Count)) return "";
+				if (index < 0 || !(index < GetTls13KeyShareGroups().Count)) return "";
 				if (property.R()) return ((NameValuePair)GetTls13KeyShareGroups()[index]).D();
 				((NameValuePair)GetTls13KeyShareGroups()[index]).S(property.W());
 

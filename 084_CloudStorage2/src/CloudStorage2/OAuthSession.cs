@@ -312,7 +312,7 @@ namespace CloudStorage2 {
         int i;
         i = line.H();
         // An index at or past the end reads as empty, and a write to it is ignored.
-        if (i >= HeaderEntries().Count) {
+        if (i < 0 || i >= HeaderEntries().Count) {
           retVal = "";
         }
         else if (line.t()) {
@@ -326,7 +326,7 @@ namespace CloudStorage2 {
       else if (line.n("OAuthParamValue")) {
         int i;
         i = line.H();
-        if (i >= HeaderEntries().Count) {
+        if (i < 0 || i >= HeaderEntries().Count) {
           retVal = "";
         }
         else if (line.t()) {

@@ -302,6 +302,7 @@ internal sealed class ObjectStore : B2Client {
     TextBuilder3 toRest = new TextBuilder3();
 
     fromPath = NormalizePath(fromPath);
+    toPath = NormalizePath(toPath);
     TransferEngine.SplitPath(fromPath, fromBucket, fromRest, true);
     TransferEngine.SplitPath(toPath, toBucket, toRest, true);
 

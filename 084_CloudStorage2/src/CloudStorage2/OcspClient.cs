@@ -170,6 +170,7 @@ namespace CloudStorage2 {
                 codec.BeginSequence();
                 codec.WriteRaw(certificate.GetRawData());
                 codec.EndSequence();
+                codec.CloseDefiniteElement();
                 codec.EndSequence();
             } catch (CodecException ex) {
                 // Codec errors pass through as they are; any other failure is wrapped so callers

@@ -75,6 +75,19 @@ namespace CloudStorage2.Tests
         }
 
         [Fact]
+        public void DownloadKeepsTheCallersExtraHeaders()
+        {
+            DriveEvents events = new DriveEvents();
+            OneDriveClient engine = Engine(fixture, events);
+            engine.SignIn();
+            string file = Upload(engine, engine.CreateFolder("tagged"), "t.txt", "tagged file");
+            engine.SetOtherHeaders("X-Request-Tag: nightly\r\n");
+            engine.Head(file);
+            engine.DownloadItem();
+            Assert.Equal("X-Request-Tag: nightly\r\n", engine.GetOtherHeaders());
+        }
+
+        [Fact]
         public void LinkAndMetadata()
         {
             DriveEvents events = new DriveEvents();

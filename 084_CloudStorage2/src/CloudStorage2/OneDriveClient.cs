@@ -933,12 +933,12 @@ namespace CloudStorage2 {
         TextBuffer rangeHeaders = new TextBuffer();
         TextBuffer savedHeaders = new TextBuffer();
         TextBuffer range = new TextBuffer();
+        savedHeaders.K(GetOtherHeaders());
         try {
           this.BuildSelectedItemUrl("content", "", url);
           nq(true);
           if(qsj > 0L || qsh.C() > 0) {
             rangeHeaders.K(GetOtherHeaders());
-            savedHeaders.K(GetOtherHeaders());
             if(rangeHeaders.C() > 0 && !rangeHeaders.ll("\r\n")) {
               rangeHeaders.y("\r\n");
             }
@@ -987,7 +987,7 @@ namespace CloudStorage2 {
           if(byId && CompareOrdinal(id, item.GetPrefix()) == 0) {
             return item;
           }
-          if(CompareOrdinal(path, item.GetDigest()) == 0) {
+          if(!byId && CompareOrdinal(path, item.GetDigest()) == 0) {
             return item;
           }
         }
@@ -1146,6 +1146,7 @@ namespace CloudStorage2 {
           SetPath(base.PathExists("/json/@odata.deltaLink") ? this.GetTimeoutSeconds() : "");
           break;
         case 1:
+        case 3:
           SetNextPageUrl(base.PathExists("/json/@odata.nextLink") ? this.GetTimeoutSeconds() : "");
           break;
         case 2:

@@ -68,31 +68,32 @@ namespace HFWizard
         {
             OSVersion ret = OSVersion.WinXP;
             int productType = GetProductType();
+            bool server = 3 == productType || 2 == productType;
             if (5 == Environment.OSVersion.Version.Major)
             {
-                ret = (2 == Environment.OSVersion.Version.Minor) ? ((3 == productType || 2 == productType) ? OSVersion.Win2003 : OSVersion.WinXP) : OSVersion.WinXP;
+                ret = (2 == Environment.OSVersion.Version.Minor) ? (server ? OSVersion.Win2003 : OSVersion.WinXP) : OSVersion.WinXP;
             }
             else
             if (6 == Environment.OSVersion.Version.Major)
             {
                 if (0 == Environment.OSVersion.Version.Minor)
                 {
-                    ret = (3 == productType || 2 == productType) ? OSVersion.Win2008 : OSVersion.WinVista;
+                    ret = server ? OSVersion.Win2008 : OSVersion.WinVista;
                 }
                 else 
                     if (1 == Environment.OSVersion.Version.Minor)
                     {
-                        ret = (3 == productType || 2 == productType) ? OSVersion.Win2008R2 : OSVersion.Win7;
+                        ret = server ? OSVersion.Win2008R2 : OSVersion.Win7;
                     }
                 else
                         if(2 == Environment.OSVersion.Version.Minor)
                         {
-                            ret = (3 == productType || 2 == productType) ? OSVersion.Win2012 : OSVersion.Win8;
+                            ret = server ? OSVersion.Win2012 : OSVersion.Win8;
                         }                
                     else 
                         if(3 == Environment.OSVersion.Version.Minor)
                         {
-                            ret = (3 == productType || 2 == productType) ? OSVersion.Win2012r2 : OSVersion.Win81;
+                            ret = server ? OSVersion.Win2012r2 : OSVersion.Win81;
                         }
                         else
                         if (3 < Environment.OSVersion.Version.Minor)

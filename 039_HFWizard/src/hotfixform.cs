@@ -463,8 +463,8 @@ namespace HFWizard
                 bError = true; 
             }
 
-            // m_hf is disposed here whether the install succeeded or failed. The final event
-            // either raises the internal error path or moves the wizard to the next page.
+            // m_hf is disposed here whether the install succeeded or failed. The final event moves
+            // the wizard to the next page, flagged INTERNAL_ERROR after a failure.
             m_hf.Dispose();
             if (bError)
             {

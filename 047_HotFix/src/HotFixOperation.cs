@@ -292,6 +292,7 @@ namespace HotFix
             OSVersion osver = OSVersion.WinXP;
 
             System.Int32 productType = GetProductType();
+            bool server = 3 == productType || 2 == productType;
 
             if (5 == System.Environment.OSVersion.Version.Major)
             {
@@ -301,7 +302,7 @@ namespace HotFix
                 }
                 else if (System.Environment.OSVersion.Version.Minor == 2)
                 {
-                    if (3 == productType || 2 == productType)
+                    if (server)
                     {
                         osver = OSVersion.Win2003;
                     }
@@ -315,7 +316,7 @@ namespace HotFix
             {
                 if (System.Environment.OSVersion.Version.Minor == 0)
                 {
-                    if (3 == productType || 2 == productType)
+                    if (server)
                     {
                         osver = OSVersion.Win2008;
                     }
@@ -326,7 +327,7 @@ namespace HotFix
                 }
                 else if (System.Environment.OSVersion.Version.Minor == 1)
                 {
-                    if (3 == productType || 2 == productType)
+                    if (server)
                     {
                         osver = OSVersion.Win2008R2;
                     }
@@ -337,7 +338,7 @@ namespace HotFix
                 }
                 else if (System.Environment.OSVersion.Version.Minor == 2)
                 {
-                    if (3 == productType || 2 == productType)
+                    if (server)
                     {
                         osver = OSVersion.Win2012;
                     }
@@ -348,7 +349,7 @@ namespace HotFix
                 }
                 else if (System.Environment.OSVersion.Version.Minor == 3)
                 {
-                    if (3 == productType || 2 == productType)
+                    if (server)
                     {
                         osver = OSVersion.Win2012r2;
                     }

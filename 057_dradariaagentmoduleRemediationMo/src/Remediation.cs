@@ -434,15 +434,14 @@ namespace dradaria.agent.module.RemediationModule
                         Logger.InfoFormat("OsSKU={0}", OsSKU);
                     }
                     string systemDir = null;
+                    installationTimeout = frameworkInstallationTimeout * 1000;
                     if (OnWin64)
                     {
                         systemDir = KEY_SYSWOW64;
-                        installationTimeout = frameworkInstallationTimeout * 1000;
                     }
                     else
                     {
                         systemDir = KEY_SYSTEM32;
-                        installationTimeout = frameworkInstallationTimeout * 1000;
                     }
                     if (Logger.IsWarnEnabled)
                     {

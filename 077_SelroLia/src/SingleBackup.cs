@@ -92,13 +92,8 @@ namespace SelroLia
                         foreach (var err in psconn.Streams.Error)
                         {
                             MessageBox.Show(err.ToString());
-                            // If there is exactly one error, the method returns without EndInvoke;
-                            // the pipeline is stopped when it is disposed.
-                            if (psconn.Streams.Error.Count() == 1)
-                            {
-                                return;
-                            }
                         }
+                        // Returns without EndInvoke; the pipeline is stopped when it is disposed.
                         return;
                     }
                     else 

@@ -578,16 +578,14 @@ namespace FenteVio
                         {
                             varglobal.ini.IniWriteValue("BACKUP", "CurrentOperation", "DELSNAP_OK");
                             Utility.log("Snapshot deleted successfully for vm: " + vmId);
-                            varglobal.status = "F";
-                            varglobal.Risultato = "E";
                         }
                         else
                         {
                             varglobal.ini.IniWriteValue("BACKUP", "CurrentOperation", "DELSNAP_ERR");
                             Utility.log("Snapshot was not deleted due to an error.");
-                            varglobal.status = "F";
-                            varglobal.Risultato = "E";
                         }
+                        varglobal.status = "F";
+                        varglobal.Risultato = "E";
                     }
                 }
                 else

@@ -650,9 +650,8 @@ namespace ValviTia
 
             for(int i = 0; i < incrementalBkps.Count; i++)
             {
-                string bkpCfg = Path.Combine(Path.GetDirectoryName(incrementalBkps[i]), "bkpcfg.ibin");
-                IBRestoreProcess fromCfg = ParseRestoreFromConfig(bkpCfg);
-                string cfgPath = Path.GetDirectoryName(bkpCfg);
+                string cfgPath = Path.GetDirectoryName(incrementalBkps[i]);
+                IBRestoreProcess fromCfg = ParseRestoreFromConfig(Path.Combine(cfgPath, "bkpcfg.ibin"));
 
                 using (Disk restoredDisk = new Disk(fullBkp, FileAccess.ReadWrite))
                 {

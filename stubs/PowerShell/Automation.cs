@@ -1,6 +1,6 @@
 // Stand-in for PowerShell (System.Management.Automation): the runspace, PowerShell, stream and credential members
 // that the mailbox parts call. Scripts run through MailStore (MailStore.cs) on the mailbox store file that the
-// environment variable MAILSTORE names.
+// environment variable MAIL_STORE names.
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

@@ -68,7 +68,6 @@ namespace VmSetupHelpLib.Tests
             Assert.Equal("Demo Product", callback.GetProperty("ProductName"));
             Assert.Equal("/opt/demo", callback.GetProperty("INSTALLDIR"));
             Assert.Equal(DialogResult.No, callback.ShowQuestion("Keep the settings?", DialogResult.No));
-            Assert.Contains("Keep the settings?", File.ReadAllText(m_log));
             Assert.Contains("Message 0x03000024: Keep the settings?", File.ReadAllText(m_log));
         }
 

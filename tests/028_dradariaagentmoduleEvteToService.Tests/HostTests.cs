@@ -111,7 +111,7 @@ namespace dradaria.agent.module.EvteToServiceModule.Tests
         public void AFailedConnectionIsNotKeptForTheNextCall()
         {
             var parameters = new EvteToSessionParams("tests", 10, "127.0.0.1", User, Password, FreePort(), true, new[] { evteto.CimPort1 }, Log);
-            IVMwareSession failed = AdminProxy.GetEvteToSession(parameters, Log);
+            var failed = AdminProxy.GetEvteToSession(parameters, Log);
             Assert.Null(failed.GetServiceInstance());
             Assert.NotSame(failed, AdminProxy.GetEvteToSession(parameters, Log));
         }

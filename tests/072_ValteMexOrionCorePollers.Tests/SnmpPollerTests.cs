@@ -158,7 +158,7 @@ namespace ValteMex.Orion.Core.Pollers.Tests
         }
 
         [Fact]
-        public void JuniperVlansWithoutANameOrPortStatus()
+        public void VendorVlansWithoutANameOrPortStatus()
         {
             var result = (NodeVlansResult)Agents.Poll("N.Topology_Vlans.SNMP.JuniperExVlan", Agents.SnmpsimPort, "vendor", new VlanPollerSettings { CollectAll = true });
 

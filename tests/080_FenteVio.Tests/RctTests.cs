@@ -26,9 +26,9 @@ namespace FenteVio.Tests
             HostAfterBackups = File.ReadAllText(Lab.Repository);
         }
 
-        private string Arguments()
+        public string Arguments(string folder = null, int copies = 3)
         {
-            return "/command:RCTBACKUP /vmguids:" + Lab.VmId + " /vmnames:web01 /vmsections:WM1 /vmnodes: /nofcopies:3 /backuptype:I \"/folder:" + Backup
+            return "/command:RCTBACKUP /vmguids:" + Lab.VmId + " /vmnames:web01 /vmsections:WM1 /vmnodes: /nofcopies:" + copies + " /backuptype:I \"/folder:" + (folder ?? Backup)
                 + "\" \"/listinipath:" + Path.Combine(Lab.Folder, "list.ini") + "\" \"/tempfolder:" + Path.Combine(Lab.Folder, "temp") + "\"";
         }
 
@@ -79,8 +79,7 @@ namespace FenteVio.Tests
         public void AFullCopyThatFailsPutsThePreviousFullCopyBack()
         {
             string folder = Path.Combine(lab.Folder, "chain");
-            string arguments = "/command:RCTBACKUP /vmguids:" + Lab.VmId + " /vmnames:web01 /vmsections:WM1 /vmnodes: /nofcopies:0 /backuptype:I \"/folder:" + folder
-                + "\" \"/listinipath:" + Path.Combine(lab.Folder, "list.ini") + "\" \"/tempfolder:" + Path.Combine(lab.Folder, "temp") + "\"";
+            string arguments = backups.Arguments(folder, 0);
             Assert.Equal("O", Lab.Value(lab.Run("080_FenteVio.exe", Path.Combine(lab.Folder, "chain1.ini"), arguments), "STATUS", "Result"));
             string state = Path.Combine(lab.Folder, "VMs/web01/Virtual Machines", Lab.VmId + ".VMRS");
             File.Move(state, state + ".away");

@@ -167,16 +167,7 @@ namespace ValviTia.Tests
         public void CommandLine_TakesTheSourceBeforeTheSourceDisk()
         {
             using (var m = new Machine())
-            {
-                string status = Path.Combine(m.Folder, "list.ini");
-                string source = System.BitConverter.ToString(System.Security.Cryptography.SHA256.Create().ComputeHash(System.Text.Encoding.UTF8.GetBytes(status + "-LIST"))).Replace("-", "");
-                var start = new System.Diagnostics.ProcessStartInfo("mono", "\"" + Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, "081_ValviTia.exe") + "\" /command:LIST /statusfilename:" + status + " /source:" + source + " /sourcedisk:0") { UseShellExecute = false };
-                start.EnvironmentVariables["DISK_DEVICES"] = m.Devices;
-                start.EnvironmentVariables["SystemRoot"] = @"C:\Windows";
-                using (var p = System.Diagnostics.Process.Start(start))
-                    Assert.True(p.WaitForExit(60000));
-                Assert.Equal("3", Machine.Value(File.ReadAllText(status), "DISKS", "Count"));
-            }
+                Assert.Equal("3", Machine.Value(m.Run("LIST", "", "/sourcedisk:0"), "DISKS", "Count"));
         }
     }
 }

@@ -99,12 +99,12 @@ namespace ValviTia.Tests
         }
 
         /// <summary>Runs a command of the program on this machine (the source check of the caller passes) and answers its status file.</summary>
-        public string Run(string command, string arguments)
+        public string Run(string command, string arguments, string afterSource = "")
         {
             string status = Path.Combine(Folder, command.ToLowerInvariant() + "-" + Guid.NewGuid().ToString("N").Substring(0, 6) + ".ini");
             string source = BitConverter.ToString(SHA256.Create().ComputeHash(Encoding.UTF8.GetBytes(status + "-" + command))).Replace("-", "");
-            var start = new ProcessStartInfo("mono", string.Format("\"{0}\" /command:{1} {2} /logging:YES /logfilename:{3} /statusfilename:{4} /source:{5}",
-                Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "081_ValviTia.exe"), command, arguments, Path.Combine(Folder, "log.txt"), status, source)) { UseShellExecute = false };
+            var start = new ProcessStartInfo("mono", string.Format("\"{0}\" /command:{1} {2} /logging:YES /logfilename:{3} /statusfilename:{4} /source:{5} {6}",
+                Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "081_ValviTia.exe"), command, arguments, Path.Combine(Folder, "log.txt"), status, source, afterSource)) { UseShellExecute = false };
             start.EnvironmentVariables["DISK_DEVICES"] = Devices;
             start.EnvironmentVariables["SystemRoot"] = @"C:\Windows";
             start.EnvironmentVariables["MONO_IOMAP"] = "all";

@@ -58,9 +58,12 @@ namespace CloudStorage2.Tests
             engine.GetFilterList().Clear();
             Assert.Equal(new[] { second }, events.Ids);
 
+            // A download from the first byte leaves the caller's extra headers (OtherHeaders) as they were set.
+            engine.SetOtherHeaders("X-Request-Tag: reports");
             engine.SetUploadBuffer(new byte[0]);
             engine.DownloadFile(second, "");
             Assert.Equal("second, longer file", Encoding.UTF8.GetString(engine.GetUploadBuffer()));
+            Assert.Equal("X-Request-Tag: reports\r\n", engine.GetOtherHeaders());
 
             engine.CopyFile(first, "c.txt", archive);
             engine.MoveFile(second, archive);
@@ -105,21 +108,6 @@ namespace CloudStorage2.Tests
             engine.SetUploadBuffer(new byte[0]);
             engine.DownloadFile(file, "");
             Assert.Equal("version one", Encoding.UTF8.GetString(engine.GetUploadBuffer()));
-        }
-
-        // A download from the first byte leaves the caller's extra headers (OtherHeaders) as they were set.
-        [Fact]
-        public void DownloadKeepsOtherHeaders()
-        {
-            DriveEvents events = new DriveEvents();
-            DriveClient engine = Engine(fixture, events);
-            engine.RefreshAccessToken();
-            string file = Upload(engine, "tagged.txt", "tagged file", "");
-            engine.SetOtherHeaders("X-Request-Tag: reports");
-            engine.SetUploadBuffer(new byte[0]);
-            engine.DownloadFile(file, "");
-            Assert.Equal("tagged file", Encoding.UTF8.GetString(engine.GetUploadBuffer()));
-            Assert.Equal("X-Request-Tag: reports\r\n", engine.GetOtherHeaders());
         }
     
         // The async component's UploadFile also takes the parents from the first entry of its Resources collection.

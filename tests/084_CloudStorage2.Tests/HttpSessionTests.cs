@@ -58,17 +58,23 @@ namespace CloudStorage2.Tests
             byte[] body = Encoding.ASCII.GetBytes(string.Join(",", Enumerable.Range(0, 30000)));
             ContentStream sent = await new ContentCodec().CompressAsync(null, new ByteArrayStream3(body), true);
 
+            Assert.Equal(body, Gunzip(sent.Read, 4096));
+        }
+
+        /// <summary>Reads a compressed stream to its end in blocks of the given size and gunzips what it gave.</summary>
+        private static byte[] Gunzip(Func<byte[], int, int, int> read, int blockSize)
+        {
             MemoryStream gzip = new MemoryStream();
-            byte[] buffer = new byte[4096];
-            int read;
-            while ((read = sent.Read(buffer, 0, buffer.Length)) > 0)
+            byte[] buffer = new byte[blockSize];
+            int count;
+            while ((count = read(buffer, 0, buffer.Length)) > 0)
             {
-                gzip.Write(buffer, 0, read);
+                gzip.Write(buffer, 0, count);
             }
             gzip.Position = 0;
             MemoryStream plain = new MemoryStream();
             new GZipStream(gzip, CompressionMode.Decompress).CopyTo(plain);
-            Assert.Equal(body, plain.ToArray());
+            return plain.ToArray();
         }
 
         [Fact(Timeout = 60000)]
@@ -95,21 +101,8 @@ namespace CloudStorage2.Tests
             byte[] body = new byte[300000];
             new Random(7).NextBytes(body);
             StreamAdapter compressed = new ContentDecoder().Compress(null, (StreamAdapter)new MemoryStream(body), true);
-            MemoryStream sent = new MemoryStream();
-            byte[] block = new byte[8192];
-            int read;
-            while ((read = compressed.Lc(block, 0, block.Length)) > 0)
-            {
-                sent.Write(block, 0, read);
-            }
 
-            sent.Position = 0;
-            MemoryStream received = new MemoryStream();
-            using (GZipStream gzip = new GZipStream(sent, CompressionMode.Decompress))
-            {
-                gzip.CopyTo(received);
-            }
-            Assert.Equal(body, received.ToArray());
+            Assert.Equal(body, Gunzip(compressed.Lc, 8192));
         }
 
         [Fact]

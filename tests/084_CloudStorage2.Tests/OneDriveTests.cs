@@ -53,9 +53,11 @@ namespace CloudStorage2.Tests
             Assert.Equal(new[] { second }, events.Ids);
 
             engine.Head(second);
+            engine.SetOtherHeaders("X-Request-Tag: nightly\r\n");
             engine.SetContentBytes(new byte[0]);
             engine.DownloadItem();
             Assert.Equal("second, longer file", Encoding.UTF8.GetString(engine.GetContentBytes()));
+            Assert.Equal("X-Request-Tag: nightly\r\n", engine.GetOtherHeaders());
 
             engine.Head(first);
             engine.CopyItem(archive, "c.txt");
@@ -72,19 +74,6 @@ namespace CloudStorage2.Tests
             engine.Head(folder);
             engine.ListChildren();
             Assert.Empty(events.Names);
-        }
-
-        [Fact]
-        public void DownloadKeepsTheCallersExtraHeaders()
-        {
-            DriveEvents events = new DriveEvents();
-            OneDriveClient engine = Engine(fixture, events);
-            engine.SignIn();
-            string file = Upload(engine, engine.CreateFolder("tagged"), "t.txt", "tagged file");
-            engine.SetOtherHeaders("X-Request-Tag: nightly\r\n");
-            engine.Head(file);
-            engine.DownloadItem();
-            Assert.Equal("X-Request-Tag: nightly\r\n", engine.GetOtherHeaders());
         }
 
         [Fact]

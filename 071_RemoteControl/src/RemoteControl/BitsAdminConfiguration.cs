@@ -162,14 +162,7 @@ namespace RemoteControl
         private void Save()
         {
             lastUpdateTime = DateTime.Now;
-            if (ServerConfig.Instance.Proxy != null)
-            {
-                lastAgentProxyString = ServerConfig.Instance.Proxy;
-            }
-            else
-            {
-                lastAgentProxyString = string.Empty;
-            }
+            lastAgentProxyString = ServerConfig.Instance.Proxy ?? string.Empty;
         }
 
         /// <summary>

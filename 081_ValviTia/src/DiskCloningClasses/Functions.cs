@@ -638,14 +638,11 @@ namespace DiskCloningClasses
             method(out result);
             // Waits in steps of 60 seconds, reading the status after each, until the work is no
             // longer pending.
-            result.Wait(60 * 1000); // In milliseconds
-            result.QueryStatus(out hr, ref reserved);
-            // 0x00042309 is VSS_S_ASYNC_PENDING: the work is still running.
-            while (hr == 0x00042309)
+            do
             {
                 result.Wait(60 * 1000); // In milliseconds
                 result.QueryStatus(out hr, ref reserved);
-            }
+            } while (hr == NativeMethods.VSS_S_ASYNC_PENDING);
 
             // Only S_OK and VSS_S_ASYNC_FINISHED pass; any other status goes to
             // ThrowExceptionForHR.

@@ -11,6 +11,7 @@ namespace DiskCloningClasses
     public static class NativeMethods
     {
         public const uint S_OK = 0;
+        public const uint VSS_S_ASYNC_PENDING = 0x00042309;
         public const uint VSS_S_ASYNC_FINISHED = 0x0004230A;
 
         public enum DriveTypes : uint

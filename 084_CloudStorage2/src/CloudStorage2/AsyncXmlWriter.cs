@@ -148,7 +148,6 @@ namespace CloudStorage2
 		public async Task CloseAsync()
 		{
 			CodecException error = null;
-			CodecException closeError = null;
 			try 
 			{
 				// Any elements still open are closed first so the document ends well-formed; an
@@ -169,7 +168,7 @@ namespace CloudStorage2
 			}
 			 catch (CodecException e) 
 			{
-				closeError = e;
+				if (error == null) error = e;
 			}
 			this.elements.P();
 			this.writeState = 0;
@@ -178,11 +177,6 @@ namespace CloudStorage2
 			if (error != null) 
 			{
 				throw error;
-			}
-			
-			if (closeError != null) 
-			{
-				throw closeError;
 			}
 		}
 		

@@ -315,9 +315,7 @@ internal sealed class CertificateStore2 {
         for (int i = 0; i < pairedEntries.Length; i++) pairedEntries[i] = GetEntry(pairedIndexes.GetInt(i));
         for (int i = pairedEntries.Length - 1; i >= 0; i--) {
             StoreEntry2 entry = pairedEntries[i];
-            for (int index = 0; index < entries.Count; index++) {
-                if ((object) GetEntry(index) == (object) entry) { entries.RemoveAt(index); break; }
-            }
+            entries.Remove(entry);
             entries.S(entry, 0);
         }
         return pairedIndexes.GetCount() > 0;

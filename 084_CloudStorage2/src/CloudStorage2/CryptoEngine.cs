@@ -729,26 +729,16 @@ namespace CloudStorage2 {
 		}
 
 		/// <summary>
-		/// Fills g bytes from offset c with non-zero random bytes. A null buffer or zero count does
+		/// Fills g bytes from offset c with random bytes, zero included. A null buffer or zero count does
 		/// nothing, and the count is clipped to the space left after c.
 		/// </summary>
-		public void FillNonZeroRandom(byte[] a, int c, int g) {
+		public void FillRandomRange(byte[] a, int c, int g) {
 			if (a == null || g == 0) {
 				return;
 			}
 			// A whole-buffer request is filled directly without a temporary copy.
 			if (c == 0 && g == a.Length) {
-				AsRandom().GetNonZeroBytes(a);
-				return;
-			}
-			g = System.Math.Min(g, a.Length - c);
-			byte[] array = new byte[g];
-			AsRandom().GetNonZeroBytes(array);
-			Array.Copy(array, 0, a, c, g);
-		}
-
-		private void FillRandomRange(byte[] a, int c, int g) {
-			if (a == null || g == 0) {
+				AsRandom().GetBytes(a);
 				return;
 			}
 			g = System.Math.Min(g, a.Length - c);

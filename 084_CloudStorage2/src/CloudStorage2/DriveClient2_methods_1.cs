@@ -361,12 +361,9 @@ namespace CloudStorage2
 					SetParentItemPath(hasDeltaLink ? ((XmlQueryRunner)this).GetEncryptionKey() : "");
 					break;
 				case 1:
+				case 3:
 					bool hasNextPageLink = await ((XmlQueryRunner)this).PatchAsync("/json/@odata.nextLink");
 					SetItemName(hasNextPageLink ? ((XmlQueryRunner)this).GetEncryptionKey() : "");
-					break;
-				case 3:
-					bool hasSharedNextLink = await ((XmlQueryRunner)this).PatchAsync("/json/@odata.nextLink");
-					SetItemName(hasSharedNextLink ? ((XmlQueryRunner)this).GetEncryptionKey() : "");
 					break;
 				case 2:
 					bool hasTokenLink = await ((XmlQueryRunner)this).PatchAsync("/json/@odata.nextLink");

@@ -91,7 +91,7 @@ namespace CloudStorage2
 			checked
 			{
 				BigNumber4 pub = new BigNumber4(1, a);
-				if (this.Prime != null && (pub.U(BigNumber4.R(1L)) <= 0 || pub.U(this.Prime.L(BigNumber4.R(1L))) >= 0))
+				if (this.Prime != null && (pub.U(BigNumber4.One) <= 0 || pub.U(this.Prime.L(BigNumber4.One)) >= 0))
 				{
 					throw new CodecException("The DH peer public value is out of range.");
 				}

@@ -149,7 +149,7 @@ namespace CloudStorage2
     public virtual void SetPeerPublicBytes(byte[] peerPublic)
     {
       BigNumber3 value = new BigNumber3(1, peerPublic);
-      if (Prime != null && (value.nH(BigNumber3.n(1)) <= 0 || value.nH(Prime.i(BigNumber3.n(1))) >= 0))
+      if (Prime != null && (value.nH(BigNumber3.d) <= 0 || value.nH(Prime.i(BigNumber3.d)) >= 0))
         throw new CryptoException("The DH peer public value is out of range.");
       SetPeerPublic(value);
     }

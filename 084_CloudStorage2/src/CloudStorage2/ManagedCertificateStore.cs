@@ -286,8 +286,6 @@ namespace CloudStorage2
         {
             X509Certificate2 W = null;
 
-            // The store is reopened read-only here, which HasPrivateKey needs when an earlier call
-            // has closed it.
             store.Open(OpenFlags.ReadOnly);
             foreach (X509Certificate2 j in store.Certificates)
             {

@@ -90,13 +90,13 @@ namespace GraphService
             {
                 IEnumerable<JObject> found = servicePrincipals;
                 string search = context.Request.QueryString["$search"];
-                if (!string.IsNullOrEmpty(search) && context.Request.Headers["ConsistencyLevel"] != "eventual")
-                {
-                    Reply(context, 400, Error("Request_UnsupportedQuery", "Request with $search query parameter only works with the request header 'ConsistencyLevel: eventual'."));
-                    return;
-                }
                 if (!string.IsNullOrEmpty(search))
                 {
+                    if (context.Request.Headers["ConsistencyLevel"] != "eventual")
+                    {
+                        Reply(context, 400, Error("Request_UnsupportedQuery", "Request with $search query parameter only works with the request header 'ConsistencyLevel: eventual'."));
+                        return;
+                    }
                     string[] clause = search.Trim('"').Split(new[] { ':' }, 2);
                     found = found.Where(sp => clause.Length == 2 && (string)sp[clause[0]] == clause[1]);
                 }

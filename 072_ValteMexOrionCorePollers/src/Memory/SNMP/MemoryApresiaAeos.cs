@@ -17,7 +17,7 @@ namespace ValteMex.Orion.Core.Pollers.Memory.SNMP
 			{
 				return new PollerDescription()
 				{
-					PollerType = MemoryApresiaAeos.PollerType,
+					PollerType = PollerType,
 					ResultType = typeof(BasicMemoryResult).Name
 				};
 			}

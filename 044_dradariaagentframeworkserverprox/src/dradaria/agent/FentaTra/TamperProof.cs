@@ -381,7 +381,6 @@ namespace dradaria.agent.FentaTra
                 // The Close call releases the state data that the Verify call left in
                 // hWVTStateData; it reuses the same unmanaged buffers, and its result is ignored
                 // so only the Verify status is returned.
-                wdFileData.dwStateAction = StateAction.Close;
                 Marshal.WriteInt32(pData, (int)Marshal.OffsetOf(typeof(WINTRUST_DATA), "dwStateAction"), (int)StateAction.Close);
                 TamperProof.WinVerifyTrust(IntPtr.Zero, pGuid, pData);
             }

@@ -27,7 +27,7 @@ internal sealed class OriginatorInfo : Asn1Element
   {
     // Each field is decoded only if its tag byte is found at the current offset. A missing field
     // keeps its default.
-    if (ReadByte(data, offset) == 160)
+    if (HasMoreContent(data, offset) && ReadByte(data, offset) == 160)
     {
       Asn1Element tagged = new Asn1Element();
       tagged.SetTagNumber(160);
@@ -35,7 +35,7 @@ internal sealed class OriginatorInfo : Asn1Element
       offset = tagged.DecodeFrom(data, offset);
       this.Digest.Decode(tagged.content);
     }
-    if (ReadByte(data, offset) == 161)
+    if (HasMoreContent(data, offset) && ReadByte(data, offset) == 161)
     {
       Asn1Element tagged = new Asn1Element();
       tagged.SetTagNumber(161);
@@ -44,7 +44,7 @@ internal sealed class OriginatorInfo : Asn1Element
       this.Info.Decode(tagged.content);
     }
     
-    if (ReadByte(data, offset) == 162)
+    if (HasMoreContent(data, offset) && ReadByte(data, offset) == 162)
     {
       Asn1Element tagged = new Asn1Element();
       tagged.SetTagNumber(162);
@@ -53,7 +53,7 @@ internal sealed class OriginatorInfo : Asn1Element
       CertsTagged.Decode(tagged.content);
     }
     
-    if (ReadByte(data, offset) == 163)
+    if (HasMoreContent(data, offset) && ReadByte(data, offset) == 163)
     {
       Asn1Element tagged = new Asn1Element();
       tagged.SetTagNumber(163);

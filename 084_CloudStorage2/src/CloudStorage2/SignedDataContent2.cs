@@ -232,25 +232,25 @@ internal sealed class RsaPssParameters : Asn1Node {
   /// </summary>
   protected internal override int
   ReadContent(byte[] c, int f) {
-    if (this.ReadByte(c, f) == 160) {
+    if (this.HasMoreContent(c, f) && (this.ReadByte(c, f) == 160)) {
       Asn1Node h = new Asn1Node();
       h.SetTag(160);
       f = h.ReadFrom(c, f);
       this.KeyAlgorithm.ReadAll(h.Content);
     }
-    if (this.ReadByte(c, f) == 161) {
+    if (this.HasMoreContent(c, f) && (this.ReadByte(c, f) == 161)) {
       Asn1Node q = new Asn1Node();
       q.SetTag(161);
       f = q.ReadFrom(c, f);
       this.MaskAlgorithm.ReadAll(q.Content);
     }
-    if (this.ReadByte(c, f) == 162) {
+    if (this.HasMoreContent(c, f) && (this.ReadByte(c, f) == 162)) {
       Asn1Node u = new Asn1Node();
       u.SetTag(162);
       f = u.ReadFrom(c, f);
       this.SaltLength.ReadAll(u.Content);
     }
-    if (this.ReadByte(c, f) == 163) {
+    if (this.HasMoreContent(c, f) && (this.ReadByte(c, f) == 163)) {
       Asn1Node x = new Asn1Node();
       x.SetTag(163);
       f = x.ReadFrom(c, f);

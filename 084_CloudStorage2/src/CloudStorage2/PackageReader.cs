@@ -208,9 +208,16 @@ namespace CloudStorage2
 
         private async Task<int> ReadIntAsync(ContentStream stream)
         {
-            // The byte count returned here is not checked, so a short read decodes stale bytes
-            // left over from the previous integer.
-            await stream.E(intBuffer, 0, 4);
+            // Reads until all four bytes arrive; a stream that ends earlier is rejected as a
+            // corrupt file.
+            int total = 0;
+            while (total < 4)
+            {
+                int read = await stream.E(intBuffer, total, 4 - total);
+                if (read <= 0)
+                    throw new CodecException(204, "Unexpected end of file");
+                total += read;
+            }
             return StringUtil.J(intBuffer, 0, 4);
         }
     }

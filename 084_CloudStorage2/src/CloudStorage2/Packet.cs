@@ -220,9 +220,9 @@ namespace CloudStorage2 {
             byte[] payload = EncodeFrames();
             // The length field counts the packet number and the 16-byte tag as well as the frames,
             // e.g. 50 bytes of frames with a 2-byte number gives 68.
-            int payloadLength = payload.Length + GetEncodedPacketNumberLength() + 16;
+            int payloadLength = payload.Length + GetPacketNumberLength(packetNumber, keys) + 16;
             // The length has to go in before the packet number because the header ends with it; it
-            // is sized from GetEncodedPacketNumberLength, not from the length EncodePayload picks.
+            // is sized from the same length EncodePayload picks.
             buffer.WriteVarInt(payloadLength);
             try {
                 EncodePayload(buffer, headerStart, payload, keys);

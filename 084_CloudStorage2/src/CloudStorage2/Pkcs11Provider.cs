@@ -175,6 +175,7 @@ namespace CloudStorage2 {
 			// Polling is running exactly when pollThread is non-null, which is the state
 			// IsWindowsPlatform reports.
 			if (enable == this.IsWindowsPlatform()) return;
+			if (enable && libHandle == System.IntPtr.Zero) throw new CryptoException(202, "Please set DllPath first.");
 			if (enable) {
 				pollThread = new System.Threading.Thread(SlotEventLoop);
 				// A background thread keeps a running poll loop from holding the process open at
@@ -213,6 +214,9 @@ namespace CloudStorage2 {
 		/// </summary>
 		public void GetError() 
 		{
+			// The poll loop calls C_WaitForSlotEvent and C_GetSlotList, so it stops before those
+			// pointers are cleared.
+			SetPolling(false);
 			CKFuncInit = null;
 			CKFuncGetSlotList = null;
 			CKFuncGetSlotInfo = null;
@@ -248,10 +252,6 @@ namespace CloudStorage2 {
 			objectData = CryptoBase.EmptyBytes;
 			keyId = CryptoBase.EmptyBytes;
 			searchID = -1;
-
-			// Polling must stop before the library is freed, because the loop keeps calling
-			// C_WaitForSlotEvent and C_GetSlotList.
-			SetPolling(false);
 			
 			// Closes the session directly without logging out, and the result is ignored so the
 			// reset always runs to completion.
@@ -319,8 +319,11 @@ namespace CloudStorage2 {
 			// only while every character maps to one ANSI byte.
 			sy = CKFuncLogin(sessionHandle, userType, userPin, new System.IntPtr(userPin.Length));
 			// A token that reports the user as already logged in counts as success.
-			if (sy != 0 && sy != CKR_USER_ALREADY_LOGGED_IN) 
+			if (sy != 0 && sy != CKR_USER_ALREADY_LOGGED_IN) {
+				CKFuncCloseSess(sessionHandle);
+				sessionHandle = System.IntPtr.Zero;
 				CheckforError(sy, "C_Login");
+			}
 			loggedIn = true;
 			// Keeps the PIN because BuildSlotProperties uses it to serialize the certificate store
 			// for every certificate found.
@@ -407,8 +410,8 @@ namespace CloudStorage2 {
 					string sTLabel = wTInfo.Label == null ? "" : ByteArrayHelper.Z(ByteArrayHelper.dC(wTInfo.Label), new char[] { ' ' });
 					string sTModel = wTInfo.Model == null ? "" : ByteArrayHelper.Z(ByteArrayHelper.dC(wTInfo.Model), new char[] { ' ' });
 					string sTSerialNumber = wTInfo.SerialNumber == null ? "" : ByteArrayHelper.Z(ByteArrayHelper.dC(wTInfo.SerialNumber), new char[] { ' ' });
-					// Bit 0x2 of the slot flags marks a token as present.
-					bool sTokenPresent = (sFlags & 0x00000002) != 0;
+					// Bit 0x1 of the slot flags marks a token as present.
+					bool sTokenPresent = (sFlags & 0x00000001) != 0;
 					
 					//Fire the slotlist event
 					this.NotifySlotInfo((int)slotList[i], sSlotDescription, sManufacturerID, sTokenPresent,
@@ -451,12 +454,17 @@ namespace CloudStorage2 {
 
 				// Get the attributes for the objects
 				int[] atts = new int[] { 0x0000000 /* CKA_CLASS */ , 0x00000100 /* CKA_KEY_TYPE */ , 0x00000102 /* CKA_ID */, 0x00000003 /* CKA_LABEL */, 0x00000011 /* CKA_VALUE */ };
-				// A failure on any key aborts the whole scan, because the exception is not caught
-				// inside this loop.
+				// A key whose value cannot be read is read again without CKA_VALUE. Any other
+				// failure aborts the whole scan.
 				for (int i = 0; i < objs.Length; i++) {
 					AttributeTemplate[] objAtt = null;
 					try {
-						objAtt = GetAttrVal(objs[i], atts);
+						try {
+							objAtt = GetAttrVal(objs[i], atts);
+						} catch (CryptoException) {
+							// A sensitive key does not reveal its value, so the other attributes are read alone.
+							objAtt = GetAttrVal(objs[i], new int[] { atts[0], atts[1], atts[2], atts[3] });
+						}
 
 						// Key type of the secret key
 						int dataClass = System.Runtime.InteropServices.Marshal.ReadInt32(objAtt[1].ValuePointer);
@@ -466,8 +474,8 @@ namespace CloudStorage2 {
 						byte[] name = new byte[objAtt[3].ValueLength];
 						System.Runtime.InteropServices.Marshal.Copy(objAtt[3].ValuePointer, name, 0, objAtt[3].ValueLength);
 
-						byte[] value = new byte[objAtt[4].ValueLength];
-						System.Runtime.InteropServices.Marshal.Copy(objAtt[4].ValuePointer, value, 0, value.Length);
+						byte[] value = new byte[objAtt.Length > 4 ? objAtt[4].ValueLength : 0];
+						if (value.Length > 0) System.Runtime.InteropServices.Marshal.Copy(objAtt[4].ValuePointer, value, 0, value.Length);
 
 						// Fire the data object event
 						NotifyKeyFound(id, ByteArrayHelper.dC(name), value, "SecretKey", dataClass, -1);
@@ -694,13 +702,14 @@ namespace CloudStorage2 {
 				eventSink.ReportResult(slotId, eventType);
 			}
 
-			// The field is read twice, so a handler removed on another thread in between can leave
-			// a null delegate at the call.
-			if (slotEvent != null) {
+			// The field is read once into a local, so a handler removed on another thread cannot
+			// leave a null delegate at the call.
+			EventHandler<StatusEventArgs> handler = slotEvent;
+			if (handler != null) {
 				StatusEventArgs e = new StatusEventArgs();
 				e.Progress = slotId;
 				e.IsFinal = eventType == 0;
-				slotEvent(this, e);
+				handler(this, e);
 			}
 		}
 

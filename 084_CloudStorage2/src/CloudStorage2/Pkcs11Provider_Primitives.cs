@@ -173,6 +173,7 @@ namespace CloudStorage2 {
 			public IntPtr TotalPublicMemory;
 			public IntPtr FreePublicMemory;
 			public IntPtr TotalPrivateMemory;
+			public IntPtr FreePrivateMemory;
 
 			// Fixed size unmanaged data
 			public VersionPair HardwareVersion;

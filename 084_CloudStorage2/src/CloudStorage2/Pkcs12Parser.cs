@@ -172,11 +172,12 @@ namespace CloudStorage2
 		/// <summary>
 		/// An empty password and "\0" are both treated as blank. If a blank password fails or
 		/// yields invalid ASN.1, the other blank form is tried once, and its errors are ignored. A
-		/// non-blank password error is rethrown.
+		/// non-blank password error, or a blank one whose retry also fails, is rethrown.
 		/// </summary>
 		private byte[] DecryptWithFallback(byte[] a, AlgorithmIdentifier3 b)
 		{
 			byte[] array = null;
+			Exception error = null;
 			try
 			{
 				array = DecryptData(a, b);
@@ -187,6 +188,7 @@ namespace CloudStorage2
 				{
 					throw ex;
 				}
+				error = ex;
 			}
 			if ((password.Equals("") || password.Equals("\0")) && (array == null || !AsnCodec.IsValid(array)))
 			{
@@ -209,6 +211,10 @@ namespace CloudStorage2
 					// still decrypt with it.
 					password = saved;
 				}
+			}
+			if (array == null && error != null)
+			{
+				throw error;
 			}
 			return array;
 		}

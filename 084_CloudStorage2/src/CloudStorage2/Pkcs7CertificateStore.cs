@@ -100,6 +100,7 @@ internal sealed class Pkcs7CertificateStore : CertificateStoreBase2, IClientConn
         ordered.Add(current);
       } else break;
     }
+    for (int index = 0; index < entries.Count; index++) ordered.Add(entries[index]);
     entries.Clear();
     for (int index = 0; index < ordered.Count; index++) entries.Add(ordered[index]);
   }

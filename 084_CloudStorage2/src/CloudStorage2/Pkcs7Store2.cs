@@ -117,8 +117,8 @@ namespace CloudStorage2 {
 
         /// <summary>
         /// Puts the list in chain order: issuers of the first entry are added to the front, then
-        /// certificates it issued are added to the back. Entries that fit neither chain are dropped
-        /// from the list.
+        /// certificates it issued are added to the back. Entries that fit neither chain follow them
+        /// in their original order.
         /// </summary>
         private void OrderChain(ObjectList2 list) {
             if (list.Count <= 1) return;
@@ -157,6 +157,7 @@ namespace CloudStorage2 {
                 }
             }
 
+            for (int i = 0; i < list.Count; i++) ordered.Add(list[i]);
             list.Clear();
             for (int i = 0; i < ordered.Count; i++) list.Add(ordered[i]);
         }

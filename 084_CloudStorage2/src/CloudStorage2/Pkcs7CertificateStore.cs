@@ -92,7 +92,7 @@ internal sealed class Pkcs7CertificateStore : CertificateStoreBase2, IClientConn
         ordered.S(current, 0);
       } else break;
     }
-    current = (CertificateEntry4)ordered[0];
+    current = (CertificateEntry4)ordered[ordered.Count - 1];
     while (true) {
       CertificateEntry4 next = FindLinked(current, entries, false);
       if (next != null) {

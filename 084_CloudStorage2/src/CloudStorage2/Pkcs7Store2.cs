@@ -142,9 +142,9 @@ namespace CloudStorage2 {
                 }
             }
 
-            // The downward walk starts from the topmost issuer found, so children are added after
-            // the whole upward path.
-            current = (CertificateEntry3)ordered[0];
+            // The downward walk starts from the first entry, now at the end of the list, so
+            // children are added after the whole upward path.
+            current = (CertificateEntry3)ordered[ordered.Count - 1];
             while (true) {
                 CertificateEntry3 next = TakeLinked(current, list, false);
 

@@ -234,6 +234,9 @@ namespace CloudStorage2 {
 				prime2Length = (int)StringUtil.ReadInteger(blob,offset,4);
 				offset += 4;
 			}
+			else {
+				offset += 8;
+			}
 			result.Exponent = new byte[exponentLength];
 			Array.Copy(blob, offset, result.Exponent, 0, exponentLength);
 			offset += exponentLength;
@@ -386,6 +389,9 @@ namespace CloudStorage2 {
 				if (status != 0) {
 					ThrowOnError(status);
 				}
+			}
+			if (size < result.Length) {
+				Array.Resize(ref result, size);
 			}
 			return result;
 		}

@@ -148,7 +148,7 @@ namespace CloudStorage2 {
 		/// <summary>
 		/// Uses the same two-call pattern as Encrypt: first ask for the size, then decrypt into a
 		/// buffer of exactly that length. The second call may report a smaller length in length,
-		/// but the full-size array is still returned.
+		/// and the array is then trimmed to that length.
 		/// </summary>
 		public byte[] Decrypt(byte[] data, bool useOaep, byte[] label, string hashAlgorithm, string reserved) {
 			byte[] result = null;
@@ -185,6 +185,7 @@ namespace CloudStorage2 {
 					CheckStatus(status);
 				}
 			}
+			if (length < result.Length) Array.Resize(ref result, length);
 			return result;
 		}
 		
@@ -462,6 +463,8 @@ namespace CloudStorage2 {
 
 				qLength = (int)ByteArrayHelper.gj(Blob, offset, 4); //qlen
 				offset+=4;
+			} else {
+				offset+=8; // P and Q length fields of a public blob
 			}
 
 			parameters.Exponent = new byte[expLength];

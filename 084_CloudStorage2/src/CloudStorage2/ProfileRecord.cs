@@ -273,14 +273,37 @@ namespace CloudStorage2
             score = value;
         }
         /// <summary>
-        /// MemberwiseClone copies only the field references, so the copy shares all sixteen
-        /// TextBuffer instances with this record. A later Set or ResetProfile on either record
-        /// changes the text seen by both, while the bool, int and long fields are copied by value
+        /// MemberwiseClone copies only the field references, so the copy is given its own sixteen
+        /// TextBuffer instances holding the same text. A later Set or ResetProfile on either record
+        /// changes only that record, and the bool, int and long fields are copied by value
         /// and stay independent.
         /// </summary>
         public object DuplicateProfile()
         {
-            return MemberwiseClone();
+            ProfileRecord copy = (ProfileRecord)MemberwiseClone();
+            copy.name = CopyBuffer(name);
+            copy.title = CopyBuffer(this.title);
+            copy.author = CopyBuffer(author);
+            copy.owner = CopyBuffer(owner);
+            copy.region = CopyBuffer(region);
+            copy.email = CopyBuffer(email);
+            copy.phone = CopyBuffer(phone);
+            copy.address = CopyBuffer(address);
+            copy.city = CopyBuffer(city);
+            copy.country = CopyBuffer(country);
+            copy.postcode = CopyBuffer(postcode);
+            copy.notes = CopyBuffer(notes);
+            copy.nickname = CopyBuffer(nickname);
+            copy.website = CopyBuffer(website);
+            copy.avatarUrl = CopyBuffer(avatarUrl);
+            copy.bio = CopyBuffer(bio);
+            return copy;
+        }
+        private static TextBuffer CopyBuffer(TextBuffer source)
+        {
+            TextBuffer copy = new TextBuffer();
+            copy.K(source.R());
+            return copy;
         }
     }
 

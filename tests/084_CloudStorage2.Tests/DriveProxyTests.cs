@@ -68,5 +68,14 @@ namespace CloudStorage2.Tests
                 Assert.NotEmpty(refusing.ServerCertificates);
             }
         }
+
+        [Fact]
+        public void BypassEntryAfterAWildcardLongerThanTheHostStillMatches()
+        {
+            const string bypass = "intranet-servers*;files.test";
+
+            Assert.True(ProxyAuthenticator.MatchesBypassList(bypass, "files.test", 443, null));
+            Assert.True(AuthCredentials.MatchesBypassList(bypass, "files.test", 443, null));
+        }
     }
 }

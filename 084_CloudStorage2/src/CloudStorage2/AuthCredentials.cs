@@ -260,7 +260,7 @@ namespace CloudStorage2
 										matched = pattern.Equals(remaining);
 										break;
 									}
-									if (ByteArrayHelper.K(remaining, 0, prefixLength).Equals(ByteArrayHelper.K(pattern, 0, prefixLength)))
+									if (remaining.Length >= prefixLength && ByteArrayHelper.K(remaining, 0, prefixLength).Equals(ByteArrayHelper.K(pattern, 0, prefixLength)))
 									{
 										remaining = ByteArrayHelper.dx(remaining, prefixLength);
 										pattern = ByteArrayHelper.dx(pattern, prefixLength);

@@ -406,10 +406,9 @@ namespace CloudStorage2
 										break;
 									}
 									
-									// This assumes the host is at least pos characters long; if it
-									// is shorter, the exception thrown here is caught below and
-									// the entry counts as no match.
-									if (StringUtil.W(strHost, 0, pos).Equals(StringUtil.W(strExcp, 0, pos)))
+									// A host shorter than pos characters cannot match, so the
+									// entry counts as no match and later entries are still tested.
+									if (strHost.Length >= pos && StringUtil.W(strHost, 0, pos).Equals(StringUtil.W(strExcp, 0, pos)))
 									{
 										// characters matched, chop and continue
 										strHost = StringUtil.ok(strHost, pos);

@@ -127,5 +127,15 @@ namespace CloudStorage2.Tests
             Assert.True(decompressor.DecodeInput(member.ToArray(), 0, (int)member.Length));
             Assert.Equal(body, decompressor.ReadOutput());
         }
+
+        [Fact]
+        public void QuicFramesAfterAnEcnAckAndAnEmptyStreamFrameAreRead()
+        {
+            // ACK with ECN counts (5 acked, counts 2, 0, 0), STREAM with an explicit length of 0, PING.
+            byte[] payload = { 0x03, 0x05, 0x00, 0x00, 0x01, 0x02, 0x00, 0x00, 0x0A, 0x04, 0x00, 0x01 };
+
+            Assert.Equal(new[] { 3, 10, 1 }, Frame.ParseFrames(payload).Cast<Frame>().Select(f => f.GetFrameType()));
+            Assert.Equal(new[] { 3, 10, 1 }, QuicFrame.ParseFrames(payload).Cast<QuicFrame>().Select(f => f.GetFrameType()));
+        }
     }
 }

@@ -43,6 +43,12 @@ namespace CloudStorage2
             AckRanges[i * 2] = (long) smallest;
             AckRanges[i * 2 + 1] = (long) largest;
          }
+         if (FrameType == 3)
+         {
+            reader.ReadVarInt();
+            reader.ReadVarInt();
+            reader.ReadVarInt();
+         }
       }
 
       public override void WriteTo(VarIntBuffer writer)

@@ -201,6 +201,12 @@ namespace CloudStorage2
                 AckRanges[i * 2 + 1] = largestPkt;
                 previousPacket = smallestPkt;
             }
+            if (this.FrameType == 0x03)
+            {
+                buffer.ReadVarInt();  // ECT0 Count
+                buffer.ReadVarInt();  // ECT1 Count
+                buffer.ReadVarInt();  // ECN-CE Count
+            }
         }
 
         public override void Write(PacketBuffer2 buffer)
@@ -475,7 +481,7 @@ namespace CloudStorage2
             StreamId = buffer.ReadVarInt();
             Offset = HasOffset() ? buffer.ReadVarInt() : 0;
             this.DataLength = HasLength() ? (int)buffer.ReadVarInt() : -1;
-            if (DataLength > 0)
+            if (DataLength >= 0)
                 Data = buffer.ReadBytes(DataLength);
             else
                 Data = ((PacketBuffer)buffer).ReadRemaining();
@@ -654,7 +660,7 @@ namespace CloudStorage2
 
         public override void Write(PacketBuffer2 buffer)
         {
-            buffer.WriteByteValue(0x16);
+            buffer.WriteByteValue(this.FrameType);
             buffer.WriteVarInt(MaxStreams);
         }
         public override string ToString()

@@ -77,10 +77,9 @@ namespace CloudStorage2
 
 		public object Duplicate()
 		{
-			// MemberwiseClone copies only the four buffer references, so the copy and the original
-			// share the same TextBuffer objects, and a Set or ResetAll on either one shows up in
-			// both.
-			return base.MemberwiseClone();
+			// The copy gets its own four TextBuffer objects holding the same values, so a Set or
+			// ResetAll on either one does not show up in the other.
+			return new QuadValueHolder(this.GetSecond(), this.GetThird(), this.GetFourth(), this.GetFirst());
 		}
 	}
 

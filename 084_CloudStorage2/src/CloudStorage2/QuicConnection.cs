@@ -450,9 +450,8 @@ private void ProcessPacket(QuicPacket packet) {
 		InitialPacket initial = (InitialPacket)packet;
 		this.cryptoStream.UpdateReceived(initial.GetPacketNumber());
 	} else if (packet is RetryPacket) {
-		// A Retry restarts loss detection with a new LossDetector before anything else. The
-		// Initial packets sent before the Retry are no longer tracked.
-		packetSpaces = new LossDetector(this);
+		// An accepted Retry restarts loss detection with a new LossDetector after the checks
+		// below. The Initial packets sent before the Retry are no longer tracked.
 		RetryPacket retry = (RetryPacket)packet;
 		this.cryptoStream.UpdateReceived(retry.GetPacketNumber());
 		// Only the first Retry while in state 1 is accepted. After it, state becomes 2, so later
@@ -471,6 +470,7 @@ private void ProcessPacket(QuicPacket packet) {
 			Abort("Failed to verify RETRY INTEGRITY TAG. Abort the connection.");
 			return;
 		}
+		packetSpaces = new LossDetector(this);
 		// The Retry token is stored and sent in the token field of every later Initial packet (see
 		// BuildInitialPacket).
 		destinationId = retry.GetRetryToken();
@@ -1140,7 +1140,7 @@ private void TransmitPacket(QuicPacket packet) {
 		}
 		if (packetSink != null) {
 			byte[] bytes = packetBuffer.u();
-			packetSink.o(bytes, this.GetRemoteHost(), this.GetLocalPort());
+			packetSink.o(bytes, this.GetRemoteHost(), this.GetRemotePort());
 		} else {
 			while (true) {
 				try {

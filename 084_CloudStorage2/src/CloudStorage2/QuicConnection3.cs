@@ -1446,7 +1446,7 @@ namespace CloudStorage2
                 if (server != null)
                 {
                     byte[] bytes = sendBuffer.ToArray();
-                    await server.HandlePacketAsync(bytes, WK(), WH());
+                    await server.HandlePacketAsync(bytes, WK(), Wi());
                 }
                 else
                 {

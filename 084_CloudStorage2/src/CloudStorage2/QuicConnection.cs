@@ -864,7 +864,7 @@ private int GetSenderWaitTime() {
 		long ackTimer = frameScheduler.GetNextAckTimer();
 		if (ackTimer == 0) {
 			return 20;
-		} else return System.Math.Min(20, (int)(ArrayHelper.n() - ackTimer));
+		} else return System.Math.Min(20, (int)(ackTimer - ArrayHelper.n()));
 	}
 }
 private bool SendForSpace(int space, bool force) {

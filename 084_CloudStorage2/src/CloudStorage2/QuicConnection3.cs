@@ -337,7 +337,6 @@ namespace CloudStorage2
                 PacketBuffer2 buffer = new PacketBuffer2(data);
                 nn(host);
                 nH(port);
-                if (IsClientRole())
                 {
                     while (buffer.Remaining() > 0)
                     {
@@ -1072,7 +1071,7 @@ namespace CloudStorage2
             {
                 return 20;
             }
-            return Math.Min(20, (int)(Clock.o() - nextAckTime));
+            return Math.Min(20, (int)(nextAckTime - Clock.o()));
         }
 
         private async Task<bool> TrySendAsync(int level, bool probe)
@@ -1722,8 +1721,11 @@ namespace CloudStorage2
                         {
                             StreamFrame2 streamFrame = (StreamFrame2)frame;
                             QuicStream2 stream = streamManager.GetStream(streamFrame.StreamId);
-                            stream.OnFrameLost(streamFrame);
-                            EnqueueStream(stream);
+                            if (stream != null)
+                            {
+                                stream.OnFrameLost(streamFrame);
+                                EnqueueStream(stream);
+                            }
                         }
                         else
                         {

@@ -1383,7 +1383,7 @@ internal sealed class QuicStream : BaseCertificate {
 			ThreadWaiter.S(inFlight, frame.Offset, frame);
         }
 
-		if (frame != null && finishRequested && writeBuffer.GetAvailable() == 0)
+		if (frame != null && finishRequested && writeBuffer.GetAvailable() == 0 && frame.Offset + frame.Data.Length == sendOffset)
 			frame.SetFinished(true);
 
 		return frame;
@@ -1442,7 +1442,7 @@ internal sealed class QuicStream : BaseCertificate {
     }
 
     private bool ShouldSendFin() { // should I respond to FinMessage?
-        if (finishRequested)
+        if (finishRequested && writeBuffer.GetAvailable() > 0)
 			return false;
 		else if (streamType == 0 || streamType == 1)
 			return true;

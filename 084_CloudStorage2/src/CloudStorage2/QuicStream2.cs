@@ -145,7 +145,7 @@ namespace CloudStorage2 {
                 NetHelpers.SyncSet(unackedFrames, frame.Offset, frame);
             }
             // Fin is set only on the frame that empties the send buffer.
-            if (finRequested && sendBuffer.GetBufferedLength() == 0 && frame != null)
+            if (finRequested && sendBuffer.GetBufferedLength() == 0 && frame != null && frame.Offset + frame.Data.Length == sendOffset)
                 frame.SetFinished(true);
             return frame;
         }
@@ -203,8 +203,8 @@ namespace CloudStorage2 {
         }
 
         private bool CanSendFinOrReset() {
-            // No separate fin or reset is sent while a fin is already asked for on a data frame.
-            if (finRequested) return false;
+            // No separate fin or reset is sent while a fin is still to go out on a data frame.
+            if (finRequested && sendBuffer.GetBufferedLength() > 0) return false;
             if (streamType == 0 || streamType == 1) return true;
             // Only the side that opened a unidirectional stream may send on it, and only the
             // receiving side may send stop sending.

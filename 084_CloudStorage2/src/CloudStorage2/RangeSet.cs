@@ -85,14 +85,13 @@ namespace CloudStorage2
 				}
 				return true;
 			}
-			// Smaller than every range, so it becomes the new head; this path returns false even
-			// though the number was added.
+			// Smaller than every range, so it becomes the new head.
 			PacketRange2 first = new PacketRange2(packetNumber);
 			PacketRange2 oldHead = this.head;
 			first.Next = oldHead;
 			oldHead.Previous = first;
 			this.head = first;
-			return false;
+			return true;
 		}
 
 		/// <summary>

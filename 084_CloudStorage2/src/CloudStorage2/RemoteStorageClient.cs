@@ -13,8 +13,8 @@ namespace CloudStorage2
 
         /// <summary>
         /// Probes by awaiting GetBlobInfoAsync on the path: completion means the item exists, and a
-        /// CodecException is read as "does not exist". Any other exception escapes with IsBusy
-        /// still true, because the reset is outside the try.
+        /// CodecException is read as "does not exist". Any other exception escapes, and IsBusy
+        /// is reset in the finally block in every case.
         /// </summary>
         private async Task<bool> ItemExistsAsync(string path)
         {
@@ -29,7 +29,10 @@ namespace CloudStorage2
             {
                 exists = false;
             }
-            this.IsBusy = false;
+            finally
+            {
+                this.IsBusy = false;
+            }
             return exists;
         }
 

@@ -21,14 +21,26 @@ namespace CloudStorage2 {
       internal async Task FlushAsync() {
 			// Pending is cleared before the replay, so a request queued during it marks the queue
 			// pending again.
-			int wasPending = pending;
-			pending = 0;
-			if (wasPending == 1) {
-				for (int index = 0; index < urls.Count; index++) {
-					await owner.SendFormAsync(connectionIds[index].ToString(), urls[index].ToString());
+			string[] ids = null;
+			string[] targets = null;
+			lock (syncRoot) {
+				int wasPending = pending;
+				pending = 0;
+				if (wasPending == 1) {
+					ids = new string[urls.Count];
+					targets = new string[urls.Count];
+					for (int index = 0; index < urls.Count; index++) {
+						ids[index] = connectionIds[index].ToString();
+						targets[index] = urls[index].ToString();
+					}
+					urls.Clear();
+					connectionIds.Clear();
 				}
-				urls.Clear();
-				connectionIds.Clear();
+			}
+			if (targets != null) {
+				for (int index = 0; index < targets.Length; index++) {
+					await owner.SendFormAsync(ids[index], targets[index]);
+				}
 			}
 			NetHelpers.NoOp(syncRoot);
 		}
@@ -40,9 +52,11 @@ namespace CloudStorage2 {
 		internal Task PumpAsync() { return FlushAsync(); }
 
 		internal void Enqueue(string connectionId, string url) {
-			pending = 1;
-			connectionIds.Add(connectionId);
-			urls.Add(url);
+			lock (syncRoot) {
+				pending = 1;
+				connectionIds.Add(connectionId);
+				urls.Add(url);
+			}
 		}
 	}
 }

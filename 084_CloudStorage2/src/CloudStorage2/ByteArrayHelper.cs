@@ -22,7 +22,7 @@ namespace CloudStorage2 {
 		private int fileIndex = 0;
 
 		public RollingFileWriter2(string fileName, long maxSize, bool overwriteExisting) {
-			maxFileSize = maxSize; fileNamePattern = fileName; overwrite = overwriteExisting; this.OpenNextFile(fileName);
+			maxFileSize = maxSize > 0 && fileName.IndexOf("?", System.StringComparison.Ordinal) > 0 ? maxSize : 0; fileNamePattern = fileName; overwrite = overwriteExisting; this.OpenNextFile(fileName);
 		}
 
 		private void OpenNextFile(string fileName) {
@@ -34,7 +34,7 @@ namespace CloudStorage2 {
 
 			bytesWritten = 0;
 			// Only a run of '?' after the first character is replaced; a name starting with '?' or
-			// without one is used as given, so every roll reopens that same name.
+			// without one is used as given and never rolls.
 			if (maxFileSize > 0 && fileName.IndexOf("?", System.StringComparison.Ordinal) > 0) {
 				int start = fileName.IndexOf("?", System.StringComparison.Ordinal);
 				int count = 0;

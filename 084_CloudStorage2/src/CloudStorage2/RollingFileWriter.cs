@@ -16,7 +16,7 @@ namespace CloudStorage2
 		private int rolloverCount = 0; //restart/rollover count
 		public RollingFileWriter(string fileName, long sizeLimit, bool overwrite)
 		{
-			this.sizeLimit = sizeLimit; //file size limit, for rollover
+			this.sizeLimit = sizeLimit > 0L && fileName.IndexOf("?", System.StringComparison.Ordinal) > 0 ? sizeLimit : 0L; //file size limit, for rollover
 			this.fileName = fileName;
 			this.overwrite = overwrite;
 			OpenNextFile(fileName);

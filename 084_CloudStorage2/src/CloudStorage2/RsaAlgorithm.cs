@@ -97,12 +97,11 @@ namespace CloudStorage2
                 return writer.GetEncodedBytes();
             }
             /// <summary>
-            /// Hash is by reference while Equals compares values, so equal keys can have different
-            /// hash codes.
+            /// Hash is built from modulus and exponent, the same values Equals compares.
             /// </summary>
             public override int GetHashCode()
             {
-                return base.GetHashCode();
+                return (modulus == null ? 0 : modulus.GetHashCode()) ^ (publicExponent == null ? 0 : publicExponent.GetHashCode());
             }
             /// <summary>
             /// Compares with any CloudStorage2.RsaPublicKey by modulus and exponent, not only with

@@ -54,10 +54,10 @@ namespace CloudStorage2
             Exponent2.Encode(f);
             Coefficient.Encode(f);
             // Other primes are written only when decoding found them or they were marked. They are
-            // then tagged [0] (160), although decoding detects them by tag 48.
+            // then tagged as a sequence (48), matching how decoding detects them.
             if (OtherPrimes.IsConstructed())
             {
-                OtherPrimes.SetTagNumber(160);    // class tag context specific [0]
+                OtherPrimes.SetTagNumber(48);    // universal SEQUENCE tag
                 OtherPrimes.Encode(f);
             }
             f.SetOuterTag(tagNumber);
@@ -130,6 +130,10 @@ namespace CloudStorage2
             if (OtherPrimes.IsConstructed())
             {
                 f = OtherPrimes.DecodeFrom(c, f);  // nested SEQ -if any- is decoded
+                if (!OtherPrimes.complete)
+                {
+                    return f;
+                }
             }
 
             f = ReadEndOfContents(c, f);          // determine whether encoding indicates end of sequence.

@@ -47,10 +47,10 @@ namespace CloudStorage2
 			Exponent2.Encode(builder);
 			Coefficient.Encode(builder);
 			// The other-prime list is written only when it was found on read or marked decoded,
-			// and always with the context tag 0xa0 in place of the SEQUENCE tag it was read under.
+			// with the SEQUENCE tag it was read under.
 			if ((OtherPrimes.IsDecoded())) 
 			{
-				OtherPrimes.SetTag(0xa0);
+				OtherPrimes.SetTag(0x30);
 				OtherPrimes.Encode(builder);
 			}
 			// The contents are collected in a separate builder first, so the SEQUENCE tag and its
@@ -111,7 +111,7 @@ namespace CloudStorage2
 			if ((OtherPrimes.IsDecoded())) 
 			{
 				offset = OtherPrimes.ReadFrom(data, offset);
-				
+				if (!OtherPrimes.IsComplete) return offset;
 			}
 
 			offset = base.ReadEndOfContents(data, offset);		

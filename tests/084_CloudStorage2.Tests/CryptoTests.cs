@@ -83,6 +83,21 @@ namespace CloudStorage2.Tests
         }
 
         [Fact]
+        public void RsaProviderExportsNoPrivatePartsPubliclyAndSignsARawHashWithPss()
+        {
+            RsaProvider rsa = new RsaProvider();
+            rsa.ImportParameters(new RSACryptoServiceProvider(1024).ExportParameters(true));
+            byte[] hash = SHA256.Create().ComputeHash(new byte[] { 1, 2, 3 });
+
+            RSAParameters key = rsa.ExportParameters(false);
+            byte[] signature = rsa.SignRawHash(hash, true, "SHA256", 32);
+
+            Assert.Null(key.P);
+            Assert.Null(key.InverseQ);
+            Assert.True(rsa.VerifyHash(hash, "SHA256", signature, true, "SHA256", 32, true));
+        }
+
+        [Fact]
         public void DsaVerifiesItsOwnSignatureOverASha256Hash()
         {
             ManagedDsa dsa = new ManagedDsa();

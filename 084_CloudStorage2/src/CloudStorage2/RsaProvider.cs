@@ -394,12 +394,12 @@ public override RSAParameters ExportParameters(bool a) {
  c = new RSAParameters();
  c.Modulus = modulus.T();
  c.Exponent = CryptoHelpers.GetSecretBytes(exponent);
- c.P = CryptoHelpers.GetSecretBytes(primeP);
- c.Q = CryptoHelpers.GetSecretBytes(primeQ);
- c.DP = CryptoHelpers.GetSecretBytes(exponentP);
- c.DQ = CryptoHelpers.GetSecretBytes(exponentQ);
- c.InverseQ = CryptoHelpers.GetSecretBytes(inverseQ);
  if (a) {
+  c.P = CryptoHelpers.GetSecretBytes(primeP);
+  c.Q = CryptoHelpers.GetSecretBytes(primeQ);
+  c.DP = CryptoHelpers.GetSecretBytes(exponentP);
+  c.DQ = CryptoHelpers.GetSecretBytes(exponentQ);
+  c.InverseQ = CryptoHelpers.GetSecretBytes(inverseQ);
   c.D = CryptoHelpers.GetSecretBytes(privateExponent);
  }
  return (c);
@@ -434,6 +434,11 @@ public override void ImportParameters(RSAParameters a) {
  modulus = c;
  exponent = e;
  privateExponent = f;
+ primeP = null;
+ primeQ = null;
+ exponentP = null;
+ exponentQ = null;
+ inverseQ = null;
  if (a.P != null && a.P.Length != 0) {
   primeP = (new BigNumber4(1, a.P));
  }
@@ -587,7 +592,7 @@ public byte[] SignHashByName(byte[] a, string c, bool e, string f, int l) {
 }
 public byte[] SignRawHash(byte[] a, bool c, string e, int f) {
  if (c) {
-  return SignPss(a, noPrefix, e, f);
+  return SignPss(a, e, e, f);
  } else {
   return SignPkcs1Hash(a, noPrefix);
  }

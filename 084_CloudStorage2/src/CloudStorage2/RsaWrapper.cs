@@ -28,6 +28,7 @@ namespace CloudStorage2
 		public void ClearKeyMaterial()
 		{
 			this.rsa.Reset();
+			this.parameters = default(RSAParameters);
 		}
 		
 		public byte[] Encrypt(byte[] data, bool useOaep, byte[] label, string hashName, string mgfHashName)

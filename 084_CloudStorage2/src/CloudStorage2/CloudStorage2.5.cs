@@ -102,6 +102,7 @@ namespace CloudStorage2
             // materialised as null placeholders when the first declaration arrives, so Exit can
             // still pop one entry per level.
             if (currentScope == null) {
+                bool fillSlot = pendingDepth == 0 && scopes.Count > 0 && scopes[scopes.Count - 1] == null;
                 if (pendingDepth > 0) {
                     // One less than pendingDepth, because the new list added below stands for the
                     // innermost pending level.
@@ -111,7 +112,8 @@ namespace CloudStorage2
                     pendingDepth = 0;
                 }
                 currentScope = new List<NamespaceDeclaration>();
-                scopes.Add(currentScope);
+                if (fillSlot) scopes[scopes.Count - 1] = currentScope;
+                else scopes.Add(currentScope);
             }
             currentScope.Add(declaration);
         }

@@ -16,6 +16,7 @@ namespace CloudStorage2 {
 
     public  void Add(Attribute attribute) {
       if (currentList == null) {
+        bool fillSlot = pendingScopes == 0 && lists.Count > 0 && lists[lists.Count - 1] == null;
         if (pendingScopes > 0) {
           // One null slot per earlier pending scope keeps lists aligned with nesting depth; the
           // innermost one gets the new list.
@@ -25,7 +26,11 @@ namespace CloudStorage2 {
           pendingScopes = 0;
         }
         currentList = new List<Attribute>();
-        lists.Add(currentList);
+        if (fillSlot) {
+          lists[lists.Count - 1] = currentList;
+        } else {
+          lists.Add(currentList);
+        }
       }
       currentList.Add(attribute);
     }

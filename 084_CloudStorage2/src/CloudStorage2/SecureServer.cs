@@ -543,8 +543,12 @@ internal class SecureServer :  TcpServer {
 				}
 			}
 			this.NotifyClosed( (string)connectionId, code, description);
-			if(code!=0 && Connections.ContainsKey( connectionId)){
-				Connections.Remove( connectionId);
+			if(code!=0){
+				lock( SyncRoot) {
+					if(Connections.ContainsKey( connectionId)){
+						Connections.Remove( connectionId);
+					}
+				}
 			}
 		}
 	}

@@ -3130,6 +3130,11 @@ namespace CloudStorage2
             tunnelStep = 3;
             ((BufferedConnection)connection).SetFlowControlled(false);
             connection.SetDelimiter(CryptoBase.EmptyBytes);
+            if (contentLength == 0)
+            {
+              SendDigestAuthorization();
+              break;
+            }
           }
           string headerName = HttpHeaders.ParseHeaderName(line);
           string headerValue = HttpHeaders.ParseHeaderValue(line);

@@ -4,7 +4,7 @@ namespace CloudStorage2
 	{
 			private System.Collections.Hashtable streams;
 			private QuicConnection o;
-			private long nextSequence;
+			private long[] nextSequence;
 			private ObjectList retired;
 			private long limitA;
 			private long limitB;
@@ -65,7 +65,8 @@ namespace CloudStorage2
 				// The sequence number goes above the two low bits, which hold the stream type; bit
 				// 0 is set when b is false and bit 1 when a is false. For example, sequence 3 with
 				// both flags false gives 3<<2 | 1 | 2 = 15.
-				long num = this.nextSequence << 2 & long.MaxValue;
+				int type = (b ? 0 : 1) + (a ? 0 : 2);
+				long num = this.nextSequence[type] << 2 & long.MaxValue;
 				if (!b)
 				{
 					num += 1L;
@@ -74,15 +75,15 @@ namespace CloudStorage2
 				{
 					num += 2L;
 				}
-				// The counter is shared by all four types, so ids of one type are not consecutive.
-				this.nextSequence += 1L;
+				// Each of the four types has its own counter, so ids of one type are consecutive.
+				this.nextSequence[type] += 1L;
 				return num;
 			}
 
 			public SequenceCache(QuicConnection a)
 			{
 				this.streams = new System.Collections.Hashtable();
-				this.nextSequence = 0L;
+				this.nextSequence = new long[4];
 				this.o = null;
 				this.retired = new ObjectList();
 				this.limitA = 0L;

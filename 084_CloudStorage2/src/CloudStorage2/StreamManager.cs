@@ -6,7 +6,7 @@ namespace CloudStorage2 {
         /// Open streams by ID; closed IDs are kept apart so late frames for them can be recognised.
         /// </summary>
         private Hashtable streams = new Hashtable();
-        private long nextStreamIndex = 0;
+        private long[] nextStreamIndex = new long[4];
         private ObjectList2 closedStreamIds = new ObjectList2();
         private long bidiStreamLimit = 0;
         private long uniStreamLimit = 0;
@@ -137,14 +137,15 @@ namespace CloudStorage2 {
         /// </summary>
         private long NextStreamId(bool bidirectional, bool clientInitiated) {
             // The mask keeps the shifted index non-negative.
-            long id = (nextStreamIndex << 2) & long.MaxValue;
+            int type = (clientInitiated ? 0 : 1) + (bidirectional ? 0 : 2);
+            long id = (nextStreamIndex[type] << 2) & long.MaxValue;
             if (!clientInitiated) {
                 id++;
             }
             if (!bidirectional) {
                 id += 2;
             }
-            nextStreamIndex++;
+            nextStreamIndex[type]++;
             return id;
         }
     }

@@ -434,9 +434,9 @@ namespace CloudStorage2 {
             bodyWriter.t("],\r\n");
         }
         bodyWriter.t("\"Subject\":\"");
-        bodyWriter.t(subject.t());
+        bodyWriter.t(JsonResponseReader.P(subject.t(), false, false));
         bodyWriter.t("\",\r\n\"Body\":\"");
-        bodyWriter.t(body.t());
+        bodyWriter.t(JsonResponseReader.P(body.t(), false, false));
         bodyWriter.t("\",\r\n");
       }
       // Title and ExpirationDate are written only when the setting is non-empty.

@@ -2225,9 +2225,9 @@ namespace CloudStorage2
 					}
 				}
 				requestBody.t("\"Subject\":\"");
-				requestBody.t(shareSubject.R());
+				requestBody.t(JsonResponseReader.P(shareSubject.R(), false, false));
 				requestBody.t("\",\r\n\"Body\":\"");
-				requestBody.t(shareBody.R());
+				requestBody.t(JsonResponseReader.P(shareBody.R(), false, false));
 				requestBody.t("\",\r\n");
 			}
 			if (((CryptoBase)this).GetStringLength(settings.GetNote()) != 0)

@@ -20,6 +20,7 @@ internal sealed class SignedDataBody : Asn1Element
   /// Each flag records that the optional tag byte has been inspected. A resumed decode therefore
   /// does not test a byte at a different offset.
   /// </summary>
+  private bool versionChecked = false;
   private bool certsChecked = false;
   private bool crlsChecked = false;
   private bool signersChecked = false;
@@ -78,9 +79,13 @@ internal sealed class SignedDataBody : Asn1Element
     // The byte at offset must exist so that the presence of the [0] version can be decided.
     if (!(offset < data.Length)) return offset; // Incomplete.
 
-    if (ReadByte(data, offset) == 160) // [0] present
+    if (!versionChecked)
+    {
+      if (ReadByte(data, offset) != 160) ExplicitVersion.SetConstructed(false); // [0] absent
+      versionChecked = true;
+    }
+    if (ExplicitVersion.constructed) // [0] present
       offset = ExplicitVersion.DecodeFrom(data, offset);
-    else if (!ExplicitVersion.complete) ExplicitVersion.SetConstructed(false); // [0] absent
     
     offset = DigestAlgorithms.DecodeFrom(data, offset);
     if (!DigestAlgorithms.complete) return offset;

@@ -630,8 +630,11 @@ internal sealed class SignerInfo : Asn1Node {
       if (! this.Signature.IsComplete)
         return d;
     }
-    // Unsigned attributes are looked for only if bytes remain after the signature.
-    if (d < c.Length) {
+    // Unsigned attributes are looked for only if bytes of this element remain after the signature;
+    // if the buffer ends first, more data is awaited.
+    if (this.IsIndefinite || this.HasMoreContent(c, d)) {
+      if (! (d < c.Length))
+        return d;
       if (! this.unsignedAttrsChecked)
         this.MarkUnsignedAttrs(c, d);
       if (this.UnsignedAttributes.IsDecoded()) {

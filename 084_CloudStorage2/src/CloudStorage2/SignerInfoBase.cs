@@ -154,23 +154,21 @@ internal sealed class SignerInfo3 : Asn1Element
       if (!Signature.complete) return offset;
     }
 
-    // Unsigned attributes are looked for only when a byte is left. If the buffer ends here, they
-    // are taken as absent.
-    if (offset < data.Length)
+    // Unsigned attributes are looked for only when a byte of this element is left. If the buffer
+    // ends before the element does, more data is awaited before deciding.
+    if (!unsignedAttrsChecked && (indefinite || HasMoreContent(data, offset)))
     {
-      if (!unsignedAttrsChecked)
-      {
-        ReadUnsignedAttrsTag(data, offset);
-      }
+      if (!(offset < data.Length)) return offset; // Incomplete.
+      ReadUnsignedAttrsTag(data, offset);
+    }
 
-      if (UnsignedAttrs.IsConstructed())
+    if (UnsignedAttrs.IsConstructed())
+    {
+      
+      if (!UnsignedAttrs.complete)
       {
-        
-        if (!UnsignedAttrs.complete)
-        {
-          offset = UnsignedAttrs.DecodeFrom(data, offset);
-          if (!UnsignedAttrs.complete) return offset;
-        }
+        offset = UnsignedAttrs.DecodeFrom(data, offset);
+        if (!UnsignedAttrs.complete) return offset;
       }
     }
     

@@ -74,11 +74,14 @@ namespace CloudStorage2
 				maskOutput.SetOuterTag(161);
 				sequence.WriteBlock(maskOutput.BuildEncoded());
 			}
-			// [2] is always written, even if it was not in the input.
-			AsnCodec sourceOutput = new AsnCodec();
-			this.alternateInfo.Encode(sourceOutput);
-			sourceOutput.SetOuterTag(162);
-			sequence.WriteBlock(sourceOutput.BuildEncoded());
+			// [2] is written only when its identifier is set.
+			if (!string.IsNullOrEmpty(this.alternateInfo.algorithmIdentifier.oid))
+			{
+				AsnCodec sourceOutput = new AsnCodec();
+				this.alternateInfo.Encode(sourceOutput);
+				sourceOutput.SetOuterTag(162);
+				sequence.WriteBlock(sourceOutput.BuildEncoded());
+			}
 			sequence.SetOuterTag(this.tagNumber);
 			output.WriteBlock(sequence.BuildEncoded());
 		}

@@ -186,13 +186,13 @@ namespace CloudStorage2 {internal abstract class SocketConnection : CryptoProvid
 	}
 
 	/// <summary>
-	/// Abort and reset codes do not count as errors unless a close is in progress. The received
-	/// bytes are processed either way.
+	/// Abort and reset codes do not count as errors unless a close is in progress or IgnoreResetErrors
+	/// (IsKeepAlive) is off. The received bytes are processed either way.
 	/// </summary>
 	private async System.Threading.Tasks.Task HandleCompletionAsync(int bytesTransferred, SocketError socketError, Socket socket)
 	{
 		System.Net.Sockets.SocketException error = null;
-		if (socketError != SocketError.Success && IsKeepAlive()) {
+		if (socketError != SocketError.Success) {
 		error = new System.Net.Sockets.SocketException((int)socketError);
 		int code = (int)socketError;
 		switch (code) {
@@ -200,7 +200,7 @@ namespace CloudStorage2 {internal abstract class SocketConnection : CryptoProvid
 		case 10052:
 		case 10053:
 		case 10054:
-		if (!Closing) error = null;
+		if (!Closing && IsKeepAlive()) error = null;
 		break;
 		}
 		if (error != null) LastError = new CodecException(error);}

@@ -253,6 +253,7 @@ namespace CloudStorage2
             // Each handshake replaces the read buffer, so any bytes buffered before this call are
             // dropped.
             buffer = new byte[65536]; //Default size of the read buffer
+            bufferLength = 0;
 
             remoteClosed = false;
             secured = closeNotifyPending = false;
@@ -925,9 +926,9 @@ namespace CloudStorage2
                 }
                 else
                 {
-                    // true only when bytes after the plaintext front are still waiting to be
-                    // processed.
-                    result = bufferLength > decryptedLength; //Do we have any read data to give our upper level protocol
+                    // true only when the handshake has not failed and bytes after the plaintext
+                    // front are still waiting to be processed.
+                    result = !failed && bufferLength > decryptedLength; //Do we have any read data to give our upper level protocol
                 }
             }
 
@@ -1282,7 +1283,7 @@ namespace CloudStorage2
 
                         if (tag == 2)
                         {
-                            var plain = new byte[count];
+                            var plain = new byte[chunk];
                             Array.Copy(data, offset, plain, 0, chunk);
                             upperLayer.SendTagged(plain);
                         }

@@ -3440,6 +3440,7 @@ namespace CloudStorage2 {
 						if (!KeyCertificateCodec.ExtendChainWithTrustedRoots(chainList, candidates)) {
 							ReportError(279, "Could not get certificate chain for our certificate");
 						}
+						chain = chainList.ToArray();
 					}
 				}
 				catch (CryptoException) { // maybe not found
@@ -3447,7 +3448,7 @@ namespace CloudStorage2 {
 					chain = new Certificate4[] { localCertificate };
 				}
 				for (int i = 0; chain != null && i < chain.Length; i++) {
-					if (i == chain.Length - 1 && i > 0) {
+					if (i == chain.Length - 1 && i > 0 && chain[i].IsEquivalentToSelf()) {
 						break; // the root certificate is not sent
 					}
 					byte[] encoded = chain[i].GetRawCertificate();

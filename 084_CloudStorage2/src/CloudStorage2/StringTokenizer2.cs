@@ -206,6 +206,7 @@ namespace CloudStorage2 {
 					if (!(position < maxPosition)) {
 						break;
 					}
+					continue;
 				}
 				if ((ch <= maxDelimChar) && (delimiters.IndexOf(ch) >= 0)) {
 					break;

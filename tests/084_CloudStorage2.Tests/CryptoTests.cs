@@ -184,5 +184,15 @@ namespace CloudStorage2.Tests
             Assert.StartsWith("dirname:", text);
             Assert.EndsWith(",dns:storage.test", text);
         }
+
+        [Fact]
+        public void TaggedChoiceOfAlgorithmAndBitStringIsRead()
+        {
+            DataChoice choice = new DataChoice();
+
+            choice.ReadDataChoice(new AsnParser(Hex("a10c300506032b6570030300aabb")));
+
+            Assert.Equal(Hex("aabb"), choice.Sequence.Tail);
+        }
     }
 }

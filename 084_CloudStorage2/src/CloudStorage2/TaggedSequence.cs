@@ -14,7 +14,7 @@ namespace CloudStorage2 {
             this.Tail = parser.ReadBitString();
             // This closes the element opened with BeginElement(tag), so that call and this one
             // must stay a matched pair.
-            parser.EndSequence();
+            parser.EndElement();
         }
         #endregion
     }

@@ -1062,7 +1062,13 @@ namespace CloudStorage2 {
 
                 GetLastMessage();
             }
-            catch {
+            catch (Exception error) {
+                ReportError(error as CodecException ?? new CodecException(error));
+                TaskCompletionSource<int> signal = PendingSignal;
+                if (signal != null) {
+                    signal.TrySetException(error);
+                    PendingSignal = null;
+                }
             }
         }
 

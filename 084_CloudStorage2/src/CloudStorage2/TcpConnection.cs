@@ -710,6 +710,7 @@ namespace CloudStorage2 {
             }
 
             connecting = true;
+            CodecException connectError = null;
             try {
                 if (!ActiveSocket.Connected) {
                     // With no fixed local port and the base readiness check true, the socket binds
@@ -784,6 +785,7 @@ namespace CloudStorage2 {
                 // The extra user buffer matches the receive buffer size and exists only when the
                 // host allows insecure mode.
                 UserBuffer = Host.allowInsecure ? new byte[ReceiveBuffer.Length] : null;
+                connectError = LastError;
                 await FinishConnectAsync(ActiveSocket);
             }
             catch {
@@ -792,7 +794,7 @@ namespace CloudStorage2 {
             // In mode 3 a success records the family actually used, so later connects skip
             // detection. A failure resets the selector so the next attempt detects again.
             if (IsPaused() == 3) {
-                if (LastError == null) {
+                if (connectError == null) {
                     addressSelector.SetDecided(true);
                     addressSelector.SetIPv6(remoteAddress.AddressFamily == AddressFamily.InterNetworkV6);
                     Host.FireLog(3, "HappyEyeballs: Connected to remote host with " + (addressSelector.IsIPv6() ? "IPv6" : "IPv4") + " successfully", "Info");

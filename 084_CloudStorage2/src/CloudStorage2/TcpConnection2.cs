@@ -115,9 +115,9 @@ namespace CloudStorage2
           {
             this.owner.ResetSession();
             new Thread(new ThreadStart(this.RunResolveRemote)).Start();
-            // This loop ends only when an address arrives. Unlike SetLocalHost, it does not check
-            // owner.Error, so a failed lookup depends on WaitRemaining to stop the wait.
-            while (this.remoteAddress == (IPAddress) null)
+            // This loop stops either on a resolved address or on an error recorded by
+            // ResolveRemoteHost.
+            while (this.remoteAddress == (IPAddress) null && this.owner.Error == null)
               this.owner.WaitRemaining();
           }
           finally
@@ -844,6 +844,7 @@ namespace CloudStorage2
           return;
         this.connecting = true;
       }
+      CryptoException connectError = (CryptoException) null;
       try
       {
         if (!this.socket.Connected)
@@ -906,6 +907,7 @@ namespace CloudStorage2
           }
         }
         this.directBuffer = !this.owner.reduceMemoryAllocation ? (byte[]) null : new byte[this.ringBuffer.Length];
+        connectError = this.lastError;
         this.OnConnected((object) this.socket);
       }
       catch
@@ -915,7 +917,7 @@ namespace CloudStorage2
       // clears the selector so the next attempt probes again.
       if (this.GetIPVersion() != 3)
         return;
-      if (this.lastError == null)
+      if (connectError == null)
       {
         this.happyEyeballs.SetCandidate(true);
         this.happyEyeballs.SetPreferIPv6(this.remoteAddress.AddressFamily == AddressFamily.InterNetworkV6);
@@ -1246,7 +1248,15 @@ namespace CloudStorage2
                 this.FailWith(ex);
                 return;
               }
-              throw ex;
+              try
+              {
+                this.ResetHandler();
+              }
+              catch
+              {
+              }
+              this.FailWith(ex);
+              return;
             }
             if (!object.ReferenceEquals(target, (object) this.socket))
               return;

@@ -88,6 +88,10 @@ namespace CloudStorage2
                     {
                         RaiseError(279, "Could not get certificate chain for our certificate");
                     }
+                    else
+                    {
+                        pubChain = chain2.ToArray();
+                    }
                     knownRootCAs = null;
                     CADATALIST = null;
                     chain2 = null;
@@ -105,9 +109,9 @@ namespace CloudStorage2
 
             for (int i = 0; (pubChain != null) && (i < pubChain.Length); i++)
             {
-                // The last entry of a chain longer than one is never written; only a single-entry
-                // chain sends its last certificate.
-                if ((i == (pubChain.Length - 1)) && (i > 0))
+                // The last entry of a chain longer than one is not written when it matches itself;
+                // a single-entry chain always sends its last certificate.
+                if ((i == (pubChain.Length - 1)) && (i > 0) && pubChain[i].MatchesSelf())
                 {
                     break;
                 }

@@ -1150,7 +1150,7 @@ namespace CloudStorage2 {
 			}
 
 			reader.v();
-			while (reader.J() > 4) {
+			while (reader.J() >= 4) {
 				int bodyLength = ByteArrayHelper.l(reader.i(reader.y() + 1, 3), 0, 3);
 				if (!(reader.J() < bodyLength + 4)) {
 					ByteReader message = new ByteReader(reader.dL(bodyLength + 4));

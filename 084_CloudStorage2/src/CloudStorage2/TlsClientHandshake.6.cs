@@ -577,9 +577,9 @@ namespace CloudStorage2
 						taskAwaiter2.GetResult();
 						this.chunk = null;
 					}
-					while (this.buffer.Remaining() > 4)
+					while (this.buffer.Remaining() >= 4)
 					{
-						// Needs more than 4 bytes so the 3-byte length after the type byte can be
+						// Needs at least 4 bytes so the 3-byte length after the type byte can be
 						// read; e.g. 9 remaining bytes with length 5 form one whole 9-byte
 						// message.
 						this.recordLength = StringUtil.C(this.buffer.GetSegment(this.buffer.GetPosition() + 1, 3), 0, 3);

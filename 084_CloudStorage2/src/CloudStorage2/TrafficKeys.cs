@@ -21,7 +21,7 @@ namespace CloudStorage2
         /// zero bytes.
         /// </summary>
         public byte[] ProtectPayload(byte[] sample) {
-            if (CryptoProviderBase.useFipsCompliant) {
+            if (CryptoProviderBase.useFipsCompliant && cipherSuite.GetSuiteId() == 0x1303) {
                 throw new CodecException("ChaCha is not supported in FIPS compliance mode.");
             }
             if (cipherSuite.GetSuiteId() == 0x1303)

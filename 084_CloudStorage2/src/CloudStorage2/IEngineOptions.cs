@@ -589,6 +589,7 @@ namespace CloudStorage2 {
 			if (ab == null && ((CryptoBase)this).GetStringLength(this.GetLabel()) == 0)
 				throw new CryptoException(508, "Must provide either a file or data to encrypt/decrypt.");
 			StreamAdapter ad, ae;
+			ByteArrayStream2 ah = null;
 			bool af = true, ag = true;
 			if (aa) {
 				try {
@@ -623,7 +624,7 @@ namespace CloudStorage2 {
 						throw new CryptoException(306, "An I/O exception has occurred: " + CryptoException.ExceptionMessage(au));
 					}
 				} else {
-					ae = new ByteArrayStream2();
+					ae = ah = new ByteArrayStream2();
 				}
 				if (this.IsCompressionEnabled())
 					ae = new ChunkedWriteStream(ae, compressionMethod - 1);
@@ -650,8 +651,12 @@ namespace CloudStorage2 {
 						ad = null;
 					}
 					if (ag && ae != null) {
-						if (ae is ByteArrayStream2 && !aa && ((CryptoBase)this).GetStringLength(this.GetLabel()) == 0) {
-							ab.SetData(((ByteArrayStream2)ae).ToArray());
+						if (ah != null && !aa && ((CryptoBase)this).GetStringLength(this.GetLabel()) == 0) {
+							if (ae != ah) {
+								ae.Close();
+								ae = ah;
+							}
+							ab.SetData(ah.ToArray());
 						}
 						ae.Close();
 						ae = null;

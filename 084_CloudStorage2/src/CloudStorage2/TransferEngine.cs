@@ -629,7 +629,7 @@ namespace CloudStorage2
 					if(CryptoProviderBase.useFipsCompliant) {
 						hashAlgorithm = CryptoHelpers.CreateHashAlgorithmForProvider(algorithm, 2);
 					}
-					if (UsePlatformHash)
+					else if (UsePlatformHash)
 					{
 						hashAlgorithm = CryptoHelpers.CreateHashAlgorithmForProvider(algorithm, 3);
 					}
@@ -916,6 +916,7 @@ namespace CloudStorage2
 
 			ContentStream source = null;
 			ContentStream target = null;
+			MemoryBuffer memoryTarget = null;
 
 			bool closeSource = true;
 			bool closeTarget = true;
@@ -978,7 +979,7 @@ namespace CloudStorage2
 				}
 				else
 				{
-					target = new MemoryBuffer();
+					target = memoryTarget = new MemoryBuffer();
 				}
 
 				if(HasCompression()) target = new BufferedWriteStream(target, compressionMethod - 1);
@@ -1018,9 +1019,14 @@ namespace CloudStorage2
 					}
 					if (closeTarget && target != null)
 					{
-						if(target is MemoryBuffer && !encrypt && GetCharCount(GetLocalFilePath()) == 0)
+						if(memoryTarget != null && !encrypt && GetCharCount(GetLocalFilePath()) == 0)
 						{
-							data.W(((MemoryBuffer)target).D());
+							if (target != memoryTarget)
+							{
+								target.xU();
+								target = memoryTarget;
+							}
+							data.W(memoryTarget.D());
 						}
 						target.xU();
 						target = null;

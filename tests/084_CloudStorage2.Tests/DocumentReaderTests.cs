@@ -40,5 +40,17 @@ namespace CloudStorage2.Tests
             Assert.Equal("c<d>.txt", xml.GetNodeValue());
             Assert.False(xml.MatchesPath("/ListBucketResult/Contents[3]"));
         }
+
+        [Fact]
+        public void QuotedTokensAndBracketMasksMatch()
+        {
+            StringTokenizer2 tokens = new StringTokenizer2("a=\"x y\" b=c", " ");
+            tokens.SetQuoteAware(true);
+            Assert.Equal("a=\"x y\"", tokens.ReadToken());
+            Assert.Equal("b=c", tokens.ReadToken());
+
+            Assert.True(WildcardMatcher.IsMatch("Report.TXT", "[q-s]eport.txt", true));
+            Assert.False(WildcardMatcher.IsMatch("b", "[a"));
+        }
     }
 }

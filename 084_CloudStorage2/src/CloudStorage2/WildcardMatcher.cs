@@ -82,24 +82,25 @@ namespace CloudStorage2 {
 				} else if (pattern[patternPos] == '[') {
 					// get the range of chars to match
 					patternPos++;
+					char tc = Fold(text[textPos], ignoreCase);
 					while (true) {
-						if (pattern[patternPos] == ']' || pattern.Length == patternPos) {
+						if (pattern.Length == patternPos || pattern[patternPos] == ']') {
 							return false;
 						}
-						if (pattern[patternPos] == text[textPos]) {
+						if (Fold(pattern[patternPos], ignoreCase) == tc) {
 							break;
-						} else if (pattern[patternPos + 1] == '-') {
+						} else if (pattern.Length > (patternPos + 1) && pattern[patternPos + 1] == '-') {
 							if (pattern.Length <= (patternPos + 2)) {
 								return false;
 							}
-							char begin = pattern[patternPos];
-							char end = pattern[patternPos + 2];
+							char begin = Fold(pattern[patternPos], ignoreCase);
+							char end = Fold(pattern[patternPos + 2], ignoreCase);
 
 							// A range matches in either direction: for "a-z" and "z-a", 'm'
 							// matches both.
-							if (begin <= text[textPos] && end >= text[textPos]) {
+							if (begin <= tc && end >= tc) {
 								break;
-							} else if (begin >= text[textPos] && end <= text[textPos]) {
+							} else if (begin >= tc && end <= tc) {
 								break;
 							}
 							patternPos += 2;
@@ -107,7 +108,7 @@ namespace CloudStorage2 {
 						patternPos++;
 					}
 
-					while (pattern[patternPos] != ']') {
+					while (pattern.Length == patternPos || pattern[patternPos] != ']') {
 						if (pattern.Length == patternPos) {
 							patternPos--;
 							break;
@@ -143,6 +144,10 @@ namespace CloudStorage2 {
 					textPos++;
 				}
 			}
+		}
+
+		private static char Fold(char c, bool ignoreCase) {
+			return ignoreCase ? char.ToUpper(c, CultureInfo.InvariantCulture) : c;
 		}
 	}
 }

@@ -15,7 +15,7 @@ sealed class WinHttpProxyResolver
 	[DllImport("winhttp.dll", SetLastError=true, CharSet=CharSet.Unicode)] extern static bool WinHttpGetProxyForUrl(IntPtr session, [MarshalAs(UnmanagedType.LPWStr)] string url, ref AutoProxyOptions options, out ProxyInfo proxyInfo);
 	[DllImport("winhttp.dll", SetLastError=true)] extern static bool WinHttpCloseHandle(IntPtr handle);
 	[DllImport("winhttp.dll", SetLastError=true)] extern static uint WinHttpCreateProxyResolver(IntPtr session, ref IntPtr resolver);
-	[DllImport("winhttp.dll", SetLastError=true)] extern static bool WinHttpGetProxyForUrlEx(IntPtr resolver, [MarshalAs(UnmanagedType.LPWStr)] string url, ref AutoProxyOptions options, IntPtr context);
+	[DllImport("winhttp.dll", SetLastError=true)] extern static uint WinHttpGetProxyForUrlEx(IntPtr resolver, [MarshalAs(UnmanagedType.LPWStr)] string url, ref AutoProxyOptions options, IntPtr context);
 	[DllImport("winhttp.dll", SetLastError=true)] extern static uint WinHttpGetProxyResult(IntPtr resolver, out ProxyResult result);
 
 	[DllImport("winhttp.dll", SetLastError=true)] extern static IntPtr WinHttpSetStatusCallback(IntPtr handle, StatusCallback callback, uint notificationFlags, uint reserved);
@@ -27,6 +27,7 @@ sealed class WinHttpProxyResolver
 /// </summary>
 static bool resultReady=false;
 static string proxyResult="";
+static StatusCallback statusCallback;
 
 /// <summary>
 /// Runs on a WinHTTP thread when the asynchronous lookup ends. It takes the first entry only,
@@ -127,18 +128,20 @@ static void OnProxyResult(IntPtr resolver, IntPtr context, uint status, IntPtr s
 
 				if (resolver!=IntPtr.Zero)
 				{
-					// The delegate is held only in a local, so the collector may free it while
+					// The delegate is held in a static field, so the collector keeps it alive while
 					// WinHTTP can still call into it.
 					StatusCallback callback=new StatusCallback(OnProxyResult);
+					statusCallback=callback;
 					WinHttpSetStatusCallback(resolver, callback, 0x01200000, 0);
 			
 					// Reset before the request starts so that a result left over from an earlier
 					// call cannot end the wait early.
 					resultReady=false;
-					if (WinHttpGetProxyForUrlEx(resolver, url, ref options,IntPtr.Zero))
+					proxyResult="";
+					if (WinHttpGetProxyForUrlEx(resolver, url, ref options,IntPtr.Zero)==997) // ERROR_IO_PENDING
 					{
 						// Polls every 10 ms for up to 5 seconds. On timeout it returns whatever
-						// proxyResult last held, which may come from an earlier call.
+						// proxyResult holds, which is empty unless this lookup set it.
 						DateTime deadline=DateTime.Now.AddSeconds(5);
 						while(!resultReady && DateTime.Now < deadline)
 						{

@@ -229,7 +229,8 @@ namespace CloudStorage2{
                         idx = toI(nextPath);
                         if (hadUnselectedRoot) idx++;
                         // The range check uses the total child count, not the count of children
-                        // matching tok, so an in-range index can still run past the last match.
+                        // matching tok, so an in-range index can still run past the last match
+                        // and find nothing.
                         if (idx < 1 || idx > childCount) {
                             return null;
                         }
@@ -245,7 +246,7 @@ namespace CloudStorage2{
                             }
                             // The cached index records the selector as written, without the
                             // hadUnselectedRoot shift; bracket paths later print it.
-                            c.index=toI(nextPath);
+                            if (c != null) c.index=toI(nextPath);
                         } else {
                             // When this node may itself be the match, only index 1 is allowed,
                             // meaning the first and only occurrence.
@@ -280,7 +281,7 @@ namespace CloudStorage2{
                             }
                             c=c.prevSibling;
                         }
-                        c.index=tempIndex;
+                        if (c != null) c.index=tempIndex;
                     } else {
                         return null;
                     }
@@ -349,7 +350,7 @@ namespace CloudStorage2{
                                 if (idx < 0) break;
                                 c=c.nextSibling;
                             }
-                            c.index=toI(nextPath);
+                            if (c != null) c.index=toI(nextPath);
                         } else if (nextPath.StartsWith("last()", StringComparison.Ordinal)) {
                             num = 0;
 
@@ -372,7 +373,7 @@ namespace CloudStorage2{
                                 }
                                 c = c.prevSibling;
                             }
-                            c.index=tempIndex;
+                            if (c != null) c.index=tempIndex;
                         } else {
                             return null;
                         }

@@ -307,7 +307,12 @@ namespace CloudStorage2
 			// The current path is saved so that reading a value at another path and then restoring
 			// it leaves the caller's position unchanged.
 			string savedPath = ResultTree.GetSyncRoot();
-			if (!PathExists(path) || (skipNull && Yield())) return false;
+			if (!PathExists(path)) return false;
+			if (skipNull && Yield())
+			{
+				ResultTree.GetStringLength(savedPath);
+				return false;
+			}
 			value.K(ResultTree.GetContextInfo());
 			ResultTree.GetStringLength(savedPath);
 			return true;

@@ -368,11 +368,12 @@ namespace CloudStorage2
 
 			bool bf = await PatchAsync(ae);
 
-			// Returns false before restoring the saved path, so on a missed name (or a literal
-			// null when the caller asked to reject it) the reader stays at the path PatchAsync
-			// left behind; only the success branch puts it back.
+			// On a missed name (or a literal null when the caller asked to reject it) the saved
+			// path is restored before returning false, so the reader does not stay at the path
+			// PatchAsync left behind.
 			if ((!bf) || (ai && GetStatusKind()))
 			{
+				Current.SetElementName(bd);
 				return false;
 			}
 

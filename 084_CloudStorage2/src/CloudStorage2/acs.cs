@@ -227,12 +227,16 @@ namespace CloudStorage2
             versionId.y(value);
         }
         /// <summary>
-        /// This is a shallow copy: the clone and the original hold references to the same
-        /// TextBuilder3 instances, while the bool and long fields are copied by value.
+        /// The clone gets its own TextBuilder3 instances holding the same text, while the bool and
+        /// long fields are copied by value.
         /// </summary>
         public object Clone()
         {
-            return MemberwiseClone();
+            StorageObject copy = new StorageObject(GetKey(), GetOwner(), size, GetCacheControl(), GetContentType(), GetLastModified(), GetStorageClass(), GetContentEncoding());
+            copy.isFolder = isFolder;
+            copy.isPublic = isPublic;
+            copy.versionId.y(versionId.t());
+            return copy;
         }
     }
     /// <summary>

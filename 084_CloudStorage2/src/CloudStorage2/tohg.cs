@@ -211,8 +211,8 @@
 					}
 				}
 				// With no terminating comma the value runs to the end of the header, dropping its
-				// last character, which for a quoted value is the closing quote.
-				if (end == -1) end = header.Length - 1;
+				// last character only when that is the closing quote of a quoted value.
+				if (end == -1) end = header[header.Length - 1] == '\"' ? header.Length - 1 : header.Length;
 				return ByteArrayHelper.K(header, start, end);
 			}
 			private static string Hash(int hashAlgorithm, string text) {

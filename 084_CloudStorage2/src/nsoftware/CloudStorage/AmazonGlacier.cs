@@ -613,6 +613,7 @@ namespace nsoftware.CloudStorage {
 			lock (syncObj)
 			{
 				bool finished = false;
+				Exception handlerError = null;
 				// Post is asynchronous, so the finished flag, not the call's return, marks
 				// completion.
 				invoker.Post(delegate
@@ -620,6 +621,10 @@ namespace nsoftware.CloudStorage {
 					try
 					{
 						OnEventDelegate.DynamicInvoke(new object[] { this, OnEventArgs });
+					}
+					catch (Exception ex)
+					{
+						handlerError = (ex is System.Reflection.TargetInvocationException && ex.InnerException != null) ? ex.InnerException : ex;
 					}
 					finally
 					{
@@ -630,6 +635,7 @@ namespace nsoftware.CloudStorage {
 				}, null);
 
 				while (!finished) ThreadWaiter.Wait(syncObj, 10);
+				if (handlerError != null) throw handlerError;
 			}
 		}
 

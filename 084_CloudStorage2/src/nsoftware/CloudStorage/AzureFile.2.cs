@@ -771,9 +771,14 @@ namespace nsoftware.CloudStorage {
         private void InvokeEvent(Delegate onEventDelegate, object onEventArgs) {
             lock (syncObj) {
                 bool invocationComplete = false;
+                System.Exception handlerError = null;
                 invoker.Post(new System.Threading.SendOrPostCallback((object obj) => {
                     try {
                         onEventDelegate.DynamicInvoke(new object[] { this, onEventArgs });
+                    }
+                    catch (System.Exception ex)
+                    {
+                        handlerError = (ex is System.Reflection.TargetInvocationException && ex.InnerException != null) ? ex.InnerException : ex;
                     }
                     finally {
                         invocationComplete = true;
@@ -781,6 +786,7 @@ namespace nsoftware.CloudStorage {
                 }), null);
 
                 while (!invocationComplete) ThreadWaiter.Wait(syncObj, 10);
+                if (handlerError != null) throw handlerError;
             } 
         }
         /* END EVENT SECTION */

@@ -725,15 +725,20 @@ namespace nsoftware.CloudStorage {
     /// Runs a handler on the InvokeThrough context and blocks the calling thread until it has
     /// finished, so events keep their order and any out values (interrupt, accept) are written back
     /// before the Fire method reads them. The lock on syncObj lets only one marshalled event be
-    /// pending at a time for this component. An exception thrown by the handler surfaces on the
-    /// context's thread, not here.
+    /// pending at a time for this component. An exception thrown by the handler is thrown again
+    /// here, on the raising thread.
     /// </summary>
     private void InvokeEvent(System.Delegate onEventDelegate, object onEventArgs) {
       lock (syncObj) {
         bool finished = false;
+        System.Exception handlerError = null;
         invoker.Post(delegate(object state) {
           try {
             onEventDelegate.DynamicInvoke(this, onEventArgs);
+          }
+          catch (System.Exception ex)
+          {
+              handlerError = (ex is System.Reflection.TargetInvocationException && ex.InnerException != null) ? ex.InnerException : ex;
           }
           finally {
             // Set in finally so the wait loop below ends even when the handler throws; without it
@@ -747,6 +752,7 @@ namespace nsoftware.CloudStorage {
         while (!finished) {
           ThreadWaiter.v(syncObj, 10);
         }
+        if (handlerError != null) throw handlerError;
       }
     }
     #endregion

@@ -869,6 +869,7 @@ namespace nsoftware.CloudStorage {
             lock (syncObj)
             {
                 bool finished = false;
+                System.Exception handlerError = null;
                 // Post is asynchronous, so the loop below turns it into a blocking call: the
                 // firing thread resumes only after the handler has run on the target context.
                 invoker.Post(
@@ -879,11 +880,14 @@ namespace nsoftware.CloudStorage {
                             {
                                 onEventDelegate.DynamicInvoke(new object[] { this, onEventArgs });
                             }
+                            catch (System.Exception ex)
+                            {
+                                handlerError = (ex is System.Reflection.TargetInvocationException && ex.InnerException != null) ? ex.InnerException : ex;
+                            }
                             finally
                             {
                                 // Set in finally so the wait below ends even when the handler
-                                // throws; that exception is raised on the target context's thread,
-                                // not here.
+                                // throws; that exception is thrown again by the waiting thread.
                                 finished = true;
                             }
                         }
@@ -895,6 +899,7 @@ namespace nsoftware.CloudStorage {
                     // Checks the flag every 10 ms rather than being signalled.
                     ThreadWaiter.Wait(syncObj, 10);
                 }
+                if (handlerError != null) throw handlerError;
             }
         }
 

@@ -393,12 +393,13 @@ if (rtk is object)
     private void InvokeEvent(System.Delegate onEventDelegate, object onEventArgs) {
         lock (syncObj) {
             bool finished = false;
+            System.Exception handlerError = null;
             // The lambda parameter shadows the obj field inside the delegate. Posting with a null
             // state is fine because the delegate captures everything it needs.
             invoker.Post(delegate(object obj) {
                 try {
                     onEventDelegate.DynamicInvoke(new object[] {this, onEventArgs});
-                } finally {
+                } catch (System.Exception ex) { handlerError = (ex is System.Reflection.TargetInvocationException && ex.InnerException != null) ? ex.InnerException : ex; } finally {
                     finished = true;
                 }
             }, null);
@@ -407,6 +408,7 @@ if (rtk is object)
             while (!finished) {
                 IPWorksInternal.ThreadWaiter.v(syncObj, 10);
             }
+            if (handlerError != null) throw handlerError;
         }
     }
 

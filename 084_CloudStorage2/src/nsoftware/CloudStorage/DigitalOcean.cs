@@ -638,15 +638,21 @@ namespace nsoftware.CloudStorage {
 			// while one is still waiting for its handler to finish.
 			lock (syncObj) {
 				bool finished = false;
+				System.Exception handlerError = null;
 				invoker.Post(delegate {
 					try {
 						onEventDelegate.DynamicInvoke(new object[] { this, onEventArgs });
+					}
+					catch (System.Exception ex)
+					{
+						handlerError = (ex is System.Reflection.TargetInvocationException && ex.InnerException != null) ? ex.InnerException : ex;
 					}
 					finally {
 						finished = true;
 					}
 				}, null);
 				while (!finished) ThreadWaiter.v(syncObj, 10);
+				if (handlerError != null) throw handlerError;
 			}
 		}
 

@@ -576,14 +576,19 @@ public class Dropbox : System.ComponentModel.Component, CloudStorage2.ISharedLin
     private void InvokeEvent(Delegate onEventDelegate, object onEventArgs) {
       lock (syncObj) { 
         bool finished = false;
+        System.Exception handlerError = null;
         // Post queues the work and returns at once. The wait loop below is what makes the dispatch
         // synchronous.
         invoker.Post(delegate(object obj) { 
-          // If the handler throws here, the exception is raised on the context's thread and never
+          // If the handler throws here, the exception is thrown again on the waiting thread, so it
           // reaches the catch block of the Fire method that called this.
           try {
             object[] eventData = { this, onEventArgs };
             onEventDelegate.DynamicInvoke(eventData);
+          }
+          catch (System.Exception ex)
+          {
+              handlerError = (ex is System.Reflection.TargetInvocationException && ex.InnerException != null) ? ex.InnerException : ex;
           }
           finally {
             finished = true;
@@ -593,6 +598,7 @@ public class Dropbox : System.ComponentModel.Component, CloudStorage2.ISharedLin
         // Polls every 10 ms until the posted delegate has run. The `finished` flag is the only
         // signal, so this must stay in step with the finally block above.
         while (!finished) { CloudStorage2.ThreadWaiter.Wait(syncObj, 10); }
+        if (handlerError != null) throw handlerError;
       }
     }
   

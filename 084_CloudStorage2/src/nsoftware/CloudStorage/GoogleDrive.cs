@@ -812,14 +812,19 @@ namespace nsoftware.CloudStorage {
       lock (syncObj) 
       {
         bool finished = false;
+        System.Exception handlerError = null;
         // Provide the safe context for other methods to finish their execution (even if the component is busy, i.e. DoEvents is being invoked somewhere).
         invoker.Post(delegate(object obj) 
         {
           try
            {
-            // An exception here is raised on the InvokeThrough context, not on the waiting thread,
-            // so the catch blocks in the Fire methods do not see it.
+            // An exception here is kept and thrown again on the waiting thread, so the catch
+            // blocks in the Fire methods see it.
             onEventDelegate.DynamicInvoke(new object[]{ this, onEventArgs });
+          }
+          catch (System.Exception ex)
+          {
+              handlerError = (ex is System.Reflection.TargetInvocationException && ex.InnerException != null) ? ex.InnerException : ex;
           }
           finally
           {
@@ -831,6 +836,7 @@ namespace nsoftware.CloudStorage {
         // Wait until the Delegate is processed before returning. Lock ensures the thread is stopped at required instruction
         while (!finished)
           CloudStorage2.ThreadWaiter.Wait(syncObj, 10);
+        if (handlerError != null) throw handlerError;
       }
     }
 

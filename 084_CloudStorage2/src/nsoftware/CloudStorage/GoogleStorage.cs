@@ -1704,13 +1704,13 @@ namespace nsoftware.CloudStorage {
     private void InvokeEvent(Delegate onEventDelegate, Object onEventArgs) {
       lock (syncObj) {
         bool finished = false;
-        // An exception thrown by the handler escapes on the context's thread, not on this thread.
-        // The caller's catch block in the Fire methods therefore only sees failures that happen
-        // before the post.
+        System.Exception handlerError = null;
+        // An exception thrown by the handler is kept and thrown again on this thread, so the
+        // caller's catch block in the Fire methods sees it.
         invoker.Post(delegate(object obj) {
           try {
             onEventDelegate.DynamicInvoke(new object[] {this, onEventArgs});
-          } finally {
+          } catch (System.Exception ex) { handlerError = (ex is System.Reflection.TargetInvocationException && ex.InnerException != null) ? ex.InnerException : ex; } finally {
             // Set in finally, so a handler that throws still ends the wait loop below. Without
             // this, the calling thread would spin forever.
             finished = true;
@@ -1722,6 +1722,7 @@ namespace nsoftware.CloudStorage {
         while (!finished) {
           CloudStorage2.ThreadWaiter.v(syncObj, 10);
         }
+        if (handlerError != null) throw handlerError;
       }
     }
     #endregion

@@ -683,18 +683,20 @@ public class HadoopDFS : System.ComponentModel.Component, IResourceListEvents, I
 	private void InvokeEvent(Delegate onEventDelegate, object onEventArgs) {
 		lock (syncObj) {
 			bool finished = false;
+			System.Exception handlerError = null;
 			invoker.Post(delegate {
 			try {
 				onEventDelegate.DynamicInvoke(new object[] { this, onEventArgs });
-			} finally {
+			} catch (System.Exception ex) { handlerError = (ex is System.Reflection.TargetInvocationException && ex.InnerException != null) ? ex.InnerException : ex; } finally {
 				// The flag is set in finally, so the waiting thread is released even when the
-				// handler throws. That exception surfaces on the context's thread, not here.
+				// handler throws. That exception is thrown again here.
 				finished = true;
 			}
 			}, null);
 			while (!finished) {
 				ThreadWaiter.Wait(syncObj, 10);
 			}
+			if (handlerError != null) throw handlerError;
 		}
 	}
 	#endregion

@@ -1245,14 +1245,15 @@ namespace nsoftware.CloudStorage{
 			// the engine in the constructor, and it is the object the wait below is handed.
 			lock (syncObj) {
 				bool finished = false;
+				System.Exception handlerError = null;
 				// The handler receives this component as sender, matching the direct call in the
 				// Fire methods. DynamicInvoke wraps any exception the handler throws in a
-				// TargetInvocationException. That exception is raised on the context's thread, not
-				// here, so the catch blocks in the Fire methods do not see it.
+				// TargetInvocationException. It is unwrapped and thrown again
+				// here, so the catch blocks in the Fire methods see it.
 				invoker.Post(delegate(object o) {
 					try {
 						onEventDelegate.DynamicInvoke(new object[] { this, onEventArgs });
-					} finally {
+					} catch (System.Exception ex) { handlerError = (ex is System.Reflection.TargetInvocationException && ex.InnerException != null) ? ex.InnerException : ex; } finally {
 						// finished is set in a finally block so the waiting loop also ends when
 						// the handler throws. Without it the calling thread would spin forever.
 						finished = true;
@@ -1263,6 +1264,7 @@ namespace nsoftware.CloudStorage{
 				// blocked on this component, this loop does not return.
 				while (!finished)
 					CloudStorage2.ThreadWaiter.v(syncObj, 10);
+				if (handlerError != null) throw handlerError;
 			}
 		}
 		

@@ -1671,10 +1671,11 @@ namespace nsoftware.CloudStorage {
 			// object is passed to OneDriveClient in the constructor.
 			lock (syncObj) {
 				bool finished = false;
+				System.Exception handlerError = null;
 				invoker.Post(delegate(object state) {
 					try {
 						onEventDelegate.DynamicInvoke(this, onEventArgs);
-					} finally {
+					} catch (System.Exception ex) { handlerError = (ex is System.Reflection.TargetInvocationException && ex.InnerException != null) ? ex.InnerException : ex; } finally {
 						// This is set in finally so that a handler that throws still ends the wait
 						// loop below.
 						finished = true;
@@ -1686,6 +1687,7 @@ namespace nsoftware.CloudStorage {
 				while (!finished) {
 					ThreadWaiter.Wait(syncObj, 10);
 				}
+				if (handlerError != null) throw handlerError;
 			}
 		}
 

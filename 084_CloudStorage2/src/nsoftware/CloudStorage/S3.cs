@@ -712,16 +712,16 @@ namespace nsoftware.CloudStorage {
 		/// Runs a handler on the InvokeThrough context and blocks the calling thread until it has
 		/// run. The lock on syncObj keeps events from one component from overlapping. The finally
 		/// clause sets finished even when the handler throws, so the wait loop always ends. Such an
-		/// exception is raised on the context's thread and never reaches the Fire method's catch
-		/// block.
+		/// exception is thrown again here and reaches the Fire method's catch block.
 		/// </summary>
 		private void InvokeEvent(Delegate onEventDelegate, object onEventArgs) {
 			lock (this.syncObj) {
 				bool finished = false;
+				System.Exception handlerError = null;
 				this.invoker.Post(delegate (object o) {
 					try {
 						onEventDelegate.DynamicInvoke(new object[] { this, onEventArgs });
-					} finally {
+					} catch (System.Exception ex) { handlerError = (ex is System.Reflection.TargetInvocationException && ex.InnerException != null) ? ex.InnerException : ex; } finally {
 						finished = true;
 					}
 				}, null);
@@ -731,6 +731,7 @@ namespace nsoftware.CloudStorage {
 				while (!finished) {
 					ThreadWaiter.Wait(syncObj, 10);
 				}
+				if (handlerError != null) throw handlerError;
 			}
 		}
 

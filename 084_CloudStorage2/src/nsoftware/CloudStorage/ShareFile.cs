@@ -608,19 +608,21 @@ namespace nsoftware.CloudStorage {
 		private void InvokeEvent(Delegate onEventDelegate, object onEventArgs) {
 			lock (this.syncObj) { 
 				bool finished = false; 
+				System.Exception handlerError = null;
 				// Post is asynchronous, so the loop below is what makes the event act
 				// synchronously for the caller.
 				invoker.Post(delegate(object obj) { // send/post 
 					try { 
 						onEventDelegate.DynamicInvoke(new object[] { this, onEventArgs });
-					} finally { 
+					} catch (System.Exception ex) { handlerError = (ex is System.Reflection.TargetInvocationException && ex.InnerException != null) ? ex.InnerException : ex; } finally { 
 						// Set in finally so the wait always ends, even when the handler throws.
-						// Such an exception is raised on the context's thread and does not reach
+						// Such an exception is thrown again by the waiting thread and reaches
 						// the catch in the Fire method.
 						finished = true;
 					}
 				}, null); 
 				while (!finished) ThreadWaiter.Wait(syncObj, 10); // just sitting and waiting; 
+				if (handlerError != null) throw handlerError;
 			}
 		}
 

@@ -1005,11 +1005,16 @@ public class SharePoint : Component, IDocumentLibraryListEvents, ITransferEvents
     lock (syncObj)
     {
       bool finished = false;
+      System.Exception handlerError = null;
       invoker.Post(state =>
       {
          try
          {
             onEventDelegate.DynamicInvoke(new []{ this, onEventArgs });
+         }
+         catch (System.Exception ex)
+         {
+             handlerError = (ex is System.Reflection.TargetInvocationException && ex.InnerException != null) ? ex.InnerException : ex;
          }
          finally
          {
@@ -1020,6 +1025,7 @@ public class SharePoint : Component, IDocumentLibraryListEvents, ITransferEvents
       // thread is itself blocked waiting on this component.
       while (!finished)
          ThreadWaiter.Wait(this.syncObj, 10);
+      if (handlerError != null) throw handlerError;
     }
   }
   #endregion

@@ -626,6 +626,7 @@ namespace nsoftware.CloudStorage {
 		/// </summary>
 		private void InvokeEvent(Delegate onEventDelegate, object onEventArgs) {
 			bool finished = false;
+			System.Exception handlerError = null;
 			
 				// syncObj stays locked for the whole wait. ThreadWaiter.v is given the same lock
 				// and a 10 ms interval, and the loop checks finished after each wait.
@@ -633,7 +634,7 @@ namespace nsoftware.CloudStorage {
 				invoker.Post(new System.Threading.SendOrPostCallback(delegate(object obj) {
 					try {
 						onEventDelegate.DynamicInvoke(new object[] { this, onEventArgs });
-					} finally {
+					} catch (System.Exception ex) { handlerError = (ex is System.Reflection.TargetInvocationException && ex.InnerException != null) ? ex.InnerException : ex; } finally {
 						// Set in finally so the waiting thread is released even when the handler
 						// throws.
 						finished = true;
@@ -643,6 +644,7 @@ namespace nsoftware.CloudStorage {
 				while (!finished) {
 					ThreadWaiter.v(syncObj, 10);
 				}
+				if (handlerError != null) throw handlerError;
 			}
 		}
 		#endregion

@@ -453,6 +453,7 @@ namespace nsoftware.async.CloudStorage {
       // from several threads queue here rather than interleaving.
       lock (syncObj) {
         bool finished = false;
+        System.Exception handlerError = null;
 
         // Post returns at once. The wait loop below holds this thread until the posted call has
         // finished, so the event still behaves synchronously for the code that fired it.
@@ -461,6 +462,10 @@ namespace nsoftware.async.CloudStorage {
             // DynamicInvoke is used because InvokeEvent takes an untyped Delegate. It is the same
             // call used for every event-args type.
             onEventDelegate.DynamicInvoke(new object[] { this, onEventArgs });
+          }
+          catch (System.Exception ex)
+          {
+              handlerError = (ex is System.Reflection.TargetInvocationException && ex.InnerException != null) ? ex.InnerException : ex;
           }
           finally {
             // This is set in finally so the waiting thread is released even when the handler
@@ -474,6 +479,7 @@ namespace nsoftware.async.CloudStorage {
         while (!finished) {
           NetHelpers.DelayMilliseconds(syncObj, 10);
         }
+        if (handlerError != null) throw handlerError;
       }
     }
 

@@ -395,14 +395,17 @@ namespace nsoftware.async.CloudStorage {
             //calls the delegate through invoke
             lock(syncObj) {
                 bool finished = false;
+                Exception handlerError = null;
                 // The finally block sets the flag even when the handler throws. Without it the
                 // polling loop below would never end.
                 System.Threading.SendOrPostCallback post = obj => {
                     try {
                         // DynamicInvoke wraps a handler exception in a TargetInvocationException.
-                        // That exception propagates back through the context, not to the caller of
-                        // InvokeEvent.
+                        // It is unwrapped and thrown again by InvokeEvent, on the raising thread.
                         onEventDelegate.DynamicInvoke(new[] { this, onEventArgs });
+                    }
+                    catch (Exception ex) {
+                        handlerError = (ex is System.Reflection.TargetInvocationException && ex.InnerException != null) ? ex.InnerException : ex;
                     }
                     finally {
                         finished = true;
@@ -415,6 +418,7 @@ namespace nsoftware.async.CloudStorage {
                 // callback, for example because its thread is itself blocked waiting on this
                 // component, this loop does not end.
                 while (!finished) { NetHelpers.DelayMilliseconds(syncObj, 10); }
+                if (handlerError != null) throw handlerError;
             }
         }
         #endregion

@@ -271,13 +271,14 @@ namespace nsoftware.@async.CloudStorage {
 		private void InvokeEvent(Delegate onEventDelegate, object onEventArgs) {
 			lock (syncObj) {
 				bool finished = false;
+				System.Exception handlerError = null;
 				invoker.Post(delegate {
 					try {
 						onEventDelegate.DynamicInvoke(new object[]{this, onEventArgs});
-					} finally {
+					} catch (System.Exception ex) { handlerError = (ex is System.Reflection.TargetInvocationException && ex.InnerException != null) ? ex.InnerException : ex; } finally {
 						// Set in a finally block so that a handler which throws still releases the
-						// waiting loop below. The exception stays on the invoker's thread and does
-						// not reach the catch in the Fire method.
+						// waiting loop below. The exception is thrown again on the waiting thread
+						// and reaches the catch in the Fire method.
 						finished = true;
 					}
 				}, null);
@@ -287,6 +288,7 @@ namespace nsoftware.@async.CloudStorage {
 				while (!finished) {
 					CloudStorage2.NetHelpers.DelayMilliseconds(syncObj, 10);
 				}
+				if (handlerError != null) throw handlerError;
 			}
 		}
 		#endregion

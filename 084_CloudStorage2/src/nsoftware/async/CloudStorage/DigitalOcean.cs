@@ -341,14 +341,19 @@ namespace nsoftware.@async.CloudStorage {
         lock(syncObj)
         {
             bool finished = false;
+            System.Exception handlerError = null;
             invoker.Post(delegate(object obj)
             {
                 try
                 {
                     // DynamicInvoke wraps any exception from the handler in a
-                    // TargetInvocationException. That exception surfaces on the context's thread,
-                    // not in the Fire method's catch block.
+                    // TargetInvocationException. It is unwrapped and thrown again on the waiting
+                    // thread, so the Fire method's catch block sees it.
                     onEventDelegate.DynamicInvoke(new object[] { this, onEventArgs });
+                }
+                catch (System.Exception ex)
+                {
+                    handlerError = (ex is System.Reflection.TargetInvocationException && ex.InnerException != null) ? ex.InnerException : ex;
                 }
                 finally
                 {
@@ -362,6 +367,7 @@ namespace nsoftware.@async.CloudStorage {
             // is checked every 10 milliseconds.
             while (!finished)
                 NetHelpers.DelayMilliseconds(syncObj, 10);
+            if (handlerError != null) throw handlerError;
         }
     }
 

@@ -747,13 +747,15 @@ namespace nsoftware.@async.CloudStorage {
 			// since every marshalled event takes this same lock.
 			lock (syncObj) {
 				bool finished = false;
+				System.Exception handlerError = null;
 				// Posts the handler to the chosen context and busy-waits here until it has run, so
 				// the event is synchronous for the caller and the handler can change the event
 				// args before this method returns. The wait loop polls in 10 ms steps, and
 				// finished is set in a finally block so that a throwing handler still ends the
 				// wait. If the context never runs the posted delegate, this call never returns.
-				invoker.Post(delegate(object state) { try { onEventDelegate.DynamicInvoke(new object[] { this, onEventArgs }); } finally { finished = true; } }, null);
+				invoker.Post(delegate(object state) { try { onEventDelegate.DynamicInvoke(new object[] { this, onEventArgs }); } catch (System.Exception ex) { handlerError = (ex is System.Reflection.TargetInvocationException && ex.InnerException != null) ? ex.InnerException : ex; } finally { finished = true; } }, null);
 				while (!finished) NetHelpers.DelayMilliseconds(syncObj, 10);
+				if (handlerError != null) throw handlerError;
 			}
 		}
 

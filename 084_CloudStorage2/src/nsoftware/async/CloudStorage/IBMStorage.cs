@@ -278,6 +278,7 @@ namespace nsoftware.@async.CloudStorage {
     private void InvokeEvent(Delegate onEventDelegate, object onEventArgs) {
       lock(syncObj) {
         bool finished = false;
+        System.Exception handlerError = null;
         // Post is asynchronous, so the callback sets a flag that the loop below polls. The
         // callback ignores its state argument and uses the captured delegate and args instead, so
         // null is passed as state.
@@ -285,10 +286,14 @@ namespace nsoftware.@async.CloudStorage {
           try {
             onEventDelegate.DynamicInvoke(new object[] { this, onEventArgs});
           }
+          catch (System.Exception ex)
+          {
+              handlerError = (ex is System.Reflection.TargetInvocationException && ex.InnerException != null) ? ex.InnerException : ex;
+          }
           finally {
             // This is set in a finally block so that the wait below also ends when the handler
-            // throws. That exception is raised on the context's thread, is not passed back to this
-            // method, and so never reaches the catch block in the Fire method.
+            // throws. That exception is passed back to this method and thrown again, so it
+            // reaches the catch block in the Fire method.
             finished = true;
           }
         }), null);
@@ -299,6 +304,7 @@ namespace nsoftware.@async.CloudStorage {
         while (!finished) {
           NetHelpers.DelayMilliseconds(syncObj, 10);
         }
+        if (handlerError != null) throw handlerError;
       }
     }
 

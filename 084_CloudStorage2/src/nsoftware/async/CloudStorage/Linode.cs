@@ -407,10 +407,11 @@ namespace nsoftware.@async.CloudStorage {
 			// is pending at a time, in the order the Fire methods were called.
 			lock (syncObj) {
 				bool finished = false;
+				System.Exception handlerError = null;
 				// The posted callback sets finished in a finally block, so the wait below ends
-				// even when the handler throws; the handler's exception then surfaces on the
-				// context's thread, not here, and the catch in the Fire method never sees it.
-				invoker.Post(obj => { try { onEventDelegate.DynamicInvoke(this, onEventArgs);} finally { finished = true; } }, null);
+				// even when the handler throws; the handler's exception is then thrown again
+				// here, and the catch in the Fire method sees it.
+				invoker.Post(obj => { try { onEventDelegate.DynamicInvoke(this, onEventArgs);} catch (System.Exception ex) { handlerError = (ex is System.Reflection.TargetInvocationException && ex.InnerException != null) ? ex.InnerException : ex; } finally { finished = true; } }, null);
 				// Blocks the raising thread until the context has run the handler, which makes a
 				// posted call behave like a synchronous one; if this thread is the only one
 				// pumping the context, the loop never exits.
@@ -419,6 +420,7 @@ namespace nsoftware.@async.CloudStorage {
 					// finished.
 					NetHelpers.DelayMilliseconds(syncObj, 10);
 				}
+				if (handlerError != null) throw handlerError;
 			}
 		}
 		/// <summary>

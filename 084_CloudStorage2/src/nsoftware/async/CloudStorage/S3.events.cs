@@ -427,9 +427,14 @@ namespace nsoftware.@async.CloudStorage {
     private void InvokeEvent(Delegate onEventDelegate, object onEventArgs) {
       lock (syncObj) {
         bool finished = false;
+        System.Exception handlerError = null;
         invoker.Post(delegate(object state) {
           try {
             onEventDelegate.DynamicInvoke(new object[] { this, onEventArgs });
+          }
+          catch (System.Exception ex)
+          {
+              handlerError = (ex is System.Reflection.TargetInvocationException && ex.InnerException != null) ? ex.InnerException : ex;
           }
           finally {
             finished = true;
@@ -438,6 +443,7 @@ namespace nsoftware.@async.CloudStorage {
         while (!finished) {
           NetHelpers.DelayMilliseconds(syncObj, 10);
         }
+        if (handlerError != null) throw handlerError;
       }
     }
   }

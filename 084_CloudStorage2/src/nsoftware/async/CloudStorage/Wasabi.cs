@@ -334,11 +334,16 @@ namespace nsoftware.@async.CloudStorage {
     private void InvokeEvent(Delegate onEventDelegate, object onEventArgs) {
       lock (syncObj) {
       bool finished = false;
+      System.Exception handlerError = null;
       // The anonymous method's own parameter is the Post state, which is always null here. The
       // args reach the handler through the captured onEventArgs instead.
       invoker.Post(delegate(object obj) {
         try {
           onEventDelegate.DynamicInvoke(new object[] { this, onEventArgs });
+        }
+        catch (System.Exception ex)
+        {
+            handlerError = (ex is System.Reflection.TargetInvocationException && ex.InnerException != null) ? ex.InnerException : ex;
         }
         finally {
           // Setting the flag in finally releases the waiting thread even if the handler throws on
@@ -349,6 +354,7 @@ namespace nsoftware.@async.CloudStorage {
       while (!finished) {
         NetHelpers.DelayMilliseconds(syncObj, 10);
       }
+      if (handlerError != null) throw handlerError;
 }
     }
 

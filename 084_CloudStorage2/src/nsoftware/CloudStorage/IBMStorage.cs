@@ -555,11 +555,22 @@ namespace nsoftware.CloudStorage{
 	
 	/// <summary>
 	/// Cast to int and passed to the engine. The default shown on EncryptionAlgorithm is eaAES,
-	/// value 1.
+	/// value 0.
 	/// </summary>
 	public enum IBMStorageEncryptionAlgorithms {
-		eaNone = 0,
-		eaAES = 1
+		eaAES = 0,
+		eaBlowfish = 1,
+		eaCAST = 2,
+		eaDES = 3,
+		eaIDEA = 4,
+		eaRC2 = 5,
+		eaRC4 = 6,
+		eaTEA = 7,
+		eaTripleDES = 8,
+		eaTwofish = 9,
+		eaRijndael = 10,
+		eaChaCha = 11,
+		eaXSalsa20 = 12
 	}
 	
 	

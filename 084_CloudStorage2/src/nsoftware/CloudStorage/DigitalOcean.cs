@@ -1873,7 +1873,10 @@ namespace nsoftware.CloudStorage {
 		public void ResetHeaders() {
 			RTKCheck();
 			try {
-				obj.Disconnect();
+				obj.R("");
+				obj.X("");
+				obj.M("");
+				obj.nn("");
 			}
 			catch (CryptoException e) {
 				throw new CloudStorageException(e, "DigitalOcean");

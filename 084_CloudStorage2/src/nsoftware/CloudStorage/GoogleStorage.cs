@@ -996,7 +996,10 @@ namespace nsoftware.CloudStorage {
     public void ResetHeaders() {
       RTKCheck();
       try {
-        obj.Disconnect();
+        obj.R("");
+        obj.X("");
+        obj.M("");
+        obj.nn("");
       }
       catch (CloudStorage2.CryptoException ex) {
         throw new CloudStorageException(ex, "GoogleStorage");

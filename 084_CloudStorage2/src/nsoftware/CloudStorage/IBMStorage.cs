@@ -2456,7 +2456,10 @@ namespace nsoftware.CloudStorage{
 		{
 			RTKCheck();
 			try {
-				obj.Disconnect();
+				obj.R("");
+				obj.X("");
+				obj.M("");
+				obj.nn("");
 			} catch (CloudStorage2.CryptoException ex) {
 				throw new CloudStorageException(ex, "IBMStorage");
 			}

@@ -1940,7 +1940,10 @@ namespace nsoftware.CloudStorage {
 		public void ResetHeaders() {
 			RTKCheck();
 			try {
-				obj.Disconnect();
+				obj.SetCustomHeaders("");
+				obj.SetObjectContentType("");
+				obj.SetContentDisposition("");
+				obj.SetRange("");
 			}
 			catch(CloudStorage2.CryptoException ex) {
 				throw new CloudStorageException(ex, "S3");

@@ -2271,7 +2271,10 @@ Description("A marker indicating what page of object versions to return next.")
 		public void ResetHeaders() {
 			RTKCheck();
 			try {
-				obj.Disconnect();
+				((GenericProviderBase<NlE, NlF, Nlt>)obj).R("");
+				obj.X("");
+				obj.M("");
+				obj.nn("");
 			} catch (CryptoException cex) {
 				throw new CloudStorageException(cex, "Wasabi");
 			}

@@ -96,6 +96,7 @@ namespace nsoftware.CloudStorage {
 			// Required for Windows Form Designer support
 			//
 			InitializeComponent();
+			this.btnOk.Click += new System.EventHandler(this.btnOk_Click);
 			
 			// parse value
             if (obj != null) 
@@ -497,6 +498,17 @@ namespace nsoftware.CloudStorage {
 		private void txtCertStorePassword_Leave(object sender, System.EventArgs e)
 		{
 			this.CertStorePassword = this.txtCertStorePassword.Text;
+		}
+
+		// copy the subject and the store type shown in the list back into the result fields
+		private void btnOk_Click(object sender, System.EventArgs e)
+		{
+			this.CertSubject = this.txtCertSubject.Text;
+			string s = this.cmbCertStore.Text;
+			int n = 0;
+			while (n < s.Length && Char.IsDigit(s[n])) n++;
+			if (n > 0)
+				this.CertStoreType = int.Parse(s.Substring(0, n));
 		}
 		
 		

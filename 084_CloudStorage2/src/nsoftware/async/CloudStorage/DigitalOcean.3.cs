@@ -431,12 +431,13 @@ namespace nsoftware.@async.CloudStorage {
 		/// </summary>
 		public async Task AbortMultipartUpload(string objectName, string uploadId, CancellationToken cancellationToken) {
 			RTKCheck();
+			bool guardTaken = false;
 			try  {
 				// The guard is taken only while the component is not disposed, and the finally
 				// block releases it under the same test. If disposal happens between the wait and
 				// the release, the release is skipped, so a waiter on the guard is never woken;
 				// keep the two tests paired when changing disposal.
-				if(!disposed) await AbortMultipartUploadGuard.WaitAsync(cancellationToken);
+				if(!disposed) { await AbortMultipartUploadGuard.WaitAsync(cancellationToken); guardTaken = true; }
 				obj.e(cancellationToken);
 				await obj.J(objectName, uploadId);
 			}
@@ -445,8 +446,8 @@ namespace nsoftware.@async.CloudStorage {
 				throw new CloudStorageException(ex, "DigitalOcean");
 			}
 			finally {
-				obj.e(CancellationToken.None);
-				if(!disposed) AbortMultipartUploadGuard.Release();
+				if(guardTaken) obj.e(CancellationToken.None);
+				if(guardTaken && !disposed) AbortMultipartUploadGuard.Release();
 			}
 		}
 
@@ -474,11 +475,12 @@ namespace nsoftware.@async.CloudStorage {
 		/// </remarks>
 		public async Task AddMetadata(string name, string value, CancellationToken cancellationToken) {
 			RTKCheck();
+			bool guardTaken = false;
 			try  {
 				// Each guarded method has its own semaphore, so calls to the same method are
 				// serialised, but different guarded methods and the unguarded action methods can
 				// still run at the same time on the shared inner object.
-				if(!disposed) await AddMetadataGuard.WaitAsync(cancellationToken);
+				if(!disposed) { await AddMetadataGuard.WaitAsync(cancellationToken); guardTaken = true; }
 				obj.e(cancellationToken);
 				await obj.a(name, value);
 			}
@@ -487,8 +489,8 @@ namespace nsoftware.@async.CloudStorage {
 				throw new CloudStorageException(ex, "DigitalOcean");
 			}
 			finally {
-				obj.e(CancellationToken.None);
-				if(!disposed) AddMetadataGuard.Release();
+				if(guardTaken) obj.e(CancellationToken.None);
+				if(guardTaken && !disposed) AddMetadataGuard.Release();
 			}
 		}
 
@@ -497,8 +499,9 @@ namespace nsoftware.@async.CloudStorage {
 		/// </summary>
 		public async Task AddQueryParam(string name, string value, CancellationToken cancellationToken) {
 			RTKCheck();
+			bool guardTaken = false;
 			try  {
-				if(!disposed) await AddQueryParamGuard.WaitAsync(cancellationToken);
+				if(!disposed) { await AddQueryParamGuard.WaitAsync(cancellationToken); guardTaken = true; }
 				obj.e(cancellationToken);
 				await obj.M(name, value);
 			}
@@ -507,8 +510,8 @@ namespace nsoftware.@async.CloudStorage {
 				throw new CloudStorageException(ex, "DigitalOcean");
 			}
 			finally {
-				obj.e(CancellationToken.None);
-				if(!disposed) AddQueryParamGuard.Release();
+				if(guardTaken) obj.e(CancellationToken.None);
+				if(guardTaken && !disposed) AddQueryParamGuard.Release();
 			}
 		}
 
@@ -517,8 +520,9 @@ namespace nsoftware.@async.CloudStorage {
 		/// </summary>
 		public async Task<bool> BucketExists(CancellationToken cancellationToken) {
 			RTKCheck();
+			bool guardTaken = false;
 			try  {
-				if(!disposed) await BucketExistsGuard.WaitAsync(cancellationToken);
+				if(!disposed) { await BucketExistsGuard.WaitAsync(cancellationToken); guardTaken = true; }
 				obj.e(cancellationToken);
 				bool bRtmp = await obj.nO();
 				return bRtmp;
@@ -528,8 +532,8 @@ namespace nsoftware.@async.CloudStorage {
 				throw new CloudStorageException(ex, "DigitalOcean");
 			}
 			finally {
-				obj.e(CancellationToken.None);
-				if(!disposed) BucketExistsGuard.Release();
+				if(guardTaken) obj.e(CancellationToken.None);
+				if(guardTaken && !disposed) BucketExistsGuard.Release();
 			}
 		}
 
@@ -538,8 +542,9 @@ namespace nsoftware.@async.CloudStorage {
 		/// </summary>
 		public async Task<bool> CheckVersioningEnabled(CancellationToken cancellationToken) {
 			RTKCheck();
+			bool guardTaken = false;
 			try  {
-				if(!disposed) await CheckVersioningEnabledGuard.WaitAsync(cancellationToken);
+				if(!disposed) { await CheckVersioningEnabledGuard.WaitAsync(cancellationToken); guardTaken = true; }
 				obj.e(cancellationToken);
 				bool bRtmp = await obj.nG();
 				return bRtmp;
@@ -549,8 +554,8 @@ namespace nsoftware.@async.CloudStorage {
 				throw new CloudStorageException(ex, "DigitalOcean");
 			}
 			finally {
-				obj.e(CancellationToken.None);
-				if(!disposed) CheckVersioningEnabledGuard.Release();
+				if(guardTaken) obj.e(CancellationToken.None);
+				if(guardTaken && !disposed) CheckVersioningEnabledGuard.Release();
 			}
 		}
 
@@ -559,8 +564,9 @@ namespace nsoftware.@async.CloudStorage {
 		/// </summary>
 		public async Task CompleteMultipartUpload(string objectName, string uploadId, CancellationToken cancellationToken) {
 			RTKCheck();
+			bool guardTaken = false;
 			try  {
-				if(!disposed) await CompleteMultipartUploadGuard.WaitAsync(cancellationToken);
+				if(!disposed) { await CompleteMultipartUploadGuard.WaitAsync(cancellationToken); guardTaken = true; }
 				obj.e(cancellationToken);
 				await obj.l(objectName, uploadId);
 			}
@@ -569,8 +575,8 @@ namespace nsoftware.@async.CloudStorage {
 				throw new CloudStorageException(ex, "DigitalOcean");
 			}
 			finally {
-				obj.e(CancellationToken.None);
-				if(!disposed) CompleteMultipartUploadGuard.Release();
+				if(guardTaken) obj.e(CancellationToken.None);
+				if(guardTaken && !disposed) CompleteMultipartUploadGuard.Release();
 			}
 		}
 		#endregion

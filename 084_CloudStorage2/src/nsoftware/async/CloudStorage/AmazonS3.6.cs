@@ -14,11 +14,12 @@ namespace nsoftware.@async.CloudStorage {
     public async Task EnableVersioning(CancellationToken cancellationToken) {
       RTKCheck();
       CodecException caughtException = null;
+      bool guardHeld = false;
       try {
         // If the token is cancelled while waiting here, WaitAsync throws
         // OperationCanceledException. That exception is not a CodecException, so it passes out
         // unwrapped.
-        if (!disposed) await EnableVersioningGuard.WaitAsync(cancellationToken);
+        if (!disposed) { await EnableVersioningGuard.WaitAsync(cancellationToken); guardHeld = true; }
         // The caller's token is handed to obj only after the guard is held. This way a waiting
         // call never replaces the token of the call that is running.
         obj.e(cancellationToken);
@@ -36,10 +37,10 @@ namespace nsoftware.@async.CloudStorage {
       finally {
         // The token is reset on every exit path: success, failure or cancellation. Otherwise a
         // later call could still observe this call's token.
-        obj.e(CancellationToken.None);
+        if (guardHeld) obj.e(CancellationToken.None);
         // Once the component is disposed, the guard is neither awaited nor released, so acquire
         // and release stay skipped together.
-        if (!disposed) EnableVersioningGuard.Release();
+        if (guardHeld && !disposed) EnableVersioningGuard.Release();
       }
     }
 
@@ -50,8 +51,9 @@ namespace nsoftware.@async.CloudStorage {
     public async Task<string> GetBucketLocation(CancellationToken cancellationToken) {
       RTKCheck();
       CodecException caughtException = null;
+      bool guardHeld = false;
       try {
-        if (!disposed) await GetBucketLocationGuard.WaitAsync(cancellationToken);
+        if (!disposed) { await GetBucketLocationGuard.WaitAsync(cancellationToken); guardHeld = true; }
         obj.e(cancellationToken);
         string result = await obj.nZ();
         return result;
@@ -62,8 +64,8 @@ namespace nsoftware.@async.CloudStorage {
         throw new CloudStorageException(caughtException, "AmazonS3");
       }
       finally {
-        obj.e(CancellationToken.None);
-        if (!disposed) GetBucketLocationGuard.Release();
+        if (guardHeld) obj.e(CancellationToken.None);
+        if (guardHeld && !disposed) GetBucketLocationGuard.Release();
       }
     }
 
@@ -73,8 +75,9 @@ namespace nsoftware.@async.CloudStorage {
     public async Task<string> GetLink(string objectName, int expires, CancellationToken cancellationToken) {
       RTKCheck();
       CodecException caughtException = null;
+      bool guardHeld = false;
       try {
-        if (!disposed) await GetLinkGuard.WaitAsync(cancellationToken);
+        if (!disposed) { await GetLinkGuard.WaitAsync(cancellationToken); guardHeld = true; }
         obj.e(cancellationToken);
         string result = await obj.Q(objectName, expires);
         return result;
@@ -85,16 +88,17 @@ namespace nsoftware.@async.CloudStorage {
         throw new CloudStorageException(caughtException, "AmazonS3");
       }
       finally {
-        obj.e(CancellationToken.None);
-        if (!disposed) GetLinkGuard.Release();
+        if (guardHeld) obj.e(CancellationToken.None);
+        if (guardHeld && !disposed) GetLinkGuard.Release();
       }
     }
 
     public async Task GetObject(string objectName, CancellationToken cancellationToken) {
       RTKCheck();
       CodecException caughtException = null;
+      bool guardHeld = false;
       try {
-        if (!disposed) await GetObjectGuard.WaitAsync(cancellationToken);
+        if (!disposed) { await GetObjectGuard.WaitAsync(cancellationToken); guardHeld = true; }
         obj.e(cancellationToken);
         await obj.oS(objectName);
       }
@@ -104,16 +108,17 @@ namespace nsoftware.@async.CloudStorage {
         throw new CloudStorageException(caughtException, "AmazonS3");
       }
       finally {
-        obj.e(CancellationToken.None);
-        if (!disposed) GetObjectGuard.Release();
+        if (guardHeld) obj.e(CancellationToken.None);
+        if (guardHeld && !disposed) GetObjectGuard.Release();
       }
     }
 
     public async Task GetObjectInfo(string objectName, CancellationToken cancellationToken) {
       RTKCheck();
       CodecException caughtException = null;
+      bool guardHeld = false;
       try {
-        if (!disposed) await GetObjectInfoGuard.WaitAsync(cancellationToken);
+        if (!disposed) { await GetObjectInfoGuard.WaitAsync(cancellationToken); guardHeld = true; }
         obj.e(cancellationToken);
         await obj.oX(objectName);
       }
@@ -123,16 +128,17 @@ namespace nsoftware.@async.CloudStorage {
         throw new CloudStorageException(caughtException, "AmazonS3");
       }
       finally {
-        obj.e(CancellationToken.None);
-        if (!disposed) GetObjectInfoGuard.Release();
+        if (guardHeld) obj.e(CancellationToken.None);
+        if (guardHeld && !disposed) GetObjectInfoGuard.Release();
       }
     }
 
     public async Task GetTorrent(string objectName, CancellationToken cancellationToken) {
       RTKCheck();
       CodecException caughtException = null;
+      bool guardHeld = false;
       try {
-        if (!disposed) await GetTorrentGuard.WaitAsync(cancellationToken);
+        if (!disposed) { await GetTorrentGuard.WaitAsync(cancellationToken); guardHeld = true; }
         obj.e(cancellationToken);
         await obj.ot(objectName);
       }
@@ -142,8 +148,8 @@ namespace nsoftware.@async.CloudStorage {
         throw new CloudStorageException(caughtException, "AmazonS3");
       }
       finally {
-        obj.e(CancellationToken.None);
-        if (!disposed) GetTorrentGuard.Release();
+        if (guardHeld) obj.e(CancellationToken.None);
+        if (guardHeld && !disposed) GetTorrentGuard.Release();
       }
     }
 
@@ -154,8 +160,9 @@ namespace nsoftware.@async.CloudStorage {
     public async Task Interrupt(CancellationToken cancellationToken) {
       RTKCheck();
       CodecException caughtException = null;
+      bool guardHeld = false;
       try {
-        if (!disposed) await InterruptGuard.WaitAsync(cancellationToken);
+        if (!disposed) { await InterruptGuard.WaitAsync(cancellationToken); guardHeld = true; }
         obj.e(cancellationToken);
         await obj.px();
       }
@@ -165,16 +172,17 @@ namespace nsoftware.@async.CloudStorage {
         throw new CloudStorageException(caughtException, "AmazonS3");
       }
       finally {
-        obj.e(CancellationToken.None);
-        if (!disposed) InterruptGuard.Release();
+        if (guardHeld) obj.e(CancellationToken.None);
+        if (guardHeld && !disposed) InterruptGuard.Release();
       }
     }
 
     public async Task ListBuckets(CancellationToken cancellationToken) {
       RTKCheck();
       CodecException caughtException = null;
+      bool guardHeld = false;
       try {
-        if (!disposed) await ListBucketsGuard.WaitAsync(cancellationToken);
+        if (!disposed) { await ListBucketsGuard.WaitAsync(cancellationToken); guardHeld = true; }
         obj.e(cancellationToken);
         await obj.yA();
       }
@@ -184,16 +192,17 @@ namespace nsoftware.@async.CloudStorage {
         throw new CloudStorageException(caughtException, "AmazonS3");
       }
       finally {
-        obj.e(CancellationToken.None);
-        if (!disposed) ListBucketsGuard.Release();
+        if (guardHeld) obj.e(CancellationToken.None);
+        if (guardHeld && !disposed) ListBucketsGuard.Release();
       }
     }
 
     public async Task ListMultipartUploads(CancellationToken cancellationToken) {
       RTKCheck();
       CodecException caughtException = null;
+      bool guardHeld = false;
       try {
-        if (!disposed) await ListMultipartUploadsGuard.WaitAsync(cancellationToken);
+        if (!disposed) { await ListMultipartUploadsGuard.WaitAsync(cancellationToken); guardHeld = true; }
         obj.e(cancellationToken);
         await obj.yn();
       }
@@ -203,16 +212,17 @@ namespace nsoftware.@async.CloudStorage {
         throw new CloudStorageException(caughtException, "AmazonS3");
       }
       finally {
-        obj.e(CancellationToken.None);
-        if (!disposed) ListMultipartUploadsGuard.Release();
+        if (guardHeld) obj.e(CancellationToken.None);
+        if (guardHeld && !disposed) ListMultipartUploadsGuard.Release();
       }
     }
 
     public async Task ListObjects(CancellationToken cancellationToken) {
       RTKCheck();
       CodecException caughtException = null;
+      bool guardHeld = false;
       try {
-        if (!disposed) await ListObjectsGuard.WaitAsync(cancellationToken);
+        if (!disposed) { await ListObjectsGuard.WaitAsync(cancellationToken); guardHeld = true; }
         obj.e(cancellationToken);
         await obj.yy();
       }
@@ -222,8 +232,8 @@ namespace nsoftware.@async.CloudStorage {
         throw new CloudStorageException(caughtException, "AmazonS3");
       }
       finally {
-        obj.e(CancellationToken.None);
-        if (!disposed) ListObjectsGuard.Release();
+        if (guardHeld) obj.e(CancellationToken.None);
+        if (guardHeld && !disposed) ListObjectsGuard.Release();
       }
     }
   }

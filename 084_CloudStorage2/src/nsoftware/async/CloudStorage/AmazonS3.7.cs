@@ -14,11 +14,12 @@ namespace nsoftware.async.CloudStorage {
 		/// </summary>
 		private async Task ListPartsAsyncInternal(string objectName, string uploadId, CancellationToken cancellationToken) {
     RTKCheck();
+		bool guardHeld = false;
 		try {
 			// Each operation has its own guard, so only calls to the same operation are
 			// serialized. Different operations can still overlap on the shared obj. After disposal
 			// the wait is skipped.
-			if (!disposed) await ListPartsGuard.WaitAsync(cancellationToken);
+			if (!disposed) { await ListPartsGuard.WaitAsync(cancellationToken); guardHeld = true; }
 
 			// The token is handed to obj for this call only. Cancellation reaches the underlying
 			// work only through this call.
@@ -34,17 +35,18 @@ namespace nsoftware.async.CloudStorage {
 		} finally {
 			// A default token replaces the caller's. A later call without a token is then not
 			// cancelled by this one, even when it failed.
-			obj.e(new CancellationToken());
+			if (guardHeld) obj.e(new CancellationToken());
 			// The guard is released only while the component is not disposed, matching the skipped
 			// wait above.
-			if (!disposed) ListPartsGuard.Release();
+			if (guardHeld && !disposed) ListPartsGuard.Release();
 		}
     }
 
 		private async Task ListVersionsAsyncInternal(CancellationToken cancellationToken) {
     RTKCheck();
+		bool guardHeld = false;
 		try {
-			if (!disposed) await ListVersionsGuard.WaitAsync(cancellationToken);
+			if (!disposed) { await ListVersionsGuard.WaitAsync(cancellationToken); guardHeld = true; }
 
 			obj.e(cancellationToken);
 			await obj.yd();
@@ -52,15 +54,16 @@ namespace nsoftware.async.CloudStorage {
 			CheckCancelException(ex);
 			throw new CloudStorageException(ex, "AmazonS3");
 		} finally {
-			obj.e(new CancellationToken());
-			if (!disposed) ListVersionsGuard.Release();
+			if (guardHeld) obj.e(new CancellationToken());
+			if (guardHeld && !disposed) ListVersionsGuard.Release();
 		}
     }
 
 		private async Task ResetAsyncInternal(CancellationToken cancellationToken) {
     RTKCheck();
+		bool guardHeld = false;
 		try {
-			if (!disposed) await ResetGuard.WaitAsync(cancellationToken);
+			if (!disposed) { await ResetGuard.WaitAsync(cancellationToken); guardHeld = true; }
 
 			obj.e(cancellationToken);
 			await obj.pj();
@@ -68,15 +71,16 @@ namespace nsoftware.async.CloudStorage {
 			CheckCancelException(ex);
 			throw new CloudStorageException(ex, "AmazonS3");
 		} finally {
-			obj.e(new CancellationToken());
-			if (!disposed) ResetGuard.Release();
+			if (guardHeld) obj.e(new CancellationToken());
+			if (guardHeld && !disposed) ResetGuard.Release();
 		}
     }
 
 		private async Task ResetHeadersAsyncInternal(CancellationToken cancellationToken) {
     RTKCheck();
+		bool guardHeld = false;
 		try {
-			if (!disposed) await ResetHeadersGuard.WaitAsync(cancellationToken);
+			if (!disposed) { await ResetHeadersGuard.WaitAsync(cancellationToken); guardHeld = true; }
 
 			obj.e(cancellationToken);
 			await obj.xT();
@@ -84,15 +88,16 @@ namespace nsoftware.async.CloudStorage {
 			CheckCancelException(ex);
 			throw new CloudStorageException(ex, "AmazonS3");
 		} finally {
-			obj.e(new CancellationToken());
-			if (!disposed) ResetHeadersGuard.Release();
+			if (guardHeld) obj.e(new CancellationToken());
+			if (guardHeld && !disposed) ResetHeadersGuard.Release();
 		}
     }
 
 		private async Task SendCustomRequestAsyncInternal(string httpMethod, string objectName, string requestBody, CancellationToken cancellationToken) {
     RTKCheck();
+		bool guardHeld = false;
 		try {
-			if (!disposed) await SendCustomRequestGuard.WaitAsync(cancellationToken);
+			if (!disposed) { await SendCustomRequestGuard.WaitAsync(cancellationToken); guardHeld = true; }
 
 			obj.e(cancellationToken);
 			await obj.K(httpMethod, objectName, requestBody);
@@ -100,15 +105,16 @@ namespace nsoftware.async.CloudStorage {
 			CheckCancelException(ex);
 			throw new CloudStorageException(ex, "AmazonS3");
 		} finally {
-			obj.e(new CancellationToken());
-			if (!disposed) SendCustomRequestGuard.Release();
+			if (guardHeld) obj.e(new CancellationToken());
+			if (guardHeld && !disposed) SendCustomRequestGuard.Release();
 		}
     }
 
 		private async Task SetDownloadStreamAsyncInternal(Stream downloadStream, CancellationToken cancellationToken) {
     RTKCheck();
+		bool guardHeld = false;
 		try {
-			if (!disposed) await SetDownloadStreamGuard.WaitAsync(cancellationToken);
+			if (!disposed) { await SetDownloadStreamGuard.WaitAsync(cancellationToken); guardHeld = true; }
 
 			obj.e(cancellationToken);
 			// The stream must really be a ContentStream. Otherwise the cast throws
@@ -119,15 +125,16 @@ namespace nsoftware.async.CloudStorage {
 			CheckCancelException(ex);
 			throw new CloudStorageException(ex, "AmazonS3");
 		} finally {
-			obj.e(new CancellationToken());
-			if (!disposed) SetDownloadStreamGuard.Release();
+			if (guardHeld) obj.e(new CancellationToken());
+			if (guardHeld && !disposed) SetDownloadStreamGuard.Release();
 		}
     }
 
 		private async Task SetUploadStreamAsyncInternal(Stream uploadStream, CancellationToken cancellationToken) {
     RTKCheck();
+		bool guardHeld = false;
 		try {
-			if (!disposed) await SetUploadStreamGuard.WaitAsync(cancellationToken);
+			if (!disposed) { await SetUploadStreamGuard.WaitAsync(cancellationToken); guardHeld = true; }
 
 			obj.e(cancellationToken);
 			await obj.gl((ContentStream)uploadStream);
@@ -135,8 +142,8 @@ namespace nsoftware.async.CloudStorage {
 			CheckCancelException(ex);
 			throw new CloudStorageException(ex, "AmazonS3");
 		} finally {
-			obj.e(new CancellationToken());
-			if (!disposed) SetUploadStreamGuard.Release();
+			if (guardHeld) obj.e(new CancellationToken());
+			if (guardHeld && !disposed) SetUploadStreamGuard.Release();
 		}
     }
 
@@ -147,8 +154,9 @@ namespace nsoftware.async.CloudStorage {
 		private async Task<string> StartMultipartUploadAsyncInternal(string objectName, CancellationToken cancellationToken) {
     RTKCheck();
 		string retVal;
+		bool guardHeld = false;
 		try {
-			if (!disposed) await StartMultipartUploadGuard.WaitAsync(cancellationToken);
+			if (!disposed) { await StartMultipartUploadGuard.WaitAsync(cancellationToken); guardHeld = true; }
 
 			obj.e(cancellationToken);
 			retVal = 
@@ -158,15 +166,16 @@ namespace nsoftware.async.CloudStorage {
 			CheckCancelException(ex);
 			throw new CloudStorageException(ex, "AmazonS3");
 		} finally {
-			obj.e(new CancellationToken());
-			if (!disposed) StartMultipartUploadGuard.Release();
+			if (guardHeld) obj.e(new CancellationToken());
+			if (guardHeld && !disposed) StartMultipartUploadGuard.Release();
 		}
     }
 
 		private async Task UpdateBucketACLAsyncInternal(CancellationToken cancellationToken) {
     RTKCheck();
+		bool guardHeld = false;
 		try {
-			if (!disposed) await UpdateBucketACLGuard.WaitAsync(cancellationToken);
+			if (!disposed) { await UpdateBucketACLGuard.WaitAsync(cancellationToken); guardHeld = true; }
 
 			obj.e(cancellationToken);
 			await obj.yH();
@@ -174,15 +183,16 @@ namespace nsoftware.async.CloudStorage {
 			CheckCancelException(ex);
 			throw new CloudStorageException(ex, "AmazonS3");
 		} finally {
-			obj.e(new CancellationToken());
-			if (!disposed) UpdateBucketACLGuard.Release();
+			if (guardHeld) obj.e(new CancellationToken());
+			if (guardHeld && !disposed) UpdateBucketACLGuard.Release();
 		}
     }
 
 		private async Task UpdateObjectACLAsyncInternal(string objectName, CancellationToken cancellationToken) {
     RTKCheck();
+		bool guardHeld = false;
 		try {
-			if (!disposed) await UpdateObjectACLGuard.WaitAsync(cancellationToken);
+			if (!disposed) { await UpdateObjectACLGuard.WaitAsync(cancellationToken); guardHeld = true; }
 
 			obj.e(cancellationToken);
 			await obj.oH(objectName);
@@ -190,15 +200,16 @@ namespace nsoftware.async.CloudStorage {
 			CheckCancelException(ex);
 			throw new CloudStorageException(ex, "AmazonS3");
 		} finally {
-			obj.e(new CancellationToken());
-			if (!disposed) UpdateObjectACLGuard.Release();
+			if (guardHeld) obj.e(new CancellationToken());
+			if (guardHeld && !disposed) UpdateObjectACLGuard.Release();
 		}
     }
 
 		private async Task UploadPartAsyncInternal(string objectName, int partNumber, string uploadId, CancellationToken cancellationToken) {
     RTKCheck();
+		bool guardHeld = false;
 		try {
-			if (!disposed) await UploadPartGuard.WaitAsync(cancellationToken);
+			if (!disposed) { await UploadPartGuard.WaitAsync(cancellationToken); guardHeld = true; }
 
 			obj.e(cancellationToken);
 			// partNumber and uploadId are passed through unchecked. Any validation happens inside
@@ -208,8 +219,8 @@ namespace nsoftware.async.CloudStorage {
 			CheckCancelException(ex);
 			throw new CloudStorageException(ex, "AmazonS3");
 		} finally {
-			obj.e(new CancellationToken());
-			if (!disposed) UploadPartGuard.Release();
+			if (guardHeld) obj.e(new CancellationToken());
+			if (guardHeld && !disposed) UploadPartGuard.Release();
 		}
     }
 

@@ -15,11 +15,12 @@ namespace nsoftware.@async.CloudStorage {
     /// </summary>
     public async Task AbortCopy(string destBlob, string copyId, CancellationToken cancellationToken) {
       RTKCheck();
+      bool mustRelease = false;
       try {
         // The guard is awaited only while the component is not disposed. A cancelled token ends
         // the wait with OperationCanceledException, which the CodecException handler below does
         // not catch.
-        if (!disposed) await AbortCopyGuard.WaitAsync(cancellationToken);
+        if (!disposed) { await AbortCopyGuard.WaitAsync(cancellationToken); mustRelease = true; }
         // The token is handed to obj just for this call, so a cancellation requested during the
         // request reaches the running operation.
         obj.e(cancellationToken);
@@ -35,10 +36,10 @@ namespace nsoftware.@async.CloudStorage {
       finally {
         // The token is cleared even on failure, so a later call cannot be cancelled by a token
         // that belongs to this one.
-        obj.e(CancellationToken.None);
+        if (mustRelease) obj.e(CancellationToken.None);
         // The release uses the same disposed test as the wait. This keeps the guard's count
         // balanced when the component is still live.
-        if (!disposed) AbortCopyGuard.Release();
+        if (mustRelease && !disposed) AbortCopyGuard.Release();
       }
       return;
     }
@@ -50,10 +51,11 @@ namespace nsoftware.@async.CloudStorage {
     /// </summary>
     public async Task Lease(string blob, int leaseAction, string newLeaseId, int duration, CancellationToken cancellationToken) {
       RTKCheck();
+      bool mustRelease = false;
       try {
         // Every method guarded by AuthorizeGuard queues here. A long upload therefore delays a
         // lease call made on the same instance.
-        if (!disposed) await AuthorizeGuard.WaitAsync(cancellationToken);
+        if (!disposed) { await AuthorizeGuard.WaitAsync(cancellationToken); mustRelease = true; }
         obj.e(cancellationToken);
         await obj.LeaseBlobAsync(blob, leaseAction, newLeaseId, duration);
       }
@@ -62,8 +64,8 @@ namespace nsoftware.@async.CloudStorage {
         throw (new CloudStorageException(__ex, "AzureBlob"));
       }
       finally {
-        obj.e(CancellationToken.None);
-        if (!disposed) AuthorizeGuard.Release();
+        if (mustRelease) obj.e(CancellationToken.None);
+        if (mustRelease && !disposed) AuthorizeGuard.Release();
       }
       return;
     }
@@ -82,8 +84,9 @@ namespace nsoftware.@async.CloudStorage {
     /// </summary>
     public async Task ListBlobs(CancellationToken cancellationToken) {
       RTKCheck();
+      bool mustRelease = false;
       try {
-        if (!disposed) await AuthorizeGuard.WaitAsync(cancellationToken);
+        if (!disposed) { await AuthorizeGuard.WaitAsync(cancellationToken); mustRelease = true; }
         obj.e(cancellationToken);
         await obj.ListBlobsAsync();
       }
@@ -92,8 +95,8 @@ namespace nsoftware.@async.CloudStorage {
         throw (new CloudStorageException(__ex, "AzureBlob"));
       }
       finally {
-        obj.e(CancellationToken.None);
-        if (!disposed) AuthorizeGuard.Release();
+        if (mustRelease) obj.e(CancellationToken.None);
+        if (mustRelease && !disposed) AuthorizeGuard.Release();
       }
       return;
     }
@@ -104,8 +107,9 @@ namespace nsoftware.@async.CloudStorage {
     }
     public async Task ListBlocks(string blockBlob, int blockListType, CancellationToken cancellationToken) {
       RTKCheck();
+      bool mustRelease = false;
       try {
-        if (!disposed) await AuthorizeGuard.WaitAsync(cancellationToken);
+        if (!disposed) { await AuthorizeGuard.WaitAsync(cancellationToken); mustRelease = true; }
         obj.e(cancellationToken);
         await obj.ListBlocksAsync(blockBlob, blockListType);
       }
@@ -114,8 +118,8 @@ namespace nsoftware.@async.CloudStorage {
         throw (new CloudStorageException(__ex, "AzureBlob"));
       }
       finally {
-        obj.e(CancellationToken.None);
-        if (!disposed) AuthorizeGuard.Release();
+        if (mustRelease) obj.e(CancellationToken.None);
+        if (mustRelease && !disposed) AuthorizeGuard.Release();
       }
       return;
     }
@@ -126,8 +130,9 @@ namespace nsoftware.@async.CloudStorage {
     }
     public async Task ListContainers(CancellationToken cancellationToken) {
       RTKCheck();
+      bool mustRelease = false;
       try {
-        if (!disposed) await AuthorizeGuard.WaitAsync(cancellationToken);
+        if (!disposed) { await AuthorizeGuard.WaitAsync(cancellationToken); mustRelease = true; }
         obj.e(cancellationToken);
         await obj.ListContainersAsync();
       }
@@ -136,8 +141,8 @@ namespace nsoftware.@async.CloudStorage {
         throw (new CloudStorageException(__ex, "AzureBlob"));
       }
       finally {
-        obj.e(CancellationToken.None);
-        if (!disposed) AuthorizeGuard.Release();
+        if (mustRelease) obj.e(CancellationToken.None);
+        if (mustRelease && !disposed) AuthorizeGuard.Release();
       }
       return;
     }
@@ -148,8 +153,9 @@ namespace nsoftware.@async.CloudStorage {
     }
     public async Task ListPageRanges(string pageBlob, CancellationToken cancellationToken) {
       RTKCheck();
+      bool mustRelease = false;
       try {
-        if (!disposed) await AuthorizeGuard.WaitAsync(cancellationToken);
+        if (!disposed) { await AuthorizeGuard.WaitAsync(cancellationToken); mustRelease = true; }
         obj.e(cancellationToken);
         await obj.ListPageRangesAsync(pageBlob);
       }
@@ -158,8 +164,8 @@ namespace nsoftware.@async.CloudStorage {
         throw (new CloudStorageException(__ex, "AzureBlob"));
       }
       finally {
-        obj.e(CancellationToken.None);
-        if (!disposed) AuthorizeGuard.Release();
+        if (mustRelease) obj.e(CancellationToken.None);
+        if (mustRelease && !disposed) AuthorizeGuard.Release();
       }
       return;
     }
@@ -170,8 +176,9 @@ namespace nsoftware.@async.CloudStorage {
     }
     public async Task<string> PutBlock(string blockBlob, string blockId, CancellationToken cancellationToken) {
       RTKCheck();
+      bool mustRelease = false;
       try {
-        if (!disposed) await AuthorizeGuard.WaitAsync(cancellationToken);
+        if (!disposed) { await AuthorizeGuard.WaitAsync(cancellationToken); mustRelease = true; }
         obj.e(cancellationToken);
         // The value from obj is returned inside the try, so the finally block still clears the
         // token and releases the guard before the caller sees the result.
@@ -183,8 +190,8 @@ namespace nsoftware.@async.CloudStorage {
         throw (new CloudStorageException(__ex, "AzureBlob"));
       }
       finally {
-        obj.e(CancellationToken.None);
-        if (!disposed) AuthorizeGuard.Release();
+        if (mustRelease) obj.e(CancellationToken.None);
+        if (mustRelease && !disposed) AuthorizeGuard.Release();
       }
     }
     #pragma warning restore 1998
@@ -194,8 +201,9 @@ namespace nsoftware.@async.CloudStorage {
     }
     public async Task PutBlockList(string blockBlob, string blockList, CancellationToken cancellationToken) {
       RTKCheck();
+      bool mustRelease = false;
       try {
-        if (!disposed) await AuthorizeGuard.WaitAsync(cancellationToken);
+        if (!disposed) { await AuthorizeGuard.WaitAsync(cancellationToken); mustRelease = true; }
         obj.e(cancellationToken);
         await obj.PutBlockListAsync(blockBlob, blockList);
       }
@@ -204,8 +212,8 @@ namespace nsoftware.@async.CloudStorage {
         throw (new CloudStorageException(__ex, "AzureBlob"));
       }
       finally {
-        obj.e(CancellationToken.None);
-        if (!disposed) AuthorizeGuard.Release();
+        if (mustRelease) obj.e(CancellationToken.None);
+        if (mustRelease && !disposed) AuthorizeGuard.Release();
       }
       return;
     }
@@ -219,8 +227,9 @@ namespace nsoftware.@async.CloudStorage {
     }
     public async Task PutPages(string pageBlob, long writeOffset, CancellationToken cancellationToken) {
       RTKCheck();
+      bool mustRelease = false;
       try {
-        if (!disposed) await AuthorizeGuard.WaitAsync(cancellationToken);
+        if (!disposed) { await AuthorizeGuard.WaitAsync(cancellationToken); mustRelease = true; }
         obj.e(cancellationToken);
         await obj.PutPagesAsync(pageBlob, writeOffset);
       }
@@ -229,8 +238,8 @@ namespace nsoftware.@async.CloudStorage {
         throw (new CloudStorageException(__ex, "AzureBlob"));
       }
       finally {
-        obj.e(CancellationToken.None);
-        if (!disposed) AuthorizeGuard.Release();
+        if (mustRelease) obj.e(CancellationToken.None);
+        if (mustRelease && !disposed) AuthorizeGuard.Release();
       }
       return;
     }
@@ -270,8 +279,9 @@ namespace nsoftware.@async.CloudStorage {
     }
     public async Task SendCustomRequest(string httpMethod, string blob, string requestBody, CancellationToken cancellationToken) {
       RTKCheck();
+      bool mustRelease = false;
       try {
-        if (!disposed) await AuthorizeGuard.WaitAsync(cancellationToken);
+        if (!disposed) { await AuthorizeGuard.WaitAsync(cancellationToken); mustRelease = true; }
         obj.e(cancellationToken);
         await obj.SendCustomRequestAsync(httpMethod, blob, requestBody);
       }
@@ -280,8 +290,8 @@ namespace nsoftware.@async.CloudStorage {
         throw (new CloudStorageException(__ex, "AzureBlob"));
       }
       finally {
-        obj.e(CancellationToken.None);
-        if (!disposed) AuthorizeGuard.Release();
+        if (mustRelease) obj.e(CancellationToken.None);
+        if (mustRelease && !disposed) AuthorizeGuard.Release();
       }
       return;
     }
@@ -292,8 +302,9 @@ namespace nsoftware.@async.CloudStorage {
     }
     public async Task SetContainerACL(int publicAccess, CancellationToken cancellationToken) {
       RTKCheck();
+      bool mustRelease = false;
       try {
-        if (!disposed) await AuthorizeGuard.WaitAsync(cancellationToken);
+        if (!disposed) { await AuthorizeGuard.WaitAsync(cancellationToken); mustRelease = true; }
         obj.e(cancellationToken);
         await obj.SetContainerACL(publicAccess);
       }
@@ -302,8 +313,8 @@ namespace nsoftware.@async.CloudStorage {
         throw (new CloudStorageException(__ex, "AzureBlob"));
       }
       finally {
-        obj.e(CancellationToken.None);
-        if (!disposed) AuthorizeGuard.Release();
+        if (mustRelease) obj.e(CancellationToken.None);
+        if (mustRelease && !disposed) AuthorizeGuard.Release();
       }
       return;
     }
@@ -318,8 +329,9 @@ namespace nsoftware.@async.CloudStorage {
     }
     public async Task SetDownloadStream(Stream downloadStream, CancellationToken cancellationToken) {
       RTKCheck();
+      bool mustRelease = false;
       try {
-        if (!disposed) await AuthorizeGuard.WaitAsync(cancellationToken);
+        if (!disposed) { await AuthorizeGuard.WaitAsync(cancellationToken); mustRelease = true; }
         obj.e(cancellationToken);
         await obj.SetInputStreamAsync((ContentStream)downloadStream);
       }
@@ -328,8 +340,8 @@ namespace nsoftware.@async.CloudStorage {
         throw (new CloudStorageException(__ex, "AzureBlob"));
       }
       finally {
-        obj.e(CancellationToken.None);
-        if (!disposed) AuthorizeGuard.Release();
+        if (mustRelease) obj.e(CancellationToken.None);
+        if (mustRelease && !disposed) AuthorizeGuard.Release();
       }
       return;
     }
@@ -344,8 +356,9 @@ namespace nsoftware.@async.CloudStorage {
     }
     public async Task SetUploadStream(Stream uploadStream, CancellationToken cancellationToken) {
       RTKCheck();
+      bool mustRelease = false;
       try {
-        if (!disposed) await AuthorizeGuard.WaitAsync(cancellationToken);
+        if (!disposed) { await AuthorizeGuard.WaitAsync(cancellationToken); mustRelease = true; }
         obj.e(cancellationToken);
         await obj.SetOutputStreamAsync((ContentStream)uploadStream);
       }
@@ -354,8 +367,8 @@ namespace nsoftware.@async.CloudStorage {
         throw (new CloudStorageException(__ex, "AzureBlob"));
       }
       finally {
-        obj.e(CancellationToken.None);
-        if (!disposed) AuthorizeGuard.Release();
+        if (mustRelease) obj.e(CancellationToken.None);
+        if (mustRelease && !disposed) AuthorizeGuard.Release();
       }
       return;
     }
@@ -366,8 +379,9 @@ namespace nsoftware.@async.CloudStorage {
     }
     public async Task UndeleteBlob(string blob, CancellationToken cancellationToken) {
       RTKCheck();
+      bool mustRelease = false;
       try {
-        if (!disposed) await AuthorizeGuard.WaitAsync(cancellationToken);
+        if (!disposed) { await AuthorizeGuard.WaitAsync(cancellationToken); mustRelease = true; }
         obj.e(cancellationToken);
         await obj.UndeleteBlob(blob);
       }
@@ -376,8 +390,8 @@ namespace nsoftware.@async.CloudStorage {
         throw (new CloudStorageException(__ex, "AzureBlob"));
       }
       finally {
-        obj.e(CancellationToken.None);
-        if (!disposed) AuthorizeGuard.Release();
+        if (mustRelease) obj.e(CancellationToken.None);
+        if (mustRelease && !disposed) AuthorizeGuard.Release();
       }
       return;
     }
@@ -388,8 +402,9 @@ namespace nsoftware.@async.CloudStorage {
     }
     public async Task UndeleteContainer(string container, string deletedVersion, CancellationToken cancellationToken) {
       RTKCheck();
+      bool mustRelease = false;
       try {
-        if (!disposed) await AuthorizeGuard.WaitAsync(cancellationToken);
+        if (!disposed) { await AuthorizeGuard.WaitAsync(cancellationToken); mustRelease = true; }
         obj.e(cancellationToken);
         await obj.UndeleteContainer(container, deletedVersion);
       }
@@ -398,8 +413,8 @@ namespace nsoftware.@async.CloudStorage {
         throw (new CloudStorageException(__ex, "AzureBlob"));
       }
       finally {
-        obj.e(CancellationToken.None);
-        if (!disposed) AuthorizeGuard.Release();
+        if (mustRelease) obj.e(CancellationToken.None);
+        if (mustRelease && !disposed) AuthorizeGuard.Release();
       }
       return;
     }
@@ -410,8 +425,9 @@ namespace nsoftware.@async.CloudStorage {
     }
     public async Task UpdateBlobInfo(string blob, CancellationToken cancellationToken) {
       RTKCheck();
+      bool mustRelease = false;
       try {
-        if (!disposed) await AuthorizeGuard.WaitAsync(cancellationToken);
+        if (!disposed) { await AuthorizeGuard.WaitAsync(cancellationToken); mustRelease = true; }
         obj.e(cancellationToken);
         await obj.UpdateBlobInfo(blob);
       }
@@ -420,8 +436,8 @@ namespace nsoftware.@async.CloudStorage {
         throw (new CloudStorageException(__ex, "AzureBlob"));
       }
       finally {
-        obj.e(CancellationToken.None);
-        if (!disposed) AuthorizeGuard.Release();
+        if (mustRelease) obj.e(CancellationToken.None);
+        if (mustRelease && !disposed) AuthorizeGuard.Release();
       }
       return;
     }
@@ -432,8 +448,9 @@ namespace nsoftware.@async.CloudStorage {
     }
     public async Task UpdateMetadata(string blob, CancellationToken cancellationToken) {
       RTKCheck();
+      bool mustRelease = false;
       try {
-        if (!disposed) await AuthorizeGuard.WaitAsync(cancellationToken);
+        if (!disposed) { await AuthorizeGuard.WaitAsync(cancellationToken); mustRelease = true; }
         obj.e(cancellationToken);
         await obj.UpdateMetadata(blob);
       }
@@ -442,8 +459,8 @@ namespace nsoftware.@async.CloudStorage {
         throw (new CloudStorageException(__ex, "AzureBlob"));
       }
       finally {
-        obj.e(CancellationToken.None);
-        if (!disposed) AuthorizeGuard.Release();
+        if (mustRelease) obj.e(CancellationToken.None);
+        if (mustRelease && !disposed) AuthorizeGuard.Release();
       }
       return;
     }
@@ -458,8 +475,9 @@ namespace nsoftware.@async.CloudStorage {
     }
     public async Task UpdatePageBlob(string pageBlob, long newSize, int sequenceNumAction, long newSequenceNum, CancellationToken cancellationToken) {
       RTKCheck();
+      bool mustRelease = false;
       try {
-        if (!disposed) await AuthorizeGuard.WaitAsync(cancellationToken);
+        if (!disposed) { await AuthorizeGuard.WaitAsync(cancellationToken); mustRelease = true; }
         obj.e(cancellationToken);
         await obj.UpdatePageBlob(pageBlob, newSize, sequenceNumAction, newSequenceNum);
       }
@@ -468,8 +486,8 @@ namespace nsoftware.@async.CloudStorage {
         throw (new CloudStorageException(__ex, "AzureBlob"));
       }
       finally {
-        obj.e(CancellationToken.None);
-        if (!disposed) AuthorizeGuard.Release();
+        if (mustRelease) obj.e(CancellationToken.None);
+        if (mustRelease && !disposed) AuthorizeGuard.Release();
       }
       return;
     }
@@ -481,8 +499,9 @@ namespace nsoftware.@async.CloudStorage {
     /// </summary>
     public async Task AddBlock(string id, int blockListType, CancellationToken cancellationToken) {
       RTKCheck();
+      bool mustRelease = false;
       try {
-        if (!disposed) await AddBlockGuard.WaitAsync(cancellationToken);
+        if (!disposed) { await AddBlockGuard.WaitAsync(cancellationToken); mustRelease = true; }
         obj.e(cancellationToken);
         await obj.AddBlockAsync(id, blockListType);
       }
@@ -491,8 +510,8 @@ namespace nsoftware.@async.CloudStorage {
         throw (new CloudStorageException(__ex, "AzureBlob"));
       }
       finally {
-        obj.e(CancellationToken.None);
-        if (!disposed) AddBlockGuard.Release();
+        if (mustRelease) obj.e(CancellationToken.None);
+        if (mustRelease && !disposed) AddBlockGuard.Release();
       }
       return;
     }
@@ -504,8 +523,9 @@ namespace nsoftware.@async.CloudStorage {
     /// </summary>
     public async Task AddMetadata(string name, string value, CancellationToken cancellationToken) {
       RTKCheck();
+      bool mustRelease = false;
       try {
-        if (!disposed) await AddMetadataGuard.WaitAsync(cancellationToken);
+        if (!disposed) { await AddMetadataGuard.WaitAsync(cancellationToken); mustRelease = true; }
         obj.e(cancellationToken);
         await obj.AddMetadataAsync(name, value);
       }
@@ -514,8 +534,8 @@ namespace nsoftware.@async.CloudStorage {
         throw (new CloudStorageException(__ex, "AzureBlob"));
       }
       finally {
-        obj.e(CancellationToken.None);
-        if (!disposed) AddMetadataGuard.Release();
+        if (mustRelease) obj.e(CancellationToken.None);
+        if (mustRelease && !disposed) AddMetadataGuard.Release();
       }
       return;
     }
@@ -527,8 +547,9 @@ namespace nsoftware.@async.CloudStorage {
     /// </summary>
     public async Task AddQueryParam(string name, string value, CancellationToken cancellationToken) {
       RTKCheck();
+      bool mustRelease = false;
       try {
-        if (!disposed) await AddQueryParamGuard.WaitAsync(cancellationToken);
+        if (!disposed) { await AddQueryParamGuard.WaitAsync(cancellationToken); mustRelease = true; }
         obj.e(cancellationToken);
         await obj.AddQueryParamAsync(name, value);
       }
@@ -537,8 +558,8 @@ namespace nsoftware.@async.CloudStorage {
         throw (new CloudStorageException(__ex, "AzureBlob"));
       }
       finally {
-        obj.e(CancellationToken.None);
-        if (!disposed) AddQueryParamGuard.Release();
+        if (mustRelease) obj.e(CancellationToken.None);
+        if (mustRelease && !disposed) AddQueryParamGuard.Release();
       }
       return;
     }
@@ -550,8 +571,9 @@ namespace nsoftware.@async.CloudStorage {
     /// </summary>
     public async Task AppendBlock(string appendBlob, CancellationToken cancellationToken) {
       RTKCheck();
+      bool mustRelease = false;
       try {
-        if (!disposed) await AppendBlockGuard.WaitAsync(cancellationToken);
+        if (!disposed) { await AppendBlockGuard.WaitAsync(cancellationToken); mustRelease = true; }
         obj.e(cancellationToken);
         await obj.AppendBlockAsync(appendBlob);
       }
@@ -560,8 +582,8 @@ namespace nsoftware.@async.CloudStorage {
         throw (new CloudStorageException(__ex, "AzureBlob"));
       }
       finally {
-        obj.e(CancellationToken.None);
-        if (!disposed) AppendBlockGuard.Release();
+        if (mustRelease) obj.e(CancellationToken.None);
+        if (mustRelease && !disposed) AppendBlockGuard.Release();
       }
       return;
     }
@@ -573,8 +595,9 @@ namespace nsoftware.@async.CloudStorage {
     /// </summary>
     public async Task Authorize(CancellationToken cancellationToken) {
       RTKCheck();
+      bool mustRelease = false;
       try {
-        if (!disposed) await AuthorizeGuard.WaitAsync(cancellationToken);
+        if (!disposed) { await AuthorizeGuard.WaitAsync(cancellationToken); mustRelease = true; }
         obj.e(cancellationToken);
         await obj.AuthorizeAsync();
       }
@@ -583,8 +606,8 @@ namespace nsoftware.@async.CloudStorage {
         throw (new CloudStorageException(__ex, "AzureBlob"));
       }
       finally {
-        obj.e(CancellationToken.None);
-        if (!disposed) AuthorizeGuard.Release();
+        if (mustRelease) obj.e(CancellationToken.None);
+        if (mustRelease && !disposed) AuthorizeGuard.Release();
       }
       return;
     }

@@ -14,10 +14,12 @@ using System.Threading.Tasks;
 		public async Task CalcAuthorization(CancellationToken cancellationToken)
 		{
 			RTKCheck();
+			bool mustRelease = false;
 			try {
 				try {
 					if (!disposed) {
 						await CalcAuthorizationGuard.WaitAsync(cancellationToken);
+						mustRelease = true;
 					}
 					obj.e(cancellationToken);
 					await ((HttpSession)obj).ResetAuthenticationAsync();
@@ -28,18 +30,20 @@ using System.Threading.Tasks;
 				}
 			}
 			finally {
-				obj.e(CancellationToken.None);
-				if (!disposed) { CalcAuthorizationGuard.Release(); };
+				if (mustRelease) obj.e(CancellationToken.None);
+				if (mustRelease && !disposed) { CalcAuthorizationGuard.Release(); };
 			}
 		}
 
 		public async Task ClearPages(string pageBlob, long byteOffset, long pageCount, CancellationToken cancellationToken)
 		{
 			RTKCheck();
+			bool mustRelease = false;
 			try {
 				try {
 					if (!disposed) {
 						await ClearPagesGuard.WaitAsync(cancellationToken);
+						mustRelease = true;
 					}
 					obj.e(cancellationToken);
 					await obj.ClearPagesAsync(pageBlob, byteOffset, pageCount);
@@ -50,8 +54,8 @@ using System.Threading.Tasks;
 				}
 			}
 			finally {
-				obj.e(CancellationToken.None);
-				if (!disposed) { ClearPagesGuard.Release(); };
+				if (mustRelease) obj.e(CancellationToken.None);
+				if (mustRelease && !disposed) { ClearPagesGuard.Release(); };
 			}
 		}
 
@@ -71,9 +75,11 @@ using System.Threading.Tasks;
 			}
 			RTKCheck();
 
+			bool mustRelease = false;
 			try {
 				if (!disposed) {
 					await ConfigGuard.WaitAsync(cancellationToken);
+					mustRelease = true;
 				}
 				obj.e(cancellationToken);
 				return await obj.GetConfigValueAsync(configurationString);
@@ -82,17 +88,19 @@ using System.Threading.Tasks;
 				CheckCancelException(ex);
 				throw new CloudStorageException(ex, "AzureBlob");
 			} finally {
-				obj.e(CancellationToken.None);
-				if (!disposed) { ConfigGuard.Release(); };
+				if (mustRelease) obj.e(CancellationToken.None);
+				if (mustRelease && !disposed) { ConfigGuard.Release(); };
 			}
 		}
 
 		public async Task<string> CopyBlob(string srcBlob, string destBlob, string destContainer, CancellationToken cancellationToken)
 		{
 			RTKCheck();
+			bool mustRelease = false;
 			try {
 				if (!disposed) {
 					await CopyBlobGuard.WaitAsync(cancellationToken);
+					mustRelease = true;
 				}
 				obj.e(cancellationToken);
 				return await obj.CopyBlobAsync(srcBlob, destBlob, destContainer);
@@ -102,18 +110,20 @@ using System.Threading.Tasks;
 				throw new CloudStorageException(ex, "AzureBlob");
 			}
 			finally {
-				obj.e(CancellationToken.None);
-				if (!disposed) { CopyBlobGuard.Release(); };
+				if (mustRelease) obj.e(CancellationToken.None);
+				if (mustRelease && !disposed) { CopyBlobGuard.Release(); };
 			}
 		}
 
 		public async Task CreateBlob(string blob, int blobType, long pageBlobSize, CancellationToken cancellationToken)
 		{
 			RTKCheck();
+			bool mustRelease = false;
 			try {
 				try {
 					if (!disposed) {
 						await CreateBlobGuard.WaitAsync(cancellationToken);
+						mustRelease = true;
 					}
 					obj.e(cancellationToken);
 					await obj.CreateBlobAsync(blob, blobType, pageBlobSize);
@@ -124,18 +134,20 @@ using System.Threading.Tasks;
 				}
 			}
 			finally {
-				obj.e(CancellationToken.None);
-				if (!disposed) { CreateBlobGuard.Release(); };
+				if (mustRelease) obj.e(CancellationToken.None);
+				if (mustRelease && !disposed) { CreateBlobGuard.Release(); };
 			  }
 		}
 
 		public async Task CreateContainer(CancellationToken cancellationToken)
 		{
 			RTKCheck();
+			bool mustRelease = false;
 			try {
 				try {
 					if (!disposed) {
 						await CreateContainerGuard.WaitAsync(cancellationToken);
+						mustRelease = true;
 					}
 					obj.e(cancellationToken);
 					await obj.CreateContainerAsync();
@@ -146,17 +158,19 @@ using System.Threading.Tasks;
 				}
 			}
 			finally {
-				obj.e(CancellationToken.None);
-				if (!disposed) { CreateContainerGuard.Release(); };
+				if (mustRelease) obj.e(CancellationToken.None);
+				if (mustRelease && !disposed) { CreateContainerGuard.Release(); };
 			}
 		}
 
 		public async Task<string> CreateSnapshot(string blob, CancellationToken cancellationToken)
 		{
 			RTKCheck();
+			bool mustRelease = false;
 			try {
 				if (!disposed) {
 					await CreateSnapshotGuard.WaitAsync(cancellationToken);
+					mustRelease = true;
 				}
 				obj.e(cancellationToken);
 				return await obj.CreateSnapshotAsync(blob);
@@ -166,18 +180,20 @@ using System.Threading.Tasks;
 				throw new CloudStorageException(ex, "AzureBlob");
 			}
 			finally {
-				obj.e(CancellationToken.None);
-				if (!disposed) { CreateSnapshotGuard.Release(); };
+				if (mustRelease) obj.e(CancellationToken.None);
+				if (mustRelease && !disposed) { CreateSnapshotGuard.Release(); };
 			}
 		}
 
 		public async Task DeleteBlob(string blob, int deleteAction, CancellationToken cancellationToken)
 		{
 			RTKCheck();
+			bool mustRelease = false;
 			try {
 				try {
 					if (!disposed) {
 						await DeleteBlobGuard.WaitAsync(cancellationToken);
+						mustRelease = true;
 					}
 					obj.e(cancellationToken);
 					await obj.DeleteBlobAsync(blob, deleteAction);
@@ -188,18 +204,20 @@ using System.Threading.Tasks;
 				}
 			}
 			finally {
-				obj.e(CancellationToken.None);
-				if (!disposed) { DeleteBlobGuard.Release(); };
+				if (mustRelease) obj.e(CancellationToken.None);
+				if (mustRelease && !disposed) { DeleteBlobGuard.Release(); };
 			}
 		}
 
 		public async Task DeleteContainer(CancellationToken cancellationToken)
 		{
 			RTKCheck();
+			bool mustRelease = false;
 			try {
 				try {
 					if (!disposed) {
 						await DeleteContainerGuard.WaitAsync(cancellationToken);
+						mustRelease = true;
 					}
 					obj.e(cancellationToken);
 					await obj.DeleteContainerAsync();
@@ -210,18 +228,20 @@ using System.Threading.Tasks;
 				}
 			}
 			finally {
-				obj.e(CancellationToken.None);
-				if (!disposed) { DeleteContainerGuard.Release(); };
+				if (mustRelease) obj.e(CancellationToken.None);
+				if (mustRelease && !disposed) { DeleteContainerGuard.Release(); };
 			}
 		}
 
 		public async Task GetBlob(string blob, CancellationToken cancellationToken)
 		{
 			RTKCheck();
+			bool mustRelease = false;
 			try {
 				try {
 					if (!disposed) {
 						await GetBlobGuard.WaitAsync(cancellationToken);
+						mustRelease = true;
 					}
 					obj.e(cancellationToken);
 					await obj.GetBlobAsync(blob);
@@ -232,8 +252,8 @@ using System.Threading.Tasks;
 				}
 			}
 			finally {
-				obj.e(CancellationToken.None);
-				if (!disposed) { GetBlobGuard.Release(); };
+				if (mustRelease) obj.e(CancellationToken.None);
+				if (mustRelease && !disposed) { GetBlobGuard.Release(); };
 			}
 		}
 	// end of AzureBlob async methods

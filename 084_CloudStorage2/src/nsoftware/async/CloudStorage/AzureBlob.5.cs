@@ -16,11 +16,12 @@ namespace nsoftware.@async.CloudStorage {
     /// </summary>
     private async Task ListContainersAsync(CancellationToken cancellationToken) { 
       RTKCheck();
+      bool mustRelease = false;
       try {
         // Once the component is disposed, the guard is neither awaited nor released, so the call
         // goes straight to obj. A cancellation while waiting raises OperationCanceledException,
         // which the CodecException handler does not catch or wrap.
-        if (!disposed) await ListContainersGuard.WaitAsync(cancellationToken);
+        if (!disposed) { await ListContainersGuard.WaitAsync(cancellationToken); mustRelease = true; }
         // The token is handed to obj before the call so the work can observe cancellation.
         obj.e(cancellationToken);
         await obj.ListContainersAsync();
@@ -34,79 +35,84 @@ namespace nsoftware.@async.CloudStorage {
       } finally {
         // The token is reset on success and on failure, so a later call never inherits this call's
         // token.
-        obj.e(CancellationToken.None);
+        if (mustRelease) obj.e(CancellationToken.None);
         // This release is skipped after disposal, matching the skipped wait.
-        if (!disposed) ListContainersGuard.Release();
+        if (mustRelease && !disposed) ListContainersGuard.Release();
       }
     }
     private async Task ListBlocksAsync(string blockBlob, int blockListType, CancellationToken cancellationToken) { 
       RTKCheck();
+      bool mustRelease = false;
       try {
-        if (!disposed) await ListBlocksGuard.WaitAsync(cancellationToken);
+        if (!disposed) { await ListBlocksGuard.WaitAsync(cancellationToken); mustRelease = true; }
         obj.e(cancellationToken);
         await obj.y(blockBlob, blockListType);
       } catch (CodecException ex) {
         CheckCancelException(ex);
         throw new CloudStorageException(ex, "AzureBlob");
       } finally {
-        obj.e(CancellationToken.None);
-        if (!disposed) ListBlocksGuard.Release();
+        if (mustRelease) obj.e(CancellationToken.None);
+        if (mustRelease && !disposed) ListBlocksGuard.Release();
       }
     }
     private async Task ListBlobsAsync(CancellationToken cancellationToken) { 
       RTKCheck();
+      bool mustRelease = false;
       try {
-        if (!disposed) await ListBlobsGuard.WaitAsync(cancellationToken);
+        if (!disposed) { await ListBlobsGuard.WaitAsync(cancellationToken); mustRelease = true; }
         obj.e(cancellationToken);
         await obj.ListBlobsAsync();
       } catch (CodecException ex) {
         CheckCancelException(ex);
         throw new CloudStorageException(ex, "AzureBlob");
       } finally {
-        obj.e(CancellationToken.None);
-        if (!disposed) ListBlobsGuard.Release();
+        if (mustRelease) obj.e(CancellationToken.None);
+        if (mustRelease && !disposed) ListBlobsGuard.Release();
       }
     }
     private async Task LeaseAsync(string blob, int leaseAction, string newLeaseId, int duration, CancellationToken cancellationToken) { 
       RTKCheck();
+      bool mustRelease = false;
       try {
-        if (!disposed) await LeaseGuard.WaitAsync(cancellationToken);
+        if (!disposed) { await LeaseGuard.WaitAsync(cancellationToken); mustRelease = true; }
         obj.e(cancellationToken);
         await obj.LeaseBlobAsync(blob, leaseAction, newLeaseId, duration);
       } catch (CodecException ex) {
         CheckCancelException(ex);
         throw new CloudStorageException(ex, "AzureBlob");
       } finally {
-        obj.e(CancellationToken.None);
-        if (!disposed) LeaseGuard.Release();
+        if (mustRelease) obj.e(CancellationToken.None);
+        if (mustRelease && !disposed) LeaseGuard.Release();
       }
     }
     private async Task InterruptAsync(CancellationToken cancellationToken) { 
       RTKCheck();
+      bool mustRelease = false;
       try {
-        if (!disposed) await InterruptGuard.WaitAsync(cancellationToken);
+        if (!disposed) { await InterruptGuard.WaitAsync(cancellationToken); mustRelease = true; }
         obj.e(cancellationToken);
         await obj.InterruptAsync();
       } catch (CodecException ex) {
         CheckCancelException(ex);
         throw new CloudStorageException(ex, "AzureBlob");
       } finally {
-        obj.e(CancellationToken.None);
-        if (!disposed) InterruptGuard.Release();
+        if (mustRelease) obj.e(CancellationToken.None);
+        if (mustRelease && !disposed) InterruptGuard.Release();
       }
     }
     private async Task GetUserDelegationKeyAsync(string startTime, string expiryTime, CancellationToken cancellationToken) { 
       RTKCheck();
+      bool mustRelease = false;
       try {
-        if (!disposed) await GetUserDelegationKeyGuard.WaitAsync(cancellationToken);
+        if (!disposed) { await GetUserDelegationKeyGuard.WaitAsync(cancellationToken); mustRelease = true; }
         obj.e(cancellationToken);
         await obj.F(startTime, expiryTime);
       } catch (CodecException ex) {
         CheckCancelException(ex);
         throw new CloudStorageException(ex, "AzureBlob");
       } finally {
-        obj.e(CancellationToken.None);
-        if (!disposed) GetUserDelegationKeyGuard.Release();
+        if (mustRelease) obj.e(CancellationToken.None);
+        if (mustRelease && !disposed) GetUserDelegationKeyGuard.Release();
       }
     }
     private async Task<string> GetLinkAsync(string blob, string permissions, string startTime, string expiryTime, CancellationToken cancellationToken) { 
@@ -114,32 +120,34 @@ namespace nsoftware.@async.CloudStorage {
       // reached only after the assignment.
       string result;
       RTKCheck();
+      bool mustRelease = false;
       try {
-        if (!disposed) await GetLinkGuard.WaitAsync(cancellationToken);
+        if (!disposed) { await GetLinkGuard.WaitAsync(cancellationToken); mustRelease = true; }
         obj.e(cancellationToken);
         result = await obj.GetLinkAsync(blob, permissions, startTime, expiryTime);
       } catch (CodecException ex) {
         CheckCancelException(ex);
         throw new CloudStorageException(ex, "AzureBlob");
       } finally {
-        obj.e(CancellationToken.None);
-        if (!disposed) GetLinkGuard.Release();
+        if (mustRelease) obj.e(CancellationToken.None);
+        if (mustRelease && !disposed) GetLinkGuard.Release();
       }
       // The value comes straight from obj.D. This wrapper does not change or check it.
       return result;
     }
     private async Task GetContainerInfoAsync(CancellationToken cancellationToken) { 
       RTKCheck();
+      bool mustRelease = false;
       try {
-        if (!disposed) await GetContainerInfoGuard.WaitAsync(cancellationToken);
+        if (!disposed) { await GetContainerInfoGuard.WaitAsync(cancellationToken); mustRelease = true; }
         obj.e(cancellationToken);
         await obj.GetContainerInfoAsync();
       } catch (CodecException ex) {
         CheckCancelException(ex);
         throw new CloudStorageException(ex, "AzureBlob");
       } finally {
-        obj.e(CancellationToken.None);
-        if (!disposed) GetContainerInfoGuard.Release();
+        if (mustRelease) obj.e(CancellationToken.None);
+        if (mustRelease && !disposed) GetContainerInfoGuard.Release();
       }
     }
     /// <summary>
@@ -148,16 +156,17 @@ namespace nsoftware.@async.CloudStorage {
     private async Task<int> GetContainerACLAsync(CancellationToken cancellationToken) { 
       int result;
       RTKCheck();
+      bool mustRelease = false;
       try {
-        if (!disposed) await GetContainerACLGuard.WaitAsync(cancellationToken);
+        if (!disposed) { await GetContainerACLGuard.WaitAsync(cancellationToken); mustRelease = true; }
         obj.e(cancellationToken);
         result = await obj.GetContainerACLAsync();
       } catch (CodecException ex) {
         CheckCancelException(ex);
         throw new CloudStorageException(ex, "AzureBlob");
       } finally {
-        obj.e(CancellationToken.None);
-        if (!disposed) GetContainerACLGuard.Release();
+        if (mustRelease) obj.e(CancellationToken.None);
+        if (mustRelease && !disposed) GetContainerACLGuard.Release();
       }
       return result;
     }
@@ -167,16 +176,17 @@ namespace nsoftware.@async.CloudStorage {
     /// </summary>
     private async Task GetBlobInfoAsync(string blob, CancellationToken cancellationToken) { 
       RTKCheck();
+      bool mustRelease = false;
       try {
-        if (!disposed) await GetBlobInfoGuard.WaitAsync(cancellationToken);
+        if (!disposed) { await GetBlobInfoGuard.WaitAsync(cancellationToken); mustRelease = true; }
         obj.e(cancellationToken);
         await obj.GetBlobInfoAsync(blob);
       } catch (CodecException ex) {
         CheckCancelException(ex);
         throw new CloudStorageException(ex, "AzureBlob");
       } finally {
-        obj.e(CancellationToken.None);
-        if (!disposed) GetBlobInfoGuard.Release();
+        if (mustRelease) obj.e(CancellationToken.None);
+        if (mustRelease && !disposed) GetBlobInfoGuard.Release();
       }
     }
   }

@@ -43,7 +43,7 @@ namespace nsoftware.@async.CloudStorage
             }
             finally
             {
-                obj.SetDefaultCancellationToken(CancellationToken.None);
+                if (mustRelease) obj.SetDefaultCancellationToken(CancellationToken.None);
                 // disposed is checked again here, so no Release happens if disposal took place
                 // while the call was running. The guard is released only when this call actually
                 // acquired it.
@@ -74,7 +74,7 @@ namespace nsoftware.@async.CloudStorage
             }
             finally
             {
-                obj.SetDefaultCancellationToken(CancellationToken.None);
+                if (mustRelease) obj.SetDefaultCancellationToken(CancellationToken.None);
                 if (!disposed) if (mustRelease) PutBlockListGuard.Release();
             }
         }
@@ -102,7 +102,7 @@ namespace nsoftware.@async.CloudStorage
             }
             finally
             {
-                obj.SetDefaultCancellationToken(CancellationToken.None);
+                if (mustRelease) obj.SetDefaultCancellationToken(CancellationToken.None);
                 if (!disposed) if (mustRelease) PutPagesGuard.Release();
             }
         }
@@ -128,7 +128,7 @@ namespace nsoftware.@async.CloudStorage
             }
             finally
             {
-                obj.SetDefaultCancellationToken(CancellationToken.None);
+                if (mustRelease) obj.SetDefaultCancellationToken(CancellationToken.None);
                 if (!disposed) if (mustRelease) ListPageRangesGuard.Release();
             }
         }
@@ -158,7 +158,7 @@ namespace nsoftware.@async.CloudStorage
             }
             finally
             {
-                obj.SetDefaultCancellationToken(CancellationToken.None);
+                if (mustRelease) obj.SetDefaultCancellationToken(CancellationToken.None);
                 if (!disposed) if (mustRelease) ResetGuard.Release();
             }
         }
@@ -188,7 +188,7 @@ namespace nsoftware.@async.CloudStorage
             }
             finally
             {
-                obj.SetDefaultCancellationToken(CancellationToken.None);
+                if (mustRelease) obj.SetDefaultCancellationToken(CancellationToken.None);
                 if (!disposed) if (mustRelease) SendCustomRequestGuard.Release();
             }
         }
@@ -214,7 +214,7 @@ namespace nsoftware.@async.CloudStorage
             }
             finally
             {
-                obj.SetDefaultCancellationToken(CancellationToken.None);
+                if (mustRelease) obj.SetDefaultCancellationToken(CancellationToken.None);
                 if (!disposed) if (mustRelease) SetContainerACLGuard.Release();
             }
         }
@@ -247,7 +247,7 @@ namespace nsoftware.@async.CloudStorage
             }
             finally
             {
-                obj.SetDefaultCancellationToken(CancellationToken.None);
+                if (mustRelease) obj.SetDefaultCancellationToken(CancellationToken.None);
                 if (!disposed) if (mustRelease) SetDownloadStreamGuard.Release();
             }
         }
@@ -277,7 +277,7 @@ namespace nsoftware.@async.CloudStorage
             }
             finally
             {
-                obj.SetDefaultCancellationToken(CancellationToken.None);
+                if (mustRelease) obj.SetDefaultCancellationToken(CancellationToken.None);
                 if (!disposed) if (mustRelease) SetUploadStreamGuard.Release();
             }
         }
@@ -305,7 +305,7 @@ namespace nsoftware.@async.CloudStorage
             }
             finally
             {
-                obj.SetDefaultCancellationToken(CancellationToken.None);
+                if (mustRelease) obj.SetDefaultCancellationToken(CancellationToken.None);
                 if (!disposed) if (mustRelease) UndeleteBlobGuard.Release();
             }
         }

@@ -18,10 +18,11 @@ public partial class BackblazeB2: Component, IApiEvents, IProgressEvents, ISslEv
 	/// </summary>
 	public async Task ListFileVersions(string bucketId, CancellationToken cancellationToken) {
 		RTKCheck();
+		bool guardHeld = false;
 		try {
 		// The guard is taken only while the component is not disposed, and the finally block
 		// releases it under the same check. Once disposed, calls skip the guard entirely.
-		if (!disposed) await ListFileVersionsGuard.WaitAsync(cancellationToken);
+		if (!disposed) { await ListFileVersionsGuard.WaitAsync(cancellationToken); guardHeld = true; }
 		// The token is handed over only after the guard is held, so a call still waiting cannot
 		// replace the token of the call that is running.
 		obj.e(cancellationToken);
@@ -33,7 +34,7 @@ public partial class BackblazeB2: Component, IApiEvents, IProgressEvents, ISslEv
 			// this call returns normally.
 			CheckCancelException(ex);
 			throw new CloudStorageException(ex, nameof(BackblazeB2));
-		} finally { obj.e(CancellationToken.None); if (!disposed) ListFileVersionsGuard.Release(); }
+		} finally { if (guardHeld) obj.e(CancellationToken.None); if (guardHeld && !disposed) ListFileVersionsGuard.Release(); }
 	}
 
 	/// <summary>
@@ -45,14 +46,15 @@ public partial class BackblazeB2: Component, IApiEvents, IProgressEvents, ISslEv
 
 	public async Task ListMultipartUploads(string bucketId, CancellationToken cancellationToken) {
 		RTKCheck();
+		bool guardHeld = false;
 		try {
-		if (!disposed) await ListMultipartUploadsGuard.WaitAsync(cancellationToken);
+		if (!disposed) { await ListMultipartUploadsGuard.WaitAsync(cancellationToken); guardHeld = true; }
 		obj.e(cancellationToken);
 			await obj.vl(bucketId).ConfigureAwait(false);
 		} catch (CodecException ex) {
 			CheckCancelException(ex);
 			throw new CloudStorageException(ex, nameof(BackblazeB2));
-		} finally { obj.e(CancellationToken.None); if (!disposed) ListMultipartUploadsGuard.Release(); }
+		} finally { if (guardHeld) obj.e(CancellationToken.None); if (guardHeld && !disposed) ListMultipartUploadsGuard.Release(); }
 	}
 
 	public Task ListParts(string multipartFileId) {
@@ -61,14 +63,15 @@ public partial class BackblazeB2: Component, IApiEvents, IProgressEvents, ISslEv
 
 	public async Task ListParts(string multipartFileId, CancellationToken cancellationToken) {
 		RTKCheck();
+		bool guardHeld = false;
 		try {
-		if (!disposed) await ListPartsGuard.WaitAsync(cancellationToken);
+		if (!disposed) { await ListPartsGuard.WaitAsync(cancellationToken); guardHeld = true; }
 		obj.e(cancellationToken);
 			await obj.vm(multipartFileId).ConfigureAwait(false);
 		} catch (CodecException ex) {
 			CheckCancelException(ex);
 			throw new CloudStorageException(ex, nameof(BackblazeB2));
-		} finally { obj.e(CancellationToken.None); if (!disposed) ListPartsGuard.Release(); }
+		} finally { if (guardHeld) obj.e(CancellationToken.None); if (guardHeld && !disposed) ListPartsGuard.Release(); }
 	}
 
 	public Task Reset() {
@@ -80,14 +83,15 @@ public partial class BackblazeB2: Component, IApiEvents, IProgressEvents, ISslEv
 	/// </summary>
 	public async Task Reset(CancellationToken cancellationToken) {
 		RTKCheck();
+		bool guardHeld = false;
 		try {
-		if (!disposed) await ResetGuard.WaitAsync(cancellationToken);
+		if (!disposed) { await ResetGuard.WaitAsync(cancellationToken); guardHeld = true; }
 		obj.e(cancellationToken);
 			await obj.vn().ConfigureAwait(false);
 		} catch (CodecException ex) {
 			CheckCancelException(ex);
 			throw new CloudStorageException(ex, nameof(BackblazeB2));
-		} finally { obj.e(CancellationToken.None); if (!disposed) ResetGuard.Release(); }
+		} finally { if (guardHeld) obj.e(CancellationToken.None); if (guardHeld && !disposed) ResetGuard.Release(); }
 	}
 
 	public Task SendCustomRequest(string httpMethod, string operation, string requestBody) {
@@ -99,14 +103,15 @@ public partial class BackblazeB2: Component, IApiEvents, IProgressEvents, ISslEv
 	/// </summary>
 	public async Task SendCustomRequest(string httpMethod, string operation, string requestBody, CancellationToken cancellationToken) {
 		RTKCheck();
+		bool guardHeld = false;
 		try {
-		if (!disposed) await SendCustomRequestGuard.WaitAsync(cancellationToken);
+		if (!disposed) { await SendCustomRequestGuard.WaitAsync(cancellationToken); guardHeld = true; }
 		obj.e(cancellationToken);
 			await obj.em(httpMethod, operation, requestBody).ConfigureAwait(false);
 		} catch (CodecException ex) {
 			CheckCancelException(ex);
 			throw new CloudStorageException(ex, nameof(BackblazeB2));
-		} finally { obj.e(CancellationToken.None); if (!disposed) SendCustomRequestGuard.Release(); }
+		} finally { if (guardHeld) obj.e(CancellationToken.None); if (guardHeld && !disposed) SendCustomRequestGuard.Release(); }
 	}
 
 	public Task SetDownloadStream(Stream downloadStream) {
@@ -118,14 +123,15 @@ public partial class BackblazeB2: Component, IApiEvents, IProgressEvents, ISslEv
 	/// </summary>
 	public async Task SetDownloadStream(Stream downloadStream, CancellationToken cancellationToken) {
 		RTKCheck();
+		bool guardHeld = false;
 		try {
-		if (!disposed) await SetDownloadStreamGuard.WaitAsync(cancellationToken);
+		if (!disposed) { await SetDownloadStreamGuard.WaitAsync(cancellationToken); guardHeld = true; }
 		obj.e(cancellationToken);
 			await obj.eu(downloadStream).ConfigureAwait(false);
 		} catch (CodecException ex) {
 			CheckCancelException(ex);
 			throw new CloudStorageException(ex, nameof(BackblazeB2));
-		} finally { obj.e(CancellationToken.None); if (!disposed) SetDownloadStreamGuard.Release(); }
+		} finally { if (guardHeld) obj.e(CancellationToken.None); if (guardHeld && !disposed) SetDownloadStreamGuard.Release(); }
 	}
 
 	public Task SetUploadStream(Stream uploadStream) {
@@ -134,14 +140,15 @@ public partial class BackblazeB2: Component, IApiEvents, IProgressEvents, ISslEv
 
 	public async Task SetUploadStream(Stream uploadStream, CancellationToken cancellationToken) {
 		RTKCheck();
+		bool guardHeld = false;
 		try {
-		if (!disposed) await SetUploadStreamGuard.WaitAsync(cancellationToken);
+		if (!disposed) { await SetUploadStreamGuard.WaitAsync(cancellationToken); guardHeld = true; }
 		obj.e(cancellationToken);
 			await obj.ev(uploadStream).ConfigureAwait(false);
 		} catch (CodecException ex) {
 			CheckCancelException(ex);
 			throw new CloudStorageException(ex, nameof(BackblazeB2));
-		} finally { obj.e(CancellationToken.None); if (!disposed) SetUploadStreamGuard.Release(); }
+		} finally { if (guardHeld) obj.e(CancellationToken.None); if (guardHeld && !disposed) SetUploadStreamGuard.Release(); }
 	}
 
 	public Task<string> StartMultipartUpload(string bucketId, string fileName) {
@@ -153,14 +160,15 @@ public partial class BackblazeB2: Component, IApiEvents, IProgressEvents, ISslEv
 	/// </summary>
 	public async Task<string> StartMultipartUpload(string bucketId, string fileName, CancellationToken cancellationToken) {
 		RTKCheck();
+		bool guardHeld = false;
 		try {
-		if (!disposed) await StartMultipartUploadGuard.WaitAsync(cancellationToken);
+		if (!disposed) { await StartMultipartUploadGuard.WaitAsync(cancellationToken); guardHeld = true; }
 		obj.e(cancellationToken);
 			return await obj.ew(bucketId, fileName).ConfigureAwait(false);
 		} catch (CodecException ex) {
 			CheckCancelException(ex);
 			throw new CloudStorageException(ex, nameof(BackblazeB2));
-		} finally { obj.e(CancellationToken.None); if (!disposed) StartMultipartUploadGuard.Release(); }
+		} finally { if (guardHeld) obj.e(CancellationToken.None); if (guardHeld && !disposed) StartMultipartUploadGuard.Release(); }
 	}
 
 	public Task UpdateBucket(string bucketId, string newKind, bool newMetadata) {
@@ -169,14 +177,15 @@ public partial class BackblazeB2: Component, IApiEvents, IProgressEvents, ISslEv
 
 	public async Task UpdateBucket(string bucketId, string newKind, bool newMetadata, CancellationToken cancellationToken) {
 		RTKCheck();
+		bool guardHeld = false;
 		try {
-		if (!disposed) await UpdateBucketGuard.WaitAsync(cancellationToken);
+		if (!disposed) { await UpdateBucketGuard.WaitAsync(cancellationToken); guardHeld = true; }
 		obj.e(cancellationToken);
 			await obj.ex(bucketId, newKind, newMetadata).ConfigureAwait(false);
 		} catch (CodecException ex) {
 			CheckCancelException(ex);
 			throw new CloudStorageException(ex, nameof(BackblazeB2));
-		} finally { obj.e(CancellationToken.None); if (!disposed) UpdateBucketGuard.Release(); }
+		} finally { if (guardHeld) obj.e(CancellationToken.None); if (guardHeld && !disposed) UpdateBucketGuard.Release(); }
 	}
 
 	public Task<string> UploadFile(string bucketId, string fileName) {
@@ -185,14 +194,15 @@ public partial class BackblazeB2: Component, IApiEvents, IProgressEvents, ISslEv
 
 	public async Task<string> UploadFile(string bucketId, string fileName, CancellationToken cancellationToken) {
 		RTKCheck();
+		bool guardHeld = false;
 		try {
-		if (!disposed) await UploadFileGuard.WaitAsync(cancellationToken);
+		if (!disposed) { await UploadFileGuard.WaitAsync(cancellationToken); guardHeld = true; }
 		obj.e(cancellationToken);
 			return await obj.ey(bucketId, fileName).ConfigureAwait(false);
 		} catch (CodecException ex) {
 			CheckCancelException(ex);
 			throw new CloudStorageException(ex, nameof(BackblazeB2));
-		} finally { obj.e(CancellationToken.None); if (!disposed) UploadFileGuard.Release(); }
+		} finally { if (guardHeld) obj.e(CancellationToken.None); if (guardHeld && !disposed) UploadFileGuard.Release(); }
 	}
 
 	public Task UploadPart(string multipartFileId, int partNumber) {
@@ -201,14 +211,15 @@ public partial class BackblazeB2: Component, IApiEvents, IProgressEvents, ISslEv
 
 	public async Task UploadPart(string multipartFileId, int partNumber, CancellationToken cancellationToken) {
 		RTKCheck();
+		bool guardHeld = false;
 		try {
-		if (!disposed) await UploadPartGuard.WaitAsync(cancellationToken);
+		if (!disposed) { await UploadPartGuard.WaitAsync(cancellationToken); guardHeld = true; }
 		obj.e(cancellationToken);
 			await obj.ez(multipartFileId, partNumber).ConfigureAwait(false);
 		} catch (CodecException ex) {
 			CheckCancelException(ex);
 			throw new CloudStorageException(ex, nameof(BackblazeB2));
-		} finally { obj.e(CancellationToken.None); if (!disposed) UploadPartGuard.Release(); }
+		} finally { if (guardHeld) obj.e(CancellationToken.None); if (guardHeld && !disposed) UploadPartGuard.Release(); }
 	}
 
 	public Task AbortMultipartUpload(string multipartFileId) {
@@ -242,15 +253,16 @@ public partial class BackblazeB2: Component, IApiEvents, IProgressEvents, ISslEv
 		// The key check comes after the shortcut keys, so those keys keep working even when this
 		// check would fail.
 		RTKCheck();
+		bool guardHeld = false;
 		try {
-		if (!disposed) await ConfigGuard.WaitAsync(cancellationToken);
+		if (!disposed) { await ConfigGuard.WaitAsync(cancellationToken); guardHeld = true; }
 		obj.e(cancellationToken);
 			// Returns obj's answer for any key not handled above.
 			return await obj.k(configurationString);
 		} catch (CodecException ex) {
 			CheckCancelException(ex);
 			throw new CloudStorageException(ex, nameof(BackblazeB2));
-		} finally { obj.e(CancellationToken.None); if (!disposed) ConfigGuard.Release(); }
+		} finally { if (guardHeld) obj.e(CancellationToken.None); if (guardHeld && !disposed) ConfigGuard.Release(); }
 	}
 
 	public Task<string> CopyFile(string srcFileId, string destBucketId, string destFileName) {

@@ -7,8 +7,9 @@ namespace nsoftware.async.CloudStorage {
 
 	public async Task AbortMultipartUpload(string multipartFileId, CancellationToken cancellationToken) {
 		RTKCheck();
+		bool guardHeld = false;
 		try {
-		if (!disposed) await AbortMultipartUploadGuard.WaitAsync(cancellationToken);
+		if (!disposed) { await AbortMultipartUploadGuard.WaitAsync(cancellationToken); guardHeld = true; }
 		obj.e(cancellationToken);
 			// Unlike the list methods, this await has no ConfigureAwait(false), so the
 			// continuation resumes on the caller's synchronization context when there is one.
@@ -16,7 +17,7 @@ namespace nsoftware.async.CloudStorage {
 		} catch (CodecException ex) {
 			CheckCancelException(ex);
 			throw new CloudStorageException(ex, nameof(BackblazeB2));
-		} finally { obj.e(CancellationToken.None); if (!disposed) AbortMultipartUploadGuard.Release(); }
+		} finally { if (guardHeld) obj.e(CancellationToken.None); if (guardHeld && !disposed) AbortMultipartUploadGuard.Release(); }
 	}
 
 	/// <summary>
@@ -24,27 +25,29 @@ namespace nsoftware.async.CloudStorage {
 	/// </summary>
 	public async Task Authorize(CancellationToken cancellationToken) {
 		RTKCheck();
+		bool guardHeld = false;
 		try {
-		if (!disposed) await AuthorizeGuard.WaitAsync(cancellationToken);
+		if (!disposed) { await AuthorizeGuard.WaitAsync(cancellationToken); guardHeld = true; }
 		obj.e(cancellationToken);
 			await obj.km();
 		} catch (CodecException ex) {
 			CheckCancelException(ex);
 			throw new CloudStorageException(ex, nameof(BackblazeB2));
-		} finally { obj.e(CancellationToken.None); if (!disposed) AuthorizeGuard.Release(); }
+		} finally { if (guardHeld) obj.e(CancellationToken.None); if (guardHeld && !disposed) AuthorizeGuard.Release(); }
 	}
 
 
 	public async Task CompleteMultipartUpload(string multipartFileId, CancellationToken cancellationToken) {
 		RTKCheck();
+		bool guardHeld = false;
 		try {
-		if (!disposed) await CompleteMultipartUploadGuard.WaitAsync(cancellationToken);
+		if (!disposed) { await CompleteMultipartUploadGuard.WaitAsync(cancellationToken); guardHeld = true; }
 		obj.e(cancellationToken);
 			await obj.gp(multipartFileId);
 		} catch (CodecException ex) {
 			CheckCancelException(ex);
 			throw new CloudStorageException(ex, nameof(BackblazeB2));
-		} finally { obj.e(CancellationToken.None); if (!disposed) CompleteMultipartUploadGuard.Release(); }
+		} finally { if (guardHeld) obj.e(CancellationToken.None); if (guardHeld && !disposed) CompleteMultipartUploadGuard.Release(); }
 	}
 
 	/// <summary>
@@ -52,14 +55,15 @@ namespace nsoftware.async.CloudStorage {
 	/// </summary>
 	public async Task<string> CopyFile(string srcFileId, string destBucketId, string destFileName, CancellationToken cancellationToken) {
 		RTKCheck();
+		bool guardHeld = false;
 		try {
-		if (!disposed) await CopyFileGuard.WaitAsync(cancellationToken);
+		if (!disposed) { await CopyFileGuard.WaitAsync(cancellationToken); guardHeld = true; }
 		obj.e(cancellationToken);
 			return await obj.W(srcFileId, destBucketId, destFileName);
 		} catch (CodecException ex) {
 			CheckCancelException(ex);
 			throw new CloudStorageException(ex, nameof(BackblazeB2));
-		} finally { obj.e(CancellationToken.None); if (!disposed) CopyFileGuard.Release(); }
+		} finally { if (guardHeld) obj.e(CancellationToken.None); if (guardHeld && !disposed) CopyFileGuard.Release(); }
 	}
 
 	/// <summary>
@@ -67,14 +71,15 @@ namespace nsoftware.async.CloudStorage {
 	/// </summary>
 	public async Task CopyPart(string srcFileId, string multipartFileId, int partNumber, CancellationToken cancellationToken) {
 		RTKCheck();
+		bool guardHeld = false;
 		try {
-		if (!disposed) await CopyPartGuard.WaitAsync(cancellationToken);
+		if (!disposed) { await CopyPartGuard.WaitAsync(cancellationToken); guardHeld = true; }
 		obj.e(cancellationToken);
 			await obj.X(srcFileId, multipartFileId, partNumber);
 		} catch (CodecException ex) {
 			CheckCancelException(ex);
 			throw new CloudStorageException(ex, nameof(BackblazeB2));
-		} finally { obj.e(CancellationToken.None); if (!disposed) CopyPartGuard.Release(); }
+		} finally { if (guardHeld) obj.e(CancellationToken.None); if (guardHeld && !disposed) CopyPartGuard.Release(); }
 	}
 
 	/// <summary>
@@ -83,14 +88,15 @@ namespace nsoftware.async.CloudStorage {
 	/// </summary>
 	public async Task AddMetadata(string name, string value, CancellationToken cancellationToken) {
 		RTKCheck();
+		bool guardHeld = false;
 		try {
-		if (!disposed) await AddMetadataGuard.WaitAsync(cancellationToken);
+		if (!disposed) { await AddMetadataGuard.WaitAsync(cancellationToken); guardHeld = true; }
 		obj.e(cancellationToken);
 			await obj.v(name, value);
 		} catch (CodecException ex) {
 			CheckCancelException(ex);
 			throw new CloudStorageException(ex, nameof(BackblazeB2));
-		} finally { obj.e(CancellationToken.None); if (!disposed) AddMetadataGuard.Release(); }
+		} finally { if (guardHeld) obj.e(CancellationToken.None); if (guardHeld && !disposed) AddMetadataGuard.Release(); }
 	}
 
 	/// <summary>
@@ -98,14 +104,15 @@ namespace nsoftware.async.CloudStorage {
 	/// </summary>
 	public async Task AddQueryParam(string name, string value, CancellationToken cancellationToken) {
 		RTKCheck();
+		bool guardHeld = false;
 		try {
-		if (!disposed) await AddQueryParamGuard.WaitAsync(cancellationToken);
+		if (!disposed) { await AddQueryParamGuard.WaitAsync(cancellationToken); guardHeld = true; }
 		obj.e(cancellationToken);
 			await obj.i(name, value);
 		} catch (CodecException ex) {
 			CheckCancelException(ex);
 			throw new CloudStorageException(ex, nameof(BackblazeB2));
-		} finally { obj.e(CancellationToken.None); if (!disposed) AddQueryParamGuard.Release(); }
+		} finally { if (guardHeld) obj.e(CancellationToken.None); if (guardHeld && !disposed) AddQueryParamGuard.Release(); }
 	}
 
   }

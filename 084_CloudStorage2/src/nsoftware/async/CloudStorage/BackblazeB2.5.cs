@@ -52,11 +52,12 @@ namespace nsoftware.@async.CloudStorage{
             // RTKCheck runs before the guard is awaited, so a call that fails this check never
             // waits on or holds the semaphore.
             RTKCheck();
+            bool guardHeld = false;
             try {
                 // The guard is skipped once the component is disposed, and the matching Release in
                 // finally is skipped under the same flag. The two checks must stay paired, or a
                 // semaphore count would be lost or gained.
-                if (!disposed) await GetDownloadAuthTokenGuard.WaitAsync(cancellationToken);
+                if (!disposed) { await GetDownloadAuthTokenGuard.WaitAsync(cancellationToken); guardHeld = true; }
                 // The caller's token is given to obj only after the guard is held, so a caller
                 // still waiting cannot replace the token of a call already running.
                 obj.e(cancellationToken);
@@ -72,10 +73,10 @@ namespace nsoftware.@async.CloudStorage{
             } finally {
                 // The token is reset to None before the guard is released, so the next caller
                 // through the guard never inherits this call's token.
-                obj.e(System.Threading.CancellationToken.None);
+                if (guardHeld) obj.e(System.Threading.CancellationToken.None);
                 // Release comes last, after the token reset, so the reset is still covered by the
                 // guard.
-                if (!disposed) GetDownloadAuthTokenGuard.Release();
+                if (guardHeld && !disposed) GetDownloadAuthTokenGuard.Release();
             }
         }
 
@@ -98,10 +99,11 @@ namespace nsoftware.@async.CloudStorage{
 
         public async System.Threading.Tasks.Task GetFileInfoAsync(string fileId, System.Threading.CancellationToken cancellationToken) {
             RTKCheck();
+            bool guardHeld = false;
             try {
                 // Same guard, token, wrap and reset sequence as GetDownloadAuthorizationAsync,
                 // applied to one file lookup.
-                if (!disposed) await GetFileInfoGuard.WaitAsync(cancellationToken);
+                if (!disposed) { await GetFileInfoGuard.WaitAsync(cancellationToken); guardHeld = true; }
                 obj.e(cancellationToken);
                 await obj.GetFileInfoAsync(fileId);
             } catch(CodecException e) {
@@ -110,8 +112,8 @@ namespace nsoftware.@async.CloudStorage{
             } finally {
                 // The token is cleared on success, failure and cancellation alike, because this
                 // runs in finally.
-                obj.e(System.Threading.CancellationToken.None);
-                if (!disposed) GetFileInfoGuard.Release();
+                if (guardHeld) obj.e(System.Threading.CancellationToken.None);
+                if (guardHeld && !disposed) GetFileInfoGuard.Release();
             }
         }
 
@@ -136,10 +138,11 @@ namespace nsoftware.@async.CloudStorage{
 
         public async System.Threading.Tasks.Task<string> HideFileAsync(string bucketId, string fileName, System.Threading.CancellationToken cancellationToken) {
             RTKCheck();
+            bool guardHeld = false;
             try {
                 // Same acquire-then-set-token order. The returned string is the id of the new
                 // hidden-marker version, not the id of the file being hidden.
-                if (!disposed) await HideFileGuard.WaitAsync(cancellationToken);
+                if (!disposed) { await HideFileGuard.WaitAsync(cancellationToken); guardHeld = true; }
                 obj.e(cancellationToken);
                 return await obj.HideFileAsync(bucketId, fileName);
             } catch(CodecException e) {
@@ -148,8 +151,8 @@ namespace nsoftware.@async.CloudStorage{
             } finally {
                 // The reset happens before the release, for the same reason as in
                 // GetDownloadAuthorizationAsync.
-                obj.e(System.Threading.CancellationToken.None);
-                if (!disposed) HideFileGuard.Release();
+                if (guardHeld) obj.e(System.Threading.CancellationToken.None);
+                if (guardHeld && !disposed) HideFileGuard.Release();
             }
         }
 
@@ -170,18 +173,19 @@ namespace nsoftware.@async.CloudStorage{
 
         public async System.Threading.Tasks.Task ListAppKeysAsync(System.Threading.CancellationToken cancellationToken) {
             RTKCheck();
+            bool guardHeld = false;
             try {
                 // Same pattern with no parameters. Results are delivered through the component's
                 // events rather than returned.
-                if (!disposed) await ListAppKeysGuard.WaitAsync(cancellationToken);
+                if (!disposed) { await ListAppKeysGuard.WaitAsync(cancellationToken); guardHeld = true; }
                 obj.e(cancellationToken);
                 await obj.ListAppKeysAsync();
             } catch(CodecException e) {
                 CheckCancelException(e);
                 throw new CloudStorageException(e, "BackblazeB2");
             } finally {
-                obj.e(System.Threading.CancellationToken.None);
-                if (!disposed) ListAppKeysGuard.Release();
+                if (guardHeld) obj.e(System.Threading.CancellationToken.None);
+                if (guardHeld && !disposed) ListAppKeysGuard.Release();
             }
         }
 
@@ -204,17 +208,18 @@ namespace nsoftware.@async.CloudStorage{
 
         public async System.Threading.Tasks.Task ListBucketsAsync(System.Threading.CancellationToken cancellationToken) {
             RTKCheck();
+            bool guardHeld = false;
             try {
                 // Same pattern. Results arrive through events, each carrying the bucket id.
-                if (!disposed) await ListBucketsGuard.WaitAsync(cancellationToken);
+                if (!disposed) { await ListBucketsGuard.WaitAsync(cancellationToken); guardHeld = true; }
                 obj.e(cancellationToken);
                 await obj.ListBucketsAsync();
             } catch(CodecException e) {
                 CheckCancelException(e);
                 throw new CloudStorageException(e, "BackblazeB2");
             } finally {
-                obj.e(System.Threading.CancellationToken.None);
-                if (!disposed) ListBucketsGuard.Release();
+                if (guardHeld) obj.e(System.Threading.CancellationToken.None);
+                if (guardHeld && !disposed) ListBucketsGuard.Release();
             }
         }
 
@@ -237,17 +242,18 @@ namespace nsoftware.@async.CloudStorage{
 
         public async System.Threading.Tasks.Task ListFilesAsync(string bucketId, System.Threading.CancellationToken cancellationToken) {
             RTKCheck();
+            bool guardHeld = false;
             try {
                 // Same pattern. Results arrive through events, each carrying the file id.
-                if (!disposed) await ListFilesGuard.WaitAsync(cancellationToken);
+                if (!disposed) { await ListFilesGuard.WaitAsync(cancellationToken); guardHeld = true; }
                 obj.e(cancellationToken);
                 await obj.ListFilesAsync(bucketId);
             } catch(CodecException e) {
                 CheckCancelException(e);
                 throw new CloudStorageException(e, "BackblazeB2");
             } finally {
-                obj.e(System.Threading.CancellationToken.None);
-                if (!disposed) ListFilesGuard.Release();
+                if (guardHeld) obj.e(System.Threading.CancellationToken.None);
+                if (guardHeld && !disposed) ListFilesGuard.Release();
             }
         }
 
@@ -269,17 +275,18 @@ namespace nsoftware.@async.CloudStorage{
 
         public async System.Threading.Tasks.Task ListFileVersionsAsync(string bucketId, System.Threading.CancellationToken cancellationToken) {
             RTKCheck();
+            bool guardHeld = false;
             try {
                 // Same pattern as ListFilesAsync, but behind its own guard.
-                if (!disposed) await ListFileVersionsGuard.WaitAsync(cancellationToken);
+                if (!disposed) { await ListFileVersionsGuard.WaitAsync(cancellationToken); guardHeld = true; }
                 obj.e(cancellationToken);
                 await obj.vk(bucketId);
             } catch(CodecException e) {
                 CheckCancelException(e);
                 throw new CloudStorageException(e, "BackblazeB2");
             } finally {
-                obj.e(System.Threading.CancellationToken.None);
-                if (!disposed) ListFileVersionsGuard.Release();
+                if (guardHeld) obj.e(System.Threading.CancellationToken.None);
+                if (guardHeld && !disposed) ListFileVersionsGuard.Release();
             }
         }
 
@@ -301,17 +308,18 @@ namespace nsoftware.@async.CloudStorage{
 
         public async System.Threading.Tasks.Task ListMultipartUploadsAsync(string bucketId, System.Threading.CancellationToken cancellationToken) {
             RTKCheck();
+            bool guardHeld = false;
             try {
                 // Same pattern. The events carry the multipart file id.
-                if (!disposed) await ListMultipartUploadsGuard.WaitAsync(cancellationToken);
+                if (!disposed) { await ListMultipartUploadsGuard.WaitAsync(cancellationToken); guardHeld = true; }
                 obj.e(cancellationToken);
                 await obj.vl(bucketId);
             } catch(CodecException e) {
                 CheckCancelException(e);
                 throw new CloudStorageException(e, "BackblazeB2");
             } finally {
-                obj.e(System.Threading.CancellationToken.None);
-                if (!disposed) ListMultipartUploadsGuard.Release();
+                if (guardHeld) obj.e(System.Threading.CancellationToken.None);
+                if (guardHeld && !disposed) ListMultipartUploadsGuard.Release();
             }
         }
 
@@ -333,17 +341,18 @@ namespace nsoftware.@async.CloudStorage{
 
         public async System.Threading.Tasks.Task ListPartsAsync(string multipartFileId, System.Threading.CancellationToken cancellationToken) {
             RTKCheck();
+            bool guardHeld = false;
             try {
                 // Same pattern, keyed by the multipart file id rather than by a bucket id.
-                if (!disposed) await ListPartsGuard.WaitAsync(cancellationToken);
+                if (!disposed) { await ListPartsGuard.WaitAsync(cancellationToken); guardHeld = true; }
                 obj.e(cancellationToken);
                 await obj.vm(multipartFileId);
             } catch(CodecException e) {
                 CheckCancelException(e);
                 throw new CloudStorageException(e, "BackblazeB2");
             } finally {
-                obj.e(System.Threading.CancellationToken.None);
-                if (!disposed) ListPartsGuard.Release();
+                if (guardHeld) obj.e(System.Threading.CancellationToken.None);
+                if (guardHeld && !disposed) ListPartsGuard.Release();
             }
         }
 
@@ -357,11 +366,12 @@ namespace nsoftware.@async.CloudStorage{
 
         public async System.Threading.Tasks.Task InterruptAsync(System.Threading.CancellationToken cancellationToken) {
             RTKCheck();
+            bool guardHeld = false;
             try {
                 // InterruptAsync takes its own guard. A call waiting here is serialized only
                 // against other InterruptAsync calls, not against the operation it means to
                 // interrupt.
-                if (!disposed) await InterruptGuard.WaitAsync(cancellationToken);
+                if (!disposed) { await InterruptGuard.WaitAsync(cancellationToken); guardHeld = true; }
                 // The token given here applies to the interrupt call itself, not to the operation
                 // being interrupted.
                 obj.e(cancellationToken);
@@ -370,8 +380,8 @@ namespace nsoftware.@async.CloudStorage{
                 CheckCancelException(e);
                 throw new CloudStorageException(e, "BackblazeB2");
             } finally {
-                obj.e(System.Threading.CancellationToken.None);
-                if (!disposed) InterruptGuard.Release();
+                if (guardHeld) obj.e(System.Threading.CancellationToken.None);
+                if (guardHeld && !disposed) InterruptGuard.Release();
             }
         }
 
@@ -384,9 +394,10 @@ namespace nsoftware.@async.CloudStorage{
 
         public async System.Threading.Tasks.Task ResetAsync(System.Threading.CancellationToken cancellationToken) {
             RTKCheck();
+            bool guardHeld = false;
             try {
                 // ResetAsync follows the same guard and token sequence as every other operation.
-                if (!disposed) await ResetGuard.WaitAsync(cancellationToken);
+                if (!disposed) { await ResetGuard.WaitAsync(cancellationToken); guardHeld = true; }
                 obj.e(cancellationToken);
                 await obj.vn();
             } catch(CodecException e) {
@@ -395,8 +406,8 @@ namespace nsoftware.@async.CloudStorage{
             } finally {
                 // The token is cleared even after a reset, so the component's state afterwards
                 // does not depend on whether obj.pj completed.
-                obj.e(System.Threading.CancellationToken.None);
-                if (!disposed) ResetGuard.Release();
+                if (guardHeld) obj.e(System.Threading.CancellationToken.None);
+                if (guardHeld && !disposed) ResetGuard.Release();
             }
         }
         #endregion

@@ -33,6 +33,7 @@ namespace nsoftware.@async.CloudStorage{
 				}
 			}
 			this.RTKCheck();
+			bool acquired = false;
 			try
 			{
 				// Once disposed the guard is neither awaited nor released, so calls then run
@@ -40,6 +41,7 @@ namespace nsoftware.@async.CloudStorage{
 				// stay paired.
 				if (!this.disposed)
 					await ConfigGuard.WaitAsync(cancellationToken);
+				acquired = true;
 				// The token is handed to obj only after the guard is held, so a cancelled wait
 				// never touches obj's token set by another caller.
 				obj.e(cancellationToken);
@@ -56,9 +58,12 @@ namespace nsoftware.@async.CloudStorage{
 			finally {
 				// Resets obj's token to None before the guard is released, so the next caller of
 				// this kind does not inherit a cancelled token.
-				obj.e(System.Threading.CancellationToken.None);
-				if (!this.disposed)
-					ConfigGuard.Release();
+				if (acquired)
+				{
+					obj.e(System.Threading.CancellationToken.None);
+					if (!this.disposed)
+						ConfigGuard.Release();
+				}
 			}
 		}
 		/// <summary>
@@ -68,12 +73,14 @@ namespace nsoftware.@async.CloudStorage{
 		public async Task CopyObjectAsync(string srcObjectName, string destBucket, string destObjectName, System.Threading.CancellationToken cancellationToken)
 		{
 			this.RTKCheck();
+			bool acquired = false;
 			try
 			{
-				// If WaitAsync throws on cancellation the finally block still releases a guard
-				// that was never acquired.
+				// If WaitAsync throws on cancellation the finally block releases nothing, since
+				// no guard was acquired.
 				if (!this.disposed)
 					await CopyObjectGuard.WaitAsync(cancellationToken);
+				acquired = true;
 				obj.e(cancellationToken);
 				await obj.S(srcObjectName, destBucket, destObjectName);
 			}
@@ -83,18 +90,23 @@ namespace nsoftware.@async.CloudStorage{
 				throw new CloudStorageException(ex, "DigitalOcean");
 			}
 			finally {
-				obj.e(System.Threading.CancellationToken.None);
-				if (!this.disposed)
-					CopyObjectGuard.Release();
+				if (acquired)
+				{
+					obj.e(System.Threading.CancellationToken.None);
+					if (!this.disposed)
+						CopyObjectGuard.Release();
+				}
 			}
 		}
 		public async Task CopyPartAsync(string srcObjectName, string destBucket, string destObjectName, int destPartNumber, string destUploadId, System.Threading.CancellationToken cancellationToken)
 		{
 			this.RTKCheck();
+			bool acquired = false;
 			try
 			{
 				if (!this.disposed)
 					await CopyPartGuard.WaitAsync(cancellationToken);
+				acquired = true;
 				obj.e(cancellationToken);
 				await obj.D(srcObjectName, destBucket, destObjectName, destPartNumber, destUploadId);
 			}
@@ -104,18 +116,20 @@ namespace nsoftware.@async.CloudStorage{
 				throw new CloudStorageException(ex, "DigitalOcean");
 			}
 			finally {
-				obj.e(System.Threading.CancellationToken.None);
-				if (!this.disposed)
+				if (acquired) obj.e(System.Threading.CancellationToken.None);
+				if (acquired && !this.disposed)
 					CopyPartGuard.Release();
 			}
 		}
 		public async Task CreateBucketAsync(System.Threading.CancellationToken cancellationToken)
 		{
 			this.RTKCheck();
+			bool acquired = false;
 			try
 			{
 				if (!this.disposed)
 					await CreateBucketGuard.WaitAsync(cancellationToken);
+				acquired = true;
 				obj.e(cancellationToken);
 				await obj.nL();
 			}
@@ -125,18 +139,20 @@ namespace nsoftware.@async.CloudStorage{
 				throw new CloudStorageException(ex, "DigitalOcean");
 			}
 			finally {
-				obj.e(System.Threading.CancellationToken.None);
-				if (!this.disposed)
+				if (acquired) obj.e(System.Threading.CancellationToken.None);
+				if (acquired && !this.disposed)
 					CreateBucketGuard.Release();
 			}
 		}
 		public async Task CreateObjectAsync(string objectName, System.Threading.CancellationToken cancellationToken)
 		{
 			this.RTKCheck();
+			bool acquired = false;
 			try
 			{
 				if (!this.disposed)
 					await CreateObjectGuard.WaitAsync(cancellationToken);
+				acquired = true;
 				obj.e(cancellationToken);
 				await obj.oG(objectName);
 			}
@@ -146,18 +162,20 @@ namespace nsoftware.@async.CloudStorage{
 				throw new CloudStorageException(ex, "DigitalOcean");
 			}
 			finally {
-				obj.e(System.Threading.CancellationToken.None);
-				if (!this.disposed)
+				if (acquired) obj.e(System.Threading.CancellationToken.None);
+				if (acquired && !this.disposed)
 					CreateObjectGuard.Release();
 			}
 		}
 		public async Task DeleteBucketAsync(System.Threading.CancellationToken cancellationToken)
 		{
 			this.RTKCheck();
+			bool acquired = false;
 			try
 			{
 				if (!this.disposed)
 					await DeleteBucketGuard.WaitAsync(cancellationToken);
+				acquired = true;
 				obj.e(cancellationToken);
 				await obj.nR();
 			}
@@ -167,18 +185,20 @@ namespace nsoftware.@async.CloudStorage{
 				throw new CloudStorageException(ex, "DigitalOcean");
 			}
 			finally {
-				obj.e(System.Threading.CancellationToken.None);
-				if (!this.disposed)
+				if (acquired) obj.e(System.Threading.CancellationToken.None);
+				if (acquired && !this.disposed)
 					DeleteBucketGuard.Release();
 			}
 		}
 		public async Task DeleteObjectAsync(string objectName, System.Threading.CancellationToken cancellationToken)
 		{
 			this.RTKCheck();
+			bool acquired = false;
 			try
 			{
 				if (!this.disposed)
 					await DeleteObjectGuard.WaitAsync(cancellationToken);
+				acquired = true;
 				obj.e(cancellationToken);
 				await obj.ol(objectName);
 			}
@@ -188,18 +208,20 @@ namespace nsoftware.@async.CloudStorage{
 				throw new CloudStorageException(ex, "DigitalOcean");
 			}
 			finally {
-				obj.e(System.Threading.CancellationToken.None);
-				if (!this.disposed)
+				if (acquired) obj.e(System.Threading.CancellationToken.None);
+				if (acquired && !this.disposed)
 					DeleteObjectGuard.Release();
 			}
 		}
 		public async Task DisableVersioningAsync(System.Threading.CancellationToken cancellationToken)
 		{
 			this.RTKCheck();
+			bool acquired = false;
 			try
 			{
 				if (!this.disposed)
 					await DisableVersioningGuard.WaitAsync(cancellationToken);
+				acquired = true;
 				obj.e(cancellationToken);
 				await obj.nE();
 			}
@@ -209,8 +231,8 @@ namespace nsoftware.@async.CloudStorage{
 				throw new CloudStorageException(ex, "DigitalOcean");
 			}
 			finally {
-				obj.e(System.Threading.CancellationToken.None);
-				if (!this.disposed)
+				if (acquired) obj.e(System.Threading.CancellationToken.None);
+				if (acquired && !this.disposed)
 					DisableVersioningGuard.Release();
 			}
 		}
@@ -221,10 +243,12 @@ namespace nsoftware.@async.CloudStorage{
 		public async Task DoEventsAsync(System.Threading.CancellationToken cancellationToken)
 		{
 			this.RTKCheck();
+			bool acquired = false;
 			try
 			{
 				if (!this.disposed)
 					await DoEventsGuard.WaitAsync(cancellationToken);
+				acquired = true;
 				obj.e(cancellationToken);
 				await obj.Y();
 			}
@@ -234,18 +258,20 @@ namespace nsoftware.@async.CloudStorage{
 				throw new CloudStorageException(ex, "DigitalOcean");
 			}
 			finally {
-				obj.e(System.Threading.CancellationToken.None);
-				if (!this.disposed)
+				if (acquired) obj.e(System.Threading.CancellationToken.None);
+				if (acquired && !this.disposed)
 					DoEventsGuard.Release();
 			}
 		}
 		public async Task EnableVersioningAsync(System.Threading.CancellationToken cancellationToken)
 		{
 			this.RTKCheck();
+			bool acquired = false;
 			try
 			{
 				if (!this.disposed)
 					await EnableVersioningGuard.WaitAsync(cancellationToken);
+				acquired = true;
 				obj.e(cancellationToken);
 				await obj.nw();
 			}
@@ -255,8 +281,8 @@ namespace nsoftware.@async.CloudStorage{
 				throw new CloudStorageException(ex, "DigitalOcean");
 			}
 			finally {
-				obj.e(System.Threading.CancellationToken.None);
-				if (!this.disposed)
+				if (acquired) obj.e(System.Threading.CancellationToken.None);
+				if (acquired && !this.disposed)
 					EnableVersioningGuard.Release();
 			}
 		}

@@ -12,11 +12,12 @@ public partial class DigitalOcean : System.ComponentModel.Component, CloudStorag
  /// </summary>
  public async Task<string> GetBucketLocationAsync(CancellationToken cancellationToken = default(CancellationToken)) {
  RTKCheck();
+ bool guardTaken = false;
  try {
    // Each operation has its own guard, so two calls of the same operation run one after the other,
    // while different operations are not serialized against each other. Once the component is
    // disposed, the wait is skipped and the call goes straight on to the inner object.
-   if(!disposed) await GetBucketLocationGuard.WaitAsync(cancellationToken);
+   if(!disposed) { await GetBucketLocationGuard.WaitAsync(cancellationToken); guardTaken = true; }
    // The caller's token is handed to the inner object only after the guard is held. This way a
    // token from a call still waiting in the queue cannot affect the call that is running.
    obj.e(cancellationToken);
@@ -33,9 +34,9 @@ public partial class DigitalOcean : System.ComponentModel.Component, CloudStorag
  finally {
   // The token is reset to None in finally, on success and on failure alike. Without this, a later
   // call could be cancelled by a token left over from this one.
-  obj.e(CancellationToken.None);
+  if(guardTaken) obj.e(CancellationToken.None);
   // Release is skipped after disposal, matching the skipped wait in the try block.
-  if(!disposed) GetBucketLocationGuard.Release();
+  if(guardTaken && !disposed) GetBucketLocationGuard.Release();
  }
  }
 
@@ -44,8 +45,9 @@ public partial class DigitalOcean : System.ComponentModel.Component, CloudStorag
  /// </summary>
  public async Task<string> GetLinkAsync(string objectName, int expires, CancellationToken cancellationToken = default(CancellationToken)) {
  RTKCheck();
+ bool guardTaken = false;
  try {
-   if(!disposed) await GetLinkGuard.WaitAsync(cancellationToken);
+   if(!disposed) { await GetLinkGuard.WaitAsync(cancellationToken); guardTaken = true; }
    obj.e(cancellationToken);
   // The expires value is passed through unchanged, and the signed link is returned as produced by
   // the inner object.
@@ -56,8 +58,8 @@ public partial class DigitalOcean : System.ComponentModel.Component, CloudStorag
   throw new CloudStorageException(ex, "DigitalOcean");
  }
  finally {
-  obj.e(CancellationToken.None);
-  if(!disposed) GetLinkGuard.Release();
+  if(guardTaken) obj.e(CancellationToken.None);
+  if(guardTaken && !disposed) GetLinkGuard.Release();
  }
  }
 
@@ -66,8 +68,9 @@ public partial class DigitalOcean : System.ComponentModel.Component, CloudStorag
  /// </summary>
  public async Task GetObjectAsync(string objectName, CancellationToken cancellationToken = default(CancellationToken)) {
  RTKCheck();
+ bool guardTaken = false;
  try {
-   if(!disposed) await GetObjectGuard.WaitAsync(cancellationToken);
+   if(!disposed) { await GetObjectGuard.WaitAsync(cancellationToken); guardTaken = true; }
    obj.e(cancellationToken);
   await obj.oS(objectName);
  }
@@ -76,8 +79,8 @@ public partial class DigitalOcean : System.ComponentModel.Component, CloudStorag
   throw new CloudStorageException(ex, "DigitalOcean");
  }
  finally {
-  obj.e(CancellationToken.None);
-  if(!disposed) GetObjectGuard.Release();
+  if(guardTaken) obj.e(CancellationToken.None);
+  if(guardTaken && !disposed) GetObjectGuard.Release();
  }
  }
 
@@ -86,8 +89,9 @@ public partial class DigitalOcean : System.ComponentModel.Component, CloudStorag
  /// </summary>
  public async Task GetObjectInfoAsync(string objectName, CancellationToken cancellationToken = default(CancellationToken)) {
  RTKCheck();
+ bool guardTaken = false;
  try {
-   if(!disposed) await GetObjectInfoGuard.WaitAsync(cancellationToken);
+   if(!disposed) { await GetObjectInfoGuard.WaitAsync(cancellationToken); guardTaken = true; }
    obj.e(cancellationToken);
   await obj.oX(objectName);
  }
@@ -96,8 +100,8 @@ public partial class DigitalOcean : System.ComponentModel.Component, CloudStorag
   throw new CloudStorageException(ex, "DigitalOcean");
  }
  finally {
-  obj.e(CancellationToken.None);
-  if(!disposed) GetObjectInfoGuard.Release();
+  if(guardTaken) obj.e(CancellationToken.None);
+  if(guardTaken && !disposed) GetObjectInfoGuard.Release();
  }
  }
 
@@ -106,10 +110,11 @@ public partial class DigitalOcean : System.ComponentModel.Component, CloudStorag
  /// </summary>
  public async Task InterruptAsync(CancellationToken cancellationToken = default(CancellationToken)) {
  RTKCheck();
+ bool guardTaken = false;
  try {
    // Interrupt has a guard of its own. Calling it while another operation holds that operation's
    // guard does not wait on that guard.
-   if(!disposed) await InterruptGuard.WaitAsync(cancellationToken);
+   if(!disposed) { await InterruptGuard.WaitAsync(cancellationToken); guardTaken = true; }
    obj.e(cancellationToken);
   await obj.px();
  }
@@ -118,8 +123,8 @@ public partial class DigitalOcean : System.ComponentModel.Component, CloudStorag
   throw new CloudStorageException(ex, "DigitalOcean");
  }
  finally {
-  obj.e(CancellationToken.None);
-  if(!disposed) InterruptGuard.Release();
+  if(guardTaken) obj.e(CancellationToken.None);
+  if(guardTaken && !disposed) InterruptGuard.Release();
  }
  }
 
@@ -128,8 +133,9 @@ public partial class DigitalOcean : System.ComponentModel.Component, CloudStorag
  /// </summary>
  public async Task ListBucketsAsync(CancellationToken cancellationToken = default(CancellationToken)) {
  RTKCheck();
+ bool guardTaken = false;
  try {
-   if(!disposed) await ListBucketsGuard.WaitAsync(cancellationToken);
+   if(!disposed) { await ListBucketsGuard.WaitAsync(cancellationToken); guardTaken = true; }
    obj.e(cancellationToken);
   await obj.yA();
  }
@@ -138,8 +144,8 @@ public partial class DigitalOcean : System.ComponentModel.Component, CloudStorag
   throw new CloudStorageException(ex, "DigitalOcean");
  }
  finally {
-  obj.e(CancellationToken.None);
-  if(!disposed) ListBucketsGuard.Release();
+  if(guardTaken) obj.e(CancellationToken.None);
+  if(guardTaken && !disposed) ListBucketsGuard.Release();
  }
  }
 
@@ -148,8 +154,9 @@ public partial class DigitalOcean : System.ComponentModel.Component, CloudStorag
  /// </summary>
  public async Task ListMultipartUploadsAsync(CancellationToken cancellationToken = default(CancellationToken)) {
  RTKCheck();
+ bool guardTaken = false;
  try {
-   if(!disposed) await ListMultipartUploadsGuard.WaitAsync(cancellationToken);
+   if(!disposed) { await ListMultipartUploadsGuard.WaitAsync(cancellationToken); guardTaken = true; }
    obj.e(cancellationToken);
   await obj.yn();
  }
@@ -158,8 +165,8 @@ public partial class DigitalOcean : System.ComponentModel.Component, CloudStorag
   throw new CloudStorageException(ex, "DigitalOcean");
  }
  finally {
-  obj.e(CancellationToken.None);
-  if(!disposed) ListMultipartUploadsGuard.Release();
+  if(guardTaken) obj.e(CancellationToken.None);
+  if(guardTaken && !disposed) ListMultipartUploadsGuard.Release();
  }
  }
 
@@ -168,8 +175,9 @@ public partial class DigitalOcean : System.ComponentModel.Component, CloudStorag
  /// </summary>
  public async Task ListObjectsAsync(CancellationToken cancellationToken = default(CancellationToken)) {
  RTKCheck();
+ bool guardTaken = false;
  try {
-   if(!disposed) await ListObjectsGuard.WaitAsync(cancellationToken);
+   if(!disposed) { await ListObjectsGuard.WaitAsync(cancellationToken); guardTaken = true; }
    obj.e(cancellationToken);
   await obj.yy();
  }
@@ -178,8 +186,8 @@ public partial class DigitalOcean : System.ComponentModel.Component, CloudStorag
   throw new CloudStorageException(ex, "DigitalOcean");
  }
  finally {
-  obj.e(CancellationToken.None);
-  if(!disposed) ListObjectsGuard.Release();
+  if(guardTaken) obj.e(CancellationToken.None);
+  if(guardTaken && !disposed) ListObjectsGuard.Release();
  }
  }
 
@@ -188,8 +196,9 @@ public partial class DigitalOcean : System.ComponentModel.Component, CloudStorag
  /// </summary>
  public async Task ListPartsAsync(string objectName, string uploadId, CancellationToken cancellationToken = default(CancellationToken)) {
  RTKCheck();
+ bool guardTaken = false;
  try {
-   if(!disposed) await ListPartsGuard.WaitAsync(cancellationToken);
+   if(!disposed) { await ListPartsGuard.WaitAsync(cancellationToken); guardTaken = true; }
    obj.e(cancellationToken);
   // Both objectName and uploadId are passed on unchanged, and no check for null or empty values is
   // made here.
@@ -200,8 +209,8 @@ public partial class DigitalOcean : System.ComponentModel.Component, CloudStorag
   throw new CloudStorageException(ex, "DigitalOcean");
  }
  finally {
-  obj.e(CancellationToken.None);
-  if(!disposed) ListPartsGuard.Release();
+  if(guardTaken) obj.e(CancellationToken.None);
+  if(guardTaken && !disposed) ListPartsGuard.Release();
  }
  }
 
@@ -210,8 +219,9 @@ public partial class DigitalOcean : System.ComponentModel.Component, CloudStorag
  /// </summary>
  public async Task ListVersionsAsync(CancellationToken cancellationToken = default(CancellationToken)) {
  RTKCheck();
+ bool guardTaken = false;
  try {
-   if(!disposed) await ListVersionsGuard.WaitAsync(cancellationToken);
+   if(!disposed) { await ListVersionsGuard.WaitAsync(cancellationToken); guardTaken = true; }
    obj.e(cancellationToken);
   await obj.yd();
  }
@@ -220,8 +230,8 @@ public partial class DigitalOcean : System.ComponentModel.Component, CloudStorag
   throw new CloudStorageException(ex, "DigitalOcean");
  }
  finally {
-  obj.e(CancellationToken.None);
-  if(!disposed) ListVersionsGuard.Release();
+  if(guardTaken) obj.e(CancellationToken.None);
+  if(guardTaken && !disposed) ListVersionsGuard.Release();
  }
  }
 }

@@ -24,12 +24,14 @@ Task ListSharedDrivesAsync(System.Threading.CancellationToken cancellationToken)
 			// This check sits outside the try, so whatever it throws is not wrapped and never
 			// reaches the finally block.
 			this.RTKCheck();
+			bool guardHeld = false;
 			try {
 				if (!disposed) {
 					// Each operation has its own guard, so two calls to the same method run one
 					// after the other, while calls to different methods are not held back by this
 					// guard.
 					await ListSharedDrivesGuard.WaitAsync(cancellationToken).ConfigureAwait(false);
+					guardHeld = true;
 				}
 				// The token is handed to the inner object before the call so the work in progress
 				// can see it; it has to be set here, after the guard wait, so a waiting call never
@@ -47,10 +49,10 @@ Task ListSharedDrivesAsync(System.Threading.CancellationToken cancellationToken)
 			} finally {
 				// Resetting to None in finally keeps a stale token from reaching whatever runs
 				// next, whether the call succeeded, failed or was cancelled.
-				this.obj.e(System.Threading.CancellationToken.None);
+				if (guardHeld) this.obj.e(System.Threading.CancellationToken.None);
 				// The release carries the same disposed test as the wait, so a disposed component
 				// skips both.
-				if (!disposed) ListSharedDrivesGuard.Release();
+				if (guardHeld && !disposed) ListSharedDrivesGuard.Release();
 			}
 		}
 
@@ -61,9 +63,11 @@ Task ListSharedDrivesAsync(System.Threading.CancellationToken cancellationToken)
 		public async System.Threading.Tasks.
 Task MoveResourceAsync(string resourceId, string newParentIds, System.Threading.CancellationToken cancellationToken) {
 			this.RTKCheck();
+			bool guardHeld = false;
 			try {
 				if (!disposed) {
 					await MoveResourceGuard.WaitAsync(cancellationToken).ConfigureAwait(false);
+					guardHeld = true;
 				}
 				this.obj.e(cancellationToken);
 				await this.obj.y(resourceId, newParentIds).ConfigureAwait(false);
@@ -72,8 +76,8 @@ Task MoveResourceAsync(string resourceId, string newParentIds, System.Threading.
 				this.CheckCancelException(__rtex);
 				throw new CloudStorageException(__rtex,"GoogleDrive");
 			} finally {
-				this.obj.e(System.Threading.CancellationToken.None);
-				if (!disposed) MoveResourceGuard.Release();
+				if (guardHeld) this.obj.e(System.Threading.CancellationToken.None);
+				if (guardHeld && !disposed) MoveResourceGuard.Release();
 			}
 		}
 
@@ -84,9 +88,11 @@ Task MoveResourceAsync(string resourceId, string newParentIds, System.Threading.
 		public async System.Threading.Tasks.
 Task RemoveParentsAsync(string resourceId, string parentIds, System.Threading.CancellationToken cancellationToken) {
 			this.RTKCheck();
+			bool guardHeld = false;
 			try {
 				if (!disposed) {
 					await RemoveParentsGuard.WaitAsync(cancellationToken).ConfigureAwait(false);
+					guardHeld = true;
 				}
 				this.obj.e(cancellationToken);
 				await this.obj.K(resourceId, parentIds).ConfigureAwait(false);
@@ -95,8 +101,8 @@ Task RemoveParentsAsync(string resourceId, string parentIds, System.Threading.Ca
 				this.CheckCancelException(__rtex);
 				throw new CloudStorageException(__rtex,"GoogleDrive");
 			} finally {
-				this.obj.e(System.Threading.CancellationToken.None);
-				if (!disposed) RemoveParentsGuard.Release();
+				if (guardHeld) this.obj.e(System.Threading.CancellationToken.None);
+				if (guardHeld && !disposed) RemoveParentsGuard.Release();
 			}
 		}
 
@@ -107,9 +113,11 @@ Task RemoveParentsAsync(string resourceId, string parentIds, System.Threading.Ca
 		public async System.Threading.Tasks.
 Task RemoveSharedDriveMemberAsync(string sharedDriveId, string permissionId, System.Threading.CancellationToken cancellationToken) {
 			this.RTKCheck();
+			bool guardHeld = false;
 			try {
 				if (!disposed) {
 					await RemoveSharedDriveMemberGuard.WaitAsync(cancellationToken).ConfigureAwait(false);
+					guardHeld = true;
 				}
 				this.obj.e(cancellationToken);
 				await this.obj.R(sharedDriveId, permissionId).ConfigureAwait(false);
@@ -118,8 +126,8 @@ Task RemoveSharedDriveMemberAsync(string sharedDriveId, string permissionId, Sys
 				this.CheckCancelException(__rtex);
 				throw new CloudStorageException(__rtex,"GoogleDrive");
 			} finally {
-				this.obj.e(System.Threading.CancellationToken.None);
-				if (!disposed) RemoveSharedDriveMemberGuard.Release();
+				if (guardHeld) this.obj.e(System.Threading.CancellationToken.None);
+				if (guardHeld && !disposed) RemoveSharedDriveMemberGuard.Release();
 			}
 		}
 
@@ -130,9 +138,11 @@ Task RemoveSharedDriveMemberAsync(string sharedDriveId, string permissionId, Sys
 		public async System.Threading.Tasks.
 Task ResetAsync(System.Threading.CancellationToken cancellationToken) {
 			this.RTKCheck();
+			bool guardHeld = false;
 			try {
 				if (!disposed) {
 					await ResetGuard.WaitAsync(cancellationToken).ConfigureAwait(false);
+					guardHeld = true;
 				}
 				this.obj.e(cancellationToken);
 				await this.obj.pj().ConfigureAwait(false);
@@ -141,8 +151,8 @@ Task ResetAsync(System.Threading.CancellationToken cancellationToken) {
 				this.CheckCancelException(__rtex);
 				throw new CloudStorageException(__rtex,"GoogleDrive");
 			} finally {
-				this.obj.e(System.Threading.CancellationToken.None);
-				if (!disposed) ResetGuard.Release();
+				if (guardHeld) this.obj.e(System.Threading.CancellationToken.None);
+				if (guardHeld && !disposed) ResetGuard.Release();
 			}
 		}
 
@@ -150,9 +160,11 @@ Task ResetAsync(System.Threading.CancellationToken cancellationToken) {
 		public async System.Threading.Tasks.
 Task RestoreResourceAsync(string resourceId, System.Threading.CancellationToken cancellationToken) {
 			this.RTKCheck();
+			bool guardHeld = false;
 			try {
 				if (!disposed) {
 					await RestoreResourceGuard.WaitAsync(cancellationToken).ConfigureAwait(false);
+					guardHeld = true;
 				}
 				this.obj.e(cancellationToken);
 				await this.obj.ar(resourceId).ConfigureAwait(false);
@@ -161,8 +173,8 @@ Task RestoreResourceAsync(string resourceId, System.Threading.CancellationToken 
 				this.CheckCancelException(__rtex);
 				throw new CloudStorageException(__rtex,"GoogleDrive");
 			} finally {
-				this.obj.e(System.Threading.CancellationToken.None);
-				if (!disposed) RestoreResourceGuard.Release();
+				if (guardHeld) this.obj.e(System.Threading.CancellationToken.None);
+				if (guardHeld && !disposed) RestoreResourceGuard.Release();
 			}
 		}
 
@@ -173,9 +185,11 @@ Task RestoreResourceAsync(string resourceId, System.Threading.CancellationToken 
 		public async System.Threading.Tasks.
 Task SendCustomRequestAsync(string httpMethod, string requestPath, string requestBody, System.Threading.CancellationToken cancellationToken) {
 			this.RTKCheck();
+			bool guardHeld = false;
 			try {
 				if (!disposed) {
 					await SendCustomRequestGuard.WaitAsync(cancellationToken).ConfigureAwait(false);
+					guardHeld = true;
 				}
 				this.obj.e(cancellationToken);
 				await this.obj.W(httpMethod, requestPath, requestBody).ConfigureAwait(false);
@@ -184,8 +198,8 @@ Task SendCustomRequestAsync(string httpMethod, string requestPath, string reques
 				this.CheckCancelException(__rtex);
 				throw new CloudStorageException(__rtex,"GoogleDrive");
 			} finally {
-				this.obj.e(System.Threading.CancellationToken.None);
-				if (!disposed) SendCustomRequestGuard.Release();
+				if (guardHeld) this.obj.e(System.Threading.CancellationToken.None);
+				if (guardHeld && !disposed) SendCustomRequestGuard.Release();
 			}
 		}
 
@@ -193,9 +207,11 @@ Task SendCustomRequestAsync(string httpMethod, string requestPath, string reques
 		public async System.Threading.Tasks.
 Task SetDownloadStreamAsync(System.IO.Stream downloadStream, System.Threading.CancellationToken cancellationToken) {
 			this.RTKCheck();
+			bool guardHeld = false;
 			try {
 				if (!disposed) {
 					await SetDownloadStreamGuard.WaitAsync(cancellationToken).ConfigureAwait(false);
+					guardHeld = true;
 				}
 				this.obj.e(cancellationToken);
 				// The cast throws InvalidCastException unless the stream is a ContentStream; that
@@ -206,8 +222,8 @@ Task SetDownloadStreamAsync(System.IO.Stream downloadStream, System.Threading.Ca
 				this.CheckCancelException(__rtex);
 				throw new CloudStorageException(__rtex,"GoogleDrive");
 			} finally {
-				this.obj.e(System.Threading.CancellationToken.None);
-				if (!disposed) SetDownloadStreamGuard.Release();
+				if (guardHeld) this.obj.e(System.Threading.CancellationToken.None);
+				if (guardHeld && !disposed) SetDownloadStreamGuard.Release();
 			}
 		}
 
@@ -215,9 +231,11 @@ Task SetDownloadStreamAsync(System.IO.Stream downloadStream, System.Threading.Ca
 		public async System.Threading.Tasks.
 Task SetUploadStreamAsync(System.IO.Stream uploadStream, System.Threading.CancellationToken cancellationToken) {
 			this.RTKCheck();
+			bool guardHeld = false;
 			try {
 				if (!disposed) {
 					await SetUploadStreamGuard.WaitAsync(cancellationToken).ConfigureAwait(false);
+					guardHeld = true;
 				}
 				this.obj.e(cancellationToken);
 				// The same cast rule applies here: an upload stream that is not a ContentStream
@@ -228,8 +246,8 @@ Task SetUploadStreamAsync(System.IO.Stream uploadStream, System.Threading.Cancel
 				this.CheckCancelException(__rtex);
 				throw new CloudStorageException(__rtex,"GoogleDrive");
 			} finally {
-				this.obj.e(System.Threading.CancellationToken.None);
-				if (!disposed) SetUploadStreamGuard.Release();
+				if (guardHeld) this.obj.e(System.Threading.CancellationToken.None);
+				if (guardHeld && !disposed) SetUploadStreamGuard.Release();
 			}
 		}
 
@@ -241,9 +259,11 @@ Task SetUploadStreamAsync(System.IO.Stream uploadStream, System.Threading.Cancel
 		public async System.Threading.Tasks.
 Task ToggleSharedDriveHiddenAsync(string sharedDriveId, bool hidden, System.Threading.CancellationToken cancellationToken) {
 			this.RTKCheck();
+			bool guardHeld = false;
 			try {
 				if (!disposed) {
 					await ToggleSharedDriveHiddenGuard.WaitAsync(cancellationToken).ConfigureAwait(false);
+					guardHeld = true;
 				}
 				this.obj.e(cancellationToken);
 				await this.obj.X(sharedDriveId, hidden).ConfigureAwait(false);
@@ -252,8 +272,8 @@ Task ToggleSharedDriveHiddenAsync(string sharedDriveId, bool hidden, System.Thre
 				this.CheckCancelException(__rtex);
 				throw new CloudStorageException(__rtex,"GoogleDrive");
 			} finally {
-				this.obj.e(System.Threading.CancellationToken.None);
-				if (!disposed) ToggleSharedDriveHiddenGuard.Release();
+				if (guardHeld) this.obj.e(System.Threading.CancellationToken.None);
+				if (guardHeld && !disposed) ToggleSharedDriveHiddenGuard.Release();
 			}
 		}
 

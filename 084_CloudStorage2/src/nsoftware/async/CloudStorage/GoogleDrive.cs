@@ -15,11 +15,12 @@ namespace nsoftware.@async.CloudStorage {
 		public async Task GetPermissionInfoAsync(string resourceId, string permissionId, CancellationToken cancellationToken) {
 			// This check comes before the guard, so it fails without waiting for a running call.
 			RTKCheck();
+			bool guardHeld = false;
 			try {
 				// One guard per operation lets only one call of this method run at a time. A
 				// second caller waits here until the first one's finally block releases the guard.
 				// After disposal the guard is neither awaited nor released.
-				if (!disposed) await this.GetPermissionInfoGuard.WaitAsync(cancellationToken);
+				if (!disposed) { await this.GetPermissionInfoGuard.WaitAsync(cancellationToken); guardHeld = true; }
 				// The token is attached to the shared inner object only after the guard is held,
 				// so it applies to this call alone.
 				obj.SetCancellationToken(cancellationToken);
@@ -36,10 +37,10 @@ namespace nsoftware.@async.CloudStorage {
 			finally {
 				// The token is reset before the guard is released. Otherwise the next call of any
 				// operation on the inner object would still see this call's token.
-				this.obj.SetCancellationToken(CancellationToken.None);
+				if (guardHeld) this.obj.SetCancellationToken(CancellationToken.None);
 				// The disposed check matches the one at the wait, so a disposed guard is never
 				// touched.
-				if (!disposed) this.GetPermissionInfoGuard.Release();
+				if (guardHeld && !disposed) this.GetPermissionInfoGuard.Release();
 			}
 		}
 		
@@ -48,10 +49,11 @@ namespace nsoftware.@async.CloudStorage {
 		/// </summary>
 		public async Task GetResourceInfoAsync(string resourceIds, CancellationToken cancellationToken) {
 			RTKCheck();
+			bool guardHeld = false;
 			try {
 				// Same pattern as GetPermissionInfoAsync. resourceIds is passed through unchanged
 				// to the inner call.
-				if (!disposed) await this.GetResourceInfoGuard.WaitAsync(cancellationToken);
+				if (!disposed) { await this.GetResourceInfoGuard.WaitAsync(cancellationToken); guardHeld = true; }
 				obj.SetCancellationToken(cancellationToken);
 				await obj.GetResourceInfo(resourceIds);
 			}
@@ -60,8 +62,8 @@ namespace nsoftware.@async.CloudStorage {
 				throw new CloudStorageException(e, "GoogleDrive");
 			}
 			finally {
-				this.obj.SetCancellationToken(CancellationToken.None);
-				if (!disposed) this.GetResourceInfoGuard.Release();
+				if (guardHeld) this.obj.SetCancellationToken(CancellationToken.None);
+				if (guardHeld && !disposed) this.GetResourceInfoGuard.Release();
 			}
 		}
 		
@@ -70,9 +72,10 @@ namespace nsoftware.@async.CloudStorage {
 		/// </summary>
 		public async Task GetSharedDriveInfoAsync(string sharedDriveId, CancellationToken cancellationToken) {
 			RTKCheck();
+			bool guardHeld = false;
 			try {
 				// Same one-at-a-time guard pattern, keyed to this operation only.
-				if (!disposed) await this.GetSharedDriveInfoGuard.WaitAsync(cancellationToken);
+				if (!disposed) { await this.GetSharedDriveInfoGuard.WaitAsync(cancellationToken); guardHeld = true; }
 				obj.SetCancellationToken(cancellationToken);
 				await obj.GetSharedDriveInfo(sharedDriveId);
 			}
@@ -81,8 +84,8 @@ namespace nsoftware.@async.CloudStorage {
 				throw new CloudStorageException(e, "GoogleDrive");
 			}
 			finally {
-				this.obj.SetCancellationToken(CancellationToken.None);
-				if (!disposed) this.GetSharedDriveInfoGuard.Release();
+				if (guardHeld) this.obj.SetCancellationToken(CancellationToken.None);
+				if (guardHeld && !disposed) this.GetSharedDriveInfoGuard.Release();
 			}
 		}
 		
@@ -91,10 +94,11 @@ namespace nsoftware.@async.CloudStorage {
 		/// </summary>
 		public async Task GetUploadStatusAsync(CancellationToken cancellationToken) {
 			RTKCheck();
+			bool guardHeld = false;
 			try {
 				// This has its own guard, so it can run while another operation, such as an
 				// upload, holds a different guard.
-				if (!disposed) await this.GetUploadStatusGuard.WaitAsync(cancellationToken);
+				if (!disposed) { await this.GetUploadStatusGuard.WaitAsync(cancellationToken); guardHeld = true; }
 				obj.SetCancellationToken(cancellationToken);
 				await obj.GetUploadStatus();
 			}
@@ -103,8 +107,8 @@ namespace nsoftware.@async.CloudStorage {
 				throw new CloudStorageException(e, "GoogleDrive");
 			}
 			finally {
-				this.obj.SetCancellationToken(CancellationToken.None);
-				if (!disposed) this.GetUploadStatusGuard.Release();
+				if (guardHeld) this.obj.SetCancellationToken(CancellationToken.None);
+				if (guardHeld && !disposed) this.GetUploadStatusGuard.Release();
 			}
 		}
 		
@@ -113,10 +117,11 @@ namespace nsoftware.@async.CloudStorage {
 		/// </summary>
 		public async Task InterruptAsync(CancellationToken cancellationToken) {
 			RTKCheck();
+			bool guardHeld = false;
 			try {
 				// This guard serializes only interrupts. It does not wait for the operation being
 				// interrupted, which holds a different guard.
-				if (!disposed) await this.InterruptGuard.WaitAsync(cancellationToken);
+				if (!disposed) { await this.InterruptGuard.WaitAsync(cancellationToken); guardHeld = true; }
 				obj.SetCancellationToken(cancellationToken);
 				// This call runs under this method's token, which replaces any token another
 				// operation set on the shared inner object.
@@ -127,8 +132,8 @@ namespace nsoftware.@async.CloudStorage {
 				throw new CloudStorageException(e, "GoogleDrive");
 			}
 			finally {
-				this.obj.SetCancellationToken(CancellationToken.None);
-				if (!disposed) this.InterruptGuard.Release();
+				if (guardHeld) this.obj.SetCancellationToken(CancellationToken.None);
+				if (guardHeld && !disposed) this.InterruptGuard.Release();
 			}
 		}
 		
@@ -137,10 +142,11 @@ namespace nsoftware.@async.CloudStorage {
 		/// </summary>
 		public async Task ListChangesAsync(CancellationToken cancellationToken) {
 			RTKCheck();
+			bool guardHeld = false;
 			try {
 				// Same guarded pattern. The call takes no arguments, so it acts on state already
 				// set on the inner object.
-				if (!disposed) await this.ListChangesGuard.WaitAsync(cancellationToken);
+				if (!disposed) { await this.ListChangesGuard.WaitAsync(cancellationToken); guardHeld = true; }
 				obj.SetCancellationToken(cancellationToken);
 				await obj.ListChanges();
 			}
@@ -149,8 +155,8 @@ namespace nsoftware.@async.CloudStorage {
 				throw new CloudStorageException(e, "GoogleDrive");
 			}
 			finally {
-				this.obj.SetCancellationToken(CancellationToken.None);
-				if (!disposed) this.ListChangesGuard.Release();
+				if (guardHeld) this.obj.SetCancellationToken(CancellationToken.None);
+				if (guardHeld && !disposed) this.ListChangesGuard.Release();
 			}
 		}
 		
@@ -159,9 +165,10 @@ namespace nsoftware.@async.CloudStorage {
 		/// </summary>
 		public async Task ListChildrenAsync(string folderIds, CancellationToken cancellationToken) {
 			RTKCheck();
+			bool guardHeld = false;
 			try {
 				// folderIds is passed through as a single string.
-				if (!disposed) await this.ListChildrenGuard.WaitAsync(cancellationToken);
+				if (!disposed) { await this.ListChildrenGuard.WaitAsync(cancellationToken); guardHeld = true; }
 				obj.SetCancellationToken(cancellationToken);
 				await obj.ListChildren(folderIds);
 			}
@@ -170,8 +177,8 @@ namespace nsoftware.@async.CloudStorage {
 				throw new CloudStorageException(e, "GoogleDrive");
 			}
 			finally {
-				this.obj.SetCancellationToken(CancellationToken.None);
-				if (!disposed) this.ListChildrenGuard.Release();
+				if (guardHeld) this.obj.SetCancellationToken(CancellationToken.None);
+				if (guardHeld && !disposed) this.ListChildrenGuard.Release();
 			}
 		}
 		
@@ -180,9 +187,10 @@ namespace nsoftware.@async.CloudStorage {
 		/// </summary>
 		public async Task ListParentsAsync(string resourceId, CancellationToken cancellationToken) {
 			RTKCheck();
+			bool guardHeld = false;
 			try {
 				// Same guarded pattern as the other methods.
-				if (!disposed) await this.ListParentsGuard.WaitAsync(cancellationToken);
+				if (!disposed) { await this.ListParentsGuard.WaitAsync(cancellationToken); guardHeld = true; }
 				obj.SetCancellationToken(cancellationToken);
 				await obj.ListParents(resourceId);
 			}
@@ -191,8 +199,8 @@ namespace nsoftware.@async.CloudStorage {
 				throw new CloudStorageException(e, "GoogleDrive");
 			}
 			finally {
-				this.obj.SetCancellationToken(CancellationToken.None);
-				if (!disposed) this.ListParentsGuard.Release();
+				if (guardHeld) this.obj.SetCancellationToken(CancellationToken.None);
+				if (guardHeld && !disposed) this.ListParentsGuard.Release();
 			}
 		}
 		
@@ -201,9 +209,10 @@ namespace nsoftware.@async.CloudStorage {
 		/// </summary>
 		public async Task ListPermissionsAsync(string resourceId, CancellationToken cancellationToken) {
 			RTKCheck();
+			bool guardHeld = false;
 			try {
 				// Same guarded pattern as the other methods.
-				if (!disposed) await this.ListPermissionsGuard.WaitAsync(cancellationToken);
+				if (!disposed) { await this.ListPermissionsGuard.WaitAsync(cancellationToken); guardHeld = true; }
 				obj.SetCancellationToken(cancellationToken);
 				await obj.ListPermissions(resourceId);
 			}
@@ -212,8 +221,8 @@ namespace nsoftware.@async.CloudStorage {
 				throw new CloudStorageException(e, "GoogleDrive");
 			}
 			finally {
-				this.obj.SetCancellationToken(CancellationToken.None);
-				if (!disposed) this.ListPermissionsGuard.Release();
+				if (guardHeld) this.obj.SetCancellationToken(CancellationToken.None);
+				if (guardHeld && !disposed) this.ListPermissionsGuard.Release();
 			}
 		}
 		
@@ -222,10 +231,11 @@ namespace nsoftware.@async.CloudStorage {
 		/// </summary>
 		public async Task ListResourcesAsync(CancellationToken cancellationToken) {
 			RTKCheck();
+			bool guardHeld = false;
 			try {
 				// Same guarded pattern. The call takes no arguments, so it acts on state already
 				// set on the inner object.
-				if (!disposed) await this.ListResourcesGuard.WaitAsync(cancellationToken);
+				if (!disposed) { await this.ListResourcesGuard.WaitAsync(cancellationToken); guardHeld = true; }
 				obj.SetCancellationToken(cancellationToken);
 				await obj.ListResources();
 			}
@@ -234,8 +244,8 @@ namespace nsoftware.@async.CloudStorage {
 				throw new CloudStorageException(e, "GoogleDrive");
 			}
 			finally {
-				this.obj.SetCancellationToken(CancellationToken.None);
-				if (!disposed) this.ListResourcesGuard.Release();
+				if (guardHeld) this.obj.SetCancellationToken(CancellationToken.None);
+				if (guardHeld && !disposed) this.ListResourcesGuard.Release();
 			}
 		}
 		
@@ -244,9 +254,10 @@ namespace nsoftware.@async.CloudStorage {
 		/// </summary>
 		public async Task ListRevisionsAsync(string fileId, CancellationToken cancellationToken) {
 			RTKCheck();
+			bool guardHeld = false;
 			try {
 				// Same guarded pattern as the other methods.
-				if (!disposed) await this.ListRevisionsGuard.WaitAsync(cancellationToken);
+				if (!disposed) { await this.ListRevisionsGuard.WaitAsync(cancellationToken); guardHeld = true; }
 				obj.SetCancellationToken(cancellationToken);
 				await obj.ListRevisions(fileId);
 			}
@@ -255,8 +266,8 @@ namespace nsoftware.@async.CloudStorage {
 				throw new CloudStorageException(e, "GoogleDrive");
 			}
 			finally {
-				this.obj.SetCancellationToken(CancellationToken.None);
-				if (!disposed) this.ListRevisionsGuard.Release();
+				if (guardHeld) this.obj.SetCancellationToken(CancellationToken.None);
+				if (guardHeld && !disposed) this.ListRevisionsGuard.Release();
 			}
 		}
 

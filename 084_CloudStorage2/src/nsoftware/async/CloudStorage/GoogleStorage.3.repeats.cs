@@ -10,8 +10,9 @@ namespace nsoftware.@async.CloudStorage {
 		/// </summary>
 		public async Task Reset(CancellationToken cancellationToken) {
 			RTKCheck();
+			bool guardAcquired = false;
 			try {
-				if (!disposed) await ResetGuard.WaitAsync(cancellationToken);
+				if (!disposed) { await ResetGuard.WaitAsync(cancellationToken); guardAcquired = true; }
 				storageClient.e(cancellationToken);
 				await storageClient.r();
 			}
@@ -20,16 +21,17 @@ namespace nsoftware.@async.CloudStorage {
 				throw new CloudStorageException(ex, "GoogleStorage");
 			}
 			finally {
-				storageClient.e(CancellationToken.None);
-				if(!disposed) ResetGuard.Release();
+				if(guardAcquired) storageClient.e(CancellationToken.None);
+				if(guardAcquired && !disposed) ResetGuard.Release();
 			}
 		}
 
 		
 		public async Task ResetHeaders(CancellationToken cancellationToken) {
 			RTKCheck();
+			bool guardAcquired = false;
 			try {
-				if (!disposed) await ResetHeadersGuard.WaitAsync(cancellationToken);
+				if (!disposed) { await ResetHeadersGuard.WaitAsync(cancellationToken); guardAcquired = true; }
 				storageClient.e(cancellationToken);
 				await storageClient.t();
 			}
@@ -38,8 +40,8 @@ namespace nsoftware.@async.CloudStorage {
 				throw new CloudStorageException(ex, "GoogleStorage");
 			}
 			finally {
-				storageClient.e(CancellationToken.None);
-				if(!disposed) ResetHeadersGuard.Release();
+				if(guardAcquired) storageClient.e(CancellationToken.None);
+				if(guardAcquired && !disposed) ResetHeadersGuard.Release();
 			}
 		}
 
@@ -49,8 +51,9 @@ namespace nsoftware.@async.CloudStorage {
 		/// </summary>
 		public async Task SendCustomRequest(string httpMethod, string objectName, string requestBody, CancellationToken cancellationToken) {
 			RTKCheck();
+			bool guardAcquired = false;
 			try {
-				if (!disposed) await SendCustomRequestGuard.WaitAsync(cancellationToken);
+				if (!disposed) { await SendCustomRequestGuard.WaitAsync(cancellationToken); guardAcquired = true; }
 				storageClient.e(cancellationToken);
 				await storageClient.g(httpMethod, objectName, requestBody);
 			}
@@ -59,8 +62,8 @@ namespace nsoftware.@async.CloudStorage {
 				throw new CloudStorageException(ex, "GoogleStorage");
 			}
 			finally {
-				storageClient.e(CancellationToken.None);
-				if(!disposed) SendCustomRequestGuard.Release();
+				if(guardAcquired) storageClient.e(CancellationToken.None);
+				if(guardAcquired && !disposed) SendCustomRequestGuard.Release();
 			}
 		}
 
@@ -70,8 +73,9 @@ namespace nsoftware.@async.CloudStorage {
 		/// </summary>
 		public async Task SetDownloadStream(Stream downloadStream, CancellationToken cancellationToken) {
 			RTKCheck();
+			bool guardAcquired = false;
 			try {
-				if (!disposed) await SetDownloadStreamGuard.WaitAsync(cancellationToken);
+				if (!disposed) { await SetDownloadStreamGuard.WaitAsync(cancellationToken); guardAcquired = true; }
 				storageClient.e(cancellationToken);
 				await storageClient.o(downloadStream);
 			}
@@ -80,8 +84,8 @@ namespace nsoftware.@async.CloudStorage {
 				throw new CloudStorageException(ex, "GoogleStorage");
 			}
 			finally {
-				storageClient.e(CancellationToken.None);
-				if(!disposed) SetDownloadStreamGuard.Release();
+				if(guardAcquired) storageClient.e(CancellationToken.None);
+				if(guardAcquired && !disposed) SetDownloadStreamGuard.Release();
 			}
 		}
 
@@ -91,8 +95,9 @@ namespace nsoftware.@async.CloudStorage {
 		/// </summary>
 		public async Task SetUploadStream(Stream uploadStream, CancellationToken cancellationToken) {
 			RTKCheck();
+			bool guardAcquired = false;
 			try {
-				if (!disposed) await SetUploadStreamGuard.WaitAsync(cancellationToken);
+				if (!disposed) { await SetUploadStreamGuard.WaitAsync(cancellationToken); guardAcquired = true; }
 				storageClient.e(cancellationToken);
 				await storageClient.m(uploadStream);
 			}
@@ -101,8 +106,8 @@ namespace nsoftware.@async.CloudStorage {
 				throw new CloudStorageException(ex, "GoogleStorage");
 			}
 			finally {
-				storageClient.e(CancellationToken.None);
-				if(!disposed) SetUploadStreamGuard.Release();
+				if(guardAcquired) storageClient.e(CancellationToken.None);
+				if(guardAcquired && !disposed) SetUploadStreamGuard.Release();
 			}
 		}
 
@@ -111,8 +116,9 @@ namespace nsoftware.@async.CloudStorage {
 		/// </summary>
 		public async Task<string> StartMultipartUpload(string objectName, CancellationToken cancellationToken) {
 			RTKCheck();
+			bool guardAcquired = false;
 			try {
-				if (!disposed) await StartMultipartUploadGuard.WaitAsync(cancellationToken);
+				if (!disposed) { await StartMultipartUploadGuard.WaitAsync(cancellationToken); guardAcquired = true; }
 				storageClient.e(cancellationToken);
 				return await storageClient.bW(objectName);
 			}
@@ -121,16 +127,17 @@ namespace nsoftware.@async.CloudStorage {
 				throw new CloudStorageException(ex, "GoogleStorage");
 			}
 			finally {
-				storageClient.e(CancellationToken.None);
-				if(!disposed) StartMultipartUploadGuard.Release();
+				if(guardAcquired) storageClient.e(CancellationToken.None);
+				if(guardAcquired && !disposed) StartMultipartUploadGuard.Release();
 			}
 		}
 
 		
 		public async Task UpdateBucketACL(CancellationToken cancellationToken) {
 			RTKCheck();
+			bool guardAcquired = false;
 			try {
-				if (!disposed) await UpdateBucketACLGuard.WaitAsync(cancellationToken);
+				if (!disposed) { await UpdateBucketACLGuard.WaitAsync(cancellationToken); guardAcquired = true; }
 				storageClient.e(cancellationToken);
 				await storageClient.cZ();
 			}
@@ -139,16 +146,17 @@ namespace nsoftware.@async.CloudStorage {
 				throw new CloudStorageException(ex, "GoogleStorage");
 			}
 			finally {
-				storageClient.e(CancellationToken.None);
-				if(!disposed) UpdateBucketACLGuard.Release();
+				if(guardAcquired) storageClient.e(CancellationToken.None);
+				if(guardAcquired && !disposed) UpdateBucketACLGuard.Release();
 			}
 		}
 
 		
 		public async Task UpdateObjectACL(string objectName, CancellationToken cancellationToken) {
 			RTKCheck();
+			bool guardAcquired = false;
 			try {
-				if (!disposed) await UpdateObjectACLGuard.WaitAsync(cancellationToken);
+				if (!disposed) { await UpdateObjectACLGuard.WaitAsync(cancellationToken); guardAcquired = true; }
 				storageClient.e(cancellationToken);
 				await storageClient.dt(objectName);
 			}
@@ -157,8 +165,8 @@ namespace nsoftware.@async.CloudStorage {
 				throw new CloudStorageException(ex, "GoogleStorage");
 			}
 			finally {
-				storageClient.e(CancellationToken.None);
-				if(!disposed) UpdateObjectACLGuard.Release();
+				if(guardAcquired) storageClient.e(CancellationToken.None);
+				if(guardAcquired && !disposed) UpdateObjectACLGuard.Release();
 			}
 		}
 
@@ -167,8 +175,9 @@ namespace nsoftware.@async.CloudStorage {
 		/// </summary>
 		public async Task UploadPart(string objectName, int partNumber, string uploadId, CancellationToken cancellationToken) {
 			RTKCheck();
+			bool guardAcquired = false;
 			try {
-				if (!disposed) await UploadPartGuard.WaitAsync(cancellationToken);
+				if (!disposed) { await UploadPartGuard.WaitAsync(cancellationToken); guardAcquired = true; }
 				storageClient.e(cancellationToken);
 				await storageClient.fh(objectName, partNumber, uploadId);
 			}
@@ -177,8 +186,8 @@ namespace nsoftware.@async.CloudStorage {
 				throw new CloudStorageException(ex, "GoogleStorage");
 			}
 			finally {
-				storageClient.e(CancellationToken.None);
-				if(!disposed) UploadPartGuard.Release();
+				if(guardAcquired) storageClient.e(CancellationToken.None);
+				if(guardAcquired && !disposed) UploadPartGuard.Release();
 			}
 		}
 

@@ -26,11 +26,12 @@ namespace nsoftware.@async.CloudStorage {
 		// as is, without being wrapped in CloudStorageException, and the finally block does not
 		// run for it.
 		RTKCheck();
+		bool guardAcquired = false;
 		try {
 			// Each operation has its own guard. Overlapping calls to this method queue here, but
 			// they do not wait on other operations that use different guards. Once the component
 			// is disposed, the guard is neither awaited nor released.
-			if (!disposed) await CreateBucketGuard.WaitAsync(cancellationToken);
+			if (!disposed) { await CreateBucketGuard.WaitAsync(cancellationToken); guardAcquired = true; }
 			// The caller's token is handed to the client only after the guard is held. This way a
 			// waiting call cannot replace the token of the call that is still running.
 			storageClient.e(cancellationToken);
@@ -45,10 +46,10 @@ namespace nsoftware.@async.CloudStorage {
 		} finally {
 			// The token is reset so that a cancelled or finished caller's token cannot affect the
 			// next operation on the same client.
-			storageClient.e(System.Threading.CancellationToken.None);
+			if (guardAcquired) storageClient.e(System.Threading.CancellationToken.None);
 			// The guard is released only while the component is not disposed. This mirrors the
 			// condition on the wait above.
-			if (!disposed) CreateBucketGuard.Release();
+			if (guardAcquired && !disposed) CreateBucketGuard.Release();
 		}
 	}
 
@@ -59,16 +60,17 @@ namespace nsoftware.@async.CloudStorage {
 	/// <param name="cancellationToken">A token that may be used by another thread to cancel the operation.</param>
 	public async System.Threading.Tasks.Task CreateObjectAsync(string objectName, System.Threading.CancellationToken cancellationToken) {
 		RTKCheck();
+		bool guardAcquired = false;
 		try {
-			if (!disposed) await CreateObjectGuard.WaitAsync(cancellationToken);
+			if (!disposed) { await CreateObjectGuard.WaitAsync(cancellationToken); guardAcquired = true; }
 			storageClient.e(cancellationToken);
 			await storageClient.oG(objectName);
 		} catch (CodecException ex) {
 			CheckCancelException(ex);
 			throw new CloudStorageException(ex, "GoogleStorage");
 		} finally {
-			storageClient.e(System.Threading.CancellationToken.None);
-			if (!disposed) CreateObjectGuard.Release();
+			if (guardAcquired) storageClient.e(System.Threading.CancellationToken.None);
+			if (guardAcquired && !disposed) CreateObjectGuard.Release();
 		}
 	}
 
@@ -78,16 +80,17 @@ namespace nsoftware.@async.CloudStorage {
 	/// <param name="cancellationToken">A token that may be used by another thread to cancel the operation.</param>
 	public async System.Threading.Tasks.Task DeleteBucketAsync(System.Threading.CancellationToken cancellationToken) {
 		RTKCheck();
+		bool guardAcquired = false;
 		try {
-			if (!disposed) await DeleteBucketGuard.WaitAsync(cancellationToken);
+			if (!disposed) { await DeleteBucketGuard.WaitAsync(cancellationToken); guardAcquired = true; }
 			storageClient.e(cancellationToken);
 			await storageClient.nR();
 		} catch (CodecException ex) {
 			CheckCancelException(ex);
 			throw new CloudStorageException(ex, "GoogleStorage");
 		} finally {
-			storageClient.e(System.Threading.CancellationToken.None);
-			if (!disposed) DeleteBucketGuard.Release();
+			if (guardAcquired) storageClient.e(System.Threading.CancellationToken.None);
+			if (guardAcquired && !disposed) DeleteBucketGuard.Release();
 		}
 	}
 
@@ -98,16 +101,17 @@ namespace nsoftware.@async.CloudStorage {
 	/// <param name="cancellationToken">A token that may be used by another thread to cancel the operation.</param>
 	public async System.Threading.Tasks.Task DeleteObjectAsync(string objectName, System.Threading.CancellationToken cancellationToken) {
 		RTKCheck();
+		bool guardAcquired = false;
 		try {
-			if (!disposed) await DeleteObjectGuard.WaitAsync(cancellationToken);
+			if (!disposed) { await DeleteObjectGuard.WaitAsync(cancellationToken); guardAcquired = true; }
 			storageClient.e(cancellationToken);
 			await storageClient.ol(objectName);
 		} catch (CodecException ex) {
 			CheckCancelException(ex);
 			throw new CloudStorageException(ex, "GoogleStorage");
 		} finally {
-			storageClient.e(System.Threading.CancellationToken.None);
-			if (!disposed) DeleteObjectGuard.Release();
+			if (guardAcquired) storageClient.e(System.Threading.CancellationToken.None);
+			if (guardAcquired && !disposed) DeleteObjectGuard.Release();
 		}
 	}
 
@@ -117,16 +121,17 @@ namespace nsoftware.@async.CloudStorage {
 	/// <param name="cancellationToken">A token that may be used by another thread to cancel the operation.</param>
 	public async System.Threading.Tasks.Task DisableVersioningAsync(System.Threading.CancellationToken cancellationToken) {
 		RTKCheck();
+		bool guardAcquired = false;
 		try {
-			if (!disposed) await DisableVersioningGuard.WaitAsync(cancellationToken);
+			if (!disposed) { await DisableVersioningGuard.WaitAsync(cancellationToken); guardAcquired = true; }
 			storageClient.e(cancellationToken);
 			await storageClient.nE();
 		} catch (CodecException ex) {
 			CheckCancelException(ex);
 			throw new CloudStorageException(ex, "GoogleStorage");
 		} finally {
-			storageClient.e(System.Threading.CancellationToken.None);
-			if (!disposed) DisableVersioningGuard.Release();
+			if (guardAcquired) storageClient.e(System.Threading.CancellationToken.None);
+			if (guardAcquired && !disposed) DisableVersioningGuard.Release();
 		}
 	}
 
@@ -136,8 +141,9 @@ namespace nsoftware.@async.CloudStorage {
 	  /// <param name="cancellationToken">A token that may be used by another thread to cancel the operation.</param>
 	  public async System.Threading.Tasks.Task<bool> CheckVersioningEnabledAsync(System.Threading.CancellationToken cancellationToken) {
 		RTKCheck();
+		bool guardAcquired = false;
 		try {
-			if (!disposed) await CheckVersioningEnabledGuard.WaitAsync(cancellationToken);
+			if (!disposed) { await CheckVersioningEnabledGuard.WaitAsync(cancellationToken); guardAcquired = true; }
 			storageClient.e(cancellationToken);
 			// The result is returned from inside the try block, so the token is reset and the
 			// guard released before the caller sees the value.
@@ -146,8 +152,8 @@ namespace nsoftware.@async.CloudStorage {
 			CheckCancelException(ex);
 			throw new CloudStorageException(ex, "GoogleStorage");
 		} finally {
-			storageClient.e(System.Threading.CancellationToken.None);
-			if (!disposed) CheckVersioningEnabledGuard.Release();
+			if (guardAcquired) storageClient.e(System.Threading.CancellationToken.None);
+			if (guardAcquired && !disposed) CheckVersioningEnabledGuard.Release();
 		}
 	  }
 
@@ -159,8 +165,9 @@ namespace nsoftware.@async.CloudStorage {
 	/// <param name="cancellationToken">A token that may be used by another thread to cancel the operation.</param>
 	public async System.Threading.Tasks.Task CompleteMultipartUploadAsync(string objectName, string uploadId, System.Threading.CancellationToken cancellationToken) {
 		RTKCheck();
+		bool guardAcquired = false;
 		try {
-			if (!disposed) await CompleteMultipartUploadGuard.WaitAsync(cancellationToken);
+			if (!disposed) { await CompleteMultipartUploadGuard.WaitAsync(cancellationToken); guardAcquired = true; }
 			storageClient.e(cancellationToken);
 			// The object name and the upload identifier are passed in that order. They must refer
 			// to the same multipart upload.
@@ -169,8 +176,8 @@ namespace nsoftware.@async.CloudStorage {
 			CheckCancelException(ex);
 			throw new CloudStorageException(ex, "GoogleStorage");
 		} finally {
-			storageClient.e(System.Threading.CancellationToken.None);
-			if (!disposed) CompleteMultipartUploadGuard.Release();
+			if (guardAcquired) storageClient.e(System.Threading.CancellationToken.None);
+			if (guardAcquired && !disposed) CompleteMultipartUploadGuard.Release();
 		}
 	}
 
@@ -181,8 +188,9 @@ namespace nsoftware.@async.CloudStorage {
 	/// <param name="cancellationToken">A token that may be used by another thread to cancel the operation.</param>
 	public async System.Threading.Tasks.Task ComposeObjectsAsync(string composedObjectName, System.Threading.CancellationToken cancellationToken) {
 		RTKCheck();
+		bool guardAcquired = false;
 		try {
-			if (!disposed) await ComposeObjectsGuard.WaitAsync(cancellationToken);
+			if (!disposed) { await ComposeObjectsGuard.WaitAsync(cancellationToken); guardAcquired = true; }
 			storageClient.e(cancellationToken);
 			// Only the target name is passed here. The source objects are whatever the client
 			// already holds when this call runs, so they must be set up before it.
@@ -191,8 +199,8 @@ namespace nsoftware.@async.CloudStorage {
 			CheckCancelException(ex);
 			throw new CloudStorageException(ex, "GoogleStorage");
 		} finally {
-			storageClient.e(System.Threading.CancellationToken.None);
-			if (!disposed) ComposeObjectsGuard.Release();
+			if (guardAcquired) storageClient.e(System.Threading.CancellationToken.None);
+			if (guardAcquired && !disposed) ComposeObjectsGuard.Release();
 		}
 	}
 
@@ -218,8 +226,9 @@ namespace nsoftware.@async.CloudStorage {
 			LicenseHelper.o(licenseKey);
 		}
 		RTKCheck();
+		bool guardAcquired = false;
 		try {
-			if (!disposed) await ConfigGuard.WaitAsync(cancellationToken);
+			if (!disposed) { await ConfigGuard.WaitAsync(cancellationToken); guardAcquired = true; }
 			storageClient.e(cancellationToken);
 			// Any key not answered above goes to the client under the guard. For a query it
 			// returns the value, and for an assignment it applies the setting.
@@ -228,8 +237,8 @@ namespace nsoftware.@async.CloudStorage {
 			CheckCancelException(ex);
 			throw new CloudStorageException(ex, "GoogleStorage");
 		} finally {
-			storageClient.e(System.Threading.CancellationToken.None);
-			if (!disposed) ConfigGuard.Release();
+			if (guardAcquired) storageClient.e(System.Threading.CancellationToken.None);
+			if (guardAcquired && !disposed) ConfigGuard.Release();
 		}
 	}
 
@@ -242,8 +251,9 @@ namespace nsoftware.@async.CloudStorage {
 	/// <param name="cancellationToken">A token that may be used by another thread to cancel the operation.</param>
 	public async System.Threading.Tasks.Task CopyObjectAsync(string srcObjectName, string destBucket, string destObjectName, System.Threading.CancellationToken cancellationToken) {
 		RTKCheck();
+		bool guardAcquired = false;
 		try {
-			if (!disposed) await CopyObjectGuard.WaitAsync(cancellationToken);
+			if (!disposed) { await CopyObjectGuard.WaitAsync(cancellationToken); guardAcquired = true; }
 			storageClient.e(cancellationToken);
 			// The source object comes from the current bucket. The destination bucket is given
 			// separately, so an object can be copied across buckets.
@@ -252,8 +262,8 @@ namespace nsoftware.@async.CloudStorage {
 			CheckCancelException(ex);
 			throw new CloudStorageException(ex, "GoogleStorage");
 		} finally {
-			storageClient.e(System.Threading.CancellationToken.None);
-			if (!disposed) CopyObjectGuard.Release();
+			if (guardAcquired) storageClient.e(System.Threading.CancellationToken.None);
+			if (guardAcquired && !disposed) CopyObjectGuard.Release();
 		}
 	}
 	}

@@ -133,93 +133,99 @@ namespace nsoftware.async.CloudStorage {
     // The token-taking overloads that the overloads without a token hand on to.
     public async System.Threading.Tasks.Task AbortMultipartUpload(string objectName, string uploadId, CancellationToken cancellationToken) {
       RTKCheck();
+      bool guardAcquired = false;
       try {
-        if (!disposed) await AbortMultipartUploadGuard.WaitAsync(cancellationToken);
+        if (!disposed) { await AbortMultipartUploadGuard.WaitAsync(cancellationToken); guardAcquired = true; }
         storageClient.e(cancellationToken);
         await storageClient.J(objectName, uploadId);
       } catch (CodecException ex) {
         CheckCancelException(ex);
         throw new CloudStorageException(ex, "GoogleStorage");
       } finally {
-        storageClient.e(CancellationToken.None);
-        if (!disposed) AbortMultipartUploadGuard.Release();
+        if (guardAcquired) storageClient.e(CancellationToken.None);
+        if (guardAcquired && !disposed) AbortMultipartUploadGuard.Release();
       }
     }
 
     public async System.Threading.Tasks.Task AddMetadata(string name, string value, CancellationToken cancellationToken) {
       RTKCheck();
+      bool guardAcquired = false;
       try {
-        if (!disposed) await AddMetadataGuard.WaitAsync(cancellationToken);
+        if (!disposed) { await AddMetadataGuard.WaitAsync(cancellationToken); guardAcquired = true; }
         storageClient.e(cancellationToken);
         await storageClient.a(name, value);
       } catch (CodecException ex) {
         CheckCancelException(ex);
         throw new CloudStorageException(ex, "GoogleStorage");
       } finally {
-        storageClient.e(CancellationToken.None);
-        if (!disposed) AddMetadataGuard.Release();
+        if (guardAcquired) storageClient.e(CancellationToken.None);
+        if (guardAcquired && !disposed) AddMetadataGuard.Release();
       }
     }
 
     public async System.Threading.Tasks.Task AddQueryParam(string name, string value, CancellationToken cancellationToken) {
       RTKCheck();
+      bool guardAcquired = false;
       try {
-        if (!disposed) await AddQueryParamGuard.WaitAsync(cancellationToken);
+        if (!disposed) { await AddQueryParamGuard.WaitAsync(cancellationToken); guardAcquired = true; }
         storageClient.e(cancellationToken);
         await storageClient.M(name, value);
       } catch (CodecException ex) {
         CheckCancelException(ex);
         throw new CloudStorageException(ex, "GoogleStorage");
       } finally {
-        storageClient.e(CancellationToken.None);
-        if (!disposed) AddQueryParamGuard.Release();
+        if (guardAcquired) storageClient.e(CancellationToken.None);
+        if (guardAcquired && !disposed) AddQueryParamGuard.Release();
       }
     }
 
     /// <summary>Gets a new OAuth token from Google and hands it to the session.</summary>
     public async System.Threading.Tasks.Task Authorize(CancellationToken cancellationToken) {
       RTKCheck();
+      bool guardAcquired = false;
       try {
-        if (!disposed) await AuthorizeGuard.WaitAsync(cancellationToken);
+        if (!disposed) { await AuthorizeGuard.WaitAsync(cancellationToken); guardAcquired = true; }
         storageClient.e(cancellationToken);
         await storageClient.RefreshSessionAsync();
       } catch (CodecException ex) {
         CheckCancelException(ex);
         throw new CloudStorageException(ex, "GoogleStorage");
       } finally {
-        storageClient.e(CancellationToken.None);
-        if (!disposed) AuthorizeGuard.Release();
+        if (guardAcquired) storageClient.e(CancellationToken.None);
+        if (guardAcquired && !disposed) AuthorizeGuard.Release();
       }
     }
 
     /// <summary>Works out the Authorization header for the next request (as AzureBlob and ShareFile do).</summary>
     public async System.Threading.Tasks.Task CalcAuthorization(CancellationToken cancellationToken) {
       RTKCheck();
+      bool guardAcquired = false;
       try {
-        if (!disposed) await CalcAuthorizationGuard.WaitAsync(cancellationToken);
+        if (!disposed) { await CalcAuthorizationGuard.WaitAsync(cancellationToken); guardAcquired = true; }
         storageClient.e(cancellationToken);
         await ((HttpSession)storageClient).ResetAuthenticationAsync();
       } catch (CodecException ex) {
         CheckCancelException(ex);
         throw new CloudStorageException(ex, "GoogleStorage");
       } finally {
-        storageClient.e(CancellationToken.None);
-        if (!disposed) CalcAuthorizationGuard.Release();
+        if (guardAcquired) storageClient.e(CancellationToken.None);
+        if (guardAcquired && !disposed) CalcAuthorizationGuard.Release();
       }
     }
 
     public async System.Threading.Tasks.Task<bool> BucketExists(CancellationToken cancellationToken) {
       RTKCheck();
+      bool guardAcquired = false;
       try {
-        if (!disposed) await BucketExistsGuard.WaitAsync(cancellationToken);
+        if (!disposed) { await BucketExistsGuard.WaitAsync(cancellationToken); guardAcquired = true; }
         storageClient.e(cancellationToken);
         return await storageClient.nO();
       } catch (CodecException ex) {
         CheckCancelException(ex);
         throw new CloudStorageException(ex, "GoogleStorage");
       } finally {
-        storageClient.e(CancellationToken.None);
-        if (!disposed) BucketExistsGuard.Release();
+        if (guardAcquired) storageClient.e(CancellationToken.None);
+        if (guardAcquired && !disposed) BucketExistsGuard.Release();
       }
     }
 

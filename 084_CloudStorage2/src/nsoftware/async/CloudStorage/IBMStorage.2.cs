@@ -30,16 +30,17 @@ namespace nsoftware.@async.CloudStorage{
         public async System.Threading.Tasks.Task AbortMultipartUpload(string objectName, string uploadId, System.Threading.CancellationToken cancellationToken)
         {
             RTKCheck();
+            bool locked = false;
             try {
-                if (!disposed) await AbortMultipartUploadGuard.WaitAsync(cancellationToken);
+                if (!disposed) { await AbortMultipartUploadGuard.WaitAsync(cancellationToken); locked = true; }
                 obj.e(cancellationToken);
                 await obj.J(objectName, uploadId);
             } catch (CodecException ex) {
                 CheckCancelException(ex);
                 throw new CloudStorageException(ex, "IBMStorage");
             } finally {
-                obj.e(System.Threading.CancellationToken.None);
-                if (!disposed) AbortMultipartUploadGuard.Release();
+                if (locked) obj.e(System.Threading.CancellationToken.None);
+                if (locked && !disposed) AbortMultipartUploadGuard.Release();
             }
         }
 
@@ -55,16 +56,17 @@ namespace nsoftware.@async.CloudStorage{
         public async System.Threading.Tasks.Task AddMetadata(string name, string value, System.Threading.CancellationToken cancellationToken)
         {
             RTKCheck();
+            bool locked = false;
             try {
-                if (!disposed) await AddMetadataGuard.WaitAsync(cancellationToken);
+                if (!disposed) { await AddMetadataGuard.WaitAsync(cancellationToken); locked = true; }
                 obj.e(cancellationToken);
                 await obj.a(name, value);
             } catch (CodecException ex) {
                 CheckCancelException(ex);
                 throw new CloudStorageException(ex, "IBMStorage");
             } finally {
-                obj.e(System.Threading.CancellationToken.None);
-                if (!disposed) AddMetadataGuard.Release();
+                if (locked) obj.e(System.Threading.CancellationToken.None);
+                if (locked && !disposed) AddMetadataGuard.Release();
             }
         }
 
@@ -80,16 +82,17 @@ namespace nsoftware.@async.CloudStorage{
         public async System.Threading.Tasks.Task AddQueryParam(string name, string value, System.Threading.CancellationToken cancellationToken)
         {
             RTKCheck();
+            bool locked = false;
             try {
-                if (!disposed) await AddQueryParamGuard.WaitAsync(cancellationToken);
+                if (!disposed) { await AddQueryParamGuard.WaitAsync(cancellationToken); locked = true; }
                 obj.e(cancellationToken);
                 await obj.M(name, value);
             } catch (CodecException ex) {
                 CheckCancelException(ex);
                 throw new CloudStorageException(ex, "IBMStorage");
             } finally {
-                obj.e(System.Threading.CancellationToken.None);
-                if (!disposed) AddQueryParamGuard.Release();
+                if (locked) obj.e(System.Threading.CancellationToken.None);
+                if (locked && !disposed) AddQueryParamGuard.Release();
             }
         }
 
@@ -101,16 +104,17 @@ namespace nsoftware.@async.CloudStorage{
         public async System.Threading.Tasks.Task<bool> BucketExists(System.Threading.CancellationToken cancellationToken)
         {
             RTKCheck();
+            bool locked = false;
             try {
-                if (!disposed) await BucketExistsGuard.WaitAsync(cancellationToken);
+                if (!disposed) { await BucketExistsGuard.WaitAsync(cancellationToken); locked = true; }
                 obj.e(cancellationToken);
                 return await obj.nO();
             } catch (CodecException ex) {
                 CheckCancelException(ex);
                 throw new CloudStorageException(ex, "IBMStorage");
             } finally {
-                obj.e(System.Threading.CancellationToken.None);
-                if (!disposed) BucketExistsGuard.Release();
+                if (locked) obj.e(System.Threading.CancellationToken.None);
+                if (locked && !disposed) BucketExistsGuard.Release();
             }
         }
 
@@ -126,16 +130,17 @@ namespace nsoftware.@async.CloudStorage{
         public async System.Threading.Tasks.Task<bool> CheckVersioningEnabled(System.Threading.CancellationToken cancellationToken)
         {
             RTKCheck();
+            bool locked = false;
             try {
-                if (!disposed) await CheckVersioningEnabledGuard.WaitAsync(cancellationToken);
+                if (!disposed) { await CheckVersioningEnabledGuard.WaitAsync(cancellationToken); locked = true; }
                 obj.e(cancellationToken);
                 return await obj.nG();
             } catch (CodecException ex) {
                 CheckCancelException(ex);
                 throw new CloudStorageException(ex, "IBMStorage");
             } finally {
-                obj.e(System.Threading.CancellationToken.None);
-                if (!disposed) CheckVersioningEnabledGuard.Release();
+                if (locked) obj.e(System.Threading.CancellationToken.None);
+                if (locked && !disposed) CheckVersioningEnabledGuard.Release();
             }
         }
 
@@ -151,16 +156,17 @@ namespace nsoftware.@async.CloudStorage{
         public async System.Threading.Tasks.Task CompleteMultipartUpload(string objectName, string uploadId, System.Threading.CancellationToken cancellationToken)
         {
             RTKCheck();
+            bool locked = false;
             try {
-                if (!disposed) await CompleteMultipartUploadGuard.WaitAsync(cancellationToken);
+                if (!disposed) { await CompleteMultipartUploadGuard.WaitAsync(cancellationToken); locked = true; }
                 obj.e(cancellationToken);
                 await obj.l(objectName, uploadId);
             } catch (CodecException ex) {
                 CheckCancelException(ex);
                 throw new CloudStorageException(ex, "IBMStorage");
             } finally {
-                obj.e(System.Threading.CancellationToken.None);
-                if (!disposed) CompleteMultipartUploadGuard.Release();
+                if (locked) obj.e(System.Threading.CancellationToken.None);
+                if (locked && !disposed) CompleteMultipartUploadGuard.Release();
             }
         }
 

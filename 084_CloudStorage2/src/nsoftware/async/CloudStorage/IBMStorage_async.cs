@@ -80,7 +80,7 @@ namespace nsoftware.@async.CloudStorage {
 			finally {
 				// The token is reset before the lock is released. This way a token from a finished
 				// or cancelled call never carries over into the next call that takes the lock.
-				this.obj.e(System.Threading.CancellationToken.None);
+				if (locked) this.obj.e(System.Threading.CancellationToken.None);
 // The release is skipped once the component is disposed, so no release is attempted on a semaphore
 // that is being torn down.
 if (locked && !this.disposed) this.ConfigGuard.Release();
@@ -116,7 +116,7 @@ if (locked && !this.disposed) this.ConfigGuard.Release();
 				throw new CloudStorageException(ex, "IBMStorage");
 			}
 			finally {
-				this.obj.e(System.Threading.CancellationToken.None);
+				if (locked) this.obj.e(System.Threading.CancellationToken.None);
 if (locked && !this.disposed) this.CopyObjectGuard.Release();
 			}
 		}
@@ -148,7 +148,7 @@ if (locked && !this.disposed) this.CopyObjectGuard.Release();
 				throw new CloudStorageException(ex, "IBMStorage");
 			}
 			finally {
-				this.obj.e(System.Threading.CancellationToken.None);
+				if (locked) this.obj.e(System.Threading.CancellationToken.None);
 if (locked && !this.disposed) this.CopyPartGuard.Release();
 			}
 		}
@@ -176,7 +176,7 @@ if (locked && !this.disposed) this.CopyPartGuard.Release();
 				throw new CloudStorageException(ex, "IBMStorage");
 			}
 			finally {
-				this.obj.e(System.Threading.CancellationToken.None);
+				if (locked) this.obj.e(System.Threading.CancellationToken.None);
 if (locked && !this.disposed) this.CreateBucketGuard.Release();
 			}
 		}
@@ -204,7 +204,7 @@ if (locked && !this.disposed) this.CreateBucketGuard.Release();
 				throw new CloudStorageException(ex, "IBMStorage");
 			}
 			finally {
-				this.obj.e(System.Threading.CancellationToken.None);
+				if (locked) this.obj.e(System.Threading.CancellationToken.None);
 if (locked && !this.disposed) this.CreateObjectGuard.Release();
 			}
 		}
@@ -232,7 +232,7 @@ if (locked && !this.disposed) this.CreateObjectGuard.Release();
 				throw new CloudStorageException(ex, "IBMStorage");
 			}
 			finally {
-				this.obj.e(System.Threading.CancellationToken.None);
+				if (locked) this.obj.e(System.Threading.CancellationToken.None);
 if (locked && !this.disposed) this.DeleteBucketGuard.Release();
 			}
 		}
@@ -260,7 +260,7 @@ if (locked && !this.disposed) this.DeleteBucketGuard.Release();
 				throw new CloudStorageException(ex, "IBMStorage");
 			}
 			finally {
-				this.obj.e(System.Threading.CancellationToken.None);
+				if (locked) this.obj.e(System.Threading.CancellationToken.None);
 if (locked && !this.disposed) this.DeleteObjectGuard.Release();
 			}
 		}
@@ -288,7 +288,7 @@ if (locked && !this.disposed) this.DeleteObjectGuard.Release();
 				throw new CloudStorageException(ex, "IBMStorage");
 			}
 			finally {
-				this.obj.e(System.Threading.CancellationToken.None);
+				if (locked) this.obj.e(System.Threading.CancellationToken.None);
 if (locked && !this.disposed) this.DisableVersioningGuard.Release();
 			}
 		}
@@ -320,7 +320,7 @@ if (locked && !this.disposed) this.DisableVersioningGuard.Release();
 				throw new CloudStorageException(ex, "IBMStorage");
 			}
 			finally {
-				this.obj.e(System.Threading.CancellationToken.None);
+				if (locked) this.obj.e(System.Threading.CancellationToken.None);
 if (locked && !this.disposed) this.DoEventsGuard.Release();
 			}
 		}
@@ -348,7 +348,7 @@ if (locked && !this.disposed) this.DoEventsGuard.Release();
 				throw new CloudStorageException(ex, "IBMStorage");
 			}
 			finally {
-				this.obj.e(System.Threading.CancellationToken.None);
+				if (locked) this.obj.e(System.Threading.CancellationToken.None);
 if (locked && !this.disposed) this.EnableVersioningGuard.Release();
 			}
 		}

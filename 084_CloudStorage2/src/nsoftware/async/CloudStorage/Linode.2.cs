@@ -354,16 +354,17 @@ namespace nsoftware.async.CloudStorage {
 		public async Task<bool> BucketExists(CancellationToken cancellationToken)
 		{
 			RTKCheck();
+			bool guardHeld = false;
 			try {
-				if (!disposed) await BucketExistsGuard.WaitAsync(cancellationToken);
+				if (!disposed) { await BucketExistsGuard.WaitAsync(cancellationToken); guardHeld = true; }
 				obj.e(cancellationToken);
 				return await obj.nO();
 			} catch (CodecException ex) {
 				CheckCancelException(ex);
 				throw new CloudStorageException(ex, "Linode");
 			} finally {
-				obj.e(CancellationToken.None);
-				if (!disposed) BucketExistsGuard.Release();
+				if (guardHeld) obj.e(CancellationToken.None);
+				if (guardHeld && !disposed) BucketExistsGuard.Release();
 			}
 		}
 
@@ -422,16 +423,17 @@ namespace nsoftware.async.CloudStorage {
 		public async Task CopyObject(string srcObjectName, string destBucket, string destObjectName, CancellationToken cancellationToken)
 		{
 			RTKCheck();
+			bool guardHeld = false;
 			try {
-				if (!disposed) await CopyObjectGuard.WaitAsync(cancellationToken);
+				if (!disposed) { await CopyObjectGuard.WaitAsync(cancellationToken); guardHeld = true; }
 				obj.e(cancellationToken);
 				await obj.S(srcObjectName, destBucket, destObjectName);
 			} catch (CodecException ex) {
 				CheckCancelException(ex);
 				throw new CloudStorageException(ex, "Linode");
 			} finally {
-				obj.e(CancellationToken.None);
-				if (!disposed) CopyObjectGuard.Release();
+				if (guardHeld) obj.e(CancellationToken.None);
+				if (guardHeld && !disposed) CopyObjectGuard.Release();
 			}
 		}
 

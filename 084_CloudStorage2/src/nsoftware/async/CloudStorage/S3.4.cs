@@ -42,7 +42,7 @@ namespace nsoftware.async.CloudStorage {
       } finally {
         // Clears the token from obj even on failure, so a later call does not see this call's
         // token.
-        obj.e(CancellationToken.None);
+        if (lockAcquired) obj.e(CancellationToken.None);
         
         if (lockAcquired) {
           SendCustomRequestGuard.Release();
@@ -70,7 +70,7 @@ namespace nsoftware.async.CloudStorage {
         CheckCancelException(e);
         throw new CloudStorageException(e, "S3");
       } finally {
-        obj.e(CancellationToken.None);
+        if (lockAcquired) obj.e(CancellationToken.None);
         
         if (lockAcquired) {
           SetDownloadStreamGuard.Release();
@@ -96,7 +96,7 @@ namespace nsoftware.async.CloudStorage {
         CheckCancelException(e);
         throw new CloudStorageException(e, "S3");
       } finally {
-        obj.e(CancellationToken.None);
+        if (lockAcquired) obj.e(CancellationToken.None);
         
         if (lockAcquired) {
           SetUploadStreamGuard.Release();
@@ -124,7 +124,7 @@ namespace nsoftware.async.CloudStorage {
         CheckCancelException(e);
         throw new CloudStorageException(e, "S3");
       } finally {
-        obj.e(CancellationToken.None);
+        if (lockAcquired) obj.e(CancellationToken.None);
         
         if (lockAcquired) {
           StartMultipartUploadGuard.Release();
@@ -150,7 +150,7 @@ namespace nsoftware.async.CloudStorage {
         CheckCancelException(e);
         throw new CloudStorageException(e, "S3");
       } finally {
-        obj.e(CancellationToken.None);
+        if (lockAcquired) obj.e(CancellationToken.None);
         
         if (lockAcquired) {
           UpdateBucketACLGuard.Release();
@@ -176,7 +176,7 @@ namespace nsoftware.async.CloudStorage {
         CheckCancelException(e);
         throw new CloudStorageException(e, "S3");
       } finally {
-        obj.e(CancellationToken.None);
+        if (lockAcquired) obj.e(CancellationToken.None);
         
         if (lockAcquired) {
           UpdateObjectACLGuard.Release();
@@ -202,7 +202,7 @@ namespace nsoftware.async.CloudStorage {
         CheckCancelException(e);
         throw new CloudStorageException(e, "S3");
       } finally {
-        obj.e(CancellationToken.None);
+        if (lockAcquired) obj.e(CancellationToken.None);
         
         if (lockAcquired) {
           UploadPartGuard.Release();

@@ -35,14 +35,17 @@ namespace nsoftware.@async.CloudStorage {
 			// throws never reaches the finally block and never touches the guard.
 			RTKCheck();
 
+			bool acquired = false;
 			// Each operation has its own guard, so two different operations may overlap, but a
-			// second call to the same operation waits here. The wait happens inside the try, so a
-			// cancellation while waiting still reaches the finally block.
+			// second call to the same operation waits here. The wait happens inside the try, so
+			// acquired tells the finally block whether the guard was taken.
 			try {
 				// After disposal, no wait takes place and the call goes straight to obj with no
 				// serialisation.
-				if (!disposed)
+				if (!disposed) {
 					await CreateFolderGuard.WaitAsync(cancellationToken);
+					acquired = true;
+				}
 				// The caller's token is attached to obj right before the call, so it covers only
 				// this operation. The finally block clears it afterwards.
 				obj.e(cancellationToken);
@@ -58,11 +61,11 @@ namespace nsoftware.@async.CloudStorage {
 				// Clearing the token with CancellationToken.None keeps a spent or cancelled token
 				// from staying attached to obj and affecting a later operation. This runs on
 				// success, on failure and on cancellation alike.
-				obj.e(CancellationToken.None);
-				// The guard is released only when the object is not disposed, which matches the
-				// condition on the wait. If the token is cancelled while waiting, WaitAsync throws
-				// without taking the guard, yet this finally block still calls Release.
-				if (!disposed)
+				if (acquired) obj.e(CancellationToken.None);
+				// The guard is released only when it was taken and the object is not disposed. If
+				// the token is cancelled while waiting, WaitAsync throws without taking the guard,
+				// so nothing is released.
+				if (acquired && !disposed)
 					CreateFolderGuard.Release();
 			}
 		}
@@ -80,9 +83,12 @@ namespace nsoftware.@async.CloudStorage {
 		private async Task<string> CreateLinkInternalAsync(string itemIds, CancellationToken cancellationToken = default(CancellationToken)) {
 			RTKCheck();
 
+			bool acquired = false;
 			try {
-				if (!disposed)
+				if (!disposed) {
 					await CreateLinkGuard.WaitAsync(cancellationToken);
+					acquired = true;
+				}
 				obj.e(cancellationToken);
 				// itemIds is passed through unchanged as a single string. Any splitting into
 				// separate items happens inside obj.
@@ -91,8 +97,8 @@ namespace nsoftware.@async.CloudStorage {
 				CheckCancelException(ex);
 				throw new CloudStorageException(ex, "ShareFile");
 			} finally {
-				obj.e(CancellationToken.None);
-				if (!disposed)
+				if (acquired) obj.e(CancellationToken.None);
+				if (acquired && !disposed)
 					CreateLinkGuard.Release();
 			}
 		}
@@ -112,9 +118,12 @@ namespace nsoftware.@async.CloudStorage {
 		private async Task CreatePermissionInternalAsync(string folderId, string userId, bool recursive, CancellationToken cancellationToken = default(CancellationToken)) {
 			RTKCheck();
 			
+			bool acquired = false;
 			try {
-				if (!disposed)
+				if (!disposed) {
 					await CreatePermissionGuard.WaitAsync(cancellationToken);
+					acquired = true;
+				}
 				obj.e(cancellationToken);
 				// When recursive is true, the permission is requested for the folder's child
 				// folders as well.
@@ -123,8 +132,8 @@ namespace nsoftware.@async.CloudStorage {
 				CheckCancelException(ex);
 				throw new CloudStorageException(ex, "ShareFile");
 			} finally {
-				obj.e(CancellationToken.None);
-				if (!disposed)
+				if (acquired) obj.e(CancellationToken.None);
+				if (acquired && !disposed)
 					CreatePermissionGuard.Release();
 			}
 		}
@@ -142,17 +151,20 @@ namespace nsoftware.@async.CloudStorage {
 		private async Task<string> CreateRequestLinkInternalAsync(string folderId, CancellationToken cancellationToken = default(CancellationToken)) {
 			RTKCheck();
 			
+			bool acquired = false;
 			try {
-				if (!disposed)
+				if (!disposed) {
 					await CreateRequestLinkGuard.WaitAsync(cancellationToken);
+					acquired = true;
+				}
 				obj.e(cancellationToken);
 				return await obj.CreateRequestLinkAsync(folderId);
 			} catch(CodecException ex) {
 				CheckCancelException(ex);
 				throw new CloudStorageException(ex, "ShareFile");
 			} finally {
-				obj.e(CancellationToken.None);
-				if (!disposed)
+				if (acquired) obj.e(CancellationToken.None);
+				if (acquired && !disposed)
 					CreateRequestLinkGuard.Release();
 			}
 		}
@@ -171,9 +183,12 @@ namespace nsoftware.@async.CloudStorage {
 		private async Task DeleteChildItemsInternalAsync(string parentId, string itemIds, CancellationToken cancellationToken = default(CancellationToken)) {
 			RTKCheck();
 			
+			bool acquired = false;
 			try {
-				if (!disposed)
+				if (!disposed) {
 					await DeleteChildItemsGuard.WaitAsync(cancellationToken);
+					acquired = true;
+				}
 				obj.e(cancellationToken);
 				// itemIds is a semicolon-separated list and is passed through unchanged as a
 				// single string together with parentId.
@@ -182,8 +197,8 @@ namespace nsoftware.@async.CloudStorage {
 				CheckCancelException(ex);
 				throw new CloudStorageException(ex, "ShareFile");
 			} finally {
-				obj.e(CancellationToken.None);
-				if (!disposed)
+				if (acquired) obj.e(CancellationToken.None);
+				if (acquired && !disposed)
 					DeleteChildItemsGuard.Release();
 			}
 		}
@@ -201,17 +216,20 @@ namespace nsoftware.@async.CloudStorage {
 		private async Task DeleteClientInternalAsync(string userId, CancellationToken cancellationToken = default(CancellationToken)) {
 			RTKCheck();
 			
+			bool acquired = false;
 			try {
-				if (!disposed)
+				if (!disposed) {
 					await DeleteClientGuard.WaitAsync(cancellationToken);
+					acquired = true;
+				}
 				obj.e(cancellationToken);
 				await obj.DeleteClientAsync(userId);
 			} catch(CodecException ex) {
 				CheckCancelException(ex);
 				throw new CloudStorageException(ex, "ShareFile");
 			} finally {
-				obj.e(CancellationToken.None);
-				if (!disposed)
+				if (acquired) obj.e(CancellationToken.None);
+				if (acquired && !disposed)
 					DeleteClientGuard.Release();
 			}
 		}
@@ -229,9 +247,12 @@ namespace nsoftware.@async.CloudStorage {
 		private async Task DeleteItemInternalAsync(string itemId, CancellationToken cancellationToken = default(CancellationToken)) {
 			RTKCheck();
 			
+			bool acquired = false;
 			try {
-				if (!disposed)
+				if (!disposed) {
 					await DeleteItemGuard.WaitAsync(cancellationToken);
+					acquired = true;
+				}
 				obj.e(cancellationToken);
 				// If a protection policy is enabled for the item, the service refuses the delete.
 				// That refusal arrives here as a CodecException and is rethrown as
@@ -241,8 +262,8 @@ namespace nsoftware.@async.CloudStorage {
 				CheckCancelException(ex);
 				throw new CloudStorageException(ex, "ShareFile");
 			} finally {
-				obj.e(CancellationToken.None);
-				if (!disposed)
+				if (acquired) obj.e(CancellationToken.None);
+				if (acquired && !disposed)
 					DeleteItemGuard.Release();
 			}
 		}
@@ -260,17 +281,20 @@ namespace nsoftware.@async.CloudStorage {
 		private async Task DeleteLinkInternalAsync(string linkId, CancellationToken cancellationToken = default(CancellationToken)) {
 			RTKCheck();
 			
+			bool acquired = false;
 			try {
-				if (!disposed)
+				if (!disposed) {
 					await DeleteLinkGuard.WaitAsync(cancellationToken);
+					acquired = true;
+				}
 				obj.e(cancellationToken);
 				await obj.DeleteLinkAsync(linkId);
 			} catch(CodecException ex) {
 				CheckCancelException(ex);
 				throw new CloudStorageException(ex, "ShareFile");
 			} finally {
-				obj.e(CancellationToken.None);
-				if (!disposed)
+				if (acquired) obj.e(CancellationToken.None);
+				if (acquired && !disposed)
 					DeleteLinkGuard.Release();
 			}
 		}
@@ -289,17 +313,20 @@ namespace nsoftware.@async.CloudStorage {
 		private async Task DeletePermissionInternalAsync(string folderId, string userId, CancellationToken cancellationToken = default(CancellationToken)) {
 			RTKCheck();
 			
+			bool acquired = false;
 			try {
-				if (!disposed)
+				if (!disposed) {
 					await DeletePermissionGuard.WaitAsync(cancellationToken);
+					acquired = true;
+				}
 				obj.e(cancellationToken);
 				await obj.DeletePermissionAsync(folderId, userId);
 			} catch(CodecException ex) {
 				CheckCancelException(ex);
 				throw new CloudStorageException(ex, "ShareFile");
 			} finally {
-				obj.e(CancellationToken.None);
-				if (!disposed)
+				if (acquired) obj.e(CancellationToken.None);
+				if (acquired && !disposed)
 					DeletePermissionGuard.Release();
 			}
 		}
@@ -317,9 +344,12 @@ namespace nsoftware.@async.CloudStorage {
 		private async Task DownloadFileInternalAsync(string itemId, CancellationToken cancellationToken = default(CancellationToken)) {
 			RTKCheck();
 			
+			bool acquired = false;
 			try {
-				if (!disposed)
+				if (!disposed) {
 					await DownloadFileGuard.WaitAsync(cancellationToken);
+					acquired = true;
+				}
 				obj.e(cancellationToken);
 				// The result of the download is not returned from this method.
 				await obj.DownloadFileAsync(itemId);
@@ -327,8 +357,8 @@ namespace nsoftware.@async.CloudStorage {
 				CheckCancelException(ex);
 				throw new CloudStorageException(ex, "ShareFile");
 			} finally {
-				obj.e(CancellationToken.None);
-				if (!disposed)
+				if (acquired) obj.e(CancellationToken.None);
+				if (acquired && !disposed)
 					DownloadFileGuard.Release();
 			}
 		}

@@ -22,11 +22,12 @@ namespace nsoftware.@async.CloudStorage {
 		/// </summary>
 		public async Task SetDownloadStream(System.IO.Stream downloadStream, CancellationToken cancellationToken) {
 			RTKCheck();
+			bool acquired = false;
 			try {
 				// ConfigGuard is shared with Config and SetUploadStream, so changing a stream
 				// waits for any running configuration call, and the other way round. After
 				// disposal the guard is skipped and calls are no longer serialized.
-				if (!disposed) await ConfigGuard.WaitAsync(cancellationToken);
+				if (!disposed) { await ConfigGuard.WaitAsync(cancellationToken); acquired = true; }
 
 				// The token is stored on obj only while the guard is held, so a cancellation
 				// reaches only the operation that owns the guard.
@@ -43,10 +44,10 @@ namespace nsoftware.@async.CloudStorage {
 			finally {
 				// The stored token is reset to None before the guard is released. The next caller
 				// then never inherits a token that has already been cancelled.
-				obj.e (System.Threading.CancellationToken.None);
-				// Release also runs when WaitAsync threw, for example on a cancelled token,
-				// because it sits in the same finally block.
-				if (!disposed) ConfigGuard.Release();
+				if (acquired) obj.e (System.Threading.CancellationToken.None);
+				// When WaitAsync threw, for example on a cancelled token, acquired is false and
+				// nothing is released.
+				if (acquired && !disposed) ConfigGuard.Release();
 			}
 		}
 
@@ -62,10 +63,11 @@ namespace nsoftware.@async.CloudStorage {
 		/// </summary>
 		public async Task SetUploadStream(System.IO.Stream uploadStream, CancellationToken cancellationToken) {
 			RTKCheck();
+			bool acquired = false;
 			try {
 				// Shares ConfigGuard with SetDownloadStream and Config, so the three never
 				// overlap.
-				if (!disposed) await ConfigGuard.WaitAsync(cancellationToken);
+				if (!disposed) { await ConfigGuard.WaitAsync(cancellationToken); acquired = true; }
 
 				obj.e(cancellationToken);
 				await obj.SetOutputStreamAsync((CloudStorage2.ContentStream)uploadStream);
@@ -75,8 +77,8 @@ namespace nsoftware.@async.CloudStorage {
 				throw new CloudStorageException (e, "ShareFile");
 			}
 			finally {
-				obj.e (System.Threading.CancellationToken.None);
-				if (!disposed) ConfigGuard.Release();
+				if (acquired) obj.e (System.Threading.CancellationToken.None);
+				if (acquired && !disposed) ConfigGuard.Release();
 			}
 		}
 
@@ -92,10 +94,11 @@ namespace nsoftware.@async.CloudStorage {
 		/// </summary>
 		public async Task UpdateClient(string userId, string firstName, string lastName, string email, string company, CancellationToken cancellationToken) {
 			RTKCheck();
+			bool acquired = false;
 			try {
 				// CreateClientGuard also serializes CreateClient, so creating and updating clients
 				// never run at the same time.
-				if (!disposed) await CreateClientGuard.WaitAsync(cancellationToken);
+				if (!disposed) { await CreateClientGuard.WaitAsync(cancellationToken); acquired = true; }
 
 				obj.e(cancellationToken);
 				await obj.UpdateClientAsync(userId, firstName, lastName, email, company);
@@ -105,8 +108,8 @@ namespace nsoftware.@async.CloudStorage {
 				throw new CloudStorageException (e, "ShareFile");
 			}
 			finally {
-				obj.e (System.Threading.CancellationToken.None);
-				if (!disposed) CreateClientGuard.Release();
+				if (acquired) obj.e (System.Threading.CancellationToken.None);
+				if (acquired && !disposed) CreateClientGuard.Release();
 			}
 		}
 
@@ -122,10 +125,11 @@ namespace nsoftware.@async.CloudStorage {
 		/// </summary>
 		public async Task UpdateItemInfo(string itemId, CancellationToken cancellationToken) {
 			RTKCheck();
+			bool acquired = false;
 			try {
 				// DeleteItemGuard is the guard this call waits on, so it runs one at a time with
 				// any other operation that uses that guard.
-				if (!disposed) await DeleteItemGuard.WaitAsync(cancellationToken);
+				if (!disposed) { await DeleteItemGuard.WaitAsync(cancellationToken); acquired = true; }
 
 				obj.e(cancellationToken);
 				await obj.UpdateItemInfoAsync(itemId);
@@ -135,8 +139,8 @@ namespace nsoftware.@async.CloudStorage {
 				throw new CloudStorageException (e, "ShareFile");
 			}
 			finally {
-				obj.e (System.Threading.CancellationToken.None);
-				if (!disposed) DeleteItemGuard.Release();
+				if (acquired) obj.e (System.Threading.CancellationToken.None);
+				if (acquired && !disposed) DeleteItemGuard.Release();
 			}
 		}
 
@@ -152,10 +156,11 @@ namespace nsoftware.@async.CloudStorage {
 		/// </summary>
 		public async Task UpdateLink(string linkId, CancellationToken cancellationToken) {
 			RTKCheck();
+			bool acquired = false;
 			try {
 				// DeleteLinkGuard serializes this call with any other operation that takes the
 				// same guard.
-				if (!disposed) await DeleteLinkGuard.WaitAsync(cancellationToken);
+				if (!disposed) { await DeleteLinkGuard.WaitAsync(cancellationToken); acquired = true; }
 
 				obj.e(cancellationToken);
 				await obj.UpdateLinkAsync(linkId);
@@ -165,8 +170,8 @@ namespace nsoftware.@async.CloudStorage {
 				throw new CloudStorageException (e, "ShareFile");
 			}
 			finally {
-				obj.e (System.Threading.CancellationToken.None);
-				if (!disposed) DeleteLinkGuard.Release();
+				if (acquired) obj.e (System.Threading.CancellationToken.None);
+				if (acquired && !disposed) DeleteLinkGuard.Release();
 			}
 		}
 
@@ -182,10 +187,11 @@ namespace nsoftware.@async.CloudStorage {
 		/// </summary>
 		public async Task UpdatePermission(int index, bool recursive, CancellationToken cancellationToken) {
 			RTKCheck();
+			bool acquired = false;
 			try {
 				// SetAclGuard is the guard here. The index selects which permission is updated,
 				// and recursive is passed to obj unchanged.
-				if (!disposed) await SetAclGuard.WaitAsync(cancellationToken);
+				if (!disposed) { await SetAclGuard.WaitAsync(cancellationToken); acquired = true; }
 
 				obj.e(cancellationToken);
 				await obj.UpdatePermissionAsync(index, recursive);
@@ -195,8 +201,8 @@ namespace nsoftware.@async.CloudStorage {
 				throw new CloudStorageException (e, "ShareFile");
 			}
 			finally {
-				obj.e (System.Threading.CancellationToken.None);
-				if (!disposed) SetAclGuard.Release();
+				if (acquired) obj.e (System.Threading.CancellationToken.None);
+				if (acquired && !disposed) SetAclGuard.Release();
 			}
 		}
 
@@ -212,10 +218,11 @@ namespace nsoftware.@async.CloudStorage {
 		/// </summary>
 		public async Task<string> UploadFile(string fileName, string parentId, CancellationToken cancellationToken) {
 			RTKCheck();
+			bool acquired = false;
 			try {
 				// GetFileGuard is held for the whole upload, so any operation sharing that guard
 				// waits until the upload finishes or fails.
-				if (!disposed) await GetFileGuard.WaitAsync(cancellationToken);
+				if (!disposed) { await GetFileGuard.WaitAsync(cancellationToken); acquired = true; }
 
 				obj.e(cancellationToken);
 				// The string returned by obj is passed back to the caller unchanged.
@@ -226,8 +233,8 @@ namespace nsoftware.@async.CloudStorage {
 				throw new CloudStorageException (e, "ShareFile");
 			}
 			finally {
-				obj.e (System.Threading.CancellationToken.None);
-				if (!disposed) GetFileGuard.Release();
+				if (acquired) obj.e (System.Threading.CancellationToken.None);
+				if (acquired && !disposed) GetFileGuard.Release();
 			}
 		}
 
@@ -238,8 +245,9 @@ namespace nsoftware.@async.CloudStorage {
 			// Private helper. It follows the same check, guard, token and exception pattern as the
 			// public methods, under its own AddQueryParamGuard.
 			RTKCheck();
+			bool acquired = false;
 			try {
-				if (!disposed) await AddQueryParamGuard.WaitAsync(cancellationToken);
+				if (!disposed) { await AddQueryParamGuard.WaitAsync(cancellationToken); acquired = true; }
 
 				obj.e(cancellationToken);
 				await obj.AddQueryParamAsync(name, value);
@@ -249,8 +257,8 @@ namespace nsoftware.@async.CloudStorage {
 				throw new CloudStorageException (e, "ShareFile");
 			}
 			finally {
-				obj.e (System.Threading.CancellationToken.None);
-				if (!disposed) AddQueryParamGuard.Release();
+				if (acquired) obj.e (System.Threading.CancellationToken.None);
+				if (acquired && !disposed) AddQueryParamGuard.Release();
 			}
 		}
 
@@ -260,8 +268,9 @@ namespace nsoftware.@async.CloudStorage {
 		/// </summary>
 		private async Task Authorize(CancellationToken cancellationToken) {
 			RTKCheck();
+			bool acquired = false;
 			try {
-				if (!disposed) await AuthorizeGuard.WaitAsync(cancellationToken);
+				if (!disposed) { await AuthorizeGuard.WaitAsync(cancellationToken); acquired = true; }
 
 				obj.e(cancellationToken);
 				await obj.AuthorizeAsync();
@@ -271,15 +280,16 @@ namespace nsoftware.@async.CloudStorage {
 				throw new CloudStorageException (e, "ShareFile");
 			}
 			finally {
-				obj.e (System.Threading.CancellationToken.None);
-				if (!disposed) AuthorizeGuard.Release();
+				if (acquired) obj.e (System.Threading.CancellationToken.None);
+				if (acquired && !disposed) AuthorizeGuard.Release();
 			}
 		}
 
 		private async Task CalcAuthorization(CancellationToken cancellationToken) {
 			RTKCheck();
+			bool acquired = false;
 			try {
-				if (!disposed) await CalcAuthorizationGuard.WaitAsync(cancellationToken);
+				if (!disposed) { await CalcAuthorizationGuard.WaitAsync(cancellationToken); acquired = true; }
 
 				obj.e(cancellationToken);
 				// The cast requires obj to be a CloudStorage2.HttpSession. If it is not, an
@@ -292,8 +302,8 @@ namespace nsoftware.@async.CloudStorage {
 				throw new CloudStorageException (e, "ShareFile");
 			}
 			finally {
-				obj.e (System.Threading.CancellationToken.None);
-				if (!disposed) CalcAuthorizationGuard.Release();
+				if (acquired) obj.e (System.Threading.CancellationToken.None);
+				if (acquired && !disposed) CalcAuthorizationGuard.Release();
 			}
 		}
 
@@ -324,8 +334,9 @@ namespace nsoftware.@async.CloudStorage {
 			// Every other string, including a null one, goes through the license check and
 			// ConfigGuard like any other call.
 			RTKCheck();
+			bool acquired = false;
 			try {
-				if (!disposed) await ConfigGuard.WaitAsync(cancellationToken);
+				if (!disposed) { await ConfigGuard.WaitAsync(cancellationToken); acquired = true; }
 
 				obj.e(cancellationToken);
 				return await obj.GetConfigValueAsync(configurationString);
@@ -335,8 +346,8 @@ namespace nsoftware.@async.CloudStorage {
 				throw new CloudStorageException (e, "ShareFile");
 			}
 			finally {
-				obj.e (System.Threading.CancellationToken.None);
-				if (!disposed) ConfigGuard.Release();
+				if (acquired) obj.e (System.Threading.CancellationToken.None);
+				if (acquired && !disposed) ConfigGuard.Release();
 			}
 		}
 
@@ -352,8 +363,9 @@ namespace nsoftware.@async.CloudStorage {
 		/// </summary>
 		public async Task<string> CopyItem(string itemId, string parentId, CancellationToken cancellationToken) {
 			RTKCheck();
+			bool acquired = false;
 			try {
-				if (!disposed) await CopyItemGuard.WaitAsync(cancellationToken);
+				if (!disposed) { await CopyItemGuard.WaitAsync(cancellationToken); acquired = true; }
 
 				obj.e(cancellationToken);
 				// The caller receives whatever string obj returns for the copy.
@@ -364,8 +376,8 @@ namespace nsoftware.@async.CloudStorage {
 				throw new CloudStorageException (e, "ShareFile");
 			}
 			finally {
-				obj.e (System.Threading.CancellationToken.None);
-				if (!disposed) CopyItemGuard.Release();
+				if (acquired) obj.e (System.Threading.CancellationToken.None);
+				if (acquired && !disposed) CopyItemGuard.Release();
 			}
 		}
 
@@ -381,8 +393,9 @@ namespace nsoftware.@async.CloudStorage {
 		/// </summary>
 		public async Task<string> CreateAndEmailLink(string itemIds, string emails, string subject, string note, CancellationToken cancellationToken) {
 			RTKCheck();
+			bool acquired = false;
 			try {
-				if (!disposed) await CreateAndEmailLinkGuard.WaitAsync(cancellationToken);
+				if (!disposed) { await CreateAndEmailLinkGuard.WaitAsync(cancellationToken); acquired = true; }
 
 				obj.e(cancellationToken);
 				// itemIds and emails are each single strings, passed on as given. Any splitting of
@@ -394,8 +407,8 @@ namespace nsoftware.@async.CloudStorage {
 				throw new CloudStorageException (e, "ShareFile");
 			}
 			finally {
-				obj.e (System.Threading.CancellationToken.None);
-				if (!disposed) CreateAndEmailLinkGuard.Release();
+				if (acquired) obj.e (System.Threading.CancellationToken.None);
+				if (acquired && !disposed) CreateAndEmailLinkGuard.Release();
 			}
 		}
 
@@ -411,8 +424,9 @@ namespace nsoftware.@async.CloudStorage {
 		/// </summary>
 		public async Task<string> CreateAndEmailRequestLink(string folderId, string emails, string subject, string note, CancellationToken cancellationToken) {
 			RTKCheck();
+			bool acquired = false;
 			try {
-				if (!disposed) await CreateAndEmailRequestLinkGuard.WaitAsync(cancellationToken);
+				if (!disposed) { await CreateAndEmailRequestLinkGuard.WaitAsync(cancellationToken); acquired = true; }
 
 				obj.e(cancellationToken);
 				// The value returned by obj comes back to the caller unchanged.
@@ -423,8 +437,8 @@ namespace nsoftware.@async.CloudStorage {
 				throw new CloudStorageException (e, "ShareFile");
 			}
 			finally {
-				obj.e (System.Threading.CancellationToken.None);
-				if (!disposed) CreateAndEmailRequestLinkGuard.Release();
+				if (acquired) obj.e (System.Threading.CancellationToken.None);
+				if (acquired && !disposed) CreateAndEmailRequestLinkGuard.Release();
 			}
 		}
 
@@ -440,8 +454,9 @@ namespace nsoftware.@async.CloudStorage {
 		/// </summary>
 		public async Task<string> CreateClient(string firstName, string lastName, string email, string company, CancellationToken cancellationToken) {
 			RTKCheck();
+			bool acquired = false;
 			try {
-				if (!disposed) await CreateClientGuard.WaitAsync(cancellationToken);
+				if (!disposed) { await CreateClientGuard.WaitAsync(cancellationToken); acquired = true; }
 
 				obj.e(cancellationToken);
 				// The string from obj is returned as is. It runs under the same guard as
@@ -453,8 +468,8 @@ namespace nsoftware.@async.CloudStorage {
 				throw new CloudStorageException (e, "ShareFile");
 			}
 			finally {
-				obj.e (System.Threading.CancellationToken.None);
-				if (!disposed) CreateClientGuard.Release();
+				if (acquired) obj.e (System.Threading.CancellationToken.None);
+				if (acquired && !disposed) CreateClientGuard.Release();
 			}
 		}
 

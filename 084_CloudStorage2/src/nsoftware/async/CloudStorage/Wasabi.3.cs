@@ -44,6 +44,7 @@ namespace nsoftware.async.CloudStorage{
 			// This runs before the guard is awaited and outside the try, so anything it throws
 			// reaches the caller unwrapped and no guard is released.
 			RTKCheck();
+			bool guardHeld = false;
 			try {
 				// After disposal the guard is skipped entirely, and the call goes on to obj
 				// without waiting on any lock.
@@ -51,6 +52,7 @@ namespace nsoftware.async.CloudStorage{
 					// The caller's token also bounds the wait for the guard, so a cancelled call
 					// can end before it ever reaches obj.
 					await EnableVersioningGuard.WaitAsync(cancellationToken);
+					guardHeld = true;
 				}
 
 				// The token is handed over only after the guard is held, so a second caller of the
@@ -69,10 +71,10 @@ namespace nsoftware.async.CloudStorage{
 			finally{
 				// The token is cleared on every exit path, whether success, wrap or other
 				// exception, so a later call never sees a stale token.
-				obj.e(CancellationToken.None);
+				if (guardHeld) obj.e(CancellationToken.None);
 				// The disposed check here matches the one before WaitAsync, so the guard is
 				// released only when it was awaited under the same condition.
-				if (!disposed) EnableVersioningGuard.Release();
+				if (guardHeld && !disposed) EnableVersioningGuard.Release();
 			}
 		}
 		
@@ -94,9 +96,11 @@ namespace nsoftware.async.CloudStorage{
 		/// </summary>
 		public async Task<string> GetBucketLocation(CancellationToken cancellationToken) {
 			RTKCheck();
+			bool guardHeld = false;
 			try {
 				if (!disposed){
 					await GetBucketLocationGuard.WaitAsync(cancellationToken);
+					guardHeld = true;
 				}
 
 				obj.e(cancellationToken);
@@ -109,8 +113,8 @@ namespace nsoftware.async.CloudStorage{
 				throw new CloudStorageException(ex, "Wasabi");
 			}
 			finally{
-				obj.e(CancellationToken.None);
-				if (!disposed) GetBucketLocationGuard.Release();
+				if (guardHeld) obj.e(CancellationToken.None);
+				if (guardHeld && !disposed) GetBucketLocationGuard.Release();
 			}
 		}
 		
@@ -133,9 +137,11 @@ namespace nsoftware.async.CloudStorage{
 
 		public async Task GetCompliance(string objectName, CancellationToken cancellationToken) {
 			RTKCheck();
+			bool guardHeld = false;
 			try {
 				if (!disposed){
 					await GetComplianceGuard.WaitAsync(cancellationToken);
+					guardHeld = true;
 				}
 
 				obj.e(cancellationToken);
@@ -146,8 +152,8 @@ namespace nsoftware.async.CloudStorage{
 				throw new CloudStorageException(ex, "Wasabi");
 			}
 			finally{
-				obj.e(CancellationToken.None);
-				if (!disposed) GetComplianceGuard.Release();
+				if (guardHeld) obj.e(CancellationToken.None);
+				if (guardHeld && !disposed) GetComplianceGuard.Release();
 			}
 		}
 		
@@ -169,9 +175,11 @@ namespace nsoftware.async.CloudStorage{
 		/// </summary>
 		public async Task<string> GetLink(string objectName, int expires, CancellationToken cancellationToken) {
 			RTKCheck();
+			bool guardHeld = false;
 			try {
 				if (!disposed){
 					await GetLinkGuard.WaitAsync(cancellationToken);
+					guardHeld = true;
 				}
 
 				obj.e(cancellationToken);
@@ -184,8 +192,8 @@ namespace nsoftware.async.CloudStorage{
 				throw new CloudStorageException(ex, "Wasabi");
 			}
 			finally{
-				obj.e(CancellationToken.None);
-				if (!disposed) GetLinkGuard.Release();
+				if (guardHeld) obj.e(CancellationToken.None);
+				if (guardHeld && !disposed) GetLinkGuard.Release();
 			}
 		}
 		
@@ -214,8 +222,9 @@ namespace nsoftware.async.CloudStorage{
 		public async Task GetObject(string objectName, CancellationToken cancellationToken)
 		{
 			RTKCheck();
+			bool guardHeld = false;
 			try {
-				if (!disposed) await GetObjectGuard.WaitAsync(cancellationToken);
+				if (!disposed) { await GetObjectGuard.WaitAsync(cancellationToken); guardHeld = true; }
 				obj.e(cancellationToken);
 				// The call is awaited while the guard is held, so a second GetObject on this
 				// instance waits for the whole transfer.
@@ -226,8 +235,8 @@ namespace nsoftware.async.CloudStorage{
 				throw new CloudStorageException(ex, "Wasabi");
 			}
 			finally {
-				obj.e(CancellationToken.None);
-				if (!disposed) GetObjectGuard.Release();
+				if (guardHeld) obj.e(CancellationToken.None);
+				if (guardHeld && !disposed) GetObjectGuard.Release();
 			}
 		}
 
@@ -251,8 +260,9 @@ namespace nsoftware.async.CloudStorage{
 		public async Task GetObjectInfo(string objectName, CancellationToken cancellationToken)
 		{
 			RTKCheck();
+			bool guardHeld = false;
 			try {
-				if (!disposed) await GetObjectInfoGuard.WaitAsync(cancellationToken);
+				if (!disposed) { await GetObjectInfoGuard.WaitAsync(cancellationToken); guardHeld = true; }
 				obj.e(cancellationToken);
 				await obj.oX(objectName);
 			}
@@ -261,8 +271,8 @@ namespace nsoftware.async.CloudStorage{
 				throw new CloudStorageException(ex, "Wasabi");
 			}
 			finally {
-				obj.e(CancellationToken.None);
-				if (!disposed) GetObjectInfoGuard.Release();
+				if (guardHeld) obj.e(CancellationToken.None);
+				if (guardHeld && !disposed) GetObjectInfoGuard.Release();
 			}
 		}
 
@@ -284,8 +294,9 @@ namespace nsoftware.async.CloudStorage{
 		/// </summary>
 		public async Task Interrupt(CancellationToken cancellationToken) {
 			RTKCheck();
+			bool guardHeld = false;
 			try {
-				if (!disposed) await InterruptGuard.WaitAsync(cancellationToken);
+				if (!disposed) { await InterruptGuard.WaitAsync(cancellationToken); guardHeld = true; }
 				obj.e(cancellationToken);
 				// The token set just before this belongs to the Interrupt call itself, not to the
 				// operation being interrupted.
@@ -296,8 +307,8 @@ namespace nsoftware.async.CloudStorage{
 				throw new CloudStorageException(ex, "Wasabi");
 			}
 			finally {
-				obj.e(CancellationToken.None);
-				if (!disposed) InterruptGuard.Release();
+				if (guardHeld) obj.e(CancellationToken.None);
+				if (guardHeld && !disposed) InterruptGuard.Release();
 			}
 		}
 
@@ -320,8 +331,9 @@ namespace nsoftware.async.CloudStorage{
 		/// </summary>
 		public async Task ListBuckets(CancellationToken cancellationToken) {
 			RTKCheck();
+			bool guardHeld = false;
 			try {
-				if (!disposed) await ListBucketsGuard.WaitAsync(cancellationToken);
+				if (!disposed) { await ListBucketsGuard.WaitAsync(cancellationToken); guardHeld = true; }
 				obj.e(cancellationToken);
 				await obj.yA();
 			}
@@ -330,8 +342,8 @@ namespace nsoftware.async.CloudStorage{
 				throw new CloudStorageException(ex, "Wasabi");
 			}
 			finally {
-				obj.e(CancellationToken.None);
-				if (!disposed) ListBucketsGuard.Release();
+				if (guardHeld) obj.e(CancellationToken.None);
+				if (guardHeld && !disposed) ListBucketsGuard.Release();
 			}
 		}
 
@@ -353,8 +365,9 @@ namespace nsoftware.async.CloudStorage{
 		/// </summary>
 		public async Task ListMultipartUploads(CancellationToken cancellationToken) {
 			RTKCheck();
+			bool guardHeld = false;
 			try {
-				if (!disposed) await ListMultipartUploadsGuard.WaitAsync(cancellationToken);
+				if (!disposed) { await ListMultipartUploadsGuard.WaitAsync(cancellationToken); guardHeld = true; }
 				obj.e(cancellationToken);
 				await obj.yn();
 			}
@@ -363,8 +376,8 @@ namespace nsoftware.async.CloudStorage{
 				throw new CloudStorageException(ex, "Wasabi");
 			}
 			finally {
-				obj.e(CancellationToken.None);
-				if (!disposed) ListMultipartUploadsGuard.Release();
+				if (guardHeld) obj.e(CancellationToken.None);
+				if (guardHeld && !disposed) ListMultipartUploadsGuard.Release();
 			}
 		}
 
@@ -386,8 +399,9 @@ namespace nsoftware.async.CloudStorage{
 		/// </summary>
 		public async Task ListObjects(CancellationToken cancellationToken) {
 			RTKCheck();
+			bool guardHeld = false;
 			try {
-				if (!disposed) await ListObjectsGuard.WaitAsync(cancellationToken);
+				if (!disposed) { await ListObjectsGuard.WaitAsync(cancellationToken); guardHeld = true; }
 				obj.e(cancellationToken);
 				await obj.yy();
 			}
@@ -396,8 +410,8 @@ namespace nsoftware.async.CloudStorage{
 				throw new CloudStorageException(ex, "Wasabi");
 			}
 			finally {
-				obj.e(CancellationToken.None);
-				if (!disposed) ListObjectsGuard.Release();
+				if (guardHeld) obj.e(CancellationToken.None);
+				if (guardHeld && !disposed) ListObjectsGuard.Release();
 			}
 		}
 		
@@ -417,8 +431,9 @@ namespace nsoftware.async.CloudStorage{
 		/// </summary>
 		public async Task ListParts(string objectName, string uploadId, CancellationToken cancellationToken) {
 			RTKCheck();
+			bool guardHeld = false;
 			try {
-				if (!disposed) await ListPartsGuard.WaitAsync(cancellationToken);
+				if (!disposed) { await ListPartsGuard.WaitAsync(cancellationToken); guardHeld = true; }
 				obj.e(cancellationToken);
 				await obj.f(objectName, uploadId);
 			}
@@ -427,8 +442,8 @@ namespace nsoftware.async.CloudStorage{
 				throw new CloudStorageException(ex, "Wasabi");
 			}
 			finally {
-				obj.e(CancellationToken.None);
-				if (!disposed) ListPartsGuard.Release();
+				if (guardHeld) obj.e(CancellationToken.None);
+				if (guardHeld && !disposed) ListPartsGuard.Release();
 			}
 		}
 		
@@ -449,8 +464,9 @@ namespace nsoftware.async.CloudStorage{
 		/// </summary>
 		public async Task ListVersions(CancellationToken cancellationToken) {
 			RTKCheck();
+			bool guardHeld = false;
 			try {
-				if (!disposed) await ListVersionsGuard.WaitAsync(cancellationToken);
+				if (!disposed) { await ListVersionsGuard.WaitAsync(cancellationToken); guardHeld = true; }
 				obj.e(cancellationToken);
 				await obj.yd();
 			}
@@ -459,8 +475,8 @@ namespace nsoftware.async.CloudStorage{
 				throw new CloudStorageException(ex, "Wasabi");
 			}
 			finally {
-				obj.e(CancellationToken.None);
-				if (!disposed) ListVersionsGuard.Release();
+				if (guardHeld) obj.e(CancellationToken.None);
+				if (guardHeld && !disposed) ListVersionsGuard.Release();
 			}
 		}
 		
@@ -481,8 +497,9 @@ namespace nsoftware.async.CloudStorage{
 		/// </summary>
 		public async Task RenameBucket(string bucketName, string newName, CancellationToken cancellationToken) {
 			RTKCheck();
+			bool guardHeld = false;
 			try {
-				if (!disposed) await RenameBucketGuard.WaitAsync(cancellationToken);
+				if (!disposed) { await RenameBucketGuard.WaitAsync(cancellationToken); guardHeld = true; }
 				obj.e(cancellationToken);
 				await obj.RenameBucket(bucketName, newName);
 			}
@@ -491,8 +508,8 @@ namespace nsoftware.async.CloudStorage{
 				throw new CloudStorageException(ex, "Wasabi");
 			}
 			finally {
-				obj.e(CancellationToken.None);
-				if (!disposed) RenameBucketGuard.Release();
+				if (guardHeld) obj.e(CancellationToken.None);
+				if (guardHeld && !disposed) RenameBucketGuard.Release();
 			}
 		}
 
@@ -517,8 +534,9 @@ namespace nsoftware.async.CloudStorage{
 		/// </summary>
 		public async Task RenameFolder(string folderName, string newName, CancellationToken cancellationToken) {
 			RTKCheck();
+			bool guardHeld = false;
 			try {
-				if (!disposed) await RenameFolderGuard.WaitAsync(cancellationToken);
+				if (!disposed) { await RenameFolderGuard.WaitAsync(cancellationToken); guardHeld = true; }
 				obj.e(cancellationToken);
 				await obj.RenameFolder(folderName, newName);
 			}
@@ -527,8 +545,8 @@ namespace nsoftware.async.CloudStorage{
 				throw new CloudStorageException(ex, "Wasabi");
 			}
 			finally {
-				obj.e(CancellationToken.None);
-				if (!disposed) RenameFolderGuard.Release();
+				if (guardHeld) obj.e(CancellationToken.None);
+				if (guardHeld && !disposed) RenameFolderGuard.Release();
 			}
 		}
 		
@@ -550,8 +568,9 @@ namespace nsoftware.async.CloudStorage{
 		/// </summary>
 		public async Task RenameObject(string objectName, string newName, CancellationToken cancellationToken) {
 			RTKCheck();
+			bool guardHeld = false;
 			try {
-				if (!disposed) await RenameObjectGuard.WaitAsync(cancellationToken);
+				if (!disposed) { await RenameObjectGuard.WaitAsync(cancellationToken); guardHeld = true; }
 				obj.e(cancellationToken);
 				await obj.RenameObject(objectName, newName);
 			}
@@ -560,8 +579,8 @@ namespace nsoftware.async.CloudStorage{
 				throw new CloudStorageException(ex, "Wasabi");
 			}
 			finally {
-				obj.e(CancellationToken.None);
-				if (!disposed) RenameObjectGuard.Release();
+				if (guardHeld) obj.e(CancellationToken.None);
+				if (guardHeld && !disposed) RenameObjectGuard.Release();
 			}
 		}
 
@@ -583,8 +602,9 @@ namespace nsoftware.async.CloudStorage{
 		/// </summary>
 		public async Task Reset(CancellationToken cancellationToken) {
 			RTKCheck();
+			bool guardHeld = false;
 			try {
-				if (!disposed) await ResetGuard.WaitAsync(cancellationToken);
+				if (!disposed) { await ResetGuard.WaitAsync(cancellationToken); guardHeld = true; }
 				obj.e(cancellationToken);
 				await obj.pj();
 			}
@@ -593,8 +613,8 @@ namespace nsoftware.async.CloudStorage{
 				throw new CloudStorageException(ex, "Wasabi");
 			}
 			finally {
-				obj.e(CancellationToken.None);
-				if (!disposed) ResetGuard.Release();
+				if (guardHeld) obj.e(CancellationToken.None);
+				if (guardHeld && !disposed) ResetGuard.Release();
 			}
 		}
 
@@ -615,8 +635,9 @@ namespace nsoftware.async.CloudStorage{
 		/// </summary>
 		public async Task ResetHeaders(CancellationToken cancellationToken) {
 			RTKCheck();
+			bool guardHeld = false;
 			try {
-				if (!disposed) await ResetHeadersGuard.WaitAsync(cancellationToken);
+				if (!disposed) { await ResetHeadersGuard.WaitAsync(cancellationToken); guardHeld = true; }
 				obj.e(cancellationToken);
 				await obj.xT();
 			}
@@ -625,8 +646,8 @@ namespace nsoftware.async.CloudStorage{
 				throw new CloudStorageException(ex, "Wasabi");
 			}
 			finally {
-				obj.e(CancellationToken.None);
-				if (!disposed) ResetHeadersGuard.Release();
+				if (guardHeld) obj.e(CancellationToken.None);
+				if (guardHeld && !disposed) ResetHeadersGuard.Release();
 			}
 		}
 
@@ -647,8 +668,9 @@ namespace nsoftware.async.CloudStorage{
 		/// </summary>
 		public async Task SendCustomRequest(string httpMethod, string objectName, string requestBody, CancellationToken cancellationToken) {
 			RTKCheck();
+			bool guardHeld = false;
 			try {
-				if (!disposed) await SendCustomRequestGuard.WaitAsync(cancellationToken);
+				if (!disposed) { await SendCustomRequestGuard.WaitAsync(cancellationToken); guardHeld = true; }
 				obj.e(cancellationToken);
 				await obj.K(httpMethod, objectName, requestBody);
 			}
@@ -657,8 +679,8 @@ namespace nsoftware.async.CloudStorage{
 				throw new CloudStorageException(ex, "Wasabi");
 			}
 			finally {
-				obj.e(CancellationToken.None);
-				if (!disposed) SendCustomRequestGuard.Release();
+				if (guardHeld) obj.e(CancellationToken.None);
+				if (guardHeld && !disposed) SendCustomRequestGuard.Release();
 			}
 		}
 
@@ -681,8 +703,9 @@ namespace nsoftware.async.CloudStorage{
 		/// </summary>
 		public async Task SetDownloadStream(Stream downloadStream, CancellationToken cancellationToken) {
 			RTKCheck();
+			bool guardHeld = false;
 			try {
-				if (!disposed) await SetDownloadStreamGuard.WaitAsync(cancellationToken);
+				if (!disposed) { await SetDownloadStreamGuard.WaitAsync(cancellationToken); guardHeld = true; }
 				obj.e(cancellationToken);
 				await obj.gJ((CloudStorage2.ContentStream)downloadStream);
 			}
@@ -691,8 +714,8 @@ namespace nsoftware.async.CloudStorage{
 				throw new CloudStorageException(ex, "Wasabi");
 			}
 			finally {
-				obj.e(CancellationToken.None);
-				if (!disposed) SetDownloadStreamGuard.Release();
+				if (guardHeld) obj.e(CancellationToken.None);
+				if (guardHeld && !disposed) SetDownloadStreamGuard.Release();
 			}
 		}
 
@@ -714,8 +737,9 @@ namespace nsoftware.async.CloudStorage{
 		/// </summary>
 		public async Task SetUploadStream(Stream uploadStream, CancellationToken cancellationToken) {
 			RTKCheck();
+			bool guardHeld = false;
 			try {
-				if (!disposed) await SetUploadStreamGuard.WaitAsync(cancellationToken);
+				if (!disposed) { await SetUploadStreamGuard.WaitAsync(cancellationToken); guardHeld = true; }
 				obj.e(cancellationToken);
 				await obj.gl((CloudStorage2.ContentStream)uploadStream);
 			}
@@ -724,8 +748,8 @@ namespace nsoftware.async.CloudStorage{
 				throw new CloudStorageException(ex, "Wasabi");
 			}
 			finally {
-				obj.e(CancellationToken.None);
-				if (!disposed) SetUploadStreamGuard.Release();
+				if (guardHeld) obj.e(CancellationToken.None);
+				if (guardHeld && !disposed) SetUploadStreamGuard.Release();
 			}
 		}
 
@@ -751,8 +775,9 @@ namespace nsoftware.async.CloudStorage{
 		/// </summary>
 		public async Task<string> StartMultipartUpload(string objectName, CancellationToken cancellationToken) {
 			RTKCheck();
+			bool guardHeld = false;
 			try {
-				if (!disposed) await StartMultipartUploadGuard.WaitAsync(cancellationToken);
+				if (!disposed) { await StartMultipartUploadGuard.WaitAsync(cancellationToken); guardHeld = true; }
 				obj.e(cancellationToken);
 				return await obj.oA(objectName);
 			}
@@ -761,8 +786,8 @@ namespace nsoftware.async.CloudStorage{
 				throw new CloudStorageException(ex, "Wasabi");
 			}
 			finally {
-				obj.e(CancellationToken.None);
-				if (!disposed) StartMultipartUploadGuard.Release();
+				if (guardHeld) obj.e(CancellationToken.None);
+				if (guardHeld && !disposed) StartMultipartUploadGuard.Release();
 			}
 		}
 
@@ -784,8 +809,9 @@ namespace nsoftware.async.CloudStorage{
 		/// </summary>
 		public async Task UpdateBucketACL(CancellationToken cancellationToken) {
 			RTKCheck();
+			bool guardHeld = false;
 			try {
-				if (!disposed) await UpdateBucketACLGuard.WaitAsync(cancellationToken);
+				if (!disposed) { await UpdateBucketACLGuard.WaitAsync(cancellationToken); guardHeld = true; }
 				obj.e(cancellationToken);
 				await obj.yH();
 			}
@@ -794,8 +820,8 @@ namespace nsoftware.async.CloudStorage{
 				throw new CloudStorageException(ex, "Wasabi");
 			}
 			finally {
-				obj.e(CancellationToken.None);
-				if (!disposed) UpdateBucketACLGuard.Release();
+				if (guardHeld) obj.e(CancellationToken.None);
+				if (guardHeld && !disposed) UpdateBucketACLGuard.Release();
 			}
 		}
 		
@@ -818,8 +844,9 @@ namespace nsoftware.async.CloudStorage{
 		/// </summary>
 		public async Task UpdateCompliance(string objectName, CancellationToken cancellationToken) {
 			RTKCheck();
+			bool guardHeld = false;
 			try {
-				if (!disposed) await UpdateComplianceGuard.WaitAsync(cancellationToken);
+				if (!disposed) { await UpdateComplianceGuard.WaitAsync(cancellationToken); guardHeld = true; }
 				obj.e(cancellationToken);
 				await obj.W(objectName);
 			}
@@ -828,8 +855,8 @@ namespace nsoftware.async.CloudStorage{
 				throw new CloudStorageException(ex, "Wasabi");
 			}
 			finally {
-				obj.e(CancellationToken.None);
-				if (!disposed) UpdateComplianceGuard.Release();
+				if (guardHeld) obj.e(CancellationToken.None);
+				if (guardHeld && !disposed) UpdateComplianceGuard.Release();
 			}
 		}
 		
@@ -850,8 +877,9 @@ namespace nsoftware.async.CloudStorage{
 		/// </summary>
 		public async Task UpdateObjectACL(string objectName, CancellationToken cancellationToken) {
 			RTKCheck();
+			bool guardHeld = false;
 			try {
-				if (!disposed) await UpdateObjectACLGuard.WaitAsync(cancellationToken);
+				if (!disposed) { await UpdateObjectACLGuard.WaitAsync(cancellationToken); guardHeld = true; }
 				obj.e(cancellationToken);
 				await obj.oH(objectName);
 			}
@@ -860,8 +888,8 @@ namespace nsoftware.async.CloudStorage{
 				throw new CloudStorageException(ex, "Wasabi");
 			}
 			finally {
-				obj.e(CancellationToken.None);
-				if (!disposed) UpdateObjectACLGuard.Release();
+				if (guardHeld) obj.e(CancellationToken.None);
+				if (guardHeld && !disposed) UpdateObjectACLGuard.Release();
 			}
 		}
 		
@@ -885,8 +913,9 @@ namespace nsoftware.async.CloudStorage{
 		/// </summary>
 		public async Task UploadPart(string objectName, int partNumber, string uploadId, CancellationToken cancellationToken) {
 			RTKCheck();
+			bool guardHeld = false;
 			try {
-				if (!disposed) await UploadPartGuard.WaitAsync(cancellationToken);
+				if (!disposed) { await UploadPartGuard.WaitAsync(cancellationToken); guardHeld = true; }
 				obj.e(cancellationToken);
 				await obj.D(objectName, partNumber, uploadId);
 			}
@@ -895,8 +924,8 @@ namespace nsoftware.async.CloudStorage{
 				throw new CloudStorageException(ex, "Wasabi");
 			}
 			finally {
-				obj.e(CancellationToken.None);
-				if (!disposed) UploadPartGuard.Release();
+				if (guardHeld) obj.e(CancellationToken.None);
+				if (guardHeld && !disposed) UploadPartGuard.Release();
 			}
 		}
 		

@@ -13,12 +13,13 @@ namespace nsoftware.@async.CloudStorage {
 			// RTKCheck runs before the try, so if it throws, the finally is skipped: no guard is
 			// released and the token is not reset.
 			RTKCheck();
+			bool locked = false;
 			try {
 				// Each operation has its own guard, so two calls to the same operation run one
 				// after the other, but different operations do not wait on each other. Once
 				// disposed is set, no wait happens. A cancellation during the wait throws
 				// OperationCanceledException, which the catch below does not handle.
-				if (!disposed) await GetBucketLocationGuard.WaitAsync(cancellationToken);
+				if (!disposed) { await GetBucketLocationGuard.WaitAsync(cancellationToken); locked = true; }
 				// The token is handed to obj only after the guard wait, so obj sees the token of
 				// the call that is now running.
 				obj.e(cancellationToken);
@@ -34,10 +35,10 @@ namespace nsoftware.@async.CloudStorage {
 			finally {
 				// The token is reset to None on every exit (success, error or cancellation), so
 				// later work on obj does not see this call's token.
-				obj.e(System.Threading.CancellationToken.None);
+				if (locked) obj.e(System.Threading.CancellationToken.None);
 				// disposed is read again here, so whether the guard is released depends on its
 				// value at exit, not at entry.
-				if (!disposed) GetBucketLocationGuard.Release();
+				if (locked && !disposed) GetBucketLocationGuard.Release();
 			}
 		}
 		
@@ -49,10 +50,11 @@ namespace nsoftware.@async.CloudStorage {
 		/// <param name="expires">Number of seconds the request should be valid for.</param>
 		public async Task<string> GetLinkAsync(string objectName, int expires, CancellationToken cancellationToken) {
 			RTKCheck();
+			bool locked = false;
 			try {
 				// Same guard, token and error handling as GetBucketLocationAsync, with a guard for
 				// this operation only.
-				if (!disposed) await GetLinkGuard.WaitAsync(cancellationToken);
+				if (!disposed) { await GetLinkGuard.WaitAsync(cancellationToken); locked = true; }
 				obj.e(cancellationToken);
 				// expires is a number of seconds, passed on unchanged. The returned link is the
 				// task's result.
@@ -63,8 +65,8 @@ namespace nsoftware.@async.CloudStorage {
 				throw new CloudStorageException(_ex, "IBMStorage");
 			}
 			finally {
-				obj.e(System.Threading.CancellationToken.None);
-				if (!disposed) GetLinkGuard.Release();
+				if (locked) obj.e(System.Threading.CancellationToken.None);
+				if (locked && !disposed) GetLinkGuard.Release();
 			}
 		}
 		
@@ -75,10 +77,11 @@ namespace nsoftware.@async.CloudStorage {
 		/// <param name="objectName">The name of the requested object.</param>
 		public async Task GetObjectAsync(string objectName, CancellationToken cancellationToken) {
 			RTKCheck();
+			bool locked = false;
 			try {
 				// GetObjectAsync and GetObjectInfoAsync use separate guards, so one does not wait
 				// on the other.
-				if (!disposed) await GetObjectGuard.WaitAsync(cancellationToken);
+				if (!disposed) { await GetObjectGuard.WaitAsync(cancellationToken); locked = true; }
 				obj.e(cancellationToken);
 				await obj.oS(objectName);
 			}
@@ -87,8 +90,8 @@ namespace nsoftware.@async.CloudStorage {
 				throw new CloudStorageException(_ex, "IBMStorage");
 			}
 			finally {
-				obj.e(System.Threading.CancellationToken.None);
-				if (!disposed) GetObjectGuard.Release();
+				if (locked) obj.e(System.Threading.CancellationToken.None);
+				if (locked && !disposed) GetObjectGuard.Release();
 			}
 		}
 		
@@ -99,8 +102,9 @@ namespace nsoftware.@async.CloudStorage {
 		/// <param name="objectName">The name of the requested object.</param>
 		public async Task GetObjectInfoAsync(string objectName, CancellationToken cancellationToken) {
 			RTKCheck();
+			bool locked = false;
 			try {
-				if (!disposed) await GetObjectInfoGuard.WaitAsync(cancellationToken);
+				if (!disposed) { await GetObjectInfoGuard.WaitAsync(cancellationToken); locked = true; }
 				obj.e(cancellationToken);
 				await obj.oX(objectName);
 			}
@@ -109,8 +113,8 @@ namespace nsoftware.@async.CloudStorage {
 				throw new CloudStorageException(_ex, "IBMStorage");
 			}
 			finally {
-				obj.e(System.Threading.CancellationToken.None);
-				if (!disposed) GetObjectInfoGuard.Release();
+				if (locked) obj.e(System.Threading.CancellationToken.None);
+				if (locked && !disposed) GetObjectInfoGuard.Release();
 			}
 		}
 		
@@ -120,11 +124,12 @@ namespace nsoftware.@async.CloudStorage {
 		/// </summary>
 		public async Task InterruptAsync(CancellationToken cancellationToken) {
 			RTKCheck();
+			bool locked = false;
 			try {
 				// Interrupt has its own guard, so it does not queue behind a running list or get
 				// call holding another guard. It does share obj's single token slot with that
 				// call.
-				if (!disposed) await InterruptGuard.WaitAsync(cancellationToken);
+				if (!disposed) { await InterruptGuard.WaitAsync(cancellationToken); locked = true; }
 				obj.e(cancellationToken);
 				await obj.px();
 			}
@@ -133,8 +138,8 @@ namespace nsoftware.@async.CloudStorage {
 				throw new CloudStorageException(_ex, "IBMStorage");
 			}
 			finally {
-				obj.e(System.Threading.CancellationToken.None);
-				if (!disposed) InterruptGuard.Release();
+				if (locked) obj.e(System.Threading.CancellationToken.None);
+				if (locked && !disposed) InterruptGuard.Release();
 			}
 		}
 		
@@ -144,8 +149,9 @@ namespace nsoftware.@async.CloudStorage {
 		/// </summary>
 		public async Task ListBucketsAsync(CancellationToken cancellationToken) {
 			RTKCheck();
+			bool locked = false;
 			try {
-				if (!disposed) await ListBucketsGuard.WaitAsync(cancellationToken);
+				if (!disposed) { await ListBucketsGuard.WaitAsync(cancellationToken); locked = true; }
 				obj.e(cancellationToken);
 				await obj.yA();
 			}
@@ -154,8 +160,8 @@ namespace nsoftware.@async.CloudStorage {
 				throw new CloudStorageException(_ex, "IBMStorage");
 			}
 			finally {
-				obj.e(System.Threading.CancellationToken.None);
-				if (!disposed) ListBucketsGuard.Release();
+				if (locked) obj.e(System.Threading.CancellationToken.None);
+				if (locked && !disposed) ListBucketsGuard.Release();
 			}
 		}
 		
@@ -165,8 +171,9 @@ namespace nsoftware.@async.CloudStorage {
 		/// </summary>
 		public async Task ListMultipartUploadsAsync(CancellationToken cancellationToken) {
 			RTKCheck();
+			bool locked = false;
 			try {
-				if (!disposed) await ListMultipartUploadsGuard.WaitAsync(cancellationToken);
+				if (!disposed) { await ListMultipartUploadsGuard.WaitAsync(cancellationToken); locked = true; }
 				obj.e(cancellationToken);
 				await obj.yn();
 			}
@@ -175,8 +182,8 @@ namespace nsoftware.@async.CloudStorage {
 				throw new CloudStorageException(_ex, "IBMStorage");
 			}
 			finally {
-				obj.e(System.Threading.CancellationToken.None);
-				if (!disposed) ListMultipartUploadsGuard.Release();
+				if (locked) obj.e(System.Threading.CancellationToken.None);
+				if (locked && !disposed) ListMultipartUploadsGuard.Release();
 			}
 		}
 		
@@ -186,8 +193,9 @@ namespace nsoftware.@async.CloudStorage {
 		/// </summary>
 		public async Task ListObjectsAsync(CancellationToken cancellationToken) {
 			RTKCheck();
+			bool locked = false;
 			try {
-				if (!disposed) await ListObjectsGuard.WaitAsync(cancellationToken);
+				if (!disposed) { await ListObjectsGuard.WaitAsync(cancellationToken); locked = true; }
 				obj.e(cancellationToken);
 				await obj.yy();
 			}
@@ -196,8 +204,8 @@ namespace nsoftware.@async.CloudStorage {
 				throw new CloudStorageException(_ex, "IBMStorage");
 			}
 			finally {
-				obj.e(System.Threading.CancellationToken.None);
-				if (!disposed) ListObjectsGuard.Release();
+				if (locked) obj.e(System.Threading.CancellationToken.None);
+				if (locked && !disposed) ListObjectsGuard.Release();
 			}
 		}
 		
@@ -209,8 +217,9 @@ namespace nsoftware.@async.CloudStorage {
 		/// <param name="uploadId">Upload ID hash string to identify the multipart upload whose parts are being listed.</param>
 		public async Task ListPartsAsync(string objectName, string uploadId, CancellationToken cancellationToken) {
 			RTKCheck();
+			bool locked = false;
 			try {
-				if (!disposed) await ListPartsGuard.WaitAsync(cancellationToken);
+				if (!disposed) { await ListPartsGuard.WaitAsync(cancellationToken); locked = true; }
 				obj.e(cancellationToken);
 				// objectName and uploadId are passed on as given, with no checks here.
 				await obj.f(objectName, uploadId);
@@ -220,8 +229,8 @@ namespace nsoftware.@async.CloudStorage {
 				throw new CloudStorageException(_ex, "IBMStorage");
 			}
 			finally {
-				obj.e(System.Threading.CancellationToken.None);
-				if (!disposed) ListPartsGuard.Release();
+				if (locked) obj.e(System.Threading.CancellationToken.None);
+				if (locked && !disposed) ListPartsGuard.Release();
 			}
 		}
 		
@@ -231,8 +240,9 @@ namespace nsoftware.@async.CloudStorage {
 		/// </summary>
 		public async Task ListVersionsAsync(CancellationToken cancellationToken) {
 			RTKCheck();
+			bool locked = false;
 			try {
-				if (!disposed) await ListVersionsGuard.WaitAsync(cancellationToken);
+				if (!disposed) { await ListVersionsGuard.WaitAsync(cancellationToken); locked = true; }
 				obj.e(cancellationToken);
 				await obj.yd();
 			}
@@ -241,8 +251,8 @@ namespace nsoftware.@async.CloudStorage {
 				throw new CloudStorageException(_ex, "IBMStorage");
 			}
 			finally {
-				obj.e(System.Threading.CancellationToken.None);
-				if (!disposed) ListVersionsGuard.Release();
+				if (locked) obj.e(System.Threading.CancellationToken.None);
+				if (locked && !disposed) ListVersionsGuard.Release();
 			}
 		}
 		
@@ -251,8 +261,9 @@ namespace nsoftware.@async.CloudStorage {
 		/// </summary>
 		public async Task ResetAsync(CancellationToken cancellationToken) {
 			RTKCheck();
+			bool locked = false;
 			try {
-				if (!disposed) await ResetGuard.WaitAsync(cancellationToken);
+				if (!disposed) { await ResetGuard.WaitAsync(cancellationToken); locked = true; }
 				obj.e(cancellationToken);
 				// Reset waits only on ResetGuard, so it can run while calls holding other guards
 				// are still in progress.
@@ -263,8 +274,8 @@ namespace nsoftware.@async.CloudStorage {
 				throw new CloudStorageException(_ex, "IBMStorage");
 			}
 			finally {
-				obj.e(System.Threading.CancellationToken.None);
-				if (!disposed) ResetGuard.Release();
+				if (locked) obj.e(System.Threading.CancellationToken.None);
+				if (locked && !disposed) ResetGuard.Release();
 			}
 		}
 	}

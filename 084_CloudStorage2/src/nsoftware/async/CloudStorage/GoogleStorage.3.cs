@@ -18,11 +18,12 @@ namespace nsoftware.@async.CloudStorage {
 			// unwrapped. It also skips the finally block, which means no token reset and no guard
 			// release.
 			RTKCheck();
+			bool guardAcquired = false;
 			try {
 				// The guard is taken only while the component is not disposed. The matching
 				// release in the finally block checks the same flag, so both steps must keep the
 				// same condition.
-				if (!disposed) await GetBucketLocationGuard.WaitAsync(cancellationToken);
+				if (!disposed) { await GetBucketLocationGuard.WaitAsync(cancellationToken); guardAcquired = true; }
 				// The token is bound to the client only after the guard is held, so it covers the
 				// client work and not the wait. Waiting is cancelled by the same token through
 				// WaitAsync.
@@ -42,8 +43,8 @@ namespace nsoftware.@async.CloudStorage {
 			finally {
 				// This clears the bound token even when the call fails or is cancelled. Without
 				// it, a token could stay attached to the client after this call has returned.
-				storageClient.e(CancellationToken.None);
-				if(!disposed) GetBucketLocationGuard.Release();
+				if(guardAcquired) storageClient.e(CancellationToken.None);
+				if(guardAcquired && !disposed) GetBucketLocationGuard.Release();
 			}
 		}
 		
@@ -57,8 +58,9 @@ namespace nsoftware.@async.CloudStorage {
 		
 		public async Task GetObject(string objectName, CancellationToken cancellationToken) {
 			RTKCheck();
+			bool guardAcquired = false;
 			try {
-				if (!disposed) await GetObjectGuard.WaitAsync(cancellationToken);
+				if (!disposed) { await GetObjectGuard.WaitAsync(cancellationToken); guardAcquired = true; }
 				storageClient.e(cancellationToken);
 				await storageClient.oS(objectName);
 			}
@@ -67,8 +69,8 @@ namespace nsoftware.@async.CloudStorage {
 				throw new CloudStorageException(ex, "GoogleStorage");
 			}
 			finally {
-				storageClient.e(CancellationToken.None);
-				if(!disposed) GetObjectGuard.Release();
+				if(guardAcquired) storageClient.e(CancellationToken.None);
+				if(guardAcquired && !disposed) GetObjectGuard.Release();
 			}
 		}
 		
@@ -78,8 +80,9 @@ namespace nsoftware.@async.CloudStorage {
 		
 		public async Task GetObjectInfo(string objectName, CancellationToken cancellationToken) {
 			RTKCheck();
+			bool guardAcquired = false;
 			try {
-				if (!disposed) await GetObjectInfoGuard.WaitAsync(cancellationToken);
+				if (!disposed) { await GetObjectInfoGuard.WaitAsync(cancellationToken); guardAcquired = true; }
 				storageClient.e(cancellationToken);
 				await storageClient.oX(objectName);
 			}
@@ -88,8 +91,8 @@ namespace nsoftware.@async.CloudStorage {
 				throw new CloudStorageException(ex, "GoogleStorage");
 			}
 			finally {
-				storageClient.e(CancellationToken.None);
-				if(!disposed) GetObjectInfoGuard.Release();
+				if(guardAcquired) storageClient.e(CancellationToken.None);
+				if(guardAcquired && !disposed) GetObjectInfoGuard.Release();
 			}
 		}
 		
@@ -103,8 +106,9 @@ namespace nsoftware.@async.CloudStorage {
 		/// </summary>
 		public async Task Interrupt(CancellationToken cancellationToken) {
 			RTKCheck();
+			bool guardAcquired = false;
 			try {
-				if (!disposed) await InterruptGuard.WaitAsync(cancellationToken);
+				if (!disposed) { await InterruptGuard.WaitAsync(cancellationToken); guardAcquired = true; }
 				storageClient.e(cancellationToken);
 				await storageClient.px();
 			}
@@ -113,8 +117,8 @@ namespace nsoftware.@async.CloudStorage {
 				throw new CloudStorageException(ex, "GoogleStorage");
 			}
 			finally {
-				storageClient.e(CancellationToken.None);
-				if(!disposed) InterruptGuard.Release();
+				if(guardAcquired) storageClient.e(CancellationToken.None);
+				if(guardAcquired && !disposed) InterruptGuard.Release();
 			}
 		}
 		
@@ -124,8 +128,9 @@ namespace nsoftware.@async.CloudStorage {
 		
 		public async Task ListBuckets(CancellationToken cancellationToken) {
 			RTKCheck();
+			bool guardAcquired = false;
 			try {
-				if (!disposed) await ListBucketsGuard.WaitAsync(cancellationToken);
+				if (!disposed) { await ListBucketsGuard.WaitAsync(cancellationToken); guardAcquired = true; }
 				storageClient.e(cancellationToken);
 				await storageClient.yA();
 			}
@@ -134,8 +139,8 @@ namespace nsoftware.@async.CloudStorage {
 				throw new CloudStorageException(ex, "GoogleStorage");
 			}
 			finally {
-				storageClient.e(CancellationToken.None);
-				if(!disposed) ListBucketsGuard.Release();
+				if(guardAcquired) storageClient.e(CancellationToken.None);
+				if(guardAcquired && !disposed) ListBucketsGuard.Release();
 			}
 		}
 		
@@ -145,8 +150,9 @@ namespace nsoftware.@async.CloudStorage {
 		
 		public async Task ListMultipartUploads(CancellationToken cancellationToken) {
 			RTKCheck();
+			bool guardAcquired = false;
 			try {
-				if (!disposed) await ListMultipartUploadsGuard.WaitAsync(cancellationToken);
+				if (!disposed) { await ListMultipartUploadsGuard.WaitAsync(cancellationToken); guardAcquired = true; }
 				storageClient.e(cancellationToken);
 				await storageClient.yn();
 			}
@@ -155,8 +161,8 @@ namespace nsoftware.@async.CloudStorage {
 				throw new CloudStorageException(ex, "GoogleStorage");
 			}
 			finally {
-				storageClient.e(CancellationToken.None);
-				if(!disposed) ListMultipartUploadsGuard.Release();
+				if(guardAcquired) storageClient.e(CancellationToken.None);
+				if(guardAcquired && !disposed) ListMultipartUploadsGuard.Release();
 			}
 		}
 		
@@ -166,8 +172,9 @@ namespace nsoftware.@async.CloudStorage {
 		
 		public async Task ListObjects(CancellationToken cancellationToken) {
 			RTKCheck();
+			bool guardAcquired = false;
 			try {
-				if (!disposed) await ListObjectsGuard.WaitAsync(cancellationToken);
+				if (!disposed) { await ListObjectsGuard.WaitAsync(cancellationToken); guardAcquired = true; }
 				storageClient.e(cancellationToken);
 				await storageClient.yy();
 			}
@@ -176,8 +183,8 @@ namespace nsoftware.@async.CloudStorage {
 				throw new CloudStorageException(ex, "GoogleStorage");
 			}
 			finally {
-				storageClient.e(CancellationToken.None);
-				if(!disposed) ListObjectsGuard.Release();
+				if(guardAcquired) storageClient.e(CancellationToken.None);
+				if(guardAcquired && !disposed) ListObjectsGuard.Release();
 			}
 		}
 		
@@ -187,8 +194,9 @@ namespace nsoftware.@async.CloudStorage {
 		
 		public async Task ListParts(string objectName, string uploadId, CancellationToken cancellationToken) {
 			RTKCheck();
+			bool guardAcquired = false;
 			try {
-				if (!disposed) await ListPartsGuard.WaitAsync(cancellationToken);
+				if (!disposed) { await ListPartsGuard.WaitAsync(cancellationToken); guardAcquired = true; }
 				storageClient.e(cancellationToken);
 				await storageClient.f(objectName, uploadId);
 			}
@@ -197,8 +205,8 @@ namespace nsoftware.@async.CloudStorage {
 				throw new CloudStorageException(ex, "GoogleStorage");
 			}
 			finally {
-				storageClient.e(CancellationToken.None);
-				if(!disposed) ListPartsGuard.Release();
+				if(guardAcquired) storageClient.e(CancellationToken.None);
+				if(guardAcquired && !disposed) ListPartsGuard.Release();
 			}
 		}
 		
@@ -208,8 +216,9 @@ namespace nsoftware.@async.CloudStorage {
 		
 		public async Task ListVersions(CancellationToken cancellationToken) {
 			RTKCheck();
+			bool guardAcquired = false;
 			try {
-				if (!disposed) await ListVersionsGuard.WaitAsync(cancellationToken);
+				if (!disposed) { await ListVersionsGuard.WaitAsync(cancellationToken); guardAcquired = true; }
 				storageClient.e(cancellationToken);
 				await storageClient.yd();
 			}
@@ -218,8 +227,8 @@ namespace nsoftware.@async.CloudStorage {
 				throw new CloudStorageException(ex, "GoogleStorage");
 			}
 			finally {
-				storageClient.e(CancellationToken.None);
-				if(!disposed) ListVersionsGuard.Release();
+				if(guardAcquired) storageClient.e(CancellationToken.None);
+				if(guardAcquired && !disposed) ListVersionsGuard.Release();
 			}
 		}
 		

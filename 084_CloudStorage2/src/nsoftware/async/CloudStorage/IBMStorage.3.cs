@@ -31,7 +31,8 @@ namespace nsoftware.@async.CloudStorage {
 			// the other, while different operations are not serialized against each other. After
 			// disposal the wait is skipped, and the matching Release in the finally block is
 			// skipped too.
-			try { if (!disposed) await this.ListBucketsGuard.WaitAsync(cancellationToken);
+			if (!disposed) await this.ListBucketsGuard.WaitAsync(cancellationToken);
+			try {
 			// The caller's token is handed over only after the guard has been entered. The finally
 			// block hands over CancellationToken.None, so a token never stays attached after its
 			// call ends, whether the call succeeds or fails.
@@ -52,7 +53,8 @@ namespace nsoftware.@async.CloudStorage {
 			RTKCheck();
 			// ListMultipartUploads has its own guard and can run at the same time as ListParts or
 			// ListObjects on this instance.
-			try { if (!disposed) await this.ListMultipartUploadsGuard.WaitAsync(cancellationToken);
+			if (!disposed) await this.ListMultipartUploadsGuard.WaitAsync(cancellationToken);
+			try {
 			obj.e(cancellationToken);
 			await obj.yn();
 			}catch(CloudStorage2.CodecException ex){CheckCancelException(ex);throw new CloudStorageException(ex, "IBMStorage");}finally{obj.e(System.Threading.CancellationToken.None);if (!disposed) this.ListMultipartUploadsGuard.Release();}
@@ -68,7 +70,8 @@ namespace nsoftware.@async.CloudStorage {
 			RTKCheck();
 			// ListObjects has its own guard and can overlap other list operations on the same
 			// component.
-			try { if (!disposed) await this.ListObjectsGuard.WaitAsync(cancellationToken);
+			if (!disposed) await this.ListObjectsGuard.WaitAsync(cancellationToken);
+			try {
 			obj.e(cancellationToken);
 			await obj.yy();
 			}catch(CloudStorage2.CodecException ex){CheckCancelException(ex);throw new CloudStorageException(ex, "IBMStorage");}finally{obj.e(System.Threading.CancellationToken.None);if (!disposed) this.ListObjectsGuard.Release();}
@@ -84,7 +87,8 @@ namespace nsoftware.@async.CloudStorage {
 			RTKCheck();
 			// ListParts serializes on ListPartsGuard. The object name and upload ID are passed
 			// through without being checked here, so null or empty values reach the call as given.
-			try { if (!disposed) await this.ListPartsGuard.WaitAsync(cancellationToken);
+			if (!disposed) await this.ListPartsGuard.WaitAsync(cancellationToken);
+			try {
 			obj.e(cancellationToken);
 			// The call takes two strings, like the three-string call in SendCustomRequest. The
 			// overloads are told apart only by argument count.
@@ -100,7 +104,8 @@ namespace nsoftware.@async.CloudStorage {
 		///</remarks>
 		public async System.Threading.Tasks.Task ListVersions(System.Threading.CancellationToken cancellationToken) {
 			RTKCheck();
-			try { if (!disposed) await this.ListVersionsGuard.WaitAsync(cancellationToken);
+			if (!disposed) await this.ListVersionsGuard.WaitAsync(cancellationToken);
+			try {
 			obj.e(cancellationToken);
 			await obj.yd();
 			}catch(CloudStorage2.CodecException ex){CheckCancelException(ex);throw new CloudStorageException(ex, "IBMStorage");}finally{obj.e(System.Threading.CancellationToken.None);if (!disposed) this.ListVersionsGuard.Release();}
@@ -116,7 +121,8 @@ namespace nsoftware.@async.CloudStorage {
 			RTKCheck();
 			// Reset serializes only with other Reset calls. A list or upload running at the same
 			// time is not held back by ResetGuard.
-			try { if (!disposed) await this.ResetGuard.WaitAsync(cancellationToken);
+			if (!disposed) await this.ResetGuard.WaitAsync(cancellationToken);
+			try {
 			obj.e(cancellationToken);
 			// Any CodecException raised here is wrapped like those from the network operations.
 			await obj.pj();
@@ -132,7 +138,8 @@ namespace nsoftware.@async.CloudStorage {
 			RTKCheck();
 			// ResetHeaders has its own guard. It does not wait for a SendCustomRequest that may be
 			// using the same headers.
-			try { if (!disposed) await this.ResetHeadersGuard.WaitAsync(cancellationToken);
+			if (!disposed) await this.ResetHeadersGuard.WaitAsync(cancellationToken);
+			try {
 			obj.e(cancellationToken);
 			await obj.xT();
 			}catch(CloudStorage2.CodecException ex){CheckCancelException(ex);throw new CloudStorageException(ex, "IBMStorage");}finally{obj.e(System.Threading.CancellationToken.None);if (!disposed) this.ResetHeadersGuard.Release();}
@@ -153,7 +160,8 @@ namespace nsoftware.@async.CloudStorage {
 			RTKCheck();
 			// SendCustomRequest waits only on its own guard. The httpMethod, objectName and
 			// requestBody strings are forwarded as given.
-			try { if (!disposed) await this.SendCustomRequestGuard.WaitAsync(cancellationToken);
+			if (!disposed) await this.SendCustomRequestGuard.WaitAsync(cancellationToken);
+			try {
 			obj.e(cancellationToken);
 			await obj.K(httpMethod, objectName, requestBody);
 			}catch(CloudStorage2.CodecException ex){CheckCancelException(ex);throw new CloudStorageException(ex, "IBMStorage");}finally{obj.e(System.Threading.CancellationToken.None);if (!disposed) this.SendCustomRequestGuard.Release();}
@@ -171,7 +179,8 @@ namespace nsoftware.@async.CloudStorage {
 			RTKCheck();
 			// The download stream is set under its own guard. A list call already running does not
 			// block it, so change streams between requests, not during them.
-			try { if (!disposed) await this.SetDownloadStreamGuard.WaitAsync(cancellationToken);
+			if (!disposed) await this.SetDownloadStreamGuard.WaitAsync(cancellationToken);
+			try {
 			obj.e(cancellationToken);
 			// The call takes one Stream argument, which tells it apart from the three-argument
 			// call used by UploadPart.
@@ -191,7 +200,8 @@ namespace nsoftware.@async.CloudStorage {
 			RTKCheck();
 			// SetUploadStream and UploadPart use separate guards, so setting the stream does not
 			// wait for a part upload in progress.
-			try { if (!disposed) await this.SetUploadStreamGuard.WaitAsync(cancellationToken);
+			if (!disposed) await this.SetUploadStreamGuard.WaitAsync(cancellationToken);
+			try {
 			obj.e(cancellationToken);
 			await obj.gl((CloudStorage2.ContentStream)uploadStream);
 			}catch(CloudStorage2.CodecException ex){CheckCancelException(ex);throw new CloudStorageException(ex, "IBMStorage");}finally{obj.e(System.Threading.CancellationToken.None);if (!disposed) this.SetUploadStreamGuard.Release();}
@@ -208,7 +218,8 @@ namespace nsoftware.@async.CloudStorage {
 		public async System.Threading.Tasks.Task<string> StartMultipartUpload(string objectName, System.Threading.CancellationToken cancellationToken) {
 			RTKCheck();
 			// StartMultipartUpload is the only operation here that returns a value.
-			try { if (!disposed) await this.StartMultipartUploadGuard.WaitAsync(cancellationToken);
+			if (!disposed) await this.StartMultipartUploadGuard.WaitAsync(cancellationToken);
+			try {
 			obj.e(cancellationToken);
 			// The awaited result is returned from inside the try block. The finally block still
 			// runs and clears the token before the caller receives the string.
@@ -226,7 +237,8 @@ namespace nsoftware.@async.CloudStorage {
 			RTKCheck();
 			// UpdateBucketACL and UpdateObjectACL use separate guards and can run at the same time
 			// on one instance.
-			try { if (!disposed) await this.UpdateBucketACLGuard.WaitAsync(cancellationToken);
+			if (!disposed) await this.UpdateBucketACLGuard.WaitAsync(cancellationToken);
+			try {
 			obj.e(cancellationToken);
 			await obj.yH();
 			}catch(CloudStorage2.CodecException ex){CheckCancelException(ex);throw new CloudStorageException(ex, "IBMStorage");}finally{obj.e(System.Threading.CancellationToken.None);if (!disposed) this.UpdateBucketACLGuard.Release();}
@@ -243,7 +255,8 @@ namespace nsoftware.@async.CloudStorage {
 			RTKCheck();
 			// The objectName argument is forwarded as given. The guard only serializes repeated
 			// UpdateObjectACL calls.
-			try { if (!disposed) await this.UpdateObjectACLGuard.WaitAsync(cancellationToken);
+			if (!disposed) await this.UpdateObjectACLGuard.WaitAsync(cancellationToken);
+			try {
 			obj.e(cancellationToken);
 			await obj.oH(objectName);
 			}catch(CloudStorage2.CodecException ex){CheckCancelException(ex);throw new CloudStorageException(ex, "IBMStorage");}finally{obj.e(System.Threading.CancellationToken.None);if (!disposed) this.UpdateObjectACLGuard.Release();}
@@ -262,7 +275,8 @@ namespace nsoftware.@async.CloudStorage {
 			RTKCheck();
 			// Parallel UploadPart calls on one instance are serialized by this guard. To upload
 			// parts concurrently, use separate component instances.
-			try { if (!disposed) await this.UploadPartGuard.WaitAsync(cancellationToken);
+			if (!disposed) await this.UploadPartGuard.WaitAsync(cancellationToken);
+			try {
 			obj.e(cancellationToken);
 			// The partNumber is forwarded unchanged, so zero or negative values are not rejected
 			// before this call.

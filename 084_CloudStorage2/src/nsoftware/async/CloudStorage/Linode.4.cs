@@ -19,12 +19,13 @@ namespace nsoftware.@async.CloudStorage {
 		/// <param name="destUploadId">Upload ID of a particular multi-part upload.</param>
 		async internal Task CopyObjectPartAsync(string srcObjectName, string destBucket, string destObjectName, int destPartNumber, string destUploadId, CancellationToken cancellationToken) {
 			RTKCheck();
+			bool guardHeld = false;
 
 			try {
 				// Each operation has its own guard, so a second call of the same kind waits here
 				// until the first one finishes. Once the component is disposed, the guard is
 				// skipped rather than awaited.
-				if (!disposed) await CopyPartGuard.WaitAsync(cancellationToken);
+				if (!disposed) { await CopyPartGuard.WaitAsync(cancellationToken); guardHeld = true; }
 				// The token is set only after the guard is held. Setting it earlier could
 				// overwrite the token of a call of the same kind that is still running.
 				obj.SetCancellationToken(cancellationToken);
@@ -41,10 +42,10 @@ namespace nsoftware.@async.CloudStorage {
 			} finally {
 				// The token is reset on every exit path, including failure, so a later call never
 				// inherits this call's token.
-				obj.SetCancellationToken(CancellationToken.None);
+				if (guardHeld) obj.SetCancellationToken(CancellationToken.None);
 				// This mirrors the disposed check on the wait, so the guard is never touched after
 				// disposal.
-				if (!disposed) CopyPartGuard.Release();
+				if (!disposed && guardHeld) CopyPartGuard.Release();
 			}
 		}
 
@@ -54,18 +55,19 @@ namespace nsoftware.@async.CloudStorage {
 		async internal Task CreateBucketAsync(CancellationToken cancellationToken) {
 			RTKCheck();
 
+			bool guardHeld = false;
 			try {
 				// Calls that create a bucket run one at a time through this guard. This is the
 				// same pattern as the copy-part method above.
-				if (!disposed) await CreateBucketGuard.WaitAsync(cancellationToken);
+				if (!disposed) { await CreateBucketGuard.WaitAsync(cancellationToken); guardHeld = true; }
 				obj.SetCancellationToken(cancellationToken);
 				await obj.nL();
 			} catch (CodecException ex) {
 				CheckCancelException(ex);
 				throw new CloudStorageException(ex, "Linode");
 			} finally {
-				obj.SetCancellationToken(CancellationToken.None);
-				if (!disposed) CreateBucketGuard.Release();
+				if (guardHeld) obj.SetCancellationToken(CancellationToken.None);
+				if (!disposed && guardHeld) CreateBucketGuard.Release();
 			}
 		}
 
@@ -76,18 +78,19 @@ namespace nsoftware.@async.CloudStorage {
 		async internal Task CreateObjectAsync(string objectName, CancellationToken cancellationToken) {
 			RTKCheck();
 
+			bool guardHeld = false;
 			try {
 				// Calls that create an object are serialized by their own guard, not by the one
 				// shared with bucket creation.
-				if (!disposed) await CreateObjectGuard.WaitAsync(cancellationToken);
+				if (!disposed) { await CreateObjectGuard.WaitAsync(cancellationToken); guardHeld = true; }
 				obj.SetCancellationToken(cancellationToken);
 				await obj.oG(objectName);
 			} catch (CodecException ex) {
 				CheckCancelException(ex);
 				throw new CloudStorageException(ex, "Linode");
 			} finally {
-				obj.SetCancellationToken(CancellationToken.None);
-				if (!disposed) CreateObjectGuard.Release();
+				if (guardHeld) obj.SetCancellationToken(CancellationToken.None);
+				if (!disposed && guardHeld) CreateObjectGuard.Release();
 			}
 		}
 
@@ -97,16 +100,17 @@ namespace nsoftware.@async.CloudStorage {
 		async internal Task DeleteBucketAsync(CancellationToken cancellationToken) {
 			RTKCheck();
 
+			bool guardHeld = false;
 			try {
-				if (!disposed) await DeleteBucketGuard.WaitAsync(cancellationToken);
+				if (!disposed) { await DeleteBucketGuard.WaitAsync(cancellationToken); guardHeld = true; }
 				obj.SetCancellationToken(cancellationToken);
 				await obj.nR();
 			} catch (CodecException ex) {
 				CheckCancelException(ex);
 				throw new CloudStorageException(ex, "Linode");
 			} finally {
-				obj.SetCancellationToken(CancellationToken.None);
-				if (!disposed) DeleteBucketGuard.Release();
+				if (guardHeld) obj.SetCancellationToken(CancellationToken.None);
+				if (!disposed && guardHeld) DeleteBucketGuard.Release();
 			}
 		}
 
@@ -117,18 +121,19 @@ namespace nsoftware.@async.CloudStorage {
 		async internal Task DeleteObjectAsync(string objectName, CancellationToken cancellationToken) {
 			RTKCheck();
 
+			bool guardHeld = false;
 			try {
 				// Only calls that delete an object wait on this guard. Calls of other kinds do not
 				// wait on it.
-				if (!disposed) await DeleteObjectGuard.WaitAsync(cancellationToken);
+				if (!disposed) { await DeleteObjectGuard.WaitAsync(cancellationToken); guardHeld = true; }
 				obj.SetCancellationToken(cancellationToken);
 				await obj.ol(objectName);
 			} catch (CodecException ex) {
 				CheckCancelException(ex);
 				throw new CloudStorageException(ex, "Linode");
 			} finally {
-				obj.SetCancellationToken(CancellationToken.None);
-				if (!disposed) DeleteObjectGuard.Release();
+				if (guardHeld) obj.SetCancellationToken(CancellationToken.None);
+				if (!disposed && guardHeld) DeleteObjectGuard.Release();
 			}
 		}
 
@@ -138,18 +143,19 @@ namespace nsoftware.@async.CloudStorage {
 		async internal Task DisableVersioningAsync(CancellationToken cancellationToken) {
 			RTKCheck();
 
+			bool guardHeld = false;
 			try {
 				// Disabling and enabling versioning use separate guards, so a call of one kind
 				// does not wait on a call of the other.
-				if (!disposed) await DisableVersioningGuard.WaitAsync(cancellationToken);
+				if (!disposed) { await DisableVersioningGuard.WaitAsync(cancellationToken); guardHeld = true; }
 				obj.SetCancellationToken(cancellationToken);
 				await obj.nE();
 			} catch (CodecException ex) {
 				CheckCancelException(ex);
 				throw new CloudStorageException(ex, "Linode");
 			} finally {
-				obj.SetCancellationToken(CancellationToken.None);
-				if (!disposed) DisableVersioningGuard.Release();
+				if (guardHeld) obj.SetCancellationToken(CancellationToken.None);
+				if (!disposed && guardHeld) DisableVersioningGuard.Release();
 			}
 		}
 
@@ -159,16 +165,17 @@ namespace nsoftware.@async.CloudStorage {
 		async internal Task DoEventsAsync(CancellationToken cancellationToken) {
 			RTKCheck();
 
+			bool guardHeld = false;
 			try {
-				if (!disposed) await DoEventsGuard.WaitAsync(cancellationToken);
+				if (!disposed) { await DoEventsGuard.WaitAsync(cancellationToken); guardHeld = true; }
 				obj.SetCancellationToken(cancellationToken);
 				await obj.Y();
 			} catch (CodecException ex) {
 				CheckCancelException(ex);
 				throw new CloudStorageException(ex, "Linode");
 			} finally {
-				obj.SetCancellationToken(CancellationToken.None);
-				if (!disposed) DoEventsGuard.Release();
+				if (guardHeld) obj.SetCancellationToken(CancellationToken.None);
+				if (!disposed && guardHeld) DoEventsGuard.Release();
 			}
 		}
 
@@ -178,16 +185,17 @@ namespace nsoftware.@async.CloudStorage {
 		async internal Task EnableVersioningAsync(CancellationToken cancellationToken) {
 			RTKCheck();
 
+			bool guardHeld = false;
 			try {
-				if (!disposed) await EnableVersioningGuard.WaitAsync(cancellationToken);
+				if (!disposed) { await EnableVersioningGuard.WaitAsync(cancellationToken); guardHeld = true; }
 				obj.SetCancellationToken(cancellationToken);
 				await obj.nw();
 			} catch (CodecException ex) {
 				CheckCancelException(ex);
 				throw new CloudStorageException(ex, "Linode");
 			} finally {
-				obj.SetCancellationToken(CancellationToken.None);
-				if (!disposed) EnableVersioningGuard.Release();
+				if (guardHeld) obj.SetCancellationToken(CancellationToken.None);
+				if (!disposed && guardHeld) EnableVersioningGuard.Release();
 			}
 		}
 
@@ -197,8 +205,9 @@ namespace nsoftware.@async.CloudStorage {
 		async internal Task<string> GetBucketLocationAsync(CancellationToken cancellationToken) {
 			RTKCheck();
 
+			bool guardHeld = false;
 			try {
-				if (!disposed) await GetBucketLocationGuard.WaitAsync(cancellationToken);
+				if (!disposed) { await GetBucketLocationGuard.WaitAsync(cancellationToken); guardHeld = true; }
 				obj.SetCancellationToken(cancellationToken);
 				// Returning from inside the try still runs the finally block, which resets the
 				// token and releases the guard after the result is obtained.
@@ -207,8 +216,8 @@ namespace nsoftware.@async.CloudStorage {
 				CheckCancelException(ex);
 				throw new CloudStorageException(ex, "Linode");
 			} finally {
-				obj.SetCancellationToken(CancellationToken.None);
-				if (!disposed) GetBucketLocationGuard.Release();
+				if (guardHeld) obj.SetCancellationToken(CancellationToken.None);
+				if (!disposed && guardHeld) GetBucketLocationGuard.Release();
 			}
 		}
 
@@ -220,8 +229,9 @@ namespace nsoftware.@async.CloudStorage {
 		async internal Task<string> GetLinkAsync(string objectName, int expires, CancellationToken cancellationToken) {
 			RTKCheck();
 
+			bool guardHeld = false;
 			try {
-				if (!disposed) await GetLinkGuard.WaitAsync(cancellationToken);
+				if (!disposed) { await GetLinkGuard.WaitAsync(cancellationToken); guardHeld = true; }
 				obj.SetCancellationToken(cancellationToken);
 				// The expires value is passed through unchanged in seconds; for example, 3600 asks
 				// for a link valid for one hour.
@@ -230,8 +240,8 @@ namespace nsoftware.@async.CloudStorage {
 				CheckCancelException(ex);
 				throw new CloudStorageException(ex, "Linode");
 			} finally {
-				obj.SetCancellationToken(CancellationToken.None);
-				if (!disposed) GetLinkGuard.Release();
+				if (guardHeld) obj.SetCancellationToken(CancellationToken.None);
+				if (!disposed && guardHeld) GetLinkGuard.Release();
 			}
 		}
 
@@ -242,18 +252,19 @@ namespace nsoftware.@async.CloudStorage {
 		async internal Task GetObjectAsync(string objectName, CancellationToken cancellationToken) {
 			RTKCheck();
 
+			bool guardHeld = false;
 			try {
 				// Object downloads are serialized by this guard. A cancelled wait throws before
 				// any request is made.
-				if (!disposed) await GetObjectGuard.WaitAsync(cancellationToken);
+				if (!disposed) { await GetObjectGuard.WaitAsync(cancellationToken); guardHeld = true; }
 				obj.SetCancellationToken(cancellationToken);
 				await obj.oS(objectName);
 			} catch (CodecException ex) {
 				CheckCancelException(ex);
 				throw new CloudStorageException(ex, "Linode");
 			} finally {
-				obj.SetCancellationToken(CancellationToken.None);
-				if (!disposed) GetObjectGuard.Release();
+				if (guardHeld) obj.SetCancellationToken(CancellationToken.None);
+				if (!disposed && guardHeld) GetObjectGuard.Release();
 			}
 		}
 

@@ -19,13 +19,17 @@ namespace nsoftware.@async.CloudStorage
             // This check runs before the guard is taken, so it can fail without holding or
             // releasing the guard.
             RTKCheck();
+            bool guardTaken = false;
             try
             {
                 // Each operation has its own guard, so calls to the same operation run one at a
                 // time. Calls to different operations hold different guards and are not ordered
                 // against each other by this code.
                 if (!disposed)
+                {
                     await GetObjectInfoGuard.WaitAsync(cancellationToken);
+                    guardTaken = true;
+                }
 
                 // The token is set only after the guard is held, so it governs only the call that
                 // owns the guard and cannot overwrite the token of another call of this operation
@@ -48,11 +52,11 @@ namespace nsoftware.@async.CloudStorage
                 // The token is reset to None on every exit path, including failure and
                 // cancellation, so a later call never sees a token that belongs to a finished
                 // call.
-                obj.e(CancellationToken.None);
+                if (guardTaken) obj.e(CancellationToken.None);
 
-                // The guard is released only when not disposed, which matches the skipped wait
-                // above for a disposed component.
-                if (!disposed)
+                // The guard is released only when it was taken and not disposed, which matches the
+                // skipped or cancelled wait above.
+                if (!disposed && guardTaken)
                     GetObjectInfoGuard.Release();
             }
         }
@@ -60,10 +64,14 @@ namespace nsoftware.@async.CloudStorage
         private async Task InterruptAsync(CancellationToken cancellationToken)
         {
             RTKCheck();
+            bool guardTaken = false;
             try
             {
                 if (!disposed)
+                {
                     await InterruptGuard.WaitAsync(cancellationToken);
+                    guardTaken = true;
+                }
 
                 obj.e(cancellationToken);
                 await obj.px();
@@ -75,9 +83,9 @@ namespace nsoftware.@async.CloudStorage
             }
             finally
             {
-                obj.e(CancellationToken.None);
+                if (guardTaken) obj.e(CancellationToken.None);
 
-                if (!disposed)
+                if (!disposed && guardTaken)
                     InterruptGuard.Release();
             }
         }
@@ -85,10 +93,14 @@ namespace nsoftware.@async.CloudStorage
         private async Task ListBucketsAsync(CancellationToken cancellationToken)
         {
             RTKCheck();
+            bool guardTaken = false;
             try
             {
                 if (!disposed)
+                {
                     await ListBucketsGuard.WaitAsync(cancellationToken);
+                    guardTaken = true;
+                }
 
                 obj.e(cancellationToken);
                 await obj.yA();
@@ -100,9 +112,9 @@ namespace nsoftware.@async.CloudStorage
             }
             finally
             {
-                obj.e(CancellationToken.None);
+                if (guardTaken) obj.e(CancellationToken.None);
 
-                if (!disposed)
+                if (!disposed && guardTaken)
                     ListBucketsGuard.Release();
             }
         }
@@ -110,10 +122,14 @@ namespace nsoftware.@async.CloudStorage
         private async Task ListMultipartUploadsAsync(CancellationToken cancellationToken)
         {
             RTKCheck();
+            bool guardTaken = false;
             try
             {
                 if (!disposed)
+                {
                     await ListMultipartUploadsGuard.WaitAsync(cancellationToken);
+                    guardTaken = true;
+                }
 
                 obj.e(cancellationToken);
                 await obj.yn();
@@ -125,9 +141,9 @@ namespace nsoftware.@async.CloudStorage
             }
             finally
             {
-                obj.e(CancellationToken.None);
+                if (guardTaken) obj.e(CancellationToken.None);
 
-                if (!disposed)
+                if (!disposed && guardTaken)
                     ListMultipartUploadsGuard.Release();
             }
         }
@@ -135,10 +151,14 @@ namespace nsoftware.@async.CloudStorage
         private async Task ListObjectsAsync(CancellationToken cancellationToken)
         {
             RTKCheck();
+            bool guardTaken = false;
             try
             {
                 if (!disposed)
+                {
                     await ListObjectsGuard.WaitAsync(cancellationToken);
+                    guardTaken = true;
+                }
 
                 obj.e(cancellationToken);
                 await obj.yy();
@@ -150,9 +170,9 @@ namespace nsoftware.@async.CloudStorage
             }
             finally
             {
-                obj.e(CancellationToken.None);
+                if (guardTaken) obj.e(CancellationToken.None);
 
-                if (!disposed)
+                if (!disposed && guardTaken)
                     ListObjectsGuard.Release();
             }
         }
@@ -160,10 +180,14 @@ namespace nsoftware.@async.CloudStorage
         private async Task ListPartsAsync(string objectName, string uploadId, CancellationToken cancellationToken)
         {
             RTKCheck();
+            bool guardTaken = false;
             try
             {
                 if (!disposed)
+                {
                     await ListPartsGuard.WaitAsync(cancellationToken);
+                    guardTaken = true;
+                }
 
                 obj.e(cancellationToken);
                 // Both objectName and uploadId are forwarded as given, with no checks in this
@@ -177,9 +201,9 @@ namespace nsoftware.@async.CloudStorage
             }
             finally
             {
-                obj.e(CancellationToken.None);
+                if (guardTaken) obj.e(CancellationToken.None);
 
-                if (!disposed)
+                if (!disposed && guardTaken)
                     ListPartsGuard.Release();
             }
         }
@@ -187,10 +211,14 @@ namespace nsoftware.@async.CloudStorage
         private async Task ListVersionsAsync(CancellationToken cancellationToken)
         {
             RTKCheck();
+            bool guardTaken = false;
             try
             {
                 if (!disposed)
+                {
                     await ListVersionsGuard.WaitAsync(cancellationToken);
+                    guardTaken = true;
+                }
 
                 obj.e(cancellationToken);
                 await obj.yd();
@@ -202,9 +230,9 @@ namespace nsoftware.@async.CloudStorage
             }
             finally
             {
-                obj.e(CancellationToken.None);
+                if (guardTaken) obj.e(CancellationToken.None);
 
-                if (!disposed)
+                if (!disposed && guardTaken)
                     ListVersionsGuard.Release();
             }
         }
@@ -212,10 +240,14 @@ namespace nsoftware.@async.CloudStorage
         private async Task ResetAsync(CancellationToken cancellationToken)
         {
             RTKCheck();
+            bool guardTaken = false;
             try
             {
                 if (!disposed)
+                {
                     await ResetGuard.WaitAsync(cancellationToken);
+                    guardTaken = true;
+                }
 
                 obj.e(cancellationToken);
                 await obj.pj();
@@ -227,9 +259,9 @@ namespace nsoftware.@async.CloudStorage
             }
             finally
             {
-                obj.e(CancellationToken.None);
+                if (guardTaken) obj.e(CancellationToken.None);
 
-                if (!disposed)
+                if (!disposed && guardTaken)
                     ResetGuard.Release();
             }
         }
@@ -237,10 +269,14 @@ namespace nsoftware.@async.CloudStorage
         private async Task ResetHeadersAsync(CancellationToken cancellationToken)
         {
             RTKCheck();
+            bool guardTaken = false;
             try
             {
                 if (!disposed)
+                {
                     await ResetHeadersGuard.WaitAsync(cancellationToken);
+                    guardTaken = true;
+                }
 
                 obj.e(cancellationToken);
                 await obj.xT();
@@ -252,9 +288,9 @@ namespace nsoftware.@async.CloudStorage
             }
             finally
             {
-                obj.e(CancellationToken.None);
+                if (guardTaken) obj.e(CancellationToken.None);
 
-                if (!disposed)
+                if (!disposed && guardTaken)
                     ResetHeadersGuard.Release();
             }
         }
@@ -262,10 +298,14 @@ namespace nsoftware.@async.CloudStorage
         private async Task SendCustomRequestAsync(string httpMethod, string objectName, string requestBody, CancellationToken cancellationToken)
         {
             RTKCheck();
+            bool guardTaken = false;
             try
             {
                 if (!disposed)
+                {
                     await SendCustomRequestGuard.WaitAsync(cancellationToken);
+                    guardTaken = true;
+                }
 
                 obj.e(cancellationToken);
                 // The method, object name and body are forwarded unchanged. They are not checked
@@ -279,9 +319,9 @@ namespace nsoftware.@async.CloudStorage
             }
             finally
             {
-                obj.e(CancellationToken.None);
+                if (guardTaken) obj.e(CancellationToken.None);
 
-                if (!disposed)
+                if (!disposed && guardTaken)
                     SendCustomRequestGuard.Release();
             }
         }
@@ -289,10 +329,14 @@ namespace nsoftware.@async.CloudStorage
         private async Task SetDownloadStreamAsync(Stream downloadStream, CancellationToken cancellationToken)
         {
             RTKCheck();
+            bool guardTaken = false;
             try
             {
                 if (!disposed)
+                {
                     await SetDownloadStreamGuard.WaitAsync(cancellationToken);
+                    guardTaken = true;
+                }
 
                 obj.e(cancellationToken);
                 // A downloadStream that is not a ContentStream throws InvalidCastException here.
@@ -307,19 +351,23 @@ namespace nsoftware.@async.CloudStorage
             }
             finally
             {
-                obj.e(CancellationToken.None);
+                if (guardTaken) obj.e(CancellationToken.None);
 
-                if (!disposed)
+                if (!disposed && guardTaken)
                     SetDownloadStreamGuard.Release();
             }
         }
 
         private async Task SetUploadStreamAsync(Stream uploadStream, CancellationToken cancellationToken)
         {
+            bool guardTaken = false;
             try
             {
                 if (!disposed)
+                {
                     await SetUploadStreamGuard.WaitAsync(cancellationToken);
+                    guardTaken = true;
+                }
 
                 obj.e(cancellationToken);
                 // The stream is forwarded without a cast, so any Stream type is accepted here.
@@ -332,9 +380,9 @@ namespace nsoftware.@async.CloudStorage
             }
             finally
             {
-                obj.e(CancellationToken.None);
+                if (guardTaken) obj.e(CancellationToken.None);
 
-                if (!disposed)
+                if (!disposed && guardTaken)
                     SetUploadStreamGuard.Release();
             }
         }

@@ -41,12 +41,13 @@ namespace nsoftware.@async.CloudStorage
 			// The key check runs before the guard is entered, so a failing check throws without
 			// taking or releasing ConfigGuard.
 			RTKCheck();
+			bool guardHeld = false;
 				try {
 				// After disposal the guard is not awaited, so the call goes on to the
 				// implementation without serialization and without a chance to cancel while
 				// waiting.
 				if (disposed) { }
-				else { await ConfigGuard.WaitAsync(cancellationToken); }
+				else { await ConfigGuard.WaitAsync(cancellationToken); guardHeld = true; }
 				// The token is handed to the implementation only after the guard is held, so it
 				// governs this call's own work rather than an earlier call still holding the
 				// guard.
@@ -62,10 +63,10 @@ namespace nsoftware.@async.CloudStorage
 			} finally{
 				// The token is cleared in finally so a later call never inherits a cancelled token
 				// from this one, whether this call finished, failed or was cancelled.
-				obj.e(System.Threading.CancellationToken.None);
+				if (guardHeld) obj.e(System.Threading.CancellationToken.None);
 				// Release is skipped once disposed, matching the skipped wait; releasing a guard
 				// that was never entered would let two calls of this kind run together.
-				if (!disposed) ConfigGuard.Release();
+				if (!disposed && guardHeld) ConfigGuard.Release();
 			}
 		}
 		
@@ -75,19 +76,20 @@ namespace nsoftware.@async.CloudStorage
 		/// </summary>
 		public async System.Threading.Tasks.Task CopyObjectAsync(string srcObjectName, string destBucket, string destObjectName,System.Threading.CancellationToken cancellationToken) {
 			RTKCheck();
+			bool guardHeld = false;
 			try {
 				// Each operation has its own guard, so two copies run one after the other while a
 				// copy and a delete may overlap on the same underlying object.
 				if (disposed) { }
-				else { await CopyObjectGuard.WaitAsync(cancellationToken); }
+				else { await CopyObjectGuard.WaitAsync(cancellationToken); guardHeld = true; }
 				obj.e(cancellationToken);
 				await obj.S(srcObjectName, destBucket, destObjectName);
 			} catch (CloudStorage2.CodecException ex) {
 				CheckCancelException(ex);
 				throw new CloudStorageException(ex, "S3");
 			} finally{
-				obj.e(System.Threading.CancellationToken.None);
-				if (!disposed) CopyObjectGuard.Release();
+				if (guardHeld) obj.e(System.Threading.CancellationToken.None);
+				if (!disposed && guardHeld) CopyObjectGuard.Release();
 			}
 		}
 		
@@ -97,17 +99,18 @@ namespace nsoftware.@async.CloudStorage
 		/// </summary>
 		public async System.Threading.Tasks.Task CopyPartAsync(string srcObjectName, string destBucket, string destObjectName, int destPartNumber, string destUploadId,System.Threading.CancellationToken cancellationToken) {
 			RTKCheck();
+			bool guardHeld = false;
 			try {
 				if (disposed) { }
-				else { await CopyPartGuard.WaitAsync(cancellationToken); }
+				else { await CopyPartGuard.WaitAsync(cancellationToken); guardHeld = true; }
 				obj.e(cancellationToken);
 				await obj.D(srcObjectName, destBucket, destObjectName, destPartNumber, destUploadId);
 			} catch (CloudStorage2.CodecException ex) {
 				CheckCancelException(ex);
 				throw new CloudStorageException(ex, "S3");
 			} finally{
-				obj.e(System.Threading.CancellationToken.None);
-				if (!disposed) CopyPartGuard.Release();
+				if (guardHeld) obj.e(System.Threading.CancellationToken.None);
+				if (!disposed && guardHeld) CopyPartGuard.Release();
 			}
 		}
 		
@@ -117,17 +120,18 @@ namespace nsoftware.@async.CloudStorage
 		/// </summary>
 		public async System.Threading.Tasks.Task CreateBucketAsync(System.Threading.CancellationToken cancellationToken) {
 			RTKCheck();
+			bool guardHeld = false;
 			try {
 				if (disposed) { }
-				else { await CreateBucketGuard.WaitAsync(cancellationToken); }
+				else { await CreateBucketGuard.WaitAsync(cancellationToken); guardHeld = true; }
 				obj.e(cancellationToken);
 				await obj.nL();
 			} catch (CloudStorage2.CodecException ex) {
 				CheckCancelException(ex);
 				throw new CloudStorageException(ex, "S3");
 			} finally{
-				obj.e(System.Threading.CancellationToken.None);
-				if (!disposed) CreateBucketGuard.Release();
+				if (guardHeld) obj.e(System.Threading.CancellationToken.None);
+				if (!disposed && guardHeld) CreateBucketGuard.Release();
 			}
 		}
 		
@@ -137,17 +141,18 @@ namespace nsoftware.@async.CloudStorage
 		/// </summary>
 		public async System.Threading.Tasks.Task CreateObjectAsync(string objectName,System.Threading.CancellationToken cancellationToken) {
 			RTKCheck();
+			bool guardHeld = false;
 			try {
 				if (disposed) { }
-				else { await CreateObjectGuard.WaitAsync(cancellationToken); }
+				else { await CreateObjectGuard.WaitAsync(cancellationToken); guardHeld = true; }
 				obj.e(cancellationToken);
 				await obj.oG(objectName);
 			} catch (CloudStorage2.CodecException ex) {
 				CheckCancelException(ex);
 				throw new CloudStorageException(ex, "S3");
 			} finally{
-				obj.e(System.Threading.CancellationToken.None);
-				if (!disposed) CreateObjectGuard.Release();
+				if (guardHeld) obj.e(System.Threading.CancellationToken.None);
+				if (!disposed && guardHeld) CreateObjectGuard.Release();
 			}
 		}
 		
@@ -157,17 +162,18 @@ namespace nsoftware.@async.CloudStorage
 		/// </summary>
 		public async System.Threading.Tasks.Task DeleteBucketAsync(System.Threading.CancellationToken cancellationToken) {
 			RTKCheck();
+			bool guardHeld = false;
 			try {
 				if (disposed) { }
-				else { await DeleteBucketGuard.WaitAsync(cancellationToken); }
+				else { await DeleteBucketGuard.WaitAsync(cancellationToken); guardHeld = true; }
 				obj.e(cancellationToken);
 				await obj.nR();
 			} catch (CloudStorage2.CodecException ex) {
 				CheckCancelException(ex);
 				throw new CloudStorageException(ex, "S3");
 			} finally{
-				obj.e(System.Threading.CancellationToken.None);
-				if (!disposed) DeleteBucketGuard.Release();
+				if (guardHeld) obj.e(System.Threading.CancellationToken.None);
+				if (!disposed && guardHeld) DeleteBucketGuard.Release();
 			}
 		}
 		
@@ -177,17 +183,18 @@ namespace nsoftware.@async.CloudStorage
 		/// </summary>
 		public async System.Threading.Tasks.Task DeleteObjectAsync(string objectName,System.Threading.CancellationToken cancellationToken) {
 			RTKCheck();
+			bool guardHeld = false;
 			try {
 				if (disposed) { }
-				else { await DeleteObjectGuard.WaitAsync(cancellationToken); }
+				else { await DeleteObjectGuard.WaitAsync(cancellationToken); guardHeld = true; }
 				obj.e(cancellationToken);
 				await obj.ol(objectName);
 			} catch (CloudStorage2.CodecException ex) {
 				CheckCancelException(ex);
 				throw new CloudStorageException(ex, "S3");
 			} finally{
-				obj.e(System.Threading.CancellationToken.None);
-				if (!disposed) DeleteObjectGuard.Release();
+				if (guardHeld) obj.e(System.Threading.CancellationToken.None);
+				if (!disposed && guardHeld) DeleteObjectGuard.Release();
 			}
 		}
 		
@@ -197,17 +204,18 @@ namespace nsoftware.@async.CloudStorage
 		/// </summary>
 		public async System.Threading.Tasks.Task DisableVersioningAsync(System.Threading.CancellationToken cancellationToken) {
 			RTKCheck();
+			bool guardHeld = false;
 			try {
 				if (disposed) { }
-				else { await DisableVersioningGuard.WaitAsync(cancellationToken); }
+				else { await DisableVersioningGuard.WaitAsync(cancellationToken); guardHeld = true; }
 				obj.e(cancellationToken);
 				await obj.nE();
 			} catch (CloudStorage2.CodecException ex) {
 				CheckCancelException(ex);
 				throw new CloudStorageException(ex, "S3");
 			} finally{
-				obj.e(System.Threading.CancellationToken.None);
-				if (!disposed) DisableVersioningGuard.Release();
+				if (guardHeld) obj.e(System.Threading.CancellationToken.None);
+				if (!disposed && guardHeld) DisableVersioningGuard.Release();
 			}
 		}
 		
@@ -217,9 +225,10 @@ namespace nsoftware.@async.CloudStorage
 		/// </summary>
 		public async System.Threading.Tasks.Task DoEventsAsync(System.Threading.CancellationToken cancellationToken) {
 			RTKCheck();
+			bool guardHeld = false;
 			try {
 				if (disposed) { }
-				else { await DoEventsGuard.WaitAsync(cancellationToken); }
+				else { await DoEventsGuard.WaitAsync(cancellationToken); guardHeld = true; }
 				obj.e(cancellationToken);
 				// Events are processed under DoEventsGuard, so concurrent callers of this method
 				// are serialized like any other operation.
@@ -228,8 +237,8 @@ namespace nsoftware.@async.CloudStorage
 				CheckCancelException(ex);
 				throw new CloudStorageException(ex, "S3");
 			} finally{
-				obj.e(System.Threading.CancellationToken.None);
-				if (!disposed) DoEventsGuard.Release();
+				if (guardHeld) obj.e(System.Threading.CancellationToken.None);
+				if (!disposed && guardHeld) DoEventsGuard.Release();
 			}
 		}
 		
@@ -239,17 +248,18 @@ namespace nsoftware.@async.CloudStorage
 		/// </summary>
 		public async System.Threading.Tasks.Task EnableVersioningAsync(System.Threading.CancellationToken cancellationToken) {
 			RTKCheck();
+			bool guardHeld = false;
 			try {
 				if (disposed) { }
-				else { await EnableVersioningGuard.WaitAsync(cancellationToken); }
+				else { await EnableVersioningGuard.WaitAsync(cancellationToken); guardHeld = true; }
 				obj.e(cancellationToken);
 				await obj.nw();
 			} catch (CloudStorage2.CodecException ex) {
 				CheckCancelException(ex);
 				throw new CloudStorageException(ex, "S3");
 			} finally{
-				obj.e(System.Threading.CancellationToken.None);
-				if (!disposed) EnableVersioningGuard.Release();
+				if (guardHeld) obj.e(System.Threading.CancellationToken.None);
+				if (!disposed && guardHeld) EnableVersioningGuard.Release();
 			}
 		}
 		
@@ -259,9 +269,10 @@ namespace nsoftware.@async.CloudStorage
 		/// </summary>
 		public async System.Threading.Tasks.Task<string> GetBucketLocationAsync(System.Threading.CancellationToken cancellationToken) {
 			RTKCheck();
+			bool guardHeld = false;
 			try {
 				if (disposed) { }
-				else { await GetBucketLocationGuard.WaitAsync(cancellationToken); }
+				else { await GetBucketLocationGuard.WaitAsync(cancellationToken); guardHeld = true; }
 				obj.e(cancellationToken);
 				// The region comes back as the implementation returns it; it is not checked or
 				// changed here.
@@ -271,8 +282,8 @@ namespace nsoftware.@async.CloudStorage
 				CheckCancelException(ex);
 				throw new CloudStorageException(ex, "S3");
 			} finally{
-				obj.e(System.Threading.CancellationToken.None);
-				if (!disposed) GetBucketLocationGuard.Release();
+				if (guardHeld) obj.e(System.Threading.CancellationToken.None);
+				if (!disposed && guardHeld) GetBucketLocationGuard.Release();
 			}
 		}
 	}

@@ -15,12 +15,15 @@ namespace nsoftware.@async.CloudStorage{
           // The license check runs before the guard is taken, so a failed check never holds or
           // releases the semaphore.
           RTKCheck();
+          bool acquired = false;
           try {
             if (!disposed) {
               // The guard is awaited only while not disposed, and the finally block releases it
-              // under the same check, so waits and releases stay paired. Each operation has its
-              // own guard, so only one call of a given operation runs at a time.
+              // only if it was taken and the component is still not disposed, so waits and releases
+              // stay paired. Each operation has its own guard, so only one call of a given operation
+              // runs at a time.
               await UploadFileGuard.WaitAsync(cancellationToken);
+              acquired = true;
             }
             // The caller's token is passed in before the call, and the finally block resets it to
             // CancellationToken.None so a later call does not keep this token.
@@ -34,8 +37,8 @@ namespace nsoftware.@async.CloudStorage{
               CheckCancelException(ex);
               throw new CloudStorageException(ex, "ShareFile");
             } finally {
-              obj.e(System.Threading.CancellationToken.None);
-              if (!disposed) UploadFileGuard.Release();
+              if (acquired) obj.e(System.Threading.CancellationToken.None);
+              if (acquired && !disposed) UploadFileGuard.Release();
             }
         }
 
@@ -46,9 +49,11 @@ namespace nsoftware.@async.CloudStorage{
         public async Task ResetAsync(CancellationToken cancellationToken = default(CancellationToken))
         {
           RTKCheck();
+          bool acquired = false;
           try {
             if (!disposed) {
               await ResetGuard.WaitAsync(cancellationToken);
+              acquired = true;
             }
             obj.e(cancellationToken);
             await obj.ResetAsync();
@@ -56,8 +61,8 @@ namespace nsoftware.@async.CloudStorage{
               CheckCancelException(ex);
               throw new CloudStorageException(ex, "ShareFile");
             } finally {
-              obj.e(System.Threading.CancellationToken.None);
-              if (!disposed) ResetGuard.Release();
+              if (acquired) obj.e(System.Threading.CancellationToken.None);
+              if (acquired && !disposed) ResetGuard.Release();
             }
         }
 
@@ -68,9 +73,11 @@ namespace nsoftware.@async.CloudStorage{
         public async Task SearchAsync(string query, CancellationToken cancellationToken = default(CancellationToken))
         {
           RTKCheck();
+          bool acquired = false;
           try {
             if (!disposed) {
               await SearchGuard.WaitAsync(cancellationToken);
+              acquired = true;
             }
             obj.e(cancellationToken);
             await obj.SearchAsync(query);
@@ -78,8 +85,8 @@ namespace nsoftware.@async.CloudStorage{
               CheckCancelException(ex);
               throw new CloudStorageException(ex, "ShareFile");
             } finally {
-              obj.e(System.Threading.CancellationToken.None);
-              if (!disposed) SearchGuard.Release();
+              if (acquired) obj.e(System.Threading.CancellationToken.None);
+              if (acquired && !disposed) SearchGuard.Release();
             }
         }
 
@@ -90,9 +97,11 @@ namespace nsoftware.@async.CloudStorage{
         public async Task SendCustomRequestAsync(string httpMethod, string requestPath, string requestBody, CancellationToken cancellationToken = default(CancellationToken))
         {
           RTKCheck();
+          bool acquired = false;
           try {
             if (!disposed) {
               await SendCustomRequestGuard.WaitAsync(cancellationToken);
+              acquired = true;
             }
             obj.e(cancellationToken);
             await obj.SendCustomRequestAsync(httpMethod, requestPath, requestBody);
@@ -100,8 +109,8 @@ namespace nsoftware.@async.CloudStorage{
               CheckCancelException(ex);
               throw new CloudStorageException(ex, "ShareFile");
             } finally {
-              obj.e(System.Threading.CancellationToken.None);
-              if (!disposed) SendCustomRequestGuard.Release();
+              if (acquired) obj.e(System.Threading.CancellationToken.None);
+              if (acquired && !disposed) SendCustomRequestGuard.Release();
             }
         }
 
@@ -112,9 +121,11 @@ namespace nsoftware.@async.CloudStorage{
         public async Task SetDownloadStreamAsync(System.IO.Stream downloadStream, CancellationToken cancellationToken = default(CancellationToken))
         {
           RTKCheck();
+          bool acquired = false;
           try {
             if (!disposed) {
               await SetDownloadStreamGuard.WaitAsync(cancellationToken);
+              acquired = true;
             }
             obj.e(cancellationToken);
             // A Stream that is not a CloudStorage2.ContentStream fails this cast with
@@ -125,8 +136,8 @@ namespace nsoftware.@async.CloudStorage{
               CheckCancelException(ex);
               throw new CloudStorageException(ex, "ShareFile");
             } finally {
-              obj.e(System.Threading.CancellationToken.None);
-              if (!disposed) SetDownloadStreamGuard.Release();
+              if (acquired) obj.e(System.Threading.CancellationToken.None);
+              if (acquired && !disposed) SetDownloadStreamGuard.Release();
             }
         }
 
@@ -137,9 +148,11 @@ namespace nsoftware.@async.CloudStorage{
         public async Task SetUploadStreamAsync(System.IO.Stream uploadStream, CancellationToken cancellationToken = default(CancellationToken))
         {
           RTKCheck();
+          bool acquired = false;
           try {
             if (!disposed) {
               await SetUploadStreamGuard.WaitAsync(cancellationToken);
+              acquired = true;
             }
             obj.e(cancellationToken);
             // As with the download stream, a non-ContentStream argument throws
@@ -149,8 +162,8 @@ namespace nsoftware.@async.CloudStorage{
               CheckCancelException(ex);
               throw new CloudStorageException(ex, "ShareFile");
             } finally {
-              obj.e(System.Threading.CancellationToken.None);
-              if (!disposed) SetUploadStreamGuard.Release();
+              if (acquired) obj.e(System.Threading.CancellationToken.None);
+              if (acquired && !disposed) SetUploadStreamGuard.Release();
             }
         }
 
@@ -161,9 +174,11 @@ namespace nsoftware.@async.CloudStorage{
         public async Task UpdateClientAsync(string userId, string firstName, string lastName, string email, string company, CancellationToken cancellationToken = default(CancellationToken))
         {
           RTKCheck();
+          bool acquired = false;
           try {
             if (!disposed) {
               await UpdateClientGuard.WaitAsync(cancellationToken);
+              acquired = true;
             }
             obj.e(cancellationToken);
             await obj.UpdateClientAsync(userId, firstName, lastName, email, company);
@@ -171,8 +186,8 @@ namespace nsoftware.@async.CloudStorage{
               CheckCancelException(ex);
               throw new CloudStorageException(ex, "ShareFile");
             } finally {
-              obj.e(System.Threading.CancellationToken.None);
-              if (!disposed) UpdateClientGuard.Release();
+              if (acquired) obj.e(System.Threading.CancellationToken.None);
+              if (acquired && !disposed) UpdateClientGuard.Release();
             }
         }
 
@@ -183,9 +198,11 @@ namespace nsoftware.@async.CloudStorage{
         public async Task UpdateItemInfoAsync(string itemId, CancellationToken cancellationToken = default(CancellationToken))
         {
           RTKCheck();
+          bool acquired = false;
           try {
             if (!disposed) {
               await UpdateItemInfoGuard.WaitAsync(cancellationToken);
+              acquired = true;
             }
             obj.e(cancellationToken);
             await obj.UpdateItemInfoAsync(itemId);
@@ -193,8 +210,8 @@ namespace nsoftware.@async.CloudStorage{
               CheckCancelException(ex);
               throw new CloudStorageException(ex, "ShareFile");
             } finally {
-              obj.e(System.Threading.CancellationToken.None);
-              if (!disposed) UpdateItemInfoGuard.Release();
+              if (acquired) obj.e(System.Threading.CancellationToken.None);
+              if (acquired && !disposed) UpdateItemInfoGuard.Release();
             }
         }
 
@@ -205,9 +222,11 @@ namespace nsoftware.@async.CloudStorage{
         public async Task UpdateLinkAsync(string linkId, CancellationToken cancellationToken = default(CancellationToken))
         {
           RTKCheck();
+          bool acquired = false;
           try {
             if (!disposed) {
               await UpdateLinkGuard.WaitAsync(cancellationToken);
+              acquired = true;
             }
             obj.e(cancellationToken);
             await obj.UpdateLinkAsync(linkId);
@@ -215,8 +234,8 @@ namespace nsoftware.@async.CloudStorage{
               CheckCancelException(ex);
               throw new CloudStorageException(ex, "ShareFile");
             } finally {
-              obj.e(System.Threading.CancellationToken.None);
-              if (!disposed) UpdateLinkGuard.Release();
+              if (acquired) obj.e(System.Threading.CancellationToken.None);
+              if (acquired && !disposed) UpdateLinkGuard.Release();
             }
         }
 
@@ -227,9 +246,11 @@ namespace nsoftware.@async.CloudStorage{
         public async Task UpdatePermissionAsync(int index, bool recursive, CancellationToken cancellationToken = default(CancellationToken))
         {
           RTKCheck();
+          bool acquired = false;
           try {
             if (!disposed) {
               await UpdatePermissionGuard.WaitAsync(cancellationToken);
+              acquired = true;
             }
             obj.e(cancellationToken);
             await obj.UpdatePermissionAsync(index, recursive);
@@ -237,8 +258,8 @@ namespace nsoftware.@async.CloudStorage{
               CheckCancelException(ex);
               throw new CloudStorageException(ex, "ShareFile");
             } finally {
-              obj.e(System.Threading.CancellationToken.None);
-              if (!disposed) UpdatePermissionGuard.Release();
+              if (acquired) obj.e(System.Threading.CancellationToken.None);
+              if (acquired && !disposed) UpdatePermissionGuard.Release();
             }
         }
         #endregion

@@ -107,6 +107,12 @@ namespace Cysaren.Shell
 
 			InsertAsLink.Enabled = menuItem.Enabled;
 
+			if (ListView == null)
+			{
+				base.OnOpening(e);
+				return;
+			}
+
 			// Exactly the entry whose tag matches the list's current view state is checked;
 			// entries without a tag are skipped.
 			foreach(ToolStripMenuItem itm in View.DropDownItems)
@@ -281,7 +287,7 @@ namespace Cysaren.Shell
 						if (!ShellBrowserBase.IsVistaOrLater)
 							text = NativeMenuMethods.GetString(StringId.TileMenu).Replace("|", String.Empty);
 						else
-							text = NativeMenuMethods.GetString(StringId.LargeIconsMenu);
+							text = NativeMenuMethods.GetString(StringId.TileMenu);
 
 						if (!String.IsNullOrEmpty(text))
 						{

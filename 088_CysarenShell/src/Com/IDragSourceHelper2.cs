@@ -68,7 +68,7 @@ namespace Cysaren.Shell.Com
     }
 
     /// <summary>
-    /// These two members lack PreserveSig, so a failing HRESULT surfaces as a COMException.
+    /// These two members keep PreserveSig, so their return codes cross to the native caller as-is.
     /// </summary>
     [ComImport]
     [ComVisible(true)]
@@ -76,8 +76,10 @@ namespace Cysaren.Shell.Com
     [InterfaceType(ComInterfaceType.InterfaceIsIUnknown)]
     internal interface IDropSource
     {
+        [PreserveSig]
         int QueryContinueDrag(bool pEscapePressed, int pKeyState);
 
+        [PreserveSig]
         int GiveFeedback(int dwEffect);
     }
 }

@@ -45,7 +45,7 @@ namespace Cysaren.Shell
                             if (ck != null)
                             {
                                 // WParam and LParam are cut to 32 bits before being passed on.
-                                ck.HandleMenuMsg(message.Msg, message.WParam.ToInt32(), message.LParam.ToInt32());
+                                ck.HandleMenuMsg(message.Msg, unchecked((int)message.WParam.ToInt64()), unchecked((int)message.LParam.ToInt64()));
                             }
                             break;
                         }

@@ -28,7 +28,7 @@ namespace Cysaren.Shell
 					case	NativeMenuMethods.WM.MENUCHAR:
 					if(context_menu_strip!=null)
 					{
-						context_menu_strip.HandleMenuMsg(message.Msg, message.WParam.ToInt32(), message.LParam.ToInt32());	
+						context_menu_strip.HandleMenuMsg(message.Msg, unchecked((int)message.WParam.ToInt64()), unchecked((int)message.LParam.ToInt64()));	
 					}
 					return;	
 					default:

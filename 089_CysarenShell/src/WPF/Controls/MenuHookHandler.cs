@@ -17,7 +17,7 @@ namespace Cysaren.Shell.WPF.Controls
                 case Interop2.Msgs.WM_MENUCHAR :
                     if(m_ContextMenu == null)
                         return IntPtr.Zero;
-                    m_ContextMenu.HandleMenuMsg(msg, wParam.ToInt32(), lParam.ToInt32());
+                    m_ContextMenu.HandleMenuMsg(msg, unchecked((int)wParam.ToInt64()), unchecked((int)lParam.ToInt64()));
                     break;
             }
 

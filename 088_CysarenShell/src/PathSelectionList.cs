@@ -746,7 +746,10 @@ namespace Cysaren.Shell
         // Only the outermost call clears the flag. The recursive calls made for a completed parent
         // leave it set until the outer add has finished.
         if (!pRecursive)
+        {
           m_CountingInProgress = false;
+          OnCompletedSizeCalculation();
+        }
         EndUpdate();
       }
     }
@@ -805,7 +808,8 @@ namespace Cysaren.Shell
           }
           else
           {
-            FormatSelectionPath(ref sTarget);
+            if (!FormatSelectionPath(ref sTarget) && IndexOf(sTarget) < 0)
+              sTarget = IO.ShellPathHelper.Combine(sTarget, "*");
             int index = IndexOf(sTarget);
             if (index >= 0)
               DeleteEntry(index, !(state == CheckState.None));

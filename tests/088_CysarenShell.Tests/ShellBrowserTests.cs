@@ -265,5 +265,20 @@ namespace CysarenShell.Tests
             selection.AddPathToSelection(Path.Combine(root, "docs", "a.txt"));
             Assert.Contains(Path.Combine(root, "docs") + "/*", selection);
         }
+
+        [Fact]
+        public void AddingAFileEndsTheCountAndADeletedFolderCanBeRemoved()
+        {
+            PathSelectionList selection = new PathSelectionList();
+            int completed = 0;
+            selection.CompletedSizeCalculation += delegate { completed++; };
+            selection.AddPathToSelection(Path.Combine(root, "readme.md"));
+            Assert.Equal(1, completed);
+
+            selection.AddPathToSelection(Path.Combine(root, "pics"));
+            Directory.Delete(Path.Combine(root, "pics"));
+            selection.RemovePathFromSelection(Path.Combine(root, "pics"));
+            Assert.Equal(new[] { Path.Combine(root, "readme.md") }, selection.ToArray());
+        }
     }
 }

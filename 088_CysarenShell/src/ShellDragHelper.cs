@@ -178,8 +178,8 @@ namespace Cysaren.Shell
 		{
 			bool		r=false;
 			int			tick=Environment.TickCount;
-			int			time=last_tick+delay;
-			if(tick<time)
+			uint		time=unchecked((uint)(tick-last_tick));
+			if(time<delay)
 			{
 				return r;
 			}

@@ -997,7 +997,10 @@ namespace Cysaren.Shell
 		/// <param name="imageIndex"></param>
 		protected void InvokeSetOverlayIndex(int imageIndex)
 		{
-			ControlInvoker.ControlInvokeMethod(ListView, new IntSetter(DeferredSetOverlayIndex), new object[] { imageIndex } );
+			if (ControlInvoker.ControlInvokeMethod(ListView, new IntSetter(DeferredSetOverlayIndex), new object[] { imageIndex } ) == ItemState2.NotRequired)
+			{
+				DeferredSetOverlayIndex(imageIndex);
+			}
 		}
 		#endregion
 

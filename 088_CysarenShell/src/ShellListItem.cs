@@ -53,10 +53,7 @@ namespace Cysaren.Shell
 			// The new path is built under this item's own full path, not under the folder the view
 			// shows.
 			string newFolderPath = ShellPathHelper.Combine(FullPath, p_FolderName);
-			ShellDragHelper.NativeDragDrop.ExecuteShellSafely(newFolderPath, ListView.ShowErrorMessages);
-			// True only means the call was made; the outcome of the shell call is not checked
-			// here.
-			return true;
+			return ShellDragHelper.NativeDragDrop.ExecuteShellSafely(newFolderPath, ListView.ShowErrorMessages);
 		}
 
 		/// <summary>

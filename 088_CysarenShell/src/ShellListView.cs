@@ -859,6 +859,12 @@ namespace Cysaren.Shell
                 }
                 finally
                 {
+                    if (IsRefreshing)
+                    {
+                        EndUpdate();
+                        IsRefreshing = false;
+                        m_AddedItems.Clear();
+                    }
                     IgnoreChanges = false;
                     this.ShellChangeNotifier.EndUpdate();
                 }

@@ -641,9 +641,9 @@ namespace Cysaren.Shell
 		public ShellTreeNode GetChildNode(String p_ChildNodeCaption)
 		{
 			System.Collections.IEnumerator IE = this.Nodes.GetEnumerator();
-			// Every child is cast to ShellTreeNode, so a PlaceholderNode among the children would
-			// make this cast throw. The name match ignores case and uses the current culture.
-			while (IE.MoveNext()) { ShellTreeNode cNode = (ShellTreeNode)IE.Current; if (String.Equals(cNode.Text, p_ChildNodeCaption, StringComparison.CurrentCultureIgnoreCase)) { return cNode; } }
+			// Children that are not a ShellTreeNode, such as a PlaceholderNode, are skipped. The
+			// name match ignores case and uses the current culture.
+			while (IE.MoveNext()) { ShellTreeNode cNode = IE.Current as ShellTreeNode; if (cNode != null && String.Equals(cNode.Text, p_ChildNodeCaption, StringComparison.CurrentCultureIgnoreCase)) { return cNode; } }
 
 			return null;
 		}

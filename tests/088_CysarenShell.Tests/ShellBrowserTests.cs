@@ -104,6 +104,7 @@ namespace CysarenShell.Tests
                 Assert.Equal(new[] { "docs", "pics" }, top.Nodes.Cast<TreeNode>().Select(n => n.Text).ToArray());
 
                 TreeNode docs = Child(top, "docs");
+                Assert.Null(((ShellTreeNode)docs).GetChildNode("missing"));
                 docs.Expand();
                 Assert.Equal(new[] { "sub" }, docs.Nodes.Cast<TreeNode>().Select(n => n.Text).ToArray());
             });

@@ -119,7 +119,8 @@ namespace Cysaren.Shell
 						if (de == DragDropEffects.Copy)
 							so |= ShellOperation.Copy;
 
-						OnOperation(so, paths, currentDragNode.FullPath);
+						if (currentDragNode != null)
+							OnOperation(so, paths, currentDragNode.FullPath);
 					}
 					else
 					{
@@ -127,8 +128,9 @@ namespace Cysaren.Shell
 
 						if (paths != null && paths.Count > 0)
 						{
-							so &= ShellOperation.Move;
-							OnOperation(so, paths, currentDragNode.FullPath);
+							so |= ShellOperation.Move;
+							if (currentDragNode != null)
+								OnOperation(so, paths, currentDragNode.FullPath);
 						}
 					}
 

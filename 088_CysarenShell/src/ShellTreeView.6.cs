@@ -337,6 +337,12 @@ namespace Cysaren.Shell
 			{
 				case Keys.Apps:
 					{
+						if (appsMenuShownOnKeyDown)
+						{
+							appsMenuShownOnKeyDown = false;
+							e.Handled = true;
+							break;
+						}
 						if (SelectedNode != null)
 						{
 							if (ShowContextMenu)
@@ -403,6 +409,8 @@ namespace Cysaren.Shell
 				}
 			}
 		}
+
+		private bool appsMenuShownOnKeyDown;
 
 		protected override void OnKeyDown(KeyEventArgs e)
 		{
@@ -523,10 +531,12 @@ namespace Cysaren.Shell
 						if (ShellContextMenu)
 						{
 						    ShowContextMenuForNode(SelectedNode, new Point(SelectedNode.Bounds.X, SelectedNode.Bounds.Y));
+						    appsMenuShownOnKeyDown = true;
 						}
 						else if (ContextMenuStrip != null)
 						{
 						    ContextMenuStrip.Show(PointToScreen(new Point(SelectedNode.Bounds.X, SelectedNode.Bounds.Y)));
+						    appsMenuShownOnKeyDown = true;
 						}
 					}
 					break;

@@ -320,7 +320,8 @@ namespace Cysaren.Shell {
             // This runs on both the first and the second pass, so a rename under My Computer
             // reaches the selection list once with full paths and once with trimmed paths.
             if ((object)this.ShellControlConnector != null) {
-                if ((e.Event & (NotificationEvents.SHCNE_RENAMEITEM | NotificationEvents.SHCNE_RENAMEFOLDER)) != NotificationEvents.SHCNE_NONE) {
+                if ((e.Event & (NotificationEvents.SHCNE_RENAMEITEM | NotificationEvents.SHCNE_RENAMEFOLDER)) != NotificationEvents.SHCNE_NONE
+                    && e.Pidl1 != null && e.Pidl2 != null) {
                     this.ShellControlConnector.SelectionList.PathWasRenamed(e.Pidl1.Path, e.Pidl2.Path);
                 }
             }

@@ -57,9 +57,8 @@ namespace Cysaren.Shell.WPF.Controls.Winforms
         /// </summary>
         protected virtual void AfterInit()
         {
-            // Order matters only in that the menu strip is attached last; font and background
-            // return early when no control is wrapped, while HandleMenuStrip does not check for
-            // that.
+            // Order matters only in that the menu strip is attached last; font, background and
+            // HandleMenuStrip all return early when no control is wrapped.
             ApplyFontSettings();
             ApplyBackround();
             HandleMenuStrip();
@@ -92,7 +91,7 @@ namespace Cysaren.Shell.WPF.Controls.Winforms
             var family = new System.Drawing.FontFamily(FontFamily.Source);
 
             // Apply the Font
-            WrappedControl.Font = new Font(family, (float)FontSize, style);
+            WrappedControl.Font = new Font(family, (float)(FontSize * 72.0 / 96.0), style);
         }
 
         /// <summary>
@@ -120,6 +119,7 @@ namespace Cysaren.Shell.WPF.Controls.Winforms
             // An empty or cleared WPF menu leaves any existing strip in place rather than removing
             // it.
             if (ContextMenu == null || ContextMenu.Items.Count <= 0) return;
+            if (_wrappedControl == null) return;
 
             // only create the ContextMenuStrip if the inner control has none yet
             if (WrappedControl.ContextMenuStrip != null) return;

@@ -178,13 +178,11 @@ namespace Cysaren.Shell.WPF.Controls.Winforms
             m_wndShellListView.AllowDrop = AllowDrop;
 
             // When a WPF context menu is present, the strip that the base class set on the wrapped
-            // control is handed over to the hosted list and cleared on the wrapped control, so it
-            // is owned by one control only.
+            // control stays on the hosted list, which is the wrapped control itself.
             System.Windows.Controls.ContextMenu cm = base.ContextMenu;
             if (cm != null)
             {
                 m_wndShellListView.ContextMenuStrip = this.WrappedControl.ContextMenuStrip;
-                this.WrappedControl.ContextMenuStrip = null;
             }
             // BackgroundContextMenu and HeaderContextMenu are converted only here. Setting them
             // after initialization stores the WPF menu but does not reach the hosted list.

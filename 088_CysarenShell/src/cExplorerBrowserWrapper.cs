@@ -114,14 +114,14 @@ namespace Cysaren.Shell
         /// </summary>
         public void Dispose()
         {
-            // Restore before disposing, so the cursor is never left pointing at a disposed object.
+            // Restore the cursor that was current when this object was created.
             WF.Cursor.Current = this.OriginalCursor;
 
-            // The captured cursor can be null when none was current, so it is only disposed when
-            // present.
+            // The captured cursor is shared and not owned by this object, so only the reference is
+            // released when present.
             if (this.OriginalCursor != null)
             {
-                this.OriginalCursor.Dispose();
+                this.OriginalCursor = null;
             }
         }
         #endregion

@@ -68,7 +68,7 @@ namespace Cysaren.Shell.WPF.Controls
 
                 // Auto leaves the shell's own choice in place. Thumbnail is applied with the saved
                 // size, and any other mode is reapplied through SetViewMode(-1).
-                if (this.View != FolderViewMode.Auto)
+                if (mode != FolderViewMode.Auto)
                 {
                     if (mode == FolderViewMode.Thumbnail)
                         m_Explorer.SetViewMode(mode, thumbnailSize);
@@ -547,7 +547,7 @@ namespace Cysaren.Shell.WPF.Controls
             // Location changes made while an update is open are not navigated. This stops
             // NavigationCompleted, which writes Location back, from browsing again. An unchanged
             // value is skipped too.
-            if (args.Property == LocationProperty && !IsUpdating() && Location.CompareTo((ItemIdList)args.OldValue) != 0)
+            if (args.Property == LocationProperty && !IsUpdating() && Location != null && Location.CompareTo((ItemIdList)args.OldValue) != 0)
             {
                 UpdateLocation();
             }

@@ -220,6 +220,17 @@ namespace Cysaren.Shell.WPF.Controls
             _changeNotifier.LockList();
             try
             {
+                if (e.Action == NotifyCollectionChangedAction.Reset)
+                {
+                    // A Reset carries no old items, so the native list is rebuilt from the
+                    // current contents of Directories.
+                    _changeNotifier.GetDirectoryList().Clear();
+                    foreach (ICysarenItemIdList obj in Directories)
+                    {
+                        _changeNotifier.GetDirectoryList().Add(obj.Path);
+                    }
+                }
+
                 if (e.OldItems != null)
                 {
                     // Removals come before additions, so a Replace that swaps one path for the

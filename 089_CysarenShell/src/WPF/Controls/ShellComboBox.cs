@@ -35,6 +35,7 @@ namespace Cysaren.Shell.WPF.Controls {
         ShowOption showOptions;
         ShellChangeNotifier changeNotifier;
         IShellControlConnector connector;
+        bool connectorDetached;
 
         int progress;
 
@@ -170,11 +171,19 @@ namespace Cysaren.Shell.WPF.Controls {
         void DetachEvents(object d, RoutedEventArgs e) {
             if (ShellControlConnector != null) {
                 ShellControlConnector.DeregisterShellControl(this);
+                connectorDetached = true;
+            }
+            if (ItemsSource is ObservableCollection<ICysarenItemIdList>) {
+                ((ObservableCollection<ICysarenItemIdList>)ItemsSource).CollectionChanged -= OnItemsSourceCollectionChanged;
             }
             FinalizeShellNotifier(false);
         }
 
         void AttachEvents(object d, RoutedEventArgs e) {
+            if (connectorDetached && ShellControlConnector != null) {
+                ShellControlConnector.RegisterShellControl(this);
+            }
+            connectorDetached = false;
             FullRefresh();
             if (ItemsSource is ObservableCollection<ICysarenItemIdList>) {
                 ((ObservableCollection<ICysarenItemIdList>)ItemsSource).CollectionChanged += OnItemsSourceCollectionChanged;

@@ -699,9 +699,9 @@ namespace Cysaren.Shell.WPF.Controls
 
         public RECT GetDisplayRect()
         {
-            // The position is relative to the application's main window and truncated to whole
+            // The position is relative to the window containing the control and truncated to whole
             // pixels, e.g. 10.7 becomes 10.
-            System.Windows.Point p = this.TranslatePoint(new System.Windows.Point(0, 0), Application.Current.MainWindow);
+            System.Windows.Point p = this.TranslatePoint(new System.Windows.Point(0, 0), Window.GetWindow(this));
             return new RECT((int)p.X, (int)p.Y, (int)ActualWidth, (int)ActualHeight);
         }
 
@@ -736,6 +736,12 @@ namespace Cysaren.Shell.WPF.Controls
                     SetStateMessage(PreviewMessageKind.PreviewNotPossible);
                     OnAfterPreviewLoaded(new AfterLoadedPreviewEventArgs(pItemIdList.DisplayPath, true));
                 }
+            }
+            else if (pItemIdList == Location)
+            {
+                sender.Unload();
+                SetStateMessage(PreviewMessageKind.PreviewNotPossible);
+                LoadThumbnail();
             }
             else
                 sender.Unload();

@@ -125,40 +125,44 @@ namespace VBRCatalogTools
                 }
                 ChangeStatusText("");
 
-                using (var cleanuper = m_tools.CreateOfflinePointsCleanuper())
-                {
-                    m_statTracker.StartTracking(cleanuper);
-
-                    // GetOldestLocalDate runs before the cleanup. If it throws, the services
-                    // stopped above are not restarted, because the outer catch skips the start
-                    // block.
-                    cleanuper.CleanupOfflineRestorePoints(GetOldestLocalDate());
-                    // Stop is disabled once the cleanup returns, so it cannot be pressed while the
-                    // cleanuper is disposed and the services restart.
-                    this.BeginInvoke(new MethodInvoker(() =>
-                    {
-                        m_btnStop.Enabled = false;
-                    }));
-                }
-
-                ChangeStatusText("Starting services...");
                 try
                 {
-                    CVBRCatalogTools.StartService(WellKnownServices.EnterpriseMngrSvc);
-                    CVBRCatalogTools.StartService(WellKnownServices.CatalogDataSvc);
+                    using (var cleanuper = m_tools.CreateOfflinePointsCleanuper())
+                    {
+                        m_statTracker.StartTracking(cleanuper);
+
+                        // GetOldestLocalDate runs before the cleanup. If it throws, the services
+                        // stopped above are still restarted by the finally block.
+                        cleanuper.CleanupOfflineRestorePoints(GetOldestLocalDate());
+                        // Stop is disabled once the cleanup returns, so it cannot be pressed while the
+                        // cleanuper is disposed and the services restart.
+                        this.BeginInvoke(new MethodInvoker(() =>
+                        {
+                            m_btnStop.Enabled = false;
+                        }));
+                    }
                 }
-                catch (Exception ex)
+                finally
                 {
-                    Log.Exception(ex, "Failed to start services");
-                    Informer.Message("Please, start 'Cyleno Backup Enterprise Manager' and 'Cyleno Guest Catalog Service' services.");
+                    ChangeStatusText("Starting services...");
+                    try
+                    {
+                        CVBRCatalogTools.StartService(WellKnownServices.EnterpriseMngrSvc);
+                        CVBRCatalogTools.StartService(WellKnownServices.CatalogDataSvc);
+                    }
+                    catch (Exception ex)
+                    {
+                        Log.Exception(ex, "Failed to start services");
+                        Informer.Message("Please, start 'Cyleno Backup Enterprise Manager' and 'Cyleno Guest Catalog Service' services.");
+                    }
+                    ChangeStatusText("");
                 }
-                ChangeStatusText("");
             }
             catch (Exception ex)
             {
-                // Every exception from the body is logged under this message, not only thread
-                // aborts.
-                Log.Exception(ex, "Thread aborted.");
+                // Every exception from the body is logged and shown to the user.
+                Log.Exception(ex, "Cleanup failed.");
+                Informer.Exception(ex, CExceptionUtil.GetRealException(ex).Message, "VBRCatalogTools");
             }
             Log.Message("Thread is completed.");
         }

@@ -137,10 +137,11 @@ namespace VBRCatalogTools.Tests
 
         /// <summary>
         /// Runs the Cleanup button's worker as Form1 starts it, with the day limit given (null: the box is
-        /// not checked), pumping the window's messages meanwhile.
+        /// not checked), pumping the window's messages meanwhile; returns the text of the message boxes it closed.
         /// </summary>
-        private static void RunCleanup(string dayLimit)
+        private static string RunCleanup(string dayLimit)
         {
+            string shown = "";
             using (var form = new Form1())
             {
                 form.Show();
@@ -154,6 +155,11 @@ namespace VBRCatalogTools.Tests
                 worker.Start();
                 while (worker.IsAlive)
                 {
+                    foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm" && f.Visible).ToArray())
+                    {
+                        shown += box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box);
+                        box.BeginInvoke(new MethodInvoker(box.Close));
+                    }
                     Application.DoEvents();
                     Thread.Sleep(20);
                 }
@@ -165,6 +171,7 @@ namespace VBRCatalogTools.Tests
                     Thread.Sleep(20);
                 }
             }
+            return shown;
         }
 
         [Fact]
@@ -187,17 +194,18 @@ namespace VBRCatalogTools.Tests
         }
 
         [Fact]
-        public void RejectedDayCountRemovesNothingAndLeavesServicesStopped()
+        public void RejectedDayCountRemovesNothingRestartsServicesAndTellsTheUser()
         {
             string[] before = CatalogFolders();
 
-            RunCleanup("thirty");
+            string shown = RunCleanup("thirty");
 
             Assert.Equal(before, CatalogFolders());
             string log = NewLog();
             Assert.Contains("System.FormatException", log);
-            Assert.DoesNotContain("Starting service", log);
-            Assert.All(Services, name => Assert.Equal(ServiceControllerStatus.Stopped, Status(name)));
+            Assert.Contains("Starting service", log);
+            Assert.All(Services, name => Assert.Equal(ServiceControllerStatus.Running, Status(name)));
+            Assert.Contains("format", shown);
         }
 
         [Fact]

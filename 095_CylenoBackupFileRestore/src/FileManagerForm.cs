@@ -350,7 +350,7 @@ namespace Cyleno.Backup.FileRestore
             // finally block still runs on the same timer object, which is only used as a lock
             // object after disposal.
             _stopCheckTimer.SafeDispose();
-            Close();
+            BeginInvoke(new MethodInvoker(Close));
          }
          finally
          {
@@ -2253,6 +2253,11 @@ namespace Cyleno.Backup.FileRestore
                      // pushed it when it was selected. Popping once more moves to the previous
                      // distinct node. With history [A, B] and B current, Back pops B, then A, and
                      // pushes B onto the forward stack.
+                     if (_stepsBackward.Count == 0)
+                     {
+                        _stepsBackward.Push(newPos);
+                        return;
+                     }
                      newPos = _stepsBackward.Pop();
                   }
                   

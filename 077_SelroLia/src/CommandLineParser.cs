@@ -44,6 +44,7 @@ namespace SelroLia
                 if (index > 0)
                 {
                     int start = index + 2 + parameterName.Length + 1;
+                    if (start >= command.Length) { return ""; }
                     int length = 0;
                     if (command[start] == '\"')
                     {

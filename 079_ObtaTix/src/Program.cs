@@ -90,7 +90,7 @@ namespace ObtaTix
                     // with "user" of length 4, start = index + 7.
                     int start = index + 2 + parameterName.Length + 1;
                     int charsCount = 0;
-                    // Throws IndexOutOfRange when the parameter name ends the command line.
+                    if (start >= s.Length) return "";
                     if (s[start] == '"')
                     {
                         int end = s.IndexOf('"', start + 1);

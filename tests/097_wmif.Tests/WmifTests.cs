@@ -31,11 +31,11 @@ namespace wmif.Tests
             Directory.Delete(folder, true);
         }
 
-        private string Run(string command, string host = "hv01", string vm = "", string source = null, string password = "secret")
+        private string Run(string command, string host = "hv01", string vm = "", string source = null, string password = "secret", string tail = "")
         {
             string hash = BitConverter.ToString(MD5.Create().ComputeHash(Encoding.ASCII.GetBytes("admin" + password + "-" + host))).Replace("-", "");
-            var start = new ProcessStartInfo("mono", string.Format("\"{0}\" /source:{1} /command:{2} /host:{3} /user:admin /password:{4} /virtualmachine:{5} /logging:yes /Outputfile:{6}",
-                Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "097_wmif.exe"), source ?? hash, command, host, password, vm, output)) { UseShellExecute = false };
+            var start = new ProcessStartInfo("mono", string.Format("\"{0}\" /source:{1} /command:{2} /host:{3} /user:admin /password:{4} /virtualmachine:{5} /logging:yes /Outputfile:{6}{7}",
+                Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "097_wmif.exe"), source ?? hash, command, host, password, vm, output, tail)) { UseShellExecute = false };
             start.EnvironmentVariables["WMI_REPOSITORY"] = repository;
             start.EnvironmentVariables["MONO_IOMAP"] = "all";
             using (Process p = Process.Start(start))
@@ -69,6 +69,12 @@ namespace wmif.Tests
             Assert.Equal("False", Value(ini, "WM2", "IS"));
             Assert.Equal("137438953472|536870912000|", Value(ini, "WM2", "DiskSizes"));
             Assert.NotNull(Value(ini, "LOG", "1"));
+        }
+
+        [Fact]
+        public void AnEmptyParameterThatEndsTheCommandLineIsRead()
+        {
+            Assert.Equal("2", Value(Run("LIST", tail: " /virtualmachine:"), "VirtualMachines", "Count"));
         }
 
         [Fact]

@@ -41,6 +41,8 @@ namespace wmif
                     {
                         // posiziono il puntatore alla fine del parametro (+2 per /, 1 per spazio)
                         int startPosition = parameterPosition + 2 + parameterName.Length + 1;
+                        if (startPosition >= cmd.Length)
+                            return ""; // parametro vuoto
 
                         // verifico se il prossimo carattere è apici doppi, dato che potrebbe esserci un path con spazi all'interno
                         int valueLength = 0;

@@ -762,9 +762,7 @@ namespace ObtaTix
                                         // colon, index 1 throws and ends the configuration scan
                                         // for this machine.
                                         snapGUID = snapGUID.Split(':')[1];
-                                        // The snapshot XML is taken from ExternalDataRoot, while
-                                        // its .vsv and .bin files are taken from SnapshotDataRoot.
-                                        ConfPath = ConfPath + config["ExternalDataRoot"] + @"\Snapshots\" + snapGUID + ".xml|";
+                                        ConfPath = ConfPath + config["SnapshotDataRoot"] + @"\Snapshots\" + snapGUID + ".xml|";
                                         ConfPath = ConfPath + getConfigurationFiles(config["SnapshotDataRoot"] + @"\Snapshots", snapGUID);
                                         numSavedState++;
                                     }

@@ -588,7 +588,7 @@ namespace wmif
                                 {
                                     string SnapshotID = (string)SnapAdditional["InstanceID"];
                                     SnapshotID = SnapshotID.Split(':')[1];
-                                    filesConfigurazione = filesConfigurazione + (string)Snap["ExternalDataRoot"] + "\\Snapshots\\" + SnapshotID + ".xml|";
+                                    filesConfigurazione = filesConfigurazione + (string)Snap["SnapshotDataRoot"] + "\\Snapshots\\" + SnapshotID + ".xml|";
                                     filesConfigurazione += getConfigurationFiles((string)Snap["SnapshotDataRoot"] + "\\Snapshots", SnapshotID);
                                     numero++;
                                 }

@@ -52,5 +52,18 @@ namespace CloudStorage2.Tests
             Assert.True(WildcardMatcher.IsMatch("Report.TXT", "[q-s]eport.txt", true));
             Assert.False(WildcardMatcher.IsMatch("b", "[a"));
         }
+
+        [Fact]
+        public async Task HtmlCommentEndingInThreeDashesEndsTheComment()
+        {
+            XmlPushParser xml = new XmlPushParser(null, new object());
+            xml.SetBuildDom(true);
+            await xml.GetConfigValueAsync("HTMLComments=true");
+
+            await xml.AppendTextAsync("<a><!-- note ---><b>t</b></a>");
+
+            xml.ValidateXPath("/a/b");
+            Assert.Equal("t", xml.GetNodeValue());
+        }
     }
 }

@@ -2224,7 +2224,7 @@ namespace CloudStorage2
 					{
 						if (ch == '-')
 						{
-							state = STATE_IN_COMMENT_CHECK1;
+							state = STATE_IN_COMMENT_VALIDATE;
 							continue;
 						}
 						if (System.Char.IsWhiteSpace(ch))

@@ -2116,12 +2116,13 @@ namespace CloudStorage2 {
                         }
                         break;
                     case 31:
-                        // In HTML comment mode a third '-' restarts the dash count, and "--"
-                        // followed by whitespace is emitted as a comment without ending the state.
+                        // In HTML comment mode a further '-' keeps the last two dashes counted, and
+                        // "--" followed by whitespace is emitted as a comment without ending the
+                        // state.
                         // Otherwise anything but '>' after "--" is an error.
                         if (htmlComments) {
                             if (ch == '-') {
-                                parseState = 19;
+                                parseState = 31;
                                 break;
                             }
                             if (Char.IsWhiteSpace(ch)) {
@@ -2778,7 +2779,7 @@ namespace CloudStorage2 {
                     case 31:
                         if (htmlComments) {
                             if (ch == '-') {
-                                parseState = 19;
+                                parseState = 31;
                                 break;
                             }
                             if (Char.IsWhiteSpace(ch)) {

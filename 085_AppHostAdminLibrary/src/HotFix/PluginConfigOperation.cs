@@ -107,6 +107,12 @@ namespace HotFix
                     // MoveFileEx with a null target and the delay flag only schedules the delete
                     // at reboot.
                     MoveFileEx(m_strPluginFileOutFull, null, (uint)MoveFileFlags.MOVEFILE_DELAY_UNTIL_REBOOT);
+                    // The saved output is put back at reboot too, over the output deleted then.
+                    if (File.Exists(GetBackupFileName(m_strPluginFileOutFull)))
+                    {
+                        MoveFileEx(GetBackupFileName(m_strPluginFileOutFull), m_strPluginFileOutFull, (uint)(MoveFileFlags.MOVEFILE_DELAY_UNTIL_REBOOT | MoveFileFlags.MOVEFILE_REPLACE_EXISTING));
+                    }
+                    return;
                 }
             }
             // Puts the saved output back under its original name.

@@ -131,13 +131,24 @@ namespace CloudStorage2
             tag.K(value);
         }
         /// <summary>
-        /// MemberwiseClone shares the code, description, summary and tag buffers between the
-        /// original and the clone, so a SetX or ResetRecord on one also changes those texts in the
-        /// other. Only the bool and int fields are copied independently.
+        /// MemberwiseClone copies the bool and int fields; the code, description, summary and tag
+        /// buffers are then replaced with new buffers holding the same text, so the clone and the
+        /// original change independently.
         /// </summary>
         public object CloneRecord()
         {
-            return MemberwiseClone();
+            StatusRecord2 clone = (StatusRecord2)MemberwiseClone();
+            clone.code = CopyBuffer(code);
+            clone.description = CopyBuffer(description);
+            clone.summary = CopyBuffer(summary);
+            clone.tag = CopyBuffer(tag);
+            return clone;
+        }
+        private static TextBuffer CopyBuffer(TextBuffer source)
+        {
+            TextBuffer copy = new TextBuffer();
+            copy.K(source.R());
+            return copy;
         }
     }
 }

@@ -789,6 +789,7 @@ namespace CloudStorage2 {
                 await FinishConnectAsync(ActiveSocket);
             }
             catch {
+                connectError = connectError ?? LastError;
             }
 
             // In mode 3 a success records the family actually used, so later connects skip

@@ -912,6 +912,7 @@ namespace CloudStorage2
       }
       catch
       {
+        connectError = connectError ?? this.lastError;
       }
       // Only Happy Eyeballs mode records the outcome. A success caches the family, and a failure
       // clears the selector so the next attempt probes again.

@@ -68,6 +68,7 @@ namespace Cysaren.Shell.WPF.Controls.Winforms
 			if (contextMenu != null)
 			{
 				treeView.ContextMenuStrip = WrappedControl.ContextMenuStrip;
+				WrappedControl.ContextMenuStrip = null;
 			}
 
 			// Pushes the current value once the host is initialized. The registered default,

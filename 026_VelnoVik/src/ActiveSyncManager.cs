@@ -1968,7 +1968,7 @@ namespace VelnoVik
         }
 
         /// <summary>
-        /// Connects to Exchange once per instance. When mIsInitialized is already true, it returns
+        /// Connects to Exchange once until CloseRunspace. When mIsInitialized is already true, it returns
         /// an empty InvokeResultInfo with no "Completed" progress, so callers must not treat a
         /// missing progress value as a failure. The server version must be read first, because it
         /// decides between the local 2007 snap-in and a remote WSMan session.

@@ -472,11 +472,10 @@ namespace FenteVio
                                 break;
                             }
                         }
-                        if (!configAdded)
+                        if (configAdded)
                         {
-                            varglobal.vmConfig_vssPaths.Add(ToVssPath(configFile));
+                            continue;
                         }
-                        continue;
                     }
                     varglobal.vmConfig_vssPaths.Add(ToVssPath(configFile));
                 }

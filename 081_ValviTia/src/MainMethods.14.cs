@@ -219,7 +219,6 @@ namespace ValviTia
                     }, null, TimeSpan.Zero, TimeSpan.FromSeconds(5));
 
                     int i = 0;
-                    int i2 = 0;
                     foreach (string singleVolume in sourceVolume)
                     {
                         SparseStream partitionStream = SparseStream.FromStream(disk.Partitions[i].Open(), Ownership.None);
@@ -467,8 +466,6 @@ namespace ValviTia
                                     builder.SetPartitionContent(partIndex, partitionInfo, partitionSparseStream); //Snapshot content.
                                 }
                             }
-
-                            i2++;
                         }
                         else//We don't snap, we cooparate plain content
                         {

@@ -36,7 +36,7 @@ namespace Cyleno.Backup.FileRestore
       }
       public void Reset(SuspendedMethodWithArgsDelegate callback, params object[] args)
       {
-         DoReset(callback, args);
+         DoReset(callback, new object[] { args });
       }
       private void DoReset(Delegate callback, object[] args)
       {
@@ -52,7 +52,7 @@ namespace Cyleno.Backup.FileRestore
       {
          // Elapsed is raised on a thread-pool thread, so Invoke marshals the call to the UI thread
          // and blocks until it finishes.
-         m_syncCtrl.Invoke(m_callback, m_callback is SuspendedMethodWithArgsDelegate ? new object[] { m_args } : m_args);
+         m_syncCtrl.Invoke(m_callback, m_args);
       }
    }
 }

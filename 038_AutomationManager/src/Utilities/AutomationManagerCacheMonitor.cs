@@ -131,8 +131,8 @@ namespace AutomationManager.Utilities
             _logger.SetTraceLayout(new PatternLayout("[%thread] %d <<*>> %m%n"));
             _logger.Trace("<---------------------------- AM Cache Monitor Started ------------------------->");
             _lock = new object();
-            // Five minute one-shot timer; OnTimer turns it back on at the end, so checks never
-            // overlap.
+            // Five minute one-shot timer; OnTimer turns it back on at the end unless Stop was
+            // called, so checks never overlap.
             _timer = new Timer(5 * 60 * 1000);
             _timer.Elapsed += OnTimer;
             _timer.AutoReset = false;

@@ -17,13 +17,13 @@ namespace ValviTia.V2D
         #region V2D UnManaged Functions
 
         [DllImport("V2D.dll", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
-        static extern long CleanDisk([MarshalAs(UnmanagedType.LPWStr)] string sDiskPath, bool force, bool forceOEM, bool zeroOut, StringBuilder iniPath);
+        static extern uint CleanDisk([MarshalAs(UnmanagedType.LPWStr)] string sDiskPath, bool force, bool forceOEM, bool zeroOut, StringBuilder iniPath);
 
         [DllImport("V2D.dll", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
-        static extern long OnlineDisk([MarshalAs(UnmanagedType.LPWStr)] string sDiskPath, StringBuilder iniPath);
+        static extern uint OnlineDisk([MarshalAs(UnmanagedType.LPWStr)] string sDiskPath, StringBuilder iniPath);
 
         [DllImport("V2D.dll", SetLastError = true, CallingConvention = CallingConvention.StdCall)]
-        static extern long OfflineDisk([MarshalAs(UnmanagedType.LPWStr)] string sDiskPath, StringBuilder iniPath);
+        static extern uint OfflineDisk([MarshalAs(UnmanagedType.LPWStr)] string sDiskPath, StringBuilder iniPath);
         #endregion
         #region Disk Operations
 
@@ -31,7 +31,7 @@ namespace ValviTia.V2D
         {
             // The ini path is passed as a StringBuilder sized to the path length, so the native
             // side receives it as a writable buffer.
-            long result = CleanDisk(diskPath, force, forceOEM, zeroOut, new StringBuilder(iniPath, iniPath.Length)) & 0xFFFFFFFFL;
+            long result = CleanDisk(diskPath, force, forceOEM, zeroOut, new StringBuilder(iniPath, iniPath.Length));
 
             if (result == 0)
             {
@@ -55,7 +55,7 @@ namespace ValviTia.V2D
         {
             Utilities.log(String.Format("Bringing Disk {0} online...", diskPath));
 
-            long result = OnlineDisk(diskPath, new StringBuilder(iniPath, iniPath.Length)) & 0xFFFFFFFFL;
+            long result = OnlineDisk(diskPath, new StringBuilder(iniPath, iniPath.Length));
 
             if (result == 0)
             {
@@ -91,7 +91,7 @@ namespace ValviTia.V2D
         {
             Utilities.log(String.Format("Bringing Disk {0} offline...", diskPath));
 
-            long result = OfflineDisk(diskPath, new StringBuilder(iniPath, iniPath.Length)) & 0xFFFFFFFFL;
+            long result = OfflineDisk(diskPath, new StringBuilder(iniPath, iniPath.Length));
 
             if (result == 0)
             {

@@ -128,7 +128,7 @@ namespace ValviTia.WMIWin32Classes
             drive.NumberOfMediaSupported = (Nullable<System.UInt32>)v["NumberOfMediaSupported"];
             drive.Partitions = (Nullable<System.UInt32>)v["Partitions"];
             drive.PNPDeviceID = (System.String)v["PNPDeviceID"];
-            drive.PowerManagementCapabilities = (v["PowerManagementCapabilities"] != null) ? Array.ConvertAll<System.UInt16, Nullable<System.UInt16>>((System.UInt16[])v["PowerManagementCapabilities"], c => (Nullable<System.UInt16>)c) : null;
+            drive.PowerManagementCapabilities = (v["PowerManagementCapabilities"] != null) ? Array.ConvertAll((System.UInt16[])v["PowerManagementCapabilities"], c => (Nullable<System.UInt16>)c) : null;
             drive.PowerManagementSupported = (v["PowerManagementSupported"] == null) ? (Nullable<bool>)null : (Nullable<bool>)v["PowerManagementSupported"];
             drive.SCSIBus = (Nullable<System.UInt32>)v["SCSIBus"];
             drive.SCSILogicalUnit = (Nullable<System.UInt16>)v["SCSILogicalUnit"];

@@ -82,7 +82,7 @@ namespace ValviTia.WMIWin32Classes
         {
             Win32_DiskPartition partition = new Win32_DiskPartition();
             // A missing date leaves InstallDate at DateTime.MinValue instead of throwing on the
-            // cast.
+            // conversion.
             if (v["InstallDate"] != null)
             {
                 partition.InstallDate = ManagementDateTimeConverter.ToDateTime((System.String)v["InstallDate"]);

@@ -74,7 +74,7 @@ namespace ValviTia.WMIWin32Classes
             // This upcast only changes the static type. It does not copy the object.
             System.Management.ManagementBaseObject PARAM = (ManagementBaseObject)logical;
             // A missing date leaves InstallDate at DateTime.MinValue instead of throwing on the
-            // cast.
+            // conversion.
             if (PARAM["InstallDate"] != null)
             {
                 obj.InstallDate = ManagementDateTimeConverter.ToDateTime((System.String)PARAM["InstallDate"]);

@@ -617,11 +617,8 @@ namespace CloudStorage2
                                 copied = (copied + chunk);
                             }
                             this.owner.RecordCommand(1, this.handlerBuffer, 0, copied);
-                            count = 0;
                         }
-                        else {
-                            count = 0;
-                        }
+                        count = 0;
                         this.pendingCopy = false;
                         this.savedTable = null;
                         this.handler = null;

@@ -516,22 +516,14 @@ namespace CloudStorage2
 					}
 				}
 			}
-			// Iterating the recorded indices in reverse keeps the moved entries in recorded order;
-			// each index is shifted by the earlier moves of entries behind it, and each moved entry
-			// is inserted at position 0.
-			for (int num = moved.o() - 1; num >= 0; num--)
+			// The moved entries are taken before any move, and each is found again by reference so
+			// earlier moves cannot shift which entry is moved next; each is inserted at position 0.
+			CollectionEntry[] movedEntries = new CollectionEntry[moved.o()];
+			for (int num = 0; num < movedEntries.Length; num++) movedEntries[num] = GetEntry(moved.f(num));
+			for (int num = movedEntries.Length - 1; num >= 0; num--)
 			{
-				int num2 = moved.f(num);
-				for (int k = moved.o() - 1; k > num; k--)
-				{
-					if (moved.f(k) > moved.f(num))
-					{
-						num2++;
-					}
-				}
-				CollectionEntry value = GetEntry(num2);
-				entries.RemoveAt(num2);
-				entries.S(value, 0);
+				entries.Remove(movedEntries[num]);
+				entries.S(movedEntries[num], 0);
 			}
 			return moved.o() > 0;
 		}

@@ -138,7 +138,7 @@ namespace CloudStorage2
 			// The presence test runs once; a resumed call must not test again at an offset already
 			// inside the parameters.
 			bool firstPass = !this.parametersChecked;
-			if (!this.parametersChecked)
+			if (firstPass)
 			{
 				this.CheckParameters(this.algorithmOid.HeaderLength + this.algorithmOid.Length, data, offset);
 			}

@@ -1283,7 +1283,6 @@ namespace CloudStorage2
                 baseIndex = requiredInsertCount - deltaBase - 1;
             }
 
-            bool tableReferenced = false;
             while (reader.J() > 0)
             {
                 String name = "";
@@ -1308,7 +1307,6 @@ namespace CloudStorage2
                         HeaderField field = decoderTable.GetEntry(ToIndex(index));
                         name = field.Name();
                         value = field.Value();
-                        tableReferenced = true;
                     }
                 }
                 else if ((first & 0xF0) == 16)
@@ -1319,7 +1317,6 @@ namespace CloudStorage2
                     HeaderField field = decoderTable.GetEntry(ToIndex(index));
                     name = field.Name();
                     value = field.Value();
-                    tableReferenced = true;
                 }
                 else if ((first & 0xC0) == 64)
                 {
@@ -1335,7 +1332,6 @@ namespace CloudStorage2
                         long index = ReadInteger(reader, 4);
                         name = decoderTable.GetEntry(ToIndex(index)).Name();
                         value = ReadString(reader, 7);
-                        tableReferenced = true;
                     }
                 }
                 else if ((first & 0xF0) == 0)
@@ -1345,7 +1341,6 @@ namespace CloudStorage2
                     long index = baseIndex + ReadInteger(reader, 3);
                     name = decoderTable.GetEntry(ToIndex(index)).Name();
                     value = ReadString(reader, 7);
-                    tableReferenced = true;
                 }
                 else
                 {

@@ -418,8 +418,7 @@ namespace CloudStorage2 {
                 }
 
                 case 2: {
-                    childCount++;
-                    InsertFirst(c);
+                    InsertAfter(null, c);
                     break;
                 }
 
@@ -445,12 +444,11 @@ namespace CloudStorage2 {
                 c.next = e;
                 e.previous = c;
                 e.next = h;
-                if (h != null) {
-                    h.previous = e;
-                }
                 // Inserting after the current tail makes the new node the tail.
                 if (h == null) {
                     lastChild = e;
+                } else {
+                    h.previous = e;
                 }
             }
         }

@@ -408,15 +408,6 @@ namespace CloudStorage2 {
             return nonce;
         }
 
-        private int GetEncodedPacketNumberLength() {
-            if (packetNumber <= 0xFFL) return 1;
-            else if (packetNumber <= 0xFFFFL) return 2;
-            else if (packetNumber <= 0xFFFFFFL) return 3;
-            else if (packetNumber <= 0xFFFFFFFFL) return 4;
-            // Numbers above 32 bits give -1, which would make the length field wrong.
-            return -1;
-        }
-
         private byte[] EncodeFrames() {
             PacketBuffer2 buffer = new PacketBuffer2();
             // Throws if no frame was ever added, since frames stays null until AddFrame.

@@ -175,8 +175,8 @@ namespace CloudStorage2 {
 			// Polling is running exactly when pollThread is non-null, which is the state
 			// IsWindowsPlatform reports.
 			if (enable == this.IsWindowsPlatform()) return;
-			if (enable && libHandle == System.IntPtr.Zero) throw new CryptoException(202, "Please set DllPath first.");
 			if (enable) {
+				if (libHandle == System.IntPtr.Zero) throw new CryptoException(202, "Please set DllPath first.");
 				pollThread = new System.Threading.Thread(SlotEventLoop);
 				// A background thread keeps a running poll loop from holding the process open at
 				// exit.
@@ -208,7 +208,7 @@ namespace CloudStorage2 {
 		}        
 		
 		/// <summary>
-		/// Full reset: clears function pointers and state, stops polling, closes the open session
+		/// Full reset: stops polling, clears function pointers and state, closes the open session
 		/// and unloads the library. It is safe to repeat because every step checks for the unloaded
 		/// state.
 		/// </summary>

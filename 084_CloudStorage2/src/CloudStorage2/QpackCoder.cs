@@ -212,7 +212,6 @@ namespace CloudStorage2
                 baseIndex = requiredInsertCount - deltaBase - 1;
             }
 
-            bool tableReferenced = false;
             while (reader.Remaining() > 0)
             {
                 String name = "";
@@ -237,7 +236,6 @@ namespace CloudStorage2
                         HeaderField field = decoderTable.GetEntry(ToIndex(index));
                         name = field.Name();
                         value = field.Value();
-                        tableReferenced = true;
                     }
                 }
                 else if ((first & 0xF0) == 16)
@@ -248,7 +246,6 @@ namespace CloudStorage2
                     HeaderField field = decoderTable.GetEntry(ToIndex(index));
                     name = field.Name();
                     value = field.Value();
-                    tableReferenced = true;
                 }
                 else if ((first & 0xC0) == 64)
                 {
@@ -264,7 +261,6 @@ namespace CloudStorage2
                         long index = ReadInteger(reader, 4);
                         name = decoderTable.GetEntry(ToIndex(index)).Name();
                         value = ReadString(reader, 7);
-                        tableReferenced = true;
                     }
                 }
                 else if ((first & 0xF0) == 0)
@@ -274,7 +270,6 @@ namespace CloudStorage2
                     long index = baseIndex + ReadInteger(reader, 3);
                     name = decoderTable.GetEntry(ToIndex(index)).Name();
                     value = ReadString(reader, 7);
-                    tableReferenced = true;
                 }
                 else
                 {

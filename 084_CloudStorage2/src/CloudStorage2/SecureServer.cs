@@ -545,9 +545,7 @@ internal class SecureServer :  TcpServer {
 			this.NotifyClosed( (string)connectionId, code, description);
 			if(code!=0){
 				lock( SyncRoot) {
-					if(Connections.ContainsKey( connectionId)){
-						Connections.Remove( connectionId);
-					}
+					Connections.Remove( connectionId);
 				}
 			}
 		}

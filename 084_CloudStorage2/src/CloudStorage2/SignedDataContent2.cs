@@ -1176,8 +1176,7 @@ internal sealed class GeneralName2 : Asn1Node {
                break;
       case 6 : g = new Asn1Ia5String2();
                break;
-      case 7 : g = new Asn1OctetString3();
-               break;
+      case 7 :
       default : g = new Asn1OctetString3();
                break;
     }

@@ -203,9 +203,6 @@ namespace CloudStorage2 {
 				if (quoteAware && (ch == '"' || ch == '\'')) {
 					// skip quoted text!
 					position = SkipQuotedText(position);
-					if (!(position < maxPosition)) {
-						break;
-					}
 					continue;
 				}
 				if ((ch <= maxDelimChar) && (delimiters.IndexOf(ch) >= 0)) {

@@ -1,6 +1,5 @@
 using System;
 using System.Globalization;
-using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
@@ -1235,20 +1234,8 @@ namespace CloudStorage2
             }
             catch (CryptoException ex)
             {
-              // Error 303 with a configured path that does not exist is reported as a connect
-              // failure, not thrown.
-              if (ex.v() == 303 && this.owner.GetSyncRoot().Length > 0 && !File.Exists(this.owner.GetSyncRoot()))
-              {
-                try
-                {
-                  this.ResetHandler();
-                }
-                catch
-                {
-                }
-                this.FailWith(ex);
-                return;
-              }
+              // Any error here, such as 303 for a configured path that does not exist, is reported
+              // as a connect failure, not thrown.
               try
               {
                 this.ResetHandler();

@@ -21,11 +21,11 @@ namespace CloudStorage2
         /// zero bytes.
         /// </summary>
         public byte[] ProtectPayload(byte[] sample) {
-            if (CryptoProviderBase.useFipsCompliant && cipherSuite.GetSuiteId() == 0x1303) {
-                throw new CodecException("ChaCha is not supported in FIPS compliance mode.");
-            }
             if (cipherSuite.GetSuiteId() == 0x1303)
             {
+                if (CryptoProviderBase.useFipsCompliant) {
+                    throw new CodecException("ChaCha is not supported in FIPS compliance mode.");
+                }
                 long ctr = StringUtil.H(sample, 0, 4, true);
                 byte[] nonce = StringUtil.v(sample, 4, 12);
                 ((ChaChaCipher) headerProtection).t(headerProtectionKey, nonce, ctr);

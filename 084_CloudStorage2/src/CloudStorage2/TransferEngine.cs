@@ -1019,7 +1019,7 @@ namespace CloudStorage2
 					}
 					if (closeTarget && target != null)
 					{
-						if(memoryTarget != null && !encrypt && GetCharCount(GetLocalFilePath()) == 0)
+						if(memoryTarget != null && GetCharCount(GetLocalFilePath()) == 0)
 						{
 							if (target != memoryTarget)
 							{

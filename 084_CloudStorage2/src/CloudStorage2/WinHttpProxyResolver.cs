@@ -130,9 +130,8 @@ static void OnProxyResult(IntPtr resolver, IntPtr context, uint status, IntPtr s
 				{
 					// The delegate is held in a static field, so the collector keeps it alive while
 					// WinHTTP can still call into it.
-					StatusCallback callback=new StatusCallback(OnProxyResult);
-					statusCallback=callback;
-					WinHttpSetStatusCallback(resolver, callback, 0x01200000, 0);
+					statusCallback=new StatusCallback(OnProxyResult);
+					WinHttpSetStatusCallback(resolver, statusCallback, 0x01200000, 0);
 			
 					// Reset before the request starts so that a result left over from an earlier
 					// call cannot end the wait early.

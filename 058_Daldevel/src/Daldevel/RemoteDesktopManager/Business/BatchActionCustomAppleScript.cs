@@ -118,8 +118,6 @@ namespace Daldevel.RemoteDesktopManager.Business
 			    result.Status = BatchActionResultStatus.Warning;
 			    errorMessage.AppendLine(ex.Message);
 			    result.Message = errorMessage.ToString();
-			    eventDescriptor = null;
-			    errors = null;
 			    return;
 		    }
 

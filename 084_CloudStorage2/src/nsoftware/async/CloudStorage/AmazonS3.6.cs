@@ -35,8 +35,8 @@ namespace nsoftware.@async.CloudStorage {
         throw new CloudStorageException(caughtException, "AmazonS3");
       }
       finally {
-        // The token is reset on every exit path: success, failure or cancellation. Otherwise a
-        // later call could still observe this call's token.
+        // Once the guard is held, the token is reset on every exit path: success, failure or
+        // cancellation. Otherwise a later call could still observe this call's token.
         if (guardHeld) obj.e(CancellationToken.None);
         // Once the component is disposed, the guard is neither awaited nor released, so acquire
         // and release stay skipped together.

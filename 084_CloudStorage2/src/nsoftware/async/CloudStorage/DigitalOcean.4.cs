@@ -33,15 +33,13 @@ namespace nsoftware.@async.CloudStorage{
 				}
 			}
 			this.RTKCheck();
-			bool acquired = false;
+			// Once disposed the guard is neither awaited nor released, so calls then run
+			// unserialized; the finally block checks the same flag so a wait and a release
+			// stay paired.
+			if (!this.disposed)
+				await ConfigGuard.WaitAsync(cancellationToken);
 			try
 			{
-				// Once disposed the guard is neither awaited nor released, so calls then run
-				// unserialized; the finally block checks the same flag so a wait and a release
-				// stay paired.
-				if (!this.disposed)
-					await ConfigGuard.WaitAsync(cancellationToken);
-				acquired = true;
 				// The token is handed to obj only after the guard is held, so a cancelled wait
 				// never touches obj's token set by another caller.
 				obj.e(cancellationToken);
@@ -58,12 +56,9 @@ namespace nsoftware.@async.CloudStorage{
 			finally {
 				// Resets obj's token to None before the guard is released, so the next caller of
 				// this kind does not inherit a cancelled token.
-				if (acquired)
-				{
-					obj.e(System.Threading.CancellationToken.None);
-					if (!this.disposed)
-						ConfigGuard.Release();
-				}
+				obj.e(System.Threading.CancellationToken.None);
+				if (!this.disposed)
+					ConfigGuard.Release();
 			}
 		}
 		/// <summary>
@@ -73,14 +68,11 @@ namespace nsoftware.@async.CloudStorage{
 		public async Task CopyObjectAsync(string srcObjectName, string destBucket, string destObjectName, System.Threading.CancellationToken cancellationToken)
 		{
 			this.RTKCheck();
-			bool acquired = false;
+			// The wait comes before the try, so a cancelled wait never reaches the finally block.
+			if (!this.disposed)
+				await CopyObjectGuard.WaitAsync(cancellationToken);
 			try
 			{
-				// If WaitAsync throws on cancellation the finally block releases nothing, since
-				// no guard was acquired.
-				if (!this.disposed)
-					await CopyObjectGuard.WaitAsync(cancellationToken);
-				acquired = true;
 				obj.e(cancellationToken);
 				await obj.S(srcObjectName, destBucket, destObjectName);
 			}
@@ -90,23 +82,18 @@ namespace nsoftware.@async.CloudStorage{
 				throw new CloudStorageException(ex, "DigitalOcean");
 			}
 			finally {
-				if (acquired)
-				{
-					obj.e(System.Threading.CancellationToken.None);
-					if (!this.disposed)
-						CopyObjectGuard.Release();
-				}
+				obj.e(System.Threading.CancellationToken.None);
+				if (!this.disposed)
+					CopyObjectGuard.Release();
 			}
 		}
 		public async Task CopyPartAsync(string srcObjectName, string destBucket, string destObjectName, int destPartNumber, string destUploadId, System.Threading.CancellationToken cancellationToken)
 		{
 			this.RTKCheck();
-			bool acquired = false;
+			if (!this.disposed)
+				await CopyPartGuard.WaitAsync(cancellationToken);
 			try
 			{
-				if (!this.disposed)
-					await CopyPartGuard.WaitAsync(cancellationToken);
-				acquired = true;
 				obj.e(cancellationToken);
 				await obj.D(srcObjectName, destBucket, destObjectName, destPartNumber, destUploadId);
 			}
@@ -116,20 +103,18 @@ namespace nsoftware.@async.CloudStorage{
 				throw new CloudStorageException(ex, "DigitalOcean");
 			}
 			finally {
-				if (acquired) obj.e(System.Threading.CancellationToken.None);
-				if (acquired && !this.disposed)
+				obj.e(System.Threading.CancellationToken.None);
+				if (!this.disposed)
 					CopyPartGuard.Release();
 			}
 		}
 		public async Task CreateBucketAsync(System.Threading.CancellationToken cancellationToken)
 		{
 			this.RTKCheck();
-			bool acquired = false;
+			if (!this.disposed)
+				await CreateBucketGuard.WaitAsync(cancellationToken);
 			try
 			{
-				if (!this.disposed)
-					await CreateBucketGuard.WaitAsync(cancellationToken);
-				acquired = true;
 				obj.e(cancellationToken);
 				await obj.nL();
 			}
@@ -139,20 +124,18 @@ namespace nsoftware.@async.CloudStorage{
 				throw new CloudStorageException(ex, "DigitalOcean");
 			}
 			finally {
-				if (acquired) obj.e(System.Threading.CancellationToken.None);
-				if (acquired && !this.disposed)
+				obj.e(System.Threading.CancellationToken.None);
+				if (!this.disposed)
 					CreateBucketGuard.Release();
 			}
 		}
 		public async Task CreateObjectAsync(string objectName, System.Threading.CancellationToken cancellationToken)
 		{
 			this.RTKCheck();
-			bool acquired = false;
+			if (!this.disposed)
+				await CreateObjectGuard.WaitAsync(cancellationToken);
 			try
 			{
-				if (!this.disposed)
-					await CreateObjectGuard.WaitAsync(cancellationToken);
-				acquired = true;
 				obj.e(cancellationToken);
 				await obj.oG(objectName);
 			}
@@ -162,20 +145,18 @@ namespace nsoftware.@async.CloudStorage{
 				throw new CloudStorageException(ex, "DigitalOcean");
 			}
 			finally {
-				if (acquired) obj.e(System.Threading.CancellationToken.None);
-				if (acquired && !this.disposed)
+				obj.e(System.Threading.CancellationToken.None);
+				if (!this.disposed)
 					CreateObjectGuard.Release();
 			}
 		}
 		public async Task DeleteBucketAsync(System.Threading.CancellationToken cancellationToken)
 		{
 			this.RTKCheck();
-			bool acquired = false;
+			if (!this.disposed)
+				await DeleteBucketGuard.WaitAsync(cancellationToken);
 			try
 			{
-				if (!this.disposed)
-					await DeleteBucketGuard.WaitAsync(cancellationToken);
-				acquired = true;
 				obj.e(cancellationToken);
 				await obj.nR();
 			}
@@ -185,20 +166,18 @@ namespace nsoftware.@async.CloudStorage{
 				throw new CloudStorageException(ex, "DigitalOcean");
 			}
 			finally {
-				if (acquired) obj.e(System.Threading.CancellationToken.None);
-				if (acquired && !this.disposed)
+				obj.e(System.Threading.CancellationToken.None);
+				if (!this.disposed)
 					DeleteBucketGuard.Release();
 			}
 		}
 		public async Task DeleteObjectAsync(string objectName, System.Threading.CancellationToken cancellationToken)
 		{
 			this.RTKCheck();
-			bool acquired = false;
+			if (!this.disposed)
+				await DeleteObjectGuard.WaitAsync(cancellationToken);
 			try
 			{
-				if (!this.disposed)
-					await DeleteObjectGuard.WaitAsync(cancellationToken);
-				acquired = true;
 				obj.e(cancellationToken);
 				await obj.ol(objectName);
 			}
@@ -208,20 +187,18 @@ namespace nsoftware.@async.CloudStorage{
 				throw new CloudStorageException(ex, "DigitalOcean");
 			}
 			finally {
-				if (acquired) obj.e(System.Threading.CancellationToken.None);
-				if (acquired && !this.disposed)
+				obj.e(System.Threading.CancellationToken.None);
+				if (!this.disposed)
 					DeleteObjectGuard.Release();
 			}
 		}
 		public async Task DisableVersioningAsync(System.Threading.CancellationToken cancellationToken)
 		{
 			this.RTKCheck();
-			bool acquired = false;
+			if (!this.disposed)
+				await DisableVersioningGuard.WaitAsync(cancellationToken);
 			try
 			{
-				if (!this.disposed)
-					await DisableVersioningGuard.WaitAsync(cancellationToken);
-				acquired = true;
 				obj.e(cancellationToken);
 				await obj.nE();
 			}
@@ -231,8 +208,8 @@ namespace nsoftware.@async.CloudStorage{
 				throw new CloudStorageException(ex, "DigitalOcean");
 			}
 			finally {
-				if (acquired) obj.e(System.Threading.CancellationToken.None);
-				if (acquired && !this.disposed)
+				obj.e(System.Threading.CancellationToken.None);
+				if (!this.disposed)
 					DisableVersioningGuard.Release();
 			}
 		}
@@ -243,12 +220,10 @@ namespace nsoftware.@async.CloudStorage{
 		public async Task DoEventsAsync(System.Threading.CancellationToken cancellationToken)
 		{
 			this.RTKCheck();
-			bool acquired = false;
+			if (!this.disposed)
+				await DoEventsGuard.WaitAsync(cancellationToken);
 			try
 			{
-				if (!this.disposed)
-					await DoEventsGuard.WaitAsync(cancellationToken);
-				acquired = true;
 				obj.e(cancellationToken);
 				await obj.Y();
 			}
@@ -258,20 +233,18 @@ namespace nsoftware.@async.CloudStorage{
 				throw new CloudStorageException(ex, "DigitalOcean");
 			}
 			finally {
-				if (acquired) obj.e(System.Threading.CancellationToken.None);
-				if (acquired && !this.disposed)
+				obj.e(System.Threading.CancellationToken.None);
+				if (!this.disposed)
 					DoEventsGuard.Release();
 			}
 		}
 		public async Task EnableVersioningAsync(System.Threading.CancellationToken cancellationToken)
 		{
 			this.RTKCheck();
-			bool acquired = false;
+			if (!this.disposed)
+				await EnableVersioningGuard.WaitAsync(cancellationToken);
 			try
 			{
-				if (!this.disposed)
-					await EnableVersioningGuard.WaitAsync(cancellationToken);
-				acquired = true;
 				obj.e(cancellationToken);
 				await obj.nw();
 			}
@@ -281,8 +254,8 @@ namespace nsoftware.@async.CloudStorage{
 				throw new CloudStorageException(ex, "DigitalOcean");
 			}
 			finally {
-				if (acquired) obj.e(System.Threading.CancellationToken.None);
-				if (acquired && !this.disposed)
+				obj.e(System.Threading.CancellationToken.None);
+				if (!this.disposed)
 					EnableVersioningGuard.Release();
 			}
 		}

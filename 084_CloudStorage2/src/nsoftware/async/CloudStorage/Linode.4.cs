@@ -40,8 +40,8 @@ namespace nsoftware.@async.CloudStorage {
 				// while waiting on the guard, passes through unchanged.
 				throw new CloudStorageException(ex, "Linode");
 			} finally {
-				// The token is reset on every exit path, including failure, so a later call never
-				// inherits this call's token.
+				// Once the guard is held, the token is reset on every exit path, including failure, so a
+				// later call never inherits this call's token.
 				if (guardHeld) obj.SetCancellationToken(CancellationToken.None);
 				// This mirrors the disposed check on the wait, so the guard is never touched after
 				// disposal.

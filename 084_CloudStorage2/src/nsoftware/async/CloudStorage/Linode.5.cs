@@ -49,9 +49,9 @@ namespace nsoftware.@async.CloudStorage
             }
             finally
             {
-                // The token is reset to None on every exit path, including failure and
-                // cancellation, so a later call never sees a token that belongs to a finished
-                // call.
+                // Once the guard is held, the token is reset to None on every exit path, including
+                // failure and cancellation, so a later call never sees a token that belongs to a
+                // finished call.
                 if (guardTaken) obj.e(CancellationToken.None);
 
                 // The guard is released only when it was taken and not disposed, which matches the

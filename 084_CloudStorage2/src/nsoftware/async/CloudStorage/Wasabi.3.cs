@@ -69,8 +69,8 @@ namespace nsoftware.async.CloudStorage{
 				throw new CloudStorageException(ex, "Wasabi");
 			}
 			finally{
-				// The token is cleared on every exit path, whether success, wrap or other
-				// exception, so a later call never sees a stale token.
+				// Once the guard is held, the token is cleared on every exit path, whether success,
+				// wrap or other exception, so a later call never sees a stale token.
 				if (guardHeld) obj.e(CancellationToken.None);
 				// The disposed check here matches the one before WaitAsync, so the guard is
 				// released only when it was awaited under the same condition.

@@ -33,8 +33,8 @@ namespace nsoftware.@async.CloudStorage {
 				throw new CloudStorageException(_ex, "IBMStorage");
 			}
 			finally {
-				// The token is reset to None on every exit (success, error or cancellation), so
-				// later work on obj does not see this call's token.
+				// Once the guard is held, the token is reset to None on every exit (success, error or
+				// cancellation), so later work on obj does not see this call's token.
 				if (locked) obj.e(System.Threading.CancellationToken.None);
 				// disposed is read again here, so whether the guard is released depends on its
 				// value at exit, not at entry.

@@ -23,7 +23,7 @@ namespace CloudStorage2
          long encodedRangeCount = reader.ReadVarInt();
          int firstRange = (int) reader.ReadVarInt();
 
-         if ((encodedRangeCount < 0) || (encodedRangeCount > reader.J() / 2))
+         if ((encodedRangeCount < 0) || (encodedRangeCount > reader.Remaining() / 2))
             throw new CryptoException(-1,  "Failed to decode ACK range count: " + encodedRangeCount);
 
          int rangeCount = (int) encodedRangeCount;
@@ -53,7 +53,7 @@ namespace CloudStorage2
 
       public override void WriteTo(VarIntBuffer writer)
       {
-         writer.G( 2 );
+         writer.WriteUInt8( 2 );
          writer.WriteVarInt( AckRanges[1] );
          writer.WriteVarInt( AckDelay );
          writer.WriteVarInt( AckRanges.Length / 2 - 1 );

@@ -507,59 +507,59 @@ namespace CloudStorage2 {
     /// Local settings are checked first, then the OAuth client, then the base class.
     /// </summary>
     protected internal override async Task<string> SendRequestAsync(ApiRequest request) {
-      if (request.n("IncludeDeletedItems")) {
-        if (request.t())
+      if (request.NameEquals("IncludeDeletedItems")) {
+        if (request.AsksForValue())
           return includeDeleted ? "True" : "False";
-        includeDeleted = request.R();
+        includeDeleted = request.ValueAsBool();
         return "";
       }
-      if (request.n("IncludeExpiredLinks")) {
-        if (request.t())
+      if (request.NameEquals("IncludeExpiredLinks")) {
+        if (request.AsksForValue())
           return includeExpiredLinks ? "True" : "False";
-        includeExpiredLinks = request.R();
+        includeExpiredLinks = request.ValueAsBool();
         return "";
       }
-      if (request.n("DeleteUserCompletely")) {
-        if (request.t())
+      if (request.NameEquals("DeleteUserCompletely")) {
+        if (request.AsksForValue())
           return deleteUserCompletely ? "True" : "False";
-        deleteUserCompletely = request.R();
+        deleteUserCompletely = request.ValueAsBool();
         return "";
       }
 
-      if (request.n("ListUsersType")) {
-        if (request.t())
+      if (request.NameEquals("ListUsersType")) {
+        if (request.AsksForValue())
           return listUsersType.t();
-        listUsersType.y(request.P());
+        listUsersType.y(request.ValueText());
         return "";
       }
-      if (request.n("CreatePermissionNotify")) {
-        if (request.t())
+      if (request.NameEquals("CreatePermissionNotify")) {
+        if (request.AsksForValue())
           return isBusy ? "True" : "False";
-        isBusy = request.R();
+        isBusy = request.ValueAsBool();
         return "";
       }
-      if (request.n("CreatePermissionNotifyMessage")) {
-        if (request.t())
+      if (request.NameEquals("CreatePermissionNotifyMessage")) {
+        if (request.AsksForValue())
           return permissionMessage.t();
-        permissionMessage.y(request.P());
+        permissionMessage.y(request.ValueText());
         return "";
       }
-      if (request.n("DeleteChildItemsPermanently")) {
-        if (request.t())
+      if (request.NameEquals("DeleteChildItemsPermanently")) {
+        if (request.AsksForValue())
           return deleteChildrenPermanently ? "True" : "False";
-        deleteChildrenPermanently = request.R();
+        deleteChildrenPermanently = request.ValueAsBool();
         return "";
       }
-      if (request.n("ForceSync")) {
-        if (request.t())
+      if (request.NameEquals("ForceSync")) {
+        if (request.AsksForValue())
           return forceSync ? "True" : "False";
-        forceSync = request.R();
+        forceSync = request.ValueAsBool();
         return "";
       }
-      if (request.n("SearchPageSize")) {
-        if (request.t())
+      if (request.NameEquals("SearchPageSize")) {
+        if (request.AsksForValue())
           return ReceiveAsync().ToString() ?? "";
-        SetPageLimit(request.D());
+        SetPageLimit(request.ValueAsInt());
         return "";
       }
 
@@ -568,8 +568,8 @@ namespace CloudStorage2 {
       }
       // Setting LogLevel is passed to the OAuth client and then to the base class, so both use the
       // same level.
-      if (request.n("LogLevel")) {
-        if (request.t()) {
+      if (request.NameEquals("LogLevel")) {
+        if (request.AsksForValue()) {
           return await ResolveValueAsync(request);
         }
         await oauthClient.GetPropertyAsync(request);

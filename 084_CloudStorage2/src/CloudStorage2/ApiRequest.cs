@@ -46,56 +46,56 @@ namespace CloudStorage2
 		}
 
 		// the name
-		public bool n(string other) { return string.Equals(name, other, StringComparison.OrdinalIgnoreCase); }
-		public bool Matches(string other) { return n(other); }
-		public bool IsProperty(string other) { return n(other); }
-		public bool NameIs(string other) { return n(other); }
-		public bool Name(string other) { return n(other); }
+		public bool NameEquals(string other) { return string.Equals(name, other, StringComparison.OrdinalIgnoreCase); }
+		public bool Matches(string other) { return NameEquals(other); }
+		public bool IsProperty(string other) { return NameEquals(other); }
+		public bool NameIs(string other) { return NameEquals(other); }
+		public bool Name(string other) { return NameEquals(other); }
 		public string Name() { return name; }
-		public string J() { return name; }
+		public string GetName() { return name; }
 
 		// asking or setting
-		public bool t() { return isGet; }
+		public bool AsksForValue() { return isGet; }
 		public bool IsGet() { return isGet; }
 		public bool IsQuery() { return isGet; }
 		public bool Query() { return isGet; }
 
 		// the index or target in brackets
-		public int H() { int i; return int.TryParse(target, NumberStyles.Integer, CultureInfo.InvariantCulture, out i) ? i : -1; }
-		public int GetIndex() { return H(); }
-		public int Index() { return H(); }
+		public int TargetIndex() { int i; return int.TryParse(target, NumberStyles.Integer, CultureInfo.InvariantCulture, out i) ? i : -1; }
+		public int GetIndex() { return TargetIndex(); }
+		public int Index() { return TargetIndex(); }
 		public string GetTarget() { return target; }
 
 		/// <summary>The same setting without its target, for the object the target names.</summary>
 		public ApiRequest GetTargetRequest() { return new ApiRequest(name, value, isGet); }
 
 		// the value
-		public string P() { return value; }
+		public string ValueText() { return value; }
 		public string GetValue() { return value; }
 		public string GetRawValue() { return value; }
 		public string String() { return value; }
 		public string TextValue() { return value; }
 		public string Value() { return value; }
-		public string y() { return value; }
+		public string ValueString() { return value; }
 
-		public bool R()
+		public bool ValueAsBool()
 		{
 			string v = value.Trim();
 			return v.Equals("true", StringComparison.OrdinalIgnoreCase) || v.Equals("yes", StringComparison.OrdinalIgnoreCase)
 				|| v.Equals("on", StringComparison.OrdinalIgnoreCase) || (v.Length > 0 && v != "0" && long.TryParse(v, out _));
 		}
 
-		public bool Boolean() { return R(); }
-		public bool BoolValue() { return R(); }
-		public bool GetBool() { return R(); }
-		public bool GetBoolValue() { return R(); }
+		public bool Boolean() { return ValueAsBool(); }
+		public bool BoolValue() { return ValueAsBool(); }
+		public bool GetBool() { return ValueAsBool(); }
+		public bool GetBoolValue() { return ValueAsBool(); }
 
-		public long M() { long v; return long.TryParse(value.Trim(), NumberStyles.Integer, CultureInfo.InvariantCulture, out v) ? v : 0; }
-		public long GetLongValue() { return M(); }
-		public int D() { return (int)M(); }
-		public int GetInt() { return D(); }
-		public int Int32() { return D(); }
-		public int IntValue() { return D(); }
-		public int GetIntValue() { return D(); }
+		public long ValueAsLong() { long v; return long.TryParse(value.Trim(), NumberStyles.Integer, CultureInfo.InvariantCulture, out v) ? v : 0; }
+		public long GetLongValue() { return ValueAsLong(); }
+		public int ValueAsInt() { return (int)ValueAsLong(); }
+		public int GetInt() { return ValueAsInt(); }
+		public int Int32() { return ValueAsInt(); }
+		public int IntValue() { return ValueAsInt(); }
+		public int GetIntValue() { return ValueAsInt(); }
 	}
 }

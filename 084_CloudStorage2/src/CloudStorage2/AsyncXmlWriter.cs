@@ -93,20 +93,20 @@ namespace CloudStorage2
 		
 		protected internal override async Task<string> GetSettingAsync(ApiRequest request)
 		{
-			if (request.n("CloseStream")) 
+			if (request.NameEquals("CloseStream")) 
 			{
-				if (request.t()) 
+				if (request.AsksForValue()) 
 				{
 					return this.GetCloseStream().ToString() ?? "";
 				}
 				 else 
 				{
-					this.SetCloseStream(request.R());
+					this.SetCloseStream(request.ValueAsBool());
 				}
 			}
-			 else if (request.n("QuoteChar")) 
+			 else if (request.NameEquals("QuoteChar")) 
 			{
-				if (request.t()) 
+				if (request.AsksForValue()) 
 				{
 					return this.GetQuoteChar().ToString() ?? "";
 				}
@@ -114,7 +114,7 @@ namespace CloudStorage2
 				{
 					// Only the first character of the value is used; an empty value would fail on
 					// the index.
-					this.SetQuoteChar(request.P()[0]);
+					this.SetQuoteChar(request.ValueText()[0]);
 				}
 			}
 			 else 

@@ -16,12 +16,12 @@ namespace CloudStorage2 {
 		protected internal override async Task<string> SendRequestAsync(ApiRequest request)
 		{
 			TextBuilder3 setting = null;
-			if (request.n("URL")) setting = authorizationUrl;
-			else if (request.n("DownloadURL")) setting = fileNameBuffer;
-			else if (request.n("DownloadAuthToken")) setting = sha1Buffer;
+			if (request.NameEquals("URL")) setting = authorizationUrl;
+			else if (request.NameEquals("DownloadURL")) setting = fileNameBuffer;
+			else if (request.NameEquals("DownloadAuthToken")) setting = sha1Buffer;
 			if (setting == null) return await base.SendRequestAsync(request);
-			if (request.t()) return setting.t();
-			setting.y(request.P());
+			if (request.AsksForValue()) return setting.t();
+			setting.y(request.ValueText());
 			return "";
 		}
 

@@ -16,19 +16,19 @@ namespace CloudStorage2
 		public byte[] Serialize()
 		{
 			ByteWriter output = new ByteWriter();
-			output.db(InitiatorType);
+			output.WriteUInt32(InitiatorType);
 			WriteBlock(output, Initiator);
-			output.db(AcceptorType);
+			output.WriteUInt32(AcceptorType);
 			WriteBlock(output, Acceptor);
 			WriteBlock(output, Footer);
-			return output.u();
+			return output.ToArray();
 		}
 
 		private static void WriteBlock(ByteWriter output, byte[] data)
 		{
 			data = data ?? CryptoBase.EmptyBytes;
-			output.db(data.Length);
-			output.f(data);
+			output.WriteUInt32(data.Length);
+			output.WriteBytes(data);
 		}
 	}
 }

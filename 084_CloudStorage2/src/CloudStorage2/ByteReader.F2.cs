@@ -5,7 +5,7 @@ namespace CloudStorage2
 	internal partial class ByteReader
 	{
 		/// <summary>Removes count bytes at offset; a reading place after them moves back with the bytes.</summary>
-		public void o(int offset, int count)
+		public void RemoveRange(int offset, int count)
 		{
 			if (count <= 0) return;
 			Buffer.BlockCopy(data, offset + count, data, offset, length - offset - count);

@@ -13,8 +13,8 @@ namespace CloudStorage2
 		private byte[] data;
 		private int length;
 		private int position;
-		protected int pbx { get { return position; } set { position = value; } }
-		protected int pbv { get { return length; } set { length = value; } }
+		protected int ReadOffset { get { return position; } set { position = value; } }
+		protected int ContentLength { get { return length; } set { length = value; } }
 
 		public ByteReader() : this(64)
 		{
@@ -44,21 +44,21 @@ namespace CloudStorage2
 		}
 
 		/// <summary>Rewinds: reading starts again at the first byte.</summary>
-		public void v() { position = 0; }
-		public void Vm() { Reset(); }
+		public void Rewind() { position = 0; }
+		public void Clear() { Reset(); }
 
 		/// <summary>Replaces the content with the bytes and reads from the start.</summary>
-		public void o(byte[] source)
+		public void SetContent(byte[] source)
 		{
 			Reset();
-			f(source);
+			WriteBytes(source);
 		}
 
 		// the content
-		/// <summary>The content (its G() bytes), as the callers that take the array whole need it.</summary>
-		public byte[] S() { return u(); }
-		public int G() { return length; }
-		public byte[] u()
+		/// <summary>The content (its GetLength() bytes), as the callers that take the array whole need it.</summary>
+		public byte[] GetContent() { return ToArray(); }
+		public int GetLength() { return length; }
+		public byte[] ToArray()
 		{
 			byte[] r = new byte[length];
 			Buffer.BlockCopy(data, 0, r, 0, length);
@@ -74,7 +74,7 @@ namespace CloudStorage2
 			data = grown;
 		}
 
-		public void t(byte value)
+		public void AppendByte(byte value)
 		{
 			Ensure(1);
 			data[length++] = value;
@@ -86,20 +86,20 @@ namespace CloudStorage2
 			for (int i = bytes - 1; i >= 0; i--) data[length++] = (byte)(value >> (8 * i));
 		}
 
-		public virtual void G(int value) { WriteNumber(value, 1); }
-		public virtual void Z(int value) { WriteNumber(value, 2); }
-		public void @do(short value) { WriteNumber(value, 2); }
-		public void dd(int value) { WriteNumber(value, 3); }
-		public virtual void db(int value) { WriteNumber(value, 4); }
-		public void dR(long value) { WriteNumber(value, 4); }
-		public virtual void dU(long value) { WriteNumber(value, 8); }
+		public virtual void WriteUInt8(int value) { WriteNumber(value, 1); }
+		public virtual void WriteUInt16(int value) { WriteNumber(value, 2); }
+		public void WriteInt16(short value) { WriteNumber(value, 2); }
+		public void WriteUInt24(int value) { WriteNumber(value, 3); }
+		public virtual void WriteUInt32(int value) { WriteNumber(value, 4); }
+		public void WriteLongAsUInt32(long value) { WriteNumber(value, 4); }
+		public virtual void WriteUInt64(long value) { WriteNumber(value, 8); }
 
-		public void f(byte[] source)
+		public void WriteBytes(byte[] source)
 		{
-			if (source != null) b(source, 0, source.Length);
+			if (source != null) WriteBytes(source, 0, source.Length);
 		}
 
-		public void b(byte[] source, int offset, int count)
+		public void WriteBytes(byte[] source, int offset, int count)
 		{
 			if (count <= 0) return;
 			Ensure(count);
@@ -108,36 +108,36 @@ namespace CloudStorage2
 		}
 
 		/// <summary>Appends count random bytes.</summary>
-		public void dh(int count)
+		public void WriteRandomBytes(int count)
 		{
 			byte[] r = new byte[count];
 			new RandomSource().NextBytes(r);
-			f(r);
+			WriteBytes(r);
 		}
 
 		/// <summary>Appends the text's bytes as they are (ASCII).</summary>
-		public void n(string text)
+		public void WriteAscii(string text)
 		{
-			f(Encoding.ASCII.GetBytes(text ?? ""));
+			WriteBytes(Encoding.ASCII.GetBytes(text ?? ""));
 		}
 
 		/// <summary>Appends a length-prefixed (four bytes) string.</summary>
-		public void dk(string text)
+		public void WriteLengthPrefixedString(string text)
 		{
 			byte[] b = Encoding.UTF8.GetBytes(text ?? "");
-			db(b.Length);
-			f(b);
+			WriteUInt32(b.Length);
+			WriteBytes(b);
 		}
 
 		/// <summary>Appends a length-prefixed (four bytes) block.</summary>
-		public void dx(byte[] block)
+		public void WriteLengthPrefixedBytes(byte[] block)
 		{
-			db(block == null ? 0 : block.Length);
-			f(block);
+			WriteUInt32(block == null ? 0 : block.Length);
+			WriteBytes(block);
 		}
 
 		// changing what is written
-		public void b(int at, byte value) { data[at] = value; }
+		public void SetByteAt(int at, byte value) { data[at] = value; }
 
 		/// <summary>Whether numbers are read and put little-endian (ByteWriter) rather than big-endian.</summary>
 		protected virtual bool LittleEndian { get { return false; } }
@@ -147,18 +147,18 @@ namespace CloudStorage2
 			for (int i = 0; i < bytes; i++) data[at + i] = (byte)(value >> (8 * (LittleEndian ? i : bytes - 1 - i)));
 		}
 
-		public void R(int at, long value) { PutNumber(at, value, 2); }
-		public void R(int at, int value) { PutNumber(at, value, 2); }
-		public void W(int at, int value) { PutNumber(at, value, 3); }
-		public void E(int at, int value) { PutNumber(at, value, 4); }
+		public void PutUInt16At(int at, long value) { PutNumber(at, value, 2); }
+		public void PutUInt16At(int at, int value) { PutNumber(at, value, 2); }
+		public void PutUInt24At(int at, int value) { PutNumber(at, value, 3); }
+		public void PutUInt32At(int at, int value) { PutNumber(at, value, 4); }
 
 		// reading at a place
-		public byte b(int at) { return data[at]; }
-		public int R(int at) { return (data[at] << 8) | data[at + 1]; }
-		public int W(int at) { return (data[at] << 16) | (data[at + 1] << 8) | data[at + 2]; }
-		public int E(int at) { return (data[at] << 24) | (data[at + 1] << 16) | (data[at + 2] << 8) | data[at + 3]; }
+		public byte ByteAt(int at) { return data[at]; }
+		public int UInt16At(int at) { return (data[at] << 8) | data[at + 1]; }
+		public int UInt24At(int at) { return (data[at] << 16) | (data[at + 1] << 8) | data[at + 2]; }
+		public int UInt32At(int at) { return (data[at] << 24) | (data[at + 1] << 16) | (data[at + 2] << 8) | data[at + 3]; }
 
-		public byte[] i(int at, int count)
+		public byte[] BytesAt(int at, int count)
 		{
 			byte[] r = new byte[count];
 			Buffer.BlockCopy(data, at, r, 0, count);
@@ -166,14 +166,14 @@ namespace CloudStorage2
 		}
 
 		/// <summary>The bytes from the place to the end.</summary>
-		public byte[] C(int at) { return i(at, length - at); }
+		public byte[] BytesFrom(int at) { return BytesAt(at, length - at); }
 
 		// reading on
-		public int y() { return position; }
-		public void i(int at) { position = at; }
+		public int GetPosition() { return position; }
+		public void SetPosition(int at) { position = at; }
 		/// <summary>Skips count bytes.</summary>
-		public void y(int count) { position += count; }
-		public int J() { return length - position; }
+		public void Skip(int count) { position += count; }
+		public int Remaining() { return length - position; }
 
 		private long ReadNumber(int bytes)
 		{
@@ -183,29 +183,29 @@ namespace CloudStorage2
 			return v;
 		}
 
-		public byte X() { return (byte)ReadNumber(1); }
-		public short Q() { return (short)ReadNumber(2); }
-		public int K() { return (int)ReadNumber(2); }
-		public int n() { return (int)ReadNumber(3); }
-		public int t() { return (int)ReadNumber(4); }
-		public long M() { return ReadNumber(8); }
-		public long dE(int bytes) { return ReadNumber(bytes); }
+		public byte ReadByte() { return (byte)ReadNumber(1); }
+		public short ReadInt16() { return (short)ReadNumber(2); }
+		public int ReadUInt16() { return (int)ReadNumber(2); }
+		public int ReadUInt24() { return (int)ReadNumber(3); }
+		public int ReadInt32() { return (int)ReadNumber(4); }
+		public long ReadInt64() { return ReadNumber(8); }
+		public long ReadInteger(int bytes) { return ReadNumber(bytes); }
 
-		public byte[] dL(int count)
+		public byte[] ReadBytes(int count)
 		{
 			if (count < 0 || position + count > length) throw new CryptoException(1, "Unexpected end of data.");
-			byte[] r = i(position, count);
+			byte[] r = BytesAt(position, count);
 			position += count;
 			return r;
 		}
 
 		/// <summary>The rest of the bytes.</summary>
-		public byte[] R() { return dL(length - position); }
+		public byte[] ReadRest() { return ReadBytes(length - position); }
 
 		/// <summary>Reads an eight-byte signature, cut at its first zero byte.</summary>
-		public string P()
+		public string ReadSignature()
 		{
-			byte[] b = dL(8);
+			byte[] b = ReadBytes(8);
 			int end = Array.IndexOf(b, (byte)0);
 			return Encoding.ASCII.GetString(b, 0, end < 0 ? b.Length : end);
 		}

@@ -68,26 +68,26 @@ namespace CloudStorage2 {
 				string nextLine = lines[i];
 				if (nextLine.EndsWith("\r", StringComparison.Ordinal)) nextLine = StringUtil.W(nextLine, 0, nextLine.Length - 1);
 				ApiRequest configParser = new ApiRequest(nextLine);
-				if (configParser.n(@"PersistPFXKey")) {
-					persistPfxKey = configParser.R();
+				if (configParser.NameEquals(@"PersistPFXKey")) {
+					persistPfxKey = configParser.ValueAsBool();
 				}
-				else if (configParser.n(@"UseInternalSecurityAPI")) {
-					useInternalSecurityApi = configParser.R();
+				else if (configParser.NameEquals(@"UseInternalSecurityAPI")) {
+					useInternalSecurityApi = configParser.ValueAsBool();
 				}
-				else if (configParser.n(@"DNFormat")) {
-					dnFormat = configParser.D();
+				else if (configParser.NameEquals(@"DNFormat")) {
+					dnFormat = configParser.ValueAsInt();
 				}
-				else if (configParser.n(@"InitMyCertStore")) {
-					initMyCertStore = configParser.R();
+				else if (configParser.NameEquals(@"InitMyCertStore")) {
+					initMyCertStore = configParser.ValueAsBool();
 				}
-				else if (configParser.n(@"Thumbprint")) {
-					thumbprint = configParser.y();
+				else if (configParser.NameEquals(@"Thumbprint")) {
+					thumbprint = configParser.ValueString();
 				}
-				else if (configParser.n(@"LoadAnyPFXKey")) {
-					loadAnyPfxKey = configParser.R();
+				else if (configParser.NameEquals(@"LoadAnyPFXKey")) {
+					loadAnyPfxKey = configParser.ValueAsBool();
 				}
 				else {
-					throw new CodecException(202, @"Unknown config property name """ + configParser.J() + @""".");
+					throw new CodecException(202, @"Unknown config property name """ + configParser.GetName() + @""".");
 				}
 			}
 

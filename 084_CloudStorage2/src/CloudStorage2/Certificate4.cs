@@ -1087,9 +1087,9 @@ namespace CloudStorage2
 						}
 						if (rsaKey != null)
 						{
-							writer.dk("ssh-rsa");
-							writer.dx(rsaKey.GetPublicExponent().X());
-							writer.dx(rsaKey.GetModulus().X());
+							writer.WriteLengthPrefixedString("ssh-rsa");
+							writer.WriteLengthPrefixedBytes(rsaKey.GetPublicExponent().X());
+							writer.WriteLengthPrefixedBytes(rsaKey.GetModulus().X());
 						}
 					}
 					else if (GetKeyAlgorithmCode() == 2)
@@ -1097,11 +1097,11 @@ namespace CloudStorage2
 						IRecordReader dsaKey = (IRecordReader)key;
 						if (dsaKey != null)
 						{
-							writer.dk("");
-							writer.dx(dsaKey.GetParameters().GetPrime().X());
-							writer.dx(dsaKey.GetParameters().GetSubprime().X());
-							writer.dx(dsaKey.GetParameters().GetGenerator().X());
-							writer.dx(dsaKey.GetPublicValue().X());
+							writer.WriteLengthPrefixedString("");
+							writer.WriteLengthPrefixedBytes(dsaKey.GetParameters().GetPrime().X());
+							writer.WriteLengthPrefixedBytes(dsaKey.GetParameters().GetSubprime().X());
+							writer.WriteLengthPrefixedBytes(dsaKey.GetParameters().GetGenerator().X());
+							writer.WriteLengthPrefixedBytes(dsaKey.GetPublicValue().X());
 						}
 					}
 					else if (GetKeyAlgorithmCode() == 3)
@@ -1114,9 +1114,9 @@ namespace CloudStorage2
 							curve.ovy = EcCurveInfo.W(EcKeyData2.ToBytes(ecKey.GetKeyPair().GetX()), curve.R());
 							curve.O = EcCurveInfo.W(EcKeyData2.ToBytes(ecKey.GetKeyPair().GetY()), curve.R());
 							String curveName = EcKeyData2.GetCurveName(curve.owc);
-							writer.dk("ecdsa-sha2-" + curveName);
-							writer.dk(curveName);
-							writer.dx(curve.n(false));
+							writer.WriteLengthPrefixedString("ecdsa-sha2-" + curveName);
+							writer.WriteLengthPrefixedString(curveName);
+							writer.WriteLengthPrefixedBytes(curve.n(false));
 						}
 					}
 					else if (GetKeyAlgorithmCode() == 4)
@@ -1129,19 +1129,19 @@ namespace CloudStorage2
 							curve.owa = edKey.GetPayload();
 							if (curve.owc == 3)
 							{
-								writer.dk("ssh-ed25519");
+								writer.WriteLengthPrefixedString("ssh-ed25519");
 							}
 							else
 							{
-								writer.dk("ssh-ed448");
+								writer.WriteLengthPrefixedString("ssh-ed448");
 							}
-							writer.dx(curve.owa);
+							writer.WriteLengthPrefixedBytes(curve.owa);
 						}
 					}
 				}
-				if (writer.G() > 0)
+				if (writer.GetLength() > 0)
 				{
-					byte[] blob = writer.u();
+					byte[] blob = writer.ToArray();
 					int hashAlgorithm;
 					if (ByteArrayHelper.dh(algorithm, "SHA1"))
 						hashAlgorithm = 7;

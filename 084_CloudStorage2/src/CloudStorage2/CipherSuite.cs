@@ -1351,13 +1351,13 @@ namespace CloudStorage2
         public static byte[] BuildPrfSeed(byte[] label, int length, byte[] context, byte[] prefix)
         {
             ByteReader seed = new ByteReader();
-            seed.Z(length);
-            seed.G(prefix.Length + label.Length);
-            seed.f(prefix);
-            seed.f(label);
-            seed.G(context.Length);
-            seed.f(context);
-            return seed.u();
+            seed.WriteUInt16(length);
+            seed.WriteUInt8(prefix.Length + label.Length);
+            seed.WriteBytes(prefix);
+            seed.WriteBytes(label);
+            seed.WriteUInt8(context.Length);
+            seed.WriteBytes(context);
+            return seed.ToArray();
         }
 
         public static byte[] ComputePrf(int macAlg, byte[] secret, byte[] label, byte[] context, int length, byte[] prefix)

@@ -15,333 +15,333 @@ namespace CloudStorage2
 		/// </summary>
 		private async Task<string> inner_get(ApiRequest reader)
 		{
-			if (reader.n("Domain"))
+			if (reader.NameEquals("Domain"))
 			{
-				if (reader.t())
+				if (reader.AsksForValue())
 				{
 					return hostName;
 				}
-				hostName = reader.y();
+				hostName = reader.ValueString();
 				return "";
 			}
-			if (reader.n("ShareLocalPort"))
+			if (reader.NameEquals("ShareLocalPort"))
 			{
-				if (reader.t())
+				if (reader.AsksForValue())
 				{
 					return engine.IsSecured().ToString();
 				}
-				engine.SetSecured(reader.R());
+				engine.SetSecured(reader.ValueAsBool());
 				return "";
 			}
-			if (reader.n("LocalHost"))
+			if (reader.NameEquals("LocalHost"))
 			{
-				if (reader.t())
+				if (reader.AsksForValue())
 				{
 					return this.GetLocalHost();
 				}
-				this.SetLocalHost(reader.P());
+				this.SetLocalHost(reader.ValueText());
 				return "";
 			}
-			if (reader.n("LocalPort"))
+			if (reader.NameEquals("LocalPort"))
 			{
-				if (reader.t())
+				if (reader.AsksForValue())
 				{
 					return this.GetLocalPort().ToString();
 				}
-				this.SetLocalPort(reader.D());
+				this.SetLocalPort(reader.ValueAsInt());
 				return "";
 			}
-			if (reader.n("FirewallData"))
+			if (reader.NameEquals("FirewallData"))
 			{
-				if (reader.t())
+				if (reader.AsksForValue())
 				{
 					return StringUtil.fq(this.GetOutgoingData());
 				}
-				this.SetOutgoingBytes(StringUtil.fS(reader.y()));
+				this.SetOutgoingBytes(StringUtil.fS(reader.ValueString()));
 				return "";
 			}
-			if (reader.n("FirewallListener"))
+			if (reader.NameEquals("FirewallListener"))
 			{
-				if (reader.t())
+				if (reader.AsksForValue())
 				{
 					return this.IsPendingAction().ToString();
 				}
-				this.SetPendingAction(reader.R());
+				this.SetPendingAction(reader.ValueAsBool());
 				return "";
 			}
-			if (reader.n("SingleLineMode"))
+			if (reader.NameEquals("SingleLineMode"))
 			{
-				if (reader.t())
+				if (reader.AsksForValue())
 				{
 					return this.IsEncrypted().ToString();
 				}
-				this.SetEncrypted(reader.R());
+				this.SetEncrypted(reader.ValueAsBool());
 				return "";
 			}
-			if (reader.n("TcpNoDelay"))
+			if (reader.NameEquals("TcpNoDelay"))
 			{
-				if (reader.t())
+				if (reader.AsksForValue())
 				{
 					return this.GetRequireAuth().ToString();
 				}
-				this.SetAllowRenegotiation(reader.R());
+				this.SetAllowRenegotiation(reader.ValueAsBool());
 				return "";
 			}
-			if (reader.n("InBufferSize"))
+			if (reader.NameEquals("InBufferSize"))
 			{
-				if (reader.t())
+				if (reader.AsksForValue())
 				{
 					return this.GetBufferLimit().ToString();
 				}
-				this.SetBufferLimit(reader.D());
+				this.SetBufferLimit(reader.ValueAsInt());
 				return "";
 			}
-			if (reader.n("OutBufferSize"))
+			if (reader.NameEquals("OutBufferSize"))
 			{
-				if (reader.t())
+				if (reader.AsksForValue())
 				{
 					return this.GetMaxAttempts().ToString();
 				}
-				this.SetMaxAttempts(reader.D());
+				this.SetMaxAttempts(reader.ValueAsInt());
 				return "";
 			}
-			if (reader.n("MaxLineLength"))
+			if (reader.NameEquals("MaxLineLength"))
 			{
-				if (reader.t())
+				if (reader.AsksForValue())
 				{
 					return this.GetTimeout().ToString();
 				}
-				this.SetTimeout(reader.D());
+				this.SetTimeout(reader.ValueAsInt());
 				return "";
 			}
-			if (reader.n("UseHTTPPolicyFileMethod"))
+			if (reader.NameEquals("UseHTTPPolicyFileMethod"))
 			{
-				if (reader.t())
+				if (reader.AsksForValue())
 				{
 					return this.HasPendingOutput().ToString();
 				}
-				this.SetKeepAlive(reader.R());
+				this.SetKeepAlive(reader.ValueAsBool());
 				return "";
 			}
 			// Both names share one field.
-			if (reader.n("hf13FireConnectionStatusFromMainThread") || reader.n("SynchronizeConnectionStatusEvent"))
+			if (reader.NameEquals("hf13FireConnectionStatusFromMainThread") || reader.NameEquals("SynchronizeConnectionStatusEvent"))
 			{
-				if (reader.t()) return isDisconnecting.ToString();
-				isDisconnecting = reader.R();
+				if (reader.AsksForValue()) return isDisconnecting.ToString();
+				isDisconnecting = reader.ValueAsBool();
 				return "";
 			}
-			if (reader.n("HF12FireFromMasterThread"))
+			if (reader.NameEquals("HF12FireFromMasterThread"))
 			{
-				if (reader.t()) return this.R().ToString();
-				((ITimeoutSettings)this).t(reader.R());
+				if (reader.AsksForValue()) return this.R().ToString();
+				((ITimeoutSettings)this).t(reader.ValueAsBool());
 				return "";
 
 			}
-			if (reader.n("UseIPv6"))
+			if (reader.NameEquals("UseIPv6"))
 			{
-				if (reader.t())
+				if (reader.AsksForValue())
 				{
 					return this.GetTransportKeepAlive().ToString();
 				}
 				// A written value of "2" or "3" (surrounding spaces ignored) goes in as an integer
 				// through SetTransportTtl. Any other value goes in as a boolean. A read always
 				// reports GetTransportKeepAlive.
-				if (reader.P().Trim().Equals("2") || reader.P().Trim().Equals("3"))
+				if (reader.ValueText().Trim().Equals("2") || reader.ValueText().Trim().Equals("3"))
 				{
-					SetTransportTtl(reader.D());
+					SetTransportTtl(reader.ValueAsInt());
 				}
 				else
 				{
-					SetTransportKeepAlive(reader.R());
+					SetTransportKeepAlive(reader.ValueAsBool());
 				}
 				return "";
 			}
-			if (reader.n("MaxTransferRate"))
+			if (reader.NameEquals("MaxTransferRate"))
 			{
-				if (reader.t())
+				if (reader.AsksForValue())
 				{
 					return this.GetTotalBytes().ToString();
 				}
-				SetTotalBytes(reader.M());
+				SetTotalBytes(reader.ValueAsLong());
 				return "";
 			}
-			if (reader.n("RaiseProxyReadErrors"))
+			if (reader.NameEquals("RaiseProxyReadErrors"))
 			{
-				if (reader.t()) return useSystemProxy.ToString();
-				useSystemProxy = reader.R();
+				if (reader.AsksForValue()) return useSystemProxy.ToString();
+				useSystemProxy = reader.ValueAsBool();
 				return "";
 			}
-			if (reader.n("RecvBufferSize"))
+			if (reader.NameEquals("RecvBufferSize"))
 			{
 				TcpConnection firewallBuffer = engine;
-				if (reader.t()) return firewallBuffer.GetError().ToString();
-				firewallBuffer.SetRecvBufferSize(reader.D());
+				if (reader.AsksForValue()) return firewallBuffer.GetError().ToString();
+				firewallBuffer.SetRecvBufferSize(reader.ValueAsInt());
 				return "";
 			}
-			if (reader.n("IgnoreResetErrors"))
+			if (reader.NameEquals("IgnoreResetErrors"))
 			{
-				if (reader.t()) return ((SocketConnection)engine).IsKeepAlive().ToString();
-				engine.SetKeepAlive(reader.R());
+				if (reader.AsksForValue()) return ((SocketConnection)engine).IsKeepAlive().ToString();
+				engine.SetKeepAlive(reader.ValueAsBool());
 				return "";
 			}
-			if (reader.n("Blocking"))
+			if (reader.NameEquals("Blocking"))
 			{
-				if (reader.t()) return engine.GetBlocking().ToString();
-				engine.SetBlocking(reader.R());
+				if (reader.AsksForValue()) return engine.GetBlocking().ToString();
+				engine.SetBlocking(reader.ValueAsBool());
 				return "";
 			}
-			if (reader.n("ForceDisconnectOnSSLExpiredContext"))
+			if (reader.NameEquals("ForceDisconnectOnSSLExpiredContext"))
 			{
-				if (reader.t()) return this.IsTransportReady().ToString();
-				this.SetTransportOption(reader.R());
+				if (reader.AsksForValue()) return this.IsTransportReady().ToString();
+				this.SetTransportOption(reader.ValueAsBool());
 				return "";
 			}
-			if (reader.n("CertChainFlags"))
+			if (reader.NameEquals("CertChainFlags"))
 			{
-				if (reader.t()) return maxHandshakeRounds.ToString();
-				maxHandshakeRounds = reader.D();
+				if (reader.AsksForValue()) return maxHandshakeRounds.ToString();
+				maxHandshakeRounds = reader.ValueAsInt();
 				return "";
 			}
-			if (reader.n("GracefullyShutDownSSL"))
+			if (reader.NameEquals("GracefullyShutDownSSL"))
 			{
-				if (reader.t()) return engine.IsBuffering().ToString();
-				engine.SetBuffering(reader.R());
+				if (reader.AsksForValue()) return engine.IsBuffering().ToString();
+				engine.SetBuffering(reader.ValueAsBool());
 				return "";
 			}
-			if (reader.n("SSLAlgorithmList"))
+			if (reader.NameEquals("SSLAlgorithmList"))
 			{
-				if (reader.t())
+				if (reader.AsksForValue())
 				{
 					return this.GetCipherSuites();
 				}
-				this.SetCipherSuites(reader.y());
+				this.SetCipherSuites(reader.ValueString());
 				return "";
 			}
-			if (reader.n("SSLSecurityFlags"))
+			if (reader.NameEquals("SSLSecurityFlags"))
 			{
-				if (reader.t()) return GetVerifyDepth().ToString();
-				SetVerifyDepth(reader.D());
+				if (reader.AsksForValue()) return GetVerifyDepth().ToString();
+				SetVerifyDepth(reader.ValueAsInt());
 				return "";
 
 			}
 			// This name can only be read. A write skips this branch and goes on to
 			// LookupHostAsync.
-			if (reader.n("CurrentNTLMUser") && reader.t())
+			if (reader.NameEquals("CurrentNTLMUser") && reader.AsksForValue())
 			{
 				return authenticator == null ? "" : authenticator.i();
 			}
-			if (reader.n("TLS12SignatureAlgorithms"))
+			if (reader.NameEquals("TLS12SignatureAlgorithms"))
 			{
-				if (reader.t()) return hashAlgorithmList;
+				if (reader.AsksForValue()) return hashAlgorithmList;
 				// The stored list is whatever the validator returns, not the raw input.
-				hashAlgorithmList = TlsClientHandshake.ValidateTls12SignatureAlgorithms(reader.P());
+				hashAlgorithmList = TlsClientHandshake.ValidateTls12SignatureAlgorithms(reader.ValueText());
 				return "";
 			}
-			if (reader.n("ALPNExtension"))
+			if (reader.NameEquals("ALPNExtension"))
 			{
-				if (reader.t()) return cipherOverride;
-				cipherOverride = reader.P();
+				if (reader.AsksForValue()) return cipherOverride;
+				cipherOverride = reader.ValueText();
 				return "";
 			}
-			if (reader.n("SSLExtensions"))
+			if (reader.NameEquals("SSLExtensions"))
 			{
 				// A null conversion result reads as an empty string.
-				if (reader.t()) return StringUtil.fc(serverRandom) ?? "";
-				serverRandom = StringUtil.fL(reader.P());
+				if (reader.AsksForValue()) return StringUtil.fc(serverRandom) ?? "";
+				serverRandom = StringUtil.fL(reader.ValueText());
 				return "";
 			}
-			if (reader.n("AllowWeakDHKeys"))
+			if (reader.NameEquals("AllowWeakDHKeys"))
 			{
-				if (reader.t()) return allowResumption.ToString();
-				allowResumption = reader.R();
+				if (reader.AsksForValue()) return allowResumption.ToString();
+				allowResumption = reader.ValueAsBool();
 				return "";
 			}
-			if (reader.n("SSLIncludeCertChain"))
+			if (reader.NameEquals("SSLIncludeCertChain"))
 			{
-				if (reader.t())
+				if (reader.AsksForValue())
 				{
 					return this.GetUseSecureFallback().ToString();
 				}
-				this.SetUseSecureFallback(reader.R());
+				this.SetUseSecureFallback(reader.ValueAsBool());
 				return "";
 			}
-			if (reader.n("SSLEnabledCipherSuites"))
+			if (reader.NameEquals("SSLEnabledCipherSuites"))
 			{
-				if (reader.t())
+				if (reader.AsksForValue())
 				{
 					return this.GetCipherSuites();
 				}
-				this.SetCipherSuites(reader.y());
+				this.SetCipherSuites(reader.ValueString());
 				return "";
 			}
-			if (reader.n("ReuseSSLSession"))
+			if (reader.NameEquals("ReuseSSLSession"))
 			{
-				if (reader.t())
+				if (reader.AsksForValue())
 				{
 					return this.GetRecording().ToString();
 				}
-				SetRecording(reader.R());
+				SetRecording(reader.ValueAsBool());
 				return "";
 			}
-			if (reader.n("SSLProvider"))
+			if (reader.NameEquals("SSLProvider"))
 			{
-				if (reader.t()) return this.GetSecurityProviderName() ?? "";
-				this.SetSecurityProviderName(reader.P());
+				if (reader.AsksForValue()) return this.GetSecurityProviderName() ?? "";
+				this.SetSecurityProviderName(reader.ValueText());
 				return "";
 			}
-			if (reader.n("SSLCipherStrength"))
+			if (reader.NameEquals("SSLCipherStrength"))
 			{
-				if (reader.t()) return GetKeepAliveInterval().ToString();
-				this.SetKeepAliveInterval(reader.D());
+				if (reader.AsksForValue()) return GetKeepAliveInterval().ToString();
+				this.SetKeepAliveInterval(reader.ValueAsInt());
 				return "";
 			}
-			if (reader.n("SSLEnabledProtocols"))
+			if (reader.NameEquals("SSLEnabledProtocols"))
 			{
-				if (reader.t())
+				if (reader.AsksForValue())
 				{
 					return this.GetSslOptions().ToString();
 				}
-				this.SetSslOptions(reader.D());
+				this.SetSslOptions(reader.ValueAsInt());
 				return "";
 			}
-			if (reader.n("SSLClientMode"))
+			if (reader.NameEquals("SSLClientMode"))
 			{
-				if (reader.t()) return GetAllowSessionReuse().ToString();
-				this.SetAllowSessionReuse(reader.R());
+				if (reader.AsksForValue()) return GetAllowSessionReuse().ToString();
+				this.SetAllowSessionReuse(reader.ValueAsBool());
 				return "";
 			}
-			if (reader.n("SSLKeyLogFile"))
+			if (reader.NameEquals("SSLKeyLogFile"))
 			{
-				if (reader.t()) return sniHostName;
-				sniHostName = reader.P();
+				if (reader.AsksForValue()) return sniHostName;
+				sniHostName = reader.ValueText();
 				return "";
 			}
-			if (reader.n("UseDefaultCredentials"))
+			if (reader.NameEquals("UseDefaultCredentials"))
 			{
-				if (reader.t()) return GetServerSide().ToString();
-				SetServerSide(reader.R());
+				if (reader.AsksForValue()) return GetServerSide().ToString();
+				SetServerSide(reader.ValueAsBool());
 				return "";
 
 			}
-			if (reader.n("AcceptAnyServerCert"))
+			if (reader.NameEquals("AcceptAnyServerCert"))
 			{
-				if (reader.t()) return IsSilent().ToString();
-				SetSilent(reader.R());
+				if (reader.AsksForValue()) return IsSilent().ToString();
+				SetSilent(reader.ValueAsBool());
 				return "";
 			}
-			if (reader.n("SSLEnableRenegotiation"))
+			if (reader.NameEquals("SSLEnableRenegotiation"))
 			{
-				if (reader.t()) return GetCheckHostName().ToString();
-				SetCheckHostName(reader.R());
+				if (reader.AsksForValue()) return GetCheckHostName().ToString();
+				SetCheckHostName(reader.ValueAsBool());
 				return "";
 			}
-			if (reader.n("ExtendedProtection"))
+			if (reader.NameEquals("ExtendedProtection"))
 			{
-				if (reader.t()) return checkRevocation.ToString();
-				checkRevocation = reader.R();
+				if (reader.AsksForValue()) return checkRevocation.ToString();
+				checkRevocation = reader.ValueAsBool();
 				return "";
 			}
-			if (reader.n("FirewallAutoDetect"))
+			if (reader.NameEquals("FirewallAutoDetect"))
 			{
 				// The firewall settings object is created on first use, even by a read, so reading
 				// any Firewall* name leaves credentials non-null. FlushWhileBusyAsync then starts
@@ -350,78 +350,78 @@ namespace CloudStorage2
 				{
 					this.credentials = new FirewallSettings();
 				}
-				if (reader.t()) return credentials.GetAutoDetect().ToString();
-				credentials.SetAutoDetect(reader.R());
+				if (reader.AsksForValue()) return credentials.GetAutoDetect().ToString();
+				credentials.SetAutoDetect(reader.ValueAsBool());
 				return "";
 			}
-			if (reader.n("FirewallType"))
+			if (reader.NameEquals("FirewallType"))
 			{
 				if (this.credentials == null)
 				{
 					this.credentials = new FirewallSettings();
 				}
-				if (reader.t()) return credentials.GetFirewallType().ToString();
-				credentials.SetFirewallType(reader.D());
+				if (reader.AsksForValue()) return credentials.GetFirewallType().ToString();
+				credentials.SetFirewallType(reader.ValueAsInt());
 				return "";
 			}
-			if (reader.n("FirewallHost"))
+			if (reader.NameEquals("FirewallHost"))
 			{
 				if (this.credentials == null)
 				{
 					this.credentials = new FirewallSettings();
 				}
-				if (reader.t()) return credentials.GetHost();
-				credentials.SetHost(reader.P());
+				if (reader.AsksForValue()) return credentials.GetHost();
+				credentials.SetHost(reader.ValueText());
 				return "";
 			}
-			if (reader.n("FirewallPort"))
+			if (reader.NameEquals("FirewallPort"))
 			{
 				if (this.credentials == null)
 				{
 					this.credentials = new FirewallSettings();
 				}
-				if (reader.t()) return credentials.GetPort().ToString();
-				credentials.SetPort(reader.D());
+				if (reader.AsksForValue()) return credentials.GetPort().ToString();
+				credentials.SetPort(reader.ValueAsInt());
 				return "";
 			}
-			if (reader.n("FirewallUser"))
+			if (reader.NameEquals("FirewallUser"))
 			{
 				if (this.credentials == null)
 				{
 					this.credentials = new FirewallSettings();
 				}
-				if (reader.t()) return credentials.GetUser();
-				credentials.SetUser(reader.P());
+				if (reader.AsksForValue()) return credentials.GetUser();
+				credentials.SetUser(reader.ValueText());
 				return "";
 			}
-			if (reader.n("FirewallPassword"))
+			if (reader.NameEquals("FirewallPassword"))
 			{
 				if (this.credentials == null)
 				{
 					this.credentials = new FirewallSettings();
 				}
-				if (reader.t()) return credentials.GetPassword();
-				credentials.SetPassword(reader.P());
+				if (reader.AsksForValue()) return credentials.GetPassword();
+				credentials.SetPassword(reader.ValueText());
 				return "";
 			}
-			if (reader.n("FirewallTunnelDigestAuthURI"))
+			if (reader.NameEquals("FirewallTunnelDigestAuthURI"))
 			{
 				if (this.credentials == null)
 				{
 					this.credentials = new FirewallSettings();
 				}
-				if (reader.t()) return credentials.GetDescription();
-				credentials.SetDescription(reader.y());
+				if (reader.AsksForValue()) return credentials.GetDescription();
+				credentials.SetDescription(reader.ValueString());
 				return "";
 			}
-			if (reader.n("FirewallAuthorization"))
+			if (reader.NameEquals("FirewallAuthorization"))
 			{
 				if (this.credentials == null)
 				{
 					this.credentials = new FirewallSettings();
 				}
-				if (reader.t()) return credentials.GetAuthorization();
-				credentials.SetAuthorization(reader.P());
+				if (reader.AsksForValue()) return credentials.GetAuthorization();
+				credentials.SetAuthorization(reader.ValueText());
 				return "";
 			}
 			// Tunnel scheme numbers and firewall type numbers are not the same. A read maps type 8
@@ -429,14 +429,14 @@ namespace CloudStorage2
 			// and 1 to type 8, keeps 4 and 5, and rejects every other value. So reading after
 			// writing 3 gives "3" back, but a type set directly through FirewallType, such as 2,
 			// also reads back as "3".
-			if (reader.n("FirewallTunnelAuthScheme"))
+			if (reader.NameEquals("FirewallTunnelAuthScheme"))
 			{
 				if (this.credentials == null)
 				{
 					this.credentials = new FirewallSettings();
 				}
 				int tunnelScheme;
-				if (reader.t())
+				if (reader.AsksForValue())
 				{
 					tunnelScheme = credentials.GetFirewallType();
 					if (tunnelScheme == 8)
@@ -445,7 +445,7 @@ namespace CloudStorage2
 					}
 					return tunnelScheme == 4 ? "4": (tunnelScheme== 5 ? "5": "3");
 				}
-				tunnelScheme = reader.D();
+				tunnelScheme = reader.ValueAsInt();
 				if (tunnelScheme == 3)
 				{
 					this.credentials.SetFirewallType(1);
@@ -470,222 +470,222 @@ namespace CloudStorage2
 				}
 				return "";
 			}
-			if (reader.n("CloseStreamAfterTransfer"))
+			if (reader.NameEquals("CloseStreamAfterTransfer"))
 			{
-				if (reader.t()) return noDelay.ToString();
-				noDelay = reader.R();
+				if (reader.AsksForValue()) return noDelay.ToString();
+				noDelay = reader.ValueAsBool();
 				return "";
 			}
-			if (reader.n("UseSystemSSPI"))
+			if (reader.NameEquals("UseSystemSSPI"))
 			{
-				if (reader.t()) return this.IsRunning.ToString();
-				IsRunning = reader.R();
+				if (reader.AsksForValue()) return this.IsRunning.ToString();
+				IsRunning = reader.ValueAsBool();
 				return "";
 
 			}
-			if (reader.n("KerberosSPN"))
+			if (reader.NameEquals("KerberosSPN"))
 			{
-				if (reader.t()) return customData;
-				customData = reader.P();
+				if (reader.AsksForValue()) return customData;
+				customData = reader.ValueText();
 				return "";
 			}
-			if (reader.n("TCPKeepAlive"))
+			if (reader.NameEquals("TCPKeepAlive"))
 			{
-				if (reader.t())
+				if (reader.AsksForValue())
 				{
 					return this.IsEncryptionEnabled().ToString();
 				}
-				this.SetEncryptionEnabled(reader.R());
+				this.SetEncryptionEnabled(reader.ValueAsBool());
 				return "";
 			}
-			if (reader.n("KeepAliveTime"))
+			if (reader.NameEquals("KeepAliveTime"))
 			{
-				if (reader.t())
+				if (reader.AsksForValue())
 				{
 					return this.GetRetryCount().ToString();
 				}
-				this.SetRetryCount(reader.D());
+				this.SetRetryCount(reader.ValueAsInt());
 				return "";
 			}
-			if (reader.n("KeepAliveInterval"))
+			if (reader.NameEquals("KeepAliveInterval"))
 			{
-				if (reader.t())
+				if (reader.AsksForValue())
 				{
 					return this.GetPortRange().ToString();
 				}
-				this.SetPortRange(reader.D());
+				this.SetPortRange(reader.ValueAsInt());
 				return "";
 			}
-			if (reader.n("LingerTime"))
+			if (reader.NameEquals("LingerTime"))
 			{
-				if (reader.t())
+				if (reader.AsksForValue())
 				{
 					return GetSendLimit().ToString();
 				}
-				SetReceiveLimit(reader.D());
+				SetReceiveLimit(reader.ValueAsInt());
 				return "";
 
 			}
-			if (reader.n("Linger"))
+			if (reader.NameEquals("Linger"))
 			{
-				if (reader.t()) return GetInsecureFlag().ToString();
-				this.SetCompression(reader.R());
+				if (reader.AsksForValue()) return GetInsecureFlag().ToString();
+				this.SetCompression(reader.ValueAsBool());
 				return "";
 
 			}
-			if (reader.n("NoLMResponseNTLMv1"))
+			if (reader.NameEquals("NoLMResponseNTLMv1"))
 			{
-				if (reader.t()) return useCompression.ToString();
-				useCompression = reader.R();
+				if (reader.AsksForValue()) return useCompression.ToString();
+				useCompression = reader.ValueAsBool();
 				return "";
 			}
-			if (reader.n("UseNTLMV2"))
+			if (reader.NameEquals("UseNTLMV2"))
 			{
-				if (reader.t()) return IsProxyEnabled().ToString();
-				this.SetProxyEnabled(reader.R());
+				if (reader.AsksForValue()) return IsProxyEnabled().ToString();
+				this.SetProxyEnabled(reader.ValueAsBool());
 				return "";
 			}
-			if (reader.n("KerberosKDC"))
+			if (reader.NameEquals("KerberosKDC"))
 			{
-				if (reader.t()) return proxyUrl;
-				proxyUrl = reader.P();
+				if (reader.AsksForValue()) return proxyUrl;
+				proxyUrl = reader.ValueText();
 				return "";
 			}
 			// Both log names return the same text, and it is empty when no authenticator exists.
 			// Writes fall through.
-			if ((reader.n("KerberosLog") || reader.n("NegotiateLog")) && reader.t())
+			if ((reader.NameEquals("KerberosLog") || reader.NameEquals("NegotiateLog")) && reader.AsksForValue())
 			{
 				return this.authenticator != null ? authenticator.n() : "";
 			}
-			if (reader.n("HTTPErrorEncoding"))
+			if (reader.NameEquals("HTTPErrorEncoding"))
 			{
-				if (reader.t()) return textEncoding;
-				textEncoding = reader.P();
+				if (reader.AsksForValue()) return textEncoding;
+				textEncoding = reader.ValueText();
 				return "";
 			}
-			if (reader.n("ConnectionTimeout"))
+			if (reader.NameEquals("ConnectionTimeout"))
 			{
-				if (reader.t()) return this.writeTimeout.ToString();
-				this.writeTimeout = reader.D();
+				if (reader.AsksForValue()) return this.writeTimeout.ToString();
+				this.writeTimeout = reader.ValueAsInt();
 				return "";
 			}
-			if (reader.n("CACertFilePaths"))
+			if (reader.NameEquals("CACertFilePaths"))
 			{
-				if (reader.t()) return this.caBundlePaths ?? "";
-				caBundlePaths = reader.y();
+				if (reader.AsksForValue()) return this.caBundlePaths ?? "";
+				caBundlePaths = reader.ValueString();
 				return "";
 			}
-			if (reader.n("TLS13SignatureAlgorithms"))
+			if (reader.NameEquals("TLS13SignatureAlgorithms"))
 			{
-				if (reader.t()) return this.signatureSchemes;
-				signatureSchemes = TlsClientHandshake.ValidateTls13SignatureAlgorithms(reader.P());
+				if (reader.AsksForValue()) return this.signatureSchemes;
+				signatureSchemes = TlsClientHandshake.ValidateTls13SignatureAlgorithms(reader.ValueText());
 				return "";
 			}
-			if (reader.n("TLS13KeyShareGroups"))
+			if (reader.NameEquals("TLS13KeyShareGroups"))
 			{
-				if (reader.t()) return preferredGroups;
+				if (reader.AsksForValue()) return preferredGroups;
 				// Key share groups and TLS 1.3 supported groups are validated with true.
 				// TLS12SupportedGroups passes false.
-				preferredGroups = TlsClientHandshake.ValidateSupportedGroups(reader.P(), true);
+				preferredGroups = TlsClientHandshake.ValidateSupportedGroups(reader.ValueText(), true);
 				return "";
 			}
-			if (reader.n("TLS13SupportedGroups"))
+			if (reader.NameEquals("TLS13SupportedGroups"))
 			{
-				if (reader.t()) return namedGroups;
-				namedGroups = TlsClientHandshake.ValidateSupportedGroups(reader.P(), true);
-				return "";
-
-			}
-			if (reader.n("TLS12SupportedGroups"))
-			{
-				if (reader.t()) return ecCurveList;
-				ecCurveList = TlsClientHandshake.ValidateSupportedGroups(reader.P(), false);
+				if (reader.AsksForValue()) return namedGroups;
+				namedGroups = TlsClientHandshake.ValidateSupportedGroups(reader.ValueText(), true);
 				return "";
 
 			}
-			if (reader.n("LogSSLPackets"))
+			if (reader.NameEquals("TLS12SupportedGroups"))
 			{
-				if (reader.t()) return requireCertificate.ToString();
-				requireCertificate = reader.R();
+				if (reader.AsksForValue()) return ecCurveList;
+				ecCurveList = TlsClientHandshake.ValidateSupportedGroups(reader.ValueText(), false);
 				return "";
 
 			}
-			if (reader.n("SSLDebugEnabled"))
+			if (reader.NameEquals("LogSSLPackets"))
 			{
-				if (reader.t()) return useCompression2.ToString();
-				useCompression2 = reader.R();
+				if (reader.AsksForValue()) return requireCertificate.ToString();
+				requireCertificate = reader.ValueAsBool();
+				return "";
+
+			}
+			if (reader.NameEquals("SSLDebugEnabled"))
+			{
+				if (reader.AsksForValue()) return useCompression2.ToString();
+				useCompression2 = reader.ValueAsBool();
 				return "";
 			}
-			if (reader.n("ProxyExceptionsList"))
+			if (reader.NameEquals("ProxyExceptionsList"))
 			{
-				if (reader.t())
+				if (reader.AsksForValue())
 				{
 					return this.GetSessionId();
 				}
-				this.SetSessionId(reader.y());
+				this.SetSessionId(reader.ValueString());
 				return "";
 			}
 			// Both spellings address the same setting, as do the paired names for CA certs, CRL
 			// and OCSP below.
-			if (reader.n("MaskSensitiveData") || reader.n("MaskSensitive"))
+			if (reader.NameEquals("MaskSensitiveData") || reader.NameEquals("MaskSensitive"))
 			{
-				if (reader.t()) return IsValidated().ToString();
-				SetValidated(reader.R());
+				if (reader.AsksForValue()) return IsValidated().ToString();
+				SetValidated(reader.ValueAsBool());
 				return "";
 
 			}
-			if (reader.n("AllowPlatformAES"))
+			if (reader.NameEquals("AllowPlatformAES"))
 			{
-				if (reader.t()) return enableRenegotiation.ToString();
-				enableRenegotiation = reader.R();
+				if (reader.AsksForValue()) return enableRenegotiation.ToString();
+				enableRenegotiation = reader.ValueAsBool();
 				return "";
 
 			}
-			if (reader.n("ReduceMemoryAllocation"))
+			if (reader.NameEquals("ReduceMemoryAllocation"))
 			{
-				if (reader.t()) return allowInsecure.ToString();
-				allowInsecure = reader.R();
+				if (reader.AsksForValue()) return allowInsecure.ToString();
+				allowInsecure = reader.ValueAsBool();
 				return "";
 
 			}
-			if (reader.n("CACerts") || reader.n("SSLCACerts"))
+			if (reader.NameEquals("CACerts") || reader.NameEquals("SSLCACerts"))
 			{
-				if (reader.t()) return alpnProtocols;
-				alpnProtocols = reader.y();
+				if (reader.AsksForValue()) return alpnProtocols;
+				alpnProtocols = reader.ValueString();
 				return "";
 			}
-			if (reader.n("SSLServerCACerts") || reader.n("SSLClientCACerts"))
+			if (reader.NameEquals("SSLServerCACerts") || reader.NameEquals("SSLClientCACerts"))
 			{
-				if (reader.t()) return certPolicy;
-				certPolicy = reader.y();
+				if (reader.AsksForValue()) return certPolicy;
+				certPolicy = reader.ValueString();
 				return "";
 			}
-			if (reader.n("SSLExcludedCACerts"))
+			if (reader.NameEquals("SSLExcludedCACerts"))
 			{
-				if (reader.t()) return this.cipherPolicy.e;
-				cipherPolicy.e = reader.y();
+				if (reader.AsksForValue()) return this.cipherPolicy.e;
+				cipherPolicy.e = reader.ValueString();
 				return "";
 			}
-			if (reader.n("CheckCRL") || reader.n("SSLCheckCRL"))
+			if (reader.NameEquals("CheckCRL") || reader.NameEquals("SSLCheckCRL"))
 			{
-				if (reader.t()) return this.cipherPolicy.R.ToString();
-				cipherPolicy.R = reader.D();
+				if (reader.AsksForValue()) return this.cipherPolicy.R.ToString();
+				cipherPolicy.R = reader.ValueAsInt();
 				return "";
 			}
-			if (reader.n("CheckOCSP") || reader.n("SSLCheckOCSP"))
+			if (reader.NameEquals("CheckOCSP") || reader.NameEquals("SSLCheckOCSP"))
 			{
-				if (reader.t()) return cipherPolicy.f.ToString();
-				cipherPolicy.f = reader.D();
+				if (reader.AsksForValue()) return cipherPolicy.f.ToString();
+				cipherPolicy.f = reader.ValueAsInt();
 				return "";
 			}
 			// Only reads match here; a write to RemoteHostIP reaches LookupHostAsync.
-			if (reader.n("RemoteHostIP") && reader.t())
+			if (reader.NameEquals("RemoteHostIP") && reader.AsksForValue())
 			{
 				return this.GetRemoteAddress();
 			}
 			// Negotiated TLS details can only be read. A write to one of these names does not
 			// match here and falls through to LookupHostAsync.
-			if (reader.t() && (reader.n("SSLNegotiatedVersion") || reader.n("SSLNegotiatedCipher") || reader.n("SSLNegotiatedCipherEncAlg") || reader.n("SSLNegotiatedCipherSuite") || reader.n("SSLNegotiatedKeySize") || reader.n("SSLNegotiatedKeyExchange") || (reader.n("SSLNegotiatedKeyExchangeSize"))))
+			if (reader.AsksForValue() && (reader.NameEquals("SSLNegotiatedVersion") || reader.NameEquals("SSLNegotiatedCipher") || reader.NameEquals("SSLNegotiatedCipherEncAlg") || reader.NameEquals("SSLNegotiatedCipherSuite") || reader.NameEquals("SSLNegotiatedKeySize") || reader.NameEquals("SSLNegotiatedKeyExchange") || (reader.NameEquals("SSLNegotiatedKeyExchangeSize"))))
 			{
 				TcpConnection connection = engine;
 				// An empty string is returned when there is no engine or it has no saved state,
@@ -697,31 +697,31 @@ namespace CloudStorage2
 				}
 				// SSLNegotiatedCipherEncAlg gives the SSLNegotiatedCipher entry when that entry
 				// exists. Otherwise it is looked up under its own key, like every other name here.
-				if (reader.n("SSLNegotiatedCipherEncAlg") && sslInfo.Contains("SSLNegotiatedCipher")) return (string)NetHelpers.SyncGet(sslInfo, "SSLNegotiatedCipher");
+				if (reader.NameEquals("SSLNegotiatedCipherEncAlg") && sslInfo.Contains("SSLNegotiatedCipher")) return (string)NetHelpers.SyncGet(sslInfo, "SSLNegotiatedCipher");
 				// A key missing from the saved state reads as an empty string rather than null.
-				if (!sslInfo.Contains(reader.J()))
+				if (!sslInfo.Contains(reader.GetName()))
 				{
 					return "";
 				}
-				return (string)NetHelpers.SyncGet(sslInfo, reader.J());
+				return (string)NetHelpers.SyncGet(sslInfo, reader.GetName());
 			}
-			if (reader.n("IgnoreUnsupportedTLSVersions"))
+			if (reader.NameEquals("IgnoreUnsupportedTLSVersions"))
 			{
-				if (reader.t()) return isInternalProvider.ToString();
-				isInternalProvider = reader.R();
+				if (reader.AsksForValue()) return isInternalProvider.ToString();
+				isInternalProvider = reader.ValueAsBool();
 				return "";
 
 			}
-			if (reader.n("SSLUseExtendedMasterSecret"))
+			if (reader.NameEquals("SSLUseExtendedMasterSecret"))
 			{
-				if (reader.t()) return cipherPolicy.y.ToString();
-				cipherPolicy.y = reader.R();
+				if (reader.AsksForValue()) return cipherPolicy.y.ToString();
+				cipherPolicy.y = reader.ValueAsBool();
 				return "";
 			}
-			if (reader.n("SSLRequireReuseSSLSession"))
+			if (reader.NameEquals("SSLRequireReuseSSLSession"))
 			{
-				if (reader.t()) return cipherPolicy.p.ToString();
-				cipherPolicy.p = reader.R();
+				if (reader.AsksForValue()) return cipherPolicy.p.ToString();
+				cipherPolicy.p = reader.ValueAsBool();
 				return "";
 			}
 			// Any name not handled above, including writes to read-only names, is resolved here.

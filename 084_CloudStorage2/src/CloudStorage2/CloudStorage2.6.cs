@@ -57,28 +57,28 @@ internal sealed class StreamFrame : QuicFrame {
 
 		Offset = HasOffset() ? buffer.ReadVarInt() : 0;
 		long length = HasLength() ? buffer.ReadVarInt() : -1;
-		if (length > buffer.J())
+		if (length > buffer.Remaining())
 			throw new CryptoException("Frame encoding error: stream data length exceeds packet");
-		long dataLength = (length >= 0) ? length : buffer.J();
+		long dataLength = (length >= 0) ? length : buffer.Remaining();
 		if (Offset < 0 || Offset > 0x3FFFFFFFFFFFFFFFL - dataLength)
 			throw new CryptoException("Frame encoding error: stream offset exceeds maximum");
 		Length = (int) length;
 
 		if (Length >= 0)
-			Data = buffer.dL(Length);
+			Data = buffer.ReadBytes(Length);
 		else // length extends to end of packet
-			Data = buffer.R();
+			Data = buffer.ReadRest();
 	}
 
 	// construct the data
 	public override void WriteTo (VarIntBuffer buffer) {
-		buffer.G(FrameType);
+		buffer.WriteUInt8(FrameType);
 		buffer.WriteVarInt(StreamId);
 		if (Offset >= 0)
 			buffer.WriteVarInt(Offset);
 		if (Length >= 0)
 			buffer.WriteVarInt(Length);
-		buffer.f(Data);
+		buffer.WriteBytes(Data);
 	}
 
 	public override string ToString() {
@@ -108,7 +108,7 @@ internal sealed class MaxDataFrame : QuicFrame {
 	}
 
 	public override void WriteTo(VarIntBuffer buffer) {
-		buffer.G(FrameType);
+		buffer.WriteUInt8(FrameType);
 		buffer.WriteVarInt(MaxData);
 	}
 
@@ -140,7 +140,7 @@ internal sealed class MaxStreamDataFrame : QuicFrame {
 	}
 
 	public override void WriteTo(VarIntBuffer buffer) {
-		buffer.G(FrameType);
+		buffer.WriteUInt8(FrameType);
 		buffer.WriteVarInt(StreamId);
 		buffer.WriteVarInt(MaxStreamData);
 	}
@@ -166,7 +166,7 @@ internal sealed class MaxStreamsFrame : QuicFrame {
 	}
 
 	public override void WriteTo(VarIntBuffer buffer) {
-		buffer.G(FrameType);
+		buffer.WriteUInt8(FrameType);
 		buffer.WriteVarInt(MaxStreams);
 	}
 
@@ -195,7 +195,7 @@ internal sealed class DataBlockedFrame : QuicFrame {
 	}
 
 	public override void WriteTo(VarIntBuffer buffer) {
-		buffer.G(FrameType);
+		buffer.WriteUInt8(FrameType);
 		buffer.WriteVarInt(MaximumData);
 	}
 
@@ -228,7 +228,7 @@ internal sealed class StreamDataBlockedFrame : QuicFrame {
 	}
 
 	public override void WriteTo(VarIntBuffer buffer) {
-		buffer.G(FrameType);
+		buffer.WriteUInt8(FrameType);
 		buffer.WriteVarInt(StreamId); // stream id
 		buffer.WriteVarInt(MaxStreamData); // maximum stream data
 	}
@@ -255,7 +255,7 @@ internal sealed class StreamsBlockedFrame : QuicFrame {
 	}
 
 	public override void WriteTo(VarIntBuffer buffer) {
-		buffer.G(FrameType); // no need to write MaxStreams since this is the inbound class
+		buffer.WriteUInt8(FrameType); // no need to write MaxStreams since this is the inbound class
 	}
 
 	public override string ToString() {
@@ -280,18 +280,18 @@ internal sealed class NewConnectionIdFrame : QuicFrame {
 	public override void ReadFrom(VarIntBuffer buffer) {
 		SequenceNumber = buffer.ReadVarInt();
 		RetirePriorTo = buffer.ReadVarInt();
-		int length = buffer.X() & 0xFF;
-		ConnectionId = buffer.dL(length);
-		StatelessResetToken = buffer.dL(0x10);
+		int length = buffer.ReadByte() & 0xFF;
+		ConnectionId = buffer.ReadBytes(length);
+		StatelessResetToken = buffer.ReadBytes(0x10);
 	}
 
 	public override void WriteTo(VarIntBuffer buffer) {
-		buffer.G(FrameType);
+		buffer.WriteUInt8(FrameType);
 		buffer.WriteVarInt(SequenceNumber);
 		buffer.WriteVarInt(RetirePriorTo);
-		buffer.G(ConnectionId.Length);
-		buffer.f(ConnectionId);
-		buffer.f(StatelessResetToken);
+		buffer.WriteUInt8(ConnectionId.Length);
+		buffer.WriteBytes(ConnectionId);
+		buffer.WriteBytes(StatelessResetToken);
 	}
 
 	public override string ToString() {
@@ -315,7 +315,7 @@ internal sealed class RetireConnectionIdFrame : QuicFrame {
 	}
 
 	public override void WriteTo(VarIntBuffer buffer) {
-		buffer.G(FrameType);
+		buffer.WriteUInt8(FrameType);
 		buffer.WriteVarInt(PacketNumber);
 	}
 
@@ -335,12 +335,12 @@ internal sealed class PathChallengeFrame : QuicFrame {
 		FrameType = 0x1A;
 	}
 	public override void ReadFrom(VarIntBuffer buffer) {
-		Data = buffer.dL(8);
+		Data = buffer.ReadBytes(8);
 	}
 
 	public override void WriteTo(VarIntBuffer buffer) {
-		buffer.G(FrameType);
-		buffer.f(Data);
+		buffer.WriteUInt8(FrameType);
+		buffer.WriteBytes(Data);
 	}
 
 	public override string ToString() {
@@ -359,12 +359,12 @@ internal sealed class PathResponseFrame : QuicFrame {
 		FrameType = 0x1B;
 	}
 	public override void ReadFrom(VarIntBuffer buffer) {
-		Data = buffer.dL(8);
+		Data = buffer.ReadBytes(8);
 	}
 
 	public override void WriteTo(VarIntBuffer buffer) {
-		buffer.G(FrameType);
-		buffer.f(Data);
+		buffer.WriteUInt8(FrameType);
+		buffer.WriteBytes(Data);
 	}
 
 	public override string ToString() {
@@ -398,18 +398,18 @@ internal sealed class ConnectionCloseFrame : QuicFrame {
 			FrameType2 = (int) buffer.ReadVarInt(); // FrameType
 		}
 		long length = buffer.ReadVarInt();
-		if (length < 0 || length > buffer.J())
+		if (length < 0 || length > buffer.Remaining())
 			throw new CryptoException("Frame encoding error: reason length exceeds packet");
-		Reason = buffer.dL((int) length);
+		Reason = buffer.ReadBytes((int) length);
 	}
 
 	public override void WriteTo(VarIntBuffer buffer) {
 		if (FrameType2 == 0) {
-			buffer.G(0x1d);
+			buffer.WriteUInt8(0x1d);
 			buffer.WriteVarInt(ErrorCode);
 			buffer.WriteBytesWithLength(Reason);
 		} else {
-			buffer.G(0x1c);
+			buffer.WriteUInt8(0x1c);
 			buffer.WriteVarInt(ErrorCode);
 			buffer.WriteVarInt(FrameType2);
 			buffer.WriteBytesWithLength(Reason);
@@ -492,7 +492,7 @@ internal sealed class HandshakeDoneFrame : QuicFrame {
 	}
 
 	public override void WriteTo(VarIntBuffer buffer) {
-		buffer.G(FrameType);
+		buffer.WriteUInt8(FrameType);
 	}
 
 	public override string ToString() {
@@ -578,10 +578,10 @@ internal class QuicPacket {
 	}
 
 	public static int PeekHeaderType(VarIntBuffer buffer) {
-		int i = buffer.y();
-		int b1 = buffer.b(i) & 0xff;
+		int i = buffer.GetPosition();
+		int b1 = buffer.ByteAt(i) & 0xff;
 		if ((b1 & 0x80) == 0x80) { // Long header
-			int ver = buffer.E(i + 1);
+			int ver = buffer.UInt32At(i + 1);
 			if (ver == 0)
 				return 0x80; // Version Negotiation
 			if ((b1 & 0xf0) == 0xc0)
@@ -599,11 +599,11 @@ internal class QuicPacket {
 	}
 
 	public static QuicPacket ParsePacket(VarIntBuffer buffer, TlsHandshake keys) {
-		int i = buffer.y();
-		int b1 = buffer.b(i) & 0xff;
+		int i = buffer.GetPosition();
+		int b1 = buffer.ByteAt(i) & 0xff;
 
 		if ((b1 & 0x80) == 0x80) { // Long header
-			int ver = buffer.E(i + 1);
+			int ver = buffer.UInt32At(i + 1);
 			if (ver == 0) { // version negotiation
 				VersionNegotiationPacket pkt = new VersionNegotiationPacket();
 				pkt.ReadFrom(buffer, keys);
@@ -645,7 +645,7 @@ internal class QuicPacket {
 
 	protected internal void ReadProtectedPayload(VarIntBuffer buffer, int start, PacketProtection keys) {
 		long payloadLength = buffer.ReadVarInt();
-		if (payloadLength < 0 || payloadLength > buffer.J())
+		if (payloadLength < 0 || payloadLength > buffer.Remaining())
 			throw new CryptoException("Failed to parse payload: length exceeds packet");
 		int length = (int) payloadLength;
 		try {
@@ -661,11 +661,11 @@ internal class QuicPacket {
 
 	protected internal void DecryptPayloadBody(VarIntBuffer buffer, int start, int length, PacketProtection keys) {
 		int pnLength = (HeaderFlags & 0x3) + 1;
-		byte[] header = buffer.i(start, buffer.y() - start);
+		byte[] header = buffer.BytesAt(start, buffer.GetPosition() - start);
 		byte[] iv = ComputeNonce(keys.Iv, PacketNumber);
 		// Decrypt everything up to the AuthTag at the end
-		byte[] pay = buffer.dL(length - pnLength - 16);
-		byte[] tag = buffer.dL(16);
+		byte[] pay = buffer.ReadBytes(length - pnLength - 16);
+		byte[] tag = buffer.ReadBytes(16);
 		byte[] dec = keys.DecryptWithAad(pay, header, iv, tag);
 		Frames = QuicFrame.ParseFrames(dec);
 	}
@@ -707,11 +707,11 @@ internal class QuicPacket {
 	private void DecryptPayload(VarIntBuffer buffer, int start, int length, PacketProtection keys) {
 		PacketNumber = RemoveHeaderProtection(buffer, start, keys);
 		int pnLength = (HeaderFlags & 0x3) + 1;
-		byte[] header = buffer.i(start, buffer.y() - start);
+		byte[] header = buffer.BytesAt(start, buffer.GetPosition() - start);
 		byte[] iv = ComputeNonce(keys.Iv, PacketNumber);
 		// Decrypt everything up to the AuthTag at the end
-		byte[] pay = buffer.dL(length - pnLength - 16);
-		byte[] tag = buffer.dL(16);
+		byte[] pay = buffer.ReadBytes(length - pnLength - 16);
+		byte[] tag = buffer.ReadBytes(16);
 		byte[] dec = keys.DecryptWithAad(pay, header, iv, tag);
 
 		Frames = QuicFrame.ParseFrames(dec);
@@ -719,25 +719,25 @@ internal class QuicPacket {
 
 	private void EncryptPayload(VarIntBuffer buffer, int start, byte[] data, PacketProtection keys) {
 		// write the truncated packet number
-		int pnOffset = buffer.y();
+		int pnOffset = buffer.GetPosition();
 
 		int pnLength = GetPacketNumberLength(PacketNumber, keys);
 		if (pnLength == 1) {
-			buffer.G((int) (PacketNumber & 0xFF));
+			buffer.WriteUInt8((int) (PacketNumber & 0xFF));
 		} else if (pnLength == 2) {
-			buffer.Z((int) (PacketNumber & 0xFFFF));
+			buffer.WriteUInt16((int) (PacketNumber & 0xFFFF));
 		} else if (pnLength == 3) {
-			buffer.dd((int) (PacketNumber & 0x00FFFFFF));
+			buffer.WriteUInt24((int) (PacketNumber & 0x00FFFFFF));
 		} else if (pnLength == 4) {
-			buffer.dR(PacketNumber);
+			buffer.WriteLongAsUInt32(PacketNumber);
 		}
 
 		int flags = HeaderFlags | (byte) (pnLength-1);
-		buffer.b(start, (byte) (flags & 0xff)); // write updated flags at start of frame
-		byte[] header = buffer.i(start, buffer.y() - start);
+		buffer.SetByteAt(start, (byte) (flags & 0xff)); // write updated flags at start of frame
+		byte[] header = buffer.BytesAt(start, buffer.GetPosition() - start);
 		byte[] iv = ComputeNonce(keys.Iv, PacketNumber);
 		byte[] enc = keys.EncryptWithAad(data, header, iv);
-		buffer.f(enc);
+		buffer.WriteBytes(enc);
 
         // Take care of packet number encryption
 		ApplyHeaderProtection(buffer, start, pnOffset, keys);
@@ -745,8 +745,8 @@ internal class QuicPacket {
 
 	private long RemoveHeaderProtection(VarIntBuffer buffer, int start, PacketProtection keys) {
 		// Remove Header Protection
-		int offset = buffer.y();
-		byte[] sample = buffer.i(offset + 4, 0x10);
+		int offset = buffer.GetPosition();
+		byte[] sample = buffer.BytesAt(offset + 4, 0x10);
 		byte[] mask = keys.ComputeHeaderMask(sample);
 		if (IsLongHeader()) {
 			HeaderFlags ^= (mask[0] & 0x0f); // in long header flags 4 bits
@@ -755,33 +755,33 @@ internal class QuicPacket {
 		}
 
 		// update flags at start of frame
-		buffer.b(start, (byte)(HeaderFlags & 0xff));
+		buffer.SetByteAt(start, (byte)(HeaderFlags & 0xff));
 
 		int pnBits = (HeaderFlags & 0x3);
-		offset = buffer.y();
+		offset = buffer.GetPosition();
 		for (int i = 0; i <= pnBits; i++) {
-			buffer.b(offset + i, (byte)((buffer.b(offset + i) ^ mask[1 + i]) & 0xFF));
+			buffer.SetByteAt(offset + i, (byte)((buffer.ByteAt(offset + i) ^ mask[1 + i]) & 0xFF));
 		}
 
 		long truncated = 0;
 		if (pnBits == 0)
-			truncated = buffer.X() & 0xFF;
+			truncated = buffer.ReadByte() & 0xFF;
 		else if (pnBits == 1)
-			truncated = buffer.Q() & 0xffff;
+			truncated = buffer.ReadInt16() & 0xffff;
 		else if (pnBits == 2)
-			truncated = buffer.n();
+			truncated = buffer.ReadUInt24();
 		else if (pnBits == 3)
-			truncated = buffer.t();
+			truncated = buffer.ReadInt32();
 
 		// Unprotect packet number
 		return DecodePacketNumber(truncated, pnBits + 1, keys);
 	}
 
 	private void ApplyHeaderProtection(VarIntBuffer buffer, int start, int pnOffset, PacketProtection keys) {
-		int fb = buffer.b(start);
+		int fb = buffer.ByteAt(start);
 		int pnlen = fb & 0x3;
 
-		byte[] samp = buffer.i(pnOffset + 4, 0x10);
+		byte[] samp = buffer.BytesAt(pnOffset + 4, 0x10);
 		byte[] key = keys.ComputeHeaderMask(samp);
 
 		if (IsLongHeader()) {
@@ -789,10 +789,10 @@ internal class QuicPacket {
 		} else {
 			fb ^= (key[0] & 0x1f);
 		}
-		buffer.b(start, (byte)(fb & 0xff));
+		buffer.SetByteAt(start, (byte)(fb & 0xff));
 
 		for (int i = 0; i <= pnlen; i++) {
-			buffer.b(pnOffset + i, (byte) ((buffer.b(pnOffset + i) ^ key[1 + i]) & 0xff));
+			buffer.SetByteAt(pnOffset + i, (byte) ((buffer.ByteAt(pnOffset + i) ^ key[1 + i]) & 0xff));
 		}
 	}
 
@@ -862,7 +862,7 @@ internal class QuicPacket {
 			frame.WriteTo(buffer);
 		}
 
-		return buffer.u();
+		return buffer.ToArray();
 	}
 
 }
@@ -898,18 +898,18 @@ internal class LongHeaderPacket : QuicPacket {
 	}
 
     protected internal void ReadHeader(VarIntBuffer buffer) {
-		HeaderFlags = buffer.X() & 0xff;
-		Version = buffer.t() & 0xffffffff;
-		int length = buffer.X() & 0xff;
+		HeaderFlags = buffer.ReadByte() & 0xff;
+		Version = buffer.ReadInt32() & 0xffffffff;
+		int length = buffer.ReadByte() & 0xff;
 		if (length == 0)
 			DestinationConnectionId = CryptoBase.EmptyBytes;
 		else
-			DestinationConnectionId = buffer.dL(length);
-		length = buffer.X() & 0xff;
+			DestinationConnectionId = buffer.ReadBytes(length);
+		length = buffer.ReadByte() & 0xff;
 		if (length == 0)
 			SourceConnectionId = CryptoBase.EmptyBytes;
 		else 
-			SourceConnectionId = buffer.dL(length);
+			SourceConnectionId = buffer.ReadBytes(length);
 	}
 
     protected internal void WriteHeader(VarIntBuffer buffer) {
@@ -918,12 +918,12 @@ internal class LongHeaderPacket : QuicPacket {
 		// 0x40: This must be set to 1 unless version negotiation
 		// 0x30: Packet type: 00=Initial, 01=0-RTT, 10=Handshake, 11=Retry
 		// 0x0f: Unused for Version Negotation
-		buffer.G(HeaderFlags);
-		buffer.dR(Version);
-		buffer.G(DestinationConnectionId.Length);
-		buffer.f(DestinationConnectionId);
-		buffer.G(SourceConnectionId.Length);
-		buffer.f(SourceConnectionId);
+		buffer.WriteUInt8(HeaderFlags);
+		buffer.WriteLongAsUInt32(Version);
+		buffer.WriteUInt8(DestinationConnectionId.Length);
+		buffer.WriteBytes(DestinationConnectionId);
+		buffer.WriteUInt8(SourceConnectionId.Length);
+		buffer.WriteBytes(SourceConnectionId);
 	}
 
 	protected internal void AppendHeader(System.Text.StringBuilder builder) {
@@ -942,8 +942,8 @@ internal sealed class VersionNegotiationPacket : LongHeaderPacket {
 	public override void WriteTo(VarIntBuffer buffer, TlsHandshake keys) { // outbound constructor
 		base.WriteHeader(buffer);
 		for (int i = 0; i < supportedVersions.Length; i++)
-			buffer.dR(supportedVersions[i]);
-		PayloadLength = buffer.y();
+			buffer.WriteLongAsUInt32(supportedVersions[i]);
+		PayloadLength = buffer.GetPosition();
 	}
 
 	public VersionNegotiationPacket() {
@@ -951,10 +951,10 @@ internal sealed class VersionNegotiationPacket : LongHeaderPacket {
 	
     public override void ReadFrom(VarIntBuffer buffer, TlsHandshake keys) { // inbound constructor
 		base.ReadHeader(buffer);
-		supportedVersions = new long[buffer.J() / 4];
+		supportedVersions = new long[buffer.Remaining() / 4];
 		for (int i = 0; i < supportedVersions.Length; i++)
-			supportedVersions[i] = buffer.t() & 0xffffffff;
-		PayloadLength = buffer.y();
+			supportedVersions[i] = buffer.ReadInt32() & 0xffffffff;
+		PayloadLength = buffer.GetPosition();
 	}
 
 	public override string ToString() {
@@ -987,22 +987,22 @@ internal sealed class InitialPacket : LongHeaderPacket {
 	}
 
 	public override void WriteTo(VarIntBuffer buffer, TlsHandshake keys) { // outbound constructor
-		int start = buffer.y();
+		int start = buffer.GetPosition();
 		base.WriteHeader(buffer);
 		buffer.WriteBytesWithLength(token);
 		WriteProtectedPayload(buffer, start, keys.GetInitialClientKeysRef());
-		PayloadLength = buffer.y() - start;
+		PayloadLength = buffer.GetPosition() - start;
 	}
 
     public override void ReadFrom(VarIntBuffer buffer, TlsHandshake keys) { // inbound constructor
-		int start = buffer.y();
+		int start = buffer.GetPosition();
 		base.ReadHeader(buffer);
 		long length = buffer.ReadVarInt();
-		if (length < 0 || length > buffer.J())
+		if (length < 0 || length > buffer.Remaining())
 			throw new CryptoException("Token length exceeds packet");
-		token = buffer.dL((int) length);
+		token = buffer.ReadBytes((int) length);
 		ReadProtectedPayload(buffer, start, keys.GetInitialServerKeys());
-		PayloadLength = buffer.y() - start;
+		PayloadLength = buffer.GetPosition() - start;
 	}
 
     public void SetToken(byte[] value) {
@@ -1047,18 +1047,18 @@ internal sealed class RetryPacket : LongHeaderPacket {
 
 	public override void WriteTo(VarIntBuffer buffer, TlsHandshake keys) {
 		WriteHeader(buffer);
-		buffer.f(retryToken);
-		buffer.f(integrityTag);
-		PayloadLength = buffer.y();
+		buffer.WriteBytes(retryToken);
+		buffer.WriteBytes(integrityTag);
+		PayloadLength = buffer.GetPosition();
 	}
 
 	public override void ReadFrom(VarIntBuffer buffer, TlsHandshake keys) {
-		int start = buffer.y();
+		int start = buffer.GetPosition();
 		ReadHeader(buffer); // first byte, packet type, version and connection ids
-		retryToken = buffer.dL(buffer.J() - 16);
-		integrityHeader = buffer.i(start, buffer.y() - start); // everything up to and including the token
-		integrityTag = buffer.R();
-		PayloadLength = buffer.y() - start;
+		retryToken = buffer.ReadBytes(buffer.Remaining() - 16);
+		integrityHeader = buffer.BytesAt(start, buffer.GetPosition() - start); // everything up to and including the token
+		integrityTag = buffer.ReadRest();
+		PayloadLength = buffer.GetPosition() - start;
 	}
 
 	public override string ToString() {
@@ -1084,14 +1084,14 @@ internal sealed class HandshakePacket : LongHeaderPacket {
 	}
 
 	public override void WriteTo(VarIntBuffer buffer, TlsHandshake keys) { // outbound constructor
-		int start = buffer.y();
+		int start = buffer.GetPosition();
 		base.WriteHeader(buffer);
 		WriteProtectedPayload(buffer, start, keys.GetHandshakeClientKeys());
-		PayloadLength = buffer.y() - start;
+		PayloadLength = buffer.GetPosition() - start;
 	}
 
 	public override void ReadFrom(VarIntBuffer buffer, TlsHandshake keys) { // inbound constructor
-		int start = buffer.y();
+		int start = buffer.GetPosition();
 		base.ReadHeader(buffer);
 
 		// need to derive handshake keys
@@ -1101,7 +1101,7 @@ internal sealed class HandshakePacket : LongHeaderPacket {
 			throw new CryptoException("Failed to compute handshake keys: " + CryptoException.ExceptionMessage(ex));
 		}
 		ReadProtectedPayload(buffer, start, keys.GetHandshakeServerKeys());
-		PayloadLength = buffer.y() - start;
+		PayloadLength = buffer.GetPosition() - start;
 	}
 
 	public override string ToString() {
@@ -1128,17 +1128,17 @@ internal sealed class ZeroRttPacket : LongHeaderPacket {
 	}
 
 	public override void WriteTo(VarIntBuffer buffer, TlsHandshake keys) { // outbound constructor
-		int start = buffer.y();
+		int start = buffer.GetPosition();
 		base.WriteHeader(buffer);
 		WriteProtectedPayload(buffer, start, keys.GetZeroRttKeys());
-		PayloadLength = buffer.y() - start;
+		PayloadLength = buffer.GetPosition() - start;
 	}
 
 	public override void ReadFrom(VarIntBuffer buffer, TlsHandshake keys) { // inbound constructor
-		int start = buffer.y();
+		int start = buffer.GetPosition();
 		base.ReadHeader(buffer);
 		ReadProtectedPayload(buffer, start, keys.GetZeroRttKeysRef());
-		PayloadLength = buffer.y() - start;
+		PayloadLength = buffer.GetPosition() - start;
 	}
 
 	public override string ToString() {
@@ -1170,10 +1170,10 @@ internal sealed class ShortHeaderPacket : QuicPacket {
 	}
 
 	public override void WriteTo(VarIntBuffer buffer, TlsHandshake keys) { // outbound constructor
-		int start = buffer.y();
+		int start = buffer.GetPosition();
 		HeaderFlags |= (keys.GetKeyPhase() << 2); // add KeyPhaseBit
-		buffer.G(HeaderFlags);
-		buffer.f(DestinationConnectionId); // add dest id
+		buffer.WriteUInt8(HeaderFlags);
+		buffer.WriteBytes(DestinationConnectionId); // add dest id
 
 		// need to do this before any encryption occurs
 		try {
@@ -1182,13 +1182,13 @@ internal sealed class ShortHeaderPacket : QuicPacket {
 		}
 
 		ReserveProtectedPayload(buffer, start, keys.GetApplicationClientKeys());
-		PayloadLength = buffer.y() - start;
+		PayloadLength = buffer.GetPosition() - start;
 	}
 
 	public override void ReadFrom(VarIntBuffer buffer, TlsHandshake keys) { // inbound constructor
-		int start = buffer.y();
-		HeaderFlags = buffer.X() & 0xff;
-		DestinationConnectionId = buffer.dL(8);
+		int start = buffer.GetPosition();
+		HeaderFlags = buffer.ReadByte() & 0xff;
+		DestinationConnectionId = buffer.ReadBytes(8);
 		// need to do this before any decryption occurs
 		PacketProtection protection;
 		try {
@@ -1197,7 +1197,7 @@ internal sealed class ShortHeaderPacket : QuicPacket {
 			throw new CryptoException("Failed to compute app keys: " + CryptoException.ExceptionMessage(ex));
 		}
 		protection = keys.GetApplicationServerKeys();
-		int remaining = buffer.J();
+		int remaining = buffer.Remaining();
 		try {
 			ReadPacketNumber(buffer, start, protection);
 			if (keys.GetIsUpdatingKeys()) { // key update first 1-RTT packet
@@ -1215,7 +1215,7 @@ internal sealed class ShortHeaderPacket : QuicPacket {
 		} catch (Exception ex) {
 			throw new CryptoException(ex);
 		}
-		PayloadLength = buffer.y() - start;
+		PayloadLength = buffer.GetPosition() - start;
 	}
 
 	public override string ToString() {

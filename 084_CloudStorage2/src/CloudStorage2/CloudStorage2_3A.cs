@@ -270,7 +270,7 @@ namespace CloudStorage2
 			int greaseLength = HexEncoder.ToStorageIndex(16);
 			buffer.WriteVarInt(greaseId);
 			buffer.WriteVarInt(greaseLength);
-			buffer.f(CryptoUtilities.GenerateRandomBytes(greaseLength));
+			buffer.WriteBytes(CryptoUtilities.GenerateRandomBytes(greaseLength));
 			buffer.WriteVarIntPair(5L, this.InitialMaxStreamDataBidiLocal);
 			buffer.WriteVarIntPair(6L, this.InitialMaxStreamDataBidiRemote);
 			buffer.WriteVarIntPair(7L, this.InitialMaxStreamDataUni);
@@ -302,7 +302,7 @@ namespace CloudStorage2
 			{
 				buffer.WriteVarInt(2L);
 				buffer.WriteVarInt(16L);
-				buffer.f(this.StatelessResetToken);
+				buffer.WriteBytes(this.StatelessResetToken);
 			}
 			if (this.OriginalDestinationConnectionId.Length != 0)
 			{
@@ -315,7 +315,7 @@ namespace CloudStorage2
 				buffer.WriteVarInt(15L);
 				buffer.WriteBytesWithLength(this.InitialSourceConnectionId);
 			}
-			return buffer.u();
+			return buffer.ToArray();
 		}
 
 		/// <summary>
@@ -338,7 +338,7 @@ namespace CloudStorage2
 			this.ActiveConnectionIdLimit = 0;
 			// Reads until the buffer is empty. A later copy of the same id overwrites the earlier
 			// one.
-			while (buffer.J() > 0)
+			while (buffer.Remaining() > 0)
 			{
 				// The id is narrowed to int. Ids above int range wrap and may land in the default
 				// case, which skips them.
@@ -434,11 +434,11 @@ namespace CloudStorage2
 		private static byte[] ReadLengthPrefixed(VarIntBuffer buffer)
 		{
 			long length = buffer.ReadVarInt();
-			if (length < 0L || length > buffer.J())
+			if (length < 0L || length > buffer.Remaining())
 			{
 				throw new CryptoException(-1, "transport parameter length exceeds available data");
 			}
-			return buffer.dL((int)length);
+			return buffer.ReadBytes((int)length);
 		}
 
 		public override string ToString()

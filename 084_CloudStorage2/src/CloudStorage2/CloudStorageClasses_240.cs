@@ -647,23 +647,23 @@ internal class Http2Frame2 {
 
   public virtual byte[] Serialize() {
     ByteReader sf = new ByteReader();
-    sf.dd(0);
-    sf.t((byte)frameType);
-    sf.t((byte)flags);
-    sf.db(streamId);
+    sf.WriteUInt24(0);
+    sf.AppendByte((byte)frameType);
+    sf.AppendByte((byte)flags);
+    sf.WriteUInt32(streamId);
     if (payload != null)
-      sf.f(payload);
-    sf.W(0, payload == null?0:payload.Length);
-    return sf.u();
+      sf.WriteBytes(payload);
+    sf.PutUInt24At(0, payload == null?0:payload.Length);
+    return sf.ToArray();
   }
 
   public virtual void Parse(byte[] frame) {
     ByteReader sf = new ByteReader(frame);
-    payloadLength = sf.n();
-    frameType = sf.X() & 255;
-    flags = sf.X() & 255;
-    streamId = sf.t();
-    payload = sf.dL(payloadLength);
+    payloadLength = sf.ReadUInt24();
+    frameType = sf.ReadByte() & 255;
+    flags = sf.ReadByte() & 255;
+    streamId = sf.ReadInt32();
+    payload = sf.ReadBytes(payloadLength);
   }
 
   private int payloadLength = 0;
@@ -708,14 +708,14 @@ internal sealed class DataFrame3 : Http2Frame2
     ByteReader sf = new ByteReader();
     if (padLength > 0)
       {
-        sf.t((byte)padLength);
+        sf.AppendByte((byte)padLength);
         SetFlags(GetFlags() | 8);
       }
-    sf.f(data);
+    sf.WriteBytes(data);
     if (padLength > 0)
-      sf.f(new byte[padLength]);
+      sf.WriteBytes(new byte[padLength]);
     SetFrameType(0);
-    this.SetPayload(sf.u());
+    this.SetPayload(sf.ToArray());
     return base.Serialize();
   }
 
@@ -726,14 +726,14 @@ internal sealed class DataFrame3 : Http2Frame2
     int length = GetPayloadLength();
     if ((GetFlags() & 8) == 8)
       {
-        padLength = sf.X() & 255;
+        padLength = sf.ReadByte() & 255;
         length = length - 1 - padLength;
         if (!(GetPadLength() < GetPayloadLength()))
           {
             throw new CryptoException(1, "PROTOCOL_ERROR: Receive Data Frame with PadLength " + GetPadLength().ToString() + " more than dataLen " + length.ToString() + ".");
           }
       }
-    data = sf.dL(length);
+    data = sf.ReadBytes(length);
   }
 
   private int padLength = 0;
@@ -808,21 +808,21 @@ internal sealed class HeadersFrame3 : Http2Frame2
     ByteReader sf = new ByteReader();
     if (padLength > 0)
       {
-        sf.G(padLength);
+        sf.WriteUInt8(padLength);
         SetFlags(GetFlags() | 8);
       }
     if (HasPriority())
       {
-        sf.db(dependency);
-        sf.G(weight);
+        sf.WriteUInt32(dependency);
+        sf.WriteUInt8(weight);
       }
-    sf.f(EncodeHeaders(useHuffman, stream.S, stream.y().GetEncodeTable(), stream.y().GetHostName()));
+    sf.WriteBytes(EncodeHeaders(useHuffman, stream.S, stream.y().GetEncodeTable(), stream.y().GetHostName()));
     if (padLength > 0)
       {
-        sf.f(new byte[padLength]);
+        sf.WriteBytes(new byte[padLength]);
       }
     SetFrameType(1);
-    this.SetPayload(sf.u());
+    this.SetPayload(sf.ToArray());
     return base.Serialize();
   }
 
@@ -832,7 +832,7 @@ internal sealed class HeadersFrame3 : Http2Frame2
     ByteReader sf = new ByteReader(GetPayload());
     if ((GetFlags() & 8) == 8)
       {
-        padLength = sf.X() & 255;
+        padLength = sf.ReadByte() & 255;
         if (!(padLength < GetPayloadLength()))
           {
             throw new CryptoException(1, "PROTOCOL_ERROR: Received HeadersFrame has padLength greater than dataLength");
@@ -840,10 +840,10 @@ internal sealed class HeadersFrame3 : Http2Frame2
       }
     if (HasPriority())
       {
-        dependency = sf.t();
-        weight = sf.X() & 255;
+        dependency = sf.ReadInt32();
+        weight = sf.ReadByte() & 255;
       }
-    byte[] block = sf.R();
+    byte[] block = sf.ReadRest();
     headers = DecodeHeaders(block, 0, block.Length - padLength, stream);
   }
 
@@ -872,14 +872,14 @@ internal sealed class HeadersFrame3 : Http2Frame2
   public static int DecodeInteger(ByteReader reader, int prefixBits)
   {
     int max = (1 << prefixBits) - 1;
-    int value = reader.X() & 255 & max;
+    int value = reader.ReadByte() & 255 & max;
     if (value < max)
       return value;
     int shift = 0;
     int next;
     do
       {
-        next = reader.X() & 255;
+        next = reader.ReadByte() & 255;
         if (shift > 28 || (next & 127) > (int.MaxValue - value) >> shift)
           {
             throw new CryptoException(1, "COMPRESSION_ERROR: Received HPACK integer exceeds the supported range.");
@@ -913,7 +913,7 @@ internal sealed class HeadersFrame3 : Http2Frame2
           {
             byte[] indexed = EncodeInteger(tableIndex, 7);
             indexed[0] |= 128;
-            sf.f(indexed);
+            sf.WriteBytes(indexed);
           }
         else
           {
@@ -931,28 +931,28 @@ internal sealed class HeadersFrame3 : Http2Frame2
                     prefix = EncodeInteger(tableIndex, 6);
                     prefix[0] |= 64;
                   }
-                sf.f(prefix);
+                sf.WriteBytes(prefix);
               }
             else
               {
                 if (neverIndex)
-                  sf.t((byte)0);
+                  sf.AppendByte((byte)0);
                 else
-                  sf.t((byte)64);
+                  sf.AppendByte((byte)64);
                 if (huffman)
                   {
                     byte[] encodedName = HuffmanCodec.Encode(name);
                     int nameLength = encodedName.Length;
                     byte[] nameLengthBytes = EncodeInteger(nameLength, 7);
                     nameLengthBytes[0] |= 128;
-                    sf.f(nameLengthBytes);
-                    sf.b(encodedName, 0, nameLength);
+                    sf.WriteBytes(nameLengthBytes);
+                    sf.WriteBytes(encodedName, 0, nameLength);
                   }
                 else
                   {
                     byte[] plainNameLength = EncodeInteger(name.Length, 7);
-                    sf.f(plainNameLength);
-                    sf.f(ByteArrayHelper.dV(name));
+                    sf.WriteBytes(plainNameLength);
+                    sf.WriteBytes(ByteArrayHelper.dV(name));
                   }
               }
             if (huffman)
@@ -961,14 +961,14 @@ internal sealed class HeadersFrame3 : Http2Frame2
                 int valueLength = encodedValue.Length;
                 byte[] valueLengthBytes = EncodeInteger(valueLength, 7);
                 valueLengthBytes[0] |= 128;
-                sf.f(valueLengthBytes);
-                sf.b(encodedValue, 0, valueLength);
+                sf.WriteBytes(valueLengthBytes);
+                sf.WriteBytes(encodedValue, 0, valueLength);
               }
             else
               {
                 byte[] plainValueLength = EncodeInteger(value.Length, 7);
-                sf.f(plainValueLength);
-                sf.f(ByteArrayHelper.dV(value));
+                sf.WriteBytes(plainValueLength);
+                sf.WriteBytes(ByteArrayHelper.dV(value));
               }
             if (!neverIndex)
               {
@@ -977,25 +977,25 @@ internal sealed class HeadersFrame3 : Http2Frame2
               }
           }
       }
-    return sf.u();
+    return sf.ToArray();
   }
 
   private static string ReadString(ByteReader reader)
   {
-    int first = reader.b(reader.y());
+    int first = reader.ByteAt(reader.GetPosition());
     bool huffman = (first & 128) == 128;
     int length = DecodeInteger(reader, 7);
-    if (length > reader.J())
+    if (length > reader.Remaining())
       {
         throw new CryptoException(1, "COMPRESSION_ERROR: Received HPACK string length exceeds the header block.");
       }
     if (huffman)
       {
-        return HuffmanCodec.Decode(reader.dL(length));
+        return HuffmanCodec.Decode(reader.ReadBytes(length));
       }
     else
       {
-        return ByteArrayHelper.dM(reader.dL(length));
+        return ByteArrayHelper.dM(reader.ReadBytes(length));
       }
   }
 
@@ -1004,12 +1004,12 @@ internal sealed class HeadersFrame3 : Http2Frame2
     DynamicTable table = owner.y().GetDecodeTable();
     ObjectList result = new ObjectList();
     ByteReader sf = new ByteReader(block);
-    while (sf.y() + offset < length)
+    while (sf.GetPosition() + offset < length)
       {
         int index = 0;
         string name = "";
         string value = "";
-        int first = sf.b(sf.y());
+        int first = sf.ByteAt(sf.GetPosition());
         if ((first & 128) == 128)
           {
             index = DecodeInteger(sf, 7);
@@ -1026,7 +1026,7 @@ internal sealed class HeadersFrame3 : Http2Frame2
                 }
               else
                 {
-                  sf.X();
+                  sf.ReadByte();
                   name = ReadString(sf);
                 }
               value = ReadString(sf);
@@ -1043,7 +1043,7 @@ internal sealed class HeadersFrame3 : Http2Frame2
                   }
                 else
                   {
-                    sf.X();
+                    sf.ReadByte();
                     name = ReadString(sf);
                   }
                 value = ReadString(sf);
@@ -1058,7 +1058,7 @@ internal sealed class HeadersFrame3 : Http2Frame2
                     }
                   else
                     {
-                      sf.X();
+                      sf.ReadByte();
                       name = ReadString(sf);
                     }
                   value = ReadString(sf);
@@ -1088,10 +1088,10 @@ internal sealed class PriorityFrame2 : Http2Frame2
   public override byte[] Serialize()
   {
     ByteReader sf = new ByteReader();
-    sf.db(dependency);
-    sf.t((byte)weight);
+    sf.WriteUInt32(dependency);
+    sf.AppendByte((byte)weight);
     SetFrameType(2);
-    this.SetPayload(sf.u());
+    this.SetPayload(sf.ToArray());
     return base.Serialize();
   }
 
@@ -1099,8 +1099,8 @@ internal sealed class PriorityFrame2 : Http2Frame2
   {
     base.Parse(frame);
     ByteReader sf = new ByteReader(GetPayload());
-    dependency = sf.t();
-    weight = sf.X() & 255;
+    dependency = sf.ReadInt32();
+    weight = sf.ReadByte() & 255;
   }
 
   private int dependency = 0;
@@ -1121,9 +1121,9 @@ internal sealed class RstStreamFrame : Http2Frame2
   public override byte[] Serialize()
   {
     ByteReader sf = new ByteReader();
-    sf.db(errorCode);
+    sf.WriteUInt32(errorCode);
     SetFrameType(3);
-    this.SetPayload(sf.u());
+    this.SetPayload(sf.ToArray());
     return base.Serialize();
   }
 
@@ -1131,7 +1131,7 @@ internal sealed class RstStreamFrame : Http2Frame2
   {
     base.Parse(frame);
     ByteReader sf = new ByteReader(GetPayload());
-    errorCode = sf.t();
+    errorCode = sf.ReadInt32();
   }
 
   private int errorCode = 0;
@@ -1193,36 +1193,36 @@ internal sealed class SettingsFrame2 : Http2Frame2
     ByteReader sf = new ByteReader();
     if (!(this.headerTableSize == -1))
       {
-        sf.Z(1);
-        sf.db(this.headerTableSize);
+        sf.WriteUInt16(1);
+        sf.WriteUInt32(this.headerTableSize);
       }
     if (!(enablePush == -1))
       {
-        sf.Z(2);
-        sf.db(enablePush);
+        sf.WriteUInt16(2);
+        sf.WriteUInt32(enablePush);
       }
     if (!(this.maxConcurrentStreams == -1))
       {
-        sf.Z(3);
-        sf.db(this.maxConcurrentStreams);
+        sf.WriteUInt16(3);
+        sf.WriteUInt32(this.maxConcurrentStreams);
       }
     if (!(initialWindowSize == -1))
       {
-        sf.Z(4);
-        sf.db(initialWindowSize);
+        sf.WriteUInt16(4);
+        sf.WriteUInt32(initialWindowSize);
       }
     if (!(maxFrameSize == -1))
       {
-        sf.Z(5);
-        sf.db(maxFrameSize);
+        sf.WriteUInt16(5);
+        sf.WriteUInt32(maxFrameSize);
       }
     if (!(this.maxHeaderListSize == -1))
       {
-        sf.Z(6);
-        sf.db(this.maxHeaderListSize);
+        sf.WriteUInt16(6);
+        sf.WriteUInt32(this.maxHeaderListSize);
       }
     SetFrameType(4);
-    this.SetPayload(sf.u());
+    this.SetPayload(sf.ToArray());
     return base.Serialize();
   }
 
@@ -1230,31 +1230,31 @@ internal sealed class SettingsFrame2 : Http2Frame2
   {
     base.Parse(frame);
     ByteReader sf = new ByteReader(GetPayload());
-    while (sf.J() > 0)
+    while (sf.Remaining() > 0)
       {
-        int id = sf.Q();
+        int id = sf.ReadInt16();
         switch (id)
           {
           case 1:
-            this.headerTableSize = sf.t();
+            this.headerTableSize = sf.ReadInt32();
             break;
           case 2:
-            enablePush = sf.t();
+            enablePush = sf.ReadInt32();
             break;
           case 3:
-            this.maxConcurrentStreams = sf.t();
+            this.maxConcurrentStreams = sf.ReadInt32();
             break;
           case 4:
-            initialWindowSize = sf.t();
+            initialWindowSize = sf.ReadInt32();
             break;
           case 5:
-            maxFrameSize = sf.t();
+            maxFrameSize = sf.ReadInt32();
             break;
           case 6:
-            this.maxHeaderListSize = sf.t();
+            this.maxHeaderListSize = sf.ReadInt32();
             break;
           default:
-            sf.t();
+            sf.ReadInt32();
             break;
           }
       }
@@ -1294,17 +1294,17 @@ internal sealed class PushPromiseFrame2 : Http2Frame2
     ByteReader sf = new ByteReader();
     if (this.padLength > 0)
       {
-        sf.G(this.padLength);
+        sf.WriteUInt8(this.padLength);
         SetFlags(GetFlags() | 8);
       }
-    sf.db(promisedStreamId);
-    sf.f(headerBlock);
+    sf.WriteUInt32(promisedStreamId);
+    sf.WriteBytes(headerBlock);
     if (this.padLength > 0)
       {
-        sf.f(new byte[this.padLength]);
+        sf.WriteBytes(new byte[this.padLength]);
       }
     SetFrameType(5);
-    this.SetPayload(sf.u());
+    this.SetPayload(sf.ToArray());
     return base.Serialize();
   }
 
@@ -1315,11 +1315,11 @@ internal sealed class PushPromiseFrame2 : Http2Frame2
     int length = GetPayloadLength();
     if ((GetFlags() & 8) == 8)
       {
-        this.padLength = sf.X() & 255;
+        this.padLength = sf.ReadByte() & 255;
         length = length - 1 - this.padLength;
       }
-    promisedStreamId = sf.t();
-    headerBlock = sf.dL(length - 4);
+    promisedStreamId = sf.ReadInt32();
+    headerBlock = sf.ReadBytes(length - 4);
     promisedHeaders = HeadersFrame3.DecodeHeaders(headerBlock, 0, headerBlock.Length - this.padLength, stream);
   }
 }
@@ -1348,9 +1348,9 @@ internal sealed class PingFrame2 : Http2Frame2
   public override byte[] Serialize()
   {
     ByteReader sf = new ByteReader();
-    sf.f(opaqueData);
+    sf.WriteBytes(opaqueData);
     SetFrameType(6);
-    this.SetPayload(sf.u());
+    this.SetPayload(sf.ToArray());
     return base.Serialize();
   }
 
@@ -1358,7 +1358,7 @@ internal sealed class PingFrame2 : Http2Frame2
   {
     base.Parse(frame);
     ByteReader sf = new ByteReader(GetPayload());
-    opaqueData = sf.R();
+    opaqueData = sf.ReadRest();
   }
 
   private byte[] opaqueData = null;
@@ -1383,12 +1383,12 @@ internal sealed class GoAwayFrame2 : Http2Frame2
   public override byte[] Serialize()
   {
     ByteReader sf = new ByteReader();
-    sf.db(lastStreamId);
-    sf.db(this.errorCode);
+    sf.WriteUInt32(lastStreamId);
+    sf.WriteUInt32(this.errorCode);
     if (debugData != null)
-      sf.f(debugData);
+      sf.WriteBytes(debugData);
     SetFrameType(7);
-    this.SetPayload(sf.u());
+    this.SetPayload(sf.ToArray());
     return base.Serialize();
   }
 
@@ -1396,10 +1396,10 @@ internal sealed class GoAwayFrame2 : Http2Frame2
   {
     base.Parse(frame);
     ByteReader sf = new ByteReader(GetPayload());
-    lastStreamId = sf.t();
-    this.errorCode = sf.t();
-    if (sf.J() > 0)
-      debugData = sf.R();
+    lastStreamId = sf.ReadInt32();
+    this.errorCode = sf.ReadInt32();
+    if (sf.Remaining() > 0)
+      debugData = sf.ReadRest();
   }
 
   private int lastStreamId = 0;
@@ -1421,9 +1421,9 @@ internal sealed class WindowUpdateFrame : Http2Frame2
   public override byte[] Serialize()
   {
     ByteReader sf = new ByteReader();
-    sf.db(this.increment);
+    sf.WriteUInt32(this.increment);
     SetFrameType(8);
-    this.SetPayload(sf.u());
+    this.SetPayload(sf.ToArray());
     return base.Serialize();
   }
 
@@ -1431,7 +1431,7 @@ internal sealed class WindowUpdateFrame : Http2Frame2
   {
     base.Parse(frame);
     ByteReader sf = new ByteReader(GetPayload());
-    this.increment = sf.t();
+    this.increment = sf.ReadInt32();
   }
 
   private int increment = 0;
@@ -1459,9 +1459,9 @@ internal sealed class ContinuationFrame : Http2Frame2
   public override byte[] Serialize()
   {
     ByteReader sf = new ByteReader();
-    sf.f(block);
+    sf.WriteBytes(block);
     SetFrameType(9);
-    this.SetPayload(sf.u());
+    this.SetPayload(sf.ToArray());
     return base.Serialize();
   }
 
@@ -1469,7 +1469,7 @@ internal sealed class ContinuationFrame : Http2Frame2
   {
     base.Parse(frame);
     ByteReader sf = new ByteReader(GetPayload());
-    block = sf.R();
+    block = sf.ReadRest();
     this.headers = HeadersFrame3.DecodeHeaders(block, 0, GetPayloadLength(), stream);
   }
 }

@@ -14,63 +14,63 @@ namespace CloudStorage2
         public override async Task<string> ExecuteCommandAsync(ApiRequest context)
         {
             // Reading it returns the bool as "True" or "False".
-            if (context.n("AllowTransferEventOnly"))
+            if (context.NameEquals("AllowTransferEventOnly"))
             {
-                if ((context.t()) == false)
+                if ((context.AsksForValue()) == false)
                 {
-                    AllowTransferEventOnly = context.R();
+                    AllowTransferEventOnly = context.ValueAsBool();
                     return "";
                 }
                 return AllowTransferEventOnly.ToString() ?? "";
             }
-            if (context.n("DateFormat"))
+            if (context.NameEquals("DateFormat"))
             {
-                if ((context.t()) == false)
+                if ((context.AsksForValue()) == false)
                 {
-                    DateFormat.y(context.P());
+                    DateFormat.y(context.ValueText());
                     return "";
                 }
                 return DateFormat.t();
             }
             // The IV goes through SetEncryptionIV and GetEncryptionIV. Both the read and the write use the
             // same pair, so one value is stored and returned.
-            if (context.n("EncryptionIV"))
+            if (context.NameEquals("EncryptionIV"))
             {
-                if ((context.t()) == false)
+                if ((context.AsksForValue()) == false)
                 {
-                    SetEncryptionIV(context.P());
+                    SetEncryptionIV(context.ValueText());
                     return "";
                 }
                 return this.GetEncryptionIV();
             }
             // The key is kept through SetEncryptionKey and GetEncryptionKey, which likewise form the write and
             // read pair for this setting.
-            if (context.n("EncryptionKey"))
+            if (context.NameEquals("EncryptionKey"))
             {
-                if ((context.t()) == false)
+                if ((context.AsksForValue()) == false)
                 {
-                    SetEncryptionKey(context.P());
+                    SetEncryptionKey(context.ValueText());
                     return "";
                 }
                 return this.GetEncryptionKey();
             }
             // IgnoreFileMaskCasing is stored in IsCaseSensitive as given. The value is not
             // inverted here.
-            if (context.n("IgnoreFileMaskCasing"))
+            if (context.NameEquals("IgnoreFileMaskCasing"))
             {
-                if ((context.t()) == false)
+                if ((context.AsksForValue()) == false)
                 {
-                    IsCaseSensitive = context.R();
+                    IsCaseSensitive = context.ValueAsBool();
                     return "";
                 }
                 return IsCaseSensitive.ToString() ?? "";
             }
             // Read back as the literal "True" or "False".
-            if (context.n("NewVersionOnOverwrite"))
+            if (context.NameEquals("NewVersionOnOverwrite"))
             {
-                if ((context.t()) == false)
+                if ((context.AsksForValue()) == false)
                 {
-                    NewVersionOnOverwrite = context.R();
+                    NewVersionOnOverwrite = context.ValueAsBool();
                     return "";
                 }
                 return NewVersionOnOverwrite ? "True" : "False";
@@ -78,9 +78,9 @@ namespace CloudStorage2
             // NormalizedFileName can only be read. When context.t() is false this block returns
             // nothing and control falls through to the provider handler below, so writing it
             // reaches the provider rather than failing here.
-            if (context.n("NormalizedFileName"))
+            if (context.NameEquals("NormalizedFileName"))
             {
-                if ((context.t()) == true)
+                if ((context.AsksForValue()) == true)
                 {
                     // Provider 3 is the only one allowed. Any other provider raises error 601
                     // before the index is read.
@@ -88,7 +88,7 @@ namespace CloudStorage2
                     {
                         throw new CodecException(601, "NormalizedFileName can only be used with the GoogleDrive provider.");
                     }
-                    int index = context.H();
+                    int index = context.TargetIndex();
                     // An index below zero or at or past Transfers.Count gives an empty string
                     // rather than an exception. For example, with 2 transfers, index 2 returns "".
                     if (index >= 0 && index < Transfers.Count)
@@ -100,11 +100,11 @@ namespace CloudStorage2
                     return "";
                 }
             }
-            if (context.n("RecursiveDirList"))
+            if (context.NameEquals("RecursiveDirList"))
             {
-                if ((context.t()) == false)
+                if ((context.AsksForValue()) == false)
                 {
-                    RecursiveDirList = context.R();
+                    RecursiveDirList = context.ValueAsBool();
                     return "";
                 }
                 return RecursiveDirList.ToString() ?? "";

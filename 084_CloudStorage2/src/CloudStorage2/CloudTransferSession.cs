@@ -74,20 +74,20 @@ internal class CloudTransferSession : ListingState<TextRecord2, StorageObject, B
     string result;
     // Each key is read when t() is true and written otherwise; a write always returns an empty
     // string.
-    if (ez.n("AccessKey")) if (ez.t()) result = y(); else {
-      o(ez.P());
+    if (ez.NameEquals("AccessKey")) if (ez.AsksForValue()) result = y(); else {
+      o(ez.ValueText());
       result = "";
     }
-    else if (ez.n("SecretKey")) if (ez.t()) result = nB(); else {
-      op(ez.P());
+    else if (ez.NameEquals("SecretKey")) if (ez.AsksForValue()) result = nB(); else {
+      op(ez.ValueText());
       result = "";
     }
-    else if (ez.n("CopyPartRange") || ez.n("EnableTransferAcceleration") || ez.n("ProductToken") || ez.n("ResponseCacheControl") || ez.n("ResponseContentDisposition") || ez.n("ResponseContentEncoding") || ez.n("ResponseContentLanguage") || ez.n("ResponseContentType") || ez.n("ResponseExpires") || ez.n("SessionToken") || ez.n("UserToken") || ez.n("UseServerSideEncryption") || ez.n("UseTransferAcceleration")) throw new CodecException(202, "Unknown config property name \"" + ez.J() + "\".");
+    else if (ez.NameEquals("CopyPartRange") || ez.NameEquals("EnableTransferAcceleration") || ez.NameEquals("ProductToken") || ez.NameEquals("ResponseCacheControl") || ez.NameEquals("ResponseContentDisposition") || ez.NameEquals("ResponseContentEncoding") || ez.NameEquals("ResponseContentLanguage") || ez.NameEquals("ResponseContentType") || ez.NameEquals("ResponseExpires") || ez.NameEquals("SessionToken") || ez.NameEquals("UserToken") || ez.NameEquals("UseServerSideEncryption") || ez.NameEquals("UseTransferAcceleration")) throw new CodecException(202, "Unknown config property name \"" + ez.GetName() + "\".");
     else if (client != null && client.ShouldForwardProperty(ez)) result = await client.GetPropertyAsync(ez);
-    else if (ez.n("LogLevel")) {
+    else if (ez.NameEquals("LogLevel")) {
       // A LogLevel write goes to the OAuth client as well as the base, so both log at the same
       // level.
-      if (!ez.t()) await client.GetPropertyAsync(ez);
+      if (!ez.AsksForValue()) await client.GetPropertyAsync(ez);
       result = await base.k(ez);
     }
     else result = await base.k(ez);

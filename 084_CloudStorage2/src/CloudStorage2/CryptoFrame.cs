@@ -22,14 +22,14 @@ namespace CloudStorage2
       {
          this.Offset = reader.ReadVarInt();
          long length = reader.ReadVarInt();
-         if ((length < 0) || (length > reader.J()))
+         if ((length < 0) || (length > reader.Remaining()))
             throw new CryptoException(-1,  "Failed to decode CRYPTO frame length: " + length);
-         Data = reader.dL( (int) length );
+         Data = reader.ReadBytes( (int) length );
        }
 
       public override void WriteTo(VarIntBuffer writer)
       {
-         writer.G( 6 );
+         writer.WriteUInt8( 6 );
          writer.WriteVarInt( this.Offset );
          writer.WriteBytesWithLength( this.Data );
       }

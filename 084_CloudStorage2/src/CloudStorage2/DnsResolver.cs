@@ -954,55 +954,55 @@ namespace CloudStorage2
 
     protected internal override async Task<string> GetSettingAsync(ApiRequest request)
     {
-      if (request.n("DNSProtocolLog"))
+      if (request.NameEquals("DNSProtocolLog"))
       {
-        if (request.t())
+        if (request.AsksForValue())
         {
           return protocolLog.H();
         }
 
-        protocolLogEnabled = request.R();
+        protocolLogEnabled = request.ValueAsBool();
       }
-      else if (request.n("ConnectionMode"))
+      else if (request.NameEquals("ConnectionMode"))
       {
-        if (request.t())
+        if (request.AsksForValue())
         {
           return connectionMode.ToString();
         }
 
-        connectionMode = request.D();
+        connectionMode = request.ValueAsInt();
       }
-      else if (request.n("DoHMethod"))
+      else if (request.NameEquals("DoHMethod"))
       {
-        if (request.t())
+        if (request.AsksForValue())
         {
           return dohMethod.ToString();
         }
 
-        dohMethod = request.D();
+        dohMethod = request.ValueAsInt();
       }
-      else if (request.n("ResponseTruncated") && request.t())
+      else if (request.NameEquals("ResponseTruncated") && request.AsksForValue())
       {
         return responseTruncated.ToString();
       }
-      else if (request.n("UseIDNs"))
+      else if (request.NameEquals("UseIDNs"))
       {
-        if (request.t())
+        if (request.AsksForValue())
         {
           return useIdns.ToString();
         }
 
-        useIdns = request.R();
+        useIdns = request.ValueAsBool();
       }
-      else if (request.n("UseDNSAPIDLL"))
+      else if (request.NameEquals("UseDNSAPIDLL"))
       {
-        if (request.t())
+        if (request.AsksForValue())
         {
           return useDnsApiDll.ToString();
         }
 
-        if (!CryptoProviderBase.IsWindows() && request.R()) throw new CodecException(702, "UseDNSAPIDLL is not supported on this operating system.");
-        useDnsApiDll = request.R();
+        if (!CryptoProviderBase.IsWindows() && request.ValueAsBool()) throw new CodecException(702, "UseDNSAPIDLL is not supported on this operating system.");
+        useDnsApiDll = request.ValueAsBool();
       }
       else
       {

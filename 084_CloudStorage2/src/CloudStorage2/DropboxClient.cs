@@ -288,136 +288,136 @@ namespace CloudStorage2 {
           // The first three names have no else path. When request.t() is false they do not stop
           // here and fall through the chain, ending at base.SendRequestAsync unless a later branch
           // matches.
-          if (request.n("AccountHomeNamespace") && request.t()) {
+          if (request.NameEquals("AccountHomeNamespace") && request.AsksForValue()) {
             return requestBody.Comment();
-          } else if (request.n("AccountHomePath") && request.t()) {
+          } else if (request.NameEquals("AccountHomePath") && request.AsksForValue()) {
             return requestBody.Path();
-          } else if (request.n("AccountRootNamespace") && request.t()) {
+          } else if (request.NameEquals("AccountRootNamespace") && request.AsksForValue()) {
             return requestBody.Code();
-          } else if (request.n("AllowCopySharedFolders")) {
-            if (request.t())
+          } else if (request.NameEquals("AllowCopySharedFolders")) {
+            if (request.AsksForValue())
               return isConfigured ? "True" : "False";
             else
-              isConfigured = request.R();
-          } else if (request.n("AllowFolderDownloads")) {
-            if (request.t())
+              isConfigured = request.ValueAsBool();
+          } else if (request.NameEquals("AllowFolderDownloads")) {
+            if (request.AsksForValue())
               return isCancelled ? "True" : "False";
             else
-              isCancelled = request.R();
-          } else if (request.n("AllowOwnershipTransfers")) {
-            if (request.t())
+              isCancelled = request.ValueAsBool();
+          } else if (request.NameEquals("AllowOwnershipTransfers")) {
+            if (request.AsksForValue())
               return isPaused ? "True" : "False";
             else
-              isPaused = request.R();
-          } else if (request.n("ClientModifiedTime")) {
-            if (request.t())
+              isPaused = request.ValueAsBool();
+          } else if (request.NameEquals("ClientModifiedTime")) {
+            if (request.AsksForValue())
               return authCode.t();
             else
-              authCode.y(request.P());
-          } else if (request.n("CreateLinkExpiration")) {
-            if (request.t())
+              authCode.y(request.ValueText());
+          } else if (request.NameEquals("CreateLinkExpiration")) {
+            if (request.AsksForValue())
               return cursor.t();
             else
-              cursor.y(request.P());
-          } else if (request.n("CreateLinkPassword")) {
-            if (request.t())
+              cursor.y(request.ValueText());
+          } else if (request.NameEquals("CreateLinkPassword")) {
+            if (request.AsksForValue())
               return contentHash.t();
             else
-              contentHash.y(request.P());
-          } else if (request.n("CreateLinkVisibility")) {
-            if (request.t())
+              contentHash.y(request.ValueText());
+          } else if (request.NameEquals("CreateLinkVisibility")) {
+            if (request.AsksForValue())
               return createLinkVisibility.ToString();
             else
-              CreateLinkVisibility(request.D());
-          } else if (request.n("DateFormat")) {
-            if (request.t())
+              CreateLinkVisibility(request.ValueAsInt());
+          } else if (request.NameEquals("DateFormat")) {
+            if (request.AsksForValue())
               return end.t();
             else
-              end.y(request.P());
-          } else if (request.n("IfRevision")) {
-            if (request.t())
+              end.y(request.ValueText());
+          } else if (request.NameEquals("IfRevision")) {
+            if (request.AsksForValue())
               return revisionId.t();
             else
-              revisionId.y(request.P());
-          } else if (request.n("IncludeDeleted")) {
-            if (request.t())
+              revisionId.y(request.ValueText());
+          } else if (request.NameEquals("IncludeDeleted")) {
+            if (request.AsksForValue())
               return allowsExpiry ? "True" : "False";
             else
-              allowsExpiry = request.R();
-          } else if (request.n("IncludeMounted")) {
-            if (request.t())
+              allowsExpiry = request.ValueAsBool();
+          } else if (request.NameEquals("IncludeMounted")) {
+            if (request.AsksForValue())
               return isEnabled ? "True" : "False";
             else
-              isEnabled = request.R();
-          } else if (request.n("ListRevisionsMode")) {
-            if (request.t())
+              isEnabled = request.ValueAsBool();
+          } else if (request.NameEquals("ListRevisionsMode")) {
+            if (request.AsksForValue())
               return listRevisionsMode.ToString();
             else
-              ListRevisionsMode(request.D());
-          } else if (request.n("MaxResults")) {
-            if (request.t())
+              ListRevisionsMode(request.ValueAsInt());
+          } else if (request.NameEquals("MaxResults")) {
+            if (request.AsksForValue())
               return maxResults.ToString();
             else
-              MaxResults(request.D());
-          } else if (request.n("MaxRevisionResults")) {
-            if (request.t())
+              MaxResults(request.ValueAsInt());
+          } else if (request.NameEquals("MaxRevisionResults")) {
+            if (request.AsksForValue())
               return MaxRevisionResults().ToString();
             else
-              MaxRevisionResults(request.D());
-          } else if (request.n("MaxSearchResults")) {
-            if (request.t())
+              MaxRevisionResults(request.ValueAsInt());
+          } else if (request.NameEquals("MaxSearchResults")) {
+            if (request.AsksForValue())
               return maxSearchResults.ToString();
             else
-              MaxSearchResults(request.D());
-          } else if (request.n("MuteFileUploads")) {
-            if (request.t())
+              MaxSearchResults(request.ValueAsInt());
+          } else if (request.NameEquals("MuteFileUploads")) {
+            if (request.AsksForValue())
               return includeDeleted ? "True" : "False";
             else
-              includeDeleted = request.R();
-          } else if (request.n("PermanentlyDelete")) {
-            if (request.t())
+              includeDeleted = request.ValueAsBool();
+          } else if (request.NameEquals("PermanentlyDelete")) {
+            if (request.AsksForValue())
               return isRecursive ? "True" : "False";
             else
-              isRecursive = request.R();
-          } else if (request.n("RecurseSubfolders")) {
-            if (request.t())
+              isRecursive = request.ValueAsBool();
+          } else if (request.NameEquals("RecurseSubfolders")) {
+            if (request.AsksForValue())
               return isVerbose ? "True" : "False";
             else
-              isVerbose = request.R();
-          } else if (request.n("RenameIfExists")) {
-            if (request.t())
+              isVerbose = request.ValueAsBool();
+          } else if (request.NameEquals("RenameIfExists")) {
+            if (request.AsksForValue())
               return includeMediaInfo ? "True" : "False";
             else
-              SetPipelining(request.R());
-          } else if (request.n("ThumbnailFormat")) {
-            if (request.t())
+              SetPipelining(request.ValueAsBool());
+          } else if (request.NameEquals("ThumbnailFormat")) {
+            if (request.AsksForValue())
               return ThumbnailFormat().ToString();
             else
-              ThumbnailFormat(request.D());
-          } else if (request.n("ThumbnailMode")) {
-            if (request.t())
+              ThumbnailFormat(request.ValueAsInt());
+          } else if (request.NameEquals("ThumbnailMode")) {
+            if (request.AsksForValue())
               return ThumbnailMode().ToString();
             else
-              ThumbnailMode(request.D());
-          } else if (request.n("ThumbnailSize")) {
-            if (request.t())
+              ThumbnailMode(request.ValueAsInt());
+          } else if (request.NameEquals("ThumbnailSize")) {
+            if (request.AsksForValue())
               return ThumbnailSize().ToString();
             else
-              ThumbnailSize(request.D());
-          } else if (request.n("DropboxRootPath")) {
-            if (request.t())
+              ThumbnailSize(request.ValueAsInt());
+          } else if (request.NameEquals("DropboxRootPath")) {
+            if (request.AsksForValue())
               return pendingUploadId.t();
             else
-              pendingUploadId.y(request.P());
-          } else if (request.n("DropboxNamespacePath")) {
-            if (request.t())
+              pendingUploadId.y(request.ValueText());
+          } else if (request.NameEquals("DropboxNamespacePath")) {
+            if (request.AsksForValue())
               return pendingCommitId.t();
             else
-              pendingCommitId.y(request.P());
+              pendingCommitId.y(request.ValueText());
           } else if (oauthFlow != null && oauthFlow.ShouldForwardProperty(request)) {
             return await oauthFlow.GetPropertyAsync(request);
-          } else if (request.n("LogLevel")) {
-            if (request.t()) {
+          } else if (request.NameEquals("LogLevel")) {
+            if (request.AsksForValue()) {
               string level = await base.SendRequestAsync(request);
               return level;
             } else {

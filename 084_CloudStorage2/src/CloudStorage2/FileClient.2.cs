@@ -335,12 +335,12 @@ namespace CloudStorage2 {
 				if ((this.owner.oauth != null) && this.owner.oauth.ShouldForwardProperty(this.requestKey)) {
 					return 0;
 				}
-				if (!this.requestKey.n("LogLevel")) {
+				if (!this.requestKey.NameEquals("LogLevel")) {
 					return 4;
 				}
 				// For LogLevel the request's t() flag picks the path: true gives step 1 (base
 				// only), false gives step 2 (OAuth then base).
-				return this.requestKey.t() ? 1 : 2;
+				return this.requestKey.AsksForValue() ? 1 : 2;
 			}
 			private Task<string> StartStep(int step) {
 				if ((step == 0) || (step == 2)) {
@@ -355,216 +355,216 @@ namespace CloudStorage2 {
 				// This setting and the index-based Resource* names, UploadExpDate and the
 				// fragment-size names have no write branch here; a write to them falls through to
 				// a remote step, except fragment size, which returns true and drops the write.
-				if (request.n("AccountMaxFileSize") && request.t()) {
+				if (request.NameEquals("AccountMaxFileSize") && request.AsksForValue()) {
 					value = client.clientSettings.GetStartTicks().ToString() ?? "";
 					return true;
 				}
-				if (request.n("ClientCreatedTime")) {
-					if (request.t()) {
+				if (request.NameEquals("ClientCreatedTime")) {
+					if (request.AsksForValue()) {
 						value = client.partSizeText.t();
 					}
 					else {
-						client.partSizeText.y(request.P());
+						client.partSizeText.y(request.ValueText());
 					}
 					return true;
 				}
-				if (request.n("ClientModifiedTime")) {
-					if (request.t()) {
+				if (request.NameEquals("ClientModifiedTime")) {
+					if (request.AsksForValue()) {
 						value = client.partsProcessedText.t();
 					}
 					else {
-						client.partsProcessedText.y(request.P());
+						client.partsProcessedText.y(request.ValueText());
 					}
 					return true;
 				}
-				if (request.n("CreateLinkAccess")) {
-					if (request.t()) {
+				if (request.NameEquals("CreateLinkAccess")) {
+					if (request.AsksForValue()) {
 						value = client.GetBodyMode().ToString() ?? "";
 					}
 					else {
-						client.SetCreateLinkAccess(request.D());
+						client.SetCreateLinkAccess(request.ValueAsInt());
 					}
 					return true;
 				}
-				if (request.n("CreateLinkAllowDownloads")) {
-					if (request.t()) {
+				if (request.NameEquals("CreateLinkAllowDownloads")) {
+					if (request.AsksForValue()) {
 						value = client.initialized ? "True" : "False";
 					}
 					else {
-						client.initialized = request.R();
+						client.initialized = request.ValueAsBool();
 					}
 					return true;
 				}
-				if (request.n("CreateLinkExpiration")) {
-					if (request.t()) {
+				if (request.NameEquals("CreateLinkExpiration")) {
+					if (request.AsksForValue()) {
 						value = client.cacheKeyBuilder.t();
 					}
 					else {
-						client.cacheKeyBuilder.y(request.P());
+						client.cacheKeyBuilder.y(request.ValueText());
 					}
 					return true;
 				}
-				if (request.n("CreateLinkPassword")) {
-					if (request.t()) {
+				if (request.NameEquals("CreateLinkPassword")) {
+					if (request.AsksForValue()) {
 						value = client.linkPasswordBuffer.t();
 					}
 					else {
-						client.linkPasswordBuffer.y(request.P());
+						client.linkPasswordBuffer.y(request.ValueText());
 					}
 					return true;
 				}
-				if (request.n("DefaultAccountFields")) {
-					if (request.t()) {
+				if (request.NameEquals("DefaultAccountFields")) {
+					if (request.AsksForValue()) {
 						value = client.userFieldList.t();
 					}
 					else {
-						client.userFieldList.y(request.P());
+						client.userFieldList.y(request.ValueText());
 					}
 					return true;
 				}
-				if (request.n("DefaultResourceFields")) {
-					if (request.t()) {
+				if (request.NameEquals("DefaultResourceFields")) {
+					if (request.AsksForValue()) {
 						value = client.itemFieldList.t();
 					}
 					else {
-						client.itemFieldList.y(request.P());
+						client.itemFieldList.y(request.ValueText());
 					}
 					return true;
 				}
-				if (request.n("HashSimpleUploads")) {
-					if (request.t()) {
+				if (request.NameEquals("HashSimpleUploads")) {
+					if (request.AsksForValue()) {
 						value = client.isSyncing ? "True" : "False";
 					}
 					else {
-						client.isSyncing = request.R();
+						client.isSyncing = request.ValueAsBool();
 					}
 					return true;
 				}
-				if (request.n("MaxResults")) {
-					if (request.t()) {
+				if (request.NameEquals("MaxResults")) {
+					if (request.AsksForValue()) {
 						value = client.GetMaxResults().ToString() ?? "";
 					}
 					else {
-						client.SetMaxResults(request.D());
+						client.SetMaxResults(request.ValueAsInt());
 					}
 					return true;
 				}
-				if (request.n("MaxSearchResults")) {
-					if (request.t()) {
+				if (request.NameEquals("MaxSearchResults")) {
+					if (request.AsksForValue()) {
 						value = client.GetMaxSearchResults().ToString() ?? "";
 					}
 					else {
-						client.SetMaxSearchResults(request.D());
+						client.SetMaxSearchResults(request.ValueAsInt());
 					}
 					return true;
 				}
-				if (request.n("MetadataUpdateOrder")) {
-					if (request.t()) {
+				if (request.NameEquals("MetadataUpdateOrder")) {
+					if (request.AsksForValue()) {
 						value = client.requestBody.t();
 					}
 					else {
-						client.requestBody.y(request.P());
+						client.requestBody.y(request.ValueText());
 					}
 					return true;
 				}
-				if (request.n("ResourceClientCreatedTime") && request.t()) {
-					this.createdTimeIndex = request.H();
+				if (request.NameEquals("ResourceClientCreatedTime") && request.AsksForValue()) {
+					this.createdTimeIndex = request.TargetIndex();
 					// Index must lie in 0..Count-1 of collaborations; for example with 3 items,
 					// index 3 or -1 raises error 605 before any lookup.
 					if ((this.createdTimeIndex < 0) || (this.createdTimeIndex >= client.collaborations.Count)) throw new CodecException(605, "Invalid index.");
 					value = ((ItemRecord)client.collaborations[this.createdTimeIndex]).GetTitle();
 					return true;
 				}
-				if (request.n("ResourceClientModifiedTime") && request.t()) {
-					this.modifiedTimeIndex = request.H();
+				if (request.NameEquals("ResourceClientModifiedTime") && request.AsksForValue()) {
+					this.modifiedTimeIndex = request.TargetIndex();
 					if ((this.modifiedTimeIndex < 0) || (this.modifiedTimeIndex >= client.collaborations.Count)) throw new CodecException(605, "Invalid index.");
 					value = ((ItemRecord)client.collaborations[this.modifiedTimeIndex]).GetSubtitle();
 					return true;
 				}
-				if (request.n("ResourceExpirationTime") && request.t()) {
-					this.expirationTimeIndex = request.H();
+				if (request.NameEquals("ResourceExpirationTime") && request.AsksForValue()) {
+					this.expirationTimeIndex = request.TargetIndex();
 					if ((this.expirationTimeIndex < 0) || (this.expirationTimeIndex >= client.collaborations.Count)) throw new CodecException(605, "Invalid index.");
 					value = ((ItemRecord)client.collaborations[this.expirationTimeIndex]).GetCategory();
 					return true;
 				}
-				if (request.n("ResourcePurgeTime") && request.t()) {
-					this.purgeTimeIndex = request.H();
+				if (request.NameEquals("ResourcePurgeTime") && request.AsksForValue()) {
+					this.purgeTimeIndex = request.TargetIndex();
 					if ((this.purgeTimeIndex < 0) || (this.purgeTimeIndex >= client.collaborations.Count)) throw new CodecException(605, "Invalid index.");
 					value = ((ItemRecord)client.collaborations[this.purgeTimeIndex]).GetSource();
 					return true;
 				}
-				if (request.n("ResourceSharedLinkCanDownload") && request.t()) {
-					this.canDownloadIndex = request.H();
+				if (request.NameEquals("ResourceSharedLinkCanDownload") && request.AsksForValue()) {
+					this.canDownloadIndex = request.TargetIndex();
 					if ((this.canDownloadIndex < 0) || (this.canDownloadIndex >= client.collaborations.Count)) throw new CodecException(605, "Invalid index.");
 					value = ((ItemRecord)client.collaborations[this.canDownloadIndex]).IsEnabled() ? "True" : "False";
 					return true;
 				}
-				if (request.n("ResourceSharedLinkDownloadURL") && request.t()) {
-					this.downloadUrlIndex = request.H();
+				if (request.NameEquals("ResourceSharedLinkDownloadURL") && request.AsksForValue()) {
+					this.downloadUrlIndex = request.TargetIndex();
 					if ((this.downloadUrlIndex < 0) || (this.downloadUrlIndex >= client.collaborations.Count)) throw new CodecException(605, "Invalid index.");
 					value = ((ItemRecord)client.collaborations[this.downloadUrlIndex]).GetFooter();
 					return true;
 				}
-				if (request.n("ResourceSharedLinkExpiration") && request.t()) {
-					this.sharedExpirationIndex = request.H();
+				if (request.NameEquals("ResourceSharedLinkExpiration") && request.AsksForValue()) {
+					this.sharedExpirationIndex = request.TargetIndex();
 					if ((this.sharedExpirationIndex < 0) || (this.sharedExpirationIndex >= client.collaborations.Count)) throw new CodecException(605, "Invalid index.");
 					value = ((ItemRecord)client.collaborations[this.sharedExpirationIndex]).GetBanner();
 					return true;
 				}
-				if (request.n("RetryAfter")) {
-					if (request.t()) {
+				if (request.NameEquals("RetryAfter")) {
+					if (request.AsksForValue()) {
 						value = client.lastResponseBody.t();
 					}
 					else {
-						client.lastResponseBody.y(request.P());
+						client.lastResponseBody.y(request.ValueText());
 					}
 					return true;
 				}
-				if (request.n("ThumbnailFormat")) {
-					if (request.t()) {
+				if (request.NameEquals("ThumbnailFormat")) {
+					if (request.AsksForValue()) {
 						value = client.GetThumbnailFormat().ToString() ?? "";
 					}
 					else {
-						client.SetThumbnailFormat(request.D());
+						client.SetThumbnailFormat(request.ValueAsInt());
 					}
 					return true;
 				}
-				if (request.n("ThumbnailSize")) {
-					if (request.t()) {
+				if (request.NameEquals("ThumbnailSize")) {
+					if (request.AsksForValue()) {
 						value = client.GetThumbnailSize().ToString() ?? "";
 					}
 					else {
-						client.SetThumbnailSize(request.D());
+						client.SetThumbnailSize(request.ValueAsInt());
 					}
 					return true;
 				}
-				if (request.n("UploadExpDate") && request.t()) {
+				if (request.NameEquals("UploadExpDate") && request.AsksForValue()) {
 					value = client.sessionExpiresAt.t();
 					return true;
 				}
 				// Both names map to one value; a write is accepted and ignored, with an empty
 				// result.
-				if (request.n("UploadFragmentSize") || request.n("FragmentSize")) {
-					if (request.t()) {
+				if (request.NameEquals("UploadFragmentSize") || request.NameEquals("FragmentSize")) {
+					if (request.AsksForValue()) {
 						value = client.FragmentSize.ToString() ?? "";
 					}
 					return true;
 				}
-				if (request.n("UploadTempFile")) {
-					if (request.t()) {
+				if (request.NameEquals("UploadTempFile")) {
+					if (request.AsksForValue()) {
 						value = client.pathBuilder.t();
 					}
 					else {
-						client.pathBuilder.y(request.P());
+						client.pathBuilder.y(request.ValueText());
 					}
 					return true;
 				}
-				if (request.n("VersionId")) {
-					if (request.t()) {
+				if (request.NameEquals("VersionId")) {
+					if (request.AsksForValue()) {
 						value = client.lastErrorMessage.t();
 					}
 					else {
-						client.lastErrorMessage.y(request.P());
+						client.lastErrorMessage.y(request.ValueText());
 					}
 					return true;
 				}

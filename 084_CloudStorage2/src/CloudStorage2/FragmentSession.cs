@@ -44,7 +44,7 @@ internal class FragmentSession : ListingState<TextRecord2, StorageObject, BlockE
     string result;
     // Transfer acceleration, product and user tokens and server-side encryption do not apply here
     // and are rejected with code 202.
-    if (ez.n("EnableTransferAcceleration") || ez.n("UseTransferAcceleration") || ez.n("ProductToken") || ez.n("UserToken") || ez.n("UseServerSideEncryption")) throw new CodecException(202, "Unknown config property name \"" + ez.J() + "\".");
+    if (ez.NameEquals("EnableTransferAcceleration") || ez.NameEquals("UseTransferAcceleration") || ez.NameEquals("ProductToken") || ez.NameEquals("UserToken") || ez.NameEquals("UseServerSideEncryption")) throw new CodecException(202, "Unknown config property name \"" + ez.GetName() + "\".");
     result = await base.k(ez);
     return result;
   }

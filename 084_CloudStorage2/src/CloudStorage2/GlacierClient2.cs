@@ -232,120 +232,120 @@ namespace CloudStorage2 {
         /// marker. Unknown names go to the base engine.
         /// </summary>
         protected internal override async Task<string> SendRequestAsync(ApiRequest request) {
-            if (request.n("RequestId") && request.t()) {
+            if (request.NameEquals("RequestId") && request.AsksForValue()) {
                 return requestId.t();
-            } else if (request.n("LocationURI") && request.t()) {
+            } else if (request.NameEquals("LocationURI") && request.AsksForValue()) {
                 return location.t();
-            } else if (request.n("IsVaultPaged") && request.t()) {
+            } else if (request.NameEquals("IsVaultPaged") && request.AsksForValue()) {
                 return (HasMoreVaults() ? "True" : "False");
-            } else if (request.n("IsJobPaged") && request.t()) {
+            } else if (request.NameEquals("IsJobPaged") && request.AsksForValue()) {
                 return (HasMoreJobs() ? "True" : "False");
-            } else if (request.n("IsPartPaged") && request.t()) {
+            } else if (request.NameEquals("IsPartPaged") && request.AsksForValue()) {
                 return (HasMoreParts() ? "True" : "False");
-            } else if (request.n("IsMultipartUploadPaged") && request.t()) {
+            } else if (request.NameEquals("IsMultipartUploadPaged") && request.AsksForValue()) {
                 return (HasMoreMultipartUploads() ? "True" : "False");
-            } else if (request.n("MaxListVaultResults")) {
-                if (request.t()) {
+            } else if (request.NameEquals("MaxListVaultResults")) {
+                if (request.AsksForValue()) {
                     return "" + maxVaultResults;
                 } else {
-                    maxVaultResults = request.D();
+                    maxVaultResults = request.ValueAsInt();
                     return "";
                 }
-            } else if (request.n("MaxListJobResults")) {
-                if (request.t()) {
+            } else if (request.NameEquals("MaxListJobResults")) {
+                if (request.AsksForValue()) {
                     return "" + maxJobResults;
                 } else {
-                    maxJobResults = request.D();
+                    maxJobResults = request.ValueAsInt();
                     return "";
                 }
-            } else if (request.n("MaxListPartResults")) {
-                if (request.t()) {
+            } else if (request.NameEquals("MaxListPartResults")) {
+                if (request.AsksForValue()) {
                     return "" + maxPartResults;
                 } else {
-                    maxPartResults = request.D();
+                    maxPartResults = request.ValueAsInt();
                     return "";
                 }
-            } else if (request.n("MaxListMultipartUploadResults")) {
-                if (request.t()) {
+            } else if (request.NameEquals("MaxListMultipartUploadResults")) {
+                if (request.AsksForValue()) {
                     return "" + maxMultipartUploadResults;
                 } else {
-                    maxMultipartUploadResults = request.D();
+                    maxMultipartUploadResults = request.ValueAsInt();
                     return "";
                 }
-            } else if (request.n("JobRetrievalByteRange")) {
-                if (request.t()) {
+            } else if (request.NameEquals("JobRetrievalByteRange")) {
+                if (request.AsksForValue()) {
                     return retrievalByteRange.t();
                 } else {
-                    retrievalByteRange.y(request.P());
+                    retrievalByteRange.y(request.ValueText());
                     return "";
                 }
-            } else if (request.n("JobOutputByteRange")) {
-                if (request.t()) {
+            } else if (request.NameEquals("JobOutputByteRange")) {
+                if (request.AsksForValue()) {
                     return outputByteRange.t();
                 } else {
-                    outputByteRange.y(request.P());
+                    outputByteRange.y(request.ValueText());
                     return "";
                 }
-            } else if (request.n("JobDescription")) {
-                if (request.t()) {
+            } else if (request.NameEquals("JobDescription")) {
+                if (request.AsksForValue()) {
                     return jobDescription.t();
                 } else {
-                    jobDescription.y(request.P());
+                    jobDescription.y(request.ValueText());
                     return "";
                 }
-            } else if (request.n("JobInventoryFormat")) {
-                if (request.t()) {
+            } else if (request.NameEquals("JobInventoryFormat")) {
+                if (request.AsksForValue()) {
                     return "" + inventoryFormat;
                 } else {
-                    inventoryFormat = request.D();
+                    inventoryFormat = request.ValueAsInt();
                     return "";
                 }
-            } else if (request.n("PartSize")) {
-                if (request.t()) {
+            } else if (request.NameEquals("PartSize")) {
+                if (request.AsksForValue()) {
                     return "" + partSizeMb;
                 } else {
-                    partSizeMb = request.D();
+                    partSizeMb = request.ValueAsInt();
                     return "";
                 }
-            } else if (request.n("JobCompletionFilter")) {
-                if (request.t()) {
+            } else if (request.NameEquals("JobCompletionFilter")) {
+                if (request.AsksForValue()) {
                     return "" + jobCompletionFilter;
                 } else {
-                    jobCompletionFilter = request.D();
+                    jobCompletionFilter = request.ValueAsInt();
                     return "";
                 }
-            } else if (request.n("JobStatusFilter")) {
-                if (request.t()) {
+            } else if (request.NameEquals("JobStatusFilter")) {
+                if (request.AsksForValue()) {
                     return "" + jobStatusFilter;
                 } else {
-                    jobStatusFilter = request.D();
+                    jobStatusFilter = request.ValueAsInt();
                     return "";
                 }
-            } else if (request.n("URL")) {
-                if (request.t()) {
+            } else if (request.NameEquals("URL")) {
+                if (request.AsksForValue()) {
                     return GetLocalFileStore();
                 } else {
-                    ReadTextAsync(request.P());
+                    ReadTextAsync(request.ValueText());
                     return "";
                 }
-            } else if (request.n("RawRequest") || request.n("FullRequest")) {
+            } else if (request.NameEquals("RawRequest") || request.NameEquals("FullRequest")) {
                 // Raw request text is only available once TransferredRequest is on. Otherwise
                 // error 602 is raised.
                 if (!HasCookieJar()) throw new CodecException(602, "You must set TransferredRequest to On first.");
-                if (request.t()) {
+                if (request.AsksForValue()) {
                     return StringUtil.fk(ResponseBody) + StringUtil.fk(RequestHeaders.R());
                 } else {
                     return "";
                 }
-            } else if (request.n("RawResponse") || request.n("FullResponse")) {
-                if (request.t()) {
+            } else if (request.NameEquals("RawResponse") || request.NameEquals("FullResponse")) {
+                if (request.AsksForValue()) {
                     return GetStatusLine() + "\r\n" + GetOutputString() + "\r\n" + StringUtil.fR(GetOutputBytes());
                 } else {
                     return "";
                 }
-            } else if (request.n("LastCanonicalRequest") && request.t()) {
+            } else if (request.NameEquals("LastCanonicalRequest") && request.AsksForValue()) {
                 return signer.ThrowIfCancellationRequested();
-            } else if (request.n("LastStringToSign") && request.t()) {
+            } else if (request.NameEquals("LastStringToSign") && request.AsksForValue()) {
                 return signer.GetStringToSign();
             } else {
                 return await base.SendRequestAsync(request);

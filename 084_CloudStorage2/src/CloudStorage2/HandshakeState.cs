@@ -355,9 +355,9 @@ namespace CloudStorage2
 				int length = encrypted.Length;
 				if (IsAtLeastTls10() || IsDtls12())
 				{
-					output.Z(length);
+					output.WriteUInt16(length);
 				}
-				output.b(encrypted, encrypted.Length - length, length);
+				output.WriteBytes(encrypted, encrypted.Length - length, length);
 			}
 			else
 			{

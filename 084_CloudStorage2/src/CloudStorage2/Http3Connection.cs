@@ -186,16 +186,16 @@ namespace CloudStorage2
             ByteReader encoderInstructions = new ByteReader();
             qpack.EncodeHeaders(headers, encoderInstructions, fieldSection);
             // Encoder instructions must be sent before the HEADERS frame that depends on them.
-            if (encoderInstructions.G() > 0)
+            if (encoderInstructions.GetLength() > 0)
             {
-                quic.o(ourEncoderStreamId, encoderInstructions.u(), 0, encoderInstructions.G());
+                quic.o(ourEncoderStreamId, encoderInstructions.ToArray(), 0, encoderInstructions.GetLength());
             }
             HeadersFrame2 headersFrame = new HeadersFrame2();
-            headersFrame.SetFieldSection(fieldSection.u());
+            headersFrame.SetFieldSection(fieldSection.ToArray());
             Log(3, "==> stream id: " + streamId.ToString() + ", frame: " + headersFrame.ToString(), "Frame");
             VarIntBuffer frameBuffer = new VarIntBuffer();
             headersFrame.WriteTo(frameBuffer);
-            quic.D(streamId, frameBuffer.u(), 0, frameBuffer.G(), endStream);
+            quic.D(streamId, frameBuffer.ToArray(), 0, frameBuffer.GetLength(), endStream);
         }
 
         public void SendBody(long streamId, StreamAdapter body, bool closeBody)
@@ -296,7 +296,7 @@ namespace CloudStorage2
             // A negative stream type sends frames on a stream whose type byte is already written,
             // such as a request stream.
             if (streamType >= 0)
-                buffer.G(streamType);
+                buffer.WriteUInt8(streamType);
             StringBuilder stringBuilder = new StringBuilder();
             for (int i = 0; i < frames.Count; i++)
             {
@@ -306,7 +306,7 @@ namespace CloudStorage2
                     stringBuilder.Append("\r\n");
                 stringBuilder.Append("Sending (StreamId:" + streamId.ToString() + ", StreamName:" + GetStreamName(streamId) + ")\r\n==> " + frame.ToString());
             }
-            quic.D(streamId, buffer.u(), 0, buffer.G(), endStream);
+            quic.D(streamId, buffer.ToArray(), 0, buffer.GetLength(), endStream);
             Log(3, stringBuilder.ToString(), "Info");
         }
 
@@ -314,9 +314,9 @@ namespace CloudStorage2
         {
             VarIntBuffer buffer = new VarIntBuffer();
             if (streamType >= 0)
-                buffer.G(streamType);
+                buffer.WriteUInt8(streamType);
             frame.WriteTo(buffer);
-            quic.D(streamId, buffer.u(), 0, buffer.G(), endStream);
+            quic.D(streamId, buffer.ToArray(), 0, buffer.GetLength(), endStream);
             Log(3, "Sending (StreamId:" + streamId.ToString() + ", StreamName:" + GetStreamName(streamId) + ")", "Info");
             Log(3, "==> " + frame.ToString(), "Frame");
         }
@@ -341,9 +341,9 @@ namespace CloudStorage2
                         // Decoder instructions produced while decoding, such as the Section
                         // Acknowledgement, go out on our decoder stream.
                         qpack.DecodeHeaders(((HeadersFrame2)frame).GetEncodedFieldSection(), headers, streamId, decoderInstructions);
-                        if (decoderInstructions.G() > 0)
+                        if (decoderInstructions.GetLength() > 0)
                         {
-                            quic.W(ourDecoderStreamId, decoderInstructions.u(), 0, decoderInstructions.G(), false);
+                            quic.W(ourDecoderStreamId, decoderInstructions.ToArray(), 0, decoderInstructions.GetLength(), false);
                         }
                         // Headers are reordered so :status reaches the client first.
                         this.MoveStatusFirst(headers);
@@ -375,9 +375,9 @@ namespace CloudStorage2
                         pushPromiseHeaders.Clear();
                         VarIntBuffer decoderInstructions = new VarIntBuffer();
                         qpack.DecodeHeaders(((PushPromiseFrame)frame).GetEncodedFieldSection(), pushPromiseHeaders, streamId, decoderInstructions);
-                        if (decoderInstructions.G() > 0)
+                        if (decoderInstructions.GetLength() > 0)
                         {
-                            quic.W(ourDecoderStreamId, decoderInstructions.u(), 0, decoderInstructions.G(), false);
+                            quic.W(ourDecoderStreamId, decoderInstructions.ToArray(), 0, decoderInstructions.GetLength(), false);
                         }
                         break;
                     }
@@ -488,7 +488,7 @@ namespace CloudStorage2
             // Buffered bytes mean a frame is still partly received, so the response is not yet
             // complete even if FIN has arrived.
             VarIntBuffer pending = (VarIntBuffer)ThreadWaiter.Q(streamBuffers, streamId);
-            if (pending != null && pending.G() > 0)
+            if (pending != null && pending.GetLength() > 0)
             {
                 return false;
             }
@@ -545,8 +545,8 @@ namespace CloudStorage2
                             long pushId = pushHeader.ReadVarInt();
                             ThreadWaiter.S(pushStreams, streamId, pushId);
                             Log(3, "Peer Push Stream opened(id=" + streamId.ToString() + ", push id=" + pushId.ToString() + ")", "Info");
-                            offset += pushHeader.y();
-                            length -= pushHeader.y();
+                            offset += pushHeader.GetPosition();
+                            length -= pushHeader.GetPosition();
                         }
                         else if (streamType == 2)
                         {
@@ -571,21 +571,21 @@ namespace CloudStorage2
                     ThreadWaiter.S(streamBuffers, streamId, buffer);
                 }
                 // Appends at the current end so earlier unparsed bytes stay ahead of the new ones.
-                buffer.i(buffer.G());
-                buffer.b(data, offset, length);
-                if (buffer.G() == 0)
+                buffer.SetPosition(buffer.GetLength());
+                buffer.WriteBytes(data, offset, length);
+                if (buffer.GetLength() == 0)
                 {
                     return;
                 }
                 // Rewinds to the start so parsing covers both leftover and new bytes.
-                buffer.v();
+                buffer.Rewind();
                 if (streamId == peerEncoderStreamId)
                 {
                     VarIntBuffer decoderInstructions = new VarIntBuffer();
                     qpack.ProcessEncoderInstructions(buffer, decoderInstructions);
-                    if (decoderInstructions.G() > 0)
+                    if (decoderInstructions.GetLength() > 0)
                     {
-                        quic.W(ourDecoderStreamId, decoderInstructions.u(), 0, decoderInstructions.G(), false);
+                        quic.W(ourDecoderStreamId, decoderInstructions.ToArray(), 0, decoderInstructions.GetLength(), false);
                     }
                 }
                 else if (streamId == peerDecoderStreamId)
@@ -595,7 +595,7 @@ namespace CloudStorage2
                 else if (streamId == peerControlStreamId || pushStreams.ContainsKey(streamId) || requestStreams.ContainsKey(streamId))
                 {
                     // Parsing stops at a partial frame (null) and resumes when more data arrives.
-                    while (buffer.J() > 0)
+                    while (buffer.Remaining() > 0)
                     {
                         Http3Frame frame = Http3Frame.ReadFrame(buffer);
                         if (frame == null)
@@ -724,13 +724,13 @@ namespace CloudStorage2
         {
             // Fewer than two bytes cannot hold a type and a length, so the caller waits for more
             // data.
-            if (buffer.G() < 2)
+            if (buffer.GetLength() < 2)
             {
                 return null;
             }
             int type = -1;
             int length = -1;
-            int position = buffer.y();
+            int position = buffer.GetPosition();
             Http3Frame result = null;
             long frameType;
             long frameLength;
@@ -741,7 +741,7 @@ namespace CloudStorage2
             }
             catch (Exception)
             {
-                buffer.i(position);
+                buffer.SetPosition(position);
                 return null;
             }
             // Lengths above int.MaxValue are refused because the payload is read into a single
@@ -754,9 +754,9 @@ namespace CloudStorage2
             length = (int)frameLength;
             // An incomplete payload rewinds to the frame start and returns null; the caller leaves
             // the bytes buffered for the next delivery.
-            if (buffer.J() < length)
+            if (buffer.Remaining() < length)
             {
-                buffer.i(position);
+                buffer.SetPosition(position);
                 return null;
             }
             switch (type)
@@ -786,16 +786,16 @@ namespace CloudStorage2
                     // Unknown frame types, including reserved grease types, have their payload
                     // skipped and reading continues with the next frame.
                     if (length > 0)
-                        buffer.dL(length);
+                        buffer.ReadBytes(length);
                     // Consumed bytes are removed so the buffer position returns to zero for the
                     // next frame.
-                    buffer.o(0, buffer.y());
-                    buffer.v();
+                    buffer.RemoveRange(0, buffer.GetPosition());
+                    buffer.Rewind();
                     return ReadFrame(buffer);
             }
-            result.ParsePayload(buffer.dL(length));
-            buffer.o(0, buffer.y());
-            buffer.v();
+            result.ParsePayload(buffer.ReadBytes(length));
+            buffer.RemoveRange(0, buffer.GetPosition());
+            buffer.Rewind();
             return result;
         }
     }
@@ -863,7 +863,7 @@ namespace CloudStorage2
         {
             VarIntBuffer buffer = new VarIntBuffer();
             buffer.WriteVarInt(pushId);
-            SetPayload(buffer.u());
+            SetPayload(buffer.ToArray());
         }
 
         protected internal override void DeserializePayload()
@@ -942,7 +942,7 @@ namespace CloudStorage2
                 buffer.WriteVarInt(7);
                 buffer.WriteVarInt(qpackBlockedStreams);
             }
-            SetPayload(buffer.u());
+            SetPayload(buffer.ToArray());
         }
 
         protected internal override void DeserializePayload()
@@ -995,14 +995,14 @@ namespace CloudStorage2
             VarIntBuffer buffer = new VarIntBuffer();
             buffer.WriteVarInt(pushId);
             buffer.WriteBytesWithLength(encodedFieldSection);
-            SetPayload(buffer.u());
+            SetPayload(buffer.ToArray());
         }
 
         protected internal override void DeserializePayload()
         {
             VarIntBuffer buffer = new VarIntBuffer(Payload2);
             pushId = buffer.ReadVarInt();
-            encodedFieldSection = buffer.dL(buffer.J());
+            encodedFieldSection = buffer.ReadBytes(buffer.Remaining());
         }
 
         public override string ToString()
@@ -1026,7 +1026,7 @@ namespace CloudStorage2
         {
             VarIntBuffer buffer = new VarIntBuffer();
             buffer.WriteVarInt(id);
-            SetPayload(buffer.u());
+            SetPayload(buffer.ToArray());
         }
 
         protected internal override void DeserializePayload()
@@ -1061,7 +1061,7 @@ namespace CloudStorage2
         {
             VarIntBuffer buffer = new VarIntBuffer();
             buffer.WriteVarInt(pushId);
-            SetPayload(buffer.u());
+            SetPayload(buffer.ToArray());
         }
 
         protected internal override void DeserializePayload()
@@ -1207,9 +1207,9 @@ namespace CloudStorage2
                     WriteInteger(prefix, 128, baseIndex - requiredInsertCount - 1, 7);
                 }
             }
-            encoderStream.f(encoderInstructions.u());
-            fieldSection.f(prefix.u());
-            fieldSection.f(fieldLines.u());
+            encoderStream.WriteBytes(encoderInstructions.ToArray());
+            fieldSection.WriteBytes(prefix.ToArray());
+            fieldSection.WriteBytes(fieldLines.ToArray());
         }
 
         /// <summary>
@@ -1237,7 +1237,7 @@ namespace CloudStorage2
             encodedInsertCount = ReadInteger(reader, 8);
             // The sign bit is peeked before ReadInteger consumes the byte, because the 7-bit read
             // masks the top bit away.
-            byte sign = (byte)((reader.b(reader.y()) & 0x80) >> 7);
+            byte sign = (byte)((reader.ByteAt(reader.GetPosition()) & 0x80) >> 7);
             deltaBase = ReadInteger(reader, 7);
             long maxEntries = maxTableCapacity / 32;
             long fullRange = 2 * maxEntries;
@@ -1283,7 +1283,7 @@ namespace CloudStorage2
                 baseIndex = requiredInsertCount - deltaBase - 1;
             }
 
-            while (reader.J() > 0)
+            while (reader.Remaining() > 0)
             {
                 String name = "";
                 String value = "";
@@ -1291,7 +1291,7 @@ namespace CloudStorage2
                 // Field lines are told apart by their leading bits: 1x indexed, 0001 post-base
                 // indexed, 01 literal with name reference, 0000 post-base name reference, 001
                 // literal name; anything else is rejected.
-                if (((first = reader.b(reader.y())) & 0x80) == 0x80)
+                if (((first = reader.ByteAt(reader.GetPosition())) & 0x80) == 0x80)
                 {
                     bool isStatic;
                     if ((isStatic = ((first & 0x40) == 0x40)))
@@ -1387,9 +1387,9 @@ namespace CloudStorage2
             // decoder
             // received encoder instructions
             long insertCount = decoderTable.GetInsertCount();
-            while (instructions.J() > 0)
+            while (instructions.Remaining() > 0)
             {
-                byte first = instructions.b(instructions.y());
+                byte first = instructions.ByteAt(instructions.GetPosition());
                 if ((first & 0xE0) == 0x20)
                 {
                     long capacity = ReadInteger(instructions, 5);
@@ -1434,9 +1434,9 @@ namespace CloudStorage2
             }
             // Consumed bytes are dropped from the front so the next call starts at the first
             // unparsed instruction.
-            instructions.o(0, instructions.y());
-            instructions.v();
-            decoderStream.Vm();
+            instructions.RemoveRange(0, instructions.GetPosition());
+            instructions.Rewind();
+            decoderStream.Clear();
             // The decoder reports how many entries were added during this call, measured against
             // the count taken at entry, as one Insert Count Increment.
             if (decoderTable.GetInsertCount() > insertCount)
@@ -1465,7 +1465,7 @@ namespace CloudStorage2
                 if (staticNameIndex >= 0)
                     prefix |= 0x40;
                 WriteInteger(output, prefix, (staticNameIndex >= 0 ? staticNameIndex : dynamicNameIndex), 6);
-                output.f(EncodeString(value, 7, huffman));
+                output.WriteBytes(EncodeString(value, 7, huffman));
             }
             else
             {
@@ -1473,9 +1473,9 @@ namespace CloudStorage2
                 byte prefix = 64;
                 byte[] encodedName = EncodeString(name, 5, huffman);
                 encodedName[0] |= prefix;
-                output.f(encodedName);
+                output.WriteBytes(encodedName);
                 byte[] encodedValue = EncodeString(value, 7, huffman);
-                output.f(encodedValue);
+                output.WriteBytes(encodedValue);
             }
         }
 
@@ -1513,7 +1513,7 @@ namespace CloudStorage2
                 WriteInteger(output, prefix, index, 4);
             }
             byte[] encodedValue = EncodeString(value, 7, huffman);
-            output.f(encodedValue);
+            output.WriteBytes(encodedValue);
         }
 
         private void WriteLiteralWithLiteralName(ByteReader output, String name, String value, bool huffman)
@@ -1521,9 +1521,9 @@ namespace CloudStorage2
             /* Emit a Literal */
             byte[] encodedName = EncodeString(name, 3, huffman);
             encodedName[0] |= 0x20;
-            output.f(encodedName);
+            output.WriteBytes(encodedName);
             byte[] encodedValue = EncodeString(value, 7, huffman);
-            output.f(encodedValue);
+            output.WriteBytes(encodedValue);
         }
 
         private byte[] EncodeString(String text, int prefixBits, bool huffman)
@@ -1533,36 +1533,36 @@ namespace CloudStorage2
             {
                 byte[] encoded = HuffmanCodec.Encode(text);
                 WriteInteger(output, (byte)(1 << prefixBits), encoded.Length, prefixBits);
-                output.b(encoded, 0, encoded.Length);
+                output.WriteBytes(encoded, 0, encoded.Length);
             }
             else
             {
                 WriteInteger(output, 0, text.Length, prefixBits);
-                output.f(ByteArrayHelper.dV(text));
+                output.WriteBytes(ByteArrayHelper.dV(text));
             }
-            return output.u();
+            return output.ToArray();
         }
 
         private string ReadString(ByteReader input, int prefixBits)
         {
-            byte first = input.b(input.y());
+            byte first = input.ByteAt(input.GetPosition());
             // The Huffman flag is the bit just above the length prefix, so it is read before the
             // integer read consumes the byte.
             bool huffman = (first & (byte)(1 << prefixBits)) != 0;
             long length = ReadInteger(input, prefixBits);
             // The length must fit in the remaining input, or the string read would run past the
             // field section.
-            if (length < 0 || length > input.J())
+            if (length < 0 || length > input.Remaining())
             {
                 throw new CryptoException(512, "Invalid string length: " + length.ToString());
             }
-            byte[] data = input.dL((int)length);
+            byte[] data = input.ReadBytes((int)length);
             return (huffman ? HuffmanCodec.Decode(data) : ByteArrayHelper.dM(data));
         }
 
         private static void WriteInteger(ByteReader output, int prefix, long value, int prefixBits)
         {
-            int position = output.y();
+            int position = output.GetPosition();
             // Prefixed integer encoding: values below 2^N-1 fit in the prefix; larger ones fill
             // the prefix and continue in 7-bit groups, low group first with the high bit as a
             // continuation flag. Example: 300 with a 5-bit prefix writes 31, then 269 as 0x8D,
@@ -1570,28 +1570,28 @@ namespace CloudStorage2
             int maxPrefix = (1 << prefixBits) - 1;
             if (value < (long)maxPrefix)
             {
-                output.t((byte)(value & 0xFF));
+                output.AppendByte((byte)(value & 0xFF));
             }
             else
             {
-                output.t((byte)(maxPrefix & 0xFF));
+                output.AppendByte((byte)(maxPrefix & 0xFF));
                 value -= (long)maxPrefix;
                 while (value >= 128)
                 {
-                    output.t((byte)((value % 128 + 128) & 0xFF));
+                    output.AppendByte((byte)((value % 128 + 128) & 0xFF));
                     value /= 128;
                 }
-                output.t((byte)(value & 0xFF));
+                output.AppendByte((byte)(value & 0xFF));
             }
             // The pattern bits are OR-ed into the first byte afterwards, so the caller's prefix
             // must not overlap the integer's low bits.
-            output.b(position, (byte)(output.b(position) | prefix));
+            output.SetByteAt(position, (byte)(output.ByteAt(position) | prefix));
         }
 
         private static long ReadInteger(ByteReader input, int prefixBits)
         {
             int maxPrefix = (1 << prefixBits) - 1;
-            long value = input.X() & 0xFF & maxPrefix;
+            long value = input.ReadByte() & 0xFF & maxPrefix;
             if (value < (long)maxPrefix)
             {
                 return value;
@@ -1606,7 +1606,7 @@ namespace CloudStorage2
                 {
                     throw new CryptoException(512, "Integer value too large");
                 }
-                next = (input.X() & 0xFF);
+                next = (input.ReadByte() & 0xFF);
                 value += ((long)(next & 0x7F)) << shift;
                 shift += 7;
             }

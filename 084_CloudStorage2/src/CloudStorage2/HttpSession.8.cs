@@ -6,438 +6,438 @@ namespace CloudStorage2 {
 internal partial class HttpSession : HttpClientBase
 {
  public async Task<string> ConfigAsync(ApiRequest Options)
- { if (Options.n("UsePlatformHTTPClient"))
-   { if (Options.t())
+ { if (Options.NameEquals("UsePlatformHTTPClient"))
+   { if (Options.AsksForValue())
        return IsPersistent().ToString();
-     SetPersistent(Options.R());
+     SetPersistent(Options.ValueAsBool());
    }
-   else if (Options.n("HttpVersion"))
-   { if (Options.t())
+   else if (Options.NameEquals("HttpVersion"))
+   { if (Options.AsksForValue())
        return GetHttpVersion();
-     SetHttpVersion(Options.y());
+     SetHttpVersion(Options.ValueString());
    }
-   else if (Options.n("HTTPMethodOverride"))
-   { if (Options.t())
+   else if (Options.NameEquals("HTTPMethodOverride"))
+   { if (Options.AsksForValue())
        return sendFullUrl.ToString();
-     sendFullUrl = Options.R();
+     sendFullUrl = Options.ValueAsBool();
    }
-   else if (Options.n("UseChunkedEncoding"))
-   { if (Options.t())
+   else if (Options.NameEquals("UseChunkedEncoding"))
+   { if (Options.AsksForValue())
        return IsPipelined().ToString();
-     SetPipelined(Options.R());
+     SetPipelined(Options.ValueAsBool());
    }
-   else if (Options.n("IgnoreInvalidChunkHeaders")) { }
-   else if (Options.n("AllowHTTPCompression"))
-   { if (Options.t())
+   else if (Options.NameEquals("IgnoreInvalidChunkHeaders")) { }
+   else if (Options.NameEquals("AllowHTTPCompression"))
+   { if (Options.AsksForValue())
        return AcceptsGzip().ToString();
-     SetAcceptsGzip(Options.R());
+     SetAcceptsGzip(Options.ValueAsBool());
    }
-   else if (Options.n("UserAgent"))
-   { if (Options.t())
+   else if (Options.NameEquals("UserAgent"))
+   { if (Options.AsksForValue())
        return GetCharset();
-     SetCharset(Options.y());
+     SetCharset(Options.ValueString());
    }
-   else if (Options.n("Authorization"))
-   { if (Options.t())
+   else if (Options.NameEquals("Authorization"))
+   { if (Options.AsksForValue())
      { TaskHelper.n(ApplyAuthenticationAsync(false));
        return GetAuthorization();
      }
-     SetAuthorizationHeader(Options.y());
+     SetAuthorizationHeader(Options.ValueString());
    }
-   else if (Options.n("AuthorizationString"))
-   { if (Options.t())
+   else if (Options.NameEquals("AuthorizationString"))
+   { if (Options.AsksForValue())
      { TaskHelper.n(ApplyAuthenticationAsync(false));
        return GetAuthorizationString();
      }
-     SetPostData(Options.y());
+     SetPostData(Options.ValueString());
    }
-   else if (Options.n("TransferredDataLimit") || Options.n("MaxTransferredData"))
-   { if (Options.t())
+   else if (Options.NameEquals("TransferredDataLimit") || Options.NameEquals("MaxTransferredData"))
+   { if (Options.AsksForValue())
        return contentOffset.ToString();
-     contentOffset = Options.M();
+     contentOffset = Options.ValueAsLong();
    }
-   else if (Options.n("TransferredData") && Options.t())
+   else if (Options.NameEquals("TransferredData") && Options.AsksForValue())
      return StringUtil.fq(GetOutputBytes());
-   else if (Options.n("ResetTransferredData") && Options.t())
+   else if (Options.NameEquals("ResetTransferredData") && Options.AsksForValue())
      FlushBodyOut();
-   else if (Options.n("TransferredHeaders") && Options.t())
+   else if (Options.NameEquals("TransferredHeaders") && Options.AsksForValue())
      return GetOutputString();
-   else if (Options.n("StatusLine") && Options.t())
+   else if (Options.NameEquals("StatusLine") && Options.AsksForValue())
      return GetStatusLine();
-   else if (Options.n("StatusCode") && Options.t())
+   else if (Options.NameEquals("StatusCode") && Options.AsksForValue())
    { string HostName = GetStatusLine();
      if (!StringUtil.tt(HostName))
        return ParseStatusCode(HostName);
    }
-   else if (Options.n("TransferredRequest"))
-   { if (Options.t())
+   else if (Options.NameEquals("TransferredRequest"))
+   { if (Options.AsksForValue())
        return GetCookieHeader() ?? "";
-     EnableCookies(StringUtil.op(Options.P(), "On"));
+     EnableCookies(StringUtil.op(Options.ValueText(), "On"));
    }
-   else if (Options.n("SentHeaders") && Options.t())
+   else if (Options.NameEquals("SentHeaders") && Options.AsksForValue())
      return (ResponseBody == null) ? "" : MaskSensitiveHeaders(StringUtil.fq(ResponseBody), cookieDomain);
-   else if (Options.n("SecureHeaderFields"))
-   { if (Options.t())
+   else if (Options.NameEquals("SecureHeaderFields"))
+   { if (Options.AsksForValue())
        return cookieDomain;
-     cookieDomain = Options.P();
+     cookieDomain = Options.ValueText();
    }
-   else if (Options.n("ReturnedContentType") && Options.t())
+   else if (Options.NameEquals("ReturnedContentType") && Options.AsksForValue())
      return GetContentType();
-   else if (Options.n("KeepAlive"))
-   { if (Options.t())
+   else if (Options.NameEquals("KeepAlive"))
+   { if (Options.AsksForValue())
        return GetKeepAlive().ToString();
-     SetKeepAlive(Options.R());
+     SetKeepAlive(Options.ValueAsBool());
    }
-   else if (Options.n("ProxyAuthScheme"))
-   { if (Options.t())
+   else if (Options.NameEquals("ProxyAuthScheme"))
+   { if (Options.AsksForValue())
        return ProxyManager.GetScheme().ToString();
-     ProxyManager.SetScheme(Options.D());
+     ProxyManager.SetScheme(Options.ValueAsInt());
    }
-   else if (Options.n("ProxyAuthorization"))
-   { if (Options.t())
+   else if (Options.NameEquals("ProxyAuthorization"))
+   { if (Options.AsksForValue())
        return ProxyManager.GetHeader();
-     ProxyManager.SetProprietaryHeader(Options.y());
+     ProxyManager.SetProprietaryHeader(Options.ValueString());
    }
-   else if (Options.n("ProxyPassword"))
-   { if (Options.t())
+   else if (Options.NameEquals("ProxyPassword"))
+   { if (Options.AsksForValue())
        return ProxyManager.GetPassword();
-     ProxyManager.SetPassword(Options.y());
+     ProxyManager.SetPassword(Options.ValueString());
    }
-   else if (Options.n("ProxyUser"))
-   { if (Options.t())
+   else if (Options.NameEquals("ProxyUser"))
+   { if (Options.AsksForValue())
        return ProxyManager.GetUserName();
-     ProxyManager.SetUserName(Options.y());
+     ProxyManager.SetUserName(Options.ValueString());
    }
-   else if (Options.n("ProxyServer"))
-   { if (Options.t())
+   else if (Options.NameEquals("ProxyServer"))
+   { if (Options.AsksForValue())
        return ProxyManager.GetHost();
-     ProxyManager.SetHost(Options.y());
+     ProxyManager.SetHost(Options.ValueString());
    }
-   else if (Options.n("ProxyPort"))
-   { if (Options.t())
+   else if (Options.NameEquals("ProxyPort"))
+   { if (Options.AsksForValue())
        return ProxyManager.GetPort().ToString();
-     ProxyManager.SetPort(Options.D());
+     ProxyManager.SetPort(Options.ValueAsInt());
    }
-   else if (Options.n("ProxySSL"))
-   { if (Options.t())
+   else if (Options.NameEquals("ProxySSL"))
+   { if (Options.AsksForValue())
        return ProxyManager.GetMode().ToString();
-     ProxyManager.SetMode(Options.D());
+     ProxyManager.SetMode(Options.ValueAsInt());
    }
-   else if (Options.n("ProxyKerberosSPN"))
-   { if (Options.t())
+   else if (Options.NameEquals("ProxyKerberosSPN"))
+   { if (Options.AsksForValue())
        return ProxyManager.GetChallenge();
-     ProxyManager.SetChallenge(Options.y());
+     ProxyManager.SetChallenge(Options.ValueString());
    }
-   else if (Options.n("IfModifiedSince"))
-   { if (Options.t())
+   else if (Options.NameEquals("IfModifiedSince"))
+   { if (Options.AsksForValue())
        return GetAcceptLanguage();
-     SetAcceptLanguage(Options.P());
+     SetAcceptLanguage(Options.ValueText());
    }
-   else if (Options.n("LocalFile"))
-   { if (Options.t())
+   else if (Options.NameEquals("LocalFile"))
+   { if (Options.AsksForValue())
        return S();
-     ((HttpClientBase)this).t(Options.P());
+     ((HttpClientBase)this).t(Options.ValueText());
    }
-   else if (Options.n("MaxHTTPCookies"))
-   { if (Options.t())
+   else if (Options.NameEquals("MaxHTTPCookies"))
+   { if (Options.AsksForValue())
        return cookieLimit.ToString();
-     cookieLimit = Options.D();
+     cookieLimit = Options.ValueAsInt();
    }
-   else if (Options.n("MaxHeaders"))
-   { if (Options.t())
+   else if (Options.NameEquals("MaxHeaders"))
+   { if (Options.AsksForValue())
        return headerLimit.ToString();
-     headerLimit = Options.D();
+     headerLimit = Options.ValueAsInt();
    }
-   else if (Options.n("AcceptEncoding"))
-   { if (Options.t())
+   else if (Options.NameEquals("AcceptEncoding"))
+   { if (Options.AsksForValue())
        return acceptEncoding ?? "";
-     acceptEncoding = Options.y();
+     acceptEncoding = Options.ValueString();
    }
-   else if (Options.n("EncodeURL"))
-   { if (Options.t())
+   else if (Options.NameEquals("EncodeURL"))
+   { if (Options.AsksForValue())
        return GetAllowRedirect().ToString();
-     SetAllowRedirect(Options.R());
+     SetAllowRedirect(Options.ValueAsBool());
    }
-   else if (Options.n("EncodeQueryString"))
-   { if (Options.t())
+   else if (Options.NameEquals("EncodeQueryString"))
+   { if (Options.AsksForValue())
        return autoDecompress.ToString();
-     autoDecompress = Options.R();
+     autoDecompress = Options.ValueAsBool();
    }
-   else if (Options.n("EncodeRedirectLocation"))
-   { if (Options.t())
+   else if (Options.NameEquals("EncodeRedirectLocation"))
+   { if (Options.AsksForValue())
        return sendChunked.ToString();
-     sendChunked = Options.R();
+     sendChunked = Options.ValueAsBool();
    }
-   else if (Options.n("GetOn302Redirect"))
-   { if (Options.t())
+   else if (Options.NameEquals("GetOn302Redirect"))
+   { if (Options.AsksForValue())
        return cancelled.ToString();
-     cancelled = Options.R();
+     cancelled = Options.ValueAsBool();
    }
-   else if (Options.n("AbsoluteURI"))
-   { if (Options.t())
+   else if (Options.NameEquals("AbsoluteURI"))
+   { if (Options.AsksForValue())
        return chunkedEncoding.ToString();
-     chunkedEncoding = Options.R();
+     chunkedEncoding = Options.ValueAsBool();
    }
-   else if (Options.n("AuthenticateAfterHeader"))
-   { if (Options.t())
+   else if (Options.NameEquals("AuthenticateAfterHeader"))
+   { if (Options.AsksForValue())
        return (!keepProxyAuth).ToString();
-     keepProxyAuth = !Options.R();
+     keepProxyAuth = !Options.ValueAsBool();
    }
-   else if (Options.n("PreAuthenticate"))
-   { if (Options.t())
+   else if (Options.NameEquals("PreAuthenticate"))
+   { if (Options.AsksForValue())
        return keepProxyAuth.ToString();
-     keepProxyAuth = Options.R();
+     keepProxyAuth = Options.ValueAsBool();
    }
-   else if (Options.n("Append"))
-   { if (Options.t())
+   else if (Options.NameEquals("Append"))
+   { if (Options.AsksForValue())
        return cacheEnabled.ToString();
-     cacheEnabled = Options.R();
+     cacheEnabled = Options.ValueAsBool();
    }
-   else if (Options.n("PostDataAfterNegotiate"))
-   { if (Options.t())
+   else if (Options.NameEquals("PostDataAfterNegotiate"))
+   { if (Options.AsksForValue())
        return autoAuthenticate.ToString();
-     autoAuthenticate = Options.R();
+     autoAuthenticate = Options.ValueAsBool();
    }
-   else if (Options.n("DontClearCookiesOnUrlChange"))
-   { if (Options.t())
+   else if (Options.NameEquals("DontClearCookiesOnUrlChange"))
+   { if (Options.AsksForValue())
        return cookiesDisabled.ToString();
-     cookiesDisabled = Options.R();
+     cookiesDisabled = Options.ValueAsBool();
    }
-   else if (Options.n("FollowRedirects"))
-   { if (Options.t())
+   else if (Options.NameEquals("FollowRedirects"))
+   { if (Options.AsksForValue())
        return GetRetryCount().ToString();
-     SetRetryCount(Options.D());
+     SetRetryCount(Options.ValueAsInt());
    }
-   else if (Options.n("MaxRedirectAttempts"))
-   { if (Options.t())
+   else if (Options.NameEquals("MaxRedirectAttempts"))
+   { if (Options.AsksForValue())
        return maxRedirects.ToString();
-     maxRedirects = Options.D();
+     maxRedirects = Options.ValueAsInt();
    }
-   else if (Options.n("HttpCookies"))
-   { if (Options.t())
+   else if (Options.NameEquals("HttpCookies"))
+   { if (Options.AsksForValue())
        return sessionId ?? "";
-     sessionId = Options.y();
+     sessionId = Options.ValueString();
    }
-   else if (Options.n("BytesTransferred") && Options.t())
+   else if (Options.NameEquals("BytesTransferred") && Options.AsksForValue())
      return bytesReceived2.ToString();
-   else if (Options.n("ChunkSize"))
-   { if (Options.t())
+   else if (Options.NameEquals("ChunkSize"))
+   { if (Options.AsksForValue())
        return maxBufferSize.ToString();
-     maxBufferSize = Options.D();
+     maxBufferSize = Options.ValueAsInt();
      responseCache.SetMaxFrameSize(maxBufferSize);
    }
-   else if (Options.n("AllowIdenticalRedirectURL"))
-   { if (Options.t())
+   else if (Options.NameEquals("AllowIdenticalRedirectURL"))
+   { if (Options.AsksForValue())
        return allowIdenticalRedirect.ToString();
-     allowIdenticalRedirect = Options.R();
+     allowIdenticalRedirect = Options.ValueAsBool();
    }
-   else if (Options.n("ProxyAuthenticateAfterHeader"))
-   { if (Options.t())
+   else if (Options.NameEquals("ProxyAuthenticateAfterHeader"))
+   { if (Options.AsksForValue())
        return (!proxyEnabled).ToString();
-     proxyEnabled = !Options.R();
+     proxyEnabled = !Options.ValueAsBool();
    }
-   else if (Options.n("SpnegoSecurityData"))
-   { if (!Options.t() && StringUtil.op(Options.y(), "kerberos"))
+   else if (Options.NameEquals("SpnegoSecurityData"))
+   { if (!Options.AsksForValue() && StringUtil.op(Options.ValueString(), "kerberos"))
        return await ReadHeadersAsync();
      else
        return await ReadBodyAsync();
    }
-   else if (Options.n("OtherHeaders"))
-   { if (Options.t())
+   else if (Options.NameEquals("OtherHeaders"))
+   { if (Options.AsksForValue())
        return GetReferrer() ?? "";
-     SetReferrer(Options.y());
+     SetReferrer(Options.ValueString());
    }
-   else if (Options.n("KerberosToken") && !Options.t())
+   else if (Options.NameEquals("KerberosToken") && !Options.AsksForValue())
    { SetAuthScheme(2);
-     SetAuthorizationHeader("Negotiate " + Options.P());
+     SetAuthorizationHeader("Negotiate " + Options.ValueText());
    }
-   else if (Options.n("NegotiatedHTTPVersion") && Options.t())
+   else if (Options.NameEquals("NegotiatedHTTPVersion") && Options.AsksForValue())
      return localAddress;
-   else if (Options.n("LogLevel"))
-   { if (Options.t())
+   else if (Options.NameEquals("LogLevel"))
+   { if (Options.AsksForValue())
        return GetLogLevel().ToString();
-     SetLogLevel(Options.D());
+     SetLogLevel(Options.ValueAsInt());
    }
-   else if (Options.n("AllowNTLMFallback"))
-   { if (Options.t())
+   else if (Options.NameEquals("AllowNTLMFallback"))
+   { if (Options.AsksForValue())
        return headersSent.ToString();
-     headersSent = Options.R();
+     headersSent = Options.ValueAsBool();
    }
-   else if (Options.n("AllowHTTPFallback"))
-   { if (Options.t())
+   else if (Options.NameEquals("AllowHTTPFallback"))
+   { if (Options.AsksForValue())
        return bodyAllowed.ToString();
-     bodyAllowed = Options.R();
+     bodyAllowed = Options.ValueAsBool();
    }
-   else if (Options.n("HTTP2HeadersWithoutIndexing"))
-   { if (Options.t())
+   else if (Options.NameEquals("HTTP2HeadersWithoutIndexing"))
+   { if (Options.AsksForValue())
        return responseCache.GetAuthority();
-     responseCache.SetAuthority(Options.y());
+     responseCache.SetAuthority(Options.ValueString());
    }
-   else if (Options.n("UseInternalKerberos"))
-   { if (Options.t())
+   else if (Options.NameEquals("UseInternalKerberos"))
+   { if (Options.AsksForValue())
        return streamClosed.ToString();
-     streamClosed = Options.R();
+     streamClosed = Options.ValueAsBool();
    }
-   else if (Options.n("KerberosKeytabFile"))
+   else if (Options.NameEquals("KerberosKeytabFile"))
      return await gap.k(Options);
-   else if (Options.n("KerberosEncryptionTypes"))
+   else if (Options.NameEquals("KerberosEncryptionTypes"))
      return await gap.k(Options);
-   else if (Options.n("KerberosUseTCP"))
-   { if (Options.t())
+   else if (Options.NameEquals("KerberosUseTCP"))
+   { if (Options.AsksForValue())
        return gap.v().ToString();
-     gap.W(Options.R());
+     gap.W(Options.ValueAsBool());
    }
-   else if (Options.n("KerberosCredentialsCacheFile"))
-   { if (Options.t())
+   else if (Options.NameEquals("KerberosCredentialsCacheFile"))
+   { if (Options.AsksForValue())
        return gap.R();
-     gap.X(Options.y());
+     gap.X(Options.ValueString());
    }
-   else if (Options.n(""))
-   { if (Options.t())
+   else if (Options.NameEquals(""))
+   { if (Options.AsksForValue())
        return gap.y();
-     gap.Q(Options.y());
+     gap.Q(Options.ValueString());
    }
-   else if (Options.n(""))
-   { if (Options.t())
+   else if (Options.NameEquals(""))
+   { if (Options.AsksForValue())
        return gap.W().ToString();
-     gap.i(Options.D());
+     gap.i(Options.ValueAsInt());
    }
-   else if (Options.n("KerberosTGSRealm") || Options.n("KerberosServiceRealm"))
-   { if (Options.t())
+   else if (Options.NameEquals("KerberosTGSRealm") || Options.NameEquals("KerberosServiceRealm"))
+   { if (Options.AsksForValue())
        return gap.Z();
-     gap.tS(Options.y());
+     gap.tS(Options.ValueString());
    }
-   else if (Options.n("KerberosKDCPort"))
-   { if (Options.t())
+   else if (Options.NameEquals("KerberosKDCPort"))
+   { if (Options.AsksForValue())
        return gap.J().ToString();
-     gap.E(Options.D());
+     gap.E(Options.ValueAsInt());
    }
-   else if (Options.n("KerberosAutoRefreshToken"))
-   { if (Options.t())
+   else if (Options.NameEquals("KerberosAutoRefreshToken"))
+   { if (Options.AsksForValue())
        return gap.gK().ToString();
-     gap.tt(Options.R());
+     gap.tt(Options.ValueAsBool());
    }
-   else if (Options.n("KerberosMaxAuthRetryCount"))
-   { if (Options.t())
+   else if (Options.NameEquals("KerberosMaxAuthRetryCount"))
+   { if (Options.AsksForValue())
        return gap.gJ().ToString();
-     gap.tE(Options.D());
+     gap.tE(Options.ValueAsInt());
    }
-   else if (Options.n("KerberosGSSChecksum"))
-   { if (Options.t())
+   else if (Options.NameEquals("KerberosGSSChecksum"))
+   { if (Options.AsksForValue())
        return await gap.k("GSSChecksum");
      else
-       await gap.k("GSSChecksum=" + Options.y());
+       await gap.k("GSSChecksum=" + Options.ValueString());
    }
-   else if (Options.n("KerberosIncludePAC"))
-   { if (Options.t())
+   else if (Options.NameEquals("KerberosIncludePAC"))
+   { if (Options.AsksForValue())
        return await gap.k("IncludePAC");
      else
      { streamClosed = true;
        gap.W(true);
-       await gap.k("IncludePAC=" + Options.R());
+       await gap.k("IncludePAC=" + Options.ValueAsBool());
      }
    }
-   else if (Options.n("KerberosIntermediateTGSCount"))
-   { if (Options.t())
+   else if (Options.NameEquals("KerberosIntermediateTGSCount"))
+   { if (Options.AsksForValue())
        return await gap.k("IntermediateTGSCount");
      else
-       await gap.k("IntermediateTGSCount=" + Options.D());
+       await gap.k("IntermediateTGSCount=" + Options.ValueAsInt());
    }
-   else if (Options.n("KerberosIntermediateTGSKDCHosts"))
-   { if (Options.t())
+   else if (Options.NameEquals("KerberosIntermediateTGSKDCHosts"))
+   { if (Options.AsksForValue())
        return await gap.k("IntermediateTGSKDCHosts");
      else
-       await gap.k("IntermediateTGSKDCHosts=" + Options.y());
+       await gap.k("IntermediateTGSKDCHosts=" + Options.ValueString());
    }
-   else if (Options.n("KerberosIntermediateTGSKDCPorts"))
-   { if (Options.t())
+   else if (Options.NameEquals("KerberosIntermediateTGSKDCPorts"))
+   { if (Options.AsksForValue())
        return await gap.k("IntermediateTGSKDCPorts");
      else
-       await gap.k("IntermediateTGSKDCPorts=" + Options.D());
+       await gap.k("IntermediateTGSKDCPorts=" + Options.ValueAsInt());
    }
-   else if (Options.n("KerberosIntermediateTGSRealms"))
-   { if (Options.t())
+   else if (Options.NameEquals("KerberosIntermediateTGSRealms"))
+   { if (Options.AsksForValue())
        return await gap.k("IntermediateTGSRealms");
      else
-       await gap.k("IntermediateTGSRealms=" + Options.y());
+       await gap.k("IntermediateTGSRealms=" + Options.ValueString());
    }
-   else if (Options.n("RetryErrorCodes"))
-   { if (Options.t())
+   else if (Options.NameEquals("RetryErrorCodes"))
+   { if (Options.AsksForValue())
        return errorMessage;
-     errorMessage = Options.P();
+     errorMessage = Options.ValueText();
    }
-   else if (Options.n("UseIDNs"))
-   { if (Options.t())
+   else if (Options.NameEquals("UseIDNs"))
+   { if (Options.AsksForValue())
        return decodeUrlPath.ToString();
-     decodeUrlPath = Options.R();
+     decodeUrlPath = Options.ValueAsBool();
    }
-   else if (Options.n("PreserveConnection"))
-   { if (Options.t())
+   else if (Options.NameEquals("PreserveConnection"))
+   { if (Options.AsksForValue())
        return keepConnection.ToString();
-     keepConnection = Options.R();
+     keepConnection = Options.ValueAsBool();
    }
-   else if (Options.n("FireTransferForProxyAuthErrors"))
-   { if (Options.t())
+   else if (Options.NameEquals("FireTransferForProxyAuthErrors"))
+   { if (Options.AsksForValue())
        return sendingBody.ToString();
-     sendingBody = Options.R();
+     sendingBody = Options.ValueAsBool();
    }
-   else if (Options.n("AlwaysFireStartTransfer"))
-   { if (Options.t())
+   else if (Options.NameEquals("AlwaysFireStartTransfer"))
+   { if (Options.AsksForValue())
        return isChunked.ToString();
-     isChunked = Options.R();
+     isChunked = Options.ValueAsBool();
    }
-   else if (Options.n("UsePlatformDeflate"))
-   { if (Options.t())
+   else if (Options.NameEquals("UsePlatformDeflate"))
+   { if (Options.AsksForValue())
        return decompressor.GetInflateMode().ToString();
-     decompressor.SetInflateMode(Options.R());
+     decompressor.SetInflateMode(Options.ValueAsBool());
    }
-   else if (Options.n("CompressHTTPRequest"))
-   { if (Options.t())
+   else if (Options.NameEquals("CompressHTTPRequest"))
+   { if (Options.AsksForValue())
        return decompressor.IsFinished().ToString();
-     decompressor.SetFinished(Options.R());
+     decompressor.SetFinished(Options.ValueAsBool());
    }
-   else if (Options.n("CalculateAuthorization"))
-   { if (Options.t())
+   else if (Options.NameEquals("CalculateAuthorization"))
+   { if (Options.AsksForValue())
        return logProxyAuth.ToString();
-     logProxyAuth = Options.R();
+     logProxyAuth = Options.ValueAsBool();
    }
-   else if (Options.n("InBufferSize")) {
-     if (!Options.t()) bodyOut.y(Options.D());
+   else if (Options.NameEquals("InBufferSize")) {
+     if (!Options.AsksForValue()) bodyOut.y(Options.ValueAsInt());
      return await ResolveKeyAsync(Options);
    }
-   else if (Options.n("HTTP2LocalWindowSize"))
-   { if (Options.t())
+   else if (Options.NameEquals("HTTP2LocalWindowSize"))
+   { if (Options.AsksForValue())
        return responseCache.GetInitialWindowSize().ToString();
-     responseCache.SetInitialWindowSize(Options.D());
+     responseCache.SetInitialWindowSize(Options.ValueAsInt());
    }
-   else if (Options.n("ReuseDigest"))
-   { if (Options.t())
+   else if (Options.NameEquals("ReuseDigest"))
+   { if (Options.AsksForValue())
        return reuseConnection.ToString();
-     reuseConnection = Options.R();
+     reuseConnection = Options.ValueAsBool();
    }
-   else if (Options.n("HTTP2KeepaliveInterval"))
-   { if (Options.t())
+   else if (Options.NameEquals("HTTP2KeepaliveInterval"))
+   { if (Options.AsksForValue())
        return responseCache.GetTimeoutSeconds().ToString();
-     responseCache.SetTimeoutSeconds(Options.D());
+     responseCache.SetTimeoutSeconds(Options.ValueAsInt());
    }
-   else if (Options.n("FallBackToHttpProxy"))
-   { if (Options.t())
+   else if (Options.NameEquals("FallBackToHttpProxy"))
+   { if (Options.AsksForValue())
        return downgradeHttps.ToString();
-     downgradeHttps = Options.R();
+     downgradeHttps = Options.ValueAsBool();
    }
-   else if (Options.n("Http3EnableQUICLogs"))
+   else if (Options.NameEquals("Http3EnableQUICLogs"))
    { if (http3Session == null)
        throw new CodecException(702, "Please set HTTPVersion to 3 before using the feature.");
-     if (Options.t())
+     if (Options.AsksForValue())
        return http3Session.y().ToString();
-     http3Session.n(Options.R());
+     http3Session.n(Options.ValueAsBool());
    }
-   else if (Options.n("UseProxyAutoConfigURL"))
-   { if (Options.t())
+   else if (Options.NameEquals("UseProxyAutoConfigURL"))
+   { if (Options.AsksForValue())
        return logTransfer.ToString();
-     logTransfer = Options.R();
+     logTransfer = Options.ValueAsBool();
    }
-   else if (httpVersion.Equals("3.0") && (Options.n("SSLNegotiatedVersion") || Options.n("SSLNegotiatedCipher") || Options.n("SSLNegotiatedCipherEncAlg") || Options.n("SSLNegotiatedCipherSuite") || Options.n("SSLNegotiatedKeySize") || Options.n("SSLNegotiatedKeyExchange") || Options.n("SSLNegotiatedKeyExchangeSize")))
+   else if (httpVersion.Equals("3.0") && (Options.NameEquals("SSLNegotiatedVersion") || Options.NameEquals("SSLNegotiatedCipher") || Options.NameEquals("SSLNegotiatedCipherEncAlg") || Options.NameEquals("SSLNegotiatedCipherSuite") || Options.NameEquals("SSLNegotiatedKeySize") || Options.NameEquals("SSLNegotiatedKeyExchange") || Options.NameEquals("SSLNegotiatedKeyExchangeSize")))
      return await http3Session.o(Options);
    else
      return await ResolveKeyAsync(Options);

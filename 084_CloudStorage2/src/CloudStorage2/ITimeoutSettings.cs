@@ -74,34 +74,34 @@ namespace CloudStorage2
 
 		private Task<string> SessionSettingAsync(ApiRequest request)
 		{
-			if (request.n("Timeout"))
+			if (request.NameEquals("Timeout"))
 			{
-				if (request.t()) return Task.FromResult(boi.ToString());
-				boi = request.D();
+				if (request.AsksForValue()) return Task.FromResult(boi.ToString());
+				boi = request.ValueAsInt();
 				return Task.FromResult("");
 			}
-			if (request.n("ThreadCulture"))
+			if (request.NameEquals("ThreadCulture"))
 			{
-				if (request.t()) return Task.FromResult(threadCulture);
-				threadCulture = request.P();
+				if (request.AsksForValue()) return Task.FromResult(threadCulture);
+				threadCulture = request.ValueText();
 				return Task.FromResult("");
 			}
-			if (request.n("ThreadUICulture"))
+			if (request.NameEquals("ThreadUICulture"))
 			{
-				if (request.t()) return Task.FromResult(threadUICulture);
-				threadUICulture = request.P();
+				if (request.AsksForValue()) return Task.FromResult(threadUICulture);
+				threadUICulture = request.ValueText();
 				return Task.FromResult("");
 			}
-			if (request.n("RecordToFile"))
+			if (request.NameEquals("RecordToFile"))
 			{
-				if (request.t()) return Task.FromResult(GetRecordToFile());
-				SetRecordToFile(request.P());
+				if (request.AsksForValue()) return Task.FromResult(GetRecordToFile());
+				SetRecordToFile(request.ValueText());
 				return Task.FromResult("");
 			}
-			if (request.n("RecordToString"))
+			if (request.NameEquals("RecordToString"))
 			{
-				if (request.t()) return Task.FromResult(GetRecordToString());
-				SetRecordToString(request.P());
+				if (request.AsksForValue()) return Task.FromResult(GetRecordToString());
+				SetRecordToString(request.ValueText());
 				return Task.FromResult("");
 			}
 			return base.ProcessConfigItemAsync(request);

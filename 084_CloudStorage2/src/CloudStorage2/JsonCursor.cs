@@ -89,11 +89,11 @@ namespace CloudStorage2 {
 		protected internal async override Task<string> ParseInputAsync(ApiRequest request) {
 			// For CacheContent, either the retain setting is returned as "True" or "False", or it
 			// is set and "" returned. Other requests go to the base.
-			if ((request.n("CacheContent"))) {
-				if ((request.t())) {
+			if ((request.NameEquals("CacheContent"))) {
+				if ((request.AsksForValue())) {
 					return GetRetainBuffer().ToString() ?? "";
 				}
-				SetRetainBuffer(request.R());
+				SetRetainBuffer(request.ValueAsBool());
 				return "";
 			}
 			return await base.ParseInputAsync(request);

@@ -121,148 +121,148 @@ namespace CloudStorage2
         protected internal override async System.Threading.Tasks.Task<string> GetSetting(ApiRequest request)
         {
             string result = "";
-            if (request.n("CacheContent")) {
-                if (request.t()) {
+            if (request.NameEquals("CacheContent")) {
+                if (request.AsksForValue()) {
                     result = reader.tm().ToString() ?? "";
                 } else {
-                    reader.f(request.R());
+                    reader.f(request.ValueAsBool());
                 }
             } else {
-                if (request.n("ReturnRawString")) {
-                    if (request.t()) {
+                if (request.NameEquals("ReturnRawString")) {
+                    if (request.AsksForValue()) {
                         // ReturnRawString is stored inverted in the reader, so it is negated on
                         // both get and set.
                         result = (!reader.G()).ToString() ?? "";
                     } else {
-                        reader.H(!request.R());
+                        reader.H(!request.ValueAsBool());
                     }
                 } else {
-                    if (request.n("IgnoreExtraChars")) {
-                        if (request.t()) {
+                    if (request.NameEquals("IgnoreExtraChars")) {
+                        if (request.AsksForValue()) {
                             result = reader.R().ToString() ?? "";
                         } else {
-                            reader.M(request.R());
+                            reader.M(request.ValueAsBool());
                         }
                     } else {
-                        if (request.n("FireEventsOnBrackets")) {
-                            if (request.t()) {
+                        if (request.NameEquals("FireEventsOnBrackets")) {
+                            if (request.AsksForValue()) {
                                 result = reader.D().ToString() ?? "";
                             } else {
-                                reader.u(request.R());
+                                reader.u(request.ValueAsBool());
                             }
                         } else {
-                            if (request.n("XPathZeroBased")) {
-                                if (request.t()) {
+                            if (request.NameEquals("XPathZeroBased")) {
+                                if (request.AsksForValue()) {
                                     result = reader.tv().ToString() ?? "";
                                 } else {
-                                    reader.Q(request.R());
+                                    reader.Q(request.ValueAsBool());
                                 }
                             } else {
-                                if (request.n("TrackNameStackIndexes")) {
-                                    if (request.t()) {
+                                if (request.NameEquals("TrackNameStackIndexes")) {
+                                    if (request.AsksForValue()) {
                                         result = reader.b().ToString() ?? "";
                                     } else {
-                                        reader.y(request.R());
+                                        reader.y(request.ValueAsBool());
                                     }
                                 } else {
-                                    if (request.n("FireEndElementBeforeStackUpdate")) {
-                                        if (request.t()) {
+                                    if (request.NameEquals("FireEndElementBeforeStackUpdate")) {
+                                        if (request.AsksForValue()) {
                                             result = reader.tt().ToString() ?? "";
                                         } else {
-                                            reader.X(request.R());
+                                            reader.X(request.ValueAsBool());
                                         }
                                     } else {
-                                        if (request.n("StringProcessingOptions")) {
-                                            if (request.t()) {
+                                        if (request.NameEquals("StringProcessingOptions")) {
+                                            if (request.AsksForValue()) {
                                                 result = GetStringOptions().ToString() ?? "";
                                             } else {
-                                                SetStringOptions(request.D());
+                                                SetStringOptions(request.ValueAsInt());
                                             }
                                         } else {
-                                            if (request.n("XpathNotation")) {
-                                                if (request.t()) {
+                                            if (request.NameEquals("XpathNotation")) {
+                                                if (request.AsksForValue()) {
                                                     result = reader.y().ToString() ?? "";
                                                 } else {
-                                                    reader.C(request.D());
+                                                    reader.C(request.ValueAsInt());
                                                 }
                                             } else {
-                                                if (request.n("CloseInputStreamAfterProcess")) {
-                                                    if (request.t()) {
+                                                if (request.NameEquals("CloseInputStreamAfterProcess")) {
+                                                    if (request.AsksForValue()) {
                                                         result = closeInputStreamAfterProcess.ToString() ?? "";
                                                     } else {
-                                                        closeInputStreamAfterProcess = request.R();
+                                                        closeInputStreamAfterProcess = request.ValueAsBool();
                                                     }
                                                 } else {
-                                                    if (request.n("CloseOutputStreamAfterProcess")) {
-                                                        if (request.t()) {
+                                                    if (request.NameEquals("CloseOutputStreamAfterProcess")) {
+                                                        if (request.AsksForValue()) {
                                                             result = closeOutputStreamAfterProcess.ToString() ?? "";
                                                         } else {
-                                                            closeOutputStreamAfterProcess = request.R();
+                                                            closeOutputStreamAfterProcess = request.ValueAsBool();
                                                         }
                                                     } else {
-                                                        if (request.n("Escape8BitASCII")) {
-                                                            if (request.t()) {
+                                                        if (request.NameEquals("Escape8BitASCII")) {
+                                                            if (request.AsksForValue()) {
                                                                 result = escape8BitAscii.ToString() ?? "";
                                                             } else {
-                                                                escape8BitAscii = request.R();
+                                                                escape8BitAscii = request.ValueAsBool();
                                                             }
                                                         } else {
-                                                            if (request.n("ShowXTextForComplexElement")) {
-                                                                if (request.t()) {
+                                                            if (request.NameEquals("ShowXTextForComplexElement")) {
+                                                                if (request.AsksForValue()) {
                                                                     result = reader.to().ToString() ?? "";
                                                                 } else {
-                                                                    reader.aS(request.R());
+                                                                    reader.aS(request.ValueAsBool());
                                                                 }
                                                             } else {
-                                                                if (request.n("RecordStartDelimiter")) {
-                                                                    if (request.t()) {
+                                                                if (request.NameEquals("RecordStartDelimiter")) {
+                                                                    if (request.AsksForValue()) {
                                                                         result = reader.H();
                                                                     } else {
-                                                                        reader.a(request.y());
+                                                                        reader.a(request.ValueString());
                                                                     }
                                                                 } else {
-                                                                    if (request.n("RecordEndDelimiter")) {
-                                                                        if (request.t()) {
+                                                                    if (request.NameEquals("RecordEndDelimiter")) {
+                                                                        if (request.AsksForValue()) {
                                                                             result = reader.S();
                                                                         } else {
-                                                                            reader.K(request.y());
+                                                                            reader.K(request.ValueString());
                                                                         }
                                                                     } else {
-                                                                        if (request.n("InputFormat")) {
-                                                                            if (request.t()) {
+                                                                        if (request.NameEquals("InputFormat")) {
+                                                                            if (request.AsksForValue()) {
                                                                                 result = reader.Q().ToString() ?? "";
                                                                             } else {
-                                                                                reader.S(request.D());
+                                                                                reader.S(request.ValueAsInt());
                                                                             }
                                                                         } else {
-                                                                            if (request.n("PrettyPrint")) {
-                                                                                if (request.t()) {
+                                                                            if (request.NameEquals("PrettyPrint")) {
+                                                                                if (request.AsksForValue()) {
                                                                                     result = prettyPrint.ToString() ?? "";
                                                                                 } else {
-                                                                                    prettyPrint = request.R();
+                                                                                    prettyPrint = request.ValueAsBool();
                                                                                 }
                                                                             } else {
-                                                                                if (request.n("EscapeForwardSlashes")) {
-                                                                                    if (request.t()) {
+                                                                                if (request.NameEquals("EscapeForwardSlashes")) {
+                                                                                    if (request.AsksForValue()) {
                                                                                         result = escapeForwardSlashes.ToString() ?? "";
                                                                                     } else {
-                                                                                        escapeForwardSlashes = request.R();
+                                                                                        escapeForwardSlashes = request.ValueAsBool();
                                                                                     }
                                                                                 } else {
                                                                                     // ElementXPath can only be read. A set request for
                                                                                     // it falls through to the later branches and,
                                                                                     // finally, to the base class.
-                                                                                    if (request.n("ElementXPath") && request.t()) {
+                                                                                    if (request.NameEquals("ElementXPath") && request.AsksForValue()) {
                                                                                         result = reader.ty();
                                                                                     } else {
-                                                                                        if (request.n("FireEventsForXML")) {
-                                                                                            if (request.t()) {
+                                                                                        if (request.NameEquals("FireEventsForXML")) {
+                                                                                            if (request.AsksForValue()) {
                                                                                                 result = reader.tQ().ToString() ?? "";
                                                                                             } else {
                                                                                                 // FireEventsForXML also sets the same reader flag as
                                                                                                 // FireEventsOnBrackets.
-                                                                                                reader.u(request.R());
-                                                                                                reader.aa(request.R());
+                                                                                                reader.u(request.ValueAsBool());
+                                                                                                reader.aa(request.ValueAsBool());
                                                                                             }
                                                                                         } else {
                                                                                             result = await base.GetSetting(request);

@@ -82,7 +82,7 @@ namespace CloudStorage2
 		public override void WriteDirectionLog(int direction, string description) { O(direction, description); }
 
 		public Task<string> k(string setting) { return Task.FromResult(ApplyConfigProperty(setting)); }
-		public Task<string> k(ApiRequest request) { return k(request.t() ? request.J() : request.J() + "=" + request.y()); }
+		public Task<string> k(ApiRequest request) { return k(request.AsksForValue() ? request.GetName() : request.GetName() + "=" + request.ValueString()); }
 		public Task<string> GetConfigValueAsync(string setting) { return k(setting); }
 
 		public void SetSpn(string value) { P(value); }

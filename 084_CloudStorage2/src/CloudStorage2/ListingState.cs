@@ -196,13 +196,13 @@ internal abstract class ListingState<TBucket, TObject, TPart> : XmlNavigatorBase
 	protected internal virtual async Task<string> ResolveRenameTargetAsync(ApiRequest request)
 	{
 		TextBuilder3 setting = null;
-		if (request.n("URL")) setting = url;
-		else if (request.n("Region")) setting = region;
-		else if (request.n("AccessKey")) setting = accessKey;
-		else if (request.n("SecretKey")) setting = secretKey;
+		if (request.NameEquals("URL")) setting = url;
+		else if (request.NameEquals("Region")) setting = region;
+		else if (request.NameEquals("AccessKey")) setting = accessKey;
+		else if (request.NameEquals("SecretKey")) setting = secretKey;
 		if (setting == null) return await base.SendRequestAsync(request);
-		if (request.t()) return setting.t();
-		setting.y(request.P());
+		if (request.AsksForValue()) return setting.t();
+		setting.y(request.ValueText());
 		return "";
 	}
 

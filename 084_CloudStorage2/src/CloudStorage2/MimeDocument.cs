@@ -117,188 +117,188 @@ namespace CloudStorage2
         /// </summary>
         protected internal override async System.Threading.Tasks.Task<string> ProcessConfigItemAsync(ApiRequest request)
         {
-            if (request.n("TempFilePath"))
+            if (request.NameEquals("TempFilePath"))
             {
-                if (request.t())
+                if (request.AsksForValue())
                 {
                     return GetTempFilePath();
                 }
                 else
                 {
-                    SetTempFilePath(request.P());
+                    SetTempFilePath(request.ValueText());
                 }
 
                 return "";
             }
-            else if (request.n("MaxParts"))
+            else if (request.NameEquals("MaxParts"))
             {
-                if (request.t())
+                if (request.AsksForValue())
                 {
                     return GetMaxParts().ToString();
                 }
                 else
                 {
-                    SetMaxParts(request.D());
+                    SetMaxParts(request.ValueAsInt());
                 }
 
                 return "";
             }
-            else if (request.n("IncludeHeaders"))
+            else if (request.NameEquals("IncludeHeaders"))
             {
-                if (request.t())
+                if (request.AsksForValue())
                 {
                     return includeHeaders.ToString();
                 }
                 else
                 {
-                    includeHeaders = request.R();
+                    includeHeaders = request.ValueAsBool();
                 }
 
                 return "";
             }
-            else if (request.n("RequireVersionHeader"))
+            else if (request.NameEquals("RequireVersionHeader"))
             {
-                if (request.t())
+                if (request.AsksForValue())
                 {
                     return requireVersionHeader.ToString();
                 }
                 else
                 {
-                    requireVersionHeader = request.R();
+                    requireVersionHeader = request.ValueAsBool();
                 }
 
                 return "";
             }
-            else if (request.n("DontFoldHeaders"))
+            else if (request.NameEquals("DontFoldHeaders"))
             {
-                if (request.t())
+                if (request.AsksForValue())
                 {
                     return GetDontFoldHeaders().ToString();
                 }
                 else
                 {
-                    SetDontFoldHeaders(request.R());
+                    SetDontFoldHeaders(request.ValueAsBool());
                 }
 
                 return "";
             }
-            else if (request.n("FoldHeaders"))
+            else if (request.NameEquals("FoldHeaders"))
             {
-                if (request.t())
+                if (request.AsksForValue())
                 {
                     return (!GetDontFoldHeaders()).ToString();
                 }
                 else
                 {
-                    SetDontFoldHeaders(!request.R());
+                    SetDontFoldHeaders(!request.ValueAsBool());
                 }
 
                 return "";
             }
-            else if (request.n("DontQuoteBoundary"))
+            else if (request.NameEquals("DontQuoteBoundary"))
             {
-                if (request.t())
+                if (request.AsksForValue())
                 {
                     return GetDontQuoteBoundary().ToString();
                 }
                 else
                 {
-                    SetDontQuoteBoundary(request.R());
+                    SetDontQuoteBoundary(request.ValueAsBool());
                 }
 
                 return "";
             }
-            else if (request.n("AllowBlankLineBeforeHeaders"))
+            else if (request.NameEquals("AllowBlankLineBeforeHeaders"))
             {
-                if (request.t())
+                if (request.AsksForValue())
                 {
                     return GetAllowBlankLineBeforeHeaders().ToString();
                 }
                 else
                 {
-                    SetAllowBlankLineBeforeHeaders(request.R());
+                    SetAllowBlankLineBeforeHeaders(request.ValueAsBool());
                 }
 
                 return "";
             }
-            else if (request.n("IgnoreInvalidQPEncoding"))
+            else if (request.NameEquals("IgnoreInvalidQPEncoding"))
             {
-                if (request.t())
+                if (request.AsksForValue())
                 {
                     return ignoreInvalidQPEncoding.ToString();
                 }
                 else
                 {
-                    ignoreInvalidQPEncoding = request.R();
+                    ignoreInvalidQPEncoding = request.ValueAsBool();
                 }
 
                 return "";
             }
-            else if (request.n("AutoJapaneseCharset"))
+            else if (request.NameEquals("AutoJapaneseCharset"))
             {
-                if (request.t())
+                if (request.AsksForValue())
                 {
                     return GetAutoJapaneseCharset().ToString();
                 }
                 else
                 {
-                    SetAutoJapaneseCharset(request.R());
+                    SetAutoJapaneseCharset(request.ValueAsBool());
                 }
 
                 return "";
             }
-            else if (request.n("AllowMissingBoundary"))
+            else if (request.NameEquals("AllowMissingBoundary"))
             {
-                if (request.t())
+                if (request.AsksForValue())
                 {
                     return GetAllowMissingBoundary().ToString();
                 }
                 else
                 {
-                    SetAllowMissingBoundary(request.R());
+                    SetAllowMissingBoundary(request.ValueAsBool());
                 }
 
                 return "";
             }
-            else if (request.n("SanitizeFilename"))
+            else if (request.NameEquals("SanitizeFilename"))
             {
-                if (request.t())
+                if (request.AsksForValue())
                 {
                     return GetSanitizeFilename().ToString();
                 }
                 else
                 {
-                    SetSanitizeFilename(request.R());
+                    SetSanitizeFilename(request.ValueAsBool());
                 }
 
                 return "";
             }
-            else if (request.n("AlternateCharsetNames"))
+            else if (request.NameEquals("AlternateCharsetNames"))
             {
-                if (request.t())
+                if (request.AsksForValue())
                 {
                     return alternateCharsetNames;
                 }
                 else
                 {
-                    alternateCharsetNames = request.y();
+                    alternateCharsetNames = request.ValueString();
                 }
 
                 return "";
             }
-            else if (request.n("BodyOffset") && request.t())
+            else if (request.NameEquals("BodyOffset") && request.AsksForValue())
             {
                 return (rootPart == null ? "" : rootPart.BodyOffset.ToString());
             }
-            else if (request.n("PartsOffset") && request.t())
+            else if (request.NameEquals("PartsOffset") && request.AsksForValue())
             {
                 // GetPart throws for an index out of range, so the null branch covers only a null
                 // entry in the list, not a bad index.
-                return (GetPart(request.H()) == null ? "" : GetPart(request.H()).RawOffset.ToString());
+                return (GetPart(request.TargetIndex()) == null ? "" : GetPart(request.TargetIndex()).RawOffset.ToString());
             }
-            else if (request.n("PartsLength") && request.t())
+            else if (request.NameEquals("PartsLength") && request.AsksForValue())
             {
-                return (GetPart(request.H()) == null ? "" : GetPart(request.H()).RawLength.ToString());
+                return (GetPart(request.TargetIndex()) == null ? "" : GetPart(request.TargetIndex()).RawLength.ToString());
             }
             return await base.ProcessConfigItemAsync(request);
         }

@@ -31,22 +31,22 @@ namespace CloudStorage2 {
 		/// </summary>
 		public void ReadFrom( int format, ByteReader reader )
 		{
-			Ttl      = reader.t();
-			int start = reader.y();
-			NameCount = reader.Q();
-			TargetName.Q( reader.dL( reader.Q() ) );
+			Ttl      = reader.ReadInt32();
+			int start = reader.GetPosition();
+			NameCount = reader.ReadInt16();
+			TargetName.Q( reader.ReadBytes( reader.ReadInt16() ) );
 			int length;
 			for( int i = 0; i < NameCount; i++ )
-				NameParts.AddText( ByteArrayHelper.dy( reader.dL( reader.Q() ) ) );
+				NameParts.AddText( ByteArrayHelper.dy( reader.ReadBytes( reader.ReadInt16() ) ) );
 			if( format != 1 )
-				Preference =   reader.t();
-			Priority    = reader.t();
-			Weight     = reader.X();
-			RecordType      = reader.Q();
-			length      = reader.Q();
-			AddressData.D( reader.dL( length ), length );
-			if( Ttl - reader.y() + start >= 4 )
-				Port  = reader.t();
+				Preference =   reader.ReadInt32();
+			Priority    = reader.ReadInt32();
+			Weight     = reader.ReadByte();
+			RecordType      = reader.ReadInt16();
+			length      = reader.ReadInt16();
+			AddressData.D( reader.ReadBytes( length ), length );
+			if( Ttl - reader.GetPosition() + start >= 4 )
+				Port  = reader.ReadInt32();
 		}
 	}
 }

@@ -13,9 +13,9 @@ namespace CloudStorage2 {
 			// RawData holds the path of the file to read.
 			byte[]        data = KeyCertificateCodec.ReadFileFully( RawData.R() );
 			ByteReader         reader = new ByteReader( data );
-			ProtocolVersion        = reader.X();
-			RecordKind        = reader.X();
-			while( reader.J() > 0 ) {
+			ProtocolVersion        = reader.ReadByte();
+			RecordKind        = reader.ReadByte();
+			while( reader.Remaining() > 0 ) {
 				MxRecord         record = new MxRecord();
 				record.ReadFrom( RecordKind, reader );
 				Records.Add( record );

@@ -7,9 +7,9 @@ namespace CloudStorage2 {
 		public int[] ReadVersions() {
 			if (this.Type == 43) { //extension_type_supported_versions
 				ByteReader ys = new ByteReader(this.Data);
-				int[] versions = new int[ys.X() / 2];
+				int[] versions = new int[ys.ReadByte() / 2];
 				for (int i = 0; i < versions.Length; i++) {
-					versions[i] = ys.Q() & 65535;
+					versions[i] = ys.ReadInt16() & 65535;
 				}
 				return versions;
 			} else {
@@ -27,11 +27,11 @@ namespace CloudStorage2 {
 			if (this.Type == 16) {
 				string res = "";
 				ByteReader ys = new ByteReader(this.Data);
-				int count = ys.K();
+				int count = ys.ReadUInt16();
 				while (count > 0) {
-					int len = ys.X();
+					int len = ys.ReadByte();
 					if (res.Length > 0) res += ",";
-					res += ByteArrayHelper.dM(ys.dL(len));
+					res += ByteArrayHelper.dM(ys.ReadBytes(len));
 					count = count - len - 1;
 				}
 				return res;
@@ -47,28 +47,28 @@ namespace CloudStorage2 {
 	internal sealed class ServerHello {
 		public void Parse(byte[] b, int[] poff) {
 			ByteReader ys = new ByteReader(b, poff[0], b.Length - poff[0]);
-			this.Version = ys.K();
-			this.Random = ys.dL(32);
-			this.SessionId = ys.dL(ys.X());
-			this.CipherSuites = new int[ys.K() / 2];
+			this.Version = ys.ReadUInt16();
+			this.Random = ys.ReadBytes(32);
+			this.SessionId = ys.ReadBytes(ys.ReadByte());
+			this.CipherSuites = new int[ys.ReadUInt16() / 2];
 			for (int i = 0; i < this.CipherSuites.Length; i++) {
-				this.CipherSuites[i] = ys.K();
+				this.CipherSuites[i] = ys.ReadUInt16();
 			}
-			this.CompressionMethods = new byte[ys.X()];
+			this.CompressionMethods = new byte[ys.ReadByte()];
 			for (int j = 0; j < this.CompressionMethods.Length; j++) {
-				this.CompressionMethods[j] = ys.X();
+				this.CompressionMethods[j] = ys.ReadByte();
 			}
-			if (ys.J() >= 2) {
-				int i = ys.K();
+			if (ys.Remaining() >= 2) {
+				int i = ys.ReadUInt16();
 				while (i > 0) {
 					TlsExtension e = new TlsExtension();
-					e.Type = ys.K();
-					e.Data = ys.dL(ys.K());
+					e.Type = ys.ReadUInt16();
+					e.Data = ys.ReadBytes(ys.ReadUInt16());
 					this.Extensions.Add(e);
 					i = i - 2 - 2 - e.Data.Length;
 				}
 			}
-			poff[0] += ys.y();
+			poff[0] += ys.GetPosition();
 		}
 		public static TlsExtension FindExtension(ObjectList extensions, int type) {
 			for (int i = 0; i < extensions.Count; i++) {
@@ -103,22 +103,22 @@ namespace CloudStorage2 {
 	internal sealed class TlsHandshakeInfo {
 		public void Parse(byte[] b, int[] poff) {
 			ByteReader ys = new ByteReader(b, poff[0], b.Length - poff[0]);
-			this.LegacyVersion = ys.K();
-			this.Random = ys.dL(32);
-			this.SessionId = ys.dL(ys.X());
-			this.CipherSuite = ys.K();
-			this.CompressionMethod = ys.X();
-			if (ys.J() >= 2) {
-				int i = ys.K();
+			this.LegacyVersion = ys.ReadUInt16();
+			this.Random = ys.ReadBytes(32);
+			this.SessionId = ys.ReadBytes(ys.ReadByte());
+			this.CipherSuite = ys.ReadUInt16();
+			this.CompressionMethod = ys.ReadByte();
+			if (ys.Remaining() >= 2) {
+				int i = ys.ReadUInt16();
 				while (i > 0) {
 					TlsExtension e = new TlsExtension();
-					e.Type = ys.K();
-					e.Data = ys.dL(ys.K());
+					e.Type = ys.ReadUInt16();
+					e.Data = ys.ReadBytes(ys.ReadUInt16());
 					this.Extensions.Add(e);
 					i = i - 2 - 2 - e.Data.Length;
 				}
 			}
-			poff[0] += ys.y();
+			poff[0] += ys.GetPosition();
 		}
 		public int GetVersionCode() {
 			TlsExtension extension = ServerHello.FindExtension(this.Extensions, 43);

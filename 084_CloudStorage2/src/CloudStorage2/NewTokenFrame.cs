@@ -13,15 +13,15 @@ namespace CloudStorage2
       public override void ReadFrom(VarIntBuffer reader)
       {
          long encodedLength = reader.ReadVarInt();
-         if ((encodedLength < 0) || (encodedLength > reader.J()))
+         if ((encodedLength < 0) || (encodedLength > reader.Remaining()))
             throw new CryptoException(-1,  "Failed to decode NEW_TOKEN frame length: " + encodedLength);
          int length = (int) encodedLength;
-         Token = reader.dL(length);
+         Token = reader.ReadBytes(length);
       }
 
       public override void WriteTo(VarIntBuffer writer)
       {
-         writer.G( 7 );
+         writer.WriteUInt8( 7 );
          writer.WriteBytesWithLength( Token );
       }
 

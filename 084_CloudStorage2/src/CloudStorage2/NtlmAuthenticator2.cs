@@ -432,11 +432,11 @@ namespace CloudStorage2
 		/// </param>
 		private static void WriteVersion (ByteReader buff) 
 		{
-			buff.t (NtlmAuthenticator2.VersionMajor); // major version
-			buff.t (NtlmAuthenticator2.VersionMinor); // minor version
-			buff.Z (NtlmAuthenticator2.VersionBuild); // build number
-			buff.f (new byte [3]); // null (reserved)
-			buff.G (NtlmAuthenticator2.NtlmRevision);
+			buff.AppendByte (NtlmAuthenticator2.VersionMajor); // major version
+			buff.AppendByte (NtlmAuthenticator2.VersionMinor); // minor version
+			buff.WriteUInt16 (NtlmAuthenticator2.VersionBuild); // build number
+			buff.WriteBytes (new byte [3]); // null (reserved)
+			buff.WriteUInt8 (NtlmAuthenticator2.NtlmRevision);
 		} // private static void WriteVersion (buff).
 
 		/// <summary>
@@ -525,10 +525,10 @@ namespace CloudStorage2
 		/// </param>
 		private static void WriteBufferField (ByteReader buff, byte [] in_buffer, int buffer_position) {
 			if (in_buffer.Length != 0) {
-				buff.R (buffer_position, in_buffer.Length); // length
-				buff.R (buffer_position + 2, in_buffer.Length); // max length
-				buff.E (buffer_position + 4, buff.G ()); // pointer
-				buff.f (in_buffer);
+				buff.PutUInt16At (buffer_position, in_buffer.Length); // length
+				buff.PutUInt16At (buffer_position + 2, in_buffer.Length); // max length
+				buff.PutUInt32At (buffer_position + 4, buff.GetLength ()); // pointer
+				buff.WriteBytes (in_buffer);
 			} // if (in_buffer).
 		} // private static void WriteBufferField (buff, in_buffer, position).
 
@@ -543,11 +543,11 @@ namespace CloudStorage2
 		{
 			ByteReader buff = new ByteWriter ();
 			// Signature fields (8 bytes)
-			buff.n ("NTLMSSP\0");
-			buff.db(1); // type 1
-			buff.db(0); // flags
-			buff.dU(0); // domain
-			buff.dU(0); // workstation
+			buff.WriteAscii ("NTLMSSP\0");
+			buff.WriteUInt32(1); // type 1
+			buff.WriteUInt32(0); // flags
+			buff.WriteUInt64(0); // domain
+			buff.WriteUInt64(0); // workstation
 			this.charset = "ASCII";
 			string cconly_dom = "";
 			try {
@@ -570,8 +570,8 @@ namespace CloudStorage2
 			this.negotiatedFlags = flag [0];
 			NtlmAuthenticator2.AddOptionalString (buff, this.userDomain, this.charset, 16, flag, OemDomainSupplied);
 			NtlmAuthenticator2.AddOptionalString (buff, this.workstationName, this.charset, 24, flag, OemWorkstationSupplied);
-			buff.E (12, flag [0]);
-			return buff.u ();
+			buff.PutUInt32At (12, flag [0]);
+			return buff.ToArray ();
 		} // private byte [] CreateNegotiateMessage ().
 
 		/// <summary>
@@ -587,17 +587,17 @@ namespace CloudStorage2
 		private byte[] CreateAuthenticateMessage (byte[] type2) 
 		{
 			ByteReader received_buffer = new ByteWriter (type2);
-			if (!(received_buffer.P ().Equals ("NTLMSSP"))) {
+			if (!(received_buffer.ReadSignature ().Equals ("NTLMSSP"))) {
 				throw new CryptoException (0, "Could not process server's NTLM authentication token: invalid signature.");
 			}
-			if (!(received_buffer.t () == 2)) {
+			if (!(received_buffer.ReadInt32 () == 2)) {
 				throw new CryptoException (0, "Could not process server's NTLM authentication token: invalid message type.");
 			}
-			int target_name_len = received_buffer.Q (); // Target name security buffer length
-			received_buffer.Q (); // Target name security buffer maximum length
-			int target_name_offset = received_buffer.t (); // Target name security buffer offset.
+			int target_name_len = received_buffer.ReadInt16 (); // Target name security buffer length
+			received_buffer.ReadInt16 (); // Target name security buffer maximum length
+			int target_name_offset = received_buffer.ReadInt32 (); // Target name security buffer offset.
 			string target_name = "";
-			int chal_neg_flags = received_buffer.t (); // Negotiate flags bit-mask
+			int chal_neg_flags = received_buffer.ReadInt32 (); // Negotiate flags bit-mask
 			this.negotiatedFlags = chal_neg_flags;
 			if ((chal_neg_flags & NegotiateUnicode) == NegotiateUnicode) {
 				this.negotiatedFlags &= ~NegotiateOem; // if server supports unicode, OEM is not needed.
@@ -613,17 +613,17 @@ namespace CloudStorage2
 				this.negotiatedFlags &= ~ExtendedSessionSecurity; // no extended session security negotiated.
 			}
 			if ((chal_neg_flags & RequestTarget) == RequestTarget) {
-				target_name = NtlmAuthenticator2.DecodeString (received_buffer.i (target_name_offset, target_name_len), this.charset);
+				target_name = NtlmAuthenticator2.DecodeString (received_buffer.BytesAt (target_name_offset, target_name_len), this.charset);
 				this.negotiatedFlags |= TargetInfo;
 			}
-			byte [] server_challenge = received_buffer.dL (8); //  Server challenge.
-			received_buffer.dL (8); // Reserved (empty).
+			byte [] server_challenge = received_buffer.ReadBytes (8); //  Server challenge.
+			received_buffer.ReadBytes (8); // Reserved (empty).
 			ObjectList target_info = new ObjectList ();
 			if ((chal_neg_flags & TargetInfo) == TargetInfo) {
-				int target_info_len = received_buffer.Q ();
-				received_buffer.Q ();
-				int target_info_offset = received_buffer.t ();
-				ByteReader target_info_buffer = new ByteWriter (received_buffer.i (target_info_offset, target_info_len));
+				int target_info_len = received_buffer.ReadInt16 ();
+				received_buffer.ReadInt16 ();
+				int target_info_offset = received_buffer.ReadInt32 ();
+				ByteReader target_info_buffer = new ByteWriter (received_buffer.BytesAt (target_info_offset, target_info_len));
 				PayloadEntry entry = new PayloadEntry (target_info_buffer);
 				while (entry.Tag != 0) { // MsvAvEOL
 					target_info.Add (entry);
@@ -631,22 +631,22 @@ namespace CloudStorage2
 				} // while (not the end of the target information).
 			} // if (target information).
 			if ((chal_neg_flags & NegotiateVersion) == NegotiateVersion) {
-				received_buffer.X (); // Major version.
-				received_buffer.X (); // Minor version.
-				received_buffer.Q (); // Build number.
-				received_buffer.dL (3); // null
-				received_buffer.X (); // NTLM Current Revision.
+				received_buffer.ReadByte (); // Major version.
+				received_buffer.ReadByte (); // Minor version.
+				received_buffer.ReadInt16 (); // Build number.
+				received_buffer.ReadBytes (3); // null
+				received_buffer.ReadByte (); // NTLM Current Revision.
 			} // if (OS version).
 			ByteReader resp_buf = new ByteWriter ();
-			resp_buf.n ("NTLMSSP\0");
-			resp_buf.db (3); // type 3
-			resp_buf.dU (0L); // LM response
-			resp_buf.dU (0L); // NTLM response
-			resp_buf.dU (0L); // domain
-			resp_buf.dU (0L); // user
-			resp_buf.dU (0L); // workstation
-			resp_buf.dU (0L); // session key
-			resp_buf.db (this.negotiatedFlags);
+			resp_buf.WriteAscii ("NTLMSSP\0");
+			resp_buf.WriteUInt32 (3); // type 3
+			resp_buf.WriteUInt64 (0L); // LM response
+			resp_buf.WriteUInt64 (0L); // NTLM response
+			resp_buf.WriteUInt64 (0L); // domain
+			resp_buf.WriteUInt64 (0L); // user
+			resp_buf.WriteUInt64 (0L); // workstation
+			resp_buf.WriteUInt64 (0L); // session key
+			resp_buf.WriteUInt32 (this.negotiatedFlags);
 			NtlmAuthenticator2.WriteVersion (resp_buf);
 			byte [] nt_hash = this.ComputeNtHash ();
 			byte [] response = null;
@@ -684,9 +684,9 @@ namespace CloudStorage2
 					// LM response = client challenge padded with zeros to 24 bytes.
 					byte [] client_challenge = CryptoEngine2.GenerateRandomBytes (8);
 					ByteReader extendedChallenge = new ByteWriter ();
-					extendedChallenge.f (server_challenge);
-					extendedChallenge.f (client_challenge);
-					response = NtlmAuthenticator2.ComputeDesResponse (nt_hash, NtlmAuthenticator2.Md5 (extendedChallenge.u ()));
+					extendedChallenge.WriteBytes (server_challenge);
+					extendedChallenge.WriteBytes (client_challenge);
+					response = NtlmAuthenticator2.ComputeDesResponse (nt_hash, NtlmAuthenticator2.Md5 (extendedChallenge.ToArray ()));
 					response_short = new byte [24];
 					ArrayHelper.o (client_challenge, 0, response_short, 0, 8);
 					for (int idx = 8; idx < 24; idx++) {
@@ -729,7 +729,7 @@ namespace CloudStorage2
 			NtlmAuthenticator2.WriteBufferField (resp_buf, response_short, 12); // LM resp
 			NtlmAuthenticator2.WriteBufferField (resp_buf, response, 20); // NTLM resp
 			NtlmAuthenticator2.WriteBufferField (resp_buf, user_session_key, 52); // session key
-			return resp_buf.u ();
+			return resp_buf.ToArray ();
 		} // private byte [] CreateAuthenticateMessage (byte [] type2).
 
 		/// <summary>
@@ -762,25 +762,25 @@ namespace CloudStorage2
 		private static byte[] CreateBlob (ObjectList name_ipf, byte [] client_challenge) 
 		{
 			ByteWriter blob = new ByteWriter ();
-			blob.G (1); // RespVer
-			blob.G (1); // HiRespVer
-			blob.G (0);
-			blob.G (0);
-			blob.db(0);
+			blob.WriteUInt8 (1); // RespVer
+			blob.WriteUInt8 (1); // HiRespVer
+			blob.WriteUInt8 (0);
+			blob.WriteUInt8 (0);
+			blob.WriteUInt32(0);
 			long utcTime = ArrayHelper.n ();
 			utcTime += FileTimeEpochMillis;
 			utcTime *= 10000;
-			blob.dU(utcTime); // current time
-			blob.f (client_challenge);
-			blob.db(0);
+			blob.WriteUInt64(utcTime); // current time
+			blob.WriteBytes (client_challenge);
+			blob.WriteUInt32(0);
 			if (name_ipf != null) {
 				for (int i = 0; i < name_ipf.Count; i++) {
 					PayloadEntry ipf_atom = (PayloadEntry) name_ipf [i];
-					blob.f (ipf_atom.Serialize ());
+					blob.WriteBytes (ipf_atom.Serialize ());
 				} // for (each entry).
 			} 
-			blob.db (0);
-			return blob.S ();
+			blob.WriteUInt32 (0);
+			return blob.GetContent ();
 		} // private static byte[] CreateBlob (name_ipf, client_challenge).
 
 		/// <summary>
@@ -1246,33 +1246,33 @@ namespace CloudStorage2
 					logger.Ux("\tLength: ").Ux(token.Length).Ux("\r\n");
 					try {
 						ByteReader recv = new ByteWriter (token);
-						string signature = recv.P (); 
-						int msg_type = recv.t ();
+						string signature = recv.ReadSignature (); 
+						int msg_type = recv.ReadInt32 ();
 						logger.Ux("\tNTLMSSP Signature: " + signature).Ux("\r\n");
 						if (msg_type == 2) {
 							logger.Ux("\tNTLM Message Type: Challenge").Ux("\r\n");
-							int target_name_len = recv.Q (); // Target name security buffer length
-							int target_name_len_max = recv.Q (); // Target name security buffer maximum length
-							int target_name_offset = recv.t (); // Target name security buffer offset.
-							int chal_neg_flags = recv.t (); // Negotiate flags bit-mask
+							int target_name_len = recv.ReadInt16 (); // Target name security buffer length
+							int target_name_len_max = recv.ReadInt16 (); // Target name security buffer maximum length
+							int target_name_offset = recv.ReadInt32 (); // Target name security buffer offset.
+							int chal_neg_flags = recv.ReadInt32 (); // Negotiate flags bit-mask
 							logger.Ux("\tFlags: ").Ux(ByteArrayHelper.dn (chal_neg_flags)).Ux("\r\n");
 							string charset_text = "ASCII";
 							if ((chal_neg_flags & NegotiateUnicode) == NegotiateUnicode) {
 								charset_text = "utf-16";
 							}
 							NtlmAuthenticator2.TraceStringField ("Target Name: ", recv, target_name_offset, target_name_len, target_name_len_max, charset_text, logger);	
-							byte [] server_challenge = recv.dL (8); // Server challenge.
+							byte [] server_challenge = recv.ReadBytes (8); // Server challenge.
 							logger.Ux("\tChallenge: ").Ux(ByteArrayHelper.dy (ByteArrayHelper.ToHexBytes (server_challenge, true))).Ux("\r\n");
 							if ((chal_neg_flags & NegotiateLocalCall) == NegotiateLocalCall) {
-								byte [] empty = recv.dL (8); // Empty (Reserved).
+								byte [] empty = recv.ReadBytes (8); // Empty (Reserved).
 								logger.Ux("\tReserved: ").Ux(ByteArrayHelper.dy (ByteArrayHelper.ToHexBytes (empty, true))).Ux("\r\n");
 							} // if (reserved data).
 							if ((chal_neg_flags & TargetInfo) == TargetInfo) {
-								int target_info_len = recv.Q (); // Target information security buffer.
-								int target_info_max_len = recv.Q (); // Target information security buffer.
-								int target_info_offset = recv.t (); // Target information security buffer offset.
+								int target_info_len = recv.ReadInt16 (); // Target information security buffer.
+								int target_info_max_len = recv.ReadInt16 (); // Target information security buffer.
+								int target_info_offset = recv.ReadInt32 (); // Target information security buffer offset.
 								if (target_info_len > 0) {
-									byte [] target_info = recv.i (target_info_offset, (target_info_len < target_info_max_len ? target_info_len : target_info_max_len));
+									byte [] target_info = recv.BytesAt (target_info_offset, (target_info_len < target_info_max_len ? target_info_len : target_info_max_len));
 									logger.Ux("\tTarget Information: ");
 									ByteReader ti_recv = new ByteWriter (target_info);
 									PayloadEntry ti_avp = new PayloadEntry (ti_recv);
@@ -1301,8 +1301,8 @@ namespace CloudStorage2
 										string value = ByteArrayHelper.dE (ti_avp.Data, "utf-16");
 										if (ti_avp.Tag == 7) { // timestamp
 											ByteReader valRecv = new ByteWriter (ti_avp.Serialize ());
-											valRecv.dL (4); // lower 4 bytes ignored.
-											long ad_time = valRecv.M () / 10000; 
+											valRecv.ReadBytes (4); // lower 4 bytes ignored.
+											long ad_time = valRecv.ReadInt64 () / 10000; 
 											ad_time -= FileTimeEpochMillis;
 											DateValue d = new DateValue (ad_time);
 											value = d.ToString ();
@@ -1320,18 +1320,18 @@ namespace CloudStorage2
 						}
 						else if (msg_type == 1) {
 							logger.Ux("\tNTLM Message Type: Negotiate").Ux("\r\n");
-							int resp_neg_flags = recv.t ();
+							int resp_neg_flags = recv.ReadInt32 ();
 							logger.Ux("\tFlags: ").Ux(ByteArrayHelper.dn (resp_neg_flags)).Ux("\r\n");
-							if (recv.G () > 16) { // if required fields present
-								int domain_field_len = recv.Q (); // Calling workstation domain security buffer length
-								int domain_field_len_max = recv.Q (); // Calling workstation domain security buffer maximum length
-								int domain_field_offset = recv.t (); // Calling workstation domain security buffer offset.
+							if (recv.GetLength () > 16) { // if required fields present
+								int domain_field_len = recv.ReadInt16 (); // Calling workstation domain security buffer length
+								int domain_field_len_max = recv.ReadInt16 (); // Calling workstation domain security buffer maximum length
+								int domain_field_offset = recv.ReadInt32 (); // Calling workstation domain security buffer offset.
 								int domain_field_final = domain_field_offset;
-								int workstation_field_len = recv.Q (); // Calling workstation name security buffer length
-								int workstation_field_len_max = recv.Q (); // Calling workstation name security buffer maximum length
-								int workstation_field_offset = recv.t (); // Calling workstation name security buffer offset.
+								int workstation_field_len = recv.ReadInt16 (); // Calling workstation name security buffer length
+								int workstation_field_len_max = recv.ReadInt16 (); // Calling workstation name security buffer maximum length
+								int workstation_field_offset = recv.ReadInt32 (); // Calling workstation name security buffer offset.
 								if (domain_field_final > workstation_field_offset) domain_field_final = workstation_field_offset;
-								if (recv.y () < domain_field_final || domain_field_final <= 0 && recv.J () > 0) {
+								if (recv.GetPosition () < domain_field_final || domain_field_final <= 0 && recv.Remaining () > 0) {
 									NtlmAuthenticator2.TraceVersion (recv, logger);
 								} // if (filled).
 								NtlmAuthenticator2.TraceStringField ("Supplied Domain", recv, domain_field_offset, domain_field_len, domain_field_len_max, "ASCII", logger);
@@ -1340,37 +1340,37 @@ namespace CloudStorage2
 						}
 						else if (msg_type == 3) {
 							logger.Ux("\tNTLM Message Type: Authenticate").Ux("\r\n");
-							int lm_resp_field_len = recv.Q (); // Crypt response (lanman or LMv2) security buffer length.
-							int lm_resp_field_len_max = recv.Q (); // Crypt response (lanman or LMv2) security buffer maximum length.
-							int lm_resp_field_offset = recv.t (); // Crypt response (lanman or LMv2) security buffer offset.
+							int lm_resp_field_len = recv.ReadInt16 (); // Crypt response (lanman or LMv2) security buffer length.
+							int lm_resp_field_len_max = recv.ReadInt16 (); // Crypt response (lanman or LMv2) security buffer maximum length.
+							int lm_resp_field_offset = recv.ReadInt32 (); // Crypt response (lanman or LMv2) security buffer offset.
 							int final_field_offset = lm_resp_field_offset;
-							int nt_resp_field_len = recv.Q (); // Crypt response (NT or NTLMv2) security buffer length.
-							int nt_resp_field_len_max = recv.Q (); // Crypt response (NT or NTLMv2) security buffer maximum length.
-							int nt_resp_field_offset = recv.t (); // Crypt response (NT or NTLMv2) security buffer offset.
+							int nt_resp_field_len = recv.ReadInt16 (); // Crypt response (NT or NTLMv2) security buffer length.
+							int nt_resp_field_len_max = recv.ReadInt16 (); // Crypt response (NT or NTLMv2) security buffer maximum length.
+							int nt_resp_field_offset = recv.ReadInt32 (); // Crypt response (NT or NTLMv2) security buffer offset.
 							if (final_field_offset > nt_resp_field_offset) final_field_offset = nt_resp_field_offset;
-							int domain_field_len = recv.Q (); // Target name security buffer length.
-							int domain_field_len_max = recv.Q (); // Target name security buffer maximum length.
-							int domain_field_offset = recv.t (); // Target name security buffer offset.
+							int domain_field_len = recv.ReadInt16 (); // Target name security buffer length.
+							int domain_field_len_max = recv.ReadInt16 (); // Target name security buffer maximum length.
+							int domain_field_offset = recv.ReadInt32 (); // Target name security buffer offset.
 							if (final_field_offset > domain_field_offset) final_field_offset = domain_field_offset;
-							int user_field_len = recv.Q (); // Username security buffer length.
-							int user_field_len_max = recv.Q (); // Username security buffer maximum length.
-							int user_field_offset = recv.t (); // Username security buffer offset.
+							int user_field_len = recv.ReadInt16 (); // Username security buffer length.
+							int user_field_len_max = recv.ReadInt16 (); // Username security buffer maximum length.
+							int user_field_offset = recv.ReadInt32 (); // Username security buffer offset.
 							if (final_field_offset > user_field_offset) final_field_offset = user_field_offset;
-							int workstation_field_len = recv.Q (); // Workstation name security buffer length.
-							int workstation_field_len_max = recv.Q (); // Workstation name security buffer maximum length.
-							int workstation_field_offset = recv.t (); // Workstation name security buffer offset.
+							int workstation_field_len = recv.ReadInt16 (); // Workstation name security buffer length.
+							int workstation_field_len_max = recv.ReadInt16 (); // Workstation name security buffer maximum length.
+							int workstation_field_offset = recv.ReadInt32 (); // Workstation name security buffer offset.
 							if (final_field_offset > workstation_field_offset) final_field_offset = workstation_field_offset;
 							int session_field_len = 0; // Session key security buffer length.
 							int session_field_len_max = 0; // Session key security buffer maximum length.
 							int session_field_offset = 0; // Session key security buffer offset.
 							int neg_flags = 0;
-							if (recv.y () < final_field_offset || final_field_offset <= 0 && recv.J () > 0) { // if contains session key
-								session_field_len = recv.Q ();
-								session_field_len_max = recv.Q ();
-								session_field_offset = recv.t ();
-								neg_flags = recv.t ();
+							if (recv.GetPosition () < final_field_offset || final_field_offset <= 0 && recv.Remaining () > 0) { // if contains session key
+								session_field_len = recv.ReadInt16 ();
+								session_field_len_max = recv.ReadInt16 ();
+								session_field_offset = recv.ReadInt32 ();
+								neg_flags = recv.ReadInt32 ();
 								logger.Ux("\tFlags: ").Ux(ByteArrayHelper.dn (neg_flags)).Ux("\r\n");
-								if (recv.y () < final_field_offset || final_field_offset <= 0 && recv.J () > 0) {
+								if (recv.GetPosition () < final_field_offset || final_field_offset <= 0 && recv.Remaining () > 0) {
 									NtlmAuthenticator2.TraceVersion (recv, logger);
 								} // if (filled).
 							} // if (session key used).
@@ -1483,15 +1483,15 @@ namespace CloudStorage2
 		private static void TraceVersion (ByteReader recv, TextBuilder logger) 
 		{
 			logger.Ux("\tOS Version: Version ");
-			logger.Ux(recv.X ());
+			logger.Ux(recv.ReadByte ());
 			logger.Ux('.');
-			logger.Ux(recv.X());
+			logger.Ux(recv.ReadByte());
 			logger.Ux(" (Build ");
-			logger.Ux(recv.Q ());
+			logger.Ux(recv.ReadInt16 ());
 			logger.Ux("); ");
-			recv.dL (3); // null bytes
+			recv.ReadBytes (3); // null bytes
 			logger.Ux("NTLM Current Revision ");
-			logger.Ux(recv.X()).Ux("\r\n");
+			logger.Ux(recv.ReadByte()).Ux("\r\n");
 		} // private static void TraceVersion (recv, logger).
 
 		/// <summary>
@@ -1521,7 +1521,7 @@ namespace CloudStorage2
 		private static void TraceStringField (string name, ByteReader recv, int field_position, int field_length, int field_max_length, string charset, TextBuilder logger) 
 		{
 			if (field_length > 0) {
-				byte [] f = recv.i (field_position, (field_length < field_max_length ? field_length : field_max_length));
+				byte [] f = recv.BytesAt (field_position, (field_length < field_max_length ? field_length : field_max_length));
 				logger.Ux("\t" + name + ": ").Ux(NtlmAuthenticator2.DecodeString (f, charset)).Ux("\r\n");
 			}
 		} // private static void TraceStringField (name, recv, field_position, field_length, field_max_length, charset, logger).
@@ -1550,7 +1550,7 @@ namespace CloudStorage2
 		private static void TraceHexField (string name, ByteReader recv, int field_position, int field_length, int field_max_length, TextBuilder logger) 
 		{
 			if (field_length > 0) {
-				byte [] f = recv.i (field_position, (field_length < field_max_length ? field_length : field_max_length));
+				byte [] f = recv.BytesAt (field_position, (field_length < field_max_length ? field_length : field_max_length));
 				logger.Ux ("\t" + name + ": ").Ux (ByteArrayHelper.dy (ByteArrayHelper.ToHexBytes (f, true))).Ux ("\r\n");
 			}
 		} // private static void TraceHexField (name, recv, field_position, field_length, field_max_length, logger).

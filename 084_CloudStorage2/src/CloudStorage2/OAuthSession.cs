@@ -154,7 +154,7 @@ namespace CloudStorage2 {
     /// handled there but missing here is not forwarded to this object.
     /// </summary>
     public bool ShouldForwardProperty(ApiRequest line) {
-      if ((line.n("OAuthAccessTokenExpiration")) || (line.n("OAuthAuthorizationTokenType")) || (line.n("OAuthAutomaticRefresh")) || (line.n("OAuthBrowserResponseTimeout")) || (line.n("OAuthIncludeEmptyRedirectURI")) || (line.n("OAuthJWTPayload")) || (line.n("OAuthJWTXPath")) || (line.n("OAuthJWTXText")) || (line.n("OAuthJWTXChildCount")) || (line.n("OAuthJWTXChildName")) || (line.n("OAuthJWTXChildXText")) || (line.n("OAuthJWTXElement")) || (line.n("OAuthJWTXParent")) || (line.n("OAuthJWTXSubTree")) || (line.n("OAuthParamCount")) || (line.n("OAuthParamName")) || (line.n("OAuthParamValue")) || (line.n("OAuthPasswordGrantUsername")) || (line.n("OAuthPKCEChallengeEncoding")) || (line.n("OAuthReUseWebServer")) || (line.n("OAuthUsePKCE")) || (line.n("OAuthWebServerFailedResponse")) || (line.n("OAuthWebServerHost")) || (line.n("OAuthWebServerPort")) || (line.n("OAuthWebServerResponse")) || (line.n("OAuthWebServerCertStore")) || (line.n("OAuthWebServerCertStorePassword")) || (line.n("OAuthWebServerCertStoreType")) || (line.n("OAuthWebServerCertSubject")) || (line.n("OAuthWebServerSSLEnabled")) || (line.n("OAuthWebServerActive")) || (line.n("OAuthSSLProvider")) || (line.n("OAuthTransferredRequest"))) {
+      if ((line.NameEquals("OAuthAccessTokenExpiration")) || (line.NameEquals("OAuthAuthorizationTokenType")) || (line.NameEquals("OAuthAutomaticRefresh")) || (line.NameEquals("OAuthBrowserResponseTimeout")) || (line.NameEquals("OAuthIncludeEmptyRedirectURI")) || (line.NameEquals("OAuthJWTPayload")) || (line.NameEquals("OAuthJWTXPath")) || (line.NameEquals("OAuthJWTXText")) || (line.NameEquals("OAuthJWTXChildCount")) || (line.NameEquals("OAuthJWTXChildName")) || (line.NameEquals("OAuthJWTXChildXText")) || (line.NameEquals("OAuthJWTXElement")) || (line.NameEquals("OAuthJWTXParent")) || (line.NameEquals("OAuthJWTXSubTree")) || (line.NameEquals("OAuthParamCount")) || (line.NameEquals("OAuthParamName")) || (line.NameEquals("OAuthParamValue")) || (line.NameEquals("OAuthPasswordGrantUsername")) || (line.NameEquals("OAuthPKCEChallengeEncoding")) || (line.NameEquals("OAuthReUseWebServer")) || (line.NameEquals("OAuthUsePKCE")) || (line.NameEquals("OAuthWebServerFailedResponse")) || (line.NameEquals("OAuthWebServerHost")) || (line.NameEquals("OAuthWebServerPort")) || (line.NameEquals("OAuthWebServerResponse")) || (line.NameEquals("OAuthWebServerCertStore")) || (line.NameEquals("OAuthWebServerCertStorePassword")) || (line.NameEquals("OAuthWebServerCertStoreType")) || (line.NameEquals("OAuthWebServerCertSubject")) || (line.NameEquals("OAuthWebServerSSLEnabled")) || (line.NameEquals("OAuthWebServerActive")) || (line.NameEquals("OAuthSSLProvider")) || (line.NameEquals("OAuthTransferredRequest"))) {
         return true;
       }
 
@@ -165,83 +165,83 @@ namespace CloudStorage2 {
       string retVal;
       // This setting is read-only. A write does not match this branch and falls through to the
       // base handler at the end.
-      if (line.n("OAuthAccessTokenExpiration") && line.t()) {
+      if (line.NameEquals("OAuthAccessTokenExpiration") && line.AsksForValue()) {
         retVal = PollIntervalMs().ToString();
       }
-      else if (line.n("OAuthAuthorizationTokenType")) {
-        if (line.t()) {
+      else if (line.NameEquals("OAuthAuthorizationTokenType")) {
+        if (line.AsksForValue()) {
           retVal = TokenTypeName();
         }
         else {
-          SetTokenType(line.P());
+          SetTokenType(line.ValueText());
           // Every write returns an empty string. Only reads return a value.
           retVal = "";
         }
       }
-      else if (line.n("OAuthAutomaticRefresh")) {
-        if (line.t()) {
+      else if (line.NameEquals("OAuthAutomaticRefresh")) {
+        if (line.AsksForValue()) {
           retVal = autoRefresh ? "True" : "False";
         }
         else {
-          autoRefresh = line.R();
+          autoRefresh = line.ValueAsBool();
           retVal = "";
         }
       }
-      else if (line.n("OAuthBrowserResponseTimeout")) {
-        if (line.t()) {
+      else if (line.NameEquals("OAuthBrowserResponseTimeout")) {
+        if (line.AsksForValue()) {
           retVal = PendingStep().ToString();
         }
         else {
-          PendingStep(line.D());
+          PendingStep(line.ValueAsInt());
           retVal = "";
         }
       }
-      else if (line.n("OAuthIncludeEmptyRedirectURI")) {
-        if (line.t()) {
+      else if (line.NameEquals("OAuthIncludeEmptyRedirectURI")) {
+        if (line.AsksForValue()) {
           retVal = CloseWindow() ? "True" : "False";
         }
         else {
-          CloseWindow(line.R());
+          CloseWindow(line.ValueAsBool());
           retVal = "";
         }
       }
-      else if (line.n("OAuthJWTPayload")) {
-        if (line.t()) {
+      else if (line.NameEquals("OAuthJWTPayload")) {
+        if (line.AsksForValue()) {
           retVal = LastResponse();
         }
         else {
           retVal = "";
         }
       }
-      else if (line.n("OAuthJWTXPath")) {
-        if (line.t()) {
+      else if (line.NameEquals("OAuthJWTXPath")) {
+        if (line.AsksForValue()) {
           retVal = CurrentKey();
         }
         else {
-          NavigateTo(line.P());
+          NavigateTo(line.ValueText());
           retVal = "";
         }
       }
-      else if (line.n("OAuthJWTXText")) {
-        if (line.t()) {
+      else if (line.NameEquals("OAuthJWTXText")) {
+        if (line.AsksForValue()) {
           retVal = CurrentPath();
         }
         else {
           retVal = "";
         }
       }
-      else if (line.n("OAuthJWTXChildCount")) {
-        if (line.t()) {
+      else if (line.NameEquals("OAuthJWTXChildCount")) {
+        if (line.AsksForValue()) {
           retVal = ChildCount().ToString();
         }
         else {
           retVal = "";
         }
       }
-      else if (line.n("OAuthJWTXChildName")) {
-        if (line.t()) {
+      else if (line.NameEquals("OAuthJWTXChildName")) {
+        if (line.AsksForValue()) {
           int i;
-          i = line.H();
+          i = line.TargetIndex();
           if ((i >= 0 && i < ChildCount())) {
             retVal = GetChildName(i);
           }
@@ -253,10 +253,10 @@ namespace CloudStorage2 {
           retVal = "";
         }
       }
-      else if (line.n("OAuthJWTXChildXText")) {
-        if (line.t()) {
+      else if (line.NameEquals("OAuthJWTXChildXText")) {
+        if (line.AsksForValue()) {
           int i;
-          i = line.H();
+          i = line.TargetIndex();
           if ((i >= 0 && i < ChildCount())) {
             retVal = GetChildValue(i);
           }
@@ -268,37 +268,37 @@ namespace CloudStorage2 {
           retVal = "";
         }
       }
-      else if (line.n("OAuthJWTXElement")) {
-        if (line.t()) {
+      else if (line.NameEquals("OAuthJWTXElement")) {
+        if (line.AsksForValue()) {
           retVal = CurrentText();
         }
         else {
           retVal = "";
         }
       }
-      else if (line.n("OAuthJWTXParent")) {
-        if (line.t()) {
+      else if (line.NameEquals("OAuthJWTXParent")) {
+        if (line.AsksForValue()) {
           retVal = CurrentType();
         }
         else {
           retVal = "";
         }
       }
-      else if (line.n("OAuthJWTXSubTree")) {
-        if (line.t()) {
+      else if (line.NameEquals("OAuthJWTXSubTree")) {
+        if (line.AsksForValue()) {
           retVal = CurrentNamespace();
         }
         else {
           retVal = "";
         }
       }
-      else if (line.n("OAuthParamCount")) {
-        if (line.t()) {
+      else if (line.NameEquals("OAuthParamCount")) {
+        if (line.AsksForValue()) {
           retVal = HeaderEntries().Count.ToString();
         }
         else {
           int newCount;
-          newCount = line.D();
+          newCount = line.ValueAsInt();
           // The list only ever grows, and new entries are empty pairs. A count smaller than the
           // current size, zero or negative leaves the list unchanged.
           while (newCount > 0 && HeaderEntries().Count < newCount) {
@@ -308,140 +308,140 @@ namespace CloudStorage2 {
           retVal = "";
         }
       }
-      else if (line.n("OAuthParamName")) {
+      else if (line.NameEquals("OAuthParamName")) {
         int i;
-        i = line.H();
+        i = line.TargetIndex();
         // An index at or past the end reads as empty, and a write to it is ignored.
         if (i < 0 || i >= HeaderEntries().Count) {
           retVal = "";
         }
-        else if (line.t()) {
+        else if (line.AsksForValue()) {
           retVal = ((StringPair)HeaderEntries()[i]).GetFirst();
         }
         else {
-          ((StringPair)HeaderEntries()[i]).SetFirst(line.P());
+          ((StringPair)HeaderEntries()[i]).SetFirst(line.ValueText());
           retVal = "";
         }
       }
-      else if (line.n("OAuthParamValue")) {
+      else if (line.NameEquals("OAuthParamValue")) {
         int i;
-        i = line.H();
+        i = line.TargetIndex();
         if (i < 0 || i >= HeaderEntries().Count) {
           retVal = "";
         }
-        else if (line.t()) {
+        else if (line.AsksForValue()) {
           retVal = ((StringPair)HeaderEntries()[i]).GetSecond();
         }
         else {
-          ((StringPair)HeaderEntries()[i]).SetSecond(line.P());
+          ((StringPair)HeaderEntries()[i]).SetSecond(line.ValueText());
           retVal = "";
         }
       }
-      else if (line.n("OAuthPasswordGrantUsername")) {
-        if (line.t()) {
+      else if (line.NameEquals("OAuthPasswordGrantUsername")) {
+        if (line.AsksForValue()) {
           retVal = CustomHeader();
         }
         else {
-          CustomHeader(line.P());
+          CustomHeader(line.ValueText());
           retVal = "";
         }
       }
-      else if (line.n("OAuthPKCEChallengeEncoding")) {
-        if (line.t()) {
+      else if (line.NameEquals("OAuthPKCEChallengeEncoding")) {
+        if (line.AsksForValue()) {
           retVal = PkceMethod().ToString();
         }
         else {
-          PkceMethod(line.D());
+          PkceMethod(line.ValueAsInt());
           retVal = "";
         }
       }
-      else if (line.n("OAuthReUseWebServer")) {
-        if (line.t()) {
+      else if (line.NameEquals("OAuthReUseWebServer")) {
+        if (line.AsksForValue()) {
           retVal = SslVerify() ? "True" : "False";
         }
         else {
-          SslVerify(line.R());
+          SslVerify(line.ValueAsBool());
           retVal = "";
         }
       }
-      else if (line.n("OAuthUsePKCE")) {
-        if (line.t()) {
+      else if (line.NameEquals("OAuthUsePKCE")) {
+        if (line.AsksForValue()) {
           retVal = UsePkce() ? "True" : "False";
         }
         else {
-          UsePkce(line.R());
+          UsePkce(line.ValueAsBool());
           retVal = "";
         }
       }
-      else if (line.n("OAuthWebServerFailedResponse")) {
-        if (line.t()) {
+      else if (line.NameEquals("OAuthWebServerFailedResponse")) {
+        if (line.AsksForValue()) {
           retVal = FailurePage();
         }
         else {
-          FailurePage(line.P());
+          FailurePage(line.ValueText());
           retVal = "";
         }
       }
-      else if (line.n("OAuthWebServerHost")) {
-        if (line.t()) {
+      else if (line.NameEquals("OAuthWebServerHost")) {
+        if (line.AsksForValue()) {
           retVal = RedirectHost();
         }
         else {
-          RedirectHost(line.P());
+          RedirectHost(line.ValueText());
           retVal = "";
         }
       }
-      else if (line.n("OAuthWebServerPort")) {
-        if (line.t()) {
+      else if (line.NameEquals("OAuthWebServerPort")) {
+        if (line.AsksForValue()) {
           retVal = ConnectionRetries().ToString();
         }
         else {
-          SetConnectionTimeout(line.D());
+          SetConnectionTimeout(line.ValueAsInt());
           retVal = "";
         }
       }
-      else if (line.n("OAuthWebServerResponse")) {
-        if (line.t()) {
+      else if (line.NameEquals("OAuthWebServerResponse")) {
+        if (line.AsksForValue()) {
           retVal = SuccessPage();
         }
         else {
-          SuccessPage(line.P());
+          SuccessPage(line.ValueText());
           retVal = "";
         }
       }
-      else if (line.n("OAuthWebServerCertStore")) {
-        if (line.t()) {
+      else if (line.NameEquals("OAuthWebServerCertStore")) {
+        if (line.AsksForValue()) {
           retVal = StringUtil.fk(certStore);
         }
         else {
-          certStore = StringUtil.fd(line.P());
+          certStore = StringUtil.fd(line.ValueText());
           retVal = "";
         }
       }
-      else if (line.n("OAuthWebServerCertStorePassword")) {
-        if (line.t()) {
+      else if (line.NameEquals("OAuthWebServerCertStorePassword")) {
+        if (line.AsksForValue()) {
           retVal = certStorePassword;
         }
         else {
-          certStorePassword = line.P();
+          certStorePassword = line.ValueText();
           retVal = "";
         }
       }
-      else if (line.n("OAuthWebServerCertStoreType")) {
-        if (line.t()) {
+      else if (line.NameEquals("OAuthWebServerCertStoreType")) {
+        if (line.AsksForValue()) {
           retVal = certStoreType.ToString();
         }
         else {
-          certStoreType = line.D();
+          certStoreType = line.ValueAsInt();
           retVal = "";
         }
       }
-      else if (line.n("OAuthWebServerCertSubject")) {
-        if (line.t()) {
+      else if (line.NameEquals("OAuthWebServerCertSubject")) {
+        if (line.AsksForValue()) {
           retVal = certSubject;
         }
         else {
-          certSubject = line.P();
+          certSubject = line.ValueText();
           // The certificate is built at the moment the subject is set, from whatever store type,
           // store and password are held then. Those three must be set first. Changing them
           // afterwards has no effect until the subject is set again.
@@ -449,23 +449,23 @@ namespace CloudStorage2 {
           retVal = "";
         }
       }
-      else if (line.n("OAuthWebServerSSLEnabled")) {
-        if (line.t()) {
+      else if (line.NameEquals("OAuthWebServerSSLEnabled")) {
+        if (line.AsksForValue()) {
           retVal = IsConnectionOpen() ? "True" : "False";
         }
         else {
-          SetPipelining(line.R());
+          SetPipelining(line.ValueAsBool());
           retVal = "";
         }
       }
-      else if (line.n("OAuthWebServerActive")) {
-        if (line.t()) {
+      else if (line.NameEquals("OAuthWebServerActive")) {
+        if (line.AsksForValue()) {
           retVal = IsTransportReady() ? "True" : "False";
         }
         else {
           // Writing true starts the callback web server and writing false stops it. Either way,
           // the call is awaited before the empty result is returned.
-          if (line.R()) {
+          if (line.ValueAsBool()) {
             await ConnectAsync();
           }
           else {
@@ -475,21 +475,21 @@ namespace CloudStorage2 {
           retVal = "";
         }
       }
-      else if (line.n("OAuthSSLProvider")) {
-        if (line.t()) {
+      else if (line.NameEquals("OAuthSSLProvider")) {
+        if (line.AsksForValue()) {
           retVal = ii().ToString();
         }
         else {
-          tE(line.D());
+          tE(line.ValueAsInt());
           retVal = "";
         }
       }
-      else if (line.n("OAuthTransferredRequest")) {
-        if (line.t()) {
+      else if (line.NameEquals("OAuthTransferredRequest")) {
+        if (line.AsksForValue()) {
           retVal = GetCookieHeader() ?? "";
         }
         else {
-          EnableCookies(StringUtil.op(line.P(), "On"));
+          EnableCookies(StringUtil.op(line.ValueText(), "On"));
           retVal = "";
         }
       }

@@ -23,11 +23,11 @@ namespace CloudStorage2
 
     public override void ReadFrom(VarIntBuffer reader)
     {
-      int start = (int) reader.y();
+      int start = (int) reader.GetPosition();
       int position = start;
-      while ((position < reader.G()) && (reader.b( position ) == 0))
+      while ((position < reader.GetLength()) && (reader.ByteAt( position ) == 0))
         position++;
-      reader.i( position );
+      reader.SetPosition( position );
 
       PaddingLength = position - start;
     }
@@ -38,7 +38,7 @@ namespace CloudStorage2
       for (int i = 0; i < padding.Length; i++)
         padding[i] = 0;
 
-      writer.f(padding);
+      writer.WriteBytes(padding);
     }
 
     public override string ToString()

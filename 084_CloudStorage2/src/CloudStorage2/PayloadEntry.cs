@@ -24,12 +24,12 @@ namespace CloudStorage2
 		{
 			Tag = ReadUInt16(reader);
 			int length = ReadUInt16(reader);
-			Data = reader.dL(length);
+			Data = reader.ReadBytes(length);
 		}
 
 		private static int ReadUInt16(ByteReader reader)
 		{
-			byte[] b = reader.dL(2);
+			byte[] b = reader.ReadBytes(2);
 			return b[0] | (b[1] << 8);
 		}
 

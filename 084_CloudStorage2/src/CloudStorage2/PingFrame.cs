@@ -9,7 +9,7 @@ namespace CloudStorage2
 
       public override void WriteTo(VarIntBuffer writer)
       {
-         writer.G( 1 );
+         writer.WriteUInt8( 1 );
       }
 
       public override string ToString()

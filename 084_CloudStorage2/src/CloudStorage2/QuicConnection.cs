@@ -247,7 +247,7 @@ public override void OnDataReceived(byte[] data, string host, int port) {
 		this.SetRemoteHostName(host);
 		this.SetRemotePort(port);
 		if (GetCharsetName()) {
-			while (buffer.J() > 0) {
+			while (buffer.Remaining() > 0) {
 				QuicPacket packet;
 				if (!handshakeConfirmed) {
 					int headerType = QuicPacket.PeekHeaderType(buffer);
@@ -1139,7 +1139,7 @@ private void TransmitPacket(QuicPacket packet) {
 			LogVerbose("==>" + packet.ToString());
 		}
 		if (packetSink != null) {
-			byte[] bytes = packetBuffer.u();
+			byte[] bytes = packetBuffer.ToArray();
 			packetSink.o(bytes, this.GetRemoteHost(), this.GetRemotePort());
 		} else {
 			while (true) {
@@ -1147,7 +1147,7 @@ private void TransmitPacket(QuicPacket packet) {
 					while (!sendEnabled) {
 						this.WaitRemaining();
 					}
-					this.SendData(packetBuffer.S(), 0, packetBuffer.G());
+					this.SendData(packetBuffer.GetContent(), 0, packetBuffer.GetLength());
 					break;
 				} catch (CryptoException ex) {
 					// Error 135 blocks sending until OnWritable sets sendEnabled again, then the

@@ -223,77 +223,77 @@ namespace CloudStorage2
         {
             string result = "";
 
-            if (request.n("ConnectionTimeout"))
+            if (request.NameEquals("ConnectionTimeout"))
             {
-                if (request.t())
+                if (request.AsksForValue())
                     result = connectionTimeout.ToString();
                 else
-                    connectionTimeout = request.D();
+                    connectionTimeout = request.ValueAsInt();
             }
-            else if (request.n("IdleTimeout"))
+            else if (request.NameEquals("IdleTimeout"))
             {
-                if (request.t())
+                if (request.AsksForValue())
                     result = localTransportParams.MaxIdleTimeout.ToString();
                 else
-                    localTransportParams.MaxIdleTimeout = request.D();
+                    localTransportParams.MaxIdleTimeout = request.ValueAsInt();
             }
-            else if (request.n("KeepAlive"))
+            else if (request.NameEquals("KeepAlive"))
             {
-                if (request.t())
+                if (request.AsksForValue())
                     result = keepAlive ? "True" : "False";
                 else
-                    keepAlive = request.R();
+                    keepAlive = request.ValueAsBool();
             }
-            else if (request.n("LogCongestionControl"))
+            else if (request.NameEquals("LogCongestionControl"))
             {
-                if (request.t())
+                if (request.AsksForValue())
                     result = logCongestionControl ? "True" : "False";
                 else
-                    logCongestionControl = request.R();
+                    logCongestionControl = request.ValueAsBool();
             }
-            else if (request.n("LogFlowControl"))
+            else if (request.NameEquals("LogFlowControl"))
             {
-                if (request.t())
+                if (request.AsksForValue())
                     result = logFlowControl ? "True" : "False";
                 else
-                    logFlowControl = request.R();
+                    logFlowControl = request.ValueAsBool();
             }
-            else if (request.n("LogRTT"))
+            else if (request.NameEquals("LogRTT"))
             {
-                if (request.t())
+                if (request.AsksForValue())
                     result = logRtt ? "True" : "False";
                 else
-                    logRtt = request.R();
+                    logRtt = request.ValueAsBool();
             }
-            else if (request.n("LogLossDetection"))
+            else if (request.NameEquals("LogLossDetection"))
             {
-                if (request.t())
+                if (request.AsksForValue())
                     result = logLossDetection ? "True" : "False";
                 else
-                    logLossDetection = request.R();
+                    logLossDetection = request.ValueAsBool();
             }
-            else if (request.n("LogReceivedPackets"))
+            else if (request.NameEquals("LogReceivedPackets"))
             {
-                if (request.t())
+                if (request.AsksForValue())
                     result = logReceivedPackets ? "True" : "False";
                 else
-                    logReceivedPackets = request.R();
+                    logReceivedPackets = request.ValueAsBool();
             }
-            else if (request.n("UseBidirectionalStream"))
+            else if (request.NameEquals("UseBidirectionalStream"))
             {
-                if (request.t())
+                if (request.AsksForValue())
                     result = useBidirectionalStream ? "True" : "False";
                 else
-                    useBidirectionalStream = request.R();
+                    useBidirectionalStream = request.ValueAsBool();
             }
-            else if (request.n("MaxCloseDelay"))
+            else if (request.NameEquals("MaxCloseDelay"))
             {
-                if (request.t())
+                if (request.AsksForValue())
                     result = maxCloseDelay.ToString();
                 else
-                    maxCloseDelay = request.D();
+                    maxCloseDelay = request.ValueAsInt();
             }
-            else if (request.t() && (request.n("SSLNegotiatedVersion") || request.n("SSLNegotiatedCipher") || request.n("SSLNegotiatedCipherEncAlg") || request.n("SSLNegotiatedCipherSuite") || request.n("SSLNegotiatedKeySize") || request.n("SSLNegotiatedKeyExchange") || request.n("SSLNegotiatedKeyExchangeSize")))
+            else if (request.AsksForValue() && (request.NameEquals("SSLNegotiatedVersion") || request.NameEquals("SSLNegotiatedCipher") || request.NameEquals("SSLNegotiatedCipherEncAlg") || request.NameEquals("SSLNegotiatedCipherSuite") || request.NameEquals("SSLNegotiatedKeySize") || request.NameEquals("SSLNegotiatedKeyExchange") || request.NameEquals("SSLNegotiatedKeyExchangeSize")))
             {
                 Hashtable extensions = null;
                 if (tlsSession != null)
@@ -305,17 +305,17 @@ namespace CloudStorage2
                 {
                     result = "";
                 }
-                else if (request.n("SSLNegotiatedCipherEncAlg") && extensions.ContainsKey("SSLNegotiatedCipher"))
+                else if (request.NameEquals("SSLNegotiatedCipherEncAlg") && extensions.ContainsKey("SSLNegotiatedCipher"))
                 {
                     result = (string)NetHelpers.SyncGet(extensions, "SSLNegotiatedCipher");
                 }
-                else if (!extensions.ContainsKey(request.J()))
+                else if (!extensions.ContainsKey(request.GetName()))
                 {
                     result = "";
                 }
                 else
                 {
-                    result = (string)NetHelpers.SyncGet(extensions, request.J());
+                    result = (string)NetHelpers.SyncGet(extensions, request.GetName());
                 }
             }
             else

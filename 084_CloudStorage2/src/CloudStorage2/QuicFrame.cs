@@ -23,7 +23,7 @@ namespace CloudStorage2
       {
          VarIntBuffer buffer = new VarIntBuffer();
          WriteTo( buffer );
-         return buffer.G();
+         return buffer.GetLength();
       }
 
       protected internal int FrameType = -1;
@@ -83,9 +83,9 @@ namespace CloudStorage2
       {
          ObjectList frames = new ObjectList();
          VarIntBuffer reader = new VarIntBuffer( data );
-         while (reader.J() > 0)
+         while (reader.Remaining() > 0)
          {
-            int frameType = (int) reader.X();
+            int frameType = (int) reader.ReadByte();
             QuicFrame frame = QuicFrame.CreateFrame( frameType );
             frame.ReadFrom( reader );
             frames.Add( frame );

@@ -30,7 +30,7 @@ namespace CloudStorage2
 
     public override void WriteTo(VarIntBuffer writer)
     {
-      writer.G( 4 );
+      writer.WriteUInt8( 4 );
       writer.WriteVarInt( StreamId );
       writer.WriteVarInt( AppErrorCode );
       writer.WriteVarInt( FinalSize );

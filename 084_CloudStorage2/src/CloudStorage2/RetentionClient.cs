@@ -139,22 +139,22 @@ namespace CloudStorage2 {
       string value;
       // OverwriteOnRename is the one property handled here: a read returns "True" or "False", and
       // a write stores the flag and returns an empty string.
-      if (request.n("OverwriteOnRename")) {
-        if (request.t())
+      if (request.NameEquals("OverwriteOnRename")) {
+        if (request.AsksForValue())
           value = X ? "True" : "False";
         else {
-          X = request.R();
+          X = request.ValueAsBool();
           value = "";
         }
       }
       else if
-        (request.n("EnableTransferAcceleration") ||
-        request.n("UseTransferAcceleration") ||
-        request.n("StorageClass") ||
-        request.n("ProductToken") ||
-        request.n("UserToken") ||
-        request.n("UseServerSideEncryption"))
-          throw new CodecException(202, "Unknown config property name \"" + request.J() + "\".");
+        (request.NameEquals("EnableTransferAcceleration") ||
+        request.NameEquals("UseTransferAcceleration") ||
+        request.NameEquals("StorageClass") ||
+        request.NameEquals("ProductToken") ||
+        request.NameEquals("UserToken") ||
+        request.NameEquals("UseServerSideEncryption"))
+          throw new CodecException(202, "Unknown config property name \"" + request.GetName() + "\".");
         else
           value = await base.ResolveRenameTargetAsync(request);
       return value;

@@ -43,8 +43,8 @@ namespace CloudStorage2 {
     protected internal override async Task<string> ReadConfigValue(ApiRequest config) {
       // These settings are refused with error 202 as unknown names before the base reader sees
       // them.
-      if (config.n("EnableTransferAcceleration") || config.n("UseTransferAcceleration") || config.n("StorageClass") || config.n("ProductToken") || config.n("UserToken") || config.n("UseServerSideEncryption")) {
-        throw new CodecException(202, "Unknown config property name \"" + config.J() + "\".");
+      if (config.NameEquals("EnableTransferAcceleration") || config.NameEquals("UseTransferAcceleration") || config.NameEquals("StorageClass") || config.NameEquals("ProductToken") || config.NameEquals("UserToken") || config.NameEquals("UseServerSideEncryption")) {
+        throw new CodecException(202, "Unknown config property name \"" + config.GetName() + "\".");
       }
       return await base.ReadConfigValue(config);
     }

@@ -1656,20 +1656,20 @@ namespace CloudStorage2
                 for (int index = 0; index < protocols.Length; index++)
                 {
                     if (protocols[index].Length > 255) continue;
-                    protocolList.t((byte)(protocols[index].Length & 0xFF));
-                    protocolList.f(ByteArrayHelper.df(protocols[index]));
+                    protocolList.AppendByte((byte)(protocols[index].Length & 0xFF));
+                    protocolList.WriteBytes(ByteArrayHelper.df(protocols[index]));
                 }
-                byte[] listBytes = protocolList.u();
+                byte[] listBytes = protocolList.ToArray();
 
                 // The leading length counts the list plus the 2-byte extension type, 2-byte
                 // extension length and 2-byte list length; for example a 9-byte list gives 15.
-                extension.db((listBytes.Length + 4 + 2));
+                extension.WriteUInt32((listBytes.Length + 4 + 2));
                 // Extension type 2 is the type value this code writes for ALPN.
-                extension.db((2));
-                extension.Z((listBytes.Length));
-                extension.f(listBytes);
+                extension.WriteUInt32((2));
+                extension.WriteUInt16((listBytes.Length));
+                extension.WriteBytes(listBytes);
 
-                return extension.u();
+                return extension.ToArray();
             }
             else return null;
         }
@@ -1684,7 +1684,7 @@ namespace CloudStorage2
             {
                 ByteReader reader = new ByteReader();
 
-                reader.o(data);
+                reader.SetContent(data);
 
                 /*
                 // Record header:
@@ -1693,10 +1693,10 @@ namespace CloudStorage2
                 // Bytes 3-4: Record Size
                 */
 
-                reader.X();
-                reader.Q();
+                reader.ReadByte();
+                reader.ReadInt16();
 
-                int length = reader.Q();
+                int length = reader.ReadInt16();
 
                 // A record length that runs past the data is rejected; an oversized record is only
                 // reported, not rejected.
@@ -1708,16 +1708,16 @@ namespace CloudStorage2
                     eventSink.FireSSLStatus("Error in response record: The server returned a record larger than the maximum supported size (16K).");
                 }
 
-                reader.X();
+                reader.ReadByte();
 
                 // A 24-bit handshake length follows the 1-byte message type.
-                length = reader.n();
+                length = reader.ReadUInt24();
 
-                if (length > reader.J()) return null;
+                if (length > reader.Remaining()) return null;
 
                 TlsHandshakeInfo info = new TlsHandshakeInfo();
 
-                info.Parse(reader.dL(length), new int[1]);
+                info.Parse(reader.ReadBytes(length), new int[1]);
 
                 return info;
             }
@@ -1738,10 +1738,10 @@ namespace CloudStorage2
             try
             {
                 ByteReader reader = new ByteReader();
-                reader.o(data);
+                reader.SetContent(data);
 
-                reader.X(); reader.Q();
-                length = reader.Q();
+                reader.ReadByte(); reader.ReadInt16();
+                length = reader.ReadInt16();
 
 
                 if (length + 5 > data.Length)
@@ -1753,34 +1753,34 @@ namespace CloudStorage2
                     eventSink.FireSSLStatus("Error in response record: The client returned a record larger than the maximum supported size (16K).");
                 }
 
-                reader.X();
+                reader.ReadByte();
 
-                length = reader.n();
+                length = reader.ReadUInt24();
 
-                reader.Q();
+                reader.ReadInt16();
 
-                reader.dL(32);
+                reader.ReadBytes(32);
 
-                reader.dL(reader.X());
+                reader.ReadBytes(reader.ReadByte());
 
-                reader.dL(reader.Q());
+                reader.ReadBytes(reader.ReadInt16());
 
 
-                reader.dL(reader.X());
+                reader.ReadBytes(reader.ReadByte());
 
-                int extensionsLength = reader.Q();
+                int extensionsLength = reader.ReadInt16();
 
                 // The reader position after the extensions length is checked against the handshake
                 // length plus 9 bytes of header (5 record + 4 handshake).
-                if (reader.y() + extensionsLength != length + 9)
+                if (reader.GetPosition() + extensionsLength != length + 9)
                     return false;
 
                 while (extensionsLength > 0)
                 {
-                    reader.Q();
-                    int extensionLength = reader.Q();
+                    reader.ReadInt16();
+                    int extensionLength = reader.ReadInt16();
 
-                    reader.dL(extensionLength);
+                    reader.ReadBytes(extensionLength);
 
                     extensionsLength -= 4 + extensionLength;
                 }
@@ -1807,11 +1807,11 @@ namespace CloudStorage2
             try
             {
                 var reader = new ByteReader();
-                reader.o(data);
-                reader.X();
-                reader.Q();
-                reader.Q();
-                return reader.X();
+                reader.SetContent(data);
+                reader.ReadByte();
+                reader.ReadInt16();
+                reader.ReadInt16();
+                return reader.ReadByte();
             }
             catch
             {
@@ -1826,35 +1826,35 @@ namespace CloudStorage2
             try
             {
                 ByteReader reader = new ByteReader();
-                reader.o(data);
+                reader.SetContent(data);
                 /*
                  Record type, version and length
                  */
-                reader.X();
+                reader.ReadByte();
 
-                reader.Q();
+                reader.ReadInt16();
 
-                reader.Q();
+                reader.ReadInt16();
 
-                reader.X();
+                reader.ReadByte();
                 /* Length = remaining length */
-                reader.n();
+                reader.ReadUInt24();
                 /* Client version */
-                reader.Q();
+                reader.ReadInt16();
 
-                reader.dL(32);
+                reader.ReadBytes(32);
 
-                reader.dL(reader.X());
+                reader.ReadBytes(reader.ReadByte());
 
                 // The cipher suite list length is in bytes and each suite takes 2, so 6 bytes
                 // means 3 suites.
-                int suiteCount = reader.Q() / 2;
+                int suiteCount = reader.ReadInt16() / 2;
 
                 text.Ux("Cipher Suites:\r\n    ");
 
                 for (int index = 0; index < suiteCount; index++)
                 {
-                    int suiteId = reader.Q() & 0xffff;
+                    int suiteId = reader.ReadInt16() & 0xffff;
 
                     if (index > 0) text.Ux(";\r\n    ");
 

@@ -236,9 +236,9 @@ namespace CloudStorage2 {
 				int pendingLength = pendingRecordData != null ? pendingRecordData.Length : 0;
 				reader = new ByteReader(pendingLength + count);
 				if (pendingLength > 0) {
-					reader.f(pendingRecordData);
+					reader.WriteBytes(pendingRecordData);
 				}
-				reader.b(data, pos, count);
+				reader.WriteBytes(data, pos, count);
 			}
 			try {
 				ProcessRecords(reader);
@@ -405,7 +405,7 @@ namespace CloudStorage2 {
 				if (captureTrace) this.TraceRecord(payload, null, true);
 			}
 			else {
-				SendRecord(contentType, version, payload.S(), 0, payload.G()); 
+				SendRecord(contentType, version, payload.GetContent(), 0, payload.GetLength()); 
 			}
 		}
 		private void SendRecord(byte contentType, short version, byte[] buffer, int pos, int count) {
@@ -413,10 +413,10 @@ namespace CloudStorage2 {
 				version = 0x0303;
 			}
 			ByteReader record = NewRecordHeader(contentType, version);
-			record.Z(count);
-			record.b(buffer, pos, count);
+			record.WriteUInt16(count);
+			record.WriteBytes(buffer, pos, count);
 			if (this.activeState != null && this.activeState.IsWriteEncrypted()) {
-				record.v();
+				record.Rewind();
 				EncryptAndSend(record);
 			}
 			else {
@@ -426,28 +426,28 @@ namespace CloudStorage2 {
 		}
 		private void SendHandshake(ByteReader message) {
 			this.SetHandshakeLength(message);
-			handshakeMessages.f(message.S());
+			handshakeMessages.WriteBytes(message.GetContent());
 			SendRecordPayload((byte)22, handshakeState.ProtocolVersion, message);
 		}
 		private void SetHandshakeLength(ByteReader message) {
-			int length = message.G() - 4;
-			message.W(1, length);
+			int length = message.GetLength() - 4;
+			message.PutUInt24At(1, length);
 		}
 		private void FailWithAlert(int alert, string message) {
 			SendAlert(2, alert);
 			throw new CryptoException(message);
 		}
 		private void EncryptAndSend(ByteReader record) {
-			byte recordType = record.X();
+			byte recordType = record.ReadByte();
 			byte contentType = recordType;
-			short version = record.Q();
+			short version = record.ReadInt16();
 			if (isTls13) { // TLS1.3
 				recordType = 23;
 			}
-			int length = record.Q();
+			int length = record.ReadInt16();
 			ByteReader data = new ByteReader();
 			int blockSize = this.activeState.WriteState.Transform.GetExplicitNonceLength();
-			byte[] plain = record.dL(length);
+			byte[] plain = record.ReadBytes(length);
 			ByteReader output;
 			if (isTls13) { // TLS1.3
 				DebugHexDump("AEAD plainText", plain);
@@ -466,104 +466,104 @@ namespace CloudStorage2 {
 				if (isTls13) { // TLS1.3
 					byte[] iv = this.activeState.WriteState.GetKeyMaterial();
 					// encrypt the sequence number
-					nonce.f(ComputeTls13Nonce(iv, sequence));
+					nonce.WriteBytes(ComputeTls13Nonce(iv, sequence));
 					// store the additional_data
-					additionalData.t(recordType);
-					additionalData.@do(version);
-					additionalData.Z(plain.Length + this.activeState.WriteState.Transform.GetTagSize());
+					additionalData.AppendByte(recordType);
+					additionalData.WriteInt16(version);
+					additionalData.WriteUInt16(plain.Length + this.activeState.WriteState.Transform.GetTagSize());
 				}
 				else { // TLS1.2
-					nonce.f(this.activeState.WriteState.GetKeyMaterial());
-					nonce.dU(sequence);
-					additionalData.dU(sequence);
-					additionalData.t(recordType);
-					additionalData.@do(version);
-					additionalData.Z(length);
+					nonce.WriteBytes(this.activeState.WriteState.GetKeyMaterial());
+					nonce.WriteUInt64(sequence);
+					additionalData.WriteUInt64(sequence);
+					additionalData.AppendByte(recordType);
+					additionalData.WriteInt16(version);
+					additionalData.WriteUInt16(length);
 				}
 				// setting to cipher context
-				this.activeState.WriteState.Transform.UpdateAeadState(nonce.u(), additionalData.u(), null); 
+				this.activeState.WriteState.Transform.UpdateAeadState(nonce.ToArray(), additionalData.ToArray(), null); 
 				if (dumpInternals) {
-					DebugHexDump("AEAD encrypt Nonce", nonce.u());
-					DebugHexDump("AEAD encrypt additional_data", additionalData.u());
+					DebugHexDump("AEAD encrypt Nonce", nonce.ToArray());
+					DebugHexDump("AEAD encrypt additional_data", additionalData.ToArray());
 					DebugHexDump("AEAD encrypt Key", this.activeState.WriteState.Transform.GetIv());
 				}
 				// encrypt data + tag
 				byte[] encrypted = this.activeState.WriteState.Transform.EncryptBlock(plain);
 				DebugHexDump("AEAD encrypted data+tag", encrypted);
 				if (isTls13) { // TLS1.3
-					output.Z(encrypted.Length);
-					output.f(encrypted);
+					output.WriteUInt16(encrypted.Length);
+					output.WriteBytes(encrypted);
 				}
 				else { // TLS1.2
-					output.Z(8 + encrypted.Length);
-					output.dU(sequence); // sequence number
-					output.f(encrypted);
+					output.WriteUInt16(8 + encrypted.Length);
+					output.WriteUInt64(sequence); // sequence number
+					output.WriteBytes(encrypted);
 				}
 				WriteRaw(output);
 			}
 			else {
 				if (!this.activeState.WriteState.Transform.IsRc4() && this.activeState.IsTls11OrLater()) { // TLS1.1+ with block ciphers includes IV
 					byte[] iv = CryptoUtilities.GenerateRandomBytes(blockSize);
-					data.f(iv);
+					data.WriteBytes(iv);
 				}
-				data.f(plain);
+				data.WriteBytes(plain);
 				long sequence = this.activeState.WriteState.NextSequenceNumber();
 				this.AppendMac(plain, data, sequence, recordType);
 				if (!this.activeState.WriteState.Transform.IsRc4()) {
 					// adding to pad
-					int len = data.G();
+					int len = data.GetLength();
 					int paddingLen = blockSize - (len + 1) % blockSize;
 					if (paddingLen == blockSize) paddingLen = 0;
-					for (int i = 0; i < paddingLen; i++) data.G(paddingLen);
-					data.G(paddingLen);
+					for (int i = 0; i < paddingLen; i++) data.WriteUInt8(paddingLen);
+					data.WriteUInt8(paddingLen);
 				}
 				// encrypt
-				byte[] clearText = data.u();
+				byte[] clearText = data.ToArray();
 				DebugHexDump("Plain", clearText);
 				byte[] encrypted = this.activeState.WriteState.Transform.EncryptBlock(clearText);
 				DebugHexDump("Encrypted", encrypted);
-				output.Z(encrypted.Length);
-				output.f(encrypted);
+				output.WriteUInt16(encrypted.Length);
+				output.WriteBytes(encrypted);
 				WriteRaw(output);
 			}
 			if (captureTrace) this.TraceRecord(record, output, true);
 		}
 		private void WriteRaw(ByteReader record) {
-			byte[] buffer = record.S();
-			int count = record.G();
+			byte[] buffer = record.GetContent();
+			int count = record.GetLength();
 			if (outputBuffer == null) {
 				if (stream != null) {
 					stream.SendWithTag(buffer, 0, count, 1, count);
 				}
 			}
-			else outputBuffer.b(buffer, 0, count);
+			else outputBuffer.WriteBytes(buffer, 0, count);
 		}
 		private ByteReader NewRecordHeader(byte contentType, short version) {
 			ByteReader header = new ByteReader();
-			header.t(contentType);
-			header.@do(version);
+			header.AppendByte(contentType);
+			header.WriteInt16(version);
 			return header;
 		}
 		private ByteReader NewHandshakeMessage(byte messageType) {
 			ByteReader message = new ByteReader();
-			message.t(messageType);
-			message.dd(0);
+			message.AppendByte(messageType);
+			message.WriteUInt24(0);
 			return message;
 		}
 		private static int ReadIntList(ByteReader reader, int sizeBytes, int intSize, ObjectList items) {
 			int i = 0, total = 0;
 			switch (sizeBytes) {
 				case 1:
-					total = reader.X();
+					total = reader.ReadByte();
 					break;
 				case 2:
-					total = reader.Q();
+					total = reader.ReadInt16();
 					break;
 				case 3:
-					total = reader.n();
+					total = reader.ReadUInt24();
 					break;
 				case 4:
-					total = reader.t();
+					total = reader.ReadInt32();
 					break;
 				default:
 					throw new CryptoException("Invalid sizeBytes=" + sizeBytes);
@@ -571,22 +571,22 @@ namespace CloudStorage2 {
 			while (i < total) {
 				switch (intSize) {
 					case 1:
-						int byteValue = reader.X();
+						int byteValue = reader.ReadByte();
 						items.Add(byteValue);
 						i += intSize;
 						break;
 					case 2:
-						int shortValue = reader.Q();
+						int shortValue = reader.ReadInt16();
 						items.Add(shortValue);
 						i += intSize;
 						break;
 					case 3: 
-						int threeByteValue = reader.n();
+						int threeByteValue = reader.ReadUInt24();
 						items.Add(threeByteValue);
 						i += intSize;
 						break;
 					case 4:
-						int intValue = reader.t();
+						int intValue = reader.ReadInt32();
 						items.Add(intValue);
 						i += intSize;
 						break;
@@ -603,16 +603,16 @@ namespace CloudStorage2 {
 			int i = 0, total = 0;
 			switch (sizeBytes) {
 				case 1:
-					total = reader.X();
+					total = reader.ReadByte();
 					break;
 				case 2:
-					total = reader.Q();
+					total = reader.ReadInt16();
 					break;
 				case 3:
-					total = reader.n();
+					total = reader.ReadUInt24();
 					break;
 				case 4:
-					total = reader.t();
+					total = reader.ReadInt32();
 					break;
 				default:
 					throw new CryptoException("Invalid sizeBytes=" + sizeBytes);
@@ -625,19 +625,19 @@ namespace CloudStorage2 {
 					case 0:
 						break;
 					case 1:
-						type = reader.X();
+						type = reader.ReadByte();
 						types.Add(type);
 						break;
 					case 2:
-						type = reader.Q();
+						type = reader.ReadInt16();
 						types.Add(type);
 						break;
 					case 3: 
-						type = reader.n();
+						type = reader.ReadUInt24();
 						types.Add(type);
 						break;
 					case 4:
-						type = reader.t();
+						type = reader.ReadInt32();
 						types.Add(type);
 						break;
 					default:
@@ -647,22 +647,22 @@ namespace CloudStorage2 {
 				int itemLength = 0;
 				switch (itemLenSize) {
 					case 1:
-						itemLength = reader.X();
+						itemLength = reader.ReadByte();
 						break;
 					case 2:
-						itemLength = reader.Q();
+						itemLength = reader.ReadInt16();
 						break;
 					case 3: 
-						itemLength = reader.n();
+						itemLength = reader.ReadUInt24();
 						break;
 					case 4:
-						itemLength = reader.t();
+						itemLength = reader.ReadInt32();
 						break;
 					default:
 						throw new CryptoException("Invalid itemLenSize=" + itemLenSize);
 				}
 				i += itemLenSize;
-				byte[] item = reader.dL(itemLength);
+				byte[] item = reader.ReadBytes(itemLength);
 				i += itemLength;
 				items.Add(item);
 			}
@@ -670,18 +670,18 @@ namespace CloudStorage2 {
 		}
 		private int ReadEncryptedExtensions(ByteReader reader) {
 			// read all extensions
-			int total = reader.Q();
+			int total = reader.ReadInt16();
 			int i = 0;
 			while (i < total) {
-				int type = (reader.Q() & 0xFFFF);
-				int length = reader.Q();
+				int type = (reader.ReadInt16() & 0xFFFF);
+				int length = reader.ReadInt16();
 				i += 4 + length;
 				switch (type) {
 					case 0: // EXT_SERVER_NAME
-						reader.y(length);
+						reader.Skip(length);
 						break;
 					case 1: // EXT_MAX_FRAGMENT_LENGTH
-						reader.y(length);
+						reader.Skip(length);
 						FailWithAlert(47, "Unsupported extension: EXT_MAX_FRAGMENT_LENGTH");
 						break;
 					case 10: { // EXT_SUPPORTED_GROUPS
@@ -693,38 +693,38 @@ namespace CloudStorage2 {
 						break;
 					}
 					case 14: // EXT_USE_SRTP
-						reader.y(length);
+						reader.Skip(length);
 						FailWithAlert(47, "Unsupported extension: EXT_USE_SRTP");
 						break;
 					case 15: // EXT_HEARTBEAT
-						reader.y(length);
+						reader.Skip(length);
 						FailWithAlert(47, "Unsupported extension: EXT_HEARTBEAT");
 						break;
 					case 16: { // EXT_APPLICATION_LAYER_PROTOCOL_NEGOTIATION
-						reader.Q(); // total length
+						reader.ReadInt16(); // total length
 						int read = 2;
 						negotiatedAlpn = "";
 						while (read < length) {
-							int len = reader.X() & 0xFF;
+							int len = reader.ReadByte() & 0xFF;
 							if (len > 0 && negotiatedAlpn.Length > 0) negotiatedAlpn += ",";
-							if (len > 0) negotiatedAlpn += ByteArrayHelper.dC(reader.dL(len));
+							if (len > 0) negotiatedAlpn += ByteArrayHelper.dC(reader.ReadBytes(len));
 							read += len + 1;
 						}
 						break;
 					}
 					case 19: // EXT_CLIENT_CERTIFICATE_TYPE
-						reader.y(length);
+						reader.Skip(length);
 						FailWithAlert(47, "Unsupported extension: EXT_CLIENT_CERTIFICATE_TYPE");
 						break;
 					case 42: // EXT_EARLY_DATA
-						reader.y(length);
+						reader.Skip(length);
 						FailWithAlert(47, "Unsupported extension: EXT_EARLY_DATA");
 						break;
 					case 57:
-						sessionTicket = reader.dL(length);
+						sessionTicket = reader.ReadBytes(length);
 						break;
 					default:
-						reader.y(length);
+						reader.Skip(length);
 						FailWithAlert(47, "Unsupported extension: " + type);
 						break;
 				}
@@ -733,13 +733,13 @@ namespace CloudStorage2 {
 			return i + 2;
 		}
 		private int ReadNewSessionTicket(ByteReader reader, bool tls13) {
-			int start = reader.y();
+			int start = reader.GetPosition();
 			
 			if (tls13) { // TLS1.3 format
-				long lifetime = reader.dE(4);
-				long ageAdd = reader.dE(4); // ticket_age_add
-				byte[] nonce = reader.dL(reader.X());
-				byte[] ticket = reader.dL(reader.Q());
+				long lifetime = reader.ReadInteger(4);
+				long ageAdd = reader.ReadInteger(4); // ticket_age_add
+				byte[] nonce = reader.ReadBytes(reader.ReadByte());
+				byte[] ticket = reader.ReadBytes(reader.ReadInt16());
 				ObjectList types = new ObjectList();
 				ObjectList items = new ObjectList();
 				ReadTypedItems(reader, 2, 2, 2, types, items);
@@ -747,25 +747,25 @@ namespace CloudStorage2 {
 					serverName, this.activeState.ReadState.Transform.GetSuiteId());
 			}
 			else {
-				long lifetime = reader.dE(4);
-				byte[] ticket = reader.dL(reader.Q());
+				long lifetime = reader.ReadInteger(4);
+				byte[] ticket = reader.ReadBytes(reader.ReadInt16());
 				byte[] sessionId = !(handshakeState.SessionId != null && handshakeState.SessionId.Length != 0) ?
 					this.NewSessionId() : handshakeState.SessionId;
 				session.Reset(sessionId, handshakeState.ClientRandom, ticket, lifetime, serverName);
 			}			
-			return reader.y() - start;
+			return reader.GetPosition() - start;
 		}		
 		private void SendNewSessionTicket(bool send) {
 			if (send) {
 				ByteReader message = NewHandshakeMessage(4);
 				// generate ticket
 				byte[] data = CreateTicket(this.activeState.ReadState.Transform.GetSuiteId(), this.activeState.EarlySecret, ByteArrayHelper.v());
-				message.db(604800); // 7 days, in seconds
-				message.f(CryptoEngine2.GenerateRandomBytes(4)); // random for ticket age
-				message.G(0);
-				message.Z(data.Length);
-				message.f(data);
-				message.Z(0); // no ticket extension for now
+				message.WriteUInt32(604800); // 7 days, in seconds
+				message.WriteBytes(CryptoEngine2.GenerateRandomBytes(4)); // random for ticket age
+				message.WriteUInt8(0);
+				message.WriteUInt16(data.Length);
+				message.WriteBytes(data);
+				message.WriteUInt16(0); // no ticket extension for now
 				SetHandshakeLength(message);
 				SendRecordPayload((byte)22, handshakeState.ProtocolVersion, message);
 				FireStatus("NewSessionTicket message sent");
@@ -776,13 +776,13 @@ namespace CloudStorage2 {
 			ByteReader encrypted = new ByteReader();
 			if (state == 20) {
 				// connection is closed, pass through
-				WriteToStream(current.S(), 0, current.G());
+				WriteToStream(current.GetContent(), 0, current.GetLength());
 			}
 			else {
-				byte contentType = current.b(0);
+				byte contentType = current.ByteAt(0);
 				if (this.activeState != null && this.activeState.IsReadEncrypted()) { // encrypted?
 					if (!isTls13 || contentType == 23) {
-						if (captureTrace) encrypted.f(record.u());
+						if (captureTrace) encrypted.WriteBytes(record.ToArray());
 						current = DecryptRecord(current);
 					}
 				}
@@ -791,18 +791,18 @@ namespace CloudStorage2 {
 				// get cached record from version detection
 				if (partialHandshake != null) {
 					// concatenate buffered and current data
-					byte[] joined = TlsUtilities.ConcatBytes(partialHandshake, current.C(5));
+					byte[] joined = TlsUtilities.ConcatBytes(partialHandshake, current.BytesFrom(5));
 					current = new ByteReader(joined);
 					contentType = 22;
 					length = joined.Length;
 					partialHandshake = null;
 				}
 				else {
-					contentType = current.X();
-					version = current.Q();
-					length = current.Q();
+					contentType = current.ReadByte();
+					version = current.ReadInt16();
+					length = current.ReadInt16();
 				}
-				if (captureTrace) this.TraceRecord(current, encrypted.G() > 0 ? encrypted : null, false);
+				if (captureTrace) this.TraceRecord(current, encrypted.GetLength() > 0 ? encrypted : null, false);
 				switch (contentType) {
 					case 22: // handshake
 						ProcessHandshakeRecord(current, length);
@@ -830,13 +830,13 @@ namespace CloudStorage2 {
 			}
 		}
 		private void ProcessSsl2Record(ByteReader record) {
-			record.v();
-			int length = (record.Q() & 0x7FFF); // record length
-			byte messageType = record.X(); // message type
+			record.Rewind();
+			int length = (record.ReadInt16() & 0x7FFF); // record length
+			byte messageType = record.ReadByte(); // message type
 			
 			if (messageType == 1) {
 				handshakeState = CreateHandshakeState();
-				handshakeState.ProtocolVersion = record.Q();
+				handshakeState.ProtocolVersion = record.ReadInt16();
 				SendAlert(2, 40);
 				throw new CryptoException(278, "SSL 3.0 and SSL 2.0 are not supported");
 			}
@@ -844,7 +844,7 @@ namespace CloudStorage2 {
 		}
 		private void AppendHandshakeMessage(byte messageType, ByteReader reader, int pos, int length) {
 			if (messageType == 0) return;
-			handshakeMessages.b(reader.S(), pos, length);
+			handshakeMessages.WriteBytes(reader.GetContent(), pos, length);
 		}
 		internal byte[] ComputeTls13Nonce(byte[] iv, long sequence) {
 			// xor the sequence number into the iv
@@ -856,9 +856,9 @@ namespace CloudStorage2 {
 		}
 		private ByteReader DecryptRecord(ByteReader record) {
 			ByteReader result = new ByteReader();
-			byte contentType = record.X();
-			short version = record.Q();
-			int length = record.Q();
+			byte contentType = record.ReadByte();
+			short version = record.ReadInt16();
+			int length = record.ReadInt16();
 			if (this.activeState.ReadState.Transform.IsAead()) { // AEAD
 				ByteReader nonce = new ByteReader(), additionalData = new ByteReader();
 				byte[] cipherText = CryptoBase.EmptyBytes;
@@ -870,13 +870,13 @@ namespace CloudStorage2 {
 					}
 					byte[] iv = this.activeState.ReadState.GetKeyMaterial();
 					long sequence = this.activeState.ReadState.NextSequenceNumber();
-					nonce.f(ComputeTls13Nonce(iv, sequence));
+					nonce.WriteBytes(ComputeTls13Nonce(iv, sequence));
 					// split authentication tag from payload
-					cipherText = record.dL(record.J() - this.activeState.ReadState.Transform.GetTagSize());
-					tag = record.dL(this.activeState.ReadState.Transform.GetTagSize());
-					additionalData.t(contentType);
-					additionalData.@do(version);
-					additionalData.Z(length);
+					cipherText = record.ReadBytes(record.Remaining() - this.activeState.ReadState.Transform.GetTagSize());
+					tag = record.ReadBytes(this.activeState.ReadState.Transform.GetTagSize());
+					additionalData.AppendByte(contentType);
+					additionalData.WriteInt16(version);
+					additionalData.WriteUInt16(length);
 				}
 				else { // TLS1.2: explicit nonce in record
 					if (length < 8 + this.activeState.ReadState.Transform.GetTagSize()) {
@@ -885,23 +885,23 @@ namespace CloudStorage2 {
 					}
 					long sequence = this.activeState.ReadState.NextSequenceNumber();
 					// build additional_data
-					byte[] explicitNonce = record.dL(8);
+					byte[] explicitNonce = record.ReadBytes(8);
 					int dataLength = length - 8 - this.activeState.ReadState.Transform.GetTagSize();
-					nonce.f(this.activeState.ReadState.Transform.GetIvBuffer());
-					nonce.f(explicitNonce);
-					additionalData.dU(sequence);
-					additionalData.t(contentType);
-					additionalData.@do(version);
-					additionalData.Z(dataLength);
+					nonce.WriteBytes(this.activeState.ReadState.Transform.GetIvBuffer());
+					nonce.WriteBytes(explicitNonce);
+					additionalData.WriteUInt64(sequence);
+					additionalData.AppendByte(contentType);
+					additionalData.WriteInt16(version);
+					additionalData.WriteUInt16(dataLength);
 					// split authentication tag from payload
-					cipherText = record.dL(dataLength);
-					tag = record.dL(this.activeState.ReadState.Transform.GetTagSize());
+					cipherText = record.ReadBytes(dataLength);
+					tag = record.ReadBytes(this.activeState.ReadState.Transform.GetTagSize());
 				}
 				try {
-					this.activeState.ReadState.Transform.UpdateAeadState(nonce.u(), additionalData.u(), tag);
+					this.activeState.ReadState.Transform.UpdateAeadState(nonce.ToArray(), additionalData.ToArray(), tag);
 					if (dumpInternals) {
-						DebugHexDump("AEAD decrypt Nonce", nonce.u());
-						DebugHexDump("AEAD decrypt additional_data", additionalData.u());
+						DebugHexDump("AEAD decrypt Nonce", nonce.ToArray());
+						DebugHexDump("AEAD decrypt additional_data", additionalData.ToArray());
 						DebugHexDump("AEAD decrypt tag", tag);
 						DebugHexDump("AEAD encrypt Key", this.activeState.ReadState.Transform.GetIv());
 						DebugHexDump("AEAD encrypted data", cipherText);
@@ -920,13 +920,13 @@ namespace CloudStorage2 {
 						byte realContentType = plain[plain.Length - padding - 1];
 						if (dumpInternals) DebugLog("Data realContentType:" + realContentType.ToString());
 						plain = ByteArrayHelper.b(plain, 0, plain.Length - padding - 1);
-						result.t(realContentType);
+						result.AppendByte(realContentType);
 					}
-					else result.t(contentType);
-					result.@do(version);
+					else result.AppendByte(contentType);
+					result.WriteInt16(version);
 					DebugHexDump("AEAD decrypted plaintext", plain);
-					result.Z(plain.Length);
-					result.f(plain);
+					result.WriteUInt16(plain.Length);
+					result.WriteBytes(plain);
 				}
 				catch (Exception ex) { // authentication failed!
 					if (dumpInternals) DebugLog("AEAD decrypt failed. (" + CryptoException.ExceptionMessage(ex) + ")");
@@ -935,9 +935,9 @@ namespace CloudStorage2 {
 				}
 			}
 			else { // block or stream cipher
-				result.t(contentType);
-				result.@do(version);
-				byte[] buffer = record.dL(length);
+				result.AppendByte(contentType);
+				result.WriteInt16(version);
+				byte[] buffer = record.ReadBytes(length);
 				DebugHexDump("Encrypted data", buffer);
 				byte[] decrypted = this.activeState.ReadState.Transform.DecryptBlock(buffer);
 				DebugHexDump("Decrypted data", decrypted);
@@ -977,48 +977,48 @@ namespace CloudStorage2 {
 						throw new CryptoException(286, "Invalid MAC found in encrypted packet");
 					}
 				}
-				result.Z(dataEnd - offset);
-				result.b(decrypted, offset, dataEnd - offset);
+				result.WriteUInt16(dataEnd - offset);
+				result.WriteBytes(decrypted, offset, dataEnd - offset);
 			}
-			result.v();
+			result.Rewind();
 			return result;
 		}
 		private void SaveRemainder(ByteReader reader, int pos) {
-			int count = reader.G() - pos;
+			int count = reader.GetLength() - pos;
 			if (count == 0) {
 				pendingRecordData = null;
 			}
 			else {
-				pendingRecordData = reader.C(pos);
+				pendingRecordData = reader.BytesFrom(pos);
 			}
 		}
 		private ByteReader ExtractRecord(ByteReader reader, int pos) {
-			int count = reader.G() - pos;
+			int count = reader.GetLength() - pos;
 			if (count < 5) { // need to get at least header
 				this.SaveRemainder(reader, pos);
 				return null;
 			}
-			byte contentType = reader.b(pos);
+			byte contentType = reader.ByteAt(pos);
 			if (TlsUtilities.IsRecordContentType(contentType)) {
-				int recordLength = reader.R(pos + 3);
+				int recordLength = reader.UInt16At(pos + 3);
 				if (count < recordLength + 5) {
 					this.SaveRemainder(reader, pos);
 					return null;
 				}
 				int total = recordLength + 5;
-				return new ByteReader(reader.S(), pos, total);
+				return new ByteReader(reader.GetContent(), pos, total);
 			}
 			else {
 				if (serverMode) {
 					throw new CryptoException(276, "Unrecognized SSL packet data received.");
 				}
 				// SSL2
-				int recordLength = (reader.R(0) & 0x7FFF);
+				int recordLength = (reader.UInt16At(0) & 0x7FFF);
 				if (count < recordLength + 2) {
 					this.SaveRemainder(reader, pos);
 					return null;
 				}
-				else return new ByteReader(reader.S(), pos, recordLength + 2);
+				else return new ByteReader(reader.GetContent(), pos, recordLength + 2);
 			}
 		}
 		private void ProcessRecords(ByteReader reader) {
@@ -1026,8 +1026,8 @@ namespace CloudStorage2 {
 			bool more = true;
 			while (more) {
 				ByteReader record = ExtractRecord(reader, offset);
-				if (record != null && record.G() != 0) {
-					offset += record.G();
+				if (record != null && record.GetLength() != 0) {
+					offset += record.GetLength();
 					ProcessRecord(record);
 				}
 				else more = false;
@@ -1037,16 +1037,16 @@ namespace CloudStorage2 {
 			// Save data
 			if (stream != null) {
 				int written = 0;
-				int pos = record.y();
-				byte[] buffer = record.S();
+				int pos = record.GetPosition();
+				byte[] buffer = record.GetContent();
 				if (pendingAppData != null) {
 					written = WriteToStream(pendingAppData, 0, pendingAppData.Length);
 					if (written < pendingAppData.Length) {
 						// something remains
 						ByteReader joined = new ByteReader(pendingAppData.Length - written + count);
-						joined.b(pendingAppData, written, pendingAppData.Length - written);
-						joined.b(buffer, pos, count);
-						pendingAppData = joined.S();
+						joined.WriteBytes(pendingAppData, written, pendingAppData.Length - written);
+						joined.WriteBytes(buffer, pos, count);
+						pendingAppData = joined.GetContent();
 						return;
 					}
 				}
@@ -1071,15 +1071,15 @@ namespace CloudStorage2 {
 			}
 		}
 		private void SaveAlertData(ByteReader record) {
-			AppendHandshakeMessage((byte)21, record, 0, record.G());
+			AppendHandshakeMessage((byte)21, record, 0, record.GetLength());
 		}
 		private void SendCloseNotify() { // send closenotify
 			SendAlert(1, 0);
 		}
 		private void ProcessAlert(ByteReader record) {
 			// read alert
-			byte level = record.X();
-			byte description = record.X();
+			byte level = record.ReadByte();
+			byte description = record.ReadByte();
 			string message = TlsUtilities.AlertName((int)description, isTls13);
 
 			if (isTls13 && description == 1) { // TLS1.3
@@ -1117,8 +1117,8 @@ namespace CloudStorage2 {
 		private void ProcessHandshakeRecord(ByteReader reader, int remaining) {
 			// read handshake
 			while (remaining > 0) {
-				int pos = reader.y();
-				int bodyLength = reader.W(pos + 1);
+				int pos = reader.GetPosition();
+				int bodyLength = reader.UInt24At(pos + 1);
 				int messageLength = bodyLength + 4; // header size + msg size
 				if (messageLength == remaining) {
 					ProcessHandshakeMessage(reader);
@@ -1126,13 +1126,13 @@ namespace CloudStorage2 {
 					remaining -= messageLength;
 				}
 				else if (messageLength < remaining) {
-					ByteReader message = new ByteReader(reader.dL(messageLength));
+					ByteReader message = new ByteReader(reader.ReadBytes(messageLength));
 					ProcessHandshakeMessage(message);
 					partialHandshake = null;
 					remaining -= messageLength;
 				}
 				else {
-					partialHandshake = reader.C(pos); // need more data for processing
+					partialHandshake = reader.BytesFrom(pos); // need more data for processing
 					remaining = 0;
 				}
 			}
@@ -1144,33 +1144,33 @@ namespace CloudStorage2 {
 				int pendingLength = pendingRecordData != null ? pendingRecordData.Length : 0;
 				reader = new ByteReader(pendingLength + buffer.Length);
 				if (pendingLength > 0) {
-					reader.f(pendingRecordData);
+					reader.WriteBytes(pendingRecordData);
 				}
-				reader.f(buffer);
+				reader.WriteBytes(buffer);
 			}
 
-			reader.v();
-			while (reader.J() >= 4) {
-				int bodyLength = ByteArrayHelper.l(reader.i(reader.y() + 1, 3), 0, 3);
-				if (!(reader.J() < bodyLength + 4)) {
-					ByteReader message = new ByteReader(reader.dL(bodyLength + 4));
+			reader.Rewind();
+			while (reader.Remaining() >= 4) {
+				int bodyLength = ByteArrayHelper.l(reader.BytesAt(reader.GetPosition() + 1, 3), 0, 3);
+				if (!(reader.Remaining() < bodyLength + 4)) {
+					ByteReader message = new ByteReader(reader.ReadBytes(bodyLength + 4));
 					ProcessHandshakeMessage(message);
 				}
 				else break; // wait for more data
 			}
 			// keep the remainder
 			lock (readLock) {
-				pendingRecordData = reader.dL(reader.J());
+				pendingRecordData = reader.ReadBytes(reader.Remaining());
 			}
 		}
 		public void ProcessHandshakeMessage(ByteReader reader) {
-			int pos = reader.y();
-			byte messageType = reader.X();
-			int bodyLength = reader.n();
+			int pos = reader.GetPosition();
+			byte messageType = reader.ReadByte();
+			int bodyLength = reader.ReadUInt24();
 			int length = bodyLength + 4; // type + size = 4
 			switch (messageType) {
 				case 4: { // NewSessionTicket
-					if (dumpInternals) DebugHexDump("NEW_SESSION_TICKET", reader.i(pos, length));
+					if (dumpInternals) DebugHexDump("NEW_SESSION_TICKET", reader.BytesAt(pos, length));
 					if (!isTls13) // TLS1.3 does not need the previous handshake hash
 						AppendHandshakeMessage(messageType, reader, pos, length);
 					int read = this.ReadNewSessionTicket(reader, isTls13);
@@ -1180,7 +1180,7 @@ namespace CloudStorage2 {
 					break;
 				}
 				case 8: { // EncryptedExtensions
-					if (dumpInternals) DebugHexDump("EncryptedExtensions", reader.i(pos, length));
+					if (dumpInternals) DebugHexDump("EncryptedExtensions", reader.BytesAt(pos, length));
 					AppendHandshakeMessage(messageType, reader, pos, length);
 					int read = this.ReadEncryptedExtensions(reader);
 					if (read != bodyLength) {
@@ -1195,16 +1195,16 @@ namespace CloudStorage2 {
 						// "synthetic" message_hash. See https://www.rfc-editor.org/rfc/rfc8446#section-4.4.1
 						handshakeMessages = new ByteReader();
 					AppendHandshakeMessage(messageType, reader, pos, length);
-					if (dumpInternals) DebugHexDump("ClientHello", reader.i(pos, length));
+					if (dumpInternals) DebugHexDump("ClientHello", reader.BytesAt(pos, length));
 					OnClientHello(reader, bodyLength);
 					break;
 				case 2: // ServerHello
-					if (dumpInternals) DebugHexDump("ServerHello", reader.i(pos, length));
+					if (dumpInternals) DebugHexDump("ServerHello", reader.BytesAt(pos, length));
 					AppendHandshakeMessage(messageType, reader, pos, length);
 					OnServerHello(reader, bodyLength);
 					break;
 				case 11: // Certificate
-					if (dumpInternals) DebugHexDump("CERTIFICATE", reader.i(pos, length));
+					if (dumpInternals) DebugHexDump("CERTIFICATE", reader.BytesAt(pos, length));
 					AppendHandshakeMessage(messageType, reader, pos, length);
 					OnCertificate(reader, bodyLength);
 					break;
@@ -1222,7 +1222,7 @@ namespace CloudStorage2 {
 					}
 					break;
 				case 15: // CertificateVerify
-					if (dumpInternals) DebugHexDump("CERTIFICATE_VERIFY", reader.i(pos, length));
+					if (dumpInternals) DebugHexDump("CERTIFICATE_VERIFY", reader.BytesAt(pos, length));
 					OnCertificateVerify(reader, bodyLength);
 					AppendHandshakeMessage(messageType, reader, pos, length);
 					break;
@@ -1236,7 +1236,7 @@ namespace CloudStorage2 {
 					DeriveKeyBlock(handshakeState);
 					break;
 				case 20: // Finished
-					if (dumpInternals) DebugHexDump("FINISHED", reader.i(pos, length));
+					if (dumpInternals) DebugHexDump("FINISHED", reader.BytesAt(pos, length));
 					OnFinished(reader, bodyLength);
 					AppendHandshakeMessage(messageType, reader, pos, length);
 					if (isTls13) {
@@ -1266,7 +1266,7 @@ namespace CloudStorage2 {
 					OnHelloRequest(reader, bodyLength);
 					break;
 				case 6: // HelloRetryRequest
-					if (dumpInternals) DebugHexDump("Tls_1_3_HELLO_RETRY_REQUEST", reader.i(pos, length));
+					if (dumpInternals) DebugHexDump("Tls_1_3_HELLO_RETRY_REQUEST", reader.BytesAt(pos, length));
 					AppendHandshakeMessage(messageType, reader, pos, length);
 					this.OnHelloRetryRequest(reader, bodyLength);
 					break;
@@ -1342,7 +1342,7 @@ namespace CloudStorage2 {
 			}
 			handshakeState.UsesExtendedMaster = true;
 
-			int legacyVersion = reader.Q(); // legacy_version = 0x0303
+			int legacyVersion = reader.ReadInt16(); // legacy_version = 0x0303
 			int read = 2;
 			ObjectList types = new ObjectList();
 			ObjectList items = new ObjectList();
@@ -1404,25 +1404,25 @@ namespace CloudStorage2 {
 				}
 
 				ServerHello hello = new ServerHello();
-				hello.Parse(reader.S(), new int[] { reader.y() });
-				reader.Q();
+				hello.Parse(reader.GetContent(), new int[] { reader.GetPosition() });
+				reader.ReadInt16();
 				handshakeState.CipherSuite = (short)hello.Version;
 				short version = this.NegotiateVersion(hello);
 				isTls13 = HandshakeState.IsTls13Value(version);
 				handshakeState.ProtocolVersion = version;
-				handshakeState.ServerRandom = reader.dL(32);
-				byte[] sessionId = reader.dL(reader.X());
+				handshakeState.ServerRandom = reader.ReadBytes(32);
+				byte[] sessionId = reader.ReadBytes(reader.ReadByte());
 
 				SessionEntry resumable = FindSession(sessionId);
 				if (resumable != null) FireStatus("Resuming previous SSL session.");
 
-				int suiteCount = reader.Q() / 2;
+				int suiteCount = reader.ReadInt16() / 2;
 				int[] suites = new int[suiteCount];
 				for (int i = 0; i < suiteCount; i++) {
-					suites[i] = (reader.Q() & 0xFFFF);
+					suites[i] = (reader.ReadInt16() & 0xFFFF);
 				}
 				FireStatus(FormatCipherSuites(suites));
-				byte[] compressionMethods = reader.dL(reader.X());
+				byte[] compressionMethods = reader.ReadBytes(reader.ReadByte());
 
 				// null compression must be offered
 				int compression = -1;
@@ -1439,7 +1439,7 @@ namespace CloudStorage2 {
 				ObjectList extensionTypes = new ObjectList();
 				ObjectList extensionData = new ObjectList();
 				// read extension
-				int extensionsLength = reader.J();
+				int extensionsLength = reader.Remaining();
 				if (extensionsLength > 0) {
 					int read = ReadTypedItems(reader, 2, 2, 2, extensionTypes, extensionData);
 					if (read != extensionsLength) {
@@ -1497,12 +1497,12 @@ namespace CloudStorage2 {
 						}
 						case 45: { // EXT_PSK_KEY_EXCHANGE_MODES
 							ByteReader modes = new ByteReader(data);
-							int count = modes.X();
+							int count = modes.ReadByte();
 							while (count > 0) {
-								int mode = modes.X();
+								int mode = modes.ReadByte();
 								count--;
 							}
-							if (modes.J() != 0) {
+							if (modes.Remaining() != 0) {
 								FailWithAlert(50, "Invalid EXT_PSK_KEY_EXCHANGE_MODES");
 							}
 							break;
@@ -1520,7 +1520,7 @@ namespace CloudStorage2 {
 						}
 						case 65281: { // EXT_RENEGOTIATION_INFO
 							ByteReader info = new ByteReader(data);
-							int len = info.X();
+							int len = info.ReadByte();
 							if (len == 0) { // first handshake
 								serverVerifyData = clientVerifyData = CryptoBase.EmptyBytes;
 							}
@@ -1529,7 +1529,7 @@ namespace CloudStorage2 {
 									SendAlert(2, 47);
 									throw new CryptoException(286, "Invalid EXT_RENEGOTIATION_INFO");
 								}
-								if (!ByteArrayHelper.t(info.dL(len), clientVerifyData)) { 
+								if (!ByteArrayHelper.t(info.ReadBytes(len), clientVerifyData)) { 
 									SendAlert(2, 47);
 									throw new CryptoException(286, "Invalid EXT_RENEGOTIATION_INFO");
 								}
@@ -1543,7 +1543,7 @@ namespace CloudStorage2 {
 							break;
 						}
 						case 41: { // EXT_PRE_SHARED_KEY
-							byte[] clientHello = reader.i(5, length + 4);
+							byte[] clientHello = reader.BytesAt(5, length + 4);
 							int[] index = new int[] { -1 };
 							pskResumptionSecret = ReadPreSharedKey(data, clientHello, index);
 							pskNonce = CryptoBase.EmptyBytes;
@@ -1711,13 +1711,13 @@ namespace CloudStorage2 {
 							handshakeState.ReadState.SetEpoch(compression);
 							// calculate transcript hash
 							handshakeState.InitializeHashIndex();
-							byte[] transcriptHash = handshakeState.ComputeHandshakeHash(handshakeMessages.S());
-							handshakeMessages.Vm();
+							byte[] transcriptHash = handshakeState.ComputeHandshakeHash(handshakeMessages.GetContent());
+							handshakeMessages.Clear();
 							// synthetic message_hash
-							handshakeMessages.G(254);
-							handshakeMessages.f(new byte[2]); // 24 bits length
-							handshakeMessages.G(transcriptHash.Length);
-							handshakeMessages.f(transcriptHash);
+							handshakeMessages.WriteUInt8(254);
+							handshakeMessages.WriteBytes(new byte[2]); // 24 bits length
+							handshakeMessages.WriteUInt8(transcriptHash.Length);
+							handshakeMessages.WriteBytes(transcriptHash);
 							this.SendHelloRetryRequest(handshakeState, suite.GetSuiteId(), (int)tls13Groups[0]);
 							return; // waiting for next trial from the client.
 						}
@@ -1825,21 +1825,21 @@ namespace CloudStorage2 {
 		private void SendHelloRetryRequest(HandshakeState hs, int suiteId, int group) {
 			ByteReader message = null; // server_hello
 			message = NewHandshakeMessage(2);
-			message.Z(771); // legacy_version = 0x0303
-			message.f(TlsUtilities.EmptyByteArray); // fixed random for HELLO_RETRY_REQUEST
-			message.G(hs.SessionId.Length);
-			message.f(hs.SessionId);
-			message.Z(suiteId); // cipher suite, 2 bytes
-			message.G(hs.ReadState.GetEpoch()); // legacy_compression_method
+			message.WriteUInt16(771); // legacy_version = 0x0303
+			message.WriteBytes(TlsUtilities.EmptyByteArray); // fixed random for HELLO_RETRY_REQUEST
+			message.WriteUInt8(hs.SessionId.Length);
+			message.WriteBytes(hs.SessionId);
+			message.WriteUInt16(suiteId); // cipher suite, 2 bytes
+			message.WriteUInt8(hs.ReadState.GetEpoch()); // legacy_compression_method
 			ByteReader extensions = new ByteReader();
-			extensions.Z(51); // key_share
-			extensions.Z(2);
-			extensions.Z(group);
-			extensions.Z(43); // supported_versions
-			extensions.Z(2); // Size of extension_data
-			extensions.@do(hs.ProtocolVersion);
-			message.Z(extensions.G());
-			message.f(extensions.u()); 
+			extensions.WriteUInt16(51); // key_share
+			extensions.WriteUInt16(2);
+			extensions.WriteUInt16(group);
+			extensions.WriteUInt16(43); // supported_versions
+			extensions.WriteUInt16(2); // Size of extension_data
+			extensions.WriteInt16(hs.ProtocolVersion);
+			message.WriteUInt16(extensions.GetLength());
+			message.WriteBytes(extensions.ToArray()); 
 
 			SendHandshake(message);
 			FireStatus("HelloRetryRequest message sent");
@@ -1848,8 +1848,8 @@ namespace CloudStorage2 {
 		private void SendEncryptedExtensions(HandshakeState hs) {
 			ByteReader message = NewHandshakeMessage(8); // EncryptedExtensions
 			ByteReader extensions = new ByteReader();
-			message.Z(extensions.G());
-			message.f(extensions.u());
+			message.WriteUInt16(extensions.GetLength());
+			message.WriteBytes(extensions.ToArray());
 			SendHandshake(message);
 			FireStatus("Encrypted Extensions message sent");
 		}
@@ -1942,8 +1942,8 @@ namespace CloudStorage2 {
 				derived,
 				sharedSecret);
 			DebugHexDump("Tls13_HandshakeSecret", handshakeSecret);			
-			if (dumpInternals) DebugHexDump("h2 bytes:", handshakeMessages.u());
-			byte[] transcript = handshakeState.ComputeHandshakeHash(handshakeMessages.u());
+			if (dumpInternals) DebugHexDump("h2 bytes:", handshakeMessages.ToArray());
+			byte[] transcript = handshakeState.ComputeHandshakeHash(handshakeMessages.ToArray());
 			DebugHexDump("h2", transcript);
 			clientHandshakeSecret = CipherSuite.ComputeTlsPrf(suite.GetMacId(), 
 				handshakeSecret,
@@ -2028,7 +2028,7 @@ namespace CloudStorage2 {
 				this.UnexpectedMessage("ServerHello");
 			}
 			// read contents
-			short version = reader.Q();
+			short version = reader.ReadInt16();
 
 			if (!this.IsVersionEnabled(version)) {
 				throw new CryptoException(276,
@@ -2036,7 +2036,7 @@ namespace CloudStorage2 {
 					"because they do not possess a common algorithm.");
 			}
 			length -= 2;
-			handshakeState.PreMasterSecret = reader.dL(32);
+			handshakeState.PreMasterSecret = reader.ReadBytes(32);
 			DebugHexDump("ServerRandom", handshakeState.PreMasterSecret);
 			if (ByteArrayHelper.t(handshakeState.PreMasterSecret, TlsUtilities.EmptyByteArray)) { // HELLO_RETRY_REQUEST
 				if (handshakeState.UsesExtendedMaster) {
@@ -2069,10 +2069,10 @@ namespace CloudStorage2 {
 					FailWithAlert(70, "Invalid version.");
 				}
 				this.FireStatus(FormatSelectedVersion(version));
-				handshakeState.SessionId = reader.dL(reader.X());
+				handshakeState.SessionId = reader.ReadBytes(reader.ReadByte());
 				length -= handshakeState.SessionId.Length + 1;
 				
-				short suiteId = reader.Q();
+				short suiteId = reader.ReadInt16();
 				length -= 2;
 				bool suiteOffered = false;
 				for (int i = 0; i < offeredCipherSuites.Length; i++) {
@@ -2087,7 +2087,7 @@ namespace CloudStorage2 {
 				this.FireStatus("Selected cipher suite: " + CipherSuite.CipherSuiteName(suiteId));
 				handshakeState.ReadState.CreateTransform(suiteId);
 				handshakeState.WriteState.CreateTransform(suiteId);
-				byte compression = reader.X();
+				byte compression = reader.ReadByte();
 				length -= 1;
 				handshakeState.ReadState.SetEpoch(compression);
 				handshakeState.WriteState.SetEpoch(compression);
@@ -2095,18 +2095,18 @@ namespace CloudStorage2 {
 				resumed = false;
 				// parsing extension
 				if (length > 0) {
-					int extensionsLength = reader.Q();
+					int extensionsLength = reader.ReadInt16();
 					short group = 0;
 					short keyLength = 0;
 					byte[] groupKey = null;
 					while (extensionsLength > 0) {
-						int type = reader.Q();
-						int extLength = reader.Q();
+						int type = reader.ReadInt16();
+						int extLength = reader.ReadInt16();
 						switch (type) {
 							case 51: // key_share in ServerHello
 								if (helloRetry) { // HelloRetryRequest has only named group
 									bool found = false;
-									int requested = reader.Q();
+									int requested = reader.ReadInt16();
 									string[] names = ByteArrayHelper.M(AllNamedGroups, ",", true, false);
 									for (int i = 0; i < names.Length; i++) {
 										if (requested == TlsUtilities.GroupFromName(names[i])) {
@@ -2126,10 +2126,10 @@ namespace CloudStorage2 {
 											"The server sent more than one server_share entry.");
 									}
 
-									group = reader.Q(); // server_share.selected_group
+									group = reader.ReadInt16(); // server_share.selected_group
 									FireStatus("Selected Group: " + TlsUtilities.GroupName(group));
-									keyLength = reader.Q(); // server_share.key_exchange length
-									groupKey = reader.dL(keyLength);
+									keyLength = reader.ReadInt16(); // server_share.key_exchange length
+									groupKey = reader.ReadBytes(keyLength);
 									DebugHexDump("group_key", groupKey);
 									for (int i = 0; i < keyShares.Count; i++) {
 										KeyExchange share = (KeyExchange)keyShares[i];
@@ -2145,7 +2145,7 @@ namespace CloudStorage2 {
 								}
 								break;
 							case 41: { // EXT_PRE_SHARED_KEY
-								int identity = reader.Q();
+								int identity = reader.ReadInt16();
 								if (identity == 0) {
 									resumed = true; // resumption
 								}
@@ -2156,10 +2156,10 @@ namespace CloudStorage2 {
 								break;
 							}
 							case 44: // EXT_COOKIE
-								handshakeState.PeerVerifyData = reader.dL(reader.Q());
+								handshakeState.PeerVerifyData = reader.ReadBytes(reader.ReadInt16());
 								break;
 							default:
-								reader.dL(extLength); // just skip
+								reader.ReadBytes(extLength); // just skip
 								break;
 						}
 						extensionsLength -= 4 + extLength;
@@ -2175,18 +2175,18 @@ namespace CloudStorage2 {
 				if (helloRetry) { // build hello message again
 					handshakeState.SessionId = null;
 					handshakeState.InitializeHashIndex();
-					byte[] messages = handshakeMessages.S(); // contains ClientHello and this message
+					byte[] messages = handshakeMessages.GetContent(); // contains ClientHello and this message
 					// replace ClientHello1 with a synthetic message_hash message
-					int helloLength = messages.Length - (reader.G() - 4 - 1);
-					byte[] transcriptHash = handshakeState.ComputeHandshakeHash(handshakeMessages.i(0, helloLength));
+					int helloLength = messages.Length - (reader.GetLength() - 4 - 1);
+					byte[] transcriptHash = handshakeState.ComputeHandshakeHash(handshakeMessages.BytesAt(0, helloLength));
 
 					// reset hsMessages and set transcript
-					handshakeMessages.Vm();
-					handshakeMessages.G(254);
-					handshakeMessages.f(new byte[2]); // 24 bits length
-					handshakeMessages.G(transcriptHash.Length);
-					handshakeMessages.f(transcriptHash);
-					handshakeMessages.b(messages, helloLength, messages.Length - helloLength);
+					handshakeMessages.Clear();
+					handshakeMessages.WriteUInt8(254);
+					handshakeMessages.WriteBytes(new byte[2]); // 24 bits length
+					handshakeMessages.WriteUInt8(transcriptHash.Length);
+					handshakeMessages.WriteBytes(transcriptHash);
+					handshakeMessages.WriteBytes(messages, helloLength, messages.Length - helloLength);
 					SendClientHello();
 				}
 				else {	// next state is encrypted extensions
@@ -2218,10 +2218,10 @@ namespace CloudStorage2 {
 						}
 					}
 				}
-				sessionId = reader.dL(reader.X());
+				sessionId = reader.ReadBytes(reader.ReadByte());
 				length -= sessionId.Length + 1;
-				int suiteId = (int)(reader.Q() & 0xFFFF);
-				byte compression = reader.X();
+				int suiteId = (int)(reader.ReadInt16() & 0xFFFF);
+				byte compression = reader.ReadByte();
 				length -= 3;
 				handshakeState.SessionId = sessionId;
 				handshakeState.ReadState.CreateTransform(suiteId);
@@ -2230,7 +2230,7 @@ namespace CloudStorage2 {
 				handshakeState.WriteState.SetEpoch(compression);
 				handshakeState.InitializeHashIndex();
 				if (length > 0) { // parsing extension
-					int extensionsLength = reader.Q();
+					int extensionsLength = reader.ReadInt16();
 					ReadServerHelloExtensions(reader, extensionsLength);
 				}
 				FireStatus(FormatSelectedVersion(handshakeState.ProtocolVersion));
@@ -2258,15 +2258,15 @@ namespace CloudStorage2 {
 		}
 		private void ReadServerHelloExtensions(ByteReader reader, int length) {
 			while (length > 0) {
-				int type = reader.Q();
-				int extLength = reader.Q();
+				int type = reader.ReadInt16();
+				int extLength = reader.ReadInt16();
 				switch (type) {
 					case 16: { // ALPN
-						int len = reader.Q();
+						int len = reader.ReadInt16();
 						while (len > 0) {
-							int nameLength = reader.X();
+							int nameLength = reader.ReadByte();
 							if (negotiatedAlpn.Length > 0) negotiatedAlpn += ",";
-							negotiatedAlpn = ByteArrayHelper.dC(reader.dL(nameLength));
+							negotiatedAlpn = ByteArrayHelper.dC(reader.ReadBytes(nameLength));
 							len -= nameLength + 1;
 						}
 						break;
@@ -2277,29 +2277,29 @@ namespace CloudStorage2 {
 						}
 						break;
 					default:
-						reader.dL(extLength); // just skip
+						reader.ReadBytes(extLength); // just skip
 						break;
 				}
 				length -= 4 + extLength;
 			}
 		}
 		private bool TryGetSupportedVersion(ByteReader reader, int[] selected) {
-			int start = reader.y();
+			int start = reader.GetPosition();
 			try {
-				reader.dL(reader.X());
-				reader.Q();
-				reader.X();
-				if (reader.J() > 2) {
-					int total = reader.Q();
-					int end = total + reader.y();
-					while (reader.y() < end) {
-						int type = reader.Q();
-						int extLength = reader.Q();
+				reader.ReadBytes(reader.ReadByte());
+				reader.ReadInt16();
+				reader.ReadByte();
+				if (reader.Remaining() > 2) {
+					int total = reader.ReadInt16();
+					int end = total + reader.GetPosition();
+					while (reader.GetPosition() < end) {
+						int type = reader.ReadInt16();
+						int extLength = reader.ReadInt16();
 						if (type == 43) { // supported_versions
-							selected[0] = reader.Q();
+							selected[0] = reader.ReadInt16();
 							return true;
 						}
-						reader.dL(extLength); // just skip
+						reader.ReadBytes(extLength); // just skip
 					}
 				}
 				return false;
@@ -2308,7 +2308,7 @@ namespace CloudStorage2 {
 				return false;
 			}
 			finally {
-				reader.i(start);
+				reader.SetPosition(start);
 			}
 		}
 		private void OnCertificate(ByteReader reader, int length) {
@@ -2326,25 +2326,25 @@ namespace CloudStorage2 {
 			int read = 0;
 			
 			if (isTls13) { // TLS1.3
-				int len = reader.X(); // certificate request context
+				int len = reader.ReadByte(); // certificate request context
 				read++;
-				byte[] context = reader.dL(len);
+				byte[] context = reader.ReadBytes(len);
 				read += len;
 			}
 			
 			ObjectList certificates = new ObjectList();
-			int total = reader.n();
+			int total = reader.ReadUInt24();
 			read += 3;
 			int i = 0;
 			while (i < total) {
-				int certLength = reader.n();
+				int certLength = reader.ReadUInt24();
 				i += 3;
 				if (certLength > 0) {
-					byte[] certData = reader.dL(certLength);
+					byte[] certData = reader.ReadBytes(certLength);
 					certificates.Add(certData);
 					i += certLength;
 					if (isTls13) { // TLS1.3 CertificateEntry has extensions
-						int extensionsLength = reader.Q();
+						int extensionsLength = reader.ReadInt16();
 						i += 2;
 						if (extensionsLength > 0) {
 							ObjectList types = new ObjectList();
@@ -2390,7 +2390,7 @@ namespace CloudStorage2 {
 			}
 			string hashName = "";
 			if (handshakeState.IsTls12() || handshakeState.IsTls13()) {
-				int scheme = reader.Q();
+				int scheme = reader.ReadInt16();
 				
 				if (handshakeState.IsTls13()) {
 					handshakeState.LocalSignatureScheme = scheme;
@@ -2400,7 +2400,7 @@ namespace CloudStorage2 {
 				}
 				if (dumpInternals) DebugLog("CertificateVerify SignatureScheme:" + TlsUtilities.SignatureSchemeName(scheme));
 			}
-			byte[] signature = reader.dL(reader.Q());
+			byte[] signature = reader.ReadBytes(reader.ReadInt16());
 			DebugHexDump("signature", signature);
 			byte[] messages = GetHandshakeMessages();
 			DebugHexDump("data for h2 : hsMessages", messages);
@@ -2465,14 +2465,14 @@ namespace CloudStorage2 {
 			}
 			
 			// read and save the request context
-			byte contextLength = reader.X();
+			byte contextLength = reader.ReadByte();
 			length--;
-			handshakeState.SignatureInput = reader.dL(contextLength);
+			handshakeState.SignatureInput = reader.ReadBytes(contextLength);
 			length -= contextLength;
 			ByteReader extensions = new ByteReader();
-			int extensionsLength = reader.Q();
+			int extensionsLength = reader.ReadInt16();
 			length -= 2;
-			extensions.o(reader.dL(extensionsLength));
+			extensions.SetContent(reader.ReadBytes(extensionsLength));
 			if (length < extensionsLength) {
 				FailWithAlert(40, "Failed to parse the extensions of CertificateRequest.");
 			}
@@ -2480,11 +2480,11 @@ namespace CloudStorage2 {
 				// read supported signature algorithms
 				bool certSchemeSelected = false;
 				while (length > 0) {
-					int extType = extensions.Q();
+					int extType = extensions.ReadInt16();
 					length -= 2;
-					int extLength = extensions.Q();
+					int extLength = extensions.ReadInt16();
 					length = length - 2 - extLength;
-					if (extLength > extensions.J()) {
+					if (extLength > extensions.Remaining()) {
 						FailWithAlert(40, "Invalid extension: bad length.");
 						return;
 					}
@@ -2526,7 +2526,7 @@ namespace CloudStorage2 {
 							}
 							break;
 						default:
-							extensions.y(extLength);
+							extensions.Skip(extLength);
 							FireStatus("Unknown extention \"" + extType + "\" in the CertificateRequest, ignore it.");
 							break;
 					}
@@ -2542,13 +2542,13 @@ namespace CloudStorage2 {
 				this.UnexpectedMessage("CertificateRequest");
 			}
 			// ClientCertificateType client_certificate_types<1..2^8-1>;
-			int typeCount = reader.X() & 0xFFFF;
+			int typeCount = reader.ReadByte() & 0xFFFF;
 			int[] types = new int[typeCount];
 			for (int i = 0; i < typeCount; i++) {
-				types[i] = reader.X();
+				types[i] = reader.ReadByte();
 			}
-			int authoritiesLength = reader.Q();
-			reader.dL(authoritiesLength);
+			int authoritiesLength = reader.ReadInt16();
+			reader.ReadBytes(authoritiesLength);
 
 			handshakeState.IsResumed = true;
 		}
@@ -2556,12 +2556,12 @@ namespace CloudStorage2 {
 			KeyExchange exchange = KeyExchange.CreateEcdhExchange();
 			
 			// supports only named curves
-			int start = reader.y();
-			byte curveType = reader.X();
+			int start = reader.GetPosition();
+			byte curveType = reader.ReadByte();
 			if (curveType == 3) { // named_curve
-				int curveId = (int)(reader.Q() & 0xFFFF);
+				int curveId = (int)(reader.ReadInt16() & 0xFFFF);
 				FireStatus("Selected Group: " + TlsUtilities.GroupName(curveId));
-				byte[] point = reader.dL(reader.X() & 0xFF);
+				byte[] point = reader.ReadBytes(reader.ReadByte() & 0xFF);
 				EcdhKeyExchange ecdh = (EcdhKeyExchange)exchange;
 				ecdh.SetTlsCurve(curveId, false);
 				ecdh.SetPeerPublicBytes(point);
@@ -2569,17 +2569,17 @@ namespace CloudStorage2 {
 			else throw new CryptoException("Unsupported curve type: " + curveType);
 
 			// get parameters
-			int end = reader.y();
+			int end = reader.GetPosition();
 			int paramsLength = end - start;
-			byte[] data = reader.i(start, paramsLength);
+			byte[] data = reader.BytesAt(start, paramsLength);
 			
 			// calculate hash
 			if (!handshakeState.ReadState.Transform.IsAnonymousDh()) {
 				bool pss = false;
 				string hashName = handshakeState.ReadState.Transform.IsRsaKeyExchange() ? "MD5SHA1" : "SHA1";
 				if (handshakeState.IsTls12()) {
-					int hashId = reader.X();
-					int scheme = hashId << 8 | reader.X();
+					int hashId = reader.ReadByte();
+					int scheme = hashId << 8 | reader.ReadByte();
 					if (hashId == 1) hashName = "MD5";
 					else if (hashId == 2) hashName = "SHA1";
 					else if (hashId == 3) hashName = "SHA224";
@@ -2609,23 +2609,23 @@ namespace CloudStorage2 {
 		}
 		private void OnDhServerKeyExchange(ByteReader reader, int length) { // ServerKeyExchange message for DH keys
 			KeyExchange exchange = KeyExchange.CreateClientExchange();
-			int start = reader.y();
-			exchange.SetPrime(reader.dL(reader.Q()));
-			exchange.SetGenerator(reader.dL(reader.Q()));
-			exchange.SetPeerPublicBytes(reader.dL(reader.Q()));
+			int start = reader.GetPosition();
+			exchange.SetPrime(reader.ReadBytes(reader.ReadInt16()));
+			exchange.SetGenerator(reader.ReadBytes(reader.ReadInt16()));
+			exchange.SetPeerPublicBytes(reader.ReadBytes(reader.ReadInt16()));
 			if (!allowWeakDh && exchange.GetPrimeBytes().Length * 8 < 1024) {
 				SendAlert(2, 47);
 				throw new CryptoException(286, "Received a weak ephemeral Diffie-Hellman key " +
 					"(less than 1024 bits) in Server Key Exchange handshake message.");
 			}
-			int end = reader.y();
+			int end = reader.GetPosition();
 			int paramsLength = end - start;
-			byte[] data = reader.i(start, paramsLength);
+			byte[] data = reader.BytesAt(start, paramsLength);
 			if (!handshakeState.ReadState.Transform.IsAnonymousDh()) {
 				bool pss = false;
 				string hashName = handshakeState.ReadState.Transform.IsRsaKeyExchange() ? "MD5SHA1" : "SHA1";
 				if (handshakeState.IsTls12()) {
-					int scheme = reader.Q();
+					int scheme = reader.ReadInt16();
 					if (handshakeState.ReadState.Transform.IsRsaKeyExchange()) {
 						hashName = "SHA256";
 						if (handshakeState.HashIndex == 2) hashName = "SHA384";
@@ -2658,16 +2658,16 @@ namespace CloudStorage2 {
 			RSAParameters parameters = default(RSAParameters);
 					
 			// read Modulus and Exp
-			int start = reader.y();
-			parameters.Modulus = reader.dL(reader.Q());
-			parameters.Exponent = reader.dL(reader.Q());
-			int end = reader.y();
-			byte[] data = reader.i(start, end - start);
+			int start = reader.GetPosition();
+			parameters.Modulus = reader.ReadBytes(reader.ReadInt16());
+			parameters.Exponent = reader.ReadBytes(reader.ReadInt16());
+			int end = reader.GetPosition();
+			byte[] data = reader.BytesAt(start, end - start);
 
 			bool pss = false;
 			string hashName = handshakeState.ReadState.Transform.IsRsaKeyExchange() ? "MD5SHA1" : "SHA1";
 			if (handshakeState.IsTls12()) {
-				int scheme = reader.Q();
+				int scheme = reader.ReadInt16();
 				if (handshakeState.ReadState.Transform.IsRsaKeyExchange()) {
 					hashName = "SHA256";
 					if (handshakeState.HashIndex == 2) hashName = "SHA384";
@@ -2722,7 +2722,7 @@ namespace CloudStorage2 {
 				this.UnexpectedMessage("Finished");
 			}
 			// read their verify
-			byte[] theirVerify = reader.dL(length);
+			byte[] theirVerify = reader.ReadBytes(length);
 			DebugHexDump("theirVerify", theirVerify);
 			// get my verify
 			byte[] label = this.activeState.GetFinishedLabel(false);
@@ -2768,9 +2768,9 @@ namespace CloudStorage2 {
 			FireStatus("ClientKeyExchange message with rsa encrypted pre-master-secret received");
 			int encryptedLength = length;
 			if (handshakeState.IsAtLeastTls10()) {
-				encryptedLength = reader.Q();
+				encryptedLength = reader.ReadInt16();
 			}
-			byte[] buffer = reader.dL(encryptedLength);
+			byte[] buffer = reader.ReadBytes(encryptedLength);
 			byte[] preMaster = null;
 			try {
 				preMaster = handshakeState.EncryptPreMaster(buffer);
@@ -2790,7 +2790,7 @@ namespace CloudStorage2 {
 		}
 		private void OnDhClientKeyExchange(ByteReader reader, int length) {
 			FireStatus("ClientKeyExchange with client's diffie-hellman public key received");
-			byte[] buffer = reader.dL(reader.Q());
+			byte[] buffer = reader.ReadBytes(reader.ReadInt16());
 			if (buffer.Length != 0) {
 				handshakeState.SigningKey.SetPeerPublicBytes(buffer);
 			}
@@ -2804,8 +2804,8 @@ namespace CloudStorage2 {
 		}
 		private void OnEcdhClientKeyExchange(ByteReader reader) {
 			FireStatus("ClientKeyExchange with client's Elliptic Curve Diffie-Hellman public key received");
-			int pointLength = reader.X() & 0xFF;
-			byte[] buffer = reader.dL(pointLength);
+			int pointLength = reader.ReadByte() & 0xFF;
+			byte[] buffer = reader.ReadBytes(pointLength);
 			if (buffer.Length != 0) {
 				handshakeState.SigningKey.SetPeerPublicBytes(buffer);
 			}
@@ -2880,7 +2880,7 @@ namespace CloudStorage2 {
 			ThreadWaiter.S(sslInfo, "SSLNegotiatedKeyExchangeSize", this.activeState.GetKeyBits().ToString());
 			if (isTls13) { // compute the resumption secret
 				try {
-					byte[] transcript = this.activeState.ComputeHandshakeHash(handshakeMessages.u());
+					byte[] transcript = this.activeState.ComputeHandshakeHash(handshakeMessages.ToArray());
 					this.activeState.EarlySecret = CipherSuite.ComputeTlsPrf(this.activeState.ReadState.Transform.GetMacId(), this.activeState.ClientRandom,
 						TlsUtilities.ResMasterLabel, transcript, TlsUtilities.EmptyLabel);
 				}
@@ -2927,11 +2927,11 @@ namespace CloudStorage2 {
 			handshakeMessages = new ByteReader();
 			handshakeState = CreateHandshakeState();
 			ByteReader message = new ByteReader();
-			message.Z(0);
+			message.WriteUInt16(0);
 			// SSL2 ClientHello message type
-			message.t((byte)1);
+			message.AppendByte((byte)1);
 			handshakeState.CipherSuite = GetMaxVersion();
-			message.@do(handshakeState.CipherSuite);
+			message.WriteInt16(handshakeState.CipherSuite);
 			FireStatus(FormatEnabledVersions());
 			int[] suites = CipherSuite.FilterSuiteIds(cipherFilter, 
 				(int)handshakeState.CipherSuite,
@@ -2942,23 +2942,23 @@ namespace CloudStorage2 {
 			if (sessionId == null) {
 				sessionId = CryptoBase.EmptyBytes;
 			}
-			message.Z(suites.Length * 3);
-			message.Z(sessionId.Length);
+			message.WriteUInt16(suites.Length * 3);
+			message.WriteUInt16(sessionId.Length);
 			// challenge length
-			message.Z(16);
+			message.WriteUInt16(16);
 			for (int i = 0; i < suites.Length; i++) {
-				message.dd(suites[i]);
+				message.WriteUInt24(suites[i]);
 			}
 			FireStatus(FormatCipherSuites(suites));
-			message.f(sessionId);
+			message.WriteBytes(sessionId);
 			for (int i = 0; i < 16; i++) {
 				handshakeState.ServerRandom[i] = 0;
 			}
-			message.b(handshakeState.ServerRandom, 16, 16);
-			int recordLength = message.G() - 2;
+			message.WriteBytes(handshakeState.ServerRandom, 16, 16);
+			int recordLength = message.GetLength() - 2;
 			recordLength = recordLength & 0x7fff | 0x8000;
-			message.R(0, (long)recordLength);
-			handshakeMessages.b(message.S(), 2, (message.G() - 2));
+			message.PutUInt16At(0, (long)recordLength);
+			handshakeMessages.WriteBytes(message.GetContent(), 2, (message.GetLength() - 2));
 			WriteRaw(message);
 			FireStatus("ClientHello (SSL2) message sent");
 		}
@@ -2989,48 +2989,48 @@ namespace CloudStorage2 {
 				PreparePskBinder();
 			}
 			ByteReader message = BuildClientHello();
-			if (dumpInternals) DebugHexDump("ClientHello", message.u());
+			if (dumpInternals) DebugHexDump("ClientHello", message.ToArray());
 			SendHandshake(message);
 			FireStatus("ClientHello message sent");
 		}
 		private ByteReader BuildClientHello() {
 			ByteReader message = NewHandshakeMessage(1);
 			// client version
-			message.@do(handshakeState.CipherSuite);
+			message.WriteInt16(handshakeState.CipherSuite);
 			// random
-			message.f(handshakeState.ServerRandom);
+			message.WriteBytes(handshakeState.ServerRandom);
 			// session id
 			if (handshakeState.SessionId != null) {
-				message.G(handshakeState.SessionId.Length);
-				message.f(handshakeState.SessionId);
+				message.WriteUInt8(handshakeState.SessionId.Length);
+				message.WriteBytes(handshakeState.SessionId);
 			}
 			else {
-				message.G(0);
+				message.WriteUInt8(0);
 			}
 			// supported cipher suites
-			message.Z(offeredCipherSuites.Length * 2);
+			message.WriteUInt16(offeredCipherSuites.Length * 2);
 			for (int i = 0; i < offeredCipherSuites.Length; i++) {
-				message.Z(offeredCipherSuites[i]);
+				message.WriteUInt16(offeredCipherSuites[i]);
 			}
 			// Compression is turned off
-			message.G(1);
-			message.G(0);
+			message.WriteUInt8(1);
+			message.WriteUInt8(0);
 			// Extensions
 			ByteReader extensions = this.BuildHelloExtensions();
-			message.Z(extensions.G());
-			if (extensions.G() > 0) message.f(extensions.u());
+			message.WriteUInt16(extensions.GetLength());
+			if (extensions.GetLength() > 0) message.WriteBytes(extensions.ToArray());
 			return message;
 		}
 		private void WriteExtension(ByteReader output, int type, byte[] data, int lengthSize) {
-			output.Z(type);
-			output.Z(data.Length + lengthSize);
+			output.WriteUInt16(type);
+			output.WriteUInt16(data.Length + lengthSize);
 			if (lengthSize == 1) {
-				output.G(data.Length);
+				output.WriteUInt8(data.Length);
 			}
 			else {
-				output.Z(data.Length);
+				output.WriteUInt16(data.Length);
 			}
-			output.f(data);
+			output.WriteBytes(data);
 		}
 		private ByteReader BuildHelloExtensions() { // Hello Extension
 			ByteReader extensions = new ByteReader();
@@ -3038,26 +3038,26 @@ namespace CloudStorage2 {
 				// supported_versions(43)
 				ByteReader versions = new ByteReader();
 				offeredVersions.Clear();
-				versions.Z(772);
+				versions.WriteUInt16(772);
 				offeredVersions.Add(772);
 				if (HasTls13Flag()) {
-					versions.Z(771);
+					versions.WriteUInt16(771);
 					offeredVersions.Add(771);
 				}
 				if (HasTls12Flag()) {
-					versions.Z(770);
+					versions.WriteUInt16(770);
 					offeredVersions.Add(770);
 				}
 				if (this.HasTls11Flag()) {
-					versions.Z(769);
+					versions.WriteUInt16(769);
 					offeredVersions.Add(769);
 				}
 				if (HasTls10Flag()) {
-					versions.Z(768);
+					versions.WriteUInt16(768);
 					offeredVersions.Add(768);
 				}
 				
-				this.WriteExtension(extensions, 43, versions.u(), 1);
+				this.WriteExtension(extensions, 43, versions.ToArray(), 1);
 
 				if (keyShares.Count == 0 || supportedGroups.Count == 0) {
 					string[] names = ByteArrayHelper.M(tls13SupportedGroups, ",", true, false);
@@ -3096,20 +3096,20 @@ namespace CloudStorage2 {
 				// supported_groups, key_shares
 				ByteReader groups = new ByteReader(), shares = new ByteReader();
 				for (int i = 0; i < supportedGroups.Count; i++) {
-					groups.Z((int)supportedGroups[i]);
+					groups.WriteUInt16((int)supportedGroups[i]);
 				}
 				for (int i = 0; i < keyShares.Count; i++) {
 					// create public keys
 					KeyExchange exchange = (KeyExchange)keyShares[i];
-					shares.Z(exchange.GetRequestedSize());
+					shares.WriteUInt16(exchange.GetRequestedSize());
 					byte[] publicKey = exchange.GetPublicKeyPadded();
-					shares.Z(publicKey.Length);
-					shares.f(publicKey);
+					shares.WriteUInt16(publicKey.Length);
+					shares.WriteBytes(publicKey);
 					DebugHexDump("send keyshare pbk", publicKey);
 				}
 
-				this.WriteExtension(extensions, 10, groups.u(), 2);
-				this.WriteExtension(extensions, 51, shares.u(), 2);
+				this.WriteExtension(extensions, 10, groups.ToArray(), 2);
+				this.WriteExtension(extensions, 51, shares.ToArray(), 2);
 				if (HasTls13OnlyFlag() // TLS1.3
 					&& handshakeState.UsesExtendedMaster // after HELLO_RETRY_REQUEST
 					&& handshakeState.PeerVerifyData != null) { // having cookie
@@ -3117,26 +3117,26 @@ namespace CloudStorage2 {
 				}
 				// psk_key_exchange_modes
 				ByteReader modes = new ByteReader();
-				modes.G(1);
-				this.WriteExtension(extensions, 45, modes.u(), 1);
+				modes.WriteUInt8(1);
+				this.WriteExtension(extensions, 45, modes.ToArray(), 1);
 			}
 			if (IsIpAddress(serverName)) {
 				byte[] hostBytes = ByteArrayHelper.dV(serverName);
-				extensions.Z(0);
-				extensions.Z(hostBytes.Length + 1 + 2 + 2);
-				extensions.Z(hostBytes.Length + 1 + 2);
-				extensions.G(0);
-				extensions.Z(hostBytes.Length);
-				extensions.f(hostBytes);
+				extensions.WriteUInt16(0);
+				extensions.WriteUInt16(hostBytes.Length + 1 + 2 + 2);
+				extensions.WriteUInt16(hostBytes.Length + 1 + 2);
+				extensions.WriteUInt8(0);
+				extensions.WriteUInt16(hostBytes.Length);
+				extensions.WriteBytes(hostBytes);
 			}
 			if (HasTls13OnlyFlag()) {
 				ByteReader schemes = new ByteReader();
 				// signature algorithms ext.
 				string[] names = ByteArrayHelper.M(tls13SignatureAlgorithms, ",", true, false);
 				for (int i = 0; i < names.Length; i++) {
-					schemes.Z(TlsUtilities.SignatureSchemeFromName(names[i]));
+					schemes.WriteUInt16(TlsUtilities.SignatureSchemeFromName(names[i]));
 				}
-				this.WriteExtension(extensions, 13, schemes.u(), 2);
+				this.WriteExtension(extensions, 13, schemes.ToArray(), 2);
 			}
 			else {
 				bool hasEcdhe = CipherSuite.ContainsEcdheSuite(offeredCipherSuites);
@@ -3145,22 +3145,22 @@ namespace CloudStorage2 {
 					string[] names = ByteArrayHelper.M(tls12SupportedGroups, ",", true, false);
 					for (int i = 0; i < names.Length; i++) {
 						int id = TlsUtilities.GroupFromName(names[i]);
-						curves.Z(id);
+						curves.WriteUInt16(id);
 					}
-					this.WriteExtension(extensions, 10, curves.u(), 2);
-					curves.Vm();
+					this.WriteExtension(extensions, 10, curves.ToArray(), 2);
+					curves.Clear();
 					for (int i = 0; i < supportedSigAlgIds.Length; i++) {
-						curves.G(supportedSigAlgIds[i]);
+						curves.WriteUInt8(supportedSigAlgIds[i]);
 					}
-					this.WriteExtension(extensions, 11, curves.u(), 1);
+					this.WriteExtension(extensions, 11, curves.ToArray(), 1);
 				}
 				if (HasTls13Flag() && !ByteArrayHelper.bo(tls12SignatureAlgorithms)) {
 					byte[] algorithms = BuildSignatureAlgorithms(tls12SignatureAlgorithms);
 					if (algorithms.Length != 0) {
-						extensions.Z(13); // signature_algorithms
-						extensions.Z(algorithms.Length + 2); // total size of algorithms
-						extensions.Z(algorithms.Length);
-						extensions.f(algorithms);
+						extensions.WriteUInt16(13); // signature_algorithms
+						extensions.WriteUInt16(algorithms.Length + 2); // total size of algorithms
+						extensions.WriteUInt16(algorithms.Length);
+						extensions.WriteBytes(algorithms);
 					}
 				}
 			}
@@ -3172,97 +3172,97 @@ namespace CloudStorage2 {
 						if (protocols[i].Length > 255) { // wrong name
 							continue;
 						}
-						entries.t((byte)(protocols[i].Length & 0xFF));
-						entries.f(ByteArrayHelper.df(protocols[i]));
+						entries.AppendByte((byte)(protocols[i].Length & 0xFF));
+						entries.WriteBytes(ByteArrayHelper.df(protocols[i]));
 					}
-					byte[] buffer = entries.u();
-					extensions.Z(16); // ALPN
-					extensions.Z(buffer.Length + 2); // total size of entries
-					extensions.Z(buffer.Length);
-					extensions.f(buffer);
+					byte[] buffer = entries.ToArray();
+					extensions.WriteUInt16(16); // ALPN
+					extensions.WriteUInt16(buffer.Length + 2); // total size of entries
+					extensions.WriteUInt16(buffer.Length);
+					extensions.WriteBytes(buffer);
 				}
 			}
 			// extended_master_secret
 			if (tlsOptions.UseSessionAlgorithms) {
-				extensions.f(new byte[] { 0, 23, 0, 0 });
+				extensions.WriteBytes(new byte[] { 0, 23, 0, 0 });
 			}
 			if (secureRenegotiation && !HasTls13OnlyFlag()) { // EXT_RENEGOTIATION_INFO
 				WriteExtension(extensions, 65281, clientVerifyData, 1);
 			}
 			if (sendCertRequest && sessionTicket != null) {
-				extensions.Z(57);
-				extensions.Z(sessionTicket.Length);
-				extensions.f(sessionTicket);
+				extensions.WriteUInt16(57);
+				extensions.WriteUInt16(sessionTicket.Length);
+				extensions.WriteBytes(sessionTicket);
 			}
-			if (this.extraClientHelloData != null && this.extraClientHelloData.Length != 0) extensions.f(this.extraClientHelloData);
+			if (this.extraClientHelloData != null && this.extraClientHelloData.Length != 0) extensions.WriteBytes(this.extraClientHelloData);
 			if (CanResumeSession() && session.GetSessionTicket().Length != 0) {
 				if (session.HasTicket()) { // TLS1.3 PreSharedKey offered
 					byte[] ticket = session.GetSessionTicket();
 					ByteReader psk = new ByteReader();
-					psk.Z(2 + ticket.Length + 4);
-					psk.Z(ticket.Length);
-					psk.f(ticket);
-					psk.dR(pskObfuscatedAge);
-					psk.Z(1 + pskBinder.Length);
-					psk.G(pskBinder.Length);
-					psk.f(pskBinder);
-					extensions.Z(41); // pre_shared_key
-					extensions.Z(psk.G());
-					extensions.f(psk.u());
+					psk.WriteUInt16(2 + ticket.Length + 4);
+					psk.WriteUInt16(ticket.Length);
+					psk.WriteBytes(ticket);
+					psk.WriteLongAsUInt32(pskObfuscatedAge);
+					psk.WriteUInt16(1 + pskBinder.Length);
+					psk.WriteUInt8(pskBinder.Length);
+					psk.WriteBytes(pskBinder);
+					extensions.WriteUInt16(41); // pre_shared_key
+					extensions.WriteUInt16(psk.GetLength());
+					extensions.WriteBytes(psk.ToArray());
 				}
 				else {
-					extensions.Z(35); // session_ticket
-					extensions.Z(session.GetSessionTicket().Length);
-					extensions.f(session.GetSessionTicket());
+					extensions.WriteUInt16(35); // session_ticket
+					extensions.WriteUInt16(session.GetSessionTicket().Length);
+					extensions.WriteBytes(session.GetSessionTicket());
 				}
 			}
 			else {
-				extensions.f(new byte[] { 0, 35, 0, 0 });
+				extensions.WriteBytes(new byte[] { 0, 35, 0, 0 });
 			}
 			return extensions;
 		}
 		private void SendServerHello(HandshakeState hs) {
 			bool tls13Version = HandshakeState.IsTls13Value(hs.ProtocolVersion); // tls1.3?
 			ByteReader message = NewHandshakeMessage(2);
-			if (tls13Version) message.Z(0x0303); // legacy version
-			else message.@do(hs.ProtocolVersion);
-			message.f(hs.PreMasterSecret); // server random
-			message.G(hs.SessionId.Length); // session
-			message.f(hs.SessionId);
+			if (tls13Version) message.WriteUInt16(0x0303); // legacy version
+			else message.WriteInt16(hs.ProtocolVersion);
+			message.WriteBytes(hs.PreMasterSecret); // server random
+			message.WriteUInt8(hs.SessionId.Length); // session
+			message.WriteBytes(hs.SessionId);
 			int suiteId = hs.ReadState.Transform.GetSuiteId();
-			message.Z(suiteId); // cipher suite, 2 bytes
+			message.WriteUInt16(suiteId); // cipher suite, 2 bytes
 			ByteReader extensions = new ByteReader();
 			if (isTls13) { // TLS1.3
-				message.G(hs.ReadState.GetEpoch()); // legacy_compression_method
+				message.WriteUInt8(hs.ReadState.GetEpoch()); // legacy_compression_method
 				
-				extensions.Z(51); // key_share
+				extensions.WriteUInt16(51); // key_share
 				ByteReader share = new ByteReader();
-				share.Z(hs.SigningKey.GetRequestedSize());
+				share.WriteUInt16(hs.SigningKey.GetRequestedSize());
 				byte[] publicKey = hs.SigningKey.GetPublicKeyPadded();
-				share.Z(publicKey.Length);
-				share.f(publicKey);
-				extensions.Z(share.G());
-				extensions.f(share.u()); 
+				share.WriteUInt16(publicKey.Length);
+				share.WriteBytes(publicKey);
+				extensions.WriteUInt16(share.GetLength());
+				extensions.WriteBytes(share.ToArray()); 
 
-				share.Vm();
-				share.@do(hs.ProtocolVersion);
-				extensions.Z(43); // supported_versions
-				extensions.Z(share.G());
-				extensions.f(share.u());
+				share.Clear();
+				share.WriteInt16(hs.ProtocolVersion);
+				extensions.WriteUInt16(43); // supported_versions
+				extensions.WriteUInt16(share.GetLength());
+				extensions.WriteBytes(share.ToArray());
 				if (!(selectedPskIndex < 0)) { // pre-shared key accepted
-					extensions.Z(41);
-					extensions.Z(2);
-					extensions.Z(selectedPskIndex);
+					extensions.WriteUInt16(41);
+					extensions.WriteUInt16(2);
+					extensions.WriteUInt16(selectedPskIndex);
 				}
 			}
 			else {
-				message.G(hs.ReadState.GetEpoch()); // legacy_compression_method
+				message.WriteUInt8(hs.ReadState.GetEpoch()); // legacy_compression_method
 				if (CipherSuite.IsEcdheSuiteId(suiteId)) {
 					ByteReader formats = new ByteReader();
 					for (int i = 0; i < supportedSigAlgIds.Length; i++) {
-						formats.G(supportedSigAlgIds[i]);
+						formats.WriteUInt8(supportedSigAlgIds[i]);
 					}
-					this.WriteExtension(extensions, 11, formats.u(), 1);
+					this.WriteExtension(extensions, 11, formats.ToArray(), 1);
 				}
 				// renegotiation_info
 				if (secureRenegotiation) {
@@ -3273,17 +3273,17 @@ namespace CloudStorage2 {
 					}
 				}
 				if (extendedMasterSecret) {
-					extensions.f(new byte[] { 0, 23, 0, 0 });
+					extensions.WriteBytes(new byte[] { 0, 23, 0, 0 });
 				}
 			}
-			int extensionsLength = extensions.G();
+			int extensionsLength = extensions.GetLength();
 			if (extensionsLength > 0) {
-				message.Z(extensionsLength);
-				message.f(extensions.u());
+				message.WriteUInt16(extensionsLength);
+				message.WriteBytes(extensions.ToArray());
 			}
 			SendHandshake(message);
 			if (dumpInternals) {
-				DebugHexDump("ServerHello", message.u());
+				DebugHexDump("ServerHello", message.ToArray());
 			}
 			FireStatus("ServerHello message sent");
 		}
@@ -3294,31 +3294,31 @@ namespace CloudStorage2 {
 		}
 		private void SendCertificateRequest() {
 			ByteReader message = NewHandshakeMessage(13); // CertificateRequest
-			message.G(2);
-			message.G(1);
-			message.G(2);
+			message.WriteUInt8(2);
+			message.WriteUInt8(1);
+			message.WriteUInt8(2);
 
 			if (handshakeState.IsTls12()) {
 				byte[] algorithms = BuildSignatureAlgorithms("sha256-rsa,sha1-dsa");
-				message.Z(algorithms.Length);
-				message.f(algorithms);
+				message.WriteUInt16(algorithms.Length);
+				message.WriteBytes(algorithms);
 			}
 			List<Certificate4> authorities = KeyCertificateCodec.LoadSystemCertificates(SystemCaBundles, true);
-			int lengthPos = message.y();
-			message.Z(0); // length is written later
+			int lengthPos = message.GetPosition();
+			message.WriteUInt16(0); // length is written later
 			int total = 0;
 			for (int i = 0; i < authorities.Count; i++) {
 				byte[] name = DistinguishedName2.EncodeName(authorities[i].GetSubjectName());
 
-				if (message.y() + name.Length + 2 > 16384) {
+				if (message.GetPosition() + name.Length + 2 > 16384) {
 					FireStatus("CA certificates list exceeds 16K. The list will be truncated.");
 					break;
 				}
-				message.Z(name.Length);
-				message.f(name);
+				message.WriteUInt16(name.Length);
+				message.WriteBytes(name);
 				total += name.Length + 2;
 			}
-			message.R(lengthPos, (long)total);
+			message.PutUInt16At(lengthPos, (long)total);
 			SendHandshake(message);
 			state = 3;
 			FireStatus("CertificateRequest message sent");
@@ -3326,18 +3326,18 @@ namespace CloudStorage2 {
 		private void SendTls13CertificateRequest() { // CertificateRequest
 			ByteReader message = NewHandshakeMessage(13);
 			int contextLength = handshakeState.SignatureInput != null ? handshakeState.SignatureInput.Length : 0;
-			message.G(contextLength);
-			if (contextLength > 0) message.f(handshakeState.SignatureInput);
+			message.WriteUInt8(contextLength);
+			if (contextLength > 0) message.WriteBytes(handshakeState.SignatureInput);
 			ByteReader extension = new ByteReader();
-			extension.Z(13); // signature_algorithms
+			extension.WriteUInt16(13); // signature_algorithms
 			string[] names = ByteArrayHelper.M(tls13SignatureAlgorithms, ",", true, false);
-			extension.Z((names.Length * 2) + 2);
-			extension.Z(names.Length * 2);
+			extension.WriteUInt16((names.Length * 2) + 2);
+			extension.WriteUInt16(names.Length * 2);
 			for (int i = 0; i < names.Length; i++) {
-				extension.Z(TlsUtilities.SignatureSchemeFromName(names[i]));
+				extension.WriteUInt16(TlsUtilities.SignatureSchemeFromName(names[i]));
 			}
-			message.Z(extension.G());
-			message.f(extension.u());
+			message.WriteUInt16(extension.GetLength());
+			message.WriteBytes(extension.ToArray());
 			
 			SendHandshake(message);
 			FireStatus("CertificateRequest message sent");
@@ -3345,7 +3345,7 @@ namespace CloudStorage2 {
 		private void SendChangeCipherSpec() {
 			// switch the write state to our current one
 			ByteReader payload = new ByteReader();
-			payload.G(1);
+			payload.WriteUInt8(1);
 			SendRecordPayload((byte)20, handshakeState.ProtocolVersion, payload);
 			if (serverMode) {
 				session = new SessionEntry(handshakeState.SessionId, handshakeState.ClientRandom);
@@ -3367,11 +3367,11 @@ namespace CloudStorage2 {
 			ByteReader message = NewHandshakeMessage(20); // Finished
 			if (this.IsServerMode()) {
 				clientVerifyData = ComputeVerifyData(hs, label, true);
-				message.f(clientVerifyData);
+				message.WriteBytes(clientVerifyData);
 			}
 			else {
 				serverVerifyData = ComputeVerifyData(hs, label, true);	// for renegotiation
-				message.f(serverVerifyData);
+				message.WriteBytes(serverVerifyData);
 			}
 			SendHandshake(message);
 			FireStatus("Finished message sent");
@@ -3389,24 +3389,24 @@ namespace CloudStorage2 {
 		}
 		private void SendAlert(int level, int description) { // send alert
 			ByteReader payload = new ByteReader(2);
-			payload.G(level); // alert level
-			payload.G(description);
+			payload.WriteUInt8(level); // alert level
+			payload.WriteUInt8(description);
 			short version = handshakeState != null ? handshakeState.ProtocolVersion : this.activeState.ProtocolVersion;
 			SendRecordPayload((byte)21, version, payload);
 		}
 		private byte[] GetHandshakeMessages() {
-			return handshakeMessages.u();
+			return handshakeMessages.ToArray();
 		}
 		private void SendCertificate() {
 			ByteReader message = NewHandshakeMessage(11);
 			if (isTls13) {
-				message.G(handshakeState.SignatureInput == null ? 0 : handshakeState.SignatureInput.Length);
+				message.WriteUInt8(handshakeState.SignatureInput == null ? 0 : handshakeState.SignatureInput.Length);
 				if (handshakeState.SignatureInput != null) {
-					message.f(handshakeState.SignatureInput);
+					message.WriteBytes(handshakeState.SignatureInput);
 				}
 			}
 			if (localCertificate == null) {
-				message.dd(0); // empty certificate list
+				message.WriteUInt24(0); // empty certificate list
 				if (handshakeState.IsServer && handshakeState.IsResumed) FireStatus("Client certificate is not specified.");
 			}
 			else {
@@ -3453,16 +3453,16 @@ namespace CloudStorage2 {
 					}
 					byte[] encoded = chain[i].GetRawCertificate();
 					if (encoded != null && encoded.Length != 0) {
-						certificates.dd(encoded.Length);
-						certificates.f(encoded);
+						certificates.WriteUInt24(encoded.Length);
+						certificates.WriteBytes(encoded);
 						if (isTls13) { // TLS1.3, CertificateEntry
 							int extensionsLength = 0;
-							certificates.Z(extensionsLength); // empty extensions
+							certificates.WriteUInt16(extensionsLength); // empty extensions
 						}
 					}
 				}
-				message.dd(certificates.G());
-				message.b(certificates.S(), 0, certificates.G());
+				message.WriteUInt24(certificates.GetLength());
+				message.WriteBytes(certificates.GetContent(), 0, certificates.GetLength());
 				localSignatureScheme = localCertificate.GetHashAlgorithm();
 			}
 			SendHandshake(message);
@@ -3497,14 +3497,14 @@ namespace CloudStorage2 {
 			byte[] exponent = HandshakeState.StripLeadingZero(parameters.Exponent);
 			handshakeState.SetRsaParameters(parameters);
 			ByteReader parametersData = new ByteReader(modulus.Length + exponent.Length + 4);
-			parametersData.Z(modulus.Length);
-			parametersData.f(modulus);
-			parametersData.Z(exponent.Length);
-			parametersData.f(exponent);
-			byte[] data = parametersData.u();
+			parametersData.WriteUInt16(modulus.Length);
+			parametersData.WriteBytes(modulus);
+			parametersData.WriteUInt16(exponent.Length);
+			parametersData.WriteBytes(exponent);
+			byte[] data = parametersData.ToArray();
 			// Write transient RSA parameters
 			ByteReader message = NewHandshakeMessage(12); // ServerKeyExchange
-			message.f(data);
+			message.WriteBytes(data);
 			bool isRsa = handshakeState.ReadState.Transform.IsRsaKeyExchange();
 			string hashName = isRsa ? "MD5SHA1" : "SHA1";
 			// sign with private key
@@ -3512,11 +3512,11 @@ namespace CloudStorage2 {
 				string algorithm = "sha1";
 				if (isRsa && handshakeState.HashIndex == 1) { algorithm = "sha256"; hashName = "SHA256"; }
 				if (isRsa && handshakeState.HashIndex == 2) { algorithm = "sha384"; hashName = "SHA384"; }
-				message.f(BuildSignatureAlgorithms(algorithm + (isRsa ? "-rsa" : "-dsa")));
+				message.WriteBytes(BuildSignatureAlgorithms(algorithm + (isRsa ? "-rsa" : "-dsa")));
 			}
 			byte[] signature = SignKeyExchange(data, hashName);
-			message.Z(signature.Length);
-			message.f(signature);
+			message.WriteUInt16(signature.Length);
+			message.WriteBytes(signature);
 			SendHandshake(message);
 			FireStatus("ServerKeyExchange message with ephemeral RSA keys sent");
 			localSignatureScheme = FormatSignatureScheme(handshakeState.Certificate, hashName, false);
@@ -3528,16 +3528,16 @@ namespace CloudStorage2 {
 			byte[] generator = exchange.GetGeneratorBytes();
 			byte[] publicKey = HandshakeState.StripLeadingZero(exchange.GetPublicKeyBytes());
 			ByteReader parametersData = new ByteReader(prime.Length + generator.Length + publicKey.Length + 6);
-			parametersData.Z(prime.Length);
-			parametersData.f(prime);
-			parametersData.Z(generator.Length);
-			parametersData.f(generator);
-			parametersData.Z(publicKey.Length);
-			parametersData.f(publicKey);
-			byte[] data = parametersData.u();
+			parametersData.WriteUInt16(prime.Length);
+			parametersData.WriteBytes(prime);
+			parametersData.WriteUInt16(generator.Length);
+			parametersData.WriteBytes(generator);
+			parametersData.WriteUInt16(publicKey.Length);
+			parametersData.WriteBytes(publicKey);
+			byte[] data = parametersData.ToArray();
 			ByteReader message = NewHandshakeMessage(12);
 			// write Diffie-Hellman values
-			message.f(data);
+			message.WriteBytes(data);
 			// write signature
 			if (!handshakeState.ReadState.Transform.IsAnonymousDh()) { 
 				bool isRsa = handshakeState.ReadState.Transform.IsRsaKeyExchange();
@@ -3546,11 +3546,11 @@ namespace CloudStorage2 {
 					string algorithm = "sha1";
 					if (isRsa && handshakeState.HashIndex == 1) { algorithm = "sha256"; hashName = "SHA256"; }
 					if (isRsa && handshakeState.HashIndex == 2) { algorithm = "sha384"; hashName = "SHA384"; }
-					message.f(BuildSignatureAlgorithms(algorithm + (isRsa ? "-rsa" : "-dsa")));
+					message.WriteBytes(BuildSignatureAlgorithms(algorithm + (isRsa ? "-rsa" : "-dsa")));
 				}
 				byte[] signature = SignKeyExchange(data, hashName);
-				message.Z(signature.Length);
-				message.f(signature);
+				message.WriteUInt16(signature.Length);
+				message.WriteBytes(signature);
 				localSignatureScheme = FormatSignatureScheme(handshakeState.Certificate, hashName, false);
 			}
 			handshakeState.SigningKey = exchange;
@@ -3562,13 +3562,13 @@ namespace CloudStorage2 {
 			ecdh.Prepare();
 			byte[] publicKey = ecdh.GetPublicKeyBytes();
 			ByteReader parametersData = new ByteReader();
-			parametersData.G(3); // named_curve
-			parametersData.Z(ecdh.GetTlsCurveId());
-			parametersData.G(publicKey.Length);
-			parametersData.f(publicKey);
-			byte[] data = parametersData.u();
+			parametersData.WriteUInt8(3); // named_curve
+			parametersData.WriteUInt16(ecdh.GetTlsCurveId());
+			parametersData.WriteUInt8(publicKey.Length);
+			parametersData.WriteBytes(publicKey);
+			byte[] data = parametersData.ToArray();
 			ByteReader message = NewHandshakeMessage(12);
-			message.f(data);
+			message.WriteBytes(data);
 			// signature
 			if (!handshakeState.ReadState.Transform.IsAnonymousDh()) {
 				string hashName = "MD5SHA1";
@@ -3587,12 +3587,12 @@ namespace CloudStorage2 {
 						hashName = "sha1";
 					}
 					int signatureId = (handshakeState.ReadState.Transform.GetKeyExchangeType() == 11) ? 3 : 1;
-					message.G(hashId); // sha1=2, sha256=4, sha384=5
-					message.G(signatureId); // 3=ecdsa 1=rsa
+					message.WriteUInt8(hashId); // sha1=2, sha256=4, sha384=5
+					message.WriteUInt8(signatureId); // 3=ecdsa 1=rsa
 				}
 				byte[] signature = SignKeyExchange(data, hashName);
-				message.Z(signature.Length);
-				message.f(signature);
+				message.WriteUInt16(signature.Length);
+				message.WriteBytes(signature);
 				localSignatureScheme = FormatSignatureScheme(handshakeState.Certificate, hashName, false);
 			}
 			SendHandshake(message); // ServerKeyExchange
@@ -3629,8 +3629,8 @@ namespace CloudStorage2 {
 			byte[] publicKey = handshakeState.SigningKey.GetPublicKeyBytes();
 			int keyLength = publicKey.Length;
 			ByteReader message = NewHandshakeMessage(16);
-			message.G(keyLength); // length 1 byte
-			message.f(publicKey);
+			message.WriteUInt8(keyLength); // length 1 byte
+			message.WriteBytes(publicKey);
 			SendHandshake(message);
 			FireStatus("ClientKeyExchange message with Elliptic Curve Diffie-Hellman public key sent");
 			
@@ -3644,12 +3644,12 @@ namespace CloudStorage2 {
 			byte[] publicKey = handshakeState.SigningKey.GetPublicKeyPadded();
 			ByteReader message = NewHandshakeMessage(16);
 			if ((publicKey.Length & 1) != 0) {
-				message.Z(publicKey.Length - 1);
-				message.b(publicKey, 1, publicKey.Length - 1);
+				message.WriteUInt16(publicKey.Length - 1);
+				message.WriteBytes(publicKey, 1, publicKey.Length - 1);
 			}
 			else {
-				message.Z(publicKey.Length);
-				message.f(publicKey);
+				message.WriteUInt16(publicKey.Length);
+				message.WriteBytes(publicKey);
 			}
 			SendHandshake(message);
 			FireStatus("ClientKeyExchange message with Diffie-Hellman public key sent");
@@ -3687,14 +3687,14 @@ namespace CloudStorage2 {
 				string algorithm = "sha1";
 				if (isRsa && handshakeState.HashIndex == 1) algorithm = "sha256";
 				if (isRsa && handshakeState.HashIndex == 2) algorithm = "sha384";
-				message.f(BuildSignatureAlgorithms(algorithm + (isRsa ? "-rsa" : "-dsa")));
+				message.WriteBytes(BuildSignatureAlgorithms(algorithm + (isRsa ? "-rsa" : "-dsa")));
 				localSignatureScheme = FormatSignatureScheme(handshakeState.Certificate, algorithm, false);
 			}
 			else if (handshakeState.IsTls13()) {
-				message.Z(handshakeState.PeerSignatureScheme);
+				message.WriteUInt16(handshakeState.PeerSignatureScheme);
 			}
-			message.Z(signature.Length);
-			message.f(signature);
+			message.WriteUInt16(signature.Length);
+			message.WriteBytes(signature);
 			SendHandshake(message);
 		}
 		private byte[] ComputeVerifyData(HandshakeState hs, byte[] label, bool local) {
@@ -3724,13 +3724,13 @@ namespace CloudStorage2 {
 			HashAlgorithm md5 = CryptoUtilities.CreateHashAlgorithmFromProvider("MD5");
 			HashAlgorithm sha1 = CryptoUtilities.CreateHashAlgorithmFromProvider("SHA1");
 			ByteReader data = new ByteReader();
-			data.f(messages);
+			data.WriteBytes(messages);
 			if (sender != null) {
-				data.f(sender);
+				data.WriteBytes(sender);
 			}
-			data.f(masterSecret);
-			byte[] md5Hash = HashThree(md5, masterSecret, CipherSuite.OuterPadMd5, HashTwo(md5, data.u(), CipherSuite.InnerPadMd5));
-			byte[] sha1Hash = HashThree(sha1, masterSecret, CipherSuite.OuterPadSha1, HashTwo(sha1, data.u(), CipherSuite.InnerPadSha1));
+			data.WriteBytes(masterSecret);
+			byte[] md5Hash = HashThree(md5, masterSecret, CipherSuite.OuterPadMd5, HashTwo(md5, data.ToArray(), CipherSuite.InnerPadMd5));
+			byte[] sha1Hash = HashThree(sha1, masterSecret, CipherSuite.OuterPadSha1, HashTwo(sha1, data.ToArray(), CipherSuite.InnerPadSha1));
 			return TlsUtilities.ConcatBytes(md5Hash, sha1Hash);
 		}
 		private void ComputeMasterSecret(byte[] preMaster) {
@@ -3808,13 +3808,13 @@ namespace CloudStorage2 {
 				}
 			}
 			ByteReader random = new ByteReader();
-			random.dR(ArrayHelper.n() / 1000L); // time measured in seconds
-			random.dh(28);	// 28 random bytes
+			random.WriteLongAsUInt32(ArrayHelper.n() / 1000L); // time measured in seconds
+			random.WriteRandomBytes(28);	// 28 random bytes
 			if (serverMode) {
-				hs.ServerRandom = random.u();
+				hs.ServerRandom = random.ToArray();
 			}
 			else {
-				hs.PreMasterSecret = random.u(); 
+				hs.PreMasterSecret = random.ToArray(); 
 			}
 			return hs;
 		}
@@ -3829,10 +3829,10 @@ namespace CloudStorage2 {
 					2 * (suite.GetKeyLength() + 4));
 				DebugHexDump("Key Block", keyBlock);
 				ByteReader keys = new ByteReader(keyBlock);
-				byte[] clientKey = keys.dL(suite.GetKeyLength());
-				byte[] serverKey = keys.dL(suite.GetKeyLength());
-				byte[] clientIv = keys.dL(4);
-				byte[] serverIv = keys.dL(4);
+				byte[] clientKey = keys.ReadBytes(suite.GetKeyLength());
+				byte[] serverKey = keys.ReadBytes(suite.GetKeyLength());
+				byte[] clientIv = keys.ReadBytes(4);
+				byte[] serverIv = keys.ReadBytes(4);
 				hs.SetEncryptionKeys(clientKey, CryptoBase.EmptyBytes);
 				hs.SetDecryptionKeys(serverKey, CryptoBase.EmptyBytes);
 				hs.SetNonces(clientIv, serverIv);
@@ -3843,12 +3843,12 @@ namespace CloudStorage2 {
 					256); // MAX_KEY_BLOCK_LENGTH
 				DebugHexDump("Key Block", keyBlock);
 				ByteReader keys = new ByteReader(keyBlock);
-				byte[] clientMacKey = keys.dL(suite.GetMacLength());
+				byte[] clientMacKey = keys.ReadBytes(suite.GetMacLength());
 				DebugHexDump("Client MAC Key", clientMacKey);
-				byte[] serverMacKey = keys.dL(suite.GetMacLength());
+				byte[] serverMacKey = keys.ReadBytes(suite.GetMacLength());
 				DebugHexDump("Server MAC Key", serverMacKey);
-				byte[] clientKey = keys.dL(suite.GetKeyLength());
-				byte[] serverKey = keys.dL(suite.GetKeyLength());
+				byte[] clientKey = keys.ReadBytes(suite.GetKeyLength());
+				byte[] serverKey = keys.ReadBytes(suite.GetKeyLength());
 				if (suite.IsDesFamily()) {
 					seed = TlsUtilities.ConcatBytes(hs.ServerRandom, hs.PreMasterSecret);
 					clientKey = hs.ComputeTlsPrfWithLabel(clientKey, TlsUtilities.ClientWriteKeyLabel, seed, 
@@ -3861,8 +3861,8 @@ namespace CloudStorage2 {
 						2 * suite.GetExplicitNonceLength()));
 				}
 			
-				byte[] clientIv = keys.dL(suite.GetExplicitNonceLength());
-				byte[] serverIv = keys.dL(suite.GetExplicitNonceLength());
+				byte[] clientIv = keys.ReadBytes(suite.GetExplicitNonceLength());
+				byte[] serverIv = keys.ReadBytes(suite.GetExplicitNonceLength());
 				DebugHexDump("Client Encryption Key", clientKey);
 				DebugHexDump("Server Encryption Key", serverKey);
 				DebugHexDump("Client IV", clientIv);
@@ -3933,7 +3933,7 @@ namespace CloudStorage2 {
 		}
 		private void AppendMac(byte[] buffer, ByteReader output, long sequence, byte contentType) {
 			byte[] mac = ComputeRecordMac(this.activeState.WriteState, buffer, 0, buffer.Length, sequence, contentType);
-			output.f(mac);
+			output.WriteBytes(mac);
 		}
 		private byte[] ComputeRecordMac(RecordState recordState, byte[] buffer, int pos, int count, long sequence, byte contentType) {
 			if (this.activeState.IsAtLeastTls10()) {
@@ -3945,26 +3945,26 @@ namespace CloudStorage2 {
 		}
 		private byte[] ComputeTlsMac(RecordState recordState, byte[] buffer, int pos, int count, long sequence, byte contentType) {
 			ByteReader data = new ByteReader(13 + count);
-			data.dU(sequence);
-			data.t(contentType);
-			data.@do(this.activeState.ProtocolVersion);
-			data.Z(count);
-			data.b(buffer, pos, count);
-			return recordState.Transform.ComputeMac(data.u());
+			data.WriteUInt64(sequence);
+			data.AppendByte(contentType);
+			data.WriteInt16(this.activeState.ProtocolVersion);
+			data.WriteUInt16(count);
+			data.WriteBytes(buffer, pos, count);
+			return recordState.Transform.ComputeMac(data.ToArray());
 		}
 		private byte[] ComputeSsl3Mac(RecordState recordState, byte[] buffer, int pos, int count, long sequence, byte contentType) {
 			CipherSuite suite = recordState.Transform;
 			byte[] macKey = suite.GetMacKey();
 			byte[] innerPad = suite.GetInnerPad();
 			ByteReader data = new ByteReader(macKey.Length + 8 + 1 + 2 + count + innerPad.Length);
-			data.f(macKey);
-			data.f(innerPad);
-			data.dU(sequence);
-			data.t(contentType);
-			data.Z(count);
-			data.b(buffer, pos, count);
+			data.WriteBytes(macKey);
+			data.WriteBytes(innerPad);
+			data.WriteUInt64(sequence);
+			data.AppendByte(contentType);
+			data.WriteUInt16(count);
+			data.WriteBytes(buffer, pos, count);
 			string hashName = suite.GetHashName();
-			byte[] innerHash = HashData(hashName, data.u());
+			byte[] innerHash = HashData(hashName, data.ToArray());
 			byte[] outer = TlsUtilities.ConcatThreeBytes(macKey, suite.GetOuterPad(), innerHash);
 			return HashData(hashName, outer);
 		}
@@ -3976,7 +3976,7 @@ namespace CloudStorage2 {
 			byte[] hash = TlsUtilities.ConcatThreeBytes(handshakeState.ServerRandom, handshakeState.PreMasterSecret, data);
 			HashAlgorithm algorithm = CreateSignatureHash(hashName);
 			hash = algorithm.ComputeHash(hash);
-			byte[] signature = reader.dL(reader.Q());
+			byte[] signature = reader.ReadBytes(reader.ReadInt16());
 			if (!handshakeState.VerifySignatureExplicit(hash, signature, hashName, pss)) {
 				SendAlert(1, 40);
 				throw new CryptoException(276, "Failed to verify key exchange signature");
@@ -4077,7 +4077,7 @@ namespace CloudStorage2 {
 				// build the hello with the placeholder binder and compute the real binder
 				ByteReader hello = BuildClientHello();
 				SetHandshakeLength(hello);
-				pskBinder = ComputePskBinder(hello.u(), suite, session.GetMasterSecret(),
+				pskBinder = ComputePskBinder(hello.ToArray(), suite, session.GetMasterSecret(),
 					session.GetTicketData());
 				pskNonce = session.GetTicketData();
 				pskResumptionSecret = session.GetMasterSecret();
@@ -4102,7 +4102,7 @@ namespace CloudStorage2 {
 			byte[] binderKey = CipherSuite.ComputeTlsPrf(suite.GetMacId(), earlySecret, TlsUtilities.ResBinderLabel, HashData(suite.GetHashName(), CryptoBase.EmptyBytes),
 				TlsUtilities.EmptyLabel);
 
-			byte[] helloHash = HashData(suite.GetHashName(), truncated.u());
+			byte[] helloHash = HashData(suite.GetHashName(), truncated.ToArray());
 			
 			byte[] finishedKey = CipherSuite.ComputePrf(suite.GetMacId(), binderKey,
 				TlsUtilities.FinishedLabel, CryptoBase.EmptyBytes, 
@@ -4119,17 +4119,17 @@ namespace CloudStorage2 {
 				ObjectList ages = new ObjectList();
 				ObjectList binders = new ObjectList();
 				ByteReader reader = new ByteReader(data);
-				int length = reader.Q();
+				int length = reader.ReadInt16();
 				while (length > 0) {
-					int identityLength = reader.Q();
-					identities.Add(reader.dL(identityLength));
-					ages.Add(reader.t());
+					int identityLength = reader.ReadInt16();
+					identities.Add(reader.ReadBytes(identityLength));
+					ages.Add(reader.ReadInt32());
 					length -= 2 + identityLength + 4;
 				}
-				length = reader.Q();
+				length = reader.ReadInt16();
 				while (length > 0) {
-					int binderLength = reader.X();
-					binders.Add(reader.dL(binderLength));
+					int binderLength = reader.ReadByte();
+					binders.Add(reader.ReadBytes(binderLength));
 					length -= 1 + binderLength;
 				}
 				if (identities.Count != binders.Count) {
@@ -4174,24 +4174,24 @@ namespace CloudStorage2 {
 			
 			byte[] iv = CryptoEngine2.GenerateRandomBytes(16); // generate iv
 			ByteReader content = new ByteReader();
-			content.Z(772);
-			content.Z(suiteId);
-			content.Z(secret.Length);
-			content.f(secret);
-			content.dR(created);
+			content.WriteUInt16(772);
+			content.WriteUInt16(suiteId);
+			content.WriteUInt16(secret.Length);
+			content.WriteBytes(secret);
+			content.WriteLongAsUInt32(created);
 			CryptoEngine2 cipher = new CryptoEngine2();
 			cipher.InitializeCipher("AES", encryptionKey, iv, false, TicketCipherMode, PaddingMode.None);
-			byte[] encrypted = cipher.DecryptBlock(content.u(), 0, content.G(), true);
+			byte[] encrypted = cipher.DecryptBlock(content.ToArray(), 0, content.GetLength(), true);
 			ByteReader ticket = new ByteReader();
-			ticket.f(ByteArrayHelper.df("TLS13 Ticket Key"));
-			ticket.f(iv);
-			ticket.Z(encrypted.Length);
-			ticket.f(encrypted);
+			ticket.WriteBytes(ByteArrayHelper.df("TLS13 Ticket Key"));
+			ticket.WriteBytes(iv);
+			ticket.WriteUInt16(encrypted.Length);
+			ticket.WriteBytes(encrypted);
 			CryptoEngine2 hmac = new CryptoEngine2();
 			hmac.InitializeHmac("HMACSHA256", macKey);
-			hmac.UpdateHmac(ticket.u(), true);
-			ticket.f(hmac.FinalizeHmac());
-			return ticket.u();
+			hmac.UpdateHmac(ticket.ToArray(), true);
+			ticket.WriteBytes(hmac.FinalizeHmac());
+			return ticket.ToArray();
 		}
 		private byte[] OpenTicket(byte[] ticket, int[] suiteId, long[] created) {
 			// encryption key (128 bits) and mac key
@@ -4199,10 +4199,10 @@ namespace CloudStorage2 {
 			byte[] macKey = ByteArrayHelper.b(ticketKey, 16, 16);
 			
 			ByteReader reader = new ByteReader(ticket, 0, ticket.Length);
-			byte[] label = reader.dL(16);
-			byte[] iv = reader.dL(16);
-			byte[] encrypted = reader.dL(reader.Q());
-			byte[] mac = reader.dL(32);
+			byte[] label = reader.ReadBytes(16);
+			byte[] iv = reader.ReadBytes(16);
+			byte[] encrypted = reader.ReadBytes(reader.ReadInt16());
+			byte[] mac = reader.ReadBytes(32);
 			byte[] signedPart = ByteArrayHelper.b(ticket, 0, 34 + encrypted.Length);
 			CryptoEngine2 hmac = new CryptoEngine2();
 			hmac.InitializeHmac("HMACSHA256", macKey);
@@ -4214,10 +4214,10 @@ namespace CloudStorage2 {
 			cipher.InitializeCipher("AES", encryptionKey, iv, false, TicketCipherMode, PaddingMode.None);
 			byte[] content = cipher.DecryptBlock(encrypted, 0, encrypted.Length, true);
 			reader = new ByteReader(content);
-			int version = reader.Q();
-			suiteId[0] = reader.Q();
-			byte[] secret = reader.dL(reader.Q());
-			created[0] = reader.t();
+			int version = reader.ReadInt16();
+			suiteId[0] = reader.ReadInt16();
+			byte[] secret = reader.ReadBytes(reader.ReadInt16());
+			created[0] = reader.ReadInt32();
 			return secret;
 		}
 		private void WriteKeyLog(string label, byte[] random, byte[] secret) { // write log file.
@@ -4355,8 +4355,8 @@ namespace CloudStorage2 {
 		}
 		internal void TraceRecord(ByteReader record, ByteReader encrypted, bool outgoing) { // logging for outgoing(true) or incoming(false)
 			if (!captureTrace) return;
-			byte[] plain = record.u();
-			byte[] raw = encrypted != null ? encrypted.u() : CryptoBase.EmptyBytes;
+			byte[] plain = record.ToArray();
+			byte[] raw = encrypted != null ? encrypted.ToArray() : CryptoBase.EmptyBytes;
 			TextBuffer output = new TextBuffer(), description = new TextBuffer();
 			int contentType = plain[0];
 			if (contentType == 22) {

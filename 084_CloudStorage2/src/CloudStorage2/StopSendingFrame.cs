@@ -26,7 +26,7 @@ namespace CloudStorage2
 
     public override void WriteTo(VarIntBuffer writer)
     {
-      writer.G( 5 );
+      writer.WriteUInt8( 5 );
       writer.WriteVarInt( StreamId );
       writer.WriteVarInt( AppErrorCode );
     }

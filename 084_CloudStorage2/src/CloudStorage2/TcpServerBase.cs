@@ -48,45 +48,45 @@ namespace CloudStorage2
         {
             // BindExclusively and ShareLocalPort are inverse views of the same exclusiveAddress
             // flag.
-            if (setting.n("BindExclusively"))
+            if (setting.NameEquals("BindExclusively"))
             {
-                if (setting.t())
+                if (setting.AsksForValue())
                 {
                     return this.GetAlpnProtocols().ToString();
                 }
                 else
                 {
-                    this.SetExclusiveAddress(setting.R());
+                    this.SetExclusiveAddress(setting.ValueAsBool());
                 }
             }
-            else if (setting.n("ShareLocalPort"))
+            else if (setting.NameEquals("ShareLocalPort"))
             {
-                if (setting.t())
+                if (setting.AsksForValue())
                 {
                     return this.GetAlpnProtocols() ? "false" : "true";
                 }
                 else
                 {
-                    this.SetExclusiveAddress(!setting.R());
+                    this.SetExclusiveAddress(!setting.ValueAsBool());
                 }
             }
-            else if (setting.n("ServerSocketHandle"))
+            else if (setting.NameEquals("ServerSocketHandle"))
             {
-                if (setting.t())
+                if (setting.AsksForValue())
                 {
                     // Empty when there is no socket or its handle is zero.
                     return !(this.serverSocket == null || this.serverSocket.Handle == System.IntPtr.Zero) ? this.serverSocket.Handle.ToString() : "";
                 }
             }
-            else if (setting.n("UseBackgroundThread"))
+            else if (setting.NameEquals("UseBackgroundThread"))
             {
-                if (setting.t())
+                if (setting.AsksForValue())
                 {
                     return this.useBackgroundThread.ToString();
                 }
                 else
                 {
-                    this.useBackgroundThread = setting.R();
+                    this.useBackgroundThread = setting.ValueAsBool();
                 }
             }
             else

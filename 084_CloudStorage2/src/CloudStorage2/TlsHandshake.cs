@@ -312,15 +312,15 @@ namespace CloudStorage2
          {
             ByteReader pseudoPacket = new ByteReader();
 
-            pseudoPacket.G(connectionId.Length);
-            pseudoPacket.f(connectionId);
-            pseudoPacket.f(packet);
+            pseudoPacket.WriteUInt8(connectionId.Length);
+            pseudoPacket.WriteBytes(connectionId);
+            pseudoPacket.WriteBytes(packet);
 
             CipherSuite suite = PacketProtection.CreateAes128Suite();
 				if ((object) suite.GetCipher() is PrimitiveGcmCipher)
 				  ((PrimitiveGcmCipher)(object)suite.GetCipher()).SetStateFlag(false);
             suite.InitializeCipher( retryKey, CryptoBase.EmptyBytes );
-            suite.UpdateAeadState( retryNonce, pseudoPacket.u(), null );
+            suite.UpdateAeadState( retryNonce, pseudoPacket.ToArray(), null );
             return suite.EncryptBlock( CryptoBase.EmptyBytes );
          }
          catch (System.Exception)

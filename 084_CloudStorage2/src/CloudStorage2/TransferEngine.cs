@@ -318,172 +318,172 @@ namespace CloudStorage2
 
 		protected internal override async Task<string> SendRequestAsync(ApiRequest request)
 		{
-			if (request.n("AccumulatePages"))
+			if (request.NameEquals("AccumulatePages"))
 			{
-				if (request.t())
+				if (request.AsksForValue())
 				{
 					return AccumulatePages ? "True" : "False";
 				}
 				else
 				{
-					AccumulatePages = request.R();
+					AccumulatePages = request.ValueAsBool();
 				}
 			}
-			else if (request.n("AllowTransferEventOnly"))
+			else if (request.NameEquals("AllowTransferEventOnly"))
 			{
-				if (request.t())
+				if (request.AsksForValue())
 				{
 					return allowTransferEventOnly ? "True" : "False";
 				}
 				else
 				{
-					allowTransferEventOnly = request.R();
+					allowTransferEventOnly = request.ValueAsBool();
 				}
 			}
-			else if (request.n("DownloadTempFile"))
+			else if (request.NameEquals("DownloadTempFile"))
 			{
-				if (request.t())
+				if (request.AsksForValue())
 				{
 					return DownloadTempFile.t();
 				}
 				else
 				{
-					DownloadTempFile.y(request.P());	
+					DownloadTempFile.y(request.ValueText());	
 				}
 			}
-			else if (request.n("EncryptionIV"))
+			else if (request.NameEquals("EncryptionIV"))
 			{
-				if (request.t())
+				if (request.AsksForValue())
 				{
 					return GetEncryptionIV();
 				}
 				else
 				{
-					PatchAsync(request.P());
+					PatchAsync(request.ValueText());
 				}
 			}
-			else if (request.n("EncryptionKey"))
+			else if (request.NameEquals("EncryptionKey"))
 			{
-				if (request.t())
+				if (request.AsksForValue())
 				{
 					return GetEncryptionKey();
 				}
 				else
 				{
-					SetEncryptionKey(request.P());
+					SetEncryptionKey(request.ValueText());
 				}
 			}
-			else if (request.n("EncryptionPasswordKDF"))
+			else if (request.NameEquals("EncryptionPasswordKDF"))
 			{
-				if (request.t())
+				if (request.AsksForValue())
 				{
 					return GetKdfAlgorithm().ToString();
 				}
 				else
 				{
-					SetKdfAlgorithm(request.D());
+					SetKdfAlgorithm(request.ValueAsInt());
 				}
 			}
-			else if (request.n("FragmentSize"))
+			else if (request.NameEquals("FragmentSize"))
 			{
-				if (request.t())
+				if (request.AsksForValue())
 				{
 					return GetFragmentSize().ToString();
 				}
 				else
 				{
-					SetFragmentSize(request.D());
+					SetFragmentSize(request.ValueAsInt());
 				}
 			}
-			else if (request.n("Interrupt"))
+			else if (request.NameEquals("Interrupt"))
 			{
-				if (request.t())
+				if (request.AsksForValue())
 				{
 					await base.FlushAsync();
 				}
 			}
-			else if (request.n("ProgressAbsolute"))
+			else if (request.NameEquals("ProgressAbsolute"))
 			{
-				if (request.t())
+				if (request.AsksForValue())
 				{
 					return ProgressAbsolute ? "True" : "False";
 				}
 				else
 				{
-					ProgressAbsolute = request.R();
+					ProgressAbsolute = request.ValueAsBool();
 				}
 			}
-			else if (request.n("ProgressStep"))
+			else if (request.NameEquals("ProgressStep"))
 			{
-				if (request.t())
+				if (request.AsksForValue())
 				{
 					return GetProgressStep().ToString();
 				}
 				else
 				{
-					SetProgressStep(request.D());
+					SetProgressStep(request.ValueAsInt());
 				}
 			}
-			else if (request.n("RawRequest") || request.n("FullRequest"))
+			else if (request.NameEquals("RawRequest") || request.NameEquals("FullRequest"))
 			{
 				if (!HasCookieJar())
 					throw new CodecException(602, "You must set TransferredRequest to On first.");
-				if (request.t())
+				if (request.AsksForValue())
 				{
 					return RawRequest.t();
 				}
 			}
-			else if (request.n("RawResponse") || request.n("FullResponse"))
+			else if (request.NameEquals("RawResponse") || request.NameEquals("FullResponse"))
 			{
 				if (!HasCookieJar())
 					throw new CodecException(602, "You must set TransferredRequest to On first.");
-				if (request.t())
+				if (request.AsksForValue())
 				{
 					return RawResponse.t();
 				}
 			}
-			else if (request.n("TempPath"))
+			else if (request.NameEquals("TempPath"))
 			{
-				if (request.t())
+				if (request.AsksForValue())
 				{
 					return TempPath.t();
 				}
 				else
 				{
-					TempPath.y(request.P());
+					TempPath.y(request.ValueText());
 				}
 			}
-			else if (request.n("TransferredDataLimit"))
+			else if (request.NameEquals("TransferredDataLimit"))
 			{
-				if (request.t())
+				if (request.AsksForValue())
 				{
 					return TransferredDataLimit.ToString();
 				}
 				else
 				{
-					TransferredDataLimit = request.M();
+					TransferredDataLimit = request.ValueAsLong();
 				}
 			}
-			else if (request.n("UsePlatformHash"))
+			else if (request.NameEquals("UsePlatformHash"))
 			{
-				if (request.t())
+				if (request.AsksForValue())
 				{
 					return UsePlatformHash ? "True" : "False";
 				}
 				else
 				{
-					SetUsePlatformHash(request.R());
+					SetUsePlatformHash(request.ValueAsBool());
 				}
 			}
-			else if (request.n("OAuthResetData"))
+			else if (request.NameEquals("OAuthResetData"))
 			{
-				if (request.t())
+				if (request.AsksForValue())
 				{
 					return OAuthResetData + "";
 				}
 				else
 				{
-					OAuthResetData = request.R();
+					OAuthResetData = request.ValueAsBool();
 				}
 			}
 			else

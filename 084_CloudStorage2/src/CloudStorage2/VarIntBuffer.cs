@@ -34,33 +34,33 @@ namespace CloudStorage2
       {
          if ((value >= 0) && (!(value > 63)))
          {
-            t( (byte) value );
+            AppendByte( (byte) value );
          }
          else
          if ((value >= 0) && (!(value > 16383)))
          {
-            G(( 0xff &( (int) value ) >> 8) | 0x40);
-            G( 0xff & (int) value );
+            WriteUInt8(( 0xff &( (int) value ) >> 8) | 0x40);
+            WriteUInt8( 0xff & (int) value );
          }
          else
          if ((value >= 0) && (!(value > 1073741823)))
          {
-            G( (int) (( value>>24) & 0xff) | 0x80 );
-            G( (int) (( value>>16) & 0xff) );
-            G( (int) (( value>>8) & 0xff) );
-            G( (int) (value & 0xff) );
+            WriteUInt8( (int) (( value>>24) & 0xff) | 0x80 );
+            WriteUInt8( (int) (( value>>16) & 0xff) );
+            WriteUInt8( (int) (( value>>8) & 0xff) );
+            WriteUInt8( (int) (value & 0xff) );
          }
          else
          if ((value >= 0) && (!(value > 4611686018427387903)))
          {
-            G( (int) (( value>>56) & 0xff) | 0xc0 );
-            G( (int) (( value>>48) & 0xff) );
-            G( (int) (( value>>40) & 0xff) );
-            G( (int) (( value>>32) & 0xff) );
-            G( (int) (( value>>24) & 0xff) );
-            G( (int) (( value>>16) & 0xff) );
-            G( (int) (( value>>8) & 0xff) );
-            G( (int) (value & 0xff) );
+            WriteUInt8( (int) (( value>>56) & 0xff) | 0xc0 );
+            WriteUInt8( (int) (( value>>48) & 0xff) );
+            WriteUInt8( (int) (( value>>40) & 0xff) );
+            WriteUInt8( (int) (( value>>32) & 0xff) );
+            WriteUInt8( (int) (( value>>24) & 0xff) );
+            WriteUInt8( (int) (( value>>16) & 0xff) );
+            WriteUInt8( (int) (( value>>8) & 0xff) );
+            WriteUInt8( (int) (value & 0xff) );
          }
          else
          {
@@ -92,7 +92,7 @@ namespace CloudStorage2
 
       public long ReadVarIntWithLength(int[] lengthOut)
       {
-         long value = 0xff & X();
+         long value = 0xff & ReadByte();
          int length = 1 << (((int) value & 0xc0) >> 6);
          value &= 0x3f;
 
@@ -103,13 +103,13 @@ namespace CloudStorage2
             return value;
          else
          if (length == 2)
-            return (value << 8) | (0xff & X());
+            return (value << 8) | (0xff & ReadByte());
          else
          if (length == 4)
-            return (value << 24) | n();
+            return (value << 24) | ReadUInt24();
          else
          if (length == 8)
-            return (value<<56) | dE(7);
+            return (value<<56) | ReadInteger(7);
          else
          throw new CryptoException(-1,  "Failed to decode variable length integer.");
       }
@@ -139,13 +139,13 @@ namespace CloudStorage2
       {
          WriteVarInt( bytes.Length );
          if (bytes.Length != 0)
-            f(bytes);
+            WriteBytes(bytes);
       }
 
       public override void Reset()
       {
-         pbx = 0;
-         pbv = 0;
+         ReadOffset = 0;
+         ContentLength = 0;
       }
 
    } // VarIntBuffer

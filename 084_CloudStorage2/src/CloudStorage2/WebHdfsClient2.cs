@@ -123,21 +123,21 @@ namespace CloudStorage2 {
 
 		protected internal override async Task<string> SendRequestAsync(ApiRequest request) {
 			string result = "";
-			if (request.n("CreatePermission")) {
-				if (request.t()) {
+			if (request.NameEquals("CreatePermission")) {
+				if (request.AsksForValue()) {
 					result = createPermission.t();
 				} else {
-					createPermission.y(request.P());
+					createPermission.y(request.ValueText());
 				}
 			} else {
-				if (request.n("HomeDir") && request.t()) {
+				if (request.NameEquals("HomeDir") && request.AsksForValue()) {
 					await GetHomeDirectoryAsync(this.ContentBuffer); result = this.ContentBuffer.t();
 				} else {
-					if (request.n("RecursiveDelete")) {
-						if (request.t()) {
+					if (request.NameEquals("RecursiveDelete")) {
+						if (request.AsksForValue()) {
 							result = recursiveDelete ? "True" : "False";
 						} else {
-							recursiveDelete = request.R();
+							recursiveDelete = request.ValueAsBool();
 						}
 					} else {
 						result = await BaseSendRequestAsync(request);

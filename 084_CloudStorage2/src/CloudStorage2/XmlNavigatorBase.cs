@@ -78,9 +78,9 @@ namespace CloudStorage2
       // Each setting is read when t() is true and written otherwise. Only XPath and
       // XMLPreserveWhitespace act on a write; the other settings return an empty string and change
       // nothing.
-      if (request.n("XChildCount"))
+      if (request.NameEquals("XChildCount"))
       {
-        if (request.t() == true)
+        if (request.AsksForValue() == true)
         {
           result = GetStatusKind() + "";
         }
@@ -91,11 +91,11 @@ namespace CloudStorage2
       }
       else
       {
-        if (request.n("XChildName"))
+        if (request.NameEquals("XChildName"))
         {
-          if (request.t() == true)
+          if (request.AsksForValue() == true)
           {
-            int index = request.H();
+            int index = request.TargetIndex();
             // An index below zero or at or above the child count gives an empty string rather than
             // an indexing error, so a caller may probe past the last child.
             if (index >= 0 && index < GetStatusKind())
@@ -114,11 +114,11 @@ namespace CloudStorage2
         }
         else
         {
-          if (request.n("XChildXText"))
+          if (request.NameEquals("XChildXText"))
           {
-            if (request.t() == true)
+            if (request.AsksForValue() == true)
             {
-              int index = request.H();
+              int index = request.TargetIndex();
               if (index >= 0 && index < GetStatusKind())
               {
                 result = ((JsonNode)GetKdfAlgorithm()[index]).GetValue();
@@ -135,9 +135,9 @@ namespace CloudStorage2
           }
           else
           {
-            if (request.n("XElement"))
+            if (request.NameEquals("XElement"))
             {
-              if (request.t() == true)
+              if (request.AsksForValue() == true)
               {
                 result = GetElementName();
               }
@@ -148,9 +148,9 @@ namespace CloudStorage2
             }
             else
             {
-              if (request.n("XParent"))
+              if (request.NameEquals("XParent"))
               {
-                if (request.t() == true)
+                if (request.AsksForValue() == true)
                 {
                   result = GetEncryptionPassword();
                 }
@@ -161,9 +161,9 @@ namespace CloudStorage2
               }
               else
               {
-                if (request.n("XPath"))
+                if (request.NameEquals("XPath"))
                 {
-                  if (request.t() == true)
+                  if (request.AsksForValue() == true)
                   {
                     result = GetEncryptionKey();
                   }
@@ -171,15 +171,15 @@ namespace CloudStorage2
                   {
                     // Writing XPath moves the navigator to the given path; reading it returns the
                     // current path from GetNamespace.
-                    GetAsync(request.P());
+                    GetAsync(request.ValueText());
                     result = string.Empty;
                   }
                 }
                 else
                 {
-                  if (request.n("XSubTree"))
+                  if (request.NameEquals("XSubTree"))
                   {
-                    if (request.t() == true)
+                    if (request.AsksForValue() == true)
                     {
                       result = GetLocalFileStore();
                     }
@@ -190,9 +190,9 @@ namespace CloudStorage2
                   }
                   else
                   {
-                    if (request.n("XText"))
+                    if (request.NameEquals("XText"))
                     {
-                      if (request.t() == true)
+                      if (request.AsksForValue() == true)
                       {
                         result = GetProgressStep();
                       }
@@ -203,9 +203,9 @@ namespace CloudStorage2
                     }
                     else
                     {
-                      if (request.n("XMLPreserveWhitespace"))
+                      if (request.NameEquals("XMLPreserveWhitespace"))
                       {
-                        if (request.t() == true)
+                        if (request.AsksForValue() == true)
                         {
                           // Reports the flag as "True" or "False", capitalized, no matter how it
                           // was set.
@@ -216,7 +216,7 @@ namespace CloudStorage2
                           // The new value only takes effect when ApplyParserSettings next runs,
                           // which happens at the start of FinishRequest, so it governs the next
                           // reply that is parsed.
-                          PreserveWhitespace = request.R();
+                          PreserveWhitespace = request.ValueAsBool();
                           result = string.Empty;
                         }
                       }

@@ -403,249 +403,249 @@ namespace CloudStorage2
         protected internal async override Task<string> ProcessConfigItemAsync(ApiRequest request)
         {
             // These names are passed whole to the parser, which both reads and sets them.
-            if (request.n("HTMLComments") || request.n("ErrorOnEmptyAttr") || request.n("CheckPendingException") || request.n("CurrentElementOffset") || request.n("ValidateLessThanSign") || request.n("AllowReservedCharacters"))
+            if (request.NameEquals("HTMLComments") || request.NameEquals("ErrorOnEmptyAttr") || request.NameEquals("CheckPendingException") || request.NameEquals("CurrentElementOffset") || request.NameEquals("ValidateLessThanSign") || request.NameEquals("AllowReservedCharacters"))
             {
                 string data = await parser.ProcessConfigItemAsync(request);
                 return data;
             }
             else
             {
-                if (request.n("IgnoreBadAttributePrefixes"))
+                if (request.NameEquals("IgnoreBadAttributePrefixes"))
                 {
-                    if (request.t())
+                    if (request.AsksForValue())
                     {
                         return "" + parser.ThrowPendingErrors();
                     }
-                    parser.SetIgnoreBadAttributePrefixes(request.R());
+                    parser.SetIgnoreBadAttributePrefixes(request.ValueAsBool());
                 }
                 else
                 {
-                    if (request.n("IgnoreBadElementPrefixes"))
+                    if (request.NameEquals("IgnoreBadElementPrefixes"))
                     {
-                        if (request.t())
+                        if (request.AsksForValue())
                         {
                             return "" + parser.IgnoresBadElementPrefixes();
                         }
-                        parser.SetIgnoreBadElementPrefixes(request.R());
+                        parser.SetIgnoreBadElementPrefixes(request.ValueAsBool());
                     }
                     else
                     {
-                        if (request.n("CacheContent"))
+                        if (request.NameEquals("CacheContent"))
                         {
-                            if (request.t())
+                            if (request.AsksForValue())
                             {
                                 return "" + parser.IsCacheContent();
                             }
-                            parser.SetCacheContent(request.R());
+                            parser.SetCacheContent(request.ValueAsBool());
                         }
                         else
                         {
-                            if (request.n("ResolveXPathOnSet"))
+                            if (request.NameEquals("ResolveXPathOnSet"))
                             {
-                                if (request.t())
+                                if (request.AsksForValue())
                                 {
                                     return "" + parser.IsResolvingXPath();
                                 }
-                                parser.SetResolvingXPath(request.R());
+                                parser.SetResolvingXPath(request.ValueAsBool());
                             }
                             else
                             {
-                                if (request.n("CustomNamespace"))
+                                if (request.NameEquals("CustomNamespace"))
                                 {
-                                    if (request.t())
+                                    if (request.AsksForValue())
                                     {
                                         return "";
                                     }
-                                    parser.SetDescription(request.P());
+                                    parser.SetDescription(request.ValueText());
                                 }
                                 else
                                 {
-                                    if (request.n("PreserveWhitespace"))
+                                    if (request.NameEquals("PreserveWhitespace"))
                                     {
-                                        if (request.t())
+                                        if (request.AsksForValue())
                                         {
                                             return "" + parser.IsPreservingWhitespace();
                                         }
-                                        parser.SetPreservingWhitespace(request.R());
+                                        parser.SetPreservingWhitespace(request.ValueAsBool());
                                     }
                                     else
                                     {
                                         // HasXPath only answers a query with the given path. In
                                         // the t() case it falls through to the later branches.
-                                        if (request.n("HasXPath") && !request.t())
+                                        if (request.NameEquals("HasXPath") && !request.AsksForValue())
                                         {
-                                            return "" + parser.MatchesPath(request.P());
+                                            return "" + parser.MatchesPath(request.ValueText());
                                         }
                                         else
                                         {
-                                            if (request.n("AllowLeadingDigit"))
+                                            if (request.NameEquals("AllowLeadingDigit"))
                                             {
-                                                if (request.t())
+                                                if (request.AsksForValue())
                                                 {
                                                     return "" + parser.IsAllowingLeadingDigit();
                                                 }
-                                                parser.SetAllowingLeadingDigit(request.R());
+                                                parser.SetAllowingLeadingDigit(request.ValueAsBool());
                                             }
                                             else
                                             {
-                                                if (request.n("FlushOnEOL"))
+                                                if (request.NameEquals("FlushOnEOL"))
                                                 {
-                                                    if (request.t())
+                                                    if (request.AsksForValue())
                                                     {
                                                         return "" + parser.IsNormalizingNewlines();
                                                     }
-                                                    parser.SetNormalizingNewlines(request.R());
+                                                    parser.SetNormalizingNewlines(request.ValueAsBool());
                                                 }
                                                 else
                                                 {
                                                     // XContents is read-only. A set request falls
                                                     // through to the later branches and finally reaches
                                                     // the base class.
-                                                    if (request.n("XContents") && request.t())
+                                                    if (request.NameEquals("XContents") && request.AsksForValue())
                                                     {
                                                         return parser.GetNodeContents();
                                                     }
                                                     else
                                                     {
-                                                        if (request.n("CloseInputStreamAfterProcess"))
+                                                        if (request.NameEquals("CloseInputStreamAfterProcess"))
                                                         {
-                                                            if (request.t())
+                                                            if (request.AsksForValue())
                                                             {
                                                                 return "" + closeInputStreamAfterProcess;
                                                             }
-                                                            closeInputStreamAfterProcess = request.R();
+                                                            closeInputStreamAfterProcess = request.ValueAsBool();
                                                         }
                                                         else
                                                         {
                                                             // Two names map to the same close-output flag.
-                                                            if (request.n("CloseStream") || request.n("CloseOutputStreamAfterProcess"))
+                                                            if (request.NameEquals("CloseStream") || request.NameEquals("CloseOutputStreamAfterProcess"))
                                                             {
-                                                                if (request.t())
+                                                                if (request.AsksForValue())
                                                                 {
                                                                     return "" + closeOutputStream;
                                                                 }
-                                                                closeOutputStream = request.R();
+                                                                closeOutputStream = request.ValueAsBool();
                                                             }
                                                             else
                                                             {
-                                                                if (request.n("QuoteChar"))
+                                                                if (request.NameEquals("QuoteChar"))
                                                                 {
-                                                                    if (request.t())
+                                                                    if (request.AsksForValue())
                                                                     {
                                                                         return "" + writer.GetQuoteChar();
                                                                     }
                                                                     // Only the first character of the given value is
                                                                     // used. An empty value has no first character and
                                                                     // throws.
-                                                                    writer.SetQuoteChar(request.P()[0]);
+                                                                    writer.SetQuoteChar(request.ValueText()[0]);
                                                                 }
                                                                 else
                                                                 {
-                                                                    if (request.n("EOL"))
+                                                                    if (request.NameEquals("EOL"))
                                                                     {
-                                                                        if (request.t())
+                                                                        if (request.AsksForValue())
                                                                         {
                                                                             // The writer and parser getters may return null, and
                                                                             // callers get an empty string in its place.
                                                                             return writer.GetNewLineString() ?? "";
                                                                         }
-                                                                        writer.SetNewLineString(request.P());
+                                                                        writer.SetNewLineString(request.ValueText());
                                                                     }
                                                                     else
                                                                     {
-                                                                        if (request.n("IncludeXMLDeclaration"))
+                                                                        if (request.NameEquals("IncludeXMLDeclaration"))
                                                                         {
-                                                                            if (request.t())
+                                                                            if (request.AsksForValue())
                                                                             {
                                                                                 return "" + includeXmlDeclaration;
                                                                             }
-                                                                            includeXmlDeclaration = request.R();
+                                                                            includeXmlDeclaration = request.ValueAsBool();
                                                                         }
                                                                         else
                                                                         {
-                                                                            if (request.n("Indent"))
+                                                                            if (request.NameEquals("Indent"))
                                                                             {
-                                                                                if (request.t())
+                                                                                if (request.AsksForValue())
                                                                                 {
                                                                                     return writer.GetIndentString() ?? "";
                                                                                 }
-                                                                                writer.SetIndentString(request.P());
+                                                                                writer.SetIndentString(request.ValueText());
                                                                             }
                                                                             else
                                                                             {
-                                                                                if (request.n("ExtraSpaceChars"))
+                                                                                if (request.NameEquals("ExtraSpaceChars"))
                                                                                 {
-                                                                                    if (request.t())
+                                                                                    if (request.AsksForValue())
                                                                                     {
                                                                                         return parser.GetExtraWhitespaceChars() ?? "";
                                                                                     }
-                                                                                    parser.SetExtraWhitespaceChars(request.P());
+                                                                                    parser.SetExtraWhitespaceChars(request.ValueText());
                                                                                 }
                                                                                 else
                                                                                 {
-                                                                                    if (request.n("ExtraNameChars"))
+                                                                                    if (request.NameEquals("ExtraNameChars"))
                                                                                     {
-                                                                                        if (request.t())
+                                                                                        if (request.AsksForValue())
                                                                                         {
                                                                                             return parser.GetExtraNameStartChars() ?? "";
                                                                                         }
-                                                                                        parser.SetExtraNameStartChars(request.P());
+                                                                                        parser.SetExtraNameStartChars(request.ValueText());
                                                                                     }
                                                                                     else
                                                                                     {
                                                                                         // Offset is read-only. A set request is accepted and
                                                                                         // has no effect.
-                                                                                        if (request.n("Offset"))
+                                                                                        if (request.NameEquals("Offset"))
                                                                                         {
-                                                                                            if (request.t())
+                                                                                            if (request.AsksForValue())
                                                                                             {
                                                                                                 return "" + parser.GetPosition();
                                                                                             }
                                                                                         }
                                                                                         else
                                                                                         {
-                                                                                            if (request.n("IncludeElementPrefix"))
+                                                                                            if (request.NameEquals("IncludeElementPrefix"))
                                                                                             {
-                                                                                                if (request.t())
+                                                                                                if (request.AsksForValue())
                                                                                                 {
                                                                                                     return "" + parser.ThrowIfCancellationRequested();
                                                                                                 }
-                                                                                                parser.SetNamespaceAware(request.R());
+                                                                                                parser.SetNamespaceAware(request.ValueAsBool());
                                                                                             }
                                                                                             else
                                                                                             {
-                                                                                                if (request.n("DisableEvalEntityEvent"))
+                                                                                                if (request.NameEquals("DisableEvalEntityEvent"))
                                                                                                 {
-                                                                                                    if (request.t())
+                                                                                                    if (request.AsksForValue())
                                                                                                     {
                                                                                                         return "" + parser.IsEntityEventDisabled();
                                                                                                     }
-                                                                                                    parser.SetEntityEventDisabled(request.R());
+                                                                                                    parser.SetEntityEventDisabled(request.ValueAsBool());
                                                                                                 }
                                                                                                 else
                                                                                                 {
-                                                                                                    if (request.n("FireAttributeEvent"))
+                                                                                                    if (request.NameEquals("FireAttributeEvent"))
                                                                                                     {
-                                                                                                        if (request.t())
+                                                                                                        if (request.AsksForValue())
                                                                                                         {
                                                                                                             return "" + parser.IsKeepingDeclarations();
                                                                                                         }
-                                                                                                        parser.SetKeepingDeclarations(request.R());
+                                                                                                        parser.SetKeepingDeclarations(request.ValueAsBool());
                                                                                                     }
                                                                                                     else
                                                                                                     {
-                                                                                                        if (request.n("StringProcessingOptions"))
+                                                                                                        if (request.NameEquals("StringProcessingOptions"))
                                                                                                         {
-                                                                                                            if (request.t())
+                                                                                                            if (request.AsksForValue())
                                                                                                             {
                                                                                                                 return "" + parser.GetStringOptions();
                                                                                                             }
-                                                                                                            parser.SetStringOptions(request.D());
+                                                                                                            parser.SetStringOptions(request.ValueAsInt());
                                                                                                         }
                                                                                                         else
                                                                                                         {
                                                                                                             // RawText is read-only in the same way as XContents.
-                                                                                                            if (request.n("RawText") && request.t())
+                                                                                                            if (request.NameEquals("RawText") && request.AsksForValue())
                                                                                                             {
                                                                                                                 return parser.GetCharsetMode();
                                                                                                             }

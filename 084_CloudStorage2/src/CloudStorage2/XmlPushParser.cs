@@ -245,84 +245,84 @@ namespace CloudStorage2 {
         /// an empty string.
         /// </summary>
         protected internal async override Task<string> ProcessConfigItemAsync(ApiRequest request) {
-            if (request.n("IgnoreBadAttributePrefixes")) {
+            if (request.NameEquals("IgnoreBadAttributePrefixes")) {
                 // This getter reports bit 0 of prefixOptions, the ignore-bad-attribute-prefixes
                 // flag.
-                if (request.t()) return ThrowPendingErrors().ToString();
-                else SetIgnoreBadAttributePrefixes(request.R());
+                if (request.AsksForValue()) return ThrowPendingErrors().ToString();
+                else SetIgnoreBadAttributePrefixes(request.ValueAsBool());
             }
-            else if (request.n("IgnoreBadElementPrefixes")) {
-                if (request.t()) return IgnoresBadElementPrefixes().ToString();
-                else SetIgnoreBadElementPrefixes(request.R());
+            else if (request.NameEquals("IgnoreBadElementPrefixes")) {
+                if (request.AsksForValue()) return IgnoresBadElementPrefixes().ToString();
+                else SetIgnoreBadElementPrefixes(request.ValueAsBool());
             }
-            else if (request.n("CacheContent")) {
-                if (request.t()) return IsCacheContent().ToString();
-                else SetCacheContent(request.R());
+            else if (request.NameEquals("CacheContent")) {
+                if (request.AsksForValue()) return IsCacheContent().ToString();
+                else SetCacheContent(request.ValueAsBool());
             }
-            else if (request.n("DisableEvalEntityEvent")) {
-                if (request.t()) return IsEntityEventDisabled().ToString();
-                else SetEntityEventDisabled(request.R());
+            else if (request.NameEquals("DisableEvalEntityEvent")) {
+                if (request.AsksForValue()) return IsEntityEventDisabled().ToString();
+                else SetEntityEventDisabled(request.ValueAsBool());
             }
-            else if (request.n("HTMLComments")) {
-                if (request.t()) return htmlComments.ToString();
-                else htmlComments = request.R();
+            else if (request.NameEquals("HTMLComments")) {
+                if (request.AsksForValue()) return htmlComments.ToString();
+                else htmlComments = request.ValueAsBool();
             }
-            else if (request.n("ResolveXPathOnSet")) {
-                if (request.t()) return resolveXPathOnSet.ToString();
-                else resolveXPathOnSet = request.R();
+            else if (request.NameEquals("ResolveXPathOnSet")) {
+                if (request.AsksForValue()) return resolveXPathOnSet.ToString();
+                else resolveXPathOnSet = request.ValueAsBool();
             }
-            else if (request.n("CustomNamespace")) {
+            else if (request.NameEquals("CustomNamespace")) {
                 // Reads return an empty string; a write is parsed as "prefix:uri" by
                 // SetDescription.
-                if (request.t()) return "";
-                else SetDescription(request.P());
+                if (request.AsksForValue()) return "";
+                else SetDescription(request.ValueText());
             }
-            else if (request.n("PreserveWhitespace")) {
-                if (request.t()) return preserveWhitespace.ToString();
-                else preserveWhitespace = request.R();
+            else if (request.NameEquals("PreserveWhitespace")) {
+                if (request.AsksForValue()) return preserveWhitespace.ToString();
+                else preserveWhitespace = request.ValueAsBool();
             }
-            else if (request.n("ErrorOnEmptyAttr")) {
-                if (request.t()) return errorOnEmptyAttr.ToString();
-                else errorOnEmptyAttr = request.R();
+            else if (request.NameEquals("ErrorOnEmptyAttr")) {
+                if (request.AsksForValue()) return errorOnEmptyAttr.ToString();
+                else errorOnEmptyAttr = request.ValueAsBool();
             }
-            else if (request.n("HasXPath") && !request.t()) {
-                return (MatchesPath(request.P())).ToString();
+            else if (request.NameEquals("HasXPath") && !request.AsksForValue()) {
+                return (MatchesPath(request.ValueText())).ToString();
             }
-            else if (request.n("CheckPendingException")) {
-                if (request.t()) return checkPendingException.ToString();
-                else checkPendingException = request.R();
+            else if (request.NameEquals("CheckPendingException")) {
+                if (request.AsksForValue()) return checkPendingException.ToString();
+                else checkPendingException = request.ValueAsBool();
             }
-            else if (request.n("AllowLeadingDigit")) {
-                if (request.t()) return IsAllowingLeadingDigit().ToString();
-                else SetAllowingLeadingDigit(request.R());
+            else if (request.NameEquals("AllowLeadingDigit")) {
+                if (request.AsksForValue()) return IsAllowingLeadingDigit().ToString();
+                else SetAllowingLeadingDigit(request.ValueAsBool());
             }
-            else if (request.n("XContents") && request.t()) {
+            else if (request.NameEquals("XContents") && request.AsksForValue()) {
                 return GetNodeContents();
             }
-            else if (request.n("RawText") && request.t()) {
+            else if (request.NameEquals("RawText") && request.AsksForValue()) {
                 return GetCharsetMode();
             }
-            else if (request.n("StringProcessingOptions")) {
-                if (request.t()) return GetStringOptions().ToString();
-                else SetStringOptions(request.D());
+            else if (request.NameEquals("StringProcessingOptions")) {
+                if (request.AsksForValue()) return GetStringOptions().ToString();
+                else SetStringOptions(request.ValueAsInt());
             }
-            else if (request.n("CurrentElementOffset") && request.t()) {
+            else if (request.NameEquals("CurrentElementOffset") && request.AsksForValue()) {
                 // With caching off the front of Buffer has been removed, so the discarded count is
                 // added back to give an offset in the whole input.
                 if (!cacheContent) return (discarded + elementStart).ToString();
                 else return elementStart.ToString();
             }
-            else if (request.n("ValidateLessThanSign")) {
-                if (request.t()) return validateLessThan.ToString();
-                else validateLessThan = request.R();
+            else if (request.NameEquals("ValidateLessThanSign")) {
+                if (request.AsksForValue()) return validateLessThan.ToString();
+                else validateLessThan = request.ValueAsBool();
             }
-            else if (request.n("AllowReservedCharacters")) {
-                if (request.t()) return allowReservedChars ? "True" : "False";
-                else allowReservedChars = request.R();
+            else if (request.NameEquals("AllowReservedCharacters")) {
+                if (request.AsksForValue()) return allowReservedChars ? "True" : "False";
+                else allowReservedChars = request.ValueAsBool();
             }
-            else if (request.n("TreatEntityAsText")) {
-                if (request.t()) return IsReservingEntities().ToString();
-                else SetReservingEntities(request.R());
+            else if (request.NameEquals("TreatEntityAsText")) {
+                if (request.AsksForValue()) return IsReservingEntities().ToString();
+                else SetReservingEntities(request.ValueAsBool());
             }
             else {
                 return await base.ProcessConfigItemAsync(request);

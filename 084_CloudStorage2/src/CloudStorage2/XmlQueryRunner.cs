@@ -88,18 +88,18 @@ namespace CloudStorage2
 
 			// Each X name is read-only unless noted; a set on a read-only name is ignored and the
 			// reply stays "". Only XPath accepts a value, which moves the reader.
-			if (ae.n("XChildCount"))
+			if (ae.NameEquals("XChildCount"))
 			{
-				if (ae.t())
+				if (ae.AsksForValue())
 				{
 					ai = GetLocalPath().ToString();
 				}
 			}
-			else if (ae.n("XChildName"))
+			else if (ae.NameEquals("XChildName"))
 			{
-				if (ae.t())
+				if (ae.AsksForValue())
 				{
-					int bb = ae.H();
+					int bb = ae.TargetIndex();
 					// An index outside 0..count-1 leaves the reply empty rather than throwing.
 					if ((bb >= 0) && (bb < GetLocalPath()))
 					{
@@ -107,52 +107,52 @@ namespace CloudStorage2
 					}
 				}
 			}
-			else if (ae.n("XChildXText"))
+			else if (ae.NameEquals("XChildXText"))
 			{
-				if (ae.t())
+				if (ae.AsksForValue())
 				{
-					int bb = ae.H();
+					int bb = ae.TargetIndex();
 					if ((bb >= 0) && (bb < GetLocalPath()))
 					{
 						ai = ((JsonNode)GetLocalFilePath()[bb]).GetValue();
 					}
 				}
 			}
-			else if (ae.n("XElement"))
+			else if (ae.NameEquals("XElement"))
 			{
-				if (ae.t())
+				if (ae.AsksForValue())
 				{
 					ai = GetLocalFileStore();
 				}
 			}
-			else if (ae.n("XParent"))
+			else if (ae.NameEquals("XParent"))
 			{
-				if (ae.t())
+				if (ae.AsksForValue())
 				{
 					ai = ReceiveAsync();
 				}
 			}
-			else if (ae.n("XPath"))
+			else if (ae.NameEquals("XPath"))
 			{
-				if (ae.t())
+				if (ae.AsksForValue())
 				{
 					ai = GetPostData();
 				}
 				else
 				{
-					ReadTextAsync(ae.P());
+					ReadTextAsync(ae.ValueText());
 				}
 			}
-			else if (ae.n("XSubTree"))
+			else if (ae.NameEquals("XSubTree"))
 			{
-				if (ae.t())
+				if (ae.AsksForValue())
 				{
 					ai = GetSubTree();
 				}
 			}
-			else if (ae.n("XText"))
+			else if (ae.NameEquals("XText"))
 			{
-				if (ae.t())
+				if (ae.AsksForValue())
 				{
 					ai = GetEncryptionKey();
 				}

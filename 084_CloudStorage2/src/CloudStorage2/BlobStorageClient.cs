@@ -347,220 +347,220 @@ namespace CloudStorage2 {
 
     protected internal override string ApplyConfigProperty(ConfigEntry entry)
     {
-      if (entry.o("APIVersion"))
+      if (entry.HasName("APIVersion"))
       {
-        if (entry.R()) return GetMaxRevisionResults();
-        this.SetSslServerCaCerts(entry.W());
+        if (entry.IsQuery()) return GetMaxRevisionResults();
+        this.SetSslServerCaCerts(entry.Value());
       }
       else
       {
-        if (entry.o("AppendedBlockCount") && entry.R())
+        if (entry.HasName("AppendedBlockCount") && entry.IsQuery())
         {
           return appendedBlockCount.ToString() ?? "";
         }
-        if (entry.o("AutoAddBlocks"))
+        if (entry.HasName("AutoAddBlocks"))
         {
-          if (entry.R()) return autoAddBlocks ? "True" : "False";
-          autoAddBlocks = entry.y();
+          if (entry.IsQuery()) return autoAddBlocks ? "True" : "False";
+          autoAddBlocks = entry.AsBool();
         }
         else
         {
-          if (entry.o("BlobAccessTier") && entry.R())
+          if (entry.HasName("BlobAccessTier") && entry.IsQuery())
           {
-            int index = entry.o();
+            int index = entry.Index();
             if (index < 0 || !(index < blobs.Count)) throw new CryptoException(605, "Invalid index.");
             return ((ProfileRecord)blobs[index]).GetName();
           }
-          if (entry.o("BlobAccessTierChanged") && entry.R())
+          if (entry.HasName("BlobAccessTierChanged") && entry.IsQuery())
           {
-            int index = entry.o();
+            int index = entry.Index();
             if (index < 0 || !(index < blobs.Count)) throw new CryptoException(605, "Invalid index.");
             return ((ProfileRecord)blobs[index]).GetTitle();
           }
-          if (entry.o("BlobAccessTierInferred") && entry.R())
+          if (entry.HasName("BlobAccessTierInferred") && entry.IsQuery())
           {
-            int index = entry.o();
+            int index = entry.Index();
             if (index < 0 || !(index < blobs.Count)) throw new CryptoException(605, "Invalid index.");
             return ((ProfileRecord)blobs[index]).IsActive() ? "True" : "False";
           }
-          if (entry.o("BlobArchiveStatus") && entry.R())
+          if (entry.HasName("BlobArchiveStatus") && entry.IsQuery())
           {
-            int index = entry.o();
+            int index = entry.Index();
             if (index < 0 || !(index < blobs.Count)) throw new CryptoException(605, "Invalid index.");
             return ((ProfileRecord)blobs[index]).GetAuthor();
           }
-          if (entry.o("BlobCacheControl"))
+          if (entry.HasName("BlobCacheControl"))
           {
-            int index = entry.o();
+            int index = entry.Index();
             if (index < 0 || !(index < blobs.Count)) throw new CryptoException(605, "Invalid index.");
             ProfileRecord blob = (ProfileRecord)blobs[index];
-            if (entry.R()) return blob.GetOwner();
-            blob.SetOwner(entry.W());
+            if (entry.IsQuery()) return blob.GetOwner();
+            blob.SetOwner(entry.Value());
           }
-          else if (entry.o("BlobContentLanguage"))
+          else if (entry.HasName("BlobContentLanguage"))
           {
-            int index = entry.o();
+            int index = entry.Index();
             if (index < 0 || !(index < blobs.Count)) throw new CryptoException(605, "Invalid index.");
             ProfileRecord blob = (ProfileRecord)blobs[index];
-            if (entry.R()) return blob.GetAddress();
-            blob.SetAddress(entry.W());
+            if (entry.IsQuery()) return blob.GetAddress();
+            blob.SetAddress(entry.Value());
           }
           else
           {
-            if (entry.o("BlobRetentionDaysLeft") && entry.R())
+            if (entry.HasName("BlobRetentionDaysLeft") && entry.IsQuery())
             {
-              int index = entry.o();
+              int index = entry.Index();
               if (index < 0 || !(index < blobs.Count)) throw new CryptoException(605, "Invalid index.");
               return ((ProfileRecord)blobs[index]).GetRank().ToString() ?? "";
             }
-            if (entry.o("BlobSoftDeleteTime") && entry.R())
+            if (entry.HasName("BlobSoftDeleteTime") && entry.IsQuery())
             {
-              int index = entry.o();
+              int index = entry.Index();
               if (index < 0 || !(index < blobs.Count)) throw new CryptoException(605, "Invalid index.");
               return ((ProfileRecord)blobs[index]).GetBio();
             }
-            if (entry.o("BlockListStringSeparator"))
+            if (entry.HasName("BlockListStringSeparator"))
             {
-              if (entry.R()) return blockListSeparator.R();
-              blockListSeparator.K(entry.W());
+              if (entry.IsQuery()) return blockListSeparator.R();
+              blockListSeparator.K(entry.Value());
             }
             else
             {
-              if (entry.o("CopyId") && entry.R())
+              if (entry.HasName("CopyId") && entry.IsQuery())
               {
                 return copyId.R();
               }
-              if (entry.o("CopyProgress") && entry.R())
+              if (entry.HasName("CopyProgress") && entry.IsQuery())
               {
                 return copyProgress.R();
               }
-              if (entry.o("CopyStatus") && entry.R())
+              if (entry.HasName("CopyStatus") && entry.IsQuery())
               {
                 return copyStatus.R();
               }
-              if (entry.o("CopySourceURL"))
+              if (entry.HasName("CopySourceURL"))
               {
-                if (entry.R()) return copySourceUrl.R();
-                copySourceUrl.K(entry.W());
+                if (entry.IsQuery()) return copySourceUrl.R();
+                copySourceUrl.K(entry.Value());
               }
               else
               {
-                if (entry.o("CopyStatusDesc") && entry.R())
+                if (entry.HasName("CopyStatusDesc") && entry.IsQuery())
                 {
                   return copyStatusDesc.R();
                 }
-                if (entry.o("EncodeBlockIds"))
+                if (entry.HasName("EncodeBlockIds"))
                 {
-                  if (entry.R()) return encodeBlockIds ? "True" : "False";
-                  encodeBlockIds = entry.y();
+                  if (entry.IsQuery()) return encodeBlockIds ? "True" : "False";
+                  encodeBlockIds = entry.AsBool();
                 }
-                else if (entry.o("Endpoint"))
+                else if (entry.HasName("Endpoint"))
                 {
-                  if (entry.R()) return IsAbsoluteTimeout();
-                  this.Head(entry.W());
+                  if (entry.IsQuery()) return IsAbsoluteTimeout();
+                  this.Head(entry.Value());
                 }
-                else if (entry.o("IfMatch"))
+                else if (entry.HasName("IfMatch"))
                 {
-                  if (entry.R()) return ifMatch.R();
-                  ifMatch.K(entry.W());
+                  if (entry.IsQuery()) return ifMatch.R();
+                  ifMatch.K(entry.Value());
                 }
-                else if (entry.o("IncludeSnapshots"))
+                else if (entry.HasName("IncludeSnapshots"))
                 {
-                  if (entry.R()) return includeSnapshots ? "True" : "False";
-                  includeSnapshots = entry.y();
+                  if (entry.IsQuery()) return includeSnapshots ? "True" : "False";
+                  includeSnapshots = entry.AsBool();
                 }
-                else if (entry.o("IncludeSoftDeleted"))
+                else if (entry.HasName("IncludeSoftDeleted"))
                 {
-                  if (entry.R()) return includeSoftDeleted ? "True" : "False";
-                  includeSoftDeleted = entry.y();
+                  if (entry.IsQuery()) return includeSoftDeleted ? "True" : "False";
+                  includeSoftDeleted = entry.AsBool();
                 }
-                else if (entry.o("IncludeUncommittedBlobs"))
+                else if (entry.HasName("IncludeUncommittedBlobs"))
                 {
-                  if (entry.R()) return includeUncommittedBlobs ? "True" : "False";
-                  includeUncommittedBlobs = entry.y();
+                  if (entry.IsQuery()) return includeUncommittedBlobs ? "True" : "False";
+                  includeUncommittedBlobs = entry.AsBool();
                 }
                 else
                 {
-                  if (entry.o("LastStringToSign") && entry.R())
+                  if (entry.HasName("LastStringToSign") && entry.IsQuery())
                   {
                     return signer.GetStringToSign();
                   }
-                  if (entry.o("LeaseBreakPeriod") && entry.R())
+                  if (entry.HasName("LeaseBreakPeriod") && entry.IsQuery())
                   {
                     return leaseBreakPeriod.ToString() ?? "";
                   }
-                  if (entry.o("IncludeMetadata"))
+                  if (entry.HasName("IncludeMetadata"))
                   {
-                    if (entry.R()) return includeMetadata ? "True" : "False";
-                    includeMetadata = entry.y();
+                    if (entry.IsQuery()) return includeMetadata ? "True" : "False";
+                    includeMetadata = entry.AsBool();
                   }
-                  else if (entry.o("MaxResults"))
+                  else if (entry.HasName("MaxResults"))
                   {
-                    if (entry.R()) return GetMaxResults().ToString() ?? "";
-                    SetMaxResults(entry.C());
+                    if (entry.IsQuery()) return GetMaxResults().ToString() ?? "";
+                    SetMaxResults(entry.AsInt());
                   }
                   else
                   {
-                    if (entry.o("PageRangeCleared") && entry.R())
+                    if (entry.HasName("PageRangeCleared") && entry.IsQuery())
                     {
-                      int index = entry.o();
+                      int index = entry.Index();
                       if (index < 0 || !(index < pageRanges.Count)) throw new CryptoException(605, "Invalid index.");
                       return ((PageRange)pageRanges[index]).W() ? "True" : "False";
                     }
-                    if (entry.o("Prefix") && entry.R())
+                    if (entry.HasName("Prefix") && entry.IsQuery())
                     {
-                      int index = entry.o();
+                      int index = entry.Index();
                       if (index < 0 || !(index < prefixes.GetCount())) throw new CryptoException(605, "Invalid index.");
                       return prefixes.GetText(index);
                     }
-                    if (entry.o("PrefixCount") && entry.R())
+                    if (entry.HasName("PrefixCount") && entry.IsQuery())
                     {
                       return prefixes.GetCount().ToString() ?? "";
                     }
-                    if (entry.o("PreviousSnapshot"))
+                    if (entry.HasName("PreviousSnapshot"))
                     {
-                      if (entry.R()) return previousSnapshot.R();
-                      previousSnapshot.K(entry.W());
+                      if (entry.IsQuery()) return previousSnapshot.R();
+                      previousSnapshot.K(entry.Value());
                     }
-                    else if (entry.o("SendMetadata"))
+                    else if (entry.HasName("SendMetadata"))
                     {
-                      if (entry.R()) return sendMetadata ? "True" : "False";
-                      sendMetadata = entry.y();
+                      if (entry.IsQuery()) return sendMetadata ? "True" : "False";
+                      sendMetadata = entry.AsBool();
                     }
-                    else if (entry.o("SendMetadataOnCopy"))
+                    else if (entry.HasName("SendMetadataOnCopy"))
                     {
-                      if (entry.R()) return sendMetadataOnCopy ? "True" : "False";
-                      sendMetadataOnCopy = entry.y();
+                      if (entry.IsQuery()) return sendMetadataOnCopy ? "True" : "False";
+                      sendMetadataOnCopy = entry.AsBool();
                     }
-                    else if (entry.o("SendMetadataOnPutBlockList"))
+                    else if (entry.HasName("SendMetadataOnPutBlockList"))
                     {
-                      if (entry.R()) return sendMetadataOnPutBlockList ? "True" : "False";
-                      sendMetadataOnPutBlockList = entry.y();
+                      if (entry.IsQuery()) return sendMetadataOnPutBlockList ? "True" : "False";
+                      sendMetadataOnPutBlockList = entry.AsBool();
                     }
-                    else if (entry.o("SendMetadataOnSnapshot"))
+                    else if (entry.HasName("SendMetadataOnSnapshot"))
                     {
-                      if (entry.R()) return sendMetadataOnSnapshot ? "True" : "False";
-                      sendMetadataOnSnapshot = entry.y();
+                      if (entry.IsQuery()) return sendMetadataOnSnapshot ? "True" : "False";
+                      sendMetadataOnSnapshot = entry.AsBool();
                     }
-                    else if (entry.o("SharedAccessSignature"))
+                    else if (entry.HasName("SharedAccessSignature"))
                     {
-                      if (entry.R()) return sharedAccessSignature.R();
-                      sharedAccessSignature.K(entry.W());
+                      if (entry.IsQuery()) return sharedAccessSignature.R();
+                      sharedAccessSignature.K(entry.Value());
                     }
-                    else if (entry.o("SimpleUploadLimit"))
+                    else if (entry.HasName("SimpleUploadLimit"))
                     {
-                      if (entry.R()) return GetSimpleUploadLimit().ToString() ?? "";
-                      SetSimpleUploadLimit(entry.M());
+                      if (entry.IsQuery()) return GetSimpleUploadLimit().ToString() ?? "";
+                      SetSimpleUploadLimit(entry.AsLong());
                     }
-                    else if (entry.o("StorePrefixList"))
+                    else if (entry.HasName("StorePrefixList"))
                     {
-                      if (entry.R()) return GetStorePrefixList() ? "True" : "False";
-                      SetStorePrefixList(entry.y());
+                      if (entry.IsQuery()) return GetStorePrefixList() ? "True" : "False";
+                      SetStorePrefixList(entry.AsBool());
                     }
-                    else if (entry.o("DateFormat"))
+                    else if (entry.HasName("DateFormat"))
                     {
-                      if (entry.R()) return dateFormat.R();
-                      dateFormat.K(entry.W());
+                      if (entry.IsQuery()) return dateFormat.R();
+                      dateFormat.K(entry.Value());
                     }
                     else
                     {
@@ -570,22 +570,22 @@ namespace CloudStorage2 {
                       {
                         return oauth.GetOAuthProperty(entry);
                       }
-                      if (entry.o("LogLevel"))
+                      if (entry.HasName("LogLevel"))
                       {
-                        if (entry.R()) return base.ApplyConfigProperty(entry);
+                        if (entry.IsQuery()) return base.ApplyConfigProperty(entry);
                         // LogLevel is applied to the OAuth component as well as to the base class.
                         oauth.GetOAuthProperty(entry);
                         return base.ApplyConfigProperty(entry);
                       }
-                      if (entry.o("DeletePermanently"))
+                      if (entry.HasName("DeletePermanently"))
                       {
-                        if (entry.R()) return deletePermanently? "True": "False";
-                        deletePermanently = entry.y();
+                        if (entry.IsQuery()) return deletePermanently? "True": "False";
+                        deletePermanently = entry.AsBool();
                       }
-                      else if (entry.o("IncludeSystemContainers"))
+                      else if (entry.HasName("IncludeSystemContainers"))
                       {
-                        if (entry.R()) return includeSystemContainers ? "True" : "False";
-                        includeSystemContainers = entry.y();
+                        if (entry.IsQuery()) return includeSystemContainers ? "True" : "False";
+                        includeSystemContainers = entry.AsBool();
                       }
                       else
                       {

@@ -275,174 +275,174 @@ namespace CloudStorage2 {
     }
     
     protected internal override string ApplyConfigProperty(ConfigEntry property) {
-      if (property .o("AccountMaxFileSize") && property .R()) {
+      if (property .HasName("AccountMaxFileSize") && property .IsQuery()) {
         return account.R().ToString() ?? "";
       }
-      else if (property .o("ClientCreatedTime")) {
-        if (property .R()) {
+      else if (property .HasName("ClientCreatedTime")) {
+        if (property .IsQuery()) {
           return clientCreatedTime.R();
         }
-        clientCreatedTime.K(property .W());
+        clientCreatedTime.K(property .Value());
       }
-      else if (property .o("ClientModifiedTime")) {
-        if (property .R()) {
+      else if (property .HasName("ClientModifiedTime")) {
+        if (property .IsQuery()) {
           return clientModifiedTime.R();
         }
-        clientModifiedTime.K(property .W());
+        clientModifiedTime.K(property .Value());
       }
-      else if (property .o("CreateLinkAccess")) {
-        if (property .R()) {
+      else if (property .HasName("CreateLinkAccess")) {
+        if (property .IsQuery()) {
           return this.IsMacOSX().ToString() ?? "";
         }
-        SetCreateLinkAccess(property .C());
+        SetCreateLinkAccess(property .AsInt());
       }
-      else if (property .o("CreateLinkAllowDownloads")) {
-        if (property .R()) {
+      else if (property .HasName("CreateLinkAllowDownloads")) {
+        if (property .IsQuery()) {
           return createLinkAllowDownloads? "True": "False";
         }
-        createLinkAllowDownloads = property .y();
+        createLinkAllowDownloads = property .AsBool();
       }
-      else if (property .o("CreateLinkExpiration")) {
-        if (property .R()) {
+      else if (property .HasName("CreateLinkExpiration")) {
+        if (property .IsQuery()) {
           return linkExpiration.R();
         }
-        linkExpiration.K(property .W());
+        linkExpiration.K(property .Value());
       }
-      else if (property .o("CreateLinkPassword")) {
-        if (property .R()) {
+      else if (property .HasName("CreateLinkPassword")) {
+        if (property .IsQuery()) {
           return linkPassword.R();
         }
-        linkPassword.K(property .W());
+        linkPassword.K(property .Value());
       }
-      else if (property .o("DefaultAccountFields")) {
-        if (property .R()) {
+      else if (property .HasName("DefaultAccountFields")) {
+        if (property .IsQuery()) {
           return accountFields.R();
         }
-        accountFields.K(property .W());
+        accountFields.K(property .Value());
       }
-      else if (property .o("DefaultResourceFields")) {
-        if (property .R()) {
+      else if (property .HasName("DefaultResourceFields")) {
+        if (property .IsQuery()) {
           return resourceFields.R();
         }
-        resourceFields.K(property .W());
+        resourceFields.K(property .Value());
       }
-      else if (property .o("HashSimpleUploads")) {
-        if (property .R()) {
+      else if (property .HasName("HashSimpleUploads")) {
+        if (property .IsQuery()) {
           return hashSimpleUploads? "True": "False";
         }
-        hashSimpleUploads = property .y();
+        hashSimpleUploads = property .AsBool();
       }
-      else if (property .o("MaxResults")) {
-        if (property .R()) {
+      else if (property .HasName("MaxResults")) {
+        if (property .IsQuery()) {
           return IsSynchronizeEvents().ToString() ?? "";
         }
-        SetConnectTimeout(property .C());
+        SetConnectTimeout(property .AsInt());
       }
-      else if (property .o("MaxSearchResults")) {
-        if (property .R()) {
+      else if (property .HasName("MaxSearchResults")) {
+        if (property .IsQuery()) {
           return IsUseCustomAWTEventQueue().ToString() ?? "";
         }
-        SetMaxSearchResults(property .C());
+        SetMaxSearchResults(property .AsInt());
       }
-      else if (property .o("MetadataUpdateOrder")) {
-        if (property .R()) {
+      else if (property .HasName("MetadataUpdateOrder")) {
+        if (property .IsQuery()) {
           return metadataUpdateOrder.R();
         }
-        metadataUpdateOrder.K(property .W());
+        metadataUpdateOrder.K(property .Value());
       }
-      else if (property .o("ResourceClientCreatedTime") && property .R()) {
-        int index = property .o();
+      else if (property .HasName("ResourceClientCreatedTime") && property .IsQuery()) {
+        int index = property .Index();
         if (index < 0 || index >= resources.Count)  {
           throw new CryptoException(605, "Invalid index.");
         }
         return ((BoxItem)resources[index]).f();
       }
-      else if (property .o("ResourceClientModifiedTime") && property .R()) {
-        int index = property .o();
+      else if (property .HasName("ResourceClientModifiedTime") && property .IsQuery()) {
+        int index = property .Index();
         if (index < 0 || index >= resources.Count)  {
           throw new CryptoException(605, "Invalid index.");
         }
         return ((BoxItem)resources[index]).t();
       }
-      else if (property .o("ResourceExpirationTime") && property .R()) {
-        int index = property .o();
+      else if (property .HasName("ResourceExpirationTime") && property .IsQuery()) {
+        int index = property .Index();
         if (index < 0 || index >= resources.Count)  {
           throw new CryptoException(605, "Invalid index.");
         }
         return ((BoxItem)resources[index]).S();
       }
-      else if (property .o("ResourcePurgeTime") && property .R()) {
-        int index = property .o();
+      else if (property .HasName("ResourcePurgeTime") && property .IsQuery()) {
+        int index = property .Index();
         if (index < 0 || index >= resources.Count)  {
           throw new CryptoException(605, "Invalid index.");
         }
         return ((BoxItem)resources[index]).fY();
       }
-      else if (property .o("ResourceSharedLinkCanDownload") && property .R()) {
-        int index = property .o();
+      else if (property .HasName("ResourceSharedLinkCanDownload") && property .IsQuery()) {
+        int index = property .Index();
         if (index < 0 || index >= resources.Count)  {
           throw new CryptoException(605, "Invalid index.");
         }
         return ((BoxItem)resources[index]).fP()? "True": "False";
       }
-      else if (property .o("ResourceSharedLinkDownloadURL") && property .R()) {
-        int index = property .o();
+      else if (property .HasName("ResourceSharedLinkDownloadURL") && property .IsQuery()) {
+        int index = property .Index();
         if (index < 0 || index >= resources.Count)  {
           throw new CryptoException(605, "Invalid index.");
         }
         return ((BoxItem)resources[index]).fV();
       }
-      else if (property .o("ResourceSharedLinkExpiration") && property .R()) {
-        int index = property .o();
+      else if (property .HasName("ResourceSharedLinkExpiration") && property .IsQuery()) {
+        int index = property .Index();
         if (index < 0 || index >= resources.Count)  {
           throw new CryptoException(605, "Invalid index.");
         }
         return ((BoxItem)resources[index]).fB();
       }
-      else if (property .o("RetryAfter")) {
-        if (property .R()) {
+      else if (property .HasName("RetryAfter")) {
+        if (property .IsQuery()) {
           return retryAfter.R();
         }
-        retryAfter.K(property .W());
+        retryAfter.K(property .Value());
       }
-      else if (property .o("ThumbnailFormat")) {
-        if (property .R()) {
+      else if (property .HasName("ThumbnailFormat")) {
+        if (property .IsQuery()) {
           return GetThumbnailFormat().ToString() ?? "";
         }
-        SetThumbnailFormat(property .C());
+        SetThumbnailFormat(property .AsInt());
       }
-      else if (property .o("ThumbnailSize")) {
-        if (property .R()) {
+      else if (property .HasName("ThumbnailSize")) {
+        if (property .IsQuery()) {
           return GetThumbnailSize().ToString() ?? "";
         }
-        SetThumbnailSize(property .C());
+        SetThumbnailSize(property .AsInt());
       }
-      else if (property .o("UploadExpDate") && property .R()) {
+      else if (property .HasName("UploadExpDate") && property .IsQuery()) {
         return uploadExpDate.R();
       }
-      else if (property .o("UploadFragmentSize") || property .o("FragmentSize")) {
-        if (property .R()) {
+      else if (property .HasName("UploadFragmentSize") || property .HasName("FragmentSize")) {
+        if (property .IsQuery()) {
           return qsf.ToString() ?? "";
         }
       }
-      else if (property .o("UploadTempFile")) {
-        if (property .R()) {
+      else if (property .HasName("UploadTempFile")) {
+        if (property .IsQuery()) {
           return uploadTempFile.R();
         }
-        uploadTempFile.K(property .W());
+        uploadTempFile.K(property .Value());
       }
-      else if (property .o("VersionId")) {
-        if (property .R()) {
+      else if (property .HasName("VersionId")) {
+        if (property .IsQuery()) {
           return versionId.R();
         }
-        versionId.K(property .W());
+        versionId.K(property .Value());
       }
       else {
         if (oauth != null && oauth.IsOAuthPropertyName(property)) {
           return oauth.GetOAuthProperty(property);
         }
-        if (property .o("LogLevel")) {
-          if (property .R()) {
+        if (property .HasName("LogLevel")) {
+          if (property .IsQuery()) {
             return base.ApplyConfigProperty(property);
           }
           // The log level also goes to the OAuth helper, so both log at the same level.

@@ -26,7 +26,7 @@ namespace CloudStorage2 {
         public CacheEntry3(byte[] certificateData, byte[] keyData) {
             this.certificateData = certificateData;
             this.keyData = keyData;
-            createdAt = Clock.o();
+            createdAt = Clock.MonotonicMilliseconds();
         }
 
         public void Initialize(byte[] certificateData, byte[] keyData, byte[] hashData, long lifetime, string label) {
@@ -38,7 +38,7 @@ namespace CloudStorage2 {
             this.certificateData = certificateData;
             this.keyData = keyData;
             // Populating restarts the age of the entry, so reusing an entry also renews it.
-            createdAt = Clock.o();
+            createdAt = Clock.MonotonicMilliseconds();
             this.label = label;
 
             this.lifetime = lifetime;
@@ -74,7 +74,7 @@ namespace CloudStorage2 {
         public long GetRemainingTime() {
             // Despite the name, this is elapsed time plus extension, e.g. 5000 ms old with
             // extension 2000 gives 7000.
-            return Clock.o() - createdAt + extension;
+            return Clock.MonotonicMilliseconds() - createdAt + extension;
         }
 
         public int GetFlags() {
@@ -100,11 +100,11 @@ namespace CloudStorage2 {
             // ms. Without hash data, an entry with certificate data lasts a fixed 36000000 ms (10
             // hours), and one without it is never valid.
             if (hashData.Length != 0) {
-                return (Clock.o() < (createdAt + lifetime * 1000));
+                return (Clock.MonotonicMilliseconds() < (createdAt + lifetime * 1000));
             } else if (certificateData == null || certificateData.Length == 0) {
                 return false;
             } else {
-                return (Clock.o() < createdAt + 36000000L);
+                return (Clock.MonotonicMilliseconds() < createdAt + 36000000L);
             }
         }
 

@@ -991,13 +991,13 @@ namespace CloudStorage2 {
 						if (ecKey != null)
 						{
 							EcParams ecParams = new EcParams();
-							ecParams.bgr = EcKeyData.GetCurveIdFromParameters(ecKey.Ls());
-							ecParams.bgo = EcParams.t(EcKeyData.ToUnsignedBytes(ecKey.Lz().o()), ecParams.o());
-							ecParams.U = EcParams.t(EcKeyData.ToUnsignedBytes(ecKey.Lz().b()), ecParams.o());
-							string x = EcKeyData.GetCurveName(ecParams.bgr);
+							ecParams.curveId = EcKeyData.GetCurveIdFromParameters(ecKey.Ls());
+							ecParams.publicX = EcParams.ResizeBigEndian(EcKeyData.ToUnsignedBytes(ecKey.Lz().o()), ecParams.FieldSize());
+							ecParams.publicY = EcParams.ResizeBigEndian(EcKeyData.ToUnsignedBytes(ecKey.Lz().b()), ecParams.FieldSize());
+							string x = EcKeyData.GetCurveName(ecParams.curveId);
 							blob.WriteString("ecdsa-sha2-" + x);
 							blob.WriteString(x);
-							blob.WriteLengthPrefixed(ecParams.K(false));
+							blob.WriteLengthPrefixed(ecParams.EncodePublicPoint(false));
 						}
 					}
 					else if (GetKeyAlgorithmCode() == 4) // ED25519/448
@@ -1006,17 +1006,17 @@ namespace CloudStorage2 {
 						if (edKey != null)
 						{
 							EcParams edParams = new EcParams();
-							edParams.bgr = edKey.GetCipherSuite().K();
-							edParams.bgq = edKey.GetData();
+							edParams.curveId = edKey.GetCipherSuite().K();
+							edParams.edPublicValue = edKey.GetData();
 
-							if (edParams.bgr == 3 /* 25519 */)
+							if (edParams.curveId == 3 /* 25519 */)
 							{
 								blob.WriteString("ssh-ed25519");
 							}
 							else
 								blob.WriteString("ssh-ed448");
 
-							blob.WriteLengthPrefixed(edParams.bgq);
+							blob.WriteLengthPrefixed(edParams.edPublicValue);
 						}
 					}
 				}

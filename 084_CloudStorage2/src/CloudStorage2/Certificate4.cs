@@ -152,38 +152,38 @@ namespace CloudStorage2
 				if (line.EndsWith("\r", StringComparison.Ordinal))
 					line = ByteArrayHelper.K(line, 0, line.Length - 1);
 				ConfigEntry entry = new ConfigEntry(line);
-				if (entry.o("PersistPFXKey"))
+				if (entry.HasName("PersistPFXKey"))
 				{
-					persistPfxKey = entry.y();
+					persistPfxKey = entry.AsBool();
 				}
 				else
-					if (entry.o("UseInternalSecurityAPI"))
+					if (entry.HasName("UseInternalSecurityAPI"))
 				{
-					useInternalSecurityApi = entry.y();
+					useInternalSecurityApi = entry.AsBool();
 				}
 				else
-					if (entry.o("DNFormat"))
+					if (entry.HasName("DNFormat"))
 				{
-					dnFormat = entry.C();
+					dnFormat = entry.AsInt();
 				}
 				else
-					if (entry.o("InitMyCertStore"))
+					if (entry.HasName("InitMyCertStore"))
 				{
-					initMyCertStore = entry.y();
+					initMyCertStore = entry.AsBool();
 				}
 				else
-					if (entry.o("Thumbprint"))
+					if (entry.HasName("Thumbprint"))
 				{
-					thumbprint = entry.i();
+					thumbprint = entry.Text();
 				}
 				else
-					if (entry.o("LoadAnyPFXKey"))
+					if (entry.HasName("LoadAnyPFXKey"))
 				{
-					loadAnyPfxKey = entry.y();
+					loadAnyPfxKey = entry.AsBool();
 				}
 				else
 				{
-					throw new CryptoException(202, "Unknown config property name \"" + entry.E() +
+					throw new CryptoException(202, "Unknown config property name \"" + entry.WithoutTarget() +
 					              "\".");
 				}
 			}
@@ -1110,13 +1110,13 @@ namespace CloudStorage2
 						if (ecKey != null)
 						{
 							EcCurveInfo curve = new EcCurveInfo();
-							curve.owc = EcKeyData2.GetCurveIdFromParameters(ecKey.GetCurveParameters());
-							curve.ovy = EcCurveInfo.W(EcKeyData2.ToBytes(ecKey.GetKeyPair().GetX()), curve.R());
-							curve.O = EcCurveInfo.W(EcKeyData2.ToBytes(ecKey.GetKeyPair().GetY()), curve.R());
-							String curveName = EcKeyData2.GetCurveName(curve.owc);
+							curve.curveId = EcKeyData2.GetCurveIdFromParameters(ecKey.GetCurveParameters());
+							curve.publicX = EcCurveInfo.ResizeBigEndian(EcKeyData2.ToBytes(ecKey.GetKeyPair().GetX()), curve.FieldSize());
+							curve.publicY = EcCurveInfo.ResizeBigEndian(EcKeyData2.ToBytes(ecKey.GetKeyPair().GetY()), curve.FieldSize());
+							String curveName = EcKeyData2.GetCurveName(curve.curveId);
 							writer.WriteLengthPrefixedString("ecdsa-sha2-" + curveName);
 							writer.WriteLengthPrefixedString(curveName);
-							writer.WriteLengthPrefixedBytes(curve.n(false));
+							writer.WriteLengthPrefixedBytes(curve.EncodePublicPoint(false));
 						}
 					}
 					else if (GetKeyAlgorithmCode() == 4)
@@ -1125,9 +1125,9 @@ namespace CloudStorage2
 						if (edKey != null)
 						{
 							EcCurveInfo curve = new EcCurveInfo();
-							curve.owc = edKey.GetKeyInfo().GetAlgorithm();
-							curve.owa = edKey.GetPayload();
-							if (curve.owc == 3)
+							curve.curveId = edKey.GetKeyInfo().GetAlgorithm();
+							curve.edPublicValue = edKey.GetPayload();
+							if (curve.curveId == 3)
 							{
 								writer.WriteLengthPrefixedString("ssh-ed25519");
 							}
@@ -1135,7 +1135,7 @@ namespace CloudStorage2
 							{
 								writer.WriteLengthPrefixedString("ssh-ed448");
 							}
-							writer.WriteLengthPrefixedBytes(curve.owa);
+							writer.WriteLengthPrefixedBytes(curve.edPublicValue);
 						}
 					}
 				}

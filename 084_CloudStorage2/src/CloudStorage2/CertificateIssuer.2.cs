@@ -28,10 +28,10 @@ namespace CloudStorage2
         sOID = "1.2.840.10040.4.3"; 		//'SHA1'; use SHA1
       } else if (ncert_key_type == 3) {
 		//ECDSA
-        sOID = EcdsaOidForCurve(cert.EcdsaParameters.bgr);
+        sOID = EcdsaOidForCurve(cert.EcdsaParameters.curveId);
       } else if(ncert_key_type == 4) {
 	    //EdDSA
-	    sOID = cert.EdDsaParameters.R();
+	    sOID = cert.EdDsaParameters.CurveOid();
       }
 
 
@@ -140,11 +140,11 @@ namespace CloudStorage2
 
       if (empty.IsEcdsa())
       {
-        result.SignatureAlgorithm.algorithmIdentifier.oid = EcdsaOidForCurve(empty.EcdsaParameters.bgr);
+        result.SignatureAlgorithm.algorithmIdentifier.oid = EcdsaOidForCurve(empty.EcdsaParameters.curveId);
         result.SignatureAlgorithm.parametersNode.SetConstructed(false);
 	  } else if (empty.IsEdDsa()) {
         //sign ed25519 no need to specify curve parameters
-        result.SignatureAlgorithm.algorithmIdentifier.oid = empty.EdDsaParameters.R();
+        result.SignatureAlgorithm.algorithmIdentifier.oid = empty.EdDsaParameters.CurveOid();
 		result.SignatureAlgorithm.parametersNode.SetConstructed(false);
       }
 

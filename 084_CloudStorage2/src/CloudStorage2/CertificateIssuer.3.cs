@@ -266,26 +266,26 @@ namespace CloudStorage2 {
 		}
 
 		public static String EcKeyToPem(EcParams key, bool publicOnly) {
-			if (!key.u() && !key.Z()) return "";
-			bool isPrivate = (!publicOnly) && (key.bgn != null && key.bgn.Length != 0);
+			if (!key.HasCurve() && !key.HasPublicPoint()) return "";
+			bool isPrivate = (!publicOnly) && (key.privateValue != null && key.privateValue.Length != 0);
 			AsnCodec writer = new AsnCodec();
-			int size = key.o();
+			int size = key.FieldSize();
 			writer.BeginSequence();
 			if (isPrivate) writer.WriteInteger(0);
 			writer.BeginSequence();
 			writer.WriteOidString("1.2.840.10045.2.1");
-			writer.WriteOidString(key.R());
+			writer.WriteOidString(key.CurveOid());
 			writer.EndSequence();
 			if (isPrivate) {
 				writer.BeginContext(4);
 				writer.BeginSequence();
 				writer.WriteInteger(1);
-				writer.WriteTaggedBytes(key.bgn, 4);
-				if (key.bgo != null && key.bgo.Length != 0 && (key.U != null && key.U.Length != 0)) {
+				writer.WriteTaggedBytes(key.privateValue, 4);
+				if (key.publicX != null && key.publicX.Length != 0 && (key.publicY != null && key.publicY.Length != 0)) {
 					ByteBuffer3 point = new ByteBuffer3();
 					point.t((byte) 4);
-					point.M(EcParams.t(key.bgo, size));
-					point.M(EcParams.t(key.U, size));
+					point.M(EcParams.ResizeBigEndian(key.publicX, size));
+					point.M(EcParams.ResizeBigEndian(key.publicY, size));
 					writer.BeginContext(161);
 					writer.WriteUnsignedInteger(point.R(), 3);
 					writer.CloseDefiniteElement();
@@ -296,8 +296,8 @@ namespace CloudStorage2 {
 			} else {
 				ByteBuffer3 point = new ByteBuffer3();
 				point.t((byte) 4);
-				point.M(EcParams.t(key.bgo, size));
-				point.M(EcParams.t(key.U, size));
+				point.M(EcParams.ResizeBigEndian(key.publicX, size));
+				point.M(EcParams.ResizeBigEndian(key.publicY, size));
 				writer.WriteUnsignedInteger(point.R(), 3);
 			}
 
@@ -306,22 +306,22 @@ namespace CloudStorage2 {
 		}
 
 		public static String EdKeyToPem(EcParams key, bool publicOnly) {
-			if (!key.a() && !key.G()) return "";
-			bool isPrivate = (!publicOnly) && (key.x != null && key.x.Length != 0);
-			bool hasPublic = key.bgq != null && key.bgq.Length != 0;
+			if (!key.HasEdPrivateValue() && !key.HasEdPublic()) return "";
+			bool isPrivate = (!publicOnly) && (key.edPrivateValue != null && key.edPrivateValue.Length != 0);
+			bool hasPublic = key.edPublicValue != null && key.edPublicValue.Length != 0;
 			AsnCodec writer = new AsnCodec();
 			writer.BeginSequence();
 			if (isPrivate) writer.WriteInteger(hasPublic ? 1 : 0);
 			writer.BeginSequence();
-			writer.WriteOidString(key.R());
+			writer.WriteOidString(key.CurveOid());
 			writer.EndSequence();
 			if (isPrivate) {
 				writer.BeginContext(4);
-				writer.WriteTaggedBytes(key.x, 4);
+				writer.WriteTaggedBytes(key.edPrivateValue, 4);
 				writer.CloseDefiniteElement();
-				if (hasPublic) writer.WriteTaggedBytes(key.bgq, 129);
+				if (hasPublic) writer.WriteTaggedBytes(key.edPublicValue, 129);
 			} else {
-				writer.WriteUnsignedInteger(key.bgq, 3);
+				writer.WriteUnsignedInteger(key.edPublicValue, 3);
 			}
 
 			writer.EndSequence();
@@ -418,7 +418,7 @@ namespace CloudStorage2 {
 					oid = ((Asn1ObjectIdentifier) parameters).oid;
 				}
 
-				return EcParams.gg(EcParams.R(oid));
+				return EcParams.KeySizeOf(EcParams.FindCurveId(oid));
 			} else return 0;
 		}
 
@@ -484,7 +484,7 @@ namespace CloudStorage2 {
 						parameters = info.Algorithm.algorithmIdentifier;
 						oid = ((Asn1ObjectIdentifier) parameters).oid;
 					}
-					int curve = EcParams.R(oid);
+					int curve = EcParams.FindCurveId(oid);
 					if (oid.Equals("1.3.101.112") || oid.Equals("1.3.101.113") || oid.Equals("1.3.101.110") ||
 					    oid.Equals("1.3.101.111")) {
 						EdDsaAlgorithm algorithm = new EdDsaAlgorithm(curve);
@@ -493,9 +493,9 @@ namespace CloudStorage2 {
 						EcDomainParameters domain = EcKeyData.GetCurve(curve);
 						byte[] point = CryptoHelpers.TrimLeadingZero(key.content);
 						EcParams ecKey = new EcParams();
-						ecKey.l(oid);
-						ecKey.J(point);
-						result = new SealedMessage(new BigNumber4(1, ecKey.bgo), new BigNumber4(1, ecKey.U), domain, oid);
+						ecKey.SelectCurve(oid);
+						ecKey.SetPublicPoint(point);
+						result = new SealedMessage(new BigNumber4(1, ecKey.publicX), new BigNumber4(1, ecKey.publicY), domain, oid);
 					}
 				} catch (Exception) {
 					String text = "Could not validate key data.";

@@ -214,21 +214,21 @@ namespace CloudStorage2
 			else if (keyStore.keyType == 3)
 			{
 				EcKeyData ec = new EcKeyData();
-				if (keyStore.EcdsaParameters.bgo != null && keyStore.EcdsaParameters.U != null && keyStore.EcdsaParameters.bgo.Length > 0 && keyStore.EcdsaParameters.U.Length > 0)
+				if (keyStore.EcdsaParameters.publicX != null && keyStore.EcdsaParameters.publicY != null && keyStore.EcdsaParameters.publicX.Length > 0 && keyStore.EcdsaParameters.publicY.Length > 0)
 				{
-					ec.PublicPointX = new BigNumber4(1, keyStore.EcdsaParameters.bgo);
-					ec.PublicPointY = new BigNumber4(1, keyStore.EcdsaParameters.U);
-					ec.CurveId = keyStore.EcdsaParameters.bgr;
+					ec.PublicPointX = new BigNumber4(1, keyStore.EcdsaParameters.publicX);
+					ec.PublicPointY = new BigNumber4(1, keyStore.EcdsaParameters.publicY);
+					ec.CurveId = keyStore.EcdsaParameters.curveId;
 				}
-				if (keyStore.EcdsaParameters.bgn != null && keyStore.EcdsaParameters.bgn.Length > 0)
-					ec.PrivateValue = new BigNumber4(1, keyStore.EcdsaParameters.bgn);
+				if (keyStore.EcdsaParameters.privateValue != null && keyStore.EcdsaParameters.privateValue.Length > 0)
+					ec.PrivateValue = new BigNumber4(1, keyStore.EcdsaParameters.privateValue);
 				ec.Initialize(keyName);
 				result = ec;
 			}
 		    else if (keyStore.keyType == 4)
 		    {
                 string comment = (string)NetHelpers.SyncGet(keyStore.metadata, "comment");
-                result = new EdDsaKeyData(keyStore.EdDsaParameters.bgr, keyStore.EdDsaParameters.bgq, keyStore.EdDsaParameters.x, (object)comment != null ? comment : "", keyName);
+                result = new EdDsaKeyData(keyStore.EdDsaParameters.curveId, keyStore.EdDsaParameters.edPublicValue, keyStore.EdDsaParameters.edPrivateValue, (object)comment != null ? comment : "", keyName);
 		    }
 		    else if (keyStore.keyType == 2)
 			{
@@ -287,7 +287,7 @@ namespace CloudStorage2
 			{
 				if (keyComment.Length == 0)
 					keyComment = "ecdsa-key-" + now.FormatUtc("yyyyMMdd");
-				int curve = keyStore.EcdsaParameters.bgr;
+				int curve = keyStore.EcdsaParameters.curveId;
 				if (curve == 0)
 				{
 					algorithmName = "ecdsa-sha2-nistp256";
@@ -310,20 +310,20 @@ namespace CloudStorage2
 				{
 					throw new CodecException(283, "Unsupported algorithm.");
 				}
-				byte[] point = keyStore.EcdsaParameters.K(false);
+				byte[] point = keyStore.EcdsaParameters.EncodePublicPoint(false);
 				publicBlob.WriteLengthPrefixed(point);
-				privateBlob.WriteVarBytes(keyStore.EcdsaParameters.bgn, 0, keyStore.EcdsaParameters.bgn.Length);
+				privateBlob.WriteVarBytes(keyStore.EcdsaParameters.privateValue, 0, keyStore.EcdsaParameters.privateValue.Length);
 			}
 		    else if (keyType == 4)
 		    {
-                byte[] publicKey = keyStore.EdDsaParameters.bgq;
-                string sshName = (keyStore.EdDsaParameters.bgr == 3 ? "ssh-ed25519" : "ssh-ed448");
+                byte[] publicKey = keyStore.EdDsaParameters.edPublicValue;
+                string sshName = (keyStore.EdDsaParameters.curveId == 3 ? "ssh-ed25519" : "ssh-ed448");
                 algorithmName = sshName;
 		        if (keyComment.Length == 0)
-		            keyComment = ((keyStore.EdDsaParameters.bgr == 3 ? "ed25519-key-" : "ed448-key-") + now.FormatUtc("yyyyMMdd"));
+		            keyComment = ((keyStore.EdDsaParameters.curveId == 3 ? "ed25519-key-" : "ed448-key-") + now.FormatUtc("yyyyMMdd"));
                 publicBlob.WriteString(sshName);
                 publicBlob.WriteLengthPrefixed(publicKey);
-                byte[] privateKey = keyStore.EdDsaParameters.x;
+                byte[] privateKey = keyStore.EdDsaParameters.edPrivateValue;
 		        privateBlob.WriteInt32(privateKey.Length);
                 privateBlob.WriteBytes(privateKey);
 		    }
@@ -455,31 +455,31 @@ namespace CloudStorage2
 			else if (keyStore.keyType == 3)
 			{
 				json.W("\"kty\":\"EC\"");
-				if (keyStore.EcdsaParameters.bgr == 0)
+				if (keyStore.EcdsaParameters.curveId == 0)
 				{
 					json.W(",\"crv\":\"P-256\"");
 				}
-				else if (keyStore.EcdsaParameters.bgr == 1)
+				else if (keyStore.EcdsaParameters.curveId == 1)
 				{
 					json.W(",\"crv\":\"P-384\"");
 				}
-				else if (keyStore.EcdsaParameters.bgr == 2)
+				else if (keyStore.EcdsaParameters.curveId == 2)
 				{
 					json.W(",\"crv\":\"P-521\"");
 				}
-				else if (keyStore.EcdsaParameters.bgr == 10)
+				else if (keyStore.EcdsaParameters.curveId == 10)
 				{
 					json.W(",\"crv\":\"secp256k1\"");
 				}
-				else if (keyStore.EcdsaParameters.bgr == 14)
+				else if (keyStore.EcdsaParameters.curveId == 14)
 				{
 					json.W(",\"crv\":\"BP-256\"");
 				}
-				else if (keyStore.EcdsaParameters.bgr == 16)
+				else if (keyStore.EcdsaParameters.curveId == 16)
 				{
 					json.W(",\"crv\":\"BP-384\"");
 				}
-				else if (keyStore.EcdsaParameters.bgr == 17)
+				else if (keyStore.EcdsaParameters.curveId == 17)
 				{
 					json.W(",\"crv\":\"BP-512\"");
 				}
@@ -487,30 +487,30 @@ namespace CloudStorage2
 				{
 					throw new CodecException(283, "Unsupported algorithm.");
 				}
-				byte[] xBytes = EcParams.t(keyStore.EcdsaParameters.bgo, keyStore.EcdsaParameters.o());
-				byte[] yBytes = EcParams.t(keyStore.EcdsaParameters.U, keyStore.EcdsaParameters.o());
+				byte[] xBytes = EcParams.ResizeBigEndian(keyStore.EcdsaParameters.publicX, keyStore.EcdsaParameters.FieldSize());
+				byte[] yBytes = EcParams.ResizeBigEndian(keyStore.EcdsaParameters.publicY, keyStore.EcdsaParameters.FieldSize());
 				json.W(",\"x\":\"" + StringUtil.n(xBytes) + "\"");
 				json.W(",\"y\":\"" + StringUtil.n(yBytes) + "\"");
-				byte[] dBytes = EcParams.t(keyStore.EcdsaParameters.bgn, keyStore.EcdsaParameters.o());
+				byte[] dBytes = EcParams.ResizeBigEndian(keyStore.EcdsaParameters.privateValue, keyStore.EcdsaParameters.FieldSize());
 				if (includePrivate)
 					json.W(",\"d\":\"" + StringUtil.n(dBytes) + "\"");
 			}
 			else if (keyStore.keyType == 4)
 			{
 				json.W("\"kty\":\"OKP\"");
-				if (keyStore.EdDsaParameters.bgr == 3)
+				if (keyStore.EdDsaParameters.curveId == 3)
 				{
 					json.W(",\"crv\":\"Ed25519\"");
 				}
-				else if (keyStore.EdDsaParameters.bgr == 4)
+				else if (keyStore.EdDsaParameters.curveId == 4)
 				{
 					json.W(",\"crv\":\"Ed448\"");
 				}
-				else if (keyStore.EdDsaParameters.bgr == 5)
+				else if (keyStore.EdDsaParameters.curveId == 5)
 				{
 					json.W(",\"crv\":\"X25519\"");
 				}
-				else if (keyStore.EdDsaParameters.bgr == 6)
+				else if (keyStore.EdDsaParameters.curveId == 6)
 				{
 					json.W(",\"crv\":\"X448\"");
 				}
@@ -518,10 +518,10 @@ namespace CloudStorage2
 				{
 					throw new CodecException(283, "Unsupported algorithm.");
 				}
-				json.W(",\"x\":\"" + StringUtil.n(keyStore.EdDsaParameters.bgq) + "\"");
+				json.W(",\"x\":\"" + StringUtil.n(keyStore.EdDsaParameters.edPublicValue) + "\"");
 				if (includePrivate)
 				{
-					json.W(",\"d\":\"" + StringUtil.n(keyStore.EdDsaParameters.x) + "\"");
+					json.W(",\"d\":\"" + StringUtil.n(keyStore.EdDsaParameters.edPrivateValue) + "\"");
 				}
 			}
 			else
@@ -677,15 +677,15 @@ namespace CloudStorage2
 			}
 			else if (keyStore.keyType == 3)
 			{
-				if (keyStore.EcdsaParameters.e() == 0)
+				if (keyStore.EcdsaParameters.CurveId() == 0)
 				{
 					blob.WriteString("ecdsa-sha2-nistp256");
 				}
-				else if (keyStore.EcdsaParameters.e() == 1)
+				else if (keyStore.EcdsaParameters.CurveId() == 1)
 				{
 					blob.WriteString("ecdsa-sha2-nistp384");
 				}
-				else if (keyStore.EcdsaParameters.e() == 2)
+				else if (keyStore.EcdsaParameters.CurveId() == 2)
 				{
 					blob.WriteString("ecdsa-sha2-nistp521");
 				}
@@ -693,20 +693,20 @@ namespace CloudStorage2
 				{
 					throw new CodecException(288, "Unsupported key algorithm");
 				}
-				blob.WriteString(EcKeyData.GetCurveName(keyStore.EcdsaParameters.e()));
+				blob.WriteString(EcKeyData.GetCurveName(keyStore.EcdsaParameters.CurveId()));
 				EcParams ecParams = new EcParams();
-				ecParams.bgr = keyStore.EcdsaParameters.e();
-				ecParams.bgo = EcParams.t(keyStore.EcdsaParameters.bgo, ecParams.o());
-				ecParams.U = EcParams.t(keyStore.EcdsaParameters.U, ecParams.o());
-				blob.WriteLengthPrefixed(ecParams.K(false));
+				ecParams.curveId = keyStore.EcdsaParameters.CurveId();
+				ecParams.publicX = EcParams.ResizeBigEndian(keyStore.EcdsaParameters.publicX, ecParams.FieldSize());
+				ecParams.publicY = EcParams.ResizeBigEndian(keyStore.EcdsaParameters.publicY, ecParams.FieldSize());
+				blob.WriteLengthPrefixed(ecParams.EncodePublicPoint(false));
 			}
 		    else if (keyStore.keyType == 4)
 		    {
-		        if (keyStore.EdDsaParameters.e() == 3)
+		        if (keyStore.EdDsaParameters.CurveId() == 3)
 		        {
                     blob.WriteString("ssh-ed25519");
 		        }
-		        else if (keyStore.EdDsaParameters.e() == 4)
+		        else if (keyStore.EdDsaParameters.CurveId() == 4)
 		        {
                     blob.WriteString("ssh-ed448");
 		        }
@@ -714,7 +714,7 @@ namespace CloudStorage2
 		        {
 		            throw new CodecException(288, "Invalid EdDSA algorithm.");
 		        }
-                blob.WriteLengthPrefixed(keyStore.EdDsaParameters.bgq);
+                blob.WriteLengthPrefixed(keyStore.EdDsaParameters.edPublicValue);
 		    }
 		    else
 			{
@@ -737,26 +737,26 @@ namespace CloudStorage2
 				}
 				else if (keyStore.keyType == 3)
 				{
-					if (keyStore.EcdsaParameters.e() == 0)
+					if (keyStore.EcdsaParameters.CurveId() == 0)
 					{
 						line = "ecdsa-sha2-nistp256 ";
 					}
-					else if (keyStore.EcdsaParameters.e() == 1)
+					else if (keyStore.EcdsaParameters.CurveId() == 1)
 					{
 						line = "ecdsa-sha2-nistp384 ";
 					}
-					else if (keyStore.EcdsaParameters.e() == 2)
+					else if (keyStore.EcdsaParameters.CurveId() == 2)
 					{
 						line = "ecdsa-sha2-nistp521 ";
 					}
 				}
 			    else if (keyStore.keyType == 4)
 			    {
-			        if (keyStore.EdDsaParameters.e() == 3)
+			        if (keyStore.EdDsaParameters.CurveId() == 3)
 			        {
 			            line = "ssh-ed25519 ";
 			        }
-			        else if (keyStore.EdDsaParameters.e() == 4)
+			        else if (keyStore.EdDsaParameters.CurveId() == 4)
 			        {
 			            line = "ssh-ed448 ";
 			        }
@@ -807,9 +807,9 @@ namespace CloudStorage2
 			else if (keyStore.keyType == 3)
 			{
 				keyBlob.WriteInt32(1);
-				keyBlob.WriteString(EcKeyData.GetCurveName(keyStore.EcdsaParameters.bgr));
-				keyBlob.WriteInt32(keyStore.EcdsaParameters.bgn.Length * 8);
-				keyBlob.WriteBytes(keyStore.EcdsaParameters.bgn);
+				keyBlob.WriteString(EcKeyData.GetCurveName(keyStore.EcdsaParameters.curveId));
+				keyBlob.WriteInt32(keyStore.EcdsaParameters.privateValue.Length * 8);
+				keyBlob.WriteBytes(keyStore.EcdsaParameters.privateValue);
 			}
 			else
 			{
@@ -870,7 +870,7 @@ namespace CloudStorage2
 			}
 			else if (keyStore.IsEcdsa())
 			{
-				return EcParams.V(keyStore.ExportEcdsaPrivateParameters(), true, false);
+				return EcParams.ToKeyBlob(keyStore.ExportEcdsaPrivateParameters(), true, false);
 			}
 			else
 			{
@@ -929,7 +929,7 @@ namespace CloudStorage2
 			else if (magic.StartsWith("EC", StringComparison.Ordinal))
 			{
 				keyStore.keyType = 3;
-				keyStore.EcdsaParameters.f(blob);
+				keyStore.EcdsaParameters.LoadKeyBlob(blob);
 				return keyStore;
 			}
 			else

@@ -112,7 +112,7 @@ namespace CloudStorage2
                 else if (key.IsEcdsa())
                 {
                     EcParams ec = key.ExportEcdsaPrivateParameters();
-                    int curve = ec.bgr;
+                    int curve = ec.curveId;
                     string curveName;
                     if (curve == 0)
                     {
@@ -137,25 +137,25 @@ namespace CloudStorage2
                         throw new CodecException(283, "Unsupported algorithm.");
                     }
 
-                    byte[] point = ec.K(false);
+                    byte[] point = ec.EncodePublicPoint(false);
                     publicBlob.WriteString(curveName);
                     publicBlob.WriteLengthPrefixed(point);
                     output.WriteLengthPrefixed(publicBlob.ToArray());
 
                     privateBlob.WriteString(curveName);
                     privateBlob.WriteLengthPrefixed(point);
-                    privateBlob.WriteLengthPrefixed(ec.bgn);
+                    privateBlob.WriteLengthPrefixed(ec.privateValue);
                 }
                 else if (key.IsEdDsa())
                 {
                     EcParams ed = key.ExportEdDsaPrivateParameters();
-                    byte[] publicBytes = ed.bgq;
-                    string keyTypeName = ed.bgr == 3 ? "ssh-ed25519" : "ssh-ed448";
+                    byte[] publicBytes = ed.edPublicValue;
+                    string keyTypeName = ed.curveId == 3 ? "ssh-ed25519" : "ssh-ed448";
                     publicBlob.WriteString(keyTypeName);
                     publicBlob.WriteLengthPrefixed(publicBytes);
                     output.WriteLengthPrefixed(publicBlob.ToArray());
 
-                    byte[] privateBytes = ed.x;
+                    byte[] privateBytes = ed.edPrivateValue;
                     PacketBuffer edBlob = new PacketBuffer();
                     edBlob.WriteString(keyTypeName);
                     edBlob.WriteLengthPrefixed(publicBytes);
@@ -303,24 +303,24 @@ namespace CloudStorage2
                 // ECDSA private key
                 EcKeyData ec = (EcKeyData)data;
                 key.keyType = ec.GetKeyType();
-                key.EcdsaParameters.bgr = ec.CurveId;
-                if (ec.PublicPointX != null) key.EcdsaParameters.bgo = EcParams.t(ec.PublicPointX.T(), key.EcdsaParameters.o());
-                if (ec.PublicPointY != null) key.EcdsaParameters.U = EcParams.t(ec.PublicPointY.T(), key.EcdsaParameters.o());
-                if (ec.PrivateValue != null) key.EcdsaParameters.bgn = EcParams.t(ec.PrivateValue.T(), key.EcdsaParameters.o());
+                key.EcdsaParameters.curveId = ec.CurveId;
+                if (ec.PublicPointX != null) key.EcdsaParameters.publicX = EcParams.ResizeBigEndian(ec.PublicPointX.T(), key.EcdsaParameters.FieldSize());
+                if (ec.PublicPointY != null) key.EcdsaParameters.publicY = EcParams.ResizeBigEndian(ec.PublicPointY.T(), key.EcdsaParameters.FieldSize());
+                if (ec.PrivateValue != null) key.EcdsaParameters.privateValue = EcParams.ResizeBigEndian(ec.PrivateValue.T(), key.EcdsaParameters.FieldSize());
             }
             else if (data.GetKeyType() == 4)
             {
                 EdDsaKeyData ed = (EdDsaKeyData)data;
                 key.keyType = ed.GetKeyType();
-                key.EdDsaParameters.bgr = ed.AlgorithmId;
+                key.EdDsaParameters.curveId = ed.AlgorithmId;
                 if (ed.GetPrivateKey() != null)
                 {
-                    key.EdDsaParameters.bgq = ed.PrivateKeyBytes;
+                    key.EdDsaParameters.edPublicValue = ed.PrivateKeyBytes;
                 }
 
                 if (ed.GetPublicKey() != null)
                 {
-                    key.EdDsaParameters.x = ed.PublicKeyBytes;
+                    key.EdDsaParameters.edPrivateValue = ed.PublicKeyBytes;
                 }
             }
         }
@@ -593,18 +593,18 @@ namespace CloudStorage2
                     throw new CodecException(280, CertificateIssuer.BadPasswordMessage);
                 }
 
-                key.EdDsaParameters.bgr = StringUtil.op(keyTypeName, "ssh-ed25519") ? 3 : 4;
-                key.EdDsaParameters.bgq = publicBytes;
-                key.EdDsaParameters.x = privateBytes;
+                key.EdDsaParameters.curveId = StringUtil.op(keyTypeName, "ssh-ed25519") ? 3 : 4;
+                key.EdDsaParameters.edPublicValue = publicBytes;
+                key.EdDsaParameters.edPrivateValue = privateBytes;
             }
             else if (StringUtil.op(keyTypeName, "ecdsa-sha2-" + "nistp256") || StringUtil.op(keyTypeName, "ecdsa-sha2-" + "nistp384") || StringUtil.op(keyTypeName, "ecdsa-sha2-" + "nistp521"))
             {
                 key.keyType = 3;
                 try
                 {
-                    key.EcdsaParameters.bgr = EcKeyData.GetCurveId(publicReader.ReadString());
-                    key.EcdsaParameters.J(publicReader.ReadLengthPrefixed());
-                    key.EcdsaParameters.bgn = privateReader.ReadLengthPrefixed();
+                    key.EcdsaParameters.curveId = EcKeyData.GetCurveId(publicReader.ReadString());
+                    key.EcdsaParameters.SetPublicPoint(publicReader.ReadLengthPrefixed());
+                    key.EcdsaParameters.privateValue = privateReader.ReadLengthPrefixed();
                 }
                 catch (System.Exception)
                 {
@@ -703,31 +703,31 @@ namespace CloudStorage2
                     {
                         if ("P-256".Equals(value))
                         {
-                            key.EcdsaParameters.bgr = 0;
+                            key.EcdsaParameters.curveId = 0;
                         }
                         else if ("P-384".Equals(value))
                         {
-                            key.EcdsaParameters.bgr = 1;
+                            key.EcdsaParameters.curveId = 1;
                         }
                         else if ("P-521".Equals(value))
                         {
-                            key.EcdsaParameters.bgr = 2;
+                            key.EcdsaParameters.curveId = 2;
                         }
                         else if ("secp256k1".Equals(value))
                         {
-                            key.EcdsaParameters.bgr = 10;
+                            key.EcdsaParameters.curveId = 10;
                         }
                         else if ("BP-256".Equals(value))
                         {
-                            key.EcdsaParameters.bgr = 14;
+                            key.EcdsaParameters.curveId = 14;
                         }
                         else if ("BP-384".Equals(value))
                         {
-                            key.EcdsaParameters.bgr = 16;
+                            key.EcdsaParameters.curveId = 16;
                         }
                         else if ("BP-512".Equals(value))
                         {
-                            key.EcdsaParameters.bgr = 17;
+                            key.EcdsaParameters.curveId = 17;
                         }
                         else
                         {
@@ -736,15 +736,15 @@ namespace CloudStorage2
                     }
                     else if ("x".Equals(name))
                     {
-                        key.EcdsaParameters.bgo = StringUtil.Z(value);
+                        key.EcdsaParameters.publicX = StringUtil.Z(value);
                     }
                     else if ("y".Equals(name))
                     {
-                        key.EcdsaParameters.U = StringUtil.Z(value);
+                        key.EcdsaParameters.publicY = StringUtil.Z(value);
                     }
                     else if ("d".Equals(name))
                     {
-                        key.EcdsaParameters.bgn = StringUtil.Z(value);
+                        key.EcdsaParameters.privateValue = StringUtil.Z(value);
                     }
                 }
 
@@ -793,19 +793,19 @@ namespace CloudStorage2
                     {
                         if ("Ed25519".Equals(value))
                         {
-                            key.EdDsaParameters.bgr = 3;
+                            key.EdDsaParameters.curveId = 3;
                         }
                         else if ("Ed448".Equals(value))
                         {
-                            key.EdDsaParameters.bgr = 4;
+                            key.EdDsaParameters.curveId = 4;
                         }
                         else if ("X25519".Equals(value))
                         {
-                            key.EdDsaParameters.bgr = 5;
+                            key.EdDsaParameters.curveId = 5;
                         }
                         else if ("X448".Equals(value))
                         {
-                            key.EdDsaParameters.bgr = 5;
+                            key.EdDsaParameters.curveId = 5;
                         }
                         else
                         {
@@ -814,11 +814,11 @@ namespace CloudStorage2
                     }
                     else if ("x".Equals(name))
                     {
-                        key.EdDsaParameters.bgq = StringUtil.Z(value);
+                        key.EdDsaParameters.edPublicValue = StringUtil.Z(value);
                     }
                     else if ("d".Equals(name))
                     {
-                        key.EdDsaParameters.x = StringUtil.Z(value);
+                        key.EdDsaParameters.edPrivateValue = StringUtil.Z(value);
                     }
                 }
 
@@ -835,7 +835,7 @@ namespace CloudStorage2
 
             if (key.keyType == 3)
             {
-                if (key.EcdsaParameters.bgo == null || key.EcdsaParameters.U == null)
+                if (key.EcdsaParameters.publicX == null || key.EcdsaParameters.publicY == null)
                 {
                     throw new CodecException(271, "ECDSA's 'x' and/or 'y' header is missing.");
                 }
@@ -1102,9 +1102,9 @@ namespace CloudStorage2
                     key.keyType = 3;
                     keyReader.ReadInt32();
                     keyReader.ReadInt32();
-                    key.EcdsaParameters.bgr = EcKeyData.GetCurveId(keyReader.ReadString());
-                    key.EcdsaParameters.bgn = EcParams.t(keyReader.ReadBitBytes(), key.EcdsaParameters.o());
-                    key.EcdsaParameters.v();
+                    key.EcdsaParameters.curveId = EcKeyData.GetCurveId(keyReader.ReadString());
+                    key.EcdsaParameters.privateValue = EcParams.ResizeBigEndian(keyReader.ReadBitBytes(), key.EcdsaParameters.FieldSize());
+                    key.EcdsaParameters.ComputePublicPoint();
                 }
                 catch (Exception)
                 {
@@ -1199,8 +1199,8 @@ namespace CloudStorage2
                 try
                 {
                     key.keyType = 3;
-                    key.EcdsaParameters.bgr = EcKeyData.GetCurveId(reader.ReadString());
-                    key.EcdsaParameters.J(reader.ReadLengthPrefixed());
+                    key.EcdsaParameters.curveId = EcKeyData.GetCurveId(reader.ReadString());
+                    key.EcdsaParameters.SetPublicPoint(reader.ReadLengthPrefixed());
                 }
                 catch (System.Exception)
                 {
@@ -1211,9 +1211,9 @@ namespace CloudStorage2
             else if (StringUtil.op(keyTypeName, "ssh-ed25519") || StringUtil.op(keyTypeName, "ssh-ed448"))
             {
                 key.keyType = 4;
-                key.EdDsaParameters.bgr = StringUtil.op(keyTypeName, "ssh-ed25519") ? 3 : 4;
-                key.EdDsaParameters.bgq = reader.ReadLengthPrefixed();
-                key.EdDsaParameters.x = null;
+                key.EdDsaParameters.curveId = StringUtil.op(keyTypeName, "ssh-ed25519") ? 3 : 4;
+                key.EdDsaParameters.edPublicValue = reader.ReadLengthPrefixed();
+                key.EdDsaParameters.edPrivateValue = null;
             }
             else
             {

@@ -161,9 +161,9 @@ namespace CloudStorage2
                     g.keyType = 3;
                     // The curve name string is mapped to an internal curve id before the public
                     // point and the private scalar are read.
-                    g.EcdsaParameters.bgr = EcKeyData.GetCurveId(sb.ReadString());
-                    g.EcdsaParameters.J(sb.ReadLengthPrefixed());
-                    g.EcdsaParameters.bgn = EcParams.t(sb.ReadLengthPrefixed(), g.EcdsaParameters.o());
+                    g.EcdsaParameters.curveId = EcKeyData.GetCurveId(sb.ReadString());
+                    g.EcdsaParameters.SetPublicPoint(sb.ReadLengthPrefixed());
+                    g.EcdsaParameters.privateValue = EcParams.ResizeBigEndian(sb.ReadLengthPrefixed(), g.EcdsaParameters.FieldSize());
                 }
                 else if (t.Equals("ssh-ed25519"))
                 {
@@ -177,9 +177,9 @@ namespace CloudStorage2
                     Array.Copy(private_pub_key, 0, privatekey, 0, privatekey.Length);
 
                     g.keyType = 4;
-                    g.EdDsaParameters.bgr = 3;
-                    g.EdDsaParameters.x = privatekey;
-                    g.EdDsaParameters.bgq = publicKey;
+                    g.EdDsaParameters.curveId = 3;
+                    g.EdDsaParameters.edPrivateValue = privatekey;
+                    g.EdDsaParameters.edPublicValue = publicKey;
                     NetHelpers.SyncSet(g.metadata, "comment", comment);
                 }
                 else if (t.Equals("ssh-ed448"))
@@ -193,9 +193,9 @@ namespace CloudStorage2
                     Array.Copy(private_pub_key, 0, privatekey, 0, privatekey.Length);
 
                     g.keyType = 4;
-                    g.EdDsaParameters.bgr = 4;
-                    g.EdDsaParameters.x = privatekey;
-                    g.EdDsaParameters.bgq = publicKey;
+                    g.EdDsaParameters.curveId = 4;
+                    g.EdDsaParameters.edPrivateValue = privatekey;
+                    g.EdDsaParameters.edPublicValue = publicKey;
                     NetHelpers.SyncSet(g.metadata, "comment", comment);
                 }
             }
@@ -357,20 +357,20 @@ namespace CloudStorage2
                     if (seq.GetChild(0).GetChild(1).GetTag() == 0x30)
                     {
                         EcDomainParameters ecParams = ParseEcPrivateKey(seq.GetChild(0).GetChild(1).ReadContent());
-                        g.EcdsaParameters.bgr = EcKeyData.GetCurveIdFromParameters(ecParams);
+                        g.EcdsaParameters.curveId = EcKeyData.GetCurveIdFromParameters(ecParams);
                     }
                     else
                     {
-                        g.EcdsaParameters.l(seq.GetChild(0).GetChild(1).ReadOidString());
+                        g.EcdsaParameters.SelectCurve(seq.GetChild(0).GetChild(1).ReadOidString());
                     }
 
-                    g.EcdsaParameters.J(seq.GetChild(1).ReadBitString());
+                    g.EcdsaParameters.SetPublicPoint(seq.GetChild(1).ReadBitString());
                 }
                 else if (g.keyType == 4)
                 {
                     // PKCS8
-                    g.EdDsaParameters.l(seq.GetChild(0).GetChild(0).ReadOidString());
-                    g.EdDsaParameters.bgq = seq.GetChild(1).ReadBitString();
+                    g.EdDsaParameters.SelectCurve(seq.GetChild(0).GetChild(0).ReadOidString());
+                    g.EdDsaParameters.edPublicValue = seq.GetChild(1).ReadBitString();
                 }
                 else
                 {
@@ -538,11 +538,11 @@ namespace CloudStorage2
                         if (seq.GetChild(1).GetChild(1).GetTag() == 0x30)
                         {
                             EcDomainParameters ecParams = ParseEcPrivateKey(seq.GetChild(1).GetChild(1).ReadContent());
-                            g.EcdsaParameters.bgr = EcKeyData.GetCurveIdFromParameters(ecParams);
+                            g.EcdsaParameters.curveId = EcKeyData.GetCurveIdFromParameters(ecParams);
                         }
                         else
                         {
-                            g.EcdsaParameters.l(seq.GetChild(1).GetChild(1).ReadOidString());
+                            g.EcdsaParameters.SelectCurve(seq.GetChild(1).GetChild(1).ReadOidString());
                         }
 
                         // After this point seq is the inner ECPrivateKey, so the code below
@@ -553,7 +553,7 @@ namespace CloudStorage2
 
                     // ECPrivateKey is version, privateKey OCTET STRING, optional [0] parameters,
                     // optional [1] publicKey. Child 1 is the private scalar.
-                    g.EcdsaParameters.bgn = seq.GetChild(1).ReadContent();
+                    g.EcdsaParameters.privateValue = seq.GetChild(1).ReadContent();
 
                     AsnCodec group3 = null, group4 = null;
                     // With four children, both [0] and [1] are taken to be present, in that order.
@@ -583,26 +583,26 @@ namespace CloudStorage2
                         if ((group3.GetTag() & 0x10) == 0x10)
                         {
                             EcDomainParameters group = ParseEcPrivateKey(group3.ReadContent());
-                            g.EcdsaParameters.bgr = EcKeyData.GetCurveIdFromParameters(group);
+                            g.EcdsaParameters.curveId = EcKeyData.GetCurveIdFromParameters(group);
                         }
                         else
                         {
-                            g.EcdsaParameters.l(group3.ReadOidString());
+                            g.EcdsaParameters.SelectCurve(group3.ReadOidString());
                         }
                     }
                     if (group4 != null)
                     {
-                        g.EcdsaParameters.J(group4.ReadBitString());
+                        g.EcdsaParameters.SetPublicPoint(group4.ReadBitString());
                     }
                 }
                 else if (g.keyType == 4)
                 {
                     // OneAsymmetricKey privateKey is an OCTET STRING that itself wraps an OCTET
                     // STRING holding the raw key, hence the second parse.
-                    g.EdDsaParameters.l(seq.GetChild(1).GetChild(0).ReadOidString());
+                    g.EdDsaParameters.SelectCurve(seq.GetChild(1).GetChild(0).ReadOidString());
                     AsnCodec g3 = new AsnCodec(seq.GetChild(2).ReadContent());
                     g3.ParseChildren();
-                    g.EdDsaParameters.x = g3.ReadContent();
+                    g.EdDsaParameters.edPrivateValue = g3.ReadContent();
                     // public key
                     for (int i = 3; i < seq.GetChildCount(); i++)
                     {
@@ -613,10 +613,10 @@ namespace CloudStorage2
                         }
                         else if ((seq.GetChild(i).GetTag() & 0x81) == 0x81)
                         {
-                            g.EdDsaParameters.bgq = seq.GetChild(i).ReadContent();
+                            g.EdDsaParameters.edPublicValue = seq.GetChild(i).ReadContent();
                         }
                     }
-                    g.EdDsaParameters.v();
+                    g.EdDsaParameters.ComputePublicPoint();
                 }
                 else
                 {

@@ -1321,12 +1321,12 @@ namespace CloudStorage2
 				{
 					// generate the public key, if it is not present in the PKCS#8
 					EcCurveInfo curve = new EcCurveInfo();
-					curve.H(keyInfo.SignatureAlgorithm.algorithmOid.Oid);
+					curve.SelectCurve(keyInfo.SignatureAlgorithm.algorithmOid.Oid);
 					Asn1Builder privateBuilder = new Asn1Builder(edKey);
-					curve.owb = privateBuilder.t();
-					curve.W();
+					curve.edPrivateValue = privateBuilder.t();
+					curve.ComputePublicPoint();
 					Asn1Builder publicBuilder = new Asn1Builder();
-					publicBuilder.G(curve.owa, 129);
+					publicBuilder.G(curve.edPublicValue, 129);
 					keyInfo.TrailingBytes = publicBuilder.oR();
 				}
 				edInfo.TrailingBytes = keyInfo.TrailingBytes;

@@ -298,156 +298,156 @@ namespace CloudStorage2
         /// </summary>
         protected internal override string ApplyConfigProperty(ConfigEntry entry)
         {
-            if (entry.o("CertValidityTime"))
+            if (entry.HasName("CertValidityTime"))
             {
-                if (entry.R())
+                if (entry.IsQuery())
                 {
                     return this.HasStatus().ToString();
                 }
-                this.SetCertValidityTime(entry.C());
+                this.SetCertValidityTime(entry.AsInt());
             }
-            else if (entry.o("CertValidityOffset"))
+            else if (entry.HasName("CertValidityOffset"))
             {
-                if (entry.R())
+                if (entry.IsQuery())
                 {
                     return this.certValidityOffset.ToString();
                 }
-                this.certValidityOffset = entry.C();
+                this.certValidityOffset = entry.AsInt();
             }
-            else if (entry.o("CertKeyLength"))
+            else if (entry.HasName("CertKeyLength"))
             {
-                if (entry.R())
+                if (entry.IsQuery())
                 {
                     return this.GetCertKeyLength().ToString();
                 }
-                this.SetCertKeyLength(entry.C());
+                this.SetCertKeyLength(entry.AsInt());
             }
-            else if (entry.o("CSP"))
+            else if (entry.HasName("CSP"))
             {
-                if (entry.R())
+                if (entry.IsQuery())
                 {
                     return this.GetCspName();
                 }
-                this.SetCspName(entry.W());
+                this.SetCspName(entry.Value());
             }
-            else if (entry.o("KSP"))
+            else if (entry.HasName("KSP"))
             {
-                if (entry.R())
+                if (entry.IsQuery())
                 {
                     return this.GetKspName();
                 }
-                this.SetKspName(entry.W());
+                this.SetKspName(entry.Value());
             }
-            else if (entry.o("CertKeyType"))
+            else if (entry.HasName("CertKeyType"))
             {
-                if (entry.R())
+                if (entry.IsQuery())
                 {
                     return this.IsMonoRuntime().ToString();
                 }
-                this.SetKeyType(entry.C());
+                this.SetKeyType(entry.AsInt());
             }
-            else if (entry.o("CertFriendlyName"))
+            else if (entry.HasName("CertFriendlyName"))
             {
                 // This is a read only; a write to CertFriendlyName is accepted and ignored.
-                if (entry.R() && this.certificate != null)
+                if (entry.IsQuery() && this.certificate != null)
                 {
                     return this.certificate.GetIssuer();
                 }
             }
-            else if (entry.o("CertificateOutputFormat"))
+            else if (entry.HasName("CertificateOutputFormat"))
             {
-                if (entry.R())
+                if (entry.IsQuery())
                 {
                     return this.certificateOutputFormat;
                 }
-                this.certificateOutputFormat = entry.i();
+                this.certificateOutputFormat = entry.Text();
             }
-            else if (entry.o("ExportFormat"))
+            else if (entry.HasName("ExportFormat"))
             {
-                if (entry.R())
+                if (entry.IsQuery())
                 {
                     return this.exportFormat;
                 }
-                this.exportFormat = entry.i();
+                this.exportFormat = entry.Text();
                 this.exportFormatSet = true;
             }
-            else if (entry.o("CertComment"))
+            else if (entry.HasName("CertComment"))
             {
-                if (entry.R())
+                if (entry.IsQuery())
                 {
                     return this.certComment;
                 }
-                this.certComment = entry.W();
+                this.certComment = entry.Value();
             }
-            else if (entry.o("ImportCertAction"))
+            else if (entry.HasName("ImportCertAction"))
             {
-                if (entry.R())
+                if (entry.IsQuery())
                 {
                     return this.importCertAction.ToString();
                 }
-                this.importCertAction = entry.C();
+                this.importCertAction = entry.AsInt();
             }
-            else if (entry.o("CertSignatureAlgorithm"))
+            else if (entry.HasName("CertSignatureAlgorithm"))
             {
-                if (entry.R())
+                if (entry.IsQuery())
                 {
                     return this.GetSignatureAlgorithm();
                 }
-                this.SetSignatureAlgorithm(entry.W());
+                this.SetSignatureAlgorithm(entry.Value());
             }
-            else if (entry.o("CertPublicKeyAlgorithm"))
+            else if (entry.HasName("CertPublicKeyAlgorithm"))
             {
-                if (entry.R())
+                if (entry.IsQuery())
                 {
                     return this.GetPublicKeyAlgorithm();
                 }
-                this.SetPublicKeyAlgorithm(entry.W());
+                this.SetPublicKeyAlgorithm(entry.Value());
             }
-            else if (entry.o("ReplaceKey"))
+            else if (entry.HasName("ReplaceKey"))
             {
-                if (entry.R())
+                if (entry.IsQuery())
                 {
                     return this.replaceKey.ToString();
                 }
-                this.replaceKey = entry.y();
+                this.replaceKey = entry.AsBool();
             }
-            else if (entry.o("KeyFormat"))
+            else if (entry.HasName("KeyFormat"))
             {
-                if (entry.R())
+                if (entry.IsQuery())
                 {
                     // KeyFormat is held in a static field, so setting it changes every instance in
                     // the process.
                     return KeyCertificateCodec.ReservedCounter.ToString();
                 }
-                KeyCertificateCodec.ReservedCounter = entry.C();
+                KeyCertificateCodec.ReservedCounter = entry.AsInt();
             }
-            else if (entry.o("RequestSubjectAltNames"))
+            else if (entry.HasName("RequestSubjectAltNames"))
             {
-                if (entry.R())
+                if (entry.IsQuery())
                 {
                     return this.requestSubjectAltNames;
                 }
-                this.requestSubjectAltNames = entry.i();
+                this.requestSubjectAltNames = entry.Text();
             }
-            else if (entry.o("RequestUsageFlags"))
+            else if (entry.HasName("RequestUsageFlags"))
             {
-                if (entry.R())
+                if (entry.IsQuery())
                 {
                     return this.requestUsageFlags.ToString();
                 }
-                this.requestUsageFlags = entry.C();
+                this.requestUsageFlags = entry.AsInt();
             }
-            else if (entry.o("RequestExtendedKeyUsage"))
+            else if (entry.HasName("RequestExtendedKeyUsage"))
             {
-                if (entry.R())
+                if (entry.IsQuery())
                 {
                     return this.requestExtendedKeyUsage;
                 }
-                this.requestExtendedKeyUsage = entry.i();
+                this.requestExtendedKeyUsage = entry.Text();
             }
-            else if (entry.o("CertUsageFlags"))
+            else if (entry.HasName("CertUsageFlags"))
             {
-                if (entry.R())
+                if (entry.IsQuery())
                 {
                     byte[] usage = (this.certificate != null) ? this.certificate.GetExtension("2.5.29.15") : this.GetPendingExtension("2.5.29.15");
                     return KeyCertificateCodec.DecodeKeyUsageFlags(usage).ToString();
@@ -462,7 +462,7 @@ namespace CloudStorage2
                     try
                     {
                         this.certificate.SetEditable(true);
-                        this.certificate.SetKeyUsageFlags(entry.C());
+                        this.certificate.SetKeyUsageFlags(entry.AsInt());
                     }
                     finally
                     {
@@ -474,19 +474,19 @@ namespace CloudStorage2
                     byte[] encoded = null;
                     // Zero usage flags store a null value, which removes any pending key usage
                     // extension.
-                    if (entry.C() != 0)
+                    if (entry.AsInt() != 0)
                     {
                         Asn1BitString2 bits = new Asn1BitString2();
                         // The flags are packed into two bytes of bit string content.
-                        bits.Content = ByteArrayHelper.C(entry.C(), 2);
+                        bits.Content = ByteArrayHelper.C(entry.AsInt(), 2);
                         encoded = bits.GetEncoded();
                     }
                     this.SetPendingExtension("2.5.29.15", encoded);
                 }
             }
-            else if (entry.o("CertUsage"))
+            else if (entry.HasName("CertUsage"))
             {
-                if (entry.R())
+                if (entry.IsQuery())
                 {
                     byte[] usage = (this.certificate != null) ? this.certificate.GetExtension("2.5.29.15") : this.GetPendingExtension("2.5.29.15");
                     return KeyCertificateCodec.FormatKeyUsageNames(KeyCertificateCodec.DecodeKeyUsageFlags(usage));
@@ -497,7 +497,7 @@ namespace CloudStorage2
                     try
                     {
                         this.certificate.SetEditable(true);
-                        this.certificate.SetKeyUsageText(entry.W());
+                        this.certificate.SetKeyUsageText(entry.Value());
                     }
                     finally
                     {
@@ -507,7 +507,7 @@ namespace CloudStorage2
                 else
                 {
                     byte[] encoded = null;
-                    int flags = KeyCertificateCodec.ParseKeyUsageNames(entry.W());
+                    int flags = KeyCertificateCodec.ParseKeyUsageNames(entry.Value());
                     if (flags != 0)
                     {
                         Asn1BitString2 bits = new Asn1BitString2();
@@ -517,9 +517,9 @@ namespace CloudStorage2
                     this.SetPendingExtension("2.5.29.15", encoded);
                 }
             }
-            else if (entry.o("SubjectAltNames") || entry.o("CertSubjectAltNames"))
+            else if (entry.HasName("SubjectAltNames") || entry.HasName("CertSubjectAltNames"))
             {
-                if (entry.R())
+                if (entry.IsQuery())
                 {
                     byte[] names = (this.certificate != null) ? this.certificate.GetExtension("2.5.29.17") : this.GetPendingExtension("2.5.29.17");
                     return (names == null) ? "" : KeyCertificateCodec.FormatSubjectAltNames(names);
@@ -530,7 +530,7 @@ namespace CloudStorage2
                     try
                     {
                         this.certificate.SetEditable(true);
-                        this.certificate.SetSubjectAltNames(entry.W());
+                        this.certificate.SetSubjectAltNames(entry.Value());
                     }
                     finally
                     {
@@ -541,13 +541,13 @@ namespace CloudStorage2
                 {
                     // An empty value removes the pending subject alternative names instead of
                     // encoding an empty list.
-                    byte[] encoded = ByteArrayHelper.bo(entry.W()) ? null : KeyCertificateCodec.ParseSubjectAltNames(entry.W()).GetEncoded();
+                    byte[] encoded = ByteArrayHelper.bo(entry.Value()) ? null : KeyCertificateCodec.ParseSubjectAltNames(entry.Value()).GetEncoded();
                     this.SetPendingExtension("2.5.29.17", encoded);
                 }
             }
-            else if (entry.o("CertExtendedKeyUsage"))
+            else if (entry.HasName("CertExtendedKeyUsage"))
             {
-                if (entry.R())
+                if (entry.IsQuery())
                 {
                     byte[] usage = (this.certificate != null) ? this.certificate.GetExtension("2.5.29.37") : this.GetPendingExtension("2.5.29.37");
                     return KeyCertificateCodec.FormatExtendedKeyUsage(usage);
@@ -558,7 +558,7 @@ namespace CloudStorage2
                     try
                     {
                         this.certificate.SetEditable(true);
-                        this.certificate.SetExtendedKeyUsage(entry.W());
+                        this.certificate.SetExtendedKeyUsage(entry.Value());
                     }
                     finally
                     {
@@ -567,13 +567,13 @@ namespace CloudStorage2
                 }
                 else
                 {
-                    byte[] encoded = ByteArrayHelper.bo(entry.W()) ? null : KeyCertificateCodec.EncodeExtendedKeyUsage(entry.W());
+                    byte[] encoded = ByteArrayHelper.bo(entry.Value()) ? null : KeyCertificateCodec.EncodeExtendedKeyUsage(entry.Value());
                     this.SetPendingExtension("2.5.29.37", encoded);
                 }
             }
-            else if (entry.o("BasicConstraints"))
+            else if (entry.HasName("BasicConstraints"))
             {
-                if (entry.R())
+                if (entry.IsQuery())
                 {
                     byte[] constraints = (this.certificate != null) ? this.certificate.GetExtension("2.5.29.19") : this.GetPendingExtension("2.5.29.19");
                     string text;
@@ -593,7 +593,7 @@ namespace CloudStorage2
                     try
                     {
                         this.certificate.SetEditable(true);
-                        this.certificate.SetExtension("2.5.29.19", ByteArrayHelper.di(entry.i()));
+                        this.certificate.SetExtension("2.5.29.19", ByteArrayHelper.di(entry.Text()));
                     }
                     finally
                     {
@@ -602,27 +602,27 @@ namespace CloudStorage2
                 }
                 else
                 {
-                    byte[] encoded = ByteArrayHelper.di(entry.i());
+                    byte[] encoded = ByteArrayHelper.di(entry.Text());
                     this.SetPendingExtension("2.5.29.19", encoded);
                 }
             }
-            else if (entry.o("CertIsGenerated") && entry.R())
+            else if (entry.HasName("CertIsGenerated") && entry.IsQuery())
             {
                 return (this.certificate != null && this.certificate.HasKeyInformation()).ToString();
             }
-            else if (entry.o("ExportedCert"))
+            else if (entry.HasName("ExportedCert"))
             {
                 // Returned for both reads and writes; a write does not change the exported
                 // certificate.
                 return ByteArrayHelper.dC(ByteArrayHelper.dk(this.exportedCert) ? ByteArrayHelper.y(8, this.exportedCert) : this.exportedCert);
             }
-            else if (entry.o("SavedCert") && entry.R())
+            else if (entry.HasName("SavedCert") && entry.IsQuery())
             {
                 return ByteArrayHelper.dC(ByteArrayHelper.dk(this.exportedCert) ? ByteArrayHelper.y(8, this.exportedCert) : this.exportedCert);
             }
-            else if (entry.o("JWKAlgorithm"))
+            else if (entry.HasName("JWKAlgorithm"))
             {
-                if (entry.R())
+                if (entry.IsQuery())
                 {
                     return (this.certificate == null) ? "" : (string)ThreadWaiter.Q((IDictionary)this.certificate.GetStoreProperties(), (object)"JWK_2_alg");
                 }
@@ -632,11 +632,11 @@ namespace CloudStorage2
                     // be set before writing them.
                     throw new CryptoException(202, "Cert must be set before attempting to set this configuration setting.");
                 }
-                ThreadWaiter.S(this.certificate.GetStoreProperties(), "JWK_2_alg", entry.i());
+                ThreadWaiter.S(this.certificate.GetStoreProperties(), "JWK_2_alg", entry.Text());
             }
-            else if (entry.o("JWKKeyId"))
+            else if (entry.HasName("JWKKeyId"))
             {
-                if (entry.R())
+                if (entry.IsQuery())
                 {
                     return (this.certificate == null) ? "" : (string)ThreadWaiter.Q((IDictionary)this.certificate.GetStoreProperties(), (object)"JWK_2_kid");
                 }
@@ -644,11 +644,11 @@ namespace CloudStorage2
                 {
                     throw new CryptoException(202, "Cert must be set before attempting to set this configuration setting.");
                 }
-                ThreadWaiter.S(this.certificate.GetStoreProperties(), "JWK_2_kid", entry.i());
+                ThreadWaiter.S(this.certificate.GetStoreProperties(), "JWK_2_kid", entry.Text());
             }
-            else if (entry.o("JWKKeyOps"))
+            else if (entry.HasName("JWKKeyOps"))
             {
-                if (entry.R())
+                if (entry.IsQuery())
                 {
                     return (this.certificate == null) ? "" : (string)ThreadWaiter.Q((IDictionary)this.certificate.GetStoreProperties(), (object)"JWK_1_key_ops");
                 }
@@ -656,11 +656,11 @@ namespace CloudStorage2
                 {
                     throw new CryptoException(202, "Cert must be set before attempting to set this configuration setting.");
                 }
-                ThreadWaiter.S(this.certificate.GetStoreProperties(), "JWK_1_key_ops", entry.i());
+                ThreadWaiter.S(this.certificate.GetStoreProperties(), "JWK_1_key_ops", entry.Text());
             }
-            else if (entry.o("JWKUse"))
+            else if (entry.HasName("JWKUse"))
             {
-                if (entry.R())
+                if (entry.IsQuery())
                 {
                     return (this.certificate == null) ? "" : (string)ThreadWaiter.Q((IDictionary)this.certificate.GetStoreProperties(), (object)"JWK_2_use");
                 }
@@ -668,31 +668,31 @@ namespace CloudStorage2
                 {
                     throw new CryptoException(202, "Cert must be set before attempting to set this configuration setting.");
                 }
-                ThreadWaiter.S(this.certificate.GetStoreProperties(), "JWK_2_use", entry.i());
+                ThreadWaiter.S(this.certificate.GetStoreProperties(), "JWK_2_use", entry.Text());
             }
-            else if (entry.o("JWKExportX5C"))
+            else if (entry.HasName("JWKExportX5C"))
             {
-                if (entry.R())
+                if (entry.IsQuery())
                 {
                     return this.jwkExportX5C.ToString();
                 }
-                this.jwkExportX5C = entry.y();
+                this.jwkExportX5C = entry.AsBool();
             }
-            else if (entry.o("CACertFilePaths"))
+            else if (entry.HasName("CACertFilePaths"))
             {
-                if (entry.R())
+                if (entry.IsQuery())
                 {
                     return this.caCertFilePaths;
                 }
-                this.caCertFilePaths = entry.i();
+                this.caCertFilePaths = entry.Text();
             }
-            else if (entry.o("ImportCertFormat") && entry.R())
+            else if (entry.HasName("ImportCertFormat") && entry.IsQuery())
             {
                 return "";
             }
-            else if (entry.o("CSRKey"))
+            else if (entry.HasName("CSRKey"))
             {
-                if (entry.R())
+                if (entry.IsQuery())
                 {
                     KeyContainer existing = this.keyStore.FindKey("CSRKey");
                     return (existing == null) ? "" : KeyCertificateCodec.ExportKeyPem(existing);
@@ -702,7 +702,7 @@ namespace CloudStorage2
                 KeyContainer key = new KeyContainer();
                 try
                 {
-                    KeyCertificateCodec.LoadKeyFromPem(key, entry.i());
+                    KeyCertificateCodec.LoadKeyFromPem(key, entry.Text());
                 }
                 catch (Exception ex)
                 {
@@ -716,7 +716,7 @@ namespace CloudStorage2
                 key.SetKeyName("CSRKey");
                 this.keyStore.AddKey(key);
             }
-            else if (entry.o("CreatedKey") && entry.R())
+            else if (entry.HasName("CreatedKey") && entry.IsQuery())
             {
                 if (!this.keyStore.HasEdKey())
                 {
@@ -725,107 +725,107 @@ namespace CloudStorage2
                 // Both encodings of the same key are returned on separate CRLF-separated lines.
                 return KeyCertificateCodec.ExportPkcs8Encrypted(this.keyStore.GetKeyMaterial(), "") + "\r\n" + KeyCertificateCodec.ExportPkcs8Unencrypted(this.keyStore.GetKeyMaterial());
             }
-            else if (entry.o("LogLevel"))
+            else if (entry.HasName("LogLevel"))
             {
-                if (entry.R())
+                if (entry.IsQuery())
                 {
                     return this.logLevel.ToString();
                 }
-                this.logLevel = entry.C();
+                this.logLevel = entry.AsInt();
             }
-            else if (entry.o("EncodeExportedCert"))
+            else if (entry.HasName("EncodeExportedCert"))
             {
-                if (entry.R())
+                if (entry.IsQuery())
                 {
                     return this.encodeExportedCert.ToString();
                 }
-                this.encodeExportedCert = entry.y();
+                this.encodeExportedCert = entry.AsBool();
             }
-            else if (entry.o("ImportCertStoreType"))
+            else if (entry.HasName("ImportCertStoreType"))
             {
-                if (entry.R())
+                if (entry.IsQuery())
                 {
                     return this.importCertStoreType.ToString();
                 }
-                this.importCertStoreType = entry.C();
+                this.importCertStoreType = entry.AsInt();
             }
-            else if (entry.o("CertCustomExtensionCount"))
+            else if (entry.HasName("CertCustomExtensionCount"))
             {
-                if (entry.R())
+                if (entry.IsQuery())
                 {
                     return this.customExtensions.Q().ToString();
                 }
                 // Setting the count drops all existing custom extensions and adds that many empty
                 // records.
                 this.customExtensions.Clear();
-                for (int index = 0; index < entry.C(); index++)
+                for (int index = 0; index < entry.AsInt(); index++)
                 {
                     this.customExtensions.Add(new Envelope());
                 }
             }
-            else if (entry.o("CertCustomExtensionCritical"))
+            else if (entry.HasName("CertCustomExtensionCritical"))
             {
                 // The check uses >, so an index equal to the count passes it and reaches J.
-                if (entry.o() > this.customExtensions.Q())
+                if (entry.Index() > this.customExtensions.Q())
                 {
                     throw new CryptoException(202, "Index out of Extensions boundary");
                 }
-                Envelope record = (Envelope)this.customExtensions.J(entry.o());
-                if (entry.R())
+                Envelope record = (Envelope)this.customExtensions.J(entry.Index());
+                if (entry.IsQuery())
                 {
                     return record.IsEnabled().ToString();
                 }
-                record.SetEnabled(entry.y());
+                record.SetEnabled(entry.AsBool());
             }
-            else if (entry.o("CertCustomExtensionOID"))
+            else if (entry.HasName("CertCustomExtensionOID"))
             {
-                if (entry.o() > this.customExtensions.Q())
+                if (entry.Index() > this.customExtensions.Q())
                 {
                     throw new CryptoException(202, "Index out of Extensions boundary");
                 }
-                Envelope record = (Envelope)this.customExtensions.J(entry.o());
-                if (entry.R())
+                Envelope record = (Envelope)this.customExtensions.J(entry.Index());
+                if (entry.IsQuery())
                 {
                     return record.GetName();
                 }
-                record.SetName(entry.i());
+                record.SetName(entry.Text());
             }
-            else if (entry.o("CertCustomExtensionValue"))
+            else if (entry.HasName("CertCustomExtensionValue"))
             {
-                if (entry.o() > this.customExtensions.Q())
+                if (entry.Index() > this.customExtensions.Q())
                 {
                     throw new CryptoException(202, "Index out of Extensions boundary");
                 }
-                Envelope record = (Envelope)this.customExtensions.J(entry.o());
-                if (entry.R())
+                Envelope record = (Envelope)this.customExtensions.J(entry.Index());
+                if (entry.IsQuery())
                 {
                     return ByteArrayHelper.dE(record.GetData());
                 }
-                record.SetData(ByteArrayHelper.di(entry.i()));
+                record.SetData(ByteArrayHelper.di(entry.Text()));
             }
-            else if (entry.o("X509Algorithm") && entry.R())
+            else if (entry.HasName("X509Algorithm") && entry.IsQuery())
             {
                 if (this.certificate != null)
                 {
                     return this.certificate.GetIssuerCommonName();
                 }
             }
-            else if (entry.o("X509SignatureAlgorithm") && entry.R())
+            else if (entry.HasName("X509SignatureAlgorithm") && entry.IsQuery())
             {
                 if (this.certificate != null)
                 {
                     return this.certificate.GetSubjectCommonName();
                 }
             }
-            else if (entry.o("SearchMachineStore"))
+            else if (entry.HasName("SearchMachineStore"))
             {
-                if (entry.R())
+                if (entry.IsQuery())
                 {
                     return this.searchMachineStore.ToString();
                 }
-                this.searchMachineStore = entry.y();
+                this.searchMachineStore = entry.AsBool();
             }
-            else if (CryptoBase.IsWindowsPlatform() && entry.o("PKCS11DllPath"))
+            else if (CryptoBase.IsWindowsPlatform() && entry.HasName("PKCS11DllPath"))
             {
                 // The PKCS#11 provider is created on first use of this setting, whether it is read
                 // or written.
@@ -833,13 +833,13 @@ namespace CloudStorage2
                 {
                     this.pkcs11 = new Pkcs11Provider(null, SyncRoot);
                 }
-                if (entry.R())
+                if (entry.IsQuery())
                 {
                     return this.pkcs11.IsAbsoluteTimeout();
                 }
-                this.pkcs11.SetDllPath(entry.i());
+                this.pkcs11.SetDllPath(entry.Text());
             }
-            else if (CryptoBase.IsWindowsPlatform() && entry.o("PKCS11ListSlots"))
+            else if (CryptoBase.IsWindowsPlatform() && entry.HasName("PKCS11ListSlots"))
             {
                 // Listing slots before a DLL path has been set returns an empty string rather than
                 // throwing.
@@ -859,9 +859,9 @@ namespace CloudStorage2
                 }
                 return result;
             }
-            else if (CryptoBase.IsWindowsPlatform() && entry.o("PKCS11ParseStore"))
+            else if (CryptoBase.IsWindowsPlatform() && entry.HasName("PKCS11ParseStore"))
             {
-                string value = entry.i();
+                string value = entry.Text();
                 // Expects at least two semicolon-separated parts; fewer throws when parts[1] is
                 // read.
                 string[] parts = ByteArrayHelper.@do(value, ";");
@@ -870,15 +870,15 @@ namespace CloudStorage2
                 int slotId = (int)ThreadWaiter.Q((IDictionary)store.GetStoreProperties(), (object)"PKCS11_SLOT_ID");
                 return dllPath + ";" + slotId.ToString();
             }
-            else if (CryptoBase.IsWindowsPlatform() && entry.o("PKCS11SlotId"))
+            else if (CryptoBase.IsWindowsPlatform() && entry.HasName("PKCS11SlotId"))
             {
-                if (entry.R())
+                if (entry.IsQuery())
                 {
                     return this.pkcs11SlotId;
                 }
-                this.pkcs11SlotId = entry.i();
+                this.pkcs11SlotId = entry.Text();
             }
-            else if (entry.o("HasOCSP") && entry.R())
+            else if (entry.HasName("HasOCSP") && entry.IsQuery())
             {
                 // With no certificate set, HasOCSP reports True; with one set, it reports whether
                 // the authority information access extension is present and non-empty.
@@ -890,7 +890,7 @@ namespace CloudStorage2
                 }
                 return hasOcsp.ToString();
             }
-            else if (entry.o("HasCRL") && entry.R())
+            else if (entry.HasName("HasCRL") && entry.IsQuery())
             {
                 // With no certificate set, HasCRL reports True; with one set, it reports whether
                 // the CRL distribution points extension is present and non-empty.
@@ -902,63 +902,63 @@ namespace CloudStorage2
                 }
                 return hasCrl.ToString();
             }
-            else if (entry.o("CheckOCSP"))
+            else if (entry.HasName("CheckOCSP"))
             {
                 this.CheckOcsp();
             }
-            else if (entry.o("CheckCRL"))
+            else if (entry.HasName("CheckCRL"))
             {
                 this.CheckCrl();
             }
-            else if (entry.o("CertValidateTimePoint"))
+            else if (entry.HasName("CertValidateTimePoint"))
             {
-                if (entry.R())
+                if (entry.IsQuery())
                 {
                     return this.certValidateTimePoint;
                 }
-                this.certValidateTimePoint = entry.i();
+                this.certValidateTimePoint = entry.Text();
             }
-            else if (entry.o("PFXKeyEncryptionAlgorithm"))
+            else if (entry.HasName("PFXKeyEncryptionAlgorithm"))
             {
-                if (entry.R())
+                if (entry.IsQuery())
                 {
                     return this.pfxKeyEncryptionAlgorithm;
                 }
                 // In FIPS mode, PBES1 algorithms are refused by name or by OID before the setting
                 // changes.
-                if (CryptoBase.UseFipsCompliantApi && this.IsPbes1Algorithm(entry.i()))
+                if (CryptoBase.UseFipsCompliantApi && this.IsPbes1Algorithm(entry.Text()))
                 {
-                    throw new CryptoException(9999, "PBES1 Algorithm " + entry.i() + " is not supported in FIPS mode.");
+                    throw new CryptoException(9999, "PBES1 Algorithm " + entry.Text() + " is not supported in FIPS mode.");
                 }
-                this.pfxKeyEncryptionAlgorithm = entry.i();
+                this.pfxKeyEncryptionAlgorithm = entry.Text();
             }
-            else if (entry.o("PFXCertEncryptionAlgorithm"))
+            else if (entry.HasName("PFXCertEncryptionAlgorithm"))
             {
-                if (entry.R())
+                if (entry.IsQuery())
                 {
                     return this.pfxCertEncryptionAlgorithm;
                 }
-                if (CryptoBase.UseFipsCompliantApi && this.IsPbes1Algorithm(entry.i()))
+                if (CryptoBase.UseFipsCompliantApi && this.IsPbes1Algorithm(entry.Text()))
                 {
-                    throw new CryptoException(9999, "PBES1 Algorithm " + entry.i() + " is not supported in FIPS mode.");
+                    throw new CryptoException(9999, "PBES1 Algorithm " + entry.Text() + " is not supported in FIPS mode.");
                 }
-                this.pfxCertEncryptionAlgorithm = entry.i();
+                this.pfxCertEncryptionAlgorithm = entry.Text();
             }
-            else if (entry.o("TPMMigrationPassword"))
+            else if (entry.HasName("TPMMigrationPassword"))
             {
-                if (entry.R())
+                if (entry.IsQuery())
                 {
                     return this.tpmMigrationPassword;
                 }
-                this.tpmMigrationPassword = entry.i();
+                this.tpmMigrationPassword = entry.Text();
             }
-            else if (entry.o("MaskSensitiveData") || entry.o("MaskSensitive"))
+            else if (entry.HasName("MaskSensitiveData") || entry.HasName("MaskSensitive"))
             {
-                if (entry.R())
+                if (entry.IsQuery())
                 {
                     return this.GetMaskSensitiveData().ToString();
                 }
-                this.SetMaskSensitiveData(entry.y());
+                this.SetMaskSensitiveData(entry.AsBool());
             }
             else
             {

@@ -12,14 +12,14 @@ namespace CloudStorage2
     /// </summary>
     internal abstract class CipherProviderBase : ISymmetricCipher, IBlockCipher
     {
-        protected SymmetricAlgorithm bew;
-        protected ICryptoTransform bex;
-        protected bool m;
+        protected SymmetricAlgorithm symmetricAlgorithm;
+        protected ICryptoTransform cryptoTransform;
+        protected bool decrypting;
         private byte[] pending = new byte[0];
 
-        protected SymmetricAlgorithm cipherAlgorithm { get { return bew; } set { bew = value; } }
-        protected ICryptoTransform cipherTransform { get { return bex; } set { bex = value; } }
-        protected bool isDecrypting { get { return m; } set { m = value; } }
+        protected SymmetricAlgorithm cipherAlgorithm { get { return symmetricAlgorithm; } set { symmetricAlgorithm = value; } }
+        protected ICryptoTransform cipherTransform { get { return cryptoTransform; } set { cryptoTransform = value; } }
+        protected bool isDecrypting { get { return decrypting; } set { decrypting = value; } }
 
         /// <summary>Each subclass overrides one of the two names.</summary>
         public virtual void Initialize(string algorithm, byte[] key, byte[] iv, bool decrypt, CipherMode mode, PaddingMode padding, string options)
@@ -59,7 +59,7 @@ namespace CloudStorage2
         public void TransformBlock(byte[] iv, int tagLength, byte[] associatedData, bool option)
         {
             AeadCipher aead = Aead();
-            IAeadCipher aead2 = bew as IAeadCipher;
+            IAeadCipher aead2 = symmetricAlgorithm as IAeadCipher;
             if (aead != null)
             {
                 if (tagLength > 0) aead.SetTagSize(tagLength * 8);
@@ -71,22 +71,22 @@ namespace CloudStorage2
                 if (tagLength > 0) aead2.K(tagLength * 8);
                 aead2.SetAssociatedData(associatedData);
             }
-            bew.IV = iv;
+            symmetricAlgorithm.IV = iv;
             pending = new byte[0];
-            if (bex != null) bex.Dispose();
-            bex = m ? bew.CreateDecryptor() : bew.CreateEncryptor();
+            if (cryptoTransform != null) cryptoTransform.Dispose();
+            cryptoTransform = decrypting ? symmetricAlgorithm.CreateDecryptor() : symmetricAlgorithm.CreateEncryptor();
         }
 
         /// <summary>The AEAD cipher of the algorithm: itself, or the one the newer generation's wrapper holds.</summary>
         private AeadCipher Aead()
         {
-            AeadAlgorithmWrapper wrapper = bew as AeadAlgorithmWrapper;
-            return wrapper != null ? wrapper.Inner : bew as AeadCipher;
+            AeadAlgorithmWrapper wrapper = symmetricAlgorithm as AeadAlgorithmWrapper;
+            return wrapper != null ? wrapper.Inner : symmetricAlgorithm as AeadCipher;
         }
 
         private bool IsAead()
         {
-            return Aead() != null || bew is IAeadCipher;
+            return Aead() != null || symmetricAlgorithm is IAeadCipher;
         }
 
         private byte[] Process(byte[] data, int offset, int count, bool final)
@@ -94,7 +94,7 @@ namespace CloudStorage2
             byte[] input = Join(data, offset, count);
             if (IsAead())
             {
-                if (m && !final)
+                if (decrypting && !final)
                 {
                     pending = input;
                     return new byte[0];
@@ -105,7 +105,7 @@ namespace CloudStorage2
             if (final)
             {
                 pending = new byte[0];
-                return bex.TransformFinalBlock(input, 0, input.Length);
+                return cryptoTransform.TransformFinalBlock(input, 0, input.Length);
             }
             return Transform(input, true);
         }
@@ -122,7 +122,7 @@ namespace CloudStorage2
         /// <summary>Runs the whole blocks of the input; the rest is held when holdRest is set.</summary>
         private byte[] Transform(byte[] input, bool holdRest)
         {
-            int blockSize = Math.Max(1, bex.InputBlockSize);
+            int blockSize = Math.Max(1, cryptoTransform.InputBlockSize);
             int whole = input.Length - input.Length % blockSize;
             if (holdRest && whole < input.Length)
             {
@@ -130,8 +130,8 @@ namespace CloudStorage2
                 Array.Copy(input, whole, pending, 0, pending.Length);
             }
             if (whole == 0) return new byte[0];
-            byte[] output = new byte[whole + Math.Max(blockSize, bex.OutputBlockSize)];
-            int written = bex.TransformBlock(input, 0, whole, output, 0);
+            byte[] output = new byte[whole + Math.Max(blockSize, cryptoTransform.OutputBlockSize)];
+            int written = cryptoTransform.TransformBlock(input, 0, whole, output, 0);
             Array.Resize(ref output, written);
             return output;
         }
@@ -139,11 +139,11 @@ namespace CloudStorage2
         private byte[] FinishAead(byte[] input)
         {
             AeadCipher aead = Aead();
-            int tagLength = (aead != null ? aead.GetTagSize() : ((IAeadCipher)bew).GetTagSize()) / 8;
-            if (!m)
+            int tagLength = (aead != null ? aead.GetTagSize() : ((IAeadCipher)symmetricAlgorithm).GetTagSize()) / 8;
+            if (!decrypting)
             {
-                byte[] cipherText = bex.TransformFinalBlock(input, 0, input.Length);
-                byte[] tag = GetTag(bex);
+                byte[] cipherText = cryptoTransform.TransformFinalBlock(input, 0, input.Length);
+                byte[] tag = GetTag(cryptoTransform);
                 byte[] result = new byte[cipherText.Length + tag.Length];
                 Array.Copy(cipherText, result, cipherText.Length);
                 Array.Copy(tag, 0, result, cipherText.Length, tag.Length);
@@ -153,10 +153,10 @@ namespace CloudStorage2
             byte[] expected = new byte[tagLength];
             Array.Copy(input, input.Length - tagLength, expected, 0, tagLength);
             if (aead != null) aead.SetExpectedTag(expected);
-            else ((IAeadCipher)bew).SetExpectedTag(expected);
-            if (bex != null) bex.Dispose();
-            bex = bew.CreateDecryptor();
-            return bex.TransformFinalBlock(input, 0, input.Length - tagLength);
+            else ((IAeadCipher)symmetricAlgorithm).SetExpectedTag(expected);
+            if (cryptoTransform != null) cryptoTransform.Dispose();
+            cryptoTransform = symmetricAlgorithm.CreateDecryptor();
+            return cryptoTransform.TransformFinalBlock(input, 0, input.Length - tagLength);
         }
 
         private static byte[] GetTag(ICryptoTransform transform)

@@ -1,7 +1,7 @@
 namespace CloudStorage2 {
     /// <summary>The names the TLS handshake calls for the members of CipherState.</summary>
     internal sealed partial class CipherState {
-        public CipherSuite2 L { get { return cipher; } }
+        public CipherSuite2 CurrentSuite { get { return cipher; } }
         public CipherSuite2 Suite { get { return cipher; } }
         public void SetCipherSuite(int suiteId) { CreateEngine(suiteId); }
         public void y(int suiteId) { CreateEngine(suiteId); }

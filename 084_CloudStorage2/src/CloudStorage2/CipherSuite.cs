@@ -1124,11 +1124,11 @@ namespace CloudStorage2
             int certificateCurve = -1;
             if (certificate != null && certificate.GetKeyAlgorithmCode() == 3)
             {
-                certificateCurve = EcdhKeyExchange.ToTlsCurveId(((EcCurveInfo)KeyCertificateCodec.GetEcKeyObject(certificate)).owc);
+                certificateCurve = EcdhKeyExchange.ToTlsCurveId(((EcCurveInfo)KeyCertificateCodec.GetEcKeyObject(certificate)).curveId);
             }
             else if (certificate != null && certificate.GetKeyAlgorithmCode() == 4)
             {
-                certificateCurve = EcdhKeyExchange.ToTlsCurveId(((EcCurveInfo)KeyCertificateCodec.GetEdKeyObject(certificate)).owc);
+                certificateCurve = EcdhKeyExchange.ToTlsCurveId(((EcCurveInfo)KeyCertificateCodec.GetEdKeyObject(certificate)).curveId);
             }
 
             bool groupSupported = false;

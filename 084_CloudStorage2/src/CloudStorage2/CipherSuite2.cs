@@ -912,10 +912,10 @@ namespace CloudStorage2 {
             ObjectList2 candidates = new ObjectList2();
             int certificateCurve = -1;
             if (certificate != null && certificate.GetKeyAlgorithmCode() == 3) {
-                certificateCurve = EcdhKeyAgreement.ToTlsCurveId(((EcParams)CertificateIssuer.ExtractEcKey(certificate)).bgr);
+                certificateCurve = EcdhKeyAgreement.ToTlsCurveId(((EcParams)CertificateIssuer.ExtractEcKey(certificate)).curveId);
             }
             else if (certificate != null && certificate.GetKeyAlgorithmCode() == 4) {
-                certificateCurve = EcdhKeyAgreement.ToTlsCurveId(((EcParams)CertificateIssuer.ExtractEdKey(certificate)).bgr);
+                certificateCurve = EcdhKeyAgreement.ToTlsCurveId(((EcParams)CertificateIssuer.ExtractEdKey(certificate)).curveId);
             }
             bool hasEllipticGroup = false;
             bool hasCertificateCurve = false;

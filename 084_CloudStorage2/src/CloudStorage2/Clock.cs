@@ -11,8 +11,8 @@ namespace CloudStorage2
 		private static readonly Stopwatch watch = Stopwatch.StartNew();
 
 		/// <summary>Milliseconds on a clock that only moves forward.</summary>
-		public static long o() { return watch.ElapsedMilliseconds + 1; }
-		public static long Now() { return o(); }
+		public static long MonotonicMilliseconds() { return watch.ElapsedMilliseconds + 1; }
+		public static long Now() { return MonotonicMilliseconds(); }
 		/// <summary>The wall-clock time in ticks.</summary>
 		public static long GetTicks() { return DateTime.Now.Ticks; }
 
@@ -22,7 +22,7 @@ namespace CloudStorage2
 		}
 
 		/// <summary>A reader over the stream in the named charset, UTF-8 when none is named.</summary>
-		public static StreamReader y(Stream stream, string charset)
+		public static StreamReader OpenReader(Stream stream, string charset)
 		{
 			Encoding encoding = string.IsNullOrEmpty(charset) ? Encoding.UTF8 : Encoding.GetEncoding(charset);
 			return new StreamReader(stream, encoding);

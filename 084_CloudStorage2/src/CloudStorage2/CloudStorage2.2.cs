@@ -248,7 +248,7 @@ internal sealed class CryptoUtilities
       EcCurveInfo eKey = (EcCurveInfo) key;
       // This branch signs the raw message instead of a hash and skips the hashing below. It is
       // taken only when the curve check and the hash-name check both pass.
-      if (eKey.HB() && ByteArrayHelper.bo(hashAlgorithmName)) {
+      if (eKey.IsEdDsa() && ByteArrayHelper.bo(hashAlgorithmName)) {
         AsymmetricAlgorithm a = CreateAsymmetricAlgorithm("EdDSA");
         if (a is CngEccAlgorithm)
           throw new CryptoException("EdDSA is not available in CNG.");
@@ -310,7 +310,7 @@ internal sealed class CryptoUtilities
     if (key is EcCurveInfo) {
       EcCurveInfo p = (EcCurveInfo) key;
       AsymmetricAlgorithm signer;
-      if (p.HB())
+      if (p.IsEdDsa())
         signer = CreateAsymmetricAlgorithm("EdDSA");
       else
         signer = CreateAsymmetricAlgorithm("ECDSA");
@@ -337,7 +337,7 @@ internal sealed class CryptoUtilities
     try {
       if (key is EcCurveInfo) {
         EcCurveInfo eKey = (EcCurveInfo) key;
-        if (eKey.HB() && ByteArrayHelper.bo(hashAlgorithmName)) {
+        if (eKey.IsEdDsa() && ByteArrayHelper.bo(hashAlgorithmName)) {
           AsymmetricAlgorithm a = CreateAsymmetricAlgorithm("EdDSA");
           if (a is CngEccAlgorithm)
             throw new CryptoException("EdDSA is not available in CNG.");
@@ -517,7 +517,7 @@ internal sealed class CryptoUtilities
   public static byte[] ComputeSharedSecret(EcCurveInfo myKey, EcCurveInfo theirKey) {
     if (myKey == null)
       throw new CryptographicException("Private key is missing. Should not happen.");
-    if (!(myKey.owc == theirKey.owc))
+    if (!(myKey.curveId == theirKey.curveId))
       throw new CryptographicException("Not on the same curve. Should not happen.");
     // With the FIPS-compliant API the secret is derived through CNG. Otherwise the managed curve
     // code computes it.
@@ -526,7 +526,7 @@ internal sealed class CryptoUtilities
       ecdh.CreateKeyFromParameters(myKey);
       return ecdh.SealData(theirKey, 99, null, null, null);
     } else
-      return EccAlgorithm.H(myKey.Q(), theirKey, false);
+      return EccAlgorithm.H(myKey.Clone(), theirKey, false);
   }
   public static object GenerateEcdhKey(int keyLength) {
     AsymmetricAlgorithm tmp = CreateAsymmetricAlgorithm("ecdh");

@@ -78,13 +78,13 @@ namespace CloudStorage2
                 // RetryCount is treated as seconds: a value of 20 gives a deadline 20,000 clock
                 // units from now, and each ProcessAsync call gets only the time still left before
                 // that deadline.
-                long Deadline = Clock.o() + RetryCount * 1000;
+                long Deadline = Clock.MonotonicMilliseconds() + RetryCount * 1000;
                 int LastBufferedLength = connectionState;
                 // The loop stops once the handshake state bytesSent reaches 3 (OnHandshakeComplete) or connectionState
                 // moves away from the value captured before negotiation began, so any state change ends the wait.
                 while (bytesSent != 3 && connectionState == LastBufferedLength)
                 {
-                    await ProcessAsync((int)(Deadline - Clock.o()));
+                    await ProcessAsync((int)(Deadline - Clock.MonotonicMilliseconds()));
                 }
                 // A state of 0 or 3 after the wait counts as a failed negotiation. An error
                 // recorded by the negotiator is thrown first, and the generic disconnect error is

@@ -336,60 +336,60 @@ namespace CloudStorage2 {
         /// demand.
         /// </summary>
         protected internal override string ApplyConfigProperty(ConfigEntry entry) {
-            if (entry.o("AllowTransferEventOnly")) {
-                if (entry.R()) return System.Convert.ToString(this.allowTransferEventOnly);
+            if (entry.HasName("AllowTransferEventOnly")) {
+                if (entry.IsQuery()) return System.Convert.ToString(this.allowTransferEventOnly);
                 else {
-                    this.allowTransferEventOnly = entry.y();
+                    this.allowTransferEventOnly = entry.AsBool();
                     return "";
                 }
             } else
-            if (entry.o("DateFormat")) {
-                if (entry.R()) return this.dateFormat.R();
+            if (entry.HasName("DateFormat")) {
+                if (entry.IsQuery()) return this.dateFormat.R();
                 else {
-                    this.dateFormat.K(entry.W());
+                    this.dateFormat.K(entry.Value());
                     return "";
                 }
             } else
-            if (entry.o("EncryptionIV")) {
-                if (entry.R()) return this.HasStatus();
+            if (entry.HasName("EncryptionIV")) {
+                if (entry.IsQuery()) return this.HasStatus();
                 else {
-                    this.SetEncryptionIV(entry.W());
+                    this.SetEncryptionIV(entry.Value());
                     return "";
                 }
             } else
-            if (entry.o("EncryptionKey")) {
-                if (entry.R()) return this.GetLabel();
+            if (entry.HasName("EncryptionKey")) {
+                if (entry.IsQuery()) return this.GetLabel();
                 else {
-                    this.SetEncryptionKey(entry.W());
+                    this.SetEncryptionKey(entry.Value());
                     return "";
                 }
             } else
-            if (entry.o("IgnoreFileMaskCasing")) {
-                if (entry.R()) return System.Convert.ToString(this.ignoreFileMaskCasing);
+            if (entry.HasName("IgnoreFileMaskCasing")) {
+                if (entry.IsQuery()) return System.Convert.ToString(this.ignoreFileMaskCasing);
                 else {
-                    this.ignoreFileMaskCasing = entry.y();
+                    this.ignoreFileMaskCasing = entry.AsBool();
                     return "";
                 }
             } else
-            if (entry.o("NewVersionOnOverwrite")) {
-                if (entry.R()) return System.Convert.ToString(this.newVersionOnOverwrite);
+            if (entry.HasName("NewVersionOnOverwrite")) {
+                if (entry.IsQuery()) return System.Convert.ToString(this.newVersionOnOverwrite);
                 else {
-                    this.newVersionOnOverwrite = entry.y();
+                    this.newVersionOnOverwrite = entry.AsBool();
                     return "";
                 }
             } else
-            if (entry.o("NormalizedFileName") && entry.R()) {
+            if (entry.HasName("NormalizedFileName") && entry.IsQuery()) {
                 if (!(this.serviceProvider == 3)) throw new CryptoException(601,"NormalizedFileName can only be used with the GoogleDrive provider.");
-                int index = entry.o();
+                int index = entry.Index();
                 if (((index >= 0) && (index < this.directoryItems.Count))) {
                     return ((DirectoryEntry)(this.directoryItems[index])).Q();
                 } 
                 return "";
             } else
-            if (entry.o("RecursiveDirList")) {
-                if (entry.R()) return System.Convert.ToString(this.recursiveDirList);
+            if (entry.HasName("RecursiveDirList")) {
+                if (entry.IsQuery()) return System.Convert.ToString(this.recursiveDirList);
                 else {
-                    this.recursiveDirList = entry.y();
+                    this.recursiveDirList = entry.AsBool();
                     return "";
                 }
             } else {

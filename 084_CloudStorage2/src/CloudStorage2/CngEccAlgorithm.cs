@@ -31,7 +31,7 @@ namespace CloudStorage2
 			if (_keyHandle != IntPtr.Zero) {
 				CngNative.n(ref _keyHandle);
 			}
-			Ori.H();
+			Ori.Clear();
 		}
 
 		public EcCurveInfo GetParameters()
@@ -44,7 +44,7 @@ namespace CloudStorage2
 		/// </summary>
 		public EcCurveInfo GenerateParameters(int curveType)
 		{
-			Ori.owc = curveType;
+			Ori.curveId = curveType;
 			return BuildParameters(true);
 		}
 
@@ -79,7 +79,7 @@ namespace CloudStorage2
 
 		public void SetCurveId(int curveType)
 		{
-			Ori.owc = curveType;
+			Ori.curveId = curveType;
 		}
 
 		/// <summary>
@@ -89,8 +89,8 @@ namespace CloudStorage2
 		/// </summary>
 		public EcCurveInfo BuildParameters(bool includePrivateParameters)
 		{
-			if (!Ori.J()) {
-				if (Ori.HQ()) {
+			if (!Ori.HasPublicKey()) {
+				if (Ori.HasCurve()) {
 					CreateKeyHandle();
 					_Export(true, _keyHandle, ref Ori);
 				}
@@ -100,7 +100,7 @@ namespace CloudStorage2
 			}
 
 			EcCurveInfo ret = new EcCurveInfo();
-			ret.D(Ori, includePrivateParameters);
+			ret.CopyFrom(Ori, includePrivateParameters);
 
 			return ret;
 		}
@@ -185,17 +185,17 @@ namespace CloudStorage2
 		/// </summary>
 		public void CreateKeyFromParameters(EcCurveInfo parameters)
 		{
-			if (!parameters.J(_portable))
+			if (!parameters.IsValid(_portable))
 			{
 				throw new CryptographicException("Specified ECC parameters are invalid.");
 			}
 
-			Ori.D(parameters, true);
+			Ori.CopyFrom(parameters, true);
 
 			IntPtr providerHandle = IntPtr.Zero;
 			// The blob type is chosen by whether the parameters carry a private part (P()).
 			// Because the key is not ephemeral, it is imported as a persistent-style handle.
-			this.ImportKeyBlob(Ori, parameters.P(), false, ref _keyHandle, ref providerHandle);
+			this.ImportKeyBlob(Ori, parameters.HasPrivateKey(), false, ref _keyHandle, ref providerHandle);
 
 			// Release the provider handle - keep the key handle.
 			CngNative.n(ref providerHandle);
@@ -207,7 +207,7 @@ namespace CloudStorage2
 		/// </summary>
 		public byte[] SignHashInternal(byte[] rgbHash)
 		{
-			if (Ori.HB())
+			if (Ori.IsEdDsa())
 			{
 				throw new CryptoException("EdDSA is not available in CNG.");
 			}
@@ -215,7 +215,7 @@ namespace CloudStorage2
 			{
 				throw new ArgumentNullException("rgbHash");
 			}
-			if (Ori.ovy == null || Ori.O == null)
+			if (Ori.publicX == null || Ori.publicY == null)
 			{
 				throw new CryptographicException("Specified ECC parameters are invalid.");
 			}
@@ -231,7 +231,7 @@ namespace CloudStorage2
 		/// </summary>
 		public bool VerifyHashInternal(byte[] rgbHash, byte[] rgbSignature)
 		{
-			if (Ori.HB())
+			if (Ori.IsEdDsa())
 			{
 				throw new CryptoException("EdDSA is not available in CNG.");
 			}
@@ -243,7 +243,7 @@ namespace CloudStorage2
 			{
 				throw new ArgumentNullException("rgbSignature");
 			}
-			if (Ori.ovy == null || Ori.O == null)
+			if (Ori.publicX == null || Ori.publicY == null)
 			{
 				throw new CryptographicException("Specified ECC parameters are invalid.");
 			}
@@ -260,7 +260,7 @@ namespace CloudStorage2
 		/// </summary>
 		public byte[] SealData(EcCurveInfo a, int aKDFType, byte[] aPrependData, byte[] aAppendData, byte[] aHmacKey)
 		{
-			if (Ori.X() || Ori.G())
+			if (Ori.IsX25519() || Ori.IsX448())
 			{
 				throw new CryptographicException("X25519/X448 is not supported by CNG.");
 			}
@@ -316,7 +316,7 @@ namespace CloudStorage2
 			if (_format == IeeeP1363Format)
 			{
 				// Convert the NCrypt signature blob to the requested format
-				signature = EcCurveInfo.nA(signature);
+				signature = EcCurveInfo.SignatureToDer(signature);
 			}
 
 			return signature;
@@ -336,7 +336,7 @@ namespace CloudStorage2
 			}
 
 			// Convert the signature into an NCrypt signature blob, then verify it
-			rgbSignature = EcCurveInfo.M(rgbSignature, Ori.owc);
+			rgbSignature = EcCurveInfo.SignatureFromDer(rgbSignature, Ori.curveId);
 			uint status = CngNative.D(_keyHandle, IntPtr.Zero, rgbHash, rgbHash.Length, rgbSignature, rgbSignature.Length, 0);
 			return status == 0;
 		}
@@ -356,7 +356,7 @@ namespace CloudStorage2
 		{
 			// The local and remote parameters are checked against each other before any native
 			// work. TLS PRF needs both a label and a 64-byte seed.
-			Ori.P(aOtherKey);
+			Ori.MatchCurve(aOtherKey);
 
 			if (aKDF == TlsPrfOperation && (aPrependData == null || aPrependData.Length == 0 || aAppendData == null || aAppendData.Length == 0)) {
 				throw new CryptographicException ("TLSSeed and TLSLabel must be set.");
@@ -514,7 +514,7 @@ namespace CloudStorage2
 		/// </summary>
 		private byte[] SP800_56A(EcCurveInfo aOtherKey, byte[] AlgorithmID, byte[] PartyUInfo, byte[] PartyVInfo, byte[] SuppPubInfo, byte[] SuppPrivInfo)
 		{
-			Ori.P(aOtherKey);
+			Ori.MatchCurve(aOtherKey);
 
 			if (AlgorithmID == null || AlgorithmID.Length == 0) {
 				throw new CryptographicException ("AlgorithmID must be specified.");
@@ -764,11 +764,11 @@ namespace CloudStorage2
                 CheckStatus(status);
             }
 
-            parameters.i(eccBlob);
+            parameters.LoadKeyBlob(eccBlob);
         }
         private void ImportKeyBlob(EcCurveInfo keyInfo, bool usePrivateHandle, bool useEphemeralHandle, ref IntPtr hKey, ref IntPtr hProvider)
         {
-            byte[] blob = EcCurveInfo.b(keyInfo, usePrivateHandle, useEphemeralHandle);
+            byte[] blob = EcCurveInfo.ToKeyBlob(keyInfo, usePrivateHandle, useEphemeralHandle);
 
             this.OpenProvider(ref hProvider);
 
@@ -836,13 +836,13 @@ namespace CloudStorage2
         /// </summary>
         private string GetKeyAlgorithmName()
         {
-            if (Ori.owc == 0) {
+            if (Ori.curveId == 0) {
                 return EcdsaP256;
             } 
-			else if (Ori.owc == 1) {
+			else if (Ori.curveId == 1) {
                 return EcdsaP384;
             } 
-			else if (Ori.owc == 2) {
+			else if (Ori.curveId == 2) {
                 return EcdsaP521;
             } 
 			return EcdsaGeneric;
@@ -850,13 +850,13 @@ namespace CloudStorage2
 
         private string GetCurveName()
         {
-            if (Ori.owc == 7) {
+            if (Ori.curveId == 7) {
                 return Secp160k1;
-            } else if (Ori.owc == 8) {
+            } else if (Ori.curveId == 8) {
                 return Secp192k1;
-            } else if (Ori.owc == 9) {
+            } else if (Ori.curveId == 9) {
                 return Secp224k1;
-            } else if (Ori.owc == 10) {
+            } else if (Ori.curveId == 10) {
                 return Secp256k1;
             }
 

@@ -37,40 +37,40 @@ namespace CloudStorage2
 		}
 
 		// the name
-		public bool o(string other) { return string.Equals(name, other, StringComparison.OrdinalIgnoreCase); }
-		public bool IsName(string other) { return o(other); }
-		public bool NameIs(string other) { return o(other); }
-		public bool Matches(string other) { return o(other); }
+		public bool HasName(string other) { return string.Equals(name, other, StringComparison.OrdinalIgnoreCase); }
+		public bool IsName(string other) { return HasName(other); }
+		public bool NameIs(string other) { return HasName(other); }
+		public bool Matches(string other) { return HasName(other); }
 
 		/// <summary>The setting without its index or target, as another object's Config takes it.</summary>
-		public string E() { return isGet ? name : name + "=" + value; }
+		public string WithoutTarget() { return isGet ? name : name + "=" + value; }
 
 		// asking or setting
-		public bool R() { return isGet; }
+		public bool IsQuery() { return isGet; }
 		public bool IsGet() { return isGet; }
 
 		// the index or target in brackets
-		public int o() { int i; return int.TryParse(target, NumberStyles.Integer, CultureInfo.InvariantCulture, out i) ? i : -1; }
-		public int GetIndex() { return o(); }
-		public string b() { return target; }
+		public int Index() { int i; return int.TryParse(target, NumberStyles.Integer, CultureInfo.InvariantCulture, out i) ? i : -1; }
+		public int GetIndex() { return Index(); }
+		public string Target() { return target; }
 
 		// the value
-		public string W() { return value; }
-		public string i() { return value; }
+		public string Value() { return value; }
+		public string Text() { return value; }
 		public string GetValue() { return value; }
 		public string GetText() { return value; }
 
-		public bool y()
+		public bool AsBool()
 		{
 			string v = value.Trim();
 			return v.Equals("true", StringComparison.OrdinalIgnoreCase) || v.Equals("yes", StringComparison.OrdinalIgnoreCase)
 				|| v.Equals("on", StringComparison.OrdinalIgnoreCase) || (v.Length > 0 && v != "0" && long.TryParse(v, out _));
 		}
 
-		public bool GetBool() { return y(); }
-		public long M() { long v; return long.TryParse(value.Trim(), NumberStyles.Integer, CultureInfo.InvariantCulture, out v) ? v : 0; }
-		public long GetLong() { return M(); }
-		public int C() { return (int)M(); }
-		public int GetInt() { return C(); }
+		public bool GetBool() { return AsBool(); }
+		public long AsLong() { long v; return long.TryParse(value.Trim(), NumberStyles.Integer, CultureInfo.InvariantCulture, out v) ? v : 0; }
+		public long GetLong() { return AsLong(); }
+		public int AsInt() { return (int)AsLong(); }
+		public int GetInt() { return AsInt(); }
 	}
 }

@@ -236,7 +236,7 @@ namespace CloudStorage2
 							// plus interval times unit minus the current clock. With bom at 10000,
 							// bol at 3 and bok at 1000, the deadline is 13000, so a clock of 13500
 							// gives -500 and negotiation runs now.
-							this.remainingWait = this.Owner.bom + this.Owner.bol * this.Owner.bok - Clock.o();
+							this.remainingWait = this.Owner.bom + this.Owner.bol * this.Owner.bok - Clock.MonotonicMilliseconds();
 							if (this.remainingWait <= 0L)
 							{
 								awaiter = this.Owner.NegotiateAsync(false, false).GetAwaiter();

@@ -176,81 +176,81 @@ internal class CryptoBase : IDisposable {
 	}
 
 	protected internal virtual string ApplyConfigProperty(ConfigEntry entry) {
-		if (entry.o("UsePlatformSecurityAPI")) {
-			if (entry.R()) {
+		if (entry.HasName("UsePlatformSecurityAPI")) {
+			if (entry.IsQuery()) {
 				return UsePlatformSecurity.ToString() ?? "";
 			} else {
-				SetUsePlatformSecurityApi(entry.y());
+				SetUsePlatformSecurityApi(entry.AsBool());
 			}		
-		} else if (entry.o("UseInternalSecurityAPI") || entry.o("UseManagedSecurityAPI")) {
-			if (entry.R()) {
+		} else if (entry.HasName("UseInternalSecurityAPI") || entry.HasName("UseManagedSecurityAPI")) {
+			if (entry.IsQuery()) {
 				return (!UsePlatformSecurity).ToString() ?? "";
 			} else {
-				SetUsePlatformSecurityApi(!entry.y());
+				SetUsePlatformSecurityApi(!entry.AsBool());
 			}		
-		} else if (entry.o("UsePlatformCryptoAPI")) {
-			if (entry.R()) {
+		} else if (entry.HasName("UsePlatformCryptoAPI")) {
+			if (entry.IsQuery()) {
 				return CryptoApiMode == 1 ? "True" : "False";
 			} else {
-				CryptoApiMode = entry.y() ? 1 : 0;
+				CryptoApiMode = entry.AsBool() ? 1 : 0;
 			}		
-		} else if (entry.o("UseInternalCryptoAPI")) {
-			if (entry.R()) {
+		} else if (entry.HasName("UseInternalCryptoAPI")) {
+			if (entry.IsQuery()) {
 				return CryptoApiMode == 2 ? "True" : "False";
 			} else {
-				CryptoApiMode = entry.y() ? 2 : 0;
+				CryptoApiMode = entry.AsBool() ? 2 : 0;
 			}		
-		} else if (entry.o("Allow3DESInFIPS")) {
-			if (entry.R()) {
+		} else if (entry.HasName("Allow3DESInFIPS")) {
+			if (entry.IsQuery()) {
 				return Allow3DesInFips.ToString() ?? "";
 			} else {
-				Allow3DesInFips = entry.y();
+				Allow3DesInFips = entry.AsBool();
 			}		
-		} else if (entry.o("UseFIPSCompliantAPI")) {
-			if (entry.R()) {
+		} else if (entry.HasName("UseFIPSCompliantAPI")) {
+			if (entry.IsQuery()) {
 				return UseFipsCompliantApi.ToString() ?? "";
 			} else {
-				UseFipsCompliantApi = entry.y();
+				UseFipsCompliantApi = entry.AsBool();
 				CryptoProvider.SetFipsMode(UseFipsCompliantApi);
 			}		
-		} else if (entry.o("CryptoProvider")) {
-			if (entry.R()) {
+		} else if (entry.HasName("CryptoProvider")) {
+			if (entry.IsQuery()) {
 				return CryptoProvider.GetDefaultProvider().GetProviderName();
 			} else {
-				CryptoProvider.SetDefaultProvider(entry.W());
+				CryptoProvider.SetDefaultProvider(entry.Value());
 			}
-		} else if (entry.o("charset") || entry.o("encoding")) {
-			if (entry.R()) {
+		} else if (entry.HasName("charset") || entry.HasName("encoding")) {
+			if (entry.IsQuery()) {
 				return GetCharsetName();
 			} else {
-				SetCharsetName(entry.i());
+				SetCharsetName(entry.Text());
 			}
-		} else if (entry.o("charsetmode")) {
-			if (entry.R()) {
+		} else if (entry.HasName("charsetmode")) {
+			if (entry.IsQuery()) {
 				return GetCodePage().ToString() ?? "";
 			} else {
-				SetCodePage(entry.C());
+				SetCodePage(entry.AsInt());
 			}
-		} else if (entry.o("AllowWeakAlgorithms")) {
-			if (entry.R()) {
+		} else if (entry.HasName("AllowWeakAlgorithms")) {
+			if (entry.IsQuery()) {
 				return AllowWeakAlgorithms.ToString() ?? "";
 			} else {
-				AllowWeakAlgorithms = entry.y();
+				AllowWeakAlgorithms = entry.AsBool();
 			}									
-		} else if (entry.o("RemoveInvalidCharsInURLPath")) {
-			if (entry.R()) {
+		} else if (entry.HasName("RemoveInvalidCharsInURLPath")) {
+			if (entry.IsQuery()) {
 				return DefaultEnabled.ToString() ?? "";
 			} else {
-				DefaultEnabled = entry.y();
+				DefaultEnabled = entry.AsBool();
 			}				
-		} else if (entry.o("RNGAlgorithm")) {
-			if (entry.R()) {
+		} else if (entry.HasName("RNGAlgorithm")) {
+			if (entry.IsQuery()) {
 				return RngAlgorithm.ToString() ?? "";
 			} else {
-				RngAlgorithm = entry.C();
+				RngAlgorithm = entry.AsInt();
 			}				
 		} else {
-			throw new CryptoException(202, "Unknown config property name \"" + entry.E() + "\".");
+			throw new CryptoException(202, "Unknown config property name \"" + entry.WithoutTarget() + "\".");
 		}
 		return "";
 	}

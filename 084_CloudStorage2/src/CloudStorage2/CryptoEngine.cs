@@ -532,7 +532,7 @@ namespace CloudStorage2 {
 			algorithmId = 22;
 			if (IsFipsMode() || IsPlatformMode()) {
 				// In FIPS mode a key whose D() is true is refused before any provider is created.
-				if (IsFipsMode() && a.D()) {
+				if (IsFipsMode() && a.IsEdwards()) {
 					throw new CryptographicException("EdDSA is unsupported in FIPS mode.");
 				}
 				provider = new EcDsaCngKey();

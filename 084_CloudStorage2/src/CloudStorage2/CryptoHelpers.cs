@@ -543,7 +543,7 @@ namespace CloudStorage2
         {
             // An EdDSA key combined with a hash name that passes tt is signed over the raw data.
             // Every other case hashes the data first and signs the digest.
-            if (key is EcParams && ((EcParams)key).D() && StringUtil.tt(hashName))
+            if (key is EcParams && ((EcParams)key).IsEdwards() && StringUtil.tt(hashName))
             {
                 AsymmetricAlgorithm algorithm = CreateAsymmetricAlgorithm("EdDSA");
                 if (algorithm is EcDsaCngKey)
@@ -646,7 +646,7 @@ namespace CloudStorage2
                 AsymmetricAlgorithm algorithm;
                 // D() on the key chooses whether an EdDSA or an ECDSA instance is created for
                 // signing.
-                if (ecKey.D())
+                if (ecKey.IsEdwards())
                 {
                     algorithm = CreateAsymmetricAlgorithm("EdDSA");
                 }
@@ -686,7 +686,7 @@ namespace CloudStorage2
         {
             try
             {
-                if (key is EcParams && ((EcParams)key).D() && StringUtil.tt(hashName))
+                if (key is EcParams && ((EcParams)key).IsEdwards() && StringUtil.tt(hashName))
                 {
                     AsymmetricAlgorithm algorithm = CreateAsymmetricAlgorithm("EdDSA");
                     if (algorithm is EcDsaCngKey)
@@ -955,7 +955,7 @@ namespace CloudStorage2
             }
             // Both keys have to be on the same curve, which is compared through bgr. A null
             // publicKey throws NullReferenceException here, not CryptographicException.
-            if (privateKey.bgr != publicKey.bgr)
+            if (privateKey.curveId != publicKey.curveId)
             {
                 throw new CryptographicException("Not on the same curve. Should not happen.");
             }
@@ -969,7 +969,7 @@ namespace CloudStorage2
             }
             else
             {
-                return EdDsaCore.e(privateKey.l(), publicKey, false);
+                return EdDsaCore.e(privateKey.Clone(), publicKey, false);
             }
         }
 

@@ -3,7 +3,7 @@ namespace CloudStorage2
     /// <summary>The names the async components use for the engine's cancellation token and last error.</summary>
     internal partial class CryptoProviderBase
     {
-        public void e(System.Threading.CancellationToken token)
+        public void UseCancellationToken(System.Threading.CancellationToken token)
         {
             SetCancellationToken(token);
         }

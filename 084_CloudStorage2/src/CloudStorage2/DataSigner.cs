@@ -30,15 +30,15 @@ namespace CloudStorage2
             // caller's hash.
             if (key.IsEcdsa())
             {
-                if (key.EcdsaParameters.bgr == 0)
+                if (key.EcdsaParameters.curveId == 0)
                 {
                     hashAlgorithm = "SHA256";
                 }
-                else if (key.EcdsaParameters.bgr == 1)
+                else if (key.EcdsaParameters.curveId == 1)
                 {
                     hashAlgorithm = "SHA384";
                 }
-                else if (key.EcdsaParameters.bgr == 2)
+                else if (key.EcdsaParameters.curveId == 2)
                 {
                     hashAlgorithm = "SHA512";
                 }
@@ -84,15 +84,15 @@ namespace CloudStorage2
             // called directly.
             if (key.IsEcdsa())
             {
-                if (key.EcdsaParameters.bgr == 0)
+                if (key.EcdsaParameters.curveId == 0)
                 {
                     hashAlgorithm = "SHA256";
                 }
-                else if (key.EcdsaParameters.bgr == 1)
+                else if (key.EcdsaParameters.curveId == 1)
                 {
                     hashAlgorithm = "SHA384";
                 }
-                else if (key.EcdsaParameters.bgr == 2)
+                else if (key.EcdsaParameters.curveId == 2)
                 {
                     hashAlgorithm = "SHA512";
                 }
@@ -165,15 +165,15 @@ namespace CloudStorage2
             // would never verify.
             if (key.IsEcdsa())
             {
-                if (key.EcdsaParameters.bgr == 0)
+                if (key.EcdsaParameters.curveId == 0)
                 {
                     hashAlgorithm = "SHA256";
                 }
-                else if (key.EcdsaParameters.bgr == 1)
+                else if (key.EcdsaParameters.curveId == 1)
                 {
                     hashAlgorithm = "SHA384";
                 }
-                else if (key.EcdsaParameters.bgr == 2)
+                else if (key.EcdsaParameters.curveId == 2)
                 {
                     hashAlgorithm = "SHA512";
                 }

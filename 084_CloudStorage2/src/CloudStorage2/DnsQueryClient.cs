@@ -1106,57 +1106,57 @@ namespace CloudStorage2
 
 		protected internal override string ApplyConfigProperty(ConfigEntry entry)
 		{
-			if (entry.o("DNSProtocolLog"))
+			if (entry.HasName("DNSProtocolLog"))
 			{
-				if (entry.R())
+				if (entry.IsQuery())
 				{
 					return protocolLog.Q();
 				}
 				else
 				{
-					protocolLogEnabled = entry.y();
+					protocolLogEnabled = entry.AsBool();
 				}
 			}
-			else if (entry.o("ConnectionMode"))
+			else if (entry.HasName("ConnectionMode"))
 			{
-				if (entry.R())
+				if (entry.IsQuery())
 				{
 					return connectionMode.ToString() ?? "";
 				}
 				else
 				{
-					connectionMode = entry.C();
+					connectionMode = entry.AsInt();
 				}
 			}
-			else if (entry.o("DoHMethod"))
+			else if (entry.HasName("DoHMethod"))
 			{
-				if (entry.R())
+				if (entry.IsQuery())
 				{
 					return dohMethod.ToString() ?? "";
 				}
 				else
 				{
-					dohMethod = entry.C();
+					dohMethod = entry.AsInt();
 				}
 			}
-			else if (entry.o("ResponseTruncated") && entry.R())
+			else if (entry.HasName("ResponseTruncated") && entry.IsQuery())
 			{
 				return responseTruncated.ToString() ?? "";
 			}
-			else if (entry.o("UseIDNs"))
+			else if (entry.HasName("UseIDNs"))
 			{
-				if (entry.R())
+				if (entry.IsQuery())
 				{
 					return useIdns.ToString() ?? "";
 				}
 				else
 				{
-					useIdns = entry.y();
+					useIdns = entry.AsBool();
 				}
 			}
-			else if (entry.o("UseDNSAPIDLL"))
+			else if (entry.HasName("UseDNSAPIDLL"))
 			{
-				if (entry.R())
+				if (entry.IsQuery())
 				{
 					return useDnsApi.ToString() ?? "";
 				}
@@ -1164,10 +1164,10 @@ namespace CloudStorage2
 				{
 					// Windows-only. Turning it on anywhere else throws, but turning it off is
 					// always accepted.
-					if (!CryptoBase.IsWindowsPlatform() && entry.y())
+					if (!CryptoBase.IsWindowsPlatform() && entry.AsBool())
 						throw new CryptoException(702, "UseDNSAPIDLL is not supported on this operating system.");
 
-					useDnsApi = entry.y();
+					useDnsApi = entry.AsBool();
 				}
 			}
 			else

@@ -194,113 +194,113 @@ namespace CloudStorage2
 		
 		protected internal override string ApplyConfigProperty(ConfigEntry entry)
 		{
-			if (entry.o("ClientCreatedTime")) {
-				if (entry.R())
+			if (entry.HasName("ClientCreatedTime")) {
+				if (entry.IsQuery())
 					return clientCreatedTime.R();
-				clientCreatedTime.K(entry.W());
-			}  else if (entry.o("ClientModifiedTime")) {
-				if (entry.R())
+				clientCreatedTime.K(entry.Value());
+			}  else if (entry.HasName("ClientModifiedTime")) {
+				if (entry.IsQuery())
 					return clientModifiedTime.R();
-				clientModifiedTime.K(entry.W());
-			}  else if (entry.o("DocsExportFormat")) {
-				if (entry.R())
+				clientModifiedTime.K(entry.Value());
+			}  else if (entry.HasName("DocsExportFormat")) {
+				if (entry.IsQuery())
 					return docsExportFormat.R();
-				docsExportFormat.K(entry.W());
-			}  else if (entry.o("DrawingsExportFormat")) {
-				if (entry.R())
+				docsExportFormat.K(entry.Value());
+			}  else if (entry.HasName("DrawingsExportFormat")) {
+				if (entry.IsQuery())
 					return drawingsExportFormat.R();
-				drawingsExportFormat.K(entry.W());
-			}  else if (entry.o("HostName") || entry.o("URL")) {
-				if (entry.R())
+				drawingsExportFormat.K(entry.Value());
+			}  else if (entry.HasName("HostName") || entry.HasName("URL")) {
+				if (entry.IsQuery())
 					return hostUrl.R();
-				hostUrl.K(entry.W());
-			}  else if (entry.o("IconLink") && entry.R()) {
-				int index = entry.o();
+				hostUrl.K(entry.Value());
+			}  else if (entry.HasName("IconLink") && entry.IsQuery()) {
+				int index = entry.Index();
 				if (index < 0 || index >= resources.Count)
 					throw new CryptoException(605, "Invalid index.");
 				return ((DetailRecord) resources[index]).GetEditor();
-			}  else if (entry.o("IncludeFolderProperties")) {
-				if (entry.R())
+			}  else if (entry.HasName("IncludeFolderProperties")) {
+				if (entry.IsQuery())
 					return includeFolderProperties ? "True" : "False";
-				includeFolderProperties = entry.y();
-			}  else if (entry.o("IncludeItemsFromAllDrives")) {
-				if (entry.R())
+				includeFolderProperties = entry.AsBool();
+			}  else if (entry.HasName("IncludeItemsFromAllDrives")) {
+				if (entry.IsQuery())
 					return includeItemsFromAllDrives ? "True" : "False";
-				includeItemsFromAllDrives = entry.y();
-			}  else if (entry.o("ListResourcesMode")) {
-				if (entry.R())
+				includeItemsFromAllDrives = entry.AsBool();
+			}  else if (entry.HasName("ListResourcesMode")) {
+				if (entry.IsQuery())
 					return IsAbsoluteTimeout().ToString();
-				SetListResourcesMode(entry.C());
-			}  else if (entry.o("ListResourcesScope")) {
-				if (entry.R())
+				SetListResourcesMode(entry.AsInt());
+			}  else if (entry.HasName("ListResourcesScope")) {
+				if (entry.IsQuery())
 					return GetSyncRoot().ToString();
-				SetListResourcesScope(entry.C());
-			}  else if (entry.o("MaxPermissionResults")) {
-				if (entry.R())
+				SetListResourcesScope(entry.AsInt());
+			}  else if (entry.HasName("MaxPermissionResults")) {
+				if (entry.IsQuery())
 					return HasStatus().ToString();
-				OnIdleTimeoutChanged(entry.C());
-			}  else if (entry.o("MaxResults")) {
-				if (entry.R())
+				OnIdleTimeoutChanged(entry.AsInt());
+			}  else if (entry.HasName("MaxResults")) {
+				if (entry.IsQuery())
 					return GetCodePage().ToString();
-				SetMaxResults(entry.C());
-			}  else if (entry.o("MaxSharedDriveResults")) {
-				if (entry.R())
+				SetMaxResults(entry.AsInt());
+			}  else if (entry.HasName("MaxSharedDriveResults")) {
+				if (entry.IsQuery())
 					return IsSynchronizeEvents().ToString();
-				SetMaxSharedDriveResults(entry.C());
-			}  else if (entry.o("NormalizedFileName") && entry.R()) {
-				int index2 = entry.o();
+				SetMaxSharedDriveResults(entry.AsInt());
+			}  else if (entry.HasName("NormalizedFileName") && entry.IsQuery()) {
+				int index2 = entry.Index();
 				if (index2 < 0 || index2 >= resources.Count)
 					throw new CryptoException(605, "Invalid index.");
 				TextBuffer normalizeName = new TextBuffer();
 				GetNormalizedFileName((DetailRecord) resources[index2], normalizeName);
 				return normalizeName.R();
-			}  else if (entry.o("ResourceKey") && entry.R()) {
-				int index3 = entry.o();
+			}  else if (entry.HasName("ResourceKey") && entry.IsQuery()) {
+				int index3 = entry.Index();
 				if (index3 < 0 || index3 >= resources.Count)
 					throw new CryptoException(605, "Invalid index.");
 				return ((DetailRecord) resources[index3]).GetUrl();
-			}  else if (entry.o("SearchIncomplete") && entry.R()) {
+			}  else if (entry.HasName("SearchIncomplete") && entry.IsQuery()) {
 				return searchIncomplete.ToString();
-			}  else if (entry.o("SharedDriveId")) {
-				if (entry.R())
+			}  else if (entry.HasName("SharedDriveId")) {
+				if (entry.IsQuery())
 					return GetSharedDriveId();
-				this.SetDescription(entry.W());
-			}  else if (entry.o("SheetsExportFormat")) {
-				if (entry.R())
+				this.SetDescription(entry.Value());
+			}  else if (entry.HasName("SheetsExportFormat")) {
+				if (entry.IsQuery())
 					return sheetsExportFormat.R();
-				sheetsExportFormat.K(entry.W());
-			}  else if (entry.o("SlidesExportFormat")) {
-				if (entry.R())
+				sheetsExportFormat.K(entry.Value());
+			}  else if (entry.HasName("SlidesExportFormat")) {
+				if (entry.IsQuery())
 					return slidesExportFormat.R();
-				slidesExportFormat.K(entry.W());
-			}  else if (entry.o("TransferOwnership")) {
-				if (entry.R())
+				slidesExportFormat.K(entry.Value());
+			}  else if (entry.HasName("TransferOwnership")) {
+				if (entry.IsQuery())
 					return transferOwnership ? "True" : "False";
-				transferOwnership = entry.y();
-			}  else if (entry.o("UseDomainAdminAccess")) {
-				if (entry.R())
+				transferOwnership = entry.AsBool();
+			}  else if (entry.HasName("UseDomainAdminAccess")) {
+				if (entry.IsQuery())
 					return useDomainAdminAccess ? "True" : "False";
-				useDomainAdminAccess = entry.y();
-			} else if (entry.o("IncludeAllFields")) {
-				if (entry.R())
+				useDomainAdminAccess = entry.AsBool();
+			} else if (entry.HasName("IncludeAllFields")) {
+				if (entry.IsQuery())
 					return requestedFields.Z("*") ? "True" : "False";
-				if (entry.y())
+				if (entry.AsBool())
 					requestedFields.K("*");
 				else
 					requestedFields.K("default");
-			}  else if (entry.o("RequestedFields")) {
-				if (entry.R())
+			}  else if (entry.HasName("RequestedFields")) {
+				if (entry.IsQuery())
 					return requestedFields.R();
-				requestedFields.K(entry.W());
-			}  else if (entry.o("RevisionId")) {
-				if (entry.R())
+				requestedFields.K(entry.Value());
+			}  else if (entry.HasName("RevisionId")) {
+				if (entry.IsQuery())
 					return revisionId.R();
-				revisionId.K(entry.W());
+				revisionId.K(entry.Value());
 			}  else {
 				if (authenticator != null && authenticator.IsOAuthPropertyName(entry)) {
 					return authenticator.GetOAuthProperty(entry);
-				} else if (entry.o("LogLevel")) {
-					if (entry.R())
+				} else if (entry.HasName("LogLevel")) {
+					if (entry.IsQuery())
 						return base.ApplyConfigProperty(entry);
 					authenticator.GetOAuthProperty(entry);
 					return base.ApplyConfigProperty(entry);

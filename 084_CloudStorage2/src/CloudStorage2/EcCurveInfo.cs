@@ -11,118 +11,118 @@ namespace CloudStorage2
     /// </summary>
     internal sealed class EcCurveInfo
     {
-        public int owc = -1;
-        public byte[] ovz;
-        public byte[] ovy;
-        public byte[] O;
-        public byte[] F;
-        public byte[] owa;
-        public byte[] owb;
+        public int curveId = -1;
+        public byte[] curveParameters;
+        public byte[] publicX;
+        public byte[] publicY;
+        public byte[] privateValue;
+        public byte[] edPublicValue;
+        public byte[] edPrivateValue;
 
-        public static byte[] W(byte[] value, int size) { return EcParams.t(value, size); }
-        public static int E(int curve) { return EcParams.GetCurveKeySize(curve); }
-        public static int M(int curve) { return EcParams.GetCurveDefinitionId(curve); }
-        public static int X(int definitionId) { return EcParams.FromCurveDefinitionId(definitionId); }
-        public static int f(string name) { return EcParams.LookupCurveId(name); }
-        public static string u(int curve) { return EcParams.GetCurveOid(curve); }
-        public static string v(int curve) { return EcParams.LookupCurveName(curve); }
-        public static byte[] nA(byte[] signature) { return EcMath.ToDer(signature); }
-        public static byte[] M(byte[] signature, int curve) { return EcMath.FromDer(signature, EcParams.GetFieldSize(curve)); }
+        public static byte[] ResizeBigEndian(byte[] value, int size) { return EcParams.ResizeBigEndian(value, size); }
+        public static int KeySizeOf(int curve) { return EcParams.GetCurveKeySize(curve); }
+        public static int CurveDefinitionIdOf(int curve) { return EcParams.GetCurveDefinitionId(curve); }
+        public static int FromCurveDefinitionId(int definitionId) { return EcParams.FromCurveDefinitionId(definitionId); }
+        public static int FindCurveId(string name) { return EcParams.LookupCurveId(name); }
+        public static string CurveOidOf(int curve) { return EcParams.GetCurveOid(curve); }
+        public static string CurveNameOf(int curve) { return EcParams.LookupCurveName(curve); }
+        public static byte[] SignatureToDer(byte[] signature) { return EcMath.ToDer(signature); }
+        public static byte[] SignatureFromDer(byte[] signature, int curve) { return EcMath.FromDer(signature, EcParams.GetFieldSize(curve)); }
 
         /// <summary>The key as a CNG ECC key blob.</summary>
-        public static byte[] b(EcCurveInfo key, bool isPrivate, bool forAgreement)
+        public static byte[] ToKeyBlob(EcCurveInfo key, bool isPrivate, bool forAgreement)
         {
-            return EcParams.V(key.ToParams(), isPrivate, forAgreement);
+            return EcParams.ToKeyBlob(key.ToParams(), isPrivate, forAgreement);
         }
 
         EcParams ToParams()
         {
             EcParams p = new EcParams();
-            p.bgr = owc; p.bgp = ovz; p.bgo = ovy; p.U = O; p.bgn = F; p.bgq = owa; p.x = owb;
+            p.curveId = curveId; p.curveParameters = curveParameters; p.publicX = publicX; p.publicY = publicY; p.privateValue = privateValue; p.edPublicValue = edPublicValue; p.edPrivateValue = edPrivateValue;
             return p;
         }
 
         void FromParams(EcParams p)
         {
-            owc = p.bgr; ovz = p.bgp; ovy = p.bgo; O = p.U; F = p.bgn; owa = p.bgq; owb = p.x;
+            curveId = p.curveId; curveParameters = p.curveParameters; publicX = p.publicX; publicY = p.publicY; privateValue = p.privateValue; edPublicValue = p.edPublicValue; edPrivateValue = p.edPrivateValue;
         }
 
-        public int D() { return EcParams.GetCurveKeySize(owc); }
-        public int R() { return EcParams.GetFieldSize(owc); }
-        public string M() { return EcParams.GetCurveOid(owc); }
-        public void H(string oid) { owc = EcParams.R(oid); }
+        public int KeySize() { return EcParams.GetCurveKeySize(curveId); }
+        public int FieldSize() { return EcParams.GetFieldSize(curveId); }
+        public string CurveOid() { return EcParams.GetCurveOid(curveId); }
+        public void SelectCurve(string oid) { curveId = EcParams.FindCurveId(oid); }
 
-        public bool HB() { return owc == 3 || owc == 4; }
-        public bool IsEdwardsCurve() { return HB(); }
-        public bool X() { return owc == 5; }
-        public bool G() { return owc == 6; }
-        public bool Ht() { return X() || G(); }
-        public bool HQ() { return owc != -1; }
+        public bool IsEdDsa() { return curveId == 3 || curveId == 4; }
+        public bool IsEdwardsCurve() { return IsEdDsa(); }
+        public bool IsX25519() { return curveId == 5; }
+        public bool IsX448() { return curveId == 6; }
+        public bool IsMontgomery() { return IsX25519() || IsX448(); }
+        public bool HasCurve() { return curveId != -1; }
 
         static bool Has(byte[] b) { return b != null && b.Length != 0; }
 
-        public bool J() { return Has(owa) || (Has(ovy) && Has(O)); }
-        public bool P() { return Has(owb) || Has(F); }
+        public bool HasPublicKey() { return Has(edPublicValue) || (Has(publicX) && Has(publicY)); }
+        public bool HasPrivateKey() { return Has(edPrivateValue) || Has(privateValue); }
 
-        public bool J(bool strict)
+        public bool IsValid(bool strict)
         {
-            return ToParams().X(strict);
+            return ToParams().IsValid(strict);
         }
 
-        public void H()
+        public void Clear()
         {
-            owc = -1;
-            ovz = ovy = O = F = owa = owb = null;
+            curveId = -1;
+            curveParameters = publicX = publicY = privateValue = edPublicValue = edPrivateValue = null;
         }
 
-        public void D(EcCurveInfo other, bool includePrivate)
+        public void CopyFrom(EcCurveInfo other, bool includePrivate)
         {
-            owc = other.owc; ovz = other.ovz; ovy = other.ovy; O = other.O; owa = other.owa;
-            F = includePrivate ? other.F : null;
-            owb = includePrivate ? other.owb : null;
+            curveId = other.curveId; curveParameters = other.curveParameters; publicX = other.publicX; publicY = other.publicY; edPublicValue = other.edPublicValue;
+            privateValue = includePrivate ? other.privateValue : null;
+            edPrivateValue = includePrivate ? other.edPrivateValue : null;
         }
 
-        public void P(EcCurveInfo peer)
+        public void MatchCurve(EcCurveInfo peer)
         {
-            if (owc == -1) owc = peer.owc;
-            if (peer.owc != owc) throw new CryptographicException("Not on the same curve. Should not happen.");
+            if (curveId == -1) curveId = peer.curveId;
+            if (peer.curveId != curveId) throw new CryptographicException("Not on the same curve. Should not happen.");
         }
 
-        public EcCurveInfo Q()
+        public EcCurveInfo Clone()
         {
             EcCurveInfo copy = new EcCurveInfo();
-            copy.D(this, true);
+            copy.CopyFrom(this, true);
             return copy;
         }
 
-        public byte[] n(bool compressed) { return ToParams().K(compressed); }
+        public byte[] EncodePublicPoint(bool compressed) { return ToParams().EncodePublicPoint(compressed); }
 
-        public void y(byte[] point)
+        public void SetPublicPoint(byte[] point)
         {
             EcParams p = ToParams();
-            p.J(point);
-            ovy = p.bgo;
-            O = p.U;
+            p.SetPublicPoint(point);
+            publicX = p.publicX;
+            publicY = p.publicY;
         }
 
-        public void i(byte[] blob)
+        public void LoadKeyBlob(byte[] blob)
         {
             EcParams p = ToParams();
-            p.f(blob);
+            p.LoadKeyBlob(blob);
             FromParams(p);
         }
 
         /// <summary>Computes the public point of a short Weierstrass key from its private value.</summary>
-        public void W()
+        public void ComputePublicPoint()
         {
-            if (!Has(F) || EcParams.GetCurveDefinitionId(owc) == -1) return;
-            DomainParameters domain = EcKeyData2.GetCurveParameters(owc);
+            if (!Has(privateValue) || EcParams.GetCurveDefinitionId(curveId) == -1) return;
+            DomainParameters domain = EcKeyData2.GetCurveParameters(curveId);
             EllipticCurve curve = domain.GetCurve();
             BigInteger[] q = EcMath.Multiply(EcMath.Of(((PrimeField2)curve.GetField()).GetPrime().X()), EcMath.Of(curve.GetA().X()),
-                EcMath.Of(domain.GetGenerator().GetX().X()), EcMath.Of(domain.GetGenerator().GetY().X()), EcMath.Of(F));
+                EcMath.Of(domain.GetGenerator().GetX().X()), EcMath.Of(domain.GetGenerator().GetY().X()), EcMath.Of(privateValue));
             if (q == null) throw new CryptographicException("Specified ECC parameters are invalid.");
-            ovy = W(EcMath.Bytes(q[0]), R());
-            O = W(EcMath.Bytes(q[1]), R());
+            publicX = ResizeBigEndian(EcMath.Bytes(q[0]), FieldSize());
+            publicY = ResizeBigEndian(EcMath.Bytes(q[1]), FieldSize());
         }
     }
 }

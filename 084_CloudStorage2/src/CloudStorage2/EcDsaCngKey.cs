@@ -50,7 +50,7 @@ namespace CloudStorage2 {
             }
             // The handle is freed before the cached parameters are cleared, so a later export
             // cannot read from a released key.
-            keyParams.t();
+            keyParams.Clear();
         }
 
         public EcParams ExportEdDsaKey() {
@@ -58,7 +58,7 @@ namespace CloudStorage2 {
         }
 
         public EcParams GenerateEdDsaKeyPair(int curve) {
-            keyParams.bgr = curve;
+            keyParams.curveId = curve;
             return DuplicateKey(true);
         }
 
@@ -83,14 +83,14 @@ namespace CloudStorage2 {
         }
 
         public void SetCurveKind(int curve) {
-            keyParams.bgr = curve;
+            keyParams.curveId = curve;
         }
 
         public EcParams DuplicateKey(bool includePrivate) {
             // Existing parameters are copied as they stand; a new key is generated only when none
             // exist and the curve setting allows it.
-            if (!keyParams.K()) {
-                if (keyParams.u()) {
+            if (!keyParams.HasPublicKey()) {
+                if (keyParams.HasCurve()) {
                     CreateKey();
                     // Reads back the freshly generated key so the cached parameters match the
                     // native key.
@@ -101,7 +101,7 @@ namespace CloudStorage2 {
                 }
             }
             EcParams copy = new EcParams();
-            copy.S(keyParams, includePrivate);
+            copy.CopyFrom(keyParams, includePrivate);
             return copy;
         }
 
@@ -167,32 +167,32 @@ namespace CloudStorage2 {
         public void ApplyKeyParameters(EcParams parameters) {
             // The parameters are checked before anything is copied, so rejected input leaves the
             // current key untouched.
-            if (!parameters.X(this.strictValidation)) {
+            if (!parameters.IsValid(this.strictValidation)) {
                 throw new CryptographicException("Specified ECC parameters are invalid.");
             }
-            keyParams.S(parameters, true);
+            keyParams.CopyFrom(parameters, true);
             IntPtr provider = IntPtr.Zero;
             // Only the key handle is kept; the provider opened for the import is released straight
             // away.
-            ImportKeyBlob(keyParams, parameters.W(), false, ref this.keyHandle, ref provider);
+            ImportKeyBlob(keyParams, parameters.HasPrivateKey(), false, ref this.keyHandle, ref provider);
             NCryptNative.FreeHandle(ref provider);
         }
 
         public byte[] SignHashCore(byte[] hash) {
-            if (keyParams.D()) {
+            if (keyParams.IsEdwards()) {
                 throw new CodecException("EdDSA is not available in CNG.");
             }
             if (hash == null) {
                 throw new ArgumentNullException("rgbHash");
             }
-            if (keyParams.bgo == null || keyParams.U == null) {
+            if (keyParams.publicX == null || keyParams.publicY == null) {
                 throw new CryptographicException("Specified ECC parameters are invalid.");
             }
             return SignHashNative(hash);
         }
 
         public bool VerifyHashCore(byte[] hash, byte[] signature) {
-            if (keyParams.D()) {
+            if (keyParams.IsEdwards()) {
                 throw new CodecException("EdDSA is not available in CNG.");
             }
             if (hash == null) {
@@ -201,7 +201,7 @@ namespace CloudStorage2 {
             if (signature == null) {
                 throw new ArgumentNullException("rgbSignature");
             }
-            if (keyParams.bgo == null || keyParams.U == null) {
+            if (keyParams.publicX == null || keyParams.publicY == null) {
                 throw new CryptographicException("Specified ECC parameters are invalid.");
             }
             return this.VerifyHashNative(hash, signature);
@@ -210,7 +210,7 @@ namespace CloudStorage2 {
         public byte[] SignWithKey(EcParams peerKey, int kdfKind, byte[] prepend, byte[] append, byte[] hmacKey) {
             // CNG key agreement here covers only Weierstrass curves, so X25519 and X448 are
             // refused before any native work.
-            if (keyParams.C() || keyParams.S()) {
+            if (keyParams.IsX25519() || keyParams.IsX448()) {
                 throw new CryptographicException("X25519/X448 is not supported by CNG.");
             }
             string kdf = HashKdf;
@@ -254,7 +254,7 @@ namespace CloudStorage2 {
             // Format 1 converts the raw CNG signature with EcParams.ge before returning it; any
             // other value returns the native bytes.
             if (this.signatureFormat == 1) {
-                signature = EcParams.ge(signature);
+                signature = EcParams.SignatureToDer(signature);
             }
             return signature;
         }
@@ -265,7 +265,7 @@ namespace CloudStorage2 {
             }
             // Incoming signatures are brought back to the native layout for the key's curve before
             // the check, so callers may pass either form.
-            signature = EcParams.E(signature, keyParams.bgr);
+            signature = EcParams.SignatureFromDer(signature, keyParams.curveId);
             uint status = NCryptNative.VerifySignature(this.keyHandle, IntPtr.Zero, hash, hash.Length, signature, signature.Length, 0);
             // Any non-zero status, including a bad handle or malformed input, is reported as a
             // failed check rather than thrown.
@@ -273,7 +273,7 @@ namespace CloudStorage2 {
         }
 
         private byte[] DeriveSecret(EcParams peerKey, string kdf, int hashKind, byte[] prepend, byte[] append, byte[] hmacKey) {
-            keyParams.H(peerKey);
+            keyParams.MatchCurve(peerKey);
             // TLS PRF needs both a label (prepend) and a seed (append); the seed length is checked
             // only after this null test so the next line cannot dereference null.
             if (kdf == TlsPrfKdf && ((prepend == null || append == null || append.Length == 0) || prepend.Length == 0)) {
@@ -395,7 +395,7 @@ namespace CloudStorage2 {
         }
 
         private byte[] DeriveConcatSecret(EcParams peerKey, byte[] algorithmId, byte[] partyUInfo, byte[] partyVInfo, byte[] suppPubInfo, byte[] suppPrivInfo) {
-            keyParams.H(peerKey);
+            keyParams.MatchCurve(peerKey);
             if (algorithmId == null || algorithmId.Length == 0) {
                 throw new CryptographicException("AlgorithmID must be specified.");
             }
@@ -575,11 +575,11 @@ namespace CloudStorage2 {
             if (status != 0) {
                 CheckError(status);
             }
-            parameters.f(blob);
+            parameters.LoadKeyBlob(blob);
         }
 
         private void ImportKeyBlob(EcParams parameters, bool isPrivate, bool forAgreement, ref IntPtr key, ref IntPtr provider) {
-            byte[] blob = EcParams.V(parameters, isPrivate, forAgreement);
+            byte[] blob = EcParams.ToKeyBlob(parameters, isPrivate, forAgreement);
             OpenProvider(ref provider);
             // Any key already held in this slot is freed before the import overwrites it, so a
             // repeated call does not leak.
@@ -629,13 +629,13 @@ namespace CloudStorage2 {
         private string GetAlgorithmName() {
             // Values 0, 1 and 2 map to the named NIST algorithms; any other value needs the
             // generic algorithm plus a curve name.
-            if (this.keyParams.bgr == 0) {
+            if (this.keyParams.curveId == 0) {
                 return AlgorithmP256;
             }
-            else if (this.keyParams.bgr == 1) {
+            else if (this.keyParams.curveId == 1) {
                 return AlgorithmP384;
             }
-            else if (this.keyParams.bgr == 2) {
+            else if (this.keyParams.curveId == 2) {
                 return AlgorithmP521;
             }
             else {
@@ -644,16 +644,16 @@ namespace CloudStorage2 {
         }
 
         private string GetCurveName() {
-            if (this.keyParams.bgr == 7) {
+            if (this.keyParams.curveId == 7) {
                 return CurveSecP160k1;
             }
-            else if (this.keyParams.bgr == 8) {
+            else if (this.keyParams.curveId == 8) {
                 return CurveSecP192k1;
             }
-            else if (this.keyParams.bgr == 9) {
+            else if (this.keyParams.curveId == 9) {
                 return CurveSecP224k1;
             }
-            else if (this.keyParams.bgr == 10) {
+            else if (this.keyParams.curveId == 10) {
                 return CurveSecP256k1;
             }
             else {

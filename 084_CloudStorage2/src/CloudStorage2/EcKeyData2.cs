@@ -59,7 +59,7 @@ namespace CloudStorage2
 
       try
       {
-        string curveOidBase64 = EcCurveInfo.u(CurveId);
+        string curveOidBase64 = EcCurveInfo.CurveOidOf(CurveId);
         DomainParameters eparams = EcKeyData2.GetCurveParameters(CurveId);
         // The encoding built from the public point is stored in PrivateKey, and the private-value
         // encoding in PublicKey, matching the other key types.
@@ -89,7 +89,7 @@ namespace CloudStorage2
     {
       // The size comes from the curve table rather than from the key values, and an unset curve
       // gives 0.
-      return (CurveId == -1) ? 0 : EcCurveInfo.E(CurveId);
+      return (CurveId == -1) ? 0 : EcCurveInfo.KeySizeOf(CurveId);
     }
 
     public static DomainParameters GetCurveParameters(int curveType)
@@ -108,7 +108,7 @@ namespace CloudStorage2
 
     public static DomainParameters CreateCurveParameters(int curveType)
     {
-      int keyCurveOid = EcCurveInfo.M(curveType);
+      int keyCurveOid = EcCurveInfo.CurveDefinitionIdOf(curveType);
       CurveInfo curve = CurveInfo.b(keyCurveOid);
       // An unknown curve surfaces as code 280 through GetCurveParameters.
       if (curve == null)
@@ -133,7 +133,7 @@ namespace CloudStorage2
     /// <returns>curve value</returns>
     public static int GetCurveIdByName(string name)
     {
-      return EcCurveInfo.f(name);
+      return EcCurveInfo.FindCurveId(name);
     }
 
     /// <summary>
@@ -160,7 +160,7 @@ namespace CloudStorage2
         return "nistp521";
       }
       else
-        return EcCurveInfo.v(curveType);
+        return EcCurveInfo.CurveNameOf(curveType);
     }
 
     /// <summary>
@@ -182,7 +182,7 @@ namespace CloudStorage2
           ToBytes(key.GetCurve().GetB()), ToBytes(key.GetGenerator().GetX()), ToBytes(key.GetGenerator().GetY()),
           ToBytes(key.GetOrder()), key.GetCurve().GetSeed());
         int i = curve.E();
-        return EcCurveInfo.X(i);
+        return EcCurveInfo.FromCurveDefinitionId(i);
       }
     }
 

@@ -13,13 +13,13 @@ namespace CloudStorage2
     /// </summary>
     internal sealed class EcParams
     {
-        public int bgr = -1;
-        public byte[] bgn;
-        public byte[] bgo;
-        public byte[] U;
-        public byte[] bgp;
-        public byte[] bgq;
-        public byte[] x;
+        public int curveId = -1;
+        public byte[] privateValue;
+        public byte[] publicX;
+        public byte[] publicY;
+        public byte[] curveParameters;
+        public byte[] edPublicValue;
+        public byte[] edPrivateValue;
 
         static readonly string[] oids = {
             "1.2.840.10045.3.1.7", "1.3.132.0.34", "1.3.132.0.35", "1.3.101.112", "1.3.101.113", "1.3.101.110", "1.3.101.111",
@@ -51,7 +51,7 @@ namespace CloudStorage2
         }
 
         /// <summary>Curve id of an OID or of one of the curve's names; -1 when unknown.</summary>
-        public static int R(string oidOrName)
+        public static int FindCurveId(string oidOrName)
         {
             if (oidOrName == null) return -1;
             for (int i = 0; i < oids.Length; i++)
@@ -64,7 +64,7 @@ namespace CloudStorage2
 
         public static int LookupCurveId(string name)
         {
-            return R(name);
+            return FindCurveId(name);
         }
 
         /// <summary>The name a key file writes: the short name for ids 0 to 2, the OID text otherwise.</summary>
@@ -84,7 +84,7 @@ namespace CloudStorage2
             return Known(curve) ? keySizes[curve] : 0;
         }
 
-        public static int gg(int curve)
+        public static int KeySizeOf(int curve)
         {
             return GetCurveKeySize(curve);
         }
@@ -101,7 +101,7 @@ namespace CloudStorage2
         }
 
         /// <summary>Big-endian value brought to size bytes: leading zeros added or dropped.</summary>
-        public static byte[] t(byte[] value, int size)
+        public static byte[] ResizeBigEndian(byte[] value, int size)
         {
             if (value == null || size <= 0 || value.Length == size) return value;
             int start = 0;
@@ -113,104 +113,104 @@ namespace CloudStorage2
 
         public static byte[] PadToLength(byte[] value, int size)
         {
-            return t(value, size);
+            return ResizeBigEndian(value, size);
         }
 
-        public int Algorithm { get { return bgr; } set { bgr = value; } }
-        public byte[] PrivateValue { get { return bgn; } set { bgn = value; } }
-        public byte[] PrivateKeyBytes { get { return bgn; } set { bgn = value; } }
-        public byte[] PublicX { get { return bgo; } set { bgo = value; } }
-        public byte[] PublicXBytes { get { return bgo; } set { bgo = value; } }
-        public byte[] PublicY { get { return U; } set { U = value; } }
-        public byte[] PublicYBytes { get { return U; } set { U = value; } }
-        public byte[] EdPrivateValue { get { return x; } set { x = value; } }
-        public byte[] EdPublicValue { get { return bgq; } set { bgq = value; } }
+        public int Algorithm { get { return curveId; } set { curveId = value; } }
+        public byte[] PrivateValue { get { return privateValue; } set { privateValue = value; } }
+        public byte[] PrivateKeyBytes { get { return privateValue; } set { privateValue = value; } }
+        public byte[] PublicX { get { return publicX; } set { publicX = value; } }
+        public byte[] PublicXBytes { get { return publicX; } set { publicX = value; } }
+        public byte[] PublicY { get { return publicY; } set { publicY = value; } }
+        public byte[] PublicYBytes { get { return publicY; } set { publicY = value; } }
+        public byte[] EdPrivateValue { get { return edPrivateValue; } set { edPrivateValue = value; } }
+        public byte[] EdPublicValue { get { return edPublicValue; } set { edPublicValue = value; } }
 
-        public int e() { return bgr; }
-        public int GetAlgorithm() { return bgr; }
-        public int o() { return GetFieldSize(bgr); }
-        public int GetFieldSize() { return GetFieldSize(bgr); }
-        public int n() { return GetCurveKeySize(bgr); }
-        public string R() { return GetCurveOid(bgr); }
-        public string GetCurveOid() { return GetCurveOid(bgr); }
+        public int CurveId() { return curveId; }
+        public int GetAlgorithm() { return curveId; }
+        public int FieldSize() { return GetFieldSize(curveId); }
+        public int GetFieldSize() { return GetFieldSize(curveId); }
+        public int KeySize() { return GetCurveKeySize(curveId); }
+        public string CurveOid() { return GetCurveOid(curveId); }
+        public string GetCurveOid() { return GetCurveOid(curveId); }
 
-        public void l(string oid) { bgr = R(oid); }
-        public void SetCurve(string oidOrName) { bgr = R(oidOrName); }
+        public void SelectCurve(string oid) { curveId = FindCurveId(oid); }
+        public void SetCurve(string oidOrName) { curveId = FindCurveId(oidOrName); }
 
         /// <summary>EdDSA curves (Ed25519, Ed448).</summary>
-        public bool D() { return bgr == 3 || bgr == 4; }
-        public bool IsEdDsa() { return D(); }
-        public bool C() { return bgr == 5; }
-        public bool S() { return bgr == 6; }
+        public bool IsEdwards() { return curveId == 3 || curveId == 4; }
+        public bool IsEdDsa() { return IsEdwards(); }
+        public bool IsX25519() { return curveId == 5; }
+        public bool IsX448() { return curveId == 6; }
         /// <summary>Montgomery curves, whose public value is the raw bgq.</summary>
-        public bool lt() { return C() || S(); }
+        public bool IsMontgomery() { return IsX25519() || IsX448(); }
 
         static bool Has(byte[] b) { return b != null && b.Length != 0; }
 
-        public bool a() { return Has(x); }
-        public bool G() { return Has(bgq); }
-        public bool HasEdPublicValue() { return Has(bgq); }
-        public bool Z() { return Has(bgo) && Has(U); }
+        public bool HasEdPrivateValue() { return Has(edPrivateValue); }
+        public bool HasEdPublic() { return Has(edPublicValue); }
+        public bool HasEdPublicValue() { return Has(edPublicValue); }
+        public bool HasPublicPoint() { return Has(publicX) && Has(publicY); }
         /// <summary>A curve is chosen, so a key can be made for it.</summary>
-        public bool u() { return bgr != -1; }
-        public bool K() { return G() || Z(); }
-        public bool W() { return a() || Has(bgn); }
+        public bool HasCurve() { return curveId != -1; }
+        public bool HasPublicKey() { return HasEdPublic() || HasPublicPoint(); }
+        public bool HasPrivateKey() { return HasEdPrivateValue() || Has(privateValue); }
 
         /// <summary>Checks that the values fit the curve; strict also wants the exact field width.</summary>
-        public bool X(bool strict)
+        public bool IsValid(bool strict)
         {
-            if (!Known(bgr)) return false;
-            if (D() || lt()) return G() || a();
-            if (!Z() && !Has(bgn)) return false;
-            if (Has(bgo) != Has(U)) return false;
+            if (!Known(curveId)) return false;
+            if (IsEdwards() || IsMontgomery()) return HasEdPublic() || HasEdPrivateValue();
+            if (!HasPublicPoint() && !Has(privateValue)) return false;
+            if (Has(publicX) != Has(publicY)) return false;
             if (strict)
             {
-                int size = o();
-                if (Has(bgo) && (bgo.Length != size || U.Length != size)) return false;
-                if (Has(bgn) && bgn.Length > size) return false;
+                int size = FieldSize();
+                if (Has(publicX) && (publicX.Length != size || publicY.Length != size)) return false;
+                if (Has(privateValue) && privateValue.Length > size) return false;
             }
             return true;
         }
 
         /// <summary>Clears every key value and the curve.</summary>
-        public void t()
+        public void Clear()
         {
-            bgr = -1;
-            bgn = bgo = U = bgp = bgq = x = null;
+            curveId = -1;
+            privateValue = publicX = publicY = curveParameters = edPublicValue = edPrivateValue = null;
         }
 
         /// <summary>Copies the curve and values of another key, its private values only when asked.</summary>
-        public void S(EcParams other, bool includePrivate)
+        public void CopyFrom(EcParams other, bool includePrivate)
         {
-            bgr = other.bgr;
-            bgp = other.bgp;
-            bgo = other.bgo;
-            U = other.U;
-            bgq = other.bgq;
-            bgn = includePrivate ? other.bgn : null;
-            x = includePrivate ? other.x : null;
+            curveId = other.curveId;
+            curveParameters = other.curveParameters;
+            publicX = other.publicX;
+            publicY = other.publicY;
+            edPublicValue = other.edPublicValue;
+            privateValue = includePrivate ? other.privateValue : null;
+            edPrivateValue = includePrivate ? other.edPrivateValue : null;
         }
 
         /// <summary>Takes the peer's curve when none is set here; both must then match.</summary>
-        public void H(EcParams peer)
+        public void MatchCurve(EcParams peer)
         {
-            if (bgr == -1) bgr = peer.bgr;
-            if (peer.bgr != bgr) throw new CryptographicException("Not on the same curve. Should not happen.");
+            if (curveId == -1) curveId = peer.curveId;
+            if (peer.curveId != curveId) throw new CryptographicException("Not on the same curve. Should not happen.");
         }
 
         /// <summary>A copy holding the private values.</summary>
-        public EcParams l()
+        public EcParams Clone()
         {
             EcParams copy = new EcParams();
-            copy.S(this, true);
+            copy.CopyFrom(this, true);
             return copy;
         }
 
         /// <summary>The public point: 04 || X || Y, or 02/03 || X when compressed.</summary>
-        public byte[] K(bool compressed)
+        public byte[] EncodePublicPoint(bool compressed)
         {
-            int size = o();
-            byte[] px = t(bgo, size), py = t(U, size);
+            int size = FieldSize();
+            byte[] px = ResizeBigEndian(publicX, size), py = ResizeBigEndian(publicY, size);
             if (px == null || py == null) return null;
             if (compressed)
             {
@@ -228,32 +228,32 @@ namespace CloudStorage2
 
         public byte[] GetPublicPoint(bool compressed)
         {
-            return K(compressed);
+            return EncodePublicPoint(compressed);
         }
 
         /// <summary>Sets X and Y from an uncompressed point 04 || X || Y.</summary>
-        public void J(byte[] point)
+        public void SetPublicPoint(byte[] point)
         {
             if (point == null || point.Length < 3 || point[0] != 4 || (point.Length - 1) % 2 != 0)
                 throw new CryptographicException("Specified ECC parameters are invalid.");
             int size = (point.Length - 1) / 2;
-            bgo = new byte[size];
-            U = new byte[size];
-            Buffer.BlockCopy(point, 1, bgo, 0, size);
-            Buffer.BlockCopy(point, 1 + size, U, 0, size);
+            publicX = new byte[size];
+            publicY = new byte[size];
+            Buffer.BlockCopy(point, 1, publicX, 0, size);
+            Buffer.BlockCopy(point, 1 + size, publicY, 0, size);
         }
 
         /// <summary>Computes the public point d·G of a short Weierstrass key from its private value.</summary>
-        public void v()
+        public void ComputePublicPoint()
         {
-            if (!IsWeierstrass(bgr) || !Has(bgn)) return;
-            EcDomainParameters domain = EcKeyData.GetCurve(bgr);
+            if (!IsWeierstrass(curveId) || !Has(privateValue)) return;
+            EcDomainParameters domain = EcKeyData.GetCurve(curveId);
             EcCurve curve = domain.Curve();
             BigInteger[] q = EcMath.Multiply(EcMath.Of(((PrimeField)curve.Field()).Prime().ToUnsignedByteArray()), EcMath.Of(curve.CoefficientA().ToUnsignedByteArray()),
-                EcMath.Of(domain.Generator().X().ToUnsignedByteArray()), EcMath.Of(domain.Generator().Y().ToUnsignedByteArray()), EcMath.Of(bgn));
+                EcMath.Of(domain.Generator().X().ToUnsignedByteArray()), EcMath.Of(domain.Generator().Y().ToUnsignedByteArray()), EcMath.Of(privateValue));
             if (q == null) throw new CryptographicException("Specified ECC parameters are invalid.");
-            bgo = t(EcMath.Bytes(q[0]), o());
-            U = t(EcMath.Bytes(q[1]), o());
+            publicX = ResizeBigEndian(EcMath.Bytes(q[0]), FieldSize());
+            publicY = ResizeBigEndian(EcMath.Bytes(q[1]), FieldSize());
         }
 
         // CNG key blob magics: ECDSA public/private per NIST curve, ECDH the same, and the generic forms.
@@ -262,49 +262,49 @@ namespace CloudStorage2
         const int GenericDsaPublic = 0x50444345, GenericDsaPrivate = 0x56444345, GenericDhPublic = 0x504B4345, GenericDhPrivate = 0x564B4345;
 
         /// <summary>The key as a CNG ECC key blob: magic, key size, X, Y and (private) d.</summary>
-        public static byte[] V(EcParams key, bool isPrivate, bool forAgreement)
+        public static byte[] ToKeyBlob(EcParams key, bool isPrivate, bool forAgreement)
         {
-            int size = key.o();
+            int size = key.FieldSize();
             int magic;
-            if (key.bgr >= 0 && key.bgr <= 2) magic = (forAgreement ? dhMagic : dsaMagic)[key.bgr * 2 + (isPrivate ? 1 : 0)];
+            if (key.curveId >= 0 && key.curveId <= 2) magic = (forAgreement ? dhMagic : dsaMagic)[key.curveId * 2 + (isPrivate ? 1 : 0)];
             else magic = forAgreement ? (isPrivate ? GenericDhPrivate : GenericDhPublic) : (isPrivate ? GenericDsaPrivate : GenericDsaPublic);
             byte[] blob = new byte[8 + size * (isPrivate ? 3 : 2)];
             BitConverter.GetBytes(magic).CopyTo(blob, 0);
             BitConverter.GetBytes(size).CopyTo(blob, 4);
-            t(key.bgo, size).CopyTo(blob, 8);
-            t(key.U, size).CopyTo(blob, 8 + size);
-            if (isPrivate) t(key.bgn, size).CopyTo(blob, 8 + 2 * size);
+            ResizeBigEndian(key.publicX, size).CopyTo(blob, 8);
+            ResizeBigEndian(key.publicY, size).CopyTo(blob, 8 + size);
+            if (isPrivate) ResizeBigEndian(key.privateValue, size).CopyTo(blob, 8 + 2 * size);
             return blob;
         }
 
         /// <summary>Reads a CNG ECC key blob; the NIST magics also give the curve.</summary>
-        public void f(byte[] blob)
+        public void LoadKeyBlob(byte[] blob)
         {
             int magic = BitConverter.ToInt32(blob, 0);
             int size = BitConverter.ToInt32(blob, 4);
             int index = Array.IndexOf(dsaMagic, magic);
             if (index < 0) index = Array.IndexOf(dhMagic, magic);
-            if (index >= 0) bgr = index / 2;
-            bgo = new byte[size];
-            U = new byte[size];
-            Buffer.BlockCopy(blob, 8, bgo, 0, size);
-            Buffer.BlockCopy(blob, 8 + size, U, 0, size);
-            bgn = null;
+            if (index >= 0) curveId = index / 2;
+            publicX = new byte[size];
+            publicY = new byte[size];
+            Buffer.BlockCopy(blob, 8, publicX, 0, size);
+            Buffer.BlockCopy(blob, 8 + size, publicY, 0, size);
+            privateValue = null;
             if (blob.Length >= 8 + 3 * size)
             {
-                bgn = new byte[size];
-                Buffer.BlockCopy(blob, 8 + 2 * size, bgn, 0, size);
+                privateValue = new byte[size];
+                Buffer.BlockCopy(blob, 8 + 2 * size, privateValue, 0, size);
             }
         }
 
         /// <summary>A raw r || s signature as a DER SEQUENCE of two INTEGERs.</summary>
-        public static byte[] ge(byte[] signature)
+        public static byte[] SignatureToDer(byte[] signature)
         {
             return EcMath.ToDer(signature);
         }
 
         /// <summary>A DER signature as raw r || s of the curve's width; other input is returned as it is.</summary>
-        public static byte[] E(byte[] signature, int curve)
+        public static byte[] SignatureFromDer(byte[] signature, int curve)
         {
             return EcMath.FromDer(signature, GetFieldSize(curve));
         }
@@ -426,7 +426,7 @@ namespace CloudStorage2
                     byte[] value = new byte[length];
                     Buffer.BlockCopy(signature, pos, value, 0, length);
                     pos += length;
-                    value = EcParams.t(value, size);
+                    value = EcParams.ResizeBigEndian(value, size);
                     if (value.Length != size) return signature;
                     Buffer.BlockCopy(value, 0, result, part * size, size);
                 }

@@ -13,14 +13,14 @@ namespace CloudStorage2
         private static EcParams ToParams(EcCurveInfo k)
         {
             EcParams p = new EcParams();
-            p.bgr = k.owc; p.bgp = k.ovz; p.bgo = k.ovy; p.U = k.O; p.bgn = k.F; p.bgq = k.owa; p.x = k.owb;
+            p.curveId = k.curveId; p.curveParameters = k.curveParameters; p.publicX = k.publicX; p.publicY = k.publicY; p.privateValue = k.privateValue; p.edPublicValue = k.edPublicValue; p.edPrivateValue = k.edPrivateValue;
             return p;
         }
 
         private static EcCurveInfo ToInfo(EcParams p)
         {
             EcCurveInfo k = new EcCurveInfo();
-            k.owc = p.bgr; k.ovz = p.bgp; k.ovy = p.bgo; k.O = p.U; k.F = p.bgn; k.owa = p.bgq; k.owb = p.x;
+            k.curveId = p.curveId; k.curveParameters = p.curveParameters; k.publicX = p.publicX; k.publicY = p.publicY; k.privateValue = p.privateValue; k.edPublicValue = p.edPublicValue; k.edPrivateValue = p.edPrivateValue;
             return k;
         }
 

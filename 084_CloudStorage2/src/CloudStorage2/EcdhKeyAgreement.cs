@@ -11,19 +11,19 @@ namespace CloudStorage2
 		public override byte[] GetPublicValue()
 		{
 			byte[] result;
-			if (this.localKey.lt())
+			if (this.localKey.IsMontgomery())
 			{
-				if (this.localKey.bgq == null)
+				if (this.localKey.edPublicValue == null)
 				{
 					result = null;
 					return result;
 				}
-				result = this.localKey.bgq;
+				result = this.localKey.edPublicValue;
 				return result;
 			}
 			else
 			{
-				result = this.localKey.K(false);
+				result = this.localKey.EncodePublicPoint(false);
 			}
 			return result;
 		}
@@ -62,7 +62,7 @@ namespace CloudStorage2
 
 		public new void GetRequestedSize()
 		{
-			this.localKey = (EcParams)CryptoHelpers.GenerateEcdhKeyPair(this.peerKey.bgr);
+			this.localKey = (EcParams)CryptoHelpers.GenerateEcdhKeyPair(this.peerKey.curveId);
 		}
 
 		public void SetEccKey(EcParams a)
@@ -72,17 +72,17 @@ namespace CloudStorage2
 
 		public override void SetPeerPublicBytes(byte[] a)
 		{
-			if (this.peerKey.lt())
+			if (this.peerKey.IsMontgomery())
 			{
-				this.peerKey.bgq = a;
+				this.peerKey.edPublicValue = a;
 				this.KeySize = checked(a.Length * 8);
 			}
 			else
 			{
-				this.peerKey.J(a);
+				this.peerKey.SetPublicPoint(a);
 				checked
 				{
-					this.KeySize = ((this.peerKey.bgo != null) ? (this.peerKey.bgo.Length * 8) : 0);
+					this.KeySize = ((this.peerKey.publicX != null) ? (this.peerKey.publicX.Length * 8) : 0);
 				}
 			}
 		}
@@ -93,8 +93,8 @@ namespace CloudStorage2
 			{
 				this.peerKey = new EcParams();
 			}
-			this.peerKey.S(a, false);
-			this.KeySize = this.peerKey.o();
+			this.peerKey.CopyFrom(a, false);
+			this.KeySize = this.peerKey.FieldSize();
 		}
 
 		public void SetCurveId(int a)
@@ -103,7 +103,7 @@ namespace CloudStorage2
 			{
 				this.peerKey = new EcParams();
 			}
-			this.peerKey.bgr = a;
+			this.peerKey.curveId = a;
 		}
 
 		public void SetCurve(int a, bool c)
@@ -121,7 +121,7 @@ namespace CloudStorage2
 
 		public new int GetGeneratorBytes()
 		{
-			return EcdhKeyAgreement.ToTlsCurveId(this.peerKey.bgr);
+			return EcdhKeyAgreement.ToTlsCurveId(this.peerKey.curveId);
 		}
 
 		public static int ToTlsCurveId(int a)

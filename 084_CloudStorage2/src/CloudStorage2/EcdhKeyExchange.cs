@@ -10,13 +10,13 @@ namespace CloudStorage2
     #region Overrided methods
     public override byte[] GetPublicKeyBytes()
     {
-      if (localKey.Ht())
+      if (localKey.IsMontgomery())
       {
-        return localKey.owa;
+        return localKey.edPublicValue;
       }
       else
       {
-        return localKey.n(false);
+        return localKey.EncodePublicPoint(false);
       }
     }
 
@@ -56,7 +56,7 @@ namespace CloudStorage2
     #region Public methods
     public void Prepare()
     {
-      localKey = (EcCurveInfo)CryptoUtilities.GenerateEcdhKey(peerKey.owc);
+      localKey = (EcCurveInfo)CryptoUtilities.GenerateEcdhKey(peerKey.curveId);
     }
 
     public void SetCurveParameters(EcCurveInfo key)
@@ -66,15 +66,15 @@ namespace CloudStorage2
 
     public override void SetPeerPublicBytes(byte[] peerPublic)
     {
-      if (peerKey.Ht())
+      if (peerKey.IsMontgomery())
       {
-        peerKey.owa = peerPublic;
+        peerKey.edPublicValue = peerPublic;
         this.KeySizeBits = peerPublic.Length * 8;
       }
       else
       {
-        peerKey.y(peerPublic);
-        this.KeySizeBits = peerKey.ovy == null ? 0 : peerKey.ovy.Length * 8;
+        peerKey.SetPublicPoint(peerPublic);
+        this.KeySizeBits = peerKey.publicX == null ? 0 : peerKey.publicX.Length * 8;
       }
     }
 
@@ -84,8 +84,8 @@ namespace CloudStorage2
       {
         peerKey = new EcCurveInfo();
       }
-      peerKey.D(parameters, false);
-      this.KeySizeBits = peerKey.R();
+      peerKey.CopyFrom(parameters, false);
+      this.KeySizeBits = peerKey.FieldSize();
     }
 
     public void SetCurveId(int curveId)
@@ -94,7 +94,7 @@ namespace CloudStorage2
       {
         peerKey = new EcCurveInfo();
       }
-      peerKey.owc = curveId;
+      peerKey.curveId = curveId;
     }
 
     public void SetTlsCurve(int tlsCurveId, bool remember)
@@ -109,7 +109,7 @@ namespace CloudStorage2
 
     public int GetTlsCurveId()
     {
-      return ToTlsCurveId(peerKey.owc);
+      return ToTlsCurveId(peerKey.curveId);
     }
     #endregion
 

@@ -13,7 +13,7 @@ namespace CloudStorage2 {
 		public void ClearEdDsaKey() {
 			// Clears the key held by the engine through its exported parameters, which
 			// ClearEdDsaKey depends on being the live key object.
-			engine.o().t();
+			engine.o().Clear();
 		}
 
 		public EcParams ExportEdDsaKey() {

@@ -33,10 +33,10 @@ namespace CloudStorage2
         /// <summary>A copy of the key, its private values only when asked; a key is made first when only the curve is set.</summary>
         public EcParams H(bool includePrivate)
         {
-            if (!key.K() && !key.W() && key.u()) y(key.bgr);
+            if (!key.HasPublicKey() && !key.HasPrivateKey() && key.HasCurve()) y(key.curveId);
             CompletePublic(key);
             EcParams copy = new EcParams();
-            copy.S(key, includePrivate);
+            copy.CopyFrom(key, includePrivate);
             return copy;
         }
 
@@ -44,10 +44,10 @@ namespace CloudStorage2
         public void y(int curve)
         {
             EcParams k = new EcParams();
-            k.bgr = curve;
+            k.curveId = curve;
             if (IsEdwards(curve) || IsMontgomery(curve))
             {
-                k.x = Random(curve == 3 || curve == 5 ? 32 : curve == 4 ? 57 : 56);
+                k.edPrivateValue = Random(curve == 3 || curve == 5 ? 32 : curve == 4 ? 57 : 56);
             }
             else
             {
@@ -58,7 +58,7 @@ namespace CloudStorage2
                     d = EcMath.Of(Random(w.Size + 8)) % w.N;
                 }
                 while (d.IsZero);
-                k.bgn = EcParams.t(EcMath.Bytes(d), w.Size);
+                k.privateValue = EcParams.ResizeBigEndian(EcMath.Bytes(d), w.Size);
             }
             CompletePublic(k);
             key = k;
@@ -73,10 +73,10 @@ namespace CloudStorage2
         /// <summary>Signs a hash (ECDSA) or, for an EdDSA key, a message.</summary>
         public byte[] J(byte[] data)
         {
-            if (key.D()) return P(data);
-            Weierstrass w = Weierstrass.Of(key.bgr);
-            if (key.bgn == null) throw new CryptographicException("Private key is missing.");
-            BigInteger d = EcMath.Of(key.bgn);
+            if (key.IsEdwards()) return P(data);
+            Weierstrass w = Weierstrass.Of(key.curveId);
+            if (key.privateValue == null) throw new CryptographicException("Private key is missing.");
+            BigInteger d = EcMath.Of(key.privateValue);
             BigInteger e = w.HashValue(data);
             while (true)
             {
@@ -88,19 +88,19 @@ namespace CloudStorage2
                 BigInteger s = Mod(BigInteger.ModPow(k, w.N - 2, w.N) * (e + r * d), w.N);
                 if (s.IsZero) continue;
                 byte[] raw = new byte[2 * w.Size];
-                EcParams.t(EcMath.Bytes(r), w.Size).CopyTo(raw, 0);
-                EcParams.t(EcMath.Bytes(s), w.Size).CopyTo(raw, w.Size);
-                return format == 1 ? EcParams.ge(raw) : raw;
+                EcParams.ResizeBigEndian(EcMath.Bytes(r), w.Size).CopyTo(raw, 0);
+                EcParams.ResizeBigEndian(EcMath.Bytes(s), w.Size).CopyTo(raw, w.Size);
+                return format == 1 ? EcParams.SignatureToDer(raw) : raw;
             }
         }
 
         /// <summary>Checks a signature of a hash (ECDSA, r || s or DER) or, for an EdDSA key, of a message.</summary>
         public bool a(byte[] data, byte[] signature)
         {
-            if (key.D()) return S(data, signature);
-            Weierstrass w = Weierstrass.Of(key.bgr);
+            if (key.IsEdwards()) return S(data, signature);
+            Weierstrass w = Weierstrass.Of(key.curveId);
             CompletePublic(key);
-            byte[] raw = EcParams.E(signature, key.bgr);
+            byte[] raw = EcParams.SignatureFromDer(signature, key.curveId);
             if (raw == null || raw.Length != 2 * w.Size) return false;
             byte[] rb = new byte[w.Size], sb = new byte[w.Size];
             Array.Copy(raw, 0, rb, 0, w.Size);
@@ -109,7 +109,7 @@ namespace CloudStorage2
             if (r.IsZero || s.IsZero || r >= w.N || s >= w.N) return false;
             BigInteger c = BigInteger.ModPow(s, w.N - 2, w.N);
             BigInteger u1 = Mod(w.HashValue(data) * c, w.N), u2 = Mod(r * c, w.N);
-            BigInteger[] point = w.Add(w.Multiply(w.Gx, w.Gy, u1), w.Multiply(EcMath.Of(key.bgo), EcMath.Of(key.U), u2));
+            BigInteger[] point = w.Add(w.Multiply(w.Gx, w.Gy, u1), w.Multiply(EcMath.Of(key.publicX), EcMath.Of(key.publicY), u2));
             return point != null && Mod(point[0], w.N) == r;
         }
 
@@ -128,9 +128,9 @@ namespace CloudStorage2
         /// <summary>EdDSA signature, of the message's hash when prehash is set, with an optional context.</summary>
         public byte[] W(byte[] message, bool prehash, byte[] context)
         {
-            Edwards ed = Edwards.Of(key.bgr);
-            if (key.x == null) throw new CryptographicException("Private key is missing.");
-            byte[] h = ed.Hash(key.x);
+            Edwards ed = Edwards.Of(key.curveId);
+            if (key.edPrivateValue == null) throw new CryptographicException("Private key is missing.");
+            byte[] h = ed.Hash(key.edPrivateValue);
             BigInteger s = ed.Clamp(h);
             byte[] publicKey = ed.Encode(ed.Multiply(ed.B, s));
             byte[] m = prehash ? ed.PreHash(message) : message;
@@ -147,18 +147,18 @@ namespace CloudStorage2
         /// <summary>Checks an EdDSA signature made with the same pre-hash and context.</summary>
         public bool Q(byte[] message, byte[] signature, bool prehash, byte[] context)
         {
-            Edwards ed = Edwards.Of(key.bgr);
+            Edwards ed = Edwards.Of(key.curveId);
             CompletePublic(key);
-            if (signature == null || signature.Length != 2 * ed.Size || key.bgq == null) return false;
+            if (signature == null || signature.Length != 2 * ed.Size || key.edPublicValue == null) return false;
             byte[] encodedR = new byte[ed.Size], encodedS = new byte[ed.Size];
             Array.Copy(signature, 0, encodedR, 0, ed.Size);
             Array.Copy(signature, ed.Size, encodedS, 0, ed.Size);
-            BigInteger[] a = ed.Decode(key.bgq);
+            BigInteger[] a = ed.Decode(key.edPublicValue);
             BigInteger[] r = ed.Decode(encodedR);
             BigInteger s = EcMathLe(encodedS);
             if (a == null || r == null || s >= ed.L) return false;
             byte[] m = prehash ? ed.PreHash(message) : message;
-            BigInteger k = EcMathLe(ed.Hash(Concat(ed.Dom(prehash, context), encodedR, key.bgq, m))) % ed.L;
+            BigInteger k = EcMathLe(ed.Hash(Concat(ed.Dom(prehash, context), encodedR, key.edPublicValue, m))) % ed.L;
             BigInteger[] left = ed.Multiply(ed.B, s);
             BigInteger[] right = ed.Add(r, ed.Multiply(a, k));
             return ed.Equal(left, right);
@@ -201,12 +201,12 @@ namespace CloudStorage2
         /// <summary>The raw shared secret of a private and a public key on the same curve.</summary>
         public static byte[] e(EcParams privateKey, EcParams publicKey, bool flag)
         {
-            privateKey.H(publicKey);
-            int curve = privateKey.bgr;
+            privateKey.MatchCurve(publicKey);
+            int curve = privateKey.curveId;
             if (IsMontgomery(curve))
             {
                 Montgomery mg = Montgomery.Of(curve);
-                byte[] result = mg.Multiply(privateKey.x, publicKey.bgq);
+                byte[] result = mg.Multiply(privateKey.edPrivateValue, publicKey.edPublicValue);
                 bool zero = true;
                 foreach (byte b in result) zero &= b == 0;
                 if (zero) throw new CryptographicException("Invalid public key.");
@@ -214,9 +214,9 @@ namespace CloudStorage2
             }
             if (IsEdwards(curve)) throw new CryptographicException("EdDSA keys cannot be used for key agreement.");
             Weierstrass w = Weierstrass.Of(curve);
-            BigInteger[] point = w.Multiply(EcMath.Of(publicKey.bgo), EcMath.Of(publicKey.U), EcMath.Of(privateKey.bgn));
+            BigInteger[] point = w.Multiply(EcMath.Of(publicKey.publicX), EcMath.Of(publicKey.publicY), EcMath.Of(privateKey.privateValue));
             if (point == null) throw new CryptographicException("Invalid public key.");
-            return EcParams.t(EcMath.Bytes(point[0]), w.Size);
+            return EcParams.ResizeBigEndian(EcMath.Bytes(point[0]), w.Size);
         }
 
         private static string HashName(int kind)
@@ -237,24 +237,24 @@ namespace CloudStorage2
         /// <summary>Fills in the public value from the private one where it is missing.</summary>
         private static void CompletePublic(EcParams k)
         {
-            if (IsEdwards(k.bgr))
+            if (IsEdwards(k.curveId))
             {
-                if (k.bgq == null && k.x != null)
+                if (k.edPublicValue == null && k.edPrivateValue != null)
                 {
-                    Edwards ed = Edwards.Of(k.bgr);
-                    k.bgq = ed.Encode(ed.Multiply(ed.B, ed.Clamp(ed.Hash(k.x))));
+                    Edwards ed = Edwards.Of(k.curveId);
+                    k.edPublicValue = ed.Encode(ed.Multiply(ed.B, ed.Clamp(ed.Hash(k.edPrivateValue))));
                 }
             }
-            else if (IsMontgomery(k.bgr))
+            else if (IsMontgomery(k.curveId))
             {
-                if (k.bgq == null && k.x != null) k.bgq = Montgomery.Of(k.bgr).MultiplyBase(k.x);
+                if (k.edPublicValue == null && k.edPrivateValue != null) k.edPublicValue = Montgomery.Of(k.curveId).MultiplyBase(k.edPrivateValue);
             }
-            else if ((k.bgo == null || k.U == null) && k.bgn != null)
+            else if ((k.publicX == null || k.publicY == null) && k.privateValue != null)
             {
-                Weierstrass w = Weierstrass.Of(k.bgr);
-                BigInteger[] q = w.Multiply(w.Gx, w.Gy, EcMath.Of(k.bgn));
-                k.bgo = EcParams.t(EcMath.Bytes(q[0]), w.Size);
-                k.U = EcParams.t(EcMath.Bytes(q[1]), w.Size);
+                Weierstrass w = Weierstrass.Of(k.curveId);
+                BigInteger[] q = w.Multiply(w.Gx, w.Gy, EcMath.Of(k.privateValue));
+                k.publicX = EcParams.ResizeBigEndian(EcMath.Bytes(q[0]), w.Size);
+                k.publicY = EcParams.ResizeBigEndian(EcMath.Bytes(q[1]), w.Size);
             }
         }
 

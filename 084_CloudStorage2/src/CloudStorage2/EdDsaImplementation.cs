@@ -21,7 +21,7 @@ namespace CloudStorage2
 		{
 			// Reset clears the parameter object the engine returns, so its key material is cleared
 			// in place.
-			engine.GetParameters().H();
+			engine.GetParameters().Clear();
 		}
 
 		public EcCurveInfo GetParameters()

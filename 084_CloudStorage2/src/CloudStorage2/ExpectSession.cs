@@ -134,70 +134,70 @@ internal class ExpectSession : CryptoBase {
 
 	protected internal override string ApplyConfigProperty(ConfigEntry entry)
 	{
-		if(entry.o("AbsoluteTimeout"))
+		if(entry.HasName("AbsoluteTimeout"))
 		{
 			// Each branch returns the current value as text when the entry is a read, otherwise
 			// applies it and returns an empty string.
-			if(entry.R()) return IsAbsoluteTimeout().ToString();
-			SetAbsoluteTimeout(entry.y());
+			if(entry.IsQuery()) return IsAbsoluteTimeout().ToString();
+			SetAbsoluteTimeout(entry.AsBool());
 		}
-		else if(entry.o("UseMasterThread"))
+		else if(entry.HasName("UseMasterThread"))
 		{
-			if(entry.R()) return IsUseMasterThread().ToString();
-			SetUseMasterThread(entry.y());
+			if(entry.IsQuery()) return IsUseMasterThread().ToString();
+			SetUseMasterThread(entry.AsBool());
 		}
-		else if(entry.o("SynchronizeEvents"))
+		else if(entry.HasName("SynchronizeEvents"))
 		{
-			if(entry.R()) return IsSynchronizeEvents().ToString();
-			SetSynchronizeEvents(entry.y());
+			if(entry.IsQuery()) return IsSynchronizeEvents().ToString();
+			SetSynchronizeEvents(entry.AsBool());
 		}
-		else if(entry.o("TimeoutInMilliseconds"))
+		else if(entry.HasName("TimeoutInMilliseconds"))
 		{
 			// TimeoutMultiplier 1 means timeouts are read as milliseconds, 1000 as seconds.
-			if(entry.R()) return (TimeoutMultiplier==1).ToString();
-			TimeoutMultiplier = entry.y() ? 1 : 1000;
+			if(entry.IsQuery()) return (TimeoutMultiplier==1).ToString();
+			TimeoutMultiplier = entry.AsBool() ? 1 : 1000;
 		}
-		else if(entry.o("GuiAvailable"))
+		else if(entry.HasName("GuiAvailable"))
 		{
-			if(entry.R()) return IsFinished().ToString();
-			OnOptionChanged(entry.y());
+			if(entry.IsQuery()) return IsFinished().ToString();
+			OnOptionChanged(entry.AsBool());
 		}
-		else if(entry.o("RecordToFile"))
+		else if(entry.HasName("RecordToFile"))
 		{
-			if(entry.R()) return GetSyncRoot();
-			SetLabel(entry.i());
+			if(entry.IsQuery()) return GetSyncRoot();
+			SetLabel(entry.Text());
 		}
-		else if(entry.o("RecordToString"))
+		else if(entry.HasName("RecordToString"))
 		{
-			if(entry.R()) return Recorder==null ? "" : ByteArrayHelper.dy(Recorder.t());
-			if(ByteArrayHelper.dh(entry.W(), "on")) {
+			if(entry.IsQuery()) return Recorder==null ? "" : ByteArrayHelper.dy(Recorder.t());
+			if(ByteArrayHelper.dh(entry.Value(), "on")) {
 				Recorder = new BitWriter(); }
 			else Recorder = null;
 		}
-		else if(entry.o("UseCustomAWTEventQueue"))
+		else if(entry.HasName("UseCustomAWTEventQueue"))
 		{
-			if(entry.R()) return IsUseCustomAWTEventQueue().ToString();
-			SetUseCustomAWTEventQueue(entry.y());
+			if(entry.IsQuery()) return IsUseCustomAWTEventQueue().ToString();
+			SetUseCustomAWTEventQueue(entry.AsBool());
 		}
-		else if(entry.o("ThreadCulture"))
+		else if(entry.HasName("ThreadCulture"))
 		{
-			if(entry.R()) return GetThreadCulture();
-			SetThreadCulture(entry.i());
+			if(entry.IsQuery()) return GetThreadCulture();
+			SetThreadCulture(entry.Text());
 		}
-		else if(entry.o("ThreadUICulture"))
+		else if(entry.HasName("ThreadUICulture"))
 		{
-			if(entry.R()) return GetError();
-			SetThreadUICulture(entry.i());
+			if(entry.IsQuery()) return GetError();
+			SetThreadUICulture(entry.Text());
 		}
-		else if (entry.o("UseDaemonThreads"))
+		else if (entry.HasName("UseDaemonThreads"))
 		{
-			if (entry.R()) return UseDaemonThreads.ToString();
-			UseDaemonThreads = entry.y();
+			if (entry.IsQuery()) return UseDaemonThreads.ToString();
+			UseDaemonThreads = entry.AsBool();
 		}
-		else if (entry.o("LogLevel"))
+		else if (entry.HasName("LogLevel"))
 		{
-			if (entry.R()) return GetLogLevel().ToString();
-			SetLogLevel(entry.C());
+			if (entry.IsQuery()) return GetLogLevel().ToString();
+			SetLogLevel(entry.AsInt());
 		}
 		else
 		{

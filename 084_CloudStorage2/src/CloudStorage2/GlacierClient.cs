@@ -229,94 +229,94 @@ namespace CloudStorage2
 
         protected internal override string ApplyConfigProperty(ConfigEntry entry)
         {
-            if (entry.o("RequestId") && entry.R())
+            if (entry.HasName("RequestId") && entry.IsQuery())
             {
                 return requestId.R();
             }
-            else if (entry.o("LocationURI") && entry.R())
+            else if (entry.HasName("LocationURI") && entry.IsQuery())
             {
                 return this.location.R();
             }
-            else if (entry.o("IsVaultPaged") && entry.R())
+            else if (entry.HasName("IsVaultPaged") && entry.IsQuery())
             {
                 return HasVaults() ? "True" : "False";
             }
-            else if (entry.o("IsJobPaged") && entry.R())
+            else if (entry.HasName("IsJobPaged") && entry.IsQuery())
             {
                 return HasJobs() ? "True" : "False";
             }
-            else if (entry.o("IsPartPaged") && entry.R())
+            else if (entry.HasName("IsPartPaged") && entry.IsQuery())
             {
                 return HasParts() ? "True" : "False";
             }
-            else if (entry.o("IsMultipartUploadPaged") && entry.R())
+            else if (entry.HasName("IsMultipartUploadPaged") && entry.IsQuery())
             {
                 return HasUploads() ? "True" : "False";
             }
-            else if (entry.o("MaxListVaultResults"))
+            else if (entry.HasName("MaxListVaultResults"))
             {
-                if (entry.R()) return maxVaultResults.ToString() ?? ""; else { maxVaultResults = entry.C(); return ""; }
+                if (entry.IsQuery()) return maxVaultResults.ToString() ?? ""; else { maxVaultResults = entry.AsInt(); return ""; }
             }
-            else if (entry.o("MaxListJobResults"))
+            else if (entry.HasName("MaxListJobResults"))
             {
-                if (entry.R()) return maxJobResults.ToString() ?? ""; else { maxJobResults = entry.C(); return ""; }
+                if (entry.IsQuery()) return maxJobResults.ToString() ?? ""; else { maxJobResults = entry.AsInt(); return ""; }
             }
-            else if (entry.o("MaxListPartResults"))
+            else if (entry.HasName("MaxListPartResults"))
             {
-                if (entry.R()) return maxPartResults.ToString() ?? ""; else { maxPartResults = entry.C(); return ""; }
+                if (entry.IsQuery()) return maxPartResults.ToString() ?? ""; else { maxPartResults = entry.AsInt(); return ""; }
             }
-            else if (entry.o("MaxListMultipartUploadResults"))
+            else if (entry.HasName("MaxListMultipartUploadResults"))
             {
-                if (entry.R()) return maxUploadResults.ToString() ?? ""; else { maxUploadResults = entry.C(); return ""; }
+                if (entry.IsQuery()) return maxUploadResults.ToString() ?? ""; else { maxUploadResults = entry.AsInt(); return ""; }
             }
-            else if (entry.o("JobRetrievalByteRange"))
+            else if (entry.HasName("JobRetrievalByteRange"))
             {
-                if (entry.R()) return retrievalByteRange.R(); else { retrievalByteRange.K(entry.W()); return ""; }
+                if (entry.IsQuery()) return retrievalByteRange.R(); else { retrievalByteRange.K(entry.Value()); return ""; }
             }
-            else if (entry.o("JobOutputByteRange"))
+            else if (entry.HasName("JobOutputByteRange"))
             {
-                if (entry.R()) return outputByteRange.R(); else { outputByteRange.K(entry.W()); return ""; }
+                if (entry.IsQuery()) return outputByteRange.R(); else { outputByteRange.K(entry.Value()); return ""; }
             }
-            else if (entry.o("JobDescription"))
+            else if (entry.HasName("JobDescription"))
             {
-                if (entry.R()) return jobDescription.R(); else { jobDescription.K(entry.W()); return ""; }
+                if (entry.IsQuery()) return jobDescription.R(); else { jobDescription.K(entry.Value()); return ""; }
             }
-            else if (entry.o("JobInventoryFormat"))
+            else if (entry.HasName("JobInventoryFormat"))
             {
-                if (entry.R()) return this.inventoryFormat.ToString() ?? ""; else { this.inventoryFormat = entry.C(); return ""; }
+                if (entry.IsQuery()) return this.inventoryFormat.ToString() ?? ""; else { this.inventoryFormat = entry.AsInt(); return ""; }
             }
-            else if (entry.o("PartSize"))
+            else if (entry.HasName("PartSize"))
             {
-                if (entry.R()) return partSize.ToString() ?? ""; else { partSize = entry.C(); return ""; }
+                if (entry.IsQuery()) return partSize.ToString() ?? ""; else { partSize = entry.AsInt(); return ""; }
             }
-            else if (entry.o("JobCompletionFilter"))
+            else if (entry.HasName("JobCompletionFilter"))
             {
-                if (entry.R()) return completionFilter.ToString() ?? ""; else { completionFilter = entry.C(); return ""; }
+                if (entry.IsQuery()) return completionFilter.ToString() ?? ""; else { completionFilter = entry.AsInt(); return ""; }
             }
-            else if (entry.o("JobStatusFilter"))
+            else if (entry.HasName("JobStatusFilter"))
             {
-                if (entry.R()) return statusFilter.ToString() ?? ""; else { statusFilter = entry.C(); return ""; }
+                if (entry.IsQuery()) return statusFilter.ToString() ?? ""; else { statusFilter = entry.AsInt(); return ""; }
             }
-            else if (entry.o("URL"))
+            else if (entry.HasName("URL"))
             {
-                if (entry.R()) return this.GetSyncRoot(); else { Delete(entry.W()); return ""; }
+                if (entry.IsQuery()) return this.GetSyncRoot(); else { Delete(entry.Value()); return ""; }
             }
-            else if (entry.o("RawRequest") || entry.o("FullRequest"))
+            else if (entry.HasName("RawRequest") || entry.HasName("FullRequest"))
             {
                 // The raw request text is only kept when TransferredRequest is on, so reading it
                 // without that setting fails with error 602.
                 if (!HasTransferredRequest()) throw new CryptoException(602, "You must set TransferredRequest to On first.");
-                if (entry.R()) return ByteArrayHelper.dC(sentHeaderBytes) + ByteArrayHelper.dC(transferredRequest.t()); else return "";
+                if (entry.IsQuery()) return ByteArrayHelper.dC(sentHeaderBytes) + ByteArrayHelper.dC(transferredRequest.t()); else return "";
             }
-            else if (entry.o("RawResponse") || entry.o("FullResponse"))
+            else if (entry.HasName("RawResponse") || entry.HasName("FullResponse"))
             {
-                if (entry.R()) return GetStatusLine() + "\r\n" + GetResponseHeadersText() + "\r\n" + ByteArrayHelper.dM(((HttpClientImpl)this).GetResponseBytes()); else return "";
+                if (entry.IsQuery()) return GetStatusLine() + "\r\n" + GetResponseHeadersText() + "\r\n" + ByteArrayHelper.dM(((HttpClientImpl)this).GetResponseBytes()); else return "";
             }
-            else if (entry.o("LastCanonicalRequest") && entry.R())
+            else if (entry.HasName("LastCanonicalRequest") && entry.IsQuery())
             {
                 return signer.R();
             }
-            else if (entry.o("LastStringToSign") && entry.R())
+            else if (entry.HasName("LastStringToSign") && entry.IsQuery())
             {
                 return signer.E();
             }

@@ -475,7 +475,7 @@ namespace CloudStorage2
 				{
 					ecKey = (EcCurveInfo) KeyCertificateCodec.BuildEcKeyObject(certificate, true);
 				}
-				if (!ecKey.P())
+				if (!ecKey.HasPrivateKey())
 				{
 					try 
 					{

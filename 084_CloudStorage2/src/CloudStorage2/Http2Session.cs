@@ -242,7 +242,7 @@ namespace CloudStorage2
             {
                 // Closes the stream only once the clock passes the deadline set by the last send;
                 // a timeout of zero or less never closes it.
-                if (Clock.o() > this.deadline && this.stream != null) //current > expire
+                if (Clock.MonotonicMilliseconds() > this.deadline && this.stream != null) //current > expire
                 {
                     // Only an open stream is closed; a send can set the deadline before any stream exists.
                     await this.stream.f();
@@ -272,7 +272,7 @@ namespace CloudStorage2
         {
             // Each send pushes the idle deadline timeoutSeconds into the future, in milliseconds;
             // 30 seconds gives now plus 30000.
-            if (this.timeoutSeconds > 0) this.deadline = Clock.o() + (this.timeoutSeconds * 1000); //msec = expire
+            if (this.timeoutSeconds > 0) this.deadline = Clock.MonotonicMilliseconds() + (this.timeoutSeconds * 1000); //msec = expire
             // Headers are skipped when there is no stream or its D() is null.
             if (this.stream != null && this.stream.D() != null)
             {
@@ -282,13 +282,13 @@ namespace CloudStorage2
 
         public async Task SendBufferAsync(byte[] a)
         {
-            if (this.timeoutSeconds > 0) this.deadline = Clock.o() + (this.timeoutSeconds * 1000); //msec = expire
+            if (this.timeoutSeconds > 0) this.deadline = Clock.MonotonicMilliseconds() + (this.timeoutSeconds * 1000); //msec = expire
             await this.WriteBufferAsync(a, 0, a.Length, 1);
         }
 
         public async Task WriteBufferAsync(byte[] a, int c, int d, int g)
         {
-            if (this.timeoutSeconds > 0) this.deadline = Clock.o() + (this.timeoutSeconds * 1000); //msec = expire
+            if (this.timeoutSeconds > 0) this.deadline = Clock.MonotonicMilliseconds() + (this.timeoutSeconds * 1000); //msec = expire
             await this.owner.o(a, c, d, g);
         }
 

@@ -4135,109 +4135,109 @@ namespace CloudStorage2
 		}
 		protected internal override string ApplyConfigProperty(ConfigEntry entry)
 		{
-			if (entry.o("UsePlatformHTTPClient"))
+			if (entry.HasName("UsePlatformHTTPClient"))
 			{
-				if (entry.R())
+				if (entry.IsQuery())
 				{
 					return GetUsePlatformClient().ToString() ?? "";
 				}
-				SetUsePlatformClient(entry.y());
+				SetUsePlatformClient(entry.AsBool());
 				return "";
 			}
-			if (entry.o("HttpVersion"))
+			if (entry.HasName("HttpVersion"))
 			{
-				if (entry.R())
+				if (entry.IsQuery())
 				{
 					return GetHttpVersion();
 				}
-				SetHttpVersion(entry.i());
+				SetHttpVersion(entry.Text());
 				return "";
 			}
-			if (entry.o("HTTPMethodOverride"))
+			if (entry.HasName("HTTPMethodOverride"))
 			{
-				if (entry.R())
+				if (entry.IsQuery())
 				{
 					return useMethodOverride.ToString() ?? "";
 				}
-				useMethodOverride = entry.y();
+				useMethodOverride = entry.AsBool();
 				return "";
 			}
-			if (entry.o("UseChunkedEncoding"))
+			if (entry.HasName("UseChunkedEncoding"))
 			{
-				if (entry.R())
+				if (entry.IsQuery())
 				{
 					return GetUseChunkedEncoding().ToString() ?? "";
 				}
-				SetUseChunkedEncoding(entry.y());
+				SetUseChunkedEncoding(entry.AsBool());
 				return "";
 			}
-			if (entry.o("IgnoreInvalidChunkHeaders"))
+			if (entry.HasName("IgnoreInvalidChunkHeaders"))
 			{
 				return "";
 			}
-			if (entry.o("AllowHTTPCompression"))
+			if (entry.HasName("AllowHTTPCompression"))
 			{
-				if (entry.R())
+				if (entry.IsQuery())
 				{
 					return GetAllowCompression().ToString() ?? "";
 				}
-				SetAllowCompression(entry.y());
+				SetAllowCompression(entry.AsBool());
 				return "";
 			}
-			if (entry.o("UserAgent"))
+			if (entry.HasName("UserAgent"))
 			{
-				if (entry.R())
+				if (entry.IsQuery())
 				{
 					return GetUserAgent();
 				}
-				SetUserAgent(entry.i());
+				SetUserAgent(entry.Text());
 				return "";
 			}
-			if (entry.o("Authorization"))
+			if (entry.HasName("Authorization"))
 			{
-				if (entry.R())
+				if (entry.IsQuery())
 				{
 					return GetAuthorizationValue();
 				}
-				SetAuthorizationToken(entry.i());
+				SetAuthorizationToken(entry.Text());
 				return "";
 			}
-			if (entry.o("AuthorizationString"))
+			if (entry.HasName("AuthorizationString"))
 			{
-				if (entry.R())
+				if (entry.IsQuery())
 				{
 					return GetSyncRoot();
 				}
-				SetLabel(entry.i());
+				SetLabel(entry.Text());
 				return "";
 			}
-			if (entry.o("TransferredDataLimit") || entry.o("MaxTransferredData"))
+			if (entry.HasName("TransferredDataLimit") || entry.HasName("MaxTransferredData"))
 			{
-				if (entry.R())
+				if (entry.IsQuery())
 				{
 					return transferredDataLimit.ToString() ?? "";
 				}
-				transferredDataLimit = entry.M();
+				transferredDataLimit = entry.AsLong();
 				return "";
 			}
-			if (entry.o("TransferredData") && entry.R())
+			if (entry.HasName("TransferredData") && entry.IsQuery())
 			{
 				return ByteArrayHelper.dy(GetResponseBytes());
 			}
-			if (entry.o("ResetTransferredData") && entry.R())
+			if (entry.HasName("ResetTransferredData") && entry.IsQuery())
 			{
 				ClearResponseBuffer();
 				return "";
 			}
-			if (entry.o("TransferredHeaders") && entry.R())
+			if (entry.HasName("TransferredHeaders") && entry.IsQuery())
 			{
 				return GetResponseHeadersText();
 			}
-			if (entry.o("StatusLine") && entry.R())
+			if (entry.HasName("StatusLine") && entry.IsQuery())
 			{
 				return GetStatusLine();
 			}
-			if (entry.o("StatusCode") && entry.R())
+			if (entry.HasName("StatusCode") && entry.IsQuery())
 			{
 				string statusLine = GetStatusLine();
 				if (!ByteArrayHelper.bo(statusLine))
@@ -4246,654 +4246,654 @@ namespace CloudStorage2
 				}
 				return "";
 			}
-			if (entry.o("TransferredRequest"))
+			if (entry.HasName("TransferredRequest"))
 			{
-				if (entry.R())
+				if (entry.IsQuery())
 				{
 					return GetTransferredRequest() ?? "";
 				}
-				SetTransferredRequest(ByteArrayHelper.dh(entry.W(), "On"));
+				SetTransferredRequest(ByteArrayHelper.dh(entry.Value(), "On"));
 				return "";
 			}
-			if (entry.o("SentHeaders") && entry.R())
+			if (entry.HasName("SentHeaders") && entry.IsQuery())
 			{
 				return (sentHeaderBytes == null) ? "" : MaskSecureHeaders(ByteArrayHelper.dy(sentHeaderBytes), secureHeaderFields);
 			}
-			if (entry.o("SecureHeaderFields"))
+			if (entry.HasName("SecureHeaderFields"))
 			{
-				if (entry.R())
+				if (entry.IsQuery())
 				{
 					return secureHeaderFields;
 				}
-				secureHeaderFields = entry.W();
+				secureHeaderFields = entry.Value();
 				return "";
 			}
-			if (entry.o("ReturnedContentType") && entry.R())
+			if (entry.HasName("ReturnedContentType") && entry.IsQuery())
 			{
 				return GetReturnedContentType();
 			}
-			if (entry.o("KeepAlive"))
+			if (entry.HasName("KeepAlive"))
 			{
-				if (entry.R())
+				if (entry.IsQuery())
 				{
 					return GetTcpKeepAlive().ToString() ?? "";
 				}
-				SetTcpKeepAlive(entry.y());
+				SetTcpKeepAlive(entry.AsBool());
 				return "";
 			}
-			if (entry.o("ProxyAuthScheme"))
+			if (entry.HasName("ProxyAuthScheme"))
 			{
-				if (entry.R())
+				if (entry.IsQuery())
 				{
 					return proxySettings.CurrentScheme().ToString() ?? "";
 				}
-				proxySettings.SetScheme(entry.C());
+				proxySettings.SetScheme(entry.AsInt());
 				return "";
 			}
-			if (entry.o("ProxyAuthorization"))
+			if (entry.HasName("ProxyAuthorization"))
 			{
-				if (entry.R())
+				if (entry.IsQuery())
 				{
 					return proxySettings.GetHeader();
 				}
-				proxySettings.SetProprietaryHeader(entry.i());
+				proxySettings.SetProprietaryHeader(entry.Text());
 				return "";
 			}
-			if (entry.o("ProxyPassword"))
+			if (entry.HasName("ProxyPassword"))
 			{
-				if (entry.R())
+				if (entry.IsQuery())
 				{
 					return proxySettings.GetPassword();
 				}
-				proxySettings.SetPassword(entry.i());
+				proxySettings.SetPassword(entry.Text());
 				return "";
 			}
-			if (entry.o("ProxyUser"))
+			if (entry.HasName("ProxyUser"))
 			{
-				if (entry.R())
+				if (entry.IsQuery())
 				{
 					return proxySettings.GetUserName();
 				}
-				proxySettings.SetUserName(entry.i());
+				proxySettings.SetUserName(entry.Text());
 				return "";
 			}
-			if (entry.o("ProxyServer"))
+			if (entry.HasName("ProxyServer"))
 			{
-				if (entry.R())
+				if (entry.IsQuery())
 				{
 					return proxySettings.GetHost();
 				}
-				proxySettings.SetHost(entry.i());
+				proxySettings.SetHost(entry.Text());
 				return "";
 			}
-			if (entry.o("ProxyPort"))
+			if (entry.HasName("ProxyPort"))
 			{
-				if (entry.R())
+				if (entry.IsQuery())
 				{
 					return proxySettings.GetPort().ToString() ?? "";
 				}
-				proxySettings.SetPort(entry.C());
+				proxySettings.SetPort(entry.AsInt());
 				return "";
 			}
-			if (entry.o("ProxySSL"))
+			if (entry.HasName("ProxySSL"))
 			{
-				if (entry.R())
+				if (entry.IsQuery())
 				{
 					return proxySettings.GetMode().ToString() ?? "";
 				}
-				proxySettings.SetMode(entry.C());
+				proxySettings.SetMode(entry.AsInt());
 				return "";
 			}
-			if (entry.o("ProxyKerberosSPN"))
+			if (entry.HasName("ProxyKerberosSPN"))
 			{
-				if (entry.R())
+				if (entry.IsQuery())
 				{
 					return proxySettings.GetRealm();
 				}
-				proxySettings.SetRealm(entry.i());
+				proxySettings.SetRealm(entry.Text());
 				return "";
 			}
-			if (entry.o("IfModifiedSince"))
+			if (entry.HasName("IfModifiedSince"))
 			{
-				if (entry.R())
+				if (entry.IsQuery())
 				{
 					return GetIfModifiedSince();
 				}
-				SetIfModifiedSince(entry.W());
+				SetIfModifiedSince(entry.Value());
 				return "";
 			}
-			if (entry.o("LocalFile"))
+			if (entry.HasName("LocalFile"))
 			{
-				if (entry.R())
+				if (entry.IsQuery())
 				{
 					return ((TransferSession) this).UpdateDeadline();
 				}
-				SetCharsetName(entry.W());
+				SetCharsetName(entry.Value());
 				return "";
 			}
-			if (entry.o("MaxHTTPCookies"))
+			if (entry.HasName("MaxHTTPCookies"))
 			{
-				if (entry.R())
+				if (entry.IsQuery())
 				{
 					return maxCookies.ToString() ?? "";
 				}
-				maxCookies = entry.C();
+				maxCookies = entry.AsInt();
 				return "";
 			}
-			if (entry.o("MaxHeaders"))
+			if (entry.HasName("MaxHeaders"))
 			{
-				if (entry.R())
+				if (entry.IsQuery())
 				{
 					return maxHeaders.ToString() ?? "";
 				}
-				maxHeaders = entry.C();
+				maxHeaders = entry.AsInt();
 				return "";
 			}
-			if (entry.o("AcceptEncoding"))
+			if (entry.HasName("AcceptEncoding"))
 			{
-				if (entry.R())
+				if (entry.IsQuery())
 				{
 					return acceptEncoding ?? "";
 				}
-				acceptEncoding = entry.i();
+				acceptEncoding = entry.Text();
 				return "";
 			}
-			if (entry.o("EncodeURL"))
+			if (entry.HasName("EncodeURL"))
 			{
-				if (entry.R())
+				if (entry.IsQuery())
 				{
 					return GetEncodeUrl().ToString() ?? "";
 				}
-				SetEncodeUrl(entry.y());
+				SetEncodeUrl(entry.AsBool());
 				return "";
 			}
-			if (entry.o("EncodeQueryString"))
+			if (entry.HasName("EncodeQueryString"))
 			{
-				if (entry.R())
+				if (entry.IsQuery())
 				{
 					return encodeQueryString.ToString() ?? "";
 				}
-				encodeQueryString = entry.y();
+				encodeQueryString = entry.AsBool();
 				return "";
 			}
-			if (entry.o("EncodeRedirectLocation"))
+			if (entry.HasName("EncodeRedirectLocation"))
 			{
-				if (entry.R())
+				if (entry.IsQuery())
 				{
 					return encodeRedirectLocation.ToString() ?? "";
 				}
-				encodeRedirectLocation = entry.y();
+				encodeRedirectLocation = entry.AsBool();
 				return "";
 			}
-			if (entry.o("GetOn302Redirect"))
+			if (entry.HasName("GetOn302Redirect"))
 			{
-				if (entry.R())
+				if (entry.IsQuery())
 				{
 					return getOn302Redirect.ToString() ?? "";
 				}
-				getOn302Redirect = entry.y();
+				getOn302Redirect = entry.AsBool();
 				return "";
 			}
-			if (entry.o("AbsoluteURI"))
+			if (entry.HasName("AbsoluteURI"))
 			{
-				if (entry.R())
+				if (entry.IsQuery())
 				{
 					return absoluteUri.ToString() ?? "";
 				}
-				absoluteUri = entry.y();
+				absoluteUri = entry.AsBool();
 				return "";
 			}
-			if (entry.o("AuthenticateAfterHeader"))
+			if (entry.HasName("AuthenticateAfterHeader"))
 			{
-				if (entry.R())
+				if (entry.IsQuery())
 				{
 					return (!preAuthenticate).ToString() ?? "";
 				}
-				preAuthenticate = !entry.y();
+				preAuthenticate = !entry.AsBool();
 				return "";
 			}
-			if (entry.o("PreAuthenticate"))
+			if (entry.HasName("PreAuthenticate"))
 			{
-				if (entry.R())
+				if (entry.IsQuery())
 				{
 					return preAuthenticate.ToString() ?? "";
 				}
-				preAuthenticate = entry.y();
+				preAuthenticate = entry.AsBool();
 				return "";
 			}
-			if (entry.o("Append"))
+			if (entry.HasName("Append"))
 			{
-				if (entry.R())
+				if (entry.IsQuery())
 				{
 					return appendToFile.ToString() ?? "";
 				}
-				appendToFile = entry.y();
+				appendToFile = entry.AsBool();
 				return "";
 			}
-			if (entry.o("PostDataAfterNegotiate"))
+			if (entry.HasName("PostDataAfterNegotiate"))
 			{
-				if (entry.R())
+				if (entry.IsQuery())
 				{
 					return postDataAfterNegotiate.ToString() ?? "";
 				}
-				postDataAfterNegotiate = entry.y();
+				postDataAfterNegotiate = entry.AsBool();
 				return "";
 			}
-			if (entry.o("DontClearCookiesOnUrlChange"))
+			if (entry.HasName("DontClearCookiesOnUrlChange"))
 			{
-				if (entry.R())
+				if (entry.IsQuery())
 				{
 					return keepCookiesOnUrlChange.ToString() ?? "";
 				}
-				keepCookiesOnUrlChange = entry.y();
+				keepCookiesOnUrlChange = entry.AsBool();
 				return "";
 			}
-			if (entry.o("FollowRedirects"))
+			if (entry.HasName("FollowRedirects"))
 			{
-				if (entry.R())
+				if (entry.IsQuery())
 				{
 					return GetFollowRedirects().ToString() ?? "";
 				}
-				SetFollowRedirects(entry.C());
+				SetFollowRedirects(entry.AsInt());
 				return "";
 			}
-			if (entry.o("MaxRedirectAttempts"))
+			if (entry.HasName("MaxRedirectAttempts"))
 			{
-				if (entry.R())
+				if (entry.IsQuery())
 				{
 					return maxRedirects.ToString() ?? "";
 				}
-				maxRedirects = entry.C();
+				maxRedirects = entry.AsInt();
 				return "";
 			}
-			if (entry.o("HttpCookies"))
+			if (entry.HasName("HttpCookies"))
 			{
-				if (entry.R())
+				if (entry.IsQuery())
 				{
 					return rawCookies ?? "";
 				}
-				rawCookies = entry.i();
+				rawCookies = entry.Text();
 				return "";
 			}
-			if (entry.o("BytesTransferred") && entry.R())
+			if (entry.HasName("BytesTransferred") && entry.IsQuery())
 			{
 				return bytesTransferred.ToString() ?? "";
 			}
-			if (entry.o("ChunkSize"))
+			if (entry.HasName("ChunkSize"))
 			{
-				if (entry.R())
+				if (entry.IsQuery())
 				{
 					return chunkSize.ToString() ?? "";
 				}
-				chunkSize = entry.C();
+				chunkSize = entry.AsInt();
 				http2.SetMaxFrameSize(chunkSize);
 				return "";
 			}
-			if (entry.o("AllowIdenticalRedirectURL"))
+			if (entry.HasName("AllowIdenticalRedirectURL"))
 			{
-				if (entry.R())
+				if (entry.IsQuery())
 				{
 					return allowIdenticalRedirect.ToString() ?? "";
 				}
-				allowIdenticalRedirect = entry.y();
+				allowIdenticalRedirect = entry.AsBool();
 				return "";
 			}
-			if (entry.o("ProxyAuthenticateAfterHeader"))
+			if (entry.HasName("ProxyAuthenticateAfterHeader"))
 			{
-				if (entry.R())
+				if (entry.IsQuery())
 				{
 					return (!proxyPreAuthenticate).ToString() ?? "";
 				}
-				proxyPreAuthenticate = !entry.y();
+				proxyPreAuthenticate = !entry.AsBool();
 				return "";
 			}
-			if (entry.o("SpnegoSecurityData"))
+			if (entry.HasName("SpnegoSecurityData"))
 			{
-				if (!entry.R() && ByteArrayHelper.dh(entry.i(), "kerberos"))
+				if (!entry.IsQuery() && ByteArrayHelper.dh(entry.Text(), "kerberos"))
 				{
 					return GetKerberosSecurityData();
 				}
 				return GetNtlmSecurityData();
 			}
-			if (entry.o("OtherHeaders"))
+			if (entry.HasName("OtherHeaders"))
 			{
-				if (entry.R())
+				if (entry.IsQuery())
 				{
 					return GetOtherHeaders() ?? "";
 				}
-				SetOtherHeaders(entry.i());
+				SetOtherHeaders(entry.Text());
 				return "";
 			}
-			if (entry.o("KerberosToken") && !entry.R())
+			if (entry.HasName("KerberosToken") && !entry.IsQuery())
 			{
 				SetAuthScheme(2);
-				SetAuthorizationToken("Negotiate " + entry.W());
+				SetAuthorizationToken("Negotiate " + entry.Value());
 				return "";
 			}
-			if (entry.o("NegotiatedHTTPVersion") && entry.R())
+			if (entry.HasName("NegotiatedHTTPVersion") && entry.IsQuery())
 			{
 				return negotiatedVersion;
 			}
-			if (entry.o("LogLevel"))
+			if (entry.HasName("LogLevel"))
 			{
-				if (entry.R())
+				if (entry.IsQuery())
 				{
 					return GetLogLevel().ToString() ?? "";
 				}
-				SetLogLevel(entry.C());
+				SetLogLevel(entry.AsInt());
 				return "";
 			}
-			if (entry.o("AllowNTLMFallback"))
+			if (entry.HasName("AllowNTLMFallback"))
 			{
-				if (entry.R())
+				if (entry.IsQuery())
 				{
 					return allowNtlmFallback.ToString() ?? "";
 				}
-				allowNtlmFallback = entry.y();
+				allowNtlmFallback = entry.AsBool();
 				return "";
 			}
-			if (entry.o("AllowHTTPFallback"))
+			if (entry.HasName("AllowHTTPFallback"))
 			{
-				if (entry.R())
+				if (entry.IsQuery())
 				{
 					return allowHttpFallback.ToString() ?? "";
 				}
-				allowHttpFallback = entry.y();
+				allowHttpFallback = entry.AsBool();
 				return "";
 			}
-			if (entry.o("HTTP2HeadersWithoutIndexing"))
+			if (entry.HasName("HTTP2HeadersWithoutIndexing"))
 			{
-				if (entry.R())
+				if (entry.IsQuery())
 				{
 					return http2.GetHostName();
 				}
-				http2.SetHostName(entry.i());
+				http2.SetHostName(entry.Text());
 				return "";
 			}
-			if (entry.o("UseInternalKerberos"))
+			if (entry.HasName("UseInternalKerberos"))
 			{
-				if (entry.R())
+				if (entry.IsQuery())
 				{
 					return useInternalKerberos.ToString() ?? "";
 				}
-				useInternalKerberos = entry.y();
+				useInternalKerberos = entry.AsBool();
 				return "";
 			}
-			if (entry.o("KerberosKeytabFile"))
+			if (entry.HasName("KerberosKeytabFile"))
 			{
 				return kerberos.ApplyConfigProperty(entry);
 			}
-			if (entry.o("KerberosEncryptionTypes"))
+			if (entry.HasName("KerberosEncryptionTypes"))
 			{
 				return kerberos.ApplyConfigProperty(entry);
 			}
-			if (entry.o("KerberosUseTCP"))
+			if (entry.HasName("KerberosUseTCP"))
 			{
-				if (entry.R())
+				if (entry.IsQuery())
 				{
 					return kerberos.P().ToString() ?? "";
 				}
-				kerberos.X(entry.y());
+				kerberos.X(entry.AsBool());
 				return "";
 			}
-			if (entry.o("KerberosCredentialsCacheFile"))
+			if (entry.HasName("KerberosCredentialsCacheFile"))
 			{
-				if (entry.R())
+				if (entry.IsQuery())
 				{
 					return kerberos.D();
 				}
-				kerberos.t(entry.i());
+				kerberos.t(entry.Text());
 				return "";
 			}
-			if (entry.o(""))
+			if (entry.HasName(""))
 			{
-				if (entry.R())
+				if (entry.IsQuery())
 				{
 					return kerberos.Z();
 				}
-				kerberos.u(entry.i());
+				kerberos.u(entry.Text());
 				return "";
 			}
-			if (entry.o(""))
+			if (entry.HasName(""))
 			{
-				if (entry.R())
+				if (entry.IsQuery())
 				{
 					return kerberos.ti().ToString() ?? "";
 				}
-				kerberos.v(entry.C());
+				kerberos.v(entry.AsInt());
 				return "";
 			}
-			if (entry.o("KerberosTGSRealm") || entry.o("KerberosServiceRealm"))
+			if (entry.HasName("KerberosTGSRealm") || entry.HasName("KerberosServiceRealm"))
 			{
-				if (entry.R())
+				if (entry.IsQuery())
 				{
 					return kerberos.tt();
 				}
-				kerberos.f(entry.i());
+				kerberos.f(entry.Text());
 				return "";
 			}
-			if (entry.o("KerberosKDCPort"))
+			if (entry.HasName("KerberosKDCPort"))
 			{
-				if (entry.R())
+				if (entry.IsQuery())
 				{
 					return kerberos.t().ToString() ?? "";
 				}
-				kerberos.H(entry.C());
+				kerberos.H(entry.AsInt());
 				return "";
 			}
-			if (entry.o("KerberosAutoRefreshToken"))
+			if (entry.HasName("KerberosAutoRefreshToken"))
 			{
-				if (entry.R())
+				if (entry.IsQuery())
 				{
 					return kerberos.tN().ToString() ?? "";
 				}
-				kerberos.G(entry.y());
+				kerberos.G(entry.AsBool());
 				return "";
 			}
-			if (entry.o("KerberosMaxAuthRetryCount"))
+			if (entry.HasName("KerberosMaxAuthRetryCount"))
 			{
-				if (entry.R())
+				if (entry.IsQuery())
 				{
 					return kerberos.ts().ToString() ?? "";
 				}
-				kerberos.E(entry.C());
+				kerberos.E(entry.AsInt());
 				return "";
 			}
-			if (entry.o("KerberosGSSChecksum"))
+			if (entry.HasName("KerberosGSSChecksum"))
 			{
-				if (entry.R())
+				if (entry.IsQuery())
 				{
 					return kerberos.ApplyConfigProperty("GSSChecksum");
 				}
-				kerberos.ApplyConfigProperty("GSSChecksum=" + entry.i());
+				kerberos.ApplyConfigProperty("GSSChecksum=" + entry.Text());
 				return "";
 			}
-			if (entry.o("KerberosIncludePAC"))
+			if (entry.HasName("KerberosIncludePAC"))
 			{
-				if (entry.R())
+				if (entry.IsQuery())
 				{
 					return kerberos.ApplyConfigProperty("IncludePAC");
 				}
 				useInternalKerberos = true;
 				kerberos.X(true);
-				kerberos.ApplyConfigProperty("IncludePAC=" + entry.y());
+				kerberos.ApplyConfigProperty("IncludePAC=" + entry.AsBool());
 				return "";
 			}
-			if (entry.o("KerberosIntermediateTGSCount"))
+			if (entry.HasName("KerberosIntermediateTGSCount"))
 			{
-				if (entry.R())
+				if (entry.IsQuery())
 				{
 					return kerberos.ApplyConfigProperty("IntermediateTGSCount");
 				}
-				kerberos.ApplyConfigProperty("IntermediateTGSCount=" + entry.C());
+				kerberos.ApplyConfigProperty("IntermediateTGSCount=" + entry.AsInt());
 				return "";
 			}
-			if (entry.o("KerberosIntermediateTGSKDCHosts"))
+			if (entry.HasName("KerberosIntermediateTGSKDCHosts"))
 			{
-				if (entry.R())
+				if (entry.IsQuery())
 				{
 					return kerberos.ApplyConfigProperty("IntermediateTGSKDCHosts");
 				}
-				kerberos.ApplyConfigProperty("IntermediateTGSKDCHosts=" + entry.i());
+				kerberos.ApplyConfigProperty("IntermediateTGSKDCHosts=" + entry.Text());
 				return "";
 			}
-			if (entry.o("KerberosIntermediateTGSKDCPorts"))
+			if (entry.HasName("KerberosIntermediateTGSKDCPorts"))
 			{
-				if (entry.R())
+				if (entry.IsQuery())
 				{
 					return kerberos.ApplyConfigProperty("IntermediateTGSKDCPorts");
 				}
-				kerberos.ApplyConfigProperty("IntermediateTGSKDCPorts=" + entry.C());
+				kerberos.ApplyConfigProperty("IntermediateTGSKDCPorts=" + entry.AsInt());
 				return "";
 			}
-			if (entry.o("KerberosIntermediateTGSRealms"))
+			if (entry.HasName("KerberosIntermediateTGSRealms"))
 			{
-				if (entry.R())
+				if (entry.IsQuery())
 				{
 					return kerberos.ApplyConfigProperty("IntermediateTGSRealms");
 				}
-				kerberos.ApplyConfigProperty("IntermediateTGSRealms=" + entry.i());
+				kerberos.ApplyConfigProperty("IntermediateTGSRealms=" + entry.Text());
 				return "";
 			}
-			if (entry.o("RetryErrorCodes"))
+			if (entry.HasName("RetryErrorCodes"))
 			{
-				if (entry.R())
+				if (entry.IsQuery())
 				{
 					return retryErrorCodes;
 				}
-				retryErrorCodes = entry.W();
+				retryErrorCodes = entry.Value();
 				return "";
 			}
-			if (entry.o("UseIDNs"))
+			if (entry.HasName("UseIDNs"))
 			{
-				if (entry.R())
+				if (entry.IsQuery())
 				{
 					return useIdns.ToString() ?? "";
 				}
-				useIdns = entry.y();
+				useIdns = entry.AsBool();
 				return "";
 			}
-			if (entry.o("PreserveConnection"))
+			if (entry.HasName("PreserveConnection"))
 			{
-				if (entry.R())
+				if (entry.IsQuery())
 				{
 					return preserveConnection.ToString() ?? "";
 				}
-				preserveConnection = entry.y();
+				preserveConnection = entry.AsBool();
 				return "";
 			}
-			if (entry.o("FireTransferForProxyAuthErrors"))
+			if (entry.HasName("FireTransferForProxyAuthErrors"))
 			{
-				if (entry.R())
+				if (entry.IsQuery())
 				{
 					return fireTransferForProxyAuthErrors.ToString() ?? "";
 				}
-				fireTransferForProxyAuthErrors = entry.y();
+				fireTransferForProxyAuthErrors = entry.AsBool();
 				return "";
 			}
-			if (entry.o("AlwaysFireStartTransfer"))
+			if (entry.HasName("AlwaysFireStartTransfer"))
 			{
-				if (entry.R())
+				if (entry.IsQuery())
 				{
 					return alwaysFireStartTransfer.ToString() ?? "";
 				}
-				alwaysFireStartTransfer = entry.y();
+				alwaysFireStartTransfer = entry.AsBool();
 				return "";
 			}
-			if (entry.o("UsePlatformDeflate"))
+			if (entry.HasName("UsePlatformDeflate"))
 			{
-				if (entry.R())
+				if (entry.IsQuery())
 				{
 					return decoder.IsRawDeflate().ToString() ?? "";
 				}
-				decoder.SetRawDeflate(entry.y());
+				decoder.SetRawDeflate(entry.AsBool());
 				return "";
 			}
-			if (entry.o("CompressHTTPRequest"))
+			if (entry.HasName("CompressHTTPRequest"))
 			{
-				if (entry.R())
+				if (entry.IsQuery())
 				{
 					return decoder.IsFinished().ToString() ?? "";
 				}
-				decoder.SetFinished(entry.y());
+				decoder.SetFinished(entry.AsBool());
 				return "";
 			}
-			if (entry.o("CalculateAuthorization"))
+			if (entry.HasName("CalculateAuthorization"))
 			{
-				if (entry.R())
+				if (entry.IsQuery())
 				{
 					return calculateAuthorization.ToString() ?? "";
 				}
-				calculateAuthorization = entry.y();
+				calculateAuthorization = entry.AsBool();
 				return "";
 			}
-			if (entry.o("InBufferSize"))
+			if (entry.HasName("InBufferSize"))
 			{
-				if (!entry.R())
+				if (!entry.IsQuery())
 				{
-					responseBuffer.f(entry.C());
+					responseBuffer.f(entry.AsInt());
 				}
 				return base.ApplyConfigProperty(entry);
 			}
-			if (entry.o("HTTP2LocalWindowSize"))
+			if (entry.HasName("HTTP2LocalWindowSize"))
 			{
-				if (entry.R())
+				if (entry.IsQuery())
 				{
 					return http2.GetInitialWindowSize().ToString() ?? "";
 				}
-				http2.SetInitialWindowSize(entry.C());
+				http2.SetInitialWindowSize(entry.AsInt());
 				return "";
 			}
-			if (entry.o("ReuseDigest"))
+			if (entry.HasName("ReuseDigest"))
 			{
-				if (entry.R())
+				if (entry.IsQuery())
 				{
 					return reuseDigest.ToString() ?? "";
 				}
-				reuseDigest = entry.y();
+				reuseDigest = entry.AsBool();
 				return "";
 			}
-			if (entry.o("HTTP2KeepaliveInterval"))
+			if (entry.HasName("HTTP2KeepaliveInterval"))
 			{
-				if (entry.R())
+				if (entry.IsQuery())
 				{
 					return http2.GetTimeoutSeconds().ToString() ?? "";
 				}
-				http2.SetTimeoutSeconds(entry.C());
+				http2.SetTimeoutSeconds(entry.AsInt());
 				return "";
 			}
-			if (entry.o("FallBackToHttpProxy"))
+			if (entry.HasName("FallBackToHttpProxy"))
 			{
-				if (entry.R())
+				if (entry.IsQuery())
 				{
 					return fallBackToHttpProxy.ToString() ?? "";
 				}
-				fallBackToHttpProxy = entry.y();
+				fallBackToHttpProxy = entry.AsBool();
 				return "";
 			}
-			if (entry.o("Http3EnableQUICLogs"))
+			if (entry.HasName("Http3EnableQUICLogs"))
 			{
 				if (http3 == null)
 				{
 					throw new CryptoException(702, "Please set HTTPVersion to 3 before using the feature.");
 				}
-				if (entry.R())
+				if (entry.IsQuery())
 				{
 					return http3.IsDynamicTableEnabled().ToString() ?? "";
 				}
-				http3.SetDynamicTableEnabled(entry.y());
+				http3.SetDynamicTableEnabled(entry.AsBool());
 				return "";
 			}
-			if (entry.o("UseProxyAutoConfigURL"))
+			if (entry.HasName("UseProxyAutoConfigURL"))
 			{
-				if (entry.R())
+				if (entry.IsQuery())
 				{
 					return useProxyAutoConfig.ToString() ?? "";
 				}
-				useProxyAutoConfig = entry.y();
+				useProxyAutoConfig = entry.AsBool();
 				return "";
 			}
-			if (httpVersion.Equals("3.0") && (entry.o("SSLNegotiatedVersion") || entry.o("SSLNegotiatedCipher") || entry.o("SSLNegotiatedCipherEncAlg") || entry.o("SSLNegotiatedCipherSuite") || entry.o("SSLNegotiatedKeySize") || entry.o("SSLNegotiatedKeyExchange") || entry.o("SSLNegotiatedKeyExchangeSize")))
+			if (httpVersion.Equals("3.0") && (entry.HasName("SSLNegotiatedVersion") || entry.HasName("SSLNegotiatedCipher") || entry.HasName("SSLNegotiatedCipherEncAlg") || entry.HasName("SSLNegotiatedCipherSuite") || entry.HasName("SSLNegotiatedKeySize") || entry.HasName("SSLNegotiatedKeyExchange") || entry.HasName("SSLNegotiatedKeyExchangeSize")))
 			{
 				return http3.SendConfig(entry);
 			}

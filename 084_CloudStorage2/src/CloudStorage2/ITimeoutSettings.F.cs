@@ -6,7 +6,7 @@ namespace CloudStorage2
 	internal abstract partial class ITimeoutSettings
 	{
 		/// <summary>Starts the idle period anew (bom, when an idle timeout bol is set).</summary>
-		internal void t() { bom = bol == 0 ? 0 : Clock.o(); }
+		internal void t() { bom = bol == 0 ? 0 : Clock.MonotonicMilliseconds(); }
 
 		/// <summary>Whether events are fired from the owning (master) thread, as t(bool) sets it (HF12FireFromMasterThread).</summary>
 		internal bool R() { return bon != null; }
@@ -32,14 +32,14 @@ namespace CloudStorage2
 		/// <summary>Starts the timeout of the next operation (none when boi is 0) and clears the last error.</summary>
 		internal void pg()
 		{
-			boj = boi == 0 ? 0 : Clock.o();
+			boj = boi == 0 ? 0 : Clock.MonotonicMilliseconds();
 			lastError = null;
 		}
 
 		/// <summary>Waits for what remains of the operation's timeout, or 100 ms when none runs.</summary>
 		internal Task pp()
 		{
-			int remaining = boj == 0 ? 100 : (int)(boj + boi * bok - Clock.o());
+			int remaining = boj == 0 ? 100 : (int)(boj + boi * bok - Clock.MonotonicMilliseconds());
 			return DelayAndCheckIdleAsync(remaining);
 		}
 

@@ -42,7 +42,7 @@ namespace CloudStorage2
 		public int M() { return boi; }
 		public int GetTimeout() { return boi; }
 		/// <summary>Starts the clock of a timed wait.</summary>
-		public void G() { boj = Clock.o(); }
+		public void G() { boj = Clock.MonotonicMilliseconds(); }
 		/// <summary>Stops the clock of a timed wait.</summary>
 		public void b() { boj = 0; }
 		/// <summary>Whether a timed wait keeps its clock when the timeout is swapped back.</summary>

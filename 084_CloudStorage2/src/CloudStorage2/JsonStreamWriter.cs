@@ -333,164 +333,164 @@ namespace CloudStorage2
 
 		protected internal override string ApplyConfigProperty(ConfigEntry a)
 		{
-			if (a.o("CacheContent"))
+			if (a.HasName("CacheContent"))
 			{
-				if (a.R())
+				if (a.IsQuery())
 				{
 					return Convert.ToString(this.reader.dR()) ?? "";
 				}
-				this.reader.P(a.y());
+				this.reader.P(a.AsBool());
 			}
-			else if (a.o("ReturnRawString"))
+			else if (a.HasName("ReturnRawString"))
 			{
-				if (a.R())
+				if (a.IsQuery())
 				{
 					return Convert.ToString(!this.reader.C()) ?? "";
 				}
-				this.reader.y(!a.y());
+				this.reader.y(!a.AsBool());
 			}
-			else if (a.o("IgnoreExtraChars"))
+			else if (a.HasName("IgnoreExtraChars"))
 			{
-				if (a.R())
+				if (a.IsQuery())
 				{
 					return Convert.ToString(this.reader.n()) ?? "";
 				}
-				this.reader.M(a.y());
+				this.reader.M(a.AsBool());
 			}
-			else if (a.o("FireEventsOnBrackets"))
+			else if (a.HasName("FireEventsOnBrackets"))
 			{
-				if (a.R())
+				if (a.IsQuery())
 				{
 					return Convert.ToString(this.reader.G()) ?? "";
 				}
-				this.reader.W(a.y());
+				this.reader.W(a.AsBool());
 			}
-			else if (a.o("XPathZeroBased"))
+			else if (a.HasName("XPathZeroBased"))
 			{
-				if (a.R())
+				if (a.IsQuery())
 				{
 					return Convert.ToString(this.reader.Z()) ?? "";
 				}
-				this.reader.G(a.y());
+				this.reader.G(a.AsBool());
 			}
-			else if (a.o("TrackNameStackIndexes"))
+			else if (a.HasName("TrackNameStackIndexes"))
 			{
-				if (a.R())
+				if (a.IsQuery())
 				{
 					return Convert.ToString(this.reader.t()) ?? "";
 				}
-				this.reader.X(a.y());
+				this.reader.X(a.AsBool());
 			}
-			else if (a.o("FireEndElementBeforeStackUpdate"))
+			else if (a.HasName("FireEndElementBeforeStackUpdate"))
 			{
-				if (a.R())
+				if (a.IsQuery())
 				{
 					return Convert.ToString(this.reader.@do()) ?? "";
 				}
-				this.reader.C(a.y());
+				this.reader.C(a.AsBool());
 			}
-			else if (a.o("StringProcessingOptions"))
+			else if (a.HasName("StringProcessingOptions"))
 			{
-				if (a.R())
+				if (a.IsQuery())
 				{
 					return Convert.ToString(this.GetStringOptions()) ?? "";
 				}
-				this.SetStringOptions(a.C());
+				this.SetStringOptions(a.AsInt());
 			}
-			else if (a.o("XpathNotation"))
+			else if (a.HasName("XpathNotation"))
 			{
-				if (a.R())
+				if (a.IsQuery())
 				{
 					return Convert.ToString(this.reader.f()) ?? "";
 				}
-				this.reader.D(a.C());
+				this.reader.D(a.AsInt());
 			}
-			else if (a.o("CloseInputStreamAfterProcess"))
+			else if (a.HasName("CloseInputStreamAfterProcess"))
 			{
-				if (a.R())
+				if (a.IsQuery())
 				{
 					return Convert.ToString(this.closeInputStreamAfterProcess) ?? "";
 				}
-				this.closeInputStreamAfterProcess = a.y();
+				this.closeInputStreamAfterProcess = a.AsBool();
 			}
-			else if (a.o("CloseOutputStreamAfterProcess"))
+			else if (a.HasName("CloseOutputStreamAfterProcess"))
 			{
-				if (a.R())
+				if (a.IsQuery())
 				{
 					return Convert.ToString(this.closeOutputStreamAfterProcess) ?? "";
 				}
-				this.closeOutputStreamAfterProcess = a.y();
+				this.closeOutputStreamAfterProcess = a.AsBool();
 			}
-			else if (a.o("Escape8BitASCII"))
+			else if (a.HasName("Escape8BitASCII"))
 			{
-				if (a.R())
+				if (a.IsQuery())
 				{
 					return Convert.ToString(this.escape8BitAscii) ?? "";
 				}
-				this.escape8BitAscii = a.y();
+				this.escape8BitAscii = a.AsBool();
 			}
-			else if (a.o("ShowXTextForComplexElement"))
+			else if (a.HasName("ShowXTextForComplexElement"))
 			{
-				if (a.R())
+				if (a.IsQuery())
 				{
 					return Convert.ToString(this.reader.dd()) ?? "";
 				}
-				this.reader.Z(a.y());
+				this.reader.Z(a.AsBool());
 			}
-			else if (a.o("RecordStartDelimiter"))
+			else if (a.HasName("RecordStartDelimiter"))
 			{
-				if (a.R())
+				if (a.IsQuery())
 				{
 					return this.reader.W();
 				}
-				this.reader.Q(a.i());
+				this.reader.Q(a.Text());
 			}
-			else if (a.o("RecordEndDelimiter"))
+			else if (a.HasName("RecordEndDelimiter"))
 			{
-				if (a.R())
+				if (a.IsQuery())
 				{
 					return this.reader.i();
 				}
-				this.reader.t(a.i());
+				this.reader.t(a.Text());
 			}
-			else if (a.o("InputFormat"))
+			else if (a.HasName("InputFormat"))
 			{
-				if (a.R())
+				if (a.IsQuery())
 				{
 					return Convert.ToString(this.reader.E()) ?? "";
 				}
-				this.reader.H(a.C());
+				this.reader.H(a.AsInt());
 			}
-			else if (a.o("PrettyPrint"))
+			else if (a.HasName("PrettyPrint"))
 			{
-				if (a.R())
+				if (a.IsQuery())
 				{
 					return Convert.ToString(this.prettyPrint) ?? "";
 				}
-				this.prettyPrint = a.y();
+				this.prettyPrint = a.AsBool();
 			}
-			else if (a.o("EscapeForwardSlashes"))
+			else if (a.HasName("EscapeForwardSlashes"))
 			{
-				if (a.R())
+				if (a.IsQuery())
 				{
 					return Convert.ToString(this.escapeForwardSlashes) ?? "";
 				}
-				this.escapeForwardSlashes = a.y();
+				this.escapeForwardSlashes = a.AsBool();
 			}
 			else
 			{
-				if (a.o("ElementXPath") && a.R())
+				if (a.HasName("ElementXPath") && a.IsQuery())
 				{
 					return this.reader.dE();
 				}
-				if (a.o("FireEventsForXML"))
+				if (a.HasName("FireEventsForXML"))
 				{
-					if (a.R())
+					if (a.IsQuery())
 					{
 						return Convert.ToString(this.reader.db()) ?? "";
 					}
-					this.reader.W(a.y());
-					this.reader.HB(a.y());
+					this.reader.W(a.AsBool());
+					this.reader.HB(a.AsBool());
 				}
 				else
 				{

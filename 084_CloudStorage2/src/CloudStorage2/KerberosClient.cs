@@ -27,16 +27,16 @@ namespace CloudStorage2
 		public string ApplyConfigProperty(string setting)
 		{
 			ConfigEntry entry = new ConfigEntry(setting);
-			string name = entry.E().Split('=')[0];
-			if (entry.R())
+			string name = entry.WithoutTarget().Split('=')[0];
+			if (entry.IsQuery())
 			{
 				string value;
 				return config.TryGetValue(name, out value) ? value : "";
 			}
-			config[name] = entry.i();
+			config[name] = entry.Text();
 			return "";
 		}
-		public string ApplyConfigProperty(ConfigEntry entry) { return ApplyConfigProperty(entry.E()); }
+		public string ApplyConfigProperty(ConfigEntry entry) { return ApplyConfigProperty(entry.WithoutTarget()); }
 
 		public void P(string value) { spn = value ?? ""; }
 		public void i(string value) { kdcHost = value ?? ""; }

@@ -572,20 +572,20 @@ namespace CloudStorage2
 			if (key.KeyType == 3)
 			{
 				EcKeyData2 ec = new EcKeyData2();
-				if (key.EcParameters.ovy != null && key.EcParameters.ovy.Length > 0 && key.EcParameters.O != null && key.EcParameters.O.Length > 0)
+				if (key.EcParameters.publicX != null && key.EcParameters.publicX.Length > 0 && key.EcParameters.publicY != null && key.EcParameters.publicY.Length > 0)
 				{
-					ec.PublicX = ToNumber(key.EcParameters.ovy);
-					ec.PublicY = ToNumber(key.EcParameters.O);
-					ec.CurveId = key.EcParameters.owc;
+					ec.PublicX = ToNumber(key.EcParameters.publicX);
+					ec.PublicY = ToNumber(key.EcParameters.publicY);
+					ec.CurveId = key.EcParameters.curveId;
 				}
-				ec.PrivateValue = ToNumber(key.EcParameters.ovz);
+				ec.PrivateValue = ToNumber(key.EcParameters.curveParameters);
 				ec.BuildKey(keyName);
 				return ec;
 			}
 			if (key.KeyType == 4)
 			{
 				string comment = (string)key.Attributes["comment"];
-				return new EdDsaKeyData2(key.EdParameters.owc, key.EdParameters.owa, key.EdParameters.owb, comment != null ? comment : "", keyName);
+				return new EdDsaKeyData2(key.EdParameters.curveId, key.EdParameters.edPublicValue, key.EdParameters.edPrivateValue, comment != null ? comment : "", keyName);
 			}
 			return null;
 		}
@@ -621,18 +621,18 @@ namespace CloudStorage2
 			{
 				EcKeyData2 ec = (EcKeyData2)data;
 				key.KeyType = 3;
-				key.EcParameters.owc = ec.CurveId;
-				key.EcParameters.ovy = ToBytes(ec.PublicX);
-				key.EcParameters.O = ToBytes(ec.PublicY);
-				key.EcParameters.ovz = ToBytes(ec.PrivateValue);
+				key.EcParameters.curveId = ec.CurveId;
+				key.EcParameters.publicX = ToBytes(ec.PublicX);
+				key.EcParameters.publicY = ToBytes(ec.PublicY);
+				key.EcParameters.curveParameters = ToBytes(ec.PrivateValue);
 			}
 			else if (data is EdDsaKeyData2)
 			{
 				EdDsaKeyData2 ed = (EdDsaKeyData2)data;
 				key.KeyType = 4;
-				key.EdParameters.owc = ed.Algorithm;
-				key.EdParameters.owa = ed.RawPublicKey;
-				key.EdParameters.owb = ed.RawPrivateKey;
+				key.EdParameters.curveId = ed.Algorithm;
+				key.EdParameters.edPublicValue = ed.RawPublicKey;
+				key.EdParameters.edPrivateValue = ed.RawPrivateKey;
 			}
 		}
 
@@ -684,16 +684,16 @@ namespace CloudStorage2
 		private static EcCurveInfo ToCurveInfo(EcParams from)
 		{
 			EcCurveInfo to = new EcCurveInfo();
-			to.owc = from.bgr; to.ovz = from.bgn; to.ovy = from.bgo; to.O = from.U;
-			to.F = from.bgp; to.owa = from.bgq; to.owb = from.x;
+			to.curveId = from.curveId; to.curveParameters = from.privateValue; to.publicX = from.publicX; to.publicY = from.publicY;
+			to.privateValue = from.curveParameters; to.edPublicValue = from.edPublicValue; to.edPrivateValue = from.edPrivateValue;
 			return to;
 		}
 
 		private static EcParams ToParams(EcCurveInfo from)
 		{
 			EcParams to = new EcParams();
-			to.bgr = from.owc; to.bgn = from.ovz; to.bgo = from.ovy; to.U = from.O;
-			to.bgp = from.F; to.bgq = from.owa; to.x = from.owb;
+			to.curveId = from.curveId; to.privateValue = from.curveParameters; to.publicX = from.publicX; to.publicY = from.publicY;
+			to.curveParameters = from.privateValue; to.edPublicValue = from.edPublicValue; to.edPrivateValue = from.edPrivateValue;
 			return to;
 		}
 
@@ -719,17 +719,17 @@ namespace CloudStorage2
 			{
 				domain = privateKey.GetCurveParameters();
 				curveId = EcKeyData2.GetCurveIdFromParameters(domain);
-				result.ovz = EcCurveInfo.W(EcKeyData2.ToBytes(privateKey.GetPrivateValue()), EcParams.GetFieldSize(curveId));
+				result.curveParameters = EcCurveInfo.ResizeBigEndian(EcKeyData2.ToBytes(privateKey.GetPrivateValue()), EcParams.GetFieldSize(curveId));
 			}
 			if (publicKey != null)
 			{
 				domain = publicKey.GetCurveParameters();
 				if (curveId == -1) curveId = EcKeyData2.GetCurveIdFromParameters(domain);
-				result.ovy = EcCurveInfo.W(EcKeyData2.ToBytes(publicKey.GetKeyPair().GetX()), EcParams.GetFieldSize(curveId));
-				result.O = EcCurveInfo.W(EcKeyData2.ToBytes(publicKey.GetKeyPair().GetY()), EcParams.GetFieldSize(curveId));
+				result.publicX = EcCurveInfo.ResizeBigEndian(EcKeyData2.ToBytes(publicKey.GetKeyPair().GetX()), EcParams.GetFieldSize(curveId));
+				result.publicY = EcCurveInfo.ResizeBigEndian(EcKeyData2.ToBytes(publicKey.GetKeyPair().GetY()), EcParams.GetFieldSize(curveId));
 			}
 			if (domain != null && curveId == -1) throw new CryptoException(280, "Error decoding key: Unsupported EC algorithm.");
-			result.owc = curveId;
+			result.curveId = curveId;
 			return result;
 		}
 
@@ -744,15 +744,15 @@ namespace CloudStorage2
 			if (privateKey != null)
 			{
 				algorithmId = privateKey.GetAlgorithm().GetAlgorithm();
-				result.owb = privateKey.GetPublicKeyBytes();
+				result.edPrivateValue = privateKey.GetPublicKeyBytes();
 			}
 			if (publicKey != null)
 			{
 				if (algorithmId == -1) algorithmId = publicKey.GetKeyInfo().GetAlgorithm();
-				result.owa = publicKey.GetPayload();
+				result.edPublicValue = publicKey.GetPayload();
 			}
 			if (algorithmId == -1) throw new CryptoException(280, "Error decoding key: Unsupported EdDSA algorithm.");
-			result.owc = algorithmId;
+			result.curveId = algorithmId;
 			return result;
 		}
 

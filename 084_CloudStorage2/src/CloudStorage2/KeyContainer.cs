@@ -81,9 +81,9 @@ namespace CloudStorage2
 							this.DsaParameters.G != null && this.DsaParameters.G.Length > 0 &&
               this.DsaParameters.X != null && this.DsaParameters.X.Length > 0;
 				case 3:
-          return EcParameters.F != null && EcParameters.F.Length > 0;
+          return EcParameters.privateValue != null && EcParameters.privateValue.Length > 0;
         case 4:
-          return EdParameters.owb != null && EdParameters.owb.Length > 0;
+          return EdParameters.edPrivateValue != null && EdParameters.edPrivateValue.Length > 0;
         default:
 					return false;
 			}
@@ -239,10 +239,10 @@ namespace CloudStorage2
       if (KeyType == 3)
       {
         EcCurveInfo param = new EcCurveInfo();
-        param.owc = EcParameters.owc;
-        param.ovz = EcParameters.ovz;
-        param.ovy = EcParameters.ovy;
-        param.O = EcParameters.O;
+        param.curveId = EcParameters.curveId;
+        param.curveParameters = EcParameters.curveParameters;
+        param.publicX = EcParameters.publicX;
+        param.publicY = EcParameters.publicY;
         return param;
       }
       throw new CryptoException(288,
@@ -260,11 +260,11 @@ namespace CloudStorage2
         if (IsComplete())
         {
           EcCurveInfo param = new EcCurveInfo();
-          param.owc = EcParameters.owc;
-          param.ovz = EcParameters.ovz;
-          param.ovy = EcParameters.ovy;
-          param.O = EcParameters.O;
-          param.F = EcParameters.F;
+          param.curveId = EcParameters.curveId;
+          param.curveParameters = EcParameters.curveParameters;
+          param.publicX = EcParameters.publicX;
+          param.publicY = EcParameters.publicY;
+          param.privateValue = EcParameters.privateValue;
           return param;
         }
         throw new CryptoException(288,
@@ -283,12 +283,12 @@ namespace CloudStorage2
       if (KeyType == 4)
       {
         // For EdDSA keys, exporting the public part depends on the J() check of the parameters.
-        if (EdParameters.J())
+        if (EdParameters.HasPublicKey())
         {
           EcCurveInfo param = new EcCurveInfo();
-          param.owc = EdParameters.owc;
-          param.ovz = EdParameters.ovz;
-          param.owa = EdParameters.owa;
+          param.curveId = EdParameters.curveId;
+          param.curveParameters = EdParameters.curveParameters;
+          param.edPublicValue = EdParameters.edPublicValue;
           return param;
         }
         throw new CryptoException(288,
@@ -308,13 +308,13 @@ namespace CloudStorage2
       {
         // Exporting the private part depends on P(), not on the IsComplete check used by the other
         // key types.
-        if (EdParameters.P())
+        if (EdParameters.HasPrivateKey())
         {
           EcCurveInfo param = new EcCurveInfo();
-          param.owc = EdParameters.owc;
-          param.ovz = EdParameters.ovz;
-          param.owa = EdParameters.owa;
-          param.owb = EdParameters.owb;
+          param.curveId = EdParameters.curveId;
+          param.curveParameters = EdParameters.curveParameters;
+          param.edPublicValue = EdParameters.edPublicValue;
+          param.edPrivateValue = EdParameters.edPrivateValue;
           return param;
         }
         throw new CryptoException(288,
@@ -348,11 +348,11 @@ namespace CloudStorage2
             }
 			else if (IsEc())
 			{
-                return EcParameters.D();
+                return EcParameters.KeySize();
             }
 			else if (IsEd())
 			{
-                return EdParameters.D();
+                return EdParameters.KeySize();
             }
             return 0;
 		}
@@ -434,12 +434,12 @@ namespace CloudStorage2
       else if (IsEc() && other.IsEc())
       {
         return
-          EcParameters.owc == other.EcParameters.owc && this.BytesEqual(EcParameters.ovy, other.EcParameters.ovy) && this.BytesEqual(EcParameters.O, other.EcParameters.O) && this.BytesEqual(EcParameters.F, other.EcParameters.F);
+          EcParameters.curveId == other.EcParameters.curveId && this.BytesEqual(EcParameters.publicX, other.EcParameters.publicX) && this.BytesEqual(EcParameters.publicY, other.EcParameters.publicY) && this.BytesEqual(EcParameters.privateValue, other.EcParameters.privateValue);
       }
       else if (IsEd() && other.IsEd())
       {
         return
-          EdParameters.owc == other.EdParameters.owc && this.BytesEqual(EdParameters.owa, other.EdParameters.owa) && this.BytesEqual(EdParameters.owb, other.EdParameters.owb);
+          EdParameters.curveId == other.EdParameters.curveId && this.BytesEqual(EdParameters.edPublicValue, other.EdParameters.edPublicValue) && this.BytesEqual(EdParameters.edPrivateValue, other.EdParameters.edPrivateValue);
       }
       return false;
     }

@@ -38,9 +38,9 @@ namespace CloudStorage2
 				case 2:
 					return (DsaParameters.P != null && DsaParameters.P.Length > 0) && (DsaParameters.Q != null && DsaParameters.Q.Length > 0) && (DsaParameters.G != null && DsaParameters.G.Length > 0) && (DsaParameters.X != null && DsaParameters.X.Length > 0);
 				case 3:
-					return (EcdsaParameters.bgn != null && EcdsaParameters.bgn.Length > 0);
+					return (EcdsaParameters.privateValue != null && EcdsaParameters.privateValue.Length > 0);
 				case 4:
-					return (EdDsaParameters.x != null && EdDsaParameters.x.Length > 0);
+					return (EdDsaParameters.edPrivateValue != null && EdDsaParameters.edPrivateValue.Length > 0);
 				default:
 					{
 						return false;
@@ -166,10 +166,10 @@ namespace CloudStorage2
 			if(keyType == 3)
 			{
 				EcParams _in = new EcParams();
-				_in.bgr = this.EcdsaParameters.bgr;
-				_in.bgp = this.EcdsaParameters.bgp;
-				_in.bgo = this.EcdsaParameters.bgo;
-				_in.U = this.EcdsaParameters.U;
+				_in.curveId = this.EcdsaParameters.curveId;
+				_in.curveParameters = this.EcdsaParameters.curveParameters;
+				_in.publicX = this.EcdsaParameters.publicX;
+				_in.publicY = this.EcdsaParameters.publicY;
 
 				return _in;
 			}
@@ -184,11 +184,11 @@ namespace CloudStorage2
 				{
 					EcParams _in = new EcParams();
 
-					_in.bgr = this.EcdsaParameters.bgr;
-					_in.bgp = this.EcdsaParameters.bgp;
-					_in.bgo = this.EcdsaParameters.bgo;
-					_in.U = this.EcdsaParameters.U;
-					_in.bgn = this.EcdsaParameters.bgn;
+					_in.curveId = this.EcdsaParameters.curveId;
+					_in.curveParameters = this.EcdsaParameters.curveParameters;
+					_in.publicX = this.EcdsaParameters.publicX;
+					_in.publicY = this.EcdsaParameters.publicY;
+					_in.privateValue = this.EcdsaParameters.privateValue;
 
 					return _in;
 				}
@@ -203,12 +203,12 @@ namespace CloudStorage2
 			{
 				// The EdDSA exports rely on the parameter object's own presence checks rather than
 				// HasRequiredValues.
-				if (this.EdDsaParameters.K())
+				if (this.EdDsaParameters.HasPublicKey())
 				{
 					EcParams _in = new EcParams();
-					_in.bgr = this.EdDsaParameters.bgr;
-					_in.bgp = this.EdDsaParameters.bgp;
-					_in.bgq = this.EdDsaParameters.bgq;
+					_in.curveId = this.EdDsaParameters.curveId;
+					_in.curveParameters = this.EdDsaParameters.curveParameters;
+					_in.edPublicValue = this.EdDsaParameters.edPublicValue;
 
 					return _in;
 				}
@@ -222,13 +222,13 @@ namespace CloudStorage2
 		{
 			if (keyType == 4)
 			{
-				if (this.EdDsaParameters.W())
+				if (this.EdDsaParameters.HasPrivateKey())
 				{
 					EcParams _in = new EcParams();
-					_in.bgr = this.EdDsaParameters.bgr;
-					_in.bgp = this.EdDsaParameters.bgp;
-					_in.bgq = this.EdDsaParameters.bgq;
-					_in.x = this.EdDsaParameters.x;
+					_in.curveId = this.EdDsaParameters.curveId;
+					_in.curveParameters = this.EdDsaParameters.curveParameters;
+					_in.edPublicValue = this.EdDsaParameters.edPublicValue;
+					_in.edPrivateValue = this.EdDsaParameters.edPrivateValue;
 
 					return _in;
 				}
@@ -254,11 +254,11 @@ namespace CloudStorage2
 			}
 			if(this.IsEcdsa())
 			{
-				return this.EcdsaParameters.n();
+				return this.EcdsaParameters.KeySize();
 			}
 			else if(this.IsEdDsa())
 			{
-				return this.EdDsaParameters.n();
+				return this.EdDsaParameters.KeySize();
 			}
 			
 			return 0;
@@ -313,11 +313,11 @@ namespace CloudStorage2
 			{
 				// The curve field is compared with ==, which is reference equality unless that
 				// type overrides it; the other fields are compared byte by byte.
-				return this.EcdsaParameters.bgr == other.EcdsaParameters.bgr && this.BytesEqual(this.EcdsaParameters.bgo, other.EcdsaParameters.bgo) && this.BytesEqual(this.EcdsaParameters.U, other.EcdsaParameters.U) && this.BytesEqual(this.EcdsaParameters.bgn, other.EcdsaParameters.bgn);
+				return this.EcdsaParameters.curveId == other.EcdsaParameters.curveId && this.BytesEqual(this.EcdsaParameters.publicX, other.EcdsaParameters.publicX) && this.BytesEqual(this.EcdsaParameters.publicY, other.EcdsaParameters.publicY) && this.BytesEqual(this.EcdsaParameters.privateValue, other.EcdsaParameters.privateValue);
 			}
 			else if(this.IsEdDsa() && other.IsEdDsa())
 			{
-				return this.EdDsaParameters.bgr == other.EdDsaParameters.bgr && this.BytesEqual(this.EdDsaParameters.bgq, other.EdDsaParameters.bgq) && this.BytesEqual(this.EdDsaParameters.x, other.EdDsaParameters.x);
+				return this.EdDsaParameters.curveId == other.EdDsaParameters.curveId && this.BytesEqual(this.EdDsaParameters.edPublicValue, other.EdDsaParameters.edPublicValue) && this.BytesEqual(this.EdDsaParameters.edPrivateValue, other.EdDsaParameters.edPrivateValue);
 			}
 
 			return false;

@@ -16,7 +16,7 @@ namespace CloudStorage2
 		public void OnPacketSent(Packet packet)
 		{
 			long num = packet.GetPacketNumber();
-			SentPacket2 sent = new SentPacket2(packet, Clock.o());
+			SentPacket2 sent = new SentPacket2(packet, Clock.MonotonicMilliseconds());
 			// Keyed by packet number so the scans below see packets in ascending order.
 			this.SentPackets.InsertOrdered(num, sent);
 			if (num > this.LargestSent)
@@ -158,7 +158,7 @@ namespace CloudStorage2
 			// example an RTT of 100 gives 112.
 			long num = (long)(LossDetector2.TimeThreshold * Math.Max(this.sendManager.Rtt.GetLatestRtt(), this.sendManager.Rtt.GetSmoothedRtt()));
 			num = Math.Max(num, 1L);
-			long num2 = Clock.o() - num;
+			long num2 = Clock.MonotonicMilliseconds() - num;
 			DoublyLinkedList.ListNode node = this.SentPackets.GetHead();
 			while (node != null)
 			{

@@ -18,12 +18,12 @@ namespace CloudStorage2 {
       }
       public byte[] Seal() {
         EcParams a = new EcParams();
-        a.l(curveOid);
+        a.SelectCurve(curveOid);
         // The curve is set first, so both coordinates are converted with the same a.o() value for
         // that curve.
-        a.bgo = EcParams.t(point.X().T(), a.o());
-        a.U = EcParams.t(point.Y().T(), a.o());
-        byte[] c = a.K(false);
+        a.publicX = EcParams.ResizeBigEndian(point.X().T(), a.FieldSize());
+        a.publicY = EcParams.ResizeBigEndian(point.Y().T(), a.FieldSize());
+        byte[] c = a.EncodePublicPoint(false);
         EcPublicKeyAlgorithm d = new EcPublicKeyAlgorithm();
         d.CurveOid = curveOid;
         d.Parameters = c;

@@ -319,151 +319,151 @@ namespace CloudStorage2
 
 		protected internal override string ApplyConfigProperty(ConfigEntry entry)
 		{
-			if (entry.o("IgnoreBadAttributePrefixes"))
+			if (entry.HasName("IgnoreBadAttributePrefixes"))
 			{
-				if (entry.R())
+				if (entry.IsQuery())
 				{
 					return IsIgnoreBadAttributes().ToString() ?? "";
 				}
 				else
 				{
-					SetIgnoreBadAttributes(entry.y());
+					SetIgnoreBadAttributes(entry.AsBool());
 				}
 			}
-			else if (entry.o("IgnoreBadElementPrefixes"))
+			else if (entry.HasName("IgnoreBadElementPrefixes"))
 			{
-				if (entry.R())
+				if (entry.IsQuery())
 				{
 					return IsIgnoreBadElements().ToString() ?? "";
 				}
 				else
 				{
-					SetIgnoreBadElements(entry.y());
+					SetIgnoreBadElements(entry.AsBool());
 				}
 			}
-			else if (entry.o("CacheContent"))
+			else if (entry.HasName("CacheContent"))
 			{
-				if (entry.R())
+				if (entry.IsQuery())
 				{
 					return IsRetainContent().ToString() ?? "";
 				}
 				else
 				{
-					SetRetainContent(entry.y());
+					SetRetainContent(entry.AsBool());
 				}
 			}
-			else if (entry.o("DisableEvalEntityEvent"))
+			else if (entry.HasName("DisableEvalEntityEvent"))
 			{
-				if (entry.R())
+				if (entry.IsQuery())
 				{
 					return IsEntityEventDisabled().ToString() ?? "";
 				}
 				else
 				{
-					SetUsePlatformSecurityApi(entry.y());
+					SetUsePlatformSecurityApi(entry.AsBool());
 				}
 			}
-			else if (entry.o("HTMLComments"))
+			else if (entry.HasName("HTMLComments"))
 			{
-				if (entry.R())
+				if (entry.IsQuery())
 				{
 					return htmlComments.ToString() ?? "";
 				}
 				else
 				{
-					htmlComments = entry.y();
+					htmlComments = entry.AsBool();
 				}
 			}
-			else if (entry.o("ResolveXPathOnSet"))
+			else if (entry.HasName("ResolveXPathOnSet"))
 			{
-				if (entry.R())
+				if (entry.IsQuery())
 				{
 					return resolveXPathOnSet.ToString() ?? "";
 				}
 				else
 				{
-					resolveXPathOnSet = entry.y();
+					resolveXPathOnSet = entry.AsBool();
 				}
 			}
-			else if (entry.o("CustomNamespace"))
+			else if (entry.HasName("CustomNamespace"))
 			{
-				if (entry.R())
+				if (entry.IsQuery())
 				{
 					return "";
 				}
 				else
 				{
-					GetStringLength(entry.W());
+					GetStringLength(entry.Value());
 				}
 			}
-			else if (entry.o("PreserveWhitespace"))
+			else if (entry.HasName("PreserveWhitespace"))
 			{
-				if (entry.R())
+				if (entry.IsQuery())
 				{
 					return preserveWhitespace.ToString() ?? "";
 				}
 				else
 				{
-					preserveWhitespace = entry.y();
+					preserveWhitespace = entry.AsBool();
 				}
 			}
-			else if (entry.o("ErrorOnEmptyAttr"))
+			else if (entry.HasName("ErrorOnEmptyAttr"))
 			{
-				if (entry.R())
+				if (entry.IsQuery())
 				{
 					return errorOnMissingAttribute.ToString() ?? "";
 				}
 				else
 				{
-					errorOnMissingAttribute = entry.y();
+					errorOnMissingAttribute = entry.AsBool();
 				}
 			}
-			else if (entry.o("HasXPath") && !entry.R())
+			else if (entry.HasName("HasXPath") && !entry.IsQuery())
 			{
-				return HasXPathMatch(entry.W()).ToString() ?? "";
+				return HasXPathMatch(entry.Value()).ToString() ?? "";
 			}
-			else if (entry.o("CheckPendingException"))
+			else if (entry.HasName("CheckPendingException"))
 			{
-				if (entry.R())
+				if (entry.IsQuery())
 				{
 					return checkPendingErrors.ToString() ?? "";
 				}
 				else
 				{
-					checkPendingErrors = entry.y();
+					checkPendingErrors = entry.AsBool();
 				}
 			}
-			else if (entry.o("AllowLeadingDigit"))
+			else if (entry.HasName("AllowLeadingDigit"))
 			{
-				if (entry.R())
+				if (entry.IsQuery())
 				{
 					return IsLeadingDigitAllowed().ToString() ?? "";
 				}
 				else
 				{
-					SetLeadingDigitAllowed(entry.y());
+					SetLeadingDigitAllowed(entry.AsBool());
 				}
 			}
-			else if (entry.o("XContents") && entry.R())
+			else if (entry.HasName("XContents") && entry.IsQuery())
 			{
 				return GetInnerContent();
 			}
-			else if (entry.o("RawText") && entry.R())
+			else if (entry.HasName("RawText") && entry.IsQuery())
 			{
 				return GetRawText();
 			}
-			else if (entry.o("StringProcessingOptions"))
+			else if (entry.HasName("StringProcessingOptions"))
 			{
-				if (entry.R())
+				if (entry.IsQuery())
 				{
 					return IsWindowsPlatform().ToString() ?? "";
 				}
 				else
 				{
-					SetStringFlags(entry.C());
+					SetStringFlags(entry.AsInt());
 				}
 			}
-			else if (entry.o("CurrentElementOffset") && entry.R())
+			else if (entry.HasName("CurrentElementOffset") && entry.IsQuery())
 			{
 				// Without retained content, the offset is relative to the compacted buffer, so
 				// discarded chars are added back.
@@ -472,31 +472,31 @@ namespace CloudStorage2
 				else
 					return elementOffset.ToString() ?? "";
 			}
-			else if (entry.o("ValidateLessThanSign"))
+			else if (entry.HasName("ValidateLessThanSign"))
 			{
-				if (entry.R())
+				if (entry.IsQuery())
 					return validateLessThan.ToString() ?? "";
 				else
 				{
-					validateLessThan = entry.y();
+					validateLessThan = entry.AsBool();
 				}
 			}
-			else if (entry.o("AllowReservedCharacters"))
+			else if (entry.HasName("AllowReservedCharacters"))
 			{
-				if (entry.R())
+				if (entry.IsQuery())
 					return allowReservedChars ? "True" : "False";
 				else
 				{
-					allowReservedChars = entry.y();
+					allowReservedChars = entry.AsBool();
 				}
 			}
-			else if (entry.o("TreatEntityAsText"))
+			else if (entry.HasName("TreatEntityAsText"))
 			{
-				if (entry.R())
+				if (entry.IsQuery())
 					return IsEntityAsText().ToString() ?? "";
 				else
 				{
-					SetEntityAsText(entry.y());
+					SetEntityAsText(entry.AsBool());
 				}
 			}
 			else

@@ -125,129 +125,129 @@ namespace CloudStorage2
 		
 		protected internal override string ApplyConfigProperty(ConfigEntry e)
 		{
-			if (e.o("TempFilePath"))
+			if (e.HasName("TempFilePath"))
 			{
-				if (e.R())
+				if (e.IsQuery())
 				{
 					return GetSyncRoot();
 				}
-				SetTempFilePath(e.W());
+				SetTempFilePath(e.Value());
 			}
-			else if (e.o("MaxParts"))
+			else if (e.HasName("MaxParts"))
 			{
-				if (e.R())
+				if (e.IsQuery())
 				{
 					return IsMonoRuntime().ToString();
 				}
 				// A MaxParts value of -1 means no limit.
-				SetMaxParts(e.C());
+				SetMaxParts(e.AsInt());
 			}
-			else if (e.o("IncludeHeaders"))
+			else if (e.HasName("IncludeHeaders"))
 			{
-				if (e.R())
+				if (e.IsQuery())
 				{
 					return includeHeaders.ToString();
 				}
-				includeHeaders = e.y();
+				includeHeaders = e.AsBool();
 			}
-			else if (e.o("RequireVersionHeader"))
+			else if (e.HasName("RequireVersionHeader"))
 			{
-				if (e.R())
+				if (e.IsQuery())
 				{
 					return requireVersionHeader.ToString();
 				}
-				requireVersionHeader = e.y();
+				requireVersionHeader = e.AsBool();
 			}
-			else if (e.o("DontFoldHeaders"))
+			else if (e.HasName("DontFoldHeaders"))
 			{
 				// DontFoldHeaders is preserved for backwards compatibility,
 				// but due to its double-negative name, new code should use FoldHeaders.
-				if (e.R())
+				if (e.IsQuery())
 				{
 					return GetDontFoldHeaders().ToString();
 				}
-				SetDontFoldHeaders(e.y());
+				SetDontFoldHeaders(e.AsBool());
 			}
-			else if (e.o("FoldHeaders"))
+			else if (e.HasName("FoldHeaders"))
 			{
-				if (e.R())
+				if (e.IsQuery())
 				{
 					return (!GetDontFoldHeaders()).ToString();
 				}
-				SetDontFoldHeaders(!e.y());
+				SetDontFoldHeaders(!e.AsBool());
 			}
-			else if (e.o("DontQuoteBoundary"))
+			else if (e.HasName("DontQuoteBoundary"))
 			{
-				if (e.R())
+				if (e.IsQuery())
 				{
 					// DontQuoteBoundary is read and written through GetQuoteBoundary and
 					// SetQuoteBoundary, which hold the dontQuoteBoundary flag directly.
 					return GetQuoteBoundary().ToString();
 				}
-				SetQuoteBoundary(e.y());
+				SetQuoteBoundary(e.AsBool());
 			}
-			else if (e.o("AllowBlankLineBeforeHeaders"))
+			else if (e.HasName("AllowBlankLineBeforeHeaders"))
 			{
-				if (e.R())
+				if (e.IsQuery())
 				{
 					return GetAllowBlankLineBeforeHeaders().ToString();
 				}
-				SetAllowBlankLineBeforeHeaders(e.y());
+				SetAllowBlankLineBeforeHeaders(e.AsBool());
 			}
-			else if (e.o("IgnoreInvalidQPEncoding"))
+			else if (e.HasName("IgnoreInvalidQPEncoding"))
 			{
-				if (e.R())
+				if (e.IsQuery())
 				{
 					return ignoreInvalidQPEncoding.ToString();
 				}
-				ignoreInvalidQPEncoding = e.y();
+				ignoreInvalidQPEncoding = e.AsBool();
 			}
-			else if (e.o("AutoJapaneseCharset"))
+			else if (e.HasName("AutoJapaneseCharset"))
 			{
-				if (e.R())
+				if (e.IsQuery())
 				{
 					return GetAutoJapaneseCharset().ToString();
 				}
-				SetAutoJapaneseCharset(e.y());
+				SetAutoJapaneseCharset(e.AsBool());
 			}
-			else if (e.o("AllowMissingBoundary"))
+			else if (e.HasName("AllowMissingBoundary"))
 			{
-				if (e.R())
+				if (e.IsQuery())
 				{
 					return GetCodePage().ToString();
 				}
-				SetAllowMissingBoundary(e.y());
+				SetAllowMissingBoundary(e.AsBool());
 			}
-			else if (e.o("SanitizeFilename"))
+			else if (e.HasName("SanitizeFilename"))
 			{
-				if (e.R())
+				if (e.IsQuery())
 				{
 					return IsUseCustomAWTEventQueue().ToString();
 				}
-				SetStatusFlag(e.y());
+				SetStatusFlag(e.AsBool());
 			}
-			else if (e.o("AlternateCharsetNames"))
+			else if (e.HasName("AlternateCharsetNames"))
 			{
-				if (e.R())
+				if (e.IsQuery())
 				{
 					return alternateCharsetNames;
 				}
-				alternateCharsetNames = e.i();
+				alternateCharsetNames = e.Text();
 			}
-			else if (e.o("BodyOffset") && e.R())
+			else if (e.HasName("BodyOffset") && e.IsQuery())
 			{
 				return (rootPart == null) ? "" : rootPart.startOffset.ToString();
 			}
-			else if (e.o("PartsOffset") && e.R())
+			else if (e.HasName("PartsOffset") && e.IsQuery())
 			{
 				// PartsOffset returns the offset where the part's headers begin, and PartsLength
 				// its length including headers; BodyOffset is where the root body starts.
-				MimePart p = GetPart(e.o());
+				MimePart p = GetPart(e.Index());
 				return (p == null) ? "" : p.endOffset.ToString();
 			}
-			else if (e.o("PartsLength") && e.R())
+			else if (e.HasName("PartsLength") && e.IsQuery())
 			{
-				MimePart p = GetPart(e.o());
+				MimePart p = GetPart(e.Index());
 				return (p == null) ? "" : p.readOffset.ToString();
 			}
 			else

@@ -142,13 +142,13 @@ namespace CloudStorage2
 			
 			// Wait for the reply if the socket is asynchronous
 			try{
-				long start = Clock.o();
+				long start = Clock.MonotonicMilliseconds();
 				if (!K())
 					await M(true);
 				await v(bytestream);
 				while(K() && pendingId!=0)
 				{
-					int remain = (int) (start + boi*bok - Clock.o());
+					int remain = (int) (start + boi*bok - Clock.MonotonicMilliseconds());
 					if(remain<=0)
 						throw new CodecException(201,"Timeout.");
 					await Lj(remain);

@@ -154,39 +154,39 @@ namespace CloudStorage2
 		public bool IsOAuthPropertyName(ConfigEntry property)
 		{
 			// Routes the property to OAuth
-			if ((property.o("OAuthAccessTokenExpiration")
-				|| property.o("OAuthAuthorizationTokenType")
-				|| property.o("OAuthAutomaticRefresh")
-				|| property.o("OAuthBrowserResponseTimeout")
-				|| property.o("OAuthIncludeEmptyRedirectURI")
-				|| property.o("OAuthJWTPayload")
-				|| property.o("OAuthJWTXPath")
-				|| property.o("OAuthJWTXText")
-				|| property.o("OAuthJWTXChildCount")
-				|| property.o("OAuthJWTXChildName")
-				|| property.o("OAuthJWTXChildXText")
-				|| property.o("OAuthJWTXElement")
-				|| property.o("OAuthJWTXParent")
-				|| property.o("OAuthJWTXSubTree")
-				|| property.o("OAuthParamCount")
-				|| property.o("OAuthParamName")
-				|| property.o("OAuthParamValue")
-				|| property.o("OAuthPasswordGrantUsername")
-				|| property.o("OAuthPKCEChallengeEncoding")
-				|| property.o("OAuthReUseWebServer")
-				|| property.o("OAuthUsePKCE")
-				|| property.o("OAuthWebServerFailedResponse")
-				|| property.o("OAuthWebServerHost")
-				|| property.o("OAuthWebServerPort")
-				|| property.o("OAuthWebServerResponse")
-				|| property.o("OAuthWebServerCertStore")
-				|| property.o("OAuthWebServerCertStorePassword")
-				|| property.o("OAuthWebServerCertStoreType")
-				|| property.o("OAuthWebServerCertSubject")
-				|| property.o("OAuthWebServerSSLEnabled")
-				|| property.o("OAuthWebServerActive")
-				|| property.o("OAuthSSLProvider")
-				) || property.o("OAuthTransferredRequest")) {
+			if ((property.HasName("OAuthAccessTokenExpiration")
+				|| property.HasName("OAuthAuthorizationTokenType")
+				|| property.HasName("OAuthAutomaticRefresh")
+				|| property.HasName("OAuthBrowserResponseTimeout")
+				|| property.HasName("OAuthIncludeEmptyRedirectURI")
+				|| property.HasName("OAuthJWTPayload")
+				|| property.HasName("OAuthJWTXPath")
+				|| property.HasName("OAuthJWTXText")
+				|| property.HasName("OAuthJWTXChildCount")
+				|| property.HasName("OAuthJWTXChildName")
+				|| property.HasName("OAuthJWTXChildXText")
+				|| property.HasName("OAuthJWTXElement")
+				|| property.HasName("OAuthJWTXParent")
+				|| property.HasName("OAuthJWTXSubTree")
+				|| property.HasName("OAuthParamCount")
+				|| property.HasName("OAuthParamName")
+				|| property.HasName("OAuthParamValue")
+				|| property.HasName("OAuthPasswordGrantUsername")
+				|| property.HasName("OAuthPKCEChallengeEncoding")
+				|| property.HasName("OAuthReUseWebServer")
+				|| property.HasName("OAuthUsePKCE")
+				|| property.HasName("OAuthWebServerFailedResponse")
+				|| property.HasName("OAuthWebServerHost")
+				|| property.HasName("OAuthWebServerPort")
+				|| property.HasName("OAuthWebServerResponse")
+				|| property.HasName("OAuthWebServerCertStore")
+				|| property.HasName("OAuthWebServerCertStorePassword")
+				|| property.HasName("OAuthWebServerCertStoreType")
+				|| property.HasName("OAuthWebServerCertSubject")
+				|| property.HasName("OAuthWebServerSSLEnabled")
+				|| property.HasName("OAuthWebServerActive")
+				|| property.HasName("OAuthSSLProvider")
+				) || property.HasName("OAuthTransferredRequest")) {
 				return true;
 			}
 			else
@@ -196,101 +196,101 @@ namespace CloudStorage2
 		public string GetOAuthProperty(ConfigEntry property)
 		{
 			// Read-only. A write to this name falls through and returns "".
-			if (property.o("OAuthAccessTokenExpiration") && property.R())
+			if (property.HasName("OAuthAccessTokenExpiration") && property.IsQuery())
 			{
 				return this.GetSyncRoot().ToString() ?? "";
 			}
 			else
-			if (property.o("OAuthAuthorizationTokenType"))
+			if (property.HasName("OAuthAuthorizationTokenType"))
 			{
-				if (property.R()) return base.IsMacOSX();
-				this.SetSslServerCaCerts(property.W());
+				if (property.IsQuery()) return base.IsMacOSX();
+				this.SetSslServerCaCerts(property.Value());
 			}
 			else
-			if (property.o("OAuthAutomaticRefresh"))
+			if (property.HasName("OAuthAutomaticRefresh"))
 			{
-				if (property.R()) return autoRefresh ? "True" : "False";
-				autoRefresh = property.y();
+				if (property.IsQuery()) return autoRefresh ? "True" : "False";
+				autoRefresh = property.AsBool();
 			}
 			else
-			if (property.o("OAuthBrowserResponseTimeout"))
+			if (property.HasName("OAuthBrowserResponseTimeout"))
 			{
-				if (property.R()) return this.GetBrowserResponseTimeout().ToString() ?? "";
-				SetBrowserResponseTimeout(property.C());
+				if (property.IsQuery()) return this.GetBrowserResponseTimeout().ToString() ?? "";
+				SetBrowserResponseTimeout(property.AsInt());
 			}
 			else
-			if (property.o("OAuthIncludeEmptyRedirectURI"))
+			if (property.HasName("OAuthIncludeEmptyRedirectURI"))
 			{
-				if (property.R()) return this.GetIncludeEmptyRedirectUri() ? "True" : "False";
-				SetIncludeEmptyRedirectUri(property.y());
+				if (property.IsQuery()) return this.GetIncludeEmptyRedirectUri() ? "True" : "False";
+				SetIncludeEmptyRedirectUri(property.AsBool());
 			}
 			else
-			if (property.o("OAuthJWTPayload"))
+			if (property.HasName("OAuthJWTPayload"))
 			{
-				if (property.R()) return this.GetJwtPayload();
+				if (property.IsQuery()) return this.GetJwtPayload();
 				// not settable
 			}
 			else
-			if (property.o("OAuthJWTXPath"))
+			if (property.HasName("OAuthJWTXPath"))
 			{
-				if (property.R()) return this.GetJwtXPath();
-				ParseStatusText(property.W());
+				if (property.IsQuery()) return this.GetJwtXPath();
+				ParseStatusText(property.Value());
 			}
 			else
-			if (property.o("OAuthJWTXText"))
+			if (property.HasName("OAuthJWTXText"))
 			{
-				if (property.R()) return this.ClearResponseBuffer();
+				if (property.IsQuery()) return this.ClearResponseBuffer();
 				// not settable
 			}
 			else
-			if (property.o("OAuthJWTXChildCount"))
+			if (property.HasName("OAuthJWTXChildCount"))
 			{
-				if (property.R()) return this.GetJwtXChildCount().ToString() ?? "";
+				if (property.IsQuery()) return this.GetJwtXChildCount().ToString() ?? "";
 				// Not settable
 			}
 			else
-			if (property.o("OAuthJWTXChildName"))
+			if (property.HasName("OAuthJWTXChildName"))
 			{
-				if (property.R())
+				if (property.IsQuery())
 				{
-					int index = property.o();
+					int index = property.Index();
 					if (index >= 0 && index < this.GetJwtXChildCount()) return GetJwtXChildName(index);
 				}
 				// Not settable
 			}
 			else
-			if (property.o("OAuthJWTXChildXText"))
+			if (property.HasName("OAuthJWTXChildXText"))
 			{
-				if (property.R())
+				if (property.IsQuery())
 				{
-					int index = property.o();
+					int index = property.Index();
 					if (index >= 0 && index < this.GetJwtXChildCount()) return GetJwtXChildXText(index);
 				}
 				// Not settable
 			}
 			else
-			if (property.o("OAuthJWTXElement"))
+			if (property.HasName("OAuthJWTXElement"))
 			{
-				if (property.R()) return this.GetJwtXElement();
+				if (property.IsQuery()) return this.GetJwtXElement();
 				// not settable 
 			}
 			else
-			if (property.o("OAuthJWTXParent"))
+			if (property.HasName("OAuthJWTXParent"))
 			{
-				if (property.R()) return this.GetJwtXParent();
+				if (property.IsQuery()) return this.GetJwtXParent();
 				// not settable
 			}
 			else
-			if (property.o("OAuthJWTXSubTree"))
+			if (property.HasName("OAuthJWTXSubTree"))
 			{
-				if (property.R()) return this.GetJwtXSubTree();
+				if (property.IsQuery()) return this.GetJwtXSubTree();
 				// not settable
 			}
 			else
-			if (property.o("OAuthParamCount"))
+			if (property.HasName("OAuthParamCount"))
 			{
-				if (property.R()) return GetTls13KeyShareGroups().Count.ToString() ?? "";
-				int count = property.C();
+				if (property.IsQuery()) return GetTls13KeyShareGroups().Count.ToString() ?? "";
+				int count = property.AsInt();
 				// The list only grows. A count that is smaller than the current size, or zero,
 				// leaves it unchanged.
 				while (count > 0 && GetTls13KeyShareGroups().Count < count)
@@ -299,111 +299,111 @@ namespace CloudStorage2
 				}
 			}
 			else
-			if (property.o("OAuthParamName"))
+			if (property.HasName("OAuthParamName"))
 			{
-				int index = property.o();
+				int index = property.Index();
 				// An index at or past the end returns "" for both reads and writes, and nothing is
 				// changed.
 				if (index < 0 || !(index < GetTls13KeyShareGroups().Count)) return "";
-				if (property.R()) return ((NameValuePair)GetTls13KeyShareGroups()[index]).o();
-				((NameValuePair)GetTls13KeyShareGroups()[index]).E(property.W());
+				if (property.IsQuery()) return ((NameValuePair)GetTls13KeyShareGroups()[index]).o();
+				((NameValuePair)GetTls13KeyShareGroups()[index]).E(property.Value());
 			}
 			else
-			if (property.o("OAuthParamValue"))
+			if (property.HasName("OAuthParamValue"))
 			{
-				int index = property.o();
+				int index = property.Index();
 				if (index < 0 || !(index < GetTls13KeyShareGroups().Count)) return "";
-				if (property.R()) return ((NameValuePair)GetTls13KeyShareGroups()[index]).D();
-				((NameValuePair)GetTls13KeyShareGroups()[index]).S(property.W());
+				if (property.IsQuery()) return ((NameValuePair)GetTls13KeyShareGroups()[index]).D();
+				((NameValuePair)GetTls13KeyShareGroups()[index]).S(property.Value());
 
 			}
 			else
-			if (property.o("OAuthPasswordGrantUsername"))
+			if (property.HasName("OAuthPasswordGrantUsername"))
 			{
-				if (property.R()) return this.GetUsername();
-				SetUsername(property.W());
+				if (property.IsQuery()) return this.GetUsername();
+				SetUsername(property.Value());
 			}
-			else if (property.o("OAuthPKCEChallengeEncoding"))
+			else if (property.HasName("OAuthPKCEChallengeEncoding"))
 			{
-				if (property.R()) return this.GetCodeChallengeMethod().ToString() ?? "";
-				SetCodeChallengeMethod(property.C());
+				if (property.IsQuery()) return this.GetCodeChallengeMethod().ToString() ?? "";
+				SetCodeChallengeMethod(property.AsInt());
 			}
-			else if (property.o("OAuthReUseWebServer"))
+			else if (property.HasName("OAuthReUseWebServer"))
 			{
-				if (property.R()) return this.GetReUseWebServer() ? "True" : "False";
-				SetReUseWebServer(property.y());
-			}
-			else
-			if (property.o("OAuthUsePKCE"))
-			{
-				if (property.R()) return this.IsCodeChallengeEnabled() ? "True" : "False";
-				SetCodeChallengeEnabled(property.y());
+				if (property.IsQuery()) return this.GetReUseWebServer() ? "True" : "False";
+				SetReUseWebServer(property.AsBool());
 			}
 			else
-			if (property.o("OAuthWebServerFailedResponse"))
+			if (property.HasName("OAuthUsePKCE"))
 			{
-				if (property.R()) return this.GetFailedResponse();
-				SetFailedResponse(property.W());
+				if (property.IsQuery()) return this.IsCodeChallengeEnabled() ? "True" : "False";
+				SetCodeChallengeEnabled(property.AsBool());
 			}
 			else
-			if (property.o("OAuthWebServerHost"))
+			if (property.HasName("OAuthWebServerFailedResponse"))
 			{
-				if (property.R()) return this.GetWebServerHost();
-				SetWebServerHost(property.W());
+				if (property.IsQuery()) return this.GetFailedResponse();
+				SetFailedResponse(property.Value());
 			}
 			else
-			if (property.o("OAuthWebServerPort"))
+			if (property.HasName("OAuthWebServerHost"))
 			{
-				if (property.R()) return this.GetLocalServerPort().ToString() ?? "";
-				SetLocalServerPort(property.C());
+				if (property.IsQuery()) return this.GetWebServerHost();
+				SetWebServerHost(property.Value());
 			}
 			else
-			if (property.o("OAuthWebServerResponse"))
+			if (property.HasName("OAuthWebServerPort"))
 			{
-				if (property.R()) return this.GetSuccessResponse();
-				SetSuccessResponse(property.W());
+				if (property.IsQuery()) return this.GetLocalServerPort().ToString() ?? "";
+				SetLocalServerPort(property.AsInt());
 			}
 			else
-			if (property.o("OAuthWebServerCertStore"))
+			if (property.HasName("OAuthWebServerResponse"))
 			{
-				if (property.R()) return ByteArrayHelper.dC(certStore);
+				if (property.IsQuery()) return this.GetSuccessResponse();
+				SetSuccessResponse(property.Value());
+			}
+			else
+			if (property.HasName("OAuthWebServerCertStore"))
+			{
+				if (property.IsQuery()) return ByteArrayHelper.dC(certStore);
 				// The value is converted with df and stored as bytes. Reads convert it back with
 				// dC.
-				certStore = ByteArrayHelper.df(property.W());
+				certStore = ByteArrayHelper.df(property.Value());
 			}
 			else
-			if (property.o("OAuthWebServerCertStorePassword"))
+			if (property.HasName("OAuthWebServerCertStorePassword"))
 			{
-				if (property.R()) return certStorePassword;
-				certStorePassword = property.W();
+				if (property.IsQuery()) return certStorePassword;
+				certStorePassword = property.Value();
 			}
 			else
-			if (property.o("OAuthWebServerCertStoreType"))
+			if (property.HasName("OAuthWebServerCertStoreType"))
 			{
-				if (property.R()) return this.certStoreType.ToString() ?? "";
-				this.certStoreType = property.C();
+				if (property.IsQuery()) return this.certStoreType.ToString() ?? "";
+				this.certStoreType = property.AsInt();
 			}
 			else
-			if (property.o("OAuthWebServerCertSubject"))
+			if (property.HasName("OAuthWebServerCertSubject"))
 			{
-				if (property.R()) return certSubject;
-				certSubject = property.W();
+				if (property.IsQuery()) return certSubject;
+				certSubject = property.Value();
 				// The certificate is built only when the subject is written, so type, store and
 				// password must be set before the subject.
 				SetLocalServerState(new Certificate4(this.certStoreType, certStore, certStorePassword, certSubject));
 			}
 			else
-			if (property.o("OAuthWebServerSSLEnabled"))
+			if (property.HasName("OAuthWebServerSSLEnabled"))
 			{
-				if (property.R()) return IsLocalServerSecure() ? "True" : "False";
-				SetLocalServerEnabled(property.y());
+				if (property.IsQuery()) return IsLocalServerSecure() ? "True" : "False";
+				SetLocalServerEnabled(property.AsBool());
 			}
 			else
-			if (property.o("OAuthWebServerActive"))
+			if (property.HasName("OAuthWebServerActive"))
 			{
-				if (property.R()) return this.IsLocalServerActive() ? "True" : "False";
+				if (property.IsQuery()) return this.IsLocalServerActive() ? "True" : "False";
 				// Writing true starts the local web server and writing false stops it.
-				if (property.y())
+				if (property.AsBool())
 				{
 					this.StartLocalServer();
 				}
@@ -413,17 +413,17 @@ namespace CloudStorage2
 				}
 			}
 			else
-			if (property.o("OAuthSSLProvider"))
+			if (property.HasName("OAuthSSLProvider"))
 			{
-				if (property.R()) return GetSslProviderKind().ToString() ?? "";
-				this.SetSslProviderKind(property.C());
+				if (property.IsQuery()) return GetSslProviderKind().ToString() ?? "";
+				this.SetSslProviderKind(property.AsInt());
 			}
 			else
-			if (property.o("OAuthTransferredRequest"))
+			if (property.HasName("OAuthTransferredRequest"))
 			{
 				// Allows the application to transfer a request to the oauth browser response.
-				if (property.R()) return GetTransferredRequest() ?? "";
-				((HttpClientImpl)this).SetTransferredRequest(ByteArrayHelper.dh(property.W(), "On"));
+				if (property.IsQuery()) return GetTransferredRequest() ?? "";
+				((HttpClientImpl)this).SetTransferredRequest(ByteArrayHelper.dh(property.Value(), "On"));
 			}
 			else
 			{

@@ -86,7 +86,7 @@ namespace CloudStorage2 {
         if (pendingStep > 0) {
           // The deadline is now plus pendingStep units of bok. A pendingStep of zero or less means
           // waiting with no timeout.
-          startTicks = Clock.o() + pendingStep * bok;
+          startTicks = Clock.MonotonicMilliseconds() + pendingStep * bok;
         }
 
         // The loop runs until the listener stops or the wait is cancelled.
@@ -100,7 +100,7 @@ namespace CloudStorage2 {
           }
 
           // The deadline is checked once per pass, so the timeout can be late by one wait.
-          if (pendingStep > 0 && Clock.o() > startTicks) {
+          if (pendingStep > 0 && Clock.MonotonicMilliseconds() > startTicks) {
             connection.H(false);
             await InitializeAsync();
             throw new CodecException(201, "Timeout.");
@@ -154,7 +154,7 @@ namespace CloudStorage2 {
         connection.H(true);
 
         if (pendingStep > 0) {
-          startTicks = Clock.o() + pendingStep * bok;
+          startTicks = Clock.MonotonicMilliseconds() + pendingStep * bok;
         }
 
         while (connection.S() && !isCancelled) {
@@ -165,7 +165,7 @@ namespace CloudStorage2 {
             connection.H(false);
           }
 
-          if (pendingStep > 0 && Clock.o() > startTicks) {
+          if (pendingStep > 0 && Clock.MonotonicMilliseconds() > startTicks) {
             connection.H(false);
             await InitializeAsync();
             throw new CodecException(201, "Timeout.");

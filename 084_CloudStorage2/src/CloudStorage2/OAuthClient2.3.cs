@@ -374,7 +374,7 @@ namespace CloudStorage2
          // Reuse the cached token only while under 90% of its lifetime has passed; the timestamp
          // is in ms and the expiry in seconds, so 1000 s of expiry issued at t gives reuse until t
          // + 900000 ms.
-         if (accessTokens[0].Length > 0 && Clock.o() < timestamps[0] + expirations[0] * 1000L * 0.9)
+         if (accessTokens[0].Length > 0 && Clock.MonotonicMilliseconds() < timestamps[0] + expirations[0] * 1000L * 0.9)
          {
             return accessTokens[0];
          }
@@ -401,7 +401,7 @@ namespace CloudStorage2
 
             // Refresh needs both a stored refresh token and a missing or nearly expired access
             // token; the same 90% threshold as the reuse check applies.
-            if (refreshTokens[0].Length > 0 && (accessTokens[0].Length == 0 || Clock.o() >= timestamps[0] + expirations[0] * 1000L * 0.9))
+            if (refreshTokens[0].Length > 0 && (accessTokens[0].Length == 0 || Clock.MonotonicMilliseconds() >= timestamps[0] + expirations[0] * 1000L * 0.9))
             {
                this.LogInfo("Refreshing OAuth token.");
                this.AccessToken(refreshTokens[0]);
@@ -421,7 +421,7 @@ namespace CloudStorage2
 
             // The timestamp is taken after the request completes, so the saved lifetime counts
             // from when the token was received.
-            timestamps[0] = Clock.o();
+            timestamps[0] = Clock.MonotonicMilliseconds();
             expirations[0] = this.PollIntervalMs();
             // Token values are masked in the log line; only the timestamp and expiry appear in
             // clear.

@@ -88,13 +88,13 @@ internal partial class OAuthClient2 : HttpSession {
 	/// </summary>
 	private async Task OpenUrlAsync(string path) {
 		string lockPath =  path + ".lock";
-		long deadline =  Clock.o() + 2000;
+		long deadline =  Clock.MonotonicMilliseconds() + 2000;
 		string error = null;
-		while ( Clock.o() < deadline) {
+		while ( Clock.MonotonicMilliseconds() < deadline) {
 			PemParser lockFile = new PemParser(lockPath);
 
 			if (lockFile.G()) {
-				if (lockFile.u() < Clock.o() - 2000)
+				if (lockFile.u() < Clock.MonotonicMilliseconds() - 2000)
 					try {
 						lockFile.Q();
 					} catch (Exception) {
@@ -126,8 +126,8 @@ internal partial class OAuthClient2 : HttpSession {
 	private async Task ValidateStateAsync(string path) {
 		string lockPath =  path + ".lock";
 		string error = null;
-		long deadline =  Clock.o() + 2000;
-		while ( Clock.o() < deadline) {
+		long deadline =  Clock.MonotonicMilliseconds() + 2000;
+		while ( Clock.MonotonicMilliseconds() < deadline) {
 			PemParser lockFile = new PemParser(lockPath);
 			if (lockFile.G ()) {
 				try {

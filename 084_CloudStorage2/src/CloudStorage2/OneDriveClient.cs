@@ -327,114 +327,114 @@ namespace CloudStorage2 {
       }
       
       protected internal override string ApplyConfigProperty(ConfigEntry entry) {
-        if (entry.o("ClientCreatedTime")) {
-          if (entry.R()) return clientCreatedTime.R();
-          clientCreatedTime.K(entry.W());
+        if (entry.HasName("ClientCreatedTime")) {
+          if (entry.IsQuery()) return clientCreatedTime.R();
+          clientCreatedTime.K(entry.Value());
           return "";
         }
-        if (entry.o("ClientModifiedTime")) {
-          if (entry.R()) return clientModifiedTime.R();
-          clientModifiedTime.K(entry.W());
+        if (entry.HasName("ClientModifiedTime")) {
+          if (entry.IsQuery()) return clientModifiedTime.R();
+          clientModifiedTime.K(entry.Value());
           return "";
         }
-        if (entry.o("CopyStatusUrl")) {
-          if (entry.R()) return this.copyStatusUrl.R();
-          this.copyStatusUrl.K(entry.W());
+        if (entry.HasName("CopyStatusUrl")) {
+          if (entry.IsQuery()) return this.copyStatusUrl.R();
+          this.copyStatusUrl.K(entry.Value());
           return "";
         }
-        if (entry.o("CopyToDrive") || entry.o("CopyToDocumentLibrary")) {
-          if (entry.R()) return copyToDrive.R();
-          copyToDrive.K(entry.W());
+        if (entry.HasName("CopyToDrive") || entry.HasName("CopyToDocumentLibrary")) {
+          if (entry.IsQuery()) return copyToDrive.R();
+          copyToDrive.K(entry.Value());
           return "";
         }
-        if (entry.o("CreateLinkScope")) {
-          if (entry.R()) return this.IsMacOSX();
-          PathExists(entry.W());
+        if (entry.HasName("CreateLinkScope")) {
+          if (entry.IsQuery()) return this.IsMacOSX();
+          PathExists(entry.Value());
           return "";
         }
-        if (entry.o("Endpoint") || entry.o("URL")) {
-          if (entry.R()) return ThrowPendingErrors();
-          SetTls13SignatureAlgorithms(entry.W());
+        if (entry.HasName("Endpoint") || entry.HasName("URL")) {
+          if (entry.IsQuery()) return ThrowPendingErrors();
+          SetTls13SignatureAlgorithms(entry.Value());
           return "";
         }
-        if (entry.o("GroupId")) {
-          if (entry.R()) return groupId.R();
-          groupId.K(entry.W());
+        if (entry.HasName("GroupId")) {
+          if (entry.IsQuery()) return groupId.R();
+          groupId.K(entry.Value());
           return "";
         }
-        if (entry.o("ListDrivesScope")) {
-          if (entry.R()) return GetLabel().ToString();
-          this.SetOffset(entry.C());
+        if (entry.HasName("ListDrivesScope")) {
+          if (entry.IsQuery()) return GetLabel().ToString();
+          this.SetOffset(entry.AsInt());
           return "";
         }
-        if (entry.o("ListSharedResources")) {
-          if (entry.R()) return listShared ? "True" : "False";
-          listShared = entry.y();
+        if (entry.HasName("ListSharedResources")) {
+          if (entry.IsQuery()) return listShared ? "True" : "False";
+          listShared = entry.AsBool();
           return "";
         }
-        if (entry.o("MaxResults")) {
-          if (entry.R()) return IsMonoRuntime().ToString();
-          SetConnectTimeout(entry.C());
+        if (entry.HasName("MaxResults")) {
+          if (entry.IsQuery()) return IsMonoRuntime().ToString();
+          SetConnectTimeout(entry.AsInt());
           return "";
         }
-        if (entry.o("RelativePath")) {
-          if (entry.R()) return this.relativePath.R();
-          this.relativePath.K(entry.W());
+        if (entry.HasName("RelativePath")) {
+          if (entry.IsQuery()) return this.relativePath.R();
+          this.relativePath.K(entry.Value());
           return "";
         }
-        if (entry.o("RenameIfExists")) {
-          if (entry.R()) return GetRenameIfExists() ? "True" : "False";
-          SetStatusFlag(entry.y());
+        if (entry.HasName("RenameIfExists")) {
+          if (entry.IsQuery()) return GetRenameIfExists() ? "True" : "False";
+          SetStatusFlag(entry.AsBool());
           return "";
         }
         // These are read-only and indexed; an index outside the Resources collection throws 605.
-        if (entry.o("ResourceClientCreatedTime") && entry.R()) {
-          int createdIndex = entry.o();
+        if (entry.HasName("ResourceClientCreatedTime") && entry.IsQuery()) {
+          int createdIndex = entry.Index();
           if (createdIndex < 0 || createdIndex >= GetResourceItemCount()) {
             throw new CryptoException(605, "Invalid index.");
           }
           return GetResourceItem(createdIndex).GetPrimaryValue();
         }
-        if (entry.o("ResourceClientModifiedTime") && entry.R()) {
-          int modifiedIndex = entry.o();
+        if (entry.HasName("ResourceClientModifiedTime") && entry.IsQuery()) {
+          int modifiedIndex = entry.Index();
           if (modifiedIndex < 0 || modifiedIndex >= GetResourceItemCount()) {
             throw new CryptoException(605, "Invalid index.");
           }
           return GetResourceItem(modifiedIndex).GetSecondaryValue();
         }
-        if (entry.o("SiteId")) {
-          if (entry.R()) return siteId.R();
-          siteId.K(entry.W());
+        if (entry.HasName("SiteId")) {
+          if (entry.IsQuery()) return siteId.R();
+          siteId.K(entry.Value());
           return "";
         }
-        if (entry.o("SubSites") && entry.R()) {
+        if (entry.HasName("SubSites") && entry.IsQuery()) {
           TextBuffer subSites = new TextBuffer();
           ListSubSites(subSites);
           return subSites.R();
         }
-        if (entry.o("UploadExpDate")) {
-          if (entry.R()) return uploadExpiration.R();
-          uploadExpiration.K(entry.W());
+        if (entry.HasName("UploadExpDate")) {
+          if (entry.IsQuery()) return uploadExpiration.R();
+          uploadExpiration.K(entry.Value());
           return "";
         }
-        if (entry.o("UsersGroups") && entry.R()) {
+        if (entry.HasName("UsersGroups") && entry.IsQuery()) {
           TextBuffer groups = new TextBuffer();
           ListUserGroups(groups);
           return groups.R();
         }
-        if (entry.o("Range")) {
-          if (entry.R()) return qsh.R();
-          qsh.K(entry.i());
+        if (entry.HasName("Range")) {
+          if (entry.IsQuery()) return qsh.R();
+          qsh.K(entry.Text());
           return "";
         }
-        if (entry.o("UserId")) {
-          if (entry.R()) return userId.R();
-          userId.K(entry.i());
+        if (entry.HasName("UserId")) {
+          if (entry.IsQuery()) return userId.R();
+          userId.K(entry.Text());
           return "";
         }
-        if (entry.o("SpecialFolders")) {
-          if (entry.R()) return specialFolder.R();
-          specialFolder.K(entry.i());
+        if (entry.HasName("SpecialFolders")) {
+          if (entry.IsQuery()) return specialFolder.R();
+          specialFolder.K(entry.Text());
           return "";
         }
 
@@ -444,8 +444,8 @@ namespace CloudStorage2 {
 
         // LogLevel is forwarded to the authenticator as well as the base, so both log at the same
         // level.
-        if (entry.o("LogLevel")) {
-          if(entry.R()) {
+        if (entry.HasName("LogLevel")) {
+          if(entry.IsQuery()) {
             return base.ApplyConfigProperty(entry);
           }
           oauth.GetOAuthProperty(entry);

@@ -12,7 +12,7 @@ namespace CloudStorage2
             writer.WriteOctetString(StringUtil.fd(cipher_suite));
             writer.WriteOctetString(random);
             writer.WriteOctetString(session_id);
-            writer.WriteInt64(Clock.o());
+            writer.WriteInt64(Clock.MonotonicMilliseconds());
             return writer.GetEncodedBytes();
         }
 

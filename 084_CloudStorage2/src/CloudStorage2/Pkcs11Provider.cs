@@ -280,17 +280,17 @@ namespace CloudStorage2 {
 		/// base class.
 		/// </summary>
 		protected internal override string ApplyConfigProperty(ConfigEntry entry) {
-			if (entry.o("AlgorithmParameter")) {
-				if (entry.R()) return ByteArrayHelper.dE(algorithmParameter);
-				algorithmParameter = ByteArrayHelper.di(entry.i());
+			if (entry.HasName("AlgorithmParameter")) {
+				if (entry.IsQuery()) return ByteArrayHelper.dE(algorithmParameter);
+				algorithmParameter = ByteArrayHelper.di(entry.Text());
 			}
-			else if (entry.o("KeyId")) {
-				if (entry.R()) return ByteArrayHelper.dE(keyId);
-				keyId = ByteArrayHelper.di(entry.i());
+			else if (entry.HasName("KeyId")) {
+				if (entry.IsQuery()) return ByteArrayHelper.dE(keyId);
+				keyId = ByteArrayHelper.di(entry.Text());
 			}
-			else if (entry.o("KeyLength")) {
-				if (entry.R()) return Convert.ToString(keyLength);
-				keyLength = entry.C();
+			else if (entry.HasName("KeyLength")) {
+				if (entry.IsQuery()) return Convert.ToString(keyLength);
+				keyLength = entry.AsInt();
 			}
 			//Doesn't match any Advanced options
 			else {

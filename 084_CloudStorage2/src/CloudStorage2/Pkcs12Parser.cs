@@ -417,12 +417,12 @@ namespace CloudStorage2
 				if (info.TrailingBytes == null || info.TrailingBytes.Length == 0)
 				{
 					EcParams ecParams = new EcParams();
-					ecParams.l(info.SerialNumber.algorithmIdentifier.oid);
+					ecParams.SelectCurve(info.SerialNumber.algorithmIdentifier.oid);
 					AsnCodec reader = new AsnCodec(array5);
-					ecParams.x = reader.ReadContent();
-					ecParams.v();
+					ecParams.edPrivateValue = reader.ReadContent();
+					ecParams.ComputePublicPoint();
 					AsnCodec writer = new AsnCodec();
-					writer.WriteBytes(ecParams.bgq, 129);
+					writer.WriteBytes(ecParams.edPublicValue, 129);
 					info.TrailingBytes = writer.GetEncodedBytes();
 				}
 				info4.TrailingBytes = info.TrailingBytes;
@@ -438,12 +438,12 @@ namespace CloudStorage2
 				if (info.TrailingBytes == null || info.TrailingBytes.Length == 0)
 				{
 					EcParams ecParams2 = new EcParams();
-					ecParams2.l(info.SerialNumber.algorithmIdentifier.oid);
+					ecParams2.SelectCurve(info.SerialNumber.algorithmIdentifier.oid);
 					AsnCodec reader2 = new AsnCodec(array6);
-					ecParams2.x = reader2.ReadContent();
-					ecParams2.v();
+					ecParams2.edPrivateValue = reader2.ReadContent();
+					ecParams2.ComputePublicPoint();
 					AsnCodec writer2 = new AsnCodec();
-					writer2.WriteBytes(ecParams2.bgq, 129);
+					writer2.WriteBytes(ecParams2.edPublicValue, 129);
 					info.TrailingBytes = writer2.GetEncodedBytes();
 				}
 				info5.TrailingBytes = info.TrailingBytes;

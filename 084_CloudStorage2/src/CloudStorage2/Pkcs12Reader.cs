@@ -282,12 +282,12 @@ internal sealed class Pkcs12Reader {
             // context tag 129.
             if (keyInfo.TrailingBytes == null || keyInfo.TrailingBytes.Length == 0) {
                 EcCurveInfo curve = new EcCurveInfo();
-                curve.H(keyInfo.SignatureAlgorithm.algorithmOid.Oid);
+                curve.SelectCurve(keyInfo.SignatureAlgorithm.algorithmOid.Oid);
                 Asn1Builder keyReader = new Asn1Builder(edKey);
-                curve.owb = keyReader.t();
-                curve.W();
+                curve.edPrivateValue = keyReader.t();
+                curve.ComputePublicPoint();
                 Asn1Builder publicKeyBuilder = new Asn1Builder();
-                publicKeyBuilder.G(curve.owa, 129);
+                publicKeyBuilder.G(curve.edPublicValue, 129);
                 keyInfo.TrailingBytes = publicKeyBuilder.oR();
             }
             edInfo.TrailingBytes = keyInfo.TrailingBytes;
@@ -300,12 +300,12 @@ internal sealed class Pkcs12Reader {
             xInfo.Signature.Content = xKey;
             if (keyInfo.TrailingBytes == null || keyInfo.TrailingBytes.Length == 0) {
                 EcCurveInfo curve = new EcCurveInfo();
-                curve.H(keyInfo.SignatureAlgorithm.algorithmOid.Oid);
+                curve.SelectCurve(keyInfo.SignatureAlgorithm.algorithmOid.Oid);
                 Asn1Builder keyReader = new Asn1Builder(xKey);
-                curve.owb = keyReader.t();
-                curve.W();
+                curve.edPrivateValue = keyReader.t();
+                curve.ComputePublicPoint();
                 Asn1Builder publicKeyBuilder = new Asn1Builder();
-                publicKeyBuilder.G(curve.owa, 129);
+                publicKeyBuilder.G(curve.edPublicValue, 129);
                 keyInfo.TrailingBytes = publicKeyBuilder.oR();
             }
             xInfo.TrailingBytes = keyInfo.TrailingBytes;

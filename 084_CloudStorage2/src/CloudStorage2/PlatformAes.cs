@@ -22,31 +22,31 @@ namespace CloudStorage2
             string text = algorithm.ToLower(CultureInfo.InvariantCulture);
             if (text.Equals("aes"))
             {
-                bew = Aes.Create();
+                symmetricAlgorithm = Aes.Create();
             }
             else if (text.Equals("3des") || text.Equals("tripledes"))
             {
-                bew = TripleDES.Create();
+                symmetricAlgorithm = TripleDES.Create();
             }
             else
             {
                 throw new CryptographicException("Could not create symmetric algorithm: \"" + algorithm + "\" is not supported in platform implementations.");
             }
-            bew.Key = key;
+            symmetricAlgorithm.Key = key;
             if (iv.Length != 0)
             {
-                bew.IV = iv;
+                symmetricAlgorithm.IV = iv;
             }
             if (mode > 0)
             {
-                bew.Mode = mode;
+                symmetricAlgorithm.Mode = mode;
             }
             if (padding > 0)
             {
-                bew.Padding = padding;
+                symmetricAlgorithm.Padding = padding;
             }
-            m = decrypt;
-            bex = decrypt ? bew.CreateDecryptor() : bew.CreateEncryptor();
+            decrypting = decrypt;
+            cryptoTransform = decrypt ? symmetricAlgorithm.CreateDecryptor() : symmetricAlgorithm.CreateEncryptor();
         }
     }
 }

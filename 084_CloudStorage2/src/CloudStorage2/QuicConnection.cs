@@ -195,44 +195,44 @@ internal override void SleepFor(int milliseconds) {
 	}
 }
 protected internal override string ApplyConfigProperty(ConfigEntry entry) {
-	if (entry.o("ConnectionTimeout")) {
-		if (entry.R()) return connectionTimeout.ToString();
-		connectionTimeout = entry.C();
-	} else if (entry.o("IdleTimeout")) {
-		if (entry.R()) return localParameters.MaxIdleTimeout.ToString();
-		localParameters.MaxIdleTimeout = entry.C();
-	} else if (entry.o("KeepAlive")) {
-		if (entry.R()) return keepAlive ? "True" : "False";
-		keepAlive = entry.y();
-	} else if (entry.o("LogCongestionControl")) {
-		if (entry.R()) return logCongestionControl ? "True" : "False";
-		logCongestionControl = entry.y();
-	} else if (entry.o("LogFlowControl")) {
-		if (entry.R()) return logFlowControl ? "True" : "False";
-		logFlowControl = entry.y();
-	} else if (entry.o("LogRTT")) {
-		if (entry.R()) return logRtt ? "True" : "False";
-		logRtt = entry.y();
-	} else if (entry.o("LogLossDetection")) {
-		if (entry.R()) return logLossDetection ? "True" : "False";
-		logLossDetection = entry.y();
-	} else if (entry.o("LogReceivedPackets")) {
-		if (entry.R()) return logReceivedPackets ? "True" : "False";
-		logReceivedPackets = entry.y();
-	} else if (entry.o("UseBidirectionalStream")) {
-		if (entry.R()) return useBidirectionalStream ? "True" : "False";
-		useBidirectionalStream = entry.y();
-	} else if (entry.o("MaxCloseDelay")) {
-		if (entry.R()) return maxCloseDelay.ToString();
-		maxCloseDelay = entry.C();
+	if (entry.HasName("ConnectionTimeout")) {
+		if (entry.IsQuery()) return connectionTimeout.ToString();
+		connectionTimeout = entry.AsInt();
+	} else if (entry.HasName("IdleTimeout")) {
+		if (entry.IsQuery()) return localParameters.MaxIdleTimeout.ToString();
+		localParameters.MaxIdleTimeout = entry.AsInt();
+	} else if (entry.HasName("KeepAlive")) {
+		if (entry.IsQuery()) return keepAlive ? "True" : "False";
+		keepAlive = entry.AsBool();
+	} else if (entry.HasName("LogCongestionControl")) {
+		if (entry.IsQuery()) return logCongestionControl ? "True" : "False";
+		logCongestionControl = entry.AsBool();
+	} else if (entry.HasName("LogFlowControl")) {
+		if (entry.IsQuery()) return logFlowControl ? "True" : "False";
+		logFlowControl = entry.AsBool();
+	} else if (entry.HasName("LogRTT")) {
+		if (entry.IsQuery()) return logRtt ? "True" : "False";
+		logRtt = entry.AsBool();
+	} else if (entry.HasName("LogLossDetection")) {
+		if (entry.IsQuery()) return logLossDetection ? "True" : "False";
+		logLossDetection = entry.AsBool();
+	} else if (entry.HasName("LogReceivedPackets")) {
+		if (entry.IsQuery()) return logReceivedPackets ? "True" : "False";
+		logReceivedPackets = entry.AsBool();
+	} else if (entry.HasName("UseBidirectionalStream")) {
+		if (entry.IsQuery()) return useBidirectionalStream ? "True" : "False";
+		useBidirectionalStream = entry.AsBool();
+	} else if (entry.HasName("MaxCloseDelay")) {
+		if (entry.IsQuery()) return maxCloseDelay.ToString();
+		maxCloseDelay = entry.AsInt();
 	} else {
-		if (entry.R() && ( !(!entry.o("SSLNegotiatedVersion") && !entry.o("SSLNegotiatedCipher") && !entry.o("SSLNegotiatedCipherEncAlg") && !entry.o("SSLNegotiatedCipherSuite") && !entry.o("SSLNegotiatedKeySize") && !entry.o("SSLNegotiatedKeyExchange")) || entry.o("SSLNegotiatedKeyExchangeSize") )) {
+		if (entry.IsQuery() && ( !(!entry.HasName("SSLNegotiatedVersion") && !entry.HasName("SSLNegotiatedCipher") && !entry.HasName("SSLNegotiatedCipherEncAlg") && !entry.HasName("SSLNegotiatedCipherSuite") && !entry.HasName("SSLNegotiatedKeySize") && !entry.HasName("SSLNegotiatedKeyExchange")) || entry.HasName("SSLNegotiatedKeyExchangeSize") )) {
 			Hashtable extensions = null;
 			if (handshake != null) extensions = handshake.GetTlsExtensions();
 			if (extensions == null) return "";
-			if (entry.o("SSLNegotiatedCipherEncAlg") && extensions.ContainsKey("SSLNegotiatedCipher")) return (string)((IDictionary)extensions)["SSLNegotiatedCipher"];
-			if (!extensions.ContainsKey(entry.E())) return "";
-			return (string)((IDictionary)extensions)[entry.E()];
+			if (entry.HasName("SSLNegotiatedCipherEncAlg") && extensions.ContainsKey("SSLNegotiatedCipher")) return (string)((IDictionary)extensions)["SSLNegotiatedCipher"];
+			if (!extensions.ContainsKey(entry.WithoutTarget())) return "";
+			return (string)((IDictionary)extensions)[entry.WithoutTarget()];
 		}
 		return base.ApplyConfigProperty(entry);
 	}

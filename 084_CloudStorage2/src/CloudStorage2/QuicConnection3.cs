@@ -211,7 +211,7 @@ namespace CloudStorage2
             await base.DelayAndCheckIdleAsync(milliseconds);
             if (idleTimeout > 0L && lastActivityTime > 0L)
             {
-                if (idleTimeout + lastActivityTime < Clock.o())
+                if (idleTimeout + lastActivityTime < Clock.MonotonicMilliseconds())
                 {
                     lastActivityTime = 0L;
                     throw new CodecException(1005, "Idle timeout");
@@ -388,9 +388,9 @@ namespace CloudStorage2
                         LogInfo("Start to connect to the remote server");
                         ResetState();
 
-                        long deadline = Clock.o() + 60000L;
-                        if (connectionTimeout > 0) deadline = Clock.o() + connectionTimeout * 1000;
-                        else if (((ITimeoutSettings)this).M() > 0) deadline = Clock.o() + ((ITimeoutSettings)this).M() * 1000;
+                        long deadline = Clock.MonotonicMilliseconds() + 60000L;
+                        if (connectionTimeout > 0) deadline = Clock.MonotonicMilliseconds() + connectionTimeout * 1000;
+                        else if (((ITimeoutSettings)this).M() > 0) deadline = Clock.MonotonicMilliseconds() + ((ITimeoutSettings)this).M() * 1000;
 
                         state = StateConnecting;
                         if (!K())
@@ -400,7 +400,7 @@ namespace CloudStorage2
                         }
 
                         await SendHandshakeDataAsync(null);
-                        while (!IsConnected() && Clock.o() < deadline)
+                        while (!IsConnected() && Clock.MonotonicMilliseconds() < deadline)
                         {
                             await pp();
                         }
@@ -529,8 +529,8 @@ namespace CloudStorage2
 
                     long closeDelay = 3L * rttStats.GetProbeTimeout(GetPeerTransportParams() == null ? 0 : GetPeerTransportParams().MaxAckDelay);
                     if (maxCloseDelay >= 0 && closeDelay > maxCloseDelay * 1000) closeDelay = maxCloseDelay * 1000;
-                    long closeTime = closeDelay + Clock.o();
-                    while (Clock.o() < closeTime)
+                    long closeTime = closeDelay + Clock.MonotonicMilliseconds();
+                    while (Clock.MonotonicMilliseconds() < closeTime)
                     {
                         await pp();
                     }
@@ -649,7 +649,7 @@ namespace CloudStorage2
                         {
                             handshakeAckReceived = true;
                         }
-                        sendManager.OnAckReceived(packet.GetEncryptionLevel(), (AckFrame2)frame, Clock.o());
+                        sendManager.OnAckReceived(packet.GetEncryptionLevel(), (AckFrame2)frame, Clock.MonotonicMilliseconds());
                         break;
                     case 3: // ACK_ECN
                         ReportError(1999, "Receive unsupported frame: ACK_ECN");
@@ -913,7 +913,7 @@ namespace CloudStorage2
 
             if (idleTimeout > 0L)
             {
-                lastActivityTime = Clock.o();
+                lastActivityTime = Clock.MonotonicMilliseconds();
                 lastReceiveTime = lastActivityTime;
             }
         }
@@ -1038,7 +1038,7 @@ namespace CloudStorage2
 
                 if (!sent && idleTimeout > 0L && lastActivityTime > 0L && keepAlive)
                 {
-                    long remaining = idleTimeout + lastActivityTime - Clock.o();
+                    long remaining = idleTimeout + lastActivityTime - Clock.MonotonicMilliseconds();
                     if (remaining > 0L && remaining < 1000L)
                     {
                         sent = await TrySendAsync(ApplicationSpace, true);
@@ -1071,7 +1071,7 @@ namespace CloudStorage2
             {
                 return 20;
             }
-            return Math.Min(20, (int)(nextAckTime - Clock.o()));
+            return Math.Min(20, (int)(nextAckTime - Clock.MonotonicMilliseconds()));
         }
 
         private async Task<bool> TrySendAsync(int level, bool probe)
@@ -1362,7 +1362,7 @@ namespace CloudStorage2
         {
             long timer = sendManager.LossDetectionTimer;
 
-            if (timer > 0L && Clock.o() > timer)
+            if (timer > 0L && Clock.MonotonicMilliseconds() > timer)
             {
                 sendManager.OnLossDetectionTimeout();
             }
@@ -1476,7 +1476,7 @@ namespace CloudStorage2
 
                 if (lastReceiveTime > 0L && packet.HasAckElicitingFrame())
                 {
-                    lastActivityTime = Clock.o();
+                    lastActivityTime = Clock.MonotonicMilliseconds();
                     lastReceiveTime = 0L;
                 }
             }

@@ -356,7 +356,7 @@ namespace CloudStorage2
                 throw new CodecException("startKeyUpdating: IsKeyUpdating is true");
             }
             keyUpdating = true;
-            keyUpdateDeadline = Clock.o() + connection.GetInboundBuffer().GetProbeTimeout(0);
+            keyUpdateDeadline = Clock.MonotonicMilliseconds() + connection.GetInboundBuffer().GetProbeTimeout(0);
             keyUpdatePacketNumber = pktnum;
             keyPhase = keyphase;
             connection.LogVerbose("KeyUpdate Start: PktNum(" + pktnum + "), KeyPhase(" + keyphase + ")");

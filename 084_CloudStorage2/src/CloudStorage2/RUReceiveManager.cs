@@ -34,7 +34,7 @@ namespace CloudStorage2
             if (pktNum >= LargestReceivedPacket)
             {
                 LargestReceivedPacket = pktNum;
-                this.LargestReceivedTime = Clock.o();
+                this.LargestReceivedTime = Clock.MonotonicMilliseconds();
             }
 
             // Add to the received packet numbers set.
@@ -107,7 +107,7 @@ namespace CloudStorage2
             if (!AckNeeded)
                 return null;
 
-            long sendTime = Clock.o();
+            long sendTime = Clock.MonotonicMilliseconds();
             if (now)
             {
                 if (!ShouldSendAck && (AckAlarmTime == 0 || AckAlarmTime > sendTime))

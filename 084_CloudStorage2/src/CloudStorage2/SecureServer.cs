@@ -159,89 +159,89 @@ internal class SecureServer :  TcpServer {
 	}
 
 	protected internal override string ApplyConfigProperty( ConfigEntry entry){
-	  if(entry.o( "MaxConnections")){
+	  if(entry.HasName( "MaxConnections")){
 	    // Each branch either returns the current value when entry.R() is true or stores the new
 	    // value. Branches that fall through return an empty string.
-	    if(entry.R())
+	    if(entry.IsQuery())
 	      return GetNtlmV2Enabled().ToString() +"";
-	    OnIdleTimeoutChanged( entry.C());
-	  }else if(entry.o( "MaxLineLength")|| entry.o( "DefaultMaxLineLength")){
-	    if(entry.R())
+	    OnIdleTimeoutChanged( entry.AsInt());
+	  }else if(entry.HasName( "MaxLineLength")|| entry.HasName( "DefaultMaxLineLength")){
+	    if(entry.IsQuery())
 	      return GetMaxLineLength2().ToString() +"";
-	    SetMaxLineLength2( entry.C());
-	  }else if(entry.o( "PreferredDHGroupBits")){
-	    if(entry.R())
+	    SetMaxLineLength2( entry.AsInt());
+	  }else if(entry.HasName( "PreferredDHGroupBits")){
+	    if(entry.IsQuery())
 	      return preferredDhGroupBits.ToString() +"";
-	    preferredDhGroupBits=entry.C();
-	  }else if(entry.o( "SSLProvider")){
-	    if(entry.R())
+	    preferredDhGroupBits=entry.AsInt();
+	  }else if(entry.HasName( "SSLProvider")){
+	    if(entry.IsQuery())
 	      return GetSslProvider() +"";
-	    SetSslProvider( entry.W());
-	  }else if(entry.o( "SSLCipherStrength")){
-	    if(entry.R())
+	    SetSslProvider( entry.Value());
+	  }else if(entry.HasName( "SSLCipherStrength")){
+	    if(entry.IsQuery())
 	      return GetSslCipherStrength().ToString() +"";
-	    SetSslCipherStrength( entry.C());
-	  }else if(entry.o( "SSLEnabledProtocols")){
-	    if(entry.R())
+	    SetSslCipherStrength( entry.AsInt());
+	  }else if(entry.HasName( "SSLEnabledProtocols")){
+	    if(entry.IsQuery())
 	      return GetSslProtocols().ToString() +"";
-	    SetSslProtocols( entry.C());
-	  }else if(entry.o( "SSLEnabledCipherSuites")|| entry.o( "DefaultSSLEnabledCipherSuites")){
+	    SetSslProtocols( entry.AsInt());
+	  }else if(entry.HasName( "SSLEnabledCipherSuites")|| entry.HasName( "DefaultSSLEnabledCipherSuites")){
 	    // With a connection id given, the setting applies to that connection only; without one it
 	    // applies to the server default.
-	    if(!ByteArrayHelper.bo( entry.b())){
-	      ClientConnection cipherSuitesConnection=(ClientConnection)GetConnection(entry.b());
-	      if(entry.R())
+	    if(!ByteArrayHelper.bo( entry.Target())){
+	      ClientConnection cipherSuitesConnection=(ClientConnection)GetConnection(entry.Target());
+	      if(entry.IsQuery())
 		return cipherSuitesConnection.UpdateDeadline();
-	      cipherSuitesConnection.SetLabel( entry.W());
+	      cipherSuitesConnection.SetLabel( entry.Value());
 	    }else{
-	      if(entry.R())
+	      if(entry.IsQuery())
 		return GetSslCipherSuites();
-	      SetSslCipherSuites( entry.i());
+	      SetSslCipherSuites( entry.Text());
 	    }
-	  }else if(entry.o( "SSLSecurityFlags")){
-	    if(entry.R())
+	  }else if(entry.HasName( "SSLSecurityFlags")){
+	    if(entry.IsQuery())
 	      return GetSslSecurityFlags().ToString() +"";
-	    SetSslSecurityFlags( entry.C());
-	  }else if(entry.o( "SSLClientMode")){
-	    if(entry.R())
+	    SetSslSecurityFlags( entry.AsInt());
+	  }else if(entry.HasName( "SSLClientMode")){
+	    if(entry.IsQuery())
 	      return GetClientMode().ToString() +"";
-	    SetClientMode( entry.y());
-	  }else if(entry.o( "KeepAlive")){
-	    if(entry.R())
+	    SetClientMode( entry.AsBool());
+	  }else if(entry.HasName( "KeepAlive")){
+	    if(entry.IsQuery())
 	      return GetTcpKeepAlive().ToString() +"";
-	    SetTcpKeepAlive( entry.y());
-	  }else if(entry.o( "Linger")){
-	    if(entry.R())
+	    SetTcpKeepAlive( entry.AsBool());
+	  }else if(entry.HasName( "Linger")){
+	    if(entry.IsQuery())
 	      return GetLinger().ToString() +"";
-	    SetLinger( entry.y());
-	  }else if(entry.o( "DefaultConnectionTimeout")){
-	    if(entry.R())
+	    SetLinger( entry.AsBool());
+	  }else if(entry.HasName( "DefaultConnectionTimeout")){
+	    if(entry.IsQuery())
 	      return GetDefaultConnectionTimeout().ToString() +"";
-	    SetCodePage( entry.C());
-	  }else if(entry.o( "AllowedClients")){
-	    if(entry.R())
+	    SetCodePage( entry.AsInt());
+	  }else if(entry.HasName( "AllowedClients")){
+	    if(entry.IsQuery())
 	      return IsUseMasterThread();
-	    SetAllowedClients( entry.W());
-	  }else if(entry.o( "BlockedClients")){
-	    if(entry.R())
+	    SetAllowedClients( entry.Value());
+	  }else if(entry.HasName( "BlockedClients")){
+	    if(entry.IsQuery())
 	      return GetError();
-	    SetCharsetName( entry.W());
-	  }else if(entry.o( "DefaultIdleTimeout")){
-	    if(entry.R())
+	    SetCharsetName( entry.Value());
+	  }else if(entry.HasName( "DefaultIdleTimeout")){
+	    if(entry.IsQuery())
 	      return ThrowPendingErrors().ToString() +"";
-	    SetIdleTimeout( entry.C());
-	  }else if(entry.o( "IdleTimeout")){
-	    if(!ByteArrayHelper.bo( entry.b())){
-	      SecureSocketClient idleTimeoutConnection=GetConnection(entry.b());
-	      if(entry.R())
+	    SetIdleTimeout( entry.AsInt());
+	  }else if(entry.HasName( "IdleTimeout")){
+	    if(!ByteArrayHelper.bo( entry.Target())){
+	      SecureSocketClient idleTimeoutConnection=GetConnection(entry.Target());
+	      if(entry.IsQuery())
 		return ((ExpectSession)idleTimeoutConnection).GetCharsetName() +"";
 	      // Only a per-connection form exists; with no id the entry does nothing.
-	      idleTimeoutConnection.SetCodePage( entry.C());
+	      idleTimeoutConnection.SetCodePage( entry.AsInt());
 	    }
-	  }else if((entry.o( "SSLNegotiatedVersion")|| entry.o( "SSLNegotiatedCipherEncAlg")|| entry.o( "SSLNegotiatedCipher")|| entry.o( "SSLNegotiatedCipherSuite")|| entry.o( "SSLNegotiatedKeySize")|| entry.o( "SSLNegotiatedKeyExchange")|| entry.o( "SSLNegotiatedKeyExchangeSize"))&& entry.R()){
-	    if(!ByteArrayHelper.bo( entry.b())){
-	      SecureSocketClient negotiatedConnection=GetConnection(entry.b());
-	      return negotiatedConnection.ApplyConfigProperty( entry.E());
+	  }else if((entry.HasName( "SSLNegotiatedVersion")|| entry.HasName( "SSLNegotiatedCipherEncAlg")|| entry.HasName( "SSLNegotiatedCipher")|| entry.HasName( "SSLNegotiatedCipherSuite")|| entry.HasName( "SSLNegotiatedKeySize")|| entry.HasName( "SSLNegotiatedKeyExchange")|| entry.HasName( "SSLNegotiatedKeyExchangeSize"))&& entry.IsQuery()){
+	    if(!ByteArrayHelper.bo( entry.Target())){
+	      SecureSocketClient negotiatedConnection=GetConnection(entry.Target());
+	      return negotiatedConnection.ApplyConfigProperty( entry.WithoutTarget());
 	    }
 	  }else{
 	    return base.ApplyConfigProperty( entry);

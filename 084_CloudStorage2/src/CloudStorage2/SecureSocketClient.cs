@@ -492,454 +492,454 @@ namespace CloudStorage2
 
     protected internal override string ApplyConfigProperty(ConfigEntry entry)
     {
-      if (entry.o("Domain"))
+      if (entry.HasName("Domain"))
       {
         // R() marks a read, which returns the current value. A write stores the value and falls
         // through to return an empty string.
-        if (entry.R())
+        if (entry.IsQuery())
         {
           return domain;
         }
-        domain = entry.i();
+        domain = entry.Text();
       }
-      else if (entry.o("ShareLocalPort"))
+      else if (entry.HasName("ShareLocalPort"))
       {
-        if (entry.R())
+        if (entry.IsQuery())
         {
           return ((BufferedConnection)connection).IsKeepAlive().ToString() ?? "";
         }
-        ((BufferedConnection) connection).SetKeepAlive(entry.y());
+        ((BufferedConnection) connection).SetKeepAlive(entry.AsBool());
       }
-      else if (entry.o("LocalHost"))
+      else if (entry.HasName("LocalHost"))
       {
-        if (entry.R())
+        if (entry.IsQuery())
         {
           return GetLocalHostName();
         }
-        SetLocalHost(entry.W());
+        SetLocalHost(entry.Value());
       }
-      else if (entry.o("LocalPort"))
+      else if (entry.HasName("LocalPort"))
       {
-        if (entry.R())
+        if (entry.IsQuery())
         {
           return GetLocalPort().ToString() ?? "";
         }
-        SetLocalPort(entry.C());
+        SetLocalPort(entry.AsInt());
       }
-      else if (entry.o("FirewallData"))
+      else if (entry.HasName("FirewallData"))
       {
-        if (entry.R())
+        if (entry.IsQuery())
         {
           return ByteArrayHelper.dy(GetInitialData());
         }
-        SetInitialData(ByteArrayHelper.dj(entry.i()));
+        SetInitialData(ByteArrayHelper.dj(entry.Text()));
       }
-      else if (entry.o("FirewallListener"))
+      else if (entry.HasName("FirewallListener"))
       {
-        if (entry.R())
+        if (entry.IsQuery())
         {
           return GetFirewallListener().ToString() ?? "";
         }
-        SetFirewallListener(entry.y());
+        SetFirewallListener(entry.AsBool());
       }
-      else if (entry.o("SingleLineMode"))
+      else if (entry.HasName("SingleLineMode"))
       {
-        if (entry.R())
+        if (entry.IsQuery())
         {
           return GetSingleLineMode().ToString() ?? "";
         }
-        SetSingleLineMode(entry.y());
+        SetSingleLineMode(entry.AsBool());
       }
-      else if (entry.o("TcpNoDelay"))
+      else if (entry.HasName("TcpNoDelay"))
       {
-        if (entry.R())
+        if (entry.IsQuery())
         {
           return this.GetTcpNoDelay().ToString() ?? "";
         }
-        this.SetTcpNoDelay(entry.y());
+        this.SetTcpNoDelay(entry.AsBool());
       }
-      else if (entry.o("InBufferSize"))
+      else if (entry.HasName("InBufferSize"))
       {
-        if (entry.R())
+        if (entry.IsQuery())
         {
           return this.GetInBufferSize().ToString() ?? "";
         }
-        this.SetInBufferSize(entry.C());
+        this.SetInBufferSize(entry.AsInt());
       }
-      else if (entry.o("OutBufferSize"))
+      else if (entry.HasName("OutBufferSize"))
       {
-        if (entry.R())
+        if (entry.IsQuery())
         {
           return GetOutBufferSize().ToString() ?? "";
         }
-        this.SetOutBufferSize(entry.C());
+        this.SetOutBufferSize(entry.AsInt());
       }
-      else if (entry.o("MaxLineLength"))
+      else if (entry.HasName("MaxLineLength"))
       {
-        if (entry.R())
+        if (entry.IsQuery())
         {
           return GetMaxLineLength().ToString() ?? "";
         }
-        SetMaxLineLength(entry.C());
+        SetMaxLineLength(entry.AsInt());
       }
-      else if (entry.o("UseHTTPPolicyFileMethod"))
+      else if (entry.HasName("UseHTTPPolicyFileMethod"))
       {
-        if (entry.R())
+        if (entry.IsQuery())
         {
           return GetHttpPolicyFileMethod().ToString() ?? "";
         }
-        this.SetHttpPolicyFileMethod(entry.y());
+        this.SetHttpPolicyFileMethod(entry.AsBool());
       }
-      else if (entry.o("hf13FireConnectionStatusFromMainThread") || entry.o("SynchronizeConnectionStatusEvent"))
+      else if (entry.HasName("hf13FireConnectionStatusFromMainThread") || entry.HasName("SynchronizeConnectionStatusEvent"))
       {
-        if (entry.R())
+        if (entry.IsQuery())
         {
           return synchronizeConnectionStatus.ToString() ?? "";
         }
-        synchronizeConnectionStatus = entry.y();
+        synchronizeConnectionStatus = entry.AsBool();
       }
-      else if (entry.o("HF12FireFromMasterThread"))
+      else if (entry.HasName("HF12FireFromMasterThread"))
       {
-        if (entry.R())
+        if (entry.IsQuery())
         {
           return base.IsUseMasterThread().ToString() ?? "";
         }
-        base.SetUseMasterThread(entry.y());
+        base.SetUseMasterThread(entry.AsBool());
       }
-      else if (entry.o("UseIPv6"))
+      else if (entry.HasName("UseIPv6"))
       {
-        if (entry.R())
+        if (entry.IsQuery())
         {
           return GetUseIPv6().ToString() ?? "";
         }
         // A value of "2" or "3" picks the IP version directly, and any other value is read as a
         // true/false switch.
-        if (entry.W().Trim().Equals("2") || 
-          entry.W().Trim().Equals("3"))
+        if (entry.Value().Trim().Equals("2") || 
+          entry.Value().Trim().Equals("3"))
         {
-          SetIpVersion(entry.C());
+          SetIpVersion(entry.AsInt());
         }
         else
         {
-          SetUseIPv6(entry.y());
+          SetUseIPv6(entry.AsBool());
         }
       }
-      else if (entry.o("MaxTransferRate"))
+      else if (entry.HasName("MaxTransferRate"))
       {
-        if (entry.R())
+        if (entry.IsQuery())
         {
           return this.GetMaxTransferRate().ToString() ?? "";
         }
-        SetMaxTransferRate(entry.M());
+        SetMaxTransferRate(entry.AsLong());
       }
-      else if (entry.o("RaiseProxyReadErrors"))
+      else if (entry.HasName("RaiseProxyReadErrors"))
       {
-        if (entry.R())
+        if (entry.IsQuery())
         {
           return raiseProxyReadErrors.ToString() ?? "";
         }
-        raiseProxyReadErrors = entry.y();
+        raiseProxyReadErrors = entry.AsBool();
       }
-      else if (entry.o("RecvBufferSize"))
+      else if (entry.HasName("RecvBufferSize"))
       {
         TcpConnection2 socket = connection;
-        if (entry.R())
+        if (entry.IsQuery())
         {
           return socket.IsMonoRuntime().ToString() ?? "";
         }
-        socket.SetReceiveBufferSize(entry.C());
+        socket.SetReceiveBufferSize(entry.AsInt());
       }
-      else if (entry.o("IgnoreResetErrors"))
+      else if (entry.HasName("IgnoreResetErrors"))
       {
-        if (entry.R())
+        if (entry.IsQuery())
         {
           return connection.IsEnabled().ToString() ?? "";
         }
-        ((BufferedConnection) connection).SetEnabled(entry.y());
+        ((BufferedConnection) connection).SetEnabled(entry.AsBool());
       }
-      else if (entry.o("Blocking"))
+      else if (entry.HasName("Blocking"))
       {
-        if (entry.R())
+        if (entry.IsQuery())
         {
           return connection.GetBlocking().ToString() ?? "";
         }
-        connection.SetBlocking(entry.y());
+        connection.SetBlocking(entry.AsBool());
       }
-      else if (entry.o("ForceDisconnectOnSSLExpiredContext"))
+      else if (entry.HasName("ForceDisconnectOnSSLExpiredContext"))
       {
-        if (entry.R())
+        if (entry.IsQuery())
         {
           return IsSynchronizeEvents().ToString() ?? "";
         }
-        SetForceDisconnect(entry.y());
+        SetForceDisconnect(entry.AsBool());
       }
-      else if (entry.o("CertChainFlags"))
+      else if (entry.HasName("CertChainFlags"))
       {
-        if (entry.R())
+        if (entry.IsQuery())
         {
           return certChainFlags.ToString() ?? "";
         }
-        certChainFlags = entry.C();
+        certChainFlags = entry.AsInt();
       }
-      else if (entry.o("GracefullyShutDownSSL"))
+      else if (entry.HasName("GracefullyShutDownSSL"))
       {
-        if (entry.R())
+        if (entry.IsQuery())
         {
           return connection.IsSuppressEvents().ToString() ?? "";
         }
-        connection.SetSuppressEvents(entry.y());
+        connection.SetSuppressEvents(entry.AsBool());
       }
-      else if (entry.o("SSLAlgorithmList"))
+      else if (entry.HasName("SSLAlgorithmList"))
       {
-        if (entry.R())
+        if (entry.IsQuery())
         {
           return GetSslCipherSuites();
         }
-        this.SetSslCipherSuites(entry.i());
+        this.SetSslCipherSuites(entry.Text());
       }
-      else if (entry.o("SSLSecurityFlags"))
+      else if (entry.HasName("SSLSecurityFlags"))
       {
-        if (entry.R())
+        if (entry.IsQuery())
         {
           return GetSslSecurityFlags().ToString() ?? "";
         }
-        SetSslSecurityFlags(entry.C());
+        SetSslSecurityFlags(entry.AsInt());
       }
-      else if (entry.o("CurrentNTLMUser") && entry.R())
+      else if (entry.HasName("CurrentNTLMUser") && entry.IsQuery())
       {
         return ntlmAuthenticator == null ? "" : ntlmAuthenticator.GetSystemUserName();
       }
-      else if (entry.o("TLS12SignatureAlgorithms"))
+      else if (entry.HasName("TLS12SignatureAlgorithms"))
       {
-        if (entry.R())
+        if (entry.IsQuery())
         {
           return tls12SignatureAlgorithms;
         }
-        tls12SignatureAlgorithms = SslEngine.ValidateTls12SigAlgs(entry.W());
+        tls12SignatureAlgorithms = SslEngine.ValidateTls12SigAlgs(entry.Value());
       }
-      else if (entry.o("ALPNExtension"))
+      else if (entry.HasName("ALPNExtension"))
       {
-        if (entry.R())
+        if (entry.IsQuery())
         {
           return alpnProtocols;
         }
-        alpnProtocols = entry.W();
+        alpnProtocols = entry.Value();
       }
-      else if (entry.o("SSLExtensions"))
+      else if (entry.HasName("SSLExtensions"))
       {
-        if (entry.R())
+        if (entry.IsQuery())
         {
           return ByteArrayHelper.dE(sslExtensions) ?? "";
         }
-        sslExtensions = ByteArrayHelper.di(entry.W());
+        sslExtensions = ByteArrayHelper.di(entry.Value());
       }
-      else if (entry.o("AllowWeakDHKeys"))
+      else if (entry.HasName("AllowWeakDHKeys"))
       {
-        if (entry.R())
+        if (entry.IsQuery())
         {
           return allowWeakDhKeys.ToString() ?? "";
         }
-        allowWeakDhKeys = entry.y();
+        allowWeakDhKeys = entry.AsBool();
       }
-      else if (entry.o("SSLIncludeCertChain"))
+      else if (entry.HasName("SSLIncludeCertChain"))
       {
-        if (entry.R())
+        if (entry.IsQuery())
         {
           return GetIncludeCertChain().ToString() ?? "";
         }
-        SetIncludeCertChain(entry.y());
+        SetIncludeCertChain(entry.AsBool());
       }
-      else if (entry.o("SSLEnabledCipherSuites"))
+      else if (entry.HasName("SSLEnabledCipherSuites"))
       {
-        if (entry.R())
+        if (entry.IsQuery())
         {
           return GetSslCipherSuites();
         }
-        this.SetSslCipherSuites(entry.i());
+        this.SetSslCipherSuites(entry.Text());
       }
-      else if (entry.o("ReuseSSLSession"))
+      else if (entry.HasName("ReuseSSLSession"))
       {
-        if (entry.R())
+        if (entry.IsQuery())
         {
           return GetReuseSslSession().ToString() ?? "";
         }
-        SetReuseSslSession(entry.y());
+        SetReuseSslSession(entry.AsBool());
       }
-      else if (entry.o("SSLProvider"))
+      else if (entry.HasName("SSLProvider"))
       {
-        if (entry.R())
+        if (entry.IsQuery())
         {
           return GetSslProvider() ?? "";
         }
-        this.SetSslProvider(entry.W());
+        this.SetSslProvider(entry.Value());
       }
-      else if (entry.o("SSLCipherStrength"))
+      else if (entry.HasName("SSLCipherStrength"))
       {
-        if (entry.R())
+        if (entry.IsQuery())
         {
           return GetSslCipherStrength().ToString() ?? "";
         }
-        this.SetSslCipherStrength(entry.C());
+        this.SetSslCipherStrength(entry.AsInt());
       }
-      else if (entry.o("SSLEnabledProtocols"))
+      else if (entry.HasName("SSLEnabledProtocols"))
       {
-        if (entry.R())
+        if (entry.IsQuery())
         {
           return GetSslProtocols().ToString() ?? "";
         }
-        SetSslProtocols(entry.C());
+        SetSslProtocols(entry.AsInt());
       }
-      else if (entry.o("SSLClientMode"))
+      else if (entry.HasName("SSLClientMode"))
       {
-        if (entry.R())
+        if (entry.IsQuery())
         {
           return GetClientMode().ToString() ?? "";
         }
-        this.SetClientMode(entry.y());
+        this.SetClientMode(entry.AsBool());
       }
-      else if (entry.o("SSLKeyLogFile"))
+      else if (entry.HasName("SSLKeyLogFile"))
       {
-        if (entry.R())
+        if (entry.IsQuery())
         {
           return sslKeyLogFile;
         }
-        sslKeyLogFile = entry.W();
+        sslKeyLogFile = entry.Value();
       }
-      else if (entry.o("UseDefaultCredentials"))
+      else if (entry.HasName("UseDefaultCredentials"))
       {
-        if (entry.R())
+        if (entry.IsQuery())
         {
           return GetDefaultCredentialFlag().ToString() ?? "";
         }
-        SetUseDefaultCredentials(entry.y());
+        SetUseDefaultCredentials(entry.AsBool());
       }
-      else if (entry.o("AcceptAnyServerCert"))
+      else if (entry.HasName("AcceptAnyServerCert"))
       {
-        if (entry.R())
+        if (entry.IsQuery())
         {
           return GetAcceptAnyServerCert().ToString() ?? "";
         }
-        SetAcceptAnyServerCert(entry.y());
+        SetAcceptAnyServerCert(entry.AsBool());
       }
-      else if (entry.o("SSLEnableRenegotiation"))
+      else if (entry.HasName("SSLEnableRenegotiation"))
       {
-        if (entry.R())
+        if (entry.IsQuery())
         {
           return GetSslRenegotiation().ToString() ?? "";
         }
-        this.SetSslRenegotiation(entry.y());
+        this.SetSslRenegotiation(entry.AsBool());
       }
-      else if (entry.o("ExtendedProtection"))
+      else if (entry.HasName("ExtendedProtection"))
       {
-        if (entry.R())
+        if (entry.IsQuery())
         {
           return extendedProtection.ToString() ?? "";
         }
-        extendedProtection = entry.y();
+        extendedProtection = entry.AsBool();
       }
-      else if (entry.o("FirewallAutoDetect"))
+      else if (entry.HasName("FirewallAutoDetect"))
       {
         if (firewallSettings == null)
         {
           firewallSettings = new FirewallSettings2();
         }
-        if (entry.R())
+        if (entry.IsQuery())
         {
           return firewallSettings.IsAutoDetect().ToString() ?? "";
         }
-        firewallSettings.SetAutoDetect(entry.y());
+        firewallSettings.SetAutoDetect(entry.AsBool());
       }
-      else if (entry.o("FirewallType"))
+      else if (entry.HasName("FirewallType"))
       {
         if (firewallSettings == null)
         {
           firewallSettings = new FirewallSettings2();
         }
-        if (entry.R())
+        if (entry.IsQuery())
         {
           return firewallSettings.GetFirewallType().ToString() ?? "";
         }
-        firewallSettings.SetFirewallType(entry.C());
+        firewallSettings.SetFirewallType(entry.AsInt());
       }
-      else if (entry.o("FirewallHost"))
+      else if (entry.HasName("FirewallHost"))
       {
         if (firewallSettings == null)
         {
           firewallSettings = new FirewallSettings2();
         }
-        if (entry.R())
+        if (entry.IsQuery())
         {
           return firewallSettings.GetHost();
         }
-        firewallSettings.SetHost(entry.W());
+        firewallSettings.SetHost(entry.Value());
       }
-      else if (entry.o("FirewallPort"))
+      else if (entry.HasName("FirewallPort"))
       {
         if (firewallSettings == null)
         {
           firewallSettings = new FirewallSettings2();
         }
-        if (entry.R())
+        if (entry.IsQuery())
         {
           return firewallSettings.GetPort().ToString() ?? "";
         }
-        firewallSettings.SetPort(entry.C());
+        firewallSettings.SetPort(entry.AsInt());
       }
-      else if (entry.o("FirewallUser"))
+      else if (entry.HasName("FirewallUser"))
       {
         if (firewallSettings == null)
         {
           firewallSettings = new FirewallSettings2();
         }
-        if (entry.R())
+        if (entry.IsQuery())
         {
           return firewallSettings.GetUser();
         }
-        firewallSettings.SetUser(entry.W());
+        firewallSettings.SetUser(entry.Value());
       }
-      else if (entry.o("FirewallPassword"))
+      else if (entry.HasName("FirewallPassword"))
       {
         if (firewallSettings == null)
         {
           firewallSettings = new FirewallSettings2();
         }
-        if (entry.R())
+        if (entry.IsQuery())
         {
           return firewallSettings.GetPassword();
         }
-        firewallSettings.SetPassword(entry.W());
+        firewallSettings.SetPassword(entry.Value());
       }
-      else if (entry.o("FirewallTunnelDigestAuthURI"))
+      else if (entry.HasName("FirewallTunnelDigestAuthURI"))
       {
         if (firewallSettings == null)
         {
           firewallSettings = new FirewallSettings2();
         }
-        if (entry.R())
+        if (entry.IsQuery())
         {
           return firewallSettings.GetDomain();
         }
-        firewallSettings.SetDomain(entry.i());
+        firewallSettings.SetDomain(entry.Text());
       }
-      else if (entry.o("FirewallAuthorization"))
+      else if (entry.HasName("FirewallAuthorization"))
       {
         if (firewallSettings == null)
         {
           firewallSettings = new FirewallSettings2();
         }
-        if (entry.R())
+        if (entry.IsQuery())
         {
           return firewallSettings.GetAuthorization();
         }
-        firewallSettings.SetAuthorization(entry.W());
+        firewallSettings.SetAuthorization(entry.Value());
       }
-      else if (entry.o("FirewallTunnelAuthScheme"))
+      else if (entry.HasName("FirewallTunnelAuthScheme"))
       {
         if (firewallSettings == null)
         {
           firewallSettings = new FirewallSettings2();
         }
-        if (entry.R())
+        if (entry.IsQuery())
         {
           // The scheme is read from the firewall type, and any type not matched here reads back as
           // Basic.
@@ -959,7 +959,7 @@ namespace CloudStorage2
         }
         // Scheme values map to firewall types: 3 is Basic (plain tunnel), 1 Digest, 4 NTLM and 5
         // Negotiate. Any other value throws.
-        int scheme = entry.C();
+        int scheme = entry.AsInt();
         if (scheme == AuthSchemeBasic)
         {
           firewallSettings.SetFirewallType(FirewallTunnel);
@@ -981,263 +981,263 @@ namespace CloudStorage2
           throw new CryptoException(202, "Invalid FirewallTunnelAuthScheme value(" + scheme + ")");
         }
       }
-      else if (entry.o("CloseStreamAfterTransfer"))
+      else if (entry.HasName("CloseStreamAfterTransfer"))
       {
-        if (entry.R())
+        if (entry.IsQuery())
         {
           return closeStreamAfterTransfer.ToString() ?? "";
         }
-        closeStreamAfterTransfer = entry.y();
+        closeStreamAfterTransfer = entry.AsBool();
       }
-      else if (entry.o("UseSystemSSPI"))
+      else if (entry.HasName("UseSystemSSPI"))
       {
-        if (entry.R())
+        if (entry.IsQuery())
         {
           return useSystemSspi.ToString() ?? "";
         }
-        useSystemSspi = entry.y();
+        useSystemSspi = entry.AsBool();
       }
-      else if (entry.o("KerberosSPN"))
+      else if (entry.HasName("KerberosSPN"))
       {
-        if (entry.R())
+        if (entry.IsQuery())
         {
           return kerberosSpn;
         }
-        kerberosSpn = entry.W();
+        kerberosSpn = entry.Value();
       }
-      else if (entry.o("TCPKeepAlive"))
+      else if (entry.HasName("TCPKeepAlive"))
       {
-        if (entry.R())
+        if (entry.IsQuery())
         {
           bool flag = GetTcpKeepAlive();
           return flag.ToString() ?? "";
         }
-        SetTcpKeepAlive(entry.y());
+        SetTcpKeepAlive(entry.AsBool());
       }
-      else if (entry.o("KeepAliveTime"))
+      else if (entry.HasName("KeepAliveTime"))
       {
-        if (entry.R())
+        if (entry.IsQuery())
         {
           int number = GetKeepAliveTime();
           return number.ToString() ?? "";
         }
-        SetKeepAliveTime(entry.C());
+        SetKeepAliveTime(entry.AsInt());
       }
-      else if (entry.o("KeepAliveInterval"))
+      else if (entry.HasName("KeepAliveInterval"))
       {
-        if (entry.R())
+        if (entry.IsQuery())
         {
           int number = GetKeepAliveInterval();
           return number.ToString() ?? "";
         }
-        SetKeepAliveInterval(entry.C());
+        SetKeepAliveInterval(entry.AsInt());
       }
-      else if (entry.o("LingerTime"))
+      else if (entry.HasName("LingerTime"))
       {
-        if (entry.R())
+        if (entry.IsQuery())
         {
           int number = GetLingerTime();
           return number.ToString() ?? "";
         }
-        this.SetLingerTime(entry.C());
+        this.SetLingerTime(entry.AsInt());
       }
-      else if (entry.o("Linger"))
+      else if (entry.HasName("Linger"))
       {
-        if (entry.R())
+        if (entry.IsQuery())
         {
           bool flag = GetLinger();
           return flag.ToString() ?? "";
         }
-        this.SetLinger(entry.y());
+        this.SetLinger(entry.AsBool());
       }
-      else if (entry.o("NoLMResponseNTLMv1"))
+      else if (entry.HasName("NoLMResponseNTLMv1"))
       {
-        if (entry.R())
+        if (entry.IsQuery())
         {
           return noLmResponse.ToString() ?? "";
         }
-        noLmResponse = entry.y();
+        noLmResponse = entry.AsBool();
       }
-      else if (entry.o("UseNTLMV2"))
+      else if (entry.HasName("UseNTLMV2"))
       {
-        if (entry.R())
+        if (entry.IsQuery())
         {
           bool flag = this.GetNtlmV2Enabled();
           return flag.ToString() ?? "";
         }
-        this.SetNtlmV2Enabled(entry.y());
+        this.SetNtlmV2Enabled(entry.AsBool());
       }
-      else if (entry.o("KerberosKDC"))
+      else if (entry.HasName("KerberosKDC"))
       {
-        if (entry.R())
+        if (entry.IsQuery())
         {
           return kerberosKdc;
         }
-        kerberosKdc = entry.W();
+        kerberosKdc = entry.Value();
       }
-      else if ((entry.o("KerberosLog") || entry.o("NegotiateLog")) && entry.R())
+      else if ((entry.HasName("KerberosLog") || entry.HasName("NegotiateLog")) && entry.IsQuery())
       {
         if (ntlmAuthenticator != null) return ntlmAuthenticator.GetTraceText();
       }
-      else if (entry.o("HTTPErrorEncoding"))
+      else if (entry.HasName("HTTPErrorEncoding"))
       {
-        if (entry.R())
+        if (entry.IsQuery())
         {
           return httpErrorEncoding;
         }
-        httpErrorEncoding = entry.W();
+        httpErrorEncoding = entry.Value();
       }
-      else if (entry.o("ConnectionTimeout"))
+      else if (entry.HasName("ConnectionTimeout"))
       {
-        if (entry.R())
+        if (entry.IsQuery())
         {
           return connectionTimeout.ToString() ?? "";
         }
-        connectionTimeout = entry.C();
+        connectionTimeout = entry.AsInt();
       }
-      else if (entry.o("CACertFilePaths"))
+      else if (entry.HasName("CACertFilePaths"))
       {
-        if (entry.R())
+        if (entry.IsQuery())
         {
           return caCertFilePaths ?? "";
         }
-        caCertFilePaths = entry.i();
+        caCertFilePaths = entry.Text();
       }
-      else if (entry.o("TLS13SignatureAlgorithms"))
+      else if (entry.HasName("TLS13SignatureAlgorithms"))
       {
-        if (entry.R())
+        if (entry.IsQuery())
         {
           return tls13SignatureAlgorithms;
         }
-        tls13SignatureAlgorithms = SslEngine.ValidateTls13SigAlgs(entry.W());
+        tls13SignatureAlgorithms = SslEngine.ValidateTls13SigAlgs(entry.Value());
       }
-      else if (entry.o("TLS13KeyShareGroups"))
+      else if (entry.HasName("TLS13KeyShareGroups"))
       {
-        if (entry.R()) return tls13KeyShareGroups;
-        tls13KeyShareGroups = SslEngine.ValidateSupportedGroups(entry.W(), true);
+        if (entry.IsQuery()) return tls13KeyShareGroups;
+        tls13KeyShareGroups = SslEngine.ValidateSupportedGroups(entry.Value(), true);
       }
-      else if (entry.o("TLS13SupportedGroups"))
+      else if (entry.HasName("TLS13SupportedGroups"))
       {
-        if (entry.R()) return tls13SupportedGroups;
-        tls13SupportedGroups = SslEngine.ValidateSupportedGroups(entry.W(), true);
+        if (entry.IsQuery()) return tls13SupportedGroups;
+        tls13SupportedGroups = SslEngine.ValidateSupportedGroups(entry.Value(), true);
       }
-      else if (entry.o("TLS12SupportedGroups"))
+      else if (entry.HasName("TLS12SupportedGroups"))
       {
-        if (entry.R()) return tls12SupportedGroups;
-        tls12SupportedGroups = SslEngine.ValidateSupportedGroups(entry.W(), false);
+        if (entry.IsQuery()) return tls12SupportedGroups;
+        tls12SupportedGroups = SslEngine.ValidateSupportedGroups(entry.Value(), false);
       }
-      else if (entry.o("LogSSLPackets"))
+      else if (entry.HasName("LogSSLPackets"))
       {
-        if (entry.R()) return logSslPackets.ToString() ?? "";
-        logSslPackets = entry.y();
+        if (entry.IsQuery()) return logSslPackets.ToString() ?? "";
+        logSslPackets = entry.AsBool();
       }
-      else if (entry.o("SSLDebugEnabled"))
+      else if (entry.HasName("SSLDebugEnabled"))
       {
-        if (entry.R()) return sslDebugEnabled.ToString() ?? "";
-        sslDebugEnabled = entry.y();
+        if (entry.IsQuery()) return sslDebugEnabled.ToString() ?? "";
+        sslDebugEnabled = entry.AsBool();
       }
-      else if (entry.o("ProxyExceptionsList"))
+      else if (entry.HasName("ProxyExceptionsList"))
       {
-        if (entry.R())
+        if (entry.IsQuery())
         {
           return GetProxyExceptions();
         }
-        this.SetProxyExceptions(entry.i());
+        this.SetProxyExceptions(entry.Text());
       }
-      else if (entry.o("MaskSensitiveData") || entry.o("MaskSensitive"))
+      else if (entry.HasName("MaskSensitiveData") || entry.HasName("MaskSensitive"))
       {
-        if (entry.R())
+        if (entry.IsQuery())
         {
           bool flag = GetMaskSensitiveData();
           return flag.ToString() ?? "";
         }
-        SetMaskSensitive(entry.y());
+        SetMaskSensitive(entry.AsBool());
       }
-      else if (entry.o("AllowPlatformAES"))
+      else if (entry.HasName("AllowPlatformAES"))
       {
-        if (entry.R())
+        if (entry.IsQuery())
         {
           return allowPlatformAes.ToString() ?? "";
         }
-        allowPlatformAes = entry.y();
+        allowPlatformAes = entry.AsBool();
       }
-      else if (entry.o("ReduceMemoryAllocation"))
+      else if (entry.HasName("ReduceMemoryAllocation"))
       {
-        if (entry.R())
+        if (entry.IsQuery())
         {
           return reduceMemoryAllocation.ToString() ?? "";
         }
-        reduceMemoryAllocation = entry.y();
+        reduceMemoryAllocation = entry.AsBool();
       }
-      else if (entry.o("CACerts") || entry.o("SSLCACerts"))
+      else if (entry.HasName("CACerts") || entry.HasName("SSLCACerts"))
       {
-        if (entry.R())
+        if (entry.IsQuery())
         {
           return caCerts;
         }
-        caCerts = entry.i();
+        caCerts = entry.Text();
       }
-      else if (entry.o("SSLServerCACerts") || entry.o("SSLClientCACerts"))
+      else if (entry.HasName("SSLServerCACerts") || entry.HasName("SSLClientCACerts"))
       {
-        if (entry.R())
+        if (entry.IsQuery())
         {
           return serverCaCerts;
         }
-        serverCaCerts = entry.i();
+        serverCaCerts = entry.Text();
       }
-      else if (entry.o("SSLExcludedCACerts"))
+      else if (entry.HasName("SSLExcludedCACerts"))
       {
-        if (entry.R())
+        if (entry.IsQuery())
         {
           return certOptions.ExpectedChecksum;
         }
-        certOptions.ExpectedChecksum = entry.i();
+        certOptions.ExpectedChecksum = entry.Text();
       }
-      else if (entry.o("CheckCRL") || entry.o("SSLCheckCRL"))
+      else if (entry.HasName("CheckCRL") || entry.HasName("SSLCheckCRL"))
       {
-        if (entry.R())
+        if (entry.IsQuery())
         {
           return certOptions.QopOption.ToString() ?? "";
         }
-        certOptions.QopOption = entry.C();
+        certOptions.QopOption = entry.AsInt();
       }
-      else if (entry.o("CheckOCSP") || entry.o("SSLCheckOCSP"))
+      else if (entry.HasName("CheckOCSP") || entry.HasName("SSLCheckOCSP"))
       {
-        if (entry.R())
+        if (entry.IsQuery())
         {
           return certOptions.AlgorithmOption.ToString() ?? "";
         }
-        certOptions.AlgorithmOption = entry.C();
+        certOptions.AlgorithmOption = entry.AsInt();
       }
-      else if (entry.o("RemoteHostIP") && entry.R())
+      else if (entry.HasName("RemoteHostIP") && entry.IsQuery())
       {
         return GetRemoteHostIp();
       }
-      else if (entry.R() && (entry.o("SSLNegotiatedVersion") || entry.o("SSLNegotiatedCipher") || entry.o("SSLNegotiatedCipherEncAlg") || entry.o("SSLNegotiatedCipherSuite") || entry.o("SSLNegotiatedKeySize") || entry.o("SSLNegotiatedKeyExchange") || entry.o("SSLNegotiatedKeyExchangeSize")))
+      else if (entry.IsQuery() && (entry.HasName("SSLNegotiatedVersion") || entry.HasName("SSLNegotiatedCipher") || entry.HasName("SSLNegotiatedCipherEncAlg") || entry.HasName("SSLNegotiatedCipherSuite") || entry.HasName("SSLNegotiatedKeySize") || entry.HasName("SSLNegotiatedKeyExchange") || entry.HasName("SSLNegotiatedKeyExchangeSize")))
       {
         System.Collections.Hashtable table = null;
         if (connection != null) table = connection.GetSavedTable();
         // No handshake data is kept before a TLS session exists, so an empty string is returned.
         if (table == null) return "";
         // The encryption algorithm is read from the SSLNegotiatedCipher entry when it is present.
-        if (entry.o("SSLNegotiatedCipherEncAlg") && table.ContainsKey("SSLNegotiatedCipher")) return (string)ThreadWaiter.Q(table, "SSLNegotiatedCipher");
-        if (!table.ContainsKey(entry.E())) return "";
-        return (string)ThreadWaiter.Q(table, entry.E());
+        if (entry.HasName("SSLNegotiatedCipherEncAlg") && table.ContainsKey("SSLNegotiatedCipher")) return (string)ThreadWaiter.Q(table, "SSLNegotiatedCipher");
+        if (!table.ContainsKey(entry.WithoutTarget())) return "";
+        return (string)ThreadWaiter.Q(table, entry.WithoutTarget());
       }
-      else if (entry.o("IgnoreUnsupportedTLSVersions"))
+      else if (entry.HasName("IgnoreUnsupportedTLSVersions"))
       {
-        if (entry.R()) return ignoreUnsupportedTlsVersions.ToString() ?? "";
-        ignoreUnsupportedTlsVersions = entry.y();
+        if (entry.IsQuery()) return ignoreUnsupportedTlsVersions.ToString() ?? "";
+        ignoreUnsupportedTlsVersions = entry.AsBool();
       }
-      else if (entry.o("SSLUseExtendedMasterSecret"))
+      else if (entry.HasName("SSLUseExtendedMasterSecret"))
       {
-        if (entry.R()) return certOptions.UseSessionAlgorithms.ToString() ?? "";
-        certOptions.UseSessionAlgorithms = entry.y();
+        if (entry.IsQuery()) return certOptions.UseSessionAlgorithms.ToString() ?? "";
+        certOptions.UseSessionAlgorithms = entry.AsBool();
       }
-      else if (entry.o("SSLRequireReuseSSLSession"))
+      else if (entry.HasName("SSLRequireReuseSSLSession"))
       {
-        if (entry.R()) return certOptions.IsVerbose.ToString() ?? "";
-        certOptions.IsVerbose = entry.y();
+        if (entry.IsQuery()) return certOptions.IsVerbose.ToString() ?? "";
+        certOptions.IsVerbose = entry.AsBool();
       }
       else
       {

@@ -181,10 +181,10 @@ namespace CloudStorage2
                 {
                     if(initialPacketAckLost())
                     {
-                        return new long[2] { Clock.o() + duration, 1 };
+                        return new long[2] { Clock.MonotonicMilliseconds() + duration, 1 };
                     }
                     else{
-                        return new long[2] { Clock.o() + duration, 0 };
+                        return new long[2] { Clock.MonotonicMilliseconds() + duration, 0 };
                     }
                 }
             }

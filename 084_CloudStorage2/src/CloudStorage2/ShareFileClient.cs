@@ -270,93 +270,93 @@ namespace CloudStorage2
 		/// </summary>
 		protected internal override string ApplyConfigProperty(ConfigEntry entry)
 		{
-			if (entry.o("IncludeDeletedItems"))
+			if (entry.HasName("IncludeDeletedItems"))
 			{
-				if (entry.R())
+				if (entry.IsQuery())
 					return includeDeletedItems ? "True" : "False";
 				else
 				{
-					includeDeletedItems = entry.y();
+					includeDeletedItems = entry.AsBool();
 					return "";
 				}
 			}
-			else if (entry.o("IncludeExpiredLinks"))
+			else if (entry.HasName("IncludeExpiredLinks"))
 			{
-				if (entry.R())
+				if (entry.IsQuery())
 					return includeExpiredLinks ? "True" : "False";
 				else
 				{
-					includeExpiredLinks = entry.y();
+					includeExpiredLinks = entry.AsBool();
 					return "";
 				}
 			}
-			else if (entry.o("DeleteUserCompletely"))
+			else if (entry.HasName("DeleteUserCompletely"))
 			{
-				if (entry.R())
+				if (entry.IsQuery())
 					return deleteUserCompletely ? "True" : "False";
 				else
 				{
-					deleteUserCompletely = entry.y();
+					deleteUserCompletely = entry.AsBool();
 					return "";
 				}
 			}
-			else if (entry.o("ListUsersType"))
+			else if (entry.HasName("ListUsersType"))
 			{
-				if (entry.R())
+				if (entry.IsQuery())
 					return listUsersType.R();
 				else
 				{
-					listUsersType.K(entry.W());
+					listUsersType.K(entry.Value());
 					return "";
 				}
 			}
-			else if (entry.o("CreatePermissionNotify"))
+			else if (entry.HasName("CreatePermissionNotify"))
 			{
-				if (entry.R())
+				if (entry.IsQuery())
 					return createPermissionNotify ? "True" : "False";
 				else
 				{
-					createPermissionNotify = entry.y();
+					createPermissionNotify = entry.AsBool();
 					return "";
 				}
 			}
-			else if (entry.o("CreatePermissionNotifyMessage"))
+			else if (entry.HasName("CreatePermissionNotifyMessage"))
 			{
-				if (entry.R())
+				if (entry.IsQuery())
 					return permissionNotifyMessage.R();
 				else
 				{
-					permissionNotifyMessage.K(entry.W());
+					permissionNotifyMessage.K(entry.Value());
 					return "";
 				}
 			}
-			else if (entry.o("DeleteChildItemsPermanently"))
+			else if (entry.HasName("DeleteChildItemsPermanently"))
 			{
-				if (entry.R())
+				if (entry.IsQuery())
 					return deleteChildItemsPermanently ? "True" : "False";
 				else
 				{
-					deleteChildItemsPermanently = entry.y();
+					deleteChildItemsPermanently = entry.AsBool();
 					return "";
 				}
 			}
-			else if (entry.o("ForceSync"))
+			else if (entry.HasName("ForceSync"))
 			{
-				if (entry.R())
+				if (entry.IsQuery())
 					return forceSync ? "True" : "False";
 				else
 				{
-					forceSync = entry.y();
+					forceSync = entry.AsBool();
 					return "";
 				}
 			}
-			else if (entry.o("SearchPageSize"))
+			else if (entry.HasName("SearchPageSize"))
 			{
-				if (entry.R())
+				if (entry.IsQuery())
 					return UpdateDeadline().ToString();
 				else
 				{
-					SetOffset(entry.C());
+					SetOffset(entry.AsInt());
 					return "";
 				}
 			}
@@ -364,9 +364,9 @@ namespace CloudStorage2
 			{
 				return oauth.GetOAuthProperty(entry);
 			}
-			else if (entry.o("LogLevel"))
+			else if (entry.HasName("LogLevel"))
 			{
-				if (entry.R())
+				if (entry.IsQuery())
 					return base.ApplyConfigProperty(entry);
 				else
 				{

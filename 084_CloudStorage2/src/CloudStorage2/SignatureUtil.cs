@@ -27,9 +27,9 @@ namespace CloudStorage2
 				KeyStore key = KeyCertificateCodec.ToKeyStore(container);
 				if (key.IsEcdsa())
 				{
-					if (key.EcdsaParameters.bgr == 0) hashAlgorithm = "SHA256";
-					else if (key.EcdsaParameters.bgr == 1) hashAlgorithm = "SHA384";
-					else if (key.EcdsaParameters.bgr == 2) hashAlgorithm = "SHA512";
+					if (key.EcdsaParameters.curveId == 0) hashAlgorithm = "SHA256";
+					else if (key.EcdsaParameters.curveId == 1) hashAlgorithm = "SHA384";
+					else if (key.EcdsaParameters.curveId == 2) hashAlgorithm = "SHA512";
 				}
 				if (!key.HasRequiredValues() && CryptoBase.IsWindowsPlatform() && certificate.GetNativeHandle() != IntPtr.Zero)
 				{

@@ -25,11 +25,11 @@ namespace CloudStorage2 {
 		/// </summary>
 		public byte[] ToBytes() {
 			EcCurveInfo curveInfo = new EcCurveInfo();
-			curveInfo.H(this.curveName);
+			curveInfo.SelectCurve(this.curveName);
 			// Each coordinate is sized by curveInfo.R() so the encoded point has a fixed width.
-			curveInfo.ovy = EcCurveInfo.W(this.point.GetX().X(), curveInfo.R());
-			curveInfo.O = EcCurveInfo.W(this.point.GetY().X(), curveInfo.R());
-			byte[] array = curveInfo.n(false);
+			curveInfo.publicX = EcCurveInfo.ResizeBigEndian(this.point.GetX().X(), curveInfo.FieldSize());
+			curveInfo.publicY = EcCurveInfo.ResizeBigEndian(this.point.GetY().X(), curveInfo.FieldSize());
+			byte[] array = curveInfo.EncodePublicPoint(false);
 			EcAlgorithmIdentifier algorithmIdentifier = new EcAlgorithmIdentifier();
 			algorithmIdentifier.curveOid = this.curveName;
 			algorithmIdentifier.curvePoint = array;

@@ -744,7 +744,7 @@ namespace CloudStorage2 {internal abstract class SocketConnection : CryptoProvid
 	/// restarts after 60 seconds. For example, 120000 bytes over 2000 ms gives 60000.
 	/// </summary>
 	private long GetTransferRate() {
-		long now = Clock.o();
+		long now = Clock.MonotonicMilliseconds();
 		if ((now - WindowStartTime) > 60000) { WindowStartTime = rateStartTime = now; WindowBytes = 0; }
 		if (rateLimit <= 0) return -1;
 		if ((now - rateStartTime) <= 0) return 0;

@@ -1743,7 +1743,7 @@ namespace CloudStorage2 {
 				else if (suite.IsEcdhKeyExchange()) { // ECDHE
 					int group;
 					if (suite.IsEcdhStatic()) {
-						group = EcdhKeyExchange.ToTlsCurveId(((EcCurveInfo)KeyCertificateCodec.GetEcKeyObject(localCertificate)).owc);
+						group = EcdhKeyExchange.ToTlsCurveId(((EcCurveInfo)KeyCertificateCodec.GetEcKeyObject(localCertificate)).curveId);
 					}
 					else {
 						if (tls12Groups.Count == 0) {
@@ -1794,7 +1794,7 @@ namespace CloudStorage2 {
 			}
 			else if (keyType == 3) { // ecdsa
 				// NIST curves: P-256, P-384, P-521.
-				int curve = ((EcCurveInfo)KeyCertificateCodec.GetEcKeyObject(cert)).owc;
+				int curve = ((EcCurveInfo)KeyCertificateCodec.GetEcKeyObject(cert)).curveId;
 				for (int i = 0; i < ids.Length; i++) {
 					int id = ids[i];
 					if (curve == 0 && id == 1027) {
@@ -1809,7 +1809,7 @@ namespace CloudStorage2 {
 				}
 			}
 			else if (keyType == 4) { // Ed25519/Ed448
-				int curve = ((EcCurveInfo)KeyCertificateCodec.GetEdKeyObject(cert)).owc;
+				int curve = ((EcCurveInfo)KeyCertificateCodec.GetEdKeyObject(cert)).curveId;
 				for (int i = 0; i < ids.Length; i++) {
 					int id = ids[i];
 					if (curve == 3 && id == 2055) {

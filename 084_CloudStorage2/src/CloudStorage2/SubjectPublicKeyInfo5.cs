@@ -17,17 +17,17 @@ namespace CloudStorage2
             // Two OIDs in the algorithm sequence: the EC public-key type, then the curve
             // identifier from the parameters.
             c.WriteOidString("1.2.840.10045.2.1");
-            c.WriteOidString(KeyParameters.R());
+            c.WriteOidString(KeyParameters.CurveOid());
 
             AsnCodec d = new AsnCodec();
             d.SetSequenceTag();
             d.WriteInteger(1);
-            d.WriteBytes(KeyParameters.bgn, 4);
+            d.WriteBytes(KeyParameters.privateValue, 4);
             // The optional [1] public-key part is written only when both related arrays are
             // non-null and non-empty.
-            if (KeyParameters.bgo != null && KeyParameters.U != null && KeyParameters.bgo.Length != 0 && KeyParameters.U.Length != 0)
+            if (KeyParameters.publicX != null && KeyParameters.publicY != null && KeyParameters.publicX.Length != 0 && KeyParameters.publicY.Length != 0)
             {
-                byte[] h = KeyParameters.K(false);
+                byte[] h = KeyParameters.EncodePublicPoint(false);
                 AsnCodec k = new AsnCodec();
                 k.BeginContext(161);
                 k.WriteUnsignedInteger(h, 3);

@@ -9,9 +9,9 @@ namespace CloudStorage2
     /// </summary>
     internal abstract class SymmetricAlgorithmBase2 : CipherProviderBase
     {
-        protected SymmetricAlgorithm t { get { return bew; } set { bew = value; } }
-        protected ICryptoTransform v { get { return bex; } set { bex = value; } }
-        protected bool S { get { return m; } set { m = value; } }
+        protected SymmetricAlgorithm t { get { return symmetricAlgorithm; } set { symmetricAlgorithm = value; } }
+        protected ICryptoTransform v { get { return cryptoTransform; } set { cryptoTransform = value; } }
+        protected bool S { get { return decrypting; } set { decrypting = value; } }
 
         public override void Configure(string algorithm, byte[] key, byte[] iv, bool decrypt, CipherMode mode, PaddingMode padding, string options)
         {

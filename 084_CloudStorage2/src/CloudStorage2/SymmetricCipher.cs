@@ -24,43 +24,43 @@ namespace CloudStorage2 {
 			// key or parameter is applied.
 			string name = algorithm.ToLower(CultureInfo.InvariantCulture);
 			if (name.Equals("aes")) {
-				bew = new AesCipher();
+				symmetricAlgorithm = new AesCipher();
 			} else if (name.Equals("3des") || name.Equals("tripledes")) {
-				bew = new TripleDesEngine();
+				symmetricAlgorithm = new TripleDesEngine();
 			} else if (name.Equals("des")) {
-				bew = new DesEngine();
+				symmetricAlgorithm = new DesEngine();
 			} else if (name.Equals("rc2")) {
-				bew = new Rc2Engine();
+				symmetricAlgorithm = new Rc2Engine();
 			} else if (name.Equals("cast5") || name.Equals("cast128")) {
-				bew = new Cast5Engine();
+				symmetricAlgorithm = new Cast5Engine();
 			} else if (name.Equals("blowfish")) {
-				bew = new BlowfishEngine();
+				symmetricAlgorithm = new BlowfishEngine();
 			} else if (name.Equals("twofish")) {
-				bew = new TwofishEngine();
+				symmetricAlgorithm = new TwofishEngine();
 			} else if (name.Equals("idea")) {
-				bew = new IdeaEngine();
+				symmetricAlgorithm = new IdeaEngine();
 			} else if (name.Equals("rc4") || name.Equals("arcfour")) {
-				bew = new Rc4Engine();
+				symmetricAlgorithm = new Rc4Engine();
 			} else if (name.Equals("tea")) {
-				bew = new TeaEngine();
+				symmetricAlgorithm = new TeaEngine();
 			} else if (name.Equals("xtea") || name.Equals("blocktea")) {
-				bew = new XteaEngine();
+				symmetricAlgorithm = new XteaEngine();
 			} else if (name.Equals("xxtea") || name.Equals("correctedblocktea")) {
-				bew = new XxteaEngine();
+				symmetricAlgorithm = new XxteaEngine();
 			} else if (name.Equals("rijndael")) {
-				bew = new RijndaelEngine();
+				symmetricAlgorithm = new RijndaelEngine();
 			} else if (name.Equals("aes-gcm")) {
-				bew = new AesGcmEngine();
+				symmetricAlgorithm = new AesGcmEngine();
 			} else if (name.Equals("aes-ccm")) {
-				bew = new CcmCore();
+				symmetricAlgorithm = new CcmCore();
 			} else if (name.Equals("aes-ocb")) {
-				bew = new AeadCore();
+				symmetricAlgorithm = new AeadCore();
 			} else if (name.Equals("chacha20")) {
-				bew = new ChaCha20Engine();
+				symmetricAlgorithm = new ChaCha20Engine();
 			} else if (name.Equals("chacha20-poly1305")) {
-				bew = new ChaCha20Poly1305Engine();
+				symmetricAlgorithm = new ChaCha20Poly1305Engine();
 			} else if (name.Equals("salsa20")) {
-				bew = new SymmetricStreamCipher();
+				symmetricAlgorithm = new SymmetricStreamCipher();
 			} else {
 				throw new CryptographicException("Could not create symmetric algorithm: \"" + algorithm + "\" not supported.");
 			}
@@ -90,69 +90,69 @@ namespace CloudStorage2 {
 					} else if (paramName.J("AESXTSDataUnitLength")) {
 						AESXTSDataUnitLength = paramValue.v();
 					} else if (paramName.J("ChaChaInitialCounter")) {
-						if(bew is ChaCha20Engine) {
-							((ChaCha20Engine)bew).M(paramValue.C());
-						} else if(bew is ChaCha20Poly1305Engine) {
-							((ChaCha20Poly1305Engine)bew).G(paramValue.C());
+						if(symmetricAlgorithm is ChaCha20Engine) {
+							((ChaCha20Engine)symmetricAlgorithm).M(paramValue.C());
+						} else if(symmetricAlgorithm is ChaCha20Poly1305Engine) {
+							((ChaCha20Poly1305Engine)symmetricAlgorithm).G(paramValue.C());
 						}
 					} else if (paramName.J("Salsa20Algorithm")) {
-						if(bew is SymmetricStreamCipher) {
-							((SymmetricStreamCipher)bew).SetStreamOffset(paramValue.v());
+						if(symmetricAlgorithm is SymmetricStreamCipher) {
+							((SymmetricStreamCipher)symmetricAlgorithm).SetStreamOffset(paramValue.v());
 						}
 					} else if (paramName.J("SalsaRounds")) {
-						if(bew is SymmetricStreamCipher) {
-							((SymmetricStreamCipher)bew).SetRounds(paramValue.v());
+						if(symmetricAlgorithm is SymmetricStreamCipher) {
+							((SymmetricStreamCipher)symmetricAlgorithm).SetRounds(paramValue.v());
 						}
 					} else if (paramName.J("TeaRounds")) {
-						if(bew is TeaEngine) {
-							((TeaEngine)bew).D(paramValue.v());
-						} else if(bew is XteaEngine) {
-							((XteaEngine)bew).o(paramValue.v());
+						if(symmetricAlgorithm is TeaEngine) {
+							((TeaEngine)symmetricAlgorithm).D(paramValue.v());
+						} else if(symmetricAlgorithm is XteaEngine) {
+							((XteaEngine)symmetricAlgorithm).o(paramValue.v());
 						}
 					} else if (paramName.J("XTEAAlgorithm")) {
-						if(bew is XteaEngine) {
-							((XteaEngine)bew).b(paramValue.v());
+						if(symmetricAlgorithm is XteaEngine) {
+							((XteaEngine)symmetricAlgorithm).b(paramValue.v());
 						}
 					} else if (paramName.J("BlockSize")) {
 						// BlockSize is applied immediately, before the key and IV are set.
-						bew.BlockSize = paramValue.v();
+						symmetricAlgorithm.BlockSize = paramValue.v();
 					} else if (paramName.J("FeedbackSize")) {
 						feedbackSize = paramValue.v();
 					}
 				}
 			}
 
-			((CipherBase)bew).SetKey(key); // key
+			((CipherBase)symmetricAlgorithm).SetKey(key); // key
 			if (iv.Length != 0) { // iv
-				((CipherBase)bew).SetIV(iv);
+				((CipherBase)symmetricAlgorithm).SetIV(iv);
 			}
 
 			//set rest of algo parameters
-			if (feedbackSize > 0) bew.FeedbackSize = feedbackSize; //block/feedback size
+			if (feedbackSize > 0) symmetricAlgorithm.FeedbackSize = feedbackSize; //block/feedback size
 			// A zero mode or padding value keeps the algorithm's default instead of overwriting
 			// it.
-			if (mode > 0) bew.Mode = mode; // mode
-			if (padding > 0) bew.Padding = padding; // padding
+			if (mode > 0) symmetricAlgorithm.Mode = mode; // mode
+			if (padding > 0) symmetricAlgorithm.Padding = padding; // padding
 
 			//create a primitive wrapper
-			m = decrypt;
+			decrypting = decrypt;
 			// The transform is created only after the key, IV, mode, padding and feedback size are
 			// set, so it picks all of them up.
-			if (m) {
-				bex = bew.CreateDecryptor();
+			if (decrypting) {
+				cryptoTransform = symmetricAlgorithm.CreateDecryptor();
 			} else {
-				bex = bew.CreateEncryptor();
+				cryptoTransform = symmetricAlgorithm.CreateEncryptor();
 			}
 			
 			//we may need to initiate additional algorithm-specific properties
-			if(bex is AesCmacCtrTransform) {
+			if(cryptoTransform is AesCmacCtrTransform) {
 				// A tweak or data-unit length of zero or less leaves the transform's defaults
 				// unchanged.
 				if(AESXTSInitialTweak>0) {
-					((AesCmacCtrTransform)bex).SetCounter(AESXTSInitialTweak);
+					((AesCmacCtrTransform)cryptoTransform).SetCounter(AESXTSInitialTweak);
 				}
 				if(AESXTSDataUnitLength>0) {
-					((AesCmacCtrTransform)bex).SetStreamBlockSize(AESXTSDataUnitLength);
+					((AesCmacCtrTransform)cryptoTransform).SetStreamBlockSize(AESXTSDataUnitLength);
 				}
 			}
 		}

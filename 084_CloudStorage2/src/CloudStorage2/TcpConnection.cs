@@ -544,7 +544,7 @@ namespace CloudStorage2 {
                         BytesSent += sent;
                         offset += sent;
                         count -= sent;
-                        WindowStartTime = Clock.o();
+                        WindowStartTime = Clock.MonotonicMilliseconds();
                         WindowBytes += sent;
                         if (!blocking) {
                             break;
@@ -719,7 +719,7 @@ namespace CloudStorage2 {
                     // start port of 512 + 234 = 746.
                     if (localPort == 0 && ((SocketConnection)this).IsReady()) {
                         bool bound = false;
-                        int port = 512 + (int)(Clock.o() % 300L);
+                        int port = 512 + (int)(Clock.MonotonicMilliseconds() % 300L);
                         while (!bound && port < 1000) {
                             try {
                                 ActiveSocket.Bind(new IPEndPoint(localAddress, port));

@@ -40,36 +40,36 @@ namespace CloudStorage2
 		{
 			// Each property branch answers a read when e.R() is true and otherwise applies the
 			// value; a handled write falls through and returns an empty string.
-			if (e.o("BindExclusively"))
+			if (e.HasName("BindExclusively"))
 			{
-				if (e.R())
+				if (e.IsQuery())
 				{
 					return IsExclusive().ToString();
 				}
-				SetExclusive(e.y());
+				SetExclusive(e.AsBool());
 			}
-			else if (e.o("ShareLocalPort"))
+			else if (e.HasName("ShareLocalPort"))
 			{
-				if (e.R())
+				if (e.IsQuery())
 				{
 					// ShareLocalPort is the inverse view of the same exclusive flag, so reading
 					// one always mirrors the other.
 					return (IsExclusive() ? "false" : "true");
 				}
-				SetExclusive(!e.y());
+				SetExclusive(!e.AsBool());
 			}
-			else if (e.o("ServerSocketHandle") && e.R())
+			else if (e.HasName("ServerSocketHandle") && e.IsQuery())
 			{
 				// An empty string means no server socket is currently open.
 				return ((serverSocket != null && serverSocket.Handle != IntPtr.Zero) ? serverSocket.Handle.ToString() : "");
 			}
-			else if (e.o("UseBackgroundThread"))
+			else if (e.HasName("UseBackgroundThread"))
 			{
-				if (e.R())
+				if (e.IsQuery())
 				{
 					return bgthread.ToString();
 				}
-				bgthread = e.y();
+				bgthread = e.AsBool();
 			}
 			else
 			{

@@ -18,7 +18,7 @@ namespace CloudStorage2
 
             pendingState.UpdateHashAlgorithm();
 
-            CipherSuite2 suite = pendingState.ClientKeyState.L;
+            CipherSuite2 suite = pendingState.ClientKeyState.CurrentSuite;
             // zeroKey serves three roles: the HMAC key for the early secret, the fallback PSK, and
             // the input keying material for the final secret.
             byte[] zeroKey = new byte[suite.GetMacLength()];
@@ -513,8 +513,8 @@ namespace CloudStorage2
 
         private void RestoreSessionKeys(TlsConnectionState state)
         {
-            state.ClientKeyState.y(state.ClientKeyState.L.GetSuiteId());
-            state.ServerKeyState.y(state.ServerKeyState.L.GetSuiteId());
+            state.ClientKeyState.y(state.ClientKeyState.CurrentSuite.GetSuiteId());
+            state.ServerKeyState.y(state.ServerKeyState.CurrentSuite.GetSuiteId());
             state.EncryptWithClientKeys(state.ServerWriteIv, state.ClientMacKey);
             state.DecryptWithServerKeys(state.ServerMacKey, state.PskIdentity);
             state.SetMacKeyPair(state.ClientMacKey, state.PskIdentity);
@@ -551,10 +551,10 @@ namespace CloudStorage2
             else
             {
                 byte[] hash = state.ComputeFinishedHash(messages);
-                CipherSuite2 suite = state.ServerKeyState.L;
+                CipherSuite2 suite = state.ServerKeyState.CurrentSuite;
                 // This falls back to the client suite when the server key state has no suite.
                 if (suite == null)
-                    suite = state.ClientKeyState.L;
+                    suite = state.ClientKeyState.CurrentSuite;
                 return this.activeState.DecryptPremasterSecret(secret, label, hash, suite.GetSecurityLevel());
             }
         }
@@ -699,7 +699,7 @@ namespace CloudStorage2
             }
             // Key exchange kinds 14 and 13 take the local key from the certificate's EC key, not
             // from an ephemeral one. The key must be set before the secret is computed.
-            if (pendingState.ClientKeyState.L.GetKeyExchangeKind() == 14 || pendingState.ClientKeyState.L.GetKeyExchangeKind() == 13)
+            if (pendingState.ClientKeyState.CurrentSuite.GetKeyExchangeKind() == 14 || pendingState.ClientKeyState.CurrentSuite.GetKeyExchangeKind() == 13)
             {
                 EcParams certificateKey = (EcParams)CertificateIssuer.ExtractEcKey(this.certificateSource);
                 ((EcdhKeyAgreement)(object)pendingState.CipherContext).SetEccKey(certificateKey);

@@ -75,7 +75,7 @@ namespace CloudStorage2
 			PacketBuffer random = new PacketBuffer();
 			// The local random is 4 bytes of Unix time in seconds plus 28 random bytes, 32 bytes
 			// in all.
-			random.WriteUInt32(Clock.o() / 1000L); // Unix timestamp
+			random.WriteUInt32(Clock.MonotonicMilliseconds() / 1000L); // Unix timestamp
 			random.WriteBytes(CryptoEngine.GenerateRandomBytes(28));
 			// Client mode stores it in SessionId and server mode in MasterSecret;
 			// ComputeMasterSecret and DeriveKeys rely on this placement.

@@ -311,7 +311,7 @@ namespace CloudStorage2
 
 			private bool HasNamedSuite()
 			{
-				return !Server.pendingState.ClientKeyState.L.IsAnonymous();
+				return !Server.pendingState.ClientKeyState.CurrentSuite.IsAnonymous();
 			}
 
 			private bool AfterKeyUpdate()

@@ -336,7 +336,7 @@ namespace CloudStorage2 {
 
 		public CipherSuite2 GetCurrentCipherInfo() {
 			// Throws if no state is active yet.
-			return activeState.ClientKeyState.L;
+			return activeState.ClientKeyState.CurrentSuite;
 		}
 
 		public byte[] GetClientWriteKey() {
@@ -459,7 +459,7 @@ namespace CloudStorage2 {
 				// The negotiated key exchange is published before the host sees the certificate.
 				// TLS 1.3 reads it from activeState and earlier versions read it from
 				// pendingState.
-				string keyExchange = isTls13 ? TlsConstants.GetGroupName(activeState.CipherContext.GetRequestedSize()) : pendingState.ClientKeyState.L.GetKeyExchangeName();
+				string keyExchange = isTls13 ? TlsConstants.GetGroupName(activeState.CipherContext.GetRequestedSize()) : pendingState.ClientKeyState.CurrentSuite.GetKeyExchangeName();
 				NetHelpers.SyncSet((System.Collections.IDictionary)sslParameters, (object)"SSLNegotiatedKeyExchange", (object)keyExchange);
 				// The host gets a one-element array preset to accept only when status equals
 				// NullVersionValue. It can overturn that decision by changing the element.
@@ -699,7 +699,7 @@ namespace CloudStorage2 {
 				ReadVectorList(reader, 2, 2, 2, extensionTypes, extensionValues);
 				// A TLS 1.3 ticket carries lifetime, age-add, nonce, ticket and extensions. The
 				// extensions are parsed but not stored, and resumableSession must already be set.
-				resumableSession.Populate(activeState.ClientRandom, activeState.ServerWriteKey, ticket, lifetime, ageAdd, nonce, serverName2, activeState.ClientKeyState.L.GetSuiteId());
+				resumableSession.Populate(activeState.ClientRandom, activeState.ServerWriteKey, ticket, lifetime, ageAdd, nonce, serverName2, activeState.ClientKeyState.CurrentSuite.GetSuiteId());
 			} else {
 				long lifetime = reader.ReadInteger(4);
 				byte[] ticket = reader.ReadBytes(reader.ReadInt16());
@@ -971,7 +971,7 @@ namespace CloudStorage2 {
 			} else if (keyAlgorithm == 3) {
 				// The certificate's EC curve code picks exactly one ECDSA scheme id: 0 keeps 1027,
 				// 1 keeps 1283 and 2 keeps 1539. Any other curve code yields no schemes.
-				int curve = ((EcParams)CertificateIssuer.ExtractEcKey(certificate)).bgr;
+				int curve = ((EcParams)CertificateIssuer.ExtractEcKey(certificate)).curveId;
 				for (int i = 0; i < ids.Length; i++) {
 					int id = ids[i];
 					if (curve == 0 && id == 1027) {
@@ -986,7 +986,7 @@ namespace CloudStorage2 {
 				// The Edwards key's curve code selects one id: 3 keeps 2055 and 4 keeps 2056.
 				// Other key algorithm codes, including 0 for a null certificate, return an empty
 				// list.
-				int curve = ((EcParams)CertificateIssuer.ExtractEdKey(certificate)).bgr;
+				int curve = ((EcParams)CertificateIssuer.ExtractEdKey(certificate)).curveId;
 				for (int i = 0; i < ids.Length; i++) {
 					int id = ids[i];
 					if (curve == 3 && id == 2055) {

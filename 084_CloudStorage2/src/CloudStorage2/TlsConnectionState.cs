@@ -451,7 +451,7 @@ namespace CloudStorage2 {
 				{
 					key = (EcParams)CertificateIssuer.ExtractEcKey(certificate, true);
 				}
-				if (key.W())
+				if (key.HasPrivateKey())
 				{
 					return CryptoHelpers.SignDataWithParameters(key, data, hashName, false, null, 0, true);
 				}

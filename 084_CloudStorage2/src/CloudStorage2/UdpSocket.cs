@@ -104,11 +104,11 @@ namespace CloudStorage2
 
         protected internal override string ApplyConfigProperty(ConfigEntry entry)
         {
-            if (entry.o("MaxPacketSize") || entry.o("MaxMessageSize"))
+            if (entry.HasName("MaxPacketSize") || entry.HasName("MaxMessageSize"))
             {
-                if (!entry.R())
+                if (!entry.IsQuery())
                 {
-                    this.SetMaxPacketSize(entry.C());
+                    this.SetMaxPacketSize(entry.AsInt());
                     return "";
                 }
                 else
@@ -116,11 +116,11 @@ namespace CloudStorage2
                     return GetMaxPacketSize().ToString() ?? "";
                 }
             }
-            else if (entry.o("InBufferSize"))
+            else if (entry.HasName("InBufferSize"))
             {
-                if (!entry.R())
+                if (!entry.IsQuery())
                 {
-                    this.SetInBufferSize(entry.C());
+                    this.SetInBufferSize(entry.AsInt());
                     return "";
                 }
                 else
@@ -128,11 +128,11 @@ namespace CloudStorage2
                     return GetInBufferSize().ToString() ?? "";
                 }
             }
-            else if (entry.o("OutBufferSize"))
+            else if (entry.HasName("OutBufferSize"))
             {
-                if (!entry.R())
+                if (!entry.IsQuery())
                 {
-                    this.SetOutBufferSize(entry.C());
+                    this.SetOutBufferSize(entry.AsInt());
                     return "";
                 }
                 else
@@ -140,11 +140,11 @@ namespace CloudStorage2
                     return GetOutBufferSize().ToString() ?? "";
                 }
             }
-            else if (entry.o("AbsoluteTimeout"))
+            else if (entry.HasName("AbsoluteTimeout"))
             {
-                if (!entry.R())
+                if (!entry.IsQuery())
                 {
-                    this.SetAbsoluteTimeout(entry.y());
+                    this.SetAbsoluteTimeout(entry.AsBool());
                     return "";
                 }
                 else
@@ -152,22 +152,22 @@ namespace CloudStorage2
                     return IsAbsoluteTimeout().ToString() ?? "";
                 }
             }
-            else if (entry.o("TimeToLive"))
+            else if (entry.HasName("TimeToLive"))
             {
-                if (entry.R())
+                if (entry.IsQuery())
                 {
                     return HasStatus().ToString() ?? "";
                 }
                 else
                 {
-                    this.SetTimeToLive(entry.C());
+                    this.SetTimeToLive(entry.AsInt());
                 }
             }
-            else if (entry.o("QOSFlags"))
+            else if (entry.HasName("QOSFlags"))
             {
-                if (!entry.R())
+                if (!entry.IsQuery())
                 {
-                    this.SetTypeOfService(entry.C());
+                    this.SetTypeOfService(entry.AsInt());
                     return "";
                 }
                 else
@@ -175,11 +175,11 @@ namespace CloudStorage2
                     return GetTimeoutSeconds().ToString() ?? "";
                 }
             }
-            else if (entry.o("ShareLocalPort"))
+            else if (entry.HasName("ShareLocalPort"))
             {
-                if (!entry.R())
+                if (!entry.IsQuery())
                 {
-                    this.SetShareLocalPort(entry.y());
+                    this.SetShareLocalPort(entry.AsBool());
                     return "";
                 }
                 else
@@ -187,11 +187,11 @@ namespace CloudStorage2
                     return GetShareLocalPort().ToString() ?? "";
                 }
             }
-            else if (entry.o("SocketHandle"))
+            else if (entry.HasName("SocketHandle"))
             {
-                if (!entry.R())
+                if (!entry.IsQuery())
                 {
-                    this.SetSocket(entry.W());
+                    this.SetSocket(entry.Value());
                     return "";
                 }
                 else
@@ -199,132 +199,132 @@ namespace CloudStorage2
                     return this.GetSocket()?.ToString() ?? "";
                 }
             }
-            else if (entry.o("UseIPv6"))
+            else if (entry.HasName("UseIPv6"))
             {
-                if (entry.R())
+                if (entry.IsQuery())
                 {
                     return this.UseIPv6.ToString() ?? "";
                 }
-                else if (entry.W().Trim().Equals(2.ToString() ?? ""))
+                else if (entry.Value().Trim().Equals(2.ToString() ?? ""))
                 {
                     UseIPv6 = true;
                     IPv6Mode = 2;
                 }
                 else
                 {
-                    UseIPv6 = entry.y();
+                    UseIPv6 = entry.AsBool();
                     IPv6Mode = UseIPv6 ? 1 : 0;
                 }
             }
-            else if (entry.o("QOSTrafficType"))
+            else if (entry.HasName("QOSTrafficType"))
             {
-                if (entry.R())
+                if (entry.IsQuery())
                 {
                     return TrafficType.ToString() ?? "";
                 }
                 else if (!CryptoBase.IsWindowsPlatform()) throw new CryptoException(702, "QOSTrafficType is not supported on this operating system.");
-                else if (ByteArrayHelper.dh(entry.W(), "BestEffort")) TrafficType = 0;
-                else if (ByteArrayHelper.dh(entry.W(), "Background")) TrafficType = 1;
-                else if (ByteArrayHelper.dh(entry.W(), "ExcellentEffort")) TrafficType = 2;
-                else if (ByteArrayHelper.dh(entry.W(), "AudioVideo")) TrafficType = 3;
-                else if (ByteArrayHelper.dh(entry.W(), "Voice")) TrafficType = 4;
-                else if (ByteArrayHelper.dh(entry.W(), "Control")) TrafficType = 5;
-                else TrafficType = (short)entry.C();
+                else if (ByteArrayHelper.dh(entry.Value(), "BestEffort")) TrafficType = 0;
+                else if (ByteArrayHelper.dh(entry.Value(), "Background")) TrafficType = 1;
+                else if (ByteArrayHelper.dh(entry.Value(), "ExcellentEffort")) TrafficType = 2;
+                else if (ByteArrayHelper.dh(entry.Value(), "AudioVideo")) TrafficType = 3;
+                else if (ByteArrayHelper.dh(entry.Value(), "Voice")) TrafficType = 4;
+                else if (ByteArrayHelper.dh(entry.Value(), "Control")) TrafficType = 5;
+                else TrafficType = (short)entry.AsInt();
             }
-            else if (entry.o("CaptureIPPacketInfo"))
+            else if (entry.HasName("CaptureIPPacketInfo"))
             {
-                if (entry.R())
+                if (entry.IsQuery())
                 {
                     return capturePacketInfo ? "True" : "False";
                 }
                 else
                 {
-                    capturePacketInfo = entry.y();
+                    capturePacketInfo = entry.AsBool();
                 }
             }
-            else if (entry.o("DestinationAddress"))
+            else if (entry.HasName("DestinationAddress"))
             {
-                if (entry.R())
+                if (entry.IsQuery())
                 {
                     return destinationAddress == null ? "" : destinationAddress.ToString();
                 }
             }
-            else if (entry.o(""))
+            else if (entry.HasName(""))
             {
-                if (entry.R())
+                if (entry.IsQuery())
                 {
                     return DscpValue.ToString() ?? "";
                 }
                 else if (!CryptoBase.IsWindowsPlatform()) throw new CryptoException(702, "QOSDSCPValue is not supported on this operating system.");
                 else
                 {
-                    DscpValue = entry.C();
+                    DscpValue = entry.AsInt();
                 }
             }
-            else if (entry.o("LocalHost"))
+            else if (entry.HasName("LocalHost"))
             {
-                if (entry.R())
+                if (entry.IsQuery())
                 {
                     return GetLocalHostAddress();
                 }
                 else
                 {
-                    this.SetLocalHost(entry.W());
+                    this.SetLocalHost(entry.Value());
                 }
             }
-            else if (entry.o("LocalPort"))
+            else if (entry.HasName("LocalPort"))
             {
-                if (entry.R())
+                if (entry.IsQuery())
                 {
                     return GetLocalPort().ToString() ?? "";
                 }
                 else
                 {
-                    this.SetLocalPort(entry.C());
+                    this.SetLocalPort(entry.AsInt());
                 }
             }
-            else if (entry.o("LogLevel"))
+            else if (entry.HasName("LogLevel"))
             {
-                if (entry.R())
+                if (entry.IsQuery())
                 {
                     return this.GetLogLevel().ToString() ?? "";
                 }
                 else
                 {
-                    this.SetLogLevel(entry.C());
+                    this.SetLogLevel(entry.AsInt());
                 }
             }
-            else if (entry.o("AddressFamily"))
+            else if (entry.HasName("AddressFamily"))
             {
-                if (entry.R())
+                if (entry.IsQuery())
                 {
                     return ((int)this.addressFamily).ToString() ?? "";
                 }
                 else
                 {
-                    this.addressFamily = (System.Net.Sockets.AddressFamily)entry.C();
+                    this.addressFamily = (System.Net.Sockets.AddressFamily)entry.AsInt();
                 }
             }
-            else if (entry.o("DontFragment"))
+            else if (entry.HasName("DontFragment"))
             {
-                if (entry.R())
+                if (entry.IsQuery())
                 {
                     return DontFragment ? "True" : "False";
                 }
                 else
                 {
-                    DontFragment = entry.y();
+                    DontFragment = entry.AsBool();
                 }
             }
-            else if (entry.o("DelayHostResolution"))
+            else if (entry.HasName("DelayHostResolution"))
             {
-                if (entry.R())
+                if (entry.IsQuery())
                 {
                     return DelayHostResolution ? "True" : "False";
                 }
                 else
                 {
-                    DelayHostResolution = entry.y();
+                    DelayHostResolution = entry.AsBool();
                 }
             }
             else

@@ -83,54 +83,54 @@ namespace CloudStorage2
 		/// </summary>
 		protected internal override string ApplyConfigProperty(ConfigEntry request)
 		{
-			if (request.o("XChildCount"))
+			if (request.HasName("XChildCount"))
 			{
-				if (request.R()) return GetCodePageMode().ToString() ?? "";
+				if (request.IsQuery()) return GetCodePageMode().ToString() ?? "";
 			}
 			else
-			if (request.o("XChildName"))
+			if (request.HasName("XChildName"))
 			{
-				if (request.R())
+				if (request.IsQuery())
 				{
-					int index = request.o();
+					int index = request.Index();
 					// An index outside 0 to count-1 returns "" instead of throwing.
 					if (index >= 0 && index < GetCodePageMode()) return ((XmlNode)IsSynchronizeEvents()[index]).R();
 				}
 			}
 			else
-			if (request.o("XChildXText"))
+			if (request.HasName("XChildXText"))
 			{
-				if (request.R())
+				if (request.IsQuery())
 				{
-					int index = request.o();
+					int index = request.Index();
 					if (index >= 0 && index < GetCodePageMode()) return ((XmlNode)IsSynchronizeEvents()[index]).X();
 				}
 			}
 			else
-			if (request.o("XElement"))
+			if (request.HasName("XElement"))
 			{
-				if (request.R()) return this.GetThreadCulture();
+				if (request.IsQuery()) return this.GetThreadCulture();
 			}
 			else
-			if (request.o("XParent"))
+			if (request.HasName("XParent"))
 			{
-				if (request.R()) return this.GetError();
+				if (request.IsQuery()) return this.GetError();
 			}
 			else
-			if (request.o("XPath"))
+			if (request.HasName("XPath"))
 			{
-				if (request.R()) return IsAbsoluteTimeout();
-				SetPath(request.W());
+				if (request.IsQuery()) return IsAbsoluteTimeout();
+				SetPath(request.Value());
 			}
 			else
-			if (request.o("XSubTree"))
+			if (request.HasName("XSubTree"))
 			{
-				if (request.R()) return this.GetSyncRoot();
+				if (request.IsQuery()) return this.GetSyncRoot();
 			}
 			else
-			if (request.o("XText"))
+			if (request.HasName("XText"))
 			{
-				if (request.R()) return this.GetTimeoutSeconds();
+				if (request.IsQuery()) return this.GetTimeoutSeconds();
 			}
 			else
 			{

@@ -707,7 +707,7 @@ namespace CloudStorage2 {
                 SetCharset(encodingName);
                 // The reader starts after the bytes already consumed by DetectEncodingAsync, which
                 // were parsed from the header.
-                StreamReader reader = Clock.y((Stream)stream, GetCharset());
+                StreamReader reader = Clock.OpenReader((Stream)stream, GetCharset());
                 char[] buffer = new char[0x1000];
                 int count = 0;
                 while ((count = await reader.ReadAsync(buffer, 0, buffer.Length)) > 0) {

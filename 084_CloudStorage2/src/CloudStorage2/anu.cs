@@ -321,7 +321,7 @@ namespace CloudStorage2
 
 			algorithm.oY();
 			algorithm.tO("1.2.840.10045.2.1");
-			algorithm.tO(Curve.M());
+			algorithm.tO(Curve.CurveOid());
 		
 			Asn1Builder keyData = new Asn1Builder();
 
@@ -331,15 +331,15 @@ namespace CloudStorage2
 			keyData.tt(1);
 
 
-			keyData.G(Curve.F, 4);
+			keyData.G(Curve.privateValue, 4);
 
 
 			// The public point goes in [1] (0xa1) as a BIT STRING, but only when both of the
 			// curve's coordinate arrays are non-null and non-empty. Otherwise the field is left
 			// out.
-			if ((Curve.ovy != null && Curve.O != null && Curve.ovy.Length > 0 && Curve.O.Length > 0))
+			if ((Curve.publicX != null && Curve.publicY != null && Curve.publicX.Length > 0 && Curve.publicY.Length > 0))
 			{
-				byte[] point = Curve.n(false);
+				byte[] point = Curve.EncodePublicPoint(false);
 				Asn1Builder publicKey = new Asn1Builder();
 				publicKey.tN(0xa1);
 				publicKey.C(point, 3);

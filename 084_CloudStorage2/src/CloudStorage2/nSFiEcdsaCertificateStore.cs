@@ -36,14 +36,14 @@ namespace CloudStorage2
     {
       EcPublicKeyInfo pki = new EcPublicKeyInfo();
       pki.Curve = new EcCurveInfo();
-      pki.Curve.H(this.curveOid);
+      pki.Curve.SelectCurve(this.curveOid);
       // Each coordinate is passed through EcCurveInfo.W together with the curve's R() value before
       // encoding.
-      pki.Curve.F = EcCurveInfo.W(this.PrivateValue.X(), pki.Curve.R());
+      pki.Curve.privateValue = EcCurveInfo.ResizeBigEndian(this.PrivateValue.X(), pki.Curve.FieldSize());
       // PublicX and PublicY must be set here; a key built from the private value alone fails this
       // call.
-      pki.Curve.ovy = EcCurveInfo.W(PublicX.X(), pki.Curve.R());
-      pki.Curve.O = EcCurveInfo.W(this.PublicY.X(), pki.Curve.R());
+      pki.Curve.publicX = EcCurveInfo.ResizeBigEndian(PublicX.X(), pki.Curve.FieldSize());
+      pki.Curve.publicY = EcCurveInfo.ResizeBigEndian(this.PublicY.X(), pki.Curve.FieldSize());
       byte[] encoded = pki.GetEncoded();
       return encoded;
     }

@@ -112,17 +112,17 @@ base.ResetConnectionState();
 this.Initialize();
 }
 protected internal override string ApplyConfigProperty(ConfigEntry entry) {
-if (entry.o("CreatePermission")) {
-if (entry.R()) return createPermission.R();
-createPermission.K(entry.W());
+if (entry.HasName("CreatePermission")) {
+if (entry.IsQuery()) return createPermission.R();
+createPermission.K(entry.Value());
 } else {
-if (entry.o("HomeDir") && entry.R()) {
+if (entry.HasName("HomeDir") && entry.IsQuery()) {
 GetHomeDirectory(qsy);
 return qsy.R();
 }
-if (entry.o("RecursiveDelete")) {
-if (entry.R()) return recursiveDelete ? "True" : "False";
-recursiveDelete = entry.y();
+if (entry.HasName("RecursiveDelete")) {
+if (entry.IsQuery()) return recursiveDelete ? "True" : "False";
+recursiveDelete = entry.AsBool();
 } else {
 return base.ApplyConfigProperty(entry);
 }

@@ -34,7 +34,7 @@ namespace nsoftware.async.CloudStorage {
         try {
           // The caller's token is handed over only once the guard is held, so a cancellation
           // applies to this call alone.
-          obj.e(cancellationToken);
+          obj.UseCancellationToken(cancellationToken);
           return await obj.H(fileName, mimeType);
       } catch (CloudStorage2.CodecException e) {
         ex = e;
@@ -47,7 +47,7 @@ namespace nsoftware.async.CloudStorage {
       } finally {
           // The token is set back to CancellationToken.None on every exit path, so a later call
           // cannot be cancelled by a token left over from this one.
-          obj.e(System.Threading.CancellationToken.None);
+          obj.UseCancellationToken(System.Threading.CancellationToken.None);
           // The release uses the same disposed check as the wait, so a slot is released only when
           // one was taken.
           if (!disposed) UploadFileGuard.Release();
@@ -78,14 +78,14 @@ namespace nsoftware.async.CloudStorage {
         // to this operation run one at a time.
         if (!disposed) await UpdateSharedDriveGuard.WaitAsync(cancellationToken);
         try {
-          obj.e(cancellationToken);
+          obj.UseCancellationToken(cancellationToken);
           await obj.t(sharedDriveId, newName, setRestrictions, unsetRestrictions);
       } catch (CloudStorage2.CodecException e) {
         ex = e;
         CheckCancelException(ex);
         throw new CloudStorageException(ex, "GoogleDrive");
       } finally {
-          obj.e(System.Threading.CancellationToken.None);
+          obj.UseCancellationToken(System.Threading.CancellationToken.None);
           if (!disposed) UpdateSharedDriveGuard.Release();
         }
       } catch (System.Exception) {
@@ -111,14 +111,14 @@ namespace nsoftware.async.CloudStorage {
         // to this operation run one at a time.
         if (!disposed) await UpdateSharedDriveMemberGuard.WaitAsync(cancellationToken);
         try {
-          obj.e(cancellationToken);
+          obj.UseCancellationToken(cancellationToken);
           await obj.f(sharedDriveId, permissionId, role);
       } catch (CloudStorage2.CodecException e) {
         ex = e;
         CheckCancelException(ex);
         throw new CloudStorageException(ex, "GoogleDrive");
       } finally {
-          obj.e(System.Threading.CancellationToken.None);
+          obj.UseCancellationToken(System.Threading.CancellationToken.None);
           if (!disposed) UpdateSharedDriveMemberGuard.Release();
         }
       } catch (System.Exception) {
@@ -142,14 +142,14 @@ namespace nsoftware.async.CloudStorage {
         // to this operation run one at a time.
         if (!disposed) await TrashResourceGuard.WaitAsync(cancellationToken);
         try {
-          obj.e(cancellationToken);
+          obj.UseCancellationToken(cancellationToken);
           await obj.ad(resourceId);
       } catch (CloudStorage2.CodecException e) {
         ex = e;
         CheckCancelException(ex);
         throw new CloudStorageException(ex, "GoogleDrive");
       } finally {
-          obj.e(System.Threading.CancellationToken.None);
+          obj.UseCancellationToken(System.Threading.CancellationToken.None);
           if (!disposed) TrashResourceGuard.Release();
         }
       } catch (System.Exception) {
@@ -173,14 +173,14 @@ namespace nsoftware.async.CloudStorage {
         // to this operation run one at a time.
         if (!disposed) await UpdatePermissionsGuard.WaitAsync(cancellationToken);
         try {
-          obj.e(cancellationToken);
+          obj.UseCancellationToken(cancellationToken);
           await obj.ab(resourceId);
       } catch (CloudStorage2.CodecException e) {
         ex = e;
         CheckCancelException(ex);
         throw new CloudStorageException(ex, "GoogleDrive");
       } finally {
-          obj.e(System.Threading.CancellationToken.None);
+          obj.UseCancellationToken(System.Threading.CancellationToken.None);
           if (!disposed) UpdatePermissionsGuard.Release();
         }
       } catch (System.Exception) {
@@ -204,14 +204,14 @@ namespace nsoftware.async.CloudStorage {
         // to this operation run one at a time.
         if (!disposed) await UpdateResourceGuard.WaitAsync(cancellationToken);
         try {
-          obj.e(cancellationToken);
+          obj.UseCancellationToken(cancellationToken);
           await obj.aH(resourceId);
       } catch (CloudStorage2.CodecException e) {
         ex = e;
         CheckCancelException(ex);
         throw new CloudStorageException(ex, "GoogleDrive");
       } finally {
-          obj.e(System.Threading.CancellationToken.None);
+          obj.UseCancellationToken(System.Threading.CancellationToken.None);
           if (!disposed) UpdateResourceGuard.Release();
         }
       } catch (System.Exception) {

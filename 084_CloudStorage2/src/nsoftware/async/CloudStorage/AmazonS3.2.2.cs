@@ -30,7 +30,7 @@ namespace nsoftware.@async.CloudStorage {
 			// acquired. The guard serializes calls to this method only.
 			if (!disposed) await AddMetadataGuard.WaitAsync(cancellationToken);
 			try {
-				obj.e(cancellationToken);
+				obj.UseCancellationToken(cancellationToken);
 				await obj.a(name, value);
 			}
 			catch (CodecException ex) {
@@ -40,7 +40,7 @@ namespace nsoftware.@async.CloudStorage {
 			finally {
 				// The token is cleared before the guard is released, so the next waiter starts
 				// with None stored on obj.
-				obj.e(CancellationToken.None);
+				obj.UseCancellationToken(CancellationToken.None);
 				// Released only under the same not-disposed condition that was checked before the
 				// wait.
 				if (!disposed) AddMetadataGuard.Release();
@@ -58,7 +58,7 @@ namespace nsoftware.@async.CloudStorage {
 			// AddQueryParam calls are serialized by this guard.
 			if (!disposed) await AddQueryParamGuard.WaitAsync(cancellationToken);
 			try {
-				obj.e(cancellationToken);
+				obj.UseCancellationToken(cancellationToken);
 				await obj.M(name, value);
 			}
 			catch (CodecException ex) {
@@ -67,7 +67,7 @@ namespace nsoftware.@async.CloudStorage {
 			}
 			finally {
 				// The token is reset before the next waiter is let in.
-				obj.e(CancellationToken.None);
+				obj.UseCancellationToken(CancellationToken.None);
 				// Matches the not-disposed condition checked before the wait.
 				if (!disposed) AddQueryParamGuard.Release();
 			}
@@ -84,7 +84,7 @@ namespace nsoftware.@async.CloudStorage {
 			// held.
 			if (!disposed) await AbortMultipartUploadGuard.WaitAsync(cancellationToken);
 			try {
-				obj.e(cancellationToken);
+				obj.UseCancellationToken(cancellationToken);
 				// Needs both the object name and the upload id from StartMultipartUpload.
 				await obj.J(objectName, uploadId);
 			}
@@ -94,7 +94,7 @@ namespace nsoftware.@async.CloudStorage {
 			}
 			finally {
 				// The token is cleared first, then the guard is released.
-				obj.e(CancellationToken.None);
+				obj.UseCancellationToken(CancellationToken.None);
 				if (!disposed) AbortMultipartUploadGuard.Release();
 			}
 		}
@@ -110,7 +110,7 @@ namespace nsoftware.@async.CloudStorage {
 			// Waiting outside the try block means a cancelled wait never triggers a Release.
 			if (!disposed) await AppendObjectGuard.WaitAsync(cancellationToken);
 			try {
-				obj.e(cancellationToken);
+				obj.UseCancellationToken(cancellationToken);
 				// Per the remarks, Data or DataFile must be set before this call.
 				await obj.oU(objectName);
 			}
@@ -120,7 +120,7 @@ namespace nsoftware.@async.CloudStorage {
 			}
 			finally {
 				// The token is reset before the guard is released.
-				obj.e(CancellationToken.None);
+				obj.UseCancellationToken(CancellationToken.None);
 				if (!disposed) AppendObjectGuard.Release();
 			}
 		}
@@ -134,7 +134,7 @@ namespace nsoftware.@async.CloudStorage {
 			// Waiting outside the try block means a cancelled wait never triggers a Release.
 			if (!disposed) await BucketExistsGuard.WaitAsync(cancellationToken);
 			try {
-				obj.e(cancellationToken);
+				obj.UseCancellationToken(cancellationToken);
 				// The result is returned directly. The bucket checked is the one set on the
 				// component.
 				bool retval = await obj.nO();
@@ -147,7 +147,7 @@ namespace nsoftware.@async.CloudStorage {
 			finally {
 				// This runs after the return as well, so the guard is always released on the
 				// normal path.
-				obj.e(CancellationToken.None);
+				obj.UseCancellationToken(CancellationToken.None);
 				if (!disposed) BucketExistsGuard.Release();
 			}
 		}
@@ -162,7 +162,7 @@ namespace nsoftware.@async.CloudStorage {
 			// Waiting outside the try block means a cancelled wait never triggers a Release.
 			if (!disposed) await CheckVersioningEnabledGuard.WaitAsync(cancellationToken);
 			try {
-				obj.e(cancellationToken);
+				obj.UseCancellationToken(cancellationToken);
 				// Per the remarks, a missing container raises an error rather than returning
 				// false.
 				bool retval = await obj.nG();
@@ -174,7 +174,7 @@ namespace nsoftware.@async.CloudStorage {
 			}
 			finally {
 				// The token is cleared, then the guard is released.
-				obj.e(CancellationToken.None);
+				obj.UseCancellationToken(CancellationToken.None);
 				if (!disposed) CheckVersioningEnabledGuard.Release();
 			}
 		}

@@ -39,7 +39,7 @@ namespace nsoftware.@async.CloudStorage {
                     // The caller's token is handed over only after the gate is held. A token given
                     // to a call still waiting in the queue never replaces the one of the call now
                     // running.
-                    obj.e(cancellationToken);
+                    obj.UseCancellationToken(cancellationToken);
                     // ConfigureAwait(false) lets the rest of the method continue off the captured
                     // Windows Forms context. The earlier await on the gate still resumes on that
                     // context.
@@ -48,7 +48,7 @@ namespace nsoftware.@async.CloudStorage {
                     // This is reset to CancellationToken.None on every exit, including a throw. A
                     // later call, or work done outside these methods, never sees a token from a
                     // finished call.
-                    obj.e(CancellationToken.None);
+                    obj.UseCancellationToken(CancellationToken.None);
                     // This is the only Release for this gate. Each method has its own
                     // SemaphoreSlim, so calls of the same kind run one at a time, while calls of
                     // different kinds can still overlap.
@@ -86,12 +86,12 @@ namespace nsoftware.@async.CloudStorage {
                 // above.
                 if (!disposed) await ConfigGuard.WaitAsync(cancellationToken);
                 try {
-                    obj.e(cancellationToken);
+                    obj.UseCancellationToken(cancellationToken);
                     // The result is returned from inside the try, so the finally block resets the
                     // token and frees the gate before the caller gets the string.
                     return await obj.k(configurationString).ConfigureAwait(false);
                 } finally {
-                    obj.e(CancellationToken.None);
+                    obj.UseCancellationToken(CancellationToken.None);
                     if (!disposed) ConfigGuard.Release();
                 }
             } catch (CodecException ex) {
@@ -116,10 +116,10 @@ namespace nsoftware.@async.CloudStorage {
             try {
                 if (!disposed) await CopyObjectGuard.WaitAsync(cancellationToken);
                 try {
-                    obj.e(cancellationToken);
+                    obj.UseCancellationToken(cancellationToken);
                     await obj.S(srcObjectName, destBucket, destObjectName).ConfigureAwait(false);
                 } finally {
-                    obj.e(CancellationToken.None);
+                    obj.UseCancellationToken(CancellationToken.None);
                     if (!disposed) CopyObjectGuard.Release();
                 }
             } catch (CodecException ex) {
@@ -145,12 +145,12 @@ namespace nsoftware.@async.CloudStorage {
             try {
                 if (!disposed) await CopyPartGuard.WaitAsync(cancellationToken);
                 try {
-                    obj.e(cancellationToken);
+                    obj.UseCancellationToken(cancellationToken);
                     // destPartNumber and destUploadId go through unchanged. Any range check on the
                     // part number happens inside the call.
                     await obj.D(srcObjectName, destBucket, destObjectName, destPartNumber, destUploadId).ConfigureAwait(false);
                 } finally {
-                    obj.e(CancellationToken.None);
+                    obj.UseCancellationToken(CancellationToken.None);
                     if (!disposed) CopyPartGuard.Release();
                 }
             } catch (CodecException ex) {
@@ -169,10 +169,10 @@ namespace nsoftware.@async.CloudStorage {
             try {
                 if (!disposed) await CreateBucketGuard.WaitAsync(cancellationToken);
                 try {
-                    obj.e(cancellationToken);
+                    obj.UseCancellationToken(cancellationToken);
                     await obj.nL().ConfigureAwait(false);
                 } finally {
-                    obj.e(CancellationToken.None);
+                    obj.UseCancellationToken(CancellationToken.None);
                     if (!disposed) CreateBucketGuard.Release();
                 }
             } catch (CodecException ex) {
@@ -194,10 +194,10 @@ namespace nsoftware.@async.CloudStorage {
             try {
                 if (!disposed) await CreateObjectGuard.WaitAsync(cancellationToken);
                 try {
-                    obj.e(cancellationToken);
+                    obj.UseCancellationToken(cancellationToken);
                     await obj.oG(objectName).ConfigureAwait(false);
                 } finally {
-                    obj.e(CancellationToken.None);
+                    obj.UseCancellationToken(CancellationToken.None);
                     if (!disposed) CreateObjectGuard.Release();
                 }
             } catch (CodecException ex) {
@@ -215,10 +215,10 @@ namespace nsoftware.@async.CloudStorage {
             try {
                 if (!disposed) await DeleteBucketGuard.WaitAsync(cancellationToken);
                 try {
-                    obj.e(cancellationToken);
+                    obj.UseCancellationToken(cancellationToken);
                     await obj.nR().ConfigureAwait(false);
                 } finally {
-                    obj.e(CancellationToken.None);
+                    obj.UseCancellationToken(CancellationToken.None);
                     if (!disposed) DeleteBucketGuard.Release();
                 }
             } catch (CodecException ex) {
@@ -240,10 +240,10 @@ namespace nsoftware.@async.CloudStorage {
             try {
                 if (!disposed) await DeleteObjectGuard.WaitAsync(cancellationToken);
                 try {
-                    obj.e(cancellationToken);
+                    obj.UseCancellationToken(cancellationToken);
                     await obj.ol(objectName).ConfigureAwait(false);
                 } finally {
-                    obj.e(CancellationToken.None);
+                    obj.UseCancellationToken(CancellationToken.None);
                     if (!disposed) DeleteObjectGuard.Release();
                 }
             } catch (CodecException ex) {
@@ -260,10 +260,10 @@ namespace nsoftware.@async.CloudStorage {
             try {
                 if (!disposed) await DisableVersioningGuard.WaitAsync(cancellationToken);
                 try {
-                    obj.e(cancellationToken);
+                    obj.UseCancellationToken(cancellationToken);
                     await obj.nE().ConfigureAwait(false);
                 } finally {
-                    obj.e(CancellationToken.None);
+                    obj.UseCancellationToken(CancellationToken.None);
                     if (!disposed) DisableVersioningGuard.Release();
                 }
             } catch (CodecException ex) {
@@ -282,10 +282,10 @@ namespace nsoftware.@async.CloudStorage {
                 // other operations, and they do not block it.
                 if (!disposed) await DoEventsGuard.WaitAsync(cancellationToken);
                 try {
-                    obj.e(cancellationToken);
+                    obj.UseCancellationToken(cancellationToken);
                     await obj.Y().ConfigureAwait(false);
                 } finally {
-                    obj.e(CancellationToken.None);
+                    obj.UseCancellationToken(CancellationToken.None);
                     if (!disposed) DoEventsGuard.Release();
                 }
             } catch (CodecException ex) {

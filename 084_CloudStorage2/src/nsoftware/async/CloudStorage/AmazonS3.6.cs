@@ -22,7 +22,7 @@ namespace nsoftware.@async.CloudStorage {
         if (!disposed) { await EnableVersioningGuard.WaitAsync(cancellationToken); guardHeld = true; }
         // The caller's token is handed to obj only after the guard is held. This way a waiting
         // call never replaces the token of the call that is running.
-        obj.e(cancellationToken);
+        obj.UseCancellationToken(cancellationToken);
         await obj.nw();
       }
       catch (CodecException e) {
@@ -37,7 +37,7 @@ namespace nsoftware.@async.CloudStorage {
       finally {
         // Once the guard is held, the token is reset on every exit path: success, failure or
         // cancellation. Otherwise a later call could still observe this call's token.
-        if (guardHeld) obj.e(CancellationToken.None);
+        if (guardHeld) obj.UseCancellationToken(CancellationToken.None);
         // Once the component is disposed, the guard is neither awaited nor released, so acquire
         // and release stay skipped together.
         if (guardHeld && !disposed) EnableVersioningGuard.Release();
@@ -54,7 +54,7 @@ namespace nsoftware.@async.CloudStorage {
       bool guardHeld = false;
       try {
         if (!disposed) { await GetBucketLocationGuard.WaitAsync(cancellationToken); guardHeld = true; }
-        obj.e(cancellationToken);
+        obj.UseCancellationToken(cancellationToken);
         string result = await obj.nZ();
         return result;
       }
@@ -64,7 +64,7 @@ namespace nsoftware.@async.CloudStorage {
         throw new CloudStorageException(caughtException, "AmazonS3");
       }
       finally {
-        if (guardHeld) obj.e(CancellationToken.None);
+        if (guardHeld) obj.UseCancellationToken(CancellationToken.None);
         if (guardHeld && !disposed) GetBucketLocationGuard.Release();
       }
     }
@@ -78,7 +78,7 @@ namespace nsoftware.@async.CloudStorage {
       bool guardHeld = false;
       try {
         if (!disposed) { await GetLinkGuard.WaitAsync(cancellationToken); guardHeld = true; }
-        obj.e(cancellationToken);
+        obj.UseCancellationToken(cancellationToken);
         string result = await obj.Q(objectName, expires);
         return result;
       }
@@ -88,7 +88,7 @@ namespace nsoftware.@async.CloudStorage {
         throw new CloudStorageException(caughtException, "AmazonS3");
       }
       finally {
-        if (guardHeld) obj.e(CancellationToken.None);
+        if (guardHeld) obj.UseCancellationToken(CancellationToken.None);
         if (guardHeld && !disposed) GetLinkGuard.Release();
       }
     }
@@ -99,7 +99,7 @@ namespace nsoftware.@async.CloudStorage {
       bool guardHeld = false;
       try {
         if (!disposed) { await GetObjectGuard.WaitAsync(cancellationToken); guardHeld = true; }
-        obj.e(cancellationToken);
+        obj.UseCancellationToken(cancellationToken);
         await obj.oS(objectName);
       }
       catch (CodecException e) {
@@ -108,7 +108,7 @@ namespace nsoftware.@async.CloudStorage {
         throw new CloudStorageException(caughtException, "AmazonS3");
       }
       finally {
-        if (guardHeld) obj.e(CancellationToken.None);
+        if (guardHeld) obj.UseCancellationToken(CancellationToken.None);
         if (guardHeld && !disposed) GetObjectGuard.Release();
       }
     }
@@ -119,7 +119,7 @@ namespace nsoftware.@async.CloudStorage {
       bool guardHeld = false;
       try {
         if (!disposed) { await GetObjectInfoGuard.WaitAsync(cancellationToken); guardHeld = true; }
-        obj.e(cancellationToken);
+        obj.UseCancellationToken(cancellationToken);
         await obj.oX(objectName);
       }
       catch (CodecException e) {
@@ -128,7 +128,7 @@ namespace nsoftware.@async.CloudStorage {
         throw new CloudStorageException(caughtException, "AmazonS3");
       }
       finally {
-        if (guardHeld) obj.e(CancellationToken.None);
+        if (guardHeld) obj.UseCancellationToken(CancellationToken.None);
         if (guardHeld && !disposed) GetObjectInfoGuard.Release();
       }
     }
@@ -139,7 +139,7 @@ namespace nsoftware.@async.CloudStorage {
       bool guardHeld = false;
       try {
         if (!disposed) { await GetTorrentGuard.WaitAsync(cancellationToken); guardHeld = true; }
-        obj.e(cancellationToken);
+        obj.UseCancellationToken(cancellationToken);
         await obj.ot(objectName);
       }
       catch (CodecException e) {
@@ -148,7 +148,7 @@ namespace nsoftware.@async.CloudStorage {
         throw new CloudStorageException(caughtException, "AmazonS3");
       }
       finally {
-        if (guardHeld) obj.e(CancellationToken.None);
+        if (guardHeld) obj.UseCancellationToken(CancellationToken.None);
         if (guardHeld && !disposed) GetTorrentGuard.Release();
       }
     }
@@ -163,7 +163,7 @@ namespace nsoftware.@async.CloudStorage {
       bool guardHeld = false;
       try {
         if (!disposed) { await InterruptGuard.WaitAsync(cancellationToken); guardHeld = true; }
-        obj.e(cancellationToken);
+        obj.UseCancellationToken(cancellationToken);
         await obj.px();
       }
       catch (CodecException e) {
@@ -172,7 +172,7 @@ namespace nsoftware.@async.CloudStorage {
         throw new CloudStorageException(caughtException, "AmazonS3");
       }
       finally {
-        if (guardHeld) obj.e(CancellationToken.None);
+        if (guardHeld) obj.UseCancellationToken(CancellationToken.None);
         if (guardHeld && !disposed) InterruptGuard.Release();
       }
     }
@@ -183,7 +183,7 @@ namespace nsoftware.@async.CloudStorage {
       bool guardHeld = false;
       try {
         if (!disposed) { await ListBucketsGuard.WaitAsync(cancellationToken); guardHeld = true; }
-        obj.e(cancellationToken);
+        obj.UseCancellationToken(cancellationToken);
         await obj.yA();
       }
       catch (CodecException e) {
@@ -192,7 +192,7 @@ namespace nsoftware.@async.CloudStorage {
         throw new CloudStorageException(caughtException, "AmazonS3");
       }
       finally {
-        if (guardHeld) obj.e(CancellationToken.None);
+        if (guardHeld) obj.UseCancellationToken(CancellationToken.None);
         if (guardHeld && !disposed) ListBucketsGuard.Release();
       }
     }
@@ -203,7 +203,7 @@ namespace nsoftware.@async.CloudStorage {
       bool guardHeld = false;
       try {
         if (!disposed) { await ListMultipartUploadsGuard.WaitAsync(cancellationToken); guardHeld = true; }
-        obj.e(cancellationToken);
+        obj.UseCancellationToken(cancellationToken);
         await obj.yn();
       }
       catch (CodecException e) {
@@ -212,7 +212,7 @@ namespace nsoftware.@async.CloudStorage {
         throw new CloudStorageException(caughtException, "AmazonS3");
       }
       finally {
-        if (guardHeld) obj.e(CancellationToken.None);
+        if (guardHeld) obj.UseCancellationToken(CancellationToken.None);
         if (guardHeld && !disposed) ListMultipartUploadsGuard.Release();
       }
     }
@@ -223,7 +223,7 @@ namespace nsoftware.@async.CloudStorage {
       bool guardHeld = false;
       try {
         if (!disposed) { await ListObjectsGuard.WaitAsync(cancellationToken); guardHeld = true; }
-        obj.e(cancellationToken);
+        obj.UseCancellationToken(cancellationToken);
         await obj.yy();
       }
       catch (CodecException e) {
@@ -232,7 +232,7 @@ namespace nsoftware.@async.CloudStorage {
         throw new CloudStorageException(caughtException, "AmazonS3");
       }
       finally {
-        if (guardHeld) obj.e(CancellationToken.None);
+        if (guardHeld) obj.UseCancellationToken(CancellationToken.None);
         if (guardHeld && !disposed) ListObjectsGuard.Release();
       }
     }

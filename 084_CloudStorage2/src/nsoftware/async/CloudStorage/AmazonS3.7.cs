@@ -23,7 +23,7 @@ namespace nsoftware.async.CloudStorage {
 
 			// The token is handed to obj for this call only. Cancellation reaches the underlying
 			// work only through this call.
-			obj.e(cancellationToken);
+			obj.UseCancellationToken(cancellationToken);
 			await obj.f(objectName, uploadId);
 		} catch (CodecException ex) {
 			// A cancellation surfaces from obj as a CodecException. It is checked first so that it
@@ -35,7 +35,7 @@ namespace nsoftware.async.CloudStorage {
 		} finally {
 			// A default token replaces the caller's. A later call without a token is then not
 			// cancelled by this one, even when it failed.
-			if (guardHeld) obj.e(new CancellationToken());
+			if (guardHeld) obj.UseCancellationToken(new CancellationToken());
 			// The guard is released only while the component is not disposed, matching the skipped
 			// wait above.
 			if (guardHeld && !disposed) ListPartsGuard.Release();
@@ -48,13 +48,13 @@ namespace nsoftware.async.CloudStorage {
 		try {
 			if (!disposed) { await ListVersionsGuard.WaitAsync(cancellationToken); guardHeld = true; }
 
-			obj.e(cancellationToken);
+			obj.UseCancellationToken(cancellationToken);
 			await obj.yd();
 		} catch (CodecException ex) {
 			CheckCancelException(ex);
 			throw new CloudStorageException(ex, "AmazonS3");
 		} finally {
-			if (guardHeld) obj.e(new CancellationToken());
+			if (guardHeld) obj.UseCancellationToken(new CancellationToken());
 			if (guardHeld && !disposed) ListVersionsGuard.Release();
 		}
     }
@@ -65,13 +65,13 @@ namespace nsoftware.async.CloudStorage {
 		try {
 			if (!disposed) { await ResetGuard.WaitAsync(cancellationToken); guardHeld = true; }
 
-			obj.e(cancellationToken);
+			obj.UseCancellationToken(cancellationToken);
 			await obj.pj();
 		} catch (CodecException ex) {
 			CheckCancelException(ex);
 			throw new CloudStorageException(ex, "AmazonS3");
 		} finally {
-			if (guardHeld) obj.e(new CancellationToken());
+			if (guardHeld) obj.UseCancellationToken(new CancellationToken());
 			if (guardHeld && !disposed) ResetGuard.Release();
 		}
     }
@@ -82,13 +82,13 @@ namespace nsoftware.async.CloudStorage {
 		try {
 			if (!disposed) { await ResetHeadersGuard.WaitAsync(cancellationToken); guardHeld = true; }
 
-			obj.e(cancellationToken);
+			obj.UseCancellationToken(cancellationToken);
 			await obj.xT();
 		} catch (CodecException ex) {
 			CheckCancelException(ex);
 			throw new CloudStorageException(ex, "AmazonS3");
 		} finally {
-			if (guardHeld) obj.e(new CancellationToken());
+			if (guardHeld) obj.UseCancellationToken(new CancellationToken());
 			if (guardHeld && !disposed) ResetHeadersGuard.Release();
 		}
     }
@@ -99,13 +99,13 @@ namespace nsoftware.async.CloudStorage {
 		try {
 			if (!disposed) { await SendCustomRequestGuard.WaitAsync(cancellationToken); guardHeld = true; }
 
-			obj.e(cancellationToken);
+			obj.UseCancellationToken(cancellationToken);
 			await obj.K(httpMethod, objectName, requestBody);
 		} catch (CodecException ex) {
 			CheckCancelException(ex);
 			throw new CloudStorageException(ex, "AmazonS3");
 		} finally {
-			if (guardHeld) obj.e(new CancellationToken());
+			if (guardHeld) obj.UseCancellationToken(new CancellationToken());
 			if (guardHeld && !disposed) SendCustomRequestGuard.Release();
 		}
     }
@@ -116,7 +116,7 @@ namespace nsoftware.async.CloudStorage {
 		try {
 			if (!disposed) { await SetDownloadStreamGuard.WaitAsync(cancellationToken); guardHeld = true; }
 
-			obj.e(cancellationToken);
+			obj.UseCancellationToken(cancellationToken);
 			// The stream must really be a ContentStream. Otherwise the cast throws
 			// InvalidCastException, which is not a CodecException and so reaches the caller
 			// unwrapped.
@@ -125,7 +125,7 @@ namespace nsoftware.async.CloudStorage {
 			CheckCancelException(ex);
 			throw new CloudStorageException(ex, "AmazonS3");
 		} finally {
-			if (guardHeld) obj.e(new CancellationToken());
+			if (guardHeld) obj.UseCancellationToken(new CancellationToken());
 			if (guardHeld && !disposed) SetDownloadStreamGuard.Release();
 		}
     }
@@ -136,13 +136,13 @@ namespace nsoftware.async.CloudStorage {
 		try {
 			if (!disposed) { await SetUploadStreamGuard.WaitAsync(cancellationToken); guardHeld = true; }
 
-			obj.e(cancellationToken);
+			obj.UseCancellationToken(cancellationToken);
 			await obj.gl((ContentStream)uploadStream);
 		} catch (CodecException ex) {
 			CheckCancelException(ex);
 			throw new CloudStorageException(ex, "AmazonS3");
 		} finally {
-			if (guardHeld) obj.e(new CancellationToken());
+			if (guardHeld) obj.UseCancellationToken(new CancellationToken());
 			if (guardHeld && !disposed) SetUploadStreamGuard.Release();
 		}
     }
@@ -158,7 +158,7 @@ namespace nsoftware.async.CloudStorage {
 		try {
 			if (!disposed) { await StartMultipartUploadGuard.WaitAsync(cancellationToken); guardHeld = true; }
 
-			obj.e(cancellationToken);
+			obj.UseCancellationToken(cancellationToken);
 			retVal = 
 			await obj.oA(objectName);
 			return retVal;
@@ -166,7 +166,7 @@ namespace nsoftware.async.CloudStorage {
 			CheckCancelException(ex);
 			throw new CloudStorageException(ex, "AmazonS3");
 		} finally {
-			if (guardHeld) obj.e(new CancellationToken());
+			if (guardHeld) obj.UseCancellationToken(new CancellationToken());
 			if (guardHeld && !disposed) StartMultipartUploadGuard.Release();
 		}
     }
@@ -177,13 +177,13 @@ namespace nsoftware.async.CloudStorage {
 		try {
 			if (!disposed) { await UpdateBucketACLGuard.WaitAsync(cancellationToken); guardHeld = true; }
 
-			obj.e(cancellationToken);
+			obj.UseCancellationToken(cancellationToken);
 			await obj.yH();
 		} catch (CodecException ex) {
 			CheckCancelException(ex);
 			throw new CloudStorageException(ex, "AmazonS3");
 		} finally {
-			if (guardHeld) obj.e(new CancellationToken());
+			if (guardHeld) obj.UseCancellationToken(new CancellationToken());
 			if (guardHeld && !disposed) UpdateBucketACLGuard.Release();
 		}
     }
@@ -194,13 +194,13 @@ namespace nsoftware.async.CloudStorage {
 		try {
 			if (!disposed) { await UpdateObjectACLGuard.WaitAsync(cancellationToken); guardHeld = true; }
 
-			obj.e(cancellationToken);
+			obj.UseCancellationToken(cancellationToken);
 			await obj.oH(objectName);
 		} catch (CodecException ex) {
 			CheckCancelException(ex);
 			throw new CloudStorageException(ex, "AmazonS3");
 		} finally {
-			if (guardHeld) obj.e(new CancellationToken());
+			if (guardHeld) obj.UseCancellationToken(new CancellationToken());
 			if (guardHeld && !disposed) UpdateObjectACLGuard.Release();
 		}
     }
@@ -211,7 +211,7 @@ namespace nsoftware.async.CloudStorage {
 		try {
 			if (!disposed) { await UploadPartGuard.WaitAsync(cancellationToken); guardHeld = true; }
 
-			obj.e(cancellationToken);
+			obj.UseCancellationToken(cancellationToken);
 			// partNumber and uploadId are passed through unchecked. Any validation happens inside
 			// obj.D, and its failures arrive wrapped as CloudStorageException.
 			await obj.D(objectName, partNumber, uploadId);
@@ -219,7 +219,7 @@ namespace nsoftware.async.CloudStorage {
 			CheckCancelException(ex);
 			throw new CloudStorageException(ex, "AmazonS3");
 		} finally {
-			if (guardHeld) obj.e(new CancellationToken());
+			if (guardHeld) obj.UseCancellationToken(new CancellationToken());
 			if (guardHeld && !disposed) UploadPartGuard.Release();
 		}
     }

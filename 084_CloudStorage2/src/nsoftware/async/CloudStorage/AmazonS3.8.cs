@@ -55,7 +55,7 @@ namespace nsoftware.async.CloudStorage {
 								}
 								// The caller's token is attached before the upload starts, and the
 								// finally block resets it to None afterwards.
-								Owner.obj.e(cancellationToken);
+								Owner.obj.UseCancellationToken(cancellationToken);
 								uploadAwaiter = Owner.obj.D(objectName, partNumber, uploadId).GetAwaiter();
 								if (!uploadAwaiter.IsCompleted) {
 									State = state = 1;
@@ -82,7 +82,7 @@ namespace nsoftware.async.CloudStorage {
 						// Only then are the token reset and the guard released, so each successful
 						// wait is paired with exactly one release.
 						if (state < 0) {
-							Owner.obj.e(CancellationToken.None);
+							Owner.obj.UseCancellationToken(CancellationToken.None);
 							if (!Owner.disposed) Owner.UploadPartGuard.Release();
 						}
 					}

@@ -23,7 +23,7 @@ namespace nsoftware.@async.CloudStorage {
         if (!disposed) { await AbortCopyGuard.WaitAsync(cancellationToken); mustRelease = true; }
         // The token is handed to obj just for this call, so a cancellation requested during the
         // request reaches the running operation.
-        obj.e(cancellationToken);
+        obj.UseCancellationToken(cancellationToken);
         await obj.AbortCopyAsync(destBlob, copyId);
       }
       catch (CodecException __ex) {
@@ -36,7 +36,7 @@ namespace nsoftware.@async.CloudStorage {
       finally {
         // The token is cleared even on failure, so a later call cannot be cancelled by a token
         // that belongs to this one.
-        if (mustRelease) obj.e(CancellationToken.None);
+        if (mustRelease) obj.UseCancellationToken(CancellationToken.None);
         // The release uses the same disposed test as the wait. This keeps the guard's count
         // balanced when the component is still live.
         if (mustRelease && !disposed) AbortCopyGuard.Release();
@@ -56,7 +56,7 @@ namespace nsoftware.@async.CloudStorage {
         // Every method guarded by AuthorizeGuard queues here. A long upload therefore delays a
         // lease call made on the same instance.
         if (!disposed) { await AuthorizeGuard.WaitAsync(cancellationToken); mustRelease = true; }
-        obj.e(cancellationToken);
+        obj.UseCancellationToken(cancellationToken);
         await obj.LeaseBlobAsync(blob, leaseAction, newLeaseId, duration);
       }
       catch (CodecException __ex) {
@@ -64,7 +64,7 @@ namespace nsoftware.@async.CloudStorage {
         throw (new CloudStorageException(__ex, "AzureBlob"));
       }
       finally {
-        if (mustRelease) obj.e(CancellationToken.None);
+        if (mustRelease) obj.UseCancellationToken(CancellationToken.None);
         if (mustRelease && !disposed) AuthorizeGuard.Release();
       }
       return;
@@ -87,7 +87,7 @@ namespace nsoftware.@async.CloudStorage {
       bool mustRelease = false;
       try {
         if (!disposed) { await AuthorizeGuard.WaitAsync(cancellationToken); mustRelease = true; }
-        obj.e(cancellationToken);
+        obj.UseCancellationToken(cancellationToken);
         await obj.ListBlobsAsync();
       }
       catch (CodecException __ex) {
@@ -95,7 +95,7 @@ namespace nsoftware.@async.CloudStorage {
         throw (new CloudStorageException(__ex, "AzureBlob"));
       }
       finally {
-        if (mustRelease) obj.e(CancellationToken.None);
+        if (mustRelease) obj.UseCancellationToken(CancellationToken.None);
         if (mustRelease && !disposed) AuthorizeGuard.Release();
       }
       return;
@@ -110,7 +110,7 @@ namespace nsoftware.@async.CloudStorage {
       bool mustRelease = false;
       try {
         if (!disposed) { await AuthorizeGuard.WaitAsync(cancellationToken); mustRelease = true; }
-        obj.e(cancellationToken);
+        obj.UseCancellationToken(cancellationToken);
         await obj.ListBlocksAsync(blockBlob, blockListType);
       }
       catch (CodecException __ex) {
@@ -118,7 +118,7 @@ namespace nsoftware.@async.CloudStorage {
         throw (new CloudStorageException(__ex, "AzureBlob"));
       }
       finally {
-        if (mustRelease) obj.e(CancellationToken.None);
+        if (mustRelease) obj.UseCancellationToken(CancellationToken.None);
         if (mustRelease && !disposed) AuthorizeGuard.Release();
       }
       return;
@@ -133,7 +133,7 @@ namespace nsoftware.@async.CloudStorage {
       bool mustRelease = false;
       try {
         if (!disposed) { await AuthorizeGuard.WaitAsync(cancellationToken); mustRelease = true; }
-        obj.e(cancellationToken);
+        obj.UseCancellationToken(cancellationToken);
         await obj.ListContainersAsync();
       }
       catch (CodecException __ex) {
@@ -141,7 +141,7 @@ namespace nsoftware.@async.CloudStorage {
         throw (new CloudStorageException(__ex, "AzureBlob"));
       }
       finally {
-        if (mustRelease) obj.e(CancellationToken.None);
+        if (mustRelease) obj.UseCancellationToken(CancellationToken.None);
         if (mustRelease && !disposed) AuthorizeGuard.Release();
       }
       return;
@@ -156,7 +156,7 @@ namespace nsoftware.@async.CloudStorage {
       bool mustRelease = false;
       try {
         if (!disposed) { await AuthorizeGuard.WaitAsync(cancellationToken); mustRelease = true; }
-        obj.e(cancellationToken);
+        obj.UseCancellationToken(cancellationToken);
         await obj.ListPageRangesAsync(pageBlob);
       }
       catch (CodecException __ex) {
@@ -164,7 +164,7 @@ namespace nsoftware.@async.CloudStorage {
         throw (new CloudStorageException(__ex, "AzureBlob"));
       }
       finally {
-        if (mustRelease) obj.e(CancellationToken.None);
+        if (mustRelease) obj.UseCancellationToken(CancellationToken.None);
         if (mustRelease && !disposed) AuthorizeGuard.Release();
       }
       return;
@@ -179,7 +179,7 @@ namespace nsoftware.@async.CloudStorage {
       bool mustRelease = false;
       try {
         if (!disposed) { await AuthorizeGuard.WaitAsync(cancellationToken); mustRelease = true; }
-        obj.e(cancellationToken);
+        obj.UseCancellationToken(cancellationToken);
         // The value from obj is returned inside the try, so the finally block still clears the
         // token and releases the guard before the caller sees the result.
         var resultValue = await obj.PutBlockAsync(blockBlob, blockId);
@@ -190,7 +190,7 @@ namespace nsoftware.@async.CloudStorage {
         throw (new CloudStorageException(__ex, "AzureBlob"));
       }
       finally {
-        if (mustRelease) obj.e(CancellationToken.None);
+        if (mustRelease) obj.UseCancellationToken(CancellationToken.None);
         if (mustRelease && !disposed) AuthorizeGuard.Release();
       }
     }
@@ -204,7 +204,7 @@ namespace nsoftware.@async.CloudStorage {
       bool mustRelease = false;
       try {
         if (!disposed) { await AuthorizeGuard.WaitAsync(cancellationToken); mustRelease = true; }
-        obj.e(cancellationToken);
+        obj.UseCancellationToken(cancellationToken);
         await obj.PutBlockListAsync(blockBlob, blockList);
       }
       catch (CodecException __ex) {
@@ -212,7 +212,7 @@ namespace nsoftware.@async.CloudStorage {
         throw (new CloudStorageException(__ex, "AzureBlob"));
       }
       finally {
-        if (mustRelease) obj.e(CancellationToken.None);
+        if (mustRelease) obj.UseCancellationToken(CancellationToken.None);
         if (mustRelease && !disposed) AuthorizeGuard.Release();
       }
       return;
@@ -230,7 +230,7 @@ namespace nsoftware.@async.CloudStorage {
       bool mustRelease = false;
       try {
         if (!disposed) { await AuthorizeGuard.WaitAsync(cancellationToken); mustRelease = true; }
-        obj.e(cancellationToken);
+        obj.UseCancellationToken(cancellationToken);
         await obj.PutPagesAsync(pageBlob, writeOffset);
       }
       catch (CodecException __ex) {
@@ -238,7 +238,7 @@ namespace nsoftware.@async.CloudStorage {
         throw (new CloudStorageException(__ex, "AzureBlob"));
       }
       finally {
-        if (mustRelease) obj.e(CancellationToken.None);
+        if (mustRelease) obj.UseCancellationToken(CancellationToken.None);
         if (mustRelease && !disposed) AuthorizeGuard.Release();
       }
       return;
@@ -256,7 +256,7 @@ namespace nsoftware.@async.CloudStorage {
       RTKCheck();
       try {
         // There is no semaphore wait, so the token here can only cancel the reset itself.
-        obj.e(cancellationToken);
+        obj.UseCancellationToken(cancellationToken);
         await obj.ResetAsync();
       }
       catch (CodecException __ex) {
@@ -264,7 +264,7 @@ namespace nsoftware.@async.CloudStorage {
         throw (new CloudStorageException(__ex, "AzureBlob"));
       }
       finally {
-        obj.e(CancellationToken.None);
+        obj.UseCancellationToken(CancellationToken.None);
       }
       return;
     }
@@ -282,7 +282,7 @@ namespace nsoftware.@async.CloudStorage {
       bool mustRelease = false;
       try {
         if (!disposed) { await AuthorizeGuard.WaitAsync(cancellationToken); mustRelease = true; }
-        obj.e(cancellationToken);
+        obj.UseCancellationToken(cancellationToken);
         await obj.SendCustomRequestAsync(httpMethod, blob, requestBody);
       }
       catch (CodecException __ex) {
@@ -290,7 +290,7 @@ namespace nsoftware.@async.CloudStorage {
         throw (new CloudStorageException(__ex, "AzureBlob"));
       }
       finally {
-        if (mustRelease) obj.e(CancellationToken.None);
+        if (mustRelease) obj.UseCancellationToken(CancellationToken.None);
         if (mustRelease && !disposed) AuthorizeGuard.Release();
       }
       return;
@@ -305,7 +305,7 @@ namespace nsoftware.@async.CloudStorage {
       bool mustRelease = false;
       try {
         if (!disposed) { await AuthorizeGuard.WaitAsync(cancellationToken); mustRelease = true; }
-        obj.e(cancellationToken);
+        obj.UseCancellationToken(cancellationToken);
         await obj.SetContainerACL(publicAccess);
       }
       catch (CodecException __ex) {
@@ -313,7 +313,7 @@ namespace nsoftware.@async.CloudStorage {
         throw (new CloudStorageException(__ex, "AzureBlob"));
       }
       finally {
-        if (mustRelease) obj.e(CancellationToken.None);
+        if (mustRelease) obj.UseCancellationToken(CancellationToken.None);
         if (mustRelease && !disposed) AuthorizeGuard.Release();
       }
       return;
@@ -332,7 +332,7 @@ namespace nsoftware.@async.CloudStorage {
       bool mustRelease = false;
       try {
         if (!disposed) { await AuthorizeGuard.WaitAsync(cancellationToken); mustRelease = true; }
-        obj.e(cancellationToken);
+        obj.UseCancellationToken(cancellationToken);
         await obj.SetInputStreamAsync((ContentStream)downloadStream);
       }
       catch (CodecException __ex) {
@@ -340,7 +340,7 @@ namespace nsoftware.@async.CloudStorage {
         throw (new CloudStorageException(__ex, "AzureBlob"));
       }
       finally {
-        if (mustRelease) obj.e(CancellationToken.None);
+        if (mustRelease) obj.UseCancellationToken(CancellationToken.None);
         if (mustRelease && !disposed) AuthorizeGuard.Release();
       }
       return;
@@ -359,7 +359,7 @@ namespace nsoftware.@async.CloudStorage {
       bool mustRelease = false;
       try {
         if (!disposed) { await AuthorizeGuard.WaitAsync(cancellationToken); mustRelease = true; }
-        obj.e(cancellationToken);
+        obj.UseCancellationToken(cancellationToken);
         await obj.SetOutputStreamAsync((ContentStream)uploadStream);
       }
       catch (CodecException __ex) {
@@ -367,7 +367,7 @@ namespace nsoftware.@async.CloudStorage {
         throw (new CloudStorageException(__ex, "AzureBlob"));
       }
       finally {
-        if (mustRelease) obj.e(CancellationToken.None);
+        if (mustRelease) obj.UseCancellationToken(CancellationToken.None);
         if (mustRelease && !disposed) AuthorizeGuard.Release();
       }
       return;
@@ -382,7 +382,7 @@ namespace nsoftware.@async.CloudStorage {
       bool mustRelease = false;
       try {
         if (!disposed) { await AuthorizeGuard.WaitAsync(cancellationToken); mustRelease = true; }
-        obj.e(cancellationToken);
+        obj.UseCancellationToken(cancellationToken);
         await obj.UndeleteBlob(blob);
       }
       catch (CodecException __ex) {
@@ -390,7 +390,7 @@ namespace nsoftware.@async.CloudStorage {
         throw (new CloudStorageException(__ex, "AzureBlob"));
       }
       finally {
-        if (mustRelease) obj.e(CancellationToken.None);
+        if (mustRelease) obj.UseCancellationToken(CancellationToken.None);
         if (mustRelease && !disposed) AuthorizeGuard.Release();
       }
       return;
@@ -405,7 +405,7 @@ namespace nsoftware.@async.CloudStorage {
       bool mustRelease = false;
       try {
         if (!disposed) { await AuthorizeGuard.WaitAsync(cancellationToken); mustRelease = true; }
-        obj.e(cancellationToken);
+        obj.UseCancellationToken(cancellationToken);
         await obj.UndeleteContainer(container, deletedVersion);
       }
       catch (CodecException __ex) {
@@ -413,7 +413,7 @@ namespace nsoftware.@async.CloudStorage {
         throw (new CloudStorageException(__ex, "AzureBlob"));
       }
       finally {
-        if (mustRelease) obj.e(CancellationToken.None);
+        if (mustRelease) obj.UseCancellationToken(CancellationToken.None);
         if (mustRelease && !disposed) AuthorizeGuard.Release();
       }
       return;
@@ -428,7 +428,7 @@ namespace nsoftware.@async.CloudStorage {
       bool mustRelease = false;
       try {
         if (!disposed) { await AuthorizeGuard.WaitAsync(cancellationToken); mustRelease = true; }
-        obj.e(cancellationToken);
+        obj.UseCancellationToken(cancellationToken);
         await obj.UpdateBlobInfo(blob);
       }
       catch (CodecException __ex) {
@@ -436,7 +436,7 @@ namespace nsoftware.@async.CloudStorage {
         throw (new CloudStorageException(__ex, "AzureBlob"));
       }
       finally {
-        if (mustRelease) obj.e(CancellationToken.None);
+        if (mustRelease) obj.UseCancellationToken(CancellationToken.None);
         if (mustRelease && !disposed) AuthorizeGuard.Release();
       }
       return;
@@ -451,7 +451,7 @@ namespace nsoftware.@async.CloudStorage {
       bool mustRelease = false;
       try {
         if (!disposed) { await AuthorizeGuard.WaitAsync(cancellationToken); mustRelease = true; }
-        obj.e(cancellationToken);
+        obj.UseCancellationToken(cancellationToken);
         await obj.UpdateMetadata(blob);
       }
       catch (CodecException __ex) {
@@ -459,7 +459,7 @@ namespace nsoftware.@async.CloudStorage {
         throw (new CloudStorageException(__ex, "AzureBlob"));
       }
       finally {
-        if (mustRelease) obj.e(CancellationToken.None);
+        if (mustRelease) obj.UseCancellationToken(CancellationToken.None);
         if (mustRelease && !disposed) AuthorizeGuard.Release();
       }
       return;
@@ -478,7 +478,7 @@ namespace nsoftware.@async.CloudStorage {
       bool mustRelease = false;
       try {
         if (!disposed) { await AuthorizeGuard.WaitAsync(cancellationToken); mustRelease = true; }
-        obj.e(cancellationToken);
+        obj.UseCancellationToken(cancellationToken);
         await obj.UpdatePageBlob(pageBlob, newSize, sequenceNumAction, newSequenceNum);
       }
       catch (CodecException __ex) {
@@ -486,7 +486,7 @@ namespace nsoftware.@async.CloudStorage {
         throw (new CloudStorageException(__ex, "AzureBlob"));
       }
       finally {
-        if (mustRelease) obj.e(CancellationToken.None);
+        if (mustRelease) obj.UseCancellationToken(CancellationToken.None);
         if (mustRelease && !disposed) AuthorizeGuard.Release();
       }
       return;
@@ -502,7 +502,7 @@ namespace nsoftware.@async.CloudStorage {
       bool mustRelease = false;
       try {
         if (!disposed) { await AddBlockGuard.WaitAsync(cancellationToken); mustRelease = true; }
-        obj.e(cancellationToken);
+        obj.UseCancellationToken(cancellationToken);
         await obj.AddBlockAsync(id, blockListType);
       }
       catch (CodecException __ex) {
@@ -510,7 +510,7 @@ namespace nsoftware.@async.CloudStorage {
         throw (new CloudStorageException(__ex, "AzureBlob"));
       }
       finally {
-        if (mustRelease) obj.e(CancellationToken.None);
+        if (mustRelease) obj.UseCancellationToken(CancellationToken.None);
         if (mustRelease && !disposed) AddBlockGuard.Release();
       }
       return;
@@ -526,7 +526,7 @@ namespace nsoftware.@async.CloudStorage {
       bool mustRelease = false;
       try {
         if (!disposed) { await AddMetadataGuard.WaitAsync(cancellationToken); mustRelease = true; }
-        obj.e(cancellationToken);
+        obj.UseCancellationToken(cancellationToken);
         await obj.AddMetadataAsync(name, value);
       }
       catch (CodecException __ex) {
@@ -534,7 +534,7 @@ namespace nsoftware.@async.CloudStorage {
         throw (new CloudStorageException(__ex, "AzureBlob"));
       }
       finally {
-        if (mustRelease) obj.e(CancellationToken.None);
+        if (mustRelease) obj.UseCancellationToken(CancellationToken.None);
         if (mustRelease && !disposed) AddMetadataGuard.Release();
       }
       return;
@@ -550,7 +550,7 @@ namespace nsoftware.@async.CloudStorage {
       bool mustRelease = false;
       try {
         if (!disposed) { await AddQueryParamGuard.WaitAsync(cancellationToken); mustRelease = true; }
-        obj.e(cancellationToken);
+        obj.UseCancellationToken(cancellationToken);
         await obj.AddQueryParamAsync(name, value);
       }
       catch (CodecException __ex) {
@@ -558,7 +558,7 @@ namespace nsoftware.@async.CloudStorage {
         throw (new CloudStorageException(__ex, "AzureBlob"));
       }
       finally {
-        if (mustRelease) obj.e(CancellationToken.None);
+        if (mustRelease) obj.UseCancellationToken(CancellationToken.None);
         if (mustRelease && !disposed) AddQueryParamGuard.Release();
       }
       return;
@@ -574,7 +574,7 @@ namespace nsoftware.@async.CloudStorage {
       bool mustRelease = false;
       try {
         if (!disposed) { await AppendBlockGuard.WaitAsync(cancellationToken); mustRelease = true; }
-        obj.e(cancellationToken);
+        obj.UseCancellationToken(cancellationToken);
         await obj.AppendBlockAsync(appendBlob);
       }
       catch (CodecException __ex) {
@@ -582,7 +582,7 @@ namespace nsoftware.@async.CloudStorage {
         throw (new CloudStorageException(__ex, "AzureBlob"));
       }
       finally {
-        if (mustRelease) obj.e(CancellationToken.None);
+        if (mustRelease) obj.UseCancellationToken(CancellationToken.None);
         if (mustRelease && !disposed) AppendBlockGuard.Release();
       }
       return;
@@ -598,7 +598,7 @@ namespace nsoftware.@async.CloudStorage {
       bool mustRelease = false;
       try {
         if (!disposed) { await AuthorizeGuard.WaitAsync(cancellationToken); mustRelease = true; }
-        obj.e(cancellationToken);
+        obj.UseCancellationToken(cancellationToken);
         await obj.AuthorizeAsync();
       }
       catch (CodecException __ex) {
@@ -606,7 +606,7 @@ namespace nsoftware.@async.CloudStorage {
         throw (new CloudStorageException(__ex, "AzureBlob"));
       }
       finally {
-        if (mustRelease) obj.e(CancellationToken.None);
+        if (mustRelease) obj.UseCancellationToken(CancellationToken.None);
         if (mustRelease && !disposed) AuthorizeGuard.Release();
       }
       return;

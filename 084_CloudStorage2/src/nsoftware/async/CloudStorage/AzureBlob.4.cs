@@ -21,7 +21,7 @@ using System.Threading.Tasks;
 						await CalcAuthorizationGuard.WaitAsync(cancellationToken);
 						mustRelease = true;
 					}
-					obj.e(cancellationToken);
+					obj.UseCancellationToken(cancellationToken);
 					await ((HttpSession)obj).ResetAuthenticationAsync();
 				}
 				catch (CodecException ex) {
@@ -30,7 +30,7 @@ using System.Threading.Tasks;
 				}
 			}
 			finally {
-				if (mustRelease) obj.e(CancellationToken.None);
+				if (mustRelease) obj.UseCancellationToken(CancellationToken.None);
 				if (mustRelease && !disposed) { CalcAuthorizationGuard.Release(); };
 			}
 		}
@@ -45,7 +45,7 @@ using System.Threading.Tasks;
 						await ClearPagesGuard.WaitAsync(cancellationToken);
 						mustRelease = true;
 					}
-					obj.e(cancellationToken);
+					obj.UseCancellationToken(cancellationToken);
 					await obj.ClearPagesAsync(pageBlob, byteOffset, pageCount);
 				}
 				catch (CodecException ex) {
@@ -54,7 +54,7 @@ using System.Threading.Tasks;
 				}
 			}
 			finally {
-				if (mustRelease) obj.e(CancellationToken.None);
+				if (mustRelease) obj.UseCancellationToken(CancellationToken.None);
 				if (mustRelease && !disposed) { ClearPagesGuard.Release(); };
 			}
 		}
@@ -81,14 +81,14 @@ using System.Threading.Tasks;
 					await ConfigGuard.WaitAsync(cancellationToken);
 					mustRelease = true;
 				}
-				obj.e(cancellationToken);
+				obj.UseCancellationToken(cancellationToken);
 				return await obj.GetConfigValueAsync(configurationString);
 			}
 			catch (CodecException ex) {
 				CheckCancelException(ex);
 				throw new CloudStorageException(ex, "AzureBlob");
 			} finally {
-				if (mustRelease) obj.e(CancellationToken.None);
+				if (mustRelease) obj.UseCancellationToken(CancellationToken.None);
 				if (mustRelease && !disposed) { ConfigGuard.Release(); };
 			}
 		}
@@ -102,7 +102,7 @@ using System.Threading.Tasks;
 					await CopyBlobGuard.WaitAsync(cancellationToken);
 					mustRelease = true;
 				}
-				obj.e(cancellationToken);
+				obj.UseCancellationToken(cancellationToken);
 				return await obj.CopyBlobAsync(srcBlob, destBlob, destContainer);
 			}
 			catch (CodecException ex) {
@@ -110,7 +110,7 @@ using System.Threading.Tasks;
 				throw new CloudStorageException(ex, "AzureBlob");
 			}
 			finally {
-				if (mustRelease) obj.e(CancellationToken.None);
+				if (mustRelease) obj.UseCancellationToken(CancellationToken.None);
 				if (mustRelease && !disposed) { CopyBlobGuard.Release(); };
 			}
 		}
@@ -125,7 +125,7 @@ using System.Threading.Tasks;
 						await CreateBlobGuard.WaitAsync(cancellationToken);
 						mustRelease = true;
 					}
-					obj.e(cancellationToken);
+					obj.UseCancellationToken(cancellationToken);
 					await obj.CreateBlobAsync(blob, blobType, pageBlobSize);
 				}
 				catch (CodecException ex) {
@@ -134,7 +134,7 @@ using System.Threading.Tasks;
 				}
 			}
 			finally {
-				if (mustRelease) obj.e(CancellationToken.None);
+				if (mustRelease) obj.UseCancellationToken(CancellationToken.None);
 				if (mustRelease && !disposed) { CreateBlobGuard.Release(); };
 			  }
 		}
@@ -149,7 +149,7 @@ using System.Threading.Tasks;
 						await CreateContainerGuard.WaitAsync(cancellationToken);
 						mustRelease = true;
 					}
-					obj.e(cancellationToken);
+					obj.UseCancellationToken(cancellationToken);
 					await obj.CreateContainerAsync();
 				}
 				catch (CodecException ex) {
@@ -158,7 +158,7 @@ using System.Threading.Tasks;
 				}
 			}
 			finally {
-				if (mustRelease) obj.e(CancellationToken.None);
+				if (mustRelease) obj.UseCancellationToken(CancellationToken.None);
 				if (mustRelease && !disposed) { CreateContainerGuard.Release(); };
 			}
 		}
@@ -172,7 +172,7 @@ using System.Threading.Tasks;
 					await CreateSnapshotGuard.WaitAsync(cancellationToken);
 					mustRelease = true;
 				}
-				obj.e(cancellationToken);
+				obj.UseCancellationToken(cancellationToken);
 				return await obj.CreateSnapshotAsync(blob);
 			}
 			catch (CodecException ex) {
@@ -180,7 +180,7 @@ using System.Threading.Tasks;
 				throw new CloudStorageException(ex, "AzureBlob");
 			}
 			finally {
-				if (mustRelease) obj.e(CancellationToken.None);
+				if (mustRelease) obj.UseCancellationToken(CancellationToken.None);
 				if (mustRelease && !disposed) { CreateSnapshotGuard.Release(); };
 			}
 		}
@@ -195,7 +195,7 @@ using System.Threading.Tasks;
 						await DeleteBlobGuard.WaitAsync(cancellationToken);
 						mustRelease = true;
 					}
-					obj.e(cancellationToken);
+					obj.UseCancellationToken(cancellationToken);
 					await obj.DeleteBlobAsync(blob, deleteAction);
 				}
 				catch (CodecException ex) {
@@ -204,7 +204,7 @@ using System.Threading.Tasks;
 				}
 			}
 			finally {
-				if (mustRelease) obj.e(CancellationToken.None);
+				if (mustRelease) obj.UseCancellationToken(CancellationToken.None);
 				if (mustRelease && !disposed) { DeleteBlobGuard.Release(); };
 			}
 		}
@@ -219,7 +219,7 @@ using System.Threading.Tasks;
 						await DeleteContainerGuard.WaitAsync(cancellationToken);
 						mustRelease = true;
 					}
-					obj.e(cancellationToken);
+					obj.UseCancellationToken(cancellationToken);
 					await obj.DeleteContainerAsync();
 				}
 				catch (CodecException ex) {
@@ -228,7 +228,7 @@ using System.Threading.Tasks;
 				}
 			}
 			finally {
-				if (mustRelease) obj.e(CancellationToken.None);
+				if (mustRelease) obj.UseCancellationToken(CancellationToken.None);
 				if (mustRelease && !disposed) { DeleteContainerGuard.Release(); };
 			}
 		}
@@ -243,7 +243,7 @@ using System.Threading.Tasks;
 						await GetBlobGuard.WaitAsync(cancellationToken);
 						mustRelease = true;
 					}
-					obj.e(cancellationToken);
+					obj.UseCancellationToken(cancellationToken);
 					await obj.GetBlobAsync(blob);
 				}
 				catch (CodecException ex) {
@@ -252,7 +252,7 @@ using System.Threading.Tasks;
 				}
 			}
 			finally {
-				if (mustRelease) obj.e(CancellationToken.None);
+				if (mustRelease) obj.UseCancellationToken(CancellationToken.None);
 				if (mustRelease && !disposed) { GetBlobGuard.Release(); };
 			}
 		}

@@ -23,7 +23,7 @@ namespace nsoftware.@async.CloudStorage {
         // which the CodecException handler does not catch or wrap.
         if (!disposed) { await ListContainersGuard.WaitAsync(cancellationToken); mustRelease = true; }
         // The token is handed to obj before the call so the work can observe cancellation.
-        obj.e(cancellationToken);
+        obj.UseCancellationToken(cancellationToken);
         await obj.ListContainersAsync();
       } catch (CodecException ex) {
         // This check runs before the wrap, so the cancellation check always sees the raw
@@ -35,7 +35,7 @@ namespace nsoftware.@async.CloudStorage {
       } finally {
         // The token is reset on success and on failure, so a later call never inherits this call's
         // token.
-        if (mustRelease) obj.e(CancellationToken.None);
+        if (mustRelease) obj.UseCancellationToken(CancellationToken.None);
         // This release is skipped after disposal, matching the skipped wait.
         if (mustRelease && !disposed) ListContainersGuard.Release();
       }
@@ -45,13 +45,13 @@ namespace nsoftware.@async.CloudStorage {
       bool mustRelease = false;
       try {
         if (!disposed) { await ListBlocksGuard.WaitAsync(cancellationToken); mustRelease = true; }
-        obj.e(cancellationToken);
+        obj.UseCancellationToken(cancellationToken);
         await obj.y(blockBlob, blockListType);
       } catch (CodecException ex) {
         CheckCancelException(ex);
         throw new CloudStorageException(ex, "AzureBlob");
       } finally {
-        if (mustRelease) obj.e(CancellationToken.None);
+        if (mustRelease) obj.UseCancellationToken(CancellationToken.None);
         if (mustRelease && !disposed) ListBlocksGuard.Release();
       }
     }
@@ -60,13 +60,13 @@ namespace nsoftware.@async.CloudStorage {
       bool mustRelease = false;
       try {
         if (!disposed) { await ListBlobsGuard.WaitAsync(cancellationToken); mustRelease = true; }
-        obj.e(cancellationToken);
+        obj.UseCancellationToken(cancellationToken);
         await obj.ListBlobsAsync();
       } catch (CodecException ex) {
         CheckCancelException(ex);
         throw new CloudStorageException(ex, "AzureBlob");
       } finally {
-        if (mustRelease) obj.e(CancellationToken.None);
+        if (mustRelease) obj.UseCancellationToken(CancellationToken.None);
         if (mustRelease && !disposed) ListBlobsGuard.Release();
       }
     }
@@ -75,13 +75,13 @@ namespace nsoftware.@async.CloudStorage {
       bool mustRelease = false;
       try {
         if (!disposed) { await LeaseGuard.WaitAsync(cancellationToken); mustRelease = true; }
-        obj.e(cancellationToken);
+        obj.UseCancellationToken(cancellationToken);
         await obj.LeaseBlobAsync(blob, leaseAction, newLeaseId, duration);
       } catch (CodecException ex) {
         CheckCancelException(ex);
         throw new CloudStorageException(ex, "AzureBlob");
       } finally {
-        if (mustRelease) obj.e(CancellationToken.None);
+        if (mustRelease) obj.UseCancellationToken(CancellationToken.None);
         if (mustRelease && !disposed) LeaseGuard.Release();
       }
     }
@@ -90,13 +90,13 @@ namespace nsoftware.@async.CloudStorage {
       bool mustRelease = false;
       try {
         if (!disposed) { await InterruptGuard.WaitAsync(cancellationToken); mustRelease = true; }
-        obj.e(cancellationToken);
+        obj.UseCancellationToken(cancellationToken);
         await obj.InterruptAsync();
       } catch (CodecException ex) {
         CheckCancelException(ex);
         throw new CloudStorageException(ex, "AzureBlob");
       } finally {
-        if (mustRelease) obj.e(CancellationToken.None);
+        if (mustRelease) obj.UseCancellationToken(CancellationToken.None);
         if (mustRelease && !disposed) InterruptGuard.Release();
       }
     }
@@ -105,13 +105,13 @@ namespace nsoftware.@async.CloudStorage {
       bool mustRelease = false;
       try {
         if (!disposed) { await GetUserDelegationKeyGuard.WaitAsync(cancellationToken); mustRelease = true; }
-        obj.e(cancellationToken);
+        obj.UseCancellationToken(cancellationToken);
         await obj.F(startTime, expiryTime);
       } catch (CodecException ex) {
         CheckCancelException(ex);
         throw new CloudStorageException(ex, "AzureBlob");
       } finally {
-        if (mustRelease) obj.e(CancellationToken.None);
+        if (mustRelease) obj.UseCancellationToken(CancellationToken.None);
         if (mustRelease && !disposed) GetUserDelegationKeyGuard.Release();
       }
     }
@@ -123,13 +123,13 @@ namespace nsoftware.@async.CloudStorage {
       bool mustRelease = false;
       try {
         if (!disposed) { await GetLinkGuard.WaitAsync(cancellationToken); mustRelease = true; }
-        obj.e(cancellationToken);
+        obj.UseCancellationToken(cancellationToken);
         result = await obj.GetLinkAsync(blob, permissions, startTime, expiryTime);
       } catch (CodecException ex) {
         CheckCancelException(ex);
         throw new CloudStorageException(ex, "AzureBlob");
       } finally {
-        if (mustRelease) obj.e(CancellationToken.None);
+        if (mustRelease) obj.UseCancellationToken(CancellationToken.None);
         if (mustRelease && !disposed) GetLinkGuard.Release();
       }
       // The value comes straight from obj.D. This wrapper does not change or check it.
@@ -140,13 +140,13 @@ namespace nsoftware.@async.CloudStorage {
       bool mustRelease = false;
       try {
         if (!disposed) { await GetContainerInfoGuard.WaitAsync(cancellationToken); mustRelease = true; }
-        obj.e(cancellationToken);
+        obj.UseCancellationToken(cancellationToken);
         await obj.GetContainerInfoAsync();
       } catch (CodecException ex) {
         CheckCancelException(ex);
         throw new CloudStorageException(ex, "AzureBlob");
       } finally {
-        if (mustRelease) obj.e(CancellationToken.None);
+        if (mustRelease) obj.UseCancellationToken(CancellationToken.None);
         if (mustRelease && !disposed) GetContainerInfoGuard.Release();
       }
     }
@@ -159,13 +159,13 @@ namespace nsoftware.@async.CloudStorage {
       bool mustRelease = false;
       try {
         if (!disposed) { await GetContainerACLGuard.WaitAsync(cancellationToken); mustRelease = true; }
-        obj.e(cancellationToken);
+        obj.UseCancellationToken(cancellationToken);
         result = await obj.GetContainerACLAsync();
       } catch (CodecException ex) {
         CheckCancelException(ex);
         throw new CloudStorageException(ex, "AzureBlob");
       } finally {
-        if (mustRelease) obj.e(CancellationToken.None);
+        if (mustRelease) obj.UseCancellationToken(CancellationToken.None);
         if (mustRelease && !disposed) GetContainerACLGuard.Release();
       }
       return result;
@@ -179,13 +179,13 @@ namespace nsoftware.@async.CloudStorage {
       bool mustRelease = false;
       try {
         if (!disposed) { await GetBlobInfoGuard.WaitAsync(cancellationToken); mustRelease = true; }
-        obj.e(cancellationToken);
+        obj.UseCancellationToken(cancellationToken);
         await obj.GetBlobInfoAsync(blob);
       } catch (CodecException ex) {
         CheckCancelException(ex);
         throw new CloudStorageException(ex, "AzureBlob");
       } finally {
-        if (mustRelease) obj.e(CancellationToken.None);
+        if (mustRelease) obj.UseCancellationToken(CancellationToken.None);
         if (mustRelease && !disposed) GetBlobInfoGuard.Release();
       }
     }

@@ -137,11 +137,11 @@ namespace nsoftware.async.CloudStorage {
 
     /// <summary>Hands the caller's token to the engine for the call that follows.</summary>
     private void RegisterCancellationToken(CancellationToken cancellationToken) {
-      obj.e(cancellationToken);
+      obj.UseCancellationToken(cancellationToken);
     }
 
     private void DeregisterCancellationToken() {
-      obj.e(CancellationToken.None);
+      obj.UseCancellationToken(CancellationToken.None);
     }
 
     /// <summary>An engine error that a cancelled token caused is thrown as the cancellation itself.</summary>

@@ -25,7 +25,7 @@ public partial class BackblazeB2: Component, IApiEvents, IProgressEvents, ISslEv
 		if (!disposed) { await ListFileVersionsGuard.WaitAsync(cancellationToken); guardHeld = true; }
 		// The token is handed over only after the guard is held, so a call still waiting cannot
 		// replace the token of the call that is running.
-		obj.e(cancellationToken);
+		obj.UseCancellationToken(cancellationToken);
 			// ConfigureAwait(false) lets the continuation, including the finally block, run
 			// without returning to the Windows Forms synchronization context.
 			await obj.vk(bucketId).ConfigureAwait(false);
@@ -34,7 +34,7 @@ public partial class BackblazeB2: Component, IApiEvents, IProgressEvents, ISslEv
 			// this call returns normally.
 			CheckCancelException(ex);
 			throw new CloudStorageException(ex, nameof(BackblazeB2));
-		} finally { if (guardHeld) obj.e(CancellationToken.None); if (guardHeld && !disposed) ListFileVersionsGuard.Release(); }
+		} finally { if (guardHeld) obj.UseCancellationToken(CancellationToken.None); if (guardHeld && !disposed) ListFileVersionsGuard.Release(); }
 	}
 
 	/// <summary>
@@ -49,12 +49,12 @@ public partial class BackblazeB2: Component, IApiEvents, IProgressEvents, ISslEv
 		bool guardHeld = false;
 		try {
 		if (!disposed) { await ListMultipartUploadsGuard.WaitAsync(cancellationToken); guardHeld = true; }
-		obj.e(cancellationToken);
+		obj.UseCancellationToken(cancellationToken);
 			await obj.vl(bucketId).ConfigureAwait(false);
 		} catch (CodecException ex) {
 			CheckCancelException(ex);
 			throw new CloudStorageException(ex, nameof(BackblazeB2));
-		} finally { if (guardHeld) obj.e(CancellationToken.None); if (guardHeld && !disposed) ListMultipartUploadsGuard.Release(); }
+		} finally { if (guardHeld) obj.UseCancellationToken(CancellationToken.None); if (guardHeld && !disposed) ListMultipartUploadsGuard.Release(); }
 	}
 
 	public Task ListParts(string multipartFileId) {
@@ -66,12 +66,12 @@ public partial class BackblazeB2: Component, IApiEvents, IProgressEvents, ISslEv
 		bool guardHeld = false;
 		try {
 		if (!disposed) { await ListPartsGuard.WaitAsync(cancellationToken); guardHeld = true; }
-		obj.e(cancellationToken);
+		obj.UseCancellationToken(cancellationToken);
 			await obj.vm(multipartFileId).ConfigureAwait(false);
 		} catch (CodecException ex) {
 			CheckCancelException(ex);
 			throw new CloudStorageException(ex, nameof(BackblazeB2));
-		} finally { if (guardHeld) obj.e(CancellationToken.None); if (guardHeld && !disposed) ListPartsGuard.Release(); }
+		} finally { if (guardHeld) obj.UseCancellationToken(CancellationToken.None); if (guardHeld && !disposed) ListPartsGuard.Release(); }
 	}
 
 	public Task Reset() {
@@ -86,12 +86,12 @@ public partial class BackblazeB2: Component, IApiEvents, IProgressEvents, ISslEv
 		bool guardHeld = false;
 		try {
 		if (!disposed) { await ResetGuard.WaitAsync(cancellationToken); guardHeld = true; }
-		obj.e(cancellationToken);
+		obj.UseCancellationToken(cancellationToken);
 			await obj.vn().ConfigureAwait(false);
 		} catch (CodecException ex) {
 			CheckCancelException(ex);
 			throw new CloudStorageException(ex, nameof(BackblazeB2));
-		} finally { if (guardHeld) obj.e(CancellationToken.None); if (guardHeld && !disposed) ResetGuard.Release(); }
+		} finally { if (guardHeld) obj.UseCancellationToken(CancellationToken.None); if (guardHeld && !disposed) ResetGuard.Release(); }
 	}
 
 	public Task SendCustomRequest(string httpMethod, string operation, string requestBody) {
@@ -106,12 +106,12 @@ public partial class BackblazeB2: Component, IApiEvents, IProgressEvents, ISslEv
 		bool guardHeld = false;
 		try {
 		if (!disposed) { await SendCustomRequestGuard.WaitAsync(cancellationToken); guardHeld = true; }
-		obj.e(cancellationToken);
+		obj.UseCancellationToken(cancellationToken);
 			await obj.em(httpMethod, operation, requestBody).ConfigureAwait(false);
 		} catch (CodecException ex) {
 			CheckCancelException(ex);
 			throw new CloudStorageException(ex, nameof(BackblazeB2));
-		} finally { if (guardHeld) obj.e(CancellationToken.None); if (guardHeld && !disposed) SendCustomRequestGuard.Release(); }
+		} finally { if (guardHeld) obj.UseCancellationToken(CancellationToken.None); if (guardHeld && !disposed) SendCustomRequestGuard.Release(); }
 	}
 
 	public Task SetDownloadStream(Stream downloadStream) {
@@ -126,12 +126,12 @@ public partial class BackblazeB2: Component, IApiEvents, IProgressEvents, ISslEv
 		bool guardHeld = false;
 		try {
 		if (!disposed) { await SetDownloadStreamGuard.WaitAsync(cancellationToken); guardHeld = true; }
-		obj.e(cancellationToken);
+		obj.UseCancellationToken(cancellationToken);
 			await obj.eu(downloadStream).ConfigureAwait(false);
 		} catch (CodecException ex) {
 			CheckCancelException(ex);
 			throw new CloudStorageException(ex, nameof(BackblazeB2));
-		} finally { if (guardHeld) obj.e(CancellationToken.None); if (guardHeld && !disposed) SetDownloadStreamGuard.Release(); }
+		} finally { if (guardHeld) obj.UseCancellationToken(CancellationToken.None); if (guardHeld && !disposed) SetDownloadStreamGuard.Release(); }
 	}
 
 	public Task SetUploadStream(Stream uploadStream) {
@@ -143,12 +143,12 @@ public partial class BackblazeB2: Component, IApiEvents, IProgressEvents, ISslEv
 		bool guardHeld = false;
 		try {
 		if (!disposed) { await SetUploadStreamGuard.WaitAsync(cancellationToken); guardHeld = true; }
-		obj.e(cancellationToken);
+		obj.UseCancellationToken(cancellationToken);
 			await obj.ev(uploadStream).ConfigureAwait(false);
 		} catch (CodecException ex) {
 			CheckCancelException(ex);
 			throw new CloudStorageException(ex, nameof(BackblazeB2));
-		} finally { if (guardHeld) obj.e(CancellationToken.None); if (guardHeld && !disposed) SetUploadStreamGuard.Release(); }
+		} finally { if (guardHeld) obj.UseCancellationToken(CancellationToken.None); if (guardHeld && !disposed) SetUploadStreamGuard.Release(); }
 	}
 
 	public Task<string> StartMultipartUpload(string bucketId, string fileName) {
@@ -163,12 +163,12 @@ public partial class BackblazeB2: Component, IApiEvents, IProgressEvents, ISslEv
 		bool guardHeld = false;
 		try {
 		if (!disposed) { await StartMultipartUploadGuard.WaitAsync(cancellationToken); guardHeld = true; }
-		obj.e(cancellationToken);
+		obj.UseCancellationToken(cancellationToken);
 			return await obj.ew(bucketId, fileName).ConfigureAwait(false);
 		} catch (CodecException ex) {
 			CheckCancelException(ex);
 			throw new CloudStorageException(ex, nameof(BackblazeB2));
-		} finally { if (guardHeld) obj.e(CancellationToken.None); if (guardHeld && !disposed) StartMultipartUploadGuard.Release(); }
+		} finally { if (guardHeld) obj.UseCancellationToken(CancellationToken.None); if (guardHeld && !disposed) StartMultipartUploadGuard.Release(); }
 	}
 
 	public Task UpdateBucket(string bucketId, string newKind, bool newMetadata) {
@@ -180,12 +180,12 @@ public partial class BackblazeB2: Component, IApiEvents, IProgressEvents, ISslEv
 		bool guardHeld = false;
 		try {
 		if (!disposed) { await UpdateBucketGuard.WaitAsync(cancellationToken); guardHeld = true; }
-		obj.e(cancellationToken);
+		obj.UseCancellationToken(cancellationToken);
 			await obj.ex(bucketId, newKind, newMetadata).ConfigureAwait(false);
 		} catch (CodecException ex) {
 			CheckCancelException(ex);
 			throw new CloudStorageException(ex, nameof(BackblazeB2));
-		} finally { if (guardHeld) obj.e(CancellationToken.None); if (guardHeld && !disposed) UpdateBucketGuard.Release(); }
+		} finally { if (guardHeld) obj.UseCancellationToken(CancellationToken.None); if (guardHeld && !disposed) UpdateBucketGuard.Release(); }
 	}
 
 	public Task<string> UploadFile(string bucketId, string fileName) {
@@ -197,12 +197,12 @@ public partial class BackblazeB2: Component, IApiEvents, IProgressEvents, ISslEv
 		bool guardHeld = false;
 		try {
 		if (!disposed) { await UploadFileGuard.WaitAsync(cancellationToken); guardHeld = true; }
-		obj.e(cancellationToken);
+		obj.UseCancellationToken(cancellationToken);
 			return await obj.ey(bucketId, fileName).ConfigureAwait(false);
 		} catch (CodecException ex) {
 			CheckCancelException(ex);
 			throw new CloudStorageException(ex, nameof(BackblazeB2));
-		} finally { if (guardHeld) obj.e(CancellationToken.None); if (guardHeld && !disposed) UploadFileGuard.Release(); }
+		} finally { if (guardHeld) obj.UseCancellationToken(CancellationToken.None); if (guardHeld && !disposed) UploadFileGuard.Release(); }
 	}
 
 	public Task UploadPart(string multipartFileId, int partNumber) {
@@ -214,12 +214,12 @@ public partial class BackblazeB2: Component, IApiEvents, IProgressEvents, ISslEv
 		bool guardHeld = false;
 		try {
 		if (!disposed) { await UploadPartGuard.WaitAsync(cancellationToken); guardHeld = true; }
-		obj.e(cancellationToken);
+		obj.UseCancellationToken(cancellationToken);
 			await obj.ez(multipartFileId, partNumber).ConfigureAwait(false);
 		} catch (CodecException ex) {
 			CheckCancelException(ex);
 			throw new CloudStorageException(ex, nameof(BackblazeB2));
-		} finally { if (guardHeld) obj.e(CancellationToken.None); if (guardHeld && !disposed) UploadPartGuard.Release(); }
+		} finally { if (guardHeld) obj.UseCancellationToken(CancellationToken.None); if (guardHeld && !disposed) UploadPartGuard.Release(); }
 	}
 
 	public Task AbortMultipartUpload(string multipartFileId) {
@@ -256,13 +256,13 @@ public partial class BackblazeB2: Component, IApiEvents, IProgressEvents, ISslEv
 		bool guardHeld = false;
 		try {
 		if (!disposed) { await ConfigGuard.WaitAsync(cancellationToken); guardHeld = true; }
-		obj.e(cancellationToken);
+		obj.UseCancellationToken(cancellationToken);
 			// Returns obj's answer for any key not handled above.
 			return await obj.k(configurationString);
 		} catch (CodecException ex) {
 			CheckCancelException(ex);
 			throw new CloudStorageException(ex, nameof(BackblazeB2));
-		} finally { if (guardHeld) obj.e(CancellationToken.None); if (guardHeld && !disposed) ConfigGuard.Release(); }
+		} finally { if (guardHeld) obj.UseCancellationToken(CancellationToken.None); if (guardHeld && !disposed) ConfigGuard.Release(); }
 	}
 
 	public Task<string> CopyFile(string srcFileId, string destBucketId, string destFileName) {

@@ -69,7 +69,7 @@ public partial class BackblazeB2 : System.ComponentModel.Component, CloudStorage
 						}
 						// The token is handed to the inner object before the call so the call can
 						// observe cancellation. It is reset in the finally.
-						Owner.obj.e(cancellationToken);
+						Owner.obj.UseCancellationToken(cancellationToken);
 						waiter = Owner.obj.CopyPartAsync(srcFileId, multipartFileId, partNumber).GetAwaiter();
 						if (!waiter.IsCompleted)
 						{
@@ -99,7 +99,7 @@ public partial class BackblazeB2 : System.ComponentModel.Component, CloudStorage
 					{
 						// The token is reset to None so a later call on the shared object does not
 						// see this caller's token.
-						Owner.obj.e(CancellationToken.None);
+						Owner.obj.UseCancellationToken(CancellationToken.None);
 						// The guard is released only when the owner is not disposed, matching the
 						// acquire branch above.
 						if (!Owner.disposed)
@@ -207,7 +207,7 @@ public partial class BackblazeB2 : System.ComponentModel.Component, CloudStorage
 						}
 						// The token is bound for the duration of the key call and reset to None in
 						// the finally.
-						Owner.obj.e(cancellationToken);
+						Owner.obj.UseCancellationToken(cancellationToken);
 						keyWaiter = Owner.obj.CreateAppKeyAsync(keyName, capabilities, allowedBucketId, allowedPrefix, validityDuration).GetAwaiter();
 						if (!keyWaiter.IsCompleted)
 						{
@@ -234,7 +234,7 @@ public partial class BackblazeB2 : System.ComponentModel.Component, CloudStorage
 					// once, after completion or failure.
 					if (num < 0)
 					{
-						Owner.obj.e(CancellationToken.None);
+						Owner.obj.UseCancellationToken(CancellationToken.None);
 						if (!Owner.disposed)
 						{
 							Owner.CreateAppKeyGuard.Release();
@@ -319,7 +319,7 @@ public partial class BackblazeB2 : System.ComponentModel.Component, CloudStorage
 							}
 							waiter.GetResult();
 						}
-						Owner.obj.e(cancellationToken);
+						Owner.obj.UseCancellationToken(cancellationToken);
 						// This call runs only after the guard has been entered, or skipped when
 						// the owner is disposed.
 						bucketWaiter = Owner.obj.CreateBucketAsync(bucketName, kind).GetAwaiter();
@@ -345,7 +345,7 @@ public partial class BackblazeB2 : System.ComponentModel.Component, CloudStorage
 					// The guard is not released while this machine is suspended.
 					if (num < 0)
 					{
-						Owner.obj.e(CancellationToken.None);
+						Owner.obj.UseCancellationToken(CancellationToken.None);
 						if (!Owner.disposed)
 						{
 							Owner.CreateBucketGuard.Release();
@@ -424,7 +424,7 @@ public partial class BackblazeB2 : System.ComponentModel.Component, CloudStorage
 							}
 							waiter.GetResult();
 						}
-						Owner.obj.e(cancellationToken);
+						Owner.obj.UseCancellationToken(cancellationToken);
 						// The same awaiter field serves both awaits, because the guard wait and
 						// the delete call both return a plain Task.
 						waiter = Owner.obj.DeleteAppKeyAsync(keyId).GetAwaiter();
@@ -450,7 +450,7 @@ public partial class BackblazeB2 : System.ComponentModel.Component, CloudStorage
 					// suspending. The num test limits cleanup to a real finish.
 					if (num < 0)
 					{
-						Owner.obj.e(CancellationToken.None);
+						Owner.obj.UseCancellationToken(CancellationToken.None);
 						if (!Owner.disposed)
 						{
 							Owner.DeleteAppKeyGuard.Release();
@@ -529,7 +529,7 @@ public partial class BackblazeB2 : System.ComponentModel.Component, CloudStorage
 							}
 							waiter.GetResult();
 						}
-						Owner.obj.e(cancellationToken);
+						Owner.obj.UseCancellationToken(cancellationToken);
 						// The id is passed through unchanged. Null or empty values are left to the
 						// inner call.
 						waiter = Owner.obj.DeleteBucketAsync(bucketId).GetAwaiter();
@@ -553,7 +553,7 @@ public partial class BackblazeB2 : System.ComponentModel.Component, CloudStorage
 				{
 					if (num < 0)
 					{
-						Owner.obj.e(CancellationToken.None);
+						Owner.obj.UseCancellationToken(CancellationToken.None);
 						if (!Owner.disposed)
 						{
 							Owner.DeleteBucketGuard.Release();
@@ -632,7 +632,7 @@ public partial class BackblazeB2 : System.ComponentModel.Component, CloudStorage
 							}
 							waiter.GetResult();
 						}
-						Owner.obj.e(cancellationToken);
+						Owner.obj.UseCancellationToken(cancellationToken);
 						// Both the bucket id and the file name are passed through without checks.
 						waiter = Owner.obj.DeleteFileAsync(bucketId, fileName).GetAwaiter();
 						if (!waiter.IsCompleted)
@@ -655,7 +655,7 @@ public partial class BackblazeB2 : System.ComponentModel.Component, CloudStorage
 				{
 					if (num < 0)
 					{
-						Owner.obj.e(CancellationToken.None);
+						Owner.obj.UseCancellationToken(CancellationToken.None);
 						if (!Owner.disposed)
 						{
 							Owner.DeleteFileGuard.Release();
@@ -733,7 +733,7 @@ public partial class BackblazeB2 : System.ComponentModel.Component, CloudStorage
 							}
 							waiter.GetResult();
 						}
-						Owner.obj.e(cancellationToken);
+						Owner.obj.UseCancellationToken(cancellationToken);
 						// A codec failure here is wrapped as a storage error after the
 						// cancellation check.
 						waiter = Owner.obj.DeleteFileVersionAsync(fileId).GetAwaiter();
@@ -757,7 +757,7 @@ public partial class BackblazeB2 : System.ComponentModel.Component, CloudStorage
 				{
 					if (num < 0)
 					{
-						Owner.obj.e(CancellationToken.None);
+						Owner.obj.UseCancellationToken(CancellationToken.None);
 						if (!Owner.disposed)
 						{
 							Owner.DeleteFileVersionGuard.Release();
@@ -837,7 +837,7 @@ public partial class BackblazeB2 : System.ComponentModel.Component, CloudStorage
 							}
 							waiter.GetResult();
 						}
-						Owner.obj.e(cancellationToken);
+						Owner.obj.UseCancellationToken(cancellationToken);
 						// The task completes with no value, so any downloaded data is delivered
 						// through the inner object and not through this result.
 						waiter = Owner.obj.DownloadFileAsync(bucketName, fileName).GetAwaiter();
@@ -861,7 +861,7 @@ public partial class BackblazeB2 : System.ComponentModel.Component, CloudStorage
 				{
 					if (num < 0)
 					{
-						Owner.obj.e(CancellationToken.None);
+						Owner.obj.UseCancellationToken(CancellationToken.None);
 						if (!Owner.disposed)
 						{
 							Owner.DownloadFileGuard.Release();
@@ -939,7 +939,7 @@ public partial class BackblazeB2 : System.ComponentModel.Component, CloudStorage
 							}
 							waiter.GetResult();
 						}
-						Owner.obj.e(cancellationToken);
+						Owner.obj.UseCancellationToken(cancellationToken);
 						// Only the file id is supplied; no bucket is given.
 						waiter = Owner.obj.DownloadFileByIdAsync(fileId).GetAwaiter();
 						if (!waiter.IsCompleted)
@@ -962,7 +962,7 @@ public partial class BackblazeB2 : System.ComponentModel.Component, CloudStorage
 				{
 					if (num < 0)
 					{
-						Owner.obj.e(CancellationToken.None);
+						Owner.obj.UseCancellationToken(CancellationToken.None);
 						if (!Owner.disposed)
 						{
 							Owner.DownloadFileByIdGuard.Release();
@@ -1041,7 +1041,7 @@ public partial class BackblazeB2 : System.ComponentModel.Component, CloudStorage
 							}
 							waiter.GetResult();
 						}
-						Owner.obj.e(cancellationToken);
+						Owner.obj.UseCancellationToken(cancellationToken);
 						// Runs with the caller's token bound. The token is reset to None even if
 						// this call throws.
 						waiter = Owner.obj.GetBucketInfoAsync(bucketId).GetAwaiter();
@@ -1065,7 +1065,7 @@ public partial class BackblazeB2 : System.ComponentModel.Component, CloudStorage
 				{
 					if (num < 0)
 					{
-						Owner.obj.e(CancellationToken.None);
+						Owner.obj.UseCancellationToken(CancellationToken.None);
 						if (!Owner.disposed)
 						{
 							Owner.GetBucketInfoGuard.Release();

@@ -60,7 +60,7 @@ namespace nsoftware.@async.CloudStorage{
                 if (!disposed) { await GetDownloadAuthTokenGuard.WaitAsync(cancellationToken); guardHeld = true; }
                 // The caller's token is given to obj only after the guard is held, so a caller
                 // still waiting cannot replace the token of a call already running.
-                obj.e(cancellationToken);
+                obj.UseCancellationToken(cancellationToken);
                 // validityDuration is in seconds, so 3600 asks for a token valid for one hour.
                 return await obj.GetDownloadAuthorizationAsync(allowedBucketId, allowedPrefix, validityDuration);
             } catch(CodecException e) {
@@ -73,7 +73,7 @@ namespace nsoftware.@async.CloudStorage{
             } finally {
                 // The token is reset to None before the guard is released, so the next caller
                 // through the guard never inherits this call's token.
-                if (guardHeld) obj.e(System.Threading.CancellationToken.None);
+                if (guardHeld) obj.UseCancellationToken(System.Threading.CancellationToken.None);
                 // Release comes last, after the token reset, so the reset is still covered by the
                 // guard.
                 if (guardHeld && !disposed) GetDownloadAuthTokenGuard.Release();
@@ -104,7 +104,7 @@ namespace nsoftware.@async.CloudStorage{
                 // Same guard, token, wrap and reset sequence as GetDownloadAuthorizationAsync,
                 // applied to one file lookup.
                 if (!disposed) { await GetFileInfoGuard.WaitAsync(cancellationToken); guardHeld = true; }
-                obj.e(cancellationToken);
+                obj.UseCancellationToken(cancellationToken);
                 await obj.GetFileInfoAsync(fileId);
             } catch(CodecException e) {
                 CheckCancelException(e);
@@ -112,7 +112,7 @@ namespace nsoftware.@async.CloudStorage{
             } finally {
                 // The token is cleared on success, failure and cancellation alike, because this
                 // runs in finally.
-                if (guardHeld) obj.e(System.Threading.CancellationToken.None);
+                if (guardHeld) obj.UseCancellationToken(System.Threading.CancellationToken.None);
                 if (guardHeld && !disposed) GetFileInfoGuard.Release();
             }
         }
@@ -143,7 +143,7 @@ namespace nsoftware.@async.CloudStorage{
                 // Same acquire-then-set-token order. The returned string is the id of the new
                 // hidden-marker version, not the id of the file being hidden.
                 if (!disposed) { await HideFileGuard.WaitAsync(cancellationToken); guardHeld = true; }
-                obj.e(cancellationToken);
+                obj.UseCancellationToken(cancellationToken);
                 return await obj.HideFileAsync(bucketId, fileName);
             } catch(CodecException e) {
                 CheckCancelException(e);
@@ -151,7 +151,7 @@ namespace nsoftware.@async.CloudStorage{
             } finally {
                 // The reset happens before the release, for the same reason as in
                 // GetDownloadAuthorizationAsync.
-                if (guardHeld) obj.e(System.Threading.CancellationToken.None);
+                if (guardHeld) obj.UseCancellationToken(System.Threading.CancellationToken.None);
                 if (guardHeld && !disposed) HideFileGuard.Release();
             }
         }
@@ -178,13 +178,13 @@ namespace nsoftware.@async.CloudStorage{
                 // Same pattern with no parameters. Results are delivered through the component's
                 // events rather than returned.
                 if (!disposed) { await ListAppKeysGuard.WaitAsync(cancellationToken); guardHeld = true; }
-                obj.e(cancellationToken);
+                obj.UseCancellationToken(cancellationToken);
                 await obj.ListAppKeysAsync();
             } catch(CodecException e) {
                 CheckCancelException(e);
                 throw new CloudStorageException(e, "BackblazeB2");
             } finally {
-                if (guardHeld) obj.e(System.Threading.CancellationToken.None);
+                if (guardHeld) obj.UseCancellationToken(System.Threading.CancellationToken.None);
                 if (guardHeld && !disposed) ListAppKeysGuard.Release();
             }
         }
@@ -212,13 +212,13 @@ namespace nsoftware.@async.CloudStorage{
             try {
                 // Same pattern. Results arrive through events, each carrying the bucket id.
                 if (!disposed) { await ListBucketsGuard.WaitAsync(cancellationToken); guardHeld = true; }
-                obj.e(cancellationToken);
+                obj.UseCancellationToken(cancellationToken);
                 await obj.ListBucketsAsync();
             } catch(CodecException e) {
                 CheckCancelException(e);
                 throw new CloudStorageException(e, "BackblazeB2");
             } finally {
-                if (guardHeld) obj.e(System.Threading.CancellationToken.None);
+                if (guardHeld) obj.UseCancellationToken(System.Threading.CancellationToken.None);
                 if (guardHeld && !disposed) ListBucketsGuard.Release();
             }
         }
@@ -246,13 +246,13 @@ namespace nsoftware.@async.CloudStorage{
             try {
                 // Same pattern. Results arrive through events, each carrying the file id.
                 if (!disposed) { await ListFilesGuard.WaitAsync(cancellationToken); guardHeld = true; }
-                obj.e(cancellationToken);
+                obj.UseCancellationToken(cancellationToken);
                 await obj.ListFilesAsync(bucketId);
             } catch(CodecException e) {
                 CheckCancelException(e);
                 throw new CloudStorageException(e, "BackblazeB2");
             } finally {
-                if (guardHeld) obj.e(System.Threading.CancellationToken.None);
+                if (guardHeld) obj.UseCancellationToken(System.Threading.CancellationToken.None);
                 if (guardHeld && !disposed) ListFilesGuard.Release();
             }
         }
@@ -279,13 +279,13 @@ namespace nsoftware.@async.CloudStorage{
             try {
                 // Same pattern as ListFilesAsync, but behind its own guard.
                 if (!disposed) { await ListFileVersionsGuard.WaitAsync(cancellationToken); guardHeld = true; }
-                obj.e(cancellationToken);
+                obj.UseCancellationToken(cancellationToken);
                 await obj.vk(bucketId);
             } catch(CodecException e) {
                 CheckCancelException(e);
                 throw new CloudStorageException(e, "BackblazeB2");
             } finally {
-                if (guardHeld) obj.e(System.Threading.CancellationToken.None);
+                if (guardHeld) obj.UseCancellationToken(System.Threading.CancellationToken.None);
                 if (guardHeld && !disposed) ListFileVersionsGuard.Release();
             }
         }
@@ -312,13 +312,13 @@ namespace nsoftware.@async.CloudStorage{
             try {
                 // Same pattern. The events carry the multipart file id.
                 if (!disposed) { await ListMultipartUploadsGuard.WaitAsync(cancellationToken); guardHeld = true; }
-                obj.e(cancellationToken);
+                obj.UseCancellationToken(cancellationToken);
                 await obj.vl(bucketId);
             } catch(CodecException e) {
                 CheckCancelException(e);
                 throw new CloudStorageException(e, "BackblazeB2");
             } finally {
-                if (guardHeld) obj.e(System.Threading.CancellationToken.None);
+                if (guardHeld) obj.UseCancellationToken(System.Threading.CancellationToken.None);
                 if (guardHeld && !disposed) ListMultipartUploadsGuard.Release();
             }
         }
@@ -345,13 +345,13 @@ namespace nsoftware.@async.CloudStorage{
             try {
                 // Same pattern, keyed by the multipart file id rather than by a bucket id.
                 if (!disposed) { await ListPartsGuard.WaitAsync(cancellationToken); guardHeld = true; }
-                obj.e(cancellationToken);
+                obj.UseCancellationToken(cancellationToken);
                 await obj.vm(multipartFileId);
             } catch(CodecException e) {
                 CheckCancelException(e);
                 throw new CloudStorageException(e, "BackblazeB2");
             } finally {
-                if (guardHeld) obj.e(System.Threading.CancellationToken.None);
+                if (guardHeld) obj.UseCancellationToken(System.Threading.CancellationToken.None);
                 if (guardHeld && !disposed) ListPartsGuard.Release();
             }
         }
@@ -374,13 +374,13 @@ namespace nsoftware.@async.CloudStorage{
                 if (!disposed) { await InterruptGuard.WaitAsync(cancellationToken); guardHeld = true; }
                 // The token given here applies to the interrupt call itself, not to the operation
                 // being interrupted.
-                obj.e(cancellationToken);
+                obj.UseCancellationToken(cancellationToken);
                 await obj.InterruptAsync();
             } catch(CodecException e) {
                 CheckCancelException(e);
                 throw new CloudStorageException(e, "BackblazeB2");
             } finally {
-                if (guardHeld) obj.e(System.Threading.CancellationToken.None);
+                if (guardHeld) obj.UseCancellationToken(System.Threading.CancellationToken.None);
                 if (guardHeld && !disposed) InterruptGuard.Release();
             }
         }
@@ -398,7 +398,7 @@ namespace nsoftware.@async.CloudStorage{
             try {
                 // ResetAsync follows the same guard and token sequence as every other operation.
                 if (!disposed) { await ResetGuard.WaitAsync(cancellationToken); guardHeld = true; }
-                obj.e(cancellationToken);
+                obj.UseCancellationToken(cancellationToken);
                 await obj.vn();
             } catch(CodecException e) {
                 CheckCancelException(e);
@@ -406,7 +406,7 @@ namespace nsoftware.@async.CloudStorage{
             } finally {
                 // The token is cleared even after a reset, so the component's state afterwards
                 // does not depend on whether obj.pj completed.
-                if (guardHeld) obj.e(System.Threading.CancellationToken.None);
+                if (guardHeld) obj.UseCancellationToken(System.Threading.CancellationToken.None);
                 if (guardHeld && !disposed) ResetGuard.Release();
             }
         }

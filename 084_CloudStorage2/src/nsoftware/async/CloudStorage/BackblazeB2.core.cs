@@ -170,7 +170,7 @@ namespace nsoftware.async.CloudStorage {
                 }
                 waiter.GetResult();
               }
-              Owner.obj.e(cancellationToken);
+              Owner.obj.UseCancellationToken(cancellationToken);
               tokenWaiter = Owner.obj.GetDownloadAuthorizationAsync(allowedBucketId, allowedPrefix, validityDuration).GetAwaiter();
               if (!tokenWaiter.IsCompleted) {
                 num = (State = 1);
@@ -189,7 +189,7 @@ namespace nsoftware.async.CloudStorage {
           }
           finally {
             if (num < 0) {
-              Owner.obj.e(CancellationToken.None);
+              Owner.obj.UseCancellationToken(CancellationToken.None);
               if (!Owner.disposed) Owner.GetDownloadAuthTokenGuard.Release();
             }
           }

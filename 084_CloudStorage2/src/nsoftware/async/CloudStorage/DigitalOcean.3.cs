@@ -40,7 +40,7 @@ namespace nsoftware.@async.CloudStorage {
 				// and reset to None in finally, so a token from one call never lingers into the
 				// next call on this component. Every action method repeats this set-then-reset
 				// pattern.
-				obj.e(cancellationToken);
+				obj.UseCancellationToken(cancellationToken);
 				await obj.yA();
 			}
 			catch(CloudStorage2.CodecException ex) {
@@ -51,7 +51,7 @@ namespace nsoftware.@async.CloudStorage {
 				throw new CloudStorageException(ex, "DigitalOcean");
 			}
 			finally {
-				obj.e(CancellationToken.None);
+				obj.UseCancellationToken(CancellationToken.None);
 			}
 		}
 
@@ -65,7 +65,7 @@ namespace nsoftware.@async.CloudStorage {
 		public async Task ListMultipartUploads(CancellationToken cancellationToken) {
 			RTKCheck();
 			try  {
-				obj.e(cancellationToken);
+				obj.UseCancellationToken(cancellationToken);
 				await obj.yn();
 			}
 			catch(CloudStorage2.CodecException ex) {
@@ -73,7 +73,7 @@ namespace nsoftware.@async.CloudStorage {
 				throw new CloudStorageException(ex, "DigitalOcean");
 			}
 			finally {
-				obj.e(CancellationToken.None);
+				obj.UseCancellationToken(CancellationToken.None);
 			}
 		}
 
@@ -87,7 +87,7 @@ namespace nsoftware.@async.CloudStorage {
 		public async Task ListObjects(CancellationToken cancellationToken) {
 			RTKCheck();
 			try  {
-				obj.e(cancellationToken);
+				obj.UseCancellationToken(cancellationToken);
 				await obj.yy();
 			}
 			catch(CloudStorage2.CodecException ex) {
@@ -95,7 +95,7 @@ namespace nsoftware.@async.CloudStorage {
 				throw new CloudStorageException(ex, "DigitalOcean");
 			}
 			finally {
-				obj.e(CancellationToken.None);
+				obj.UseCancellationToken(CancellationToken.None);
 			}
 		}
 
@@ -109,7 +109,7 @@ namespace nsoftware.@async.CloudStorage {
 		public async Task ListParts(string objectName, string uploadId, CancellationToken cancellationToken) {
 			RTKCheck();
 			try  {
-				obj.e(cancellationToken);
+				obj.UseCancellationToken(cancellationToken);
 				await obj.f(objectName, uploadId);
 			}
 			catch(CloudStorage2.CodecException ex) {
@@ -117,7 +117,7 @@ namespace nsoftware.@async.CloudStorage {
 				throw new CloudStorageException(ex, "DigitalOcean");
 			}
 			finally {
-				obj.e(CancellationToken.None);
+				obj.UseCancellationToken(CancellationToken.None);
 			}
 		}
 
@@ -131,7 +131,7 @@ namespace nsoftware.@async.CloudStorage {
 		public async Task ListVersions(CancellationToken cancellationToken) {
 			RTKCheck();
 			try  {
-				obj.e(cancellationToken);
+				obj.UseCancellationToken(cancellationToken);
 				await obj.yd();
 			}
 			catch(CloudStorage2.CodecException ex) {
@@ -139,7 +139,7 @@ namespace nsoftware.@async.CloudStorage {
 				throw new CloudStorageException(ex, "DigitalOcean");
 			}
 			finally {
-				obj.e(CancellationToken.None);
+				obj.UseCancellationToken(CancellationToken.None);
 			}
 		}
 
@@ -153,7 +153,7 @@ namespace nsoftware.@async.CloudStorage {
 		public async Task Reset(CancellationToken cancellationToken) {
 			RTKCheck();
 			try  {
-				obj.e(cancellationToken);
+				obj.UseCancellationToken(cancellationToken);
 				// Properties are reset before headers, and the header reset passes the same token;
 				// that nested call sets and then clears the token on the inner object, so ei must
 				// finish before it runs.
@@ -165,7 +165,7 @@ namespace nsoftware.@async.CloudStorage {
 				throw new CloudStorageException(ex, "DigitalOcean");
 			}
 			finally {
-				obj.e(CancellationToken.None);
+				obj.UseCancellationToken(CancellationToken.None);
 			}
 		}
 
@@ -179,7 +179,7 @@ namespace nsoftware.@async.CloudStorage {
 		public async Task ResetHeaders(CancellationToken cancellationToken) {
 			RTKCheck();
 			try  {
-				obj.e(cancellationToken);
+				obj.UseCancellationToken(cancellationToken);
 				await obj.xT();
 			}
 			catch(CloudStorage2.CodecException ex) {
@@ -187,7 +187,7 @@ namespace nsoftware.@async.CloudStorage {
 				throw new CloudStorageException(ex, "DigitalOcean");
 			}
 			finally {
-				obj.e(CancellationToken.None);
+				obj.UseCancellationToken(CancellationToken.None);
 			}
 		}
 
@@ -231,7 +231,7 @@ namespace nsoftware.@async.CloudStorage {
 				if(!((objectName == null || objectName == "")) && (CloudStorage2.yx.d(objectName, "/../") || CloudStorage2.yx.d(objectName, "/..") || CloudStorage2.yx.d(objectName, "../") || objectName == "..")) {
 					throw new CloudStorage2.CodecException(514, @""+"DigitalOcean"+": "+xxx.Translate(149));
 				}
-				obj.e(cancellationToken);
+				obj.UseCancellationToken(cancellationToken);
 				await obj.K(httpMethod, objectName, requestBody);
 			}
 			catch(CloudStorage2.CodecException ex) {
@@ -239,7 +239,7 @@ namespace nsoftware.@async.CloudStorage {
 				throw new CloudStorageException(ex, "DigitalOcean");
 			}
 			finally {
-				obj.e(CancellationToken.None);
+				obj.UseCancellationToken(CancellationToken.None);
 			}
 		}
 
@@ -256,7 +256,7 @@ namespace nsoftware.@async.CloudStorage {
 		public async Task SetDownloadStream(Stream downloadStream, CancellationToken cancellationToken) {
 			RTKCheck();
 			try  {
-				obj.e(cancellationToken);
+				obj.UseCancellationToken(cancellationToken);
 				await obj.gJ((CloudStorage2.ContentStream)downloadStream);
 			}
 			catch(CloudStorage2.CodecException ex) {
@@ -264,7 +264,7 @@ namespace nsoftware.@async.CloudStorage {
 				throw new CloudStorageException(ex, "DigitalOcean");
 			}
 			finally {
-				obj.e(CancellationToken.None);
+				obj.UseCancellationToken(CancellationToken.None);
 			}
 		}
 
@@ -281,7 +281,7 @@ namespace nsoftware.@async.CloudStorage {
 		public async Task SetUploadStream(Stream uploadStream, CancellationToken cancellationToken) {
 			RTKCheck();
 			try  {
-				obj.e(cancellationToken);
+				obj.UseCancellationToken(cancellationToken);
 				await obj.gl((CloudStorage2.ContentStream)uploadStream);
 			}
 			catch(CloudStorage2.CodecException ex) {
@@ -289,7 +289,7 @@ namespace nsoftware.@async.CloudStorage {
 				throw new CloudStorageException(ex, "DigitalOcean");
 			}
 			finally {
-				obj.e(CancellationToken.None);
+				obj.UseCancellationToken(CancellationToken.None);
 			}
 		}
 
@@ -306,7 +306,7 @@ namespace nsoftware.@async.CloudStorage {
 		public async Task<string> StartMultipartUpload(string objectName, CancellationToken cancellationToken) {
 			RTKCheck();
 			try  {
-				obj.e(cancellationToken);
+				obj.UseCancellationToken(cancellationToken);
 				return await obj.oA(objectName);
 			}
 			catch(CloudStorage2.CodecException ex) {
@@ -314,7 +314,7 @@ namespace nsoftware.@async.CloudStorage {
 				throw new CloudStorageException(ex, "DigitalOcean");
 			}
 			finally {
-				obj.e(CancellationToken.None);
+				obj.UseCancellationToken(CancellationToken.None);
 			}
 		}
 
@@ -328,7 +328,7 @@ namespace nsoftware.@async.CloudStorage {
 		public async Task UpdateBucketACL(CancellationToken cancellationToken) {
 			RTKCheck();
 			try  {
-				obj.e(cancellationToken);
+				obj.UseCancellationToken(cancellationToken);
 				await obj.yH();
 			}
 			catch(CloudStorage2.CodecException ex) {
@@ -336,7 +336,7 @@ namespace nsoftware.@async.CloudStorage {
 				throw new CloudStorageException(ex, "DigitalOcean");
 			}
 			finally {
-				obj.e(CancellationToken.None);
+				obj.UseCancellationToken(CancellationToken.None);
 			}
 		}
 
@@ -363,7 +363,7 @@ namespace nsoftware.@async.CloudStorage {
 				if(!((objectName == null || objectName == "")) && (CloudStorage2.yx.d(objectName, "/../") || CloudStorage2.yx.d(objectName, "/..") || CloudStorage2.yx.d(objectName, "../") || objectName == "..")) {
 					throw new CloudStorage2.CodecException(514, @""+"DigitalOcean"+": "+xxx.Translate(149));
 				}
-				obj.e(cancellationToken);
+				obj.UseCancellationToken(cancellationToken);
 				await obj.oH(objectName);
 			}
 			catch(CloudStorage2.CodecException ex) {
@@ -371,7 +371,7 @@ namespace nsoftware.@async.CloudStorage {
 				throw new CloudStorageException(ex, "DigitalOcean");
 			}
 			finally {
-				obj.e(CancellationToken.None);
+				obj.UseCancellationToken(CancellationToken.None);
 			}
 		}
 
@@ -393,7 +393,7 @@ namespace nsoftware.@async.CloudStorage {
 				if(partNumber <= 0) {
 					throw new CloudStorage2.CodecException(612, @""+"DigitalOcean"+": "+xxx.Translate(157));
 				}
-				obj.e(cancellationToken);
+				obj.UseCancellationToken(cancellationToken);
 				await obj.D(objectName, partNumber, uploadId);
 			}
 			catch(CloudStorage2.CodecException ex) {
@@ -401,7 +401,7 @@ namespace nsoftware.@async.CloudStorage {
 				throw new CloudStorageException(ex, "DigitalOcean");
 			}
 			finally {
-				obj.e(CancellationToken.None);
+				obj.UseCancellationToken(CancellationToken.None);
 			}
 		}
 
@@ -420,7 +420,7 @@ namespace nsoftware.@async.CloudStorage {
 				throw new CloudStorageException(ex, "DigitalOcean");
 			}
 			finally {
-				obj.e(CancellationToken.None);
+				obj.UseCancellationToken(CancellationToken.None);
 			}
 		}
 		#endregion
@@ -438,7 +438,7 @@ namespace nsoftware.@async.CloudStorage {
 				// the release, the release is skipped, so a waiter on the guard is never woken;
 				// keep the two tests paired when changing disposal.
 				if(!disposed) { await AbortMultipartUploadGuard.WaitAsync(cancellationToken); guardTaken = true; }
-				obj.e(cancellationToken);
+				obj.UseCancellationToken(cancellationToken);
 				await obj.J(objectName, uploadId);
 			}
 			catch(CloudStorage2.CodecException ex) {
@@ -446,7 +446,7 @@ namespace nsoftware.@async.CloudStorage {
 				throw new CloudStorageException(ex, "DigitalOcean");
 			}
 			finally {
-				if(guardTaken) obj.e(CancellationToken.None);
+				if(guardTaken) obj.UseCancellationToken(CancellationToken.None);
 				if(guardTaken && !disposed) AbortMultipartUploadGuard.Release();
 			}
 		}
@@ -481,7 +481,7 @@ namespace nsoftware.@async.CloudStorage {
 				// serialised, but different guarded methods and the unguarded action methods can
 				// still run at the same time on the shared inner object.
 				if(!disposed) { await AddMetadataGuard.WaitAsync(cancellationToken); guardTaken = true; }
-				obj.e(cancellationToken);
+				obj.UseCancellationToken(cancellationToken);
 				await obj.a(name, value);
 			}
 			catch(CloudStorage2.CodecException ex) {
@@ -489,7 +489,7 @@ namespace nsoftware.@async.CloudStorage {
 				throw new CloudStorageException(ex, "DigitalOcean");
 			}
 			finally {
-				if(guardTaken) obj.e(CancellationToken.None);
+				if(guardTaken) obj.UseCancellationToken(CancellationToken.None);
 				if(guardTaken && !disposed) AddMetadataGuard.Release();
 			}
 		}
@@ -502,7 +502,7 @@ namespace nsoftware.@async.CloudStorage {
 			bool guardTaken = false;
 			try  {
 				if(!disposed) { await AddQueryParamGuard.WaitAsync(cancellationToken); guardTaken = true; }
-				obj.e(cancellationToken);
+				obj.UseCancellationToken(cancellationToken);
 				await obj.M(name, value);
 			}
 			catch(CloudStorage2.CodecException ex) {
@@ -510,7 +510,7 @@ namespace nsoftware.@async.CloudStorage {
 				throw new CloudStorageException(ex, "DigitalOcean");
 			}
 			finally {
-				if(guardTaken) obj.e(CancellationToken.None);
+				if(guardTaken) obj.UseCancellationToken(CancellationToken.None);
 				if(guardTaken && !disposed) AddQueryParamGuard.Release();
 			}
 		}
@@ -523,7 +523,7 @@ namespace nsoftware.@async.CloudStorage {
 			bool guardTaken = false;
 			try  {
 				if(!disposed) { await BucketExistsGuard.WaitAsync(cancellationToken); guardTaken = true; }
-				obj.e(cancellationToken);
+				obj.UseCancellationToken(cancellationToken);
 				bool bRtmp = await obj.nO();
 				return bRtmp;
 			}
@@ -532,7 +532,7 @@ namespace nsoftware.@async.CloudStorage {
 				throw new CloudStorageException(ex, "DigitalOcean");
 			}
 			finally {
-				if(guardTaken) obj.e(CancellationToken.None);
+				if(guardTaken) obj.UseCancellationToken(CancellationToken.None);
 				if(guardTaken && !disposed) BucketExistsGuard.Release();
 			}
 		}
@@ -545,7 +545,7 @@ namespace nsoftware.@async.CloudStorage {
 			bool guardTaken = false;
 			try  {
 				if(!disposed) { await CheckVersioningEnabledGuard.WaitAsync(cancellationToken); guardTaken = true; }
-				obj.e(cancellationToken);
+				obj.UseCancellationToken(cancellationToken);
 				bool bRtmp = await obj.nG();
 				return bRtmp;
 			}
@@ -554,7 +554,7 @@ namespace nsoftware.@async.CloudStorage {
 				throw new CloudStorageException(ex, "DigitalOcean");
 			}
 			finally {
-				if(guardTaken) obj.e(CancellationToken.None);
+				if(guardTaken) obj.UseCancellationToken(CancellationToken.None);
 				if(guardTaken && !disposed) CheckVersioningEnabledGuard.Release();
 			}
 		}
@@ -567,7 +567,7 @@ namespace nsoftware.@async.CloudStorage {
 			bool guardTaken = false;
 			try  {
 				if(!disposed) { await CompleteMultipartUploadGuard.WaitAsync(cancellationToken); guardTaken = true; }
-				obj.e(cancellationToken);
+				obj.UseCancellationToken(cancellationToken);
 				await obj.l(objectName, uploadId);
 			}
 			catch(CloudStorage2.CodecException ex) {
@@ -575,7 +575,7 @@ namespace nsoftware.@async.CloudStorage {
 				throw new CloudStorageException(ex, "DigitalOcean");
 			}
 			finally {
-				if(guardTaken) obj.e(CancellationToken.None);
+				if(guardTaken) obj.UseCancellationToken(CancellationToken.None);
 				if(guardTaken && !disposed) CompleteMultipartUploadGuard.Release();
 			}
 		}

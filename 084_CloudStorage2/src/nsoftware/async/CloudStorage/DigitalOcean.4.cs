@@ -42,7 +42,7 @@ namespace nsoftware.@async.CloudStorage{
 			{
 				// The token is handed to obj only after the guard is held, so a cancelled wait
 				// never touches obj's token set by another caller.
-				obj.e(cancellationToken);
+				obj.UseCancellationToken(cancellationToken);
 				string res = await obj.k(configurationString);
 				return res;
 			}
@@ -56,7 +56,7 @@ namespace nsoftware.@async.CloudStorage{
 			finally {
 				// Resets obj's token to None before the guard is released, so the next caller of
 				// this kind does not inherit a cancelled token.
-				obj.e(System.Threading.CancellationToken.None);
+				obj.UseCancellationToken(System.Threading.CancellationToken.None);
 				if (!this.disposed)
 					ConfigGuard.Release();
 			}
@@ -73,7 +73,7 @@ namespace nsoftware.@async.CloudStorage{
 				await CopyObjectGuard.WaitAsync(cancellationToken);
 			try
 			{
-				obj.e(cancellationToken);
+				obj.UseCancellationToken(cancellationToken);
 				await obj.S(srcObjectName, destBucket, destObjectName);
 			}
 			catch (CloudStorage2.CodecException ex)
@@ -82,7 +82,7 @@ namespace nsoftware.@async.CloudStorage{
 				throw new CloudStorageException(ex, "DigitalOcean");
 			}
 			finally {
-				obj.e(System.Threading.CancellationToken.None);
+				obj.UseCancellationToken(System.Threading.CancellationToken.None);
 				if (!this.disposed)
 					CopyObjectGuard.Release();
 			}
@@ -94,7 +94,7 @@ namespace nsoftware.@async.CloudStorage{
 				await CopyPartGuard.WaitAsync(cancellationToken);
 			try
 			{
-				obj.e(cancellationToken);
+				obj.UseCancellationToken(cancellationToken);
 				await obj.D(srcObjectName, destBucket, destObjectName, destPartNumber, destUploadId);
 			}
 			catch (CloudStorage2.CodecException ex)
@@ -103,7 +103,7 @@ namespace nsoftware.@async.CloudStorage{
 				throw new CloudStorageException(ex, "DigitalOcean");
 			}
 			finally {
-				obj.e(System.Threading.CancellationToken.None);
+				obj.UseCancellationToken(System.Threading.CancellationToken.None);
 				if (!this.disposed)
 					CopyPartGuard.Release();
 			}
@@ -115,7 +115,7 @@ namespace nsoftware.@async.CloudStorage{
 				await CreateBucketGuard.WaitAsync(cancellationToken);
 			try
 			{
-				obj.e(cancellationToken);
+				obj.UseCancellationToken(cancellationToken);
 				await obj.nL();
 			}
 			catch (CloudStorage2.CodecException ex)
@@ -124,7 +124,7 @@ namespace nsoftware.@async.CloudStorage{
 				throw new CloudStorageException(ex, "DigitalOcean");
 			}
 			finally {
-				obj.e(System.Threading.CancellationToken.None);
+				obj.UseCancellationToken(System.Threading.CancellationToken.None);
 				if (!this.disposed)
 					CreateBucketGuard.Release();
 			}
@@ -136,7 +136,7 @@ namespace nsoftware.@async.CloudStorage{
 				await CreateObjectGuard.WaitAsync(cancellationToken);
 			try
 			{
-				obj.e(cancellationToken);
+				obj.UseCancellationToken(cancellationToken);
 				await obj.oG(objectName);
 			}
 			catch (CloudStorage2.CodecException ex)
@@ -145,7 +145,7 @@ namespace nsoftware.@async.CloudStorage{
 				throw new CloudStorageException(ex, "DigitalOcean");
 			}
 			finally {
-				obj.e(System.Threading.CancellationToken.None);
+				obj.UseCancellationToken(System.Threading.CancellationToken.None);
 				if (!this.disposed)
 					CreateObjectGuard.Release();
 			}
@@ -157,7 +157,7 @@ namespace nsoftware.@async.CloudStorage{
 				await DeleteBucketGuard.WaitAsync(cancellationToken);
 			try
 			{
-				obj.e(cancellationToken);
+				obj.UseCancellationToken(cancellationToken);
 				await obj.nR();
 			}
 			catch (CloudStorage2.CodecException ex)
@@ -166,7 +166,7 @@ namespace nsoftware.@async.CloudStorage{
 				throw new CloudStorageException(ex, "DigitalOcean");
 			}
 			finally {
-				obj.e(System.Threading.CancellationToken.None);
+				obj.UseCancellationToken(System.Threading.CancellationToken.None);
 				if (!this.disposed)
 					DeleteBucketGuard.Release();
 			}
@@ -178,7 +178,7 @@ namespace nsoftware.@async.CloudStorage{
 				await DeleteObjectGuard.WaitAsync(cancellationToken);
 			try
 			{
-				obj.e(cancellationToken);
+				obj.UseCancellationToken(cancellationToken);
 				await obj.ol(objectName);
 			}
 			catch (CloudStorage2.CodecException ex)
@@ -187,7 +187,7 @@ namespace nsoftware.@async.CloudStorage{
 				throw new CloudStorageException(ex, "DigitalOcean");
 			}
 			finally {
-				obj.e(System.Threading.CancellationToken.None);
+				obj.UseCancellationToken(System.Threading.CancellationToken.None);
 				if (!this.disposed)
 					DeleteObjectGuard.Release();
 			}
@@ -199,7 +199,7 @@ namespace nsoftware.@async.CloudStorage{
 				await DisableVersioningGuard.WaitAsync(cancellationToken);
 			try
 			{
-				obj.e(cancellationToken);
+				obj.UseCancellationToken(cancellationToken);
 				await obj.nE();
 			}
 			catch (CloudStorage2.CodecException ex)
@@ -208,7 +208,7 @@ namespace nsoftware.@async.CloudStorage{
 				throw new CloudStorageException(ex, "DigitalOcean");
 			}
 			finally {
-				obj.e(System.Threading.CancellationToken.None);
+				obj.UseCancellationToken(System.Threading.CancellationToken.None);
 				if (!this.disposed)
 					DisableVersioningGuard.Release();
 			}
@@ -224,7 +224,7 @@ namespace nsoftware.@async.CloudStorage{
 				await DoEventsGuard.WaitAsync(cancellationToken);
 			try
 			{
-				obj.e(cancellationToken);
+				obj.UseCancellationToken(cancellationToken);
 				await obj.Y();
 			}
 			catch (CloudStorage2.CodecException ex)
@@ -233,7 +233,7 @@ namespace nsoftware.@async.CloudStorage{
 				throw new CloudStorageException(ex, "DigitalOcean");
 			}
 			finally {
-				obj.e(System.Threading.CancellationToken.None);
+				obj.UseCancellationToken(System.Threading.CancellationToken.None);
 				if (!this.disposed)
 					DoEventsGuard.Release();
 			}
@@ -245,7 +245,7 @@ namespace nsoftware.@async.CloudStorage{
 				await EnableVersioningGuard.WaitAsync(cancellationToken);
 			try
 			{
-				obj.e(cancellationToken);
+				obj.UseCancellationToken(cancellationToken);
 				await obj.nw();
 			}
 			catch (CloudStorage2.CodecException ex)
@@ -254,7 +254,7 @@ namespace nsoftware.@async.CloudStorage{
 				throw new CloudStorageException(ex, "DigitalOcean");
 			}
 			finally {
-				obj.e(System.Threading.CancellationToken.None);
+				obj.UseCancellationToken(System.Threading.CancellationToken.None);
 				if (!this.disposed)
 					EnableVersioningGuard.Release();
 			}

@@ -20,7 +20,7 @@ public partial class DigitalOcean : System.ComponentModel.Component, CloudStorag
    if(!disposed) { await GetBucketLocationGuard.WaitAsync(cancellationToken); guardTaken = true; }
    // The caller's token is handed to the inner object only after the guard is held. This way a
    // token from a call still waiting in the queue cannot affect the call that is running.
-   obj.e(cancellationToken);
+   obj.UseCancellationToken(cancellationToken);
   return await obj.nZ();
  }
  catch(CloudStorage2.CodecException ex) {
@@ -34,7 +34,7 @@ public partial class DigitalOcean : System.ComponentModel.Component, CloudStorag
  finally {
   // The token is reset to None in finally, on success and on failure alike. Without this, a later
   // call could be cancelled by a token left over from this one.
-  if(guardTaken) obj.e(CancellationToken.None);
+  if(guardTaken) obj.UseCancellationToken(CancellationToken.None);
   // Release is skipped after disposal, matching the skipped wait in the try block.
   if(guardTaken && !disposed) GetBucketLocationGuard.Release();
  }
@@ -48,7 +48,7 @@ public partial class DigitalOcean : System.ComponentModel.Component, CloudStorag
  bool guardTaken = false;
  try {
    if(!disposed) { await GetLinkGuard.WaitAsync(cancellationToken); guardTaken = true; }
-   obj.e(cancellationToken);
+   obj.UseCancellationToken(cancellationToken);
   // The expires value is passed through unchanged, and the signed link is returned as produced by
   // the inner object.
   return await obj.Q(objectName, expires);
@@ -58,7 +58,7 @@ public partial class DigitalOcean : System.ComponentModel.Component, CloudStorag
   throw new CloudStorageException(ex, "DigitalOcean");
  }
  finally {
-  if(guardTaken) obj.e(CancellationToken.None);
+  if(guardTaken) obj.UseCancellationToken(CancellationToken.None);
   if(guardTaken && !disposed) GetLinkGuard.Release();
  }
  }
@@ -71,7 +71,7 @@ public partial class DigitalOcean : System.ComponentModel.Component, CloudStorag
  bool guardTaken = false;
  try {
    if(!disposed) { await GetObjectGuard.WaitAsync(cancellationToken); guardTaken = true; }
-   obj.e(cancellationToken);
+   obj.UseCancellationToken(cancellationToken);
   await obj.oS(objectName);
  }
  catch(CloudStorage2.CodecException ex) {
@@ -79,7 +79,7 @@ public partial class DigitalOcean : System.ComponentModel.Component, CloudStorag
   throw new CloudStorageException(ex, "DigitalOcean");
  }
  finally {
-  if(guardTaken) obj.e(CancellationToken.None);
+  if(guardTaken) obj.UseCancellationToken(CancellationToken.None);
   if(guardTaken && !disposed) GetObjectGuard.Release();
  }
  }
@@ -92,7 +92,7 @@ public partial class DigitalOcean : System.ComponentModel.Component, CloudStorag
  bool guardTaken = false;
  try {
    if(!disposed) { await GetObjectInfoGuard.WaitAsync(cancellationToken); guardTaken = true; }
-   obj.e(cancellationToken);
+   obj.UseCancellationToken(cancellationToken);
   await obj.oX(objectName);
  }
  catch(CloudStorage2.CodecException ex) {
@@ -100,7 +100,7 @@ public partial class DigitalOcean : System.ComponentModel.Component, CloudStorag
   throw new CloudStorageException(ex, "DigitalOcean");
  }
  finally {
-  if(guardTaken) obj.e(CancellationToken.None);
+  if(guardTaken) obj.UseCancellationToken(CancellationToken.None);
   if(guardTaken && !disposed) GetObjectInfoGuard.Release();
  }
  }
@@ -115,7 +115,7 @@ public partial class DigitalOcean : System.ComponentModel.Component, CloudStorag
    // Interrupt has a guard of its own. Calling it while another operation holds that operation's
    // guard does not wait on that guard.
    if(!disposed) { await InterruptGuard.WaitAsync(cancellationToken); guardTaken = true; }
-   obj.e(cancellationToken);
+   obj.UseCancellationToken(cancellationToken);
   await obj.px();
  }
  catch(CloudStorage2.CodecException ex) {
@@ -123,7 +123,7 @@ public partial class DigitalOcean : System.ComponentModel.Component, CloudStorag
   throw new CloudStorageException(ex, "DigitalOcean");
  }
  finally {
-  if(guardTaken) obj.e(CancellationToken.None);
+  if(guardTaken) obj.UseCancellationToken(CancellationToken.None);
   if(guardTaken && !disposed) InterruptGuard.Release();
  }
  }
@@ -136,7 +136,7 @@ public partial class DigitalOcean : System.ComponentModel.Component, CloudStorag
  bool guardTaken = false;
  try {
    if(!disposed) { await ListBucketsGuard.WaitAsync(cancellationToken); guardTaken = true; }
-   obj.e(cancellationToken);
+   obj.UseCancellationToken(cancellationToken);
   await obj.yA();
  }
  catch(CloudStorage2.CodecException ex) {
@@ -144,7 +144,7 @@ public partial class DigitalOcean : System.ComponentModel.Component, CloudStorag
   throw new CloudStorageException(ex, "DigitalOcean");
  }
  finally {
-  if(guardTaken) obj.e(CancellationToken.None);
+  if(guardTaken) obj.UseCancellationToken(CancellationToken.None);
   if(guardTaken && !disposed) ListBucketsGuard.Release();
  }
  }
@@ -157,7 +157,7 @@ public partial class DigitalOcean : System.ComponentModel.Component, CloudStorag
  bool guardTaken = false;
  try {
    if(!disposed) { await ListMultipartUploadsGuard.WaitAsync(cancellationToken); guardTaken = true; }
-   obj.e(cancellationToken);
+   obj.UseCancellationToken(cancellationToken);
   await obj.yn();
  }
  catch(CloudStorage2.CodecException ex) {
@@ -165,7 +165,7 @@ public partial class DigitalOcean : System.ComponentModel.Component, CloudStorag
   throw new CloudStorageException(ex, "DigitalOcean");
  }
  finally {
-  if(guardTaken) obj.e(CancellationToken.None);
+  if(guardTaken) obj.UseCancellationToken(CancellationToken.None);
   if(guardTaken && !disposed) ListMultipartUploadsGuard.Release();
  }
  }
@@ -178,7 +178,7 @@ public partial class DigitalOcean : System.ComponentModel.Component, CloudStorag
  bool guardTaken = false;
  try {
    if(!disposed) { await ListObjectsGuard.WaitAsync(cancellationToken); guardTaken = true; }
-   obj.e(cancellationToken);
+   obj.UseCancellationToken(cancellationToken);
   await obj.yy();
  }
  catch(CloudStorage2.CodecException ex) {
@@ -186,7 +186,7 @@ public partial class DigitalOcean : System.ComponentModel.Component, CloudStorag
   throw new CloudStorageException(ex, "DigitalOcean");
  }
  finally {
-  if(guardTaken) obj.e(CancellationToken.None);
+  if(guardTaken) obj.UseCancellationToken(CancellationToken.None);
   if(guardTaken && !disposed) ListObjectsGuard.Release();
  }
  }
@@ -199,7 +199,7 @@ public partial class DigitalOcean : System.ComponentModel.Component, CloudStorag
  bool guardTaken = false;
  try {
    if(!disposed) { await ListPartsGuard.WaitAsync(cancellationToken); guardTaken = true; }
-   obj.e(cancellationToken);
+   obj.UseCancellationToken(cancellationToken);
   // Both objectName and uploadId are passed on unchanged, and no check for null or empty values is
   // made here.
   await obj.f(objectName, uploadId);
@@ -209,7 +209,7 @@ public partial class DigitalOcean : System.ComponentModel.Component, CloudStorag
   throw new CloudStorageException(ex, "DigitalOcean");
  }
  finally {
-  if(guardTaken) obj.e(CancellationToken.None);
+  if(guardTaken) obj.UseCancellationToken(CancellationToken.None);
   if(guardTaken && !disposed) ListPartsGuard.Release();
  }
  }
@@ -222,7 +222,7 @@ public partial class DigitalOcean : System.ComponentModel.Component, CloudStorag
  bool guardTaken = false;
  try {
    if(!disposed) { await ListVersionsGuard.WaitAsync(cancellationToken); guardTaken = true; }
-   obj.e(cancellationToken);
+   obj.UseCancellationToken(cancellationToken);
   await obj.yd();
  }
  catch(CloudStorage2.CodecException ex) {
@@ -230,7 +230,7 @@ public partial class DigitalOcean : System.ComponentModel.Component, CloudStorag
   throw new CloudStorageException(ex, "DigitalOcean");
  }
  finally {
-  if(guardTaken) obj.e(CancellationToken.None);
+  if(guardTaken) obj.UseCancellationToken(CancellationToken.None);
   if(guardTaken && !disposed) ListVersionsGuard.Release();
  }
  }

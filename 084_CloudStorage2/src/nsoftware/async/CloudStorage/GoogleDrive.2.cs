@@ -36,7 +36,7 @@ Task ListSharedDrivesAsync(System.Threading.CancellationToken cancellationToken)
 				// The token is handed to the inner object before the call so the work in progress
 				// can see it; it has to be set here, after the guard wait, so a waiting call never
 				// replaces the token of the running one.
-				this.obj.e(cancellationToken);
+				this.obj.UseCancellationToken(cancellationToken);
 				await this.obj.Hk().ConfigureAwait(false);
 			} catch (CloudStorage2.CodecException __ex) {
 				CloudStorage2.CodecException __rtex = __ex;
@@ -49,7 +49,7 @@ Task ListSharedDrivesAsync(System.Threading.CancellationToken cancellationToken)
 			} finally {
 				// Resetting to None in finally keeps a stale token from reaching whatever runs
 				// next, whether the call succeeded, failed or was cancelled.
-				if (guardHeld) this.obj.e(System.Threading.CancellationToken.None);
+				if (guardHeld) this.obj.UseCancellationToken(System.Threading.CancellationToken.None);
 				// The release carries the same disposed test as the wait, so a disposed component
 				// skips both.
 				if (guardHeld && !disposed) ListSharedDrivesGuard.Release();
@@ -69,14 +69,14 @@ Task MoveResourceAsync(string resourceId, string newParentIds, System.Threading.
 					await MoveResourceGuard.WaitAsync(cancellationToken).ConfigureAwait(false);
 					guardHeld = true;
 				}
-				this.obj.e(cancellationToken);
+				this.obj.UseCancellationToken(cancellationToken);
 				await this.obj.y(resourceId, newParentIds).ConfigureAwait(false);
 			} catch (CloudStorage2.CodecException __ex) {
 				CloudStorage2.CodecException __rtex = __ex;
 				this.CheckCancelException(__rtex);
 				throw new CloudStorageException(__rtex,"GoogleDrive");
 			} finally {
-				if (guardHeld) this.obj.e(System.Threading.CancellationToken.None);
+				if (guardHeld) this.obj.UseCancellationToken(System.Threading.CancellationToken.None);
 				if (guardHeld && !disposed) MoveResourceGuard.Release();
 			}
 		}
@@ -94,14 +94,14 @@ Task RemoveParentsAsync(string resourceId, string parentIds, System.Threading.Ca
 					await RemoveParentsGuard.WaitAsync(cancellationToken).ConfigureAwait(false);
 					guardHeld = true;
 				}
-				this.obj.e(cancellationToken);
+				this.obj.UseCancellationToken(cancellationToken);
 				await this.obj.K(resourceId, parentIds).ConfigureAwait(false);
 			} catch (CloudStorage2.CodecException __ex) {
 				CloudStorage2.CodecException __rtex = __ex;
 				this.CheckCancelException(__rtex);
 				throw new CloudStorageException(__rtex,"GoogleDrive");
 			} finally {
-				if (guardHeld) this.obj.e(System.Threading.CancellationToken.None);
+				if (guardHeld) this.obj.UseCancellationToken(System.Threading.CancellationToken.None);
 				if (guardHeld && !disposed) RemoveParentsGuard.Release();
 			}
 		}
@@ -119,14 +119,14 @@ Task RemoveSharedDriveMemberAsync(string sharedDriveId, string permissionId, Sys
 					await RemoveSharedDriveMemberGuard.WaitAsync(cancellationToken).ConfigureAwait(false);
 					guardHeld = true;
 				}
-				this.obj.e(cancellationToken);
+				this.obj.UseCancellationToken(cancellationToken);
 				await this.obj.R(sharedDriveId, permissionId).ConfigureAwait(false);
 			} catch (CloudStorage2.CodecException __ex) {
 				CloudStorage2.CodecException __rtex = __ex;
 				this.CheckCancelException(__rtex);
 				throw new CloudStorageException(__rtex,"GoogleDrive");
 			} finally {
-				if (guardHeld) this.obj.e(System.Threading.CancellationToken.None);
+				if (guardHeld) this.obj.UseCancellationToken(System.Threading.CancellationToken.None);
 				if (guardHeld && !disposed) RemoveSharedDriveMemberGuard.Release();
 			}
 		}
@@ -144,14 +144,14 @@ Task ResetAsync(System.Threading.CancellationToken cancellationToken) {
 					await ResetGuard.WaitAsync(cancellationToken).ConfigureAwait(false);
 					guardHeld = true;
 				}
-				this.obj.e(cancellationToken);
+				this.obj.UseCancellationToken(cancellationToken);
 				await this.obj.pj().ConfigureAwait(false);
 			} catch (CloudStorage2.CodecException __ex) {
 				CloudStorage2.CodecException __rtex = __ex;
 				this.CheckCancelException(__rtex);
 				throw new CloudStorageException(__rtex,"GoogleDrive");
 			} finally {
-				if (guardHeld) this.obj.e(System.Threading.CancellationToken.None);
+				if (guardHeld) this.obj.UseCancellationToken(System.Threading.CancellationToken.None);
 				if (guardHeld && !disposed) ResetGuard.Release();
 			}
 		}
@@ -166,14 +166,14 @@ Task RestoreResourceAsync(string resourceId, System.Threading.CancellationToken 
 					await RestoreResourceGuard.WaitAsync(cancellationToken).ConfigureAwait(false);
 					guardHeld = true;
 				}
-				this.obj.e(cancellationToken);
+				this.obj.UseCancellationToken(cancellationToken);
 				await this.obj.ar(resourceId).ConfigureAwait(false);
 			} catch (CloudStorage2.CodecException __ex) {
 				CloudStorage2.CodecException __rtex = __ex;
 				this.CheckCancelException(__rtex);
 				throw new CloudStorageException(__rtex,"GoogleDrive");
 			} finally {
-				if (guardHeld) this.obj.e(System.Threading.CancellationToken.None);
+				if (guardHeld) this.obj.UseCancellationToken(System.Threading.CancellationToken.None);
 				if (guardHeld && !disposed) RestoreResourceGuard.Release();
 			}
 		}
@@ -191,14 +191,14 @@ Task SendCustomRequestAsync(string httpMethod, string requestPath, string reques
 					await SendCustomRequestGuard.WaitAsync(cancellationToken).ConfigureAwait(false);
 					guardHeld = true;
 				}
-				this.obj.e(cancellationToken);
+				this.obj.UseCancellationToken(cancellationToken);
 				await this.obj.W(httpMethod, requestPath, requestBody).ConfigureAwait(false);
 			} catch (CloudStorage2.CodecException __ex) {
 				CloudStorage2.CodecException __rtex = __ex;
 				this.CheckCancelException(__rtex);
 				throw new CloudStorageException(__rtex,"GoogleDrive");
 			} finally {
-				if (guardHeld) this.obj.e(System.Threading.CancellationToken.None);
+				if (guardHeld) this.obj.UseCancellationToken(System.Threading.CancellationToken.None);
 				if (guardHeld && !disposed) SendCustomRequestGuard.Release();
 			}
 		}
@@ -213,7 +213,7 @@ Task SetDownloadStreamAsync(System.IO.Stream downloadStream, System.Threading.Ca
 					await SetDownloadStreamGuard.WaitAsync(cancellationToken).ConfigureAwait(false);
 					guardHeld = true;
 				}
-				this.obj.e(cancellationToken);
+				this.obj.UseCancellationToken(cancellationToken);
 				// The cast throws InvalidCastException unless the stream is a ContentStream; that
 				// exception is not a CodecException, so it passes through unwrapped.
 				await this.obj.gJ((CloudStorage2.ContentStream)downloadStream).ConfigureAwait(false);
@@ -222,7 +222,7 @@ Task SetDownloadStreamAsync(System.IO.Stream downloadStream, System.Threading.Ca
 				this.CheckCancelException(__rtex);
 				throw new CloudStorageException(__rtex,"GoogleDrive");
 			} finally {
-				if (guardHeld) this.obj.e(System.Threading.CancellationToken.None);
+				if (guardHeld) this.obj.UseCancellationToken(System.Threading.CancellationToken.None);
 				if (guardHeld && !disposed) SetDownloadStreamGuard.Release();
 			}
 		}
@@ -237,7 +237,7 @@ Task SetUploadStreamAsync(System.IO.Stream uploadStream, System.Threading.Cancel
 					await SetUploadStreamGuard.WaitAsync(cancellationToken).ConfigureAwait(false);
 					guardHeld = true;
 				}
-				this.obj.e(cancellationToken);
+				this.obj.UseCancellationToken(cancellationToken);
 				// The same cast rule applies here: an upload stream that is not a ContentStream
 				// fails before anything is sent.
 				await this.obj.gl((CloudStorage2.ContentStream)uploadStream).ConfigureAwait(false);
@@ -246,7 +246,7 @@ Task SetUploadStreamAsync(System.IO.Stream uploadStream, System.Threading.Cancel
 				this.CheckCancelException(__rtex);
 				throw new CloudStorageException(__rtex,"GoogleDrive");
 			} finally {
-				if (guardHeld) this.obj.e(System.Threading.CancellationToken.None);
+				if (guardHeld) this.obj.UseCancellationToken(System.Threading.CancellationToken.None);
 				if (guardHeld && !disposed) SetUploadStreamGuard.Release();
 			}
 		}
@@ -265,14 +265,14 @@ Task ToggleSharedDriveHiddenAsync(string sharedDriveId, bool hidden, System.Thre
 					await ToggleSharedDriveHiddenGuard.WaitAsync(cancellationToken).ConfigureAwait(false);
 					guardHeld = true;
 				}
-				this.obj.e(cancellationToken);
+				this.obj.UseCancellationToken(cancellationToken);
 				await this.obj.X(sharedDriveId, hidden).ConfigureAwait(false);
 			} catch (CloudStorage2.CodecException __ex) {
 				CloudStorage2.CodecException __rtex = __ex;
 				this.CheckCancelException(__rtex);
 				throw new CloudStorageException(__rtex,"GoogleDrive");
 			} finally {
-				if (guardHeld) this.obj.e(System.Threading.CancellationToken.None);
+				if (guardHeld) this.obj.UseCancellationToken(System.Threading.CancellationToken.None);
 				if (guardHeld && !disposed) ToggleSharedDriveHiddenGuard.Release();
 			}
 		}

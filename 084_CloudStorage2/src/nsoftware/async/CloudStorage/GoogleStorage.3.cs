@@ -27,7 +27,7 @@ namespace nsoftware.@async.CloudStorage {
 				// The token is bound to the client only after the guard is held, so it covers the
 				// client work and not the wait. Waiting is cancelled by the same token through
 				// WaitAsync.
-				storageClient.e(cancellationToken);
+				storageClient.UseCancellationToken(cancellationToken);
 				// The await sits inside the try block, so faults from the returned task are caught
 				// and wrapped like synchronous ones.
 				return await storageClient.nZ();
@@ -43,7 +43,7 @@ namespace nsoftware.@async.CloudStorage {
 			finally {
 				// This clears the bound token even when the call fails or is cancelled. Without
 				// it, a token could stay attached to the client after this call has returned.
-				if(guardAcquired) storageClient.e(CancellationToken.None);
+				if(guardAcquired) storageClient.UseCancellationToken(CancellationToken.None);
 				if(guardAcquired && !disposed) GetBucketLocationGuard.Release();
 			}
 		}
@@ -61,7 +61,7 @@ namespace nsoftware.@async.CloudStorage {
 			bool guardAcquired = false;
 			try {
 				if (!disposed) { await GetObjectGuard.WaitAsync(cancellationToken); guardAcquired = true; }
-				storageClient.e(cancellationToken);
+				storageClient.UseCancellationToken(cancellationToken);
 				await storageClient.oS(objectName);
 			}
 			catch(CodecException ex) {
@@ -69,7 +69,7 @@ namespace nsoftware.@async.CloudStorage {
 				throw new CloudStorageException(ex, "GoogleStorage");
 			}
 			finally {
-				if(guardAcquired) storageClient.e(CancellationToken.None);
+				if(guardAcquired) storageClient.UseCancellationToken(CancellationToken.None);
 				if(guardAcquired && !disposed) GetObjectGuard.Release();
 			}
 		}
@@ -83,7 +83,7 @@ namespace nsoftware.@async.CloudStorage {
 			bool guardAcquired = false;
 			try {
 				if (!disposed) { await GetObjectInfoGuard.WaitAsync(cancellationToken); guardAcquired = true; }
-				storageClient.e(cancellationToken);
+				storageClient.UseCancellationToken(cancellationToken);
 				await storageClient.oX(objectName);
 			}
 			catch(CodecException ex) {
@@ -91,7 +91,7 @@ namespace nsoftware.@async.CloudStorage {
 				throw new CloudStorageException(ex, "GoogleStorage");
 			}
 			finally {
-				if(guardAcquired) storageClient.e(CancellationToken.None);
+				if(guardAcquired) storageClient.UseCancellationToken(CancellationToken.None);
 				if(guardAcquired && !disposed) GetObjectInfoGuard.Release();
 			}
 		}
@@ -109,7 +109,7 @@ namespace nsoftware.@async.CloudStorage {
 			bool guardAcquired = false;
 			try {
 				if (!disposed) { await InterruptGuard.WaitAsync(cancellationToken); guardAcquired = true; }
-				storageClient.e(cancellationToken);
+				storageClient.UseCancellationToken(cancellationToken);
 				await storageClient.px();
 			}
 			catch(CodecException ex) {
@@ -117,7 +117,7 @@ namespace nsoftware.@async.CloudStorage {
 				throw new CloudStorageException(ex, "GoogleStorage");
 			}
 			finally {
-				if(guardAcquired) storageClient.e(CancellationToken.None);
+				if(guardAcquired) storageClient.UseCancellationToken(CancellationToken.None);
 				if(guardAcquired && !disposed) InterruptGuard.Release();
 			}
 		}
@@ -131,7 +131,7 @@ namespace nsoftware.@async.CloudStorage {
 			bool guardAcquired = false;
 			try {
 				if (!disposed) { await ListBucketsGuard.WaitAsync(cancellationToken); guardAcquired = true; }
-				storageClient.e(cancellationToken);
+				storageClient.UseCancellationToken(cancellationToken);
 				await storageClient.yA();
 			}
 			catch(CodecException ex) {
@@ -139,7 +139,7 @@ namespace nsoftware.@async.CloudStorage {
 				throw new CloudStorageException(ex, "GoogleStorage");
 			}
 			finally {
-				if(guardAcquired) storageClient.e(CancellationToken.None);
+				if(guardAcquired) storageClient.UseCancellationToken(CancellationToken.None);
 				if(guardAcquired && !disposed) ListBucketsGuard.Release();
 			}
 		}
@@ -153,7 +153,7 @@ namespace nsoftware.@async.CloudStorage {
 			bool guardAcquired = false;
 			try {
 				if (!disposed) { await ListMultipartUploadsGuard.WaitAsync(cancellationToken); guardAcquired = true; }
-				storageClient.e(cancellationToken);
+				storageClient.UseCancellationToken(cancellationToken);
 				await storageClient.yn();
 			}
 			catch(CodecException ex) {
@@ -161,7 +161,7 @@ namespace nsoftware.@async.CloudStorage {
 				throw new CloudStorageException(ex, "GoogleStorage");
 			}
 			finally {
-				if(guardAcquired) storageClient.e(CancellationToken.None);
+				if(guardAcquired) storageClient.UseCancellationToken(CancellationToken.None);
 				if(guardAcquired && !disposed) ListMultipartUploadsGuard.Release();
 			}
 		}
@@ -175,7 +175,7 @@ namespace nsoftware.@async.CloudStorage {
 			bool guardAcquired = false;
 			try {
 				if (!disposed) { await ListObjectsGuard.WaitAsync(cancellationToken); guardAcquired = true; }
-				storageClient.e(cancellationToken);
+				storageClient.UseCancellationToken(cancellationToken);
 				await storageClient.yy();
 			}
 			catch(CodecException ex) {
@@ -183,7 +183,7 @@ namespace nsoftware.@async.CloudStorage {
 				throw new CloudStorageException(ex, "GoogleStorage");
 			}
 			finally {
-				if(guardAcquired) storageClient.e(CancellationToken.None);
+				if(guardAcquired) storageClient.UseCancellationToken(CancellationToken.None);
 				if(guardAcquired && !disposed) ListObjectsGuard.Release();
 			}
 		}
@@ -197,7 +197,7 @@ namespace nsoftware.@async.CloudStorage {
 			bool guardAcquired = false;
 			try {
 				if (!disposed) { await ListPartsGuard.WaitAsync(cancellationToken); guardAcquired = true; }
-				storageClient.e(cancellationToken);
+				storageClient.UseCancellationToken(cancellationToken);
 				await storageClient.f(objectName, uploadId);
 			}
 			catch(CodecException ex) {
@@ -205,7 +205,7 @@ namespace nsoftware.@async.CloudStorage {
 				throw new CloudStorageException(ex, "GoogleStorage");
 			}
 			finally {
-				if(guardAcquired) storageClient.e(CancellationToken.None);
+				if(guardAcquired) storageClient.UseCancellationToken(CancellationToken.None);
 				if(guardAcquired && !disposed) ListPartsGuard.Release();
 			}
 		}
@@ -219,7 +219,7 @@ namespace nsoftware.@async.CloudStorage {
 			bool guardAcquired = false;
 			try {
 				if (!disposed) { await ListVersionsGuard.WaitAsync(cancellationToken); guardAcquired = true; }
-				storageClient.e(cancellationToken);
+				storageClient.UseCancellationToken(cancellationToken);
 				await storageClient.yd();
 			}
 			catch(CodecException ex) {
@@ -227,7 +227,7 @@ namespace nsoftware.@async.CloudStorage {
 				throw new CloudStorageException(ex, "GoogleStorage");
 			}
 			finally {
-				if(guardAcquired) storageClient.e(CancellationToken.None);
+				if(guardAcquired) storageClient.UseCancellationToken(CancellationToken.None);
 				if(guardAcquired && !disposed) ListVersionsGuard.Release();
 			}
 		}

@@ -34,7 +34,7 @@ namespace nsoftware.@async.CloudStorage {
 			if (!disposed) { await CreateBucketGuard.WaitAsync(cancellationToken); guardAcquired = true; }
 			// The caller's token is handed to the client only after the guard is held. This way a
 			// waiting call cannot replace the token of the call that is still running.
-			storageClient.e(cancellationToken);
+			storageClient.UseCancellationToken(cancellationToken);
 			await storageClient.nL();
 		} catch (CodecException ex) {
 			// Cancellation gets the chance to surface before the generic wrap. A cancelled request
@@ -46,7 +46,7 @@ namespace nsoftware.@async.CloudStorage {
 		} finally {
 			// The token is reset so that a cancelled or finished caller's token cannot affect the
 			// next operation on the same client.
-			if (guardAcquired) storageClient.e(System.Threading.CancellationToken.None);
+			if (guardAcquired) storageClient.UseCancellationToken(System.Threading.CancellationToken.None);
 			// The guard is released only while the component is not disposed. This mirrors the
 			// condition on the wait above.
 			if (guardAcquired && !disposed) CreateBucketGuard.Release();
@@ -63,13 +63,13 @@ namespace nsoftware.@async.CloudStorage {
 		bool guardAcquired = false;
 		try {
 			if (!disposed) { await CreateObjectGuard.WaitAsync(cancellationToken); guardAcquired = true; }
-			storageClient.e(cancellationToken);
+			storageClient.UseCancellationToken(cancellationToken);
 			await storageClient.oG(objectName);
 		} catch (CodecException ex) {
 			CheckCancelException(ex);
 			throw new CloudStorageException(ex, "GoogleStorage");
 		} finally {
-			if (guardAcquired) storageClient.e(System.Threading.CancellationToken.None);
+			if (guardAcquired) storageClient.UseCancellationToken(System.Threading.CancellationToken.None);
 			if (guardAcquired && !disposed) CreateObjectGuard.Release();
 		}
 	}
@@ -83,13 +83,13 @@ namespace nsoftware.@async.CloudStorage {
 		bool guardAcquired = false;
 		try {
 			if (!disposed) { await DeleteBucketGuard.WaitAsync(cancellationToken); guardAcquired = true; }
-			storageClient.e(cancellationToken);
+			storageClient.UseCancellationToken(cancellationToken);
 			await storageClient.nR();
 		} catch (CodecException ex) {
 			CheckCancelException(ex);
 			throw new CloudStorageException(ex, "GoogleStorage");
 		} finally {
-			if (guardAcquired) storageClient.e(System.Threading.CancellationToken.None);
+			if (guardAcquired) storageClient.UseCancellationToken(System.Threading.CancellationToken.None);
 			if (guardAcquired && !disposed) DeleteBucketGuard.Release();
 		}
 	}
@@ -104,13 +104,13 @@ namespace nsoftware.@async.CloudStorage {
 		bool guardAcquired = false;
 		try {
 			if (!disposed) { await DeleteObjectGuard.WaitAsync(cancellationToken); guardAcquired = true; }
-			storageClient.e(cancellationToken);
+			storageClient.UseCancellationToken(cancellationToken);
 			await storageClient.ol(objectName);
 		} catch (CodecException ex) {
 			CheckCancelException(ex);
 			throw new CloudStorageException(ex, "GoogleStorage");
 		} finally {
-			if (guardAcquired) storageClient.e(System.Threading.CancellationToken.None);
+			if (guardAcquired) storageClient.UseCancellationToken(System.Threading.CancellationToken.None);
 			if (guardAcquired && !disposed) DeleteObjectGuard.Release();
 		}
 	}
@@ -124,13 +124,13 @@ namespace nsoftware.@async.CloudStorage {
 		bool guardAcquired = false;
 		try {
 			if (!disposed) { await DisableVersioningGuard.WaitAsync(cancellationToken); guardAcquired = true; }
-			storageClient.e(cancellationToken);
+			storageClient.UseCancellationToken(cancellationToken);
 			await storageClient.nE();
 		} catch (CodecException ex) {
 			CheckCancelException(ex);
 			throw new CloudStorageException(ex, "GoogleStorage");
 		} finally {
-			if (guardAcquired) storageClient.e(System.Threading.CancellationToken.None);
+			if (guardAcquired) storageClient.UseCancellationToken(System.Threading.CancellationToken.None);
 			if (guardAcquired && !disposed) DisableVersioningGuard.Release();
 		}
 	}
@@ -144,7 +144,7 @@ namespace nsoftware.@async.CloudStorage {
 		bool guardAcquired = false;
 		try {
 			if (!disposed) { await CheckVersioningEnabledGuard.WaitAsync(cancellationToken); guardAcquired = true; }
-			storageClient.e(cancellationToken);
+			storageClient.UseCancellationToken(cancellationToken);
 			// The result is returned from inside the try block, so the token is reset and the
 			// guard released before the caller sees the value.
 			return await storageClient.nG();
@@ -152,7 +152,7 @@ namespace nsoftware.@async.CloudStorage {
 			CheckCancelException(ex);
 			throw new CloudStorageException(ex, "GoogleStorage");
 		} finally {
-			if (guardAcquired) storageClient.e(System.Threading.CancellationToken.None);
+			if (guardAcquired) storageClient.UseCancellationToken(System.Threading.CancellationToken.None);
 			if (guardAcquired && !disposed) CheckVersioningEnabledGuard.Release();
 		}
 	  }
@@ -168,7 +168,7 @@ namespace nsoftware.@async.CloudStorage {
 		bool guardAcquired = false;
 		try {
 			if (!disposed) { await CompleteMultipartUploadGuard.WaitAsync(cancellationToken); guardAcquired = true; }
-			storageClient.e(cancellationToken);
+			storageClient.UseCancellationToken(cancellationToken);
 			// The object name and the upload identifier are passed in that order. They must refer
 			// to the same multipart upload.
 			await storageClient.l(objectName, uploadId);
@@ -176,7 +176,7 @@ namespace nsoftware.@async.CloudStorage {
 			CheckCancelException(ex);
 			throw new CloudStorageException(ex, "GoogleStorage");
 		} finally {
-			if (guardAcquired) storageClient.e(System.Threading.CancellationToken.None);
+			if (guardAcquired) storageClient.UseCancellationToken(System.Threading.CancellationToken.None);
 			if (guardAcquired && !disposed) CompleteMultipartUploadGuard.Release();
 		}
 	}
@@ -191,7 +191,7 @@ namespace nsoftware.@async.CloudStorage {
 		bool guardAcquired = false;
 		try {
 			if (!disposed) { await ComposeObjectsGuard.WaitAsync(cancellationToken); guardAcquired = true; }
-			storageClient.e(cancellationToken);
+			storageClient.UseCancellationToken(cancellationToken);
 			// Only the target name is passed here. The source objects are whatever the client
 			// already holds when this call runs, so they must be set up before it.
 			await storageClient.oc(composedObjectName);
@@ -199,7 +199,7 @@ namespace nsoftware.@async.CloudStorage {
 			CheckCancelException(ex);
 			throw new CloudStorageException(ex, "GoogleStorage");
 		} finally {
-			if (guardAcquired) storageClient.e(System.Threading.CancellationToken.None);
+			if (guardAcquired) storageClient.UseCancellationToken(System.Threading.CancellationToken.None);
 			if (guardAcquired && !disposed) ComposeObjectsGuard.Release();
 		}
 	}
@@ -229,7 +229,7 @@ namespace nsoftware.@async.CloudStorage {
 		bool guardAcquired = false;
 		try {
 			if (!disposed) { await ConfigGuard.WaitAsync(cancellationToken); guardAcquired = true; }
-			storageClient.e(cancellationToken);
+			storageClient.UseCancellationToken(cancellationToken);
 			// Any key not answered above goes to the client under the guard. For a query it
 			// returns the value, and for an assignment it applies the setting.
 			return await storageClient.k(configurationString);
@@ -237,7 +237,7 @@ namespace nsoftware.@async.CloudStorage {
 			CheckCancelException(ex);
 			throw new CloudStorageException(ex, "GoogleStorage");
 		} finally {
-			if (guardAcquired) storageClient.e(System.Threading.CancellationToken.None);
+			if (guardAcquired) storageClient.UseCancellationToken(System.Threading.CancellationToken.None);
 			if (guardAcquired && !disposed) ConfigGuard.Release();
 		}
 	}
@@ -254,7 +254,7 @@ namespace nsoftware.@async.CloudStorage {
 		bool guardAcquired = false;
 		try {
 			if (!disposed) { await CopyObjectGuard.WaitAsync(cancellationToken); guardAcquired = true; }
-			storageClient.e(cancellationToken);
+			storageClient.UseCancellationToken(cancellationToken);
 			// The source object comes from the current bucket. The destination bucket is given
 			// separately, so an object can be copied across buckets.
 			await storageClient.S(srcObjectName, destBucket, destObjectName);
@@ -262,7 +262,7 @@ namespace nsoftware.@async.CloudStorage {
 			CheckCancelException(ex);
 			throw new CloudStorageException(ex, "GoogleStorage");
 		} finally {
-			if (guardAcquired) storageClient.e(System.Threading.CancellationToken.None);
+			if (guardAcquired) storageClient.UseCancellationToken(System.Threading.CancellationToken.None);
 			if (guardAcquired && !disposed) CopyObjectGuard.Release();
 		}
 	}

@@ -21,7 +21,7 @@ namespace nsoftware.@async.CloudStorage {
 				try {
 					// The caller's token is handed to the client for this call only and reset to
 					// None in the finally block, so a later call never sees a stale token.
-					storageClient.e(cancellationToken);
+					storageClient.UseCancellationToken(cancellationToken);
 					await storageClient.pj();
 				} catch (CodecException ex) {
 					// Cancellation is checked before wrapping, so a cancelled call is not reported
@@ -31,7 +31,7 @@ namespace nsoftware.@async.CloudStorage {
 				}
 			} finally {
 				// This runs on success, failure and cancellation alike.
-				storageClient.e(CancellationToken.None);
+				storageClient.UseCancellationToken(CancellationToken.None);
 				if(!disposed) ResetGuard.Release();
 			}
 		}
@@ -44,14 +44,14 @@ namespace nsoftware.@async.CloudStorage {
 			if(!disposed) await ResetHeadersGuard.WaitAsync(cancellationToken);
 			try {
 				try {
-					storageClient.e(cancellationToken);
+					storageClient.UseCancellationToken(cancellationToken);
 					await storageClient.xT();
 				} catch (CodecException ex) {
 					CheckCancelException(ex);
 					throw new CloudStorageException(ex, "GoogleStorage");
 				}
 			} finally {
-				storageClient.e(CancellationToken.None);
+				storageClient.UseCancellationToken(CancellationToken.None);
 				if(!disposed) ResetHeadersGuard.Release();
 			}
 		}
@@ -66,14 +66,14 @@ namespace nsoftware.@async.CloudStorage {
 			if(!disposed) await SendCustomRequestGuard.WaitAsync(cancellationToken);
 			try {
 				try {
-					storageClient.e(cancellationToken);
+					storageClient.UseCancellationToken(cancellationToken);
 					await storageClient.K(httpMethod,objectName,requestBody);
 				} catch (CodecException ex) {
 					CheckCancelException(ex);
 					throw new CloudStorageException(ex, "GoogleStorage");
 				}
 			} finally {
-				storageClient.e(CancellationToken.None);
+				storageClient.UseCancellationToken(CancellationToken.None);
 				if(!disposed) SendCustomRequestGuard.Release();
 			}
 		}
@@ -83,7 +83,7 @@ namespace nsoftware.@async.CloudStorage {
 			if(!disposed) await SetDownloadStreamGuard.WaitAsync(cancellationToken);
 			try {
 				try {
-					storageClient.e(cancellationToken);
+					storageClient.UseCancellationToken(cancellationToken);
 					// The cast throws InvalidCastException for any stream that is not a
 					// ContentStream. That exception is not a CodecException, so it passes through
 					// unwrapped.
@@ -93,7 +93,7 @@ namespace nsoftware.@async.CloudStorage {
 					throw new CloudStorageException(ex, "GoogleStorage");
 				}
 			} finally {
-				storageClient.e(CancellationToken.None);
+				storageClient.UseCancellationToken(CancellationToken.None);
 				if(!disposed) SetDownloadStreamGuard.Release();
 			}
 		}
@@ -103,7 +103,7 @@ namespace nsoftware.@async.CloudStorage {
 			if(!disposed) await SetUploadStreamGuard.WaitAsync(cancellationToken);
 			try {
 				try {
-					storageClient.e(cancellationToken);
+					storageClient.UseCancellationToken(cancellationToken);
 					// Same cast rule as SetDownloadStream: the stream must be a ContentStream.
 					await storageClient.gl((ContentStream)uploadStream);
 				} catch (CodecException ex) {
@@ -111,7 +111,7 @@ namespace nsoftware.@async.CloudStorage {
 					throw new CloudStorageException(ex, "GoogleStorage");
 				}
 			} finally {
-				storageClient.e(CancellationToken.None);
+				storageClient.UseCancellationToken(CancellationToken.None);
 				if(!disposed) SetUploadStreamGuard.Release();
 			}
 		}
@@ -123,7 +123,7 @@ namespace nsoftware.@async.CloudStorage {
 			// reset and guard release therefore run after the exception is wrapped.
 			if(!disposed) await StartMultipartUploadGuard.WaitAsync(cancellationToken);
 			try {
-				storageClient.e(cancellationToken);
+				storageClient.UseCancellationToken(cancellationToken);
 				// The returned string is the value to pass as uploadId to UploadPart.
 				retval = await storageClient.oA(objectName);
 				return retval;
@@ -131,7 +131,7 @@ namespace nsoftware.@async.CloudStorage {
 				CheckCancelException(ex);
 				throw new CloudStorageException(ex, "GoogleStorage");
 			} finally {
-				storageClient.e(CancellationToken.None);
+				storageClient.UseCancellationToken(CancellationToken.None);
 				if(!disposed) StartMultipartUploadGuard.Release();
 			}
 		}
@@ -144,14 +144,14 @@ namespace nsoftware.@async.CloudStorage {
 			if(!disposed) await UploadPartGuard.WaitAsync(cancellationToken);
 			try {
 				try {
-					storageClient.e(cancellationToken);
+					storageClient.UseCancellationToken(cancellationToken);
 					await storageClient.D(objectName,partNumber,uploadId);
 				} catch (CodecException ex) {
 					CheckCancelException(ex);
 					throw new CloudStorageException(ex, "GoogleStorage");
 				}
 			} finally {
-				storageClient.e(CancellationToken.None);
+				storageClient.UseCancellationToken(CancellationToken.None);
 				if(!disposed) UploadPartGuard.Release();
 			}
 		}
@@ -164,14 +164,14 @@ namespace nsoftware.@async.CloudStorage {
 			if(!disposed) await UpdateObjectACLGuard.WaitAsync(cancellationToken);
 			try {
 				try {
-					storageClient.e(cancellationToken);
+					storageClient.UseCancellationToken(cancellationToken);
 					await storageClient.oH(objectName);
 				} catch (CodecException ex) {
 					CheckCancelException(ex);
 					throw new CloudStorageException(ex, "GoogleStorage");
 				}
 			} finally {
-				storageClient.e(CancellationToken.None);
+				storageClient.UseCancellationToken(CancellationToken.None);
 				if(!disposed) UpdateObjectACLGuard.Release();
 			}
 		}
@@ -184,14 +184,14 @@ namespace nsoftware.@async.CloudStorage {
 			if(!disposed) await UpdateBucketACLGuard.WaitAsync(cancellationToken);
 			try {
 				try {
-					storageClient.e(cancellationToken);
+					storageClient.UseCancellationToken(cancellationToken);
 					await storageClient.yH();
 				} catch (CodecException ex) {
 					CheckCancelException(ex);
 					throw new CloudStorageException(ex, "GoogleStorage");
 				}
 			} finally {
-				storageClient.e(CancellationToken.None);
+				storageClient.UseCancellationToken(CancellationToken.None);
 				if(!disposed) UpdateBucketACLGuard.Release();
 			}
 		}

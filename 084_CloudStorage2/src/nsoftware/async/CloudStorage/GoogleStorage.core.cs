@@ -136,13 +136,13 @@ namespace nsoftware.async.CloudStorage {
       bool guardAcquired = false;
       try {
         if (!disposed) { await AbortMultipartUploadGuard.WaitAsync(cancellationToken); guardAcquired = true; }
-        storageClient.e(cancellationToken);
+        storageClient.UseCancellationToken(cancellationToken);
         await storageClient.J(objectName, uploadId);
       } catch (CodecException ex) {
         CheckCancelException(ex);
         throw new CloudStorageException(ex, "GoogleStorage");
       } finally {
-        if (guardAcquired) storageClient.e(CancellationToken.None);
+        if (guardAcquired) storageClient.UseCancellationToken(CancellationToken.None);
         if (guardAcquired && !disposed) AbortMultipartUploadGuard.Release();
       }
     }
@@ -152,13 +152,13 @@ namespace nsoftware.async.CloudStorage {
       bool guardAcquired = false;
       try {
         if (!disposed) { await AddMetadataGuard.WaitAsync(cancellationToken); guardAcquired = true; }
-        storageClient.e(cancellationToken);
+        storageClient.UseCancellationToken(cancellationToken);
         await storageClient.a(name, value);
       } catch (CodecException ex) {
         CheckCancelException(ex);
         throw new CloudStorageException(ex, "GoogleStorage");
       } finally {
-        if (guardAcquired) storageClient.e(CancellationToken.None);
+        if (guardAcquired) storageClient.UseCancellationToken(CancellationToken.None);
         if (guardAcquired && !disposed) AddMetadataGuard.Release();
       }
     }
@@ -168,13 +168,13 @@ namespace nsoftware.async.CloudStorage {
       bool guardAcquired = false;
       try {
         if (!disposed) { await AddQueryParamGuard.WaitAsync(cancellationToken); guardAcquired = true; }
-        storageClient.e(cancellationToken);
+        storageClient.UseCancellationToken(cancellationToken);
         await storageClient.M(name, value);
       } catch (CodecException ex) {
         CheckCancelException(ex);
         throw new CloudStorageException(ex, "GoogleStorage");
       } finally {
-        if (guardAcquired) storageClient.e(CancellationToken.None);
+        if (guardAcquired) storageClient.UseCancellationToken(CancellationToken.None);
         if (guardAcquired && !disposed) AddQueryParamGuard.Release();
       }
     }
@@ -185,13 +185,13 @@ namespace nsoftware.async.CloudStorage {
       bool guardAcquired = false;
       try {
         if (!disposed) { await AuthorizeGuard.WaitAsync(cancellationToken); guardAcquired = true; }
-        storageClient.e(cancellationToken);
+        storageClient.UseCancellationToken(cancellationToken);
         await storageClient.RefreshSessionAsync();
       } catch (CodecException ex) {
         CheckCancelException(ex);
         throw new CloudStorageException(ex, "GoogleStorage");
       } finally {
-        if (guardAcquired) storageClient.e(CancellationToken.None);
+        if (guardAcquired) storageClient.UseCancellationToken(CancellationToken.None);
         if (guardAcquired && !disposed) AuthorizeGuard.Release();
       }
     }
@@ -202,13 +202,13 @@ namespace nsoftware.async.CloudStorage {
       bool guardAcquired = false;
       try {
         if (!disposed) { await CalcAuthorizationGuard.WaitAsync(cancellationToken); guardAcquired = true; }
-        storageClient.e(cancellationToken);
+        storageClient.UseCancellationToken(cancellationToken);
         await ((HttpSession)storageClient).ResetAuthenticationAsync();
       } catch (CodecException ex) {
         CheckCancelException(ex);
         throw new CloudStorageException(ex, "GoogleStorage");
       } finally {
-        if (guardAcquired) storageClient.e(CancellationToken.None);
+        if (guardAcquired) storageClient.UseCancellationToken(CancellationToken.None);
         if (guardAcquired && !disposed) CalcAuthorizationGuard.Release();
       }
     }
@@ -218,13 +218,13 @@ namespace nsoftware.async.CloudStorage {
       bool guardAcquired = false;
       try {
         if (!disposed) { await BucketExistsGuard.WaitAsync(cancellationToken); guardAcquired = true; }
-        storageClient.e(cancellationToken);
+        storageClient.UseCancellationToken(cancellationToken);
         return await storageClient.nO();
       } catch (CodecException ex) {
         CheckCancelException(ex);
         throw new CloudStorageException(ex, "GoogleStorage");
       } finally {
-        if (guardAcquired) storageClient.e(CancellationToken.None);
+        if (guardAcquired) storageClient.UseCancellationToken(CancellationToken.None);
         if (guardAcquired && !disposed) BucketExistsGuard.Release();
       }
     }

@@ -33,13 +33,13 @@ namespace nsoftware.@async.CloudStorage{
             bool locked = false;
             try {
                 if (!disposed) { await AbortMultipartUploadGuard.WaitAsync(cancellationToken); locked = true; }
-                obj.e(cancellationToken);
+                obj.UseCancellationToken(cancellationToken);
                 await obj.J(objectName, uploadId);
             } catch (CodecException ex) {
                 CheckCancelException(ex);
                 throw new CloudStorageException(ex, "IBMStorage");
             } finally {
-                if (locked) obj.e(System.Threading.CancellationToken.None);
+                if (locked) obj.UseCancellationToken(System.Threading.CancellationToken.None);
                 if (locked && !disposed) AbortMultipartUploadGuard.Release();
             }
         }
@@ -59,13 +59,13 @@ namespace nsoftware.@async.CloudStorage{
             bool locked = false;
             try {
                 if (!disposed) { await AddMetadataGuard.WaitAsync(cancellationToken); locked = true; }
-                obj.e(cancellationToken);
+                obj.UseCancellationToken(cancellationToken);
                 await obj.a(name, value);
             } catch (CodecException ex) {
                 CheckCancelException(ex);
                 throw new CloudStorageException(ex, "IBMStorage");
             } finally {
-                if (locked) obj.e(System.Threading.CancellationToken.None);
+                if (locked) obj.UseCancellationToken(System.Threading.CancellationToken.None);
                 if (locked && !disposed) AddMetadataGuard.Release();
             }
         }
@@ -85,13 +85,13 @@ namespace nsoftware.@async.CloudStorage{
             bool locked = false;
             try {
                 if (!disposed) { await AddQueryParamGuard.WaitAsync(cancellationToken); locked = true; }
-                obj.e(cancellationToken);
+                obj.UseCancellationToken(cancellationToken);
                 await obj.M(name, value);
             } catch (CodecException ex) {
                 CheckCancelException(ex);
                 throw new CloudStorageException(ex, "IBMStorage");
             } finally {
-                if (locked) obj.e(System.Threading.CancellationToken.None);
+                if (locked) obj.UseCancellationToken(System.Threading.CancellationToken.None);
                 if (locked && !disposed) AddQueryParamGuard.Release();
             }
         }
@@ -107,13 +107,13 @@ namespace nsoftware.@async.CloudStorage{
             bool locked = false;
             try {
                 if (!disposed) { await BucketExistsGuard.WaitAsync(cancellationToken); locked = true; }
-                obj.e(cancellationToken);
+                obj.UseCancellationToken(cancellationToken);
                 return await obj.nO();
             } catch (CodecException ex) {
                 CheckCancelException(ex);
                 throw new CloudStorageException(ex, "IBMStorage");
             } finally {
-                if (locked) obj.e(System.Threading.CancellationToken.None);
+                if (locked) obj.UseCancellationToken(System.Threading.CancellationToken.None);
                 if (locked && !disposed) BucketExistsGuard.Release();
             }
         }
@@ -133,13 +133,13 @@ namespace nsoftware.@async.CloudStorage{
             bool locked = false;
             try {
                 if (!disposed) { await CheckVersioningEnabledGuard.WaitAsync(cancellationToken); locked = true; }
-                obj.e(cancellationToken);
+                obj.UseCancellationToken(cancellationToken);
                 return await obj.nG();
             } catch (CodecException ex) {
                 CheckCancelException(ex);
                 throw new CloudStorageException(ex, "IBMStorage");
             } finally {
-                if (locked) obj.e(System.Threading.CancellationToken.None);
+                if (locked) obj.UseCancellationToken(System.Threading.CancellationToken.None);
                 if (locked && !disposed) CheckVersioningEnabledGuard.Release();
             }
         }
@@ -159,13 +159,13 @@ namespace nsoftware.@async.CloudStorage{
             bool locked = false;
             try {
                 if (!disposed) { await CompleteMultipartUploadGuard.WaitAsync(cancellationToken); locked = true; }
-                obj.e(cancellationToken);
+                obj.UseCancellationToken(cancellationToken);
                 await obj.l(objectName, uploadId);
             } catch (CodecException ex) {
                 CheckCancelException(ex);
                 throw new CloudStorageException(ex, "IBMStorage");
             } finally {
-                if (locked) obj.e(System.Threading.CancellationToken.None);
+                if (locked) obj.UseCancellationToken(System.Threading.CancellationToken.None);
                 if (locked && !disposed) CompleteMultipartUploadGuard.Release();
             }
         }

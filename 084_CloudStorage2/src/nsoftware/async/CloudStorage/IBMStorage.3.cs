@@ -36,11 +36,11 @@ namespace nsoftware.@async.CloudStorage {
 			// The caller's token is handed over only after the guard has been entered. The finally
 			// block hands over CancellationToken.None, so a token never stays attached after its
 			// call ends, whether the call succeeds or fails.
-			obj.e(cancellationToken);
+			obj.UseCancellationToken(cancellationToken);
 			// Only CodecException is wrapped in CloudStorageException. Other exception types,
 			// including any thrown by the guard wait, reach the caller unchanged.
 			await obj.yA();
-			}catch(CloudStorage2.CodecException ex){CheckCancelException(ex);throw new CloudStorageException(ex, "IBMStorage");}finally{obj.e(System.Threading.CancellationToken.None);if (!disposed) this.ListBucketsGuard.Release();}
+			}catch(CloudStorage2.CodecException ex){CheckCancelException(ex);throw new CloudStorageException(ex, "IBMStorage");}finally{obj.UseCancellationToken(System.Threading.CancellationToken.None);if (!disposed) this.ListBucketsGuard.Release();}
 		}
 		public System.Threading.Tasks.Task ListMultipartUploads() { return ListMultipartUploads(new System.Threading.CancellationToken()); }
 		/// <summary>
@@ -55,9 +55,9 @@ namespace nsoftware.@async.CloudStorage {
 			// ListObjects on this instance.
 			if (!disposed) await this.ListMultipartUploadsGuard.WaitAsync(cancellationToken);
 			try {
-			obj.e(cancellationToken);
+			obj.UseCancellationToken(cancellationToken);
 			await obj.yn();
-			}catch(CloudStorage2.CodecException ex){CheckCancelException(ex);throw new CloudStorageException(ex, "IBMStorage");}finally{obj.e(System.Threading.CancellationToken.None);if (!disposed) this.ListMultipartUploadsGuard.Release();}
+			}catch(CloudStorage2.CodecException ex){CheckCancelException(ex);throw new CloudStorageException(ex, "IBMStorage");}finally{obj.UseCancellationToken(System.Threading.CancellationToken.None);if (!disposed) this.ListMultipartUploadsGuard.Release();}
 		}
 		public System.Threading.Tasks.Task ListObjects() { return ListObjects(new System.Threading.CancellationToken()); }
 		/// <summary>
@@ -72,9 +72,9 @@ namespace nsoftware.@async.CloudStorage {
 			// component.
 			if (!disposed) await this.ListObjectsGuard.WaitAsync(cancellationToken);
 			try {
-			obj.e(cancellationToken);
+			obj.UseCancellationToken(cancellationToken);
 			await obj.yy();
-			}catch(CloudStorage2.CodecException ex){CheckCancelException(ex);throw new CloudStorageException(ex, "IBMStorage");}finally{obj.e(System.Threading.CancellationToken.None);if (!disposed) this.ListObjectsGuard.Release();}
+			}catch(CloudStorage2.CodecException ex){CheckCancelException(ex);throw new CloudStorageException(ex, "IBMStorage");}finally{obj.UseCancellationToken(System.Threading.CancellationToken.None);if (!disposed) this.ListObjectsGuard.Release();}
 		}
 		public System.Threading.Tasks.Task ListParts(string objectName, string uploadId) { return ListParts(objectName, uploadId, new System.Threading.CancellationToken()); }
 		/// <summary>
@@ -89,11 +89,11 @@ namespace nsoftware.@async.CloudStorage {
 			// through without being checked here, so null or empty values reach the call as given.
 			if (!disposed) await this.ListPartsGuard.WaitAsync(cancellationToken);
 			try {
-			obj.e(cancellationToken);
+			obj.UseCancellationToken(cancellationToken);
 			// The call takes two strings, like the three-string call in SendCustomRequest. The
 			// overloads are told apart only by argument count.
 			await obj.f(objectName, uploadId);
-			}catch(CloudStorage2.CodecException ex){CheckCancelException(ex);throw new CloudStorageException(ex, "IBMStorage");}finally{obj.e(System.Threading.CancellationToken.None);if (!disposed) this.ListPartsGuard.Release();}
+			}catch(CloudStorage2.CodecException ex){CheckCancelException(ex);throw new CloudStorageException(ex, "IBMStorage");}finally{obj.UseCancellationToken(System.Threading.CancellationToken.None);if (!disposed) this.ListPartsGuard.Release();}
 		}
 		public System.Threading.Tasks.Task ListVersions() { return ListVersions(new System.Threading.CancellationToken()); }
 		/// <summary>
@@ -106,9 +106,9 @@ namespace nsoftware.@async.CloudStorage {
 			RTKCheck();
 			if (!disposed) await this.ListVersionsGuard.WaitAsync(cancellationToken);
 			try {
-			obj.e(cancellationToken);
+			obj.UseCancellationToken(cancellationToken);
 			await obj.yd();
-			}catch(CloudStorage2.CodecException ex){CheckCancelException(ex);throw new CloudStorageException(ex, "IBMStorage");}finally{obj.e(System.Threading.CancellationToken.None);if (!disposed) this.ListVersionsGuard.Release();}
+			}catch(CloudStorage2.CodecException ex){CheckCancelException(ex);throw new CloudStorageException(ex, "IBMStorage");}finally{obj.UseCancellationToken(System.Threading.CancellationToken.None);if (!disposed) this.ListVersionsGuard.Release();}
 		}
 		public System.Threading.Tasks.Task Reset() { return Reset(new System.Threading.CancellationToken()); }
 		/// <summary>
@@ -123,10 +123,10 @@ namespace nsoftware.@async.CloudStorage {
 			// time is not held back by ResetGuard.
 			if (!disposed) await this.ResetGuard.WaitAsync(cancellationToken);
 			try {
-			obj.e(cancellationToken);
+			obj.UseCancellationToken(cancellationToken);
 			// Any CodecException raised here is wrapped like those from the network operations.
 			await obj.pj();
-			}catch(CloudStorage2.CodecException ex){CheckCancelException(ex);throw new CloudStorageException(ex, "IBMStorage");}finally{obj.e(System.Threading.CancellationToken.None);if (!disposed) this.ResetGuard.Release();}
+			}catch(CloudStorage2.CodecException ex){CheckCancelException(ex);throw new CloudStorageException(ex, "IBMStorage");}finally{obj.UseCancellationToken(System.Threading.CancellationToken.None);if (!disposed) this.ResetGuard.Release();}
 		}
 		public System.Threading.Tasks.Task ResetHeaders() { return ResetHeaders(new System.Threading.CancellationToken()); }
 		/// <summary>
@@ -140,9 +140,9 @@ namespace nsoftware.@async.CloudStorage {
 			// using the same headers.
 			if (!disposed) await this.ResetHeadersGuard.WaitAsync(cancellationToken);
 			try {
-			obj.e(cancellationToken);
+			obj.UseCancellationToken(cancellationToken);
 			await obj.xT();
-			}catch(CloudStorage2.CodecException ex){CheckCancelException(ex);throw new CloudStorageException(ex, "IBMStorage");}finally{obj.e(System.Threading.CancellationToken.None);if (!disposed) this.ResetHeadersGuard.Release();}
+			}catch(CloudStorage2.CodecException ex){CheckCancelException(ex);throw new CloudStorageException(ex, "IBMStorage");}finally{obj.UseCancellationToken(System.Threading.CancellationToken.None);if (!disposed) this.ResetHeadersGuard.Release();}
 		}
 		public System.Threading.Tasks.Task SendCustomRequest(string httpMethod, string objectName, string requestBody) { return SendCustomRequest(httpMethod, objectName, requestBody, new System.Threading.CancellationToken()); }
 		/// <summary>
@@ -162,9 +162,9 @@ namespace nsoftware.@async.CloudStorage {
 			// requestBody strings are forwarded as given.
 			if (!disposed) await this.SendCustomRequestGuard.WaitAsync(cancellationToken);
 			try {
-			obj.e(cancellationToken);
+			obj.UseCancellationToken(cancellationToken);
 			await obj.K(httpMethod, objectName, requestBody);
-			}catch(CloudStorage2.CodecException ex){CheckCancelException(ex);throw new CloudStorageException(ex, "IBMStorage");}finally{obj.e(System.Threading.CancellationToken.None);if (!disposed) this.SendCustomRequestGuard.Release();}
+			}catch(CloudStorage2.CodecException ex){CheckCancelException(ex);throw new CloudStorageException(ex, "IBMStorage");}finally{obj.UseCancellationToken(System.Threading.CancellationToken.None);if (!disposed) this.SendCustomRequestGuard.Release();}
 		}
 		public System.Threading.Tasks.Task SetDownloadStream(System.IO.Stream downloadStream) { return SetDownloadStream(downloadStream, new System.Threading.CancellationToken()); }
 		/// <summary>
@@ -181,11 +181,11 @@ namespace nsoftware.@async.CloudStorage {
 			// block it, so change streams between requests, not during them.
 			if (!disposed) await this.SetDownloadStreamGuard.WaitAsync(cancellationToken);
 			try {
-			obj.e(cancellationToken);
+			obj.UseCancellationToken(cancellationToken);
 			// The call takes one Stream argument, which tells it apart from the three-argument
 			// call used by UploadPart.
 			await obj.gJ((CloudStorage2.ContentStream)downloadStream);
-			}catch(CloudStorage2.CodecException ex){CheckCancelException(ex);throw new CloudStorageException(ex, "IBMStorage");}finally{obj.e(System.Threading.CancellationToken.None);if (!disposed) this.SetDownloadStreamGuard.Release();}
+			}catch(CloudStorage2.CodecException ex){CheckCancelException(ex);throw new CloudStorageException(ex, "IBMStorage");}finally{obj.UseCancellationToken(System.Threading.CancellationToken.None);if (!disposed) this.SetDownloadStreamGuard.Release();}
 		}
 		public System.Threading.Tasks.Task SetUploadStream(System.IO.Stream uploadStream) { return SetUploadStream(uploadStream, new System.Threading.CancellationToken()); }
 		/// <summary>
@@ -202,9 +202,9 @@ namespace nsoftware.@async.CloudStorage {
 			// wait for a part upload in progress.
 			if (!disposed) await this.SetUploadStreamGuard.WaitAsync(cancellationToken);
 			try {
-			obj.e(cancellationToken);
+			obj.UseCancellationToken(cancellationToken);
 			await obj.gl((CloudStorage2.ContentStream)uploadStream);
-			}catch(CloudStorage2.CodecException ex){CheckCancelException(ex);throw new CloudStorageException(ex, "IBMStorage");}finally{obj.e(System.Threading.CancellationToken.None);if (!disposed) this.SetUploadStreamGuard.Release();}
+			}catch(CloudStorage2.CodecException ex){CheckCancelException(ex);throw new CloudStorageException(ex, "IBMStorage");}finally{obj.UseCancellationToken(System.Threading.CancellationToken.None);if (!disposed) this.SetUploadStreamGuard.Release();}
 		}
 		public System.Threading.Tasks.Task<string> StartMultipartUpload(string objectName) { return StartMultipartUpload(objectName, new System.Threading.CancellationToken()); }
 		/// <summary>
@@ -220,11 +220,11 @@ namespace nsoftware.@async.CloudStorage {
 			// StartMultipartUpload is the only operation here that returns a value.
 			if (!disposed) await this.StartMultipartUploadGuard.WaitAsync(cancellationToken);
 			try {
-			obj.e(cancellationToken);
+			obj.UseCancellationToken(cancellationToken);
 			// The awaited result is returned from inside the try block. The finally block still
 			// runs and clears the token before the caller receives the string.
 			return await obj.oA(objectName);
-			}catch(CloudStorage2.CodecException ex){CheckCancelException(ex);throw new CloudStorageException(ex, "IBMStorage");}finally{obj.e(System.Threading.CancellationToken.None);if (!disposed) this.StartMultipartUploadGuard.Release();}
+			}catch(CloudStorage2.CodecException ex){CheckCancelException(ex);throw new CloudStorageException(ex, "IBMStorage");}finally{obj.UseCancellationToken(System.Threading.CancellationToken.None);if (!disposed) this.StartMultipartUploadGuard.Release();}
 		}
 		public System.Threading.Tasks.Task UpdateBucketACL() { return UpdateBucketACL(new System.Threading.CancellationToken()); }
 		/// <summary>
@@ -239,9 +239,9 @@ namespace nsoftware.@async.CloudStorage {
 			// on one instance.
 			if (!disposed) await this.UpdateBucketACLGuard.WaitAsync(cancellationToken);
 			try {
-			obj.e(cancellationToken);
+			obj.UseCancellationToken(cancellationToken);
 			await obj.yH();
-			}catch(CloudStorage2.CodecException ex){CheckCancelException(ex);throw new CloudStorageException(ex, "IBMStorage");}finally{obj.e(System.Threading.CancellationToken.None);if (!disposed) this.UpdateBucketACLGuard.Release();}
+			}catch(CloudStorage2.CodecException ex){CheckCancelException(ex);throw new CloudStorageException(ex, "IBMStorage");}finally{obj.UseCancellationToken(System.Threading.CancellationToken.None);if (!disposed) this.UpdateBucketACLGuard.Release();}
 		}
 		public System.Threading.Tasks.Task UpdateObjectACL(string objectName) { return UpdateObjectACL(objectName, new System.Threading.CancellationToken()); }
 		/// <summary>
@@ -257,9 +257,9 @@ namespace nsoftware.@async.CloudStorage {
 			// UpdateObjectACL calls.
 			if (!disposed) await this.UpdateObjectACLGuard.WaitAsync(cancellationToken);
 			try {
-			obj.e(cancellationToken);
+			obj.UseCancellationToken(cancellationToken);
 			await obj.oH(objectName);
-			}catch(CloudStorage2.CodecException ex){CheckCancelException(ex);throw new CloudStorageException(ex, "IBMStorage");}finally{obj.e(System.Threading.CancellationToken.None);if (!disposed) this.UpdateObjectACLGuard.Release();}
+			}catch(CloudStorage2.CodecException ex){CheckCancelException(ex);throw new CloudStorageException(ex, "IBMStorage");}finally{obj.UseCancellationToken(System.Threading.CancellationToken.None);if (!disposed) this.UpdateObjectACLGuard.Release();}
 		}
 		public System.Threading.Tasks.Task UploadPart(string objectName, int partNumber, string uploadId) { return UploadPart(objectName, partNumber, uploadId, new System.Threading.CancellationToken()); }
 		/// <summary>
@@ -277,11 +277,11 @@ namespace nsoftware.@async.CloudStorage {
 			// parts concurrently, use separate component instances.
 			if (!disposed) await this.UploadPartGuard.WaitAsync(cancellationToken);
 			try {
-			obj.e(cancellationToken);
+			obj.UseCancellationToken(cancellationToken);
 			// The partNumber is forwarded unchanged, so zero or negative values are not rejected
 			// before this call.
 			await obj.D(objectName, partNumber, uploadId);
-			}catch(CloudStorage2.CodecException ex){CheckCancelException(ex);throw new CloudStorageException(ex, "IBMStorage");}finally{obj.e(System.Threading.CancellationToken.None);if (!disposed) this.UploadPartGuard.Release();}
+			}catch(CloudStorage2.CodecException ex){CheckCancelException(ex);throw new CloudStorageException(ex, "IBMStorage");}finally{obj.UseCancellationToken(System.Threading.CancellationToken.None);if (!disposed) this.UploadPartGuard.Release();}
 		}
 	}
 }

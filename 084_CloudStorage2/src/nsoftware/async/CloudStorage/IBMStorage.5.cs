@@ -25,7 +25,7 @@ namespace nsoftware.@async.CloudStorage {
         try {
           // The caller's token is handed to obj only for the length of this call. The finally
           // block resets it to None so a later call never sees a stale token.
-          obj.e(cancellationToken);
+          obj.UseCancellationToken(cancellationToken);
           await obj.K(httpMethod, objectName, requestBody);
         }
         catch (CodecException _e) {
@@ -36,7 +36,7 @@ namespace nsoftware.@async.CloudStorage {
           throw new CloudStorageException(e, "IBMStorage");
         } finally {
           // This reset runs on success, on failure and on cancellation alike.
-          obj.e(CancellationToken.None);
+          obj.UseCancellationToken(CancellationToken.None);
         }
       }
       finally { if (!disposed) SendCustomRequestGuard.Release(); }
@@ -51,7 +51,7 @@ namespace nsoftware.@async.CloudStorage {
       if (!disposed) await SetDownloadStreamGuard.WaitAsync(cancellationToken);
       try {
         try {
-          obj.e(cancellationToken);
+          obj.UseCancellationToken(cancellationToken);
           // The cast throws InvalidCastException for any stream that is not a ContentStream. That
           // exception is not a CodecException, so it passes the catch unwrapped while the guard is
           // still released.
@@ -62,7 +62,7 @@ namespace nsoftware.@async.CloudStorage {
           CheckCancelException(e);
           throw new CloudStorageException(e, "IBMStorage");
         } finally {
-          obj.e(CancellationToken.None);
+          obj.UseCancellationToken(CancellationToken.None);
         }
       }
       finally { if (!disposed) SetDownloadStreamGuard.Release(); }
@@ -77,7 +77,7 @@ namespace nsoftware.@async.CloudStorage {
       if (!disposed) await SetUploadStreamGuard.WaitAsync(cancellationToken);
       try {
         try {
-          obj.e(cancellationToken);
+          obj.UseCancellationToken(cancellationToken);
           // The same cast rule applies here: a plain Stream fails before obj is reached.
           await obj.gl((ContentStream)uploadStream);
         }
@@ -86,7 +86,7 @@ namespace nsoftware.@async.CloudStorage {
           CheckCancelException(e);
           throw new CloudStorageException(e, "IBMStorage");
         } finally {
-          obj.e(CancellationToken.None);
+          obj.UseCancellationToken(CancellationToken.None);
         }
       }
       finally { if (!disposed) SetUploadStreamGuard.Release(); }
@@ -101,7 +101,7 @@ namespace nsoftware.@async.CloudStorage {
       if (!disposed) await StartMultipartUploadGuard.WaitAsync(cancellationToken);
       try {
         try {
-          obj.e(cancellationToken);
+          obj.UseCancellationToken(cancellationToken);
           // The upload ID is returned from inside the try, so the finally blocks still reset the
           // token and release the guard first.
           return await obj.oA(objectName);
@@ -111,7 +111,7 @@ namespace nsoftware.@async.CloudStorage {
           CheckCancelException(e);
           throw new CloudStorageException(e, "IBMStorage");
         } finally {
-          obj.e(CancellationToken.None);
+          obj.UseCancellationToken(CancellationToken.None);
         }
       }
       finally { if (!disposed) StartMultipartUploadGuard.Release(); }
@@ -126,7 +126,7 @@ namespace nsoftware.@async.CloudStorage {
       if (!disposed) await UploadPartGuard.WaitAsync(cancellationToken);
       try {
         try {
-          obj.e(cancellationToken);
+          obj.UseCancellationToken(cancellationToken);
           // Every call to this method shares UploadPartGuard, so parts sent from one instance
           // through this method upload one at a time.
           await obj.D(objectName, partNumber, uploadId);
@@ -136,7 +136,7 @@ namespace nsoftware.@async.CloudStorage {
           CheckCancelException(e);
           throw new CloudStorageException(e, "IBMStorage");
         } finally {
-          obj.e(CancellationToken.None);
+          obj.UseCancellationToken(CancellationToken.None);
         }
       }
       finally { if (!disposed) UploadPartGuard.Release(); }
@@ -151,7 +151,7 @@ namespace nsoftware.@async.CloudStorage {
       if (!disposed) await ResetHeadersGuard.WaitAsync(cancellationToken);
       try {
         try {
-          obj.e(cancellationToken);
+          obj.UseCancellationToken(cancellationToken);
           await obj.xT();
         }
         catch (CodecException _e) {
@@ -159,7 +159,7 @@ namespace nsoftware.@async.CloudStorage {
           CheckCancelException(e);
           throw new CloudStorageException(e, "IBMStorage");
         } finally {
-          obj.e(CancellationToken.None);
+          obj.UseCancellationToken(CancellationToken.None);
         }
       }
       finally { if (!disposed) ResetHeadersGuard.Release(); }
@@ -174,7 +174,7 @@ namespace nsoftware.@async.CloudStorage {
       if (!disposed) await UpdateObjectACLGuard.WaitAsync(cancellationToken);
       try {
         try {
-          obj.e(cancellationToken);
+          obj.UseCancellationToken(cancellationToken);
           await obj.oH(objectName);
         }
         catch (CodecException _e) {
@@ -182,7 +182,7 @@ namespace nsoftware.@async.CloudStorage {
           CheckCancelException(e);
           throw new CloudStorageException(e, "IBMStorage");
         } finally {
-          obj.e(CancellationToken.None);
+          obj.UseCancellationToken(CancellationToken.None);
         }
       }
       finally { if (!disposed) UpdateObjectACLGuard.Release(); }
@@ -197,7 +197,7 @@ namespace nsoftware.@async.CloudStorage {
       if (!disposed) await UpdateBucketACLGuard.WaitAsync(cancellationToken);
       try {
         try {
-          obj.e(cancellationToken);
+          obj.UseCancellationToken(cancellationToken);
           await obj.yH();
         }
         catch (CodecException _e) {
@@ -205,7 +205,7 @@ namespace nsoftware.@async.CloudStorage {
           CheckCancelException(e);
           throw new CloudStorageException(e, "IBMStorage");
         } finally {
-          obj.e(CancellationToken.None);
+          obj.UseCancellationToken(CancellationToken.None);
         }
       }
       finally { if (!disposed) UpdateBucketACLGuard.Release(); }

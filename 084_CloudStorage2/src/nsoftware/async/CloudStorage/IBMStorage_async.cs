@@ -67,7 +67,7 @@ namespace nsoftware.@async.CloudStorage {
 				// The caller's token is handed to the inner object only after the lock is held.
 				// This keeps a waiting call from replacing the token of the call that is currently
 				// running.
-				this.obj.e(cancellationToken);	
+				this.obj.UseCancellationToken(cancellationToken);	
 				string retVal = await this.obj.k(configurationString).ConfigureAwait(false);
 				return retVal;
 			}
@@ -80,7 +80,7 @@ namespace nsoftware.@async.CloudStorage {
 			finally {
 				// The token is reset before the lock is released. This way a token from a finished
 				// or cancelled call never carries over into the next call that takes the lock.
-				if (locked) this.obj.e(System.Threading.CancellationToken.None);
+				if (locked) this.obj.UseCancellationToken(System.Threading.CancellationToken.None);
 // The release is skipped once the component is disposed, so no release is attempted on a semaphore
 // that is being torn down.
 if (locked && !this.disposed) this.ConfigGuard.Release();
@@ -108,7 +108,7 @@ if (locked && !this.disposed) this.ConfigGuard.Release();
 					await this.CopyObjectGuard.WaitAsync(cancellationToken).ConfigureAwait(false);
 					locked = true;
 				}
-				this.obj.e(cancellationToken);	
+				this.obj.UseCancellationToken(cancellationToken);	
 				await this.obj.S(srcObjectName, destBucket, destObjectName).ConfigureAwait(false);
 			}
 			catch (CodecException ex) {
@@ -116,7 +116,7 @@ if (locked && !this.disposed) this.ConfigGuard.Release();
 				throw new CloudStorageException(ex, "IBMStorage");
 			}
 			finally {
-				if (locked) this.obj.e(System.Threading.CancellationToken.None);
+				if (locked) this.obj.UseCancellationToken(System.Threading.CancellationToken.None);
 if (locked && !this.disposed) this.CopyObjectGuard.Release();
 			}
 		}
@@ -140,7 +140,7 @@ if (locked && !this.disposed) this.CopyObjectGuard.Release();
 					await this.CopyPartGuard.WaitAsync(cancellationToken).ConfigureAwait(false);
 					locked = true;
 				}
-				this.obj.e(cancellationToken);	
+				this.obj.UseCancellationToken(cancellationToken);	
 				await this.obj.D(srcObjectName, destBucket, destObjectName, destPartNumber, destUploadId).ConfigureAwait(false);
 			}
 			catch (CodecException ex) {
@@ -148,7 +148,7 @@ if (locked && !this.disposed) this.CopyObjectGuard.Release();
 				throw new CloudStorageException(ex, "IBMStorage");
 			}
 			finally {
-				if (locked) this.obj.e(System.Threading.CancellationToken.None);
+				if (locked) this.obj.UseCancellationToken(System.Threading.CancellationToken.None);
 if (locked && !this.disposed) this.CopyPartGuard.Release();
 			}
 		}
@@ -168,7 +168,7 @@ if (locked && !this.disposed) this.CopyPartGuard.Release();
 					await this.CreateBucketGuard.WaitAsync(cancellationToken).ConfigureAwait(false);
 					locked = true;
 				}
-				this.obj.e(cancellationToken);	
+				this.obj.UseCancellationToken(cancellationToken);	
 				await this.obj.nL().ConfigureAwait(false);
 			}
 			catch (CodecException ex) {
@@ -176,7 +176,7 @@ if (locked && !this.disposed) this.CopyPartGuard.Release();
 				throw new CloudStorageException(ex, "IBMStorage");
 			}
 			finally {
-				if (locked) this.obj.e(System.Threading.CancellationToken.None);
+				if (locked) this.obj.UseCancellationToken(System.Threading.CancellationToken.None);
 if (locked && !this.disposed) this.CreateBucketGuard.Release();
 			}
 		}
@@ -196,7 +196,7 @@ if (locked && !this.disposed) this.CreateBucketGuard.Release();
 					await this.CreateObjectGuard.WaitAsync(cancellationToken).ConfigureAwait(false);
 					locked = true;
 				}
-				this.obj.e(cancellationToken);	
+				this.obj.UseCancellationToken(cancellationToken);	
 				await this.obj.oG(objectName).ConfigureAwait(false);
 			}
 			catch (CodecException ex) {
@@ -204,7 +204,7 @@ if (locked && !this.disposed) this.CreateBucketGuard.Release();
 				throw new CloudStorageException(ex, "IBMStorage");
 			}
 			finally {
-				if (locked) this.obj.e(System.Threading.CancellationToken.None);
+				if (locked) this.obj.UseCancellationToken(System.Threading.CancellationToken.None);
 if (locked && !this.disposed) this.CreateObjectGuard.Release();
 			}
 		}
@@ -224,7 +224,7 @@ if (locked && !this.disposed) this.CreateObjectGuard.Release();
 					await this.DeleteBucketGuard.WaitAsync(cancellationToken).ConfigureAwait(false);
 					locked = true;
 				}
-				this.obj.e(cancellationToken);	
+				this.obj.UseCancellationToken(cancellationToken);	
 				await this.obj.nR().ConfigureAwait(false);
 			}
 			catch (CodecException ex) {
@@ -232,7 +232,7 @@ if (locked && !this.disposed) this.CreateObjectGuard.Release();
 				throw new CloudStorageException(ex, "IBMStorage");
 			}
 			finally {
-				if (locked) this.obj.e(System.Threading.CancellationToken.None);
+				if (locked) this.obj.UseCancellationToken(System.Threading.CancellationToken.None);
 if (locked && !this.disposed) this.DeleteBucketGuard.Release();
 			}
 		}
@@ -252,7 +252,7 @@ if (locked && !this.disposed) this.DeleteBucketGuard.Release();
 					await this.DeleteObjectGuard.WaitAsync(cancellationToken).ConfigureAwait(false);
 					locked = true;
 				}
-				this.obj.e(cancellationToken);	
+				this.obj.UseCancellationToken(cancellationToken);	
 				await this.obj.ol(objectName).ConfigureAwait(false);
 			}
 			catch (CodecException ex) {
@@ -260,7 +260,7 @@ if (locked && !this.disposed) this.DeleteBucketGuard.Release();
 				throw new CloudStorageException(ex, "IBMStorage");
 			}
 			finally {
-				if (locked) this.obj.e(System.Threading.CancellationToken.None);
+				if (locked) this.obj.UseCancellationToken(System.Threading.CancellationToken.None);
 if (locked && !this.disposed) this.DeleteObjectGuard.Release();
 			}
 		}
@@ -280,7 +280,7 @@ if (locked && !this.disposed) this.DeleteObjectGuard.Release();
 					await this.DisableVersioningGuard.WaitAsync(cancellationToken).ConfigureAwait(false);
 					locked = true;
 				}
-				this.obj.e(cancellationToken);	
+				this.obj.UseCancellationToken(cancellationToken);	
 				await this.obj.nE().ConfigureAwait(false);
 			}
 			catch (CodecException ex) {
@@ -288,7 +288,7 @@ if (locked && !this.disposed) this.DeleteObjectGuard.Release();
 				throw new CloudStorageException(ex, "IBMStorage");
 			}
 			finally {
-				if (locked) this.obj.e(System.Threading.CancellationToken.None);
+				if (locked) this.obj.UseCancellationToken(System.Threading.CancellationToken.None);
 if (locked && !this.disposed) this.DisableVersioningGuard.Release();
 			}
 		}
@@ -312,7 +312,7 @@ if (locked && !this.disposed) this.DisableVersioningGuard.Release();
 					await this.DoEventsGuard.WaitAsync(cancellationToken).ConfigureAwait(false);
 					locked = true;
 				}
-				this.obj.e(cancellationToken);	
+				this.obj.UseCancellationToken(cancellationToken);	
 				await this.obj.Y().ConfigureAwait(false);
 			}
 			catch (CodecException ex) {
@@ -320,7 +320,7 @@ if (locked && !this.disposed) this.DisableVersioningGuard.Release();
 				throw new CloudStorageException(ex, "IBMStorage");
 			}
 			finally {
-				if (locked) this.obj.e(System.Threading.CancellationToken.None);
+				if (locked) this.obj.UseCancellationToken(System.Threading.CancellationToken.None);
 if (locked && !this.disposed) this.DoEventsGuard.Release();
 			}
 		}
@@ -340,7 +340,7 @@ if (locked && !this.disposed) this.DoEventsGuard.Release();
 					await this.EnableVersioningGuard.WaitAsync(cancellationToken).ConfigureAwait(false);
 					locked = true;
 				}
-				this.obj.e(cancellationToken);	
+				this.obj.UseCancellationToken(cancellationToken);	
 				await this.obj.nw().ConfigureAwait(false);
 			}
 			catch (CodecException ex) {
@@ -348,7 +348,7 @@ if (locked && !this.disposed) this.DoEventsGuard.Release();
 				throw new CloudStorageException(ex, "IBMStorage");
 			}
 			finally {
-				if (locked) this.obj.e(System.Threading.CancellationToken.None);
+				if (locked) this.obj.UseCancellationToken(System.Threading.CancellationToken.None);
 if (locked && !this.disposed) this.EnableVersioningGuard.Release();
 			}
 		}

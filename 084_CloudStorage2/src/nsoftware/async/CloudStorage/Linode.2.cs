@@ -357,13 +357,13 @@ namespace nsoftware.async.CloudStorage {
 			bool guardHeld = false;
 			try {
 				if (!disposed) { await BucketExistsGuard.WaitAsync(cancellationToken); guardHeld = true; }
-				obj.e(cancellationToken);
+				obj.UseCancellationToken(cancellationToken);
 				return await obj.nO();
 			} catch (CodecException ex) {
 				CheckCancelException(ex);
 				throw new CloudStorageException(ex, "Linode");
 			} finally {
-				if (guardHeld) obj.e(CancellationToken.None);
+				if (guardHeld) obj.UseCancellationToken(CancellationToken.None);
 				if (guardHeld && !disposed) BucketExistsGuard.Release();
 			}
 		}
@@ -426,13 +426,13 @@ namespace nsoftware.async.CloudStorage {
 			bool guardHeld = false;
 			try {
 				if (!disposed) { await CopyObjectGuard.WaitAsync(cancellationToken); guardHeld = true; }
-				obj.e(cancellationToken);
+				obj.UseCancellationToken(cancellationToken);
 				await obj.S(srcObjectName, destBucket, destObjectName);
 			} catch (CodecException ex) {
 				CheckCancelException(ex);
 				throw new CloudStorageException(ex, "Linode");
 			} finally {
-				if (guardHeld) obj.e(CancellationToken.None);
+				if (guardHeld) obj.UseCancellationToken(CancellationToken.None);
 				if (guardHeld && !disposed) CopyObjectGuard.Release();
 			}
 		}

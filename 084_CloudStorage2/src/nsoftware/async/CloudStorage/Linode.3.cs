@@ -24,42 +24,42 @@ namespace nsoftware.@async.CloudStorage {
                     { await AbortMultipartUploadGuard.WaitAsync(cancellationToken); guardHeld = true; }
                     // The token is set on obj only after the guard is held, so a caller still
                     // waiting cannot replace the token of the call that is running.
-                    obj.e(cancellationToken);
+                    obj.UseCancellationToken(cancellationToken);
                     await obj.J(objectName,uploadId);
-                    }catch (CodecException __ex){CheckCancelException(__ex);throw new CloudStorageException(__ex,"Linode");}finally {if (guardHeld) obj.e(CancellationToken.None);
+                    }catch (CodecException __ex){CheckCancelException(__ex);throw new CloudStorageException(__ex,"Linode");}finally {if (guardHeld) obj.UseCancellationToken(CancellationToken.None);
                     // The guard is skipped while disposed, matching the skipped wait at the start
                     // of the method.
                     if (guardHeld && !disposed) AbortMultipartUploadGuard.Release();}}
 
         public async Task AddMetadata(string name,string value, CancellationToken cancellationToken){RTKCheck();bool guardHeld = false;try {if (!disposed)
                     { await AddMetadataGuard.WaitAsync(cancellationToken); guardHeld = true; }
-                    obj.e(cancellationToken);
+                    obj.UseCancellationToken(cancellationToken);
                     await obj.a(name,value);
-                    }catch (CodecException __ex){CheckCancelException(__ex);throw new CloudStorageException(__ex,"Linode");}finally {if (guardHeld) obj.e(CancellationToken.None);
+                    }catch (CodecException __ex){CheckCancelException(__ex);throw new CloudStorageException(__ex,"Linode");}finally {if (guardHeld) obj.UseCancellationToken(CancellationToken.None);
                     if (guardHeld && !disposed) AddMetadataGuard.Release();}}
 
         public async Task AddQueryParam(string name,string value, CancellationToken cancellationToken){RTKCheck();bool guardHeld = false;try {if (!disposed)
                     { await AddQueryParamGuard.WaitAsync(cancellationToken); guardHeld = true; }
-                    obj.e(cancellationToken);
+                    obj.UseCancellationToken(cancellationToken);
                     await obj.M(name,value);
-                    }catch (CodecException __ex){CheckCancelException(__ex);throw new CloudStorageException(__ex,"Linode");}finally {if (guardHeld) obj.e(CancellationToken.None);
+                    }catch (CodecException __ex){CheckCancelException(__ex);throw new CloudStorageException(__ex,"Linode");}finally {if (guardHeld) obj.UseCancellationToken(CancellationToken.None);
                     if (guardHeld && !disposed) AddQueryParamGuard.Release();}}
 
 
 
         public async Task<Boolean> CheckVersioningEnabled(CancellationToken cancellationToken){RTKCheck();Boolean rVal;bool guardHeld = false;try {if (!disposed)
                     { await CheckVersioningEnabledGuard.WaitAsync(cancellationToken); guardHeld = true; }
-                    obj.e(cancellationToken);
+                    obj.UseCancellationToken(cancellationToken);
                     rVal=await obj.nG();
                     return rVal;
-                    }catch (CodecException __ex){CheckCancelException(__ex);throw new CloudStorageException(__ex,"Linode");}finally {if (guardHeld) obj.e(CancellationToken.None);
+                    }catch (CodecException __ex){CheckCancelException(__ex);throw new CloudStorageException(__ex,"Linode");}finally {if (guardHeld) obj.UseCancellationToken(CancellationToken.None);
                     if (guardHeld && !disposed) CheckVersioningEnabledGuard.Release();}}
 
         public async Task CompleteMultipartUpload(string objectName,string uploadId, CancellationToken cancellationToken){RTKCheck();bool guardHeld = false;try {if (!disposed)
                     { await CompleteMultipartUploadGuard.WaitAsync(cancellationToken); guardHeld = true; }
-                    obj.e(cancellationToken);
+                    obj.UseCancellationToken(cancellationToken);
                     await obj.l(objectName,uploadId);
-                    }catch (CodecException __ex){CheckCancelException(__ex);throw new CloudStorageException(__ex,"Linode");}finally {if (guardHeld) obj.e(CancellationToken.None);
+                    }catch (CodecException __ex){CheckCancelException(__ex);throw new CloudStorageException(__ex,"Linode");}finally {if (guardHeld) obj.UseCancellationToken(CancellationToken.None);
                     if (guardHeld && !disposed) CompleteMultipartUploadGuard.Release();}}
 
         /// <summary>
@@ -80,12 +80,12 @@ namespace nsoftware.@async.CloudStorage {
                     }break;
                     }RTKCheck();string rVal;bool guardHeld = false;try {if (!disposed)
                     { await ConfigGuard.WaitAsync(cancellationToken); guardHeld = true; }
-                    obj.e(cancellationToken);
+                    obj.UseCancellationToken(cancellationToken);
                     // Strings not answered above are passed to obj.k unchanged, and its result is
                     // returned as is.
                     rVal=await obj.k(configurationString);
                     return rVal;
-                    }catch (CodecException __ex){CheckCancelException(__ex);throw new CloudStorageException(__ex,"Linode");}finally {if (guardHeld) obj.e(CancellationToken.None);
+                    }catch (CodecException __ex){CheckCancelException(__ex);throw new CloudStorageException(__ex,"Linode");}finally {if (guardHeld) obj.UseCancellationToken(CancellationToken.None);
                     if (guardHeld && !disposed) ConfigGuard.Release();}}
 
 
@@ -95,11 +95,11 @@ namespace nsoftware.@async.CloudStorage {
 /// </summary>
 public async Task CopyObjectPart(string srcObjectName,string destBucket,string destObjectName,int destPartNumber,string destUploadId, CancellationToken cancellationToken){RTKCheck();bool guardHeld = false;try {if (!disposed)
                     { await CopyObjectPartGuard.WaitAsync(cancellationToken); guardHeld = true; }
-                    obj.e(cancellationToken);
+                    obj.UseCancellationToken(cancellationToken);
                     // destPartNumber and destUploadId select the part slot in a multipart upload
                     // already started at the destination.
                     await obj.D(srcObjectName,destBucket,destObjectName,destPartNumber,destUploadId);
-                    }catch (CodecException __ex){CheckCancelException(__ex);throw new CloudStorageException(__ex,"Linode");}finally {if (guardHeld) obj.e(CancellationToken.None);
+                    }catch (CodecException __ex){CheckCancelException(__ex);throw new CloudStorageException(__ex,"Linode");}finally {if (guardHeld) obj.UseCancellationToken(CancellationToken.None);
                     if (guardHeld && !disposed) CopyObjectPartGuard.Release();}}
 
 public Task Reset(CancellationToken cancellationToken){return ResetAsync(cancellationToken);}
@@ -112,9 +112,9 @@ public Task Reset(CancellationToken cancellationToken){return ResetAsync(cancell
 
         public async Task ResetHeaders(CancellationToken cancellationToken){RTKCheck();bool guardHeld = false;try {if (!disposed)
                     { await ResetHeadersGuard.WaitAsync(cancellationToken); guardHeld = true; }
-                    obj.e(cancellationToken);
+                    obj.UseCancellationToken(cancellationToken);
                     await obj.xT();
-                    }catch (CodecException __ex){CheckCancelException(__ex);throw new CloudStorageException(__ex,"Linode");}finally {if (guardHeld) obj.e(CancellationToken.None);
+                    }catch (CodecException __ex){CheckCancelException(__ex);throw new CloudStorageException(__ex,"Linode");}finally {if (guardHeld) obj.UseCancellationToken(CancellationToken.None);
                     if (guardHeld && !disposed) ResetHeadersGuard.Release();}}
 
         public Task SendCustomRequest(string httpMethod,string objectName,string requestBody){return SendCustomRequest(httpMethod,objectName,requestBody,CancellationToken.None);}
@@ -122,69 +122,69 @@ public Task Reset(CancellationToken cancellationToken){return ResetAsync(cancell
 /// <summary>Construct and make a custom request to the Cloud Storage service.</summary> 
 public async Task SendCustomRequest(string httpMethod,string objectName,string requestBody, CancellationToken cancellationToken){RTKCheck();bool guardHeld = false;try {if (!disposed)
                     { await SendCustomRequestGuard.WaitAsync(cancellationToken); guardHeld = true; }
-                    obj.e(cancellationToken);
+                    obj.UseCancellationToken(cancellationToken);
                     await obj.K(httpMethod,objectName,requestBody);
-                    }catch (CodecException __ex){CheckCancelException(__ex);throw new CloudStorageException(__ex,"Linode");}finally {if (guardHeld) obj.e(CancellationToken.None);
+                    }catch (CodecException __ex){CheckCancelException(__ex);throw new CloudStorageException(__ex,"Linode");}finally {if (guardHeld) obj.UseCancellationToken(CancellationToken.None);
                     if (guardHeld && !disposed) SendCustomRequestGuard.Release();}}
 
         public Task SetDownloadStream(Stream downloadStream){return SetDownloadStream(downloadStream,CancellationToken.None);}
 
         public async Task SetDownloadStream(Stream downloadStream, CancellationToken cancellationToken){RTKCheck();bool guardHeld = false;try {if (!disposed)
                     { await SetDownloadStreamGuard.WaitAsync(cancellationToken); guardHeld = true; }
-                    obj.e(cancellationToken);
+                    obj.UseCancellationToken(cancellationToken);
                     // The stream is handed to obj, and the caller keeps it. The call opens and
                     // closes nothing.
                     await obj.gJ((CloudStorage2.ContentStream)downloadStream);
-                    }catch (CodecException __ex){CheckCancelException(__ex);throw new CloudStorageException(__ex,"Linode");}finally {if (guardHeld) obj.e(CancellationToken.None);
+                    }catch (CodecException __ex){CheckCancelException(__ex);throw new CloudStorageException(__ex,"Linode");}finally {if (guardHeld) obj.UseCancellationToken(CancellationToken.None);
                     if (guardHeld && !disposed) SetDownloadStreamGuard.Release();}}
 
         public Task SetUploadStream(Stream uploadStream){return SetUploadStream(uploadStream,CancellationToken.None);}
 
         public async Task SetUploadStream(Stream uploadStream, CancellationToken cancellationToken){RTKCheck();bool guardHeld = false;try {if (!disposed)
                     { await SetUploadStreamGuard.WaitAsync(cancellationToken); guardHeld = true; }
-                    obj.e(cancellationToken);
+                    obj.UseCancellationToken(cancellationToken);
                     await obj.gl((CloudStorage2.ContentStream)uploadStream);
-                    }catch (CodecException __ex){CheckCancelException(__ex);throw new CloudStorageException(__ex,"Linode");}finally {if (guardHeld) obj.e(CancellationToken.None);
+                    }catch (CodecException __ex){CheckCancelException(__ex);throw new CloudStorageException(__ex,"Linode");}finally {if (guardHeld) obj.UseCancellationToken(CancellationToken.None);
                     if (guardHeld && !disposed) SetUploadStreamGuard.Release();}}
 
         public Task<string> StartMultipartUpload(string objectName){return StartMultipartUpload(objectName,CancellationToken.None);}
 
         public async Task<string> StartMultipartUpload(string objectName, CancellationToken cancellationToken){RTKCheck();string rVal;bool guardHeld = false;try {if (!disposed)
                     { await StartMultipartUploadGuard.WaitAsync(cancellationToken); guardHeld = true; }
-                    obj.e(cancellationToken);
+                    obj.UseCancellationToken(cancellationToken);
                     // The returned string identifies the upload. It is the uploadId that
                     // UploadPart, CopyObjectPart, CompleteMultipartUpload and AbortMultipartUpload
                     // take.
                     rVal=await obj.oA(objectName);
                     return rVal;
-                    }catch (CodecException __ex){CheckCancelException(__ex);throw new CloudStorageException(__ex,"Linode");}finally {if (guardHeld) obj.e(CancellationToken.None);
+                    }catch (CodecException __ex){CheckCancelException(__ex);throw new CloudStorageException(__ex,"Linode");}finally {if (guardHeld) obj.UseCancellationToken(CancellationToken.None);
                     if (guardHeld && !disposed) StartMultipartUploadGuard.Release();}}
 
         public Task UpdateBucketACL(){return UpdateBucketACL(CancellationToken.None);}
 
         public async Task UpdateBucketACL(CancellationToken cancellationToken){RTKCheck();bool guardHeld = false;try {if (!disposed)
                     { await UpdateBucketACLGuard.WaitAsync(cancellationToken); guardHeld = true; }
-                    obj.e(cancellationToken);
+                    obj.UseCancellationToken(cancellationToken);
                     await obj.yH();
-                    }catch (CodecException __ex){CheckCancelException(__ex);throw new CloudStorageException(__ex,"Linode");}finally {if (guardHeld) obj.e(CancellationToken.None);
+                    }catch (CodecException __ex){CheckCancelException(__ex);throw new CloudStorageException(__ex,"Linode");}finally {if (guardHeld) obj.UseCancellationToken(CancellationToken.None);
                     if (guardHeld && !disposed) UpdateBucketACLGuard.Release();}}
 
         public Task UpdateObjectACL(string objectName){return UpdateObjectACL(objectName,CancellationToken.None);}
 
         public async Task UpdateObjectACL(string objectName, CancellationToken cancellationToken){RTKCheck();bool guardHeld = false;try {if (!disposed)
                     { await UpdateObjectACLGuard.WaitAsync(cancellationToken); guardHeld = true; }
-                    obj.e(cancellationToken);
+                    obj.UseCancellationToken(cancellationToken);
                     await obj.oH(objectName);
-                    }catch (CodecException __ex){CheckCancelException(__ex);throw new CloudStorageException(__ex,"Linode");}finally {if (guardHeld) obj.e(CancellationToken.None);
+                    }catch (CodecException __ex){CheckCancelException(__ex);throw new CloudStorageException(__ex,"Linode");}finally {if (guardHeld) obj.UseCancellationToken(CancellationToken.None);
                     if (guardHeld && !disposed) UpdateObjectACLGuard.Release();}}
 
         public Task UploadPart(string objectName,int partNumber,string uploadId){return UploadPart(objectName,partNumber,uploadId,CancellationToken.None);}
 
         public async Task UploadPart(string objectName,int partNumber,string uploadId, CancellationToken cancellationToken){RTKCheck();bool guardHeld = false;try {if (!disposed)
                     { await UploadPartGuard.WaitAsync(cancellationToken); guardHeld = true; }
-                    obj.e(cancellationToken);
+                    obj.UseCancellationToken(cancellationToken);
                     await obj.D(objectName,partNumber,uploadId);
-                    }catch (CodecException __ex){CheckCancelException(__ex);throw new CloudStorageException(__ex,"Linode");}finally {if (guardHeld) obj.e(CancellationToken.None);
+                    }catch (CodecException __ex){CheckCancelException(__ex);throw new CloudStorageException(__ex,"Linode");}finally {if (guardHeld) obj.UseCancellationToken(CancellationToken.None);
                     if (guardHeld && !disposed) UploadPartGuard.Release();}}
     }
 }

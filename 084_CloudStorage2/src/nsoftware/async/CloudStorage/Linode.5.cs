@@ -34,7 +34,7 @@ namespace nsoftware.@async.CloudStorage
                 // The token is set only after the guard is held, so it governs only the call that
                 // owns the guard and cannot overwrite the token of another call of this operation
                 // still in progress.
-                obj.e(cancellationToken);
+                obj.UseCancellationToken(cancellationToken);
                 await obj.oX(objectName);
             }
             catch (CodecException ex)
@@ -52,7 +52,7 @@ namespace nsoftware.@async.CloudStorage
                 // Once the guard is held, the token is reset to None on every exit path, including
                 // failure and cancellation, so a later call never sees a token that belongs to a
                 // finished call.
-                if (guardTaken) obj.e(CancellationToken.None);
+                if (guardTaken) obj.UseCancellationToken(CancellationToken.None);
 
                 // The guard is released only when it was taken and not disposed, which matches the
                 // skipped or cancelled wait above.
@@ -73,7 +73,7 @@ namespace nsoftware.@async.CloudStorage
                     guardTaken = true;
                 }
 
-                obj.e(cancellationToken);
+                obj.UseCancellationToken(cancellationToken);
                 await obj.px();
             }
             catch (CodecException ex)
@@ -83,7 +83,7 @@ namespace nsoftware.@async.CloudStorage
             }
             finally
             {
-                if (guardTaken) obj.e(CancellationToken.None);
+                if (guardTaken) obj.UseCancellationToken(CancellationToken.None);
 
                 if (!disposed && guardTaken)
                     InterruptGuard.Release();
@@ -102,7 +102,7 @@ namespace nsoftware.@async.CloudStorage
                     guardTaken = true;
                 }
 
-                obj.e(cancellationToken);
+                obj.UseCancellationToken(cancellationToken);
                 await obj.yA();
             }
             catch (CodecException ex)
@@ -112,7 +112,7 @@ namespace nsoftware.@async.CloudStorage
             }
             finally
             {
-                if (guardTaken) obj.e(CancellationToken.None);
+                if (guardTaken) obj.UseCancellationToken(CancellationToken.None);
 
                 if (!disposed && guardTaken)
                     ListBucketsGuard.Release();
@@ -131,7 +131,7 @@ namespace nsoftware.@async.CloudStorage
                     guardTaken = true;
                 }
 
-                obj.e(cancellationToken);
+                obj.UseCancellationToken(cancellationToken);
                 await obj.yn();
             }
             catch (CodecException ex)
@@ -141,7 +141,7 @@ namespace nsoftware.@async.CloudStorage
             }
             finally
             {
-                if (guardTaken) obj.e(CancellationToken.None);
+                if (guardTaken) obj.UseCancellationToken(CancellationToken.None);
 
                 if (!disposed && guardTaken)
                     ListMultipartUploadsGuard.Release();
@@ -160,7 +160,7 @@ namespace nsoftware.@async.CloudStorage
                     guardTaken = true;
                 }
 
-                obj.e(cancellationToken);
+                obj.UseCancellationToken(cancellationToken);
                 await obj.yy();
             }
             catch (CodecException ex)
@@ -170,7 +170,7 @@ namespace nsoftware.@async.CloudStorage
             }
             finally
             {
-                if (guardTaken) obj.e(CancellationToken.None);
+                if (guardTaken) obj.UseCancellationToken(CancellationToken.None);
 
                 if (!disposed && guardTaken)
                     ListObjectsGuard.Release();
@@ -189,7 +189,7 @@ namespace nsoftware.@async.CloudStorage
                     guardTaken = true;
                 }
 
-                obj.e(cancellationToken);
+                obj.UseCancellationToken(cancellationToken);
                 // Both objectName and uploadId are forwarded as given, with no checks in this
                 // method.
                 await obj.f(objectName, uploadId);
@@ -201,7 +201,7 @@ namespace nsoftware.@async.CloudStorage
             }
             finally
             {
-                if (guardTaken) obj.e(CancellationToken.None);
+                if (guardTaken) obj.UseCancellationToken(CancellationToken.None);
 
                 if (!disposed && guardTaken)
                     ListPartsGuard.Release();
@@ -220,7 +220,7 @@ namespace nsoftware.@async.CloudStorage
                     guardTaken = true;
                 }
 
-                obj.e(cancellationToken);
+                obj.UseCancellationToken(cancellationToken);
                 await obj.yd();
             }
             catch (CodecException ex)
@@ -230,7 +230,7 @@ namespace nsoftware.@async.CloudStorage
             }
             finally
             {
-                if (guardTaken) obj.e(CancellationToken.None);
+                if (guardTaken) obj.UseCancellationToken(CancellationToken.None);
 
                 if (!disposed && guardTaken)
                     ListVersionsGuard.Release();
@@ -249,7 +249,7 @@ namespace nsoftware.@async.CloudStorage
                     guardTaken = true;
                 }
 
-                obj.e(cancellationToken);
+                obj.UseCancellationToken(cancellationToken);
                 await obj.pj();
             }
             catch (CodecException ex)
@@ -259,7 +259,7 @@ namespace nsoftware.@async.CloudStorage
             }
             finally
             {
-                if (guardTaken) obj.e(CancellationToken.None);
+                if (guardTaken) obj.UseCancellationToken(CancellationToken.None);
 
                 if (!disposed && guardTaken)
                     ResetGuard.Release();
@@ -278,7 +278,7 @@ namespace nsoftware.@async.CloudStorage
                     guardTaken = true;
                 }
 
-                obj.e(cancellationToken);
+                obj.UseCancellationToken(cancellationToken);
                 await obj.xT();
             }
             catch (CodecException ex)
@@ -288,7 +288,7 @@ namespace nsoftware.@async.CloudStorage
             }
             finally
             {
-                if (guardTaken) obj.e(CancellationToken.None);
+                if (guardTaken) obj.UseCancellationToken(CancellationToken.None);
 
                 if (!disposed && guardTaken)
                     ResetHeadersGuard.Release();
@@ -307,7 +307,7 @@ namespace nsoftware.@async.CloudStorage
                     guardTaken = true;
                 }
 
-                obj.e(cancellationToken);
+                obj.UseCancellationToken(cancellationToken);
                 // The method, object name and body are forwarded unchanged. They are not checked
                 // for null or empty here.
                 await obj.K(httpMethod, objectName, requestBody);
@@ -319,7 +319,7 @@ namespace nsoftware.@async.CloudStorage
             }
             finally
             {
-                if (guardTaken) obj.e(CancellationToken.None);
+                if (guardTaken) obj.UseCancellationToken(CancellationToken.None);
 
                 if (!disposed && guardTaken)
                     SendCustomRequestGuard.Release();
@@ -338,7 +338,7 @@ namespace nsoftware.@async.CloudStorage
                     guardTaken = true;
                 }
 
-                obj.e(cancellationToken);
+                obj.UseCancellationToken(cancellationToken);
                 // A downloadStream that is not a ContentStream throws InvalidCastException here.
                 // That exception is not a CodecException, so it is not wrapped as a storage error.
                 // A null stream passes the cast unchanged.
@@ -351,7 +351,7 @@ namespace nsoftware.@async.CloudStorage
             }
             finally
             {
-                if (guardTaken) obj.e(CancellationToken.None);
+                if (guardTaken) obj.UseCancellationToken(CancellationToken.None);
 
                 if (!disposed && guardTaken)
                     SetDownloadStreamGuard.Release();
@@ -369,7 +369,7 @@ namespace nsoftware.@async.CloudStorage
                     guardTaken = true;
                 }
 
-                obj.e(cancellationToken);
+                obj.UseCancellationToken(cancellationToken);
                 // The stream is forwarded without a cast, so any Stream type is accepted here.
                 await obj.gl((CloudStorage2.ContentStream)uploadStream);
             }
@@ -380,7 +380,7 @@ namespace nsoftware.@async.CloudStorage
             }
             finally
             {
-                if (guardTaken) obj.e(CancellationToken.None);
+                if (guardTaken) obj.UseCancellationToken(CancellationToken.None);
 
                 if (!disposed && guardTaken)
                     SetUploadStreamGuard.Release();

@@ -35,7 +35,7 @@ namespace nsoftware.@async.CloudStorage {
         // The token is attached to the shared obj before the call, so only one operation at a time
         // can carry its own token; overlapping calls on one instance would overwrite each other's
         // token.
-        obj.e(cancellationToken);
+        obj.UseCancellationToken(cancellationToken);
         await obj.yn();
       }
       catch (CodecException ex) {
@@ -50,7 +50,7 @@ namespace nsoftware.@async.CloudStorage {
       finally {
         // Resetting to CancellationToken.None in finally keeps a cancelled or expired token from
         // leaking into the next call, whether this call succeeded, failed or was cancelled.
-        obj.e(System.Threading.CancellationToken.None);
+        obj.UseCancellationToken(System.Threading.CancellationToken.None);
       }
     }
 
@@ -73,7 +73,7 @@ namespace nsoftware.@async.CloudStorage {
         return;
       try {
         // Same token discipline as the other operations: set before the call, cleared in finally.
-        obj.e(cancellationToken);
+        obj.UseCancellationToken(cancellationToken);
         await obj.yy();
       }
       catch (CodecException ex) {
@@ -81,7 +81,7 @@ namespace nsoftware.@async.CloudStorage {
         throw new CloudStorageException(ex, "S3");
       }
       finally {
-        obj.e(System.Threading.CancellationToken.None);
+        obj.UseCancellationToken(System.Threading.CancellationToken.None);
       }
     }
 
@@ -97,7 +97,7 @@ namespace nsoftware.@async.CloudStorage {
       if (disposed)
         return;
       try {
-        obj.e(cancellationToken);
+        obj.UseCancellationToken(cancellationToken);
         // objectName and uploadId are passed through unchecked; null or empty values reach obj as
         // given.
         await obj.f(objectName, uploadId);
@@ -107,7 +107,7 @@ namespace nsoftware.@async.CloudStorage {
         throw new CloudStorageException(ex, "S3");
       }
       finally {
-        obj.e(System.Threading.CancellationToken.None);
+        obj.UseCancellationToken(System.Threading.CancellationToken.None);
       }
     }
 
@@ -123,7 +123,7 @@ namespace nsoftware.@async.CloudStorage {
       if (disposed)
         return;
       try {
-        obj.e(cancellationToken);
+        obj.UseCancellationToken(cancellationToken);
         await obj.yd();
       }
       catch (CodecException ex) {
@@ -131,7 +131,7 @@ namespace nsoftware.@async.CloudStorage {
         throw new CloudStorageException(ex, "S3");
       }
       finally {
-        obj.e(System.Threading.CancellationToken.None);
+        obj.UseCancellationToken(System.Threading.CancellationToken.None);
       }
     }
 
@@ -153,7 +153,7 @@ namespace nsoftware.@async.CloudStorage {
       if (disposed)
         return;
       try {
-        obj.e(cancellationToken);
+        obj.UseCancellationToken(cancellationToken);
         // Runs with the caller's token like every other operation, so even a reset can be
         // cancelled partway.
         await obj.pj();
@@ -163,7 +163,7 @@ namespace nsoftware.@async.CloudStorage {
         throw new CloudStorageException(ex, "S3");
       }
       finally {
-        obj.e(System.Threading.CancellationToken.None);
+        obj.UseCancellationToken(System.Threading.CancellationToken.None);
       }
     }
 
@@ -179,7 +179,7 @@ namespace nsoftware.@async.CloudStorage {
       if (disposed)
         return;
       try {
-        obj.e(cancellationToken);
+        obj.UseCancellationToken(cancellationToken);
         await obj.xT();
       }
       catch (CodecException ex) {
@@ -187,7 +187,7 @@ namespace nsoftware.@async.CloudStorage {
         throw new CloudStorageException(ex, "S3");
       }
       finally {
-        obj.e(System.Threading.CancellationToken.None);
+        obj.UseCancellationToken(System.Threading.CancellationToken.None);
       }
     }
 
@@ -209,7 +209,7 @@ namespace nsoftware.@async.CloudStorage {
       if (disposed)
         return;
       try {
-        obj.e(cancellationToken);
+        obj.UseCancellationToken(cancellationToken);
         // httpMethod, objectName and requestBody go to obj as given, with no checks here.
         await obj.K(httpMethod, objectName, requestBody);
       }
@@ -218,7 +218,7 @@ namespace nsoftware.@async.CloudStorage {
         throw new CloudStorageException(ex, "S3");
       }
       finally {
-        obj.e(System.Threading.CancellationToken.None);
+        obj.UseCancellationToken(System.Threading.CancellationToken.None);
       }
     }
 
@@ -240,7 +240,7 @@ namespace nsoftware.@async.CloudStorage {
       if (disposed)
         return;
       try {
-        obj.e(cancellationToken);
+        obj.UseCancellationToken(cancellationToken);
         // The stream is handed to obj as given; this method does not check it for null.
         await obj.gJ((CloudStorage2.ContentStream)downloadStream);
       }
@@ -249,7 +249,7 @@ namespace nsoftware.@async.CloudStorage {
         throw new CloudStorageException(ex, "S3");
       }
       finally {
-        obj.e(System.Threading.CancellationToken.None);
+        obj.UseCancellationToken(System.Threading.CancellationToken.None);
       }
     }
 
@@ -271,7 +271,7 @@ namespace nsoftware.@async.CloudStorage {
       if (disposed)
         return;
       try {
-        obj.e(cancellationToken);
+        obj.UseCancellationToken(cancellationToken);
         // The stream is handed to obj as given; this method does not check it for null.
         await obj.gl((CloudStorage2.ContentStream)uploadStream);
       }
@@ -280,7 +280,7 @@ namespace nsoftware.@async.CloudStorage {
         throw new CloudStorageException(ex, "S3");
       }
       finally {
-        obj.e(System.Threading.CancellationToken.None);
+        obj.UseCancellationToken(System.Threading.CancellationToken.None);
       }
     }
 
@@ -306,7 +306,7 @@ namespace nsoftware.@async.CloudStorage {
       if (disposed)
         return default(string);
       try {
-        obj.e(cancellationToken);
+        obj.UseCancellationToken(cancellationToken);
         // The id is returned from inside try, so the finally block still clears the token after
         // the await completes and before the caller receives the id.
         return await obj.oA(objectName);
@@ -316,7 +316,7 @@ namespace nsoftware.@async.CloudStorage {
         throw new CloudStorageException(ex, "S3");
       }
       finally {
-        obj.e(System.Threading.CancellationToken.None);
+        obj.UseCancellationToken(System.Threading.CancellationToken.None);
       }
     }
 
@@ -332,7 +332,7 @@ namespace nsoftware.@async.CloudStorage {
       if (disposed)
         return;
       try {
-        obj.e(cancellationToken);
+        obj.UseCancellationToken(cancellationToken);
         await obj.yH();
       }
       catch (CodecException ex) {
@@ -340,7 +340,7 @@ namespace nsoftware.@async.CloudStorage {
         throw new CloudStorageException(ex, "S3");
       }
       finally {
-        obj.e(System.Threading.CancellationToken.None);
+        obj.UseCancellationToken(System.Threading.CancellationToken.None);
       }
     }
 
@@ -356,7 +356,7 @@ namespace nsoftware.@async.CloudStorage {
       if (disposed)
         return;
       try {
-        obj.e(cancellationToken);
+        obj.UseCancellationToken(cancellationToken);
         await obj.oH(objectName);
       }
       catch (CodecException ex) {
@@ -364,7 +364,7 @@ namespace nsoftware.@async.CloudStorage {
         throw new CloudStorageException(ex, "S3");
       }
       finally {
-        obj.e(System.Threading.CancellationToken.None);
+        obj.UseCancellationToken(System.Threading.CancellationToken.None);
       }
     }
 
@@ -388,7 +388,7 @@ namespace nsoftware.@async.CloudStorage {
       if (disposed)
         return;
       try {
-        obj.e(cancellationToken);
+        obj.UseCancellationToken(cancellationToken);
         // partNumber is forwarded unchecked, so zero or negative values are not rejected here;
         // uploadId is expected to come from StartMultipartUpload.
         await obj.D(objectName, partNumber, uploadId);
@@ -398,7 +398,7 @@ namespace nsoftware.@async.CloudStorage {
         throw new CloudStorageException(ex, "S3");
       }
       finally {
-        obj.e(System.Threading.CancellationToken.None);
+        obj.UseCancellationToken(System.Threading.CancellationToken.None);
       }
     }
 

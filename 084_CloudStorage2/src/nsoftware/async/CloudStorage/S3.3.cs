@@ -19,7 +19,7 @@ namespace nsoftware.@async.CloudStorage {
                 // The token is handed to the inner object only after the guard is held. This way
                 // it cannot replace the token of a call that is still running under the same
                 // guard.
-                obj.e(cancellationToken);
+                obj.UseCancellationToken(cancellationToken);
                 string link;
                 // The link expiry is passed through in seconds. For example, 3600 gives a link
                 // valid for one hour from when it is made.
@@ -33,7 +33,7 @@ namespace nsoftware.@async.CloudStorage {
             } finally {
                 // The token is cleared back to None on every exit path. Otherwise a later call, or
                 // work started outside these async methods, could still observe this call's token.
-                obj.e(System.Threading.CancellationToken.None);
+                obj.UseCancellationToken(System.Threading.CancellationToken.None);
                 // This mirrors the disposed check made before the wait. It must stay paired with
                 // that check so Release only follows a wait that happened.
                 if (!disposed) GetLinkGuard.Release();
@@ -52,13 +52,13 @@ namespace nsoftware.@async.CloudStorage {
             // another.
             if (!disposed) await GetObjectInfoGuard.WaitAsync(cancellationToken);
             try {
-                obj.e(cancellationToken);
+                obj.UseCancellationToken(cancellationToken);
                 await obj.oX(objectName);
             } catch (CodecException ext) {
                 CheckCancelException(ext);
                 throw new CloudStorageException(ext, "S3");
             } finally {
-                obj.e(System.Threading.CancellationToken.None);
+                obj.UseCancellationToken(System.Threading.CancellationToken.None);
                 if (!disposed) GetObjectInfoGuard.Release();
             }
         }
@@ -71,13 +71,13 @@ namespace nsoftware.@async.CloudStorage {
             // reset and release in finally, so a cancelled wait never releases the guard.
             if (!disposed) await ListBucketsGuard.WaitAsync(cancellationToken);
             try {
-                obj.e(cancellationToken);
+                obj.UseCancellationToken(cancellationToken);
                 await obj.yA();
             } catch (CodecException ext) {
                 CheckCancelException(ext);
                 throw new CloudStorageException(ext, "S3");
             } finally {
-                obj.e(System.Threading.CancellationToken.None);
+                obj.UseCancellationToken(System.Threading.CancellationToken.None);
                 if (!disposed) ListBucketsGuard.Release();
             }
         }
@@ -88,13 +88,13 @@ namespace nsoftware.@async.CloudStorage {
             RTKCheck();
             if (!disposed) await ListMultipartUploadsGuard.WaitAsync(cancellationToken);
             try {
-                obj.e(cancellationToken);
+                obj.UseCancellationToken(cancellationToken);
                 await obj.yn();
             } catch (CodecException ext) {
                 CheckCancelException(ext);
                 throw new CloudStorageException(ext, "S3");
             } finally {
-                obj.e(System.Threading.CancellationToken.None);
+                obj.UseCancellationToken(System.Threading.CancellationToken.None);
                 if (!disposed) ListMultipartUploadsGuard.Release();
             }
         }
@@ -105,13 +105,13 @@ namespace nsoftware.@async.CloudStorage {
             RTKCheck();
             if (!disposed) await ListObjectsGuard.WaitAsync(cancellationToken);
             try {
-                obj.e(cancellationToken);
+                obj.UseCancellationToken(cancellationToken);
                 await obj.yy();
             } catch (CodecException ext) {
                 CheckCancelException(ext);
                 throw new CloudStorageException(ext, "S3");
             } finally {
-                obj.e(System.Threading.CancellationToken.None);
+                obj.UseCancellationToken(System.Threading.CancellationToken.None);
                 if (!disposed) ListObjectsGuard.Release();
             }
         }
@@ -122,13 +122,13 @@ namespace nsoftware.@async.CloudStorage {
             RTKCheck();
             if (!disposed) await ListVersionsGuard.WaitAsync(cancellationToken);
             try {
-                obj.e(cancellationToken);
+                obj.UseCancellationToken(cancellationToken);
                 await obj.yd();
             } catch (CodecException ext) {
                 CheckCancelException(ext);
                 throw new CloudStorageException(ext, "S3");
             } finally {
-                obj.e(System.Threading.CancellationToken.None);
+                obj.UseCancellationToken(System.Threading.CancellationToken.None);
                 if (!disposed) ListVersionsGuard.Release();
             }
         }
@@ -141,13 +141,13 @@ namespace nsoftware.@async.CloudStorage {
             // are not blocked by it.
             if (!disposed) await ResetGuard.WaitAsync(cancellationToken);
             try {
-                obj.e(cancellationToken);
+                obj.UseCancellationToken(cancellationToken);
                 await obj.pj();
             } catch (CodecException ext) {
                 CheckCancelException(ext);
                 throw new CloudStorageException(ext, "S3");
             } finally {
-                obj.e(System.Threading.CancellationToken.None);
+                obj.UseCancellationToken(System.Threading.CancellationToken.None);
                 if (!disposed) ResetGuard.Release();
             }
         }
@@ -158,13 +158,13 @@ namespace nsoftware.@async.CloudStorage {
             RTKCheck();
             if (!disposed) await ResetHeadersGuard.WaitAsync(cancellationToken);
             try {
-                obj.e(cancellationToken);
+                obj.UseCancellationToken(cancellationToken);
                 await obj.xT();
             } catch (CodecException ext) {
                 CheckCancelException(ext);
                 throw new CloudStorageException(ext, "S3");
             } finally {
-                obj.e(System.Threading.CancellationToken.None);
+                obj.UseCancellationToken(System.Threading.CancellationToken.None);
                 if (!disposed) ResetHeadersGuard.Release();
             }
         }
@@ -179,13 +179,13 @@ namespace nsoftware.@async.CloudStorage {
             try {
                 // The interrupt itself receives this token, so cancelling it stops the interrupt
                 // request rather than the work being interrupted.
-                obj.e(cancellationToken);
+                obj.UseCancellationToken(cancellationToken);
                 await obj.px();
             } catch (CodecException ext) {
                 CheckCancelException(ext);
                 throw new CloudStorageException(ext, "S3");
             } finally {
-                obj.e(System.Threading.CancellationToken.None);
+                obj.UseCancellationToken(System.Threading.CancellationToken.None);
                 if (!disposed) InterruptGuard.Release();
             }
         }
@@ -200,13 +200,13 @@ namespace nsoftware.@async.CloudStorage {
             // of that pending upload.
             if (!disposed) await ListPartsGuard.WaitAsync(cancellationToken);
             try {
-                obj.e(cancellationToken);
+                obj.UseCancellationToken(cancellationToken);
                 await obj.f(objectName, uploadId);
             } catch (CodecException ext) {
                 CheckCancelException(ext);
                 throw new CloudStorageException(ext, "S3");
             } finally {
-                obj.e(System.Threading.CancellationToken.None);
+                obj.UseCancellationToken(System.Threading.CancellationToken.None);
                 // The guard is released last, after the token is cleared. This ensures the next
                 // waiting caller sets its token on an inner object that no longer carries this
                 // one.

@@ -32,7 +32,7 @@ namespace nsoftware.async.CloudStorage {
           lockAcquired = true;
         }
 
-        obj.e(cancellationToken);
+        obj.UseCancellationToken(cancellationToken);
         await obj.K(httpMethod, objectName, requestBody);
       } catch (CodecException e) {
         // Gives cancellation a chance to surface as a cancellation exception before the generic
@@ -42,7 +42,7 @@ namespace nsoftware.async.CloudStorage {
       } finally {
         // Clears the token from obj even on failure, so a later call does not see this call's
         // token.
-        if (lockAcquired) obj.e(CancellationToken.None);
+        if (lockAcquired) obj.UseCancellationToken(CancellationToken.None);
         
         if (lockAcquired) {
           SendCustomRequestGuard.Release();
@@ -62,7 +62,7 @@ namespace nsoftware.async.CloudStorage {
           lockAcquired = true;
         }
 
-        obj.e(cancellationToken);
+        obj.UseCancellationToken(cancellationToken);
         // The cast throws InvalidCastException for any stream that is not a ContentStream; that
         // exception is not wrapped as CloudStorageException.
         await obj.gJ((ContentStream)downloadStream);
@@ -70,7 +70,7 @@ namespace nsoftware.async.CloudStorage {
         CheckCancelException(e);
         throw new CloudStorageException(e, "S3");
       } finally {
-        if (lockAcquired) obj.e(CancellationToken.None);
+        if (lockAcquired) obj.UseCancellationToken(CancellationToken.None);
         
         if (lockAcquired) {
           SetDownloadStreamGuard.Release();
@@ -90,13 +90,13 @@ namespace nsoftware.async.CloudStorage {
           lockAcquired = true;
         }
 
-        obj.e(cancellationToken);
+        obj.UseCancellationToken(cancellationToken);
         await obj.gl((ContentStream)uploadStream);
       } catch (CodecException e) {
         CheckCancelException(e);
         throw new CloudStorageException(e, "S3");
       } finally {
-        if (lockAcquired) obj.e(CancellationToken.None);
+        if (lockAcquired) obj.UseCancellationToken(CancellationToken.None);
         
         if (lockAcquired) {
           SetUploadStreamGuard.Release();
@@ -116,7 +116,7 @@ namespace nsoftware.async.CloudStorage {
           lockAcquired = true;
         }
 
-        obj.e(cancellationToken);
+        obj.UseCancellationToken(cancellationToken);
         // Returns the value produced by obj.oA for objectName.
         string __retVal = await obj.oA(objectName);
         return __retVal;
@@ -124,7 +124,7 @@ namespace nsoftware.async.CloudStorage {
         CheckCancelException(e);
         throw new CloudStorageException(e, "S3");
       } finally {
-        if (lockAcquired) obj.e(CancellationToken.None);
+        if (lockAcquired) obj.UseCancellationToken(CancellationToken.None);
         
         if (lockAcquired) {
           StartMultipartUploadGuard.Release();
@@ -144,13 +144,13 @@ namespace nsoftware.async.CloudStorage {
           lockAcquired = true;
         }
 
-        obj.e(cancellationToken);
+        obj.UseCancellationToken(cancellationToken);
         await obj.yH();
       } catch (CodecException e) {
         CheckCancelException(e);
         throw new CloudStorageException(e, "S3");
       } finally {
-        if (lockAcquired) obj.e(CancellationToken.None);
+        if (lockAcquired) obj.UseCancellationToken(CancellationToken.None);
         
         if (lockAcquired) {
           UpdateBucketACLGuard.Release();
@@ -170,13 +170,13 @@ namespace nsoftware.async.CloudStorage {
           lockAcquired = true;
         }
 
-        obj.e(cancellationToken);
+        obj.UseCancellationToken(cancellationToken);
         await obj.oH(objectName);
       } catch (CodecException e) {
         CheckCancelException(e);
         throw new CloudStorageException(e, "S3");
       } finally {
-        if (lockAcquired) obj.e(CancellationToken.None);
+        if (lockAcquired) obj.UseCancellationToken(CancellationToken.None);
         
         if (lockAcquired) {
           UpdateObjectACLGuard.Release();
@@ -196,13 +196,13 @@ namespace nsoftware.async.CloudStorage {
           lockAcquired = true;
         }
 
-        obj.e(cancellationToken);
+        obj.UseCancellationToken(cancellationToken);
         await obj.D(objectName, partNumber, uploadId);
       } catch (CodecException e) {
         CheckCancelException(e);
         throw new CloudStorageException(e, "S3");
       } finally {
-        if (lockAcquired) obj.e(CancellationToken.None);
+        if (lockAcquired) obj.UseCancellationToken(CancellationToken.None);
         
         if (lockAcquired) {
           UploadPartGuard.Release();

@@ -51,7 +51,7 @@ namespace nsoftware.@async.CloudStorage
 				// The token is handed to the implementation only after the guard is held, so it
 				// governs this call's own work rather than an earlier call still holding the
 				// guard.
-				obj.e(cancellationToken);
+				obj.UseCancellationToken(cancellationToken);
 				string _ = await obj.k(configurationString);
 				return _;
 			} catch (CloudStorage2.CodecException ex) {
@@ -63,7 +63,7 @@ namespace nsoftware.@async.CloudStorage
 			} finally{
 				// The token is cleared in finally so a later call never inherits a cancelled token
 				// from this one, whether this call finished, failed or was cancelled.
-				if (guardHeld) obj.e(System.Threading.CancellationToken.None);
+				if (guardHeld) obj.UseCancellationToken(System.Threading.CancellationToken.None);
 				// Release is skipped once disposed, matching the skipped wait; releasing a guard
 				// that was never entered would let two calls of this kind run together.
 				if (!disposed && guardHeld) ConfigGuard.Release();
@@ -82,13 +82,13 @@ namespace nsoftware.@async.CloudStorage
 				// copy and a delete may overlap on the same underlying object.
 				if (disposed) { }
 				else { await CopyObjectGuard.WaitAsync(cancellationToken); guardHeld = true; }
-				obj.e(cancellationToken);
+				obj.UseCancellationToken(cancellationToken);
 				await obj.S(srcObjectName, destBucket, destObjectName);
 			} catch (CloudStorage2.CodecException ex) {
 				CheckCancelException(ex);
 				throw new CloudStorageException(ex, "S3");
 			} finally{
-				if (guardHeld) obj.e(System.Threading.CancellationToken.None);
+				if (guardHeld) obj.UseCancellationToken(System.Threading.CancellationToken.None);
 				if (!disposed && guardHeld) CopyObjectGuard.Release();
 			}
 		}
@@ -103,13 +103,13 @@ namespace nsoftware.@async.CloudStorage
 			try {
 				if (disposed) { }
 				else { await CopyPartGuard.WaitAsync(cancellationToken); guardHeld = true; }
-				obj.e(cancellationToken);
+				obj.UseCancellationToken(cancellationToken);
 				await obj.D(srcObjectName, destBucket, destObjectName, destPartNumber, destUploadId);
 			} catch (CloudStorage2.CodecException ex) {
 				CheckCancelException(ex);
 				throw new CloudStorageException(ex, "S3");
 			} finally{
-				if (guardHeld) obj.e(System.Threading.CancellationToken.None);
+				if (guardHeld) obj.UseCancellationToken(System.Threading.CancellationToken.None);
 				if (!disposed && guardHeld) CopyPartGuard.Release();
 			}
 		}
@@ -124,13 +124,13 @@ namespace nsoftware.@async.CloudStorage
 			try {
 				if (disposed) { }
 				else { await CreateBucketGuard.WaitAsync(cancellationToken); guardHeld = true; }
-				obj.e(cancellationToken);
+				obj.UseCancellationToken(cancellationToken);
 				await obj.nL();
 			} catch (CloudStorage2.CodecException ex) {
 				CheckCancelException(ex);
 				throw new CloudStorageException(ex, "S3");
 			} finally{
-				if (guardHeld) obj.e(System.Threading.CancellationToken.None);
+				if (guardHeld) obj.UseCancellationToken(System.Threading.CancellationToken.None);
 				if (!disposed && guardHeld) CreateBucketGuard.Release();
 			}
 		}
@@ -145,13 +145,13 @@ namespace nsoftware.@async.CloudStorage
 			try {
 				if (disposed) { }
 				else { await CreateObjectGuard.WaitAsync(cancellationToken); guardHeld = true; }
-				obj.e(cancellationToken);
+				obj.UseCancellationToken(cancellationToken);
 				await obj.oG(objectName);
 			} catch (CloudStorage2.CodecException ex) {
 				CheckCancelException(ex);
 				throw new CloudStorageException(ex, "S3");
 			} finally{
-				if (guardHeld) obj.e(System.Threading.CancellationToken.None);
+				if (guardHeld) obj.UseCancellationToken(System.Threading.CancellationToken.None);
 				if (!disposed && guardHeld) CreateObjectGuard.Release();
 			}
 		}
@@ -166,13 +166,13 @@ namespace nsoftware.@async.CloudStorage
 			try {
 				if (disposed) { }
 				else { await DeleteBucketGuard.WaitAsync(cancellationToken); guardHeld = true; }
-				obj.e(cancellationToken);
+				obj.UseCancellationToken(cancellationToken);
 				await obj.nR();
 			} catch (CloudStorage2.CodecException ex) {
 				CheckCancelException(ex);
 				throw new CloudStorageException(ex, "S3");
 			} finally{
-				if (guardHeld) obj.e(System.Threading.CancellationToken.None);
+				if (guardHeld) obj.UseCancellationToken(System.Threading.CancellationToken.None);
 				if (!disposed && guardHeld) DeleteBucketGuard.Release();
 			}
 		}
@@ -187,13 +187,13 @@ namespace nsoftware.@async.CloudStorage
 			try {
 				if (disposed) { }
 				else { await DeleteObjectGuard.WaitAsync(cancellationToken); guardHeld = true; }
-				obj.e(cancellationToken);
+				obj.UseCancellationToken(cancellationToken);
 				await obj.ol(objectName);
 			} catch (CloudStorage2.CodecException ex) {
 				CheckCancelException(ex);
 				throw new CloudStorageException(ex, "S3");
 			} finally{
-				if (guardHeld) obj.e(System.Threading.CancellationToken.None);
+				if (guardHeld) obj.UseCancellationToken(System.Threading.CancellationToken.None);
 				if (!disposed && guardHeld) DeleteObjectGuard.Release();
 			}
 		}
@@ -208,13 +208,13 @@ namespace nsoftware.@async.CloudStorage
 			try {
 				if (disposed) { }
 				else { await DisableVersioningGuard.WaitAsync(cancellationToken); guardHeld = true; }
-				obj.e(cancellationToken);
+				obj.UseCancellationToken(cancellationToken);
 				await obj.nE();
 			} catch (CloudStorage2.CodecException ex) {
 				CheckCancelException(ex);
 				throw new CloudStorageException(ex, "S3");
 			} finally{
-				if (guardHeld) obj.e(System.Threading.CancellationToken.None);
+				if (guardHeld) obj.UseCancellationToken(System.Threading.CancellationToken.None);
 				if (!disposed && guardHeld) DisableVersioningGuard.Release();
 			}
 		}
@@ -229,7 +229,7 @@ namespace nsoftware.@async.CloudStorage
 			try {
 				if (disposed) { }
 				else { await DoEventsGuard.WaitAsync(cancellationToken); guardHeld = true; }
-				obj.e(cancellationToken);
+				obj.UseCancellationToken(cancellationToken);
 				// Events are processed under DoEventsGuard, so concurrent callers of this method
 				// are serialized like any other operation.
 				await obj.Y();
@@ -237,7 +237,7 @@ namespace nsoftware.@async.CloudStorage
 				CheckCancelException(ex);
 				throw new CloudStorageException(ex, "S3");
 			} finally{
-				if (guardHeld) obj.e(System.Threading.CancellationToken.None);
+				if (guardHeld) obj.UseCancellationToken(System.Threading.CancellationToken.None);
 				if (!disposed && guardHeld) DoEventsGuard.Release();
 			}
 		}
@@ -252,13 +252,13 @@ namespace nsoftware.@async.CloudStorage
 			try {
 				if (disposed) { }
 				else { await EnableVersioningGuard.WaitAsync(cancellationToken); guardHeld = true; }
-				obj.e(cancellationToken);
+				obj.UseCancellationToken(cancellationToken);
 				await obj.nw();
 			} catch (CloudStorage2.CodecException ex) {
 				CheckCancelException(ex);
 				throw new CloudStorageException(ex, "S3");
 			} finally{
-				if (guardHeld) obj.e(System.Threading.CancellationToken.None);
+				if (guardHeld) obj.UseCancellationToken(System.Threading.CancellationToken.None);
 				if (!disposed && guardHeld) EnableVersioningGuard.Release();
 			}
 		}
@@ -273,7 +273,7 @@ namespace nsoftware.@async.CloudStorage
 			try {
 				if (disposed) { }
 				else { await GetBucketLocationGuard.WaitAsync(cancellationToken); guardHeld = true; }
-				obj.e(cancellationToken);
+				obj.UseCancellationToken(cancellationToken);
 				// The region comes back as the implementation returns it; it is not checked or
 				// changed here.
 				string _ = await obj.nZ();
@@ -282,7 +282,7 @@ namespace nsoftware.@async.CloudStorage
 				CheckCancelException(ex);
 				throw new CloudStorageException(ex, "S3");
 			} finally{
-				if (guardHeld) obj.e(System.Threading.CancellationToken.None);
+				if (guardHeld) obj.UseCancellationToken(System.Threading.CancellationToken.None);
 				if (!disposed && guardHeld) GetBucketLocationGuard.Release();
 			}
 		}

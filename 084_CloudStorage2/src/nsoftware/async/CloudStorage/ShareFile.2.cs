@@ -48,7 +48,7 @@ namespace nsoftware.@async.CloudStorage {
 				}
 				// The caller's token is attached to obj right before the call, so it covers only
 				// this operation. The finally block clears it afterwards.
-				obj.e(cancellationToken);
+				obj.UseCancellationToken(cancellationToken);
 				// The folder ID returned by the service is passed straight back to the caller.
 				return await obj.CreateFolderAsync(name, parentId);
 			} catch(CodecException ex) {
@@ -61,7 +61,7 @@ namespace nsoftware.@async.CloudStorage {
 				// Clearing the token with CancellationToken.None keeps a spent or cancelled token
 				// from staying attached to obj and affecting a later operation. This runs on
 				// success, on failure and on cancellation alike.
-				if (acquired) obj.e(CancellationToken.None);
+				if (acquired) obj.UseCancellationToken(CancellationToken.None);
 				// The guard is released only when it was taken and the object is not disposed. If
 				// the token is cancelled while waiting, WaitAsync throws without taking the guard,
 				// so nothing is released.
@@ -89,7 +89,7 @@ namespace nsoftware.@async.CloudStorage {
 					await CreateLinkGuard.WaitAsync(cancellationToken);
 					acquired = true;
 				}
-				obj.e(cancellationToken);
+				obj.UseCancellationToken(cancellationToken);
 				// itemIds is passed through unchanged as a single string. Any splitting into
 				// separate items happens inside obj.
 				return await obj.CreateLinkAsync(itemIds);
@@ -97,7 +97,7 @@ namespace nsoftware.@async.CloudStorage {
 				CheckCancelException(ex);
 				throw new CloudStorageException(ex, "ShareFile");
 			} finally {
-				if (acquired) obj.e(CancellationToken.None);
+				if (acquired) obj.UseCancellationToken(CancellationToken.None);
 				if (acquired && !disposed)
 					CreateLinkGuard.Release();
 			}
@@ -124,7 +124,7 @@ namespace nsoftware.@async.CloudStorage {
 					await CreatePermissionGuard.WaitAsync(cancellationToken);
 					acquired = true;
 				}
-				obj.e(cancellationToken);
+				obj.UseCancellationToken(cancellationToken);
 				// When recursive is true, the permission is requested for the folder's child
 				// folders as well.
 				await obj.CreatePermissionAsync(folderId, userId, recursive);
@@ -132,7 +132,7 @@ namespace nsoftware.@async.CloudStorage {
 				CheckCancelException(ex);
 				throw new CloudStorageException(ex, "ShareFile");
 			} finally {
-				if (acquired) obj.e(CancellationToken.None);
+				if (acquired) obj.UseCancellationToken(CancellationToken.None);
 				if (acquired && !disposed)
 					CreatePermissionGuard.Release();
 			}
@@ -157,13 +157,13 @@ namespace nsoftware.@async.CloudStorage {
 					await CreateRequestLinkGuard.WaitAsync(cancellationToken);
 					acquired = true;
 				}
-				obj.e(cancellationToken);
+				obj.UseCancellationToken(cancellationToken);
 				return await obj.CreateRequestLinkAsync(folderId);
 			} catch(CodecException ex) {
 				CheckCancelException(ex);
 				throw new CloudStorageException(ex, "ShareFile");
 			} finally {
-				if (acquired) obj.e(CancellationToken.None);
+				if (acquired) obj.UseCancellationToken(CancellationToken.None);
 				if (acquired && !disposed)
 					CreateRequestLinkGuard.Release();
 			}
@@ -189,7 +189,7 @@ namespace nsoftware.@async.CloudStorage {
 					await DeleteChildItemsGuard.WaitAsync(cancellationToken);
 					acquired = true;
 				}
-				obj.e(cancellationToken);
+				obj.UseCancellationToken(cancellationToken);
 				// itemIds is a semicolon-separated list and is passed through unchanged as a
 				// single string together with parentId.
 				await obj.DeleteChildItemsAsync(parentId, itemIds);
@@ -197,7 +197,7 @@ namespace nsoftware.@async.CloudStorage {
 				CheckCancelException(ex);
 				throw new CloudStorageException(ex, "ShareFile");
 			} finally {
-				if (acquired) obj.e(CancellationToken.None);
+				if (acquired) obj.UseCancellationToken(CancellationToken.None);
 				if (acquired && !disposed)
 					DeleteChildItemsGuard.Release();
 			}
@@ -222,13 +222,13 @@ namespace nsoftware.@async.CloudStorage {
 					await DeleteClientGuard.WaitAsync(cancellationToken);
 					acquired = true;
 				}
-				obj.e(cancellationToken);
+				obj.UseCancellationToken(cancellationToken);
 				await obj.DeleteClientAsync(userId);
 			} catch(CodecException ex) {
 				CheckCancelException(ex);
 				throw new CloudStorageException(ex, "ShareFile");
 			} finally {
-				if (acquired) obj.e(CancellationToken.None);
+				if (acquired) obj.UseCancellationToken(CancellationToken.None);
 				if (acquired && !disposed)
 					DeleteClientGuard.Release();
 			}
@@ -253,7 +253,7 @@ namespace nsoftware.@async.CloudStorage {
 					await DeleteItemGuard.WaitAsync(cancellationToken);
 					acquired = true;
 				}
-				obj.e(cancellationToken);
+				obj.UseCancellationToken(cancellationToken);
 				// If a protection policy is enabled for the item, the service refuses the delete.
 				// That refusal arrives here as a CodecException and is rethrown as
 				// CloudStorageException.
@@ -262,7 +262,7 @@ namespace nsoftware.@async.CloudStorage {
 				CheckCancelException(ex);
 				throw new CloudStorageException(ex, "ShareFile");
 			} finally {
-				if (acquired) obj.e(CancellationToken.None);
+				if (acquired) obj.UseCancellationToken(CancellationToken.None);
 				if (acquired && !disposed)
 					DeleteItemGuard.Release();
 			}
@@ -287,13 +287,13 @@ namespace nsoftware.@async.CloudStorage {
 					await DeleteLinkGuard.WaitAsync(cancellationToken);
 					acquired = true;
 				}
-				obj.e(cancellationToken);
+				obj.UseCancellationToken(cancellationToken);
 				await obj.DeleteLinkAsync(linkId);
 			} catch(CodecException ex) {
 				CheckCancelException(ex);
 				throw new CloudStorageException(ex, "ShareFile");
 			} finally {
-				if (acquired) obj.e(CancellationToken.None);
+				if (acquired) obj.UseCancellationToken(CancellationToken.None);
 				if (acquired && !disposed)
 					DeleteLinkGuard.Release();
 			}
@@ -319,13 +319,13 @@ namespace nsoftware.@async.CloudStorage {
 					await DeletePermissionGuard.WaitAsync(cancellationToken);
 					acquired = true;
 				}
-				obj.e(cancellationToken);
+				obj.UseCancellationToken(cancellationToken);
 				await obj.DeletePermissionAsync(folderId, userId);
 			} catch(CodecException ex) {
 				CheckCancelException(ex);
 				throw new CloudStorageException(ex, "ShareFile");
 			} finally {
-				if (acquired) obj.e(CancellationToken.None);
+				if (acquired) obj.UseCancellationToken(CancellationToken.None);
 				if (acquired && !disposed)
 					DeletePermissionGuard.Release();
 			}
@@ -350,14 +350,14 @@ namespace nsoftware.@async.CloudStorage {
 					await DownloadFileGuard.WaitAsync(cancellationToken);
 					acquired = true;
 				}
-				obj.e(cancellationToken);
+				obj.UseCancellationToken(cancellationToken);
 				// The result of the download is not returned from this method.
 				await obj.DownloadFileAsync(itemId);
 			} catch(CodecException ex) {
 				CheckCancelException(ex);
 				throw new CloudStorageException(ex, "ShareFile");
 			} finally {
-				if (acquired) obj.e(CancellationToken.None);
+				if (acquired) obj.UseCancellationToken(CancellationToken.None);
 				if (acquired && !disposed)
 					DownloadFileGuard.Release();
 			}

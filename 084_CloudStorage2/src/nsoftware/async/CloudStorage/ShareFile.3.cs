@@ -26,7 +26,7 @@ public async System.Threading.Tasks.Task GetItemInfoAsync (string itemId, System
 												// The token is set only after the guard is held, so
 												// it applies to this call alone and not to a call
 												// still queued on the same guard.
-												this.obj.e (cancellationToken);
+												this.obj.UseCancellationToken (cancellationToken);
 		await obj.GetItemInfoAsync(itemId);
 		} catch (CloudStorage2.CodecException e) { 
 			  // A CodecException that stems from cancellation goes through CheckCancelException
@@ -38,7 +38,7 @@ public async System.Threading.Tasks.Task GetItemInfoAsync (string itemId, System
 		finally {
 			// Resetting to None in finally, on success and failure alike, keeps a cancelled or
 			// finished token from reaching the next operation that runs on obj.
-			obj.e(System.Threading.CancellationToken.None);
+			obj.UseCancellationToken(System.Threading.CancellationToken.None);
 			if (!disposed) GetItemInfoGuard.Release();
 		} } finally {}
 		}
@@ -47,14 +47,14 @@ public async System.Threading.Tasks.Task GetLinkInfoAsync (string linkId, System
 												try {
 										if (!disposed) await GetLinkInfoGuard.WaitAsync(cancellationToken);
 										try {
-												this.obj.e (cancellationToken);
+												this.obj.UseCancellationToken (cancellationToken);
 		await obj.GetLinkInfoAsync(linkId);
 		} catch (CloudStorage2.CodecException e) { 
 			  CheckCancelException(e);
 			  throw new CloudStorageException(e, "ShareFile");
 			}
 		finally {
-			obj.e(System.Threading.CancellationToken.None);
+			obj.UseCancellationToken(System.Threading.CancellationToken.None);
 			if (!disposed) GetLinkInfoGuard.Release();
 		} } finally {}
 		}
@@ -63,14 +63,14 @@ public async System.Threading.Tasks.Task GetPermissionInfoAsync (string folderId
 												try {
 										if (!disposed) await GetPermissionInfoGuard.WaitAsync(cancellationToken);
 										try {
-												this.obj.e (cancellationToken);
+												this.obj.UseCancellationToken (cancellationToken);
 		await obj.GetPermissionInfoAsync(folderId, userId);
 		} catch (CloudStorage2.CodecException e) { 
 			  CheckCancelException(e);
 			  throw new CloudStorageException(e, "ShareFile");
 			}
 		finally {
-			obj.e(System.Threading.CancellationToken.None);
+			obj.UseCancellationToken(System.Threading.CancellationToken.None);
 			if (!disposed) GetPermissionInfoGuard.Release();
 		} } finally {}
 		}
@@ -79,14 +79,14 @@ public async System.Threading.Tasks.Task GetUserInfoAsync (string userId, System
 												try {
 										if (!disposed) await GetUserInfoGuard.WaitAsync(cancellationToken);
 										try {
-												this.obj.e (cancellationToken);
+												this.obj.UseCancellationToken (cancellationToken);
 		await obj.GetUserInfoAsync(userId);
 		} catch (CloudStorage2.CodecException e) { 
 			  CheckCancelException(e);
 			  throw new CloudStorageException(e, "ShareFile");
 			}
 		finally {
-			obj.e(System.Threading.CancellationToken.None);
+			obj.UseCancellationToken(System.Threading.CancellationToken.None);
 			if (!disposed) GetUserInfoGuard.Release();
 		} } finally {}
 		}
@@ -98,14 +98,14 @@ public async System.Threading.Tasks.Task InterruptAsync (System.Threading.Cancel
 										// stop.
 										if (!disposed) await InterruptGuard.WaitAsync(cancellationToken);
 										try {
-												this.obj.e (cancellationToken);
+												this.obj.UseCancellationToken (cancellationToken);
 		await obj.InterruptAsync();
 		} catch (CloudStorage2.CodecException e) { 
 			  CheckCancelException(e);
 			  throw new CloudStorageException(e, "ShareFile");
 			}
 		finally {
-			obj.e(System.Threading.CancellationToken.None);
+			obj.UseCancellationToken(System.Threading.CancellationToken.None);
 			if (!disposed) InterruptGuard.Release();
 		} } finally {}
 		}
@@ -114,14 +114,14 @@ public async System.Threading.Tasks.Task ListItemsAsync (string folderId, System
 												try {
 										if (!disposed) await ListItemsGuard.WaitAsync(cancellationToken);
 										try {
-												this.obj.e (cancellationToken);
+												this.obj.UseCancellationToken (cancellationToken);
 		await obj.ListItemsAsync(folderId);
 		} catch (CloudStorage2.CodecException e) { 
 			  CheckCancelException(e);
 			  throw new CloudStorageException(e, "ShareFile");
 			}
 		finally {
-			obj.e(System.Threading.CancellationToken.None);
+			obj.UseCancellationToken(System.Threading.CancellationToken.None);
 			if (!disposed) ListItemsGuard.Release();
 		} } finally {}
 		}
@@ -130,14 +130,14 @@ public async System.Threading.Tasks.Task ListLinkItemsAsync (string linkId, Syst
 												try {
 										if (!disposed) await ListLinkItemsGuard.WaitAsync(cancellationToken);
 										try {
-												this.obj.e (cancellationToken);
+												this.obj.UseCancellationToken (cancellationToken);
 		await obj.ListLinkItemsAsync(linkId);
 		} catch (CloudStorage2.CodecException e) { 
 			  CheckCancelException(e);
 			  throw new CloudStorageException(e, "ShareFile");
 			}
 		finally {
-			obj.e(System.Threading.CancellationToken.None);
+			obj.UseCancellationToken(System.Threading.CancellationToken.None);
 			if (!disposed) ListLinkItemsGuard.Release();
 		} } finally {}
 		}
@@ -146,14 +146,14 @@ public async System.Threading.Tasks.Task ListLinksAsync (System.Threading.Cancel
 												try {
 										if (!disposed) await ListLinksGuard.WaitAsync(cancellationToken);
 										try {
-												this.obj.e (cancellationToken);
+												this.obj.UseCancellationToken (cancellationToken);
 		await obj.ListLinksAsync();
 		} catch (CloudStorage2.CodecException e) { 
 			  CheckCancelException(e);
 			  throw new CloudStorageException(e, "ShareFile");
 			}
 		finally {
-			obj.e(System.Threading.CancellationToken.None);
+			obj.UseCancellationToken(System.Threading.CancellationToken.None);
 			if (!disposed) ListLinksGuard.Release();
 		} } finally {}
 		}
@@ -162,14 +162,14 @@ public async System.Threading.Tasks.Task ListPermissionsAsync (string folderId, 
 												try {
 										if (!disposed) await ListPermissionsGuard.WaitAsync(cancellationToken);
 										try {
-												this.obj.e (cancellationToken);
+												this.obj.UseCancellationToken (cancellationToken);
 		await obj.ListPermissionsAsync(folderId);
 		} catch (CloudStorage2.CodecException e) { 
 			  CheckCancelException(e);
 			  throw new CloudStorageException(e, "ShareFile");
 			}
 		finally {
-			obj.e(System.Threading.CancellationToken.None);
+			obj.UseCancellationToken(System.Threading.CancellationToken.None);
 			if (!disposed) ListPermissionsGuard.Release();
 		} } finally {}
 		}
@@ -178,14 +178,14 @@ public async System.Threading.Tasks.Task ListUsersAsync (System.Threading.Cancel
 												try {
 										if (!disposed) await ListUsersGuard.WaitAsync(cancellationToken);
 										try {
-												this.obj.e (cancellationToken);
+												this.obj.UseCancellationToken (cancellationToken);
 		await obj.ListUsersAsync();
 		} catch (CloudStorage2.CodecException e) { 
 			  CheckCancelException(e);
 			  throw new CloudStorageException(e, "ShareFile");
 			}
 		finally {
-			obj.e(System.Threading.CancellationToken.None);
+			obj.UseCancellationToken(System.Threading.CancellationToken.None);
 			if (!disposed) ListUsersGuard.Release();
 		} } finally {}
 		}
@@ -194,7 +194,7 @@ public async System.Threading.Tasks.Task MoveItemAsync (string itemId, string pa
 												try {
 										if (!disposed) await MoveItemGuard.WaitAsync(cancellationToken);
 										try {
-												this.obj.e (cancellationToken);
+												this.obj.UseCancellationToken (cancellationToken);
 		// All three strings go to obj unchanged; any check for null or empty is left to obj.
 		await obj.MoveItemAsync(itemId, parentId, newName);
 		} catch (CloudStorage2.CodecException e) { 
@@ -202,7 +202,7 @@ public async System.Threading.Tasks.Task MoveItemAsync (string itemId, string pa
 			  throw new CloudStorageException(e, "ShareFile");
 			}
 		finally {
-			obj.e(System.Threading.CancellationToken.None);
+			obj.UseCancellationToken(System.Threading.CancellationToken.None);
 			if (!disposed) MoveItemGuard.Release();
 		} } finally {}
 		}

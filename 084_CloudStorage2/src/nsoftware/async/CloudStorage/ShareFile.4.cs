@@ -27,7 +27,7 @@ namespace nsoftware.@async.CloudStorage{
             }
             // The caller's token is passed in before the call, and the finally block resets it to
             // CancellationToken.None so a later call does not keep this token.
-            obj.e(cancellationToken);
+            obj.UseCancellationToken(cancellationToken);
             // The returned string is the id of the new file.
             return await obj.UploadFileAsync(fileName, parentId);
             } catch (CloudStorage2.CodecException ex) {
@@ -37,7 +37,7 @@ namespace nsoftware.@async.CloudStorage{
               CheckCancelException(ex);
               throw new CloudStorageException(ex, "ShareFile");
             } finally {
-              if (acquired) obj.e(System.Threading.CancellationToken.None);
+              if (acquired) obj.UseCancellationToken(System.Threading.CancellationToken.None);
               if (acquired && !disposed) UploadFileGuard.Release();
             }
         }
@@ -55,13 +55,13 @@ namespace nsoftware.@async.CloudStorage{
               await ResetGuard.WaitAsync(cancellationToken);
               acquired = true;
             }
-            obj.e(cancellationToken);
+            obj.UseCancellationToken(cancellationToken);
             await obj.ResetAsync();
             } catch (CloudStorage2.CodecException ex) {
               CheckCancelException(ex);
               throw new CloudStorageException(ex, "ShareFile");
             } finally {
-              if (acquired) obj.e(System.Threading.CancellationToken.None);
+              if (acquired) obj.UseCancellationToken(System.Threading.CancellationToken.None);
               if (acquired && !disposed) ResetGuard.Release();
             }
         }
@@ -79,13 +79,13 @@ namespace nsoftware.@async.CloudStorage{
               await SearchGuard.WaitAsync(cancellationToken);
               acquired = true;
             }
-            obj.e(cancellationToken);
+            obj.UseCancellationToken(cancellationToken);
             await obj.SearchAsync(query);
             } catch (CloudStorage2.CodecException ex) {
               CheckCancelException(ex);
               throw new CloudStorageException(ex, "ShareFile");
             } finally {
-              if (acquired) obj.e(System.Threading.CancellationToken.None);
+              if (acquired) obj.UseCancellationToken(System.Threading.CancellationToken.None);
               if (acquired && !disposed) SearchGuard.Release();
             }
         }
@@ -103,13 +103,13 @@ namespace nsoftware.@async.CloudStorage{
               await SendCustomRequestGuard.WaitAsync(cancellationToken);
               acquired = true;
             }
-            obj.e(cancellationToken);
+            obj.UseCancellationToken(cancellationToken);
             await obj.SendCustomRequestAsync(httpMethod, requestPath, requestBody);
             } catch (CloudStorage2.CodecException ex) {
               CheckCancelException(ex);
               throw new CloudStorageException(ex, "ShareFile");
             } finally {
-              if (acquired) obj.e(System.Threading.CancellationToken.None);
+              if (acquired) obj.UseCancellationToken(System.Threading.CancellationToken.None);
               if (acquired && !disposed) SendCustomRequestGuard.Release();
             }
         }
@@ -127,7 +127,7 @@ namespace nsoftware.@async.CloudStorage{
               await SetDownloadStreamGuard.WaitAsync(cancellationToken);
               acquired = true;
             }
-            obj.e(cancellationToken);
+            obj.UseCancellationToken(cancellationToken);
             // A Stream that is not a CloudStorage2.ContentStream fails this cast with
             // InvalidCastException. It is not wrapped in CloudStorageException, because only
             // CodecException is caught.
@@ -136,7 +136,7 @@ namespace nsoftware.@async.CloudStorage{
               CheckCancelException(ex);
               throw new CloudStorageException(ex, "ShareFile");
             } finally {
-              if (acquired) obj.e(System.Threading.CancellationToken.None);
+              if (acquired) obj.UseCancellationToken(System.Threading.CancellationToken.None);
               if (acquired && !disposed) SetDownloadStreamGuard.Release();
             }
         }
@@ -154,7 +154,7 @@ namespace nsoftware.@async.CloudStorage{
               await SetUploadStreamGuard.WaitAsync(cancellationToken);
               acquired = true;
             }
-            obj.e(cancellationToken);
+            obj.UseCancellationToken(cancellationToken);
             // As with the download stream, a non-ContentStream argument throws
             // InvalidCastException unwrapped.
             await obj.SetOutputStreamAsync((CloudStorage2.ContentStream)uploadStream);
@@ -162,7 +162,7 @@ namespace nsoftware.@async.CloudStorage{
               CheckCancelException(ex);
               throw new CloudStorageException(ex, "ShareFile");
             } finally {
-              if (acquired) obj.e(System.Threading.CancellationToken.None);
+              if (acquired) obj.UseCancellationToken(System.Threading.CancellationToken.None);
               if (acquired && !disposed) SetUploadStreamGuard.Release();
             }
         }
@@ -180,13 +180,13 @@ namespace nsoftware.@async.CloudStorage{
               await UpdateClientGuard.WaitAsync(cancellationToken);
               acquired = true;
             }
-            obj.e(cancellationToken);
+            obj.UseCancellationToken(cancellationToken);
             await obj.UpdateClientAsync(userId, firstName, lastName, email, company);
             } catch (CloudStorage2.CodecException ex) {
               CheckCancelException(ex);
               throw new CloudStorageException(ex, "ShareFile");
             } finally {
-              if (acquired) obj.e(System.Threading.CancellationToken.None);
+              if (acquired) obj.UseCancellationToken(System.Threading.CancellationToken.None);
               if (acquired && !disposed) UpdateClientGuard.Release();
             }
         }
@@ -204,13 +204,13 @@ namespace nsoftware.@async.CloudStorage{
               await UpdateItemInfoGuard.WaitAsync(cancellationToken);
               acquired = true;
             }
-            obj.e(cancellationToken);
+            obj.UseCancellationToken(cancellationToken);
             await obj.UpdateItemInfoAsync(itemId);
             } catch (CloudStorage2.CodecException ex) {
               CheckCancelException(ex);
               throw new CloudStorageException(ex, "ShareFile");
             } finally {
-              if (acquired) obj.e(System.Threading.CancellationToken.None);
+              if (acquired) obj.UseCancellationToken(System.Threading.CancellationToken.None);
               if (acquired && !disposed) UpdateItemInfoGuard.Release();
             }
         }
@@ -228,13 +228,13 @@ namespace nsoftware.@async.CloudStorage{
               await UpdateLinkGuard.WaitAsync(cancellationToken);
               acquired = true;
             }
-            obj.e(cancellationToken);
+            obj.UseCancellationToken(cancellationToken);
             await obj.UpdateLinkAsync(linkId);
             } catch (CloudStorage2.CodecException ex) {
               CheckCancelException(ex);
               throw new CloudStorageException(ex, "ShareFile");
             } finally {
-              if (acquired) obj.e(System.Threading.CancellationToken.None);
+              if (acquired) obj.UseCancellationToken(System.Threading.CancellationToken.None);
               if (acquired && !disposed) UpdateLinkGuard.Release();
             }
         }
@@ -252,13 +252,13 @@ namespace nsoftware.@async.CloudStorage{
               await UpdatePermissionGuard.WaitAsync(cancellationToken);
               acquired = true;
             }
-            obj.e(cancellationToken);
+            obj.UseCancellationToken(cancellationToken);
             await obj.UpdatePermissionAsync(index, recursive);
             } catch (CloudStorage2.CodecException ex) {
               CheckCancelException(ex);
               throw new CloudStorageException(ex, "ShareFile");
             } finally {
-              if (acquired) obj.e(System.Threading.CancellationToken.None);
+              if (acquired) obj.UseCancellationToken(System.Threading.CancellationToken.None);
               if (acquired && !disposed) UpdatePermissionGuard.Release();
             }
         }

@@ -31,7 +31,7 @@ namespace nsoftware.@async.CloudStorage {
 
 				// The token is stored on obj only while the guard is held, so a cancellation
 				// reaches only the operation that owns the guard.
-				obj.e(cancellationToken);
+				obj.UseCancellationToken(cancellationToken);
 				await obj.SetInputStreamAsync((CloudStorage2.ContentStream)downloadStream);
 			}
 			catch (CodecException e) {
@@ -44,7 +44,7 @@ namespace nsoftware.@async.CloudStorage {
 			finally {
 				// The stored token is reset to None before the guard is released. The next caller
 				// then never inherits a token that has already been cancelled.
-				if (acquired) obj.e (System.Threading.CancellationToken.None);
+				if (acquired) obj.UseCancellationToken (System.Threading.CancellationToken.None);
 				// When WaitAsync threw, for example on a cancelled token, acquired is false and
 				// nothing is released.
 				if (acquired && !disposed) ConfigGuard.Release();
@@ -69,7 +69,7 @@ namespace nsoftware.@async.CloudStorage {
 				// overlap.
 				if (!disposed) { await ConfigGuard.WaitAsync(cancellationToken); acquired = true; }
 
-				obj.e(cancellationToken);
+				obj.UseCancellationToken(cancellationToken);
 				await obj.SetOutputStreamAsync((CloudStorage2.ContentStream)uploadStream);
 			}
 			catch (CodecException e) {
@@ -77,7 +77,7 @@ namespace nsoftware.@async.CloudStorage {
 				throw new CloudStorageException (e, "ShareFile");
 			}
 			finally {
-				if (acquired) obj.e (System.Threading.CancellationToken.None);
+				if (acquired) obj.UseCancellationToken (System.Threading.CancellationToken.None);
 				if (acquired && !disposed) ConfigGuard.Release();
 			}
 		}
@@ -100,7 +100,7 @@ namespace nsoftware.@async.CloudStorage {
 				// never run at the same time.
 				if (!disposed) { await CreateClientGuard.WaitAsync(cancellationToken); acquired = true; }
 
-				obj.e(cancellationToken);
+				obj.UseCancellationToken(cancellationToken);
 				await obj.UpdateClientAsync(userId, firstName, lastName, email, company);
 			}
 			catch (CodecException e) {
@@ -108,7 +108,7 @@ namespace nsoftware.@async.CloudStorage {
 				throw new CloudStorageException (e, "ShareFile");
 			}
 			finally {
-				if (acquired) obj.e (System.Threading.CancellationToken.None);
+				if (acquired) obj.UseCancellationToken (System.Threading.CancellationToken.None);
 				if (acquired && !disposed) CreateClientGuard.Release();
 			}
 		}
@@ -131,7 +131,7 @@ namespace nsoftware.@async.CloudStorage {
 				// any other operation that uses that guard.
 				if (!disposed) { await DeleteItemGuard.WaitAsync(cancellationToken); acquired = true; }
 
-				obj.e(cancellationToken);
+				obj.UseCancellationToken(cancellationToken);
 				await obj.UpdateItemInfoAsync(itemId);
 			}
 			catch (CodecException e) {
@@ -139,7 +139,7 @@ namespace nsoftware.@async.CloudStorage {
 				throw new CloudStorageException (e, "ShareFile");
 			}
 			finally {
-				if (acquired) obj.e (System.Threading.CancellationToken.None);
+				if (acquired) obj.UseCancellationToken (System.Threading.CancellationToken.None);
 				if (acquired && !disposed) DeleteItemGuard.Release();
 			}
 		}
@@ -162,7 +162,7 @@ namespace nsoftware.@async.CloudStorage {
 				// same guard.
 				if (!disposed) { await DeleteLinkGuard.WaitAsync(cancellationToken); acquired = true; }
 
-				obj.e(cancellationToken);
+				obj.UseCancellationToken(cancellationToken);
 				await obj.UpdateLinkAsync(linkId);
 			}
 			catch (CodecException e) {
@@ -170,7 +170,7 @@ namespace nsoftware.@async.CloudStorage {
 				throw new CloudStorageException (e, "ShareFile");
 			}
 			finally {
-				if (acquired) obj.e (System.Threading.CancellationToken.None);
+				if (acquired) obj.UseCancellationToken (System.Threading.CancellationToken.None);
 				if (acquired && !disposed) DeleteLinkGuard.Release();
 			}
 		}
@@ -193,7 +193,7 @@ namespace nsoftware.@async.CloudStorage {
 				// and recursive is passed to obj unchanged.
 				if (!disposed) { await SetAclGuard.WaitAsync(cancellationToken); acquired = true; }
 
-				obj.e(cancellationToken);
+				obj.UseCancellationToken(cancellationToken);
 				await obj.UpdatePermissionAsync(index, recursive);
 			}
 			catch (CodecException e) {
@@ -201,7 +201,7 @@ namespace nsoftware.@async.CloudStorage {
 				throw new CloudStorageException (e, "ShareFile");
 			}
 			finally {
-				if (acquired) obj.e (System.Threading.CancellationToken.None);
+				if (acquired) obj.UseCancellationToken (System.Threading.CancellationToken.None);
 				if (acquired && !disposed) SetAclGuard.Release();
 			}
 		}
@@ -224,7 +224,7 @@ namespace nsoftware.@async.CloudStorage {
 				// waits until the upload finishes or fails.
 				if (!disposed) { await GetFileGuard.WaitAsync(cancellationToken); acquired = true; }
 
-				obj.e(cancellationToken);
+				obj.UseCancellationToken(cancellationToken);
 				// The string returned by obj is passed back to the caller unchanged.
 				return await obj.UploadFileAsync(fileName, parentId);
 			}
@@ -233,7 +233,7 @@ namespace nsoftware.@async.CloudStorage {
 				throw new CloudStorageException (e, "ShareFile");
 			}
 			finally {
-				if (acquired) obj.e (System.Threading.CancellationToken.None);
+				if (acquired) obj.UseCancellationToken (System.Threading.CancellationToken.None);
 				if (acquired && !disposed) GetFileGuard.Release();
 			}
 		}
@@ -249,7 +249,7 @@ namespace nsoftware.@async.CloudStorage {
 			try {
 				if (!disposed) { await AddQueryParamGuard.WaitAsync(cancellationToken); acquired = true; }
 
-				obj.e(cancellationToken);
+				obj.UseCancellationToken(cancellationToken);
 				await obj.AddQueryParamAsync(name, value);
 			}
 			catch (CodecException e) {
@@ -257,7 +257,7 @@ namespace nsoftware.@async.CloudStorage {
 				throw new CloudStorageException (e, "ShareFile");
 			}
 			finally {
-				if (acquired) obj.e (System.Threading.CancellationToken.None);
+				if (acquired) obj.UseCancellationToken (System.Threading.CancellationToken.None);
 				if (acquired && !disposed) AddQueryParamGuard.Release();
 			}
 		}
@@ -272,7 +272,7 @@ namespace nsoftware.@async.CloudStorage {
 			try {
 				if (!disposed) { await AuthorizeGuard.WaitAsync(cancellationToken); acquired = true; }
 
-				obj.e(cancellationToken);
+				obj.UseCancellationToken(cancellationToken);
 				await obj.AuthorizeAsync();
 			}
 			catch (CodecException e) {
@@ -280,7 +280,7 @@ namespace nsoftware.@async.CloudStorage {
 				throw new CloudStorageException (e, "ShareFile");
 			}
 			finally {
-				if (acquired) obj.e (System.Threading.CancellationToken.None);
+				if (acquired) obj.UseCancellationToken (System.Threading.CancellationToken.None);
 				if (acquired && !disposed) AuthorizeGuard.Release();
 			}
 		}
@@ -291,7 +291,7 @@ namespace nsoftware.@async.CloudStorage {
 			try {
 				if (!disposed) { await CalcAuthorizationGuard.WaitAsync(cancellationToken); acquired = true; }
 
-				obj.e(cancellationToken);
+				obj.UseCancellationToken(cancellationToken);
 				// The cast requires obj to be a CloudStorage2.HttpSession. If it is not, an
 				// InvalidCastException is thrown, and the catch block does not wrap it because it
 				// only handles CodecException.
@@ -302,7 +302,7 @@ namespace nsoftware.@async.CloudStorage {
 				throw new CloudStorageException (e, "ShareFile");
 			}
 			finally {
-				if (acquired) obj.e (System.Threading.CancellationToken.None);
+				if (acquired) obj.UseCancellationToken (System.Threading.CancellationToken.None);
 				if (acquired && !disposed) CalcAuthorizationGuard.Release();
 			}
 		}
@@ -338,7 +338,7 @@ namespace nsoftware.@async.CloudStorage {
 			try {
 				if (!disposed) { await ConfigGuard.WaitAsync(cancellationToken); acquired = true; }
 
-				obj.e(cancellationToken);
+				obj.UseCancellationToken(cancellationToken);
 				return await obj.GetConfigValueAsync(configurationString);
 			}
 			catch (CodecException e) {
@@ -346,7 +346,7 @@ namespace nsoftware.@async.CloudStorage {
 				throw new CloudStorageException (e, "ShareFile");
 			}
 			finally {
-				if (acquired) obj.e (System.Threading.CancellationToken.None);
+				if (acquired) obj.UseCancellationToken (System.Threading.CancellationToken.None);
 				if (acquired && !disposed) ConfigGuard.Release();
 			}
 		}
@@ -367,7 +367,7 @@ namespace nsoftware.@async.CloudStorage {
 			try {
 				if (!disposed) { await CopyItemGuard.WaitAsync(cancellationToken); acquired = true; }
 
-				obj.e(cancellationToken);
+				obj.UseCancellationToken(cancellationToken);
 				// The caller receives whatever string obj returns for the copy.
 				return await obj.CopyItemAsync(itemId, parentId);
 			}
@@ -376,7 +376,7 @@ namespace nsoftware.@async.CloudStorage {
 				throw new CloudStorageException (e, "ShareFile");
 			}
 			finally {
-				if (acquired) obj.e (System.Threading.CancellationToken.None);
+				if (acquired) obj.UseCancellationToken (System.Threading.CancellationToken.None);
 				if (acquired && !disposed) CopyItemGuard.Release();
 			}
 		}
@@ -397,7 +397,7 @@ namespace nsoftware.@async.CloudStorage {
 			try {
 				if (!disposed) { await CreateAndEmailLinkGuard.WaitAsync(cancellationToken); acquired = true; }
 
-				obj.e(cancellationToken);
+				obj.UseCancellationToken(cancellationToken);
 				// itemIds and emails are each single strings, passed on as given. Any splitting of
 				// several values is left to obj.
 				return await obj.CreateAndEmailLinkAsync(itemIds, emails, subject, note);
@@ -407,7 +407,7 @@ namespace nsoftware.@async.CloudStorage {
 				throw new CloudStorageException (e, "ShareFile");
 			}
 			finally {
-				if (acquired) obj.e (System.Threading.CancellationToken.None);
+				if (acquired) obj.UseCancellationToken (System.Threading.CancellationToken.None);
 				if (acquired && !disposed) CreateAndEmailLinkGuard.Release();
 			}
 		}
@@ -428,7 +428,7 @@ namespace nsoftware.@async.CloudStorage {
 			try {
 				if (!disposed) { await CreateAndEmailRequestLinkGuard.WaitAsync(cancellationToken); acquired = true; }
 
-				obj.e(cancellationToken);
+				obj.UseCancellationToken(cancellationToken);
 				// The value returned by obj comes back to the caller unchanged.
 				return await obj.CreateAndEmailRequestLinkAsync(folderId, emails, subject, note);
 			}
@@ -437,7 +437,7 @@ namespace nsoftware.@async.CloudStorage {
 				throw new CloudStorageException (e, "ShareFile");
 			}
 			finally {
-				if (acquired) obj.e (System.Threading.CancellationToken.None);
+				if (acquired) obj.UseCancellationToken (System.Threading.CancellationToken.None);
 				if (acquired && !disposed) CreateAndEmailRequestLinkGuard.Release();
 			}
 		}
@@ -458,7 +458,7 @@ namespace nsoftware.@async.CloudStorage {
 			try {
 				if (!disposed) { await CreateClientGuard.WaitAsync(cancellationToken); acquired = true; }
 
-				obj.e(cancellationToken);
+				obj.UseCancellationToken(cancellationToken);
 				// The string from obj is returned as is. It runs under the same guard as
 				// UpdateClient.
 				return await obj.CreateClientAsync(firstName, lastName, email, company);
@@ -468,7 +468,7 @@ namespace nsoftware.@async.CloudStorage {
 				throw new CloudStorageException (e, "ShareFile");
 			}
 			finally {
-				if (acquired) obj.e (System.Threading.CancellationToken.None);
+				if (acquired) obj.UseCancellationToken (System.Threading.CancellationToken.None);
 				if (acquired && !disposed) CreateClientGuard.Release();
 			}
 		}

@@ -57,7 +57,7 @@ namespace nsoftware.async.CloudStorage{
 
 				// The token is handed over only after the guard is held, so a second caller of the
 				// same method cannot replace it mid-call.
-				obj.e(cancellationToken);
+				obj.UseCancellationToken(cancellationToken);
 				await obj.nw();
 			}
 			catch (CodecException ex){
@@ -71,7 +71,7 @@ namespace nsoftware.async.CloudStorage{
 			finally{
 				// Once the guard is held, the token is cleared on every exit path, whether success,
 				// wrap or other exception, so a later call never sees a stale token.
-				if (guardHeld) obj.e(CancellationToken.None);
+				if (guardHeld) obj.UseCancellationToken(CancellationToken.None);
 				// The disposed check here matches the one before WaitAsync, so the guard is
 				// released only when it was awaited under the same condition.
 				if (guardHeld && !disposed) EnableVersioningGuard.Release();
@@ -103,7 +103,7 @@ namespace nsoftware.async.CloudStorage{
 					guardHeld = true;
 				}
 
-				obj.e(cancellationToken);
+				obj.UseCancellationToken(cancellationToken);
 				// Awaiting the call inside the try lets the finally keep the guard held until the
 				// result is produced.
 				return await obj.nZ();
@@ -113,7 +113,7 @@ namespace nsoftware.async.CloudStorage{
 				throw new CloudStorageException(ex, "Wasabi");
 			}
 			finally{
-				if (guardHeld) obj.e(CancellationToken.None);
+				if (guardHeld) obj.UseCancellationToken(CancellationToken.None);
 				if (guardHeld && !disposed) GetBucketLocationGuard.Release();
 			}
 		}
@@ -144,7 +144,7 @@ namespace nsoftware.async.CloudStorage{
 					guardHeld = true;
 				}
 
-				obj.e(cancellationToken);
+				obj.UseCancellationToken(cancellationToken);
 				await obj.GetComplianceSettings(objectName);
 			}
 			catch (CodecException ex){
@@ -152,7 +152,7 @@ namespace nsoftware.async.CloudStorage{
 				throw new CloudStorageException(ex, "Wasabi");
 			}
 			finally{
-				if (guardHeld) obj.e(CancellationToken.None);
+				if (guardHeld) obj.UseCancellationToken(CancellationToken.None);
 				if (guardHeld && !disposed) GetComplianceGuard.Release();
 			}
 		}
@@ -182,7 +182,7 @@ namespace nsoftware.async.CloudStorage{
 					guardHeld = true;
 				}
 
-				obj.e(cancellationToken);
+				obj.UseCancellationToken(cancellationToken);
 				// The link string comes back only after the guard is released in the finally
 				// block.
 				return await obj.Q(objectName, expires);
@@ -192,7 +192,7 @@ namespace nsoftware.async.CloudStorage{
 				throw new CloudStorageException(ex, "Wasabi");
 			}
 			finally{
-				if (guardHeld) obj.e(CancellationToken.None);
+				if (guardHeld) obj.UseCancellationToken(CancellationToken.None);
 				if (guardHeld && !disposed) GetLinkGuard.Release();
 			}
 		}
@@ -225,7 +225,7 @@ namespace nsoftware.async.CloudStorage{
 			bool guardHeld = false;
 			try {
 				if (!disposed) { await GetObjectGuard.WaitAsync(cancellationToken); guardHeld = true; }
-				obj.e(cancellationToken);
+				obj.UseCancellationToken(cancellationToken);
 				// The call is awaited while the guard is held, so a second GetObject on this
 				// instance waits for the whole transfer.
 				await obj.oS(objectName);
@@ -235,7 +235,7 @@ namespace nsoftware.async.CloudStorage{
 				throw new CloudStorageException(ex, "Wasabi");
 			}
 			finally {
-				if (guardHeld) obj.e(CancellationToken.None);
+				if (guardHeld) obj.UseCancellationToken(CancellationToken.None);
 				if (guardHeld && !disposed) GetObjectGuard.Release();
 			}
 		}
@@ -263,7 +263,7 @@ namespace nsoftware.async.CloudStorage{
 			bool guardHeld = false;
 			try {
 				if (!disposed) { await GetObjectInfoGuard.WaitAsync(cancellationToken); guardHeld = true; }
-				obj.e(cancellationToken);
+				obj.UseCancellationToken(cancellationToken);
 				await obj.oX(objectName);
 			}
 			catch (CodecException ex) {
@@ -271,7 +271,7 @@ namespace nsoftware.async.CloudStorage{
 				throw new CloudStorageException(ex, "Wasabi");
 			}
 			finally {
-				if (guardHeld) obj.e(CancellationToken.None);
+				if (guardHeld) obj.UseCancellationToken(CancellationToken.None);
 				if (guardHeld && !disposed) GetObjectInfoGuard.Release();
 			}
 		}
@@ -297,7 +297,7 @@ namespace nsoftware.async.CloudStorage{
 			bool guardHeld = false;
 			try {
 				if (!disposed) { await InterruptGuard.WaitAsync(cancellationToken); guardHeld = true; }
-				obj.e(cancellationToken);
+				obj.UseCancellationToken(cancellationToken);
 				// The token set just before this belongs to the Interrupt call itself, not to the
 				// operation being interrupted.
 				await obj.px();
@@ -307,7 +307,7 @@ namespace nsoftware.async.CloudStorage{
 				throw new CloudStorageException(ex, "Wasabi");
 			}
 			finally {
-				if (guardHeld) obj.e(CancellationToken.None);
+				if (guardHeld) obj.UseCancellationToken(CancellationToken.None);
 				if (guardHeld && !disposed) InterruptGuard.Release();
 			}
 		}
@@ -334,7 +334,7 @@ namespace nsoftware.async.CloudStorage{
 			bool guardHeld = false;
 			try {
 				if (!disposed) { await ListBucketsGuard.WaitAsync(cancellationToken); guardHeld = true; }
-				obj.e(cancellationToken);
+				obj.UseCancellationToken(cancellationToken);
 				await obj.yA();
 			}
 			catch (CodecException ex) {
@@ -342,7 +342,7 @@ namespace nsoftware.async.CloudStorage{
 				throw new CloudStorageException(ex, "Wasabi");
 			}
 			finally {
-				if (guardHeld) obj.e(CancellationToken.None);
+				if (guardHeld) obj.UseCancellationToken(CancellationToken.None);
 				if (guardHeld && !disposed) ListBucketsGuard.Release();
 			}
 		}
@@ -368,7 +368,7 @@ namespace nsoftware.async.CloudStorage{
 			bool guardHeld = false;
 			try {
 				if (!disposed) { await ListMultipartUploadsGuard.WaitAsync(cancellationToken); guardHeld = true; }
-				obj.e(cancellationToken);
+				obj.UseCancellationToken(cancellationToken);
 				await obj.yn();
 			}
 			catch (CodecException ex) {
@@ -376,7 +376,7 @@ namespace nsoftware.async.CloudStorage{
 				throw new CloudStorageException(ex, "Wasabi");
 			}
 			finally {
-				if (guardHeld) obj.e(CancellationToken.None);
+				if (guardHeld) obj.UseCancellationToken(CancellationToken.None);
 				if (guardHeld && !disposed) ListMultipartUploadsGuard.Release();
 			}
 		}
@@ -402,7 +402,7 @@ namespace nsoftware.async.CloudStorage{
 			bool guardHeld = false;
 			try {
 				if (!disposed) { await ListObjectsGuard.WaitAsync(cancellationToken); guardHeld = true; }
-				obj.e(cancellationToken);
+				obj.UseCancellationToken(cancellationToken);
 				await obj.yy();
 			}
 			catch (CodecException ex) {
@@ -410,7 +410,7 @@ namespace nsoftware.async.CloudStorage{
 				throw new CloudStorageException(ex, "Wasabi");
 			}
 			finally {
-				if (guardHeld) obj.e(CancellationToken.None);
+				if (guardHeld) obj.UseCancellationToken(CancellationToken.None);
 				if (guardHeld && !disposed) ListObjectsGuard.Release();
 			}
 		}
@@ -434,7 +434,7 @@ namespace nsoftware.async.CloudStorage{
 			bool guardHeld = false;
 			try {
 				if (!disposed) { await ListPartsGuard.WaitAsync(cancellationToken); guardHeld = true; }
-				obj.e(cancellationToken);
+				obj.UseCancellationToken(cancellationToken);
 				await obj.f(objectName, uploadId);
 			}
 			catch (CodecException ex) {
@@ -442,7 +442,7 @@ namespace nsoftware.async.CloudStorage{
 				throw new CloudStorageException(ex, "Wasabi");
 			}
 			finally {
-				if (guardHeld) obj.e(CancellationToken.None);
+				if (guardHeld) obj.UseCancellationToken(CancellationToken.None);
 				if (guardHeld && !disposed) ListPartsGuard.Release();
 			}
 		}
@@ -467,7 +467,7 @@ namespace nsoftware.async.CloudStorage{
 			bool guardHeld = false;
 			try {
 				if (!disposed) { await ListVersionsGuard.WaitAsync(cancellationToken); guardHeld = true; }
-				obj.e(cancellationToken);
+				obj.UseCancellationToken(cancellationToken);
 				await obj.yd();
 			}
 			catch (CodecException ex) {
@@ -475,7 +475,7 @@ namespace nsoftware.async.CloudStorage{
 				throw new CloudStorageException(ex, "Wasabi");
 			}
 			finally {
-				if (guardHeld) obj.e(CancellationToken.None);
+				if (guardHeld) obj.UseCancellationToken(CancellationToken.None);
 				if (guardHeld && !disposed) ListVersionsGuard.Release();
 			}
 		}
@@ -500,7 +500,7 @@ namespace nsoftware.async.CloudStorage{
 			bool guardHeld = false;
 			try {
 				if (!disposed) { await RenameBucketGuard.WaitAsync(cancellationToken); guardHeld = true; }
-				obj.e(cancellationToken);
+				obj.UseCancellationToken(cancellationToken);
 				await obj.RenameBucket(bucketName, newName);
 			}
 			catch (CodecException ex) {
@@ -508,7 +508,7 @@ namespace nsoftware.async.CloudStorage{
 				throw new CloudStorageException(ex, "Wasabi");
 			}
 			finally {
-				if (guardHeld) obj.e(CancellationToken.None);
+				if (guardHeld) obj.UseCancellationToken(CancellationToken.None);
 				if (guardHeld && !disposed) RenameBucketGuard.Release();
 			}
 		}
@@ -537,7 +537,7 @@ namespace nsoftware.async.CloudStorage{
 			bool guardHeld = false;
 			try {
 				if (!disposed) { await RenameFolderGuard.WaitAsync(cancellationToken); guardHeld = true; }
-				obj.e(cancellationToken);
+				obj.UseCancellationToken(cancellationToken);
 				await obj.RenameFolder(folderName, newName);
 			}
 			catch (CodecException ex) {
@@ -545,7 +545,7 @@ namespace nsoftware.async.CloudStorage{
 				throw new CloudStorageException(ex, "Wasabi");
 			}
 			finally {
-				if (guardHeld) obj.e(CancellationToken.None);
+				if (guardHeld) obj.UseCancellationToken(CancellationToken.None);
 				if (guardHeld && !disposed) RenameFolderGuard.Release();
 			}
 		}
@@ -571,7 +571,7 @@ namespace nsoftware.async.CloudStorage{
 			bool guardHeld = false;
 			try {
 				if (!disposed) { await RenameObjectGuard.WaitAsync(cancellationToken); guardHeld = true; }
-				obj.e(cancellationToken);
+				obj.UseCancellationToken(cancellationToken);
 				await obj.RenameObject(objectName, newName);
 			}
 			catch (CodecException ex) {
@@ -579,7 +579,7 @@ namespace nsoftware.async.CloudStorage{
 				throw new CloudStorageException(ex, "Wasabi");
 			}
 			finally {
-				if (guardHeld) obj.e(CancellationToken.None);
+				if (guardHeld) obj.UseCancellationToken(CancellationToken.None);
 				if (guardHeld && !disposed) RenameObjectGuard.Release();
 			}
 		}
@@ -605,7 +605,7 @@ namespace nsoftware.async.CloudStorage{
 			bool guardHeld = false;
 			try {
 				if (!disposed) { await ResetGuard.WaitAsync(cancellationToken); guardHeld = true; }
-				obj.e(cancellationToken);
+				obj.UseCancellationToken(cancellationToken);
 				await obj.pj();
 			}
 			catch (CodecException ex) {
@@ -613,7 +613,7 @@ namespace nsoftware.async.CloudStorage{
 				throw new CloudStorageException(ex, "Wasabi");
 			}
 			finally {
-				if (guardHeld) obj.e(CancellationToken.None);
+				if (guardHeld) obj.UseCancellationToken(CancellationToken.None);
 				if (guardHeld && !disposed) ResetGuard.Release();
 			}
 		}
@@ -638,7 +638,7 @@ namespace nsoftware.async.CloudStorage{
 			bool guardHeld = false;
 			try {
 				if (!disposed) { await ResetHeadersGuard.WaitAsync(cancellationToken); guardHeld = true; }
-				obj.e(cancellationToken);
+				obj.UseCancellationToken(cancellationToken);
 				await obj.xT();
 			}
 			catch (CodecException ex) {
@@ -646,7 +646,7 @@ namespace nsoftware.async.CloudStorage{
 				throw new CloudStorageException(ex, "Wasabi");
 			}
 			finally {
-				if (guardHeld) obj.e(CancellationToken.None);
+				if (guardHeld) obj.UseCancellationToken(CancellationToken.None);
 				if (guardHeld && !disposed) ResetHeadersGuard.Release();
 			}
 		}
@@ -671,7 +671,7 @@ namespace nsoftware.async.CloudStorage{
 			bool guardHeld = false;
 			try {
 				if (!disposed) { await SendCustomRequestGuard.WaitAsync(cancellationToken); guardHeld = true; }
-				obj.e(cancellationToken);
+				obj.UseCancellationToken(cancellationToken);
 				await obj.K(httpMethod, objectName, requestBody);
 			}
 			catch (CodecException ex) {
@@ -679,7 +679,7 @@ namespace nsoftware.async.CloudStorage{
 				throw new CloudStorageException(ex, "Wasabi");
 			}
 			finally {
-				if (guardHeld) obj.e(CancellationToken.None);
+				if (guardHeld) obj.UseCancellationToken(CancellationToken.None);
 				if (guardHeld && !disposed) SendCustomRequestGuard.Release();
 			}
 		}
@@ -706,7 +706,7 @@ namespace nsoftware.async.CloudStorage{
 			bool guardHeld = false;
 			try {
 				if (!disposed) { await SetDownloadStreamGuard.WaitAsync(cancellationToken); guardHeld = true; }
-				obj.e(cancellationToken);
+				obj.UseCancellationToken(cancellationToken);
 				await obj.gJ((CloudStorage2.ContentStream)downloadStream);
 			}
 			catch (CodecException ex) {
@@ -714,7 +714,7 @@ namespace nsoftware.async.CloudStorage{
 				throw new CloudStorageException(ex, "Wasabi");
 			}
 			finally {
-				if (guardHeld) obj.e(CancellationToken.None);
+				if (guardHeld) obj.UseCancellationToken(CancellationToken.None);
 				if (guardHeld && !disposed) SetDownloadStreamGuard.Release();
 			}
 		}
@@ -740,7 +740,7 @@ namespace nsoftware.async.CloudStorage{
 			bool guardHeld = false;
 			try {
 				if (!disposed) { await SetUploadStreamGuard.WaitAsync(cancellationToken); guardHeld = true; }
-				obj.e(cancellationToken);
+				obj.UseCancellationToken(cancellationToken);
 				await obj.gl((CloudStorage2.ContentStream)uploadStream);
 			}
 			catch (CodecException ex) {
@@ -748,7 +748,7 @@ namespace nsoftware.async.CloudStorage{
 				throw new CloudStorageException(ex, "Wasabi");
 			}
 			finally {
-				if (guardHeld) obj.e(CancellationToken.None);
+				if (guardHeld) obj.UseCancellationToken(CancellationToken.None);
 				if (guardHeld && !disposed) SetUploadStreamGuard.Release();
 			}
 		}
@@ -778,7 +778,7 @@ namespace nsoftware.async.CloudStorage{
 			bool guardHeld = false;
 			try {
 				if (!disposed) { await StartMultipartUploadGuard.WaitAsync(cancellationToken); guardHeld = true; }
-				obj.e(cancellationToken);
+				obj.UseCancellationToken(cancellationToken);
 				return await obj.oA(objectName);
 			}
 			catch (CodecException ex) {
@@ -786,7 +786,7 @@ namespace nsoftware.async.CloudStorage{
 				throw new CloudStorageException(ex, "Wasabi");
 			}
 			finally {
-				if (guardHeld) obj.e(CancellationToken.None);
+				if (guardHeld) obj.UseCancellationToken(CancellationToken.None);
 				if (guardHeld && !disposed) StartMultipartUploadGuard.Release();
 			}
 		}
@@ -812,7 +812,7 @@ namespace nsoftware.async.CloudStorage{
 			bool guardHeld = false;
 			try {
 				if (!disposed) { await UpdateBucketACLGuard.WaitAsync(cancellationToken); guardHeld = true; }
-				obj.e(cancellationToken);
+				obj.UseCancellationToken(cancellationToken);
 				await obj.yH();
 			}
 			catch (CodecException ex) {
@@ -820,7 +820,7 @@ namespace nsoftware.async.CloudStorage{
 				throw new CloudStorageException(ex, "Wasabi");
 			}
 			finally {
-				if (guardHeld) obj.e(CancellationToken.None);
+				if (guardHeld) obj.UseCancellationToken(CancellationToken.None);
 				if (guardHeld && !disposed) UpdateBucketACLGuard.Release();
 			}
 		}
@@ -847,7 +847,7 @@ namespace nsoftware.async.CloudStorage{
 			bool guardHeld = false;
 			try {
 				if (!disposed) { await UpdateComplianceGuard.WaitAsync(cancellationToken); guardHeld = true; }
-				obj.e(cancellationToken);
+				obj.UseCancellationToken(cancellationToken);
 				await obj.W(objectName);
 			}
 			catch (CodecException ex) {
@@ -855,7 +855,7 @@ namespace nsoftware.async.CloudStorage{
 				throw new CloudStorageException(ex, "Wasabi");
 			}
 			finally {
-				if (guardHeld) obj.e(CancellationToken.None);
+				if (guardHeld) obj.UseCancellationToken(CancellationToken.None);
 				if (guardHeld && !disposed) UpdateComplianceGuard.Release();
 			}
 		}
@@ -880,7 +880,7 @@ namespace nsoftware.async.CloudStorage{
 			bool guardHeld = false;
 			try {
 				if (!disposed) { await UpdateObjectACLGuard.WaitAsync(cancellationToken); guardHeld = true; }
-				obj.e(cancellationToken);
+				obj.UseCancellationToken(cancellationToken);
 				await obj.oH(objectName);
 			}
 			catch (CodecException ex) {
@@ -888,7 +888,7 @@ namespace nsoftware.async.CloudStorage{
 				throw new CloudStorageException(ex, "Wasabi");
 			}
 			finally {
-				if (guardHeld) obj.e(CancellationToken.None);
+				if (guardHeld) obj.UseCancellationToken(CancellationToken.None);
 				if (guardHeld && !disposed) UpdateObjectACLGuard.Release();
 			}
 		}
@@ -916,7 +916,7 @@ namespace nsoftware.async.CloudStorage{
 			bool guardHeld = false;
 			try {
 				if (!disposed) { await UploadPartGuard.WaitAsync(cancellationToken); guardHeld = true; }
-				obj.e(cancellationToken);
+				obj.UseCancellationToken(cancellationToken);
 				await obj.D(objectName, partNumber, uploadId);
 			}
 			catch (CodecException ex) {
@@ -924,7 +924,7 @@ namespace nsoftware.async.CloudStorage{
 				throw new CloudStorageException(ex, "Wasabi");
 			}
 			finally {
-				if (guardHeld) obj.e(CancellationToken.None);
+				if (guardHeld) obj.UseCancellationToken(CancellationToken.None);
 				if (guardHeld && !disposed) UploadPartGuard.Release();
 			}
 		}

@@ -22,7 +22,7 @@ namespace nsoftware.@async.CloudStorage {
 				if (!disposed) { await GetBucketLocationGuard.WaitAsync(cancellationToken); locked = true; }
 				// The token is handed to obj only after the guard wait, so obj sees the token of
 				// the call that is now running.
-				obj.e(cancellationToken);
+				obj.UseCancellationToken(cancellationToken);
 				return await obj.nZ();
 			}
 			catch (CloudStorage2.CodecException _ex) {
@@ -35,7 +35,7 @@ namespace nsoftware.@async.CloudStorage {
 			finally {
 				// Once the guard is held, the token is reset to None on every exit (success, error or
 				// cancellation), so later work on obj does not see this call's token.
-				if (locked) obj.e(System.Threading.CancellationToken.None);
+				if (locked) obj.UseCancellationToken(System.Threading.CancellationToken.None);
 				// disposed is read again here, so whether the guard is released depends on its
 				// value at exit, not at entry.
 				if (locked && !disposed) GetBucketLocationGuard.Release();
@@ -55,7 +55,7 @@ namespace nsoftware.@async.CloudStorage {
 				// Same guard, token and error handling as GetBucketLocationAsync, with a guard for
 				// this operation only.
 				if (!disposed) { await GetLinkGuard.WaitAsync(cancellationToken); locked = true; }
-				obj.e(cancellationToken);
+				obj.UseCancellationToken(cancellationToken);
 				// expires is a number of seconds, passed on unchanged. The returned link is the
 				// task's result.
 				return await obj.Q(objectName, expires);
@@ -65,7 +65,7 @@ namespace nsoftware.@async.CloudStorage {
 				throw new CloudStorageException(_ex, "IBMStorage");
 			}
 			finally {
-				if (locked) obj.e(System.Threading.CancellationToken.None);
+				if (locked) obj.UseCancellationToken(System.Threading.CancellationToken.None);
 				if (locked && !disposed) GetLinkGuard.Release();
 			}
 		}
@@ -82,7 +82,7 @@ namespace nsoftware.@async.CloudStorage {
 				// GetObjectAsync and GetObjectInfoAsync use separate guards, so one does not wait
 				// on the other.
 				if (!disposed) { await GetObjectGuard.WaitAsync(cancellationToken); locked = true; }
-				obj.e(cancellationToken);
+				obj.UseCancellationToken(cancellationToken);
 				await obj.oS(objectName);
 			}
 			catch (CloudStorage2.CodecException _ex) {
@@ -90,7 +90,7 @@ namespace nsoftware.@async.CloudStorage {
 				throw new CloudStorageException(_ex, "IBMStorage");
 			}
 			finally {
-				if (locked) obj.e(System.Threading.CancellationToken.None);
+				if (locked) obj.UseCancellationToken(System.Threading.CancellationToken.None);
 				if (locked && !disposed) GetObjectGuard.Release();
 			}
 		}
@@ -105,7 +105,7 @@ namespace nsoftware.@async.CloudStorage {
 			bool locked = false;
 			try {
 				if (!disposed) { await GetObjectInfoGuard.WaitAsync(cancellationToken); locked = true; }
-				obj.e(cancellationToken);
+				obj.UseCancellationToken(cancellationToken);
 				await obj.oX(objectName);
 			}
 			catch (CloudStorage2.CodecException _ex) {
@@ -113,7 +113,7 @@ namespace nsoftware.@async.CloudStorage {
 				throw new CloudStorageException(_ex, "IBMStorage");
 			}
 			finally {
-				if (locked) obj.e(System.Threading.CancellationToken.None);
+				if (locked) obj.UseCancellationToken(System.Threading.CancellationToken.None);
 				if (locked && !disposed) GetObjectInfoGuard.Release();
 			}
 		}
@@ -130,7 +130,7 @@ namespace nsoftware.@async.CloudStorage {
 				// call holding another guard. It does share obj's single token slot with that
 				// call.
 				if (!disposed) { await InterruptGuard.WaitAsync(cancellationToken); locked = true; }
-				obj.e(cancellationToken);
+				obj.UseCancellationToken(cancellationToken);
 				await obj.px();
 			}
 			catch (CloudStorage2.CodecException _ex) {
@@ -138,7 +138,7 @@ namespace nsoftware.@async.CloudStorage {
 				throw new CloudStorageException(_ex, "IBMStorage");
 			}
 			finally {
-				if (locked) obj.e(System.Threading.CancellationToken.None);
+				if (locked) obj.UseCancellationToken(System.Threading.CancellationToken.None);
 				if (locked && !disposed) InterruptGuard.Release();
 			}
 		}
@@ -152,7 +152,7 @@ namespace nsoftware.@async.CloudStorage {
 			bool locked = false;
 			try {
 				if (!disposed) { await ListBucketsGuard.WaitAsync(cancellationToken); locked = true; }
-				obj.e(cancellationToken);
+				obj.UseCancellationToken(cancellationToken);
 				await obj.yA();
 			}
 			catch (CloudStorage2.CodecException _ex) {
@@ -160,7 +160,7 @@ namespace nsoftware.@async.CloudStorage {
 				throw new CloudStorageException(_ex, "IBMStorage");
 			}
 			finally {
-				if (locked) obj.e(System.Threading.CancellationToken.None);
+				if (locked) obj.UseCancellationToken(System.Threading.CancellationToken.None);
 				if (locked && !disposed) ListBucketsGuard.Release();
 			}
 		}
@@ -174,7 +174,7 @@ namespace nsoftware.@async.CloudStorage {
 			bool locked = false;
 			try {
 				if (!disposed) { await ListMultipartUploadsGuard.WaitAsync(cancellationToken); locked = true; }
-				obj.e(cancellationToken);
+				obj.UseCancellationToken(cancellationToken);
 				await obj.yn();
 			}
 			catch (CloudStorage2.CodecException _ex) {
@@ -182,7 +182,7 @@ namespace nsoftware.@async.CloudStorage {
 				throw new CloudStorageException(_ex, "IBMStorage");
 			}
 			finally {
-				if (locked) obj.e(System.Threading.CancellationToken.None);
+				if (locked) obj.UseCancellationToken(System.Threading.CancellationToken.None);
 				if (locked && !disposed) ListMultipartUploadsGuard.Release();
 			}
 		}
@@ -196,7 +196,7 @@ namespace nsoftware.@async.CloudStorage {
 			bool locked = false;
 			try {
 				if (!disposed) { await ListObjectsGuard.WaitAsync(cancellationToken); locked = true; }
-				obj.e(cancellationToken);
+				obj.UseCancellationToken(cancellationToken);
 				await obj.yy();
 			}
 			catch (CloudStorage2.CodecException _ex) {
@@ -204,7 +204,7 @@ namespace nsoftware.@async.CloudStorage {
 				throw new CloudStorageException(_ex, "IBMStorage");
 			}
 			finally {
-				if (locked) obj.e(System.Threading.CancellationToken.None);
+				if (locked) obj.UseCancellationToken(System.Threading.CancellationToken.None);
 				if (locked && !disposed) ListObjectsGuard.Release();
 			}
 		}
@@ -220,7 +220,7 @@ namespace nsoftware.@async.CloudStorage {
 			bool locked = false;
 			try {
 				if (!disposed) { await ListPartsGuard.WaitAsync(cancellationToken); locked = true; }
-				obj.e(cancellationToken);
+				obj.UseCancellationToken(cancellationToken);
 				// objectName and uploadId are passed on as given, with no checks here.
 				await obj.f(objectName, uploadId);
 			}
@@ -229,7 +229,7 @@ namespace nsoftware.@async.CloudStorage {
 				throw new CloudStorageException(_ex, "IBMStorage");
 			}
 			finally {
-				if (locked) obj.e(System.Threading.CancellationToken.None);
+				if (locked) obj.UseCancellationToken(System.Threading.CancellationToken.None);
 				if (locked && !disposed) ListPartsGuard.Release();
 			}
 		}
@@ -243,7 +243,7 @@ namespace nsoftware.@async.CloudStorage {
 			bool locked = false;
 			try {
 				if (!disposed) { await ListVersionsGuard.WaitAsync(cancellationToken); locked = true; }
-				obj.e(cancellationToken);
+				obj.UseCancellationToken(cancellationToken);
 				await obj.yd();
 			}
 			catch (CloudStorage2.CodecException _ex) {
@@ -251,7 +251,7 @@ namespace nsoftware.@async.CloudStorage {
 				throw new CloudStorageException(_ex, "IBMStorage");
 			}
 			finally {
-				if (locked) obj.e(System.Threading.CancellationToken.None);
+				if (locked) obj.UseCancellationToken(System.Threading.CancellationToken.None);
 				if (locked && !disposed) ListVersionsGuard.Release();
 			}
 		}
@@ -264,7 +264,7 @@ namespace nsoftware.@async.CloudStorage {
 			bool locked = false;
 			try {
 				if (!disposed) { await ResetGuard.WaitAsync(cancellationToken); locked = true; }
-				obj.e(cancellationToken);
+				obj.UseCancellationToken(cancellationToken);
 				// Reset waits only on ResetGuard, so it can run while calls holding other guards
 				// are still in progress.
 				await obj.pj();
@@ -274,7 +274,7 @@ namespace nsoftware.@async.CloudStorage {
 				throw new CloudStorageException(_ex, "IBMStorage");
 			}
 			finally {
-				if (locked) obj.e(System.Threading.CancellationToken.None);
+				if (locked) obj.UseCancellationToken(System.Threading.CancellationToken.None);
 				if (locked && !disposed) ResetGuard.Release();
 			}
 		}

@@ -33,7 +33,7 @@ namespace nsoftware.@async.CloudStorage
             {
                 // The token is handed to obj before the request starts, so cancellation can reach
                 // the operation while it runs.
-                obj.e(cancellationToken);
+                obj.UseCancellationToken(cancellationToken);
                 await obj.em(httpMethod, operation, requestBody);
             }
             catch(CodecException ex)
@@ -48,7 +48,7 @@ namespace nsoftware.@async.CloudStorage
             {
                 // Resets to CancellationToken.None on every exit path, so a token that was already
                 // cancelled cannot affect the next call that shares obj.
-                obj.e(CancellationToken.None);
+                obj.UseCancellationToken(CancellationToken.None);
                 // The release is skipped after disposal, just as the wait is. If the component is
                 // disposed while a call is running, that call exits without releasing its
                 // semaphore.
@@ -65,7 +65,7 @@ namespace nsoftware.@async.CloudStorage
             if (!disposed) await SetDownloadStreamGuard.WaitAsync(cancellationToken);
             try
             {
-                obj.e(cancellationToken);
+                obj.UseCancellationToken(cancellationToken);
                 // The explicit cast requires the argument to be a ContentStream. Any other Stream
                 // throws InvalidCastException, which is not a CodecException, so it leaves
                 // unwrapped and the finally block still releases the guard. A null argument passes
@@ -79,7 +79,7 @@ namespace nsoftware.@async.CloudStorage
             }
             finally
             {
-                obj.e(CancellationToken.None);
+                obj.UseCancellationToken(CancellationToken.None);
                 if (!disposed) SetDownloadStreamGuard.Release();
             }
         }
@@ -93,7 +93,7 @@ namespace nsoftware.@async.CloudStorage
             if (!disposed) await SetUploadStreamGuard.WaitAsync(cancellationToken);
             try
             {
-                obj.e(cancellationToken);
+                obj.UseCancellationToken(cancellationToken);
                 // The same cast rule applies here. The upload source must be a ContentStream or
                 // null.
                 await obj.ev((ContentStream)uploadStream);
@@ -105,7 +105,7 @@ namespace nsoftware.@async.CloudStorage
             }
             finally
             {
-                obj.e(CancellationToken.None);
+                obj.UseCancellationToken(CancellationToken.None);
                 if (!disposed) SetUploadStreamGuard.Release();
             }
         }
@@ -119,7 +119,7 @@ namespace nsoftware.@async.CloudStorage
             if (!disposed) await StartMultipartUploadGuard.WaitAsync(cancellationToken);
             try
             {
-                obj.e(cancellationToken);
+                obj.UseCancellationToken(cancellationToken);
                 // The string from obj is passed straight back as the result, and the guard is
                 // released only after the await completes.
                 return await obj.ew(bucketId, fileName);
@@ -131,7 +131,7 @@ namespace nsoftware.@async.CloudStorage
             }
             finally
             {
-                obj.e(CancellationToken.None);
+                obj.UseCancellationToken(CancellationToken.None);
                 if (!disposed) StartMultipartUploadGuard.Release();
             }
         }
@@ -145,7 +145,7 @@ namespace nsoftware.@async.CloudStorage
             if (!disposed) await UpdateBucketGuard.WaitAsync(cancellationToken);
             try
             {
-                obj.e(cancellationToken);
+                obj.UseCancellationToken(cancellationToken);
                 await obj.ex(bucketId, newKind, newMetadata);
             }
             catch(CodecException ex)
@@ -155,7 +155,7 @@ namespace nsoftware.@async.CloudStorage
             }
             finally
             {
-                obj.e(CancellationToken.None);
+                obj.UseCancellationToken(CancellationToken.None);
                 if (!disposed) UpdateBucketGuard.Release();
             }
         }
@@ -169,7 +169,7 @@ namespace nsoftware.@async.CloudStorage
             if (!disposed) await UploadFileGuard.WaitAsync(cancellationToken);
             try
             {
-                obj.e(cancellationToken);
+                obj.UseCancellationToken(cancellationToken);
                 // This has the same shape as StartMultipartUploadAsync, with its own guard. A file
                 // upload and a multipart start can therefore run at the same time.
                 return await obj.ey(bucketId, fileName);
@@ -181,7 +181,7 @@ namespace nsoftware.@async.CloudStorage
             }
             finally
             {
-                obj.e(CancellationToken.None);
+                obj.UseCancellationToken(CancellationToken.None);
                 if (!disposed) UploadFileGuard.Release();
             }
         }
@@ -195,7 +195,7 @@ namespace nsoftware.@async.CloudStorage
             if (!disposed) await UploadPartGuard.WaitAsync(cancellationToken);
             try
             {
-                obj.e(cancellationToken);
+                obj.UseCancellationToken(cancellationToken);
                 // The part number is passed through unchecked, so any range rules for it are
                 // enforced by obj.
                 await obj.ez(multipartFileId, partNumber);
@@ -207,7 +207,7 @@ namespace nsoftware.@async.CloudStorage
             }
             finally
             {
-                obj.e(CancellationToken.None);
+                obj.UseCancellationToken(CancellationToken.None);
                 if (!disposed) UploadPartGuard.Release();
             }
         }

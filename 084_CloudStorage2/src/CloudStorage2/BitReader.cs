@@ -452,16 +452,16 @@ namespace CloudStorage2 {
                 // 0xffff marks an empty entry, which is LzStateBase.w seen as unsigned.
                 if (!(head == 0xffff)) {
                     if (head < shift) {
-                        hashHead[i] = LzStateBase.w;
+                        hashHead[i] = LzStateBase.EmptyHashEntry;
                     } else {
                         hashHead[i] -= (short)shift;
                     }
                 }
             }
-            for (int j = shift; j < base.o; j++) {
+            for (int j = shift; j < base.windowPos; j++) {
                 int prev = hashPrev[j] & 0xffff;
                 if (prev == 0xffff || prev < shift) {
-                    hashPrev[j - shift] = LzStateBase.w;
+                    hashPrev[j - shift] = LzStateBase.EmptyHashEntry;
                 } else {
                     hashPrev[j - shift] = (short)(prev - shift);
                 }
@@ -477,30 +477,30 @@ namespace CloudStorage2 {
             chainLengths[4] = 200;
             chainLengths[5] = 1000;
             blockWriter = new DeflateBlockWriter();
-            qqu = new BitWriter();
-            U = 0;
-            qqt = 0L;
-            qqs = new byte[65535];
-            base.o = 0;
-            base.d = 0;
+            outputBits = new BitWriter();
+            stage = 0;
+            totalIn = 0L;
+            window = new byte[65535];
+            base.windowPos = 0;
+            base.windowEnd = 0;
             hashHead = new short[HashSize];
             for (int i = 0; i < HashSize; i++) {
-                hashHead[i] = LzStateBase.w;
+                hashHead[i] = LzStateBase.EmptyHashEntry;
             }
             hashPrev = new short[65535];
             for (int j = 0; j < 65535; j++) {
-                hashPrev[j] = LzStateBase.w;
+                hashPrev[j] = LzStateBase.EmptyHashEntry;
             }
-            UI();
+            Reset();
         }
-        public override void UI() {
-            base.UI();
+        public override void Reset() {
+            base.Reset();
             blockWriter.Reset();
             for (int i = 0; i < HashSize; i++) {
-                hashHead[i] = LzStateBase.w;
+                hashHead[i] = LzStateBase.EmptyHashEntry;
             }
             for (int j = 0; j < 65535; j++) {
-                hashPrev[j] = LzStateBase.w;
+                hashPrev[j] = LzStateBase.EmptyHashEntry;
             }
         }
         /// <summary>
@@ -510,13 +510,13 @@ namespace CloudStorage2 {
         private void FindLongestMatch(int hash, int offset) {
             int chain = maxChainLength;
             int candidate = hashHead[hash] & 0xffff;
-            int current = base.o + offset;
+            int current = base.windowPos + offset;
             while (candidate != 0xffff && candidate >= current - 32768 && chain-->0) {
                 // Comparing the byte at the current best length first skips candidates that cannot
                 // beat the best match.
-                if (qqs[candidate + bestMatchLength] == qqs[current + bestMatchLength]) {
+                if (window[candidate + bestMatchLength] == window[current + bestMatchLength]) {
                     int length = 0;
-                    while (length < maxMatchLength && qqs[candidate + length] == qqs[current + length]) length++;
+                    while (length < maxMatchLength && window[candidate + length] == window[current + length]) length++;
                     if (length > bestMatchLength) {
                         bestMatchLength = length;
                         bestMatchPos = candidate;
@@ -526,7 +526,7 @@ namespace CloudStorage2 {
                 // The chain counter is also lowered here, so each loop step uses two of the
                 // budget; when it runs out, the link from this candidate is cut.
                 if ((chain-=1) == 0) {
-                    hashPrev[candidate] = LzStateBase.w;
+                    hashPrev[candidate] = LzStateBase.EmptyHashEntry;
                     return;
                 }
                 candidate = hashPrev[candidate] & 0xffff;
@@ -542,49 +542,49 @@ namespace CloudStorage2 {
             int h;
             // The loop stops with at least 259 bytes of lookahead, so a 258-byte match and the
             // three-byte hash always stay inside the filled data.
-            int limit = base.d - 257 - 2;
+            int limit = base.windowEnd - 257 - 2;
             maxMatchLength = 258;
-            while (base.o < limit) {
-                h = ComputeHash(qqs[base.o], qqs[base.o + 1], qqs[base.o + 2]);
+            while (base.windowPos < limit) {
+                h = ComputeHash(window[base.windowPos], window[base.windowPos + 1], window[base.windowPos + 2]);
                 bestMatchLength = 0;
-                if (!(hashHead[h] == LzStateBase.w)) this.FindLongestMatch(h, 0);
+                if (!(hashHead[h] == LzStateBase.EmptyHashEntry)) this.FindLongestMatch(h, 0);
                 // Lazy matching: a match found one byte later that is longer wins, and the current
                 // byte is emitted as a literal instead.
                 if (bestMatchLength > 2) {
                     int prevLength = bestMatchLength;
-                    h = ComputeHash(qqs[base.o + 1], qqs[base.o + 2], qqs[base.o + 3]);
-                    if (!(hashHead[h] == LzStateBase.w)) {
+                    h = ComputeHash(window[base.windowPos + 1], window[base.windowPos + 2], window[base.windowPos + 3]);
+                    if (!(hashHead[h] == LzStateBase.EmptyHashEntry)) {
                         this.FindLongestMatch(h, 1);
                         if (prevLength < bestMatchLength) {
-                            InsertHash(qqs[base.o], qqs[base.o + 1], qqs[base.o + 2], base.o);
-                            full = blockWriter.AddLiteral(qqs[base.o++] & 0xFF);
+                            InsertHash(window[base.windowPos], window[base.windowPos + 1], window[base.windowPos + 2], base.windowPos);
+                            full = blockWriter.AddLiteral(window[base.windowPos++] & 0xFF);
                             if (full) {
                                 return true;
                             }
                         }
                     }
-                    InsertHash(qqs[base.o], qqs[base.o + 1], qqs[base.o + 2], base.o);
-                    full = blockWriter.AddMatch(bestMatchLength, base.o - bestMatchPos);
-                    matchEnd = base.o + bestMatchLength; base.o++;
+                    InsertHash(window[base.windowPos], window[base.windowPos + 1], window[base.windowPos + 2], base.windowPos);
+                    full = blockWriter.AddMatch(bestMatchLength, base.windowPos - bestMatchPos);
+                    matchEnd = base.windowPos + bestMatchLength; base.windowPos++;
                     if (full) {
-                        base.o = matchEnd;
+                        base.windowPos = matchEnd;
                         return true;
                     }
                     // Every position inside the match is hashed too, so later data can refer to
                     // it.
-                    while (base.o < matchEnd) {
-                        hash = (qqs[base.o] << 6 ^ qqs[base.o + 1] << 3 ^ qqs[base.o + 2]) & 0x3fff;
+                    while (base.windowPos < matchEnd) {
+                        hash = (window[base.windowPos] << 6 ^ window[base.windowPos + 1] << 3 ^ window[base.windowPos + 2]) & 0x3fff;
                         previous = hashHead[hash];
-                        hashHead[hash] = (short) base.o;
-                        hashPrev[base.o] = (short) previous;
-                        base.o++;
+                        hashHead[hash] = (short) base.windowPos;
+                        hashPrev[base.windowPos] = (short) previous;
+                        base.windowPos++;
                     }
                 } else {
-                    hash = (qqs[base.o] << 6 ^ qqs[base.o + 1] << 3 ^ qqs[base.o + 2]) & 0x3fff;
+                    hash = (window[base.windowPos] << 6 ^ window[base.windowPos + 1] << 3 ^ window[base.windowPos + 2]) & 0x3fff;
                     previous = hashHead[hash];
-                    hashHead[hash] = (short) base.o;
-                    hashPrev[base.o] = (short) previous;
-                    full = blockWriter.AddLiteral(qqs[base.o++] & 0xFF);
+                    hashHead[hash] = (short) base.windowPos;
+                    hashPrev[base.windowPos] = (short) previous;
+                    full = blockWriter.AddLiteral(window[base.windowPos++] & 0xFF);
                 }
                 if (full) {
                     return true;
@@ -603,35 +603,35 @@ namespace CloudStorage2 {
         private void FlushRemaining() {
             bool full = true;
             int matchEnd;
-            while (base.o < base.d - 2) {
-                int hash = ComputeHash(qqs[base.o], qqs[base.o + 1], qqs[base.o + 2]);
+            while (base.windowPos < base.windowEnd - 2) {
+                int hash = ComputeHash(window[base.windowPos], window[base.windowPos + 1], window[base.windowPos + 2]);
                 bestMatchLength = 0;
-                if (!(hashHead[hash] == LzStateBase.w)) {
-                    maxMatchLength = (base.d - base.o) < 258 ? (base.d - base.o) : 258;
+                if (!(hashHead[hash] == LzStateBase.EmptyHashEntry)) {
+                    maxMatchLength = (base.windowEnd - base.windowPos) < 258 ? (base.windowEnd - base.windowPos) : 258;
                     this.FindLongestMatch(hash, 0);
                 }
 
-                InsertHash(qqs[base.o], qqs[base.o + 1], qqs[base.o + 2], base.o);
+                InsertHash(window[base.windowPos], window[base.windowPos + 1], window[base.windowPos + 2], base.windowPos);
                 if (!(bestMatchLength < 3)) {
-                    full = blockWriter.AddMatch(bestMatchLength, base.o - bestMatchPos);
-                    matchEnd = base.o + bestMatchLength; base.o++;
-                    while (base.o < matchEnd) {
+                    full = blockWriter.AddMatch(bestMatchLength, base.windowPos - bestMatchPos);
+                    matchEnd = base.windowPos + bestMatchLength; base.windowPos++;
+                    while (base.windowPos < matchEnd) {
                         // Positions with fewer than three bytes left cannot be hashed.
-                        if (base.o < base.d - 2) {
-                            InsertHash(qqs[base.o], qqs[base.o + 1], qqs[base.o + 2], base.o);
+                        if (base.windowPos < base.windowEnd - 2) {
+                            InsertHash(window[base.windowPos], window[base.windowPos + 1], window[base.windowPos + 2], base.windowPos);
                         }
-                        base.o++;
+                        base.windowPos++;
                     }
                 } else {
-                    full = blockWriter.AddLiteral(qqs[base.o++] & 0xFF);
+                    full = blockWriter.AddLiteral(window[base.windowPos++] & 0xFF);
                 }
                 if (full) {
                     return;
                 }
             }
             // The last one or two bytes are always emitted as literals.
-            while (base.o < base.d) {
-                full = blockWriter.AddLiteral(qqs[base.o++] & 0xFF);
+            while (base.windowPos < base.windowEnd) {
+                full = blockWriter.AddLiteral(window[base.windowPos++] & 0xFF);
                 if (full) {
                     return;
                 }
@@ -642,64 +642,64 @@ namespace CloudStorage2 {
         /// behind the current position.
         /// </summary>
         private void FillWindow() {
-            if (!(base.d + R - base.b < 65535)) {
-                int shift = System.Math.Max(0, base.o - 32768);
+            if (!(base.windowEnd + inputEnd - base.inputPos < 65535)) {
+                int shift = System.Math.Max(0, base.windowPos - 32768);
 
-                ArrayHelper.o(qqs, shift, qqs, 0, base.d - shift);
+                ArrayHelper.o(window, shift, window, 0, base.windowEnd - shift);
 
                 SlideHash(shift);
-                base.o -= shift;
-                base.d -= shift;
+                base.windowPos -= shift;
+                base.windowEnd -= shift;
             }
             // Only as much input as fits in the 65535-byte window is copied.
-            int count = System.Math.Min(65535 - base.d, R - base.b);
+            int count = System.Math.Min(65535 - base.windowEnd, inputEnd - base.inputPos);
 
-            ArrayHelper.o(this.F, base.b, qqs, base.d, count);
+            ArrayHelper.o(this.input, base.inputPos, window, base.windowEnd, count);
 
-            base.d += count;
-            base.b += count;
+            base.windowEnd += count;
+            base.inputPos += count;
         }
         /// <summary>
         /// Output already waiting in the bit writer is drained before any new compression work.
         /// </summary>
-        public override int pU(byte[] output, int offset, int count) {
-            if (!qqu.i()) {
-                return D(output, offset, count);
+        public override int Compress(byte[] output, int offset, int count) {
+            if (!outputBits.i()) {
+                return DrainOutput(output, offset, count);
             }
-            if (base.b < R) {
+            if (base.inputPos < inputEnd) {
                 FillWindow();
             }
             // Compression runs only while a full maximum match of lookahead is available; short
             // tails wait for more input or for a finish.
-            if (!(base.o + 257 > base.d)) {
+            if (!(base.windowPos + 257 > base.windowEnd)) {
                 bool blockFull = this.Compress(true);
                 if (blockFull) {
-                    blockWriter.WriteBlock(qqu, false);
+                    blockWriter.WriteBlock(outputBits, false);
                     blockWriter.Reset();
-                    return D(output, offset, count);
+                    return DrainOutput(output, offset, count);
                 }
             }
             // In states 1 and 3 all input is flushed. If the block fills before that, only that
             // block is written and the same state runs again next call.
-            if (U == 1 || U == 3) {
+            if (stage == 1 || stage == 3) {
                 this.Compress(false);
-                if (!(base.o == base.d)) {
-                    blockWriter.WriteBlock(qqu, false);
+                if (!(base.windowPos == base.windowEnd)) {
+                    blockWriter.WriteBlock(outputBits, false);
                     blockWriter.Reset();
-                    return D(output, offset, count);
+                    return DrainOutput(output, offset, count);
                 }
                 // State 1 writes the final block and moves to 2; state 3 writes an ordinary block
                 // and goes back to 0.
-                blockWriter.WriteBlock(qqu, (U == 1));
+                blockWriter.WriteBlock(outputBits, (stage == 1));
                 blockWriter.Reset();
-                if (U == 1) {
-                    qqu.H();
+                if (stage == 1) {
+                    outputBits.H();
                 }
-                U = U == 1 ? 2 : 0;
-                return D(output, offset, count);
+                stage = stage == 1 ? 2 : 0;
+                return DrainOutput(output, offset, count);
             }
-            if (U == 2) {
-                return D(output, offset, count);
+            if (stage == 2) {
+                return DrainOutput(output, offset, count);
             }
             return 0;
         }
@@ -1351,12 +1351,12 @@ namespace CloudStorage2 {
             // The checksum is taken over the uncompressed data.
             adler.Update(data, offset, count);
         }
-        protected internal override void Ud() {
-            A.WriteData(ZlibHeader, 0, 2);
+        protected internal override void WriteHeader() {
+            sink.WriteData(ZlibHeader, 0, 2);
         }
-        protected internal override void UF() {
+        protected internal override void WriteTrailer() {
             byte[] sum = adler.GetChecksumBytes();
-            A.WriteData(sum, 0, sum.Length);
+            sink.WriteData(sum, 0, sum.Length);
         }
     }
 }

@@ -74,7 +74,7 @@ namespace CloudStorage2 {
       appendedBlockCount = -1;
       autoAddBlocks = true;
       encodeBlockIds = true;
-      qsf = 104857600;
+      FragmentSize = 104857600;
       includeSnapshots = false;
       includeSoftDeleted = false;
       includeSystemContainers = false;
@@ -83,7 +83,7 @@ namespace CloudStorage2 {
       includeMetadata = false;
       maxResults = -1;
       prefixes.Clear();
-      qsx = true;
+      IgnoreRange = true;
       sendMetadata = false;
       sendMetadataOnCopy = false;
       sendMetadataOnPutBlockList = false;
@@ -127,7 +127,7 @@ namespace CloudStorage2 {
       authorization.Q();
       otherHeaders.Q();
       // OAuth settings are reset only when base.c is set.
-      if (base.c) oauth.ConfigureSettings("", "", "");
+      if (base.OAuthResetData) oauth.ConfigureSettings("", "", "");
     }
     public string GetSyncRoot()
     {
@@ -289,11 +289,11 @@ namespace CloudStorage2 {
     }
     public string GetRange2()
     {
-      return qsh.R();
+      return Range.R();
     }
     public void SetRange2(string value)
     {
-      qsh.K(value);
+      Range.K(value);
     }
     public string GetSharedAccessSignature()
     {
@@ -648,11 +648,11 @@ namespace CloudStorage2 {
       if (copySourceUrl.C() > 0)
       {
         u("x-ms-copy-source", copySourceUrl.R());
-        if (qsh.C() > 0)
+        if (Range.C() > 0)
         {
-          qsy.K("bytes=");
-          qsy.y(qsh.R());
-          u("x-ms-source-range", qsy.R());
+          ExtraData.K("bytes=");
+          ExtraData.y(Range.R());
+          u("x-ms-source-range", ExtraData.R());
         }
         l(url.R(), 5, "");
       }
@@ -680,8 +680,8 @@ namespace CloudStorage2 {
       this.BuildUrl(container.R(), blob, url);
       AbortMultipartUpload("comp", "page");
       u("x-ms-page-write", "clear");
-      qsy.t("bytes=%lld-%lld", byteOffset, lastByte);
-      u("x-ms-range", qsy.R());
+      ExtraData.t("bytes=%lld-%lld", byteOffset, lastByte);
+      u("x-ms-range", ExtraData.R());
       G("x-ms-lease-id", leaseId.R());
       G("If-Match", ifMatch.R());
       l(url.R(), 5, "");
@@ -725,9 +725,9 @@ namespace CloudStorage2 {
         u("x-ms-copy-source", url.R());
       }
       // DestContainer overrides the Container property only when it is non-empty.
-      qsy.K(((CryptoBase)this).GetStringLength(destContainer) > 0 ? destContainer : container.R());
-      qsy.f();
-      this.BuildUrl(qsy.R(), destBlob, url);
+      ExtraData.K(((CryptoBase)this).GetStringLength(destContainer) > 0 ? destContainer : container.R());
+      ExtraData.f();
+      this.BuildUrl(ExtraData.R(), destBlob, url);
       G("x-ms-lease-id", leaseId.R());
       if (sendMetadataOnCopy)
       {
@@ -735,7 +735,7 @@ namespace CloudStorage2 {
       }
       // When base.s is false, If-None-Match "*" makes the request fail if the destination already
       // exists. Otherwise the IfMatch property is sent.
-      if (!base.s)
+      if (!base.Overwrite)
       {
         u("If-None-Match", "*");
       }
@@ -779,7 +779,7 @@ namespace CloudStorage2 {
         }
         // A non-zero qsj means bytes were already uploaded as blocks for a blob, so the upload
         // continues through the block path rather than a single request.
-        if (qsj > 0)
+        if (StartByte > 0)
         {
           UploadInBlocks(blob, dataSize);
           return;
@@ -787,8 +787,8 @@ namespace CloudStorage2 {
       }
       url = new TextBuffer();
       this.BuildUrl(container.R(), blob, url);
-      FormatBlobType(blobType, qsy);
-      u("x-ms-blob-type", qsy.R());
+      FormatBlobType(blobType, ExtraData);
+      u("x-ms-blob-type", ExtraData.R());
       G("x-ms-lease-id", leaseId.R());
       if (blobType == 1)
       {
@@ -798,7 +798,7 @@ namespace CloudStorage2 {
       {
         AddMetadataHeaders(metadata);
       }
-      if (!base.s)
+      if (!base.Overwrite)
       {
         u("If-None-Match", "*");
       }
@@ -991,7 +991,7 @@ namespace CloudStorage2 {
         nd(expiryTime, "ExpiryTime must be specified when calling this method unless a non-empty \"si\" query parameter is present.");
       }
       // The buffer is cleared because it receives both the signature and the final token URL.
-      qsy.Q();
+      ExtraData.Q();
       try
       {
         TextBuffer resource = new TextBuffer();
@@ -1027,17 +1027,17 @@ namespace CloudStorage2 {
         }
         ApplyQueryParams(true);
         signer.SetCredentials(account.R(), accessKey.R());
-        signer.SignSasQuery("blob", resource.R(), qss, qsy);
-        AbortMultipartUpload("sig", qsy.R());
+        signer.SignSasQuery("blob", resource.R(), qss, ExtraData);
+        AbortMultipartUpload("sig", ExtraData.R());
         this.BuildUrl(container.R(), blob, resource);
-        BuildRequestUrl(resource.R(), qsy);
+        BuildRequestUrl(resource.R(), ExtraData);
       }
       finally
       {
         // Request state is cleared even when signing fails.
         FinishRequest();
       }
-      return qsy.R();
+      return ExtraData.R();
     }
     public void NotImplementedOperation(string name, string value)
     {
@@ -1060,8 +1060,8 @@ namespace CloudStorage2 {
       TextBuffer url = new TextBuffer();
       this.BuildUrl(container.R(), blob, url);
       AbortMultipartUpload("comp", "lease");
-      FormatLeaseAction(leaseAction, qsy);
-      u("x-ms-lease-action", qsy.R());
+      FormatLeaseAction(leaseAction, ExtraData);
+      u("x-ms-lease-action", ExtraData.R());
       // An empty blob name targets the container's lease. If-Match is sent only for blob leases.
       if (((CryptoBase)this).GetStringLength(blob) == 0)
       {
@@ -1132,12 +1132,12 @@ namespace CloudStorage2 {
       {
         include.AddText("uncommittedblobs");
       }
-      u(include, ",", qsy);
-      Z("include", qsy.R());
+      u(include, ",", ExtraData);
+      Z("include", ExtraData.R());
       l(url.R(), 1, "");
       // Results accumulate across pages only when qsb is set and a continuation marker is in use.
       // Otherwise each call starts a fresh collection.
-      if (!qsb || blobMarker.C() == 0)
+      if (!AccumulatePages || blobMarker.C() == 0)
       {
         blobs.Clear();
       }
@@ -1168,8 +1168,8 @@ namespace CloudStorage2 {
         AbortMultipartUpload("snapshot", snapshot.R());
       }
       else {
-        FormatBlockListType(blockListType, true, qsy);
-        AbortMultipartUpload("blocklisttype", qsy.R());
+        FormatBlockListType(blockListType, true, ExtraData);
+        AbortMultipartUpload("blocklisttype", ExtraData.R());
       }
       l(url.R(), 1, "");
       ParseBlockList();
@@ -1195,11 +1195,11 @@ namespace CloudStorage2 {
       {
         include.AddText("system");
       }
-      u(include, ",", qsy);
-      Z("include", qsy.R());
+      u(include, ",", ExtraData);
+      Z("include", ExtraData.R());
       l(url.R(), 1, "");
       // Container pages accumulate under the same rule as blob listings.
-      if (!qsb || containerMarker.C() == 0)
+      if (!AccumulatePages || containerMarker.C() == 0)
       {
         containers.Clear();
       }
@@ -1221,11 +1221,11 @@ namespace CloudStorage2 {
       Z("prevsnapshot", previousSnapshot.R());
       G("x-ms-lease-id", leaseId.R());
       G("If-Match", ifMatch.R());
-      if (qsh.C() > 0)
+      if (Range.C() > 0)
       {
-        qsy.K("bytes=");
-        qsy.y(qsh.R());
-        G("x-ms-range", qsy.R());
+        ExtraData.K("bytes=");
+        ExtraData.y(Range.R());
+        G("x-ms-range", ExtraData.R());
       }
       l(url.R(), 1, "");
       ParsePageRanges();
@@ -1235,8 +1235,8 @@ namespace CloudStorage2 {
       CheckContainer();
       Z(blob, "BlockBlob must be specified when calling this method.", true);
       nd(blockId, "BlockId must be specified when calling this method.");
-      PutBlockCore(blob, blockId, qsy, null);
-      return qsy.R();
+      PutBlockCore(blob, blockId, ExtraData, null);
+      return ExtraData.R();
     }
     public void SetCookie(string blob, string blockList)
     {
@@ -1314,8 +1314,8 @@ namespace CloudStorage2 {
           FormatBlockListType(block.GetCount(), false, elementName);
           if (encodeBlockIds)
           {
-            block.CopyLabelInto(qsy);
-            AddResponseHeader(elementName.R(), qsy.R());
+            block.CopyLabelInto(ExtraData);
+            AddResponseHeader(elementName.R(), ExtraData.R());
           }
           else {
             AddResponseHeader(elementName.R(), block.GetLabel());
@@ -1337,20 +1337,20 @@ namespace CloudStorage2 {
     {
       long start = 0;
       long length = 0;
-      if (qsh.C() > 0)
+      if (Range.C() > 0)
       {
-        int dash = qsh.lf('-');
+        int dash = Range.lf('-');
         if (!(dash > 0))
           throw new CryptoException(202, "The Range property's value is not formatted correctly.");
         TextBuffer part = new TextBuffer();
-        part.lC(qsh);
+        part.lC(Range);
         part.X(0, dash);
         start = part.n();
         // When the Range has nothing after the dash, the length stays 0 and is resolved below from
         // the size of the source blob.
-        if (qsh.C() > dash + 1)
+        if (Range.C() > dash + 1)
         {
-          part.K(qsh.lO(dash + 1));
+          part.K(Range.lO(dash + 1));
           length = part.n() - start + 1;
           if (!(length > 0))
             throw new CryptoException(202, "The StartByte property must be less than the size of the byte range specified by the Range property.");
@@ -1578,8 +1578,8 @@ namespace CloudStorage2 {
       }
       if (sequenceNumAction != 0)
       {
-        this.FormatSequenceNumAction(sequenceNumAction, qsy);
-        u("x-ms-sequence-number-action", qsy.R());
+        this.FormatSequenceNumAction(sequenceNumAction, ExtraData);
+        u("x-ms-sequence-number-action", ExtraData.R());
         if (!(sequenceNumAction < 2))
         {
           f("x-ms-blob-sequence-number", newSequenceNum);
@@ -1982,9 +1982,9 @@ namespace CloudStorage2 {
           MoveToIndexedChild(path, i, "/Name");
           if (encodeBlockIds)
           {
-            qsy.K(base.ThrowPendingErrors());
-            qsy.y();
-            block.SetLabel(qsy.R());
+            ExtraData.K(base.ThrowPendingErrors());
+            ExtraData.y();
+            block.SetLabel(ExtraData.R());
           }
           else {
             block.SetLabel(base.ThrowPendingErrors());
@@ -2168,10 +2168,10 @@ namespace CloudStorage2 {
       long size = ni(data);
       // Transformed data goes to a temporary file, whose size replaces the raw size. The file is
       // removed in finally.
-      if (allowTransform && (size > 0 || qsq != null) && base.GetMaxRevisionResults())
+      if (allowTransform && (size > 0 || UploadStream != null) && base.GetMaxRevisionResults())
       {
         nd(tempFile);
-        this.E(tempFile.R(), true, data, qsq);
+        this.E(tempFile.R(), true, data, UploadStream);
         tempCreated = true;
         size = ListPermissions(tempFile.R());
       }
@@ -2208,16 +2208,16 @@ namespace CloudStorage2 {
         // Data is uploaded only when the bytes already counted in qsj are fewer than size. When
         // qsj is 0 the block list is cleared first, so blocks from an earlier blob are not
         // committed with this one.
-        if (qsj < size)
+        if (StartByte < size)
         {
-          if (qsj == 0)
+          if (StartByte == 0)
           {
             blocks.Clear();
           }
-          if ((size > 0 || qsq != null) && base.GetMaxRevisionResults())
+          if ((size > 0 || UploadStream != null) && base.GetMaxRevisionResults())
           {
             nd(tempFile);
-            this.E(tempFile.R(), true, data, qsq);
+            this.E(tempFile.R(), true, data, UploadStream);
             tempCreated = true;
             size = ListPermissions(tempFile.R());
           }
@@ -2230,7 +2230,7 @@ namespace CloudStorage2 {
         this.SetCookie(blob, "");
         // The counter is reset only after a successful commit. A failure leaves it non-zero, which
         // CreateBlob then routes back through UploadInBlocks.
-        qsj = 0;
+        StartByte = 0;
       }
       finally
       {
@@ -2257,9 +2257,9 @@ namespace CloudStorage2 {
       {
         TextBuffer blockId = new TextBuffer();
         nE(blockId);
-        PutBlockCore(uploadBlobName.R(), blockId.R(), qsy, chunk);
+        PutBlockCore(uploadBlobName.R(), blockId.R(), ExtraData, chunk);
         // qsj grows by each chunk's length and is compared with the total size in UploadInBlocks.
-        qsj += chunk.f();
+        StartByte += chunk.f();
       }
       finally
       {

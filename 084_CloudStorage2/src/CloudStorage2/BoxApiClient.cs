@@ -91,7 +91,7 @@ namespace CloudStorage2 {
       createLinkAccess = 0;
       createLinkAllowDownloads = true;
       downloadType = 0;
-      qsf = -1;
+      FragmentSize = -1;
       hashSimpleUploads = false;
       clearContentType = false;
       skipQueryParams = false;
@@ -127,7 +127,7 @@ namespace CloudStorage2 {
       authorization.Q();
       // The OAuth endpoints are set again on reset, so a reset client still signs in against the
       // same service.
-      if (c) { 
+      if (OAuthResetData) { 
         oauth.ConfigureSettings("https://app.box.com/api/oauth2/authorize", "https://api.box.com/oauth2/token", "");
       }
     }
@@ -422,7 +422,7 @@ namespace CloudStorage2 {
       }
       else if (property .HasName("UploadFragmentSize") || property .HasName("FragmentSize")) {
         if (property .IsQuery()) {
-          return qsf.ToString() ?? "";
+          return FragmentSize.ToString() ?? "";
         }
       }
       else if (property .HasName("UploadTempFile")) {
@@ -462,8 +462,8 @@ namespace CloudStorage2 {
       a(resumeUrl.R(), 6, "", false);
       resumeUrl.Q();
       uploadExpDate.Q();
-      qsj = 0;
-      qsf = -1;
+      StartByte = 0;
+      FragmentSize = -1;
     }
     
     public void AddStringValue(string name, string value) {
@@ -978,13 +978,13 @@ namespace CloudStorage2 {
         nq(isContent);
         // A nonzero offset resumes the download with an open-ended Range header starting at that
         // byte.
-        if (qsj > 0) {
+        if (StartByte > 0) {
           headers.K(GetOtherHeaders());
           if (headers.C() > 0 && !headers.ll("\r\n")) {
             headers.y("\r\n");
           }
           headers.y("Range: bytes=");
-          headers.M(qsj);
+          headers.M(StartByte);
           headers.y("-\r\n");
           SetOtherHeaders(headers.R());
         }
@@ -1222,10 +1222,10 @@ namespace CloudStorage2 {
     }
     
     private string EscapePointer(string name) {
-      qsy.K(name);
-      qsy.u("~", "~0");
-      qsy.u("/", "~1");
-      return qsy.R();
+      ExtraData.K(name);
+      ExtraData.u("~", "~0");
+      ExtraData.u("/", "~1");
+      return ExtraData.R();
     }
     
     private void ListItems(int mode, string id) {
@@ -1289,7 +1289,7 @@ namespace CloudStorage2 {
       l(url.R(), 1, "");
       // Results are added to the existing list only when this is a continuation of the same mode
       // and the accumulate flag is on. Otherwise the list starts empty.
-      if (!(qsb && lastListMode == mode) || !isContinuation) {
+      if (!(AccumulatePages && lastListMode == mode) || !isContinuation) {
         resources.Clear();
       }
       ParseEntries((mode == 3)? id: "");
@@ -1314,13 +1314,13 @@ namespace CloudStorage2 {
     }
     
     private string StripIdPrefix(string id) {
-      qsy.K(id);
+      ExtraData.K(id);
       // Only a type letter followed by ":" is removed, so "f:123" becomes "123" and unprefixed ids
       // stay as they are.
-      if (qsy.lJ(1) == ':') {
-        qsy.R(2);
+      if (ExtraData.lJ(1) == ':') {
+        ExtraData.R(2);
       }
-      return qsy.R();
+      return ExtraData.R();
     }
     
     private void ParseAccount(AccountData user) {
@@ -1360,8 +1360,8 @@ namespace CloudStorage2 {
       if (base.PathExists("/json/my_tags")) {
         ValueList tags = new ValueList();
         ReadArrayTo(tags);
-        u(tags, ",", qsy);
-        user.G(qsy.R());
+        u(tags, ",", ExtraData);
+        user.G(ExtraData.R());
       }
       if (base.PathExists("/json/space_amount")) {
         user.t(base.GetNtlmV2Enabled());
@@ -1588,17 +1588,17 @@ namespace CloudStorage2 {
       SetPath("/json/part_size");
       // The server-chosen part size replaces the fragment size, so later chunks match what the
       // session expects.
-      qsf = base.IsMacOSX();
+      FragmentSize = base.IsMacOSX();
       SetPath("/json/num_parts_processed");
       // Bytes already accepted by the session are part size times parts processed, e.g. a part
       // size of 8388608 and 3 processed parts resume at offset 25165824.
-      qsj = qsf * base.GetNtlmV2Enabled();
+      StartByte = FragmentSize * base.GetNtlmV2Enabled();
     }
     
     private string AddIdPrefix(string id, bool isFile) {
-      qsy.K(isFile? "f:": "d:");
-      qsy.y(id);
-      return qsy.R();
+      ExtraData.K(isFile? "f:": "d:");
+      ExtraData.y(id);
+      return ExtraData.R();
     }
     
     private void CreateUploadSession(string url, string body) {
@@ -1643,7 +1643,7 @@ namespace CloudStorage2 {
     private void UploadFile(BoxItem item, bool isUpdate) {
       // A resume needs the chunked flag and a nonzero offset, which GetUploadSessionStatus or a
       // previous chunk sets.
-      bool resume = qsm && qsj > 0;
+      bool resume = UseResumableUpload && StartByte > 0;
       if (resume && resumeUrl.C() == 0) {
         throw new CryptoException(609, "UploadSessionId must be set before attempting to resume an upload.");
       }
@@ -1656,17 +1656,17 @@ namespace CloudStorage2 {
       if (item.fq() != 0 || (size == 0 && isUpdate)) {
         return;
       }
-      if ((size > 0 || qsq != null) && GetMaxRevisionResults()) {
+      if ((size > 0 || UploadStream != null) && GetMaxRevisionResults()) {
         nd(tempFile);
-        E(tempFile.R(), true, content, qsq);
+        E(tempFile.R(), true, content, UploadStream);
         usedTempFile = true;
         size = ListPermissions(tempFile.R());
       }
       // Chunked uploads go through an upload session. A resume is always chunked, even when the
       // size here is zero.
-      bool chunked = resume || (qsm && size > 0);
+      bool chunked = resume || (UseResumableUpload && size > 0);
       long streamSize = -1;
-      if (chunked && !usedTempFile && qsq != null) {
+      if (chunked && !usedTempFile && UploadStream != null) {
         streamSize = base.GetTls13SupportedGroupsList();
       }
       bool closeStream = oR();
@@ -1908,10 +1908,10 @@ namespace CloudStorage2 {
       if (((CryptoBase)this).GetStringLength(sourceFile) > 0) {
         filePart.SetTextContent(sourceFile);
       }
-      else if (qsq != null) {
-        filePart.SetContentSource(qsq);
+      else if (UploadStream != null) {
+        filePart.SetContentSource(UploadStream);
       }
-      else if (qsg.X() > 0) {
+      else if (LocalFile.X() > 0) {
         filePart.SetTextContent(GetLabel());
       }
       else if (content.f() > 0) {
@@ -1964,13 +1964,13 @@ namespace CloudStorage2 {
       ComputeSha1(chunk, "", false, true, hash);
       // Content-Range is inclusive at both ends, so a 1000-byte chunk at offset 0 is sent as
       // "bytes 0-999/total".
-      headers.t("Content-Range: bytes %lld-%lld/%lld\r\nDigest: sha=%s\r\n", new object[] {qsj, (qsj + chunk.f()) - 1, totalSize, hash.R()});
+      headers.t("Content-Range: bytes %lld-%lld/%lld\r\nDigest: sha=%s\r\n", new object[] {StartByte, (StartByte + chunk.f()) - 1, totalSize, hash.R()});
       SetOtherHeaders(headers.R());
       SetContentType("application/octet-stream");
       OnData(resumeUrl.R(), 5, chunk.D(), chunk.f(), true);
       // The offset advances only after OnData returns, so a failed chunk leaves the offset where
       // it was and the same range is sent again.
-      qsj += chunk.f();
+      StartByte += chunk.f();
     }
     
     private void BuildUrl(string url, TextBuffer result) {

@@ -133,7 +133,7 @@ namespace CloudStorage2
 			if (reader.NameEquals("HF12FireFromMasterThread"))
 			{
 				if (reader.AsksForValue()) return this.R().ToString();
-				((ITimeoutSettings)this).t(reader.ValueAsBool());
+				((ITimeoutSettings)this).FireEventsOnThisThread(reader.ValueAsBool());
 				return "";
 
 			}
@@ -734,14 +734,14 @@ namespace CloudStorage2
 		/// </summary>
 		private async Task FlushWhileBusyAsync()
 		{
-			int remainingWait = ((ITimeoutSettings)this).M() * bok;
+			int remainingWait = ((ITimeoutSettings)this).M() * millisPerTimeoutUnit;
 			while (remainingWait > 0 && (IsConnected2() || (credentials != null && credentials.IsConnected())))
 			{
 				await NetHelpers.DelayMilliseconds(syncObject, 20);
 				remainingWait -= 20;
 				// Flushing happens only when the caller runs on the thread stored in bon. Other
 				// threads only wait.
-				if (NetHelpers.GetCurrentThread() == this.bon)
+				if (NetHelpers.GetCurrentThread() == this.eventThread)
 				{
 					object lockObject = syncObject;
 					// The flush is started while syncObject is held, and the lock is always
@@ -768,7 +768,7 @@ namespace CloudStorage2
 		private async Task WriteDefaultAsync()
 		{
 			// When boj is zero, 20 is written instead of boi.
-			await this.WriteAsync(boj != 0 ? boi : 20);
+			await this.WriteAsync(waitStartTime != 0 ? timeoutSeconds : 20);
 		}
 		private async Task StopEngineAsync()
 		{

@@ -134,7 +134,7 @@ namespace CloudStorage2
                 bool IsHandshaking = true;
                 // The timeout defaults to 20 unless boj is set, and a positive write timeout
                 // overrides both. TryReadAsync reads this value as seconds.
-                int Timeout = boj != 0L ? boi : 20;
+                int Timeout = waitStartTime != 0L ? timeoutSeconds : 20;
                 if (GetWriteTimeout() > 0)
                 {
                     Timeout = GetWriteTimeout();
@@ -249,7 +249,7 @@ namespace CloudStorage2
         {
             // When called from a thread other than bon, the event is queued for that thread and
             // not handled here.
-            if (bon != null && !ReferenceEquals(NetHelpers.GetCurrentThread(), bon))
+            if (eventThread != null && !ReferenceEquals(NetHelpers.GetCurrentThread(), eventThread))
             {
                 eventQueue.v(Error, Context, Data);
                 WaitForEvents();

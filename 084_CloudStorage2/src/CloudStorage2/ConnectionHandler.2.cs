@@ -423,7 +423,7 @@ internal partial class ConnectionHandler   : ITimeoutSettings   , ISslEvents    
 	public virtual void FireSSLStatus(string message) {
 		// Events raised off the owning thread are queued for that thread and waited on, rather
 		// than called directly.
-		if (bon != null && (NetHelpers.GetCurrentThread() != bon)) {
+		if (eventThread != null && (NetHelpers.GetCurrentThread() != eventThread)) {
 			eventQueue.K(message);
 			WaitForEvents();
 		} else if (ownerCallback != null) {
@@ -440,7 +440,7 @@ internal partial class ConnectionHandler   : ITimeoutSettings   , ISslEvents    
 	/// callback that runs last.
 	/// </summary>
 	public virtual void FireSSLServerAuthentication(byte[] certEncoded, string certSubject, string certIssuer, string status, bool[] accept) {
-		if (bon != null && (NetHelpers.GetCurrentThread() != bon)) {
+		if (eventThread != null && (NetHelpers.GetCurrentThread() != eventThread)) {
 			eventQueue.b(certEncoded, certSubject, certIssuer, status, accept);
 			WaitForEvents();
 		} else {
@@ -480,7 +480,7 @@ internal partial class ConnectionHandler   : ITimeoutSettings   , ISslEvents    
 	}
 	
 	public virtual void OnHandshakeComplete(CodecException error) {
-		if (bon != null && (NetHelpers.GetCurrentThread() != bon)) {
+		if (eventThread != null && (NetHelpers.GetCurrentThread() != eventThread)) {
 			eventQueue.W(error);
 			WaitForEvents();
 		} else {
@@ -516,7 +516,7 @@ internal partial class ConnectionHandler   : ITimeoutSettings   , ISslEvents    
 	}
 	
 	public void LogStatus(string message, CodecException error) {
-		if (isDisconnecting && bon != null && (NetHelpers.GetCurrentThread() != bon)) {
+		if (isDisconnecting && eventThread != null && (NetHelpers.GetCurrentThread() != eventThread)) {
 			eventQueue.H(message, error);
 			WaitForEvents();
 		} else if (error == null) {

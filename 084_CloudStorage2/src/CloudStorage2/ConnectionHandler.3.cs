@@ -230,13 +230,13 @@ namespace CloudStorage2
 						// Negotiation is only considered when both the interval and the
 						// last-activity stamp are set and the connection is still up; otherwise it
 						// goes straight to the engine step.
-						if (this.Owner.bol > 0 && this.Owner.bom > 0L && this.Owner.IsConnected2())
+						if (this.Owner.secondTimeoutSeconds > 0 && this.Owner.secondWaitStartTime > 0L && this.Owner.IsConnected2())
 						{
 							// Time left before the next negotiation, computed as last activity
 							// plus interval times unit minus the current clock. With bom at 10000,
 							// bol at 3 and bok at 1000, the deadline is 13000, so a clock of 13500
 							// gives -500 and negotiation runs now.
-							this.remainingWait = this.Owner.bom + this.Owner.bol * this.Owner.bok - Clock.MonotonicMilliseconds();
+							this.remainingWait = this.Owner.secondWaitStartTime + this.Owner.secondTimeoutSeconds * this.Owner.millisPerTimeoutUnit - Clock.MonotonicMilliseconds();
 							if (this.remainingWait <= 0L)
 							{
 								awaiter = this.Owner.NegotiateAsync(false, false).GetAwaiter();
@@ -408,9 +408,9 @@ namespace CloudStorage2
 				// Re-arms by processing with the same interval only while still connected and the
 				// interval is positive. The returned task is not awaited, so this timer completes
 				// independently.
-				if (this.Owner.IsConnected2() && this.Owner.bol > 0)
+				if (this.Owner.IsConnected2() && this.Owner.secondTimeoutSeconds > 0)
 				{
-					this.Owner.ProcessPendingAsync(this.Owner.bol);
+					this.Owner.ProcessPendingAsync(this.Owner.secondTimeoutSeconds);
 				}
 			}
 

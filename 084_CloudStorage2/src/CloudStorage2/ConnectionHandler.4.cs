@@ -56,7 +56,7 @@ namespace CloudStorage2 {
 			}
 			finally {
 				if (boo) {
-					b();
+					StopWaitClock();
 				}
 			}
 			return result;
@@ -132,8 +132,8 @@ namespace CloudStorage2 {
 		public async Task CloseAsync(bool isReconnect) {
 			// Write timeout counts only on reconnect; flag2 marks that this call owns the timer,
 			// started when boj (the timed-wait start) is 0.
-			bool flag = boi > 0 || (isReconnect && writeTimeout > 0);
-			bool flag2 = flag && boj == 0;
+			bool flag = timeoutSeconds > 0 || (isReconnect && writeTimeout > 0);
+			bool flag2 = flag && waitStartTime == 0;
 			if (isReconnect) {
 				if (connectionState == 1) {
 					throw new CodecException(1105, "Already connecting. If you want to reconnect, close the current connection first.");
@@ -155,9 +155,9 @@ namespace CloudStorage2 {
 				// Only the call that started the timer clears it, so nested calls leave an outer
 				// timer running.
 				if (flag2) {
-					boj = 0L;
+					waitStartTime = 0L;
 					if (boo) {
-						b();
+						StopWaitClock();
 					}
 				}
 			}

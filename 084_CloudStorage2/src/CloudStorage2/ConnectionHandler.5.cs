@@ -12,22 +12,22 @@ namespace CloudStorage2 {
 
   internal partial class ConnectionHandler : ITimeoutSettings, ISslEvents {
     internal async Task NegotiateAsync(bool initiating, bool isSecure) {
-      int savedTimeout = boi;
-      long savedFlag = boj;
+      int savedTimeout = timeoutSeconds;
+      long savedFlag = waitStartTime;
       bool restore = false;
       // Only a secure, initiating call may swap in writeTimeout; savedTimeout and savedFlag are
       // restored in the finally block when restore is set.
       if (initiating & isSecure) {
         if (writeTimeout > 0) {
-          boi = writeTimeout;
+          timeoutSeconds = writeTimeout;
           restore = true;
         }
-        if (boi > 0) {
+        if (timeoutSeconds > 0) {
           pg();
         }
       }
-      else if (!initiating & isSecure && boi > 0) {
-        ((ITimeoutSettings)this).G();
+      else if (!initiating & isSecure && timeoutSeconds > 0) {
+        ((ITimeoutSettings)this).StartWaitClock();
       }
 
       try {
@@ -128,9 +128,9 @@ namespace CloudStorage2 {
         // boj is restored only when the V setting holds; boi is always put back once it was
         // swapped.
         if (restore) {
-          boi = savedTimeout;
+          timeoutSeconds = savedTimeout;
           if (((ITimeoutSettings)this).V) {
-            boj = savedFlag;
+            waitStartTime = savedFlag;
           }
         }
       }
@@ -193,7 +193,7 @@ namespace CloudStorage2 {
           // Therefore, switch to normal internally in order to have the actions
           // under the timeout timer.
           // Then back to non-blocking if needed.
-          bool pausedKeepAlive = (boi > 0) && (boj == 0);
+          bool pausedKeepAlive = (timeoutSeconds > 0) && (waitStartTime == 0);
           if (pausedKeepAlive) {
             pg();
           }
@@ -213,9 +213,9 @@ namespace CloudStorage2 {
           finally {
             // boj is reset to 0, not to a saved value, since pausing only happens when it was 0.
             if (pausedKeepAlive) {
-              boj = 0;
+              waitStartTime = 0;
               if (boo) {
-                b();
+                StopWaitClock();
               }
             }
           }
@@ -262,7 +262,7 @@ namespace CloudStorage2 {
           // Therefore, switch to normal internally in order to have the actions
           // under the timeout timer.
           // Then back to non-blocking if needed.
-          bool restorePaused = (boi > 0) && (boj == 0);
+          bool restorePaused = (timeoutSeconds > 0) && (waitStartTime == 0);
           if (restorePaused) {
             pg();
           }
@@ -271,9 +271,9 @@ namespace CloudStorage2 {
             await engine.N(buffer, offset, count);
           } finally {
             if (restorePaused) {
-              boj = 0;
+              waitStartTime = 0;
               if (boo) {
-                b();
+                StopWaitClock();
               }
             }
           }

@@ -221,8 +221,8 @@ namespace CloudStorage2
             isClosing = false;
             cachedValue = 0;
             writeTimeout = 0;
-            bol = 0;
-            bom = 0L;
+            secondTimeoutSeconds = 0;
+            secondWaitStartTime = 0L;
             keepAliveInterval = 40;
             connectionId = 0;
             maxHandshakeRounds = 0;

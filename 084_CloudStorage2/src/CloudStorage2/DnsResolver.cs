@@ -308,7 +308,7 @@ namespace CloudStorage2
       }
       else
       {
-        ((ITimeoutSettings)this).G();
+        ((ITimeoutSettings)this).StartWaitClock();
       }
     }
 
@@ -476,7 +476,7 @@ namespace CloudStorage2
       transactionId = transactionId & 32767;
 
       ResetTransport();
-      ((ITimeoutSettings)tcpSession).G();
+      ((ITimeoutSettings)tcpSession).StartWaitClock();
       await SendQueryAsync(packet.R());
 
       if (((ITimeoutSettings)this).M() > 0)
@@ -838,7 +838,7 @@ namespace CloudStorage2
       }
       finally
       {
-        if (boi > 0 && statusMessage.Length > 0)
+        if (timeoutSeconds > 0 && statusMessage.Length > 0)
         {
           try
           {

@@ -139,7 +139,7 @@ namespace CloudStorage2
 
         public void Stop()
         {
-            G();
+            StartWaitClock();
         }
 
         public async Task OpenAsync()

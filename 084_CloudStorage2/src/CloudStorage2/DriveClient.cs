@@ -105,7 +105,7 @@ namespace CloudStorage2
 			revisionsPageToken.Q();
 			revisionId.Q();
 			authorization.Q();
-			if (c)
+			if (OAuthResetData)
 			authenticator.ConfigureSettings("https://accounts.google.com/o/oauth2/auth", "https://accounts.google.com/o/oauth2/token", "https://www.googleapis.com/auth/drive");
 		}
 
@@ -457,19 +457,19 @@ namespace CloudStorage2
 			}
 			
 			if (mimeType.C() > 0) {
-				if (qsg.X() > 0 && extension.C() > 0) {
+				if (LocalFile.X() > 0 && extension.C() > 0) {
 					TextBuffer lPath = new TextBuffer();
 					TextBuffer dPath = new TextBuffer();
 
-					lPath.K(qsg.u());
+					lPath.K(LocalFile.u());
 					dPath.lC(extension);
 					
 					lPath.K();
 					dPath.K();
 
 					if (!lPath.ll(dPath.R())) {
-						qsg.a(extension.R());
-						jF(qsg);
+						LocalFile.a(extension.R());
+						jF(LocalFile);
 					}
 				}
 				ExportFile(resourceId, mimeType.R());
@@ -650,7 +650,7 @@ namespace CloudStorage2
 			}
 			n(maxResults != -1, "pageSize", maxResults);
 			l("/drive/v3/changes", 1, "");
-			if (!qsb || changesPageToken.C() == 0) {
+			if (!AccumulatePages || changesPageToken.C() == 0) {
 				changes.Clear();
 			}
 			ParseChanges();
@@ -713,7 +713,7 @@ namespace CloudStorage2
 			
 			l(url.R(), 1, "");
 			
-			if (!qsb || permissionsPageToken.C() == 0) {
+			if (!AccumulatePages || permissionsPageToken.C() == 0) {
 				permissions.Clear();
 			}
 			
@@ -740,7 +740,7 @@ namespace CloudStorage2
 			SetFieldsParameter("revisions(id,mimeType,modifiedTime,originalFilename,md5Checksum,size),nextPageToken");
 			l(url.R(), 1, "");
 			
-			if (!qsb || revisionsPageToken.C() == 0) {
+			if (!AccumulatePages || revisionsPageToken.C() == 0) {
 				resources.Clear();
 			}
 			
@@ -755,7 +755,7 @@ namespace CloudStorage2
 			n(maxSharedDriveResults != -1, "pageSize", maxSharedDriveResults);
 			D(useDomainAdminAccess, "useDomainAdminAccess", "true");
 			l("/drive/v3/drives", 1, "");
-			if (!qsb || sharedDrivesPageToken.C() == 0) {
+			if (!AccumulatePages || sharedDrivesPageToken.C() == 0) {
 				sharedDrives.Clear();
 			}
 			ParseSharedDrives();
@@ -1070,13 +1070,13 @@ namespace CloudStorage2
 					url.y("/revisions/");
 					url.lw(revisionId.R());
 				}
-				if (qsj > 0L) {
+				if (StartByte > 0L) {
 					range.K(GetOtherHeaders());
 					if (range.C() > 0 && !range.ll("\r\n")) {
 						range.y("\r\n");
 					}
 					range.y("Range: bytes=");
-					range.M(qsj);
+					range.M(StartByte);
 					range.y("-\r\n");
 					SetOtherHeaders(range.R());
 				}
@@ -1114,7 +1114,7 @@ namespace CloudStorage2
 				this.yM();
 			}
 
-			if (qsg.X() == 0 && qsp == null) {
+			if (LocalFile.X() == 0 && DownloadStream == null) {
 				nc(transferBuffer);
 			}
 		}
@@ -1327,9 +1327,9 @@ namespace CloudStorage2
 
 			l("/drive/v3/files", 1, "");
 			
-			if (children && (!qsb || childPageToken.C() == 0)) {
+			if (children && (!AccumulatePages || childPageToken.C() == 0)) {
 				childResources.Clear();
-			} else if (!qsb || resourcesPageToken.C() == 0) {
+			} else if (!AccumulatePages || resourcesPageToken.C() == 0) {
 				resources.Clear();
 			}
 			
@@ -1692,7 +1692,7 @@ namespace CloudStorage2
 					int pos = raw.lH("-");
 					if (pos > 0) {
 						raw.R(pos + 1);
-						qsj = raw.n() + 1L;
+						StartByte = raw.n() + 1L;
 						return 0;
 					}
 				}
@@ -1713,7 +1713,7 @@ namespace CloudStorage2
 				requestHeaders.y("\r\n");
 			}
 			
-			if (qsm) {
+			if (UseResumableUpload) {
 				requestHeaders.y("X-Upload-Content-Length");
 				requestHeaders.y(": ");
 				requestHeaders.M(size);
@@ -1752,16 +1752,16 @@ namespace CloudStorage2
 
 		private void UploadResource(string name, string mimeType, DetailRecord md, bool updateExisting)
 		{
-			if (qsm && qsj > 0L && resumeUrl.C() == 0)
+			if (UseResumableUpload && StartByte > 0L && resumeUrl.C() == 0)
 				throw new CryptoException(609, "ResumeURL must be set before attempting to resume an upload.");
 				
 			this.yh();
 			TextBuffer tempFile = new TextBuffer();
 			bool tempFileCreated = false;
 			long size = ni(transferBuffer);
-			if ((size > 0L || qsq != null) && u()) {
+			if ((size > 0L || UploadStream != null) && u()) {
 				nd(tempFile);
-				this.E(tempFile.R(), true, transferBuffer, qsq);
+				this.E(tempFile.R(), true, transferBuffer, UploadStream);
 				tempFileCreated = true;
 				size = base.nH(tempFile.R());
 			}
@@ -1799,11 +1799,11 @@ namespace CloudStorage2
 					R("supportsAllDrives", "true");
 					l(staticURL.R(), updateExisting ? 7 : 2, PrimaryTree.E());
 				} else {
-					if (!qsm || qsj <= 0L) {
+					if (!UseResumableUpload || StartByte <= 0L) {
 						CreateUploadSession(size, mimeType, updateExisting ? md.GetPublisher() : "");
 					}
 					SetContentType(mimeType);
-					if (qsm) {
+					if (UseResumableUpload) {
 						SetFollowRedirects(0);
 						this.y(size, transferBuffer, tempFile.R());
 					} else {
@@ -1976,10 +1976,10 @@ namespace CloudStorage2
 		protected internal override void UploadChunk(ByteBuffer chunk, long totalLength)
 		{
 			useAbsoluteUrl = true;
-			SetContentRangeHeaders(chunk.f(), qsj, qsj + chunk.f() - 1L, totalLength);
+			SetContentRangeHeaders(chunk.f(), StartByte, StartByte + chunk.f() - 1L, totalLength);
 			try {
 				OnData(resumeUrl.R(), 5, chunk.D(), chunk.f(), true);
-				qsj = totalLength;
+				StartByte = totalLength;
 			} catch (CryptoException) {
 				useAbsoluteUrl = false;
 				if (ParseResumeRange() > 0) {

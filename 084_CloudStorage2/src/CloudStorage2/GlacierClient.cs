@@ -433,9 +433,9 @@ namespace CloudStorage2
 
             // With no output file name and no output stream, the content is dropped only when
             // qsg.X() is positive.
-            if (qsc.C()==0 && qsp == null)
+            if (DownloadTempFile.C()==0 && DownloadStream == null)
             {
-                if (qsg.X() > 0)
+                if (LocalFile.X() > 0)
                 {
                     this.yN();
                     if (isText) { contentText.Q(); } else { contentBytes.M(); }
@@ -444,13 +444,13 @@ namespace CloudStorage2
 
             // When an output file name is set, the downloaded bytes go to that file and the name
             // is cleared afterwards, so it is only used for this download.
-            if (qsc.C() > 0)
+            if (DownloadTempFile.C() > 0)
             {
                 contentBytes.M();
                 contentText.Q();
-                this.E(qsc.R(), false, contentBytes, null);
-                SetParentsQuery(qsc.R());
-                qsc.Q();
+                this.E(DownloadTempFile.R(), false, contentBytes, null);
+                SetParentsQuery(DownloadTempFile.R());
+                DownloadTempFile.Q();
             }
         }
 
@@ -571,9 +571,9 @@ namespace CloudStorage2
 
         private string UrlEncode(string value)
         {
-            qsy.Q();
-            RequestSigner.M(value, qsy);
-            return qsy.R();
+            ExtraData.Q();
+            RequestSigner.M(value, ExtraData);
+            return ExtraData.R();
         }
 
         /// <summary>
@@ -1088,7 +1088,7 @@ namespace CloudStorage2
         /// </summary>
         private int ReadSource(TextBuffer output, string fileName)
         {
-            StreamAdapter source = qsq;
+            StreamAdapter source = UploadStream;
             bool ownsSource = false;
 
             try
@@ -1098,7 +1098,7 @@ namespace CloudStorage2
                     source = new FileEncryptor(fileName);
                     ownsSource = true;
                 }
-                else if (source == null && qsg.X() > 0)
+                else if (source == null && LocalFile.X() > 0)
                 {
                     source = new FileEncryptor(base.GetLabel());
                     ownsSource = true;
@@ -1466,17 +1466,17 @@ namespace CloudStorage2
             if (GetMaxRevisionResults())
             {
                 nd(fileName);
-                this.E(fileName.R(), true, contentBytes, qsq);
+                this.E(fileName.R(), true, contentBytes, UploadStream);
                 ReadSource(content, fileName.R());
                 SetParentsQuery(fileName.R());
             }
             else
             {
-                if (qsq != null)
+                if (UploadStream != null)
                 {
                     ReadSource(content, "");
                 }
-                else if (qsg.X() > 0)
+                else if (LocalFile.X() > 0)
                 {
                     LocalFile file = new LocalFile(base.GetLabel());
                     if (!file.M())
@@ -1507,7 +1507,7 @@ namespace CloudStorage2
                     this.location.Q();
                     break;
                 case 4:
-                    if (!qsb || vaultMarker.C()==0) vaults.Clear();
+                    if (!AccumulatePages || vaultMarker.C()==0) vaults.Clear();
                     break;
                 case 3:
                     vaults.Clear();
@@ -1527,7 +1527,7 @@ namespace CloudStorage2
                     jobs.Clear();
                     break;
                 case 13:
-                    if (!qsb || jobMarker.C() == 0) jobs.Clear();
+                    if (!AccumulatePages || jobMarker.C() == 0) jobs.Clear();
                     break;
                 case 14:
                     this.location.Q();
@@ -1535,10 +1535,10 @@ namespace CloudStorage2
                     parts.Clear();
                     break;
                 case 17:
-                    if (!qsb || partMarker.C() == 0) parts.Clear();
+                    if (!AccumulatePages || partMarker.C() == 0) parts.Clear();
                     break;
                 case 18:
-                    if (!qsb || uploadMarker.C() == 0) uploads.Clear();
+                    if (!AccumulatePages || uploadMarker.C() == 0) uploads.Clear();
                     break;
                 case 15:
                     this.location.Q();

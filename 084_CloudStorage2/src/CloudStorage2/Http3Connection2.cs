@@ -91,7 +91,7 @@ namespace CloudStorage2 {
       // reuse any dynamic-table state.
       Reset();
       await transport.GetConfigValueAsync("ConnectionTimeout=" + ((ConnectionHandler)session).GetWriteTimeout().ToString());
-      transport.boi = ((ITimeoutSettings)session).M();
+      transport.timeoutSeconds = ((ITimeoutSettings)session).M();
       await transport.ConnectAsync(session.GetRemoteHost(), session.GetRemotePort());
       localControlStreamId = transport.OpenUnidirectionalStreamId();
       ObjectList2 frames = new ObjectList2();

@@ -76,7 +76,7 @@ namespace CloudStorage2 {
 				ResponseBody = await DownloadBytesAsync(method);
 				await B(ResponseBody, 1);
 				if (v == null) {
-					((ITimeoutSettings)this).b();
+					((ITimeoutSettings)this).StopWaitClock();
 					v = new BlockingReadStream(bea, bva);
 				}
 				await SendBodyAsync(true, 0L);

@@ -13,7 +13,7 @@ namespace CloudStorage2
 		{
 			// A computed timeout of zero is turned into -1 further down, which HttpWebRequest
 			// treats as no timeout, for both the connect and the read/write limits.
-			int timeout = ((ITimeoutSettings)this).M() * this.bok;
+			int timeout = ((ITimeoutSettings)this).M() * this.millisPerTimeoutUnit;
 			int protocols = 0;
 			int sslOptions = this.GetSslOptions();
 			// The values OR-ed in are the SecurityProtocolType numbers themselves (Ssl3 = 48, Tls

@@ -282,7 +282,7 @@ namespace CloudStorage2
         {
             try
             {
-                ((ITimeoutSettings)this).G();
+                ((ITimeoutSettings)this).StartWaitClock();
                 // ChunkSize drives the response state. At 0 the code reads a status line, at 1 it
                 // processes headers, at 2 it handles an unparseable response, and 3 counts as
                 // complete.
@@ -379,7 +379,7 @@ namespace CloudStorage2
             finally
             {
                 await ProcessPendingAsync(false);
-                ((ITimeoutSettings)this).b();
+                ((ITimeoutSettings)this).StopWaitClock();
                 // The code stays -1 when UserAgent holds no parseable status, so neither 401 nor
                 // 407 matches.
                 int responseCode = -1;

@@ -4,20 +4,20 @@ namespace CloudStorage2 {
 	// of this base. requestHeaders holds the query parameters (replaced by name) and queryParameters the
 	// request headers (added in order): the clients build the query string from qss and sign qsr as headers.
 	internal abstract partial class IEngineOptions {
-		protected internal bool qsb { get { return accumulatePages; } set { accumulatePages = value; } }
-		protected internal bool c { get { return oauthResetData; } set { oauthResetData = value; } }
-		protected internal bool s { get { return overwrite; } set { overwrite = value; } }
-		protected internal bool qsm { get { return customFlag; } set { customFlag = value; } }
+		protected internal bool AccumulatePages { get { return accumulatePages; } set { accumulatePages = value; } }
+		protected internal bool OAuthResetData { get { return oauthResetData; } set { oauthResetData = value; } }
+		protected internal bool Overwrite { get { return overwrite; } set { overwrite = value; } }
+		protected internal bool UseResumableUpload { get { return customFlag; } set { customFlag = value; } }
 		protected internal bool qst { get { return rawMarkers; } set { rawMarkers = value; } }
-		protected internal bool qsx { get { return ignoreRange; } set { ignoreRange = value; } }
-		protected internal int qsf { get { return fragmentSize; } set { fragmentSize = value; } }
-		protected internal long qsj { get { return startByte; } set { startByte = value; } }
-		protected internal StreamAdapter qsp { get { return downloadStream; } set { downloadStream = value; } }
-		protected internal StreamAdapter qsq { get { return uploadStream; } set { uploadStream = value; } }
-		protected internal TextBuffer2 qsg { get { return localFile; } }
-		protected internal TextBuffer qsc { get { return downloadTempFile; } }
-		protected internal TextBuffer qsh { get { return range; } }
-		protected internal TextBuffer qsy { get { return extraData; } }
+		protected internal bool IgnoreRange { get { return ignoreRange; } set { ignoreRange = value; } }
+		protected internal int FragmentSize { get { return fragmentSize; } set { fragmentSize = value; } }
+		protected internal long StartByte { get { return startByte; } set { startByte = value; } }
+		protected internal StreamAdapter DownloadStream { get { return downloadStream; } set { downloadStream = value; } }
+		protected internal StreamAdapter UploadStream { get { return uploadStream; } set { uploadStream = value; } }
+		protected internal TextBuffer2 LocalFile { get { return localFile; } }
+		protected internal TextBuffer DownloadTempFile { get { return downloadTempFile; } }
+		protected internal TextBuffer Range { get { return range; } }
+		protected internal TextBuffer ExtraData { get { return extraData; } }
 		protected internal ObjectList qss { get { return requestHeaders; } }
 		protected internal ObjectList qsr { get { return queryParameters; } }
 

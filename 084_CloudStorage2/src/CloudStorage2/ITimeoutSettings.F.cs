@@ -6,10 +6,10 @@ namespace CloudStorage2
 	internal abstract partial class ITimeoutSettings
 	{
 		/// <summary>Starts the idle period anew (bom, when an idle timeout bol is set).</summary>
-		internal void t() { bom = bol == 0 ? 0 : Clock.MonotonicMilliseconds(); }
+		internal void t() { secondWaitStartTime = secondTimeoutSeconds == 0 ? 0 : Clock.MonotonicMilliseconds(); }
 
 		/// <summary>Whether events are fired from the owning (master) thread, as t(bool) sets it (HF12FireFromMasterThread).</summary>
-		internal bool R() { return bon != null; }
+		internal bool R() { return eventThread != null; }
 
 		/// <summary>Keeps the error for the caller's next check (SetError).</summary>
 		public void o(System.Exception error) { SetError(error); }
@@ -21,25 +21,25 @@ namespace CloudStorage2
 		internal void RecordActivity(int count)
 		{
 			t();
-			if (!GetAbsoluteTimeout() && boj != 0) G();
+			if (!GetAbsoluteTimeout() && waitStartTime != 0) StartWaitClock();
 		}
 
 		internal void ClearLastError() { lastError = null; }
 
 		/// <summary>Sets the timeout of blocking operations, in seconds.</summary>
-		public void Lq(int seconds) { boi = seconds; }
+		public void Lq(int seconds) { timeoutSeconds = seconds; }
 
 		/// <summary>Starts the timeout of the next operation (none when boi is 0) and clears the last error.</summary>
 		internal void pg()
 		{
-			boj = boi == 0 ? 0 : Clock.MonotonicMilliseconds();
+			waitStartTime = timeoutSeconds == 0 ? 0 : Clock.MonotonicMilliseconds();
 			lastError = null;
 		}
 
 		/// <summary>Waits for what remains of the operation's timeout, or 100 ms when none runs.</summary>
 		internal Task pp()
 		{
-			int remaining = boj == 0 ? 100 : (int)(boj + boi * bok - Clock.MonotonicMilliseconds());
+			int remaining = waitStartTime == 0 ? 100 : (int)(waitStartTime + timeoutSeconds * millisPerTimeoutUnit - Clock.MonotonicMilliseconds());
 			return DelayAndCheckIdleAsync(remaining);
 		}
 

@@ -14,17 +14,17 @@ namespace CloudStorage2
 	internal abstract partial class ITimeoutSettings : CryptoProviderBase
 	{
 		/// <summary>Timeout of blocking operations in seconds; 0 means operations do not block.</summary>
-		protected internal int boi = 60;
+		protected internal int timeoutSeconds = 60;
 		/// <summary>Clock time at which the current timed wait started; 0 when none runs.</summary>
-		protected internal long boj = 0;
+		protected internal long waitStartTime = 0;
 		/// <summary>Milliseconds in one timeout unit.</summary>
-		protected internal int bok = 1000;
+		protected internal int millisPerTimeoutUnit = 1000;
 		/// <summary>Second timeout, in seconds, of the waits that run alongside a connection.</summary>
-		protected internal int bol = 0;
+		protected internal int secondTimeoutSeconds = 0;
 		/// <summary>Clock time at which the second timeout started.</summary>
-		protected internal long bom = 0;
+		protected internal long secondWaitStartTime = 0;
 		/// <summary>The thread events are fired on, or null for any thread.</summary>
-		protected internal Thread bon = null;
+		protected internal Thread eventThread = null;
 		protected internal bool boo = false;
 
 		private string threadCulture = "";
@@ -39,17 +39,17 @@ namespace CloudStorage2
 		}
 
 		// timeout
-		public int M() { return boi; }
-		public int GetTimeout() { return boi; }
+		public int M() { return timeoutSeconds; }
+		public int GetTimeout() { return timeoutSeconds; }
 		/// <summary>Starts the clock of a timed wait.</summary>
-		public void G() { boj = Clock.MonotonicMilliseconds(); }
+		public void StartWaitClock() { waitStartTime = Clock.MonotonicMilliseconds(); }
 		/// <summary>Stops the clock of a timed wait.</summary>
-		public void b() { boj = 0; }
+		public void StopWaitClock() { waitStartTime = 0; }
 		/// <summary>Whether a timed wait keeps its clock when the timeout is swapped back.</summary>
 		public bool V { get; set; }
 
 		/// <summary>Fires events on the current thread from now on (true), or on any thread (false).</summary>
-		public void t(bool fromThisThread) { bon = fromThisThread ? Thread.CurrentThread : null; }
+		public void FireEventsOnThisThread(bool fromThisThread) { eventThread = fromThisThread ? Thread.CurrentThread : null; }
 
 		// settings of every session
 		public string GetThreadCulture() { return threadCulture; }
@@ -76,8 +76,8 @@ namespace CloudStorage2
 		{
 			if (request.NameEquals("Timeout"))
 			{
-				if (request.AsksForValue()) return Task.FromResult(boi.ToString());
-				boi = request.ValueAsInt();
+				if (request.AsksForValue()) return Task.FromResult(timeoutSeconds.ToString());
+				timeoutSeconds = request.ValueAsInt();
 				return Task.FromResult("");
 			}
 			if (request.NameEquals("ThreadCulture"))

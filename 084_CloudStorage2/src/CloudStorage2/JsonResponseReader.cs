@@ -20,7 +20,7 @@ namespace CloudStorage2
 		private int position;
 
 		/// <summary>The current node.</summary>
-		public XmlNode pso;
+		public XmlNode currentNode;
 
 		private bool buildDom, jsonMode = true, cacheContent, processStrings = true, ignoreExtraChars, fireEventsOnBrackets,
 			xpathZeroBased, trackNameStackIndexes, fireEndElementBeforeStackUpdate, showXTextForComplexElement, fireEventsForXml;
@@ -57,7 +57,7 @@ namespace CloudStorage2
 			source = "";
 			pending.Length = 0;
 			document = new XmlNode(null, "", 0);
-			pso = document;
+			currentNode = document;
 		}
 
 		// Parses a whole document.
@@ -102,7 +102,7 @@ namespace CloudStorage2
 			if (position < source.Length && !ignoreExtraChars)
 				throw new CryptoException(202, "Invalid JSON: unexpected text at position " + position + ".");
 			document = top;
-			pso = document;
+			currentNode = document;
 		}
 
 		private void ReadValue(XmlNode node)
@@ -240,7 +240,7 @@ namespace CloudStorage2
 			if (path == null) return null;
 			// "/" alone is the top value, whose members its callers walk.
 			if (path == "/") return document.GetFirstChild() ?? document;
-			XmlNode node = path.StartsWith("/", StringComparison.Ordinal) ? document : pso;
+			XmlNode node = path.StartsWith("/", StringComparison.Ordinal) ? document : currentNode;
 			foreach (string step in path.Split('/'))
 			{
 				if (node == null) return null;
@@ -280,7 +280,7 @@ namespace CloudStorage2
 		{
 			XmlNode node = Find(path);
 			if (node == null) throw new CryptoException(202, "XPath not found: " + path + ".");
-			pso = node;
+			currentNode = node;
 		}
 
 		public void SetXPath(string path) { HF(path); }
@@ -294,18 +294,18 @@ namespace CloudStorage2
 		{
 			XmlNode node = Find(path);
 			if (node == null) return false;
-			pso = node;
+			currentNode = node;
 			return true;
 		}
 
-		public XmlNode CurrentNode { get { return pso; } }
+		public XmlNode CurrentNode { get { return currentNode; } }
 
 		// The path of the current node, in the form Find reads.
 		public string dL()
 		{
-			if (pso == null || pso == document) return "/";
+			if (currentNode == null || currentNode == document) return "/";
 			StringBuilder path = new StringBuilder();
-			for (XmlNode node = pso; node != null && node != document; node = node.GetParent())
+			for (XmlNode node = currentNode; node != null && node != document; node = node.GetParent())
 			{
 				XmlNode parent = node.GetParent();
 				string step = node.GetName();
@@ -322,12 +322,12 @@ namespace CloudStorage2
 
 		public string GetXPath() { return dL(); }
 
-		public string dx() { return pso == null ? "" : pso.GetName(); }
+		public string dx() { return currentNode == null ? "" : currentNode.GetName(); }
 		public string GetXElement() { return dx(); }
 
 		public string dh()
 		{
-			XmlNode parent = pso == null ? null : pso.GetParent();
+			XmlNode parent = currentNode == null ? null : currentNode.GetParent();
 			return parent == null ? "" : parent.GetName();
 		}
 
@@ -336,26 +336,26 @@ namespace CloudStorage2
 		// The JSON text of the current node.
 		public string dW()
 		{
-			if (pso == null || pso == document) return source;
-			return source.Substring(pso.Index, pso.endInnerIndex - pso.Index);
+			if (currentNode == null || currentNode == document) return source;
+			return source.Substring(currentNode.Index, currentNode.endInnerIndex - currentNode.Index);
 		}
 
 		public string GetXSubTree() { return dW(); }
 
 		public string di()
 		{
-			if (pso == null) return "";
-			if (pso == document || pso.JsonType == 0 || pso.JsonType == 1) return showXTextForComplexElement ? dW() : "";
-			return pso.GetText();
+			if (currentNode == null) return "";
+			if (currentNode == document || currentNode.JsonType == 0 || currentNode.JsonType == 1) return showXTextForComplexElement ? dW() : "";
+			return currentNode.GetText();
 		}
 
 		public string GetXText() { return di(); }
 
-		public ObjectList dk() { return pso == null ? new ObjectList() : pso.CopyChildren(); }
+		public ObjectList dk() { return currentNode == null ? new ObjectList() : currentNode.CopyChildren(); }
 		public ObjectList GetXChildren() { return dk(); }
-		public int dq() { return pso == null ? 0 : pso.GetChildCount(); }
+		public int dq() { return currentNode == null ? 0 : currentNode.GetChildCount(); }
 		public int GetXChildCount() { return dq(); }
-		public int dU() { return pso == null ? 0 : pso.GetValue(); }
+		public int dU() { return currentNode == null ? 0 : currentNode.GetValue(); }
 		public string dE() { return dL(); }
 
 		// Settings.

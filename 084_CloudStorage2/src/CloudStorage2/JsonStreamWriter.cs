@@ -103,7 +103,7 @@ namespace CloudStorage2
 
 		public XmlNode IsMacOSX()
 		{
-			return this.reader.pso;
+			return this.reader.currentNode;
 		}
 
 		public int GetMarkupDepth()

@@ -24,8 +24,8 @@ internal abstract class ListingState<TBucket, TObject, TPart> : XmlNavigatorBase
 	protected internal ObjectList2 bucketList = new ObjectList2(), objectList = new ObjectList2(), partList = new ObjectList2();
 	protected internal ObjectList2 Containers, Objects, Parts, Fragments, Blocks;
 
-	protected internal TextBuilder3 hyo = new TextBuilder3();   // bucket
-	protected internal ByteBuffer4 hyx = new ByteBuffer4();     // object data
+	protected internal TextBuilder3 bucketName = new TextBuilder3();   // bucket
+	protected internal ByteBuffer4 objectData = new ByteBuffer4();     // object data
 	protected internal TextBuilder3 accessKey = new TextBuilder3(), secretKey = new TextBuilder3(), region = new TextBuilder3();
 	protected internal TextBuilder3 prefix = new TextBuilder3(), delimiter = new TextBuilder3(), marker = new TextBuilder3();
 	protected internal TextBuilder3 oauthAuthorization = new TextBuilder3(), googleProjectId = new TextBuilder3(), url = new TextBuilder3();
@@ -50,8 +50,8 @@ internal abstract class ListingState<TBucket, TObject, TPart> : XmlNavigatorBase
 
 	private void ResetState()
 	{
-		hyo.K();
-		hyx.E();
+		bucketName.K();
+		objectData.E();
 		prefix.K();
 		delimiter.K();
 		marker.K();
@@ -212,7 +212,7 @@ internal abstract class ListingState<TBucket, TObject, TPart> : XmlNavigatorBase
 	public string nB() { return secretKey.t(); }
 	public void op(string value) { secretKey.y(value); }
 	public int H() { return accessPolicy; }
-	public byte[] E() { return hyx.b(); }
+	public byte[] E() { return objectData.b(); }
 
 	public virtual void pz(string value) { oauthAuthorization.y(value); }
 	public virtual string gh() { return oauthAuthorization.t(); }
@@ -222,7 +222,7 @@ internal abstract class ListingState<TBucket, TObject, TPart> : XmlNavigatorBase
 	public string GetGoogleProjectId() { return googleProjectId.t(); }
 	public void oo(string value) { SetGoogleProjectId(value); }
 
-	public void f(string bucket) { hyo.y(bucket); }
+	public void f(string bucket) { bucketName.y(bucket); }
 	public void SetBucket(string bucket) { f(bucket); }
 	public void SetContainer(string bucket) { f(bucket); }
 	public void t(string value) { prefix.y(value); }
@@ -247,7 +247,7 @@ internal abstract class ListingState<TBucket, TObject, TPart> : XmlNavigatorBase
 	/// </summary>
 	protected internal void dy()
 	{
-		if (hyo.W() == 0) throw new CodecException(604, "Bucket must be specified.");
+		if (bucketName.W() == 0) throw new CodecException(604, "Bucket must be specified.");
 	}
 
 	// ---- requests ----
@@ -493,7 +493,7 @@ internal abstract class ListingState<TBucket, TObject, TPart> : XmlNavigatorBase
 	{
 		dy();
 		TextBuilder3 address = new TextBuilder3();
-		f(hyo.t(), "", address);
+		f(bucketName.t(), "", address);
 		if (delimiter.W() > 0) AddCustomHeader("delimiter", delimiter.t());
 		if (marker.W() > 0) AddCustomHeader("marker", marker.t());
 		if (prefix.W() > 0) AddCustomHeader("prefix", prefix.t());
@@ -522,12 +522,12 @@ internal abstract class ListingState<TBucket, TObject, TPart> : XmlNavigatorBase
 				record.SetStorageClass(ReadText(item, "StorageClass"));
 				GetBlocks().Add(record);
 			}
-			OnObjectList(hyo.t(), key, modified, size, eTag, ownerId, ownerName, "", "", true, false);
+			OnObjectList(bucketName.t(), key, modified, size, eTag, ownerId, ownerName, "", "", true, false);
 		}
 		foreach (System.Xml.XmlNode item in Children(root, "CommonPrefixes")) {
 			string name = ReadText(item, "Prefix");
 			if (name.CompareTo(lastKey) > 0) lastKey = name;
-			OnPrefixList(hyo.t(), name);
+			OnPrefixList(bucketName.t(), name);
 		}
 		if (string.Equals(ReadText(root, "IsTruncated"), "true", StringComparison.OrdinalIgnoreCase)) {
 			string next = ReadText(root, "NextMarker");
@@ -544,7 +544,7 @@ internal abstract class ListingState<TBucket, TObject, TPart> : XmlNavigatorBase
 	{
 		dy();
 		TextBuilder3 address = new TextBuilder3();
-		f(hyo.t(), "", address);
+		f(bucketName.t(), "", address);
 		string body = "";
 		if (serviceProvider == 0 && region.t() != "us-east-1")
 			body = "<CreateBucketConfiguration><LocationConstraint>" + region.t() + "</LocationConstraint></CreateBucketConfiguration>";
@@ -557,7 +557,7 @@ internal abstract class ListingState<TBucket, TObject, TPart> : XmlNavigatorBase
 	{
 		dy();
 		TextBuilder3 address = new TextBuilder3();
-		f(hyo.t(), "", address);
+		f(bucketName.t(), "", address);
 		await SendFileAsync(address.t(), 6, "");
 	}
 
@@ -569,8 +569,8 @@ internal abstract class ListingState<TBucket, TObject, TPart> : XmlNavigatorBase
 	{
 		dy();
 		TextBuilder3 address = new TextBuilder3();
-		f(hyo.t(), key, address);
-		byte[] body = hyx.W() > 0 ? hyx.b() : ReadStream(UploadStream);
+		f(bucketName.t(), key, address);
+		byte[] body = objectData.W() > 0 ? objectData.b() : ReadStream(UploadStream);
 		string file = GetLocalFilePath();
 		if (body.Length == 0 && file.Length > 0 && !key.EndsWith("/", StringComparison.Ordinal)) {
 			try {
@@ -597,7 +597,7 @@ internal abstract class ListingState<TBucket, TObject, TPart> : XmlNavigatorBase
 	{
 		dy();
 		TextBuilder3 address = new TextBuilder3();
-		f(hyo.t(), composedObjectName, address);
+		f(bucketName.t(), composedObjectName, address);
 		System.Text.StringBuilder body = new System.Text.StringBuilder("<ComposeRequest>");
 		for (int index = 0; index < G().Count; index++) {
 			StorageObject item = G()[index] as StorageObject;
@@ -627,8 +627,8 @@ internal abstract class ListingState<TBucket, TObject, TPart> : XmlNavigatorBase
 		string file = GetLocalFilePath();
 		if (file.Length > 0) ValidateOverwrite();
 		TextBuilder3 address = new TextBuilder3();
-		f(hyo.t(), key, address);
-		hyx.E();
+		f(bucketName.t(), key, address);
+		objectData.E();
 		if (Range.W() > 0) AddHeader2("Range", "bytes=" + Range.t());
 		if (versionId.W() > 0) AddCustomHeader("versionId", versionId.t());
 		await SendDataAsync(address.t(), 1, "", false);
@@ -642,7 +642,7 @@ internal abstract class ListingState<TBucket, TObject, TPart> : XmlNavigatorBase
 				throw new CodecException(305, "An I/O exception has occurred: " + CodecException.FormatMessage(ex));
 			}
 		} else {
-			hyx.W(data);
+			objectData.W(data);
 		}
 	}
 	public async Task DownloadObjectAsync(string key) { await oS(key); }
@@ -654,7 +654,7 @@ internal abstract class ListingState<TBucket, TObject, TPart> : XmlNavigatorBase
 	{
 		dy();
 		TextBuilder3 address = new TextBuilder3();
-		f(hyo.t(), key, address);
+		f(bucketName.t(), key, address);
 		if (versionId.W() > 0) AddCustomHeader("versionId", versionId.t());
 		await SendDataAsync(address.t(), 3, "", false);
 		objectInfo.Reset();
@@ -674,7 +674,7 @@ internal abstract class ListingState<TBucket, TObject, TPart> : XmlNavigatorBase
 	{
 		dy();
 		TextBuilder3 address = new TextBuilder3();
-		f(hyo.t(), key, address);
+		f(bucketName.t(), key, address);
 		if (versionId.W() > 0) AddCustomHeader("versionId", versionId.t());
 		await SendFileAsync(address.t(), 6, "");
 	}
@@ -703,7 +703,7 @@ internal abstract class ListingState<TBucket, TObject, TPart> : XmlNavigatorBase
 
 	private string CopySource(string key)
 	{
-		return "/" + AwsSigV4.UriEncode(hyo.t(), true) + "/" + AwsSigV4.UriEncode(key, false) + (versionId.W() > 0 ? "?versionId=" + AwsSigV4.UriEncode(versionId.t(), true) : "");
+		return "/" + AwsSigV4.UriEncode(bucketName.t(), true) + "/" + AwsSigV4.UriEncode(key, false) + (versionId.W() > 0 ? "?versionId=" + AwsSigV4.UriEncode(versionId.t(), true) : "");
 	}
 
 	private void AddAclHeader()
@@ -724,7 +724,7 @@ internal abstract class ListingState<TBucket, TObject, TPart> : XmlNavigatorBase
 
 	private byte[] ReadUploadData()
 	{
-		byte[] body = hyx.W() > 0 ? hyx.b() : ReadStream(UploadStream);
+		byte[] body = objectData.W() > 0 ? objectData.b() : ReadStream(UploadStream);
 		string file = GetLocalFilePath();
 		if (body.Length == 0 && file.Length > 0) {
 			try {
@@ -750,7 +750,7 @@ internal abstract class ListingState<TBucket, TObject, TPart> : XmlNavigatorBase
 	{
 		dy();
 		TextBuilder3 address = new TextBuilder3();
-		f(hyo.t(), "", address);
+		f(bucketName.t(), "", address);
 		AddCustomHeader("versioning", "");
 		await SendFileAsync(address.t(), 5, "<VersioningConfiguration><Status>" + status + "</Status></VersioningConfiguration>");
 	}
@@ -759,7 +759,7 @@ internal abstract class ListingState<TBucket, TObject, TPart> : XmlNavigatorBase
 	{
 		dy();
 		TextBuilder3 address = new TextBuilder3();
-		f(hyo.t(), "", address);
+		f(bucketName.t(), "", address);
 		AddCustomHeader("versioning", "");
 		XmlDocument document = await SendForXml(address.t(), 1, "");
 		return document != null && ReadText(document.DocumentElement, "Status") == "Enabled";
@@ -772,7 +772,7 @@ internal abstract class ListingState<TBucket, TObject, TPart> : XmlNavigatorBase
 	{
 		dy();
 		TextBuilder3 address = new TextBuilder3();
-		f(hyo.t(), "", address);
+		f(bucketName.t(), "", address);
 		try {
 			await SendDataAsync(address.t(), 3, "", false);
 			return true;
@@ -786,7 +786,7 @@ internal abstract class ListingState<TBucket, TObject, TPart> : XmlNavigatorBase
 	{
 		dy();
 		TextBuilder3 address = new TextBuilder3();
-		f(hyo.t(), "", address);
+		f(bucketName.t(), "", address);
 		AddCustomHeader("location", "");
 		XmlDocument document = await SendForXml(address.t(), 1, "");
 		return document == null ? "" : document.DocumentElement.InnerText;
@@ -796,7 +796,7 @@ internal abstract class ListingState<TBucket, TObject, TPart> : XmlNavigatorBase
 	{
 		dy();
 		TextBuilder3 address = new TextBuilder3();
-		f(hyo.t(), "", address);
+		f(bucketName.t(), "", address);
 		AddCustomHeader("acl", "");
 		AddAclHeader();
 		await SendFileAsync(address.t(), 5, "");
@@ -806,7 +806,7 @@ internal abstract class ListingState<TBucket, TObject, TPart> : XmlNavigatorBase
 	{
 		dy();
 		TextBuilder3 address = new TextBuilder3();
-		f(hyo.t(), key, address);
+		f(bucketName.t(), key, address);
 		AddCustomHeader("acl", "");
 		AddAclHeader();
 		await SendFileAsync(address.t(), 5, "");
@@ -819,7 +819,7 @@ internal abstract class ListingState<TBucket, TObject, TPart> : XmlNavigatorBase
 	{
 		dy();
 		TextBuilder3 address = new TextBuilder3();
-		f(hyo.t(), key, address);
+		f(bucketName.t(), key, address);
 		return GenericProviderBase<ProviderContainer, ProviderItem, ProviderResult>.Presign(DateTime.UtcNow, address.t(), region.t(), accessKey.t(), secretKey.t(), expires);
 	}
 
@@ -828,7 +828,7 @@ internal abstract class ListingState<TBucket, TObject, TPart> : XmlNavigatorBase
 	{
 		dy();
 		TextBuilder3 address = new TextBuilder3();
-		f(hyo.t(), "", address);
+		f(bucketName.t(), "", address);
 		AddCustomHeader("versions", "");
 		if (delimiter.W() > 0) AddCustomHeader("delimiter", delimiter.t());
 		if (marker.W() > 0) AddCustomHeader("key-marker", marker.t());
@@ -844,7 +844,7 @@ internal abstract class ListingState<TBucket, TObject, TPart> : XmlNavigatorBase
 			if (item.LocalName != "Version" && item.LocalName != "DeleteMarker") continue;
 			AddObject(item, ReadText(item, "VersionId"), "", ReadText(item, "IsLatest") == "true", item.LocalName == "DeleteMarker");
 		}
-		foreach (System.Xml.XmlNode item in Children(root, "CommonPrefixes")) OnPrefixList(hyo.t(), ReadText(item, "Prefix"));
+		foreach (System.Xml.XmlNode item in Children(root, "CommonPrefixes")) OnPrefixList(bucketName.t(), ReadText(item, "Prefix"));
 		if (string.Equals(ReadText(root, "IsTruncated"), "true", StringComparison.OrdinalIgnoreCase)) {
 			marker.y(ReadText(root, "NextKeyMarker"));
 			versionMarker.y(ReadText(root, "NextVersionIdMarker"));
@@ -855,7 +855,7 @@ internal abstract class ListingState<TBucket, TObject, TPart> : XmlNavigatorBase
 	{
 		dy();
 		TextBuilder3 address = new TextBuilder3();
-		f(hyo.t(), "", address);
+		f(bucketName.t(), "", address);
 		AddCustomHeader("uploads", "");
 		if (delimiter.W() > 0) AddCustomHeader("delimiter", delimiter.t());
 		if (marker.W() > 0) AddCustomHeader("key-marker", marker.t());
@@ -868,7 +868,7 @@ internal abstract class ListingState<TBucket, TObject, TPart> : XmlNavigatorBase
 		if (document == null) return;
 		XmlElement root = document.DocumentElement;
 		foreach (System.Xml.XmlNode item in Children(root, "Upload")) AddObject(item, "", ReadText(item, "UploadId"), true, false);
-		foreach (System.Xml.XmlNode item in Children(root, "CommonPrefixes")) OnPrefixList(hyo.t(), ReadText(item, "Prefix"));
+		foreach (System.Xml.XmlNode item in Children(root, "CommonPrefixes")) OnPrefixList(bucketName.t(), ReadText(item, "Prefix"));
 		if (string.Equals(ReadText(root, "IsTruncated"), "true", StringComparison.OrdinalIgnoreCase)) {
 			marker.y(ReadText(root, "NextKeyMarker"));
 			uploadMarker.y(ReadText(root, "NextUploadIdMarker"));
@@ -890,7 +890,7 @@ internal abstract class ListingState<TBucket, TObject, TPart> : XmlNavigatorBase
 			record.SetVersionId(itemVersionId);
 			GetBlocks().Add(record);
 		}
-		OnObjectList(hyo.t(), key, modified, size, ReadText(item, "ETag").Trim('"'), ownerId, ownerName, uploadId, itemVersionId, latest, deleted);
+		OnObjectList(bucketName.t(), key, modified, size, ReadText(item, "ETag").Trim('"'), ownerId, ownerName, uploadId, itemVersionId, latest, deleted);
 	}
 
 	/// <summary>
@@ -900,7 +900,7 @@ internal abstract class ListingState<TBucket, TObject, TPart> : XmlNavigatorBase
 	{
 		dy();
 		TextBuilder3 address = new TextBuilder3();
-		f(hyo.t(), key, address);
+		f(bucketName.t(), key, address);
 		AddCustomHeader("uploadId", uploadId);
 		if (partMarker.W() > 0) AddCustomHeader("part-number-marker", partMarker.t());
 		GetParts().Clear();
@@ -933,7 +933,7 @@ internal abstract class ListingState<TBucket, TObject, TPart> : XmlNavigatorBase
 	{
 		dy();
 		TextBuilder3 address = new TextBuilder3();
-		f(hyo.t(), key, address);
+		f(bucketName.t(), key, address);
 		AddCustomHeader("uploads", "");
 		if (contentType.W() > 0) AddHeader2("Content-Type", contentType.t());
 		AddAclHeader();
@@ -950,7 +950,7 @@ internal abstract class ListingState<TBucket, TObject, TPart> : XmlNavigatorBase
 	{
 		dy();
 		TextBuilder3 address = new TextBuilder3();
-		f(hyo.t(), key, address);
+		f(bucketName.t(), key, address);
 		AddCustomHeader("partNumber", partNumber.ToString());
 		AddCustomHeader("uploadId", uploadId);
 		byte[] body = ReadUploadData();
@@ -997,7 +997,7 @@ internal abstract class ListingState<TBucket, TObject, TPart> : XmlNavigatorBase
 		}
 		body.Append("</CompleteMultipartUpload>");
 		TextBuilder3 address = new TextBuilder3();
-		f(hyo.t(), key, address);
+		f(bucketName.t(), key, address);
 		AddCustomHeader("uploadId", uploadId);
 		await SendFileAsync(address.t(), 2, body.ToString());
 	}
@@ -1006,7 +1006,7 @@ internal abstract class ListingState<TBucket, TObject, TPart> : XmlNavigatorBase
 	{
 		dy();
 		TextBuilder3 address = new TextBuilder3();
-		f(hyo.t(), key, address);
+		f(bucketName.t(), key, address);
 		AddCustomHeader("uploadId", uploadId);
 		await SendFileAsync(address.t(), 6, "");
 	}
@@ -1018,9 +1018,9 @@ internal abstract class ListingState<TBucket, TObject, TPart> : XmlNavigatorBase
 	{
 		dy();
 		TextBuilder3 address = new TextBuilder3();
-		f(hyo.t(), key, address);
+		f(bucketName.t(), key, address);
 		AddCustomHeader("append", "");
-		await C(address.t(), 5, hyx);
+		await C(address.t(), 5, objectData);
 	}
 
 	/// <summary>
@@ -1030,11 +1030,11 @@ internal abstract class ListingState<TBucket, TObject, TPart> : XmlNavigatorBase
 	public async Task K(string httpMethod, string key, string requestBody)
 	{
 		TextBuilder3 address = new TextBuilder3();
-		f(hyo.t(), key ?? "", address);
+		f(bucketName.t(), key ?? "", address);
 		int action = ParseHttpAction(httpMethod, 1);
 		await SendDataAsync(address.t(), action, requestBody ?? "", false);
-		hyx.E();
-		hyx.W(GetOutputBytes() ?? new byte[0]);
+		objectData.E();
+		objectData.W(GetOutputBytes() ?? new byte[0]);
 	}
 
 	// ---- settings under the names the components use ----
@@ -1055,13 +1055,13 @@ internal abstract class ListingState<TBucket, TObject, TPart> : XmlNavigatorBase
 	public async Task gl(ContentStream stream) { await SetOutputStreamAsync(stream); }
 
 	public void D(int value) { accessPolicy = value; }
-	public string P() { return hyo.t(); }
+	public string P() { return bucketName.t(); }
 	public string X() { return contentDisposition.t(); }
 	public void b(string value) { contentDisposition.y(value); }
 	public string t() { return contentType.t(); }
 	public void J(string value) { contentType.y(value); }
 	public ObjectList2 f() { return metadata; }
-	public void l(byte[] value) { hyx.E(); hyx.W(value); }
+	public void l(byte[] value) { objectData.E(); objectData.W(value); }
 	public string K() { return delimiter.t(); }
 	public string nn() { return otherHeaders.t(); }
 	public void Z(string value) { otherHeaders.y(value); }

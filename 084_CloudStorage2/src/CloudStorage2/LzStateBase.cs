@@ -9,62 +9,62 @@ namespace CloudStorage2
 	/// </summary>
 	internal abstract class LzStateBase
 	{
-		public static short w = -1;
-		internal byte[] qqs;
-		internal BitWriter qqu;
-		internal long qqt;
-		internal int U;
-		internal int o;
-		internal int d;
-		internal byte[] F;
-		internal int b;
-		internal int R;
+		public static short EmptyHashEntry = -1;
+		internal byte[] window;
+		internal BitWriter outputBits;
+		internal long totalIn;
+		internal int stage;
+		internal int windowPos;
+		internal int windowEnd;
+		internal byte[] input;
+		internal int inputPos;
+		internal int inputEnd;
 
-		public virtual void UI()
+		public virtual void Reset()
 		{
-			U = 0;
-			o = 0;
-			d = 0;
-			F = null;
-			b = 0;
-			R = 0;
-			qqt = 0L;
-			if (qqu != null) qqu.S();
+			stage = 0;
+			windowPos = 0;
+			windowEnd = 0;
+			input = null;
+			inputPos = 0;
+			inputEnd = 0;
+			totalIn = 0L;
+			if (outputBits != null) outputBits.S();
 		}
 
 		/// <summary>Compresses what it can and copies finished output bytes into output.</summary>
-		public abstract int pU(byte[] output, int offset, int count);
+		public abstract int Compress(byte[] output, int offset, int count);
 
 		/// <summary>The next output bytes, running the stage on while it can make more; 0 when it needs input or is done.</summary>
 		public int NextOutput(byte[] output, int offset, int count)
 		{
 			while (true)
 			{
-				int n = pU(output, offset, count);
+				int n = Compress(output, offset, count);
 				if (n > 0) return n;
-				if (U == 0 && !NeedsInput()) continue;
-				if (U == 1 || U == 3) continue;
+				if (stage == 0 && !NeedsInput()) continue;
+				if (stage == 1 || stage == 3) continue;
 				return 0;
 			}
 		}
 
 		public void SetInput(byte[] data, int offset, int count)
 		{
-			F = data;
-			b = offset;
-			R = offset + count;
-			qqt += count;
+			input = data;
+			inputPos = offset;
+			inputEnd = offset + count;
+			totalIn += count;
 		}
 
-		public bool NeedsInput() { return b >= R; }
-		public void Finish() { if (U == 0 || U == 3) U = 1; }
-		public void FlushBlock() { if (U == 0) U = 3; }
-		public bool IsFinished() { return U == 2 && qqu.i(); }
-		public long TotalIn() { return qqt; }
+		public bool NeedsInput() { return inputPos >= inputEnd; }
+		public void Finish() { if (stage == 0 || stage == 3) stage = 1; }
+		public void FlushBlock() { if (stage == 0) stage = 3; }
+		public bool IsFinished() { return stage == 2 && outputBits.i(); }
+		public long TotalIn() { return totalIn; }
 
-		protected internal int D(byte[] output, int offset, int count)
+		protected internal int DrainOutput(byte[] output, int offset, int count)
 		{
-			return qqu.Drain(output, offset, count);
+			return outputBits.Drain(output, offset, count);
 		}
 	}
 
@@ -74,7 +74,7 @@ namespace CloudStorage2
 	/// </summary>
 	internal abstract class DeflateOutputBase : StreamAdapter
 	{
-		protected internal IStreamSink A;
+		protected internal IStreamSink sink;
 		private readonly Lz77Deflater deflater = new Lz77Deflater();
 		private readonly byte[] buffer = new byte[4096];
 		private bool headerWritten;
@@ -82,25 +82,25 @@ namespace CloudStorage2
 
 		protected DeflateOutputBase(StreamAdapter output)
 		{
-			A = new MarkableOutputStream(output, null);
+			sink = new MarkableOutputStream(output, null);
 		}
 
 		public void SetLevel(int level) { deflater.SetLevel(level); }
-		public void SetCloseOnFinish(bool close) { A.SetCloseOnFinish(close); }
+		public void SetCloseOnFinish(bool close) { sink.SetCloseOnFinish(close); }
 
-		protected internal virtual void Ud() { }
-		protected internal virtual void UF() { }
+		protected internal virtual void WriteHeader() { }
+		protected internal virtual void WriteTrailer() { }
 
 		private void Drain()
 		{
 			int n;
-			while ((n = deflater.NextOutput(buffer, 0, buffer.Length)) > 0) A.WriteData(buffer, 0, n);
+			while ((n = deflater.NextOutput(buffer, 0, buffer.Length)) > 0) sink.WriteData(buffer, 0, n);
 		}
 
 		public new virtual void LO(byte[] data, int offset, int count)
 		{
 			if (closed) throw new System.IO.IOException("Output stream was already closed.");
-			if (!headerWritten) { Ud(); headerWritten = true; }
+			if (!headerWritten) { WriteHeader(); headerWritten = true; }
 			while (count > 0)
 			{
 				int n = Math.Min(count, 16384);
@@ -117,17 +117,17 @@ namespace CloudStorage2
 		{
 			deflater.FlushBlock();
 			Drain();
-			A.FlushStream();
+			sink.FlushStream();
 		}
 
 		public override void VF()
 		{
 			if (closed) return;
-			if (!headerWritten) { Ud(); headerWritten = true; }
+			if (!headerWritten) { WriteHeader(); headerWritten = true; }
 			deflater.Finish();
 			Drain();
-			UF();
-			A.FinishStream();
+			WriteTrailer();
+			sink.FinishStream();
 			closed = true;
 		}
 

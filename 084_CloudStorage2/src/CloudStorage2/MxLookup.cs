@@ -84,7 +84,7 @@ namespace CloudStorage2
 				throw new CodecException(530, "Busy performing current action.");
 			}
 			
-			if (boi > 0) {
+			if (timeoutSeconds > 0) {
 				pendingId = transactionId;
 			}
 			xxlocalhost = "";
@@ -148,7 +148,7 @@ namespace CloudStorage2
 				await v(bytestream);
 				while(K() && pendingId!=0)
 				{
-					int remain = (int) (start + boi*bok - Clock.MonotonicMilliseconds());
+					int remain = (int) (start + timeoutSeconds*millisPerTimeoutUnit - Clock.MonotonicMilliseconds());
 					if(remain<=0)
 						throw new CodecException(201,"Timeout.");
 					await Lj(remain);

@@ -86,7 +86,7 @@ namespace CloudStorage2 {
         if (pendingStep > 0) {
           // The deadline is now plus pendingStep units of bok. A pendingStep of zero or less means
           // waiting with no timeout.
-          startTicks = Clock.MonotonicMilliseconds() + pendingStep * bok;
+          startTicks = Clock.MonotonicMilliseconds() + pendingStep * millisPerTimeoutUnit;
         }
 
         // The loop runs until the listener stops or the wait is cancelled.
@@ -154,7 +154,7 @@ namespace CloudStorage2 {
         connection.H(true);
 
         if (pendingStep > 0) {
-          startTicks = Clock.MonotonicMilliseconds() + pendingStep * bok;
+          startTicks = Clock.MonotonicMilliseconds() + pendingStep * millisPerTimeoutUnit;
         }
 
         while (connection.S() && !isCancelled) {

@@ -115,7 +115,7 @@ namespace CloudStorage2 {
         clientModifiedTime.Q();
         uploadExpiration.Q();
         authorization.Q();
-        if (base.c) {
+        if (base.OAuthResetData) {
           oauth.ConfigureSettings("https://login.microsoftonline.com/common/oauth2/v2.0/authorize", "https://login.microsoftonline.com/common/oauth2/v2.0/token", "");
         }
       }
@@ -247,10 +247,10 @@ namespace CloudStorage2 {
       }
       
       public string GetSyncRoot() {
-        return qsh.R();
+        return Range.R();
       }
       public void SetLocalCertName(string value) {
-        qsh.K(value);
+        Range.K(value);
       }
       
       public string GetNtlmV2Enabled() {
@@ -423,8 +423,8 @@ namespace CloudStorage2 {
           return groups.R();
         }
         if (entry.HasName("Range")) {
-          if (entry.IsQuery()) return qsh.R();
-          qsh.K(entry.Text());
+          if (entry.IsQuery()) return Range.R();
+          Range.K(entry.Text());
           return "";
         }
         if (entry.HasName("UserId")) {
@@ -464,7 +464,7 @@ namespace CloudStorage2 {
         a(uploadUrl.R(), 6, "", false);
         uploadUrl.Q();
         uploadExpiration.Q();
-        qsj = 0L;
+        StartByte = 0L;
       }
       
       public void AddQueryOption(string name, string value) {
@@ -614,7 +614,7 @@ namespace CloudStorage2 {
         l(url.R(), 1, "");
         // Results are kept across pages only when continuing a listing; a first page always starts
         // fresh.
-        if(!qsb || drivesPageUrl.C() == 0) {
+        if(!AccumulatePages || drivesPageUrl.C() == 0) {
           ClearChildItems();
         }
         ReadDrives();
@@ -937,7 +937,7 @@ namespace CloudStorage2 {
         try {
           this.BuildSelectedItemUrl("content", "", url);
           nq(true);
-          if(qsj > 0L || qsh.C() > 0) {
+          if(StartByte > 0L || Range.C() > 0) {
             rangeHeaders.K(GetOtherHeaders());
             if(rangeHeaders.C() > 0 && !rangeHeaders.ll("\r\n")) {
               rangeHeaders.y("\r\n");
@@ -1134,7 +1134,7 @@ namespace CloudStorage2 {
         l(url.R(), 1, "");
         // Results gather across pages only when more results are being read for the same mode; any
         // new listing clears the collection first.
-        if(!(qsb && lastListMode == mode) || !isContinuation) {
+        if(!(AccumulatePages && lastListMode == mode) || !isContinuation) {
           ClearResourceItems();
         }
         this.ReadResources();
@@ -1320,7 +1320,7 @@ namespace CloudStorage2 {
         // parse failure.
         if(dash > 0) {
           range.X(0, dash);
-          qsj = range.n();
+          StartByte = range.n();
         } else {
           throw new CryptoException(600, "Could not parse upload response.");
         }
@@ -1330,7 +1330,7 @@ namespace CloudStorage2 {
       /// Rename takes precedence over overwrite, and fail is the default when neither is set.
       /// </summary>
       private void UpdateConflictBehavior() {
-        conflictBehavior.K(renameIfExists ? "rename" : s ? "replace" : "fail");
+        conflictBehavior.K(renameIfExists ? "rename" : Overwrite ? "replace" : "fail");
       }
       
       /// <summary>
@@ -1411,7 +1411,7 @@ namespace CloudStorage2 {
       private void UploadFile(ProtectionSettings item, bool isNew) {
         // Resuming an upload with a non-zero offset requires the session URL kept from the earlier
         // attempt.
-        if(qsm && qsj > 0L && uploadUrl.C() == 0) {
+        if(UseResumableUpload && StartByte > 0L && uploadUrl.C() == 0) {
           throw new CryptoException(609, "ResumeURL must be set before attempting to resume an upload.");
         }
         
@@ -1425,9 +1425,9 @@ namespace CloudStorage2 {
         }
         // When content comes from a stream or buffer it is first written to a temporary file so
         // its size is known; the file is deleted in the finally block.
-        if((size > 0L || qsq != null) && u()) {
+        if((size > 0L || UploadStream != null) && u()) {
           nd(tempPath);
-          this.E(tempPath.R(), true, content, qsq);
+          this.E(tempPath.R(), true, content, UploadStream);
           usedTempFile = true;
           size = nH(tempPath.R());
         }
@@ -1454,11 +1454,11 @@ namespace CloudStorage2 {
           } else {
             // A new session is created unless a chunked upload is being resumed from a non-zero
             // offset with the existing URL.
-            if(!qsm || !(qsj > 0L)) {
+            if(!UseResumableUpload || !(StartByte > 0L)) {
               CreateUploadSession(item, isNew);
             }
             SetContentType("application/octet-stream");
-            if(qsm) {
+            if(UseResumableUpload) {
               // Redirects are turned off for chunked uploads and restored, along with the content
               // type and headers, in the finally block.
               SetFollowRedirects(0);
@@ -1573,11 +1573,11 @@ namespace CloudStorage2 {
       /// </summary>
       protected internal override void UploadChunk(ByteBuffer chunk, long total) {
         decodeQuery = absoluteUrl = omitAuthorization = true;
-        SetContentRange(qsj, qsj + chunk.f() - 1L, total);
+        SetContentRange(StartByte, StartByte + chunk.f() - 1L, total);
         OnData(uploadUrl.R(), 5, chunk.D(), chunk.f(), true);
         // The offset is set to the given total first, then replaced by the server's next expected
         // range when it answers 202 (upload still incomplete).
-        qsj = total;
+        StartByte = total;
         TextBuffer status = new TextBuffer();
         status.K(GetStatusLine());
         if(status.lA("202")) {

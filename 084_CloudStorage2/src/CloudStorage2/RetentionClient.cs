@@ -166,11 +166,11 @@ namespace CloudStorage2 {
       dy();
 
       TextBuilder3 url = new TextBuilder3();
-      f(hyo.t(), path, url);
+      f(bucketName.t(), path, url);
       // The empty "append" header marks this request as an append to the object.
       AddCustomHeader("append", "");
 
-      await C(url.t(), 5, hyx);
+      await C(url.t(), 5, objectData);
     }
 
 
@@ -179,7 +179,7 @@ namespace CloudStorage2 {
       dy();
 
       TextBuilder3 url = new TextBuilder3();
-      f(hyo.t(), path, url);
+      f(bucketName.t(), path, url);
       AddCustomHeader("compliance", "");
 
       await SendFileAsync(url.t(), 1, "");
@@ -265,7 +265,7 @@ namespace CloudStorage2 {
 
       TextBuilder3 url = new TextBuilder3();
       XmlElementWriter2 writer = new XmlElementWriter2();
-      f(hyo.t(), path, url);
+      f(bucketName.t(), path, url);
       AddCustomHeader("compliance", "");
 
       writer.SetEscapeNames(false);
@@ -309,7 +309,7 @@ namespace CloudStorage2 {
       dy();
 
       TextBuilder3 url = new TextBuilder3();
-      f(hyo.t(), path, url);
+      f(bucketName.t(), path, url);
       AddHeader2("Destination", destination);
       // X is the OverwriteOnRename flag; when it is set, every copy or rename sends Overwrite:
       // true.

@@ -137,7 +137,7 @@ namespace CloudStorage2
 			customPath.Q();
 			tempFilePath.Q();
 			authorization.Q();
-			if (base.c)
+			if (base.OAuthResetData)
 				oauth.ConfigureSettings("https://secure.sharefile.com/oauth/authorize", "", "");
 			itemIds.Clear();
 			emails.Clear();
@@ -387,9 +387,9 @@ namespace CloudStorage2
 		public void RefreshAuthentication()
 		{
 			oauth.AuthorizeRequest(true);
-			qsy.K(oauth.IsAbsoluteTimeout());
-			qsy.GR();
-			SetAuthorizationToken(qsy.R());
+			ExtraData.K(oauth.IsAbsoluteTimeout());
+			ExtraData.GR();
+			SetAuthorizationToken(ExtraData.R());
 		}
 
 		public string CopyItem(string id, string target)
@@ -971,7 +971,7 @@ namespace CloudStorage2
 
 		private string GetUploadMethod()
 		{
-			if (qsm)
+			if (UseResumableUpload)
 				return "streamed";
 			else
 				return "standard";
@@ -1294,7 +1294,7 @@ namespace CloudStorage2
 		{
 			// A resumable upload (qsm) that has already sent bytes (qsj above 0) is a resume. It
 			// reuses the existing temp file and does not request a new upload URI.
-			bool resuming = qsm && qsj > 0;
+			bool resuming = UseResumableUpload && StartByte > 0;
 			uploadFileSize = ni(transferData);
 			bool usedTempFile = false;
 			if (uploadFileSize > 0 && GetMaxRevisionResults())
@@ -1305,7 +1305,7 @@ namespace CloudStorage2
 					// then taken from that file so chunking and fileSize agree with what is
 					// actually sent.
 					nd(tempFilePath);
-					E(tempFilePath.R(), true, transferData, qsq);
+					E(tempFilePath.R(), true, transferData, UploadStream);
 				}
 				usedTempFile = true;
 				uploadFileSize = ListPermissions(tempFilePath.R());
@@ -1316,11 +1316,11 @@ namespace CloudStorage2
 			{
 				// Operation 7 is issued only when nothing has been sent yet. It returns the
 				// ChunkUri used by every chunk request.
-				if (qsj == 0)
+				if (StartByte == 0)
 				{
 					RunOperation(7);
 				}
-				if (qsm)
+				if (UseResumableUpload)
 				{
 					// The whole-file hash is computed once and kept across chunks. It is needed
 					// only on the final chunk's filehash parameter.
@@ -1339,7 +1339,7 @@ namespace CloudStorage2
 			{
 				// Non-resumable uploads close the transfer here, while resumable ones leave that
 				// state to the chunk machinery.
-				if (!qsm)
+				if (!UseResumableUpload)
 					yQ();
 				qst = false;
 			}
@@ -1362,8 +1362,8 @@ namespace CloudStorage2
 		{
 			// Chunk index comes from the byte offset. With qsf = 4 MB and an offset of 8 MB the
 			// index is 2. For a 10 MB total, 10 − 8 = 2 MB ≤ 4 MB, so that chunk is the last.
-			chunkIndex = (int) qsj / qsf;
-			if (totalSize - qsj <= qsf)
+			chunkIndex = (int) StartByte / FragmentSize;
+			if (totalSize - StartByte <= FragmentSize)
 			{
 				isLastChunk = true;
 			}
@@ -1372,7 +1372,7 @@ namespace CloudStorage2
 			RunOperation(8);
 			// The offset advances only after the chunk request succeeds, so a failure leaves qsj
 			// at the chunk to resend.
-			qsj += chunk.f();
+			StartByte += chunk.f();
 		}
 
 		/// <summary>
@@ -1515,11 +1515,11 @@ namespace CloudStorage2
 				{
 					url.y("/Items([ITEMID])/Upload");
 					AbortMultipartUpload("method", GetUploadMethod());
-					AbortMultipartUpload("canResume", qsm ? "true" : "false");
+					AbortMultipartUpload("canResume", UseResumableUpload ? "true" : "false");
 					AbortMultipartUpload("fileName", fileName.R());
 					K("fileSize", uploadFileSize);
 					AbortMultipartUpload("raw", "true");
-					AbortMultipartUpload("overwrite", base.s ? "true" : "false");
+					AbortMultipartUpload("overwrite", base.Overwrite ? "true" : "false");
 					break;
 				}
 				case 8:
@@ -1527,10 +1527,10 @@ namespace CloudStorage2
 					AbortMultipartUpload("fmt", "json");
 					// Resume parameters are sent only for resumable uploads. filehash is non-empty
 					// only on the last chunk.
-					if (qsm)
+					if (UseResumableUpload)
 					{
 						((IEngineOptions) this).E("index", chunkIndex);
-						K("byteOffset", qsj);
+						K("byteOffset", StartByte);
 						AbortMultipartUpload("hash", chunkHash.R());
 						AbortMultipartUpload("finish", isLastChunk ? "true" : "false");
 						Z("filehash", isLastChunk ? fileHash.R() : "");
@@ -2321,9 +2321,9 @@ namespace CloudStorage2
 			{
 				if (oauth.IsMonoRuntime())
 					oauth.AuthorizeRequest(false);
-				qsy.K(oauth.IsAbsoluteTimeout());
-				qsy.GR();
-				SetAuthorizationToken(qsy.R());
+				ExtraData.K(oauth.IsAbsoluteTimeout());
+				ExtraData.GR();
+				SetAuthorizationToken(ExtraData.R());
 			}
 			ClearResults(operation);
 			BuildUrl(operation, url);
@@ -2356,7 +2356,7 @@ namespace CloudStorage2
 				case 7:
 				{
 					ReadValue("/json/ChunkUri", chunkUri);
-					if (qsm)
+					if (UseResumableUpload)
 						ReadValue("/json/ChunkUri", resumeChunkUri);
 					break;
 				}
@@ -2425,8 +2425,8 @@ namespace CloudStorage2
 				}
 				case 28:
 				{
-					ReadValue("/json/FileSizeBytes", qsy);
-					downloadFileSize = qsy.n();
+					ReadValue("/json/FileSizeBytes", ExtraData);
+					downloadFileSize = ExtraData.n();
 					break;
 				}
 			}

@@ -117,8 +117,8 @@ if (entry.IsQuery()) return createPermission.R();
 createPermission.K(entry.Value());
 } else {
 if (entry.HasName("HomeDir") && entry.IsQuery()) {
-GetHomeDirectory(qsy);
-return qsy.R();
+GetHomeDirectory(ExtraData);
+return ExtraData.R();
 }
 if (entry.HasName("RecursiveDelete")) {
 if (entry.IsQuery()) return recursiveDelete ? "True" : "False";
@@ -192,15 +192,15 @@ if (sources.GetCount() == 0) throw new CryptoException(202, "Invalid SourceFileP
 TextBuffer url;
 for (int index = 0; index < sources.GetCount(); index++) {
 if (ComparePrefix("/", sources.GetText(index), 1) != 0) {
-qsy.K("/");
-qsy.y(sources.GetText(index));
-sources.InsertAt(index, qsy.R());
+ExtraData.K("/");
+ExtraData.y(sources.GetText(index));
+sources.InsertAt(index, ExtraData.R());
 }
 }
-u(sources, ",", qsy);
+u(sources, ",", ExtraData);
 url = new TextBuffer();
 BuildPath("CONCAT", target.R(), url);
-AbortMultipartUpload("sources", qsy.R());
+AbortMultipartUpload("sources", ExtraData.R());
 l(url.R(), 2, "");
 }
 public void SetSslServerCaCerts(string path) {
@@ -212,13 +212,13 @@ ParseFileStatuses(path);
 }
 public string CreateDirectory(string path) {
 Z(path, "NewDirPath must be specified when calling this method.", true);
-NormalizePath(path, qsy);
+NormalizePath(path, ExtraData);
 TextBuffer url = new TextBuffer();
-BuildPath("MKDIRS", qsy.R(), url);
+BuildPath("MKDIRS", ExtraData.R(), url);
 Z("permission", createPermission.R());
 l(url.R(), 5, "");
 CheckBooleanResult();
-return qsy.R();
+return ExtraData.R();
 }
 public void RenamePath(string fromPath, string toPath) {
 Z(fromPath, "FromPath must be specified when calling this method.", true);
@@ -281,9 +281,9 @@ return UpdateIdleMark();
 }
 public string ConnectVia(string path) {
 Z(path, "NewFilePath must be specified when calling this method.", true);
-NormalizePath(path, qsy);
-UploadFile(qsy.R(), false, true);
-return qsy.R();
+NormalizePath(path, ExtraData);
+UploadFile(ExtraData.R(), false, true);
+return ExtraData.R();
 }
 private void BuildPath(string op, string path, TextBuffer url) {
 TextBuffer encoded = new TextBuffer();
@@ -311,8 +311,8 @@ try {
 TextBuffer url = new TextBuffer();
 BuildPath("OPEN", path, url);
 nq(true);
-if (qsj > 0L) {
-K("offset", qsj);
+if (StartByte > 0L) {
+K("offset", StartByte);
 }
 if (readLength > -1L) {
 K("length", readLength);
@@ -470,7 +470,7 @@ if (CompareOrdinal(op, "CREATE") == 0) method = 5;
 else if (CompareOrdinal(op, "OPEN") == 0) method = 1;
 BuildPath(op, path, location);
 if (CompareOrdinal(op, "CREATE") == 0) {
-AbortMultipartUpload("overwrite", s ? "true" : "false");
+AbortMultipartUpload("overwrite", Overwrite ? "true" : "false");
 Z("permission", createPermission.R());
 }
 AbortMultipartUpload("noredirect", "true");
@@ -482,9 +482,9 @@ this.yh();
 TextBuffer localFile = new TextBuffer();
 bool created = false;
 long size = ni(buffer);
-if (useLocalFile && (size > 0L || qsq != null) && GetMaxRevisionResults()) {
+if (useLocalFile && (size > 0L || UploadStream != null) && GetMaxRevisionResults()) {
 nd(localFile);
-this.E(localFile.R(), true, buffer, qsq);
+this.E(localFile.R(), true, buffer, UploadStream);
 created = true;
 size = ListPermissions(localFile.R());
 }

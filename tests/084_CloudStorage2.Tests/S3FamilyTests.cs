@@ -104,31 +104,31 @@ namespace CloudStorage2.Tests
                 engine.o("S3RVER");
                 engine.op("S3RVER");
                 engine.f("photos");
-                await engine.nL();
+                await engine.CreateBucketAsync();
                 engine.l(Encoding.UTF8.GetBytes("first file"));
-                await engine.oG("a.txt");
+                await engine.CreateObjectAsync("a.txt");
                 engine.l(Encoding.UTF8.GetBytes("second, longer file"));
-                await engine.oG("b.txt");
-                await engine.yy();
+                await engine.CreateObjectAsync("b.txt");
+                await engine.ListObjects();
                 Assert.Equal(new[] { "a.txt:10", "b.txt:19" }, events.Objects);
                 engine.l(new byte[0]);
-                await engine.oS("b.txt");
+                await engine.GetObjectAsync("b.txt");
                 Assert.Equal("second, longer file", Encoding.UTF8.GetString(engine.E()));
 
-                await engine.S("a.txt", "photos", "c.txt");
-                await engine.ol("a.txt");
+                await engine.CopyObjectAsync("a.txt", "photos", "c.txt");
+                await engine.DeleteObjectAsync("a.txt");
                 events.Objects.Clear();
-                await engine.yy();
+                await engine.ListObjects();
                 Assert.Equal(new[] { "b.txt:19", "c.txt:10" }, events.Objects);
 
-                string uploadId = await engine.oA("big.bin");
+                string uploadId = await engine.StartMultipartUploadAsync("big.bin");
                 engine.l(Part());
-                await engine.D("big.bin", 1, uploadId);
+                await engine.UploadPartAsync("big.bin", 1, uploadId);
                 engine.l(Encoding.UTF8.GetBytes("tail"));
-                await engine.D("big.bin", 2, uploadId);
-                await engine.l("big.bin", uploadId);
+                await engine.UploadPartAsync("big.bin", 2, uploadId);
+                await engine.CompleteMultipartUploadAsync("big.bin", uploadId);
                 engine.l(new byte[0]);
-                await engine.oS("big.bin");
+                await engine.GetObjectAsync("big.bin");
                 Assert.Equal(Part().Length + 4, engine.E().Length);
             }
         }

@@ -158,12 +158,12 @@ namespace CloudStorage2.Tests
                 engine.SetAccessKey("S3RVER");
                 engine.SetSecretKey("S3RVER");
                 engine.SetBucket("photos");
-                await Task.Run(() => engine.nL());
+                await Task.Run(() => engine.CreateBucketAsync());
                 engine.SetObjectData(Encoding.UTF8.GetBytes("first file"));
                 await Task.Run(() => engine.CreateObject("a.txt"));
                 engine.SetObjectData(Encoding.UTF8.GetBytes("second, longer file"));
                 await Task.Run(() => engine.CreateObject("b.txt"));
-                await engine.yy();
+                await engine.ListObjects();
                 Assert.Equal(new[] { "a.txt:10", "b.txt:19" }, events.Objects);
 
                 engine.SetObjectData(new byte[0]);
@@ -173,16 +173,16 @@ namespace CloudStorage2.Tests
                 await Task.Run(() => engine.CopyObject("a.txt", "photos", "c.txt"));
                 await Task.Run(() => engine.DeleteObject("a.txt"));
                 events.Objects.Clear();
-                await engine.yy();
+                await engine.ListObjects();
                 Assert.Equal(new[] { "b.txt:19", "c.txt:10" }, events.Objects);
 
-                string uploadId = await engine.oA("big.bin");
+                string uploadId = await engine.StartMultipartUploadAsync("big.bin");
                 byte[] part = new byte[5 * 1024 * 1024];
                 new Random(1).NextBytes(part);
                 engine.SetObjectData(part);
-                await engine.D("big.bin", 1, uploadId);
+                await engine.UploadPartAsync("big.bin", 1, uploadId);
                 engine.SetObjectData(Encoding.UTF8.GetBytes("tail"));
-                await engine.D("big.bin", 2, uploadId);
+                await engine.UploadPartAsync("big.bin", 2, uploadId);
                 await Task.Run(() => engine.CompleteMultipartUpload("big.bin", uploadId));
                 engine.SetObjectData(new byte[0]);
                 await Task.Run(() => engine.GetObject("big.bin"));
@@ -200,7 +200,7 @@ namespace CloudStorage2.Tests
                 engine.SetAccessKey("WRONG");
                 engine.SetSecretKey("S3RVER");
                 engine.SetBucket("photos");
-                CodecException error = await Assert.ThrowsAsync<CodecException>(() => engine.nL());
+                CodecException error = await Assert.ThrowsAsync<CodecException>(() => engine.CreateBucketAsync());
                 Assert.Contains("InvalidAccessKeyId", error.Message);
             }
         }

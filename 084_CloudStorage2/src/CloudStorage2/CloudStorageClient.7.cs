@@ -33,12 +33,12 @@ namespace CloudStorage2
                         {
                             // The listing has to be fetched before the loop, because G() is read
                             // on each pass to get the count and each key.
-                            await SettingsHandler.yy();
+                            await SettingsHandler.ListObjects();
                             for (int i = 0; i < SettingsHandler.G().Count; i++)
                             {
-                                await SettingsHandler.ol(((StorageObject)SettingsHandler.G()[i]).GetKey());
+                                await SettingsHandler.DeleteObjectAsync(((StorageObject)SettingsHandler.G()[i]).GetKey());
                             }
-                            await SettingsHandler.nR();
+                            await SettingsHandler.DeleteBucketAsync();
                         }
                         else
                         {
@@ -48,7 +48,7 @@ namespace CloudStorage2
                             {
                                 folder.W("/");
                             }
-                            await SettingsHandler.ol(folder.t());
+                            await SettingsHandler.DeleteObjectAsync(folder.t());
                         }
 
                         break;
@@ -78,7 +78,7 @@ namespace CloudStorage2
                         // emptying it first.
                         if (folder.W() == 0)
                         {
-                            await ProviderTrashHandler.nR();
+                            await ProviderTrashHandler.DeleteBucketAsync();
                         }
                         else
                         {
@@ -86,7 +86,7 @@ namespace CloudStorage2
                             {
                                 folder.W("/");
                             }
-                            await ProviderTrashHandler.ol(folder.t());
+                            await ProviderTrashHandler.DeleteObjectAsync(folder.t());
                         }
 
                         break;
@@ -100,12 +100,12 @@ namespace CloudStorage2
                         RecursiveListHandler.f(bucket.t());
                         if (folder.W() == 0)
                         {
-                            await RecursiveListHandler.yy();
+                            await RecursiveListHandler.ListObjects();
                             for (int j = 0; j < RecursiveListHandler.G().Count; j++)
                             {
-                                await RecursiveListHandler.ol(((StorageObject)RecursiveListHandler.G()[j]).GetKey());
+                                await RecursiveListHandler.DeleteObjectAsync(((StorageObject)RecursiveListHandler.G()[j]).GetKey());
                             }
-                            await RecursiveListHandler.nR();
+                            await RecursiveListHandler.DeleteBucketAsync();
                         }
                         else
                         {
@@ -113,7 +113,7 @@ namespace CloudStorage2
                             {
                                 folder.W("/");
                             }
-                            await RecursiveListHandler.ol(folder.t());
+                            await RecursiveListHandler.DeleteObjectAsync(folder.t());
                         }
 
                         break;

@@ -105,7 +105,7 @@ internal class CloudTransferSession : ListingState<TextRecord2, StorageObject, B
     }
   }
 
-  protected internal async override Task F(string s, int offset, byte[] b, int n, bool iffMore) {
+  protected internal async override Task SendSignedRequestAsync(string s, int offset, byte[] b, int n, bool iffMore) {
     // A token is set up only when parameters holds nothing, so a value set through pz is never
     // overwritten here.
     if (client.GetStatusKind() && parameters.W() == 0) {
@@ -113,7 +113,7 @@ internal class CloudTransferSession : ListingState<TextRecord2, StorageObject, B
       // The grant is handed to the base before any data is sent, so the request carries it.
       base.pz(client.GrantType());
     }
-    await base.F(s, offset, b, n, iffMore);
+    await base.SendSignedRequestAsync(s, offset, b, n, iffMore);
   }
 
   public override void FireFragmentComplete(int p_iID, int p_iIndex, bool[] p_bCompleted) {

@@ -21,7 +21,7 @@ namespace CloudStorage2{
             bool found;
             
             try{
-                await oX(path);
+                await GetObjectInfoAsync(path);
                 found = true;
             }
             catch (CodecException){
@@ -46,7 +46,7 @@ namespace CloudStorage2{
             TextBuilder3 key = new TextBuilder3();
             TransferEngine.SplitPath(remotePath, bucket, key, true);
             SetBucket(bucket);
-            await ol(key.t());
+            await DeleteObjectAsync(key.t());
         }
         
         public async Task CreateFile(string remotePath){
@@ -54,7 +54,7 @@ namespace CloudStorage2{
             TextBuilder3 key = new TextBuilder3();
             TransferEngine.SplitPath(remotePath, bucket, key, true);
             SetBucket(bucket);
-            await oS(key.t());
+            await GetObjectAsync(key.t());
         }
         
         public async Task DeleteDirectory(string remotePath, bool recursive){
@@ -63,7 +63,7 @@ namespace CloudStorage2{
             TransferEngine.SplitPath(remotePath, bucket, prefix, true);
             // With no bucket in the path, nothing is selected and the call returns at once.
             if(bucket.W() == 0){
-                await yA();
+                await ListBucketsAsync();
                 return;
             }
             
@@ -82,7 +82,7 @@ namespace CloudStorage2{
             try{
                 // Runs at least once and repeats while R() still has characters.
                 do{
-                    await yy();
+                    await ListObjects();
                 } while(GetCharCount(R()) > 0);
             }
             finally{
@@ -100,12 +100,12 @@ namespace CloudStorage2{
             SetBucket(bucket);
             
             if(prefix.W() == 0){
-                await nL();
+                await CreateBucketAsync();
                 return;
             }
 
             if(!prefix.P("/")) prefix.W("/");
-            await oG(prefix.t());
+            await CreateObjectAsync(prefix.t());
         }
         
         public async Task DeleteFiles(string remotePath){
@@ -117,15 +117,15 @@ namespace CloudStorage2{
             // With no prefix, each listed item's key is handled one by one in list order.
             if(prefix.W() == 0){
                 do{
-                    await yy();
-                    for(int index = 0; index < gV().Count; index++) await ol(((StorageObject) gV()[index]).GetKey());
+                    await ListObjects();
+                    for(int index = 0; index < gV().Count; index++) await DeleteObjectAsync(((StorageObject) gV()[index]).GetKey());
                 } while(GetCharCount(R()) > 0);
-                await nR();
+                await DeleteBucketAsync();
                 return;
             }
             
             if(!prefix.P("/")) prefix.W("/");
-            await ol(prefix.t());
+            await DeleteObjectAsync(prefix.t());
         }
 
         /// <summary>
@@ -146,7 +146,7 @@ namespace CloudStorage2{
                 bool found = await Exists(key.t());
                 if(found) throw new CodecException(608, "Item with the same name already exists.");
             }
-            await oG(key.t());
+            await CreateObjectAsync(key.t());
         }
 
         public async Task CopyFile(string sourcePath, string destinationPath){
@@ -160,7 +160,7 @@ namespace CloudStorage2{
             TransferEngine.SplitPath(destinationPath, destinationBucket, destinationKey, true);
             SetBucket(destinationBucket);
             SetBucket(sourceBucket);
-            await S(sourceKey.t(), destinationBucket.t(), destinationKey.t());
+            await CopyObjectAsync(sourceKey.t(), destinationBucket.t(), destinationKey.t());
         }
     }
 }

@@ -32,7 +32,7 @@ namespace CloudStorage2
             // any other exception propagates to the caller.
             try
             {
-                await oX(Path);
+                await GetObjectInfoAsync(Path);
                 return true;
             }
             catch (CodecException)
@@ -58,7 +58,7 @@ namespace CloudStorage2
             TextBuilder3 remoteFile = new TextBuilder3();
             TransferEngine.SplitPath(RemotePath, bucketFile, remoteFile, true);
             ProcessRemotePath(bucketFile);
-            await ol(remoteFile.t());
+            await DeleteObjectAsync(remoteFile.t());
         }
 
         public async Task RemoveDirectoryAsync(string RemotePath)
@@ -67,7 +67,7 @@ namespace CloudStorage2
             TextBuilder3 remoteFile = new TextBuilder3();
             TransferEngine.SplitPath(RemotePath, bucketFile, remoteFile, true);
             ProcessRemotePath(bucketFile);
-            await oS(remoteFile.t());
+            await GetObjectAsync(remoteFile.t());
         }
 
         public async Task CreateDirectoryTreeAsync(string RemotePath, bool Recursive)
@@ -79,7 +79,7 @@ namespace CloudStorage2
             // a bucket.
             if (bucketFile.W() == 0)
             {
-                await yA();
+                await ListBucketsAsync();
                 return;
             }
 
@@ -104,7 +104,7 @@ namespace CloudStorage2
                 // value remains.
                 do
                 {
-                    await yy();
+                    await ListObjects();
                 } while (((CryptoProviderBase)this).GetCharCount(R()) > 0);
             }
             finally
@@ -127,12 +127,12 @@ namespace CloudStorage2
             // An empty key part addresses the bucket itself rather than a folder inside it.
             if (remoteFile.W() == 0)
             {
-                await nL();
+                await CreateBucketAsync();
             }
             else
             {
                 if (!remoteFile.P("/")) remoteFile.W("/");
-                await oG(remoteFile.t());
+                await CreateObjectAsync(remoteFile.t());
             }
         }
 
@@ -146,20 +146,20 @@ namespace CloudStorage2
             {
                 do
                 {
-                    await yy();
+                    await ListObjects();
                     // The count is re-read on each pass, so the loop follows the list as it stands
                     // during removal.
                     for (int i = 0; i < gV().Count; ++i)
                     {
-                        await ol(((StorageObject)gV()[i]).GetKey());
+                        await DeleteObjectAsync(((StorageObject)gV()[i]).GetKey());
                     }
                 } while (((CryptoProviderBase)this).GetCharCount(R()) > 0);
-                await nR();
+                await DeleteBucketAsync();
             }
             else
             {
                 if (!remoteFile.P("/")) remoteFile.W("/");
-                await ol(remoteFile.t());
+                await DeleteObjectAsync(remoteFile.t());
             }
         }
 
@@ -183,7 +183,7 @@ namespace CloudStorage2
             if (exists)
                 throw new CodecException(608, "Item with the same name already exists.");
 
-            await oG(remoteFile.t());
+            await CreateObjectAsync(remoteFile.t());
         }
 
         public async Task MoveFileAsync(string RemotePath, string Bucket)
@@ -200,7 +200,7 @@ namespace CloudStorage2
             ProcessRemotePath(newBucketFile);
             ProcessRemotePath(bucketFile);
 
-            await S(remoteFile.t(), newBucketFile.t(), newRemoteFile.t());
+            await CopyObjectAsync(remoteFile.t(), newBucketFile.t(), newRemoteFile.t());
         }
     }
 }

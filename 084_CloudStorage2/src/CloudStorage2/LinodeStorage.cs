@@ -21,7 +21,7 @@ namespace CloudStorage2 {
 		/// </summary>
 		private async Task < bool > DirectoryExists ( string path ) {
 			try {
-				await oX ( path );
+				await GetObjectInfoAsync ( path );
 				return true;
 			}
 			catch ( CodecException ) {
@@ -42,14 +42,14 @@ namespace CloudStorage2 {
 			TextBuilder3 source = new TextBuilder3 (); TextBuilder3 destination = new TextBuilder3 ();
 			TransferEngine . SplitPath ( path , source , destination , true );
 			SetContainer ( source );
-			await ol ( destination . t () );
+			await DeleteObjectAsync ( destination . t () );
 		}
 		
 		public async Task RemoveFolder ( string path ) {
 			TextBuilder3 source = new TextBuilder3 (); TextBuilder3 target = new TextBuilder3 ();
 			TransferEngine . SplitPath ( path , source , target , true );
 			SetContainer ( source );
-			await oS ( target . t () );
+			await GetObjectAsync ( target . t () );
 		}
 
 		public async Task OpenFolder ( string path , bool recursive ) {
@@ -59,7 +59,7 @@ namespace CloudStorage2 {
 			// With no container part, the listing falls back to yA and the folder and recursion
 			// settings are left untouched.
 			if ( local . W () == 0 ) {
-				await yA ();
+				await ListBucketsAsync ();
 				return;
 			}
 			
@@ -79,7 +79,7 @@ namespace CloudStorage2 {
 			// delimiter, prefix, marker and flag so the next listing starts fresh.
 			try {
 				do {
-					await yy ();
+					await ListObjects ();
 				} while ( ( ( CryptoProviderBase ) this ) . GetCharCount ( R () ) > 0 );
 			}
 			finally {
@@ -97,12 +97,12 @@ namespace CloudStorage2 {
 			SetContainer ( source );
 			// A path naming only a container deletes the container itself through nL.
 			if ( target . W () == 0 ) {
-				await nL ();
+				await CreateBucketAsync ();
 				return;
 			}
 			
 			if ( ! target . P ( "/" ) ) target . W ( "/" );
-			await oG ( target . t () );
+			await CreateObjectAsync ( target . t () );
 		}
 
 		public async Task DeleteFolderTree ( string path ) {
@@ -114,21 +114,21 @@ namespace CloudStorage2 {
 			if ( target . W () == 0 ) {
 				try {
 					do {
-						await yy ();
+						await ListObjects ();
 						for ( int index = 0 ; index < GetObjects () . Count ; index ++ ) {
-							await ol ( ( ( StorageObject ) GetObjects () [ index ] ) . GetKey () );
+							await DeleteObjectAsync ( ( ( StorageObject ) GetObjects () [ index ] ) . GetKey () );
 						}
 					} while ( ( ( CryptoProviderBase ) this ) . GetCharCount ( R () ) > 0 );
 				}
 				finally {
 					X ( "" );
 				}
-				await nR ();
+				await DeleteBucketAsync ();
 				return;
 			}
 			
 			if ( ! target . P ( "/" ) ) target . W ( "/" );
-			await ol ( target . t () );
+			await DeleteObjectAsync ( target . t () );
 		}
 		
 		public void RenameFile ( string source , string destination ) {
@@ -144,7 +144,7 @@ namespace CloudStorage2 {
 			bool conflict = !overwrite;
 			if ( conflict ) conflict = await DirectoryExists ( target . t () );
 			if ( conflict ) throw new CodecException ( 608 , "Item with the same name already exists." );
-			await oG ( target . t () );
+			await CreateObjectAsync ( target . t () );
 		}
 		
 		public async Task CopyFile ( string sourcePath , string targetPath ) {
@@ -155,7 +155,7 @@ namespace CloudStorage2 {
 			// current container when the copy runs.
 			SetContainer ( targetContainer );
 			SetContainer ( sourceContainer );
-			await S ( sourceKey . t () , targetContainer . t () , targetKey . t () );
+			await CopyObjectAsync ( sourceKey . t () , targetContainer . t () , targetKey . t () );
 		}
 	}
 }

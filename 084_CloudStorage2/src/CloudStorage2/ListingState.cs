@@ -245,7 +245,7 @@ internal abstract class ListingState<TBucket, TObject, TPart> : XmlNavigatorBase
 	/// <summary>
 	/// Refuses an operation on the bucket while no bucket is selected.
 	/// </summary>
-	protected internal void dy()
+	protected internal void RequireBucket()
 	{
 		if (bucketName.W() == 0) throw new CodecException(604, "Bucket must be specified.");
 	}
@@ -273,7 +273,7 @@ internal abstract class ListingState<TBucket, TObject, TPart> : XmlNavigatorBase
 	/// <summary>
 	/// Path-style address of a bucket ("" for the service) and an object key in it.
 	/// </summary>
-	protected internal void f(string bucket, string key, TextBuilder3 address)
+	protected internal void BuildObjectAddress(string bucket, string key, TextBuilder3 address)
 	{
 		address.y(GetBaseUrl());
 		if (bucket.Length > 0 && useVirtualHosting) {
@@ -295,14 +295,14 @@ internal abstract class ListingState<TBucket, TObject, TPart> : XmlNavigatorBase
 
 	protected internal override async Task UploadFragment(string path, int action, byte[] data, int length, bool readResponse)
 	{
-		await F(path, action, data, length, readResponse);
+		await SendSignedRequestAsync(path, action, data, length, readResponse);
 	}
 
 	/// <summary>
 	/// Sends one request: the query parameters are the custom headers, the request headers
 	/// are signed (or the OAuth authorization is sent), and the body is data[0..length).
 	/// </summary>
-	protected internal virtual async Task F(string path, int action, byte[] data, int length, bool readResponse)
+	protected internal virtual async Task SendSignedRequestAsync(string path, int action, byte[] data, int length, bool readResponse)
 	{
 		if (data == null) data = new byte[0];
 		if (length < 0) length = data.Length;
@@ -392,7 +392,7 @@ internal abstract class ListingState<TBucket, TObject, TPart> : XmlNavigatorBase
 	/// <summary>
 	/// Sends a request whose body is the given data.
 	/// </summary>
-	protected internal async Task C(string address, int action, ByteBuffer4 data)
+	protected internal async Task SendBodyAsync(string address, int action, ByteBuffer4 data)
 	{
 		byte[] body = data == null ? new byte[0] : data.b();
 		await UploadFragment(address, action, body, body.Length, true);
@@ -458,10 +458,10 @@ internal abstract class ListingState<TBucket, TObject, TPart> : XmlNavigatorBase
 	/// <summary>
 	/// Lists the buckets of the account.
 	/// </summary>
-	public async Task yA()
+	public async Task ListBucketsAsync()
 	{
 		TextBuilder3 address = new TextBuilder3();
-		f("", "", address);
+		BuildObjectAddress("", "", address);
 		if (googleProjectId.W() > 0) AddHeader2("x-goog-project-id", googleProjectId.t());
 		GetFragments().Clear();
 		await SendFileAsync(address.t(), 1, "");
@@ -483,17 +483,17 @@ internal abstract class ListingState<TBucket, TObject, TPart> : XmlNavigatorBase
 			OnBucketList(name, created, ownerId, ownerName);
 		}
 	}
-	public async Task ListContainersAsync() { await yA(); }
+	public async Task ListContainersAsync() { await ListBucketsAsync(); }
 
 	/// <summary>
 	/// Lists one page of the bucket's objects under the prefix and delimiter, from the marker;
 	/// afterwards the marker holds where the next page starts, or is empty after the last page.
 	/// </summary>
-	public async Task yy()
+	public async Task ListObjects()
 	{
-		dy();
+		RequireBucket();
 		TextBuilder3 address = new TextBuilder3();
-		f(bucketName.t(), "", address);
+		BuildObjectAddress(bucketName.t(), "", address);
 		if (delimiter.W() > 0) AddCustomHeader("delimiter", delimiter.t());
 		if (marker.W() > 0) AddCustomHeader("marker", marker.t());
 		if (prefix.W() > 0) AddCustomHeader("prefix", prefix.t());
@@ -534,30 +534,30 @@ internal abstract class ListingState<TBucket, TObject, TPart> : XmlNavigatorBase
 			marker.y(next.Length > 0 ? next : lastKey);
 		}
 	}
-	public async Task ListObjectsAsync() { await yy(); }
+	public async Task ListObjectsAsync() { await ListObjects(); }
 
 	/// <summary>
 	/// Creates the bucket; outside the default region of the first provider the region goes
 	/// into the body.
 	/// </summary>
-	public async Task nL()
+	public async Task CreateBucketAsync()
 	{
-		dy();
+		RequireBucket();
 		TextBuilder3 address = new TextBuilder3();
-		f(bucketName.t(), "", address);
+		BuildObjectAddress(bucketName.t(), "", address);
 		string body = "";
 		if (serviceProvider == 0 && region.t() != "us-east-1")
 			body = "<CreateBucketConfiguration><LocationConstraint>" + region.t() + "</LocationConstraint></CreateBucketConfiguration>";
 		if (googleProjectId.W() > 0) AddHeader2("x-goog-project-id", googleProjectId.t());
 		await SendFileAsync(address.t(), 5, body);
 	}
-	public async Task CreateContainerAsync() { await nL(); }
+	public async Task CreateContainerAsync() { await CreateBucketAsync(); }
 
-	public async Task nR()
+	public async Task DeleteBucketAsync()
 	{
-		dy();
+		RequireBucket();
 		TextBuilder3 address = new TextBuilder3();
-		f(bucketName.t(), "", address);
+		BuildObjectAddress(bucketName.t(), "", address);
 		await SendFileAsync(address.t(), 6, "");
 	}
 
@@ -565,11 +565,11 @@ internal abstract class ListingState<TBucket, TObject, TPart> : XmlNavigatorBase
 	/// Creates (uploads) the object: from the object data when set, else from the local file,
 	/// else empty (a folder marker such as "docs/").
 	/// </summary>
-	public async Task oG(string key)
+	public async Task CreateObjectAsync(string key)
 	{
-		dy();
+		RequireBucket();
 		TextBuilder3 address = new TextBuilder3();
-		f(bucketName.t(), key, address);
+		BuildObjectAddress(bucketName.t(), key, address);
 		byte[] body = objectData.W() > 0 ? objectData.b() : ReadStream(UploadStream);
 		string file = GetLocalFilePath();
 		if (body.Length == 0 && file.Length > 0 && !key.EndsWith("/", StringComparison.Ordinal)) {
@@ -588,16 +588,16 @@ internal abstract class ListingState<TBucket, TObject, TPart> : XmlNavigatorBase
 		}
 		await UploadFragment(address.t(), 5, body, body.Length, true);
 	}
-	public async Task CreateFolderAsync(string key) { await oG(key); }
+	public async Task CreateFolderAsync(string key) { await CreateObjectAsync(key); }
 
 	/// <summary>
 	/// Joins the objects of the objects list, in list order, into one object of that name.
 	/// </summary>
-	public async Task oc(string composedObjectName)
+	public async Task ComposeObjectAsync(string composedObjectName)
 	{
-		dy();
+		RequireBucket();
 		TextBuilder3 address = new TextBuilder3();
-		f(bucketName.t(), composedObjectName, address);
+		BuildObjectAddress(bucketName.t(), composedObjectName, address);
 		System.Text.StringBuilder body = new System.Text.StringBuilder("<ComposeRequest>");
 		for (int index = 0; index < G().Count; index++) {
 			StorageObject item = G()[index] as StorageObject;
@@ -611,23 +611,23 @@ internal abstract class ListingState<TBucket, TObject, TPart> : XmlNavigatorBase
 	/// <summary>
 	/// Gets the object's torrent file, where the object itself would go.
 	/// </summary>
-	public async Task ot(string key)
+	public async Task GetObjectTorrentAsync(string key)
 	{
 		AddCustomHeader("torrent", "");
-		await oS(key);
+		await GetObjectAsync(key);
 	}
 
 	/// <summary>
 	/// Gets the object: into the local file when one is set (refused when it exists and
 	/// Overwrite is off), else into the object data.
 	/// </summary>
-	public async Task oS(string key)
+	public async Task GetObjectAsync(string key)
 	{
-		dy();
+		RequireBucket();
 		string file = GetLocalFilePath();
 		if (file.Length > 0) ValidateOverwrite();
 		TextBuilder3 address = new TextBuilder3();
-		f(bucketName.t(), key, address);
+		BuildObjectAddress(bucketName.t(), key, address);
 		objectData.E();
 		if (Range.W() > 0) AddHeader2("Range", "bytes=" + Range.t());
 		if (versionId.W() > 0) AddCustomHeader("versionId", versionId.t());
@@ -645,16 +645,16 @@ internal abstract class ListingState<TBucket, TObject, TPart> : XmlNavigatorBase
 			objectData.W(data);
 		}
 	}
-	public async Task DownloadObjectAsync(string key) { await oS(key); }
+	public async Task DownloadObjectAsync(string key) { await GetObjectAsync(key); }
 
 	/// <summary>
 	/// Reads the object's information (HEAD); a missing object fails with the request's error.
 	/// </summary>
-	public async Task oX(string key)
+	public async Task GetObjectInfoAsync(string key)
 	{
-		dy();
+		RequireBucket();
 		TextBuilder3 address = new TextBuilder3();
-		f(bucketName.t(), key, address);
+		BuildObjectAddress(bucketName.t(), key, address);
 		if (versionId.W() > 0) AddCustomHeader("versionId", versionId.t());
 		await SendDataAsync(address.t(), 3, "", false);
 		objectInfo.Reset();
@@ -670,11 +670,11 @@ internal abstract class ListingState<TBucket, TObject, TPart> : XmlNavigatorBase
 		}
 	}
 
-	public async Task ol(string key)
+	public async Task DeleteObjectAsync(string key)
 	{
-		dy();
+		RequireBucket();
 		TextBuilder3 address = new TextBuilder3();
-		f(bucketName.t(), key, address);
+		BuildObjectAddress(bucketName.t(), key, address);
 		if (versionId.W() > 0) AddCustomHeader("versionId", versionId.t());
 		await SendFileAsync(address.t(), 6, "");
 	}
@@ -682,11 +682,11 @@ internal abstract class ListingState<TBucket, TObject, TPart> : XmlNavigatorBase
 	/// <summary>
 	/// Copies an object of the selected bucket to another bucket and key.
 	/// </summary>
-	public async Task S(string key, string targetBucket, string targetKey)
+	public async Task CopyObjectAsync(string key, string targetBucket, string targetKey)
 	{
-		dy();
+		RequireBucket();
 		TextBuilder3 address = new TextBuilder3();
-		f(targetBucket, targetKey, address);
+		BuildObjectAddress(targetBucket, targetKey, address);
 		AddHeader2("x-amz-copy-source", CopySource(key));
 		AddAclHeader();
 		await SendFileAsync(address.t(), 5, "");
@@ -697,8 +697,8 @@ internal abstract class ListingState<TBucket, TObject, TPart> : XmlNavigatorBase
 	/// </summary>
 	public async Task RenameAsync(string key, string targetBucket, string targetKey)
 	{
-		await S(key, targetBucket, targetKey);
-		await ol(key);
+		await CopyObjectAsync(key, targetBucket, targetKey);
+		await DeleteObjectAsync(key);
 	}
 
 	private string CopySource(string key)
@@ -743,23 +743,23 @@ internal abstract class ListingState<TBucket, TObject, TPart> : XmlNavigatorBase
 	}
 
 	// ---- versioning, location, ACLs ----
-	public async Task nw() { await SetVersioning("Enabled"); }
-	public async Task nE() { await SetVersioning("Suspended"); }
+	public async Task EnableVersioningAsync() { await SetVersioning("Enabled"); }
+	public async Task DisableVersioningAsync() { await SetVersioning("Suspended"); }
 
 	private async Task SetVersioning(string status)
 	{
-		dy();
+		RequireBucket();
 		TextBuilder3 address = new TextBuilder3();
-		f(bucketName.t(), "", address);
+		BuildObjectAddress(bucketName.t(), "", address);
 		AddCustomHeader("versioning", "");
 		await SendFileAsync(address.t(), 5, "<VersioningConfiguration><Status>" + status + "</Status></VersioningConfiguration>");
 	}
 
-	public async Task<bool> nG()
+	public async Task<bool> CheckVersioningEnabledAsync()
 	{
-		dy();
+		RequireBucket();
 		TextBuilder3 address = new TextBuilder3();
-		f(bucketName.t(), "", address);
+		BuildObjectAddress(bucketName.t(), "", address);
 		AddCustomHeader("versioning", "");
 		XmlDocument document = await SendForXml(address.t(), 1, "");
 		return document != null && ReadText(document.DocumentElement, "Status") == "Enabled";
@@ -768,11 +768,11 @@ internal abstract class ListingState<TBucket, TObject, TPart> : XmlNavigatorBase
 	/// <summary>
 	/// Whether the bucket exists: a reply of 404 means it does not.
 	/// </summary>
-	public async Task<bool> nO()
+	public async Task<bool> BucketExistsAsync()
 	{
-		dy();
+		RequireBucket();
 		TextBuilder3 address = new TextBuilder3();
-		f(bucketName.t(), "", address);
+		BuildObjectAddress(bucketName.t(), "", address);
 		try {
 			await SendDataAsync(address.t(), 3, "", false);
 			return true;
@@ -782,31 +782,31 @@ internal abstract class ListingState<TBucket, TObject, TPart> : XmlNavigatorBase
 		}
 	}
 
-	public async Task<string> nZ()
+	public async Task<string> GetBucketLocationAsync()
 	{
-		dy();
+		RequireBucket();
 		TextBuilder3 address = new TextBuilder3();
-		f(bucketName.t(), "", address);
+		BuildObjectAddress(bucketName.t(), "", address);
 		AddCustomHeader("location", "");
 		XmlDocument document = await SendForXml(address.t(), 1, "");
 		return document == null ? "" : document.DocumentElement.InnerText;
 	}
 
-	public async Task yH()
+	public async Task SetBucketAclAsync()
 	{
-		dy();
+		RequireBucket();
 		TextBuilder3 address = new TextBuilder3();
-		f(bucketName.t(), "", address);
+		BuildObjectAddress(bucketName.t(), "", address);
 		AddCustomHeader("acl", "");
 		AddAclHeader();
 		await SendFileAsync(address.t(), 5, "");
 	}
 
-	public async Task oH(string key)
+	public async Task SetObjectAclAsync(string key)
 	{
-		dy();
+		RequireBucket();
 		TextBuilder3 address = new TextBuilder3();
-		f(bucketName.t(), key, address);
+		BuildObjectAddress(bucketName.t(), key, address);
 		AddCustomHeader("acl", "");
 		AddAclHeader();
 		await SendFileAsync(address.t(), 5, "");
@@ -815,20 +815,20 @@ internal abstract class ListingState<TBucket, TObject, TPart> : XmlNavigatorBase
 	/// <summary>
 	/// A presigned GET address of the object, valid for the given seconds.
 	/// </summary>
-	public async Task<string> Q(string key, int expires)
+	public async Task<string> GetLinkAsync(string key, int expires)
 	{
-		dy();
+		RequireBucket();
 		TextBuilder3 address = new TextBuilder3();
-		f(bucketName.t(), key, address);
+		BuildObjectAddress(bucketName.t(), key, address);
 		return GenericProviderBase<ProviderContainer, ProviderItem, ProviderResult>.Presign(DateTime.UtcNow, address.t(), region.t(), accessKey.t(), secretKey.t(), expires);
 	}
 
 	// ---- listings of versions, uploads and parts ----
-	public async Task yd()
+	public async Task ListVersionsAsync()
 	{
-		dy();
+		RequireBucket();
 		TextBuilder3 address = new TextBuilder3();
-		f(bucketName.t(), "", address);
+		BuildObjectAddress(bucketName.t(), "", address);
 		AddCustomHeader("versions", "");
 		if (delimiter.W() > 0) AddCustomHeader("delimiter", delimiter.t());
 		if (marker.W() > 0) AddCustomHeader("key-marker", marker.t());
@@ -851,11 +851,11 @@ internal abstract class ListingState<TBucket, TObject, TPart> : XmlNavigatorBase
 		}
 	}
 
-	public async Task yn()
+	public async Task ListMultipartUploadsAsync()
 	{
-		dy();
+		RequireBucket();
 		TextBuilder3 address = new TextBuilder3();
-		f(bucketName.t(), "", address);
+		BuildObjectAddress(bucketName.t(), "", address);
 		AddCustomHeader("uploads", "");
 		if (delimiter.W() > 0) AddCustomHeader("delimiter", delimiter.t());
 		if (marker.W() > 0) AddCustomHeader("key-marker", marker.t());
@@ -896,11 +896,11 @@ internal abstract class ListingState<TBucket, TObject, TPart> : XmlNavigatorBase
 	/// <summary>
 	/// Lists the parts of a multipart upload from the part marker.
 	/// </summary>
-	public async Task f(string key, string uploadId)
+	public async Task ListPartsAsync(string key, string uploadId)
 	{
-		dy();
+		RequireBucket();
 		TextBuilder3 address = new TextBuilder3();
-		f(bucketName.t(), key, address);
+		BuildObjectAddress(bucketName.t(), key, address);
 		AddCustomHeader("uploadId", uploadId);
 		if (partMarker.W() > 0) AddCustomHeader("part-number-marker", partMarker.t());
 		GetParts().Clear();
@@ -929,11 +929,11 @@ internal abstract class ListingState<TBucket, TObject, TPart> : XmlNavigatorBase
 	}
 
 	// ---- multipart uploads ----
-	public async Task<string> oA(string key)
+	public async Task<string> StartMultipartUploadAsync(string key)
 	{
-		dy();
+		RequireBucket();
 		TextBuilder3 address = new TextBuilder3();
-		f(bucketName.t(), key, address);
+		BuildObjectAddress(bucketName.t(), key, address);
 		AddCustomHeader("uploads", "");
 		if (contentType.W() > 0) AddHeader2("Content-Type", contentType.t());
 		AddAclHeader();
@@ -946,11 +946,11 @@ internal abstract class ListingState<TBucket, TObject, TPart> : XmlNavigatorBase
 	/// Uploads one part from the object data, the upload stream or the local file; it is added
 	/// to the parts with the ETag the service answered.
 	/// </summary>
-	public async Task D(string key, int partNumber, string uploadId)
+	public async Task UploadPartAsync(string key, int partNumber, string uploadId)
 	{
-		dy();
+		RequireBucket();
 		TextBuilder3 address = new TextBuilder3();
-		f(bucketName.t(), key, address);
+		BuildObjectAddress(bucketName.t(), key, address);
 		AddCustomHeader("partNumber", partNumber.ToString());
 		AddCustomHeader("uploadId", uploadId);
 		byte[] body = ReadUploadData();
@@ -964,11 +964,11 @@ internal abstract class ListingState<TBucket, TObject, TPart> : XmlNavigatorBase
 		GetParts().Add(record);
 	}
 
-	public async Task D(string key, string targetBucket, string targetKey, int partNumber, string uploadId)
+	public async Task CopyPartAsync(string key, string targetBucket, string targetKey, int partNumber, string uploadId)
 	{
-		dy();
+		RequireBucket();
 		TextBuilder3 address = new TextBuilder3();
-		f(targetBucket, targetKey, address);
+		BuildObjectAddress(targetBucket, targetKey, address);
 		AddCustomHeader("partNumber", partNumber.ToString());
 		AddCustomHeader("uploadId", uploadId);
 		AddHeader2("x-amz-copy-source", CopySource(key));
@@ -978,7 +978,7 @@ internal abstract class ListingState<TBucket, TObject, TPart> : XmlNavigatorBase
 	/// <summary>
 	/// Completes the upload with the parts uploaded since it started, else the parts the service lists for it.
 	/// </summary>
-	public async Task l(string key, string uploadId)
+	public async Task CompleteMultipartUploadAsync(string key, string uploadId)
 	{
 		string saved = partMarker.t();
 		System.Text.StringBuilder body = new System.Text.StringBuilder("<CompleteMultipartUpload>");
@@ -986,7 +986,7 @@ internal abstract class ListingState<TBucket, TObject, TPart> : XmlNavigatorBase
 		bool list = GetParts().Count == 0;
 		try {
 			do {
-				if (list) await f(key, uploadId);
+				if (list) await ListPartsAsync(key, uploadId);
 				for (int i = 0; i < GetParts().Count; i++) {
 					BlockEntry part = GetParts()[i] as BlockEntry;
 					if (part != null) body.Append("<Part><PartNumber>").Append(part.GetBlockIndex()).Append("</PartNumber><ETag>\"").Append(part.GetHash()).Append("\"</ETag></Part>");
@@ -997,16 +997,16 @@ internal abstract class ListingState<TBucket, TObject, TPart> : XmlNavigatorBase
 		}
 		body.Append("</CompleteMultipartUpload>");
 		TextBuilder3 address = new TextBuilder3();
-		f(bucketName.t(), key, address);
+		BuildObjectAddress(bucketName.t(), key, address);
 		AddCustomHeader("uploadId", uploadId);
 		await SendFileAsync(address.t(), 2, body.ToString());
 	}
 
-	public async Task J(string key, string uploadId)
+	public async Task AbortMultipartUploadAsync(string key, string uploadId)
 	{
-		dy();
+		RequireBucket();
 		TextBuilder3 address = new TextBuilder3();
-		f(bucketName.t(), key, address);
+		BuildObjectAddress(bucketName.t(), key, address);
 		AddCustomHeader("uploadId", uploadId);
 		await SendFileAsync(address.t(), 6, "");
 	}
@@ -1014,23 +1014,23 @@ internal abstract class ListingState<TBucket, TObject, TPart> : XmlNavigatorBase
 	/// <summary>
 	/// Appends the object data to the object (the providers that support appends).
 	/// </summary>
-	public async Task oU(string key)
+	public async Task AppendObjectAsync(string key)
 	{
-		dy();
+		RequireBucket();
 		TextBuilder3 address = new TextBuilder3();
-		f(bucketName.t(), key, address);
+		BuildObjectAddress(bucketName.t(), key, address);
 		AddCustomHeader("append", "");
-		await C(address.t(), 5, objectData);
+		await SendBodyAsync(address.t(), 5, objectData);
 	}
 
 	/// <summary>
 	/// Sends a request of the given method for the object (or the bucket); the reply body goes
 	/// to the object data.
 	/// </summary>
-	public async Task K(string httpMethod, string key, string requestBody)
+	public async Task SendCustomRequestAsync(string httpMethod, string key, string requestBody)
 	{
 		TextBuilder3 address = new TextBuilder3();
-		f(bucketName.t(), key ?? "", address);
+		BuildObjectAddress(bucketName.t(), key ?? "", address);
 		int action = ParseHttpAction(httpMethod, 1);
 		await SendDataAsync(address.t(), action, requestBody ?? "", false);
 		objectData.E();
@@ -1042,7 +1042,7 @@ internal abstract class ListingState<TBucket, TObject, TPart> : XmlNavigatorBase
 	public async Task Y() { await Task.Yield(); }
 	public async Task px() { await InterruptAsync(); }
 	public void ol() { TaskHelper.S(InterruptAsync()); }
-	public async Task xT()
+	public async Task ResetHeadersAsync()
 	{
 		contentType.K();
 		contentDisposition.K();
@@ -1127,26 +1127,26 @@ internal abstract class ListingState<TBucket, TObject, TPart> : XmlNavigatorBase
 	public string GetVersionMarker() { return nv(); }
 	public void SetVersionMarker(string value) { oJ(value); }
 
-	public Task AbortMultipartUpload(string key, string uploadId) { return J(key, uploadId); }
+	public Task AbortMultipartUpload(string key, string uploadId) { return AbortMultipartUploadAsync(key, uploadId); }
 	public Task AddMetadata(string name, string value) { a(name, value); return Task.FromResult(0); }
 	public Task AddQueryParam(string name, string value) { M(name, value); return Task.FromResult(0); }
-	public Task AppendObject(string key) { return oU(key); }
-	public Task<bool> BucketExists() { return nO(); }
-	public Task<bool> CheckVersioningEnabled() { return nG(); }
-	public Task CompleteMultipartUpload(string key, string uploadId) { return l(key, uploadId); }
+	public Task AppendObject(string key) { return AppendObjectAsync(key); }
+	public Task<bool> BucketExists() { return BucketExistsAsync(); }
+	public Task<bool> CheckVersioningEnabled() { return CheckVersioningEnabledAsync(); }
+	public Task CompleteMultipartUpload(string key, string uploadId) { return CompleteMultipartUploadAsync(key, uploadId); }
 	public Task<string> Config(string configurationString) { return k(configurationString); }
-	public Task CopyObject(string key, string targetBucket, string targetKey) { return S(key, targetBucket, targetKey); }
-	public Task CopyPart(string key, string targetBucket, string targetKey, int partNumber, string uploadId) { return D(key, targetBucket, targetKey, partNumber, uploadId); }
-	public Task CreateObject(string key) { return oG(key); }
-	public Task DeleteBucket() { return nR(); }
-	public Task DeleteObject(string key) { return ol(key); }
-	public Task DisableVersioning() { return nE(); }
-	public Task EnableVersioning() { return nw(); }
-	public Task<string> GetBucketLocation() { return nZ(); }
-	public Task<string> GetLink(string key, int expires) { return Q(key, expires); }
-	public Task GetObject(string key) { return oS(key); }
-	public Task GetObjectInfo(string key) { return oX(key); }
+	public Task CopyObject(string key, string targetBucket, string targetKey) { return CopyObjectAsync(key, targetBucket, targetKey); }
+	public Task CopyPart(string key, string targetBucket, string targetKey, int partNumber, string uploadId) { return CopyPartAsync(key, targetBucket, targetKey, partNumber, uploadId); }
+	public Task CreateObject(string key) { return CreateObjectAsync(key); }
+	public Task DeleteBucket() { return DeleteBucketAsync(); }
+	public Task DeleteObject(string key) { return DeleteObjectAsync(key); }
+	public Task DisableVersioning() { return DisableVersioningAsync(); }
+	public Task EnableVersioning() { return EnableVersioningAsync(); }
+	public Task<string> GetBucketLocation() { return GetBucketLocationAsync(); }
+	public Task<string> GetLink(string key, int expires) { return GetLinkAsync(key, expires); }
+	public Task GetObject(string key) { return GetObjectAsync(key); }
+	public Task GetObjectInfo(string key) { return GetObjectInfoAsync(key); }
 	public Task Interrupt() { return px(); }
-	public Task ListBuckets() { return yA(); }
+	public Task ListBuckets() { return ListBucketsAsync(); }
 }
 }

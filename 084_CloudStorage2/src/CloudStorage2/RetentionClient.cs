@@ -163,23 +163,23 @@ namespace CloudStorage2 {
 
     public async System.Threading.Tasks.Task SendPayloadAsync(string path)
     {
-      dy();
+      RequireBucket();
 
       TextBuilder3 url = new TextBuilder3();
-      f(bucketName.t(), path, url);
+      BuildObjectAddress(bucketName.t(), path, url);
       // The empty "append" header marks this request as an append to the object.
       AddCustomHeader("append", "");
 
-      await C(url.t(), 5, objectData);
+      await SendBodyAsync(url.t(), 5, objectData);
     }
 
 
     public async System.Threading.Tasks.Task LoadComplianceAsync(string path)
     {
-      dy();
+      RequireBucket();
 
       TextBuilder3 url = new TextBuilder3();
-      f(bucketName.t(), path, url);
+      BuildObjectAddress(bucketName.t(), path, url);
       AddCustomHeader("compliance", "");
 
       await SendFileAsync(url.t(), 1, "");
@@ -229,7 +229,7 @@ namespace CloudStorage2 {
     public async System.Threading.Tasks.Task SetDestinationAsync(string path, string destination)
     {
       TextBuilder3 url = new TextBuilder3();
-      f(path, "", url);
+      BuildObjectAddress(path, "", url);
       AddHeader2("Destination", destination);
 
       await SendFileAsync(url.t(), 8, "");
@@ -261,11 +261,11 @@ namespace CloudStorage2 {
 
     public async System.Threading.Tasks.Task WriteComplianceAsync(string path)
     {
-      dy();
+      RequireBucket();
 
       TextBuilder3 url = new TextBuilder3();
       XmlElementWriter2 writer = new XmlElementWriter2();
-      f(bucketName.t(), path, url);
+      BuildObjectAddress(bucketName.t(), path, url);
       AddCustomHeader("compliance", "");
 
       writer.SetEscapeNames(false);
@@ -306,10 +306,10 @@ namespace CloudStorage2 {
     string destination,
     bool usePrefix)
     {
-      dy();
+      RequireBucket();
 
       TextBuilder3 url = new TextBuilder3();
-      f(bucketName.t(), path, url);
+      BuildObjectAddress(bucketName.t(), path, url);
       AddHeader2("Destination", destination);
       // X is the OverwriteOnRename flag; when it is set, every copy or rename sends Overwrite:
       // true.

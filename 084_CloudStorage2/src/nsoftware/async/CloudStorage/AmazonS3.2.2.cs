@@ -86,7 +86,7 @@ namespace nsoftware.@async.CloudStorage {
 			try {
 				obj.UseCancellationToken(cancellationToken);
 				// Needs both the object name and the upload id from StartMultipartUpload.
-				await obj.J(objectName, uploadId);
+				await obj.AbortMultipartUploadAsync(objectName, uploadId);
 			}
 			catch (CodecException ex) {
 				CheckCancelException(ex);
@@ -112,7 +112,7 @@ namespace nsoftware.@async.CloudStorage {
 			try {
 				obj.UseCancellationToken(cancellationToken);
 				// Per the remarks, Data or DataFile must be set before this call.
-				await obj.oU(objectName);
+				await obj.AppendObjectAsync(objectName);
 			}
 			catch (CodecException ex) {
 				CheckCancelException(ex);
@@ -137,7 +137,7 @@ namespace nsoftware.@async.CloudStorage {
 				obj.UseCancellationToken(cancellationToken);
 				// The result is returned directly. The bucket checked is the one set on the
 				// component.
-				bool retval = await obj.nO();
+				bool retval = await obj.BucketExistsAsync();
 				return retval;
 			}
 			catch (CodecException ex) {
@@ -165,7 +165,7 @@ namespace nsoftware.@async.CloudStorage {
 				obj.UseCancellationToken(cancellationToken);
 				// Per the remarks, a missing container raises an error rather than returning
 				// false.
-				bool retval = await obj.nG();
+				bool retval = await obj.CheckVersioningEnabledAsync();
 				return retval;
 			}
 			catch (CodecException ex) {

@@ -43,7 +43,7 @@ namespace nsoftware.@async.CloudStorage {
                     // ConfigureAwait(false) lets the rest of the method continue off the captured
                     // Windows Forms context. The earlier await on the gate still resumes on that
                     // context.
-                    await obj.l(objectName, uploadId).ConfigureAwait(false);
+                    await obj.CompleteMultipartUploadAsync(objectName, uploadId).ConfigureAwait(false);
                 } finally {
                     // This is reset to CancellationToken.None on every exit, including a throw. A
                     // later call, or work done outside these methods, never sees a token from a
@@ -117,7 +117,7 @@ namespace nsoftware.@async.CloudStorage {
                 if (!disposed) await CopyObjectGuard.WaitAsync(cancellationToken);
                 try {
                     obj.UseCancellationToken(cancellationToken);
-                    await obj.S(srcObjectName, destBucket, destObjectName).ConfigureAwait(false);
+                    await obj.CopyObjectAsync(srcObjectName, destBucket, destObjectName).ConfigureAwait(false);
                 } finally {
                     obj.UseCancellationToken(CancellationToken.None);
                     if (!disposed) CopyObjectGuard.Release();
@@ -148,7 +148,7 @@ namespace nsoftware.@async.CloudStorage {
                     obj.UseCancellationToken(cancellationToken);
                     // destPartNumber and destUploadId go through unchanged. Any range check on the
                     // part number happens inside the call.
-                    await obj.D(srcObjectName, destBucket, destObjectName, destPartNumber, destUploadId).ConfigureAwait(false);
+                    await obj.CopyPartAsync(srcObjectName, destBucket, destObjectName, destPartNumber, destUploadId).ConfigureAwait(false);
                 } finally {
                     obj.UseCancellationToken(CancellationToken.None);
                     if (!disposed) CopyPartGuard.Release();
@@ -170,7 +170,7 @@ namespace nsoftware.@async.CloudStorage {
                 if (!disposed) await CreateBucketGuard.WaitAsync(cancellationToken);
                 try {
                     obj.UseCancellationToken(cancellationToken);
-                    await obj.nL().ConfigureAwait(false);
+                    await obj.CreateBucketAsync().ConfigureAwait(false);
                 } finally {
                     obj.UseCancellationToken(CancellationToken.None);
                     if (!disposed) CreateBucketGuard.Release();
@@ -195,7 +195,7 @@ namespace nsoftware.@async.CloudStorage {
                 if (!disposed) await CreateObjectGuard.WaitAsync(cancellationToken);
                 try {
                     obj.UseCancellationToken(cancellationToken);
-                    await obj.oG(objectName).ConfigureAwait(false);
+                    await obj.CreateObjectAsync(objectName).ConfigureAwait(false);
                 } finally {
                     obj.UseCancellationToken(CancellationToken.None);
                     if (!disposed) CreateObjectGuard.Release();
@@ -216,7 +216,7 @@ namespace nsoftware.@async.CloudStorage {
                 if (!disposed) await DeleteBucketGuard.WaitAsync(cancellationToken);
                 try {
                     obj.UseCancellationToken(cancellationToken);
-                    await obj.nR().ConfigureAwait(false);
+                    await obj.DeleteBucketAsync().ConfigureAwait(false);
                 } finally {
                     obj.UseCancellationToken(CancellationToken.None);
                     if (!disposed) DeleteBucketGuard.Release();
@@ -241,7 +241,7 @@ namespace nsoftware.@async.CloudStorage {
                 if (!disposed) await DeleteObjectGuard.WaitAsync(cancellationToken);
                 try {
                     obj.UseCancellationToken(cancellationToken);
-                    await obj.ol(objectName).ConfigureAwait(false);
+                    await obj.DeleteObjectAsync(objectName).ConfigureAwait(false);
                 } finally {
                     obj.UseCancellationToken(CancellationToken.None);
                     if (!disposed) DeleteObjectGuard.Release();
@@ -261,7 +261,7 @@ namespace nsoftware.@async.CloudStorage {
                 if (!disposed) await DisableVersioningGuard.WaitAsync(cancellationToken);
                 try {
                     obj.UseCancellationToken(cancellationToken);
-                    await obj.nE().ConfigureAwait(false);
+                    await obj.DisableVersioningAsync().ConfigureAwait(false);
                 } finally {
                     obj.UseCancellationToken(CancellationToken.None);
                     if (!disposed) DisableVersioningGuard.Release();

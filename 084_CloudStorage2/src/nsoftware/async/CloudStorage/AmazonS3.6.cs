@@ -23,7 +23,7 @@ namespace nsoftware.@async.CloudStorage {
         // The caller's token is handed to obj only after the guard is held. This way a waiting
         // call never replaces the token of the call that is running.
         obj.UseCancellationToken(cancellationToken);
-        await obj.nw();
+        await obj.EnableVersioningAsync();
       }
       catch (CodecException e) {
         caughtException = e;
@@ -55,7 +55,7 @@ namespace nsoftware.@async.CloudStorage {
       try {
         if (!disposed) { await GetBucketLocationGuard.WaitAsync(cancellationToken); guardHeld = true; }
         obj.UseCancellationToken(cancellationToken);
-        string result = await obj.nZ();
+        string result = await obj.GetBucketLocationAsync();
         return result;
       }
       catch (CodecException e) {
@@ -79,7 +79,7 @@ namespace nsoftware.@async.CloudStorage {
       try {
         if (!disposed) { await GetLinkGuard.WaitAsync(cancellationToken); guardHeld = true; }
         obj.UseCancellationToken(cancellationToken);
-        string result = await obj.Q(objectName, expires);
+        string result = await obj.GetLinkAsync(objectName, expires);
         return result;
       }
       catch (CodecException e) {
@@ -100,7 +100,7 @@ namespace nsoftware.@async.CloudStorage {
       try {
         if (!disposed) { await GetObjectGuard.WaitAsync(cancellationToken); guardHeld = true; }
         obj.UseCancellationToken(cancellationToken);
-        await obj.oS(objectName);
+        await obj.GetObjectAsync(objectName);
       }
       catch (CodecException e) {
         caughtException = e;
@@ -120,7 +120,7 @@ namespace nsoftware.@async.CloudStorage {
       try {
         if (!disposed) { await GetObjectInfoGuard.WaitAsync(cancellationToken); guardHeld = true; }
         obj.UseCancellationToken(cancellationToken);
-        await obj.oX(objectName);
+        await obj.GetObjectInfoAsync(objectName);
       }
       catch (CodecException e) {
         caughtException = e;
@@ -140,7 +140,7 @@ namespace nsoftware.@async.CloudStorage {
       try {
         if (!disposed) { await GetTorrentGuard.WaitAsync(cancellationToken); guardHeld = true; }
         obj.UseCancellationToken(cancellationToken);
-        await obj.ot(objectName);
+        await obj.GetObjectTorrentAsync(objectName);
       }
       catch (CodecException e) {
         caughtException = e;
@@ -184,7 +184,7 @@ namespace nsoftware.@async.CloudStorage {
       try {
         if (!disposed) { await ListBucketsGuard.WaitAsync(cancellationToken); guardHeld = true; }
         obj.UseCancellationToken(cancellationToken);
-        await obj.yA();
+        await obj.ListBucketsAsync();
       }
       catch (CodecException e) {
         caughtException = e;
@@ -204,7 +204,7 @@ namespace nsoftware.@async.CloudStorage {
       try {
         if (!disposed) { await ListMultipartUploadsGuard.WaitAsync(cancellationToken); guardHeld = true; }
         obj.UseCancellationToken(cancellationToken);
-        await obj.yn();
+        await obj.ListMultipartUploadsAsync();
       }
       catch (CodecException e) {
         caughtException = e;
@@ -224,7 +224,7 @@ namespace nsoftware.@async.CloudStorage {
       try {
         if (!disposed) { await ListObjectsGuard.WaitAsync(cancellationToken); guardHeld = true; }
         obj.UseCancellationToken(cancellationToken);
-        await obj.yy();
+        await obj.ListObjects();
       }
       catch (CodecException e) {
         caughtException = e;

@@ -24,7 +24,7 @@ namespace nsoftware.async.CloudStorage {
 			// The token is handed to obj for this call only. Cancellation reaches the underlying
 			// work only through this call.
 			obj.UseCancellationToken(cancellationToken);
-			await obj.f(objectName, uploadId);
+			await obj.ListPartsAsync(objectName, uploadId);
 		} catch (CodecException ex) {
 			// A cancellation surfaces from obj as a CodecException. It is checked first so that it
 			// can be reported as a cancellation instead of being wrapped.
@@ -49,7 +49,7 @@ namespace nsoftware.async.CloudStorage {
 			if (!disposed) { await ListVersionsGuard.WaitAsync(cancellationToken); guardHeld = true; }
 
 			obj.UseCancellationToken(cancellationToken);
-			await obj.yd();
+			await obj.ListVersionsAsync();
 		} catch (CodecException ex) {
 			CheckCancelException(ex);
 			throw new CloudStorageException(ex, "AmazonS3");
@@ -83,7 +83,7 @@ namespace nsoftware.async.CloudStorage {
 			if (!disposed) { await ResetHeadersGuard.WaitAsync(cancellationToken); guardHeld = true; }
 
 			obj.UseCancellationToken(cancellationToken);
-			await obj.xT();
+			await obj.ResetHeadersAsync();
 		} catch (CodecException ex) {
 			CheckCancelException(ex);
 			throw new CloudStorageException(ex, "AmazonS3");
@@ -100,7 +100,7 @@ namespace nsoftware.async.CloudStorage {
 			if (!disposed) { await SendCustomRequestGuard.WaitAsync(cancellationToken); guardHeld = true; }
 
 			obj.UseCancellationToken(cancellationToken);
-			await obj.K(httpMethod, objectName, requestBody);
+			await obj.SendCustomRequestAsync(httpMethod, objectName, requestBody);
 		} catch (CodecException ex) {
 			CheckCancelException(ex);
 			throw new CloudStorageException(ex, "AmazonS3");
@@ -160,7 +160,7 @@ namespace nsoftware.async.CloudStorage {
 
 			obj.UseCancellationToken(cancellationToken);
 			retVal = 
-			await obj.oA(objectName);
+			await obj.StartMultipartUploadAsync(objectName);
 			return retVal;
 		} catch (CodecException ex) {
 			CheckCancelException(ex);
@@ -178,7 +178,7 @@ namespace nsoftware.async.CloudStorage {
 			if (!disposed) { await UpdateBucketACLGuard.WaitAsync(cancellationToken); guardHeld = true; }
 
 			obj.UseCancellationToken(cancellationToken);
-			await obj.yH();
+			await obj.SetBucketAclAsync();
 		} catch (CodecException ex) {
 			CheckCancelException(ex);
 			throw new CloudStorageException(ex, "AmazonS3");
@@ -195,7 +195,7 @@ namespace nsoftware.async.CloudStorage {
 			if (!disposed) { await UpdateObjectACLGuard.WaitAsync(cancellationToken); guardHeld = true; }
 
 			obj.UseCancellationToken(cancellationToken);
-			await obj.oH(objectName);
+			await obj.SetObjectAclAsync(objectName);
 		} catch (CodecException ex) {
 			CheckCancelException(ex);
 			throw new CloudStorageException(ex, "AmazonS3");
@@ -214,7 +214,7 @@ namespace nsoftware.async.CloudStorage {
 			obj.UseCancellationToken(cancellationToken);
 			// partNumber and uploadId are passed through unchecked. Any validation happens inside
 			// obj.D, and its failures arrive wrapped as CloudStorageException.
-			await obj.D(objectName, partNumber, uploadId);
+			await obj.UploadPartAsync(objectName, partNumber, uploadId);
 		} catch (CodecException ex) {
 			CheckCancelException(ex);
 			throw new CloudStorageException(ex, "AmazonS3");

@@ -56,7 +56,7 @@ namespace nsoftware.async.CloudStorage {
 								// The caller's token is attached before the upload starts, and the
 								// finally block resets it to None afterwards.
 								Owner.obj.UseCancellationToken(cancellationToken);
-								uploadAwaiter = Owner.obj.D(objectName, partNumber, uploadId).GetAwaiter();
+								uploadAwaiter = Owner.obj.UploadPartAsync(objectName, partNumber, uploadId).GetAwaiter();
 								if (!uploadAwaiter.IsCompleted) {
 									State = state = 1;
 									awaiter = uploadAwaiter;

@@ -41,7 +41,7 @@ namespace nsoftware.@async.CloudStorage {
 				// next call on this component. Every action method repeats this set-then-reset
 				// pattern.
 				obj.UseCancellationToken(cancellationToken);
-				await obj.yA();
+				await obj.ListBucketsAsync();
 			}
 			catch(CloudStorage2.CodecException ex) {
 				// A cancellation surfaced as a CodecException is handled by CheckCancelException
@@ -66,7 +66,7 @@ namespace nsoftware.@async.CloudStorage {
 			RTKCheck();
 			try  {
 				obj.UseCancellationToken(cancellationToken);
-				await obj.yn();
+				await obj.ListMultipartUploadsAsync();
 			}
 			catch(CloudStorage2.CodecException ex) {
 				CheckCancelException(ex);
@@ -88,7 +88,7 @@ namespace nsoftware.@async.CloudStorage {
 			RTKCheck();
 			try  {
 				obj.UseCancellationToken(cancellationToken);
-				await obj.yy();
+				await obj.ListObjects();
 			}
 			catch(CloudStorage2.CodecException ex) {
 				CheckCancelException(ex);
@@ -110,7 +110,7 @@ namespace nsoftware.@async.CloudStorage {
 			RTKCheck();
 			try  {
 				obj.UseCancellationToken(cancellationToken);
-				await obj.f(objectName, uploadId);
+				await obj.ListPartsAsync(objectName, uploadId);
 			}
 			catch(CloudStorage2.CodecException ex) {
 				CheckCancelException(ex);
@@ -132,7 +132,7 @@ namespace nsoftware.@async.CloudStorage {
 			RTKCheck();
 			try  {
 				obj.UseCancellationToken(cancellationToken);
-				await obj.yd();
+				await obj.ListVersionsAsync();
 			}
 			catch(CloudStorage2.CodecException ex) {
 				CheckCancelException(ex);
@@ -180,7 +180,7 @@ namespace nsoftware.@async.CloudStorage {
 			RTKCheck();
 			try  {
 				obj.UseCancellationToken(cancellationToken);
-				await obj.xT();
+				await obj.ResetHeadersAsync();
 			}
 			catch(CloudStorage2.CodecException ex) {
 				CheckCancelException(ex);
@@ -232,7 +232,7 @@ namespace nsoftware.@async.CloudStorage {
 					throw new CloudStorage2.CodecException(514, @""+"DigitalOcean"+": "+xxx.Translate(149));
 				}
 				obj.UseCancellationToken(cancellationToken);
-				await obj.K(httpMethod, objectName, requestBody);
+				await obj.SendCustomRequestAsync(httpMethod, objectName, requestBody);
 			}
 			catch(CloudStorage2.CodecException ex) {
 				CheckCancelException(ex);
@@ -307,7 +307,7 @@ namespace nsoftware.@async.CloudStorage {
 			RTKCheck();
 			try  {
 				obj.UseCancellationToken(cancellationToken);
-				return await obj.oA(objectName);
+				return await obj.StartMultipartUploadAsync(objectName);
 			}
 			catch(CloudStorage2.CodecException ex) {
 				CheckCancelException(ex);
@@ -329,7 +329,7 @@ namespace nsoftware.@async.CloudStorage {
 			RTKCheck();
 			try  {
 				obj.UseCancellationToken(cancellationToken);
-				await obj.yH();
+				await obj.SetBucketAclAsync();
 			}
 			catch(CloudStorage2.CodecException ex) {
 				CheckCancelException(ex);
@@ -364,7 +364,7 @@ namespace nsoftware.@async.CloudStorage {
 					throw new CloudStorage2.CodecException(514, @""+"DigitalOcean"+": "+xxx.Translate(149));
 				}
 				obj.UseCancellationToken(cancellationToken);
-				await obj.oH(objectName);
+				await obj.SetObjectAclAsync(objectName);
 			}
 			catch(CloudStorage2.CodecException ex) {
 				CheckCancelException(ex);
@@ -394,7 +394,7 @@ namespace nsoftware.@async.CloudStorage {
 					throw new CloudStorage2.CodecException(612, @""+"DigitalOcean"+": "+xxx.Translate(157));
 				}
 				obj.UseCancellationToken(cancellationToken);
-				await obj.D(objectName, partNumber, uploadId);
+				await obj.UploadPartAsync(objectName, partNumber, uploadId);
 			}
 			catch(CloudStorage2.CodecException ex) {
 				CheckCancelException(ex);
@@ -439,7 +439,7 @@ namespace nsoftware.@async.CloudStorage {
 				// keep the two tests paired when changing disposal.
 				if(!disposed) { await AbortMultipartUploadGuard.WaitAsync(cancellationToken); guardTaken = true; }
 				obj.UseCancellationToken(cancellationToken);
-				await obj.J(objectName, uploadId);
+				await obj.AbortMultipartUploadAsync(objectName, uploadId);
 			}
 			catch(CloudStorage2.CodecException ex) {
 				CheckCancelException(ex);
@@ -524,7 +524,7 @@ namespace nsoftware.@async.CloudStorage {
 			try  {
 				if(!disposed) { await BucketExistsGuard.WaitAsync(cancellationToken); guardTaken = true; }
 				obj.UseCancellationToken(cancellationToken);
-				bool bRtmp = await obj.nO();
+				bool bRtmp = await obj.BucketExistsAsync();
 				return bRtmp;
 			}
 			catch(CloudStorage2.CodecException ex) {
@@ -546,7 +546,7 @@ namespace nsoftware.@async.CloudStorage {
 			try  {
 				if(!disposed) { await CheckVersioningEnabledGuard.WaitAsync(cancellationToken); guardTaken = true; }
 				obj.UseCancellationToken(cancellationToken);
-				bool bRtmp = await obj.nG();
+				bool bRtmp = await obj.CheckVersioningEnabledAsync();
 				return bRtmp;
 			}
 			catch(CloudStorage2.CodecException ex) {
@@ -568,7 +568,7 @@ namespace nsoftware.@async.CloudStorage {
 			try  {
 				if(!disposed) { await CompleteMultipartUploadGuard.WaitAsync(cancellationToken); guardTaken = true; }
 				obj.UseCancellationToken(cancellationToken);
-				await obj.l(objectName, uploadId);
+				await obj.CompleteMultipartUploadAsync(objectName, uploadId);
 			}
 			catch(CloudStorage2.CodecException ex) {
 				CheckCancelException(ex);

@@ -74,7 +74,7 @@ namespace nsoftware.@async.CloudStorage{
 			try
 			{
 				obj.UseCancellationToken(cancellationToken);
-				await obj.S(srcObjectName, destBucket, destObjectName);
+				await obj.CopyObjectAsync(srcObjectName, destBucket, destObjectName);
 			}
 			catch (CloudStorage2.CodecException ex)
 			{
@@ -95,7 +95,7 @@ namespace nsoftware.@async.CloudStorage{
 			try
 			{
 				obj.UseCancellationToken(cancellationToken);
-				await obj.D(srcObjectName, destBucket, destObjectName, destPartNumber, destUploadId);
+				await obj.CopyPartAsync(srcObjectName, destBucket, destObjectName, destPartNumber, destUploadId);
 			}
 			catch (CloudStorage2.CodecException ex)
 			{
@@ -116,7 +116,7 @@ namespace nsoftware.@async.CloudStorage{
 			try
 			{
 				obj.UseCancellationToken(cancellationToken);
-				await obj.nL();
+				await obj.CreateBucketAsync();
 			}
 			catch (CloudStorage2.CodecException ex)
 			{
@@ -137,7 +137,7 @@ namespace nsoftware.@async.CloudStorage{
 			try
 			{
 				obj.UseCancellationToken(cancellationToken);
-				await obj.oG(objectName);
+				await obj.CreateObjectAsync(objectName);
 			}
 			catch (CloudStorage2.CodecException ex)
 			{
@@ -158,7 +158,7 @@ namespace nsoftware.@async.CloudStorage{
 			try
 			{
 				obj.UseCancellationToken(cancellationToken);
-				await obj.nR();
+				await obj.DeleteBucketAsync();
 			}
 			catch (CloudStorage2.CodecException ex)
 			{
@@ -179,7 +179,7 @@ namespace nsoftware.@async.CloudStorage{
 			try
 			{
 				obj.UseCancellationToken(cancellationToken);
-				await obj.ol(objectName);
+				await obj.DeleteObjectAsync(objectName);
 			}
 			catch (CloudStorage2.CodecException ex)
 			{
@@ -200,7 +200,7 @@ namespace nsoftware.@async.CloudStorage{
 			try
 			{
 				obj.UseCancellationToken(cancellationToken);
-				await obj.nE();
+				await obj.DisableVersioningAsync();
 			}
 			catch (CloudStorage2.CodecException ex)
 			{
@@ -246,7 +246,7 @@ namespace nsoftware.@async.CloudStorage{
 			try
 			{
 				obj.UseCancellationToken(cancellationToken);
-				await obj.nw();
+				await obj.EnableVersioningAsync();
 			}
 			catch (CloudStorage2.CodecException ex)
 			{

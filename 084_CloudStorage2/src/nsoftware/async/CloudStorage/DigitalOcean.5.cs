@@ -21,7 +21,7 @@ public partial class DigitalOcean : System.ComponentModel.Component, CloudStorag
    // The caller's token is handed to the inner object only after the guard is held. This way a
    // token from a call still waiting in the queue cannot affect the call that is running.
    obj.UseCancellationToken(cancellationToken);
-  return await obj.nZ();
+  return await obj.GetBucketLocationAsync();
  }
  catch(CloudStorage2.CodecException ex) {
   // A codec failure caused by cancellation is handed to CheckCancelException before wrapping. Any
@@ -51,7 +51,7 @@ public partial class DigitalOcean : System.ComponentModel.Component, CloudStorag
    obj.UseCancellationToken(cancellationToken);
   // The expires value is passed through unchanged, and the signed link is returned as produced by
   // the inner object.
-  return await obj.Q(objectName, expires);
+  return await obj.GetLinkAsync(objectName, expires);
  }
  catch(CloudStorage2.CodecException ex) {
   CheckCancelException(ex);
@@ -72,7 +72,7 @@ public partial class DigitalOcean : System.ComponentModel.Component, CloudStorag
  try {
    if(!disposed) { await GetObjectGuard.WaitAsync(cancellationToken); guardTaken = true; }
    obj.UseCancellationToken(cancellationToken);
-  await obj.oS(objectName);
+  await obj.GetObjectAsync(objectName);
  }
  catch(CloudStorage2.CodecException ex) {
   CheckCancelException(ex);
@@ -93,7 +93,7 @@ public partial class DigitalOcean : System.ComponentModel.Component, CloudStorag
  try {
    if(!disposed) { await GetObjectInfoGuard.WaitAsync(cancellationToken); guardTaken = true; }
    obj.UseCancellationToken(cancellationToken);
-  await obj.oX(objectName);
+  await obj.GetObjectInfoAsync(objectName);
  }
  catch(CloudStorage2.CodecException ex) {
   CheckCancelException(ex);
@@ -137,7 +137,7 @@ public partial class DigitalOcean : System.ComponentModel.Component, CloudStorag
  try {
    if(!disposed) { await ListBucketsGuard.WaitAsync(cancellationToken); guardTaken = true; }
    obj.UseCancellationToken(cancellationToken);
-  await obj.yA();
+  await obj.ListBucketsAsync();
  }
  catch(CloudStorage2.CodecException ex) {
   CheckCancelException(ex);
@@ -158,7 +158,7 @@ public partial class DigitalOcean : System.ComponentModel.Component, CloudStorag
  try {
    if(!disposed) { await ListMultipartUploadsGuard.WaitAsync(cancellationToken); guardTaken = true; }
    obj.UseCancellationToken(cancellationToken);
-  await obj.yn();
+  await obj.ListMultipartUploadsAsync();
  }
  catch(CloudStorage2.CodecException ex) {
   CheckCancelException(ex);
@@ -179,7 +179,7 @@ public partial class DigitalOcean : System.ComponentModel.Component, CloudStorag
  try {
    if(!disposed) { await ListObjectsGuard.WaitAsync(cancellationToken); guardTaken = true; }
    obj.UseCancellationToken(cancellationToken);
-  await obj.yy();
+  await obj.ListObjects();
  }
  catch(CloudStorage2.CodecException ex) {
   CheckCancelException(ex);
@@ -202,7 +202,7 @@ public partial class DigitalOcean : System.ComponentModel.Component, CloudStorag
    obj.UseCancellationToken(cancellationToken);
   // Both objectName and uploadId are passed on unchanged, and no check for null or empty values is
   // made here.
-  await obj.f(objectName, uploadId);
+  await obj.ListPartsAsync(objectName, uploadId);
  }
  catch(CloudStorage2.CodecException ex) {
   CheckCancelException(ex);
@@ -223,7 +223,7 @@ public partial class DigitalOcean : System.ComponentModel.Component, CloudStorag
  try {
    if(!disposed) { await ListVersionsGuard.WaitAsync(cancellationToken); guardTaken = true; }
    obj.UseCancellationToken(cancellationToken);
-  await obj.yd();
+  await obj.ListVersionsAsync();
  }
  catch(CloudStorage2.CodecException ex) {
   CheckCancelException(ex);

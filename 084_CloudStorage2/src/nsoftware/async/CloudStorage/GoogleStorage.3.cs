@@ -30,7 +30,7 @@ namespace nsoftware.@async.CloudStorage {
 				storageClient.UseCancellationToken(cancellationToken);
 				// The await sits inside the try block, so faults from the returned task are caught
 				// and wrapped like synchronous ones.
-				return await storageClient.nZ();
+				return await storageClient.GetBucketLocationAsync();
 			}
 			catch(CodecException ex) {
 				// This runs before wrapping. Any exception it throws replaces the
@@ -62,7 +62,7 @@ namespace nsoftware.@async.CloudStorage {
 			try {
 				if (!disposed) { await GetObjectGuard.WaitAsync(cancellationToken); guardAcquired = true; }
 				storageClient.UseCancellationToken(cancellationToken);
-				await storageClient.oS(objectName);
+				await storageClient.GetObjectAsync(objectName);
 			}
 			catch(CodecException ex) {
 				CheckCancelException(ex);
@@ -84,7 +84,7 @@ namespace nsoftware.@async.CloudStorage {
 			try {
 				if (!disposed) { await GetObjectInfoGuard.WaitAsync(cancellationToken); guardAcquired = true; }
 				storageClient.UseCancellationToken(cancellationToken);
-				await storageClient.oX(objectName);
+				await storageClient.GetObjectInfoAsync(objectName);
 			}
 			catch(CodecException ex) {
 				CheckCancelException(ex);
@@ -132,7 +132,7 @@ namespace nsoftware.@async.CloudStorage {
 			try {
 				if (!disposed) { await ListBucketsGuard.WaitAsync(cancellationToken); guardAcquired = true; }
 				storageClient.UseCancellationToken(cancellationToken);
-				await storageClient.yA();
+				await storageClient.ListBucketsAsync();
 			}
 			catch(CodecException ex) {
 				CheckCancelException(ex);
@@ -154,7 +154,7 @@ namespace nsoftware.@async.CloudStorage {
 			try {
 				if (!disposed) { await ListMultipartUploadsGuard.WaitAsync(cancellationToken); guardAcquired = true; }
 				storageClient.UseCancellationToken(cancellationToken);
-				await storageClient.yn();
+				await storageClient.ListMultipartUploadsAsync();
 			}
 			catch(CodecException ex) {
 				CheckCancelException(ex);
@@ -176,7 +176,7 @@ namespace nsoftware.@async.CloudStorage {
 			try {
 				if (!disposed) { await ListObjectsGuard.WaitAsync(cancellationToken); guardAcquired = true; }
 				storageClient.UseCancellationToken(cancellationToken);
-				await storageClient.yy();
+				await storageClient.ListObjects();
 			}
 			catch(CodecException ex) {
 				CheckCancelException(ex);
@@ -198,7 +198,7 @@ namespace nsoftware.@async.CloudStorage {
 			try {
 				if (!disposed) { await ListPartsGuard.WaitAsync(cancellationToken); guardAcquired = true; }
 				storageClient.UseCancellationToken(cancellationToken);
-				await storageClient.f(objectName, uploadId);
+				await storageClient.ListPartsAsync(objectName, uploadId);
 			}
 			catch(CodecException ex) {
 				CheckCancelException(ex);
@@ -220,7 +220,7 @@ namespace nsoftware.@async.CloudStorage {
 			try {
 				if (!disposed) { await ListVersionsGuard.WaitAsync(cancellationToken); guardAcquired = true; }
 				storageClient.UseCancellationToken(cancellationToken);
-				await storageClient.yd();
+				await storageClient.ListVersionsAsync();
 			}
 			catch(CodecException ex) {
 				CheckCancelException(ex);

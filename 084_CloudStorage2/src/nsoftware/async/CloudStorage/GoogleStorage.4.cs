@@ -35,7 +35,7 @@ namespace nsoftware.@async.CloudStorage {
 			// The caller's token is handed to the client only after the guard is held. This way a
 			// waiting call cannot replace the token of the call that is still running.
 			storageClient.UseCancellationToken(cancellationToken);
-			await storageClient.nL();
+			await storageClient.CreateBucketAsync();
 		} catch (CodecException ex) {
 			// Cancellation gets the chance to surface before the generic wrap. A cancelled request
 			// can then be told apart from a storage failure.
@@ -64,7 +64,7 @@ namespace nsoftware.@async.CloudStorage {
 		try {
 			if (!disposed) { await CreateObjectGuard.WaitAsync(cancellationToken); guardAcquired = true; }
 			storageClient.UseCancellationToken(cancellationToken);
-			await storageClient.oG(objectName);
+			await storageClient.CreateObjectAsync(objectName);
 		} catch (CodecException ex) {
 			CheckCancelException(ex);
 			throw new CloudStorageException(ex, "GoogleStorage");
@@ -84,7 +84,7 @@ namespace nsoftware.@async.CloudStorage {
 		try {
 			if (!disposed) { await DeleteBucketGuard.WaitAsync(cancellationToken); guardAcquired = true; }
 			storageClient.UseCancellationToken(cancellationToken);
-			await storageClient.nR();
+			await storageClient.DeleteBucketAsync();
 		} catch (CodecException ex) {
 			CheckCancelException(ex);
 			throw new CloudStorageException(ex, "GoogleStorage");
@@ -105,7 +105,7 @@ namespace nsoftware.@async.CloudStorage {
 		try {
 			if (!disposed) { await DeleteObjectGuard.WaitAsync(cancellationToken); guardAcquired = true; }
 			storageClient.UseCancellationToken(cancellationToken);
-			await storageClient.ol(objectName);
+			await storageClient.DeleteObjectAsync(objectName);
 		} catch (CodecException ex) {
 			CheckCancelException(ex);
 			throw new CloudStorageException(ex, "GoogleStorage");
@@ -125,7 +125,7 @@ namespace nsoftware.@async.CloudStorage {
 		try {
 			if (!disposed) { await DisableVersioningGuard.WaitAsync(cancellationToken); guardAcquired = true; }
 			storageClient.UseCancellationToken(cancellationToken);
-			await storageClient.nE();
+			await storageClient.DisableVersioningAsync();
 		} catch (CodecException ex) {
 			CheckCancelException(ex);
 			throw new CloudStorageException(ex, "GoogleStorage");
@@ -147,7 +147,7 @@ namespace nsoftware.@async.CloudStorage {
 			storageClient.UseCancellationToken(cancellationToken);
 			// The result is returned from inside the try block, so the token is reset and the
 			// guard released before the caller sees the value.
-			return await storageClient.nG();
+			return await storageClient.CheckVersioningEnabledAsync();
 		} catch (CodecException ex) {
 			CheckCancelException(ex);
 			throw new CloudStorageException(ex, "GoogleStorage");
@@ -171,7 +171,7 @@ namespace nsoftware.@async.CloudStorage {
 			storageClient.UseCancellationToken(cancellationToken);
 			// The object name and the upload identifier are passed in that order. They must refer
 			// to the same multipart upload.
-			await storageClient.l(objectName, uploadId);
+			await storageClient.CompleteMultipartUploadAsync(objectName, uploadId);
 		} catch (CodecException ex) {
 			CheckCancelException(ex);
 			throw new CloudStorageException(ex, "GoogleStorage");
@@ -194,7 +194,7 @@ namespace nsoftware.@async.CloudStorage {
 			storageClient.UseCancellationToken(cancellationToken);
 			// Only the target name is passed here. The source objects are whatever the client
 			// already holds when this call runs, so they must be set up before it.
-			await storageClient.oc(composedObjectName);
+			await storageClient.ComposeObjectAsync(composedObjectName);
 		} catch (CodecException ex) {
 			CheckCancelException(ex);
 			throw new CloudStorageException(ex, "GoogleStorage");
@@ -257,7 +257,7 @@ namespace nsoftware.@async.CloudStorage {
 			storageClient.UseCancellationToken(cancellationToken);
 			// The source object comes from the current bucket. The destination bucket is given
 			// separately, so an object can be copied across buckets.
-			await storageClient.S(srcObjectName, destBucket, destObjectName);
+			await storageClient.CopyObjectAsync(srcObjectName, destBucket, destObjectName);
 		} catch (CodecException ex) {
 			CheckCancelException(ex);
 			throw new CloudStorageException(ex, "GoogleStorage");

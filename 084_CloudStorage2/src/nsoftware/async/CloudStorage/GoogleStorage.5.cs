@@ -49,7 +49,7 @@ RTKCheck();
 if (!disposed) await EnableVersioningGuard.WaitAsync(cancellationToken);
 try {
 storageClient.RegisterCancellationCallback(cancellationToken);
-await storageClient.nw();
+await storageClient.EnableVersioningAsync();
 } catch (CloudStorage2.CodecException ex) {
 CheckCancelException(ex);
 throw new CloudStorageException(ex, "GoogleStorage");
@@ -69,7 +69,7 @@ try {
 storageClient.RegisterCancellationCallback(cancellationToken);
 // The returned location comes from storageClient unchanged. The finally block still runs after the
 // value is produced and before the task completes.
-return await storageClient.nZ();
+return await storageClient.GetBucketLocationAsync();
 } catch (CloudStorage2.CodecException ex) {
 CheckCancelException(ex);
 throw new CloudStorageException(ex, "GoogleStorage");
@@ -89,7 +89,7 @@ try {
 storageClient.RegisterCancellationCallback(cancellationToken);
 // objectName is passed on without any check here, so an empty or null name is handled entirely by
 // storageClient.
-await storageClient.oS(objectName);
+await storageClient.GetObjectAsync(objectName);
 } catch (CloudStorage2.CodecException ex) {
 CheckCancelException(ex);
 throw new CloudStorageException(ex, "GoogleStorage");
@@ -107,7 +107,7 @@ RTKCheck();
 if (!disposed) await GetObjectInfoGuard.WaitAsync(cancellationToken);
 try {
 storageClient.RegisterCancellationCallback(cancellationToken);
-await storageClient.oX(objectName);
+await storageClient.GetObjectInfoAsync(objectName);
 } catch (CloudStorage2.CodecException ex) {
 CheckCancelException(ex);
 throw new CloudStorageException(ex, "GoogleStorage");
@@ -143,7 +143,7 @@ RTKCheck();
 if (!disposed) await ListBucketsGuard.WaitAsync(cancellationToken);
 try {
 storageClient.RegisterCancellationCallback(cancellationToken);
-await storageClient.yA();
+await storageClient.ListBucketsAsync();
 } catch (CloudStorage2.CodecException ex) {
 CheckCancelException(ex);
 throw new CloudStorageException(ex, "GoogleStorage");
@@ -160,7 +160,7 @@ RTKCheck();
 if (!disposed) await ListMultipartUploadsGuard.WaitAsync(cancellationToken);
 try {
 storageClient.RegisterCancellationCallback(cancellationToken);
-await storageClient.yn();
+await storageClient.ListMultipartUploadsAsync();
 } catch (CloudStorage2.CodecException ex) {
 CheckCancelException(ex);
 throw new CloudStorageException(ex, "GoogleStorage");
@@ -177,7 +177,7 @@ RTKCheck();
 if (!disposed) await ListObjectsGuard.WaitAsync(cancellationToken);
 try {
 storageClient.RegisterCancellationCallback(cancellationToken);
-await storageClient.yy();
+await storageClient.ListObjects();
 } catch (CloudStorage2.CodecException ex) {
 CheckCancelException(ex);
 throw new CloudStorageException(ex, "GoogleStorage");
@@ -198,7 +198,7 @@ try {
 storageClient.RegisterCancellationCallback(cancellationToken);
 // Both arguments are passed on unchecked. Calls for different uploads still share ListPartsGuard
 // and so run one at a time.
-await storageClient.f(objectName, uploadId);
+await storageClient.ListPartsAsync(objectName, uploadId);
 } catch (CloudStorage2.CodecException ex) {
 CheckCancelException(ex);
 throw new CloudStorageException(ex, "GoogleStorage");
@@ -215,7 +215,7 @@ RTKCheck();
 if (!disposed) await ListVersionsGuard.WaitAsync(cancellationToken);
 try {
 storageClient.RegisterCancellationCallback(cancellationToken);
-await storageClient.yd();
+await storageClient.ListVersionsAsync();
 } catch (CloudStorage2.CodecException ex) {
 CheckCancelException(ex);
 throw new CloudStorageException(ex, "GoogleStorage");

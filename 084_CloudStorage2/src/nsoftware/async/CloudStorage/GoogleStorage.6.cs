@@ -45,7 +45,7 @@ namespace nsoftware.@async.CloudStorage {
 			try {
 				try {
 					storageClient.UseCancellationToken(cancellationToken);
-					await storageClient.xT();
+					await storageClient.ResetHeadersAsync();
 				} catch (CodecException ex) {
 					CheckCancelException(ex);
 					throw new CloudStorageException(ex, "GoogleStorage");
@@ -67,7 +67,7 @@ namespace nsoftware.@async.CloudStorage {
 			try {
 				try {
 					storageClient.UseCancellationToken(cancellationToken);
-					await storageClient.K(httpMethod,objectName,requestBody);
+					await storageClient.SendCustomRequestAsync(httpMethod,objectName,requestBody);
 				} catch (CodecException ex) {
 					CheckCancelException(ex);
 					throw new CloudStorageException(ex, "GoogleStorage");
@@ -125,7 +125,7 @@ namespace nsoftware.@async.CloudStorage {
 			try {
 				storageClient.UseCancellationToken(cancellationToken);
 				// The returned string is the value to pass as uploadId to UploadPart.
-				retval = await storageClient.oA(objectName);
+				retval = await storageClient.StartMultipartUploadAsync(objectName);
 				return retval;
 			} catch (CodecException ex) {
 				CheckCancelException(ex);
@@ -145,7 +145,7 @@ namespace nsoftware.@async.CloudStorage {
 			try {
 				try {
 					storageClient.UseCancellationToken(cancellationToken);
-					await storageClient.D(objectName,partNumber,uploadId);
+					await storageClient.UploadPartAsync(objectName,partNumber,uploadId);
 				} catch (CodecException ex) {
 					CheckCancelException(ex);
 					throw new CloudStorageException(ex, "GoogleStorage");
@@ -165,7 +165,7 @@ namespace nsoftware.@async.CloudStorage {
 			try {
 				try {
 					storageClient.UseCancellationToken(cancellationToken);
-					await storageClient.oH(objectName);
+					await storageClient.SetObjectAclAsync(objectName);
 				} catch (CodecException ex) {
 					CheckCancelException(ex);
 					throw new CloudStorageException(ex, "GoogleStorage");
@@ -185,7 +185,7 @@ namespace nsoftware.@async.CloudStorage {
 			try {
 				try {
 					storageClient.UseCancellationToken(cancellationToken);
-					await storageClient.yH();
+					await storageClient.SetBucketAclAsync();
 				} catch (CodecException ex) {
 					CheckCancelException(ex);
 					throw new CloudStorageException(ex, "GoogleStorage");

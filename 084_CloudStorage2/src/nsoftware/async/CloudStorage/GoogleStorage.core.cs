@@ -137,7 +137,7 @@ namespace nsoftware.async.CloudStorage {
       try {
         if (!disposed) { await AbortMultipartUploadGuard.WaitAsync(cancellationToken); guardAcquired = true; }
         storageClient.UseCancellationToken(cancellationToken);
-        await storageClient.J(objectName, uploadId);
+        await storageClient.AbortMultipartUploadAsync(objectName, uploadId);
       } catch (CodecException ex) {
         CheckCancelException(ex);
         throw new CloudStorageException(ex, "GoogleStorage");
@@ -219,7 +219,7 @@ namespace nsoftware.async.CloudStorage {
       try {
         if (!disposed) { await BucketExistsGuard.WaitAsync(cancellationToken); guardAcquired = true; }
         storageClient.UseCancellationToken(cancellationToken);
-        return await storageClient.nO();
+        return await storageClient.BucketExistsAsync();
       } catch (CodecException ex) {
         CheckCancelException(ex);
         throw new CloudStorageException(ex, "GoogleStorage");

@@ -34,7 +34,7 @@ namespace nsoftware.@async.CloudStorage{
             try {
                 if (!disposed) { await AbortMultipartUploadGuard.WaitAsync(cancellationToken); locked = true; }
                 obj.UseCancellationToken(cancellationToken);
-                await obj.J(objectName, uploadId);
+                await obj.AbortMultipartUploadAsync(objectName, uploadId);
             } catch (CodecException ex) {
                 CheckCancelException(ex);
                 throw new CloudStorageException(ex, "IBMStorage");
@@ -108,7 +108,7 @@ namespace nsoftware.@async.CloudStorage{
             try {
                 if (!disposed) { await BucketExistsGuard.WaitAsync(cancellationToken); locked = true; }
                 obj.UseCancellationToken(cancellationToken);
-                return await obj.nO();
+                return await obj.BucketExistsAsync();
             } catch (CodecException ex) {
                 CheckCancelException(ex);
                 throw new CloudStorageException(ex, "IBMStorage");
@@ -134,7 +134,7 @@ namespace nsoftware.@async.CloudStorage{
             try {
                 if (!disposed) { await CheckVersioningEnabledGuard.WaitAsync(cancellationToken); locked = true; }
                 obj.UseCancellationToken(cancellationToken);
-                return await obj.nG();
+                return await obj.CheckVersioningEnabledAsync();
             } catch (CodecException ex) {
                 CheckCancelException(ex);
                 throw new CloudStorageException(ex, "IBMStorage");
@@ -160,7 +160,7 @@ namespace nsoftware.@async.CloudStorage{
             try {
                 if (!disposed) { await CompleteMultipartUploadGuard.WaitAsync(cancellationToken); locked = true; }
                 obj.UseCancellationToken(cancellationToken);
-                await obj.l(objectName, uploadId);
+                await obj.CompleteMultipartUploadAsync(objectName, uploadId);
             } catch (CodecException ex) {
                 CheckCancelException(ex);
                 throw new CloudStorageException(ex, "IBMStorage");

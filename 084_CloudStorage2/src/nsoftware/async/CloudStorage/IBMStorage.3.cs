@@ -39,7 +39,7 @@ namespace nsoftware.@async.CloudStorage {
 			obj.UseCancellationToken(cancellationToken);
 			// Only CodecException is wrapped in CloudStorageException. Other exception types,
 			// including any thrown by the guard wait, reach the caller unchanged.
-			await obj.yA();
+			await obj.ListBucketsAsync();
 			}catch(CloudStorage2.CodecException ex){CheckCancelException(ex);throw new CloudStorageException(ex, "IBMStorage");}finally{obj.UseCancellationToken(System.Threading.CancellationToken.None);if (!disposed) this.ListBucketsGuard.Release();}
 		}
 		public System.Threading.Tasks.Task ListMultipartUploads() { return ListMultipartUploads(new System.Threading.CancellationToken()); }
@@ -56,7 +56,7 @@ namespace nsoftware.@async.CloudStorage {
 			if (!disposed) await this.ListMultipartUploadsGuard.WaitAsync(cancellationToken);
 			try {
 			obj.UseCancellationToken(cancellationToken);
-			await obj.yn();
+			await obj.ListMultipartUploadsAsync();
 			}catch(CloudStorage2.CodecException ex){CheckCancelException(ex);throw new CloudStorageException(ex, "IBMStorage");}finally{obj.UseCancellationToken(System.Threading.CancellationToken.None);if (!disposed) this.ListMultipartUploadsGuard.Release();}
 		}
 		public System.Threading.Tasks.Task ListObjects() { return ListObjects(new System.Threading.CancellationToken()); }
@@ -73,7 +73,7 @@ namespace nsoftware.@async.CloudStorage {
 			if (!disposed) await this.ListObjectsGuard.WaitAsync(cancellationToken);
 			try {
 			obj.UseCancellationToken(cancellationToken);
-			await obj.yy();
+			await obj.ListObjects();
 			}catch(CloudStorage2.CodecException ex){CheckCancelException(ex);throw new CloudStorageException(ex, "IBMStorage");}finally{obj.UseCancellationToken(System.Threading.CancellationToken.None);if (!disposed) this.ListObjectsGuard.Release();}
 		}
 		public System.Threading.Tasks.Task ListParts(string objectName, string uploadId) { return ListParts(objectName, uploadId, new System.Threading.CancellationToken()); }
@@ -92,7 +92,7 @@ namespace nsoftware.@async.CloudStorage {
 			obj.UseCancellationToken(cancellationToken);
 			// The call takes two strings, like the three-string call in SendCustomRequest. The
 			// overloads are told apart only by argument count.
-			await obj.f(objectName, uploadId);
+			await obj.ListPartsAsync(objectName, uploadId);
 			}catch(CloudStorage2.CodecException ex){CheckCancelException(ex);throw new CloudStorageException(ex, "IBMStorage");}finally{obj.UseCancellationToken(System.Threading.CancellationToken.None);if (!disposed) this.ListPartsGuard.Release();}
 		}
 		public System.Threading.Tasks.Task ListVersions() { return ListVersions(new System.Threading.CancellationToken()); }
@@ -107,7 +107,7 @@ namespace nsoftware.@async.CloudStorage {
 			if (!disposed) await this.ListVersionsGuard.WaitAsync(cancellationToken);
 			try {
 			obj.UseCancellationToken(cancellationToken);
-			await obj.yd();
+			await obj.ListVersionsAsync();
 			}catch(CloudStorage2.CodecException ex){CheckCancelException(ex);throw new CloudStorageException(ex, "IBMStorage");}finally{obj.UseCancellationToken(System.Threading.CancellationToken.None);if (!disposed) this.ListVersionsGuard.Release();}
 		}
 		public System.Threading.Tasks.Task Reset() { return Reset(new System.Threading.CancellationToken()); }
@@ -141,7 +141,7 @@ namespace nsoftware.@async.CloudStorage {
 			if (!disposed) await this.ResetHeadersGuard.WaitAsync(cancellationToken);
 			try {
 			obj.UseCancellationToken(cancellationToken);
-			await obj.xT();
+			await obj.ResetHeadersAsync();
 			}catch(CloudStorage2.CodecException ex){CheckCancelException(ex);throw new CloudStorageException(ex, "IBMStorage");}finally{obj.UseCancellationToken(System.Threading.CancellationToken.None);if (!disposed) this.ResetHeadersGuard.Release();}
 		}
 		public System.Threading.Tasks.Task SendCustomRequest(string httpMethod, string objectName, string requestBody) { return SendCustomRequest(httpMethod, objectName, requestBody, new System.Threading.CancellationToken()); }
@@ -163,7 +163,7 @@ namespace nsoftware.@async.CloudStorage {
 			if (!disposed) await this.SendCustomRequestGuard.WaitAsync(cancellationToken);
 			try {
 			obj.UseCancellationToken(cancellationToken);
-			await obj.K(httpMethod, objectName, requestBody);
+			await obj.SendCustomRequestAsync(httpMethod, objectName, requestBody);
 			}catch(CloudStorage2.CodecException ex){CheckCancelException(ex);throw new CloudStorageException(ex, "IBMStorage");}finally{obj.UseCancellationToken(System.Threading.CancellationToken.None);if (!disposed) this.SendCustomRequestGuard.Release();}
 		}
 		public System.Threading.Tasks.Task SetDownloadStream(System.IO.Stream downloadStream) { return SetDownloadStream(downloadStream, new System.Threading.CancellationToken()); }
@@ -223,7 +223,7 @@ namespace nsoftware.@async.CloudStorage {
 			obj.UseCancellationToken(cancellationToken);
 			// The awaited result is returned from inside the try block. The finally block still
 			// runs and clears the token before the caller receives the string.
-			return await obj.oA(objectName);
+			return await obj.StartMultipartUploadAsync(objectName);
 			}catch(CloudStorage2.CodecException ex){CheckCancelException(ex);throw new CloudStorageException(ex, "IBMStorage");}finally{obj.UseCancellationToken(System.Threading.CancellationToken.None);if (!disposed) this.StartMultipartUploadGuard.Release();}
 		}
 		public System.Threading.Tasks.Task UpdateBucketACL() { return UpdateBucketACL(new System.Threading.CancellationToken()); }
@@ -240,7 +240,7 @@ namespace nsoftware.@async.CloudStorage {
 			if (!disposed) await this.UpdateBucketACLGuard.WaitAsync(cancellationToken);
 			try {
 			obj.UseCancellationToken(cancellationToken);
-			await obj.yH();
+			await obj.SetBucketAclAsync();
 			}catch(CloudStorage2.CodecException ex){CheckCancelException(ex);throw new CloudStorageException(ex, "IBMStorage");}finally{obj.UseCancellationToken(System.Threading.CancellationToken.None);if (!disposed) this.UpdateBucketACLGuard.Release();}
 		}
 		public System.Threading.Tasks.Task UpdateObjectACL(string objectName) { return UpdateObjectACL(objectName, new System.Threading.CancellationToken()); }
@@ -258,7 +258,7 @@ namespace nsoftware.@async.CloudStorage {
 			if (!disposed) await this.UpdateObjectACLGuard.WaitAsync(cancellationToken);
 			try {
 			obj.UseCancellationToken(cancellationToken);
-			await obj.oH(objectName);
+			await obj.SetObjectAclAsync(objectName);
 			}catch(CloudStorage2.CodecException ex){CheckCancelException(ex);throw new CloudStorageException(ex, "IBMStorage");}finally{obj.UseCancellationToken(System.Threading.CancellationToken.None);if (!disposed) this.UpdateObjectACLGuard.Release();}
 		}
 		public System.Threading.Tasks.Task UploadPart(string objectName, int partNumber, string uploadId) { return UploadPart(objectName, partNumber, uploadId, new System.Threading.CancellationToken()); }
@@ -280,7 +280,7 @@ namespace nsoftware.@async.CloudStorage {
 			obj.UseCancellationToken(cancellationToken);
 			// The partNumber is forwarded unchanged, so zero or negative values are not rejected
 			// before this call.
-			await obj.D(objectName, partNumber, uploadId);
+			await obj.UploadPartAsync(objectName, partNumber, uploadId);
 			}catch(CloudStorage2.CodecException ex){CheckCancelException(ex);throw new CloudStorageException(ex, "IBMStorage");}finally{obj.UseCancellationToken(System.Threading.CancellationToken.None);if (!disposed) this.UploadPartGuard.Release();}
 		}
 	}

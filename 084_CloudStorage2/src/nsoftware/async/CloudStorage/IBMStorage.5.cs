@@ -26,7 +26,7 @@ namespace nsoftware.@async.CloudStorage {
           // The caller's token is handed to obj only for the length of this call. The finally
           // block resets it to None so a later call never sees a stale token.
           obj.UseCancellationToken(cancellationToken);
-          await obj.K(httpMethod, objectName, requestBody);
+          await obj.SendCustomRequestAsync(httpMethod, objectName, requestBody);
         }
         catch (CodecException _e) {
           CodecException e = (CodecException)_e;
@@ -104,7 +104,7 @@ namespace nsoftware.@async.CloudStorage {
           obj.UseCancellationToken(cancellationToken);
           // The upload ID is returned from inside the try, so the finally blocks still reset the
           // token and release the guard first.
-          return await obj.oA(objectName);
+          return await obj.StartMultipartUploadAsync(objectName);
         }
         catch (CodecException _e) {
           CodecException e = (CodecException)_e;
@@ -129,7 +129,7 @@ namespace nsoftware.@async.CloudStorage {
           obj.UseCancellationToken(cancellationToken);
           // Every call to this method shares UploadPartGuard, so parts sent from one instance
           // through this method upload one at a time.
-          await obj.D(objectName, partNumber, uploadId);
+          await obj.UploadPartAsync(objectName, partNumber, uploadId);
         }
         catch (CodecException _e) {
           CodecException e = (CodecException)_e;
@@ -152,7 +152,7 @@ namespace nsoftware.@async.CloudStorage {
       try {
         try {
           obj.UseCancellationToken(cancellationToken);
-          await obj.xT();
+          await obj.ResetHeadersAsync();
         }
         catch (CodecException _e) {
           CodecException e = (CodecException)_e;
@@ -175,7 +175,7 @@ namespace nsoftware.@async.CloudStorage {
       try {
         try {
           obj.UseCancellationToken(cancellationToken);
-          await obj.oH(objectName);
+          await obj.SetObjectAclAsync(objectName);
         }
         catch (CodecException _e) {
           CodecException e = (CodecException)_e;
@@ -198,7 +198,7 @@ namespace nsoftware.@async.CloudStorage {
       try {
         try {
           obj.UseCancellationToken(cancellationToken);
-          await obj.yH();
+          await obj.SetBucketAclAsync();
         }
         catch (CodecException _e) {
           CodecException e = (CodecException)_e;

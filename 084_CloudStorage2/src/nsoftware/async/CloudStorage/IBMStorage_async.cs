@@ -109,7 +109,7 @@ if (locked && !this.disposed) this.ConfigGuard.Release();
 					locked = true;
 				}
 				this.obj.UseCancellationToken(cancellationToken);	
-				await this.obj.S(srcObjectName, destBucket, destObjectName).ConfigureAwait(false);
+				await this.obj.CopyObjectAsync(srcObjectName, destBucket, destObjectName).ConfigureAwait(false);
 			}
 			catch (CodecException ex) {
 				this.CheckCancelException(ex);
@@ -141,7 +141,7 @@ if (locked && !this.disposed) this.CopyObjectGuard.Release();
 					locked = true;
 				}
 				this.obj.UseCancellationToken(cancellationToken);	
-				await this.obj.D(srcObjectName, destBucket, destObjectName, destPartNumber, destUploadId).ConfigureAwait(false);
+				await this.obj.CopyPartAsync(srcObjectName, destBucket, destObjectName, destPartNumber, destUploadId).ConfigureAwait(false);
 			}
 			catch (CodecException ex) {
 				this.CheckCancelException(ex);
@@ -169,7 +169,7 @@ if (locked && !this.disposed) this.CopyPartGuard.Release();
 					locked = true;
 				}
 				this.obj.UseCancellationToken(cancellationToken);	
-				await this.obj.nL().ConfigureAwait(false);
+				await this.obj.CreateBucketAsync().ConfigureAwait(false);
 			}
 			catch (CodecException ex) {
 				this.CheckCancelException(ex);
@@ -197,7 +197,7 @@ if (locked && !this.disposed) this.CreateBucketGuard.Release();
 					locked = true;
 				}
 				this.obj.UseCancellationToken(cancellationToken);	
-				await this.obj.oG(objectName).ConfigureAwait(false);
+				await this.obj.CreateObjectAsync(objectName).ConfigureAwait(false);
 			}
 			catch (CodecException ex) {
 				this.CheckCancelException(ex);
@@ -225,7 +225,7 @@ if (locked && !this.disposed) this.CreateObjectGuard.Release();
 					locked = true;
 				}
 				this.obj.UseCancellationToken(cancellationToken);	
-				await this.obj.nR().ConfigureAwait(false);
+				await this.obj.DeleteBucketAsync().ConfigureAwait(false);
 			}
 			catch (CodecException ex) {
 				this.CheckCancelException(ex);
@@ -253,7 +253,7 @@ if (locked && !this.disposed) this.DeleteBucketGuard.Release();
 					locked = true;
 				}
 				this.obj.UseCancellationToken(cancellationToken);	
-				await this.obj.ol(objectName).ConfigureAwait(false);
+				await this.obj.DeleteObjectAsync(objectName).ConfigureAwait(false);
 			}
 			catch (CodecException ex) {
 				this.CheckCancelException(ex);
@@ -281,7 +281,7 @@ if (locked && !this.disposed) this.DeleteObjectGuard.Release();
 					locked = true;
 				}
 				this.obj.UseCancellationToken(cancellationToken);	
-				await this.obj.nE().ConfigureAwait(false);
+				await this.obj.DisableVersioningAsync().ConfigureAwait(false);
 			}
 			catch (CodecException ex) {
 				this.CheckCancelException(ex);
@@ -341,7 +341,7 @@ if (locked && !this.disposed) this.DoEventsGuard.Release();
 					locked = true;
 				}
 				this.obj.UseCancellationToken(cancellationToken);	
-				await this.obj.nw().ConfigureAwait(false);
+				await this.obj.EnableVersioningAsync().ConfigureAwait(false);
 			}
 			catch (CodecException ex) {
 				this.CheckCancelException(ex);

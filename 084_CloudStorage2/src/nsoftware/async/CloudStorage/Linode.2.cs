@@ -358,7 +358,7 @@ namespace nsoftware.async.CloudStorage {
 			try {
 				if (!disposed) { await BucketExistsGuard.WaitAsync(cancellationToken); guardHeld = true; }
 				obj.UseCancellationToken(cancellationToken);
-				return await obj.nO();
+				return await obj.BucketExistsAsync();
 			} catch (CodecException ex) {
 				CheckCancelException(ex);
 				throw new CloudStorageException(ex, "Linode");
@@ -427,7 +427,7 @@ namespace nsoftware.async.CloudStorage {
 			try {
 				if (!disposed) { await CopyObjectGuard.WaitAsync(cancellationToken); guardHeld = true; }
 				obj.UseCancellationToken(cancellationToken);
-				await obj.S(srcObjectName, destBucket, destObjectName);
+				await obj.CopyObjectAsync(srcObjectName, destBucket, destObjectName);
 			} catch (CodecException ex) {
 				CheckCancelException(ex);
 				throw new CloudStorageException(ex, "Linode");

@@ -25,7 +25,7 @@ namespace nsoftware.@async.CloudStorage {
                     // The token is set on obj only after the guard is held, so a caller still
                     // waiting cannot replace the token of the call that is running.
                     obj.UseCancellationToken(cancellationToken);
-                    await obj.J(objectName,uploadId);
+                    await obj.AbortMultipartUploadAsync(objectName,uploadId);
                     }catch (CodecException __ex){CheckCancelException(__ex);throw new CloudStorageException(__ex,"Linode");}finally {if (guardHeld) obj.UseCancellationToken(CancellationToken.None);
                     // The guard is skipped while disposed, matching the skipped wait at the start
                     // of the method.
@@ -50,7 +50,7 @@ namespace nsoftware.@async.CloudStorage {
         public async Task<Boolean> CheckVersioningEnabled(CancellationToken cancellationToken){RTKCheck();Boolean rVal;bool guardHeld = false;try {if (!disposed)
                     { await CheckVersioningEnabledGuard.WaitAsync(cancellationToken); guardHeld = true; }
                     obj.UseCancellationToken(cancellationToken);
-                    rVal=await obj.nG();
+                    rVal=await obj.CheckVersioningEnabledAsync();
                     return rVal;
                     }catch (CodecException __ex){CheckCancelException(__ex);throw new CloudStorageException(__ex,"Linode");}finally {if (guardHeld) obj.UseCancellationToken(CancellationToken.None);
                     if (guardHeld && !disposed) CheckVersioningEnabledGuard.Release();}}
@@ -58,7 +58,7 @@ namespace nsoftware.@async.CloudStorage {
         public async Task CompleteMultipartUpload(string objectName,string uploadId, CancellationToken cancellationToken){RTKCheck();bool guardHeld = false;try {if (!disposed)
                     { await CompleteMultipartUploadGuard.WaitAsync(cancellationToken); guardHeld = true; }
                     obj.UseCancellationToken(cancellationToken);
-                    await obj.l(objectName,uploadId);
+                    await obj.CompleteMultipartUploadAsync(objectName,uploadId);
                     }catch (CodecException __ex){CheckCancelException(__ex);throw new CloudStorageException(__ex,"Linode");}finally {if (guardHeld) obj.UseCancellationToken(CancellationToken.None);
                     if (guardHeld && !disposed) CompleteMultipartUploadGuard.Release();}}
 
@@ -98,7 +98,7 @@ public async Task CopyObjectPart(string srcObjectName,string destBucket,string d
                     obj.UseCancellationToken(cancellationToken);
                     // destPartNumber and destUploadId select the part slot in a multipart upload
                     // already started at the destination.
-                    await obj.D(srcObjectName,destBucket,destObjectName,destPartNumber,destUploadId);
+                    await obj.CopyPartAsync(srcObjectName,destBucket,destObjectName,destPartNumber,destUploadId);
                     }catch (CodecException __ex){CheckCancelException(__ex);throw new CloudStorageException(__ex,"Linode");}finally {if (guardHeld) obj.UseCancellationToken(CancellationToken.None);
                     if (guardHeld && !disposed) CopyObjectPartGuard.Release();}}
 
@@ -113,7 +113,7 @@ public Task Reset(CancellationToken cancellationToken){return ResetAsync(cancell
         public async Task ResetHeaders(CancellationToken cancellationToken){RTKCheck();bool guardHeld = false;try {if (!disposed)
                     { await ResetHeadersGuard.WaitAsync(cancellationToken); guardHeld = true; }
                     obj.UseCancellationToken(cancellationToken);
-                    await obj.xT();
+                    await obj.ResetHeadersAsync();
                     }catch (CodecException __ex){CheckCancelException(__ex);throw new CloudStorageException(__ex,"Linode");}finally {if (guardHeld) obj.UseCancellationToken(CancellationToken.None);
                     if (guardHeld && !disposed) ResetHeadersGuard.Release();}}
 
@@ -123,7 +123,7 @@ public Task Reset(CancellationToken cancellationToken){return ResetAsync(cancell
 public async Task SendCustomRequest(string httpMethod,string objectName,string requestBody, CancellationToken cancellationToken){RTKCheck();bool guardHeld = false;try {if (!disposed)
                     { await SendCustomRequestGuard.WaitAsync(cancellationToken); guardHeld = true; }
                     obj.UseCancellationToken(cancellationToken);
-                    await obj.K(httpMethod,objectName,requestBody);
+                    await obj.SendCustomRequestAsync(httpMethod,objectName,requestBody);
                     }catch (CodecException __ex){CheckCancelException(__ex);throw new CloudStorageException(__ex,"Linode");}finally {if (guardHeld) obj.UseCancellationToken(CancellationToken.None);
                     if (guardHeld && !disposed) SendCustomRequestGuard.Release();}}
 
@@ -155,7 +155,7 @@ public async Task SendCustomRequest(string httpMethod,string objectName,string r
                     // The returned string identifies the upload. It is the uploadId that
                     // UploadPart, CopyObjectPart, CompleteMultipartUpload and AbortMultipartUpload
                     // take.
-                    rVal=await obj.oA(objectName);
+                    rVal=await obj.StartMultipartUploadAsync(objectName);
                     return rVal;
                     }catch (CodecException __ex){CheckCancelException(__ex);throw new CloudStorageException(__ex,"Linode");}finally {if (guardHeld) obj.UseCancellationToken(CancellationToken.None);
                     if (guardHeld && !disposed) StartMultipartUploadGuard.Release();}}
@@ -165,7 +165,7 @@ public async Task SendCustomRequest(string httpMethod,string objectName,string r
         public async Task UpdateBucketACL(CancellationToken cancellationToken){RTKCheck();bool guardHeld = false;try {if (!disposed)
                     { await UpdateBucketACLGuard.WaitAsync(cancellationToken); guardHeld = true; }
                     obj.UseCancellationToken(cancellationToken);
-                    await obj.yH();
+                    await obj.SetBucketAclAsync();
                     }catch (CodecException __ex){CheckCancelException(__ex);throw new CloudStorageException(__ex,"Linode");}finally {if (guardHeld) obj.UseCancellationToken(CancellationToken.None);
                     if (guardHeld && !disposed) UpdateBucketACLGuard.Release();}}
 
@@ -174,7 +174,7 @@ public async Task SendCustomRequest(string httpMethod,string objectName,string r
         public async Task UpdateObjectACL(string objectName, CancellationToken cancellationToken){RTKCheck();bool guardHeld = false;try {if (!disposed)
                     { await UpdateObjectACLGuard.WaitAsync(cancellationToken); guardHeld = true; }
                     obj.UseCancellationToken(cancellationToken);
-                    await obj.oH(objectName);
+                    await obj.SetObjectAclAsync(objectName);
                     }catch (CodecException __ex){CheckCancelException(__ex);throw new CloudStorageException(__ex,"Linode");}finally {if (guardHeld) obj.UseCancellationToken(CancellationToken.None);
                     if (guardHeld && !disposed) UpdateObjectACLGuard.Release();}}
 
@@ -183,7 +183,7 @@ public async Task SendCustomRequest(string httpMethod,string objectName,string r
         public async Task UploadPart(string objectName,int partNumber,string uploadId, CancellationToken cancellationToken){RTKCheck();bool guardHeld = false;try {if (!disposed)
                     { await UploadPartGuard.WaitAsync(cancellationToken); guardHeld = true; }
                     obj.UseCancellationToken(cancellationToken);
-                    await obj.D(objectName,partNumber,uploadId);
+                    await obj.UploadPartAsync(objectName,partNumber,uploadId);
                     }catch (CodecException __ex){CheckCancelException(__ex);throw new CloudStorageException(__ex,"Linode");}finally {if (guardHeld) obj.UseCancellationToken(CancellationToken.None);
                     if (guardHeld && !disposed) UploadPartGuard.Release();}}
     }

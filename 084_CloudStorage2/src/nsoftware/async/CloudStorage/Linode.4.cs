@@ -31,7 +31,7 @@ namespace nsoftware.@async.CloudStorage {
 				obj.SetCancellationToken(cancellationToken);
 				// The object reads the token stored above rather than taking one as an argument,
 				// which is why it must be set before this call.
-				await obj.D(srcObjectName, destBucket, destObjectName, destPartNumber, destUploadId);
+				await obj.CopyPartAsync(srcObjectName, destBucket, destObjectName, destPartNumber, destUploadId);
 			} catch (CodecException ex) {
 				// This step runs before wrapping, so a failure caused by cancellation can surface
 				// as such instead of as a provider error.
@@ -61,7 +61,7 @@ namespace nsoftware.@async.CloudStorage {
 				// same pattern as the copy-part method above.
 				if (!disposed) { await CreateBucketGuard.WaitAsync(cancellationToken); guardHeld = true; }
 				obj.SetCancellationToken(cancellationToken);
-				await obj.nL();
+				await obj.CreateBucketAsync();
 			} catch (CodecException ex) {
 				CheckCancelException(ex);
 				throw new CloudStorageException(ex, "Linode");
@@ -84,7 +84,7 @@ namespace nsoftware.@async.CloudStorage {
 				// shared with bucket creation.
 				if (!disposed) { await CreateObjectGuard.WaitAsync(cancellationToken); guardHeld = true; }
 				obj.SetCancellationToken(cancellationToken);
-				await obj.oG(objectName);
+				await obj.CreateObjectAsync(objectName);
 			} catch (CodecException ex) {
 				CheckCancelException(ex);
 				throw new CloudStorageException(ex, "Linode");
@@ -104,7 +104,7 @@ namespace nsoftware.@async.CloudStorage {
 			try {
 				if (!disposed) { await DeleteBucketGuard.WaitAsync(cancellationToken); guardHeld = true; }
 				obj.SetCancellationToken(cancellationToken);
-				await obj.nR();
+				await obj.DeleteBucketAsync();
 			} catch (CodecException ex) {
 				CheckCancelException(ex);
 				throw new CloudStorageException(ex, "Linode");
@@ -127,7 +127,7 @@ namespace nsoftware.@async.CloudStorage {
 				// wait on it.
 				if (!disposed) { await DeleteObjectGuard.WaitAsync(cancellationToken); guardHeld = true; }
 				obj.SetCancellationToken(cancellationToken);
-				await obj.ol(objectName);
+				await obj.DeleteObjectAsync(objectName);
 			} catch (CodecException ex) {
 				CheckCancelException(ex);
 				throw new CloudStorageException(ex, "Linode");
@@ -149,7 +149,7 @@ namespace nsoftware.@async.CloudStorage {
 				// does not wait on a call of the other.
 				if (!disposed) { await DisableVersioningGuard.WaitAsync(cancellationToken); guardHeld = true; }
 				obj.SetCancellationToken(cancellationToken);
-				await obj.nE();
+				await obj.DisableVersioningAsync();
 			} catch (CodecException ex) {
 				CheckCancelException(ex);
 				throw new CloudStorageException(ex, "Linode");
@@ -189,7 +189,7 @@ namespace nsoftware.@async.CloudStorage {
 			try {
 				if (!disposed) { await EnableVersioningGuard.WaitAsync(cancellationToken); guardHeld = true; }
 				obj.SetCancellationToken(cancellationToken);
-				await obj.nw();
+				await obj.EnableVersioningAsync();
 			} catch (CodecException ex) {
 				CheckCancelException(ex);
 				throw new CloudStorageException(ex, "Linode");
@@ -211,7 +211,7 @@ namespace nsoftware.@async.CloudStorage {
 				obj.SetCancellationToken(cancellationToken);
 				// Returning from inside the try still runs the finally block, which resets the
 				// token and releases the guard after the result is obtained.
-				return await obj.nZ();
+				return await obj.GetBucketLocationAsync();
 			} catch (CodecException ex) {
 				CheckCancelException(ex);
 				throw new CloudStorageException(ex, "Linode");
@@ -235,7 +235,7 @@ namespace nsoftware.@async.CloudStorage {
 				obj.SetCancellationToken(cancellationToken);
 				// The expires value is passed through unchanged in seconds; for example, 3600 asks
 				// for a link valid for one hour.
-				return await obj.Q(objectName, expires);
+				return await obj.GetLinkAsync(objectName, expires);
 			} catch (CodecException ex) {
 				CheckCancelException(ex);
 				throw new CloudStorageException(ex, "Linode");
@@ -258,7 +258,7 @@ namespace nsoftware.@async.CloudStorage {
 				// any request is made.
 				if (!disposed) { await GetObjectGuard.WaitAsync(cancellationToken); guardHeld = true; }
 				obj.SetCancellationToken(cancellationToken);
-				await obj.oS(objectName);
+				await obj.GetObjectAsync(objectName);
 			} catch (CodecException ex) {
 				CheckCancelException(ex);
 				throw new CloudStorageException(ex, "Linode");

@@ -35,7 +35,7 @@ namespace nsoftware.@async.CloudStorage
                 // owns the guard and cannot overwrite the token of another call of this operation
                 // still in progress.
                 obj.UseCancellationToken(cancellationToken);
-                await obj.oX(objectName);
+                await obj.GetObjectInfoAsync(objectName);
             }
             catch (CodecException ex)
             {
@@ -103,7 +103,7 @@ namespace nsoftware.@async.CloudStorage
                 }
 
                 obj.UseCancellationToken(cancellationToken);
-                await obj.yA();
+                await obj.ListBucketsAsync();
             }
             catch (CodecException ex)
             {
@@ -132,7 +132,7 @@ namespace nsoftware.@async.CloudStorage
                 }
 
                 obj.UseCancellationToken(cancellationToken);
-                await obj.yn();
+                await obj.ListMultipartUploadsAsync();
             }
             catch (CodecException ex)
             {
@@ -161,7 +161,7 @@ namespace nsoftware.@async.CloudStorage
                 }
 
                 obj.UseCancellationToken(cancellationToken);
-                await obj.yy();
+                await obj.ListObjects();
             }
             catch (CodecException ex)
             {
@@ -192,7 +192,7 @@ namespace nsoftware.@async.CloudStorage
                 obj.UseCancellationToken(cancellationToken);
                 // Both objectName and uploadId are forwarded as given, with no checks in this
                 // method.
-                await obj.f(objectName, uploadId);
+                await obj.ListPartsAsync(objectName, uploadId);
             }
             catch (CodecException ex)
             {
@@ -221,7 +221,7 @@ namespace nsoftware.@async.CloudStorage
                 }
 
                 obj.UseCancellationToken(cancellationToken);
-                await obj.yd();
+                await obj.ListVersionsAsync();
             }
             catch (CodecException ex)
             {
@@ -279,7 +279,7 @@ namespace nsoftware.@async.CloudStorage
                 }
 
                 obj.UseCancellationToken(cancellationToken);
-                await obj.xT();
+                await obj.ResetHeadersAsync();
             }
             catch (CodecException ex)
             {
@@ -310,7 +310,7 @@ namespace nsoftware.@async.CloudStorage
                 obj.UseCancellationToken(cancellationToken);
                 // The method, object name and body are forwarded unchanged. They are not checked
                 // for null or empty here.
-                await obj.K(httpMethod, objectName, requestBody);
+                await obj.SendCustomRequestAsync(httpMethod, objectName, requestBody);
             }
             catch (CodecException ex)
             {

@@ -36,7 +36,7 @@ namespace nsoftware.@async.CloudStorage {
         // can carry its own token; overlapping calls on one instance would overwrite each other's
         // token.
         obj.UseCancellationToken(cancellationToken);
-        await obj.yn();
+        await obj.ListMultipartUploadsAsync();
       }
       catch (CodecException ex) {
         // CheckCancelException runs before wrapping so that a cancellation can surface as its own
@@ -74,7 +74,7 @@ namespace nsoftware.@async.CloudStorage {
       try {
         // Same token discipline as the other operations: set before the call, cleared in finally.
         obj.UseCancellationToken(cancellationToken);
-        await obj.yy();
+        await obj.ListObjects();
       }
       catch (CodecException ex) {
         CheckCancelException(ex);
@@ -100,7 +100,7 @@ namespace nsoftware.@async.CloudStorage {
         obj.UseCancellationToken(cancellationToken);
         // objectName and uploadId are passed through unchecked; null or empty values reach obj as
         // given.
-        await obj.f(objectName, uploadId);
+        await obj.ListPartsAsync(objectName, uploadId);
       }
       catch (CodecException ex) {
         CheckCancelException(ex);
@@ -124,7 +124,7 @@ namespace nsoftware.@async.CloudStorage {
         return;
       try {
         obj.UseCancellationToken(cancellationToken);
-        await obj.yd();
+        await obj.ListVersionsAsync();
       }
       catch (CodecException ex) {
         CheckCancelException(ex);
@@ -180,7 +180,7 @@ namespace nsoftware.@async.CloudStorage {
         return;
       try {
         obj.UseCancellationToken(cancellationToken);
-        await obj.xT();
+        await obj.ResetHeadersAsync();
       }
       catch (CodecException ex) {
         CheckCancelException(ex);
@@ -211,7 +211,7 @@ namespace nsoftware.@async.CloudStorage {
       try {
         obj.UseCancellationToken(cancellationToken);
         // httpMethod, objectName and requestBody go to obj as given, with no checks here.
-        await obj.K(httpMethod, objectName, requestBody);
+        await obj.SendCustomRequestAsync(httpMethod, objectName, requestBody);
       }
       catch (CodecException ex) {
         CheckCancelException(ex);
@@ -309,7 +309,7 @@ namespace nsoftware.@async.CloudStorage {
         obj.UseCancellationToken(cancellationToken);
         // The id is returned from inside try, so the finally block still clears the token after
         // the await completes and before the caller receives the id.
-        return await obj.oA(objectName);
+        return await obj.StartMultipartUploadAsync(objectName);
       }
       catch (CodecException ex) {
         CheckCancelException(ex);
@@ -333,7 +333,7 @@ namespace nsoftware.@async.CloudStorage {
         return;
       try {
         obj.UseCancellationToken(cancellationToken);
-        await obj.yH();
+        await obj.SetBucketAclAsync();
       }
       catch (CodecException ex) {
         CheckCancelException(ex);
@@ -357,7 +357,7 @@ namespace nsoftware.@async.CloudStorage {
         return;
       try {
         obj.UseCancellationToken(cancellationToken);
-        await obj.oH(objectName);
+        await obj.SetObjectAclAsync(objectName);
       }
       catch (CodecException ex) {
         CheckCancelException(ex);
@@ -391,7 +391,7 @@ namespace nsoftware.@async.CloudStorage {
         obj.UseCancellationToken(cancellationToken);
         // partNumber is forwarded unchecked, so zero or negative values are not rejected here;
         // uploadId is expected to come from StartMultipartUpload.
-        await obj.D(objectName, partNumber, uploadId);
+        await obj.UploadPartAsync(objectName, partNumber, uploadId);
       }
       catch (CodecException ex) {
         CheckCancelException(ex);

@@ -23,7 +23,7 @@ namespace nsoftware.@async.CloudStorage {
                 string link;
                 // The link expiry is passed through in seconds. For example, 3600 gives a link
                 // valid for one hour from when it is made.
-                link = await obj.Q(objectName, expires);
+                link = await obj.GetLinkAsync(objectName, expires);
                 return link;
             } catch (CodecException ext) {
                 // This runs before wrapping, so a failure caused by cancellation can surface
@@ -53,7 +53,7 @@ namespace nsoftware.@async.CloudStorage {
             if (!disposed) await GetObjectInfoGuard.WaitAsync(cancellationToken);
             try {
                 obj.UseCancellationToken(cancellationToken);
-                await obj.oX(objectName);
+                await obj.GetObjectInfoAsync(objectName);
             } catch (CodecException ext) {
                 CheckCancelException(ext);
                 throw new CloudStorageException(ext, "S3");
@@ -72,7 +72,7 @@ namespace nsoftware.@async.CloudStorage {
             if (!disposed) await ListBucketsGuard.WaitAsync(cancellationToken);
             try {
                 obj.UseCancellationToken(cancellationToken);
-                await obj.yA();
+                await obj.ListBucketsAsync();
             } catch (CodecException ext) {
                 CheckCancelException(ext);
                 throw new CloudStorageException(ext, "S3");
@@ -89,7 +89,7 @@ namespace nsoftware.@async.CloudStorage {
             if (!disposed) await ListMultipartUploadsGuard.WaitAsync(cancellationToken);
             try {
                 obj.UseCancellationToken(cancellationToken);
-                await obj.yn();
+                await obj.ListMultipartUploadsAsync();
             } catch (CodecException ext) {
                 CheckCancelException(ext);
                 throw new CloudStorageException(ext, "S3");
@@ -106,7 +106,7 @@ namespace nsoftware.@async.CloudStorage {
             if (!disposed) await ListObjectsGuard.WaitAsync(cancellationToken);
             try {
                 obj.UseCancellationToken(cancellationToken);
-                await obj.yy();
+                await obj.ListObjects();
             } catch (CodecException ext) {
                 CheckCancelException(ext);
                 throw new CloudStorageException(ext, "S3");
@@ -123,7 +123,7 @@ namespace nsoftware.@async.CloudStorage {
             if (!disposed) await ListVersionsGuard.WaitAsync(cancellationToken);
             try {
                 obj.UseCancellationToken(cancellationToken);
-                await obj.yd();
+                await obj.ListVersionsAsync();
             } catch (CodecException ext) {
                 CheckCancelException(ext);
                 throw new CloudStorageException(ext, "S3");
@@ -159,7 +159,7 @@ namespace nsoftware.@async.CloudStorage {
             if (!disposed) await ResetHeadersGuard.WaitAsync(cancellationToken);
             try {
                 obj.UseCancellationToken(cancellationToken);
-                await obj.xT();
+                await obj.ResetHeadersAsync();
             } catch (CodecException ext) {
                 CheckCancelException(ext);
                 throw new CloudStorageException(ext, "S3");
@@ -201,7 +201,7 @@ namespace nsoftware.@async.CloudStorage {
             if (!disposed) await ListPartsGuard.WaitAsync(cancellationToken);
             try {
                 obj.UseCancellationToken(cancellationToken);
-                await obj.f(objectName, uploadId);
+                await obj.ListPartsAsync(objectName, uploadId);
             } catch (CodecException ext) {
                 CheckCancelException(ext);
                 throw new CloudStorageException(ext, "S3");

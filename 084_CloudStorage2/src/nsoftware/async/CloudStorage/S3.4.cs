@@ -33,7 +33,7 @@ namespace nsoftware.async.CloudStorage {
         }
 
         obj.UseCancellationToken(cancellationToken);
-        await obj.K(httpMethod, objectName, requestBody);
+        await obj.SendCustomRequestAsync(httpMethod, objectName, requestBody);
       } catch (CodecException e) {
         // Gives cancellation a chance to surface as a cancellation exception before the generic
         // wrap below.
@@ -118,7 +118,7 @@ namespace nsoftware.async.CloudStorage {
 
         obj.UseCancellationToken(cancellationToken);
         // Returns the value produced by obj.oA for objectName.
-        string __retVal = await obj.oA(objectName);
+        string __retVal = await obj.StartMultipartUploadAsync(objectName);
         return __retVal;
       } catch (CodecException e) {
         CheckCancelException(e);
@@ -145,7 +145,7 @@ namespace nsoftware.async.CloudStorage {
         }
 
         obj.UseCancellationToken(cancellationToken);
-        await obj.yH();
+        await obj.SetBucketAclAsync();
       } catch (CodecException e) {
         CheckCancelException(e);
         throw new CloudStorageException(e, "S3");
@@ -171,7 +171,7 @@ namespace nsoftware.async.CloudStorage {
         }
 
         obj.UseCancellationToken(cancellationToken);
-        await obj.oH(objectName);
+        await obj.SetObjectAclAsync(objectName);
       } catch (CodecException e) {
         CheckCancelException(e);
         throw new CloudStorageException(e, "S3");
@@ -197,7 +197,7 @@ namespace nsoftware.async.CloudStorage {
         }
 
         obj.UseCancellationToken(cancellationToken);
-        await obj.D(objectName, partNumber, uploadId);
+        await obj.UploadPartAsync(objectName, partNumber, uploadId);
       } catch (CodecException e) {
         CheckCancelException(e);
         throw new CloudStorageException(e, "S3");

@@ -83,7 +83,7 @@ namespace nsoftware.@async.CloudStorage
 				if (disposed) { }
 				else { await CopyObjectGuard.WaitAsync(cancellationToken); guardHeld = true; }
 				obj.UseCancellationToken(cancellationToken);
-				await obj.S(srcObjectName, destBucket, destObjectName);
+				await obj.CopyObjectAsync(srcObjectName, destBucket, destObjectName);
 			} catch (CloudStorage2.CodecException ex) {
 				CheckCancelException(ex);
 				throw new CloudStorageException(ex, "S3");
@@ -104,7 +104,7 @@ namespace nsoftware.@async.CloudStorage
 				if (disposed) { }
 				else { await CopyPartGuard.WaitAsync(cancellationToken); guardHeld = true; }
 				obj.UseCancellationToken(cancellationToken);
-				await obj.D(srcObjectName, destBucket, destObjectName, destPartNumber, destUploadId);
+				await obj.CopyPartAsync(srcObjectName, destBucket, destObjectName, destPartNumber, destUploadId);
 			} catch (CloudStorage2.CodecException ex) {
 				CheckCancelException(ex);
 				throw new CloudStorageException(ex, "S3");
@@ -125,7 +125,7 @@ namespace nsoftware.@async.CloudStorage
 				if (disposed) { }
 				else { await CreateBucketGuard.WaitAsync(cancellationToken); guardHeld = true; }
 				obj.UseCancellationToken(cancellationToken);
-				await obj.nL();
+				await obj.CreateBucketAsync();
 			} catch (CloudStorage2.CodecException ex) {
 				CheckCancelException(ex);
 				throw new CloudStorageException(ex, "S3");
@@ -146,7 +146,7 @@ namespace nsoftware.@async.CloudStorage
 				if (disposed) { }
 				else { await CreateObjectGuard.WaitAsync(cancellationToken); guardHeld = true; }
 				obj.UseCancellationToken(cancellationToken);
-				await obj.oG(objectName);
+				await obj.CreateObjectAsync(objectName);
 			} catch (CloudStorage2.CodecException ex) {
 				CheckCancelException(ex);
 				throw new CloudStorageException(ex, "S3");
@@ -167,7 +167,7 @@ namespace nsoftware.@async.CloudStorage
 				if (disposed) { }
 				else { await DeleteBucketGuard.WaitAsync(cancellationToken); guardHeld = true; }
 				obj.UseCancellationToken(cancellationToken);
-				await obj.nR();
+				await obj.DeleteBucketAsync();
 			} catch (CloudStorage2.CodecException ex) {
 				CheckCancelException(ex);
 				throw new CloudStorageException(ex, "S3");
@@ -188,7 +188,7 @@ namespace nsoftware.@async.CloudStorage
 				if (disposed) { }
 				else { await DeleteObjectGuard.WaitAsync(cancellationToken); guardHeld = true; }
 				obj.UseCancellationToken(cancellationToken);
-				await obj.ol(objectName);
+				await obj.DeleteObjectAsync(objectName);
 			} catch (CloudStorage2.CodecException ex) {
 				CheckCancelException(ex);
 				throw new CloudStorageException(ex, "S3");
@@ -209,7 +209,7 @@ namespace nsoftware.@async.CloudStorage
 				if (disposed) { }
 				else { await DisableVersioningGuard.WaitAsync(cancellationToken); guardHeld = true; }
 				obj.UseCancellationToken(cancellationToken);
-				await obj.nE();
+				await obj.DisableVersioningAsync();
 			} catch (CloudStorage2.CodecException ex) {
 				CheckCancelException(ex);
 				throw new CloudStorageException(ex, "S3");
@@ -253,7 +253,7 @@ namespace nsoftware.@async.CloudStorage
 				if (disposed) { }
 				else { await EnableVersioningGuard.WaitAsync(cancellationToken); guardHeld = true; }
 				obj.UseCancellationToken(cancellationToken);
-				await obj.nw();
+				await obj.EnableVersioningAsync();
 			} catch (CloudStorage2.CodecException ex) {
 				CheckCancelException(ex);
 				throw new CloudStorageException(ex, "S3");
@@ -276,7 +276,7 @@ namespace nsoftware.@async.CloudStorage
 				obj.UseCancellationToken(cancellationToken);
 				// The region comes back as the implementation returns it; it is not checked or
 				// changed here.
-				string _ = await obj.nZ();
+				string _ = await obj.GetBucketLocationAsync();
 				return _;
 			} catch (CloudStorage2.CodecException ex) {
 				CheckCancelException(ex);

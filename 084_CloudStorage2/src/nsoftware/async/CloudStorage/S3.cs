@@ -794,7 +794,7 @@ namespace nsoftware.@async.CloudStorage
 		}
 		public async System.Threading.Tasks.Task CreateBucket(System.Threading.CancellationToken cancellationToken)
 		{
-			var task = System.Threading.Tasks.Task.Run(() => obj.nL(), cancellationToken);
+			var task = System.Threading.Tasks.Task.Run(() => obj.CreateBucketAsync(), cancellationToken);
 			await task;
 		}
 

@@ -706,7 +706,7 @@ namespace nsoftware.@async.CloudStorage {
       CancellationTokenRegistration cancellationTokenRegistration =
         cancellationToken.Register(() => { obj.ol(); });
       try {
-        await obj.J(objectName, uploadId);
+        await obj.AbortMultipartUploadAsync(objectName, uploadId);
       }
       catch(QCHTTP.CodecException ex) {
         // Only CodecException is converted into CloudStorageException, tagged with "Wasabi". Any
@@ -777,7 +777,7 @@ namespace nsoftware.@async.CloudStorage {
       CancellationTokenRegistration cancellationTokenRegistration =
         cancellationToken.Register(() => { obj.ol(); });
       try {
-        await obj.oU(objectName);
+        await obj.AppendObjectAsync(objectName);
       }
       catch(QCHTTP.CodecException ex) {
         throw new CloudStorageException(ex, "Wasabi");
@@ -800,7 +800,7 @@ namespace nsoftware.@async.CloudStorage {
       try {
         // The result of the awaited call is returned as is. Only a CodecException is turned into
         // an error, so a false result is a normal outcome, not a failure.
-        return await obj.nO();
+        return await obj.BucketExistsAsync();
       }
       catch(QCHTTP.CodecException ex) {
         throw new CloudStorageException(ex, "Wasabi");
@@ -818,7 +818,7 @@ namespace nsoftware.@async.CloudStorage {
       CancellationTokenRegistration cancellationTokenRegistration =
         cancellationToken.Register(() => { obj.ol(); });
       try {
-        return await obj.nG();
+        return await obj.CheckVersioningEnabledAsync();
       }
       catch(QCHTTP.CodecException ex) {
         throw new CloudStorageException(ex, "Wasabi");
@@ -837,7 +837,7 @@ namespace nsoftware.@async.CloudStorage {
       CancellationTokenRegistration cancellationTokenRegistration =
         cancellationToken.Register(() => { obj.ol(); });
       try {
-        await obj.l(objectName, uploadId);
+        await obj.CompleteMultipartUploadAsync(objectName, uploadId);
       }
       catch(QCHTTP.CodecException ex) {
         throw new CloudStorageException(ex, "Wasabi");
@@ -856,7 +856,7 @@ namespace nsoftware.@async.CloudStorage {
       CancellationTokenRegistration cancellationTokenRegistration =
         cancellationToken.Register(() => { obj.ol(); });
       try {
-        await obj.oc(composedObjectName);
+        await obj.ComposeObjectAsync(composedObjectName);
       }
       catch(QCHTTP.CodecException ex) {
         throw new CloudStorageException(ex, "Wasabi");
@@ -904,7 +904,7 @@ namespace nsoftware.@async.CloudStorage {
       CancellationTokenRegistration cancellationTokenRegistration =
         cancellationToken.Register(() => { obj.ol(); });
       try {
-        await obj.S(srcObjectName, destBucket, destObjectName);
+        await obj.CopyObjectAsync(srcObjectName, destBucket, destObjectName);
       }
       catch(QCHTTP.CodecException ex) {
         throw new CloudStorageException(ex, "Wasabi");
@@ -931,7 +931,7 @@ namespace nsoftware.@async.CloudStorage {
       CancellationTokenRegistration cancellationTokenRegistration =
         cancellationToken.Register(() => { obj.ol(); });
       try {
-        await obj.D(srcObjectName, destBucket, destObjectName, destPartNumber, destUploadId);
+        await obj.CopyPartAsync(srcObjectName, destBucket, destObjectName, destPartNumber, destUploadId);
       }
       catch(QCHTTP.CodecException ex) {
         throw new CloudStorageException(ex, "Wasabi");
@@ -952,7 +952,7 @@ namespace nsoftware.@async.CloudStorage {
       CancellationTokenRegistration cancellationTokenRegistration =
         cancellationToken.Register(() => { obj.ol(); });
       try {
-        await obj.nL();
+        await obj.CreateBucketAsync();
       }
       catch(QCHTTP.CodecException ex) {
         throw new CloudStorageException(ex, "Wasabi");
@@ -977,7 +977,7 @@ namespace nsoftware.@async.CloudStorage {
       try {
         // This calls UJ with one argument, while AddMetadata calls UJ with two. These are separate
         // overloads, and the argument count selects which one runs.
-        await obj.oG(objectName);
+        await obj.CreateObjectAsync(objectName);
       }
       catch(QCHTTP.CodecException ex) {
         throw new CloudStorageException(ex, "Wasabi");
@@ -1000,7 +1000,7 @@ namespace nsoftware.@async.CloudStorage {
       try {
         // UK is called with no arguments here, while AddQueryParam calls UK with two. Keep the
         // argument lists intact when editing, or the wrong operation runs.
-        await obj.nR();
+        await obj.DeleteBucketAsync();
       }
       catch(QCHTTP.CodecException ex) {
         throw new CloudStorageException(ex, "Wasabi");
@@ -1023,7 +1023,7 @@ namespace nsoftware.@async.CloudStorage {
       CancellationTokenRegistration cancellationTokenRegistration =
         cancellationToken.Register(() => { obj.ol(); });
       try {
-        await obj.ol(objectName);
+        await obj.DeleteObjectAsync(objectName);
       }
       catch(QCHTTP.CodecException ex) {
         throw new CloudStorageException(ex, "Wasabi");
@@ -1041,7 +1041,7 @@ namespace nsoftware.@async.CloudStorage {
       CancellationTokenRegistration cancellationTokenRegistration =
         cancellationToken.Register(() => { obj.ol(); });
       try {
-        await obj.nE();
+        await obj.DisableVersioningAsync();
       }
       catch(QCHTTP.CodecException ex) {
         throw new CloudStorageException(ex, "Wasabi");

@@ -58,7 +58,7 @@ namespace nsoftware.async.CloudStorage{
 				// The token is handed over only after the guard is held, so a second caller of the
 				// same method cannot replace it mid-call.
 				obj.UseCancellationToken(cancellationToken);
-				await obj.nw();
+				await obj.EnableVersioningAsync();
 			}
 			catch (CodecException ex){
 				// This runs before the wrap, so any exception it raises escapes in place of the
@@ -106,7 +106,7 @@ namespace nsoftware.async.CloudStorage{
 				obj.UseCancellationToken(cancellationToken);
 				// Awaiting the call inside the try lets the finally keep the guard held until the
 				// result is produced.
-				return await obj.nZ();
+				return await obj.GetBucketLocationAsync();
 			}
 			catch (CodecException ex){
 				CheckCancelException(ex);
@@ -185,7 +185,7 @@ namespace nsoftware.async.CloudStorage{
 				obj.UseCancellationToken(cancellationToken);
 				// The link string comes back only after the guard is released in the finally
 				// block.
-				return await obj.Q(objectName, expires);
+				return await obj.GetLinkAsync(objectName, expires);
 			}
 			catch (CodecException ex){
 				CheckCancelException(ex);
@@ -228,7 +228,7 @@ namespace nsoftware.async.CloudStorage{
 				obj.UseCancellationToken(cancellationToken);
 				// The call is awaited while the guard is held, so a second GetObject on this
 				// instance waits for the whole transfer.
-				await obj.oS(objectName);
+				await obj.GetObjectAsync(objectName);
 			}
 			catch (CodecException ex) {
 				CheckCancelException(ex);
@@ -264,7 +264,7 @@ namespace nsoftware.async.CloudStorage{
 			try {
 				if (!disposed) { await GetObjectInfoGuard.WaitAsync(cancellationToken); guardHeld = true; }
 				obj.UseCancellationToken(cancellationToken);
-				await obj.oX(objectName);
+				await obj.GetObjectInfoAsync(objectName);
 			}
 			catch (CodecException ex) {
 				CheckCancelException(ex);
@@ -335,7 +335,7 @@ namespace nsoftware.async.CloudStorage{
 			try {
 				if (!disposed) { await ListBucketsGuard.WaitAsync(cancellationToken); guardHeld = true; }
 				obj.UseCancellationToken(cancellationToken);
-				await obj.yA();
+				await obj.ListBucketsAsync();
 			}
 			catch (CodecException ex) {
 				CheckCancelException(ex);
@@ -369,7 +369,7 @@ namespace nsoftware.async.CloudStorage{
 			try {
 				if (!disposed) { await ListMultipartUploadsGuard.WaitAsync(cancellationToken); guardHeld = true; }
 				obj.UseCancellationToken(cancellationToken);
-				await obj.yn();
+				await obj.ListMultipartUploadsAsync();
 			}
 			catch (CodecException ex) {
 				CheckCancelException(ex);
@@ -403,7 +403,7 @@ namespace nsoftware.async.CloudStorage{
 			try {
 				if (!disposed) { await ListObjectsGuard.WaitAsync(cancellationToken); guardHeld = true; }
 				obj.UseCancellationToken(cancellationToken);
-				await obj.yy();
+				await obj.ListObjects();
 			}
 			catch (CodecException ex) {
 				CheckCancelException(ex);
@@ -435,7 +435,7 @@ namespace nsoftware.async.CloudStorage{
 			try {
 				if (!disposed) { await ListPartsGuard.WaitAsync(cancellationToken); guardHeld = true; }
 				obj.UseCancellationToken(cancellationToken);
-				await obj.f(objectName, uploadId);
+				await obj.ListPartsAsync(objectName, uploadId);
 			}
 			catch (CodecException ex) {
 				CheckCancelException(ex);
@@ -468,7 +468,7 @@ namespace nsoftware.async.CloudStorage{
 			try {
 				if (!disposed) { await ListVersionsGuard.WaitAsync(cancellationToken); guardHeld = true; }
 				obj.UseCancellationToken(cancellationToken);
-				await obj.yd();
+				await obj.ListVersionsAsync();
 			}
 			catch (CodecException ex) {
 				CheckCancelException(ex);
@@ -639,7 +639,7 @@ namespace nsoftware.async.CloudStorage{
 			try {
 				if (!disposed) { await ResetHeadersGuard.WaitAsync(cancellationToken); guardHeld = true; }
 				obj.UseCancellationToken(cancellationToken);
-				await obj.xT();
+				await obj.ResetHeadersAsync();
 			}
 			catch (CodecException ex) {
 				CheckCancelException(ex);
@@ -672,7 +672,7 @@ namespace nsoftware.async.CloudStorage{
 			try {
 				if (!disposed) { await SendCustomRequestGuard.WaitAsync(cancellationToken); guardHeld = true; }
 				obj.UseCancellationToken(cancellationToken);
-				await obj.K(httpMethod, objectName, requestBody);
+				await obj.SendCustomRequestAsync(httpMethod, objectName, requestBody);
 			}
 			catch (CodecException ex) {
 				CheckCancelException(ex);
@@ -779,7 +779,7 @@ namespace nsoftware.async.CloudStorage{
 			try {
 				if (!disposed) { await StartMultipartUploadGuard.WaitAsync(cancellationToken); guardHeld = true; }
 				obj.UseCancellationToken(cancellationToken);
-				return await obj.oA(objectName);
+				return await obj.StartMultipartUploadAsync(objectName);
 			}
 			catch (CodecException ex) {
 				CheckCancelException(ex);
@@ -813,7 +813,7 @@ namespace nsoftware.async.CloudStorage{
 			try {
 				if (!disposed) { await UpdateBucketACLGuard.WaitAsync(cancellationToken); guardHeld = true; }
 				obj.UseCancellationToken(cancellationToken);
-				await obj.yH();
+				await obj.SetBucketAclAsync();
 			}
 			catch (CodecException ex) {
 				CheckCancelException(ex);
@@ -881,7 +881,7 @@ namespace nsoftware.async.CloudStorage{
 			try {
 				if (!disposed) { await UpdateObjectACLGuard.WaitAsync(cancellationToken); guardHeld = true; }
 				obj.UseCancellationToken(cancellationToken);
-				await obj.oH(objectName);
+				await obj.SetObjectAclAsync(objectName);
 			}
 			catch (CodecException ex) {
 				CheckCancelException(ex);
@@ -917,7 +917,7 @@ namespace nsoftware.async.CloudStorage{
 			try {
 				if (!disposed) { await UploadPartGuard.WaitAsync(cancellationToken); guardHeld = true; }
 				obj.UseCancellationToken(cancellationToken);
-				await obj.D(objectName, partNumber, uploadId);
+				await obj.UploadPartAsync(objectName, partNumber, uploadId);
 			}
 			catch (CodecException ex) {
 				CheckCancelException(ex);

@@ -26,7 +26,7 @@ namespace nsoftware.async.CloudStorage {
         // The token is set on the shared obj inside the try, so the finally always clears it, even
         // when the call fails.
         obj.CancellationToken = cancellationToken;
-        await obj.ol(objectName);
+        await obj.DeleteObjectAsync(objectName);
       } catch (CodecException ex) {
         // This runs before the wrap, so it sees the original CodecException, not the
         // CloudStorageException built below.
@@ -57,7 +57,7 @@ namespace nsoftware.async.CloudStorage {
       if (!disposed) await DisableVersioningGuard.WaitAsync(cancellationToken);
       try {
         obj.CancellationToken = cancellationToken;
-        await obj.nE();
+        await obj.DisableVersioningAsync();
       } catch (CodecException ex) {
         CheckCancelException(ex);
         throw new CloudStorageException(ex, "Wasabi");
@@ -104,7 +104,7 @@ namespace nsoftware.async.CloudStorage {
       if (!disposed) await EnableVersioningGuard.WaitAsync(cancellationToken);
       try {
         obj.CancellationToken = cancellationToken;
-        await obj.nw();
+        await obj.EnableVersioningAsync();
       } catch (CodecException ex) {
         CheckCancelException(ex);
         throw new CloudStorageException(ex, "Wasabi");
@@ -125,7 +125,7 @@ namespace nsoftware.async.CloudStorage {
       if (!disposed) await GetBucketLocationGuard.WaitAsync(cancellationToken);
       try {
         obj.CancellationToken = cancellationToken;
-        string location = await obj.nZ();
+        string location = await obj.GetBucketLocationAsync();
         // The location string from obj is returned unchanged.
         result = location;
         return result;
@@ -178,7 +178,7 @@ namespace nsoftware.async.CloudStorage {
       try {
         obj.CancellationToken = cancellationToken;
         // The link string from obj is returned unchanged.
-        string retVal = await obj.Q(objectName, expires);
+        string retVal = await obj.GetLinkAsync(objectName, expires);
         result = retVal;
         return result;
       } catch (CodecException ex) {
@@ -204,7 +204,7 @@ namespace nsoftware.async.CloudStorage {
       if (!disposed) await GetObjectGuard.WaitAsync(cancellationToken);
       try {
         obj.CancellationToken = cancellationToken;
-        await obj.oS(objectName);
+        await obj.GetObjectAsync(objectName);
       } catch (CodecException ex) {
         CheckCancelException(ex);
         throw new CloudStorageException(ex, "Wasabi");
@@ -228,7 +228,7 @@ namespace nsoftware.async.CloudStorage {
       if (!disposed) await GetObjectInfoGuard.WaitAsync(cancellationToken);
       try {
         obj.CancellationToken = cancellationToken;
-        await obj.oX(objectName);
+        await obj.GetObjectInfoAsync(objectName);
       } catch (CodecException ex) {
         CheckCancelException(ex);
         throw new CloudStorageException(ex, "Wasabi");
@@ -277,7 +277,7 @@ namespace nsoftware.async.CloudStorage {
       if (!disposed) await ListBucketsGuard.WaitAsync(cancellationToken);
       try {
         obj.CancellationToken = cancellationToken;
-        await obj.yA();
+        await obj.ListBucketsAsync();
       } catch (CodecException ex) {
         CheckCancelException(ex);
         throw new CloudStorageException(ex, "Wasabi");

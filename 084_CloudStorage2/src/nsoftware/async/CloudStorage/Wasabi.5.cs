@@ -43,7 +43,7 @@ namespace nsoftware.@async.CloudStorage
                     // ConfigureAwait(false) means the rest of the method does not come back to the
                     // caller's synchronization context. The finally block may run on a thread-pool
                     // thread.
-                    await obj.yn().ConfigureAwait(false);
+                    await obj.ListMultipartUploadsAsync().ConfigureAwait(false);
                 }
                 catch (CodecException ex)
                 {
@@ -88,7 +88,7 @@ namespace nsoftware.@async.CloudStorage
 
                 try
                 {
-                    await obj.yy().ConfigureAwait(false);
+                    await obj.ListObjects().ConfigureAwait(false);
                 }
                 catch (CodecException ex)
                 {
@@ -128,7 +128,7 @@ namespace nsoftware.@async.CloudStorage
                 {
                     // objectName and uploadId are passed on unchecked. Null or empty values are
                     // handled, or rejected, inside obj.f.
-                    await obj.f(objectName, uploadId).ConfigureAwait(false);
+                    await obj.ListPartsAsync(objectName, uploadId).ConfigureAwait(false);
                 }
                 catch (CodecException ex)
                 {
@@ -164,7 +164,7 @@ namespace nsoftware.@async.CloudStorage
 
                 try
                 {
-                    await obj.yd().ConfigureAwait(false);
+                    await obj.ListVersionsAsync().ConfigureAwait(false);
                 }
                 catch (CodecException ex)
                 {
@@ -358,7 +358,7 @@ namespace nsoftware.@async.CloudStorage
                 {
                     // Only the custom headers are cleared here. The rest of obj's state is not
                     // reset by this call.
-                    await obj.xT().ConfigureAwait(false);
+                    await obj.ResetHeadersAsync().ConfigureAwait(false);
                 }
                 catch (CodecException ex)
                 {
@@ -399,7 +399,7 @@ namespace nsoftware.@async.CloudStorage
                 {
                     // httpMethod, objectName and requestBody are passed to obj exactly as given.
                     // No validation or encoding happens in this method.
-                    await obj.K(httpMethod, objectName, requestBody).ConfigureAwait(false);
+                    await obj.SendCustomRequestAsync(httpMethod, objectName, requestBody).ConfigureAwait(false);
                 }
                 catch (CodecException ex)
                 {

@@ -23,7 +23,7 @@ namespace nsoftware.@async.CloudStorage {
 				// The token is handed to obj only after the guard wait, so obj sees the token of
 				// the call that is now running.
 				obj.UseCancellationToken(cancellationToken);
-				return await obj.nZ();
+				return await obj.GetBucketLocationAsync();
 			}
 			catch (CloudStorage2.CodecException _ex) {
 				// CheckCancelException sees the codec error before it is wrapped.
@@ -58,7 +58,7 @@ namespace nsoftware.@async.CloudStorage {
 				obj.UseCancellationToken(cancellationToken);
 				// expires is a number of seconds, passed on unchanged. The returned link is the
 				// task's result.
-				return await obj.Q(objectName, expires);
+				return await obj.GetLinkAsync(objectName, expires);
 			}
 			catch (CloudStorage2.CodecException _ex) {
 				CheckCancelException(_ex);
@@ -83,7 +83,7 @@ namespace nsoftware.@async.CloudStorage {
 				// on the other.
 				if (!disposed) { await GetObjectGuard.WaitAsync(cancellationToken); locked = true; }
 				obj.UseCancellationToken(cancellationToken);
-				await obj.oS(objectName);
+				await obj.GetObjectAsync(objectName);
 			}
 			catch (CloudStorage2.CodecException _ex) {
 				CheckCancelException(_ex);
@@ -106,7 +106,7 @@ namespace nsoftware.@async.CloudStorage {
 			try {
 				if (!disposed) { await GetObjectInfoGuard.WaitAsync(cancellationToken); locked = true; }
 				obj.UseCancellationToken(cancellationToken);
-				await obj.oX(objectName);
+				await obj.GetObjectInfoAsync(objectName);
 			}
 			catch (CloudStorage2.CodecException _ex) {
 				CheckCancelException(_ex);
@@ -153,7 +153,7 @@ namespace nsoftware.@async.CloudStorage {
 			try {
 				if (!disposed) { await ListBucketsGuard.WaitAsync(cancellationToken); locked = true; }
 				obj.UseCancellationToken(cancellationToken);
-				await obj.yA();
+				await obj.ListBucketsAsync();
 			}
 			catch (CloudStorage2.CodecException _ex) {
 				CheckCancelException(_ex);
@@ -175,7 +175,7 @@ namespace nsoftware.@async.CloudStorage {
 			try {
 				if (!disposed) { await ListMultipartUploadsGuard.WaitAsync(cancellationToken); locked = true; }
 				obj.UseCancellationToken(cancellationToken);
-				await obj.yn();
+				await obj.ListMultipartUploadsAsync();
 			}
 			catch (CloudStorage2.CodecException _ex) {
 				CheckCancelException(_ex);
@@ -197,7 +197,7 @@ namespace nsoftware.@async.CloudStorage {
 			try {
 				if (!disposed) { await ListObjectsGuard.WaitAsync(cancellationToken); locked = true; }
 				obj.UseCancellationToken(cancellationToken);
-				await obj.yy();
+				await obj.ListObjects();
 			}
 			catch (CloudStorage2.CodecException _ex) {
 				CheckCancelException(_ex);
@@ -222,7 +222,7 @@ namespace nsoftware.@async.CloudStorage {
 				if (!disposed) { await ListPartsGuard.WaitAsync(cancellationToken); locked = true; }
 				obj.UseCancellationToken(cancellationToken);
 				// objectName and uploadId are passed on as given, with no checks here.
-				await obj.f(objectName, uploadId);
+				await obj.ListPartsAsync(objectName, uploadId);
 			}
 			catch (CloudStorage2.CodecException _ex) {
 				CheckCancelException(_ex);
@@ -244,7 +244,7 @@ namespace nsoftware.@async.CloudStorage {
 			try {
 				if (!disposed) { await ListVersionsGuard.WaitAsync(cancellationToken); locked = true; }
 				obj.UseCancellationToken(cancellationToken);
-				await obj.yd();
+				await obj.ListVersionsAsync();
 			}
 			catch (CloudStorage2.CodecException _ex) {
 				CheckCancelException(_ex);

@@ -72,16 +72,16 @@ namespace CloudStorage2.Tests
             Assert.StartsWith("https://", engine.CreateSharedLink(file));
 
             MetadataPatch project = new MetadataPatch();
-            project.f(file);
-            project.o("global");
-            project.D("properties");
-            project.M("project");
-            project.b("apollo");
-            project.R(1);
+            project.SetResourceId(file);
+            project.SetScope("global");
+            project.SetSchema("properties");
+            project.SetName("project");
+            project.SetValue("apollo");
+            project.SetOperation(1);
             engine.GetCodePageMode().Add(project);
             engine.CreateMetadata(file, "", "");
-            project.b("gemini");
-            project.R(2);
+            project.SetValue("gemini");
+            project.SetOperation(2);
             engine.UpdateMetadata(file, "", "");
             engine.GetMetadata(file, "", "");
             Assert.Equal(new[] { "project=gemini" }, events.Metadata);

@@ -434,9 +434,9 @@ namespace CloudStorage2 {
             bodyWriter.t("],\r\n");
         }
         bodyWriter.t("\"Subject\":\"");
-        bodyWriter.t(JsonResponseReader.P(subject.t(), false, false));
+        bodyWriter.t(JsonResponseReader.EscapeJson(subject.t(), false, false));
         bodyWriter.t("\",\r\n\"Body\":\"");
-        bodyWriter.t(JsonResponseReader.P(body.t(), false, false));
+        bodyWriter.t(JsonResponseReader.EscapeJson(body.t(), false, false));
         bodyWriter.t("\",\r\n");
       }
       // Title and ExpirationDate are written only when the setting is non-empty.

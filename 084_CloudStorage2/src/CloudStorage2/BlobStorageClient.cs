@@ -628,8 +628,8 @@ namespace CloudStorage2 {
     public void AddMetadataEntry(string name, string value)
     {
       MetadataEntry entry = new MetadataEntry();
-      entry.o(name);
-      entry.b(value);
+      entry.SetName(name);
+      entry.SetValue(value);
       metadata.Add(entry);
     }
     public void AddQueryParameter(string name, string value)
@@ -939,7 +939,7 @@ namespace CloudStorage2 {
       for (int i = 0; i < metadata.Count; i++)
       {
         entry = (MetadataEntry)metadata[i];
-        FireMetadataList(container.R(), info.GetWebsite(), info.GetAvatarUrl(), entry.o(), entry.b());
+        FireMetadataList(container.R(), info.GetWebsite(), info.GetAvatarUrl(), entry.GetName(), entry.GetValue());
       }
     }
     public int GetContainerAcl()
@@ -974,7 +974,7 @@ namespace CloudStorage2 {
       for (int i = 0; i < metadata.Count; i++)
       {
         entry = (MetadataEntry)metadata[i];
-        FireMetadataList(info.GetSummary(), "", "", entry.o(), entry.b());
+        FireMetadataList(info.GetSummary(), "", "", entry.GetName(), entry.GetValue());
       }
     }
     public string GenerateSasToken(string blob, string permissions, string startTime, string expiryTime)
@@ -1594,15 +1594,15 @@ namespace CloudStorage2 {
       for (int i = 0; i < entries.Count; i++)
       {
         entry = (MetadataEntry)entries[i];
-        name.K(entry.o());
+        name.K(entry.GetName());
         // Names that already carry the "x-ms-meta-" prefix are sent as they are. Otherwise the
         // prefix is added once.
         if (!name.lp("x-ms-meta-"))
         {
           name.K("x-ms-meta-");
-          name.y(entry.o());
+          name.y(entry.GetName());
         }
-        u(name.R(), entry.b());
+        u(name.R(), entry.GetValue());
       }
     }
     private void BuildUrl(string containerName, string blob, TextBuffer url)
@@ -2104,8 +2104,8 @@ namespace CloudStorage2 {
           // Drops the 10-character "x-ms-meta-" prefix, so entries hold the bare metadata name.
           name.R(10);
           MetadataEntry entry = new MetadataEntry();
-          entry.o(name.R());
-          entry.b(header.GetArguments());
+          entry.SetName(name.R());
+          entry.SetValue(header.GetArguments());
           target.Add(entry);
         }
       }

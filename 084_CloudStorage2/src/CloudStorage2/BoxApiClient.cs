@@ -816,14 +816,14 @@ namespace CloudStorage2 {
     private void WritePatchOperation(MetadataPatch patch, bool isProperties) {
       TextBuffer text = new TextBuffer();
       PrimaryTree.cj();
-      PatchOperationText(patch.i(), text);
+      PatchOperationText(patch.GetOperation(), text);
       base.AddStringValue("op", text.R());
       text.K("/");
       // JSON Pointer escaping replaces "~" before "/"; the reverse order would turn "~1" into
       // "~01".
-      text.y(EscapePointer(patch.P()));
+      text.y(EscapePointer(patch.GetName()));
       base.AddStringValue("path", text.R());
-      switch (patch.i()) {
+      switch (patch.GetOperation()) {
       case 1:
       case 2:
       case 6:
@@ -833,7 +833,7 @@ namespace CloudStorage2 {
       case 3:
       case 4:
         text.K("/");
-        text.y(EscapePointer(patch.M()));
+        text.y(EscapePointer(patch.GetFrom()));
         base.AddStringValue("from", text.R());
         break;
       }
@@ -841,16 +841,16 @@ namespace CloudStorage2 {
     }
 
     private void WriteMetadataValue(MetadataPatch patch, bool isProperties) {
-      if (!isProperties && patch.t() == 2) {
+      if (!isProperties && patch.GetValueType() == 2) {
         ValueList values = new ValueList();
-        K(patch.X(), ",", values);
+        K(patch.GetValue(), ",", values);
         AddArrayValues("", values, 2);
       }
       else {
         // For templates, type 1 values are written with value type 3 and the rest as strings. Type
         // 2 lists become JSON arrays.
-        int valueType = (!isProperties && patch.t() == 1)? 3: 2;
-        PrimaryTree.K(patch.X(), valueType);
+        int valueType = (!isProperties && patch.GetValueType() == 1)? 3: 2;
+        PrimaryTree.K(patch.GetValue(), valueType);
       }
     }
     
@@ -934,7 +934,7 @@ namespace CloudStorage2 {
               WritePatchOperation(item, isProperties);
             }
             else {
-              PrimaryTree.J(item.P());
+              PrimaryTree.J(item.GetName());
               WriteMetadataValue(item, isProperties);
             }
             sent.Add(i);
@@ -962,7 +962,7 @@ namespace CloudStorage2 {
         // Items that were sent are reset to state 0 only after the request succeeds, so a failure
         // leaves them pending.
         for (int i = 0; i < sent.GetCount(); i++) {
-          ((MetadataPatch)metadata[sent.GetItem(i)]).R(0);
+          ((MetadataPatch)metadata[sent.GetItem(i)]).SetOperation(0);
         }
       }
       finally {
@@ -1081,7 +1081,7 @@ namespace CloudStorage2 {
       }
       MetadataPatch item = (MetadataPatch)metadata[index];
       // A create sends only items in state 1. A patch sends any item with a nonzero state.
-      if (((patch && item.i() > 0) || item.i() == 1) && item.S(resourceId, scope, schema)) {
+      if (((patch && item.GetOperation() > 0) || item.GetOperation() == 1) && item.Matches(resourceId, scope, schema)) {
         return item;
       }
       return null;
@@ -1398,13 +1398,13 @@ namespace CloudStorage2 {
         // Keys starting with "$" are system fields such as $parent and $scope, not user metadata.
         if (ComparePrefix("$", node.R(), 1) != 0) {
           MetadataPatch item = new MetadataPatch();
-          item.f(parent.R());
-          item.o(scope.R());
-          item.D(template.R());
-          item.M(node.R());
+          item.SetResourceId(parent.R());
+          item.SetScope(scope.R());
+          item.SetSchema(template.R());
+          item.SetName(node.R());
           ParseMetadataValue(node, item);
           metadata.Add(item);
-          FireMetadataList(item.P(), item.X(), item.t(), item.y(), item.H(), item.J());
+          FireMetadataList(item.GetName(), item.GetValue(), item.GetValueType(), item.GetResourceId(), item.GetScope(), item.GetSchema());
         }
       }
     }
@@ -1419,10 +1419,10 @@ namespace CloudStorage2 {
       case 5:
         return;
       case 3:
-        item.J(1);
+        item.SetValueType(1);
         break;
       case 1:
-        item.J(2);
+        item.SetValueType(2);
         TextBuffer values = new TextBuffer();
         for (XmlNode child = node.J(); child != null; child = child.W()) {
           if (((CryptoBase)this).GetStringLength(child.X()) > 0) {
@@ -1432,12 +1432,12 @@ namespace CloudStorage2 {
             values.y(child.X());
           }
         }
-        item.b(values.R());
+        item.SetValue(values.R());
         return;
       default:
         throw new CryptoException(600, "Could not parse metadata item type.");
       }
-      item.b(node.X());
+      item.SetValue(node.X());
     }
     
     private void ParseEntries(string fileId) {

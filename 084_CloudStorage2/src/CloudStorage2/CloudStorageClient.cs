@@ -235,13 +235,13 @@ return BusyState == 0;
 return this.GetDescription();
 }
 		public void SetDescription(string value) {
-Description.S(value);
+Description.SetText(value);
 }
 		public string GetDescription() {
-return Description.M();
+return Description.GetText();
 }
 		public void SetDescriptionBuffer(Message value) {
-Description.a(value);
+Description.CopyFrom(value);
 }
 		public string GetLocalHost() {
 return LocalHost.t();
@@ -403,7 +403,7 @@ result.W(name);
 }
 		private bool IsLocalUrl(Message message) {
 bool found = false;
-PemParser parser = new PemParser(message.M());
+PemParser parser = new PemParser(message.GetText());
 if (parser.G()) {
 found = true;
 }

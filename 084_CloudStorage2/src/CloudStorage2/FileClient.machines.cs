@@ -298,7 +298,7 @@ namespace CloudStorage2 {
 				filePart.SetBodyStream(UploadStream);
 			}
 			else if (LocalFile.D() > 0) {
-				filePart.SetTextContent(LocalFile.M(), false);
+				filePart.SetTextContent(LocalFile.GetText(), false);
 			}
 			else if (thumbnailData.Length() > 0) {
 				filePart.SetBody(thumbnailData.GetBytes());
@@ -314,7 +314,7 @@ namespace CloudStorage2 {
 					useTempFile = true;
 					transport.SetTempFilePath(pathBuilder.t());
 					await transport.SaveToFileAsync();
-					LocalFile.S(pathBuilder.t());
+					LocalFile.SetText(pathBuilder.t());
 				}
 				else {
 					await transport.SaveToMemoryAsync();

@@ -1720,7 +1720,7 @@ namespace CloudStorage2
                     isJson = IsJsonResponse();
                     if (isJson)
                     {
-                        jsonReader.HO(response.R());
+                        jsonReader.ParseDocument(response.R());
                         TextBuffer field = new TextBuffer();
                         ReadValue("/json/code", field);
                         if (field.C() > 0)
@@ -1756,7 +1756,7 @@ namespace CloudStorage2
             isJson = IsJsonResponse();
             if (isJson)
             {
-                jsonReader.HO(ByteArrayHelper.dM(((HttpClientImpl)this).GetResponseBytes()));
+                jsonReader.ParseDocument(ByteArrayHelper.dM(((HttpClientImpl)this).GetResponseBytes()));
             }
             else if (IsXmlResponse())
             {
@@ -1794,10 +1794,10 @@ namespace CloudStorage2
             result.Q();
             if (isJson)
             {
-                if (jsonReader.HH(path))
+                if (jsonReader.PathExists(path))
                 {
-                    jsonReader.HF(path);
-                    result.K(jsonReader.di());
+                    jsonReader.SelectPath(path);
+                    result.K(jsonReader.GetCurrentText());
                     if (result.Z("null"))
                     {
                         result.Q();
@@ -1820,8 +1820,8 @@ namespace CloudStorage2
         {
             if (isJson)
             {
-                jsonReader.HF(path);
-                return jsonReader.dq();
+                jsonReader.SelectPath(path);
+                return jsonReader.GetCurrentChildCount();
             }
             else
             {

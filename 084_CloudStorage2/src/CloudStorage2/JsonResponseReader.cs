@@ -29,7 +29,7 @@ namespace CloudStorage2
 
 		public JsonResponseReader(object owner, object syncRoot)
 		{
-			b();
+			ResetParser();
 		}
 
 		public void Dispose()
@@ -37,7 +37,7 @@ namespace CloudStorage2
 		}
 
 		// Clears the parsed document and the settings.
-		public void b()
+		public void ResetParser()
 		{
 			buildDom = false;
 			jsonMode = true;
@@ -49,8 +49,8 @@ namespace CloudStorage2
 			ClearDocument();
 		}
 
-		public void R() { b(); }
-		public void Reset() { b(); }
+		public void R() { ResetParser(); }
+		public void Reset() { ResetParser(); }
 
 		private void ClearDocument()
 		{
@@ -61,17 +61,17 @@ namespace CloudStorage2
 		}
 
 		// Parses a whole document.
-		public void HO(string json)
+		public void ParseDocument(string json)
 		{
 			ClearDocument();
 			Load(json ?? "");
 		}
 
-		public void Parse(string json) { HO(json); }
+		public void Parse(string json) { ParseDocument(json); }
 
 		// Input read in pieces: the text so far is parsed again after each piece, and the document
 		// is replaced once the text forms a whole value.
-		public void n(char[] buffer, int offset, int count)
+		public void AppendInput(char[] buffer, int offset, int count)
 		{
 			pending.Append(buffer, offset, count);
 			try
@@ -276,21 +276,21 @@ namespace CloudStorage2
 		}
 
 		// Moves to the path; an unknown path is an error.
-		public void HF(string path)
+		public void SelectPath(string path)
 		{
 			XmlNode node = Find(path);
 			if (node == null) throw new CryptoException(202, "XPath not found: " + path + ".");
 			currentNode = node;
 		}
 
-		public void SetXPath(string path) { HF(path); }
+		public void SetXPath(string path) { SelectPath(path); }
 
 		// Whether the path names a node; the current node stays.
-		public bool HH(string path) { return Find(path) != null; }
-		public bool HasXPath(string path) { return HH(path); }
+		public bool PathExists(string path) { return Find(path) != null; }
+		public bool HasXPath(string path) { return PathExists(path); }
 
 		// Moves to the path when it names a node.
-		public bool HQ(string path)
+		public bool TrySelectPath(string path)
 		{
 			XmlNode node = Find(path);
 			if (node == null) return false;
@@ -301,7 +301,7 @@ namespace CloudStorage2
 		public XmlNode CurrentNode { get { return currentNode; } }
 
 		// The path of the current node, in the form Find reads.
-		public string dL()
+		public string BuildCurrentPath()
 		{
 			if (currentNode == null || currentNode == document) return "/";
 			StringBuilder path = new StringBuilder();
@@ -320,81 +320,81 @@ namespace CloudStorage2
 			return path.ToString();
 		}
 
-		public string GetXPath() { return dL(); }
+		public string GetXPath() { return BuildCurrentPath(); }
 
-		public string dx() { return currentNode == null ? "" : currentNode.GetName(); }
-		public string GetXElement() { return dx(); }
+		public string GetCurrentName() { return currentNode == null ? "" : currentNode.GetName(); }
+		public string GetXElement() { return GetCurrentName(); }
 
-		public string dh()
+		public string GetParentName()
 		{
 			XmlNode parent = currentNode == null ? null : currentNode.GetParent();
 			return parent == null ? "" : parent.GetName();
 		}
 
-		public string GetXParent() { return dh(); }
+		public string GetXParent() { return GetParentName(); }
 
 		// The JSON text of the current node.
-		public string dW()
+		public string GetCurrentJson()
 		{
 			if (currentNode == null || currentNode == document) return source;
 			return source.Substring(currentNode.Index, currentNode.endInnerIndex - currentNode.Index);
 		}
 
-		public string GetXSubTree() { return dW(); }
+		public string GetXSubTree() { return GetCurrentJson(); }
 
-		public string di()
+		public string GetCurrentText()
 		{
 			if (currentNode == null) return "";
-			if (currentNode == document || currentNode.JsonType == 0 || currentNode.JsonType == 1) return showXTextForComplexElement ? dW() : "";
+			if (currentNode == document || currentNode.JsonType == 0 || currentNode.JsonType == 1) return showXTextForComplexElement ? GetCurrentJson() : "";
 			return currentNode.GetText();
 		}
 
-		public string GetXText() { return di(); }
+		public string GetXText() { return GetCurrentText(); }
 
-		public ObjectList dk() { return currentNode == null ? new ObjectList() : currentNode.CopyChildren(); }
-		public ObjectList GetXChildren() { return dk(); }
-		public int dq() { return currentNode == null ? 0 : currentNode.GetChildCount(); }
-		public int GetXChildCount() { return dq(); }
-		public int dU() { return currentNode == null ? 0 : currentNode.GetValue(); }
-		public string dE() { return dL(); }
+		public ObjectList CopyCurrentChildren() { return currentNode == null ? new ObjectList() : currentNode.CopyChildren(); }
+		public ObjectList GetXChildren() { return CopyCurrentChildren(); }
+		public int GetCurrentChildCount() { return currentNode == null ? 0 : currentNode.GetChildCount(); }
+		public int GetXChildCount() { return GetCurrentChildCount(); }
+		public int GetCurrentValue() { return currentNode == null ? 0 : currentNode.GetValue(); }
+		public string dE() { return BuildCurrentPath(); }
 
 		// Settings.
-		public bool y() { return buildDom; }
+		public bool GetBuildDom() { return buildDom; }
 		public void J(bool value) { buildDom = value; }
 		public void SetBuildDom(bool value) { buildDom = value; }
 		public void SetJsonMode(bool value) { jsonMode = value; }
-		public int M() { return stringOptions; }
-		public void R(int value) { stringOptions = value; }
-		public bool dd() { return showXTextForComplexElement; }
-		public void Z(bool value) { showXTextForComplexElement = value; }
-		public bool dR() { return cacheContent; }
-		public void P(bool value) { cacheContent = value; }
-		public bool C() { return processStrings; }
-		public void y(bool value) { processStrings = value; }
-		public bool n() { return ignoreExtraChars; }
-		public void M(bool value) { ignoreExtraChars = value; }
-		public bool G() { return fireEventsOnBrackets; }
-		public void W(bool value) { fireEventsOnBrackets = value; }
-		public bool Z() { return xpathZeroBased; }
-		public void G(bool value) { xpathZeroBased = value; }
-		public bool t() { return trackNameStackIndexes; }
-		public void X(bool value) { trackNameStackIndexes = value; }
-		public bool @do() { return fireEndElementBeforeStackUpdate; }
-		public void C(bool value) { fireEndElementBeforeStackUpdate = value; }
-		public int f() { return xpathNotation; }
-		public void D(int value) { xpathNotation = value; }
-		public string W() { return recordStartDelimiter; }
-		public void Q(string value) { recordStartDelimiter = value ?? ""; }
-		public string i() { return recordEndDelimiter; }
-		public void t(string value) { recordEndDelimiter = value ?? ""; }
-		public int E() { return inputFormat; }
-		public void H(int value) { inputFormat = value; }
-		public bool db() { return fireEventsForXml; }
-		public void HB(bool value) { fireEventsForXml = value; }
+		public int GetStringOptions() { return stringOptions; }
+		public void SetStringOptions(int value) { stringOptions = value; }
+		public bool GetShowXText() { return showXTextForComplexElement; }
+		public void SetShowXText(bool value) { showXTextForComplexElement = value; }
+		public bool GetCacheContent() { return cacheContent; }
+		public void SetCacheContent(bool value) { cacheContent = value; }
+		public bool GetProcessStrings() { return processStrings; }
+		public void SetProcessStrings(bool value) { processStrings = value; }
+		public bool GetIgnoreExtraChars() { return ignoreExtraChars; }
+		public void SetIgnoreExtraChars(bool value) { ignoreExtraChars = value; }
+		public bool GetFireEventsOnBrackets() { return fireEventsOnBrackets; }
+		public void SetFireEventsOnBrackets(bool value) { fireEventsOnBrackets = value; }
+		public bool GetXPathZeroBased() { return xpathZeroBased; }
+		public void SetXPathZeroBased(bool value) { xpathZeroBased = value; }
+		public bool GetTrackNameStackIndexes() { return trackNameStackIndexes; }
+		public void SetTrackNameStackIndexes(bool value) { trackNameStackIndexes = value; }
+		public bool GetFireEndElementBeforeStackUpdate() { return fireEndElementBeforeStackUpdate; }
+		public void SetFireEndElementBeforeStackUpdate(bool value) { fireEndElementBeforeStackUpdate = value; }
+		public int GetXPathNotation() { return xpathNotation; }
+		public void SetXPathNotation(int value) { xpathNotation = value; }
+		public string GetRecordStartDelimiter() { return recordStartDelimiter; }
+		public void SetRecordStartDelimiter(string value) { recordStartDelimiter = value ?? ""; }
+		public string GetRecordEndDelimiter() { return recordEndDelimiter; }
+		public void SetRecordEndDelimiter(string value) { recordEndDelimiter = value ?? ""; }
+		public int GetInputFormat() { return inputFormat; }
+		public void SetInputFormat(int value) { inputFormat = value; }
+		public bool GetFireEventsForXml() { return fireEventsForXml; }
+		public void SetFireEventsForXml(bool value) { fireEventsForXml = value; }
 
 		// A JSON string body: quote, backslash and control characters escaped, and when asked
 		// characters above 127 as \\uXXXX and "/" as "\\/".
-		public static string P(string value, bool escape8BitAscii, bool escapeForwardSlashes)
+		public static string EscapeJson(string value, bool escape8BitAscii, bool escapeForwardSlashes)
 		{
 			StringBuilder result = new StringBuilder();
 			foreach (char c in value ?? "")
@@ -419,7 +419,7 @@ namespace CloudStorage2
 		}
 
 		// A number as it is written.
-		public static string HD(string value)
+		public static string NormalizeNumber(string value)
 		{
 			return (value ?? "").Trim();
 		}

@@ -68,7 +68,7 @@ namespace CloudStorage2
 
 		public bool UpdateDeadline()
 		{
-			return this.reader.y();
+			return this.reader.GetBuildDom();
 		}
 
 		public void SetDomBuilt(bool g)
@@ -88,17 +88,17 @@ namespace CloudStorage2
 
 		public ObjectList IsUseMasterThread()
 		{
-			return this.reader.dk();
+			return this.reader.CopyCurrentChildren();
 		}
 
 		public int GetCharIndex()
 		{
-			return this.reader.dq();
+			return this.reader.GetCurrentChildCount();
 		}
 
 		public string IsMonoRuntime()
 		{
-			return this.reader.dx();
+			return this.reader.GetCurrentName();
 		}
 
 		public XmlNode IsMacOSX()
@@ -108,52 +108,52 @@ namespace CloudStorage2
 
 		public int GetMarkupDepth()
 		{
-			return this.reader.dU();
+			return this.reader.GetCurrentValue();
 		}
 
 		public string GetElementName()
 		{
-			return this.reader.dh();
+			return this.reader.GetParentName();
 		}
 
 		public string GetSyncRoot()
 		{
-			return this.reader.dL();
+			return this.reader.BuildCurrentPath();
 		}
 
 		public void GetStringLength(string g)
 		{
-			this.reader.HF(g);
+			this.reader.SelectPath(g);
 		}
 
 		public string GetXPath()
 		{
-			return this.reader.dW();
+			return this.reader.GetCurrentJson();
 		}
 
 		public string GetContextInfo()
 		{
-			return this.reader.di();
+			return this.reader.GetCurrentText();
 		}
 
 		public int GetStringOptions()
 		{
-			return this.reader.M();
+			return this.reader.GetStringOptions();
 		}
 
 		public bool IsComplexElement()
 		{
-			return this.reader.dd();
+			return this.reader.GetShowXText();
 		}
 
 		public void SetStringOptions(int g)
 		{
-			this.reader.R(g);
+			this.reader.SetStringOptions(g);
 		}
 
 		public void SetShowXText(bool g)
 		{
-			this.reader.Z(g);
+			this.reader.SetShowXText(g);
 		}
 
 		public void Reset()
@@ -167,13 +167,13 @@ namespace CloudStorage2
 			this.firstWrite = true;
 			this.closeInput = false;
 			this.closeOutput = false;
-			this.reader.b();
+			this.reader.ResetParser();
 			this.scopes.Reset();
 		}
 
 		public void ProcessInput()
 		{
-			if (this.reader.E() != 0 && this.UpdateDeadline())
+			if (this.reader.GetInputFormat() != 0 && this.UpdateDeadline())
 			{
 				// Checked before any input is read, so no partial parse happens.
 				throw new CryptoException(202, "When InputFormat is not SINGLE(0), BuildDOM should be set to false.");
@@ -182,7 +182,7 @@ namespace CloudStorage2
 			{
 				try
 				{
-					this.reader.b();
+					this.reader.ResetParser();
 					// A file name takes priority over a stream. A file opened here is always
 					// closed afterwards; a caller's stream is closed only if
 					// CloseInputStreamAfterProcess is set.
@@ -201,7 +201,7 @@ namespace CloudStorage2
 					int num;
 					while ((num = textReader.Read(array, 0, array.Length)) > 0)
 					{
-						this.reader.n(array, 0, num);
+						this.reader.AppendInput(array, 0, num);
 					}
 				}
 				catch (System.IO.IOException ex)
@@ -227,12 +227,12 @@ namespace CloudStorage2
 			{
 				// With no stream or file, the string set through SetThreadCulture is parsed
 				// instead.
-				this.reader.HO(this.inputData);
+				this.reader.ParseDocument(this.inputData);
 			}
-			if (this.schema.Length > 0 && this.reader.HH(this.schema))
+			if (this.schema.Length > 0 && this.reader.PathExists(this.schema))
 			{
-				this.reader.HF(this.schema);
-				throw new CryptoException(0, this.reader.di());
+				this.reader.SelectPath(this.schema);
+				throw new CryptoException(0, this.reader.GetCurrentText());
 			}
 		}
 
@@ -323,12 +323,12 @@ namespace CloudStorage2
 
 		public bool CheckSchema(string g)
 		{
-			return this.reader.HH(g);
+			return this.reader.PathExists(g);
 		}
 
 		public bool CheckXPathMatch(string g)
 		{
-			return this.reader.HQ(g);
+			return this.reader.TrySelectPath(g);
 		}
 
 		protected internal override string ApplyConfigProperty(ConfigEntry a)
@@ -337,57 +337,57 @@ namespace CloudStorage2
 			{
 				if (a.IsQuery())
 				{
-					return Convert.ToString(this.reader.dR()) ?? "";
+					return Convert.ToString(this.reader.GetCacheContent()) ?? "";
 				}
-				this.reader.P(a.AsBool());
+				this.reader.SetCacheContent(a.AsBool());
 			}
 			else if (a.HasName("ReturnRawString"))
 			{
 				if (a.IsQuery())
 				{
-					return Convert.ToString(!this.reader.C()) ?? "";
+					return Convert.ToString(!this.reader.GetProcessStrings()) ?? "";
 				}
-				this.reader.y(!a.AsBool());
+				this.reader.SetProcessStrings(!a.AsBool());
 			}
 			else if (a.HasName("IgnoreExtraChars"))
 			{
 				if (a.IsQuery())
 				{
-					return Convert.ToString(this.reader.n()) ?? "";
+					return Convert.ToString(this.reader.GetIgnoreExtraChars()) ?? "";
 				}
-				this.reader.M(a.AsBool());
+				this.reader.SetIgnoreExtraChars(a.AsBool());
 			}
 			else if (a.HasName("FireEventsOnBrackets"))
 			{
 				if (a.IsQuery())
 				{
-					return Convert.ToString(this.reader.G()) ?? "";
+					return Convert.ToString(this.reader.GetFireEventsOnBrackets()) ?? "";
 				}
-				this.reader.W(a.AsBool());
+				this.reader.SetFireEventsOnBrackets(a.AsBool());
 			}
 			else if (a.HasName("XPathZeroBased"))
 			{
 				if (a.IsQuery())
 				{
-					return Convert.ToString(this.reader.Z()) ?? "";
+					return Convert.ToString(this.reader.GetXPathZeroBased()) ?? "";
 				}
-				this.reader.G(a.AsBool());
+				this.reader.SetXPathZeroBased(a.AsBool());
 			}
 			else if (a.HasName("TrackNameStackIndexes"))
 			{
 				if (a.IsQuery())
 				{
-					return Convert.ToString(this.reader.t()) ?? "";
+					return Convert.ToString(this.reader.GetTrackNameStackIndexes()) ?? "";
 				}
-				this.reader.X(a.AsBool());
+				this.reader.SetTrackNameStackIndexes(a.AsBool());
 			}
 			else if (a.HasName("FireEndElementBeforeStackUpdate"))
 			{
 				if (a.IsQuery())
 				{
-					return Convert.ToString(this.reader.@do()) ?? "";
+					return Convert.ToString(this.reader.GetFireEndElementBeforeStackUpdate()) ?? "";
 				}
-				this.reader.C(a.AsBool());
+				this.reader.SetFireEndElementBeforeStackUpdate(a.AsBool());
 			}
 			else if (a.HasName("StringProcessingOptions"))
 			{
@@ -401,9 +401,9 @@ namespace CloudStorage2
 			{
 				if (a.IsQuery())
 				{
-					return Convert.ToString(this.reader.f()) ?? "";
+					return Convert.ToString(this.reader.GetXPathNotation()) ?? "";
 				}
-				this.reader.D(a.AsInt());
+				this.reader.SetXPathNotation(a.AsInt());
 			}
 			else if (a.HasName("CloseInputStreamAfterProcess"))
 			{
@@ -433,33 +433,33 @@ namespace CloudStorage2
 			{
 				if (a.IsQuery())
 				{
-					return Convert.ToString(this.reader.dd()) ?? "";
+					return Convert.ToString(this.reader.GetShowXText()) ?? "";
 				}
-				this.reader.Z(a.AsBool());
+				this.reader.SetShowXText(a.AsBool());
 			}
 			else if (a.HasName("RecordStartDelimiter"))
 			{
 				if (a.IsQuery())
 				{
-					return this.reader.W();
+					return this.reader.GetRecordStartDelimiter();
 				}
-				this.reader.Q(a.Text());
+				this.reader.SetRecordStartDelimiter(a.Text());
 			}
 			else if (a.HasName("RecordEndDelimiter"))
 			{
 				if (a.IsQuery())
 				{
-					return this.reader.i();
+					return this.reader.GetRecordEndDelimiter();
 				}
-				this.reader.t(a.Text());
+				this.reader.SetRecordEndDelimiter(a.Text());
 			}
 			else if (a.HasName("InputFormat"))
 			{
 				if (a.IsQuery())
 				{
-					return Convert.ToString(this.reader.E()) ?? "";
+					return Convert.ToString(this.reader.GetInputFormat()) ?? "";
 				}
-				this.reader.H(a.AsInt());
+				this.reader.SetInputFormat(a.AsInt());
 			}
 			else if (a.HasName("PrettyPrint"))
 			{
@@ -487,10 +487,10 @@ namespace CloudStorage2
 				{
 					if (a.IsQuery())
 					{
-						return Convert.ToString(this.reader.db()) ?? "";
+						return Convert.ToString(this.reader.GetFireEventsForXml()) ?? "";
 					}
-					this.reader.W(a.AsBool());
-					this.reader.HB(a.AsBool());
+					this.reader.SetFireEventsOnBrackets(a.AsBool());
+					this.reader.SetFireEventsForXml(a.AsBool());
 				}
 				else
 				{
@@ -619,17 +619,17 @@ namespace CloudStorage2
 				this.scopes.Pop();
 				break;
 			case 4:
-				g = "\"" + JsonResponseReader.P(g, this.escape8BitAscii, this.escapeForwardSlashes) + "\":";
+				g = "\"" + JsonResponseReader.EscapeJson(g, this.escape8BitAscii, this.escapeForwardSlashes) + "\":";
 				break;
 			case 5:
 				if (g == null)
 				{
 					g = "";
 				}
-				g = "\"" + JsonResponseReader.P(g, this.escape8BitAscii, this.escapeForwardSlashes) + "\"";
+				g = "\"" + JsonResponseReader.EscapeJson(g, this.escape8BitAscii, this.escapeForwardSlashes) + "\"";
 				break;
 			case 6:
-				g = JsonResponseReader.HD(g);
+				g = JsonResponseReader.NormalizeNumber(g);
 				break;
 			case 7:
 				if (!g.Equals("true") && !g.Equals("false"))

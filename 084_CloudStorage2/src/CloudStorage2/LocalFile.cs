@@ -17,7 +17,7 @@ namespace CloudStorage2
 		public string G() { return path; }
 		public string W() { return path; }
 		/// <summary>The file's name without its folder.</summary>
-		public string R() { return Path.GetFileName(path); }
+		public string GetFileName() { return Path.GetFileName(path); }
 
 		public bool Exists() { return File.Exists(path) || Directory.Exists(path); }
 		public bool M() { return File.Exists(path); }
@@ -62,7 +62,7 @@ namespace CloudStorage2
 		public void f() { Delete(); }
 
 		/// <summary>Opens a stream on the file.</summary>
-		public static FileStream n(string path, FileMode mode, FileAccess access, FileShare share)
+		public static FileStream OpenStream(string path, FileMode mode, FileAccess access, FileShare share)
 		{
 			return new FileStream(path, mode, access, share);
 		}

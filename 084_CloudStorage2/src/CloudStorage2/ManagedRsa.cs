@@ -138,7 +138,7 @@ internal sealed class ManagedRsa: RSA
 			{
 				try
 				{
-					maskGenerator.D(mgfHashAlgorithm);
+					maskGenerator.SetHashAlgorithm(mgfHashAlgorithm);
 				}
 				catch (System.Exception ex)
 				{
@@ -150,14 +150,14 @@ internal sealed class ManagedRsa: RSA
 			// the recovered seed.
 			byte[] db = new byte[keyLength - hashLength - 1];
 			System.Array.Copy(block,hashLength + 1,db,0,keyLength - hashLength - 1);
-			byte[] seedMask = maskGenerator.Lc(db,hashLength);
+			byte[] seedMask = maskGenerator.GenerateMask(db,hashLength);
 			byte[] seed = new byte[hashLength];
 			int index = 0;
 			for (; index < hashLength; index++)
 			{
 				seed[index] = (byte)(block[index + 1] ^ seedMask[index]);
 			}
-			byte[] dbMask = maskGenerator.Lc(seed,db.Length);
+			byte[] dbMask = maskGenerator.GenerateMask(seed,db.Length);
 			index = 0;
 			for (; index < db.Length; index++)
 			{
@@ -384,7 +384,7 @@ internal sealed class ManagedRsa: RSA
 			{
 				try
 				{
-					maskGenerator.D(mgfHashAlgorithm);
+					maskGenerator.SetHashAlgorithm(mgfHashAlgorithm);
 				}
 				catch (System.Exception ex)
 				{
@@ -394,13 +394,13 @@ internal sealed class ManagedRsa: RSA
 			// A fresh random seed is drawn on every call, so equal plaintexts encrypt to different
 			// ciphertexts.
 			byte[] seed = CryptoUtilities.GenerateRandomBytes(hashLength);
-			byte[] dbMask = maskGenerator.Lc(seed,db.Length);
+			byte[] dbMask = maskGenerator.GenerateMask(seed,db.Length);
 			int index = 0;
 			for (; index < db.Length; index++)
 			{
 				db[index] ^= dbMask[index];
 			}
-			byte[] seedMask = maskGenerator.Lc(db,hashLength);
+			byte[] seedMask = maskGenerator.GenerateMask(db,hashLength);
 			index = 0;
 			for (; index < hashLength; index++)
 			{
@@ -697,13 +697,13 @@ internal sealed class ManagedRsa: RSA
 			MaskGenerator maskGenerator = new MaskGenerator();
 			try
 			{
-				maskGenerator.D(mgfHashAlgorithm);
+				maskGenerator.SetHashAlgorithm(mgfHashAlgorithm);
 			}
 			catch (System.Exception ex)
 			{
 				throw new System.Security.Cryptography.CryptographicException(ex.Message);
 			}
-			byte[] dbMask = maskGenerator.Lc(digest,dbLength);
+			byte[] dbMask = maskGenerator.GenerateMask(digest,dbLength);
 			byte[] db = new byte[dbLength];
 			// DB is zero padding, then 0x01, then the salt, placed at the end of DB.
 			db[dbLength - saltLength - 1] = 1;
@@ -817,13 +817,13 @@ internal sealed class ManagedRsa: RSA
 			MaskGenerator maskGenerator = new MaskGenerator();
 			try
 			{
-				maskGenerator.D(mgfHashAlgorithm);
+				maskGenerator.SetHashAlgorithm(mgfHashAlgorithm);
 			}
 			catch (System.Exception ex)
 			{
 				throw new System.Security.Cryptography.CryptographicException(ex.Message);
 			}
-			byte[] dbMask = maskGenerator.Lc(digest,dbLength);
+			byte[] dbMask = maskGenerator.GenerateMask(digest,dbLength);
 			byte[] db = new byte[dbLength];
 			for (int index = 0; index < dbLength; index++)
 			{

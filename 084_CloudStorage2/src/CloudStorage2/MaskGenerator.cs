@@ -8,14 +8,14 @@ namespace CloudStorage2
         private string hashName = "sha1";
 
         /// <summary>Sets the hash; an unknown name throws here.</summary>
-        public void D(string name)
+        public void SetHashAlgorithm(string name)
         {
             new HashDigest().SelectAlgorithm(name);
             hashName = name;
         }
 
         /// <summary>length bytes of Hash(seed || counter) for counter 0, 1, 2 ...</summary>
-        public byte[] Lc(byte[] seed, int length)
+        public byte[] GenerateMask(byte[] seed, int length)
         {
             byte[] mask = new byte[length];
             byte[] block = new byte[seed.Length + 4];

@@ -5,11 +5,11 @@ namespace CloudStorage2
 	{
 		private string text = "";
 
-		public void S(string value) { text = value ?? ""; }
-		public void K(string value) { S(value); }
-		public void a(Message other) { text = other == null ? "" : other.text; }
+		public void SetText(string value) { text = value ?? ""; }
+		public void K(string value) { SetText(value); }
+		public void CopyFrom(Message other) { text = other == null ? "" : other.text; }
 
-		public string M() { return text; }
+		public string GetText() { return text; }
 		public string G() { return text; }
 		public int D() { return text.Length; }
 		public int GetLength() { return text.Length; }

@@ -5,9 +5,9 @@ namespace CloudStorage2
 	{
 		private string name = "", value = "";
 
-		public void o(string text) { name = text ?? ""; }
-		public string o() { return name; }
-		public void b(string text) { value = text ?? ""; }
-		public string b() { return value; }
+		public void SetName(string text) { name = text ?? ""; }
+		public string GetName() { return name; }
+		public void SetValue(string text) { value = text ?? ""; }
+		public string GetValue() { return value; }
 	}
 }

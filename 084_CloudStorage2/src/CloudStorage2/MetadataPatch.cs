@@ -9,23 +9,23 @@ namespace CloudStorage2
 		private string resourceId = "", scope = "", schema = "", name = "", value = "", from = "";
 		private int valueType = 0, operation = 0;
 
-		public void f(string id) { resourceId = id ?? ""; }
-		public string y() { return resourceId; }
-		public void o(string text) { scope = text ?? ""; }
-		public string H() { return scope; }
-		public void D(string text) { schema = text ?? ""; }
-		public string J() { return schema; }
-		public void M(string text) { name = text ?? ""; }
-		public string P() { return name; }
-		public string M() { return from; }
-		public void b(string text) { value = text ?? ""; }
-		public string X() { return value; }
-		public void J(int type) { valueType = type; }
-		public int t() { return valueType; }
-		public int i() { return operation; }
-		public void R(int op) { operation = op; }
+		public void SetResourceId(string id) { resourceId = id ?? ""; }
+		public string GetResourceId() { return resourceId; }
+		public void SetScope(string text) { scope = text ?? ""; }
+		public string GetScope() { return scope; }
+		public void SetSchema(string text) { schema = text ?? ""; }
+		public string GetSchema() { return schema; }
+		public void SetName(string text) { name = text ?? ""; }
+		public string GetName() { return name; }
+		public string GetFrom() { return from; }
+		public void SetValue(string text) { value = text ?? ""; }
+		public string GetValue() { return value; }
+		public void SetValueType(int type) { valueType = type; }
+		public int GetValueType() { return valueType; }
+		public int GetOperation() { return operation; }
+		public void SetOperation(int op) { operation = op; }
 
-		public bool S(string id, string scopeName, string schemaName)
+		public bool Matches(string id, string scopeName, string schemaName)
 		{
 			return string.CompareOrdinal(resourceId, id) == 0 && string.CompareOrdinal(scope, scopeName) == 0 && string.CompareOrdinal(schema, schemaName) == 0;
 		}

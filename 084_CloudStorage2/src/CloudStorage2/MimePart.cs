@@ -462,7 +462,7 @@ namespace CloudStorage2 {
                 // The text is used as a path: its LocalFile name becomes the part name and file
                 // name, encoding is forced to base64 and disposition to attachment.
                 if (h || transferEncoding.Length == 0 && contentType.Length == 0) {
-                    string q = new LocalFile(c).R();
+                    string q = new LocalFile(c).GetFileName();
                     this.SetEncodingIndex(2);
                     SetName(q);
                     this.SetDisposition("attachment");

@@ -27,7 +27,7 @@ namespace CloudStorage2
 
         public string o() { return name; }
 
-        public void E(string value) { name = value ?? ""; }
+        public void SetName(string value) { name = value ?? ""; }
 
         public string GetValue() { return value; }
 

@@ -306,7 +306,7 @@ namespace CloudStorage2
 				// changed.
 				if (index < 0 || !(index < GetTls13KeyShareGroups().Count)) return "";
 				if (property.IsQuery()) return ((NameValuePair)GetTls13KeyShareGroups()[index]).o();
-				((NameValuePair)GetTls13KeyShareGroups()[index]).E(property.Value());
+				((NameValuePair)GetTls13KeyShareGroups()[index]).SetName(property.Value());
 			}
 			else
 			if (property.HasName("OAuthParamValue"))

@@ -21,12 +21,12 @@ internal sealed class Pkcs7CertificateStore : CertificateStoreBase2, IClientConn
       string path = ByteArrayHelper.dM(storeData);
       LocalFile file = new LocalFile(path);
       if (!ThreadWaiter.E(path)) {
-        throw new CryptoException(303, "Could not open file (" + file.R() + ").");
+        throw new CryptoException(303, "Could not open file (" + file.GetFileName() + ").");
       }
       try {
         storeData = KeyCertificateCodec.ReadFileFully(path);
       } catch (Exception) {
-        throw new CryptoException(305, "Could not read file (" + file.R() + ").");
+        throw new CryptoException(305, "Could not read file (" + file.GetFileName() + ").");
       }
     }
     byte[] header = ByteArrayHelper.df("-----BEGIN PKCS7-----");

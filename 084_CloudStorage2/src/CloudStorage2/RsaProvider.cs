@@ -171,19 +171,19 @@ internal byte[] DecryptOaep(byte[] a, byte[] c, object e, string f) {
  MaskGenerator z = new MaskGenerator();
  if (!StringUtil.tt(f)) {
   try {
-   z.D(f);
+   z.SetHashAlgorithm(f);
   } catch (Exception ex) {
    throw (new CryptographicException(ex.Message));
   }
  }
  byte[] t = new byte[k - l - 1];
  System.Array.Copy(r, l + 1, t, 0, k - l - 1);
- byte[] aa = z.Lc(t, l);
+ byte[] aa = z.GenerateMask(t, l);
  byte[] ab = new byte[l];
  for (int ac = 0; (ac < l); ac++) {
   ab[ac] = ((byte)((r[ac + 1] ^ aa[ac])));
  }
- byte[] ad = z.Lc(ab, t.Length);
+ byte[] ad = z.GenerateMask(ab, t.Length);
  for (int ae = 0; (ae < t.Length); ae++) {
   t[ae] ^= ad[ae];
  }
@@ -329,17 +329,17 @@ internal byte[] EncryptOaep(byte[] a, byte[] c, byte[] e, object f, string l) {
  MaskGenerator ab = new MaskGenerator();
  if (!StringUtil.tt(l)) {
   try {
-   ab.D(l);
+   ab.SetHashAlgorithm(l);
   } catch (Exception ex) {
    throw (new CryptographicException(ex.Message));
   }
  }
  byte[] ac = CryptoHelpers.GenerateRandomBytes(q);
- byte[] ad = ab.Lc(ac, k.Length);
+ byte[] ad = ab.GenerateMask(ac, k.Length);
  for (int ae = 0; (ae < k.Length); ae++) {
   k[ae] ^= ad[ae];
  }
- byte[] af = ab.Lc(k, q);
+ byte[] af = ab.GenerateMask(k, q);
  for (int ag = 0; (ag < q); ag++) {
   ac[ag] ^= af[ag];
  }
@@ -549,11 +549,11 @@ byte[] EncodePss(byte[] a, object c, string e, int f, int l) {
  int num = i - a.Length - 1;
  MaskGenerator gL = new MaskGenerator();
  try {
-  gL.D(e);
+  gL.SetHashAlgorithm(e);
  } catch (Exception ex) {
   throw new CryptographicException(ex.Message);
  }
- byte[] array4 = gL.Lc(array2, num);
+ byte[] array4 = gL.GenerateMask(array2, num);
  byte[] array5 = new byte[num];
  array5[num - l - 1] = 1;
  Array.Copy(array, 0, array5, num - l, l);
@@ -641,11 +641,11 @@ bool VerifyPssEncoding(byte[] a, byte[] c, object e, string f, int l, int q) {
  System.Array.Copy(c, ab.Length, ac, 0, k);
  MaskGenerator ad = new MaskGenerator();
  try {
-  ad.D(f);
+  ad.SetHashAlgorithm(f);
  } catch (Exception ex) {
   throw (new CryptographicException(ex.Message));
  }
- byte[] ae = ad.Lc(ac, aa);
+ byte[] ae = ad.GenerateMask(ac, aa);
  byte[] af = new byte[aa];
  for (int ag = 0; (ag < aa); ag++) {
   af[ag] = ((byte)((ab[ag] ^ ae[ag])));

@@ -2225,9 +2225,9 @@ namespace CloudStorage2
 					}
 				}
 				requestBody.t("\"Subject\":\"");
-				requestBody.t(JsonResponseReader.P(shareSubject.R(), false, false));
+				requestBody.t(JsonResponseReader.EscapeJson(shareSubject.R(), false, false));
 				requestBody.t("\",\r\n\"Body\":\"");
-				requestBody.t(JsonResponseReader.P(shareBody.R(), false, false));
+				requestBody.t(JsonResponseReader.EscapeJson(shareBody.R(), false, false));
 				requestBody.t("\",\r\n");
 			}
 			if (((CryptoBase)this).GetStringLength(settings.GetNote()) != 0)

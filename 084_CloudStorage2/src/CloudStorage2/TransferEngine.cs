@@ -212,7 +212,7 @@ namespace CloudStorage2
 
 		public void SetLocalFile(string path)
 		{
-			LocalFile.S(path);
+			LocalFile.SetText(path);
 			if(LocalFile.D() != 0) {
 				TaskHelper.n(this.SetInputStreamAsync(null));
 				TaskHelper.n(this.SetOutputStreamAsync(null));
@@ -221,7 +221,7 @@ namespace CloudStorage2
 
 		public string GetLocalFilePath()
 		{
-			return LocalFile.M();
+			return LocalFile.GetText();
 		}
 
 		public Message GetLocalFileStore()
@@ -231,7 +231,7 @@ namespace CloudStorage2
 
 		public async Task SetLocalFileAsync(Message file)
 		{
-			LocalFile.a(file);
+			LocalFile.CopyFrom(file);
 			if (LocalFile.D() != 0)
 			{
 				await SetInputStreamAsync(null);

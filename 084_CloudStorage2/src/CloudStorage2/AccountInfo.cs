@@ -24,66 +24,66 @@ namespace CloudStorage2
             this.startOffset = -1;
             this.endOffset = -1;
 
-            this.container.Q();
-            this.blobName.Q();
-            this.snapshot.Q();
-            this.leaseId.Q();
-            this.eTag.Q();
-            this.contentMd5.Q();
+            this.container.Reset();
+            this.blobName.Reset();
+            this.snapshot.Reset();
+            this.leaseId.Reset();
+            this.eTag.Reset();
+            this.contentMd5.Reset();
         }
         public String GetContainer()
         {
-            return this.container.R();
+            return this.container.AsString();
         }
 
         public void SetContainer(String text)
         {
-            this.container.K(text);
+            this.container.SetTo(text);
         }
         public String GetBlobName()
         {
-            return this.blobName.R();
+            return this.blobName.AsString();
         }
 
         public void SetBlobName(String text)
         {
-            this.blobName.K(text);
+            this.blobName.SetTo(text);
         }
         public String GetSnapshot()
         {
-            return this.snapshot.R();
+            return this.snapshot.AsString();
         }
 
         public void SetSnapshot(String text)
         {
-            this.snapshot.K(text);
+            this.snapshot.SetTo(text);
         }
         public String GetLeaseId()
         {
-            return this.leaseId.R();
+            return this.leaseId.AsString();
         }
 
         public void SetLeaseId(String text)
         {
-            this.leaseId.K(text);
+            this.leaseId.SetTo(text);
         }
         public String GetETag()
         {
-            return this.eTag.R();
+            return this.eTag.AsString();
         }
 
         public void SetETag(String text)
         {
-            this.eTag.K(text);
+            this.eTag.SetTo(text);
         }
         public String GetContentMd5()
         {
-            return this.contentMd5.R();
+            return this.contentMd5.AsString();
         }
 
         public void SetContentMd5(String text)
         {
-            this.contentMd5.K(text);
+            this.contentMd5.SetTo(text);
         }
         public long GetStartOffset()
         {

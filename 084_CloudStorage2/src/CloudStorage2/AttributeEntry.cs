@@ -124,13 +124,13 @@ internal sealed class AttributeEntry : BaseStream {
     TextBuilder2 builder=new TextBuilder2();
     // An empty Prefix adds no "prefix:" text, so the output starts at the name.
     if (Prefix.Length>0) {
-      builder.wx((Prefix + ":"));
+      builder.Add((Prefix + ":"));
     }
     // Pick the quote that does not appear in RawValue. For example, a"b renders as name='a"b', and
     // ab renders as name="ab".
     char quote=(RawValue.IndexOf("\"", System.StringComparison.Ordinal)>=0 ? '\'' : '"');
-    builder.wx((Name + "=" + quote + RawValue + quote));
-    return builder.H();
+    builder.Add((Name + "=" + quote + RawValue + quote));
+    return builder.AsString();
     
   }
 

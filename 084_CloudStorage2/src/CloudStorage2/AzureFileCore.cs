@@ -329,7 +329,7 @@ namespace CloudStorage2 {
 			TextBuffer signature = new TextBuffer();
 			signer.SetCredentials(account, accessKey);
 			signer.SignSasQuery("file", share + "/" + (filePath ?? "").TrimStart('/'), query, signature);
-			query.Add(new CompareKey("sig", signature.R()));
+			query.Add(new CompareKey("sig", signature.AsString()));
 			StringBuilder link = new StringBuilder(BuildUrl(share, filePath));
 			for (int i = 0; i < query.Count; i++) {
 				CompareKey entry = (CompareKey)query[i];
@@ -387,7 +387,7 @@ namespace CloudStorage2 {
 					result.Append('/');
 					TextBuffer encoded = new TextBuffer();
 					SharedKeyAuthorizer.EncodeUnreserved(trimmed, encoded);
-					result.Append(encoded.R());
+					result.Append(encoded.AsString());
 				}
 			}
 			return result.ToString();
@@ -428,7 +428,7 @@ namespace CloudStorage2 {
 				if (body.Length > 0) signer.SetContentLength(body.Length);
 				signer.SetCredentials(account, accessKey);
 				signer.Sign(method, target.ToString(), queryList, headerList, signature);
-				SetAuthorizationToken(signature.R());
+				SetAuthorizationToken(signature.AsString());
 			}
 			StringBuilder headerText = new StringBuilder();
 			for (int i = 0; i < headerList.Count; i++) {

@@ -20,38 +20,38 @@ namespace CloudStorage2
         public void Reset()
         {
             size = -1;
-            this.path.Q();
-            this.contentDisposition.Q();
-            this.contentEncoding.Q();
-            this.cacheControl.Q();
-            this.lastModified.Q();
+            this.path.Reset();
+            this.contentDisposition.Reset();
+            this.contentEncoding.Reset();
+            this.cacheControl.Reset();
+            this.lastModified.Reset();
         }
         public String GetPath()
         {
-            return this.path.R();
+            return this.path.AsString();
         }
 
         public void SetPath(String text)
         {
-            this.path.K(text);
+            this.path.SetTo(text);
         }
         public String GetContentDisposition()
         {
-            return this.contentDisposition.R();
+            return this.contentDisposition.AsString();
         }
 
         public void SetContentDisposition(String text)
         {
-            this.contentDisposition.K(text);
+            this.contentDisposition.SetTo(text);
         }
         public String GetContentEncoding()
         {
-            return this.contentEncoding.R();
+            return this.contentEncoding.AsString();
         }
 
         public void SetContentEncoding(String text)
         {
-            this.contentEncoding.K(text);
+            this.contentEncoding.SetTo(text);
         }
         public long GetSize()
         {
@@ -64,21 +64,21 @@ namespace CloudStorage2
         }
         public String GetCacheControl()
         {
-            return this.cacheControl.R();
+            return this.cacheControl.AsString();
         }
 
         public void SetCacheControl(String text)
         {
-            this.cacheControl.K(text);
+            this.cacheControl.SetTo(text);
         }
         public String GetLastModified()
         {
-            return this.lastModified.R();
+            return this.lastModified.AsString();
         }
 
         public void SetLastModified(String text)
         {
-            this.lastModified.K(text);
+            this.lastModified.SetTo(text);
         }
         #region ICloneable Members
 

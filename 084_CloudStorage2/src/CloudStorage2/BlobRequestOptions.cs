@@ -29,32 +29,32 @@ namespace CloudStorage2
             rangeEnd = -1;
             timeout = 0;
 
-            this.containerName.Q();
-            this.blobName.Q();
-            this.copySource.Q();
-            this.leaseId.Q();
+            this.containerName.Reset();
+            this.blobName.Reset();
+            this.copySource.Reset();
+            this.leaseId.Reset();
 
-            this.cacheControl.Q();
-            this.destination.Q();
-            this.continuation.Q();
+            this.cacheControl.Reset();
+            this.destination.Reset();
+            this.continuation.Reset();
         }
         public String GetContainerName()
         {
-            return this.containerName.R();
+            return this.containerName.AsString();
         }
 
         public void SetContainerName(String text)
         {
-            this.containerName.K(text);
+            this.containerName.SetTo(text);
         }
         public String GetBlobName()
         {
-            return this.blobName.R();
+            return this.blobName.AsString();
         }
 
         public void SetBlobName(String text)
         {
-            this.blobName.K(text);
+            this.blobName.SetTo(text);
         }
         public long GetRangeStart()
         {
@@ -67,30 +67,30 @@ namespace CloudStorage2
         }
         public String GetCopySource()
         {
-            return this.copySource.R();
+            return this.copySource.AsString();
         }
 
         public void SetCopySource(String text)
         {
-            this.copySource.K(text);
+            this.copySource.SetTo(text);
         }
         public String GetLeaseId()
         {
-            return this.leaseId.R();
+            return this.leaseId.AsString();
         }
 
         public void SetLeaseId(String text)
         {
-            this.leaseId.K(text);
+            this.leaseId.SetTo(text);
         }
         public String GetCacheControl()
         {
-            return this.cacheControl.R();
+            return this.cacheControl.AsString();
         }
 
         public void SetCacheControl(String text)
         {
-            this.cacheControl.K(text);
+            this.cacheControl.SetTo(text);
         }
         public long GetRangeEnd()
         {
@@ -103,21 +103,21 @@ namespace CloudStorage2
         }
         public String GetDestination()
         {
-            return this.destination.R();
+            return this.destination.AsString();
         }
 
         public void SetDestination(String text)
         {
-            this.destination.K(text);
+            this.destination.SetTo(text);
         }
         public String GetContinuation()
         {
-            return this.continuation.R();
+            return this.continuation.AsString();
         }
 
         public void SetContinuation(String text)
         {
-            this.continuation.K(text);
+            this.continuation.SetTo(text);
         }
         public long GetTimeout()
         {

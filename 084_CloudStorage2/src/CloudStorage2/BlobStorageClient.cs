@@ -94,48 +94,48 @@ namespace CloudStorage2 {
       storePrefixList = false;
       useHttps = true;
       deletePermanently = false;
-      accessKey.Q();
+      accessKey.Reset();
       accessPolicies.Clear();
-      account.Q();
-      apiVersion.K("2023-11-03");
+      account.Reset();
+      apiVersion.SetTo("2023-11-03");
       blobs.Clear();
       data.M();
-      delimiter.Q();
-      blobMarker.Q();
+      delimiter.Reset();
+      blobMarker.Reset();
       blocks.Clear();
-      blockListSeparator.K(",");
-      container.Q();
+      blockListSeparator.SetTo(",");
+      container.Reset();
       containers.Clear();
-      containerMarker.Q();
-      copyId.Q();
-      copyProgress.Q();
-      copySourceUrl.Q();
-      copyStatus.Q();
-      copyStatusDesc.Q();
-      dateFormat.Q();
-      endpoint.K(".core.windows.net");
-      ifMatch.Q();
-      leaseId.Q();
+      containerMarker.Reset();
+      copyId.Reset();
+      copyProgress.Reset();
+      copySourceUrl.Reset();
+      copyStatus.Reset();
+      copyStatusDesc.Reset();
+      dateFormat.Reset();
+      endpoint.SetTo(".core.windows.net");
+      ifMatch.Reset();
+      leaseId.Reset();
       metadata.Clear();
-      uploadBlobName.Q();
-      prefix.Q();
-      previousSnapshot.Q();
+      uploadBlobName.Reset();
+      prefix.Reset();
+      previousSnapshot.Reset();
       pageRanges.Clear();
       queryParams.Clear();
-      sharedAccessSignature.Q();
-      snapshot.Q();
-      authorization.Q();
-      otherHeaders.Q();
+      sharedAccessSignature.Reset();
+      snapshot.Reset();
+      authorization.Reset();
+      otherHeaders.Reset();
       // OAuth settings are reset only when base.c is set.
       if (base.OAuthResetData) oauth.ConfigureSettings("", "", "");
     }
     public string GetSyncRoot()
     {
-      return accessKey.R();
+      return accessKey.AsString();
     }
     public void GetStringLength(string value)
     {
-      accessKey.K(value);
+      accessKey.SetTo(value);
     }
     public ObjectList IsXmlContent()
     {
@@ -143,27 +143,27 @@ namespace CloudStorage2 {
     }
     public string HasStatus()
     {
-      return account.R();
+      return account.AsString();
     }
     public void SetAccount(string value)
     {
-      account.K(value);
+      account.SetTo(value);
     }
     public string GetMaxRevisionResults()
     {
-      return apiVersion.R();
+      return apiVersion.AsString();
     }
     public void SetSslServerCaCerts(string value)
     {
-      apiVersion.K(value);
+      apiVersion.SetTo(value);
     }
     public string GetTls13SupportedGroupsList()
     {
-      return authorization.R();
+      return authorization.AsString();
     }
     public void SetPartMarker(string value)
     {
-      authorization.K(value);
+      authorization.SetTo(value);
     }
     public ObjectList GetCodePageMode()
     {
@@ -179,19 +179,19 @@ namespace CloudStorage2 {
     }
     public string ThrowPendingErrors()
     {
-      return delimiter.R();
+      return delimiter.AsString();
     }
     public void SetThreadCulture(string value)
     {
-      delimiter.K(value);
+      delimiter.SetTo(value);
     }
     public string IsWindowsPlatform()
     {
-      return blobMarker.R();
+      return blobMarker.AsString();
     }
     public void Delete(string value)
     {
-      blobMarker.K(value);
+      blobMarker.SetTo(value);
     }
     public ObjectList GetReadLength()
     {
@@ -199,14 +199,14 @@ namespace CloudStorage2 {
     }
     public string UpdateDeadline()
     {
-      return container.R();
+      return container.AsString();
     }
     public void SetContainer(string value)
     {
-      container.K(value);
+      container.SetTo(value);
       // All '/' characters are removed, because the container name must be one path segment in
       // BuildUrl.
-      container.u("/", "");
+      container.ReplaceAll("/", "");
       container.f();
     }
     public ObjectList IsMacOSX()
@@ -215,38 +215,38 @@ namespace CloudStorage2 {
     }
     public string GetCharsetName()
     {
-      return containerMarker.R();
+      return containerMarker.AsString();
     }
     public void SetLocalCertName(string value)
     {
-      containerMarker.K(value);
+      containerMarker.SetTo(value);
     }
     public string IsAbsoluteTimeout()
     {
-      return endpoint.R();
+      return endpoint.AsString();
     }
     public void Head(string value)
     {
-      endpoint.K(value);
-      endpoint.D();
+      endpoint.SetTo(value);
+      endpoint.TrimWhiteSpace();
       // An empty value restores the default endpoint rather than leaving it blank.
-      if (endpoint.C() == 0)
+      if (endpoint.CharCount() == 0)
       {
-        endpoint.K(".core.windows.net");
+        endpoint.SetTo(".core.windows.net");
       }
-      else if (endpoint.ll("/"))
+      else if (endpoint.HasSuffix("/"))
       {
         // A single trailing '/' is removed so the path separator added in BuildUrl is not doubled.
-        endpoint.X(0, endpoint.C() - 1);
+        endpoint.KeepRange(0, endpoint.CharCount() - 1);
       }
     }
     public string GetThreadCulture()
     {
-      return leaseId.R();
+      return leaseId.AsString();
     }
     public void SetLeaseId(string value)
     {
-      leaseId.K(value);
+      leaseId.SetTo(value);
     }
     private int GetMaxResults()
     {
@@ -265,11 +265,11 @@ namespace CloudStorage2 {
     }
     public string GetResponseHeaders2()
     {
-      return otherHeaders.R();
+      return otherHeaders.AsString();
     }
     public void SetTls13KeyShareGroups(string value)
     {
-      otherHeaders.K(value);
+      otherHeaders.SetTo(value);
     }
     public ObjectList GetPageRanges()
     {
@@ -277,11 +277,11 @@ namespace CloudStorage2 {
     }
     public string GetPrefix()
     {
-      return prefix.R();
+      return prefix.AsString();
     }
     public void SetPrefix(string value)
     {
-      prefix.K(value);
+      prefix.SetTo(value);
     }
     public ObjectList GetQueryParams()
     {
@@ -289,15 +289,15 @@ namespace CloudStorage2 {
     }
     public string GetRange2()
     {
-      return Range.R();
+      return Range.AsString();
     }
     public void SetRange2(string value)
     {
-      Range.K(value);
+      Range.SetTo(value);
     }
     public string GetSharedAccessSignature()
     {
-      return sharedAccessSignature.R();
+      return sharedAccessSignature.AsString();
     }
     public long GetSimpleUploadLimit()
     {
@@ -312,11 +312,11 @@ namespace CloudStorage2 {
     }
     public string GetSnapshot()
     {
-      return snapshot.R();
+      return snapshot.AsString();
     }
     public void SetSnapshot(string value)
     {
-      snapshot.K(value);
+      snapshot.SetTo(value);
     }
     public bool GetStorePrefixList()
     {
@@ -421,33 +421,33 @@ namespace CloudStorage2 {
             }
             if (entry.HasName("BlockListStringSeparator"))
             {
-              if (entry.IsQuery()) return blockListSeparator.R();
-              blockListSeparator.K(entry.Value());
+              if (entry.IsQuery()) return blockListSeparator.AsString();
+              blockListSeparator.SetTo(entry.Value());
             }
             else
             {
               if (entry.HasName("CopyId") && entry.IsQuery())
               {
-                return copyId.R();
+                return copyId.AsString();
               }
               if (entry.HasName("CopyProgress") && entry.IsQuery())
               {
-                return copyProgress.R();
+                return copyProgress.AsString();
               }
               if (entry.HasName("CopyStatus") && entry.IsQuery())
               {
-                return copyStatus.R();
+                return copyStatus.AsString();
               }
               if (entry.HasName("CopySourceURL"))
               {
-                if (entry.IsQuery()) return copySourceUrl.R();
-                copySourceUrl.K(entry.Value());
+                if (entry.IsQuery()) return copySourceUrl.AsString();
+                copySourceUrl.SetTo(entry.Value());
               }
               else
               {
                 if (entry.HasName("CopyStatusDesc") && entry.IsQuery())
                 {
-                  return copyStatusDesc.R();
+                  return copyStatusDesc.AsString();
                 }
                 if (entry.HasName("EncodeBlockIds"))
                 {
@@ -461,8 +461,8 @@ namespace CloudStorage2 {
                 }
                 else if (entry.HasName("IfMatch"))
                 {
-                  if (entry.IsQuery()) return ifMatch.R();
-                  ifMatch.K(entry.Value());
+                  if (entry.IsQuery()) return ifMatch.AsString();
+                  ifMatch.SetTo(entry.Value());
                 }
                 else if (entry.HasName("IncludeSnapshots"))
                 {
@@ -519,8 +519,8 @@ namespace CloudStorage2 {
                     }
                     if (entry.HasName("PreviousSnapshot"))
                     {
-                      if (entry.IsQuery()) return previousSnapshot.R();
-                      previousSnapshot.K(entry.Value());
+                      if (entry.IsQuery()) return previousSnapshot.AsString();
+                      previousSnapshot.SetTo(entry.Value());
                     }
                     else if (entry.HasName("SendMetadata"))
                     {
@@ -544,8 +544,8 @@ namespace CloudStorage2 {
                     }
                     else if (entry.HasName("SharedAccessSignature"))
                     {
-                      if (entry.IsQuery()) return sharedAccessSignature.R();
-                      sharedAccessSignature.K(entry.Value());
+                      if (entry.IsQuery()) return sharedAccessSignature.AsString();
+                      sharedAccessSignature.SetTo(entry.Value());
                     }
                     else if (entry.HasName("SimpleUploadLimit"))
                     {
@@ -559,8 +559,8 @@ namespace CloudStorage2 {
                     }
                     else if (entry.HasName("DateFormat"))
                     {
-                      if (entry.IsQuery()) return dateFormat.R();
-                      dateFormat.K(entry.Value());
+                      if (entry.IsQuery()) return dateFormat.AsString();
+                      dateFormat.SetTo(entry.Value());
                     }
                     else
                     {
@@ -608,12 +608,12 @@ namespace CloudStorage2 {
       Z(blob, "DestBlob must be specified when calling this method.", true);
       nd(id, "CopyId must be specified when calling this method.");
       TextBuffer url = new TextBuffer();
-      this.BuildUrl(container.R(), blob, url);
+      this.BuildUrl(container.AsString(), blob, url);
       AbortMultipartUpload("comp", "copy");
       AbortMultipartUpload("copyid", id);
       u("x-ms-copy-action", "abort");
-      G("x-ms-lease-id", leaseId.R());
-      l(url.R(), 5, "");
+      G("x-ms-lease-id", leaseId.AsString());
+      l(url.AsString(), 5, "");
     }
     public void AddBlockToList(string id, int blockListType)
     {
@@ -641,23 +641,23 @@ namespace CloudStorage2 {
       CheckContainer();
       Z(blob, "AppendBlob must be specified when calling this method.", true);
       TextBuffer url = new TextBuffer();
-      this.BuildUrl(container.R(), blob, url);
+      this.BuildUrl(container.AsString(), blob, url);
       AbortMultipartUpload("comp", "appendblock");
-      G("x-ms-lease-id", leaseId.R());
-      G("If-Match", ifMatch.R());
-      if (copySourceUrl.C() > 0)
+      G("x-ms-lease-id", leaseId.AsString());
+      G("If-Match", ifMatch.AsString());
+      if (copySourceUrl.CharCount() > 0)
       {
-        u("x-ms-copy-source", copySourceUrl.R());
-        if (Range.C() > 0)
+        u("x-ms-copy-source", copySourceUrl.AsString());
+        if (Range.CharCount() > 0)
         {
-          ExtraData.K("bytes=");
-          ExtraData.y(Range.R());
-          u("x-ms-source-range", ExtraData.R());
+          ExtraData.SetTo("bytes=");
+          ExtraData.AppendText(Range.AsString());
+          u("x-ms-source-range", ExtraData.AsString());
         }
-        l(url.R(), 5, "");
+        l(url.AsString(), 5, "");
       }
       else {
-        UploadData(url.R(), false);
+        UploadData(url.AsString(), false);
       }
     }
     public void ExecuteRequest()
@@ -677,29 +677,29 @@ namespace CloudStorage2 {
         throw new CryptoException(202, "PageCount must be greater than or equal to 1.");
       TextBuffer url = new TextBuffer();
       long lastByte = byteOffset + pageCount * 512 - 1;
-      this.BuildUrl(container.R(), blob, url);
+      this.BuildUrl(container.AsString(), blob, url);
       AbortMultipartUpload("comp", "page");
       u("x-ms-page-write", "clear");
-      ExtraData.t("bytes=%lld-%lld", byteOffset, lastByte);
-      u("x-ms-range", ExtraData.R());
-      G("x-ms-lease-id", leaseId.R());
-      G("If-Match", ifMatch.R());
-      l(url.R(), 5, "");
+      ExtraData.SetFormatted("bytes=%lld-%lld", byteOffset, lastByte);
+      u("x-ms-range", ExtraData.AsString());
+      G("x-ms-lease-id", leaseId.AsString());
+      G("If-Match", ifMatch.AsString());
+      l(url.AsString(), 5, "");
     }
     public string CopyBlob(string srcBlob, string destBlob, string destContainer)
     {
-      if (copySourceUrl.C() == 0)
+      if (copySourceUrl.CharCount() == 0)
       {
         CheckContainer();
         Z(srcBlob, "SrcBlob must be specified when calling this method.", true);
       }
-      else if (container.C() == 0 && ((CryptoBase)this).GetStringLength(destContainer) == 0)
+      else if (container.CharCount() == 0 && ((CryptoBase)this).GetStringLength(destContainer) == 0)
         throw new CryptoException(202, "The destination container must be specified using the Container property or DestContainer when CopySourceURL is set.");
       Z(destBlob, "DestBlob must be specified when calling this method.", true);
       TextBuffer url = new TextBuffer();
-      if (copySourceUrl.C() > 0)
+      if (copySourceUrl.CharCount() > 0)
       {
-        u("x-ms-copy-source", copySourceUrl.R());
+        u("x-ms-copy-source", copySourceUrl.AsString());
       }
       else
       {
@@ -709,26 +709,26 @@ namespace CloudStorage2 {
         useHttps = true;
         try
         {
-          this.BuildUrl(container.R(), srcBlob, url);
+          this.BuildUrl(container.AsString(), srcBlob, url);
         }
         finally
         {
           useHttps = savedUseHttps;
         }
-        if (snapshot.C() > 0)
+        if (snapshot.CharCount() > 0)
         {
           // The snapshot is appended after any query string already added to the URL, for example
           // by a shared access signature, using '&' in that case.
-          url.y(url.lf('?') == -1 ? "?snapshot=" : "&snapshot=");
-          url.lw(snapshot.R());
+          url.AppendText(url.IndexOfChar('?') == -1 ? "?snapshot=" : "&snapshot=");
+          url.AppendUrlEncoded(snapshot.AsString());
         }
-        u("x-ms-copy-source", url.R());
+        u("x-ms-copy-source", url.AsString());
       }
       // DestContainer overrides the Container property only when it is non-empty.
-      ExtraData.K(((CryptoBase)this).GetStringLength(destContainer) > 0 ? destContainer : container.R());
+      ExtraData.SetTo(((CryptoBase)this).GetStringLength(destContainer) > 0 ? destContainer : container.AsString());
       ExtraData.f();
-      this.BuildUrl(ExtraData.R(), destBlob, url);
-      G("x-ms-lease-id", leaseId.R());
+      this.BuildUrl(ExtraData.AsString(), destBlob, url);
+      G("x-ms-lease-id", leaseId.AsString());
       if (sendMetadataOnCopy)
       {
         AddMetadataHeaders(metadata);
@@ -741,20 +741,20 @@ namespace CloudStorage2 {
       }
       else
       {
-        G("If-Match", ifMatch.R());
+        G("If-Match", ifMatch.AsString());
       }
-      l(url.R(), 5, "");
+      l(url.AsString(), 5, "");
       ReadCopyStatus();
       // A copy id is returned only while the copy is still pending. A copy that completes
       // synchronously returns an empty string.
-      return copyStatus.Z("pending")? copyId.R(): "";
+      return copyStatus.EqualsIgnoreCase("pending")? copyId.AsString(): "";
     }
     public void CreateBlob(string blob, int blobType, long pageBlobSize)
     {
       CheckContainer();
       Z(blob, "Blob must be specified when calling this method.", true);
       // Server-side copy from a URL is only valid for block blobs.
-      if (copySourceUrl.C() > 0 && blobType != 0)
+      if (copySourceUrl.CharCount() > 0 && blobType != 0)
         throw new CryptoException(202, "When creating a blob from url, the blob type must be BlockBlob.");
       if (blobType < 0 || blobType > 2)
         throw new CryptoException(202, "BlobType must be 0, 1, or 2.");
@@ -763,7 +763,7 @@ namespace CloudStorage2 {
         throw new CryptoException(202, "When creating a page blob, PageBlobSize must be greater than or equal to 0, and a multiple of 512.");
       long dataSize = 0;
       TextBuffer url;
-      if (blobType == 0 && copySourceUrl.C() == 0)
+      if (blobType == 0 && copySourceUrl.CharCount() == 0)
       {
         this.yh();
         dataSize = ni(data);
@@ -772,10 +772,10 @@ namespace CloudStorage2 {
         if (simpleUploadLimit == -1 && dataSize > 5368709120)
         {
           TextBuffer message = new TextBuffer();
-          message.K("When performing a direct upload,  upload data size cannot be greater than ");
+          message.SetTo("When performing a direct upload,  upload data size cannot be greater than ");
           message.f(5L);
-          message.y(" GB.");
-          throw new CryptoException(202, message.R());
+          message.AppendText(" GB.");
+          throw new CryptoException(202, message.AsString());
         }
         // A non-zero qsj means bytes were already uploaded as blocks for a blob, so the upload
         // continues through the block path rather than a single request.
@@ -786,10 +786,10 @@ namespace CloudStorage2 {
         }
       }
       url = new TextBuffer();
-      this.BuildUrl(container.R(), blob, url);
+      this.BuildUrl(container.AsString(), blob, url);
       FormatBlobType(blobType, ExtraData);
-      u("x-ms-blob-type", ExtraData.R());
-      G("x-ms-lease-id", leaseId.R());
+      u("x-ms-blob-type", ExtraData.AsString());
+      G("x-ms-lease-id", leaseId.AsString());
       if (blobType == 1)
       {
         f("x-ms-blob-content-length", pageBlobSize);
@@ -804,56 +804,56 @@ namespace CloudStorage2 {
       }
       else
       {
-        G("If-Match", ifMatch.R());
+        G("If-Match", ifMatch.AsString());
       }
       if (blobType == 0)
       {
-        if (copySourceUrl.C() > 0)
+        if (copySourceUrl.CharCount() > 0)
         {
-          u("x-ms-copy-source", copySourceUrl.R());
-          l(url.R(), 5, "");
+          u("x-ms-copy-source", copySourceUrl.AsString());
+          l(url.AsString(), 5, "");
         }
         else if (dataSize > simpleUploadLimit && !(simpleUploadLimit == -1))
         {
-          l(url.R(), 5, "");
+          l(url.AsString(), 5, "");
           UploadInBlocks(blob, dataSize);
         }
         else
         {
-          UploadData(url.R(), true);
+          UploadData(url.AsString(), true);
         }
       }
       else
       {
-        l(url.R(), 5, "");
+        l(url.AsString(), 5, "");
       }
     }
     public void CreateContainer()
     {
       CheckContainer();
       TextBuffer url = new TextBuffer();
-      this.BuildUrl(container.R(), "", url);
+      this.BuildUrl(container.AsString(), "", url);
       AbortMultipartUpload("restype", "container");
       if (sendMetadata)
       {
         AddMetadataHeaders(metadata);
       }
-      l(url.R(), 5, "");
+      l(url.AsString(), 5, "");
     }
     public string CreateSnapshot(string blob)
     {
       CheckContainer();
       Z(blob, "Blob must be specified when calling this method.", true);
       TextBuffer url = new TextBuffer();
-      this.BuildUrl(container.R(), blob, url);
+      this.BuildUrl(container.AsString(), blob, url);
       AbortMultipartUpload("comp", "snapshot");
-      G("x-ms-lease-id", leaseId.R());
-      G("If-Match", ifMatch.R());
+      G("x-ms-lease-id", leaseId.AsString());
+      G("If-Match", ifMatch.AsString());
       if (sendMetadataOnSnapshot)
       {
         AddMetadataHeaders(metadata);
       }
-      l(url.R(), 5, "");
+      l(url.AsString(), 5, "");
       return nG("x-ms-snapshot");
     }
     public void ConnectTo(string blob, int deleteAction)
@@ -861,15 +861,15 @@ namespace CloudStorage2 {
       CheckContainer();
       Z(blob, "Blob must be specified when calling this method.", true);
       // When Snapshot is set, only that snapshot is deleted and DeleteAction is ignored.
-      if (snapshot.C() == 0 && (deleteAction < 0 || deleteAction > 2))
+      if (snapshot.CharCount() == 0 && (deleteAction < 0 || deleteAction > 2))
         throw new CryptoException(202, "DeleteAction must be 0, 1, or 2.");
       TextBuffer url = new TextBuffer();
-      this.BuildUrl(container.R(), blob, url);
-      G("x-ms-lease-id", leaseId.R());
-      G("If-Match", ifMatch.R());
-      if (snapshot.C() > 0)
+      this.BuildUrl(container.AsString(), blob, url);
+      G("x-ms-lease-id", leaseId.AsString());
+      G("If-Match", ifMatch.AsString());
+      if (snapshot.CharCount() > 0)
       {
-        AbortMultipartUpload("snapshot", snapshot.R());
+        AbortMultipartUpload("snapshot", snapshot.AsString());
       }
       else if (!(deleteAction < 1))
       {
@@ -879,17 +879,17 @@ namespace CloudStorage2 {
       {
         AbortMultipartUpload("deletetype", "permanent");
       }
-      l(url.R(), 6, "");
+      l(url.AsString(), 6, "");
     }
     public void DeleteContainer()
     {
       CheckContainer();
       TextBuffer url = new TextBuffer();
-      this.BuildUrl(container.R(), "", url);
+      this.BuildUrl(container.AsString(), "", url);
       AbortMultipartUpload("restype", "container");
-      G("x-ms-lease-id", leaseId.R());
-      G("If-Match", ifMatch.R());
-      l(url.R(), 6, "");
+      G("x-ms-lease-id", leaseId.AsString());
+      G("If-Match", ifMatch.AsString());
+      l(url.AsString(), 6, "");
     }
     public void DownloadBlob(string blob)
     {
@@ -897,17 +897,17 @@ namespace CloudStorage2 {
       Z(blob, "Blob must be specified when calling this method.", true);
       TextBuffer url = new TextBuffer();
       TextBuffer range = new TextBuffer();
-      this.BuildUrl(container.R(), blob, url);
-      Z("snapshot", snapshot.R());
-      G("x-ms-lease-id", leaseId.R());
-      G("If-Match", ifMatch.R());
+      this.BuildUrl(container.AsString(), blob, url);
+      Z("snapshot", snapshot.AsString());
+      G("x-ms-lease-id", leaseId.AsString());
+      G("If-Match", ifMatch.AsString());
       nP(range);
-      G("x-ms-range", range.R());
+      G("x-ms-range", range.AsString());
       try
       {
         nq(true);
         nJ(true);
-        a(url.R(), 1, "", false);
+        a(url.AsString(), 1, "", false);
       }
       finally
       {
@@ -919,14 +919,14 @@ namespace CloudStorage2 {
     {
       CheckContainer();
       Z(blob, "Blob must be specified when calling this method.", true);
-      G("If-Match", ifMatch.R());
+      G("If-Match", ifMatch.AsString());
       // A lease id is not sent when reading a snapshot.
-      if (snapshot.C() == 0)
+      if (snapshot.CharCount() == 0)
       {
-        G("x-ms-lease-id", leaseId.R());
+        G("x-ms-lease-id", leaseId.AsString());
       }
       ProfileRecord info = new ProfileRecord();
-      FetchBlobInfo(blob, snapshot.R(), info);
+      FetchBlobInfo(blob, snapshot.AsString(), info);
       ReadCopyStatus();
       // The committed block count is recorded from the response header on every properties call.
       appendedBlockCount = ((CryptoBase)this).ParseLong(nG("x-ms-blob-committed-block-count"));
@@ -939,18 +939,18 @@ namespace CloudStorage2 {
       for (int i = 0; i < metadata.Count; i++)
       {
         entry = (MetadataEntry)metadata[i];
-        FireMetadataList(container.R(), info.GetWebsite(), info.GetAvatarUrl(), entry.GetName(), entry.GetValue());
+        FireMetadataList(container.AsString(), info.GetWebsite(), info.GetAvatarUrl(), entry.GetName(), entry.GetValue());
       }
     }
     public int GetContainerAcl()
     {
       CheckContainer();
       TextBuffer url = new TextBuffer();
-      this.BuildUrl(container.R(), "", url);
+      this.BuildUrl(container.AsString(), "", url);
       AbortMultipartUpload("restype", "container");
       AbortMultipartUpload("comp", "acl");
-      G("x-ms-lease-id", leaseId.R());
-      l(url.R(), 1, "");
+      G("x-ms-lease-id", leaseId.AsString());
+      l(url.AsString(), 1, "");
       accessPolicies.Clear();
       ParseAccessPolicies();
       return ParsePublicAccess(nG("x-ms-blob-public-access"));
@@ -959,12 +959,12 @@ namespace CloudStorage2 {
     {
       CheckContainer();
       TextBuffer url = new TextBuffer();
-      this.BuildUrl(container.R(), "", url);
+      this.BuildUrl(container.AsString(), "", url);
       AbortMultipartUpload("restype", "container");
-      G("x-ms-lease-id", leaseId.R());
-      l(url.R(), 3, "");
+      G("x-ms-lease-id", leaseId.AsString());
+      l(url.AsString(), 3, "");
       StatusRecord2 info = new StatusRecord2();
-      ReadContainerProperties(container.R(), info);
+      ReadContainerProperties(container.AsString(), info);
       containers.Clear();
       metadata.Clear();
       containers.Add(info);
@@ -980,8 +980,8 @@ namespace CloudStorage2 {
     public string GenerateSasToken(string blob, string permissions, string startTime, string expiryTime)
     {
       CheckContainer();
-      nd(account.R(), "The Account property must be set before calling this method.");
-      nd(accessKey.R(), "The AccessKey property must be set before calling this method.");
+      nd(account.AsString(), "The Account property must be set before calling this method.");
+      nd(accessKey.AsString(), "The AccessKey property must be set before calling this method.");
       int index = nn(queryParams, "si");
       // With a non-empty "si" parameter, permissions and expiry may come from the stored access
       // policy, so they are not required here.
@@ -991,13 +991,13 @@ namespace CloudStorage2 {
         nd(expiryTime, "ExpiryTime must be specified when calling this method unless a non-empty \"si\" query parameter is present.");
       }
       // The buffer is cleared because it receives both the signature and the final token URL.
-      ExtraData.Q();
+      ExtraData.Reset();
       try
       {
         TextBuffer resource = new TextBuffer();
         // All token fields must be in place before signing. "sig" is added only after the
         // signature has been computed over them.
-        AbortMultipartUpload("sv", apiVersion.R());
+        AbortMultipartUpload("sv", apiVersion.AsString());
         Z("sp", permissions);
         Z("st", startTime);
         Z("se", expiryTime);
@@ -1005,9 +1005,9 @@ namespace CloudStorage2 {
         // blob is given.
         if (((CryptoBase)this).GetStringLength(blob) > 0)
         {
-          if (snapshot.C() > 0)
+          if (snapshot.CharCount() > 0)
           {
-            AbortMultipartUpload("snapshot", snapshot.R());
+            AbortMultipartUpload("snapshot", snapshot.AsString());
             AbortMultipartUpload("sr", "bs");
           }
           else
@@ -1019,25 +1019,25 @@ namespace CloudStorage2 {
         {
           AbortMultipartUpload("sr", "c");
         }
-        resource.K(container.R());
+        resource.SetTo(container.AsString());
         if (((CryptoBase)this).GetStringLength(blob) > 0)
         {
-          resource.J('/');
-          resource.y(blob);
+          resource.AppendCharacter('/');
+          resource.AppendText(blob);
         }
         ApplyQueryParams(true);
-        signer.SetCredentials(account.R(), accessKey.R());
-        signer.SignSasQuery("blob", resource.R(), qss, ExtraData);
-        AbortMultipartUpload("sig", ExtraData.R());
-        this.BuildUrl(container.R(), blob, resource);
-        BuildRequestUrl(resource.R(), ExtraData);
+        signer.SetCredentials(account.AsString(), accessKey.AsString());
+        signer.SignSasQuery("blob", resource.AsString(), qss, ExtraData);
+        AbortMultipartUpload("sig", ExtraData.AsString());
+        this.BuildUrl(container.AsString(), blob, resource);
+        BuildRequestUrl(resource.AsString(), ExtraData);
       }
       finally
       {
         // Request state is cleared even when signing fails.
         FinishRequest();
       }
-      return ExtraData.R();
+      return ExtraData.AsString();
     }
     public void NotImplementedOperation(string name, string value)
     {
@@ -1048,7 +1048,7 @@ namespace CloudStorage2 {
       if (leaseAction < 0 || leaseAction > 4)
         throw new CryptoException(202, "LeaseAction must be 0, 1, 2, 3, or 4.");
       // Renew, change and release all act on an existing lease, so LeaseId must already be set.
-      if (leaseAction >= 1 && leaseAction <= 3 && leaseId.C() == 0)
+      if (leaseAction >= 1 && leaseAction <= 3 && leaseId.CharCount() == 0)
         throw new CryptoException(202, "The LeaseId property must be set before calling this method with a LeaseAction of 1, 2, or 3.");
       if (leaseAction == 2 && ((CryptoBase)this).GetStringLength(newLeaseId) == 0)
         throw new CryptoException(202, "When LeaseAction is 2, NewLeaseId must be specified.");
@@ -1058,21 +1058,21 @@ namespace CloudStorage2 {
       if (leaseAction == 4 && duration != -1 && (duration < 0 || duration > 60))
         throw new CryptoException(202, "When LeaseAction is 4, Duration must be -1 (unspecified), or a number of seconds in the range 0 to 60.");
       TextBuffer url = new TextBuffer();
-      this.BuildUrl(container.R(), blob, url);
+      this.BuildUrl(container.AsString(), blob, url);
       AbortMultipartUpload("comp", "lease");
       FormatLeaseAction(leaseAction, ExtraData);
-      u("x-ms-lease-action", ExtraData.R());
+      u("x-ms-lease-action", ExtraData.AsString());
       // An empty blob name targets the container's lease. If-Match is sent only for blob leases.
       if (((CryptoBase)this).GetStringLength(blob) == 0)
       {
         AbortMultipartUpload("restype", "container");
       }
       else {
-        G("If-Match", ifMatch.R());
+        G("If-Match", ifMatch.AsString());
       }
       if (leaseAction >= 1 && !(leaseAction > 3))
       {
-        u("x-ms-lease-id", leaseId.R());
+        u("x-ms-lease-id", leaseId.AsString());
       }
       if (leaseAction == 0 || leaseAction == 2)
       {
@@ -1086,19 +1086,19 @@ namespace CloudStorage2 {
       {
         SendString("x-ms-lease-break-period", duration);
       }
-      l(url.R(), 5, "");
+      l(url.AsString(), 5, "");
       // After the request, actions 0 (acquire) and 1 (renew) take the lease id the server returns,
       // 2 (change) adopts the new id, and 3 (release) clears it. Action 4 (break) leaves LeaseId
       // unchanged.
       if (!(leaseAction > 1))
       {
-        leaseId.K(nG("x-ms-lease-id"));
+        leaseId.SetTo(nG("x-ms-lease-id"));
       }
       else if (leaseAction == 2) {
-        leaseId.K(newLeaseId);
+        leaseId.SetTo(newLeaseId);
       }
       else if (leaseAction == 3) {
-        leaseId.Q();
+        leaseId.Reset();
       }
       // LeaseBreakPeriod is meaningful only after a break and is reset to -1 by every other
       // action.
@@ -1108,12 +1108,12 @@ namespace CloudStorage2 {
     {
       CheckContainer();
       TextBuffer url = new TextBuffer();
-      this.BuildUrl(container.R(), "", url);
+      this.BuildUrl(container.AsString(), "", url);
       AbortMultipartUpload("restype", "container");
       AbortMultipartUpload("comp", "list");
-      Z("marker", blobMarker.R());
-      Z("prefix", prefix.R());
-      Z("delimiter", delimiter.R());
+      Z("marker", blobMarker.AsString());
+      Z("prefix", prefix.AsString());
+      Z("delimiter", delimiter.AsString());
       n(maxResults > 0, "maxresults", maxResults);
       ValueList include = new ValueList();
       if (includeSoftDeleted)
@@ -1133,23 +1133,23 @@ namespace CloudStorage2 {
         include.AddText("uncommittedblobs");
       }
       u(include, ",", ExtraData);
-      Z("include", ExtraData.R());
-      l(url.R(), 1, "");
+      Z("include", ExtraData.AsString());
+      l(url.AsString(), 1, "");
       // Results accumulate across pages only when qsb is set and a continuation marker is in use.
       // Otherwise each call starts a fresh collection.
-      if (!AccumulatePages || blobMarker.C() == 0)
+      if (!AccumulatePages || blobMarker.CharCount() == 0)
       {
         blobs.Clear();
       }
       // Prefixes are kept across pages only when StorePrefixList is set and a marker is in use.
-      if (!storePrefixList || blobMarker.C() == 0)
+      if (!storePrefixList || blobMarker.CharCount() == 0)
         prefixes.Clear();
       ParseBlobList();
       // A missing NextMarker clears the marker, so an empty BlobMarker after a call means the
       // listing is complete.
       if (!TryReadText("/EnumerationResults/NextMarker", blobMarker))
       {
-        blobMarker.Q();
+        blobMarker.Reset();
       }
     }
     public void PutBlockList(string blob, int blockListType)
@@ -1157,21 +1157,21 @@ namespace CloudStorage2 {
       CheckContainer();
       Z(blob, "BlockBlob must be specified when calling this method.", true);
       // BlockListType is ignored when a snapshot is requested.
-      if (snapshot.C() == 0 && (blockListType < 0 || blockListType > 2))
+      if (snapshot.CharCount() == 0 && (blockListType < 0 || blockListType > 2))
         throw new CryptoException(202, "BlockListType must be 0, 1, or 2.");
       TextBuffer url = new TextBuffer();
-      this.BuildUrl(container.R(), blob, url);
+      this.BuildUrl(container.AsString(), blob, url);
       AbortMultipartUpload("comp", "blocklist");
-      G("x-ms-lease-id", leaseId.R());
-      if (snapshot.C() > 0)
+      G("x-ms-lease-id", leaseId.AsString());
+      if (snapshot.CharCount() > 0)
       {
-        AbortMultipartUpload("snapshot", snapshot.R());
+        AbortMultipartUpload("snapshot", snapshot.AsString());
       }
       else {
         FormatBlockListType(blockListType, true, ExtraData);
-        AbortMultipartUpload("blocklisttype", ExtraData.R());
+        AbortMultipartUpload("blocklisttype", ExtraData.AsString());
       }
-      l(url.R(), 1, "");
+      l(url.AsString(), 1, "");
       ParseBlockList();
     }
     public void ListContainers()
@@ -1180,8 +1180,8 @@ namespace CloudStorage2 {
       ValueList include = new ValueList();
       this.BuildUrl("", "", url);
       AbortMultipartUpload("comp", "list");
-      Z("marker", containerMarker.R());
-      Z("prefix", prefix.R());
+      Z("marker", containerMarker.AsString());
+      Z("prefix", prefix.AsString());
       n(maxResults > 0, "maxresults", maxResults);
       if (includeMetadata)
       {
@@ -1196,10 +1196,10 @@ namespace CloudStorage2 {
         include.AddText("system");
       }
       u(include, ",", ExtraData);
-      Z("include", ExtraData.R());
-      l(url.R(), 1, "");
+      Z("include", ExtraData.AsString());
+      l(url.AsString(), 1, "");
       // Container pages accumulate under the same rule as blob listings.
-      if (!AccumulatePages || containerMarker.C() == 0)
+      if (!AccumulatePages || containerMarker.CharCount() == 0)
       {
         containers.Clear();
       }
@@ -1207,7 +1207,7 @@ namespace CloudStorage2 {
       // An empty ContainerMarker after a call means no further pages remain.
       if (!TryReadText("/EnumerationResults/NextMarker", containerMarker))
       {
-        containerMarker.Q();
+        containerMarker.Reset();
       }
     }
     public void ListPageRanges(string blob)
@@ -1215,19 +1215,19 @@ namespace CloudStorage2 {
       CheckContainer();
       Z(blob, "PageBlob must be specified when calling this method.", true);
       TextBuffer url = new TextBuffer();
-      this.BuildUrl(container.R(), blob, url);
+      this.BuildUrl(container.AsString(), blob, url);
       AbortMultipartUpload("comp", "pagelist");
-      Z("snapshot", snapshot.R());
-      Z("prevsnapshot", previousSnapshot.R());
-      G("x-ms-lease-id", leaseId.R());
-      G("If-Match", ifMatch.R());
-      if (Range.C() > 0)
+      Z("snapshot", snapshot.AsString());
+      Z("prevsnapshot", previousSnapshot.AsString());
+      G("x-ms-lease-id", leaseId.AsString());
+      G("If-Match", ifMatch.AsString());
+      if (Range.CharCount() > 0)
       {
-        ExtraData.K("bytes=");
-        ExtraData.y(Range.R());
-        G("x-ms-range", ExtraData.R());
+        ExtraData.SetTo("bytes=");
+        ExtraData.AppendText(Range.AsString());
+        G("x-ms-range", ExtraData.AsString());
       }
-      l(url.R(), 1, "");
+      l(url.AsString(), 1, "");
       ParsePageRanges();
     }
     public string CompareOrdinal(string blob, string blockId)
@@ -1236,7 +1236,7 @@ namespace CloudStorage2 {
       Z(blob, "BlockBlob must be specified when calling this method.", true);
       nd(blockId, "BlockId must be specified when calling this method.");
       PutBlockCore(blob, blockId, ExtraData, null);
-      return ExtraData.R();
+      return ExtraData.AsString();
     }
     public void SetCookie(string blob, string blockList)
     {
@@ -1254,9 +1254,9 @@ namespace CloudStorage2 {
         TextBuffer savedHeaders = new TextBuffer();
         ProfileRecord info = new ProfileRecord();
         ObjectList existingMetadata = new ObjectList();
-        G("If-Match", ifMatch.R());
+        G("If-Match", ifMatch.AsString());
         savedHeaders.lC(otherHeaders);
-        otherHeaders.Q();
+        otherHeaders.Reset();
         // A failed read is swallowed so a block list can still be committed for a blob that does
         // not exist yet. In that case info stays empty and no ETag, lease or content headers are
         // carried over.
@@ -1277,22 +1277,22 @@ namespace CloudStorage2 {
         }
         ParseBlockListString(blockList);
         TextBuffer url = new TextBuffer();
-        this.BuildUrl(container.R(), blob, url);
+        this.BuildUrl(container.AsString(), blob, url);
         AbortMultipartUpload("comp", "blocklist");
         // When the blob was read, its own ETag is sent as If-Match. The commit then fails if the
         // blob changed after it was read, and the IfMatch property is only a fallback.
-        G("If-Match", (((CryptoBase)this).GetStringLength(info.GetNotes()) > 0) ? info.GetNotes() : ifMatch.R());
+        G("If-Match", (((CryptoBase)this).GetStringLength(info.GetNotes()) > 0) ? info.GetNotes() : ifMatch.AsString());
         // Unless metadata is explicitly sent on commit, the blob's existing metadata is re-sent so
         // the commit does not drop it.
         AddMetadataHeaders(sendMetadataOnPutBlockList ? metadata : existingMetadata);
         if (info.IsVerified())
         {
-          G("x-ms-lease-id", leaseId.R());
+          G("x-ms-lease-id", leaseId.AsString());
         }
         // The blob's current content headers are preserved, but only when the caller has not
         // supplied any "x-ms-blob-" header of their own. A single caller header disables the whole
         // carry-over.
-        if (!otherHeaders.lA("x-ms-blob-"))
+        if (!otherHeaders.ContainsIgnoreCase("x-ms-blob-"))
         {
           G("x-ms-blob-cache-control", info.GetOwner());
           G("x-ms-blob-content-disposition", info.GetEmail());
@@ -1315,15 +1315,15 @@ namespace CloudStorage2 {
           if (encodeBlockIds)
           {
             block.CopyLabelInto(ExtraData);
-            AddResponseHeader(elementName.R(), ExtraData.R());
+            AddResponseHeader(elementName.AsString(), ExtraData.AsString());
           }
           else {
-            AddResponseHeader(elementName.R(), block.GetLabel());
+            AddResponseHeader(elementName.AsString(), block.GetLabel());
           }
         }
         base.Settings.R();
         base.Settings.E();
-        l(url.R(), 5, base.Settings.b());
+        l(url.AsString(), 5, base.Settings.b());
       }
       finally
       {
@@ -1337,21 +1337,21 @@ namespace CloudStorage2 {
     {
       long start = 0;
       long length = 0;
-      if (Range.C() > 0)
+      if (Range.CharCount() > 0)
       {
-        int dash = Range.lf('-');
+        int dash = Range.IndexOfChar('-');
         if (!(dash > 0))
           throw new CryptoException(202, "The Range property's value is not formatted correctly.");
         TextBuffer part = new TextBuffer();
         part.lC(Range);
-        part.X(0, dash);
-        start = part.n();
+        part.KeepRange(0, dash);
+        start = part.ParseLong();
         // When the Range has nothing after the dash, the length stays 0 and is resolved below from
         // the size of the source blob.
-        if (Range.C() > dash + 1)
+        if (Range.CharCount() > dash + 1)
         {
-          part.K(Range.lO(dash + 1));
-          length = part.n() - start + 1;
+          part.SetTo(Range.TextFrom(dash + 1));
+          length = part.ParseLong() - start + 1;
           if (!(length > 0))
             throw new CryptoException(202, "The StartByte property must be less than the size of the byte range specified by the Range property.");
         }
@@ -1361,30 +1361,30 @@ namespace CloudStorage2 {
       if (length == 0)
       {
         TextBuffer path = new TextBuffer();
-        RequestSigner.y(copySourceUrl.R(), path);
+        RequestSigner.y(copySourceUrl.AsString(), path);
         TextBuffer sourceContainer = new TextBuffer();
         TextBuffer sourceBlob = new TextBuffer();
-        IEngineOptions.y(path.R(), sourceContainer, sourceBlob, true);
+        IEngineOptions.y(path.AsString(), sourceContainer, sourceBlob, true);
         // The source container is swapped in only for the properties call and is always restored
         // in the finally block, even when the call fails. GetBlobProperties also replaces the
         // blobs and metadata collections, so after this the caller's listing holds only the source
         // blob.
-        string savedContainer = container.R();
-        container.K(sourceContainer.R());
+        string savedContainer = container.AsString();
+        container.SetTo(sourceContainer.AsString());
         try
         {
-          GetBlobProperties(sourceBlob.R());
+          GetBlobProperties(sourceBlob.AsString());
         }
         finally
         {
-          container.K(savedContainer);
+          container.SetTo(savedContainer);
         }
         ProfileRecord source;
         if (blobs.Count == 0)
         {
           TextBuffer message = new TextBuffer();
-          message.t("Cannot get info from this url [%s]: ", copySourceUrl.R());
-          throw new CryptoException(202, message.R());
+          message.SetFormatted("Cannot get info from this url [%s]: ", copySourceUrl.AsString());
+          throw new CryptoException(202, message.AsString());
         }
         source = (ProfileRecord)blobs[0];
         length = source.GetCreatedAt() - start;
@@ -1393,8 +1393,8 @@ namespace CloudStorage2 {
       // yields a destination range of "bytes=512-1535" and a source range of "bytes=0-1023". With
       // no Range, or an open-ended one such as "100-", the length comes from the source blob's
       // Content-Length instead.
-      range.t("bytes=%lld-%lld", writeOffset, writeOffset + length - 1);
-      sourceRange.t("bytes=%lld-%lld", start, start + length - 1);
+      range.SetFormatted("bytes=%lld-%lld", writeOffset, writeOffset + length - 1);
+      sourceRange.SetFormatted("bytes=%lld-%lld", start, start + length - 1);
     }
     public void WritePages(string blob, long writeOffset)
     {
@@ -1406,38 +1406,38 @@ namespace CloudStorage2 {
       TextBuffer range = new TextBuffer();
       TextBuffer sourceRange = new TextBuffer();
       TextBuffer url;
-      if (copySourceUrl.C() == 0)
+      if (copySourceUrl.CharCount() == 0)
       {
         this.yh();
         long size = ni(data);
         // The range covers exactly the data size. For example, 1024 bytes at offset 512 give
         // "bytes=512-1535".
-        range.t("bytes=%lld-%lld", writeOffset, writeOffset + size - 1);
+        range.SetFormatted("bytes=%lld-%lld", writeOffset, writeOffset + size - 1);
       }
       else {
         ComputeCopyRanges(writeOffset, range, sourceRange);
       }
       url = new TextBuffer();
-      this.BuildUrl(container.R(), blob, url);
+      this.BuildUrl(container.AsString(), blob, url);
       AbortMultipartUpload("comp", "page");
       u("x-ms-page-write", "update");
-      u("x-ms-range", range.R());
-      G("x-ms-lease-id", leaseId.R());
-      G("If-Match", ifMatch.R());
-      if (copySourceUrl.C() > 0)
+      u("x-ms-range", range.AsString());
+      G("x-ms-lease-id", leaseId.AsString());
+      G("If-Match", ifMatch.AsString());
+      if (copySourceUrl.CharCount() > 0)
       {
-        u("x-ms-copy-source", copySourceUrl.R());
-        u("x-ms-source-range", sourceRange.R());
-        l(url.R(), 5, "");
+        u("x-ms-copy-source", copySourceUrl.AsString());
+        u("x-ms-source-range", sourceRange.AsString());
+        l(url.AsString(), 5, "");
       }
       else {
-        UploadData(url.R(), false);
+        UploadData(url.AsString(), false);
       }
     }
     public void ExecuteHttpRequest(string httpMethod, string blob, string requestBody)
     {
       // A blob name is meaningful only inside a container.
-      if (container.C() == 0 && ((CryptoBase)this).GetStringLength(blob) > 0)
+      if (container.CharCount() == 0 && ((CryptoBase)this).GetStringLength(blob) > 0)
         throw new CryptoException(202, "The Container property must be set if Blob is non-empty.");
       int method = n(httpMethod, 1);
       // Only GET, HEAD, POST, PUT and DELETE method codes are accepted.
@@ -1445,15 +1445,15 @@ namespace CloudStorage2 {
       if (invalid)
         throw new CryptoException(202, "HttpMethod must be GET, HEAD, POST, PUT, or DELETE.");
       TextBuffer url = new TextBuffer();
-      this.BuildUrl(container.R(), blob, url);
+      this.BuildUrl(container.AsString(), blob, url);
       if (((CryptoBase)this).GetStringLength(blob) > 0)
       {
-        Z("snapshot", snapshot.R());
+        Z("snapshot", snapshot.AsString());
       }
-      G("x-ms-lease-id", leaseId.R());
-      G("If-Match", ifMatch.R());
+      G("x-ms-lease-id", leaseId.AsString());
+      G("If-Match", ifMatch.AsString());
       C(false, -1, false);
-      a(url.R(), method, requestBody, false);
+      a(url.AsString(), method, requestBody, false);
       M(data, false);
       if (base.IsXmlContent())
       {
@@ -1468,10 +1468,10 @@ namespace CloudStorage2 {
       if (publicAccess < 0 || publicAccess > 2)
         throw new CryptoException(202, "PublicAccess must be 0, 1, or 2.");
       TextBuffer url = new TextBuffer();
-      this.BuildUrl(container.R(), "", url);
+      this.BuildUrl(container.AsString(), "", url);
       AbortMultipartUpload("restype", "container");
       AbortMultipartUpload("comp", "acl");
-      G("x-ms-lease-id", leaseId.R());
+      G("x-ms-lease-id", leaseId.AsString());
       // Access level 0 sends no header, which leaves the container without public access.
       if (publicAccess > 0)
       {
@@ -1496,16 +1496,16 @@ namespace CloudStorage2 {
       }
       base.Settings.R();
       base.Settings.E();
-      l(url.R(), 5, base.Settings.b());
+      l(url.AsString(), 5, base.Settings.b());
     }
     public void UndeleteBlob(string blob)
     {
       CheckContainer();
       Z(blob, "Blob must be specified when calling this method.", true);
       TextBuffer url = new TextBuffer();
-      this.BuildUrl(container.R(), blob, url);
+      this.BuildUrl(container.AsString(), blob, url);
       AbortMultipartUpload("comp", "undelete");
-      l(url.R(), 5, "");
+      l(url.AsString(), 5, "");
     }
     public void UndeleteContainer(string containerName, string version)
     {
@@ -1516,7 +1516,7 @@ namespace CloudStorage2 {
       AbortMultipartUpload("comp", "undelete");
       u("x-ms-deleted-container-name", containerName);
       u("x-ms-deleted-container-version", version);
-      l(url.R(), 5, "");
+      l(url.AsString(), 5, "");
     }
     public void SetBlobProperties(string blob)
     {
@@ -1526,34 +1526,34 @@ namespace CloudStorage2 {
       if (info == null)
       {
         TextBuffer message = new TextBuffer();
-        message.K("Could not find an item in the Blob");
-        message.y("s collection property");
-        message.y(" with the specified blob name.");
-        throw new CryptoException(604, message.R());
+        message.SetTo("Could not find an item in the Blob");
+        message.AppendText("s collection property");
+        message.AppendText(" with the specified blob name.");
+        throw new CryptoException(604, message.AsString());
       }
       TextBuffer url = new TextBuffer();
-      this.BuildUrl(container.R(), blob, url);
+      this.BuildUrl(container.AsString(), blob, url);
       AbortMultipartUpload("comp", "properties");
-      G("x-ms-lease-id", leaseId.R());
-      G("If-Match", ifMatch.R());
+      G("x-ms-lease-id", leaseId.AsString());
+      G("If-Match", ifMatch.AsString());
       G("x-ms-blob-cache-control", info.GetOwner());
       G("x-ms-blob-content-disposition", info.GetEmail());
       G("x-ms-blob-content-encoding", info.GetPhone());
       G("x-ms-blob-content-language", info.GetAddress());
       G("x-ms-blob-content-md5", info.GetCity());
       G("x-ms-blob-content-type", info.GetCountry());
-      l(url.R(), 5, "");
+      l(url.AsString(), 5, "");
     }
     public void SetBlobMetadata(string blob)
     {
       CheckContainer();
       TextBuffer url = new TextBuffer();
-      this.BuildUrl(container.R(), blob, url);
+      this.BuildUrl(container.AsString(), blob, url);
       D(((CryptoBase)this).GetStringLength(blob) == 0, "restype", "container");
       AbortMultipartUpload("comp", "metadata");
-      G("x-ms-lease-id", leaseId.R());
+      G("x-ms-lease-id", leaseId.AsString());
       AddMetadataHeaders(metadata);
-      l(url.R(), 5, "");
+      l(url.AsString(), 5, "");
     }
     public void ResizePageBlob(string blob, long newSize, int sequenceNumAction, long newSequenceNum)
     {
@@ -1568,10 +1568,10 @@ namespace CloudStorage2 {
       if (sequenceNumAction >= 2 && newSequenceNum < 0)
         throw new CryptoException(202, "When SequenceNumAction is 2 or 3, NewSequenceNum must be a value in the range 0 to 2^63 - 1.");
       TextBuffer url = new TextBuffer();
-      this.BuildUrl(container.R(), blob, url);
+      this.BuildUrl(container.AsString(), blob, url);
       AbortMultipartUpload("comp", "properties");
-      G("x-ms-lease-id", leaseId.R());
-      G("If-Match", ifMatch.R());
+      G("x-ms-lease-id", leaseId.AsString());
+      G("If-Match", ifMatch.AsString());
       if (!(newSize == -1))
       {
         f("x-ms-blob-content-length", newSize);
@@ -1579,13 +1579,13 @@ namespace CloudStorage2 {
       if (sequenceNumAction != 0)
       {
         this.FormatSequenceNumAction(sequenceNumAction, ExtraData);
-        u("x-ms-sequence-number-action", ExtraData.R());
+        u("x-ms-sequence-number-action", ExtraData.AsString());
         if (!(sequenceNumAction < 2))
         {
           f("x-ms-blob-sequence-number", newSequenceNum);
         }
       }
-      l(url.R(), 5, "");
+      l(url.AsString(), 5, "");
     }
     private void AddMetadataHeaders(ObjectList entries)
     {
@@ -1594,34 +1594,34 @@ namespace CloudStorage2 {
       for (int i = 0; i < entries.Count; i++)
       {
         entry = (MetadataEntry)entries[i];
-        name.K(entry.GetName());
+        name.SetTo(entry.GetName());
         // Names that already carry the "x-ms-meta-" prefix are sent as they are. Otherwise the
         // prefix is added once.
-        if (!name.lp("x-ms-meta-"))
+        if (!name.StartsWithIgnoreCase("x-ms-meta-"))
         {
-          name.K("x-ms-meta-");
-          name.y(entry.GetName());
+          name.SetTo("x-ms-meta-");
+          name.AppendText(entry.GetName());
         }
-        u(name.R(), entry.GetValue());
+        u(name.AsString(), entry.GetValue());
       }
     }
     private void BuildUrl(string containerName, string blob, TextBuffer url)
     {
-      if (account.C() == 0)
+      if (account.CharCount() == 0)
         throw new CryptoException(603, "Account must be set.");
-      url.K(useHttps? "https://": "http://");
-      url.y(account.R());
-      url.y(".blob");
-      url.y(endpoint.R());
-      url.J('/');
+      url.SetTo(useHttps? "https://": "http://");
+      url.AppendText(account.AsString());
+      url.AppendText(".blob");
+      url.AppendText(endpoint.AsString());
+      url.AppendCharacter('/');
       // The blob name is added only when a container is present. An empty container gives the
       // account root, which is used for container listing.
       if (((CryptoBase)this).GetStringLength(containerName) > 0)
       {
-        url.y(containerName);
+        url.AppendText(containerName);
         if (((CryptoBase)this).GetStringLength(blob) > 0)
         {
-          url.J('/');
+          url.AppendCharacter('/');
           SharedKeyAuthorizer.EncodeUnreserved(blob, url);
         }
       }
@@ -1634,7 +1634,7 @@ namespace CloudStorage2 {
       if (((CryptoBase)this).GetStringLength(blockList) == 0)
         return;
       ValueList items = new ValueList();
-      e(blockList, blockListSeparator.R(), items, false, false, true);
+      e(blockList, blockListSeparator.AsString(), items, false, false, true);
       if (items.GetCount() == 0)
         throw new CryptoException(202, "Malformed block list string.");
       // The existing list is replaced only after the string has been split successfully.
@@ -1675,20 +1675,20 @@ namespace CloudStorage2 {
     {
       // With no DateFormat set, or an empty value, dates pass through exactly as the server sent
       // them.
-      if (targetFormat.C() == 0 || value.Length == 0)
+      if (targetFormat.CharCount() == 0 || value.Length == 0)
         return value;
       else
       {
         DateValue date = new DateValue(value, format);
-        return date.Format(targetFormat.R());
+        return date.Format(targetFormat.AsString());
       }
     }
     protected internal void FetchBlobInfo(string blob, string snapshotId, ProfileRecord info)
     {
       TextBuffer url = new TextBuffer();
-      this.BuildUrl(container.R(), blob, url);
+      this.BuildUrl(container.AsString(), blob, url);
       Z("snapshot", snapshotId);
-      l(url.R(), 3, "");
+      l(url.AsString(), 3, "");
       this.ReadBlobProperties(blob, snapshotId, info);
     }
     /// <summary>
@@ -1710,29 +1710,29 @@ namespace CloudStorage2 {
     {
       switch (blobType)
       {
-        case 2: result.K("AppendBlob"); break;
-        case 1: result.K("PageBlob"); break;
-        default: result.K("BlockBlob"); break;
+        case 2: result.SetTo("AppendBlob"); break;
+        case 1: result.SetTo("PageBlob"); break;
+        default: result.SetTo("BlockBlob"); break;
       }
     }
     private void FormatBlockListType(int blockListType, bool forQuery, TextBuffer result)
     {
       switch (blockListType)
       {
-        case 2: result.K(forQuery ? "all" : "Latest"); break;
-        case 1: result.K(forQuery ? "uncommitted" : "Uncommitted"); break;
-        default: result.K(forQuery ? "committed" : "Committed"); break;
+        case 2: result.SetTo(forQuery ? "all" : "Latest"); break;
+        case 1: result.SetTo(forQuery ? "uncommitted" : "Uncommitted"); break;
+        default: result.SetTo(forQuery ? "committed" : "Committed"); break;
       }
     }
     private void FormatLeaseAction(int leaseAction, TextBuffer result)
     {
       switch (leaseAction)
       {
-        case 4: result.K("break"); break;
-        case 3: result.K("release"); break;
-        case 2: result.K("change"); break;
-        case 1: result.K("renew"); break;
-        default: result.K("acquire"); break;
+        case 4: result.SetTo("break"); break;
+        case 3: result.SetTo("release"); break;
+        case 2: result.SetTo("change"); break;
+        case 1: result.SetTo("renew"); break;
+        default: result.SetTo("acquire"); break;
       }
     }
     /// <summary>
@@ -1756,11 +1756,11 @@ namespace CloudStorage2 {
     {
       switch (sequenceNumAction)
       {
-        case 3: result.K("max"); break;
-        case 2: result.K("update"); break;
-        case 1: result.K("increment"); break;
+        case 3: result.SetTo("max"); break;
+        case 2: result.SetTo("update"); break;
+        case 1: result.SetTo("increment"); break;
         // Action 0 produces no value, and ResizePageBlob sends no sequence header for it.
-        default: result.Q(); break;
+        default: result.Reset(); break;
       }
     }
     private void ParseAccessPolicies()
@@ -1797,7 +1797,7 @@ namespace CloudStorage2 {
       info.SetActive(CompareIgnoreCase("true", nG("x-ms-access-tier-inferred")) == 0);
       info.SetAuthor(nG("x-ms-archive-status"));
       info.SetOwner(nG("Cache-Control"));
-      info.SetRegion(container.R());
+      info.SetRegion(container.AsString());
       info.SetEmail(nG("Content-Disposition"));
       info.SetPhone(nG("Content-Encoding"));
       info.SetAddress(nG("Content-Language"));
@@ -1836,115 +1836,115 @@ namespace CloudStorage2 {
         // only to the prefix list.
         if (((CryptoBase)this).CompareOrdinal("Blob", base.GetSyncRoot()) == 0)
         {
-          path.K(IsUseMasterThread());
+          path.SetTo(IsUseMasterThread());
           ProfileRecord info = new ProfileRecord();
-          info.SetRegion(containerName.R());
-          if (TryMoveToPath(path.R(), "/Properties/AccessTier"))
+          info.SetRegion(containerName.AsString());
+          if (TryMoveToPath(path.AsString(), "/Properties/AccessTier"))
           {
             info.SetName(base.ThrowPendingErrors());
           }
-          if (TryMoveToPath(path.R(), "/Properties/AccessTierChangeTime"))
+          if (TryMoveToPath(path.AsString(), "/Properties/AccessTierChangeTime"))
           {
             info.SetTitle(base.ThrowPendingErrors());
           }
-          if (TryMoveToPath(path.R(), "/Properties/AccessTierInferred"))
+          if (TryMoveToPath(path.AsString(), "/Properties/AccessTierInferred"))
           {
             info.SetActive(base.GetCodePageMode());
           }
-          if (TryMoveToPath(path.R(), "/Properties/ArchiveStatus"))
+          if (TryMoveToPath(path.AsString(), "/Properties/ArchiveStatus"))
           {
             info.SetAuthor(base.ThrowPendingErrors());
           }
-          if (TryMoveToPath(path.R(), "/Properties/Cache-Control"))
+          if (TryMoveToPath(path.AsString(), "/Properties/Cache-Control"))
           {
             info.SetOwner(base.ThrowPendingErrors());
           }
-          if (TryMoveToPath(path.R(), "/Properties/Content-Disposition"))
+          if (TryMoveToPath(path.AsString(), "/Properties/Content-Disposition"))
           {
             info.SetEmail(base.ThrowPendingErrors());
           }
-          if (TryMoveToPath(path.R(), "/Properties/Content-Encoding"))
+          if (TryMoveToPath(path.AsString(), "/Properties/Content-Encoding"))
           {
             info.SetPhone(base.ThrowPendingErrors());
           }
-          if (TryMoveToPath(path.R(), "/Properties/Content-Language"))
+          if (TryMoveToPath(path.AsString(), "/Properties/Content-Language"))
           {
             info.SetAddress(base.ThrowPendingErrors());
           }
-          if (TryMoveToPath(path.R(), "/Properties/Content-Length"))
+          if (TryMoveToPath(path.AsString(), "/Properties/Content-Length"))
           {
             info.SetCreatedAt(GetError());
           }
-          if (TryMoveToPath(path.R(), "/Properties/Content-MD5"))
+          if (TryMoveToPath(path.AsString(), "/Properties/Content-MD5"))
           {
             info.SetCity(base.ThrowPendingErrors());
           }
-          if (TryMoveToPath(path.R(), "/Properties/Content-Type"))
+          if (TryMoveToPath(path.AsString(), "/Properties/Content-Type"))
           {
             info.SetCountry(base.ThrowPendingErrors());
           }
-          if (TryMoveToPath(path.R(), "/Properties/Creation-Time"))
+          if (TryMoveToPath(path.AsString(), "/Properties/Creation-Time"))
           {
             info.SetPostcode(base.ThrowPendingErrors());
           }
-          if (TryMoveToPath(path.R(), "/Properties/Etag"))
+          if (TryMoveToPath(path.AsString(), "/Properties/Etag"))
           {
             info.SetNotes(base.ThrowPendingErrors());
           }
-          if (TryMoveToPath(path.R(), "/Properties/LeaseStatus"))
+          if (TryMoveToPath(path.AsString(), "/Properties/LeaseStatus"))
           {
             info.SetVerified(((CryptoBase)this).CompareOrdinal("locked", base.ThrowPendingErrors()) == 0);
           }
-          if (TryMoveToPath(path.R(), "/Properties/LeaseDuration"))
+          if (TryMoveToPath(path.AsString(), "/Properties/LeaseDuration"))
           {
             info.SetLocked(((CryptoBase)this).CompareOrdinal("infinite", base.ThrowPendingErrors()) == 0);
           }
-          if (TryMoveToPath(path.R(), "/Properties/LeaseState"))
+          if (TryMoveToPath(path.AsString(), "/Properties/LeaseState"))
           {
             info.SetLevel(ParseLeaseState(base.ThrowPendingErrors()));
           }
-          if (TryMoveToPath(path.R(), "/Properties/RemainingRetentionDays"))
+          if (TryMoveToPath(path.AsString(), "/Properties/RemainingRetentionDays"))
           {
             info.SetRank(base.IsMacOSX());
           }
-          if (TryMoveToPath(path.R(), "/Properties/Last-Modified"))
+          if (TryMoveToPath(path.AsString(), "/Properties/Last-Modified"))
           {
             info.SetNickname(this.ConvertDateFormat(base.ThrowPendingErrors(), "ddd, dd MMM yyyy HH':'mm':'ss 'GMT'", dateFormat));
           }
-          if (TryMoveToPath(path.R(), "/Name"))
+          if (TryMoveToPath(path.AsString(), "/Name"))
           {
             info.SetWebsite(base.ThrowPendingErrors());
           }
-          if (TryMoveToPath(path.R(), "/Properties/x-ms-blob-sequence-number"))
+          if (TryMoveToPath(path.AsString(), "/Properties/x-ms-blob-sequence-number"))
           {
             info.SetUpdatedAt(GetError());
           }
-          if (TryMoveToPath(path.R(), "/Snapshot"))
+          if (TryMoveToPath(path.AsString(), "/Snapshot"))
           {
             info.SetAvatarUrl(base.ThrowPendingErrors());
           }
-          if (TryMoveToPath(path.R(), "/Deleted"))
+          if (TryMoveToPath(path.AsString(), "/Deleted"))
           {
             info.SetDeleted(base.GetCodePageMode());
           }
-          if (TryMoveToPath(path.R(), "/Properties/DeletedTime"))
+          if (TryMoveToPath(path.AsString(), "/Properties/DeletedTime"))
           {
             info.SetBio(base.ThrowPendingErrors());
           }
-          if (TryMoveToPath(path.R(), "/Properties/BlobType"))
+          if (TryMoveToPath(path.AsString(), "/Properties/BlobType"))
           {
             info.SetScore(ParseBlobType(base.ThrowPendingErrors()));
           }
           blobs.Add(info);
           FireBlobList(info.GetWebsite(), info.GetRegion(), info.GetScore(), info.GetAvatarUrl(), info.GetCreatedAt(), info.GetCountry(), info.GetPostcode(), info.GetNickname(), info.GetNotes(), info.IsDeleted(), info.IsVerified(), info.GetLevel());
-          if (includeMetadata && TryMoveToPath(path.R(), "/Metadata") && base.IsMonoRuntime() > 0)
+          if (includeMetadata && TryMoveToPath(path.AsString(), "/Metadata") && base.IsMonoRuntime() > 0)
           {
-            path.K(IsUseMasterThread());
+            path.SetTo(IsUseMasterThread());
             int entryCount = base.IsMonoRuntime();
             int j = 1;
             while (!(j > entryCount))
             {
-              this.MoveToChild(path.R(), j);
+              this.MoveToChild(path.AsString(), j);
               // Metadata elements named "x-ms-invalid-name" are skipped and never reported.
               if (((CryptoBase)this).CompareOrdinal("x-ms-invalid-name", base.GetSyncRoot()) == 0)
               {
@@ -1982,9 +1982,9 @@ namespace CloudStorage2 {
           MoveToIndexedChild(path, i, "/Name");
           if (encodeBlockIds)
           {
-            ExtraData.K(base.ThrowPendingErrors());
+            ExtraData.SetTo(base.ThrowPendingErrors());
             ExtraData.y();
-            block.SetLabel(ExtraData.R());
+            block.SetLabel(ExtraData.AsString());
           }
           else {
             block.SetLabel(base.ThrowPendingErrors());
@@ -2018,62 +2018,62 @@ namespace CloudStorage2 {
       for (int i = 1; !(i > count); i++)
       {
         this.MoveToChild("/EnumerationResults/Containers", i);
-        path.K(IsUseMasterThread());
+        path.SetTo(IsUseMasterThread());
         StatusRecord2 info = new StatusRecord2();
-        if (TryMoveToPath(path.R(), "/Properties/Etag"))
+        if (TryMoveToPath(path.AsString(), "/Properties/Etag"))
         {
           info.SetCode(base.ThrowPendingErrors());
         }
-        if (TryMoveToPath(path.R(), "/Properties/HasImmutabilityPolicy"))
+        if (TryMoveToPath(path.AsString(), "/Properties/HasImmutabilityPolicy"))
         {
           info.SetReady(base.GetCodePageMode());
         }
-        if (TryMoveToPath(path.R(), "/Properties/HasLegalHold"))
+        if (TryMoveToPath(path.AsString(), "/Properties/HasLegalHold"))
         {
           info.SetOpen(base.GetCodePageMode());
         }
-        if (TryMoveToPath(path.R(), "/Properties/LeaseStatus"))
+        if (TryMoveToPath(path.AsString(), "/Properties/LeaseStatus"))
         {
           info.SetPending(((CryptoBase)this).CompareOrdinal("locked", base.ThrowPendingErrors()) == 0);
         }
-        if (TryMoveToPath(path.R(), "/Properties/LeaseDuration"))
+        if (TryMoveToPath(path.AsString(), "/Properties/LeaseDuration"))
         {
           info.SetHidden(((CryptoBase)this).CompareOrdinal("infinite", base.ThrowPendingErrors()) == 0);
         }
-        if (TryMoveToPath(path.R(), "/Properties/LeaseState"))
+        if (TryMoveToPath(path.AsString(), "/Properties/LeaseState"))
         {
           info.SetPriority(ParseLeaseState(base.ThrowPendingErrors()));
         }
-        if (TryMoveToPath(path.R(), "/Properties/Last-Modified"))
+        if (TryMoveToPath(path.AsString(), "/Properties/Last-Modified"))
         {
           info.SetDescription(this.ConvertDateFormat(base.ThrowPendingErrors(), "ddd, dd MMM yyyy HH':'mm':'ss 'GMT'", dateFormat));
         }
-        if (TryMoveToPath(path.R(), "/Name"))
+        if (TryMoveToPath(path.AsString(), "/Name"))
         {
           info.SetSummary(base.ThrowPendingErrors());
         }
-        if (TryMoveToPath(path.R(), "/Properties/PublicAccess"))
+        if (TryMoveToPath(path.AsString(), "/Properties/PublicAccess"))
         {
           info.SetWeight(ParsePublicAccess(base.ThrowPendingErrors()));
         }
-        if (TryMoveToPath(path.R(), "/Deleted"))
+        if (TryMoveToPath(path.AsString(), "/Deleted"))
         {
           info.SetDirty(base.GetCodePageMode());
         }
-        if (TryMoveToPath(path.R(), "/Version"))
+        if (TryMoveToPath(path.AsString(), "/Version"))
         {
           info.SetTag(base.ThrowPendingErrors());
         }
         containers.Add(info);
         FireContainerList(info.GetSummary(), info.GetDescription(), info.GetCode(), info.IsPending(), info.GetPriority());
-        if (includeMetadata && TryMoveToPath(path.R(), "/Metadata") && base.IsMonoRuntime() > 0)
+        if (includeMetadata && TryMoveToPath(path.AsString(), "/Metadata") && base.IsMonoRuntime() > 0)
         {
-          path.K(IsUseMasterThread());
+          path.SetTo(IsUseMasterThread());
           int entryCount = base.IsMonoRuntime();
           int j = 1;
           while (!(j > entryCount))
           {
-            this.MoveToChild(path.R(), j);
+            this.MoveToChild(path.AsString(), j);
             // Entries named "x-ms-invalid-name" are skipped, as in blob listings.
             if (((CryptoBase)this).CompareOrdinal("x-ms-invalid-name", base.GetSyncRoot()) == 0)
             {
@@ -2086,10 +2086,10 @@ namespace CloudStorage2 {
     }
     private void ReadCopyStatus()
     {
-      copyId.K(nG("x-ms-copy-id"));
-      copyProgress.K(nG("x-ms-copy-progress"));
-      copyStatus.K(nG("x-ms-copy-status"));
-      copyStatusDesc.K(nG("x-ms-copy-status-description"));
+      copyId.SetTo(nG("x-ms-copy-id"));
+      copyProgress.SetTo(nG("x-ms-copy-progress"));
+      copyStatus.SetTo(nG("x-ms-copy-status"));
+      copyStatusDesc.SetTo(nG("x-ms-copy-status-description"));
     }
     private void ReadMetadataHeaders(ObjectList target)
     {
@@ -2098,13 +2098,13 @@ namespace CloudStorage2 {
       for (int i = 0; i < headers.Count; i++)
       {
         CommandLine header = (CommandLine)headers[i];
-        name.K(header.GetCommand());
-        if (name.lp("x-ms-meta-"))
+        name.SetTo(header.GetCommand());
+        if (name.StartsWithIgnoreCase("x-ms-meta-"))
         {
           // Drops the 10-character "x-ms-meta-" prefix, so entries hold the bare metadata name.
-          name.R(10);
+          name.DropStart(10);
           MetadataEntry entry = new MetadataEntry();
-          entry.SetName(name.R());
+          entry.SetName(name.AsString());
           entry.SetValue(header.GetArguments());
           target.Add(entry);
         }
@@ -2133,25 +2133,25 @@ namespace CloudStorage2 {
     private void PutBlockCore(string blob, string blockId, TextBuffer encodedId, ByteBuffer chunk)
     {
       TextBuffer url = new TextBuffer();
-      this.BuildUrl(container.R(), blob, url);
+      this.BuildUrl(container.AsString(), blob, url);
       AbortMultipartUpload("comp", "block");
-      encodedId.Q();
+      encodedId.Reset();
       if (encodeBlockIds)
       {
         encodedId.R(blockId, ((CryptoBase)this).GetStringLength(blockId));
       }
       else {
-        encodedId.K(blockId);
+        encodedId.SetTo(blockId);
       }
-      AbortMultipartUpload("blockid", encodedId.R());
-      G("x-ms-lease-id", leaseId.R());
+      AbortMultipartUpload("blockid", encodedId.AsString());
+      G("x-ms-lease-id", leaseId.AsString());
       if (chunk != null)
       {
-        OnData(url.R(), 5, chunk.D(), chunk.f(), false);
+        OnData(url.AsString(), 5, chunk.D(), chunk.f(), false);
       }
       else
       {
-        UploadData(url.R(), false);
+        UploadData(url.AsString(), false);
       }
       // Auto-added blocks are recorded as uncommitted (type 1), which a later SetCookie commit
       // turns into Uncommitted elements.
@@ -2171,11 +2171,11 @@ namespace CloudStorage2 {
       if (allowTransform && (size > 0 || UploadStream != null) && base.GetMaxRevisionResults())
       {
         nd(tempFile);
-        this.E(tempFile.R(), true, data, UploadStream);
+        this.E(tempFile.AsString(), true, data, UploadStream);
         tempCreated = true;
-        size = ListPermissions(tempFile.R());
+        size = ListPermissions(tempFile.AsString());
       }
-      bool sendInline = DownloadResource(tempFile.R());
+      bool sendInline = DownloadResource(tempFile.AsString());
       try
       {
         nX(size);
@@ -2191,7 +2191,7 @@ namespace CloudStorage2 {
       finally
       {
         this.yQ();
-        if (tempCreated) SetParentsQuery(tempFile.R());
+        if (tempCreated) SetParentsQuery(tempFile.AsString());
       }
     }
     private void UploadInBlocks(string blob, long size)
@@ -2217,12 +2217,12 @@ namespace CloudStorage2 {
           if ((size > 0 || UploadStream != null) && base.GetMaxRevisionResults())
           {
             nd(tempFile);
-            this.E(tempFile.R(), true, data, UploadStream);
+            this.E(tempFile.AsString(), true, data, UploadStream);
             tempCreated = true;
-            size = ListPermissions(tempFile.R());
+            size = ListPermissions(tempFile.AsString());
           }
-          uploadBlobName.K(blob);
-          this.y(size, data, tempFile.R());
+          uploadBlobName.SetTo(blob);
+          this.y(size, data, tempFile.AsString());
         }
         sendMetadataOnPutBlockList = sendMetadata;
         // An empty block list string keeps the blocks collected from the uploaded chunks, and
@@ -2236,14 +2236,14 @@ namespace CloudStorage2 {
       {
         sendMetadataOnPutBlockList = savedSendMetadata;
         qst = false;
-        uploadBlobName.Q();
-        if (tempCreated) SetParentsQuery(tempFile.R());
+        uploadBlobName.Reset();
+        if (tempCreated) SetParentsQuery(tempFile.AsString());
         FinishRequest();
       }
     }
     private void CheckContainer()
     {
-      if (container.C() == 0)
+      if (container.CharCount() == 0)
         throw new CryptoException(604, "The Container property must be set before calling this method.");
     }
     protected internal override void UploadChunk(ByteBuffer chunk, long offset)
@@ -2257,7 +2257,7 @@ namespace CloudStorage2 {
       {
         TextBuffer blockId = new TextBuffer();
         nE(blockId);
-        PutBlockCore(uploadBlobName.R(), blockId.R(), ExtraData, chunk);
+        PutBlockCore(uploadBlobName.AsString(), blockId.AsString(), ExtraData, chunk);
         // qsj grows by each chunk's length and is compared with the total size in UploadInBlocks.
         StartByte += chunk.f();
       }
@@ -2287,103 +2287,103 @@ namespace CloudStorage2 {
       if (((CryptoBase)this).GetStringLength(GetSharedAccessSignature()) > 0)
       {
         TextBuffer sas = new TextBuffer();
-        sas.K(GetSharedAccessSignature());
+        sas.SetTo(GetSharedAccessSignature());
         // Anything up to and including a '?' in the stored signature is dropped. For example,
         // "?sv=x&sig=y" becomes "sv=x&sig=y" before it is appended.
-        int question = sas.lf('?');
+        int question = sas.IndexOfChar('?');
         if (question > -1)
         {
-          sas.R(question + 1);
+          sas.DropStart(question + 1);
         }
-        question = url.lf('?');
+        question = url.IndexOfChar('?');
         // The signature is joined with '?' or '&', depending on whether the URL already has a
         // query string.
         if (question == -1)
         {
-          url.y("?");
+          url.AppendText("?");
         }
         else {
-          url.y("&");
+          url.AppendText("&");
         }
-        url.y(sas.R());
+        url.AppendText(sas.AsString());
       }
     }
     private void BuildRequestUrl(string url, TextBuffer result)
     {
-      result.K(url);
+      result.SetTo(url);
       result.v();
       // The query string is split back into name and value pairs and re-encoded below. For
       // example, "a=1&b" yields a with value 1 and b with an empty value.
-      int question = result.lf('?');
+      int question = result.IndexOfChar('?');
       if (question > -1)
       {
         ValueList pairs = new ValueList();
-        K(result.lO(question + 1), "&", pairs);
-        result.X(0, question);
+        K(result.TextFrom(question + 1), "&", pairs);
+        result.KeepRange(0, question);
         TextBuffer name = new TextBuffer();
         TextBuffer value = new TextBuffer();
         for (int i = 0; i < pairs.GetCount(); i++)
         {
-          name.K(pairs.GetText(i));
-          int equals = name.lf('=');
-          if (equals < 0 || !(equals < name.C() - 1))
+          name.SetTo(pairs.GetText(i));
+          int equals = name.IndexOfChar('=');
+          if (equals < 0 || !(equals < name.CharCount() - 1))
           {
-            value.Q();
-            if (equals > 0) name.X(0, equals);
+            value.Reset();
+            if (equals > 0) name.KeepRange(0, equals);
           }
           else if (equals > 0)
           {
-            value.K(name.lO(equals + 1));
+            value.SetTo(name.TextFrom(equals + 1));
             value.GR();
-            name.X(0, equals);
+            name.KeepRange(0, equals);
           }
           else
           {
             // A pair that starts with '=' has no name and is dropped.
             continue;
           }
-          AbortMultipartUpload(name.R(), value.R());
+          AbortMultipartUpload(name.AsString(), value.AsString());
         }
       }
       // The first parameter is joined with '?' and the rest with '&'.
       for (int i = 0; i < qss.Count; i++)
       {
         CompareKey param = (CompareKey)qss[i];
-        result.J(i > 0 ? '&' : '?');
-        result.lw(param.GetPrimary());
-        result.J('=');
-        result.lw(param.GetSecondary());
+        result.AppendCharacter(i > 0 ? '&' : '?');
+        result.AppendUrlEncoded(param.GetPrimary());
+        result.AppendCharacter('=');
+        result.AppendUrlEncoded(param.GetSecondary());
       }
     }
     private void AddRequestHeaders()
     {
       TextBuffer line = new TextBuffer();
       // The API version header is always sent, ahead of any caller headers.
-      u("x-ms-version", apiVersion.R());
+      u("x-ms-version", apiVersion.AsString());
       StringTokenizer2 tokenizer = new StringTokenizer2();
       CompareKey header = null;
-      tokenizer.Initialize(otherHeaders.R(), "\r\n");
+      tokenizer.Initialize(otherHeaders.AsString(), "\r\n");
       tokenizer.SetSkipLeadingDelimiters(true);
       while (tokenizer.HasMoreTokens())
       {
         // A line with no colon continues the previous header and is joined to it with one space.
         // Such a line before any header is ignored.
-        line.K(tokenizer.NextToken());
-        int colon = line.lf(':');
+        line.SetTo(tokenizer.NextToken());
+        int colon = line.IndexOfChar(':');
         if (!(colon < 0))
         {
           header = new CompareKey();
-          header.SetPrimaryIndexed(line.R(), colon);
+          header.SetPrimaryIndexed(line.AsString(), colon);
           line.lT(colon + 1);
-          line.D();
-          header.SetSecondary(line.R());
+          line.TrimWhiteSpace();
+          header.SetSecondary(line.AsString());
           qsr.Add(header);
         }
         else if (header != null)
         {
-          line.D();
+          line.TrimWhiteSpace();
           header.AppendSecondary(" ");
-          header.AppendSecondary(line.R());
+          header.AppendSecondary(line.AsString());
         }
       }
     }
@@ -2391,7 +2391,7 @@ namespace CloudStorage2 {
     {
       // Authorization precedence: an explicit Authorization value, then an OAuth token, then a
       // shared-key signature computed over the final request URL.
-      if (authorization.C() == 0)
+      if (authorization.CharCount() == 0)
       {
         if (((CryptoBase)this).GetStringLength(oauth.IsAbsoluteTimeout()) > 0)
         {
@@ -2402,13 +2402,13 @@ namespace CloudStorage2 {
           TextBuffer methodName = new TextBuffer();
           TextBuffer signature = new TextBuffer();
           this.y(method, methodName);
-          signer.SetCredentials(account.R(), accessKey.R());
-          signer.Sign(methodName.R(), url, qss, qsr, signature);
-          base.SetAuthorizationToken(signature.R());
+          signer.SetCredentials(account.AsString(), accessKey.AsString());
+          signer.Sign(methodName.AsString(), url, qss, qsr, signature);
+          base.SetAuthorizationToken(signature.AsString());
         }
       }
       else {
-        base.SetAuthorizationToken(authorization.R());
+        base.SetAuthorizationToken(authorization.AsString());
       }
     }
     private void ApplyHeaders()
@@ -2418,12 +2418,12 @@ namespace CloudStorage2 {
       for (int i = 0; i < qsr.Count; i++)
       {
         header = (CompareKey)qsr[i];
-        headers.y(header.GetPrimary());
-        headers.y(": ");
-        headers.y(header.GetSecondary());
-        headers.y("\r\n");
+        headers.AppendText(header.GetPrimary());
+        headers.AppendText(": ");
+        headers.AppendText(header.GetSecondary());
+        headers.AppendText("\r\n");
       }
-      base.SetOtherHeaders(headers.R());
+      base.SetOtherHeaders(headers.AsString());
     }
     protected internal override void OnData(string url, int method, byte[] body, int length, bool flag)
     {
@@ -2431,7 +2431,7 @@ namespace CloudStorage2 {
       if (length < 0) length = body.Length;
       // OAuth is refreshed automatically only when no explicit Authorization and no AccessKey are
       // set, so either of those overrides it.
-      if (oauth.GetCharsetName() && oauth.IsMonoRuntime() && authorization.C() == 0 && accessKey.C() == 0)
+      if (oauth.GetCharsetName() && oauth.IsMonoRuntime() && authorization.CharCount() == 0 && accessKey.CharCount() == 0)
       {
         oauth.AuthorizeRequest(false);
         base.SetAuthorizationToken(oauth.IsAbsoluteTimeout());
@@ -2448,9 +2448,9 @@ namespace CloudStorage2 {
         {
           signer.SetContentLength(length);
         }
-        SetAuthorization(method, requestUrl.R());
+        SetAuthorization(method, requestUrl.AsString());
         ApplyHeaders();
-        base.SetUrl(requestUrl.R());
+        base.SetUrl(requestUrl.AsString());
         this.SetPostDataRange(body, 0, length);
         this.t(method, flag);
       }
@@ -2481,21 +2481,21 @@ namespace CloudStorage2 {
       TextBuffer message = new TextBuffer();
       try
       {
-        message.t("Server Error [%s]: ", errorCode);
-        message.y(ParseStatusText(GetStatusLine()));
+        message.SetFormatted("Server Error [%s]: ", errorCode);
+        message.AppendText(ParseStatusText(GetStatusLine()));
       }
       catch (System.Exception)
       {
       }
-      if (message.C() > 0)
+      if (message.CharCount() > 0)
       {
         // An authentication failure reported by the server is raised as error 603, and every other
         // server error as 600.
-        if (message.lA("AuthenticationFailed"))
+        if (message.ContainsIgnoreCase("AuthenticationFailed"))
         {
-          throw new CryptoException(603, message.R());
+          throw new CryptoException(603, message.AsString());
         }
-        throw new CryptoException(600, message.R());
+        throw new CryptoException(600, message.AsString());
       }
     }
     protected internal override void OnHeaders(TextBuffer response)
@@ -2504,32 +2504,32 @@ namespace CloudStorage2 {
       base.IsAbsoluteTimeout();
       try
       {
-        Document.v(response.R());
+        Document.v(response.AsString());
         Document.u();
         ParseLong("/Error/Code");
-        message.t("Server Error [%s]", base.ThrowPendingErrors());
+        message.SetFormatted("Server Error [%s]", base.ThrowPendingErrors());
         if (base.GetStringLength("/Error/Message"))
         {
-          message.y(": ");
-          message.y(base.ThrowPendingErrors());
+          message.AppendText(": ");
+          message.AppendText(base.ThrowPendingErrors());
         }
         if (base.GetStringLength("/Error/Reason"))
         {
-          message.y(" (Reason: ");
-          message.y(base.ThrowPendingErrors());
-          message.J(')');
+          message.AppendText(" (Reason: ");
+          message.AppendText(base.ThrowPendingErrors());
+          message.AppendCharacter(')');
         }
         if (base.GetStringLength("/Error/HeaderName"))
         {
-          message.y(" (HeaderName: ");
-          message.y(base.ThrowPendingErrors());
-          message.J(')');
+          message.AppendText(" (HeaderName: ");
+          message.AppendText(base.ThrowPendingErrors());
+          message.AppendCharacter(')');
         }
         if (base.GetStringLength("/Error/QueryParameterName"))
         {
-          message.y(" (QueryParameterName: ");
-          message.y(base.ThrowPendingErrors());
-          message.J(')');
+          message.AppendText(" (QueryParameterName: ");
+          message.AppendText(base.ThrowPendingErrors());
+          message.AppendCharacter(')');
         }
       }
       catch (System.Exception)
@@ -2537,11 +2537,11 @@ namespace CloudStorage2 {
         // A body that cannot be parsed as an error document raises no exception here.
         return;
       }
-      if (message.lA("AuthenticationFailed"))
+      if (message.ContainsIgnoreCase("AuthenticationFailed"))
       {
-        throw new CryptoException(603, message.R());
+        throw new CryptoException(603, message.AsString());
       }
-      throw new CryptoException(600, message.R());
+      throw new CryptoException(600, message.AsString());
     }
     public void FireBlobList(string name, string containerName, int blobType, string snapshotId, long size, string contentType, string creationTime, string lastModified, string etag, bool deleted, bool leaseLocked, int leaseState)
     {

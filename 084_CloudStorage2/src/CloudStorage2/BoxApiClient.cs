@@ -104,27 +104,27 @@ namespace CloudStorage2 {
       SetContentType("application/json");
       SetFollowRedirects(1);
       account.H();
-      linkExpiration.Q();
-      linkPassword.Q();
-      accountFields.K("address,created_at,enterprise,id,login,max_upload_size,modified_at,my_tags,name,phone,role,space_amount,space_used,status,type");
-      resourceFields.K("content_created_at,content_modified_at,created_at,created_by,description,etag,expires_at,file_version,id,item_status,modified_at,modified_by,name,owned_by,parent,purged_at,sha1,shared_link,size,sync_state,tags,trashed_at,type");
+      linkExpiration.Reset();
+      linkPassword.Reset();
+      accountFields.SetTo("address,created_at,enterprise,id,login,max_upload_size,modified_at,my_tags,name,phone,role,space_amount,space_used,status,type");
+      resourceFields.SetTo("content_created_at,content_modified_at,created_at,created_by,description,etag,expires_at,file_version,id,item_status,modified_at,modified_by,name,owned_by,parent,purged_at,sha1,shared_link,size,sync_state,tags,trashed_at,type");
       metadata.Clear();
-      metadataUpdateOrder.Q();
+      metadataUpdateOrder.Reset();
       multipart.ClearAll();
       queryParams.Clear();
       resources.Clear();
       content.M();
-      listMarker.Q();
-      resumeUrl.Q();
-      retryAfter.Q();
-      searchOffset.Q();
-      uploadTempFile.Q();
-      clientCreatedTime.Q();
-      clientModifiedTime.Q();
-      uploadExpDate.Q();
-      versionId.Q();
-      versionsOffset.Q();
-      authorization.Q();
+      listMarker.Reset();
+      resumeUrl.Reset();
+      retryAfter.Reset();
+      searchOffset.Reset();
+      uploadTempFile.Reset();
+      clientCreatedTime.Reset();
+      clientModifiedTime.Reset();
+      uploadExpDate.Reset();
+      versionId.Reset();
+      versionsOffset.Reset();
+      authorization.Reset();
       // The OAuth endpoints are set again on reset, so a reset client still signs in against the
       // same service.
       if (OAuthResetData) { 
@@ -137,12 +137,12 @@ namespace CloudStorage2 {
     }
     
     public override void SetAuthorizationToken(string token) {
-      authorization.K(token);
+      authorization.SetTo(token);
       base.SetAuthorizationToken(token);
     }
     
     public override string GetAuthorizationValue() {
-      return authorization.R();
+      return authorization.AsString();
     }
     
     public int IsMacOSX() {
@@ -208,11 +208,11 @@ namespace CloudStorage2 {
     }
     
     public string IsMonoRuntime() {
-      return listMarker.R();
+      return listMarker.AsString();
     }
     
     public void PathExists(string value) {
-      listMarker.K(value);
+      listMarker.SetTo(value);
     }
     
     public ObjectList ThrowPendingErrors() {
@@ -220,19 +220,19 @@ namespace CloudStorage2 {
     }
     
     public string GetNtlmV2Enabled() {
-      return resumeUrl.R();
+      return resumeUrl.AsString();
     }
     
     public void ParseInt(string value) {
-      resumeUrl.K(value);
+      resumeUrl.SetTo(value);
     }
     
     public string GetSearchOffset() {
-      return searchOffset.R();
+      return searchOffset.AsString();
     }
     
     public void SetPartMarker(string value) {
-      searchOffset.K(value);
+      searchOffset.SetTo(value);
     }
     
     public int GetThumbnailFormat() {
@@ -258,11 +258,11 @@ namespace CloudStorage2 {
     }
     
     public string GetVersionsOffset() {
-      return versionsOffset.R();
+      return versionsOffset.AsString();
     }
     
     public void SetCharsetName(string value) {
-      versionsOffset.K(value);
+      versionsOffset.SetTo(value);
     }
     
     public AuthorizationRequest GetOAuthConfig() {
@@ -280,15 +280,15 @@ namespace CloudStorage2 {
       }
       else if (property .HasName("ClientCreatedTime")) {
         if (property .IsQuery()) {
-          return clientCreatedTime.R();
+          return clientCreatedTime.AsString();
         }
-        clientCreatedTime.K(property .Value());
+        clientCreatedTime.SetTo(property .Value());
       }
       else if (property .HasName("ClientModifiedTime")) {
         if (property .IsQuery()) {
-          return clientModifiedTime.R();
+          return clientModifiedTime.AsString();
         }
-        clientModifiedTime.K(property .Value());
+        clientModifiedTime.SetTo(property .Value());
       }
       else if (property .HasName("CreateLinkAccess")) {
         if (property .IsQuery()) {
@@ -304,27 +304,27 @@ namespace CloudStorage2 {
       }
       else if (property .HasName("CreateLinkExpiration")) {
         if (property .IsQuery()) {
-          return linkExpiration.R();
+          return linkExpiration.AsString();
         }
-        linkExpiration.K(property .Value());
+        linkExpiration.SetTo(property .Value());
       }
       else if (property .HasName("CreateLinkPassword")) {
         if (property .IsQuery()) {
-          return linkPassword.R();
+          return linkPassword.AsString();
         }
-        linkPassword.K(property .Value());
+        linkPassword.SetTo(property .Value());
       }
       else if (property .HasName("DefaultAccountFields")) {
         if (property .IsQuery()) {
-          return accountFields.R();
+          return accountFields.AsString();
         }
-        accountFields.K(property .Value());
+        accountFields.SetTo(property .Value());
       }
       else if (property .HasName("DefaultResourceFields")) {
         if (property .IsQuery()) {
-          return resourceFields.R();
+          return resourceFields.AsString();
         }
-        resourceFields.K(property .Value());
+        resourceFields.SetTo(property .Value());
       }
       else if (property .HasName("HashSimpleUploads")) {
         if (property .IsQuery()) {
@@ -346,9 +346,9 @@ namespace CloudStorage2 {
       }
       else if (property .HasName("MetadataUpdateOrder")) {
         if (property .IsQuery()) {
-          return metadataUpdateOrder.R();
+          return metadataUpdateOrder.AsString();
         }
-        metadataUpdateOrder.K(property .Value());
+        metadataUpdateOrder.SetTo(property .Value());
       }
       else if (property .HasName("ResourceClientCreatedTime") && property .IsQuery()) {
         int index = property .Index();
@@ -401,9 +401,9 @@ namespace CloudStorage2 {
       }
       else if (property .HasName("RetryAfter")) {
         if (property .IsQuery()) {
-          return retryAfter.R();
+          return retryAfter.AsString();
         }
-        retryAfter.K(property .Value());
+        retryAfter.SetTo(property .Value());
       }
       else if (property .HasName("ThumbnailFormat")) {
         if (property .IsQuery()) {
@@ -418,7 +418,7 @@ namespace CloudStorage2 {
         SetThumbnailSize(property .AsInt());
       }
       else if (property .HasName("UploadExpDate") && property .IsQuery()) {
-        return uploadExpDate.R();
+        return uploadExpDate.AsString();
       }
       else if (property .HasName("UploadFragmentSize") || property .HasName("FragmentSize")) {
         if (property .IsQuery()) {
@@ -427,15 +427,15 @@ namespace CloudStorage2 {
       }
       else if (property .HasName("UploadTempFile")) {
         if (property .IsQuery()) {
-          return uploadTempFile.R();
+          return uploadTempFile.AsString();
         }
-        uploadTempFile.K(property .Value());
+        uploadTempFile.SetTo(property .Value());
       }
       else if (property .HasName("VersionId")) {
         if (property .IsQuery()) {
-          return versionId.R();
+          return versionId.AsString();
         }
-        versionId.K(property .Value());
+        versionId.SetTo(property .Value());
       }
       else {
         if (oauth != null && oauth.IsOAuthPropertyName(property)) {
@@ -455,13 +455,13 @@ namespace CloudStorage2 {
     }
     
     public void AbortUpload() {
-      nd(resumeUrl.R(), "ResumeURL must be set before calling this method.");
+      nd(resumeUrl.AsString(), "ResumeURL must be set before calling this method.");
       skipQueryParams = true;
       // A DELETE on the session URL aborts it, and local resume state is reset only after it
       // succeeds.
-      a(resumeUrl.R(), 6, "", false);
-      resumeUrl.Q();
-      uploadExpDate.Q();
+      a(resumeUrl.AsString(), 6, "", false);
+      resumeUrl.Reset();
+      uploadExpDate.Reset();
       StartByte = 0;
       FragmentSize = -1;
     }
@@ -487,9 +487,9 @@ namespace CloudStorage2 {
       PrimaryTree.cj();
       base.AddStringValue("id", StripIdPrefix(((CryptoBase)this).GetStringLength(parentId) > 0? parentId: "d:0"));
       PrimaryTree.cE();
-      AddStringIfPresent("version", isFile? versionId.R(): "", 2);
+      AddStringIfPresent("version", isFile? versionId.AsString(): "", 2);
       PrimaryTree.cE();
-      l(url.R(), 2, PrimaryTree.E());
+      l(url.AsString(), 2, PrimaryTree.E());
       return ParseResourceId(isFile);
     }
     
@@ -526,7 +526,7 @@ namespace CloudStorage2 {
       BuildItemUrl("", fileId, url);
       base.AbortMultipartUpload("fields", "expiring_embed_link");
       skipQueryParams = true;
-      l(url.R(), 1, "");
+      l(url.AsString(), 1, "");
       SetPath("/json/expiring_embed_link/url");
       return IsAbsoluteTimeout();
     }
@@ -535,8 +535,8 @@ namespace CloudStorage2 {
       ValidateResourceId("ResourceId", resourceId, true, true, false);
       TextBuffer url = new TextBuffer();
       BuildItemUrl("/metadata", resourceId, url);
-      url.C("/%s/%s", new object[] {((CryptoBase)this).GetStringLength(scope) > 0? scope: "global", ((CryptoBase)this).GetStringLength(schema) > 0? schema: "properties"});
-      l(url.R(), 6, "");
+      url.AppendFormatted("/%s/%s", new object[] {((CryptoBase)this).GetStringLength(scope) > 0? scope: "global", ((CryptoBase)this).GetStringLength(schema) > 0? schema: "properties"});
+      l(url.AsString(), 6, "");
     }
 
     public void SetSslServerCaCerts(string resourceId) {
@@ -547,26 +547,26 @@ namespace CloudStorage2 {
       TextBuffer savedHeaders = new TextBuffer();
       this.ResolveResource(resourceId, item);
       BuildItemUrl("", resourceId, url);
-      savedHeaders.K(GetOtherHeaders());
+      savedHeaders.SetTo(GetOtherHeaders());
       try {
         // Trashed items are deleted from the trash endpoint, which removes them permanently.
         if (item.fL() == true) {
-          url.y("/trash");
+          url.AppendText("/trash");
         }
         if (((CryptoBase)this).GetStringLength(item.R()) > 0) {
           // The etag makes the delete conditional, so an item changed since it was read is not
           // deleted.
-          headers.t("If-Match: %s\r\n", new object[] {item.R()});
+          headers.SetFormatted("If-Match: %s\r\n", new object[] {item.R()});
         }
         if (IsFolderId(resourceId)) {
           // Folders need recursive=true, or deleting a non-empty folder fails.
           base.AbortMultipartUpload("recursive", "true");
         }
-        SetOtherHeaders(headers.R());
-        l(url.R(), 6, "");
+        SetOtherHeaders(headers.AsString());
+        l(url.AsString(), 6, "");
       }
       finally {
-        SetOtherHeaders(savedHeaders.R());
+        SetOtherHeaders(savedHeaders.AsString());
         FinishRequest();
       }
     }
@@ -584,28 +584,28 @@ namespace CloudStorage2 {
       // Type 0 downloads content. The size is fetched first so progress and ranged resume work. A
       // -1 size means it is unknown.
       if (downloadType == 0) {
-        size = GetFileSize(fileId, versionId.R());
-        path.K("/content");
-        Z("version", versionId.R());
+        size = GetFileSize(fileId, versionId.AsString());
+        path.SetTo("/content");
+        Z("version", versionId.AsString());
         isContent = true;
       } else {
         TextBuffer value = new TextBuffer();
         ThumbnailFormatText(thumbnailFormat, value);
-        path.t("/thumbnail.%s", new object[] {value.R()});
+        path.SetFormatted("/thumbnail.%s", new object[] {value.AsString()});
         this.ThumbnailSizeText(thumbnailSize, value);
-        base.AbortMultipartUpload("min_height", value.R());
-        base.AbortMultipartUpload("min_width", value.R());
-        retryAfter.Q();
+        base.AbortMultipartUpload("min_height", value.AsString());
+        base.AbortMultipartUpload("min_width", value.AsString());
+        retryAfter.Reset();
         isContent = false;
       }
       TextBuffer url = new TextBuffer();
-      BuildItemUrl(path.R(), fileId, url);
-      DownloadContent(url.R(), isContent, size);
+      BuildItemUrl(path.AsString(), fileId, url);
+      DownloadContent(url.AsString(), isContent, size);
       if (downloadType == 1) {
-        retryAfter.K(nG("Retry-After"));
+        retryAfter.SetTo(nG("Retry-After"));
         // A positive Retry-After means the thumbnail is still being generated, and error 700 is
         // raised so the caller retries.
-        if (retryAfter.C() > 0) {
+        if (retryAfter.CharCount() > 0) {
           throw new CryptoException(700, "The thumbnail is not ready yet; retry the request later.");
         }
       }
@@ -613,7 +613,7 @@ namespace CloudStorage2 {
     
     public void GetCurrentUser() {
       clearContentType = true;
-      base.AbortMultipartUpload("fields", accountFields.R());
+      base.AbortMultipartUpload("fields", accountFields.AsString());
       l("https://api.box.com/2.0/users/me", 1, "");
       account.H();
       ParseAccount(account);
@@ -639,9 +639,9 @@ namespace CloudStorage2 {
       TextBuffer url = new TextBuffer();
       BuildItemUrl("/metadata", resourceId, url);
       if (!listAll) {
-        url.C("/%s/%s", new object[] {scope, schema});
+        url.AppendFormatted("/%s/%s", new object[] {scope, schema});
       }
-      l(url.R(), 1, "");
+      l(url.AsString(), 1, "");
       metadata.Clear();
       if (listAll) {
         ParseAllMetadata();
@@ -679,7 +679,7 @@ namespace CloudStorage2 {
       AddBoolValue("is_download_prevented", !allowDownload);
       PrimaryTree.cE();
       PrimaryTree.cE();
-      l(url.R(), 5, PrimaryTree.E());
+      l(url.AsString(), 5, PrimaryTree.E());
     }
     
     public void MoveFile(string resourceId, string parentId, string newName) {
@@ -694,9 +694,9 @@ namespace CloudStorage2 {
     }
     
     public void GetUploadSessionStatus() {
-      nd(resumeUrl.R(), "ResumeURL must be set before calling this method.");
+      nd(resumeUrl.AsString(), "ResumeURL must be set before calling this method.");
       skipQueryParams = true;
-      l(resumeUrl.R(), 1, "");
+      l(resumeUrl.AsString(), 1, "");
       ParseUploadSession();
     }
     
@@ -706,8 +706,8 @@ namespace CloudStorage2 {
       TextBuffer url = new TextBuffer();
       TextBuffer body = new TextBuffer();
       BuildItemUrl("/versions/current", fileId, url);
-      body.t("{\"type\":\"file_version\",\"id\":\"%s\"}", new object[] {version});
-      l(url.R(), 2, body.R());
+      body.SetFormatted("{\"type\":\"file_version\",\"id\":\"%s\"}", new object[] {version});
+      l(url.AsString(), 2, body.AsString());
     }
     
     public void CreateFolderAt(string resourceId, string parentId, string newName) {
@@ -729,7 +729,7 @@ namespace CloudStorage2 {
       if (CompareOrdinal("{}", PrimaryTree.E()) == 0) {
         base.IsUseCustomAWTEventQueue(); clearContentType = true;
       }
-      l(url.R(), 2, PrimaryTree.E());
+      l(url.AsString(), 2, PrimaryTree.E());
     }
     
     public void RemoveSharedLink(string resourceId) {
@@ -751,17 +751,17 @@ namespace CloudStorage2 {
         throw new CryptoException(202, "RequestPath must not be empty.");
       }
       TextBuffer url = new TextBuffer();
-      url.K("https://api.box.com/2.0");
+      url.SetTo("https://api.box.com/2.0");
       // A path given without a leading slash still makes a valid URL.
       if (!(requestPath[0] == '/')) {
-        url.J('/');
+        url.AppendCharacter('/');
       }
-      url.y(requestPath);
+      url.AppendText(requestPath);
       if (((CryptoBase)this).GetStringLength(requestBody) == 0) {
         clearContentType = true;
       }
       this.C(false, -1, false);
-      a(url.R(), method, requestBody, false);
+      a(url.AsString(), method, requestBody, false);
       M(content, false);
       if (GetCharsetName()) {
         TextBuffer response = new TextBuffer();
@@ -774,7 +774,7 @@ namespace CloudStorage2 {
       ValidateResourceId("FileId", fileId, true, false, false);
       TextBuffer url = new TextBuffer();
       BuildItemUrl("", fileId, url);
-      l(url.R(), 5, "{\"lock\":null}");
+      l(url.AsString(), 5, "{\"lock\":null}");
     }
 
     public void UpdateMetadata(string resourceId, string scope, string schema) {
@@ -787,10 +787,10 @@ namespace CloudStorage2 {
       BoxItem item = FindResource(((CryptoBase)this).GetStringLength(resourceId) > 0? resourceId: "d:0");
       if (item == null) {
         TextBuffer message = new TextBuffer();
-        message.K("Could not find an item in the Resource");
-        message.y("s collection property");
-        message.y(" with the specified resource Id.");
-        throw new CryptoException(604, message.R());
+        message.SetTo("Could not find an item in the Resource");
+        message.AppendText("s collection property");
+        message.AppendText(" with the specified resource Id.");
+        throw new CryptoException(604, message.AsString());
       }
       UpdateItem(item, false);
       // Content is uploaded only for files. Their current etag is read from the update response
@@ -817,12 +817,12 @@ namespace CloudStorage2 {
       TextBuffer text = new TextBuffer();
       PrimaryTree.cj();
       PatchOperationText(patch.GetOperation(), text);
-      base.AddStringValue("op", text.R());
-      text.K("/");
+      base.AddStringValue("op", text.AsString());
+      text.SetTo("/");
       // JSON Pointer escaping replaces "~" before "/"; the reverse order would turn "~1" into
       // "~01".
-      text.y(EscapePointer(patch.GetName()));
-      base.AddStringValue("path", text.R());
+      text.AppendText(EscapePointer(patch.GetName()));
+      base.AddStringValue("path", text.AsString());
       switch (patch.GetOperation()) {
       case 1:
       case 2:
@@ -832,9 +832,9 @@ namespace CloudStorage2 {
         break;
       case 3:
       case 4:
-        text.K("/");
-        text.y(EscapePointer(patch.GetFrom()));
-        base.AddStringValue("from", text.R());
+        text.SetTo("/");
+        text.AppendText(EscapePointer(patch.GetFrom()));
+        base.AddStringValue("from", text.AsString());
         break;
       }
       PrimaryTree.cE();
@@ -856,23 +856,23 @@ namespace CloudStorage2 {
     
     private void BuildItemUrl(string suffix, string resourceId, TextBuffer url) {
       if (IsFileId(resourceId)) {
-        url.K("https://api.box.com/2.0/files");
+        url.SetTo("https://api.box.com/2.0/files");
       }
       else if (IsFolderId(resourceId)) {
-        url.K("https://api.box.com/2.0/folders");
+        url.SetTo("https://api.box.com/2.0/folders");
       }
       else {
         throw new CryptoException(604, "Invalid resource Id; missing resource type prefix (\"f:\" or \"d:\").");
       }
-      url.J('/');
-      url.y(StripIdPrefix(resourceId));
-      url.y(suffix);
+      url.AppendCharacter('/');
+      url.AppendText(StripIdPrefix(resourceId));
+      url.AppendText(suffix);
     }
 
     private void ReadNextOffset(TextBuffer offset) {
       // The caller's offset is cleared first, so a response without paging fields ends the
       // listing.
-      offset.Q();
+      offset.Reset();
       if (HasPath("/json/total_count") && HasPath("/json/limit") && base.PathExists("/json/offset")) {
         int next = base.IsMacOSX();
         SetPath("/json/limit");
@@ -881,7 +881,7 @@ namespace CloudStorage2 {
         // The next offset is offset plus limit, e.g. 100 + 100 = 200. It is stored only while it
         // is still below total_count, so an empty offset means there are no more pages.
         if (next > 0 && next < base.IsMacOSX()) {
-          offset.v(next);
+          offset.AppendInteger(next);
         }
       }
     }
@@ -891,8 +891,8 @@ namespace CloudStorage2 {
         return;
       }
       TextBuffer message = new TextBuffer();
-      message.t("Invalid value \"%s\" provided for the '%s' parameter.", new object[] {value, name});
-      throw new CryptoException(604, message.R());
+      message.SetFormatted("Invalid value \"%s\" provided for the '%s' parameter.", new object[] {value, name});
+      throw new CryptoException(604, message.AsString());
     }
     
     private void SendMetadata(string resourceId, string scope, string schema, bool patch) {
@@ -901,7 +901,7 @@ namespace CloudStorage2 {
       // and list types.
       bool isProperties = CompareOrdinal("global", scope) == 0 && CompareOrdinal("properties", schema) == 0;
       BuildItemUrl("/metadata", resourceId, url);
-      url.C("/%s/%s", new object[] {scope, schema});
+      url.AppendFormatted("/%s/%s", new object[] {scope, schema});
       base.IsUseCustomAWTEventQueue();
       IntList sent = new IntList();
       if (patch) {
@@ -912,9 +912,9 @@ namespace CloudStorage2 {
       }
       // With an update order, patches are sent in the listed index order. Indices that are out of
       // range or do not match are skipped.
-      if (patch && metadataUpdateOrder.C() > 0) {
+      if (patch && metadataUpdateOrder.CharCount() > 0) {
         ValueList order = new ValueList();
-        K(metadataUpdateOrder.R(), ",", order);
+        K(metadataUpdateOrder.AsString(), ",", order);
         MetadataPatch item = null;
         for (int i = 0; i < order.GetCount(); i++) {
           int index = order.GetInt(i);
@@ -953,12 +953,12 @@ namespace CloudStorage2 {
         throw new CryptoException(701, "No valid metadata item modification operations to send.");
       }
       TextBuffer savedContentType = new TextBuffer();
-      savedContentType.K(GetContentType());
+      savedContentType.SetTo(GetContentType());
       try {
         if (patch) {
           SetContentType("application/json-patch+json");
         }
-        l(url.R(), patch? 5: 2, PrimaryTree.E());
+        l(url.AsString(), patch? 5: 2, PrimaryTree.E());
         // Items that were sent are reset to state 0 only after the request succeeds, so a failure
         // leaves them pending.
         for (int i = 0; i < sent.GetCount(); i++) {
@@ -966,34 +966,34 @@ namespace CloudStorage2 {
         }
       }
       finally {
-        SetContentType(savedContentType.R());
+        SetContentType(savedContentType.AsString());
       }
     }
     
     private void DownloadContent(string url, bool isContent, long size) {
       TextBuffer headers = new TextBuffer();
       TextBuffer savedHeaders = new TextBuffer();
-      savedHeaders.K(GetOtherHeaders());
+      savedHeaders.SetTo(GetOtherHeaders());
       try {
         nq(isContent);
         // A nonzero offset resumes the download with an open-ended Range header starting at that
         // byte.
         if (StartByte > 0) {
-          headers.K(GetOtherHeaders());
-          if (headers.C() > 0 && !headers.ll("\r\n")) {
-            headers.y("\r\n");
+          headers.SetTo(GetOtherHeaders());
+          if (headers.CharCount() > 0 && !headers.HasSuffix("\r\n")) {
+            headers.AppendText("\r\n");
           }
-          headers.y("Range: bytes=");
-          headers.M(StartByte);
-          headers.y("-\r\n");
-          SetOtherHeaders(headers.R());
+          headers.AppendText("Range: bytes=");
+          headers.AppendLongValue(StartByte);
+          headers.AppendText("-\r\n");
+          SetOtherHeaders(headers.AsString());
         }
         clearContentType = true;
         J(isContent, size);
         a(url, 1, "", false);
       }
       finally {
-        SetOtherHeaders(savedHeaders.R());
+        SetOtherHeaders(savedHeaders.AsString());
         yM();
       }
       M(content, isContent);
@@ -1064,13 +1064,13 @@ namespace CloudStorage2 {
     private void LinkAccessText(int access, TextBuffer text) {
       switch (access) {
       case 1:
-        text.K("company");
+        text.SetTo("company");
         break;
       case 2:
-        text.K("collaborators");
+        text.SetTo("collaborators");
         break;
       default:
-        text.K("open");
+        text.SetTo("open");
         break;
       }
     }
@@ -1090,25 +1090,25 @@ namespace CloudStorage2 {
     private void PatchOperationText(int operation, TextBuffer text) {
       switch (operation) {
       case 1:
-        text.K("add");
+        text.SetTo("add");
         break;
       case 2:
-        text.K("replace");
+        text.SetTo("replace");
         break;
       case 3:
-        text.K("copy");
+        text.SetTo("copy");
         break;
       case 4:
-        text.K("move");
+        text.SetTo("move");
         break;
       case 5:
-        text.K("remove");
+        text.SetTo("remove");
         break;
       case 6:
-        text.K("test");
+        text.SetTo("test");
         break;
       default:
-        text.Q();
+        text.Reset();
         break;
       }
     }
@@ -1118,20 +1118,20 @@ namespace CloudStorage2 {
       BuildItemUrl("", resourceId, url);
       // A caller-supplied fields parameter takes precedence over the default resource fields.
       if (!nA(qss, "fields")) {
-        base.AbortMultipartUpload("fields", resourceFields.R());
+        base.AbortMultipartUpload("fields", resourceFields.AsString());
       }
       try {
         // keepRequest makes the nested FinishRequest calls return early, so the query parameters
         // stay for the trash retry. The finally block then clears it and finishes for real.
         keepRequest = true;
-        l(url.R(), 1, "");
+        l(url.AsString(), 1, "");
       } 
       catch(CryptoException ex) {
         // Error 702 is raised by OnHeaders for "[trashed]" responses, so the item is fetched again
         // from its trash endpoint.
         if (ex.v() == 702) {
-          url.y("/trash");
-          l(url.R(), 1, "");
+          url.AppendText("/trash");
+          l(url.AsString(), 1, "");
         }
         else {
           throw;
@@ -1162,48 +1162,48 @@ namespace CloudStorage2 {
     private void SyncStateText(int state, TextBuffer text) {
       switch (state) {
       case 1:
-        text.K("synced");
+        text.SetTo("synced");
         break;
       case 2:
-        text.K("not_synced");
+        text.SetTo("not_synced");
         break;
       default:
-        text.Q();
+        text.Reset();
         break;
       }
     }
     
     private void ThumbnailFormatText(int format, TextBuffer text) {
       if (format == 1) {
-        text.K("png");
+        text.SetTo("png");
       }
       else {
-        text.K("jpg");
+        text.SetTo("jpg");
       }
     }
     
     private void ThumbnailSizeText(int size, TextBuffer text) {
       switch (size) {
       case 1:
-        text.K("64");
+        text.SetTo("64");
         break;
       case 2:
-        text.K("94");
+        text.SetTo("94");
         break;
       case 3:
-        text.K("128");
+        text.SetTo("128");
         break;
       case 4:
-        text.K("160");
+        text.SetTo("160");
         break;
       case 5:
-        text.K("256");
+        text.SetTo("256");
         break;
       case 6:
-        text.K("320");
+        text.SetTo("320");
         break;
       default:
-        text.K("32");
+        text.SetTo("32");
         break;
       }
     }
@@ -1222,10 +1222,10 @@ namespace CloudStorage2 {
     }
     
     private string EscapePointer(string name) {
-      ExtraData.K(name);
-      ExtraData.u("~", "~0");
-      ExtraData.u("/", "~1");
-      return ExtraData.R();
+      ExtraData.SetTo(name);
+      ExtraData.ReplaceAll("~", "~0");
+      ExtraData.ReplaceAll("/", "~1");
+      return ExtraData.AsString();
     }
     
     private void ListItems(int mode, string id) {
@@ -1243,32 +1243,32 @@ namespace CloudStorage2 {
         }
         // A marker or offset is sent only when the previous call used the same mode, so a marker
         // from another listing is never reused.
-        isContinuation = (lastListMode == mode && listMarker.C() > 0);
+        isContinuation = (lastListMode == mode && listMarker.CharCount() > 0);
         if (isContinuation) {
           // Folder listings page by marker, and trash listings page by the numeric offset held in
           // the same buffer.
-          base.AbortMultipartUpload((mode == 0)? "marker": "offset", listMarker.R());
+          base.AbortMultipartUpload((mode == 0)? "marker": "offset", listMarker.AsString());
         }
         break;
       case 1:
-        url.K("https://api.box.com/2.0/search");
+        url.SetTo("https://api.box.com/2.0/search");
         base.AbortMultipartUpload("query", id);
         if (maxSearchResults > 0) {
           ((IEngineOptions)this).E("limit", maxSearchResults);
         }
-        isContinuation = searchOffset.C() > 0;
+        isContinuation = searchOffset.CharCount() > 0;
         if (isContinuation) {
-          base.AbortMultipartUpload("offset", searchOffset.R());
+          base.AbortMultipartUpload("offset", searchOffset.AsString());
         }
         int index = nn(queryParams, "ancestor_folder_ids");
         if (index > -1) {
           CompareKey param = (CompareKey)queryParams[index];
           TextBuffer value = new TextBuffer();
-          value.K(param.GetSecondary());
+          value.SetTo(param.GetSecondary());
           // Search expects bare folder ids, so the "d:" prefixes are removed from the caller's
           // ancestor_folder_ids.
-          value.u("d:", "");
-          param.SetSecondary(value.R());
+          value.ReplaceAll("d:", "");
+          param.SetSecondary(value.AsString());
         }
         break;
       case 3:
@@ -1276,17 +1276,17 @@ namespace CloudStorage2 {
         if (maxResults > 0) {
           ((IEngineOptions)this).E("limit", maxResults);
         }
-        isContinuation = versionsOffset.C() > 0;
+        isContinuation = versionsOffset.CharCount() > 0;
         if (isContinuation) {
-          base.AbortMultipartUpload("offset", versionsOffset.R());
+          base.AbortMultipartUpload("offset", versionsOffset.AsString());
         }
         break;
       }
       if (mode != 3) {
-        base.AbortMultipartUpload("fields", resourceFields.R());        
+        base.AbortMultipartUpload("fields", resourceFields.AsString());        
       }
       clearContentType = true;
-      l(url.R(), 1, "");
+      l(url.AsString(), 1, "");
       // Results are added to the existing list only when this is a continuation of the same mode
       // and the accumulate flag is on. Otherwise the list starts empty.
       if (!(AccumulatePages && lastListMode == mode) || !isContinuation) {
@@ -1314,13 +1314,13 @@ namespace CloudStorage2 {
     }
     
     private string StripIdPrefix(string id) {
-      ExtraData.K(id);
+      ExtraData.SetTo(id);
       // Only a type letter followed by ":" is removed, so "f:123" becomes "123" and unprefixed ids
       // stay as they are.
       if (ExtraData.lJ(1) == ':') {
-        ExtraData.R(2);
+        ExtraData.DropStart(2);
       }
-      return ExtraData.R();
+      return ExtraData.AsString();
     }
     
     private void ParseAccount(AccountData user) {
@@ -1361,7 +1361,7 @@ namespace CloudStorage2 {
         ValueList tags = new ValueList();
         ReadArrayTo(tags);
         u(tags, ",", ExtraData);
-        user.G(ExtraData.R());
+        user.G(ExtraData.AsString());
       }
       if (base.PathExists("/json/space_amount")) {
         user.t(base.GetNtlmV2Enabled());
@@ -1375,8 +1375,8 @@ namespace CloudStorage2 {
       TextBuffer path = new TextBuffer();
       SetPath("/json/entries");
       for (int count = base.GetCodePageMode(), i = 1; i <= count; i++) {
-        path.t("/json/entries/[%d]", new object[] {i});
-        ParseMetadata(path.R());
+        path.SetFormatted("/json/entries/[%d]", new object[] {i});
+        ParseMetadata(path.AsString());
       }
     }
     
@@ -1385,22 +1385,22 @@ namespace CloudStorage2 {
       TextBuffer scope = new TextBuffer();
       TextBuffer template = new TextBuffer();
       AppendPath(path, "/$parent");
-      parent.K(GetTimeoutSeconds());
+      parent.SetTo(GetTimeoutSeconds());
       // Parent ids like "file_123" become "f:123" to match the prefixed id form.
-      parent.u("file_", "f:");
-      parent.u("folder_", "d:");
+      parent.ReplaceAll("file_", "f:");
+      parent.ReplaceAll("folder_", "d:");
       AppendPath(path, "/$scope");
-      scope.K(GetTimeoutSeconds());
+      scope.SetTo(GetTimeoutSeconds());
       AppendPath(path, "/$template");
-      template.K(GetTimeoutSeconds());
+      template.SetTo(GetTimeoutSeconds());
       SetPath(path);
       for (XmlNode node = ResultTree.t().J(); node != null; node = node.W()) {
         // Keys starting with "$" are system fields such as $parent and $scope, not user metadata.
         if (ComparePrefix("$", node.R(), 1) != 0) {
           MetadataPatch item = new MetadataPatch();
-          item.SetResourceId(parent.R());
-          item.SetScope(scope.R());
-          item.SetSchema(template.R());
+          item.SetResourceId(parent.AsString());
+          item.SetScope(scope.AsString());
+          item.SetSchema(template.AsString());
           item.SetName(node.R());
           ParseMetadataValue(node, item);
           metadata.Add(item);
@@ -1426,13 +1426,13 @@ namespace CloudStorage2 {
         TextBuffer values = new TextBuffer();
         for (XmlNode child = node.J(); child != null; child = child.W()) {
           if (((CryptoBase)this).GetStringLength(child.X()) > 0) {
-            if (values.C() > 0) {
-              values.J(',');
+            if (values.CharCount() > 0) {
+              values.AppendCharacter(',');
             }
-            values.y(child.X());
+            values.AppendText(child.X());
           }
         }
-        item.SetValue(values.R());
+        item.SetValue(values.AsString());
         return;
       default:
         throw new CryptoException(600, "Could not parse metadata item type.");
@@ -1445,8 +1445,8 @@ namespace CloudStorage2 {
       SetPath("/json/entries");
       int count = base.GetCodePageMode();
       for (int i = 1; i <= count; i++) {
-        path.t("/json/entries/[%d]", new object[] {i});
-        AppendPath(path.R(), "/type");
+        path.SetFormatted("/json/entries/[%d]", new object[] {i});
+        AppendPath(path.AsString(), "/type");
         // Web links are skipped because they are neither files nor folders.
         if (CompareOrdinal("web_link", GetTimeoutSeconds()) == 0) {
           continue;
@@ -1454,7 +1454,7 @@ namespace CloudStorage2 {
         else {
           BoxItem item = new BoxItem();
           item.i(fileId);
-          ParseResource(path.R(), item);
+          ParseResource(path.AsString(), item);
           resources.Add(item);
           FireResourceList(item.n(), item.ff(), item.P(), item.fq(), item.W(), item.fE(), item.fj(), item.fk(), item.R(), item.M(), item.fL(), item.fW());
         }
@@ -1464,14 +1464,14 @@ namespace CloudStorage2 {
     private void ParseResource(string path, BoxItem item) {
       TextBuffer text = new TextBuffer();
       AppendPath(path, "/type");
-      text.K(GetTimeoutSeconds());
+      text.SetTo(GetTimeoutSeconds());
       // A file version counts as a file, but its id goes into the version field, and the owning id
       // passed in is kept.
-      bool isVersion = text.Z("file_version"); 
-      if (isVersion || text.lp("file")) {
+      bool isVersion = text.EqualsIgnoreCase("file_version"); 
+      if (isVersion || text.StartsWithIgnoreCase("file")) {
         item.ya(0);
       }
-      else if (text.Z("folder")) {
+      else if (text.EqualsIgnoreCase("folder")) {
         item.ya(1);
       }
       else {
@@ -1557,7 +1557,7 @@ namespace CloudStorage2 {
         ValueList tags = new ValueList();
         ReadArrayTo(tags);
         u(tags, ",", text);
-        item.yM(text.R());
+        item.yM(text.AsString());
       }
       if (PathExistsWithSuffix(path, "/item_status")) {
         item.yg(CompareOrdinal("active", GetTimeoutSeconds()) != 0);
@@ -1582,9 +1582,9 @@ namespace CloudStorage2 {
     
     private void ParseUploadSession() {
       SetPath("/json/session_endpoints/status");
-      resumeUrl.K(GetTimeoutSeconds());
+      resumeUrl.SetTo(GetTimeoutSeconds());
       SetPath("/json/session_expires_at");
-      uploadExpDate.K(GetTimeoutSeconds());
+      uploadExpDate.SetTo(GetTimeoutSeconds());
       SetPath("/json/part_size");
       // The server-chosen part size replaces the fragment size, so later chunks match what the
       // session expects.
@@ -1596,9 +1596,9 @@ namespace CloudStorage2 {
     }
     
     private string AddIdPrefix(string id, bool isFile) {
-      ExtraData.K(isFile? "f:": "d:");
-      ExtraData.y(id);
-      return ExtraData.R();
+      ExtraData.SetTo(isFile? "f:": "d:");
+      ExtraData.AppendText(id);
+      return ExtraData.AsString();
     }
     
     private void CreateUploadSession(string url, string body) {
@@ -1610,41 +1610,41 @@ namespace CloudStorage2 {
     
     private void ListUploadedParts(TextBuffer parts) {
       TextBuffer url = new TextBuffer();
-      nd(resumeUrl.R(), "ResumeURL must be set before attempting to retrieve list of already uploaded fragments.");
-      url.K(resumeUrl.R());
-      url.y("/parts");
+      nd(resumeUrl.AsString(), "ResumeURL must be set before attempting to retrieve list of already uploaded fragments.");
+      url.SetTo(resumeUrl.AsString());
+      url.AppendText("/parts");
       SetContentType("");
-      parts.Q();
+      parts.Reset();
       TextBuffer page = new TextBuffer();
       do {
         skipQueryParams = true;
-        if (page.C() > 0) {
-          base.AbortMultipartUpload("offset", page.R());
+        if (page.CharCount() > 0) {
+          base.AbortMultipartUpload("offset", page.AsString());
         }
-        l(url.R(), 1, "");
+        l(url.AsString(), 1, "");
         ResultTree.P(true);
         if (!TryReadValue("/json/entries", page)) { 
           throw new CryptoException(600, "Failed to commit resumable upload.");
         }
         // The text between the outer brackets is kept, so pages can be joined with commas into a
         // single JSON array body.
-        page.X((page.lf('[') + 1), page.lN(']'));
-        page.D();
-        if (parts.C() > 0) {
-          parts.J(',');
+        page.KeepRange((page.IndexOfChar('[') + 1), page.lN(']'));
+        page.TrimWhiteSpace();
+        if (parts.CharCount() > 0) {
+          parts.AppendCharacter(',');
         }
-        parts.y(page.R());
+        parts.AppendText(page.AsString());
         // The loop ends when ReadNextOffset finds no further page, that is, when offset plus limit
         // reaches total_count.
         ReadNextOffset(page);
-      } while (page.C() > 0);
+      } while (page.CharCount() > 0);
     }
     
     private void UploadFile(BoxItem item, bool isUpdate) {
       // A resume needs the chunked flag and a nonzero offset, which GetUploadSessionStatus or a
       // previous chunk sets.
       bool resume = UseResumableUpload && StartByte > 0;
-      if (resume && resumeUrl.C() == 0) {
+      if (resume && resumeUrl.CharCount() == 0) {
         throw new CryptoException(609, "UploadSessionId must be set before attempting to resume an upload.");
       }
       yh();
@@ -1658,9 +1658,9 @@ namespace CloudStorage2 {
       }
       if ((size > 0 || UploadStream != null) && GetMaxRevisionResults()) {
         nd(tempFile);
-        E(tempFile.R(), true, content, UploadStream);
+        E(tempFile.AsString(), true, content, UploadStream);
         usedTempFile = true;
-        size = ListPermissions(tempFile.R());
+        size = ListPermissions(tempFile.AsString());
       }
       // Chunked uploads go through an upload session. A resume is always chunked, even when the
       // size here is zero.
@@ -1673,8 +1673,8 @@ namespace CloudStorage2 {
       TextBuffer savedContentType = new TextBuffer();
       TextBuffer savedHeaders = new TextBuffer();
       try {
-        savedContentType.K(GetContentType());
-        savedHeaders.K(GetOtherHeaders());
+        savedContentType.SetTo(GetContentType());
+        savedHeaders.SetTo(GetOtherHeaders());
         yJ();
         qst = true;
         TextBuffer attributes = new TextBuffer();
@@ -1694,9 +1694,9 @@ namespace CloudStorage2 {
             }
           }
           else {
-            AddStringIfPresent("content_modified_at", clientModifiedTime.R(), 2);
+            AddStringIfPresent("content_modified_at", clientModifiedTime.AsString(), 2);
             if (!isUpdate) {
-              AddStringIfPresent("content_created_at", clientCreatedTime.R(), 2);
+              AddStringIfPresent("content_created_at", clientCreatedTime.AsString(), 2);
               PrimaryTree.J("parent");
               PrimaryTree.cj();
               base.AddStringValue("id", StripIdPrefix(item.fa()));
@@ -1704,74 +1704,74 @@ namespace CloudStorage2 {
             }
           }
           PrimaryTree.cE();
-          attributes.K(PrimaryTree.E());
+          attributes.SetTo(PrimaryTree.E());
           // An empty object is dropped so that the multipart request leaves out the attributes
           // part entirely.
-          if (attributes.Z("{}")) {
-            attributes.Q();
+          if (attributes.EqualsIgnoreCase("{}")) {
+            attributes.Reset();
           }
         }
         TextBuffer url = new TextBuffer();
-        url.K("https://upload.box.com/api/2.0/files");
+        url.SetTo("https://upload.box.com/api/2.0/files");
         if (isUpdate && !resume) {
-          url.C("/%s", new object[] {StripIdPrefix(item.n())});
+          url.AppendFormatted("/%s", new object[] {StripIdPrefix(item.n())});
         }
         if (chunked) {
           if (!resume) {
-            url.y("/upload_sessions");
-            CreateUploadSession(url.R(), attributes.R());
+            url.AppendText("/upload_sessions");
+            CreateUploadSession(url.AsString(), attributes.AsString());
           }
           if (streamSize > -1) {
             Fq(false);
           }
-          y(size, content, tempFile.R());
+          y(size, content, tempFile.AsString());
           TextBuffer headers = new TextBuffer();
           TextBuffer buffer = new TextBuffer();
           base.R(streamSize);
           // The whole file's SHA-1 goes in the Digest header of the commit, apart from the
           // per-chunk digests.
-          ComputeSha1(null, tempFile.R(), closeStream, true, buffer);
-          headers.t("Digest: sha=%s\r\n", new object[] {buffer.R()});
+          ComputeSha1(null, tempFile.AsString(), closeStream, true, buffer);
+          headers.SetFormatted("Digest: sha=%s\r\n", new object[] {buffer.AsString()});
           if (isUpdate && ((CryptoBase)this).GetStringLength(item.R()) > 0) {
-            headers.C("If-Match: %s\r\n", new object[] {item.R()});
+            headers.AppendFormatted("If-Match: %s\r\n", new object[] {item.R()});
           }
-          SetOtherHeaders(headers.R());
+          SetOtherHeaders(headers.AsString());
           SetContentType("application/json");
           // The commit body lists every part the server reports, gathered across all pages, so
           // parts sent in earlier sessions are included.
           ListUploadedParts(buffer);
           base.IsUseCustomAWTEventQueue();
           PrimaryTree.cj();
-          if (clientModifiedTime.C() > 0) {
+          if (clientModifiedTime.CharCount() > 0) {
             PrimaryTree.J("attributes");
             PrimaryTree.cj();
-            base.AddStringValue("content_modified_at", clientModifiedTime.R());
+            base.AddStringValue("content_modified_at", clientModifiedTime.AsString());
             PrimaryTree.cE();
           }
           PrimaryTree.J("parts");
           PrimaryTree.co();
           // The buffer holds the array contents without brackets, so the array opened above wraps
           // them.
-          PrimaryTree.M(buffer.R());
+          PrimaryTree.M(buffer.AsString());
           PrimaryTree.cL();
           PrimaryTree.cE();
-          url.K(resumeUrl.R());
-          url.y("/commit");
+          url.SetTo(resumeUrl.AsString());
+          url.AppendText("/commit");
           skipQueryParams = true;
-          l(url.R(), 2, PrimaryTree.E());
+          l(url.AsString(), 2, PrimaryTree.E());
         }
         else {
-          url.y("/content");
-          UploadMultipart(url.R(), item.ff(), isUpdate? item.R(): "", attributes, tempFile.R());
+          url.AppendText("/content");
+          UploadMultipart(url.AsString(), item.ff(), isUpdate? item.R(): "", attributes, tempFile.AsString());
         }
       }
       finally {
         // The staged temp file is removed even when the upload fails.
         if (usedTempFile) {
-          SetParentsQuery(tempFile.R()); 
+          SetParentsQuery(tempFile.AsString()); 
         }
-        SetContentType(savedContentType.R());
-        SetOtherHeaders(savedHeaders.R());
+        SetContentType(savedContentType.AsString());
+        SetOtherHeaders(savedHeaders.AsString());
         qst = false;
         FinishRequest();
         Fq(closeStream);
@@ -1791,7 +1791,7 @@ namespace CloudStorage2 {
       Z("version", version);
       base.AbortMultipartUpload("fields", "size");
       try {
-        l(url.R(), 1, "");
+        l(url.AsString(), 1, "");
         if (base.PathExists("/json/size")) {
           size = base.GetNtlmV2Enabled();
         }
@@ -1805,11 +1805,11 @@ namespace CloudStorage2 {
       TextBuffer text = new TextBuffer();
       base.IsUseCustomAWTEventQueue();
       PrimaryTree.cj();
-      text.K(StripIdPrefix(item.fa()));
-      if (text.C() > 0) {
+      text.SetTo(StripIdPrefix(item.fa()));
+      if (text.CharCount() > 0) {
         PrimaryTree.J("parent");
         PrimaryTree.cj();
-        base.AddStringValue("id", text.R());
+        base.AddStringValue("id", text.AsString());
         PrimaryTree.cE();
       }
       if (moveOnly) {
@@ -1823,7 +1823,7 @@ namespace CloudStorage2 {
         AddArrayValues("tags", tags, 2);
         if (item.fq() == 1) {
           SyncStateText(item.fI(), text);
-          AddStringIfPresent("sync_state", text.R(), 2);
+          AddStringIfPresent("sync_state", text.AsString(), 2);
         }
       }
       PrimaryTree.cE();
@@ -1831,18 +1831,18 @@ namespace CloudStorage2 {
       TextBuffer headers = new TextBuffer();
       TextBuffer savedHeaders = new TextBuffer();
       BuildItemUrl("", item.n(), url);
-      savedHeaders.K(GetOtherHeaders());
+      savedHeaders.SetTo(GetOtherHeaders());
       if (((CryptoBase)this).GetStringLength(item.R()) > 0) {
-        headers.t("If-Match: %s\r\n", new object[] {item.R()});
+        headers.SetFormatted("If-Match: %s\r\n", new object[] {item.R()});
       }
       try {
         skipQueryParams = true;
-        SetOtherHeaders(headers.R());
-        base.AbortMultipartUpload("fields", resourceFields.R());
-        l(url.R(), 5, PrimaryTree.E());
+        SetOtherHeaders(headers.AsString());
+        base.AbortMultipartUpload("fields", resourceFields.AsString());
+        l(url.AsString(), 5, PrimaryTree.E());
       }
       finally {
-        SetOtherHeaders(savedHeaders.R());
+        SetOtherHeaders(savedHeaders.AsString());
         FinishRequest();
       }
     }
@@ -1858,15 +1858,15 @@ namespace CloudStorage2 {
         LinkAccessText(createLinkAccess, access);
         PrimaryTree.J("shared_link");
         PrimaryTree.cj();
-        base.AddStringValue("access", access.R());
-        AddStringIfPresent("unshared_at", linkExpiration.R(), 2);
+        base.AddStringValue("access", access.AsString());
+        AddStringIfPresent("unshared_at", linkExpiration.AsString(), 2);
         // The literal "null" clears an existing password. An empty value leaves the password
         // unchanged.
-        if (linkPassword.Z("null")) {
+        if (linkPassword.EqualsIgnoreCase("null")) {
           Head("password");
         }
-        else if (linkPassword.C() > 0) {
-          base.AddStringValue("password", linkPassword.R());
+        else if (linkPassword.CharCount() > 0) {
+          base.AddStringValue("password", linkPassword.AsString());
         }
         // Links limited to collaborators take no download permission, so that block is left out.
         if (createLinkAccess != 2) {
@@ -1882,7 +1882,7 @@ namespace CloudStorage2 {
       BuildItemUrl("", resourceId, url);
       base.AbortMultipartUpload("fields", "shared_link");
       skipQueryParams = true;
-      l(url.R(), 5, PrimaryTree.E());
+      l(url.AsString(), 5, PrimaryTree.E());
     }
     
     private void UploadMultipart(string url, string fileName, string etag, TextBuffer attributes, string sourceFile) {
@@ -1890,18 +1890,18 @@ namespace CloudStorage2 {
       if (hashSimpleUploads) {
         TextBuffer hash = new TextBuffer();
         ComputeSha1(null, sourceFile, false, false, hash);
-        headers.t("Content-MD5: %s\r\n", new object[] {hash.R()});
+        headers.SetFormatted("Content-MD5: %s\r\n", new object[] {hash.AsString()});
       }
       if (((CryptoBase)this).GetStringLength(etag) > 0) {
-        headers.C("If-Match: %s\r\n", new object[] {etag});
+        headers.AppendFormatted("If-Match: %s\r\n", new object[] {etag});
       }
       // Parts from earlier uploads are cleared so they are not sent again.
       multipart.ClearAll();
-      if (attributes.C() > 0) {
+      if (attributes.CharCount() > 0) {
         MimePart attributesPart = new MimePart();
         attributesPart.SetEncodingIndex(4);
         attributesPart.SetHeadersFromText("Content-Disposition: form-data; name=\"attributes\"\r\nContent-Type: application/json\r\n");
-        attributesPart.SetBody(ByteArrayHelper.dV(attributes.R()));
+        attributesPart.SetBody(ByteArrayHelper.dV(attributes.AsString()));
         multipart.GetParts().Add(attributesPart);
       }
       MimePart filePart = new MimePart();
@@ -1918,30 +1918,30 @@ namespace CloudStorage2 {
         filePart.body = content.D();
       }
       TextBuffer partHeaders = new TextBuffer();
-      partHeaders.t("Content-Disposition: form-data; name=\"file\"; filename=\"%s\"\r\nContent-Type: application/octet-stream\r\n", new object[] {fileName});
+      partHeaders.SetFormatted("Content-Disposition: form-data; name=\"file\"; filename=\"%s\"\r\nContent-Type: application/octet-stream\r\n", new object[] {fileName});
       filePart.SetEncodingIndex(4);
-      filePart.SetHeadersFromText(partHeaders.R());
+      filePart.SetHeadersFromText(partHeaders.AsString());
       multipart.GetParts().Add(filePart);
       bool useTempFile = false;
       try {
         // With a temp path set, the multipart body is written to disk rather than built in memory,
         // and that file is removed afterward.
-        if (uploadTempFile.C() > 0) {
+        if (uploadTempFile.CharCount() > 0) {
           useTempFile = true;
-          multipart.SetTempFilePath(uploadTempFile.R());
+          multipart.SetTempFilePath(uploadTempFile.AsString());
           multipart.GetTimeoutSeconds();
-          ((TransferSession)this).GetStringLength(uploadTempFile.R());
+          ((TransferSession)this).GetStringLength(uploadTempFile.AsString());
         }
         else {
           multipart.GetCharsetName();
         }
         TextBuffer contentType = new TextBuffer();
-        contentType.t("multipart/form-data; boundary=\"%s\"", new object[] {multipart.IsWindowsPlatform()});
-        SetContentType(contentType.R());
-        SetOtherHeaders(headers.R());
+        contentType.SetFormatted("multipart/form-data; boundary=\"%s\"", new object[] {multipart.IsWindowsPlatform()});
+        SetContentType(contentType.AsString());
+        SetOtherHeaders(headers.AsString());
         skipQueryParams = true;
         if (useTempFile) {
-          nX(ListPermissions(uploadTempFile.R()));
+          nX(ListPermissions(uploadTempFile.AsString()));
           l(url, 2, "");
         }
         else {
@@ -1952,7 +1952,7 @@ namespace CloudStorage2 {
       }
       finally {
         if (useTempFile) {
-          SetParentsQuery(uploadTempFile.R()); 
+          SetParentsQuery(uploadTempFile.AsString()); 
         }
       }
     }
@@ -1964,17 +1964,17 @@ namespace CloudStorage2 {
       ComputeSha1(chunk, "", false, true, hash);
       // Content-Range is inclusive at both ends, so a 1000-byte chunk at offset 0 is sent as
       // "bytes 0-999/total".
-      headers.t("Content-Range: bytes %lld-%lld/%lld\r\nDigest: sha=%s\r\n", new object[] {StartByte, (StartByte + chunk.f()) - 1, totalSize, hash.R()});
-      SetOtherHeaders(headers.R());
+      headers.SetFormatted("Content-Range: bytes %lld-%lld/%lld\r\nDigest: sha=%s\r\n", new object[] {StartByte, (StartByte + chunk.f()) - 1, totalSize, hash.AsString()});
+      SetOtherHeaders(headers.AsString());
       SetContentType("application/octet-stream");
-      OnData(resumeUrl.R(), 5, chunk.D(), chunk.f(), true);
+      OnData(resumeUrl.AsString(), 5, chunk.D(), chunk.f(), true);
       // The offset advances only after OnData returns, so a failed chunk leaves the offset where
       // it was and the same range is sent again.
       StartByte += chunk.f();
     }
     
     private void BuildUrl(string url, TextBuffer result) {
-      result.K(url);
+      result.SetTo(url);
       result.v();
       // Caller-supplied query params are skipped for session, commit and other endpoints that must
       // not carry them.
@@ -1986,38 +1986,38 @@ namespace CloudStorage2 {
       }
       // Any query string already in the URL is split into pairs and merged into the parameter
       // list, so it is rebuilt once and encoded.
-      int queryStart = result.lf('?');
+      int queryStart = result.IndexOfChar('?');
       if (queryStart > -1) {
         ValueList pairs = new ValueList();
-        K(result.lO(queryStart + 1), "&", pairs);
-        result.X(0, queryStart);
+        K(result.TextFrom(queryStart + 1), "&", pairs);
+        result.KeepRange(0, queryStart);
         TextBuffer name = new TextBuffer();
         TextBuffer value = new TextBuffer();
         for (int i = 0; i < pairs.GetCount(); i++) {
-          name.K(pairs.GetText(i));
-          int separator = name.lf('=');
-          if (separator >= 0 && separator < name.C() - 1) {
+          name.SetTo(pairs.GetText(i));
+          int separator = name.IndexOfChar('=');
+          if (separator >= 0 && separator < name.CharCount() - 1) {
             // A pair with no name ("=x") is dropped. A pair with a trailing "=" or no "=" is sent
             // with an empty value.
             if (separator == 0) {
               continue;
             }
-            value.K(name.lO(separator + 1));
-            name.X(0, separator);
+            value.SetTo(name.TextFrom(separator + 1));
+            name.KeepRange(0, separator);
           }
           else {
-            value.Q();
-            if (separator > 0) name.X(0, separator);
+            value.Reset();
+            if (separator > 0) name.KeepRange(0, separator);
           }
-          base.AbortMultipartUpload(name.R(), value.R());
+          base.AbortMultipartUpload(name.AsString(), value.AsString());
         }
       }
       for (int i = 0; i < qss.Count; i++) {
         CompareKey param = (CompareKey)qss[i];
-        result.J((i > 0)? '&': '?');
-        result.lw(param.GetPrimary());
-        result.J('=');
-        result.lw(param.GetSecondary());
+        result.AppendCharacter((i > 0)? '&': '?');
+        result.AppendUrlEncoded(param.GetPrimary());
+        result.AppendCharacter('=');
+        result.AppendUrlEncoded(param.GetSecondary());
       }
     }
     
@@ -2027,7 +2027,7 @@ namespace CloudStorage2 {
       }
       // When OAuth is configured and no explicit token is set, the OAuth token is refreshed if
       // needed and used for each request.
-      if (oauth.GetCharsetName() && authorization.C() == 0) {
+      if (oauth.GetCharsetName() && authorization.CharCount() == 0) {
         if (oauth.IsMonoRuntime()) {
           oauth.AuthorizeRequest(false);
         }
@@ -2039,17 +2039,17 @@ namespace CloudStorage2 {
         // The content type is cleared for requests without a body and put back afterward. An empty
         // saved value means nothing is restored.
         if (clearContentType) {
-          savedContentType.K(GetContentType());
+          savedContentType.SetTo(GetContentType());
           SetContentType("");
         }
         BuildUrl(url, fullUrl);
-        SetUrl(fullUrl.R());
+        SetUrl(fullUrl.AsString());
         SetPostDataRange(data, 0, length);
         t(method, sendBody);
       }
       finally {
-        if (savedContentType.C() > 0) {
-          SetContentType(savedContentType.R());          
+        if (savedContentType.CharCount() > 0) {
+          SetContentType(savedContentType.AsString());          
         }
         // During an upload the reset is skipped, so state stays in place across the many chunk
         // requests.
@@ -2075,26 +2075,26 @@ namespace CloudStorage2 {
       TextBuffer message = new TextBuffer();
       base.UpdateDeadline();
       try {
-        ResultTree.y(response.R());
+        ResultTree.y(response.AsString());
         ResultTree.cn();
         ResultTree.H("/json/code");
-        message.t("Server Error [%s]", new object[] {GetTimeoutSeconds()});
+        message.SetFormatted("Server Error [%s]", new object[] {GetTimeoutSeconds()});
         if (base.PathExists("/json/message")) {
-          message.C(": %s", new object[] {GetTimeoutSeconds()});
+          message.AppendFormatted(": %s", new object[] {GetTimeoutSeconds()});
         }
       }
       catch(Exception) {
-        message.K("Unable to parse the response error from the received data.");
+        message.SetTo("Unable to parse the response error from the received data.");
       }
       // Authorization failures map to 603, trashed items to 702, and everything else to 600.
       // LoadItem depends on 702.
-      if (message.lA("unauthorized") || message.lA("invalid_grant") || message.lA("access_denied_insufficient_permissions")) {
-        throw new CryptoException(603, message.R());
+      if (message.ContainsIgnoreCase("unauthorized") || message.ContainsIgnoreCase("invalid_grant") || message.ContainsIgnoreCase("access_denied_insufficient_permissions")) {
+        throw new CryptoException(603, message.AsString());
       }
-      if (message.lA("[trashed]")) {
-        throw new CryptoException(702, message.R());
+      if (message.ContainsIgnoreCase("[trashed]")) {
+        throw new CryptoException(702, message.AsString());
       }
-      throw new CryptoException(600, message.R());
+      throw new CryptoException(600, message.AsString());
     }
     
     public override void FireFragmentComplete(int fragmentNumber, int fragmentCount, bool[] cancel) {

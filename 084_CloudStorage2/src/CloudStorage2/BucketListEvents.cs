@@ -42,9 +42,9 @@ namespace CloudStorage2 {
 			if (Listener != null) {
 				if (!provider.w) {
 					TextBuffer filter = new TextBuffer();
-					filter.K(provider.Fh());
+					filter.SetTo(provider.Fh());
 
-					if (filter.Z(fileName)) {
+					if (filter.EqualsIgnoreCase(fileName)) {
 						return;
 					}
 
@@ -59,9 +59,9 @@ namespace CloudStorage2 {
 					}
 					// Strips the matching prefix of length C to make the name relative; other
 					// names pass through whole.
-					if (filter.C() > 0) {
-						if (fileName.StartsWith(filter.R(), StringComparison.Ordinal)) {
-							fileName = ByteArrayHelper.dx(fileName, filter.C());
+					if (filter.CharCount() > 0) {
+						if (fileName.StartsWith(filter.AsString(), StringComparison.Ordinal)) {
+							fileName = ByteArrayHelper.dx(fileName, filter.CharCount());
 						}
 					}
 					// The uploaded number is turned into the date string by provider.b.

@@ -16,7 +16,7 @@ namespace CloudStorage2 {
 	/// header and trailer bytes.
 	/// </summary>
 	internal class BufferedCompressionStream : ContentStream {
-		protected internal yQB Encoder = null;
+		protected internal DeflateWriter Encoder = null;
 		protected internal IAsyncStream InnerStream = null;
 		protected internal bool headerWritten = false;
 		internal bool isClosed = true;
@@ -30,8 +30,8 @@ namespace CloudStorage2 {
 		}
 
 		public BufferedCompressionStream(ContentStream stream) {
-			this.InnerStream = new yaE(stream, null);
-			Encoder = new yQB(this.InnerStream);
+			this.InnerStream = new StreamSinkOutput(stream, null);
+			Encoder = new DeflateWriter(this.InnerStream);
 			headerWritten = false;
 			isClosed = false;
 		}
@@ -43,7 +43,7 @@ namespace CloudStorage2 {
 		}
 
 		internal void WriteIntValue(int value) {
-			Encoder.H(value);
+			Encoder.SetLevel(value);
 		}
 		
 		protected internal virtual void WriteHeader() {
@@ -77,7 +77,7 @@ namespace CloudStorage2 {
 				WriteHeader();
 				headerWritten = true;
 			}
-			Encoder.n(buffer, offset, count);
+			Encoder.Write(buffer, offset, count);
 		}
 
 		public override async Task WriteAsync(byte[] buffer, int offset, int count, CancellationToken cancellationToken) {
@@ -89,7 +89,7 @@ namespace CloudStorage2 {
 				WriteHeader();
 				headerWritten = true;
 			}
-			await Encoder.y(buffer, offset, count);
+			await Encoder.WriteAsync(buffer, offset, count);
 		}
 
 		/// <summary>
@@ -105,7 +105,7 @@ namespace CloudStorage2 {
 			}
 			// The encoder must be finished before the trailer is written, or the trailer would
 			// land ahead of the last compressed data.
-			Encoder.J();
+			Encoder.Finish();
 			WriteTrailer();
 			this.InnerStream.wh();
 			this.InnerStream.wI();
@@ -115,19 +115,19 @@ namespace CloudStorage2 {
 		public override void Flush() {
 			if (isClosed)
 				throw new IOException("Output stream was already closed.");
-			Encoder.P();
+			Encoder.FlushBlock();
 			this.InnerStream.wh();
 		}
 
 		public override async Task FlushAsync(CancellationToken cancellationToken) {
 			if (isClosed)
 				throw new IOException("Output stream was already closed.");
-			await Encoder.b();
+			await Encoder.FlushBlockAsync();
 			await this.InnerStream.wk();
 		}
 
 		protected internal void WriteInt(int value) {
-			Encoder.t(value);
+			Encoder.WriteRawInt32(value);
 		}
 	}
 }

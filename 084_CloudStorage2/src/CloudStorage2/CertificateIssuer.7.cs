@@ -130,16 +130,16 @@ namespace CloudStorage2 {
 			// with the END marker treated the same way.
 			var match = StringUtil.W(s, 0, p).Replace('-', ' ').Replace('\t', ' ').Replace("BEGIN", "").Trim();
 			if (p < s.Length && s[p] == '-') p++; // allow one extra dash
-			d.wx(StringUtil.W(s, 0, p)).wx("\r\n");
+			d.Add(StringUtil.W(s, 0, p)).Add("\r\n");
 			var q = s.IndexOf("----", p, StringComparison.Ordinal);
 			if (q < 0) return "";
-			d.wx(StringUtil.W(s, p, q)).wx("\r\n");
+			d.Add(StringUtil.W(s, p, q)).Add("\r\n");
 			var r = StringUtil.ok(s, q);
 			if (!r.EndsWith("----", StringComparison.Ordinal)) return "";
 			if (!match.Equals(r.Replace('-', ' ').Replace('\t', ' ').Replace("END", "").Trim())) return "";
-			d.wx(r);
+			d.Add(r);
 
-			return d.H();
+			return d.AsString();
 		}
 
 		/// <summary>

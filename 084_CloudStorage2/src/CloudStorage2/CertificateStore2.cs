@@ -186,7 +186,7 @@ internal sealed class CertificateStore2 {
         subject = "";
         storeData = CryptoBase.EmptyBytes;
         filePath = "";
-        friendlyName.Q();
+        friendlyName.Reset();
         selectedIndex = -1;
     }
     public void LoadFromString(string text) {
@@ -275,7 +275,7 @@ internal sealed class CertificateStore2 {
         return result;
     }
     public string GetFriendlyName() {
-        return friendlyName.R();
+        return friendlyName.AsString();
     }
     /// <summary>
     /// Loads the first shrouded key of a PKCS#12 entry when no key was matched to a certificate

@@ -22,8 +22,8 @@ namespace CloudStorage2
 			index = -1;
             length = 0;
 
-            checksum.Q();
-            token.Q();
+            checksum.Reset();
+            token.Reset();
 		}
         public long GetOffset()
         {
@@ -37,12 +37,12 @@ namespace CloudStorage2
 
 		public String GetChecksum()
 		{
-			return checksum.R();
+			return checksum.AsString();
 		}
 
 		public void SetChecksum(String text)
 		{
-			checksum.K(text);
+			checksum.SetTo(text);
 		}
 
 		public int GetIndex()
@@ -57,12 +57,12 @@ namespace CloudStorage2
 
         public String GetToken()
         {
-            return token.R();
+            return token.AsString();
         }
 
         public void SetToken(String text)
         {
-            token.K(text);
+            token.SetTo(text);
         }
         public long GetLength()
         {

@@ -49,10 +49,10 @@ namespace CloudStorage2 {
 			TextBuffer path = new TextBuffer();
 			((XmlNodeProvider)this).SetPath("/json/value");
 			for (int count = ((XmlNodeProvider)this).GetCodePageMode(), index = 1; index <= count; index++) {
-				path.t("/json/value/[%d]", new object[] { index });
-				string id = PathExistsWithSuffix(path.R(), "/id") ? GetTimeoutSeconds() : "";
-				string name = PathExistsWithSuffix(path.R(), "/name") ? GetTimeoutSeconds() : "";
-				string webUrl = PathExistsWithSuffix(path.R(), "/webUrl") ? GetTimeoutSeconds() : "";
+				path.SetFormatted("/json/value/[%d]", new object[] { index });
+				string id = PathExistsWithSuffix(path.AsString(), "/id") ? GetTimeoutSeconds() : "";
+				string name = PathExistsWithSuffix(path.AsString(), "/name") ? GetTimeoutSeconds() : "";
+				string webUrl = PathExistsWithSuffix(path.AsString(), "/webUrl") ? GetTimeoutSeconds() : "";
 				sites.Add(new CompareKey(id, name));
 				if (libraryEvents != null) libraryEvents.FireSiteList(id, name, webUrl);
 			}

@@ -94,24 +94,24 @@ namespace CloudStorage2 {
             pageNavigator = null;
             sevenProvider = null;
             this.options.ClearAll();
-            this.authorization.Q();
-            this.dateFormat.K("yyyy-MM-dd'T'HH:mm:ss");
+            this.authorization.Reset();
+            this.dateFormat.SetTo("yyyy-MM-dd'T'HH:mm:ss");
             this.directoryItems.Clear();
-            this.password.Q();
-            this.encryptionIV.Q();
-            this.encryptionKey.Q();
+            this.password.Reset();
+            this.encryptionIV.Reset();
+            this.encryptionKey.Reset();
             this.localFile.Reset();
-            this.localHost.Q();
-            this.remoteFile.Q();
-            this.remotePath.Q();
+            this.localHost.Reset();
+            this.remoteFile.Reset();
+            this.remotePath.Reset();
         }
 
         public string IsWindowsPlatform() {
-            return this.authorization.R();
+            return this.authorization.AsString();
         }
 
         public void GetStringLength(string value) {
-            this.authorization.K(value);
+            this.authorization.SetTo(value);
         }
 
         public int IsMacOSX() {
@@ -123,27 +123,27 @@ namespace CloudStorage2 {
         }
 
         public string HasStatus() {
-            return this.encryptionIV.R();
+            return this.encryptionIV.AsString();
         }
 
         public void SetEncryptionIV(string value) {
-            this.encryptionIV.K(value);
+            this.encryptionIV.SetTo(value);
         }
 
         public string GetLabel() {
-            return this.encryptionKey.R();
+            return this.encryptionKey.AsString();
         }
 
         public void SetEncryptionKey(string value) {
-            this.encryptionKey.K(value);
+            this.encryptionKey.SetTo(value);
         }
 
         public string GetSyncRoot() {
-            return this.password.R();
+            return this.password.AsString();
         }
 
         public void SetPassword(string value) {
-            this.password.K(value);
+            this.password.SetTo(value);
         }
 
         public bool GetCodePageMode() {
@@ -167,11 +167,11 @@ namespace CloudStorage2 {
         }
 
         public string GetError() {
-            return this.localHost.R();
+            return this.localHost.AsString();
         }
 
         public void SetRemoteFileName(string value) {
-            this.localHost.K(value);
+            this.localHost.SetTo(value);
         }
 
         public bool ThrowPendingErrors() {
@@ -183,18 +183,18 @@ namespace CloudStorage2 {
         }
 
         public string UpdateIdleMark() {
-            return this.remoteFile.R();
+            return this.remoteFile.AsString();
         }
 
         public void SetRemoteFilePath(string value) {
             // Backslashes become slashes, so Windows-style names resolve the same way as remote
             // paths.
-            this.remoteFile.K(value);
-            this.remoteFile.u("\\", "/");
+            this.remoteFile.SetTo(value);
+            this.remoteFile.ReplaceAll("\\", "/");
         }
 
         public string GetTimeoutSeconds() {
-            return this.remotePath.R();
+            return this.remotePath.AsString();
         }
 
         /// <summary>
@@ -205,14 +205,14 @@ namespace CloudStorage2 {
         public void ChangeDirectory(string path) {
             TextBuffer newPath = new TextBuffer();
             this.CheckNotBusy();
-            newPath.K(path);
-            newPath.u("\\", "/");
-            if ((newPath.C() > 0) && !newPath.Z("/")) {
+            newPath.SetTo(path);
+            newPath.ReplaceAll("\\", "/");
+            if ((newPath.CharCount() > 0) && !newPath.EqualsIgnoreCase("/")) {
                 ValueList parts = new ValueList();
                 // An absolute path replaces all segments. Its parts are copied as they are, so "."
                 // and ".." in an absolute path are not resolved here.
-                bool isAbsolute = newPath.lp("/");
-                this.SplitPath(newPath.R(), "/", parts);
+                bool isAbsolute = newPath.StartsWithIgnoreCase("/");
+                this.SplitPath(newPath.AsString(), "/", parts);
                 if (isAbsolute) {
                     this.pathSegments.Clear();
                     for (int i = 0; i < parts.GetCount(); i++) {
@@ -240,13 +240,13 @@ namespace CloudStorage2 {
                 }
                 // remotePath is always rebuilt from pathSegments, so the two stay in step.
                 // Segments ["a","c"] give "/a/c", and no segments give "".
-                this.remotePath.Q();
+                this.remotePath.Reset();
                 for (int k = 0; k < this.pathSegments.GetCount(); k++) {
-                    this.remotePath.y("/");
-                    this.remotePath.y(this.pathSegments.GetText(k));
+                    this.remotePath.AppendText("/");
+                    this.remotePath.AppendText(this.pathSegments.GetText(k));
                 }
             } else {
-                this.remotePath.K("");
+                this.remotePath.SetTo("");
                 this.pathSegments.Clear();
             }
         }
@@ -344,9 +344,9 @@ namespace CloudStorage2 {
                 }
             } else
             if (entry.HasName("DateFormat")) {
-                if (entry.IsQuery()) return this.dateFormat.R();
+                if (entry.IsQuery()) return this.dateFormat.AsString();
                 else {
-                    this.dateFormat.K(entry.Value());
+                    this.dateFormat.SetTo(entry.Value());
                     return "";
                 }
             } else
@@ -665,9 +665,9 @@ namespace CloudStorage2 {
                     // lines above passes the user name. Which one runs depends on the argument
                     // type.
                     this.amazonS3Provider.n(this.transferMode);
-                    ((IEngineOptions)this.amazonS3Provider).SetThreadUICulture(this.password.R());
-                    ((IEngineOptions)this.amazonS3Provider).SetThreadCulture(this.encryptionIV.R());
-                    ((IEngineOptions)this.amazonS3Provider).GetStringLength(this.encryptionKey.R());
+                    ((IEngineOptions)this.amazonS3Provider).SetThreadUICulture(this.password.AsString());
+                    ((IEngineOptions)this.amazonS3Provider).SetThreadCulture(this.encryptionIV.AsString());
+                    ((IEngineOptions)this.amazonS3Provider).GetStringLength(this.encryptionKey.AsString());
                     this.amazonS3Provider.X(this.overwrite);
                     this.ApplyLocalHost(this.amazonS3Provider);
                     this.amazonS3Provider.M(this.localFile);
@@ -689,9 +689,9 @@ namespace CloudStorage2 {
                     ((BlobStorageClient)this.azureBlobProvider).GetStringLength(this.options.GetUserName());
                     this.azureBlobProvider.Q(this.options.GetPassword());
                     this.azureBlobProvider.n(this.transferMode);
-                    ((IEngineOptions)this.azureBlobProvider).SetThreadUICulture(this.password.R());
-                    ((IEngineOptions)this.azureBlobProvider).SetThreadCulture(this.encryptionIV.R());
-                    ((IEngineOptions)this.azureBlobProvider).GetStringLength(this.encryptionKey.R());
+                    ((IEngineOptions)this.azureBlobProvider).SetThreadUICulture(this.password.AsString());
+                    ((IEngineOptions)this.azureBlobProvider).SetThreadCulture(this.encryptionIV.AsString());
+                    ((IEngineOptions)this.azureBlobProvider).GetStringLength(this.encryptionKey.AsString());
                     this.azureBlobProvider.X(this.overwrite);
                     this.ApplyLocalHost(this.azureBlobProvider);
                     this.azureBlobProvider.M(this.localFile);
@@ -714,9 +714,9 @@ namespace CloudStorage2 {
                     this.ftpProvider.o(this.options.GetUserName());
                     this.ftpProvider.b(this.options.GetPassword());
                     ((IEngineOptions)this.ftpProvider).n(this.transferMode);
-                    ((IEngineOptions)this.ftpProvider).SetThreadUICulture(this.password.R());
-                    ((IEngineOptions)this.ftpProvider).SetThreadCulture(this.encryptionIV.R());
-                    ((IEngineOptions)this.ftpProvider).GetStringLength(this.encryptionKey.R());
+                    ((IEngineOptions)this.ftpProvider).SetThreadUICulture(this.password.AsString());
+                    ((IEngineOptions)this.ftpProvider).SetThreadCulture(this.encryptionIV.AsString());
+                    ((IEngineOptions)this.ftpProvider).GetStringLength(this.encryptionKey.AsString());
                     this.ftpProvider.X(this.overwrite);
                     this.ApplyLocalHost(this.ftpProvider);
                     this.ftpProvider.M(this.localFile);
@@ -738,9 +738,9 @@ namespace CloudStorage2 {
                     ((BackblazeOptions)this.backblazeB2Provider).Q(this.options.GetHost());
                     ((BackblazeOptions)this.backblazeB2Provider).v(this.options.GetAuthSource());
                     this.backblazeB2Provider.n(this.transferMode);
-                    this.backblazeB2Provider.i(this.password.R());
-                    this.backblazeB2Provider.y(this.encryptionIV.R());
-                    this.backblazeB2Provider.H(this.encryptionKey.R());
+                    this.backblazeB2Provider.i(this.password.AsString());
+                    this.backblazeB2Provider.y(this.encryptionIV.AsString());
+                    this.backblazeB2Provider.H(this.encryptionKey.AsString());
                     this.backblazeB2Provider.X(this.overwrite);
                     this.backblazeB2Provider.M(this.localFile);
                     this.ApplyLocalHost(this.backblazeB2Provider);
@@ -759,11 +759,11 @@ namespace CloudStorage2 {
                     this.sftpProvider.SetLocalCertificate(this.localCertificate);
                     this.sftpProvider.SetSslProviderKind(this.transferBufferSize);
                     this.serverCertificate = this.sftpProvider.GetRemoteCertificate();
-                    this.sftpProvider.SetAuthorizationToken(this.authorization.R());
+                    this.sftpProvider.SetAuthorizationToken(this.authorization.AsString());
                     this.sftpProvider.n(this.transferMode);
-                    this.sftpProvider.i(this.password.R());
-                    ((IEngineOptions)this.sftpProvider).SetThreadCulture(this.encryptionIV.R());
-                    ((IEngineOptions)this.sftpProvider).GetStringLength(this.encryptionKey.R());
+                    this.sftpProvider.i(this.password.AsString());
+                    ((IEngineOptions)this.sftpProvider).SetThreadCulture(this.encryptionIV.AsString());
+                    ((IEngineOptions)this.sftpProvider).GetStringLength(this.encryptionKey.AsString());
                     this.sftpProvider.X(this.overwrite);
                     this.sftpProvider.M(this.localFile);
                     this.ApplyLocalHost(this.sftpProvider);
@@ -785,9 +785,9 @@ namespace CloudStorage2 {
                     this.digitalOceanProvider.n(this.options.GetUserName());
                     this.digitalOceanProvider.nH(this.options.GetCertificatePath());
                     this.digitalOceanProvider.n(this.transferMode);
-                    ((IEngineOptions)this.digitalOceanProvider).SetThreadUICulture(this.password.R());
-                    ((IEngineOptions)this.digitalOceanProvider).SetThreadCulture(this.encryptionIV.R());
-                    ((IEngineOptions)this.digitalOceanProvider).GetStringLength(this.encryptionKey.R());
+                    ((IEngineOptions)this.digitalOceanProvider).SetThreadUICulture(this.password.AsString());
+                    ((IEngineOptions)this.digitalOceanProvider).SetThreadCulture(this.encryptionIV.AsString());
+                    ((IEngineOptions)this.digitalOceanProvider).GetStringLength(this.encryptionKey.AsString());
                     this.digitalOceanProvider.X(this.overwrite);
                     this.ApplyLocalHost(this.digitalOceanProvider);
                     this.digitalOceanProvider.M(this.localFile);
@@ -806,11 +806,11 @@ namespace CloudStorage2 {
                     this.webDavProvider.SetLocalCertificate(this.localCertificate);
                     this.webDavProvider.SetSslProviderKind(this.transferBufferSize);
                     this.serverCertificate = this.webDavProvider.GetRemoteCertificate();
-                    this.webDavProvider.SetAuthorizationToken(this.authorization.R());
+                    this.webDavProvider.SetAuthorizationToken(this.authorization.AsString());
                     ((IEngineOptions)this.webDavProvider).n(this.transferMode);
-                    ((IEngineOptions)this.webDavProvider).SetThreadUICulture(this.password.R());
-                    ((IEngineOptions)this.webDavProvider).SetThreadCulture(this.encryptionIV.R());
-                    this.webDavProvider.H(this.encryptionKey.R());
+                    ((IEngineOptions)this.webDavProvider).SetThreadUICulture(this.password.AsString());
+                    ((IEngineOptions)this.webDavProvider).SetThreadCulture(this.encryptionIV.AsString());
+                    this.webDavProvider.H(this.encryptionKey.AsString());
                     this.webDavProvider.M(this.localFile);
                     this.ApplyLocalHost(this.webDavProvider);
                     this.webDavProvider.X(this.overwrite);
@@ -829,11 +829,11 @@ namespace CloudStorage2 {
                     this.googleDriveProvider.SetLocalCertificate(this.localCertificate);
                     this.googleDriveProvider.SetSslProviderKind(this.transferBufferSize);
                     this.serverCertificate = this.googleDriveProvider.GetRemoteCertificate();
-                    this.googleDriveProvider.SetAuthorizationToken(this.authorization.R());
+                    this.googleDriveProvider.SetAuthorizationToken(this.authorization.AsString());
                     this.googleDriveProvider.n(this.transferMode);
-                    this.googleDriveProvider.i(this.password.R());
-                    ((IEngineOptions)this.googleDriveProvider).SetThreadCulture(this.encryptionIV.R());
-                    this.googleDriveProvider.H(this.encryptionKey.R());
+                    this.googleDriveProvider.i(this.password.AsString());
+                    ((IEngineOptions)this.googleDriveProvider).SetThreadCulture(this.encryptionIV.AsString());
+                    this.googleDriveProvider.H(this.encryptionKey.AsString());
                     this.googleDriveProvider.M(this.localFile);
                     this.ApplyLocalHost(this.googleDriveProvider);
                     ((IEngineOptions)this.googleDriveProvider).SetSynchronizeEvents(this.overwrite);
@@ -853,12 +853,12 @@ namespace CloudStorage2 {
                     this.nineProvider.SetSslProviderKind(this.transferBufferSize);
                     this.serverCertificate = this.nineProvider.GetRemoteCertificate();
                     ((GenericProviderBase<ProviderContainer, ProviderItem, ProviderResult>)this.nineProvider).n(this.options.GetUserName());
-                    this.nineProvider.SetAuthorizationToken(this.authorization.R());
+                    this.nineProvider.SetAuthorizationToken(this.authorization.AsString());
                     this.nineProvider.nH(this.options.GetCertificatePath());
                     this.nineProvider.n(this.transferMode);
-                    ((IEngineOptions)this.nineProvider).SetThreadUICulture(this.password.R());
-                    ((IEngineOptions)this.nineProvider).SetThreadCulture(this.encryptionIV.R());
-                    ((IEngineOptions)this.nineProvider).GetStringLength(this.encryptionKey.R());
+                    ((IEngineOptions)this.nineProvider).SetThreadUICulture(this.password.AsString());
+                    ((IEngineOptions)this.nineProvider).SetThreadCulture(this.encryptionIV.AsString());
+                    ((IEngineOptions)this.nineProvider).GetStringLength(this.encryptionKey.AsString());
                     this.nineProvider.X(this.overwrite);
                     this.ApplyLocalHost(this.nineProvider);
                     this.nineProvider.M(this.localFile);
@@ -879,11 +879,11 @@ namespace CloudStorage2 {
                     this.tenProvider.SetSslProviderKind(this.transferBufferSize);
                     this.serverCertificate = this.tenProvider.GetRemoteCertificate();
                     this.tenProvider.b(this.options.GetAuthMechanism());
-                    this.tenProvider.o(this.authorization.R());
+                    this.tenProvider.o(this.authorization.AsString());
                     this.tenProvider.n(this.transferMode);
-                    ((IEngineOptions)this.tenProvider).SetThreadUICulture(this.password.R());
-                    ((IEngineOptions)this.tenProvider).SetThreadCulture(this.encryptionIV.R());
-                    ((IEngineOptions)this.tenProvider).GetStringLength(this.encryptionKey.R());
+                    ((IEngineOptions)this.tenProvider).SetThreadUICulture(this.password.AsString());
+                    ((IEngineOptions)this.tenProvider).SetThreadCulture(this.encryptionIV.AsString());
+                    ((IEngineOptions)this.tenProvider).GetStringLength(this.encryptionKey.AsString());
                     this.tenProvider.X(this.overwrite);
                     this.ApplyLocalHost(this.tenProvider);
                     this.tenProvider.M(this.localFile);
@@ -908,9 +908,9 @@ namespace CloudStorage2 {
                     this.thirteenProvider.n(this.options.GetUserName());
                     this.thirteenProvider.nH(this.options.GetCertificatePath());
                     this.thirteenProvider.n(this.transferMode);
-                    ((IEngineOptions)this.thirteenProvider).SetThreadUICulture(this.password.R());
-                    ((IEngineOptions)this.thirteenProvider).SetThreadCulture(this.encryptionIV.R());
-                    ((IEngineOptions)this.thirteenProvider).GetStringLength(this.encryptionKey.R());
+                    ((IEngineOptions)this.thirteenProvider).SetThreadUICulture(this.password.AsString());
+                    ((IEngineOptions)this.thirteenProvider).SetThreadCulture(this.encryptionIV.AsString());
+                    ((IEngineOptions)this.thirteenProvider).GetStringLength(this.encryptionKey.AsString());
                     this.thirteenProvider.X(this.overwrite);
                     this.ApplyLocalHost(this.thirteenProvider);
                     this.thirteenProvider.M(this.localFile);
@@ -932,9 +932,9 @@ namespace CloudStorage2 {
                     this.fourteenProvider.n(this.options.GetUserName());
                     this.fourteenProvider.nH(this.options.GetCertificatePath());
                     this.fourteenProvider.n(this.transferMode);
-                    ((IEngineOptions)this.fourteenProvider).SetThreadUICulture(this.password.R());
-                    ((IEngineOptions)this.fourteenProvider).SetThreadCulture(this.encryptionIV.R());
-                    ((IEngineOptions)this.fourteenProvider).GetStringLength(this.encryptionKey.R());
+                    ((IEngineOptions)this.fourteenProvider).SetThreadUICulture(this.password.AsString());
+                    ((IEngineOptions)this.fourteenProvider).SetThreadCulture(this.encryptionIV.AsString());
+                    ((IEngineOptions)this.fourteenProvider).GetStringLength(this.encryptionKey.AsString());
                     this.fourteenProvider.X(this.overwrite);
                     this.ApplyLocalHost(this.fourteenProvider);
                     this.fourteenProvider.M(this.localFile);
@@ -953,11 +953,11 @@ namespace CloudStorage2 {
                     this.pageNavigator.SetLocalCertificate(this.localCertificate);
                     this.pageNavigator.SetSslProviderKind(this.transferBufferSize);
                     this.serverCertificate = this.pageNavigator.GetRemoteCertificate();
-                    this.pageNavigator.SetAuthorizationToken(this.authorization.R());
+                    this.pageNavigator.SetAuthorizationToken(this.authorization.AsString());
                     this.pageNavigator.n(this.transferMode);
-                    this.pageNavigator.i(this.password.R());
-                    this.pageNavigator.y(this.encryptionIV.R());
-                    ((IEngineOptions)this.pageNavigator).GetStringLength(this.encryptionKey.R());
+                    this.pageNavigator.i(this.password.AsString());
+                    this.pageNavigator.y(this.encryptionIV.AsString());
+                    ((IEngineOptions)this.pageNavigator).GetStringLength(this.encryptionKey.AsString());
                     this.pageNavigator.M(this.localFile);
                     this.ApplyLocalHost(this.pageNavigator);
                     this.pageNavigator.X(this.overwrite);
@@ -979,9 +979,9 @@ namespace CloudStorage2 {
                     this.sevenProvider.n(this.options.GetUserName());
                     this.sevenProvider.nH(this.options.GetCertificatePath());
                     this.sevenProvider.n(this.transferMode);
-                    ((IEngineOptions)this.sevenProvider).SetThreadUICulture(this.password.R());
-                    ((IEngineOptions)this.sevenProvider).SetThreadCulture(this.encryptionIV.R());
-                    ((IEngineOptions)this.sevenProvider).GetStringLength(this.encryptionKey.R());
+                    ((IEngineOptions)this.sevenProvider).SetThreadUICulture(this.password.AsString());
+                    ((IEngineOptions)this.sevenProvider).SetThreadCulture(this.encryptionIV.AsString());
+                    ((IEngineOptions)this.sevenProvider).GetStringLength(this.encryptionKey.AsString());
                     this.sevenProvider.X(this.overwrite);
                     this.ApplyLocalHost(this.sevenProvider);
                     this.sevenProvider.M(this.localFile);
@@ -1019,78 +1019,78 @@ namespace CloudStorage2 {
         /// 211 the provider disconnects and the value is retried once.
         /// </summary>
         private void ApplyLocalHost(HttpClientImpl client) {
-            if (client.localHost.Equals(this.localHost.R())) return;
+            if (client.localHost.Equals(this.localHost.AsString())) return;
             try {
-                client.SetLocalHost(this.localHost.R());
+                client.SetLocalHost(this.localHost.AsString());
             } catch (CryptoException ex) {
                 if (ex.v() == 211) {
                     this.FireLog(1, "LocalHost changed, disconnect the current connection", "Info");
                     client.DisconnectNow();
-                    client.SetLocalHost(this.localHost.R());
+                    client.SetLocalHost(this.localHost.AsString());
                 }
             }
         }
 
         private void ExecuteSetRemotePath(string path) {
             TextBuffer fullPath = new TextBuffer();
-            this.ResolvePath(path, this.remotePath.R(), fullPath);
+            this.ResolvePath(path, this.remotePath.AsString(), fullPath);
             switch (this.serviceProvider) {
                 case 0: 
                     TextBuffer s3Bucket = new TextBuffer();
                     TextBuffer s3Key = new TextBuffer();
-                    IEngineOptions.y(fullPath.R(), s3Bucket, s3Key, true);
+                    IEngineOptions.y(fullPath.AsString(), s3Bucket, s3Key, true);
                     this.RequireRemotePath(s3Bucket);
-                    this.amazonS3Provider.P(s3Bucket.R());
-                    this.amazonS3Provider.nf(s3Key.R());
+                    this.amazonS3Provider.P(s3Bucket.AsString());
+                    this.amazonS3Provider.nf(s3Key.AsString());
                     break;
                 case 6: 
-                    this.azureBlobProvider.H(fullPath.R());
+                    this.azureBlobProvider.H(fullPath.AsString());
                     break;
                 case 11: 
-                    this.ftpProvider.K(fullPath.R());
+                    this.ftpProvider.K(fullPath.AsString());
                     break;
                 case 12: 
-                    this.backblazeB2Provider.W(fullPath.R());
+                    this.backblazeB2Provider.W(fullPath.AsString());
                     break;
                 case 1: 
-                    this.sftpProvider.H(fullPath.R());
+                    this.sftpProvider.H(fullPath.AsString());
                     break;
                 case 8: 
                     TextBuffer oceanBucket = new TextBuffer();
                     TextBuffer oceanKey = new TextBuffer();
-                    IEngineOptions.y(fullPath.R(), oceanBucket, oceanKey, true);
+                    IEngineOptions.y(fullPath.AsString(), oceanBucket, oceanKey, true);
                     this.RequireRemotePath(oceanBucket);
-                    this.digitalOceanProvider.P(oceanBucket.R());
-                    this.digitalOceanProvider.nf(oceanKey.R());
+                    this.digitalOceanProvider.P(oceanBucket.AsString());
+                    this.digitalOceanProvider.nf(oceanKey.AsString());
                     break;
                 case 2: 
-                    this.webDavProvider.o(fullPath.R());
+                    this.webDavProvider.o(fullPath.AsString());
                     break;
                 case 3: 
-                    this.googleDriveProvider.o(fullPath.R());
+                    this.googleDriveProvider.o(fullPath.AsString());
                     break;
                 case 9: 
-                    this.nineProvider.H(fullPath.R());
+                    this.nineProvider.H(fullPath.AsString());
                     break;
                 case 10: 
-                    this.tenProvider.W(fullPath.R());
+                    this.tenProvider.W(fullPath.AsString());
                     break;
                 case 13: 
-                    this.thirteenProvider.t(fullPath.R());
+                    this.thirteenProvider.t(fullPath.AsString());
                     break;
                 case 14: 
-                    this.fourteenProvider.J(fullPath.R());
+                    this.fourteenProvider.J(fullPath.AsString());
                     break;
                 case 4: 
-                    this.pageNavigator.SetRemotePath(fullPath.R());
+                    this.pageNavigator.SetRemotePath(fullPath.AsString());
                     break;
                 case 7: 
                     TextBuffer sevenBucket = new TextBuffer();
                     TextBuffer sevenKey = new TextBuffer();
-                    IEngineOptions.y(fullPath.R(), sevenBucket, sevenKey, true);
+                    IEngineOptions.y(fullPath.AsString(), sevenBucket, sevenKey, true);
                     this.RequireRemotePath(sevenBucket);
-                    this.sevenProvider.P(sevenBucket.R());
-                    this.sevenProvider.nf(sevenKey.R());
+                    this.sevenProvider.P(sevenBucket.AsString());
+                    this.sevenProvider.nf(sevenKey.AsString());
                     break;
             }
         }
@@ -1101,15 +1101,15 @@ namespace CloudStorage2 {
         /// </summary>
         private void ExecuteDownload() {
             TextBuffer fullPath = new TextBuffer();
-            if (this.remoteFile.C() == 0) throw new CryptoException(604, "Please specify a remote file for download.");
+            if (this.remoteFile.CharCount() == 0) throw new CryptoException(604, "Please specify a remote file for download.");
             if (!this.allowTransferEventOnly && (this.localFile.Length() == 0) && (this.downloadStream == null)) throw new CryptoException(611, "Please specify a local file for download");
             // A fresh download (StartByte 0) into an existing local file needs Overwrite. A stream
             // or an empty LocalFile skips this check.
             if (((this.startByte == 0)) && (this.localFile.Length() > 0) && this.LocalFileExists(this.localFile) && !this.overwrite) throw new CryptoException(608, "LocalFile already exists and Overwrite is False.");
             // A resumed download (StartByte > 0) needs the local file to exist already. This only
             // applies when no download stream, password, key or IV is set.
-            if (((this.startByte > 0)) && (this.downloadStream == null) && (this.password.C() == 0) && (this.encryptionKey.C() == 0) && (this.encryptionIV.C() == 0) && !this.LocalFileExists(this.localFile)) throw new CryptoException(611, "Local file does not exist and StartByte > 0.");
-            this.ResolvePath(this.remoteFile.R(), this.remotePath.R(), fullPath);
+            if (((this.startByte > 0)) && (this.downloadStream == null) && (this.password.CharCount() == 0) && (this.encryptionKey.CharCount() == 0) && (this.encryptionIV.CharCount() == 0) && !this.LocalFileExists(this.localFile)) throw new CryptoException(611, "Local file does not exist and StartByte > 0.");
+            this.ResolvePath(this.remoteFile.AsString(), this.remotePath.AsString(), fullPath);
             switch (this.serviceProvider) {
                 case 0: 
                     TextBuffer s3Bucket = new TextBuffer();
@@ -1120,72 +1120,72 @@ namespace CloudStorage2 {
                     // Splits "/bucket/key" into bucket and key. For example, "/photos/2020/a.jpg"
                     // gives bucket "photos" and key "2020/a.jpg". An empty bucket throws error
                     // 604.
-                    IEngineOptions.y(fullPath.R(), s3Bucket, s3Key, true);
+                    IEngineOptions.y(fullPath.AsString(), s3Bucket, s3Key, true);
                     this.RequireRemotePath(s3Bucket);
-                    this.amazonS3Provider.P(s3Bucket.R());
-                    this.amazonS3Provider.nG(s3Key.R());
+                    this.amazonS3Provider.P(s3Bucket.AsString());
+                    this.amazonS3Provider.nG(s3Key.AsString());
                     break;
                 case 6: 
                     this.azureBlobProvider.E(this.downloadStream);
-                    this.azureBlobProvider.i(fullPath.R());
+                    this.azureBlobProvider.i(fullPath.AsString());
                     break;
                 case 11: 
                     this.ftpProvider.E(this.downloadStream);
-                    this.ftpProvider.t(fullPath.R());
+                    this.ftpProvider.t(fullPath.AsString());
                     break;
                 case 12: 
                     this.backblazeB2Provider.E(this.downloadStream);
-                    this.backblazeB2Provider.n(fullPath.R());
+                    this.backblazeB2Provider.n(fullPath.AsString());
                     break;
                 case 1: 
                     this.sftpProvider.E(this.downloadStream);
-                    this.sftpProvider.Q(fullPath.R());
+                    this.sftpProvider.Q(fullPath.AsString());
                     break;
                 case 8: 
                     TextBuffer oceanBucket = new TextBuffer();
                     TextBuffer oceanKey = new TextBuffer();
                     this.digitalOceanProvider.E(this.downloadStream);
-                    IEngineOptions.y(fullPath.R(), oceanBucket, oceanKey, true);
+                    IEngineOptions.y(fullPath.AsString(), oceanBucket, oceanKey, true);
                     this.RequireRemotePath(oceanBucket);
-                    this.digitalOceanProvider.P(oceanBucket.R());
-                    this.digitalOceanProvider.nG(oceanKey.R());
+                    this.digitalOceanProvider.P(oceanBucket.AsString());
+                    this.digitalOceanProvider.nG(oceanKey.AsString());
                     break;
                 case 2: 
                     this.webDavProvider.E(this.downloadStream);
-                    this.webDavProvider.b(fullPath.R());
+                    this.webDavProvider.b(fullPath.AsString());
                     break;
                 case 3: 
                     this.googleDriveProvider.E(this.downloadStream);
-                    this.googleDriveProvider.b(fullPath.R());
+                    this.googleDriveProvider.b(fullPath.AsString());
                     break;
                 case 9: 
                     this.nineProvider.E(this.downloadStream);
-                    this.nineProvider.i(fullPath.R());
+                    this.nineProvider.i(fullPath.AsString());
                     break;
                 case 10: 
                     this.tenProvider.E(this.downloadStream);
-                    this.tenProvider.M(fullPath.R());
+                    this.tenProvider.M(fullPath.AsString());
                     break;
                 case 13: 
                     this.thirteenProvider.E(this.downloadStream);
-                    this.thirteenProvider.J(fullPath.R());
+                    this.thirteenProvider.J(fullPath.AsString());
                     break;
                 case 14: 
                     this.fourteenProvider.E(this.downloadStream);
-                    this.fourteenProvider.C(fullPath.R());
+                    this.fourteenProvider.C(fullPath.AsString());
                     break;
                 case 4: 
                     this.pageNavigator.E(this.downloadStream);
-                    this.pageNavigator.ReplaceWith(fullPath.R());
+                    this.pageNavigator.ReplaceWith(fullPath.AsString());
                     break;
                 case 7: 
                     TextBuffer sevenBucket = new TextBuffer();
                     TextBuffer sevenKey = new TextBuffer();
                     this.sevenProvider.E(this.downloadStream);
-                    IEngineOptions.y(fullPath.R(), sevenBucket, sevenKey, true);
+                    IEngineOptions.y(fullPath.AsString(), sevenBucket, sevenKey, true);
                     this.RequireRemotePath(sevenBucket);
-                    this.sevenProvider.P(sevenBucket.R());
-                    this.sevenProvider.nG(sevenKey.R());
+                    this.sevenProvider.P(sevenBucket.AsString());
+                    this.sevenProvider.nG(sevenKey.AsString());
                     break;
             }
         }
@@ -1197,31 +1197,31 @@ namespace CloudStorage2 {
         private void ExecuteList() {
             TextBuffer path = new TextBuffer();
             this.directoryItems.Clear();
-            path.y(this.remotePath.R());
+            path.AppendText(this.remotePath.AsString());
             switch (this.serviceProvider) {
                 case 0: 
                     TextBuffer s3Bucket = new TextBuffer();
                     TextBuffer s3Prefix = new TextBuffer();
-                    IEngineOptions.y(path.R(), s3Bucket, s3Prefix, true);
+                    IEngineOptions.y(path.AsString(), s3Bucket, s3Prefix, true);
                     // With no bucket, that is at the root, the buckets themselves are listed
                     // instead of objects.
-                    if (s3Bucket.C() == 0) {
+                    if (s3Bucket.CharCount() == 0) {
                         this.amazonS3Provider.bb();
                         break;
                     }
-                    this.amazonS3Provider.P(s3Bucket.R());
+                    this.amazonS3Provider.P(s3Bucket.AsString());
                     // The delimiter "/" limits the listing to one level. RecursiveDirList leaves
                     // it empty, so every key under the prefix is returned.
                     if (!this.recursiveDirList) {
                         this.amazonS3Provider.f("/");
                     }
-                    if (s3Prefix.C() > 0) {
+                    if (s3Prefix.CharCount() > 0) {
                         // A prefix must end in "/" to list a folder's contents. For example,
                         // "docs" becomes "docs/", so "docs2/x" is not included.
-                        if (!s3Prefix.ll("/")) {
-                            s3Prefix.y("/");
+                        if (!s3Prefix.HasSuffix("/")) {
+                            s3Prefix.AppendText("/");
                         }
-                        this.amazonS3Provider.E(s3Prefix.R());
+                        this.amazonS3Provider.E(s3Prefix.AsString());
                         this.amazonS3Provider.nP(true);
                     }
                     try {
@@ -1237,34 +1237,34 @@ namespace CloudStorage2 {
                     }
                     break;
                 case 6: 
-                    this.azureBlobProvider.v(path.R(), this.recursiveDirList);
+                    this.azureBlobProvider.v(path.AsString(), this.recursiveDirList);
                     break;
                 case 11: 
-                    this.ftpProvider.R(path.R());
+                    this.ftpProvider.R(path.AsString());
                     break;
                 case 12: 
-                    this.backblazeB2Provider.f(path.R(), this.recursiveDirList);
+                    this.backblazeB2Provider.f(path.AsString(), this.recursiveDirList);
                     break;
                 case 1: 
-                    this.sftpProvider.J(path.R());
+                    this.sftpProvider.J(path.AsString());
                     break;
                 case 8: 
                     TextBuffer oceanBucket = new TextBuffer();
                     TextBuffer oceanPrefix = new TextBuffer();
-                    IEngineOptions.y(path.R(), oceanBucket, oceanPrefix, true);
-                    if (oceanBucket.C() == 0) {
+                    IEngineOptions.y(path.AsString(), oceanBucket, oceanPrefix, true);
+                    if (oceanBucket.CharCount() == 0) {
                         this.digitalOceanProvider.bb();
                         break;
                     }
-                    this.digitalOceanProvider.P(oceanBucket.R());
+                    this.digitalOceanProvider.P(oceanBucket.AsString());
                     if (!this.recursiveDirList) {
                         this.digitalOceanProvider.f("/");
                     }
-                    if (oceanPrefix.C() > 0) {
-                        if (!oceanPrefix.ll("/")) {
-                            oceanPrefix.y("/");
+                    if (oceanPrefix.CharCount() > 0) {
+                        if (!oceanPrefix.HasSuffix("/")) {
+                            oceanPrefix.AppendText("/");
                         }
-                        this.digitalOceanProvider.E(oceanPrefix.R());
+                        this.digitalOceanProvider.E(oceanPrefix.AsString());
                         this.digitalOceanProvider.nP(true);
                     }
                     try {
@@ -1278,43 +1278,43 @@ namespace CloudStorage2 {
                     }
                     break;
                 case 2: 
-                    this.webDavProvider.E(path.R());
+                    this.webDavProvider.E(path.AsString());
                     break;
                 case 3: 
-                    this.googleDriveProvider.E(path.R());
+                    this.googleDriveProvider.E(path.AsString());
                     break;
                 case 9: 
-                    this.nineProvider.D(path.R(), this.recursiveDirList);
+                    this.nineProvider.D(path.AsString(), this.recursiveDirList);
                     break;
                 case 10: 
-                    this.tenProvider.Q(path.R());
+                    this.tenProvider.Q(path.AsString());
                     break;
                 case 13: 
-                    this.thirteenProvider.D(path.R(), this.recursiveDirList);
+                    this.thirteenProvider.D(path.AsString(), this.recursiveDirList);
                     break;
                 case 14: 
-                    this.fourteenProvider.n(path.R(), this.recursiveDirList);
+                    this.fourteenProvider.n(path.AsString(), this.recursiveDirList);
                     break;
                 case 4: 
-                    this.pageNavigator.DrainPending(path.R());
+                    this.pageNavigator.DrainPending(path.AsString());
                     break;
                 case 7: 
                     TextBuffer sevenBucket = new TextBuffer();
                     TextBuffer sevenPrefix = new TextBuffer();
-                    IEngineOptions.y(path.R(), sevenBucket, sevenPrefix, true);
-                    if (sevenBucket.C() == 0) {
+                    IEngineOptions.y(path.AsString(), sevenBucket, sevenPrefix, true);
+                    if (sevenBucket.CharCount() == 0) {
                         this.sevenProvider.bb();
                         break;
                     }
-                    this.sevenProvider.P(sevenBucket.R());
+                    this.sevenProvider.P(sevenBucket.AsString());
                     if (!this.recursiveDirList) {
                         this.sevenProvider.f("/");
                     }
-                    if (sevenPrefix.C() > 0) {
-                        if (!sevenPrefix.ll("/")) {
-                            sevenPrefix.y("/");
+                    if (sevenPrefix.CharCount() > 0) {
+                        if (!sevenPrefix.HasSuffix("/")) {
+                            sevenPrefix.AppendText("/");
                         }
-                        ((GenericProviderBase<ProviderContainer, ProviderItem, ProviderResult>)this.sevenProvider).E(sevenPrefix.R());
+                        ((GenericProviderBase<ProviderContainer, ProviderItem, ProviderResult>)this.sevenProvider).E(sevenPrefix.AsString());
                         this.sevenProvider.nP(true);
                     }
                     try {
@@ -1336,34 +1336,34 @@ namespace CloudStorage2 {
         /// </summary>
         private void ExecuteDelete(string path) {
             TextBuffer fullPath = new TextBuffer();
-            this.ResolvePath(path, this.remotePath.R(), fullPath);
+            this.ResolvePath(path, this.remotePath.AsString(), fullPath);
             switch (this.serviceProvider) {
                 case 0: 
                     TextBuffer s3Bucket = new TextBuffer();
                     TextBuffer s3Key = new TextBuffer();
-                    IEngineOptions.y(fullPath.R(), s3Bucket, s3Key, true);
-                    this.amazonS3Provider.P(s3Bucket.R());
+                    IEngineOptions.y(fullPath.AsString(), s3Bucket, s3Key, true);
+                    this.amazonS3Provider.P(s3Bucket.AsString());
                     // An empty key means the path named only a bucket, so the bucket itself is
                     // deleted.
-                    if (s3Key.C() == 0) {
+                    if (s3Key.CharCount() == 0) {
                         this.amazonS3Provider.dZ();
                         break;
                     }
                     // A key without a trailing slash gets one appended before the call. For
                     // example, "a/b" is sent as "a/b/".
-                    if (!s3Key.ll("/")) {
-                        s3Key.y("/");
+                    if (!s3Key.HasSuffix("/")) {
+                        s3Key.AppendText("/");
                     }
-                    this.amazonS3Provider.nv(s3Key.R());
+                    this.amazonS3Provider.nv(s3Key.AsString());
                     break;
                 case 6: 
-                    this.azureBlobProvider.P(fullPath.R());
+                    this.azureBlobProvider.P(fullPath.AsString());
                     break;
                 case 11: 
-                    this.ftpProvider.f(fullPath.R());
+                    this.ftpProvider.f(fullPath.AsString());
                     break;
                 case 12: 
-                    this.backblazeB2Provider.t(fullPath.R());
+                    this.backblazeB2Provider.t(fullPath.AsString());
                     break;
                 case 1: 
                     TextBuffer sftpParent = new TextBuffer();
@@ -1371,66 +1371,66 @@ namespace CloudStorage2 {
                     // These providers take the parent folder and the name separately, so the path
                     // is split without the bucket rule (false). For example, "/a/b.txt" gives "/a"
                     // and "b.txt".
-                    IEngineOptions.y(fullPath.R(), sftpParent, sftpName, false);
-                    this.sftpProvider.C(sftpParent.R(), sftpName.R());
+                    IEngineOptions.y(fullPath.AsString(), sftpParent, sftpName, false);
+                    this.sftpProvider.C(sftpParent.AsString(), sftpName.AsString());
                     break;
                 case 8: 
                     TextBuffer oceanBucket = new TextBuffer();
                     TextBuffer oceanKey = new TextBuffer();
-                    IEngineOptions.y(fullPath.R(), oceanBucket, oceanKey, true);
-                    this.digitalOceanProvider.P(oceanBucket.R());
-                    if (oceanKey.C() == 0) {
+                    IEngineOptions.y(fullPath.AsString(), oceanBucket, oceanKey, true);
+                    this.digitalOceanProvider.P(oceanBucket.AsString());
+                    if (oceanKey.CharCount() == 0) {
                         this.digitalOceanProvider.dZ();
                         break;
                     }
-                    if (!oceanKey.ll("/")) {
-                        oceanKey.y("/");
+                    if (!oceanKey.HasSuffix("/")) {
+                        oceanKey.AppendText("/");
                     }
-                    this.digitalOceanProvider.nv(oceanKey.R());
+                    this.digitalOceanProvider.nv(oceanKey.AsString());
                     break;
                 case 2: 
-                    this.webDavProvider.W(fullPath.R());
+                    this.webDavProvider.W(fullPath.AsString());
                     break;
                 case 3: 
                     TextBuffer driveParent = new TextBuffer();
                     TextBuffer driveName = new TextBuffer();
-                    IEngineOptions.y(fullPath.R(), driveParent, driveName, false);
-                    this.googleDriveProvider.b(driveParent.R(), driveName.R());
+                    IEngineOptions.y(fullPath.AsString(), driveParent, driveName, false);
+                    this.googleDriveProvider.b(driveParent.AsString(), driveName.AsString());
                     break;
                 case 9: 
-                    this.nineProvider.P(fullPath.R());
+                    this.nineProvider.P(fullPath.AsString());
                     break;
                 case 10: 
-                    this.tenProvider.J(fullPath.R());
+                    this.tenProvider.J(fullPath.AsString());
                     break;
                 case 13: 
-                    this.thirteenProvider.P(fullPath.R());
+                    this.thirteenProvider.P(fullPath.AsString());
                     break;
                 case 14: 
-                    this.fourteenProvider.P(fullPath.R());
+                    this.fourteenProvider.P(fullPath.AsString());
                     break;
                 case 4: 
                     TextBuffer pageParent = new TextBuffer();
                     TextBuffer pageName = new TextBuffer();
-                    IEngineOptions.y(fullPath.R(), pageParent, pageName, false);
-                    this.pageNavigator.OpenWithTarget(pageParent.R(), pageName.R());
+                    IEngineOptions.y(fullPath.AsString(), pageParent, pageName, false);
+                    this.pageNavigator.OpenWithTarget(pageParent.AsString(), pageName.AsString());
                     break;
                 case 7: 
                     TextBuffer sevenBucket = new TextBuffer();
                     TextBuffer sevenKey = new TextBuffer();
-                    IEngineOptions.y(fullPath.R(), sevenBucket, sevenKey, true);
-                    this.sevenProvider.P(sevenBucket.R());
-                    if (sevenKey.C() == 0) {
+                    IEngineOptions.y(fullPath.AsString(), sevenBucket, sevenKey, true);
+                    this.sevenProvider.P(sevenBucket.AsString());
+                    if (sevenKey.CharCount() == 0) {
                         this.sevenProvider.dZ();
                         break;
                     }
-                    if (!sevenKey.ll("/")) {
-                        sevenKey.y("/");
+                    if (!sevenKey.HasSuffix("/")) {
+                        sevenKey.AppendText("/");
                     }
-                    this.sevenProvider.nv(sevenKey.R());
+                    this.sevenProvider.nv(sevenKey.AsString());
                     break;
             }
-            this.remoteFile.K(fullPath.R());
+            this.remoteFile.SetTo(fullPath.AsString());
         }
 
         /// <summary>
@@ -1439,91 +1439,91 @@ namespace CloudStorage2 {
         /// </summary>
         private void ExecuteListRemoteItems(string path) {
             TextBuffer fullPath = new TextBuffer();
-            this.ResolvePath(path, this.remotePath.R(), fullPath);
+            this.ResolvePath(path, this.remotePath.AsString(), fullPath);
             switch (this.serviceProvider) {
                 case 0: 
                     TextBuffer s3Bucket = new TextBuffer();
                     TextBuffer s3Key = new TextBuffer();
-                    IEngineOptions.y(fullPath.R(), s3Bucket, s3Key, true);
-                    this.amazonS3Provider.P(s3Bucket.R());
+                    IEngineOptions.y(fullPath.AsString(), s3Bucket, s3Key, true);
+                    this.amazonS3Provider.P(s3Bucket.AsString());
                     // With an empty key, the whole bucket is listed, each item is passed on by
                     // key, and then the bucket call is made.
-                    if (s3Key.C() == 0) {
+                    if (s3Key.CharCount() == 0) {
                         this.amazonS3Provider.bU();
                         for (int i = 0; i < this.amazonS3Provider.t().Count; i++) {
                             this.amazonS3Provider.nf(((ProviderItem)(this.amazonS3Provider.t()[i])).y());
                         }
                         this.amazonS3Provider.bo();
                     } else {
-                        if (!s3Key.ll("/")) {
-                            s3Key.y("/");
+                        if (!s3Key.HasSuffix("/")) {
+                            s3Key.AppendText("/");
                         }
-                        this.amazonS3Provider.nf(s3Key.R());
+                        this.amazonS3Provider.nf(s3Key.AsString());
                     }
                     break;
                 case 6: 
-                    this.azureBlobProvider.J(fullPath.R());
+                    this.azureBlobProvider.J(fullPath.AsString());
                     break;
                 case 11: 
-                    this.ftpProvider.D(fullPath.R());
+                    this.ftpProvider.D(fullPath.AsString());
                     break;
                 case 12: 
-                    this.backblazeB2Provider.l(fullPath.R());
+                    this.backblazeB2Provider.l(fullPath.AsString());
                     break;
                 case 1: 
-                    this.sftpProvider.P(fullPath.R());
+                    this.sftpProvider.P(fullPath.AsString());
                     break;
                 case 8: 
                     TextBuffer oceanBucket = new TextBuffer();
                     TextBuffer oceanKey = new TextBuffer();
-                    IEngineOptions.y(fullPath.R(), oceanBucket, oceanKey, true);
-                    this.digitalOceanProvider.P(oceanBucket.R());
-                    if (oceanKey.C() == 0) {
+                    IEngineOptions.y(fullPath.AsString(), oceanBucket, oceanKey, true);
+                    this.digitalOceanProvider.P(oceanBucket.AsString());
+                    if (oceanKey.CharCount() == 0) {
                         this.digitalOceanProvider.bU();
                         for (int i = 0; i < this.digitalOceanProvider.t().Count; i++) {
                             this.digitalOceanProvider.nf(((ProviderItem)(this.digitalOceanProvider.t()[i])).y());
                         }
                         this.digitalOceanProvider.bo();
                     } else {
-                        if (!oceanKey.ll("/")) {
-                            oceanKey.y("/");
+                        if (!oceanKey.HasSuffix("/")) {
+                            oceanKey.AppendText("/");
                         }
-                        this.digitalOceanProvider.nf(oceanKey.R());
+                        this.digitalOceanProvider.nf(oceanKey.AsString());
                     }
                     break;
                 case 2: 
-                    this.webDavProvider.i(fullPath.R());
+                    this.webDavProvider.i(fullPath.AsString());
                     break;
                 case 3: 
-                    this.googleDriveProvider.W(fullPath.R());
+                    this.googleDriveProvider.W(fullPath.AsString());
                     break;
                 case 9: 
-                    this.nineProvider.J(fullPath.R());
+                    this.nineProvider.J(fullPath.AsString());
                     break;
                 case 10: 
-                    this.tenProvider.u(fullPath.R());
+                    this.tenProvider.u(fullPath.AsString());
                     break;
                 case 13: 
-                    this.thirteenProvider.y(fullPath.R());
+                    this.thirteenProvider.y(fullPath.AsString());
                     break;
                 case 14: 
-                    this.fourteenProvider.b(fullPath.R());
+                    this.fourteenProvider.b(fullPath.AsString());
                     break;
                 case 4: 
-                    this.pageNavigator.SetSslServerCaCerts(fullPath.R());
+                    this.pageNavigator.SetSslServerCaCerts(fullPath.AsString());
                     break;
                 case 7: 
                     TextBuffer sevenBucket = new TextBuffer();
                     TextBuffer sevenKey = new TextBuffer();
-                    IEngineOptions.y(fullPath.R(), sevenBucket, sevenKey, true);
-                    this.sevenProvider.P(sevenBucket.R());
-                    if (sevenKey.C() == 0) {
+                    IEngineOptions.y(fullPath.AsString(), sevenBucket, sevenKey, true);
+                    this.sevenProvider.P(sevenBucket.AsString());
+                    if (sevenKey.CharCount() == 0) {
                         this.sevenProvider.bo();
                     } else {
-                        if (!sevenKey.ll("/")) {
-                            sevenKey.y("/");
+                        if (!sevenKey.HasSuffix("/")) {
+                            sevenKey.AppendText("/");
                         }
-                        this.sevenProvider.nf(sevenKey.R());
+                        this.sevenProvider.nf(sevenKey.AsString());
                     }
                     break;
             }
@@ -1535,13 +1535,13 @@ namespace CloudStorage2 {
         /// </summary>
         private void ExecuteRename(string newName) {
             TextBuffer fullPath = new TextBuffer();
-            fullPath.K(newName);
-            if (this.remoteFile.C() == 0) throw new CryptoException(604, "Please specify a remote file for rename.");
-            if (fullPath.lA("/")) throw new CryptoException(601, "Renaming a file to a different path is not supported.");
+            fullPath.SetTo(newName);
+            if (this.remoteFile.CharCount() == 0) throw new CryptoException(604, "Please specify a remote file for rename.");
+            if (fullPath.ContainsIgnoreCase("/")) throw new CryptoException(601, "Renaming a file to a different path is not supported.");
             // Clears the buffer that held the new name for the slash check, so it can be reused
             // for the resolved source path.
-            fullPath.Q();
-            this.ResolvePath(this.remoteFile.R(), this.remotePath.R(), fullPath);
+            fullPath.Reset();
+            this.ResolvePath(this.remoteFile.AsString(), this.remotePath.AsString(), fullPath);
             switch (this.serviceProvider) {
                 case 0: 
                     // These bucket services throw 601 instead of renaming.
@@ -1549,48 +1549,48 @@ namespace CloudStorage2 {
                 case 6: 
                     throw new CryptoException(601, "RenameFile is not supported for AzureBlob.");
                 case 11: 
-                    this.ftpProvider.y(fullPath.R(), newName);
+                    this.ftpProvider.y(fullPath.AsString(), newName);
                     break;
                 case 12: 
                     throw new CryptoException(601, "RenameFile is not supported for BackblazeB2.");
                 case 1: 
                     ((IEngineOptions)this.sftpProvider).IsAbsoluteTimeout().P();
-                    this.sftpProvider.D(fullPath.R(), newName);
+                    this.sftpProvider.D(fullPath.AsString(), newName);
                     break;
                 case 8: 
                     throw new CryptoException(601, "RenameFile is not supported for DigitalOcean.");
                 case 2: 
                     ((IEngineOptions)this.webDavProvider).IsAbsoluteTimeout().P();
-                    this.webDavProvider.K(fullPath.R(), newName);
+                    this.webDavProvider.K(fullPath.AsString(), newName);
                     break;
                 case 3: 
                     ((IEngineOptions)this.googleDriveProvider).IsAbsoluteTimeout().P();
-                    this.googleDriveProvider.u(fullPath.R(), newName);
+                    this.googleDriveProvider.u(fullPath.AsString(), newName);
                     break;
                 case 9: 
-                    this.nineProvider.W(fullPath.R(), newName);
+                    this.nineProvider.W(fullPath.AsString(), newName);
                     break;
                 case 10: 
                     ((IEngineOptions)this.tenProvider).IsAbsoluteTimeout().P();
-                    this.tenProvider.o(fullPath.R(), newName);
+                    this.tenProvider.o(fullPath.AsString(), newName);
                     break;
                 case 13: 
-                    this.thirteenProvider.W(fullPath.R(), newName);
+                    this.thirteenProvider.W(fullPath.AsString(), newName);
                     break;
                 case 14: 
-                    this.fourteenProvider.y(fullPath.R(), newName);
+                    this.fourteenProvider.y(fullPath.AsString(), newName);
                     break;
                 case 4: 
                     ((IEngineOptions)this.pageNavigator).IsAbsoluteTimeout().P();
-                    this.pageNavigator.SetCookie(fullPath.R(), newName);
+                    this.pageNavigator.SetCookie(fullPath.AsString(), newName);
                     break;
                 case 7: 
                     TextBuffer sevenBucket = new TextBuffer();
                     TextBuffer sevenKey = new TextBuffer();
-                    IEngineOptions.y(fullPath.R(), sevenBucket, sevenKey, true);
+                    IEngineOptions.y(fullPath.AsString(), sevenBucket, sevenKey, true);
                     this.RequireRemotePath(sevenBucket);
-                    this.sevenProvider.P(sevenBucket.R());
-                    this.sevenProvider.H(sevenKey.R(), newName);
+                    this.sevenProvider.P(sevenBucket.AsString());
+                    this.sevenProvider.H(sevenKey.AsString(), newName);
                     break;
             }
         }
@@ -1601,45 +1601,45 @@ namespace CloudStorage2 {
         /// </summary>
         private void ExecuteUpload() {
             TextBuffer fullPath = new TextBuffer();
-            if (this.remoteFile.C() == 0) throw new CryptoException(604, "Please specify a remote file for upload.");
+            if (this.remoteFile.CharCount() == 0) throw new CryptoException(604, "Please specify a remote file for upload.");
             if (this.localFile.Length() == 0 && this.uploadStream == null) throw new CryptoException(611, "Please specify a local file for upload.");
-            this.ResolvePath(this.remoteFile.R(), this.remotePath.R(), fullPath);
+            this.ResolvePath(this.remoteFile.AsString(), this.remotePath.AsString(), fullPath);
             switch (this.serviceProvider) {
                 case 0: 
                     TextBuffer s3Bucket = new TextBuffer();
                     TextBuffer s3Key = new TextBuffer();
-                    IEngineOptions.y(fullPath.R(), s3Bucket, s3Key, true);
+                    IEngineOptions.y(fullPath.AsString(), s3Bucket, s3Key, true);
                     this.RequireRemotePath(s3Bucket);
                     ((IEngineOptions)this.amazonS3Provider).u(0L);
-                    this.amazonS3Provider.P(s3Bucket.R());
+                    this.amazonS3Provider.P(s3Bucket.AsString());
                     // Probes for the key. Any CryptoException from the probe counts as absent, so
                     // the upload goes ahead. A successful probe with Overwrite off throws 608.
                     if (!this.overwrite) {
                         bool s3Exists = false;
                         try {
-                            this.amazonS3Provider.nE(s3Key.R());
+                            this.amazonS3Provider.nE(s3Key.AsString());
                             s3Exists = true;
                         } catch (CryptoException) {
                         }
                         if (s3Exists) throw new CryptoException(608, "Item with the same name already exists.");
                     }
                     this.amazonS3Provider.K(this.uploadStream);
-                    this.amazonS3Provider.nv(s3Key.R());
+                    this.amazonS3Provider.nv(s3Key.AsString());
                     break;
                 case 6: 
                     this.azureBlobProvider.K(this.uploadStream);
                     this.azureBlobProvider.u(0L);
-                    this.azureBlobProvider.M(fullPath.R());
+                    this.azureBlobProvider.M(fullPath.AsString());
                     break;
                 case 11: 
                     this.ftpProvider.K(this.uploadStream);
                     this.ftpProvider.u(0L);
-                    this.ftpProvider.y(fullPath.R());
+                    this.ftpProvider.y(fullPath.AsString());
                     break;
                 case 12: 
                     this.backblazeB2Provider.K(this.uploadStream);
                     ((IEngineOptions)this.backblazeB2Provider).u(0L);
-                    this.backblazeB2Provider.H(fullPath.R(), this.overwrite);
+                    this.backblazeB2Provider.H(fullPath.AsString(), this.overwrite);
                     break;
                 case 1: 
                     TextBuffer sftpParent = new TextBuffer();
@@ -1648,112 +1648,112 @@ namespace CloudStorage2 {
                     // If the item exists, Overwrite is required. With NewVersionOnOverwrite, the
                     // upload goes to the existing path as a new version. Without it, the old item
                     // is deleted first and then uploaded by parent and name.
-                    if (this.sftpProvider.t(fullPath.R())) {
+                    if (this.sftpProvider.t(fullPath.AsString())) {
                         if (this.overwrite) {
                             if (this.newVersionOnOverwrite) createNewVersion = true;
                             else {
-                                this.sftpProvider.H(fullPath.R());
+                                this.sftpProvider.H(fullPath.AsString());
                             }
                         } else throw new CryptoException(608, "Item with the same name already exists.");
                     }
                     this.sftpProvider.K(this.uploadStream);
                     this.sftpProvider.u(0L);
                     if (createNewVersion) {
-                        this.sftpProvider.y(fullPath.R());
+                        this.sftpProvider.y(fullPath.AsString());
                     } else {
-                        IEngineOptions.y(fullPath.R(), sftpParent, sftpName, false);
-                        this.sftpProvider.v(sftpParent.R(), sftpName.R());
+                        IEngineOptions.y(fullPath.AsString(), sftpParent, sftpName, false);
+                        this.sftpProvider.v(sftpParent.AsString(), sftpName.AsString());
                     }
                     break;
                 case 8: 
                     TextBuffer oceanBucket = new TextBuffer();
                     TextBuffer oceanKey = new TextBuffer();
-                    IEngineOptions.y(fullPath.R(), oceanBucket, oceanKey, true);
+                    IEngineOptions.y(fullPath.AsString(), oceanBucket, oceanKey, true);
                     this.RequireRemotePath(oceanBucket);
                     ((IEngineOptions)this.digitalOceanProvider).u(0L);
-                    this.digitalOceanProvider.P(oceanBucket.R());
+                    this.digitalOceanProvider.P(oceanBucket.AsString());
                     if (!this.overwrite) {
                         bool oceanExists = false;
                         try {
-                            this.digitalOceanProvider.nE(oceanKey.R());
+                            this.digitalOceanProvider.nE(oceanKey.AsString());
                             oceanExists = true;
                         } catch (CryptoException) {
                         }
                         if (oceanExists) throw new CryptoException(608, "Item with the same name already exists.");
                     }
                     this.digitalOceanProvider.K(this.uploadStream);
-                    this.digitalOceanProvider.nv(oceanKey.R());
+                    this.digitalOceanProvider.nv(oceanKey.AsString());
                     break;
                 case 2: 
-                    if (!this.overwrite && this.webDavProvider.R(fullPath.R())) throw new CryptoException(608, "Item with the same name already exists.");
+                    if (!this.overwrite && this.webDavProvider.R(fullPath.AsString())) throw new CryptoException(608, "Item with the same name already exists.");
                     this.webDavProvider.K(this.uploadStream);
                     this.webDavProvider.u(0L);
-                    this.webDavProvider.y(fullPath.R());
+                    this.webDavProvider.y(fullPath.AsString());
                     break;
                 case 3: 
                     TextBuffer driveParent = new TextBuffer();
                     TextBuffer driveName = new TextBuffer();
                     // An existing item is removed before upload when Overwrite is on. Otherwise
                     // 608 is thrown before any data is sent.
-                    if (this.googleDriveProvider.R(fullPath.R())) {
+                    if (this.googleDriveProvider.R(fullPath.AsString())) {
                         if (this.overwrite) {
-                            this.googleDriveProvider.o(fullPath.R());
+                            this.googleDriveProvider.o(fullPath.AsString());
                         } else throw new CryptoException(608, "Item with the same name already exists.");
                     }
                     this.googleDriveProvider.K(this.uploadStream);
                     this.googleDriveProvider.u(0L);
-                    IEngineOptions.y(fullPath.R(), driveParent, driveName, false);
-                    this.googleDriveProvider.n(driveParent.R(), driveName.R());
+                    IEngineOptions.y(fullPath.AsString(), driveParent, driveName, false);
+                    this.googleDriveProvider.n(driveParent.AsString(), driveName.AsString());
                     break;
                 case 9: 
                     this.nineProvider.K(this.uploadStream);
                     ((IEngineOptions)this.nineProvider).u(0L);
                     // These providers take Overwrite directly and do their own existence check.
-                    this.nineProvider.M(fullPath.R(), this.overwrite);
+                    this.nineProvider.M(fullPath.AsString(), this.overwrite);
                     break;
                 case 10: 
-                    if (!this.overwrite && this.tenProvider.G(fullPath.R())) throw new CryptoException(608, "Item with the same name already exists.");
+                    if (!this.overwrite && this.tenProvider.G(fullPath.AsString())) throw new CryptoException(608, "Item with the same name already exists.");
                     this.tenProvider.K(this.uploadStream);
                     this.tenProvider.u(0L);
-                    this.tenProvider.H(fullPath.R());
+                    this.tenProvider.H(fullPath.AsString());
                     break;
                 case 13: 
                     this.thirteenProvider.K(this.uploadStream);
                     ((IEngineOptions)this.thirteenProvider).u(0L);
-                    this.thirteenProvider.M(fullPath.R(), this.overwrite);
+                    this.thirteenProvider.M(fullPath.AsString(), this.overwrite);
                     break;
                 case 14: 
                     this.fourteenProvider.K(this.uploadStream);
                     ((IEngineOptions)this.fourteenProvider).u(0L);
-                    this.fourteenProvider.H(fullPath.R(), this.overwrite);
+                    this.fourteenProvider.H(fullPath.AsString(), this.overwrite);
                     break;
                 case 4: 
                     TextBuffer pageParent = new TextBuffer();
                     TextBuffer pageName = new TextBuffer();
-                    if (!this.overwrite && this.pageNavigator.SetPartMarker(fullPath.R())) throw new CryptoException(608, "Item with the same name already exists.");
+                    if (!this.overwrite && this.pageNavigator.SetPartMarker(fullPath.AsString())) throw new CryptoException(608, "Item with the same name already exists.");
                     this.pageNavigator.K(this.uploadStream);
                     this.pageNavigator.u(0L);
-                    IEngineOptions.y(fullPath.R(), pageParent, pageName, false);
-                    this.pageNavigator.OpenWithFlag(pageParent.R(), pageName.R());
+                    IEngineOptions.y(fullPath.AsString(), pageParent, pageName, false);
+                    this.pageNavigator.OpenWithFlag(pageParent.AsString(), pageName.AsString());
                     break;
                 case 7: 
                     TextBuffer sevenBucket = new TextBuffer();
                     TextBuffer sevenKey = new TextBuffer();
-                    IEngineOptions.y(fullPath.R(), sevenBucket, sevenKey, true);
+                    IEngineOptions.y(fullPath.AsString(), sevenBucket, sevenKey, true);
                     this.RequireRemotePath(sevenBucket);
                     ((IEngineOptions)this.sevenProvider).u(0L);
-                    this.sevenProvider.P(sevenBucket.R());
+                    this.sevenProvider.P(sevenBucket.AsString());
                     if (!this.overwrite) {
                         bool sevenExists = false;
                         try {
-                            this.sevenProvider.nE(sevenKey.R());
+                            this.sevenProvider.nE(sevenKey.AsString());
                             sevenExists = true;
                         } catch (CryptoException) {
                         }
                         if (sevenExists) throw new CryptoException(608, "Item with the same name already exists.");
                     }
                     this.sevenProvider.K(this.uploadStream);
-                    this.sevenProvider.nv(sevenKey.R());
+                    this.sevenProvider.nv(sevenKey.AsString());
                     break;
             }
         }
@@ -1764,86 +1764,86 @@ namespace CloudStorage2 {
         /// </summary>
         private void ExecuteMove(string destination) {
             TextBuffer fullPath = new TextBuffer();
-            fullPath.K(destination);
-            if (this.remoteFile.C() == 0) throw new CryptoException(604, "Please specify a remote file for rename.");
-            fullPath.Q();
-            this.ResolvePath(this.remoteFile.R(), this.remotePath.R(), fullPath);
+            fullPath.SetTo(destination);
+            if (this.remoteFile.CharCount() == 0) throw new CryptoException(604, "Please specify a remote file for rename.");
+            fullPath.Reset();
+            this.ResolvePath(this.remoteFile.AsString(), this.remotePath.AsString(), fullPath);
             switch (this.serviceProvider) {
                 case 0: 
                     TextBuffer s3SourceBucket = new TextBuffer();
                     TextBuffer s3SourceKey = new TextBuffer();
                     TextBuffer s3TargetBucket = new TextBuffer();
                     TextBuffer s3TargetKey = new TextBuffer();
-                    IEngineOptions.y(fullPath.R(), s3SourceBucket, s3SourceKey, true);
+                    IEngineOptions.y(fullPath.AsString(), s3SourceBucket, s3SourceKey, true);
                     // For bucket services the destination is split into bucket and key. Both it
                     // and the source must name a bucket, or error 604 is thrown.
                     IEngineOptions.y(destination, s3TargetBucket, s3TargetKey, true);
                     this.RequireRemotePath(s3TargetBucket);
                     this.RequireRemotePath(s3SourceBucket);
-                    this.amazonS3Provider.P(s3SourceBucket.R());
-                    this.amazonS3Provider.E(s3SourceKey.R(), s3TargetBucket.R(), s3TargetKey.R());
+                    this.amazonS3Provider.P(s3SourceBucket.AsString());
+                    this.amazonS3Provider.E(s3SourceKey.AsString(), s3TargetBucket.AsString(), s3TargetKey.AsString());
                     break;
                 case 6: 
-                    this.azureBlobProvider.y(fullPath.R(), destination);
+                    this.azureBlobProvider.y(fullPath.AsString(), destination);
                     break;
                 case 11: 
-                    this.ftpProvider.v(fullPath.R(), destination);
+                    this.ftpProvider.v(fullPath.AsString(), destination);
                     break;
                 case 12: 
-                    this.backblazeB2Provider.X(fullPath.R(), destination);
+                    this.backblazeB2Provider.X(fullPath.AsString(), destination);
                     break;
                 case 1: 
                     ((IEngineOptions)this.sftpProvider).IsAbsoluteTimeout().P();
-                    this.sftpProvider.K(fullPath.R(), destination);
+                    this.sftpProvider.K(fullPath.AsString(), destination);
                     break;
                 case 8: 
                     TextBuffer oceanSourceBucket = new TextBuffer();
                     TextBuffer oceanSourceKey = new TextBuffer();
                     TextBuffer oceanTargetBucket = new TextBuffer();
                     TextBuffer oceanTargetKey = new TextBuffer();
-                    IEngineOptions.y(fullPath.R(), oceanSourceBucket, oceanSourceKey, true);
+                    IEngineOptions.y(fullPath.AsString(), oceanSourceBucket, oceanSourceKey, true);
                     IEngineOptions.y(destination, oceanTargetBucket, oceanTargetKey, true);
                     this.RequireRemotePath(oceanTargetBucket);
                     this.RequireRemotePath(oceanSourceBucket);
-                    this.digitalOceanProvider.P(oceanSourceBucket.R());
-                    this.digitalOceanProvider.E(oceanSourceKey.R(), oceanTargetBucket.R(), oceanTargetKey.R());
+                    this.digitalOceanProvider.P(oceanSourceBucket.AsString());
+                    this.digitalOceanProvider.E(oceanSourceKey.AsString(), oceanTargetBucket.AsString(), oceanTargetKey.AsString());
                     break;
                 case 2: 
                     ((IEngineOptions)this.webDavProvider).IsAbsoluteTimeout().P();
-                    this.webDavProvider.Q(fullPath.R(), destination);
+                    this.webDavProvider.Q(fullPath.AsString(), destination);
                     break;
                 case 3: 
                     ((IEngineOptions)this.googleDriveProvider).IsAbsoluteTimeout().P();
-                    this.googleDriveProvider.R(fullPath.R(), destination);
+                    this.googleDriveProvider.R(fullPath.AsString(), destination);
                     break;
                 case 9: 
-                    this.nineProvider.G(fullPath.R(), destination);
+                    this.nineProvider.G(fullPath.AsString(), destination);
                     break;
                 case 10: 
                     ((IEngineOptions)this.tenProvider).IsAbsoluteTimeout().P();
-                    this.tenProvider.b(fullPath.R(), destination);
+                    this.tenProvider.b(fullPath.AsString(), destination);
                     break;
                 case 13: 
-                    this.thirteenProvider.G(fullPath.R(), destination);
+                    this.thirteenProvider.G(fullPath.AsString(), destination);
                     break;
                 case 14: 
-                    this.fourteenProvider.i(fullPath.R(), destination);
+                    this.fourteenProvider.i(fullPath.AsString(), destination);
                     break;
                 case 4: 
                     ((IEngineOptions)this.pageNavigator).IsAbsoluteTimeout().P();
-                    this.pageNavigator.WriteSplit(fullPath.R(), destination);
+                    this.pageNavigator.WriteSplit(fullPath.AsString(), destination);
                     break;
                 case 7: 
                     TextBuffer sevenSourceBucket = new TextBuffer();
                     TextBuffer sevenSourceKey = new TextBuffer();
                     TextBuffer sevenTargetBucket = new TextBuffer();
                     TextBuffer sevenTargetKey = new TextBuffer();
-                    IEngineOptions.y(fullPath.R(), sevenSourceBucket, sevenSourceKey, true);
+                    IEngineOptions.y(fullPath.AsString(), sevenSourceBucket, sevenSourceKey, true);
                     IEngineOptions.y(destination, sevenTargetBucket, sevenTargetKey, true);
                     this.RequireRemotePath(sevenTargetBucket);
                     this.RequireRemotePath(sevenSourceBucket);
-                    this.sevenProvider.P(sevenSourceBucket.R());
-                    this.sevenProvider.E(sevenSourceKey.R(), sevenTargetBucket.R(), sevenTargetKey.R());
+                    this.sevenProvider.P(sevenSourceBucket.AsString());
+                    this.sevenProvider.E(sevenSourceKey.AsString(), sevenTargetBucket.AsString(), sevenTargetKey.AsString());
                     break;
             }
         }
@@ -1861,7 +1861,7 @@ namespace CloudStorage2 {
         /// services need one, so error 604 is thrown.
         /// </summary>
         private void RequireRemotePath(TextBuffer bucket) {
-            if (bucket.C() == 0) throw new CryptoException(604, "RemotePath must be specified.");
+            if (bucket.CharCount() == 0) throw new CryptoException(604, "RemotePath must be specified.");
         }
 
         /// <summary>
@@ -1872,20 +1872,20 @@ namespace CloudStorage2 {
         /// "/a.txt".
         /// </summary>
         private void ResolvePath(string path, string basePath, TextBuffer result) {
-            result.K(path);
-            if (result.C() > 0) {
-                if (result.lp("/")) {
+            result.SetTo(path);
+            if (result.CharCount() > 0) {
+                if (result.StartsWithIgnoreCase("/")) {
                     return;
                 }
-                result.K(basePath);
-                if (result.C() > 0 && !result.lp("/")) {
+                result.SetTo(basePath);
+                if (result.CharCount() > 0 && !result.StartsWithIgnoreCase("/")) {
                     // Overwrites the base copied just above so that the result starts with a slash
                     // before the base is appended again.
-                    result.K("/");
-                    result.y(basePath);
+                    result.SetTo("/");
+                    result.AppendText(basePath);
                 }
-                result.y("/");
-                result.y(path);
+                result.AppendText("/");
+                result.AppendText(path);
             }
         }
 
@@ -1904,23 +1904,23 @@ namespace CloudStorage2 {
         /// </summary>
         private void FormatDate(TextBuffer date) {
             TextBuffer format = new TextBuffer();
-            format.K(this.dateFormat.R());
-            if ((date.C() > 0) && (format.C() > 0)) {
-                DateValue parsed = new DateValue(DateValue.ParseExactCore(date.R(), DateFormats, true));
+            format.SetTo(this.dateFormat.AsString());
+            if ((date.CharCount() > 0) && (format.CharCount() > 0)) {
+                DateValue parsed = new DateValue(DateValue.ParseExactCore(date.AsString(), DateFormats, true));
                 // Provider 1 never gets the offset adjustment. For other providers, a date ending
                 // in "Z" has the parsed UTC offset hours added before formatting.
                 if (this.serviceProvider != 1) {
-                    if (date.ll("Z")) {
+                    if (date.HasSuffix("Z")) {
                         int offsetHours = parsed.UtcOffsetHours();
                         parsed.AddHours(offsetHours);
                     }
                 }
-                date.K(parsed.Format(this.dateFormat.R()));
+                date.SetTo(parsed.Format(this.dateFormat.AsString()));
             }
         }
 
         private bool MatchesMask(TextBuffer name, TextBuffer mask, bool ignoreCase) {
-            return WildcardMatcher.IsMatch(name.R(), mask.R(), ignoreCase);
+            return WildcardMatcher.IsMatch(name.AsString(), mask.AsString(), ignoreCase);
         }
 
         /// <summary>
@@ -1942,18 +1942,18 @@ namespace CloudStorage2 {
         /// </summary>
         public void HandleDirEntry(string name, bool isDir, long size, string modified, string extra) {
             TextBuffer entryName = new TextBuffer();
-            if (name != null) entryName.K(name);
+            if (name != null) entryName.SetTo(name);
             if (this.currentAction == 7) {
                 // An empty remoteFile means no mask, so every entry is accepted. Otherwise the
                 // name must match remoteFile as a wildcard mask, with case ignored by default
                 // (ignoreFileMaskCasing starts true).
-                if ((this.remoteFile.C() == 0) || this.MatchesMask(entryName, this.remoteFile, this.ignoreFileMaskCasing)) {
+                if ((this.remoteFile.CharCount() == 0) || this.MatchesMask(entryName, this.remoteFile, this.ignoreFileMaskCasing)) {
                     TextBuffer date = new TextBuffer();
-                    date.K(modified);
+                    date.SetTo(modified);
                     // The date is reformatted before the entry is stored and before the event
                     // fires, so both see the same text.
                     this.FormatDate(date);
-                    modified = date.R();
+                    modified = date.AsString();
                     DirectoryEntry entry = new DirectoryEntry(name, modified, isDir, size, extra);
                     this.directoryItems.Add(entry);
                     this.FireDirList(name, isDir, size, modified);

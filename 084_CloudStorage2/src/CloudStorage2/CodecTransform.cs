@@ -20,7 +20,7 @@ namespace CloudStorage2
 		/// <summary>Closed.</summary>
 		protected internal bool jci;
 		/// <summary>CRC-32 of the decoded bytes, when a subclass sets it.</summary>
-		protected internal yvB jcj;
+		protected internal Crc32 jcj;
 		/// <summary>An expected CRC-32, 0 for none.</summary>
 		protected internal int jck;
 		/// <summary>Close the source with this stream.</summary>
@@ -63,7 +63,7 @@ namespace CloudStorage2
 				int n = inflater.Inflate(target, offset, count);
 				if (n > 0)
 				{
-					if (jcj != null) jcj.Lp(target, offset, n);
+					if (jcj != null) jcj.Update(target, offset, n);
 					return n;
 				}
 				if (inflater.Finished)

@@ -9,16 +9,16 @@ namespace CloudStorage2 {
         private TextBuffer secondary = new TextBuffer();
         public CompareKey() {}
         public CompareKey(string primaryText, string secondaryText) {
-            primary.K(primaryText);
-            secondary.K(secondaryText);
+            primary.SetTo(primaryText);
+            secondary.SetTo(secondaryText);
         }
 
         public string GetPrimary() {
-            return primary.R();
+            return primary.AsString();
         }
 
         public void SetPrimary(string value) {
-            primary.K(value);
+            primary.SetTo(value);
         }
 
         public void SetPrimaryIndexed(string value, int index) {
@@ -26,24 +26,24 @@ namespace CloudStorage2 {
         }
 
         public void SetPrimaryPair(string first, string second) {
-            primary.u(first, second);
+            primary.ReplaceAll(first, second);
         }
 
         public string GetSecondary() {
-            return secondary.R();
+            return secondary.AsString();
         }
 
         public void SetSecondary(string value) {
-            secondary.K(value);
+            secondary.SetTo(value);
         }
 
         public void SetSecondaryIndex(int value) {
-            secondary.Q();
-            secondary.v(value);
+            secondary.Reset();
+            secondary.AppendInteger(value);
         }
 
         public void SetSecondaryNumber(long value) {
-            secondary.C(value);
+            secondary.SetToNumber(value);
         }
 
         /// <summary>
@@ -55,11 +55,11 @@ namespace CloudStorage2 {
         }
 
         internal void AppendSecondary(string value) {
-            secondary.y(value);
+            secondary.AppendText(value);
         }
 
         internal int Compare(CompareKey other, bool alternate) {
-            return CompareParts(primary.R(), secondary.R(), other.primary.R(), other.secondary.R(), alternate);
+            return CompareParts(primary.AsString(), secondary.AsString(), other.primary.AsString(), other.secondary.AsString(), alternate);
         }
 
         internal static int CompareParts(string primaryA, string secondaryA, string primaryB, string secondaryB, bool alternate) {

@@ -32,58 +32,58 @@ namespace CloudStorage2
 
 		public void ClearAll()
 		{
-			userName.Q();
-			password.Q();
-			authSource.Q();
-			host.Q();
+			userName.Reset();
+			password.Reset();
+			authSource.Reset();
+			host.Reset();
 			// Zero is within the range that SetAuthMechanism accepts, so a cleared instance still
 			// holds a valid mechanism.
 			authMechanism = 0;
-			replicaSet.Q();
-			database.Q();
-			appName.Q();
-			certificatePath.Q();
-			proxyHost.Q();
+			replicaSet.Reset();
+			database.Reset();
+			appName.Reset();
+			certificatePath.Reset();
+			proxyHost.Reset();
 		}
 
 		public string GetUserName()
 		{
-			return userName.R();
+			return userName.AsString();
 		}
 
 		public void SetUserName(string a)
 		{
-			userName.K(a);
+			userName.SetTo(a);
 		}
 
 		public string GetPassword()
 		{
-			return password.R();
+			return password.AsString();
 		}
 
 		public void SetPassword(string a)
 		{
-			password.K(a);
+			password.SetTo(a);
 		}
 
 		public string GetAuthSource()
 		{
-			return authSource.R();
+			return authSource.AsString();
 		}
 
 		public void SetAuthSource(string a)
 		{
-			authSource.K(a);
+			authSource.SetTo(a);
 		}
 
 		public string GetHost()
 		{
-			return host.R();
+			return host.AsString();
 		}
 
 		public void SetHost(string a)
 		{
-			host.K(a);
+			host.SetTo(a);
 		}
 
 		public int GetAuthMechanism()
@@ -104,52 +104,52 @@ namespace CloudStorage2
 
 		public string GetReplicaSet()
 		{
-			return replicaSet.R();
+			return replicaSet.AsString();
 		}
 
 		public void SetReplicaSet(string a)
 		{
-			replicaSet.K(a);
+			replicaSet.SetTo(a);
 		}
 
 		public string GetDatabase()
 		{
-			return database.R();
+			return database.AsString();
 		}
 
 		public void SetDatabase(string a)
 		{
-			database.K(a);
+			database.SetTo(a);
 		}
 
 		public string GetAppName()
 		{
-			return appName.R();
+			return appName.AsString();
 		}
 
 		public void SetAppName(string a)
 		{
-			appName.K(a);
+			appName.SetTo(a);
 		}
 
 		public string GetCertificatePath()
 		{
-			return certificatePath.R();
+			return certificatePath.AsString();
 		}
 
 		public void SetCertificatePath(string a)
 		{
-			certificatePath.K(a);
+			certificatePath.SetTo(a);
 		}
 
 		public string GetProxyHost()
 		{
-			return proxyHost.R();
+			return proxyHost.AsString();
 		}
 
 		public void SetProxyHost(string a)
 		{
-			proxyHost.K(a);
+			proxyHost.SetTo(a);
 		}
 
 		/// <summary>
@@ -174,7 +174,7 @@ namespace CloudStorage2
 		private static TextBuffer CopyBuffer(TextBuffer b)
 		{
 			TextBuffer t = new TextBuffer();
-			t.K(b.R());
+			t.SetTo(b.AsString());
 			return t;
 		}
 	}

@@ -109,15 +109,15 @@ internal sealed class DateTimeFormatter {
 		int hour12= 0;
 		int offset= 0;
 		TextBuffer pattern= new TextBuffer();
-		pattern.K(format);
+		pattern.SetTo(format);
 		// Each run of one letter is consumed at once, so "yyyy" is read as a single token of count
 		// 4, not four tokens of count 1.
-		for(  int index= 0;index<pattern.C();index++){
+		for(  int index= 0;index<pattern.CharCount();index++){
 			
 			{
 				int count= 1;
 				char ch= pattern.lJ(index);
-				while(index+1<pattern.C() && pattern.lJ(index+1)==ch){
+				while(index+1<pattern.CharCount() && pattern.lJ(index+1)==ch){
 					index++;
 					count++;
 				}
@@ -152,11 +152,11 @@ internal sealed class DateTimeFormatter {
 								 break;}
 
 							case 3: {
-								output.y( ShortMonthNames[month-1]);
+								output.AppendText( ShortMonthNames[month-1]);
 								 break;}
 
 							default: {
-								 output.y( MonthNames[month-1]);
+								 output.AppendText( MonthNames[month-1]);
 								 break;}
 						}
 				
@@ -173,15 +173,15 @@ internal sealed class DateTimeFormatter {
 						switch(count){
 
 							case 1: {
-								output.y( MinDayNames[dayOfWeek]);
+								output.AppendText( MinDayNames[dayOfWeek]);
 								 break;}
 
 							case 2: {
-								output.y( ShortDayNames[dayOfWeek]);
+								output.AppendText( ShortDayNames[dayOfWeek]);
 								 break;}
 
 							default: {
-								output.y( DayNames[dayOfWeek]);
+								output.AppendText( DayNames[dayOfWeek]);
 								 break;}
 						}
 				
@@ -201,11 +201,11 @@ internal sealed class DateTimeFormatter {
 						switch(count){
 
 							case 1: {
-								output.y( isAm? "A": "P");
+								output.AppendText( isAm? "A": "P");
 								 break;}
 
 							default: {
-								output.y( isAm? "AM": "PM");
+								output.AppendText( isAm? "AM": "PM");
 								 break;}
 						}
 				
@@ -233,28 +233,28 @@ internal sealed class DateTimeFormatter {
 						// Minutes are always "00".
 						offset= utcOffsetHours;
 						if(offset<0){
-							output.J('-');
+							output.AppendCharacter('-');
 							offset= -offset;
 						}else{
-							output.J('+');
+							output.AppendCharacter('+');
 						}
 						AppendNumber( output, offset, Min(count, 2), '0', false);
 						if(count>2)
-							output.y( "00");
+							output.AppendText( "00");
 					break;
 				case 'Z':
 
-						output.y( GetZoneName());
+						output.AppendText( GetZoneName());
 					break;
 				case '\'':
 
 						// Text between single quotes is copied as is. A missing closing quote
 						// copies the rest of the pattern.
 						index++;
-						for(; index<pattern.C(); index++){
+						for(; index<pattern.CharCount(); index++){
 							ch= pattern.lJ(index);
 							if(ch!='\''){
-								output.J(ch);
+								output.AppendCharacter(ch);
 							}else {
 								break;
 							}
@@ -265,7 +265,7 @@ internal sealed class DateTimeFormatter {
 						// Letters with no meaning are copied once per repeat, so separators such
 						// as "--" stay intact.
 						while(count-->0){
-							output.J(ch);
+							output.AppendCharacter(ch);
 						}
 					break;
 				}
@@ -287,20 +287,20 @@ internal sealed class DateTimeFormatter {
 	private int AppendNumber( TextBuffer output,  int value,  int width,  char padChar,  bool truncate){
 		TextBuffer digits= new TextBuffer();
 		if(value<0){
-			output.y( "-");
+			output.AppendText( "-");
 			value= -value;
 		}
-		digits.v(value);
+		digits.AppendInteger(value);
 		// Pads on the left up to width. A minus sign goes out before the padding, so -5 at width 2
 		// prints "-05".
-		for(  int i= 0;i<width-digits.C();i++){
-			output.J(padChar);
+		for(  int i= 0;i<width-digits.CharCount();i++){
+			output.AppendCharacter(padChar);
 		}
 		// Only for years: the leading digits are removed to leave the last width digits.
-		if(truncate && width<digits.C()){
-			digits.lT(digits.C() - width);
+		if(truncate && width<digits.CharCount()){
+			digits.lT(digits.CharCount() - width);
 		}
-		return output.y(digits.R());
+		return output.AppendText(digits.AsString());
 	}
 }
 }

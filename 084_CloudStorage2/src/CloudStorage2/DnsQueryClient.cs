@@ -1110,7 +1110,7 @@ namespace CloudStorage2
 			{
 				if (entry.IsQuery())
 				{
-					return protocolLog.Q();
+					return protocolLog.AsString();
 				}
 				else
 				{
@@ -1182,7 +1182,7 @@ namespace CloudStorage2
 		{
 			if (protocolLogEnabled == true)
 			{
-				protocolLog.Ux(line + "\r\n");
+				protocolLog.Add(line + "\r\n");
 			}
 			LogDebug(line, "Info");
 		}

@@ -104,7 +104,7 @@ namespace CloudStorage2
 
       if (protocolLogEnabled)
       {
-        protocolLog.t(0);
+        protocolLog.SetLengthTo(0);
       }
     }
 
@@ -958,7 +958,7 @@ namespace CloudStorage2
       {
         if (request.AsksForValue())
         {
-          return protocolLog.H();
+          return protocolLog.AsString();
         }
 
         protocolLogEnabled = request.ValueAsBool();
@@ -1016,7 +1016,7 @@ namespace CloudStorage2
     {
       if (protocolLogEnabled)
       {
-        protocolLog.wx(message + "\r\n");
+        protocolLog.Add(message + "\r\n");
       }
 
       LogMessage(message, "Info");

@@ -81,50 +81,50 @@ namespace CloudStorage2
 			aboutInfo.Reset();
 			changes.Clear();
 			childResources.Clear();
-			changesPageToken.Q();
-			childPageToken.Q();
-			docsExportFormat.K("docx");
-			drawingsExportFormat.K("png");
-			sheetsExportFormat.K("xlsx");
-			slidesExportFormat.K("pptx");
-			hostUrl.K("https://www.googleapis.com");
-			startPageToken.Q();
+			changesPageToken.Reset();
+			childPageToken.Reset();
+			docsExportFormat.SetTo("docx");
+			drawingsExportFormat.SetTo("png");
+			sheetsExportFormat.SetTo("xlsx");
+			slidesExportFormat.SetTo("pptx");
+			hostUrl.SetTo("https://www.googleapis.com");
+			startPageToken.Reset();
 			permissions.Clear();
-			permissionsPageToken.Q();
+			permissionsPageToken.Reset();
 			queryFilters.Clear();
 			resources.Clear();
 			transferBuffer.M();
-			resourcesPageToken.Q();
-			requestedFields.K("default");
-			resumeUrl.Q();
-			sharedDriveId.Q();
+			resourcesPageToken.Reset();
+			requestedFields.SetTo("default");
+			resumeUrl.Reset();
+			sharedDriveId.Reset();
 			sharedDrives.Clear();
-			sharedDrivesPageToken.Q();
-			clientCreatedTime.Q();
-			clientModifiedTime.Q();
-			revisionsPageToken.Q();
-			revisionId.Q();
-			authorization.Q();
+			sharedDrivesPageToken.Reset();
+			clientCreatedTime.Reset();
+			clientModifiedTime.Reset();
+			revisionsPageToken.Reset();
+			revisionId.Reset();
+			authorization.Reset();
 			if (OAuthResetData)
 			authenticator.ConfigureSettings("https://accounts.google.com/o/oauth2/auth", "https://accounts.google.com/o/oauth2/token", "https://www.googleapis.com/auth/drive");
 		}
 
 		public new SessionRecord IsUseCustomAWTEventQueue() { return aboutInfo; }
 
-		public override void SetAuthorizationToken(string value) { authorization.K(value); base.SetAuthorizationToken(value); }
-		public override string GetAuthorizationValue() { return authorization.R(); }
+		public override void SetAuthorizationToken(string value) { authorization.SetTo(value); base.SetAuthorizationToken(value); }
+		public override string GetAuthorizationValue() { return authorization.AsString(); }
 
-		public new string GetTls13KeyShareGroups() { return changesPageToken.R(); }
+		public new string GetTls13KeyShareGroups() { return changesPageToken.AsString(); }
 		public new void ParseLong(string value)
 		{
 			if (((CryptoBase)this).GetStringLength(value) > 0 && ((CryptoBase)this).GetStringLength(UpdateIdleMark()) > 0) {
 				SetSslServerCaCerts("");
 			}
-			changesPageToken.K(value);
+			changesPageToken.SetTo(value);
 		}
 		
-		public new string IsWindowsPlatform() { return childPageToken.R(); }
-		public new void SetThreadCulture(string value) { childPageToken.K(value); }
+		public new string IsWindowsPlatform() { return childPageToken.AsString(); }
+		public new void SetThreadCulture(string value) { childPageToken.SetTo(value); }
 
 		public ObjectList GetChangeList() { return changes; }
 		public new ObjectList IsUseMasterThread() { return childResources; }
@@ -156,7 +156,7 @@ namespace CloudStorage2
 				throw new CryptoException(202, "Valid values for MaxResults are -1 or 1-1000 (inclusive).");
 			maxResults = value;
 		}
-		public new void SetLocalCertName(string value) { revisionsPageToken.K(value); }
+		public new void SetLocalCertName(string value) { revisionsPageToken.SetTo(value); }
 		public new int IsSynchronizeEvents() { return maxSharedDriveResults; }
 		public void SetMaxSharedDriveResults(int value)
 		{
@@ -164,29 +164,29 @@ namespace CloudStorage2
 				throw new CryptoException(202, "Valid values for MaxSharedDriveResults are -1 or 1-100 (inclusive).");
 			maxSharedDriveResults = value;
 		}
-		public new string UpdateIdleMark() { return startPageToken.R(); }
+		public new string UpdateIdleMark() { return startPageToken.AsString(); }
 		public new void SetSslServerCaCerts(string value)
 		{
 			if (((CryptoBase)this).GetStringLength(value) > 0 && ((CryptoBase)this).GetStringLength(GetTls13KeyShareGroups()) > 0) {
 				ParseLong("");
 			}
-			startPageToken.K(value);
+			startPageToken.SetTo(value);
 		}
-		public new string GetTls13SupportedGroupsList() { return permissionsPageToken.R(); }
-		public void SetPermissionsPageToken(string value) { permissionsPageToken.K(value); }
+		public new string GetTls13SupportedGroupsList() { return permissionsPageToken.AsString(); }
+		public void SetPermissionsPageToken(string value) { permissionsPageToken.SetTo(value); }
 		public new ObjectList ThrowPendingErrors() { return permissions; }
 		public ObjectList GetFilterList() { return queryFilters; }
 		public byte[] GetUploadBuffer() { return transferBuffer.D(); }
 		public void SetUploadBuffer(byte[] value) { transferBuffer.W(value); }
-		public string GetFolderPageToken() { return resourcesPageToken.R(); }
-		public void SetFolderPageToken(string value) { resourcesPageToken.K(value); }
+		public string GetFolderPageToken() { return resourcesPageToken.AsString(); }
+		public void SetFolderPageToken(string value) { resourcesPageToken.SetTo(value); }
 		public ObjectList GetResourceList() { return resources; }
-		public string GetResumeUrl() { return resumeUrl.R(); }
-		public new void HasPath(string value) { resumeUrl.K(value); }
-		public string GetSharedDriveId() { return sharedDriveId.R(); }
-		public new void SetDescription(string value) { sharedDriveId.K(value); }
-		public string GetSharedDrivesPageToken() { return sharedDrivesPageToken.R(); }
-		public new void SetTls13SupportedGroupsList(string value) { sharedDrivesPageToken.K(value); }
+		public string GetResumeUrl() { return resumeUrl.AsString(); }
+		public new void HasPath(string value) { resumeUrl.SetTo(value); }
+		public string GetSharedDriveId() { return sharedDriveId.AsString(); }
+		public new void SetDescription(string value) { sharedDriveId.SetTo(value); }
+		public string GetSharedDrivesPageToken() { return sharedDrivesPageToken.AsString(); }
+		public new void SetTls13SupportedGroupsList(string value) { sharedDrivesPageToken.SetTo(value); }
 		public ObjectList GetSharedDriveList() { return sharedDrives; }
 		public AuthorizationRequest GetAuthenticator() { return authenticator.IsMacOSX(); }
 		public override void ResetConnectionState() { base.ResetConnectionState(); InitializeDefaults(); }
@@ -196,24 +196,24 @@ namespace CloudStorage2
 		{
 			if (entry.HasName("ClientCreatedTime")) {
 				if (entry.IsQuery())
-					return clientCreatedTime.R();
-				clientCreatedTime.K(entry.Value());
+					return clientCreatedTime.AsString();
+				clientCreatedTime.SetTo(entry.Value());
 			}  else if (entry.HasName("ClientModifiedTime")) {
 				if (entry.IsQuery())
-					return clientModifiedTime.R();
-				clientModifiedTime.K(entry.Value());
+					return clientModifiedTime.AsString();
+				clientModifiedTime.SetTo(entry.Value());
 			}  else if (entry.HasName("DocsExportFormat")) {
 				if (entry.IsQuery())
-					return docsExportFormat.R();
-				docsExportFormat.K(entry.Value());
+					return docsExportFormat.AsString();
+				docsExportFormat.SetTo(entry.Value());
 			}  else if (entry.HasName("DrawingsExportFormat")) {
 				if (entry.IsQuery())
-					return drawingsExportFormat.R();
-				drawingsExportFormat.K(entry.Value());
+					return drawingsExportFormat.AsString();
+				drawingsExportFormat.SetTo(entry.Value());
 			}  else if (entry.HasName("HostName") || entry.HasName("URL")) {
 				if (entry.IsQuery())
-					return hostUrl.R();
-				hostUrl.K(entry.Value());
+					return hostUrl.AsString();
+				hostUrl.SetTo(entry.Value());
 			}  else if (entry.HasName("IconLink") && entry.IsQuery()) {
 				int index = entry.Index();
 				if (index < 0 || index >= resources.Count)
@@ -253,7 +253,7 @@ namespace CloudStorage2
 					throw new CryptoException(605, "Invalid index.");
 				TextBuffer normalizeName = new TextBuffer();
 				GetNormalizedFileName((DetailRecord) resources[index2], normalizeName);
-				return normalizeName.R();
+				return normalizeName.AsString();
 			}  else if (entry.HasName("ResourceKey") && entry.IsQuery()) {
 				int index3 = entry.Index();
 				if (index3 < 0 || index3 >= resources.Count)
@@ -267,12 +267,12 @@ namespace CloudStorage2
 				this.SetDescription(entry.Value());
 			}  else if (entry.HasName("SheetsExportFormat")) {
 				if (entry.IsQuery())
-					return sheetsExportFormat.R();
-				sheetsExportFormat.K(entry.Value());
+					return sheetsExportFormat.AsString();
+				sheetsExportFormat.SetTo(entry.Value());
 			}  else if (entry.HasName("SlidesExportFormat")) {
 				if (entry.IsQuery())
-					return slidesExportFormat.R();
-				slidesExportFormat.K(entry.Value());
+					return slidesExportFormat.AsString();
+				slidesExportFormat.SetTo(entry.Value());
 			}  else if (entry.HasName("TransferOwnership")) {
 				if (entry.IsQuery())
 					return transferOwnership ? "True" : "False";
@@ -283,19 +283,19 @@ namespace CloudStorage2
 				useDomainAdminAccess = entry.AsBool();
 			} else if (entry.HasName("IncludeAllFields")) {
 				if (entry.IsQuery())
-					return requestedFields.Z("*") ? "True" : "False";
+					return requestedFields.EqualsIgnoreCase("*") ? "True" : "False";
 				if (entry.AsBool())
-					requestedFields.K("*");
+					requestedFields.SetTo("*");
 				else
-					requestedFields.K("default");
+					requestedFields.SetTo("default");
 			}  else if (entry.HasName("RequestedFields")) {
 				if (entry.IsQuery())
-					return requestedFields.R();
-				requestedFields.K(entry.Value());
+					return requestedFields.AsString();
+				requestedFields.SetTo(entry.Value());
 			}  else if (entry.HasName("RevisionId")) {
 				if (entry.IsQuery())
-					return revisionId.R();
-				revisionId.K(entry.Value());
+					return revisionId.AsString();
+				revisionId.SetTo(entry.Value());
 			}  else {
 				if (authenticator != null && authenticator.IsOAuthPropertyName(entry)) {
 					return authenticator.GetOAuthProperty(entry);
@@ -351,19 +351,19 @@ namespace CloudStorage2
 			nd(newName, "Must specify a new name when calling this method.");
 			TextBuffer url = new TextBuffer();
 			ValueList parentList = new ValueList();
-			url.K("/drive/v3/files");
-			url.J('/');
-			url.lw(resourceId);
-			url.y("/copy");
+			url.SetTo("/drive/v3/files");
+			url.AppendCharacter('/');
+			url.AppendUrlEncoded(resourceId);
+			url.AppendText("/copy");
 			K(parentIds, ",", parentList);
 			R("supportsAllDrives", "true");
 			base.IsUseCustomAWTEventQueue();
 			PrimaryTree.cj();
 			AddStringValue("name", newName);
 			this.AddArrayIfPresent("parents", parentList, 2);
-			AddStringIfPresent("modifiedTime", clientModifiedTime.R(), 2);
+			AddStringIfPresent("modifiedTime", clientModifiedTime.AsString(), 2);
 			PrimaryTree.cE();
-			l(url.R(), 2, PrimaryTree.E());
+			l(url.AsString(), 2, PrimaryTree.E());
 			SetPath("/json/id");
 			return this.GetTimeoutSeconds();
 		}
@@ -380,13 +380,13 @@ namespace CloudStorage2
 			AddStringValue("name", name);
 			AddStringValue("mimeType", "application/vnd.google-apps.folder");
 			this.AddArrayIfPresent("parents", parentList, 2);
-			AddStringIfPresent("createdTime", clientCreatedTime.R(), 2);
-			AddStringIfPresent("modifiedTime", clientModifiedTime.R(), 2);
+			AddStringIfPresent("createdTime", clientCreatedTime.AsString(), 2);
+			AddStringIfPresent("modifiedTime", clientModifiedTime.AsString(), 2);
 			if (includeFolderProperties && resources.Count > 0) {
 				DetailRecord firstMeta = (DetailRecord) resources[0];
-				AddStringIfPresent("createdTime", clientCreatedTime.C() > 0 ? "" : firstMeta.GetTitle(), 2);
+				AddStringIfPresent("createdTime", clientCreatedTime.CharCount() > 0 ? "" : firstMeta.GetTitle(), 2);
 				AddStringIfPresent("description", firstMeta.GetSubtitle(), 2);
-				AddStringIfPresent("modifiedTime", clientModifiedTime.C() > 0 ? "" : firstMeta.GetSeries(), 2);
+				AddStringIfPresent("modifiedTime", clientModifiedTime.CharCount() > 0 ? "" : firstMeta.GetSeries(), 2);
 				AddStringIfPresent("starred", firstMeta.GetFlagB() ? "true" : "", 4);
 			}
 			PrimaryTree.cE();
@@ -415,25 +415,25 @@ namespace CloudStorage2
 			Z(resourceId, "Must specify a resource Id when calling this method.", true);
 
 			TextBuffer resUrl = new TextBuffer();
-			resUrl.K("/drive/v3/files");
-			resUrl.J('/');
-			resUrl.lw(resourceId);
+			resUrl.SetTo("/drive/v3/files");
+			resUrl.AppendCharacter('/');
+			resUrl.AppendUrlEncoded(resourceId);
 			R("supportsAllDrives", "true");
-			if (revisionId.C() > 0) {
-				resUrl.y("/revisions/");
-				resUrl.lw(revisionId.R());
+			if (revisionId.CharCount() > 0) {
+				resUrl.AppendText("/revisions/");
+				resUrl.AppendUrlEncoded(revisionId.AsString());
 			}
-			l(resUrl.R(), 6, "");
+			l(resUrl.AsString(), 6, "");
 		}
 
 		public void DeleteSharedDrive(string driveId)
 		{
 			Z(driveId, "Must specify a shared drive Id when calling this method.", true);
 			TextBuffer url = new TextBuffer();
-			url.K("/drive/v3/drives");
-			url.J('/');
-			url.lw(driveId);
-			l(url.R(), 6, "");
+			url.SetTo("/drive/v3/drives");
+			url.AppendCharacter('/');
+			url.AppendUrlEncoded(driveId);
+			l(url.AsString(), 6, "");
 		}
 
 		public void DownloadFile(string resourceId, string exportMimeType)
@@ -449,30 +449,30 @@ namespace CloudStorage2
 			TextBuffer mimeType = new TextBuffer();
 			TextBuffer extension = new TextBuffer();
 
-			mimeType.K(exportMimeType);
+			mimeType.SetTo(exportMimeType);
 			
-			if (mimeType.C() == 0) {
-				mimeType.K(md.GetEdition());
+			if (mimeType.CharCount() == 0) {
+				mimeType.SetTo(md.GetEdition());
 				ResolveExportFormat(mimeType, extension);
 			}
 			
-			if (mimeType.C() > 0) {
-				if (LocalFile.X() > 0 && extension.C() > 0) {
+			if (mimeType.CharCount() > 0) {
+				if (LocalFile.X() > 0 && extension.CharCount() > 0) {
 					TextBuffer lPath = new TextBuffer();
 					TextBuffer dPath = new TextBuffer();
 
-					lPath.K(LocalFile.u());
+					lPath.SetTo(LocalFile.u());
 					dPath.lC(extension);
 					
 					lPath.K();
 					dPath.K();
 
-					if (!lPath.ll(dPath.R())) {
-						LocalFile.a(extension.R());
+					if (!lPath.HasSuffix(dPath.AsString())) {
+						LocalFile.a(extension.AsString());
 						jF(LocalFile);
 					}
 				}
-				ExportFile(resourceId, mimeType.R());
+				ExportFile(resourceId, mimeType.AsString());
 			} else {
 				DownloadFileContent(resourceId, md.GetNumber());
 			}
@@ -481,9 +481,9 @@ namespace CloudStorage2
 		public void EmptyTrash()
 		{
 			TextBuffer url = new TextBuffer();
-			url.K("/drive/v3/files");
-			url.y("/trash");
-			l(url.R(), 6, "");
+			url.SetTo("/drive/v3/files");
+			url.AppendText("/trash");
+			l(url.AsString(), 6, "");
 		}
 		
 		public void FetchAboutInfo()
@@ -520,11 +520,11 @@ namespace CloudStorage2
 		public void FetchStartPageToken()
 		{
 			TextBuffer url = new TextBuffer();
-			url.K("/drive/v3/changes");
-			url.y("/startPageToken");
+			url.SetTo("/drive/v3/changes");
+			url.AppendText("/startPageToken");
 			R("supportsAllDrives", "true");
-			Z("driveId", sharedDriveId.R());
-			l(url.R(), 1, "");
+			Z("driveId", sharedDriveId.AsString());
+			l(url.AsString(), 1, "");
 			SetPath("/json/startPageToken");
 			this.SetSslServerCaCerts(this.GetTimeoutSeconds());
 		}
@@ -535,15 +535,15 @@ namespace CloudStorage2
 			Z(permissionId, "Must specify a permission Id when calling this method.", true);
 			TextBuffer url = new TextBuffer();
 			CounterRecord permission = new CounterRecord();
-			url.K("/drive/v3/files");
-			url.J('/');
-			url.lw(resourceId);
-			url.y("/permissions/");
-			url.lw(permissionId);
+			url.SetTo("/drive/v3/files");
+			url.AppendCharacter('/');
+			url.AppendUrlEncoded(resourceId);
+			url.AppendText("/permissions/");
+			url.AppendUrlEncoded(permissionId);
 			R("supportsAllDrives", "true");
 			SetFieldsParameter("allowFileDiscovery,domain,emailAddress,id,role,type");
 			D(useDomainAdminAccess, "useDomainAdminAccess", "true");
-			l(url.R(), 1, "");
+			l(url.AsString(), 1, "");
 			ParsePermission("/json", permission);
 			permissions.Clear();
 			SetPermissionsPageToken("");
@@ -554,19 +554,19 @@ namespace CloudStorage2
 		public void ListResources(string resourceIds)
 		{
 			ValueList ids = new ValueList();
-			bool isRevisions = (revisionId.C() > 0);
+			bool isRevisions = (revisionId.CharCount() > 0);
 			K(resourceIds, ",", ids);
 			try {
 				ObjectList found = new ObjectList();
 				for (int i = 0; i < ids.GetCount(); i++) {
 					DetailRecord md = new DetailRecord();
 					TextBuffer fields = new TextBuffer();
-					if (requestedFields.Z("default")) {
-						fields.K(isRevisions ? "id,mimeType,modifiedTime,originalFilename,md5Checksum,size" : "copyRequiresWriterPermission,createdTime,description,fullFileExtension,iconLink,id,md5Checksum,mimeType,modifiedTime,name,originalFilename,owners(displayName,emailAddress),parents,driveId,resourceKey,size,starred,trashed,viewedByMe,webViewLink");
+					if (requestedFields.EqualsIgnoreCase("default")) {
+						fields.SetTo(isRevisions ? "id,mimeType,modifiedTime,originalFilename,md5Checksum,size" : "copyRequiresWriterPermission,createdTime,description,fullFileExtension,iconLink,id,md5Checksum,mimeType,modifiedTime,name,originalFilename,owners(displayName,emailAddress),parents,driveId,resourceKey,size,starred,trashed,viewedByMe,webViewLink");
 					} else {
-						fields.K(requestedFields.R());
+						fields.SetTo(requestedFields.AsString());
 					}
-					FetchResourceMetadata(ids.GetText(i), fields.R(), md);
+					FetchResourceMetadata(ids.GetText(i), fields.AsString(), md);
 					found.Add(md);
 				}
 				if (isRevisions) {
@@ -592,12 +592,12 @@ namespace CloudStorage2
 			
 			TextBuffer url = new TextBuffer();
 			SummaryRecord drive = new SummaryRecord();
-			url.K("/drive/v3/drives");
-			url.J('/');
-			url.lw(driveId);
+			url.SetTo("/drive/v3/drives");
+			url.AppendCharacter('/');
+			url.AppendUrlEncoded(driveId);
 			SetFieldsParameter("capabilities,createdTime,hidden,id,name,restrictions");
 			D(useDomainAdminAccess, "useDomainAdminAccess", "true");
-			l(url.R(), 1, "");
+			l(url.AsString(), 1, "");
 			ParseSharedDrive("/json", drive);
 			sharedDrives.Clear();
 			SetTls13SupportedGroupsList("");
@@ -607,23 +607,23 @@ namespace CloudStorage2
 
 		public void QueryUploadStatus()
 		{
-			nd(resumeUrl.R(), "ResumeURL must be set before calling this method.");
+			nd(resumeUrl.AsString(), "ResumeURL must be set before calling this method.");
 			int followRedirects = GetFollowRedirects();
 
 			TextBuffer requestHeadersBkp = new TextBuffer();
 			TextBuffer statusHeaders = new TextBuffer();
 
-			requestHeadersBkp.K(GetOtherHeaders());
-			statusHeaders.y("Content-Length: 0\r\n");
-			statusHeaders.y("Content-Range: bytes */*\r\n");
+			requestHeadersBkp.SetTo(GetOtherHeaders());
+			statusHeaders.AppendText("Content-Length: 0\r\n");
+			statusHeaders.AppendText("Content-Range: bytes */*\r\n");
 
 			SetFollowRedirects(0);
-			SetOtherHeaders(statusHeaders.R());
+			SetOtherHeaders(statusHeaders.AsString());
 			
 			try {
 				try {
 					useAbsoluteUrl = true;
-					l(resumeUrl.R(), 5, "");
+					l(resumeUrl.AsString(), 5, "");
 				} catch (CryptoException) {
 					if (ParseResumeRange() > 0) {
 						throw;
@@ -632,25 +632,25 @@ namespace CloudStorage2
 			}
 			finally {
 				SetFollowRedirects(followRedirects);
-				SetOtherHeaders(requestHeadersBkp.R());
+				SetOtherHeaders(requestHeadersBkp.AsString());
 				useAbsoluteUrl = false;
 			}
 		}
 		
 		public void ListChanges()
 		{
-			if (changesPageToken.C() == 0 && startPageToken.C() == 0) {
+			if (changesPageToken.CharCount() == 0 && startPageToken.CharCount() == 0) {
 				FetchStartPageToken();
 			}
-			R("pageToken", changesPageToken.C() > 0 ? changesPageToken.R() : startPageToken.R());
+			R("pageToken", changesPageToken.CharCount() > 0 ? changesPageToken.AsString() : startPageToken.AsString());
 			R("supportsAllDrives", "true");
 			if (includeItemsFromAllDrives) {
 				R("includeItemsFromAllDrives", "true");
-				Z("driveId", sharedDriveId.R());
+				Z("driveId", sharedDriveId.AsString());
 			}
 			n(maxResults != -1, "pageSize", maxResults);
 			l("/drive/v3/changes", 1, "");
-			if (!AccumulatePages || changesPageToken.C() == 0) {
+			if (!AccumulatePages || changesPageToken.CharCount() == 0) {
 				changes.Clear();
 			}
 			ParseChanges();
@@ -671,13 +671,13 @@ namespace CloudStorage2
 			TextBuffer query = new TextBuffer();
 			for (int i = 0; i < ids.GetCount(); i++) {
 				if (i > 0) {
-					query.y(" or ");
+					query.AppendText(" or ");
 				}
-				query.J('\'');
-				query.y(ids.GetText(i));
-				query.y("' in parents");
+				query.AppendCharacter('\'');
+				query.AppendText(ids.GetText(i));
+				query.AppendText("' in parents");
 			}
-			H(qss, "q", query.R(), true);
+			H(qss, "q", query.AsString(), true);
 			ListResourcesInternal(true);
 		}
 
@@ -700,20 +700,20 @@ namespace CloudStorage2
 			Z(resourceId, "Must specify a file, folder, or shared drive Id when calling this method.", true);
 			
 			TextBuffer url = new TextBuffer();
-			url.K("/drive/v3/files");
-			url.J('/');
-			url.lw(resourceId);
-			url.y("/permissions");
+			url.SetTo("/drive/v3/files");
+			url.AppendCharacter('/');
+			url.AppendUrlEncoded(resourceId);
+			url.AppendText("/permissions");
 			
 			R("supportsAllDrives", "true");
 			SetFieldsParameter("permissions(allowFileDiscovery,domain,emailAddress,id,role,type),nextPageToken");
-			Z("pageToken", permissionsPageToken.R());
+			Z("pageToken", permissionsPageToken.AsString());
 			n(maxPermissionResults != -1, "pageSize", maxPermissionResults);
 			D(useDomainAdminAccess, "useDomainAdminAccess", "true");
 			
-			l(url.R(), 1, "");
+			l(url.AsString(), 1, "");
 			
-			if (!AccumulatePages || permissionsPageToken.C() == 0) {
+			if (!AccumulatePages || permissionsPageToken.CharCount() == 0) {
 				permissions.Clear();
 			}
 			
@@ -731,16 +731,16 @@ namespace CloudStorage2
 			Z(resourceId, "Must specify a file Id when calling this method.", true);
 
 			TextBuffer url = new TextBuffer();
-			url.K("/drive/v3/files");
-			url.J('/');
-			url.lw(resourceId);
-			url.y("/revisions");
+			url.SetTo("/drive/v3/files");
+			url.AppendCharacter('/');
+			url.AppendUrlEncoded(resourceId);
+			url.AppendText("/revisions");
 			n(maxRevisionResults != -1, "pageSize", maxRevisionResults);
-			Z("pageToken", revisionsPageToken.R());
+			Z("pageToken", revisionsPageToken.AsString());
 			SetFieldsParameter("revisions(id,mimeType,modifiedTime,originalFilename,md5Checksum,size),nextPageToken");
-			l(url.R(), 1, "");
+			l(url.AsString(), 1, "");
 			
-			if (!AccumulatePages || revisionsPageToken.C() == 0) {
+			if (!AccumulatePages || revisionsPageToken.CharCount() == 0) {
 				resources.Clear();
 			}
 			
@@ -751,11 +751,11 @@ namespace CloudStorage2
 		public void ListSharedDriveEntries()
 		{
 			SetFieldsParameter("drives(capabilities,createdTime,hidden,id,name,restrictions),nextPageToken");
-			Z("pageToken", sharedDrivesPageToken.R());
+			Z("pageToken", sharedDrivesPageToken.AsString());
 			n(maxSharedDriveResults != -1, "pageSize", maxSharedDriveResults);
 			D(useDomainAdminAccess, "useDomainAdminAccess", "true");
 			l("/drive/v3/drives", 1, "");
-			if (!AccumulatePages || sharedDrivesPageToken.C() == 0) {
+			if (!AccumulatePages || sharedDrivesPageToken.CharCount() == 0) {
 				sharedDrives.Clear();
 			}
 			ParseSharedDrives();
@@ -815,14 +815,14 @@ namespace CloudStorage2
 				throw new CryptoException(202, "RequestPath must not be empty.");
 			
 			TextBuffer requestPath = new TextBuffer();
-			requestPath.K("/drive/v3");
+			requestPath.SetTo("/drive/v3");
 			if (path[0] != '/') {
-				requestPath.J('/');
+				requestPath.AppendCharacter('/');
 			}
-			requestPath.y(path);
+			requestPath.AppendText(path);
 			
 			this.C(false, -1L, false);
-			a(requestPath.R(), httpMethod, body, false);
+			a(requestPath.AsString(), httpMethod, body, false);
 			M(transferBuffer, false);
 			
 			if (GetCharsetName()) {
@@ -836,11 +836,11 @@ namespace CloudStorage2
 		{
 			Z(driveId, "Must specify a shared drive Id when calling this method.", true);
 			TextBuffer url = new TextBuffer();
-			url.K("/drive/v3/drives");
-			url.J('/');
-			url.lw(driveId);
-			url.y(hide ? "/hide" : "/unhide");
-			l(url.R(), 2, "");
+			url.SetTo("/drive/v3/drives");
+			url.AppendCharacter('/');
+			url.AppendUrlEncoded(driveId);
+			url.AppendText(hide ? "/hide" : "/unhide");
+			l(url.AsString(), 2, "");
 		}
 
 		public void TrashFile(string resourceId)
@@ -861,11 +861,11 @@ namespace CloudStorage2
 				} catch (System.Exception ex) {
 					qst = false;
 					TextBuffer diagEx = new TextBuffer();
-					diagEx.K("The following error occurred while processing the Permission item at index ");
-					diagEx.v(i);
-					diagEx.y(": ");
-					diagEx.y(CryptoException.ExceptionMessage(ex));
-					throw new CryptoException(CryptoException.Q(ex), diagEx.R());
+					diagEx.SetTo("The following error occurred while processing the Permission item at index ");
+					diagEx.AppendInteger(i);
+					diagEx.AppendText(": ");
+					diagEx.AppendText(CryptoException.ExceptionMessage(ex));
+					throw new CryptoException(CryptoException.Q(ex), diagEx.AsString());
 				}
 			}
 			qst = false;
@@ -877,10 +877,10 @@ namespace CloudStorage2
 			DetailRecord md = FindResourceById(resourceId);
 			if (md == null) {
 				TextBuffer resEx = new TextBuffer();
-				resEx.K("Could not find an item in the Resource");
-				resEx.y("s collection property");
-				resEx.y(" with the specified resource Id.");
-				throw new CryptoException(604, resEx.R());
+				resEx.SetTo("Could not find an item in the Resource");
+				resEx.AppendText("s collection property");
+				resEx.AppendText(" with the specified resource Id.");
+				throw new CryptoException(604, resEx.AsString());
 			}
 			UploadResource("", "", md, true);
 		}
@@ -901,9 +901,9 @@ namespace CloudStorage2
 				throw new CryptoException(202, "No flag may be present in both SetRestrictions and UnsetRestrictions.");
 
 			TextBuffer url = new TextBuffer();
-			url.K("/drive/v3/drives");
-			url.J('/');
-			url.lw(driveId);
+			url.SetTo("/drive/v3/drives");
+			url.AppendCharacter('/');
+			url.AppendUrlEncoded(driveId);
 			D(useDomainAdminAccess, "useDomainAdminAccess", "true");
 			base.IsUseCustomAWTEventQueue();
 			PrimaryTree.cj();
@@ -927,7 +927,7 @@ namespace CloudStorage2
 				PrimaryTree.cE();
 			}
 			PrimaryTree.cE();
-			l(url.R(), 7, PrimaryTree.E());
+			l(url.AsString(), 7, PrimaryTree.E());
 		}
 
 		public void UpdateSharedDriveRole(string driveId, string permissionId, int role)
@@ -964,10 +964,10 @@ namespace CloudStorage2
 
 		private void SetFieldsParameter(string fields)
 		{
-			if (requestedFields.Z("default")) {
+			if (requestedFields.EqualsIgnoreCase("default")) {
 				R("fields", fields);
 			} else {
-				Z("fields", requestedFields.R());
+				Z("fields", requestedFields.AsString());
 			}
 		}
 
@@ -978,13 +978,13 @@ namespace CloudStorage2
 				return;
 			
 			TextBuffer url = new TextBuffer();
-			url.K("/drive/v3/files");
-			url.J('/');
-			url.lw(resourceId);
-			url.y("/permissions");
+			url.SetTo("/drive/v3/files");
+			url.AppendCharacter('/');
+			url.AppendUrlEncoded(resourceId);
+			url.AppendText("/permissions");
 			if (action >= 2) {
-				url.J('/');
-				url.lw(permission.GetThird());
+				url.AppendCharacter('/');
+				url.AppendUrlEncoded(permission.GetThird());
 			}
 			
 			R("supportsAllDrives", "true");
@@ -996,10 +996,10 @@ namespace CloudStorage2
 				TextBuffer value = new TextBuffer();
 				PrimaryTree.cj();
 				GetRoleName(permission.GetFailed(), value);
-				AddStringValue("role", value.R());
+				AddStringValue("role", value.AsString());
 				if (action == 1) {
 					GetPermissionTypeName(permission.GetSkipped(), value);
-					AddStringValue("type", value.R());
+					AddStringValue("type", value.AsString());
 					if (permission.GetSkipped() > 1) {
 						if (permission.GetSkipped() == 2) {
 							AddStringValue("domain", permission.GetFirst());
@@ -1012,7 +1012,7 @@ namespace CloudStorage2
 				PrimaryTree.cE();
 			}
 			
-			l(url.R(), action == 1 ? 2 : (action == 2 ? 7 : 6), PrimaryTree.E());
+			l(url.AsString(), action == 1 ? 2 : (action == 2 ? 7 : 6), PrimaryTree.E());
 			
 			permission.SetTotal(0);
 			if (action == 1) {
@@ -1033,11 +1033,11 @@ namespace CloudStorage2
 					AddBoolValue("copyRequiresWriterPermission", md.GetFlagA());
 				}
 				AddStringIfPresent("description", md.GetSubtitle(), 2);
-				AddStringIfPresent("modifiedTime", clientModifiedTime.C() > 0 ? "" : md.GetSeries(), 2);
+				AddStringIfPresent("modifiedTime", clientModifiedTime.CharCount() > 0 ? "" : md.GetSeries(), 2);
 				AddBoolValue("starred", md.GetFlagB());
 				if (!isMeta) {
 					ValueList parentList = new ValueList();
-					AddStringIfPresent("createdTime", clientCreatedTime.C() > 0 ? "" : md.GetTitle(), 2);
+					AddStringIfPresent("createdTime", clientCreatedTime.CharCount() > 0 ? "" : md.GetTitle(), 2);
 					K(md.GetKeywords(), ",", parentList);
 					this.AddArrayIfPresent("parents", parentList, 2);
 				}
@@ -1046,10 +1046,10 @@ namespace CloudStorage2
 				}
 			}
 			if (!isMeta) {
-				AddStringIfPresent("createdTime", clientCreatedTime.R(), 2);
+				AddStringIfPresent("createdTime", clientCreatedTime.AsString(), 2);
 			}
 			
-			AddStringIfPresent("modifiedTime", clientModifiedTime.R(), 2);
+			AddStringIfPresent("modifiedTime", clientModifiedTime.AsString(), 2);
 			PrimaryTree.cE();
 		}
 
@@ -1058,33 +1058,33 @@ namespace CloudStorage2
 			TextBuffer url = new TextBuffer();
 			TextBuffer range = new TextBuffer();
 			TextBuffer rangeBkp = new TextBuffer();
-			rangeBkp.K(GetOtherHeaders());
+			rangeBkp.SetTo(GetOtherHeaders());
 			try {
-				url.K("/drive/v3/files");
-				url.J('/');
-				url.lw(resourceId);
+				url.SetTo("/drive/v3/files");
+				url.AppendCharacter('/');
+				url.AppendUrlEncoded(resourceId);
 				R("alt", "media");
 				R("supportsAllDrives", "true");
 				nq(true);
-				if (revisionId.C() > 0) {
-					url.y("/revisions/");
-					url.lw(revisionId.R());
+				if (revisionId.CharCount() > 0) {
+					url.AppendText("/revisions/");
+					url.AppendUrlEncoded(revisionId.AsString());
 				}
 				if (StartByte > 0L) {
-					range.K(GetOtherHeaders());
-					if (range.C() > 0 && !range.ll("\r\n")) {
-						range.y("\r\n");
+					range.SetTo(GetOtherHeaders());
+					if (range.CharCount() > 0 && !range.HasSuffix("\r\n")) {
+						range.AppendText("\r\n");
 					}
-					range.y("Range: bytes=");
-					range.M(StartByte);
-					range.y("-\r\n");
-					SetOtherHeaders(range.R());
+					range.AppendText("Range: bytes=");
+					range.AppendLongValue(StartByte);
+					range.AppendText("-\r\n");
+					SetOtherHeaders(range.AsString());
 				}
 				
 				J(true, size);
-				a(url.R(), 1, "", false);
+				a(url.AsString(), 1, "", false);
 			} finally {
-				SetOtherHeaders(rangeBkp.R());
+				SetOtherHeaders(rangeBkp.AsString());
 				this.yM();
 			}
 			M(transferBuffer, true);
@@ -1096,19 +1096,19 @@ namespace CloudStorage2
 			TextBuffer url = new TextBuffer();
 
 			try {
-				url.K("/drive/v3/files");
-				url.J('/');
-				url.lw(resourceId);
-				url.y("/export");
+				url.SetTo("/drive/v3/files");
+				url.AppendCharacter('/');
+				url.AppendUrlEncoded(resourceId);
+				url.AppendText("/export");
 				R("mimeType", mimeType);
 				R("supportsAllDrives", "true");
 				u("Range", "bytes=0-");
 				u("Accept-Encoding", "identity");
 				keepRequestOpen = true;
-				a(url.R(), 3, "", false);
+				a(url.AsString(), 3, "", false);
 				keepRequestOpen = false;
 				J(false, base.ParseLong(nG("Content-Length")));
-				a(url.R(), 1, "", false);
+				a(url.AsString(), 1, "", false);
 			} finally {
 				keepRequestOpen = false;
 				this.yM();
@@ -1143,19 +1143,19 @@ namespace CloudStorage2
 		{
 			switch (scope) {
 				case 3: {
-					option.K("allDrives");
+					option.SetTo("allDrives");
 					break;
 				}
 				case 2: {
-					option.K("drive");
+					option.SetTo("drive");
 					break;
 				}
 				case 1: {
-					option.K("domain");
+					option.SetTo("domain");
 					break;
 				}
 				default: {
-					option.K("user");
+					option.SetTo("user");
 					break;
 				}
 			}
@@ -1166,14 +1166,14 @@ namespace CloudStorage2
 			TextBuffer mimeType = new TextBuffer();
 			TextBuffer extension = new TextBuffer();
 
-			fileName.K(md.GetVolume());
+			fileName.SetTo(md.GetVolume());
 
-			mimeType.K(md.GetEdition());
+			mimeType.SetTo(md.GetEdition());
 			
-			if (fileName.C() > 0 && mimeType.C() > 0) {
+			if (fileName.CharCount() > 0 && mimeType.CharCount() > 0) {
 				ResolveExportFormat(mimeType, extension);
 			 	
-				if (mimeType.C() > 0 && extension.C() > 0) {
+				if (mimeType.CharCount() > 0 && extension.CharCount() > 0) {
 					TextBuffer leftPath = new TextBuffer();
 					TextBuffer rightPath = new TextBuffer();
 					
@@ -1183,8 +1183,8 @@ namespace CloudStorage2
 					leftPath.K();
 					rightPath.K();
 
-					if (!leftPath.ll(rightPath.R())) {
-						fileName.y(extension.R());
+					if (!leftPath.HasSuffix(rightPath.AsString())) {
+						fileName.AppendText(extension.AsString());
 					}
 				}
 			}
@@ -1210,27 +1210,27 @@ namespace CloudStorage2
 		{
 			switch (role) {
 				case 5: {
-					name.K("organizer");
+					name.SetTo("organizer");
 					break;
 				}
 				case 4: {
-					name.K("fileOrganizer");
+					name.SetTo("fileOrganizer");
 					break;
 				}
 				case 3: {
-					name.K("owner");
+					name.SetTo("owner");
 					break;
 				}
 				case 2: {
-					name.K("writer");
+					name.SetTo("writer");
 					break;
 				}
 				case 1: {
-					name.K("commenter");
+					name.SetTo("commenter");
 					break;
 				}
 				default: {
-					name.K("reader");
+					name.SetTo("reader");
 					break;
 				}
 			}
@@ -1252,19 +1252,19 @@ namespace CloudStorage2
 		{
 			switch (permissionType) {
 				case 3: {
-					name.K("anyone");
+					name.SetTo("anyone");
 					break;
 				}
 				case 2: {
-					name.K("domain");
+					name.SetTo("domain");
 					break;
 				}
 				case 1: {
-					name.K("group");
+					name.SetTo("group");
 					break;
 				}
 				default: {
-					name.K("user");
+					name.SetTo("user");
 					break;
 				}
 			}
@@ -1284,22 +1284,22 @@ namespace CloudStorage2
 		private void FetchResourceMetadata(string resourceId, string fields, DetailRecord md)
 		{
 			TextBuffer url = new TextBuffer();
-			url.K("/drive/v3/files");
-			url.J('/');
-			url.lw(resourceId);
+			url.SetTo("/drive/v3/files");
+			url.AppendCharacter('/');
+			url.AppendUrlEncoded(resourceId);
 			
 			Z("fields", fields);
 			
-			if (revisionId.C() > 0) {
-				url.y("/revisions/");
-				url.lw(revisionId.R());
+			if (revisionId.CharCount() > 0) {
+				url.AppendText("/revisions/");
+				url.AppendUrlEncoded(revisionId.AsString());
 			} else {
 				R("supportsAllDrives", "true");
 			}
 			
-			l(url.R(), 1, "");
+			l(url.AsString(), 1, "");
 			
-			if (revisionId.C() > 0)
+			if (revisionId.CharCount() > 0)
 				ParseRevision("/json", md);
 			else
 				ParseFile("/json", md);
@@ -1307,18 +1307,18 @@ namespace CloudStorage2
 
 		private void ListResourcesInternal(bool children)
 		{
-			if (listResourcesScope == 2 && sharedDriveId.C() == 0)
+			if (listResourcesScope == 2 && sharedDriveId.CharCount() == 0)
 				throw new CryptoException(604, "SharedDrive must be set to a valid shared drive Id when ListResourcesScope is set to 2.");
 
 			TextBuffer corpora = new TextBuffer();
 			R("supportsAllDrives", "true");
 			GetCorporaName(listResourcesScope, corpora);
-			R("corpora", corpora.R());
+			R("corpora", corpora.AsString());
 			SetFieldsParameter("files(copyRequiresWriterPermission,createdTime,description,fullFileExtension,iconLink,id,md5Checksum,mimeType,modifiedTime,name,originalFilename,owners(displayName,emailAddress),parents,driveId,resourceKey,size,starred,trashed,viewedByMe,webViewLink),nextPageToken,incompleteSearch");
-			Z("pageToken", children ? childPageToken.R() : resourcesPageToken.R());
+			Z("pageToken", children ? childPageToken.AsString() : resourcesPageToken.AsString());
 			n(maxResults != -1, "pageSize", maxResults);
 			D(listResourcesScope >= 2 || includeItemsFromAllDrives, "includeItemsFromAllDrives", "true");
-			D(listResourcesScope == 2, "driveId", sharedDriveId.R());
+			D(listResourcesScope == 2, "driveId", sharedDriveId.AsString());
 			if (listResourcesMode == 1) {
 				H(qss, "q", "mimeType != 'application/vnd.google-apps.folder'", true);
 			} else if (listResourcesMode == 2) {
@@ -1327,9 +1327,9 @@ namespace CloudStorage2
 
 			l("/drive/v3/files", 1, "");
 			
-			if (children && (!AccumulatePages || childPageToken.C() == 0)) {
+			if (children && (!AccumulatePages || childPageToken.CharCount() == 0)) {
 				childResources.Clear();
-			} else if (!AccumulatePages || resourcesPageToken.C() == 0) {
+			} else if (!AccumulatePages || resourcesPageToken.CharCount() == 0) {
 				resources.Clear();
 			}
 			
@@ -1351,39 +1351,39 @@ namespace CloudStorage2
 
 			G(removeIds, ",", removeList);
 			G(addIds, ",", addList);
-			if (removeList.C() == 0 && addList.C() == 0)
+			if (removeList.CharCount() == 0 && addList.CharCount() == 0)
 				return;
 
 			TextBuffer url = new TextBuffer();
-			url.K("/drive/v3/files");
-			url.J('/');
-			url.lw(resourceId);
+			url.SetTo("/drive/v3/files");
+			url.AppendCharacter('/');
+			url.AppendUrlEncoded(resourceId);
 			R("supportsAllDrives", "true");
 			R("fields", "id,parents");
-			Z("removeParents", removeList.R());
-			Z("addParents", addList.R());
+			Z("removeParents", removeList.AsString());
+			Z("addParents", addList.AsString());
 			base.IsUseCustomAWTEventQueue();
-			if (clientModifiedTime.C() > 0) {
+			if (clientModifiedTime.CharCount() > 0) {
 				PrimaryTree.cj();
-				AddStringIfPresent("modifiedTime", clientModifiedTime.R(), 2);
+				AddStringIfPresent("modifiedTime", clientModifiedTime.AsString(), 2);
 				PrimaryTree.cE();
 			}
-			l(url.R(), 7, PrimaryTree.E());
+			l(url.AsString(), 7, PrimaryTree.E());
 		}
 
 		private void ParseChanges()
 		{
 			TextBuffer url = new TextBuffer();
-			url.K("/json/changes");
-			SetPath(url.R());
+			url.SetTo("/json/changes");
+			SetPath(url.AsString());
 			int maxj = base.GetCodePageMode();
 			for (int i = 0; i < maxj; i++) {
 				StatusRecord change = new StatusRecord();
-				url.K("/json/changes");
-				url.y("/[");
-				url.v(i + 1);
-				url.J(']');
-				ParseChange(url.R(), change);
+				url.SetTo("/json/changes");
+				url.AppendText("/[");
+				url.AppendInteger(i + 1);
+				url.AppendCharacter(']');
+				ParseChange(url.AsString(), change);
 				changes.Add(change);
 				FireChangeList(change.GetMessage(), change.GetSource(), change.GetReady(), change.GetTarget(), change.GetRetries());
 			}
@@ -1411,16 +1411,16 @@ namespace CloudStorage2
 		private void ParsePermissions()
 		{
 			TextBuffer url = new TextBuffer();
-			url.K("/json/permissions");
-			SetPath(url.R());
+			url.SetTo("/json/permissions");
+			SetPath(url.AsString());
 			int maxj = base.GetCodePageMode();
 			for (int i = 0; i < maxj; i++) {
 				CounterRecord permission = new CounterRecord();
-				url.K("/json/permissions");
-				url.y("/[");
-				url.v(i + 1);
-				url.J(']');
-				ParsePermission(url.R(), permission);
+				url.SetTo("/json/permissions");
+				url.AppendText("/[");
+				url.AppendInteger(i + 1);
+				url.AppendCharacter(']');
+				ParsePermission(url.AsString(), permission);
 				permissions.Add(permission);
 				FirePermissionList(permission.GetThird(), permission.GetFailed(), permission.GetSkipped(), permission.GetSecond(), permission.GetFirst(), permission.GetActive());
 			}
@@ -1452,16 +1452,16 @@ namespace CloudStorage2
 		private void ParseRevisions()
 		{
 			TextBuffer url = new TextBuffer();
-			url.K("/json/revisions");
-			SetPath(url.R());
+			url.SetTo("/json/revisions");
+			SetPath(url.AsString());
 			int maxj = base.GetCodePageMode();
 			for (int i = 0; i < maxj; i++) {
 				DetailRecord revision = new DetailRecord();
-				url.K("/json/revisions");
-				url.y("/[");
-				url.v(i + 1);
-				url.J(']');
-				ParseRevision(url.R(), revision);
+				url.SetTo("/json/revisions");
+				url.AppendText("/[");
+				url.AppendInteger(i + 1);
+				url.AppendCharacter(']');
+				ParseRevision(url.AsString(), revision);
 				resources.Add(revision);
 				FireResourceList(revision.GetPublisher(), revision.GetVolume(), revision.GetAuthor(), revision.GetSubtitle(), revision.GetLevel(), revision.GetLicense(), revision.GetTitle(), revision.GetSeries(), revision.GetNumber(), revision.GetFlagC());
 			}
@@ -1493,16 +1493,16 @@ namespace CloudStorage2
 		private void ParseFiles(bool children)
 		{
 			TextBuffer url = new TextBuffer();
-			url.K("/json/files");
-			SetPath(url.R());
+			url.SetTo("/json/files");
+			SetPath(url.AsString());
 			int maxj = base.GetCodePageMode();
 			for (int i = 0; i < maxj; i++) {
 				DetailRecord md = new DetailRecord();
-				url.K("/json/files");
-				url.y("/[");
-				url.v(i + 1);
-				url.J(']');
-				ParseFile(url.R(), md);
+				url.SetTo("/json/files");
+				url.AppendText("/[");
+				url.AppendInteger(i + 1);
+				url.AppendCharacter(']');
+				ParseFile(url.AsString(), md);
 				if (children) {
 					childResources.Add(md);
 				} else {
@@ -1556,15 +1556,15 @@ namespace CloudStorage2
 			}
 			if (this.PathExistsWithSuffix(path, "/parents")) {
 				TextBuffer parentsPath = new TextBuffer();
-				parentsPath.K(path);
-				parentsPath.y("/parents");
+				parentsPath.SetTo(path);
+				parentsPath.AppendText("/parents");
 				ValueList ids = new ValueList();
 				for (int count = base.GetCodePageMode(), index = 1; index <= count; index++) {
-					AppendIndex(parentsPath.R(), index);
+					AppendIndex(parentsPath.AsString(), index);
 					ids.AddText(this.GetTimeoutSeconds());
 				}
 				u(ids, ",", parentsPath);
-				md.SetKeywords(parentsPath.R());
+				md.SetKeywords(parentsPath.AsString());
 			}
 			if (this.PathExistsWithSuffix(path, "/driveId")) {
 				md.SetLicense(this.GetTimeoutSeconds());
@@ -1592,16 +1592,16 @@ namespace CloudStorage2
 		private void ParseSharedDrives()
 		{
 			TextBuffer url = new TextBuffer();
-			url.K("/json/drives");
-			SetPath(url.R());
+			url.SetTo("/json/drives");
+			SetPath(url.AsString());
 			int maxj = base.GetCodePageMode();
 			for (int i = 0; i < maxj; i++) {
 				SummaryRecord drive = new SummaryRecord();
-				url.K("/json/drives");
-				url.y("/[");
-				url.v(i + 1);
-				url.J(']');
-				ParseSharedDrive(url.R(), drive);
+				url.SetTo("/json/drives");
+				url.AppendText("/[");
+				url.AppendInteger(i + 1);
+				url.AppendCharacter(']');
+				ParseSharedDrive(url.AsString(), drive);
 				sharedDrives.Add(drive);
 				FireSharedDriveList(drive.GetFooter(), drive.GetRemark(), drive.GetCaption(), drive.GetClosed(), drive.GetCount(), drive.GetTotal());
 			}
@@ -1611,44 +1611,44 @@ namespace CloudStorage2
 		{
 			if (this.PathExistsWithSuffix(path, "/capabilities")) {
 				TextBuffer capabilitiesPath = new TextBuffer();
-				capabilitiesPath.K(path);
-				capabilitiesPath.y("/capabilities");
+				capabilitiesPath.SetTo(path);
+				capabilitiesPath.AppendText("/capabilities");
 				int op = 0;
-				if (this.PathExistsWithSuffix(capabilitiesPath.R(), "/canAddChildren") && base.UpdateIdleMark())
+				if (this.PathExistsWithSuffix(capabilitiesPath.AsString(), "/canAddChildren") && base.UpdateIdleMark())
 					op |= 1;
-				if (this.PathExistsWithSuffix(capabilitiesPath.R(), "/canChangeCopyRequiresWriterPermissionRestriction") && base.UpdateIdleMark())
+				if (this.PathExistsWithSuffix(capabilitiesPath.AsString(), "/canChangeCopyRequiresWriterPermissionRestriction") && base.UpdateIdleMark())
 					op |= 2;
-				if (this.PathExistsWithSuffix(capabilitiesPath.R(), "/canChangeDomainUsersOnlyRestriction") && base.UpdateIdleMark())
+				if (this.PathExistsWithSuffix(capabilitiesPath.AsString(), "/canChangeDomainUsersOnlyRestriction") && base.UpdateIdleMark())
 					op |= 4;
-				if (this.PathExistsWithSuffix(capabilitiesPath.R(), "/canChangeDriveBackground") && base.UpdateIdleMark())
+				if (this.PathExistsWithSuffix(capabilitiesPath.AsString(), "/canChangeDriveBackground") && base.UpdateIdleMark())
 					op |= 8;
-				if (this.PathExistsWithSuffix(capabilitiesPath.R(), "/canChangeDriveMembersOnlyRestriction") && base.UpdateIdleMark())
+				if (this.PathExistsWithSuffix(capabilitiesPath.AsString(), "/canChangeDriveMembersOnlyRestriction") && base.UpdateIdleMark())
 					op |= 16;
-				if (this.PathExistsWithSuffix(capabilitiesPath.R(), "/canComment") && base.UpdateIdleMark())
+				if (this.PathExistsWithSuffix(capabilitiesPath.AsString(), "/canComment") && base.UpdateIdleMark())
 					op |= 32;
-				if (this.PathExistsWithSuffix(capabilitiesPath.R(), "/canCopy") && base.UpdateIdleMark())
+				if (this.PathExistsWithSuffix(capabilitiesPath.AsString(), "/canCopy") && base.UpdateIdleMark())
 					op |= 64;
-				if (this.PathExistsWithSuffix(capabilitiesPath.R(), "/canDeleteChildren") && base.UpdateIdleMark())
+				if (this.PathExistsWithSuffix(capabilitiesPath.AsString(), "/canDeleteChildren") && base.UpdateIdleMark())
 					op |= 128;
-				if (this.PathExistsWithSuffix(capabilitiesPath.R(), "/canDeleteDrive") && base.UpdateIdleMark())
+				if (this.PathExistsWithSuffix(capabilitiesPath.AsString(), "/canDeleteDrive") && base.UpdateIdleMark())
 					op |= 256;
-				if (this.PathExistsWithSuffix(capabilitiesPath.R(), "/canDownload") && base.UpdateIdleMark())
+				if (this.PathExistsWithSuffix(capabilitiesPath.AsString(), "/canDownload") && base.UpdateIdleMark())
 					op |= 512;
-				if (this.PathExistsWithSuffix(capabilitiesPath.R(), "/canEdit") && base.UpdateIdleMark())
+				if (this.PathExistsWithSuffix(capabilitiesPath.AsString(), "/canEdit") && base.UpdateIdleMark())
 					op |= 1024;
-				if (this.PathExistsWithSuffix(capabilitiesPath.R(), "/canListChildren") && base.UpdateIdleMark())
+				if (this.PathExistsWithSuffix(capabilitiesPath.AsString(), "/canListChildren") && base.UpdateIdleMark())
 					op |= 2048;
-				if (this.PathExistsWithSuffix(capabilitiesPath.R(), "/canManageMembers") && base.UpdateIdleMark())
+				if (this.PathExistsWithSuffix(capabilitiesPath.AsString(), "/canManageMembers") && base.UpdateIdleMark())
 					op |= 4096;
-				if (this.PathExistsWithSuffix(capabilitiesPath.R(), "/canReadRevisions") && base.UpdateIdleMark())
+				if (this.PathExistsWithSuffix(capabilitiesPath.AsString(), "/canReadRevisions") && base.UpdateIdleMark())
 					op |= 8192;
-				if (this.PathExistsWithSuffix(capabilitiesPath.R(), "/canRename") && base.UpdateIdleMark())
+				if (this.PathExistsWithSuffix(capabilitiesPath.AsString(), "/canRename") && base.UpdateIdleMark())
 					op |= 16384;
-				if (this.PathExistsWithSuffix(capabilitiesPath.R(), "/canRenameDrive") && base.UpdateIdleMark())
+				if (this.PathExistsWithSuffix(capabilitiesPath.AsString(), "/canRenameDrive") && base.UpdateIdleMark())
 					op |= 32768;
-				if (this.PathExistsWithSuffix(capabilitiesPath.R(), "/canShare") && base.UpdateIdleMark())
+				if (this.PathExistsWithSuffix(capabilitiesPath.AsString(), "/canShare") && base.UpdateIdleMark())
 					op |= 65536;
-				if (this.PathExistsWithSuffix(capabilitiesPath.R(), "/canTrashChildren") && base.UpdateIdleMark())
+				if (this.PathExistsWithSuffix(capabilitiesPath.AsString(), "/canTrashChildren") && base.UpdateIdleMark())
 					op |= 131072;
 				drive.SetCount(op);
 			}
@@ -1666,16 +1666,16 @@ namespace CloudStorage2
 			}
 			if (this.PathExistsWithSuffix(path, "/restrictions")) {
 				TextBuffer restrictionsPath = new TextBuffer();
-				restrictionsPath.K(path);
-				restrictionsPath.y("/restrictions");
+				restrictionsPath.SetTo(path);
+				restrictionsPath.AppendText("/restrictions");
 				int op2 = 0;
-				if (this.PathExistsWithSuffix(restrictionsPath.R(), "/adminManagedRestrictions") && base.UpdateIdleMark())
+				if (this.PathExistsWithSuffix(restrictionsPath.AsString(), "/adminManagedRestrictions") && base.UpdateIdleMark())
 					op2 |= 1;
-				if (this.PathExistsWithSuffix(restrictionsPath.R(), "/copyRequiresWriterPermission") && base.UpdateIdleMark())
+				if (this.PathExistsWithSuffix(restrictionsPath.AsString(), "/copyRequiresWriterPermission") && base.UpdateIdleMark())
 					op2 |= 2;
-				if (this.PathExistsWithSuffix(restrictionsPath.R(), "/domainUsersOnly") && base.UpdateIdleMark())
+				if (this.PathExistsWithSuffix(restrictionsPath.AsString(), "/domainUsersOnly") && base.UpdateIdleMark())
 					op2 |= 4;
-				if (this.PathExistsWithSuffix(restrictionsPath.R(), "/driveMembersOnly") && base.UpdateIdleMark())
+				if (this.PathExistsWithSuffix(restrictionsPath.AsString(), "/driveMembersOnly") && base.UpdateIdleMark())
 					op2 |= 8;
 				drive.SetTotal(op2);
 			}
@@ -1685,14 +1685,14 @@ namespace CloudStorage2
 		{
 			TextBuffer raw = new TextBuffer();
 			TextBuffer status = new TextBuffer();
-			status.K(GetStatusLine());
+			status.SetTo(GetStatusLine());
 			if (status.lH("308") > 0) {
-				raw.K(nG("Range"));
-				if (raw.C() > 0) {
+				raw.SetTo(nG("Range"));
+				if (raw.CharCount() > 0) {
 					int pos = raw.lH("-");
 					if (pos > 0) {
-						raw.R(pos + 1);
-						StartByte = raw.n() + 1L;
+						raw.DropStart(pos + 1);
+						StartByte = raw.ParseLong() + 1L;
 						return 0;
 					}
 				}
@@ -1706,53 +1706,53 @@ namespace CloudStorage2
 			TextBuffer requestHeaders = new TextBuffer();
 			TextBuffer requestHeadersBkp = new TextBuffer();
 			
-			requestHeadersBkp.K(GetOtherHeaders());
-			requestHeaders.K(GetOtherHeaders());
+			requestHeadersBkp.SetTo(GetOtherHeaders());
+			requestHeaders.SetTo(GetOtherHeaders());
 			
-			if (requestHeaders.C() > 0 && !requestHeaders.ll("\r\n")) {
-				requestHeaders.y("\r\n");
+			if (requestHeaders.CharCount() > 0 && !requestHeaders.HasSuffix("\r\n")) {
+				requestHeaders.AppendText("\r\n");
 			}
 			
 			if (UseResumableUpload) {
-				requestHeaders.y("X-Upload-Content-Length");
-				requestHeaders.y(": ");
-				requestHeaders.M(size);
-				requestHeaders.y("\r\n");
+				requestHeaders.AppendText("X-Upload-Content-Length");
+				requestHeaders.AppendText(": ");
+				requestHeaders.AppendLongValue(size);
+				requestHeaders.AppendText("\r\n");
 			}
 			
 			if (((CryptoBase)this).GetStringLength(contentType) != 0) {
-				requestHeaders.y("X-Upload-Content-Type");
-				requestHeaders.y(": ");
-				requestHeaders.y(contentType);
-				requestHeaders.y("\r\n");
+				requestHeaders.AppendText("X-Upload-Content-Type");
+				requestHeaders.AppendText(": ");
+				requestHeaders.AppendText(contentType);
+				requestHeaders.AppendText("\r\n");
 			}
 			
-			url.K("/upload/drive/v3/files");
+			url.SetTo("/upload/drive/v3/files");
 
 			if (((CryptoBase)this).GetStringLength(resourceId) > 0) {
-				url.J('/');
-				url.lw(resourceId);
+				url.AppendCharacter('/');
+				url.AppendUrlEncoded(resourceId);
 			}
 			
 			R("supportsAllDrives", "true");
 			R("uploadType", "resumable");
 
-			SetOtherHeaders(requestHeaders.R());
+			SetOtherHeaders(requestHeaders.AsString());
 			try {
-				a(url.R(), ((CryptoBase)this).GetStringLength(resourceId) == 0 ? 2 : 7, PrimaryTree.E(), false);
+				a(url.AsString(), ((CryptoBase)this).GetStringLength(resourceId) == 0 ? 2 : 7, PrimaryTree.E(), false);
 			} finally {
-				SetOtherHeaders(requestHeadersBkp.R());
+				SetOtherHeaders(requestHeadersBkp.AsString());
 			}
 			
-			resumeUrl.K(nG("Location"));
+			resumeUrl.SetTo(nG("Location"));
 
-			if (resumeUrl.C() == 0)
+			if (resumeUrl.CharCount() == 0)
 				throw new CryptoException(600, "Failed to create upload session.");
 		}
 
 		private void UploadResource(string name, string mimeType, DetailRecord md, bool updateExisting)
 		{
-			if (UseResumableUpload && StartByte > 0L && resumeUrl.C() == 0)
+			if (UseResumableUpload && StartByte > 0L && resumeUrl.CharCount() == 0)
 				throw new CryptoException(609, "ResumeURL must be set before attempting to resume an upload.");
 				
 			this.yh();
@@ -1761,9 +1761,9 @@ namespace CloudStorage2
 			long size = ni(transferBuffer);
 			if ((size > 0L || UploadStream != null) && u()) {
 				nd(tempFile);
-				this.E(tempFile.R(), true, transferBuffer, UploadStream);
+				this.E(tempFile.AsString(), true, transferBuffer, UploadStream);
 				tempFileCreated = true;
-				size = base.nH(tempFile.R());
+				size = base.nH(tempFile.AsString());
 			}
 			
 			TextBuffer contentTypeBkp = new TextBuffer();
@@ -1771,8 +1771,8 @@ namespace CloudStorage2
 			
 			int followRedirects = GetFollowRedirects();
 			try {
-				contentTypeBkp.K(GetContentType());
-				requestHeadersBkp.K(GetOtherHeaders());
+				contentTypeBkp.SetTo(GetContentType());
+				requestHeadersBkp.SetTo(GetOtherHeaders());
 
 				this.yJ();
 				qst = true;
@@ -1785,19 +1785,19 @@ namespace CloudStorage2
 				
 				if (size == 0L) {
 					TextBuffer staticURL = new TextBuffer();
-					staticURL.K("/drive/v3/files");
+					staticURL.SetTo("/drive/v3/files");
 					if (updateExisting) {
-						staticURL.J('/');
-						staticURL.lw(md.GetPublisher());
-						if (revisionId.C() > 0) {
-							staticURL.y("/revisions/");
-							staticURL.lw(revisionId.R());
+						staticURL.AppendCharacter('/');
+						staticURL.AppendUrlEncoded(md.GetPublisher());
+						if (revisionId.CharCount() > 0) {
+							staticURL.AppendText("/revisions/");
+							staticURL.AppendUrlEncoded(revisionId.AsString());
 						}
 					} else {
 						nX(0L);
 					}
 					R("supportsAllDrives", "true");
-					l(staticURL.R(), updateExisting ? 7 : 2, PrimaryTree.E());
+					l(staticURL.AsString(), updateExisting ? 7 : 2, PrimaryTree.E());
 				} else {
 					if (!UseResumableUpload || StartByte <= 0L) {
 						CreateUploadSession(size, mimeType, updateExisting ? md.GetPublisher() : "");
@@ -1805,17 +1805,17 @@ namespace CloudStorage2
 					SetContentType(mimeType);
 					if (UseResumableUpload) {
 						SetFollowRedirects(0);
-						this.y(size, transferBuffer, tempFile.R());
+						this.y(size, transferBuffer, tempFile.AsString());
 					} else {
-						UploadFileContent(size, tempFile.R());
+						UploadFileContent(size, tempFile.AsString());
 					}
 				}
 			} finally {
 				if (tempFileCreated) {
-					base.ny(tempFile.R());
+					base.ny(tempFile.AsString());
 				}
-				SetContentType(contentTypeBkp.R());
-				SetOtherHeaders(requestHeadersBkp.R());
+				SetContentType(contentTypeBkp.AsString());
+				SetOtherHeaders(requestHeadersBkp.AsString());
 				SetFollowRedirects(followRedirects);
 
 				qst = false;	
@@ -1826,130 +1826,130 @@ namespace CloudStorage2
 		private void SetTrashed(string resourceId, bool trashed)
 		{
 			TextBuffer url = new TextBuffer();
-			url.K("/drive/v3/files");
-			url.J('/');
-			url.lw(resourceId);
+			url.SetTo("/drive/v3/files");
+			url.AppendCharacter('/');
+			url.AppendUrlEncoded(resourceId);
 			R("supportsAllDrives", "true");
 			R("fields", "id,trashed");
 			base.IsUseCustomAWTEventQueue();
 			PrimaryTree.cj();
 			AddBoolValue("trashed", trashed);
 			PrimaryTree.cE();
-			l(url.R(), 7, PrimaryTree.E());
+			l(url.AsString(), 7, PrimaryTree.E());
 		}
 
 		private void ResolveExportFormat(TextBuffer mimeType, TextBuffer extension)
 		{
 			TextBuffer ext = new TextBuffer();
-			if (mimeType.Z("application/vnd.google-apps.document")) {
-				ext.K(docsExportFormat.R());
-				if (ext.lf('.') == 0) {
-					ext.R(1);
+			if (mimeType.EqualsIgnoreCase("application/vnd.google-apps.document")) {
+				ext.SetTo(docsExportFormat.AsString());
+				if (ext.IndexOfChar('.') == 0) {
+					ext.DropStart(1);
 				}
 				int commaPos;
-				if ((commaPos = ext.lf(',')) != -1) {
-					mimeType.K(ext.lO(commaPos + 1));
-					ext.X(0, commaPos);
+				if ((commaPos = ext.IndexOfChar(',')) != -1) {
+					mimeType.SetTo(ext.TextFrom(commaPos + 1));
+					ext.KeepRange(0, commaPos);
 				} else {
-					if (CompareIgnoreCase(ext.R(), "docx") == 0) {
-						mimeType.K("application/vnd.openxmlformats-officedocument.wordprocessingml.document");
-					} else if (CompareIgnoreCase(ext.R(), "epub") == 0) {
-						mimeType.K("application/epub+zip");
-					} else if (CompareIgnoreCase(ext.R(), "htm") == 0 || CompareIgnoreCase(ext.R(), "html") == 0) {
-						mimeType.K("text/html");
-					} else if (CompareIgnoreCase(ext.R(), "odt") == 0) {
-						mimeType.K("application/vnd.oasis.opendocument.text");
-					} else if (CompareIgnoreCase(ext.R(), "pdf") == 0) {
-						mimeType.K("application/pdf");
-					} else if (CompareIgnoreCase(ext.R(), "rtf") == 0) {
-						mimeType.K("application/rtf");
-					} else if (CompareIgnoreCase(ext.R(), "txt") == 0) {
-						mimeType.K("text/plain");
-					} else if (CompareIgnoreCase(ext.R(), "zip") == 0) {
-						mimeType.K("application/zip");
+					if (CompareIgnoreCase(ext.AsString(), "docx") == 0) {
+						mimeType.SetTo("application/vnd.openxmlformats-officedocument.wordprocessingml.document");
+					} else if (CompareIgnoreCase(ext.AsString(), "epub") == 0) {
+						mimeType.SetTo("application/epub+zip");
+					} else if (CompareIgnoreCase(ext.AsString(), "htm") == 0 || CompareIgnoreCase(ext.AsString(), "html") == 0) {
+						mimeType.SetTo("text/html");
+					} else if (CompareIgnoreCase(ext.AsString(), "odt") == 0) {
+						mimeType.SetTo("application/vnd.oasis.opendocument.text");
+					} else if (CompareIgnoreCase(ext.AsString(), "pdf") == 0) {
+						mimeType.SetTo("application/pdf");
+					} else if (CompareIgnoreCase(ext.AsString(), "rtf") == 0) {
+						mimeType.SetTo("application/rtf");
+					} else if (CompareIgnoreCase(ext.AsString(), "txt") == 0) {
+						mimeType.SetTo("text/plain");
+					} else if (CompareIgnoreCase(ext.AsString(), "zip") == 0) {
+						mimeType.SetTo("application/zip");
 					} else
 						throw new CryptoException(202, "Invalid value set for DocsExportFormat setting.");
 				}
-			} else if (mimeType.Z("application/vnd.google-apps.drawing")) {
-				ext.K(drawingsExportFormat.R());
-				if (ext.lf('.') == 0) {
-					ext.R(1);
+			} else if (mimeType.EqualsIgnoreCase("application/vnd.google-apps.drawing")) {
+				ext.SetTo(drawingsExportFormat.AsString());
+				if (ext.IndexOfChar('.') == 0) {
+					ext.DropStart(1);
 				}
 				int commaPos2;
-				if ((commaPos2 = ext.lf(',')) != -1) {
-					mimeType.K(ext.lO(commaPos2 + 1));
-					ext.X(0, commaPos2);
+				if ((commaPos2 = ext.IndexOfChar(',')) != -1) {
+					mimeType.SetTo(ext.TextFrom(commaPos2 + 1));
+					ext.KeepRange(0, commaPos2);
 				} else {
-					if (CompareIgnoreCase(ext.R(), "jpg") == 0 || CompareIgnoreCase(ext.R(), "jpeg") == 0) {
-						mimeType.K("image/jpeg");
-					} else if (CompareIgnoreCase(ext.R(), "pdf") == 0) {
-						mimeType.K("application/pdf");
-					} else if (CompareIgnoreCase(ext.R(), "png") == 0) {
-						mimeType.K("image/png");
-					} else if (CompareIgnoreCase(ext.R(), "svg") == 0) {
-						mimeType.K("");
+					if (CompareIgnoreCase(ext.AsString(), "jpg") == 0 || CompareIgnoreCase(ext.AsString(), "jpeg") == 0) {
+						mimeType.SetTo("image/jpeg");
+					} else if (CompareIgnoreCase(ext.AsString(), "pdf") == 0) {
+						mimeType.SetTo("application/pdf");
+					} else if (CompareIgnoreCase(ext.AsString(), "png") == 0) {
+						mimeType.SetTo("image/png");
+					} else if (CompareIgnoreCase(ext.AsString(), "svg") == 0) {
+						mimeType.SetTo("");
 					} else
 						throw new CryptoException(202, "Invalid value set for DrawingsExportFormat setting.");
 				}
-			} else if (mimeType.Z("application/vnd.google-apps.form")) {
-				mimeType.K("application/zip");
-				ext.K("zip");
-			} else if (mimeType.Z("application/vnd.google-apps.script")) {
-				mimeType.K("application/vnd.google-apps.script+json");
-				ext.K("json");
-			} else if (mimeType.Z("application/vnd.google-apps.spreadsheet")) {
-				ext.K(sheetsExportFormat.R());
-				if (ext.lf('.') == 0) {
-					ext.R(1);
+			} else if (mimeType.EqualsIgnoreCase("application/vnd.google-apps.form")) {
+				mimeType.SetTo("application/zip");
+				ext.SetTo("zip");
+			} else if (mimeType.EqualsIgnoreCase("application/vnd.google-apps.script")) {
+				mimeType.SetTo("application/vnd.google-apps.script+json");
+				ext.SetTo("json");
+			} else if (mimeType.EqualsIgnoreCase("application/vnd.google-apps.spreadsheet")) {
+				ext.SetTo(sheetsExportFormat.AsString());
+				if (ext.IndexOfChar('.') == 0) {
+					ext.DropStart(1);
 				}
 				int commaPos3;
-				if ((commaPos3 = ext.lf(',')) != -1) {
-					mimeType.K(ext.lO(commaPos3 + 1));
-					ext.X(0, commaPos3);
+				if ((commaPos3 = ext.IndexOfChar(',')) != -1) {
+					mimeType.SetTo(ext.TextFrom(commaPos3 + 1));
+					ext.KeepRange(0, commaPos3);
 				} else {
-					if (CompareIgnoreCase(ext.R(), "csv") == 0) {
-						mimeType.K("text/csv");
-					} else if (CompareIgnoreCase(ext.R(), "ods") == 0) {
-						mimeType.K("application/vnd.oasis.opendocument.spreadsheet");
-					} else if (CompareIgnoreCase(ext.R(), "pdf") == 0) {
-						mimeType.K("application/pdf");
-					} else if (CompareIgnoreCase(ext.R(), "tsv") == 0) {
-						mimeType.K("text/tab-separated-values");
-					} else if (CompareIgnoreCase(ext.R(), "xlsx") == 0) {
-						mimeType.K("application/vnd.openxmlformats-officedocument.spreadsheetml.sheet");
-					} else if (CompareIgnoreCase(ext.R(), "zip") == 0) {
-						mimeType.K("application/zip");
+					if (CompareIgnoreCase(ext.AsString(), "csv") == 0) {
+						mimeType.SetTo("text/csv");
+					} else if (CompareIgnoreCase(ext.AsString(), "ods") == 0) {
+						mimeType.SetTo("application/vnd.oasis.opendocument.spreadsheet");
+					} else if (CompareIgnoreCase(ext.AsString(), "pdf") == 0) {
+						mimeType.SetTo("application/pdf");
+					} else if (CompareIgnoreCase(ext.AsString(), "tsv") == 0) {
+						mimeType.SetTo("text/tab-separated-values");
+					} else if (CompareIgnoreCase(ext.AsString(), "xlsx") == 0) {
+						mimeType.SetTo("application/vnd.openxmlformats-officedocument.spreadsheetml.sheet");
+					} else if (CompareIgnoreCase(ext.AsString(), "zip") == 0) {
+						mimeType.SetTo("application/zip");
 					} else
 						throw new CryptoException(202, "Invalid value set for SheetsExportFormat setting.");
 				}
-			} else if (mimeType.Z("application/vnd.google-apps.presentation")) {
-				ext.K(slidesExportFormat.R());
-				if (ext.lf('.') == 0) {
-					ext.R(1);
+			} else if (mimeType.EqualsIgnoreCase("application/vnd.google-apps.presentation")) {
+				ext.SetTo(slidesExportFormat.AsString());
+				if (ext.IndexOfChar('.') == 0) {
+					ext.DropStart(1);
 				}
 				int commaPos4;
-				if ((commaPos4 = ext.lf(',')) != -1) {
-					mimeType.K(ext.lO(commaPos4 + 1));
-					ext.X(0, commaPos4);
+				if ((commaPos4 = ext.IndexOfChar(',')) != -1) {
+					mimeType.SetTo(ext.TextFrom(commaPos4 + 1));
+					ext.KeepRange(0, commaPos4);
 				} else {
-					if (CompareIgnoreCase(ext.R(), "odp") == 0) {
-						mimeType.K("application/vnd.oasis.opendocument.presentation");
-					} else if (CompareIgnoreCase(ext.R(), "pdf") == 0) {
-						mimeType.K("application/pdf");
-					} else if (CompareIgnoreCase(ext.R(), "pptx") == 0) {
-						mimeType.K("application/vnd.openxmlformats-officedocument.presentationml.presentation");
-					} else if (CompareIgnoreCase(ext.R(), "txt") == 0) {
-						mimeType.K("text/plain");
+					if (CompareIgnoreCase(ext.AsString(), "odp") == 0) {
+						mimeType.SetTo("application/vnd.oasis.opendocument.presentation");
+					} else if (CompareIgnoreCase(ext.AsString(), "pdf") == 0) {
+						mimeType.SetTo("application/pdf");
+					} else if (CompareIgnoreCase(ext.AsString(), "pptx") == 0) {
+						mimeType.SetTo("application/vnd.openxmlformats-officedocument.presentationml.presentation");
+					} else if (CompareIgnoreCase(ext.AsString(), "txt") == 0) {
+						mimeType.SetTo("text/plain");
 					} else
 						throw new CryptoException(202, "Invalid value set for SlidesExportFormat setting.");
 				}
 			} else {
-				mimeType.Q();
-				extension.Q();
+				mimeType.Reset();
+				extension.Reset();
 			}
-			if (ext.C() > 0) {
-				extension.K(".");
-				extension.y(ext.R());
+			if (ext.CharCount() > 0) {
+				extension.SetTo(".");
+				extension.AppendText(ext.AsString());
 			}
 		}
 		
@@ -1964,9 +1964,9 @@ namespace CloudStorage2
 				nX(size);
 				useAbsoluteUrl = true;
 				if (hasData) {
-					OnData(resumeUrl.R(), 5, transferBuffer.D(), transferBuffer.f(), true);
+					OnData(resumeUrl.AsString(), 5, transferBuffer.D(), transferBuffer.f(), true);
 				} else {
-					l(resumeUrl.R(), 5, "");
+					l(resumeUrl.AsString(), 5, "");
 				}
 			} finally {
 				this.yQ();
@@ -1978,7 +1978,7 @@ namespace CloudStorage2
 			useAbsoluteUrl = true;
 			SetContentRangeHeaders(chunk.f(), StartByte, StartByte + chunk.f() - 1L, totalLength);
 			try {
-				OnData(resumeUrl.R(), 5, chunk.D(), chunk.f(), true);
+				OnData(resumeUrl.AsString(), 5, chunk.D(), chunk.f(), true);
 				StartByte = totalLength;
 			} catch (CryptoException) {
 				useAbsoluteUrl = false;
@@ -1991,16 +1991,16 @@ namespace CloudStorage2
 		private void SetContentRangeHeaders(long contentLength, long first, long last, long total)
 		{
 			TextBuffer headers = new TextBuffer();
-			headers.K("Content-Length: ");
-			headers.M(contentLength);
-			headers.y("\r\nContent-Range: bytes ");
-			headers.M(first);
-			headers.J('-');
-			headers.M(last);
-			headers.J('/');
-			headers.M(total);
-			headers.y("\r\n");
-			SetOtherHeaders(headers.R());
+			headers.SetTo("Content-Length: ");
+			headers.AppendLongValue(contentLength);
+			headers.AppendText("\r\nContent-Range: bytes ");
+			headers.AppendLongValue(first);
+			headers.AppendCharacter('-');
+			headers.AppendLongValue(last);
+			headers.AppendCharacter('/');
+			headers.AppendLongValue(total);
+			headers.AppendText("\r\n");
+			SetOtherHeaders(headers.AsString());
 		}
 
 		private void MergeQueryParameters()
@@ -2010,20 +2010,20 @@ namespace CloudStorage2
 			for (int index = qss.Count - 1; index >= 0; index--) {
 				CompareKey param = (CompareKey) qss[index];
 				if (base.CompareOrdinal(param.GetPrimary(), "q") == 0) {
-					if (query.C() > 0) {
-						query.y(" and ");
+					if (query.CharCount() > 0) {
+						query.AppendText(" and ");
 					}
-					query.J('(');
-					query.y(param.GetSecondary());
-					query.J(')');
+					query.AppendCharacter('(');
+					query.AppendText(param.GetSecondary());
+					query.AppendCharacter(')');
 					qss.RemoveAt(index);
 				}
 			}
 			
 			queryIndex = -1;
-			if (query.C() > 0) {
+			if (query.CharCount() > 0) {
 				queryIndex = qss.Count;
-				R("q", query.R());
+				R("q", query.AsString());
 			}
 			
 			for (int filterIndex = 0; filterIndex < queryFilters.Count; filterIndex++) {
@@ -2033,12 +2033,12 @@ namespace CloudStorage2
 						if (((CryptoBase)this).GetStringLength(filter.GetSecondary()) > 0) {
 							CompareKey existing = (CompareKey) qss[queryIndex];
 							TextBuffer combined = new TextBuffer();
-							combined.J('(');
-							combined.y(existing.GetSecondary());
-							combined.y(") and (");
-							combined.y(filter.GetSecondary());
-							combined.J(')');
-							existing.SetSecondary(combined.R());
+							combined.AppendCharacter('(');
+							combined.AppendText(existing.GetSecondary());
+							combined.AppendText(") and (");
+							combined.AppendText(filter.GetSecondary());
+							combined.AppendCharacter(')');
+							existing.SetSecondary(combined.AsString());
 						}
 						continue;
 					}
@@ -2051,45 +2051,45 @@ namespace CloudStorage2
 		private void BuildRequestUrl(string path, TextBuffer url)
 		{
 			if (!useAbsoluteUrl) {
-				url.K(hostUrl.R());
-				if (url.ll("/")) {
-					url.X(0, url.C() - 1);
+				url.SetTo(hostUrl.AsString());
+				if (url.HasSuffix("/")) {
+					url.KeepRange(0, url.CharCount() - 1);
 				}
 			} else {
-				url.Q();
+				url.Reset();
 			}
-			url.y(path);
+			url.AppendText(path);
 			url.v();
 			MergeQueryParameters();
-			int queryPos = url.lf('?');
+			int queryPos = url.IndexOfChar('?');
 			if (queryPos > -1) {
 				ValueList pairs = new ValueList();
-				K(url.lO(queryPos + 1), "&", pairs);
-				url.X(0, queryPos);
+				K(url.TextFrom(queryPos + 1), "&", pairs);
+				url.KeepRange(0, queryPos);
 				TextBuffer name = new TextBuffer();
 				TextBuffer value = new TextBuffer();
 				for (int i = 0; i < pairs.GetCount(); i++) {
-					name.K(pairs.GetText(i));
-					int eqPos = name.lf('=');
-					if (eqPos >= 0 && eqPos < name.C() - 1) {
+					name.SetTo(pairs.GetText(i));
+					int eqPos = name.IndexOfChar('=');
+					if (eqPos >= 0 && eqPos < name.CharCount() - 1) {
 						if (eqPos > 0) {
-							value.K(name.lO(eqPos + 1));
-							name.X(0, eqPos);
+							value.SetTo(name.TextFrom(eqPos + 1));
+							name.KeepRange(0, eqPos);
 						} else
 							continue;
 					} else {
-						value.Q();
-						if (eqPos > 0) name.X(0, eqPos);
+						value.Reset();
+						if (eqPos > 0) name.KeepRange(0, eqPos);
 					}
-					R(name.R(), value.R());
+					R(name.AsString(), value.AsString());
 				}
 			}
 			for (int i = 0; i < qss.Count; i++) {
 				CompareKey param = (CompareKey) qss[i];
-				url.J(i > 0 ? '&' : '?');
-				url.lw(param.GetPrimary());
-				url.J('=');
-				url.lw(param.GetSecondary());
+				url.AppendCharacter(i > 0 ? '&' : '?');
+				url.AppendUrlEncoded(param.GetPrimary());
+				url.AppendCharacter('=');
+				url.AppendUrlEncoded(param.GetSecondary());
 			}
 		}
 
@@ -2098,7 +2098,7 @@ namespace CloudStorage2
 			if (length < 0)
 				length = data.Length;
 
-			if (authenticator.GetCharsetName() && authorization.C() == 0) {
+			if (authenticator.GetCharsetName() && authorization.CharCount() == 0) {
 				if (authenticator.IsMonoRuntime())
 					authenticator.AuthorizeRequest(false);
 				base.SetAuthorizationToken(authenticator.IsAbsoluteTimeout());
@@ -2108,7 +2108,7 @@ namespace CloudStorage2
 
 			try {
 				BuildRequestUrl(path, requestPath);
-				base.SetUrl(requestPath.R());
+				base.SetUrl(requestPath.AsString());
 				this.SetPostDataRange(data, 0, length);
 				this.t(method, isFinal);
 			} finally {
@@ -2132,17 +2132,17 @@ namespace CloudStorage2
 			TextBuffer message = new TextBuffer();
 			UpdateDeadline();
 			try {
-				ResultTree.y(response.R());
+				ResultTree.y(response.AsString());
 				ResultTree.cn();
 				ResultTree.H("/json/error/message");
-				message.K(ResultTree.cm());
+				message.SetTo(ResultTree.cm());
 			} catch (System.Exception) {
-				message.K("Unable to parse the response error from the received data.");
+				message.SetTo("Unable to parse the response error from the received data.");
 			}
-			if (message.lA("Invalid Credentials") || message.lA("Login Required")) {
-				throw new CryptoException(603, message.R());
+			if (message.ContainsIgnoreCase("Invalid Credentials") || message.ContainsIgnoreCase("Login Required")) {
+				throw new CryptoException(603, message.AsString());
 			}
-			throw new CryptoException(600, message.R());
+			throw new CryptoException(600, message.AsString());
 		}
 
 		public void FireChangeList(string fileId, string driveId, bool removed, string time, int changeType)

@@ -15,7 +15,7 @@ namespace CloudStorage2 {
 		}
 
 		public void Reset() {
-			buffer.Q();
+			buffer.Reset();
 			this.blockSize = 0;
 			this.position = 0;
 		}
@@ -28,13 +28,13 @@ namespace CloudStorage2 {
 			int num_bytes_read = offset;
 			buffer.f(data, num_bytes_received);
 			while (blockSize > 0 && num_bytes_received > 0) {
-				int avail = buffer.C() - position;
+				int avail = buffer.CharCount() - position;
 				if (blockSize <= avail) {
-					int delta = num_bytes_received + blockSize + position - buffer.C();
+					int delta = num_bytes_received + blockSize + position - buffer.CharCount();
 					num_bytes_read += delta;
 					num_bytes_received -= delta;
 					int cmd_bytes = blockSize;
-                    OnBlock(buffer.G(), position, cmd_bytes);
+                    OnBlock(buffer.ToByteArray(), position, cmd_bytes);
                     position += cmd_bytes;
 				}
 				else {

@@ -90,7 +90,7 @@ namespace CloudStorage2 {
         D();
       }
       // A new checksum is started only after the header, so header bytes are never counted in it.
-      jcj = new yvB();
+      jcj = new Crc32();
     }
 
     protected internal override void VerifyTrailer() {
@@ -99,7 +99,7 @@ namespace CloudStorage2 {
       // never compared.
       long expectedCrc = (o(trailer, 0, 4) & 0xFFFFFFFFL);
       long expectedSize = (o(trailer, 4, 4) & 0xFFFFFFFFL);
-      if (expectedCrc != jcj.xz()) 
+      if (expectedCrc != jcj.Value()) 
         throw new CodecException(127, "The CRC-32 checksum is incorrect.");
     }
 
@@ -109,7 +109,7 @@ namespace CloudStorage2 {
       if (jck != 0)
       {
           if (jcj != null)
-              if ((uint)jck != jcj.xz())
+              if ((uint)jck != jcj.Value())
                   throw new CodecException(127, "The CRC checksum is incorrect.");
       }
       if (d)

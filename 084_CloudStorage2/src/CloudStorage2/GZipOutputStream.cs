@@ -25,10 +25,10 @@ namespace CloudStorage2 {
 		private string comment = "";
 		private string fileName = "";
 		private string encoding = "";
-		private yvB crc = new yvB();
+		private Crc32 crc = new Crc32();
 		internal GZipOutputStream(ContentStream stream, string encoding, IBlockSink2 sink) {
-			InnerStream = new yaE(stream, sink);
-			Encoder = new yQB(InnerStream);
+			InnerStream = new StreamSinkOutput(stream, sink);
+			Encoder = new DeflateWriter(InnerStream);
 			headerWritten = false;
 			bytesWritten = 0L;
 			this.encoding = encoding;
@@ -82,16 +82,16 @@ namespace CloudStorage2 {
 			base.Write(buffer, offset, count);
 			// The CRC and the length cover the uncompressed input. They are updated only after
 			// base.Write succeeds.
-			crc.Lp(buffer, offset, count);
+			crc.Update(buffer, offset, count);
 			bytesWritten += count;
 		}
 		public override async Task WriteAsync(byte[] buffer, int offset, int count, CancellationToken cancellationToken) {
 			await base.WriteAsync(buffer, offset, count, cancellationToken);
-			crc.Lp(buffer, offset, count);
+			crc.Update(buffer, offset, count);
 			bytesWritten += count;
 		}
 		protected internal override void WriteTrailer() {
-			WriteInt((int)(crc.xz() & 0xFFFFFFFFL));
+			WriteInt((int)(crc.Value() & 0xFFFFFFFFL));
 			// The length is stored modulo 2^32, as GZIP requires for inputs of 4 GiB or more.
 			WriteInt((int)(bytesWritten & 0xFFFFFFFFL));
 		}

@@ -45,27 +45,27 @@ namespace CloudStorage2
 
             notifications.Reset();
 
-            requestId.Q();
+            requestId.Reset();
             contentBytes.M();
-            contentText.Q();
-            vaultMarker.Q();
-            jobMarker.Q();
-            partMarker.Q();
-            uploadMarker.Q();
-            archiveId.Q();
-            snsTopic.Q();
-            vaultName.Q();
-            vaultDescription.Q();
-            responseTreeHash.Q();
-            uploadId.Q();
-            jobId.Q();
-            retrievalByteRange.Q();
-            outputByteRange.Q();
-            jobDescription.Q();
-            this.location.Q();
-            otherHeaders.Q();
-            accessKey.Q();
-            secretKey.Q();
+            contentText.Reset();
+            vaultMarker.Reset();
+            jobMarker.Reset();
+            partMarker.Reset();
+            uploadMarker.Reset();
+            archiveId.Reset();
+            snsTopic.Reset();
+            vaultName.Reset();
+            vaultDescription.Reset();
+            responseTreeHash.Reset();
+            uploadId.Reset();
+            jobId.Reset();
+            retrievalByteRange.Reset();
+            outputByteRange.Reset();
+            jobDescription.Reset();
+            this.location.Reset();
+            otherHeaders.Reset();
+            accessKey.Reset();
+            secretKey.Reset();
 
             this.Head("us-east-1");
             SetOutBufferSize(64000);
@@ -76,12 +76,12 @@ namespace CloudStorage2
 
 		public string ThrowPendingErrors()
         {
-            return accessKey.R();
+            return accessKey.AsString();
         }
         public void SetLabel(string value)
         {
-            accessKey.K(value);
-            accessKey.D();
+            accessKey.SetTo(value);
+            accessKey.TrimWhiteSpace();
         }
         public byte[] IsMonoRuntime()
         {
@@ -94,20 +94,20 @@ namespace CloudStorage2
         public void SetArchiveBytes(byte[] value) { SetData(value); }
         public string GetSyncRoot()
         {
-            return url.R();
+            return url.AsString();
         }
         /// <summary>
         /// A single trailing slash is removed so the path segments added later do not produce "//".
         /// </summary>
         public void Delete(string value)
         {
-            url.K(value);
+            url.SetTo(value);
             url.v();
-            if (url.ll("/")) { url.X(0, url.C()-1); }
+            if (url.HasSuffix("/")) { url.KeepRange(0, url.CharCount()-1); }
         }
         public byte[] IsAbsoluteTimeout()
         {
-            return ByteArrayHelper.df(contentText.R());
+            return ByteArrayHelper.df(contentText.AsString());
         }
 
         public ObjectList GetTls13KeyShareGroups()
@@ -117,20 +117,20 @@ namespace CloudStorage2
 
         public string IsUseMasterThread()
         {
-            return jobMarker.R();
+            return jobMarker.AsString();
         }
         public string GetJobMarker() { return IsUseMasterThread(); }
         public void SetLocalCertName(string value)
         {
-            jobMarker.K(value);
+            jobMarker.SetTo(value);
         }
         public string IsMacOSX()
         {
-            return uploadMarker.R();
+            return uploadMarker.AsString();
         }
         public void SetUploadMarker(string value)
         {
-            uploadMarker.K(value);
+            uploadMarker.SetTo(value);
         }
 
         public ObjectList GetLabel()
@@ -149,20 +149,20 @@ namespace CloudStorage2
 
         public string GetRawHeaders()
         {
-            return otherHeaders.R();
+            return otherHeaders.AsString();
         }
         public void ParseInt(string value)
         {
-            otherHeaders.K(value);
+            otherHeaders.SetTo(value);
         }
 
         public string GetPartMarker()
         {
-            return partMarker.R();
+            return partMarker.AsString();
         }
         public void SetPartMarker(string value)
         {
-            partMarker.K(value);
+            partMarker.SetTo(value);
         }
 
         public ObjectList GetParts()
@@ -172,7 +172,7 @@ namespace CloudStorage2
 
         public string GetRegion()
         {
-            return region.R();
+            return region.AsString();
         }
         /// <summary>
         /// An empty region becomes us-east-1 and "eu" becomes eu-west-1. Changing the region
@@ -180,21 +180,21 @@ namespace CloudStorage2
         /// </summary>
         public void Head(string value)
         {
-            region.K(value);
+            region.SetTo(value);
             region.f();
             // The text is trimmed first, so a value made only of spaces also falls back to
             // us-east-1.
-            if (region.C() == 0) { region.K("us-east-1"); } else if (region.Z("eu")) { region.K("eu-west-1"); }
+            if (region.CharCount() == 0) { region.SetTo("us-east-1"); } else if (region.EqualsIgnoreCase("eu")) { region.SetTo("eu-west-1"); }
             UpdateUrl();
         }
         public string GetSecretKey()
         {
-            return secretKey.R();
+            return secretKey.AsString();
         }
         public void SetSecretKey(string value)
         {
-            secretKey.K(value);
-            secretKey.D();
+            secretKey.SetTo(value);
+            secretKey.TrimWhiteSpace();
         }
 
         public bool IsUsingHttps()
@@ -214,11 +214,11 @@ namespace CloudStorage2
 
         public string GetVaultMarker()
         {
-            return vaultMarker.R();
+            return vaultMarker.AsString();
         }
         public void SetVaultMarker(string value)
         {
-            vaultMarker.K(value);
+            vaultMarker.SetTo(value);
         }
 
         public override void ResetConnectionState()
@@ -231,11 +231,11 @@ namespace CloudStorage2
         {
             if (entry.HasName("RequestId") && entry.IsQuery())
             {
-                return requestId.R();
+                return requestId.AsString();
             }
             else if (entry.HasName("LocationURI") && entry.IsQuery())
             {
-                return this.location.R();
+                return this.location.AsString();
             }
             else if (entry.HasName("IsVaultPaged") && entry.IsQuery())
             {
@@ -271,15 +271,15 @@ namespace CloudStorage2
             }
             else if (entry.HasName("JobRetrievalByteRange"))
             {
-                if (entry.IsQuery()) return retrievalByteRange.R(); else { retrievalByteRange.K(entry.Value()); return ""; }
+                if (entry.IsQuery()) return retrievalByteRange.AsString(); else { retrievalByteRange.SetTo(entry.Value()); return ""; }
             }
             else if (entry.HasName("JobOutputByteRange"))
             {
-                if (entry.IsQuery()) return outputByteRange.R(); else { outputByteRange.K(entry.Value()); return ""; }
+                if (entry.IsQuery()) return outputByteRange.AsString(); else { outputByteRange.SetTo(entry.Value()); return ""; }
             }
             else if (entry.HasName("JobDescription"))
             {
-                if (entry.IsQuery()) return jobDescription.R(); else { jobDescription.K(entry.Value()); return ""; }
+                if (entry.IsQuery()) return jobDescription.AsString(); else { jobDescription.SetTo(entry.Value()); return ""; }
             }
             else if (entry.HasName("JobInventoryFormat"))
             {
@@ -326,8 +326,8 @@ namespace CloudStorage2
         public void AbortMultipartUpload(string vault, string upload)
         {
             operation = 16;
-            vaultName.K(vault);
-            uploadId.K(upload);
+            vaultName.SetTo(vault);
+            uploadId.SetTo(upload);
             ValidateVaultName(vault);
             DoRequest();
         }
@@ -340,14 +340,14 @@ namespace CloudStorage2
         {
             string result = "";
             operation = 15;
-            vaultName.K(vault);
-            uploadId.K(upload);
+            vaultName.SetTo(vault);
+            uploadId.SetTo(upload);
             ValidateVaultName(vault);
 
             CollectPartHashes();
 
             DoRequest();
-            result = archiveId.R();
+            result = archiveId.AsString();
             return result;
         }
 
@@ -356,19 +356,19 @@ namespace CloudStorage2
             string result = "";
             operation = 10;
             jobType = type;
-            vaultName.K(vault);
-            archiveId.K(archive);
-            snsTopic.K(topic);
+            vaultName.SetTo(vault);
+            archiveId.SetTo(archive);
+            snsTopic.SetTo(topic);
             ValidateVaultName(vault);
             DoRequest();
-            result = jobId.R();
+            result = jobId.AsString();
             return result;
         }
 
         public void CreateVault(string vault)
         {
             operation = 1;
-            vaultName.K(vault);
+            vaultName.SetTo(vault);
             ValidateVaultName(vault);
             DoRequest();
         }
@@ -376,8 +376,8 @@ namespace CloudStorage2
         public void DeleteArchive(string vault, string archive)
         {
             operation = 9;
-            vaultName.K(vault);
-            archiveId.K(archive);
+            vaultName.SetTo(vault);
+            archiveId.SetTo(archive);
             ValidateVaultName(vault);
             DoRequest();
         }
@@ -385,7 +385,7 @@ namespace CloudStorage2
         public void SetSslServerCaCerts(string vault)
         {
             operation = 7;
-            vaultName.K(vault);
+            vaultName.SetTo(vault);
             ValidateVaultName(vault);
             DoRequest();
         }
@@ -393,7 +393,7 @@ namespace CloudStorage2
         public void GetStringLength(string vault)
         {
             operation = 2;
-            vaultName.K(vault);
+            vaultName.SetTo(vault);
             ValidateVaultName(vault);
             DoRequest();
         }
@@ -401,8 +401,8 @@ namespace CloudStorage2
         public void DescribeJob(string vault, string job)
         {
             operation = 11;
-            vaultName.K(vault);
-            jobId.K(job);
+            vaultName.SetTo(vault);
+            jobId.SetTo(job);
             ValidateVaultName(vault);
             DoRequest();
         }
@@ -414,8 +414,8 @@ namespace CloudStorage2
         public void GetJobOutput(string vault, string job)
         {
             operation = 12;
-            vaultName.K(vault);
-            jobId.K(job);
+            vaultName.SetTo(vault);
+            jobId.SetTo(job);
             ValidateVaultName(vault);
 
             nJ(true);
@@ -424,40 +424,40 @@ namespace CloudStorage2
             try { DoRequest(); } finally { this.yM(); }
 
             TextBuffer contentType = new TextBuffer();
-            contentType.K(nG("Content-Type"));
-            bool isText = !contentType.lA("application/octet-stream");
+            contentType.SetTo(nG("Content-Type"));
+            bool isText = !contentType.ContainsIgnoreCase("application/octet-stream");
             if (!isText)
             {
-                responseTreeHash.K(nG("x-amz-sha256-tree-hash"));
+                responseTreeHash.SetTo(nG("x-amz-sha256-tree-hash"));
             }
 
             // With no output file name and no output stream, the content is dropped only when
             // qsg.X() is positive.
-            if (DownloadTempFile.C()==0 && DownloadStream == null)
+            if (DownloadTempFile.CharCount()==0 && DownloadStream == null)
             {
                 if (LocalFile.X() > 0)
                 {
                     this.yN();
-                    if (isText) { contentText.Q(); } else { contentBytes.M(); }
+                    if (isText) { contentText.Reset(); } else { contentBytes.M(); }
                 }
             }
 
             // When an output file name is set, the downloaded bytes go to that file and the name
             // is cleared afterwards, so it is only used for this download.
-            if (DownloadTempFile.C() > 0)
+            if (DownloadTempFile.CharCount() > 0)
             {
                 contentBytes.M();
-                contentText.Q();
-                this.E(DownloadTempFile.R(), false, contentBytes, null);
-                SetParentsQuery(DownloadTempFile.R());
-                DownloadTempFile.Q();
+                contentText.Reset();
+                this.E(DownloadTempFile.AsString(), false, contentBytes, null);
+                SetParentsQuery(DownloadTempFile.AsString());
+                DownloadTempFile.Reset();
             }
         }
 
         public void GetVaultNotifications(string vault)
         {
             operation = 6;
-            vaultName.K(vault);
+            vaultName.SetTo(vault);
             ValidateVaultName(vault);
             DoRequest();
         }
@@ -469,14 +469,14 @@ namespace CloudStorage2
         public void DescribeVault(string vault)
         {
             operation = 3;
-            vaultName.K(vault);
+            vaultName.SetTo(vault);
             DoRequest();
         }
 
         public void ListJobs(string vault)
         {
             operation = 13;
-            vaultName.K(vault);
+            vaultName.SetTo(vault);
             ValidateVaultName(vault);
             DoRequest();
         }
@@ -484,7 +484,7 @@ namespace CloudStorage2
         public void ListMultipartUploads(string vault)
         {
             operation = 18;
-            vaultName.K(vault);
+            vaultName.SetTo(vault);
             ValidateVaultName(vault);
             DoRequest();
         }
@@ -492,8 +492,8 @@ namespace CloudStorage2
         public void ListParts(string vault, string upload)
         {
             operation = 17;
-            vaultName.K(vault);
-            uploadId.K(upload);
+            vaultName.SetTo(vault);
+            uploadId.SetTo(upload);
             ValidateVaultName(vault);
             DoRequest();
         }
@@ -511,7 +511,7 @@ namespace CloudStorage2
         public void SetVaultNotifications(string vault)
         {
             operation = 5;
-            vaultName.K(vault);
+            vaultName.SetTo(vault);
             ValidateVaultName(vault);
             ValidateSnsTopic();
             DoRequest();
@@ -529,12 +529,12 @@ namespace CloudStorage2
             uploadLength = 0;
             partHashes.Clear();
 
-            vaultName.K(vault);
-            vaultDescription.K(description);
+            vaultName.SetTo(vault);
+            vaultDescription.SetTo(description);
             ValidateVaultName(vault);
 
             DoRequest();
-            result = uploadId.R();
+            result = uploadId.AsString();
             return result;
         }
 
@@ -542,11 +542,11 @@ namespace CloudStorage2
         {
             string result = "";
             operation = 8;
-            vaultName.K(vault);
-            vaultDescription.K(description);
+            vaultName.SetTo(vault);
+            vaultDescription.SetTo(description);
             ValidateVaultName(vault);
             DoRequest();
-            result = archiveId.R();
+            result = archiveId.AsString();
             return result;
         }
 
@@ -563,17 +563,17 @@ namespace CloudStorage2
             
             operation = 19;
             partNumber = part;
-            vaultName.K(vault);
-            uploadId.K(upload);
+            vaultName.SetTo(vault);
+            uploadId.SetTo(upload);
             ValidateVaultName(vault);
             DoRequest();
         }
 
         private string UrlEncode(string value)
         {
-            ExtraData.Q();
+            ExtraData.Reset();
             RequestSigner.M(value, ExtraData);
-            return ExtraData.R();
+            return ExtraData.AsString();
         }
 
         /// <summary>
@@ -604,17 +604,17 @@ namespace CloudStorage2
             // Chunk size is fixed at 1 MiB (1048576 bytes). A 2.5 MiB body gives three leaf
             // hashes, the last covering 0.5 MiB.
             int chunkSize = 1048576;
-            remaining.o(data.R(), data.C());
-            while (remaining.C()>0)
+            remaining.o(data.AsString(), data.CharCount());
+            while (remaining.CharCount()>0)
             {
-                int length = remaining.C()>chunkSize? chunkSize : remaining.C();
-                chunk.o(remaining.R(), length);
+                int length = remaining.CharCount()>chunkSize? chunkSize : remaining.CharCount();
+                chunk.o(remaining.AsString(), length);
                 RequestSigner.f(chunk, result);
-                chunkHashes.W(result.R(), result.C());
+                chunkHashes.W(result.AsString(), result.CharCount());
 
                 // When the last chunk uses up the remaining data the buffer is cleared; otherwise
                 // the hashed prefix is dropped and the loop goes on.
-                if (length==remaining.C()) { remaining.Q(); } else { remaining.R(length); }
+                if (length==remaining.CharCount()) { remaining.Reset(); } else { remaining.DropStart(length); }
             }
 
             CombineTreeHashes(chunkHashes, result, hex);
@@ -630,30 +630,30 @@ namespace CloudStorage2
             TextBuffer next = new TextBuffer();
             TextBuffer pair = new TextBuffer();
 
-            result.Q();
-            next.o(hashes.R(), hashes.C());
-            while (next.C() > 32)
+            result.Reset();
+            next.o(hashes.AsString(), hashes.CharCount());
+            while (next.CharCount() > 32)
             {
-                level.o(next.R(), next.C());
-                next.Q();
+                level.o(next.AsString(), next.CharCount());
+                next.Reset();
                 // Pairs are taken 64 bytes at a time (two 32-byte hashes). For example, five leaf
                 // hashes give three hashes on the next level (two pairs plus the carried fifth),
                 // then two, then one root.
-                while (level.C() >= 64)
+                while (level.CharCount() >= 64)
                 {
-                    pair.o(level.R(), 64);
+                    pair.o(level.AsString(), 64);
                     RequestSigner.f(pair, result);
-                    next.W(result.R(), result.C());
-                    if (64 == level.C()) { level.Q(); } else { level.R(64); }
+                    next.W(result.AsString(), result.CharCount());
+                    if (64 == level.CharCount()) { level.Reset(); } else { level.DropStart(64); }
                 }
                 // Appends whatever is left of the level, which is either empty or the one unpaired
                 // hash, so it is promoted without hashing.
-                next.W(level.R(), level.C());
+                next.W(level.AsString(), level.CharCount());
             }
             // With hex set the 32-byte root is converted to text for a header value; without it
             // the raw bytes are kept so a part hash can later be combined into the whole-archive
             // hash.
-            if (hex) { RequestSigner.t(next, result); } else { result.o(next.R(), next.C()); }
+            if (hex) { RequestSigner.t(next, result); } else { result.o(next.AsString(), next.CharCount()); }
         }
 
         /// <summary>
@@ -675,20 +675,20 @@ namespace CloudStorage2
                 // The part timestamp field holds the range length set in ParsePartList, so these
                 // lengths add up to the total archive size.
                 uploadLength += part.GetTimestamp();
-                hexHash.K(part.GetExtension());
+                hexHash.SetTo(part.GetExtension());
                 // Listed hashes are hex text; they are turned back into raw bytes because
                 // CombineTreeHashes pairs raw 32-byte values.
                 RequestSigner.X(hexHash, hash);
-                partHashes.AddPrefix(hash.R(), hash.C());
+                partHashes.AddPrefix(hash.AsString(), hash.CharCount());
             }
         }
 
         private void ValidateSnsTopic()
         {
             TextBuffer topic = new TextBuffer();
-            topic.K(notifications.GetLabel());
+            topic.SetTo(notifications.GetLabel());
             topic.f();
-            if (!topic.lp("arn:aws:sns")) throw new CryptoException(202, "A valid SNS Topic must be set before attempting this operation.");
+            if (!topic.StartsWithIgnoreCase("arn:aws:sns")) throw new CryptoException(202, "A valid SNS Topic must be set before attempting this operation.");
         }
 
         /// <summary>
@@ -701,8 +701,8 @@ namespace CloudStorage2
             if (((CryptoBase)this).GetStringLength(name) > 255) throw new CryptoException(202, "Vault name is too long (must be <= 255).");
 
             TextBuffer text = new TextBuffer();
-            text.K(name);
-            for (int i=0; i<text.C(); i++)
+            text.SetTo(name);
+            for (int i=0; i<text.CharCount(); i++)
             {
                 char ch = text.lJ(i);
                 bool isDigit = ch>='0' && ch<='9';
@@ -718,9 +718,9 @@ namespace CloudStorage2
                         if (!isDigit && !isLetter)
                         {
                             TextBuffer message = new TextBuffer();
-                            message.y("Invalid character '"); message.J(ch);
-                            message.y("' present in vault name.");
-                            throw new CryptoException(202, message.R());
+                            message.AppendText("Invalid character '"); message.AppendCharacter(ch);
+                            message.AppendText("' present in vault name.");
+                            throw new CryptoException(202, message.AsString());
                         }
                         break;
                 }
@@ -734,12 +734,12 @@ namespace CloudStorage2
         private void UpdateUrl()
         {
             TextBuffer address = new TextBuffer();
-            address.K("http"); if (useHttps) address.J('s');
-            address.y("://glacier.");
-            if (region.C() == 0) region.K("us-east-1");
-            address.y(region.R());
-            address.y(".amazonaws.com");
-            Delete(address.R());
+            address.SetTo("http"); if (useHttps) address.AppendCharacter('s');
+            address.AppendText("://glacier.");
+            if (region.CharCount() == 0) region.SetTo("us-east-1");
+            address.AppendText(region.AsString());
+            address.AppendText(".amazonaws.com");
+            Delete(address.AsString());
         }
 
         private string GetCompletionFilterText()
@@ -784,10 +784,10 @@ namespace CloudStorage2
         private int ParseEvents(string events)
         {
             TextBuffer text = new TextBuffer();
-            text.K(events);
+            text.SetTo(events);
             text.f();
-            bool hasArchive = text.lA("archiveretrievalcompleted");
-            bool hasInventory = text.lA("inventoryretrievalcompleted");
+            bool hasArchive = text.ContainsIgnoreCase("archiveretrievalcompleted");
+            bool hasInventory = text.ContainsIgnoreCase("inventoryretrievalcompleted");
 
             if (hasArchive && !hasInventory) return 1;
             else if (!hasArchive & hasInventory) return 2;
@@ -812,11 +812,11 @@ namespace CloudStorage2
         private long GetRangeLength(string range)
         {
             TextBuffer text = new TextBuffer();
-            text.K(range);
+            text.SetTo(range);
             int dash = text.lH("-");
-            if (dash>0) { text.R(dash+1); }
+            if (dash>0) { text.DropStart(dash+1); }
 
-            long end = text.n();
+            long end = text.ParseLong();
             long start = GetRangeStart(range);
             return end-start+1;
         }
@@ -824,10 +824,10 @@ namespace CloudStorage2
         private long GetRangeStart(string range)
         {
             TextBuffer text = new TextBuffer();
-            text.K(range);
+            text.SetTo(range);
             int dash = text.lH("-");
-            if (dash>0) { text.X(0, dash); }
-            return text.n();
+            if (dash>0) { text.KeepRange(0, dash); }
+            return text.ParseLong();
         }
 
         /// <summary>
@@ -842,22 +842,22 @@ namespace CloudStorage2
 
         public bool HasJobs()
         {
-            return jobMarker.C() > 0;
+            return jobMarker.CharCount() > 0;
         }
 
         public bool HasUploads()
         {
-            return uploadMarker.C() > 0;
+            return uploadMarker.CharCount() > 0;
         }
 
         public bool HasParts()
         {
-            return partMarker.C() > 0;
+            return partMarker.CharCount() > 0;
         }
 
         public bool HasVaults()
         {
-            return vaultMarker.C() > 0;
+            return vaultMarker.CharCount() > 0;
         }
 
         /// <summary>
@@ -869,9 +869,9 @@ namespace CloudStorage2
             ReadValue("/json/Marker", jobMarker);
             for (int count=GetElementCount("/json/JobList"), i=0; i<count; i++)
             {
-                path.K("/json/JobList/");
-                path.y("["); path.v(i + 1); path.y("]/");
-                ParseJob(path.R(), false, true);
+                path.SetTo("/json/JobList/");
+                path.AppendText("["); path.AppendInteger(i + 1); path.AppendText("]/");
+                ParseJob(path.AsString(), false, true);
             }
 
         }
@@ -915,21 +915,21 @@ namespace CloudStorage2
             ReadField(path, "StatusMessage", statusMessage);
             ReadField(path, "VaultARN", vaultArn);
 
-            job.SetPriority(ParseAction(action.R()));
-            job.SetName(archive.R());
-            job.SetSize(archiveSize.n());
-            job.SetAddress(archiveHash.R());
-            job.SetEnabled(completed.ly("true"));
-            job.SetRegion(completionDate.R());
-            job.SetOwner(creationDate.R());
-            job.SetTimestamp(inventorySize.n());
-            job.SetCategory(description.R());
-            job.SetLabel(jobIdText.R());
-            job.SetNote(treeHash.R());
-            job.SetComment(topic.R());
-            job.SetCount(ParseStatusCode(statusCode.R()));
-            job.SetPath(statusMessage.R());
-            job.SetToken(vaultArn.R());
+            job.SetPriority(ParseAction(action.AsString()));
+            job.SetName(archive.AsString());
+            job.SetSize(archiveSize.ParseLong());
+            job.SetAddress(archiveHash.AsString());
+            job.SetEnabled(completed.EqualsExactly("true"));
+            job.SetRegion(completionDate.AsString());
+            job.SetOwner(creationDate.AsString());
+            job.SetTimestamp(inventorySize.ParseLong());
+            job.SetCategory(description.AsString());
+            job.SetLabel(jobIdText.AsString());
+            job.SetNote(treeHash.AsString());
+            job.SetComment(topic.AsString());
+            job.SetCount(ParseStatusCode(statusCode.AsString()));
+            job.SetPath(statusMessage.AsString());
+            job.SetToken(vaultArn.AsString());
             jobs.Add(job);
 
             if (fireEvent) RaiseJobList(job.GetPriority(), job.GetName(), job.GetSize(), job.GetAddress(), job.IsEnabled(), job.GetRegion(), job.GetOwner(), job.GetCategory(), job.GetLabel(), job.GetComment(), job.GetNote(), job.GetCount(), job.GetPath(), job.GetToken(), job.GetTimestamp());
@@ -942,15 +942,15 @@ namespace CloudStorage2
             int count = GetElementCount(path);
             for (int i = 1; i <= count; i++)
             {
-                itemPath.K(path);
-                itemPath.J('['); itemPath.v((i)); itemPath.J(']');
-                itemPath.J('/');
-                ReadValue(itemPath.R(), result);
-                items.AddText(result.R());
+                itemPath.SetTo(path);
+                itemPath.AppendCharacter('['); itemPath.AppendInteger((i)); itemPath.AppendCharacter(']');
+                itemPath.AppendCharacter('/');
+                ReadValue(itemPath.AsString(), result);
+                items.AddText(result.AsString());
             }
             TextBuffer joined = new TextBuffer();
             u(items, ",", joined);
-            result.K("["); result.y(joined.R()); result.y("]");
+            result.SetTo("["); result.AppendText(joined.AsString()); result.AppendText("]");
         }
 
         private void ParseUploadList()
@@ -966,20 +966,20 @@ namespace CloudStorage2
             for (int count = GetElementCount("/json/UploadsList"), i = 0; i < count; i++)
             {
                 BookInfo upload = new BookInfo();
-                path.K("/json/UploadsList/");
-                path.y("["); path.v((i + 1)); path.y("]/");
-                ReadField(path.R(), "ArchiveDescription", description);
-                ReadField(path.R(), "CreationDate", creationDate);
-                ReadField(path.R(), "MultipartUploadId", uploadIdText);
-                ReadField(path.R(), "PartSizeInBytes", sizeText);
-                ReadField(path.R(), "VaultARN", vaultArn);
+                path.SetTo("/json/UploadsList/");
+                path.AppendText("["); path.AppendInteger((i + 1)); path.AppendText("]/");
+                ReadField(path.AsString(), "ArchiveDescription", description);
+                ReadField(path.AsString(), "CreationDate", creationDate);
+                ReadField(path.AsString(), "MultipartUploadId", uploadIdText);
+                ReadField(path.AsString(), "PartSizeInBytes", sizeText);
+                ReadField(path.AsString(), "VaultARN", vaultArn);
 
-                upload.SetTitle(description.R());
-                upload.SetAuthor(creationDate.R());
-                upload.SetPublisher(uploadIdText.R());
-                upload.SetSummary(vaultArn.R());
+                upload.SetTitle(description.AsString());
+                upload.SetAuthor(creationDate.AsString());
+                upload.SetPublisher(uploadIdText.AsString());
+                upload.SetSummary(vaultArn.AsString());
                 // Part size is reported in whole MiB, so any remainder below 1 MiB is dropped.
-                upload.SetEdition((int)(sizeText.n() / 1024 / 1024));
+                upload.SetEdition((int)(sizeText.ParseLong() / 1024 / 1024));
                 uploads.Add(upload);
 
                 RaiseMultipartUploadList(upload.GetTitle(), upload.GetAuthor(), upload.GetPublisher(), upload.GetSummary(), upload.GetEdition());
@@ -994,8 +994,8 @@ namespace CloudStorage2
             ReadValue("/json/SNSTopic", topic);
             ReadArray("/json/Events", events);
 
-            notifications.SetLabel(topic.R());
-            notifications.SetIndex(ParseEvents(events.R())); 
+            notifications.SetLabel(topic.AsString());
+            notifications.SetIndex(ParseEvents(events.AsString())); 
         }
 
         private void ParsePartList()
@@ -1017,22 +1017,22 @@ namespace CloudStorage2
             ReadValue("/json/VaultARN", vaultArn);
             // The size from the listing replaces partSize, so later uploads use the server's part
             // size.
-            partSize = (int)(sizeText.n() / 1024 / 1024);
+            partSize = (int)(sizeText.ParseLong() / 1024 / 1024);
 
             for (int count=GetElementCount("/json/Parts"), i = 0; i < count; i++)
             {
                 ArchiveEntry part = new ArchiveEntry();
-                path.K("/json/Parts/");
-                path.y("["); path.v((i + 1)); path.y("]/");
-                ReadField(path.R(), "RangeInBytes", range);
-                ReadField(path.R(), "SHA256TreeHash", treeHash);
-                part.SetFileName(description.R());
-                part.SetFolderPath(creationDate.R());
-                part.SetChecksum(uploadIdText.R());
-                part.SetTimestamp(GetRangeLength(range.R()));
-                part.SetSize(GetRangeStart(range.R()));
-                part.SetComment(vaultArn.R());
-                part.SetExtension(treeHash.R());
+                path.SetTo("/json/Parts/");
+                path.AppendText("["); path.AppendInteger((i + 1)); path.AppendText("]/");
+                ReadField(path.AsString(), "RangeInBytes", range);
+                ReadField(path.AsString(), "SHA256TreeHash", treeHash);
+                part.SetFileName(description.AsString());
+                part.SetFolderPath(creationDate.AsString());
+                part.SetChecksum(uploadIdText.AsString());
+                part.SetTimestamp(GetRangeLength(range.AsString()));
+                part.SetSize(GetRangeStart(range.AsString()));
+                part.SetComment(vaultArn.AsString());
+                part.SetExtension(treeHash.AsString());
                 parts.Add(part);
 
                 RaisePartList(part.GetFileName(), part.GetFolderPath(), part.GetChecksum(), part.GetSize(), part.GetTimestamp(), part.GetExtension(), part.GetComment());
@@ -1045,9 +1045,9 @@ namespace CloudStorage2
             ReadValue("/json/Marker", vaultMarker);
             for (int count=GetElementCount("/json/VaultList"), i=0; i<count; i++)
             {
-                path.K("/json/VaultList/");
-                path.y("["); path.v(i + 1); path.y("]/");
-                ParseVault(path.R(), false, true);
+                path.SetTo("/json/VaultList/");
+                path.AppendText("["); path.AppendInteger(i + 1); path.AppendText("]/");
+                ParseVault(path.AsString(), false, true);
             }
         }
         
@@ -1070,12 +1070,12 @@ namespace CloudStorage2
             ReadField(path, "VaultARN", vaultArn);
             ReadField(path, "VaultName", name);
 
-            vault.SetSubject(creationDate.R());
-            vault.SetStatus(lastInventoryDate.R());
-            vault.SetVersion(archiveCount.X());
-            vault.SetStamp(size.n());
-            vault.SetCode(vaultArn.R());
-            vault.SetKind(name.R());
+            vault.SetSubject(creationDate.AsString());
+            vault.SetStatus(lastInventoryDate.AsString());
+            vault.SetVersion(archiveCount.ParseInt());
+            vault.SetStamp(size.ParseLong());
+            vault.SetCode(vaultArn.AsString());
+            vault.SetKind(name.AsString());
             vaults.Add(vault);
 
             if (fireEvent) RaiseVaultList(vault.GetSubject(), vault.GetStatus(), vault.GetCode(), vault.GetKind(), vault.GetVersion(), vault.GetStamp());
@@ -1142,21 +1142,21 @@ namespace CloudStorage2
             switch (operation)
             {
                 case 8:
-                    u("x-amz-archive-description", vaultDescription.R());
+                    u("x-amz-archive-description", vaultDescription.AsString());
                     break;
                 case 12:
-                    if (outputByteRange.C() > 0)
+                    if (outputByteRange.CharCount() > 0)
                     {
-                        value.K("bytes="); value.y(outputByteRange.R());
-                        u("Range", value.R());
+                        value.SetTo("bytes="); value.AppendText(outputByteRange.AsString());
+                        u("Range", value.AsString());
                     }
                     break;
                 case 14:
                     // Converts the part size from MiB to bytes; the cast to long keeps large sizes
                     // from overflowing int.
-                    value.M((long)partSize * 1024 * 1024);
-                    u("x-amz-archive-description", vaultDescription.R());
-                    u("x-amz-part-size", value.R());
+                    value.AppendLongValue((long)partSize * 1024 * 1024);
+                    u("x-amz-archive-description", vaultDescription.AsString());
+                    u("x-amz-part-size", value.AsString());
                     break;
                 case 19:
                     u("Content-Type", "application/octet-stream");
@@ -1166,10 +1166,10 @@ namespace CloudStorage2
                 case 15:
                     {
                         TextBuffer treeHash = new TextBuffer();
-                        value.M(uploadLength);
+                        value.AppendLongValue(uploadLength);
                         ComputeCompleteTreeHash(treeHash);
-                        u("x-amz-sha256-tree-hash", treeHash.R());
-                        u("x-amz-archive-size", value.R());
+                        u("x-amz-sha256-tree-hash", treeHash.AsString());
+                        u("x-amz-archive-size", value.AsString());
                     }
                     break;
             }
@@ -1179,27 +1179,27 @@ namespace CloudStorage2
             // A line without a colon that comes before any header is dropped.
             StringTokenizer2 lines = new StringTokenizer2();
             CompareKey header = null;
-            lines.Initialize(otherHeaders.R(), "\r\n");
+            lines.Initialize(otherHeaders.AsString(), "\r\n");
             lines.SetSkipLeadingDelimiters(true);
             while (lines.HasMoreTokens())
             {
-                value.K(lines.NextToken());
-                int colon = value.lf(':');
+                value.SetTo(lines.NextToken());
+                int colon = value.IndexOfChar(':');
                 if (colon >= 0)
                 {
                     header = new CompareKey();
-                    header.SetPrimaryIndexed(value.R(), colon);
+                    header.SetPrimaryIndexed(value.AsString(), colon);
                     value.lT(colon + 1);
 
-                    value.D();
-                    header.SetSecondary(value.R());
+                    value.TrimWhiteSpace();
+                    header.SetSecondary(value.AsString());
                     qsr.Add(header);
                 }
                 else if (header != null)
                 {
-                    value.D();
+                    value.TrimWhiteSpace();
                     header.AppendSecondary(" ");
-                    header.AppendSecondary(value.R());
+                    header.AppendSecondary(value.AsString());
                 }
             }
         }
@@ -1208,26 +1208,26 @@ namespace CloudStorage2
         {
             switch (operation)
             {
-                case 1: method.K("PUT"); break;
-                case 2: method.K("DELETE"); break;
-                case 3: method.K("GET"); break;
-                case 4: method.K("GET"); break;
-                case 5: method.K("PUT"); break;
-                case 6: method.K("GET"); break;
-                case 7: method.K("DELETE"); break;
-                case 8: method.K("POST"); break;
-                case 9: method.K("DELETE"); break;
-                case 10: method.K("POST"); break;
-                case 11: method.K("GET"); break;
-                case 12: method.K("GET"); break;
-                case 13: method.K("GET"); break;
-                case 14: method.K("POST"); break;
-                case 15: method.K("POST"); break;
-                case 16: method.K("DELETE"); break;
-                case 17: method.K("GET"); break;
-                case 18: method.K("GET"); break;
-                case 19: method.K("PUT"); break;
-                default: method.K("GET"); break;
+                case 1: method.SetTo("PUT"); break;
+                case 2: method.SetTo("DELETE"); break;
+                case 3: method.SetTo("GET"); break;
+                case 4: method.SetTo("GET"); break;
+                case 5: method.SetTo("PUT"); break;
+                case 6: method.SetTo("GET"); break;
+                case 7: method.SetTo("DELETE"); break;
+                case 8: method.SetTo("POST"); break;
+                case 9: method.SetTo("DELETE"); break;
+                case 10: method.SetTo("POST"); break;
+                case 11: method.SetTo("GET"); break;
+                case 12: method.SetTo("GET"); break;
+                case 13: method.SetTo("GET"); break;
+                case 14: method.SetTo("POST"); break;
+                case 15: method.SetTo("POST"); break;
+                case 16: method.SetTo("DELETE"); break;
+                case 17: method.SetTo("GET"); break;
+                case 18: method.SetTo("GET"); break;
+                case 19: method.SetTo("PUT"); break;
+                default: method.SetTo("GET"); break;
             }
         }
 
@@ -1238,12 +1238,12 @@ namespace CloudStorage2
             for (int i = 0; i < qsr.Count; i++)
             {
                 header = (CompareKey)qsr[i];
-                text.y(header.GetPrimary());
-                text.y(": ");
-                text.y(header.GetSecondary());
-                text.y("\r\n");
+                text.AppendText(header.GetPrimary());
+                text.AppendText(": ");
+                text.AppendText(header.GetSecondary());
+                text.AppendText("\r\n");
             }
-            base.SetOtherHeaders(text.R());
+            base.SetOtherHeaders(text.AsString());
         }
 
         private void BuildBody()
@@ -1255,49 +1255,49 @@ namespace CloudStorage2
             switch (operation)
             {
                 case 5:
-                    body.y("{\r\n");
-                    body.y("\"SNSTopic\":\"");
-                    body.y(notifications.GetLabel());
-                    body.y("\",\r\n\"Events\":");
-                    body.y(FormatEvents(notifications.GetIndex()));
-                    body.y("\r\n}");
+                    body.AppendText("{\r\n");
+                    body.AppendText("\"SNSTopic\":\"");
+                    body.AppendText(notifications.GetLabel());
+                    body.AppendText("\",\r\n\"Events\":");
+                    body.AppendText(FormatEvents(notifications.GetIndex()));
+                    body.AppendText("\r\n}");
                     break;
                 case 8:
                     ReadContent(body);
                     ComputeTreeHash(body, hash, true);
-                    u("x-amz-sha256-tree-hash", hash.R());
+                    u("x-amz-sha256-tree-hash", hash.AsString());
                     break;
                 case 10:
                     if (jobType == 0)
                     {
-                        body.y("{\r\n");
-                        body.y("\"Type\":\"archive-retrieval\",\r\n");
-                        body.y("\"ArchiveId\":\"");
-                        body.y(archiveId.R());
-                        body.y("\",\r\n\"Description\":\"");
-                        body.y(jobDescription.R());
-                        body.y("\",\r\n");
-                        if (retrievalByteRange.C() > 0)
+                        body.AppendText("{\r\n");
+                        body.AppendText("\"Type\":\"archive-retrieval\",\r\n");
+                        body.AppendText("\"ArchiveId\":\"");
+                        body.AppendText(archiveId.AsString());
+                        body.AppendText("\",\r\n\"Description\":\"");
+                        body.AppendText(jobDescription.AsString());
+                        body.AppendText("\",\r\n");
+                        if (retrievalByteRange.CharCount() > 0)
                         {
-                            body.y("\"RetrievalByteRange\":\"");
-                            body.y(retrievalByteRange.R());
-                            body.y("\",\r\n");
+                            body.AppendText("\"RetrievalByteRange\":\"");
+                            body.AppendText(retrievalByteRange.AsString());
+                            body.AppendText("\",\r\n");
                         }
-                        body.y("\"SNSTopic\":\"");
-                        body.y(snsTopic.R());
-                        body.y("\"\r\n}");
+                        body.AppendText("\"SNSTopic\":\"");
+                        body.AppendText(snsTopic.AsString());
+                        body.AppendText("\"\r\n}");
                     }
                     else if (jobType == 1)
                     {
-                        body.y("{\r\n");
-                        body.y("\"Type\":\"inventory-retrieval\",\r\n");
-                        body.y("\"Description\":\"");
-                        body.y(jobDescription.R());
-                        body.y("\",\r\n\"Format\":\"");
-                        body.y(GetInventoryFormatText());
-                        body.y("\",\r\n\"SNSTopic\":\"");
-                        body.y(snsTopic.R());
-                        body.y("\"\r\n}");
+                        body.AppendText("{\r\n");
+                        body.AppendText("\"Type\":\"inventory-retrieval\",\r\n");
+                        body.AppendText("\"Description\":\"");
+                        body.AppendText(jobDescription.AsString());
+                        body.AppendText("\",\r\n\"Format\":\"");
+                        body.AppendText(GetInventoryFormatText());
+                        body.AppendText("\",\r\n\"SNSTopic\":\"");
+                        body.AppendText(snsTopic.AsString());
+                        body.AppendText("\"\r\n}");
                     }
                     break;
                 case 19:
@@ -1308,39 +1308,39 @@ namespace CloudStorage2
                     long partBytes = (long)partSize * 1024 * 1024;
                     // partNumber counts from zero here, because part 0 starts at byte 0.
                     long start = partNumber * partBytes;
-                    long end = body.C() + start - 1;
+                    long end = body.CharCount() + start - 1;
                     // The running total becomes the x-amz-archive-size header when the upload is
                     // completed, so parts must each be uploaded once for the total to be right.
-                    uploadLength += body.C();
+                    uploadLength += body.CharCount();
 
                     ComputeTreeHash(body, partHash, false);
                     // The raw hash is stored for the later whole-archive hash; only the hex copy
                     // is sent on this request.
-                    partHashes.AddPrefix(partHash.R(), partHash.C());
+                    partHashes.AddPrefix(partHash.AsString(), partHash.CharCount());
                     RequestSigner.t(partHash, hash);
-                    u("x-amz-sha256-tree-hash", hash.R());
+                    u("x-amz-sha256-tree-hash", hash.AsString());
 
-                    partHash.K("bytes ");
-                    partHash.M(start);
-                    partHash.y("-");
-                    partHash.M(end);
+                    partHash.SetTo("bytes ");
+                    partHash.AppendLongValue(start);
+                    partHash.AppendText("-");
+                    partHash.AppendLongValue(end);
                     // The total length is left as "*" because it is not yet known while parts are
                     // being uploaded.
-                    partHash.y("/*");
-                    u("Content-Range", partHash.R());
+                    partHash.AppendText("/*");
+                    u("Content-Range", partHash.AsString());
                     break;
             }
 
             // The body is set as post data for every operation; those that build no body send an
             // empty one, whose hash is still signed.
-            SetPostData(ByteArrayHelper.df(body.R()));
+            SetPostData(ByteArrayHelper.df(body.AsString()));
             // The content hash has to be computed before SignRequest, which reads it; DoRequest
             // calls BuildBody before signing for this reason.
             RequestSigner.u(body, contentHash);
             // Only archive and part uploads also send the payload hash as its own header.
             if (operation == 8 || operation == 19)
             {
-                u("x-amz-content-sha256", contentHash.R());
+                u("x-amz-content-sha256", contentHash.AsString());
             }
         }
 
@@ -1352,95 +1352,95 @@ namespace CloudStorage2
         {
             qss.Clear();
 
-            address.K(this.GetSyncRoot());
-            int question = address.lf('?');
+            address.SetTo(this.GetSyncRoot());
+            int question = address.IndexOfChar('?');
             if (question>-1)
             {
                 ValueList pairs = new ValueList();
-                K(address.lO(question+1), "&", pairs);
-                address.X(0, question);
+                K(address.TextFrom(question+1), "&", pairs);
+                address.KeepRange(0, question);
 
                 TextBuffer name = new TextBuffer();
                 TextBuffer value = new TextBuffer();
                 for (int i = 0; i<pairs.GetCount(); i++)
                 {
-                    name.K(pairs.GetText(i));
-                    int equals = name.lf('=');
+                    name.SetTo(pairs.GetText(i));
+                    int equals = name.IndexOfChar('=');
                     // A pair with no value, or with an empty value after "=", gets an empty value.
-                    if (equals > 0 && equals < name.C() - 1)
+                    if (equals > 0 && equals < name.CharCount() - 1)
                     {
-                        value.K(name.lO(equals + 1));
+                        value.SetTo(name.TextFrom(equals + 1));
                     }
                     else
                     {
-                        value.Q();
+                        value.Reset();
                     }
-                    name.X(0, equals);
-                    base.AbortMultipartUpload(name.R(), value.R());
+                    name.KeepRange(0, equals);
+                    base.AbortMultipartUpload(name.AsString(), value.AsString());
                 }
             }
 
             switch (operation)
             {
                 case 1: case 2: case 3:
-                    address.y("/-/vaults/[VAULTNAME]");
+                    address.AppendText("/-/vaults/[VAULTNAME]");
                     break;
                 case 4:
-                    address.y("/-/vaults");
-                    Z("marker", vaultMarker.R());
+                    address.AppendText("/-/vaults");
+                    Z("marker", vaultMarker.AsString());
                     // A limit is only sent for values from 1 to 999; zero, negative or larger
                     // values leave the server default in place.
                     if (maxVaultResults>0 && maxVaultResults<1000) { this.E("limit", maxVaultResults); }
                     break;
                 case 5: case 6: case 7:
-                    address.y("/-/vaults/[VAULTNAME]/notification-configuration");
+                    address.AppendText("/-/vaults/[VAULTNAME]/notification-configuration");
                     break;
                 case 8:
-                    address.y("/-/vaults/[VAULTNAME]/archives");
+                    address.AppendText("/-/vaults/[VAULTNAME]/archives");
                     break;
                 case 9:
-                    address.y("/-/vaults/[VAULTNAME]/archives/[ARCHIVEID]");
+                    address.AppendText("/-/vaults/[VAULTNAME]/archives/[ARCHIVEID]");
                     break;
                 case 10:
-                    address.y("/-/vaults/[VAULTNAME]/jobs");
+                    address.AppendText("/-/vaults/[VAULTNAME]/jobs");
                     break;
                 case 13:
-                    address.y("/-/vaults/[VAULTNAME]/jobs");
+                    address.AppendText("/-/vaults/[VAULTNAME]/jobs");
                     Z("completed", GetCompletionFilterText());
-                    Z("marker", jobMarker.R());
+                    Z("marker", jobMarker.AsString());
                     Z("statuscode", GetStatusFilterText());
                     if (maxJobResults > 0 && maxJobResults < 1000) { this.E("limit", maxJobResults); }
                     break;
                 case 11:
-                    address.y("/-/vaults/[VAULTNAME]/jobs/[JOBID]");
+                    address.AppendText("/-/vaults/[VAULTNAME]/jobs/[JOBID]");
                     break;
                 case 12:
-                    address.y("/-/vaults/[VAULTNAME]/jobs/[JOBID]/output");
+                    address.AppendText("/-/vaults/[VAULTNAME]/jobs/[JOBID]/output");
                     break;
                 case 14:
-                    address.y("/-/vaults/[VAULTNAME]/multipart-uploads");
+                    address.AppendText("/-/vaults/[VAULTNAME]/multipart-uploads");
                     break;
                 case 18:
-                    address.y("/-/vaults/[VAULTNAME]/multipart-uploads");
-                    Z("marker", uploadMarker.R());
+                    address.AppendText("/-/vaults/[VAULTNAME]/multipart-uploads");
+                    Z("marker", uploadMarker.AsString());
                     if (maxUploadResults > 0 && maxUploadResults < 1000) { this.E("limit", maxUploadResults); }
                     break;
                 case 15: case 16: case 19:
-                    address.y("/-/vaults/[VAULTNAME]/multipart-uploads/[MULUPLOADID]");
+                    address.AppendText("/-/vaults/[VAULTNAME]/multipart-uploads/[MULUPLOADID]");
                     break;
                 case 17:
-                    address.y("/-/vaults/[VAULTNAME]/multipart-uploads/[MULUPLOADID]");
-                    Z("marker", partMarker.R());
+                    address.AppendText("/-/vaults/[VAULTNAME]/multipart-uploads/[MULUPLOADID]");
+                    Z("marker", partMarker.AsString());
                     if (maxPartResults > 0 && maxPartResults < 1000) { this.E("limit", maxPartResults); }
                     break;
             }
 
             // Placeholders are replaced with encoded values after the path is chosen, so ids that
             // contain reserved characters stay within one path segment.
-            address.u("[VAULTNAME]", UrlEncode(vaultName.R()));
-            address.u("[ARCHIVEID]", UrlEncode(archiveId.R()));
-            address.u("[JOBID]", UrlEncode(jobId.R()));
-            address.u("[MULUPLOADID]", UrlEncode(uploadId.R()));
+            address.ReplaceAll("[VAULTNAME]", UrlEncode(vaultName.AsString()));
+            address.ReplaceAll("[ARCHIVEID]", UrlEncode(archiveId.AsString()));
+            address.ReplaceAll("[JOBID]", UrlEncode(jobId.AsString()));
+            address.ReplaceAll("[MULUPLOADID]", UrlEncode(uploadId.AsString()));
 
             CompareKey parameter = null;
             for (int i=0; i<qss.Count; i++)
@@ -1448,10 +1448,10 @@ namespace CloudStorage2
                 parameter = (CompareKey)qss[i];
                 // The first parameter begins the query with "?" and later ones are joined with
                 // "&".
-                address.J(i>0? '&' : '?');
-                address.lw(parameter.GetPrimary());
-                address.J('=');
-                address.lw(parameter.GetSecondary());
+                address.AppendCharacter(i>0? '&' : '?');
+                address.AppendUrlEncoded(parameter.GetPrimary());
+                address.AppendCharacter('=');
+                address.AppendUrlEncoded(parameter.GetSecondary());
             }
         }
 
@@ -1466,9 +1466,9 @@ namespace CloudStorage2
             if (GetMaxRevisionResults())
             {
                 nd(fileName);
-                this.E(fileName.R(), true, contentBytes, UploadStream);
-                ReadSource(content, fileName.R());
-                SetParentsQuery(fileName.R());
+                this.E(fileName.AsString(), true, contentBytes, UploadStream);
+                ReadSource(content, fileName.AsString());
+                SetParentsQuery(fileName.AsString());
             }
             else
             {
@@ -1487,11 +1487,11 @@ namespace CloudStorage2
                 }
                 else
                 {
-                    content.Q(contentBytes.D());
+                    content.SetToBytes(contentBytes.D());
                 }
             }
 
-            nX(content.C());
+            nX(content.CharCount());
         }
 
         /// <summary>
@@ -1504,10 +1504,10 @@ namespace CloudStorage2
             switch (operation)
             {
                 case 1:
-                    this.location.Q();
+                    this.location.Reset();
                     break;
                 case 4:
-                    if (!AccumulatePages || vaultMarker.C()==0) vaults.Clear();
+                    if (!AccumulatePages || vaultMarker.CharCount()==0) vaults.Clear();
                     break;
                 case 3:
                     vaults.Clear();
@@ -1516,59 +1516,59 @@ namespace CloudStorage2
                     notifications.Reset();
                     break;
                 case 8:
-                    this.location.Q();
-                    archiveId.Q();
+                    this.location.Reset();
+                    archiveId.Reset();
                     break;
                 case 10:
-                    this.location.Q();
-                    jobId.Q();
+                    this.location.Reset();
+                    jobId.Reset();
                     break;
                 case 11:
                     jobs.Clear();
                     break;
                 case 13:
-                    if (!AccumulatePages || jobMarker.C() == 0) jobs.Clear();
+                    if (!AccumulatePages || jobMarker.CharCount() == 0) jobs.Clear();
                     break;
                 case 14:
-                    this.location.Q();
-                    uploadId.Q();
+                    this.location.Reset();
+                    uploadId.Reset();
                     parts.Clear();
                     break;
                 case 17:
-                    if (!AccumulatePages || partMarker.C() == 0) parts.Clear();
+                    if (!AccumulatePages || partMarker.CharCount() == 0) parts.Clear();
                     break;
                 case 18:
-                    if (!AccumulatePages || uploadMarker.C() == 0) uploads.Clear();
+                    if (!AccumulatePages || uploadMarker.CharCount() == 0) uploads.Clear();
                     break;
                 case 15:
-                    this.location.Q();
-                    archiveId.Q();
+                    this.location.Reset();
+                    archiveId.Reset();
                     break;
             }
             // The request id is cleared on every call, so after a failed request it is not left
             // over from an earlier one.
-            requestId.Q();
+            requestId.Reset();
         }
 
         private void ReadResponseText(TextBuffer text)
         {
-            text.Q(((HttpClientImpl)this).GetResponseBytes());
+            text.SetToBytes(((HttpClientImpl)this).GetResponseBytes());
         }
 
         private void ExtractRegion(string address, TextBuffer result)
         {
             try
             {
-                result.K(address);
+                result.SetTo(address);
                 result.f();
                 // Takes the text between "glacier." and ".amazonaws.com". If either marker is
                 // missing the substring call throws, and the configured region is used instead, or
                 // us-east-1 when no region is set.
-                result.X(result.lH("glacier.") + 8, result.lH(".amazonaws.com"));
+                result.KeepRange(result.lH("glacier.") + 8, result.lH(".amazonaws.com"));
             }
             catch (Exception)
             {
-                result.K(region.C() > 0 ? region.R() : "us-east-1");
+                result.SetTo(region.CharCount() > 0 ? region.AsString() : "us-east-1");
             }
         }
 
@@ -1583,8 +1583,8 @@ namespace CloudStorage2
 
             ExtractRegion(address, regionText);
             ConfigureSigner();
-            signer.L(false, method, regionText.R(), address, qss, qsr, contentHash.R(), authorization);
-            SetAuthorizationToken(authorization.R());
+            signer.L(false, method, regionText.AsString(), address, qss, qsr, contentHash.AsString(), authorization);
+            SetAuthorizationToken(authorization.AsString());
         }
 
         /// <summary>
@@ -1605,18 +1605,18 @@ namespace CloudStorage2
             try
             {
                 GetHttpMethod(method);
-                SignRequest(method.R(), address.R());
+                SignRequest(method.AsString(), address.AsString());
                 ApplyHeaders();
-                ExecuteRequest(method, address.R());
+                ExecuteRequest(method, address.AsString());
             }
             finally { this.yQ(); }
 
             // The request id is read even for operations that return nothing else.
-            requestId.K(nG("x-amzn-RequestId"));
+            requestId.SetTo(nG("x-amzn-RequestId"));
             switch (operation)
             {
                 case 1:
-                    this.location.K(nG("Location"));
+                    this.location.SetTo(nG("Location"));
                     break;
                 case 2:
                     break;
@@ -1634,27 +1634,27 @@ namespace CloudStorage2
                 case 7:
                     break;
                 case 8:
-                    this.location.K(nG("Location"));
-                    archiveId.K(nG("x-amz-archive-id"));
+                    this.location.SetTo(nG("Location"));
+                    archiveId.SetTo(nG("x-amz-archive-id"));
                     break;
                 case 9:
                     break;
                 case 10:
-                    this.location.K(nG("Location"));
-                    jobId.K(nG("x-amz-job-id"));
+                    this.location.SetTo(nG("Location"));
+                    jobId.SetTo(nG("x-amz-job-id"));
                     break;
                 case 11:
                     ParseJob("/json/", true, false);
                     break;
                 case 12:
-                    contentType.K(nG("Content-Type"));
-                    if (contentType.lA("application/octet-stream"))
+                    contentType.SetTo(nG("Content-Type"));
+                    if (contentType.ContainsIgnoreCase("application/octet-stream"))
                     {
                         if (!GetMaxRevisionResults())
                         {
                             nc(contentBytes);
-                            contentText.Q();
-                            responseTreeHash.K(nG("x-amz-sha256-tree-hash"));
+                            contentText.Reset();
+                            responseTreeHash.SetTo(nG("x-amz-sha256-tree-hash"));
                         }
                     }
                     else
@@ -1667,12 +1667,12 @@ namespace CloudStorage2
                     ParseJobList();
                     break;
                 case 14:
-                    this.location.K(nG("Location"));
-                    uploadId.K(nG("x-amz-multipart-upload-id"));
+                    this.location.SetTo(nG("Location"));
+                    uploadId.SetTo(nG("x-amz-multipart-upload-id"));
                     break;
                 case 15:
-                    this.location.K(nG("Location"));
-                    archiveId.K(nG("x-amz-archive-id"));
+                    this.location.SetTo(nG("Location"));
+                    archiveId.SetTo(nG("x-amz-archive-id"));
                     break;
                 case 16:
                     break;
@@ -1683,7 +1683,7 @@ namespace CloudStorage2
                     ParseUploadList();
                     break;
                 case 19:
-                    responseTreeHash.K(nG("x-amz-sha256-tree-hash"));
+                    responseTreeHash.SetTo(nG("x-amz-sha256-tree-hash"));
                     break;
             }
 
@@ -1704,51 +1704,51 @@ namespace CloudStorage2
 
             try
             {
-                if (method.Z("GET")) this.SetDescription(address);
-                else if (method.Z("POST")) ((HttpClientImpl)this).SetThreadUICulture(address);
-                else if (method.Z("PUT")) ((HttpClientImpl)this).SetThreadCulture(address);
-                else if (method.Z("DELETE")) ((HttpClientImpl)this).Delete(address);
-                else if (method.Z("HEAD")) ((HttpClientImpl)this).Head(address);
+                if (method.EqualsIgnoreCase("GET")) this.SetDescription(address);
+                else if (method.EqualsIgnoreCase("POST")) ((HttpClientImpl)this).SetThreadUICulture(address);
+                else if (method.EqualsIgnoreCase("PUT")) ((HttpClientImpl)this).SetThreadCulture(address);
+                else if (method.EqualsIgnoreCase("DELETE")) ((HttpClientImpl)this).Delete(address);
+                else if (method.EqualsIgnoreCase("HEAD")) ((HttpClientImpl)this).Head(address);
             }
             catch (CryptoException ex)
             {
                 TextBuffer response = new TextBuffer();
                 TextBuffer message = new TextBuffer();
-                response.Q(((HttpClientImpl)this).GetResponseBytes());
-                if (response.C() != 0)
+                response.SetToBytes(((HttpClientImpl)this).GetResponseBytes());
+                if (response.CharCount() != 0)
                 {
                     isJson = IsJsonResponse();
                     if (isJson)
                     {
-                        jsonReader.ParseDocument(response.R());
+                        jsonReader.ParseDocument(response.AsString());
                         TextBuffer field = new TextBuffer();
                         ReadValue("/json/code", field);
-                        if (field.C() > 0)
+                        if (field.CharCount() > 0)
                         {
-                            message.K(field.R()); message.J(':');
+                            message.SetTo(field.AsString()); message.AppendCharacter(':');
                         }
-                        field.Q();
+                        field.Reset();
                         ReadValue("/json/message", field);
-                        message.y(field.R());
+                        message.AppendText(field.AsString());
                     }
                     else if (IsXmlResponse())
                     {
-                        xmlParser.AddText(response.R());
+                        xmlParser.AddText(response.AsString());
                         if (xmlParser.HasXPathMatch("/Code"))
                         {
                             xmlParser.ValidateXPath("/Code");
-                            message.K(xmlParser.GetCurrentValue());
-                            message.J(':');
+                            message.SetTo(xmlParser.GetCurrentValue());
+                            message.AppendCharacter(':');
                         }
                         if (xmlParser.HasXPathMatch("/Message"))
                         {
                             xmlParser.ValidateXPath("/Message");
-                            message.y(xmlParser.GetCurrentValue());
+                            message.AppendText(xmlParser.GetCurrentValue());
                         }
                     }
                 }
-                if (message.C() == 0) throw ex;
-                throw new CryptoException(600, message.R());
+                if (message.CharCount() == 0) throw ex;
+                throw new CryptoException(600, message.AsString());
             }
 
             // The reply format is chosen from the Content-Type; a reply that is neither JSON nor
@@ -1767,22 +1767,22 @@ namespace CloudStorage2
         private bool IsJsonResponse()
         {
             TextBuffer contentType = new TextBuffer();
-            contentType.K(nG("Content-Type"));
-            return contentType.lA("/json");
+            contentType.SetTo(nG("Content-Type"));
+            return contentType.ContainsIgnoreCase("/json");
         }
 
         private bool IsXmlResponse()
         {
             TextBuffer contentType = new TextBuffer();
-            contentType.K(nG("Content-Type"));
-            return contentType.lA("/xml");
+            contentType.SetTo(nG("Content-Type"));
+            return contentType.ContainsIgnoreCase("/xml");
         }
 
         private void ReadField(string prefix, string name, TextBuffer result)
         {
             TextBuffer path = new TextBuffer();
-            path.y(prefix); path.y(name);
-            ReadValue(path.R(), result);
+            path.AppendText(prefix); path.AppendText(name);
+            ReadValue(path.AsString(), result);
         }
 
         /// <summary>
@@ -1791,16 +1791,16 @@ namespace CloudStorage2
         /// </summary>
         private void ReadValue(string path, TextBuffer result)
         {
-            result.Q();
+            result.Reset();
             if (isJson)
             {
                 if (jsonReader.PathExists(path))
                 {
                     jsonReader.SelectPath(path);
-                    result.K(jsonReader.GetCurrentText());
-                    if (result.Z("null"))
+                    result.SetTo(jsonReader.GetCurrentText());
+                    if (result.EqualsIgnoreCase("null"))
                     {
-                        result.Q();
+                        result.Reset();
                     }
                     result.lM('"');
                 }
@@ -1808,7 +1808,7 @@ namespace CloudStorage2
             else if (xmlParser.HasXPathMatch(path))
             {
                 xmlParser.ValidateXPath(path);
-                result.K(xmlParser.GetCurrentValue());
+                result.SetTo(xmlParser.GetCurrentValue());
             }
         }
 

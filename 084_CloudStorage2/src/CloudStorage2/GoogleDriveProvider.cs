@@ -45,7 +45,7 @@ namespace CloudStorage2 {
 			TextBuffer parent = new TextBuffer();
 			TextBuffer name = new TextBuffer();
 			SplitPath(path, parent, name, false);
-			string parentId = Resolve(parent.R());
+			string parentId = Resolve(parent.AsString());
 			string found = "";
 			GetFilterList().Clear();
 			AddFilterClause("q", "'" + parentId + "' in parents");
@@ -54,7 +54,7 @@ namespace CloudStorage2 {
 					ListFiles();
 					for (int index = 0; index < GetResourceList().Count; index++) {
 						DetailRecord md = (DetailRecord)GetResourceList()[index];
-						string childPath = PathIdCache.Child(parent.R(), md.GetVolume());
+						string childPath = PathIdCache.Child(parent.AsString(), md.GetVolume());
 						cache.Add(childPath, md.GetPublisher());
 						if (found.Length == 0 && childPath == path) found = md.GetPublisher();
 					}
@@ -119,7 +119,7 @@ namespace CloudStorage2 {
 			TextBuffer parent = new TextBuffer();
 			TextBuffer name = new TextBuffer();
 			SplitPath(path, parent, name, false);
-			cache.Add(PathIdCache.Child(parent.R(), newName), id);
+			cache.Add(PathIdCache.Child(parent.AsString(), newName), id);
 		}
 
 		/// <summary>
@@ -157,8 +157,8 @@ namespace CloudStorage2 {
 			TextBuffer parent = new TextBuffer();
 			TextBuffer name = new TextBuffer();
 			SplitPath(destination, parent, name, false);
-			if (!parent.lp("/")) parent.K("/" + parent.R());
-			CopyFile(id, name.R(), Resolve(parent.R()));
+			if (!parent.StartsWithIgnoreCase("/")) parent.SetTo("/" + parent.AsString());
+			CopyFile(id, name.AsString(), Resolve(parent.AsString()));
 		}
 	}
 }

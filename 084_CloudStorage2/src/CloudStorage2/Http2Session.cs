@@ -6,8 +6,8 @@ namespace CloudStorage2
     internal sealed class Http2Session
     {
         private HttpSession owner = null;
-        private Sl localSettings = new Sl();
-        private Sl remoteSettings = new Sl();
+        private Http2Settings localSettings = new Http2Settings();
+        private Http2Settings remoteSettings = new Http2Settings();
         private MessageResolver stream = null;
         private bool connected = false;
         private int nextStreamId = 1;
@@ -45,12 +45,12 @@ namespace CloudStorage2
             return decoderTable;
         }
 
-        public Sl GetLocalSettings()
+        public Http2Settings GetLocalSettings()
         {
             return this.localSettings;
         }        
 
-        public Sl GetRemoteSettings()
+        public Http2Settings GetRemoteSettings()
         {
             return this.remoteSettings;
         }
@@ -173,8 +173,8 @@ namespace CloudStorage2
             this.encoderTable.Reset();
             this.decoderTable.Reset();
             this.ReceiveCount = 0;
-            this.localSettings.o();
-            this.remoteSettings.o();
+            this.localSettings.Reset();
+            this.remoteSettings.Reset();
             this.headerTableSize = 4096;
             this.priorityWeight = 0;
             this.maxConcurrentStreams = 100;

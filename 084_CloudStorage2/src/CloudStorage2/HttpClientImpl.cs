@@ -543,7 +543,7 @@ namespace CloudStorage2
 			{
 				TextBuffer log = new TextBuffer();
 				autoProxy = AuthCredentials.EncodeForRequest(url, log);
-				string[] logLines = ByteArrayHelper.@do(log.R(), "\r\n");
+				string[] logLines = ByteArrayHelper.@do(log.AsString(), "\r\n");
 				for (int index = 0; index < logLines.Length; index++)
 				{
 					LogVerbose(logLines[index], "Info");
@@ -707,107 +707,107 @@ namespace CloudStorage2
 			TextBuilder text = new TextBuilder();
 			if (withRequestLine)
 			{
-				text.Ux(((IsMethodOverrideActive()) ? "POST" : method) + " ");
+				text.Add(((IsMethodOverrideActive()) ? "POST" : method) + " ");
 				bool bypassed = AuthCredentials.MatchesBypassList(GetProxyExceptions(), host, port, urlScheme);
 				if (proxySettings.GetHost().Length > 0 && proxySettings.GetModeOrDefault(ByteArrayHelper.dh(urlScheme, HttpsScheme)) != 3 && !bypassed)
 				{
-					text.Ux(urlScheme + "://" + host);
+					text.Add(urlScheme + "://" + host);
 					if (!defaultPortUsed)
 					{
-						text.Ux(":" + port);
+						text.Add(":" + port);
 					}
 				}
 				if (absoluteUri)
 				{
-					text.Ux(url);
+					text.Add(url);
 				}
 				else
 				{
-					text.Ux(path);
+					text.Add(path);
 				}
-				text.Ux(" HTTP/" + ((ByteArrayHelper.bo(negotiatedVersion)) ? httpVersion : negotiatedVersion) + "\r\n");
+				text.Add(" HTTP/" + ((ByteArrayHelper.bo(negotiatedVersion)) ? httpVersion : negotiatedVersion) + "\r\n");
 			}
 			string headerStart = ((otherHeaders.Length <= 4) ? "" : ByteArrayHelper.K(otherHeaders, 0, 5));
 			if (!ByteArrayHelper.dh(headerStart, "host:") && !absoluteUri)
 			{
-				text.Ux("Host: " + host);
+				text.Add("Host: " + host);
 				if (!defaultPortUsed)
 				{
-					text.Ux(":" + port);
+					text.Add(":" + port);
 				}
-				text.Ux("\r\n");
+				text.Add("\r\n");
 			}
 			if (authorization.Length > 0)
 			{
-				text.Ux("Authorization: " + authorization + "\r\n");
+				text.Add("Authorization: " + authorization + "\r\n");
 			}
 			if (proxySettings.GetHeader().Length > 0)
 			{
-				text.Ux("Proxy-Authorization: " + proxySettings.GetHeader() + "\r\n");
+				text.Add("Proxy-Authorization: " + proxySettings.GetHeader() + "\r\n");
 			}
 			if (accept.Length > 0)
 			{
-				text.Ux("Accept: " + accept + "\r\n");
+				text.Add("Accept: " + accept + "\r\n");
 			}
 			if (allowCompression && acceptEncoding.Length > 0)
 			{
-				text.Ux("Accept-Encoding: " + acceptEncoding + "\r\n");
+				text.Add("Accept-Encoding: " + acceptEncoding + "\r\n");
 			}
 			if (fromAddress.Length > 0)
 			{
-				text.Ux("From: " + fromAddress + "\r\n");
+				text.Add("From: " + fromAddress + "\r\n");
 			}
 			if (userAgent.Length > 0)
 			{
-				text.Ux("User-Agent: " + userAgent + "\r\n");
+				text.Add("User-Agent: " + userAgent + "\r\n");
 			}
 			if (ifModifiedSince.Length > 0)
 			{
-				text.Ux("If-Modified-Since: " + ifModifiedSince + "\r\n");
+				text.Add("If-Modified-Since: " + ifModifiedSince + "\r\n");
 			}
 			if (referer.Length > 0)
 			{
-				text.Ux("Referer: " + referer + "\r\n");
+				text.Add("Referer: " + referer + "\r\n");
 			}
 			if (pragma.Length > 0)
 			{
-				text.Ux("Pragma: " + pragma + "\r\n");
+				text.Add("Pragma: " + pragma + "\r\n");
 			}
 			if (httpVersion.Equals("1.1") || httpVersion.Equals("2.0"))
 			{
 				if (range.Length > 0)
 				{
-					text.Ux("Range: bytes=" + range + "\r\n");
+					text.Add("Range: bytes=" + range + "\r\n");
 				}
 				if (!keepAlive && !persistentAuth && proxySettings.GetHost().Length == 0)
 				{
-					text.Ux("Connection: close\r\n");
+					text.Add("Connection: close\r\n");
 				}
 			}
 			else if (httpVersion.Equals("1.0"))
 			{
 				if (keepAlive)
 				{
-					text.Ux("Connection: Keep-Alive\r\n");
+					text.Add("Connection: Keep-Alive\r\n");
 				}
 			}
 			if (rawCookies.Length > 0)
 			{
-				text.Ux("Cookie: ").Ux(rawCookies).Ux("\r\n");
+				text.Add("Cookie: ").Add(rawCookies).Add("\r\n");
 				rawCookies = "";
 			}
 			else if (cookies.Count > 0)
 			{
-				text.Ux("Cookie: ").Ux(GetCookie(0).ToString());
+				text.Add("Cookie: ").Add(GetCookie(0).ToString());
 				for (int count = cookies.Count, index = 1; index < count; index++)
 				{
-					text.Ux("; ").Ux(GetCookie(index).ToString());
+					text.Add("; ").Add(GetCookie(index).ToString());
 				}
-				text.Ux("\r\n");
+				text.Add("\r\n");
 			}
 			if (IsMethodOverrideActive())
 			{
-				text.Ux("X-HTTP-Method-Override: " + method + "\r\n");
+				text.Add("X-HTTP-Method-Override: " + method + "\r\n");
 			}
 			AppendExtraHeaders(text);
 			if (((postData != null && postData.Length > 0) || SourceStream != null || (SourcePath != null && SourcePath.Length > 0)) || currentAction == 2 || currentAction == 5 || currentAction == 7)
@@ -816,40 +816,40 @@ namespace CloudStorage2
 				{
 					if (!HasRequestBody())
 					{
-						text.Ux("Content-Length: 0\r\n");
+						text.Add("Content-Length: 0\r\n");
 					}
 					else
 					{
 						if (contentType.Length > 0)
 						{
-							text.Ux("Content-Type: " + contentType + "\r\n");
+							text.Add("Content-Type: " + contentType + "\r\n");
 						}
 						if (useChunkedEncoding)
 						{
 							if (decoder.IsFinished())
 							{
-								text.Ux("Content-encoding: gzip\r\n");
+								text.Add("Content-encoding: gzip\r\n");
 							}
-							text.Ux("Transfer-Encoding: chunked\r\n");
+							text.Add("Transfer-Encoding: chunked\r\n");
 						}
 						else if (decoder.IsFinished())
 						{
-							text.Ux("Content-encoding: gzip\r\n");
-							text.Ux("Content-Length: " + GetCompressedLength() + "\r\n");
+							text.Add("Content-encoding: gzip\r\n");
+							text.Add("Content-Length: " + GetCompressedLength() + "\r\n");
 						}
 						else
 						{
-							text.Ux("Content-Length: " + (postData.Length + base.GetLabel()) + "\r\n");
+							text.Add("Content-Length: " + (postData.Length + base.GetLabel()) + "\r\n");
 						}
 					}
 				}
 			}
 			if (otherHeaders.Length > 0)
 			{
-				text.Ux(otherHeaders);
+				text.Add(otherHeaders);
 			}
-			text.Ux("\r\n");
-			return text.Q();
+			text.Add("\r\n");
+			return text.AsString();
 		}
 		private bool IsMethodOverrideActive()
 		{
@@ -922,17 +922,17 @@ namespace CloudStorage2
 					return headers;
 				}
 				TextBuilder result = new TextBuilder();
-				result.Ux(requestLine);
+				result.Add(requestLine);
 				for (int index = 0; index < parsed.Count; index++)
 				{
 					CommandLine header = (CommandLine) parsed[index];
-					result.Ux(header.GetCommand());
-					result.Ux(": ");
-					result.Ux(header.GetArguments());
-					result.Ux("\r\n");
+					result.Add(header.GetCommand());
+					result.Add(": ");
+					result.Add(header.GetArguments());
+					result.Add("\r\n");
 				}
-				result.Ux("\r\n");
-				return result.Q();
+				result.Add("\r\n");
+				return result.AsString();
 			}
 			catch (Exception)
 			{
@@ -3541,7 +3541,7 @@ namespace CloudStorage2
 		{
 			TextBuffer masked = new TextBuffer();
 			masked.y(secret.Length, 'x');
-			return masked.R();
+			return masked.AsString();
 		}
 		private void ComputeProxyAuthorization()
 		{

@@ -104,43 +104,43 @@ namespace CloudStorage2 {
 			if (includeRequestLine) {
 				// Under the method-override mode the request line always says POST and the real
 				// verb travels in X-HTTP-Method-Override, added further down.
-				headerWriter.wx((UsesHttp1() ? "POST" : method) + " ");
+				headerWriter.Add((UsesHttp1() ? "POST" : method) + " ");
 				bool proxied = ProxyAuthenticator.MatchesBypassList(Gk(), pathText, port, hostName);
 				if (ProxyManager.GetHost().Length > 0 && ProxyManager.GetModeOrDefault(StringUtil.op(hostName, SecureScheme)) != 3 && !proxied) {
-					headerWriter.wx(hostName + "://" + pathText);
-					if (!isDefaultPort) headerWriter.wx(":" + port.ToString());
+					headerWriter.Add(hostName + "://" + pathText);
+					if (!isDefaultPort) headerWriter.Add(":" + port.ToString());
 				}
-				if (chunkedEncoding) headerWriter.wx(proxyAddress);
-				else headerWriter.wx(lastHost);
-				headerWriter.wx(" HTTP/" + (StringUtil.tt(localAddress) ? httpVersion : localAddress) + "\r\n");
+				if (chunkedEncoding) headerWriter.Add(proxyAddress);
+				else headerWriter.Add(lastHost);
+				headerWriter.Add(" HTTP/" + (StringUtil.tt(localAddress) ? httpVersion : localAddress) + "\r\n");
 			}
 			string prefix = cacheControl.Length > 4 ? StringUtil.W(cacheControl, 0, 5) : "";
 			bool hasHostHeader = StringUtil.op(prefix, "host:");
 			if (!hasHostHeader && !chunkedEncoding) {
-				headerWriter.wx("Host: " + pathText);
-				if (!isDefaultPort) headerWriter.wx(":" + port.ToString());
-				headerWriter.wx("\r\n");
+				headerWriter.Add("Host: " + pathText);
+				if (!isDefaultPort) headerWriter.Add(":" + port.ToString());
+				headerWriter.Add("\r\n");
 			}
-			if (authorizationHeader.Length > 0) headerWriter.wx("Authorization: " + authorizationHeader + "\r\n");
-			if (ProxyManager.GetHeader().Length > 0) headerWriter.wx("Proxy-Authorization: " + ProxyManager.GetHeader() + "\r\n");
-			if (responseText.Length > 0) headerWriter.wx("Accept: " + responseText + "\r\n");
-			if (acceptsGzip && acceptEncoding.Length > 0) headerWriter.wx("Accept-Encoding: " + acceptEncoding + "\r\n");
-			if (accept.Length > 0) headerWriter.wx("From: " + accept + "\r\n");
-			if (DefaultUserAgent.Length > 0) headerWriter.wx("User-Agent: " + DefaultUserAgent + "\r\n");
-			if (acceptLanguage2.Length > 0) headerWriter.wx("If-Modified-Since: " + acceptLanguage2 + "\r\n");
-			if (acceptEncoding2.Length > 0) headerWriter.wx("Referer: " + acceptEncoding2 + "\r\n");
-			if (proxyAuthorization.Length > 0) headerWriter.wx("Pragma: " + proxyAuthorization + "\r\n");
+			if (authorizationHeader.Length > 0) headerWriter.Add("Authorization: " + authorizationHeader + "\r\n");
+			if (ProxyManager.GetHeader().Length > 0) headerWriter.Add("Proxy-Authorization: " + ProxyManager.GetHeader() + "\r\n");
+			if (responseText.Length > 0) headerWriter.Add("Accept: " + responseText + "\r\n");
+			if (acceptsGzip && acceptEncoding.Length > 0) headerWriter.Add("Accept-Encoding: " + acceptEncoding + "\r\n");
+			if (accept.Length > 0) headerWriter.Add("From: " + accept + "\r\n");
+			if (DefaultUserAgent.Length > 0) headerWriter.Add("User-Agent: " + DefaultUserAgent + "\r\n");
+			if (acceptLanguage2.Length > 0) headerWriter.Add("If-Modified-Since: " + acceptLanguage2 + "\r\n");
+			if (acceptEncoding2.Length > 0) headerWriter.Add("Referer: " + acceptEncoding2 + "\r\n");
+			if (proxyAuthorization.Length > 0) headerWriter.Add("Pragma: " + proxyAuthorization + "\r\n");
 			if (httpVersion.Equals("1.1") || httpVersion.Equals("2.0")) {
-				if (hostName2.Length > 0) headerWriter.wx("Range: bytes=" + hostName2 + "\r\n");
+				if (hostName2.Length > 0) headerWriter.Add("Range: bytes=" + hostName2 + "\r\n");
 				if (!isConnected && !followRedirects && ProxyManager.GetHost().Length == 0) {
-					headerWriter.wx("Connection: close\r\n");
+					headerWriter.Add("Connection: close\r\n");
 				}
 			}
 			else if (httpVersion.Equals("1.0")) {
-				if (isConnected) headerWriter.wx("Connection: Keep-Alive\r\n");
+				if (isConnected) headerWriter.Add("Connection: Keep-Alive\r\n");
 			}
 			if (sessionId.Length > 0) {
-				headerWriter.wx("Cookie: ").wx(sessionId).wx("\r\n");
+				headerWriter.Add("Cookie: ").Add(sessionId).Add("\r\n");
 				// A one-shot session cookie replaces the cookie list for this request only;
 				// clearing it means the next request falls back to the list.
 				sessionId = "";
@@ -148,14 +148,14 @@ namespace CloudStorage2 {
 			else if (cookies.Count > 0) {
 				// Cookies are joined with "; " on one line, e.g. three cookies give "Cookie: a=1;
 				// b=2; c=3".
-				headerWriter.wx("Cookie: ").wx(GetCookie(0).ToString());
+				headerWriter.Add("Cookie: ").Add(GetCookie(0).ToString());
 				int cookieCount = cookies.Count;
 				for (int cookieIndex = 1; cookieIndex < cookieCount; cookieIndex++) {
-					headerWriter.wx("; ").wx(GetCookie(cookieIndex).ToString());
+					headerWriter.Add("; ").Add(GetCookie(cookieIndex).ToString());
 				}
-				headerWriter.wx("\r\n");
+				headerWriter.Add("\r\n");
 			}
-			if (UsesHttp1()) headerWriter.wx("X-HTTP-Method-Override: " + method + "\r\n");
+			if (UsesHttp1()) headerWriter.Add("X-HTTP-Method-Override: " + method + "\r\n");
 			OnHeaders(headerWriter);
 			bool hasBody;
 			// With no buffered body, no open upload stream and no pending goe data, only
@@ -171,30 +171,30 @@ namespace CloudStorage2 {
 			// are present.
 			if (hasBody && redirectCount != 1 && redirectCount != 3 && redirectCount != 6) {
 				if (!NeedsAuthentication()) {
-					headerWriter.wx("Content-Length: 0\r\n");
+					headerWriter.Add("Content-Length: 0\r\n");
 				}
 				else {
-					if (this.method.Length > 0) headerWriter.wx("Content-Type: " + this.method + "\r\n");
+					if (this.method.Length > 0) headerWriter.Add("Content-Type: " + this.method + "\r\n");
 					// allowAutoRedirect is set when a streamed upload starts, so the length is
 					// unknown and the body goes out chunked.
 					if (allowAutoRedirect) {
-						if (decompressor.IsFinished()) headerWriter.wx("Content-encoding: gzip\r\n");
-						headerWriter.wx("Transfer-Encoding: chunked\r\n");
+						if (decompressor.IsFinished()) headerWriter.Add("Content-encoding: gzip\r\n");
+						headerWriter.Add("Transfer-Encoding: chunked\r\n");
 					}
 					else if (decompressor.IsFinished()) {
-						headerWriter.wx("Content-encoding: gzip\r\n");
-						headerWriter.wx("Content-Length: " + (await ReadLineAsync()).ToString() + "\r\n");
+						headerWriter.Add("Content-encoding: gzip\r\n");
+						headerWriter.Add("Content-Length: " + (await ReadLineAsync()).ToString() + "\r\n");
 					}
 					else {
 						// Length here is the buffered body plus whatever b() adds, so the two must
 						// stay in step with what is actually written.
-						headerWriter.wx("Content-Length: " + (bodyBytes.Length + b()).ToString() + "\r\n");
+						headerWriter.Add("Content-Length: " + (bodyBytes.Length + b()).ToString() + "\r\n");
 					}
 				}
 			}
-			if (cacheControl.Length > 0) headerWriter.wx(cacheControl);
-			headerWriter.wx("\r\n");
-			return headerWriter.H();
+			if (cacheControl.Length > 0) headerWriter.Add(cacheControl);
+			headerWriter.Add("\r\n");
+			return headerWriter.AsString();
 		}
 
 		internal async Task<ObjectList2> BuildHeaderListAsync(string method) {

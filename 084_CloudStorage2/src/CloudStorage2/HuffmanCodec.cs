@@ -321,7 +321,7 @@ namespace CloudStorage2 {
 				}
 			}
 
-			return decreader.Q();
+			return decreader.AsString();
 		}
 	}
 }

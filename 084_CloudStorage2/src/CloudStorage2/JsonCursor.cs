@@ -395,11 +395,11 @@ namespace CloudStorage2 {
 			if ((SelectedNode == null)) {
 				return "";
 			}
-			else if ((this.allowEmptyValues) && (SelectedNode.ValueBuffer.n() <= 0) && !(SelectedNode.BaseOrdinal < SelectedNode.Position)) {
+			else if ((this.allowEmptyValues) && (SelectedNode.ValueBuffer.CharCount() <= 0) && !(SelectedNode.BaseOrdinal < SelectedNode.Position)) {
 				return this.Substring(this.buffer, SelectedNode.BaseOrdinal, SelectedNode.Tag);
 			}
 			else {
-				return SelectedNode.ValueBuffer.H();
+				return SelectedNode.ValueBuffer.AsString();
 			}
 		}
 
@@ -2075,8 +2075,8 @@ namespace CloudStorage2 {
 					string value = this.readOptions == 0 ? this.GetToken() : this.DecodeValue(this.buffer, this.tokenStart, this.position - 1);
 					this.NotifyName(value);
 					if (CurrentNode != null) {
-						this.CurrentNode.ValueBuffer.wx(value);
-						if (this.allowEmptyValues && this.CurrentNode.ValueBuffer.n() == 0) {
+						this.CurrentNode.ValueBuffer.Add(value);
+						if (this.allowEmptyValues && this.CurrentNode.ValueBuffer.CharCount() == 0) {
 							this.CurrentNode.BaseOrdinal = 0;
 						}
 					}
@@ -2101,8 +2101,8 @@ namespace CloudStorage2 {
 					string value = this.readOptions == 0 ? this.GetToken() : this.DecodeValue(this.buffer, this.tokenStart, this.position - 1);
 					await this.NotifyNameAsync(value);
 					if (CurrentNode != null) {
-						this.CurrentNode.ValueBuffer.wx(value);
-						if (this.allowEmptyValues && this.CurrentNode.ValueBuffer.n() == 0) {
+						this.CurrentNode.ValueBuffer.Add(value);
+						if (this.allowEmptyValues && this.CurrentNode.ValueBuffer.CharCount() == 0) {
 							this.CurrentNode.BaseOrdinal = 0;
 						}
 					}

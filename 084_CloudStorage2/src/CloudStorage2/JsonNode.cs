@@ -339,7 +339,7 @@ namespace CloudStorage2 {
                         char q = c[l + 1];
                         if (q == '[' || q == ']' || q == '\\') {
                             l++;
-                            k.wx(c[l]);
+                            k.Add(c[l]);
                             l++;
                             continue;
                         }
@@ -352,10 +352,10 @@ namespace CloudStorage2 {
                             break;
                         }
                     }
-                    k.wx(m);
+                    k.Add(m);
                     l++;
                 }
-                return k.H();
+                return k.AsString();
             } else if (c.Contains("[")) {
                 int ac = c.IndexOf("[", System.StringComparison.Ordinal);
                 int ad = c.IndexOf("]", ac, System.StringComparison.Ordinal);
@@ -511,12 +511,12 @@ namespace CloudStorage2 {
         }
 
         public string GetValue() {
-            return this.ValueBuffer.H();
+            return this.ValueBuffer.AsString();
         }
 
         public void SetValue(string c) {
-            this.ValueBuffer.t(0);
-            this.ValueBuffer.wx(c);
+            this.ValueBuffer.SetLengthTo(0);
+            this.ValueBuffer.Add(c);
         }
 
         /// <summary>

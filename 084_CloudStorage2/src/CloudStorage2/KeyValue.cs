@@ -13,28 +13,28 @@ namespace CloudStorage2
 
         public KeyValue(string keyText, string valueText)
         {
-            this.key.K(keyText);
-            this.value.K(valueText);
+            this.key.SetTo(keyText);
+            this.value.SetTo(valueText);
         }
 
         public String GetKey()
         {
-            return key.R();
+            return key.AsString();
         }
 
         public void SetKey(String text)
         {
-            this.key.K(text);
+            this.key.SetTo(text);
         }
 
         public String GetValue()
         {
-            return value.R();
+            return value.AsString();
         }
 
         public void SetValue(String text)
         {
-            this.value.K(text);
+            this.value.SetTo(text);
         }
 
         #region ICloneable

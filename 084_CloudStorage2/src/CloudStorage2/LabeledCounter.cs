@@ -26,7 +26,7 @@ namespace CloudStorage2
         {
             index = -1;
             count = 0;
-            label.Q();
+            label.Reset();
         }
         /// <summary>
         /// Clears the target before copying, so whatever the target held is replaced, not appended
@@ -34,16 +34,16 @@ namespace CloudStorage2
         /// </summary>
         public void CopyLabelInto(TextBuffer target)
         {
-            target.Q();
-            target.R(label.R(), label.C());
+            target.Reset();
+            target.R(label.AsString(), label.CharCount());
         }
         public string GetLabel()
         {
-            return label.R();
+            return label.AsString();
         }
         public void SetLabel(string value)
         {
-            label.K(value);
+            label.SetTo(value);
         }
         public int GetIndex()
         {

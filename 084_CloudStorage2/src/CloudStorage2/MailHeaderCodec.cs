@@ -169,14 +169,14 @@ namespace CloudStorage2
                 for (int i = 0; i < content.Length; i++) {
                     char c = content[i];
                     if (c == ' ' || c == '\t' || c == '\r' || c == '\n') {
-                        curLen = Flush(sb, StringUtil.fd(sbb.H()), curLen, maxLength);
+                        curLen = Flush(sb, StringUtil.fd(sbb.AsString()), curLen, maxLength);
                         sbb = new TextBuilder2(c.ToString() ?? "");
                     }
                     else {
-                        sbb.wx(c);
+                        sbb.Add(c);
                     }
                 }
-                Flush(sb, StringUtil.fd(sbb.H()), curLen, maxLength);
+                Flush(sb, StringUtil.fd(sbb.AsString()), curLen, maxLength);
             }
 			else {
 				ByteBuffer3 line = new ByteBuffer3();

@@ -649,8 +649,8 @@ namespace CloudStorage2
 			if (attributeHasEntities)
 			{
 				if (tokenStart < tokenEnd)
-					attributeValue.Ux(buffer.ToString(tokenStart, (tokenEnd) - (tokenStart)));
-				return attributeValue.Q();
+					attributeValue.Add(buffer.ToString(tokenStart, (tokenEnd) - (tokenStart)));
+				return attributeValue.AsString();
 			}
 			else
 			{
@@ -1406,23 +1406,23 @@ namespace CloudStorage2
 			int length = stop - start;
 			if (length == 2 && source[start] == 'l' && source[start + 1] == 't')
 			{
-				target.Ux('<');
+				target.Add('<');
 			}
 			else if (length == 2 && source[start] == 'g' && source[start + 1] == 't')
 			{
-				target.Ux('>');
+				target.Add('>');
 			}
 			else if (length == 3 && source[start] == 'a' && source[start + 1] == 'm' && source[start + 2] == 'p')
 			{
-				target.Ux('&');
+				target.Add('&');
 			}
 			else if (length == 4 && source[start] == 'a' && source[start + 1] == 'p' && source[start + 2] == 'o' && source[start + 3] == 's')
 			{
-				target.Ux('\'');
+				target.Add('\'');
 			}
 			else if (length == 4 && source[start] == 'q' && source[start + 1] == 'u' && source[start + 2] == 'o' && source[start + 3] == 't')
 			{
-				target.Ux('"');
+				target.Add('"');
 			}
 			else if (length > 0 && source[start] == '#')
 			{
@@ -1432,11 +1432,11 @@ namespace CloudStorage2
 					// value is cast to a single char, so code points above 0xFFFF do not fit.
 					if (source[start + 1] == 'x')
 					{
-						target.Ux((char)ByteArrayHelper.dG(source.ToString(start + 2, (stop) - (start + 2))));
+						target.Add((char)ByteArrayHelper.dG(source.ToString(start + 2, (stop) - (start + 2))));
 					}
 					else
 					{
-						target.Ux((char)System.Int32.Parse(source.ToString(start + 1, (stop) - (start + 1))));
+						target.Add((char)System.Int32.Parse(source.ToString(start + 1, (stop) - (start + 1))));
 					}
 				}
 				catch (System.Exception)
@@ -1458,18 +1458,18 @@ namespace CloudStorage2
 			{
 				DecodeBuiltinEntity(buffer, entityStart, entityEnd, result);
 			}
-			if (result.R() == 0)
+			if (result.CharCount() == 0)
 			{
 				string name = GetTextRange(entityStart, entityEnd);
 				// In strict mode an unresolved entity name raises an error that names the '&' char
 				// before it.
 				if (!IsLenient() && ByteArrayHelper.bo(name))
 					throw new CryptoException(204, "Unescaped character " + buffer[entityStart - 1] + " in the XML");
-				result.Ux('&');
-				result.Ux(name);
+				result.Add('&');
+				result.Add(name);
 				if (terminator == ';')
 				{
-					result.Ux(terminator);
+					result.Add(terminator);
 				}
 			}
 			if (!entityEventDisabled)
@@ -1477,7 +1477,7 @@ namespace CloudStorage2
 				string entityName = GetTextRange(entityStart, entityEnd);
 				ResolveEntity(entityName, result);
 			}
-			return result.Q();
+			return result.AsString();
 		}
 
 		/* Element Methods */
@@ -2087,8 +2087,8 @@ namespace CloudStorage2
 							entityEnd = (position) - (1);
 							string resolved = ResolveEntityReference(ch);
 							if (tokenEnd > tokenStart)
-								attributeValue.Ux(GetTextRange(tokenStart, tokenEnd));
-							attributeValue.Ux(resolved);
+								attributeValue.Add(GetTextRange(tokenStart, tokenEnd));
+							attributeValue.Add(resolved);
 							state = STATE_IN_ATTR_UNQUOTE;
 							if (!(ch == ';'))
 							{
@@ -2115,8 +2115,8 @@ namespace CloudStorage2
 							rawEnd = position;
 							entityEnd = (position) - (1);
 							string resolved = ResolveEntityReference(ch);
-							attributeValue.Ux(GetTextRange(tokenStart, tokenEnd));
-							attributeValue.Ux(resolved);
+							attributeValue.Add(GetTextRange(tokenStart, tokenEnd));
+							attributeValue.Add(resolved);
 							tokenEnd = entityEnd;
 							tokenStart = tokenEnd;
 							state = STATE_ATTR_VALUE_SNGL;
@@ -2143,8 +2143,8 @@ namespace CloudStorage2
 							rawEnd = position;
 							entityEnd = (position) - (1);
 							string resolved = ResolveEntityReference(ch);
-							attributeValue.Ux(GetTextRange(tokenStart, tokenEnd));
-							attributeValue.Ux(resolved);
+							attributeValue.Add(GetTextRange(tokenStart, tokenEnd));
+							attributeValue.Add(resolved);
 							tokenEnd = entityEnd;
 							tokenStart = tokenEnd;
 							state = STATE_ATTR_VALUE_DBL;
@@ -2855,10 +2855,10 @@ namespace CloudStorage2
 		{
 			if (events != null)
 			{
-				string[] text = new string[] { value.Q() };
+				string[] text = new string[] { value.AsString() };
 				events.NotifyNamespaces(name, text);
 				value.K(0);
-				value.Ux(text[0]);
+				value.Add(text[0]);
 			}
 		}
 

@@ -229,7 +229,7 @@ namespace CloudStorage2
                     StatusMessage frame = new StatusMessage();
                     frame.Deserialize(data);
                     if (frame.IsFlagOneSet()) break;
-                    Sl remote = this.session.GetRemoteSettings();
+                    Http2Settings remote = this.session.GetRemoteSettings();
                     if (frame.GetPayloadLength() != -1) remote.HeaderTableSize = frame.GetPayloadLength();
                     if (frame.GetFrameType() != -1) remote.EnablePush = frame.GetFrameType() != 0;
                     if (frame.GetFlags() != -1) remote.MaxConcurrentStreams = frame.GetFlags();

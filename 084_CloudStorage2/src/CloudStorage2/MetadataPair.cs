@@ -13,28 +13,28 @@ namespace CloudStorage2
 
         public MetadataPair(string nameText, string valueText)
         {
-            this.name.K(nameText);
-            this.value.K(valueText);
+            this.name.SetTo(nameText);
+            this.value.SetTo(valueText);
         }
 
         public String GetName()
         {
-            return name.R();
+            return name.AsString();
         }
 
         public void SetName(String text)
         {
-            this.name.K(text);
+            this.name.SetTo(text);
         }
 
         public String GetValue()
         {
-            return this.value.R();
+            return this.value.AsString();
         }
 
         public void SetValue(String text)
         {
-            this.value.K(text);
+            this.value.SetTo(text);
         }
 
         #region ICloneable

@@ -1191,17 +1191,17 @@ namespace CloudStorage2
                 {
                     // Folding is done at 70 columns. int.MaxValue in the other branch keeps each
                     // header on one line.
-                    builder.wx(settings.R(prefix, header.GetValue(), 70));
+                    builder.Add(settings.R(prefix, header.GetValue(), 70));
                 }
                 else
                 {
-                    builder.wx(settings.R(prefix, header.GetValue(), int.MaxValue));
+                    builder.Add(settings.R(prefix, header.GetValue(), int.MaxValue));
                 }
 
-                builder.wx("\r\n");
+                builder.Add("\r\n");
             }
 
-            return builder.H();
+            return builder.AsString();
         }
 
         /// <summary>

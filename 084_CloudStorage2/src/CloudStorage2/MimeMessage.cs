@@ -745,15 +745,15 @@ namespace CloudStorage2
 				if (dontFoldHeaders == false)
 				{
 					// Headers fold at 70 columns unless folding is turned off.
-					tb.Ux(CodePageState.D(ub, ob.GetArguments(), 70));
+					tb.Add(CodePageState.D(ub, ob.GetArguments(), 70));
 				}
 				else // new option for unfolded input support
 				{
-					tb.Ux(CodePageState.D(ub, ob.GetArguments(), int.MaxValue));
+					tb.Add(CodePageState.D(ub, ob.GetArguments(), int.MaxValue));
 				}
-				tb.Ux("\r\n");
+				tb.Add("\r\n");
 			}
-			return tb.Q();
+			return tb.AsString();
 		}
 		private void ParsePartHeaders(MimePart part)
 		{

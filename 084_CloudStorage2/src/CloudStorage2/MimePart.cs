@@ -231,8 +231,8 @@ namespace CloudStorage2 {
         }
         public static string SanitizeFileName(string c) {
             TextBuilder h = new TextBuilder(c);
-            for (int k = 0; k < h.R(); k++) {
-                char l = h.a(k);
+            for (int k = 0; k < h.CharCount(); k++) {
+                char l = h.CharAtIndex(k);
                 bool m = false;
                 // Control characters 0 to 31 and the characters in invalidFileNameChars become '_'
                 // one for one, so the length never changes. For example, "a:b<TAB>.txt" becomes
@@ -249,10 +249,10 @@ namespace CloudStorage2 {
                     }
                 }
                 if (m) {
-                    h.Q(k, '_');
+                    h.SetCharAt(k, '_');
                 }
             }
-            return h.Q();
+            return h.AsString();
         }
         public string GetDispositionParams() {
             return BuildDispositionParams();
@@ -566,25 +566,25 @@ namespace CloudStorage2 {
                 // Whether the boundary is quoted follows the message setting. Without a message it
                 // is always quoted.
                 if (message != null && message.GetQuoteBoundary()) {
-                    c.Ux("boundary=" + boundary);
+                    c.Add("boundary=" + boundary);
                 }
                 else {
-                    c.Ux("boundary=\"" + boundary + "\"");
+                    c.Add("boundary=\"" + boundary + "\"");
                 }
             }
             if (name.Length > 0) {
-                if (c.R() > 0) {
-                    c.Ux("; ");
+                if (c.CharCount() > 0) {
+                    c.Add("; ");
                 }
-                c.Ux("name=\"" + name + "\"");
+                c.Add("name=\"" + name + "\"");
             }
             if (contentTypeParams.Length > 0) {
-                if (c.R() > 0) {
-                    c.Ux("; ");
+                if (c.CharCount() > 0) {
+                    c.Add("; ");
                 }
-                c.Ux(contentTypeParams);
+                c.Add(contentTypeParams);
             }
-            return c.Q();
+            return c.AsString();
         }
         protected internal string BuildDispositionParams() {
             // Output order is name, then filename, then the remaining parameters, each separated
@@ -593,21 +593,21 @@ namespace CloudStorage2 {
             string h = fileName;
             TextBuilder k = new TextBuilder();
             if (c.Length > 0) {
-                k.Ux("name=\"" + c + "\"");
+                k.Add("name=\"" + c + "\"");
             }
             if (h.Length > 0) {
-                if (k.R() > 0) {
-                    k.Ux("; ");
+                if (k.CharCount() > 0) {
+                    k.Add("; ");
                 }
-                k.Ux("filename=\"" + h + "\"");
+                k.Add("filename=\"" + h + "\"");
             }
             if (dispositionParams.Length > 0) {
-                if (k.R() > 0) {
-                    k.Ux("; ");
+                if (k.CharCount() > 0) {
+                    k.Add("; ");
                 }
-                k.Ux(dispositionParams);
+                k.Add(dispositionParams);
             }
-            return k.Q();
+            return k.AsString();
         }
         /// <summary>
         /// Headers are written in the order Content-Id, Content-Disposition, Content-Type,

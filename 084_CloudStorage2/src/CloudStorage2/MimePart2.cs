@@ -199,8 +199,8 @@ namespace CloudStorage2 {
 		public static string SanitizeFileName(string name) 
 		{
 			TextBuilder2 n = new TextBuilder2(name);
-			for (int i = 0; i < n.n(); i++) {
-				char c = n.Q(i);
+			for (int i = 0; i < n.CharCount(); i++) {
+				char c = n.CharAtIndex(i);
 				bool changed = false;
 				if (c >= 0 && c <= 31)
 					changed	= true;
@@ -213,10 +213,10 @@ namespace CloudStorage2 {
 				}
 				
 				if (changed == true) 
-					n.D(i, '_');
+					n.SetCharAt(i, '_');
 			}
 				
-			return n.H();
+			return n.AsString();
 		}
 		
 		public string GetDispositionString()
@@ -598,25 +598,25 @@ namespace CloudStorage2 {
 			if (Boundary.Length > 0) {
 				// The boundary is quoted unless the parent document asks for it not to be.
 				if (parent != null && parent.GetDontQuoteBoundary()) {
-					s.wx("boundary=" + Boundary);
+					s.Add("boundary=" + Boundary);
 				}
 				else {
-					s.wx("boundary=\"" + Boundary + "\"");
+					s.Add("boundary=\"" + Boundary + "\"");
 				}
 			}
 			if (Name.Length > 0) {
-				if (s.n() > 0) {
-					s.wx("; ");
+				if (s.CharCount() > 0) {
+					s.Add("; ");
 				}
-				s.wx("name=\"" + Name + "\"");
+				s.Add("name=\"" + Name + "\"");
 			}
 			if (ContentTypeParameters.Length > 0) {
-				if (s.n() > 0) {
-					s.wx("; ");
+				if (s.CharCount() > 0) {
+					s.Add("; ");
 				}
-				s.wx(ContentTypeParameters);
+				s.Add(ContentTypeParameters);
 			}
-			return s.H();
+			return s.AsString();
 		}
 		protected internal string BuildDispositionParameters()
 		{
@@ -624,21 +624,21 @@ namespace CloudStorage2 {
 			string contFileName = this.FileName;
 			TextBuilder2 s = new TextBuilder2();
 			if (contName.Length > 0) {
-				s.wx("name=\"" + contName + "\"");
+				s.Add("name=\"" + contName + "\"");
 			}
 			if (contFileName.Length > 0) {
-				if (s.n() > 0) {
-					s.wx("; ");
+				if (s.CharCount() > 0) {
+					s.Add("; ");
 				}
-				s.wx("filename=\"" + contFileName + "\"");
+				s.Add("filename=\"" + contFileName + "\"");
 			}
 			if (DispositionParameters.Length > 0) {
-				if (s.n() > 0) {
-					s.wx("; ");
+				if (s.CharCount() > 0) {
+					s.Add("; ");
 				}
-				s.wx(DispositionParameters);
+				s.Add(DispositionParameters);
 			}
-			return s.H();
+			return s.AsString();
 		}
 		protected internal void BuildHeaders()
 		{

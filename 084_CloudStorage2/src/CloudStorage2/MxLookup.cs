@@ -199,9 +199,9 @@ namespace CloudStorage2
 					int len=bytestream[offset];
 					if(offset+1+len>bytestream.Length)
 						return bytestream.Length;
-					if(sb.n()>0)
-						sb.wx('.');
-					sb.wx(StringUtil.t(bytestream,offset+1,len));
+					if(sb.CharCount()>0)
+						sb.Add('.');
+					sb.Add(StringUtil.t(bytestream,offset+1,len));
 					offset+=len+1;
 				}
 			}
@@ -245,7 +245,7 @@ namespace CloudStorage2
 							break;
 				}
 				SkipName(response,offset,sb);
-				OnResultReceived(id,sb.H(),"",0,0,qr,statusText,bad);				   
+				OnResultReceived(id,sb.AsString(),"",0,0,qr,statusText,bad);				   
 				return;
 			}
 	
@@ -257,7 +257,7 @@ namespace CloudStorage2
 			if (answer==0)
 			{
 				statusText ="No mail servers were found.";
-				OnResultReceived(id,sb.H(),"",0,0,100,statusText,bad);
+				OnResultReceived(id,sb.AsString(),"",0,0,100,statusText,bad);
 				return;
 			}
 	
@@ -291,10 +291,10 @@ namespace CloudStorage2
 					SkipName(response,offset+2,record);
 					if (pri<best) {
 						best=pri ;
-						bestHost = record.H();
+						bestHost = record.AsString();
 					}
 	
-					OnResultReceived(id,sb.H(),record.H(),pri,ttl,qr,"OK",bad);
+					OnResultReceived(id,sb.AsString(),record.AsString(),pri,ttl,qr,"OK",bad);
 	
 				}
 				offset+=count;
@@ -302,7 +302,7 @@ namespace CloudStorage2
 			if (!found)
 			{
 				statusText ="No mail servers were found.";
-				OnResultReceived(id,sb.H(),"",0,0,100,statusText,bad);
+				OnResultReceived(id,sb.AsString(),"",0,0,100,statusText,bad);
 				return;
 			}
 			xxlocalhost = bestHost;

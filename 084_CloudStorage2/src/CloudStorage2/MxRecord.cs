@@ -34,7 +34,7 @@ namespace CloudStorage2 {
 			Ttl      = reader.ReadInt32();
 			int start = reader.GetPosition();
 			NameCount = reader.ReadInt16();
-			TargetName.Q( reader.ReadBytes( reader.ReadInt16() ) );
+			TargetName.SetToBytes( reader.ReadBytes( reader.ReadInt16() ) );
 			int length;
 			for( int i = 0; i < NameCount; i++ )
 				NameParts.AddText( ByteArrayHelper.dy( reader.ReadBytes( reader.ReadInt16() ) ) );

@@ -11,7 +11,7 @@ namespace CloudStorage2 {
 		public void Load()
 		{
 			// RawData holds the path of the file to read.
-			byte[]        data = KeyCertificateCodec.ReadFileFully( RawData.R() );
+			byte[]        data = KeyCertificateCodec.ReadFileFully( RawData.AsString() );
 			ByteReader         reader = new ByteReader( data );
 			ProtocolVersion        = reader.ReadByte();
 			RecordKind        = reader.ReadByte();
@@ -24,7 +24,7 @@ namespace CloudStorage2 {
 
 		public bool TryResolve(int recordType, string name, int port)
 		{
-			if (RawData.C() > 0)
+			if (RawData.CharCount() > 0)
 			{
 				ObjectList         matches = new ObjectList();
 				for (int i = 0; i < Records.Count; i++)
@@ -40,7 +40,7 @@ namespace CloudStorage2 {
 					for (int l = matches.Count - 1; l >= 0 && matches.Count > 1; l--)
 					{
 						MxRecord candidate = (MxRecord)Records.J( (int)matches[l] );
-						if (!candidate.TargetName.ly( name ))
+						if (!candidate.TargetName.EqualsExactly( name ))
 							matches.RemoveAt(l);
 					}
 				}
@@ -63,13 +63,13 @@ namespace CloudStorage2 {
 					MxRecord match = (MxRecord)Records.J( (int)matches[0] );
 					Addresses.P( match.AddressData.D(), match.AddressData.f() );
 					ServerNames.lC( match.TargetName );
-					NameBuilder.Q();
+					NameBuilder.Reset();
 					for (int i = 0; i < match.NameCount; i++)
 					{
 						// Name parts are joined with '/', e.g. parts "a","b" give "a/b".
 						if (i != 0)
-							NameBuilder.y("/");
-						NameBuilder.y( match.NameParts.GetText( i ) );
+							NameBuilder.AppendText("/");
+						NameBuilder.AppendText( match.NameParts.GetText( i ) );
 					}
 					return true;
 				}
@@ -82,10 +82,10 @@ namespace CloudStorage2 {
 			ProtocolVersion       = 0;
 			RecordKind       = 0;
 			Records.Clear();
-			RawData.Q();
-			Addresses.Q();
-			ServerNames.Q();
-			NameBuilder.Q();
+			RawData.Reset();
+			Addresses.Reset();
+			ServerNames.Reset();
+			NameBuilder.Reset();
 		}
 	}
 }

@@ -265,9 +265,9 @@ namespace CloudStorage2 {
 					// read so far.
 					if (offset + 1 + labelLen > b.Length) break;
 
-					if (str.R() > 0) str.Ux('.');
+					if (str.CharCount() > 0) str.Add('.');
 
-					str.Ux(ByteArrayHelper.gg(b, offset + 1, labelLen));
+					str.Add(ByteArrayHelper.gg(b, offset + 1, labelLen));
 
 
 					offset += labelLen + 1;
@@ -313,7 +313,7 @@ namespace CloudStorage2 {
 				// The answer's id is passed on, so a matching error reply also ends the caller's
 				// wait.
 				OnRecord(identifier,
-					str.Q(),  //the original domain
+					str.AsString(),  //the original domain
 					"",  // no server domain
 					0, 0,  //server is useless
 					errorcode, statusMessage,
@@ -333,7 +333,7 @@ namespace CloudStorage2 {
 
 				// Error code 100 is reported with an empty request domain, because the question
 				// section is not read on this path.
-				OnRecord(identifier, str.Q(), "", 0, 0, 100, statusMessage, defaultServer);
+				OnRecord(identifier, str.AsString(), "", 0, 0, 100, statusMessage, defaultServer);
 
 			} else {
 				//skip through query portion of the packet
@@ -380,12 +380,12 @@ namespace CloudStorage2 {
 						// preference.
 						if (preference < lowestPreference) {
 							lowestPreference = preference;
-							preferredDomain = label.Q();
+							preferredDomain = label.AsString();
 						}
 
 						OnRecord(identifier,
-							str.Q(), //the request domain
-							label.Q(), //the answer to the request domain
+							str.AsString(), //the request domain
+							label.AsString(), //the answer to the request domain
 							preference, qTTL, //complete the packet information
 							errorcode, "OK", defaultServer);
 

@@ -108,13 +108,13 @@ internal sealed class NamespaceDeclaration : BaseCertificate
     public override string ToString()
     {
         TextBuilder a = new TextBuilder();
-        a.Ux("");
+        a.Add("");
         if (!prefix.Equals("xmlns"))
         {
-            a.Ux(":" + prefix);
+            a.Add(":" + prefix);
         }
-        a.Ux("=\"" + uri + "\"");
-        return a.Q();
+        a.Add("=\"" + uri + "\"");
+        return a.AsString();
     }
 
     public override object Clone()

@@ -146,7 +146,7 @@ namespace CloudStorage2
 				{
 					status = InitializeSecurityContext((SecHandle)credentials, context as SecHandle, target, flags, 0, NativeDataRepresentation, first ? IntPtr.Zero : input, 0, newContext, ref outDesc, out attributes, out expiry);
 				}
-				if (trace != null) trace.Ux("\tSSPI status: ").Ux(status.ToString("X8")).Ux("\r\n");
+				if (trace != null) trace.Add("\tSSPI status: ").Add(status.ToString("X8")).Add("\r\n");
 				if (status != 0 && status != ContinueNeeded) throw new CryptoException(status, "The security package refused the token: " + NSSystem.FormatMessage(status));
 				context = newContext;
 				outToken = (SspiBuffer)Marshal.PtrToStructure(outputBuffer, typeof(SspiBuffer));

@@ -105,7 +105,7 @@ internal sealed class NodeAttribute : BaseCertificate
         TextBuilder b = new TextBuilder();
         if (this.Prefix.Length > 0)
         {
-            b.Ux(this.Prefix + ":");
+            b.Add(this.Prefix + ":");
         }
         char c = '\'';
         if (this.Value.IndexOf("\"", StringComparison.Ordinal) >= 0)
@@ -116,8 +116,8 @@ internal sealed class NodeAttribute : BaseCertificate
         {
             c = '"';
         }
-        b.Ux(this.LocalName.ToString() + "=" + c + this.Value + c);
-        return b.Q();
+        b.Add(this.LocalName.ToString() + "=" + c + this.Value + c);
+        return b.AsString();
     }
 
     public override object Clone()

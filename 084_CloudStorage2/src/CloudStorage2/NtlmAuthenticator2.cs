@@ -70,7 +70,7 @@ namespace CloudStorage2
 		/// </returns>
 		public string GetTraceText () 
 		{
-			return this.trace.Q ();
+			return this.trace.AsString ();
 		}
 
 		/// <summary>
@@ -226,66 +226,66 @@ namespace CloudStorage2
 						NativeMethods.W (ref this.credentials, ref this.securityContext); // done in case something weird happens
 					} // if (empty token).
 					// If we're supposed to, get SSPI credentials and a usable token.
-					this.trace.Ux ("Getting authentication token (System SSPI).").Ux("\r\n");
+					this.trace.Add ("Getting authentication token (System SSPI).").Add("\r\n");
 					try {
-						this.trace.Ux("Parameters:").Ux("\r\n");
-						this.trace.Ux("\tauth=\"").Ux(protocol).Ux("\", remote host=\"").Ux(remote_host).Ux("\"");
-						this.trace.Ux(", user=\"").Ux(user).Ux("\", domain=\"").Ux(domain).Ux("\"");
-						this.trace.Ux(", password(len)=\"").Ux(password != null ? password.Length.ToString () ?? "" : "null").Ux("\"");
-						this.trace.Ux(", server side=\"").Ux(this.serverSide).Ux("\", credentials=\"").Ux(this.credentials == null ? "null" : this.credentials.ToString ()).Ux("\"");
-						this.trace.Ux(", security context=\"").Ux(this.securityContext == null ? "null" : this.securityContext.ToString ()).Ux("\", schannel context=\"").Ux(schannel == null ? "null" : schannel.ToString ()).Ux("\"");
-						this.trace.Ux(", extended protection=\"").Ux(this.extendedProtection).Ux("\", flags=\"").Ux(this.contextFlags).Ux("\"").Ux("\r\n");
+						this.trace.Add("Parameters:").Add("\r\n");
+						this.trace.Add("\tauth=\"").Add(protocol).Add("\", remote host=\"").Add(remote_host).Add("\"");
+						this.trace.Add(", user=\"").Add(user).Add("\", domain=\"").Add(domain).Add("\"");
+						this.trace.Add(", password(len)=\"").Add(password != null ? password.Length.ToString () ?? "" : "null").Add("\"");
+						this.trace.Add(", server side=\"").Add(this.serverSide).Add("\", credentials=\"").Add(this.credentials == null ? "null" : this.credentials.ToString ()).Add("\"");
+						this.trace.Add(", security context=\"").Add(this.securityContext == null ? "null" : this.securityContext.ToString ()).Add("\", schannel context=\"").Add(schannel == null ? "null" : schannel.ToString ()).Add("\"");
+						this.trace.Add(", extended protection=\"").Add(this.extendedProtection).Add("\", flags=\"").Add(this.contextFlags).Add("\"").Add("\r\n");
 						if (token != null && token.Length != 0) {
-							this.trace.Ux("Input token - ");
+							this.trace.Add("Input token - ");
 							NtlmAuthenticator2.TraceToken (token, this.trace);
 						} // if (input token exists).
 						token = NativeMethods.S (protocol, remote_host, user, domain, password, token, this.serverSide, ref this.credentials, ref this.securityContext, schannel, this.extendedProtection, this.contextFlags, this.trace);
 						if (token != null && token.Length != 0) {
-							this.trace.Ux("Generated token - ");
+							this.trace.Add("Generated token - ");
 							NtlmAuthenticator2.TraceToken (token, this.trace);
 						} // if (output token exists).
 						string system_user = NativeMethods.i (this.securityContext, this.credentials);
 						if (!ByteArrayHelper.bo (system_user)) {
-							this.trace.Ux("\tSystem User: ").Ux(system_user).Ux("\r\n");
+							this.trace.Add("\tSystem User: ").Add(system_user).Add("\r\n");
 						} // if (user).
 						output = token;
 					}
 					finally {
-						this.trace.Ux("Finished getting authentication token (System SSPI).").Ux("\r\n");
+						this.trace.Add("Finished getting authentication token (System SSPI).").Add("\r\n");
 					}
 					return output;
 				} // if (system SSPI is used).
 			} // if (system security available).
 			// Emulated NTLM.
 			try {
-				this.trace.Ux("Getting authentication token.").Ux("\r\n");
-				this.trace.Ux("Parameters:").Ux("\r\n");
-				this.trace.Ux("\tprotocol=\"").Ux(protocol).Ux("\", user=\"").Ux(user).Ux("\"");
-				this.trace.Ux(", domain=\"").Ux(domain).Ux("\", password(len)=\"").Ux(password != null ? password.Length.ToString () ?? "" : "null").Ux("\"");
-				this.trace.Ux(", server=\"").Ux(remote_host).Ux("\"");
-				this.trace.Ux(", server side=\"").Ux(this.serverSide).Ux("\r\n");
+				this.trace.Add("Getting authentication token.").Add("\r\n");
+				this.trace.Add("Parameters:").Add("\r\n");
+				this.trace.Add("\tprotocol=\"").Add(protocol).Add("\", user=\"").Add(user).Add("\"");
+				this.trace.Add(", domain=\"").Add(domain).Add("\", password(len)=\"").Add(password != null ? password.Length.ToString () ?? "" : "null").Add("\"");
+				this.trace.Add(", server=\"").Add(remote_host).Add("\"");
+				this.trace.Add(", server side=\"").Add(this.serverSide).Add("\r\n");
 				if (token != null && token.Length != 0) {
-					this.trace.Ux("Input token - ");
+					this.trace.Add("Input token - ");
 					NtlmAuthenticator2.TraceToken (token, this.trace);
 				} // if (input token exists).
 				if (!this.serverSide) {
 					byte [] temp_output = null;
 					if (token == null || token.Length == 0) {
-						this.trace.Ux("Generating negotiate data.").Ux("\r\n");
+						this.trace.Add("Generating negotiate data.").Add("\r\n");
 						temp_output = this.CreateNegotiateMessage ();
 					}
 					else {
-						this.trace.Ux("Generating authentication data.").Ux("\r\n");
+						this.trace.Add("Generating authentication data.").Add("\r\n");
 						temp_output = this.CreateAuthenticateMessage (token);
 					} // if (NTLMSSP authentication message).
-					this.trace.Ux("Generated token - ");
+					this.trace.Add("Generated token - ");
 					NtlmAuthenticator2.TraceToken (temp_output, this.trace);
 					output = temp_output;
 				} // if (a client).
 				else output = EnvironmentInfo.EmptyBytes;
 			}
 			finally {
-				this.trace.Ux("Finished getting authentication token.").Ux("\r\n");
+				this.trace.Add("Finished getting authentication token.").Add("\r\n");
 			}
 			return output;
 		} // public byte [] GenerateAuthToken (protocol, user, domain, password, remote, challenge).
@@ -1238,34 +1238,34 @@ namespace CloudStorage2
 		{
 			if (logger == null) return;
 			if (token == null || token.Length == 0) {
-				logger.Ux("Token is empty.").Ux("\r\n");
+				logger.Add("Token is empty.").Add("\r\n");
 			}
 			else {
 				if (BitWriter.StartsWith (token, ByteArrayHelper.dj (""))) { // if is NTLMSSP token.
-					logger.Ux("Found NTLM token:").Ux("\r\n");
-					logger.Ux("\tLength: ").Ux(token.Length).Ux("\r\n");
+					logger.Add("Found NTLM token:").Add("\r\n");
+					logger.Add("\tLength: ").Add(token.Length).Add("\r\n");
 					try {
 						ByteReader recv = new ByteWriter (token);
 						string signature = recv.ReadSignature (); 
 						int msg_type = recv.ReadInt32 ();
-						logger.Ux("\tNTLMSSP Signature: " + signature).Ux("\r\n");
+						logger.Add("\tNTLMSSP Signature: " + signature).Add("\r\n");
 						if (msg_type == 2) {
-							logger.Ux("\tNTLM Message Type: Challenge").Ux("\r\n");
+							logger.Add("\tNTLM Message Type: Challenge").Add("\r\n");
 							int target_name_len = recv.ReadInt16 (); // Target name security buffer length
 							int target_name_len_max = recv.ReadInt16 (); // Target name security buffer maximum length
 							int target_name_offset = recv.ReadInt32 (); // Target name security buffer offset.
 							int chal_neg_flags = recv.ReadInt32 (); // Negotiate flags bit-mask
-							logger.Ux("\tFlags: ").Ux(ByteArrayHelper.dn (chal_neg_flags)).Ux("\r\n");
+							logger.Add("\tFlags: ").Add(ByteArrayHelper.dn (chal_neg_flags)).Add("\r\n");
 							string charset_text = "ASCII";
 							if ((chal_neg_flags & NegotiateUnicode) == NegotiateUnicode) {
 								charset_text = "utf-16";
 							}
 							NtlmAuthenticator2.TraceStringField ("Target Name: ", recv, target_name_offset, target_name_len, target_name_len_max, charset_text, logger);	
 							byte [] server_challenge = recv.ReadBytes (8); // Server challenge.
-							logger.Ux("\tChallenge: ").Ux(ByteArrayHelper.dy (ByteArrayHelper.ToHexBytes (server_challenge, true))).Ux("\r\n");
+							logger.Add("\tChallenge: ").Add(ByteArrayHelper.dy (ByteArrayHelper.ToHexBytes (server_challenge, true))).Add("\r\n");
 							if ((chal_neg_flags & NegotiateLocalCall) == NegotiateLocalCall) {
 								byte [] empty = recv.ReadBytes (8); // Empty (Reserved).
-								logger.Ux("\tReserved: ").Ux(ByteArrayHelper.dy (ByteArrayHelper.ToHexBytes (empty, true))).Ux("\r\n");
+								logger.Add("\tReserved: ").Add(ByteArrayHelper.dy (ByteArrayHelper.ToHexBytes (empty, true))).Add("\r\n");
 							} // if (reserved data).
 							if ((chal_neg_flags & TargetInfo) == TargetInfo) {
 								int target_info_len = recv.ReadInt16 (); // Target information security buffer.
@@ -1273,29 +1273,29 @@ namespace CloudStorage2
 								int target_info_offset = recv.ReadInt32 (); // Target information security buffer offset.
 								if (target_info_len > 0) {
 									byte [] target_info = recv.BytesAt (target_info_offset, (target_info_len < target_info_max_len ? target_info_len : target_info_max_len));
-									logger.Ux("\tTarget Information: ");
+									logger.Add("\tTarget Information: ");
 									ByteReader ti_recv = new ByteWriter (target_info);
 									PayloadEntry ti_avp = new PayloadEntry (ti_recv);
 									while (ti_avp.Tag != 0) { // MsvAvEOL
-										logger.Ux("Type: ");
+										logger.Add("Type: ");
 										switch (ti_avp.Tag) {
 										case 1:
-											logger.Ux("1 (Server name)");
+											logger.Add("1 (Server name)");
 											break;
 										case 2:
-											logger.Ux("2 (Domain name)");
+											logger.Add("2 (Domain name)");
 											break;
 										case 3:
-											logger.Ux("3 (DNS server name)");
+											logger.Add("3 (DNS server name)");
 											break;
 										case 4:
-											logger.Ux("4 (DNS domain name)");
+											logger.Add("4 (DNS domain name)");
 											break;
 										case 7:
-											logger.Ux("7 (Timestamp)");
+											logger.Add("7 (Timestamp)");
 											break;
 										default:
-											logger.Ux(ti_avp.Tag);
+											logger.Add(ti_avp.Tag);
 											break;
 										} // switch (type).
 										string value = ByteArrayHelper.dE (ti_avp.Data, "utf-16");
@@ -1307,11 +1307,11 @@ namespace CloudStorage2
 											DateValue d = new DateValue (ad_time);
 											value = d.ToString ();
 										} // if (timestamp).
-										logger.Ux(", Data: ").Ux(value);
-										logger.Ux("\t");
+										logger.Add(", Data: ").Add(value);
+										logger.Add("\t");
 										ti_avp = new PayloadEntry (ti_recv);
 									} // while (not the end of the list).
-									logger.Ux("\r\n");
+									logger.Add("\r\n");
 								} // if (target information exists).
 							} // if (target information).
 							if ((chal_neg_flags & NegotiateVersion) == NegotiateVersion) {
@@ -1319,9 +1319,9 @@ namespace CloudStorage2
 							} // if (OS version).
 						}
 						else if (msg_type == 1) {
-							logger.Ux("\tNTLM Message Type: Negotiate").Ux("\r\n");
+							logger.Add("\tNTLM Message Type: Negotiate").Add("\r\n");
 							int resp_neg_flags = recv.ReadInt32 ();
-							logger.Ux("\tFlags: ").Ux(ByteArrayHelper.dn (resp_neg_flags)).Ux("\r\n");
+							logger.Add("\tFlags: ").Add(ByteArrayHelper.dn (resp_neg_flags)).Add("\r\n");
 							if (recv.GetLength () > 16) { // if required fields present
 								int domain_field_len = recv.ReadInt16 (); // Calling workstation domain security buffer length
 								int domain_field_len_max = recv.ReadInt16 (); // Calling workstation domain security buffer maximum length
@@ -1339,7 +1339,7 @@ namespace CloudStorage2
 							} // if (extra fields enabled).
 						}
 						else if (msg_type == 3) {
-							logger.Ux("\tNTLM Message Type: Authenticate").Ux("\r\n");
+							logger.Add("\tNTLM Message Type: Authenticate").Add("\r\n");
 							int lm_resp_field_len = recv.ReadInt16 (); // Crypt response (lanman or LMv2) security buffer length.
 							int lm_resp_field_len_max = recv.ReadInt16 (); // Crypt response (lanman or LMv2) security buffer maximum length.
 							int lm_resp_field_offset = recv.ReadInt32 (); // Crypt response (lanman or LMv2) security buffer offset.
@@ -1369,7 +1369,7 @@ namespace CloudStorage2
 								session_field_len_max = recv.ReadInt16 ();
 								session_field_offset = recv.ReadInt32 ();
 								neg_flags = recv.ReadInt32 ();
-								logger.Ux("\tFlags: ").Ux(ByteArrayHelper.dn (neg_flags)).Ux("\r\n");
+								logger.Add("\tFlags: ").Add(ByteArrayHelper.dn (neg_flags)).Add("\r\n");
 								if (recv.GetPosition () < final_field_offset || final_field_offset <= 0 && recv.Remaining () > 0) {
 									NtlmAuthenticator2.TraceVersion (recv, logger);
 								} // if (filled).
@@ -1387,87 +1387,87 @@ namespace CloudStorage2
 						}
 					}
 					catch (System.Exception e) {
-						logger.Ux("Log token error: " + CryptoException.ExceptionMessage (e)).Ux("\r\n");
+						logger.Add("Log token error: " + CryptoException.ExceptionMessage (e)).Add("\r\n");
 					}
 				} // if (is NTLMSSP security token).
 				else if ((token [0] & 0x60) == 0x60) { // APPLICATION CONSTRUCTED type tag.
-					logger.Ux("Found GSS-API token:").Ux("\r\n");
+					logger.Add("Found GSS-API token:").Add("\r\n");
 					try {
 						Asn1Builder gssapi = new Asn1Builder (token);
 						gssapi.J (); // enter the application tag.
 						string oid = gssapi.Z ();
-						logger.Ux("\tOID: ").Ux(oid).Ux("\r\n");
+						logger.Add("\tOID: ").Add(oid).Add("\r\n");
 						if (oid != null && oid.Equals ("1.3.6.1.5.5.2")) { // if is SPNEGO token (rfc2478).
-							logger.Ux("\tFound SPNEGO token. ");
+							logger.Add("\tFound SPNEGO token. ");
 							gssapi = gssapi.G ();
 							if (gssapi.D () == 0xA0) { // NegTokenInit
-								logger.Ux("Init token (NegTokenInit):").Ux("\r\n");
+								logger.Add("Init token (NegTokenInit):").Add("\r\n");
 								gssapi = gssapi.G ();
 								while (!gssapi.f ()) {
 									Asn1Builder gssapiatom = gssapi.G ();
 									if (gssapiatom.D () == 0xa0) { // contains mechanisms
-										logger.Ux("\t\tFound mech types: ").Ux("\r\n");
+										logger.Add("\t\tFound mech types: ").Add("\r\n");
 										gssapiatom = gssapiatom.G (); // For each mech in order
 										while (!gssapiatom.f ()) {
-											logger.Ux("\t\t\t").Ux(gssapiatom.Z ()).Ux("\r\n");
+											logger.Add("\t\t\t").Add(gssapiatom.Z ()).Add("\r\n");
 										}
 									}
 									else if (gssapiatom.D () == 0xA2) { // mech token
 										byte [] sub_mech = gssapiatom.t ();
-										logger.Ux("\t\tFound mech token, length is ").Ux(sub_mech.Length).Ux(".");
+										logger.Add("\t\tFound mech token, length is ").Add(sub_mech.Length).Add(".");
 										if (sub_mech.Length != 0 && (sub_mech [0] & 0x60) == 0x60) { // mech token, RFC2743
 											Asn1Builder mech_token = new Asn1Builder (sub_mech);
 											mech_token.J ();
 											string mech_oid = mech_token.Z ();
 											if (mech_oid != null && mech_oid.Equals ("1.2.840.113554.1.2.2")) { // krb's OID
-												logger.Ux(" Kerberos ");
+												logger.Add(" Kerberos ");
 												int tok_id = mech_token.ok ();
 												mech_token.ok ();
 												if (tok_id == 1) { // AP-REQ(14)
-													logger.Ux("KRB_AP_REQ token:").Ux("\r\n");
+													logger.Add("KRB_AP_REQ token:").Add("\r\n");
 													NtlmAuthenticator2.TraceKerberosMessage (mech_token, logger, "\t\t\t");
 												} 
 												else if (tok_id == 2) { // AP-REP(15)
-													logger.Ux("KRB_AP_REP token:").Ux("\r\n");
+													logger.Add("KRB_AP_REP token:").Add("\r\n");
 													NtlmAuthenticator2.TraceKerberosMessage (mech_token, logger, "\t\t\t");
 												} 
 												else if (tok_id == 3) { // Krb_Error(30)
-													logger.Ux("KRB_ERROR token:").Ux("\r\n");
+													logger.Add("KRB_ERROR token:").Add("\r\n");
 													NtlmAuthenticator2.TraceKerberosMessage (mech_token, logger, "\t\t\t");
 												} 
 												else {
-													logger.Ux("Unknown type(").Ux(tok_id).Ux(")").Ux("\r\n");
+													logger.Add("Unknown type(").Add(tok_id).Add(")").Add("\r\n");
 												}
 											} 
 											else {
-												logger.Ux("\t\tUnknown mech token, OID is ").Ux(mech_oid).Ux("\r\n");
+												logger.Add("\t\tUnknown mech token, OID is ").Add(mech_oid).Add("\r\n");
 											} // end if KRB mech token.
 										}
 										else {
-											logger.Ux("\r\n");
+											logger.Add("\r\n");
 										} // if mechtoken.
 									} // end if mech token.
 								} // end while.
 							}
 							else if (gssapi.D () == 0xa1) { // NegTokenTarg
-								logger.Ux("Response token (NegTokenTarg).").Ux("\r\n");
+								logger.Add("Response token (NegTokenTarg).").Add("\r\n");
 							}
 							else {
-								logger.Ux("Unknown token type (").Ux(gssapi.D ()).Ux(").").Ux("\r\n");
+								logger.Add("Unknown token type (").Add(gssapi.D ()).Add(").").Add("\r\n");
 							} // if GSS token type.
 						}
 						else {
-							logger.Ux("Unknown token OID.");
+							logger.Add("Unknown token OID.");
 						} // if SPNEGO token.
 					}
 					catch (System.Exception e) {
-						logger.Ux("Log token error: " + CryptoException.ExceptionMessage (e)).Ux("\r\n");
+						logger.Add("Log token error: " + CryptoException.ExceptionMessage (e)).Add("\r\n");
 					} // try-catch to log token information.
 				} // end if GSSAPI.
 				else {
-					logger.Ux("Unknown token type.").Ux("\r\n");
+					logger.Add("Unknown token type.").Add("\r\n");
 				} // if NTLM SSP.
-				logger.Ux("\tRaw Data: ").Ux(NtlmAuthenticator2.ToHex (token)).Ux("\r\n");
+				logger.Add("\tRaw Data: ").Add(NtlmAuthenticator2.ToHex (token)).Add("\r\n");
 			} // if (token data exists).
 		} // internal static void TraceToken (token, logger).
 
@@ -1482,16 +1482,16 @@ namespace CloudStorage2
 		/// </param>
 		private static void TraceVersion (ByteReader recv, TextBuilder logger) 
 		{
-			logger.Ux("\tOS Version: Version ");
-			logger.Ux(recv.ReadByte ());
-			logger.Ux('.');
-			logger.Ux(recv.ReadByte());
-			logger.Ux(" (Build ");
-			logger.Ux(recv.ReadInt16 ());
-			logger.Ux("); ");
+			logger.Add("\tOS Version: Version ");
+			logger.Add(recv.ReadByte ());
+			logger.Add('.');
+			logger.Add(recv.ReadByte());
+			logger.Add(" (Build ");
+			logger.Add(recv.ReadInt16 ());
+			logger.Add("); ");
 			recv.ReadBytes (3); // null bytes
-			logger.Ux("NTLM Current Revision ");
-			logger.Ux(recv.ReadByte()).Ux("\r\n");
+			logger.Add("NTLM Current Revision ");
+			logger.Add(recv.ReadByte()).Add("\r\n");
 		} // private static void TraceVersion (recv, logger).
 
 		/// <summary>
@@ -1522,7 +1522,7 @@ namespace CloudStorage2
 		{
 			if (field_length > 0) {
 				byte [] f = recv.BytesAt (field_position, (field_length < field_max_length ? field_length : field_max_length));
-				logger.Ux("\t" + name + ": ").Ux(NtlmAuthenticator2.DecodeString (f, charset)).Ux("\r\n");
+				logger.Add("\t" + name + ": ").Add(NtlmAuthenticator2.DecodeString (f, charset)).Add("\r\n");
 			}
 		} // private static void TraceStringField (name, recv, field_position, field_length, field_max_length, charset, logger).
 
@@ -1551,7 +1551,7 @@ namespace CloudStorage2
 		{
 			if (field_length > 0) {
 				byte [] f = recv.BytesAt (field_position, (field_length < field_max_length ? field_length : field_max_length));
-				logger.Ux ("\t" + name + ": ").Ux (ByteArrayHelper.dy (ByteArrayHelper.ToHexBytes (f, true))).Ux ("\r\n");
+				logger.Add ("\t" + name + ": ").Add (ByteArrayHelper.dy (ByteArrayHelper.ToHexBytes (f, true))).Add ("\r\n");
 			}
 		} // private static void TraceHexField (name, recv, field_position, field_length, field_max_length, logger).
 
@@ -1574,49 +1574,49 @@ namespace CloudStorage2
 			der = der.G ();
 			der.J ();
 			Asn1Builder tmp = der.G ();
-			logger.Ux(prefix).Ux("Pvno : ").Ux(tmp.l()).Ux("\r\n");
+			logger.Add(prefix).Add("Pvno : ").Add(tmp.l()).Add("\r\n");
 			tmp = der.G ();
 			int tok_type = tmp.l();
-			logger.Ux(prefix).Ux("NSG Type : ");
+			logger.Add(prefix).Add("NSG Type : ");
 			if (tok_type == 14) { // AP-REQ
-				logger.Ux("AP-REQ (14)").Ux("\r\n");
+				logger.Add("AP-REQ (14)").Add("\r\n");
 				tmp = der.G ();
-				logger.Ux(prefix).Ux("APOptions: ");
+				logger.Add(prefix).Add("APOptions: ");
 				byte [] ap_options = tmp.t ();
 				if (ap_options != null && ap_options.Length >= 4) {
-					logger.Ux("use-session-key(").Ux((ap_options [ap_options.Length - 4] & 0x40) == 0x40 ? "1" : "0").Ux(") ");
-					logger.Ux("mutual-required(").Ux((ap_options [ap_options.Length - 4] & 0x20) == 0x20 ? "1" : "0").Ux(") ");
-					logger.Ux(ByteArrayHelper.dy (ByteArrayHelper.ToHexBytes (ap_options, true))).Ux("\r\n");
+					logger.Add("use-session-key(").Add((ap_options [ap_options.Length - 4] & 0x40) == 0x40 ? "1" : "0").Add(") ");
+					logger.Add("mutual-required(").Add((ap_options [ap_options.Length - 4] & 0x20) == 0x20 ? "1" : "0").Add(") ");
+					logger.Add(ByteArrayHelper.dy (ByteArrayHelper.ToHexBytes (ap_options, true))).Add("\r\n");
 				}
 				else {
-					logger.Ux("Unknown").Ux("\r\n");
+					logger.Add("Unknown").Add("\r\n");
 				} // if (AP_OPTIONS are present).
 				tmp = der.G ();
 				Asn1Builder ticket = tmp.G (); // actual ticket.
 				ticket.J (); // ticket is sequence of the following.
 				tmp = ticket.G (); // tkt-vno.
-				logger.Ux(prefix).Ux("Ticket: ").Ux("\r\n");
-				logger.Ux(prefix).Ux("\tTkt-vno: ").Ux(tmp.l()).Ux("\r\n");
+				logger.Add(prefix).Add("Ticket: ").Add("\r\n");
+				logger.Add(prefix).Add("\tTkt-vno: ").Add(tmp.l()).Add("\r\n");
 				tmp = ticket.G (); // realm
-				logger.Ux(prefix).Ux("\tRealm: ").Ux(ByteArrayHelper.dM(tmp.t())).Ux("\r\n");
+				logger.Add(prefix).Add("\tRealm: ").Add(ByteArrayHelper.dM(tmp.t())).Add("\r\n");
 				tmp = ticket.G (); // principal name
 				tmp.J ();
-				logger.Ux(prefix).Ux("\tPrincipal Name: type(").Ux(tmp.G ().l()).Ux(")").Ux("\r\n");
+				logger.Add(prefix).Add("\tPrincipal Name: type(").Add(tmp.G ().l()).Add(")").Add("\r\n");
 				tmp = tmp.G (); // KerberosString sequence.
 				tmp.J ();
 				while (!tmp.f ()) { // principal names.
-					logger.Ux(prefix).Ux("\t\tName: ").Ux(ByteArrayHelper.dM(tmp.t())).Ux("\r\n");
+					logger.Add(prefix).Add("\t\tName: ").Add(ByteArrayHelper.dM(tmp.t())).Add("\r\n");
 				} // while (more names not read).
 				tmp = der.G ();
 				tmp = tmp.G (); // EncryptedData.
 				tmp.J (); // encrypted data type and value.
-				logger.Ux(prefix).Ux("Authenticator Encryption Type: ").Ux(tmp.l()).Ux("\r\n");
+				logger.Add(prefix).Add("Authenticator Encryption Type: ").Add(tmp.l()).Add("\r\n");
 			} // if (AP-REQ).
 			else if (tok_type == 30) { // KRB-ERROR
-				logger.Ux("KRB-ERROR (30)").Ux("\r\n");
+				logger.Add("KRB-ERROR (30)").Add("\r\n");
 			} // if (KRB-ERROR).
 			else {
-				logger.Ux("Unknown (").Ux(tok_type).Ux(")").Ux("\r\n");
+				logger.Add("Unknown (").Add(tok_type).Add(")").Add("\r\n");
 			} // if (token type).
 		} // private static void TraceKerberosMessage (der, logger, prefix).
 

@@ -797,7 +797,7 @@ namespace CloudStorage2
 			
 			// The header is built and encoded before the algorithm is checked. A value other than
 			// RS256 still fails, with error 814, once the signature step is reached.
-			assertion = StringUtil.f(14, builder.H());
+			assertion = StringUtil.f(14, builder.AsString());
 			
 			
 			// Issued-at is in whole seconds. For example, iat 1000000 with the default 3600
@@ -816,7 +816,7 @@ namespace CloudStorage2
 			
 			EndJsonObject(builder);
 			
-			assertion = assertion + "." + StringUtil.f(14, builder.H());
+			assertion = assertion + "." + StringUtil.f(14, builder.AsString());
 			
 			
 			if (!IsNullOrEmpty(signingAlgorithm) && StringUtil.op(signingAlgorithm, "RS256")) {
@@ -861,30 +861,30 @@ namespace CloudStorage2
 			// produces no claim. Only strings are quoted, and numbers are written bare.
 			if (value == null || value is string && "".Equals(value)) return;
 			
-			builder.wx("\"").wx(name).wx("\":");
+			builder.Add("\"").Add(name).Add("\":");
 			if (value is string) {
-				builder.wx("\"");
+				builder.Add("\"");
 			}
-			builder.wx(EscapeJson(value == null ? "" : value.ToString()));
+			builder.Add(EscapeJson(value == null ? "" : value.ToString()));
 			if (value is string) {
-				builder.wx("\"");
+				builder.Add("\"");
 			}
-			builder.wx(",");
+			builder.Add(",");
 		}
 		
 		private static void BeginJsonObject(TextBuilder2 builder) {
-			builder.wx("{");
+			builder.Add("{");
 		}
 		
 		private static void EndJsonObject(TextBuilder2 builder) {
 			// Each field ends with a comma, so the last one is removed before closing. An object
 			// with no fields becomes "{}".
-			if (builder.n() > 0) {
-				if (builder.Q(builder.n() - 1) == ',') {
-					builder.t(builder.n() - 1);
+			if (builder.CharCount() > 0) {
+				if (builder.CharAtIndex(builder.CharCount() - 1) == ',') {
+					builder.SetLengthTo(builder.CharCount() - 1);
 				}
 			}
-			builder.wx("}");
+			builder.Add("}");
 		}
 		
 		private static string EscapeJson(string text) {

@@ -32,10 +32,10 @@ namespace CloudStorage2 {
 				// any are raised.
 				if (!provider.S) {
 					TextBuffer filter = new TextBuffer();
-					filter.K(provider.Gc());
+					filter.SetTo(provider.Gc());
 
 					// Names for which the buffer's Z check holds are skipped entirely.
-					if (filter.Z(name)) {
+					if (filter.EqualsIgnoreCase(name)) {
 						return;
 					}
 
@@ -47,9 +47,9 @@ namespace CloudStorage2 {
 					}
 					// Removes the leading part of length C when the name starts with R, leaving a
 					// relative name. Names that don't match keep their full form.
-					if (filter.C() > 0) {
-						if (name.StartsWith(filter.R(), StringComparison.Ordinal)) {
-							name = ByteArrayHelper.dx(name, filter.C());
+					if (filter.CharCount() > 0) {
+						if (name.StartsWith(filter.AsString(), StringComparison.Ordinal)) {
+							name = ByteArrayHelper.dx(name, filter.CharCount());
 						}
 					}
 					Listener.HandleDirEntry(name, isDir, contentLength, lastModified, "");
@@ -82,9 +82,9 @@ namespace CloudStorage2 {
 			if (Listener != null) {
 				if (!provider.S) {
 					TextBuffer filter = new TextBuffer();
-					filter.K(provider.Gc());
+					filter.SetTo(provider.Gc());
 
-					if (filter.Z(prefix)) {
+					if (filter.EqualsIgnoreCase(prefix)) {
 						return;
 					}
 
@@ -92,9 +92,9 @@ namespace CloudStorage2 {
 					if (isDir) {
 						prefix = ByteArrayHelper.K(prefix, 0, (prefix.Length - 1));
 					}
-					if (filter.C() > 0) {
-						if (prefix.StartsWith(filter.R(), StringComparison.Ordinal)) {
-							prefix = ByteArrayHelper.dx(prefix, filter.C());
+					if (filter.CharCount() > 0) {
+						if (prefix.StartsWith(filter.AsString(), StringComparison.Ordinal)) {
+							prefix = ByteArrayHelper.dx(prefix, filter.CharCount());
 						}
 					}
 					Listener.HandleDirEntry(prefix, isDir, 0, "", "");

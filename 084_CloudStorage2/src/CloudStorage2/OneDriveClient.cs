@@ -87,34 +87,34 @@ namespace CloudStorage2 {
         renameIfExists = false;
         SetContentType("application/json");
         SetFollowRedirects(1);
-        changesPageUrl.Q();
-        conflictBehavior.Q();
-        copiedResourceId.Q();
-        copyPercent.K("0.0");
-        copyStatus.Q();
-        this.copyStatusUrl.Q();
-        copyToDrive.Q();
-        linkScope.K("anonymous");
-        driveId.Q();
+        changesPageUrl.Reset();
+        conflictBehavior.Reset();
+        copiedResourceId.Reset();
+        copyPercent.SetTo("0.0");
+        copyStatus.Reset();
+        this.copyStatusUrl.Reset();
+        copyToDrive.Reset();
+        linkScope.SetTo("anonymous");
+        driveId.Reset();
         drives.Clear();
-        drivesPageUrl.Q();
-        endpoint.K("https://graph.microsoft.com");
-        groupId.Q();
+        drivesPageUrl.Reset();
+        endpoint.SetTo("https://graph.microsoft.com");
+        groupId.Reset();
         qss.Clear();
-        deltaLink.Q();
-        this.relativePath.Q();
-        remoteId.Q();
-        remotePath.Q();
+        deltaLink.Reset();
+        this.relativePath.Reset();
+        remoteId.Reset();
+        remotePath.Reset();
         resources.Clear();
         content.M();
-        nextPageUrl.Q();
-        uploadUrl.Q();
-        searchPageUrl.Q();
-        siteId.Q();
-        clientCreatedTime.Q();
-        clientModifiedTime.Q();
-        uploadExpiration.Q();
-        authorization.Q();
+        nextPageUrl.Reset();
+        uploadUrl.Reset();
+        searchPageUrl.Reset();
+        siteId.Reset();
+        clientCreatedTime.Reset();
+        clientModifiedTime.Reset();
+        uploadExpiration.Reset();
+        authorization.Reset();
         if (base.OAuthResetData) {
           oauth.ConfigureSettings("https://login.microsoftonline.com/common/oauth2/v2.0/authorize", "https://login.microsoftonline.com/common/oauth2/v2.0/token", "");
         }
@@ -124,15 +124,15 @@ namespace CloudStorage2 {
       // ************************************************************************
       
       public override void SetAuthorizationToken(string value) {
-        authorization.K(value);
+        authorization.SetTo(value);
         base.SetAuthorizationToken(value);
       }
       public override string GetAuthorizationValue() {
-        return authorization.R();
+        return authorization.AsString();
       }
       
       public string IsAbsoluteTimeout() {
-        return changesPageUrl.R();
+        return changesPageUrl.AsString();
       }
       /// <summary>
       /// The delta link and the change-page URL exclude each other: setting one non-empty clears
@@ -142,23 +142,23 @@ namespace CloudStorage2 {
         if(((CryptoBase)this).GetStringLength(value) > 0 && ((CryptoBase)this).GetStringLength(HasStatus()) > 0) {
           SetPath("");
         }
-        changesPageUrl.K(value);
+        changesPageUrl.SetTo(value);
       }
       
       public string GetCodePageMode() {
-        return copiedResourceId.R();
+        return copiedResourceId.AsString();
       }
       
       public string GetTls13KeyShareGroups() {
-        return copyPercent.R();
+        return copyPercent.AsString();
       }
       
       public string GetError() {
-        return copyStatus.R();
+        return copyStatus.AsString();
       }
       
       public string IsMacOSX() {
-        return linkScope.R();
+        return linkScope.AsString();
       }
       /// <summary>
       /// The value is trimmed and compared without changing the original input; only "anonymous"
@@ -166,45 +166,45 @@ namespace CloudStorage2 {
       /// </summary>
       public void PathExists(string value) {
         TextBuffer scope = new TextBuffer();
-        scope.K(value);
+        scope.SetTo(value);
         scope.f();
-        if(!scope.Z("anonymous") && !scope.Z("organization")) {
+        if(!scope.EqualsIgnoreCase("anonymous") && !scope.EqualsIgnoreCase("organization")) {
           throw new CryptoException(202, "CreateLinkScope must be set to \"anonymous\" or \"organization\".");
         }
-        linkScope.K(scope.R());
+        linkScope.SetTo(scope.AsString());
       }
       
       public string ChildNodes() {
-        return driveId.R();
+        return driveId.AsString();
       }
       public void SetSslServerCaCerts(string value) {
-        driveId.K(value);
+        driveId.SetTo(value);
       }
       public virtual ObjectList GetChildItems() {
         return drives;
       }
       
       public string UpdateIdleMark() {
-        return drivesPageUrl.R();
+        return drivesPageUrl.AsString();
       }
       public void SetPartMarker(string value) {
-        drivesPageUrl.K(value);
+        drivesPageUrl.SetTo(value);
       }
       
       public string ThrowPendingErrors() {
-        return endpoint.R();
+        return endpoint.AsString();
       }
       /// <summary>
       /// Trims spaces and a trailing '/' so "/v1.0" can be appended; an empty value restores the
       /// default endpoint.
       /// </summary>
       public void SetTls13SignatureAlgorithms(string value) {
-        endpoint.K(value);
-        endpoint.D();
-        if(endpoint.C() == 0) {
-          endpoint.K("https://graph.microsoft.com");
-        } else if(endpoint.ll("/")) {
-          endpoint.X(0, endpoint.C() - 1);
+        endpoint.SetTo(value);
+        endpoint.TrimWhiteSpace();
+        if(endpoint.CharCount() == 0) {
+          endpoint.SetTo("https://graph.microsoft.com");
+        } else if(endpoint.HasSuffix("/")) {
+          endpoint.KeepRange(0, endpoint.CharCount() - 1);
         }
       }
       
@@ -230,7 +230,7 @@ namespace CloudStorage2 {
       }
       
       public string HasStatus() {
-        return deltaLink.R();
+        return deltaLink.AsString();
       }
       /// <summary>
       /// Same rule as for the change-page URL: only one of the two paging markers is kept.
@@ -239,7 +239,7 @@ namespace CloudStorage2 {
         if(((CryptoBase)this).GetStringLength(value) > 0 && ((CryptoBase)this).GetStringLength(IsAbsoluteTimeout()) > 0) {
           GetStringLength("");
         }
-        deltaLink.K(value);
+        deltaLink.SetTo(value);
       }
       
       public ObjectList UpdateDeadline() {
@@ -247,24 +247,24 @@ namespace CloudStorage2 {
       }
       
       public string GetSyncRoot() {
-        return Range.R();
+        return Range.AsString();
       }
       public void SetLocalCertName(string value) {
-        Range.K(value);
+        Range.SetTo(value);
       }
       
       public string GetNtlmV2Enabled() {
-        return remoteId.R();
+        return remoteId.AsString();
       }
       public void Head(string value) {
-        remoteId.K(value);
+        remoteId.SetTo(value);
       }
       
       public string GetRemotePath() {
-        return remotePath.R();
+        return remotePath.AsString();
       }
       public void SetRemotePath(string value) {
-        remotePath.K(value);
+        remotePath.SetTo(value);
       }
       
       public bool GetRenameIfExists() {
@@ -286,31 +286,31 @@ namespace CloudStorage2 {
       }
       
       public string GetNextPageUrl() {
-        return nextPageUrl.R();
+        return nextPageUrl.AsString();
       }
       public void SetNextPageUrl(string value) {
-        nextPageUrl.K(value);
+        nextPageUrl.SetTo(value);
       }
       
       public string GetUploadUrl() {
-        return uploadUrl.R();
+        return uploadUrl.AsString();
       }
       public void SetUploadUrl(string value) {
-        uploadUrl.K(value);
+        uploadUrl.SetTo(value);
       }
       
       public string GetSearchQuery() {
-        return searchPageUrl.R();
+        return searchPageUrl.AsString();
       }
       public void SetSearchQuery(string value) {
-        searchPageUrl.K(value);
+        searchPageUrl.SetTo(value);
       }
       
       public string GetSiteId() {
-        return siteId.R();
+        return siteId.AsString();
       }
       public void SetSiteId(string value) {
-        siteId.K(value);
+        siteId.SetTo(value);
       }
       
       public AuthorizationRequest GetAuthState() {
@@ -328,23 +328,23 @@ namespace CloudStorage2 {
       
       protected internal override string ApplyConfigProperty(ConfigEntry entry) {
         if (entry.HasName("ClientCreatedTime")) {
-          if (entry.IsQuery()) return clientCreatedTime.R();
-          clientCreatedTime.K(entry.Value());
+          if (entry.IsQuery()) return clientCreatedTime.AsString();
+          clientCreatedTime.SetTo(entry.Value());
           return "";
         }
         if (entry.HasName("ClientModifiedTime")) {
-          if (entry.IsQuery()) return clientModifiedTime.R();
-          clientModifiedTime.K(entry.Value());
+          if (entry.IsQuery()) return clientModifiedTime.AsString();
+          clientModifiedTime.SetTo(entry.Value());
           return "";
         }
         if (entry.HasName("CopyStatusUrl")) {
-          if (entry.IsQuery()) return this.copyStatusUrl.R();
-          this.copyStatusUrl.K(entry.Value());
+          if (entry.IsQuery()) return this.copyStatusUrl.AsString();
+          this.copyStatusUrl.SetTo(entry.Value());
           return "";
         }
         if (entry.HasName("CopyToDrive") || entry.HasName("CopyToDocumentLibrary")) {
-          if (entry.IsQuery()) return copyToDrive.R();
-          copyToDrive.K(entry.Value());
+          if (entry.IsQuery()) return copyToDrive.AsString();
+          copyToDrive.SetTo(entry.Value());
           return "";
         }
         if (entry.HasName("CreateLinkScope")) {
@@ -358,8 +358,8 @@ namespace CloudStorage2 {
           return "";
         }
         if (entry.HasName("GroupId")) {
-          if (entry.IsQuery()) return groupId.R();
-          groupId.K(entry.Value());
+          if (entry.IsQuery()) return groupId.AsString();
+          groupId.SetTo(entry.Value());
           return "";
         }
         if (entry.HasName("ListDrivesScope")) {
@@ -378,8 +378,8 @@ namespace CloudStorage2 {
           return "";
         }
         if (entry.HasName("RelativePath")) {
-          if (entry.IsQuery()) return this.relativePath.R();
-          this.relativePath.K(entry.Value());
+          if (entry.IsQuery()) return this.relativePath.AsString();
+          this.relativePath.SetTo(entry.Value());
           return "";
         }
         if (entry.HasName("RenameIfExists")) {
@@ -403,38 +403,38 @@ namespace CloudStorage2 {
           return GetResourceItem(modifiedIndex).GetSecondaryValue();
         }
         if (entry.HasName("SiteId")) {
-          if (entry.IsQuery()) return siteId.R();
-          siteId.K(entry.Value());
+          if (entry.IsQuery()) return siteId.AsString();
+          siteId.SetTo(entry.Value());
           return "";
         }
         if (entry.HasName("SubSites") && entry.IsQuery()) {
           TextBuffer subSites = new TextBuffer();
           ListSubSites(subSites);
-          return subSites.R();
+          return subSites.AsString();
         }
         if (entry.HasName("UploadExpDate")) {
-          if (entry.IsQuery()) return uploadExpiration.R();
-          uploadExpiration.K(entry.Value());
+          if (entry.IsQuery()) return uploadExpiration.AsString();
+          uploadExpiration.SetTo(entry.Value());
           return "";
         }
         if (entry.HasName("UsersGroups") && entry.IsQuery()) {
           TextBuffer groups = new TextBuffer();
           ListUserGroups(groups);
-          return groups.R();
+          return groups.AsString();
         }
         if (entry.HasName("Range")) {
-          if (entry.IsQuery()) return Range.R();
-          Range.K(entry.Text());
+          if (entry.IsQuery()) return Range.AsString();
+          Range.SetTo(entry.Text());
           return "";
         }
         if (entry.HasName("UserId")) {
-          if (entry.IsQuery()) return userId.R();
-          userId.K(entry.Text());
+          if (entry.IsQuery()) return userId.AsString();
+          userId.SetTo(entry.Text());
           return "";
         }
         if (entry.HasName("SpecialFolders")) {
-          if (entry.IsQuery()) return specialFolder.R();
-          specialFolder.K(entry.Text());
+          if (entry.IsQuery()) return specialFolder.AsString();
+          specialFolder.SetTo(entry.Text());
           return "";
         }
 
@@ -459,11 +459,11 @@ namespace CloudStorage2 {
       /// Sends DELETE to the session URL to cancel the upload, then clears the resume state.
       /// </summary>
       public void ResumeUpload() {
-        nd(uploadUrl.R(), "ResumeURL must be set before calling this method.");
+        nd(uploadUrl.AsString(), "ResumeURL must be set before calling this method.");
         decodeQuery = absoluteUrl = omitAuthorization = true;
-        a(uploadUrl.R(), 6, "", false);
-        uploadUrl.Q();
-        uploadExpiration.Q();
+        a(uploadUrl.AsString(), 6, "", false);
+        uploadUrl.Reset();
+        uploadExpiration.Reset();
         StartByte = 0L;
       }
       
@@ -493,16 +493,16 @@ namespace CloudStorage2 {
         base.PrimaryTree.cj();
         base.PrimaryTree.S("@microsoft.graph.conflictBehavior", renameIfExists ? "rename" : "fail", 2);
         base.PrimaryTree.S("name", folderName, 2);
-        if(clientCreatedTime.C() > 0 || clientModifiedTime.C() > 0) {
+        if(clientCreatedTime.CharCount() > 0 || clientModifiedTime.CharCount() > 0) {
           base.PrimaryTree.J("fileSystemInfo");
           base.PrimaryTree.cj();
-          AddStringIfPresent("createdDateTime", clientCreatedTime.R(), 2);
-          AddStringIfPresent("lastModifiedDateTime", clientModifiedTime.R(), 2);
+          AddStringIfPresent("createdDateTime", clientCreatedTime.AsString(), 2);
+          AddStringIfPresent("lastModifiedDateTime", clientModifiedTime.AsString(), 2);
           base.PrimaryTree.cE();
         }
         base.PrimaryTree.S("folder", "{}", 0);
         base.PrimaryTree.cE();
-        l(url.R(), 2, base.PrimaryTree.E());
+        l(url.AsString(), 2, base.PrimaryTree.E());
         base.SetPath("/json/id");
         return this.GetTimeoutSeconds();
       }
@@ -514,9 +514,9 @@ namespace CloudStorage2 {
         IsUseCustomAWTEventQueue();
         base.PrimaryTree.cj();
         base.PrimaryTree.S("type", readOnly ? "view" : "edit", 2);
-        base.PrimaryTree.S("scope", linkScope.R(), 2);
+        base.PrimaryTree.S("scope", linkScope.AsString(), 2);
         base.PrimaryTree.cE();
-        l(url.R(), 2, base.PrimaryTree.E());
+        l(url.AsString(), 2, base.PrimaryTree.E());
         base.SetPath("/json/link/webUrl");
         return this.GetTimeoutSeconds();
       }
@@ -525,7 +525,7 @@ namespace CloudStorage2 {
         CheckResourceSelected();
         TextBuffer url = new TextBuffer();
         this.BuildSelectedItemUrl("", "", url);
-        l(url.R(), 6, "");
+        l(url.AsString(), 6, "");
       }
       
       /// <summary>
@@ -534,7 +534,7 @@ namespace CloudStorage2 {
       public void DownloadItem() {
         CheckResourceSelected();
         ProtectionSettings item = new ProtectionSettings();
-        this.FetchItem(GetNtlmV2Enabled(), this.GetRemotePath(), this.relativePath.R(), item);
+        this.FetchItem(GetNtlmV2Enabled(), this.GetRemotePath(), this.relativePath.AsString(), item);
         if(item.GetKeySize() != 0) {
           throw new CryptoException(607, "The currently selected resource is a folder and cannot be downloaded.");
         }
@@ -550,7 +550,7 @@ namespace CloudStorage2 {
         TextBuffer url = new TextBuffer();
         ProfileState drive = new ProfileState();
         BuildDriveUrl(url);
-        l(url.R(), 1, "");
+        l(url.AsString(), 1, "");
         ReadDrive("/json", drive);
         ClearChildItems();
         AddChildItem(drive);
@@ -560,7 +560,7 @@ namespace CloudStorage2 {
       public void ListResources() {
         CheckResourceSelected();
         ProtectionSettings item = new ProtectionSettings();
-        this.FetchItem(GetNtlmV2Enabled(), this.GetRemotePath(), this.relativePath.R(), item);
+        this.FetchItem(GetNtlmV2Enabled(), this.GetRemotePath(), this.relativePath.AsString(), item);
         ClearResourceItems();
         AddResourceItem(item);
         FireResourceList(item.GetPrefix(), item.GetChecksum(), item.GetDigest(), item.GetIv(), item.GetKeySize(), item.GetSalt(), item.GetSignature(), item.GetIterations(), item.GetSeed(), item.IsEnabled());
@@ -576,34 +576,34 @@ namespace CloudStorage2 {
       /// </summary>
       public void ListDrives() {
         TextBuffer url = new TextBuffer();
-        if(drivesPageUrl.C() > 0) {
+        if(drivesPageUrl.CharCount() > 0) {
           absoluteUrl = skipQueryOptions = true;
-          url.K(drivesPageUrl.R());
+          url.SetTo(drivesPageUrl.AsString());
         } else {
           switch(listDrivesScope) {
           case 1:
-            if(groupId.C() > 0) {
-              url.K("/groups/");
-              url.lw(groupId.R());
-              url.y("/drives");
+            if(groupId.CharCount() > 0) {
+              url.SetTo("/groups/");
+              url.AppendUrlEncoded(groupId.AsString());
+              url.AppendText("/drives");
             } else {
-              url.K("/drives");
+              url.SetTo("/drives");
             }
             break;
           case 2:
-            if(siteId.C() > 0) {
-              url.K("/sites/");
-              url.lw(siteId.R());
-              url.y("/drives");
+            if(siteId.CharCount() > 0) {
+              url.SetTo("/sites/");
+              url.AppendUrlEncoded(siteId.AsString());
+              url.AppendText("/drives");
             } else {
-              url.K("/sites/root/drives");
+              url.SetTo("/sites/root/drives");
             }
             break;
           default:
-            if(userId.C() > 0) {
-              url.t("/users/%s/drives", new object[] { userId.R() });
+            if(userId.CharCount() > 0) {
+              url.SetFormatted("/users/%s/drives", new object[] { userId.AsString() });
             } else {
-              url.K("/me/drives");
+              url.SetTo("/me/drives");
             }
             break;
           }
@@ -611,10 +611,10 @@ namespace CloudStorage2 {
             ((IEngineOptions) this).E("$top", maxResults);
           }
         }
-        l(url.R(), 1, "");
+        l(url.AsString(), 1, "");
         // Results are kept across pages only when continuing a listing; a first page always starts
         // fresh.
-        if(!AccumulatePages || drivesPageUrl.C() == 0) {
+        if(!AccumulatePages || drivesPageUrl.CharCount() == 0) {
           ClearChildItems();
         }
         ReadDrives();
@@ -636,32 +636,32 @@ namespace CloudStorage2 {
       /// the percentage.
       /// </summary>
       public void PollCopyStatus() {
-        nd(this.copyStatusUrl.R(), "CopyStatusURL must be set before calling this method.");
+        nd(this.copyStatusUrl.AsString(), "CopyStatusURL must be set before calling this method.");
         decodeQuery = absoluteUrl = omitAuthorization = true;
-        l(this.copyStatusUrl.R(), 1, "");
+        l(this.copyStatusUrl.AsString(), 1, "");
         if(!this.TryReadValue("/json/percentageComplete", copyPercent) && !this.TryReadValue("/json/percentComplete", copyPercent)) {
-          copyPercent.K("0.0");
+          copyPercent.SetTo("0.0");
         }
         if(!this.TryReadValue("/json/status", copyStatus)) {
-          copyStatus.Q();
+          copyStatus.Reset();
         }
         if(!this.TryReadValue("/json/resourceId", copiedResourceId)) {
-          copiedResourceId.Q();
+          copiedResourceId.Reset();
         }
         // A returned resource id means the copy finished, whatever the status field says; a
         // completed copy always reports 100.0.
-        if(copiedResourceId.C() > 0) {
-          copyStatus.K("completed");
+        if(copiedResourceId.CharCount() > 0) {
+          copyStatus.SetTo("completed");
         }
-        if(copyStatus.Z("completed")) {
-          copyPercent.K("100.0");
+        if(copyStatus.EqualsIgnoreCase("completed")) {
+          copyPercent.SetTo("100.0");
         }
       }
       
       public void QueryUploadStatus() {
-        nd(uploadUrl.R(), "ResumeURL must be set before calling this method.");
+        nd(uploadUrl.AsString(), "ResumeURL must be set before calling this method.");
         decodeQuery = absoluteUrl = omitAuthorization = true;
-        l(uploadUrl.R(), 1, "");
+        l(uploadUrl.AsString(), 1, "");
         ReadUploadStatus();
       }
       
@@ -687,19 +687,19 @@ namespace CloudStorage2 {
         TextBuffer url = new TextBuffer();
         // A path that already starts with the endpoint is sent as an absolute URL; any other path
         // is made relative and gets a leading '/' if it lacks one.
-        if(((CryptoBase)this).GetStringLength(path) >= endpoint.C() && CompareIgnoreCasePrefix(endpoint.R(), path, endpoint.C()) == 0) {
-          url.K(path);
+        if(((CryptoBase)this).GetStringLength(path) >= endpoint.CharCount() && CompareIgnoreCasePrefix(endpoint.AsString(), path, endpoint.CharCount()) == 0) {
+          url.SetTo(path);
           absoluteUrl = decodeQuery = true;
         } else {
           if(!(path[0] == '/')) {
-            url.J('/');
+            url.AppendCharacter('/');
           }
-          url.y(path);
+          url.AppendText(path);
         }
         // The response is captured in full into content, and headers are passed to the completion
         // event when that is enabled.
         this.C(false, -1L, false);
-        a(url.R(), httpMethod, body, false);
+        a(url.AsString(), httpMethod, body, false);
         M(content, false);
         if(GetCharsetName()) {
           TextBuffer headers = new TextBuffer();
@@ -714,12 +714,12 @@ namespace CloudStorage2 {
       /// </summary>
       public void UpdateItem() {
         CheckResourceSelected();
-        ProtectionSettings item = FindResource(remoteId.R(), remotePath.R());
+        ProtectionSettings item = FindResource(remoteId.AsString(), remotePath.AsString());
         if(item == null) {
           TextBuffer message = new TextBuffer();
-          message.K("Could not find an item in the Resources collection property");
-          message.C(" with the specified resource %s.", new object[] { remoteId.C() > 0 ? "id" : "path" });
-          throw new CryptoException(604, message.R());
+          message.SetTo("Could not find an item in the Resources collection property");
+          message.AppendFormatted(" with the specified resource %s.", new object[] { remoteId.CharCount() > 0 ? "id" : "path" });
+          throw new CryptoException(604, message.AsString());
         }
         UpdateResource(item);
         if(item.GetKeySize() != 0) {
@@ -776,19 +776,19 @@ namespace CloudStorage2 {
           return;
         }
         TextBuffer part = new TextBuffer();
-        part.K(segment);
-        part.D();
-        part.u("\\\\", "/");
-        part.u("\\", "/");
-        if(!url.lA(":")) {
-          url.J(':');
+        part.SetTo(segment);
+        part.TrimWhiteSpace();
+        part.ReplaceAll("\\\\", "/");
+        part.ReplaceAll("\\", "/");
+        if(!url.ContainsIgnoreCase(":")) {
+          url.AppendCharacter(':');
         }
-        if(url.ll("/") && part.lp("/")) {
-          part.R(1);
-        } else if(!url.ll("/") && !part.lp("/")) {
-          url.J('/');
+        if(url.HasSuffix("/") && part.StartsWithIgnoreCase("/")) {
+          part.DropStart(1);
+        } else if(!url.HasSuffix("/") && !part.StartsWithIgnoreCase("/")) {
+          url.AppendCharacter('/');
         }
-        url.lw(part.R());
+        url.AppendUrlEncoded(part.AsString());
       }
 
       /// <summary>
@@ -796,28 +796,28 @@ namespace CloudStorage2 {
       /// user.
       /// </summary>
       private void BuildDriveUrl(TextBuffer url) {
-        if(driveId.C() > 0) {
-          url.K("/drives/");
-          url.lw(driveId.R());
-        } else if(groupId.C() > 0) {
-          url.K("/groups/");
-          url.lw(groupId.R());
-          url.y("/drive");
-        } else if(siteId.C() > 0) {
-          url.K("/sites/");
-          url.lw(siteId.R());
-          url.y("/drive");
+        if(driveId.CharCount() > 0) {
+          url.SetTo("/drives/");
+          url.AppendUrlEncoded(driveId.AsString());
+        } else if(groupId.CharCount() > 0) {
+          url.SetTo("/groups/");
+          url.AppendUrlEncoded(groupId.AsString());
+          url.AppendText("/drive");
+        } else if(siteId.CharCount() > 0) {
+          url.SetTo("/sites/");
+          url.AppendUrlEncoded(siteId.AsString());
+          url.AppendText("/drive");
         } else {
-          if(userId.C() > 0) {
-            url.t("/users/%s/drive", new object[] { userId.R() });
+          if(userId.CharCount() > 0) {
+            url.SetFormatted("/users/%s/drive", new object[] { userId.AsString() });
           } else {
-            url.K("/me/drive");
+            url.SetTo("/me/drive");
           }
         }
       }
       
       private void BuildSelectedItemUrl(string action, string childPath, TextBuffer url) {
-        BuildItemUrl(action, this.GetNtlmV2Enabled(), this.GetRemotePath(), this.relativePath.R(), childPath, url);
+        BuildItemUrl(action, this.GetNtlmV2Enabled(), this.GetRemotePath(), this.relativePath.AsString(), childPath, url);
       }
       
       private void BuildItemUrl(string action, string itemId, string itemPath, TextBuffer url) {
@@ -833,30 +833,30 @@ namespace CloudStorage2 {
       private void BuildItemUrl(string action, string itemId, string itemPath, string relative, string childPath, TextBuffer url) {
         BuildDriveUrl(url);
         if(((CryptoBase)this).GetStringLength(itemId) > 0) {
-          url.y("/items/");
-          url.lw(itemId);
+          url.AppendText("/items/");
+          url.AppendUrlEncoded(itemId);
           AppendPathSegment(relative, url);
         } else if(((CryptoBase)this).GetStringLength(itemPath) > 0) {
-          url.y("/root");
+          url.AppendText("/root");
           AppendPathSegment(itemPath, url);
-        } else if(specialFolder.C() > 0) {
-          url.C("/special/%s", new object[] { specialFolder.R() });
+        } else if(specialFolder.CharCount() > 0) {
+          url.AppendFormatted("/special/%s", new object[] { specialFolder.AsString() });
           AppendPathSegment(itemPath, url);
         } else {
-          url.y("/root");
+          url.AppendText("/root");
         }
         AppendPathSegment(childPath, url);
         if(((CryptoBase)this).GetStringLength(action) > 0) {
-          if(url.lA(":")) {
-            if(url.ll("/")) {
-              url.X(0, url.C() - 1);
+          if(url.ContainsIgnoreCase(":")) {
+            if(url.HasSuffix("/")) {
+              url.KeepRange(0, url.CharCount() - 1);
             }
-            url.J(':');
+            url.AppendCharacter(':');
           }
-          if(!url.ll("/")) {
-            url.J('/');
+          if(!url.HasSuffix("/")) {
+            url.AppendCharacter('/');
           }
-          url.y(action);
+          url.AppendText(action);
         }
       }
       
@@ -868,57 +868,57 @@ namespace CloudStorage2 {
         TextBuffer url = new TextBuffer();
         TextBuffer requestHeaders = new TextBuffer();
         TextBuffer savedHeaders = new TextBuffer();
-        savedHeaders.K(GetOtherHeaders());
+        savedHeaders.SetTo(GetOtherHeaders());
         if(copy) {
-          requestHeaders.K(GetOtherHeaders());
-          if(requestHeaders.C() > 0 && !requestHeaders.ll("\r\n")) {
-            requestHeaders.y("\r\n");
+          requestHeaders.SetTo(GetOtherHeaders());
+          if(requestHeaders.CharCount() > 0 && !requestHeaders.HasSuffix("\r\n")) {
+            requestHeaders.AppendText("\r\n");
           }
           // A copy runs asynchronously: the server answers with a Location monitor URL, which is
           // kept as CopyStatusUrl for PollCopyStatus.
-          requestHeaders.y("Prefer: respond-async\r\n");
+          requestHeaders.AppendText("Prefer: respond-async\r\n");
         }
         this.BuildSelectedItemUrl(copy ? "copy" : "", "", url);
         this.UpdateConflictBehavior();
         IsUseCustomAWTEventQueue();
         base.PrimaryTree.cj();
-        base.PrimaryTree.S("@microsoft.graph.conflictBehavior", conflictBehavior.R(), 2);
+        base.PrimaryTree.S("@microsoft.graph.conflictBehavior", conflictBehavior.AsString(), 2);
         if(copy) {
           AddStringIfPresent("name", newName, 2);
         }
         if(((CryptoBase)this).GetStringLength(parentId) > 0) {
           TextBuffer savedDriveId = new TextBuffer();
           TextBuffer parent = new TextBuffer();
-          parent.K(parentId);
+          parent.SetTo(parentId);
           base.PrimaryTree.J("parentReference");
           base.PrimaryTree.cj();
           // When copying to another drive, the root id of the target drive has to be resolved, so
           // driveId is swapped for that lookup only and restored even on failure.
-          if(copy && copyToDrive.C() > 0) {
-            base.PrimaryTree.S("driveId", copyToDrive.R(), 2);
-            savedDriveId.K(driveId.R());
-            driveId.K(copyToDrive.R());
+          if(copy && copyToDrive.CharCount() > 0) {
+            base.PrimaryTree.S("driveId", copyToDrive.AsString(), 2);
+            savedDriveId.SetTo(driveId.AsString());
+            driveId.SetTo(copyToDrive.AsString());
           }
           try {
             ResolveRootId(parent);
           } finally {
-            if(copy && copyToDrive.C() > 0) {
-              driveId.K(savedDriveId.R());
+            if(copy && copyToDrive.CharCount() > 0) {
+              driveId.SetTo(savedDriveId.AsString());
             }
           }
-          base.PrimaryTree.S("id", parent.R(), 2);
+          base.PrimaryTree.S("id", parent.AsString(), 2);
           base.PrimaryTree.cE();
         }
         base.PrimaryTree.cE();
         try {
-          SetOtherHeaders(requestHeaders.R());
-          l(url.R(), copy ? 2 : 7, base.PrimaryTree.E());
+          SetOtherHeaders(requestHeaders.AsString());
+          l(url.AsString(), copy ? 2 : 7, base.PrimaryTree.E());
         } finally {
-          SetOtherHeaders(savedHeaders.R());
+          SetOtherHeaders(savedHeaders.AsString());
         }
         if(copy) {
-          this.copyStatusUrl.K(nG("Location"));
-          if(this.copyStatusUrl.C() == 0) {
+          this.copyStatusUrl.SetTo(nG("Location"));
+          if(this.copyStatusUrl.CharCount() == 0) {
             throw new CryptoException(600, "Server did not return copy status monitor URL.");
           }
         }
@@ -933,25 +933,25 @@ namespace CloudStorage2 {
         TextBuffer rangeHeaders = new TextBuffer();
         TextBuffer savedHeaders = new TextBuffer();
         TextBuffer range = new TextBuffer();
-        savedHeaders.K(GetOtherHeaders());
+        savedHeaders.SetTo(GetOtherHeaders());
         try {
           this.BuildSelectedItemUrl("content", "", url);
           nq(true);
-          if(StartByte > 0L || Range.C() > 0) {
-            rangeHeaders.K(GetOtherHeaders());
-            if(rangeHeaders.C() > 0 && !rangeHeaders.ll("\r\n")) {
-              rangeHeaders.y("\r\n");
+          if(StartByte > 0L || Range.CharCount() > 0) {
+            rangeHeaders.SetTo(GetOtherHeaders());
+            if(rangeHeaders.CharCount() > 0 && !rangeHeaders.HasSuffix("\r\n")) {
+              rangeHeaders.AppendText("\r\n");
             }
             nP(range);
-            rangeHeaders.y("Range: ");
-            rangeHeaders.l(range.G());
-            rangeHeaders.y("\r\n");
-            SetOtherHeaders(rangeHeaders.R());
+            rangeHeaders.AppendText("Range: ");
+            rangeHeaders.l(range.ToByteArray());
+            rangeHeaders.AppendText("\r\n");
+            SetOtherHeaders(rangeHeaders.AsString());
           }
           J(true, size);
-          a(url.R(), 1, "", false);
+          a(url.AsString(), 1, "", false);
         } finally {
-          SetOtherHeaders(savedHeaders.R());
+          SetOtherHeaders(savedHeaders.AsString());
           this.yM();
         }
         M(content, true);
@@ -997,7 +997,7 @@ namespace CloudStorage2 {
       protected internal void FetchItem(string itemId, string itemPath, string relative, ProtectionSettings item) {
         TextBuffer url = new TextBuffer();
         BuildItemUrl("", itemId, itemPath, relative, "", url);
-        l(url.R(), 1, "");
+        l(url.AsString(), 1, "");
         ReadResource("/json", item);
       }
       
@@ -1008,14 +1008,14 @@ namespace CloudStorage2 {
       private void ListSubSites(TextBuffer result) {
         TextBuffer url = new TextBuffer();
         ValueList ids = new ValueList();
-        url.K("/sites");
-        if(siteId.C() > 0) {
-          url.C("/%s/sites", new object[] { siteId.R() });
+        url.SetTo("/sites");
+        if(siteId.CharCount() > 0) {
+          url.AppendFormatted("/%s/sites", new object[] { siteId.AsString() });
         } else {
           R("search", "");
         }
         R("$select", "id");
-        l(url.R(), 1, "");
+        l(url.AsString(), 1, "");
         base.SetPath("/json/value");
         int count = base.GetCodePageMode();
         while(count > 0) {
@@ -1025,7 +1025,7 @@ namespace CloudStorage2 {
           }
           if(this.TryReadValue("/json/@odata.nextLink", url)) {
             absoluteUrl = skipQueryOptions = true;
-            l(url.R(), 1, "");
+            l(url.AsString(), 1, "");
             count = base.GetCodePageMode();
           } else {
             count = 0;
@@ -1040,13 +1040,13 @@ namespace CloudStorage2 {
       private void ListUserGroups(TextBuffer result) {
         TextBuffer url = new TextBuffer();
         ValueList ids = new ValueList();
-        if(userId.C() > 0) {
-            url.t("/users/%s/memberOf", new object[] { userId.R() });
+        if(userId.CharCount() > 0) {
+            url.SetFormatted("/users/%s/memberOf", new object[] { userId.AsString() });
         } else {
-          url.K("/me/memberOf");
+          url.SetTo("/me/memberOf");
         }
         R("$select", "id");
-        l(url.R(), 1, "");
+        l(url.AsString(), 1, "");
         base.SetPath("/json/value");
         int count = base.GetCodePageMode();
         while(count > 0) {
@@ -1059,7 +1059,7 @@ namespace CloudStorage2 {
           }
           if(this.TryReadValue("/json/@odata.nextLink", url)) {
             absoluteUrl = skipQueryOptions = true;
-            l(url.R(), 1, "");
+            l(url.AsString(), 1, "");
             count = base.GetCodePageMode();
           } else {
             count = 0;
@@ -1080,47 +1080,47 @@ namespace CloudStorage2 {
         case 0:
           // The "latest" marker asks for a delta token that starts from now, not for a page URL,
           // so it is turned into a query parameter and cleared.
-          if(changesPageUrl.ly("latest")) {
+          if(changesPageUrl.EqualsExactly("latest")) {
             R("token", "latest");
-            changesPageUrl.Q();
+            changesPageUrl.Reset();
           }
-          if(changesPageUrl.C() > 0) {
-            url.K(changesPageUrl.R());
-          } else if(deltaLink.C() > 0) {
-            url.K(deltaLink.R());
+          if(changesPageUrl.CharCount() > 0) {
+            url.SetTo(changesPageUrl.AsString());
+          } else if(deltaLink.CharCount() > 0) {
+            url.SetTo(deltaLink.AsString());
           } else {
             BuildItemUrl("delta", "", "", url);
             isContinuation = false;
           }
           break;
         case 1:
-          if(nextPageUrl.C() > 0) {
-            url.K(nextPageUrl.R());
+          if(nextPageUrl.CharCount() > 0) {
+            url.SetTo(nextPageUrl.AsString());
           } else {
             this.BuildSelectedItemUrl("children", "", url);
             isContinuation = false;
           }
           break;
         case 3:
-          if(nextPageUrl.C() > 0) {
-            url.K(nextPageUrl.R());
+          if(nextPageUrl.CharCount() > 0) {
+            url.SetTo(nextPageUrl.AsString());
           } else {
-            if(userId.C() > 0) {
-              url.t("/users/%s/drive/sharedWithMe", new object[] { userId.R() });
+            if(userId.CharCount() > 0) {
+              url.SetFormatted("/users/%s/drive/sharedWithMe", new object[] { userId.AsString() });
             } else {
-              url.K("/me/drive/sharedWithMe");
+              url.SetTo("/me/drive/sharedWithMe");
             }
             isContinuation = false;
           }
           break;
         case 2:
-          if(searchPageUrl.C() > 0) {
-            url.K(searchPageUrl.R());
+          if(searchPageUrl.CharCount() > 0) {
+            url.SetTo(searchPageUrl.AsString());
           } else {
             this.BuildSelectedItemUrl("search", "", url);
-            url.y("(q='");
-            url.lw(query);
-            url.y("')");
+            url.AppendText("(q='");
+            url.AppendUrlEncoded(query);
+            url.AppendText("')");
             isContinuation = false;
           }
           break;
@@ -1131,7 +1131,7 @@ namespace CloudStorage2 {
           ((IEngineOptions) this).E("$top", maxResults);
         }
         absoluteUrl = skipQueryOptions = isContinuation;
-        l(url.R(), 1, "");
+        l(url.AsString(), 1, "");
         // Results gather across pages only when more results are being read for the same mode; any
         // new listing clears the collection first.
         if(!(AccumulatePages && lastListMode == mode) || !isContinuation) {
@@ -1161,8 +1161,8 @@ namespace CloudStorage2 {
         base.SetPath("/json/value");
         for(int count = base.GetCodePageMode(), index = 1; index <= count; index++) {
           ProfileState drive = new ProfileState();
-          path.t("/json/value/[%d]", new object[] { index });
-          ReadDrive(path.R(), drive);
+          path.SetFormatted("/json/value/[%d]", new object[] { index });
+          ReadDrive(path.AsString(), drive);
           AddChildItem(drive);
           RaiseDriveList(drive.GetLabel(), drive.GetDescription(), drive.GetName(), drive.GetCount(), drive.GetPath(), drive.GetToken());
         }
@@ -1220,8 +1220,8 @@ namespace CloudStorage2 {
         for(int count = base.GetCodePageMode(), index = 1; index <= count; index++) {
           ProtectionSettings item = new ProtectionSettings();
           // Items shared with me wrap the real item under remoteItem.
-          path.t(listShared ? "/json/value/[%d]/remoteItem" : "/json/value/[%d]", new object[] { index });
-          ReadResource(path.R(), item);
+          path.SetFormatted(listShared ? "/json/value/[%d]/remoteItem" : "/json/value/[%d]", new object[] { index });
+          ReadResource(path.AsString(), item);
           AddResourceItem(item);
           FireResourceList(item.GetPrefix(), item.GetChecksum(), item.GetDigest(), item.GetIv(), item.GetKeySize(), item.GetSalt(), item.GetSignature(), item.GetIterations(), item.GetSeed(), item.IsEnabled());
         }
@@ -1271,14 +1271,14 @@ namespace CloudStorage2 {
         }
         item.SetDigest("");
         if(this.PathExistsWithSuffix(path, "/parentReference/path")) {
-          parentPath.K(this.GetTimeoutSeconds());
+          parentPath.SetTo(this.GetTimeoutSeconds());
           // Keeps the part of the parent path after the ':' as the path inside the drive, and the
           // full path becomes that part plus "/" plus the name. For "/drive/root:/Docs" and
           // "a.txt" this gives "/Docs/a.txt".
-          item.SetHashValue(parentPath.lO(parentPath.lf(':') + 1));
-          if(parentPath.C() > 0) {
-            parentPath.t("%s/%s", new object[] { item.GetHashValue(), item.GetChecksum() });
-            item.SetDigest(parentPath.R());
+          item.SetHashValue(parentPath.TextFrom(parentPath.IndexOfChar(':') + 1));
+          if(parentPath.CharCount() > 0) {
+            parentPath.SetFormatted("%s/%s", new object[] { item.GetHashValue(), item.GetChecksum() });
+            item.SetDigest(parentPath.AsString());
           }
         }
         if(this.PathExistsWithSuffix(path, "/file/hashes/quickXorHash")) {
@@ -1312,15 +1312,15 @@ namespace CloudStorage2 {
       private void ReadUploadStatus() {
         TextBuffer range = new TextBuffer();
         ResultTree.H("/json/expirationDateTime");
-        uploadExpiration.K(ResultTree.cm());
+        uploadExpiration.SetTo(ResultTree.cm());
         ResultTree.H("/json/nextExpectedRanges/[1]");
-        range.K(ResultTree.cm());
-        int dash = range.lf('-');
+        range.SetTo(ResultTree.cm());
+        int dash = range.IndexOfChar('-');
         // A dash at index 0 or no dash at all means the range cannot be used, which counts as a
         // parse failure.
         if(dash > 0) {
-          range.X(0, dash);
-          StartByte = range.n();
+          range.KeepRange(0, dash);
+          StartByte = range.ParseLong();
         } else {
           throw new CryptoException(600, "Could not parse upload response.");
         }
@@ -1330,7 +1330,7 @@ namespace CloudStorage2 {
       /// Rename takes precedence over overwrite, and fail is the default when neither is set.
       /// </summary>
       private void UpdateConflictBehavior() {
-        conflictBehavior.K(renameIfExists ? "rename" : Overwrite ? "replace" : "fail");
+        conflictBehavior.SetTo(renameIfExists ? "rename" : Overwrite ? "replace" : "fail");
       }
       
       /// <summary>
@@ -1341,15 +1341,15 @@ namespace CloudStorage2 {
         TextBuffer url = new TextBuffer();
         TextBuffer requestHeaders = new TextBuffer();
         TextBuffer savedHeaders = new TextBuffer();
-        savedHeaders.K(GetOtherHeaders());
-        requestHeaders.K(GetOtherHeaders());
-        if(requestHeaders.C() > 0 && !requestHeaders.ll("\r\n")) {
-          requestHeaders.y("\r\n");
+        savedHeaders.SetTo(GetOtherHeaders());
+        requestHeaders.SetTo(GetOtherHeaders());
+        if(requestHeaders.CharCount() > 0 && !requestHeaders.HasSuffix("\r\n")) {
+          requestHeaders.AppendText("\r\n");
         }
         // For an existing file the stored eTag is sent as If-Match, so the upload fails if the
         // file changed on the server since it was listed.
         if(!isNew && ((CryptoBase)this).GetStringLength(item.GetSeed()) > 0) {
-          requestHeaders.C("If-Match: %s\r\n", new object[] { item.GetSeed() });
+          requestHeaders.AppendFormatted("If-Match: %s\r\n", new object[] { item.GetSeed() });
         }
         if(isNew) {
           this.BuildSelectedItemUrl("createUploadSession", item.GetChecksum(), url);
@@ -1363,24 +1363,24 @@ namespace CloudStorage2 {
         base.PrimaryTree.cj();
         // Existing files are always replaced, while new files follow the RenameIfExists/overwrite
         // setting.
-        base.PrimaryTree.S("@microsoft.graph.conflictBehavior", isNew ? conflictBehavior.R() : "replace", 2);
+        base.PrimaryTree.S("@microsoft.graph.conflictBehavior", isNew ? conflictBehavior.AsString() : "replace", 2);
         if(isNew) {
           base.PrimaryTree.S("name", item.GetChecksum(), 2);
-          if(clientCreatedTime.C() > 0 || clientModifiedTime.C() > 0) {
+          if(clientCreatedTime.CharCount() > 0 || clientModifiedTime.CharCount() > 0) {
             base.PrimaryTree.J("fileSystemInfo");
             base.PrimaryTree.cj();
-            AddStringIfPresent("createdDateTime", clientCreatedTime.R(), 2);
-            AddStringIfPresent("lastModifiedDateTime", clientModifiedTime.R(), 2);
+            AddStringIfPresent("createdDateTime", clientCreatedTime.AsString(), 2);
+            AddStringIfPresent("lastModifiedDateTime", clientModifiedTime.AsString(), 2);
             base.PrimaryTree.cE();
           }
         }
         base.PrimaryTree.cE();
         base.PrimaryTree.cE();
         try {
-          SetOtherHeaders(requestHeaders.R());
-          l(url.R(), 2, base.PrimaryTree.E());
+          SetOtherHeaders(requestHeaders.AsString());
+          l(url.AsString(), 2, base.PrimaryTree.E());
         } finally {
-          SetOtherHeaders(savedHeaders.R());
+          SetOtherHeaders(savedHeaders.AsString());
         }
         if(!this.TryReadValue("/json/expirationDateTime", uploadExpiration) || !this.TryReadValue("/json/uploadUrl", uploadUrl)) {
           throw new CryptoException(600, "Failed to create upload session.");
@@ -1392,16 +1392,16 @@ namespace CloudStorage2 {
       /// needs an id; any other value passes through unchanged.
       /// </summary>
       private void ResolveRootId(TextBuffer id) {
-        if(!id.ly("root")) {
+        if(!id.EqualsExactly("root")) {
           return;
         }
         TextBuffer url = new TextBuffer();
         BuildDriveUrl(url);
-        url.y("/root");
+        url.AppendText("/root");
         R("$select", "id");
-        l(url.R(), 1, "");
+        l(url.AsString(), 1, "");
         base.SetPath("/json/id");
-        id.K(this.GetTimeoutSeconds());
+        id.SetTo(this.GetTimeoutSeconds());
       }
       
       /// <summary>
@@ -1411,7 +1411,7 @@ namespace CloudStorage2 {
       private void UploadFile(ProtectionSettings item, bool isNew) {
         // Resuming an upload with a non-zero offset requires the session URL kept from the earlier
         // attempt.
-        if(UseResumableUpload && StartByte > 0L && uploadUrl.C() == 0) {
+        if(UseResumableUpload && StartByte > 0L && uploadUrl.CharCount() == 0) {
           throw new CryptoException(609, "ResumeURL must be set before attempting to resume an upload.");
         }
         
@@ -1427,27 +1427,27 @@ namespace CloudStorage2 {
         // its size is known; the file is deleted in the finally block.
         if((size > 0L || UploadStream != null) && u()) {
           nd(tempPath);
-          this.E(tempPath.R(), true, content, UploadStream);
+          this.E(tempPath.AsString(), true, content, UploadStream);
           usedTempFile = true;
-          size = nH(tempPath.R());
+          size = nH(tempPath.AsString());
         }
         TextBuffer savedContentType = new TextBuffer();
         TextBuffer savedHeaders = new TextBuffer();
         int savedFollowRedirects = GetFollowRedirects();
         try {
-          savedContentType.K(GetContentType());
-          savedHeaders.K(GetOtherHeaders());
+          savedContentType.SetTo(GetContentType());
+          savedHeaders.SetTo(GetOtherHeaders());
           this.yJ();
           qst = true;
           if(size == 0L) {
             TextBuffer url = new TextBuffer();
             this.BuildSelectedItemUrl("content", item.GetChecksum(), url);
             this.UpdateConflictBehavior();
-            R("@microsoft.graph.conflictBehavior", conflictBehavior.R());
+            R("@microsoft.graph.conflictBehavior", conflictBehavior.AsString());
             SetContentType("application/octet-stream");
             try {
               nX(0L);
-              l(url.R(), 5, "");
+              l(url.AsString(), 5, "");
             } finally {
               this.yQ();
             }
@@ -1462,17 +1462,17 @@ namespace CloudStorage2 {
               // Redirects are turned off for chunked uploads and restored, along with the content
               // type and headers, in the finally block.
               SetFollowRedirects(0);
-              this.y(size, content, tempPath.R());
+              this.y(size, content, tempPath.AsString());
             } else {
-              UploadFromFile(size, tempPath.R());
+              UploadFromFile(size, tempPath.AsString());
             }
           }
         } finally {
           if(usedTempFile) {
-            ny(tempPath.R());
+            ny(tempPath.AsString());
           }
-          SetContentType(savedContentType.R());
-          SetOtherHeaders(savedHeaders.R());
+          SetContentType(savedContentType.AsString());
+          SetOtherHeaders(savedHeaders.AsString());
           SetFollowRedirects(savedFollowRedirects);
           qst = false;
           FinishRequest();
@@ -1480,7 +1480,7 @@ namespace CloudStorage2 {
       }
       
       private void CheckResourceSelected() {
-        if(remoteId.C() == 0 && remotePath.C() == 0) {
+        if(remoteId.CharCount() == 0 && remotePath.CharCount() == 0) {
           throw new CryptoException(604, "A resource must be selected using RemoteId or RemotePath before attempting this operation.");
         }
       }
@@ -1490,55 +1490,55 @@ namespace CloudStorage2 {
         TextBuffer requestHeaders = new TextBuffer();
         TextBuffer savedHeaders = new TextBuffer();
         TextBuffer parent = new TextBuffer();
-        savedHeaders.K(GetOtherHeaders());
-        requestHeaders.K(GetOtherHeaders());
-        if(requestHeaders.C() > 0 && !requestHeaders.ll("\r\n")) {
-          requestHeaders.y("\r\n");
+        savedHeaders.SetTo(GetOtherHeaders());
+        requestHeaders.SetTo(GetOtherHeaders());
+        if(requestHeaders.CharCount() > 0 && !requestHeaders.HasSuffix("\r\n")) {
+          requestHeaders.AppendText("\r\n");
         }
         if(((CryptoBase)this).GetStringLength(item.GetSeed()) > 0) {
-          requestHeaders.C("If-Match: %s\r\n", new object[] { item.GetSeed() });
+          requestHeaders.AppendFormatted("If-Match: %s\r\n", new object[] { item.GetSeed() });
         }
         BuildItemUrl("", item.GetPrefix(), item.GetDigest(), url);
         this.UpdateConflictBehavior();
         IsUseCustomAWTEventQueue();
         base.PrimaryTree.cj();
-        base.PrimaryTree.S("@microsoft.graph.conflictBehavior", conflictBehavior.R(), 2);
+        base.PrimaryTree.S("@microsoft.graph.conflictBehavior", conflictBehavior.AsString(), 2);
         base.PrimaryTree.S("name", item.GetChecksum(), 2);
         AddStringIfPresent("description", item.GetIv(), 2);
-        parent.K(item.GetNonce());
+        parent.SetTo(item.GetNonce());
         ResolveRootId(parent);
-        if(parent.C() > 0) {
+        if(parent.CharCount() > 0) {
           base.PrimaryTree.J("parentReference");
           base.PrimaryTree.cj();
-          base.PrimaryTree.S("id", parent.R(), 2);
+          base.PrimaryTree.S("id", parent.AsString(), 2);
           base.PrimaryTree.cE();
         } else if(((CryptoBase)this).GetStringLength(item.GetHashValue()) > 0) {
-          parent.K("/drive/root:");
-          parent.y(item.GetHashValue());
+          parent.SetTo("/drive/root:");
+          parent.AppendText(item.GetHashValue());
           base.PrimaryTree.J("parentReference");
           base.PrimaryTree.cj();
-          base.PrimaryTree.S("path", parent.R(), 2);
+          base.PrimaryTree.S("path", parent.AsString(), 2);
           base.PrimaryTree.cE();
         }
-        if(clientCreatedTime.C() > 0 || clientModifiedTime.C() > 0) {
+        if(clientCreatedTime.CharCount() > 0 || clientModifiedTime.CharCount() > 0) {
           base.PrimaryTree.J("fileSystemInfo");
           base.PrimaryTree.cj();
-          AddStringIfPresent("createdDateTime", clientCreatedTime.R(), 2);
-          AddStringIfPresent("lastModifiedDateTime", clientModifiedTime.R(), 2);
+          AddStringIfPresent("createdDateTime", clientCreatedTime.AsString(), 2);
+          AddStringIfPresent("lastModifiedDateTime", clientModifiedTime.AsString(), 2);
           base.PrimaryTree.cE();
         }
         base.PrimaryTree.cE();
         try {
-          SetOtherHeaders(requestHeaders.R());
-          l(url.R(), 7, base.PrimaryTree.E());
+          SetOtherHeaders(requestHeaders.AsString());
+          l(url.AsString(), 7, base.PrimaryTree.E());
         } finally {
-          SetOtherHeaders(savedHeaders.R());
+          SetOtherHeaders(savedHeaders.AsString());
         }
-        if(clientCreatedTime.C() > 0) {
-          item.SetPrimaryValue(clientCreatedTime.R());
+        if(clientCreatedTime.CharCount() > 0) {
+          item.SetPrimaryValue(clientCreatedTime.AsString());
         }
-        if(clientModifiedTime.C() > 0) {
-          item.SetSecondaryValue(clientModifiedTime.R());
+        if(clientModifiedTime.CharCount() > 0) {
+          item.SetSecondaryValue(clientModifiedTime.AsString());
         }
       }
       
@@ -1557,9 +1557,9 @@ namespace CloudStorage2 {
           nX(size);
           decodeQuery = absoluteUrl = omitAuthorization = true;
           if(loaded) {
-            OnData(uploadUrl.R(), 5, content.D(), content.f(), true);
+            OnData(uploadUrl.AsString(), 5, content.D(), content.f(), true);
           } else {
-            l(uploadUrl.R(), 5, "");
+            l(uploadUrl.AsString(), 5, "");
           }
         } finally {
           this.yQ();
@@ -1574,13 +1574,13 @@ namespace CloudStorage2 {
       protected internal override void UploadChunk(ByteBuffer chunk, long total) {
         decodeQuery = absoluteUrl = omitAuthorization = true;
         SetContentRange(StartByte, StartByte + chunk.f() - 1L, total);
-        OnData(uploadUrl.R(), 5, chunk.D(), chunk.f(), true);
+        OnData(uploadUrl.AsString(), 5, chunk.D(), chunk.f(), true);
         // The offset is set to the given total first, then replaced by the server's next expected
         // range when it answers 202 (upload still incomplete).
         StartByte = total;
         TextBuffer status = new TextBuffer();
-        status.K(GetStatusLine());
-        if(status.lA("202")) {
+        status.SetTo(GetStatusLine());
+        if(status.ContainsIgnoreCase("202")) {
           ReadUploadStatus();
         }
       }
@@ -1591,14 +1591,14 @@ namespace CloudStorage2 {
       /// </summary>
       private void SetContentRange(long first, long last, long total) {
         TextBuffer header = new TextBuffer();
-        header.y("Content-Range: bytes ");
-        header.M(first);
-        header.J('-');
-        header.M(last);
-        header.J('/');
-        header.M(total);
-        header.y("\r\n");
-        SetOtherHeaders(header.R());
+        header.AppendText("Content-Range: bytes ");
+        header.AppendLongValue(first);
+        header.AppendCharacter('-');
+        header.AppendLongValue(last);
+        header.AppendCharacter('/');
+        header.AppendLongValue(total);
+        header.AppendText("\r\n");
+        SetOtherHeaders(header.AsString());
       }
       
       /// <summary>
@@ -1607,10 +1607,10 @@ namespace CloudStorage2 {
       /// </summary>
       private void BuildRequestUrl(string path, TextBuffer url) {
         if(!absoluteUrl) {
-          url.K(endpoint.R());
-          url.y("/v1.0");
+          url.SetTo(endpoint.AsString());
+          url.AppendText("/v1.0");
         }
-        url.y(path);
+        url.AppendText(path);
         url.v();
         // Continuation links already carry their full query, so neither user query options nor the
         // parsed parameters are added again.
@@ -1623,50 +1623,50 @@ namespace CloudStorage2 {
         }
         // Any query already in the path is split off and re-added as parameters, so it merges with
         // the added options into one '?...&...' string.
-        int queryStart = url.lf('?');
+        int queryStart = url.IndexOfChar('?');
         if(queryStart > -1) {
           ValueList pairs = new ValueList();
-          K(url.lO(queryStart + 1), "&", pairs);
-          url.X(0, queryStart);
+          K(url.TextFrom(queryStart + 1), "&", pairs);
+          url.KeepRange(0, queryStart);
           TextBuffer name = new TextBuffer();
           TextBuffer value = new TextBuffer();
           for(int index = 0; index < pairs.GetCount(); index++) {
-            name.K(pairs.GetText(index));
-            int equals = name.lf('=');
+            name.SetTo(pairs.GetText(index));
+            int equals = name.IndexOfChar('=');
             // A pair with the '=' at index 0 (no name) is dropped; a pair with no '=' or with '='
             // as its last character keeps the text before it as the name with an empty value. For
             // "a=1" the name is "a" and the value is "1".
-            if(equals >= 0 && equals < (name.C() - 1)) {
+            if(equals >= 0 && equals < (name.CharCount() - 1)) {
               if(equals > 0) {
-                value.K(name.lO(equals + 1));
-                name.X(0, equals);
+                value.SetTo(name.TextFrom(equals + 1));
+                name.KeepRange(0, equals);
               } else {
                 continue;
               }
             } else {
-              value.Q();
-              if(equals > 0) name.X(0, equals);
+              value.Reset();
+              if(equals > 0) name.KeepRange(0, equals);
             }
             // Values from pre-signed URLs are URL-decoded here because they are encoded again when
             // the query string is rebuilt below.
             if(decodeQuery) {
               name.GR();
               value.GR();
-              if(ByteArrayHelper.bk(value.G())) {
-                value.D(value.G());
+              if(ByteArrayHelper.bk(value.ToByteArray())) {
+                value.D(value.ToByteArray());
               }
             }
-            R(name.R(), value.R());
+            R(name.AsString(), value.AsString());
           }
         }
         // The first parameter gets '?' and the rest '&'. For "$top"=5 and "token"="latest" this
         // gives "?$top=5&token=latest".
         for(int index = 0; index < qss.Count; index++) {
           CompareKey parameter = (CompareKey) qss[index];
-          url.J(index > 0 ? '&' : '?');
-          url.lw(parameter.GetPrimary());
-          url.J('=');
-          url.lw(parameter.GetSecondary());
+          url.AppendCharacter(index > 0 ? '&' : '?');
+          url.AppendUrlEncoded(parameter.GetPrimary());
+          url.AppendCharacter('=');
+          url.AppendUrlEncoded(parameter.GetSecondary());
         }
       }
       
@@ -1679,7 +1679,7 @@ namespace CloudStorage2 {
         }
         // Signs in lazily when OAuth is in use and no explicit Authorization value was set, but
         // never for requests marked to omit authorization.
-        if(oauth.GetCharsetName() && !omitAuthorization && authorization.C() == 0) {
+        if(oauth.GetCharsetName() && !omitAuthorization && authorization.CharCount() == 0) {
           if(oauth.IsMonoRuntime()) {
             oauth.AuthorizeRequest(false);
           }
@@ -1691,18 +1691,18 @@ namespace CloudStorage2 {
           // Requests to pre-signed URLs (upload session, copy monitor) must go out without the
           // bearer token; the value is stashed and put back in the finally block.
           if(omitAuthorization) {
-            savedAuthorization.K(base.GetAuthorizationValue());
+            savedAuthorization.SetTo(base.GetAuthorizationValue());
             base.SetAuthorizationToken("");
           }
           this.BuildRequestUrl(path, url);
-          SetUrl(url.R());
+          SetUrl(url.AsString());
           this.SetPostDataRange(data, 0, length);
           this.t(method, hasBody);
         } finally {
           // Only a non-empty saved value is restored, so when nothing was stashed the token stays
           // as it is.
-          if(savedAuthorization.C() > 0) {
-            base.SetAuthorizationToken(savedAuthorization.R());
+          if(savedAuthorization.CharCount() > 0) {
+            base.SetAuthorizationToken(savedAuthorization.AsString());
           }
           // While an upload is in progress the upload state is kept across the chunk requests
           // instead of being reset after each one.
@@ -1732,23 +1732,23 @@ namespace CloudStorage2 {
         TextBuffer message = new TextBuffer();
         base.UpdateDeadline();
         try {
-          ResultTree.y(response.R());
+          ResultTree.y(response.AsString());
           ResultTree.cn();
-          message.K("Server Error");
+          message.SetTo("Server Error");
           if(base.PathExists("/json/error/code")) {
-            message.C(" [%s]: ", new object[] { this.GetTimeoutSeconds() });
+            message.AppendFormatted(" [%s]: ", new object[] { this.GetTimeoutSeconds() });
           } else {
-            message.y(": ");
+            message.AppendText(": ");
           }
           ResultTree.H("/json/error/message");
-          message.y(ResultTree.cm());
+          message.AppendText(ResultTree.cm());
         } catch(System.Exception) {
-          message.K("Unable to parse the response error from the received data.");
+          message.SetTo("Unable to parse the response error from the received data.");
         }
-        if((message.lA("accessDenied")) || (message.lA("unauthenticated")) || (message.lA("Unauthorized"))) {
-          throw new CryptoException(603, message.R());
+        if((message.ContainsIgnoreCase("accessDenied")) || (message.ContainsIgnoreCase("unauthenticated")) || (message.ContainsIgnoreCase("Unauthorized"))) {
+          throw new CryptoException(603, message.AsString());
         }
-        throw new CryptoException(600, message.R());
+        throw new CryptoException(600, message.AsString());
       }
       
 

@@ -98,12 +98,12 @@ namespace CloudStorage2
 			// copy's name.
 			IEngineOptions.y(targetPath, parentPath, leafName, true);
 			FetchItem("", path, "", source);
-			FetchItem("", parentPath.R(), "", target);
+			FetchItem("", parentPath.AsString(), "", target);
 
 			base.SetRemotePath(path);
 
 			Head(source.GetPrefix());
-			CopyItem(target.GetPrefix(), leafName.R());
+			CopyItem(target.GetPrefix(), leafName.AsString());
 			Head("");
 		}
     }

@@ -21,36 +21,36 @@ namespace CloudStorage2
             this.pageSize = 0;
             this.pageCount = 0;
 
-            this.nextPartitionKey.Q();
-            this.nextRowKey.Q();
-            this.continuationToken.Q();
+            this.nextPartitionKey.Reset();
+            this.nextRowKey.Reset();
+            this.continuationToken.Reset();
         }
         public String GetNextPartitionKey()
         {
-            return this.nextPartitionKey.R();
+            return this.nextPartitionKey.AsString();
         }
 
         public void SetNextPartitionKey(String text)
         {
-            this.nextPartitionKey.K(text);
+            this.nextPartitionKey.SetTo(text);
         }
         public String GetNextRowKey()
         {
-            return this.nextRowKey.R();
+            return this.nextRowKey.AsString();
         }
 
         public void SetNextRowKey(String text)
         {
-            this.nextRowKey.K(text);
+            this.nextRowKey.SetTo(text);
         }
         public String GetContinuationToken()
         {
-            return this.continuationToken.R();
+            return this.continuationToken.AsString();
         }
 
         public void SetContinuationToken(String text)
         {
-            this.continuationToken.K(text);
+            this.continuationToken.SetTo(text);
         }
         public int GetPageSize()
         {

@@ -38,16 +38,16 @@ namespace CloudStorage2 {
 
 					TextBuffer optionName = new TextBuffer();
 					TextBuffer optionValue = new TextBuffer();
-					optionName.K(pair[0]);
-					optionValue.K(pair[1]);
-					if (optionName.ly("AESXTSInitialTweak")) {
-						initialTweak = optionValue.n();
-					} else if (optionName.ly("AESXTSDataUnitLength")) {
-						dataUnitLength = optionValue.X();
-					} else if (optionName.ly("BlockSize")) {
-						t.BlockSize = optionValue.X();
-					} else if (optionName.ly("FeedbackSize")) {
-						t.FeedbackSize = optionValue.X();
+					optionName.SetTo(pair[0]);
+					optionValue.SetTo(pair[1]);
+					if (optionName.EqualsExactly("AESXTSInitialTweak")) {
+						initialTweak = optionValue.ParseLong();
+					} else if (optionName.EqualsExactly("AESXTSDataUnitLength")) {
+						dataUnitLength = optionValue.ParseInt();
+					} else if (optionName.EqualsExactly("BlockSize")) {
+						t.BlockSize = optionValue.ParseInt();
+					} else if (optionName.EqualsExactly("FeedbackSize")) {
+						t.FeedbackSize = optionValue.ParseInt();
 					}
 				}
 			}

@@ -55,38 +55,38 @@ namespace CloudStorage2
             score = 0;
             // The buffers are cleared in place rather than replaced, so any outside holder of a
             // buffer reference keeps seeing the same object.
-            name.Q();
-            this.title.Q();
-            author.Q();
-            owner.Q();
-            region.Q();
-            email.Q();
-            phone.Q();
-            address.Q();
-            city.Q();
-            country.Q();
-            postcode.Q();
-            notes.Q();
-            nickname.Q();
-            website.Q();
-            avatarUrl.Q();
-            bio.Q();
+            name.Reset();
+            this.title.Reset();
+            author.Reset();
+            owner.Reset();
+            region.Reset();
+            email.Reset();
+            phone.Reset();
+            address.Reset();
+            city.Reset();
+            country.Reset();
+            postcode.Reset();
+            notes.Reset();
+            nickname.Reset();
+            website.Reset();
+            avatarUrl.Reset();
+            bio.Reset();
         }
         public string GetName()
         {
-            return name.R();
+            return name.AsString();
         }
         public void SetName(string value)
         {
-            name.K(value);
+            name.SetTo(value);
         }
         public string GetTitle()
         {
-            return this.title.R();
+            return this.title.AsString();
         }
         public void SetTitle(string value)
         {
-            this.title.K(value);
+            this.title.SetTo(value);
         }
         public bool IsActive()
         {
@@ -98,51 +98,51 @@ namespace CloudStorage2
         }
         public string GetAuthor()
         {
-            return author.R();
+            return author.AsString();
         }
         public void SetAuthor(string value)
         {
-            author.K(value);
+            author.SetTo(value);
         }
         public string GetOwner()
         {
-            return owner.R();
+            return owner.AsString();
         }
         public void SetOwner(string value)
         {
-            owner.K(value);
+            owner.SetTo(value);
         }
         public string GetRegion()
         {
-            return region.R();
+            return region.AsString();
         }
         public void SetRegion(string value)
         {
-            region.K(value);
+            region.SetTo(value);
         }
         public string GetEmail()
         {
-            return email.R();
+            return email.AsString();
         }
         public void SetEmail(string value)
         {
-            email.K(value);
+            email.SetTo(value);
         }
         public string GetPhone()
         {
-            return phone.R();
+            return phone.AsString();
         }
         public void SetPhone(string value)
         {
-            phone.K(value);
+            phone.SetTo(value);
         }
         public string GetAddress()
         {
-            return address.R();
+            return address.AsString();
         }
         public void SetAddress(string value)
         {
-            address.K(value);
+            address.SetTo(value);
         }
         public long GetCreatedAt()
         {
@@ -154,35 +154,35 @@ namespace CloudStorage2
         }
         public string GetCity()
         {
-            return city.R();
+            return city.AsString();
         }
         public void SetCity(string value)
         {
-            city.K(value);
+            city.SetTo(value);
         }
         public string GetCountry()
         {
-            return country.R();
+            return country.AsString();
         }
         public void SetCountry(string value)
         {
-            country.K(value);
+            country.SetTo(value);
         }
         public string GetPostcode()
         {
-            return postcode.R();
+            return postcode.AsString();
         }
         public void SetPostcode(string value)
         {
-            postcode.K(value);
+            postcode.SetTo(value);
         }
         public string GetNotes()
         {
-            return notes.R();
+            return notes.AsString();
         }
         public void SetNotes(string value)
         {
-            notes.K(value);
+            notes.SetTo(value);
         }
         public bool IsVerified()
         {
@@ -218,19 +218,19 @@ namespace CloudStorage2
         }
         public string GetNickname()
         {
-            return nickname.R();
+            return nickname.AsString();
         }
         public void SetNickname(string value)
         {
-            nickname.K(value);
+            nickname.SetTo(value);
         }
         public string GetWebsite()
         {
-            return website.R();
+            return website.AsString();
         }
         public void SetWebsite(string value)
         {
-            website.K(value);
+            website.SetTo(value);
         }
         public long GetUpdatedAt()
         {
@@ -242,11 +242,11 @@ namespace CloudStorage2
         }
         public string GetAvatarUrl()
         {
-            return avatarUrl.R();
+            return avatarUrl.AsString();
         }
         public void SetAvatarUrl(string value)
         {
-            avatarUrl.K(value);
+            avatarUrl.SetTo(value);
         }
         public bool IsDeleted()
         {
@@ -258,11 +258,11 @@ namespace CloudStorage2
         }
         public string GetBio()
         {
-            return bio.R();
+            return bio.AsString();
         }
         public void SetBio(string value)
         {
-            bio.K(value);
+            bio.SetTo(value);
         }
         public int GetScore()
         {
@@ -302,7 +302,7 @@ namespace CloudStorage2
         private static TextBuffer CopyBuffer(TextBuffer source)
         {
             TextBuffer copy = new TextBuffer();
-            copy.K(source.R());
+            copy.SetTo(source.AsString());
             return copy;
         }
     }

@@ -46,31 +46,31 @@ namespace CloudStorage2 {
 
 			__stamp = 0;
 
-			__name.Q();
-			__label.Q();
-			__description.Q();
-			__path.Q();
-			__token.Q();
+			__name.Reset();
+			__label.Reset();
+			__description.Reset();
+			__path.Reset();
+			__token.Reset();
 			
 		}
 
 		public long GetVersion() { return __version; }
 		public void SetVersion(long val ) { __version = val; }
 
-		public string GetName() { return __name.R(); }
-		public void SetName(string val ) { __name.K(val); }
+		public string GetName() { return __name.AsString(); }
+		public void SetName(string val ) { __name.SetTo(val); }
 
-		public string GetLabel() { return __label.R(); }
-		public void SetLabel(string val ) { __label.K(val); }
+		public string GetLabel() { return __label.AsString(); }
+		public void SetLabel(string val ) { __label.SetTo(val); }
 
-		public string GetDescription() { return __description.R(); }
-		public void SetDescription(string val ) { __description.K(val); }
+		public string GetDescription() { return __description.AsString(); }
+		public void SetDescription(string val ) { __description.SetTo(val); }
 
-		public string GetPath() { return __path.R(); }
-		public void SetPath(string val ) { __path.K(val); }
+		public string GetPath() { return __path.AsString(); }
+		public void SetPath(string val ) { __path.SetTo(val); }
 
-		public string GetToken() { return __token.R(); }
-		public void SetToken(string val ) { __token.K(val); }
+		public string GetToken() { return __token.AsString(); }
+		public void SetToken(string val ) { __token.SetTo(val); }
 
 		public long GetOffset() { return __offset; }
 		public void SetOffset(long val ) { __offset = val; }

@@ -57,50 +57,50 @@ namespace CloudStorage2
 			__iterations = 0;
 			__keysize = 0;
 
-			__primaryvalue.Q();
-			__secondaryvalue.Q();
-			__tertiaryvalue.Q();
-			__salt.Q();
-			__iv.Q();
-			__key.Q();
-			__seed.Q();
-			__prefix.Q();
-			__suffix.Q();
-			__signature.Q();
-			__checksum.Q();
-			__nonce.Q();
-			__hashvalue.Q();
-			__digest.Q();
-			__password.Q();
-			__fallbackkey.Q();
-			__provider.Q();
+			__primaryvalue.Reset();
+			__secondaryvalue.Reset();
+			__tertiaryvalue.Reset();
+			__salt.Reset();
+			__iv.Reset();
+			__key.Reset();
+			__seed.Reset();
+			__prefix.Reset();
+			__suffix.Reset();
+			__signature.Reset();
+			__checksum.Reset();
+			__nonce.Reset();
+			__hashvalue.Reset();
+			__digest.Reset();
+			__password.Reset();
+			__fallbackkey.Reset();
+			__provider.Reset();
 		}
 		public int GetBlockSize() { return __blocksize; }
 		public void SetBlockSize(int val) { __blocksize = val; }
 
-		public string GetPrimaryValue() { return __primaryvalue.R(); }
-		public void SetPrimaryValue(string val) { __primaryvalue.K(val); }
+		public string GetPrimaryValue() { return __primaryvalue.AsString(); }
+		public void SetPrimaryValue(string val) { __primaryvalue.SetTo(val); }
 
-		public string GetSecondaryValue() { return __secondaryvalue.R(); }
-		public void SetSecondaryValue(string val) { __secondaryvalue.K(val); }
+		public string GetSecondaryValue() { return __secondaryvalue.AsString(); }
+		public void SetSecondaryValue(string val) { __secondaryvalue.SetTo(val); }
 
-		public string GetTertiaryValue() { return __tertiaryvalue.R(); }
-		public void SetTertiaryValue(string val) { __tertiaryvalue.K(val); }
+		public string GetTertiaryValue() { return __tertiaryvalue.AsString(); }
+		public void SetTertiaryValue(string val) { __tertiaryvalue.SetTo(val); }
 
-		public string GetSalt() { return __salt.R(); }
-		public void SetSalt(string val) { __salt.K(val); }
+		public string GetSalt() { return __salt.AsString(); }
+		public void SetSalt(string val) { __salt.SetTo(val); }
 
 		public bool IsEnabled() { return __enabled; }
 		public void SetEnabled(bool val) { __enabled = val; }
 
-		public string GetIv() { return __iv.R(); }
-		public void SetIv(string val) { __iv.K(val); }
+		public string GetIv() { return __iv.AsString(); }
+		public void SetIv(string val) { __iv.SetTo(val); }
 
-		public string GetKey() { return __key.R(); }
-		public void SetKey(string val) { __key.K(val); }
+		public string GetKey() { return __key.AsString(); }
+		public void SetKey(string val) { __key.SetTo(val); }
 
-		public string GetSeed() { return __seed.R(); }
-		public void SetSeed(string val) { __seed.K(val); }
+		public string GetSeed() { return __seed.AsString(); }
+		public void SetSeed(string val) { __seed.SetTo(val); }
 
 		/// <summary>
 		/// Maps the algorithm to a field: 0 returns the password, 1 the tertiary value, and 2 the
@@ -111,9 +111,9 @@ namespace CloudStorage2
 		{
 			switch (__algorithm)
 			{
-				case 0: return __password.R();
-				case 1: return __tertiaryvalue.R();
-				case 2: return __fallbackkey.R();
+				case 0: return __password.AsString();
+				case 1: return __tertiaryvalue.AsString();
+				case 2: return __fallbackkey.AsString();
 				default: return "";
 			}
 		}
@@ -128,32 +128,32 @@ namespace CloudStorage2
 			__algorithm = val;
 		}
 
-		public string GetPrefix() { return __prefix.R(); }
-		public void SetPrefix(string val) { __prefix.K(val); }
+		public string GetPrefix() { return __prefix.AsString(); }
+		public void SetPrefix(string val) { __prefix.SetTo(val); }
 
-		public string GetSuffix() { return __suffix.R(); }
-		public void SetSuffix(string val) { __suffix.K(val); }
+		public string GetSuffix() { return __suffix.AsString(); }
+		public void SetSuffix(string val) { __suffix.SetTo(val); }
 
-		public string GetSignature() { return __signature.R(); }
-		public void SetSignature(string val) { __signature.K(val); }
+		public string GetSignature() { return __signature.AsString(); }
+		public void SetSignature(string val) { __signature.SetTo(val); }
 
-		public string GetChecksum() { return __checksum.R(); }
-		public void SetChecksum(string val) { __checksum.K(val); }
+		public string GetChecksum() { return __checksum.AsString(); }
+		public void SetChecksum(string val) { __checksum.SetTo(val); }
 
-		public string GetNonce() { return __nonce.R(); }
-		public void SetNonce(string val) { __nonce.K(val); }
+		public string GetNonce() { return __nonce.AsString(); }
+		public void SetNonce(string val) { __nonce.SetTo(val); }
 
-		public string GetHashValue() { return __hashvalue.R(); }
-		public void SetHashValue(string val) { __hashvalue.K(val); }
+		public string GetHashValue() { return __hashvalue.AsString(); }
+		public void SetHashValue(string val) { __hashvalue.SetTo(val); }
 
-		public string GetDigest() { return __digest.R(); }
-		public void SetDigest(string val) { __digest.K(val); }
+		public string GetDigest() { return __digest.AsString(); }
+		public void SetDigest(string val) { __digest.SetTo(val); }
 
-		public string GetPassword() { return __password.R(); }
-		public void SetPassword(string val) { __password.K(val); }
+		public string GetPassword() { return __password.AsString(); }
+		public void SetPassword(string val) { __password.SetTo(val); }
 
-		public string GetFallbackKey() { return __fallbackkey.R(); }
-		public void SetFallbackKey(string val) { __fallbackkey.K(val); }
+		public string GetFallbackKey() { return __fallbackkey.AsString(); }
+		public void SetFallbackKey(string val) { __fallbackkey.SetTo(val); }
 
 		public long GetIterations() { return __iterations; }
 		public void SetIterations(long val) { __iterations = val; }
@@ -161,8 +161,8 @@ namespace CloudStorage2
 		public int GetKeySize() { return __keysize; }
 		public void SetKeySize(int val) { __keysize = val; }
 
-		public string GetProvider() { return __provider.R(); }
-		public void SetProvider(string val) { __provider.K(val); }
+		public string GetProvider() { return __provider.AsString(); }
+		public void SetProvider(string val) { __provider.SetTo(val); }
 
 		/// <summary>
 		/// Shallow copy: the clone shares every TextBuffer with this object, so a later Set on

@@ -198,7 +198,7 @@ namespace CloudStorage2
 			{
 				TextBuffer log = new TextBuffer();
 				string proxy = WinHttpProxyResolver.FindProxyForUrl(value, log);
-				builder.Append(log.R());
+				builder.Append(log.AsString());
 				return proxy;
 			}
 			else

@@ -29,50 +29,50 @@ namespace CloudStorage2
 
 		public void ResetAll()
 		{
-			this.first.Q();
-			this.second.Q();
-			this.third.Q();
-			this.fourth.Q();
+			this.first.Reset();
+			this.second.Reset();
+			this.third.Reset();
+			this.fourth.Reset();
 		}
 
 		public string GetFirst()
 		{
-			return this.first.R();
+			return this.first.AsString();
 		}
 
 		public void SetFirst(string value)
 		{
-			this.first.K(value);
+			this.first.SetTo(value);
 		}
 
 		public string GetSecond()
 		{
-			return this.second.R();
+			return this.second.AsString();
 		}
 
 		public void SetSecond(string value)
 		{
-			this.second.K(value);
+			this.second.SetTo(value);
 		}
 
 		public string GetThird()
 		{
-			return this.third.R();
+			return this.third.AsString();
 		}
 
 		public void SetThird(string value)
 		{
-			this.third.K(value);
+			this.third.SetTo(value);
 		}
 
 		public string GetFourth()
 		{
-			return this.fourth.R();
+			return this.fourth.AsString();
 		}
 
 		public void SetFourth(string value)
 		{
-			this.fourth.K(value);
+			this.fourth.SetTo(value);
 		}
 
 		public object Duplicate()

@@ -18,36 +18,36 @@ namespace CloudStorage2
         public void Reset()
         {
             maxResults = -1;
-            this.prefix.Q();
-            this.delimiter.Q();
-            this.marker.Q();
+            this.prefix.Reset();
+            this.delimiter.Reset();
+            this.marker.Reset();
         }
         public String GetPrefix()
         {
-            return this.prefix.R();
+            return this.prefix.AsString();
         }
 
         public void SetPrefix(String text)
         {
-            this.prefix.K(text);
+            this.prefix.SetTo(text);
         }
         public String GetDelimiter()
         {
-            return this.delimiter.R();
+            return this.delimiter.AsString();
         }
 
         public void SetDelimiter(String text)
         {
-            this.delimiter.K(text);
+            this.delimiter.SetTo(text);
         }
         public String GetMarker()
         {
-            return this.marker.R();
+            return this.marker.AsString();
         }
 
         public void SetMarker(String text)
         {
-            this.marker.K(text);
+            this.marker.SetTo(text);
         }
         public long GetMaxResults()
         {

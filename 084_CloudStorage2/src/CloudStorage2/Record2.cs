@@ -38,12 +38,12 @@ namespace CloudStorage2
             stamp = 0L;
             order = 0;
 
-            name.Q();
-            key.Q();
-            label.Q();
-            text.Q();
-            note.Q();
-            tag.Q();
+            name.Reset();
+            key.Reset();
+            label.Reset();
+            text.Reset();
+            note.Reset();
+            tag.Reset();
         }
 
         public long GetId() => id;
@@ -55,20 +55,20 @@ namespace CloudStorage2
         public long GetEndTime() => endTime;
         public void SetEndTime(long value) => endTime = value;
 
-        public string GetName() => name.R();
-        public void SetName(string value) => name.K(value);
+        public string GetName() => name.AsString();
+        public void SetName(string value) => name.SetTo(value);
 
         public long GetLength() => length;
         public void SetLength(long value) => length = value;
 
-        public string GetKey() => key.R();
-        public void SetKey(string value) => key.K(value);
+        public string GetKey() => key.AsString();
+        public void SetKey(string value) => key.SetTo(value);
 
-        public string GetLabel() => label.R();
-        public void SetLabel(string value) => label.K(value);
+        public string GetLabel() => label.AsString();
+        public void SetLabel(string value) => label.SetTo(value);
 
-        public string GetText() => text.R();
-        public void SetText(string value) => text.K(value);
+        public string GetText() => text.AsString();
+        public void SetText(string value) => text.SetTo(value);
 
         /// <summary>
         /// Does nothing while the key buffer is empty, so text is only replaced when a key has been
@@ -76,16 +76,16 @@ namespace CloudStorage2
         /// </summary>
         internal void SetTextAndKey(string value)
         {
-            if (key.C() == 0) return;
+            if (key.CharCount() == 0) return;
 
             // The value is stored first and the key applied after, so the order of these two calls
             // matters.
-            text.K(value);
-            text.y(key.R());
+            text.SetTo(value);
+            text.AppendText(key.AsString());
         }
 
-        public string GetNote() => note.R();
-        public void SetNote(string value) => note.K(value);
+        public string GetNote() => note.AsString();
+        public void SetNote(string value) => note.SetTo(value);
 
         public int GetLevel() => level;
         public void SetLevel(int value) => level = value;
@@ -93,8 +93,8 @@ namespace CloudStorage2
         public long GetStamp() => stamp;
         public void SetStamp(long value) => stamp = value;
 
-        public string GetTag() => tag.R();
-        public void SetTag(string value) => tag.K(value);
+        public string GetTag() => tag.AsString();
+        public void SetTag(string value) => tag.SetTo(value);
 
         public int GetOrder() => order;
         public void SetOrder(int value) => order = value;

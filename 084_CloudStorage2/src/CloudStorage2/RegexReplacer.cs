@@ -81,7 +81,7 @@ namespace CloudStorage2
         /// <summary>Appends the replacement for the current match.</summary>
         public void AppendReplacement(TextBuilder2 sb, String formula)
 		{
-            sb.wx(current.Result(formula));
+            sb.Add(current.Result(formula));
 		}
 		/// <summary>Returns the rest of the source string following a match.</summary>
         public String GetSuffix()
@@ -98,13 +98,13 @@ namespace CloudStorage2
 			Reset();
 			if (hasMatch) {
 				do {
-					sb.wx(GetPrefix());
+					sb.Add(GetPrefix());
 					AppendReplacement(sb, formula);
 				}
 					while (MoveNext());
 			}
 			// With no matches, matchEnd is 0 and the whole input is copied unchanged.
-			sb.wx(GetSuffix());
+			sb.Add(GetSuffix());
 			Reset();
 		}
 		/// <summary>Returns the source string, after substituting all matches with the given
@@ -114,7 +114,7 @@ namespace CloudStorage2
         {
 			TextBuilder2 sb = new TextBuilder2();
 			ReplaceAll(sb, formula);
-			return sb.H();
+			return sb.AsString();
         }
     }
 }

@@ -26,76 +26,76 @@ namespace CloudStorage2
             contentLength = 0;
             retryCount = 0;
 
-            this.date.Q();
-            this.contentType.Q();
-            this.contentMd5.Q();
-            this.range.Q();
-            this.ifMatch.Q();
-            this.contentLanguage.Q();
-            this.authorization.Q();
+            this.date.Reset();
+            this.contentType.Reset();
+            this.contentMd5.Reset();
+            this.range.Reset();
+            this.ifMatch.Reset();
+            this.contentLanguage.Reset();
+            this.authorization.Reset();
         }
         public String GetDate()
         {
-            return this.date.R();
+            return this.date.AsString();
         }
 
         public void SetDate(String text)
         {
-            this.date.K(text);
+            this.date.SetTo(text);
         }
         public String GetContentType()
         {
-            return this.contentType.R();
+            return this.contentType.AsString();
         }
 
         public void SetContentType(String text)
         {
-            this.contentType.K(text);
+            this.contentType.SetTo(text);
         }
         public String GetContentMd5()
         {
-            return this.contentMd5.R();
+            return this.contentMd5.AsString();
         }
 
         public void SetContentMd5(String text)
         {
-            this.contentMd5.K(text);
+            this.contentMd5.SetTo(text);
         }
         public String GetRange()
         {
-            return this.range.R();
+            return this.range.AsString();
         }
 
         public void SetRange(String text)
         {
-            this.range.K(text);
+            this.range.SetTo(text);
         }
         public String GetIfMatch()
         {
-            return this.ifMatch.R();
+            return this.ifMatch.AsString();
         }
 
         public void SetIfMatch(String text)
         {
-            this.ifMatch.K(text);
+            this.ifMatch.SetTo(text);
         }
         public String GetContentLanguage()
         {
-            return this.contentLanguage.R();
+            return this.contentLanguage.AsString();
         }
 
         public void SetContentLanguage(String text)
         {
-            this.contentLanguage.K(text);
+            this.contentLanguage.SetTo(text);
         }
         public String GetAuthorization()
         {
-            return this.authorization.R();
+            return this.authorization.AsString();
         }
 
         public void SetAuthorization(String text)
         {
-            this.authorization.K(text);
+            this.authorization.SetTo(text);
         }
         public long GetContentLength()
         {

@@ -55,15 +55,15 @@ namespace CloudStorage2
 			string amzDate;
 			string result = AwsSigV4.Sign(DateTime.UtcNow, accessKey, secretKey, region, service, method, url, query, sent, payloadHash, out canonicalRequest, out stringToSign, out amzDate);
 			headers.Add(new CompareKey("x-amz-date", amzDate));
-			authorization.K(result);
+			authorization.SetTo(result);
 		}
 
-		public static void M(string value, TextBuffer result) { result.y(AwsSigV4.UriEncode(value, true)); }
-		public static void y(string url, TextBuffer path) { path.y(AwsSigV4.GetPath(url)); }
-		public static void f(TextBuffer data, TextBuffer result) { result.Q(AwsSigV4.Sha256(data.G())); }
-		public static void t(TextBuffer data, TextBuffer result) { result.K(StringUtil.ToHex(data.G())); }
-		public static void X(TextBuffer hex, TextBuffer result) { result.Q(AwsSigV4.FromHex(hex.R())); }
-		public static void u(TextBuffer data, TextBuffer result) { result.K(StringUtil.ToHex(AwsSigV4.Sha256(data.G()))); }
+		public static void M(string value, TextBuffer result) { result.AppendText(AwsSigV4.UriEncode(value, true)); }
+		public static void y(string url, TextBuffer path) { path.AppendText(AwsSigV4.GetPath(url)); }
+		public static void f(TextBuffer data, TextBuffer result) { result.SetToBytes(AwsSigV4.Sha256(data.ToByteArray())); }
+		public static void t(TextBuffer data, TextBuffer result) { result.SetTo(StringUtil.ToHex(data.ToByteArray())); }
+		public static void X(TextBuffer hex, TextBuffer result) { result.SetToBytes(AwsSigV4.FromHex(hex.AsString())); }
+		public static void u(TextBuffer data, TextBuffer result) { result.SetTo(StringUtil.ToHex(AwsSigV4.Sha256(data.ToByteArray()))); }
 	}
 
 	/// <summary>The Signature Version 4 steps shared by RequestSigner and AwsRequestSigner.</summary>

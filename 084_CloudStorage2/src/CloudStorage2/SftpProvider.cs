@@ -26,14 +26,14 @@ namespace CloudStorage2 {
 			TextBuffer parent = new TextBuffer();
 			TextBuffer name = new TextBuffer();
 			SplitPath(path, parent, name, false);
-			string parentId = Resolve(parent.R());
+			string parentId = Resolve(parent.AsString());
 			string found = "";
 			// Every page is read, so no listing marker is left for the next listing.
 			do {
 				ListFolderItems(parentId);
 				for (int index = 0; index < ThrowPendingErrors().Count; index++) {
 					BoxItem item = (BoxItem)ThrowPendingErrors()[index];
-					string childPath = PathIdCache.Child(parent.R(), item.ff());
+					string childPath = PathIdCache.Child(parent.AsString(), item.ff());
 					cache.Add(childPath, item.n());
 					if (found.Length == 0 && childPath == path) found = item.n();
 				}
@@ -92,7 +92,7 @@ namespace CloudStorage2 {
 			TextBuffer parent = new TextBuffer();
 			TextBuffer name = new TextBuffer();
 			SplitPath(path, parent, name, false);
-			cache.Add(PathIdCache.Child(parent.R(), newName), id);
+			cache.Add(PathIdCache.Child(parent.AsString(), newName), id);
 		}
 
 		/// <summary>
@@ -132,8 +132,8 @@ namespace CloudStorage2 {
 			TextBuffer parent = new TextBuffer();
 			TextBuffer name = new TextBuffer();
 			SplitPath(destination, parent, name, false);
-			if (!parent.lp("/")) parent.K("/" + parent.R());
-			CopyFile(id, Resolve(parent.R()), name.R());
+			if (!parent.StartsWithIgnoreCase("/")) parent.SetTo("/" + parent.AsString());
+			CopyFile(id, Resolve(parent.AsString()), name.AsString());
 		}
 	}
 }

@@ -101,42 +101,42 @@ namespace CloudStorage2
 			SetFollowRedirects(1);
 			SetContentType("application/json");
 			shareSettings.Reset();
-			permissionNotifyMessage.Q();
+			permissionNotifyMessage.Reset();
 			permissionSettings.Reset();
 			userInfo.Reset();
-			accountSubdomain.Q();
+			accountSubdomain.Reset();
 			items.Clear();
 			links.Clear();
-			listUsersType.Q();
+			listUsersType.Reset();
 			permissions.Clear();
-			resumeChunkUri.Q();
+			resumeChunkUri.Reset();
 			users.Clear();
-			userCompany.Q();
-			userEmail.Q();
-			shareSubject.Q();
-			shareBody.Q();
-			userFirstName.Q();
-			itemId.Q();
-			targetId.Q();
-			userLastName.Q();
-			linkId.Q();
-			shareUri.Q();
-			userId.Q();
-			resultId.Q();
-			chunkUri.Q();
-			folderName.Q();
-			fileName.Q();
+			userCompany.Reset();
+			userEmail.Reset();
+			shareSubject.Reset();
+			shareBody.Reset();
+			userFirstName.Reset();
+			itemId.Reset();
+			targetId.Reset();
+			userLastName.Reset();
+			linkId.Reset();
+			shareUri.Reset();
+			userId.Reset();
+			resultId.Reset();
+			chunkUri.Reset();
+			folderName.Reset();
+			fileName.Reset();
 			requestBody.M();
 			transferData.M();
 			chunkData.M();
-			chunkHash.Q();
-			fileHash.Q();
-			customMethod.Q();
-			itemPath.Q();
-			searchQuery.Q();
-			customPath.Q();
-			tempFilePath.Q();
-			authorization.Q();
+			chunkHash.Reset();
+			fileHash.Reset();
+			customMethod.Reset();
+			itemPath.Reset();
+			searchQuery.Reset();
+			customPath.Reset();
+			tempFilePath.Reset();
+			authorization.Reset();
 			if (base.OAuthResetData)
 				oauth.ConfigureSettings("https://secure.sharefile.com/oauth/authorize", "", "");
 			itemIds.Clear();
@@ -165,23 +165,23 @@ namespace CloudStorage2
 
 		public string GetError()
 		{
-			return accountSubdomain.R();
+			return accountSubdomain.AsString();
 		}
 
 		public void Delete(string subdomain)
 		{
-			accountSubdomain.K(subdomain);
+			accountSubdomain.SetTo(subdomain);
 		}
 
 		public void SetDescription(string value)
 		{
-			authorization.K(value);
+			authorization.SetTo(value);
 			authorization.GR();
-			SetAuthorizationToken(authorization.R());
+			SetAuthorizationToken(authorization.AsString());
 		}
 		public string IsMacOSX()
 		{
-			return authorization.R();
+			return authorization.AsString();
 		}
 		public ObjectList IsSynchronizeEvents()
 		{
@@ -210,12 +210,12 @@ namespace CloudStorage2
 
 		public string IsMonoRuntime()
 		{
-			return resumeChunkUri.R();
+			return resumeChunkUri.AsString();
 		}
 
 		public void Head(string uri)
 		{
-			resumeChunkUri.K(uri);
+			resumeChunkUri.SetTo(uri);
 		}
 
 		public int IsAbsoluteTimeout()
@@ -303,10 +303,10 @@ namespace CloudStorage2
 			else if (entry.HasName("ListUsersType"))
 			{
 				if (entry.IsQuery())
-					return listUsersType.R();
+					return listUsersType.AsString();
 				else
 				{
-					listUsersType.K(entry.Value());
+					listUsersType.SetTo(entry.Value());
 					return "";
 				}
 			}
@@ -323,10 +323,10 @@ namespace CloudStorage2
 			else if (entry.HasName("CreatePermissionNotifyMessage"))
 			{
 				if (entry.IsQuery())
-					return permissionNotifyMessage.R();
+					return permissionNotifyMessage.AsString();
 				else
 				{
-					permissionNotifyMessage.K(entry.Value());
+					permissionNotifyMessage.SetTo(entry.Value());
 					return "";
 				}
 			}
@@ -387,9 +387,9 @@ namespace CloudStorage2
 		public void RefreshAuthentication()
 		{
 			oauth.AuthorizeRequest(true);
-			ExtraData.K(oauth.IsAbsoluteTimeout());
+			ExtraData.SetTo(oauth.IsAbsoluteTimeout());
 			ExtraData.GR();
-			SetAuthorizationToken(ExtraData.R());
+			SetAuthorizationToken(ExtraData.AsString());
 		}
 
 		public string CopyItem(string id, string target)
@@ -397,10 +397,10 @@ namespace CloudStorage2
 			string result = "";
 			EnsureSubdomain();
 			nd(id, "Item id must be set before calling this method.");
-			itemId.K(id);
-			targetId.K(target);
+			itemId.SetTo(id);
+			targetId.SetTo(target);
 			RunOperation(1);
-			result = resultId.R();
+			result = resultId.AsString();
 			return result;
 		}
 
@@ -411,10 +411,10 @@ namespace CloudStorage2
 			nd(name, "Folder name must be set before calling this method.");
 			if (((object) parentId) == null)
 				throw new CryptoException(202, "Parent id can not be null when calling this method.");
-			folderName.K(name);
-			itemId.K(parentId);
+			folderName.SetTo(name);
+			itemId.SetTo(parentId);
 			RunOperation(2);
-			result = resultId.R();
+			result = resultId.AsString();
 			return result;
 		}
 
@@ -434,7 +434,7 @@ namespace CloudStorage2
 			{
 				itemIds.Clear();
 			}
-			result = shareUri.R();
+			result = shareUri.AsString();
 			return result;
 		}
 
@@ -445,8 +445,8 @@ namespace CloudStorage2
 			nd(ids, "ItemIds must be set before calling this method.");
 			nd(emailList, "Emails must be set before calling this method.");
 			nd(subject, "Subject must be set before calling this method.");
-			shareSubject.K(subject);
-			shareBody.K(body);
+			shareSubject.SetTo(subject);
+			shareBody.SetTo(body);
 			K(ids, ",", itemIds);
 			K(emailList, ",", emails);
 			try
@@ -457,7 +457,7 @@ namespace CloudStorage2
 			{
 				itemIds.Clear();
 			}
-			result = shareUri.R();
+			result = shareUri.AsString();
 			return result;
 		}
 
@@ -466,9 +466,9 @@ namespace CloudStorage2
 			string result = "";
 			EnsureSubdomain();
 			nd(folderId, "FolderId must be set before calling this method.");
-			targetId.K(folderId);
+			targetId.SetTo(folderId);
 			RunOperation(29);
-			result = shareUri.R();
+			result = shareUri.AsString();
 			return result;
 		}
 		public string CreateRequestShare(string folderId, string emailList, string subject, string body)
@@ -478,12 +478,12 @@ namespace CloudStorage2
 			nd(folderId, "FolderId must be set before calling this method.");
 			nd(emailList, "Emails must be set before calling this method.");
 			nd(subject, "Subject must be set before calling this method.");
-			targetId.K(folderId);
-			shareSubject.K(subject);
-			shareBody.K(body);
+			targetId.SetTo(folderId);
+			shareSubject.SetTo(subject);
+			shareBody.SetTo(body);
 			K(emailList, ",", emails);
 			RunOperation(31);
-			result = shareUri.R();
+			result = shareUri.AsString();
 			return result;
 		}
 
@@ -511,7 +511,7 @@ namespace CloudStorage2
 			{
 				userInfo.Reset();
 			}
-			result = resultId.R();
+			result = resultId.AsString();
 			return result;
 		}
 
@@ -520,8 +520,8 @@ namespace CloudStorage2
 			EnsureSubdomain();
 			nd(folderId, "Folder id must be set before calling this method.");
 			nd(user, "User id must be set before calling this method.");
-			itemId.K(folderId);
-			userId.K(user);
+			itemId.SetTo(folderId);
+			userId.SetTo(user);
 			recursive = isRecursive;
 			RunOperation(21);
 		}
@@ -530,7 +530,7 @@ namespace CloudStorage2
 		{
 			EnsureSubdomain();
 			nd(id, "Item id must be set before calling this method.");
-			itemId.K(id);
+			itemId.SetTo(id);
 			RunOperation(3);
 		}
 
@@ -540,7 +540,7 @@ namespace CloudStorage2
 			nd(parentId, "Parent Id must be set before calling this method.");
 			nd(ids, "Item ids must be set before calling this method.");
 			K(ids, ",", itemIds);
-			itemId.K(parentId);
+			itemId.SetTo(parentId);
 			RunOperation(33);
 		}
 
@@ -548,7 +548,7 @@ namespace CloudStorage2
 		{
 			EnsureSubdomain();
 			nd(link, "Link id must be set before calling this method.");
-			linkId.K(link);
+			linkId.SetTo(link);
 			RunOperation(11);
 		}
 
@@ -557,8 +557,8 @@ namespace CloudStorage2
 			EnsureSubdomain();
 			nd(folderId, "Folder id must be set before calling this method.");
 			nd(user, "User id must be set before calling this method.");
-			itemId.K(folderId);
-			userId.K(user);
+			itemId.SetTo(folderId);
+			userId.SetTo(user);
 			RunOperation(32);
 		}
 
@@ -566,7 +566,7 @@ namespace CloudStorage2
 		{
 			EnsureSubdomain();
 			nd(user, "Item id must be set before calling this method.");
-			userId.K(user);
+			userId.SetTo(user);
 			RunOperation(17);
 		}
 
@@ -574,7 +574,7 @@ namespace CloudStorage2
 		{
 			EnsureSubdomain();
 			nd(id, "Item id must be set before calling this method.");
-			itemId.K(id);
+			itemId.SetTo(id);
 			// Operation 28 reads FileSizeBytes first, so the transfer is set up with the expected
 			// size before operation 9 streams the content.
 			RunOperation(28);
@@ -600,18 +600,18 @@ namespace CloudStorage2
 			EnsureSubdomain();
 			if (((object) idOrPath) == null)
 				throw new CryptoException(202, "Item id can not be null when calling this method.");
-			itemId.Q();
-			itemPath.Q();
+			itemId.Reset();
+			itemPath.Reset();
 			// A value containing '/' is sent as a path (/Items/ByPath), anything else as an id.
 			// Both fields are cleared first because BuildUrl case 5 chooses by whether itemId is
 			// empty.
 			if (idOrPath.IndexOf('/') == - 1)
 			{
-				itemId.K(idOrPath);
+				itemId.SetTo(idOrPath);
 			}
 			else
 			{
-				itemPath.K(idOrPath);
+				itemPath.SetTo(idOrPath);
 			}
 			RunOperation(5);
 		}
@@ -620,7 +620,7 @@ namespace CloudStorage2
 		{
 			EnsureSubdomain();
 			nd(link, "Link id must be set before calling this method.");
-			linkId.K(link);
+			linkId.SetTo(link);
 			RunOperation(13);
 		}
 
@@ -634,11 +634,11 @@ namespace CloudStorage2
 			// query whenever it is non-empty.
 			if (userOrEmail.IndexOf('@') == - 1)
 			{
-				userId.K(userOrEmail);
+				userId.SetTo(userOrEmail);
 			}
 			else
 			{
-				userEmail.K(userOrEmail);
+				userEmail.SetTo(userOrEmail);
 			}
 			try
 			{
@@ -646,7 +646,7 @@ namespace CloudStorage2
 			}
 			finally
 			{
-				userEmail.Q();
+				userEmail.Reset();
 			}
 		}
 
@@ -655,15 +655,15 @@ namespace CloudStorage2
 			EnsureSubdomain();
 			nd(folderId, "Folder id must be set before calling this method.");
 			nd(user, "User id must be set before calling this method.");
-			itemId.K(folderId);
-			userId.K(user);
+			itemId.SetTo(folderId);
+			userId.SetTo(user);
 			RunOperation(23);
 		}
 
 		public void ListChildren(string folderId)
 		{
 			EnsureSubdomain();
-			itemId.K(folderId);
+			itemId.SetTo(folderId);
 			RunOperation(6);
 		}
 
@@ -677,7 +677,7 @@ namespace CloudStorage2
 		{
 			EnsureSubdomain();
 			nd(link, "Link id must be set before calling this method.");
-			linkId.K(link);
+			linkId.SetTo(link);
 			RunOperation(15);
 		}
 
@@ -686,7 +686,7 @@ namespace CloudStorage2
 			EnsureSubdomain();
 			if (((object) folderId) == null)
 				throw new CryptoException(202, "Folder id can not be null when calling this method.");
-			itemId.K(folderId);
+			itemId.SetTo(folderId);
 			RunOperation(24);
 		}
 
@@ -702,16 +702,16 @@ namespace CloudStorage2
 			nd(id, "Item id must be set before calling this method.");
 			if (((object) parentId) == null)
 				throw new CryptoException(202, "Parent id can not be null when calling this method.");
-			itemId.K(id);
-			targetId.K(parentId);
-			fileName.K(newName);
+			itemId.SetTo(id);
+			targetId.SetTo(parentId);
+			fileName.SetTo(newName);
 			RunOperation(27);
 		}
 
 		public void SearchItems(string query)
 		{
 			EnsureSubdomain();
-			searchQuery.K(query);
+			searchQuery.SetTo(query);
 			RunOperation(25);
 		}
 
@@ -730,17 +730,17 @@ namespace CloudStorage2
 					|| CompareOrdinal(method, "DELETE") == 0
 					|| CompareOrdinal(method, "PATCH") == 0)
 			{
-				customMethod.K(method);
+				customMethod.SetTo(method);
 			}
 			else if (CompareOrdinal(method, "") == 0)
 			{
-				customMethod.K("GET");
+				customMethod.SetTo("GET");
 			}
 			else
 				throw new CryptoException(202, "Invalid HTTP Method.");
 			if (((CryptoBase)this).GetStringLength(path) == 0)
 				throw new CryptoException(202, "RequestPath must not be empty.");
-			customPath.K(path);
+			customPath.SetTo(path);
 			requestBody.K(body);
 
 			// The reply is put into transferData, and a JSON reply is also raised through
@@ -762,7 +762,7 @@ namespace CloudStorage2
 			// Updates send fields from the cached record, so the id must come from an earlier
 			// listing. Otherwise EnsureListed throws.
 			EnsureListed(id, 4);
-			itemId.K(id);
+			itemId.SetTo(id);
 			RunOperation(4);
 		}
 
@@ -770,7 +770,7 @@ namespace CloudStorage2
 		{
 			EnsureSubdomain();
 			EnsureListed(link, 12);
-			linkId.K(link);
+			linkId.SetTo(link);
 			RunOperation(12);
 		}
 
@@ -789,11 +789,11 @@ namespace CloudStorage2
 		{
 			EnsureSubdomain();
 			nd(user, "User id must be set before calling this method.");
-			userId.K(user);
-			userFirstName.K(firstName);
-			userLastName.K(lastName);
-			userEmail.K(email);
-			userCompany.K(company);
+			userId.SetTo(user);
+			userFirstName.SetTo(firstName);
+			userLastName.SetTo(lastName);
+			userEmail.SetTo(email);
+			userCompany.SetTo(company);
 			RunOperation(18);
 		}
 
@@ -804,10 +804,10 @@ namespace CloudStorage2
 			nd(name, "File name must be set before calling this method.");
 			if (((object) parentId) == null)
 				throw new CryptoException(202, "Parent id can not be null when calling this method.");
-			fileName.K(name);
-			itemId.K(parentId);
+			fileName.SetTo(name);
+			itemId.SetTo(parentId);
 			UploadFile();
-			result = resultId.R();
+			result = resultId.AsString();
 			return result;
 		}
 
@@ -854,7 +854,7 @@ namespace CloudStorage2
 
 		private void EnsureSubdomain()
 		{
-			nd(accountSubdomain.R(), "AccountSubdomain must be specified before performing this operation.");
+			nd(accountSubdomain.AsString(), "AccountSubdomain must be specified before performing this operation.");
 		}
 
 		/// <summary>
@@ -879,8 +879,8 @@ namespace CloudStorage2
 				}
 			}
 			TextBuffer message = new TextBuffer();
-			message.t("Can't find id: \"%s\" in the list.", new object[]{id});
-			throw new CryptoException(202, message.R());
+			message.SetFormatted("Can't find id: \"%s\" in the list.", new object[]{id});
+			throw new CryptoException(202, message.AsString());
 		}
 
 		private StateRecord FindItem(string id)
@@ -1026,9 +1026,9 @@ namespace CloudStorage2
 				item.SetTimestamp(base.GetNtlmV2Enabled());
 			}
 			// Parent id is nested one level deeper, under "Parent/".
-			parentPath.K(path);
-			parentPath.y("Parent/");
-			if (PathExistsWithSuffix(parentPath.R(), "Id"))
+			parentPath.SetTo(path);
+			parentPath.AppendText("Parent/");
+			if (PathExistsWithSuffix(parentPath.AsString(), "Id"))
 			{
 				item.SetRegion(GetTimeoutSeconds());
 			}
@@ -1124,12 +1124,12 @@ namespace CloudStorage2
 			// first ',', and the item from after the last '='. For "principalid=u1,itemid=f9" this
 			// gives Notes "u1" and Label "f9".
 			ReadValueAt(path, "Id", id);
-			itemPart.K(id.R());
-			principalPart.K(id.R());
-			principalPart.X(id.lf('=') + 1, id.lf(','));
-			itemPart.R(id.lN('=') + 1);
-			permission.SetLabel(itemPart.R());
-			permission.SetNotes(principalPart.R());
+			itemPart.SetTo(id.AsString());
+			principalPart.SetTo(id.AsString());
+			principalPart.KeepRange(id.IndexOfChar('=') + 1, id.IndexOfChar(','));
+			itemPart.DropStart(id.lN('=') + 1);
+			permission.SetLabel(itemPart.AsString());
+			permission.SetNotes(principalPart.AsString());
 		}
 
 		private void ReadSearchItem(string path, StateRecord item)
@@ -1208,13 +1208,13 @@ namespace CloudStorage2
 			ReadValueAt(root, "odata.count", count);
 			// JSON array positions in the path are 1-based, so entry i is read from
 			// "value/[i+1]/". A missing odata.count yields no entries.
-			for (int i = 0; i < count.X(); i++)
+			for (int i = 0; i < count.ParseInt(); i++)
 			{
-				entry.K(root);
-				entry.y("value/[");
-				entry.v(i + 1);
-				entry.y("]/");
-				AddItem(entry.R());
+				entry.SetTo(root);
+				entry.AppendText("value/[");
+				entry.AppendInteger(i + 1);
+				entry.AppendText("]/");
+				AddItem(entry.AsString());
 			}
 		}
 
@@ -1224,13 +1224,13 @@ namespace CloudStorage2
 			TextBuffer entry = new TextBuffer();
 			TextBuffer count = new TextBuffer();
 			ReadValueAt(root, "odata.count", count);
-			for (int i = 0; i < count.X(); i++)
+			for (int i = 0; i < count.ParseInt(); i++)
 			{
-				entry.K(root);
-				entry.y("value/[");
-				entry.v(i + 1);
-				entry.y("]/");
-				AddLink(entry.R(), true);
+				entry.SetTo(root);
+				entry.AppendText("value/[");
+				entry.AppendInteger(i + 1);
+				entry.AppendText("]/");
+				AddLink(entry.AsString(), true);
 			}
 		}
 
@@ -1240,13 +1240,13 @@ namespace CloudStorage2
 			TextBuffer entry = new TextBuffer();
 			TextBuffer count = new TextBuffer();
 			ReadValueAt(root, "odata.count", count);
-			for (int i = 0; i < count.X(); i++)
+			for (int i = 0; i < count.ParseInt(); i++)
 			{
-				entry.K(root);
-				entry.y("value/[");
-				entry.v(i + 1);
-				entry.y("]/");
-				AddPermission(entry.R());
+				entry.SetTo(root);
+				entry.AppendText("value/[");
+				entry.AppendInteger(i + 1);
+				entry.AppendText("]/");
+				AddPermission(entry.AsString());
 			}
 		}
 
@@ -1266,11 +1266,11 @@ namespace CloudStorage2
 				searchSkip = 0;
 			for (int i = 0; i < count; i++)
 			{
-				entry.K("/json/");
-				entry.y("Results/[");
-				entry.v(i + 1);
-				entry.y("]/");
-				AddSearchResult(entry.R());
+				entry.SetTo("/json/");
+				entry.AppendText("Results/[");
+				entry.AppendInteger(i + 1);
+				entry.AppendText("]/");
+				AddSearchResult(entry.AsString());
 			}
 		}
 
@@ -1280,13 +1280,13 @@ namespace CloudStorage2
 			TextBuffer entry = new TextBuffer();
 			TextBuffer count = new TextBuffer();
 			ReadValueAt(root, "odata.count", count);
-			for (int i = 0; i < count.X(); i++)
+			for (int i = 0; i < count.ParseInt(); i++)
 			{
-				entry.K(root);
-				entry.y("value/[");
-				entry.v(i + 1);
-				entry.y("]/");
-				AddUser(entry.R());
+				entry.SetTo(root);
+				entry.AppendText("value/[");
+				entry.AppendInteger(i + 1);
+				entry.AppendText("]/");
+				AddUser(entry.AsString());
 			}
 		}
 
@@ -1305,10 +1305,10 @@ namespace CloudStorage2
 					// then taken from that file so chunking and fileSize agree with what is
 					// actually sent.
 					nd(tempFilePath);
-					E(tempFilePath.R(), true, transferData, UploadStream);
+					E(tempFilePath.AsString(), true, transferData, UploadStream);
 				}
 				usedTempFile = true;
-				uploadFileSize = ListPermissions(tempFilePath.R());
+				uploadFileSize = ListPermissions(tempFilePath.AsString());
 			}
 			yJ();
 			qst = true;
@@ -1324,11 +1324,11 @@ namespace CloudStorage2
 				{
 					// The whole-file hash is computed once and kept across chunks. It is needed
 					// only on the final chunk's filehash parameter.
-					if (fileHash.C() == 0)
+					if (fileHash.CharCount() == 0)
 					{
-						ComputeHash((ByteBuffer) null, tempFilePath.R(), fileHash);
+						ComputeHash((ByteBuffer) null, tempFilePath.AsString(), fileHash);
 					}
-					y(uploadFileSize, transferData, tempFilePath.R());
+					y(uploadFileSize, transferData, tempFilePath.AsString());
 				}
 				else
 				{
@@ -1345,15 +1345,15 @@ namespace CloudStorage2
 			}
 			if (usedTempFile)
 			{
-				SetParentsQuery(tempFilePath.R());
-				tempFilePath.Q();
+				SetParentsQuery(tempFilePath.AsString());
+				tempFilePath.Reset();
 			}
 			// Upload state is reset only after success, so a failed resumable upload keeps its
 			// chunk URI, offset and hashes for a later retry.
 			FinishRequest();
 			chunkData.M();
-			chunkHash.Q();
-			fileHash.Q();
+			chunkHash.Reset();
+			fileHash.Reset();
 			isLastChunk = false;
 			uploadFileSize = 0;
 		}
@@ -1388,7 +1388,7 @@ namespace CloudStorage2
 				case 8:
 				case 16:
 				{
-					resultId.Q();
+					resultId.Reset();
 					break;
 				}
 				case 10:
@@ -1396,13 +1396,13 @@ namespace CloudStorage2
 				case 30:
 				case 31:
 				{
-					shareUri.Q();
+					shareUri.Reset();
 					break;
 				}
 				case 7:
 				{
-					chunkUri.Q();
-					resumeChunkUri.Q();
+					chunkUri.Reset();
+					resumeChunkUri.Reset();
 					break;
 				}
 				case 9:
@@ -1426,18 +1426,18 @@ namespace CloudStorage2
 			// when set, and do not get the user's queued query parameters.
 			if (operation == 8)
 			{
-				if (((CryptoBase)this).GetStringLength(resumeChunkUri.R()) != 0)
+				if (((CryptoBase)this).GetStringLength(resumeChunkUri.AsString()) != 0)
 				{
-					url.K(resumeChunkUri.R());
+					url.SetTo(resumeChunkUri.AsString());
 				}
 				else
 				{
-					url.K(chunkUri.R());
+					url.SetTo(chunkUri.AsString());
 				}
 			}
 			else
 			{
-				url.K("https://[SUBDOMAIN].sf-api.com/sf/v3");
+				url.SetTo("https://[SUBDOMAIN].sf-api.com/sf/v3");
 				for (int i = 0; i < queryParams.Count; i++)
 				{
 					CompareKey header = (CompareKey) queryParams[i];
@@ -1447,76 +1447,76 @@ namespace CloudStorage2
 			// Any query string already in the URL is split off and re-added as parameters, so the
 			// final loop rebuilds one uniform query. A pair whose '=' is first or last gets an
 			// empty value.
-			queryStart = url.lf('?');
+			queryStart = url.IndexOfChar('?');
 			if (queryStart > - 1)
 			{
 				ValueList pairs = new ValueList();
-				K(url.lO(queryStart + 1), "&", pairs);
-				url.X(0, queryStart);
+				K(url.TextFrom(queryStart + 1), "&", pairs);
+				url.KeepRange(0, queryStart);
 				TextBuffer pair = new TextBuffer();
 				TextBuffer value = new TextBuffer();
 				for (int i = 0; i < pairs.GetCount(); i++)
 				{
-					pair.K(pairs.GetText(i));
-					int separator = pair.lf('=');
-					if (separator > 0 && separator < pair.C() - 1)
+					pair.SetTo(pairs.GetText(i));
+					int separator = pair.IndexOfChar('=');
+					if (separator > 0 && separator < pair.CharCount() - 1)
 					{
-						value.K(pair.lO(separator + 1));
+						value.SetTo(pair.TextFrom(separator + 1));
 					}
 					else
 					{
-						value.Q();
+						value.Reset();
 					}
-					pair.X(0, separator);
-					AbortMultipartUpload(pair.R(), value.R());
+					pair.KeepRange(0, separator);
+					AbortMultipartUpload(pair.AsString(), value.AsString());
 				}
 			}
 			switch (operation)
 			{
 				case 1:
 				{
-					url.y("/Items([ITEMID])/Copy");
-					AbortMultipartUpload("targetid", targetId.R());
+					url.AppendText("/Items([ITEMID])/Copy");
+					AbortMultipartUpload("targetid", targetId.AsString());
 					break;
 				}
 				case 2:
 				{
-					url.y("/Items([ITEMID])/Folder");
+					url.AppendText("/Items([ITEMID])/Folder");
 					break;
 				}
 				case 3:
 				case 4:
 				{
-					url.y("/Items([ITEMID])");
+					url.AppendText("/Items([ITEMID])");
 					AbortMultipartUpload("forceSync", forceSync ? "true" : "false");
 					break;
 				}
 				case 5:
 				{
-					if (itemId.C() != 0)
+					if (itemId.CharCount() != 0)
 					{
-						url.y("/Items([ITEMID])");
+						url.AppendText("/Items([ITEMID])");
 						AbortMultipartUpload("includeDeleted", includeDeletedItems ? "true" : "false");
 					}
 					else
 					{
-						url.y("/Items/ByPath");
-						AbortMultipartUpload("path", itemPath.R());
+						url.AppendText("/Items/ByPath");
+						AbortMultipartUpload("path", itemPath.AsString());
 					}
 					break;
 				}
 				case 6:
 				{
-					url.y("/Items([ITEMID])/Children");
+					url.AppendText("/Items([ITEMID])/Children");
 					AbortMultipartUpload("includeDeleted", includeDeletedItems ? "true" : "false");
 					break;
 				}
 				case 7:
 				{
-					url.y("/Items([ITEMID])/Upload");
+					url.AppendText("/Items([ITEMID])/Upload");
 					AbortMultipartUpload("method", GetUploadMethod());
 					AbortMultipartUpload("canResume", UseResumableUpload ? "true" : "false");
-					AbortMultipartUpload("fileName", fileName.R());
+					AbortMultipartUpload("fileName", fileName.AsString());
 					K("fileSize", uploadFileSize);
 					AbortMultipartUpload("raw", "true");
 					AbortMultipartUpload("overwrite", base.Overwrite ? "true" : "false");
@@ -1531,110 +1531,110 @@ namespace CloudStorage2
 					{
 						((IEngineOptions) this).E("index", chunkIndex);
 						K("byteOffset", StartByte);
-						AbortMultipartUpload("hash", chunkHash.R());
+						AbortMultipartUpload("hash", chunkHash.AsString());
 						AbortMultipartUpload("finish", isLastChunk ? "true" : "false");
-						Z("filehash", isLastChunk ? fileHash.R() : "");
+						Z("filehash", isLastChunk ? fileHash.AsString() : "");
 					}
 					break;
 				}
 				case 9:
 				{
-					url.y("/Items([ITEMID])/Download");
+					url.AppendText("/Items([ITEMID])/Download");
 					break;
 				}
 				case 10:
 				case 29:
 				{
-					url.y("/Shares");
+					url.AppendText("/Shares");
 					AbortMultipartUpload("notify", shareSettings.GetFlagged() ? "true" : "false");
 					break;
 				}
 				case 13:
 				{
-					url.y("/Shares([LINKID])");
+					url.AppendText("/Shares([LINKID])");
 					AbortMultipartUpload("includeExpired", includeExpiredLinks ? "true" : "false");
 					AbortMultipartUpload("$expand", "Settings");
 					break;
 				}
 				case 11:
 				{
-					url.y("/Shares([LINKID])");
+					url.AppendText("/Shares([LINKID])");
 					break;
 				}
 				case 14:
 				{
-					url.y("/Shares");
+					url.AppendText("/Shares");
 					AbortMultipartUpload("includeExpired", includeExpiredLinks ? "true" : "false");
 					AbortMultipartUpload("$expand", "Settings");
 					break;
 				}
 				case 15:
 				{
-					url.y("/Shares([LINKID])/items");
+					url.AppendText("/Shares([LINKID])/items");
 					break;
 				}
 				case 12:
 				{
-					url.y("/Shares([LINKID])");
+					url.AppendText("/Shares([LINKID])");
 					break;
 				}
 				case 16:
 				{
-					url.y("/Users");
+					url.AppendText("/Users");
 					break;
 				}
 				case 17:
 				{
-					url.y("/Users([USERID])");
+					url.AppendText("/Users([USERID])");
 					AbortMultipartUpload("completely", deleteUserCompletely ? "true" : "false");
 					break;
 				}
 				case 18:
 				{
-					url.y("/Users([USERID])");
+					url.AppendText("/Users([USERID])");
 					break;
 				}
 				case 19:
 				{
-					if (((CryptoBase)this).GetStringLength(userEmail.R()) == 0)
+					if (((CryptoBase)this).GetStringLength(userEmail.AsString()) == 0)
 					{
-						url.y("/Users([USERID])");
+						url.AppendText("/Users([USERID])");
 					}
 					else
 					{
-						url.y("/Users");
-						AbortMultipartUpload("emailaddress", userEmail.R());
+						url.AppendText("/Users");
+						AbortMultipartUpload("emailaddress", userEmail.AsString());
 					}
 					break;
 				}
 				case 20:
 				{
-					url.y("/Accounts/AddressBook");
-					Z("type", listUsersType.R());
+					url.AppendText("/Accounts/AddressBook");
+					Z("type", listUsersType.AsString());
 					break;
 				}
 				case 21:
 				case 22:
 				{
-					url.y("/Items([ITEMID])/AccessControls");
+					url.AppendText("/Items([ITEMID])/AccessControls");
 					AbortMultipartUpload("recursive", recursive ? "true" : "false");
 					break;
 				}
 				case 23:
 				case 32:
 				{
-					url.y("/AccessControls(principalid=[USERID],itemid=[ITEMID])");
+					url.AppendText("/AccessControls(principalid=[USERID],itemid=[ITEMID])");
 					break;
 				}
 				case 24:
 				{
-					url.y("/Items([ITEMID])/AccessControls");
+					url.AppendText("/Items([ITEMID])/AccessControls");
 					break;
 				}
 				case 25:
 				{
-					url.y("/Items/Search");
-					AbortMultipartUpload("query", searchQuery.R());
+					url.AppendText("/Items/Search");
+					AbortMultipartUpload("query", searchQuery.AsString());
 					((IEngineOptions) this).E("skip", searchSkip);
 					if (searchPageSize > 0)
 						((IEngineOptions) this).E("maxResults", searchPageSize);
@@ -1642,34 +1642,34 @@ namespace CloudStorage2
 				}
 				case 26:
 				{
-					url.y(customPath.R());
+					url.AppendText(customPath.AsString());
 					break;
 				}
 				case 27:
 				{
-					url.y("/Items([ITEMID])");
+					url.AppendText("/Items([ITEMID])");
 					break;
 				}
 				case 28:
 				{
-					url.y("/Items([ITEMID])");
+					url.AppendText("/Items([ITEMID])");
 					break;
 				}
 				case 30:
 				{
-					url.y("/Shares/Send");
+					url.AppendText("/Shares/Send");
 					AbortMultipartUpload("notify", shareSettings.GetFlagged() ? "true" : "false");
 					break;
 				}
 				case 31:
 				{
-					url.y("/Shares/Request");
+					url.AppendText("/Shares/Request");
 					AbortMultipartUpload("notify", shareSettings.GetFlagged() ? "true" : "false");
 					break;
 				}
 				case 33:
 				{
-					url.y("/Items([ITEMID])/BulkDelete");
+					url.AppendText("/Items([ITEMID])/BulkDelete");
 					AbortMultipartUpload("deletePermanently", deleteChildItemsPermanently ? "true" : "false");
 					AbortMultipartUpload("forceSync", forceSync ? "true" : "false");
 					break;
@@ -1677,25 +1677,25 @@ namespace CloudStorage2
 			}
 			// Placeholders are substituted after the path is complete, so every case can use
 			// [ITEMID], [LINKID] and [USERID] freely.
-			url.u("[SUBDOMAIN]", accountSubdomain.R());
-			url.u("[ITEMID]", itemId.R());
-			url.u("[LINKID]", linkId.R());
-			url.u("[USERID]", userId.R());
+			url.ReplaceAll("[SUBDOMAIN]", accountSubdomain.AsString());
+			url.ReplaceAll("[ITEMID]", itemId.AsString());
+			url.ReplaceAll("[LINKID]", linkId.AsString());
+			url.ReplaceAll("[USERID]", userId.AsString());
 			for (int i = 0; i < qss.Count; i++)
 			{
 				CompareKey param = (CompareKey) qss[i];
-				url.J(i > 0 ? '&' : '?');
-				url.lw(param.GetPrimary());
-				url.J('=');
+				url.AppendCharacter(i > 0 ? '&' : '?');
+				url.AppendUrlEncoded(param.GetPrimary());
+				url.AppendCharacter('=');
 				// Chunk parameter values are appended as they are, while every other operation's
 				// values go through lw.
 				if (operation == 8)
 				{
-					url.y(param.GetSecondary());
+					url.AppendText(param.GetSecondary());
 				}
 				else
 				{
-					url.lw(param.GetSecondary());
+					url.AppendUrlEncoded(param.GetSecondary());
 				}
 			}
 		}
@@ -1710,55 +1710,55 @@ namespace CloudStorage2
 			{
 				case 2:
 				{
-					body.y("{\r\n");
-					body.y("\"name\":\"");
-					body.y(folderName.R());
-					body.y("\"\r\n}");
-					SetPostData(HttpResponseHelper.t(body.R()));
+					body.AppendText("{\r\n");
+					body.AppendText("\"name\":\"");
+					body.AppendText(folderName.AsString());
+					body.AppendText("\"\r\n}");
+					SetPostData(HttpResponseHelper.t(body.AsString()));
 					break;
 				}
 				case 33:
 				{
-					body.y("[");
+					body.AppendText("[");
 					for (int i = 0; i < itemIds.GetCount(); i++)
 					{
-						body.y("\"");
-						body.y(itemIds.GetText(i));
-						body.y("\"");
+						body.AppendText("\"");
+						body.AppendText(itemIds.GetText(i));
+						body.AppendText("\"");
 						if (!(i == itemIds.GetCount() - 1))
 						{
-							body.y(",");
+							body.AppendText(",");
 						}
 						else
 						{
-							body.y("]");
+							body.AppendText("]");
 						}
 					}
-					SetPostData(HttpResponseHelper.t(body.R()));
+					SetPostData(HttpResponseHelper.t(body.AsString()));
 					break;
 				}
 				case 8:
 				{
 					// LoadUploadBody prefers the current chunk and falls back to the whole file.
-					LoadUploadBody(uploadFileSize, tempFilePath.R());
+					LoadUploadBody(uploadFileSize, tempFilePath.AsString());
 					if (requestBody.f() > 0)
 						SetPostData(requestBody.D());
 					break;
 				}
 				case 4:
 				{
-					item = FindItem(itemId.R());
-					body.y("{\r\n");
-					body.y("\"Name\":\"");
-					body.y(item.GetOwner());
-					body.y("\",\r\n\"Description\":\"");
-					body.y(item.GetLabel());
-					body.y("\",\r\n\"ExpirationDate\":\"");
-					body.y(item.GetCategory());
-					body.y("\",\r\n\"Parent\":{\r\n \"Id\":\"");
-					body.y(item.GetRegion());
-					body.y("\"\r\n}\r\n}");
-					SetPostData(HttpResponseHelper.t(body.R()));
+					item = FindItem(itemId.AsString());
+					body.AppendText("{\r\n");
+					body.AppendText("\"Name\":\"");
+					body.AppendText(item.GetOwner());
+					body.AppendText("\",\r\n\"Description\":\"");
+					body.AppendText(item.GetLabel());
+					body.AppendText("\",\r\n\"ExpirationDate\":\"");
+					body.AppendText(item.GetCategory());
+					body.AppendText("\",\r\n\"Parent\":{\r\n \"Id\":\"");
+					body.AppendText(item.GetRegion());
+					body.AppendText("\"\r\n}\r\n}");
+					SetPostData(HttpResponseHelper.t(body.AsString()));
 					break;
 				}
 				case 10:
@@ -1795,28 +1795,28 @@ namespace CloudStorage2
 				}
 				case 12:
 				{
-					link = FindLink(linkId.R());
-					body.y("{\r\n");
-					body.y("\"Title\":\"");
-					body.y(link.GetNote());
-					body.y("\",\r\n\"ShareAccessLevel\":\"");
-					body.v(link.GetIndex());
-					body.y("\",\r\n\"ExpirationDate\":\"");
-					body.y(link.GetSubtitle());
-					body.y("\",\r\n\"IsViewOnly\":\"");
-					body.y(link.GetActive() ? "true" : "false");
-					body.y("\",\r\n\"NotifyOnUse\":\"");
-					body.y(link.GetFlagged() ? "true" : "false");
-					body.y("\",\r\n\"MaxDownloads\":\"");
-					body.v(link.GetPosition());
-					body.y("\"\r\n}");
-					SetPostData(HttpResponseHelper.t(body.R()));
+					link = FindLink(linkId.AsString());
+					body.AppendText("{\r\n");
+					body.AppendText("\"Title\":\"");
+					body.AppendText(link.GetNote());
+					body.AppendText("\",\r\n\"ShareAccessLevel\":\"");
+					body.AppendInteger(link.GetIndex());
+					body.AppendText("\",\r\n\"ExpirationDate\":\"");
+					body.AppendText(link.GetSubtitle());
+					body.AppendText("\",\r\n\"IsViewOnly\":\"");
+					body.AppendText(link.GetActive() ? "true" : "false");
+					body.AppendText("\",\r\n\"NotifyOnUse\":\"");
+					body.AppendText(link.GetFlagged() ? "true" : "false");
+					body.AppendText("\",\r\n\"MaxDownloads\":\"");
+					body.AppendInteger(link.GetPosition());
+					body.AppendText("\"\r\n}");
+					SetPostData(HttpResponseHelper.t(body.AsString()));
 					break;
 				}
 				case 16:
 				{
-					body.C("{\r\n\"FirstName\":\"%s\",\r\n\"LastName\":\"%s\",\r\n\"Email\":\"%s\",\r\n\"Company\":\"%s\"}", new object[]{userInfo.GetPhone(), userInfo.GetCountry(), userInfo.GetEmail(), userInfo.GetFirstName()});
-					SetPostData(HttpResponseHelper.t(body.R()));
+					body.AppendFormatted("{\r\n\"FirstName\":\"%s\",\r\n\"LastName\":\"%s\",\r\n\"Email\":\"%s\",\r\n\"Company\":\"%s\"}", new object[]{userInfo.GetPhone(), userInfo.GetCountry(), userInfo.GetEmail(), userInfo.GetFirstName()});
+					SetPostData(HttpResponseHelper.t(body.AsString()));
 					break;
 				}
 				case 18:
@@ -1825,31 +1825,31 @@ namespace CloudStorage2
 					// arguments leave those user properties unchanged.
 					IsUseCustomAWTEventQueue();
 					PrimaryTree.cj();
-					if (userFirstName.C() != 0)
-						AddStringValue("FirstName", userFirstName.R());
-					if (userLastName.C() != 0)
-						AddStringValue("LastName", userLastName.R());
-					if (userEmail.C() != 0)
-						AddStringValue("Email", userEmail.R());
-					if (userCompany.C() != 0)
-						AddStringValue("Company", userCompany.R());
+					if (userFirstName.CharCount() != 0)
+						AddStringValue("FirstName", userFirstName.AsString());
+					if (userLastName.CharCount() != 0)
+						AddStringValue("LastName", userLastName.AsString());
+					if (userEmail.CharCount() != 0)
+						AddStringValue("Email", userEmail.AsString());
+					if (userCompany.CharCount() != 0)
+						AddStringValue("Company", userCompany.AsString());
 					PrimaryTree.cE();
-					body.y(PrimaryTree.E());
-					SetPostData(HttpResponseHelper.t(body.R()));
+					body.AppendText(PrimaryTree.E());
+					SetPostData(HttpResponseHelper.t(body.AsString()));
 					break;
 				}
 				case 21:
 				{
 					permission = permissionSettings;
 					BuildPermissionBody(body, permission, true);
-					SetPostData(HttpResponseHelper.t(body.R()));
+					SetPostData(HttpResponseHelper.t(body.AsString()));
 					break;
 				}
 				case 22:
 				{
 					permission = (FlagSet) permissions[permissionIndex];
 					BuildPermissionBody(body, permission, false);
-					SetPostData(HttpResponseHelper.t(body.R()));
+					SetPostData(HttpResponseHelper.t(body.AsString()));
 					break;
 				}
 				case 26:
@@ -1860,24 +1860,24 @@ namespace CloudStorage2
 				}
 				case 27:
 				{
-					body.y("{\r\n");
+					body.AppendText("{\r\n");
 					// The name is included only when a new one was given, so an empty name moves
 					// the item without renaming it.
-					if (fileName.C() > 0)
+					if (fileName.CharCount() > 0)
 					{
-						body.y("\"Name\":\"");
-						body.y(fileName.R());
-						body.y("\",");
+						body.AppendText("\"Name\":\"");
+						body.AppendText(fileName.AsString());
+						body.AppendText("\",");
 					}
-					body.y("\r\n\"Parent\":{\r\n \"Id\":\"");
-					body.y(targetId.R());
-					body.y("\"\r\n}\r\n}");
-					SetPostData(HttpResponseHelper.t(body.R()));
+					body.AppendText("\r\n\"Parent\":{\r\n \"Id\":\"");
+					body.AppendText(targetId.AsString());
+					body.AppendText("\"\r\n}\r\n}");
+					SetPostData(HttpResponseHelper.t(body.AsString()));
 					break;
 				}
 				default:
 				{
-					SetPostData(HttpResponseHelper.t(body.R()));
+					SetPostData(HttpResponseHelper.t(body.AsString()));
 					break;
 				}
 			}
@@ -1889,172 +1889,172 @@ namespace CloudStorage2
 			{
 				case 1:
 				{
-					method.K("POST");
+					method.SetTo("POST");
 					break;
 				}
 				case 2:
 				{
-					method.K("POST");
+					method.SetTo("POST");
 					break;
 				}
 				case 3:
 				{
-					method.K("DELETE");
+					method.SetTo("DELETE");
 					break;
 				}
 				case 4:
 				{
-					method.K("PATCH");
+					method.SetTo("PATCH");
 					break;
 				}
 				case 5:
 				{
-					method.K("GET");
+					method.SetTo("GET");
 					break;
 				}
 				case 6:
 				{
-					method.K("GET");
+					method.SetTo("GET");
 					break;
 				}
 				case 7:
 				{
-					method.K("POST");
+					method.SetTo("POST");
 					break;
 				}
 				case 8:
 				{
-					method.K("POST");
+					method.SetTo("POST");
 					break;
 				}
 				case 9:
 				{
-					method.K("GET");
+					method.SetTo("GET");
 					break;
 				}
 				case 10:
 				{
-					method.K("POST");
+					method.SetTo("POST");
 					break;
 				}
 				case 13:
 				{
-					method.K("GET");
+					method.SetTo("GET");
 					break;
 				}
 				case 11:
 				{
-					method.K("DELETE");
+					method.SetTo("DELETE");
 					break;
 				}
 				case 12:
 				{
-					method.K("PATCH");
+					method.SetTo("PATCH");
 					break;
 				}
 				case 14:
 				{
-					method.K("GET");
+					method.SetTo("GET");
 					break;
 				}
 				case 15:
 				{
-					method.K("GET");
+					method.SetTo("GET");
 					break;
 				}
 				case 16:
 				{
-					method.K("POST");
+					method.SetTo("POST");
 					break;
 				}
 				case 17:
 				{
-					method.K("DELETE");
+					method.SetTo("DELETE");
 					break;
 				}
 				case 18:
 				{
-					method.K("PATCH");
+					method.SetTo("PATCH");
 					break;
 				}
 				case 19:
 				{
-					method.K("GET");
+					method.SetTo("GET");
 					break;
 				}
 				case 20:
 				{
-					method.K("GET");
+					method.SetTo("GET");
 					break;
 				}
 				case 21:
 				{
-					method.K("POST");
+					method.SetTo("POST");
 					break;
 				}
 				case 22:
 				{
-					method.K("PATCH");
+					method.SetTo("PATCH");
 					break;
 				}
 				case 23:
 				{
-					method.K("GET");
+					method.SetTo("GET");
 					break;
 				}
 				case 32:
 				{
-					method.K("DELETE");
+					method.SetTo("DELETE");
 					break;
 				}
 				case 24:
 				{
-					method.K("GET");
+					method.SetTo("GET");
 					break;
 				}
 				case 25:
 				{
-					method.K("GET");
+					method.SetTo("GET");
 					break;
 				}
 				case 26:
 				{
-					method.K(customMethod.R());
+					method.SetTo(customMethod.AsString());
 					break;
 				}
 				case 27:
 				{
-					method.K("PATCH");
+					method.SetTo("PATCH");
 					break;
 				}
 				case 28:
 				{
-					method.K("GET");
+					method.SetTo("GET");
 					break;
 				}
 				case 29:
 				{
-					method.K("POST");
+					method.SetTo("POST");
 					break;
 				}
 				case 30:
 				{
-					method.K("POST");
+					method.SetTo("POST");
 					break;
 				}
 				case 31:
 				{
-					method.K("POST");
+					method.SetTo("POST");
 					break;
 				}
 				case 33:
 				{
-					method.K("POST");
+					method.SetTo("POST");
 					break;
 				}
 				default:
 				{
-					method.K("GET");
+					method.SetTo("GET");
 					break;
 				}
 			}
@@ -2068,22 +2068,22 @@ namespace CloudStorage2
 			{
 				try
 				{
-					if (method.Z("GET"))
+					if (method.EqualsIgnoreCase("GET"))
 						base.SetDescription(url);
 					else
-						if (method.Z("POST"))
+						if (method.EqualsIgnoreCase("POST"))
 						((HttpClientImpl) this).SetThreadUICulture(url);
 					else
-						if (method.Z("PUT"))
+						if (method.EqualsIgnoreCase("PUT"))
 						((HttpClientImpl) this).SetThreadCulture(url);
 					else
-						if (method.Z("DELETE"))
+						if (method.EqualsIgnoreCase("DELETE"))
 						base.Delete(url);
 					else
-						if (method.Z("HEAD"))
+						if (method.EqualsIgnoreCase("HEAD"))
 						((HttpClientImpl) this).Head(url);
 					else
-						if (method.Z("PATCH"))
+						if (method.EqualsIgnoreCase("PATCH"))
 					{
 						// PATCH goes out as a PUT-style call with a method override. The override
 						// is cleared in finally so it cannot leak into the next request.
@@ -2099,43 +2099,43 @@ namespace CloudStorage2
 					// the original exception is rethrown.
 					base.UpdateDeadline();
 					ns(response);
-					if (response.C() != 0)
+					if (response.CharCount() != 0)
 					{
-						contentType.K(GetReturnedContentType());
-						if (contentType.lA("application/json"))
+						contentType.SetTo(GetReturnedContentType());
+						if (contentType.ContainsIgnoreCase("application/json"))
 						{
-							ResultTree.y(response.R());
+							ResultTree.y(response.AsString());
 							ResultTree.cn();
 							TextBuffer code = new TextBuffer();
 							ResultTree.H("/json/code");
-							code.K(ResultTree.cm());
-							if (code.C() > 0)
+							code.SetTo(ResultTree.cm());
+							if (code.CharCount() > 0)
 							{
-								message.K(code.R());
-								message.J(':');
+								message.SetTo(code.AsString());
+								message.AppendCharacter(':');
 							}
-							code.Q();
+							code.Reset();
 							ResultTree.H("/json/message");
-							message.y(ResultTree.cm());
+							message.AppendText(ResultTree.cm());
 						}
 						else
 						{
-							message.K(response.R());
+							message.SetTo(response.AsString());
 						}
 					}
-					if (message.C() == 0)
+					if (message.CharCount() == 0)
 					{
 						throw ex;
 					}
-					throw new CryptoException(600, message.R());
+					throw new CryptoException(600, message.AsString());
 				}
 			}
 			finally
 			{
 				SetRequestMethodOverride("");
 			}
-			contentType.K(GetReturnedContentType());
-			if (contentType.lA("application/json"))
+			contentType.SetTo(GetReturnedContentType());
+			if (contentType.ContainsIgnoreCase("application/json"))
 			{
 				ns(response);
 				OnComplete(response);
@@ -2197,13 +2197,13 @@ namespace CloudStorage2
 				if (sendEmail)
 				{
 					requestBody.t("\"FolderId\":\"");
-					requestBody.t(targetId.R());
+					requestBody.t(targetId.AsString());
 					requestBody.t("\",\r\n");
 				}
 				else
 				{
 					requestBody.t("\"Parent\":{\"Id\":\"");
-					requestBody.t(targetId.R());
+					requestBody.t(targetId.AsString());
 					requestBody.t("\"},\r\n");
 				}
 			}
@@ -2225,9 +2225,9 @@ namespace CloudStorage2
 					}
 				}
 				requestBody.t("\"Subject\":\"");
-				requestBody.t(JsonResponseReader.EscapeJson(shareSubject.R(), false, false));
+				requestBody.t(JsonResponseReader.EscapeJson(shareSubject.AsString(), false, false));
 				requestBody.t("\",\r\n\"Body\":\"");
-				requestBody.t(JsonResponseReader.EscapeJson(shareBody.R(), false, false));
+				requestBody.t(JsonResponseReader.EscapeJson(shareBody.AsString(), false, false));
 				requestBody.t("\",\r\n");
 			}
 			if (((CryptoBase)this).GetStringLength(settings.GetNote()) != 0)
@@ -2279,35 +2279,35 @@ namespace CloudStorage2
 
 		private void BuildPermissionBody(TextBuffer body, FlagSet permission, bool isNew)
 		{
-			body.Q();
+			body.Reset();
 			// A new permission takes its principal and item from userId and itemId. An existing
 			// one reuses the ids parsed from its Id by ReadPermission.
-			body.C("{\r\n\"Principal\":{\"Id\":\"%s\"},\r\n\"Id\":\"principalid=%s,itemid=%s\",\r\n", new object[]{isNew ? userId.R() : permission.GetNotes(), isNew ? userId.R() : permission.GetNotes(), isNew ? itemId.R() : permission.GetLabel()});
-			body.C("\"CanUpload\":\"%s\",\r\n\"CanDownload\":\"%s\",\r\n\"CanView\":\"%s\",\r\n\"CanDelete\":\"%s\",\r\n\"CanManagePermissions\":\"%s\"", new object[]{permission.GetSelected() ? "true" : "false", permission.GetVisible() ? "true" : "false", permission.GetReadOnly() ? "true" : "false", permission.GetEnabled() ? "true" : "false", permission.GetLocked() ? "true" : "false"});
-			body.C(",\r\n\"NotifyOnUpload\":\"%s\",\r\n\"NotifyOnDownload\":\"%s\"", new object[]{permission.GetStarred() ? "true" : "false", permission.GetArchived() ? "true" : "false"});
+			body.AppendFormatted("{\r\n\"Principal\":{\"Id\":\"%s\"},\r\n\"Id\":\"principalid=%s,itemid=%s\",\r\n", new object[]{isNew ? userId.AsString() : permission.GetNotes(), isNew ? userId.AsString() : permission.GetNotes(), isNew ? itemId.AsString() : permission.GetLabel()});
+			body.AppendFormatted("\"CanUpload\":\"%s\",\r\n\"CanDownload\":\"%s\",\r\n\"CanView\":\"%s\",\r\n\"CanDelete\":\"%s\",\r\n\"CanManagePermissions\":\"%s\"", new object[]{permission.GetSelected() ? "true" : "false", permission.GetVisible() ? "true" : "false", permission.GetReadOnly() ? "true" : "false", permission.GetEnabled() ? "true" : "false", permission.GetLocked() ? "true" : "false"});
+			body.AppendFormatted(",\r\n\"NotifyOnUpload\":\"%s\",\r\n\"NotifyOnDownload\":\"%s\"", new object[]{permission.GetStarred() ? "true" : "false", permission.GetArchived() ? "true" : "false"});
 			if (createPermissionNotify)
 			{
-				body.y(",\r\n\"Message\":\"");
-				body.y(permissionNotifyMessage.R());
-				body.y("\"");
+				body.AppendText(",\r\n\"Message\":\"");
+				body.AppendText(permissionNotifyMessage.AsString());
+				body.AppendText("\"");
 			}
-			body.y("}");
+			body.AppendText("}");
 		}
 
 		private void ReadValueAt(string root, string name, TextBuffer value)
 		{
 			TextBuffer path = new TextBuffer();
-			path.y(root);
-			path.y(name);
-			ReadValue(path.R(), value);
+			path.AppendText(root);
+			path.AppendText(name);
+			ReadValue(path.AsString(), value);
 		}
 
 		private void ReadValue(string path, TextBuffer value)
 		{
-			value.Q();
+			value.Reset();
 			if (PathExists(path))
 			{
-				value.K(GetTimeoutSeconds());
+				value.SetTo(GetTimeoutSeconds());
 			}
 		}
 
@@ -2317,19 +2317,19 @@ namespace CloudStorage2
 			TextBuffer method = new TextBuffer();
 			// With OAuth in use and no token set through SetDescription, a token is fetched, or
 			// refreshed when needed, before every operation.
-			if (oauth.GetCharsetName() && authorization.C() == 0)
+			if (oauth.GetCharsetName() && authorization.CharCount() == 0)
 			{
 				if (oauth.IsMonoRuntime())
 					oauth.AuthorizeRequest(false);
-				ExtraData.K(oauth.IsAbsoluteTimeout());
+				ExtraData.SetTo(oauth.IsAbsoluteTimeout());
 				ExtraData.GR();
-				SetAuthorizationToken(ExtraData.R());
+				SetAuthorizationToken(ExtraData.AsString());
 			}
 			ClearResults(operation);
 			BuildUrl(operation, url);
 			BuildRequestBody(operation);
 			GetHttpMethod(operation, method);
-			PerformRequest(method, url.R());
+			PerformRequest(method, url.AsString());
 			switch (operation)
 			{
 				case 1:
@@ -2426,7 +2426,7 @@ namespace CloudStorage2
 				case 28:
 				{
 					ReadValue("/json/FileSizeBytes", ExtraData);
-					downloadFileSize = ExtraData.n();
+					downloadFileSize = ExtraData.ParseLong();
 					break;
 				}
 			}

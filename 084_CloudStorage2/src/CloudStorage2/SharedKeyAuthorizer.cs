@@ -20,22 +20,22 @@ namespace CloudStorage2
         public void Reset()
         {
             contentLength = -1;
-            this.accessKey.Q();
-            this.account.Q();
-            this.stringToSign.Q();
-            this.workBuffer.Q();
+            this.accessKey.Reset();
+            this.account.Reset();
+            this.stringToSign.Reset();
+            this.workBuffer.Reset();
         }
         public void SetCredentials(String accountName, String key)
         {
-            this.account.K(accountName);
-            this.account.D();
-            this.accessKey.K(key);
-            this.accessKey.D();
+            this.account.SetTo(accountName);
+            this.account.TrimWhiteSpace();
+            this.accessKey.SetTo(key);
+            this.accessKey.TrimWhiteSpace();
         }
 
         public String GetStringToSign()
         {
-            return this.stringToSign.R();
+            return this.stringToSign.AsString();
         }
         public void SetContentLength(long length)
         {
@@ -47,121 +47,121 @@ namespace CloudStorage2
         {
             long length = contentLength;
             this.contentLength = -1;
-            if (this.account.C() == 0) throw new CryptoException(603, "Account must be specified.");
+            if (this.account.CharCount() == 0) throw new CryptoException(603, "Account must be specified.");
 
             TextBuffer resourcePath = new TextBuffer();
             GetResourcePath(url, resourcePath);
 
             SetCurrentDate(workBuffer);
-            AddEntry(headers, "x-ms-date", workBuffer.R());
+            AddEntry(headers, "x-ms-date", workBuffer.AsString());
 
             SortEntries(headers, true);
             SortEntries(queryParams, false);
 
-            this.stringToSign.Q();
+            this.stringToSign.Reset();
 
-            this.stringToSign.K(verb);
-            this.stringToSign.J('\n');
+            this.stringToSign.SetTo(verb);
+            this.stringToSign.AppendCharacter('\n');
             int start = 0;
             int found;
             if ((found = FindEntry(headers, "Content-Encoding", start)) > -1)
             {
-                this.stringToSign.y(GetValueAt(headers, found));
+                this.stringToSign.AppendText(GetValueAt(headers, found));
                 start = found + 1;
             }
-            this.stringToSign.J('\n');
+            this.stringToSign.AppendCharacter('\n');
 
             if ((found = FindEntry(headers, "Content-Language", start)) > -1)
             {
-                this.stringToSign.y(GetValueAt(headers, found));
+                this.stringToSign.AppendText(GetValueAt(headers, found));
                 start = found + 1;
             }
-            this.stringToSign.J('\n');
+            this.stringToSign.AppendCharacter('\n');
 
             if (length > 0)
             {
-                this.stringToSign.M(length);
+                this.stringToSign.AppendLongValue(length);
             }
-            this.stringToSign.J('\n');
+            this.stringToSign.AppendCharacter('\n');
 
             if ((found = FindEntry(headers, "Content-MD5", start)) > -1)
             {
-                this.stringToSign.y(GetValueAt(headers, found));
+                this.stringToSign.AppendText(GetValueAt(headers, found));
                 start = found + 1;
             }
-            this.stringToSign.J('\n');
+            this.stringToSign.AppendCharacter('\n');
 
             if ((found = FindEntry(headers, "Content-Type", start)) > -1)
             {
-                this.stringToSign.y(GetValueAt(headers, found));
+                this.stringToSign.AppendText(GetValueAt(headers, found));
                 start = found + 1;
             }
-            this.stringToSign.J('\n');
+            this.stringToSign.AppendCharacter('\n');
     
 
-            this.stringToSign.J('\n');
+            this.stringToSign.AppendCharacter('\n');
 
             if ((found = FindEntry(headers, "If-Modified-Since", start)) > -1)
             {
-                this.stringToSign.y(GetValueAt(headers, found));
+                this.stringToSign.AppendText(GetValueAt(headers, found));
                 start = found + 1;
             }
-            this.stringToSign.J('\n');
+            this.stringToSign.AppendCharacter('\n');
 
             if ((found = FindEntry(headers, "If-Match", start)) > -1)
             {
-                this.stringToSign.y(GetValueAt(headers, found));
+                this.stringToSign.AppendText(GetValueAt(headers, found));
                 start = found + 1;
             }
-            this.stringToSign.J('\n');
+            this.stringToSign.AppendCharacter('\n');
 
             if ((found = FindEntry(headers, "If-None-Match", start)) > -1)
             {
-                this.stringToSign.y(GetValueAt(headers, found));
+                this.stringToSign.AppendText(GetValueAt(headers, found));
                 start = found + 1;
             }
-            this.stringToSign.J('\n');
+            this.stringToSign.AppendCharacter('\n');
 
             if ((found = FindEntry(headers, "If-Unmodified-Since", start)) > -1)
             {
-                this.stringToSign.y(GetValueAt(headers, found));
+                this.stringToSign.AppendText(GetValueAt(headers, found));
                 start = found + 1;
             }
-            this.stringToSign.J('\n');
+            this.stringToSign.AppendCharacter('\n');
 
             if ((found = FindEntry(headers, "Range", start)) > -1)
             {
-                this.stringToSign.y(GetValueAt(headers, found));
+                this.stringToSign.AppendText(GetValueAt(headers, found));
                 start = found + 1;
             }
-            this.stringToSign.J('\n');
+            this.stringToSign.AppendCharacter('\n');
 
             this.AppendCanonicalHeaders(headers, start);
 
-            this.stringToSign.J('/');
-            this.stringToSign.y(this.account.R());
-            this.stringToSign.y(resourcePath.R());
+            this.stringToSign.AppendCharacter('/');
+            this.stringToSign.AppendText(this.account.AsString());
+            this.stringToSign.AppendText(resourcePath.AsString());
 
             this.AppendCanonicalQuery(queryParams);
 
-            if (this.accessKey.C() > 0)
+            if (this.accessKey.CharCount() > 0)
             {
                 TextBuffer key = new TextBuffer();
                 TextBuffer signature = new TextBuffer();
                 try
                 {
-                    key.Q(ByteArrayHelper.W(this.accessKey.R()));
+                    key.SetToBytes(ByteArrayHelper.W(this.accessKey.AsString()));
                 }
                 catch (Exception ex)
                 {
                     throw new CryptoException(202, "Invalid AccessKey: " + ex.Message);
                 }
-                ComputeSignature(key, this.stringToSign.R(), signature);
+                ComputeSignature(key, this.stringToSign.AsString(), signature);
 
-                authorization.K("SharedKey ");
-                authorization.y(this.account.R());
-                authorization.J(':');
-                authorization.R(signature.R(), signature.C());
+                authorization.SetTo("SharedKey ");
+                authorization.AppendText(this.account.AsString());
+                authorization.AppendCharacter(':');
+                authorization.R(signature.AsString(), signature.CharCount());
             }
         }
 
@@ -169,122 +169,122 @@ namespace CloudStorage2
 
         public void SignSasQuery(String service, String resource, ObjectList queryParams, TextBuffer result)
         {
-            if (this.account.C() == 0) throw new CryptoException(603, "Account must be specified.");
-            if (this.accessKey.C() == 0) throw new CryptoException(603, "AccessKey must be specified.");
+            if (this.account.CharCount() == 0) throw new CryptoException(603, "Account must be specified.");
+            if (this.accessKey.CharCount() == 0) throw new CryptoException(603, "AccessKey must be specified.");
 
-            this.stringToSign.Q();
+            this.stringToSign.Reset();
 
             int index;
 
             if ((index = FindEntry(queryParams, "sp", 0)) > -1)
             {
-                this.stringToSign.y(GetValueAt(queryParams, index));
+                this.stringToSign.AppendText(GetValueAt(queryParams, index));
             }
-            this.stringToSign.J('\n');
+            this.stringToSign.AppendCharacter('\n');
 
             if ((index = FindEntry(queryParams, "st", 0)) > -1)
             {
-                this.stringToSign.y(GetValueAt(queryParams, index));
+                this.stringToSign.AppendText(GetValueAt(queryParams, index));
             }
-            this.stringToSign.J('\n');
+            this.stringToSign.AppendCharacter('\n');
 
             if ((index = FindEntry(queryParams, "se", 0)) > -1)
             {
-                this.stringToSign.y(GetValueAt(queryParams, index));
+                this.stringToSign.AppendText(GetValueAt(queryParams, index));
             }
-            this.stringToSign.J('\n');
+            this.stringToSign.AppendCharacter('\n');
 
-            this.stringToSign.J('/');
-            this.stringToSign.y(service);
-            this.stringToSign.J('/');
-            this.stringToSign.y(this.account.R());
-            this.stringToSign.J('/');
-            this.stringToSign.y(resource);
-            this.stringToSign.J('\n');
+            this.stringToSign.AppendCharacter('/');
+            this.stringToSign.AppendText(service);
+            this.stringToSign.AppendCharacter('/');
+            this.stringToSign.AppendText(this.account.AsString());
+            this.stringToSign.AppendCharacter('/');
+            this.stringToSign.AppendText(resource);
+            this.stringToSign.AppendCharacter('\n');
 
             if ((index = FindEntry(queryParams, "si", 0)) > -1)
             {
-                this.stringToSign.y(GetValueAt(queryParams, index));
+                this.stringToSign.AppendText(GetValueAt(queryParams, index));
             }
-            this.stringToSign.J('\n');
+            this.stringToSign.AppendCharacter('\n');
 
             if ((index = FindEntry(queryParams, "sip", 0)) > -1)
             {
-                this.stringToSign.y(GetValueAt(queryParams, index));
+                this.stringToSign.AppendText(GetValueAt(queryParams, index));
             }
-            this.stringToSign.J('\n');
+            this.stringToSign.AppendCharacter('\n');
 
             if ((index = FindEntry(queryParams, "spr", 0)) > -1)
             {
-                this.stringToSign.y(GetValueAt(queryParams, index));
+                this.stringToSign.AppendText(GetValueAt(queryParams, index));
             }
-            this.stringToSign.J('\n');
+            this.stringToSign.AppendCharacter('\n');
 
             if ((index = FindEntry(queryParams, "sv", 0)) > -1)
             {
-                this.stringToSign.y(GetValueAt(queryParams, index));
+                this.stringToSign.AppendText(GetValueAt(queryParams, index));
             }
-            this.stringToSign.J('\n');
+            this.stringToSign.AppendCharacter('\n');
 
             if (this.CompareOrdinal("blob", service) == 0)
             {
                 if ((index = FindEntry(queryParams, "sr", 0)) > -1)
                 {
-                    this.stringToSign.y(GetValueAt(queryParams, index));
+                    this.stringToSign.AppendText(GetValueAt(queryParams, index));
                 }
-                this.stringToSign.J('\n');
+                this.stringToSign.AppendCharacter('\n');
 
                 if ((index = FindEntry(queryParams, "snapshot", 0)) > -1)
                 {
-                    this.stringToSign.y(GetValueAt(queryParams, index));
+                    this.stringToSign.AppendText(GetValueAt(queryParams, index));
                 }
-                this.stringToSign.J('\n');
+                this.stringToSign.AppendCharacter('\n');
 
                 if ((index = FindEntry(queryParams, "ses", 0)) > -1)
                 {
-                    this.stringToSign.y(GetValueAt(queryParams, index));
+                    this.stringToSign.AppendText(GetValueAt(queryParams, index));
                 }
-                this.stringToSign.J('\n');
+                this.stringToSign.AppendCharacter('\n');
             }
 
             if ((index = FindEntry(queryParams, "rscc", 0)) > -1)
             {
-                this.stringToSign.y(GetValueAt(queryParams, index));
+                this.stringToSign.AppendText(GetValueAt(queryParams, index));
             }
-            this.stringToSign.J('\n');
+            this.stringToSign.AppendCharacter('\n');
 
             if ((index = FindEntry(queryParams, "rscd", 0)) > -1)
             {
-                this.stringToSign.y(GetValueAt(queryParams, index));
+                this.stringToSign.AppendText(GetValueAt(queryParams, index));
             }
-            this.stringToSign.J('\n');
+            this.stringToSign.AppendCharacter('\n');
 
             if ((index = FindEntry(queryParams, "rsce", 0)) > -1)
             {
-                this.stringToSign.y(GetValueAt(queryParams, index));
+                this.stringToSign.AppendText(GetValueAt(queryParams, index));
             }
-            this.stringToSign.J('\n');
+            this.stringToSign.AppendCharacter('\n');
 
             if ((index = FindEntry(queryParams, "rscl", 0)) > -1)
             {
-                this.stringToSign.y(GetValueAt(queryParams, index));
+                this.stringToSign.AppendText(GetValueAt(queryParams, index));
             }
-            this.stringToSign.J('\n');
+            this.stringToSign.AppendCharacter('\n');
 
             if ((index = FindEntry(queryParams, "rsct", 0)) > -1)
             {
-                this.stringToSign.y(GetValueAt(queryParams, index));
+                this.stringToSign.AppendText(GetValueAt(queryParams, index));
             }
 
             TextBuffer key = new TextBuffer();
             TextBuffer signature = new TextBuffer();
 
-            key.K(this.accessKey.R());
+            key.SetTo(this.accessKey.AsString());
             key.y();
-            ComputeSignature(key, this.stringToSign.R(), signature);
+            ComputeSignature(key, this.stringToSign.AsString(), signature);
 
-            result.Q();
-            result.R(signature.R(), signature.C());
+            result.Reset();
+            result.R(signature.AsString(), signature.CharCount());
         }
 
         private void AppendCanonicalHeaders(ObjectList headers, int start)
@@ -293,14 +293,14 @@ namespace CloudStorage2
             for (int i = start; i < headers.Count; i++)
             {
                 entry = (CompareKey)headers[i];
-                this.workBuffer.K(entry.GetPrimary());
+                this.workBuffer.SetTo(entry.GetPrimary());
                 this.workBuffer.f();
-                if (this.workBuffer.lp(""))
+                if (this.workBuffer.StartsWithIgnoreCase(""))
                 {
-                    this.stringToSign.y(this.workBuffer.R());
-                    this.stringToSign.J(':');
-                    this.stringToSign.y(entry.GetSecondary());
-                    this.stringToSign.J('\n');
+                    this.stringToSign.AppendText(this.workBuffer.AsString());
+                    this.stringToSign.AppendCharacter(':');
+                    this.stringToSign.AppendText(entry.GetSecondary());
+                    this.stringToSign.AppendCharacter('\n');
                 }
             }
         }
@@ -310,17 +310,17 @@ namespace CloudStorage2
             for (int i = 0; i < queryParams.Count; i++)
             {
                 entry = (CompareKey)queryParams[i];
-                this.stringToSign.J('\n');
-                this.workBuffer.K(entry.GetPrimary());
+                this.stringToSign.AppendCharacter('\n');
+                this.workBuffer.SetTo(entry.GetPrimary());
                 this.workBuffer.f();
-                this.stringToSign.y(this.workBuffer.R());
-                this.stringToSign.J(':');
-                this.stringToSign.y(entry.GetSecondary());
+                this.stringToSign.AppendText(this.workBuffer.AsString());
+                this.stringToSign.AppendCharacter(':');
+                this.stringToSign.AppendText(entry.GetSecondary());
             }
         }
         private void SetCurrentDate(TextBuffer target)
         {
-            target.K(System.DateTime.UtcNow.ToString("R"));
+            target.SetTo(System.DateTime.UtcNow.ToString("R"));
         }
 
         private String GetValueAt(ObjectList list, int index)
@@ -330,13 +330,13 @@ namespace CloudStorage2
 
         private void GetResourcePath(string url, TextBuffer path)
         {
-            path.K(url);
+            path.SetTo(url);
 
             //optionally trim of query params
-            int index = path.lf('?');
+            int index = path.IndexOfChar('?');
             if (index >= 0)
             {
-                path.X(0, index);
+                path.KeepRange(0, index);
             }
 
             //get past http[s]://fileNNN.dfs.core.windows.net/ to the path
@@ -344,9 +344,9 @@ namespace CloudStorage2
             index = path.lH(scheme);
             if (index >= 0)
             {
-                path.R(index + scheme.Length);
+                path.DropStart(index + scheme.Length);
             }
-            path.R(path.lf('/'));
+            path.DropStart(path.IndexOfChar('/'));
         }
         private int FindEntry(ObjectList list, String name, int start)
         {
@@ -378,17 +378,17 @@ namespace CloudStorage2
         private static void ComputeSignature(TextBuffer key, string data, TextBuffer result)
         {
             TextBuffer dataBuffer = new TextBuffer();
-            dataBuffer.K(data);
+            dataBuffer.SetTo(data);
             TextBuffer encoded = new TextBuffer();
             try
             {
-                encoded.K(ByteArrayHelper.dC(CryptoUtilities.ComputeHmac("HMACSHA256", key.G(), ByteArrayHelper.dV(data))));
+                encoded.SetTo(ByteArrayHelper.dC(CryptoUtilities.ComputeHmac("HMACSHA256", key.ToByteArray(), ByteArrayHelper.dV(data))));
             }
             catch (Exception)
             {
                 throw new CryptoException(508, "Cryptographic packages not available, unable to compute HMAC");
             }
-            result.o(encoded.R(), encoded.C());
+            result.o(encoded.AsString(), encoded.CharCount());
         }
 
         private static void SortEntries(ObjectList list, bool isHeaders)

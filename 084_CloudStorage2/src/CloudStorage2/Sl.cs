@@ -1,7 +1,7 @@
 namespace CloudStorage2
 {
 	/// <summary>The SETTINGS values of one side of an HTTP/2 connection.</summary>
-	internal sealed class Sl
+	internal sealed class Http2Settings
 	{
 		public int HeaderTableSize;
 		public bool EnablePush;
@@ -10,13 +10,13 @@ namespace CloudStorage2
 		public int MaxFrameSize;
 		public int MaxHeaderListSize;
 
-		public Sl()
+		public Http2Settings()
 		{
-			o();
+			Reset();
 		}
 
 		/// <summary>Puts back the protocol's initial values.</summary>
-		public void o()
+		public void Reset()
 		{
 			HeaderTableSize = 4096;
 			EnablePush = true;

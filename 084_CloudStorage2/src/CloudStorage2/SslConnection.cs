@@ -1850,15 +1850,15 @@ namespace CloudStorage2
                 // means 3 suites.
                 int suiteCount = reader.ReadInt16() / 2;
 
-                text.Ux("Cipher Suites:\r\n    ");
+                text.Add("Cipher Suites:\r\n    ");
 
                 for (int index = 0; index < suiteCount; index++)
                 {
                     int suiteId = reader.ReadInt16() & 0xffff;
 
-                    if (index > 0) text.Ux(";\r\n    ");
+                    if (index > 0) text.Add(";\r\n    ");
 
-                    text.Ux(CipherSuite.CipherSuiteName(suiteId));
+                    text.Add(CipherSuite.CipherSuiteName(suiteId));
                 }
             }
             catch
@@ -1868,7 +1868,7 @@ namespace CloudStorage2
                 text.K(0);
             }
 
-            return text.Q();
+            return text.AsString();
         }
 
         private String DescribeProtocols(int flags)

@@ -4288,42 +4288,42 @@ namespace CloudStorage2 {
 		}
 		internal static string FormatCipherSuites(int[] suites) {
 			TextBuilder text = new TextBuilder();
-			text.Ux("Cipher Suites:\r\n    ");
+			text.Add("Cipher Suites:\r\n    ");
 			for (int i = 0; i < suites.Length; i++) {
-				if (i > 0) text.Ux(";\r\n    ");
-				text.Ux(CipherSuite.CipherSuiteName(suites[i]));
+				if (i > 0) text.Add(";\r\n    ");
+				text.Add(CipherSuite.CipherSuiteName(suites[i]));
 			}
-			return text.Q();
+			return text.AsString();
 		}
 		internal static string FormatSelectedVersion(int version) {
 			TextBuilder text = new TextBuilder();
 			
-			text.Ux("Selected TLS Version: ");
+			text.Add("Selected TLS Version: ");
 			switch (version) {
-				case 771: text.Ux("TLS1.2"); break;
-				case 770: text.Ux("TLS1.1"); break;
-				case 769: text.Ux("TLS1.0"); break;
-				case 768: text.Ux("SSL3.0"); break;
+				case 771: text.Add("TLS1.2"); break;
+				case 770: text.Add("TLS1.1"); break;
+				case 769: text.Add("TLS1.0"); break;
+				case 768: text.Add("SSL3.0"); break;
 				default: 
 					if (HandshakeState.IsTls13Value((short)(version & 0xFFFF))) {
-						text.Ux("TLS1.3");
+						text.Add("TLS1.3");
 					}
 					else {
-						text.Ux("Unknown (" + version + ")");
+						text.Add("Unknown (" + version + ")");
 					}
 					break;
 			}
-			return text.Q();
+			return text.AsString();
 		}
 		internal string FormatEnabledVersions() {
 			TextBuilder text = new TextBuilder();
-			text.Ux("Enabling TLS versions: ");
-			if (HasTls13OnlyFlag()) text.Ux("TLS1.3 ");
-			if (HasTls13Flag()) text.Ux("TLS1.2 ");
-			if (HasTls12Flag()) text.Ux("TLS1.1 ");
-			if (this.HasTls11Flag()) text.Ux("TLS1.0 ");
-			if (HasTls10Flag()) text.Ux("SSL3.0");
-			return text.Q();
+			text.Add("Enabling TLS versions: ");
+			if (HasTls13OnlyFlag()) text.Add("TLS1.3 ");
+			if (HasTls13Flag()) text.Add("TLS1.2 ");
+			if (HasTls12Flag()) text.Add("TLS1.1 ");
+			if (this.HasTls11Flag()) text.Add("TLS1.0 ");
+			if (HasTls10Flag()) text.Add("SSL3.0");
+			return text.AsString();
 		}
 		internal void DebugLog(string message) {
 			if (!dumpInternals) return;
@@ -4362,36 +4362,36 @@ namespace CloudStorage2 {
 			if (contentType == 22) {
 				int messageType = plain[5];
 				switch (messageType) {
-					case 1: description.K("Handshake Protocol: Client Hello"); break;
-					case 2: description.K("Handshake Protocol: Server Hello"); break;
-					case 11: description.K("Handshake Protocol: Certificate"); break;
-					case 12: description.K("Handshake Protocol: Server Key Exchange"); break;
-					case 13: description.K("Handshake Protocol: Certificate Request"); break;
-					case 15: description.K("Handshake Protocol: Certificate Verify"); break;
-					case 14: description.K("Handshake Protocol: Server Hello Done"); break;
-					case 16: description.K("Handshake Protocol: Client Key Exchange"); break;
-					case 20: description.K("Handshake Protocol: Finished"); break;
-					case 0: description.K("Handshake Protocol: Hello Request"); break;
-					case 6: description.K("Handshake Protocol: Hello Retry Request"); break;
-					case 4: description.K("Handshake Protocol: New Session Ticket"); break;
-					case 8: description.K("Handshake Protocol: Encrypted Extensions"); break;
-					default: description.t("Handshake Protocol: Unknown (%d)", new object[] { messageType }); break;
+					case 1: description.SetTo("Handshake Protocol: Client Hello"); break;
+					case 2: description.SetTo("Handshake Protocol: Server Hello"); break;
+					case 11: description.SetTo("Handshake Protocol: Certificate"); break;
+					case 12: description.SetTo("Handshake Protocol: Server Key Exchange"); break;
+					case 13: description.SetTo("Handshake Protocol: Certificate Request"); break;
+					case 15: description.SetTo("Handshake Protocol: Certificate Verify"); break;
+					case 14: description.SetTo("Handshake Protocol: Server Hello Done"); break;
+					case 16: description.SetTo("Handshake Protocol: Client Key Exchange"); break;
+					case 20: description.SetTo("Handshake Protocol: Finished"); break;
+					case 0: description.SetTo("Handshake Protocol: Hello Request"); break;
+					case 6: description.SetTo("Handshake Protocol: Hello Retry Request"); break;
+					case 4: description.SetTo("Handshake Protocol: New Session Ticket"); break;
+					case 8: description.SetTo("Handshake Protocol: Encrypted Extensions"); break;
+					default: description.SetFormatted("Handshake Protocol: Unknown (%d)", new object[] { messageType }); break;
 				}
 			}
-			else if (contentType == 20) description.K("ChangeCipherSpecProtocol: ChangeCipherSpec");
-			else if (contentType == 21) description.K("Alert");
-			else if (contentType == 23) description.K("Application Data Protocol: Application Data");
-			else description.t("Unknown SSL Content Type (%d)", new object[] { contentType });
-			output.t("[TLS] %s %s (%d bytes)\r\n", new object[] { outgoing ? "Outgoing" : "Incoming", description.R(),
+			else if (contentType == 20) description.SetTo("ChangeCipherSpecProtocol: ChangeCipherSpec");
+			else if (contentType == 21) description.SetTo("Alert");
+			else if (contentType == 23) description.SetTo("Application Data Protocol: Application Data");
+			else description.SetFormatted("Unknown SSL Content Type (%d)", new object[] { contentType });
+			output.SetFormatted("[TLS] %s %s (%d bytes)\r\n", new object[] { outgoing ? "Outgoing" : "Incoming", description.AsString(),
 				raw.Length != 0 ? raw.Length : plain.Length });
 			
 			// dump
 			if (encrypted != null) {
 				output.lR(raw);
-				output.C("\r\n-----Decrypted (%d bytes)-----\r\n", new object[] { plain.Length });
+				output.AppendFormatted("\r\n-----Decrypted (%d bytes)-----\r\n", new object[] { plain.Length });
 			}
 			output.lR(plain);
-			FireStatus(output.R());
+			FireStatus(output.AsString());
 		}
 		public static bool IsDheGroup(int group) {
 			return group == 23 || group == 24 

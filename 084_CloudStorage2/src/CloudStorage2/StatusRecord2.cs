@@ -37,18 +37,18 @@ namespace CloudStorage2
             priority = 0;
             weight = 0;
             dirty = false;
-            code.Q();
-            description.Q();
-            summary.Q();
-            tag.Q();
+            code.Reset();
+            description.Reset();
+            summary.Reset();
+            tag.Reset();
         }
         public string GetCode()
         {
-            return code.R();
+            return code.AsString();
         }
         public void SetCode(string value)
         {
-            code.K(value);
+            code.SetTo(value);
         }
         public bool IsReady()
         {
@@ -92,19 +92,19 @@ namespace CloudStorage2
         }
         public string GetDescription()
         {
-            return description.R();
+            return description.AsString();
         }
         public void SetDescription(string value)
         {
-            description.K(value);
+            description.SetTo(value);
         }
         public string GetSummary()
         {
-            return summary.R();
+            return summary.AsString();
         }
         public void SetSummary(string value)
         {
-            summary.K(value);
+            summary.SetTo(value);
         }
         public int GetWeight()
         {
@@ -124,11 +124,11 @@ namespace CloudStorage2
         }
         public string GetTag()
         {
-            return tag.R();
+            return tag.AsString();
         }
         public void SetTag(string value)
         {
-            tag.K(value);
+            tag.SetTo(value);
         }
         /// <summary>
         /// MemberwiseClone copies the bool and int fields; the code, description, summary and tag
@@ -147,7 +147,7 @@ namespace CloudStorage2
         private static TextBuffer CopyBuffer(TextBuffer source)
         {
             TextBuffer copy = new TextBuffer();
-            copy.K(source.R());
+            copy.SetTo(source.AsString());
             return copy;
         }
     }

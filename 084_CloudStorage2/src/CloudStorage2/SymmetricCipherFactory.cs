@@ -107,68 +107,68 @@ namespace CloudStorage2
 					{
 						TextBuffer name = new TextBuffer();
 						TextBuffer value = new TextBuffer();
-						name.K(array2[0]);
-						value.K(array2[1]);
-						if (name.ly("AESXTSInitialTweak"))
+						name.SetTo(array2[0]);
+						value.SetTo(array2[1]);
+						if (name.EqualsExactly("AESXTSInitialTweak"))
 						{
-							num2 = value.n();
+							num2 = value.ParseLong();
 						}
-						else if (name.ly("AESXTSDataUnitLength"))
+						else if (name.EqualsExactly("AESXTSDataUnitLength"))
 						{
-							num3 = value.X();
+							num3 = value.ParseInt();
 						}
-						else if (name.ly("ChaChaInitialCounter"))
+						else if (name.EqualsExactly("ChaChaInitialCounter"))
 						{
 							if (this.t is ChaCha20Algorithm)
 							{
-								((ChaCha20Algorithm)this.t).S(value.n());
+								((ChaCha20Algorithm)this.t).S(value.ParseLong());
 							}
 							else if (this.t is ChaCha20Poly1305Algorithm)
 							{
-								((ChaCha20Poly1305Algorithm)this.t).v(value.n());
+								((ChaCha20Poly1305Algorithm)this.t).v(value.ParseLong());
 							}
 						}
-						else if (name.ly("Salsa20Algorithm"))
+						else if (name.EqualsExactly("Salsa20Algorithm"))
 						{
 							if (this.t is Salsa20Cipher)
 							{
-								((Salsa20Cipher)this.t).SetBlockCounterBits(value.X());
+								((Salsa20Cipher)this.t).SetBlockCounterBits(value.ParseInt());
 							}
 						}
-						else if (name.ly("SalsaRounds"))
+						else if (name.EqualsExactly("SalsaRounds"))
 						{
 							if (this.t is Salsa20Cipher)
 							{
-								((Salsa20Cipher)this.t).SetRounds(value.X());
+								((Salsa20Cipher)this.t).SetRounds(value.ParseInt());
 							}
 						}
-						else if (name.ly("TeaRounds"))
+						else if (name.EqualsExactly("TeaRounds"))
 						{
 							if (this.t is TeaAlgorithm)
 							{
-								((TeaAlgorithm)this.t).n(value.X());
+								((TeaAlgorithm)this.t).n(value.ParseInt());
 							}
 							else if (this.t is XteaAlgorithm)
 							{
-								((XteaAlgorithm)this.t).S(value.X());
+								((XteaAlgorithm)this.t).S(value.ParseInt());
 							}
 						}
-						else if (name.ly("XTEAAlgorithm"))
+						else if (name.EqualsExactly("XTEAAlgorithm"))
 						{
 							if (this.t is XteaAlgorithm)
 							{
-								((XteaAlgorithm)this.t).t(value.X());
+								((XteaAlgorithm)this.t).t(value.ParseInt());
 							}
 						}
-						else if (name.ly("BlockSize"))
+						else if (name.EqualsExactly("BlockSize"))
 						{
 							// BlockSize is set before the key and IV, since the IV size depends on
 							// the block size.
-							this.t.BlockSize = value.X();
+							this.t.BlockSize = value.ParseInt();
 						}
-						else if (name.ly("FeedbackSize"))
+						else if (name.EqualsExactly("FeedbackSize"))
 						{
-							num = value.X();
+							num = value.ParseInt();
 						}
 					}
 				}

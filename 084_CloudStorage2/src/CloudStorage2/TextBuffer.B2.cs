@@ -6,6 +6,6 @@ namespace CloudStorage2
 	{
 		// Encodes the bytes held (one char per byte) as base64 in place: a digest appended as raw
 		// bytes becomes its base64 text.
-		public void Commit() { K(Convert.ToBase64String(G())); }
+		public void Commit() { SetTo(Convert.ToBase64String(ToByteArray())); }
 	}
 }

@@ -17,43 +17,43 @@ namespace CloudStorage2
 		}
 
 		// reading
-		public string R() { return text.ToString(); }
+		public string AsString() { return text.ToString(); }
 		public override string ToString() { return text.ToString(); }
 		public string Text() { return text.ToString(); }
 		public string GetText() { return text.ToString(); }
-		public int C() { return text.Length; }
+		public int CharCount() { return text.Length; }
 		public int Length() { return text.Length; }
 		public int GetLength() { return text.Length; }
 		public char lJ(int index) { return text[index]; }
 		public char CharAt(int index) { return text[index]; }
-		public string lO(int start) { return start >= text.Length ? "" : text.ToString(start, text.Length - start); }
+		public string TextFrom(int start) { return start >= text.Length ? "" : text.ToString(start, text.Length - start); }
 		public string lO() { return text.ToString(); }
-		public string Substring(int start) { return lO(start); }
-		public string SubstringFrom(int start) { return lO(start); }
-		public byte[] G() { return TextBuilder3.ToBytes(text.ToString()); }
-		public byte[] GetBytes() { return G(); }
-		public long n() { return ToLong(); }
+		public string Substring(int start) { return TextFrom(start); }
+		public string SubstringFrom(int start) { return TextFrom(start); }
+		public byte[] ToByteArray() { return TextBuilder3.ToBytes(text.ToString()); }
+		public byte[] GetBytes() { return ToByteArray(); }
+		public long ParseLong() { return ToLong(); }
 		public long ToLong() { long v; return long.TryParse(text.ToString().Trim(), NumberStyles.Integer, CultureInfo.InvariantCulture, out v) ? v : 0; }
-		public int X() { return (int)ToLong(); }
+		public int ParseInt() { return (int)ToLong(); }
 		public int ToInt() { return (int)ToLong(); }
 
 		// setting
-		public void K(string value) { text.Length = 0; text.Append(value); }
-		public void Set(string value) { K(value); }
-		public void SetText(string value) { K(value); }
-		public void lC(TextBuffer other) { K(other == null ? null : other.R()); }
+		public void SetTo(string value) { text.Length = 0; text.Append(value); }
+		public void Set(string value) { SetTo(value); }
+		public void SetText(string value) { SetTo(value); }
+		public void lC(TextBuffer other) { SetTo(other == null ? null : other.AsString()); }
 		public void CopyFrom(TextBuffer other) { lC(other); }
-		public void Q(byte[] value) { K(TextBuilder3.FromBytes(value, value == null ? 0 : value.Length)); }
-		public void l(byte[] value) { Q(value); }
-		public void SetBytes(byte[] value) { Q(value); }
-		public void v(int value) { text.Append(value.ToString(CultureInfo.InvariantCulture)); }
-		public void C(long value) { K(value.ToString(CultureInfo.InvariantCulture)); }
-		public void o(string value, int length) { K(value == null ? null : value.Substring(0, Math.Min(length, value.Length))); }
+		public void SetToBytes(byte[] value) { SetTo(TextBuilder3.FromBytes(value, value == null ? 0 : value.Length)); }
+		public void l(byte[] value) { SetToBytes(value); }
+		public void SetBytes(byte[] value) { SetToBytes(value); }
+		public void AppendInteger(int value) { text.Append(value.ToString(CultureInfo.InvariantCulture)); }
+		public void SetToNumber(long value) { SetTo(value.ToString(CultureInfo.InvariantCulture)); }
+		public void o(string value, int length) { SetTo(value == null ? null : value.Substring(0, Math.Min(length, value.Length))); }
 		/// <summary>Appends the base64 text of the first length chars taken as bytes (Latin-1).</summary>
 		public void R(string value, int length) { text.Append(Convert.ToBase64String(TextBuilder3.ToBytes(value.Substring(0, Math.Min(length, value.Length))))); }
-		public void t(string format, params object[] args) { K(FormatText(format, args)); }
-		public void Format(string format, params object[] args) { t(format, args); }
-		public void Q() { text.Length = 0; }
+		public void SetFormatted(string format, params object[] args) { SetTo(FormatText(format, args)); }
+		public void Format(string format, params object[] args) { SetFormatted(format, args); }
+		public void Reset() { text.Length = 0; }
 		public void Clear() { text.Length = 0; }
 		/// <summary>Appends value, percent-encoding every char whose entry in the table (from char 32 on) is not set.</summary>
 		public void Q(string value, bool[] unreserved, string prefix)
@@ -68,38 +68,38 @@ namespace CloudStorage2
 		}
 
 		// appending
-		public int y(string value) { text.Append(value); return text.Length; }
+		public int AppendText(string value) { text.Append(value); return text.Length; }
 		public void Append(string value) { text.Append(value); }
 		public void Append(byte[] value) { f(value, value == null ? 0 : value.Length); }
 		public void AppendBytes(byte[] value) { Append(value); }
 		public void W(string value, int length) { if (value != null) text.Append(value, 0, Math.Min(length, value.Length)); }
-		public void J(char value) { text.Append(value); }
+		public void AppendCharacter(char value) { text.Append(value); }
 		public void AppendChar(char value) { text.Append(value); }
 		public void y(int count, char fill) { if (count > 0) text.Append(fill, count); }
-		public void M(long value) { text.Append(value.ToString(CultureInfo.InvariantCulture)); }
-		public void f(long value) { M(value); }
-		public void AppendLong(long value) { M(value); }
-		public void AppendNumber(long value) { M(value); }
+		public void AppendLongValue(long value) { text.Append(value.ToString(CultureInfo.InvariantCulture)); }
+		public void f(long value) { AppendLongValue(value); }
+		public void AppendLong(long value) { AppendLongValue(value); }
+		public void AppendNumber(long value) { AppendLongValue(value); }
 		public void f(byte[] value, int length) { text.Append(TextBuilder3.FromBytes(value, length)); }
 		public void P(byte[] value, int length) { f(value, length); }
 		public void lR(byte[] value) { if (value != null) foreach (byte x in value) text.Append(x.ToString("x2")); }
-		public void C(string format, params object[] args) { text.Append(FormatText(format, args)); }
-		public void AppendFormat(string format, params object[] args) { C(format, args); }
-		public void lw(string value) { text.Append(TextBuilder3.UrlEncode(value)); }
-		public void AppendEncoded(string value) { lw(value); }
+		public void AppendFormatted(string format, params object[] args) { text.Append(FormatText(format, args)); }
+		public void AppendFormat(string format, params object[] args) { AppendFormatted(format, args); }
+		public void AppendUrlEncoded(string value) { text.Append(TextBuilder3.UrlEncode(value)); }
+		public void AppendEncoded(string value) { AppendUrlEncoded(value); }
 
 		// comparing and searching
-		public bool Z(string value) { return string.Equals(text.ToString(), value, StringComparison.OrdinalIgnoreCase); }
-		public bool Matches(string value) { return Z(value); }
-		public bool ly(string value) { return string.Equals(text.ToString(), value, StringComparison.Ordinal); }
-		public bool lp(string prefix) { return prefix != null && text.ToString().StartsWith(prefix, StringComparison.OrdinalIgnoreCase); }
-		public bool StartsWith(string prefix) { return lp(prefix); }
-		public bool ll(string suffix) { return suffix != null && text.ToString().EndsWith(suffix, StringComparison.Ordinal); }
-		public bool EndsWith(string suffix) { return ll(suffix); }
-		public bool lA(string value) { return value != null && text.ToString().IndexOf(value, StringComparison.OrdinalIgnoreCase) >= 0; }
-		public bool Contains(string value) { return lA(value); }
-		public int lf(char value) { return text.ToString().IndexOf(value); }
-		public int IndexOf(char value) { return lf(value); }
+		public bool EqualsIgnoreCase(string value) { return string.Equals(text.ToString(), value, StringComparison.OrdinalIgnoreCase); }
+		public bool Matches(string value) { return EqualsIgnoreCase(value); }
+		public bool EqualsExactly(string value) { return string.Equals(text.ToString(), value, StringComparison.Ordinal); }
+		public bool StartsWithIgnoreCase(string prefix) { return prefix != null && text.ToString().StartsWith(prefix, StringComparison.OrdinalIgnoreCase); }
+		public bool StartsWith(string prefix) { return StartsWithIgnoreCase(prefix); }
+		public bool HasSuffix(string suffix) { return suffix != null && text.ToString().EndsWith(suffix, StringComparison.Ordinal); }
+		public bool EndsWith(string suffix) { return HasSuffix(suffix); }
+		public bool ContainsIgnoreCase(string value) { return value != null && text.ToString().IndexOf(value, StringComparison.OrdinalIgnoreCase) >= 0; }
+		public bool Contains(string value) { return ContainsIgnoreCase(value); }
+		public int IndexOfChar(char value) { return text.ToString().IndexOf(value); }
+		public int IndexOf(char value) { return IndexOfChar(value); }
 		public int lH(string value) { return text.ToString().IndexOf(value, StringComparison.Ordinal); }
 		public int IndexOf(string value) { return lH(value); }
 		public int IndexOf(string value, int start) { return text.ToString().IndexOf(value, start, StringComparison.Ordinal); }
@@ -108,34 +108,34 @@ namespace CloudStorage2
 
 		// cutting
 		/// <summary>Keeps the chars from begin up to, not including, end.</summary>
-		public void X(int begin, int end)
+		public void KeepRange(int begin, int end)
 		{
 			if (begin < 0) begin = 0;
 			if (end > text.Length) end = text.Length;
 			if (end < begin) end = begin;
-			K(text.ToString(begin, end - begin));
+			SetTo(text.ToString(begin, end - begin));
 		}
-		public void Slice(int begin, int end) { X(begin, end); }
-		public void Cut(int begin, int end) { X(begin, end); }
-		public void Crop(int begin, int end) { X(begin, end); }
+		public void Slice(int begin, int end) { KeepRange(begin, end); }
+		public void Cut(int begin, int end) { KeepRange(begin, end); }
+		public void Crop(int begin, int end) { KeepRange(begin, end); }
 		/// <summary>Drops the first count chars.</summary>
-		public void R(int count) { text.Remove(0, Math.Min(Math.Max(count, 0), text.Length)); }
-		public void lT(int count) { R(count); }
-		public void RemoveStart(int count) { R(count); }
+		public void DropStart(int count) { text.Remove(0, Math.Min(Math.Max(count, 0), text.Length)); }
+		public void lT(int count) { DropStart(count); }
+		public void RemoveStart(int count) { DropStart(count); }
 		/// <summary>Cuts the text to the given length.</summary>
 		public void SetLength(int length) { if (length >= 0 && length < text.Length) text.Length = length; }
-		public void u(string oldValue, string newValue) { if (!string.IsNullOrEmpty(oldValue)) K(text.ToString().Replace(oldValue, newValue ?? "")); }
-		public void Replace(string oldValue, string newValue) { u(oldValue, newValue); }
-		public void D() { K(text.ToString().Trim()); }
-		public void f() { D(); }
-		public void v() { D(); }
-		public void Trim() { D(); }
-		public void TrimEnd(char value) { K(text.ToString().TrimEnd(value)); }
+		public void ReplaceAll(string oldValue, string newValue) { if (!string.IsNullOrEmpty(oldValue)) SetTo(text.ToString().Replace(oldValue, newValue ?? "")); }
+		public void Replace(string oldValue, string newValue) { ReplaceAll(oldValue, newValue); }
+		public void TrimWhiteSpace() { SetTo(text.ToString().Trim()); }
+		public void f() { TrimWhiteSpace(); }
+		public void v() { TrimWhiteSpace(); }
+		public void Trim() { TrimWhiteSpace(); }
+		public void TrimEnd(char value) { SetTo(text.ToString().TrimEnd(value)); }
 		/// <summary>Strips the char from both ends.</summary>
-		public void lM(char value) { K(text.ToString().Trim(value)); }
-		public void ToLowerCase() { K(text.ToString().ToLowerInvariant()); }
+		public void lM(char value) { SetTo(text.ToString().Trim(value)); }
+		public void ToLowerCase() { SetTo(text.ToString().ToLowerInvariant()); }
 		/// <summary>URL-decodes the text in place.</summary>
-		public void GR() { K(Uri.UnescapeDataString(text.ToString().Replace('+', ' '))); }
+		public void GR() { SetTo(Uri.UnescapeDataString(text.ToString().Replace('+', ' '))); }
 
 		internal static int n(string first, string second) { return string.Compare(first, second, StringComparison.OrdinalIgnoreCase); }
 		internal static int M(string first, string second) { return string.CompareOrdinal(first, second); }

@@ -11,19 +11,19 @@ namespace CloudStorage2
 		public TextBuilder2(int capacity) { text = new StringBuilder(capacity); }
 		public TextBuilder2(string value) { text = new StringBuilder(value ?? ""); }
 
-		public TextBuilder2 wx(string value) { text.Append(value); return this; }
-		public TextBuilder2 wx(char value) { text.Append(value); return this; }
-		public TextBuilder2 wx(object value) { text.Append(value); return this; }
+		public TextBuilder2 Add(string value) { text.Append(value); return this; }
+		public TextBuilder2 Add(char value) { text.Append(value); return this; }
+		public TextBuilder2 Add(object value) { text.Append(value); return this; }
 		public TextBuilder2 Append(string value) { text.Append(value); return this; }
 		public TextBuilder2 Append(char value) { text.Append(value); return this; }
 		public TextBuilder2 Append(object value) { text.Append(value); return this; }
 
-		public string H() { return text.ToString(); }
+		public string AsString() { return text.ToString(); }
 		public string ToText() { return text.ToString(); }
 		public override string ToString() { return text.ToString(); }
-		public int n() { return text.Length; }
-		public char Q(int index) { return text[index]; }
-		public void D(int index, char value) { text[index] = value; }
-		public void t(int length) { text.Length = length; }
+		public int CharCount() { return text.Length; }
+		public char CharAtIndex(int index) { return text[index]; }
+		public void SetCharAt(int index, char value) { text[index] = value; }
+		public void SetLengthTo(int length) { text.Length = length; }
 	}
 }

@@ -506,40 +506,40 @@ namespace CloudStorage2
 		}
 		internal static string FormatCipherSuites(int[] suites) { // DbgCiphersuitesToString
 			TextBuilder2 text = new TextBuilder2();
-			text.wx("Cipher Suites:\r\n    ");
+			text.Add("Cipher Suites:\r\n    ");
 			for (int index = 0; index < suites.Length; index++) {
-				if (index > 0) text.wx(";\r\n    ");
-				text.wx(CipherSuite2.GetSuiteNameById(suites[index]));
+				if (index > 0) text.Add(";\r\n    ");
+				text.Add(CipherSuite2.GetSuiteNameById(suites[index]));
 			}
-			return text.H();
+			return text.AsString();
 		}
 		internal static string FormatSelectedVersion(int version) { // DbgVersionToString
 			TextBuilder2 text = new TextBuilder2();
-			text.wx("Selected TLS Version: ");
+			text.Add("Selected TLS Version: ");
 			switch (version) {
-				case 771: text.wx("TLS1.2"); break;
-				case 770: text.wx("TLS1.1"); break;
-				case 769: text.wx("TLS1.0"); break;
-				case 768: text.wx("SSL3.0"); break;
+				case 771: text.Add("TLS1.2"); break;
+				case 770: text.Add("TLS1.1"); break;
+				case 769: text.Add("TLS1.0"); break;
+				case 768: text.Add("SSL3.0"); break;
 				// Only the low 16 bits are tested as a TLS 1.3 version.
 				default: if (TlsConnectionState.IsTls13Version((int)((short)(version&0xFFFF))))
-						text.wx("TLS1.3");
-					else text.wx("Unknown (" + version.ToString() + ")");
+						text.Add("TLS1.3");
+					else text.Add("Unknown (" + version.ToString() + ")");
 					break;
 			}
-			return text.H();
+			return text.AsString();
 		}
 		#endregion
 		#region Internal
 		internal string DescribeEnabledVersions() { // DbgEnabledTLSVersions
 			TextBuilder2 text = new TextBuilder2();
-			text.wx("Enabling TLS versions: ");
-			if (this.HasCompressFlags()) text.wx("TLS1.3 ");
-			if (this.HasSignFlags()) text.wx("TLS1.2 ");
-			if (this.HasKeyFlags()) text.wx("TLS1.1 ");
-			if (this.HasCipherFlags()) text.wx("TLS1.0 ");
-			if (HasHandshakeFlags()) text.wx("SSL3.0");
-			return text.H();
+			text.Add("Enabling TLS versions: ");
+			if (this.HasCompressFlags()) text.Add("TLS1.3 ");
+			if (this.HasSignFlags()) text.Add("TLS1.2 ");
+			if (this.HasKeyFlags()) text.Add("TLS1.1 ");
+			if (this.HasCipherFlags()) text.Add("TLS1.0 ");
+			if (HasHandshakeFlags()) text.Add("SSL3.0");
+			return text.AsString();
 		}
 		internal void LogMessage(string message) { // DbgPrint0
 			if (!debugEnabled) return;

@@ -101,7 +101,7 @@ namespace CloudStorage2
       // sequence stays at the root and also yields false.
       if (node.Left == null && node.Right == null)
       {
-        dectector.Ux(node.Symbol);
+        dectector.Add(node.Symbol);
         return true;
       }
       return false;

@@ -102,7 +102,7 @@ static void OnProxyResult(IntPtr resolver, IntPtr context, uint status, IntPtr s
 		try {
 			if (autoConfigUrl!=null && autoConfigUrl.Length>0)
 			{
-				log.K("System AutoConfigURL: "+ autoConfigUrl);
+				log.SetTo("System AutoConfigURL: "+ autoConfigUrl);
 				// The 0x10000000 flag opens the session in asynchronous mode, which the resolver
 				// and its status callback need.
 				session=WinHttpOpen("", 0, null, null, 0x10000000);
@@ -148,7 +148,7 @@ static void OnProxyResult(IntPtr resolver, IntPtr context, uint status, IntPtr s
 						}
 						if (resultReady==false)
 						{
-							log.y("\r\nError: PACURL timeout");
+							log.AppendText("\r\nError: PACURL timeout");
 						}
 						return proxyResult;
 					}
@@ -161,13 +161,13 @@ static void OnProxyResult(IntPtr resolver, IntPtr context, uint status, IntPtr s
 						// found.
 						if (proxyInfo.AccessType==3 && proxyInfo.Proxy.Length>0)
 						{
-							log.y("\r\nFound proxy for \""+url+"\". Proxy server: "+proxyInfo.Proxy);
+							log.AppendText("\r\nFound proxy for \""+url+"\". Proxy server: "+proxyInfo.Proxy);
 							return proxyInfo.Proxy;
 						}
 						
 					}
 				}
-				log.y("\r\nDid not find proxy for \""+url+"\".");
+				log.AppendText("\r\nDid not find proxy for \""+url+"\".");
 				return "";
 			}
 		}

@@ -429,7 +429,7 @@ namespace CloudStorage2{
                         char c1 = pth[i + 1];
                         if(c1 == '['||c1 == ']'|| c1 == '\\'){
                             i++;
-                            strBld.Ux(pth[i]);
+                            strBld.Add(pth[i]);
                             i++;
                             continue;
                         }
@@ -444,10 +444,10 @@ namespace CloudStorage2{
                             break;
                         }
                     }
-                    strBld.Ux(c);
+                    strBld.Add(c);
                     i++;
                 }
-                return strBld.Q();
+                return strBld.AsString();
             } else if (pth.Contains("[")) {
                 int idx1 = pth.IndexOf("[", StringComparison.Ordinal);
                 int idx2 = pth.IndexOf("]", idx1, StringComparison.Ordinal);
@@ -574,7 +574,7 @@ namespace CloudStorage2{
         * @return The text of the node.
         */
         public String GetText() {
-            return this.text.Q();
+            return this.text.AsString();
         }
 
         /**
@@ -584,7 +584,7 @@ namespace CloudStorage2{
         public void SetText(String txt) {
             // Clears the builder before appending, so the new text replaces the old text.
             this.text.K(0);
-            this.text.Ux(txt);
+            this.text.Add(txt);
         }
 
         public override Object Clone() {

@@ -27,7 +27,7 @@ namespace CloudStorage2
 		{
 			IsUseCustomAWTEventQueue();
 			UpdateDeadline();
-			valueBuffer.Q();
+			valueBuffer.Reset();
 		}
 
 		public ObjectList IsSynchronizeEvents()
@@ -141,16 +141,16 @@ namespace CloudStorage2
 
 		protected internal bool GetCharsetName()
 		{
-			valueBuffer.K(nJ());
-			return valueBuffer.lA("application/json");
+			valueBuffer.SetTo(nJ());
+			return valueBuffer.ContainsIgnoreCase("application/json");
 		}
 
 		protected internal override void OnComplete(TextBuffer response)
 		{
 			UpdateDeadline(); // Clear the JSON object used for parsing
 			// An empty response leaves ResultTree cleared, so later path reads find nothing.
-			if (response.C() == 0) return;
-			ResultTree.SetThreadCulture(response.R());
+			if (response.CharCount() == 0) return;
+			ResultTree.SetThreadCulture(response.AsString());
 			ResultTree.ProcessInput();
 			// After parsing, the current path is placed at the "/json" root so later reads can
 			// navigate from the top.
@@ -259,14 +259,14 @@ namespace CloudStorage2
 
 		internal int IsMacOSX()
 		{
-			valueBuffer.K(this.GetTimeoutSeconds());
-			return valueBuffer.X();
+			valueBuffer.SetTo(this.GetTimeoutSeconds());
+			return valueBuffer.ParseInt();
 		}
 
 		internal long GetNtlmV2Enabled()
 		{
-			valueBuffer.K(this.GetTimeoutSeconds());
-			return valueBuffer.n();
+			valueBuffer.SetTo(this.GetTimeoutSeconds());
+			return valueBuffer.ParseLong();
 		}
 
 		internal bool Yield()
@@ -313,7 +313,7 @@ namespace CloudStorage2
 				ResultTree.GetStringLength(savedPath);
 				return false;
 			}
-			value.K(ResultTree.GetContextInfo());
+			value.SetTo(ResultTree.GetContextInfo());
 			ResultTree.GetStringLength(savedPath);
 			return true;
 		}

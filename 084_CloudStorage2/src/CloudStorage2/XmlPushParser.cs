@@ -457,8 +457,8 @@ namespace CloudStorage2 {
         /// </summary>
         public string GetCurrentValue() {
             if (hasEntityText) {
-                if (valueStart < valueEnd) entityText.wx(Buffer.ToString(valueStart, valueEnd - valueStart));
-                return entityText.H();
+                if (valueStart < valueEnd) entityText.Add(Buffer.ToString(valueStart, valueEnd - valueStart));
+                return entityText.AsString();
             }
             // An empty or inverted range yields "" instead of throwing from
             // StringBuilder.ToString.
@@ -1342,29 +1342,29 @@ namespace CloudStorage2 {
         private void DecodeEntity(System.Text.StringBuilder source, int start, int end, TextBuilder2 result) {
             int length = end - start;
             if (length == 2 && source[start] == 'l' && source[start + 1] == 't') {  //lt
-                result.wx('<');
+                result.Add('<');
             }
             else if (length == 2 && source[start] == 'g' && source[start + 1] == 't') {  //gt
-                result.wx('>');
+                result.Add('>');
             }
             else if (length == 3 && source[start] == 'a' && source[start + 1] == 'm' && source[start + 2] == 'p') {  //amp
-                result.wx('&');
+                result.Add('&');
             }
             else if (length == 4 && source[start] == 'a' && source[start + 1] == 'p' && source[start + 2] == 'o' && source[start + 3] == 's') {  //apos
-                result.wx('\'');
+                result.Add('\'');
             }
             else if (length == 4 && source[start] == 'q' && source[start + 1] == 'u' && source[start + 2] == 'o' && source[start + 3] == 't') {  //quot
-                result.wx('"');
+                result.Add('"');
             }
             else if (length > 0 && source[start] == '#') {  // a number
                 try {
                     // '#x' gives a hex reference and '#' a decimal one. Values above 0xFFFF are
                     // truncated by the cast to char.
                     if (source[start + 1] == 'x') {
-                        result.wx((char)StringUtil.fM(source.ToString(start + 2, end - (start + 2))));
+                        result.Add((char)StringUtil.fM(source.ToString(start + 2, end - (start + 2))));
                     }
                     else {
-                        result.wx((char)int.Parse(source.ToString(start + 1, end - (start + 1))));
+                        result.Add((char)int.Parse(source.ToString(start + 1, end - (start + 1))));
                     }
                 }
                 catch (Exception) { }
@@ -1385,17 +1385,17 @@ namespace CloudStorage2 {
             }
 
             // check to see if it was a predefined character
-            if (result.n() == 0) {
+            if (result.CharCount() == 0) {
                 string name = GetSubstring(entityStart, entityEnd);
                 // A bare '&' followed by a name that is not a known entity is an error in strict,
                 // non-lenient mode.
                 if (!IsLenient() && StringUtil.tt(name)) throw new CodecException(204, "Unescaped character " + Buffer[entityStart - 1] + " in the XML");
-                result.wx('&');
-                result.wx(name);
+                result.Add('&');
+                result.Add(name);
                 // The terminator is written back only when it is ';'. Any other terminator is not
                 // part of the entity, and the caller steps back one character to rescan it.
                 if (terminator == ';') {
-                    result.wx(terminator);
+                    result.Add(terminator);
                 }
             }
 
@@ -1404,7 +1404,7 @@ namespace CloudStorage2 {
                 ResolveEntityText(entityName, result);
             }
 
-            return result.H();
+            return result.AsString();
         }
 
         /// <summary>
@@ -2009,8 +2009,8 @@ namespace CloudStorage2 {
                                 string text = ProcessEntity(ch);
                                 // Value text read before the '&' is moved into entityText first,
                                 // keeping the pieces in order.
-                                if (valueEnd > valueStart) entityText.wx(GetSubstring(valueStart, valueEnd));
-                                entityText.wx(text);
+                                if (valueEnd > valueStart) entityText.Add(GetSubstring(valueStart, valueEnd));
+                                entityText.Add(text);
                                 parseState = 7;
                                 if (ch != ';') {
                                     position--;
@@ -2030,8 +2030,8 @@ namespace CloudStorage2 {
                                 markEnd = position;
                                 entityEnd = position - 1;
                                 string text = ProcessEntity(ch);
-                                entityText.wx(GetSubstring(valueStart, valueEnd));
-                                entityText.wx(text);
+                                entityText.Add(GetSubstring(valueStart, valueEnd));
+                                entityText.Add(text);
                                 // valueStart and valueEnd collapse so the segment already copied
                                 // is not copied again. After ';' valueStart moves past it.
                                 valueEnd = valueStart = entityEnd;
@@ -2054,8 +2054,8 @@ namespace CloudStorage2 {
                                 markEnd = position;
                                 entityEnd = position - 1;
                                 string text = ProcessEntity(ch);
-                                entityText.wx(GetSubstring(valueStart, valueEnd));
-                                entityText.wx(text);
+                                entityText.Add(GetSubstring(valueStart, valueEnd));
+                                entityText.Add(text);
                                 valueEnd = valueStart = entityEnd;
                                 parseState = 12;
                                 if (ch != ';') {
@@ -2461,7 +2461,7 @@ namespace CloudStorage2 {
                                 entityStart = position;
                                 // An unquoted value starting with '&' begins a fresh entityText.
                                 hasEntityText = true;
-                                entityText.t(0);
+                                entityText.SetLengthTo(0);
                                 break;
                             default:
                                 valueStart = position - 1;
@@ -2475,7 +2475,7 @@ namespace CloudStorage2 {
                             if (ch == '&') {
                                 if (!hasEntityText) {
                                     hasEntityText = true;
-                                    entityText.t(0);
+                                    entityText.SetLengthTo(0);
                                 }
                                 valueEnd = position - 1;
                                 parseState = 15;
@@ -2516,7 +2516,7 @@ namespace CloudStorage2 {
                             if (ch == '&' && !reserveEntities) {
                                 if (!hasEntityText) {
                                     hasEntityText = true;
-                                    entityText.t(0);
+                                    entityText.SetLengthTo(0);
                                 }
                                 valueEnd = position - 1;
                                 entityStart = position;
@@ -2538,7 +2538,7 @@ namespace CloudStorage2 {
                             if (ch == '&' && !reserveEntities) {
                                 if (!hasEntityText) {
                                     hasEntityText = true;
-                                    entityText.t(0);
+                                    entityText.SetLengthTo(0);
                                 }
                                 valueEnd = position - 1;
                                 entityStart = position;
@@ -2677,8 +2677,8 @@ namespace CloudStorage2 {
                                 markEnd = position;
                                 entityEnd = position - 1;
                                 string text = ProcessEntity(ch);
-                                if (valueEnd > valueStart) entityText.wx(GetSubstring(valueStart, valueEnd));
-                                entityText.wx(text);
+                                if (valueEnd > valueStart) entityText.Add(GetSubstring(valueStart, valueEnd));
+                                entityText.Add(text);
                                 parseState = 7;
                                 if (ch != ';') {
                                     position--;
@@ -2698,8 +2698,8 @@ namespace CloudStorage2 {
                                 markEnd = position;
                                 entityEnd = position - 1;
                                 string text = ProcessEntity(ch);
-                                entityText.wx(GetSubstring(valueStart, valueEnd));
-                                entityText.wx(text);
+                                entityText.Add(GetSubstring(valueStart, valueEnd));
+                                entityText.Add(text);
                                 valueEnd = valueStart = entityEnd;
                                 parseState = 11;
                                 if (ch != ';') {
@@ -2720,8 +2720,8 @@ namespace CloudStorage2 {
                                 markEnd = position;
                                 entityEnd = position - 1;
                                 string text = ProcessEntity(ch);
-                                entityText.wx(GetSubstring(valueStart, valueEnd));
-                                entityText.wx(text);
+                                entityText.Add(GetSubstring(valueStart, valueEnd));
+                                entityText.Add(text);
                                 valueEnd = valueStart = entityEnd;
                                 parseState = 12;
                                 if (ch != ';') {
@@ -3091,7 +3091,7 @@ namespace CloudStorage2 {
                                 parseState = 15;
                                 entityStart = position;
                                 hasEntityText = true;
-                                entityText.t(0);
+                                entityText.SetLengthTo(0);
                                 break;
                             default:
                                 valueStart = position - 1;
@@ -3105,7 +3105,7 @@ namespace CloudStorage2 {
                             if (ch == '&') {
                                 if (!hasEntityText) {
                                     hasEntityText = true;
-                                    entityText.t(0);
+                                    entityText.SetLengthTo(0);
                                 }
                                 valueEnd = position - 1;
                                 parseState = 15;
@@ -3144,7 +3144,7 @@ namespace CloudStorage2 {
                             if (ch == '&' && !reserveEntities) {
                                 if (!hasEntityText) {
                                     hasEntityText = true;
-                                    entityText.t(0);
+                                    entityText.SetLengthTo(0);
                                 }
                                 valueEnd = position - 1;
                                 entityStart = position;
@@ -3166,7 +3166,7 @@ namespace CloudStorage2 {
                             if (ch == '&' && !reserveEntities) {
                                 if (!hasEntityText) {
                                     hasEntityText = true;
-                                    entityText.t(0);
+                                    entityText.SetLengthTo(0);
                                 }
                                 valueEnd = position - 1;
                                 entityStart = position;
@@ -3259,10 +3259,10 @@ namespace CloudStorage2 {
         /// </summary>
         public void ResolveEntityText(string name, TextBuilder2 text) {
             if (events != null) {
-                string[] values = new string[] { text.H() };
+                string[] values = new string[] { text.AsString() };
                 events.RaiseList(name, values);
-                text.t(0);
-                text.wx(values[0]);
+                text.SetLengthTo(0);
+                text.Add(values[0]);
             }
         }
 

@@ -64,138 +64,138 @@ namespace CloudStorage2
 			this.offset = 0L;
 			this.count = 0;
 			this.limit = 0L;
-			this.customer.Q();
-			this.product.Q();
-			this.region.Q();
-			this.channel.Q();
-			this.carrier.Q();
-			this.currency.Q();
-			this.status.Q();
-			this.notes.Q();
-			this.reference.Q();
-			this.origin.Q();
-			this.destination.Q();
-			this.label.Q();
+			this.customer.Reset();
+			this.product.Reset();
+			this.region.Reset();
+			this.channel.Reset();
+			this.carrier.Reset();
+			this.currency.Reset();
+			this.status.Reset();
+			this.notes.Reset();
+			this.reference.Reset();
+			this.origin.Reset();
+			this.destination.Reset();
+			this.label.Reset();
 		}
 
 		public string GetCustomer()
 		{
-			return this.customer.R();
+			return this.customer.AsString();
 		}
 
 		public void SetCustomer(string value)
 		{
-			this.customer.K(value);
+			this.customer.SetTo(value);
 		}
 
 		public string GetProduct()
 		{
-			return this.product.R();
+			return this.product.AsString();
 		}
 
 		public void SetProduct(string value)
 		{
-			this.product.K(value);
+			this.product.SetTo(value);
 		}
 
 		public string GetRegion()
 		{
-			return this.region.R();
+			return this.region.AsString();
 		}
 
 		public void SetRegion(string value)
 		{
-			this.region.K(value);
+			this.region.SetTo(value);
 		}
 
 		public string GetChannel()
 		{
-			return this.channel.R();
+			return this.channel.AsString();
 		}
 
 		public void SetChannel(string value)
 		{
-			this.channel.K(value);
+			this.channel.SetTo(value);
 		}
 
 		public string GetCarrier()
 		{
-			return this.carrier.R();
+			return this.carrier.AsString();
 		}
 
 		public void SetCarrier(string value)
 		{
-			this.carrier.K(value);
+			this.carrier.SetTo(value);
 		}
 
 		public string GetCurrency()
 		{
-			return this.currency.R();
+			return this.currency.AsString();
 		}
 
 		public void SetCurrency(string value)
 		{
-			this.currency.K(value);
+			this.currency.SetTo(value);
 		}
 
 		public string GetStatus()
 		{
-			return this.status.R();
+			return this.status.AsString();
 		}
 
 		public void SetStatus(string value)
 		{
-			this.status.K(value);
+			this.status.SetTo(value);
 		}
 
 		public string GetNotes()
 		{
-			return this.notes.R();
+			return this.notes.AsString();
 		}
 
 		public void SetNotes(string value)
 		{
-			this.notes.K(value);
+			this.notes.SetTo(value);
 		}
 
 		public string GetReference()
 		{
-			return this.reference.R();
+			return this.reference.AsString();
 		}
 
 		public void SetReference(string value)
 		{
-			this.reference.K(value);
+			this.reference.SetTo(value);
 		}
 
 		public string GetOrigin()
 		{
-			return this.origin.R();
+			return this.origin.AsString();
 		}
 
 		public void SetOrigin(string value)
 		{
-			this.origin.K(value);
+			this.origin.SetTo(value);
 		}
 
 		public string GetDestination()
 		{
-			return this.destination.R();
+			return this.destination.AsString();
 		}
 
 		public void SetDestination(string value)
 		{
-			this.destination.K(value);
+			this.destination.SetTo(value);
 		}
 
 		public string GetLabel()
 		{
-			return this.label.R();
+			return this.label.AsString();
 		}
 
 		public void SetLabel(string value)
 		{
-			this.label.K(value);
+			this.label.SetTo(value);
 		}
 
 		public long GetTicks()
@@ -310,16 +310,16 @@ namespace CloudStorage2
 			this.active = false;
 			this.stamp = 0L;
 			this.score = 0;
-			this.name.Q();
-			this.email.Q();
-			this.phone.Q();
-			this.street.Q();
-			this.city.Q();
-			this.postal.Q();
-			this.country.Q();
-			this.website.Q();
-			this.fax.Q();
-			this.notes.Q();
+			this.name.Reset();
+			this.email.Reset();
+			this.phone.Reset();
+			this.street.Reset();
+			this.city.Reset();
+			this.postal.Reset();
+			this.country.Reset();
+			this.website.Reset();
+			this.fax.Reset();
+			this.notes.Reset();
 		}
 
 		public int GetRank()
@@ -334,12 +334,12 @@ namespace CloudStorage2
 
 		public string GetName()
 		{
-			return this.name.R();
+			return this.name.AsString();
 		}
 
 		public void SetName(string value)
 		{
-			this.name.K(value);
+			this.name.SetTo(value);
 		}
 
 		public bool GetActive()
@@ -354,92 +354,92 @@ namespace CloudStorage2
 
 		public string GetEmail()
 		{
-			return this.email.R();
+			return this.email.AsString();
 		}
 
 		public void SetEmail(string value)
 		{
-			this.email.K(value);
+			this.email.SetTo(value);
 		}
 
 		public string GetPhone()
 		{
-			return this.phone.R();
+			return this.phone.AsString();
 		}
 
 		public void SetPhone(string value)
 		{
-			this.phone.K(value);
+			this.phone.SetTo(value);
 		}
 
 		public string GetStreet()
 		{
-			return this.street.R();
+			return this.street.AsString();
 		}
 
 		public void SetStreet(string value)
 		{
-			this.street.K(value);
+			this.street.SetTo(value);
 		}
 
 		public string GetCity()
 		{
-			return this.city.R();
+			return this.city.AsString();
 		}
 
 		public void SetCity(string value)
 		{
-			this.city.K(value);
+			this.city.SetTo(value);
 		}
 
 		public string GetPostal()
 		{
-			return this.postal.R();
+			return this.postal.AsString();
 		}
 
 		public void SetPostal(string value)
 		{
-			this.postal.K(value);
+			this.postal.SetTo(value);
 		}
 
 		public string GetCountry()
 		{
-			return this.country.R();
+			return this.country.AsString();
 		}
 
 		public void SetCountry(string value)
 		{
-			this.country.K(value);
+			this.country.SetTo(value);
 		}
 
 		public string GetWebsite()
 		{
-			return this.website.R();
+			return this.website.AsString();
 		}
 
 		public void SetWebsite(string value)
 		{
-			this.website.K(value);
+			this.website.SetTo(value);
 		}
 
 		public string GetFax()
 		{
-			return this.fax.R();
+			return this.fax.AsString();
 		}
 
 		public void SetFax(string value)
 		{
-			this.fax.K(value);
+			this.fax.SetTo(value);
 		}
 
 		public string GetNotes()
 		{
-			return this.notes.R();
+			return this.notes.AsString();
 		}
 
 		public void SetNotes(string value)
 		{
-			this.notes.K(value);
+			this.notes.SetTo(value);
 		}
 
 		public long GetStamp()
@@ -533,11 +533,11 @@ namespace CloudStorage2
 			this.enabled = false;
 			this.level = 0;
 			this.weight = 0;
-			this.title.Q();
-			this.summary.Q();
-			this.comment.Q();
-			this.tag.Q();
-			this.code.Q();
+			this.title.Reset();
+			this.summary.Reset();
+			this.comment.Reset();
+			this.tag.Reset();
+			this.code.Reset();
 		}
 
 		public bool GetEnabled()
@@ -552,42 +552,42 @@ namespace CloudStorage2
 
 		public string GetTitle()
 		{
-			return this.title.R();
+			return this.title.AsString();
 		}
 
 		public void SetTitle(string value)
 		{
-			this.title.K(value);
+			this.title.SetTo(value);
 		}
 
 		public string GetSummary()
 		{
-			return this.summary.R();
+			return this.summary.AsString();
 		}
 
 		public void SetSummary(string value)
 		{
-			this.summary.K(value);
+			this.summary.SetTo(value);
 		}
 
 		public string GetComment()
 		{
-			return this.comment.R();
+			return this.comment.AsString();
 		}
 
 		public void SetComment(string value)
 		{
-			this.comment.K(value);
+			this.comment.SetTo(value);
 		}
 
 		public string GetTag()
 		{
-			return this.tag.R();
+			return this.tag.AsString();
 		}
 
 		public void SetTag(string value)
 		{
-			this.tag.K(value);
+			this.tag.SetTo(value);
 		}
 
 		public int GetLevel()
@@ -602,12 +602,12 @@ namespace CloudStorage2
 
 		public string GetCode()
 		{
-			return this.code.R();
+			return this.code.AsString();
 		}
 
 		public void SetCode(string value)
 		{
-			this.code.K(value);
+			this.code.SetTo(value);
 		}
 
 		public int GetWeight()
@@ -668,9 +668,9 @@ namespace CloudStorage2
 			// real tick value of 0 distinct from the reset state. If this chain is split or
 			// reordered, each field must still end at -1.
 			this.timeout = (this.endTicks = (this.lastTicks = (this.startTicks = -1L)));
-			this.user.Q();
-			this.token.Q();
-			this.agent.Q();
+			this.user.Reset();
+			this.token.Reset();
+			this.agent.Reset();
 		}
 
 		public bool GetActive()
@@ -695,32 +695,32 @@ namespace CloudStorage2
 
 		public string GetUser()
 		{
-			return this.user.R();
+			return this.user.AsString();
 		}
 
 		public void SetUser(string value)
 		{
-			this.user.K(value);
+			this.user.SetTo(value);
 		}
 
 		public string GetToken()
 		{
-			return this.token.R();
+			return this.token.AsString();
 		}
 
 		public void SetToken(string value)
 		{
-			this.token.K(value);
+			this.token.SetTo(value);
 		}
 
 		public string GetAgent()
 		{
-			return this.agent.R();
+			return this.agent.AsString();
 		}
 
 		public void SetAgent(string value)
 		{
-			this.agent.K(value);
+			this.agent.SetTo(value);
 		}
 
 		public long GetLastTicks()
@@ -788,9 +788,9 @@ namespace CloudStorage2
 		{
 			this.ready = false;
 			this.retries = 0;
-			this.message.Q();
-			this.source.Q();
-			this.target.Q();
+			this.message.Reset();
+			this.source.Reset();
+			this.target.Reset();
 		}
 
 		public bool GetReady()
@@ -805,32 +805,32 @@ namespace CloudStorage2
 
 		public string GetMessage()
 		{
-			return this.message.R();
+			return this.message.AsString();
 		}
 
 		public void SetMessage(string value)
 		{
-			this.message.K(value);
+			this.message.SetTo(value);
 		}
 
 		public string GetSource()
 		{
-			return this.source.R();
+			return this.source.AsString();
 		}
 
 		public void SetSource(string value)
 		{
-			this.source.K(value);
+			this.source.SetTo(value);
 		}
 
 		public string GetTarget()
 		{
-			return this.target.R();
+			return this.target.AsString();
 		}
 
 		public void SetTarget(string value)
 		{
-			this.target.K(value);
+			this.target.SetTo(value);
 		}
 
 		public int GetRetries()
@@ -883,9 +883,9 @@ namespace CloudStorage2
 			this.total = 0;
 			this.failed = 0;
 			this.skipped = 0;
-			this.first.Q();
-			this.second.Q();
-			this.third.Q();
+			this.first.Reset();
+			this.second.Reset();
+			this.third.Reset();
 		}
 
 		public bool GetActive()
@@ -900,32 +900,32 @@ namespace CloudStorage2
 
 		public string GetFirst()
 		{
-			return this.first.R();
+			return this.first.AsString();
 		}
 
 		public void SetFirst(string value)
 		{
-			this.first.K(value);
+			this.first.SetTo(value);
 		}
 
 		public string GetSecond()
 		{
-			return this.second.R();
+			return this.second.AsString();
 		}
 
 		public void SetSecond(string value)
 		{
-			this.second.K(value);
+			this.second.SetTo(value);
 		}
 
 		public string GetThird()
 		{
-			return this.third.R();
+			return this.third.AsString();
 		}
 
 		public void SetThird(string value)
 		{
-			this.third.K(value);
+			this.third.SetTo(value);
 		}
 
 		public int GetTotal()
@@ -1035,22 +1035,22 @@ namespace CloudStorage2
 			this.flagC = false;
 			this.level = 0;
 			this.flagD = false;
-			this.title.Q();
-			this.subtitle.Q();
-			this.author.Q();
-			this.editor.Q();
-			this.publisher.Q();
-			this.isbn.Q();
-			this.edition.Q();
-			this.series.Q();
-			this.volume.Q();
-			this.language.Q();
-			this.genre.Q();
-			this.summary.Q();
-			this.keywords.Q();
-			this.url.Q();
-			this.license.Q();
-			this.notes.Q();
+			this.title.Reset();
+			this.subtitle.Reset();
+			this.author.Reset();
+			this.editor.Reset();
+			this.publisher.Reset();
+			this.isbn.Reset();
+			this.edition.Reset();
+			this.series.Reset();
+			this.volume.Reset();
+			this.language.Reset();
+			this.genre.Reset();
+			this.summary.Reset();
+			this.keywords.Reset();
+			this.url.Reset();
+			this.license.Reset();
+			this.notes.Reset();
 		}
 
 		public bool GetFlagA()
@@ -1065,142 +1065,142 @@ namespace CloudStorage2
 
 		public string GetTitle()
 		{
-			return this.title.R();
+			return this.title.AsString();
 		}
 
 		public void SetTitle(string value)
 		{
-			this.title.K(value);
+			this.title.SetTo(value);
 		}
 
 		public string GetSubtitle()
 		{
-			return this.subtitle.R();
+			return this.subtitle.AsString();
 		}
 
 		public void SetSubtitle(string value)
 		{
-			this.subtitle.K(value);
+			this.subtitle.SetTo(value);
 		}
 
 		public string GetAuthor()
 		{
-			return this.author.R();
+			return this.author.AsString();
 		}
 
 		public void SetAuthor(string value)
 		{
-			this.author.K(value);
+			this.author.SetTo(value);
 		}
 
 		public string GetEditor()
 		{
-			return this.editor.R();
+			return this.editor.AsString();
 		}
 
 		public void SetEditor(string value)
 		{
-			this.editor.K(value);
+			this.editor.SetTo(value);
 		}
 
 		public string GetPublisher()
 		{
-			return this.publisher.R();
+			return this.publisher.AsString();
 		}
 
 		public void SetPublisher(string value)
 		{
-			this.publisher.K(value);
+			this.publisher.SetTo(value);
 		}
 
 		public string GetIsbn()
 		{
-			return this.isbn.R();
+			return this.isbn.AsString();
 		}
 
 		public void SetIsbn(string value)
 		{
-			this.isbn.K(value);
+			this.isbn.SetTo(value);
 		}
 
 		public string GetEdition()
 		{
-			return this.edition.R();
+			return this.edition.AsString();
 		}
 
 		public void SetEdition(string value)
 		{
-			this.edition.K(value);
+			this.edition.SetTo(value);
 		}
 
 		public string GetSeries()
 		{
-			return this.series.R();
+			return this.series.AsString();
 		}
 
 		public void SetSeries(string value)
 		{
-			this.series.K(value);
+			this.series.SetTo(value);
 		}
 
 		public string GetVolume()
 		{
-			return this.volume.R();
+			return this.volume.AsString();
 		}
 
 		public void SetVolume(string value)
 		{
-			this.volume.K(value);
+			this.volume.SetTo(value);
 		}
 
 		public string GetLanguage()
 		{
-			return this.language.R();
+			return this.language.AsString();
 		}
 
 		public void SetLanguage(string value)
 		{
-			this.language.K(value);
+			this.language.SetTo(value);
 		}
 
 		public string GetGenre()
 		{
-			return this.genre.R();
+			return this.genre.AsString();
 		}
 
 		public void SetGenre(string value)
 		{
-			this.genre.K(value);
+			this.genre.SetTo(value);
 		}
 
 		public string GetSummary()
 		{
-			return this.summary.R();
+			return this.summary.AsString();
 		}
 
 		public void SetSummary(string value)
 		{
-			this.summary.K(value);
+			this.summary.SetTo(value);
 		}
 
 		public string GetKeywords()
 		{
-			return this.keywords.R();
+			return this.keywords.AsString();
 		}
 
 		public void SetKeywords(string value)
 		{
-			this.keywords.K(value);
+			this.keywords.SetTo(value);
 		}
 
 		public string GetUrl()
 		{
-			return this.url.R();
+			return this.url.AsString();
 		}
 
 		public void SetUrl(string value)
 		{
-			this.url.K(value);
+			this.url.SetTo(value);
 		}
 
 		public long GetNumber()
@@ -1225,12 +1225,12 @@ namespace CloudStorage2
 
 		public string GetLicense()
 		{
-			return this.license.R();
+			return this.license.AsString();
 		}
 
 		public void SetLicense(string value)
 		{
-			this.license.K(value);
+			this.license.SetTo(value);
 		}
 
 		public bool GetFlagC()
@@ -1265,12 +1265,12 @@ namespace CloudStorage2
 
 		public string GetNotes()
 		{
-			return this.notes.R();
+			return this.notes.AsString();
 		}
 
 		public void SetNotes(string value)
 		{
-			this.notes.K(value);
+			this.notes.SetTo(value);
 		}
 
 		/// <summary>
@@ -1313,9 +1313,9 @@ namespace CloudStorage2
 			this.count = 0;
 			this.closed = false;
 			this.total = 0;
-			this.caption.Q();
-			this.footer.Q();
-			this.remark.Q();
+			this.caption.Reset();
+			this.footer.Reset();
+			this.remark.Reset();
 		}
 
 		public int GetCount()
@@ -1330,12 +1330,12 @@ namespace CloudStorage2
 
 		public string GetCaption()
 		{
-			return this.caption.R();
+			return this.caption.AsString();
 		}
 
 		public void SetCaption(string value)
 		{
-			this.caption.K(value);
+			this.caption.SetTo(value);
 		}
 
 		public bool GetClosed()
@@ -1350,22 +1350,22 @@ namespace CloudStorage2
 
 		public string GetFooter()
 		{
-			return this.footer.R();
+			return this.footer.AsString();
 		}
 
 		public void SetFooter(string value)
 		{
-			this.footer.K(value);
+			this.footer.SetTo(value);
 		}
 
 		public string GetRemark()
 		{
-			return this.remark.R();
+			return this.remark.AsString();
 		}
 
 		public void SetRemark(string value)
 		{
-			this.remark.K(value);
+			this.remark.SetTo(value);
 		}
 
 		public int GetTotal()

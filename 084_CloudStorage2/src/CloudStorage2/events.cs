@@ -38,105 +38,105 @@ namespace CloudStorage2
         {
             timestamp = 0;
             version = 0;
-            this.name.Q();
-            this.code.Q();
-            this.description.Q();
-            this.label.Q();
-            this.category.Q();
-            this.note.Q();
-            this.owner.Q();
-            this.region.Q();
-            this.tag.Q();
+            this.name.Reset();
+            this.code.Reset();
+            this.description.Reset();
+            this.label.Reset();
+            this.category.Reset();
+            this.note.Reset();
+            this.owner.Reset();
+            this.region.Reset();
+            this.tag.Reset();
         }
 
         public String GetCode()
         {
-            return code.R();
+            return code.AsString();
         }
 
         public void SetCode(String value)
         {
-            code.K(value);
+            code.SetTo(value);
         }
 
         public String GetDescription()
         {
-            return description.R();
+            return description.AsString();
         }
 
         public void SetDescription(String value)
         {
-            description.K(value);
+            description.SetTo(value);
         }
 
         public String GetName()
         {
-            return name.R();
+            return name.AsString();
         }
 
         public void SetName(String value)
         {
-            name.K(value);
+            name.SetTo(value);
         }
 
         public String GetLabel()
         {
-            return label.R();
+            return label.AsString();
         }
 
         public void SetLabel(String value)
         {
-            label.K(value);
+            label.SetTo(value);
         }
 
         public String GetCategory()
         {
-            return category.R();
+            return category.AsString();
         }
 
         public void SetCategory(String value)
         {
-            category.K(value);
+            category.SetTo(value);
         }
 
         public String GetNote()
         {
-            return note.R();
+            return note.AsString();
         }
 
         public void SetNote(String value)
         {
-            note.K(value);
+            note.SetTo(value);
         }
 
         public String GetOwner()
         {
-            return owner.R();
+            return owner.AsString();
         }
 
         public void SetOwner(String value)
         {
-            owner.K(value);
+            owner.SetTo(value);
         }
 
         public String GetRegion()
         {
-            return region.R();
+            return region.AsString();
         }
 
         public void SetRegion(String value)
         {
-            region.K(value);
+            region.SetTo(value);
         }
 
         public String GetTag()
         {
-            return tag.R();
+            return tag.AsString();
         }
 
         public void SetTag(String value)
         {
-            tag.K(value);
+            tag.SetTo(value);
         }
 
         public long GetTimestamp()
@@ -209,11 +209,11 @@ namespace CloudStorage2
             flagged = false;
             count = 0;
             limit = 0;
-            this.title.Q();
-            this.subtitle.Q();
-            this.key.Q();
-            this.note.Q();
-            this.comment.Q();
+            this.title.Reset();
+            this.subtitle.Reset();
+            this.key.Reset();
+            this.note.Reset();
+            this.comment.Reset();
         }
 
         public int GetIndex()
@@ -228,32 +228,32 @@ namespace CloudStorage2
 
         public String GetTitle()
         {
-            return title.R();
+            return title.AsString();
         }
 
         public void SetTitle(String value)
         {
-            title.K(value);
+            title.SetTo(value);
         }
 
         public String GetSubtitle()
         {
-            return subtitle.R();
+            return subtitle.AsString();
         }
 
         public void SetSubtitle(String value)
         {
-            subtitle.K(value);
+            subtitle.SetTo(value);
         }
 
         public String GetKey()
         {
-            return key.R();
+            return key.AsString();
         }
 
         public void SetKey(String value)
         {
-            key.K(value);
+            key.SetTo(value);
         }
 
         public bool GetActive()
@@ -288,12 +288,12 @@ namespace CloudStorage2
 
         public String GetNote()
         {
-            return note.R();
+            return note.AsString();
         }
 
         public void SetNote(String value)
         {
-            note.K(value);
+            note.SetTo(value);
         }
 
         public int GetCount()
@@ -318,12 +318,12 @@ namespace CloudStorage2
 
         public String GetComment()
         {
-            return comment.R();
+            return comment.AsString();
         }
 
         public void SetComment(String value)
         {
-            comment.K(value);
+            comment.SetTo(value);
         }
 
         /// <summary>
@@ -375,8 +375,8 @@ namespace CloudStorage2
             hidden = false;
             archived = false;
             starred = false;
-            this.label.Q();
-            this.notes.Q();
+            this.label.Reset();
+            this.notes.Reset();
         }
 
         public bool GetEnabled()
@@ -461,22 +461,22 @@ namespace CloudStorage2
 
         public String GetLabel()
         {
-            return label.R();
+            return label.AsString();
         }
 
         public void SetLabel(String value)
         {
-            label.K(value);
+            label.SetTo(value);
         }
 
         public String GetNotes()
         {
-            return notes.R();
+            return notes.AsString();
         }
 
         public void SetNotes(String value)
         {
-            notes.K(value);
+            notes.SetTo(value);
         }
 
         /// <summary>
@@ -508,72 +508,72 @@ namespace CloudStorage2
 
         public void Reset()
         {
-            firstName.Q();
-            lastName.Q();
-            email.Q();
-            phone.Q();
-            city.Q();
-            country.Q();
+            firstName.Reset();
+            lastName.Reset();
+            email.Reset();
+            phone.Reset();
+            city.Reset();
+            country.Reset();
         }
 
         public String GetFirstName()
         {
-            return firstName.R();
+            return firstName.AsString();
         }
 
         public void SetFirstName(String value)
         {
-            firstName.K(value);
+            firstName.SetTo(value);
         }
 
         public String GetLastName()
         {
-            return lastName.R();
+            return lastName.AsString();
         }
 
         public void SetLastName(String value)
         {
-            lastName.K(value);
+            lastName.SetTo(value);
         }
 
         public String GetEmail()
         {
-            return email.R();
+            return email.AsString();
         }
 
         public void SetEmail(String value)
         {
-            email.K(value);
+            email.SetTo(value);
         }
 
         public String GetPhone()
         {
-            return phone.R();
+            return phone.AsString();
         }
 
         public void SetPhone(String value)
         {
-            phone.K(value);
+            phone.SetTo(value);
         }
 
         public String GetCity()
         {
-            return city.R();
+            return city.AsString();
         }
 
         public void SetCity(String value)
         {
-            city.K(value);
+            city.SetTo(value);
         }
 
         public String GetCountry()
         {
-            return country.R();
+            return country.AsString();
         }
 
         public void SetCountry(String value)
         {
-            country.K(value);
+            country.SetTo(value);
         }
 
         /// <summary>
@@ -652,11 +652,11 @@ namespace CloudStorage2
         /// </summary>
         public ProductRecord(String sku, String productName, int quantity, String color, String size)
         {
-            this.sku.K(sku);
-            this.productName.K(productName);
+            this.sku.SetTo(sku);
+            this.productName.SetTo(productName);
             this.quantity = quantity;
-            this.color.K(color);
-            this.size.K(size);
+            this.color.SetTo(color);
+            this.size.SetTo(size);
         }
 
         /// <summary>
@@ -665,27 +665,27 @@ namespace CloudStorage2
         /// </summary>
         public void Reset()
         {
-            sku.Q();
-            productName.Q();
-            description.Q();
+            sku.Reset();
+            productName.Reset();
+            description.Reset();
             quantity = -1;
-            color.Q();
-            size.Q();
+            color.Reset();
+            size.Reset();
         }
 
         public String GetSku()
         {
-            return sku.R();
+            return sku.AsString();
         }
 
         public String GetProductName()
         {
-            return productName.R();
+            return productName.AsString();
         }
 
         public String GetDescription()
         {
-            return description.R();
+            return description.AsString();
         }
 
         public int GetQuantity()
@@ -695,27 +695,27 @@ namespace CloudStorage2
 
         public String GetColor()
         {
-            return color.R();
+            return color.AsString();
         }
 
         public String GetSize()
         {
-            return size.R();
+            return size.AsString();
         }
 
         public void SetSku(String value)
         {
-            sku.K(value);
+            sku.SetTo(value);
         }
 
         public void SetProductName(String value)
         {
-            productName.K(value);
+            productName.SetTo(value);
         }
 
         public void SetDescription(String value)
         {
-            description.K(value);
+            description.SetTo(value);
         }
 
         public void SetQuantity(int value)
@@ -725,12 +725,12 @@ namespace CloudStorage2
 
         public void SetColor(String value)
         {
-            color.K(value);
+            color.SetTo(value);
         }
 
         public void SetSize(String value)
         {
-            size.K(value);
+            size.SetTo(value);
         }
 
         /// <summary>
@@ -766,9 +766,9 @@ namespace CloudStorage2
         /// </summary>
         public ContactRecord(String code, String title, String summary)
         {
-            this.code.K(code);
-            this.title.K(title);
-            this.summary.K(summary);
+            this.code.SetTo(code);
+            this.title.SetTo(title);
+            this.summary.SetTo(summary);
         }
 
         /// <summary>
@@ -776,50 +776,50 @@ namespace CloudStorage2
         /// </summary>
         public void Reset()
         {
-            code.Q();
-            title.Q();
-            summary.Q();
-            extra.Q();
+            code.Reset();
+            title.Reset();
+            summary.Reset();
+            extra.Reset();
         }
 
         public String GetCode()
         {
-            return code.R();
+            return code.AsString();
         }
 
         public String GetTitle()
         {
-            return title.R();
+            return title.AsString();
         }
 
         public String GetSummary()
         {
-            return summary.R();
+            return summary.AsString();
         }
 
         public String GetExtra()
         {
-            return extra.R();
+            return extra.AsString();
         }
 
         public void SetCode(String value)
         {
-            code.K(value);
+            code.SetTo(value);
         }
 
         public void SetTitle(String value)
         {
-            title.K(value);
+            title.SetTo(value);
         }
 
         public void SetSummary(String value)
         {
-            summary.K(value);
+            summary.SetTo(value);
         }
 
         public void SetExtra(String value)
         {
-            extra.K(value);
+            extra.SetTo(value);
         }
 
         /// <summary>

@@ -25,22 +25,22 @@ authMechanism = 0;
 readLength = -1L;
 recursiveDelete = true;
 SetAuthScheme(3);
-createPermission.Q();
+createPermission.Reset();
 contentSummary.Reset();
-authToken.Q();
-password.Q();
-baseUrl.Q();
-user.Q();
+authToken.Reset();
+password.Reset();
+baseUrl.Reset();
+user.Reset();
 buffer.M();
 queryParameters.Clear();
 resources.Clear();
 }
 public string GetThreadCulture() {
-return authToken.R();
+return authToken.AsString();
 }
 public void SetLabel(string value) {
-if (!authToken.Z(value)) {
-authToken.K(value);
+if (!authToken.EqualsIgnoreCase(value)) {
+authToken.SetTo(value);
 UpdateAuth();
 }
 }
@@ -58,11 +58,11 @@ public Journal IsSynchronizeEvents() {
 return contentSummary;
 }
 public string GetTls13KeyShareGroups() {
-return password.R();
+return password.AsString();
 }
 public void Delete(string value) {
-if (!password.Z(value)) {
-password.K(value);
+if (!password.EqualsIgnoreCase(value)) {
+password.SetTo(value);
 UpdateAuth();
 }
 }
@@ -85,25 +85,25 @@ public ObjectList ThrowPendingErrors() {
 return resources;
 }
 public string IsMonoRuntime() {
-return baseUrl.R();
+return baseUrl.AsString();
 }
 public void SetThreadUICulture(string value) {
-baseUrl.K(value);
-if (baseUrl.C() > 0) {
-if (baseUrl.ll("/")) {
-baseUrl.X(0, baseUrl.C() - 1);
+baseUrl.SetTo(value);
+if (baseUrl.CharCount() > 0) {
+if (baseUrl.HasSuffix("/")) {
+baseUrl.KeepRange(0, baseUrl.CharCount() - 1);
 }
-if (!baseUrl.lA("")) {
-baseUrl.y("");
+if (!baseUrl.ContainsIgnoreCase("")) {
+baseUrl.AppendText("");
 }
 }
 }
 public string GetTls13SupportedGroupsList() {
-return user.R();
+return user.AsString();
 }
 public void SetThreadCulture(string value) {
-if (!user.Z(value)) {
-user.K(value);
+if (!user.EqualsIgnoreCase(value)) {
+user.SetTo(value);
 UpdateAuth();
 }
 }
@@ -113,12 +113,12 @@ this.Initialize();
 }
 protected internal override string ApplyConfigProperty(ConfigEntry entry) {
 if (entry.HasName("CreatePermission")) {
-if (entry.IsQuery()) return createPermission.R();
-createPermission.K(entry.Value());
+if (entry.IsQuery()) return createPermission.AsString();
+createPermission.SetTo(entry.Value());
 } else {
 if (entry.HasName("HomeDir") && entry.IsQuery()) {
 GetHomeDirectory(ExtraData);
-return ExtraData.R();
+return ExtraData.AsString();
 }
 if (entry.HasName("RecursiveDelete")) {
 if (entry.IsQuery()) return recursiveDelete ? "True" : "False";
@@ -141,7 +141,7 @@ Z(path, "Path must be specified when calling this method.", true);
 TextBuffer url = new TextBuffer();
 BuildPath("DELETE", path, url);
 AbortMultipartUpload("recursive", recursiveDelete ? "true" : "false");
-l(url.R(), 6, "");
+l(url.AsString(), 6, "");
 }
 public void DownloadFile(string path) {
 Z(path, "FilePath must be specified when calling this method.", true);
@@ -157,7 +157,7 @@ bool invalid = !(method == 1 || method == 2 || method == 5 || method == 6);
 if (invalid) throw new CryptoException(202, "HttpMethod must be GET, POST, PUT, or DELETE.");
 TextBuffer url = new TextBuffer();
 BuildPath(op, path, url);
-l(url.R(), method, "");
+l(url.AsString(), method, "");
 if (base.GetCharsetName()) {
 TextBuffer response = new TextBuffer();
 ns(response);
@@ -167,7 +167,7 @@ OnComplete(response);
 public void ParseLong(string path) {
 TextBuffer url = new TextBuffer();
 BuildPath("GETCONTENTSUMMARY", path, url);
-l(url.R(), 1, "");
+l(url.AsString(), 1, "");
 contentSummary.Reset();
 ParseContentSummary(contentSummary);
 }
@@ -184,29 +184,29 @@ Z(sourcePaths, "SourceFilePaths must be specified when calling this method", tru
 TextBuffer target = new TextBuffer();
 ValueList sources = new ValueList();
 if (ComparePrefix("/", targetPath, 1) != 0) {
-target.J('/');
+target.AppendCharacter('/');
 }
-target.y(targetPath);
+target.AppendText(targetPath);
 e(sourcePaths, ",", sources, true, false, true);
 if (sources.GetCount() == 0) throw new CryptoException(202, "Invalid SourceFilePaths value; must contain at least one non-empty path.");
 TextBuffer url;
 for (int index = 0; index < sources.GetCount(); index++) {
 if (ComparePrefix("/", sources.GetText(index), 1) != 0) {
-ExtraData.K("/");
-ExtraData.y(sources.GetText(index));
-sources.InsertAt(index, ExtraData.R());
+ExtraData.SetTo("/");
+ExtraData.AppendText(sources.GetText(index));
+sources.InsertAt(index, ExtraData.AsString());
 }
 }
 u(sources, ",", ExtraData);
 url = new TextBuffer();
-BuildPath("CONCAT", target.R(), url);
-AbortMultipartUpload("sources", ExtraData.R());
-l(url.R(), 2, "");
+BuildPath("CONCAT", target.AsString(), url);
+AbortMultipartUpload("sources", ExtraData.AsString());
+l(url.AsString(), 2, "");
 }
 public void SetSslServerCaCerts(string path) {
 TextBuffer url = new TextBuffer();
 BuildPath("LISTSTATUS", path, url);
-l(url.R(), 1, "");
+l(url.AsString(), 1, "");
 resources.Clear();
 ParseFileStatuses(path);
 }
@@ -214,11 +214,11 @@ public string CreateDirectory(string path) {
 Z(path, "NewDirPath must be specified when calling this method.", true);
 NormalizePath(path, ExtraData);
 TextBuffer url = new TextBuffer();
-BuildPath("MKDIRS", ExtraData.R(), url);
-Z("permission", createPermission.R());
-l(url.R(), 5, "");
+BuildPath("MKDIRS", ExtraData.AsString(), url);
+Z("permission", createPermission.AsString());
+l(url.AsString(), 5, "");
 CheckBooleanResult();
-return ExtraData.R();
+return ExtraData.AsString();
 }
 public void RenamePath(string fromPath, string toPath) {
 Z(fromPath, "FromPath must be specified when calling this method.", true);
@@ -226,7 +226,7 @@ Z(toPath, "ToPath must be specified when calling this method.", true);
 TextBuffer url = new TextBuffer();
 BuildPath("RENAME", fromPath, url);
 AbortMultipartUpload("destination", toPath);
-l(url.R(), 5, "");
+l(url.AsString(), 5, "");
 CheckBooleanResult();
 }
 public void ConnectTo(string path, int replication) {
@@ -237,7 +237,7 @@ BuildPath("SETREPLICATION", path, url);
 if (replication > 0) {
 ((IEngineOptions)this).E("replication", replication);
 }
-l(url.R(), 5, "");
+l(url.AsString(), 5, "");
 CheckBooleanResult();
 }
 public void SetOwner(string path, string owner, string group) {
@@ -247,14 +247,14 @@ TextBuffer url = new TextBuffer();
 BuildPath("SETOWNER", path, url);
 Z("owner", owner);
 Z("group", group);
-l(url.R(), 5, "");
+l(url.AsString(), 5, "");
 }
 public void SetPermission(string path, string permission) {
 Z(path, "Path must be specified when calling this method.", true);
 TextBuffer url = new TextBuffer();
 BuildPath("SETPERMISSION", path, url);
 Z("permission", permission);
-l(url.R(), 5, "");
+l(url.AsString(), 5, "");
 }
 public void SetTimes(string path, long modificationTime, long accessTime) {
 Z(path, "Path must be specified when calling this method.", true);
@@ -267,7 +267,7 @@ K("modificationtime", modificationTime);
 if (!(accessTime < 0L)) {
 K("accesstime", accessTime);
 }
-l(url.R(), 5, "");
+l(url.AsString(), 5, "");
 }
 public bool TruncateFile(string path, long newSize) {
 Z(path, "FilePath must be specified when calling this method.", true);
@@ -275,35 +275,35 @@ if (newSize < 0L) throw new CryptoException(202, "NewSize must be greater than o
 TextBuffer url = new TextBuffer();
 BuildPath("TRUNCATE", path, url);
 K("newlength", newSize);
-l(url.R(), 2, "");
+l(url.AsString(), 2, "");
 SetPath("/json/boolean");
 return UpdateIdleMark();
 }
 public string ConnectVia(string path) {
 Z(path, "NewFilePath must be specified when calling this method.", true);
 NormalizePath(path, ExtraData);
-UploadFile(ExtraData.R(), false, true);
-return ExtraData.R();
+UploadFile(ExtraData.AsString(), false, true);
+return ExtraData.AsString();
 }
 private void BuildPath(string op, string path, TextBuffer url) {
 TextBuffer encoded = new TextBuffer();
-encoded.K(path);
-url.K(baseUrl.R());
+encoded.SetTo(path);
+url.SetTo(baseUrl.AsString());
 if (ComparePrefix("/", path, 1) != 0) {
-url.J('/');
+url.AppendCharacter('/');
 }
-url.lw(encoded.R());
-url.u("%2F", "/");
+url.AppendUrlEncoded(encoded.AsString());
+url.ReplaceAll("%2F", "/");
 AbortMultipartUpload("op", op);
 }
 private void NormalizePath(string path, TextBuffer result) {
-result.Q();
+result.Reset();
 if (ComparePrefix("/", path, 1) != 0) {
-result.J('/');
+result.AppendCharacter('/');
 }
-result.y(path);
-if (result.C() > 1 && result.ll("/")) {
-result.X(0, result.C() - 1);
+result.AppendText(path);
+if (result.CharCount() > 1 && result.HasSuffix("/")) {
+result.KeepRange(0, result.CharCount() - 1);
 }
 }
 private void DownloadInternal(string path) {
@@ -319,7 +319,7 @@ K("length", readLength);
 }
 nJ(true);
 SetFollowRedirects(1);
-a(url.R(), 1, "", false);
+a(url.AsString(), 1, "", false);
 }
 finally {
 this.yM();
@@ -345,22 +345,22 @@ FetchFileStatus(path, info);
 private void GetHomeDirectory(TextBuffer result) {
 TextBuffer url = new TextBuffer();
 BuildPath("GETHOMEDIRECTORY", "", url);
-l(url.R(), 1, "");
+l(url.AsString(), 1, "");
 SetPath("/json/Path");
-result.K(this.GetTimeoutSeconds());
+result.SetTo(this.GetTimeoutSeconds());
 }
 protected internal void FetchFileStatus(string path, Record2 info) {
 TextBuffer normalized = new TextBuffer();
 TextBuffer url = new TextBuffer();
 NormalizePath(path, normalized);
-BuildPath("GETFILESTATUS", normalized.R(), url);
-l(url.R(), 1, "");
+BuildPath("GETFILESTATUS", normalized.AsString(), url);
+l(url.AsString(), 1, "");
 ParseFileStatus("/json/FileStatus", info);
-info.SetText(normalized.R());
+info.SetText(normalized.AsString());
 int slash;
-if (normalized.C() > 1 && (slash = normalized.lN('/')) > -1) {
-normalized.R(slash + 1);
-info.SetKey(normalized.R());
+if (normalized.CharCount() > 1 && (slash = normalized.lN('/')) > -1) {
+normalized.DropStart(slash + 1);
+info.SetKey(normalized.AsString());
 }
 }
 private void ParseContentSummary(Journal summary) {
@@ -386,32 +386,32 @@ if (PathExists("/json/ContentSummary/typeQuota")) {
 for (int count = base.GetCodePageMode(), index = 1; !(index > count); index++) {
 TextBuffer type = new TextBuffer();
 AppendIndex("/json/ContentSummary/typeQuota", index);
-type.K(this.GetTimeoutSeconds());
+type.SetTo(this.GetTimeoutSeconds());
 this.AppendIndexedPath("/json/ContentSummary/typeQuota", index, "/quota");
 long quota = GetNtlmV2Enabled();
 this.AppendIndexedPath("/json/ContentSummary/typeQuota", index, "/consumed");
 long consumed = GetNtlmV2Enabled();
-summary.Append(quota, type.R(), consumed);
+summary.Append(quota, type.AsString(), consumed);
 }
 }
 }
 private void ParseFileStatuses(string path) {
 TextBuffer parent = new TextBuffer();
 if (ComparePrefix("/", path, 1) != 0) {
-parent.J('/');
+parent.AppendCharacter('/');
 }
-parent.y(path);
-if (!parent.ll("/")) {
-parent.J('/');
+parent.AppendText(path);
+if (!parent.HasSuffix("/")) {
+parent.AppendCharacter('/');
 }
 TextBuffer itemPath = new TextBuffer();
 SetPath("/json/FileStatuses/FileStatus");
 int count = base.GetCodePageMode();
 for (int index = 1; !(index > count); index++) {
 Record2 item = new Record2();
-itemPath.t("/json/FileStatuses/FileStatus/[%d]", new object[]{index});
-ParseFileStatus(itemPath.R(), item);
-item.SetTextAndKey(parent.R());
+itemPath.SetFormatted("/json/FileStatuses/FileStatus/[%d]", new object[]{index});
+ParseFileStatus(itemPath.AsString(), item);
+item.SetTextAndKey(parent.AsString());
 resources.Add((object)item);
 FireResourceList(item.GetKey(), item.GetText(), item.GetOrder(), item.GetLength(), item.GetId(), item.GetStamp(), item.GetNote(), item.GetLabel(), item.GetName(), item.GetLevel());
 }
@@ -434,8 +434,8 @@ info.SetLength(GetNtlmV2Enabled());
 }
 if (this.PathExistsWithSuffix(path, "/pathSuffix")) {
 TextBuffer suffix = new TextBuffer();
-suffix.K(this.GetTimeoutSeconds());
-info.SetKey(suffix.R());
+suffix.SetTo(this.GetTimeoutSeconds());
+info.SetKey(suffix.AsString());
 }
 if (this.PathExistsWithSuffix(path, "/owner")) {
 info.SetLabel(this.GetTimeoutSeconds());
@@ -471,11 +471,11 @@ else if (CompareOrdinal(op, "OPEN") == 0) method = 1;
 BuildPath(op, path, location);
 if (CompareOrdinal(op, "CREATE") == 0) {
 AbortMultipartUpload("overwrite", Overwrite ? "true" : "false");
-Z("permission", createPermission.R());
+Z("permission", createPermission.AsString());
 }
 AbortMultipartUpload("noredirect", "true");
-l(location.R(), method, "");
-if (!this.TryReadValue("/json/Location", location) || location.C() == 0) throw new CryptoException(600, "Server didn't redirect to a data node.");
+l(location.AsString(), method, "");
+if (!this.TryReadValue("/json/Location", location) || location.CharCount() == 0) throw new CryptoException(600, "Server didn't redirect to a data node.");
 }
 private void UploadFile(string path, bool append, bool useLocalFile) {
 this.yh();
@@ -484,30 +484,30 @@ bool created = false;
 long size = ni(buffer);
 if (useLocalFile && (size > 0L || UploadStream != null) && GetMaxRevisionResults()) {
 nd(localFile);
-this.E(localFile.R(), true, buffer, UploadStream);
+this.E(localFile.AsString(), true, buffer, UploadStream);
 created = true;
-size = ListPermissions(localFile.R());
+size = ListPermissions(localFile.AsString());
 }
 try {
 qst = true;
 TextBuffer location = new TextBuffer();
 this.yJ();
 ResolveDataNode(path, append ? "APPEND" : "CREATE", location);
-bool hasData = DownloadResource(localFile.R());
+bool hasData = DownloadResource(localFile.AsString());
 int method = append ? 2 : 5;
 useRawUrl = true;
 nX(size);
 if (hasData) {
-OnData(location.R(), method, buffer.D(), buffer.f(), true);
+OnData(location.AsString(), method, buffer.D(), buffer.f(), true);
 }
 else {
-l(location.R(), method, "");
+l(location.AsString(), method, "");
 }
 }
 finally {
 qst = false;
 this.yQ();
-if (created) SetParentsQuery(localFile.R());
+if (created) SetParentsQuery(localFile.AsString());
 FinishRequest();
 }
 }
@@ -521,7 +521,7 @@ SetAuthScheme(3);
 }
 else if (authMechanism == 5) {
 SetAuthScheme(6);
-base.SetAuthorizationToken(authToken.R());
+base.SetAuthorizationToken(authToken.AsString());
 }
 else {
 if (authMechanism == 2) {
@@ -536,8 +536,8 @@ SetAuthScheme(5);
 else {
 throw new CryptoException(202, "Unknown AuthMechanism.");
 }
-base.SetUserName(user.R());
-base.SetPassword(password.R());
+base.SetUserName(user.AsString());
+base.SetPassword(password.AsString());
 }
 }
 private void AddQueryParameters(bool skipExisting) {
@@ -549,46 +549,46 @@ index++;
 }
 }
 private void BuildUrl(string location, TextBuffer url) {
-url.K(location);
+url.SetTo(location);
 url.v();
 if (useRawUrl) return;
-if (authMechanism == 1 && user.C() > 0) {
-AbortMultipartUpload("user.name", user.R());
+if (authMechanism == 1 && user.CharCount() > 0) {
+AbortMultipartUpload("user.name", user.AsString());
 }
 AddQueryParameters(false);
-int query = url.lf('?');
+int query = url.IndexOfChar('?');
 if (query > -1) {
 ValueList pairs = new ValueList();
-K(url.lO(query + 1), "&", pairs);
-url.X(0, query);
+K(url.TextFrom(query + 1), "&", pairs);
+url.KeepRange(0, query);
 TextBuffer name = new TextBuffer();
 TextBuffer value = new TextBuffer();
 int index = 0;
 while (index < pairs.GetCount()) {
-name.K(pairs.GetText(index));
-int equals = name.lf('=');
-if (equals < 0 || !(equals < name.C() - 1)) {
-value.Q();
-if (equals > 0) name.X(0, equals);
+name.SetTo(pairs.GetText(index));
+int equals = name.IndexOfChar('=');
+if (equals < 0 || !(equals < name.CharCount() - 1)) {
+value.Reset();
+if (equals > 0) name.KeepRange(0, equals);
 }
 else if (equals > 0) {
-value.K(name.lO(equals + 1));
-name.X(0, equals);
+value.SetTo(name.TextFrom(equals + 1));
+name.KeepRange(0, equals);
 }
 else {
 index++;
 continue;
 }
-AbortMultipartUpload(name.R(), value.R());
+AbortMultipartUpload(name.AsString(), value.AsString());
 index++;
 }
 }
 for (int position = 0; position < qss.Count; position++) {
 CompareKey parameter = (CompareKey)qss[position];
-url.J(position > 0 ? '&' : '?');
-url.lw(parameter.GetPrimary());
-url.J('=');
-url.lw(parameter.GetSecondary());
+url.AppendCharacter(position > 0 ? '&' : '?');
+url.AppendUrlEncoded(parameter.GetPrimary());
+url.AppendCharacter('=');
+url.AppendUrlEncoded(parameter.GetSecondary());
 }
 }
 protected internal override void OnData(string url, int method, byte[] data, int length, bool flag) {
@@ -596,8 +596,8 @@ if (length < 0) length = data.Length;
 TextBuffer fullUrl = new TextBuffer();
 try {
 BuildUrl(url, fullUrl);
-ApplyConfigProperty(ByteArrayHelper.bb(fullUrl.R()) ? "EncodeURL=FALSE" : "EncodeURL=TRUE");
-base.SetUrl(fullUrl.R());
+ApplyConfigProperty(ByteArrayHelper.bb(fullUrl.AsString()) ? "EncodeURL=FALSE" : "EncodeURL=TRUE");
+base.SetUrl(fullUrl.AsString());
 this.SetPostDataRange(data, 0, length);
 this.t(method, flag);
 }
@@ -616,22 +616,22 @@ protected internal override void OnHeaders(TextBuffer response) {
 TextBuffer message = new TextBuffer();
 UpdateDeadline();
 try {
-ResultTree.y(response.R());
+ResultTree.y(response.AsString());
 ResultTree.cn();
 ResultTree.H("/json/RemoteException/exception");
-message.t("Server Error [%s]", new object[]{this.GetTimeoutSeconds()});
+message.SetFormatted("Server Error [%s]", new object[]{this.GetTimeoutSeconds()});
 if (PathExists("/json/RemoteException/message")) {
-message.y(": ");
-message.y(this.GetTimeoutSeconds());
+message.AppendText(": ");
+message.AppendText(this.GetTimeoutSeconds());
 }
 }
 catch (System.Exception) {
-message.K("Unable to parse the response error from the received data.");
+message.SetTo("Unable to parse the response error from the received data.");
 }
-if (message.lA("SecurityException") || message.lA("AccessControlException")) {
-throw new CryptoException(603, message.R());
+if (message.ContainsIgnoreCase("SecurityException") || message.ContainsIgnoreCase("AccessControlException")) {
+throw new CryptoException(603, message.AsString());
 }
-throw new CryptoException(600, message.R());
+throw new CryptoException(600, message.AsString());
 }
 public void FireResourceList(string key, string text, int order, long length, long id, long stamp, string note, string label, string name, int level) {
 if (events != null) {

@@ -153,13 +153,13 @@
 				// no counter is used up.
 				if (userName.Length == 0 || this.nonce.Length == 0) return "";
 				TextBuilder header = new TextBuilder("Digest username=\"" + userName + "\"");
-				header.Ux(", realm=\"" + this.realm + "\"");
+				header.Add(", realm=\"" + this.realm + "\"");
 				if (qop.Length > 0) {
-					header.Ux(", qop=\"" + qop + "\"");
+					header.Add(", qop=\"" + qop + "\"");
 				}
-				header.Ux(", algorithm=\"" + algorithm + "\"");
-				header.Ux(", uri=\"" + uri + "\"");
-				header.Ux(", nonce=\"" + this.nonce + "\"");
+				header.Add(", algorithm=\"" + algorithm + "\"");
+				header.Add(", uri=\"" + uri + "\"");
+				header.Add(", nonce=\"" + this.nonce + "\"");
 				int encoding = 8;
 				byte[] nonceCountBytes;
 				string clientNonce;
@@ -167,20 +167,20 @@
 				// challenge sends nc of 1 and every later header sends the next value; it is
 				// formatted as 4 bytes in encoding 8.
 				nonceCountBytes = ByteArrayHelper.y(encoding, ByteArrayHelper.C(++this.nonceCount, 4));
-				header.Ux(", nc=" + ByteArrayHelper.dy(nonceCountBytes));
+				header.Add(", nc=" + ByteArrayHelper.dy(nonceCountBytes));
 
 				clientNonce = this.cnonce;
 				if (clientNonce.StartsWith("*", StringComparison.Ordinal)) {
 					clientNonce = ByteArrayHelper.dx(clientNonce, 1);
 				}
-				header.Ux(", cnonce=\"" + clientNonce + "\"");
+				header.Add(", cnonce=\"" + clientNonce + "\"");
 				// ComputeResponse reads nonceCount, so it must run after the increment above to
 				// hash the same nc that the header carries.
-				header.Ux(", response=\"" + ComputeResponse() + "\"");
+				header.Add(", response=\"" + ComputeResponse() + "\"");
 				if (opaque.Length > 0) {
-					header.Ux(", opaque=\"" + opaque + "\"");
+					header.Add(", opaque=\"" + opaque + "\"");
 				}
-				return header.Q();
+				return header.AsString();
 			}
 
 			private static string GetParameter(string header, string name) {

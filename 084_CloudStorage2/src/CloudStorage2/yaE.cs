@@ -7,7 +7,7 @@ namespace CloudStorage2
 	/// Sends output to a stream, to a block sink, or to both, through a 1000-byte buffer for single
 	/// bytes. Marks work only with a seekable stream and no block sink.
 	/// </summary>
-	internal sealed class yaE : IAsyncStream
+	internal sealed class StreamSinkOutput : IAsyncStream
 	{
 		private readonly ContentStream stream;
 		private readonly IBlockSink2 sink;
@@ -18,7 +18,7 @@ namespace CloudStorage2
 		private readonly ObjectList markPositions = new ObjectList();
 		private long savedPosition;
 
-		public yaE(ContentStream stream, IBlockSink2 sink)
+		public StreamSinkOutput(ContentStream stream, IBlockSink2 sink)
 		{
 			this.stream = stream;
 			this.sink = sink;
@@ -118,22 +118,22 @@ namespace CloudStorage2
 	/// <summary>
 	/// Deflates what is written and sends the compressed bytes to an IAsyncStream as they are made.
 	/// </summary>
-	internal sealed class yQB
+	internal sealed class DeflateWriter
 	{
 		private readonly IAsyncStream output;
 		private readonly Lz77Deflater deflater = new Lz77Deflater();
 		private readonly byte[] buffer = new byte[4096];
 
-		public yQB(IAsyncStream output)
+		public DeflateWriter(IAsyncStream output)
 		{
 			this.output = output;
 		}
 
 		/// <summary>Sets the compression level.</summary>
-		public void H(int level) { deflater.SetLevel(level); }
+		public void SetLevel(int level) { deflater.SetLevel(level); }
 
 		/// <summary>Writes a 32-bit value, least significant byte first, outside the compressed data.</summary>
-		public void t(int value)
+		public void WriteRawInt32(int value)
 		{
 			output.Write(new byte[] { (byte)value, (byte)(value >> 8), (byte)(value >> 16), (byte)(value >> 24) }, 0, 4);
 		}
@@ -150,7 +150,7 @@ namespace CloudStorage2
 			while ((n = deflater.NextOutput(buffer, 0, buffer.Length)) > 0) await output.WriteAsync(buffer, 0, n);
 		}
 
-		public void n(byte[] data, int offset, int count)
+		public void Write(byte[] data, int offset, int count)
 		{
 			while (count > 0)
 			{
@@ -162,7 +162,7 @@ namespace CloudStorage2
 			}
 		}
 
-		public async Task y(byte[] data, int offset, int count)
+		public async Task WriteAsync(byte[] data, int offset, int count)
 		{
 			while (count > 0)
 			{
@@ -175,20 +175,20 @@ namespace CloudStorage2
 		}
 
 		/// <summary>Writes what is held as a block, so that the receiver can decode all input so far.</summary>
-		public void P()
+		public void FlushBlock()
 		{
 			deflater.FlushBlock();
 			Run();
 		}
 
-		public async Task b()
+		public async Task FlushBlockAsync()
 		{
 			deflater.FlushBlock();
 			await RunAsync();
 		}
 
 		/// <summary>Compresses the rest and writes the final block.</summary>
-		public void J()
+		public void Finish()
 		{
 			deflater.Finish();
 			Run();

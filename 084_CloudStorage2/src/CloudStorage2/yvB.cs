@@ -1,7 +1,7 @@
 namespace CloudStorage2
 {
 	/// <summary>CRC-32 (IEEE 802.3, as GZIP uses it) over the bytes given so far.</summary>
-	internal sealed class yvB
+	internal sealed class Crc32
 	{
 		private static readonly uint[] table = MakeTable();
 		private uint crc = 0xFFFFFFFF;
@@ -19,13 +19,13 @@ namespace CloudStorage2
 		}
 
 		/// <summary>Adds the bytes to the checksum.</summary>
-		public void Lp(byte[] buffer, int offset, int count)
+		public void Update(byte[] buffer, int offset, int count)
 		{
 			for (int i = 0; i < count; i++) crc = table[(crc ^ buffer[offset + i]) & 0xFF] ^ (crc >> 8);
 		}
 
 		/// <summary>The checksum of the bytes so far.</summary>
-		public long xz()
+		public long Value()
 		{
 			return (long)(crc ^ 0xFFFFFFFF);
 		}

@@ -219,16 +219,16 @@ namespace nsoftware.@async.CloudStorage {
 				// checked for parent-directory segments instead; a bucket of exactly ".." or one
 				// containing "../", "/.." or "/../" is rejected with code 502 before any request
 				// is built.
-				if(((objectName == null || objectName == "")) && (CloudStorage2.yx.d(Bucket, "/../") || CloudStorage2.yx.d(Bucket, "/..") || CloudStorage2.yx.d(Bucket, "../") || Bucket == "..")) {
+				if(((objectName == null || objectName == "")) && (CloudStorage2.OrdinalText.Contains(Bucket, "/../") || CloudStorage2.OrdinalText.Contains(Bucket, "/..") || CloudStorage2.OrdinalText.Contains(Bucket, "../") || Bucket == "..")) {
 					throw new CloudStorage2.CodecException(502, @""+"DigitalOcean"+": "+xxx.Translate(147));
 				}
 				// Any object name containing "../" is rejected here with code 406, so the broader
 				// test below reports 514 only for names that end in "/.." or equal "..".
 				// Reordering these two checks changes which code a caller sees for the same name.
-				if(!((objectName == null || objectName == "")) && CloudStorage2.yx.d(objectName, "../")) {
+				if(!((objectName == null || objectName == "")) && CloudStorage2.OrdinalText.Contains(objectName, "../")) {
 					throw new CloudStorage2.CodecException(406, @""+"DigitalOcean"+": "+xxx.Translate(148));
 				}
-				if(!((objectName == null || objectName == "")) && (CloudStorage2.yx.d(objectName, "/../") || CloudStorage2.yx.d(objectName, "/..") || CloudStorage2.yx.d(objectName, "../") || objectName == "..")) {
+				if(!((objectName == null || objectName == "")) && (CloudStorage2.OrdinalText.Contains(objectName, "/../") || CloudStorage2.OrdinalText.Contains(objectName, "/..") || CloudStorage2.OrdinalText.Contains(objectName, "../") || objectName == "..")) {
 					throw new CloudStorage2.CodecException(514, @""+"DigitalOcean"+": "+xxx.Translate(149));
 				}
 				obj.UseCancellationToken(cancellationToken);
@@ -354,13 +354,13 @@ namespace nsoftware.@async.CloudStorage {
 				// SendCustomRequest, with the same codes and order: 502 for a bad bucket when no
 				// object is named, 406 for any "../" in the name, and 514 for names ending in
 				// "/.." or equal to "..".
-				if(((objectName == null || objectName == "")) && (CloudStorage2.yx.d(Bucket, "/../") || CloudStorage2.yx.d(Bucket, "/..") || CloudStorage2.yx.d(Bucket, "../") || Bucket == "..")) {
+				if(((objectName == null || objectName == "")) && (CloudStorage2.OrdinalText.Contains(Bucket, "/../") || CloudStorage2.OrdinalText.Contains(Bucket, "/..") || CloudStorage2.OrdinalText.Contains(Bucket, "../") || Bucket == "..")) {
 					throw new CloudStorage2.CodecException(502, @""+"DigitalOcean"+": "+xxx.Translate(147));
 				}
-				if(!((objectName == null || objectName == "")) && CloudStorage2.yx.d(objectName, "../")) {
+				if(!((objectName == null || objectName == "")) && CloudStorage2.OrdinalText.Contains(objectName, "../")) {
 					throw new CloudStorage2.CodecException(406, @""+"DigitalOcean"+": "+xxx.Translate(148));
 				}
-				if(!((objectName == null || objectName == "")) && (CloudStorage2.yx.d(objectName, "/../") || CloudStorage2.yx.d(objectName, "/..") || CloudStorage2.yx.d(objectName, "../") || objectName == "..")) {
+				if(!((objectName == null || objectName == "")) && (CloudStorage2.OrdinalText.Contains(objectName, "/../") || CloudStorage2.OrdinalText.Contains(objectName, "/..") || CloudStorage2.OrdinalText.Contains(objectName, "../") || objectName == "..")) {
 					throw new CloudStorage2.CodecException(514, @""+"DigitalOcean"+": "+xxx.Translate(149));
 				}
 				obj.UseCancellationToken(cancellationToken);

@@ -87,19 +87,19 @@ namespace CloudStorage2
 			{
 				// CCM needs the whole message length before the MAC can start, so input is only
 				// buffered here and no output is produced.
-				buffer.M(inputBuffer, inputOffset, inputCount);
+				buffer.Write(inputBuffer, inputOffset, inputCount);
 			}
 
 			public override byte[] TransformFinalBlock(byte[] inputBuffer, int inputOffset, int inputCount)
 			{
-				buffer.M(inputBuffer, inputOffset, inputCount);
+				buffer.Write(inputBuffer, inputOffset, inputCount);
 				// The tag is created only here, so GetTag returns null until the final block has
 				// run.
 				parameters.Tag = new byte[parameters.TagSize];
 				// Encryption works in place on the buffered bytes, and the tag is written into
 				// parameters.Tag.
-				CcmCore.ProcessCcm(parameters, buffer.f(), 0, buffer.M(), true);
-				return buffer.R();
+				CcmCore.ProcessCcm(parameters, buffer.RawBuffer(), 0, buffer.Size(), true);
+				return buffer.ToBytes();
 			}
 		}
 
@@ -140,14 +140,14 @@ namespace CloudStorage2
 			{
 				// Ciphertext is buffered until the final block, because the tag can be checked
 				// only after all of it has been decrypted.
-				buffer.M(inputBuffer, inputOffset, inputCount);
+				buffer.Write(inputBuffer, inputOffset, inputCount);
 			}
 
 			public override byte[] TransformFinalBlock(byte[] inputBuffer, int inputOffset, int inputCount)
 			{
-				buffer.M(inputBuffer, inputOffset, inputCount);
-				CcmCore.ProcessCcm(parameters, buffer.f(), 0, buffer.M(), false);
-				return buffer.R();
+				buffer.Write(inputBuffer, inputOffset, inputCount);
+				CcmCore.ProcessCcm(parameters, buffer.RawBuffer(), 0, buffer.Size(), false);
+				return buffer.ToBytes();
 			}
 		}
 	}

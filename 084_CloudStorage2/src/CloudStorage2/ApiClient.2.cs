@@ -53,7 +53,7 @@ namespace CloudStorage2 {
         currentPath.K();
         break;
       case 9:
-        fileContent.E();
+        fileContent.Empty();
         break;
       case 28:
         bytesTransferred = 0;
@@ -394,86 +394,86 @@ namespace CloudStorage2 {
     /// one.
     /// </summary>
     private void BuildShareBody(int shareType, bool useSendFormat, ProgressState settings) {
-      bodyWriter.E();
-      bodyWriter.t("{\r\n");
-      bodyWriter.t("\"ShareType\":\"");
-      bodyWriter.t(shareType == 0 ? "Send" : "Request");
-      bodyWriter.t("\",\r\n");
+      bodyWriter.Empty();
+      bodyWriter.AppendText("{\r\n");
+      bodyWriter.AppendText("\"ShareType\":\"");
+      bodyWriter.AppendText(shareType == 0 ? "Send" : "Request");
+      bodyWriter.AppendText("\",\r\n");
       if (shareType == 0) {
-        bodyWriter.t("\"Items\":[");
+        bodyWriter.AppendText("\"Items\":[");
         for (int i = 0; i < itemIds.o();++i) {
           // With the send layout and items "a" and "b" this writes "Items":["a","b"],. With the
           // other layout it writes one {"Id":"..."} object per item.
-          bodyWriter.t(useSendFormat ? "\"" : "{\"Id\":\"");
-          bodyWriter.t(itemIds.o(i));
+          bodyWriter.AppendText(useSendFormat ? "\"" : "{\"Id\":\"");
+          bodyWriter.AppendText(itemIds.o(i));
           if (!(i == itemIds.o() - 1))
-            bodyWriter.t(useSendFormat ? "\"," : "\"},\r\n");
+            bodyWriter.AppendText(useSendFormat ? "\"," : "\"},\r\n");
           else
-            bodyWriter.t(useSendFormat ? "\"],\r\n" : "\"}],\r\n");
+            bodyWriter.AppendText(useSendFormat ? "\"],\r\n" : "\"}],\r\n");
         }
       } else if (shareType == 1) {
         if (useSendFormat) {
-          bodyWriter.t("\"FolderId\":\"");
-          bodyWriter.t(targetId.t());
-          bodyWriter.t("\",\r\n");
+          bodyWriter.AppendText("\"FolderId\":\"");
+          bodyWriter.AppendText(targetId.t());
+          bodyWriter.AppendText("\",\r\n");
         } else {
-          bodyWriter.t("\"Parent\":{\"Id\":\"");
-          bodyWriter.t(targetId.t());
-          bodyWriter.t("\"},\r\n");
+          bodyWriter.AppendText("\"Parent\":{\"Id\":\"");
+          bodyWriter.AppendText(targetId.t());
+          bodyWriter.AppendText("\"},\r\n");
         }
       }
       if (useSendFormat) {
-        bodyWriter.t("\"Emails\":[");
+        bodyWriter.AppendText("\"Emails\":[");
         for (int i = 0; i < emails.o(); ++i) {
-          bodyWriter.t("\"");
-          bodyWriter.t(emails.o(i));
-          bodyWriter.t("\"");
+          bodyWriter.AppendText("\"");
+          bodyWriter.AppendText(emails.o(i));
+          bodyWriter.AppendText("\"");
           if (!(i == emails.o() - 1))
-            bodyWriter.t(",");
+            bodyWriter.AppendText(",");
           else
-            bodyWriter.t("],\r\n");
+            bodyWriter.AppendText("],\r\n");
         }
-        bodyWriter.t("\"Subject\":\"");
-        bodyWriter.t(JsonResponseReader.EscapeJson(subject.t(), false, false));
-        bodyWriter.t("\",\r\n\"Body\":\"");
-        bodyWriter.t(JsonResponseReader.EscapeJson(body.t(), false, false));
-        bodyWriter.t("\",\r\n");
+        bodyWriter.AppendText("\"Subject\":\"");
+        bodyWriter.AppendText(JsonResponseReader.EscapeJson(subject.t(), false, false));
+        bodyWriter.AppendText("\",\r\n\"Body\":\"");
+        bodyWriter.AppendText(JsonResponseReader.EscapeJson(body.t(), false, false));
+        bodyWriter.AppendText("\",\r\n");
       }
       // Title and ExpirationDate are written only when the setting is non-empty.
       if (GetCharCount(settings.GetSummary()) != 0) {
-        bodyWriter.t("\"Title\":\"");
-        bodyWriter.t(settings.GetSummary());
-        bodyWriter.t("\",\r\n");
+        bodyWriter.AppendText("\"Title\":\"");
+        bodyWriter.AppendText(settings.GetSummary());
+        bodyWriter.AppendText("\",\r\n");
       }
       if (GetCharCount(settings.GetAuthor()) != 0) {
-        bodyWriter.t("\"ExpirationDate\":\"");
-        bodyWriter.t(settings.GetAuthor());
-        bodyWriter.t("\",\r\n");
+        bodyWriter.AppendText("\"ExpirationDate\":\"");
+        bodyWriter.AppendText(settings.GetAuthor());
+        bodyWriter.AppendText("\",\r\n");
       }
-      bodyWriter.t("\"ShareAccessLevel\":\"");
+      bodyWriter.AppendText("\"ShareAccessLevel\":\"");
       // Only access levels 0 to 3 have a name. Any other value leaves ShareAccessLevel as an empty
       // string.
       switch (settings.GetCount()) {
       case 0:
-        bodyWriter.t("Anonymous");
+        bodyWriter.AppendText("Anonymous");
         break;
       case 1:
-        bodyWriter.t("RequireUserInfo");
+        bodyWriter.AppendText("RequireUserInfo");
         break;
       case 2:
-        bodyWriter.t("RequireLoginEmployeesAndClients");
+        bodyWriter.AppendText("RequireLoginEmployeesAndClients");
         break;
       case 3:
-        bodyWriter.t("RequireLoginEmployeesOnly");
+        bodyWriter.AppendText("RequireLoginEmployeesOnly");
         break;
       }
-      bodyWriter.t("\",\r\n");
+      bodyWriter.AppendText("\",\r\n");
       if (settings.IsActive())
-        bodyWriter.t("\"ShareAccessRight\":{\"ShareAccessRightType\":\"ViewOnline\"},\r\n");
-      bodyWriter.t("\"MaxDownloads\":\"");
+        bodyWriter.AppendText("\"ShareAccessRight\":{\"ShareAccessRightType\":\"ViewOnline\"},\r\n");
+      bodyWriter.AppendText("\"MaxDownloads\":\"");
       // MaxDownloads is written as a quoted string, not as a JSON number.
-      bodyWriter.l(settings.GetIndex());
-      bodyWriter.t("\"\r\n}");
+      bodyWriter.AppendNumber(settings.GetIndex());
+      bodyWriter.AppendText("\"\r\n}");
     }
     /// <summary>
     /// Writes the JSON body for an access control. With useCurrent set, the principal and item come

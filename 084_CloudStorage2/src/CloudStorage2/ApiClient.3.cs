@@ -76,7 +76,7 @@ namespace CloudStorage2
 			// the path is also empty.
 			if (GetCharCount(Path) == 0) throw new CodecException(202, "RequestPath must not be empty.");
 			endpointPath.y(Path);
-			bodyWriter.K(Payload);
+			bodyWriter.SetText(Payload);
 			// The transfer is started before the request runs, since ProcessDataAsync reads its
 			// data into fileContent afterwards.
 			StartTransfer(false, -1, false);

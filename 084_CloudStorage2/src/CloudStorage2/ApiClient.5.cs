@@ -22,24 +22,24 @@ namespace CloudStorage2
             this.SubmitHashRequest(data, "", this.uploadHash);
             // The fragment is kept in hashBuffer so that UploadChunkAsync sends these bytes
             // instead of reading the source again.
-            this.hashBuffer.W(data.b());
+            this.hashBuffer.SetContent(data.ToBytes());
             // Mode 8 matches the chunk-upload case in BuildRequestBodyAsync.
             await this.ExecuteRequestAsync(8);
             // StartByte advances only after the request returns. If it throws, the position stays
             // where it was and the same range is used again.
-            this.StartByte = this.StartByte + data.W();
+            this.StartByte = this.StartByte + data.Size();
         }
 
         internal async Task UploadChunkAsync(long id, string address)
         {
             // The writer is cleared first so that bytes from an earlier body are never sent with
             // this one.
-            this.bodyWriter.E();
+            this.bodyWriter.Empty();
             // A pending fragment takes priority. The method returns before progress starts and
             // before the source is checked.
-            if (this.hashBuffer.W() > 0)
+            if (this.hashBuffer.Size() > 0)
             {
-                this.bodyWriter.W(this.hashBuffer.b());
+                this.bodyWriter.SetContent(this.hashBuffer.ToBytes());
                 return;
             }
             this.BeginProgressOnce(id);
@@ -48,7 +48,7 @@ namespace CloudStorage2
             bool found = await this.CheckSourceAsync(address);
             if (found)
             {
-                this.bodyWriter.W(this.fileContent.b());
+                this.bodyWriter.SetContent(this.fileContent.ToBytes());
             }
         }
 
@@ -90,7 +90,7 @@ namespace CloudStorage2
                     writer.W("\"name\":\"");
                     writer.W(this.folderName.t());
                     writer.W("\"\r\n}");
-                    this.SetBody(ByteArrayHelper.dV(writer.t()));
+                    this.SetBody(ByteArrayHelper.ToUtf8Bytes(writer.t()));
                     break;
                 case 4:
                     folder = this.FindItem(this.itemId.t());
@@ -104,13 +104,13 @@ namespace CloudStorage2
                     writer.W("\",\r\n\"Parent\":{\r\n \"Id\":\"");
                     writer.W(folder.GetNotes());
                     writer.W("\"\r\n}\r\n}");
-                    this.SetBody(ByteArrayHelper.dV(writer.t()));
+                    this.SetBody(ByteArrayHelper.ToUtf8Bytes(writer.t()));
                     break;
                 case 8:
                     await this.UploadChunkAsync(this.fileSize, this.uploadUrl.t());
-                    if (this.bodyWriter.W() > 0)
+                    if (this.bodyWriter.Size() > 0)
                     {
-                        this.SetBody(this.bodyWriter.b());
+                        this.SetBody(this.bodyWriter.ToBytes());
                     }
                     break;
                 case 10:
@@ -118,9 +118,9 @@ namespace CloudStorage2
                     // arguments. Each keeps the body only when the builder wrote something.
                     share = this.config;
                     this.BuildShareBody(0, false, share);
-                    if (this.bodyWriter.W() > 0)
+                    if (this.bodyWriter.Size() > 0)
                     {
-                        this.SetBody(this.bodyWriter.b());
+                        this.SetBody(this.bodyWriter.ToBytes());
                     }
                     break;
                 case 12:
@@ -141,7 +141,7 @@ namespace CloudStorage2
                     writer.W("\",\r\n\"MaxDownloads\":\"");
                     writer.K(share.GetIndex());
                     writer.W("\"\r\n}");
-                    this.SetBody(ByteArrayHelper.dV(writer.t()));
+                    this.SetBody(ByteArrayHelper.ToUtf8Bytes(writer.t()));
                     break;
                 case 16:
                     // The four %s placeholders are filled in array order: first name, last name,
@@ -153,7 +153,7 @@ namespace CloudStorage2
                     this.responseCache.GetLine3(),
                     this.responseCache.GetLine1()
                     });
-                    this.SetBody(ByteArrayHelper.dV(writer.t()));
+                    this.SetBody(ByteArrayHelper.ToUtf8Bytes(writer.t()));
                     break;
                 case 18:
                     ((XmlQueryRunner)this).GetStartByte();
@@ -178,25 +178,25 @@ namespace CloudStorage2
                     }
                     await this.Staging.NA();
                     writer.W(this.Staging.y());
-                    this.SetBody(ByteArrayHelper.dV(writer.t()));
+                    this.SetBody(ByteArrayHelper.ToUtf8Bytes(writer.t()));
                     break;
                 case 21:
                     permission = this.permissions;
                     this.BuildPermissionBody(writer, permission, true);
-                    this.SetBody(ByteArrayHelper.dV(writer.t()));
+                    this.SetBody(ByteArrayHelper.ToUtf8Bytes(writer.t()));
                     break;
                 case 22:
                     // maxRetries is used here as the index into links.
                     permission = (OptionsState)this.links[this.maxRetries];
                     this.BuildPermissionBody(writer, permission, false);
-                    this.SetBody(ByteArrayHelper.dV(writer.t()));
+                    this.SetBody(ByteArrayHelper.ToUtf8Bytes(writer.t()));
                     break;
                 case 26:
                     // Mode 26 sends whatever bodyWriter already holds and builds nothing of its
                     // own.
-                    if (this.bodyWriter.W() > 0)
+                    if (this.bodyWriter.Size() > 0)
                     {
-                        this.SetBody(this.bodyWriter.b());
+                        this.SetBody(this.bodyWriter.ToBytes());
                     }
                     break;
                 case 27:
@@ -212,30 +212,30 @@ namespace CloudStorage2
                     writer.W("\r\n\"Parent\":{\r\n \"Id\":\"");
                     writer.W(this.targetId.t());
                     writer.W("\"\r\n}\r\n}");
-                    this.SetBody(ByteArrayHelper.dV(writer.t()));
+                    this.SetBody(ByteArrayHelper.ToUtf8Bytes(writer.t()));
                     break;
                 case 29:
                     share = this.config;
                     this.BuildShareBody(1, false, share);
-                    if (this.bodyWriter.W() > 0)
+                    if (this.bodyWriter.Size() > 0)
                     {
-                        this.SetBody(this.bodyWriter.b());
+                        this.SetBody(this.bodyWriter.ToBytes());
                     }
                     break;
                 case 30:
                     share = this.config;
                     this.BuildShareBody(0, true, share);
-                    if (this.bodyWriter.W() > 0)
+                    if (this.bodyWriter.Size() > 0)
                     {
-                        this.SetBody(this.bodyWriter.b());
+                        this.SetBody(this.bodyWriter.ToBytes());
                     }
                     break;
                 case 31:
                     share = this.config;
                     this.BuildShareBody(1, true, share);
-                    if (this.bodyWriter.W() > 0)
+                    if (this.bodyWriter.Size() > 0)
                     {
-                        this.SetBody(this.bodyWriter.b());
+                        this.SetBody(this.bodyWriter.ToBytes());
                     }
                     break;
                 case 33:
@@ -256,10 +256,10 @@ namespace CloudStorage2
                             writer.W("]");
                         }
                     }
-                    this.SetBody(ByteArrayHelper.dV(writer.t()));
+                    this.SetBody(ByteArrayHelper.ToUtf8Bytes(writer.t()));
                     break;
                 default:
-                    this.SetBody(ByteArrayHelper.dV(writer.t()));
+                    this.SetBody(ByteArrayHelper.ToUtf8Bytes(writer.t()));
                     break;
             }
         }

@@ -139,9 +139,9 @@ namespace CloudStorage2
 			folderName.K();
 			lastName.K();
 			uploadUrl.K();
-			bodyWriter.E();
-			fileContent.E();
-			hashBuffer.E();
+			bodyWriter.Empty();
+			fileContent.Empty();
+			hashBuffer.Empty();
 			uploadHash.K();
 			fileHash.K();
 			httpMethodOverride.K();
@@ -257,11 +257,11 @@ namespace CloudStorage2
 		}
 		public byte[] GetFileContent()
 		{
-			return fileContent.b();
+			return fileContent.ToBytes();
 		}
 		public void SetFileContent(byte[] value)
 		{
-			fileContent.W(value);
+			fileContent.SetContent(value);
 		}
 		public AuthorizationRequest2 GetOAuthSession()
 		{
@@ -862,7 +862,7 @@ namespace CloudStorage2
 			// Upload state is reset only after success, so a failed resumable upload keeps its chunk URL,
 			// offset and hashes for a later retry.
 			ResetResponseState();
-			hashBuffer.E();
+			hashBuffer.Empty();
 			uploadHash.K();
 			fileHash.K();
 			isSorted = false;

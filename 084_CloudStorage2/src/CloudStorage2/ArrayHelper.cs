@@ -7,7 +7,7 @@ namespace CloudStorage2
     {
         static readonly DateTime epoch = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
 
-        public static void o(Array source, int sourceIndex, Array destination, int destinationIndex, int length)
+        public static void ArrayCopy(Array source, int sourceIndex, Array destination, int destinationIndex, int length)
         {
             Array.Copy(source, sourceIndex, destination, destinationIndex, length);
         }
@@ -18,14 +18,14 @@ namespace CloudStorage2
         }
 
         /// <summary>Milliseconds since 1970-01-01 UTC.</summary>
-        public static long n()
+        public static long NowMillis()
         {
             return (long)(DateTime.UtcNow - epoch).TotalMilliseconds;
         }
 
         public static long CurrentTimeMillis()
         {
-            return n();
+            return NowMillis();
         }
     }
 }

@@ -79,12 +79,12 @@ class Asn1Node
         int lengthByte = encoded[1] & 0xFF;
         if (lengthByte < 0x80)
         {
-            Content = ByteArrayHelper.b(encoded, 2, encoded.Length - 2);
+            Content = ByteArrayHelper.CopyBytes(encoded, 2, encoded.Length - 2);
         }
         else
         {
             int lengthBytes = lengthByte & 0x7F;
-            Content = ByteArrayHelper.b(encoded, 2 + lengthBytes, encoded.Length - 2 - lengthBytes);
+            Content = ByteArrayHelper.CopyBytes(encoded, 2 + lengthBytes, encoded.Length - 2 - lengthBytes);
         }
     }
     public void SetTag(int tag)
@@ -162,7 +162,7 @@ class Asn1Node
         // where it was, so the read can be retried.
         if (HeaderRead && (offset + Length <= data.Length))
         {
-            Content = ByteArrayHelper.b(data, offset, Length);
+            Content = ByteArrayHelper.CopyBytes(data, offset, Length);
             offset += Length;
             IsComplete = true;
         }
@@ -176,7 +176,7 @@ class Asn1Node
     protected internal virtual void OnContentRead() {}
     public byte[] GetContentBytes(byte[] data)
     {
-        return ByteArrayHelper.b(data, startOffset, endOffset - startOffset);
+        return ByteArrayHelper.CopyBytes(data, startOffset, endOffset - startOffset);
     }
     /// <summary>
     /// Needs at least 2 bytes. High tag numbers (low five bits all set) are rejected, and so are
@@ -409,7 +409,7 @@ class Asn1ObjectIdentifier2 : Asn1Node
             buffer[count++] = value;
         }
         int[] result = new int[count];
-        ArrayHelper.o(buffer, 0, result, 0, count);
+        ArrayHelper.ArrayCopy(buffer, 0, result, 0, count);
         value = result[1];
         result[0] = value / 40;
         result[1] = value % 40;
@@ -451,7 +451,7 @@ sealed class Asn1Time2 : Asn1Node
         // cases.
         if ((Tag == 23) && (TimeText.Length == 13))
         {
-            string year = ByteArrayHelper.K(TimeText, 0, 2);
+            string year = ByteArrayHelper.SubstringBetween(TimeText, 0, 2);
             if ((int.Parse(year) < 50))
                 result = "20" + TimeText;
             else
@@ -465,15 +465,15 @@ sealed class Asn1Time2 : Asn1Node
         {
             throw new CryptoException("Could not parse the ASN.1 Date.");
         }
-        return result.EndsWith("Z", StringComparison.Ordinal) ? ByteArrayHelper.Z(result, new char[] { 'Z' }) : result;
+        return result.EndsWith("Z", StringComparison.Ordinal) ? ByteArrayHelper.TrimEnd(result, new char[] { 'Z' }) : result;
     }
     public override void Encode(Asn1Builder builder)
     {
-        builder.u(ByteArrayHelper.dj(TimeText), Tag);
+        builder.u(ByteArrayHelper.Utf8Bytes(TimeText), Tag);
     }
     protected internal override void OnContentRead()
     {
-        TimeText = ByteArrayHelper.dy(Content);
+        TimeText = ByteArrayHelper.Utf8String(Content);
         Tag = RawTag;
     }
 }
@@ -1162,7 +1162,7 @@ class DistinguishedName2
                 }
                 if (!known && hexUnknown)
                 {
-                    value = "#" + ByteArrayHelper.dE(attribute.RawValue);
+                    value = "#" + ByteArrayHelper.DecodeText(attribute.RawValue);
                 }
                 else
                 {

@@ -44,20 +44,20 @@ namespace CloudStorage2
 		private void AppendByte(int value)
 		{
 			// Only the low 8 bits are written, so only single-byte tags can be produced.
-			this.buffer.t((byte)(value & 0xff));
+			this.buffer.AppendByte((byte)(value & 0xff));
 			this.AddConsumed(1);
 		}
 
 
 		private void Append(byte[] bytes)
 		{
-			this.buffer.M(bytes);
+			this.buffer.Write(bytes);
 			this.AddConsumed(bytes.Length);
 		}
 
 		private void Insert(byte[] bytes, int position)
 		{
-			this.buffer.H(bytes, position);
+			this.buffer.InsertAt(bytes, position);
 			// Inserted bytes are added to Consumed on the elements still open, so the parents
 			// count the child's length bytes too.
 			this.AddConsumed(bytes.Length);
@@ -106,7 +106,7 @@ namespace CloudStorage2
 			element.Tag = tag;
 			// Records the position just after the tag, which is where EndElement inserts the
 			// length.
-			element.ContentStart = this.buffer.M();
+			element.ContentStart = this.buffer.Size();
 		}
 
 		// End the current element.
@@ -319,7 +319,7 @@ namespace CloudStorage2
 			ByteBuffer3 encoded = new ByteBuffer3();
 			// Packs the first two arcs into one byte, for example 1.2 gives 42; at least two arcs
 			// are required.
-			encoded.t((byte)(arcs[0] * 40 + arcs[1] & 0xff));
+			encoded.AppendByte((byte)(arcs[0] * 40 + arcs[1] & 0xff));
 			for (int index = 2; index < arcs.Length; index++)
 			{
 				long value = arcs[index];
@@ -332,22 +332,22 @@ namespace CloudStorage2
 				}
 				while (divisor > 1)
 				{
-					encoded.t((byte)((value / divisor) | 128)); // each digit is less than 128.
+					encoded.AppendByte((byte)((value / divisor) | 128)); // each digit is less than 128.
 					value %= divisor;
 					divisor /= 128;
 				}
-				encoded.t((byte)(value & 0xff));
+				encoded.AppendByte((byte)(value & 0xff));
 			}
 
 
-			byte[] bytes = encoded.R();
+			byte[] bytes = encoded.ToBytes();
 			this.WriteTagged(tag, bytes);
 		}
 
 		// Read the ASN.1 data elements which have been added.
 		public byte[] GetEncoded()
 		{
-			return this.buffer.R();
+			return this.buffer.ToBytes();
 		}
 
 		// check whether a string is valid printable string.

@@ -420,9 +420,9 @@ namespace CloudStorage2
 			AsnCodec child = CreateChildReader();
 			ByteBuffer3 buffer = new ByteBuffer3();
 			while (!child.IsAtEnd())
-				buffer.M(child.ReadContent());
+				buffer.Write(child.ReadContent());
 			child.SkipEndMarker();
-			return buffer.R();
+			return buffer.ToBytes();
 		}
 
 		/// <summary>

@@ -258,7 +258,7 @@ namespace CloudStorage2
 
 			if (rawData != null)
 			{
-				rawData.M(bytes);
+				rawData.Write(bytes);
 			}
 
 			return bytes;
@@ -345,7 +345,7 @@ namespace CloudStorage2
 				for (int k = 0; k < rawDataStarts.Length; k++) starts[k] = rawDataStarts[k];
 				// A nested section starts at the current size of the shared buffer, so an inner
 				// EndRawData returns only its own bytes while the outer one still collects them.
-				starts[rawDataStarts.Length] = this.rawData.M();
+				starts[rawDataStarts.Length] = this.rawData.Size();
 				this.rawDataStarts = starts;
 			}
 		}
@@ -356,7 +356,7 @@ namespace CloudStorage2
 			// Calls must pair as a stack; the last start recorded is the one consumed.
 			if (rawData == null) throw new CodecException(446, "CAsnParser: beginRawData() is missing.");
 			int start = rawDataStarts[rawDataStarts.Length - 1];
-			byte[] ret = rawData.K(start);
+			byte[] ret = rawData.BytesFrom(start);
 			// pop the raw data start
 			int[] starts = new int[rawDataStarts.Length - 1];
 			for (int k = 0; k < rawDataStarts.Length - 1; k++) starts[k] = rawDataStarts[k];

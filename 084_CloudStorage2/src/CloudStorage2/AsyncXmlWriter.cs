@@ -88,7 +88,7 @@ namespace CloudStorage2
 		
 		public byte[] GetBytes()
 		{
-			return buffer.R();
+			return buffer.ToBytes();
 		}
 		
 		protected internal override async Task<string> GetSettingAsync(ApiRequest request)
@@ -138,7 +138,7 @@ namespace CloudStorage2
 			{
 			}
 			
-			buffer.o();
+			buffer.Empty();
 			elements.P();
 			writeState = 0;
 			depth = 0;
@@ -705,7 +705,7 @@ namespace CloudStorage2
 			 else 
 			{
 				// Writes go to the buffer when no file or stream target is open.
-				this.buffer.M(bytes);
+				this.buffer.Write(bytes);
 			}
 		}
 		

@@ -230,7 +230,7 @@ namespace CloudStorage2
 								{
 									while (pattern.Length > 0 && pattern[0] == '*')
 									{
-										pattern = ByteArrayHelper.dx(pattern, 1);
+										pattern = ByteArrayHelper.SubstringStartingAt(pattern, 1);
 									}
 									if (pattern.Length == 0)
 									{
@@ -238,7 +238,7 @@ namespace CloudStorage2
 										break;
                                     }
 									int starIndex = pattern.IndexOf("*", StringComparison.Ordinal);
-									string literal = (starIndex < 0) ? pattern : ByteArrayHelper.K(pattern, 0, starIndex);
+									string literal = (starIndex < 0) ? pattern : ByteArrayHelper.SubstringBetween(pattern, 0, starIndex);
 									// Takes the first occurrence of the literal, not the last, so
 									// a later repeat of the same text is never tried; if this
 									// choice fails the entry simply does not match.
@@ -247,7 +247,7 @@ namespace CloudStorage2
 									{
                                         break;
 									}
-									remaining = ByteArrayHelper.dx(remaining, literalIndex);
+									remaining = ByteArrayHelper.SubstringStartingAt(remaining, literalIndex);
 								}
 								else
 								{
@@ -260,10 +260,10 @@ namespace CloudStorage2
 										matched = pattern.Equals(remaining);
 										break;
 									}
-									if (remaining.Length >= prefixLength && ByteArrayHelper.K(remaining, 0, prefixLength).Equals(ByteArrayHelper.K(pattern, 0, prefixLength)))
+									if (remaining.Length >= prefixLength && ByteArrayHelper.SubstringBetween(remaining, 0, prefixLength).Equals(ByteArrayHelper.SubstringBetween(pattern, 0, prefixLength)))
 									{
-										remaining = ByteArrayHelper.dx(remaining, prefixLength);
-										pattern = ByteArrayHelper.dx(pattern, prefixLength);
+										remaining = ByteArrayHelper.SubstringStartingAt(remaining, prefixLength);
+										pattern = ByteArrayHelper.SubstringStartingAt(pattern, prefixLength);
 									}
 									else
 									{
@@ -429,7 +429,7 @@ namespace CloudStorage2
 				case 0:
 					// Basic form is "user:password" passed through the encoder; only scheme 0
 					// builds a header here, so Digest and NTLM leave it as it was.
-					AuthorizationHeader = "Basic " + Convert.ToBase64String(ByteArrayHelper.dj(userName + ":" + password));
+					AuthorizationHeader = "Basic " + Convert.ToBase64String(ByteArrayHelper.Utf8Bytes(userName + ":" + password));
                     break;
 				case 1:
                     break;

@@ -31,7 +31,7 @@ namespace CloudStorage2 {
 
                 SetFileId(Target);
                 if (await CheckSourceAsync(Request.t())) {
-                    await UploadFragment(SourceId, 2, payloadBuffer.b(), payloadBuffer.W(), true);
+                    await UploadFragment(SourceId, 2, payloadBuffer.ToBytes(), payloadBuffer.Size(), true);
                 } else {
                     await SendFileAsync(SourceId, 2, "");
                 }
@@ -78,11 +78,11 @@ namespace CloudStorage2 {
             SetFileId(partHashBuffer.t());
             AddIntHeader("X-Bz-Part-Number", resumePartCount);
             AddHeader2("X-Bz-Content-Sha1", sha1);
-            await UploadFragment(partSha1Buffer.t(), 2, source.b(), source.W(), true);
+            await UploadFragment(partSha1Buffer.t(), 2, source.ToBytes(), source.Size(), true);
 
             // StartByte and the part number advance only after UploadFragment returns, so a failed
             // part keeps its number for the retry.
-            StartByte += source.W();
+            StartByte += source.Size();
             resumePartCount = resumePartCount + 1;
         }
 

@@ -291,8 +291,8 @@ namespace CloudStorage2 {
 			TextBuilder3 request = new TextBuilder3();
 			BuildRequestPath(operation, request);
 			await SendDataAsync(request.t(), ParseHttpAction(httpMethod, 2), requestBody ?? "", true);
-			payloadBuffer.E();
-			payloadBuffer.W(GetOutputBytes() ?? new byte[0]);
+			payloadBuffer.Empty();
+			payloadBuffer.SetContent(GetOutputBytes() ?? new byte[0]);
 		}
 
 		public async Task eu(ContentStream stream) { await SetInputStreamAsync(stream); }

@@ -84,7 +84,7 @@ namespace CloudStorage2 {
 			bucketIdBuffer.K();
 			sha1Buffer.K();
 			fileNameBuffer.K();
-			payloadBuffer.E();
+			payloadBuffer.Empty();
 			this.uploadUrlBuffer.K();
 			customFieldList.Clear();
 			authTokenBuffer.K();
@@ -168,12 +168,12 @@ namespace CloudStorage2 {
 
 		public byte[] ReceiveAsync()
 		{
-			return payloadBuffer.b();
+			return payloadBuffer.ToBytes();
 		}
 
 		public void SetPayload(byte[] value)
 		{
-			payloadBuffer.W(value);
+			payloadBuffer.SetContent(value);
 		}
 
 		public string ResetState2()

@@ -33,7 +33,7 @@ internal sealed class BcfksReader {
         // The MAC is computed over the encoded protected part and checked before decryption, so a
         // wrong password or altered data fails here first.
         byte[] actualMac = ComputeMac(store.tl(0).F, macOid, macAlgorithm);
-        if (!ByteArrayHelper.t(expectedMac, actualMac)) {
+        if (!ByteArrayHelper.BytesEqual(expectedMac, actualMac)) {
             throw new CryptoException("BCFKS KeyStore corrupted: MAC calculation failed.");
         }
         // Each kind of content uses its own label in key derivation, so store, private-key and
@@ -45,8 +45,8 @@ internal sealed class BcfksReader {
         store = new Asn1Builder(content);
         store.of();
         int storeVersion = store.tl(0).l();
-        string creationDate = ByteArrayHelper.dy(store.tl(2).t());
-        string lastModifiedDate = ByteArrayHelper.dy(store.tl(3).t());
+        string creationDate = ByteArrayHelper.Utf8String(store.tl(2).t());
+        string lastModifiedDate = ByteArrayHelper.Utf8String(store.tl(3).t());
         store.tl(4).of();
         for (int i = 0; i < store.tl(4).oQ(); i++) {
             store.tl(4).tl(i).of();
@@ -62,14 +62,14 @@ internal sealed class BcfksReader {
     }
     private void ParseEntry(Asn1Builder entry) {
         int entryType = entry.tl(0).l();
-        string identifier = ByteArrayHelper.dM(entry.tl(1).t());
-        string creationDate = ByteArrayHelper.dy(entry.tl(2).t());
-        string lastModifiedDate = ByteArrayHelper.dy(entry.tl(3).t());
+        string identifier = ByteArrayHelper.Utf8Text(entry.tl(1).t());
+        string creationDate = ByteArrayHelper.Utf8String(entry.tl(2).t());
+        string lastModifiedDate = ByteArrayHelper.Utf8String(entry.tl(3).t());
         byte[] entryData = entry.tl(4).t();
         string comment = "";
         // The comment field is optional; a sixth element is read only when present.
         if (entry.oQ() == 6) {
-            comment = ByteArrayHelper.dM(entry.tl(5).t());
+            comment = ByteArrayHelper.Utf8Text(entry.tl(5).t());
         }
         // Types 1 and 3 hold a private key with its certificate chain; types 2 and 4 hold a secret
         // key. Any other type throws.
@@ -117,7 +117,7 @@ internal sealed class BcfksReader {
         CertificateRequest keyInfo = new CertificateRequest();
         keyInfo.ReadAll(decrypted);
         keyAlgorithm = keyInfo.SignatureAlgorithm.algorithmOid.Oid;
-        this.privateKeyList.Add(ByteArrayHelper.dC(ByteArrayHelper.f(keyInfo.GetEncoded(), "PRIVATE KEY")));
+        this.privateKeyList.Add(ByteArrayHelper.Latin1Text(ByteArrayHelper.DerToPem(keyInfo.GetEncoded(), "PRIVATE KEY")));
     }
     private byte[] ComputeMac(byte[] data, string macOid, AlgorithmIdentifier kdfAlgorithm) {
         byte[] salt = null;
@@ -193,8 +193,8 @@ internal sealed class BcfksReader {
         byte[] passwordBytes = ToUnicodeBytes(this.password);
         byte[] labelBytes = ToUnicodeBytes(label);
         byte[] secret = new byte[passwordBytes.Length + labelBytes.Length];
-        ArrayHelper.o(passwordBytes, 0, secret, 0, passwordBytes.Length);
-        ArrayHelper.o(labelBytes, 0, secret, passwordBytes.Length, labelBytes.Length);
+        ArrayHelper.ArrayCopy(passwordBytes, 0, secret, 0, passwordBytes.Length);
+        ArrayHelper.ArrayCopy(labelBytes, 0, secret, passwordBytes.Length, labelBytes.Length);
         if (prfOid.Equals("1.2.840.113549.2.11")) {
             try {
                 return CryptoEngine2.DerivePbkdf2Key("HMACSHA512", secret, salt, iterations, keyLength);

@@ -47,7 +47,7 @@ namespace CloudStorage2 {
 			} else {
 				BitPayload other = (BitPayload)obj;
 				// Equality compares payload bytes only; the algorithm is ignored.
-				result = BitWriter.X(this.GetPayload(), other.GetPayload());
+				result = BitWriter.SameBytes(this.GetPayload(), other.GetPayload());
 			}
 			return result;
 		}

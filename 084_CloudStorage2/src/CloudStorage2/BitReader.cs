@@ -80,7 +80,7 @@ namespace CloudStorage2 {
             // Copies no more than the input holds, so the return value can be smaller than the
             // requested count.
             if (count > remaining) count = remaining;
-            ArrayHelper.o(buffer, position, output, offset, count);
+            ArrayHelper.ArrayCopy(buffer, position, output, offset, count);
             position += count;
             // If an odd number of bytes is left, one is moved into bitBuffer to restore the
             // even-distance rule used by PeekBits.
@@ -96,8 +96,8 @@ namespace CloudStorage2 {
             // caller may hand over data in arbitrary chunks.
             if (position < end) { 
                 byte[] merged = new byte[count + (end - position)];
-                ArrayHelper.o(buffer, position, merged, 0, end - position);
-                ArrayHelper.o(input, offset, merged, end - position, count);
+                ArrayHelper.ArrayCopy(buffer, position, merged, 0, end - position);
+                ArrayHelper.ArrayCopy(input, offset, merged, end - position, count);
                 offset = 0;
                 count = merged.Length;
                 input = merged;
@@ -276,7 +276,7 @@ namespace CloudStorage2 {
             byte[] footer = new byte[length];
             byte[] buffered = inputBuffer.X(length);
 
-            ArrayHelper.o(buffered, 0, footer, 0, buffered.Length);
+            ArrayHelper.ArrayCopy(buffered, 0, footer, 0, buffered.Length);
             
             if (buffered.Length < length) {
                 try {
@@ -343,7 +343,7 @@ namespace CloudStorage2 {
                 // otherwise, as with distance 1 and length 5, each copied byte must be visible to
                 // the next, so the loop copies one at a time.
                 if (!(length > distance)) {
-                    ArrayHelper.o(window, source, window, writePos, length);
+                    ArrayHelper.ArrayCopy(window, source, window, writePos, length);
                     writePos += length;
                 } else {
                     for (int i = 0; i < length; i++) {
@@ -396,12 +396,12 @@ namespace CloudStorage2 {
             // taken from the end of the array first.
             int wrapped = count - pos;
             if (!(wrapped <= 0)) {
-                ArrayHelper.o(this.window, this.size - wrapped, output, offset, wrapped);
+                ArrayHelper.ArrayCopy(this.window, this.size - wrapped, output, offset, wrapped);
                 offset += wrapped;
                 count = pos;
             }
 
-            ArrayHelper.o(this.window, pos - count, output, offset, count);
+            ArrayHelper.ArrayCopy(this.window, pos - count, output, offset, count);
             this.filled -= total;
             if (this.filled < 0) {
                 throw new CryptoException(199, "window not filled");
@@ -645,7 +645,7 @@ namespace CloudStorage2 {
             if (!(base.windowEnd + inputEnd - base.inputPos < 65535)) {
                 int shift = System.Math.Max(0, base.windowPos - 32768);
 
-                ArrayHelper.o(window, shift, window, 0, base.windowEnd - shift);
+                ArrayHelper.ArrayCopy(window, shift, window, 0, base.windowEnd - shift);
 
                 SlideHash(shift);
                 base.windowPos -= shift;
@@ -654,7 +654,7 @@ namespace CloudStorage2 {
             // Only as much input as fits in the 65535-byte window is copied.
             int count = System.Math.Min(65535 - base.windowEnd, inputEnd - base.inputPos);
 
-            ArrayHelper.o(this.input, base.inputPos, window, base.windowEnd, count);
+            ArrayHelper.ArrayCopy(this.input, base.inputPos, window, base.windowEnd, count);
 
             base.windowEnd += count;
             base.inputPos += count;
@@ -663,7 +663,7 @@ namespace CloudStorage2 {
         /// Output already waiting in the bit writer is drained before any new compression work.
         /// </summary>
         public override int Compress(byte[] output, int offset, int count) {
-            if (!outputBits.i()) {
+            if (!outputBits.IsEmpty()) {
                 return DrainOutput(output, offset, count);
             }
             if (base.inputPos < inputEnd) {
@@ -693,7 +693,7 @@ namespace CloudStorage2 {
                 blockWriter.WriteBlock(outputBits, (stage == 1));
                 blockWriter.Reset();
                 if (stage == 1) {
-                    outputBits.H();
+                    outputBits.FlushBits();
                 }
                 stage = stage == 1 ? 2 : 0;
                 return DrainOutput(output, offset, count);
@@ -847,7 +847,7 @@ namespace CloudStorage2 {
             bitWriter = writer;
         }
         public void WriteSymbol(int symbol) {
-            bitWriter.b(codes[symbol], codeLengths[symbol]);
+            bitWriter.WriteBits(codes[symbol], codeLengths[symbol]);
         }
         public int CountUsedCodes() {
             // Finds the last used code, but never returns less than 1.
@@ -1032,7 +1032,7 @@ namespace CloudStorage2 {
             encoder.SetBitWriter(writer);
             for (int i = 0; i < symbolCount; i++) {
                 encoder.WriteSymbol(symbolList[i]);
-                if (symbolList[i] > 15) writer.b(this.extraBits[i], extraBitLengths[i]);
+                if (symbolList[i] > 15) writer.WriteBits(this.extraBits[i], extraBitLengths[i]);
             }
         }
         public void CountFrequencies(HuffmanEncoder encoder) {
@@ -1145,13 +1145,13 @@ namespace CloudStorage2 {
             int codeCount = 4;
             for (int i = 18; i > codeCount; i--)
                 if (codeLengthTree.codeLengths[(int)codeLengthOrder[i]] != 0) codeCount = i + 1;
-            writer.b(last?1:0, 1);
+            writer.WriteBits(last?1:0, 1);
             // Block type 2, dynamic Huffman codes.
-            writer.b(2, 2);
-            writer.b(literalLengthTree.CountUsedCodes() - 257, 5);
-            writer.b(this.distanceTree.CountUsedCodes() - 1, 5);
-            writer.b(codeCount - 4, 4);
-            for (int j = 0; j < codeCount; j++) writer.b(codeLengthTree.codeLengths[(int)codeLengthOrder[j]], 3);
+            writer.WriteBits(2, 2);
+            writer.WriteBits(literalLengthTree.CountUsedCodes() - 257, 5);
+            writer.WriteBits(this.distanceTree.CountUsedCodes() - 1, 5);
+            writer.WriteBits(codeCount - 4, 4);
+            for (int j = 0; j < codeCount; j++) writer.WriteBits(codeLengthTree.codeLengths[(int)codeLengthOrder[j]], 3);
             literalLengthTree.WriteEncoded(writer, codeLengthTree);
             this.distanceTree.WriteEncoded(writer, codeLengthTree);
             literalLengthTree.SetBitWriter(writer);
@@ -1166,12 +1166,12 @@ namespace CloudStorage2 {
                     literalLengthTree.WriteSymbol(lengthCode);
                     if (lengthCode >= 261 && !(lengthCode > 284)) {
                         int lengthExtra = (lengthCode - 261) / 4;
-                        writer.b(length & ((1 << lengthExtra) - 1), lengthExtra);
+                        writer.WriteBits(length & ((1 << lengthExtra) - 1), lengthExtra);
                     }
                     this.distanceTree.WriteSymbol(distanceCode);
                     if (!(distanceCode < 4)) {
                         int distanceExtra = (distanceCode - 2) / 2;
-                        writer.b((distance - 1) & ((1 << distanceExtra) - 1), distanceExtra);
+                        writer.WriteBits((distance - 1) & ((1 << distanceExtra) - 1), distanceExtra);
                     }
                 }
             }

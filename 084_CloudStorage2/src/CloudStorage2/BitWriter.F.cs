@@ -2,6 +2,6 @@ namespace CloudStorage2
 {
 	internal sealed partial class BitWriter
 	{
-		public static bool X(byte[] first, byte[] second) { return ByteArrayHelper.t(first, second); }
+		public static bool SameBytes(byte[] first, byte[] second) { return ByteArrayHelper.BytesEqual(first, second); }
 	}
 }

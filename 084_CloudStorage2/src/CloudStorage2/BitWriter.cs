@@ -26,7 +26,7 @@ namespace CloudStorage2
 
 		public BitWriter(byte[] source) : this(source == null ? 16 : source.Length)
 		{
-			i(source);
+			Add(source);
 		}
 
 		private void Ensure(int more)
@@ -58,7 +58,7 @@ namespace CloudStorage2
 
 		// bits
 		/// <summary>Writes the low count bits of value, least significant first.</summary>
-		public void b(int value, int count)
+		public void WriteBits(int value, int count)
 		{
 			for (int k = 0; k < count; k++)
 			{
@@ -73,11 +73,11 @@ namespace CloudStorage2
 		}
 
 		/// <summary>Whether the data begins with the prefix's bytes.</summary>
-		public static bool StartsWith(byte[] data, byte[] prefix) { return ByteBuffer3.i(data, prefix); }
-		public static bool W(byte[] data, byte[] prefix) { return StartsWith(data, prefix); }
+		public static bool StartsWith(byte[] data, byte[] prefix) { return ByteBuffer3.HasPrefix(data, prefix); }
+		public static bool HasPrefix(byte[] data, byte[] prefix) { return StartsWith(data, prefix); }
 
 		/// <summary>Where pattern first lies wholly inside data[start..end), or -1.</summary>
-		public static int J(byte[] data, byte[] pattern, int start, int end)
+		public static int IndexIn(byte[] data, byte[] pattern, int start, int end)
 		{
 			for (int i = Math.Max(start, 0); i + pattern.Length <= end; i++)
 			{
@@ -89,10 +89,10 @@ namespace CloudStorage2
 		}
 
 		/// <summary>True when no whole byte is waiting; a started bit byte does not count.</summary>
-		public bool i() { return (bitCount == 0 ? length : length - 1) <= 0; }
+		public bool IsEmpty() { return (bitCount == 0 ? length : length - 1) <= 0; }
 
 		/// <summary>Closes a started bit byte, so that it is taken out with the others.</summary>
-		public void H() { bitCount = 0; }
+		public void FlushBits() { bitCount = 0; }
 
 		/// <summary>Moves up to count whole bytes from the front into output.</summary>
 		public int Drain(byte[] output, int offset, int count)
@@ -106,23 +106,23 @@ namespace CloudStorage2
 		}
 
 		// appending bytes
-		public BitWriter i(byte[] value) { return AppendRange(value, 0, value == null ? 0 : value.Length); }
-		public BitWriter i(byte[] value, int offset, int count) { return AppendRange(value, offset, count); }
-		public BitWriter v(byte[] value) { return i(value); }
-		public void v(byte[] value, int offset, int count) { AppendRange(value, offset, count); }
-		public void R(byte[] value, int offset, int count) { AppendRange(value, offset, count); }
-		public void Append(byte[] value) { i(value); }
+		public BitWriter Add(byte[] value) { return AppendRange(value, 0, value == null ? 0 : value.Length); }
+		public BitWriter Add(byte[] value, int offset, int count) { return AppendRange(value, offset, count); }
+		public BitWriter Put(byte[] value) { return Add(value); }
+		public void Put(byte[] value, int offset, int count) { AppendRange(value, offset, count); }
+		public void WriteRange(byte[] value, int offset, int count) { AppendRange(value, offset, count); }
+		public void Append(byte[] value) { Add(value); }
 		public void Append(byte[] value, int offset, int count) { AppendRange(value, offset, count); }
-		public void Write(byte[] value) { i(value); }
+		public void Write(byte[] value) { Add(value); }
 		public void Write(byte[] value, int offset, int count) { AppendRange(value, offset, count); }
-		public void l(byte[] value) { i(value); }
-		public BitWriter J(byte value) { bitCount = 0; Ensure(1); data[length++] = value; return this; }
-		public void y(int value) { J((byte)value); }
+		public void WriteAll(byte[] value) { Add(value); }
+		public BitWriter AddByte(byte value) { bitCount = 0; Ensure(1); data[length++] = value; return this; }
+		public void WriteByte(int value) { AddByte((byte)value); }
 		/// <summary>Appends the text in the buffer's charset.</summary>
-		public void o(string text) { i(charset.GetBytes(text ?? "")); }
+		public void WriteText(string text) { Add(charset.GetBytes(text ?? "")); }
 
 		/// <summary>Puts the bytes in at the position.</summary>
-		public void K(byte[] value, int position)
+		public void InsertAt(byte[] value, int position)
 		{
 			if (value == null) return;
 			bitCount = 0;
@@ -133,15 +133,15 @@ namespace CloudStorage2
 		}
 
 		// replacing and cutting
-		public void Q(byte[] value) { length = 0; i(value); }
-		public void u(byte[] value, int count) { length = 0; AppendRange(value, 0, Math.Min(count, value.Length)); }
-		public void S() { length = 0; bitCount = 0; }
-		public void n() { S(); }
-		public void Clear() { S(); }
+		public void Replace(byte[] value) { length = 0; Add(value); }
+		public void ReplaceWith(byte[] value, int count) { length = 0; AppendRange(value, 0, Math.Min(count, value.Length)); }
+		public void Reset() { length = 0; bitCount = 0; }
+		public void Empty() { Reset(); }
+		public void Clear() { Reset(); }
 		/// <summary>Keeps room for count bytes.</summary>
-		public void f(int count) { if (count > length) Ensure(count - length); }
+		public void Reserve(int count) { if (count > length) Ensure(count - length); }
 		/// <summary>Removes count bytes from the offset.</summary>
-		public BitWriter G(int offset, int count)
+		public BitWriter RemoveRange(int offset, int count)
 		{
 			if (offset >= 0 && offset < length && count > 0)
 			{
@@ -152,22 +152,22 @@ namespace CloudStorage2
 			return this;
 		}
 		/// <summary>Sets the charset that text is written and read in (none: one char per byte).</summary>
-		public void R(string name) { charset = Encoding.GetEncoding(name.Length == 0 ? "iso-8859-1" : name); }
+		public void SetCharset(string name) { charset = Encoding.GetEncoding(name.Length == 0 ? "iso-8859-1" : name); }
 
 		// reading
-		public byte[] t() { return Copy(0, length); }
-		public byte[] b() { return Copy(0, length); }
+		public byte[] GetBytes() { return Copy(0, length); }
+		public byte[] ToBytes() { return Copy(0, length); }
 		public byte[] ToArray() { return Copy(0, length); }
-		public byte[] n(int offset, int count) { return Copy(offset, count); }
-		public byte[] fR(int offset) { return Copy(offset, length - offset); }
-		public int Q() { return length; }
+		public byte[] BytesAt(int offset, int count) { return Copy(offset, count); }
+		public byte[] BytesFrom(int offset) { return Copy(offset, length - offset); }
+		public int GetLength() { return length; }
 		public int Count() { return length; }
-		public byte X(int index) { return data[index]; }
-		public string R() { return charset.GetString(data, 0, length); }
-		public string f() { return R(); }
+		public byte ByteAt(int index) { return data[index]; }
+		public string GetText() { return charset.GetString(data, 0, length); }
+		public string AsText() { return GetText(); }
 
 		/// <summary>The position where the pattern first starts, or -1.</summary>
-		public int G(byte[] pattern)
+		public int IndexOf(byte[] pattern)
 		{
 			for (int p = 0; p + pattern.Length <= length; p++)
 			{

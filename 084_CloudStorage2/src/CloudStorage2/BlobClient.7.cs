@@ -86,7 +86,7 @@ namespace CloudStorage2
 
       // With no source buffer the request is sent without a body.
       if (Source != null)
-        await UploadFragment(RequestBuilder.t(), 5, Source.b(), Source.W(), false);
+        await UploadFragment(RequestBuilder.t(), 5, Source.ToBytes(), Source.Size(), false);
       else
         await _UploadBlock(RequestBuilder.t(), false);
 
@@ -121,7 +121,7 @@ namespace CloudStorage2
         BeginProgressOnce(RemainingBytes);
         if (HasData)
         {
-          await UploadFragment(BlobName, 5, localData.b(), localData.W(), false);
+          await UploadFragment(BlobName, 5, localData.ToBytes(), localData.Size(), false);
         }
         else
         {
@@ -204,7 +204,7 @@ namespace CloudStorage2
         WriteDefaultUserAgent(RequestBuilder);
         await _PutBlockWithBytes(uploadBlobName.t(), RequestBuilder.t(), ContentBuffer, Source);
         // The start position advances by the bytes actually sent in this chunk.
-        StartByte += Source.W();
+        StartByte += Source.Size();
       } finally
       {
         autoAddBlocks = SavedFlagA;

@@ -108,7 +108,7 @@ internal partial class BlobClient : XmlNavigatorBase, IAsyncComponent, IProgress
     accountName.K();
     apiVersion.y("2023-11-03");
     blobs.Clear();
-    localData.E();
+    localData.Empty();
     delimiter.K();
     blobMarker.K();
     blockList.Clear();
@@ -172,10 +172,10 @@ internal partial class BlobClient : XmlNavigatorBase, IAsyncComponent, IProgress
     return blobs;
   }
   public byte[] GetBlobData() {
-    return localData.b();
+    return localData.ToBytes();
   }
   public void SetBlobData(byte[] value) {
-    localData.W(value);
+    localData.SetContent(value);
   }
   public string GetBlobDelimiter() {
     return delimiter.t();

@@ -99,7 +99,7 @@ namespace CloudStorage2 {
       account.Reset();
       apiVersion.SetTo("2023-11-03");
       blobs.Clear();
-      data.M();
+      data.Empty();
       delimiter.Reset();
       blobMarker.Reset();
       blocks.Clear();
@@ -171,11 +171,11 @@ namespace CloudStorage2 {
     }
     public byte[] GetLabel()
     {
-      return data.D();
+      return data.ToBytes();
     }
     public void SetRequestBody(byte[] value)
     {
-      data.W(value);
+      data.SetContent(value);
     }
     public string ThrowPendingErrors()
     {
@@ -1656,7 +1656,7 @@ namespace CloudStorage2 {
           throw new CryptoException(202, "Malformed block list string; each item must begin with \"C:\", \"U:\", or \"L:\".");
         if (!(((CryptoBase)this).GetStringLength(item) > 2))
           throw new CryptoException(202, "Malformed block string; each item must include a block Id.");
-        this.AddBlockToList(ByteArrayHelper.dx(item, 2), blockListType);
+        this.AddBlockToList(ByteArrayHelper.SubstringStartingAt(item, 2), blockListType);
       }
     }
     private ProfileRecord FindBlob(string blob)
@@ -2147,7 +2147,7 @@ namespace CloudStorage2 {
       G("x-ms-lease-id", leaseId.AsString());
       if (chunk != null)
       {
-        OnData(url.AsString(), 5, chunk.D(), chunk.f(), false);
+        OnData(url.AsString(), 5, chunk.ToBytes(), chunk.Count(), false);
       }
       else
       {
@@ -2181,7 +2181,7 @@ namespace CloudStorage2 {
         nX(size);
         if (sendInline)
         {
-          OnData(url, 5, data.D(), data.f(), false);
+          OnData(url, 5, data.ToBytes(), data.Count(), false);
         }
         else {
           signer.SetContentLength(size);
@@ -2259,7 +2259,7 @@ namespace CloudStorage2 {
         nE(blockId);
         PutBlockCore(uploadBlobName.AsString(), blockId.AsString(), ExtraData, chunk);
         // qsj grows by each chunk's length and is compared with the total size in UploadInBlocks.
-        StartByte += chunk.f();
+        StartByte += chunk.Count();
       }
       finally
       {

@@ -38,7 +38,7 @@ namespace CloudStorage2
             int e = c;
             // All input is appended first. The loop then reports how many of those bytes the
             // completed blocks used.
-            buffer.b(ByteArrayHelper.b(b, c, d), d);
+            buffer.b(ByteArrayHelper.CopyBytes(b, c, d), d);
             while (blockLength > 0 && d > 0)
             {
                 int f = buffer.W() - this.offset;

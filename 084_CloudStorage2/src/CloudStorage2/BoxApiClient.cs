@@ -113,7 +113,7 @@ namespace CloudStorage2 {
       multipart.ClearAll();
       queryParams.Clear();
       resources.Clear();
-      content.M();
+      content.Empty();
       listMarker.Reset();
       resumeUrl.Reset();
       retryAfter.Reset();
@@ -200,11 +200,11 @@ namespace CloudStorage2 {
     }
     
     public byte[] GetCodePage() {
-      return content.D();
+      return content.ToBytes();
     }
     
     public void SetContentBytes(byte[] value) {
-      content.W(value);
+      content.SetContent(value);
     }
     
     public string IsMonoRuntime() {
@@ -1901,7 +1901,7 @@ namespace CloudStorage2 {
         MimePart attributesPart = new MimePart();
         attributesPart.SetEncodingIndex(4);
         attributesPart.SetHeadersFromText("Content-Disposition: form-data; name=\"attributes\"\r\nContent-Type: application/json\r\n");
-        attributesPart.SetBody(ByteArrayHelper.dV(attributes.AsString()));
+        attributesPart.SetBody(ByteArrayHelper.ToUtf8Bytes(attributes.AsString()));
         multipart.GetParts().Add(attributesPart);
       }
       MimePart filePart = new MimePart();
@@ -1914,8 +1914,8 @@ namespace CloudStorage2 {
       else if (LocalFile.X() > 0) {
         filePart.SetTextContent(GetLabel());
       }
-      else if (content.f() > 0) {
-        filePart.body = content.D();
+      else if (content.Count() > 0) {
+        filePart.body = content.ToBytes();
       }
       TextBuffer partHeaders = new TextBuffer();
       partHeaders.SetFormatted("Content-Disposition: form-data; name=\"file\"; filename=\"%s\"\r\nContent-Type: application/octet-stream\r\n", new object[] {fileName});
@@ -1964,13 +1964,13 @@ namespace CloudStorage2 {
       ComputeSha1(chunk, "", false, true, hash);
       // Content-Range is inclusive at both ends, so a 1000-byte chunk at offset 0 is sent as
       // "bytes 0-999/total".
-      headers.SetFormatted("Content-Range: bytes %lld-%lld/%lld\r\nDigest: sha=%s\r\n", new object[] {StartByte, (StartByte + chunk.f()) - 1, totalSize, hash.AsString()});
+      headers.SetFormatted("Content-Range: bytes %lld-%lld/%lld\r\nDigest: sha=%s\r\n", new object[] {StartByte, (StartByte + chunk.Count()) - 1, totalSize, hash.AsString()});
       SetOtherHeaders(headers.AsString());
       SetContentType("application/octet-stream");
-      OnData(resumeUrl.AsString(), 5, chunk.D(), chunk.f(), true);
+      OnData(resumeUrl.AsString(), 5, chunk.ToBytes(), chunk.Count(), true);
       // The offset advances only after OnData returns, so a failed chunk leaves the offset where
       // it was and the same range is sent again.
-      StartByte += chunk.f();
+      StartByte += chunk.Count();
     }
     
     private void BuildUrl(string url, TextBuffer result) {

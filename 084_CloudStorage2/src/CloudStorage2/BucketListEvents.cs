@@ -54,14 +54,14 @@ namespace CloudStorage2 {
 					bool isDir = action.Equals("folder");
 					if (isDir) {
 						if (fileName.EndsWith("/", StringComparison.Ordinal)) {
-							fileName = ByteArrayHelper.K(fileName, 0, (fileName.Length - 1));
+							fileName = ByteArrayHelper.SubstringBetween(fileName, 0, (fileName.Length - 1));
 						}
 					}
 					// Strips the matching prefix of length C to make the name relative; other
 					// names pass through whole.
 					if (filter.CharCount() > 0) {
 						if (fileName.StartsWith(filter.AsString(), StringComparison.Ordinal)) {
-							fileName = ByteArrayHelper.dx(fileName, filter.CharCount());
+							fileName = ByteArrayHelper.SubstringStartingAt(fileName, filter.CharCount());
 						}
 					}
 					// The uploaded number is turned into the date string by provider.b.

@@ -753,7 +753,7 @@ namespace CloudStorage2
         /// </summary>
         private long GetCurrentRate() {
             lock(this.SyncRoot) {
-                long now = ArrayHelper.n();
+                long now = ArrayHelper.NowMillis();
                 if (((now - this.lastWindowReset) 
                             > 60000L)) {
                     this.lastWindowReset = (this.windowStart = now);

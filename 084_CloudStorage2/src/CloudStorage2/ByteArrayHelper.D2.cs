@@ -6,14 +6,14 @@ namespace CloudStorage2
     {
         // Whether the text is plain ASCII (a host name that needs no IDN form, a URL that needs no
         // encoding).
-        public static bool bb(string text)
+        public static bool IsAscii(string text)
         {
             foreach (char c in text ?? "") if (c > 127) return false;
             return true;
         }
 
         // Whether the bytes are well-formed UTF-8 (a URL-decoded query value is then read as UTF-8).
-        public static bool bk(byte[] data)
+        public static bool IsUtf8(byte[] data)
         {
             try
             {

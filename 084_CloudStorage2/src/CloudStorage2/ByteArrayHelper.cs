@@ -47,7 +47,7 @@ namespace CloudStorage2 {
 				// "???" gives "007"; an index wider than the run is kept whole, e.g. 1234 stays
 				// "1234".
 				for (; count > index.Length; index = "0" + index) { }
-				fileName = ByteArrayHelper.K(fileName, 0, start) + index + ByteArrayHelper.dx(fileName, start + count);
+				fileName = ByteArrayHelper.SubstringBetween(fileName, 0, start) + index + ByteArrayHelper.SubstringStartingAt(fileName, start + count);
 				fileIndex++;
 			}
 
@@ -61,7 +61,7 @@ namespace CloudStorage2 {
 			}
 		}
 
-		public override void Write(string text) { Write(ByteArrayHelper.y().GetBytes(text)); }
+		public override void Write(string text) { Write(ByteArrayHelper.DefaultEncoding().GetBytes(text)); }
 
 		public override void Write(long value) { WriteByte((int)value); }
 
@@ -146,7 +146,7 @@ namespace CloudStorage2 {
 				}
 				string index = fileIndex.ToString() ?? "";
 				for (; count > index.Length; index = "0" + index) { }
-				fileName = ByteArrayHelper.K(fileName, 0, start) + index + ByteArrayHelper.dx(fileName, start + count);
+				fileName = ByteArrayHelper.SubstringBetween(fileName, 0, start) + index + ByteArrayHelper.SubstringStartingAt(fileName, start + count);
 				fileIndex++;
 			}
 

@@ -7,29 +7,29 @@ namespace CloudStorage2
     /// <summary>
     /// Byte and string helpers of the engine: ranges, comparisons, text and byte conversions,
     /// Java-style substrings (start and end index), splitting and fixed-width integers
-    /// (big-endian: C, dy, t, l, gQ, P; little-endian: dC, gj, u).
+    /// (big-endian: BigEndianBytes, ToBigEndian, PutBigEndian, BigEndianInt, ReadBigEndianLong, ReadNumber; little-endian: LittleEndianBytes, ReadLittleEndianLong, PutLittleEndian).
     /// </summary>
     internal static partial class ByteArrayHelper
     {
         static readonly DateTime epoch = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
 
-        public static byte[] b(byte[] data, int offset, int length)
+        public static byte[] CopyBytes(byte[] data, int offset, int length)
         {
             byte[] result = new byte[length];
             Buffer.BlockCopy(data, offset, result, 0, length);
             return result;
         }
 
-        public static byte[] CopyRange(byte[] data, int offset, int length) { return b(data, offset, length); }
-        public static byte[] Copy(byte[] data, int offset, int length) { return b(data, offset, length); }
-        public static byte[] Slice(byte[] data, int offset, int length) { return b(data, offset, length); }
-        public static byte[] SubArray(byte[] data, int offset, int length) { return b(data, offset, length); }
+        public static byte[] CopyRange(byte[] data, int offset, int length) { return CopyBytes(data, offset, length); }
+        public static byte[] Copy(byte[] data, int offset, int length) { return CopyBytes(data, offset, length); }
+        public static byte[] Slice(byte[] data, int offset, int length) { return CopyBytes(data, offset, length); }
+        public static byte[] SubArray(byte[] data, int offset, int length) { return CopyBytes(data, offset, length); }
 
-        public static byte[] E(byte[] data) { return data == null ? null : (byte[])data.Clone(); }
-        public static byte[] Clone(byte[] data) { return E(data); }
+        public static byte[] CloneBytes(byte[] data) { return data == null ? null : (byte[])data.Clone(); }
+        public static byte[] Clone(byte[] data) { return CloneBytes(data); }
 
         /// <summary>The two arrays one after the other.</summary>
-        public static byte[] dj(byte[] first, byte[] second)
+        public static byte[] Concat(byte[] first, byte[] second)
         {
             byte[] result = new byte[first.Length + second.Length];
             Buffer.BlockCopy(first, 0, result, 0, first.Length);
@@ -37,7 +37,7 @@ namespace CloudStorage2
             return result;
         }
 
-        public static bool t(byte[] first, byte[] second)
+        public static bool BytesEqual(byte[] first, byte[] second)
         {
             if (first == null || second == null) return first == second;
             if (first.Length != second.Length) return false;
@@ -45,46 +45,46 @@ namespace CloudStorage2
             return true;
         }
 
-        public static bool G(byte[] first, byte[] second) { return t(first, second); }
-        public static bool AreEqual(byte[] first, byte[] second) { return t(first, second); }
+        public static bool SameBytes(byte[] first, byte[] second) { return BytesEqual(first, second); }
+        public static bool AreEqual(byte[] first, byte[] second) { return BytesEqual(first, second); }
         public static bool AreEqual(string first, string second) { return string.Equals(first, second); }
 
-        public static bool bo(string text) { return text == null || text.Length == 0; }
-        public static bool IsEmpty(string text) { return bo(text); }
-        public static bool IsNullOrEmpty(string text) { return bo(text); }
+        public static bool IsEmptyText(string text) { return text == null || text.Length == 0; }
+        public static bool IsEmpty(string text) { return IsEmptyText(text); }
+        public static bool IsNullOrEmpty(string text) { return IsEmptyText(text); }
 
-        public static bool dh(string first, string second) { return string.Equals(first, second, StringComparison.OrdinalIgnoreCase); }
-        public static bool EqualsIgnoreCase(string first, string second) { return dh(first, second); }
+        public static bool SameIgnoringCase(string first, string second) { return string.Equals(first, second, StringComparison.OrdinalIgnoreCase); }
+        public static bool EqualsIgnoreCase(string first, string second) { return SameIgnoringCase(first, second); }
 
         /// <summary>Java-style substring: from start up to (not including) end.</summary>
-        public static string K(string text, int start, int end) { return text.Substring(start, end - start); }
-        public static string Substring(string text, int start, int end) { return K(text, start, end); }
-        public static string dx(string text, int start) { return text.Substring(start); }
+        public static string SubstringBetween(string text, int start, int end) { return text.Substring(start, end - start); }
+        public static string Substring(string text, int start, int end) { return SubstringBetween(text, start, end); }
+        public static string SubstringStartingAt(string text, int start) { return text.Substring(start); }
         public static string Substring(string text, int start) { return text.Substring(start); }
         public static string SubstringFrom(string text, int start) { return text.Substring(start); }
 
         /// <summary>The text with the given characters cut from its end.</summary>
-        public static string Z(string text, char[] characters) { return text.TrimEnd(characters); }
+        public static string TrimEnd(string text, char[] characters) { return text.TrimEnd(characters); }
 
-        public static byte[] dj(string text) { return Encoding.UTF8.GetBytes(text); }
-        /// <summary>The text as bytes, one byte per char (Latin-1): the inverse of dC, so text buffers that hold binary data give it back whole.</summary>
-        public static byte[] df(string text) { return TextBuilder3.ToBytes(text); }
-        public static byte[] dV(string text) { return Encoding.UTF8.GetBytes(text); }
-        public static byte[] di(string text) { return Encoding.UTF8.GetBytes(text); }
-        public static byte[] di(string text, string charset) { return Encoding.GetEncoding(charset).GetBytes(text); }
+        public static byte[] Utf8Bytes(string text) { return Encoding.UTF8.GetBytes(text); }
+        /// <summary>The text as bytes, one byte per char (Latin-1): the inverse of Latin1Text, so text buffers that hold binary data give it back whole.</summary>
+        public static byte[] Latin1Bytes(string text) { return TextBuilder3.ToBytes(text); }
+        public static byte[] ToUtf8Bytes(string text) { return Encoding.UTF8.GetBytes(text); }
+        public static byte[] EncodeText(string text) { return Encoding.UTF8.GetBytes(text); }
+        public static byte[] EncodeText(string text, string charset) { return Encoding.GetEncoding(charset).GetBytes(text); }
         public static byte[] GetBytes(string text) { return Encoding.UTF8.GetBytes(text); }
         public static byte[] ToBytes(string text) { return Encoding.UTF8.GetBytes(text); }
         public static byte[] ToAsciiBytes(string text) { return Encoding.ASCII.GetBytes(text); }
 
-        public static string dM(byte[] data) { return Encoding.UTF8.GetString(data); }
-        public static string o(byte[] data) { return dM(data); }
-        public static string dy(byte[] data) { return Encoding.UTF8.GetString(data); }
+        public static string Utf8Text(byte[] data) { return Encoding.UTF8.GetString(data); }
+        public static string TextOf(byte[] data) { return Utf8Text(data); }
+        public static string Utf8String(byte[] data) { return Encoding.UTF8.GetString(data); }
         /// <summary>The bytes as text, one char per byte (Latin-1), so binary data such as a MAC comes back whole.</summary>
-        public static string dC(byte[] data) { return TextBuilder3.FromBytes(data, data.Length); }
-        public static string dE(byte[] data) { return data == null ? null : Encoding.UTF8.GetString(data); }
-        public static string dE(byte[] data, string charset) { return Encoding.GetEncoding(charset).GetString(data); }
-        public static string dL(byte[] data, string charset) { return Encoding.GetEncoding(charset).GetString(data); }
-        public static string gg(byte[] data, int offset, int length) { return Encoding.UTF8.GetString(data, offset, length); }
+        public static string Latin1Text(byte[] data) { return TextBuilder3.FromBytes(data, data.Length); }
+        public static string DecodeText(byte[] data) { return data == null ? null : Encoding.UTF8.GetString(data); }
+        public static string DecodeText(byte[] data, string charset) { return Encoding.GetEncoding(charset).GetString(data); }
+        public static string TextInCharset(byte[] data, string charset) { return Encoding.GetEncoding(charset).GetString(data); }
+        public static string DecodeRange(byte[] data, int offset, int length) { return Encoding.UTF8.GetString(data, offset, length); }
         public static string GetString(byte[] data, int offset, int length) { return Encoding.UTF8.GetString(data, offset, length); }
         public static string DecodeString(byte[] data) { return Encoding.UTF8.GetString(data); }
         public static string DecodeUtf8(byte[] data) { return Encoding.UTF8.GetString(data); }
@@ -93,34 +93,34 @@ namespace CloudStorage2
         public static string BytesToText(byte[] data) { return Encoding.UTF8.GetString(data); }
 
         /// <summary>The system's default text encoding.</summary>
-        public static Encoding y() { return Encoding.Default; }
+        public static Encoding DefaultEncoding() { return Encoding.Default; }
 
-        public static string dn(int value) { return value.ToString(CultureInfo.InvariantCulture); }
-        public static string db(int value) { return value.ToString(CultureInfo.InvariantCulture); }
-        public static long dL(string text) { return long.Parse(text.Trim(), CultureInfo.InvariantCulture); }
+        public static string IntText(int value) { return value.ToString(CultureInfo.InvariantCulture); }
+        public static string NumberText(int value) { return value.ToString(CultureInfo.InvariantCulture); }
+        public static long ParseLong(string text) { return long.Parse(text.Trim(), CultureInfo.InvariantCulture); }
 
-        public static bool db(object[] items, object item) { return Array.IndexOf(items, item) >= 0; }
+        public static bool ArrayContains(object[] items, object item) { return Array.IndexOf(items, item) >= 0; }
 
         /// <summary>Upper-case hexadecimal of the value, at least digits long.</summary>
-        public static string dU(long value, int digits) { return value.ToString("X" + digits, CultureInfo.InvariantCulture); }
+        public static string HexDigits(long value, int digits) { return value.ToString("X" + digits, CultureInfo.InvariantCulture); }
 
         /// <summary>Seconds since 1970-01-01 UTC.</summary>
-        public static long v() { return (long)(DateTime.UtcNow - epoch).TotalSeconds; }
+        public static long UnixSeconds() { return (long)(DateTime.UtcNow - epoch).TotalSeconds; }
 
         public static string[] Split(string text, string separator) { return text.Split(new[] { separator }, StringSplitOptions.None); }
 
         /// <summary>Big-endian, length bytes.</summary>
-        public static byte[] C(long value, int length)
+        public static byte[] BigEndianBytes(long value, int length)
         {
             byte[] result = new byte[length];
             for (int i = length - 1; i >= 0; i--, value >>= 8) result[i] = (byte)value;
             return result;
         }
 
-        public static byte[] dy(long value, int length) { return C(value, length); }
+        public static byte[] ToBigEndian(long value, int length) { return BigEndianBytes(value, length); }
 
         /// <summary>Little-endian, length bytes.</summary>
-        public static byte[] dC(long value, int length)
+        public static byte[] LittleEndianBytes(long value, int length)
         {
             byte[] result = new byte[length];
             for (int i = 0; i < length; i++, value >>= 8) result[i] = (byte)value;
@@ -128,58 +128,58 @@ namespace CloudStorage2
         }
 
         /// <summary>Writes the value little-endian into length bytes at offset.</summary>
-        public static void u(long value, byte[] target, int offset, int length)
+        public static void PutLittleEndian(long value, byte[] target, int offset, int length)
         {
             for (int i = 0; i < length; i++, value >>= 8) target[offset + i] = (byte)value;
         }
 
         /// <summary>Writes the value big-endian into length bytes at offset.</summary>
-        public static void t(long value, byte[] target, int offset, int length)
+        public static void PutBigEndian(long value, byte[] target, int offset, int length)
         {
             for (int i = length - 1; i >= 0; i--, value >>= 8) target[offset + i] = (byte)value;
         }
 
         /// <summary>Big-endian number of length bytes at offset.</summary>
-        public static long P(byte[] data, int offset, int length, bool bigEndian)
+        public static long ReadNumber(byte[] data, int offset, int length, bool bigEndian)
         {
             long value = 0;
             for (int i = 0; i < length; i++) value = (value << 8) | data[bigEndian ? offset + i : offset + length - 1 - i];
             return value;
         }
 
-        public static int t(byte[] data, int offset, int length) { return (int)P(data, offset, length, true); }
-        public static int l(byte[] data, int offset, int length) { return (int)P(data, offset, length, true); }
-        public static long gQ(byte[] data, int offset, int length) { return P(data, offset, length, true); }
-        public static long gj(byte[] data, int offset, int length) { return P(data, offset, length, false); }
+        public static int ReadBigEndianInt(byte[] data, int offset, int length) { return (int)ReadNumber(data, offset, length, true); }
+        public static int BigEndianInt(byte[] data, int offset, int length) { return (int)ReadNumber(data, offset, length, true); }
+        public static long ReadBigEndianLong(byte[] data, int offset, int length) { return ReadNumber(data, offset, length, true); }
+        public static long ReadLittleEndianLong(byte[] data, int offset, int length) { return ReadNumber(data, offset, length, false); }
 
         /// <summary>
         /// Splits at each separator; removeEmpty drops empty pieces, firstOnly splits at the first
         /// separator only.
         /// </summary>
-        public static string[] M(string text, string separator, bool removeEmpty, bool firstOnly)
+        public static string[] SplitText(string text, string separator, bool removeEmpty, bool firstOnly)
         {
             return text.Split(new[] { separator }, firstOnly ? 2 : int.MaxValue, removeEmpty ? StringSplitOptions.RemoveEmptyEntries : StringSplitOptions.None);
         }
 
-        public static string[] Split(string text, string separator, bool removeEmpty, bool firstOnly) { return M(text, separator, removeEmpty, firstOnly); }
-        public static string[] SplitPair(string text, string separator, bool removeEmpty, bool firstOnly) { return M(text, separator, removeEmpty, firstOnly); }
-        public static string[] i(string text, string separator, bool removeEmpty) { return M(text, separator, removeEmpty, false); }
-        public static string[] SplitLines(string text, string separator, bool removeEmpty) { return M(text, separator, removeEmpty, false); }
-        public static string[] @do(string text, string separator) { return Split(text, separator); }
+        public static string[] Split(string text, string separator, bool removeEmpty, bool firstOnly) { return SplitText(text, separator, removeEmpty, firstOnly); }
+        public static string[] SplitPair(string text, string separator, bool removeEmpty, bool firstOnly) { return SplitText(text, separator, removeEmpty, firstOnly); }
+        public static string[] SplitAll(string text, string separator, bool removeEmpty) { return SplitText(text, separator, removeEmpty, false); }
+        public static string[] SplitLines(string text, string separator, bool removeEmpty) { return SplitText(text, separator, removeEmpty, false); }
+        public static string[] SplitAt(string text, string separator) { return Split(text, separator); }
 
         /// <summary>A new unique identifier text.</summary>
-        public static string M() { return Guid.NewGuid().ToString("N"); }
-        public static string GenerateId() { return M(); }
+        public static string NewId() { return Guid.NewGuid().ToString("N"); }
+        public static string GenerateId() { return NewId(); }
 
         public static string ToBase64(byte[] data) { return Convert.ToBase64String(data); }
         public static string EncodeBase64(byte[] data) { return Convert.ToBase64String(data); }
         public static byte[] DecodeBase64(string text) { return Convert.FromBase64String(text); }
 
         /// <summary>The account key of a shared-key signer: base64 text to its bytes.</summary>
-        public static byte[] W(string text) { return Convert.FromBase64String(text); }
+        public static byte[] DecodeAccountKey(string text) { return Convert.FromBase64String(text); }
 
         /// <summary>Base64url text (RFC 4648 section 5), with its padding.</summary>
-        public static string f(byte[] data) { return Convert.ToBase64String(data).Replace('+', '-').Replace('/', '_'); }
+        public static string ToBase64Url(byte[] data) { return Convert.ToBase64String(data).Replace('+', '-').Replace('/', '_'); }
 
         public static bool IsBase64(byte[] data)
         {
@@ -207,15 +207,15 @@ namespace CloudStorage2
             return Encoding.ASCII.GetBytes(text.ToString());
         }
 
-        public static byte[] dW(byte[] data) { return ToHexBytes(data, false); }
+        public static byte[] ToUpperHex(byte[] data) { return ToHexBytes(data, false); }
 
         /// <summary>DER bytes as PEM text bytes under the label.</summary>
-        public static byte[] f(byte[] der, string label) { return FormatPem(der, label, 5, 64, null); }
+        public static byte[] DerToPem(byte[] der, string label) { return FormatPem(der, label, 5, 64, null); }
 
-        public static byte[] ToPem(byte[] der, string label) { return f(der, label); }
+        public static byte[] ToPem(byte[] der, string label) { return DerToPem(der, label); }
 
         /// <summary>The DER bytes of the first PEM block under the label; input without it is returned as it is.</summary>
-        public static byte[] n(byte[] pem, string label)
+        public static byte[] PemToDer(byte[] pem, string label)
         {
             string text = Encoding.ASCII.GetString(pem);
             string begin = "-----BEGIN " + label + "-----", end = "-----END " + label + "-----";
@@ -227,17 +227,17 @@ namespace CloudStorage2
             return Convert.FromBase64String(text.Substring(start, stop - start).Replace("\r", "").Replace("\n", "").Trim());
         }
 
-        public static byte[] FromPem(byte[] pem, string label) { return n(pem, label); }
+        public static byte[] FromPem(byte[] pem, string label) { return PemToDer(pem, label); }
 
         // Numbered encodings: 1 base64, 3 URL (percent) encoding, 8 hexadecimal, 14 base64url
         // without padding. upperCase sets the case of hexadecimal digits.
-        public static byte[] Q(int format, byte[] data, int offset, int count, bool encode)
+        public static byte[] Transcode(int format, byte[] data, int offset, int count, bool encode)
         {
-            byte[] part = b(data, offset, count);
-            return encode ? EncodeFormat(format, part, true) : R(format, part);
+            byte[] part = CopyBytes(data, offset, count);
+            return encode ? EncodeFormat(format, part, true) : DecodeFormat(format, part);
         }
 
-        public static byte[] y(int format, byte[] data) { return EncodeFormat(format, data, true); }
+        public static byte[] EncodeAs(int format, byte[] data) { return EncodeFormat(format, data, true); }
         public static byte[] EncodeBytes(int format, byte[] data) { return EncodeFormat(format, data, true); }
         public static string Encode(int format, string text) { return Encoding.ASCII.GetString(EncodeFormat(format, Encoding.UTF8.GetBytes(text ?? ""), true)); }
 
@@ -255,7 +255,7 @@ namespace CloudStorage2
             }
         }
 
-        public static byte[] R(int format, byte[] data)
+        public static byte[] DecodeFormat(int format, byte[] data)
         {
             string text = Encoding.ASCII.GetString(data ?? new byte[0]);
             switch (format)
@@ -335,7 +335,7 @@ namespace CloudStorage2
         }
 
         /// <summary>Base64 of a range, broken into lines of lineLength when wrap is set.</summary>
-        public static byte[] H(byte[] data, int offset, int count, bool wrap, int lineLength)
+        public static byte[] Base64Lines(byte[] data, int offset, int count, bool wrap, int lineLength)
         {
             string body = Convert.ToBase64String(data, offset, count);
             if (!wrap || lineLength <= 0) return Encoding.ASCII.GetBytes(body);
@@ -349,7 +349,7 @@ namespace CloudStorage2
         }
 
         /// <summary>True when the data is not printable text (DER rather than base64 or PEM).</summary>
-        public static bool dk(byte[] data)
+        public static bool IsBinary(byte[] data)
         {
             if (data == null) return false;
             foreach (byte c in data) if (c < 9 || (c > 13 && c < 32) || c > 126) return true;
@@ -357,21 +357,21 @@ namespace CloudStorage2
         }
 
         /// <summary>True when the data is printable text.</summary>
-        public static bool bU(byte[] data) { return !dk(data); }
+        public static bool IsPrintable(byte[] data) { return !IsBinary(data); }
 
         /// <summary>The four bytes of a value, most significant first.</summary>
-        public static byte[] dZ(int value) { return new byte[] { (byte)(value >> 24), (byte)(value >> 16), (byte)(value >> 8), (byte)value }; }
-        public static byte[] FromInt(int value) { return dZ(value); }
+        public static byte[] Int32Bytes(int value) { return new byte[] { (byte)(value >> 24), (byte)(value >> 16), (byte)(value >> 8), (byte)value }; }
+        public static byte[] FromInt(int value) { return Int32Bytes(value); }
 
         /// <summary>A four-byte value, most significant byte first.</summary>
-        public static int dA(byte[] data) { return (int)P(data, 0, 4, true); }
-        public static int ToInt32(byte[] data) { return dA(data); }
+        public static int ReadInt32(byte[] data) { return (int)ReadNumber(data, 0, 4, true); }
+        public static int ToInt32(byte[] data) { return ReadInt32(data); }
 
         /// <summary>A hexadecimal number (a character reference such as "&amp;#x41;").</summary>
-        public static int dG(string hex) { return int.Parse(hex, NumberStyles.HexNumber, CultureInfo.InvariantCulture); }
+        public static int ParseHex(string hex) { return int.Parse(hex, NumberStyles.HexNumber, CultureInfo.InvariantCulture); }
 
         /// <summary>Raw bytes of a protocol line as text.</summary>
-        public static string dR(byte[] data) { return data == null ? "" : ToRawString(data); }
+        public static string RawText(byte[] data) { return data == null ? "" : ToRawString(data); }
 
         /// <summary>Whether the value already reads as non-negative in two's complement.</summary>
         public static bool IsUnsignedForm(byte[] data) { return data == null || data.Length == 0 || (data[0] & 0x80) == 0; }
@@ -399,7 +399,7 @@ namespace CloudStorage2
         public static byte[] PemOrBase64(byte[] data, string label)
         {
             string text = Encoding.ASCII.GetString(data);
-            if (text.IndexOf("-----BEGIN " + label + "-----", StringComparison.Ordinal) >= 0) return n(data, label);
+            if (text.IndexOf("-----BEGIN " + label + "-----", StringComparison.Ordinal) >= 0) return PemToDer(data, label);
             return Convert.FromBase64String(StripSpace(text));
         }
     }

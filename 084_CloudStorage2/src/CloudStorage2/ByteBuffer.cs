@@ -58,34 +58,34 @@ namespace CloudStorage2
 			data = new byte[64];
 		}
 
-		public byte[] D() { return Copy(0, length); }
+		public byte[] ToBytes() { return Copy(0, length); }
 		public byte[] ToArray() { return Copy(0, length); }
 		public byte[] GetBytes() { return Copy(0, length); }
 		/// <summary>The array under the content; the content is its first GetLength() bytes.</summary>
 		public byte[] GetBuffer() { return data; }
 		/// <summary>The bytes from the offset to the end.</summary>
 		public byte[] GetBufferAt(int offset) { return Copy(offset, length - offset); }
-		public int f() { return length; }
+		public int Count() { return length; }
 		public int GetLength() { return length; }
 		public int Size() { return length; }
 
-		public void M() { length = 0; }
+		public void Empty() { length = 0; }
 		public void Clear() { length = 0; }
-		public void SetBytes(byte[] value) { length = 0; W(value); }
+		public void SetBytes(byte[] value) { length = 0; SetContent(value); }
 		public void SetData(byte[] value) { SetBytes(value); }
-		public void D(byte[] value, int count) { length = 0; Append(value, count); }
-		public void Assign(byte[] value, int count) { D(value, count); }
-		public void K(string value) { length = 0; t(value); }
+		public void ReplaceWith(byte[] value, int count) { length = 0; Append(value, count); }
+		public void Assign(byte[] value, int count) { ReplaceWith(value, count); }
+		public void SetText(string value) { length = 0; AppendText(value); }
 		/// <summary>Makes the content count bytes long, for a read into GetBuffer().</summary>
 		public void SetLength(int count) { if (count > length) Ensure(count - length); length = Math.Max(count, 0); }
 		/// <summary>Drops the first count bytes.</summary>
 		public void Discard(int count) { RemoveFront(0, count); }
 
 		/// <summary>Makes the content the given bytes (the setter of every engine's data property).</summary>
-		public void W(byte[] value) { length = 0; if (value != null) AppendRange(value, 0, value.Length); }
+		public void SetContent(byte[] value) { length = 0; if (value != null) AppendRange(value, 0, value.Length); }
 		public void Append(byte[] value, int count) { AppendRange(value, 0, value == null ? 0 : Math.Min(count, value.Length)); }
-		public void J(byte value) { AppendOne(value); }
-		public void t(string text) { byte[] bytes = Encoding.UTF8.GetBytes(text ?? ""); AppendRange(bytes, 0, bytes.Length); }
-		public void l(int value) { t(value.ToString(CultureInfo.InvariantCulture)); }
+		public void AppendByte(byte value) { AppendOne(value); }
+		public void AppendText(string text) { byte[] bytes = Encoding.UTF8.GetBytes(text ?? ""); AppendRange(bytes, 0, bytes.Length); }
+		public void AppendNumber(int value) { AppendText(value.ToString(CultureInfo.InvariantCulture)); }
 	}
 }

@@ -13,6 +13,6 @@ namespace CloudStorage2
 			return true;
 		}
 
-		public static bool D(byte[] a, int aOffset, byte[] b, int bOffset, int count) { return BytesEqual(a, aOffset, b, bOffset, count); }
+		public static bool RangesEqual(byte[] a, int aOffset, byte[] b, int bOffset, int count) { return BytesEqual(a, aOffset, b, bOffset, count); }
 	}
 }

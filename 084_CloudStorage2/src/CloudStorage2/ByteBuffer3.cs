@@ -13,7 +13,7 @@ namespace CloudStorage2
 		private int length;
 
 		/// <summary>Where pattern first lies wholly inside data[start..end), or -1.</summary>
-		public static int IndexOf(byte[] data, byte[] pattern, int start, int end) { return BitWriter.J(data, pattern, start, end); }
+		public static int IndexOf(byte[] data, byte[] pattern, int start, int end) { return BitWriter.IndexIn(data, pattern, start, end); }
 
 		private void Ensure(int more)
 		{
@@ -68,30 +68,30 @@ namespace CloudStorage2
 
 		public ByteBuffer3(byte[] source) : this(source == null ? 16 : source.Length)
 		{
-			M(source);
+			Write(source);
 		}
 
 		// reading
-		public byte[] R() { return Copy(0, length); }
-		/// <summary>The array under the content, changed in place by callers; the content is its first M() bytes.</summary>
-		public byte[] f() { return data; }
+		public byte[] ToBytes() { return Copy(0, length); }
+		/// <summary>The array under the content, changed in place by callers; the content is its first Size() bytes.</summary>
+		public byte[] RawBuffer() { return data; }
 		public byte[] ToArray() { return Copy(0, length); }
 		public byte[] GetBytes() { return Copy(0, length); }
 		/// <summary>The array under the content; the content is its first GetLength() bytes.</summary>
 		public byte[] GetBuffer() { return data; }
 		public byte[] ToArrayFrom(int offset) { return Copy(offset, length - offset); }
-		public byte[] K(int offset) { return Copy(offset, length - offset); }
-		public byte[] t(int offset, int count) { return Copy(offset, count); }
-		public int M() { return length; }
+		public byte[] BytesFrom(int offset) { return Copy(offset, length - offset); }
+		public byte[] BytesAt(int offset, int count) { return Copy(offset, count); }
+		public int Size() { return length; }
 		public int GetLength() { return length; }
 		public int Count() { return length; }
-		public byte E(int index) { return data[index]; }
+		public byte ByteAt(int index) { return data[index]; }
 		public byte GetByte(int index) { return data[index]; }
-		public string b() { return charset.GetString(data, 0, length); }
-		public string Q() { return b(); }
+		public string GetText() { return charset.GetString(data, 0, length); }
+		public string Text() { return GetText(); }
 
 		/// <summary>The position where the pattern last starts, or -1.</summary>
-		public int G(byte[] pattern)
+		public int LastIndexOf(byte[] pattern)
 		{
 			for (int i = length - pattern.Length; i >= 0; i--)
 			{
@@ -103,17 +103,17 @@ namespace CloudStorage2
 		}
 
 		// changing
-		public void o() { length = 0; }
-		public void D() { length = 0; }
+		public void Empty() { length = 0; }
+		public void Discard() { length = 0; }
 		public void Clear() { length = 0; }
 		public void Reset() { length = 0; }
 		/// <summary>Cuts the content to count bytes.</summary>
-		public ByteBuffer3 u(int count) { if (count >= 0 && count < length) length = count; return this; }
+		public ByteBuffer3 TruncateTo(int count) { if (count >= 0 && count < length) length = count; return this; }
 		/// <summary>Removes count bytes from the offset.</summary>
-		public ByteBuffer3 y(int offset, int count) { RemoveFront(offset, count); return this; }
+		public ByteBuffer3 Remove(int offset, int count) { RemoveFront(offset, count); return this; }
 		public void RemoveRange(int offset, int count) { RemoveFront(offset, count); }
 		/// <summary>Puts the bytes in at the position.</summary>
-		public void H(byte[] value, int position)
+		public void InsertAt(byte[] value, int position)
 		{
 			if (value == null) return;
 			Ensure(value.Length);
@@ -122,26 +122,26 @@ namespace CloudStorage2
 			length += value.Length;
 		}
 		/// <summary>Replaces the content with the first count bytes.</summary>
-		public void n(byte[] value, int count) { length = 0; AppendRange(value, 0, Math.Min(count, value.Length)); }
+		public void ReplaceWith(byte[] value, int count) { length = 0; AppendRange(value, 0, Math.Min(count, value.Length)); }
 		/// <summary>Sets the charset that text is read back in.</summary>
-		public void n(string name) { charset = Encoding.GetEncoding(name); }
+		public void SetCharset(string name) { charset = Encoding.GetEncoding(name); }
 		/// <summary>Appends the text, one byte per char (a header's "Name: " that the value is folded after).</summary>
-		public void J(string text) { M(Encoding.GetEncoding(28591).GetBytes(text)); }
+		public void AppendLatin1(string text) { Write(Encoding.GetEncoding(28591).GetBytes(text)); }
 
 		// appending
-		public ByteBuffer3 M(byte[] value) { if (value != null) AppendRange(value, 0, value.Length); return this; }
-		public void M(byte[] value, int offset, int count) { AppendRange(value, offset, count); }
-		public void M(byte[] value, byte offset, byte count) { AppendRange(value, offset, count); }
-		public void D(byte[] value, int offset, int count) { AppendRange(value, offset, count); }
-		public void W(byte[] value, int offset, int count) { AppendRange(value, offset, count); }
+		public ByteBuffer3 Write(byte[] value) { if (value != null) AppendRange(value, 0, value.Length); return this; }
+		public void Write(byte[] value, int offset, int count) { AppendRange(value, offset, count); }
+		public void Write(byte[] value, byte offset, byte count) { AppendRange(value, offset, count); }
+		public void WriteRange(byte[] value, int offset, int count) { AppendRange(value, offset, count); }
+		public void AppendBytes(byte[] value, int offset, int count) { AppendRange(value, offset, count); }
 		public void Append(byte[] value, int offset, int count) { AppendRange(value, offset, count); }
-		public void Append(byte[] value) { M(value); }
-		public void Add(byte[] value) { M(value); }
-		public void H(byte[] value) { M(value); }
-		public void P(byte[] value) { M(value); }
+		public void Append(byte[] value) { Write(value); }
+		public void Add(byte[] value) { Write(value); }
+		public void Put(byte[] value) { Write(value); }
+		public void AddBytes(byte[] value) { Write(value); }
 		public void Append(byte value) { AppendOne(value); }
 		public void Append(int value) { AppendOne((byte)value); }
-		public void t(byte value) { AppendOne(value); }
-		public void X(int value) { AppendOne((byte)value); }
+		public void AppendByte(byte value) { AppendOne(value); }
+		public void WriteByte(int value) { AppendOne((byte)value); }
 	}
 }

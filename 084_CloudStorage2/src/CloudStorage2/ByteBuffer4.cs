@@ -58,31 +58,31 @@ namespace CloudStorage2
 			data = new byte[64];
 		}
 
-		public byte[] b() { return Copy(0, length); }
+		public byte[] ToBytes() { return Copy(0, length); }
 		public byte[] ToArray() { return Copy(0, length); }
 		public byte[] GetBytes() { return Copy(0, length); }
-		/// <summary>The array under the content; the content is its first W() bytes.</summary>
-		public byte[] R() { return data; }
+		/// <summary>The array under the content; the content is its first Size() bytes.</summary>
+		public byte[] RawBuffer() { return data; }
 		/// <summary>The bytes from the offset to the end.</summary>
-		public byte[] R(int offset) { return Copy(offset, length - offset); }
-		public int W() { return length; }
+		public byte[] BytesFrom(int offset) { return Copy(offset, length - offset); }
+		public int Size() { return length; }
 		public int Length() { return length; }
 
-		public void E() { length = 0; }
+		public void Empty() { length = 0; }
 		public void Clear() { length = 0; }
-		public void Set(byte[] value) { length = 0; W(value); }
-		public void K(string value) { length = 0; t(value); }
-		/// <summary>Makes the content count bytes long, for a read into R().</summary>
-		public void C(int count) { if (count > length) Ensure(count - length); length = Math.Max(count, 0); }
+		public void Set(byte[] value) { length = 0; SetContent(value); }
+		public void SetText(string value) { length = 0; AppendText(value); }
+		/// <summary>Makes the content count bytes long, for a read into RawBuffer().</summary>
+		public void SetLength(int count) { if (count > length) Ensure(count - length); length = Math.Max(count, 0); }
 		/// <summary>Drops the first count bytes.</summary>
-		public void S(int count) { RemoveFront(0, count); }
+		public void DropFront(int count) { RemoveFront(0, count); }
 
 		/// <summary>Makes the content the given bytes (the setter of every engine's data property).</summary>
-		public void W(byte[] value) { length = 0; if (value != null) AppendRange(value, 0, value.Length); }
-		public void W(byte[] value, int count) { AppendRange(value, 0, value == null ? 0 : Math.Min(count, value.Length)); }
-		public void D(byte[] value, int count) { W(value, count); }
+		public void SetContent(byte[] value) { length = 0; if (value != null) AppendRange(value, 0, value.Length); }
+		public void AppendBytes(byte[] value, int count) { AppendRange(value, 0, value == null ? 0 : Math.Min(count, value.Length)); }
+		public void Append(byte[] value, int count) { AppendBytes(value, count); }
 		public void WriteByte(byte value) { AppendOne(value); }
-		public void t(string text) { byte[] bytes = Encoding.UTF8.GetBytes(text ?? ""); AppendRange(bytes, 0, bytes.Length); }
-		public void l(int value) { t(value.ToString(CultureInfo.InvariantCulture)); }
+		public void AppendText(string text) { byte[] bytes = Encoding.UTF8.GetBytes(text ?? ""); AppendRange(bytes, 0, bytes.Length); }
+		public void AppendNumber(int value) { AppendText(value.ToString(CultureInfo.InvariantCulture)); }
 	}
 }

@@ -29,14 +29,14 @@ namespace CloudStorage2
 			public byte[] ReadBytes(int a)
 			{
 				int num = a;
-				this.buffer.S();
+				this.buffer.Reset();
 				LinkedNodeList.Node node = this.chunks.GetHead();
 				while (num > 0 && node != null)
 				{
 					ByteChunkBuffer.Chunk chunk = (ByteChunkBuffer.Chunk)node.Value;
 					// Takes no more than what remains of this chunk.
 					int num2 = System.Math.Min(chunk.Data.Length - chunk.Offset, num);
-					this.buffer.R(chunk.Data, chunk.Offset, chunk.Offset + num2);
+					this.buffer.WriteRange(chunk.Data, chunk.Offset, chunk.Offset + num2);
 					chunk.Offset += num2;
 					num -= num2;
 					if (chunk.Offset == chunk.Data.Length)
@@ -56,12 +56,12 @@ namespace CloudStorage2
 				}
 				// Counts only the bytes actually copied, which may be fewer than a if the queue
 				// runs short.
-				this.available -= this.buffer.Q();
-				if (this.buffer.b().Length == a)
+				this.available -= this.buffer.GetLength();
+				if (this.buffer.ToBytes().Length == a)
 				{
-					return this.buffer.b();
+					return this.buffer.ToBytes();
 				}
-				return this.buffer.t();
+				return this.buffer.GetBytes();
 			}
 
 			/// <summary>
@@ -72,7 +72,7 @@ namespace CloudStorage2
 			{
 				ByteChunkBuffer.Chunk chunk = new ByteChunkBuffer.Chunk();
 				chunk.Data = new byte[c];
-				ArrayHelper.o(a, b, chunk.Data, 0, c);
+				ArrayHelper.ArrayCopy(a, b, chunk.Data, 0, c);
 				this.chunks.AppendNode(chunk);
 				this.available += c;
 			}

@@ -42,10 +42,10 @@ namespace CloudStorage2
 		{
 			if (action == 1)
 			{
-				output = format == 2 ? ByteArrayHelper.DecodeQuotedPrintable(input, !strict) : ByteArrayHelper.R(format, input);
+				output = format == 2 ? ByteArrayHelper.DecodeQuotedPrintable(input, !strict) : ByteArrayHelper.DecodeFormat(format, input);
 				return;
 			}
-			byte[] encoded = format == 1 ? ByteArrayHelper.H(input, 0, input.Length, true, lineLength) : ByteArrayHelper.EncodeFormat(format, input, true);
+			byte[] encoded = format == 1 ? ByteArrayHelper.Base64Lines(input, 0, input.Length, true, lineLength) : ByteArrayHelper.EncodeFormat(format, input, true);
 			if (format == 3) encoded = ApplyUrlChars(encoded);
 			output = encoded;
 		}
@@ -86,7 +86,7 @@ namespace CloudStorage2
 		public void X() { }
 		public void oJ() { Write(CharsetConverter.DecodeUu(ReadSource())); }
 		public void oU() { Write(ByteArrayHelper.EncodeQuotedPrintable(ReadSource())); }
-		public void oV() { byte[] data = ReadSource(); Write(ByteArrayHelper.H(data, 0, data.Length, true, lineLength)); }
+		public void oV() { byte[] data = ReadSource(); Write(ByteArrayHelper.Base64Lines(data, 0, data.Length, true, lineLength)); }
 
 		public void Dispose()
 		{

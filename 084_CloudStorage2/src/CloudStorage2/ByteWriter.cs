@@ -19,7 +19,7 @@ namespace CloudStorage2
 
         private void WriteLittleEndian(long value, int bytes)
         {
-            WriteBytes(ByteArrayHelper.dC(value, bytes));
+            WriteBytes(ByteArrayHelper.LittleEndianBytes(value, bytes));
         }
 
         protected override bool LittleEndian { get { return true; } }

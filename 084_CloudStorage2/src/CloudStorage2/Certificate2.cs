@@ -399,7 +399,7 @@ namespace CloudStorage2 {
 					r = GetPublicKeyPem();
 			} else {
 				r = "<X509Data><X509Certificate>";
-				r += StringUtil.fq(ByteArrayHelper.H(cert, 0, cert.Length, true, 72));
+				r += StringUtil.fq(ByteArrayHelper.Base64Lines(cert, 0, cert.Length, true, 72));
 				r += "</X509Certificate></X509Data>";
 			}
 

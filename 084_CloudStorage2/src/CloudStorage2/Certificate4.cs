@@ -25,7 +25,7 @@ namespace CloudStorage2
 			}
 		}
 		private byte[] encodedData = EnvironmentInfo.EmptyBytes;
-		private byte[] storeData = ByteArrayHelper.dj("MY");
+		private byte[] storeData = ByteArrayHelper.Utf8Bytes("MY");
 		private string lastPassword = "";
 		private string loadedSubject = "";
 		private string storePassword = "";
@@ -117,15 +117,15 @@ namespace CloudStorage2
 		{
 		}
 		public Certificate4(int storeType, string store, string storePassword, string subject)
-			: this(storeType, ByteArrayHelper.dV(store), storePassword, subject, EnvironmentInfo.EmptyBytes)
+			: this(storeType, ByteArrayHelper.ToUtf8Bytes(store), storePassword, subject, EnvironmentInfo.EmptyBytes)
 		{
 		}
 		public Certificate4(int storeType, string store, string storePassword, string subject, string configuration)
-			: this(storeType, ByteArrayHelper.dV(store), storePassword, subject, EnvironmentInfo.EmptyBytes, configuration)
+			: this(storeType, ByteArrayHelper.ToUtf8Bytes(store), storePassword, subject, EnvironmentInfo.EmptyBytes, configuration)
 		{
 		}
 		public Certificate4(int storeType, string store, string storePassword, byte[] encoded)
-			: this(storeType, ByteArrayHelper.dV(store), storePassword, "", encoded)
+			: this(storeType, ByteArrayHelper.ToUtf8Bytes(store), storePassword, "", encoded)
 		{
 		}
 		public Certificate4(int storeType, byte[] store, string storePassword, byte[] encoded)
@@ -137,20 +137,20 @@ namespace CloudStorage2
 		{
 		}
 		public Certificate4(string encoded)
-			: this(8, ByteArrayHelper.dV(encoded), "", "*", EnvironmentInfo.EmptyBytes)
+			: this(8, ByteArrayHelper.ToUtf8Bytes(encoded), "", "*", EnvironmentInfo.EmptyBytes)
 		{
 		}
 		private void ApplyConfig(string configuration, bool reload)
 		{
 			config = configuration;
-			if (ByteArrayHelper.bo(configuration))
+			if (ByteArrayHelper.IsEmptyText(configuration))
 				return;
-			string[] lines = ByteArrayHelper.M(configuration, "\n", true, false);
+			string[] lines = ByteArrayHelper.SplitText(configuration, "\n", true, false);
 			for (int i = 0; i < lines.Length; i++)
 			{
 				string line = lines[i];
 				if (line.EndsWith("\r", StringComparison.Ordinal))
-					line = ByteArrayHelper.K(line, 0, line.Length - 1);
+					line = ByteArrayHelper.SubstringBetween(line, 0, line.Length - 1);
 				ConfigEntry entry = new ConfigEntry(line);
 				if (entry.HasName("PersistPFXKey"))
 				{
@@ -193,10 +193,10 @@ namespace CloudStorage2
 		private void Load(int type, byte[] data, string password, string subjectName, byte[] encoded)
 		{
 			storeType = type;
-			storeData = ByteArrayHelper.E(data);
+			storeData = ByteArrayHelper.CloneBytes(data);
 			storePassword = password;
 			subject = subjectName;
-			encodedData = ByteArrayHelper.E(encoded);
+			encodedData = ByteArrayHelper.CloneBytes(encoded);
 			lastPassword = password;
 			this.CreateStore();
 			if (thumbprint != null && thumbprint.Length > 0)
@@ -207,7 +207,7 @@ namespace CloudStorage2
 			{
 				certInfo = storeProvider.FindCertificate(subjectName, encoded);
 			}
-			if (!CryptoBase.IsWindowsPlatform() && (type == 0 || type == 1) && ByteArrayHelper.bo(certInfo.R()))
+			if (!CryptoBase.IsWindowsPlatform() && (type == 0 || type == 1) && ByteArrayHelper.IsEmptyText(certInfo.R()))
 			{
 				throw new CryptoException(272, "Cannot find specified certificate.");
 			}
@@ -305,7 +305,7 @@ namespace CloudStorage2
 			{
 				throw new CryptoException(290, "This field cannot be set if a certificate is already loaded.");
 			}
-			storeData = ByteArrayHelper.E(value);
+			storeData = ByteArrayHelper.CloneBytes(value);
 		}
 		public void SetStoreDataRange(byte[] value, int offset, int length)
 		{
@@ -313,7 +313,7 @@ namespace CloudStorage2
 			{
 				throw new CryptoException(290, "This field cannot be set if a certificate is already loaded.");
 			}
-			storeData = ByteArrayHelper.b(value, offset, length);
+			storeData = ByteArrayHelper.CopyBytes(value, offset, length);
 		}
 		public void SetStorePassword(string value)
 		{
@@ -357,7 +357,7 @@ namespace CloudStorage2
 			{
 				throw new CryptoException(271, "This field cannot be set if a certificate is not loaded yet.");
 			}
-			encodedData = ByteArrayHelper.E(value);
+			encodedData = ByteArrayHelper.CloneBytes(value);
 			certInfo = storeProvider.FindCertificate(subject, value);
 			loaded = true;
 		}
@@ -367,7 +367,7 @@ namespace CloudStorage2
 			{
 				throw new CryptoException(290, "This field cannot be set if a certificate is already loaded.");
 			}
-			encodedData = ByteArrayHelper.b(value, offset, length);
+			encodedData = ByteArrayHelper.CopyBytes(value, offset, length);
 			certInfo = storeProvider.FindCertificate(subject, encodedData);
 			loaded = true;
 		}
@@ -482,7 +482,7 @@ namespace CloudStorage2
 				else
 					if (raw.Length != 0)
 				{
-					encodedData = ByteArrayHelper.f(raw, "CERTIFICATE");
+					encodedData = ByteArrayHelper.DerToPem(raw, "CERTIFICATE");
 				}
 			}
 			return encodedData;
@@ -503,16 +503,16 @@ namespace CloudStorage2
 			{
 				if (includePrivate)
 					text = GetSimpleName();
-				if (ByteArrayHelper.bo(text))
+				if (ByteArrayHelper.IsEmptyText(text))
 					text = GetCommonName();
 			}
 			else
 			{
 				text = "<X509Data><X509Certificate>";
-				text += ByteArrayHelper.dy(ByteArrayHelper.H(raw, 0, raw.Length, true, 72));
+				text += ByteArrayHelper.Utf8String(ByteArrayHelper.Base64Lines(raw, 0, raw.Length, true, 72));
 				text += "</X509Certificate></X509Data>";
 			}
-			return ByteArrayHelper.dj(text);
+			return ByteArrayHelper.Utf8Bytes(text);
 		}
 		public byte[] GetRawCertificate()
 		{
@@ -600,7 +600,7 @@ namespace CloudStorage2
 						return;
 					}
 				}
-				extensions.Add( new Envelope(oid, ByteArrayHelper.E(value), false));
+				extensions.Add( new Envelope(oid, ByteArrayHelper.CloneBytes(value), false));
 			}
 		}
 		public ObjectList GetExtensions()
@@ -642,7 +642,7 @@ namespace CloudStorage2
 						{
 							Asn1Builder fullName = name;
 							for (int k = 0; k < fullName.oQ(); k++)
-								points.Add(ByteArrayHelper.dy(fullName.tl(k).P(0)));
+								points.Add(ByteArrayHelper.Utf8String(fullName.tl(k).P(0)));
 						}
 					}
 				}
@@ -749,7 +749,7 @@ namespace CloudStorage2
 		public int CheckValidity(String date)
 		{
 			DateTime moment = DateValue.ParseUniversal(DateValue.FormatNow("dd-MMM-yyyy HH:mm:ss"));
-			if (!ByteArrayHelper.bo(date))
+			if (!ByteArrayHelper.IsEmptyText(date))
 			{
 				moment = DateValue.ParseUniversal(date);
 			}
@@ -999,7 +999,7 @@ namespace CloudStorage2
 			{
 				Asn1BitString2 bits = new Asn1BitString2();
 				bits.ReadAll(data);
-				int flags = ByteArrayHelper.t(bits.Content, 0, bits.Content.Length);
+				int flags = ByteArrayHelper.ReadBigEndianInt(bits.Content, 0, bits.Content.Length);
 				return flags & 0xff;
 			}
 		}
@@ -1012,7 +1012,7 @@ namespace CloudStorage2
 			if (value > 0)
 			{
 				Asn1BitString2 bits = new Asn1BitString2();
-				bits.Content = ByteArrayHelper.C(value, 2);
+				bits.Content = ByteArrayHelper.BigEndianBytes(value, 2);
 				SetExtension("2.5.29.15", bits.GetEncoded());
 			}
 			else
@@ -1072,7 +1072,7 @@ namespace CloudStorage2
 				PrivateKeyInfo2 key = GetPrivateKey();
 				if (key == null && GetKeyName().Length > 0)
 				{
-					Certificate4 keyCertificate = new Certificate4(ByteArrayHelper.df(GetKeyName()));
+					Certificate4 keyCertificate = new Certificate4(ByteArrayHelper.Latin1Bytes(GetKeyName()));
 					key = keyCertificate.GetPrivateKey();
 				}
 				if (key != null)
@@ -1082,7 +1082,7 @@ namespace CloudStorage2
 						IStreamReader rsaKey = (IStreamReader)key;
 						if (rsaKey == null && GetKeyName().Length > 0)
 						{
-							Certificate4 rsaCertificate = new Certificate4(ByteArrayHelper.df(GetKeyName()));
+							Certificate4 rsaCertificate = new Certificate4(ByteArrayHelper.Latin1Bytes(GetKeyName()));
 							rsaKey = (IStreamReader)rsaCertificate.GetPrivateKey();
 						}
 						if (rsaKey != null)
@@ -1143,13 +1143,13 @@ namespace CloudStorage2
 				{
 					byte[] blob = writer.ToArray();
 					int hashAlgorithm;
-					if (ByteArrayHelper.dh(algorithm, "SHA1"))
+					if (ByteArrayHelper.SameIgnoringCase(algorithm, "SHA1"))
 						hashAlgorithm = 7;
-					else if (ByteArrayHelper.dh(algorithm, "SHA256"))
+					else if (ByteArrayHelper.SameIgnoringCase(algorithm, "SHA256"))
 						hashAlgorithm = 15;
 					else
 						hashAlgorithm = 6;
-					byte[] hex = ByteArrayHelper.y(8, ByteArrayHelper.y(hashAlgorithm, blob));
+					byte[] hex = ByteArrayHelper.EncodeAs(8, ByteArrayHelper.EncodeAs(hashAlgorithm, blob));
 					int index = 0;
 					while (index < hex.Length)
 					{

@@ -141,11 +141,11 @@ internal sealed class CertificateChainValidator {
       }
     }
     if (!String.IsNullOrEmpty(requiredUsages)) {
-      string[] required = ByteArrayHelper.@do(requiredUsages, ",");
-      string[] available = ByteArrayHelper.@do(chain[0].GetExtendedKeyUsage(), ",");
+      string[] required = ByteArrayHelper.SplitAt(requiredUsages, ",");
+      string[] available = ByteArrayHelper.SplitAt(chain[0].GetExtendedKeyUsage(), ",");
       for (int index = 0; index < required.Length; index++) {
         object[] items = available;
-        if (!ByteArrayHelper.db(items, (object)required[index])) {
+        if (!ByteArrayHelper.ArrayContains(items, (object)required[index])) {
           status[0] |= 16;
           if (certStatus != null) certStatus[0] |= 8;
         }
@@ -214,10 +214,10 @@ internal sealed class CertificateChainValidator {
 
   private void RemoveIgnored(System.Collections.Generic.List<Certificate4> certificates, string subjects) {
     if (String.IsNullOrEmpty(subjects)) return;
-    string[] names = ByteArrayHelper.M(subjects, ",", true, false);
+    string[] names = ByteArrayHelper.SplitText(subjects, ",", true, false);
     for (int index = certificates.Count - 1; index >= 0; index--) {
       for (int nameIndex = 0; nameIndex < names.Length; nameIndex++) {
-        if (ByteArrayHelper.dh(names[nameIndex], certificates[index].GetKeyContainer())) {
+        if (ByteArrayHelper.SameIgnoringCase(names[nameIndex], certificates[index].GetKeyContainer())) {
           certificates.RemoveAt(index);
           break;
         }
@@ -372,7 +372,7 @@ internal sealed class CertificateChainValidator {
         if (!signatureValid) {
           throw new CryptoException(280, "Invalid signature over the CRL.");
         }
-        byte[] serialNumber = ByteArrayHelper.di(certificate.GetSignatureAlgorithm());
+        byte[] serialNumber = ByteArrayHelper.EncodeText(certificate.GetSignatureAlgorithm());
         for (int entry = 0; entry < crl.bagList.Count; entry++) {
           if (KeyCertificateCodec.AreIntegersEqual((byte[])(crl.bagList[entry]), serialNumber)) {
             if (!String.IsNullOrEmpty(validationDate)) {

@@ -283,11 +283,11 @@ namespace CloudStorage2 {
 				writer.WriteTaggedBytes(key.privateValue, 4);
 				if (key.publicX != null && key.publicX.Length != 0 && (key.publicY != null && key.publicY.Length != 0)) {
 					ByteBuffer3 point = new ByteBuffer3();
-					point.t((byte) 4);
-					point.M(EcParams.ResizeBigEndian(key.publicX, size));
-					point.M(EcParams.ResizeBigEndian(key.publicY, size));
+					point.AppendByte((byte) 4);
+					point.Write(EcParams.ResizeBigEndian(key.publicX, size));
+					point.Write(EcParams.ResizeBigEndian(key.publicY, size));
 					writer.BeginContext(161);
-					writer.WriteUnsignedInteger(point.R(), 3);
+					writer.WriteUnsignedInteger(point.ToBytes(), 3);
 					writer.CloseDefiniteElement();
 				}
 
@@ -295,10 +295,10 @@ namespace CloudStorage2 {
 				writer.CloseDefiniteElement();
 			} else {
 				ByteBuffer3 point = new ByteBuffer3();
-				point.t((byte) 4);
-				point.M(EcParams.ResizeBigEndian(key.publicX, size));
-				point.M(EcParams.ResizeBigEndian(key.publicY, size));
-				writer.WriteUnsignedInteger(point.R(), 3);
+				point.AppendByte((byte) 4);
+				point.Write(EcParams.ResizeBigEndian(key.publicX, size));
+				point.Write(EcParams.ResizeBigEndian(key.publicY, size));
+				writer.WriteUnsignedInteger(point.ToBytes(), 3);
 			}
 
 			writer.EndSequence();
@@ -700,7 +700,7 @@ namespace CloudStorage2 {
 			try {
 				reader = new FileChunkReader(file);
 				while ((count = reader.gh(chunk)) > 0) {
-					buffer.M(chunk, 0, count);
+					buffer.Write(chunk, 0, count);
 				}
 
 				reader.xU();
@@ -715,7 +715,7 @@ namespace CloudStorage2 {
 				}
 			}
 
-			return buffer.R();
+			return buffer.ToBytes();
 		}
 
 		public static Certificate2 ParseCertificateRequest(String request, String[] description) {

@@ -856,17 +856,17 @@ namespace CloudStorage2
 				ByteBuffer3 blob = new ByteBuffer3();
 				CryptoHelpers.NormalizeRsaParameters(ref rsaParams);
 				int bitLength = rsaParams.Modulus.Length << 3;
-				blob.M(BCryptNative.f);
-				blob.M(StringUtil.oJ(bitLength, 4));
-				blob.M(StringUtil.oJ(rsaParams.Exponent.Length, 4));
-				blob.M(StringUtil.oJ(rsaParams.Modulus.Length, 4));
-				blob.M(StringUtil.oJ(rsaParams.P.Length, 4));
-				blob.M(StringUtil.oJ(rsaParams.Q.Length, 4));
-				blob.M(rsaParams.Exponent);
-				blob.M(rsaParams.Modulus);
-				blob.M(rsaParams.P);
-				blob.M(rsaParams.Q);
-				return blob.R();
+				blob.Write(BCryptNative.f);
+				blob.Write(StringUtil.oJ(bitLength, 4));
+				blob.Write(StringUtil.oJ(rsaParams.Exponent.Length, 4));
+				blob.Write(StringUtil.oJ(rsaParams.Modulus.Length, 4));
+				blob.Write(StringUtil.oJ(rsaParams.P.Length, 4));
+				blob.Write(StringUtil.oJ(rsaParams.Q.Length, 4));
+				blob.Write(rsaParams.Exponent);
+				blob.Write(rsaParams.Modulus);
+				blob.Write(rsaParams.P);
+				blob.Write(rsaParams.Q);
+				return blob.ToBytes();
 			}
 			else if (keyStore.IsEcdsa())
 			{

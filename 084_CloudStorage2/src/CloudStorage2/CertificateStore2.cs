@@ -46,7 +46,7 @@ internal sealed class CertificateStore2 {
                     pkcs12.certificate = new CertificateWrapper((CertificateChoice2)pkcs12.certificates[pkcs12Index]);
                     // Loads the matching private key only when the certificate bag carried a local
                     // key id; otherwise the previously loaded key is kept.
-                    if (!ByteArrayHelper.bo((string) pkcs12.certLocalKeyIds[pkcs12Index])) {
+                    if (!ByteArrayHelper.IsEmptyText((string) pkcs12.certLocalKeyIds[pkcs12Index])) {
                         KeyCertificateCodec.LoadKeyFromPem(pkcs12.privateKey, pkcs12.GetKeyByFriendlyName((string) pkcs12.certLocalKeyIds[pkcs12Index]));
                     }
                 } else throw new CryptoException(271, "No certificate in the store matches the given subject.");
@@ -190,7 +190,7 @@ internal sealed class CertificateStore2 {
         selectedIndex = -1;
     }
     public void LoadFromString(string text) {
-        LoadFromBytes(ByteArrayHelper.dV(text), true, "");
+        LoadFromBytes(ByteArrayHelper.ToUtf8Bytes(text), true, "");
     }
     /// <summary>
     /// The parser reports through one-element arrays whether the input was a file path and where
@@ -202,7 +202,7 @@ internal sealed class CertificateStore2 {
         KeyCertificateCodec.ParseCertificateData(this, data, isText, password, friendlyName, isFilePath, positionOut);
         position = positionOut[0];
         if (isFilePath[0]) {
-            filePath = ByteArrayHelper.dM(data);
+            filePath = ByteArrayHelper.Utf8Text(data);
             storeData = KeyCertificateCodec.ReadFileFully(filePath);
         } else {
             storeData = data;

@@ -29,7 +29,7 @@ namespace CloudStorage2
 		{
 			Password = password;
 			Format = format;
-			RawData = ByteArrayHelper.E(data);
+			RawData = ByteArrayHelper.CloneBytes(data);
 
 			this.LoadStore(format, data);
 		}
@@ -43,7 +43,7 @@ namespace CloudStorage2
 			// For these format codes, data holds a file path rather than the store contents.
 			if (format == 6 || format == 8 || format == 13 || format == 14 || format == 16 || format == 18 || format == 21)
 			{
-				data = KeyCertificateCodec.ReadAllFileBytes(ByteArrayHelper.dM(data));
+				data = KeyCertificateCodec.ReadAllFileBytes(ByteArrayHelper.Utf8Text(data));
 			}
 
 			// Empty input leaves the store with no entries and no key, and this is not an error.
@@ -91,7 +91,7 @@ namespace CloudStorage2
 						{
 							string pemText = KeyCertificateCodec.ExportPkcs8Unencrypted(store.GetKeyMaterial());
 							pemText = pemText.Replace("-----BEGIN PUBLIC KEY-----\r\n", "").Replace("-----END PUBLIC KEY-----\r\n", "");
-							PublicKeyBytes = ByteArrayHelper.df(pemText);
+							PublicKeyBytes = ByteArrayHelper.Latin1Bytes(pemText);
 						}
 					}
 				}
@@ -139,7 +139,7 @@ namespace CloudStorage2
 			{
 				// The placeholder is valid for 365 days with serial 1, and its subject is
 				// "pem_key_" followed by generated text.
-				certificate.SignedOption = KeyCertificateCodec.CreateSignedCertificate(container, "CN=pem_key_" + ByteArrayHelper.M(), 1, 0, 365, null, null, "SHA1");
+				certificate.SignedOption = KeyCertificateCodec.CreateSignedCertificate(container, "CN=pem_key_" + ByteArrayHelper.NewId(), 1, 0, 365, null, null, "SHA1");
 			}
 			catch (System.Security.Cryptography.CryptographicException ex)
 			{
@@ -239,7 +239,7 @@ namespace CloudStorage2
 						selected = entry;
 						break;
 					}
-					else if (ByteArrayHelper.dh(entrySubject, subject) || ByteArrayHelper.dh(KeyCertificateCodec.NormalizeDistinguishedName(entrySubject), KeyCertificateCodec.NormalizeDistinguishedName(subject)))
+					else if (ByteArrayHelper.SameIgnoringCase(entrySubject, subject) || ByteArrayHelper.SameIgnoringCase(KeyCertificateCodec.NormalizeDistinguishedName(entrySubject), KeyCertificateCodec.NormalizeDistinguishedName(subject)))
 					{
 						selected = entry;
 						break;
@@ -251,7 +251,7 @@ namespace CloudStorage2
 
 					// A certificate whose DER bytes equal certData, with any envelope removed,
 					// overrides any subject choice made on the same pass.
-					if (ByteArrayHelper.t(KeyCertificateCodec.StripEnvelope(certData), GetEncodedCertificate(entry.Certificate)))
+					if (ByteArrayHelper.BytesEqual(KeyCertificateCodec.StripEnvelope(certData), GetEncodedCertificate(entry.Certificate)))
 					{
 						selected = entry;
 					}
@@ -352,7 +352,7 @@ namespace CloudStorage2
 
 		protected internal byte[] GetEncodedCertificate(CertificateChoice2 certificate)
 		{
-			return ByteArrayHelper.E(certificate.GetEncoded2());
+			return ByteArrayHelper.CloneBytes(certificate.GetEncoded2());
 		}
 
 		protected internal string FormatNotBefore(CertificateChoice2 certificate)
@@ -494,7 +494,7 @@ namespace CloudStorage2
 						match = entry;
 					}
 
-					if (ByteArrayHelper.t(KeyCertificateCodec.StripEnvelope(certData), GetEncodedCertificate(entry.Certificate)))
+					if (ByteArrayHelper.BytesEqual(KeyCertificateCodec.StripEnvelope(certData), GetEncodedCertificate(entry.Certificate)))
 					{
 						match = entry;
 					}
@@ -533,7 +533,7 @@ namespace CloudStorage2
 					match = entry;
 				}
 
-				if (ByteArrayHelper.t(KeyCertificateCodec.StripEnvelope(certData), GetEncodedCertificate(entry.Certificate)))
+				if (ByteArrayHelper.BytesEqual(KeyCertificateCodec.StripEnvelope(certData), GetEncodedCertificate(entry.Certificate)))
 				{
 					match = entry;
 				}
@@ -571,7 +571,7 @@ namespace CloudStorage2
 			{
 				keyBytes = keyInfo.ToBytes();
 			}
-			return ByteArrayHelper.dy(ByteArrayHelper.f(keyBytes, "PUBLIC KEY"));
+			return ByteArrayHelper.Utf8String(ByteArrayHelper.DerToPem(keyBytes, "PUBLIC KEY"));
 		}
 		
 		public virtual string ExportPrivateKeyPem(string alias)
@@ -595,7 +595,7 @@ namespace CloudStorage2
 				{
 					keyBytes = keyInfo.ToBytes();
 				}
-				return ByteArrayHelper.dy(ByteArrayHelper.f(keyBytes, "PRIVATE KEY"));
+				return ByteArrayHelper.Utf8String(ByteArrayHelper.DerToPem(keyBytes, "PRIVATE KEY"));
 			}
 			catch (Exception)
 			{
@@ -676,7 +676,7 @@ namespace CloudStorage2
 			}
 			if (start != null)
 			{
-				chain.Add(new Certificate4(ByteArrayHelper.f(GetEncodedCertificate(start), "CERTIFICATE")));
+				chain.Add(new Certificate4(ByteArrayHelper.DerToPem(GetEncodedCertificate(start), "CERTIFICATE")));
 				BuildIssuerChain(start, chain);
 			}
 
@@ -705,7 +705,7 @@ namespace CloudStorage2
 				// the signature, and a candidate that throws during verification is skipped.
 				if (issuer.Equals(entrySubject))
 				{
-					Certificate4 issuerCertificate = new Certificate4(ByteArrayHelper.f(GetEncodedCertificate(entry.Certificate), "CERTIFICATE"));
+					Certificate4 issuerCertificate = new Certificate4(ByteArrayHelper.DerToPem(GetEncodedCertificate(entry.Certificate), "CERTIFICATE"));
 					
 					try 
 					{
@@ -729,7 +729,7 @@ namespace CloudStorage2
 			for (int index = 0; index < this.Entries.Count; index++)
 			{
 				CertificateChoice2 certificate = ((CertificateEntry4)this.Entries[index]).Certificate;
-				settings.WriteEntry(ByteArrayHelper.f(GetEncodedCertificate(certificate), "CERTIFICATE"), GetSubject(certificate), GetIssuer(certificate), GetSerialNumberHex(certificate), false);
+				settings.WriteEntry(ByteArrayHelper.DerToPem(GetEncodedCertificate(certificate), "CERTIFICATE"), GetSubject(certificate), GetIssuer(certificate), GetSerialNumberHex(certificate), false);
 			}
 		}
 
@@ -856,14 +856,14 @@ namespace CloudStorage2
 		public override void OpenStore(int format, byte[] data, string password)
 		{
 			Password = password;
-			RawData = ByteArrayHelper.E(data);
+			RawData = ByteArrayHelper.CloneBytes(data);
 			Format = format;
 
 			// With format 2, data holds a file path. An unreadable or empty file leaves the store
 			// empty instead of throwing.
 			if (format == 2)
 			{
-				byte[] fileBytes = KeyCertificateCodec.ReadFileFully(ByteArrayHelper.dM(data));
+				byte[] fileBytes = KeyCertificateCodec.ReadFileFully(ByteArrayHelper.Utf8Text(data));
 				if (fileBytes == null || fileBytes.Length == 0) return;
 				data = fileBytes;
 			}
@@ -872,9 +872,9 @@ namespace CloudStorage2
 				return;
 			}
 
-			if (!ByteArrayHelper.dk(data))
+			if (!ByteArrayHelper.IsBinary(data))
 			{
-				data = ByteArrayHelper.R(1, data);
+				data = ByteArrayHelper.DecodeFormat(1, data);
 			}
 
 			try
@@ -916,7 +916,7 @@ namespace CloudStorage2
 				else if (item.EncryptedContent != null)
 				{
 					EncryptedData2 encrypted = item.EncryptedContent;
-					byte[] decrypted = DecryptContent(encrypted.EncryptedContentInfo.EncryptedContent.t(), encrypted.EncryptedContentInfo.ContentEncryptionAlgorithm);
+					byte[] decrypted = DecryptContent(encrypted.EncryptedContentInfo.EncryptedContent.GetBytes(), encrypted.EncryptedContentInfo.ContentEncryptionAlgorithm);
 					this.ParseSafeContents(decrypted);
 				}
 			}
@@ -978,14 +978,14 @@ namespace CloudStorage2
 					// method returns "" unless a later attribute with the same OID matches.
 					if (oid.Equals("1.2.840.113549.1.9.21") && value.Tag == 4)
 					{
-						return (ByteArrayHelper.t(content, 0, content.Length)).ToString() ?? "";
+						return (ByteArrayHelper.ReadBigEndianInt(content, 0, content.Length)).ToString() ?? "";
 					}
 					else if (oid.Equals("1.2.840.113549.1.9.20") && value.Tag == 30)
 					{
-						string name = ByteArrayHelper.dE(content, "UTF-16BE");
+						string name = ByteArrayHelper.DecodeText(content, "UTF-16BE");
 						// The UTF-16BE text may end in NUL characters, which are trimmed one at a
 						// time. For example, "abc\0\0" becomes "abc".
-						for (; name.Length > 0 && name[name.Length - 1] == 0; name = ByteArrayHelper.K(name, 0, name.Length - 1))
+						for (; name.Length > 0 && name[name.Length - 1] == 0; name = ByteArrayHelper.SubstringBetween(name, 0, name.Length - 1))
 						{ // remove trailing nulls
 						}
 						return name;
@@ -1012,7 +1012,7 @@ namespace CloudStorage2
 					match = entry;
 				}
 
-				if (ByteArrayHelper.t(certData, GetEncodedCertificate(entry.Certificate)))
+				if (ByteArrayHelper.BytesEqual(certData, GetEncodedCertificate(entry.Certificate)))
 				{
 					match = entry;
 				}
@@ -1258,7 +1258,7 @@ namespace CloudStorage2
 					|| keyAlgorithmOid.Equals("1.3.101.113")
 					)
 				{				
-					return ByteArrayHelper.dy(ByteArrayHelper.f(keyInfo, "PRIVATE KEY"));
+					return ByteArrayHelper.Utf8String(ByteArrayHelper.DerToPem(keyInfo, "PRIVATE KEY"));
 				}
                 return "";
             }
@@ -1278,7 +1278,7 @@ namespace CloudStorage2
 			keyAlgorithmOid = keyInfo.SignatureAlgorithm.algorithmOid.Oid;
 			if (keyAlgorithmOid.Equals("1.2.840.113549.1.1.1"))
 			{
-				byte[] rsaKey = ByteArrayHelper.E(keyInfo.Signature.Content);
+				byte[] rsaKey = ByteArrayHelper.CloneBytes(keyInfo.Signature.Content);
 				keyInfo = new CertificateRequest();
 				// The RSA key is wrapped again with version 0 and only the algorithm OID copied.
 				// DSA and EC below copy the whole algorithm identifier so that their domain
@@ -1286,29 +1286,29 @@ namespace CloudStorage2
 				keyInfo.Version.Value = 0;
 				keyInfo.SignatureAlgorithm.algorithmOid.Oid = keyAlgorithmOid;
 				keyInfo.Signature.Content = rsaKey;
-				return ByteArrayHelper.E(keyInfo.GetEncoded());
+				return ByteArrayHelper.CloneBytes(keyInfo.GetEncoded());
 			}
 			else if (keyAlgorithmOid.Equals("1.2.840.10040.4.1"))
 			{
-				byte[] dsaKey = ByteArrayHelper.E(keyInfo.Signature.Content);
+				byte[] dsaKey = ByteArrayHelper.CloneBytes(keyInfo.Signature.Content);
 				CertificateRequest dsaInfo = new CertificateRequest();
 				dsaInfo.Version.Value = 0;
 				dsaInfo.SignatureAlgorithm = keyInfo.SignatureAlgorithm;
 				dsaInfo.Signature.Content = dsaKey;
-				return ByteArrayHelper.E(dsaInfo.GetEncoded());
+				return ByteArrayHelper.CloneBytes(dsaInfo.GetEncoded());
 			}
 			else if (keyAlgorithmOid.Equals("1.2.840.10045.2.1"))
 			{
-				byte[] ecKey = ByteArrayHelper.E(keyInfo.Signature.Content);
+				byte[] ecKey = ByteArrayHelper.CloneBytes(keyInfo.Signature.Content);
 				CertificateRequest ecInfo = new CertificateRequest();
 				ecInfo.Version.Value = 0;
 				ecInfo.SignatureAlgorithm = keyInfo.SignatureAlgorithm;
 				ecInfo.Signature.Content = ecKey;
-				return ByteArrayHelper.E(ecInfo.GetEncoded());
+				return ByteArrayHelper.CloneBytes(ecInfo.GetEncoded());
 			}
 			else if (keyAlgorithmOid.Equals("1.3.101.112") || keyAlgorithmOid.Equals("1.3.101.113"))
 			{
-				byte[] edKey = ByteArrayHelper.E(keyInfo.Signature.Content);
+				byte[] edKey = ByteArrayHelper.CloneBytes(keyInfo.Signature.Content);
 				CertificateRequest edInfo = new CertificateRequest();
 				// Ed25519 and Ed448 use version 1, which carries the public key after the private
 				// key.
@@ -1330,7 +1330,7 @@ namespace CloudStorage2
 					keyInfo.TrailingBytes = publicBuilder.oR();
 				}
 				edInfo.TrailingBytes = keyInfo.TrailingBytes;
-				return ByteArrayHelper.E(edInfo.GetEncoded());
+				return ByteArrayHelper.CloneBytes(edInfo.GetEncoded());
 			}
 			// An unlisted algorithm gives null, and the caller treats that as a parse failure.
 			return null;
@@ -1491,7 +1491,7 @@ namespace CloudStorage2
 			for (int index = 0; index < this.Entries.Count; index++)
 			{
 				CertificateChoice2 certificate = ((CertificateEntry4)this.Entries[index]).Certificate;
-				settings.WriteEntry(ByteArrayHelper.f(GetEncodedCertificate(certificate), "CERTIFICATE"), CertificateStoreBase2.GetSubject(certificate), GetIssuer(certificate), GetSerialNumberHex(certificate), HasPrivateKey(((CertificateEntry4)this.Entries[index]).LocalKeyId));
+				settings.WriteEntry(ByteArrayHelper.DerToPem(GetEncodedCertificate(certificate), "CERTIFICATE"), CertificateStoreBase2.GetSubject(certificate), GetIssuer(certificate), GetSerialNumberHex(certificate), HasPrivateKey(((CertificateEntry4)this.Entries[index]).LocalKeyId));
 			}
 		}
 
@@ -1518,7 +1518,7 @@ namespace CloudStorage2
 					match = entry;
 				}
 
-				if (ByteArrayHelper.t(certData, GetEncodedCertificate(entry.Certificate)))
+				if (ByteArrayHelper.BytesEqual(certData, GetEncodedCertificate(entry.Certificate)))
 				{
 					match = entry;
 				}
@@ -1541,13 +1541,13 @@ namespace CloudStorage2
 				// file. Otherwise the bundle bytes replace RawData.
 				if (Format == 2)
 				{
-					FileWriteStream output = new FileWriteStream(ByteArrayHelper.dM(this.RawData));
+					FileWriteStream output = new FileWriteStream(ByteArrayHelper.Utf8Text(this.RawData));
 					output.Te(pkcs12Bytes);
 					output.VF();
 				}
 				else
 				{
-					RawData = ByteArrayHelper.E(pkcs12Bytes);
+					RawData = ByteArrayHelper.CloneBytes(pkcs12Bytes);
 				}
 			}
 			catch (Exception ex) 

@@ -44,7 +44,7 @@ namespace CloudStorage2
         private string cspName = "Microsoft Base Cryptographic Provider v1.0";
         private string kspName = "Microsoft Software Key Storage Provider";
         private bool replaceKey = false;
-        private byte[] storeContent = ByteArrayHelper.dj("MY");
+        private byte[] storeContent = ByteArrayHelper.Utf8Bytes("MY");
         private byte[] exportedCert = CryptoBase.EmptyBytes;
         private bool encodeExportedCert = false;
         private string pfxKeyEncryptionAlgorithm = "2.16.840.1.101.3.4.1.42";
@@ -178,7 +178,7 @@ namespace CloudStorage2
 
         internal void SetStoreContentRange(byte[] value, int offset, int length)
         {
-            this.storeContent = ByteArrayHelper.b(value, offset, length);
+            this.storeContent = ByteArrayHelper.CopyBytes(value, offset, length);
         }
 
         internal byte[] GetStoreContent()
@@ -478,7 +478,7 @@ namespace CloudStorage2
                     {
                         Asn1BitString2 bits = new Asn1BitString2();
                         // The flags are packed into two bytes of bit string content.
-                        bits.Content = ByteArrayHelper.C(entry.AsInt(), 2);
+                        bits.Content = ByteArrayHelper.BigEndianBytes(entry.AsInt(), 2);
                         encoded = bits.GetEncoded();
                     }
                     this.SetPendingExtension("2.5.29.15", encoded);
@@ -511,7 +511,7 @@ namespace CloudStorage2
                     if (flags != 0)
                     {
                         Asn1BitString2 bits = new Asn1BitString2();
-                        bits.Content = ByteArrayHelper.C(flags, 2);
+                        bits.Content = ByteArrayHelper.BigEndianBytes(flags, 2);
                         encoded = bits.GetEncoded();
                     }
                     this.SetPendingExtension("2.5.29.15", encoded);
@@ -541,7 +541,7 @@ namespace CloudStorage2
                 {
                     // An empty value removes the pending subject alternative names instead of
                     // encoding an empty list.
-                    byte[] encoded = ByteArrayHelper.bo(entry.Value()) ? null : KeyCertificateCodec.ParseSubjectAltNames(entry.Value()).GetEncoded();
+                    byte[] encoded = ByteArrayHelper.IsEmptyText(entry.Value()) ? null : KeyCertificateCodec.ParseSubjectAltNames(entry.Value()).GetEncoded();
                     this.SetPendingExtension("2.5.29.17", encoded);
                 }
             }
@@ -567,7 +567,7 @@ namespace CloudStorage2
                 }
                 else
                 {
-                    byte[] encoded = ByteArrayHelper.bo(entry.Value()) ? null : KeyCertificateCodec.EncodeExtendedKeyUsage(entry.Value());
+                    byte[] encoded = ByteArrayHelper.IsEmptyText(entry.Value()) ? null : KeyCertificateCodec.EncodeExtendedKeyUsage(entry.Value());
                     this.SetPendingExtension("2.5.29.37", encoded);
                 }
             }
@@ -579,7 +579,7 @@ namespace CloudStorage2
                     string text;
                     if (constraints != null)
                     {
-                        text = ByteArrayHelper.dE(constraints) ?? "";
+                        text = ByteArrayHelper.DecodeText(constraints) ?? "";
                     }
                     else
                     {
@@ -593,7 +593,7 @@ namespace CloudStorage2
                     try
                     {
                         this.certificate.SetEditable(true);
-                        this.certificate.SetExtension("2.5.29.19", ByteArrayHelper.di(entry.Text()));
+                        this.certificate.SetExtension("2.5.29.19", ByteArrayHelper.EncodeText(entry.Text()));
                     }
                     finally
                     {
@@ -602,7 +602,7 @@ namespace CloudStorage2
                 }
                 else
                 {
-                    byte[] encoded = ByteArrayHelper.di(entry.Text());
+                    byte[] encoded = ByteArrayHelper.EncodeText(entry.Text());
                     this.SetPendingExtension("2.5.29.19", encoded);
                 }
             }
@@ -614,11 +614,11 @@ namespace CloudStorage2
             {
                 // Returned for both reads and writes; a write does not change the exported
                 // certificate.
-                return ByteArrayHelper.dC(ByteArrayHelper.dk(this.exportedCert) ? ByteArrayHelper.y(8, this.exportedCert) : this.exportedCert);
+                return ByteArrayHelper.Latin1Text(ByteArrayHelper.IsBinary(this.exportedCert) ? ByteArrayHelper.EncodeAs(8, this.exportedCert) : this.exportedCert);
             }
             else if (entry.HasName("SavedCert") && entry.IsQuery())
             {
-                return ByteArrayHelper.dC(ByteArrayHelper.dk(this.exportedCert) ? ByteArrayHelper.y(8, this.exportedCert) : this.exportedCert);
+                return ByteArrayHelper.Latin1Text(ByteArrayHelper.IsBinary(this.exportedCert) ? ByteArrayHelper.EncodeAs(8, this.exportedCert) : this.exportedCert);
             }
             else if (entry.HasName("JWKAlgorithm"))
             {
@@ -799,9 +799,9 @@ namespace CloudStorage2
                 Envelope record = (Envelope)this.customExtensions.J(entry.Index());
                 if (entry.IsQuery())
                 {
-                    return ByteArrayHelper.dE(record.GetData());
+                    return ByteArrayHelper.DecodeText(record.GetData());
                 }
-                record.SetData(ByteArrayHelper.di(entry.Text()));
+                record.SetData(ByteArrayHelper.EncodeText(entry.Text()));
             }
             else if (entry.HasName("X509Algorithm") && entry.IsQuery())
             {
@@ -864,8 +864,8 @@ namespace CloudStorage2
                 string value = entry.Text();
                 // Expects at least two semicolon-separated parts; fewer throws when parts[1] is
                 // read.
-                string[] parts = ByteArrayHelper.@do(value, ";");
-                Certificate4 store = new Certificate4(20, ByteArrayHelper.di(parts[0]), parts[1], "*");
+                string[] parts = ByteArrayHelper.SplitAt(value, ";");
+                Certificate4 store = new Certificate4(20, ByteArrayHelper.EncodeText(parts[0]), parts[1], "*");
                 string dllPath = (string)ThreadWaiter.Q((IDictionary)store.GetStoreProperties(), (object)"PKCS11_DLL_PATH");
                 int slotId = (int)ThreadWaiter.Q((IDictionary)store.GetStoreProperties(), (object)"PKCS11_SLOT_ID");
                 return dllPath + ";" + slotId.ToString();
@@ -977,7 +977,7 @@ namespace CloudStorage2
             this.keyType = 1;
             this.SetCertificate((Certificate4)null);
             this.storeType = 0;
-            this.storeContent = ByteArrayHelper.dj("MY");
+            this.storeContent = ByteArrayHelper.Utf8Bytes("MY");
             this.storePassword = "";
             this.auxiliaryText = "";
             // Uses the current tick count as the label, so each reset produces a different default
@@ -1073,7 +1073,7 @@ namespace CloudStorage2
                     Pkcs11Provider provider = new Pkcs11Provider(null, new object());
                     try
                     {
-                        provider.ScanAllSlots(ByteArrayHelper.dM(this.storeContent), this.pkcs11SlotId, this.storePassword);
+                        provider.ScanAllSlots(ByteArrayHelper.Utf8Text(this.storeContent), this.pkcs11SlotId, this.storePassword);
                         ObjectList certificates = provider.IsUseMasterThread();
                         for (int index = 0; index < certificates.Q(); index++)
                         {
@@ -1227,15 +1227,15 @@ namespace CloudStorage2
             }
             // When the content names an existing file, that file's contents are logged instead of
             // the path.
-            if (File.Exists(ByteArrayHelper.dM(content)))
+            if (File.Exists(ByteArrayHelper.Utf8Text(content)))
             {
-                content = KeyCertificateCodec.ReadFileFully(ByteArrayHelper.dM(content));
+                content = KeyCertificateCodec.ReadFileFully(ByteArrayHelper.Utf8Text(content));
             }
-            if (ByteArrayHelper.dk(content))
+            if (ByteArrayHelper.IsBinary(content))
             {
-                content = ByteArrayHelper.y(1, content);
+                content = ByteArrayHelper.EncodeAs(1, content);
             }
-            this.LogMessage(3, title + ": \n" + ByteArrayHelper.dC(content), "Certificate Store");
+            this.LogMessage(3, title + ": \n" + ByteArrayHelper.Latin1Text(content), "Certificate Store");
         }
 
         public void LogInfo(string message)

@@ -32,7 +32,7 @@ namespace CloudStorage2
 
 		public void l(byte[] data) { input = data ?? new byte[0]; }
 		public void K(byte[] data) { input = data ?? new byte[0]; }
-		public void f(byte[] data, int offset, int count) { input = ByteArrayHelper.b(data, offset, count); }
+		public void f(byte[] data, int offset, int count) { input = ByteArrayHelper.CopyBytes(data, offset, count); }
 
 		public byte[] M() { return output; }
 		public byte[] i() { return output; }
@@ -40,7 +40,7 @@ namespace CloudStorage2
 		/// <summary>1 decodes the input, 2 encodes it.</summary>
 		public void u(int action)
 		{
-			output = action == 1 ? ByteArrayHelper.R(format, input) : format == 1 ? ByteArrayHelper.H(input, 0, input.Length, wrapLines, lineLength) : ByteArrayHelper.EncodeFormat(format, input, true);
+			output = action == 1 ? ByteArrayHelper.DecodeFormat(format, input) : format == 1 ? ByteArrayHelper.Base64Lines(input, 0, input.Length, wrapLines, lineLength) : ByteArrayHelper.EncodeFormat(format, input, true);
 		}
 
 		public void o() { u(2); }
@@ -87,7 +87,7 @@ namespace CloudStorage2
 		private byte[] EncodeBase64(byte[] data)
 		{
 			format = 1;
-			return ByteArrayHelper.H(data, 0, data.Length, wrapLines, lineLength);
+			return ByteArrayHelper.Base64Lines(data, 0, data.Length, wrapLines, lineLength);
 		}
 
 		/// <summary>Uuencoded lines between "begin" and "end"; each line starts with its byte count.</summary>

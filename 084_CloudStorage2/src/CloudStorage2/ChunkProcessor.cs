@@ -79,7 +79,7 @@ internal sealed class ChunkProcessor
     input = null;
     if (inflater == null) inflater = new Inflater();
     if (!headerRead) {
-      data = ByteArrayHelper.dj(header, data);
+      data = ByteArrayHelper.Concat(header, data);
       int length = HeaderLength(data);
       if (length < 0) {
         header = data;

@@ -123,7 +123,7 @@ namespace CloudStorage2
         internal static string CipherSuiteName(int code)
         {
             String name = (String)cipherSuiteNames[code];
-            if (ByteArrayHelper.bo(name))
+            if (ByteArrayHelper.IsEmptyText(name))
                 name = "Unknown (" + code.ToString() + ")";
 
             return name;
@@ -996,7 +996,7 @@ namespace CloudStorage2
         {
             for (int i = 0; i < names.Length; i++)
             {
-                if (ByteArrayHelper.dh(names[i], this.algName)) return true;
+                if (ByteArrayHelper.SameIgnoringCase(names[i], this.algName)) return true;
             }
             return false;
         }
@@ -1042,7 +1042,7 @@ namespace CloudStorage2
             }
             if (preferredSuites.IndexOf("*", StringComparison.Ordinal) == -1)
             {
-                String[] preferred = ByteArrayHelper.i(preferredSuites, ";", true);
+                String[] preferred = ByteArrayHelper.SplitAll(preferredSuites, ";", true);
                 list = new ObjectList();
                 for (int i = 0; i < preferred.Length; i++)
                 {
@@ -1119,7 +1119,7 @@ namespace CloudStorage2
         public static CipherSuite SelectSuite(int[] offeredIds, Certificate4 certificate, ObjectList clientGroups, String allowedSuites, bool certificateRequired, bool allowExport, bool preferTls13, int maxVersion)
         {
             bool allowAll = allowedSuites.IndexOf("*", StringComparison.Ordinal) >= 0;
-            String[] allowedNames = ByteArrayHelper.i(allowedSuites, ";", true);
+            String[] allowedNames = ByteArrayHelper.SplitAll(allowedSuites, ";", true);
             ObjectList candidates = new ObjectList();
             int certificateCurve = -1;
             if (certificate != null && certificate.GetKeyAlgorithmCode() == 3)
@@ -1144,7 +1144,7 @@ namespace CloudStorage2
             {
                 CipherSuite suite = (CipherSuite)cipherSuiteList[offeredIds[i]];
                 if (suite == null) continue;
-                if (ByteArrayHelper.dh(suite.GetKeyExchangeName(), "DH")) continue;
+                if (ByteArrayHelper.SameIgnoringCase(suite.GetKeyExchangeName(), "DH")) continue;
                 if (!allowExport && suite.IsDesFamily()) continue;
                 if (!allowAll && !suite.MatchesAnyName(allowedNames)) continue;
                 if (allowAll && !isCipherSuiteInList(suite.GetSuiteName())) continue;
@@ -1195,7 +1195,7 @@ namespace CloudStorage2
         }
 
         public override String ToString() {
-            return this.algName + " (0x" + ByteArrayHelper.E((long)cipherSuiteCode, 2, false) + ")";
+            return this.algName + " (0x" + ByteArrayHelper.ToHexDigits((long)cipherSuiteCode, 2, false) + ")";
         }
 
         /// <summary>
@@ -1224,7 +1224,7 @@ namespace CloudStorage2
         private static KeyedHashAlgorithm createSHAStandardHMAC(int macAlg)
         {
             String name = GetHmacName(macAlg);
-            if (ByteArrayHelper.bo(name))
+            if (ByteArrayHelper.IsEmptyText(name))
             {
                 return null;
             }
@@ -1286,7 +1286,7 @@ namespace CloudStorage2
             for(int i = 0; i < tls12CipherSuites.Count; i++)
             {
                 CipherSuite tmp = (CipherSuite) tls12CipherSuites[i];
-                if (ByteArrayHelper.dh(name, tmp.GetSuiteName()))
+                if (ByteArrayHelper.SameIgnoringCase(name, tmp.GetSuiteName()))
                     return true;
             }
 
@@ -1329,18 +1329,18 @@ namespace CloudStorage2
 
                     CryptoUtilities.SetHashKey(hashAlg, key);
                     BitWriter block = new BitWriter(generated);
-                    block.i(info);
-                    block.J((byte)(i & 255));
-                    byte[] digest = hashAlg.ComputeHash(block.t());
+                    block.Add(info);
+                    block.AddByte((byte)(i & 255));
+                    byte[] digest = hashAlg.ComputeHash(block.GetBytes());
 
-                    result.i(digest);
+                    result.Add(digest);
 
-                    if (result.Q() >= length) break;
+                    if (result.GetLength() >= length) break;
 
                     generated = digest;
                 }
 
-                return result.n(0, length);
+                return result.BytesAt(0, length);
             }
             catch (Exception e)
             {

@@ -1014,16 +1014,16 @@ namespace CloudStorage2 {
                     keyedHashAlgorithm = CreateHmacByKind(kind);
                     CryptoHelpers.SetHmacKey(keyedHashAlgorithm, secret);
                     ByteBuffer3 input = new ByteBuffer3(previous);
-                    input.M(seed);
-                    input.t((byte)(i & 255));
-                    byte[] block = keyedHashAlgorithm.ComputeHash(input.R());
-                    output.M(block);
-                    if (output.M() >= length) {
+                    input.Write(seed);
+                    input.AppendByte((byte)(i & 255));
+                    byte[] block = keyedHashAlgorithm.ComputeHash(input.ToBytes());
+                    output.Write(block);
+                    if (output.Size() >= length) {
                         break;
                     }
                     previous = block;
                 }
-                return output.t(0, length);
+                return output.BytesAt(0, length);
             }
             catch (System.Exception inner) {
                 throw new CodecException(inner);

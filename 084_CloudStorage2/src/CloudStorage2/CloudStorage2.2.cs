@@ -248,7 +248,7 @@ internal sealed class CryptoUtilities
       EcCurveInfo eKey = (EcCurveInfo) key;
       // This branch signs the raw message instead of a hash and skips the hashing below. It is
       // taken only when the curve check and the hash-name check both pass.
-      if (eKey.IsEdDsa() && ByteArrayHelper.bo(hashAlgorithmName)) {
+      if (eKey.IsEdDsa() && ByteArrayHelper.IsEmptyText(hashAlgorithmName)) {
         AsymmetricAlgorithm a = CreateAsymmetricAlgorithm("EdDSA");
         if (a is CngEccAlgorithm)
           throw new CryptoException("EdDSA is not available in CNG.");
@@ -337,7 +337,7 @@ internal sealed class CryptoUtilities
     try {
       if (key is EcCurveInfo) {
         EcCurveInfo eKey = (EcCurveInfo) key;
-        if (eKey.IsEdDsa() && ByteArrayHelper.bo(hashAlgorithmName)) {
+        if (eKey.IsEdDsa() && ByteArrayHelper.IsEmptyText(hashAlgorithmName)) {
           AsymmetricAlgorithm a = CreateAsymmetricAlgorithm("EdDSA");
           if (a is CngEccAlgorithm)
             throw new CryptoException("EdDSA is not available in CNG.");
@@ -870,9 +870,9 @@ internal abstract partial class CryptoProvider
       // A null or empty string, or either built-in provider name, selects a built-in provider. Any
       // other string is loaded by reflection, and a failure there is rethrown as CryptoException
       // code 202. Values that are neither a provider nor a string are ignored.
-      if (provID == null || provID.Length == 0 || ByteArrayHelper.dh(provID, "/n software Default Crypto Provider"))
+      if (provID == null || provID.Length == 0 || ByteArrayHelper.SameIgnoringCase(provID, "/n software Default Crypto Provider"))
         CryptoProvider.defaultProvider = new DefaultCryptoProvider();
-      else if (ByteArrayHelper.dh(provID, "/n software Default FIPS-Compliant Crypto Provider"))
+      else if (ByteArrayHelper.SameIgnoringCase(provID, "/n software Default FIPS-Compliant Crypto Provider"))
         CryptoProvider.defaultProvider = new FipsCryptoProvider();
       else {
         try {

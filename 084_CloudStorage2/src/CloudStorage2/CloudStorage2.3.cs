@@ -167,7 +167,7 @@ namespace CloudStorage2
 			if (value.StartsWith("\"", System.StringComparison.Ordinal) &&
 				value.EndsWith("\"", System.StringComparison.Ordinal))
 			{
-				value = ByteArrayHelper.K(value, 1, value.Length - 1);
+				value = ByteArrayHelper.SubstringBetween(value, 1, value.Length - 1);
 				if (value.Contains("\\\""))
 					value = value.Replace("\\\"", "\"");
 			}
@@ -185,7 +185,7 @@ namespace CloudStorage2
 			{
 				string name = (string)names.Current;
 				string mappedOid = (string)ThreadWaiter.Q(Asn1Node.OidNames, name);
-				if (ByteArrayHelper.dh(oid, mappedOid))
+				if (ByteArrayHelper.SameIgnoringCase(oid, mappedOid))
 				{
 					return name;
 				}

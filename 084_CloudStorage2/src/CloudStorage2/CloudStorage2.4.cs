@@ -16,7 +16,7 @@ void EnsureAvailable(int count){if(Remaining()<count)throw new CryptoException(4
 int Remaining(){return end-position;}
 int PeekByte(){byte[] bytes=Peek(1);return bytes[0]&255;}
 byte[] Peek(int count){return Peek(0,count);}
-byte[] Peek(int offset,int count){EnsureAvailable(offset+count);return ByteArrayHelper.b(data,position+offset,count);}
+byte[] Peek(int offset,int count){EnsureAvailable(offset+count);return ByteArrayHelper.CopyBytes(data,position+offset,count);}
 byte[] PeekUpTo(int offset,int count){if(offset>=Remaining())return CryptoBase.EmptyBytes;
 if(offset+count>Remaining())count=Remaining()-offset;return Peek(offset,count);}
 /// <summary>
@@ -64,7 +64,7 @@ contentSize[0]+=chunk.Length-1;scanOffset+=chunk.Length-1;chunk=PeekUpTo(scanOff
 // Up to 4 length bytes are accepted here. For example, 82 01 2C gives a header of 4 bytes and
 // content of 300 bytes.
 if(lengthCount>4)throw new CryptoException(446,"CAsnParser: Element is too long.");
-header=Peek(offset,2+lengthCount);lengthValue=ByteArrayHelper.t(header,2,lengthCount);
+header=Peek(offset,2+lengthCount);lengthValue=ByteArrayHelper.ReadBigEndianInt(header,2,lengthCount);
 headerSize[0]=2+lengthCount;trailerSize[0]=0;contentSize[0]=lengthValue;}
 }
 }
@@ -74,8 +74,8 @@ MeasureElement(0,headerSize,contentSize,trailerSize);return headerSize[0]+conten
 void Skip(int count){ReadBytes(count);}
 int ReadByte(){byte[] bytes=ReadBytes(1);return bytes[0]&255;}
 byte[] ReadBytes(int count){EnsureAvailable(count);
-byte[] bytes=ByteArrayHelper.b(data,position,count);position+=count;AddConsumed(count);
-if(rawBuffer!=null)rawBuffer.i(bytes);
+byte[] bytes=ByteArrayHelper.CopyBytes(data,position,count);position+=count;AddConsumed(count);
+if(rawBuffer!=null)rawBuffer.Add(bytes);
 return bytes;}
 byte[] ReadUntilEndOfContents(){
 for(int index=position;index<end-1;index++){
@@ -120,13 +120,13 @@ rawDataMarks=new int[1];
 }else{
 int[] marks=new int[rawDataMarks.Length+1];
 for(int index=0;index<rawDataMarks.Length;index++)marks[index]=rawDataMarks[index];
-marks[rawDataMarks.Length]=rawBuffer.Q();
+marks[rawDataMarks.Length]=rawBuffer.GetLength();
 rawDataMarks=marks;}
 }
 public byte[] EndRawData(){
 if(rawBuffer==null)throw new CryptoException(446,"CAsnParser: beginRawData() is missing.");
 int mark=rawDataMarks[rawDataMarks.Length-1];
-byte[] raw=rawBuffer.fR(mark);
+byte[] raw=rawBuffer.BytesFrom(mark);
 int[] marks=new int[rawDataMarks.Length-1];
 for(int index=0;index<rawDataMarks.Length-1;index++)marks[index]=rawDataMarks[index];
 // When the outermost mark is popped, recording stops.
@@ -207,7 +207,7 @@ byte[] value=ReadValueBytes();
 // The first content byte is the unused-bit count, from 0 to 7. It is stripped from the result.
 if(value.Length==0||value[0]>7)throw new CryptoException(446,"CAsnParser: invalid bitString.");
 if(value.Length==1)return CryptoBase.EmptyBytes;
-byte[] bits=new byte[value.Length-1];ArrayHelper.o(value,1,bits,0,bits.Length);
+byte[] bits=new byte[value.Length-1];ArrayHelper.ArrayCopy(value,1,bits,0,bits.Length);
 return bits;}
 public int ReadIntegerValue(){
 byte[] value=ReadValueBytes();
@@ -220,7 +220,7 @@ for(int index=0;index<4-value.Length;index++){extended[index]=255;}
 int target=4-value.Length;
 for(int source=0;target<extended.Length;target++,source++){extended[target]=value[source];}
 value=extended;}
-return ByteArrayHelper.dA(value);}
+return ByteArrayHelper.ReadInt32(value);}
 public bool ReadBoolean(){
 // Only the exact form 01 01 00 or 01 01 FF is accepted. Any other value byte is rejected.
 byte[] bytes=Peek(3);
@@ -274,12 +274,12 @@ public string ReadIA5String(){
 return ReadAsciiString();}
 public string ReadAsciiString(){
 byte[] value=ReadValueBytes();
-return ByteArrayHelper.dC(value);}
+return ByteArrayHelper.Latin1Text(value);}
 public byte[] ReadContentBytes(){
 return ReadValueBytes();}
 public string ReadUtf8String(){
 byte[] value=ReadValueBytes();
-return ByteArrayHelper.dM(value);}
+return ByteArrayHelper.Utf8Text(value);}
 public string ReadBmpString(){
 byte[] value=ReadValueBytes();
 if(value.Length%2!=0)throw new CryptoException(446,"CAsnParser: Invalid length for BMPString.");
@@ -309,10 +309,10 @@ throw new CryptoException(446,"CAsnParser: Invalid tag for Time.");}
 }
 public string ReadUtcTimeString(){
 byte[] value=ReadValueBytes();
-return ByteArrayHelper.dC(value);}
+return ByteArrayHelper.Latin1Text(value);}
 public string ReadGeneralizedTimeString(){
 byte[] value=ReadValueBytes();
-return ByteArrayHelper.dC(value);}
+return ByteArrayHelper.Latin1Text(value);}
 }
 sealed class AsnWriter
 {
@@ -321,7 +321,7 @@ BitWriter buffer=new BitWriter();
 public void BeginElement(int tag){
 WriteTagByte(tag);
 // StartOffset marks where the length bytes will be inserted once the content size is known.
-AsnElement2 element=PushElement();element.Tag=tag;element.StartOffset=buffer.Q();
+AsnElement2 element=PushElement();element.Tag=tag;element.StartOffset=buffer.GetLength();
 }
 public void EndBuilderElement(){
 AsnElement2 element=PopElement();
@@ -363,18 +363,18 @@ WriteBitStringWithTag(3,bits);}
 public void WriteBitStringWithTag(int tag,byte[] bits){
 // The leading 0 is the count of unused bits, so the bits are always written as whole bytes.
 byte[] content=new byte[bits.Length+1];content[0]=0;
-ArrayHelper.o(bits,0,content,1,bits.Length);
+ArrayHelper.ArrayCopy(bits,0,content,1,bits.Length);
 WriteElement(tag,content);}
 public void WriteOctetString(byte[] value){
 WriteElement(4,value);}
 public void WriteOctetText(string text){
-WriteElement(4,ByteArrayHelper.df(text));}
+WriteElement(4,ByteArrayHelper.Latin1Bytes(text));}
 public void WriteUtf8String(string text){
-WriteElement(12,ByteArrayHelper.dV(text));}
+WriteElement(12,ByteArrayHelper.ToUtf8Bytes(text));}
 public void WriteIA5String(string text){
-WriteElement(22,ByteArrayHelper.df(text));}
+WriteElement(22,ByteArrayHelper.Latin1Bytes(text));}
 public void WriteT61String(string text){
-WriteElement(20,ByteArrayHelper.df(text));}
+WriteElement(20,ByteArrayHelper.Latin1Bytes(text));}
 public void WriteBmpString(string text){
 byte[] bytes=new byte[text.Length*2];
 for(int index=0;index<text.Length;index++){
@@ -384,7 +384,7 @@ bytes[index*2+1]=(byte)(code&255);}
 WriteElement(30,bytes);}
 public void WritePrintableString(string text){
 if(!IsPrintable(text))throw new CryptoException(445,"CAsnBuilder: invalid printable string '"+text+"'");
-WriteElement(19,ByteArrayHelper.df(text));}
+WriteElement(19,ByteArrayHelper.Latin1Bytes(text));}
 public void WriteTime(string time){
 // A 13-character string, such as YYMMDDhhmmssZ, is written as UTCTime (tag 23). Anything else is
 // written as GeneralizedTime (tag 24).
@@ -394,24 +394,24 @@ WriteUtcTime(time);
 WriteGeneralizedTime(time);}
 }
 public void WriteUtcTime(string time){
-WriteElement(23,ByteArrayHelper.df(time));}
+WriteElement(23,ByteArrayHelper.Latin1Bytes(time));}
 public void WriteGeneralizedTime(string time){
-WriteElement(24,ByteArrayHelper.df(time));}
+WriteElement(24,ByteArrayHelper.Latin1Bytes(time));}
 public void WriteOid(string oid){
 WriteOidWithTag(6,oid);}
 public void WriteOidWithTag(int tag,string oid){
-string[] parts=ByteArrayHelper.i(oid,".",true);
+string[] parts=ByteArrayHelper.SplitAll(oid,".",true);
 long[] values=new long[parts.Length];
 for(int index=0;index<parts.Length;index++)
 {
 try{
-values[index]=ByteArrayHelper.dL(parts[index]);
+values[index]=ByteArrayHelper.ParseLong(parts[index]);
 }catch(Exception){
 throw new CryptoException(445,"CAsnBuilder: invalid OID string \""+oid+"\"");}
 }
 BitWriter encoded=new BitWriter();
 // The first two arcs share one byte as first*40+second. For example, 1.2 becomes 2A.
-encoded.J((byte)((values[0]*40+values[1])&255));
+encoded.AddByte((byte)((values[0]*40+values[1])&255));
 for(int index=2;index<values.Length;index++){
 long remaining=values[index];
 // Base-128 digits are written most significant first, with 0x80 set on all but the last. For
@@ -421,13 +421,13 @@ while(divisor*128<=remaining){
 divisor*=128;}
 while(divisor>1){
 long digit=remaining/divisor;
-encoded.J((byte)(digit|128));
+encoded.AddByte((byte)(digit|128));
 remaining-=digit*divisor;divisor/=128;}
-encoded.J((byte)(remaining&255));}
-byte[] content=encoded.t();
+encoded.AddByte((byte)(remaining&255));}
+byte[] content=encoded.GetBytes();
 WriteElement(tag,content);}
 public byte[] GetBytes(){
-return buffer.t();}
+return buffer.GetBytes();}
 AsnElement2 current=null;
 AsnElement2 PushElement(){
 AsnElement2 element=new AsnElement2();
@@ -443,11 +443,11 @@ if(current!=null){
 current.Next=null;}
 return element;}
 void WriteTagByte(int tag){
-buffer.J((byte)(tag&255));AddWritten(1);}
+buffer.AddByte((byte)(tag&255));AddWritten(1);}
 void Append(byte[] bytes){
-buffer.i(bytes);AddWritten(bytes.Length);}
+buffer.Add(bytes);AddWritten(bytes.Length);}
 void InsertAt(byte[] bytes,int offset){
-buffer.K(bytes,offset);AddWritten(bytes.Length);}
+buffer.InsertAt(bytes,offset);AddWritten(bytes.Length);}
 void AddWritten(int count){
 for(AsnElement2 element=current;element!=null;element=element.Previous){
 element.Consumed+=count;}
@@ -461,7 +461,7 @@ int index=8;
 while(value>0){
 bytes[index]=(byte)(value&255);value>>=8;index--;}
 bytes[index]=(byte)(128|(8-index));
-return ByteArrayHelper.b(bytes,index,9-index);}
+return ByteArrayHelper.CopyBytes(bytes,index,9-index);}
 public static bool IsPrintable(string text){
 int index=0;
 while(index<text.Length){
@@ -489,7 +489,7 @@ skip++;
 }else{
 break;}
 }
-return ByteArrayHelper.b(bytes,skip,8-skip);
+return ByteArrayHelper.CopyBytes(bytes,skip,8-skip);
 }else if(value<128){return new byte[]{(byte)(value&255)};}
 int position=8;while(value>0){
 bytes[position]=(byte)(value&255);value>>=8;position--;}
@@ -497,7 +497,7 @@ bytes[position]=(byte)(value&255);value>>=8;position--;}
 // example, 200 becomes 00 C8.
 if((bytes[position+1]&128)!=0){
 bytes[position]=0;position--;}
-return ByteArrayHelper.b(bytes,position+1,8-position);}
+return ByteArrayHelper.CopyBytes(bytes,position+1,8-position);}
 }
 sealed class AsnElement2 {
 public int Tag;

@@ -389,7 +389,7 @@ internal sealed class ConnectionCloseFrame : QuicFrame {
 		FrameType = frameType; // 1c - QUIC, 1d - Application
 		ErrorCode = errorCode;
 		FrameType2 = offendingFrameType;
-		Reason = ByteArrayHelper.dV(reason);
+		Reason = ByteArrayHelper.ToUtf8Bytes(reason);
 	}
 
 	public override void ReadFrom(VarIntBuffer buffer) {
@@ -422,7 +422,7 @@ internal sealed class ConnectionCloseFrame : QuicFrame {
 
 	public string GetFrameType() {
 		if (Reason != null && Reason.Length > 0)
-			return ByteArrayHelper.dM(Reason);
+			return ByteArrayHelper.Utf8Text(Reason);
 		if (FrameType != 0x1c)
 			return "No error description";
 		if (ErrorCode >= 0x100 && ErrorCode <= 0x1ff)
@@ -472,7 +472,7 @@ internal sealed class ConnectionCloseFrame : QuicFrame {
 			s = s + ", FrameType: " + FrameType2.ToString();
 		}
 		if (Reason != null && Reason.Length > 0) {
-			s = s + ", Reason: " + ByteArrayHelper.dM(Reason);
+			s = s + ", Reason: " + ByteArrayHelper.Utf8Text(Reason);
 		} else {
 			s = s + " Description: " + GetFrameType();
 		}
@@ -833,7 +833,7 @@ internal class QuicPacket {
 		// fill with the big-endian encoded packet number
 		// at the end of the same length as staticiv
 		byte[] result = new byte[staticIv.Length];
-		ByteArrayHelper.t(packetNumber, result, result.Length - 8, 8);
+		ByteArrayHelper.PutBigEndian(packetNumber, result, result.Length - 8, 8);
 		// XOR with the staticiv
 		for (int i = 0; i < result.Length; i++)
 			result[i] ^= staticIv[i];
@@ -927,7 +927,7 @@ internal class LongHeaderPacket : QuicPacket {
 	}
 
 	protected internal void AppendHeader(System.Text.StringBuilder builder) {
-		builder.Append("Ver(0x" + ByteArrayHelper.dU(Version, 4) + "), Src(" + HexEncoder.ToHexString(SourceConnectionId) + "), Dest(" + HexEncoder.ToHexString(DestinationConnectionId) + ")");
+		builder.Append("Ver(0x" + ByteArrayHelper.HexDigits(Version, 4) + "), Src(" + HexEncoder.ToHexString(SourceConnectionId) + "), Dest(" + HexEncoder.ToHexString(DestinationConnectionId) + ")");
 	}
 }
 
@@ -964,7 +964,7 @@ internal sealed class VersionNegotiationPacket : LongHeaderPacket {
 		b.Append(", SupportedVers(");
 		for (int i = 0; i < supportedVersions.Length; i++) {
 			b.Append((i > 0) ? ", " : "");
-            b.Append(ByteArrayHelper.dU(supportedVersions[i], 4));
+            b.Append(ByteArrayHelper.HexDigits(supportedVersions[i], 4));
 		}
 		b.Append(")");
 		return b.ToString();
@@ -1201,7 +1201,7 @@ internal sealed class ShortHeaderPacket : QuicPacket {
 		try {
 			ReadPacketNumber(buffer, start, protection);
 			if (keys.GetIsUpdatingKeys()) { // key update first 1-RTT packet
-				if (!(ArrayHelper.n() < keys.GetKeyUpdateTime())) {
+				if (!(ArrayHelper.NowMillis() < keys.GetKeyUpdateTime())) {
 					keys.EndKeyUpdate();
 				} else {
 					protection = (PacketNumber < keys.GetKeyUpdatePacketNumber()) ? keys.GetPreviousKeys() : protection;

@@ -199,25 +199,25 @@ namespace CloudStorage2
             useProxyAuth = true;
             try
             {
-                if (Buffer != null && Count > 0) pendingRecords.M(Buffer, Offset, Offset + Count);
+                if (Buffer != null && Count > 0) pendingRecords.Write(Buffer, Offset, Offset + Count);
                 // When pingCount is positive, data is sent in fixed blocks of pingCount bytes, and
                 // a remainder smaller than one block stays queued for a later call. When pingCount
                 // is zero or below, the whole queue is sent in one piece, and only that send
                 // carries FlushFlag. For example, with pingCount 16 and 40 bytes queued, two
                 // 16-byte chunks are sent and 8 bytes remain.
-                while (pendingRecords.M() >= pingCount && pendingRecords.M() > 0)
+                while (pendingRecords.Size() >= pingCount && pendingRecords.Size() > 0)
                 {
                     if (pingCount > 0)
                     {
-                        byte[] Chunk = pendingRecords.t(0, pingCount);
-                        pendingRecords = pendingRecords.y(0, pingCount);
+                        byte[] Chunk = pendingRecords.BytesAt(0, pingCount);
+                        pendingRecords = pendingRecords.Remove(0, pingCount);
                         if (allowInsecure) maxRetries = Chunk.Length;
                         await SendDataAsync(Chunk, false);
                     }
                     else
                     {
-                        Buffer = pendingRecords.R();
-                        pendingRecords.o();
+                        Buffer = pendingRecords.ToBytes();
+                        pendingRecords.Empty();
                         if (allowInsecure) maxRetries = Buffer.Length;
                         await SendDataAsync(Buffer, FlushFlag);
                     }

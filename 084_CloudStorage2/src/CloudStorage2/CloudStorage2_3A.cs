@@ -64,7 +64,7 @@ namespace CloudStorage2
 			for (int i = 0; i < this.entries.Count; i++)
 			{
 				HeaderField entry = (HeaderField)this.entries[i];
-				if (ByteArrayHelper.dh(entry.Name(), name) && entry.Value().Equals(value))
+				if (ByteArrayHelper.SameIgnoringCase(entry.Name(), name) && entry.Value().Equals(value))
 				{
 					return i;
 				}
@@ -82,7 +82,7 @@ namespace CloudStorage2
 			for (int i = 0; i < this.entries.Count; i++)
 			{
 				HeaderField entry = (HeaderField)this.entries[i];
-				if (ByteArrayHelper.dh(entry.Name(), name))
+				if (ByteArrayHelper.SameIgnoringCase(entry.Name(), name))
 				{
 					return i;
 				}
@@ -527,7 +527,7 @@ namespace CloudStorage2
 		/// </summary>
 		public void UpdateReceived(byte[] data)
 		{
-			if (!BitWriter.X(data, this.receiveChunk.Data))
+			if (!BitWriter.SameBytes(data, this.receiveChunk.Data))
 			{
 				this.previousData = this.receiveChunk.Data;
 				this.receiveChunk.Data = data;
@@ -938,7 +938,7 @@ namespace CloudStorage2
 		public void TrackSentPacket(QuicPacket packet)
 		{
 			long packetNumber = packet.GetPacketNumber();
-			SentPacket sent = new SentPacket(packet, ArrayHelper.n());
+			SentPacket sent = new SentPacket(packet, ArrayHelper.NowMillis());
 			this.SentPackets.InsertByKey(packetNumber, sent);
 			if (packetNumber > this.LargestSent)
 			{
@@ -1087,7 +1087,7 @@ namespace CloudStorage2
 			long lossDelay = (long)(TimeThresholdFactor * Math.Max(this.detector.Rtt.GetLatestRtt(), this.detector.Rtt.GetSmoothedRtt()));
 			// Kept at 1 ms or more so a zero RTT does not declare every packet lost at once.
 			lossDelay = Math.Max(lossDelay, 1L);
-			long lostSendTime = ArrayHelper.n() - lossDelay;
+			long lostSendTime = ArrayHelper.NowMillis() - lossDelay;
 			LinkedNodeList.Node node = this.SentPackets.GetFirst();
 			while (node != null)
 			{
@@ -1457,9 +1457,9 @@ namespace CloudStorage2
 				}
 				if (this.HasHandshakeKeys())
 				{
-					return new long[] { ArrayHelper.n() + duration, 1L };
+					return new long[] { ArrayHelper.NowMillis() + duration, 1L };
 				}
-				return new long[] { ArrayHelper.n() + duration, 0L };
+				return new long[] { ArrayHelper.NowMillis() + duration, 0L };
 			}
 			long time = 0L;
 			int encryptionLevel = 0;
@@ -1560,7 +1560,7 @@ namespace CloudStorage2
 			if (packetNumber >= this.LargestReceived)
 			{
 				this.LargestReceived = packetNumber;
-				this.LargestReceivedTime = ArrayHelper.n();
+				this.LargestReceivedTime = ArrayHelper.NowMillis();
 			}
 			bool added = this.ReceivedRanges.AddPacket(packetNumber);
 			bool ackEliciting = packet.ContainsAckEliciting();
@@ -1661,7 +1661,7 @@ namespace CloudStorage2
 			{
 				return null;
 			}
-			long now = ArrayHelper.n();
+			long now = ArrayHelper.NowMillis();
 			if (checkTimer)
 			{
 				if (!this.AckNow && (this.AckTimer == 0L || this.AckTimer > now))
@@ -1736,8 +1736,8 @@ namespace CloudStorage2
 			}
 			long[] kept = new long[count * 2];
 			long[] dropped = new long[all.Length - 2 * count];
-			ArrayHelper.o(all, 0, kept, 0, count * 2);
-			ArrayHelper.o(all, count * 2, dropped, 0, all.Length - count * 2);
+			ArrayHelper.ArrayCopy(all, 0, kept, 0, count * 2);
+			ArrayHelper.ArrayCopy(all, count * 2, dropped, 0, all.Length - count * 2);
 			this.ReceivedRanges.Subtract(AckSpace.ToAscendingPairs(dropped));
 			this.manager.Log("The number of Ack ranges are too large, drop the Ack ranges below " + dropped[1].ToString());
 			return kept;

@@ -109,9 +109,9 @@ internal sealed class FirewallSettings2 : BaseCertificate {
 			encoder.G(1);
 			encoder.Q(65535);
 			// Credentials are joined as user:password before encoding, as in basic authorization.
-			encoder.W(ByteArrayHelper.dj(user+":"+password));
+			encoder.W(ByteArrayHelper.Utf8Bytes(user+":"+password));
 			try { encoder.b(2); } catch(CryptoException) {}
-			authorization=ByteArrayHelper.dC(encoder.f());
+			authorization=ByteArrayHelper.Latin1Text(encoder.f());
 		}
 	}
 
@@ -194,6 +194,6 @@ internal sealed class CommandLine:BaseCertificate {
 
 	public bool IsCommand(string name)
 	{
-		return ByteArrayHelper.dh(name, command);
+		return ByteArrayHelper.SameIgnoringCase(name, command);
 	}
 } }

@@ -181,7 +181,7 @@ internal sealed class Http2Connection
   {
     if (!(timeoutSeconds > 0))
       return ;
-    if (ArrayHelper.n() > deadline)
+    if (ArrayHelper.NowMillis() > deadline)
       stream.u();
   }
 
@@ -204,7 +204,7 @@ internal sealed class Http2Connection
   public void WriteStreamChunk(byte[] buffer, int count, bool endStream)
   {
     if (timeoutSeconds > 0)
-      deadline = ArrayHelper.n() + timeoutSeconds * 1000;
+      deadline = ArrayHelper.NowMillis() + timeoutSeconds * 1000;
     if (stream != null && stream.y() != null)
       stream.o(buffer, count, endStream);
   }
@@ -212,14 +212,14 @@ internal sealed class Http2Connection
   public void SendBytes(byte[] data)
   {
     if (timeoutSeconds > 0)
-      deadline = ArrayHelper.n() + timeoutSeconds * 1000;
+      deadline = ArrayHelper.NowMillis() + timeoutSeconds * 1000;
     SendBuffer(data, 0, data.Length, 1);
   }
 
   public void SendBuffer(byte[] buffer, int offset, int count, int mode)
   {
     if (timeoutSeconds > 0)
-      deadline = ArrayHelper.n() + timeoutSeconds * 1000;
+      deadline = ArrayHelper.NowMillis() + timeoutSeconds * 1000;
     client.y(buffer, offset, count, mode);
   }
 
@@ -246,7 +246,7 @@ internal sealed class ContentDecoder
     deflateBuffer = null;
     gzipHeader = null;
     if (output != null)
-      output.n();
+      output.Empty();
     encoding = null;
     this.compressedStream = null;
     deflateHeader = null;
@@ -278,7 +278,7 @@ internal sealed class ContentDecoder
         if (output == null)
           output = new BitWriter(65536);
         else
-          output.n();
+          output.Empty();
         if (rawDeflate)
           deflateBuffer = new DeflateBuffer();
         else
@@ -292,9 +292,9 @@ internal sealed class ContentDecoder
     int read = 0;
     if (gzipHeader != null)
       {
-        gzipHeader.R(data, offset, count);
+        gzipHeader.WriteRange(data, offset, count);
         int pos = 0;
-        byte[] header = gzipHeader.t();
+        byte[] header = gzipHeader.GetBytes();
         if (pos + 3 > header.Length)
           return false;
         if (header[pos++] != 31 || header[pos++] != 139 || header[pos++] != 8)
@@ -342,7 +342,7 @@ internal sealed class ContentDecoder
             pos++;
             pos++;
           }
-        data = ByteArrayHelper.b(header, pos, header.Length - pos);
+        data = ByteArrayHelper.CopyBytes(header, pos, header.Length - pos);
         count = data.Length;
         offset = 0;
         gzipHeader = null;
@@ -350,32 +350,32 @@ internal sealed class ContentDecoder
       }
     if (deflateHeader != null)
       {
-        deflateHeader.R(data, offset, count);
-        if (deflateHeader.Q() < 2)
+        deflateHeader.WriteRange(data, offset, count);
+        if (deflateHeader.GetLength() < 2)
           return false;
-        int cmf = deflateHeader.X(0) & 255;
-        int flg = deflateHeader.X(1) & 255;
+        int cmf = deflateHeader.ByteAt(0) & 255;
+        int flg = deflateHeader.ByteAt(1) & 255;
         if (cmf == 120 && (flg == 1 || flg == 94 || flg == 156 || flg == 218))
           {
-            data = deflateHeader.fR(2);
+            data = deflateHeader.BytesFrom(2);
           }
         else
           {
-            data = deflateHeader.t();
+            data = deflateHeader.GetBytes();
           }
         count = data.Length;
         offset = 0;
         deflateHeader = null;
       }
     read = 0;
-    output.S();
+    output.Reset();
     if (rawDeflate)
       {
         deflateBuffer.Feed(data, offset, count);
         do
           {
             read = deflateBuffer.Read(chunk, 0, chunk.Length);
-            output.R(chunk, 0, read);
+            output.WriteRange(chunk, 0, read);
           }
         while (deflateBuffer.GetAvailable() > 0);
       }
@@ -385,7 +385,7 @@ internal sealed class ContentDecoder
         do
           {
             read = inflater.R(chunk, 0, chunk.Length);
-            output.R(chunk, 0, read);
+            output.WriteRange(chunk, 0, read);
           }
         while (inflater.Q() > 0);
       }
@@ -394,17 +394,17 @@ internal sealed class ContentDecoder
 
   public byte[] GetOutput()
   {
-    return output.b();
+    return output.ToBytes();
   }
 
   public int GetAvailableBytes()
   {
-    return output.Q();
+    return output.GetLength();
   }
 
   public byte[] GetOutputCopy()
   {
-    return output.t();
+    return output.GetBytes();
   }
 
   public bool IsFinished()
@@ -517,7 +517,7 @@ internal sealed class GzipCompressStream : StreamAdapter
             break;
           }
         int length = System.Math.Min(count - total, Remaining());
-        ArrayHelper.o(pending, position, target, offset + total, length);
+        ArrayHelper.ArrayCopy(pending, position, target, offset + total, length);
         total = total + length;
         position = position + length;
       }
@@ -679,7 +679,7 @@ internal sealed class DataFrame3 : Http2Frame2
     data = new byte[count];
     if (count > 0)
       {
-        ArrayHelper.o(source, offset, data, 0, count);
+        ArrayHelper.ArrayCopy(source, offset, data, 0, count);
       }
   }
 
@@ -791,11 +791,11 @@ internal sealed class HeadersFrame3 : Http2Frame2
   {
     for (int i = 0; i < connectionHeaders.Length; i++)
       {
-        if (ByteArrayHelper.dh(name, connectionHeaders[i]))
+        if (ByteArrayHelper.SameIgnoringCase(name, connectionHeaders[i]))
           {
             return true;
           }
-        if (ByteArrayHelper.dh(name, "te") && !ByteArrayHelper.dh(value, "trailers"))
+        if (ByteArrayHelper.SameIgnoringCase(name, "te") && !ByteArrayHelper.SameIgnoringCase(value, "trailers"))
           {
             return true;
           }
@@ -853,20 +853,20 @@ internal sealed class HeadersFrame3 : Http2Frame2
     int max = (1 << prefixBits) - 1;
     if (value < max)
       {
-        sf.J((byte)(value & 255));
+        sf.AppendByte((byte)(value & 255));
       }
     else
       {
-        sf.J((byte)(max & 255));
+        sf.AppendByte((byte)(max & 255));
         value = value - max;
         while (!(value < 128))
           {
-            sf.J((byte)(value % 128 + 128 & 255));
+            sf.AppendByte((byte)(value % 128 + 128 & 255));
             value = value / 128;
           }
-        sf.J((byte)(value & 255));
+        sf.AppendByte((byte)(value & 255));
       }
-    return sf.D();
+    return sf.ToBytes();
   }
 
   public static int DecodeInteger(ByteReader reader, int prefixBits)
@@ -893,7 +893,7 @@ internal sealed class HeadersFrame3 : Http2Frame2
 
   public static byte[] EncodeHeaders(bool huffman, ObjectList headerList, DynamicTable table, string sensitiveNames)
   {
-    string[] sensitive = sensitiveNames.Length > 0?ByteArrayHelper.i(sensitiveNames, ",", true):new string[0];
+    string[] sensitive = sensitiveNames.Length > 0?ByteArrayHelper.SplitAll(sensitiveNames, ",", true):new string[0];
     ByteReader sf = new ByteReader();
     for (int index = 0; index < headerList.Count; index++)
       {
@@ -902,7 +902,7 @@ internal sealed class HeadersFrame3 : Http2Frame2
         string value = ((HeaderField)headerList[index]).Value();
         for (int i = 0; i < sensitive.Length; i++)
           {
-            if (ByteArrayHelper.dh(name, sensitive[i]))
+            if (ByteArrayHelper.SameIgnoringCase(name, sensitive[i]))
               {
                 neverIndex = true;
                 break;
@@ -952,7 +952,7 @@ internal sealed class HeadersFrame3 : Http2Frame2
                   {
                     byte[] plainNameLength = EncodeInteger(name.Length, 7);
                     sf.WriteBytes(plainNameLength);
-                    sf.WriteBytes(ByteArrayHelper.dV(name));
+                    sf.WriteBytes(ByteArrayHelper.ToUtf8Bytes(name));
                   }
               }
             if (huffman)
@@ -968,7 +968,7 @@ internal sealed class HeadersFrame3 : Http2Frame2
               {
                 byte[] plainValueLength = EncodeInteger(value.Length, 7);
                 sf.WriteBytes(plainValueLength);
-                sf.WriteBytes(ByteArrayHelper.dV(value));
+                sf.WriteBytes(ByteArrayHelper.ToUtf8Bytes(value));
               }
             if (!neverIndex)
               {
@@ -995,7 +995,7 @@ internal sealed class HeadersFrame3 : Http2Frame2
       }
     else
       {
-        return ByteArrayHelper.dM(reader.ReadBytes(length));
+        return ByteArrayHelper.Utf8Text(reader.ReadBytes(length));
       }
   }
 

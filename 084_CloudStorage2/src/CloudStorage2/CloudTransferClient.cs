@@ -1928,7 +1928,7 @@ namespace CloudStorage2 {
         /// </summary>
         private void SplitPath(string path, string separator, ValueList parts) {
             parts.Clear();
-            string[] pieces = ByteArrayHelper.@do(path, separator);
+            string[] pieces = ByteArrayHelper.SplitAt(path, separator);
             for (int i = 0; i < pieces.Length; i++) {
                 if (pieces[i].Length > 0) {
                     parts.AddText(pieces[i]);

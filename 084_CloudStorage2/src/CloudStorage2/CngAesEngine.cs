@@ -144,27 +144,27 @@ namespace CloudStorage2
 			else {
 				// The key is split into equal halves, the first for data and the second for
 				// tweaks, so a 64-byte key gives two 32-byte keys.
-				byte[] dataKey = ByteArrayHelper.b(key, 0, key.Length / 2);
-				byte[] tweakKey = ByteArrayHelper.b(key, key.Length / 2, key.Length / 2);
+				byte[] dataKey = ByteArrayHelper.CopyBytes(key, 0, key.Length / 2);
+				byte[] tweakKey = ByteArrayHelper.CopyBytes(key, key.Length / 2, key.Length / 2);
 				int status = NativeCng.D(out this.algorithmHandle, "AES", null, 0);
 				if(status != 0) throw new CryptoException(1003, "Cannot open AES algorithm provider.");
 				NativeCng.D(this.algorithmHandle, NativeCng.osg, Encoding.Unicode.GetBytes(NativeCng.F));
 				int objectLength = BitConverter.ToInt32(NativeCng.H(this.algorithmHandle, NativeCng.c), 0);
 				this.keyObject = Marshal.AllocHGlobal(objectLength);
 				BitWriter dataKeyBlob = new BitWriter();
-				dataKeyBlob.i(NativeCng.h);
-				dataKeyBlob.i(new byte[]{1, 0, 0, 0});
-				dataKeyBlob.R(BitConverter.GetBytes(dataKey.Length), 0, 4);
-				dataKeyBlob.R(dataKey, 0, dataKey.Length);
-				status = (int)NativeCng.o(this.algorithmHandle, IntPtr.Zero, NativeCng.osq, out this.keyHandle, this.keyObject, objectLength, dataKeyBlob.t(), dataKeyBlob.Q(), 0);
+				dataKeyBlob.Add(NativeCng.h);
+				dataKeyBlob.Add(new byte[]{1, 0, 0, 0});
+				dataKeyBlob.WriteRange(BitConverter.GetBytes(dataKey.Length), 0, 4);
+				dataKeyBlob.WriteRange(dataKey, 0, dataKey.Length);
+				status = (int)NativeCng.o(this.algorithmHandle, IntPtr.Zero, NativeCng.osq, out this.keyHandle, this.keyObject, objectLength, dataKeyBlob.GetBytes(), dataKeyBlob.GetLength(), 0);
 				if(status != 0) throw new CryptoException(1004, "Cannot import key. Error code: " + status.ToString());
 				this.tweakKeyObject = Marshal.AllocHGlobal(objectLength);
 				BitWriter tweakKeyBlob = new BitWriter();
-				tweakKeyBlob.i(NativeCng.h);
-				tweakKeyBlob.i(new byte[]{1, 0, 0, 0});
-				tweakKeyBlob.R(BitConverter.GetBytes(tweakKey.Length), 0, 4);
-				tweakKeyBlob.R(tweakKey, 0, tweakKey.Length);
-				status = (int)NativeCng.o(this.algorithmHandle, IntPtr.Zero, NativeCng.osq, out this.tweakKeyHandle, this.tweakKeyObject, objectLength, tweakKeyBlob.t(), tweakKeyBlob.Q(), 0);
+				tweakKeyBlob.Add(NativeCng.h);
+				tweakKeyBlob.Add(new byte[]{1, 0, 0, 0});
+				tweakKeyBlob.WriteRange(BitConverter.GetBytes(tweakKey.Length), 0, 4);
+				tweakKeyBlob.WriteRange(tweakKey, 0, tweakKey.Length);
+				status = (int)NativeCng.o(this.algorithmHandle, IntPtr.Zero, NativeCng.osq, out this.tweakKeyHandle, this.tweakKeyObject, objectLength, tweakKeyBlob.GetBytes(), tweakKeyBlob.GetLength(), 0);
 				if(status != 0) throw new CryptoException(1004, "Cannot import key. Error code: " + status.ToString());
 			}
 		}
@@ -459,7 +459,7 @@ namespace CloudStorage2
 				for(;index < blockCount || index == 0;index++) {
 					if(index % (this.dataUnitSize / 16) == 0) {
 						Array.Clear(tweak, 0, 16);
-						ByteArrayHelper.u(currentSector++, tweak, 0, 8);
+						ByteArrayHelper.PutLittleEndian(currentSector++, tweak, 0, 8);
 						status = NativeCng.b(this.tweakKeyHandle, tweak, tweak.Length, IntPtr.Zero, null, 0, tweak, tweak.Length, out processed, 0);
 						if(status != 0) throw new CryptoException(1005, "Encrypt Error: " + status.ToString());
 					}

@@ -99,7 +99,7 @@ namespace CloudStorage2 {
 			if (lower.Equals("aes")) {
 				return new PrimitiveAesCipher();
 				
-			} else if (ByteArrayHelper.dh(name, "aes-gcm") && CryptoBase.IsWindowsPlatform()) {
+			} else if (ByteArrayHelper.SameIgnoringCase(name, "aes-gcm") && CryptoBase.IsWindowsPlatform()) {
 		        return new PrimitiveGcmCipher();
 		    } else throw new System.Security.Cryptography.
 				CryptographicException("Could not create symmetric " +

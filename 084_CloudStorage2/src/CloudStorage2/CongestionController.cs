@@ -87,7 +87,7 @@ namespace CloudStorage2
          }
 
          state         = "Recovery";
-         recoveryStartTime        = ArrayHelper.n();
+         recoveryStartTime        = ArrayHelper.NowMillis();
          slowStartThreshold        = congestionWindow/2;
          congestionWindow        = System.Math.Max(slowStartThreshold, GetMinimumWindow());
 

@@ -33,7 +33,7 @@ namespace CloudStorage2
          if (windowSize > ReceiveWindowSize2)
          {
             ReceiveWindowSize2 = System.Math.Min(windowSize, MaxReceiveWindow);
-            base.RecordUpdateTime( ArrayHelper.n() );
+            base.RecordUpdateTime( ArrayHelper.NowMillis() );
          }
       }
 

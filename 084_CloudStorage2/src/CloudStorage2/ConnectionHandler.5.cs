@@ -68,7 +68,7 @@ namespace CloudStorage2 {
           connectionState = 1;
           firewallStage = 0;
 
-          incomingQueue.o();
+          incomingQueue.Empty();
           o(null);
 
           await ((SocketConnection)engine).SetUpdatesAsync(true);

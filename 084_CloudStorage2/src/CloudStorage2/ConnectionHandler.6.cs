@@ -42,15 +42,15 @@ namespace CloudStorage2 {
       // so its status digits can be checked once the headers end.
       if (firewallAddress == null) {
         if (stripLineEnd) {
-          outgoingQueue.M(data, 0, data.Length);
-          int position = outgoingQueue.M();
-          if (outgoingQueue.E(position - 1) == 13) {
+          outgoingQueue.Write(data, 0, data.Length);
+          int position = outgoingQueue.Size();
+          if (outgoingQueue.ByteAt(position - 1) == 13) {
             position--;
             length--;
           }
-          firewallAddress = outgoingQueue.t(0, position);
+          firewallAddress = outgoingQueue.BytesAt(0, position);
         } else {
-          outgoingQueue.P(data);
+          outgoingQueue.AddBytes(data);
         }
       } else if (stripLineEnd && (data.Length == 0 || data[0] == 13)) {
         try {
@@ -98,7 +98,7 @@ namespace CloudStorage2 {
     /// 5 reads its reply, and 6 means the tunnel is open and further data is ignored.
     /// </summary>
     private async System.Threading.Tasks.Task ProcessProxyResponseAsync(byte[] data, bool skipRead) {
-      incomingQueue.P(data);
+      incomingQueue.AddBytes(data);
       // When the engine is suspended and no read was forced, the data stays queued in
       // incomingQueue and is parsed on a later call.
       if (!skipRead && engine.IsSuspended()) return;
@@ -110,7 +110,7 @@ namespace CloudStorage2 {
       int mode = firewallStage;
       switch (mode) {
       case 1: {
-          statusLine = incomingQueue.b();
+          statusLine = incomingQueue.GetText();
           spaceIndex = statusLine.IndexOf(" ", StringComparison.Ordinal);
           secondSpaceIndex = statusLine.IndexOf(" ", spaceIndex + 1, StringComparison.Ordinal);
           statusCode = StringUtil.W(statusLine, spaceIndex + 1, secondSpaceIndex);
@@ -124,7 +124,7 @@ namespace CloudStorage2 {
             string errorMessage = "Firewall error while attempting digest authentication. Expected 401 or 407 but got: " + status.ToString() + " " + statusText;
             throw new CodecException(118, errorMessage);
           }
-          incomingQueue.o();
+          incomingQueue.Empty();
           // A 2xx reply on the first CONNECT means no authentication was needed, so the secure
           // session starts at once without a digest round.
           if (statusCode[0] == '2') {
@@ -138,7 +138,7 @@ namespace CloudStorage2 {
           break;
         }
       case 2: {
-          statusLine = incomingQueue.b();
+          statusLine = incomingQueue.GetText();
           // An empty line ends the headers; a chunked reply then goes to stage 7 to read the first
           // chunk size, otherwise stage 3 skips Content-Length bytes.
           if (statusLine.Length == 0) {
@@ -175,7 +175,7 @@ namespace CloudStorage2 {
         try {
           // Chunk sizes are hexadecimal, so a line of "1a" gives 26 bytes; a size of 0 marks the
           // last chunk and moves to stage 4 to send the digest CONNECT.
-          handshakeStage = int.Parse(incomingQueue.b().Trim(), NumberStyles.HexNumber);
+          handshakeStage = int.Parse(incomingQueue.GetText().Trim(), NumberStyles.HexNumber);
           sequenceNumber = 0;
           if (handshakeStage == 0) {
             ((SocketConnection)engine).SetSuspended(false);
@@ -222,7 +222,7 @@ namespace CloudStorage2 {
           break;
         }
       case 5: {
-          statusLine = incomingQueue.b();
+          statusLine = incomingQueue.GetText();
           spaceIndex = statusLine.IndexOf(" ", StringComparison.Ordinal);
           secondSpaceIndex = statusLine.IndexOf(" ", spaceIndex + 1, StringComparison.Ordinal);
           statusCode = StringUtil.W(statusLine, spaceIndex + 1, secondSpaceIndex);
@@ -230,11 +230,11 @@ namespace CloudStorage2 {
           // After the digest CONNECT, anything other than 2xx ends the negotiation with error 118.
           if (statusCode[0] != '2') {
             await NegotiateAsync(false, false);
-            FireError(118, outgoingQueue.b());
+            FireError(118, outgoingQueue.GetText());
             string firewallMessage = "Firewall error after digest authentication. Expected a status code beginning with 2 but got: " + statusCode + " " + statusText;
             throw new CodecException(118, firewallMessage);
           }
-          incomingQueue.o();
+          incomingQueue.Empty();
           firewallStage = 6;
           ((SocketConnection)engine).SetSuspended(isInitialized);
           engine.SetTerminator(recordBuffer);
@@ -246,7 +246,7 @@ namespace CloudStorage2 {
       default:
         break;
       }
-      incomingQueue.o();
+      incomingQueue.Empty();
     }
 
   }

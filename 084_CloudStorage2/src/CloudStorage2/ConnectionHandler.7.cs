@@ -95,16 +95,16 @@ namespace CloudStorage2
 				{
 					// When allowInsecure is set, only maxRetries bytes are taken regardless of
 					// data length.
-					this.incomingQueue.W(data, 0, this.allowInsecure ? this.maxRetries : data.Length);
+					this.incomingQueue.AppendBytes(data, 0, this.allowInsecure ? this.maxRetries : data.Length);
 					// Negotiation runs on an async receive, or once the queued byte count reaches
 					// retryDelay; a retryDelay of zero or less disables the size trigger.
-					if (isAsync || (this.retryDelay > 0L && this.incomingQueue.M() >= this.retryDelay))
+					if (isAsync || (this.retryDelay > 0L && this.incomingQueue.Size() >= this.retryDelay))
 					{
 						await this.NegotiateAsync(false);
 						// proxyHost is set here, so later calls take the else branch and feed the
 						// certificate chain instead.
-						this.proxyHost = ((this.keyPassword == null) ? this.incomingQueue.Q() : StringUtil.oM(this.incomingQueue.R(), this.keyPassword));
-						this.incomingQueue.o();
+						this.proxyHost = ((this.keyPassword == null) ? this.incomingQueue.Text() : StringUtil.oM(this.incomingQueue.ToBytes(), this.keyPassword));
+						this.incomingQueue.Empty();
 						NetHelpers.NoOp(this.syncObject);
 					}
 				}
@@ -226,13 +226,13 @@ namespace CloudStorage2
 					{
 						case 1:
 							this.engine.M(CryptoProviderBase.lfByte);
-							this.outgoingQueue.o();
+							this.outgoingQueue.Empty();
 							this.firewallAddress = null;
 							await this.SendBasicConnectAsync();
 							break;
 						case 8:
 							((SocketConnection)this.engine).SetSuspended(true);
-							this.outgoingQueue.o();
+							this.outgoingQueue.Empty();
 							this.firewallAddress = null;
 							this.buffer.ClearState();
 							await this.SendPlainConnectAsync();
@@ -240,7 +240,7 @@ namespace CloudStorage2
 						case 4:
 						case 5:
 							((SocketConnection)this.engine).SetSuspended(true);
-							this.outgoingQueue.o();
+							this.outgoingQueue.Empty();
 							this.firewallAddress = null;
 							await this.SendAuthConnectAsync();
 							break;

@@ -189,7 +189,7 @@ namespace CloudStorage2
 				else if (authHeader.Length == 0)
 				{
 					index = data.Length - 2;
-					authHeader = ByteArrayHelper.gg(data, 0, index);
+					authHeader = ByteArrayHelper.DecodeRange(data, 0, index);
 				}
 				else
 				{
@@ -236,7 +236,7 @@ namespace CloudStorage2
 		/// </summary>
 		private async Task ProcessHandshakeAsync(byte[] data, bool lineEnd)
 		{
-			incomingQueue.P(data);
+			incomingQueue.AddBytes(data);
 			if (!lineEnd && engine.IsSuspended()) return;
 			string line;
 			int firstSpace;
@@ -247,7 +247,7 @@ namespace CloudStorage2
 			{
 				case 1:
 				{
-					line = incomingQueue.b();
+					line = incomingQueue.GetText();
 					firstSpace = line.IndexOf(" ", StringComparison.Ordinal);
 					secondSpace = line.IndexOf(" ", firstSpace + 1, StringComparison.Ordinal);
 					code = StringUtil.W(line, firstSpace + 1, secondSpace);
@@ -259,7 +259,7 @@ namespace CloudStorage2
 						FireError(118, line);
 						throw new CodecException(118, "Firewall error while attempting NTLM authentication. Expected 401 or 407 but got: " + status + " " + reason);
 					}
-					incomingQueue.o();
+					incomingQueue.Empty();
 					// A 2xx reply to the first CONNECT needs no further round, so the remaining
 					// headers are skipped in stage 5.
 					firewallStage = code[0] == '2' ? 5 : 2;
@@ -267,7 +267,7 @@ namespace CloudStorage2
 				}
 				case 2:
 				{
-					line = incomingQueue.b();
+					line = incomingQueue.GetText();
 					string headerName = HeaderParser.GetName(line);
 					string headerValue = HeaderParser.GetValue(line);
 					if (StringUtil.op(headerName, "Content-Length"))
@@ -281,7 +281,7 @@ namespace CloudStorage2
 						string authName = GetAuthMethod();
 						if (headerValue.Length > authName.Length + 1)
 						{
-							outgoingQueue.P(StringUtil.GetBytes(StringUtil.ok(headerValue, authName.Length + 1)));
+							outgoingQueue.AddBytes(StringUtil.GetBytes(StringUtil.ok(headerValue, authName.Length + 1)));
 						}
 					}
 					else if (StringUtil.op(headerName, "Transfer-Encoding"))
@@ -300,7 +300,7 @@ namespace CloudStorage2
 							((SocketConnection)engine).SetSuspended(false);
 						}
 					}
-					incomingQueue.o();
+					incomingQueue.Empty();
 					// With no body the challenge is answered at once; otherwise after the body.
 					if (firewallStage == 3 && handshakeStage == 0)
 					{
@@ -312,19 +312,19 @@ namespace CloudStorage2
 					await AnswerNegotiateChallengeAsync();
 					break;
 				case 6:
-					if (incomingQueue.M() > 0)
+					if (incomingQueue.Size() > 0)
 					{
-						handshakeStage = int.Parse(incomingQueue.b().Trim(), NumberStyles.HexNumber);
+						handshakeStage = int.Parse(incomingQueue.GetText().Trim(), NumberStyles.HexNumber);
 						sequenceNumber = 0;
 						firewallStage = 3;
 						engine.SetTerminator(CryptoProviderBase.emptyBytes);
 						((SocketConnection)engine).SetSuspended(false);
 					}
-					incomingQueue.o();
+					incomingQueue.Empty();
 					break;
 				case 4:
 				{
-					line = incomingQueue.b();
+					line = incomingQueue.GetText();
 					firstSpace = line.IndexOf(" ", StringComparison.Ordinal);
 					secondSpace = line.IndexOf(" ", firstSpace + 1, StringComparison.Ordinal);
 					code = StringUtil.W(line, firstSpace + 1, secondSpace);
@@ -332,15 +332,15 @@ namespace CloudStorage2
 					if (code[0] != '2')
 					{
 						await NegotiateAsync(false, false);
-						FireError(118, outgoingQueue.b());
+						FireError(118, outgoingQueue.GetText());
 						throw new CodecException(118, "Firewall error after NTLM authentication. Expected a status code beginning with 2 but got: " + code + " " + reason);
 					}
-					incomingQueue.o();
+					incomingQueue.Empty();
 					firewallStage = 5;
 					break;
 				}
 				case 5:
-					incomingQueue.o();
+					incomingQueue.Empty();
 					// The blank line that ends the successful reply's headers restores the line
 					// settings kept before the tunnel began and completes the connection.
 					if (lineEnd && data.Length == 0)
@@ -360,8 +360,8 @@ namespace CloudStorage2
 		/// </summary>
 		private async Task AnswerNegotiateChallengeAsync()
 		{
-			sequenceNumber += incomingQueue.M();
-			incomingQueue.o();
+			sequenceNumber += incomingQueue.Size();
+			incomingQueue.Empty();
 			if (sequenceNumber < handshakeStage) return;
 			engine.SetTerminator(CryptoProviderBase.crLfBytes);
 			((SocketConnection)engine).SetSuspended(true);
@@ -370,7 +370,7 @@ namespace CloudStorage2
 				firewallStage = 6;
 				return;
 			}
-			string token = ComputeAuthToken(GetAuthMethod(), credentials.J(), credentials.M(), GetRemoteHost(), outgoingQueue.b());
+			string token = ComputeAuthToken(GetAuthMethod(), credentials.J(), credentials.M(), GetRemoteHost(), outgoingQueue.GetText());
 			string request = "CONNECT " + GetRemoteHost() + ":" + GetRemotePort().ToString() + " HTTP/1.0\r\nProxy-Authorization: " + GetAuthMethod() + " " + token + "\r\nProxy-Connection: Keep-Alive\r\n" + BuildUserAgentHeader() + "\r\n";
 			await ProcessIncomingAsync(StringUtil.fS(request));
 			isRenegotiating = false;

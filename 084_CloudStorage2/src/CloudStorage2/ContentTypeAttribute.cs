@@ -739,10 +739,10 @@ namespace CloudStorage2
 						}
 						else
 						{
-							byte[] previous = ByteArrayHelper.E(this.Content);
+							byte[] previous = ByteArrayHelper.CloneBytes(this.Content);
 							this.Content = new byte[previous.Length + this.Length];
-							ArrayHelper.o(previous, 0, this.Content, 0, previous.Length);
-							ArrayHelper.o(data, chunkStart, this.Content, previous.Length, this.Length);
+							ArrayHelper.ArrayCopy(previous, 0, this.Content, 0, previous.Length);
+							ArrayHelper.ArrayCopy(data, chunkStart, this.Content, previous.Length, this.Length);
 						}
 						offset = chunkStart + this.Length;
 					}
@@ -780,10 +780,10 @@ namespace CloudStorage2
 							}
 							else
 							{
-								byte[] previous = ByteArrayHelper.E(this.Content);
+								byte[] previous = ByteArrayHelper.CloneBytes(this.Content);
 								this.Content = new byte[previous.Length + this.Length];
-								ArrayHelper.o(previous, 0, this.Content, 0, previous.Length);
-								ArrayHelper.o(data, chunkStart, this.Content, previous.Length, this.Length);
+								ArrayHelper.ArrayCopy(previous, 0, this.Content, 0, previous.Length);
+								ArrayHelper.ArrayCopy(data, chunkStart, this.Content, previous.Length, this.Length);
 							}
 							offset = chunkStart + this.Length;
 						}
@@ -803,7 +803,7 @@ namespace CloudStorage2
 					}
 					else
 					{
-						this.Content = ByteArrayHelper.b(data, offset, this.Length);
+						this.Content = ByteArrayHelper.CopyBytes(data, offset, this.Length);
 					}
 					offset += this.Length;
 				}
@@ -1238,7 +1238,7 @@ namespace CloudStorage2
 				throw new CryptoException(225, "Unrecognized public key format.");
 			}
 			byte[] keyBytes = new byte[bits.Length - 1];
-			ArrayHelper.o(bits, 1, keyBytes, 0, keyBytes.Length);
+			ArrayHelper.ArrayCopy(bits, 1, keyBytes, 0, keyBytes.Length);
 			if (this.publicKeyAlgorithm.algorithmOid.Oid.Equals("1.2.840.113549.1.1.1") || this.publicKeyAlgorithm.algorithmOid.Oid.Equals("1.2.840.113549.1.1.10"))
 			{
 				// RSA and RSA-PSS keys are parsed as the two-integer key sequence; the return

@@ -56,7 +56,7 @@ namespace CloudStorage2 {
                 // keep earlier contents.
                 if (matches.Count > 0) {
                     CredentialRecord found = (CredentialRecord)Entries.J((int)matches[0]);
-                    ClientBuffer.W(found.Data.b(), found.Data.W());
+                    ClientBuffer.W(found.Data.ToBytes(), found.Data.Size());
                     ServerBuffer.Vt(found.Realm);
                     PathBuffer.K();
                     // Components are joined with '/', e.g. "a", "b" give "a/b".

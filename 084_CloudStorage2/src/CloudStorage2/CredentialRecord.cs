@@ -38,7 +38,7 @@ namespace CloudStorage2 {
             Lifetime = buffer.ReadByte();
             KeyType = buffer.ReadInt16();
             dataLength = buffer.ReadInt16();
-            Data.W(buffer.ReadBytes(dataLength), dataLength);
+            Data.AppendBytes(buffer.ReadBytes(dataLength), dataLength);
             // Expiry is read only when at least four bytes of the declared length remain unread.
             if (!(Version - buffer.GetPosition() + start < 4)) {
                 this.Expiry = buffer.ReadInt32();

@@ -50,7 +50,7 @@ internal class CryptoBase : IDisposable {
 		DoubleCrLfBytes[2] = (byte)'\r';
 		DoubleCrLfBytes[3] = (byte)'\n';
 		NewLineString = "\r\n";
-		NewLineBytes = ByteArrayHelper.dj(NewLineString);
+		NewLineBytes = ByteArrayHelper.Utf8Bytes(NewLineString);
 		PathSeparator = "\\";
 		try {
 			ConfigurationSettings.GetConfig("");
@@ -119,7 +119,7 @@ internal class CryptoBase : IDisposable {
 	}
 
 	protected internal virtual int GetCodePageMode() { 
-		if (ByteArrayHelper.y().CodePage == 932) {
+		if (ByteArrayHelper.DefaultEncoding().CodePage == 932) {
 			return 1;
 		} else {
 			return 0;
@@ -282,13 +282,13 @@ internal class CryptoBase : IDisposable {
 	public virtual int CompareIgnoreCasePrefix(string first, string second, int length) {
 		int firstLength = Math.Min(first.Length, length);
 		int secondLength = Math.Min(second.Length, length);
-		return CompareOrdinal(ByteArrayHelper.K(first.ToLower(CultureInfo.InvariantCulture), 0, firstLength), ByteArrayHelper.K(second.ToLower(CultureInfo.InvariantCulture), 0, secondLength));
+		return CompareOrdinal(ByteArrayHelper.SubstringBetween(first.ToLower(CultureInfo.InvariantCulture), 0, firstLength), ByteArrayHelper.SubstringBetween(second.ToLower(CultureInfo.InvariantCulture), 0, secondLength));
 	}
 
 	public virtual int ComparePrefix(string first, string second, int length) {
 		int firstLength = Math.Min(first.Length, length);
 		int secondLength = Math.Min(second.Length, length);
-		return CompareOrdinal(ByteArrayHelper.K(first, 0, firstLength), ByteArrayHelper.K(second, 0, secondLength));
+		return CompareOrdinal(ByteArrayHelper.SubstringBetween(first, 0, firstLength), ByteArrayHelper.SubstringBetween(second, 0, secondLength));
 	}
 
 	public int ParseInt(string s) {
@@ -309,7 +309,7 @@ internal class CryptoBase : IDisposable {
 		try {
 			if ('-' == s[0])
 				i--;				
-			return int.Parse(ByteArrayHelper.K(s, i, j));
+			return int.Parse(ByteArrayHelper.SubstringBetween(s, i, j));
 		} catch (Exception) {
 			return 0;
 		}
@@ -333,7 +333,7 @@ internal class CryptoBase : IDisposable {
 		try {
 			if ('-' == s[0])
 				i--;
-			return long.Parse(ByteArrayHelper.K(s, i, j));
+			return long.Parse(ByteArrayHelper.SubstringBetween(s, i, j));
 		} catch (Exception) {
 			return 0;
 		}

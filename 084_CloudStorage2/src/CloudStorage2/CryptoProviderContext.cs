@@ -65,7 +65,7 @@ namespace CloudStorage2
         public static uint GetProviderType(ref string providerName)
         {
             int index;
-            if (ByteArrayHelper.bo(providerName))
+            if (ByteArrayHelper.IsEmptyText(providerName))
             {
                 return 1;
             }

@@ -61,7 +61,7 @@ namespace CloudStorage2
             return 0;
           } else { // we need to grab some data from the queue to fill all the gaps
             ByteBuffer3 joined = new ByteBuffer3();
-            joined.M(data);
+            joined.Write(data);
             long end = start + length;
             DoublyLinkedList.ListNode node = pending.GetHead();
             for (; node != null; node = node.next) { // for each stored block
@@ -71,7 +71,7 @@ namespace CloudStorage2
               // skipped.
               if(end>=fragment.offset && end < fragment.GetEnd()) {
                 int skip = (int)(end - fragment.offset);
-                joined.M(fragment.data, skip, fragment.data.Length); // queue up the remainder of the block
+                joined.Write(fragment.data, skip, fragment.data.Length); // queue up the remainder of the block
                 end = fragment.GetEnd(); // we've filled more space now
               }
             }
@@ -83,7 +83,7 @@ namespace CloudStorage2
               pending.Clear();
             }
             this.nextOffset = end;
-            assembled = joined.R();
+            assembled = joined.ToBytes();
             return 0;
           }
         }

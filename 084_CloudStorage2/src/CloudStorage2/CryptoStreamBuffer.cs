@@ -40,7 +40,7 @@ namespace CloudStorage2
 		/// </summary>
 		public void SetWriteData(byte[] data)
 		{
-			if (!ByteBuffer3.u(data, this.writeChunk.Data))
+			if (!ByteBuffer3.SameBytes(data, this.writeChunk.Data))
 			{
 				this.previousData = this.writeChunk.Data;
 				this.writeChunk.Data = data;

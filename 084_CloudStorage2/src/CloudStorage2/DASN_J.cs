@@ -29,10 +29,10 @@ namespace CloudStorage2
 			ByteBuffer3 buffer = new ByteBuffer3();
 			// The payload length goes out big-endian in two bytes; lengths over 65535 lose their
 			// high bits.
-			buffer.t((byte)(d.Length >> 8 & 255));
-			buffer.t((byte)(d.Length & 255));
-			buffer.M(d);
-			byte[] record = buffer.R();
+			buffer.AppendByte((byte)(d.Length >> 8 & 255));
+			buffer.AppendByte((byte)(d.Length & 255));
+			buffer.Write(d);
+			byte[] record = buffer.ToBytes();
 			await this.WriteAsync(record, 0, record.Length);
 		}
 
@@ -201,15 +201,15 @@ namespace CloudStorage2
 			{
 				buffer = (ByteBuffer3)NetHelpers.SyncGet(history, key);
 			}
-			buffer.M(data);
+			buffer.Write(data);
 			// The size is read from the first two buffered bytes and excludes them, so a whole
 			// reply needs size + 2 bytes; a 300-byte reply is taken out once 302 bytes are
 			// present.
-			int size = StringUtil.J(buffer.R(), 0, 2);
-			if (buffer.M() >= size + 2)
+			int size = StringUtil.J(buffer.ToBytes(), 0, 2);
+			if (buffer.Size() >= size + 2)
 			{
-				await this.ctl.ParseResponseAsync(buffer.K(2), host, port);
-				buffer.y(0, size + 2);
+				await this.ctl.ParseResponseAsync(buffer.BytesFrom(2), host, port);
+				buffer.Remove(0, size + 2);
 				try
 				{
 					await this.NegotiateAsync(false, false);

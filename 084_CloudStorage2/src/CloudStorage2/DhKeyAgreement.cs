@@ -99,7 +99,7 @@ namespace CloudStorage2
                     throw new CryptoException(1004, "Cannot generate Diffie Hellman key pair.");
 
                 // Return generated [private, public] key on success
-                int blobKeyLength = (int)ByteArrayHelper.gj(keyBlob, 4, 4);
+                int blobKeyLength = (int)ByteArrayHelper.ReadLittleEndianLong(keyBlob, 4, 4);
                 byte[] publicKey = new byte[blobKeyLength];
                 byte[] privateKey = new byte[blobKeyLength];
                 // After the 8-byte header come prime and generator, each blobKeyLength bytes. The

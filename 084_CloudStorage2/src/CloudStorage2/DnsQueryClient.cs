@@ -151,7 +151,7 @@ namespace CloudStorage2
 				((UdpSocket)this).SetActive(false);
 			}
 
-			if (!ByteArrayHelper.bo(address) && address.ToLower(System.Globalization.CultureInfo.InvariantCulture).StartsWith("https://", StringComparison.Ordinal))
+			if (!ByteArrayHelper.IsEmptyText(address) && address.ToLower(System.Globalization.CultureInfo.InvariantCulture).StartsWith("https://", StringComparison.Ordinal))
 			{
 					dohUrl    = address;
 			}
@@ -444,33 +444,33 @@ namespace CloudStorage2
 
 				request = new BitWriter();
 
-				request.J((byte) ((QueryId & 0xFF00) >> 8));
-				request.J((byte) (QueryId & 0xFF));
+				request.AddByte((byte) ((QueryId & 0xFF00) >> 8));
+				request.AddByte((byte) (QueryId & 0xFF));
 
-				request.J((byte) (recursive ? 0x01 : 0x00));
-				request.J((byte) 0);
+				request.AddByte((byte) (recursive ? 0x01 : 0x00));
+				request.AddByte((byte) 0);
 
-				request.J((byte) 0);
-				request.J((byte) 1);
+				request.AddByte((byte) 0);
+				request.AddByte((byte) 1);
 
-				request.J((byte) 0);
-				request.J((byte) 0);
+				request.AddByte((byte) 0);
+				request.AddByte((byte) 0);
 				
-				request.J((byte) 0);
-				request.J((byte) 0);
+				request.AddByte((byte) 0);
+				request.AddByte((byte) 0);
 
-				request.J((byte) 0);
-				request.J((byte) 0);
+				request.AddByte((byte) 0);
+				request.AddByte((byte) 0);
 
 				LogDebug("Request: id = " + QueryId.ToString() + ", recursive = " + recursive.ToString() + ", domain: " + name, "Info");
 
 				position = 0;
 
-				nameBytes = ByteArrayHelper.dj(queryName);
+				nameBytes = ByteArrayHelper.Utf8Bytes(queryName);
 
 				if (useIdns == true && StringUtil.tY(queryName) == false)
 				{
-					nameBytes = ByteArrayHelper.dj(StringUtil.ff(queryName));
+					nameBytes = ByteArrayHelper.Utf8Bytes(StringUtil.ff(queryName));
 				}
 
 				// Each dot-separated run becomes a length-prefixed label. For example, "a.bc"
@@ -485,21 +485,21 @@ namespace CloudStorage2
 						position++;
 					}
 
-					request.J((byte)(position - labelStart));
-					request.R(nameBytes, labelStart, position);
+					request.AddByte((byte)(position - labelStart));
+					request.WriteRange(nameBytes, labelStart, position);
 
 					// Skips the dot itself. A trailing dot therefore adds no empty label.
 					if (position < nameBytes.Length)
 						position++;
 				}
 
-				request.J((byte) 0);
+				request.AddByte((byte) 0);
 
-				request.J((byte) 0);
-				request.J((byte) requestType);
+				request.AddByte((byte) 0);
+				request.AddByte((byte) requestType);
 
-				request.J((byte) 0);
-				request.J((byte) 1);
+				request.AddByte((byte) 0);
+				request.AddByte((byte) 1);
 
 				QueryId++;
 				// The ID wraps within 15 bits, so after 0x7FFF comes 0.
@@ -509,7 +509,7 @@ namespace CloudStorage2
 
 				tcpStream.UpdateDeadline();
 
-				SendQueryMessage(request.t());
+				SendQueryMessage(request.GetBytes());
 
 				// With a zero timeout the call returns at once and the result arrives later
 				// through events. Otherwise it waits until a status is set and dispatch has
@@ -529,15 +529,15 @@ namespace CloudStorage2
 			// Unrecognised section names go to the additional list.
 			int index = 2;
 
-			if (ByteArrayHelper.dh("additional", section))
+			if (ByteArrayHelper.SameIgnoringCase("additional", section))
 			{
 				index = 2;
 			}
-			else if (ByteArrayHelper.dh("authority", section))
+			else if (ByteArrayHelper.SameIgnoringCase("authority", section))
 			{
 				index = 1;
 			}
-			else if (ByteArrayHelper.dh("answer", section))
+			else if (ByteArrayHelper.SameIgnoringCase("answer", section))
 			{
 				index = 0;
 			}
@@ -590,7 +590,7 @@ namespace CloudStorage2
 
 			if (inAddrForm.Length == 0) 
 			{
-				string[] blocks = ByteArrayHelper.M(address, ":", true, true);
+				string[] blocks = ByteArrayHelper.SplitText(address, ":", true, true);
 
 				try 
 				{
@@ -678,10 +678,10 @@ namespace CloudStorage2
 			for(int x = 0; x < records.GetChildCount(); x++)
 			{
 				XmlNode rr = records.GetChildAt(x);
-				int TTL = (int)ByteArrayHelper.dL(rr.FindChild("TTL").GetText());
-				int type = (int)ByteArrayHelper.dL(rr.FindChild("type").GetText());
+				int TTL = (int)ByteArrayHelper.ParseLong(rr.FindChild("TTL").GetText());
+				int type = (int)ByteArrayHelper.ParseLong(rr.FindChild("type").GetText());
 
-				ResourceRecord nr = new ResourceRecord(ByteArrayHelper.Z(rr.FindChild("name").GetText(), new char[]{'.'}), type, TTL, rr.FindChild("data").GetText());
+				ResourceRecord nr = new ResourceRecord(ByteArrayHelper.TrimEnd(rr.FindChild("name").GetText(), new char[]{'.'}), type, TTL, rr.FindChild("data").GetText());
 				if(title.Equals("ANSWERS"))
                     sections[0].Add(nr);
 				else if (title.Equals("AUTHORITY RECORDS"))
@@ -702,7 +702,7 @@ namespace CloudStorage2
 			if ((transportMode == 3) && (dohMethod == 2))
 			{
 				JsonStreamWriter JSON       = new JsonStreamWriter(this, SyncRoot);
-				JSON.SetThreadCulture(ByteArrayHelper.dy(data));
+				JSON.SetThreadCulture(ByteArrayHelper.Utf8String(data));
 				JSON.SetDomBuilt(true);
 				JSON.SetStringOptions(1);
 				JSON.ProcessInput();
@@ -737,7 +737,7 @@ namespace CloudStorage2
 				// A depth of 0 is read as a single question object rather than an array.
 				if (depth == 0)
 				{
-					questionName = ByteArrayHelper.Z(questions.FindChild("name").GetText(), new char[] {'.'});
+					questionName = ByteArrayHelper.TrimEnd(questions.FindChild("name").GetText(), new char[] {'.'});
 					line = line + "\t\t" + questionName + ", type = " + questions.FindChild("type").GetText();
 					LogProtocol(line);
 					line = "";
@@ -752,7 +752,7 @@ namespace CloudStorage2
 							line = "";
 						}
 						XmlNode question = questions.GetChildAt(x);
-						questionName = ByteArrayHelper.Z(question.FindChild("name").GetText(), new char[] {'.'});
+						questionName = ByteArrayHelper.TrimEnd(question.FindChild("name").GetText(), new char[] {'.'});
 						line = line + "\t\t" + questionName + ", type = " + question.FindChild("type").GetText();
 						LogProtocol(line);
 						line = "";
@@ -779,7 +779,7 @@ namespace CloudStorage2
 					LogProtocol("\tComment: " + JSON.GetContextInfo());
 				}
 
-				if (ByteArrayHelper.bo(statusMessage))
+				if (ByteArrayHelper.IsEmptyText(statusMessage))
 				{
 					statusMessage = "OK";
 				}
@@ -848,7 +848,7 @@ namespace CloudStorage2
 					int[] counts = {answerCount, authorityCount, additionalCount};
 
 					// Fill in resource data over response buffer.
-					responseBuffer.u(data, data.Length);
+					responseBuffer.ReplaceWith(data, data.Length);
 
 					// Parse questions section.
 					for (index = 0; index < questionCount; index++)
@@ -872,7 +872,7 @@ namespace CloudStorage2
 							LogProtocol("\tQUESTIONS:");
 						}
 
-						LogProtocol("\t\t" + questionName.f() +
+						LogProtocol("\t\t" + questionName.AsText() +
 						  ", type = " + FormatRecordType(questionType) +
 						  ", class = " + FormatRecordClass(questionClass));
 					}
@@ -933,7 +933,7 @@ namespace CloudStorage2
 						else if (index < answerCount+authorityCount+additionalCount)
 							section = 2;
 
-						sections[section].Add(new ResourceRecord(data, offset, dataLength, recordName.f(), ttl, recordType));
+						sections[section].Add(new ResourceRecord(data, offset, dataLength, recordName.AsText(), ttl, recordType));
 
 						offset += dataLength;
 					}
@@ -965,13 +965,13 @@ namespace CloudStorage2
 						}
 					}
 
-					if (ByteArrayHelper.bo(statusMessage))
+					if (ByteArrayHelper.IsEmptyText(statusMessage))
 					{
 						statusMessage = "OK";
 					}
 
 					dispatching = true;
-					NotifyResult(id, questionName.f(), responseCode, statusMessage, authenticated != 0);
+					NotifyResult(id, questionName.AsText(), responseCode, statusMessage, authenticated != 0);
 				}
 				finally
 				{
@@ -1014,14 +1014,14 @@ namespace CloudStorage2
 		/// </summary>
 		private int ReadName(BitWriter buffer, int offset, BitWriter name)
 		{
-			name.n();
+			name.Empty();
 			return this.AppendName(buffer, offset, name);
 		}
 
 		private int AppendName(BitWriter buffer, int offset, BitWriter name)
 		{
-		int length = buffer.Q();
-		byte[] bytes = buffer.t();
+		int length = buffer.GetLength();
+		byte[] bytes = buffer.GetBytes();
 		// Every compression pointer must point strictly below the previous limit. This stops
 		// pointer loops, because offsets can only fall.
 		int limit = offset;
@@ -1062,14 +1062,14 @@ namespace CloudStorage2
 			}
 			else
 			{
-				if (name.Q() > 0)
+				if (name.GetLength() > 0)
 				{
-					name.J((byte)'.');
+					name.AddByte((byte)'.');
 				}
 
 				// A label running past the buffer is cut at the end of the data.
 				int labelEnd = Math.Min(offset+1 + (bytes[offset] & 0xFF), length);
-				name.R(bytes, offset+1, labelEnd);
+				name.WriteRange(bytes, offset+1, labelEnd);
 
 				offset = offset+1 + (bytes[offset] & 0xFF);
 			}

@@ -427,18 +427,18 @@ namespace CloudStorage2
       if (handlerMode == 3) transactionId = 0;
 
       ByteBuffer3 packet = new ByteBuffer3();
-      packet.t((byte)((transactionId & 65280) >> 8));
-      packet.t((byte)(transactionId & 255));
-      packet.t((byte)(recursionDesired ? 1 : 0));
-      packet.t((byte)0);
-      packet.t((byte)0);
-      packet.t((byte)1);
-      packet.t((byte)0);
-      packet.t((byte)0);
-      packet.t((byte)0);
-      packet.t((byte)0);
-      packet.t((byte)0);
-      packet.t((byte)0);
+      packet.AppendByte((byte)((transactionId & 65280) >> 8));
+      packet.AppendByte((byte)(transactionId & 255));
+      packet.AppendByte((byte)(recursionDesired ? 1 : 0));
+      packet.AppendByte((byte)0);
+      packet.AppendByte((byte)0);
+      packet.AppendByte((byte)1);
+      packet.AppendByte((byte)0);
+      packet.AppendByte((byte)0);
+      packet.AppendByte((byte)0);
+      packet.AppendByte((byte)0);
+      packet.AppendByte((byte)0);
+      packet.AppendByte((byte)0);
 
       LogMessage("Request: id = " + transactionId.ToString() + ", recursive = " + recursionDesired.ToString() + ", domain: " + hostname, "Info");
 
@@ -457,8 +457,8 @@ namespace CloudStorage2
           position++;
         }
 
-        packet.t((byte)(position - labelStart));
-        packet.M(nameBytes, labelStart, position);
+        packet.AppendByte((byte)(position - labelStart));
+        packet.Write(nameBytes, labelStart, position);
 
         if (position < nameBytes.Length)
         {
@@ -466,18 +466,18 @@ namespace CloudStorage2
         }
       }
 
-      packet.t((byte)0);
-      packet.t((byte)0);
-      packet.t((byte)type);
-      packet.t((byte)0);
-      packet.t((byte)1);
+      packet.AppendByte((byte)0);
+      packet.AppendByte((byte)0);
+      packet.AppendByte((byte)type);
+      packet.AppendByte((byte)0);
+      packet.AppendByte((byte)1);
 
       transactionId = transactionId + 1;
       transactionId = transactionId & 32767;
 
       ResetTransport();
       ((ITimeoutSettings)tcpSession).StartWaitClock();
-      await SendQueryAsync(packet.R());
+      await SendQueryAsync(packet.ToBytes());
 
       if (((ITimeoutSettings)this).M() > 0)
       {
@@ -778,7 +778,7 @@ namespace CloudStorage2
 
         LogProtocol("\t\tquestions = " + questionCount + ", answers = " + answerCount + ", authority records = " + authorityCount + ", additional = " + additionalCount + "\r\n");
 
-        responseBuffer.n(response, response.Length);
+        responseBuffer.ReplaceWith(response, response.Length);
         for (int index = 0; index < questionCount; index++)
         {
           offset = ReadName(responseBuffer, offset, questionName);
@@ -786,7 +786,7 @@ namespace CloudStorage2
           int questionClass = (response[offset++] & 255) * 256 + (response[offset++] & 255);
 
           if (index == 0) LogProtocol("\tQUESTIONS:");
-          LogProtocol("\t\t" + questionName.Q() + ", type = " + GetRecordTypeName(questionType) + ", class = " + GetRecordClassName(questionClass));
+          LogProtocol("\t\t" + questionName.Text() + ", type = " + GetRecordTypeName(questionType) + ", class = " + GetRecordClassName(questionClass));
         }
 
         if (replyCode != 0) statusMessage = GetRcodeName(replyCode);
@@ -813,7 +813,7 @@ namespace CloudStorage2
           else if (index < answerCount + authorityCount) section = 1;
           else if (index < answerCount + authorityCount + additionalCount) section = 2;
 
-          recordSections[section].Add(new ResourceRecord(response, offset, dataLength, recordName.Q(), ttl, recordType));
+          recordSections[section].Add(new ResourceRecord(response, offset, dataLength, recordName.Text(), ttl, recordType));
           offset += dataLength;
         }
 
@@ -834,7 +834,7 @@ namespace CloudStorage2
         if (StringUtil.tt(statusMessage)) statusMessage = "OK";
 
         isProcessing = true;
-        NotifyResult(id, questionName.Q(), replyCode, statusMessage, authoritative != 0);
+        NotifyResult(id, questionName.Text(), replyCode, statusMessage, authoritative != 0);
       }
       finally
       {
@@ -869,7 +869,7 @@ namespace CloudStorage2
 
     private int ReadName(ByteBuffer3 buffer, int offset, ByteBuffer3 name)
     {
-      name.o();
+      name.Empty();
       return ReadNameLabels(buffer, offset, name);
     }
 
@@ -881,12 +881,12 @@ namespace CloudStorage2
     /// <summary> Reads labels; a compression pointer must refer to data before the start of the current label run.</summary>
     private int ReadNameLabels(ByteBuffer3 buffer, int offset, ByteBuffer3 name, int runStart)
     {
-      if (offset >= buffer.M())
+      if (offset >= buffer.Size())
       {
-        return buffer.M();
+        return buffer.Size();
       }
 
-      byte[] data = buffer.R();
+      byte[] data = buffer.ToBytes();
       if (data[offset] == 0)
       {
         return offset + 1;
@@ -894,9 +894,9 @@ namespace CloudStorage2
 
       if ((data[offset] & 192) != 0)
       {
-        if (offset + 1 >= buffer.M())
+        if (offset + 1 >= buffer.Size())
         {
-          return buffer.M();
+          return buffer.Size();
         }
 
         int pointer = 256 * (data[offset] & 63) + (data[offset + 1] & 255);
@@ -907,12 +907,12 @@ namespace CloudStorage2
         return offset + 2;
       }
 
-      if (name.M() > 0)
+      if (name.Size() > 0)
       {
-        name.t((byte)46);
+        name.AppendByte((byte)46);
       }
 
-      name.M(data, offset + 1, offset + 1 + data[offset]);
+      name.Write(data, offset + 1, offset + 1 + data[offset]);
       return ReadNameLabels(buffer, offset + 1 + (data[offset] & 255), name, runStart);
     }
 

@@ -93,8 +93,8 @@ namespace CloudStorage2
             {
                 buffer = (ByteBuffer3)NetHelpers.SyncGet(buffers, key);
             }
-            buffer.M(data);
-            await resolver.ParseResponseAsync(buffer.R(), host, port);
+            buffer.Write(data);
+            await resolver.ParseResponseAsync(buffer.ToBytes(), host, port);
             CodecException error = null;
             // Catching CodecException lets buffer.o() still run. Any other exception skips it.
             try
@@ -105,7 +105,7 @@ namespace CloudStorage2
             {
                 error = ex;
             }
-            buffer.o();
+            buffer.Empty();
         }
 
         public override void FireError(int code, string description)

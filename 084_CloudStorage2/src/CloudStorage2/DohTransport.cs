@@ -55,7 +55,7 @@ namespace CloudStorage2
 			else if(client.GetSocket() == 1)
 			{
 				// adds dns=<base64Url encoded query>
-				SetUrl(ByteArrayHelper.Z(client.GetDohUrl() + "?dns=" + ByteArrayHelper.f(packet), new char[] {'='}));
+				SetUrl(ByteArrayHelper.TrimEnd(client.GetDohUrl() + "?dns=" + ByteArrayHelper.ToBase64Url(packet), new char[] {'='}));
 				SetAccept("application/dns-message");
 				ExecuteAction(1);
 			}
@@ -84,8 +84,8 @@ namespace CloudStorage2
 			{
 				buffer = (BitWriter) ThreadWaiter.Q(buffers, key);
 			}
-			buffer.i(data);
-			client.OnDataReceived(buffer.t(), host, port);
+			buffer.Add(data);
+			client.OnDataReceived(buffer.GetBytes(), host, port);
 			try
 			{
 				a(false, false);
@@ -95,7 +95,7 @@ namespace CloudStorage2
 			}
 			// The buffer is emptied after each delivery, so every HTTP response is parsed on its
 			// own.
-			buffer.n();
+			buffer.Empty();
 		}
 
 		public override void FireError(int code, string description)

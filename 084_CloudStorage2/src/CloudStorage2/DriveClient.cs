@@ -93,7 +93,7 @@ namespace CloudStorage2
 			permissionsPageToken.Reset();
 			queryFilters.Clear();
 			resources.Clear();
-			transferBuffer.M();
+			transferBuffer.Empty();
 			resourcesPageToken.Reset();
 			requestedFields.SetTo("default");
 			resumeUrl.Reset();
@@ -176,8 +176,8 @@ namespace CloudStorage2
 		public void SetPermissionsPageToken(string value) { permissionsPageToken.SetTo(value); }
 		public new ObjectList ThrowPendingErrors() { return permissions; }
 		public ObjectList GetFilterList() { return queryFilters; }
-		public byte[] GetUploadBuffer() { return transferBuffer.D(); }
-		public void SetUploadBuffer(byte[] value) { transferBuffer.W(value); }
+		public byte[] GetUploadBuffer() { return transferBuffer.ToBytes(); }
+		public void SetUploadBuffer(byte[] value) { transferBuffer.SetContent(value); }
 		public string GetFolderPageToken() { return resourcesPageToken.AsString(); }
 		public void SetFolderPageToken(string value) { resourcesPageToken.SetTo(value); }
 		public ObjectList GetResourceList() { return resources; }
@@ -1957,14 +1957,14 @@ namespace CloudStorage2
 		{
 			SetContentRangeHeaders(size, 0L, size - 1L, size);
 			bool hasData = base.nB(tempFile);
-			if (hasData && transferBuffer.f() == 0)
+			if (hasData && transferBuffer.Count() == 0)
 				return;
 
 			try {
 				nX(size);
 				useAbsoluteUrl = true;
 				if (hasData) {
-					OnData(resumeUrl.AsString(), 5, transferBuffer.D(), transferBuffer.f(), true);
+					OnData(resumeUrl.AsString(), 5, transferBuffer.ToBytes(), transferBuffer.Count(), true);
 				} else {
 					l(resumeUrl.AsString(), 5, "");
 				}
@@ -1976,9 +1976,9 @@ namespace CloudStorage2
 		protected internal override void UploadChunk(ByteBuffer chunk, long totalLength)
 		{
 			useAbsoluteUrl = true;
-			SetContentRangeHeaders(chunk.f(), StartByte, StartByte + chunk.f() - 1L, totalLength);
+			SetContentRangeHeaders(chunk.Count(), StartByte, StartByte + chunk.Count() - 1L, totalLength);
 			try {
-				OnData(resumeUrl.AsString(), 5, chunk.D(), chunk.f(), true);
+				OnData(resumeUrl.AsString(), 5, chunk.ToBytes(), chunk.Count(), true);
 				StartByte = totalLength;
 			} catch (CryptoException) {
 				useAbsoluteUrl = false;

@@ -101,7 +101,7 @@ namespace CloudStorage2
 
 			bool accepted = await CheckSourceAsync(Url);
 			// If the source was accepted and there is no content to send, no request is made.
-			if(accepted && fileContent.W() == 0) return;
+			if(accepted && fileContent.Size() == 0) return;
 
 			try
 			{					
@@ -110,7 +110,7 @@ namespace CloudStorage2
 				skipEncoding = skipApiPrefix = normalizeQuery = true;
 
 				if (accepted)	
-					await UploadFragment(contentType.t(), 5, fileContent.b(), fileContent.W(), true);
+					await UploadFragment(contentType.t(), 5, fileContent.ToBytes(), fileContent.Size(), true);
 				else 
 					await SendFileAsync(contentType.t(), 5, "");
 
@@ -123,8 +123,8 @@ namespace CloudStorage2
 		{
 			skipEncoding = skipApiPrefix = normalizeQuery = true;
 
-			SetContentRange(StartByte, StartByte + Content.W() - 1L, TotalSize);
-			await UploadFragment(contentType.t(), 5, Content.b(), Content.W(), true);
+			SetContentRange(StartByte, StartByte + Content.Size() - 1L, TotalSize);
+			await UploadFragment(contentType.t(), 5, Content.ToBytes(), Content.Size(), true);
 
 			// After this call StartByte equals TotalSize, so a later range call starts past the
 			// end.

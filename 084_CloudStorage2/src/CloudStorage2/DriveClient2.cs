@@ -95,7 +95,7 @@ namespace CloudStorage2
             remoteId.K();
             remotePath.K();
             resources.Clear();
-            fileContent.E();
+            fileContent.Empty();
             itemName.K();
             contentType.K();
             description.K();
@@ -280,11 +280,11 @@ namespace CloudStorage2
         }
         public byte[] GetFileContent()
         {
-            return fileContent.b();
+            return fileContent.ToBytes();
         }
         public void SetFileContent(byte[] value)
         {
-            fileContent.W(value);
+            fileContent.SetContent(value);
         }
         public string GetItemName()
         {

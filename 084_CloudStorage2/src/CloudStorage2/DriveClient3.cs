@@ -55,7 +55,7 @@ namespace CloudStorage2{
 		/// the only value below 1 that their setters accept. The OAuth endpoints are reapplied only
 		/// when iic is set.
 		/// </summary>
-		private void Reset(){ stateFlag6 = false; stateFlag1 = false; stateFlag2 = true; listResourcesMode = 0; listResourcesScope = 0; maxPermissionResults = -1; maxResults = -1; maxSharedDriveResults = -1; stateFlag3 = false; stateFlag7 = false; stateFlag4 = false; stateFlag5 = false; fieldSelection = -1; oA("application/json"); transferInfo.Reset(); pendingItems.Clear(); changedItems.Clear(); parentId.K(); pageToken.K(); documentExportFormat.y("docx"); drawingExportFormat.y("png"); spreadsheetExportFormat.y("xlsx"); presentationExportFormat.y("pptx"); apiBaseUrl.y("https://www.googleapis.com"); folderPath.K(); resultItems.Clear(); searchQuery.K(); trashedItems.Clear(); permissions.Clear(); uploadBuffer.E(); userEmail.K(); fieldsSetting.y("default"); mimeType.K(); sharedDriveId.K(); removedItems.Clear(); ownerName.K(); extraText1.K(); extraText2.K(); domainName.K(); extraText3.K(); accessToken.K(); if(iic) { oauth.ConfigureCredentials("https://accounts.google.com/o/oauth2/auth", "https://accounts.google.com/o/oauth2/token", "https://www.googleapis.com/auth/drive"); } }
+		private void Reset(){ stateFlag6 = false; stateFlag1 = false; stateFlag2 = true; listResourcesMode = 0; listResourcesScope = 0; maxPermissionResults = -1; maxResults = -1; maxSharedDriveResults = -1; stateFlag3 = false; stateFlag7 = false; stateFlag4 = false; stateFlag5 = false; fieldSelection = -1; oA("application/json"); transferInfo.Reset(); pendingItems.Clear(); changedItems.Clear(); parentId.K(); pageToken.K(); documentExportFormat.y("docx"); drawingExportFormat.y("png"); spreadsheetExportFormat.y("xlsx"); presentationExportFormat.y("pptx"); apiBaseUrl.y("https://www.googleapis.com"); folderPath.K(); resultItems.Clear(); searchQuery.K(); trashedItems.Clear(); permissions.Clear(); uploadBuffer.Empty(); userEmail.K(); fieldsSetting.y("default"); mimeType.K(); sharedDriveId.K(); removedItems.Clear(); ownerName.K(); extraText1.K(); extraText2.K(); domainName.K(); extraText3.K(); accessToken.K(); if(iic) { oauth.ConfigureCredentials("https://accounts.google.com/o/oauth2/auth", "https://accounts.google.com/o/oauth2/token", "https://www.googleapis.com/auth/drive"); } }
 		public Transfer GetAbout() { return transferInfo; }
 		public override void SetAccessToken(string value) { accessToken.y(value); base.SetAccessToken(value); }
 		public override string GetAccessToken() { return accessToken.t(); }
@@ -104,8 +104,8 @@ namespace CloudStorage2{
 		public void SetSearchQuery(string value) { searchQuery.y(value); }
 		public ObjectList2 RunBaseAsync() { return resultItems; }
 		public ObjectList2 GetTrashedItems() { return trashedItems; }
-		public byte[] GetUploadBuffer() { return uploadBuffer.b(); }
-		public void SetUploadBuffer(byte[] value) { uploadBuffer.W(value); }
+		public byte[] GetUploadBuffer() { return uploadBuffer.ToBytes(); }
+		public void SetUploadBuffer(byte[] value) { uploadBuffer.SetContent(value); }
 		public string GetUserEmail() { return userEmail.t(); }
 		public void SetUserEmail(string value) { userEmail.y(value); }
 		public ObjectList2 GetPermissions() { return permissions; }

@@ -13,7 +13,7 @@ namespace CloudStorage2 {
                 // When the source check passes, the already loaded content is sent as a single
                 // final fragment; otherwise the file is streamed through SendFileAsync.
                 if (await this.CheckSourceAsync(name)) {
-                    await this.UploadFragment("https://content.dropboxapi.com/2/files/upload", 2, this.fileContent.b(), this.fileContent.W(), true);
+                    await this.UploadFragment("https://content.dropboxapi.com/2/files/upload", 2, this.fileContent.ToBytes(), this.fileContent.Size(), true);
                 }
                 else {
                     await this.SendFileAsync("https://content.dropboxapi.com/2/files/upload", 2, "");
@@ -40,7 +40,7 @@ namespace CloudStorage2 {
                 ((TransferEngine)this).AddCustomHeader("arg", sb.t());
                 sb = null;
             }
-            await this.UploadFragment(isFirstChunk ? "https://content.dropboxapi.com/2/files/upload_session/start" : "https://content.dropboxapi.com/2/files/upload_session/append_v2", 2, args.b(), args.W(), isFirstChunk);
+            await this.UploadFragment(isFirstChunk ? "https://content.dropboxapi.com/2/files/upload_session/start" : "https://content.dropboxapi.com/2/files/upload_session/append_v2", 2, args.ToBytes(), args.Size(), isFirstChunk);
             if (isFirstChunk) {
                 bool sessionFound = await this.PatchAsync("/json/session_id");
                 // Without a session id no later append can be addressed, so the upload fails here
@@ -50,7 +50,7 @@ namespace CloudStorage2 {
             }
             // Advanced only after the request succeeds, so a failed chunk leaves the offset at its
             // start.
-            this.StartByte = this.StartByte + args.W();
+            this.StartByte = this.StartByte + args.Size();
         }
 
         /// <summary>

@@ -98,7 +98,7 @@ namespace CloudStorage2 {
           fileId.K();
           customHeaders.Clear();
           fileEntries.Clear();
-          fileContent.E();
+          fileContent.Empty();
           fileName.K();
           destinationPath.K();
           sourcePath.K();

@@ -116,33 +116,33 @@ namespace CloudStorage2
                     blobType = NativeCng.s;
                 }
 
-                blob.i(blobMagic);
-                blob.i(ByteArrayHelper.dC((long)(keyBits / 8), 4));
+                blob.Add(blobMagic);
+                blob.Add(ByteArrayHelper.LittleEndianBytes((long)(keyBits / 8), 4));
 
                 if (keyParameters.Seed != null && keyParameters.Seed.Length != 0)
                 {
-                    blob.i(ByteArrayHelper.dy(keyParameters.Counter, 4));
-                    blob.i(keyParameters.Seed);
+                    blob.Add(ByteArrayHelper.ToBigEndian(keyParameters.Counter, 4));
+                    blob.Add(keyParameters.Seed);
                 }
                 else
                 {
                     // When no seed is given, all-0xFF values fill the counter and seed. The seed
                     // filler is Q.Length bytes long.
-                    blob.i(new byte[] { 255, 255, 255, 255 }); //counter not provided
+                    blob.Add(new byte[] { 255, 255, 255, 255 }); //counter not provided
 
                     for (int index = 0; index < keyParameters.Q.Length; index++)
-                        blob.y(255); //seed not provided
+                        blob.WriteByte(255); //seed not provided
                 }
 
-                blob.i(keyParameters.Q);
-                blob.i(keyParameters.P);
-                blob.i(keyParameters.G);
-                blob.i(keyParameters.Y);
+                blob.Add(keyParameters.Q);
+                blob.Add(keyParameters.P);
+                blob.Add(keyParameters.G);
+                blob.Add(keyParameters.Y);
 
                 // The magic is compared by reference, so it matches only the array assigned above.
                 if (blobMagic == NativeCng.U)
                 {
-                    blob.i(keyParameters.X);
+                    blob.Add(keyParameters.X);
                 }
             }
             else if (keyBits > 1024 && keyBits <= 3072)
@@ -158,38 +158,38 @@ namespace CloudStorage2
                     blobType = NativeCng.s;
                 }
 
-                blob.i(blobMagic);
-                blob.i(ByteArrayHelper.dC((long)(keyBits / 8), 4));
+                blob.Add(blobMagic);
+                blob.Add(ByteArrayHelper.LittleEndianBytes((long)(keyBits / 8), 4));
                 // The second layout carries two extra 4-byte fields set to 1, followed by the seed
                 // and group lengths.
-                blob.i(ByteArrayHelper.dC(1, 4));
-                blob.i(ByteArrayHelper.dC(1, 4));
+                blob.Add(ByteArrayHelper.LittleEndianBytes(1, 4));
+                blob.Add(ByteArrayHelper.LittleEndianBytes(1, 4));
 
                 if (keyParameters.Seed != null && keyParameters.Seed.Length != 0)
                 {
-                    blob.i(ByteArrayHelper.dC(keyParameters.Seed.Length, 4));
-                    blob.i(ByteArrayHelper.dC(keyParameters.Q.Length, 4));
-                    blob.i(ByteArrayHelper.dy(keyParameters.Counter, 4));
-                    blob.i(keyParameters.Seed);
+                    blob.Add(ByteArrayHelper.LittleEndianBytes(keyParameters.Seed.Length, 4));
+                    blob.Add(ByteArrayHelper.LittleEndianBytes(keyParameters.Q.Length, 4));
+                    blob.Add(ByteArrayHelper.ToBigEndian(keyParameters.Counter, 4));
+                    blob.Add(keyParameters.Seed);
                 }
                 else
                 {
-                    blob.i(ByteArrayHelper.dC(keyParameters.Q.Length, 4));
-                    blob.i(ByteArrayHelper.dC(keyParameters.Q.Length, 4));
-                    blob.i(new byte[] { 255, 255, 255, 255 }); //counter not provided
+                    blob.Add(ByteArrayHelper.LittleEndianBytes(keyParameters.Q.Length, 4));
+                    blob.Add(ByteArrayHelper.LittleEndianBytes(keyParameters.Q.Length, 4));
+                    blob.Add(new byte[] { 255, 255, 255, 255 }); //counter not provided
 
                     for (int index = 0; index < keyParameters.Q.Length; index++)
-                        blob.y(255); //seed not provided
+                        blob.WriteByte(255); //seed not provided
                 }
 
-                blob.i(keyParameters.Q);
-                blob.i(keyParameters.P);
-                blob.i(keyParameters.G);
-                blob.i(keyParameters.Y);
+                blob.Add(keyParameters.Q);
+                blob.Add(keyParameters.P);
+                blob.Add(keyParameters.G);
+                blob.Add(keyParameters.Y);
 
                 if (blobMagic == NativeCng.x)
                 {
-                    blob.i(keyParameters.X);
+                    blob.Add(keyParameters.X);
                 }
             }
             else
@@ -202,7 +202,7 @@ namespace CloudStorage2
             {
                 // The key handle is written directly into the field. The algorithm handle is
                 // always closed afterwards, even when the import fails.
-                status = CngNative.J(algorithmHandle, IntPtr.Zero, blobType, IntPtr.Zero, out keyHandle, blob.t(), blob.Q(), 0);
+                status = CngNative.J(algorithmHandle, IntPtr.Zero, blobType, IntPtr.Zero, out keyHandle, blob.GetBytes(), blob.GetLength(), 0);
                 if (status != 0)
                 {
                     this.CheckError(status);
@@ -329,20 +329,20 @@ namespace CloudStorage2
             bool isVersion2 = false;
 
             // The 4-byte magic at the start picks the layout and whether a private part follows.
-            if (BitWriter.y(blob, 0, NativeCng.osk, offset, 4))
+            if (BitWriter.RangesEqual(blob, 0, NativeCng.osk, offset, 4))
             {
                 keyType = NativeCng.s;
             }
-            else if (BitWriter.y(blob, 0, NativeCng.U, offset, 4))
+            else if (BitWriter.RangesEqual(blob, 0, NativeCng.U, offset, 4))
             {
                 keyType = NativeCng.osr;
             }
-            else if (BitWriter.y(blob, 0, NativeCng.k, offset, 4))
+            else if (BitWriter.RangesEqual(blob, 0, NativeCng.k, offset, 4))
             {
                 isVersion2 = true;
                 keyType = NativeCng.s;
             }
-            else if (BitWriter.y(blob, 0, NativeCng.x, offset, 4))
+            else if (BitWriter.RangesEqual(blob, 0, NativeCng.x, offset, 4))
             {
                 isVersion2 = true;
                 keyType = NativeCng.osr;
@@ -359,11 +359,11 @@ namespace CloudStorage2
                 // Extract DSA parameters from the BLOB
 
                 // Key size of P, G, Y in bytes
-                int keyLength = (int)ByteArrayHelper.gj(blob, offset, 4);
+                int keyLength = (int)ByteArrayHelper.ReadLittleEndianLong(blob, offset, 4);
                 offset += 4;
 
                 // Count value for seed
-                parameters.Counter = (int)ByteArrayHelper.gQ(blob, offset, 4);
+                parameters.Counter = (int)ByteArrayHelper.ReadBigEndianLong(blob, offset, 4);
                 offset += 4;
 
                 // Counter Seed
@@ -400,20 +400,20 @@ namespace CloudStorage2
             else
             {
                 // Size of P in bytes
-                int keyLength = (int)ByteArrayHelper.gj(blob, offset, 4);
+                int keyLength = (int)ByteArrayHelper.ReadLittleEndianLong(blob, offset, 4);
                 // This skips the key length and the two following 4-byte fields, so the offset
                 // lands on the seed length.
                 offset += 12;
 
                 // Extract DSA parameters from the BLOB
-                int seedLength = (int)ByteArrayHelper.gj(blob, offset, 4);
+                int seedLength = (int)ByteArrayHelper.ReadLittleEndianLong(blob, offset, 4);
                 offset += 4;
 
-                int groupSize = (int)ByteArrayHelper.gj(blob, offset, 4);
+                int groupSize = (int)ByteArrayHelper.ReadLittleEndianLong(blob, offset, 4);
                 offset += 4;
 
                 // Count value for seed
-                parameters.Counter = (int)ByteArrayHelper.gQ(blob, offset, 4);
+                parameters.Counter = (int)ByteArrayHelper.ReadBigEndianLong(blob, offset, 4);
                 offset += 4;
 
                 // Counter Seed

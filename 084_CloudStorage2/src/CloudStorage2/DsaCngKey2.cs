@@ -93,19 +93,19 @@ namespace CloudStorage2
 					blobMagic = BCryptNative.k;
 					blobType = BCryptNative.bbk;
 				}
-				blob.M(blobMagic);
-				blob.M(StringUtil.oJ(keyBits / 8, 4)); // Key length
+				blob.Write(blobMagic);
+				blob.Write(StringUtil.oJ(keyBits / 8, 4)); // Key length
 				if (this.parameters.Seed != null && this.parameters.Seed.Length != 0)
 				{
-					blob.M(StringUtil.ob(this.parameters.Counter, 4));
-					blob.M(this.parameters.Seed);
+					blob.Write(StringUtil.ob(this.parameters.Counter, 4));
+					blob.Write(this.parameters.Seed);
 				}
 				else
 				{
 					// With no seed, the counter is written as four 0xFF bytes and the seed as
 					// Q.Length bytes of 0xFF; ReadKeyBlob turns a counter of -1 back into a null
 					// seed.
-					blob.M(new byte[]
+					blob.Write(new byte[]
 					{
 						byte.MaxValue,
 						byte.MaxValue,
@@ -116,20 +116,20 @@ namespace CloudStorage2
 					// and Q starts at the same offset as it would after a 20-byte seed.
 					for (int i = 0; i < this.parameters.Q.Length; i++)
 					{
-						blob.X(255);
+						blob.WriteByte(255);
 					}
 				}
 				// Q, P, G and Y are written in this order after the header; ReadKeyBlob reads them
 				// back in the same order.
-				blob.M(this.parameters.Q);
-				blob.M(this.parameters.P);
-				blob.M(this.parameters.G);
-				blob.M(this.parameters.Y);
+				blob.Write(this.parameters.Q);
+				blob.Write(this.parameters.P);
+				blob.Write(this.parameters.G);
+				blob.Write(this.parameters.Y);
 
 				// Only when importing a private key
 				if (blobMagic == BCryptNative.V)
 				{
-					blob.M(this.parameters.X);
+					blob.Write(this.parameters.X);
 				}
 			}
 			else if (keyBits > 1024 && keyBits <= 3072)
@@ -144,26 +144,26 @@ namespace CloudStorage2
 					blobMagic = BCryptNative.h;
 					blobType = BCryptNative.bbk;
 				}
-				blob.M(blobMagic);
-				blob.M(StringUtil.oJ(keyBits / 8, 4)); // Key length
+				blob.Write(blobMagic);
+				blob.Write(StringUtil.oJ(keyBits / 8, 4)); // Key length
 				// Two 4-byte header fields, each holding 1, follow the key length; ReadKeyBlob
 				// skips them when it reads an extended blob.
-				blob.M(StringUtil.oJ(1L, 4));
-				blob.M(StringUtil.oJ(1L, 4));
+				blob.Write(StringUtil.oJ(1L, 4));
+				blob.Write(StringUtil.oJ(1L, 4));
 				if (this.parameters.Seed != null && this.parameters.Seed.Length != 0)
 				{
-					blob.M(StringUtil.oJ(this.parameters.Seed.Length, 4));
-					blob.M(StringUtil.oJ(this.parameters.Q.Length, 4));
-					blob.M(StringUtil.ob(this.parameters.Counter, 4));
-					blob.M(this.parameters.Seed);
+					blob.Write(StringUtil.oJ(this.parameters.Seed.Length, 4));
+					blob.Write(StringUtil.oJ(this.parameters.Q.Length, 4));
+					blob.Write(StringUtil.ob(this.parameters.Counter, 4));
+					blob.Write(this.parameters.Seed);
 				}
 				else
 				{
 					// Without a seed, both the seed length and the group size take Q's length, so
 					// the filler below matches the declared seed length.
-					blob.M(StringUtil.oJ(this.parameters.Q.Length, 4));
-					blob.M(StringUtil.oJ(this.parameters.Q.Length, 4));
-					blob.M(new byte[]
+					blob.Write(StringUtil.oJ(this.parameters.Q.Length, 4));
+					blob.Write(StringUtil.oJ(this.parameters.Q.Length, 4));
+					blob.Write(new byte[]
 					{
 						byte.MaxValue,
 						byte.MaxValue,
@@ -172,18 +172,18 @@ namespace CloudStorage2
 					});
 					for (int j = 0; j < this.parameters.Q.Length; j++)
 					{
-						blob.X(255);
+						blob.WriteByte(255);
 					}
 				}
-				blob.M(this.parameters.Q);
-				blob.M(this.parameters.P);
-				blob.M(this.parameters.G);
-				blob.M(this.parameters.Y);
+				blob.Write(this.parameters.Q);
+				blob.Write(this.parameters.P);
+				blob.Write(this.parameters.G);
+				blob.Write(this.parameters.Y);
 
 				// Only when importing a private key
 				if (blobMagic == BCryptNative.Q)
 				{
-					blob.M(this.parameters.X);
+					blob.Write(this.parameters.X);
 				}
 			}
 			else
@@ -195,7 +195,7 @@ namespace CloudStorage2
 
 			try
 			{
-				status = NCryptNative.ImportKey(hAlgorithm, IntPtr.Zero, blobType, IntPtr.Zero, out keyHandle, blob.R(), blob.M(), 0);
+				status = NCryptNative.ImportKey(hAlgorithm, IntPtr.Zero, blobType, IntPtr.Zero, out keyHandle, blob.ToBytes(), blob.Size(), 0);
 				if (status != 0u) // If the API functions failed
 				{
 					ThrowOnError(status);
@@ -303,20 +303,20 @@ namespace CloudStorage2
 			string exportedType = "";
 			int offset = 0;
 			bool extended = false;
-			if (ByteBuffer3.D(array, 0, BCryptNative.k, offset, 4)) // Public key
+			if (ByteBuffer3.RangesEqual(array, 0, BCryptNative.k, offset, 4)) // Public key
 			{
 				exportedType = BCryptNative.bbk;
 			}
-			else if (ByteBuffer3.D(array, 0, BCryptNative.V, offset, 4)) // Public and private keys
+			else if (ByteBuffer3.RangesEqual(array, 0, BCryptNative.V, offset, 4)) // Public and private keys
 			{
 				exportedType = BCryptNative.bbj;
 			}
-			else if (ByteBuffer3.D(array, 0, BCryptNative.h, offset, 4)) // Public key with length > 1024
+			else if (ByteBuffer3.RangesEqual(array, 0, BCryptNative.h, offset, 4)) // Public key with length > 1024
 			{
 				extended = true;
 				exportedType = BCryptNative.bbk;
 			}
-			else if (ByteBuffer3.D(array, 0, BCryptNative.Q, offset, 4)) // Public and private key with length > 1024
+			else if (ByteBuffer3.RangesEqual(array, 0, BCryptNative.Q, offset, 4)) // Public and private key with length > 1024
 			{
 				extended = true;
 				exportedType = BCryptNative.bbj;

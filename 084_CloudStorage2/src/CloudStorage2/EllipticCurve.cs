@@ -37,7 +37,7 @@ namespace CloudStorage2 {
 			this.a = a;
 			this.b = b;
 			if (seed != null) {
-				this.seed = ByteArrayHelper.E(seed);
+				this.seed = ByteArrayHelper.CloneBytes(seed);
 			}
 		}
 
@@ -70,7 +70,7 @@ namespace CloudStorage2 {
 		/// </summary>
 		/// <returns>The seed, or null if not set.</returns>
 		public byte[] GetSeed() {
-			return (seed == null) ? null : ByteArrayHelper.E(seed);
+			return (seed == null) ? null : ByteArrayHelper.CloneBytes(seed);
 		}
 
 		/// <summary>

@@ -37,7 +37,7 @@ internal class EnvironmentInfo {
 	}
 
 	public static string NewLine = GetNewLine();
-	public static byte[] NewLineBytes = ByteArrayHelper.dj(NewLine);
+	public static byte[] NewLineBytes = ByteArrayHelper.Utf8Bytes(NewLine);
 
 	public static string DotNetVersionName = GetDotNetVersionName();
 } // End of class

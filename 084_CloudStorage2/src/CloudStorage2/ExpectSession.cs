@@ -169,8 +169,8 @@ internal class ExpectSession : CryptoBase {
 		}
 		else if(entry.HasName("RecordToString"))
 		{
-			if(entry.IsQuery()) return Recorder==null ? "" : ByteArrayHelper.dy(Recorder.t());
-			if(ByteArrayHelper.dh(entry.Value(), "on")) {
+			if(entry.IsQuery()) return Recorder==null ? "" : ByteArrayHelper.Utf8String(Recorder.GetBytes());
+			if(ByteArrayHelper.SameIgnoringCase(entry.Value(), "on")) {
 				Recorder = new BitWriter(); }
 			else Recorder = null;
 		}
@@ -283,12 +283,12 @@ internal class ExpectSession : CryptoBase {
 		UpdateIdleMark();
 		// Zero in Deadline or IdleMark means "no limit"; any other value is the time the period
 		// started.
-		Deadline=(TimeoutSeconds==0) ? 0 : ArrayHelper.n();
+		Deadline=(TimeoutSeconds==0) ? 0 : ArrayHelper.NowMillis();
 	}
 
 	internal virtual void UpdateIdleMark()
 	{
-		IdleMark=(IdleTimeout==0) ? 0 : ArrayHelper.n();
+		IdleMark=(IdleTimeout==0) ? 0 : ArrayHelper.NowMillis();
 	}
 
 	public virtual void InterruptSession()
@@ -386,7 +386,7 @@ internal class ExpectSession : CryptoBase {
 	{
 		// Remaining wait is deadline plus timeout minus now; with no deadline it waits 100.
 		// Example: Deadline 10000, TimeoutSeconds 5, multiplier 1000, now 14000 gives 1000.
-		int remaining=(Deadline==0) ? 100 : (int)(Deadline+TimeoutSeconds*TimeoutMultiplier-ArrayHelper.n());
+		int remaining=(Deadline==0) ? 100 : (int)(Deadline+TimeoutSeconds*TimeoutMultiplier-ArrayHelper.NowMillis());
 		SleepFor(remaining);
 	}
 
@@ -435,7 +435,7 @@ internal class ExpectSession : CryptoBase {
 				throw new CryptoException(303, "Error opening file specified by RecordToFile.");
 			}
 		}
-		if(Recorder!=null) Recorder.n();
+		if(Recorder!=null) Recorder.Empty();
 	}
 
 	internal void CloseRecording()
@@ -468,7 +468,7 @@ internal class ExpectSession : CryptoBase {
 				throw new CryptoException(304, "Error writing recorded data to file.");
 			}
 		}
-		if(Recorder!=null) Recorder.i(data);
+		if(Recorder!=null) Recorder.Add(data);
 	}
 
 	internal void RecordCommand(int direction, byte[] data, int offset, int length)
@@ -477,7 +477,7 @@ internal class ExpectSession : CryptoBase {
 		{
 			// Only the slice is recorded, so it is copied out when it does not cover the whole
 			// array.
-			if(offset!=0 || length!=data.Length) data=ByteArrayHelper.b(data, offset, length); // avoid offset copy
+			if(offset!=0 || length!=data.Length) data=ByteArrayHelper.CopyBytes(data, offset, length); // avoid offset copy
 			// Text that uses only CRLF pairs is recorded with raw line breaks; a lone CR or LF
 			// marks the data as binary.
 			bool binary = !HasOnlyCrLf(data);
@@ -486,14 +486,14 @@ internal class ExpectSession : CryptoBase {
 			// Direction 0 is received data, written as an expect line; 1 is sent data, written as
 			// a send line. Other values record nothing.
 			case 0:
-				WriteRecord(ByteArrayHelper.dj("\r\nexpect -exact \""));
+				WriteRecord(ByteArrayHelper.Utf8Bytes("\r\nexpect -exact \""));
 				this.WriteEscaped(data, binary);
-				WriteRecord(ByteArrayHelper.dj("\"\r\n"));
+				WriteRecord(ByteArrayHelper.Utf8Bytes("\"\r\n"));
 				break;
 			case 1:
-				WriteRecord(binary ? ByteArrayHelper.dj("\r\nsend -binary \"") : ByteArrayHelper.dj("\r\nsend -nonewline \""));
+				WriteRecord(binary ? ByteArrayHelper.Utf8Bytes("\r\nsend -binary \"") : ByteArrayHelper.Utf8Bytes("\r\nsend -nonewline \""));
 				this.WriteEscaped(data, binary);
-				WriteRecord(ByteArrayHelper.dj("\"\r\n"));
+				WriteRecord(ByteArrayHelper.Utf8Bytes("\"\r\n"));
 				break;
 			}
 		}
@@ -520,7 +520,7 @@ internal class ExpectSession : CryptoBase {
 				{
 					int code = data[pos];
 					string escaped = "\\" + ((code >> 6) & 007) + ((code >> 3) & 007) + ((code >> 0) & 007);
-					WriteRecord(ByteArrayHelper.dj(escaped));
+					WriteRecord(ByteArrayHelper.Utf8Bytes(escaped));
 				}
 			}
 			else
@@ -529,7 +529,7 @@ internal class ExpectSession : CryptoBase {
 				// backslash.
 				if(ch=='\\' || ch=='$' || ch=='"' || ch=='{' || ch=='}' || ch=='[' || ch==']')
 				{
-					WriteRecord(ByteArrayHelper.dj("\\"));
+					WriteRecord(ByteArrayHelper.Utf8Bytes("\\"));
 				}
 				single[0]=data[pos];
 				WriteRecord(single);

@@ -52,7 +52,7 @@ internal sealed class ExtendedCertificateOrCertificate: Asn1Null
       if (!(offset < data.Length))
       {
         // The buffer tracks the bytes consumed from start, so the exact input can be given back.
-        this.Buffer.M(data, start, offset); // consumed data tracked
+        this.Buffer.Write(data, start, offset); // consumed data tracked
 
         return offset; // incomplete.
       }
@@ -100,7 +100,7 @@ internal sealed class ExtendedCertificateOrCertificate: Asn1Null
       complete = this.Choice.complete;
     }
     
-    this.Buffer.M(data, start, offset); // consumed data tracked
+    this.Buffer.Write(data, start, offset); // consumed data tracked
 
     return offset;
   }
@@ -109,6 +109,6 @@ internal sealed class ExtendedCertificateOrCertificate: Asn1Null
   /// The bytes are returned as they were read when available, so a re-encode does not change the
   /// certificate.
   /// </summary>
-  public byte[] GetEncodedBytes2() { if (complete && this.Buffer.M() > 0) return this.Buffer.R(); else return base.GetEncodedBytes(); }
+  public byte[] GetEncodedBytes2() { if (complete && this.Buffer.Size() > 0) return this.Buffer.ToBytes(); else return base.GetEncodedBytes(); }
 }
 }

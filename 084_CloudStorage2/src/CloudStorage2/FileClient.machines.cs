@@ -285,7 +285,7 @@ namespace CloudStorage2 {
 			transport.ClearPartsAction();
 			if (attributes.W() > 0) {
 				MimePart2 attributesPart = new MimePart2();
-				attributesPart.SetBody(ByteArrayHelper.dV(attributes.t()));
+				attributesPart.SetBody(ByteArrayHelper.ToUtf8Bytes(attributes.t()));
 				attributesPart.SetTransferEncoding(4);
 				attributesPart.ParseHeaders("Content-Disposition: form-data; name=\"attributes\"\r\nContent-Type: application/json\r\n");
 				transport.AddPart(attributesPart);

@@ -260,7 +260,7 @@ namespace CloudStorage2 {
 			} else if ((lower.Equals("3des") || lower.Equals("tripledes")) &&
 					CryptoBase.Allow3DesInFips) {
 				return System.Security.Cryptography.TripleDES.Create();
-			} else if (ByteArrayHelper.dh(name, "aes-gcm") && CryptoBase.IsWindowsPlatform()) {
+			} else if (ByteArrayHelper.SameIgnoringCase(name, "aes-gcm") && CryptoBase.IsWindowsPlatform()) {
 		        return new PrimitiveGcmCipher();
 			} else throw new System.Security.Cryptography.
 				CryptographicException("Could not create symmetric " +

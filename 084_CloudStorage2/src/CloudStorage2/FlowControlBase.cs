@@ -73,7 +73,7 @@ namespace CloudStorage2
       {
          if (BytesRead2 == 0)
          {
-            RecordUpdateTime( ArrayHelper.n() );
+            RecordUpdateTime( ArrayHelper.NowMillis() );
          }
          BytesRead2 += count;
       }
@@ -111,7 +111,7 @@ namespace CloudStorage2
          }
 
          float windowFraction = (float) bytesSinceUpdate / ReceiveWindowSize2;
-         long now = ArrayHelper.n();
+         long now = ArrayHelper.NowMillis();
          if (now - LastUpdateTime < 4 * windowFraction * smoothedRtt)
          {
             ReceiveWindowSize2 = System.Math.Min(2 * ReceiveWindowSize2, MaxReceiveWindow);

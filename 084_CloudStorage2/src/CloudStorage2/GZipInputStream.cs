@@ -34,12 +34,12 @@ namespace CloudStorage2 {
       int value;
       int count = 0;
       while ((value = S.xB()) > 0 && count++ < 500) 
-        bytes.t((byte) (value & 0xFF));
+        bytes.AppendByte((byte) (value & 0xFF));
       // The terminator is counted only when it was actually read. For example, "ab\0" adds 3 to L.
       L += count + ((value > 0) ? 0 : 1);
       if (value == -1 || count > 500)
         throw new CodecException(102, "File name unreadable.");
-      return StringUtil.tt(encoding) ? StringUtil.fq(bytes.R()) : StringUtil.oM(bytes.R(), encoding);
+      return StringUtil.tt(encoding) ? StringUtil.fq(bytes.ToBytes()) : StringUtil.oM(bytes.ToBytes(), encoding);
     }
 
     public void ReadHeader(string encoding) {

@@ -46,7 +46,7 @@ namespace CloudStorage2
             notifications.Reset();
 
             requestId.Reset();
-            contentBytes.M();
+            contentBytes.Empty();
             contentText.Reset();
             vaultMarker.Reset();
             jobMarker.Reset();
@@ -85,11 +85,11 @@ namespace CloudStorage2
         }
         public byte[] IsMonoRuntime()
         {
-            return contentBytes.D();
+            return contentBytes.ToBytes();
         }
         public void SetData(byte[] value)
         {
-            contentBytes.W(value);
+            contentBytes.SetContent(value);
         }
         public void SetArchiveBytes(byte[] value) { SetData(value); }
         public string GetSyncRoot()
@@ -107,7 +107,7 @@ namespace CloudStorage2
         }
         public byte[] IsAbsoluteTimeout()
         {
-            return ByteArrayHelper.df(contentText.AsString());
+            return ByteArrayHelper.Latin1Bytes(contentText.AsString());
         }
 
         public ObjectList GetTls13KeyShareGroups()
@@ -306,11 +306,11 @@ namespace CloudStorage2
                 // The raw request text is only kept when TransferredRequest is on, so reading it
                 // without that setting fails with error 602.
                 if (!HasTransferredRequest()) throw new CryptoException(602, "You must set TransferredRequest to On first.");
-                if (entry.IsQuery()) return ByteArrayHelper.dC(sentHeaderBytes) + ByteArrayHelper.dC(transferredRequest.t()); else return "";
+                if (entry.IsQuery()) return ByteArrayHelper.Latin1Text(sentHeaderBytes) + ByteArrayHelper.Latin1Text(transferredRequest.GetBytes()); else return "";
             }
             else if (entry.HasName("RawResponse") || entry.HasName("FullResponse"))
             {
-                if (entry.IsQuery()) return GetStatusLine() + "\r\n" + GetResponseHeadersText() + "\r\n" + ByteArrayHelper.dM(((HttpClientImpl)this).GetResponseBytes()); else return "";
+                if (entry.IsQuery()) return GetStatusLine() + "\r\n" + GetResponseHeadersText() + "\r\n" + ByteArrayHelper.Utf8Text(((HttpClientImpl)this).GetResponseBytes()); else return "";
             }
             else if (entry.HasName("LastCanonicalRequest") && entry.IsQuery())
             {
@@ -419,7 +419,7 @@ namespace CloudStorage2
             ValidateVaultName(vault);
 
             nJ(true);
-            contentBytes.M();
+            contentBytes.Empty();
             // Always runs the cleanup call, even when the request throws.
             try { DoRequest(); } finally { this.yM(); }
 
@@ -438,7 +438,7 @@ namespace CloudStorage2
                 if (LocalFile.X() > 0)
                 {
                     this.yN();
-                    if (isText) { contentText.Reset(); } else { contentBytes.M(); }
+                    if (isText) { contentText.Reset(); } else { contentBytes.Empty(); }
                 }
             }
 
@@ -446,7 +446,7 @@ namespace CloudStorage2
             // is cleared afterwards, so it is only used for this download.
             if (DownloadTempFile.CharCount() > 0)
             {
-                contentBytes.M();
+                contentBytes.Empty();
                 contentText.Reset();
                 this.E(DownloadTempFile.AsString(), false, contentBytes, null);
                 SetParentsQuery(DownloadTempFile.AsString());
@@ -1333,7 +1333,7 @@ namespace CloudStorage2
 
             // The body is set as post data for every operation; those that build no body send an
             // empty one, whose hash is still signed.
-            SetPostData(ByteArrayHelper.df(body.AsString()));
+            SetPostData(ByteArrayHelper.Latin1Bytes(body.AsString()));
             // The content hash has to be computed before SignRequest, which reads it; DoRequest
             // calls BuildBody before signing for this reason.
             RequestSigner.u(body, contentHash);
@@ -1487,7 +1487,7 @@ namespace CloudStorage2
                 }
                 else
                 {
-                    content.SetToBytes(contentBytes.D());
+                    content.SetToBytes(contentBytes.ToBytes());
                 }
             }
 
@@ -1660,7 +1660,7 @@ namespace CloudStorage2
                     else
                     {
                         ReadResponseText(contentText);
-                        contentBytes.M();
+                        contentBytes.Empty();
                     }
                     break;
                 case 13:
@@ -1756,11 +1756,11 @@ namespace CloudStorage2
             isJson = IsJsonResponse();
             if (isJson)
             {
-                jsonReader.ParseDocument(ByteArrayHelper.dM(((HttpClientImpl)this).GetResponseBytes()));
+                jsonReader.ParseDocument(ByteArrayHelper.Utf8Text(((HttpClientImpl)this).GetResponseBytes()));
             }
             else if (IsXmlResponse())
             {
-                xmlParser.AddText(ByteArrayHelper.dM(((HttpClientImpl)this).GetResponseBytes()));
+                xmlParser.AddText(ByteArrayHelper.Utf8Text(((HttpClientImpl)this).GetResponseBytes()));
             }
         }
 

@@ -86,7 +86,7 @@ namespace CloudStorage2 {
             vaults.Clear();
             notifications.ResetBadge();
             requestId.K();
-            outputData.E();
+            outputData.Empty();
             outputText.K();
             vaultMarker.K();
             jobMarker.K();
@@ -119,10 +119,10 @@ namespace CloudStorage2 {
             accessKey.J();
         }
         public byte[] GetLocalPath() {
-            return outputData.b();
+            return outputData.ToBytes();
         }
         public void SetPayload(byte[] value) {
-            outputData.W(value);
+            outputData.SetContent(value);
         }
         public string GetLocalFileStore() {
             return url.t();
@@ -333,7 +333,7 @@ namespace CloudStorage2 {
                 // error 602 is raised.
                 if (!HasCookieJar()) throw new CodecException(602, "You must set TransferredRequest to On first.");
                 if (request.AsksForValue()) {
-                    return StringUtil.fk(ResponseBody) + StringUtil.fk(RequestHeaders.R());
+                    return StringUtil.fk(ResponseBody) + StringUtil.fk(RequestHeaders.ToBytes());
                 } else {
                     return "";
                 }
@@ -420,7 +420,7 @@ namespace CloudStorage2 {
             jobId.y(job);
             ValidateVaultName(vault);
             BeginTransfer(true);
-            outputData.E();
+            outputData.Empty();
             try {
                 await PerformOperationAsync();
             } finally {
@@ -442,12 +442,12 @@ namespace CloudStorage2 {
                     if (isText) {
                         outputText.K();
                     } else {
-                        outputData.E();
+                        outputData.Empty();
                     }
                 }
             }
             if (base.DownloadTempFile.W() > 0) {
-                outputData.E();
+                outputData.Empty();
                 outputText.K();
                 await TransferDataAsync(base.DownloadTempFile.t(), false, outputData, null);
                 DeleteFileQuietly(base.DownloadTempFile.t());
@@ -1390,7 +1390,7 @@ namespace CloudStorage2 {
                 }
                 await ReadContentAsync(body, "");
             } else {
-                body.a(outputData.b());
+                body.a(outputData.ToBytes());
             }
             // Progress starts once the full body length is known.
             BeginProgressOnce(body.W());
@@ -1547,7 +1547,7 @@ namespace CloudStorage2 {
                         }
                     } else {
                         ReadResponseText(outputText);
-                        outputData.E();
+                        outputData.Empty();
                     }
                     break;
                 case 13:

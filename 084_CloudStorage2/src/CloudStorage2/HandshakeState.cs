@@ -204,39 +204,39 @@ namespace CloudStorage2
 			int scheme;
 			for (int i = 0; i < 64; i++)
 			{
-				buffer.J((byte) 32);
+				buffer.AddByte((byte) 32);
 			}
 			if (this.IsServer)
 			{
 				if (forPeer)
 				{
-					buffer.i(TlsUtilities.ClientCertVerifyLabel);
+					buffer.Add(TlsUtilities.ClientCertVerifyLabel);
 				}
 				else
 				{
-					buffer.i(TlsUtilities.ServerCertVerifyLabel);
+					buffer.Add(TlsUtilities.ServerCertVerifyLabel);
 				}
 			}
 			else
 			{
 				if (forPeer)
 				{
-					buffer.i(TlsUtilities.ServerCertVerifyLabel);
+					buffer.Add(TlsUtilities.ServerCertVerifyLabel);
 				}
 				else
 				{
-					buffer.i(TlsUtilities.ClientCertVerifyLabel);
+					buffer.Add(TlsUtilities.ClientCertVerifyLabel);
 				}
 			}
-			buffer.J((byte) 0);
-			buffer.i(transcriptHash);
+			buffer.AddByte((byte) 0);
+			buffer.Add(transcriptHash);
 			scheme = forPeer?PeerSignatureScheme:LocalSignatureScheme;
 			if (scheme == 2055 || scheme == 2056)
 			{
-				return buffer.t();
+				return buffer.GetBytes();
 			}
 			string hashName = TlsUtilities.SignatureHashName(scheme);
-			byte[] digest = CryptoUtilities.CreateHashAlgorithm(hashName).ComputeHash(buffer.t());
+			byte[] digest = CryptoUtilities.CreateHashAlgorithm(hashName).ComputeHash(buffer.GetBytes());
 			return digest;
 		}
 		
@@ -507,8 +507,8 @@ namespace CloudStorage2
 				byte[] dsaSignature = CryptoUtilities.SignHashData(GetDsaPrivateParameters(certificate), data, "SHA1");
 				byte[] r = new byte[20];
 				byte[] s = new byte[dsaSignature.Length - r.Length];
-				ArrayHelper.o(dsaSignature, 0, r, 0, r.Length);
-				ArrayHelper.o(dsaSignature, r.Length, s, 0, s.Length);
+				ArrayHelper.ArrayCopy(dsaSignature, 0, r, 0, r.Length);
+				ArrayHelper.ArrayCopy(dsaSignature, r.Length, s, 0, s.Length);
 				return CryptoUtilities.EncodeDerSignature(r, s);
 			}
 		}
@@ -518,7 +518,7 @@ namespace CloudStorage2
 			if (value[0] == 0)
 			{
 				byte[] trimmed = new byte[value.Length - 1];
-				ArrayHelper.o(value, 1, trimmed, 0, trimmed.Length);
+				ArrayHelper.ArrayCopy(value, 1, trimmed, 0, trimmed.Length);
 				return trimmed;
 			}
 			else

@@ -50,27 +50,27 @@ namespace CloudStorage2
 		/// </summary>
 		public static string GetOidFromHashName(string name)
 		{
-            if (ByteArrayHelper.dh(name, "md5"))
+            if (ByteArrayHelper.SameIgnoringCase(name, "md5"))
             {
                 return "1.2.840.113549.2.5";
             }
-            else if (ByteArrayHelper.dh(name, "sha1") || ByteArrayHelper.dh(name, "sha-1"))
+            else if (ByteArrayHelper.SameIgnoringCase(name, "sha1") || ByteArrayHelper.SameIgnoringCase(name, "sha-1"))
             {
                 return "1.3.14.3.2.26";
             }
-            else if (ByteArrayHelper.dh(name, "sha256") || ByteArrayHelper.dh(name, "sha-256"))
+            else if (ByteArrayHelper.SameIgnoringCase(name, "sha256") || ByteArrayHelper.SameIgnoringCase(name, "sha-256"))
 			{
 				return "2.16.840.1.101.3.4.2.1";
 			}
-			else if (ByteArrayHelper.dh(name, "sha384") || ByteArrayHelper.dh(name, "sha-384"))
+			else if (ByteArrayHelper.SameIgnoringCase(name, "sha384") || ByteArrayHelper.SameIgnoringCase(name, "sha-384"))
 			{
 				return "2.16.840.1.101.3.4.2.2";
 			}
-			else if (ByteArrayHelper.dh(name, "sha512") || ByteArrayHelper.dh(name, "sha-512"))
+			else if (ByteArrayHelper.SameIgnoringCase(name, "sha512") || ByteArrayHelper.SameIgnoringCase(name, "sha-512"))
 			{
 				return "2.16.840.1.101.3.4.2.3";
 			}
-			else if (ByteArrayHelper.dh(name, "sha224") || ByteArrayHelper.dh(name, "sha-224"))
+			else if (ByteArrayHelper.SameIgnoringCase(name, "sha224") || ByteArrayHelper.SameIgnoringCase(name, "sha-224"))
 			{
 				return "2.16.840.1.101.3.4.2.4";
 			}

@@ -152,18 +152,18 @@ namespace CloudStorage2
             // anything else 80.
             int defaultPort = (scheme.ToLower(System.Globalization.CultureInfo.InvariantCulture).Equals("https") ? 443 : 80);
             headers.Add(client.GetHost() + (client.GetPort() == defaultPort ? "" : (":" + client.GetPort().ToString())));
-            string[] lines = ByteArrayHelper.@do(client.BuildHeaderText(method, false), "\r\n");
+            string[] lines = ByteArrayHelper.SplitAt(client.BuildHeaderText(method, false), "\r\n");
             for (int i = 0; i < lines.Length; i++)
             {
                 string line = lines[i];
                 int colon = line.IndexOf(":", StringComparison.Ordinal);
                 if (colon >= 0)
                 {
-                    string name = ByteArrayHelper.K(line, 0, colon).Trim();
-                    string value = ByteArrayHelper.dx(line, colon + 1).Trim();
+                    string name = ByteArrayHelper.SubstringBetween(line, 0, colon).Trim();
+                    string value = ByteArrayHelper.SubstringStartingAt(line, colon + 1).Trim();
                     // Host and Connection are dropped since :authority replaces Host and HTTP/3
                     // carries no connection headers.
-                    if (!ByteArrayHelper.dh(name, "Host") && !ByteArrayHelper.dh(name, "Connection"))
+                    if (!ByteArrayHelper.SameIgnoringCase(name, "Host") && !ByteArrayHelper.SameIgnoringCase(name, "Connection"))
                     {
                         headers.Add(name);
                         headers.Add(value);
@@ -212,11 +212,11 @@ namespace CloudStorage2
                 {
                     if (client.GetLogLevel() >= 3)
                     {
-                        client.LogDetail(ByteArrayHelper.dM(ByteArrayHelper.Q(8, buffer, 0, count, true)), "RequestBody");
+                        client.LogDetail(ByteArrayHelper.Utf8Text(ByteArrayHelper.Transcode(8, buffer, 0, count, true)), "RequestBody");
                     }
                     DataFrame2 dataFrame = new DataFrame2();
                     // A full buffer is passed as is; a short read is trimmed to the bytes read.
-                    dataFrame.SetData(count == buffer.Length ? buffer : ByteArrayHelper.b(buffer, 0, count));
+                    dataFrame.SetData(count == buffer.Length ? buffer : ByteArrayHelper.CopyBytes(buffer, 0, count));
                     // DATA frames are sent without FIN; the stream is ended once the source is
                     // exhausted.
                     SendFrame(streamId, dataFrame, -1, false);
@@ -467,9 +467,9 @@ namespace CloudStorage2
             for (int i = 0; i < headers.Count; i += 2)
             {
                 String name = (string)headers[i];
-                if (ByteArrayHelper.dh(name, "content-length"))
+                if (ByteArrayHelper.SameIgnoringCase(name, "content-length"))
                 {
-                    contentLength = ByteArrayHelper.dL((string)headers[i + 1]);
+                    contentLength = ByteArrayHelper.ParseLong((string)headers[i + 1]);
                 }
             }
         }
@@ -541,7 +541,7 @@ namespace CloudStorage2
                             // A push stream carries a push id varint after the type byte; its
                             // length is skipped too, so the frame parser starts at the first
                             // frame.
-                            VarIntBuffer pushHeader = new VarIntBuffer(ByteArrayHelper.b(data, 1, data.Length - 1));
+                            VarIntBuffer pushHeader = new VarIntBuffer(ByteArrayHelper.CopyBytes(data, 1, data.Length - 1));
                             long pushId = pushHeader.ReadVarInt();
                             ThreadWaiter.S(pushStreams, streamId, pushId);
                             Log(3, "Peer Push Stream opened(id=" + streamId.ToString() + ", push id=" + pushId.ToString() + ")", "Info");
@@ -560,7 +560,7 @@ namespace CloudStorage2
                         }
                         else
                         {
-                            ReportError(202, "Unknown Server Initiated Unidirectional Stream: " + streamId.ToString() + ", ignore the data: " + ByteArrayHelper.dE(data));
+                            ReportError(202, "Unknown Server Initiated Unidirectional Stream: " + streamId.ToString() + ", ignore the data: " + ByteArrayHelper.DecodeText(data));
                             return;
                         }
                         // Skips the stream-type byte that was just read.
@@ -696,7 +696,7 @@ namespace CloudStorage2
 
         public void ParsePayload(byte[] payload)
         {
-            Payload2 = ByteArrayHelper.E(payload);
+            Payload2 = ByteArrayHelper.CloneBytes(payload);
             if (Payload2.Length != 0)
             {
                 DeserializePayload();
@@ -717,7 +717,7 @@ namespace CloudStorage2
             // call's result rather than the empty array.
             if (payload == null)
                 Payload2 = CryptoBase.EmptyBytes;
-            Payload2 = ByteArrayHelper.E(payload);
+            Payload2 = ByteArrayHelper.CloneBytes(payload);
         }
 
         public static Http3Frame ReadFrame(VarIntBuffer buffer)
@@ -819,7 +819,7 @@ namespace CloudStorage2
         public override string ToString()
         {
             StringBuilder builder = new StringBuilder();
-            builder.Append("[Http3.Data] Length(" + Payload2.Length.ToString() + "), Payload(" + ByteArrayHelper.dE(Payload2) + ")");
+            builder.Append("[Http3.Data] Length(" + Payload2.Length.ToString() + "), Payload(" + ByteArrayHelper.DecodeText(Payload2) + ")");
             return builder.ToString();
         }
     }
@@ -845,7 +845,7 @@ namespace CloudStorage2
         public override string ToString()
         {
             StringBuilder builder = new StringBuilder();
-            builder.Append("[Http3.Headers] Length(" + Payload2.Length.ToString() + "), EncodedFieldSection(" + ByteArrayHelper.dE(Payload2) + ")");
+            builder.Append("[Http3.Headers] Length(" + Payload2.Length.ToString() + "), EncodedFieldSection(" + ByteArrayHelper.DecodeText(Payload2) + ")");
             return builder.ToString();
         }
     }
@@ -1008,7 +1008,7 @@ namespace CloudStorage2
         public override string ToString()
         {
             StringBuilder builder = new StringBuilder();
-            builder.Append("[Http3.PushPromiseFrame] Length(" + Payload2.Length.ToString() + "), PushId(" + pushId.ToString() + "), EncodedFieldSection(" + ByteArrayHelper.dE(encodedFieldSection) + ")");
+            builder.Append("[Http3.PushPromiseFrame] Length(" + Payload2.Length.ToString() + "), PushId(" + pushId.ToString() + "), EncodedFieldSection(" + ByteArrayHelper.DecodeText(encodedFieldSection) + ")");
             return builder.ToString();
         }
     }
@@ -1538,7 +1538,7 @@ namespace CloudStorage2
             else
             {
                 WriteInteger(output, 0, text.Length, prefixBits);
-                output.WriteBytes(ByteArrayHelper.dV(text));
+                output.WriteBytes(ByteArrayHelper.ToUtf8Bytes(text));
             }
             return output.ToArray();
         }
@@ -1557,7 +1557,7 @@ namespace CloudStorage2
                 throw new CryptoException(512, "Invalid string length: " + length.ToString());
             }
             byte[] data = input.ReadBytes((int)length);
-            return (huffman ? HuffmanCodec.Decode(data) : ByteArrayHelper.dM(data));
+            return (huffman ? HuffmanCodec.Decode(data) : ByteArrayHelper.Utf8Text(data));
         }
 
         private static void WriteInteger(ByteReader output, int prefix, long value, int prefixBits)

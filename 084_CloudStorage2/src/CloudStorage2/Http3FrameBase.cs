@@ -142,7 +142,7 @@ namespace CloudStorage2
 
         public override string ToString()
         {
-            return "[Http3.Data] Length(" + Payload.Length.ToString() + "), Payload(" + ByteArrayHelper.dE(Payload) + ")";
+            return "[Http3.Data] Length(" + Payload.Length.ToString() + "), Payload(" + ByteArrayHelper.DecodeText(Payload) + ")";
         }
     }
 
@@ -164,7 +164,7 @@ namespace CloudStorage2
 
         public override string ToString()
         {
-            return "[Http3.Headers] Length(" + Payload.Length.ToString() + "), EncodedFieldSection(" + ByteArrayHelper.dE(Payload) + ")";
+            return "[Http3.Headers] Length(" + Payload.Length.ToString() + "), EncodedFieldSection(" + ByteArrayHelper.DecodeText(Payload) + ")";
         }
     }
 
@@ -278,7 +278,7 @@ namespace CloudStorage2
 
         public override string ToString()
         {
-            return "[Http3.PushPromiseFrame] Length(" + Payload.Length.ToString() + "), PushId(" + pushId.ToString() + "), EncodedFieldSection(" + ByteArrayHelper.dE(encodedFieldSection) + ")";
+            return "[Http3.PushPromiseFrame] Length(" + Payload.Length.ToString() + "), PushId(" + pushId.ToString() + "), EncodedFieldSection(" + ByteArrayHelper.DecodeText(encodedFieldSection) + ")";
         }
     }
 

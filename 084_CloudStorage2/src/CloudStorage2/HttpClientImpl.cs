@@ -413,7 +413,7 @@ namespace CloudStorage2
 				base.firewallSettings = new FirewallSettings2();
 			}
 			string proxyHost = GetProxyHostFor(scheme);
-			if (fallBackToHttpProxy && ByteArrayHelper.bo(proxyHost) && scheme.Equals("https"))
+			if (fallBackToHttpProxy && ByteArrayHelper.IsEmptyText(proxyHost) && scheme.Equals("https"))
 			{
 				scheme = "http";
 				proxyHost = GetProxyHostFor(scheme);
@@ -476,15 +476,15 @@ namespace CloudStorage2
 				int colon = entry.LastIndexOf(":", StringComparison.Ordinal);
 				if (start < 0 && colon > -1 && !scheme.Equals("socks"))
 				{
-					return ByteArrayHelper.K(entry, 0, colon);
+					return ByteArrayHelper.SubstringBetween(entry, 0, colon);
 				}
 				if (colon > -1 && entry.StartsWith(scheme + "=", StringComparison.Ordinal))
 				{
-					return ByteArrayHelper.K(entry, start + 1, colon);
+					return ByteArrayHelper.SubstringBetween(entry, start + 1, colon);
 				}
 				if (colon > 0 && entry.StartsWith(scheme + "://", StringComparison.Ordinal))
 				{
-					return ByteArrayHelper.K(entry, start + 1, colon);
+					return ByteArrayHelper.SubstringBetween(entry, start + 1, colon);
 				}
 			}
 			return "";
@@ -504,7 +504,7 @@ namespace CloudStorage2
 				int colon = entry.LastIndexOf(":", StringComparison.Ordinal);
 				if (colon > -1 && (equals < 0 && !scheme.Equals("socks") || entry.StartsWith(scheme + "=", StringComparison.Ordinal)))
 				{
-					return int.Parse(ByteArrayHelper.dx(entry, colon + 1).Trim());
+					return int.Parse(ByteArrayHelper.SubstringStartingAt(entry, colon + 1).Trim());
 				}
 			}
 			return result;
@@ -529,9 +529,9 @@ namespace CloudStorage2
 			{
 				throw new CryptoException(152, "No server specified in URL.");
 			}
-			if (ByteArrayHelper.dh(((CryptoBase) this).GetLabel(), "IPWorksSSL") || !ByteArrayHelper.dh(urlScheme, HttpScheme))
+			if (ByteArrayHelper.SameIgnoringCase(((CryptoBase) this).GetLabel(), "IPWorksSSL") || !ByteArrayHelper.SameIgnoringCase(urlScheme, HttpScheme))
 			{
-				if (!ByteArrayHelper.dh(urlScheme, HttpsScheme))
+				if (!ByteArrayHelper.SameIgnoringCase(urlScheme, HttpsScheme))
 				{
 					throw new CryptoException(153, "Specified URLScheme (" + urlScheme + ") is invalid.");
 				}
@@ -543,14 +543,14 @@ namespace CloudStorage2
 			{
 				TextBuffer log = new TextBuffer();
 				autoProxy = AuthCredentials.EncodeForRequest(url, log);
-				string[] logLines = ByteArrayHelper.@do(log.AsString(), "\r\n");
+				string[] logLines = ByteArrayHelper.SplitAt(log.AsString(), "\r\n");
 				for (int index = 0; index < logLines.Length; index++)
 				{
 					LogVerbose(logLines[index], "Info");
 				}
 				if (autoProxy.Length > 0)
 				{
-					string[] proxies = ByteArrayHelper.@do(autoProxy, ";");
+					string[] proxies = ByteArrayHelper.SplitAt(autoProxy, ";");
 					int colon = proxies[0].LastIndexOf(":", StringComparison.Ordinal);
 					base.firewallSettings.SetPort(int.Parse(proxies[0].Substring(colon + 1)));
 					if (proxies[0].StartsWith("https://", StringComparison.Ordinal))
@@ -606,7 +606,7 @@ namespace CloudStorage2
 			{
 				proxySettings.SetUseDefaultCredentials(!bypassed);
 			}
-			if (proxySettings.GetHost().Length > 0 && proxySettings.GetModeOrDefault(ByteArrayHelper.dh(urlScheme, HttpsScheme)) != 3 && !bypassed)
+			if (proxySettings.GetHost().Length > 0 && proxySettings.GetModeOrDefault(ByteArrayHelper.SameIgnoringCase(urlScheme, HttpsScheme)) != 3 && !bypassed)
 			{
 				base.firewallSettings.SetFirewallType(0);
 				SetRemoteHost(proxySettings.GetHost());
@@ -618,15 +618,15 @@ namespace CloudStorage2
 				SetRemoteHost(host);
 				SetRemotePort(port);
 			}
-			if (!ByteArrayHelper.bo(userAgent))
+			if (!ByteArrayHelper.IsEmptyText(userAgent))
 			{
 				base.firewallSettings.SetLabel(userAgent);
 			}
-			if (ByteArrayHelper.dh(urlScheme, HttpScheme))
+			if (ByteArrayHelper.SameIgnoringCase(urlScheme, HttpScheme))
 			{
 				SetConnectionMode(3);
 			}
-			else if (ByteArrayHelper.dh(urlScheme, HttpsScheme))
+			else if (ByteArrayHelper.SameIgnoringCase(urlScheme, HttpsScheme))
 			{
 				SetConnectionMode(1);
 			}
@@ -636,7 +636,7 @@ namespace CloudStorage2
 			}
 			if (proxySettings.GetHost().Length > 0 && !bypassed)
 			{
-				switch (proxySettings.GetModeOrDefault(ByteArrayHelper.dh(urlScheme, HttpsScheme)))
+				switch (proxySettings.GetModeOrDefault(ByteArrayHelper.SameIgnoringCase(urlScheme, HttpsScheme)))
 				{
 					case 1:
 						{
@@ -709,7 +709,7 @@ namespace CloudStorage2
 			{
 				text.Add(((IsMethodOverrideActive()) ? "POST" : method) + " ");
 				bool bypassed = AuthCredentials.MatchesBypassList(GetProxyExceptions(), host, port, urlScheme);
-				if (proxySettings.GetHost().Length > 0 && proxySettings.GetModeOrDefault(ByteArrayHelper.dh(urlScheme, HttpsScheme)) != 3 && !bypassed)
+				if (proxySettings.GetHost().Length > 0 && proxySettings.GetModeOrDefault(ByteArrayHelper.SameIgnoringCase(urlScheme, HttpsScheme)) != 3 && !bypassed)
 				{
 					text.Add(urlScheme + "://" + host);
 					if (!defaultPortUsed)
@@ -725,10 +725,10 @@ namespace CloudStorage2
 				{
 					text.Add(path);
 				}
-				text.Add(" HTTP/" + ((ByteArrayHelper.bo(negotiatedVersion)) ? httpVersion : negotiatedVersion) + "\r\n");
+				text.Add(" HTTP/" + ((ByteArrayHelper.IsEmptyText(negotiatedVersion)) ? httpVersion : negotiatedVersion) + "\r\n");
 			}
-			string headerStart = ((otherHeaders.Length <= 4) ? "" : ByteArrayHelper.K(otherHeaders, 0, 5));
-			if (!ByteArrayHelper.dh(headerStart, "host:") && !absoluteUri)
+			string headerStart = ((otherHeaders.Length <= 4) ? "" : ByteArrayHelper.SubstringBetween(otherHeaders, 0, 5));
+			if (!ByteArrayHelper.SameIgnoringCase(headerStart, "host:") && !absoluteUri)
 			{
 				text.Add("Host: " + host);
 				if (!defaultPortUsed)
@@ -881,13 +881,13 @@ namespace CloudStorage2
 		}
 		private string MaskSecureHeaders(string headers, string fieldList)
 		{
-			if (ByteArrayHelper.bo(fieldList))
+			if (ByteArrayHelper.IsEmptyText(fieldList))
 			{
 				return headers;
 			}
 			try
 			{
-				string[] fields = ByteArrayHelper.i(fieldList, ",", true);
+				string[] fields = ByteArrayHelper.SplitAll(fieldList, ",", true);
 				if (fields.Length == 0)
 				{
 					return headers;
@@ -898,8 +898,8 @@ namespace CloudStorage2
 				string headerText = headers;
 				if (lineEnd < colon)
 				{
-					requestLine = ByteArrayHelper.K(headers, 0, lineEnd + "\r\n".Length);
-					headerText = ByteArrayHelper.dx(headers, lineEnd + "\r\n".Length);
+					requestLine = ByteArrayHelper.SubstringBetween(headers, 0, lineEnd + "\r\n".Length);
+					headerText = ByteArrayHelper.SubstringStartingAt(headers, lineEnd + "\r\n".Length);
 				}
 				ObjectList parsed = new ObjectList();
 				HttpHeaders.ParseHeaders(parsed, headerText);
@@ -967,16 +967,16 @@ namespace CloudStorage2
 			string oneShotCookies = rawCookies;
 			sentHeaderBytes = GetRequestBytes(method);
 			rawCookies = oneShotCookies;
-			string[] lines = ByteArrayHelper.@do(BuildHeaderText(method, false), "\r\n");
+			string[] lines = ByteArrayHelper.SplitAt(BuildHeaderText(method, false), "\r\n");
 			for (int index = 0; index < lines.Length; index++)
 			{
 				string line = lines[index];
 				int colon = line.IndexOf(":", StringComparison.Ordinal);
 				if (colon >= 0)
 				{
-					string name = ByteArrayHelper.K(line, 0, colon).Trim();
-					string value = ByteArrayHelper.dx(line, colon + 1).Trim();
-					if (!ByteArrayHelper.dh(name, "Host"))
+					string name = ByteArrayHelper.SubstringBetween(line, 0, colon).Trim();
+					string value = ByteArrayHelper.SubstringStartingAt(line, colon + 1).Trim();
+					if (!ByteArrayHelper.SameIgnoringCase(name, "Host"))
 					{
 						headers.Add(name);
 						headers.Add(value);
@@ -1175,10 +1175,10 @@ namespace CloudStorage2
 				{
 					request.Proxy = WebProxy.GetDefaultProxy();
 				}
-				else if (!ByteArrayHelper.bo(proxySettings.GetHost()))
+				else if (!ByteArrayHelper.IsEmptyText(proxySettings.GetHost()))
 				{
 					request.Proxy = new WebProxy(proxySettings.GetHost(), proxySettings.GetPort());
-					if (!ByteArrayHelper.bo(proxySettings.GetUserName()))
+					if (!ByteArrayHelper.IsEmptyText(proxySettings.GetUserName()))
 					{
 						request.Proxy.Credentials = new NetworkCredential(proxySettings.GetUserName(), proxySettings.GetPassword());
 					}
@@ -1266,7 +1266,7 @@ namespace CloudStorage2
 									requestStream.Write(postData, offset, count);
 									if (transferredRequest != null)
 									{
-										transferredRequest.i(postData, offset, count);
+										transferredRequest.Add(postData, offset, count);
 									}
 									BytesReceived += count;
 									OnData(0, BytesReceived, postData);
@@ -1293,7 +1293,7 @@ namespace CloudStorage2
 								requestStream.Write(buffer, 0, read);
 								if (transferredRequest != null)
 								{
-									transferredRequest.i(buffer, 0, read);
+									transferredRequest.Add(buffer, 0, read);
 								}
 								BytesReceived += read;
 								OnChunk(0, BytesReceived, buffer, 0, read);
@@ -1371,12 +1371,12 @@ namespace CloudStorage2
 				FireStatusLine(GetHttpVersion(), statusCode, statusText);
 				StatusLine = "HTTP/" + GetHttpVersion() + " " + statusCode + " " + statusText;
 				headers.Clear();
-				responseHeaderText.S();
+				responseHeaderText.Reset();
 				foreach (string name in response.Headers.Keys)
 				{
 					foreach (string value in response.Headers.GetValues(name))
 					{
-						responseHeaderText.v(ByteArrayHelper.di(name + ": " + value + "\r\n", CodePageState.t()));
+						responseHeaderText.Put(ByteArrayHelper.EncodeText(name + ": " + value + "\r\n", CodePageState.t()));
 						ProcessResponseHeader(name, value);
 					}
 				}
@@ -1385,7 +1385,7 @@ namespace CloudStorage2
 					using (Stream responseStream = response.GetResponseStream())
 					{
 						base.HasStatus();
-						responseBuffer.n();
+						responseBuffer.Empty();
 						if (base.IsAbsoluteTimeout())
 						{
 							bodyMode = 2;
@@ -1414,9 +1414,9 @@ namespace CloudStorage2
 								}
 								if (read > 0)
 								{
-									responseBuffer.i(buffer, 0, read);
+									responseBuffer.Add(buffer, 0, read);
 								}
-								OnData(1, bytesTransferred, ByteArrayHelper.b(buffer, 0, read));
+								OnData(1, bytesTransferred, ByteArrayHelper.CopyBytes(buffer, 0, read));
 							}
 							else if (bodyMode == 2)
 							{
@@ -1520,7 +1520,7 @@ namespace CloudStorage2
 			authChallenge = "";
 			proxyAuthChallenge = "";
 			responseHeaders.Clear();
-			responseHeaderText.S();
+			responseHeaderText.Reset();
 			if (!IsConnected())
 			{
 				PrepareConnection(method);
@@ -1665,7 +1665,7 @@ namespace CloudStorage2
 		protected internal void SendHttp2(string method, bool hasBody)
 		{
 			responseHeaders.Clear();
-			responseHeaderText.S();
+			responseHeaderText.Reset();
 			if (!IsConnected())
 			{
 				PrepareConnection(method);
@@ -1702,7 +1702,7 @@ namespace CloudStorage2
 			if (base.GetCodePageMode().Length > 0)
 			{
 				LogVerbose("Received ALPN: " + base.GetCodePageMode(), "Info");
-				string[] protocols = ByteArrayHelper.@do(base.GetCodePageMode(), ",");
+				string[] protocols = ByteArrayHelper.SplitAt(base.GetCodePageMode(), ",");
 				for (int index = 0; index < protocols.Length; index++)
 				{
 					if (protocols[index].Equals("h2"))
@@ -1861,7 +1861,7 @@ namespace CloudStorage2
 		protected internal void SendHttp3(string method, bool hasBody)
 		{
 			responseHeaders.Clear();
-			responseHeaderText.S();
+			responseHeaderText.Reset();
 			if (!IsConnected())
 			{
 				PrepareConnection(method);
@@ -2000,9 +2000,9 @@ namespace CloudStorage2
 					{
 						if (logLevel >= 3)
 						{
-							LogDetail(ByteArrayHelper.dn(read) + "\r\n", "RequestBody");
+							LogDetail(ByteArrayHelper.IntText(read) + "\r\n", "RequestBody");
 						}
-						base.SendString(ByteArrayHelper.dn(read) + "\r\n", 1);
+						base.SendString(ByteArrayHelper.IntText(read) + "\r\n", 1);
 					}
 					if (logLevel >= 3)
 					{
@@ -2050,7 +2050,7 @@ namespace CloudStorage2
 				{
 					if (logLevel >= 3)
 					{
-						LogDetail(ByteArrayHelper.dM(ByteArrayHelper.Q(8, buffer, 0, read, true)), "RequestBody");
+						LogDetail(ByteArrayHelper.Utf8Text(ByteArrayHelper.Transcode(8, buffer, 0, read, true)), "RequestBody");
 					}
 					http2.WriteStreamData(buffer, 0, read, false);
 				}
@@ -2100,7 +2100,7 @@ namespace CloudStorage2
 				StringTokenizer tokens = new StringTokenizer(statusLine);
 				tokens.J();
 				string code = tokens.J();
-				return ByteArrayHelper.dx(statusLine, statusLine.IndexOf(code, StringComparison.Ordinal) + code.Length + 1);
+				return ByteArrayHelper.SubstringStartingAt(statusLine, statusLine.IndexOf(code, StringComparison.Ordinal) + code.Length + 1);
 			}
 			catch (Exception)
 			{
@@ -2122,7 +2122,7 @@ namespace CloudStorage2
 				string replacement = "";
 				if (authorization.StartsWith("Basic ", StringComparison.Ordinal) || authorization.StartsWith("Digest ", StringComparison.Ordinal) || authorization.StartsWith("NTLM ", StringComparison.Ordinal) || authorization.StartsWith("Negotiate ", StringComparison.Ordinal))
 				{
-					replacement = ByteArrayHelper.K(authorization, 0, authorization.IndexOf(' '));
+					replacement = ByteArrayHelper.SubstringBetween(authorization, 0, authorization.IndexOf(' '));
 					replacement += " ";
 				}
 				replacement += "******";
@@ -2155,7 +2155,7 @@ namespace CloudStorage2
 						ConnectionState = 2;
 						bodyMode = 1;
 						SetSingleLineMode(false);
-						FireReadEvent(ByteArrayHelper.di(StatusLine + "\r\n", GetHttpErrorEncoding()), false);
+						FireReadEvent(ByteArrayHelper.EncodeText(StatusLine + "\r\n", GetHttpErrorEncoding()), false);
 						SetOutboundFilter(CryptoBase.EmptyBytes);
 						SetIdleRead(true);
 						while (IsConnected() && ConnectionState == 2)
@@ -2165,7 +2165,7 @@ namespace CloudStorage2
 						throw new CryptoException(163, "HTTP protocol error. Cannot parse response code in \"" + receivedLine + "\".");
 					}
 					StatusLine = receivedLine;
-					responseHeaderText.S();
+					responseHeaderText.Reset();
 					responseHeaders.Clear();
 					ConnectionState = 1;
 					SetIdleRead(true);
@@ -2199,7 +2199,7 @@ namespace CloudStorage2
 				}
 				LogVerbose("Transfer Complete", "Info");
 				LogInfo("Response: " + StatusLine + ", " + bytesTransferred + " Bytes Transferred");
-				if (sendError != null && ByteArrayHelper.bo(StatusLine))
+				if (sendError != null && ByteArrayHelper.IsEmptyText(StatusLine))
 				{
 					throw new CryptoException(sendError);
 				}
@@ -2253,7 +2253,7 @@ namespace CloudStorage2
 				{
 					currentAction = 1;
 					postData = CryptoBase.EmptyBytes;
-					if (requestMethodOverride.Length > 0 && !ByteArrayHelper.dh(requestMethodOverride, "GET"))
+					if (requestMethodOverride.Length > 0 && !ByteArrayHelper.SameIgnoringCase(requestMethodOverride, "GET"))
 					{
 						SetRequestMethodOverride("");
 					}
@@ -2269,7 +2269,7 @@ namespace CloudStorage2
 					}
 					SourceStream = null;
 				}
-				string message = "HTTP protocol error. " + ByteArrayHelper.dx(StatusLine, StatusLine.IndexOf(' ') + 1) + ".";
+				string message = "HTTP protocol error. " + ByteArrayHelper.SubstringStartingAt(StatusLine, StatusLine.IndexOf(' ') + 1) + ".";
 				if (code.Equals("407"))
 				{
 					throw new CryptoException(157, "Proxy error: " + message);
@@ -2362,7 +2362,7 @@ namespace CloudStorage2
 					authChallenge = value;
 					ParseAuthChallenge(authChallenge);
 				}
-				else if (allowNtlmFallback && base.Offset == 5 && ByteArrayHelper.bo(authChallenge) && lower.IndexOf("ntlm", StringComparison.Ordinal) > -1)
+				else if (allowNtlmFallback && base.Offset == 5 && ByteArrayHelper.IsEmptyText(authChallenge) && lower.IndexOf("ntlm", StringComparison.Ordinal) > -1)
 				{
 					authChallenge = value;
 					if (authorization.ToLower(CultureInfo.InvariantCulture).StartsWith("negotiate", StringComparison.Ordinal))
@@ -2427,7 +2427,7 @@ namespace CloudStorage2
 			}
 			else if (name.StartsWith("transfer-encoding", StringComparison.Ordinal))
 			{
-				if (ByteArrayHelper.dh(value.Trim(), "chunked"))
+				if (ByteArrayHelper.SameIgnoringCase(value.Trim(), "chunked"))
 				{
 					lengthMode = 2;
 				}
@@ -2439,7 +2439,7 @@ namespace CloudStorage2
 				{
 					end = value.Length;
 				}
-				returnedContentType = ByteArrayHelper.K(value, 0, end);
+				returnedContentType = ByteArrayHelper.SubstringBetween(value, 0, end);
 			}
 			else if (name.StartsWith("set-cookie", StringComparison.Ordinal))
 			{
@@ -2463,8 +2463,8 @@ namespace CloudStorage2
 				case 1:
 					if (length > 0)
 					{
-						responseHeaderText.i(data, 0, length).i(CryptoBase.CrLfBytes);
-						string line = ByteArrayHelper.gg(data, 0, length);
+						responseHeaderText.Add(data, 0, length).Add(CryptoBase.CrLfBytes);
+						string line = ByteArrayHelper.DecodeRange(data, 0, length);
 						string name = HttpHeaders.ParseHeaderName(line);
 						string value = HttpHeaders.ParseHeaderValue(line);
 						LogDetail(line, "ResponseHeaders");
@@ -2550,7 +2550,7 @@ namespace CloudStorage2
 						{
 							try
 							{
-								string sizeLine = ByteArrayHelper.gg(data, 0, length).Trim();
+								string sizeLine = ByteArrayHelper.DecodeRange(data, 0, length).Trim();
 								if (logLevel >= 3)
 								{
 									LogDetail(sizeLine, "ResponseBody");
@@ -2558,7 +2558,7 @@ namespace CloudStorage2
 								int extension = sizeLine.IndexOf(";", StringComparison.Ordinal);
 								if (extension > 0)
 								{
-									sizeLine = ByteArrayHelper.K(sizeLine, 0, extension);
+									sizeLine = ByteArrayHelper.SubstringBetween(sizeLine, 0, extension);
 								}
 								remainingLength = ParseNumber(sizeLine, 16);
 								if (remainingLength == 0)
@@ -2594,8 +2594,8 @@ namespace CloudStorage2
 					{
 						if (length > 0)
 						{
-							responseHeaderText.i(data, 0, length).i(CryptoBase.CrLfBytes);
-							string line = ByteArrayHelper.gg(data, 0, length);
+							responseHeaderText.Add(data, 0, length).Add(CryptoBase.CrLfBytes);
+							string line = ByteArrayHelper.DecodeRange(data, 0, length);
 							string name = HttpHeaders.ParseHeaderName(line);
 							string value = HttpHeaders.ParseHeaderValue(line);
 							LogDetail("Header: " + line, "ResponseHeaders");
@@ -2659,11 +2659,11 @@ namespace CloudStorage2
 								count = length;
 								if (transferredDataLimit > 0)
 								{
-									count = Math.Min(count, (int) (transferredDataLimit - responseBuffer.Q()));
+									count = Math.Min(count, (int) (transferredDataLimit - responseBuffer.GetLength()));
 								}
 								if (count > 0)
 								{
-									responseBuffer.i(data, 0, count);
+									responseBuffer.Add(data, 0, count);
 								}
 								if (base.reduceMemoryAllocation)
 								{
@@ -2716,11 +2716,11 @@ namespace CloudStorage2
 			{
 				string name = (string) ((ObjectList) eventData)[0];
 				string value = (string) ((ObjectList) eventData)[1];
-				byte[] headerBytes = ByteArrayHelper.dV(name + ":" + value);
-				responseHeaderText.v(headerBytes).i(CryptoBase.CrLfBytes);
+				byte[] headerBytes = ByteArrayHelper.ToUtf8Bytes(name + ":" + value);
+				responseHeaderText.Put(headerBytes).Add(CryptoBase.CrLfBytes);
 				if (logLevel >= 3)
 				{
-					LogDetail(ByteArrayHelper.dM(headerBytes), "ResponseHeaders");
+					LogDetail(ByteArrayHelper.Utf8Text(headerBytes), "ResponseHeaders");
 				}
 				ProcessResponseHeader(name, value);
 			}
@@ -2795,11 +2795,11 @@ namespace CloudStorage2
 						int count = length;
 						if (transferredDataLimit > 0)
 						{
-							count = Math.Min(count, (int) (transferredDataLimit - responseBuffer.Q()));
+							count = Math.Min(count, (int) (transferredDataLimit - responseBuffer.GetLength()));
 						}
 						if (count > 0)
 						{
-							responseBuffer.i(data, 0, count);
+							responseBuffer.Add(data, 0, count);
 						}
 						if (base.reduceMemoryAllocation)
 						{
@@ -2873,7 +2873,7 @@ namespace CloudStorage2
 				case 5:
 					if (remainingLength == 0)
 					{
-						if (!BitWriter.X(chunkTrailer, CryptoBase.CrLfBytes))
+						if (!BitWriter.SameBytes(chunkTrailer, CryptoBase.CrLfBytes))
 						{
 							CryptoException error = new CryptoException(164, "Malformed encoding found in chunked-encoding.");
 							FireError(error.v(), error.y());
@@ -2963,7 +2963,7 @@ namespace CloudStorage2
 			{
 				StreamAdapter source = SourceStream;
 				bool closeSource = closeStreamAfterTransfer;
-				if (source == null && !ByteArrayHelper.bo(SourcePath))
+				if (source == null && !ByteArrayHelper.IsEmptyText(SourcePath))
 				{
 					source = new StreamWrapper(new FileEncryptor(SourcePath));
 					closeSource = true;
@@ -3019,7 +3019,7 @@ namespace CloudStorage2
 			bodyMode = 0;
 			if (transferredRequest != null)
 			{
-				transferredRequest.n();
+				transferredRequest.Empty();
 			}
 		}
 		public bool IsIdle()
@@ -3045,7 +3045,7 @@ namespace CloudStorage2
 							string[] user = new[] {userName};
 							string[] pass = new[] {password};
 							ParseUrl(redirectLocation, scheme, redirectHost, redirectPath, user, pass, redirectPort, true);
-							follow = ByteArrayHelper.dh(urlScheme, scheme[0]);
+							follow = ByteArrayHelper.SameIgnoringCase(urlScheme, scheme[0]);
 							break;
 						}
 
@@ -3126,7 +3126,7 @@ namespace CloudStorage2
 									retry = true;
 								}
 								CommandLine header = HttpHeaders.Find(responseHeaders, "Proxy-Connection");
-								closeConnection[0] = header != null && ByteArrayHelper.dh(header.GetArguments(), "close");
+								closeConnection[0] = header != null && ByteArrayHelper.SameIgnoringCase(header.GetArguments(), "close");
 							}
 							else if (authorization.Length == 0 || ntlmChallenge.Length != 0)
 							{
@@ -3183,7 +3183,7 @@ namespace CloudStorage2
 					redirectLocation = "";
 					returnedContentType = "";
 					ConnectionState = 0;
-					responseHeaderText.S();
+					responseHeaderText.Reset();
 					ClearResponseBuffer();
 					bool reuse;
 					bool[] dropConnection;
@@ -3249,7 +3249,7 @@ namespace CloudStorage2
 					if (reuse)
 					{
 						CommandLine header = HttpHeaders.Find(responseHeaders, "Connection");
-						reuse = header == null || !ByteArrayHelper.dh(header.GetArguments(), "close");
+						reuse = header == null || !ByteArrayHelper.SameIgnoringCase(header.GetArguments(), "close");
 					}
 					dropConnection = new[] {!reuse};
 					retry = false;
@@ -3375,7 +3375,7 @@ namespace CloudStorage2
 				ParseUrl(requestUrl, newScheme, newHost, newPath, newUser, newPassword, newPort, isRedirect);
 				path = newPath[0];
 				bool serverChanged = false;
-				if (!ByteArrayHelper.dh(urlScheme, newScheme[0]) || !ByteArrayHelper.dh(host, newHost[0]) || port != newPort[0])
+				if (!ByteArrayHelper.SameIgnoringCase(urlScheme, newScheme[0]) || !ByteArrayHelper.SameIgnoringCase(host, newHost[0]) || port != newPort[0])
 				{
 					a(false, false);
 					serverChanged = true;
@@ -3407,12 +3407,12 @@ namespace CloudStorage2
 				}
 				if (!isRedirect)
 				{
-					if (port != previousPort || !ByteArrayHelper.dh(host, previousHost))
+					if (port != previousPort || !ByteArrayHelper.SameIgnoringCase(host, previousHost))
 					{
 						GetLabel();
 					}
 				}
-				if (port != previousPort || !ByteArrayHelper.dh(host, previousHost))
+				if (port != previousPort || !ByteArrayHelper.SameIgnoringCase(host, previousHost))
 				{
 					proxyAuthChallenge = authChallenge = ntlmChallenge = "";
 				}
@@ -3444,7 +3444,7 @@ namespace CloudStorage2
 		}
 		private void ApplyHost(string hostName)
 		{
-			if (useIdns && !ByteArrayHelper.bb(hostName))
+			if (useIdns && !ByteArrayHelper.IsAscii(hostName))
 			{
 				host = StringUtil.ff(hostName);
 			}
@@ -3475,11 +3475,11 @@ namespace CloudStorage2
 		}
 		public void SetPostData(byte[] data)
 		{
-			postData = ByteArrayHelper.E(data);
+			postData = ByteArrayHelper.CloneBytes(data);
 		}
 		public void SetPostDataRange(byte[] data, int offset, int count)
 		{
-			postData = ByteArrayHelper.b(data, offset, count);
+			postData = ByteArrayHelper.CopyBytes(data, offset, count);
 		}
 		public virtual string GetContentType()
 		{
@@ -3514,7 +3514,7 @@ namespace CloudStorage2
 			{
 				return "";
 			}
-			return ByteArrayHelper.dy(transferredRequest.t());
+			return ByteArrayHelper.Utf8String(transferredRequest.GetBytes());
 		}
 		public bool GetAllowCompression()
 		{
@@ -3558,7 +3558,7 @@ namespace CloudStorage2
 					{
 						schemeName = proxySettings.CurrentSchemeName();
 						LogVerbose("Proxy AuthScheme: " + schemeName, "Info");
-						proxySettings.AuthorizationHeader = "Basic " + Convert.ToBase64String(ByteArrayHelper.dj(proxySettings.GetUserName() + ":" + proxySettings.GetPassword()));
+						proxySettings.AuthorizationHeader = "Basic " + Convert.ToBase64String(ByteArrayHelper.Utf8Bytes(proxySettings.GetUserName() + ":" + proxySettings.GetPassword()));
 					}
 					break;
 				case 1:
@@ -3589,7 +3589,7 @@ namespace CloudStorage2
 						schemeName = proxySettings.CurrentSchemeName();
 						LogVerbose("Proxy AuthScheme: " + schemeName, "Info");
 						string servicePrincipal = proxySettings.GetRealm();
-						if (ByteArrayHelper.bo(servicePrincipal))
+						if (ByteArrayHelper.IsEmptyText(servicePrincipal))
 						{
 							servicePrincipal = "HTTP/" + host;
 						}
@@ -3598,7 +3598,7 @@ namespace CloudStorage2
 					}
 					break;
 			}
-			if (!ByteArrayHelper.bo(schemeName))
+			if (!ByteArrayHelper.IsEmptyText(schemeName))
 			{
 				LogVerbose("Proxy Authorization: " + MaskPassword(proxySettings.AuthorizationHeader), "Info");
 				string message = "Authenticating to Proxy: Server '" + proxySettings.GetHost() + "' on port " + proxySettings.GetPort() + " with AuthScheme " + schemeName + ". User:'" + proxySettings.GetUserName() + "', Password:'" + MaskPassword(proxySettings.GetPassword()) + "'";
@@ -3631,7 +3631,7 @@ namespace CloudStorage2
 						{
 							LogVerbose("AuthScheme: Basic", "Info");
 						}
-						authorization = "Basic " + Convert.ToBase64String(ByteArrayHelper.dj(userName + ":" + password));
+						authorization = "Basic " + Convert.ToBase64String(ByteArrayHelper.Utf8Bytes(userName + ":" + password));
 					}
 					break;
 				case 1:
@@ -3675,15 +3675,15 @@ namespace CloudStorage2
 						{
 							servicePrincipal = "HTTP/" + host;
 						}
-						if (useInternalKerberos || !ByteArrayHelper.bo(kerberos.X()))
+						if (useInternalKerberos || !ByteArrayHelper.IsEmptyText(kerberos.X()))
 						{
-							if (ByteArrayHelper.bo(kerberos.X()) && ByteArrayHelper.bo(kerberos.D()))
+							if (ByteArrayHelper.IsEmptyText(kerberos.X()) && ByteArrayHelper.IsEmptyText(kerberos.D()))
 							{
 								kerberos.n(password);
 							}
 							kerberos.P(servicePrincipal);
 							kerberos.y(userName);
-							if (!ByteArrayHelper.bo(kerberosKdc))
+							if (!ByteArrayHelper.IsEmptyText(kerberosKdc))
 							{
 								kerberos.i(kerberosKdc);
 							}
@@ -3693,7 +3693,7 @@ namespace CloudStorage2
 							}
 							kerberos.J(true);
 							kerberos.tb();
-							authorization = ByteArrayHelper.dC(kerberos.y());
+							authorization = ByteArrayHelper.Latin1Text(kerberos.y());
 						}
 						else
 						{
@@ -3813,7 +3813,7 @@ namespace CloudStorage2
 		}
 		public void ValidateHttpVersion(string version)
 		{
-			if (ByteArrayHelper.bo(version) || (!"1.0".Equals(version) && !"1.1".Equals(version) && !"2.0".Equals(version) && !"3.0".Equals(version)))
+			if (ByteArrayHelper.IsEmptyText(version) || (!"1.0".Equals(version) && !"1.1".Equals(version) && !"2.0".Equals(version) && !"3.0".Equals(version)))
 			{
 				throw new CryptoException(202, "Invalid HTTP version. Please use a supported HTTP version (1.0, 1.1, 2.0, 3.0).");
 			}
@@ -3876,11 +3876,11 @@ namespace CloudStorage2
 		}
 		public byte[] GetResponseBytes()
 		{
-			return responseBuffer.t();
+			return responseBuffer.GetBytes();
 		}
 		public string GetResponseHeadersText()
 		{
-			return responseHeaderText.f();
+			return responseHeaderText.AsText();
 		}
 		public long GetBytesTransferred()
 		{
@@ -3906,11 +3906,11 @@ namespace CloudStorage2
 		{
 			if (base.reduceMemoryAllocation)
 			{
-				responseBuffer.S();
+				responseBuffer.Reset();
 			}
 			else
 			{
-				responseBuffer.n();
+				responseBuffer.Empty();
 			}
 		}
 		private byte[] ParseApRep(byte[] response)
@@ -3952,12 +3952,12 @@ namespace CloudStorage2
 			contentType = " application/soap+xml; charset=utf-8";
 			HostInfo client = new HostInfo(null, new object());
 			string servicePrincipal = GetKerberosSpn();
-			if (ByteArrayHelper.bo(servicePrincipal))
+			if (ByteArrayHelper.IsEmptyText(servicePrincipal))
 			{
 				servicePrincipal = "HTTP/" + host;
 			}
 			client.P(servicePrincipal);
-			if (!ByteArrayHelper.bo(kerberosKdc))
+			if (!ByteArrayHelper.IsEmptyText(kerberosKdc))
 			{
 				client.i(kerberosKdc);
 			}
@@ -3967,15 +3967,15 @@ namespace CloudStorage2
 			}
 			client.y(userName);
 			client.n(password);
-			if (!ByteArrayHelper.bo(kerberos.X()))
+			if (!ByteArrayHelper.IsEmptyText(kerberos.X()))
 			{
 				client.M(kerberos.X());
 			}
-			if (!ByteArrayHelper.bo(kerberos.D()))
+			if (!ByteArrayHelper.IsEmptyText(kerberos.D()))
 			{
 				client.t(kerberos.D());
 			}
-			if (!ByteArrayHelper.bo(kerberos.Z()))
+			if (!ByteArrayHelper.IsEmptyText(kerberos.Z()))
 			{
 				client.u(kerberos.Z());
 			}
@@ -3983,11 +3983,11 @@ namespace CloudStorage2
 			{
 				client.v(kerberos.ti());
 			}
-			if (!ByteArrayHelper.bo(kerberos.tt()))
+			if (!ByteArrayHelper.IsEmptyText(kerberos.tt()))
 			{
 				client.f(kerberos.tt());
 			}
-			if (!ByteArrayHelper.bo(kerberos.ApplyConfigProperty("GSSChecksum")))
+			if (!ByteArrayHelper.IsEmptyText(kerberos.ApplyConfigProperty("GSSChecksum")))
 			{
 				client.ApplyConfigProperty("GSSChecksum=" + kerberos.ApplyConfigProperty("GSSChecksum"));
 			}
@@ -3995,18 +3995,18 @@ namespace CloudStorage2
 			client.X(kerberos.P());
 			client.H(kerberos.t());
 			byte[] checksum = new byte[24];
-			ByteArrayHelper.u(16L, checksum, 0, 4);
+			ByteArrayHelper.PutLittleEndian(16L, checksum, 0, 4);
 			int delegFlag = 2;
 			int mutualFlag = 4;
 			int replayFlag = 8;
 			int sequenceFlag = 16;
 			int confFlag = 32;
-			ByteArrayHelper.u(delegFlag | mutualFlag | replayFlag | sequenceFlag | confFlag, checksum, 20, 4);
-			client.ApplyConfigProperty("GSSChecksum=" + ByteArrayHelper.dE(checksum));
+			ByteArrayHelper.PutLittleEndian(delegFlag | mutualFlag | replayFlag | sequenceFlag | confFlag, checksum, 20, 4);
+			client.ApplyConfigProperty("GSSChecksum=" + ByteArrayHelper.DecodeText(checksum));
 			client.tb();
-			string token = ByteArrayHelper.dy(StringUtil.o(WrapSpnegoToken(client.y()), false));
-			string messageId = ByteArrayHelper.M();
-			string contextId = ByteArrayHelper.M();
+			string token = ByteArrayHelper.Utf8String(StringUtil.o(WrapSpnegoToken(client.y()), false));
+			string messageId = ByteArrayHelper.NewId();
+			string contextId = ByteArrayHelper.NewId();
 			string envelope = "<s:Envelope xmlns:s=\"http://www.w3.org/2003/05/soap-envelope\" xmlns:a=\"http://www.w3.org/2005/08/addressing\">  <s:Header>    <a:Action s:mustUnderstand=\"1\">http://schemas.xmlsoap.org/ws/2005/02/trust/RST/Issue</a:Action>    <a:MessageID>urn:uuid:" + messageId + "</a:MessageID>    <a:ReplyTo>      <a:Address>http://www.w3.org/2005/08/addressing/anonymous</a:Address>    </a:ReplyTo>    <a:To s:mustUnderstand=\"1\">" + GetRequestUrl() + "</a:To>  </s:Header>  <s:Body>    <t:RequestSecurityToken Context=\"uuid-" + contextId + "-1\" xmlns:t=\"http://schemas.xmlsoap.org/ws/2005/02/trust\">      <t:TokenType>http://schemas.xmlsoap.org/ws/2005/02/sc/sct</t:TokenType>      <t:RequestType>http://schemas.xmlsoap.org/ws/2005/02/trust/Issue</t:RequestType>      <t:KeySize>256</t:KeySize>      <t:BinaryExchange ValueType=\"http://schemas.xmlsoap.org/ws/2005/02/trust/spnego\" EncodingType=\"http://docs.oasis-open.org/wss/2004/01/oasis-200401-wss-soap-message-security-1.0#Base64Binary\">" + token + "</t:BinaryExchange>    </t:RequestSecurityToken>  </s:Body></s:Envelope>";
 			SetPostData(CodePageState.t(envelope));
 			Execute(2);
@@ -4034,8 +4034,8 @@ namespace CloudStorage2
 			MarkupParser parser = new MarkupParser(null, SyncRoot);
 			parser.SetBuildDom(true);
 			string negotiateToken = StringUtil.ToBase64String(ntlm.GenerateAuthToken("NTLM", userName, "", password, "", CryptoBase.EmptyBytes, null));
-			string messageId = ByteArrayHelper.M();
-			string contextId = ByteArrayHelper.M();
+			string messageId = ByteArrayHelper.NewId();
+			string contextId = ByteArrayHelper.NewId();
 			string envelope = "<s:Envelope xmlns:s=\"http://www.w3.org/2003/05/soap-envelope\" xmlns:a=\"http://www.w3.org/2005/08/addressing\">  <s:Header>    <a:Action s:mustUnderstand=\"1\">http://schemas.xmlsoap.org/ws/2005/02/trust/RST/Issue</a:Action>    <a:MessageID>urn:uuid:" + messageId + "</a:MessageID>    <a:ReplyTo>      <a:Address>http://www.w3.org/2005/08/addressing/anonymous</a:Address>    </a:ReplyTo>    <a:To s:mustUnderstand=\"1\">" + GetRequestUrl() + "</a:To>  </s:Header>  <s:Body>    <t:RequestSecurityToken Context=\"uuid-" + contextId + "-1\" xmlns:t=\"http://schemas.xmlsoap.org/ws/2005/02/trust\">      <t:TokenType>http://schemas.xmlsoap.org/ws/2005/02/sc/sct</t:TokenType>      <t:RequestType>http://schemas.xmlsoap.org/ws/2005/02/trust/Issue</t:RequestType>      <t:KeySize>256</t:KeySize>      <t:BinaryExchange ValueType=\"http://schemas.xmlsoap.org/ws/2005/02/trust/spnego\" EncodingType=\"http://docs.oasis-open.org/wss/2004/01/oasis-200401-wss-soap-message-security-1.0#Base64Binary\">" + negotiateToken + "</t:BinaryExchange>    </t:RequestSecurityToken>  </s:Body></s:Envelope>";
 			SetPostData(CodePageState.t(envelope));
 			Execute(2);
@@ -4044,14 +4044,14 @@ namespace CloudStorage2
 			parser.ValidateXPath("/Envelope/Body/RequestSecurityTokenResponse/BinaryExchange");
 			byte[] challenge = StringUtil.FromBase64(parser.GetCurrentValue());
 			string authenticateToken = StringUtil.ToBase64String(ntlm.GenerateAuthToken("NTLM", userName, "", password, "", challenge, null));
-			messageId = ByteArrayHelper.M();
+			messageId = ByteArrayHelper.NewId();
 			string responseEnvelope = "<s:Envelope xmlns:s=\"http://www.w3.org/2003/05/soap-envelope\" xmlns:a=\"http://www.w3.org/2005/08/addressing\">  <s:Header>    <a:Action s:mustUnderstand=\"1\">http://schemas.xmlsoap.org/ws/2005/02/trust/RSTR/Issue</a:Action>    <a:MessageID>urn:uuid:" + messageId + "</a:MessageID>    <a:ReplyTo>      <a:Address>http://www.w3.org/2005/08/addressing/anonymous</a:Address>    </a:ReplyTo>    <a:To s:mustUnderstand=\"1\">" + GetRequestUrl() + "</a:To>  </s:Header>  <s:Body>    <t:RequestSecurityTokenResponse Context=\"uuid-" + contextId + "-1\" xmlns:t=\"http://schemas.xmlsoap.org/ws/2005/02/trust\"  xmlns:u=\"http://docs.oasis-open.org/wss/2004/01/oasis-200401-wss-wssecurity-utility-1.0.xsd\">      <t:BinaryExchange ValueType=\"http://schemas.xmlsoap.org/ws/2005/02/trust/spnego\" EncodingType=\"http://docs.oasis-open.org/wss/2004/01/oasis-200401-wss-soap-message-security-1.0#Base64Binary\">" + authenticateToken + "</t:BinaryExchange>    </t:RequestSecurityTokenResponse>  </s:Body></s:Envelope>";
 			SetPostData(CodePageState.t(responseEnvelope));
 			Execute(2);
 			string finalResponse = CodePageState.X(GetResponseBytes());
 			parser.Reset();
 			parser.AppendText(finalResponse);
-			bool[] secure = new[] {ByteArrayHelper.dh(urlScheme, HttpsScheme)};
+			bool[] secure = new[] {ByteArrayHelper.SameIgnoringCase(urlScheme, HttpsScheme)};
 			parser.ValidateXPath("/Envelope/Body/RequestSecurityTokenResponseCollection/RequestSecurityTokenResponse/RequestedProofToken/EncryptedKey/CipherData/CipherValue");
 			byte[] encryptedKey = StringUtil.FromBase64(parser.GetCurrentValue());
 			string result = StringUtil.ToBase64String(ntlm.UnsealMessage(encryptedKey, 0, secure));
@@ -4124,7 +4124,7 @@ namespace CloudStorage2
 				byte value = data[index];
 				if (value < 32 && value != 13 && value != 10)
 				{
-					text.Append("0x" + ByteArrayHelper.dU(value, 1));
+					text.Append("0x" + ByteArrayHelper.HexDigits(value, 1));
 				}
 				else
 				{
@@ -4222,7 +4222,7 @@ namespace CloudStorage2
 			}
 			if (entry.HasName("TransferredData") && entry.IsQuery())
 			{
-				return ByteArrayHelper.dy(GetResponseBytes());
+				return ByteArrayHelper.Utf8String(GetResponseBytes());
 			}
 			if (entry.HasName("ResetTransferredData") && entry.IsQuery())
 			{
@@ -4240,7 +4240,7 @@ namespace CloudStorage2
 			if (entry.HasName("StatusCode") && entry.IsQuery())
 			{
 				string statusLine = GetStatusLine();
-				if (!ByteArrayHelper.bo(statusLine))
+				if (!ByteArrayHelper.IsEmptyText(statusLine))
 				{
 					return ParseStatusCode(statusLine);
 				}
@@ -4252,12 +4252,12 @@ namespace CloudStorage2
 				{
 					return GetTransferredRequest() ?? "";
 				}
-				SetTransferredRequest(ByteArrayHelper.dh(entry.Value(), "On"));
+				SetTransferredRequest(ByteArrayHelper.SameIgnoringCase(entry.Value(), "On"));
 				return "";
 			}
 			if (entry.HasName("SentHeaders") && entry.IsQuery())
 			{
-				return (sentHeaderBytes == null) ? "" : MaskSecureHeaders(ByteArrayHelper.dy(sentHeaderBytes), secureHeaderFields);
+				return (sentHeaderBytes == null) ? "" : MaskSecureHeaders(ByteArrayHelper.Utf8String(sentHeaderBytes), secureHeaderFields);
 			}
 			if (entry.HasName("SecureHeaderFields"))
 			{
@@ -4549,7 +4549,7 @@ namespace CloudStorage2
 			}
 			if (entry.HasName("SpnegoSecurityData"))
 			{
-				if (!entry.IsQuery() && ByteArrayHelper.dh(entry.Text(), "kerberos"))
+				if (!entry.IsQuery() && ByteArrayHelper.SameIgnoringCase(entry.Text(), "kerberos"))
 				{
 					return GetKerberosSecurityData();
 				}
@@ -4831,7 +4831,7 @@ namespace CloudStorage2
 			{
 				if (!entry.IsQuery())
 				{
-					responseBuffer.f(entry.AsInt());
+					responseBuffer.Reserve(entry.AsInt());
 				}
 				return base.ApplyConfigProperty(entry);
 			}
@@ -4942,7 +4942,7 @@ namespace CloudStorage2
 		{
 			if (transferredRequest != null)
 			{
-				transferredRequest.i(data, 0, data.Length);
+				transferredRequest.Add(data, 0, data.Length);
 			}
 			totalBytes += count;
 			base.ProcessReceived(count, data);

@@ -32,7 +32,7 @@ namespace CloudStorage2
                 if ((colon == -1)) {
                     colon = line.Length;
                 }
-                return ByteArrayHelper.K(line, 0, colon);
+                return ByteArrayHelper.SubstringBetween(line, 0, colon);
             }
             else {
                 return "";
@@ -49,16 +49,16 @@ namespace CloudStorage2
                         && !HttpHeaders.IsWhitespace(line[0])))) {
                 int colon = line.IndexOf(": ", StringComparison.Ordinal);
                 if ((colon != -1)) {
-                    return ByteArrayHelper.dx(line, (colon + 2));
+                    return ByteArrayHelper.SubstringStartingAt(line, (colon + 2));
                 }
                 colon = line.IndexOf(':');
                 if ((colon == -1)) {
                     return "";
                 }
-                return ByteArrayHelper.dx(line, (colon + 1));
+                return ByteArrayHelper.SubstringStartingAt(line, (colon + 1));
             }
             else {
-                return ByteArrayHelper.dx(line, 0);
+                return ByteArrayHelper.SubstringStartingAt(line, 0);
             }
         }
 
@@ -87,11 +87,11 @@ namespace CloudStorage2
                         int start = position;
                         position = text.Length;
                         line = (line 
-                                        + ByteArrayHelper.dx(text, start));
+                                        + ByteArrayHelper.SubstringStartingAt(text, start));
                         break;
                     }
                     line = (line 
-                                + ByteArrayHelper.K(text, position, lineEnd));
+                                + ByteArrayHelper.SubstringBetween(text, position, lineEnd));
                     position = (lineEnd + 2);
                     // A CRLF at the very end of the text ends the header, so no empty fold is
                     // appended.
@@ -126,12 +126,12 @@ namespace CloudStorage2
                     continue;
                 }
                 // index++ steps past the colon so the value scan starts after it.
-                string name = ByteArrayHelper.K(line, 0, index++).Trim();
+                string name = ByteArrayHelper.SubstringBetween(line, 0, index++).Trim();
                 for (; ((index < line.Length) 
                             && HttpHeaders.IsWhitespace(line[index])); ) {
                     index = (index + 1);
                 }
-                string value = ByteArrayHelper.dx(line, index).Trim();
+                string value = ByteArrayHelper.SubstringStartingAt(line, index).Trim();
                 // An empty name marks a continuation, and its value is appended to the previous
                 // entry; this assumes an earlier header exists in the list.
                 if ((name.Length == 0)) {
@@ -192,12 +192,12 @@ namespace CloudStorage2
             for (; (position < text.Length); ) {
                 int lineEnd = text.IndexOf("\r\n", position, StringComparison.Ordinal);
                 if ((lineEnd < 0)) {
-                    result = (result + ByteArrayHelper.dx(text, position));
+                    result = (result + ByteArrayHelper.SubstringStartingAt(text, position));
                     position = text.Length;
                     continue;
                 }
                 result = (result 
-                            + ByteArrayHelper.K(text, position, lineEnd));
+                            + ByteArrayHelper.SubstringBetween(text, position, lineEnd));
                 position = (lineEnd + 2);
                 if (((position >= text.Length) 
                             || HttpHeaders.IsWhitespace(text[position]))) {

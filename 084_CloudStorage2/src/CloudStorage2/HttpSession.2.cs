@@ -165,7 +165,7 @@ namespace CloudStorage2
         this.redirectLocation = "";
         this.contentType = "";
         this.ChunkSize = 0;
-        this.headersOut.D();
+        this.headersOut.Discard();
         this.FlushBodyOut();
         await this.ApplyAuthenticationAsync(true);
         this.ApplyProxyAuthentication();

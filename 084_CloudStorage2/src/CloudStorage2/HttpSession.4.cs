@@ -309,7 +309,7 @@ namespace CloudStorage2
 									upStream.Write(this.bodyBytes, startIndex, chunkSize);
 									if (this.RequestHeaders != null)
 									{
-										this.RequestHeaders.W(this.bodyBytes, startIndex, chunkSize);
+										this.RequestHeaders.AppendBytes(this.bodyBytes, startIndex, chunkSize);
 									}
 									((HttpClientBase)this).A += chunkSize;
 									this.ReceiveData(0, ((HttpClientBase)this).A, this.bodyBytes);
@@ -336,7 +336,7 @@ namespace CloudStorage2
 								upStream.Write(buf, 0, bytesRead);
 								if (this.RequestHeaders != null)
 								{
-									this.RequestHeaders.W(buf, 0, bytesRead);
+									this.RequestHeaders.AppendBytes(buf, 0, bytesRead);
 								}
 								((HttpClientBase)this).A += bytesRead;
 								this.y(0, ((HttpClientBase)this).A, buf, 0, bytesRead);
@@ -430,14 +430,14 @@ namespace CloudStorage2
 				// The list that held request headers is cleared before response headers are
 				// collected. headersOut receives every value of a repeated header as its own line.
 				vect.Clear();
-				this.headersOut.D();
+				this.headersOut.Discard();
 				foreach (string key in response.Headers.Keys)
 				{
 					string[] values = response.Headers.GetValues(key);
 					for (int i = 0; i < values.Length; i++)
 					{
 						string value = values[i];
-						this.headersOut.P(StringUtil.oI(key + ": " + value + "\r\n", this.settings.GetCharset()));
+						this.headersOut.AddBytes(StringUtil.oI(key + ": " + value + "\r\n", this.settings.GetCharset()));
 						this.ProcessResponseHeader(key, value);
 					}
 				}
@@ -448,7 +448,7 @@ namespace CloudStorage2
 					try
 					{
 						((HttpClientBase)this).l();
-						this.bodyOut.o();
+						this.bodyOut.Empty();
 						if (((HttpClientBase)this).H())
 						{
 							// BufferOffset selects where the body goes. A value of 2 sends it
@@ -479,7 +479,7 @@ namespace CloudStorage2
 								}
 								if (bytesRead2 > 0)
 								{
-									this.bodyOut.W(buf2, 0, bytesRead2);
+									this.bodyOut.AppendBytes(buf2, 0, bytesRead2);
 								}
 								this.ReceiveData(1, this.bytesReceived2, StringUtil.v(buf2, 0, bytesRead2));
 							}

@@ -18,7 +18,7 @@ namespace CloudStorage2 {
 			realm = "";
 			domain = "";
 			headers.Clear();
-			headersOut.D();
+			headersOut.Discard();
 			if (!IsConnected()) {
 				PrepareRequest(url);
 			} else {
@@ -164,7 +164,7 @@ namespace CloudStorage2 {
         /// <param name="sendBody">Whether to include the request body.</param>
 		internal async Task SendBodyAsync(string url, bool sendBody) {
 			headers.Clear();
-			headersOut.D();
+			headersOut.Discard();
 			if (!IsConnected()) {
 				PrepareRequest(url);
 			} else {

@@ -21,7 +21,7 @@ namespace CloudStorage2
 				case 1: // response headers
 					if (ByteCount > 0)
 					{
-						headersOut.W(Buffer, 0, ByteCount); headersOut.M(CryptoProviderBase.crLfBytes);
+						headersOut.AppendBytes(Buffer, 0, ByteCount); headersOut.Write(CryptoProviderBase.crLfBytes);
 
 						string Line = StringUtil.t(Buffer, 0, ByteCount);
 						string HeaderName = HeaderParser.GetName(Line);
@@ -188,7 +188,7 @@ namespace CloudStorage2
 						//last chunk received, grab terminal headers
 						if (ByteCount > 0)
 						{
-							headersOut.W(Buffer, 0, ByteCount); headersOut.M(CryptoProviderBase.crLfBytes);
+							headersOut.AppendBytes(Buffer, 0, ByteCount); headersOut.Write(CryptoProviderBase.crLfBytes);
 
 							string TrailerLine = StringUtil.t(Buffer, 0, ByteCount);
 							string TrailerName = HeaderParser.GetName(TrailerLine);
@@ -277,12 +277,12 @@ namespace CloudStorage2
 									// When contentOffset is set, the memory copy stops at that
 									// many bytes. For example, with contentOffset 100 and 90 bytes
 									// held, a 30-byte read stores only 10.
-									length = Math.Min(length, (int) (contentOffset - bodyOut.M()));
+									length = Math.Min(length, (int) (contentOffset - bodyOut.Size()));
 								}
 
 								if (length > 0)
 								{
-									bodyOut.W(Buffer, 0, length);
+									bodyOut.AppendBytes(Buffer, 0, length);
 								}
 
 								if (fT)
@@ -351,7 +351,7 @@ namespace CloudStorage2
 				string HeaderName = (string) ((ObjectList2) Input)[0];
 				string HeaderValue = (string) ((ObjectList2) Input)[1];
 				byte[] HeaderBytes = StringUtil.fh(HeaderName + ":" + HeaderValue);
-				headersOut.P(HeaderBytes); headersOut.M(CryptoProviderBase.crLfBytes);
+				headersOut.AddBytes(HeaderBytes); headersOut.Write(CryptoProviderBase.crLfBytes);
 				if (!(logLevel < 3))
 				{
 					LogDebug(StringUtil.fR(HeaderBytes), "ResponseHeaders");
@@ -439,12 +439,12 @@ namespace CloudStorage2
 						int WriteLength = BodyCount;
 						if (contentOffset > 0L)
 						{
-							WriteLength = Math.Min(WriteLength, (int) (contentOffset - bodyOut.M()));
+							WriteLength = Math.Min(WriteLength, (int) (contentOffset - bodyOut.Size()));
 						}
 
 						if (WriteLength > 0)
 						{
-							bodyOut.W(BodyBytes, 0, WriteLength);
+							bodyOut.AppendBytes(BodyBytes, 0, WriteLength);
 						}
 
 						if (fT)
@@ -529,7 +529,7 @@ namespace CloudStorage2
 					{
 						// A trailer that does not match CRLF is reported, but parsing still goes
 						// on to the next size line.
-						if (!ByteBuffer3.u(crlfBuffer, CryptoProviderBase.crLfBytes))
+						if (!ByteBuffer3.SameBytes(crlfBuffer, CryptoProviderBase.crLfBytes))
 						{
 							CodecException ChunkError = new CodecException(164, "Malformed encoding found in chunked-encoding.");
 							FireError(ChunkError.GetCode(), ChunkError.GetText());

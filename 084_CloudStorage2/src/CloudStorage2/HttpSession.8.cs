@@ -402,7 +402,7 @@ internal partial class HttpSession : HttpClientBase
      logProxyAuth = Options.ValueAsBool();
    }
    else if (Options.NameEquals("InBufferSize")) {
-     if (!Options.AsksForValue()) bodyOut.y(Options.ValueAsInt());
+     if (!Options.AsksForValue()) bodyOut.EnsureCapacity(Options.ValueAsInt());
      return await ResolveKeyAsync(Options);
    }
    else if (Options.NameEquals("HTTP2LocalWindowSize"))

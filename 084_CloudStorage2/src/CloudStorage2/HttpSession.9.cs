@@ -12,7 +12,7 @@ namespace CloudStorage2
         private async Task WriteAsync(int a, byte[] b)
         {
             if (this.RequestHeaders != null)
-                this.RequestHeaders.W(b, 0, b.Length);
+                this.RequestHeaders.AppendBytes(b, 0, b.Length);
 
             // Adds the passed count, not b.Length, so the total tracks what the caller reports.
             this.bytesReceived = (this.bytesReceived + a);

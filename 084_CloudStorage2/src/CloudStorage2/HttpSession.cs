@@ -327,7 +327,7 @@ namespace CloudStorage2 {
 			bodyMode = 0;
 			BufferOffset = 0;
 			if (RequestHeaders != null) {
-				RequestHeaders.o();
+				RequestHeaders.Empty();
 			}
 		} // ResetCounters
 
@@ -563,7 +563,7 @@ namespace CloudStorage2 {
 		} // EnableCookies
 
 		public string GetCookieHeader() {
-			return RequestHeaders == null ? "" : StringUtil.fq(RequestHeaders.R());
+			return RequestHeaders == null ? "" : StringUtil.fq(RequestHeaders.ToBytes());
 		} // GetCookieHeader
 
 		public bool AcceptsGzip() {
@@ -804,11 +804,11 @@ namespace CloudStorage2 {
 		} // SetRequestVerb
 
 		public byte[] GetOutputBytes() {
-			return bodyOut.R();
+			return bodyOut.ToBytes();
 		} // GetOutputBytes
 
 		public string GetOutputString() {
-			return headersOut.Q();
+			return headersOut.Text();
 		} // GetOutputString
 
 		public long GetBytesSent() {
@@ -829,9 +829,9 @@ namespace CloudStorage2 {
 
 		protected internal void FlushBodyOut() {
 			if (fT) {
-				bodyOut.D();
+				bodyOut.Discard();
 			} else {
-				bodyOut.o();
+				bodyOut.Empty();
 			}
 		} // FlushBodyOut
 		#endregion

@@ -271,7 +271,7 @@ namespace CloudStorage2 {
 					curbitcount++;
 
 					if (curbitcount==8) { //write complete byte
-						encstream.J(curByte);
+						encstream.AddByte(curByte);
 						curByte=(byte)0;
 						curbitcount=0;
 					}
@@ -286,10 +286,10 @@ namespace CloudStorage2 {
 				for(int i=curbitcount;i<8;i++) {
 						curByte |= (byte)(1 << (7-i));
 				}
-				encstream.J(curByte);
+				encstream.AddByte(curByte);
 			}
 				
-			return encstream.t();
+			return encstream.GetBytes();
 		}
 			
 
@@ -305,15 +305,15 @@ namespace CloudStorage2 {
 			for (int x=0; x<b.Length; x++) {
 				for (int cbit=0; cbit<8 ; cbit++) {
 					if ((b[x] & (1 << (7-cbit))) >0) {
-						curbits.y(1);
+						curbits.WriteByte(1);
 					}
 					else {
-						curbits.y(0);
+						curbits.WriteByte(0);
 					}
 
 					// The whole accumulated prefix is passed on every bit, so decoding cost grows
 					// with code length per bit.
-					bool iscomplete=dt.Decode(curbits.t(), decreader);
+					bool iscomplete=dt.Decode(curbits.GetBytes(), decreader);
 
 					if(iscomplete) {
 						curbits=new BitWriter();

@@ -71,7 +71,7 @@ namespace CloudStorage2
 
 		public string GetRecordToFile() { return recordToFile; }
 		public void SetRecordToFile(string path) { recordToFile = path ?? ""; }
-		public string GetRecordToString() { return recorder == null ? "" : StringUtil.GetString(recorder.R()); }
+		public string GetRecordToString() { return recorder == null ? "" : StringUtil.GetString(recorder.ToBytes()); }
 		/// <summary>"on" (any case) starts an empty record; anything else stops recording to a string.</summary>
 		public void SetRecordToString(string value) { recorder = StringUtil.op(value, "on") ? new ByteBuffer3() : null; }
 
@@ -93,7 +93,7 @@ namespace CloudStorage2
 					throw new CodecException(303, "Error opening file specified by RecordToFile.");
 				}
 			}
-			if (recorder != null) recorder.o();
+			if (recorder != null) recorder.Empty();
 		}
 
 		/// <summary>Closes the record file (CloseRecording); close errors are ignored.</summary>
@@ -128,7 +128,7 @@ namespace CloudStorage2
 					throw new CodecException(304, "Error writing recorded data to file.");
 				}
 			}
-			if (recorder != null) recorder.M(data);
+			if (recorder != null) recorder.Write(data);
 		}
 
 		/// <summary>
@@ -140,7 +140,7 @@ namespace CloudStorage2
 		{
 			if ((recordStream != null || recorder != null) && length > 0)
 			{
-				if (offset != 0 || length != data.Length) data = ByteArrayHelper.b(data, offset, length);
+				if (offset != 0 || length != data.Length) data = ByteArrayHelper.CopyBytes(data, offset, length);
 				bool binary = !HasOnlyCrLf(data);
 				switch (direction)
 				{

@@ -29,7 +29,7 @@ public int GetItem(  int index){
 public void Add(  int value){
 	if(count==items.Length){
 		int[] grown= new int[items.Length+items.Length/2];
-		ArrayHelper.o( items, 0, grown, 0, items.Length);
+		ArrayHelper.ArrayCopy( items, 0, grown, 0, items.Length);
 		items= grown;
 	}
 	items[count]= value;

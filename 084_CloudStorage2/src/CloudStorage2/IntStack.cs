@@ -19,7 +19,7 @@ namespace CloudStorage2
 			{
 				this.capacity *= 2;
 				int[] array = new int[this.capacity];
-				ArrayHelper.o(this.items, 0, array, 0, this.count);
+				ArrayHelper.ArrayCopy(this.items, 0, array, 0, this.count);
 				this.items = array;
 			}
 		}

@@ -771,7 +771,7 @@ namespace CloudStorage2
 			{
 				try
 				{
-					byte[] array = ByteArrayHelper.di(g, this.CodePageState.J());
+					byte[] array = ByteArrayHelper.EncodeText(g, this.CodePageState.J());
 					this.outputStream.LO(array, 0, array.Length);
 					return;
 				}

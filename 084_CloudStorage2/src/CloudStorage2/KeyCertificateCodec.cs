@@ -42,7 +42,7 @@ namespace CloudStorage2
 			if (formatOut != null) formatOut[0] = 0;
 			if (isText && data.Length < 1024 && IsText(data))
 			{
-				string path = ByteArrayHelper.dy(data);
+				string path = ByteArrayHelper.Utf8String(data);
 				if (!path.StartsWith("-----BEGIN ", StringComparison.Ordinal) && ThreadWaiter.E(path))
 				{
 					Log(log, "Input data is in file format.\r\n");
@@ -52,7 +52,7 @@ namespace CloudStorage2
 				}
 			}
 			int single = notFromFile ? 7 : 6;
-			string text = ByteArrayHelper.dy(data);
+			string text = ByteArrayHelper.Utf8String(data);
 			bool isAscii = IsText(data);
 			ObjectList2 tags = new ObjectList2();
 			ObjectList2 headers = new ObjectList2();
@@ -83,7 +83,7 @@ namespace CloudStorage2
 					{
 						StoreEntry2 entry = new StoreEntry2();
 						entry.Certificate = new CertificateWrapper(body);
-						entry.attributes = ByteArrayHelper.f(body, "CERTIFICATE");
+						entry.attributes = ByteArrayHelper.DerToPem(body, "CERTIFICATE");
 						if (formatOut != null) formatOut[0] = single;
 						store.AddEntry(entry);
 						certificateDer = body;
@@ -123,7 +123,7 @@ namespace CloudStorage2
 						}
 						if (formatOut != null) formatOut[0] = single;
 						KeyContainer container = AddKeyEntry(store, key);
-						if (tag.EndsWith("PUBLIC KEY", StringComparison.Ordinal)) container.SetPublicKeyBody(ByteArrayHelper.df(Convert.ToBase64String(body)));
+						if (tag.EndsWith("PUBLIC KEY", StringComparison.Ordinal)) container.SetPublicKeyBody(ByteArrayHelper.Latin1Bytes(Convert.ToBase64String(body)));
 						if (isPrivate) privateKey = container;
 					}
 				}
@@ -163,7 +163,7 @@ namespace CloudStorage2
 				{
 					StoreEntry2 entry = new StoreEntry2();
 					entry.Certificate = new CertificateWrapper(data);
-					entry.attributes = ByteArrayHelper.f(data, "CERTIFICATE");
+					entry.attributes = ByteArrayHelper.DerToPem(data, "CERTIFICATE");
 					store.AddEntry(entry);
 					if (formatOut != null) formatOut[0] = single;
 					Log(log, "Successfully parsed ASN.1 input data as X509 certificate.\r\n");
@@ -240,7 +240,7 @@ namespace CloudStorage2
 					byte[] der = ((CertificateEntry2)xmlCertificates[index]).GetEncoded();
 					StoreEntry2 entry = new StoreEntry2();
 					entry.Certificate = new CertificateWrapper(der);
-					entry.attributes = ByteArrayHelper.f(der, "CERTIFICATE");
+					entry.attributes = ByteArrayHelper.DerToPem(der, "CERTIFICATE");
 					store.AddEntry(entry);
 				}
 				for (int index = 0; index < xmlKeys.Count; index++) AddKeyEntry(store, (KeyStore)xmlKeys[index]);
@@ -291,7 +291,7 @@ namespace CloudStorage2
 				// lines before a failing one stay in the store.
 				if (text.StartsWith("ssh-", StringComparison.Ordinal) && (text.Contains("\n") || text.Contains("\r")))
 				{
-					lines = ByteArrayHelper.M(text.Replace("\r\n", "\n").Replace("\r", "\n"), "\n", true, false);
+					lines = ByteArrayHelper.SplitText(text.Replace("\r\n", "\n").Replace("\r", "\n"), "\n", true, false);
 				}
 				for (int index = 0; index < lines.Length; index++)
 				{
@@ -299,9 +299,9 @@ namespace CloudStorage2
 					CertificateIssuer.ParsePublicKeyLine(key, lines[index]);
 					if (formatOut != null) formatOut[0] = notFromFile ? 10 : 13;
 					KeyContainer container = AddKeyEntry(store, key);
-					string[] tokens = ByteArrayHelper.M(lines[index], " ", true, false);
+					string[] tokens = ByteArrayHelper.SplitText(lines[index], " ", true, false);
 					// The second token of an OpenSSH line ("ssh-rsa AAAA... comment") is the key body.
-					if (tokens.Length >= 2) container.SetPublicKeyBody(ByteArrayHelper.df(tokens[1]));
+					if (tokens.Length >= 2) container.SetPublicKeyBody(ByteArrayHelper.Latin1Bytes(tokens[1]));
 					Log(log, "Successfully parsed ASCII input data as OpenSSH public key.\r\n");
 				}
 				return;
@@ -345,7 +345,7 @@ namespace CloudStorage2
 			}
 			if (tag.Equals("PUBLIC KEY") || tag.Equals("RSA PUBLIC KEY") || tag.Equals("DSA PUBLIC KEY") || tag.Equals("EC PUBLIC KEY"))
 			{
-				CertificateIssuer.ParsePublicKeyPem(key, ByteArrayHelper.dy(ByteArrayHelper.f(body, tag)));
+				CertificateIssuer.ParsePublicKeyPem(key, ByteArrayHelper.Utf8String(ByteArrayHelper.DerToPem(body, tag)));
 				return true;
 			}
 			int keyType = tag.Equals("RSA PRIVATE KEY") ? 1 : tag.Equals("DSA PRIVATE KEY") ? 2 : tag.Equals("EC PRIVATE KEY") ? 3 : 0;
@@ -354,7 +354,7 @@ namespace CloudStorage2
 			byte[] iv = null;
 			if (headers != null && headers["DEK-Info"] != null)
 			{
-				string[] info = ByteArrayHelper.i((string)headers["DEK-Info"], ",", true);
+				string[] info = ByteArrayHelper.SplitAll((string)headers["DEK-Info"], ",", true);
 				cipher = info[0];
 				iv = ByteArrayHelper.HexToBytes(info[1]);
 			}
@@ -370,7 +370,7 @@ namespace CloudStorage2
 			CopyKey(key, container);
 			StoreEntry2 entry = new StoreEntry2();
 			entry.Key = container;
-			entry.attributes = ByteArrayHelper.df(CertificateIssuer.ExportPkcs8(key));
+			entry.attributes = ByteArrayHelper.Latin1Bytes(CertificateIssuer.ExportPkcs8(key));
 			store.AddEntry(entry);
 			return container;
 		}
@@ -511,7 +511,7 @@ namespace CloudStorage2
 
 		public static void SetPublicKeyPem(KeyContainer key, PublicKeyInfo2 keyInfo)
 		{
-			LoadKeyFromPem(key, ByteArrayHelper.dM(ByteArrayHelper.f(keyInfo.GetEncoded(), "PUBLIC KEY")));
+			LoadKeyFromPem(key, ByteArrayHelper.Utf8Text(ByteArrayHelper.DerToPem(keyInfo.GetEncoded(), "PUBLIC KEY")));
 		}
 
 		/// <summary>PKCS#8 PEM of the private key (unencrypted when the password is empty).</summary>
@@ -646,7 +646,7 @@ namespace CloudStorage2
 			if (value == null) return null;
 			byte[] bytes = value.X();
 			// The signed form may carry one leading zero byte; the parameters hold the magnitude.
-			if (bytes.Length > 1 && bytes[0] == 0) bytes = ByteArrayHelper.b(bytes, 1, bytes.Length - 1);
+			if (bytes.Length > 1 && bytes[0] == 0) bytes = ByteArrayHelper.CopyBytes(bytes, 1, bytes.Length - 1);
 			return bytes;
 		}
 
@@ -881,7 +881,7 @@ namespace CloudStorage2
 
 		public static int GetPublicKeySize(PublicKeyInfo2 keyInfo) { return CertificateIssuer.GetPublicKeySize(ToKeyInfo(keyInfo)); }
 		public static string GetPublicKeyAlgorithmName(PublicKeyInfo2 keyInfo) { return CertificateIssuer.GetKeyAlgorithmName(ToKeyInfo(keyInfo)); }
-		public static string ExportPublicKeyPem(PublicKeyInfo2 keyInfo) { return ByteArrayHelper.dM(ByteArrayHelper.f(keyInfo.GetEncoded(), "PUBLIC KEY")); }
+		public static string ExportPublicKeyPem(PublicKeyInfo2 keyInfo) { return ByteArrayHelper.Utf8Text(ByteArrayHelper.DerToPem(keyInfo.GetEncoded(), "PUBLIC KEY")); }
 
 		private static SubjectPublicKeyInfo4 ToKeyInfo(PublicKeyInfo2 keyInfo)
 		{
@@ -1023,7 +1023,7 @@ namespace CloudStorage2
 		private static Certificate2 ToSigningCertificate(Certificate4 certificate)
 		{
 			if (certificate == null) return null;
-			string pem = ByteArrayHelper.dM(ByteArrayHelper.f(certificate.GetRawCertificate(), "CERTIFICATE"));
+			string pem = ByteArrayHelper.Utf8Text(ByteArrayHelper.DerToPem(certificate.GetRawCertificate(), "CERTIFICATE"));
 			KeyContainer key = certificate.ExportCertificate().GetKeyMaterial();
 			if (key != null && key.IsComplete()) pem += "\r\n" + ExportPkcs8Encrypted(key, "");
 			return new Certificate2(7, pem, "", "*");
@@ -1065,7 +1065,7 @@ namespace CloudStorage2
 		public static List<Certificate4> SplitPemCertificates(string text)
 		{
 			List<Certificate4> result = new List<Certificate4>();
-			if (ByteArrayHelper.bo(text)) return result;
+			if (ByteArrayHelper.IsEmptyText(text)) return result;
 			const string marker = "-----BEGIN CERTIFICATE-----";
 			List<string> parts = new List<string>();
 			int start = 0;
@@ -1075,7 +1075,7 @@ namespace CloudStorage2
 				position = text.IndexOf(marker, position, StringComparison.Ordinal);
 				if (position > start)
 				{
-					parts.Add(ByteArrayHelper.K(text, start, position));
+					parts.Add(ByteArrayHelper.SubstringBetween(text, start, position));
 					start = position;
 				}
 				else if (position < 0)

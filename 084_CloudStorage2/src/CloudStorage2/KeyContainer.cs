@@ -561,7 +561,7 @@ namespace CloudStorage2
 				return true;
 			if (!(f == null || c == null))
 			{
-				if (BitWriter.X(f, c))
+				if (BitWriter.SameBytes(f, c))
 					return true;
 			}
 			return false;

@@ -459,7 +459,7 @@ namespace CloudStorage2
 			{
 				return true;
 			}
-			if (left != null && right != null && ByteBuffer3.u(left, right))
+			if (left != null && right != null && ByteBuffer3.SameBytes(left, right))
 			{
 				return true;
 			}

@@ -245,7 +245,7 @@ namespace CloudStorage2
 			}
 			byte[] bytes = StringUtil.fd(text);
 			ByteBuffer3 buffer = new ByteBuffer3();
-			buffer.n(charset);
+			buffer.SetCharset(charset);
 			int j = 0;
 			while (j < bytes.Length)
 			{
@@ -255,9 +255,9 @@ namespace CloudStorage2
 					b = CharsetConverter.u(bytes, j);
 					j += 2;
 				}
-				buffer.t(b);
+				buffer.AppendByte(b);
 			}
-			return buffer.b();
+			return buffer.GetText();
 		}
 
 		public static bool ContainsKey(ObjectList2 entries, string key)

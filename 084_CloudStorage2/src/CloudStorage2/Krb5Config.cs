@@ -18,16 +18,16 @@ namespace CloudStorage2 {
 			// A null or empty path leaves the config cleared.
 			Clear();
 			SourcePath = path;
-			if( ByteArrayHelper.bo( path ) )
+			if( ByteArrayHelper.IsEmptyText( path ) )
 				return;
 			List< string >    lines = ReadLines( path );
 			List< string >    defaults = GetSection( lines, "libdefaults" );
 			int i;
 			for( i = 0; i < defaults.Count; i++ ) {
 				string[] pair = SplitProperty( defaults[ i ] );
-				if( ByteArrayHelper.dh( pair[ 0 ], "default_realm" ) )
+				if( ByteArrayHelper.SameIgnoringCase( pair[ 0 ], "default_realm" ) )
 					DefaultRealm = pair[ 1 ];
-				else if( ByteArrayHelper.dh( pair[ 0 ], "dns_lookup_kdc" ) )
+				else if( ByteArrayHelper.SameIgnoringCase( pair[ 0 ], "dns_lookup_kdc" ) )
 					DnsLookupKdc = pair[ 1 ].Equals( "true" );
 			}
 			List< string >    realmLines = GetSection( lines, "realms" );
@@ -42,16 +42,16 @@ namespace CloudStorage2 {
 				else {
 					string[]        pair  = SplitProperty( line );
 					// "NAME = {" opens a new realm block.
-					if( ByteArrayHelper.dh( pair[ 1 ], "{" ) ) {
+					if( ByteArrayHelper.SameIgnoringCase( pair[ 1 ], "{" ) ) {
 						realm  = new Krb5Realm();
 						realm.RealmName     = pair[ 0 ];
 						Realms.Add( realm );
 					}
-					else if( ByteArrayHelper.dh( pair[ 0 ], "default_domain" ) )
+					else if( ByteArrayHelper.SameIgnoringCase( pair[ 0 ], "default_domain" ) )
 						realm.DefaultDomain = pair[ 1 ];
-					else if( ByteArrayHelper.dh( pair[ 0 ], "kdc" ) )
+					else if( ByteArrayHelper.SameIgnoringCase( pair[ 0 ], "kdc" ) )
 						realm.KdcServers.Add( pair[ 1 ] );
-					else if( ByteArrayHelper.dh( pair[ 0 ], "admin_server" ) )
+					else if( ByteArrayHelper.SameIgnoringCase( pair[ 0 ], "admin_server" ) )
 						realm.AdminServer = pair[ 1 ];
 				}
 				i++;
@@ -73,7 +73,7 @@ namespace CloudStorage2 {
 					capath  = null;
 				else {
 					string[]        pair  = SplitProperty( line );
-					if( ByteArrayHelper.dh( pair[ 1 ], "{" ) ) {
+					if( ByteArrayHelper.SameIgnoringCase( pair[ 1 ], "{" ) ) {
 						capath  = new Krb5Capath();
 						capath.ClientRealm  = pair[ 0 ];
 						Capaths.Add( capath );
@@ -92,7 +92,7 @@ namespace CloudStorage2 {
 		public List<string>        GetKdcServers( string realmName )
 		{
 			for( int c = 0; c < Realms.Count; c++) {
-				if( ByteArrayHelper.dh( realmName, Realms[ c ].RealmName ) )
+				if( ByteArrayHelper.SameIgnoringCase( realmName, Realms[ c ].RealmName ) )
 					return Realms[ c ].KdcServers;
 			}
 			return new List<string>();
@@ -101,7 +101,7 @@ namespace CloudStorage2 {
 		public string      GetAdminServer( string realmName )
 		{
 			for( int c = 0; c < Realms.Count; c++) {
-				if( ByteArrayHelper.dh( realmName, Realms[ c ].RealmName ) )
+				if( ByteArrayHelper.SameIgnoringCase( realmName, Realms[ c ].RealmName ) )
 					return Realms[ c ].AdminServer;
 			}
 			return "";
@@ -127,8 +127,8 @@ namespace CloudStorage2 {
 				throw new CryptoException( ex );
 			}
 			// CRLF and lone CR are normalized to LF before splitting.
-			string      text   = ByteArrayHelper.dM( data ).Replace( "\r\n", "\n" ).Replace( "\r", "\n" );
-			string[]    parts = ByteArrayHelper.M( text, "\n", true, false );
+			string      text   = ByteArrayHelper.Utf8Text( data ).Replace( "\r\n", "\n" ).Replace( "\r", "\n" );
+			string[]    parts = ByteArrayHelper.SplitText( text, "\n", true, false );
 			List< string > result = new List< string >();
 			int h = 0;
 			while( h < parts.Length ) {
@@ -169,13 +169,13 @@ namespace CloudStorage2 {
 			if (c < 0)
 				throw new CryptoException( 202, "Invalid Krb5 config file: " + line );
 			string[] d = new string[ 2 ];
-			d[ 0 ] = ByteArrayHelper.Z(ByteArrayHelper.K(line, 0, c), chars);
-			d[ 1 ] = ByteArrayHelper.Z(ByteArrayHelper.dx(line, c + 1), chars);
+			d[ 0 ] = ByteArrayHelper.TrimEnd(ByteArrayHelper.SubstringBetween(line, 0, c), chars);
+			d[ 1 ] = ByteArrayHelper.TrimEnd(ByteArrayHelper.SubstringStartingAt(line, c + 1), chars);
 			for (int e = 0; e < d[ 1 ].Length; e++) {
 				// A '#' or ';' in the value starts a trailing comment, which is cut off and the
 				// rest trimmed again.
 				if (d[ 1 ][ e ] == '#' || d[ 1 ][ e ] == ';') {
-					d[ 1 ] = ByteArrayHelper.Z(ByteArrayHelper.K(d[ 1 ], 0, e), chars);
+					d[ 1 ] = ByteArrayHelper.TrimEnd(ByteArrayHelper.SubstringBetween(d[ 1 ], 0, e), chars);
 					break;
 				}
 			}

@@ -51,7 +51,7 @@ internal abstract class ListingState<TBucket, TObject, TPart> : XmlNavigatorBase
 	private void ResetState()
 	{
 		bucketName.K();
-		objectData.E();
+		objectData.Empty();
 		prefix.K();
 		delimiter.K();
 		marker.K();
@@ -212,7 +212,7 @@ internal abstract class ListingState<TBucket, TObject, TPart> : XmlNavigatorBase
 	public string nB() { return secretKey.t(); }
 	public void op(string value) { secretKey.y(value); }
 	public int H() { return accessPolicy; }
-	public byte[] E() { return objectData.b(); }
+	public byte[] E() { return objectData.ToBytes(); }
 
 	public virtual void pz(string value) { oauthAuthorization.y(value); }
 	public virtual string gh() { return oauthAuthorization.t(); }
@@ -394,7 +394,7 @@ internal abstract class ListingState<TBucket, TObject, TPart> : XmlNavigatorBase
 	/// </summary>
 	protected internal async Task SendBodyAsync(string address, int action, ByteBuffer4 data)
 	{
-		byte[] body = data == null ? new byte[0] : data.b();
+		byte[] body = data == null ? new byte[0] : data.ToBytes();
 		await UploadFragment(address, action, body, body.Length, true);
 	}
 
@@ -570,7 +570,7 @@ internal abstract class ListingState<TBucket, TObject, TPart> : XmlNavigatorBase
 		RequireBucket();
 		TextBuilder3 address = new TextBuilder3();
 		BuildObjectAddress(bucketName.t(), key, address);
-		byte[] body = objectData.W() > 0 ? objectData.b() : ReadStream(UploadStream);
+		byte[] body = objectData.Size() > 0 ? objectData.ToBytes() : ReadStream(UploadStream);
 		string file = GetLocalFilePath();
 		if (body.Length == 0 && file.Length > 0 && !key.EndsWith("/", StringComparison.Ordinal)) {
 			try {
@@ -628,7 +628,7 @@ internal abstract class ListingState<TBucket, TObject, TPart> : XmlNavigatorBase
 		if (file.Length > 0) ValidateOverwrite();
 		TextBuilder3 address = new TextBuilder3();
 		BuildObjectAddress(bucketName.t(), key, address);
-		objectData.E();
+		objectData.Empty();
 		if (Range.W() > 0) AddHeader2("Range", "bytes=" + Range.t());
 		if (versionId.W() > 0) AddCustomHeader("versionId", versionId.t());
 		await SendDataAsync(address.t(), 1, "", false);
@@ -642,7 +642,7 @@ internal abstract class ListingState<TBucket, TObject, TPart> : XmlNavigatorBase
 				throw new CodecException(305, "An I/O exception has occurred: " + CodecException.FormatMessage(ex));
 			}
 		} else {
-			objectData.W(data);
+			objectData.SetContent(data);
 		}
 	}
 	public async Task DownloadObjectAsync(string key) { await GetObjectAsync(key); }
@@ -724,7 +724,7 @@ internal abstract class ListingState<TBucket, TObject, TPart> : XmlNavigatorBase
 
 	private byte[] ReadUploadData()
 	{
-		byte[] body = objectData.W() > 0 ? objectData.b() : ReadStream(UploadStream);
+		byte[] body = objectData.Size() > 0 ? objectData.ToBytes() : ReadStream(UploadStream);
 		string file = GetLocalFilePath();
 		if (body.Length == 0 && file.Length > 0) {
 			try {
@@ -1033,8 +1033,8 @@ internal abstract class ListingState<TBucket, TObject, TPart> : XmlNavigatorBase
 		BuildObjectAddress(bucketName.t(), key ?? "", address);
 		int action = ParseHttpAction(httpMethod, 1);
 		await SendDataAsync(address.t(), action, requestBody ?? "", false);
-		objectData.E();
-		objectData.W(GetOutputBytes() ?? new byte[0]);
+		objectData.Empty();
+		objectData.SetContent(GetOutputBytes() ?? new byte[0]);
 	}
 
 	// ---- settings under the names the components use ----
@@ -1061,7 +1061,7 @@ internal abstract class ListingState<TBucket, TObject, TPart> : XmlNavigatorBase
 	public string t() { return contentType.t(); }
 	public void J(string value) { contentType.y(value); }
 	public ObjectList2 f() { return metadata; }
-	public void l(byte[] value) { objectData.E(); objectData.W(value); }
+	public void l(byte[] value) { objectData.Empty(); objectData.SetContent(value); }
 	public string K() { return delimiter.t(); }
 	public string nn() { return otherHeaders.t(); }
 	public void Z(string value) { otherHeaders.y(value); }

@@ -32,7 +32,7 @@ internal sealed class LongList {
 	public void Add(  long value){
 		if(count==items.Length){
 			long[] grown= new long[items.Length+items.Length/2];
-			ArrayHelper.o( items, 0, grown, 0, items.Length);
+			ArrayHelper.ArrayCopy( items, 0, grown, 0, items.Length);
 			items= grown;
 		}
 		items[count]= value;

@@ -29,7 +29,7 @@ namespace CloudStorage2
 			inputPos = 0;
 			inputEnd = 0;
 			totalIn = 0L;
-			if (outputBits != null) outputBits.S();
+			if (outputBits != null) outputBits.Reset();
 		}
 
 		/// <summary>Compresses what it can and copies finished output bytes into output.</summary>
@@ -59,7 +59,7 @@ namespace CloudStorage2
 		public bool NeedsInput() { return inputPos >= inputEnd; }
 		public void Finish() { if (stage == 0 || stage == 3) stage = 1; }
 		public void FlushBlock() { if (stage == 0) stage = 3; }
-		public bool IsFinished() { return stage == 2 && outputBits.i(); }
+		public bool IsFinished() { return stage == 2 && outputBits.IsEmpty(); }
 		public long TotalIn() { return totalIn; }
 
 		protected internal int DrainOutput(byte[] output, int offset, int count)

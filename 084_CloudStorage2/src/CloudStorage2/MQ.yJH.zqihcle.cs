@@ -34,7 +34,7 @@ namespace CloudStorage2 {
         }else {
           CipherText b = (CipherText)a;
           // Only the byte contents are compared, so the algorithm plays no part in equality.
-          return ByteBuffer3.u(GetData(), b.GetData());
+          return ByteBuffer3.SameBytes(GetData(), b.GetData());
         }
       }
 

@@ -131,25 +131,25 @@ namespace CloudStorage2
         }
         private static int Flush(ByteBuffer3 sb, byte[] bytes, int curLen, int maxLen)
         {
-            sb.M(bytes);
+            sb.Write(bytes);
             curLen += bytes.Length;
             if (curLen>maxLen) {
 				// The break point is the later of the last space and the last tab in the buffer,
 				// and the bytes after it move to a new line.
-				int bi = Math.Max(sb.G(PlatformInfo.SpaceBytes), sb.G(PlatformInfo.TabBytes));
+				int bi = Math.Max(sb.LastIndexOf(PlatformInfo.SpaceBytes), sb.LastIndexOf(PlatformInfo.TabBytes));
 				// If only blanks lie between that break point and a preceding CR or LF, the line
 				// already ends there and nothing is folded.
 				for (int i=bi-1; i>0; i--) {
-					Byte b = sb.E(i);
+					Byte b = sb.ByteAt(i);
 					if (b == (Byte)'\n' || b == (Byte)'\r') return curLen;
 					if (b != (Byte)'\t' && b != (Byte)' ') {
 						break;
 					}
 				}
-				byte[] chars =	sb.K(bi);
+				byte[] chars =	sb.BytesFrom(bi);
 				// The tail is cut off, a CRLF is written, and the tail is added back, so the new
 				// line's length is just the tail's length.
-				sb.u(bi).M(PlatformInfo.CrLfBytes).M(chars);
+				sb.TruncateTo(bi).Write(PlatformInfo.CrLfBytes).Write(chars);
 				curLen = chars.Length;
             }
             return curLen;
@@ -158,10 +158,10 @@ namespace CloudStorage2
         {
             // foldPos is the start of the current line: the byte after the last CRLF, or 0 when
             // there is none, since a miss yields -1 + 2 = 1.
-            int foldPos = sb.G(PlatformInfo.CrLfBytes) + 2;
+            int foldPos = sb.LastIndexOf(PlatformInfo.CrLfBytes) + 2;
             if (foldPos == 1)
                 foldPos = 0;
-            int curLen = sb.M() - foldPos;
+            int curLen = sb.Size() - foldPos;
             // Plain text is flushed one blank-led word at a time, so folds happen only at
             // whitespace.
             if (encodeCharset.Equals("") || encodeCharset.Equals("US-ASCII")) {
@@ -195,7 +195,7 @@ namespace CloudStorage2
 						curLen = Flush(sb, new Byte[]{(Byte)c}, curLen, maxLength);
 					}
 				}
-				else line.H(PlatformInfo.SpaceBytes);
+				else line.Put(PlatformInfo.SpaceBytes);
 				byte[] prefix = StringUtil.fd("=?" + encodeCharset + "?B?");
 				byte[] suffix = StringUtil.fd("?=");
 				int lew = prefix.Length + suffix.Length;
@@ -211,8 +211,8 @@ namespace CloudStorage2
 						// With under 16 bytes left, the length after the last blank is used, and
 						// failing that almost a whole line.
 						if (overage < 16) {
-							int bi = Math.Max(sb.G(PlatformInfo.SpaceBytes), sb.G(PlatformInfo.TabBytes));
-							overage = maxLength - (sb.M() - bi);
+							int bi = Math.Max(sb.LastIndexOf(PlatformInfo.SpaceBytes), sb.LastIndexOf(PlatformInfo.TabBytes));
+							overage = maxLength - (sb.Size() - bi);
 						}
 						if (overage < 16) {
 							overage = maxLength - 1;
@@ -232,11 +232,11 @@ namespace CloudStorage2
 
 						// Each chunk becomes a full encoded word, and every chunk but the last
 						// ends in CRLF so the next one starts a folded line.
-						line.M(prefix, 0, prefix.Length); line.M(bytes, 0, bytes.Length); line.M(suffix, 0, suffix.Length);
-						if (endPos < content.Length) line.M(PlatformInfo.CrLfBytes, 0, PlatformInfo.CrLfBytes.Length);
-						curLen = Flush(sb, line.R(), curLen, maxLength);
+						line.Write(prefix, 0, prefix.Length); line.Write(bytes, 0, bytes.Length); line.Write(suffix, 0, suffix.Length);
+						if (endPos < content.Length) line.Write(PlatformInfo.CrLfBytes, 0, PlatformInfo.CrLfBytes.Length);
+						curLen = Flush(sb, line.ToBytes(), curLen, maxLength);
 						fixedCt = endPos;
-						line.H(PlatformInfo.SpaceBytes);
+						line.Put(PlatformInfo.SpaceBytes);
 					}
 					catch (Exception) {
 						break;
@@ -253,7 +253,7 @@ namespace CloudStorage2
         public static string EncodeHeader(string bufferCharset, string text, int maxLength, string forcedCharset)
         {
             ByteBuffer3 sb = new ByteBuffer3();
-            sb.J(bufferCharset);
+            sb.AppendLatin1(bufferCharset);
 
             string segment = "", word = "";
             String lastDetected = "", currentCharset = "", previousCharset = "";
@@ -305,7 +305,7 @@ namespace CloudStorage2
             }
             segment += word;
             Split(sb, segment.ToString(), currentCharset, previousCharset, maxLength);
-			return StringUtil.fk(sb.R());
+			return StringUtil.fk(sb.ToBytes());
         }
         /// <summary>Decodes "=?[charset]?[B or Q]?[encoded-string]?=" character sequences.</summary>
         /// <param name="mimeheader">The MIME Header to decode.</param>

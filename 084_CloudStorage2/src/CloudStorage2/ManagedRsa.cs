@@ -134,7 +134,7 @@ internal sealed class ManagedRsa: RSA
 			byte[] block = new byte[keyLength];
 			System.Array.Copy(decrypted,0,block,keyLength - decrypted.Length,decrypted.Length);
 			MaskGenerator maskGenerator = new MaskGenerator();
-			if (!ByteArrayHelper.bo(mgfHashAlgorithm))
+			if (!ByteArrayHelper.IsEmptyText(mgfHashAlgorithm))
 			{
 				try
 				{
@@ -380,7 +380,7 @@ internal sealed class ManagedRsa: RSA
 			db[offset++] = 1;
 			System.Array.Copy(data,0,db,offset,data.Length);
 			MaskGenerator maskGenerator = new MaskGenerator();
-			if (!ByteArrayHelper.bo(mgfHashAlgorithm))
+			if (!ByteArrayHelper.IsEmptyText(mgfHashAlgorithm))
 			{
 				try
 				{
@@ -1182,17 +1182,17 @@ internal sealed class ManagedRsa: RSA
 			{
 				if (index == 1 || index == 3)
 				{
-					writer.J((byte)(prefix[index] - 2));
+					writer.AddByte((byte)(prefix[index] - 2));
 				}
 				else
 				{
 					if (!(index == prefix.Length - 4 || index == prefix.Length - 3))
 					{
-						writer.J(prefix[index]);
+						writer.AddByte(prefix[index]);
 					}
 				}
 			}
-			return writer.t();
+			return writer.GetBytes();
 		}
 		static byte[] EmptySha1Hash = new byte[20]
 		{

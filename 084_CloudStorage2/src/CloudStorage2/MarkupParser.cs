@@ -572,8 +572,8 @@ namespace CloudStorage2
 			int colon = definition.IndexOf(":", System.StringComparison.Ordinal);
 			if (colon > -1)
 			{
-				string prefix = ByteArrayHelper.K(definition, 0, colon);
-				string uri = ByteArrayHelper.dx(definition, colon + 1);
+				string prefix = ByteArrayHelper.SubstringBetween(definition, 0, colon);
+				string uri = ByteArrayHelper.SubstringStartingAt(definition, colon + 1);
 				NamespaceDeclaration declaration = new NamespaceDeclaration(uri, prefix);
 				if (recordNamespaces)
 					namespaceDecls.Add((object)declaration);
@@ -775,14 +775,14 @@ namespace CloudStorage2
 				}
 				// When no BOM was found, the encoding is guessed from how "<?" appears in the
 				// first bytes. The default is UTF-8, and all four bytes are kept as content.
-				if (!ByteArrayHelper.bo(detectedEncoding))
+				if (!ByteArrayHelper.IsEmptyText(detectedEncoding))
 				{
 					/* Two bytes after a UTF-16 BOM (FEFF or FFFE) are kept,
 					* since the following character might be '<'.
 					*/
 					if (!hasUtf16Bom)
 						return;
-					header.i(new byte[] { (byte)third, (byte)fourth });
+					header.Add(new byte[] { (byte)third, (byte)fourth });
 				}
 				else
 				{
@@ -798,7 +798,7 @@ namespace CloudStorage2
 					{
 						detectedEncoding = "UTF-8";
 					}
-					header.i(new byte[] { (byte)first, (byte)second, (byte)third, (byte)fourth });
+					header.Add(new byte[] { (byte)first, (byte)second, (byte)third, (byte)fourth });
 				}
 				// Reads bytes one at a time up to the first '>' byte, so the header can be decoded
 				// in the detected encoding.
@@ -807,17 +807,17 @@ namespace CloudStorage2
 				do
 				{
 					last = (byte)(stream.Vr() & 0xff);
-					header.J(last);
+					header.AddByte(last);
 					more = last != 0x3e && stream.VN() > 0;
 				}
 				while (more);
-				string text = ByteArrayHelper.dL(header.t(), detectedEncoding);
+				string text = ByteArrayHelper.TextInCharset(header.GetBytes(), detectedEncoding);
 				// In UTF-16 a 0x3E byte may be only half of a char. Bytes are added until the
 				// decoded text really ends in '>'.
 				while (!text.EndsWith(">", System.StringComparison.Ordinal) && stream.VN() > 0)
 				{
-					header.J((byte)(stream.Vr() & 0xff));
-					text = ByteArrayHelper.dL(header.t(), detectedEncoding);
+					header.AddByte((byte)(stream.Vr() & 0xff));
+					text = ByteArrayHelper.TextInCharset(header.GetBytes(), detectedEncoding);
 				}
 				AppendText(text);
 			}
@@ -1230,7 +1230,7 @@ namespace CloudStorage2
 				if (path.StartsWith("/", System.StringComparison.Ordinal))
 				{
 					absolute = true;
-					path = ByteArrayHelper.dx(path, 1);
+					path = ByteArrayHelper.SubstringStartingAt(path, 1);
 				}
 				PathNode node = null;
 				if (absolute || currentNode == null)
@@ -1432,7 +1432,7 @@ namespace CloudStorage2
 					// value is cast to a single char, so code points above 0xFFFF do not fit.
 					if (source[start + 1] == 'x')
 					{
-						target.Add((char)ByteArrayHelper.dG(source.ToString(start + 2, (stop) - (start + 2))));
+						target.Add((char)ByteArrayHelper.ParseHex(source.ToString(start + 2, (stop) - (start + 2))));
 					}
 					else
 					{
@@ -1463,7 +1463,7 @@ namespace CloudStorage2
 				string name = GetTextRange(entityStart, entityEnd);
 				// In strict mode an unresolved entity name raises an error that names the '&' char
 				// before it.
-				if (!IsLenient() && ByteArrayHelper.bo(name))
+				if (!IsLenient() && ByteArrayHelper.IsEmptyText(name))
 					throw new CryptoException(204, "Unescaped character " + buffer[entityStart - 1] + " in the XML");
 				result.Add('&');
 				result.Add(name);
@@ -1510,7 +1510,7 @@ namespace CloudStorage2
 				string prefix = "";
 				int colon = attributeName.IndexOf(":", System.StringComparison.Ordinal);
 				if (colon > 0)
-					prefix = ByteArrayHelper.dx(attributeName, colon + 1);
+					prefix = ByteArrayHelper.SubstringStartingAt(attributeName, colon + 1);
 				string uri = GetNameText();
 				NamespaceDeclaration declaration = new NamespaceDeclaration(uri, prefix);
 				if (recordNamespaces)
@@ -1565,7 +1565,7 @@ namespace CloudStorage2
 		/// </summary>
 		private void StartElement(bool isEmpty)
 		{
-			if (elementName.Length == 6 && ByteArrayHelper.dh("SCRIPT", elementName))
+			if (elementName.Length == 6 && ByteArrayHelper.SameIgnoringCase("SCRIPT", elementName))
 			{
 				inScript = true;
 			}
@@ -1609,7 +1609,7 @@ namespace CloudStorage2
 		{
 			FlushText(BUF_TEXT);
 			string name = isEmpty ? elementName : namePool.Intern(buffer, tokenStart, tokenEnd);
-			if (inScript && ByteArrayHelper.dh(name, "SCRIPT"))
+			if (inScript && ByteArrayHelper.SameIgnoringCase(name, "SCRIPT"))
 			{
 				inScript = false;
 			}
@@ -1713,7 +1713,7 @@ namespace CloudStorage2
 			int space = declaration.IndexOf(" ", System.StringComparison.Ordinal);
 			if (space > -1)
 			{
-				string pairs = ByteArrayHelper.dx(declaration, space + 1);
+				string pairs = ByteArrayHelper.SubstringStartingAt(declaration, space + 1);
 				ParsedAlgorithmSpec match = declarationPattern.S(pairs);
 				if (match.R())
 				{
@@ -1721,7 +1721,7 @@ namespace CloudStorage2
 					{
 						string key = match.X(1);
 						string value = match.X(3);
-						if (ByteArrayHelper.dh(key, "encoding"))
+						if (ByteArrayHelper.SameIgnoringCase(key, "encoding"))
 						{
 							detectedEncoding = value;
 						}
@@ -1812,8 +1812,8 @@ namespace CloudStorage2
 			string localName, prefix;
 			if (colon > 0)
 			{
-				localName = ByteArrayHelper.dx(qualified, colon + 1);
-				prefix = ByteArrayHelper.K(qualified, 0, colon);
+				localName = ByteArrayHelper.SubstringStartingAt(qualified, colon + 1);
+				prefix = ByteArrayHelper.SubstringBetween(qualified, 0, colon);
 			}
 			else
 			{
@@ -1877,7 +1877,7 @@ namespace CloudStorage2
 			int colon = name.IndexOf(':');
 			if (colon > 0)
 			{
-				return ByteArrayHelper.dx(name, colon + 1);
+				return ByteArrayHelper.SubstringStartingAt(name, colon + 1);
 			}
 			else
 			{
@@ -1938,12 +1938,12 @@ namespace CloudStorage2
 			int colon = name.IndexOf(':');
 			if (colon > 0)
 			{
-				prefix = ByteArrayHelper.K(name, 0, colon);
+				prefix = ByteArrayHelper.SubstringBetween(name, 0, colon);
 				if (prefix.Equals("xml"))
 				{
 					uri = "http://www.w3.org/XML/1998/namespace";
 				}
-				localName = ByteArrayHelper.dx(name, colon + 1);
+				localName = ByteArrayHelper.SubstringStartingAt(name, colon + 1);
 			}
 			if (!prefix.Equals("xml"))
 				uri = LookupAttributeNamespace(prefix);
@@ -2811,7 +2811,7 @@ namespace CloudStorage2
 			if (charTable == CharFlags)
 			{
 				charTable = new byte[CharFlags.Length];
-				ArrayHelper.o(CharFlags, 0, charTable, 0, CharFlags.Length);
+				ArrayHelper.ArrayCopy(CharFlags, 0, charTable, 0, CharFlags.Length);
 			}
 		}
 

@@ -859,9 +859,9 @@ namespace CloudStorage2
             {
                 ByteBuffer3 buffer;
                 buffer = new ByteBuffer3();
-                buffer.H(reader.ReadBytes());
-                buffer.M(CryptoProviderBase.crLfBytes);
-                headerBytes = buffer.R();
+                buffer.Put(reader.ReadBytes());
+                buffer.Write(CryptoProviderBase.crLfBytes);
+                headerBytes = buffer.ToBytes();
             }
 
             ParsePartHeaders(rootPart);
@@ -925,33 +925,33 @@ namespace CloudStorage2
                     if (headerBlock.Length == 0 && GetAllowBlankLineBeforeHeaders())
                     {
                         headerBlock = reader.ReadBytes();
-                        if (headerBlock.Length != 0 && !ByteBuffer3.i(headerBlock, StringUtil.fS("--")))
+                        if (headerBlock.Length != 0 && !ByteBuffer3.HasPrefix(headerBlock, StringUtil.fS("--")))
                         {
-                            if (!ByteBuffer3.i(headerBlock, CryptoProviderBase.crLfBytes))
+                            if (!ByteBuffer3.HasPrefix(headerBlock, CryptoProviderBase.crLfBytes))
                             {
                                 ByteBuffer3 prefixed = new ByteBuffer3(CryptoProviderBase.crLfBytes);
-                                prefixed.M(headerBlock);
-                                headerBlock = prefixed.R();
+                                prefixed.Write(headerBlock);
+                                headerBlock = prefixed.ToBytes();
                             }
                         }
                     }
 
                     // A block starting with "--" is the tail of the closing delimiter
                     // "--boundary--", so parsing stops there without adding a part.
-                    if (ByteBuffer3.i(headerBlock, StringUtil.fS("--")))
+                    if (ByteBuffer3.HasPrefix(headerBlock, StringUtil.fS("--")))
                         break;
                     part = CreatePart();
                     // The block starts with the CRLF that ends the delimiter line. Those 2 bytes
                     // are dropped and partStart is advanced past them, and a CRLF is appended to
                     // terminate the last header. A block without that CRLF is treated as having no
                     // headers.
-                    if (ByteBuffer3.i(headerBlock, CryptoProviderBase.crLfBytes))
+                    if (ByteBuffer3.HasPrefix(headerBlock, CryptoProviderBase.crLfBytes))
                     {
                         ByteBuffer3 trimmed = new ByteBuffer3();
-                        trimmed.D(headerBlock, 2, headerBlock.Length - 2);
-                        trimmed.M(CryptoProviderBase.crLfBytes);
+                        trimmed.WriteRange(headerBlock, 2, headerBlock.Length - 2);
+                        trimmed.Write(CryptoProviderBase.crLfBytes);
                         partStart += 2;
-                        headerBytes = trimmed.R();
+                        headerBytes = trimmed.ToBytes();
                     }
                     else
                     {
@@ -1017,9 +1017,9 @@ namespace CloudStorage2
             {
                 ByteBuffer3 buffer;
                 buffer = new ByteBuffer3();
-                buffer.H(await reader.ReadBytesAsync());
-                buffer.M(CryptoProviderBase.crLfBytes);
-                headerBytes = buffer.R();
+                buffer.Put(await reader.ReadBytesAsync());
+                buffer.Write(CryptoProviderBase.crLfBytes);
+                headerBytes = buffer.ToBytes();
             }
 
             ParsePartHeaders(rootPart);
@@ -1067,28 +1067,28 @@ namespace CloudStorage2
                     if (headerBlock.Length == 0 && GetAllowBlankLineBeforeHeaders())
                     {
                         headerBlock = await reader.ReadBytesAsync();
-                        if (headerBlock.Length != 0 && !ByteBuffer3.i(headerBlock, StringUtil.fS("--")))
+                        if (headerBlock.Length != 0 && !ByteBuffer3.HasPrefix(headerBlock, StringUtil.fS("--")))
                         {
-                            if (!ByteBuffer3.i(headerBlock, CryptoProviderBase.crLfBytes))
+                            if (!ByteBuffer3.HasPrefix(headerBlock, CryptoProviderBase.crLfBytes))
                             {
                                 ByteBuffer3 prefixed = new ByteBuffer3(CryptoProviderBase.crLfBytes);
-                                prefixed.M(headerBlock);
-                                headerBlock = prefixed.R();
+                                prefixed.Write(headerBlock);
+                                headerBlock = prefixed.ToBytes();
                             }
                         }
                     }
 
-                    if (ByteBuffer3.i(headerBlock, StringUtil.fS("--")))
+                    if (ByteBuffer3.HasPrefix(headerBlock, StringUtil.fS("--")))
                         break;
                     MimePart2 part;
                     part = CreatePart();
-                    if (ByteBuffer3.i(headerBlock, CryptoProviderBase.crLfBytes))
+                    if (ByteBuffer3.HasPrefix(headerBlock, CryptoProviderBase.crLfBytes))
                     {
                         ByteBuffer3 trimmed = new ByteBuffer3();
-                        trimmed.D(headerBlock, 2, headerBlock.Length - 2);
-                        trimmed.M(CryptoProviderBase.crLfBytes);
+                        trimmed.WriteRange(headerBlock, 2, headerBlock.Length - 2);
+                        trimmed.Write(CryptoProviderBase.crLfBytes);
                         partStart += 2;
-                        headerBytes = trimmed.R();
+                        headerBytes = trimmed.ToBytes();
                     }
                     else
                     {

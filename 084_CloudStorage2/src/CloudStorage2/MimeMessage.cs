@@ -396,14 +396,14 @@ namespace CloudStorage2
 						try
 						{
 							if (CodePageState.Q().Length > 0)
-							ffpath = ByteArrayHelper.dE(sourceData, CodePageState.Q());
+							ffpath = ByteArrayHelper.DecodeText(sourceData, CodePageState.Q());
 							else
-							ffpath = ByteArrayHelper.dy(sourceData);
+							ffpath = ByteArrayHelper.Utf8String(sourceData);
 							ByteIn = new StreamWrapper(new FileEncryptor(ffpath));
 						}
 						catch (IOException e)
 						{
-							throw new CryptoException(303, "Could not open file \"" + ByteArrayHelper.dy(rootPart.body) + "\".");
+							throw new CryptoException(303, "Could not open file \"" + ByteArrayHelper.Utf8String(rootPart.body) + "\".");
 						}
 						break;
 						
@@ -551,9 +551,9 @@ namespace CloudStorage2
 			if (headerBytes.Length == 0)
 			{
 				BitWriter hb = new BitWriter();
-				hb.l(cop.ReadAllBytes());
-				hb.i(CryptoBase.CrLfBytes);
-				headerBytes = hb.t();
+				hb.WriteAll(cop.ReadAllBytes());
+				hb.Add(CryptoBase.CrLfBytes);
+				headerBytes = hb.GetBytes();
 			}
 			ParsePartHeaders(rootPart);
 			
@@ -598,7 +598,7 @@ namespace CloudStorage2
 			{
 				// skip preamble
 				cop.SetStrictBoundary(true);
-				cop.ResetBoundary(ByteArrayHelper.dj("--" + IsWindowsPlatform()));
+				cop.ResetBoundary(ByteArrayHelper.Utf8Bytes("--" + IsWindowsPlatform()));
 				cop.ReadText(CodePageState);
 				
 				// Ignore implicit final CrLf since it's not part of the boundary.
@@ -619,19 +619,19 @@ namespace CloudStorage2
 					if (yd.Length == 0 && GetAllowBlankLineBeforeHeaders())
 					{
 						yd = cop.ReadAllBytes();
-						if (yd.Length != 0 && !BitWriter.W(yd, ByteArrayHelper.dj("--")))
+						if (yd.Length != 0 && !BitWriter.HasPrefix(yd, ByteArrayHelper.Utf8Bytes("--")))
 						{
-							if (!BitWriter.W(yd, CryptoBase.CrLfBytes))
+							if (!BitWriter.HasPrefix(yd, CryptoBase.CrLfBytes))
 							{
 								BitWriter prefixed = new BitWriter(CryptoBase.CrLfBytes);
-								prefixed.i(yd);
-								yd = prefixed.t();
+								prefixed.Add(yd);
+								yd = prefixed.GetBytes();
 							}
 						}
 					}
 					
 					// closing boundary
-					if (BitWriter.W(yd, ByteArrayHelper.dj("--")))
+					if (BitWriter.HasPrefix(yd, ByteArrayHelper.Utf8Bytes("--")))
 					{
 						break;
 					}
@@ -639,13 +639,13 @@ namespace CloudStorage2
 					MimePart part = CreateNewPart();
 					// The CRLF that ends the boundary line is dropped and the part start moves
 					// past it, so offsets point at the headers.
-					if (BitWriter.W(yd, CryptoBase.CrLfBytes))
+					if (BitWriter.HasPrefix(yd, CryptoBase.CrLfBytes))
 					{
 						BitWriter trimmed = new BitWriter();
-						trimmed.v(yd, 2, yd.Length - 2);
-						trimmed.i(CryptoBase.CrLfBytes);
+						trimmed.Put(yd, 2, yd.Length - 2);
+						trimmed.Add(CryptoBase.CrLfBytes);
 						nPartStart += 2;
-						headerBytes = trimmed.t();
+						headerBytes = trimmed.GetBytes();
 					}
 					else
 					{
@@ -657,7 +657,7 @@ namespace CloudStorage2
 					
 					// read till boundary
 					cop.SetStrictBoundary(true);
-					cop.ResetBoundary(ByteArrayHelper.df(yb));
+					cop.ResetBoundary(ByteArrayHelper.Latin1Bytes(yb));
 					// A missing boundary either ends parsing with the part taken to the end of the
 					// data, when AllowMissingBoundary is set, or is an error.
 					if (!cop.SkipToBoundary())
@@ -714,7 +714,7 @@ namespace CloudStorage2
 				// made only when needed.
 				if (IsWindowsPlatform().Length == 0)
 				{
-					SetBodyContent(boundaryPrefix + ByteArrayHelper.dC(ByteArrayHelper.y(1, ByteArrayHelper.dZ(CryptoEngine2.NextRandom31Bit()))));
+					SetBodyContent(boundaryPrefix + ByteArrayHelper.Latin1Text(ByteArrayHelper.EncodeAs(1, ByteArrayHelper.Int32Bytes(CryptoEngine2.NextRandom31Bit()))));
 				}
 			}
 			
@@ -781,7 +781,7 @@ namespace CloudStorage2
 			for (int nc = 0; nc < ub.Count; nc++)
 			{
 				CommandLine sc = (CommandLine) ub[nc];
-				RaiseHeaderEvent(qRes, sc.GetCommand(), ByteArrayHelper.dj(sc.GetArguments()));
+				RaiseHeaderEvent(qRes, sc.GetCommand(), ByteArrayHelper.Utf8Bytes(sc.GetArguments()));
 			}
 			
 			part.SplitHeaders(ub, true, part == rootPart);
@@ -792,12 +792,12 @@ namespace CloudStorage2
 			// without case, e.g. "x-sjis:shift_jis" turns charset x-sjis into shift_jis.
 			if (alternateCharsetNames.Length > 0 && tc.Length > 0 && alternateCharsetNames.ToLower(System.Globalization.CultureInfo.InvariantCulture).Contains(tc.ToLower(System.Globalization.CultureInfo.InvariantCulture) + ":"))
 			{
-				String[] uc = ByteArrayHelper.i(alternateCharsetNames, ";", true);
+				String[] uc = ByteArrayHelper.SplitAll(alternateCharsetNames, ";", true);
 				for (int i = 0; i < uc.Length; i++)
 				{
 					if (uc[i].ToLower(System.Globalization.CultureInfo.InvariantCulture).StartsWith(tc.ToLower(System.Globalization.CultureInfo.InvariantCulture) + ":", StringComparison.Ordinal))
 					{
-						part.SetCharset(ByteArrayHelper.dx(uc[i], (tc.Length + 1)));
+						part.SetCharset(ByteArrayHelper.SubstringStartingAt(uc[i], (tc.Length + 1)));
 					}
 				}
 			}
@@ -823,7 +823,7 @@ namespace CloudStorage2
 				}
 				else
 				{
-					if (!ByteArrayHelper.bo(part.GetTextContent()))
+					if (!ByteArrayHelper.IsEmptyText(part.GetTextContent()))
 					{
 						try
 						{
@@ -916,7 +916,7 @@ namespace CloudStorage2
 			
 			if (includeHeaders)
 			{
-				WriteAll(stdOutStr, ByteArrayHelper.df(d));
+				WriteAll(stdOutStr, ByteArrayHelper.Latin1Bytes(d));
 			}
 			
 			if (parts.Count > 0)
@@ -927,7 +927,7 @@ namespace CloudStorage2
 				{
 					WriteAll(stdOutStr, CryptoBase.CrLfBytes);
 				}
-				byte[] ecmin = ByteArrayHelper.df("--" + IsWindowsPlatform());
+				byte[] ecmin = ByteArrayHelper.Latin1Bytes("--" + IsWindowsPlatform());
 				WriteAll(stdOutStr, ecmin);
 				progressPercent = 0;
 				totalLength = 1;
@@ -939,13 +939,13 @@ namespace CloudStorage2
 				{
 					MimePart eb = GetPart(i);
 					WriteAll(stdOutStr, CryptoBase.CrLfBytes);
-					WriteAll(stdOutStr, ByteArrayHelper.df(BuildHeaders(eb)));
+					WriteAll(stdOutStr, ByteArrayHelper.Latin1Bytes(BuildHeaders(eb)));
 					WriteAll(stdOutStr, CryptoBase.CrLfBytes);
 					WritePartAt(stdOutStr, i);
 					WriteAll(stdOutStr, CryptoBase.CrLfBytes);
 					WriteAll(stdOutStr, ecmin);
 				}
-				WriteAll(stdOutStr, ByteArrayHelper.df("--\r\n"));
+				WriteAll(stdOutStr, ByteArrayHelper.Latin1Bytes("--\r\n"));
 			}
 		}
 		
@@ -983,13 +983,13 @@ namespace CloudStorage2
 						String fileName;
 						if (CodePageState.Q().Length > 0)
 						{
-							headerBytes = ByteArrayHelper.di(GetBodyString(), CodePageState.Q());
-							fileName = ByteArrayHelper.dE(sourceData, CodePageState.Q());
+							headerBytes = ByteArrayHelper.EncodeText(GetBodyString(), CodePageState.Q());
+							fileName = ByteArrayHelper.DecodeText(sourceData, CodePageState.Q());
 						}
 						else
 						{
-							headerBytes = ByteArrayHelper.dj(GetBodyString());
-							fileName = ByteArrayHelper.dy(sourceData);
+							headerBytes = ByteArrayHelper.Utf8Bytes(GetBodyString());
+							fileName = ByteArrayHelper.Utf8String(sourceData);
 						}
 						ByteIn = new StreamWrapper(new FileEncryptor(fileName));
 						ResetParts();
@@ -1000,9 +1000,9 @@ namespace CloudStorage2
 						sourceData = rootPart.body;
 						
 						if (CodePageState.Q().Length > 0)
-						headerBytes = ByteArrayHelper.di(GetBodyString(), CodePageState.Q());
+						headerBytes = ByteArrayHelper.EncodeText(GetBodyString(), CodePageState.Q());
 						else
-						headerBytes = ByteArrayHelper.dj(GetBodyString());
+						headerBytes = ByteArrayHelper.Utf8Bytes(GetBodyString());
 						
 						ByteIn = new ByteArrayStream(rootPart.body);
 						ResetParts();
@@ -1013,9 +1013,9 @@ namespace CloudStorage2
 					case 6: // stream
 						sourceData = rootPart.body;
 						if (CodePageState.Q().Length > 0)
-						headerBytes = ByteArrayHelper.di(GetBodyString(), CodePageState.Q());
+						headerBytes = ByteArrayHelper.EncodeText(GetBodyString(), CodePageState.Q());
 						else
-						headerBytes = ByteArrayHelper.dj(GetBodyString());
+						headerBytes = ByteArrayHelper.Utf8Bytes(GetBodyString());
 						
 						ByteIn = inputStream; //pass the stream as is.
 						ResetParts();
@@ -1024,7 +1024,7 @@ namespace CloudStorage2
 						break;
 						
 					case 3: //ADD file
-						ddfile = new BufferedFileWriter(new FileWriteStream(ByteArrayHelper.dy(rootPart.body)));
+						ddfile = new BufferedFileWriter(new FileWriteStream(ByteArrayHelper.Utf8String(rootPart.body)));
 						WriteMessage(ddfile);
 						break;
 						

@@ -192,8 +192,8 @@ namespace CloudStorage2 {
             // "attachment" and parses " filename=a.txt" as parameters.
             int h = c.IndexOf(";", System.StringComparison.Ordinal);
             if (h > 0) {
-                contentDisposition = ByteArrayHelper.K(c, 0, h);
-                this.ParseDispositionParams(ByteArrayHelper.dx(c, h + 1));
+                contentDisposition = ByteArrayHelper.SubstringBetween(c, 0, h);
+                this.ParseDispositionParams(ByteArrayHelper.SubstringStartingAt(c, h + 1));
             }
             else {
                 contentDisposition = c;
@@ -266,8 +266,8 @@ namespace CloudStorage2 {
         public void SetContentType(string c) {
             int h = c.IndexOf(";", System.StringComparison.Ordinal);
             if (h > 0) {
-                contentType = ByteArrayHelper.K(c, 0, h);
-                ParseContentTypeParams(ByteArrayHelper.dx(c, h + 1));
+                contentType = ByteArrayHelper.SubstringBetween(c, 0, h);
+                ParseContentTypeParams(ByteArrayHelper.SubstringStartingAt(c, h + 1));
             }
             else {
                 contentType = c;
@@ -320,16 +320,16 @@ namespace CloudStorage2 {
             c = c.Trim();
             // A trailing ';' is dropped, so "base64;" matches. An unknown name keeps its text with
             // index -1.
-            if (c.EndsWith(";", System.StringComparison.Ordinal)) c = ByteArrayHelper.K(c, 0, c.Length - 1).Trim();
+            if (c.EndsWith(";", System.StringComparison.Ordinal)) c = ByteArrayHelper.SubstringBetween(c, 0, c.Length - 1).Trim();
             transferEncoding = c;
             encodingIndex = -1;
             // Both x- aliases map to the uuencode slot, 5.
-            if (ByteArrayHelper.dh("x-uuencode", c) || ByteArrayHelper.dh("x-uue", c)) {
+            if (ByteArrayHelper.SameIgnoringCase("x-uuencode", c) || ByteArrayHelper.SameIgnoringCase("x-uue", c)) {
                 encodingIndex = 5;
             }
             else {
                 for (int l = 0; l < encodings.Length; l++) {
-                    if (ByteArrayHelper.dh(encodings [l], c)) {
+                    if (ByteArrayHelper.SameIgnoringCase(encodings [l], c)) {
                         encodingIndex = l;
                         return;
                     }
@@ -352,7 +352,7 @@ namespace CloudStorage2 {
             // yields an empty extension and falls back to application/octet-stream.
             if (contentType.Length == 0 && h > -1) {
                 try {
-                    string l = ByteArrayHelper.dx(c, h + 1).ToLower(System.Globalization.CultureInfo.InvariantCulture);
+                    string l = ByteArrayHelper.SubstringStartingAt(c, h + 1).ToLower(System.Globalization.CultureInfo.InvariantCulture);
                     string[] m;
                     if ((m = (string[])ThreadWaiter.Q(mimeTypes, l)) != null) {
                         SetContentType(m [0]);
@@ -519,7 +519,7 @@ namespace CloudStorage2 {
             if (!isLoaded && message != null) {
                 message.WritePart(this, c);
                 isLoaded = true;
-                if (ByteArrayHelper.bo(charset)) {
+                if (ByteArrayHelper.IsEmptyText(charset)) {
                     charset = ((CryptoBase)message).GetCharsetName();
                 }
                 message = null;
@@ -657,10 +657,10 @@ namespace CloudStorage2 {
         public override string Tc() {
             // When the charset fails the ByteArrayHelper.bo check and the part is decodable, a
             // value derived from the body is returned instead. This forces the body to load.
-            if (ByteArrayHelper.bo(charset) && IsDecodable()) {
+            if (ByteArrayHelper.IsEmptyText(charset) && IsDecodable()) {
                 byte[] h = GetBody();
                 if (h != null && h.Length != 0) {
-                    return ByteArrayHelper.o(h);
+                    return ByteArrayHelper.TextOf(h);
                 }
             }
             return charset;

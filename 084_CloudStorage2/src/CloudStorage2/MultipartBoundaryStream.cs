@@ -43,7 +43,7 @@ namespace CloudStorage2
             int index = position;
             while (true)
             {
-                index = BitWriter.J(buffer, boundary, index, bufferEnd);
+                index = BitWriter.IndexIn(buffer, boundary, index, bufferEnd);
                 // The byte after the match is only checked when it is already inside the buffer
                 // array; otherwise the match is accepted without the check.
                 if (strictBoundary && index != -1 && buffer.Length > index + boundary.Length)
@@ -94,7 +94,7 @@ namespace CloudStorage2
             int remaining = bufferEnd - position;
             // Any unread bytes move to the front, so a boundary that was split across the old
             // buffer end is now contiguous.
-            ArrayHelper.o(buffer, position, buffer, 0, remaining);
+            ArrayHelper.ArrayCopy(buffer, position, buffer, 0, remaining);
             // searchLimit is kept relative to the shifted data until SearchBoundary sets it again.
             searchLimit -= position;
             position = 0;
@@ -121,7 +121,7 @@ namespace CloudStorage2
             byte[] oldBuffer = buffer;
             // bufferSize is also updated, so later FillBuffer calls read into the larger buffer.
             buffer = new byte[bufferSize = newSize];
-            ArrayHelper.o(oldBuffer, position, buffer, 0, bufferLength);
+            ArrayHelper.ArrayCopy(oldBuffer, position, buffer, 0, bufferLength);
             position = 0;
             try
             {
@@ -198,7 +198,7 @@ namespace CloudStorage2
                 int available = count < bufferEnd - position ? count : bufferEnd - position;
                 if (available == 0)
                     return -1;
-                ArrayHelper.o(buffer, position, destination, offset, available);
+                ArrayHelper.ArrayCopy(buffer, position, destination, offset, available);
                 position += available;
                 return available;
             }
@@ -212,7 +212,7 @@ namespace CloudStorage2
             else if (position + count >= boundaryIndex && boundaryIndex < bufferEnd) // boundary is in the middle of the block to read, so return the number of bytes before the boundary
             {
                 int available = boundaryIndex - position;
-                ArrayHelper.o(buffer, position, destination, offset, available);
+                ArrayHelper.ArrayCopy(buffer, position, destination, offset, available);
                 position = boundaryIndex; // tells it to search for the next boundary first thing
                 return available;
             }
@@ -231,7 +231,7 @@ namespace CloudStorage2
             else
             {
                 // return the requested number of bytes from the current position in the buffer.
-                ArrayHelper.o(buffer, position, destination, offset, count);
+                ArrayHelper.ArrayCopy(buffer, position, destination, offset, count);
                 position += count;
                 return count;
             }
@@ -247,9 +247,9 @@ namespace CloudStorage2
                 // ends the collection, and text stops at the next boundary.
                 while ((count = TA(block)) >= 0)
                 {
-                    collected.R(block, 0, count);
+                    collected.WriteRange(block, 0, count);
                 }
-                return encoding.X(collected.t());
+                return encoding.X(collected.GetBytes());
             }
             catch (System.IO.IOException exception)
             {
@@ -264,8 +264,8 @@ namespace CloudStorage2
             {
                 int count;
                 while ((count = TA(block)) >= 0)
-                    collected.R(block, 0, count);
-                return collected.t();
+                    collected.WriteRange(block, 0, count);
+                return collected.GetBytes();
             }
             catch (System.IO.IOException exception)
             {

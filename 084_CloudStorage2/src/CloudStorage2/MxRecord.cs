@@ -37,14 +37,14 @@ namespace CloudStorage2 {
 			TargetName.SetToBytes( reader.ReadBytes( reader.ReadInt16() ) );
 			int length;
 			for( int i = 0; i < NameCount; i++ )
-				NameParts.AddText( ByteArrayHelper.dy( reader.ReadBytes( reader.ReadInt16() ) ) );
+				NameParts.AddText( ByteArrayHelper.Utf8String( reader.ReadBytes( reader.ReadInt16() ) ) );
 			if( format != 1 )
 				Preference =   reader.ReadInt32();
 			Priority    = reader.ReadInt32();
 			Weight     = reader.ReadByte();
 			RecordType      = reader.ReadInt16();
 			length      = reader.ReadInt16();
-			AddressData.D( reader.ReadBytes( length ), length );
+			AddressData.ReplaceWith( reader.ReadBytes( length ), length );
 			if( Ttl - reader.GetPosition() + start >= 4 )
 				Port  = reader.ReadInt32();
 		}

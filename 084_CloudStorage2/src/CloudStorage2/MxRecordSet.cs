@@ -35,7 +35,7 @@ namespace CloudStorage2 {
 				}
 				// Narrowing by name or port happens only while more than one record matches, and
 				// never removes the last match.
-				if (matches.Count > 1 && !ByteArrayHelper.bo(name))
+				if (matches.Count > 1 && !ByteArrayHelper.IsEmptyText(name))
 				{
 					for (int l = matches.Count - 1; l >= 0 && matches.Count > 1; l--)
 					{
@@ -61,7 +61,7 @@ namespace CloudStorage2 {
 				{
 					// The first of the remaining matches, in file order, is used.
 					MxRecord match = (MxRecord)Records.J( (int)matches[0] );
-					Addresses.P( match.AddressData.D(), match.AddressData.f() );
+					Addresses.P( match.AddressData.ToBytes(), match.AddressData.Count() );
 					ServerNames.lC( match.TargetName );
 					NameBuilder.Reset();
 					for (int i = 0; i < match.NameCount; i++)

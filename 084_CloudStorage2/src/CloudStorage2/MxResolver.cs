@@ -117,7 +117,7 @@ namespace CloudStorage2 {
 			mailServer = "";
 			statusMessage = "";
 			queryDomain = domain;
-			bdomain = ByteArrayHelper.dj(domain);
+			bdomain = ByteArrayHelper.Utf8Bytes(domain);
 			// Only the text after the last '@' is queried, so an e-mail address is accepted; for a
 			// bare domain LastIndexOf gives -1 and pos becomes 0.
 			pos = domain.LastIndexOf('@') + 1;
@@ -155,7 +155,7 @@ namespace CloudStorage2 {
 				bs[i++] = (byte)len;
 
 				//write the actual characters of the word
-				ArrayHelper.o(bdomain, pos, bs, i, len);
+				ArrayHelper.ArrayCopy(bdomain, pos, bs, i, len);
 				i += len;
 
 				pos = secondPointer + 1;
@@ -177,7 +177,7 @@ namespace CloudStorage2 {
 
 			try {
 				//start timeout timer
-				long startTime = ArrayHelper.n();
+				long startTime = ArrayHelper.NowMillis();
 
 				if (!GetSyncRoot()) SetActive(true);
 
@@ -188,7 +188,7 @@ namespace CloudStorage2 {
 						// Time left before the deadline; once it reaches zero or less the query
 						// fails with error 201. SleepFor wakes early when OnRecord signals
 						// SyncRoot.
-						int t = (int)(startTime + TimeoutSeconds * TimeoutMultiplier - ArrayHelper.n());
+						int t = (int)(startTime + TimeoutSeconds * TimeoutMultiplier - ArrayHelper.NowMillis());
 						if (t <= 0) throw new CryptoException(201, "Timeout.");
 						SleepFor(t);
 					}
@@ -256,7 +256,7 @@ namespace CloudStorage2 {
 					if (++jumps > b.Length) break;
 
 					//follow the pointer
-					offset = ByteArrayHelper.t(b, offset, 2) & 0x3fff;
+					offset = ByteArrayHelper.ReadBigEndianInt(b, offset, 2) & 0x3fff;
 
 				} else { //regular byte encoded string
 
@@ -267,7 +267,7 @@ namespace CloudStorage2 {
 
 					if (str.CharCount() > 0) str.Add('.');
 
-					str.Add(ByteArrayHelper.gg(b, offset + 1, labelLen));
+					str.Add(ByteArrayHelper.DecodeRange(b, offset + 1, labelLen));
 
 
 					offset += labelLen + 1;
@@ -290,7 +290,7 @@ namespace CloudStorage2 {
 			}
 
 			//let's start off by setting values up
-			int identifier = ByteArrayHelper.t(bdata, 0, 2);
+			int identifier = ByteArrayHelper.ReadBigEndianInt(bdata, 0, 2);
 			// RCODE is the low 4 bits of header byte 3.
 			int errorcode = (int)(bdata[3] & 0x0F);
 			int index = 12; //index we're pointing to
@@ -322,10 +322,10 @@ namespace CloudStorage2 {
 			}
 
 			//let's now examine the packet header
-			int qdCount = ByteArrayHelper.t(bdata, 4, 2);
-			int anCount = ByteArrayHelper.t(bdata, 6, 2);
-			int nsCount = ByteArrayHelper.t(bdata, 8, 2);
-			int arCount = ByteArrayHelper.t(bdata, 10, 2);
+			int qdCount = ByteArrayHelper.ReadBigEndianInt(bdata, 4, 2);
+			int anCount = ByteArrayHelper.ReadBigEndianInt(bdata, 6, 2);
+			int nsCount = ByteArrayHelper.ReadBigEndianInt(bdata, 8, 2);
+			int arCount = ByteArrayHelper.ReadBigEndianInt(bdata, 10, 2);
 
 			int pos = 12;
 			if (anCount == 0) {
@@ -357,20 +357,20 @@ namespace CloudStorage2 {
 					// parsing.
 					if (pos + 10 > bdata.Length) break;
 
-					int qType = ByteArrayHelper.t(bdata, pos, 2);
+					int qType = ByteArrayHelper.ReadBigEndianInt(bdata, pos, 2);
 					pos += 2;
-					int qClass = ByteArrayHelper.t(bdata, pos, 2);
+					int qClass = ByteArrayHelper.ReadBigEndianInt(bdata, pos, 2);
 					pos += 2;
-					int qTTL = ByteArrayHelper.t(bdata, pos, 4);
+					int qTTL = ByteArrayHelper.ReadBigEndianInt(bdata, pos, 4);
 					pos += 4;
-					int qLength = ByteArrayHelper.t(bdata, pos, 2);
+					int qLength = ByteArrayHelper.ReadBigEndianInt(bdata, pos, 2);
 					pos += 2;
 
 					//now that we have the metadata, let's figure out what this is
 
 					if (qType == 15 && qClass == 1 && pos + 2 <= bdata.Length) { //then we've found another MX record answer
 						//figure out what the preference is. smaller means higher priority
-						int preference = ByteArrayHelper.t(bdata, pos, 2);
+						int preference = ByteArrayHelper.ReadBigEndianInt(bdata, pos, 2);
 						label = new TextBuilder();
 						// The exchange name follows the 2-byte preference; its end offset is not
 						// needed because qLength moves pos.

@@ -31,7 +31,7 @@ namespace CloudStorage2 {
 				while (count > 0) {
 					int len = ys.ReadByte();
 					if (res.Length > 0) res += ",";
-					res += ByteArrayHelper.dM(ys.ReadBytes(len));
+					res += ByteArrayHelper.Utf8Text(ys.ReadBytes(len));
 					count = count - len - 1;
 				}
 				return res;
@@ -170,7 +170,7 @@ namespace CloudStorage2 {
 			this.responseExtensions = new System.Collections.Generic.List<X509Extension3>();
 		}
 		public void SetIssuerKeyHash(byte[] certificate) {
-			this.issuerCertificate = ByteArrayHelper.E(certificate);
+			this.issuerCertificate = ByteArrayHelper.CloneBytes(certificate);
 		}
 		public void AddSerialNumber(byte[] certificate) {
 			this.certificates.Add(certificate);
@@ -179,7 +179,7 @@ namespace CloudStorage2 {
 			Asn1Builder builder = new Asn1Builder(); //OCSPRequest
 			builder.oJ();
 			//tbsRequest TBSRequest,
-			if (!ByteArrayHelper.bo(this.requestorName)) {
+			if (!ByteArrayHelper.IsEmptyText(this.requestorName)) {
 				builder.tN(161);
 				WriteRequestorName(builder, this.requestorName);
 				builder.ob(); //explicit requestorName
@@ -217,11 +217,11 @@ namespace CloudStorage2 {
 			return outer.oR();
 		}
 		private static void WriteRequestorName(Asn1Builder builder, string rname) {
-			if (ByteArrayHelper.bo(rname)) return;
+			if (ByteArrayHelper.IsEmptyText(rname)) return;
 			int pos = rname.IndexOf(':');
 			if (pos < 0) throw new CryptoException(202, "Bad format in RequestorName");
-			string t = ByteArrayHelper.K(rname, 0, pos).ToLower(System.Globalization.CultureInfo.InvariantCulture);
-			string name = ByteArrayHelper.dx(rname, pos + 1);
+			string t = ByteArrayHelper.SubstringBetween(rname, 0, pos).ToLower(System.Globalization.CultureInfo.InvariantCulture);
+			string name = ByteArrayHelper.SubstringStartingAt(rname, pos + 1);
 			int gname_type = 0;
 			GeneralName2 gname = new GeneralName2();
 			gname.Value = name;
@@ -340,7 +340,7 @@ namespace CloudStorage2 {
 			if (responseBytes_.responseData.responderName != null) {
 				this.responderId = responseBytes_.responseData.responderName.ToString();
 			} else {
-				this.responderId = ByteArrayHelper.dE(responseBytes_.responseData.responderKeyHash);
+				this.responderId = ByteArrayHelper.DecodeText(responseBytes_.responseData.responderKeyHash);
 			}
 			this.producedAt = responseBytes_.responseData.producedAt;
 			this.singleResponses = responseBytes_.responseData.singleResponses;
@@ -349,7 +349,7 @@ namespace CloudStorage2 {
 			X509Extension3 extension = FindExtension(this.requestExtensions, "1.3.6.1.5.5.7.48.1.2");
 			if (extension != null) {
 				X509Extension3 ext0 = FindExtension(this.responseExtensions, "1.3.6.1.5.5.7.48.1.2");
-				if (ext0 == null || !ByteArrayHelper.t(extension.Value, ext0.Value)) throw new CryptoException(280, "Invalid response Nonce");
+				if (ext0 == null || !ByteArrayHelper.BytesEqual(extension.Value, ext0.Value)) throw new CryptoException(280, "Invalid response Nonce");
 			}
 			//
 			byte[] cert = null;
@@ -358,7 +358,7 @@ namespace CloudStorage2 {
 					Certificate3 candidate = responseBytes_.certificateList[i];
 					if (this.responderId.Length == 40) {
 						byte[] dr = CryptoEngine2.ComputeHash("SHA1", candidate.TbsCertificate.SubjectPublicKeyInfo.PublicKey);
-						if (!ByteArrayHelper.dE(dr).Equals(this.responderId)) continue;
+						if (!ByteArrayHelper.DecodeText(dr).Equals(this.responderId)) continue;
 					} else {
 						string nm = responseBytes_.certificateList[i].TbsCertificate.Subject.ToString();
 						if (!KeyCertificateCodec.ContainsDistinguishedName(nm, this.responderId)) continue;
@@ -411,9 +411,9 @@ namespace CloudStorage2 {
 		}
 		private static bool CertIdsMatch(CertId _id1, CertId _id2) { // SingleResponse ID
 			return _id1.hashAlgorithm.algorithmOid.Equals(_id2.hashAlgorithm.algorithmOid)
-				&& ByteArrayHelper.t(_id1.issuerNameHash, _id2.issuerNameHash)
-				&& ByteArrayHelper.t(_id1.issuerKeyHash, _id2.issuerKeyHash)
-				&& ByteArrayHelper.t(_id1.serialNumber, _id2.serialNumber);
+				&& ByteArrayHelper.BytesEqual(_id1.issuerNameHash, _id2.issuerNameHash)
+				&& ByteArrayHelper.BytesEqual(_id1.issuerKeyHash, _id2.issuerKeyHash)
+				&& ByteArrayHelper.BytesEqual(_id1.serialNumber, _id2.serialNumber);
 		}
 		private byte[] issuerCertificate = CryptoBase.EmptyBytes; //issuer certificate
 		private ObjectList certificates = new ObjectList(); //requested certificate der(s)

@@ -115,7 +115,7 @@ internal sealed class NameValuePair2 {
 		int n = name.IndexOf('*');
 		// A '*' at index 0 leaves the name unchanged.
 		if(n > 0)
-			name = ByteArrayHelper.K(name, 0, n);
+			name = ByteArrayHelper.SubstringBetween(name, 0, n);
 		return name;
 	}
 
@@ -152,14 +152,14 @@ internal sealed class NameValuePair2 {
 		// empty; otherwise the whole text is data.
 		if(p1>0 && p2>p1)
 		{
-			charset = ByteArrayHelper.K(text, 0, p1);
-			language = ByteArrayHelper.K(text, p1+1, p2);
-			text=ByteArrayHelper.dx(text, p2+1);
+			charset = ByteArrayHelper.SubstringBetween(text, 0, p1);
+			language = ByteArrayHelper.SubstringBetween(text, p1+1, p2);
+			text=ByteArrayHelper.SubstringStartingAt(text, p2+1);
 		}
 
-		byte[] bytes = ByteArrayHelper.df(text);
+		byte[] bytes = ByteArrayHelper.Latin1Bytes(text);
 		BitWriter writer = new BitWriter();
-		writer.R(charset);
+		writer.SetCharset(charset);
 		int pos=0;
 		while(pos<bytes.Length)
 		{
@@ -171,9 +171,9 @@ internal sealed class NameValuePair2 {
 				b=ByteEncoder.H(bytes,pos);
 				pos+=2;
 			}
-			writer.J(b);
+			writer.AddByte(b);
 		}
-		return writer.R();
+		return writer.GetText();
 	}
 
 	static string TrimValue(char[] chars, int start, int end, bool trim, bool unquote) {
@@ -227,7 +227,7 @@ internal sealed class NameValuePair2 {
 	}
 
 	public bool MatchesKey(string name) {
-		return ByteArrayHelper.dh(name, key);
+		return ByteArrayHelper.SameIgnoringCase(name, key);
 	}
 
 	public override string ToString() {

@@ -124,6 +124,6 @@ internal sealed class NamespaceDeclaration : BaseCertificate
 
     public bool MatchesUri(string value)
     {
-        return ByteArrayHelper.dh(uri, value);
+        return ByteArrayHelper.SameIgnoringCase(uri, value);
     }
 }

@@ -138,7 +138,7 @@ namespace CloudStorage2
 		/// </returns>
 		public static bool IsKerberosToken (string token) 
 		{
-			if (ByteArrayHelper.bo (token)) return false; 
+			if (ByteArrayHelper.IsEmptyText (token)) return false; 
 			else return NtlmAuthenticator2.IndexOf (StringUtil.FromBase64 (token), NtlmAuthenticator2.KerberosOid) > 0;
 		}
 
@@ -163,9 +163,9 @@ namespace CloudStorage2
 		/// </returns>
 		public static bool IsAuthenticateMessage (string token) 
 		{
-			if (ByteArrayHelper.bo (token)) return false;
+			if (ByteArrayHelper.IsEmptyText (token)) return false;
 			else {
-				if (token.StartsWith ("NTLM ", System.StringComparison.Ordinal)) token = ByteArrayHelper.dx (token, 5);
+				if (token.StartsWith ("NTLM ", System.StringComparison.Ordinal)) token = ByteArrayHelper.SubstringStartingAt (token, 5);
 				byte [] NTLM = { 78, 84, 76, 77, 83, 83, 80, 0, 3, 0, 0, 0 };
 				return BitWriter.StartsWith (StringUtil.FromBase64 (token), NTLM);
 			} // else (token supplied).
@@ -209,8 +209,8 @@ namespace CloudStorage2
 			if (domain.Length == 0) {
 				int index = user.IndexOf ("\\", System.StringComparison.Ordinal);
 				if (index > -1) { // = separator found.
-					domain = ByteArrayHelper.K (user, 0, index);
-					user = ByteArrayHelper.dx (user, index+1);
+					domain = ByteArrayHelper.SubstringBetween (user, 0, index);
+					user = ByteArrayHelper.SubstringStartingAt (user, index+1);
 				} // if (separator found).
 			} // if (no domain provided).
 			if (!user.Equals (this.userName) || !domain.Equals (this.userDomain) || !password.Equals (this.userPassword) || !remote_host.Equals (this.remoteHostName)) {
@@ -221,7 +221,7 @@ namespace CloudStorage2
 			} // if (something is different).
 			byte [] output;
 			if (IsSystemSecurityAvailable ()) {
-				if (ByteArrayHelper.dh ("Negotiate", protocol) || ByteArrayHelper.dh ("Kerberos", protocol) || (this.userName.Length == 0 && this.userPassword.Length == 0) || this.useSystemSspi) {
+				if (ByteArrayHelper.SameIgnoringCase ("Negotiate", protocol) || ByteArrayHelper.SameIgnoringCase ("Kerberos", protocol) || (this.userName.Length == 0 && this.userPassword.Length == 0) || this.useSystemSspi) {
 					if (token == null || token.Length == 0) {
 						NativeMethods.W (ref this.credentials, ref this.securityContext); // done in case something weird happens
 					} // if (empty token).
@@ -245,7 +245,7 @@ namespace CloudStorage2
 							NtlmAuthenticator2.TraceToken (token, this.trace);
 						} // if (output token exists).
 						string system_user = NativeMethods.i (this.securityContext, this.credentials);
-						if (!ByteArrayHelper.bo (system_user)) {
+						if (!ByteArrayHelper.IsEmptyText (system_user)) {
 							this.trace.Add("\tSystem User: ").Add(system_user).Add("\r\n");
 						} // if (user).
 						output = token;
@@ -362,7 +362,7 @@ namespace CloudStorage2
 				conf_state [0] = conf_state_bool;
 				return unsealed_buffer;
 			} // if (system sspi).
-			byte [] header = ByteArrayHelper.b (buffer, 0, 16); // get header
+			byte [] header = ByteArrayHelper.CopyBytes (buffer, 0, 16); // get header
 			CryptoEngine2 seal; 
 			if (this.serverSide) {
 				this.EnsureClientSealCipher ();
@@ -670,7 +670,7 @@ namespace CloudStorage2
 				byte [] blob = NtlmAuthenticator2.CreateBlob (target_info, client_challenge);
 				response = NtlmAuthenticator2.ComputeV2Response (ntlm_hash_v2, blob, server_challenge);
 				if ((this.negotiatedFlags & (NegotiateSign | NegotiateSeal)) != 0) {
-					byte [] base_session_key = NtlmAuthenticator2.HmacMd5 (ByteArrayHelper.dj (server_challenge, blob), ntlm_hash_v2);
+					byte [] base_session_key = NtlmAuthenticator2.HmacMd5 (ByteArrayHelper.Concat (server_challenge, blob), ntlm_hash_v2);
 					base_session_key = NtlmAuthenticator2.HmacMd5 (base_session_key, ntlm_hash_v2);
 					session_key = base_session_key;
 					if ((this.negotiatedFlags & KeyExchange) == KeyExchange) {
@@ -688,7 +688,7 @@ namespace CloudStorage2
 					extendedChallenge.WriteBytes (client_challenge);
 					response = NtlmAuthenticator2.ComputeDesResponse (nt_hash, NtlmAuthenticator2.Md5 (extendedChallenge.ToArray ()));
 					response_short = new byte [24];
-					ArrayHelper.o (client_challenge, 0, response_short, 0, 8);
+					ArrayHelper.ArrayCopy (client_challenge, 0, response_short, 0, 8);
 					for (int idx = 8; idx < 24; idx++) {
 						response_short [idx] = 0x0;
 					} // for (each 0 padded after client challenge).
@@ -706,7 +706,7 @@ namespace CloudStorage2
 				if ((this.negotiatedFlags & (NegotiateSign | NegotiateSeal)) != 0) {
 					byte [] NTLMSSPHash = NtlmAuthenticator2.Md4 (nt_hash);
 					if ((this.negotiatedFlags & ExtendedSessionSecurity) == ExtendedSessionSecurity) {
-						byte [] EncryptedSessionKey = NtlmAuthenticator2.HmacMd5 (ByteArrayHelper.dj (server_challenge, ByteArrayHelper.b (response_short, 0, 8)), NTLMSSPHash);
+						byte [] EncryptedSessionKey = NtlmAuthenticator2.HmacMd5 (ByteArrayHelper.Concat (server_challenge, ByteArrayHelper.CopyBytes (response_short, 0, 8)), NTLMSSPHash);
 						session_key = CryptoEngine2.GenerateRandomBytes (16);
 						user_session_key = this.Rc4Encrypt (EncryptedSessionKey, session_key, 0, session_key.Length);
 					} // RC4-encrypted
@@ -742,12 +742,12 @@ namespace CloudStorage2
 				return null;
 			}
 			byte [] hash = CryptoEngine2.ComputeHash ("sha256", this.channelBindingCertificate.GetRawCertificate ());
-			byte [] tls_server_end_point = ByteArrayHelper.df ("tls-server-end-point:");
+			byte [] tls_server_end_point = ByteArrayHelper.Latin1Bytes ("tls-server-end-point:");
 			// Allocate application data of prefix and hash size.
 			byte [] application_data = new byte [tls_server_end_point.Length + hash.Length];
 			// Copies values into the array with offsets.
-			ArrayHelper.o (tls_server_end_point, 0, application_data, 0, tls_server_end_point.Length);
-			ArrayHelper.o (hash, 0, application_data, tls_server_end_point.Length, hash.Length);
+			ArrayHelper.ArrayCopy (tls_server_end_point, 0, application_data, 0, tls_server_end_point.Length);
+			ArrayHelper.ArrayCopy (hash, 0, application_data, tls_server_end_point.Length, hash.Length);
 			BundledPacket channel_bindings = new BundledPacket ();
 			channel_bindings.Footer = application_data;
 			return NtlmAuthenticator2.Md5 (channel_bindings.Serialize ());
@@ -767,7 +767,7 @@ namespace CloudStorage2
 			blob.WriteUInt8 (0);
 			blob.WriteUInt8 (0);
 			blob.WriteUInt32(0);
-			long utcTime = ArrayHelper.n ();
+			long utcTime = ArrayHelper.NowMillis ();
 			utcTime += FileTimeEpochMillis;
 			utcTime *= 10000;
 			blob.WriteUInt64(utcTime); // current time
@@ -847,17 +847,17 @@ namespace CloudStorage2
 			byte [] response_short = null;
 			byte [] lm_hash = NtlmAuthenticator2.ComputeLmHash (this.userPassword);
 			if ((this.negotiatedFlags & NegotiateLmKey) == NegotiateLmKey) { // LM key.
-				byte [] LM_HASH = ByteArrayHelper.b (lm_hash, 0, 7);
-				byte [] CC = ByteArrayHelper.b (response, 0, 8); 
+				byte [] LM_HASH = ByteArrayHelper.CopyBytes (lm_hash, 0, 7);
+				byte [] CC = ByteArrayHelper.CopyBytes (response, 0, 8); 
 				byte [] hash1 = new byte[8];
 				NtlmAuthenticator2.DesEncrypt (LM_HASH, CC, hash1, 0);
 				byte [] hash2 = new byte[8];
-				NtlmAuthenticator2.DesEncrypt (ByteArrayHelper.dj (LM_HASH, new byte [] { 0xBD, 0xBD, 0xBD, 0xBD }), CC, hash2, 0);
-				response_short = ByteArrayHelper.dj (hash1, hash2);
+				NtlmAuthenticator2.DesEncrypt (ByteArrayHelper.Concat (LM_HASH, new byte [] { 0xBD, 0xBD, 0xBD, 0xBD }), CC, hash2, 0);
+				response_short = ByteArrayHelper.Concat (hash1, hash2);
 			} 
 			else if ((this.negotiatedFlags & NonNtSessionKey) == NonNtSessionKey) { // Non-NT session key.
-				byte [] LM_HASH = ByteArrayHelper.b (lm_hash, 0, 7);
-				response_short = ByteArrayHelper.dj (LM_HASH, new byte [8]);
+				byte [] LM_HASH = ByteArrayHelper.CopyBytes (lm_hash, 0, 7);
+				response_short = ByteArrayHelper.Concat (LM_HASH, new byte [8]);
 			} 
 			else {
 				response_short = session_key;
@@ -884,10 +884,10 @@ namespace CloudStorage2
 			byte [] output = null;
 			if ((this.negotiatedFlags & ExtendedSessionSecurity) == ExtendedSessionSecurity) {
 				if (charset.ToUpper (System.Globalization.CultureInfo.InvariantCulture).Equals ("CLIENT")) { // client signing key
-					output = NtlmAuthenticator2.Md5 (ByteArrayHelper.dj (a, ByteArrayHelper.dj (NtlmAuthenticator2.ClientSigningMagic)));
+					output = NtlmAuthenticator2.Md5 (ByteArrayHelper.Concat (a, ByteArrayHelper.Utf8Bytes (NtlmAuthenticator2.ClientSigningMagic)));
 				}
 				else { // server signing key
-					output = NtlmAuthenticator2.Md5 (ByteArrayHelper.dj (a, ByteArrayHelper.dj (NtlmAuthenticator2.ServerSigningMagic)));
+					output = NtlmAuthenticator2.Md5 (ByteArrayHelper.Concat (a, ByteArrayHelper.Utf8Bytes (NtlmAuthenticator2.ServerSigningMagic)));
 				}
 			} 
 			else {
@@ -918,25 +918,25 @@ namespace CloudStorage2
 					seal_key = session_key; // 128-bit
 				} 
 				else if ((this.negotiatedFlags & NtlmAuthenticator2.Negotiate56) == NtlmAuthenticator2.Negotiate56) {
-					seal_key = ByteArrayHelper.b (session_key, 0, 7); // 56-bit
+					seal_key = ByteArrayHelper.CopyBytes (session_key, 0, 7); // 56-bit
 				} 
 				else {
-					seal_key = ByteArrayHelper.b (session_key, 0, 5); // 40-bit
+					seal_key = ByteArrayHelper.CopyBytes (session_key, 0, 5); // 40-bit
 				}
 				// Append magic value for client or server configuration.
 				if (charset.ToUpper (System.Globalization.CultureInfo.InvariantCulture).Equals ("CLIENT")) { // client seal key
-					seal_key = NtlmAuthenticator2.Md5 (ByteArrayHelper.dj (seal_key, ByteArrayHelper.dj (NtlmAuthenticator2.ClientSealingMagic)));
+					seal_key = NtlmAuthenticator2.Md5 (ByteArrayHelper.Concat (seal_key, ByteArrayHelper.Utf8Bytes (NtlmAuthenticator2.ClientSealingMagic)));
 				}
 				else { // server seal key
-					seal_key = NtlmAuthenticator2.Md5 (ByteArrayHelper.dj (seal_key, ByteArrayHelper.dj (NtlmAuthenticator2.ServerSealingMagic)));
+					seal_key = NtlmAuthenticator2.Md5 (ByteArrayHelper.Concat (seal_key, ByteArrayHelper.Utf8Bytes (NtlmAuthenticator2.ServerSealingMagic)));
 				}
 			} 
 			else if ((this.negotiatedFlags & NtlmAuthenticator2.Negotiate56) == NtlmAuthenticator2.Negotiate56) {
-				seal_key = ByteArrayHelper.b (session_key, 0, 8); // 56-bit NTLMv1
+				seal_key = ByteArrayHelper.CopyBytes (session_key, 0, 8); // 56-bit NTLMv1
 				seal_key [seal_key.Length - 1] = (byte) (0xA0);
 			} 
 			else {
-				seal_key = ByteArrayHelper.b (session_key, 0, 8);
+				seal_key = ByteArrayHelper.CopyBytes (session_key, 0, 8);
 				seal_key [5] = (byte) 0xE5;
 				seal_key [6] = (byte) 0x38;
 				seal_key [7] = (byte) 0xB0;
@@ -1066,7 +1066,7 @@ namespace CloudStorage2
 					CryptoEngine2 enCypherVar = new CryptoEngine2 ();
 					enCypherVar.InitializeCipher ("des", key56, EnvironmentInfo.EmptyBytes, false, System.Security.Cryptography.CipherMode.ECB, System.Security.Cryptography.PaddingMode.None);
 					byte [] result = enCypherVar.EncryptBlock (buildt_sec_structure, 0, 8, true);
-					ArrayHelper.o (result, 0, out_in, index, result.Length);				
+					ArrayHelper.ArrayCopy (result, 0, out_in, index, result.Length);				
 				}	catch (System.Exception e) {
 					throw new CryptoException (e, 0, "Could not DES-encrypt data.");
 				} // try-catch.
@@ -1087,8 +1087,8 @@ namespace CloudStorage2
 		/// </returns>
 		private static byte[] ComputeDesResponse (byte[] key56, byte[] challenge) {
 			byte[] output = new byte[24];
-			byte[] key21_first = ByteArrayHelper.b (key56, 0, 7);
-			byte[] key21_second = ByteArrayHelper.b (key56, 7, 7);
+			byte[] key21_first = ByteArrayHelper.CopyBytes (key56, 0, 7);
+			byte[] key21_second = ByteArrayHelper.CopyBytes (key56, 7, 7);
 			byte[] key21_third = new byte[]{key56[14], key56[15], 0, 0, 0, 0, 0};
 			NtlmAuthenticator2.DesEncrypt (NtlmAuthenticator2.ExpandDesKey (key21_first), challenge, output, 0);
 			NtlmAuthenticator2.DesEncrypt (NtlmAuthenticator2.ExpandDesKey (key21_second), challenge, output, 8);
@@ -1200,12 +1200,12 @@ namespace CloudStorage2
 		private static byte[] ComputeV2Response (byte[] ntlm_hash_v2, byte[] client_data, byte[] server_challenge) 
 		{
 			byte [] new_buffer = new byte [server_challenge.Length + client_data.Length];
-			ArrayHelper.o (server_challenge, 0, new_buffer, 0, server_challenge.Length);
-			ArrayHelper.o (client_data, 0, new_buffer, server_challenge.Length, client_data.Length);
+			ArrayHelper.ArrayCopy (server_challenge, 0, new_buffer, 0, server_challenge.Length);
+			ArrayHelper.ArrayCopy (client_data, 0, new_buffer, server_challenge.Length, client_data.Length);
 			byte [] hmac = NtlmAuthenticator2.HmacMd5 (new_buffer, ntlm_hash_v2);
 			byte [] response = new byte [hmac.Length + client_data.Length];
-			ArrayHelper.o (hmac, 0, response, 0, hmac.Length);
-			ArrayHelper.o (client_data, 0, response, hmac.Length, client_data.Length);
+			ArrayHelper.ArrayCopy (hmac, 0, response, 0, hmac.Length);
+			ArrayHelper.ArrayCopy (client_data, 0, response, hmac.Length, client_data.Length);
 			return response;
 		} // private byte [] ComputeV2Response (ntlm_hash_v2, client_data, server_challenge).
 
@@ -1241,7 +1241,7 @@ namespace CloudStorage2
 				logger.Add("Token is empty.").Add("\r\n");
 			}
 			else {
-				if (BitWriter.StartsWith (token, ByteArrayHelper.dj (""))) { // if is NTLMSSP token.
+				if (BitWriter.StartsWith (token, ByteArrayHelper.Utf8Bytes (""))) { // if is NTLMSSP token.
 					logger.Add("Found NTLM token:").Add("\r\n");
 					logger.Add("\tLength: ").Add(token.Length).Add("\r\n");
 					try {
@@ -1255,17 +1255,17 @@ namespace CloudStorage2
 							int target_name_len_max = recv.ReadInt16 (); // Target name security buffer maximum length
 							int target_name_offset = recv.ReadInt32 (); // Target name security buffer offset.
 							int chal_neg_flags = recv.ReadInt32 (); // Negotiate flags bit-mask
-							logger.Add("\tFlags: ").Add(ByteArrayHelper.dn (chal_neg_flags)).Add("\r\n");
+							logger.Add("\tFlags: ").Add(ByteArrayHelper.IntText (chal_neg_flags)).Add("\r\n");
 							string charset_text = "ASCII";
 							if ((chal_neg_flags & NegotiateUnicode) == NegotiateUnicode) {
 								charset_text = "utf-16";
 							}
 							NtlmAuthenticator2.TraceStringField ("Target Name: ", recv, target_name_offset, target_name_len, target_name_len_max, charset_text, logger);	
 							byte [] server_challenge = recv.ReadBytes (8); // Server challenge.
-							logger.Add("\tChallenge: ").Add(ByteArrayHelper.dy (ByteArrayHelper.ToHexBytes (server_challenge, true))).Add("\r\n");
+							logger.Add("\tChallenge: ").Add(ByteArrayHelper.Utf8String (ByteArrayHelper.ToHexBytes (server_challenge, true))).Add("\r\n");
 							if ((chal_neg_flags & NegotiateLocalCall) == NegotiateLocalCall) {
 								byte [] empty = recv.ReadBytes (8); // Empty (Reserved).
-								logger.Add("\tReserved: ").Add(ByteArrayHelper.dy (ByteArrayHelper.ToHexBytes (empty, true))).Add("\r\n");
+								logger.Add("\tReserved: ").Add(ByteArrayHelper.Utf8String (ByteArrayHelper.ToHexBytes (empty, true))).Add("\r\n");
 							} // if (reserved data).
 							if ((chal_neg_flags & TargetInfo) == TargetInfo) {
 								int target_info_len = recv.ReadInt16 (); // Target information security buffer.
@@ -1298,7 +1298,7 @@ namespace CloudStorage2
 											logger.Add(ti_avp.Tag);
 											break;
 										} // switch (type).
-										string value = ByteArrayHelper.dE (ti_avp.Data, "utf-16");
+										string value = ByteArrayHelper.DecodeText (ti_avp.Data, "utf-16");
 										if (ti_avp.Tag == 7) { // timestamp
 											ByteReader valRecv = new ByteWriter (ti_avp.Serialize ());
 											valRecv.ReadBytes (4); // lower 4 bytes ignored.
@@ -1321,7 +1321,7 @@ namespace CloudStorage2
 						else if (msg_type == 1) {
 							logger.Add("\tNTLM Message Type: Negotiate").Add("\r\n");
 							int resp_neg_flags = recv.ReadInt32 ();
-							logger.Add("\tFlags: ").Add(ByteArrayHelper.dn (resp_neg_flags)).Add("\r\n");
+							logger.Add("\tFlags: ").Add(ByteArrayHelper.IntText (resp_neg_flags)).Add("\r\n");
 							if (recv.GetLength () > 16) { // if required fields present
 								int domain_field_len = recv.ReadInt16 (); // Calling workstation domain security buffer length
 								int domain_field_len_max = recv.ReadInt16 (); // Calling workstation domain security buffer maximum length
@@ -1369,7 +1369,7 @@ namespace CloudStorage2
 								session_field_len_max = recv.ReadInt16 ();
 								session_field_offset = recv.ReadInt32 ();
 								neg_flags = recv.ReadInt32 ();
-								logger.Add("\tFlags: ").Add(ByteArrayHelper.dn (neg_flags)).Add("\r\n");
+								logger.Add("\tFlags: ").Add(ByteArrayHelper.IntText (neg_flags)).Add("\r\n");
 								if (recv.GetPosition () < final_field_offset || final_field_offset <= 0 && recv.Remaining () > 0) {
 									NtlmAuthenticator2.TraceVersion (recv, logger);
 								} // if (filled).
@@ -1551,7 +1551,7 @@ namespace CloudStorage2
 		{
 			if (field_length > 0) {
 				byte [] f = recv.BytesAt (field_position, (field_length < field_max_length ? field_length : field_max_length));
-				logger.Add ("\t" + name + ": ").Add (ByteArrayHelper.dy (ByteArrayHelper.ToHexBytes (f, true))).Add ("\r\n");
+				logger.Add ("\t" + name + ": ").Add (ByteArrayHelper.Utf8String (ByteArrayHelper.ToHexBytes (f, true))).Add ("\r\n");
 			}
 		} // private static void TraceHexField (name, recv, field_position, field_length, field_max_length, logger).
 
@@ -1586,7 +1586,7 @@ namespace CloudStorage2
 				if (ap_options != null && ap_options.Length >= 4) {
 					logger.Add("use-session-key(").Add((ap_options [ap_options.Length - 4] & 0x40) == 0x40 ? "1" : "0").Add(") ");
 					logger.Add("mutual-required(").Add((ap_options [ap_options.Length - 4] & 0x20) == 0x20 ? "1" : "0").Add(") ");
-					logger.Add(ByteArrayHelper.dy (ByteArrayHelper.ToHexBytes (ap_options, true))).Add("\r\n");
+					logger.Add(ByteArrayHelper.Utf8String (ByteArrayHelper.ToHexBytes (ap_options, true))).Add("\r\n");
 				}
 				else {
 					logger.Add("Unknown").Add("\r\n");
@@ -1598,14 +1598,14 @@ namespace CloudStorage2
 				logger.Add(prefix).Add("Ticket: ").Add("\r\n");
 				logger.Add(prefix).Add("\tTkt-vno: ").Add(tmp.l()).Add("\r\n");
 				tmp = ticket.G (); // realm
-				logger.Add(prefix).Add("\tRealm: ").Add(ByteArrayHelper.dM(tmp.t())).Add("\r\n");
+				logger.Add(prefix).Add("\tRealm: ").Add(ByteArrayHelper.Utf8Text(tmp.t())).Add("\r\n");
 				tmp = ticket.G (); // principal name
 				tmp.J ();
 				logger.Add(prefix).Add("\tPrincipal Name: type(").Add(tmp.G ().l()).Add(")").Add("\r\n");
 				tmp = tmp.G (); // KerberosString sequence.
 				tmp.J ();
 				while (!tmp.f ()) { // principal names.
-					logger.Add(prefix).Add("\t\tName: ").Add(ByteArrayHelper.dM(tmp.t())).Add("\r\n");
+					logger.Add(prefix).Add("\t\tName: ").Add(ByteArrayHelper.Utf8Text(tmp.t())).Add("\r\n");
 				} // while (more names not read).
 				tmp = der.G ();
 				tmp = tmp.G (); // EncryptedData.

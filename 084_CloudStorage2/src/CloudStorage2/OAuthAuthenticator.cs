@@ -41,7 +41,7 @@ namespace CloudStorage2
 
 		public bool GetCharsetName()
 		{
-			return !ByteArrayHelper.bo(authRequest.GetScope());
+			return !ByteArrayHelper.IsEmptyText(authRequest.GetScope());
 		}
 
 		public bool IsMonoRuntime()
@@ -366,10 +366,10 @@ namespace CloudStorage2
 			else
 			if (property.HasName("OAuthWebServerCertStore"))
 			{
-				if (property.IsQuery()) return ByteArrayHelper.dC(certStore);
+				if (property.IsQuery()) return ByteArrayHelper.Latin1Text(certStore);
 				// The value is converted with df and stored as bytes. Reads convert it back with
 				// dC.
-				certStore = ByteArrayHelper.df(property.Value());
+				certStore = ByteArrayHelper.Latin1Bytes(property.Value());
 			}
 			else
 			if (property.HasName("OAuthWebServerCertStorePassword"))
@@ -423,7 +423,7 @@ namespace CloudStorage2
 			{
 				// Allows the application to transfer a request to the oauth browser response.
 				if (property.IsQuery()) return GetTransferredRequest() ?? "";
-				((HttpClientImpl)this).SetTransferredRequest(ByteArrayHelper.dh(property.Value(), "On"));
+				((HttpClientImpl)this).SetTransferredRequest(ByteArrayHelper.SameIgnoringCase(property.Value(), "On"));
 			}
 			else
 			{

@@ -43,13 +43,13 @@ namespace CloudStorage2 {
 					// folder "docs".
 					bool isDir = name.EndsWith("/", StringComparison.Ordinal);
 					if (isDir) {
-						name = ByteArrayHelper.K(name, 0, (name.Length - 1));
+						name = ByteArrayHelper.SubstringBetween(name, 0, (name.Length - 1));
 					}
 					// Removes the leading part of length C when the name starts with R, leaving a
 					// relative name. Names that don't match keep their full form.
 					if (filter.CharCount() > 0) {
 						if (name.StartsWith(filter.AsString(), StringComparison.Ordinal)) {
-							name = ByteArrayHelper.dx(name, filter.CharCount());
+							name = ByteArrayHelper.SubstringStartingAt(name, filter.CharCount());
 						}
 					}
 					Listener.HandleDirEntry(name, isDir, contentLength, lastModified, "");
@@ -90,11 +90,11 @@ namespace CloudStorage2 {
 
 					bool isDir = prefix.EndsWith("/", StringComparison.Ordinal);
 					if (isDir) {
-						prefix = ByteArrayHelper.K(prefix, 0, (prefix.Length - 1));
+						prefix = ByteArrayHelper.SubstringBetween(prefix, 0, (prefix.Length - 1));
 					}
 					if (filter.CharCount() > 0) {
 						if (prefix.StartsWith(filter.AsString(), StringComparison.Ordinal)) {
-							prefix = ByteArrayHelper.dx(prefix, filter.CharCount());
+							prefix = ByteArrayHelper.SubstringStartingAt(prefix, filter.CharCount());
 						}
 					}
 					Listener.HandleDirEntry(prefix, isDir, 0, "", "");

@@ -106,7 +106,7 @@ namespace CloudStorage2 {
         remoteId.Reset();
         remotePath.Reset();
         resources.Clear();
-        content.M();
+        content.Empty();
         nextPageUrl.Reset();
         uploadUrl.Reset();
         searchPageUrl.Reset();
@@ -279,10 +279,10 @@ namespace CloudStorage2 {
       }
       
       public byte[] GetContentBytes() {
-        return content.D();
+        return content.ToBytes();
       }
       public void SetContentBytes(byte[] value) {
-        content.W(value);
+        content.SetContent(value);
       }
       
       public string GetNextPageUrl() {
@@ -1550,14 +1550,14 @@ namespace CloudStorage2 {
         SetContentRange(0L, size - 1L, size);
         bool loaded = nB(path);
         // If the file loaded into memory but holds no bytes, nothing is sent.
-        if(loaded && content.f() == 0) {
+        if(loaded && content.Count() == 0) {
           return;
         }
         try {
           nX(size);
           decodeQuery = absoluteUrl = omitAuthorization = true;
           if(loaded) {
-            OnData(uploadUrl.AsString(), 5, content.D(), content.f(), true);
+            OnData(uploadUrl.AsString(), 5, content.ToBytes(), content.Count(), true);
           } else {
             l(uploadUrl.AsString(), 5, "");
           }
@@ -1573,8 +1573,8 @@ namespace CloudStorage2 {
       /// </summary>
       protected internal override void UploadChunk(ByteBuffer chunk, long total) {
         decodeQuery = absoluteUrl = omitAuthorization = true;
-        SetContentRange(StartByte, StartByte + chunk.f() - 1L, total);
-        OnData(uploadUrl.AsString(), 5, chunk.D(), chunk.f(), true);
+        SetContentRange(StartByte, StartByte + chunk.Count() - 1L, total);
+        OnData(uploadUrl.AsString(), 5, chunk.ToBytes(), chunk.Count(), true);
         // The offset is set to the given total first, then replaced by the server's next expected
         // range when it answers 202 (upload still incomplete).
         StartByte = total;
@@ -1652,7 +1652,7 @@ namespace CloudStorage2 {
             if(decodeQuery) {
               name.GR();
               value.GR();
-              if(ByteArrayHelper.bk(value.ToByteArray())) {
+              if(ByteArrayHelper.IsUtf8(value.ToByteArray())) {
                 value.D(value.ToByteArray());
               }
             }

@@ -177,7 +177,7 @@ namespace CloudStorage2
 		{
 			// Content keeps a copy of the whole SET body before children are parsed from the same
 			// bytes.
-			this.Content = ByteArrayHelper.b(data, offset, this.Length);
+			this.Content = ByteArrayHelper.CopyBytes(data, offset, this.Length);
 			return base.ReadContent(data, offset);
 		}
 
@@ -271,7 +271,7 @@ namespace CloudStorage2
 			// contentBytes ends up as the full encoding.
 			if (this.contentBytes == null)
 			{
-				this.contentBytes = ByteArrayHelper.b(data, start, offset - start);
+				this.contentBytes = ByteArrayHelper.CopyBytes(data, start, offset - start);
 			}
 			else
 			{
@@ -309,7 +309,7 @@ namespace CloudStorage2
 		protected internal override int ReadContent(byte[] data, int offset)
 		{
 			if (this.Length > 0)
-				this.segmentBytes = ByteArrayHelper.b(data, offset, this.Length);
+				this.segmentBytes = ByteArrayHelper.CopyBytes(data, offset, this.Length);
 			return base.ReadContent(data, offset);
 		}
 	}

@@ -20,8 +20,8 @@ namespace CloudStorage2
             if (CryptoBase.UseFipsCompliantApi)
                throw new CryptoException("ChaCha is not supported in FIPS compliance mode.");
 
-            long counter = ByteArrayHelper.P(sample, 0, 4, true);
-            byte[] nonce = ByteArrayHelper.b(sample, 4, 12);
+            long counter = ByteArrayHelper.ReadNumber(sample, 0, 4, true);
+            byte[] nonce = ByteArrayHelper.CopyBytes(sample, 4, 12);
 
             ((ChaCha20Cipher2)(object) headerProtector).D(HeaderProtectionKey, nonce, counter);
             sample = new byte[5];
@@ -90,7 +90,7 @@ namespace CloudStorage2
          byte[] nextSecret = PacketProtection.DeriveSecret( current.aead.GetMacId(), current.Secret, "quic ku", current.Secret.Length );
          PacketProtection next = PacketProtection.CreateProtection( nextSecret, current.aead );
 
-         next.HeaderProtectionKey   = ByteArrayHelper.E( current.HeaderProtectionKey );
+         next.HeaderProtectionKey   = ByteArrayHelper.CloneBytes( current.HeaderProtectionKey );
          next.headerProtector = current.headerProtector;
 
          return next;
@@ -98,7 +98,7 @@ namespace CloudStorage2
 
       public static byte[] DeriveSecret(int hashId, byte[] secret, string label, int length)
       {
-         return CipherSuite.ComputePrf( hashId, secret, ByteArrayHelper.df(label), CryptoBase.EmptyBytes, length, TlsUtilities.EmptyLabel );
+         return CipherSuite.ComputePrf( hashId, secret, ByteArrayHelper.Latin1Bytes(label), CryptoBase.EmptyBytes, length, TlsUtilities.EmptyLabel );
       }
 
       public static CipherSuite CreateAes128Suite()

@@ -163,13 +163,13 @@ internal sealed class PathNode : BaseCertificate
             if ((start = step.IndexOf("[", StringComparison.Ordinal)) > -1)
             {
                 end = step.IndexOf("]", start, StringComparison.Ordinal);
-                predicate = ByteArrayHelper.K(step, start + 1, end).Trim();
+                predicate = ByteArrayHelper.SubstringBetween(step, start + 1, end).Trim();
 
-                step = ByteArrayHelper.K(step, 0, start).Trim();
+                step = ByteArrayHelper.SubstringBetween(step, 0, start).Trim();
             }
             if ((start = step.IndexOf(":", StringComparison.Ordinal)) > -1)
             {
-                string str2 = this.LookupNamespace(ByteArrayHelper.K(step, 0, start).Trim());
+                string str2 = this.LookupNamespace(ByteArrayHelper.SubstringBetween(step, 0, start).Trim());
                 if (str2.Length == 0)
                 {
                     return null;
@@ -178,7 +178,7 @@ internal sealed class PathNode : BaseCertificate
                 {
                     str2 = str2 + "/";
                 }
-                step = str2 + ByteArrayHelper.dx(step, start + 1).Trim();
+                step = str2 + ByteArrayHelper.SubstringStartingAt(step, start + 1).Trim();
             }
 
             if (matchSelf && step.Length > 0)
@@ -243,7 +243,7 @@ internal sealed class PathNode : BaseCertificate
                     string value = "";
                     if ((start = predicate.IndexOf("=", 1, StringComparison.Ordinal)) > 1)
                     {
-                        name = ByteArrayHelper.K(predicate, 1, start).Trim();
+                        name = ByteArrayHelper.SubstringBetween(predicate, 1, start).Trim();
                         start++;
                         end = predicate.Length - 1;
                         char quote = predicate[end];
@@ -262,11 +262,11 @@ internal sealed class PathNode : BaseCertificate
                                 end--;
                             }
                         }
-                        value = ByteArrayHelper.K(predicate, start, end + 1).Trim();
+                        value = ByteArrayHelper.SubstringBetween(predicate, start, end + 1).Trim();
                     }
                     else
                     {
-                        name = ByteArrayHelper.dx(predicate, 1).Trim();
+                        name = ByteArrayHelper.SubstringStartingAt(predicate, 1).Trim();
                     }
 
                     if (!matchSelf)
@@ -292,7 +292,7 @@ internal sealed class PathNode : BaseCertificate
                     end = 0;
                     if ((start = predicate.IndexOf("-", StringComparison.Ordinal)) > -1)
                     {
-                        string value = ByteArrayHelper.dx(predicate, start + 1).Trim();
+                        string value = ByteArrayHelper.SubstringStartingAt(predicate, start + 1).Trim();
                         if (IsNumber(value))
                         {
                             end = ToNumber(value);
@@ -396,8 +396,8 @@ internal sealed class PathNode : BaseCertificate
         int i0 = name.IndexOf(":", StringComparison.Ordinal);
         if (i0 >= 0)
         {
-            str = ByteArrayHelper.K(name, 0, i0);
-            name = ByteArrayHelper.dx(name, i0 + 1);
+            str = ByteArrayHelper.SubstringBetween(name, 0, i0);
+            name = ByteArrayHelper.SubstringStartingAt(name, i0 + 1);
         }
 
         for (int i1 = 0; i1 < this.Attributes.Count; i1++)

@@ -9,13 +9,13 @@ namespace CloudStorage2
 			{
 				this.capacity *= 2;
 				string[] array = new string[this.capacity];
-				ArrayHelper.o(this.names, 0, array, 0, this.depth);
+				ArrayHelper.ArrayCopy(this.names, 0, array, 0, this.depth);
 				this.names = array;
 				int[] array2 = new int[this.capacity];
-				ArrayHelper.o(this.marks, 0, array2, 0, this.depth);
+				ArrayHelper.ArrayCopy(this.marks, 0, array2, 0, this.depth);
 				this.marks = array2;
 				int[] array3 = new int[this.capacity];
-				ArrayHelper.o(this.indices, 0, array3, 0, this.depth);
+				ArrayHelper.ArrayCopy(this.indices, 0, array3, 0, this.depth);
 				this.indices = array3;
 			}
 			// The sibling counter at the new level is incremented before use, so the first child

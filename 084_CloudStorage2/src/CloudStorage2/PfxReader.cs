@@ -48,7 +48,7 @@ internal sealed class PfxReader {
                 byte[] itemId = item.tl(0).P(0);
                 bagList.Add(itemId);
                 // Each item's time string is added to friendlyNames, in step with bagList.
-                Asn1Time2 itemTime = new Asn1Time2(ByteArrayHelper.dy(item.tl(1).P(0)));
+                Asn1Time2 itemTime = new Asn1Time2(ByteArrayHelper.Utf8String(item.tl(1).P(0)));
                 string itemDate = itemTime.ToDateString();
                 friendlyNames.Add(itemDate);
                 if (item.oQ() > 2) {

@@ -29,8 +29,8 @@ namespace CloudStorage2
         if (libIndex < 0)
           throw new CryptoException(202, "Invalid PKCS#11 certificate store: PKCS#11 Cryptoki library missed.");
 
-        String lib = ByteArrayHelper.K(psApplicationArgs, 0, libIndex);
-        String certData = ByteArrayHelper.K(psApplicationArgs, libIndex + 1, psApplicationArgs.Length);
+        String lib = ByteArrayHelper.SubstringBetween(psApplicationArgs, 0, libIndex);
+        String certData = ByteArrayHelper.SubstringBetween(psApplicationArgs, libIndex + 1, psApplicationArgs.Length);
 
         // The body must be a PEM block labelled "SECURITY KEY", the same label that SerializeStore
         // writes.
@@ -57,14 +57,14 @@ namespace CloudStorage2
         ThreadWaiter.S(Attributes, "PKCS11_TOKEN_MODEL", keyDataReader.tl(7).t());
         ThreadWaiter.S(Attributes, "PKCS11_SERIAL_NUMBER", keyDataReader.tl(8).t());
 
-        String publicKeyPem = ByteArrayHelper.dC(keyDataReader.tl(9).t());
+        String publicKeyPem = ByteArrayHelper.Latin1Text(keyDataReader.tl(9).t());
         ThreadWaiter.S(Attributes, "PKCS11_PUBLIC_KEY_PEM", publicKeyPem);
         ThreadWaiter.S(Attributes, "PKCS11_KEY_ID", keyDataReader.tl(10).t());
-        ThreadWaiter.S(Attributes, "PKCS11_CERT_NAME", ByteArrayHelper.dM(keyDataReader.tl(11).t())); //convert to hex display format
+        ThreadWaiter.S(Attributes, "PKCS11_CERT_NAME", ByteArrayHelper.Utf8Text(keyDataReader.tl(11).t())); //convert to hex display format
         // Key handles are stored as decimal text and parsed back into ulong values, which
         // SerializeStore expects when it casts them.
-        ThreadWaiter.S(Attributes, "PKCS11_PRIVATE_KEY_HANDLE", (object)(ulong)ByteArrayHelper.dL(ByteArrayHelper.dC(keyDataReader.tl(12).t())));
-        ThreadWaiter.S(Attributes, "PKCS11_PUBLIC_KEY_HANDLE", (object)(ulong)ByteArrayHelper.dL(ByteArrayHelper.dC(keyDataReader.tl(13).t())));
+        ThreadWaiter.S(Attributes, "PKCS11_PRIVATE_KEY_HANDLE", (object)(ulong)ByteArrayHelper.ParseLong(ByteArrayHelper.Latin1Text(keyDataReader.tl(12).t())));
+        ThreadWaiter.S(Attributes, "PKCS11_PUBLIC_KEY_HANDLE", (object)(ulong)ByteArrayHelper.ParseLong(ByteArrayHelper.Latin1Text(keyDataReader.tl(13).t())));
 
         // Stores written without a subject hold exactly fourteen elements, so the subject
         // attribute is left unset for them.
@@ -75,7 +75,7 @@ namespace CloudStorage2
         // form is loaded by a different path.
         if (publicKeyPem.StartsWith("-----BEGIN CERTIFICATE-----", StringComparison.Ordinal))
         {
-          this.Certificate = new CertificateWrapper(ByteArrayHelper.n(ByteArrayHelper.df(publicKeyPem), "CERTIFICATE"));
+          this.Certificate = new CertificateWrapper(ByteArrayHelper.PemToDer(ByteArrayHelper.Latin1Bytes(publicKeyPem), "CERTIFICATE"));
           KeyData = this.Certificate.key;
         }
         else
@@ -119,11 +119,11 @@ namespace CloudStorage2
 			writer.tS((byte[])ThreadWaiter.Q((IDictionary)Attributes, (object)"PKCS11_TOKEN_MANUFACTURER_ID"));
 			writer.tS((byte[])ThreadWaiter.Q((IDictionary)Attributes, (object)"PKCS11_TOKEN_MODEL"));
 			writer.tS((byte[])ThreadWaiter.Q((IDictionary)Attributes, (object)"PKCS11_SERIAL_NUMBER"));
-			writer.tS(ByteArrayHelper.dV((string)ThreadWaiter.Q((IDictionary)Attributes, (object)"PKCS11_PUBLIC_KEY_PEM")));
+			writer.tS(ByteArrayHelper.ToUtf8Bytes((string)ThreadWaiter.Q((IDictionary)Attributes, (object)"PKCS11_PUBLIC_KEY_PEM")));
 			writer.tS((byte[])ThreadWaiter.Q((IDictionary)Attributes, (object)"PKCS11_KEY_ID"));
-			writer.tS(ByteArrayHelper.dV((string)ThreadWaiter.Q((IDictionary)Attributes, (object)"PKCS11_CERT_NAME")));
-			writer.tS(ByteArrayHelper.dV(((ulong)ThreadWaiter.Q((IDictionary)Attributes, (object)"PKCS11_PRIVATE_KEY_HANDLE")).ToString()));
-			writer.tS(ByteArrayHelper.dV(((ulong)ThreadWaiter.Q((IDictionary)Attributes, (object)"PKCS11_PUBLIC_KEY_HANDLE")).ToString()));
+			writer.tS(ByteArrayHelper.ToUtf8Bytes((string)ThreadWaiter.Q((IDictionary)Attributes, (object)"PKCS11_CERT_NAME")));
+			writer.tS(ByteArrayHelper.ToUtf8Bytes(((ulong)ThreadWaiter.Q((IDictionary)Attributes, (object)"PKCS11_PRIVATE_KEY_HANDLE")).ToString()));
+			writer.tS(ByteArrayHelper.ToUtf8Bytes(((ulong)ThreadWaiter.Q((IDictionary)Attributes, (object)"PKCS11_PUBLIC_KEY_HANDLE")).ToString()));
 			// The subject is always written, so output of this method carries fifteen elements
 			// even when the store was loaded with fourteen.
 			writer.tS((byte[])ThreadWaiter.Q((IDictionary)Attributes, (object)"PKCS11_CERT_SUBJECT"));

@@ -281,12 +281,12 @@ namespace CloudStorage2 {
 		/// </summary>
 		protected internal override string ApplyConfigProperty(ConfigEntry entry) {
 			if (entry.HasName("AlgorithmParameter")) {
-				if (entry.IsQuery()) return ByteArrayHelper.dE(algorithmParameter);
-				algorithmParameter = ByteArrayHelper.di(entry.Text());
+				if (entry.IsQuery()) return ByteArrayHelper.DecodeText(algorithmParameter);
+				algorithmParameter = ByteArrayHelper.EncodeText(entry.Text());
 			}
 			else if (entry.HasName("KeyId")) {
-				if (entry.IsQuery()) return ByteArrayHelper.dE(keyId);
-				keyId = ByteArrayHelper.di(entry.Text());
+				if (entry.IsQuery()) return ByteArrayHelper.DecodeText(keyId);
+				keyId = ByteArrayHelper.EncodeText(entry.Text());
 			}
 			else if (entry.HasName("KeyLength")) {
 				if (entry.IsQuery()) return Convert.ToString(keyLength);
@@ -404,12 +404,12 @@ namespace CloudStorage2 {
 					RawSlotInfo sInfo = (RawSlotInfo)System.Runtime.InteropServices.Marshal.PtrToStructure(pInfo, typeof(RawSlotInfo));
 
 					// Fixed-width native text fields are trimmed of their trailing spaces.
-					string sSlotDescription = ByteArrayHelper.Z(ByteArrayHelper.dC(sInfo.SlotDescription), new char[] { ' ' });
-					string sManufacturerID = ByteArrayHelper.Z(ByteArrayHelper.dC(sInfo.ManufacturerId), new char[] { ' ' });
+					string sSlotDescription = ByteArrayHelper.TrimEnd(ByteArrayHelper.Latin1Text(sInfo.SlotDescription), new char[] { ' ' });
+					string sManufacturerID = ByteArrayHelper.TrimEnd(ByteArrayHelper.Latin1Text(sInfo.ManufacturerId), new char[] { ' ' });
 					long sFlags = sInfo.Flags;
-					string sTLabel = wTInfo.Label == null ? "" : ByteArrayHelper.Z(ByteArrayHelper.dC(wTInfo.Label), new char[] { ' ' });
-					string sTModel = wTInfo.Model == null ? "" : ByteArrayHelper.Z(ByteArrayHelper.dC(wTInfo.Model), new char[] { ' ' });
-					string sTSerialNumber = wTInfo.SerialNumber == null ? "" : ByteArrayHelper.Z(ByteArrayHelper.dC(wTInfo.SerialNumber), new char[] { ' ' });
+					string sTLabel = wTInfo.Label == null ? "" : ByteArrayHelper.TrimEnd(ByteArrayHelper.Latin1Text(wTInfo.Label), new char[] { ' ' });
+					string sTModel = wTInfo.Model == null ? "" : ByteArrayHelper.TrimEnd(ByteArrayHelper.Latin1Text(wTInfo.Model), new char[] { ' ' });
+					string sTSerialNumber = wTInfo.SerialNumber == null ? "" : ByteArrayHelper.TrimEnd(ByteArrayHelper.Latin1Text(wTInfo.SerialNumber), new char[] { ' ' });
 					// Bit 0x1 of the slot flags marks a token as present.
 					bool sTokenPresent = (sFlags & 0x00000001) != 0;
 					
@@ -478,7 +478,7 @@ namespace CloudStorage2 {
 						if (value.Length > 0) System.Runtime.InteropServices.Marshal.Copy(objAtt[4].ValuePointer, value, 0, value.Length);
 
 						// Fire the data object event
-						NotifyKeyFound(id, ByteArrayHelper.dC(name), value, "SecretKey", dataClass, -1);
+						NotifyKeyFound(id, ByteArrayHelper.Latin1Text(name), value, "SecretKey", dataClass, -1);
 					}
 					finally {
 						if (objAtt != null) FreeAttributes(objAtt);
@@ -527,7 +527,7 @@ namespace CloudStorage2 {
 
 						byte[] labelBytes = new byte[objAtt[3].ValueLength];
 						System.Runtime.InteropServices.Marshal.Copy(objAtt[3].ValuePointer, labelBytes, 0, objAtt[3].ValueLength);
-						string label = ByteArrayHelper.dC(labelBytes);
+						string label = ByteArrayHelper.Latin1Text(labelBytes);
 
 						byte[] subject = new byte[objAtt[4].ValueLength];
 						System.Runtime.InteropServices.Marshal.Copy(objAtt[4].ValuePointer, subject, 0, subject.Length);
@@ -536,7 +536,7 @@ namespace CloudStorage2 {
 						System.Runtime.InteropServices.Marshal.Copy(objAtt[5].ValuePointer, value, 0, value.Length);
 						// The DER value is wrapped as PEM under the CERTIFICATE header before it
 						// is handed on.
-						string certStr = ByteArrayHelper.dC(ByteArrayHelper.f(value, "CERTIFICATE"));
+						string certStr = ByteArrayHelper.Latin1Text(ByteArrayHelper.DerToPem(value, "CERTIFICATE"));
 
 						// Attempt to find the private key
 						ulong privKeyHandle = X509FindKey(id, subject, labelBytes, true);
@@ -556,7 +556,7 @@ namespace CloudStorage2 {
 						certs.Add((object)cert);
 
 						// Fire the data object event
-						NotifyKeyFound(id, label, ByteArrayHelper.df(certStr), "PublicKey", dataClass, certs.Count - 1);
+						NotifyKeyFound(id, label, ByteArrayHelper.Latin1Bytes(certStr), "PublicKey", dataClass, certs.Count - 1);
 					}
 					finally {
 						if (objAtt != null) FreeAttributes(objAtt);
@@ -805,7 +805,7 @@ namespace CloudStorage2 {
 		private void LoadPkcs11Library() {
 			this.GetError();
 
-			if (ByteArrayHelper.bo(Dpath)) return;
+			if (ByteArrayHelper.IsEmptyText(Dpath)) return;
 
 			try {
 				// LoadLibrary takes the ANSI path as given, so a relative path is resolved by the
@@ -949,7 +949,7 @@ namespace CloudStorage2 {
 		}
 
 		private void ckInitialized() {
-			if(ByteArrayHelper.bo(Dpath))
+			if(ByteArrayHelper.IsEmptyText(Dpath))
 				throw new CryptoException(202, "Please set DllPath first.");
 		}
 

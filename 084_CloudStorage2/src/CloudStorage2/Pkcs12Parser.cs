@@ -61,7 +61,7 @@ namespace CloudStorage2
 				else if (item.Enveloped != null)
 				{
 					EnvelopedHeader header = item.Enveloped;
-					byte[] array = DecryptWithFallback(header.Content.Values.R(), header.Content.Attributes);
+					byte[] array = DecryptWithFallback(header.Content.Values.ToBytes(), header.Content.Attributes);
 					ParseSafeContents(array);
 				}
 			}

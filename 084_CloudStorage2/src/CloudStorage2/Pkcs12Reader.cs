@@ -10,8 +10,8 @@ internal sealed class Pkcs12Reader {
     public void LoadPfx(byte[] data, string passwordText) {
         if (data == null || data.Length == 0) return;
         // Check the encoding
-        if (!ByteArrayHelper.dk(data)) {
-            data = ByteArrayHelper.R(1, data);
+        if (!ByteArrayHelper.IsBinary(data)) {
+            data = ByteArrayHelper.DecodeFormat(1, data);
         }
         password = passwordText;
         EncryptedData pfx = new EncryptedData();
@@ -30,7 +30,7 @@ internal sealed class Pkcs12Reader {
                 ParseSafeContents(item.Data);
             } else if (item.EncryptedContent != null) {
                 EncryptedData2 encrypted = item.EncryptedContent;
-                byte[] decrypted = DecryptWithFallback(encrypted.EncryptedContentInfo.EncryptedContent.t(), encrypted.EncryptedContentInfo.ContentEncryptionAlgorithm);
+                byte[] decrypted = DecryptWithFallback(encrypted.EncryptedContentInfo.EncryptedContent.GetBytes(), encrypted.EncryptedContentInfo.ContentEncryptionAlgorithm);
                 ParseSafeContents(decrypted);
             }
         }
@@ -41,7 +41,7 @@ internal sealed class Pkcs12Reader {
         if (certificate == null) throw new CryptoException("error");
         // Loads the key of the first certificate whose local key id matches a key bag, then stops.
         for (int i = 0; i < certLocalKeyIds.Count; i++) {
-            if (!ByteArrayHelper.bo(GetKeyByFriendlyName((string) certLocalKeyIds[i]))) {
+            if (!ByteArrayHelper.IsEmptyText(GetKeyByFriendlyName((string) certLocalKeyIds[i]))) {
                 privateKey = new KeyContainer();
                 KeyCertificateCodec.LoadKeyFromPem(privateKey, GetKeyByFriendlyName((string) certLocalKeyIds[i]));
                 return;
@@ -83,7 +83,7 @@ internal sealed class Pkcs12Reader {
                 // index keyPrivateKeys by the position of the id.
                 keyLocalKeyIds.Add(GetAttributeValue(bag.Attributes.children, "1.2.840.113549.1.9.21"));
                 keyFriendlyNames.Add(GetAttributeValue(bag.Attributes.children, "1.2.840.113549.1.9.20"));
-                keyPrivateKeys.Add(ByteArrayHelper.dC(ByteArrayHelper.f(DecodeShroudedKey(bag.Content2.wrappedValue.GetEncoded()), "PRIVATE KEY")));
+                keyPrivateKeys.Add(ByteArrayHelper.Latin1Text(ByteArrayHelper.DerToPem(DecodeShroudedKey(bag.Content2.wrappedValue.GetEncoded()), "PRIVATE KEY")));
             }
         }
     }
@@ -98,13 +98,13 @@ internal sealed class Pkcs12Reader {
                 Asn1Node value = attribute.attributeSet.GetChild(0);
                 byte[] content = value.Content;
                 if (oid.Equals("1.2.840.113549.1.9.21") && value.Tag == 4) {
-                    return ByteArrayHelper.t(content, 0, content.Length).ToString() ?? "";
+                    return ByteArrayHelper.ReadBigEndianInt(content, 0, content.Length).ToString() ?? "";
                 }
                 if (oid.Equals("1.2.840.113549.1.9.20") && value.Tag == 30) {
-                    string name = ByteArrayHelper.dE(content, "UTF-16BE");
+                    string name = ByteArrayHelper.DecodeText(content, "UTF-16BE");
                     // Strips trailing NUL characters from the UTF-16BE name, e.g. "key\0" becomes
                     // "key".
-                    for (; name.Length > 0 && name[name.Length - 1] == 0; name = ByteArrayHelper.K(name, 0, name.Length - 1)) {
+                    for (; name.Length > 0 && name[name.Length - 1] == 0; name = ByteArrayHelper.SubstringBetween(name, 0, name.Length - 1)) {
                     }
                     return name;
                 }
@@ -250,29 +250,29 @@ internal sealed class Pkcs12Reader {
         }
         keyAlgorithm = keyInfo.SignatureAlgorithm.algorithmOid.Oid;
         if (keyAlgorithm.Equals("1.2.840.113549.1.1.1")) {
-            byte[] rsaKey = ByteArrayHelper.E(keyInfo.Signature.Content);
+            byte[] rsaKey = ByteArrayHelper.CloneBytes(keyInfo.Signature.Content);
             keyInfo = new CertificateRequest();
             keyInfo.Version.Value = 0;
             keyInfo.SignatureAlgorithm.algorithmOid.Oid = keyAlgorithm;
             keyInfo.Signature.Content = rsaKey;
             // RSA gets a fresh version-0 structure with only the oid and no algorithm parameters.
-            return ByteArrayHelper.E(keyInfo.GetEncoded());
+            return ByteArrayHelper.CloneBytes(keyInfo.GetEncoded());
         } else if (keyAlgorithm.Equals("1.2.840.10040.4.1")) {
-            byte[] dsaKey = ByteArrayHelper.E(keyInfo.Signature.Content);
+            byte[] dsaKey = ByteArrayHelper.CloneBytes(keyInfo.Signature.Content);
             CertificateRequest dsaInfo = new CertificateRequest();
             dsaInfo.Version.Value = 0;
             dsaInfo.SignatureAlgorithm = keyInfo.SignatureAlgorithm;
             dsaInfo.Signature.Content = dsaKey;
-            return ByteArrayHelper.E(dsaInfo.GetEncoded());
+            return ByteArrayHelper.CloneBytes(dsaInfo.GetEncoded());
         } else if (keyAlgorithm.Equals("1.2.840.10045.2.1")) {
-            byte[] ecKey = ByteArrayHelper.E(keyInfo.Signature.Content);
+            byte[] ecKey = ByteArrayHelper.CloneBytes(keyInfo.Signature.Content);
             CertificateRequest ecInfo = new CertificateRequest();
             ecInfo.Version.Value = 0;
             ecInfo.SignatureAlgorithm = keyInfo.SignatureAlgorithm;
             ecInfo.Signature.Content = ecKey;
-            return ByteArrayHelper.E(ecInfo.GetEncoded());
+            return ByteArrayHelper.CloneBytes(ecInfo.GetEncoded());
         } else if (keyAlgorithm.Equals("1.3.101.112") || keyAlgorithm.Equals("1.3.101.113")) {
-            byte[] edKey = ByteArrayHelper.E(keyInfo.Signature.Content);
+            byte[] edKey = ByteArrayHelper.CloneBytes(keyInfo.Signature.Content);
             CertificateRequest edInfo = new CertificateRequest();
             // Ed25519/Ed448 and X25519/X448 use version 1 so that the public key can be carried.
             edInfo.Version.Value = 1;
@@ -291,9 +291,9 @@ internal sealed class Pkcs12Reader {
                 keyInfo.TrailingBytes = publicKeyBuilder.oR();
             }
             edInfo.TrailingBytes = keyInfo.TrailingBytes;
-            return ByteArrayHelper.E(edInfo.GetEncoded());
+            return ByteArrayHelper.CloneBytes(edInfo.GetEncoded());
         } else if (keyAlgorithm.Equals("1.3.101.110") || keyAlgorithm.Equals("1.3.101.111")) {
-            byte[] xKey = ByteArrayHelper.E(keyInfo.Signature.Content);
+            byte[] xKey = ByteArrayHelper.CloneBytes(keyInfo.Signature.Content);
             CertificateRequest xInfo = new CertificateRequest();
             xInfo.Version.Value = 1;
             xInfo.SignatureAlgorithm = keyInfo.SignatureAlgorithm;
@@ -309,7 +309,7 @@ internal sealed class Pkcs12Reader {
                 keyInfo.TrailingBytes = publicKeyBuilder.oR();
             }
             xInfo.TrailingBytes = keyInfo.TrailingBytes;
-            return ByteArrayHelper.E(xInfo.GetEncoded());
+            return ByteArrayHelper.CloneBytes(xInfo.GetEncoded());
         } else {
             return null;
         }

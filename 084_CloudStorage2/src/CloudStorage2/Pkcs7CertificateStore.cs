@@ -18,7 +18,7 @@ internal sealed class Pkcs7CertificateStore : CertificateStoreBase2, IClientConn
   protected internal Pkcs7CertificateStore() : base() {}
   public override void OpenStore(int storeType, byte[] storeData, string password) {
     if (storeType == 11) {
-      string path = ByteArrayHelper.dM(storeData);
+      string path = ByteArrayHelper.Utf8Text(storeData);
       LocalFile file = new LocalFile(path);
       if (!ThreadWaiter.E(path)) {
         throw new CryptoException(303, "Could not open file (" + file.GetFileName() + ").");
@@ -29,22 +29,22 @@ internal sealed class Pkcs7CertificateStore : CertificateStoreBase2, IClientConn
         throw new CryptoException(305, "Could not read file (" + file.GetFileName() + ").");
       }
     }
-    byte[] header = ByteArrayHelper.df("-----BEGIN PKCS7-----");
-    byte[] footer = ByteArrayHelper.df("-----END PKCS7-----");
-    if (BitWriter.y(header, 0, storeData, 0, header.Length)) {
+    byte[] header = ByteArrayHelper.Latin1Bytes("-----BEGIN PKCS7-----");
+    byte[] footer = ByteArrayHelper.Latin1Bytes("-----END PKCS7-----");
+    if (BitWriter.RangesEqual(header, 0, storeData, 0, header.Length)) {
       int start = header.Length;
       for (; start < storeData.Length; start++) {
         if (storeData[start] != '\r' && storeData[start] != '\n') break;
       }
-      int end = BitWriter.J(storeData, footer, 0, storeData.Length);
+      int end = BitWriter.IndexIn(storeData, footer, 0, storeData.Length);
       if (end < 0) throw new CryptoException(0, "Cannot find '-----END PKCS7-----' in the P7B file.");
       end--;
       for (; end >= 0; end--) {
         if (storeData[end] != '\r' && storeData[end] != '\n') break;
       }
-      storeData = ByteArrayHelper.R(1, ByteArrayHelper.b(storeData, start, end - start + 1));
-    } else if (ByteArrayHelper.bU(storeData)) {
-      string text = ByteArrayHelper.dM(storeData);
+      storeData = ByteArrayHelper.DecodeFormat(1, ByteArrayHelper.CopyBytes(storeData, start, end - start + 1));
+    } else if (ByteArrayHelper.IsPrintable(storeData)) {
+      string text = ByteArrayHelper.Utf8Text(storeData);
       int begin = text.IndexOf("-----BEGIN PKCS #7 SIGNED DATA-----", StringComparison.Ordinal);
       if (begin >= 0) {
         int finish = text.IndexOf("-----END PKCS #7 SIGNED DATA-----", begin, StringComparison.Ordinal);
@@ -137,12 +137,12 @@ internal sealed class Pkcs7CertificateStore : CertificateStoreBase2, IClientConn
       string entrySubject = CertificateStoreBase2.t(entry.t);
       if (subject.Equals("*")) {
         match = entry;
-      } else if (ByteArrayHelper.dh(entrySubject, subject) || ByteArrayHelper.dh(KeyCertificateCodec.NormalizeDistinguishedName(entrySubject), KeyCertificateCodec.NormalizeDistinguishedName(subject))) {
+      } else if (ByteArrayHelper.SameIgnoringCase(entrySubject, subject) || ByteArrayHelper.SameIgnoringCase(KeyCertificateCodec.NormalizeDistinguishedName(entrySubject), KeyCertificateCodec.NormalizeDistinguishedName(subject))) {
         match = entry;
       } else if (match == null && (entrySubject.ToLower(System.Globalization.CultureInfo.InvariantCulture).IndexOf(subject.ToLower(System.Globalization.CultureInfo.InvariantCulture), StringComparison.Ordinal) > -1 || KeyCertificateCodec.NormalizeDistinguishedName(entrySubject).ToLower(System.Globalization.CultureInfo.InvariantCulture).IndexOf(KeyCertificateCodec.NormalizeDistinguishedName(subject.ToLower(System.Globalization.CultureInfo.InvariantCulture)), StringComparison.Ordinal) > -1)) {
         match = entry;
       }
-      if (ByteArrayHelper.t(KeyCertificateCodec.StripEnvelope(thumbprint), b(entry.t))) {
+      if (ByteArrayHelper.BytesEqual(KeyCertificateCodec.StripEnvelope(thumbprint), b(entry.t))) {
         match = entry;
       }
     }

@@ -44,7 +44,7 @@ namespace CloudStorage2 {
 
             // Handles PEM-framed .p7b data: the bytes between the header and footer, with line
             // breaks trimmed at both ends, are decoded from text before parsing.
-            if (ByteBuffer3.D(beginHeader, 0, data, 0, beginHeader.Length)) {
+            if (ByteBuffer3.RangesEqual(beginHeader, 0, data, 0, beginHeader.Length)) {
                 // handle .p7b files
                 int content = beginHeader.Length;
 

@@ -33,7 +33,7 @@ namespace CloudStorage2 {
 		/// so "sha256" gives "SHA256".
 		/// </summary>
 		public string NormalizeHashName(string name) {
-			if (ByteArrayHelper.bo(name)) return ("SHA1");
+			if (ByteArrayHelper.IsEmptyText(name)) return ("SHA1");
 			name = name.ToUpper();
 			if (name.Equals("SHA1")) return ("SHA1");
 			if (name.Equals("SHA256")) return ("SHA256");
@@ -304,33 +304,33 @@ namespace CloudStorage2 {
 			BitWriter ms = new BitWriter();
 			// Field order must match the layout that ReadKeyBlob parses: header fields first, then
 			// Exponent, Modulus, P, Q, DP, DQ, InverseQ and D.
-			ms.i(algid);												// ALGID
-			ms.i(ByteArrayHelper.dC(size, 4));							// BitLen
-			ms.i(ByteArrayHelper.dC(rsaParameters.Exponent.Length, 4));	// Exponent Length
-			ms.i(ByteArrayHelper.dC(rsaParameters.Modulus.Length, 4));	// Modulus Length
+			ms.Add(algid);												// ALGID
+			ms.Add(ByteArrayHelper.LittleEndianBytes(size, 4));							// BitLen
+			ms.Add(ByteArrayHelper.LittleEndianBytes(rsaParameters.Exponent.Length, 4));	// Exponent Length
+			ms.Add(ByteArrayHelper.LittleEndianBytes(rsaParameters.Modulus.Length, 4));	// Modulus Length
 			if (algid == NativeCng.osi || algid == NativeCng.osj) {						
-				ms.i(ByteArrayHelper.dC(rsaParameters.P.Length, 4));	// P
-				ms.i(ByteArrayHelper.dC(rsaParameters.Q.Length, 4));	// Q
+				ms.Add(ByteArrayHelper.LittleEndianBytes(rsaParameters.P.Length, 4));	// P
+				ms.Add(ByteArrayHelper.LittleEndianBytes(rsaParameters.Q.Length, 4));	// Q
 			} else {
 				// A public blob still carries the P and Q length fields, written as zero.
-				ms.i(new byte[4]);
-				ms.i(new byte[4]);
+				ms.Add(new byte[4]);
+				ms.Add(new byte[4]);
 			}
-			ms.i(rsaParameters.Exponent);
-			ms.i(rsaParameters.Modulus);
+			ms.Add(rsaParameters.Exponent);
+			ms.Add(rsaParameters.Modulus);
 			if (algid == NativeCng.osi || algid == NativeCng.osj) {
-				ms.i(rsaParameters.P);
-				ms.i(rsaParameters.Q);
+				ms.Add(rsaParameters.P);
+				ms.Add(rsaParameters.Q);
 				if (algid == NativeCng.osj) {
-					ms.i(rsaParameters.DP);
-					ms.i(rsaParameters.DQ);
-					ms.i(rsaParameters.InverseQ);
-					ms.i(rsaParameters.D);
+					ms.Add(rsaParameters.DP);
+					ms.Add(rsaParameters.DQ);
+					ms.Add(rsaParameters.InverseQ);
+					ms.Add(rsaParameters.D);
 				}
 			}
 
 			try {
-				status = CngNative.J(providerHandle, IntPtr.Zero, algnm, IntPtr.Zero, out keyHandle, ms.t(), ms.Q(), 0);
+				status = CngNative.J(providerHandle, IntPtr.Zero, algnm, IntPtr.Zero, out keyHandle, ms.GetBytes(), ms.GetLength(), 0);
 				if (status != 0) {
 					CheckStatus(status);
 				}
@@ -437,31 +437,31 @@ namespace CloudStorage2 {
 			int offset = 0;
 			// If the header matches none of the three kinds, algid stays empty and only Exponent
 			// and Modulus are read.
-			if (BitWriter.y(Blob, 0, NativeCng.osj, offset, 4)) {
+			if (BitWriter.RangesEqual(Blob, 0, NativeCng.osj, offset, 4)) {
 				algid = NativeCng.X;
-			} else if (BitWriter.y(Blob, 0, NativeCng.osi, offset, 4)) {
+			} else if (BitWriter.RangesEqual(Blob, 0, NativeCng.osi, offset, 4)) {
 				algid = NativeCng.P;
-			} else if (BitWriter.y(Blob, 0, NativeCng.osh, offset, 4)) {
+			} else if (BitWriter.RangesEqual(Blob, 0, NativeCng.osh, offset, 4)) {
 				algid = NativeCng.e;
 			}
 			offset+=4;
 
-			int bitLength = (int)ByteArrayHelper.gj(Blob, offset, 4); //bitlen
+			int bitLength = (int)ByteArrayHelper.ReadLittleEndianLong(Blob, offset, 4); //bitlen
 			offset+=4;
 
-			int expLength = (int)ByteArrayHelper.gj(Blob, offset, 4); //explen
+			int expLength = (int)ByteArrayHelper.ReadLittleEndianLong(Blob, offset, 4); //explen
 			offset+=4;
 
-			int modLength = (int)ByteArrayHelper.gj(Blob, offset, 4); //modlen
+			int modLength = (int)ByteArrayHelper.ReadLittleEndianLong(Blob, offset, 4); //modlen
 			offset+=4;
 
 			int pLength = 0;
 			int qLength = 0;
 			if (algid == NativeCng.X || algid == NativeCng.P) {
-				pLength = (int)ByteArrayHelper.gj(Blob, offset, 4); //plen
+				pLength = (int)ByteArrayHelper.ReadLittleEndianLong(Blob, offset, 4); //plen
 				offset+=4;
 
-				qLength = (int)ByteArrayHelper.gj(Blob, offset, 4); //qlen
+				qLength = (int)ByteArrayHelper.ReadLittleEndianLong(Blob, offset, 4); //qlen
 				offset+=4;
 			} else {
 				offset+=8; // P and Q length fields of a public blob

@@ -29,9 +29,9 @@ namespace CloudStorage2 {
 			if (options.Length > 0) {
 				// Options are comma-separated name=value pairs, for example
 				// "BlockSize=128,FeedbackSize=8". An entry without exactly one "=" is skipped.
-				string[] pairs = ByteArrayHelper.@do(options, ",");
+				string[] pairs = ByteArrayHelper.SplitAt(options, ",");
 				for (int index = 0; index < pairs.Length; index++) {
-					string[] pair = ByteArrayHelper.@do(pairs[index], "=");
+					string[] pair = ByteArrayHelper.SplitAt(pairs[index], "=");
 					if (pair.Length != 2) {
 						continue;
 					}
@@ -297,7 +297,7 @@ namespace CloudStorage2 {
 						int rem = count % blockSize;
 						if (rem > 0) {
 							count -= rem;
-							remainder = ByteArrayHelper.b(data, offset + count, rem);
+							remainder = ByteArrayHelper.CopyBytes(data, offset + count, rem);
 						}
 					}
 

@@ -467,7 +467,7 @@ namespace CloudStorage2
             else
             {
                 WriteInteger(output, 0, text.Length, prefixBits);
-                output.WriteBytes(ByteArrayHelper.dV(text));
+                output.WriteBytes(ByteArrayHelper.ToUtf8Bytes(text));
             }
             return output.ToArray();
         }
@@ -486,7 +486,7 @@ namespace CloudStorage2
                 throw new CodecException(512, "Invalid string length: " + length.ToString());
             }
             byte[] data = input.ReadBytes((int)length);
-            return (huffman ? HuffmanCodec.Decode(data) : ByteArrayHelper.dM(data));
+            return (huffman ? HuffmanCodec.Decode(data) : ByteArrayHelper.Utf8Text(data));
         }
 
         private static void WriteInteger(PacketBuffer output, int prefix, long value, int prefixBits)

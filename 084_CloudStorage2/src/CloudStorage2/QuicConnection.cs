@@ -188,7 +188,7 @@ public void Connect(string host, int port) {
 internal override void SleepFor(int milliseconds) {
 	base.SleepFor(milliseconds);
 	if (idleTimeoutMs > 0 && lastActivity > 0) {
-		if (idleTimeoutMs + lastActivity < ArrayHelper.n()) {
+		if (idleTimeoutMs + lastActivity < ArrayHelper.NowMillis()) {
 			lastActivity = 0;
 			throw new CryptoException(1005, "Idle timeout");
 		}
@@ -252,12 +252,12 @@ public override void OnDataReceived(byte[] data, string host, int port) {
 				if (!handshakeConfirmed) {
 					int headerType = QuicPacket.PeekHeaderType(buffer);
 					if (headerType == 224 && !handshake.HasHandshakeSecrets()) {
-						queuedHandshakePackets.Add((object)ByteArrayHelper.E(data));
+						queuedHandshakePackets.Add((object)ByteArrayHelper.CloneBytes(data));
 						LogDebug("Queueing handshake packet (" + data.Length.ToString() + "bytes) for later decryption");
 						break;
 					}
 					if (headerType == 64 && !handshake.HasApplicationSecrets()) {
-						queuedAppPackets.Add((object)ByteArrayHelper.E(data));
+						queuedAppPackets.Add((object)ByteArrayHelper.CloneBytes(data));
 						LogDebug("Queueing app packet (" + data.Length.ToString() + "bytes) for later decryption");
 						break;
 					}
@@ -293,9 +293,9 @@ private void RunAction(int action) {
 				// Sets a 60000 ms connect deadline by default. ConnectionTimeout (seconds) takes
 				// precedence, then the session timeout. For example, ConnectionTimeout=5 gives a
 				// deadline of now+5000 ms.
-				long deadline = ArrayHelper.n() + 60000;
-				if (connectionTimeout > 0) deadline = ArrayHelper.n() + connectionTimeout * 1000;
-				else if (((ExpectSession)this).GetTimeoutSeconds() > 0) deadline = ArrayHelper.n() + ((ExpectSession)this).GetTimeoutSeconds() * 1000;
+				long deadline = ArrayHelper.NowMillis() + 60000;
+				if (connectionTimeout > 0) deadline = ArrayHelper.NowMillis() + connectionTimeout * 1000;
+				else if (((ExpectSession)this).GetTimeoutSeconds() > 0) deadline = ArrayHelper.NowMillis() + ((ExpectSession)this).GetTimeoutSeconds() * 1000;
 				state = 1;
 				// The sender thread and active state are started only when GetSyncRoot() is false.
 				if ( !((UdpSocket)this).GetSyncRoot()) {
@@ -305,7 +305,7 @@ private void RunAction(int action) {
 				// With state set to 1, this queues the first Initial packet that starts the
 				// handshake.
 				this.SendCryptoData((byte[])null);
-				while ( !IsSynchronizeEvents() && ArrayHelper.n() < deadline) this.WaitRemaining();
+				while ( !IsSynchronizeEvents() && ArrayHelper.NowMillis() < deadline) this.WaitRemaining();
 				// The loop waits until ProcessPacket sets state 4 on HANDSHAKE_DONE. If the
 				// deadline passes first, the call throws code 201.
 				if (!IsSynchronizeEvents()) throw new CryptoException(201, "Connection timeout");
@@ -412,8 +412,8 @@ private void CloseConnection(bool local, ConnectionCloseFrame closeFrame) {
 		// delay, which is cut to 3000 ms with the default of 3. A negative maxCloseDelay removes
 		// the cap.
 		if (maxCloseDelay >= 0 && delay > maxCloseDelay * 1000) delay = maxCloseDelay * 1000;
-		long deadline = delay + ArrayHelper.n();
-		while (ArrayHelper.n() < deadline) this.WaitRemaining();
+		long deadline = delay + ArrayHelper.NowMillis();
+		while (ArrayHelper.NowMillis() < deadline) this.WaitRemaining();
 	} finally {
 		// Cleanup failures are swallowed so that state 7 and OnDisconnected are always reached,
 		// even after an exception.
@@ -426,7 +426,7 @@ private void CloseConnection(bool local, ConnectionCloseFrame closeFrame) {
 		} catch (Exception ) {
 		}
 		state = 7;
-		OnDisconnected((int)closeFrame.ErrorCode, ByteArrayHelper.dM(closeFrame.Reason));
+		OnDisconnected((int)closeFrame.ErrorCode, ByteArrayHelper.Utf8Text(closeFrame.Reason));
 	}
 }
 /// <summary>
@@ -466,7 +466,7 @@ private void ProcessPacket(QuicPacket packet) {
 		// The integrity tag is checked against data computed from the previously sent data and the
 		// Retry header. When the tag does not match, the Retry is not used.
 		byte[] expectedTag = handshake.ComputeVerifyData(previousData, integrityHeader);
-		if (!BitWriter.X(integrityTag, expectedTag)) {
+		if (!BitWriter.SameBytes(integrityTag, expectedTag)) {
 			Abort("Failed to verify RETRY INTEGRITY TAG. Abort the connection.");
 			return;
 		}
@@ -503,7 +503,7 @@ private void ProcessPacket(QuicPacket packet) {
 					if (packet.GetPacketType() == 1) {
 						ackedFirstPacket = true;
 					}
-					packetSpaces.OnAckReceived(packet.GetPacketType(), (AckFrame)frame, ArrayHelper.n());
+					packetSpaces.OnAckReceived(packet.GetPacketType(), (AckFrame)frame, ArrayHelper.NowMillis());
 					break;
 				}
 			case 3 :
@@ -740,7 +740,7 @@ private void ProcessPacket(QuicPacket packet) {
 	// activityMarker lets the next ack-eliciting send refresh the timer again.
 	frameScheduler.OnPacketReceived(packet);
 	if (idleTimeoutMs > 0) {
-		lastActivity = ArrayHelper.n();
+		lastActivity = ArrayHelper.NowMillis();
 		activityMarker = lastActivity;
 	}
 }
@@ -839,7 +839,7 @@ private void SenderLoop() {
 	// example, a 30000 ms timeout with the last activity 29500 ms ago leaves 500 ms, so a packet
 	// is sent.
 	if (!sent && idleTimeoutMs > 0 && lastActivity > 0 && keepAlive) {
-		long remaining = idleTimeoutMs + lastActivity - ArrayHelper.n();
+		long remaining = idleTimeoutMs + lastActivity - ArrayHelper.NowMillis();
 		if (remaining > 0 && remaining < 1000) {
 			sent = this.SendForSpace(2, true);
 		}
@@ -864,7 +864,7 @@ private int GetSenderWaitTime() {
 		long ackTimer = frameScheduler.GetNextAckTimer();
 		if (ackTimer == 0) {
 			return 20;
-		} else return System.Math.Min(20, (int)(ackTimer - ArrayHelper.n()));
+		} else return System.Math.Min(20, (int)(ackTimer - ArrayHelper.NowMillis()));
 	}
 }
 private bool SendForSpace(int space, bool force) {
@@ -1068,7 +1068,7 @@ private void QueueAckFrames() {
 }
 private void CheckLossTimer() {
 	long timer = packetSpaces.lossDetectionTimer;
-	if (timer > 0 && ArrayHelper.n() > timer) {
+	if (timer > 0 && ArrayHelper.NowMillis() > timer) {
 		packetSpaces.OnLossDetectionTimeout();
 	}
 }
@@ -1163,7 +1163,7 @@ private void TransmitPacket(QuicPacket packet) {
 		// Activity is refreshed on the first ack-eliciting send after a receive. Resetting
 		// activityMarker to 0 makes later sends skip this until the next receive.
 		if (activityMarker > 0 && packet.ContainsAckEliciting()) {
-			lastActivity = ArrayHelper.n();
+			lastActivity = ArrayHelper.NowMillis();
 			activityMarker = 0;
 		}
 	} catch (Exception ) {

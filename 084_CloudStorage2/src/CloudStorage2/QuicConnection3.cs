@@ -603,7 +603,7 @@ namespace CloudStorage2
                 var originalConnectionId = connectionIds.GetPreviousData();
                 var expectedTag = tlsSession.DecryptRetryToken(originalConnectionId, retryData);
 
-                if (!ByteBuffer3.u(integrityTag, expectedTag))
+                if (!ByteBuffer3.SameBytes(integrityTag, expectedTag))
                 {
                     AbortConnection("Failed to verify RETRY INTEGRITY TAG. Abort the connection.");
                     return;

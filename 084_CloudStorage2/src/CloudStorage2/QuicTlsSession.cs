@@ -219,7 +219,7 @@ namespace CloudStorage2
         /// failure is swallowed and leaves the earlier keys and lastSecret unchanged.
         /// </summary>
         public void UpdateKeysFromSecret(byte[] secret) {
-            if (!ByteBuffer3.u(secret, lastSecret)) {
+            if (!ByteBuffer3.SameBytes(secret, lastSecret)) {
                 try {
                     byte[] initialSecret = CipherSuite2.ComputeHmac(3, initialSalt, secret);
                     byte[] clientSecret = TrafficKeys.ExpandLabel(3, initialSecret, "client in", 32);
@@ -302,8 +302,8 @@ namespace CloudStorage2
                 // The buffered bytes are copied out before the buffer is cleared, and the state
                 // moves to 2 only after that, so no frame is lost between buffering and direct
                 // sending.
-                byte[] st = handshakeOutput.R();
-                handshakeOutput.o();
+                byte[] st = handshakeOutput.ToBytes();
+                handshakeOutput.Empty();
                 handshakeState = 2;
 
                 return st;
@@ -383,8 +383,8 @@ namespace CloudStorage2
             resumptionSecret = CryptoProviderBase.emptyBytes;
             transportParameters = null;
             tlsHandshake = null;
-            handshakeOutput.o();
-            handshakeInput.o();
+            handshakeOutput.Empty();
+            handshakeInput.Empty();
             handshakeState = 0;
             initialKeys = null;
             clientHandshakeKeys = null;
@@ -418,7 +418,7 @@ namespace CloudStorage2
                 await connection.SendHandshakeDataAsync(data);
             }
             else {
-                handshakeOutput.M(data);
+                handshakeOutput.Write(data);
             }
         }
 

@@ -20,7 +20,7 @@ namespace CloudStorage2 {
             if (!Char.IsUpper(first)) {
                 value =
                     Char.ToUpper(first, System.Globalization.
-                    CultureInfo.InvariantCulture) + ByteArrayHelper.dx(value, 1);
+                    CultureInfo.InvariantCulture) + ByteArrayHelper.SubstringStartingAt(value, 1);
             }
             
             return value;

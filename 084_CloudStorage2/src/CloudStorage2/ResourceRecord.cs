@@ -142,7 +142,7 @@ namespace CloudStorage2
             if (!(fieldIndex == index))
             {
                 fieldIndex = index;
-                fieldBuffer.n();
+                fieldBuffer.Empty();
             }
         }
         /* Retrieves the name of the current field. */
@@ -172,31 +172,31 @@ namespace CloudStorage2
         /* Retrieves the value of the given field from the separated field list. */
         public byte[] BuildValueBytes(int index)
         {
-            if (fieldBuffer.Q() == 0)
+            if (fieldBuffer.GetLength() == 0)
             {
                 BitWriter builder = new BitWriter();
                 switch (recordType)
                 {
                     case 11:
-                        if (index == 0) builder.o((string)fieldValues[index]); else builder.J((byte)fieldValues[index]);
-                        return builder.t();
+                        if (index == 0) builder.WriteText((string)fieldValues[index]); else builder.AddByte((byte)fieldValues[index]);
+                        return builder.GetBytes();
                     case 33:
-                        if (index == 0) builder.o((string)fieldValues[index]); else builder.y((int)fieldValues[index]);
-                        return builder.t();
+                        if (index == 0) builder.WriteText((string)fieldValues[index]); else builder.WriteByte((int)fieldValues[index]);
+                        return builder.GetBytes();
                     default:
-                        fieldBuffer.o(fieldValues[index].ToString());
+                        fieldBuffer.WriteText(fieldValues[index].ToString());
                         break;
                 }
             }
-            return fieldBuffer.t();
+            return fieldBuffer.GetBytes();
         }
         private void AppendHexGroup(BitWriter buffer, byte[] data, int offset)
         {
             byte[] hexDigits = new byte[]{48, 49, 50, 51, 52, 53, 54, 55, 56, 57, 97, 98, 99, 100, 101, 102};
-            if ((data[offset] & 240) != 0) buffer.y((int)hexDigits[(data[offset] >> 4) & 0x0f]);
-            if ((data[offset] & 0x0f0) != 0 || (data[offset] & 0x0f) != 0) buffer.y((int)hexDigits[data[offset] & 0x0f]);
-            if ((data[offset] & 0x0ff) != 0 || (data[offset + 1] & 0x0f0) != 0) buffer.y((int)hexDigits[(data[offset + 1] >> 4) & 0x0f]);
-            buffer.y((int)hexDigits[data[offset + 1] & 0x0f]);
+            if ((data[offset] & 240) != 0) buffer.WriteByte((int)hexDigits[(data[offset] >> 4) & 0x0f]);
+            if ((data[offset] & 0x0f0) != 0 || (data[offset] & 0x0f) != 0) buffer.WriteByte((int)hexDigits[data[offset] & 0x0f]);
+            if ((data[offset] & 0x0ff) != 0 || (data[offset + 1] & 0x0f0) != 0) buffer.WriteByte((int)hexDigits[(data[offset + 1] >> 4) & 0x0f]);
+            buffer.WriteByte((int)hexDigits[data[offset + 1] & 0x0f]);
         }
         /* Method that handles parsing the data based on the type of record. */
         public byte[] FormatField(int index)
@@ -209,17 +209,17 @@ namespace CloudStorage2
             else if (rawData == null)
             /* Don't have a raw byte[] response, so we are initializing it from a zone file. */
             {
-                if (fieldBuffer.Q() == 0)
+                if (fieldBuffer.GetLength() == 0)
                 {
-                    string[] parts = ByteArrayHelper.@do(zoneData, " ");
+                    string[] parts = ByteArrayHelper.SplitAt(zoneData, " ");
                     string part = index >= 0 ? parts[index] : parts[parts.Length - 1];
-                    fieldBuffer.Q(ByteArrayHelper.dj(ByteArrayHelper.Z(part, new char[]{'.'})));
+                    fieldBuffer.Replace(ByteArrayHelper.Utf8Bytes(ByteArrayHelper.TrimEnd(part, new char[]{'.'})));
                 }
-                return fieldBuffer.t();
+                return fieldBuffer.GetBytes();
             }
             else
             {
-                if (fieldBuffer.Q() == 0)
+                if (fieldBuffer.GetLength() == 0)
                 {
                     int pos = dataOffset;
                     byte[] colon, doubleColon;
@@ -229,10 +229,10 @@ namespace CloudStorage2
                     switch (recordType)
                     {
                         case 1:
-                            fieldBuffer.i(ByteArrayHelper.dj((rawData[pos++] & 0x0ff).ToString() ?? "")).J((byte)46);
-                            fieldBuffer.i(ByteArrayHelper.dj((rawData[pos++] & 0x0ff).ToString() ?? "")).J((byte)46);
-                            fieldBuffer.i(ByteArrayHelper.dj((rawData[pos++] & 0x0ff).ToString() ?? "")).J((byte)46);
-                            fieldBuffer.i(ByteArrayHelper.dj((rawData[pos++] & 0x0ff).ToString() ?? ""));
+                            fieldBuffer.Add(ByteArrayHelper.Utf8Bytes((rawData[pos++] & 0x0ff).ToString() ?? "")).AddByte((byte)46);
+                            fieldBuffer.Add(ByteArrayHelper.Utf8Bytes((rawData[pos++] & 0x0ff).ToString() ?? "")).AddByte((byte)46);
+                            fieldBuffer.Add(ByteArrayHelper.Utf8Bytes((rawData[pos++] & 0x0ff).ToString() ?? "")).AddByte((byte)46);
+                            fieldBuffer.Add(ByteArrayHelper.Utf8Bytes((rawData[pos++] & 0x0ff).ToString() ?? ""));
                             break;
                         case 2:
                         case 3:
@@ -248,8 +248,8 @@ namespace CloudStorage2
                             pos = ReadName(rawData, pos, fieldBuffer);
                             break;
                         case 28:
-                            colon = ByteArrayHelper.dj(":");
-                            doubleColon = ByteArrayHelper.dj("::");
+                            colon = ByteArrayHelper.Utf8Bytes(":");
+                            doubleColon = ByteArrayHelper.Utf8Bytes("::");
                             start = pos;
                             bestStart = -1;
                             bestLength = 0;
@@ -291,15 +291,15 @@ namespace CloudStorage2
                             if (bestStart != -1 && bestLength < 2) bestStart = -1;
                             if (bestStart == 0 && (bestLength == 6 || (bestLength == 5 && rawData[start + 10] == 0xff && rawData[start + 10 + 1] == 0xff)))
                             {
-                                fieldBuffer.l(doubleColon);
-                                if (bestLength == 5) fieldBuffer.l(ByteArrayHelper.dj(""));
-                                fieldBuffer.i(ByteArrayHelper.dj((rawData[start + 12] & 0x0ff).ToString() ?? ""));
-                                fieldBuffer.J((byte)46);
-                                fieldBuffer.i(ByteArrayHelper.dj((rawData[start + 12 + 1] & 0x0ff).ToString() ?? ""));
-                                fieldBuffer.J((byte)46);
-                                fieldBuffer.i(ByteArrayHelper.dj((rawData[start + 12 + 2] & 0x0ff).ToString() ?? ""));
-                                fieldBuffer.J((byte)46);
-                                fieldBuffer.i(ByteArrayHelper.dj((rawData[start + 12 + 3] & 0x0ff).ToString() ?? ""));
+                                fieldBuffer.WriteAll(doubleColon);
+                                if (bestLength == 5) fieldBuffer.WriteAll(ByteArrayHelper.Utf8Bytes(""));
+                                fieldBuffer.Add(ByteArrayHelper.Utf8Bytes((rawData[start + 12] & 0x0ff).ToString() ?? ""));
+                                fieldBuffer.AddByte((byte)46);
+                                fieldBuffer.Add(ByteArrayHelper.Utf8Bytes((rawData[start + 12 + 1] & 0x0ff).ToString() ?? ""));
+                                fieldBuffer.AddByte((byte)46);
+                                fieldBuffer.Add(ByteArrayHelper.Utf8Bytes((rawData[start + 12 + 2] & 0x0ff).ToString() ?? ""));
+                                fieldBuffer.AddByte((byte)46);
+                                fieldBuffer.Add(ByteArrayHelper.Utf8Bytes((rawData[start + 12 + 3] & 0x0ff).ToString() ?? ""));
                             }
                             else
                             {
@@ -307,15 +307,15 @@ namespace CloudStorage2
                                 {
                                     if (group == bestStart)
                                     {
-                                        fieldBuffer.i(colon);
+                                        fieldBuffer.Add(colon);
                                         group += bestLength;
                                         if (group == 8)
                                         {
-                                            fieldBuffer.i(colon);
+                                            fieldBuffer.Add(colon);
                                             break;
                                         }
                                     }
-                                    if (group != 0) fieldBuffer.i(colon);
+                                    if (group != 0) fieldBuffer.Add(colon);
                                     AppendHexGroup(fieldBuffer, rawData, start + group * 2);
                                 }
                             }
@@ -331,53 +331,53 @@ namespace CloudStorage2
                             {
                                 break;
                             }
-                            fieldBuffer.n();
-                            fieldBuffer.i(ByteArrayHelper.dj(ByteArrayHelper.l(rawData, pos, 4).ToString() ?? ""));
+                            fieldBuffer.Empty();
+                            fieldBuffer.Add(ByteArrayHelper.Utf8Bytes(ByteArrayHelper.BigEndianInt(rawData, pos, 4).ToString() ?? ""));
                             pos += 4;
                             if (index == 2)
                             {
                                 break;
                             }
-                            fieldBuffer.n();
-                            fieldBuffer.i(ByteArrayHelper.dj(ByteArrayHelper.l(rawData, pos, 4).ToString() ?? ""));
+                            fieldBuffer.Empty();
+                            fieldBuffer.Add(ByteArrayHelper.Utf8Bytes(ByteArrayHelper.BigEndianInt(rawData, pos, 4).ToString() ?? ""));
                             pos += 4;
                             if (index == 3)
                             {
                                 break;
                             }
-                            fieldBuffer.n();
-                            fieldBuffer.i(ByteArrayHelper.dj(ByteArrayHelper.l(rawData, pos, 4).ToString() ?? ""));
+                            fieldBuffer.Empty();
+                            fieldBuffer.Add(ByteArrayHelper.Utf8Bytes(ByteArrayHelper.BigEndianInt(rawData, pos, 4).ToString() ?? ""));
                             pos += 4;
                             if (index == 4)
                             {
                                 break;
                             }
-                            fieldBuffer.n();
-                            fieldBuffer.i(ByteArrayHelper.dj(ByteArrayHelper.l(rawData, pos, 4).ToString() ?? ""));
+                            fieldBuffer.Empty();
+                            fieldBuffer.Add(ByteArrayHelper.Utf8Bytes(ByteArrayHelper.BigEndianInt(rawData, pos, 4).ToString() ?? ""));
                             pos += 4;
                             if (index == 5)
                             {
                                 break;
                             }
-                            fieldBuffer.n();
-                            fieldBuffer.i(ByteArrayHelper.dj(ByteArrayHelper.l(rawData, pos, 4).ToString() ?? ""));
+                            fieldBuffer.Empty();
+                            fieldBuffer.Add(ByteArrayHelper.Utf8Bytes(ByteArrayHelper.BigEndianInt(rawData, pos, 4).ToString() ?? ""));
                             pos += 4;
                             break;
                         case 16:
-                            fieldBuffer.n();
-                            fieldBuffer.i(ByteArrayHelper.b(rawData, pos + 1, rawData[pos] & 0x0ff));
+                            fieldBuffer.Empty();
+                            fieldBuffer.Add(ByteArrayHelper.CopyBytes(rawData, pos + 1, rawData[pos] & 0x0ff));
                             pos += rawData[pos] + 1;
                             break;
                         case 13:
-                            fieldBuffer.n();
-                            fieldBuffer.i(ByteArrayHelper.b(rawData, pos + 1, rawData[pos] & 0x0ff));
+                            fieldBuffer.Empty();
+                            fieldBuffer.Add(ByteArrayHelper.CopyBytes(rawData, pos + 1, rawData[pos] & 0x0ff));
                             pos += (rawData[pos] & 0x0ff) + 1;
                             if (index == 0)
                             {
                                 break;
                             }
-                            fieldBuffer.n();
-                            fieldBuffer.i(ByteArrayHelper.b(rawData, pos + 1, rawData[pos] & 0x0ff));
+                            fieldBuffer.Empty();
+                            fieldBuffer.Add(ByteArrayHelper.CopyBytes(rawData, pos + 1, rawData[pos] & 0x0ff));
                             pos += (rawData[pos] & 0x0ff) + 1;
                             break;
                         case 14:
@@ -392,7 +392,7 @@ namespace CloudStorage2
                         case 15:
                         case 18:
                         case 21: // RT Record: RFC 1183
-                            fieldBuffer.i(ByteArrayHelper.dj(ByteArrayHelper.l(rawData, pos, 2).ToString() ?? ""));
+                            fieldBuffer.Add(ByteArrayHelper.Utf8Bytes(ByteArrayHelper.BigEndianInt(rawData, pos, 2).ToString() ?? ""));
                             pos += 2;
                             if (index == 0)
                             {
@@ -401,21 +401,21 @@ namespace CloudStorage2
                             pos = ReadName(rawData, pos, fieldBuffer);
                             break;
                         case 11:
-                            fieldBuffer.i(ByteArrayHelper.dj((rawData[pos++] & 0x0ff).ToString() ?? "")).J((byte)46);
-                            fieldBuffer.i(ByteArrayHelper.dj((rawData[pos++] & 0x0ff).ToString() ?? "")).J((byte)46);
-                            fieldBuffer.i(ByteArrayHelper.dj((rawData[pos++] & 0x0ff).ToString() ?? "")).J((byte)46);
-                            fieldBuffer.i(ByteArrayHelper.dj((rawData[pos++] & 0x0ff).ToString() ?? ""));
+                            fieldBuffer.Add(ByteArrayHelper.Utf8Bytes((rawData[pos++] & 0x0ff).ToString() ?? "")).AddByte((byte)46);
+                            fieldBuffer.Add(ByteArrayHelper.Utf8Bytes((rawData[pos++] & 0x0ff).ToString() ?? "")).AddByte((byte)46);
+                            fieldBuffer.Add(ByteArrayHelper.Utf8Bytes((rawData[pos++] & 0x0ff).ToString() ?? "")).AddByte((byte)46);
+                            fieldBuffer.Add(ByteArrayHelper.Utf8Bytes((rawData[pos++] & 0x0ff).ToString() ?? ""));
                             if (index == 0)
                             {
                                 break;
                             }
-                            fieldBuffer.n();
-                            fieldBuffer.i(ByteArrayHelper.dj((rawData[pos++] & 0x0ff).ToString() ?? ""));
+                            fieldBuffer.Empty();
+                            fieldBuffer.Add(ByteArrayHelper.Utf8Bytes((rawData[pos++] & 0x0ff).ToString() ?? ""));
                             if (index == 1)
                             {
                                 break;
                             }
-                            fieldBuffer.n();
+                            fieldBuffer.Empty();
                             mask = 128;
                             int port = 0;
                             for (; pos < rawData.Length; pos++)
@@ -424,28 +424,28 @@ namespace CloudStorage2
                                 {
                                     if ((rawData[pos] & (((mask >> bit)) & 0x0ff)) != 0)
                                     {
-                                        if (fieldBuffer.Q() > 0) fieldBuffer.J((byte)32);
-                                        fieldBuffer.i(ByteArrayHelper.dj(port.ToString() ?? ""));
+                                        if (fieldBuffer.GetLength() > 0) fieldBuffer.AddByte((byte)32);
+                                        fieldBuffer.Add(ByteArrayHelper.Utf8Bytes(port.ToString() ?? ""));
                                     }
                                 }
                             }
                             break;
                         case 33:
-                            fieldBuffer.i(ByteArrayHelper.dj(ByteArrayHelper.l(rawData, pos, 2).ToString() ?? ""));
+                            fieldBuffer.Add(ByteArrayHelper.Utf8Bytes(ByteArrayHelper.BigEndianInt(rawData, pos, 2).ToString() ?? ""));
                             pos += 2;
                             if (index == 0)
                             {
                                 break;
                             }
-                            fieldBuffer.n();
-                            fieldBuffer.i(ByteArrayHelper.dj(ByteArrayHelper.l(rawData, pos, 2).ToString() ?? ""));
+                            fieldBuffer.Empty();
+                            fieldBuffer.Add(ByteArrayHelper.Utf8Bytes(ByteArrayHelper.BigEndianInt(rawData, pos, 2).ToString() ?? ""));
                             pos += 2;
                             if (index == 1)
                             {
                                 break;
                             }
-                            fieldBuffer.n();
-                            fieldBuffer.i(ByteArrayHelper.dj(ByteArrayHelper.l(rawData, pos, 2).ToString() ?? ""));
+                            fieldBuffer.Empty();
+                            fieldBuffer.Add(ByteArrayHelper.Utf8Bytes(ByteArrayHelper.BigEndianInt(rawData, pos, 2).ToString() ?? ""));
                             pos += 2;
                             if (index == 2)
                             {
@@ -454,14 +454,14 @@ namespace CloudStorage2
                             pos = ReadName(rawData, pos, fieldBuffer);
                             break;
                         case 35:
-                            fieldBuffer.i(ByteArrayHelper.dj(ByteArrayHelper.l(rawData, pos, 2).ToString() ?? ""));
+                            fieldBuffer.Add(ByteArrayHelper.Utf8Bytes(ByteArrayHelper.BigEndianInt(rawData, pos, 2).ToString() ?? ""));
                             pos += 2;
                             if (index == 0)
                             {
                                 break;
                             }
-                            fieldBuffer.n();
-                            fieldBuffer.i(ByteArrayHelper.dj(ByteArrayHelper.l(rawData, pos, 2).ToString() ?? ""));
+                            fieldBuffer.Empty();
+                            fieldBuffer.Add(ByteArrayHelper.Utf8Bytes(ByteArrayHelper.BigEndianInt(rawData, pos, 2).ToString() ?? ""));
                             pos += 2;
                             if (index == 1)
                             {
@@ -485,40 +485,40 @@ namespace CloudStorage2
                             pos = ReadName(rawData, pos, fieldBuffer);
                             break;
                         case 37:
-                            fieldBuffer.i(ByteArrayHelper.dj(ByteArrayHelper.l(rawData, pos, 2).ToString() ?? ""));
+                            fieldBuffer.Add(ByteArrayHelper.Utf8Bytes(ByteArrayHelper.BigEndianInt(rawData, pos, 2).ToString() ?? ""));
                             pos += 2;
                             if (index == 0)
                             {
                                 break;
                             }
-                            fieldBuffer.n();
-                            fieldBuffer.i(ByteArrayHelper.dj(ByteArrayHelper.l(rawData, pos, 2).ToString() ?? ""));
+                            fieldBuffer.Empty();
+                            fieldBuffer.Add(ByteArrayHelper.Utf8Bytes(ByteArrayHelper.BigEndianInt(rawData, pos, 2).ToString() ?? ""));
                             pos += 2;
                             if (index == 1)
                             {
                                 break;
                             }
-                            fieldBuffer.n();
-                            fieldBuffer.i(ByteArrayHelper.dj(ByteArrayHelper.l(rawData, pos, 1).ToString() ?? ""));
+                            fieldBuffer.Empty();
+                            fieldBuffer.Add(ByteArrayHelper.Utf8Bytes(ByteArrayHelper.BigEndianInt(rawData, pos, 1).ToString() ?? ""));
                             pos++;
                             if (index == 2)
                             {
                                 break;
                             }
-                            fieldBuffer.n();
-                            fieldBuffer.R(rawData, pos, pos + dataLength - 5);
+                            fieldBuffer.Empty();
+                            fieldBuffer.WriteRange(rawData, pos, pos + dataLength - 5);
                             break;
                         case 38:
-                            prefixLength = ByteArrayHelper.l(rawData, pos, 1);
-                            fieldBuffer.n();
-                            fieldBuffer.i(ByteArrayHelper.dj(prefixLength.ToString() ?? ""));
+                            prefixLength = ByteArrayHelper.BigEndianInt(rawData, pos, 1);
+                            fieldBuffer.Empty();
+                            fieldBuffer.Add(ByteArrayHelper.Utf8Bytes(prefixLength.ToString() ?? ""));
                             if (index == 0)
                             {
                                 break;
                             }
                             pos++;
-                            fieldBuffer.n();
-                            fieldBuffer.i(ByteArrayHelper.dj(ByteArrayHelper.gg(rawData, pos, 16 - prefixLength) ?? ""));
+                            fieldBuffer.Empty();
+                            fieldBuffer.Add(ByteArrayHelper.Utf8Bytes(ByteArrayHelper.DecodeRange(rawData, pos, 16 - prefixLength) ?? ""));
                             if (index == 1)
                             {
                                 break;
@@ -530,7 +530,7 @@ namespace CloudStorage2
                             throw new CryptoException(223, message);
                     }
                 }
-                return fieldBuffer.t();
+                return fieldBuffer.GetBytes();
             }
         }
         /* Retrieves the value of the current field of this record as a String. */
@@ -539,14 +539,14 @@ namespace CloudStorage2
             byte[] value = FormatField(fieldIndex);
             if (recordType == 37 && fieldIndex == 3)
             {
-                return ByteArrayHelper.dy(ByteArrayHelper.y(8, value));
+                return ByteArrayHelper.Utf8String(ByteArrayHelper.EncodeAs(8, value));
             }
             else
-                return ByteArrayHelper.dy(value);
+                return ByteArrayHelper.Utf8String(value);
         }
         private static int ReadName(byte[] data, int pos, BitWriter buffer)
         {
-            buffer.n();
+            buffer.Empty();
             return ReadLabels(data, pos, buffer, true);
         }
         /* Retreives the str value at byteData[start] based on the needName flag. */
@@ -581,11 +581,11 @@ namespace CloudStorage2
             else
             {
                 if (data[pos] == 0) return pos + 1;
-                if (buffer.Q() > 0)
+                if (buffer.GetLength() > 0)
                 {
-                    buffer.J((byte)46);
+                    buffer.AddByte((byte)46);
                 }
-                buffer.R(data, pos + 1, pos + 1 + data[pos]);
+                buffer.WriteRange(data, pos + 1, pos + 1 + data[pos]);
                 if (!recurse)
                 {
                     return pos + 1 + data[pos];

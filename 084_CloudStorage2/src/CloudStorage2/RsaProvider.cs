@@ -77,12 +77,12 @@ private static byte[] StripNullParameters(byte[] a) {
  ByteBuffer3 c = new ByteBuffer3();
  for (int e = 0; (e < a.Length); e++) {
   if ((e == 1) || (e == 3)) {
-   c.t((byte)((a[e] - 2)));
+   c.AppendByte((byte)((a[e] - 2)));
   } else if ((e != (a.Length - 4)) && (e != (a.Length - 3))) {
-   c.t(a[e]);
+   c.AppendByte(a[e]);
   }
  }
- return c.R();
+ return c.ToBytes();
 }
 private static HashAlgorithm ResolveHashAlgorithm(object a) {
  if (a == null) {

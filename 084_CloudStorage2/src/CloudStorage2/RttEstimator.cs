@@ -12,7 +12,7 @@ namespace CloudStorage2
       {
          if (firstSampleTime == 0)
          {
-            firstSampleTime = ArrayHelper.n();
+            firstSampleTime = ArrayHelper.NowMillis();
          }
 
          latestRtt = sample;

@@ -99,7 +99,7 @@ internal class SecureServer :  TcpServer {
 
 
 	public virtual void SendEncodedText( Object connectionId,  string text){
-		SendRaw( connectionId, ByteArrayHelper.di( text, ((CryptoBase)this).GetCharsetName()));
+		SendRaw( connectionId, ByteArrayHelper.EncodeText( text, ((CryptoBase)this).GetCharsetName()));
 	}
 
 
@@ -188,7 +188,7 @@ internal class SecureServer :  TcpServer {
 	  }else if(entry.HasName( "SSLEnabledCipherSuites")|| entry.HasName( "DefaultSSLEnabledCipherSuites")){
 	    // With a connection id given, the setting applies to that connection only; without one it
 	    // applies to the server default.
-	    if(!ByteArrayHelper.bo( entry.Target())){
+	    if(!ByteArrayHelper.IsEmptyText( entry.Target())){
 	      ClientConnection cipherSuitesConnection=(ClientConnection)GetConnection(entry.Target());
 	      if(entry.IsQuery())
 		return cipherSuitesConnection.UpdateDeadline();
@@ -231,7 +231,7 @@ internal class SecureServer :  TcpServer {
 	      return ThrowPendingErrors().ToString() +"";
 	    SetIdleTimeout( entry.AsInt());
 	  }else if(entry.HasName( "IdleTimeout")){
-	    if(!ByteArrayHelper.bo( entry.Target())){
+	    if(!ByteArrayHelper.IsEmptyText( entry.Target())){
 	      SecureSocketClient idleTimeoutConnection=GetConnection(entry.Target());
 	      if(entry.IsQuery())
 		return ((ExpectSession)idleTimeoutConnection).GetCharsetName() +"";
@@ -239,7 +239,7 @@ internal class SecureServer :  TcpServer {
 	      idleTimeoutConnection.SetCodePage( entry.AsInt());
 	    }
 	  }else if((entry.HasName( "SSLNegotiatedVersion")|| entry.HasName( "SSLNegotiatedCipherEncAlg")|| entry.HasName( "SSLNegotiatedCipher")|| entry.HasName( "SSLNegotiatedCipherSuite")|| entry.HasName( "SSLNegotiatedKeySize")|| entry.HasName( "SSLNegotiatedKeyExchange")|| entry.HasName( "SSLNegotiatedKeyExchangeSize"))&& entry.IsQuery()){
-	    if(!ByteArrayHelper.bo( entry.Target())){
+	    if(!ByteArrayHelper.IsEmptyText( entry.Target())){
 	      SecureSocketClient negotiatedConnection=GetConnection(entry.Target());
 	      return negotiatedConnection.ApplyConfigProperty( entry.WithoutTarget());
 	    }
@@ -350,7 +350,7 @@ internal class SecureServer :  TcpServer {
 			starter.Server=this;
 			// The id joins the socket hash code with an extra value so that it differs between
 			// sockets.
-			string id= socket.GetHashCode().ToString()+ArrayHelper.n();
+			string id= socket.GetHashCode().ToString()+ArrayHelper.NowMillis();
 			starter.Connection= CreateConnection( socket, id);
 			// Auto-read is off until the worker thread starts the connection, so no data event
 			// fires before it is in the table.
@@ -414,12 +414,12 @@ internal class SecureServer :  TcpServer {
 
 	protected internal virtual void RunConnectionThread(  Object state){
 		try{
-			if(!ByteArrayHelper.bo( ((ExpectSession)this).GetError())){
+			if(!ByteArrayHelper.IsEmptyText( ((ExpectSession)this).GetError())){
 				// Culture errors are ignored so that a bad culture name does not stop the
 				// connection.
 				System.Threading.Thread.CurrentThread.CurrentUICulture = new System.Globalization.CultureInfo(((ExpectSession)this).GetError());
 			}
-			if(!ByteArrayHelper.bo( base.GetThreadCulture())){
+			if(!ByteArrayHelper.IsEmptyText( base.GetThreadCulture())){
 				System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo(base.GetThreadCulture());
 			}
 		} catch (Exception) {
@@ -485,7 +485,7 @@ internal class SecureServer :  TcpServer {
 		 else if(allowedClients.Trim().Equals(""))
 			return true;
 		 else{
-			string[] patterns= ByteArrayHelper.@do( allowedClients, ",");
+			string[] patterns= ByteArrayHelper.SplitAt( allowedClients, ",");
 			for(int i = 0; i < patterns.Length; i++) {
 				string pattern= patterns[i].Trim();
 				// Each comma-separated pattern is tried first as a wildcard, then by resolving it
@@ -507,10 +507,10 @@ internal class SecureServer :  TcpServer {
 	public bool SetThreadCulture( string address){
 		string blocked= GetError();
 		// An empty block list blocks nothing.
-		if(ByteArrayHelper.bo( blocked))
+		if(ByteArrayHelper.IsEmptyText( blocked))
 			return false;
 		 else{
-			string[] patterns= ByteArrayHelper.@do( blocked, ",");
+			string[] patterns= ByteArrayHelper.SplitAt( blocked, ",");
 			for(int i = 0; i < patterns.Length; i++) {
 				string pattern= patterns[i].Trim();
 				if(WildcardMatcher.IsMatch( address, pattern))

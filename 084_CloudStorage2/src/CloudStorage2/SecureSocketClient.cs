@@ -530,9 +530,9 @@ namespace CloudStorage2
       {
         if (entry.IsQuery())
         {
-          return ByteArrayHelper.dy(GetInitialData());
+          return ByteArrayHelper.Utf8String(GetInitialData());
         }
-        SetInitialData(ByteArrayHelper.dj(entry.Text()));
+        SetInitialData(ByteArrayHelper.Utf8Bytes(entry.Text()));
       }
       else if (entry.HasName("FirewallListener"))
       {
@@ -729,9 +729,9 @@ namespace CloudStorage2
       {
         if (entry.IsQuery())
         {
-          return ByteArrayHelper.dE(sslExtensions) ?? "";
+          return ByteArrayHelper.DecodeText(sslExtensions) ?? "";
         }
-        sslExtensions = ByteArrayHelper.di(entry.Value());
+        sslExtensions = ByteArrayHelper.EncodeText(entry.Value());
       }
       else if (entry.HasName("AllowWeakDHKeys"))
       {
@@ -1433,7 +1433,7 @@ namespace CloudStorage2
                 // The idle limit is counted from IdleMark, the last activity time. The connection
                 // is closed once IdleMark + IdleTimeout * TimeoutMultiplier reaches the current
                 // time.
-                long remaining = base.IdleMark + IdleTimeout * TimeoutMultiplier - ArrayHelper.n();
+                long remaining = base.IdleMark + IdleTimeout * TimeoutMultiplier - ArrayHelper.NowMillis();
                 if (remaining <= 0)
                 {
                     // The inactivity period has elapsed.
@@ -1752,12 +1752,12 @@ namespace CloudStorage2
       {
         // "Internal" switches every instance to the built-in engine through the shared static
         // flag. "InternalThisInstance" changes only this instance.
-        if (ByteArrayHelper.dh(value, "Internal"))
+        if (ByteArrayHelper.SameIgnoringCase(value, "Internal"))
         {
           CryptoBase.UsePlatformSecurity = false;
           return;
         }
-        else if (ByteArrayHelper.dh(value, "InternalThisInstance"))
+        else if (ByteArrayHelper.SameIgnoringCase(value, "InternalThisInstance"))
         {
           base.SetStatusFlag(true);
           return;
@@ -1931,8 +1931,8 @@ namespace CloudStorage2
       expectedResponseLength = length;
       responseEncoding = encoding;
       receivedLine = null;
-      this.lineBuffer.n();
-      this.lineBuffer.R(CodePageState.t());
+      this.lineBuffer.Empty();
+      this.lineBuffer.SetCharset(CodePageState.t());
       this.SetIdleRead(true);
       while (receivedLine == null)
       {
@@ -1965,7 +1965,7 @@ namespace CloudStorage2
 
     public virtual void SendText(string text)
     {
-      this.SendBuffer(ByteArrayHelper.di(text, ((CryptoBase)this).GetCharsetName()));
+      this.SendBuffer(ByteArrayHelper.EncodeText(text, ((CryptoBase)this).GetCharsetName()));
     }
 
     public virtual FirewallSettings2 GetFirewallSettings()
@@ -2025,7 +2025,7 @@ namespace CloudStorage2
           {
             // The bytes are copied, so changes to the caller's array after this call are not sent.
             firewallData = new byte[count];
-            ArrayHelper.o(data, offset, firewallData, 0, count);
+            ArrayHelper.ArrayCopy(data, offset, firewallData, 0, count);
           }
         }
         else
@@ -2278,7 +2278,7 @@ namespace CloudStorage2
                 negotiatedProtocol = "";
                 connectionState = StateConnecting;
                 tunnelStep = 0;
-                this.lineBuffer.n();
+                this.lineBuffer.Empty();
                 SetError(null);
 
                 ((BufferedConnection)connection).SetAutoFlush(true);
@@ -2404,14 +2404,14 @@ namespace CloudStorage2
         // when both are present.
         if ((equalsIndex > -1) && (colonIndex > -1) && token.StartsWith("socks=", StringComparison.Ordinal))
         {
-          socksHost = ByteArrayHelper.K(token, equalsIndex + 1, colonIndex);
+          socksHost = ByteArrayHelper.SubstringBetween(token, equalsIndex + 1, colonIndex);
           // A port that is not a number throws FormatException out of the connect call.
-          socksPort = int.Parse(ByteArrayHelper.dx(token, colonIndex + 1).Trim());
+          socksPort = int.Parse(ByteArrayHelper.SubstringStartingAt(token, colonIndex + 1).Trim());
         }
         else if ((equalsIndex > -1) && (colonIndex > -1) && token.StartsWith("https=", StringComparison.Ordinal))
         {
-          httpsHost = ByteArrayHelper.K(token, equalsIndex + 1, colonIndex);
-          httpsPort = int.Parse(ByteArrayHelper.dx(token, colonIndex + 1).Trim());
+          httpsHost = ByteArrayHelper.SubstringBetween(token, equalsIndex + 1, colonIndex);
+          httpsPort = int.Parse(ByteArrayHelper.SubstringStartingAt(token, colonIndex + 1).Trim());
         }
       }
 
@@ -2480,7 +2480,7 @@ namespace CloudStorage2
     {
       lock (SyncRoot)
       {
-        lineDelimiter = ByteArrayHelper.E(value);
+        lineDelimiter = ByteArrayHelper.CloneBytes(value);
         if (connectionState == StateConnected)
         {
           connection.SetDelimiter(lineDelimiter);
@@ -2873,7 +2873,7 @@ namespace CloudStorage2
         {
             string userAgent = firewallSettings.GetLabel();
             // A User-Agent header is added only when a label is set. Otherwise no header is sent.
-            if (!ByteArrayHelper.bo(userAgent))
+            if (!ByteArrayHelper.IsEmptyText(userAgent))
                 return "User-Agent: " + userAgent + "\r\n";
             return "";
         }
@@ -2887,7 +2887,7 @@ namespace CloudStorage2
         request = request + "Proxy-Authorization: Basic " + authorization + "\r\n";
       }
       request += BuildUserAgentHeader();
-      SendRawBytes(ByteArrayHelper.dj(request.ToString()));
+      SendRawBytes(ByteArrayHelper.Utf8Bytes(request.ToString()));
       if (firewallData.Length != 0)
       {
         SendRawBytes(firewallData);
@@ -2908,17 +2908,17 @@ namespace CloudStorage2
       {
         if (lineEnd)
         {
-          proxyResponseBuffer.R(data, 0, data.Length);
-          int lineLength = proxyResponseBuffer.Q();
+          proxyResponseBuffer.WriteRange(data, 0, data.Length);
+          int lineLength = proxyResponseBuffer.GetLength();
           // Take off the carriage return.
-          if (proxyResponseBuffer.X(lineLength - 1) == 13)
+          if (proxyResponseBuffer.ByteAt(lineLength - 1) == 13)
           {
             lineLength--;
             length--;
           }
-          this.firstResponseLine = proxyResponseBuffer.n(0, lineLength);
+          this.firstResponseLine = proxyResponseBuffer.BytesAt(0, lineLength);
                 } else
-                    proxyResponseBuffer.v(data);
+                    proxyResponseBuffer.Put(data);
             }
       else if (lineEnd && ((data.Length == 0) || (data[0] == '\r')))
       {
@@ -2934,13 +2934,13 @@ namespace CloudStorage2
                     }
                     else if (this.firstResponseLine[9] == '4' || this.firstResponseLine[9] == '5')
                     {
-                        throw new CryptoException(118, "Firewall error. " + ByteArrayHelper.dE(this.firstResponseLine, httpErrorEncoding) + ".");
+                        throw new CryptoException(118, "Firewall error. " + ByteArrayHelper.DecodeText(this.firstResponseLine, httpErrorEncoding) + ".");
                     }
                     
         }
         catch (System.Exception)
         {
-          throw new CryptoException(118, "Firewall error. " + ByteArrayHelper.dE(this.firstResponseLine, httpErrorEncoding) + ".");
+          throw new CryptoException(118, "Firewall error. " + ByteArrayHelper.DecodeText(this.firstResponseLine, httpErrorEncoding) + ".");
         }
       }
       // When a trailing carriage return was trimmed from the first line, length is one less than
@@ -2951,7 +2951,7 @@ namespace CloudStorage2
       }
       else
       {
-        OnRawData(ByteArrayHelper.b(data, 0, length));
+        OnRawData(ByteArrayHelper.CopyBytes(data, 0, length));
       }
     }
 
@@ -3019,7 +3019,7 @@ namespace CloudStorage2
         BuildUserAgentHeader() +
         "\r\n";
 
-      SendRawBytes(ByteArrayHelper.dj(request.ToString()));
+      SendRawBytes(ByteArrayHelper.Utf8Bytes(request.ToString()));
 
       if (firewallData.Length != 0)
       {
@@ -3039,7 +3039,7 @@ namespace CloudStorage2
         "Pragma: no-cache\r\n" +
         BuildUserAgentHeader() +
         "\r\n";
-      SendRawBytes(ByteArrayHelper.dj(request.ToString()));
+      SendRawBytes(ByteArrayHelper.Utf8Bytes(request.ToString()));
       if (firewallData.Length != 0)
       {
         SendRawBytes(firewallData);
@@ -3054,7 +3054,7 @@ namespace CloudStorage2
 
     private void ProcessDigestResponse(byte[] data, bool lineEnd)
     {
-      this.lineBuffer.v(data);
+      this.lineBuffer.Put(data);
 
       // In line mode, a partial line is only accumulated. Processing waits for the line end so
       // that the status line and each header are parsed whole.
@@ -3076,11 +3076,11 @@ namespace CloudStorage2
       switch (tunnelStep)
       {
         case 1:
-          line = this.lineBuffer.R();
+          line = this.lineBuffer.GetText();
           firstSpace = line.IndexOf(" ");
           secondSpace = line.IndexOf(" ", firstSpace + 1);
-          code = ByteArrayHelper.K(line, firstSpace + 1, secondSpace);
-          reason = ByteArrayHelper.dx(line, secondSpace + 1);
+          code = ByteArrayHelper.SubstringBetween(line, firstSpace + 1, secondSpace);
+          reason = ByteArrayHelper.SubstringStartingAt(line, secondSpace + 1);
 
           int status = int.Parse(code.Trim());
           // A 401 or 407 is expected as the challenge. A 2xx means the proxy needed no
@@ -3095,7 +3095,7 @@ namespace CloudStorage2
 
 
 
-          this.lineBuffer.n();
+          this.lineBuffer.Empty();
 
 
 
@@ -3115,7 +3115,7 @@ namespace CloudStorage2
           break;
 
         case 2:
-          line = this.lineBuffer.R();
+          line = this.lineBuffer.GetText();
 
           // The blank line ends the headers. A chunked body goes to the chunk-size step. Otherwise
           // the body is read raw in step 3, with no delimiter and no flow control.
@@ -3138,22 +3138,22 @@ namespace CloudStorage2
           }
           string headerName = HttpHeaders.ParseHeaderName(line);
           string headerValue = HttpHeaders.ParseHeaderValue(line);
-          if (ByteArrayHelper.dh(headerName, "Content-Length"))
+          if (ByteArrayHelper.SameIgnoringCase(headerName, "Content-Length"))
           {
             contentLength = int.Parse(headerValue.Trim());
             contentRead = 0;
             chunked = false;
           }
-          else if (ByteArrayHelper.dh(headerName, "Proxy-Authenticate"))
+          else if (ByteArrayHelper.SameIgnoringCase(headerName, "Proxy-Authenticate"))
           {
             if (headerValue.ToLower(System.Globalization.CultureInfo.InvariantCulture).Trim().StartsWith("digest", StringComparison.Ordinal))
             {
               digestClient.ParseChallenge(headerValue);
             }
           }
-          else if (ByteArrayHelper.dh(headerName, "Transfer-Encoding"))
+          else if (ByteArrayHelper.SameIgnoringCase(headerName, "Transfer-Encoding"))
           {
-            if (headerValue.Length > 0 && ByteArrayHelper.dh(headerValue, "Chunked"))
+            if (headerValue.Length > 0 && ByteArrayHelper.SameIgnoringCase(headerValue, "Chunked"))
             {
               chunked = true;
             }
@@ -3167,7 +3167,7 @@ namespace CloudStorage2
           {
             // Chunk sizes are hex, so "1a" is 26 bytes. A size of 0 is the last chunk, and the
             // authorized request is sent next.
-            contentLength = int.Parse(this.lineBuffer.R().Trim(), System.Globalization.NumberStyles.HexNumber);
+            contentLength = int.Parse(this.lineBuffer.GetText().Trim(), System.Globalization.NumberStyles.HexNumber);
             contentRead = 0;
             // A chunk length of 0 means there is no more body.
             if (contentLength == 0)
@@ -3221,24 +3221,24 @@ namespace CloudStorage2
           break;
 
         case 5:
-          line = this.lineBuffer.R();
+          line = this.lineBuffer.GetText();
 
           firstSpace = line.IndexOf(" ");
           secondSpace = line.IndexOf(" ", firstSpace + 1);
-          code = ByteArrayHelper.K(line, firstSpace + 1, secondSpace);
-          reason = ByteArrayHelper.dx(line, secondSpace + 1);
+          code = ByteArrayHelper.SubstringBetween(line, firstSpace + 1, secondSpace);
+          reason = ByteArrayHelper.SubstringStartingAt(line, secondSpace + 1);
 
           // After the authorized CONNECT, only a 2xx status opens the tunnel. Anything else
           // disconnects and throws.
           if (code[0] != '2') //one of the 2xx codes is valid.
           {
             this.ConnectOrDisconnect(false, false);
-            FireError(118, proxyResponseBuffer.R());
+            FireError(118, proxyResponseBuffer.GetText());
             string message = "Firewall error after digest authentication. Expected a status code beginning with 2 but got: " + code + " " + reason;
             throw new CryptoException(118, message);
           }
 
-          this.lineBuffer.n();
+          this.lineBuffer.Empty();
 
           tunnelStep = 6;
           ((BufferedConnection)connection).SetFlowControlled(savedFlowControl);
@@ -3251,7 +3251,7 @@ namespace CloudStorage2
           break;
 
       }
-      this.lineBuffer.n();
+      this.lineBuffer.Empty();
     }
 
     private void SendDigestAuthorization()
@@ -3259,7 +3259,7 @@ namespace CloudStorage2
       string uri;
       // The digest URI defaults to "host:port", the same target named in the CONNECT line.
       // FirewallTunnelDigestAuthURI overrides it.
-      if (!ByteArrayHelper.bo(firewallSettings.GetDomain()))
+      if (!ByteArrayHelper.IsEmptyText(firewallSettings.GetDomain()))
         uri = firewallSettings.GetDomain();
       else
         uri = GetRemoteHost() + ":" + GetRemotePort().ToString();
@@ -3276,7 +3276,7 @@ namespace CloudStorage2
           BuildUserAgentHeader() +
           "\r\n";
 
-      SendRawBytes(ByteArrayHelper.dj(request));
+      SendRawBytes(ByteArrayHelper.Utf8Bytes(request));
 
 
       tunnelStep = 5;
@@ -3286,7 +3286,7 @@ namespace CloudStorage2
 
     private void ProcessNegotiateResponse(byte[] data, bool lineEnd)
     {
-      this.lineBuffer.v(data);
+      this.lineBuffer.Put(data);
 
       if (!lineEnd && ((BufferedConnection)connection).IsFlowControlled())
       {
@@ -3306,11 +3306,11 @@ namespace CloudStorage2
       switch (tunnelStep)
       {
         case 1:
-          line = this.lineBuffer.R();
+          line = this.lineBuffer.GetText();
           firstSpace = line.IndexOf(" ");
           secondSpace = line.IndexOf(" ", firstSpace + 1);
-          code = ByteArrayHelper.K(line, firstSpace + 1, secondSpace);
-          reason = ByteArrayHelper.dx(line, secondSpace + 1);
+          code = ByteArrayHelper.SubstringBetween(line, firstSpace + 1, secondSpace);
+          reason = ByteArrayHelper.SubstringStartingAt(line, secondSpace + 1);
           int status = int.Parse(code.Trim());
           if (status != 401 && status != 407 && code[0] != '2') // one of the 2xx codes is valid.
           {
@@ -3320,7 +3320,7 @@ namespace CloudStorage2
             throw new CryptoException(118, message);
           }
 
-          this.lineBuffer.n();
+          this.lineBuffer.Empty();
 
           // A 2xx reply to the first CONNECT needs no further round, so the remaining headers are
           // skipped in step 5.
@@ -3329,30 +3329,30 @@ namespace CloudStorage2
           break;
 
         case 2:
-          line = this.lineBuffer.R();
+          line = this.lineBuffer.GetText();
           string headerName = HttpHeaders.ParseHeaderName(line);
 
           string headerValue = HttpHeaders.ParseHeaderValue(line);
 
-          if (ByteArrayHelper.dh(headerName, "Content-Length")) // Content length
+          if (ByteArrayHelper.SameIgnoringCase(headerName, "Content-Length")) // Content length
           {
             contentLength = int.Parse(headerValue.Trim());
             contentRead = 0;
           }
           else
-          if (ByteArrayHelper.dh(headerName, "Proxy-Authenticate"))
+          if (ByteArrayHelper.SameIgnoringCase(headerName, "Proxy-Authenticate"))
           {
             string authName = GetTunnelAuthName();
             // The header value has the form "NTLM <token>" or "Negotiate <token>". Skipping the
             // scheme name plus one space keeps only the base64 challenge.
             if (headerValue.Length > authName.Length + 1) // skip " "
             {
-              proxyResponseBuffer.Q(ByteArrayHelper.df(ByteArrayHelper.dx(headerValue, authName.Length + 1)));
+              proxyResponseBuffer.Replace(ByteArrayHelper.Latin1Bytes(ByteArrayHelper.SubstringStartingAt(headerValue, authName.Length + 1)));
             }
           }
-          else if (ByteArrayHelper.dh(headerName, "Transfer-Encoding"))
+          else if (ByteArrayHelper.SameIgnoringCase(headerName, "Transfer-Encoding"))
           {
-            if (headerValue.Length > 0 && ByteArrayHelper.dh(headerValue, "Chunked"))
+            if (headerValue.Length > 0 && ByteArrayHelper.SameIgnoringCase(headerValue, "Chunked"))
             {
               chunked = true;
             }
@@ -3366,7 +3366,7 @@ namespace CloudStorage2
               ((BufferedConnection)connection).SetFlowControlled(false);
             }
           }
-          this.lineBuffer.n();
+          this.lineBuffer.Empty();
           // With no body, the challenge can be answered at once. Otherwise the answer waits until
           // the body has been drained.
           if ((tunnelStep == 3) && (contentLength == 0))
@@ -3380,38 +3380,38 @@ namespace CloudStorage2
           break;
 
         case 6:
-          if (this.lineBuffer.Q() > 0)
+          if (this.lineBuffer.GetLength() > 0)
           {
-            contentLength = int.Parse(this.lineBuffer.R().Trim(), System.Globalization.NumberStyles.HexNumber);
+            contentLength = int.Parse(this.lineBuffer.GetText().Trim(), System.Globalization.NumberStyles.HexNumber);
             contentRead = 0;
             tunnelStep = 3;
             connection.SetDelimiter(CryptoBase.EmptyBytes);
             ((BufferedConnection)connection).SetFlowControlled(false);
           }
-          this.lineBuffer.n();
+          this.lineBuffer.Empty();
           break;
 
         case 4:
-          line = this.lineBuffer.R();
+          line = this.lineBuffer.GetText();
 
           firstSpace = line.IndexOf(" ");
           secondSpace = line.IndexOf(" ", firstSpace + 1);
-          code = ByteArrayHelper.K(line, firstSpace + 1, secondSpace);
-          reason = ByteArrayHelper.dx(line, secondSpace + 1);
+          code = ByteArrayHelper.SubstringBetween(line, firstSpace + 1, secondSpace);
+          reason = ByteArrayHelper.SubstringStartingAt(line, secondSpace + 1);
           if (code[0] != '2')
           { // one of the 2xx codes is valid.
             this.ConnectOrDisconnect(false, false);
-            FireError(118, proxyResponseBuffer.R());
+            FireError(118, proxyResponseBuffer.GetText());
             string message = "Firewall error after NTLM authentication. Expected a status code beginning with 2 but got: " + code + " " + reason;
             throw new CryptoException(118, message);
           }
 
-          this.lineBuffer.n();
+          this.lineBuffer.Empty();
           tunnelStep = 5;
           break;
 
         case 5:
-          this.lineBuffer.n();
+          this.lineBuffer.Empty();
           // The empty line that ends the headers of the successful reply restores the line
           // settings saved before the tunnel began and completes the connection.
           if (lineEnd && data.Length == 0)
@@ -3427,8 +3427,8 @@ namespace CloudStorage2
 
     private void ProcessNegotiateContent()
     {
-      contentRead += this.lineBuffer.Q();
-      this.lineBuffer.n();
+      contentRead += this.lineBuffer.GetLength();
+      this.lineBuffer.Empty();
 
       // Once the body is fully read, line mode is restored for the next response. A chunked body
       // goes back to step 6 for another size line. A chunk size of 0 leads to the token being
@@ -3443,7 +3443,7 @@ namespace CloudStorage2
           return;
         }
 
-        string token = this.ComputeNtlmToken(GetTunnelAuthName(), firewallSettings.GetUser(), firewallSettings.GetPassword(), GetRemoteHost(), proxyResponseBuffer.R());
+        string token = this.ComputeNtlmToken(GetTunnelAuthName(), firewallSettings.GetUser(), firewallSettings.GetPassword(), GetRemoteHost(), proxyResponseBuffer.GetText());
 
         string request = "CONNECT " + GetRemoteHost() + ":" + GetRemotePort().ToString() + " HTTP/1.0\r\n" +
           "Proxy-Authorization: " + GetTunnelAuthName() + " " + token + "\r\n" +
@@ -3451,7 +3451,7 @@ namespace CloudStorage2
           BuildUserAgentHeader() +
           "\r\n";
 
-        SendRawBytes(ByteArrayHelper.dj(request));
+        SendRawBytes(ByteArrayHelper.Utf8Bytes(request));
 
         chunked = false;
         contentLength = contentRead = 0;
@@ -3480,7 +3480,7 @@ namespace CloudStorage2
         }
       }
 
-      byte[] user = ByteArrayHelper.dj(firewallSettings.GetUser());
+      byte[] user = ByteArrayHelper.Utf8Bytes(firewallSettings.GetUser());
 
       // Null byte at the end.
       byte[] request = new byte[user.Length + 9];
@@ -3492,8 +3492,8 @@ namespace CloudStorage2
       request[2] = (byte)(remotePort >> 8);
       request[3] = (byte)(remotePort & 0xFF);
 
-      ArrayHelper.o(address, 1, request, 4, 4);
-      ArrayHelper.o(user, 0, request, 8, user.Length);
+      ArrayHelper.ArrayCopy(address, 1, request, 4, 4);
+      ArrayHelper.ArrayCopy(user, 0, request, 8, user.Length);
 
       request[request.Length - 1] = 0;
 
@@ -3528,8 +3528,8 @@ namespace CloudStorage2
 
     private void SendSocks4aRequest()
     {
-          byte[] user = ByteArrayHelper.dj(firewallSettings.GetUser());
-          byte[] host = ByteArrayHelper.dj(remoteHost);
+          byte[] user = ByteArrayHelper.Utf8Bytes(firewallSettings.GetUser());
+          byte[] host = ByteArrayHelper.Utf8Bytes(remoteHost);
           int hostLength = host.Length;
           byte[] request = new byte[8 + user.Length + 1 + hostLength + 1]; // Null byte (zero) at end.
 
@@ -3542,9 +3542,9 @@ namespace CloudStorage2
           request[6] = 0;
           request[7] = 1;
 
-          ArrayHelper.o(user, 0, request, 8, user.Length);
+          ArrayHelper.ArrayCopy(user, 0, request, 8, user.Length);
           request[8 + user.Length] = 0;
-          ArrayHelper.o(host, 0, request, 9 + user.Length, hostLength);
+          ArrayHelper.ArrayCopy(host, 0, request, 9 + user.Length, hostLength);
 
           request[request.Length - 1] = 0;
           SendRawBytes(request);
@@ -3565,17 +3565,17 @@ namespace CloudStorage2
     
     private void SendSocks5Credentials()
     { // Password authentication.
-      byte[] user = ByteArrayHelper.dj(firewallSettings.GetUser());
-      byte[] password = ByteArrayHelper.dj(firewallSettings.GetPassword());
+      byte[] user = ByteArrayHelper.Utf8Bytes(firewallSettings.GetUser());
+      byte[] password = ByteArrayHelper.Utf8Bytes(firewallSettings.GetPassword());
       // This is the user/password sub-negotiation: version 1, a length byte and the user, then a
       // length byte and the password. Each length takes one byte, so names and passwords must fit
       // in 255 bytes.
       byte[] request = new byte[3 + user.Length + password.Length];
       request[0] = 1;
       request[1] = (byte)user.Length;
-      ArrayHelper.o(user, 0, request, 2, user.Length);
+      ArrayHelper.ArrayCopy(user, 0, request, 2, user.Length);
       request[2 + user.Length] = (byte)password.Length;
-      ArrayHelper.o(password, 0, request, 3 + user.Length, password.Length);
+      ArrayHelper.ArrayCopy(password, 0, request, 3 + user.Length, password.Length);
       SendRawBytes(request);
     }
 
@@ -3615,7 +3615,7 @@ namespace CloudStorage2
         address = new byte[length + 2];
         address[0] = 3;
         address[1] = length;
-        ArrayHelper.o(ByteArrayHelper.dj(host), 0, address, 2, length);
+        ArrayHelper.ArrayCopy(ByteArrayHelper.Utf8Bytes(host), 0, address, 2, length);
       }
       return address;
     }
@@ -3649,7 +3649,7 @@ namespace CloudStorage2
       request[0] = 5;
       request[1] = 1;
       request[2] = 0; // Reserved
-      ArrayHelper.o(address, 0, request, 3, length);
+      ArrayHelper.ArrayCopy(address, 0, request, 3, length);
       request[3 + length] = (byte) (remotePort >> 8);
       request[4 + length] = (byte) (remotePort & 0xFF);
       SendRawBytes(request);
@@ -3664,7 +3664,7 @@ namespace CloudStorage2
       request[0] = 5;
       request[1] = 2;
       request[2] = 0;
-      ArrayHelper.o(address, 0, request, 3, length);
+      ArrayHelper.ArrayCopy(address, 0, request, 3, length);
       request[3 + length] = 0;
       request[4 + length] = 0;
       SendRawBytes(request); 
@@ -3689,13 +3689,13 @@ namespace CloudStorage2
           remaining = (byte)(firstByte + 2); // Length of the name plus the two port bytes.
           break;
         case 4:
-          prefix = ByteArrayHelper.db(firstByte) + ":";
+          prefix = ByteArrayHelper.NumberText(firstByte) + ":";
           // For IPv6, 15 address bytes remain after the one already read, plus 2 port bytes, which
           // is 17.
           remaining = 17;
           break;
         default:
-          throw new CryptoException(118, "Firewall error. " + ByteArrayHelper.dR(firstResponseLine) + ".");
+          throw new CryptoException(118, "Firewall error. " + ByteArrayHelper.RawText(firstResponseLine) + ".");
       }
 
       if (firewallListener)
@@ -3730,13 +3730,13 @@ namespace CloudStorage2
           else if (socksBoundAddress.Length == 0)
           {
             index = data.Length - 2;
-            socksBoundAddress = ByteArrayHelper.gg(data, 0, index);
+            socksBoundAddress = ByteArrayHelper.DecodeRange(data, 0, index);
           }
           else
           {
             for (index = 0; index < 15; index++)
             {
-              socksBoundAddress += ByteArrayHelper.db((int)data[index]);
+              socksBoundAddress += ByteArrayHelper.NumberText((int)data[index]);
               if (index < 14)
               {
                 socksBoundAddress += ":";
@@ -3749,7 +3749,7 @@ namespace CloudStorage2
         }
         catch (System.Exception)
         {
-          throw new CryptoException(118, "Firewall error. " + ByteArrayHelper.dR(firstResponseLine) + ".");
+          throw new CryptoException(118, "Firewall error. " + ByteArrayHelper.RawText(firstResponseLine) + ".");
         }
         // While the local host is still empty, this is the first bind reply, so it records the
         // listening address and waits in step 3 for the second reply.
@@ -3897,13 +3897,13 @@ namespace CloudStorage2
           case FirewallTunnel:
             connection.SetDelimiter(CryptoBase.LineFeedBytes);
 
-            proxyResponseBuffer.n();
+            proxyResponseBuffer.Empty();
             firstResponseLine = null;
             SendBasicConnect();
             break;
           case FirewallDigest:
             ((BufferedConnection) connection).SetFlowControlled(true);
-            proxyResponseBuffer.n();
+            proxyResponseBuffer.Empty();
             firstResponseLine = null;
             digestClient.ClearState();
             this.SendDigestConnect();
@@ -3911,7 +3911,7 @@ namespace CloudStorage2
           case FirewallNtlm:
           case FirewallNegotiate:
             ((BufferedConnection) connection).SetFlowControlled(true);
-            proxyResponseBuffer.n();
+            proxyResponseBuffer.Empty();
             firstResponseLine = null;
             this.SendNegotiateConnect();
             break;
@@ -3973,18 +3973,18 @@ namespace CloudStorage2
         {
           // With reduceMemoryAllocation, only memoryChunkSize bytes of data are valid, so that
           // count is used instead of the array length.
-          this.lineBuffer.i(data, 0, reduceMemoryAllocation ? memoryChunkSize : data.Length);
-          if (lineEnd || ((expectedResponseLength > 0) && !(this.lineBuffer.Q() < expectedResponseLength)))
+          this.lineBuffer.Add(data, 0, reduceMemoryAllocation ? memoryChunkSize : data.Length);
+          if (lineEnd || ((expectedResponseLength > 0) && !(this.lineBuffer.GetLength() < expectedResponseLength)))
           {
             // Reading is paused after one response, so the next bytes stay buffered until the next
             // ReadResponse call.
             this.SetIdleRead(false);
             if (responseEncoding == null)
-              receivedLine = this.lineBuffer.f();
+              receivedLine = this.lineBuffer.AsText();
             else
-              receivedLine = ByteArrayHelper.dE(this.lineBuffer.t(), responseEncoding);
+              receivedLine = ByteArrayHelper.DecodeText(this.lineBuffer.GetBytes(), responseEncoding);
             // Clear out the line buffer.
-            this.lineBuffer.n();
+            this.lineBuffer.Empty();
             // Signal that we have a response.
             ThreadWaiter.b(SyncRoot);
           }
@@ -4220,7 +4220,7 @@ namespace CloudStorage2
           stream.SetProtocolFlags(sslProtocols);
           // As a client, the server name sent is the override when set, and the remote host
           // otherwise. In server mode, the local host name is used.
-          stream.SetServerNameOverride(clientMode ? ByteArrayHelper.bo(serverNameOverride) ? GetRemoteHost() : serverNameOverride : this.GetLocalHostName());
+          stream.SetServerNameOverride(clientMode ? ByteArrayHelper.IsEmptyText(serverNameOverride) ? GetRemoteHost() : serverNameOverride : this.GetLocalHostName());
           stream.SetVerifyPeer(reuseSslSession);
           stream.SetClientMode(useInternal ? includeCertChainInternal : includeCertChainPlatform);
           stream.SetCipherFilter(sslCipherSuites);
@@ -4234,13 +4234,13 @@ namespace CloudStorage2
             // The deadline is in milliseconds. A timeout of 20 gives now + 20000. The loop also
             // ends if the connection state changes, which covers a remote close during the
             // handshake.
-            long deadline = ArrayHelper.n() + timeout * 1000;
+            long deadline = ArrayHelper.NowMillis() + timeout * 1000;
             int state = connectionState;
 
             // Wait until the handshake completes or the connection state changes.
             while (pendingState != 3 && connectionState == state)
             {
-              SleepFor((int) (deadline - ArrayHelper.n()));
+              SleepFor((int) (deadline - ArrayHelper.NowMillis()));
             }
             if (connectionState == StateClosed)
             {
@@ -4359,9 +4359,9 @@ namespace CloudStorage2
     public static void ValidateCipherSuites(bool useInternal, string suites)
     {
       // "*" means the engine's default suite list, so no names are checked.
-      if (ByteArrayHelper.dh(suites.Trim(), "*")) return;
+      if (ByteArrayHelper.SameIgnoringCase(suites.Trim(), "*")) return;
 
-      string[] names = ByteArrayHelper.i(suites, ";", true);
+      string[] names = ByteArrayHelper.SplitAll(suites, ";", true);
       for (int i = 0; i < names.Length; i++)
       {
         bool valid = true;
@@ -4489,25 +4489,25 @@ namespace CloudStorage2
       {
         if (data != null && count > 0)
         {
-          this.frameBuffer.R(data, offset, offset + count);
+          this.frameBuffer.WriteRange(data, offset, offset + count);
         }
 
         // With frameSize 4 and 10 buffered bytes, two 4-byte frames are delivered and 2 bytes stay
         // for the next call. With frameSize 0, whatever is buffered goes out in a single event.
-        while (this.frameBuffer.Q() >= frameSize && this.frameBuffer.Q() > 0)
+        while (this.frameBuffer.GetLength() >= frameSize && this.frameBuffer.GetLength() > 0)
         {
           if (frameSize > 0)
           {
-            byte[] frame = this.frameBuffer.n(0, frameSize);
-            this.frameBuffer = this.frameBuffer.G(0, frameSize);
+            byte[] frame = this.frameBuffer.BytesAt(0, frameSize);
+            this.frameBuffer = this.frameBuffer.RemoveRange(0, frameSize);
 
             if (reduceMemoryAllocation) memoryChunkSize = frame.Length;
             FireReadEvent(frame, false);
           }
           else
           {
-            data = this.frameBuffer.t();
-            this.frameBuffer.n();
+            data = this.frameBuffer.GetBytes();
+            this.frameBuffer.Empty();
 
             if (reduceMemoryAllocation) memoryChunkSize = data.Length;
             FireReadEvent(data, lineEnd);
@@ -4593,13 +4593,13 @@ namespace CloudStorage2
           byte[] trustedBytes = trusted.GetPemBytes();
           if (!accept[0] && trustedBytes.Length != 0)
           {
-            if (ByteArrayHelper.t(trustedBytes, TlsUtilities.Wildcard))
+            if (ByteArrayHelper.BytesEqual(trustedBytes, TlsUtilities.Wildcard))
             {
               accept[0] = true;
             }
             else
             {
-              accept[0] = ByteArrayHelper.G(trustedBytes, presented.GetPemBytes());
+              accept[0] = ByteArrayHelper.SameBytes(trustedBytes, presented.GetPemBytes());
             }
           }
         }
@@ -4608,13 +4608,13 @@ namespace CloudStorage2
           byte[] secondaryBytes = secondaryCertificate.GetPemBytes();
           if (secondaryBytes.Length != 0)
           {
-            if (ByteArrayHelper.t(secondaryBytes, TlsUtilities.Wildcard))
+            if (ByteArrayHelper.BytesEqual(secondaryBytes, TlsUtilities.Wildcard))
             {
               accept[0] = true;
             }
             else
             {
-              accept[0] = ByteArrayHelper.G(secondaryBytes, presented.GetPemBytes());
+              accept[0] = ByteArrayHelper.SameBytes(secondaryBytes, presented.GetPemBytes());
             }
           }
         }

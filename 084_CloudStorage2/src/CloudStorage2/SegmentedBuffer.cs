@@ -54,7 +54,7 @@ namespace CloudStorage2
 					{
 						int num3 = (int)(this.length - num);
 						num2 -= (long)num3;
-						b = ByteArrayHelper.b(b, num3, (int)num2);
+						b = ByteArrayHelper.CopyBytes(b, num3, (int)num2);
 						num = this.length;
 					}
 					if (num == this.length)
@@ -68,7 +68,7 @@ namespace CloudStorage2
 							return 0;
 						}
 						BitWriter writer = new BitWriter();
-						writer.i(b);
+						writer.Add(b);
 						long num4 = num + num2;
 						LinkedNodeList.Node node = this.pending.GetFirst();
 						// Adds held segments that the new end reaches, skipping bytes already
@@ -83,7 +83,7 @@ namespace CloudStorage2
 							if (num4 >= segment.Start && num4 < segment.GetEnd())
 							{
 								int b2 = (int)(num4 - segment.Start);
-								writer.R(segment.Bytes, b2, segment.Bytes.Length);
+								writer.WriteRange(segment.Bytes, b2, segment.Bytes.Length);
 								num4 = segment.GetEnd();
 							}
 							node = node.Previous;
@@ -99,7 +99,7 @@ namespace CloudStorage2
 							this.pending.ClearAll();
 						}
 						this.length = num4;
-						this.content = writer.t();
+						this.content = writer.GetBytes();
 						return 0;
 					}
 					else

@@ -19,7 +19,7 @@ namespace CloudStorage2
     {
       this.sessionId = id;
       this.masterSecret = secret;
-      createdTime = ArrayHelper.n();
+      createdTime = ArrayHelper.NowMillis();
     }
 
     public void Reset(byte[] id, byte[] secret, byte[] ticket, long lifetimeSeconds, String hostName)
@@ -31,7 +31,7 @@ namespace CloudStorage2
     {
       this.sessionId = id;
       this.masterSecret = secret;
-      createdTime = ArrayHelper.n();
+      createdTime = ArrayHelper.NowMillis();
       host = hostName;
       lifetime = lifetimeSeconds;
       ageOffset = ageMillis;
@@ -67,7 +67,7 @@ namespace CloudStorage2
 
     public long GetAge()
     {
-      return ArrayHelper.n() - createdTime + ageOffset;
+      return ArrayHelper.NowMillis() - createdTime + ageOffset;
     }
 
     public int GetCipherSuite()
@@ -97,14 +97,14 @@ namespace CloudStorage2
     {
       if (sessionTicket.Length != 0)
       {
-        return ArrayHelper.n() < createdTime + lifetime * 1000L;
+        return ArrayHelper.NowMillis() < createdTime + lifetime * 1000L;
       }
       else
       {
         if (this.sessionId == null || this.sessionId.Length == 0)
           return false;
         else
-          return ArrayHelper.n() < createdTime + 36000000L;
+          return ArrayHelper.NowMillis() < createdTime + 36000000L;
       }
     }
 
@@ -118,7 +118,7 @@ namespace CloudStorage2
 
     public static string EncodeSessionId(byte[] id)
     {
-      return ByteArrayHelper.dC(ByteEncoder.P(id, true));
+      return ByteArrayHelper.Latin1Text(ByteEncoder.P(id, true));
     }
 
     public bool MatchesSessionId(byte[] id)

@@ -126,9 +126,9 @@ namespace CloudStorage2
 			chunkUri.Reset();
 			folderName.Reset();
 			fileName.Reset();
-			requestBody.M();
-			transferData.M();
-			chunkData.M();
+			requestBody.Empty();
+			transferData.Empty();
+			chunkData.Empty();
 			chunkHash.Reset();
 			fileHash.Reset();
 			customMethod.Reset();
@@ -245,12 +245,12 @@ namespace CloudStorage2
 
 		public byte[] ChildNodes()
 		{
-			return transferData.D();
+			return transferData.ToBytes();
 		}
 
 		public void SetResponseBytes(byte[] data)
 		{
-			transferData.W(data);
+			transferData.SetContent(data);
 		}
 
 		public AuthorizationRequest GetNtlmV2Enabled()
@@ -741,7 +741,7 @@ namespace CloudStorage2
 			if (((CryptoBase)this).GetStringLength(path) == 0)
 				throw new CryptoException(202, "RequestPath must not be empty.");
 			customPath.SetTo(path);
-			requestBody.K(body);
+			requestBody.SetText(body);
 
 			// The reply is put into transferData, and a JSON reply is also raised through
 			// OnComplete.
@@ -1351,7 +1351,7 @@ namespace CloudStorage2
 			// Upload state is reset only after success, so a failed resumable upload keeps its
 			// chunk URI, offset and hashes for a later retry.
 			FinishRequest();
-			chunkData.M();
+			chunkData.Empty();
 			chunkHash.Reset();
 			fileHash.Reset();
 			isLastChunk = false;
@@ -1368,11 +1368,11 @@ namespace CloudStorage2
 				isLastChunk = true;
 			}
 			ComputeHash(chunk, "", chunkHash);
-			chunkData.W(chunk.D());
+			chunkData.SetContent(chunk.ToBytes());
 			RunOperation(8);
 			// The offset advances only after the chunk request succeeds, so a failure leaves qsj
 			// at the chunk to resend.
-			StartByte += chunk.f();
+			StartByte += chunk.Count();
 		}
 
 		/// <summary>
@@ -1407,7 +1407,7 @@ namespace CloudStorage2
 				}
 				case 9:
 				{
-					transferData.M();
+					transferData.Empty();
 					break;
 				}
 				case 28:
@@ -1741,8 +1741,8 @@ namespace CloudStorage2
 				{
 					// LoadUploadBody prefers the current chunk and falls back to the whole file.
 					LoadUploadBody(uploadFileSize, tempFilePath.AsString());
-					if (requestBody.f() > 0)
-						SetPostData(requestBody.D());
+					if (requestBody.Count() > 0)
+						SetPostData(requestBody.ToBytes());
 					break;
 				}
 				case 4:
@@ -1765,32 +1765,32 @@ namespace CloudStorage2
 				{
 					link = shareSettings;
 					BuildShareBody(0, false, link);
-					if (requestBody.f() > 0)
-						SetPostData(requestBody.D());
+					if (requestBody.Count() > 0)
+						SetPostData(requestBody.ToBytes());
 					break;
 				}
 				case 30:
 				{
 					link = shareSettings;
 					BuildShareBody(0, true, link);
-					if (requestBody.f() > 0)
-						SetPostData(requestBody.D());
+					if (requestBody.Count() > 0)
+						SetPostData(requestBody.ToBytes());
 					break;
 				}
 				case 29:
 				{
 					link = shareSettings;
 					BuildShareBody(1, false, link);
-					if (requestBody.f() > 0)
-						SetPostData(requestBody.D());
+					if (requestBody.Count() > 0)
+						SetPostData(requestBody.ToBytes());
 					break;
 				}
 				case 31:
 				{
 					link = shareSettings;
 					BuildShareBody(1, true, link);
-					if (requestBody.f() > 0)
-						SetPostData(requestBody.D());
+					if (requestBody.Count() > 0)
+						SetPostData(requestBody.ToBytes());
 					break;
 				}
 				case 12:
@@ -1854,8 +1854,8 @@ namespace CloudStorage2
 				}
 				case 26:
 				{
-					if (requestBody.f() > 0)
-						SetPostData(requestBody.D());
+					if (requestBody.Count() > 0)
+						SetPostData(requestBody.ToBytes());
 					break;
 				}
 				case 27:
@@ -2148,10 +2148,10 @@ namespace CloudStorage2
 
 		private void LoadUploadBody(long size, string file)
 		{
-			requestBody.M();
-			if (chunkData.f() > 0)
+			requestBody.Empty();
+			if (chunkData.Count() > 0)
 			{
-				requestBody.W(chunkData.D());
+				requestBody.SetContent(chunkData.ToBytes());
 			}
 			else
 			{
@@ -2159,35 +2159,35 @@ namespace CloudStorage2
 				bool loaded = DownloadResource(file);
 				if (loaded)
 				{
-					requestBody.W(transferData.D());
+					requestBody.SetContent(transferData.ToBytes());
 				}
 			}
 		}
 
 		private void BuildShareBody(int shareType, bool sendEmail, ConnectionState settings)
 		{
-			requestBody.M();
-			requestBody.t("{\r\n");
-			requestBody.t("\"ShareType\":\"");
-			requestBody.t(shareType == 0 ? "Send" : "Request");
-			requestBody.t("\",\r\n");
+			requestBody.Empty();
+			requestBody.AppendText("{\r\n");
+			requestBody.AppendText("\"ShareType\":\"");
+			requestBody.AppendText(shareType == 0 ? "Send" : "Request");
+			requestBody.AppendText("\",\r\n");
 			// Send shares list item ids. With e-mail they are plain strings, otherwise {"Id":...}
 			// objects. Request shares name the folder as FolderId with e-mail, otherwise as
 			// Parent.
 			if (shareType == 0)
 			{
-				requestBody.t("\"Items\":[");
+				requestBody.AppendText("\"Items\":[");
 				for (int i = 0; i < itemIds.GetCount(); i++)
 				{
-					requestBody.t(sendEmail ? "\"" : "{\"Id\":\"");
-					requestBody.t(itemIds.GetText(i));
+					requestBody.AppendText(sendEmail ? "\"" : "{\"Id\":\"");
+					requestBody.AppendText(itemIds.GetText(i));
 					if (!(i == itemIds.GetCount() - 1))
 					{
-						requestBody.t(sendEmail ? "\"," : "\"},\r\n");
+						requestBody.AppendText(sendEmail ? "\"," : "\"},\r\n");
 					}
 					else
 					{
-						requestBody.t(sendEmail ? "\"],\r\n" : "\"}],\r\n");
+						requestBody.AppendText(sendEmail ? "\"],\r\n" : "\"}],\r\n");
 					}
 				}
 			}
@@ -2196,85 +2196,85 @@ namespace CloudStorage2
 			{
 				if (sendEmail)
 				{
-					requestBody.t("\"FolderId\":\"");
-					requestBody.t(targetId.AsString());
-					requestBody.t("\",\r\n");
+					requestBody.AppendText("\"FolderId\":\"");
+					requestBody.AppendText(targetId.AsString());
+					requestBody.AppendText("\",\r\n");
 				}
 				else
 				{
-					requestBody.t("\"Parent\":{\"Id\":\"");
-					requestBody.t(targetId.AsString());
-					requestBody.t("\"},\r\n");
+					requestBody.AppendText("\"Parent\":{\"Id\":\"");
+					requestBody.AppendText(targetId.AsString());
+					requestBody.AppendText("\"},\r\n");
 				}
 			}
 			if (sendEmail)
 			{
-				requestBody.t("\"Emails\":[");
+				requestBody.AppendText("\"Emails\":[");
 				for (int i = 0; i < emails.GetCount(); i++)
 				{
-					requestBody.t("\"");
-					requestBody.t(emails.GetText(i));
-					requestBody.t("\"");
+					requestBody.AppendText("\"");
+					requestBody.AppendText(emails.GetText(i));
+					requestBody.AppendText("\"");
 					if (!(i == emails.GetCount() - 1))
 					{
-						requestBody.t(",");
+						requestBody.AppendText(",");
 					}
 					else
 					{
-						requestBody.t("],\r\n");
+						requestBody.AppendText("],\r\n");
 					}
 				}
-				requestBody.t("\"Subject\":\"");
-				requestBody.t(JsonResponseReader.EscapeJson(shareSubject.AsString(), false, false));
-				requestBody.t("\",\r\n\"Body\":\"");
-				requestBody.t(JsonResponseReader.EscapeJson(shareBody.AsString(), false, false));
-				requestBody.t("\",\r\n");
+				requestBody.AppendText("\"Subject\":\"");
+				requestBody.AppendText(JsonResponseReader.EscapeJson(shareSubject.AsString(), false, false));
+				requestBody.AppendText("\",\r\n\"Body\":\"");
+				requestBody.AppendText(JsonResponseReader.EscapeJson(shareBody.AsString(), false, false));
+				requestBody.AppendText("\",\r\n");
 			}
 			if (((CryptoBase)this).GetStringLength(settings.GetNote()) != 0)
 			{
-				requestBody.t("\"Title\":\"");
-				requestBody.t(settings.GetNote());
-				requestBody.t("\",\r\n");
+				requestBody.AppendText("\"Title\":\"");
+				requestBody.AppendText(settings.GetNote());
+				requestBody.AppendText("\",\r\n");
 			}
 			if (((CryptoBase)this).GetStringLength(settings.GetSubtitle()) != 0)
 			{
-				requestBody.t("\"ExpirationDate\":\"");
-				requestBody.t(settings.GetSubtitle());
-				requestBody.t("\",\r\n");
+				requestBody.AppendText("\"ExpirationDate\":\"");
+				requestBody.AppendText(settings.GetSubtitle());
+				requestBody.AppendText("\",\r\n");
 			}
-			requestBody.t("\"ShareAccessLevel\":\"");
+			requestBody.AppendText("\"ShareAccessLevel\":\"");
 			switch (settings.GetIndex())
 			{
 				case 0:
 				{
-					requestBody.t("Anonymous");
+					requestBody.AppendText("Anonymous");
 					break;
 				}
 				case 1:
 				{
-					requestBody.t("RequireUserInfo");
+					requestBody.AppendText("RequireUserInfo");
 					break;
 				}
 				case 2:
 				{
-					requestBody.t("RequireLoginEmployeesAndClients");
+					requestBody.AppendText("RequireLoginEmployeesAndClients");
 					break;
 				}
 				case 3:
 				{
-					requestBody.t("RequireLoginEmployeesOnly");
+					requestBody.AppendText("RequireLoginEmployeesOnly");
 					break;
 				}
 			}
-			requestBody.t("\",\r\n");
+			requestBody.AppendText("\",\r\n");
 			// View-only links add a ViewOnline access right, and otherwise the field is omitted.
 			if (settings.GetActive())
 			{
-				requestBody.t("\"ShareAccessRight\":{\"ShareAccessRightType\":\"ViewOnline\"},\r\n");
+				requestBody.AppendText("\"ShareAccessRight\":{\"ShareAccessRightType\":\"ViewOnline\"},\r\n");
 			}
-			requestBody.t("\"MaxDownloads\":\"");
-			requestBody.l(settings.GetPosition());
-			requestBody.t("\"\r\n}");
+			requestBody.AppendText("\"MaxDownloads\":\"");
+			requestBody.AppendNumber(settings.GetPosition());
+			requestBody.AppendText("\"\r\n}");
 		}
 
 		private void BuildPermissionBody(TextBuffer body, FlagSet permission, bool isNew)

@@ -150,7 +150,7 @@ namespace CloudStorage2
                 TextBuffer signature = new TextBuffer();
                 try
                 {
-                    key.SetToBytes(ByteArrayHelper.W(this.accessKey.AsString()));
+                    key.SetToBytes(ByteArrayHelper.DecodeAccountKey(this.accessKey.AsString()));
                 }
                 catch (Exception ex)
                 {
@@ -382,7 +382,7 @@ namespace CloudStorage2
             TextBuffer encoded = new TextBuffer();
             try
             {
-                encoded.SetTo(ByteArrayHelper.dC(CryptoUtilities.ComputeHmac("HMACSHA256", key.ToByteArray(), ByteArrayHelper.dV(data))));
+                encoded.SetTo(ByteArrayHelper.Latin1Text(CryptoUtilities.ComputeHmac("HMACSHA256", key.ToByteArray(), ByteArrayHelper.ToUtf8Bytes(data))));
             }
             catch (Exception)
             {

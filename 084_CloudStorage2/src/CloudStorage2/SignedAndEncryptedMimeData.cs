@@ -69,7 +69,7 @@ namespace CloudStorage2
 		{
 			// The given array is passed through ByteArrayHelper.E before storing; GetData returns
 			// the stored array itself.
-			data = ByteArrayHelper.E(value);
+			data = ByteArrayHelper.CloneBytes(value);
 		}
 
 		public string GetAlgorithm()

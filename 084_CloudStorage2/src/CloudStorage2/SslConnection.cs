@@ -743,13 +743,13 @@ namespace CloudStorage2
 
                                 // Workaround for CRYPT_E_NO_REVOCATION_CHECK (no CDP extension or no internet access)
 
-                                var retryWithoutRevocation = error == -2146762481 && (certCheckOptions & 0x80000000) == 0 && !ByteArrayHelper.bo(targetName);
+                                var retryWithoutRevocation = error == -2146762481 && (certCheckOptions & 0x80000000) == 0 && !ByteArrayHelper.IsEmptyText(targetName);
 
                                 if (retryWithoutRevocation)
                                 {
                                     try
                                     {
-                                        var peerCert = new Certificate4(ByteArrayHelper.df(certificate));
+                                        var peerCert = new Certificate4(ByteArrayHelper.Latin1Bytes(certificate));
 
                                         if (KeyCertificateCodec.ValidateServerName(targetName, peerCert, null) == TlsUtilities.ZeroUInt)
                                         {
@@ -806,7 +806,7 @@ namespace CloudStorage2
                                 }
 
                                 // Additional chain verification with the trusted CA certificates
-                                var checkTrustedCa = error != 0 && !ByteArrayHelper.bo(trustedCaFile);
+                                var checkTrustedCa = error != 0 && !ByteArrayHelper.IsEmptyText(trustedCaFile);
                                 if (checkTrustedCa)
                                 {
                                     var caCertificates = KeyCertificateCodec.SplitPemCertificates(chain);
@@ -816,7 +816,7 @@ namespace CloudStorage2
                                     // Starts at 1 to skip the leaf; every later certificate goes
                                     // in as an intermediate.
                                     for (var index = 1; index < caCertificates.Count; index++)
-                                        intermediates = intermediates + ByteArrayHelper.dC(caCertificates[index].GetPemBytes()) + "\r\n";
+                                        intermediates = intermediates + ByteArrayHelper.Latin1Text(caCertificates[index].GetPemBytes()) + "\r\n";
 
                                     var caInfos = new string[1];
                                     var caErrors = new string[1];
@@ -849,7 +849,7 @@ namespace CloudStorage2
                             // value to accept or reject the certificate, whatever the verification
                             // result was.
                             var accepted = new[] { error == 0 };
-                            eventSink.FireSSLServerAuthentication(ByteArrayHelper.df(certificate), subject,
+                            eventSink.FireSSLServerAuthentication(ByteArrayHelper.Latin1Bytes(certificate), subject,
                                 issuer, statusText, accepted);
 
 
@@ -946,9 +946,9 @@ namespace CloudStorage2
                 throw new Exception();
             }
 
-            byte[] pem = ByteArrayHelper.f(ByteArrayHelper.E(der), "CERTIFICATE");
+            byte[] pem = ByteArrayHelper.DerToPem(ByteArrayHelper.CloneBytes(der), "CERTIFICATE");
 
-            return ByteArrayHelper.dC(pem);
+            return ByteArrayHelper.Latin1Text(pem);
         }
 
         //Buffer 0 is data (possibly decrypted) for the upper protocol
@@ -1646,10 +1646,10 @@ namespace CloudStorage2
         /// </summary>
         private byte[] BuildAlpnExtension()
         {
-            if (!ByteArrayHelper.bo(alpnProtocols))
+            if (!ByteArrayHelper.IsEmptyText(alpnProtocols))
             {
                 ByteWriter extension = new ByteWriter();
-                String[] protocols = ByteArrayHelper.@do(alpnProtocols, ",");
+                String[] protocols = ByteArrayHelper.SplitAt(alpnProtocols, ",");
                 if (protocols.Length == 0) return null;
                 ByteWriter protocolList = new ByteWriter();
 
@@ -1657,7 +1657,7 @@ namespace CloudStorage2
                 {
                     if (protocols[index].Length > 255) continue;
                     protocolList.AppendByte((byte)(protocols[index].Length & 0xFF));
-                    protocolList.WriteBytes(ByteArrayHelper.df(protocols[index]));
+                    protocolList.WriteBytes(ByteArrayHelper.Latin1Bytes(protocols[index]));
                 }
                 byte[] listBytes = protocolList.ToArray();
 

@@ -219,9 +219,9 @@ namespace CloudStorage2 {
 			// get decrypted data
 			count = System.Math.Min(buffer.Length - pos, count);
 			count = System.Math.Min(pendingAppData.Length, count);
-			ArrayHelper.o(pendingAppData, 0, buffer, pos, count);
+			ArrayHelper.ArrayCopy(pendingAppData, 0, buffer, pos, count);
 			if (count < pendingAppData.Length) {
-				pendingAppData = ByteArrayHelper.b(pendingAppData, count, pendingAppData.Length - count);
+				pendingAppData = ByteArrayHelper.CopyBytes(pendingAppData, count, pendingAppData.Length - count);
 			}
 			else {
 				pendingAppData = null;
@@ -335,7 +335,7 @@ namespace CloudStorage2 {
 				string keyExchange = isTls13 ? TlsUtilities.GroupName(this.activeState.SigningKey.GetRequestedSize()) : handshakeState.ReadState.Transform.GetKeyExchangeName();
 				ThreadWaiter.S(sslInfo, "SSLNegotiatedKeyExchange", keyExchange);
 				bool[] accept = { status == TlsUtilities.ZeroUInt };
-				if (status != TlsUtilities.ZeroUInt) message = "[" + ByteArrayHelper.dn((int)status) + "] " + message;
+				if (status != TlsUtilities.ZeroUInt) message = "[" + ByteArrayHelper.IntText((int)status) + "] " + message;
 				eventSink.FireSSLServerAuthentication(certData, cert.GetSubjectName(), cert.GetIssuerName(), message, accept);
 				return accept[0];			
 			}
@@ -360,7 +360,7 @@ namespace CloudStorage2 {
 			// fire ClientAuthentication
 			if (certificateEvents != null) {
 				bool[] accept = { status == TlsUtilities.ZeroUInt };
-				if (status != TlsUtilities.ZeroUInt) message = "[" + ByteArrayHelper.dn((int)status) + "] " + message;
+				if (status != TlsUtilities.ZeroUInt) message = "[" + ByteArrayHelper.IntText((int)status) + "] " + message;
 				certificateEvents.OnClientCertificateRequest("", certData, cert.GetSubjectName(), cert.GetIssuerName(), message, accept);
 				return accept[0];			
 			}
@@ -388,7 +388,7 @@ namespace CloudStorage2 {
 				SendRecord((byte)23, this.activeState.ProtocolVersion, buffer, pos, chunk);
 				if (mode == 2 && stream != null) {
 					// keep send payload through channel
-					byte[] payload = ByteArrayHelper.b(buffer, pos, chunk);
+					byte[] payload = ByteArrayHelper.CopyBytes(buffer, pos, chunk);
 					stream.SendTagged(payload);
 				}
 				else if (mode == 3 && stream != null) {
@@ -453,7 +453,7 @@ namespace CloudStorage2 {
 				DebugHexDump("AEAD plainText", plain);
 				int paddingLength = 0;
 				byte[] newBuf = new byte[plain.Length + 1 + paddingLength];
-				ArrayHelper.o(plain, 0, newBuf, 0, plain.Length);
+				ArrayHelper.ArrayCopy(plain, 0, newBuf, 0, plain.Length);
 				newBuf[plain.Length] = contentType;
 				for (int i = 0; i < paddingLength; i++) newBuf[plain.Length + i + 1] = 0;
 				plain = newBuf;
@@ -707,7 +707,7 @@ namespace CloudStorage2 {
 						while (read < length) {
 							int len = reader.ReadByte() & 0xFF;
 							if (len > 0 && negotiatedAlpn.Length > 0) negotiatedAlpn += ",";
-							if (len > 0) negotiatedAlpn += ByteArrayHelper.dC(reader.ReadBytes(len));
+							if (len > 0) negotiatedAlpn += ByteArrayHelper.Latin1Text(reader.ReadBytes(len));
 							read += len + 1;
 						}
 						break;
@@ -759,7 +759,7 @@ namespace CloudStorage2 {
 			if (send) {
 				ByteReader message = NewHandshakeMessage(4);
 				// generate ticket
-				byte[] data = CreateTicket(this.activeState.ReadState.Transform.GetSuiteId(), this.activeState.EarlySecret, ByteArrayHelper.v());
+				byte[] data = CreateTicket(this.activeState.ReadState.Transform.GetSuiteId(), this.activeState.EarlySecret, ByteArrayHelper.UnixSeconds());
 				message.WriteUInt32(604800); // 7 days, in seconds
 				message.WriteBytes(CryptoEngine2.GenerateRandomBytes(4)); // random for ticket age
 				message.WriteUInt8(0);
@@ -848,7 +848,7 @@ namespace CloudStorage2 {
 		}
 		internal byte[] ComputeTls13Nonce(byte[] iv, long sequence) {
 			// xor the sequence number into the iv
-			byte[] nonce = ByteArrayHelper.E(iv);
+			byte[] nonce = ByteArrayHelper.CloneBytes(iv);
 			for (int i = 0; i < 8; i++) {
 				nonce[nonce.Length - i - 1] ^= (byte)((sequence >> (i * 8)) & 0xff);
 			}
@@ -919,7 +919,7 @@ namespace CloudStorage2 {
 						}
 						byte realContentType = plain[plain.Length - padding - 1];
 						if (dumpInternals) DebugLog("Data realContentType:" + realContentType.ToString());
-						plain = ByteArrayHelper.b(plain, 0, plain.Length - padding - 1);
+						plain = ByteArrayHelper.CopyBytes(plain, 0, plain.Length - padding - 1);
 						result.AppendByte(realContentType);
 					}
 					else result.AppendByte(contentType);
@@ -1053,7 +1053,7 @@ namespace CloudStorage2 {
 				written = WriteToStream(buffer, pos, count);
 				if (written < count) {
 					// something remains -> set to cache
-					pendingAppData = ByteArrayHelper.b(buffer, pos + written, count - written); 
+					pendingAppData = ByteArrayHelper.CopyBytes(buffer, pos + written, count - written); 
 				}
 				else pendingAppData = null;
 			}
@@ -1151,7 +1151,7 @@ namespace CloudStorage2 {
 
 			reader.Rewind();
 			while (reader.Remaining() >= 4) {
-				int bodyLength = ByteArrayHelper.l(reader.BytesAt(reader.GetPosition() + 1, 3), 0, 3);
+				int bodyLength = ByteArrayHelper.BigEndianInt(reader.BytesAt(reader.GetPosition() + 1, 3), 0, 3);
 				if (!(reader.Remaining() < bodyLength + 4)) {
 					ByteReader message = new ByteReader(reader.ReadBytes(bodyLength + 4));
 					ProcessHandshakeMessage(message);
@@ -1294,7 +1294,7 @@ namespace CloudStorage2 {
 			// Client traffic 
 			this.activeState.MasterSecret = CipherSuite.ComputePrf(suite.GetMacId(),
 				clientTrafficSecret, 
-				ByteArrayHelper.df("key"), 
+				ByteArrayHelper.Latin1Bytes("key"), 
 				CryptoBase.EmptyBytes, 
 				suite.GetKeyLength(),					// keylength
 				TlsUtilities.EmptyLabel 
@@ -1302,7 +1302,7 @@ namespace CloudStorage2 {
 			DebugHexDump("context.Tls13_ClientTrafficKey", this.activeState.MasterSecret);
 			this.activeState.ResumptionSecret = CipherSuite.ComputePrf(suite.GetMacId(),
 				clientTrafficSecret, 
-				ByteArrayHelper.df("iv"), 
+				ByteArrayHelper.Latin1Bytes("iv"), 
 				CryptoBase.EmptyBytes, 
 				suite.GetExplicitNonceLength(),			// iv length
 				TlsUtilities.EmptyLabel 
@@ -1311,7 +1311,7 @@ namespace CloudStorage2 {
 			// Server traffic 
 			this.activeState.FinishedKey = CipherSuite.ComputePrf(suite.GetMacId(),
 				serverTrafficSecret, 
-				ByteArrayHelper.df("key"), 
+				ByteArrayHelper.Latin1Bytes("key"), 
 				CryptoBase.EmptyBytes, 
 				suite.GetKeyLength(),					// keylength
 				TlsUtilities.EmptyLabel 
@@ -1319,7 +1319,7 @@ namespace CloudStorage2 {
 			DebugHexDump("context.Tls13_ServerTrafficKey", this.activeState.FinishedKey);
 			this.activeState.KeyBlock = CipherSuite.ComputePrf(suite.GetMacId(),
 				serverTrafficSecret, 
-				ByteArrayHelper.df("iv"), 
+				ByteArrayHelper.Latin1Bytes("iv"), 
 				CryptoBase.EmptyBytes, 
 				suite.GetExplicitNonceLength(),			// iv length
 				TlsUtilities.EmptyLabel 
@@ -1366,7 +1366,7 @@ namespace CloudStorage2 {
 			}
 			// check the group is supported
 			bool found = false;
-			string[] names = ByteArrayHelper.M(AllNamedGroups, ",", true, false);
+			string[] names = ByteArrayHelper.SplitText(AllNamedGroups, ",", true, false);
 			for (int i = 0; i < names.Length; i++) {
 				string name = names[i];
 				int id = TlsUtilities.GroupFromName(name);
@@ -1462,8 +1462,8 @@ namespace CloudStorage2 {
 							if (read != data.Length) {
 								FailWithAlert(50, "Invalid EXT_SUPPORTED_GROUPS");
 							}
-							string[] tls13Names = ByteArrayHelper.M(tls13SupportedGroups, ",", true, false);
-							string[] tls12Names = ByteArrayHelper.M(tls12SupportedGroups, ",", true, false);
+							string[] tls13Names = ByteArrayHelper.SplitText(tls13SupportedGroups, ",", true, false);
+							string[] tls12Names = ByteArrayHelper.SplitText(tls12SupportedGroups, ",", true, false);
 							for (int k = 0; k < groups.Count; k++) {
 								int group = (int)groups[k];
 								for (int m = 0; m < tls13Names.Length; m++) {
@@ -1529,7 +1529,7 @@ namespace CloudStorage2 {
 									SendAlert(2, 47);
 									throw new CryptoException(286, "Invalid EXT_RENEGOTIATION_INFO");
 								}
-								if (!ByteArrayHelper.t(info.ReadBytes(len), clientVerifyData)) { 
+								if (!ByteArrayHelper.BytesEqual(info.ReadBytes(len), clientVerifyData)) { 
 									SendAlert(2, 47);
 									throw new CryptoException(286, "Invalid EXT_RENEGOTIATION_INFO");
 								}
@@ -1587,7 +1587,7 @@ namespace CloudStorage2 {
 					}
 					schemeIndex++;
 				}
-				string storeData = ByteArrayHelper.dy(localCertificate.GetStoreData());
+				string storeData = ByteArrayHelper.Utf8String(localCertificate.GetStoreData());
 				int[] storeType = new int[] { localCertificate.GetStoreType() };
 				string[] store = new string[] { storeData };
 				string[] password = new string[] { localCertificate.GetStorePassword() };
@@ -1674,7 +1674,7 @@ namespace CloudStorage2 {
 						marker = TlsUtilities.DowngradeTls12Marker;
 					}
 					if (marker != null) { // downgrade indication
-						ArrayHelper.o(marker, 0, handshakeState.PreMasterSecret, handshakeState.PreMasterSecret.Length - marker.Length, marker.Length);
+						ArrayHelper.ArrayCopy(marker, 0, handshakeState.PreMasterSecret, handshakeState.PreMasterSecret.Length - marker.Length, marker.Length);
 					}
 				}
 
@@ -1773,7 +1773,7 @@ namespace CloudStorage2 {
 			}
 		}
 		private static ObjectList GetSignatureSchemesForCertificate(Certificate4 cert, string schemes) {
-			string[] names = ByteArrayHelper.M(schemes, ",", true, false);
+			string[] names = ByteArrayHelper.SplitText(schemes, ",", true, false);
 			int[] ids = new int[names.Length];
 			for (int i = 0; i < names.Length; i++) {
 				ids[i] = TlsUtilities.SignatureSchemeFromName(names[i]);
@@ -1911,7 +1911,7 @@ namespace CloudStorage2 {
 			if (resumed) {
 				handshakeState.TrafficSecret = CipherSuite.ComputePrf(suite.GetMacId(), 
 					pskResumptionSecret,
-					ByteArrayHelper.df("resumption"), 
+					ByteArrayHelper.Latin1Bytes("resumption"), 
 					pskNonce,
 					suite.GetMacLength(), // hash length
 					TlsUtilities.EmptyLabel);
@@ -1961,28 +1961,28 @@ namespace CloudStorage2 {
 			DebugHexDump("Tls13_ServerHandshakeTrafficSecret", serverHandshakeSecret);
 			byte[] clientKey = CipherSuite.ComputePrf(suite.GetMacId(), 
 				clientHandshakeSecret,
-				ByteArrayHelper.df("key"), 
+				ByteArrayHelper.Latin1Bytes("key"), 
 				CryptoBase.EmptyBytes, 
 				suite.GetKeyLength(),
 				TlsUtilities.EmptyLabel);
 			DebugHexDump("Tls13_ClientHandshakeKey", clientKey);
 			byte[] clientIv = CipherSuite.ComputePrf(suite.GetMacId(), 
 				clientHandshakeSecret,
-				ByteArrayHelper.df("iv"), 
+				ByteArrayHelper.Latin1Bytes("iv"), 
 				CryptoBase.EmptyBytes, 
 				suite.GetExplicitNonceLength(),
 				TlsUtilities.EmptyLabel);
 			DebugHexDump("Tls13_ClientHandshakeIV", clientIv);
 			byte[] serverKey = CipherSuite.ComputePrf(suite.GetMacId(), 
 				serverHandshakeSecret,
-				ByteArrayHelper.df("key"), 
+				ByteArrayHelper.Latin1Bytes("key"), 
 				CryptoBase.EmptyBytes, 
 				suite.GetKeyLength(),
 				TlsUtilities.EmptyLabel);
 			DebugHexDump("Tls13_ServerHandshakeKey", serverKey);
 			byte[] serverIv = CipherSuite.ComputePrf(suite.GetMacId(), 
 				serverHandshakeSecret,
-				ByteArrayHelper.df("iv"), 
+				ByteArrayHelper.Latin1Bytes("iv"), 
 				CryptoBase.EmptyBytes, 
 				suite.GetExplicitNonceLength(),
 				TlsUtilities.EmptyLabel);
@@ -2038,7 +2038,7 @@ namespace CloudStorage2 {
 			length -= 2;
 			handshakeState.PreMasterSecret = reader.ReadBytes(32);
 			DebugHexDump("ServerRandom", handshakeState.PreMasterSecret);
-			if (ByteArrayHelper.t(handshakeState.PreMasterSecret, TlsUtilities.EmptyByteArray)) { // HELLO_RETRY_REQUEST
+			if (ByteArrayHelper.BytesEqual(handshakeState.PreMasterSecret, TlsUtilities.EmptyByteArray)) { // HELLO_RETRY_REQUEST
 				if (handshakeState.UsesExtendedMaster) {
 					FailWithAlert(10, "HELLO_RETRY_REQUEST can only be sent once.");
 				}
@@ -2107,7 +2107,7 @@ namespace CloudStorage2 {
 								if (helloRetry) { // HelloRetryRequest has only named group
 									bool found = false;
 									int requested = reader.ReadInt16();
-									string[] names = ByteArrayHelper.M(AllNamedGroups, ",", true, false);
+									string[] names = ByteArrayHelper.SplitText(AllNamedGroups, ",", true, false);
 									for (int i = 0; i < names.Length; i++) {
 										if (requested == TlsUtilities.GroupFromName(names[i])) {
 											found = true;
@@ -2266,7 +2266,7 @@ namespace CloudStorage2 {
 						while (len > 0) {
 							int nameLength = reader.ReadByte();
 							if (negotiatedAlpn.Length > 0) negotiatedAlpn += ",";
-							negotiatedAlpn = ByteArrayHelper.dC(reader.ReadBytes(nameLength));
+							negotiatedAlpn = ByteArrayHelper.Latin1Text(reader.ReadBytes(nameLength));
 							len -= nameLength + 1;
 						}
 						break;
@@ -2599,7 +2599,7 @@ namespace CloudStorage2 {
 						pss = true;
 					}
 					else {
-						FireStatus("onServerECDHKeyExchange: Unknown hash algorithm value 0x" + ByteArrayHelper.dn(scheme));
+						FireStatus("onServerECDHKeyExchange: Unknown hash algorithm value 0x" + ByteArrayHelper.IntText(scheme));
 					}
 				}
 				VerifyKeyExchangeSignature(data, reader, hashName, pss);
@@ -2646,7 +2646,7 @@ namespace CloudStorage2 {
 						pss = true;
 					}
 					else {
-						FireStatus("onServerDHKeyExchange: Unknown hash algorithm value 0x" + ByteArrayHelper.dn(scheme));
+						FireStatus("onServerDHKeyExchange: Unknown hash algorithm value 0x" + ByteArrayHelper.IntText(scheme));
 					}
 				}
 				VerifyKeyExchangeSignature(data, reader, hashName, pss);
@@ -2688,7 +2688,7 @@ namespace CloudStorage2 {
 					pss = true;
 				}
 				else {
-					FireStatus("onServerRSAKeyExchange: Unknown hash algorithm value 0x" + ByteArrayHelper.dn(scheme));
+					FireStatus("onServerRSAKeyExchange: Unknown hash algorithm value 0x" + ByteArrayHelper.IntText(scheme));
 				}
 			}
 			VerifyKeyExchangeSignature(data, reader, hashName, pss);
@@ -2729,7 +2729,7 @@ namespace CloudStorage2 {
 			DebugHexDump("label", label);
 			byte[] ourVerify = ComputeVerifyData(this.activeState, label, false);
 			DebugHexDump("ourVerify", ourVerify);
-			if (!ByteArrayHelper.t(ourVerify, theirVerify)) {
+			if (!ByteArrayHelper.BytesEqual(ourVerify, theirVerify)) {
 				SendAlert(2, 40);
 				throw new CryptoException(286, "Could not verify the Finished message received");
 			}
@@ -2854,7 +2854,7 @@ namespace CloudStorage2 {
 				" Cipher strength: " + (suite.GetKeyLength() * 8);
 			if (!suite.IsAead()) { // not an AEAD algorithm
 				message += " Hash: " + suite.GetHashName();
-				message += " Hash Strength: " + ByteArrayHelper.dU((long)suite.GetMacLength(), 4);
+				message += " Hash Strength: " + ByteArrayHelper.HexDigits((long)suite.GetMacLength(), 4);
 			}
 			string keyExchange = "";
 			if (isTls13) keyExchange = TlsUtilities.GroupName(this.activeState.SigningKey.GetRequestedSize());
@@ -3060,7 +3060,7 @@ namespace CloudStorage2 {
 				this.WriteExtension(extensions, 43, versions.ToArray(), 1);
 
 				if (keyShares.Count == 0 || supportedGroups.Count == 0) {
-					string[] names = ByteArrayHelper.M(tls13SupportedGroups, ",", true, false);
+					string[] names = ByteArrayHelper.SplitText(tls13SupportedGroups, ",", true, false);
 					// add all of supported ones
 					for (int i = 0; i < names.Length; i++) {
 						string name = names[i];
@@ -3121,7 +3121,7 @@ namespace CloudStorage2 {
 				this.WriteExtension(extensions, 45, modes.ToArray(), 1);
 			}
 			if (IsIpAddress(serverName)) {
-				byte[] hostBytes = ByteArrayHelper.dV(serverName);
+				byte[] hostBytes = ByteArrayHelper.ToUtf8Bytes(serverName);
 				extensions.WriteUInt16(0);
 				extensions.WriteUInt16(hostBytes.Length + 1 + 2 + 2);
 				extensions.WriteUInt16(hostBytes.Length + 1 + 2);
@@ -3132,7 +3132,7 @@ namespace CloudStorage2 {
 			if (HasTls13OnlyFlag()) {
 				ByteReader schemes = new ByteReader();
 				// signature algorithms ext.
-				string[] names = ByteArrayHelper.M(tls13SignatureAlgorithms, ",", true, false);
+				string[] names = ByteArrayHelper.SplitText(tls13SignatureAlgorithms, ",", true, false);
 				for (int i = 0; i < names.Length; i++) {
 					schemes.WriteUInt16(TlsUtilities.SignatureSchemeFromName(names[i]));
 				}
@@ -3142,7 +3142,7 @@ namespace CloudStorage2 {
 				bool hasEcdhe = CipherSuite.ContainsEcdheSuite(offeredCipherSuites);
 				if (hasEcdhe) { // only when ecdh cipher included
 					ByteReader curves = new ByteReader();
-					string[] names = ByteArrayHelper.M(tls12SupportedGroups, ",", true, false);
+					string[] names = ByteArrayHelper.SplitText(tls12SupportedGroups, ",", true, false);
 					for (int i = 0; i < names.Length; i++) {
 						int id = TlsUtilities.GroupFromName(names[i]);
 						curves.WriteUInt16(id);
@@ -3154,7 +3154,7 @@ namespace CloudStorage2 {
 					}
 					this.WriteExtension(extensions, 11, curves.ToArray(), 1);
 				}
-				if (HasTls13Flag() && !ByteArrayHelper.bo(tls12SignatureAlgorithms)) {
+				if (HasTls13Flag() && !ByteArrayHelper.IsEmptyText(tls12SignatureAlgorithms)) {
 					byte[] algorithms = BuildSignatureAlgorithms(tls12SignatureAlgorithms);
 					if (algorithms.Length != 0) {
 						extensions.WriteUInt16(13); // signature_algorithms
@@ -3164,8 +3164,8 @@ namespace CloudStorage2 {
 					}
 				}
 			}
-			if (!ByteArrayHelper.bo(alpnProtocols)) {
-				string[] protocols = ByteArrayHelper.@do(alpnProtocols, ",");
+			if (!ByteArrayHelper.IsEmptyText(alpnProtocols)) {
+				string[] protocols = ByteArrayHelper.SplitAt(alpnProtocols, ",");
 				if (protocols.Length != 0) {
 					ByteReader entries = new ByteReader();
 					for (int i = 0; i < protocols.Length; i++) {
@@ -3173,7 +3173,7 @@ namespace CloudStorage2 {
 							continue;
 						}
 						entries.AppendByte((byte)(protocols[i].Length & 0xFF));
-						entries.WriteBytes(ByteArrayHelper.df(protocols[i]));
+						entries.WriteBytes(ByteArrayHelper.Latin1Bytes(protocols[i]));
 					}
 					byte[] buffer = entries.ToArray();
 					extensions.WriteUInt16(16); // ALPN
@@ -3269,7 +3269,7 @@ namespace CloudStorage2 {
 					if (clientVerifyData.Length == 0) WriteExtension(extensions, 65281, CryptoBase.EmptyBytes, 1); // first handshake
 					else {
 						WriteExtension(extensions, 65281, 
-							ByteArrayHelper.dj(clientVerifyData, serverVerifyData), 1);
+							ByteArrayHelper.Concat(clientVerifyData, serverVerifyData), 1);
 					}
 				}
 				if (extendedMasterSecret) {
@@ -3330,7 +3330,7 @@ namespace CloudStorage2 {
 			if (contextLength > 0) message.WriteBytes(handshakeState.SignatureInput);
 			ByteReader extension = new ByteReader();
 			extension.WriteUInt16(13); // signature_algorithms
-			string[] names = ByteArrayHelper.M(tls13SignatureAlgorithms, ",", true, false);
+			string[] names = ByteArrayHelper.SplitText(tls13SignatureAlgorithms, ",", true, false);
 			extension.WriteUInt16((names.Length * 2) + 2);
 			extension.WriteUInt16(names.Length * 2);
 			for (int i = 0; i < names.Length; i++) {
@@ -3414,7 +3414,7 @@ namespace CloudStorage2 {
 				Certificate4[] chain = null; // certificate chain
 				try {
 					ObjectList trusted = new ObjectList();
-					if (!ByteArrayHelper.bo(clientCertPath)) {
+					if (!ByteArrayHelper.IsEmptyText(clientCertPath)) {
 						CertificateStore2 store = new CertificateStore2();
 						store.LoadFromString(clientCertPath);
 						ObjectList storeCertificates = store.GetCertificates();
@@ -3808,7 +3808,7 @@ namespace CloudStorage2 {
 				}
 			}
 			ByteReader random = new ByteReader();
-			random.WriteLongAsUInt32(ArrayHelper.n() / 1000L); // time measured in seconds
+			random.WriteLongAsUInt32(ArrayHelper.NowMillis() / 1000L); // time measured in seconds
 			random.WriteRandomBytes(28);	// 28 random bytes
 			if (serverMode) {
 				hs.ServerRandom = random.ToArray();
@@ -3885,7 +3885,7 @@ namespace CloudStorage2 {
 			string[] reason = new string[1];
 			string pemChain = "";
 			for (int i = 0; i < chain.Count; i++) {
-				pemChain += ByteArrayHelper.dC(ByteArrayHelper.f(
+				pemChain += ByteArrayHelper.Latin1Text(ByteArrayHelper.DerToPem(
 					(byte[])chain[i], "CERTIFICATE"))
 					+ "\r\n";
 			}
@@ -3907,7 +3907,7 @@ namespace CloudStorage2 {
 			if (checkFlags != 0 && status == TlsUtilities.ZeroUInt) {
 				FireStatus("OCSP/CRL check OK.");
 			}
-			if (!ByteArrayHelper.bo(warning[0])) {
+			if (!ByteArrayHelper.IsEmptyText(warning[0])) {
 				ReportError(280, warning[0]);
 			}
 			if (status == 280u) {
@@ -3916,14 +3916,14 @@ namespace CloudStorage2 {
 			}
 			string side = serverMode ? "Server" : "Client";
 			if (status != TlsUtilities.ZeroUInt) {
-				string message = "Error verifying " + side + " certificate: " + ByteArrayHelper.E((long)status, 4, true) + " " + reason[0];
+				string message = "Error verifying " + side + " certificate: " + ByteArrayHelper.ToHexDigits((long)status, 4, true) + " " + reason[0];
 				FireStatus(message);
 				ReportError(280, message);
 			}
 			// callback for ssl application
 			bool accepted = false;
-			if (serverMode) accepted = FireServerAuthentication(ByteArrayHelper.df(pemChain), cert, status, reason[0]);
-			else accepted = this.FireClientAuthentication(ByteArrayHelper.df(pemChain), cert, status, reason[0]);
+			if (serverMode) accepted = FireServerAuthentication(ByteArrayHelper.Latin1Bytes(pemChain), cert, status, reason[0]);
+			else accepted = this.FireClientAuthentication(ByteArrayHelper.Latin1Bytes(pemChain), cert, status, reason[0]);
 			if (!accepted) {
 				SendAlert(2, 46);
 				FireStatus(side + " certificate verification failed. Aborting connection...");
@@ -4088,7 +4088,7 @@ namespace CloudStorage2 {
 		}
 		private byte[] ComputePskBinder(byte[] clientHello, CipherSuite suite, byte[] resumptionSecret, byte[] nonce) {
 			DebugHexDump("CalcPSKBinder ClientHello", clientHello);
-			DebugHexDump("CalcPSKBinder Cipher", ByteArrayHelper.df(suite.GetCipherName()));
+			DebugHexDump("CalcPSKBinder Cipher", ByteArrayHelper.Latin1Bytes(suite.GetCipherName()));
 			DebugHexDump("CalcPSKBinder ResumptionSecret", resumptionSecret);
 			DebugHexDump("CalcPSKBinder Nonce", nonce);
 			ByteReader truncated = new ByteReader(clientHello, 0, clientHello.Length - (3 + suite.GetMacLength()));
@@ -4146,7 +4146,7 @@ namespace CloudStorage2 {
 						continue;
 					}
 					// tickets are valid for 7 days
-					if ((ByteArrayHelper.v() - created[0]) > 604800L) {
+					if ((ByteArrayHelper.UnixSeconds() - created[0]) > 604800L) {
 						continue;
 					}
 					HandshakeState hs = new HandshakeState();
@@ -4156,7 +4156,7 @@ namespace CloudStorage2 {
 					CipherSuite suite = hs.ReadState.Transform;
 					byte[] binder = ComputePskBinder(clientHello, suite,
 						secret, new byte[0]);
-					if (ByteArrayHelper.t(binder, (byte[])binders[i])) {
+					if (ByteArrayHelper.BytesEqual(binder, (byte[])binders[i])) {
 						index[0] = i;
 						return secret;
 					}
@@ -4169,8 +4169,8 @@ namespace CloudStorage2 {
 			return CryptoBase.EmptyBytes;
 		}
 		private byte[] CreateTicket(int suiteId, byte[] secret, long created) {
-			byte[] encryptionKey = ByteArrayHelper.b(ticketKey, 0, 16);
-			byte[] macKey = ByteArrayHelper.b(ticketKey, 16, 16);
+			byte[] encryptionKey = ByteArrayHelper.CopyBytes(ticketKey, 0, 16);
+			byte[] macKey = ByteArrayHelper.CopyBytes(ticketKey, 16, 16);
 			
 			byte[] iv = CryptoEngine2.GenerateRandomBytes(16); // generate iv
 			ByteReader content = new ByteReader();
@@ -4183,7 +4183,7 @@ namespace CloudStorage2 {
 			cipher.InitializeCipher("AES", encryptionKey, iv, false, TicketCipherMode, PaddingMode.None);
 			byte[] encrypted = cipher.DecryptBlock(content.ToArray(), 0, content.GetLength(), true);
 			ByteReader ticket = new ByteReader();
-			ticket.WriteBytes(ByteArrayHelper.df("TLS13 Ticket Key"));
+			ticket.WriteBytes(ByteArrayHelper.Latin1Bytes("TLS13 Ticket Key"));
 			ticket.WriteBytes(iv);
 			ticket.WriteUInt16(encrypted.Length);
 			ticket.WriteBytes(encrypted);
@@ -4195,19 +4195,19 @@ namespace CloudStorage2 {
 		}
 		private byte[] OpenTicket(byte[] ticket, int[] suiteId, long[] created) {
 			// encryption key (128 bits) and mac key
-			byte[] encryptionKey = ByteArrayHelper.b(ticketKey, 0, 16);
-			byte[] macKey = ByteArrayHelper.b(ticketKey, 16, 16);
+			byte[] encryptionKey = ByteArrayHelper.CopyBytes(ticketKey, 0, 16);
+			byte[] macKey = ByteArrayHelper.CopyBytes(ticketKey, 16, 16);
 			
 			ByteReader reader = new ByteReader(ticket, 0, ticket.Length);
 			byte[] label = reader.ReadBytes(16);
 			byte[] iv = reader.ReadBytes(16);
 			byte[] encrypted = reader.ReadBytes(reader.ReadInt16());
 			byte[] mac = reader.ReadBytes(32);
-			byte[] signedPart = ByteArrayHelper.b(ticket, 0, 34 + encrypted.Length);
+			byte[] signedPart = ByteArrayHelper.CopyBytes(ticket, 0, 34 + encrypted.Length);
 			CryptoEngine2 hmac = new CryptoEngine2();
 			hmac.InitializeHmac("HMACSHA256", macKey);
 			hmac.UpdateHmac(signedPart, true);
-			if (!ByteArrayHelper.t(hmac.FinalizeHmac(), mac)) {
+			if (!ByteArrayHelper.BytesEqual(hmac.FinalizeHmac(), mac)) {
 				throw new CryptoException("Invalid ticket mac");
 			}
 			CryptoEngine2 cipher = new CryptoEngine2();
@@ -4223,11 +4223,11 @@ namespace CloudStorage2 {
 		private void WriteKeyLog(string label, byte[] random, byte[] secret) { // write log file.
 			if (!File.Exists(keyLogFile)) File.Create(keyLogFile).Close();
 			FileStream file = File.Open(keyLogFile, FileMode.Append, FileAccess.Write, FileShare.ReadWrite);
-			file.Write(ByteArrayHelper.df(label), 0, label.Length);
+			file.Write(ByteArrayHelper.Latin1Bytes(label), 0, label.Length);
 			file.WriteByte((byte)32);
-			file.Write(ByteArrayHelper.dW(random), 0, random.Length * 2);
+			file.Write(ByteArrayHelper.ToUpperHex(random), 0, random.Length * 2);
 			file.WriteByte((byte)32);
-			file.Write(ByteArrayHelper.dW(secret), 0, secret.Length * 2);
+			file.Write(ByteArrayHelper.ToUpperHex(secret), 0, secret.Length * 2);
 			file.WriteByte((byte)10);
 			file.Close();
 		}
@@ -4245,10 +4245,10 @@ namespace CloudStorage2 {
 		}
 		// public static functions for client and server
 		internal static byte[] BuildSignatureAlgorithms(string algorithms) {
-			string[] items = ByteArrayHelper.M(algorithms, ",", true, true);
+			string[] items = ByteArrayHelper.SplitText(algorithms, ",", true, true);
 			BitWriter writer = new BitWriter();
 			for (int i = 0; i < items.Length; i++) {
-				string[] parts = ByteArrayHelper.M(items[i], "-", true, true);
+				string[] parts = ByteArrayHelper.SplitText(items[i], "-", true, true);
 				if (parts.Length == 2) {
 					int hashId = -1;
 					int signatureId = -1;
@@ -4268,11 +4268,11 @@ namespace CloudStorage2 {
 					else if (signatureName.Equals("ecdsa")) signatureId = 3;
 					else if (signatureName.Equals("all")) signatureId = 255;
 					if (!(hashId < 0 || signatureId < 0)) {
-						writer.i(new byte[] { (byte)hashId, (byte)signatureId });
+						writer.Add(new byte[] { (byte)hashId, (byte)signatureId });
 					}
 				}
 			}
-			return writer.t();
+			return writer.GetBytes();
 		}
 		internal static string HashNameFromId(int algorithm) {
 			int hashId = ((algorithm & 0xFF00) >> 8);
@@ -4402,9 +4402,9 @@ namespace CloudStorage2 {
 			if (value == null) return "";
 			value = value.Trim();
 			if (value.Length == 0) return "";
-			string[] items = ByteArrayHelper.M(value, ",", true, false);
+			string[] items = ByteArrayHelper.SplitText(value, ",", true, false);
 			for (int i = 0; i < items.Length; i++) {
-				string[] parts = ByteArrayHelper.M(items[i], "-", true, false);
+				string[] parts = ByteArrayHelper.SplitText(items[i], "-", true, false);
 				if (parts.Length == 2) {
 					string hashName = parts[0].Trim().ToLower(System.Globalization.CultureInfo.InvariantCulture);
 					string signatureName = parts[1].Trim().ToLower(System.Globalization.CultureInfo.InvariantCulture);
@@ -4432,7 +4432,7 @@ namespace CloudStorage2 {
 			if (value == null) return "";
 			value = value.Trim();
 			if (value.Length == 0) return ""; // not used
-			string[] items = ByteArrayHelper.M(value, ",", true, false);
+			string[] items = ByteArrayHelper.SplitText(value, ",", true, false);
 			for (int i = 0; i < items.Length; i++) {
 				if (!Tls13SignatureSchemes.Contains(items[i])) {
 					throw new CryptoException(202, "Invalid TLS13SignatureAlgorithms value '" + items[i] + "'.");
@@ -4445,7 +4445,7 @@ namespace CloudStorage2 {
 			if (value == null) return "";
 			value = value.Trim();
 			if (value.Length == 0) return ""; // not used
-			string[] items = ByteArrayHelper.M(value, ",", true, false);
+			string[] items = ByteArrayHelper.SplitText(value, ",", true, false);
 			string allowed = tls13 ? 
 				AllNamedGroups 
 				: Tls12NamedGroups;

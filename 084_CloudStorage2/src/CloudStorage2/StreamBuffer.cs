@@ -25,12 +25,12 @@ namespace CloudStorage2
     /// </summary>
     public byte[] ReadBytes(int count) {
       int remaining = count;
-      readBuffer.D();
+      readBuffer.Discard();
       DoublyLinkedList.ListNode node = chunks.GetHead();
       while (remaining > 0 && node != null) {
         StreamBuffer.BufferChunk chunk = (StreamBuffer.BufferChunk)node.value;
         int take = Math.Min(chunk.data.Length - chunk.offset, remaining);
-        readBuffer.M(chunk.data, chunk.offset, chunk.offset + take);
+        readBuffer.Write(chunk.data, chunk.offset, chunk.offset + take);
         chunk.offset += take;
         remaining -= take;
         if (chunk.offset == chunk.data.Length) {
@@ -39,10 +39,10 @@ namespace CloudStorage2
           chunks.RemoveNode(consumed);
         } else break;
       }
-      bufferedLength -= readBuffer.M();
+      bufferedLength -= readBuffer.Size();
       // Returns a copy only when the read came up short.
-      if(readBuffer.f().Length == count) return readBuffer.f();
-      return readBuffer.R();
+      if(readBuffer.RawBuffer().Length == count) return readBuffer.RawBuffer();
+      return readBuffer.ToBytes();
     }
 
     /// <summary>

@@ -261,9 +261,9 @@ namespace CloudStorage2 {
 			// and that delimiter is left out of the result.
 			if (!skipLeadingDelimiters) {
 				currentPosition++;
-				return ByteArrayHelper.K(text, start, currentPosition - 1);
+				return ByteArrayHelper.SubstringBetween(text, start, currentPosition - 1);
 			}
-			return ByteArrayHelper.K(text, start, currentPosition);
+			return ByteArrayHelper.SubstringBetween(text, start, currentPosition);
 		}
 
 		/// <summary>

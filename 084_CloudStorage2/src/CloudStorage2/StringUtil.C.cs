@@ -10,12 +10,12 @@ namespace CloudStorage2
         public static string f(string text) { return text ?? ""; }
 
         /// <summary>The first count bytes as text, for the log.</summary>
-        public static string of(byte[] data, int count) { return ByteArrayHelper.gg(data, 0, count); }
+        public static string of(byte[] data, int count) { return ByteArrayHelper.DecodeRange(data, 0, count); }
 
         public static byte[] fh(string text) { return GetBytes(text); }
 
         /// <summary>Whether the text is plain ASCII, so it needs no IDN encoding.</summary>
-        public static bool tY(string text) { return ByteArrayHelper.bb(text); }
+        public static bool tY(string text) { return ByteArrayHelper.IsAscii(text); }
 
         /// <summary>The ASCII (IDN) form of a host name.</summary>
         public static string ff(string host) { return new IdnMapping().GetAscii(host); }

@@ -2,6 +2,6 @@ namespace CloudStorage2
 {
     internal partial class StringUtil
     {
-        public static bool tP(byte[] data) { return ByteArrayHelper.bk(data); }
+        public static bool tP(byte[] data) { return ByteArrayHelper.IsUtf8(data); }
     }
 }

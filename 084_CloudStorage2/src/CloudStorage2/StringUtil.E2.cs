@@ -15,7 +15,7 @@ namespace CloudStorage2
             string dash = new string('-', dashes);
             StringBuilder text = new StringBuilder(dash + " BEGIN " + label + " " + dash + "\r\n");
             if (!string.IsNullOrEmpty(comment)) text.Append("Comment: \"" + comment + "\"\r\n");
-            text.Append(Encoding.ASCII.GetString(ByteArrayHelper.H(data, 0, data.Length, true, lineLength))).Append("\r\n");
+            text.Append(Encoding.ASCII.GetString(ByteArrayHelper.Base64Lines(data, 0, data.Length, true, lineLength))).Append("\r\n");
             text.Append(dash + " END " + label + " " + dash + "\r\n");
             return Encoding.ASCII.GetBytes(text.ToString());
         }

@@ -11,94 +11,94 @@ namespace CloudStorage2
     /// </summary>
     internal partial class StringUtil
     {
-        public static byte[] fd(string text) { return ByteArrayHelper.dj(text); }
-        public static byte[] fS(string text) { return ByteArrayHelper.dj(text); }
-        public static byte[] GetBytes(string text) { return ByteArrayHelper.dj(text); }
-        public static byte[] ToBytes(string text) { return ByteArrayHelper.dj(text); }
-        public static byte[] StringToBytes(string text) { return ByteArrayHelper.dj(text); }
+        public static byte[] fd(string text) { return ByteArrayHelper.Utf8Bytes(text); }
+        public static byte[] fS(string text) { return ByteArrayHelper.Utf8Bytes(text); }
+        public static byte[] GetBytes(string text) { return ByteArrayHelper.Utf8Bytes(text); }
+        public static byte[] ToBytes(string text) { return ByteArrayHelper.Utf8Bytes(text); }
+        public static byte[] StringToBytes(string text) { return ByteArrayHelper.Utf8Bytes(text); }
         public static byte[] AsciiToBytes(string text) { return Encoding.ASCII.GetBytes(text); }
         public static byte[] ToAsciiBytes(string text) { return Encoding.ASCII.GetBytes(text); }
-        public static byte[] GetBytes(string text, string charset) { return ByteArrayHelper.di(text, charset); }
-        public static byte[] ToBytes(string text, string charset) { return ByteArrayHelper.di(text, charset); }
-        public static byte[] oI(string text, string charset) { return ByteArrayHelper.di(text, charset); }
-        public static byte[] EncodeString(string text, string charset) { return ByteArrayHelper.di(text, charset); }
+        public static byte[] GetBytes(string text, string charset) { return ByteArrayHelper.EncodeText(text, charset); }
+        public static byte[] ToBytes(string text, string charset) { return ByteArrayHelper.EncodeText(text, charset); }
+        public static byte[] oI(string text, string charset) { return ByteArrayHelper.EncodeText(text, charset); }
+        public static byte[] EncodeString(string text, string charset) { return ByteArrayHelper.EncodeText(text, charset); }
 
-        public static string fq(byte[] data) { return ByteArrayHelper.dy(data); }
-        public static string fk(byte[] data) { return ByteArrayHelper.dy(data); }
-        public static string fR(byte[] data) { return ByteArrayHelper.dy(data); }
-        public static string BytesToString(byte[] data) { return ByteArrayHelper.dy(data); }
-        public static string BytesToText(byte[] data) { return ByteArrayHelper.dy(data); }
-        public static string EncodedToString(byte[] data) { return ByteArrayHelper.dy(data); }
-        public static string DecodeUtf8(byte[] data) { return ByteArrayHelper.dy(data); }
-        public static string Utf8ToString(byte[] data) { return ByteArrayHelper.dy(data); }
-        public static string GetString(byte[] data) { return ByteArrayHelper.dy(data); }
+        public static string fq(byte[] data) { return ByteArrayHelper.Utf8String(data); }
+        public static string fk(byte[] data) { return ByteArrayHelper.Utf8String(data); }
+        public static string fR(byte[] data) { return ByteArrayHelper.Utf8String(data); }
+        public static string BytesToString(byte[] data) { return ByteArrayHelper.Utf8String(data); }
+        public static string BytesToText(byte[] data) { return ByteArrayHelper.Utf8String(data); }
+        public static string EncodedToString(byte[] data) { return ByteArrayHelper.Utf8String(data); }
+        public static string DecodeUtf8(byte[] data) { return ByteArrayHelper.Utf8String(data); }
+        public static string Utf8ToString(byte[] data) { return ByteArrayHelper.Utf8String(data); }
+        public static string GetString(byte[] data) { return ByteArrayHelper.Utf8String(data); }
         public static string AsciiToString(byte[] data) { return Encoding.ASCII.GetString(data); }
         public static string DecodeAscii(byte[] data) { return Encoding.ASCII.GetString(data); }
         public static string ToLatin1String(byte[] data) { return ByteArrayHelper.ToRawString(data); }
-        public static string GetString(byte[] data, int offset, int length) { return ByteArrayHelper.gg(data, offset, length); }
-        public static string K(byte[] data, int offset, int length) { return ByteArrayHelper.gg(data, offset, length); }
-        public static string t(byte[] data, int offset, int length) { return ByteArrayHelper.gg(data, offset, length); }
-        public static string oM(byte[] data, string charset) { return ByteArrayHelper.dE(data, charset); }
-        public static string oR(byte[] data, string charset) { return ByteArrayHelper.dE(data, charset); }
-        public static string DecodeString(byte[] data, string charset) { return ByteArrayHelper.dE(data, charset); }
+        public static string GetString(byte[] data, int offset, int length) { return ByteArrayHelper.DecodeRange(data, offset, length); }
+        public static string K(byte[] data, int offset, int length) { return ByteArrayHelper.DecodeRange(data, offset, length); }
+        public static string t(byte[] data, int offset, int length) { return ByteArrayHelper.DecodeRange(data, offset, length); }
+        public static string oM(byte[] data, string charset) { return ByteArrayHelper.DecodeText(data, charset); }
+        public static string oR(byte[] data, string charset) { return ByteArrayHelper.DecodeText(data, charset); }
+        public static string DecodeString(byte[] data, string charset) { return ByteArrayHelper.DecodeText(data, charset); }
         public static string S(byte[] data, int offset, int length, string charset) { return Encoding.GetEncoding(charset).GetString(data, offset, length); }
 
-        public static Encoding Q() { return ByteArrayHelper.y(); }
-        public static Encoding GetDefaultEncoding() { return ByteArrayHelper.y(); }
+        public static Encoding Q() { return ByteArrayHelper.DefaultEncoding(); }
+        public static Encoding GetDefaultEncoding() { return ByteArrayHelper.DefaultEncoding(); }
 
-        public static bool op(string first, string second) { return ByteArrayHelper.dh(first, second); }
-        public static bool EqualsIgnoreCase(string first, string second) { return ByteArrayHelper.dh(first, second); }
-        public static bool SameText(string first, string second) { return ByteArrayHelper.dh(first, second); }
+        public static bool op(string first, string second) { return ByteArrayHelper.SameIgnoringCase(first, second); }
+        public static bool EqualsIgnoreCase(string first, string second) { return ByteArrayHelper.SameIgnoringCase(first, second); }
+        public static bool SameText(string first, string second) { return ByteArrayHelper.SameIgnoringCase(first, second); }
 
-        public static bool tt(string text) { return ByteArrayHelper.bo(text); }
-        public static bool IsNullOrEmpty(string text) { return ByteArrayHelper.bo(text); }
+        public static bool tt(string text) { return ByteArrayHelper.IsEmptyText(text); }
+        public static bool IsNullOrEmpty(string text) { return ByteArrayHelper.IsEmptyText(text); }
         public static bool IsBlank(string text) { return text == null || text.Trim().Length == 0; }
         public static string NullToEmpty(string text) { return text ?? ""; }
 
-        public static string W(string text, int start, int end) { return ByteArrayHelper.K(text, start, end); }
-        public static string Substring(string text, int start, int end) { return ByteArrayHelper.K(text, start, end); }
+        public static string W(string text, int start, int end) { return ByteArrayHelper.SubstringBetween(text, start, end); }
+        public static string Substring(string text, int start, int end) { return ByteArrayHelper.SubstringBetween(text, start, end); }
         public static string ok(string text, int start) { return text.Substring(start); }
         public static string Substring(string text, int start) { return text.Substring(start); }
         public static string SubstringFrom(string text, int start) { return text.Substring(start); }
         public static string TrimEnd(string text, char[] characters) { return text.TrimEnd(characters); }
         public static string t(string text, char[] characters) { return text.TrimEnd(characters); }
 
-        public static string[] K(string text, string separator, bool removeEmpty, bool firstOnly) { return ByteArrayHelper.M(text, separator, removeEmpty, firstOnly); }
-        public static string[] Split(string text, string separator, bool removeEmpty, bool firstOnly) { return ByteArrayHelper.M(text, separator, removeEmpty, firstOnly); }
-        public static string[] Split(string text, string separator, bool removeEmpty) { return ByteArrayHelper.M(text, separator, removeEmpty, false); }
-        public static string[] i(string text, string separator, bool removeEmpty) { return ByteArrayHelper.M(text, separator, removeEmpty, false); }
+        public static string[] K(string text, string separator, bool removeEmpty, bool firstOnly) { return ByteArrayHelper.SplitText(text, separator, removeEmpty, firstOnly); }
+        public static string[] Split(string text, string separator, bool removeEmpty, bool firstOnly) { return ByteArrayHelper.SplitText(text, separator, removeEmpty, firstOnly); }
+        public static string[] Split(string text, string separator, bool removeEmpty) { return ByteArrayHelper.SplitText(text, separator, removeEmpty, false); }
+        public static string[] i(string text, string separator, bool removeEmpty) { return ByteArrayHelper.SplitText(text, separator, removeEmpty, false); }
         public static string[] Split(string text, string separator) { return ByteArrayHelper.Split(text, separator); }
         public static string[] H(string text, string separator) { return ByteArrayHelper.Split(text, separator); }
         public static bool oe(string[] items, string item) { return Array.IndexOf(items, item) >= 0; }
 
-        public static byte[] v(byte[] data, int offset, int length) { return ByteArrayHelper.b(data, offset, length); }
-        public static byte[] CopyRange(byte[] data, int offset, int length) { return ByteArrayHelper.b(data, offset, length); }
-        public static byte[] CopyBytes(byte[] data, int offset, int length) { return ByteArrayHelper.b(data, offset, length); }
-        public static byte[] SubArray(byte[] data, int offset, int length) { return ByteArrayHelper.b(data, offset, length); }
-        public static byte[] SubBytes(byte[] data, int offset, int length) { return ByteArrayHelper.b(data, offset, length); }
-        public static byte[] a(byte[] data) { return ByteArrayHelper.E(data); }
-        public static byte[] CloneBytes(byte[] data) { return ByteArrayHelper.E(data); }
-        public static byte[] CopyBytes(byte[] data) { return ByteArrayHelper.E(data); }
-        public static byte[] oU(byte[] first, byte[] second) { return ByteArrayHelper.dj(first, second); }
+        public static byte[] v(byte[] data, int offset, int length) { return ByteArrayHelper.CopyBytes(data, offset, length); }
+        public static byte[] CopyRange(byte[] data, int offset, int length) { return ByteArrayHelper.CopyBytes(data, offset, length); }
+        public static byte[] CopyBytes(byte[] data, int offset, int length) { return ByteArrayHelper.CopyBytes(data, offset, length); }
+        public static byte[] SubArray(byte[] data, int offset, int length) { return ByteArrayHelper.CopyBytes(data, offset, length); }
+        public static byte[] SubBytes(byte[] data, int offset, int length) { return ByteArrayHelper.CopyBytes(data, offset, length); }
+        public static byte[] a(byte[] data) { return ByteArrayHelper.CloneBytes(data); }
+        public static byte[] CloneBytes(byte[] data) { return ByteArrayHelper.CloneBytes(data); }
+        public static byte[] CopyBytes(byte[] data) { return ByteArrayHelper.CloneBytes(data); }
+        public static byte[] oU(byte[] first, byte[] second) { return ByteArrayHelper.Concat(first, second); }
 
         /// <summary>Overwrites a secret with zeros.</summary>
         public static void ta(byte[] data) { if (data != null) Array.Clear(data, 0, data.Length); }
 
-        public static bool BytesEqual(byte[] first, byte[] second) { return ByteArrayHelper.t(first, second); }
-        public static bool X(byte[] first, byte[] second) { return ByteArrayHelper.t(first, second); }
-        public static bool S(byte[] first, byte[] second) { return ByteArrayHelper.t(first, second); }
+        public static bool BytesEqual(byte[] first, byte[] second) { return ByteArrayHelper.BytesEqual(first, second); }
+        public static bool X(byte[] first, byte[] second) { return ByteArrayHelper.BytesEqual(first, second); }
+        public static bool S(byte[] first, byte[] second) { return ByteArrayHelper.BytesEqual(first, second); }
 
-        public static byte[] G(byte[] der, string label) { return ByteArrayHelper.f(der, label); }
-        public static byte[] PemEncode(byte[] der, string label) { return ByteArrayHelper.f(der, label); }
-        public static byte[] EncodePem(byte[] der, string label) { return ByteArrayHelper.f(der, label); }
-        public static byte[] PemDecode(byte[] pem, string label) { return ByteArrayHelper.n(pem, label); }
-        public static byte[] DecodePem(byte[] pem, string label) { return ByteArrayHelper.n(pem, label); }
+        public static byte[] G(byte[] der, string label) { return ByteArrayHelper.DerToPem(der, label); }
+        public static byte[] PemEncode(byte[] der, string label) { return ByteArrayHelper.DerToPem(der, label); }
+        public static byte[] EncodePem(byte[] der, string label) { return ByteArrayHelper.DerToPem(der, label); }
+        public static byte[] PemDecode(byte[] pem, string label) { return ByteArrayHelper.PemToDer(pem, label); }
+        public static byte[] DecodePem(byte[] pem, string label) { return ByteArrayHelper.PemToDer(pem, label); }
 
         public static string ToBase64(byte[] data) { return Convert.ToBase64String(data); }
         public static string ToBase64String(byte[] data) { return Convert.ToBase64String(data); }
         public static byte[] DecodeBase64(string text) { return Convert.FromBase64String(text); }
         public static byte[] FromBase64(string text) { return Convert.FromBase64String(text); }
-        public static string n(byte[] data) { return ByteArrayHelper.f(data); }
+        public static string n(byte[] data) { return ByteArrayHelper.ToBase64Url(data); }
         public static bool fB(byte[] data) { return ByteArrayHelper.IsBase64(data); }
         public static byte[] fL(string hex) { return ByteArrayHelper.HexToBytes(hex); }
         public static string UrlDecode(string text) { return ByteArrayHelper.UrlDecode(text); }
@@ -108,8 +108,8 @@ namespace CloudStorage2
         public static string ToHex(byte[] data) { return Encoding.ASCII.GetString(ByteArrayHelper.ToHexBytes(data, true)); }
         public static string ToHex(int value) { return value.ToString("X", CultureInfo.InvariantCulture); }
         public static string ToHexString(int value) { return value.ToString("X", CultureInfo.InvariantCulture); }
-        public static string ToHex(long value, int digits) { return ByteArrayHelper.dU(value, digits); }
-        public static string oV(long value, int digits) { return ByteArrayHelper.dU(value, digits); }
+        public static string ToHex(long value, int digits) { return ByteArrayHelper.HexDigits(value, digits); }
+        public static string oV(long value, int digits) { return ByteArrayHelper.HexDigits(value, digits); }
         public static string fU(int value) { return value.ToString(CultureInfo.InvariantCulture); }
         public static string fW(int value) { return value.ToString(CultureInfo.InvariantCulture); }
 
@@ -117,50 +117,50 @@ namespace CloudStorage2
         public static long fI(string text) { return long.Parse(text.Trim(), CultureInfo.InvariantCulture); }
         public static ulong ParseUnsignedLong(string text) { return ulong.Parse(text.Trim(), CultureInfo.InvariantCulture); }
 
-        public static string NewGuid() { return ByteArrayHelper.M(); }
+        public static string NewGuid() { return ByteArrayHelper.NewId(); }
 
         /// <summary>Seconds since 1970-01-01 UTC.</summary>
-        public static long H() { return ByteArrayHelper.v(); }
+        public static long H() { return ByteArrayHelper.UnixSeconds(); }
 
         // Fixed-width integers: big-endian (J, ob, tf, IntToBytes(int), PutNumber, WriteLong,
         // GetNumber, C, S, H) and little-endian (oJ, IntToBytes(int, int), PutNumberReversed,
         // WriteInt, CopyLong, GetNumberReversed, ReadInteger, u).
-        public static byte[] J(long value, int length) { return ByteArrayHelper.C(value, length); }
-        public static byte[] ob(long value, int length) { return ByteArrayHelper.C(value, length); }
-        public static byte[] tf(int value) { return ByteArrayHelper.C(value, 4); }
-        public static byte[] IntToBytes(int value) { return ByteArrayHelper.C(value, 4); }
-        public static byte[] oJ(long value, int length) { return ByteArrayHelper.dC(value, length); }
-        public static byte[] IntToBytes(int value, int length) { return ByteArrayHelper.dC(value, length); }
-        public static void PutNumber(long value, byte[] target, int offset, int length) { ByteArrayHelper.t(value, target, offset, length); }
-        public static void WriteLong(long value, byte[] target, int offset, int length) { ByteArrayHelper.t(value, target, offset, length); }
-        public static void PutNumberReversed(long value, byte[] target, int offset, int length) { ByteArrayHelper.u(value, target, offset, length); }
-        public static void WriteInt(long value, byte[] target, int offset, int length) { ByteArrayHelper.u(value, target, offset, length); }
-        public static void CopyLong(long value, byte[] target, int offset, int length) { ByteArrayHelper.u(value, target, offset, length); }
-        public static long GetNumber(byte[] data, int offset, int length) { return ByteArrayHelper.P(data, offset, length, true); }
-        public static int J(byte[] data, int offset, int length) { return (int)ByteArrayHelper.P(data, offset, length, true); }
-        public static int C(byte[] data, int offset, int length) { return (int)ByteArrayHelper.P(data, offset, length, true); }
-        public static long S(byte[] data, int offset, int length) { return ByteArrayHelper.P(data, offset, length, true); }
-        public static long H(byte[] data, int offset, int length, bool bigEndian) { return ByteArrayHelper.P(data, offset, length, bigEndian); }
-        public static long GetNumberReversed(byte[] data, int offset, int length) { return ByteArrayHelper.P(data, offset, length, false); }
-        public static long ReadInteger(byte[] data, int offset, int length) { return ByteArrayHelper.P(data, offset, length, false); }
-        public static long u(byte[] data, int offset, int length) { return ByteArrayHelper.P(data, offset, length, false); }
+        public static byte[] J(long value, int length) { return ByteArrayHelper.BigEndianBytes(value, length); }
+        public static byte[] ob(long value, int length) { return ByteArrayHelper.BigEndianBytes(value, length); }
+        public static byte[] tf(int value) { return ByteArrayHelper.BigEndianBytes(value, 4); }
+        public static byte[] IntToBytes(int value) { return ByteArrayHelper.BigEndianBytes(value, 4); }
+        public static byte[] oJ(long value, int length) { return ByteArrayHelper.LittleEndianBytes(value, length); }
+        public static byte[] IntToBytes(int value, int length) { return ByteArrayHelper.LittleEndianBytes(value, length); }
+        public static void PutNumber(long value, byte[] target, int offset, int length) { ByteArrayHelper.PutBigEndian(value, target, offset, length); }
+        public static void WriteLong(long value, byte[] target, int offset, int length) { ByteArrayHelper.PutBigEndian(value, target, offset, length); }
+        public static void PutNumberReversed(long value, byte[] target, int offset, int length) { ByteArrayHelper.PutLittleEndian(value, target, offset, length); }
+        public static void WriteInt(long value, byte[] target, int offset, int length) { ByteArrayHelper.PutLittleEndian(value, target, offset, length); }
+        public static void CopyLong(long value, byte[] target, int offset, int length) { ByteArrayHelper.PutLittleEndian(value, target, offset, length); }
+        public static long GetNumber(byte[] data, int offset, int length) { return ByteArrayHelper.ReadNumber(data, offset, length, true); }
+        public static int J(byte[] data, int offset, int length) { return (int)ByteArrayHelper.ReadNumber(data, offset, length, true); }
+        public static int C(byte[] data, int offset, int length) { return (int)ByteArrayHelper.ReadNumber(data, offset, length, true); }
+        public static long S(byte[] data, int offset, int length) { return ByteArrayHelper.ReadNumber(data, offset, length, true); }
+        public static long H(byte[] data, int offset, int length, bool bigEndian) { return ByteArrayHelper.ReadNumber(data, offset, length, bigEndian); }
+        public static long GetNumberReversed(byte[] data, int offset, int length) { return ByteArrayHelper.ReadNumber(data, offset, length, false); }
+        public static long ReadInteger(byte[] data, int offset, int length) { return ByteArrayHelper.ReadNumber(data, offset, length, false); }
+        public static long u(byte[] data, int offset, int length) { return ByteArrayHelper.ReadNumber(data, offset, length, false); }
 
-        public static byte[] R(string base64) { return ByteArrayHelper.R(1, ByteArrayHelper.dj(base64)); }
-        public static byte[] R(int format, byte[] data) { return ByteArrayHelper.R(format, data); }
-        public static byte[] b(int format, byte[] data) { return ByteArrayHelper.y(format, data); }
+        public static byte[] R(string base64) { return ByteArrayHelper.DecodeFormat(1, ByteArrayHelper.Utf8Bytes(base64)); }
+        public static byte[] R(int format, byte[] data) { return ByteArrayHelper.DecodeFormat(format, data); }
+        public static byte[] b(int format, byte[] data) { return ByteArrayHelper.EncodeAs(format, data); }
         public static string f(int format, string text) { return ByteArrayHelper.Encode(format, text); }
         public static byte[] Z(string base64Url) { return ByteArrayHelper.FromBase64Url(base64Url); }
-        public static byte[] Encode(int format, byte[] data, int offset, int count) { return ByteArrayHelper.Q(format, data, offset, count, true); }
+        public static byte[] Encode(int format, byte[] data, int offset, int count) { return ByteArrayHelper.Transcode(format, data, offset, count, true); }
         public static byte[] EncodeBytes(int format, byte[] data, bool upperCase) { return ByteArrayHelper.EncodeFormat(format, data, upperCase); }
-        public static byte[] EncodeBytes(int format, byte[] data, int offset, int count, bool upperCase) { return ByteArrayHelper.EncodeFormat(format, ByteArrayHelper.b(data, offset, count), upperCase); }
+        public static byte[] EncodeBytes(int format, byte[] data, int offset, int count, bool upperCase) { return ByteArrayHelper.EncodeFormat(format, ByteArrayHelper.CopyBytes(data, offset, count), upperCase); }
         public static string FormatLogText(byte[] data) { return ByteArrayHelper.ToRawString(data); }
         public static byte[] l(byte[] data, string label) { return ByteArrayHelper.PemOrBase64(data, label); }
-        public static bool fV(byte[] data) { return ByteArrayHelper.dk(data); }
-        public static bool tO(byte[] data) { return ByteArrayHelper.bU(data); }
-        public static int tE(byte[] data) { return ByteArrayHelper.dA(data); }
-        public static int fM(string hex) { return ByteArrayHelper.dG(hex); }
-        public static string fO(byte[] data) { return ByteArrayHelper.dR(data); }
-        public static string E(byte[] data) { return ByteArrayHelper.dM(data); }
+        public static bool fV(byte[] data) { return ByteArrayHelper.IsBinary(data); }
+        public static bool tO(byte[] data) { return ByteArrayHelper.IsPrintable(data); }
+        public static int tE(byte[] data) { return ByteArrayHelper.ReadInt32(data); }
+        public static int fM(string hex) { return ByteArrayHelper.ParseHex(hex); }
+        public static string fO(byte[] data) { return ByteArrayHelper.RawText(data); }
+        public static string E(byte[] data) { return ByteArrayHelper.Utf8Text(data); }
         public static bool IsUnsignedForm(byte[] data) { return ByteArrayHelper.IsUnsignedForm(data); }
         public static byte[] PrependZeros(int count, byte[] data) { return ByteArrayHelper.PrependZeros(count, data); }
         public static byte[] FormatPem(byte[] der, string label, int dashes, int lineLength, string headers) { return ByteArrayHelper.FormatPem(der, label, dashes, lineLength, headers); }

@@ -99,10 +99,10 @@ namespace CloudStorage2
 			// skipped, and options that do not fit the chosen cipher have no effect.
 			if (options.Length > 0)
 			{
-				string[] array = ByteArrayHelper.@do(options, ",");
+				string[] array = ByteArrayHelper.SplitAt(options, ",");
 				for (int i = 0; i < array.Length; i++)
 				{
-					string[] array2 = ByteArrayHelper.@do(array[i], "=");
+					string[] array2 = ByteArrayHelper.SplitAt(array[i], "=");
 					if (array2.Length == 2)
 					{
 						TextBuffer name = new TextBuffer();

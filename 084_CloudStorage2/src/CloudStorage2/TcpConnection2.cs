@@ -669,7 +669,7 @@ namespace CloudStorage2
               // offset can still hand out the whole array.
               if (sent < data.Length)
               {
-                message = ByteArrayHelper.b(data, offset, sent);
+                message = ByteArrayHelper.CopyBytes(data, offset, sent);
               }
               else
               {
@@ -682,7 +682,7 @@ namespace CloudStorage2
             count -= sent;
             lock (this.SyncRoot)
             {
-              this.lastWindowReset = ArrayHelper.n();
+              this.lastWindowReset = ArrayHelper.NowMillis();
               this.bytesThisWindow += sent;
             }
             if (!blocking)
@@ -803,7 +803,7 @@ namespace CloudStorage2
                 this.owner.FireLog(3, "HappyEyeballs: Failed to connected to remote host with IPv6", "Info");
                 try
                 {
-                  IPAddress fallbackLocal = ByteArrayHelper.bo(this.localHost) ? IPAddress.Any : ThreadWaiter.y(this.localHost, false);
+                  IPAddress fallbackLocal = ByteArrayHelper.IsEmptyText(this.localHost) ? IPAddress.Any : ThreadWaiter.y(this.localHost, false);
                   IPAddress fallbackRemote = ThreadWaiter.y(this.remoteHost, false);
                   this.remoteAddress = fallbackRemote;
                   this.localAddress = fallbackLocal;
@@ -853,7 +853,7 @@ namespace CloudStorage2
           if (this.localPort == 0 && base.IsAutoReconnect())
           {
             bool bound = false;
-            int port = 512 + (int) (ArrayHelper.n() % 300L);
+            int port = 512 + (int) (ArrayHelper.NowMillis() % 300L);
             while (!bound && port < 1000)
             {
               try
@@ -1137,9 +1137,9 @@ namespace CloudStorage2
         {
           // The callback runs on a pool thread, so the session's UI and format cultures are copied
           // onto it before any messages are built.
-          if (!ByteArrayHelper.bo(((ExpectSession) this.owner).GetError()))
+          if (!ByteArrayHelper.IsEmptyText(((ExpectSession) this.owner).GetError()))
             Thread.CurrentThread.CurrentUICulture = new CultureInfo(((ExpectSession) this.owner).GetError());
-          if (!ByteArrayHelper.bo(this.owner.GetThreadCulture()))
+          if (!ByteArrayHelper.IsEmptyText(this.owner.GetThreadCulture()))
             Thread.CurrentThread.CurrentCulture = new CultureInfo(this.owner.GetThreadCulture());
         }
         catch
@@ -1389,7 +1389,7 @@ namespace CloudStorage2
         IPAddress ipAddress = (IPAddress) null;
         try
         {
-          if (!ByteArrayHelper.bo(this.localHost))
+          if (!ByteArrayHelper.IsEmptyText(this.localHost))
             address = ThreadWaiter.y(this.localHost, true);
           ipAddress = ThreadWaiter.y(this.remoteHost, true);
           Socket socket = new Socket(ipAddress.AddressFamily, SocketType.Stream, ProtocolType.Tcp);

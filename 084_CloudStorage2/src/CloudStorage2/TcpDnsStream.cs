@@ -24,10 +24,10 @@ namespace CloudStorage2
 			remaining = 0;
 			headerBytesRead = 0;
 			BitWriter packet = new BitWriter();
-			packet.J((byte)((message.Length >> 8) & 255));
-			packet.J((byte)((message.Length+0) & 255));
-			packet.i(message);
-			SendBuffer(packet.t());
+			packet.AddByte((byte)((message.Length >> 8) & 255));
+			packet.AddByte((byte)((message.Length+0) & 255));
+			packet.Add(message);
+			SendBuffer(packet.GetBytes());
 		}
 
 		public override void FireConnectedEvent(int code, string description)

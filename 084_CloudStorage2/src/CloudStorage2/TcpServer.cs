@@ -375,7 +375,7 @@ namespace CloudStorage2
 		/// </summary>
 		public static int ResolveNextPort(string Ranges, int FSinglePort)
 		{
-			string[] Strs = ByteArrayHelper.i(Ranges, ",", true);
+			string[] Strs = ByteArrayHelper.SplitAll(Ranges, ",", true);
 			int MinPort = -1;
 			for (int i = 0; i < Strs.Length; i++)
 			{
@@ -386,7 +386,7 @@ namespace CloudStorage2
 				if (Strs[i].Trim().EndsWith("-", StringComparison.Ordinal))
 				Strs[i] += "65535";
 				
-				String[] Vals = ByteArrayHelper.i(Strs[i], "-", true);
+				String[] Vals = ByteArrayHelper.SplitAll(Strs[i], "-", true);
 				int Low = 0;
 				int High = 0;
 				// Entries that do not parse as integers are skipped.

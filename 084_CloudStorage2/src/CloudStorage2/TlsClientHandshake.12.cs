@@ -240,7 +240,7 @@ namespace CloudStorage2
 					}
 					else
 					{
-						RaiseSslStatus("onServerECDHKeyExchange: Unknown hash algorithm value 0x" + ByteArrayHelper.dn(scheme));
+						RaiseSslStatus("onServerECDHKeyExchange: Unknown hash algorithm value 0x" + ByteArrayHelper.IntText(scheme));
 					}
 				}
 				await SendHandshakeAsync(data, reader, hashName, pss);
@@ -320,7 +320,7 @@ namespace CloudStorage2
 				pss = true;
 				return "SHA512";
 			}
-			RaiseSslStatus(source + ": Unknown hash algorithm value 0x" + ByteArrayHelper.dn(scheme));
+			RaiseSslStatus(source + ": Unknown hash algorithm value 0x" + ByteArrayHelper.IntText(scheme));
 			return hashName;
 		}
 
@@ -393,7 +393,7 @@ namespace CloudStorage2
 			LogHexDump("label", label);
 			byte[] ourVerify = ComputeFinishedVerifyData(activeState, label, false);
 			LogHexDump("ourVerify", ourVerify);
-			if (!ByteArrayHelper.t(ourVerify, theirVerify))
+			if (!ByteArrayHelper.BytesEqual(ourVerify, theirVerify))
 			{
 				await ReadPskBindersAsync(2, 40);
 				throw new CodecException(286, "Could not verify the Finished message received");
@@ -499,7 +499,7 @@ namespace CloudStorage2
 			if (!suite.IsAead())
 			{
 				message += " Hash: " + suite.GetHashName();
-				message += " Hash Strength: " + ByteArrayHelper.dU((long)suite.GetMacLength(), 4);
+				message += " Hash Strength: " + ByteArrayHelper.HexDigits((long)suite.GetMacLength(), 4);
 			}
 			string keyExchange;
 			if (isTls13) keyExchange = TlsConstants.GetGroupName(activeState.CipherContext.GetRequestedSize());

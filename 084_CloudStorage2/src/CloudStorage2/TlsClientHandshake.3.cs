@@ -485,11 +485,11 @@ namespace CloudStorage2
 					// Unknown hash or signature names are silently skipped here. Pairs are written
 					// as two bytes, hash then signature.
 					if (hash >= 0 && signature >= 0) {
-						result.M(new byte[] { (byte)hash, (byte)signature });
+						result.Write(new byte[] { (byte)hash, (byte)signature });
 					}
 				}
 			}
-			return result.R();
+			return result.ToBytes();
 		}
 		internal static string GetHashName(int algorithm) { // TLS_ML_DBG_SIGALG_TO_S
 			// The hash code sits in the high byte; for example 0x0401 gives 4, which is SHA256.

@@ -162,36 +162,36 @@ namespace CloudStorage2 {
 			ByteBuffer3 buffer = new ByteBuffer3();
 			for (int i = 0; i < 64; i++)
 			{
-				buffer.t((byte)32);
+				buffer.AppendByte((byte)32);
 			}
 			if (this.IsClient)
 			{
 				if (own)
 				{
-					buffer.M(TlsConstants.ClientCertificateVerifyLabel);
+					buffer.Write(TlsConstants.ClientCertificateVerifyLabel);
 				}
 				else
 				{
-					buffer.M(TlsConstants.ServerCertificateVerifyLabel);
+					buffer.Write(TlsConstants.ServerCertificateVerifyLabel);
 				}
 			}
 			else if (own)
 			{
-				buffer.M(TlsConstants.ServerCertificateVerifyLabel);
+				buffer.Write(TlsConstants.ServerCertificateVerifyLabel);
 			}
 			else
 			{
-				buffer.M(TlsConstants.ClientCertificateVerifyLabel);
+				buffer.Write(TlsConstants.ClientCertificateVerifyLabel);
 			}
-			buffer.t((byte)0);
-			buffer.M(array);
+			buffer.AppendByte((byte)0);
+			buffer.Write(array);
 			int scheme = own ? this.PeerSignatureScheme : this.SignatureScheme;
 			if (scheme == 2055 || scheme == 2056)
 			{
-				return buffer.R();
+				return buffer.ToBytes();
 			}
 			string hashName = TlsConstants.GetSignatureHashName(scheme);
-			byte[] hash = CryptoHelpers.CreateHashAlgorithm(hashName).ComputeHash(buffer.R());
+			byte[] hash = CryptoHelpers.CreateHashAlgorithm(hashName).ComputeHash(buffer.ToBytes());
 			return hash;
 		}
 

@@ -224,7 +224,7 @@ namespace CloudStorage2
 
 		public void DeriveInitialKeys(byte[] connectionId)
 		{
-			if (BitWriter.X(connectionId, initialConnectionId))
+			if (BitWriter.SameBytes(connectionId, initialConnectionId))
 						return;
 			try
 			{
@@ -294,8 +294,8 @@ namespace CloudStorage2
             this.sslEngine.SetSessionTicket(transportParameters.Encode());
             this.sslEngine.StartHandshake(this); 
 
-            byte[] handshakeData = handshakeOutput.t();
-            handshakeOutput.n();
+            byte[] handshakeData = handshakeOutput.GetBytes();
+            handshakeOutput.Empty();
             handshakeState = 2;
             return handshakeData;
          }
@@ -343,7 +343,7 @@ namespace CloudStorage2
             throw new CryptoException("startKeyUpdating: IsKeyUpdating is true");
 
          isUpdatingKeys = true;
-         keyUpdateTime = ArrayHelper.n() +  qkt.dy().GetPtoDuration(0);
+         keyUpdateTime = ArrayHelper.NowMillis() +  qkt.dy().GetPtoDuration(0);
          keyUpdatePacketNumber = packetNumber;
          keyPhase = phase;
 
@@ -370,8 +370,8 @@ namespace CloudStorage2
          storedPeerData = CryptoBase.EmptyBytes;
          transportParams = null;
          sslEngine = null;
-         handshakeOutput.n();
-         handshakeInput.n();
+         handshakeOutput.Empty();
+         handshakeInput.Empty();
          handshakeState = 0;
          zeroRttKeys = null;
          initialClientKeys = null;
@@ -403,7 +403,7 @@ namespace CloudStorage2
          if (handshakeState == 2)
             qkt.t(data);
          else
-            handshakeOutput.i(data);
+            handshakeOutput.Add(data);
       }
 
       public void SendTagged(byte[] data)
@@ -447,10 +447,10 @@ namespace CloudStorage2
 				  byte[] trustedBytes = trustedCertificate.GetPemBytes();
 				  if (!accept[0] && trustedBytes.Length != 0)
 				  {
-					if (ByteArrayHelper.t(trustedBytes, TlsUtilities.Wildcard))
+					if (ByteArrayHelper.BytesEqual(trustedBytes, TlsUtilities.Wildcard))
 					  accept[0] = true;
 					else
-					  accept[0] = ByteArrayHelper.G(trustedBytes, receivedCertificate.GetPemBytes());
+					  accept[0] = ByteArrayHelper.SameBytes(trustedBytes, receivedCertificate.GetPemBytes());
 				  }
 				}
 				serverCertificate   = receivedCertificate;

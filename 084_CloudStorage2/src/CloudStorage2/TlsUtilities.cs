@@ -10,17 +10,17 @@ namespace CloudStorage2
 			if (first.Length == 0)
 				return second;
 			byte[] result = new byte[first.Length + second.Length];
-			ArrayHelper.o(first, 0, result, 0, first.Length);
-			ArrayHelper.o(second, 0, result, first.Length, second.Length);
+			ArrayHelper.ArrayCopy(first, 0, result, 0, first.Length);
+			ArrayHelper.ArrayCopy(second, 0, result, first.Length, second.Length);
 			return result;
 		}
 		
 		internal static byte[] ConcatThreeBytes(byte[] first, byte[] second, byte[] third)
 		{
 			byte[] result = new byte[first.Length + second.Length + third.Length];
-			ArrayHelper.o(first, 0, result, 0, first.Length);
-			ArrayHelper.o(second, 0, result, first.Length, second.Length);
-			ArrayHelper.o(third, 0, result, first.Length + second.Length, third.Length);
+			ArrayHelper.ArrayCopy(first, 0, result, 0, first.Length);
+			ArrayHelper.ArrayCopy(second, 0, result, first.Length, second.Length);
+			ArrayHelper.ArrayCopy(third, 0, result, first.Length + second.Length, third.Length);
 			return result;
 		}
 		
@@ -113,47 +113,47 @@ namespace CloudStorage2
 		
 		internal static int SignatureSchemeFromName(string name)
 		{
-			if (ByteArrayHelper.dh(name, "rsa_pkcs1_sha256"))
+			if (ByteArrayHelper.SameIgnoringCase(name, "rsa_pkcs1_sha256"))
 			{
 				return 1025;
 			}
-			else if (ByteArrayHelper.dh(name, "rsa_pkcs1_sha384"))
+			else if (ByteArrayHelper.SameIgnoringCase(name, "rsa_pkcs1_sha384"))
 			{
 				return 1281;
 			}
-			else if (ByteArrayHelper.dh(name, "rsa_pkcs1_sha512"))
+			else if (ByteArrayHelper.SameIgnoringCase(name, "rsa_pkcs1_sha512"))
 			{
 				return 1537;
 			}
-			else if (ByteArrayHelper.dh(name, "ecdsa_secp256r1_sha256"))
+			else if (ByteArrayHelper.SameIgnoringCase(name, "ecdsa_secp256r1_sha256"))
 			{
 				return 1027;
 			}
-			else if (ByteArrayHelper.dh(name, "ecdsa_secp384r1_sha384"))
+			else if (ByteArrayHelper.SameIgnoringCase(name, "ecdsa_secp384r1_sha384"))
 			{
 				return 1283;
 			}
-			else if (ByteArrayHelper.dh(name, "ecdsa_secp521r1_sha512"))
+			else if (ByteArrayHelper.SameIgnoringCase(name, "ecdsa_secp521r1_sha512"))
 			{
 				return 1539;
 			}
-			else if (ByteArrayHelper.dh(name, "rsa_pss_sha256"))
+			else if (ByteArrayHelper.SameIgnoringCase(name, "rsa_pss_sha256"))
 			{
 				return 2052;
 			}
-			else if (ByteArrayHelper.dh(name, "rsa_pss_sha384"))
+			else if (ByteArrayHelper.SameIgnoringCase(name, "rsa_pss_sha384"))
 			{
 				return 2053;
 			}
-			else if (ByteArrayHelper.dh(name, "rsa_pss_sha512"))
+			else if (ByteArrayHelper.SameIgnoringCase(name, "rsa_pss_sha512"))
 			{
 				return 2054;
 			}
-			else if (ByteArrayHelper.dh(name, "ed25519"))
+			else if (ByteArrayHelper.SameIgnoringCase(name, "ed25519"))
 			{
 				return 2055;
 			}
-			else if (ByteArrayHelper.dh(name, "ed448"))
+			else if (ByteArrayHelper.SameIgnoringCase(name, "ed448"))
 			{
 				return 2056;
 			}
@@ -277,43 +277,43 @@ namespace CloudStorage2
 		
 		internal static int GroupFromName(string name)
 		{
-			if (ByteArrayHelper.dh(name, "ffdhe_2048"))
+			if (ByteArrayHelper.SameIgnoringCase(name, "ffdhe_2048"))
 			{
 				return 256;
 			}
-			else if (ByteArrayHelper.dh(name, "ffdhe_3072"))
+			else if (ByteArrayHelper.SameIgnoringCase(name, "ffdhe_3072"))
 			{
 				return 257;
 			}
-			else if (ByteArrayHelper.dh(name, "ffdhe_4096"))
+			else if (ByteArrayHelper.SameIgnoringCase(name, "ffdhe_4096"))
 			{
 				return 258;
 			}
-			else if (ByteArrayHelper.dh(name, "ffdhe_6144"))
+			else if (ByteArrayHelper.SameIgnoringCase(name, "ffdhe_6144"))
 			{
 				return 259;
 			}
-			else if (ByteArrayHelper.dh(name, "ffdhe_8192"))
+			else if (ByteArrayHelper.SameIgnoringCase(name, "ffdhe_8192"))
 			{
 				return 260;
 			}
-			else if (ByteArrayHelper.dh(name, "ecdhe_secp256r1"))
+			else if (ByteArrayHelper.SameIgnoringCase(name, "ecdhe_secp256r1"))
 			{
 				return 23;
 			}
-			else if (ByteArrayHelper.dh(name, "ecdhe_secp384r1"))
+			else if (ByteArrayHelper.SameIgnoringCase(name, "ecdhe_secp384r1"))
 			{
 				return 24;
 			}
-			else if (ByteArrayHelper.dh(name, "ecdhe_secp521r1"))
+			else if (ByteArrayHelper.SameIgnoringCase(name, "ecdhe_secp521r1"))
 			{
 				return 25;
 			}
-			else if (ByteArrayHelper.dh(name, "ecdhe_x25519"))
+			else if (ByteArrayHelper.SameIgnoringCase(name, "ecdhe_x25519"))
 			{
 				return 29;
 			}
-			else if (ByteArrayHelper.dh(name, "ecdhe_x448"))
+			else if (ByteArrayHelper.SameIgnoringCase(name, "ecdhe_x448"))
 			{
 				return 30;
 			}
@@ -404,41 +404,41 @@ namespace CloudStorage2
 				throw new CryptoException("Not supported gid:" + group);
 		}
 		
-		public static byte[] Wildcard = ByteArrayHelper.dj("*");
-		public static byte[] MasterSecretLabel = ByteArrayHelper.df("master secret");
-		public static byte[] ExtendedMasterSecretLabel = ByteArrayHelper.df("extended master secret");
-		public static byte[] ClientFinishedLabel = ByteArrayHelper.df("client finished");
-		public static byte[] ServerFinishedLabel = ByteArrayHelper.df("server finished");
-		public static byte[] KeyExpansionLabel = ByteArrayHelper.df("key expansion");
-		public static byte[] ClientWriteKeyLabel = ByteArrayHelper.df("client write key");
-		public static byte[] ServerWriteKeyLabel = ByteArrayHelper.df("server write key");
-		public static byte[] IvBlockLabel = ByteArrayHelper.df("IV block");
-		public static byte[] ClientSenderId = ByteArrayHelper.df("CLNT");
-		public static byte[] ServerSenderId = ByteArrayHelper.df("SRVR");
+		public static byte[] Wildcard = ByteArrayHelper.Utf8Bytes("*");
+		public static byte[] MasterSecretLabel = ByteArrayHelper.Latin1Bytes("master secret");
+		public static byte[] ExtendedMasterSecretLabel = ByteArrayHelper.Latin1Bytes("extended master secret");
+		public static byte[] ClientFinishedLabel = ByteArrayHelper.Latin1Bytes("client finished");
+		public static byte[] ServerFinishedLabel = ByteArrayHelper.Latin1Bytes("server finished");
+		public static byte[] KeyExpansionLabel = ByteArrayHelper.Latin1Bytes("key expansion");
+		public static byte[] ClientWriteKeyLabel = ByteArrayHelper.Latin1Bytes("client write key");
+		public static byte[] ServerWriteKeyLabel = ByteArrayHelper.Latin1Bytes("server write key");
+		public static byte[] IvBlockLabel = ByteArrayHelper.Latin1Bytes("IV block");
+		public static byte[] ClientSenderId = ByteArrayHelper.Latin1Bytes("CLNT");
+		public static byte[] ServerSenderId = ByteArrayHelper.Latin1Bytes("SRVR");
 		public static uint ZeroUInt = 0U;
 		public static uint UIntMarkerOne = 2148204801U;
 		public static uint UIntMarkerTwo = 2148204809U;
-		public static byte[] ExternalPskBinderLabel = ByteArrayHelper.df("external psk binder key");
-		public static byte[] ResumptionPskBinderLabel = ByteArrayHelper.df("resumption psk binder key");
-		public static byte[] ClientEarlyTrafficLabel = ByteArrayHelper.df("client early traffic secret");
-		public static byte[] EarlyExporterLabel = ByteArrayHelper.df("early exporter master secret");
-		public static byte[] ExporterMasterLabel = ByteArrayHelper.df("exporter master secret");
-		public static byte[] ResumptionMasterLabel = ByteArrayHelper.df("resumption master secret");
-		public static byte[] FinishedLabel = ByteArrayHelper.df("finished");
-		public static byte[] ServerCertVerifyLabel = ByteArrayHelper.df("TLS 1.3, server CertificateVerify");
-		public static byte[] ClientCertVerifyLabel = ByteArrayHelper.df("TLS 1.3, client CertificateVerify");
+		public static byte[] ExternalPskBinderLabel = ByteArrayHelper.Latin1Bytes("external psk binder key");
+		public static byte[] ResumptionPskBinderLabel = ByteArrayHelper.Latin1Bytes("resumption psk binder key");
+		public static byte[] ClientEarlyTrafficLabel = ByteArrayHelper.Latin1Bytes("client early traffic secret");
+		public static byte[] EarlyExporterLabel = ByteArrayHelper.Latin1Bytes("early exporter master secret");
+		public static byte[] ExporterMasterLabel = ByteArrayHelper.Latin1Bytes("exporter master secret");
+		public static byte[] ResumptionMasterLabel = ByteArrayHelper.Latin1Bytes("resumption master secret");
+		public static byte[] FinishedLabel = ByteArrayHelper.Latin1Bytes("finished");
+		public static byte[] ServerCertVerifyLabel = ByteArrayHelper.Latin1Bytes("TLS 1.3, server CertificateVerify");
+		public static byte[] ClientCertVerifyLabel = ByteArrayHelper.Latin1Bytes("TLS 1.3, client CertificateVerify");
   
-        public static byte[] ClientHandshakeTrafficLabel = ByteArrayHelper.df("c hs traffic");
-		public static byte[] ServerHandshakeTrafficLabel = ByteArrayHelper.df("s hs traffic");
-		public static byte[] ClientAppTrafficLabel = ByteArrayHelper.df("c ap traffic");
-		public static byte[] ServerAppTrafficLabel = ByteArrayHelper.df("s ap traffic");
-		public static byte[] DerivedLabel = ByteArrayHelper.df("derived");
+        public static byte[] ClientHandshakeTrafficLabel = ByteArrayHelper.Latin1Bytes("c hs traffic");
+		public static byte[] ServerHandshakeTrafficLabel = ByteArrayHelper.Latin1Bytes("s hs traffic");
+		public static byte[] ClientAppTrafficLabel = ByteArrayHelper.Latin1Bytes("c ap traffic");
+		public static byte[] ServerAppTrafficLabel = ByteArrayHelper.Latin1Bytes("s ap traffic");
+		public static byte[] DerivedLabel = ByteArrayHelper.Latin1Bytes("derived");
 
-		public static byte[] ResumptionLabel = ByteArrayHelper.df("resumption");
+		public static byte[] ResumptionLabel = ByteArrayHelper.Latin1Bytes("resumption");
 		
-		public static byte[] ResBinderLabel = ByteArrayHelper.df("res binder");
-		public static byte[] ResMasterLabel = ByteArrayHelper.df("res master");
-		public static byte[] EmptyLabel = ByteArrayHelper.df("");
+		public static byte[] ResBinderLabel = ByteArrayHelper.Latin1Bytes("res binder");
+		public static byte[] ResMasterLabel = ByteArrayHelper.Latin1Bytes("res master");
+		public static byte[] EmptyLabel = ByteArrayHelper.Latin1Bytes("");
 		
 		public static byte[] DowngradeTls13Marker = new byte[]{68, 79, 87, 78, 71, 82, 68, 1};
 		public static byte[] DowngradeTls12Marker = new byte[]{68, 79, 87, 78, 71, 82, 68, 0};

@@ -656,7 +656,7 @@ namespace CloudStorage2
 			{
 				if (data != null)
 				{
-					hash = hashAlgorithm.ComputeHash(data.R(), 0, data.W());
+					hash = hashAlgorithm.ComputeHash(data.RawBuffer(), 0, data.Size());
 				}
 				else if (fileName.Length > 0)
 				{
@@ -681,7 +681,7 @@ namespace CloudStorage2
 				}
 				else
 				{
-					hash = hashAlgorithm.ComputeHash(fallback.R(), 0, fallback.W());
+					hash = hashAlgorithm.ComputeHash(fallback.RawBuffer(), 0, fallback.Size());
 				}
 			}
 			catch (Exception ex)
@@ -843,20 +843,20 @@ namespace CloudStorage2
 						count = 0;
 						int transformedCount = 0;
 
-						transformed.E();
+						transformed.Empty();
 						int blockSize = CryptoHelpers.GetCipherBlockSize(algorithm) / 8;
 
 						mode = encrypt ? 2 : 3;
 
-						pending.D(buffer, bytesRead);
+						pending.Append(buffer, bytesRead);
 
 						if (isStreamCipher)
 						{
-							count = pending.W();
+							count = pending.Size();
 						}
 						else
 						{
-							count = pending.W() / blockSize - 1;
+							count = pending.Size() / blockSize - 1;
 							count = (count) * blockSize;
 						}
 
@@ -865,9 +865,9 @@ namespace CloudStorage2
 							try
 							{
 								byte[] block = new byte[count];
-								transformedCount = transform.TransformBlock(pending.b(), 0, count, block, 0);
+								transformedCount = transform.TransformBlock(pending.ToBytes(), 0, count, block, 0);
 
-								transformed.D(block, transformedCount);
+								transformed.Append(block, transformedCount);
 
 							}
 							catch (Exception ex)
@@ -875,10 +875,10 @@ namespace CloudStorage2
 								throw new CodecException(CodecException.FormatMessage(ex));
 							}
 
-							pending.S(count);
+							pending.DropFront(count);
 						}
 
-						output.gI(transformed.b());
+						output.gI(transformed.ToBytes());
 					}
 
 				} while (bytesRead > 0);
@@ -892,7 +892,7 @@ namespace CloudStorage2
 
 				try
 				{
-					finalBlock = transform.TransformFinalBlock(pending.b(), 0, pending.W());
+					finalBlock = transform.TransformFinalBlock(pending.ToBytes(), 0, pending.Size());
 				}
 				catch (Exception ex)
 				{
@@ -937,9 +937,9 @@ namespace CloudStorage2
 					closeSource = Go();
 					source = stream;
 				}
-				else if (data != null && data.W() > 0)
+				else if (data != null && data.Size() > 0)
 				{
-					source = new ByteArrayStream3(data.b());
+					source = new ByteArrayStream3(data.ToBytes());
 				}
 				else
 				{
@@ -1026,7 +1026,7 @@ namespace CloudStorage2
 								target.xU();
 								target = memoryTarget;
 							}
-							data.W(memoryTarget.D());
+							data.SetContent(memoryTarget.D());
 						}
 						target.xU();
 						target = null;
@@ -1186,8 +1186,8 @@ namespace CloudStorage2
 				return UploadStream.S.Length - UploadStream.S.Position;
 			else if (LocalFile.D() != 0)
 				return new PemParser(this.GetLocalFilePath()).J();
-			else if (data.W() != 0)
-				return data.W();
+			else if (data.Size() != 0)
+				return data.Size();
 			else
 				return 0;
 		}
@@ -1388,7 +1388,7 @@ namespace CloudStorage2
 
 			if (UploadStream != null || fromFile)
 			{
-				chunk.C(length);
+				chunk.SetLength(length);
 				int remaining = length;
 				while (remaining > 0)
 				{
@@ -1396,13 +1396,13 @@ namespace CloudStorage2
 					{
 						int before = remaining;
 
-						int bytesRead = await source.E(chunk.R(), length - remaining, remaining);
+						int bytesRead = await source.E(chunk.RawBuffer(), length - remaining, remaining);
 
 						remaining = before - bytesRead;
 					}
 					catch (IOException ex)
 					{
-						chunk.E();
+						chunk.Empty();
 						if (fromFile)
 							throw new CodecException(611, "Error when reading file: " + CodecException.FormatMessage(ex));
 						else
@@ -1411,7 +1411,7 @@ namespace CloudStorage2
 				}
 			}
 			else
-				chunk.W(data.R((int) StartByte), length);
+				chunk.AppendBytes(data.BytesFrom((int) StartByte), length);
 		}
 
 		protected internal async Task SendFragmentsAsync(long total, ByteBuffer4 data, string fileName)
@@ -1775,7 +1775,7 @@ namespace CloudStorage2
 		{
 			byte[] body = GetOutputBytes();	
 
-			if (ByteBuffer3.i(body, Utf8Bom))
+			if (ByteBuffer3.HasPrefix(body, Utf8Bom))
 				output.y(settings.DecodeBytes(body, Utf8Bom.Length, body.Length - Utf8Bom.Length));
 			else
 				output.y(settings.ToText(body));
@@ -1787,7 +1787,7 @@ namespace CloudStorage2
 
 		protected internal void ReadRequestData(ByteBuffer4 data)
 		{
-			data.W(GetOutputBytes());
+			data.SetContent(GetOutputBytes());
 		}
 
 		protected internal async Task ExecuteRequestAsync(int action, bool readResponse)
@@ -1847,7 +1847,7 @@ namespace CloudStorage2
 
 			output.W(
 				(ResponseBody != null ? StringUtil.fq(ResponseBody) : "") +
-					StringUtil.fq(RequestHeaders.R())
+					StringUtil.fq(RequestHeaders.ToBytes())
 				);
 		}
 
@@ -2025,7 +2025,7 @@ namespace CloudStorage2
 		{
 			// Its one caller (BlobClient.7) hands the text on as the id of a new block, so it is a fresh
 			// unique id of fixed length (all block ids of a blob must be as long).
-			output.y(ByteArrayHelper.M());
+			output.y(ByteArrayHelper.NewId());
 		}
 
 		protected internal void JoinValues(StringList values, string separator, TextBuilder3 output)

@@ -151,7 +151,7 @@ namespace CloudStorage2 {
 				if (IsConnected()) return;
 				
 				SetIdleRead(false);
-				InputBuffer.n();
+				InputBuffer.Empty();
 			
 				a(true, true);
 			}
@@ -178,7 +178,7 @@ namespace CloudStorage2 {
 				newLine=line + "\r\n\r\n";
 			}
 			int i=newLine.IndexOf("\r\n\r\n", StringComparison.Ordinal);
-			return ByteArrayHelper.K(newLine, 0, i+2);
+			return ByteArrayHelper.SubstringBetween(newLine, 0, i+2);
 		}
 
 		protected internal bool IsAbsoluteTimeout() {
@@ -311,14 +311,14 @@ namespace CloudStorage2 {
 			int delimiterLength = 0;
 			byte[] delimiter = GetOutboundFilter();
 			if (delimiter.Length != 0) {
-				index = InputBuffer.G(delimiter);
+				index = InputBuffer.IndexOf(delimiter);
 				delimiterLength = delimiter.Length;
 			}
 			// Non-short-circuit & is harmless here; both operands are plain bools.
 			if (!(index == -1) & consume) {
-				byte[] data = InputBuffer.b();
+				byte[] data = InputBuffer.ToBytes();
 				ReceivedLine = DecodeText(data, 0, index);
-				InputBuffer.G(0, index + delimiterLength);
+				InputBuffer.RemoveRange(0, index + delimiterLength);
 			}
 			return !(index == -1);
 		}
@@ -329,7 +329,7 @@ namespace CloudStorage2 {
 			// A line already buffered is returned at once. Otherwise the method blocks until a
 			// line arrives or the connection closes, in which case it throws the stored Error or
 			// 32000.
-			if (!(InputBuffer.Q() > 0 && GetCharsetName())) {
+			if (!(InputBuffer.GetLength() > 0 && GetCharsetName())) {
 				SetIdleRead(true);
 				SleepFor(0);
 				while (ReceivedLine == null) {
@@ -347,7 +347,7 @@ namespace CloudStorage2 {
 				ReceivedLine = null;
 				// Unlike the blocking variant, this waits only one round and may return with
 				// ReceivedLine still null.
-				if (InputBuffer.Q() > 0) {
+				if (InputBuffer.GetLength() > 0) {
 					if (GetCharsetName()) {
 						return;
 					}
@@ -359,19 +359,19 @@ namespace CloudStorage2 {
 		}
 
 		protected internal virtual string DecodeText(byte[] data, int offset, int length) {
-			return ByteArrayHelper.gg(data, offset, length);
+			return ByteArrayHelper.DecodeRange(data, offset, length);
 		}
 
 		public override void FireReadEvent(byte[] data, bool endOfLine) {
 			// Fast path: a complete line arriving with an empty buffer skips buffering. Otherwise
 			// the delimiter is re-appended so TryParseLine can find the line boundary.
-			if (InputBuffer.Q() == 0 & endOfLine) {
+			if (InputBuffer.GetLength() == 0 & endOfLine) {
 				ReceivedLine = DecodeText(data, 0, data.Length);
 			}
 			else {
-				InputBuffer.v(data);
+				InputBuffer.Put(data);
 				if (endOfLine) {
-					InputBuffer.o(ByteArrayHelper.dy(GetOutboundFilter()));
+					InputBuffer.WriteText(ByteArrayHelper.Utf8String(GetOutboundFilter()));
 				}
 				if (!GetCharsetName()) {
 					return;
@@ -399,7 +399,7 @@ namespace CloudStorage2 {
 		}
 
 		public virtual void OnChunk(int direction, long bytesTransferred, byte[] data, int offset, int length) {
-			OnData(direction, bytesTransferred, ByteArrayHelper.b(data, offset, length));
+			OnData(direction, bytesTransferred, ByteArrayHelper.CopyBytes(data, offset, length));
 		}
 
 		public virtual void OnData(int direction, long bytesTransferred, byte[] data) {
@@ -410,10 +410,10 @@ namespace CloudStorage2 {
 
 
 		#pragma warning disable 414
-		protected internal static byte[] SpaceBytes = ByteArrayHelper.df(" ");
+		protected internal static byte[] SpaceBytes = ByteArrayHelper.Latin1Bytes(" ");
 		#pragma warning restore 414
 		#pragma warning disable 414
-		protected internal static byte[] DashBytes = ByteArrayHelper.df("-");
+		protected internal static byte[] DashBytes = ByteArrayHelper.Latin1Bytes("-");
 		#pragma warning restore 414
 	}
 	#region Structures

@@ -57,8 +57,8 @@ namespace CloudStorage2
 			string host = client.GetRemoteHost();
 			int port = client.GetRemotePort();
 			// Adds the same 2-byte length prefix as TCP framing.
-			byte[] prefix = ByteArrayHelper.dy((long)length, 2);
-			packet = ByteArrayHelper.dj(prefix, packet);
+			byte[] prefix = ByteArrayHelper.ToBigEndian((long)length, 2);
+			packet = ByteArrayHelper.Concat(prefix, packet);
 			length += 2;
 
 			base.SleepFor(0);
@@ -112,19 +112,19 @@ namespace CloudStorage2
 				buffer = (BitWriter)ThreadWaiter.Q(buffers, key);
 
 			}
-			buffer.i(data);
+			buffer.Add(data);
 
 			// The length is read from the first two bytes, so a first read shorter than 2 bytes
 			// depends on how that helper handles short input.
-			int length = ByteArrayHelper.t(buffer.t(), 0, 2);
+			int length = ByteArrayHelper.ReadBigEndianInt(buffer.GetBytes(), 0, 2);
 
 			// Waits until the two-byte prefix and the whole message are buffered. The message is
 			// delivered without its prefix, and only length+2 bytes are removed, so any trailing
 			// bytes stay for the next message.
-			if (!(buffer.Q() < length + 2))
+			if (!(buffer.GetLength() < length + 2))
 			{
-				client.OnDataReceived(buffer.fR(2), host, port);
-				buffer.G(0, length + 2);
+				client.OnDataReceived(buffer.BytesFrom(2), host, port);
+				buffer.RemoveRange(0, length + 2);
 				try
 				{
 					a(false, false);

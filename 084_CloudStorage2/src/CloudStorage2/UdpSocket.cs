@@ -223,12 +223,12 @@ namespace CloudStorage2
                     return TrafficType.ToString() ?? "";
                 }
                 else if (!CryptoBase.IsWindowsPlatform()) throw new CryptoException(702, "QOSTrafficType is not supported on this operating system.");
-                else if (ByteArrayHelper.dh(entry.Value(), "BestEffort")) TrafficType = 0;
-                else if (ByteArrayHelper.dh(entry.Value(), "Background")) TrafficType = 1;
-                else if (ByteArrayHelper.dh(entry.Value(), "ExcellentEffort")) TrafficType = 2;
-                else if (ByteArrayHelper.dh(entry.Value(), "AudioVideo")) TrafficType = 3;
-                else if (ByteArrayHelper.dh(entry.Value(), "Voice")) TrafficType = 4;
-                else if (ByteArrayHelper.dh(entry.Value(), "Control")) TrafficType = 5;
+                else if (ByteArrayHelper.SameIgnoringCase(entry.Value(), "BestEffort")) TrafficType = 0;
+                else if (ByteArrayHelper.SameIgnoringCase(entry.Value(), "Background")) TrafficType = 1;
+                else if (ByteArrayHelper.SameIgnoringCase(entry.Value(), "ExcellentEffort")) TrafficType = 2;
+                else if (ByteArrayHelper.SameIgnoringCase(entry.Value(), "AudioVideo")) TrafficType = 3;
+                else if (ByteArrayHelper.SameIgnoringCase(entry.Value(), "Voice")) TrafficType = 4;
+                else if (ByteArrayHelper.SameIgnoringCase(entry.Value(), "Control")) TrafficType = 5;
                 else TrafficType = (short)entry.AsInt();
             }
             else if (entry.HasName("CaptureIPPacketInfo"))

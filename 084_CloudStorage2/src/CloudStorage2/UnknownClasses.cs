@@ -252,7 +252,7 @@ namespace CloudStorage2
 			else
 			{
 				SubjectPublicKeyInfo3 other = (SubjectPublicKeyInfo3)obj;
-				return other.Algorithm.algorithmOid.Equals(Algorithm.algorithmOid) && ByteArrayHelper.t(other.PublicKey, this.PublicKey);
+				return other.Algorithm.algorithmOid.Equals(Algorithm.algorithmOid) && ByteArrayHelper.BytesEqual(other.PublicKey, this.PublicKey);
 			}
 		}
 		public AlgorithmIdentifier4 Algorithm = new AlgorithmIdentifier4();
@@ -1774,13 +1774,13 @@ namespace CloudStorage2
 					reader.ExpectTag(160);
 					while (reader.HasMoreChildren())
 					{
-						this.EncryptedContent.i(reader.ReadOctetString());
+						this.EncryptedContent.Add(reader.ReadOctetString());
 					}
 					reader.EndElement();
 				}
 				else
 				{
-					this.EncryptedContent.i(reader.ReadOctetString());
+					this.EncryptedContent.Add(reader.ReadOctetString());
 				}
 			}
 			reader.EndSequence();

@@ -36,7 +36,7 @@ namespace CloudStorage2
             if (length > value.Length)
                 length = value.Length;
 
-            items.Add(ByteArrayHelper.K(value, 0, length));
+            items.Add(ByteArrayHelper.SubstringBetween(value, 0, length));
             return 0;
         }
 

@@ -35,7 +35,7 @@ namespace CloudStorage2 {
 			password.K();
 			pathPrefix.K();
 			userName.K();
-			content.E();
+			content.Empty();
 			this.queryParameters.Clear();
 			this.resources.Clear();
 		}
@@ -80,10 +80,10 @@ namespace CloudStorage2 {
 			readLength = value;
 		}
 		public byte[] GetContent() {
-			return content.b();
+			return content.ToBytes();
 		}
 		public void SetContent(byte[] value) {
-			content.W(value);
+			content.SetContent(value);
 		}
 		public ObjectList2 GetStatusKind() {
 			return this.resources;
@@ -548,7 +548,7 @@ namespace CloudStorage2 {
 				useDataNodeUrl = true;
 				BeginProgressOnce(length);
 				if (fromFile) {
-					await UploadFragment(location.t(), action, this.content.b(), this.content.W(), true);
+					await UploadFragment(location.t(), action, this.content.ToBytes(), this.content.Size(), true);
 				} else {
 					await SendFileAsync(location.t(), action, "");
 				}

@@ -260,7 +260,7 @@ namespace CloudStorage2{
                         // counting from the end.
                         num = 0;
                         if ((idx = nextPath.IndexOf('-')) > -1) {
-                            String str = ByteArrayHelper.dx(nextPath, idx + 1).Trim();
+                            String str = ByteArrayHelper.SubstringStartingAt(nextPath, idx + 1).Trim();
                             if (isNum(str)) {
                                 num = toI(str);
                             } else {
@@ -355,7 +355,7 @@ namespace CloudStorage2{
                             num = 0;
 
                             if ((idx = nextPath.IndexOf("-", StringComparison.Ordinal)) > -1) {
-                                String str = ByteArrayHelper.dx(nextPath,idx+ 1).Trim();
+                                String str = ByteArrayHelper.SubstringStartingAt(nextPath,idx+ 1).Trim();
                                 if (isNum(str)) {
                                     num = toI(str);
                                 } else {
@@ -409,7 +409,7 @@ namespace CloudStorage2{
             if (query.Length == 0 || query.Equals("*")) return true;
             else
 
-                return ByteArrayHelper.dh(name, query);
+                return ByteArrayHelper.SameIgnoringCase(name, query);
         }
 
         /// <summary>
@@ -440,7 +440,7 @@ namespace CloudStorage2{
                         if (j > i) {
                             // Everything after the closing bracket is dropped, so "a[1]b" yields
                             // the name "a".
-                            bntOut[0] = ByteArrayHelper.K(pth, i + 1, j);
+                            bntOut[0] = ByteArrayHelper.SubstringBetween(pth, i + 1, j);
                             break;
                         }
                     }
@@ -454,8 +454,8 @@ namespace CloudStorage2{
 
                 // An unmatched '[' leaves the whole token as the name with no selector.
                 if (idx2 > idx1) {
-                    bntOut[0] = ByteArrayHelper.K(pth, idx1 + 1, idx2);
-                    return ByteArrayHelper.K(pth, 0, idx1);
+                    bntOut[0] = ByteArrayHelper.SubstringBetween(pth, idx1 + 1, idx2);
+                    return ByteArrayHelper.SubstringBetween(pth, 0, idx1);
                 }
                 return pth;
             } else {

@@ -609,7 +609,7 @@ namespace CloudStorage2 {
                     // over. For UTF-16 the third and fourth bytes are already content and are kept
                     // for decoding.
                     if (!hasBom) return;
-                    header.M(new byte[] { (byte)third, (byte)fourth });
+                    header.Write(new byte[] { (byte)third, (byte)fourth });
                 }
                 else {
                     // Without a BOM, the pattern of zero bytes around "<?" selects the UTF-16 byte
@@ -623,20 +623,20 @@ namespace CloudStorage2 {
                     else {
                         encodingName = "UTF-8";
                     }
-                    header.M(new byte[] { (byte)first, (byte)second, (byte)third, (byte)fourth });
+                    header.Write(new byte[] { (byte)first, (byte)second, (byte)third, (byte)fourth });
                 }
                 byte current = 0;
                 // Reads byte by byte up to the first '>' byte or the end of the stream.
                 do {
                     current = (byte)(stream.xB() & 0xff);
-                    header.t(current);
+                    header.AppendByte(current);
                 } while (current != 62 && stream.xj() > 0);
-                string declaration = StringUtil.oR(header.R(), encodingName);
+                string declaration = StringUtil.oR(header.ToBytes(), encodingName);
                 // In UTF-16 the '>' byte is followed by a zero byte, so reading continues until
                 // the decoded text really ends with '>'.
                 while (!declaration.EndsWith(">", StringComparison.Ordinal) && stream.xj() > 0) {
-                    header.t((byte)(stream.xB() & 0xff));
-                    declaration = StringUtil.oR(header.R(), encodingName);
+                    header.AppendByte((byte)(stream.xB() & 0xff));
+                    declaration = StringUtil.oR(header.ToBytes(), encodingName);
                 }
                 AppendText(declaration);
             }
@@ -673,7 +673,7 @@ namespace CloudStorage2 {
                 }
                 if (!StringUtil.tt(encodingName)) {
                     if (!hasBom) return;
-                    header.M(new byte[] { (byte)third, (byte)fourth });
+                    header.Write(new byte[] { (byte)third, (byte)fourth });
                 }
                 else {
                     if (first == 0 && second == 60 && third == 0 && fourth == 63) {
@@ -685,17 +685,17 @@ namespace CloudStorage2 {
                     else {
                         encodingName = "UTF-8";
                     }
-                    header.M(new byte[] { (byte)first, (byte)second, (byte)third, (byte)fourth });
+                    header.Write(new byte[] { (byte)first, (byte)second, (byte)third, (byte)fourth });
                 }
                 byte current = 0;
                 do {
                     current = (byte)(stream.xB() & 0xff);
-                    header.t(current);
+                    header.AppendByte(current);
                 } while (current != 62 && stream.xj() > 0);
-                string declaration = StringUtil.oR(header.R(), encodingName);
+                string declaration = StringUtil.oR(header.ToBytes(), encodingName);
                 while (!declaration.EndsWith(">", StringComparison.Ordinal) && stream.xj() > 0) {
-                    header.t((byte)(stream.xB() & 0xff));
-                    declaration = StringUtil.oR(header.R(), encodingName);
+                    header.AppendByte((byte)(stream.xB() & 0xff));
+                    declaration = StringUtil.oR(header.ToBytes(), encodingName);
                 }
                 await AppendTextAsync(declaration);
             }

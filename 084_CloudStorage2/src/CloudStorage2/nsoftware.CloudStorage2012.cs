@@ -31,7 +31,7 @@ authToken.Reset();
 password.Reset();
 baseUrl.Reset();
 user.Reset();
-buffer.M();
+buffer.Empty();
 queryParameters.Clear();
 resources.Clear();
 }
@@ -76,10 +76,10 @@ public void SetReadLength(long value) {
 readLength = value;
 }
 public byte[] GetCodePageMode() {
-return buffer.D();
+return buffer.ToBytes();
 }
 public void SetBuffer(byte[] value) {
-buffer.W(value);
+buffer.SetContent(value);
 }
 public ObjectList ThrowPendingErrors() {
 return resources;
@@ -498,7 +498,7 @@ int method = append ? 2 : 5;
 useRawUrl = true;
 nX(size);
 if (hasData) {
-OnData(location.AsString(), method, buffer.D(), buffer.f(), true);
+OnData(location.AsString(), method, buffer.ToBytes(), buffer.Count(), true);
 }
 else {
 l(location.AsString(), method, "");
@@ -596,7 +596,7 @@ if (length < 0) length = data.Length;
 TextBuffer fullUrl = new TextBuffer();
 try {
 BuildUrl(url, fullUrl);
-ApplyConfigProperty(ByteArrayHelper.bb(fullUrl.AsString()) ? "EncodeURL=FALSE" : "EncodeURL=TRUE");
+ApplyConfigProperty(ByteArrayHelper.IsAscii(fullUrl.AsString()) ? "EncodeURL=FALSE" : "EncodeURL=TRUE");
 base.SetUrl(fullUrl.AsString());
 this.SetPostDataRange(data, 0, length);
 this.t(method, flag);

@@ -86,7 +86,7 @@
 				this.nonce = GetParameter(challenge, "nonce");
 				opaque = GetParameter(challenge, "opaque");
 				if (qop.Length > 0) {
-					string[] qopValues = ByteArrayHelper.i(qop, ",", true);
+					string[] qopValues = ByteArrayHelper.SplitAll(qop, ",", true);
 					qop = "";
 					for (int i = 0; i < qopValues.Length; i++) {
 						// Picks the first offered qop that is auth or auth-int; other values leave
@@ -101,7 +101,7 @@
 				// one is derived from the challenge fields plus ArrayHelper.n() and the counter
 				// restarts at 0.
 				if (qop.Length > 0 && !this.cnonce.StartsWith("*", StringComparison.Ordinal)) {
-					this.cnonce = qop + algorithm + this.realm + this.nonce + opaque + ArrayHelper.n().ToString();
+					this.cnonce = qop + algorithm + this.realm + this.nonce + opaque + ArrayHelper.NowMillis().ToString();
 					this.cnonce = Hash(6, this.cnonce);
 					this.nonceCount = 0;
 				}
@@ -114,7 +114,7 @@
 				// The "*" prefix only marks a kept client nonce and is stripped before the value
 				// is hashed or sent.
 				if (clientNonce.StartsWith("*", StringComparison.Ordinal)) {
-					clientNonce = ByteArrayHelper.dx(clientNonce, 1);
+					clientNonce = ByteArrayHelper.SubstringStartingAt(clientNonce, 1);
 				}
 
 				string ha1 = "";
@@ -131,15 +131,15 @@
 				string ha2 = method + ":" + uri;
 				// auth-int adds a hash of the request body to the second value, so the body passed
 				// to SetRequest must match what is sent.
-				if (ByteArrayHelper.dh(qop, "auth-int")) {
-					ha2 = ha2 + ":" + Hash(hashAlgorithm, ByteArrayHelper.dy(entityBody));
+				if (ByteArrayHelper.SameIgnoringCase(qop, "auth-int")) {
+					ha2 = ha2 + ":" + Hash(hashAlgorithm, ByteArrayHelper.Utf8String(entityBody));
 				}
 
 				string response = this.nonce + ":";
 				if (qop.Length > 0) {
 					// Uses the current nonceCount without changing it; incrementing belongs to
 					// BuildAuthorizationHeader.
-					string nonceCountText = ByteArrayHelper.dy(ByteArrayHelper.y(8, ByteArrayHelper.C(this.nonceCount, 4)));
+					string nonceCountText = ByteArrayHelper.Utf8String(ByteArrayHelper.EncodeAs(8, ByteArrayHelper.BigEndianBytes(this.nonceCount, 4)));
 					response = response + nonceCountText + ":" + clientNonce + ":" + qop + ":";
 				}
 
@@ -166,12 +166,12 @@
 				// The counter is incremented before it is written, so the first header after a
 				// challenge sends nc of 1 and every later header sends the next value; it is
 				// formatted as 4 bytes in encoding 8.
-				nonceCountBytes = ByteArrayHelper.y(encoding, ByteArrayHelper.C(++this.nonceCount, 4));
-				header.Add(", nc=" + ByteArrayHelper.dy(nonceCountBytes));
+				nonceCountBytes = ByteArrayHelper.EncodeAs(encoding, ByteArrayHelper.BigEndianBytes(++this.nonceCount, 4));
+				header.Add(", nc=" + ByteArrayHelper.Utf8String(nonceCountBytes));
 
 				clientNonce = this.cnonce;
 				if (clientNonce.StartsWith("*", StringComparison.Ordinal)) {
-					clientNonce = ByteArrayHelper.dx(clientNonce, 1);
+					clientNonce = ByteArrayHelper.SubstringStartingAt(clientNonce, 1);
 				}
 				header.Add(", cnonce=\"" + clientNonce + "\"");
 				// ComputeResponse reads nonceCount, so it must run after the increment above to
@@ -213,13 +213,13 @@
 				// With no terminating comma the value runs to the end of the header, dropping its
 				// last character only when that is the closing quote of a quoted value.
 				if (end == -1) end = header[header.Length - 1] == '\"' ? header.Length - 1 : header.Length;
-				return ByteArrayHelper.K(header, start, end);
+				return ByteArrayHelper.SubstringBetween(header, start, end);
 			}
 			private static string Hash(int hashAlgorithm, string text) {
-				byte[] bytes = ByteArrayHelper.dj(text);
-				bytes = ByteArrayHelper.y(hashAlgorithm, bytes);
-				bytes = ByteArrayHelper.y(8, bytes);
-				return ByteArrayHelper.dy(bytes);
+				byte[] bytes = ByteArrayHelper.Utf8Bytes(text);
+				bytes = ByteArrayHelper.EncodeAs(hashAlgorithm, bytes);
+				bytes = ByteArrayHelper.EncodeAs(8, bytes);
+				return ByteArrayHelper.Utf8String(bytes);
 			}
 			private static string HashPair(int hashAlgorithm, string first, string second) {
 				return Hash(hashAlgorithm, first + ":" + second);

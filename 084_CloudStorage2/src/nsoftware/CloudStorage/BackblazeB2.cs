@@ -1067,7 +1067,7 @@ namespace nsoftware.CloudStorage {
     /// </summary>
     public void SetFileData(byte[] value, int offset, int length) {
       try {
-        obj.t(CloudStorage2.ByteArrayHelper.b(value, offset, length));
+        obj.t(CloudStorage2.ByteArrayHelper.CopyBytes(value, offset, length));
       }
       catch(CloudStorage2.CryptoException e) {
         throw new CloudStorageException(e,"BackblazeB2");

@@ -1043,7 +1043,7 @@ namespace nsoftware.CloudStorage {
 		/// </summary>
 		public void SetObjectData(byte[] value, int offset, int length) {
 			try {
-				obj.v(ByteArrayHelper.b(value, offset, length));
+				obj.v(ByteArrayHelper.CopyBytes(value, offset, length));
 			}
 			catch (CryptoException e) {
 				throw new CloudStorageException(e, "DigitalOcean");

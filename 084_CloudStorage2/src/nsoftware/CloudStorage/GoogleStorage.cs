@@ -2417,7 +2417,7 @@ namespace nsoftware.CloudStorage {
     /// </summary>
     public void SetObjectData(byte[] value, int offset, int length) {
       try {
-        obj.v(CloudStorage2.ByteArrayHelper.b(value, offset, length));
+        obj.v(CloudStorage2.ByteArrayHelper.CopyBytes(value, offset, length));
       }
       catch (CloudStorage2.CryptoException ex) {
         throw new CloudStorageException(ex, "GoogleStorage");

@@ -1229,7 +1229,7 @@ Description("The data that was downloaded, or that should be uploaded.")
 		/// </summary>
 		public void SetObjectData(byte[] value, int offset, int length) {
 			try {
-				obj.v(ByteArrayHelper.b(value, offset, length));
+				obj.v(ByteArrayHelper.CopyBytes(value, offset, length));
 			} catch (CryptoException cex) {
 				throw new CloudStorageException(cex, "Wasabi");
 			}

@@ -1093,12 +1093,12 @@ namespace CloudStorage2 {
             return position;
         }
 
-        // The short names the newer callers use for the members above.
-        public Asn1Builder tl(int index) { return GetChild(index); }
-        public int oQ() { return ChildCount(); }
-        public int R() { return GetTypeCode(); }
+        // The names the newer callers use for the members above.
+        public Asn1Builder Child(int index) { return GetChild(index); }
+        public int NumberOfChildren() { return ChildCount(); }
+        public int ElementType() { return GetTypeCode(); }
         /// <summary>The content bytes of a parsed element (without its tag and length).</summary>
-        public byte[] t() {
+        public byte[] ContentBytes() {
             int[] tag = new int[1];
             int[] contentStart = new int[1];
             int[] contentEnd = new int[1];
@@ -1107,42 +1107,42 @@ namespace CloudStorage2 {
             if (!ParseElement(offset, totalLength, tag, contentStart, contentEnd, start, end)) throw new CryptoException(446, "No more data.");
             return ByteArrayHelper.SubArray(rawData, contentStart[0], contentEnd[0] - contentStart[0]);
         }
-        internal byte[] oR() { return ToArray(); }
-        internal EncodedBlock2 oM() { return Encode(); }
-        internal void Q(EncodedBlock2 block) { WriteBlock(block); }
-        internal void X(int tag) { SetTag(tag); }
+        internal byte[] EncodedBytes() { return ToArray(); }
+        internal EncodedBlock2 ToBlock() { return Encode(); }
+        internal void AddBlock(EncodedBlock2 block) { WriteBlock(block); }
+        internal void ApplyTag(int tag) { SetTag(tag); }
         internal void WrapWithTag(int tag) { SetTag(tag); }
-        internal void u(byte[] data, int tag) { WritePrimitive(data, tag); }
-        internal void G(byte[] data, int tag) { WritePrimitive(data, tag); }
-        internal void tS(byte[] data) { WriteOctetString(data); }
-        public void of() { ParseChildren(); }
-        public void oI() { ParseAll(); }
-        internal byte[] M() { return GetRawData(); }
-        internal int l() { return ReadInteger(); }
-        internal string Z() { return ReadOidString(); }
-        internal bool f() { return IsEndOfData(); }
-        internal void J() { EnterElement(); }
-        internal Asn1Builder G() { return ReadContentElement(); }
-        internal int D() { return GetTag(); }
-        internal void oY() { SetSequence(); }
-        public void oJ() { BeginSequence(); }
-        public void oW() { EndSequence(); }
-        public void tN(int tag) { BeginElement(tag); }
-        public void ob() { EndElement(); }
-        internal void tt(int value) { WriteInteger(value); }
-        internal void tO(string oid) { WriteOid(oid); }
-        internal void C(byte[] data, int tag) { WriteBitString(data, tag); }
-        internal void tP(Asn1Builder other) { Append(other); }
-        internal void i(byte[] data) { WriteRaw(data); }
+        internal void AddPrimitive(byte[] data, int tag) { WritePrimitive(data, tag); }
+        internal void PutPrimitive(byte[] data, int tag) { WritePrimitive(data, tag); }
+        internal void AddOctetString(byte[] data) { WriteOctetString(data); }
+        public void Parse() { ParseChildren(); }
+        public void ParseEverything() { ParseAll(); }
+        internal byte[] RawData() { return GetRawData(); }
+        internal int IntegerValue() { return ReadInteger(); }
+        internal string OidString() { return ReadOidString(); }
+        internal bool AtEnd() { return IsEndOfData(); }
+        internal void Enter() { EnterElement(); }
+        internal Asn1Builder ContentElement() { return ReadContentElement(); }
+        internal int TagValue() { return GetTag(); }
+        internal void MarkSequence() { SetSequence(); }
+        public void StartSequence() { BeginSequence(); }
+        public void FinishSequence() { EndSequence(); }
+        public void StartElement(int tag) { BeginElement(tag); }
+        public void FinishElement() { EndElement(); }
+        internal void AddInteger(int value) { WriteInteger(value); }
+        internal void AddOid(string oid) { WriteOid(oid); }
+        internal void AddBitString(byte[] data, int tag) { WriteBitString(data, tag); }
+        internal void AddBuilder(Asn1Builder other) { Append(other); }
+        internal void AddRaw(byte[] data) { WriteRaw(data); }
         internal void Append(byte[] data) { WriteRaw(data); }
         internal void AppendRaw(byte[] data) { WriteRaw(data); }
-        internal byte[] F { get { return GetRawData(); } }
-        internal byte[] P(int index) { return ReadContentAt(index); }
-        internal int E(int index) { return ReadIntegerAt(index); }
-        internal byte[] H() { return ReadBitString(); }
-        internal int ok() { return ReadByte(); }
-        internal void op() { WriteNull(); }
-        internal void tH(bool definiteLength) { SetDefiniteLength(definiteLength); }
-        public static bool tb(byte[] data) { return IsValidEncoding(data); }
+        internal byte[] RawBytes { get { return GetRawData(); } }
+        internal byte[] ContentAt(int index) { return ReadContentAt(index); }
+        internal int IntegerAt(int index) { return ReadIntegerAt(index); }
+        internal byte[] BitStringValue() { return ReadBitString(); }
+        internal int NextByte() { return ReadByte(); }
+        internal void AddNull() { WriteNull(); }
+        internal void UseDefiniteLength(bool definiteLength) { SetDefiniteLength(definiteLength); }
+        public static bool IsValid(byte[] data) { return IsValidEncoding(data); }
     }
 }

@@ -105,7 +105,7 @@ class Asn1Node
     }
     public virtual void Encode(Asn1Builder builder)
     {
-        builder.u(Content, Tag);
+        builder.AddPrimitive(Content, Tag);
     }
     public void ReadAll(byte[] data)
     {
@@ -252,7 +252,7 @@ class Asn1Node
     {
         Asn1Builder builder = new Asn1Builder();
         Encode(builder);
-        return builder.oM();
+        return builder.ToBlock();
     }
     protected internal void CheckTag()
     {
@@ -469,7 +469,7 @@ sealed class Asn1Time2 : Asn1Node
     }
     public override void Encode(Asn1Builder builder)
     {
-        builder.u(ByteArrayHelper.Utf8Bytes(TimeText), Tag);
+        builder.AddPrimitive(ByteArrayHelper.Utf8Bytes(TimeText), Tag);
     }
     protected internal override void OnContentRead()
     {
@@ -490,7 +490,7 @@ class Asn1OctetString3 : Asn1Node
     }
     public override void Encode(Asn1Builder builder)
     {
-        builder.u(Content, Tag);
+        builder.AddPrimitive(Content, Tag);
     }
 }
 sealed class Asn1Ia5String2 : Asn1OctetString3
@@ -508,7 +508,7 @@ sealed class Asn1Utf8String2 : Asn1Node
     }
     public override void Encode(Asn1Builder builder)
     {
-        builder.u(Content, Tag);
+        builder.AddPrimitive(Content, Tag);
     }
 }
 sealed class Asn1BitString2 : Asn1Node

@@ -11,28 +11,28 @@ internal sealed class BcfksReader {
         if (data == null || data.Length == 0) return;
         password = passwordText;
         Asn1Builder store = new Asn1Builder(data);
-        store.of();
-        if (store.oQ() < 2) throw new CryptoException(447, "No more data.");
-        store.tl(0).of();
-        if (!(store.tl(0).oQ() == 2)) throw new CryptoException(447, "No more data.");
+        store.Parse();
+        if (store.NumberOfChildren() < 2) throw new CryptoException(447, "No more data.");
+        store.Child(0).Parse();
+        if (!(store.Child(0).NumberOfChildren() == 2)) throw new CryptoException(447, "No more data.");
         AlgorithmIdentifier protection = new AlgorithmIdentifier();
-        protection.ReadAll(store.tl(0).tl(0).M());
+        protection.ReadAll(store.Child(0).Child(0).RawData());
         string protectionOid = protection.algorithmOid.Oid;
         if (!protectionOid.Equals("1.2.840.113549.1.5.13")) throw new CryptoException("BCFKS KeyStore cannot recognize protection algorithm.");
-        store.tl(0).tl(1).of();
-        byte[] encryptedContent = store.tl(0).tl(1).t();
-        store.tl(1).of();
-        if (!(store.tl(1).oQ() == 3)) throw new CryptoException(447, "No more data.");
+        store.Child(0).Child(1).Parse();
+        byte[] encryptedContent = store.Child(0).Child(1).ContentBytes();
+        store.Child(1).Parse();
+        if (!(store.Child(1).NumberOfChildren() == 3)) throw new CryptoException(447, "No more data.");
         AlgorithmIdentifier macAlgorithm = new AlgorithmIdentifier();
-        macAlgorithm.ReadAll(store.tl(1).tl(0).M());
+        macAlgorithm.ReadAll(store.Child(1).Child(0).RawData());
         string macOid = macAlgorithm.algorithmOid.Oid;
         macAlgorithm = new AlgorithmIdentifier();
-        macAlgorithm.ReadAll(store.tl(1).tl(1).M());
-        store.tl(1).tl(2).of();
-        byte[] expectedMac = store.tl(1).tl(2).t();
+        macAlgorithm.ReadAll(store.Child(1).Child(1).RawData());
+        store.Child(1).Child(2).Parse();
+        byte[] expectedMac = store.Child(1).Child(2).ContentBytes();
         // The MAC is computed over the encoded protected part and checked before decryption, so a
         // wrong password or altered data fails here first.
-        byte[] actualMac = ComputeMac(store.tl(0).F, macOid, macAlgorithm);
+        byte[] actualMac = ComputeMac(store.Child(0).RawBytes, macOid, macAlgorithm);
         if (!ByteArrayHelper.BytesEqual(expectedMac, actualMac)) {
             throw new CryptoException("BCFKS KeyStore corrupted: MAC calculation failed.");
         }
@@ -43,14 +43,14 @@ internal sealed class BcfksReader {
             throw new CryptoException("Decrypted failed.");
         }
         store = new Asn1Builder(content);
-        store.of();
-        int storeVersion = store.tl(0).l();
-        string creationDate = ByteArrayHelper.Utf8String(store.tl(2).t());
-        string lastModifiedDate = ByteArrayHelper.Utf8String(store.tl(3).t());
-        store.tl(4).of();
-        for (int i = 0; i < store.tl(4).oQ(); i++) {
-            store.tl(4).tl(i).of();
-            ParseEntry(store.tl(4).tl(i));
+        store.Parse();
+        int storeVersion = store.Child(0).IntegerValue();
+        string creationDate = ByteArrayHelper.Utf8String(store.Child(2).ContentBytes());
+        string lastModifiedDate = ByteArrayHelper.Utf8String(store.Child(3).ContentBytes());
+        store.Child(4).Parse();
+        for (int i = 0; i < store.Child(4).NumberOfChildren(); i++) {
+            store.Child(4).Child(i).Parse();
+            ParseEntry(store.Child(4).Child(i));
         }
         storeData = data;
         // Requires at least one certificate and loads the first private key; a store with
@@ -61,32 +61,32 @@ internal sealed class BcfksReader {
         KeyCertificateCodec.LoadKeyFromPem(this.key, (string) this.privateKeyList[0]);
     }
     private void ParseEntry(Asn1Builder entry) {
-        int entryType = entry.tl(0).l();
-        string identifier = ByteArrayHelper.Utf8Text(entry.tl(1).t());
-        string creationDate = ByteArrayHelper.Utf8String(entry.tl(2).t());
-        string lastModifiedDate = ByteArrayHelper.Utf8String(entry.tl(3).t());
-        byte[] entryData = entry.tl(4).t();
+        int entryType = entry.Child(0).IntegerValue();
+        string identifier = ByteArrayHelper.Utf8Text(entry.Child(1).ContentBytes());
+        string creationDate = ByteArrayHelper.Utf8String(entry.Child(2).ContentBytes());
+        string lastModifiedDate = ByteArrayHelper.Utf8String(entry.Child(3).ContentBytes());
+        byte[] entryData = entry.Child(4).ContentBytes();
         string comment = "";
         // The comment field is optional; a sixth element is read only when present.
-        if (entry.oQ() == 6) {
-            comment = ByteArrayHelper.Utf8Text(entry.tl(5).t());
+        if (entry.NumberOfChildren() == 6) {
+            comment = ByteArrayHelper.Utf8Text(entry.Child(5).ContentBytes());
         }
         // Types 1 and 3 hold a private key with its certificate chain; types 2 and 4 hold a secret
         // key. Any other type throws.
         if (entryType == 1 || entryType == 3) {
             Asn1Builder keyData = new Asn1Builder(entryData);
-            keyData.of();
-            keyData.tl(0).of();
-            ParsePrivateKey(keyData.tl(0));
-            keyData.tl(1).of();
-            for (int i = 0; i < keyData.tl(1).oQ(); i++) {
+            keyData.Parse();
+            keyData.Child(0).Parse();
+            ParsePrivateKey(keyData.Child(0));
+            keyData.Child(1).Parse();
+            for (int i = 0; i < keyData.Child(1).NumberOfChildren(); i++) {
                 CertificateChoice2 cert = new CertificateChoice2();
-                cert.ReadAll(keyData.tl(1).tl(i).M());
+                cert.ReadAll(keyData.Child(1).Child(i).RawData());
                 this.certificateList.Add(cert);
             }
         } else if (entryType == 2 || entryType == 4) {
             Asn1Builder secretData = new Asn1Builder(entryData);
-            secretData.of();
+            secretData.Parse();
             ParseSecretKey(secretData);
         } else {
             throw new CryptoException("BCFKS KeyStore unable to recover secret key: type not recognized");
@@ -97,22 +97,22 @@ internal sealed class BcfksReader {
     /// </summary>
     private void ParseSecretKey(Asn1Builder secretData) {
         AlgorithmIdentifier protection = new AlgorithmIdentifier();
-        protection.ReadAll(secretData.tl(0).M());
+        protection.ReadAll(secretData.Child(0).RawData());
         string protectionOid = protection.algorithmOid.Oid;
         if (!protectionOid.Equals("1.2.840.113549.1.5.13")) throw new CryptoException("BCFKS KeyStore cannot recognize protection algorithm.");
-        byte[] encrypted = secretData.tl(1).t();
+        byte[] encrypted = secretData.Child(1).ContentBytes();
         byte[] decrypted = DecryptData(encrypted, "SECRET_KEY_ENCRYPTION", protection.parameters);
         Asn1Builder secretKey = new Asn1Builder(decrypted);
-        secretKey.oI();
-        string keyAlgorithmName = secretKey.tl(0).Z();
-        byte[] keyBytes = secretKey.tl(1).t();
+        secretKey.ParseEverything();
+        string keyAlgorithmName = secretKey.Child(0).OidString();
+        byte[] keyBytes = secretKey.Child(1).ContentBytes();
     }
     private void ParsePrivateKey(Asn1Builder keyData) {
         AlgorithmIdentifier protection = new AlgorithmIdentifier();
-        protection.ReadAll(keyData.tl(0).M());
+        protection.ReadAll(keyData.Child(0).RawData());
         string protectionOid = protection.algorithmOid.Oid;
         if (!protectionOid.Equals("1.2.840.113549.1.5.13")) throw new CryptoException("BCFKS KeyStore cannot recognize protection algorithm.");
-        byte[] encrypted = keyData.tl(1).t();
+        byte[] encrypted = keyData.Child(1).ContentBytes();
         byte[] decrypted = DecryptData(encrypted, "PRIVATE_KEY_ENCRYPTION", protection.parameters);
         CertificateRequest keyInfo = new CertificateRequest();
         keyInfo.ReadAll(decrypted);
@@ -126,16 +126,16 @@ internal sealed class BcfksReader {
         AlgorithmIdentifier prf = new AlgorithmIdentifier();
         if (!kdfAlgorithm.algorithmOid.Oid.Equals("1.2.840.113549.1.5.12")) throw new CryptoException("BCFKS KeyStore: unrecognized MAC PBKD.");
         Asn1Builder kdfParams = new Asn1Builder(kdfAlgorithm.parameters.GetEncoded());
-        kdfParams.oI();
-        salt = kdfParams.tl(0).t();
-        iterations = kdfParams.tl(1).l();
+        kdfParams.ParseEverything();
+        salt = kdfParams.Child(0).ContentBytes();
+        iterations = kdfParams.Child(1).IntegerValue();
         // Three parameters mean salt, iterations and PRF; four add a key length before the PRF.
         // Otherwise keyLength stays 0.
-        if (kdfParams.oQ() == 3) {
-            prf.ReadAll(kdfParams.tl(2).M());
-        } else if (kdfParams.oQ() == 4) {
-            keyLength = kdfParams.tl(2).l();
-            prf.ReadAll(kdfParams.tl(3).M());
+        if (kdfParams.NumberOfChildren() == 3) {
+            prf.ReadAll(kdfParams.Child(2).RawData());
+        } else if (kdfParams.NumberOfChildren() == 4) {
+            keyLength = kdfParams.Child(2).IntegerValue();
+            prf.ReadAll(kdfParams.Child(3).RawData());
         }
         try {
             // Only HMAC-SHA512 is accepted; every failure, including this one, returns null, so
@@ -158,20 +158,20 @@ internal sealed class BcfksReader {
         byte[] nonce = null;
         int tagLength = 12;
         Asn1Builder pbes2 = new Asn1Builder(parameters.GetEncoded());
-        pbes2.oI();
-        if (pbes2.tl(0).tl(0).Z().Equals("1.2.840.113549.1.5.12")) {
-            salt = pbes2.tl(0).tl(1).tl(0).t();
-            iterations = pbes2.tl(0).tl(1).tl(1).l();
-            if (pbes2.tl(0).tl(1).oQ() == 3) {
-                prf.ReadAll(pbes2.tl(0).tl(1).tl(2).M());
-            } else if (pbes2.tl(0).tl(1).oQ() == 4) {
-                keyLength = pbes2.tl(0).tl(1).tl(2).l();
-                prf.ReadAll(pbes2.tl(0).tl(1).tl(3).M());
+        pbes2.ParseEverything();
+        if (pbes2.Child(0).Child(0).OidString().Equals("1.2.840.113549.1.5.12")) {
+            salt = pbes2.Child(0).Child(1).Child(0).ContentBytes();
+            iterations = pbes2.Child(0).Child(1).Child(1).IntegerValue();
+            if (pbes2.Child(0).Child(1).NumberOfChildren() == 3) {
+                prf.ReadAll(pbes2.Child(0).Child(1).Child(2).RawData());
+            } else if (pbes2.Child(0).Child(1).NumberOfChildren() == 4) {
+                keyLength = pbes2.Child(0).Child(1).Child(2).IntegerValue();
+                prf.ReadAll(pbes2.Child(0).Child(1).Child(3).RawData());
             }
         }
-        if (pbes2.tl(1).tl(0).Z().Equals("2.16.840.1.101.3.4.1.47")) {
-            nonce = pbes2.tl(1).tl(1).tl(0).t();
-            tagLength = pbes2.tl(1).tl(1).tl(1).l();
+        if (pbes2.Child(1).Child(0).OidString().Equals("2.16.840.1.101.3.4.1.47")) {
+            nonce = pbes2.Child(1).Child(1).Child(0).ContentBytes();
+            tagLength = pbes2.Child(1).Child(1).Child(1).IntegerValue();
         }
         byte[] key = DeriveKey(label, salt, iterations, keyLength, prf.algorithmOid.Oid);
         try {

@@ -8,8 +8,8 @@ namespace CloudStorage2
 	/// </summary>
 	internal sealed class BigNumber3
 	{
-		internal static readonly BigNumber3 orz = new BigNumber3(BigInteger.Zero);
-		internal static readonly BigNumber3 d = new BigNumber3(BigInteger.One);
+		internal static readonly BigNumber3 Zero = new BigNumber3(BigInteger.Zero);
+		internal static readonly BigNumber3 One = new BigNumber3(BigInteger.One);
 
 		private readonly BigInteger value;
 
@@ -24,30 +24,30 @@ namespace CloudStorage2
 		/// <summary>Random probable prime of the given bit length.</summary>
 		public BigNumber3(int bits, int certainty, Random random) { value = BigNumberCore.ProbablePrime(bits, certainty, random); }
 
-		public static BigNumber3 n(long v) { return new BigNumber3(new BigInteger(v)); }
+		public static BigNumber3 ValueOf(long v) { return new BigNumber3(new BigInteger(v)); }
 
-		public BigNumber3 H(BigNumber3 other) { return new BigNumber3(value + other.value); }
-		public BigNumber3 i(BigNumber3 other) { return new BigNumber3(value - other.value); }
-		public BigNumber3 P(BigNumber3 other) { return new BigNumber3(value * other.value); }
-		public BigNumber3 J(BigNumber3 other) { return new BigNumber3(BigInteger.Divide(value, other.value)); }
-		public BigNumber3 u(BigNumber3 modulus) { return new BigNumber3(BigNumberCore.Mod(value, modulus.value)); }
-		public BigNumber3 u(BigNumber3 exponent, BigNumber3 modulus) { return new BigNumber3(BigNumberCore.ModPow(value, exponent.value, modulus.value)); }
-		public BigNumber3 ModPow(BigNumber3 exponent, BigNumber3 modulus) { return u(exponent, modulus); }
-		public BigNumber3 f(BigNumber3 modulus) { return new BigNumber3(BigNumberCore.ModInverse(value, modulus.value)); }
-		public BigNumber3 t(BigNumber3 other) { return new BigNumber3(BigInteger.GreatestCommonDivisor(value, other.value)); }
-		public BigNumber3 X(int exponent) { return new BigNumber3(BigInteger.Pow(value, exponent)); }
-		public BigNumber3 G(int bits) { return new BigNumber3(value << bits); }
+		public BigNumber3 Add(BigNumber3 other) { return new BigNumber3(value + other.value); }
+		public BigNumber3 Subtract(BigNumber3 other) { return new BigNumber3(value - other.value); }
+		public BigNumber3 Multiply(BigNumber3 other) { return new BigNumber3(value * other.value); }
+		public BigNumber3 Divide(BigNumber3 other) { return new BigNumber3(BigInteger.Divide(value, other.value)); }
+		public BigNumber3 Mod(BigNumber3 modulus) { return new BigNumber3(BigNumberCore.Mod(value, modulus.value)); }
+		public BigNumber3 ModPower(BigNumber3 exponent, BigNumber3 modulus) { return new BigNumber3(BigNumberCore.ModPow(value, exponent.value, modulus.value)); }
+		public BigNumber3 ModPow(BigNumber3 exponent, BigNumber3 modulus) { return ModPower(exponent, modulus); }
+		public BigNumber3 ModInverse(BigNumber3 modulus) { return new BigNumber3(BigNumberCore.ModInverse(value, modulus.value)); }
+		public BigNumber3 Gcd(BigNumber3 other) { return new BigNumber3(BigInteger.GreatestCommonDivisor(value, other.value)); }
+		public BigNumber3 Pow(int exponent) { return new BigNumber3(BigInteger.Pow(value, exponent)); }
+		public BigNumber3 ShiftLeft(int bits) { return new BigNumber3(value << bits); }
 
-		public int nH(BigNumber3 other) { return value.CompareTo(other.value); }
-		public int t() { return value.Sign; }
-		public int P() { return value.Sign; }
-		public int M() { return BigNumberCore.BitLength(value); }
-		public bool R(int bit) { return BigNumberCore.TestBit(value, bit); }
-		public bool nd(int certainty) { return BigNumberCore.IsProbablePrime(value, certainty, null); }
-		public string ni(int radix) { return BigNumberCore.ToString(value, radix); }
+		public int CompareTo(BigNumber3 other) { return value.CompareTo(other.value); }
+		public int Signum() { return value.Sign; }
+		public int Sign() { return value.Sign; }
+		public int BitLength() { return BigNumberCore.BitLength(value); }
+		public bool TestBit(int bit) { return BigNumberCore.TestBit(value, bit); }
+		public bool IsProbablePrime(int certainty) { return BigNumberCore.IsProbablePrime(value, certainty, null); }
+		public string ToRadixString(int radix) { return BigNumberCore.ToString(value, radix); }
 		/// <summary>Two's-complement big-endian bytes.</summary>
-		public byte[] X() { return BigNumberCore.ToSignedBytes(value); }
-		public byte[] ToByteArray() { return X(); }
+		public byte[] ToSignedBytes() { return BigNumberCore.ToSignedBytes(value); }
+		public byte[] ToByteArray() { return ToSignedBytes(); }
 
 		public override bool Equals(object obj) { BigNumber3 other = obj as BigNumber3; return other != null && other.value == value; }
 		public override int GetHashCode() { return value.GetHashCode(); }

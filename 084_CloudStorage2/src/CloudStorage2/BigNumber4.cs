@@ -8,9 +8,9 @@ namespace CloudStorage2
 	/// </summary>
 	internal sealed class BigNumber4
 	{
-		internal static readonly BigNumber4 bah = new BigNumber4(BigInteger.Zero);
-		internal static readonly BigNumber4 bai = new BigNumber4(BigInteger.One);
-		internal static readonly BigNumber4 One = bai;
+		internal static readonly BigNumber4 Zero = new BigNumber4(BigInteger.Zero);
+		internal static readonly BigNumber4 ValueOne = new BigNumber4(BigInteger.One);
+		internal static readonly BigNumber4 One = ValueOne;
 
 		private readonly BigInteger value;
 
@@ -25,34 +25,34 @@ namespace CloudStorage2
 		/// <summary>Random probable prime of the given bit length.</summary>
 		public BigNumber4(int bits, int certainty, Random random) { value = BigNumberCore.ProbablePrime(bits, certainty, random); }
 
-		public static BigNumber4 R(long v) { return new BigNumber4(new BigInteger(v)); }
+		public static BigNumber4 ValueOf(long v) { return new BigNumber4(new BigInteger(v)); }
 
-		public BigNumber4 m(BigNumber4 other) { return new BigNumber4(value + other.value); }
-		public BigNumber4 L(BigNumber4 other) { return new BigNumber4(value - other.value); }
-		public BigNumber4 Subtract(BigNumber4 other) { return L(other); }
-		public BigNumber4 Q(BigNumber4 other) { return new BigNumber4(value * other.value); }
-		public BigNumber4 C(BigNumber4 other) { return new BigNumber4(BigInteger.Divide(value, other.value)); }
-		public BigNumber4 A(BigNumber4 modulus) { return new BigNumber4(BigNumberCore.Mod(value, modulus.value)); }
-		public BigNumber4 Mod(BigNumber4 modulus) { return A(modulus); }
-		public BigNumber4 J(BigNumber4 exponent, BigNumber4 modulus) { return new BigNumber4(BigNumberCore.ModPow(value, exponent.value, modulus.value)); }
-		public BigNumber4 ModPow(BigNumber4 exponent, BigNumber4 modulus) { return J(exponent, modulus); }
-		public BigNumber4 v(BigNumber4 modulus) { return new BigNumber4(BigNumberCore.ModInverse(value, modulus.value)); }
-		public BigNumber4 ModInverse(BigNumber4 modulus) { return v(modulus); }
-		public BigNumber4 D(BigNumber4 other) { return new BigNumber4(BigInteger.GreatestCommonDivisor(value, other.value)); }
-		public BigNumber4 e(int exponent) { return new BigNumber4(BigInteger.Pow(value, exponent)); }
-		public BigNumber4 B(int bits) { return new BigNumber4(value << bits); }
+		public BigNumber4 Add(BigNumber4 other) { return new BigNumber4(value + other.value); }
+		public BigNumber4 Minus(BigNumber4 other) { return new BigNumber4(value - other.value); }
+		public BigNumber4 Subtract(BigNumber4 other) { return Minus(other); }
+		public BigNumber4 Multiply(BigNumber4 other) { return new BigNumber4(value * other.value); }
+		public BigNumber4 Divide(BigNumber4 other) { return new BigNumber4(BigInteger.Divide(value, other.value)); }
+		public BigNumber4 Modulo(BigNumber4 modulus) { return new BigNumber4(BigNumberCore.Mod(value, modulus.value)); }
+		public BigNumber4 Mod(BigNumber4 modulus) { return Modulo(modulus); }
+		public BigNumber4 ModPower(BigNumber4 exponent, BigNumber4 modulus) { return new BigNumber4(BigNumberCore.ModPow(value, exponent.value, modulus.value)); }
+		public BigNumber4 ModPow(BigNumber4 exponent, BigNumber4 modulus) { return ModPower(exponent, modulus); }
+		public BigNumber4 InverseMod(BigNumber4 modulus) { return new BigNumber4(BigNumberCore.ModInverse(value, modulus.value)); }
+		public BigNumber4 ModInverse(BigNumber4 modulus) { return InverseMod(modulus); }
+		public BigNumber4 Gcd(BigNumber4 other) { return new BigNumber4(BigInteger.GreatestCommonDivisor(value, other.value)); }
+		public BigNumber4 Pow(int exponent) { return new BigNumber4(BigInteger.Pow(value, exponent)); }
+		public BigNumber4 ShiftLeft(int bits) { return new BigNumber4(value << bits); }
 
-		public int U(BigNumber4 other) { return value.CompareTo(other.value); }
-		public int J() { return value.Sign; }
-		public int K() { return value.Sign; }
-		public int U() { return BigNumberCore.BitLength(value); }
-		public int BitLength() { return U(); }
-		public bool p(int bit) { return BigNumberCore.TestBit(value, bit); }
-		public bool X(int certainty) { return BigNumberCore.IsProbablePrime(value, certainty, null); }
-		public string s(int radix) { return BigNumberCore.ToString(value, radix); }
+		public int CompareTo(BigNumber4 other) { return value.CompareTo(other.value); }
+		public int Signum() { return value.Sign; }
+		public int Sign() { return value.Sign; }
+		public int GetBitLength() { return BigNumberCore.BitLength(value); }
+		public int BitLength() { return GetBitLength(); }
+		public bool TestBit(int bit) { return BigNumberCore.TestBit(value, bit); }
+		public bool IsProbablePrime(int certainty) { return BigNumberCore.IsProbablePrime(value, certainty, null); }
+		public string ToRadixString(int radix) { return BigNumberCore.ToString(value, radix); }
 		/// <summary>Two's-complement big-endian bytes.</summary>
-		public byte[] T() { return BigNumberCore.ToSignedBytes(value); }
-		public byte[] ToByteArray() { return T(); }
+		public byte[] ToSignedBytes() { return BigNumberCore.ToSignedBytes(value); }
+		public byte[] ToByteArray() { return ToSignedBytes(); }
 		public byte[] ToUnsignedByteArray() { return BigNumberCore.ToUnsignedBytes(value); }
 
 		public override bool Equals(object obj) { BigNumber4 other = obj as BigNumber4; return other != null && other.value == value; }

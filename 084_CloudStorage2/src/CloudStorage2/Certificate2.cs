@@ -969,8 +969,8 @@ namespace CloudStorage2 {
 						if (rsaKey != null)
 						{
 							blob.WriteString("ssh-rsa");
-							blob.WriteLengthPrefixed(rsaKey.LU().T());
-							blob.WriteLengthPrefixed(rsaKey.Lj().T());
+							blob.WriteLengthPrefixed(rsaKey.LU().ToSignedBytes());
+							blob.WriteLengthPrefixed(rsaKey.Lj().ToSignedBytes());
 						}
 					}
 					else if (GetKeyAlgorithmCode() == 2) // DSA
@@ -979,10 +979,10 @@ namespace CloudStorage2 {
 						if (dsaKey != null)
 						{
 							blob.WriteString("");
-							blob.WriteLengthPrefixed(dsaKey.Lc().Lr().T());
-							blob.WriteLengthPrefixed(dsaKey.Lc().LN().T());
-							blob.WriteLengthPrefixed(dsaKey.Lc().LO().T());
-							blob.WriteLengthPrefixed(dsaKey.LA().T());
+							blob.WriteLengthPrefixed(dsaKey.Lc().Lr().ToSignedBytes());
+							blob.WriteLengthPrefixed(dsaKey.Lc().LN().ToSignedBytes());
+							blob.WriteLengthPrefixed(dsaKey.Lc().LO().ToSignedBytes());
+							blob.WriteLengthPrefixed(dsaKey.LA().ToSignedBytes());
 						}
 					}
 					else if (GetKeyAlgorithmCode() == 3) // ECDSA

@@ -628,21 +628,21 @@ namespace CloudStorage2
 			if (data.Length == 0)
 				return points;
 			Asn1Builder sequence = new Asn1Builder(data);
-			sequence.oI();
-			for (int i = 0; i < sequence.oQ(); i++)
+			sequence.ParseEverything();
+			for (int i = 0; i < sequence.NumberOfChildren(); i++)
 			{
-				Asn1Builder point = sequence.tl(i);
-				for (int j = 0; j < point.oQ(); j++)
+				Asn1Builder point = sequence.Child(i);
+				for (int j = 0; j < point.NumberOfChildren(); j++)
 				{
-					Asn1Builder field = point.tl(j);
-					if (field.R() == 0xA0)
+					Asn1Builder field = point.Child(j);
+					if (field.ElementType() == 0xA0)
 					{
-						Asn1Builder name = field.tl(0);
-						if (name.R() == 0xA0)
+						Asn1Builder name = field.Child(0);
+						if (name.ElementType() == 0xA0)
 						{
 							Asn1Builder fullName = name;
-							for (int k = 0; k < fullName.oQ(); k++)
-								points.Add(ByteArrayHelper.Utf8String(fullName.tl(k).P(0)));
+							for (int k = 0; k < fullName.NumberOfChildren(); k++)
+								points.Add(ByteArrayHelper.Utf8String(fullName.Child(k).ContentAt(0)));
 						}
 					}
 				}
@@ -656,13 +656,13 @@ namespace CloudStorage2
 			if (data != null && data.Length != 0)
 			{
 				Asn1Builder sequence = new Asn1Builder(data);
-				sequence.oI();
-				for (int i = 0; i < sequence.oQ(); i++)
+				sequence.ParseEverything();
+				for (int i = 0; i < sequence.NumberOfChildren(); i++)
 				{
-					Asn1Builder access = sequence.tl(i);
-					String method = access.tl(0).Z();
+					Asn1Builder access = sequence.Child(i);
+					String method = access.Child(0).OidString();
 					GeneralName2 location = new GeneralName2();
-					location.ReadAll(access.tl(1).F);
+					location.ReadAll(access.Child(1).RawBytes);
 					result.Add(method);
 					result.Add(location);
 				}
@@ -1088,8 +1088,8 @@ namespace CloudStorage2
 						if (rsaKey != null)
 						{
 							writer.WriteLengthPrefixedString("ssh-rsa");
-							writer.WriteLengthPrefixedBytes(rsaKey.GetPublicExponent().X());
-							writer.WriteLengthPrefixedBytes(rsaKey.GetModulus().X());
+							writer.WriteLengthPrefixedBytes(rsaKey.GetPublicExponent().ToSignedBytes());
+							writer.WriteLengthPrefixedBytes(rsaKey.GetModulus().ToSignedBytes());
 						}
 					}
 					else if (GetKeyAlgorithmCode() == 2)
@@ -1098,10 +1098,10 @@ namespace CloudStorage2
 						if (dsaKey != null)
 						{
 							writer.WriteLengthPrefixedString("");
-							writer.WriteLengthPrefixedBytes(dsaKey.GetParameters().GetPrime().X());
-							writer.WriteLengthPrefixedBytes(dsaKey.GetParameters().GetSubprime().X());
-							writer.WriteLengthPrefixedBytes(dsaKey.GetParameters().GetGenerator().X());
-							writer.WriteLengthPrefixedBytes(dsaKey.GetPublicValue().X());
+							writer.WriteLengthPrefixedBytes(dsaKey.GetParameters().GetPrime().ToSignedBytes());
+							writer.WriteLengthPrefixedBytes(dsaKey.GetParameters().GetSubprime().ToSignedBytes());
+							writer.WriteLengthPrefixedBytes(dsaKey.GetParameters().GetGenerator().ToSignedBytes());
+							writer.WriteLengthPrefixedBytes(dsaKey.GetPublicValue().ToSignedBytes());
 						}
 					}
 					else if (GetKeyAlgorithmCode() == 3)

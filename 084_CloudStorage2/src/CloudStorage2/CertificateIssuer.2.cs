@@ -39,7 +39,7 @@ namespace CloudStorage2
       vp.value = 2;
       SignedContentInfo result = new SignedContentInfo();
       result.SignedData.ExplicitVersion.Inner = vp;
-	  result.SignedData.DigestAlgorithms.content = new BigNumber4(1, StringUtil.tf(serialNumber)).T();
+	  result.SignedData.DigestAlgorithms.content = new BigNumber4(1, StringUtil.tf(serialNumber)).ToSignedBytes();
 	  if (issuerkey == null)
 	    result.SignedData.CertificateSet.innerSequence = CreateOctetString(subject);
 	  else

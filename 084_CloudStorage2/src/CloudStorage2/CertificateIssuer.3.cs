@@ -398,7 +398,7 @@ namespace CloudStorage2 {
 		}
 
 		public static int ComputeKeyBitSize(byte[] data) {
-			int bits = new BigNumber4(1, data).U();
+			int bits = new BigNumber4(1, data).GetBitLength();
 			return ((bits + 7) / 8) * 8;
 		}
 

@@ -37,8 +37,8 @@ namespace CloudStorage2
 					builder.Append(FormatHex(((PublicKeyPairSequence)key).First.content, indent + "    ", ":", false, bytesPerLine, lineEnd));
 					builder.Append(indent + "Exponent: ");
 					BigNumber4 exponent = new BigNumber4(1, ((PublicKeyPairSequence)key).Second.content);
-					builder.Append(exponent.J().ToString() + " (0x");
-					builder.Append(StringUtil.fU(exponent.J()));
+					builder.Append(exponent.Signum().ToString() + " (0x");
+					builder.Append(StringUtil.fU(exponent.Signum()));
 					builder.Append(")\n");
 				}
 				catch (Exception)

@@ -278,25 +278,25 @@ namespace CloudStorage2
                 // RSA private key
                 RsaKeyData rsa = (RsaKeyData)data;
                 key.keyType = 1;
-                if (rsa.PublicExponent != null) key.RsaParameters.Exponent = rsa.PublicExponent.T();
-                if (rsa.Modulus != null) key.RsaParameters.Modulus = rsa.Modulus.T();
-                if (rsa.Prime1 != null) key.RsaParameters.P = rsa.Prime1.T();
-                if (rsa.Prime2 != null) key.RsaParameters.Q = rsa.Prime2.T();
-                if (rsa.Exponent1 != null) key.RsaParameters.DP = rsa.Exponent1.T();
-                if (rsa.Exponent2 != null) key.RsaParameters.DQ = rsa.Exponent2.T();
-                if (rsa.Coefficient != null) key.RsaParameters.InverseQ = rsa.Coefficient.T();
-                if (rsa.PrivateExponent != null) key.RsaParameters.D = rsa.PrivateExponent.T();
+                if (rsa.PublicExponent != null) key.RsaParameters.Exponent = rsa.PublicExponent.ToSignedBytes();
+                if (rsa.Modulus != null) key.RsaParameters.Modulus = rsa.Modulus.ToSignedBytes();
+                if (rsa.Prime1 != null) key.RsaParameters.P = rsa.Prime1.ToSignedBytes();
+                if (rsa.Prime2 != null) key.RsaParameters.Q = rsa.Prime2.ToSignedBytes();
+                if (rsa.Exponent1 != null) key.RsaParameters.DP = rsa.Exponent1.ToSignedBytes();
+                if (rsa.Exponent2 != null) key.RsaParameters.DQ = rsa.Exponent2.ToSignedBytes();
+                if (rsa.Coefficient != null) key.RsaParameters.InverseQ = rsa.Coefficient.ToSignedBytes();
+                if (rsa.PrivateExponent != null) key.RsaParameters.D = rsa.PrivateExponent.ToSignedBytes();
             }
             else if (data.GetKeyType() == 2)
             {
                 // DSA private key
                 DsaKeyData dsa = (DsaKeyData)data;
                 key.keyType = 2;
-                if (dsa.Prime != null) key.DsaParameters.P = dsa.Prime.T();
-                if (dsa.SubPrime != null) key.DsaParameters.Q = dsa.SubPrime.T();
-                if (dsa.Generator != null) key.DsaParameters.G = dsa.Generator.T();
-                if (dsa.PublicValue != null) key.DsaParameters.Y = dsa.PublicValue.T();
-                if (dsa.PrivateValue != null) key.DsaParameters.X = dsa.PrivateValue.T();
+                if (dsa.Prime != null) key.DsaParameters.P = dsa.Prime.ToSignedBytes();
+                if (dsa.SubPrime != null) key.DsaParameters.Q = dsa.SubPrime.ToSignedBytes();
+                if (dsa.Generator != null) key.DsaParameters.G = dsa.Generator.ToSignedBytes();
+                if (dsa.PublicValue != null) key.DsaParameters.Y = dsa.PublicValue.ToSignedBytes();
+                if (dsa.PrivateValue != null) key.DsaParameters.X = dsa.PrivateValue.ToSignedBytes();
             }
             else if (data.GetKeyType() == 3)
             {
@@ -304,9 +304,9 @@ namespace CloudStorage2
                 EcKeyData ec = (EcKeyData)data;
                 key.keyType = ec.GetKeyType();
                 key.EcdsaParameters.curveId = ec.CurveId;
-                if (ec.PublicPointX != null) key.EcdsaParameters.publicX = EcParams.ResizeBigEndian(ec.PublicPointX.T(), key.EcdsaParameters.FieldSize());
-                if (ec.PublicPointY != null) key.EcdsaParameters.publicY = EcParams.ResizeBigEndian(ec.PublicPointY.T(), key.EcdsaParameters.FieldSize());
-                if (ec.PrivateValue != null) key.EcdsaParameters.privateValue = EcParams.ResizeBigEndian(ec.PrivateValue.T(), key.EcdsaParameters.FieldSize());
+                if (ec.PublicPointX != null) key.EcdsaParameters.publicX = EcParams.ResizeBigEndian(ec.PublicPointX.ToSignedBytes(), key.EcdsaParameters.FieldSize());
+                if (ec.PublicPointY != null) key.EcdsaParameters.publicY = EcParams.ResizeBigEndian(ec.PublicPointY.ToSignedBytes(), key.EcdsaParameters.FieldSize());
+                if (ec.PrivateValue != null) key.EcdsaParameters.privateValue = EcParams.ResizeBigEndian(ec.PrivateValue.ToSignedBytes(), key.EcdsaParameters.FieldSize());
             }
             else if (data.GetKeyType() == 4)
             {

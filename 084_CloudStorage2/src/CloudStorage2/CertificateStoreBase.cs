@@ -379,7 +379,7 @@ namespace CloudStorage2 {
             byte[] data = certificate.Certificate.SignedData.DigestAlgorithms.content;
             // The serial is printed as unsigned upper-case hex and left-padded to two digits per
             // byte, e.g. bytes 00 1A give "001A" instead of "1A".
-            string result = new BigNumber4(1, data).s(16).ToUpper(CultureInfo.InvariantCulture);
+            string result = new BigNumber4(1, data).ToRadixString(16).ToUpper(CultureInfo.InvariantCulture);
 
             for (int i = result.Length; i < data.Length * 2; i++) {
                 result = "0" + result;

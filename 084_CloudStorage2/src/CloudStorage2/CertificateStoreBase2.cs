@@ -409,7 +409,7 @@ namespace CloudStorage2
 		protected internal string GetSerialNumberHex(CertificateChoice2 certificate)
 		{
 			byte[] serial = certificate.SignedOption.SignedContent.Version.Content;
-			string hex = new BigNumber3(1, serial).ni(16).ToUpper(CultureInfo.InvariantCulture);
+			string hex = new BigNumber3(1, serial).ToRadixString(16).ToUpper(CultureInfo.InvariantCulture);
 			// Leading zero bytes of the serial are lost in the big-number conversion, so the hex
 			// text is padded back to two digits per byte. For example, bytes 00 0F give "F", which
 			// becomes "000F".
@@ -1045,7 +1045,7 @@ namespace CloudStorage2
 			// because a bundle may have been written with either form. The second form is used
 			// only when the first threw or gave bytes that fail the Asn1Builder.tb check, and a
 			// result from the retry is kept only if it passes that check.
-			if ((Password.Equals("") || Password.Equals("\0")) && (decrypted == null || !Asn1Builder.tb(decrypted)))
+			if ((Password.Equals("") || Password.Equals("\0")) && (decrypted == null || !Asn1Builder.IsValid(decrypted)))
 			{ // attempt to read with the alternate password type
 				string originalPassword = Password;
 				
@@ -1053,7 +1053,7 @@ namespace CloudStorage2
 				{
 					Password = Password.Equals("") ? "\0" : "";
 					byte[] retried = DecryptWithPassword(data, algorithm);
-					if (Asn1Builder.tb(retried)) decrypted = retried;
+					if (Asn1Builder.IsValid(retried)) decrypted = retried;
 				}
 				catch (Exception)
 				{
@@ -1092,7 +1092,7 @@ namespace CloudStorage2
 				Asn1Builder ivBuilder = new Asn1Builder(pbes2.EncryptionAlgorithm.parameters);
 				// The IV comes from the encryption scheme's parameters, not from the key
 				// derivation.
-				byte[] iv = ivBuilder.t();
+				byte[] iv = ivBuilder.ContentBytes();
 				if (hashAlgorithm.Equals("1.2.840.113549.2.9"))
 				{
 					hashAlgorithm = "hmacsha256";
@@ -1323,11 +1323,11 @@ namespace CloudStorage2
 					EcCurveInfo curve = new EcCurveInfo();
 					curve.SelectCurve(keyInfo.SignatureAlgorithm.algorithmOid.Oid);
 					Asn1Builder privateBuilder = new Asn1Builder(edKey);
-					curve.edPrivateValue = privateBuilder.t();
+					curve.edPrivateValue = privateBuilder.ContentBytes();
 					curve.ComputePublicPoint();
 					Asn1Builder publicBuilder = new Asn1Builder();
-					publicBuilder.G(curve.edPublicValue, 129);
-					keyInfo.TrailingBytes = publicBuilder.oR();
+					publicBuilder.PutPrimitive(curve.edPublicValue, 129);
+					keyInfo.TrailingBytes = publicBuilder.EncodedBytes();
 				}
 				edInfo.TrailingBytes = keyInfo.TrailingBytes;
 				return ByteArrayHelper.CloneBytes(edInfo.GetEncoded());

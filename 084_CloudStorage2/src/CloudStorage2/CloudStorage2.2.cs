@@ -541,7 +541,7 @@ internal sealed class CryptoUtilities
     }
   }
   public static byte[] ToUnsignedBytes(BigNumber3 value2) {
-    return CryptoUtilities.StripLeadingZero(value2.X());
+    return CryptoUtilities.StripLeadingZero(value2.ToSignedBytes());
   }
   /// <summary>
   /// Removes at most one leading zero byte, such as the sign byte of a positive big-endian number.
@@ -626,23 +626,23 @@ internal sealed class CryptoUtilities
     return p;
   }
   private static BigNumber3 FindSquareRoot(BigNumber3 c, BigNumber3 p, BigNumber3 x, BigNumber3 q) {
-    BigNumber3 a = x.t(q);
-    BigNumber3 two = BigNumber3.n(2L);
-    if (!a.Equals(BigNumber3.d)) {
-      if (c.nH(a) <= 0 && 0 >= a.nH(p)) {
+    BigNumber3 a = x.Gcd(q);
+    BigNumber3 two = BigNumber3.ValueOf(2L);
+    if (!a.Equals(BigNumber3.One)) {
+      if (c.CompareTo(a) <= 0 && 0 >= a.CompareTo(p)) {
         return a;
       }
       return null;
     }
-    if (q.R(0)) {
-      return CryptoUtilities.FindSquareRoot(c, p, (((BigNumber3.d.i(x)).P(q)).u(two)).H(x), q.P(two));
+    if (q.TestBit(0)) {
+      return CryptoUtilities.FindSquareRoot(c, p, (((BigNumber3.One.Subtract(x)).Multiply(q)).Mod(two)).Add(x), q.Multiply(two));
     }
-    c = ((x.i(c)).u(q)).H(c);
-    if (c.nH(p) == 1)
+    c = ((x.Subtract(c)).Mod(q)).Add(c);
+    if (c.CompareTo(p) == 1)
       return null;
     SquareRootCandidates x1 = new SquareRootCandidates(c, p, q);
     for (c = x1.Q(); c != null; c = x1.Q()) {
-      if (c.nd(20))
+      if (c.IsProbablePrime(20))
         return c;
     }
     return null;
@@ -663,16 +663,16 @@ internal sealed class CryptoUtilities
           return null;
         }
       }
-      BigNumber3 ceil = p.i(c);
+      BigNumber3 ceil = p.Subtract(c);
       // A random value no greater than p - c is drawn, then shifted by c, so the start lies in [c,
       // p].
       do {
-        d = new BigNumber3(ceil.M(), pH);
-      } while (d.nH(ceil) > 0);
-      d = (d.H(c));
-      BigNumber3 xq = d.H(q.P(BigNumber3.n((long) p.M())));
+        d = new BigNumber3(ceil.BitLength(), pH);
+      } while (d.CompareTo(ceil) > 0);
+      d = (d.Add(c));
+      BigNumber3 xq = d.Add(q.Multiply(BigNumber3.ValueOf((long) p.BitLength())));
       // The upper bound of the search is capped at p.
-      if (xq.nH(p) > 0)
+      if (xq.CompareTo(p) > 0)
         xq = p;
       d = CryptoUtilities.FindSquareRoot(d, xq, x, q);
       if (d != null)

@@ -69,8 +69,8 @@ namespace CloudStorage2
 			{
 				Asn1Builder wrapper = new Asn1Builder();
 				this.digestAlgorithm.Encode(wrapper);
-				wrapper.X(0xa0);
-				inner.Q(wrapper.oM());
+				wrapper.ApplyTag(0xa0);
+				inner.AddBlock(wrapper.ToBlock());
 			}
 			// This test looks at the digest identifier inside the mask-generation value rather
 			// than the value itself.
@@ -78,18 +78,18 @@ namespace CloudStorage2
 			{
 				Asn1Builder wrapper = new Asn1Builder();
 				this.signatureAlgorithm.Encode(wrapper);
-				wrapper.X(0xa1);
-				inner.Q(wrapper.oM());
+				wrapper.ApplyTag(0xa1);
+				inner.AddBlock(wrapper.ToBlock());
 			}
 			if (!string.IsNullOrEmpty(this.contentAlgorithm.algorithmOid.Oid))
 			{
 				Asn1Builder wrapper = new Asn1Builder();
 				this.contentAlgorithm.Encode(wrapper);
-				wrapper.X(0xa2);
-				inner.Q(wrapper.oM());
+				wrapper.ApplyTag(0xa2);
+				inner.AddBlock(wrapper.ToBlock());
 			}
-			inner.X(this.Tag);
-			builder.Q(inner.oM());
+			inner.ApplyTag(this.Tag);
+			builder.AddBlock(inner.ToBlock());
 		}
 	}
 
@@ -118,8 +118,8 @@ namespace CloudStorage2
 			this.algorithmOid.Encode(inner);
 			if (this.parameters.IsDecoded())
 				this.parameters.Encode(inner);
-			inner.X(this.Tag);
-			builder.Q(inner.oM());
+			inner.ApplyTag(this.Tag);
+			builder.AddBlock(inner.ToBlock());
 		}
 
 		protected internal override int ReadContent(byte[] data, int offset)
@@ -288,8 +288,8 @@ namespace CloudStorage2
 				}
 			this.digestAlgorithm.Encode(inner);
 			this.signatureValue.Encode(inner);
-			inner.X(this.Tag);
-			builder.Q(inner.oM());
+			inner.ApplyTag(this.Tag);
+			builder.AddBlock(inner.ToBlock());
 		}
 
 		protected internal override int ReadContent(byte[] data, int offset)
@@ -345,8 +345,8 @@ namespace CloudStorage2
 					throw new CryptoException(222, "Type validation error in RDNSequence.");
 				((SignerInfoSequence)this.children[index]).Encode(inner);
 			}
-			inner.X(this.Tag);
-			builder.Q(inner.oM());
+			inner.ApplyTag(this.Tag);
+			builder.AddBlock(inner.ToBlock());
 		}
 
 		protected internal override Asn1Node CreateChild()
@@ -386,8 +386,8 @@ namespace CloudStorage2
 			this.digestAlgorithmField.Encode(inner);
 			this.signatureField.Encode(inner);
 			this.tagged.Encode(inner);
-			inner.X(this.Tag);
-			builder.Q(inner.oM());
+			inner.ApplyTag(this.Tag);
+			builder.AddBlock(inner.ToBlock());
 		}
 
 		protected internal override int ReadContent(byte[] data, int offset)
@@ -435,8 +435,8 @@ namespace CloudStorage2
 			this.digestVersion.Encode(inner);
 			this.certificateSet.Encode(inner);
 			this.contentInfo.Encode(inner);
-			inner.X(this.Tag);
-			builder.Q(inner.oM());
+			inner.ApplyTag(this.Tag);
+			builder.AddBlock(inner.ToBlock());
 		}
 
 		protected internal override int ReadContent(byte[] data, int offset)
@@ -505,8 +505,8 @@ namespace CloudStorage2
 				this.unsignedAttributes.SetTag(162);
 				this.unsignedAttributes.Encode(inner);
 			}
-			inner.X(this.Tag);
-			builder.Q(inner.oM());
+			inner.ApplyTag(this.Tag);
+			builder.AddBlock(inner.ToBlock());
 		}
 
 		protected internal override int ReadContent(byte[] data, int offset)
@@ -608,8 +608,8 @@ namespace CloudStorage2
 		{
 			Asn1Builder inner = new Asn1Builder();
 			this.wrappedValue.Encode(inner);
-			inner.X(this.Tag);
-			builder.Q(inner.oM());
+			inner.ApplyTag(this.Tag);
+			builder.AddBlock(inner.ToBlock());
 		}
 
 		public override int ReadFrom(byte[] data, int offset)
@@ -697,9 +697,9 @@ namespace CloudStorage2
 			if (this.Content.Length == 0)
 			{
 				Asn1Builder inner = new Asn1Builder();
-				inner.tH(false);
-				inner.X(this.Tag | 1 << 5);
-				builder.Q(inner.oM());
+				inner.UseDefiniteLength(false);
+				inner.ApplyTag(this.Tag | 1 << 5);
+				builder.AddBlock(inner.ToBlock());
 			}
 			else
 			{
@@ -971,8 +971,8 @@ namespace CloudStorage2
 			this.contentTypeField.Encode(inner);
 			if (this.contentWrapper.IsDecoded())
 				this.contentWrapper.Encode(inner);
-			inner.X(this.Tag);
-			builder.Q(inner.oM());
+			inner.ApplyTag(this.Tag);
+			builder.AddBlock(inner.ToBlock());
 		}
 
 		protected internal override int ReadContent(byte[] data, int offset)
@@ -1101,8 +1101,8 @@ namespace CloudStorage2
 			Asn1Builder inner = new Asn1Builder();
 			this.publicKeyAlgorithm.Encode(inner);
 			this.publicKeyValue.Encode(inner);
-			inner.X(this.Tag);
-			builder.Q(inner.oM());
+			inner.ApplyTag(this.Tag);
+			builder.AddBlock(inner.ToBlock());
 		}
 
 		protected internal override int ReadContent(byte[] data, int offset)
@@ -1132,18 +1132,18 @@ namespace CloudStorage2
 		{
 
 			Asn1Builder inner = new Asn1Builder();
-			inner.oY();
-			inner.tO("1.2.840.10045.2.1");
-			inner.tO(this.curveOid);
+			inner.MarkSequence();
+			inner.AddOid("1.2.840.10045.2.1");
+			inner.AddOid(this.curveOid);
 			Asn1Builder outer = new Asn1Builder();
-			outer.oY();
+			outer.MarkSequence();
 			// The algorithm sequence is put inside the outer sequence, followed by the point as a
 			// bit string (tag 3).
-			outer.Q(inner.oM());
+			outer.AddBlock(inner.ToBlock());
 
-			outer.C(this.curvePoint, 3);
+			outer.AddBitString(this.curvePoint, 3);
 
-			builder.Q(outer.oM());
+			builder.AddBlock(outer.ToBlock());
 		}
 	}
 
@@ -1160,13 +1160,13 @@ namespace CloudStorage2
 		public override void Encode(Asn1Builder builder)
 		{
 			Asn1Builder inner = new Asn1Builder();
-			inner.oJ();
-			inner.oJ();
-			inner.tO(this.curveName);
-			inner.oW();
-			inner.C(this.curveSeed, 3);
-			inner.oW();
-			builder.Q(inner.oM());
+			inner.StartSequence();
+			inner.StartSequence();
+			inner.AddOid(this.curveName);
+			inner.FinishSequence();
+			inner.AddBitString(this.curveSeed, 3);
+			inner.FinishSequence();
+			builder.AddBlock(inner.ToBlock());
 		}
 	}
 
@@ -1185,8 +1185,8 @@ namespace CloudStorage2
 			Asn1Builder inner = new Asn1Builder();
 			this.firstSequence.Encode(inner);
 			this.secondSequence.Encode(inner);
-			inner.X(this.Tag);
-			builder.Q(inner.oM());
+			inner.ApplyTag(this.Tag);
+			builder.AddBlock(inner.ToBlock());
 		}
 
 		protected internal override int ReadContent(byte[] data, int offset)
@@ -1218,8 +1218,8 @@ namespace CloudStorage2
 			Asn1Builder inner = new Asn1Builder();
 			this.publicKeyAlgorithm.Encode(inner);
 			this.publicKeyBits.Encode(inner);
-			inner.X(this.Tag);
-			builder.Q(inner.oM());
+			inner.ApplyTag(this.Tag);
+			builder.AddBlock(inner.ToBlock());
 		}
 
 		protected internal override int ReadContent(byte[] data, int offset)

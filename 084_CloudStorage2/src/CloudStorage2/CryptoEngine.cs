@@ -717,7 +717,7 @@ namespace CloudStorage2 {
 				new BigNumber4(1, GenerateRandomBytes(g / 8)),
 				null
 			};
-			array[1] = a.J(array[0], c);
+			array[1] = a.ModPower(array[0], c);
 			return array;
 		}
 
@@ -725,7 +725,7 @@ namespace CloudStorage2 {
 			if (IsFipsMode() || IsPlatformMode()) {
 				return new BigNumber4(1, DiffieHellmanKeyExchange.DeriveSharedSecretSimple(a, c, g, h));
 			}
-			return a.J(c, g);
+			return a.ModPower(c, g);
 		}
 
 		/// <summary>

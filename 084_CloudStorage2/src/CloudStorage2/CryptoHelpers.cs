@@ -992,7 +992,7 @@ namespace CloudStorage2
 
         public static byte[] GetSecretBytes(BigNumber4 value)
         {
-            return TrimLeadingZero(value.T());
+            return TrimLeadingZero(value.ToSignedBytes());
         }
 
         /// <summary>
@@ -1227,11 +1227,11 @@ namespace CloudStorage2
         {
             // The value is reduced modulo the modulus. If the result is nonzero, it is the only
             // candidate, and it is accepted only when it lies within [lower, upper].
-            BigNumber4 root = value.D(modulus);
-            BigNumber4 two = BigNumber4.R(2L);
-            if (!root.Equals(BigNumber4.bai))
+            BigNumber4 root = value.Gcd(modulus);
+            BigNumber4 two = BigNumber4.ValueOf(2L);
+            if (!root.Equals(BigNumber4.ValueOne))
             {
-                if ((lower.U(root) > 0) || (root.U(upper) > 0))
+                if ((lower.CompareTo(root) > 0) || (root.CompareTo(upper) > 0))
                 {
                     return null;
                 }
@@ -1240,14 +1240,14 @@ namespace CloudStorage2
             // When the zero bit of the modulus holds, the search goes on with the modulus halved
             // and the value rebuilt from the negated value and the original value, as in this
             // line.
-            if (modulus.p(0))
+            if (modulus.TestBit(0))
             {
-                return TrySqrtInRange(lower, upper, BigNumber4.bai.L(value).Q(modulus).A(two).m(value), modulus.Q(two));
+                return TrySqrtInRange(lower, upper, BigNumber4.ValueOne.Minus(value).Multiply(modulus).Modulo(two).Add(value), modulus.Multiply(two));
             }
             // Lower is moved to the first number that matches the value under the modulus. If that
             // is already past upper, the range has no candidate.
-            lower = value.L(lower).A(modulus).m(lower);
-            if (lower.U(upper) == 1)
+            lower = value.Minus(lower).Modulo(modulus).Add(lower);
+            if (lower.CompareTo(upper) == 1)
             {
                 return null;
             }
@@ -1256,7 +1256,7 @@ namespace CloudStorage2
             while (lower != null)
             {
                 // Each candidate from the sequence has to pass X(20) before it is returned.
-                if (lower.X(20))
+                if (lower.IsProbablePrime(20))
                     return lower;
                 lower = sequence.Q();
             }
@@ -1296,19 +1296,19 @@ namespace CloudStorage2
                         return null;
                     }
                 }
-                BigNumber4 range = upper.L(lower);
+                BigNumber4 range = upper.Minus(lower);
                 // Rejection sampling: random numbers with the bit length of the range are drawn
                 // again until they do not exceed the range, which keeps the offset within [0,
                 // upper - lower].
                 do
                 {
-                    candidate = new BigNumber4(range.U(), random);
-                } while (candidate.U(range) > 0);
-                candidate = candidate.m(lower);
+                    candidate = new BigNumber4(range.GetBitLength(), random);
+                } while (candidate.CompareTo(range) > 0);
+                candidate = candidate.Add(lower);
                 // Each random try only searches a window starting at the candidate, and the window
                 // is clipped to upper.
-                BigNumber4 limit = candidate.m(modulus.Q(BigNumber4.R(upper.U())));
-                if (limit.U(upper) > 0)
+                BigNumber4 limit = candidate.Add(modulus.Multiply(BigNumber4.ValueOf(upper.GetBitLength())));
+                if (limit.CompareTo(upper) > 0)
                     limit = upper;
                 candidate = TrySqrtInRange(candidate, limit, value, modulus);
                 if (candidate != null)

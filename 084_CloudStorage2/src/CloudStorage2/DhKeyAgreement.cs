@@ -32,10 +32,10 @@ namespace CloudStorage2
                 throw new CryptoException(1004, "The DH key size should less than or equal to 4096 bits.") ;
 
             // Equalize the buffers
-            byte[] primeBytes = CryptoUtilities.PadToLength(keyLength, prime.X());
+            byte[] primeBytes = CryptoUtilities.PadToLength(keyLength, prime.ToSignedBytes());
             // The prime and generator are padded to exactly keyLength bytes because the parameter
             // blob below copies keyLength bytes of each.
-            byte[] generatorBytes = CryptoUtilities.PadToLength(keyLength, generator.X());
+            byte[] generatorBytes = CryptoUtilities.PadToLength(keyLength, generator.ToSignedBytes());
 
             // Open DH algorithm
             int status = NativeCng.D( out algorithmHandle, NativeCng.m, null, 0);
@@ -181,7 +181,7 @@ namespace CloudStorage2
             try
             {
                 // Normalize the keys
-                byte[] primeRaw = prime.X();
+                byte[] primeRaw = prime.ToSignedBytes();
                 // Rounds the prime's byte length to a multiple of 8: remainders below 4 round
                 // down, 4 and above round up. For example, 129 becomes 128 and 132 becomes 136. A
                 // prime with one leading byte stripped still maps to the intended size this way.
@@ -189,7 +189,7 @@ namespace CloudStorage2
                 if (keyLength > 512)
                     throw new CryptoException(1004, "The DH key size should less than or equal to 4096 bits.") ;
 
-                byte[] peerPublicRaw = CryptoUtilities.PadToLength(keyLength, peerPublicKey.X());
+                byte[] peerPublicRaw = CryptoUtilities.PadToLength(keyLength, peerPublicKey.ToSignedBytes());
                 byte[] publicRaw;
                 if (publicKey == null)
                 {
@@ -198,11 +198,11 @@ namespace CloudStorage2
                 }
                 else
                 {
-                    publicRaw = CryptoUtilities.PadToLength(keyLength, publicKey.X());
+                    publicRaw = CryptoUtilities.PadToLength(keyLength, publicKey.ToSignedBytes());
                 }
-                byte[] privateRaw = CryptoUtilities.PadToLength(keyLength, privateKey.X());
+                byte[] privateRaw = CryptoUtilities.PadToLength(keyLength, privateKey.ToSignedBytes());
                 primeRaw = CryptoUtilities.PadToLength(keyLength, primeRaw);
-                byte[] generatorRaw = CryptoUtilities.PadToLength(keyLength, generator.X());
+                byte[] generatorRaw = CryptoUtilities.PadToLength(keyLength, generator.ToSignedBytes());
 
                 // Prepare blob for both keys
                 int blobSize = 8 + keyLength * 4;

@@ -20,8 +20,8 @@ namespace CloudStorage2
 			{
 				throw new CodecException(1004, "The DH key size should less than or equal to 4096 bits.");
 			}
-			byte[] modulusBytes = CryptoHelpers.PadToLength(num, modulus.T());
-			byte[] generatorBytes = CryptoHelpers.PadToLength(num, generator.T());
+			byte[] modulusBytes = CryptoHelpers.PadToLength(num, modulus.ToSignedBytes());
+			byte[] generatorBytes = CryptoHelpers.PadToLength(num, generator.ToSignedBytes());
 
 			// Opens the Diffie Hellman algorithm provider
 			int status = BCryptNative.A(out hAlgorithm, BCryptNative.bbl, null, 0);
@@ -127,7 +127,7 @@ namespace CloudStorage2
 			try
 			{
 				// Round the modulus length to a multiple of 8 bytes
-				byte[] modulusBytes = modulus.T();
+				byte[] modulusBytes = modulus.ToSignedBytes();
 				// The length is rounded to the nearest multiple of 8: a remainder of 4 or more
 				// rounds up, a smaller one rounds down. For example, 129 bytes gives 128 and 132
 				// bytes gives 136.
@@ -140,7 +140,7 @@ namespace CloudStorage2
 				}
 
 				// Resize arrays to the destined length
-				byte[] peerPublicBytes = CryptoHelpers.PadToLength(keyLength, peerPublic.T());
+				byte[] peerPublicBytes = CryptoHelpers.PadToLength(keyLength, peerPublic.ToSignedBytes());
 				byte[] publicBytes;
 				if (publicKey == null)
 				{
@@ -150,11 +150,11 @@ namespace CloudStorage2
 				}
 				else
 				{
-					publicBytes = CryptoHelpers.PadToLength(keyLength, publicKey.T());
+					publicBytes = CryptoHelpers.PadToLength(keyLength, publicKey.ToSignedBytes());
 				}
-				byte[] privateBytes = CryptoHelpers.PadToLength(keyLength, privateKey.T());
+				byte[] privateBytes = CryptoHelpers.PadToLength(keyLength, privateKey.ToSignedBytes());
 				modulusBytes = CryptoHelpers.PadToLength(keyLength, modulusBytes);
-				byte[] generatorBytes = CryptoHelpers.PadToLength(keyLength, generator.T());
+				byte[] generatorBytes = CryptoHelpers.PadToLength(keyLength, generator.ToSignedBytes());
 				// The buffer is sized for the larger private blob (P, G, public and private
 				// values) and is reused for the peer's smaller public blob.
 				int bufferLength = 8 + keyLength * 4;

@@ -25,7 +25,7 @@ namespace CloudStorage2 {
 				throw new System.NullReferenceException("N is null");
 			// The order must have P() equal to 1 (reported as "not positive"), and the cofactor
 			// must be at least 1. Zero fails both checks.
-			if (order.P() != 1)
+			if (order.Sign() != 1)
 				throw new System.ArgumentException("N is not positive");
 			if (cofactor <= 0)
 				throw new System.ArgumentException("H is not positive");

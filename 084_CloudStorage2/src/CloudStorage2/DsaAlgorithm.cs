@@ -92,16 +92,16 @@ namespace CloudStorage2
             {
                 AsnCodec writer = new AsnCodec();
 
-                writer.WriteTaggedBytes(parameters.Prime().T(), 2);
-                writer.WriteTaggedBytes(parameters.SubPrime().T(), 2);
-                writer.WriteTaggedBytes(parameters.Generator().T(), 2);
+                writer.WriteTaggedBytes(parameters.Prime().ToSignedBytes(), 2);
+                writer.WriteTaggedBytes(parameters.SubPrime().ToSignedBytes(), 2);
+                writer.WriteTaggedBytes(parameters.Generator().ToSignedBytes(), 2);
                 byte[] pub1 = writer.GetEncodedBytes();
                 writer = new AsnCodec();
                 writer.WriteOidString("1.2.840.10040.4.1");
                 writer.WriteTaggedBytes(pub1, 48);
                 byte[] pub2 = writer.GetEncodedBytes();
                 writer = new AsnCodec();
-                writer.WriteTaggedBytes(publicValue.T(), 2);
+                writer.WriteTaggedBytes(publicValue.ToSignedBytes(), 2);
                 byte[] pubk = writer.GetEncodedBytes();
                 // Prepends the unused-bits byte 0 that the BIT STRING content requires.
                 byte[] pub = new byte[pubk.Length + 1];
@@ -162,9 +162,9 @@ namespace CloudStorage2
             public byte[] GetEncoded()
             {
                 AsnCodec writer = new AsnCodec();
-                writer.WriteTaggedBytes(parameters.Prime().T(), 2);
-                writer.WriteTaggedBytes(parameters.SubPrime().T(), 2);
-                writer.WriteTaggedBytes(parameters.Generator().T(), 2);
+                writer.WriteTaggedBytes(parameters.Prime().ToSignedBytes(), 2);
+                writer.WriteTaggedBytes(parameters.SubPrime().ToSignedBytes(), 2);
+                writer.WriteTaggedBytes(parameters.Generator().ToSignedBytes(), 2);
                 byte[] pub1 = writer.GetEncodedBytes();
                 writer = new AsnCodec();
                 writer.WriteOidString("1.2.840.10040.4.1");
@@ -173,7 +173,7 @@ namespace CloudStorage2
                 writer = new AsnCodec();
                 // The private value goes in as a DER INTEGER inside the OCTET STRING, with no BIT
                 // STRING padding byte.
-                writer.WriteTaggedBytes(privateValue.T(), 2);
+                writer.WriteTaggedBytes(privateValue.ToSignedBytes(), 2);
                 byte[] pubk = writer.GetEncodedBytes();
                 writer = new AsnCodec();
                 writer.WriteInteger(0);

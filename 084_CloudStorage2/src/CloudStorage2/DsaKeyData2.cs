@@ -39,7 +39,7 @@ namespace CloudStorage2
       // give 8.
       if (PublicValue == null)
       {
-        PublicValue = Generator.u(PrivateValue, PrimeP);
+        PublicValue = Generator.ModPower(PrivateValue, PrimeP);
       }
 
       try
@@ -70,7 +70,7 @@ namespace CloudStorage2
 		public override int GetKeySize()
 		{
 			// The key size is the bit length of p, or 0 when p is absent.
-			return PrimeP != null ? PrimeP.M() : 0;
+			return PrimeP != null ? PrimeP.BitLength() : 0;
 		}
 
 		/// <summary>

@@ -99,30 +99,30 @@ namespace CloudStorage2 {
 			/// </summary>
 			public byte[] ToBytes() {
 				Asn1Builder builder = new Asn1Builder();
-				builder.u(parameters.GetPrime().X(), 2);
-				builder.u(parameters.GetSubprime().X(), 2);
-				builder.u(parameters.GetGenerator().X(), 2);
-				byte[] paramsSeqBytes = builder.oR();
+				builder.AddPrimitive(parameters.GetPrime().ToSignedBytes(), 2);
+				builder.AddPrimitive(parameters.GetSubprime().ToSignedBytes(), 2);
+				builder.AddPrimitive(parameters.GetGenerator().ToSignedBytes(), 2);
+				byte[] paramsSeqBytes = builder.EncodedBytes();
 
 				builder = new Asn1Builder();
 				// id-dsa object identifier.
-				builder.tO("1.2.840.10040.4.1");
-				builder.u(paramsSeqBytes, 48);
-				byte[] algorithmIDBytes = builder.oR();
+				builder.AddOid("1.2.840.10040.4.1");
+				builder.AddPrimitive(paramsSeqBytes, 48);
+				byte[] algorithmIDBytes = builder.EncodedBytes();
 
 				builder = new Asn1Builder();
-				builder.u(publicValue.X(), 2);
-				byte[] yValueBytes = builder.oR();
+				builder.AddPrimitive(publicValue.ToSignedBytes(), 2);
+				byte[] yValueBytes = builder.EncodedBytes();
 				// BIT STRING content starts with the unused-bit count, which is 0 here.
 				byte[] yBitString = new byte[yValueBytes.Length + 1];
 				Array.Copy(yValueBytes, 0, yBitString, 1, yValueBytes.Length);
 				yBitString[0] = 0; // no unused bits
 
 				builder = new Asn1Builder();
-				builder.u(algorithmIDBytes, 48);
-				builder.u(yBitString, 3);
-				builder.oY();
-				return builder.oR();
+				builder.AddPrimitive(algorithmIDBytes, 48);
+				builder.AddPrimitive(yBitString, 3);
+				builder.MarkSequence();
+				return builder.EncodedBytes();
 			}
 
 			public override int GetHashCode() {
@@ -174,26 +174,26 @@ namespace CloudStorage2 {
 
 			public byte[] ToBytes() {
 				Asn1Builder builder = new Asn1Builder();
-				builder.u(parameters.GetPrime().X(), 2);
-				builder.u(parameters.GetSubprime().X(), 2);
-				builder.u(parameters.GetGenerator().X(), 2);
-				byte[] paramsSeqBytes = builder.oR();
+				builder.AddPrimitive(parameters.GetPrime().ToSignedBytes(), 2);
+				builder.AddPrimitive(parameters.GetSubprime().ToSignedBytes(), 2);
+				builder.AddPrimitive(parameters.GetGenerator().ToSignedBytes(), 2);
+				byte[] paramsSeqBytes = builder.EncodedBytes();
 
 				builder = new Asn1Builder();
-				builder.tO("1.2.840.10040.4.1");
-				builder.u(paramsSeqBytes, 48);
-				byte[] algorithmIDBytes = builder.oR();
+				builder.AddOid("1.2.840.10040.4.1");
+				builder.AddPrimitive(paramsSeqBytes, 48);
+				byte[] algorithmIDBytes = builder.EncodedBytes();
 
 				builder = new Asn1Builder();
-				builder.u(this.publicValue.X(), 2);
-				byte[] xValueBytes = builder.oR();
+				builder.AddPrimitive(this.publicValue.ToSignedBytes(), 2);
+				byte[] xValueBytes = builder.EncodedBytes();
 
 				builder = new Asn1Builder();
-				builder.tt(0);
-				builder.u(algorithmIDBytes, 48);
-				builder.u(xValueBytes, 4);
-				builder.oY();
-				return builder.oR();
+				builder.AddInteger(0);
+				builder.AddPrimitive(algorithmIDBytes, 48);
+				builder.AddPrimitive(xValueBytes, 4);
+				builder.MarkSequence();
+				return builder.EncodedBytes();
 			}
 
 			public override int GetHashCode() {

@@ -11,8 +11,8 @@ private BigNumber4 g;
 private BigNumber4 y;
 private BigNumber4 x;
 private BigNumber4 seed;
-private static BigNumber4 Two = BigNumber4.R(2L);
-private static BigNumber4 TwoPow160 = Two.e(160);
+private static BigNumber4 Two = BigNumber4.ValueOf(2L);
+private static BigNumber4 TwoPow160 = Two.Pow(160);
 private int signatureFormat;
 public DsaSignatureAlgorithm() {
 this.counter = 0;
@@ -37,7 +37,7 @@ if (this.g==null)
 throw new CryptographicException("DSA parameters not set.");
 if (this.x==null)
 throw new CryptographicException("Cannot sign without a private key.");
-int length = this.q.U()/8;
+int length = this.q.GetBitLength()/8;
 while (true)
 {
 BigNumber4 k;
@@ -45,12 +45,12 @@ do
 {
 byte[] rgB = CryptoHelpers.GenerateRandomBytes(length);
 k = new BigNumber4(1, rgB);
-}while (k.Equals(BigNumber4.bah)||k.U(this.q)>=0);
+}while (k.Equals(BigNumber4.Zero)||k.CompareTo(this.q)>=0);
 BigNumber4 hash = new BigNumber4(1, rgbHash);
-BigNumber4 r = this.g.J(k, this.p).A(this.q);
-BigNumber4 kInverse = k.v(this.q);
-BigNumber4 sum = hash.m(this.x.Q(r));
-BigNumber4 s = kInverse.Q(sum).A(this.q);
+BigNumber4 r = this.g.ModPower(k, this.p).Modulo(this.q);
+BigNumber4 kInverse = k.InverseMod(this.q);
+BigNumber4 sum = hash.Add(this.x.Multiply(r));
+BigNumber4 s = kInverse.Multiply(sum).Modulo(this.q);
 byte[] rBytes = CryptoHelpers.GetSecretBytes(r);
 byte[] sBytes = CryptoHelpers.GetSecretBytes(s);
 if (rBytes.Length!=length||sBytes.Length!=length)
@@ -76,27 +76,27 @@ int qBits = 0;
 CryptoRandom random = new CryptoRandom();
 if (this.KeySizeValue>=512&&this.KeySizeValue<=4096&&this.KeySizeValue%64==0)
 qBits = this.KeySizeValue<2048?160:256;
-BigNumber4 qMin = Two.e(qBits-1);
-BigNumber4 qMax = Two.e(qBits).L(BigNumber4.bai);
-BigNumber4 pMin = Two.e(this.KeySizeValue-1);
-BigNumber4 pMax = Two.e(this.KeySizeValue).L(BigNumber4.bai);
+BigNumber4 qMin = Two.Pow(qBits-1);
+BigNumber4 qMax = Two.Pow(qBits).Minus(BigNumber4.ValueOne);
+BigNumber4 pMin = Two.Pow(this.KeySizeValue-1);
+BigNumber4 pMax = Two.Pow(this.KeySizeValue).Minus(BigNumber4.ValueOne);
 do
 {
-this.q = CryptoHelpers.SqrtModuloWithRandom(qMin, qMax, BigNumber4.bah, BigNumber4.bai, random);
-this.p = CryptoHelpers.SqrtModuloWithRandom(pMin, pMax, BigNumber4.bai, this.q, random);
+this.q = CryptoHelpers.SqrtModuloWithRandom(qMin, qMax, BigNumber4.Zero, BigNumber4.ValueOne, random);
+this.p = CryptoHelpers.SqrtModuloWithRandom(pMin, pMax, BigNumber4.ValueOne, this.q, random);
 }while (this.p==null);
 BigNumber4 h = Two;
-BigNumber4 exponent = this.p.L(BigNumber4.bai).C(this.q);
-for (; h.U(this.p.L(BigNumber4.bai))<0; h = h.m(BigNumber4.bai))
+BigNumber4 exponent = this.p.Minus(BigNumber4.ValueOne).Divide(this.q);
+for (; h.CompareTo(this.p.Minus(BigNumber4.ValueOne))<0; h = h.Add(BigNumber4.ValueOne))
 {
-this.g = h.J(exponent, this.p);
-if (this.g.U(BigNumber4.bai)>0)
+this.g = h.ModPower(exponent, this.p);
+if (this.g.CompareTo(BigNumber4.ValueOne)>0)
 break;
 }
 this.x = new BigNumber4(qBits, random);
-while (this.x.U(BigNumber4.bah)<=0||this.x.U(this.q)>=0)
+while (this.x.CompareTo(BigNumber4.Zero)<=0||this.x.CompareTo(this.q)>=0)
 this.x = new BigNumber4(qBits, random);
-this.y = this.g.J(this.x, this.p);
+this.y = this.g.ModPower(this.x, this.p);
 }
 private void GenerateSeededParameters() {
 CryptoRandom random = new CryptoRandom();
@@ -108,7 +108,7 @@ do
 {
 random.NextBytes(seedBytes);
 this.seed = new BigNumber4(1, seedBytes);
-byte[] rgB = CryptoHelpers.GetSecretBytes(this.seed.m(BigNumber4.bai).A(TwoPow160));
+byte[] rgB = CryptoHelpers.GetSecretBytes(this.seed.Add(BigNumber4.ValueOne).Modulo(TwoPow160));
 byte[] buffer = this.hashAlgorithm.ComputeHash(seedBytes);
 byte[] sourceArray = this.hashAlgorithm.ComputeHash(rgB);
 byte[] numArray = new byte[20];
@@ -117,7 +117,7 @@ numArray[index] = (byte)(buffer[index]^sourceArray[index]);
 numArray[0] |= (byte)128;
 numArray[19] |= (byte)1;
 this.q = new BigNumber4(1, numArray);
-}while (!this.q.X(20));
+}while (!this.q.IsProbablePrime(20));
 int offset = 2;
 int blockCount = (this.KeySizeValue-1)/160;
 int remainderBits = (this.KeySizeValue-1)%160;
@@ -126,24 +126,24 @@ for (this.counter = 0;this.counter<4096;++this.counter)
 {
 for (int block = 0;block<=blockCount;++block)
 {
-BigNumber4 v = new BigNumber4(1, this.hashAlgorithm.ComputeHash(CryptoHelpers.GetSecretBytes(this.seed.m(BigNumber4.R(offset)).m(BigNumber4.R(block)).A(TwoPow160))));
+BigNumber4 v = new BigNumber4(1, this.hashAlgorithm.ComputeHash(CryptoHelpers.GetSecretBytes(this.seed.Add(BigNumber4.ValueOf(offset)).Add(BigNumber4.ValueOf(block)).Modulo(TwoPow160))));
 if (block==0)
 {
 w = v;
 }
 else if (block==blockCount)
 {
-w = w.m(v.A(Two.e(remainderBits)).Q(Two.e(block*160)));
+w = w.Add(v.Modulo(Two.Pow(remainderBits)).Multiply(Two.Pow(block*160)));
 }
 else
 {
-w = w.m(v.Q(Two.e(block*160)));
+w = w.Add(v.Multiply(Two.Pow(block*160)));
 }
 }
-BigNumber4 candidate = w.m(Two.e(this.KeySizeValue-1));
-BigNumber4 remainder = candidate.A(Two.Q(this.q));
-this.p = candidate.L(remainder.L(BigNumber4.bai));
-if (this.p.U(Two.e(this.KeySizeValue-1))>=0&&this.p.X(10))
+BigNumber4 candidate = w.Add(Two.Pow(this.KeySizeValue-1));
+BigNumber4 remainder = candidate.Modulo(Two.Multiply(this.q));
+this.p = candidate.Minus(remainder.Minus(BigNumber4.ValueOne));
+if (this.p.CompareTo(Two.Pow(this.KeySizeValue-1))>=0&&this.p.IsProbablePrime(10))
 {
 found = true;
 break;
@@ -152,17 +152,17 @@ offset = offset+blockCount+1;
 }
 }
 BigNumber4 h = Two;
-BigNumber4 exponent = this.p.L(BigNumber4.bai).C(this.q);
-for (; h.U(this.p.L(BigNumber4.bai))<0; h = h.m(BigNumber4.bai))
+BigNumber4 exponent = this.p.Minus(BigNumber4.ValueOne).Divide(this.q);
+for (; h.CompareTo(this.p.Minus(BigNumber4.ValueOne))<0; h = h.Add(BigNumber4.ValueOne))
 {
-this.g = h.J(exponent, this.p);
-if (this.g.U(BigNumber4.bai)>0)
+this.g = h.ModPower(exponent, this.p);
+if (this.g.CompareTo(BigNumber4.ValueOne)>0)
 break;
 }
 this.x = new BigNumber4(160, random);
-while (this.x.U(BigNumber4.bah)<=0||this.x.U(this.q)>=0)
+while (this.x.CompareTo(BigNumber4.Zero)<=0||this.x.CompareTo(this.q)>=0)
 this.x = new BigNumber4(160, random);
-this.y = this.g.J(this.x, this.p);
+this.y = this.g.ModPower(this.x, this.p);
 }
 public override DSAParameters ExportParameters(bool includePrivateParameters) {
 if (this.g==null)
@@ -186,13 +186,13 @@ public override void ImportParameters(DSAParameters parameters) {
 BigNumber4 pValue=null;
 BigNumber4 qValue=null;
 bool flag;
-if (parameters.P!=null&&(pValue=new BigNumber4(1, parameters.P)).J()!=0&&(parameters.Q!=null&&(qValue=new BigNumber4(1, parameters.Q)).J()!=0)&&parameters.G!=null)
+if (parameters.P!=null&&(pValue=new BigNumber4(1, parameters.P)).Signum()!=0&&(parameters.Q!=null&&(qValue=new BigNumber4(1, parameters.Q)).Signum()!=0)&&parameters.G!=null)
 flag = parameters.Y==null&&parameters.X==null;
 else
 flag = true;
 if (flag)
 throw new CryptographicException("Specified DSA parameters are invalid.");
-this.KeySizeValue = pValue.U();
+this.KeySizeValue = pValue.GetBitLength();
 this.p = pValue;
 this.q = qValue;
 this.g = new BigNumber4(1, parameters.G);
@@ -256,13 +256,13 @@ Array.Copy(rgbSignature, half, sBytes, 0, length);
 }
 BigNumber4 r = new BigNumber4(1, rBytes);
 BigNumber4 s = new BigNumber4(1, sBytes);
-if (BigNumber4.bah.U(r)>=0||this.q.U(r)<=0||(BigNumber4.bah.U(s)>=0||this.q.U(s)<=0))
+if (BigNumber4.Zero.CompareTo(r)>=0||this.q.CompareTo(r)<=0||(BigNumber4.Zero.CompareTo(s)>=0||this.q.CompareTo(s)<=0))
 return false;
 BigNumber4 hash = new BigNumber4(1, rgbHash);
-BigNumber4 w = s.v(this.q);
-BigNumber4 u1 = hash.Q(w).A(this.q);
-BigNumber4 u2 = r.Q(w).A(this.q);
-return this.g.J(u1, this.p).Q(this.y.J(u2, this.p)).A(this.p).A(this.q).Equals(r);
+BigNumber4 w = s.InverseMod(this.q);
+BigNumber4 u1 = hash.Multiply(w).Modulo(this.q);
+BigNumber4 u2 = r.Multiply(w).Modulo(this.q);
+return this.g.ModPower(u1, this.p).Multiply(this.y.ModPower(u2, this.p)).Modulo(this.p).Modulo(this.q).Equals(r);
 }
 public void Reset() {
 this.counter = 0;

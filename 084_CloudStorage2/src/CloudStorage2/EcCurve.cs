@@ -87,9 +87,9 @@ namespace CloudStorage2
 
                 BigNumber4 prime = ((PrimeField)field).Prime();
                 // Values where prime.U(value) is not 1 are rejected as too large.
-                if (!(prime.U(value) == 1))
+                if (!(prime.CompareTo(value) == 1))
                     throw new ArgumentException(name + " is too large");
-                if (value.K() < 0)
+                if (value.Sign() < 0)
                     throw new ArgumentException(name + " is negative");
             }
         }

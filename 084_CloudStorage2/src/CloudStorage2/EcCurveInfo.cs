@@ -118,8 +118,8 @@ namespace CloudStorage2
             if (!Has(privateValue) || EcParams.GetCurveDefinitionId(curveId) == -1) return;
             DomainParameters domain = EcKeyData2.GetCurveParameters(curveId);
             EllipticCurve curve = domain.GetCurve();
-            BigInteger[] q = EcMath.Multiply(EcMath.Of(((PrimeField2)curve.GetField()).GetPrime().X()), EcMath.Of(curve.GetA().X()),
-                EcMath.Of(domain.GetGenerator().GetX().X()), EcMath.Of(domain.GetGenerator().GetY().X()), EcMath.Of(privateValue));
+            BigInteger[] q = EcMath.Multiply(EcMath.Of(((PrimeField2)curve.GetField()).GetPrime().ToSignedBytes()), EcMath.Of(curve.GetA().ToSignedBytes()),
+                EcMath.Of(domain.GetGenerator().GetX().ToSignedBytes()), EcMath.Of(domain.GetGenerator().GetY().ToSignedBytes()), EcMath.Of(privateValue));
             if (q == null) throw new CryptographicException("Specified ECC parameters are invalid.");
             publicX = ResizeBigEndian(EcMath.Bytes(q[0]), FieldSize());
             publicY = ResizeBigEndian(EcMath.Bytes(q[1]), FieldSize());

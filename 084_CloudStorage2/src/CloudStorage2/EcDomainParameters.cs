@@ -24,7 +24,7 @@ namespace CloudStorage2
             if (curve == null) throw new NullReferenceException("Curve is null");
             if (generator == null) throw new NullReferenceException("G is null");
             if (order == null) throw new NullReferenceException("N is null");
-            if (!(order.K() == 1)) throw new ArgumentException("N is not positive");
+            if (!(order.Sign() == 1)) throw new ArgumentException("N is not positive");
             if (!(cofactor > 0)) throw new ArgumentException("H is not positive");
             this.curve = curve;
             this.generator = generator;

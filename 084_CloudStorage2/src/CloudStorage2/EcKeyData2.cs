@@ -197,7 +197,7 @@ namespace CloudStorage2
       {
         return null;
       }
-      return bigInt.X();
+      return bigInt.ToSignedBytes();
     }
   }
 }

@@ -108,10 +108,10 @@ namespace CloudStorage2 {
 				BigNumber3 prime = ((PrimeField2)field).GetPrime();
 				// Requires prime.nH(value) to be 1; otherwise the coefficient is reported as too
 				// large.
-				if (!(prime.nH(value) == 1)) {
+				if (!(prime.CompareTo(value) == 1)) {
 					throw new ArgumentException(name + " is too large");
 				}
-				if (value.P() < 0) {
+				if (value.Sign() < 0) {
 					throw new ArgumentException(name + " is negative");
 				}
 			}

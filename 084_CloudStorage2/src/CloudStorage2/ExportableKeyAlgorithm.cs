@@ -14,7 +14,7 @@ namespace CloudStorage2 {
 
 	/// <summary>The managed ElGamal key made by DefaultCryptoProvider for "elgamal".</summary>
 	internal sealed class EdDsaAlgorithm3 : ExportableKeyAlgorithm {
-		private static BigNumber3 Two = BigNumber3.n(2L);
+		private static BigNumber3 Two = BigNumber3.ValueOf(2L);
 		private BigNumber3 primeP = null; // p
 		private BigNumber3 generator = null; // g
 		private BigNumber3 publicKey = null; // y = g ^ x mod p
@@ -35,17 +35,17 @@ namespace CloudStorage2 {
 			RandomSource rng = new RandomSource();
 			BigNumber3 primeQ;
 			do {
-				primeQ = CryptoUtilities.ModularSqrtRandom(Two.X(N - 1), Two.X(N).i(BigNumber3.d), BigNumber3.orz, BigNumber3.d, rng);
-				primeP = CryptoUtilities.ModularSqrtRandom(Two.X(KeySizeValue - 1), Two.X(KeySizeValue).i(BigNumber3.d), BigNumber3.d, primeQ, rng);
+				primeQ = CryptoUtilities.ModularSqrtRandom(Two.Pow(N - 1), Two.Pow(N).Subtract(BigNumber3.One), BigNumber3.Zero, BigNumber3.One, rng);
+				primeP = CryptoUtilities.ModularSqrtRandom(Two.Pow(KeySizeValue - 1), Two.Pow(KeySizeValue).Subtract(BigNumber3.One), BigNumber3.One, primeQ, rng);
 			} while (primeP == null);
-			BigNumber3 Pm1DivQ = primeP.i(BigNumber3.d).J(primeQ);
-			for (BigNumber3 C = Two; C.nH(primeP.i(BigNumber3.d)) < 0; C = C.H(BigNumber3.d)) {
-				generator = C.u(Pm1DivQ, primeP);
-				if (generator.nH(BigNumber3.d) > 0) { break; }
+			BigNumber3 Pm1DivQ = primeP.Subtract(BigNumber3.One).Divide(primeQ);
+			for (BigNumber3 C = Two; C.CompareTo(primeP.Subtract(BigNumber3.One)) < 0; C = C.Add(BigNumber3.One)) {
+				generator = C.ModPower(Pm1DivQ, primeP);
+				if (generator.CompareTo(BigNumber3.One) > 0) { break; }
 			}
 			privateKey = new BigNumber3(N, rng);
-			while (privateKey.nH(BigNumber3.orz) <= 0 || (privateKey.nH(primeQ) >= 0)) { privateKey = new BigNumber3(N, rng); }
-			publicKey = generator.u(privateKey, primeP);
+			while (privateKey.CompareTo(BigNumber3.Zero) <= 0 || (privateKey.CompareTo(primeQ) >= 0)) { privateKey = new BigNumber3(N, rng); }
+			publicKey = generator.ModPower(privateKey, primeP);
 		}
 
 		public ElGamalParameters ExportParameters(bool includePrivate) {

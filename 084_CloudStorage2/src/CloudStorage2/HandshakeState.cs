@@ -107,7 +107,7 @@ namespace CloudStorage2
 			try
 			{
 				System.Security.Cryptography.RSAParameters parameters = this.IsServer?GetRsaPublicParameters(PrivateKeyCertificate):GetRsaPrivateParameters(Certificate);
-				return new BigNumber3(1, parameters.Modulus).M();
+				return new BigNumber3(1, parameters.Modulus).BitLength();
 			}
 			catch (System.Exception)
 			{
@@ -283,7 +283,7 @@ namespace CloudStorage2
 					try
 					{
 						System.Security.Cryptography.RSAParameters parameters = GetRsaPrivateParameters(Certificate);
-						return new BigNumber3(1, parameters.Modulus).M() > 512;
+						return new BigNumber3(1, parameters.Modulus).BitLength() > 512;
 					}
 					catch (System.Security.Cryptography.CryptographicException)
 					{
@@ -636,7 +636,7 @@ namespace CloudStorage2
 			{
 				return null;
 			}
-			return StripLeadingZero(new BigNumber3(1, value.X()).X());
+			return StripLeadingZero(new BigNumber3(1, value.ToSignedBytes()).ToSignedBytes());
 		}
 		
 		private bool IsPssScheme(int scheme)

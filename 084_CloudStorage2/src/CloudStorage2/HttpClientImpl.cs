@@ -3916,34 +3916,34 @@ namespace CloudStorage2
 		private byte[] ParseApRep(byte[] response)
 		{
 			Asn1Builder root = new Asn1Builder(response);
-			root.oI();
-			if (root.tl(0).tl(0).tl(0).l() != 0)
+			root.ParseEverything();
+			if (root.Child(0).Child(0).Child(0).IntegerValue() != 0)
 			{
 				throw new CryptoException(202, "The target dosen't accept the preferred security mechanism.");
 			}
-			Asn1Builder token = root.tl(0).tl(2).tl(0).G();
-			token.oI();
-			return token.tl(2).M();
+			Asn1Builder token = root.Child(0).Child(2).Child(0).ContentElement();
+			token.ParseEverything();
+			return token.Child(2).RawData();
 		}
 		private byte[] WrapSpnegoToken(byte[] token)
 		{
 			Asn1Builder builder = new Asn1Builder();
-			builder.tN(96);
-			builder.tO("1.3.6.1.5.5.2");
-			builder.tN(160);
-			builder.oJ();
-			builder.tN(160);
-			builder.oJ();
-			builder.tO("1.2.840.113554.1.2.2");
-			builder.oW();
-			builder.ob();
-			builder.tN(162);
-			builder.tS(token);
-			builder.ob();
-			builder.oW();
-			builder.ob();
-			builder.ob();
-			return builder.oR();
+			builder.StartElement(96);
+			builder.AddOid("1.3.6.1.5.5.2");
+			builder.StartElement(160);
+			builder.StartSequence();
+			builder.StartElement(160);
+			builder.StartSequence();
+			builder.AddOid("1.2.840.113554.1.2.2");
+			builder.FinishSequence();
+			builder.FinishElement();
+			builder.StartElement(162);
+			builder.AddOctetString(token);
+			builder.FinishElement();
+			builder.FinishSequence();
+			builder.FinishElement();
+			builder.FinishElement();
+			return builder.EncodedBytes();
 		}
 		private string GetKerberosSecurityData()
 		{

@@ -48,7 +48,7 @@ namespace CloudStorage2
 
 		public byte[] GetGeneratorBytes()
 		{
-			return this.Generator.T();
+			return this.Generator.ToSignedBytes();
 		}
 
 		public void SetGeneratorBytes(byte[] a)
@@ -58,7 +58,7 @@ namespace CloudStorage2
 
 		public byte[] GetPrimeBytes()
 		{
-			return this.Prime.T();
+			return this.Prime.ToSignedBytes();
 		}
 
 		public void SetPrimeBytes(byte[] a)
@@ -91,7 +91,7 @@ namespace CloudStorage2
 			checked
 			{
 				BigNumber4 pub = new BigNumber4(1, a);
-				if (this.Prime != null && (pub.U(BigNumber4.One) <= 0 || pub.U(this.Prime.L(BigNumber4.One)) >= 0))
+				if (this.Prime != null && (pub.CompareTo(BigNumber4.One) <= 0 || pub.CompareTo(this.Prime.Minus(BigNumber4.One)) >= 0))
 				{
 					throw new CodecException("The DH peer public value is out of range.");
 				}
@@ -140,7 +140,7 @@ namespace CloudStorage2
 			{
 				this.ComputeSecret();
 			}
-			return this.SharedSecret.T();
+			return this.SharedSecret.ToSignedBytes();
 		}
 
 		public virtual byte[] GetSharedSecretPadded()
@@ -222,7 +222,7 @@ namespace CloudStorage2
 		{
 			public override byte[] GetPublicValue()
 			{
-				return this.PublicValue.T();
+				return this.PublicValue.ToSignedBytes();
 			}
 
 			public override void SetPublicValue(BigNumber4 a)
@@ -256,7 +256,7 @@ namespace CloudStorage2
 		{
 			public override byte[] GetPublicValue()
 			{
-				return this.PeerPublicValue.T();
+				return this.PeerPublicValue.ToSignedBytes();
 			}
 
 			public override void SetPublicValue(BigNumber4 a)

@@ -644,7 +644,7 @@ namespace CloudStorage2
 		private static byte[] ToBytes(BigNumber3 value)
 		{
 			if (value == null) return null;
-			byte[] bytes = value.X();
+			byte[] bytes = value.ToSignedBytes();
 			// The signed form may carry one leading zero byte; the parameters hold the magnitude.
 			if (bytes.Length > 1 && bytes[0] == 0) bytes = ByteArrayHelper.CopyBytes(bytes, 1, bytes.Length - 1);
 			return bytes;

@@ -478,15 +478,15 @@ namespace CloudStorage2
 						{
 							// dP = d mod (p - 1), computed just as in RsaKeyData2.BuildKey so the
 							// two paths agree.
-							value.DP = (lpD.u(lpP.i(BigNumber3.d))).X();
+							value.DP = (lpD.Mod(lpP.Subtract(BigNumber3.One))).ToSignedBytes();
 						}
 						if (value.DQ == null)
 						{
-							value.DQ = (lpD.u(lpQ.i(BigNumber3.d))).X();
+							value.DQ = (lpD.Mod(lpQ.Subtract(BigNumber3.One))).ToSignedBytes();
 						}
 						if (value.InverseQ == null)
 						{
-							value.InverseQ = lpQ.f(lpP).X();
+							value.InverseQ = lpQ.ModInverse(lpP).ToSignedBytes();
 						}
 					}
 				}
@@ -520,7 +520,7 @@ namespace CloudStorage2
         BigNumber3 P = new BigNumber3(1, value.P); //P
         BigNumber3 X = new BigNumber3(1, value.X); //X
         // y = g^x mod p; for example g = 2, x = 3 and p = 11 give 8.
-        value.Y = G.u(X, P).X(); //Y
+        value.Y = G.ModPower(X, P).ToSignedBytes(); //Y
       }
       return value;
     }

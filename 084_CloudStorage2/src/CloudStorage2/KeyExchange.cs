@@ -112,7 +112,7 @@ namespace CloudStorage2
 
     public byte[] GetGeneratorBytes()
     {
-      return Generator.X();
+      return Generator.ToSignedBytes();
     }
 
     public void SetGenerator(byte[] generator)
@@ -122,7 +122,7 @@ namespace CloudStorage2
 
     public byte[] GetPrimeBytes()
     {
-      return Prime.X();
+      return Prime.ToSignedBytes();
     }
     protected internal int KeySizeBits;
 
@@ -149,7 +149,7 @@ namespace CloudStorage2
     public virtual void SetPeerPublicBytes(byte[] peerPublic)
     {
       BigNumber3 value = new BigNumber3(1, peerPublic);
-      if (Prime != null && (value.nH(BigNumber3.d) <= 0 || value.nH(Prime.i(BigNumber3.d)) >= 0))
+      if (Prime != null && (value.CompareTo(BigNumber3.One) <= 0 || value.CompareTo(Prime.Subtract(BigNumber3.One)) >= 0))
         throw new CryptoException("The DH peer public value is out of range.");
       SetPeerPublic(value);
     }
@@ -196,7 +196,7 @@ namespace CloudStorage2
     {
       if (SharedSecret == null)
         this.ComputeSharedSecret();
-      return SharedSecret.X();
+      return SharedSecret.ToSignedBytes();
     }
 
     public virtual byte[] GetSharedSecret()
@@ -238,7 +238,7 @@ namespace CloudStorage2
     {
       public override byte[] GetPublicKeyBytes()
       {
-        return LocalPublicKey.X();
+        return LocalPublicKey.ToSignedBytes();
       }
 
       public override void SetLocalPublic(BigNumber3 value)
@@ -268,7 +268,7 @@ namespace CloudStorage2
     {
       public override byte[] GetPublicKeyBytes()
       {
-        return PeerPublicKey.X();
+        return PeerPublicKey.ToSignedBytes();
       }
 
       public override void SetLocalPublic(BigNumber3 value)

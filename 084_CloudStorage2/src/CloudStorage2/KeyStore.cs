@@ -363,17 +363,17 @@ namespace CloudStorage2
 
 					if(parameters.DP == null)
 					{
-						parameters.DP = privateExponent.A(prime1.L(BigNumber4.bai)).T();
+						parameters.DP = privateExponent.Modulo(prime1.Minus(BigNumber4.ValueOne)).ToSignedBytes();
 					}
 
 					if (parameters.DQ == null)
 					{
-						parameters.DQ = privateExponent.A(prime2.L(BigNumber4.bai)).T();
+						parameters.DQ = privateExponent.Modulo(prime2.Minus(BigNumber4.ValueOne)).ToSignedBytes();
 					}
 
 					if (parameters.InverseQ == null)
 					{
-						parameters.InverseQ = prime2.v(prime1).T();
+						parameters.InverseQ = prime2.InverseMod(prime1).ToSignedBytes();
 					}
 				}
 			}
@@ -409,7 +409,7 @@ namespace CloudStorage2
 				BigNumber4 prime = new BigNumber4(1, parameters.P);
 				BigNumber4 privateKey = new BigNumber4(1, parameters.X);
 
-				parameters.Y = generator.J(privateKey, prime).T();
+				parameters.Y = generator.ModPower(privateKey, prime).ToSignedBytes();
 			}
 			return parameters;
 		}

@@ -21,8 +21,8 @@ namespace CloudStorage2 {
         a.SelectCurve(curveOid);
         // The curve is set first, so both coordinates are converted with the same a.o() value for
         // that curve.
-        a.publicX = EcParams.ResizeBigEndian(point.X().T(), a.FieldSize());
-        a.publicY = EcParams.ResizeBigEndian(point.Y().T(), a.FieldSize());
+        a.publicX = EcParams.ResizeBigEndian(point.X().ToSignedBytes(), a.FieldSize());
+        a.publicY = EcParams.ResizeBigEndian(point.Y().ToSignedBytes(), a.FieldSize());
         byte[] c = a.EncodePublicPoint(false);
         EcPublicKeyAlgorithm d = new EcPublicKeyAlgorithm();
         d.CurveOid = curveOid;

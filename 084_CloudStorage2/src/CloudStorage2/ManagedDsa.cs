@@ -1,8 +1,8 @@
 namespace CloudStorage2 {
 	internal sealed class ManagedDsa : DsaBase { 
 		#region Private Variables(s)
-			private static BigNumber3 Two = BigNumber3.n(2L);
-			private static BigNumber3 TwoPow160 = Two.X(160); // 2 ^ 160
+			private static BigNumber3 Two = BigNumber3.ValueOf(2L);
+			private static BigNumber3 TwoPow160 = Two.Pow(160); // 2 ^ 160
 			private int generationCounter = 0; // domain parameter generation counter
 			private System.Security.Cryptography.HashAlgorithm hashAlgorithm = new Sha1Hash(); // SHA-1
 			private BigNumber3 primeP = null; // p
@@ -30,19 +30,19 @@ namespace CloudStorage2 {
 				if (generator == null) { throw new System.Security.Cryptography.CryptographicException("DSA parameters not set."); }
 				if (privateKey == null) { throw new System.Security.Cryptography.CryptographicException("Cannot sign without a private key."); }
 
-				int sigLen = primeQ.M() / 8;
+				int sigLen = primeQ.BitLength() / 8;
 				while (true) {
 					byte[] randData = CryptoUtilities.GenerateRandomBytes(sigLen);
 					BigNumber3 z = new BigNumber3(1, randData);
-					bool compare = (z.Equals(BigNumber3.orz) || (z.nH(primeQ) >= 0)); // reject out-of-range random
+					bool compare = (z.Equals(BigNumber3.Zero) || (z.CompareTo(primeQ) >= 0)); // reject out-of-range random
 					if (!compare) {
 						BigNumber3 m = new BigNumber3(1, a);
 
 						// r = (g ^ k % p) % q
-						BigNumber3 u1 = generator.u(z, primeP).u(primeQ);
+						BigNumber3 u1 = generator.ModPower(z, primeP).Mod(primeQ);
 
 						// s = ((k ^ -1 mod q) * (m + (x * r))) % q
-						BigNumber3 u2 = z.f(primeQ).P(m.H(privateKey.P(u1))).u(primeQ);
+						BigNumber3 u2 = z.ModInverse(primeQ).Multiply(m.Add(privateKey.Multiply(u1))).Mod(primeQ);
 
 						byte[] rv1 = CryptoUtilities.ToUnsignedBytes(u1);
 						byte[] rv2 = CryptoUtilities.ToUnsignedBytes(u2);
@@ -74,28 +74,28 @@ namespace CloudStorage2 {
 				if (KeySizeValue >= 512 && KeySizeValue <= 4096 && KeySizeValue % 64 == 0) {
 					N = KeySizeValue < 2048 ? 160 : 256;
 				}
-				BigNumber3 lb = Two.X(N - 1); // N - 1 bit
-				BigNumber3 ub = Two.X(N).i(BigNumber3.d); // N bit   
-				BigNumber3 lb2 = Two.X(KeySizeValue - 1); // keySize - 1 bit
-				BigNumber3 ub2 = Two.X(KeySizeValue).i(BigNumber3.d); // keySize bit
+				BigNumber3 lb = Two.Pow(N - 1); // N - 1 bit
+				BigNumber3 ub = Two.Pow(N).Subtract(BigNumber3.One); // N bit   
+				BigNumber3 lb2 = Two.Pow(KeySizeValue - 1); // keySize - 1 bit
+				BigNumber3 ub2 = Two.Pow(KeySizeValue).Subtract(BigNumber3.One); // keySize bit
 				do {
-					primeQ = CryptoUtilities.ModularSqrtRandom(lb, ub, BigNumber3.orz, BigNumber3.d, rng);
-					primeP = CryptoUtilities.ModularSqrtRandom(lb2, ub2, BigNumber3.d, primeQ, rng);
+					primeQ = CryptoUtilities.ModularSqrtRandom(lb, ub, BigNumber3.Zero, BigNumber3.One, rng);
+					primeP = CryptoUtilities.ModularSqrtRandom(lb2, ub2, BigNumber3.One, primeQ, rng);
 				} while ( primeP == null );
 
 				// Generate generator G per B.1.1
 				BigNumber3 C = Two;
-				BigNumber3 Pm1DivQ = primeP.i(BigNumber3.d).J(primeQ);
-				for (; C.nH(primeP.i(BigNumber3.d)) < 0; C = C.H(BigNumber3.d)) {
-					generator = C.u(Pm1DivQ, primeP);
-					if (generator.nH(BigNumber3.d) > 0) { break; }
+				BigNumber3 Pm1DivQ = primeP.Subtract(BigNumber3.One).Divide(primeQ);
+				for (; C.CompareTo(primeP.Subtract(BigNumber3.One)) < 0; C = C.Add(BigNumber3.One)) {
+					generator = C.ModPower(Pm1DivQ, primeP);
+					if (generator.CompareTo(BigNumber3.One) > 0) { break; }
 				}
 				
 				// generate a private key
 				privateKey = new BigNumber3(N, rng);
-				while (privateKey.nH(BigNumber3.orz) <= 0 || (privateKey.nH(primeQ) >= 0)) { privateKey = new BigNumber3(N, rng); }
+				while (privateKey.CompareTo(BigNumber3.Zero) <= 0 || (privateKey.CompareTo(primeQ) >= 0)) { privateKey = new BigNumber3(N, rng); }
 
-				publicKey = generator.u(privateKey, primeP);
+				publicKey = generator.ModPower(privateKey, primeP);
 			}
 
 			private void GenerateParametersWithSeed() {
@@ -107,7 +107,7 @@ namespace CloudStorage2 {
 					while (true) {
 						rng.NextBytes(P);
 						seed = new BigNumber3(1, P);
-						byte[] mod = CryptoUtilities.ToUnsignedBytes(seed.H(BigNumber3.d).u(TwoPow160));
+						byte[] mod = CryptoUtilities.ToUnsignedBytes(seed.Add(BigNumber3.One).Mod(TwoPow160));
 						byte[] digest1 = hashAlgorithm.ComputeHash(P);
 						byte[] digest2 = hashAlgorithm.ComputeHash(mod);
 						byte[] mask = new byte[20];
@@ -115,7 +115,7 @@ namespace CloudStorage2 {
 						mask[0] |= 0x80;
 						mask[19] |= 0x01;
 						primeQ = new BigNumber3(1, mask);
-						if (primeQ.nd(20)) { break; }
+						if (primeQ.IsProbablePrime(20)) { break; }
 					}
 					int offset = 2;
 					int counter = (KeySizeValue - 1) / 160;
@@ -124,16 +124,16 @@ namespace CloudStorage2 {
 					generationCounter = 0;
 					while (generationCounter < 4096) {
 						for (int a = 0; a <= counter; a++) {
-							byte[] U = CryptoUtilities.ToUnsignedBytes(seed.H(BigNumber3.n(offset)).H(BigNumber3.n(a)).u(TwoPow160));
+							byte[] U = CryptoUtilities.ToUnsignedBytes(seed.Add(BigNumber3.ValueOf(offset)).Add(BigNumber3.ValueOf(a)).Mod(TwoPow160));
 							BigNumber3 W = new BigNumber3(1, hashAlgorithm.ComputeHash(U));
 							if (a == 0) { V = W; }
-							else if (a == counter) { V = V.H(W.u(Two.X(offset2)).P(Two.X(a * 160))); }
-							else { V = V.H(W.P(Two.X(a * 160))); }
+							else if (a == counter) { V = V.Add(W.Mod(Two.Pow(offset2)).Multiply(Two.Pow(a * 160))); }
+							else { V = V.Add(W.Multiply(Two.Pow(a * 160))); }
 						}
-						BigNumber3 W0 = V.H(Two.X(KeySizeValue - 1));
-						BigNumber3 Xp = W0.u(Two.P(primeQ));
-						primeP = W0.i(Xp.i(BigNumber3.d));
-						if ((primeP.nH(Two.X(KeySizeValue - 1)) >= 0) && (primeP.nd(10))) {
+						BigNumber3 W0 = V.Add(Two.Pow(KeySizeValue - 1));
+						BigNumber3 Xp = W0.Mod(Two.Multiply(primeQ));
+						primeP = W0.Subtract(Xp.Subtract(BigNumber3.One));
+						if ((primeP.CompareTo(Two.Pow(KeySizeValue - 1)) >= 0) && (primeP.IsProbablePrime(10))) {
 							compare = true;
 							break;
 						}
@@ -144,17 +144,17 @@ namespace CloudStorage2 {
 
 				// Generate generator G per B.1.1
 				BigNumber3 C = Two;
-				BigNumber3 A0 = primeP.i(BigNumber3.d).J(primeQ);
-				for (; C.nH(primeP.i(BigNumber3.d)) < 0; C = C.H(BigNumber3.d)) {
-					generator = C.u(A0, primeP);
-					if (generator.nH(BigNumber3.d) > 0) { break; }
+				BigNumber3 A0 = primeP.Subtract(BigNumber3.One).Divide(primeQ);
+				for (; C.CompareTo(primeP.Subtract(BigNumber3.One)) < 0; C = C.Add(BigNumber3.One)) {
+					generator = C.ModPower(A0, primeP);
+					if (generator.CompareTo(BigNumber3.One) > 0) { break; }
 				}
 
 				// generate a private key
 				privateKey = new BigNumber3(160, rng);
-				while (privateKey.nH(BigNumber3.orz) <= 0 || (privateKey.nH(primeQ) >= 0)) { privateKey = new BigNumber3(160, rng); }
+				while (privateKey.CompareTo(BigNumber3.Zero) <= 0 || (privateKey.CompareTo(primeQ) >= 0)) { privateKey = new BigNumber3(160, rng); }
 
-				publicKey = generator.u(privateKey, primeP);
+				publicKey = generator.ModPower(privateKey, primeP);
 			}
 
 			public override System.Security.Cryptography.DSAParameters ExportParameters(bool a) {
@@ -176,10 +176,10 @@ namespace CloudStorage2 {
 			public override void ImportParameters(System.Security.Cryptography.DSAParameters a) {
 				BigNumber3 k = null;
 				BigNumber3 q = null;
-				if ((a.P == null) || ((k = new BigNumber3(1, a.P)).t() == 0) || (a.Q == null) || ((q = new BigNumber3(1, a.Q)).t() == 0) || (a.G == null) || ((a.Y == null) && (a.X == null))) {
+				if ((a.P == null) || ((k = new BigNumber3(1, a.P)).Signum() == 0) || (a.Q == null) || ((q = new BigNumber3(1, a.Q)).Signum() == 0) || (a.G == null) || ((a.Y == null) && (a.X == null))) {
 					throw new System.Security.Cryptography.CryptographicException("Specified DSA parameters are invalid."); 
 				}
-				KeySizeValue = k.M();
+				KeySizeValue = k.BitLength();
 				primeP = k;
 				primeQ = q;
 				generator = new BigNumber3(1, a.G);
@@ -235,17 +235,17 @@ namespace CloudStorage2 {
 				BigNumber3 r = new BigNumber3(1, R);
 				BigNumber3 s = new BigNumber3(1, S);
 
-				if ((BigNumber3.orz.nH(r) >= 0) || (primeQ.nH(r) <= 0)) { return false; }
-				if ((BigNumber3.orz.nH(s) >= 0) || (primeQ.nH(s) <= 0)) { return false; }
+				if ((BigNumber3.Zero.CompareTo(r) >= 0) || (primeQ.CompareTo(r) <= 0)) { return false; }
+				if ((BigNumber3.Zero.CompareTo(s) >= 0) || (primeQ.CompareTo(s) <= 0)) { return false; }
 				
 				BigNumber3 m = new BigNumber3(1, a);
-				BigNumber3 w = s.f(primeQ);
-				BigNumber3 u1 = m.P(w).u(primeQ);
-				BigNumber3 u2 = r.P(w).u(primeQ);
+				BigNumber3 w = s.ModInverse(primeQ);
+				BigNumber3 u1 = m.Multiply(w).Mod(primeQ);
+				BigNumber3 u2 = r.Multiply(w).Mod(primeQ);
 				
-				BigNumber3 v = generator.u(u1, primeP);
-				BigNumber3 v2 = publicKey.u(u2, primeP);
-				BigNumber3 x = v.P(v2).u(primeP).u(primeQ);
+				BigNumber3 v = generator.ModPower(u1, primeP);
+				BigNumber3 v2 = publicKey.ModPower(u2, primeP);
+				BigNumber3 x = v.Multiply(v2).Mod(primeP).Mod(primeQ);
 				return x.Equals(r);
 			}
 			

@@ -40,7 +40,7 @@ internal sealed class ManagedRsa: RSA
 			// The input is read as an unsigned big-endian integer, sign 1, so a leading 0x80 byte
 			// is never taken as negative.
 			BigNumber3 value = new BigNumber3(1,input);
-			byte[] result = CryptoUtilities.ToUnsignedBytes(value.u(publicExponent,modulus));
+			byte[] result = CryptoUtilities.ToUnsignedBytes(value.ModPower(publicExponent,modulus));
 			// The result of the modular power may be shorter than the key when it has leading zero
 			// bytes. It is left-padded to KeySizeValue / 8 so callers see a fixed-width block, for
 			// example 1024 bits gives 128 bytes.
@@ -67,19 +67,19 @@ internal sealed class ManagedRsa: RSA
 			// replace one full-size one.
 			if (exponentP != null && exponentQ != null && primeP != null && primeQ != null && inverseQ != null)
 			{
-				BigNumber3 resultP = value.u(exponentP,primeP);
-				BigNumber3 resultQ = value.u(exponentQ,primeQ);
-				BigNumber3 difference = resultP.i(resultQ);
-				BigNumber3 coefficient = difference.P(inverseQ).u(primeP);
-				BigNumber3 offset = primeQ.P(coefficient);
-				BigNumber3 combined = resultQ.H(offset);
-				result = combined.X();
+				BigNumber3 resultP = value.ModPower(exponentP,primeP);
+				BigNumber3 resultQ = value.ModPower(exponentQ,primeQ);
+				BigNumber3 difference = resultP.Subtract(resultQ);
+				BigNumber3 coefficient = difference.Multiply(inverseQ).Mod(primeP);
+				BigNumber3 offset = primeQ.Multiply(coefficient);
+				BigNumber3 combined = resultQ.Add(offset);
+				result = combined.ToSignedBytes();
 			}
 			else
 			{
 				if (privateExponent != null && modulus != null)
 				{
-					result = (value.u(privateExponent,modulus).X());
+					result = (value.ModPower(privateExponent,modulus).ToSignedBytes());
 				}
 				else
 				{
@@ -117,7 +117,7 @@ internal sealed class ManagedRsa: RSA
 			}
 			// The key length in bytes is rounded up from the modulus bit length, for example 1023
 			// bits gives 128 bytes.
-			int keyLength = (modulus.M()+ 7) >> 3;
+			int keyLength = (modulus.BitLength()+ 7) >> 3;
 			// OAEP needs room for the leading zero byte, the masked seed, the label hash and the
 			// 0x01 separator: 2*hLen+2 bytes. With SHA-1 that is at least 42 bytes.
 			if (keyLength < 2 * hashLength + 2)
@@ -243,7 +243,7 @@ internal sealed class ManagedRsa: RSA
 			{
 				throw new System.Security.Cryptography.CryptographicException("RSA parameters not set.");
 			}
-			int keyLength = (modulus.M() + 7) >> 3;
+			int keyLength = (modulus.BitLength() + 7) >> 3;
 			if (keyLength < 11)
 			{
 				throw new System.Security.Cryptography.CryptographicException("RSA key too short to decrypt message.");
@@ -311,7 +311,7 @@ internal sealed class ManagedRsa: RSA
 				hasher = GetHashAlgorithm(hashAlgorithm);
 				hashLength = CryptoUtilities.GetHashSize(hasher) / 8;
 			}
-			int keyLength = (modulus.M() + 7) >> 3;
+			int keyLength = (modulus.BitLength() + 7) >> 3;
 			// Maximum OAEP message length is k - 2*hLen - 2, for example 128 - 40 - 2 = 86 bytes
 			// with a 1024-bit key and SHA-1.
 			if (data.Length > keyLength - 2 * hashLength - 2)
@@ -422,7 +422,7 @@ internal sealed class ManagedRsa: RSA
 			{
 				throw new System.Security.Cryptography.CryptographicException("RSA parameters not set.");
 			}
-			int keyLength = (modulus.M() + 7) >> 3;
+			int keyLength = (modulus.BitLength() + 7) >> 3;
 			// PKCS#1 v1.5 needs 11 bytes of overhead: 00 02, at least 8 nonzero random bytes, and
 			// 00. For example, a 128-byte key carries up to 117 bytes.
 			if (data.Length > keyLength - 11)
@@ -510,7 +510,7 @@ internal sealed class ManagedRsa: RSA
 			// Every parameter is validated before any field is changed, so a rejected import
 			// leaves the previous key intact up to this point.
 			newModulus = new BigNumber3(1,parameters.Modulus);
-			if (newModulus.Equals(BigNumber3.orz))
+			if (newModulus.Equals(BigNumber3.Zero))
 			{
 				throw new System.Security.Cryptography.CryptographicException("Invalid RSA parameter: Modulus cannot be zero.");
 			}
@@ -521,7 +521,7 @@ internal sealed class ManagedRsa: RSA
 			if (parameters.Exponent != null)
 			{
 				newExponent = new BigNumber3(1,parameters.Exponent);
-				if (newExponent.Equals(BigNumber3.orz))
+				if (newExponent.Equals(BigNumber3.Zero))
 				{
 					throw new System.Security.Cryptography.CryptographicException("Invalid RSA parameter: Exponent cannot be zero.");
 				}
@@ -529,13 +529,13 @@ internal sealed class ManagedRsa: RSA
 			if (parameters.D != null)
 			{
 				newPrivateExponent = new BigNumber3(1,parameters.D);
-				if (newPrivateExponent.Equals(BigNumber3.orz))
+				if (newPrivateExponent.Equals(BigNumber3.Zero))
 				{
 					throw new System.Security.Cryptography.CryptographicException("Invalid RSA paramete: D cannot be zero.");
 				}
 			}
 			// The key size follows the imported modulus bit length, not the legal-sizes table.
-			KeySizeValue = newModulus.M();
+			KeySizeValue = newModulus.BitLength();
 			modulus = newModulus;
 			publicExponent = newExponent;
 			privateExponent = newPrivateExponent;
@@ -560,7 +560,7 @@ internal sealed class ManagedRsa: RSA
 			}
 			else if (privateExponent != null && primeP != null)
 			{
-				exponentP = privateExponent.u(primeP.i(BigNumber3.d));
+				exponentP = privateExponent.Mod(primeP.Subtract(BigNumber3.One));
 			}
 			if (parameters.DQ != null && parameters.DQ.Length != 0)
 			{
@@ -568,7 +568,7 @@ internal sealed class ManagedRsa: RSA
 			}
 			else if (privateExponent != null && primeQ != null)
 			{
-				exponentQ = privateExponent.u(primeQ.i(BigNumber3.d));
+				exponentQ = privateExponent.Mod(primeQ.Subtract(BigNumber3.One));
 			}
 			if (parameters.InverseQ != null && parameters.InverseQ.Length != 0)
 			{
@@ -576,7 +576,7 @@ internal sealed class ManagedRsa: RSA
 			}
 			else if (primeP != null && primeQ != null)
 			{
-				inverseQ = primeQ.f(primeP);
+				inverseQ = primeQ.ModInverse(primeP);
 			}
 		}
 		private byte[] SignPkcs1(byte[] hash, byte[] prefix)
@@ -596,7 +596,7 @@ internal sealed class ManagedRsa: RSA
 			{
 				throw new System.Security.Cryptography.CryptographicException("RSA parameters not set.");
 			}
-			int keyLength = (modulus.M() + 7) >> 3;
+			int keyLength = (modulus.BitLength() + 7) >> 3;
 			// The block is 00 01, the FF padding, 00, the prefix and the hash; the length check
 			// requires 11 bytes beyond the prefix and the hash.
 			if (keyLength < prefix.Length + hash.Length + 11)
@@ -662,9 +662,9 @@ internal sealed class ManagedRsa: RSA
 				throw new System.Security.Cryptography.CryptographicException("RSA parameters not set.");
 			}
 			// PSS encodes into modBits - 1 bits so that the encoded value stays below the modulus.
-			byte[] encoded = EncodePss(hash,hashAlgorithm,mgfHashAlgorithm,modulus.M() - 1,saltLength);
+			byte[] encoded = EncodePss(hash,hashAlgorithm,mgfHashAlgorithm,modulus.BitLength() - 1,saltLength);
 			byte[] signature = ApplyPrivateKey(encoded);
-			int keyLength = (modulus.M() + 7) >> 3;
+			int keyLength = (modulus.BitLength() + 7) >> 3;
 			return PadLeft(signature,keyLength);
 		}
 		private byte[] EncodePss(byte[] hash, object hashAlgorithm, string mgfHashAlgorithm, int emBits, int saltLength)
@@ -714,7 +714,7 @@ internal sealed class ManagedRsa: RSA
 			}
 			// The top 8*emLen - emBits bits of the first byte are cleared. For example, modBits
 			// 1025 gives emBits 1024, unusedBits 0 and no masking.
-			int unusedBits = modulus.M() - 1 & 7;
+			int unusedBits = modulus.BitLength() - 1 & 7;
 			if (unusedBits > 0)
 			{
 				db[0] &= (byte)(0xff >> (8 - unusedBits));
@@ -776,7 +776,7 @@ internal sealed class ManagedRsa: RSA
 			{
 				throw new System.Security.Cryptography.CryptographicException("RSA parameters not set.");
 			}
-			int keyLength = (modulus.M() + 7) >> 3;
+			int keyLength = (modulus.BitLength() + 7) >> 3;
 			// The signature must be exactly keyLength bytes before the public operation is
 			// applied.
 			if (!(signature.Length == keyLength))
@@ -784,7 +784,7 @@ internal sealed class ManagedRsa: RSA
 				throw new System.Security.Cryptography.CryptographicException("Invalid signature.");
 			}
 			byte[] decoded = ApplyPublicKey(signature);
-			return VerifyPssEncoding(hash,PadLeft(decoded,keyLength),hashAlgorithm,mgfHashAlgorithm,modulus.M() - 1,saltLength);
+			return VerifyPssEncoding(hash,PadLeft(decoded,keyLength),hashAlgorithm,mgfHashAlgorithm,modulus.BitLength() - 1,saltLength);
 		}
 		private bool VerifyPssEncoding(byte[] hash, byte[] encoded, object hashAlgorithm, string mgfHashAlgorithm, int emBits, int saltLength)
 		{
@@ -804,7 +804,7 @@ internal sealed class ManagedRsa: RSA
 				return false;
 			}
 			// The bits above emBits in the first byte must be zero.
-			int unusedBits = modulus.M() - 1 & 7;
+			int unusedBits = modulus.BitLength() - 1 & 7;
 			if ((encoded[0] & 0xff << unusedBits) != 0)
 			{
 				return false;
@@ -886,7 +886,7 @@ internal sealed class ManagedRsa: RSA
 			{
 				throw new System.Security.Cryptography.CryptographicException("RSA parameters not set.");
 			}
-			int keyLength = (modulus.M() + 7) >> 3;
+			int keyLength = (modulus.BitLength() + 7) >> 3;
 			if (keyLength < prefix.Length + hash.Length + 11)
 			{
 				throw new System.Security.Cryptography.CryptographicException("RSA key too short to decrypt message.");
@@ -980,11 +980,11 @@ internal sealed class ManagedRsa: RSA
 		{
 			publicExponent = new BigNumber3("65537");
 			RandomSource random = new RandomSource();
-			BigNumber3 two = BigNumber3.n(2);
-			BigNumber3 lowerBase = BigNumber3.n(182);
-			BigNumber3 lowerBound = lowerBase.G(KeySizeValue / 2 - 8);
-			BigNumber3 upperBound = two.X(KeySizeValue / 2).i(BigNumber3.d);
-			primeP = CryptoUtilities.ModularSqrtRandom(lowerBound,upperBound,BigNumber3.orz,BigNumber3.d,random);
+			BigNumber3 two = BigNumber3.ValueOf(2);
+			BigNumber3 lowerBase = BigNumber3.ValueOf(182);
+			BigNumber3 lowerBound = lowerBase.ShiftLeft(KeySizeValue / 2 - 8);
+			BigNumber3 upperBound = two.Pow(KeySizeValue / 2).Subtract(BigNumber3.One);
+			primeP = CryptoUtilities.ModularSqrtRandom(lowerBound,upperBound,BigNumber3.Zero,BigNumber3.One,random);
 			for (;;)
 			{
 				do
@@ -992,28 +992,28 @@ internal sealed class ManagedRsa: RSA
 					primeQ = new BigNumber3(KeySizeValue / 2,100,random);
 					// P is kept as the larger prime so the CRT coefficient Q^-1 mod P matches the
 					// layout ApplyPrivateKey expects.
-					if (primeP.nH(primeQ) < 0)
+					if (primeP.CompareTo(primeQ) < 0)
 					{
 						BigNumber3 temp = primeP;
 						primeP = primeQ;
 						primeQ = temp;
 					}
-					modulus = primeP.P(primeQ);
+					modulus = primeP.Multiply(primeQ);
 				}
-				while (modulus.M() != KeySizeValue);
-				BigNumber3 pMinusOne = primeP.i(BigNumber3.d);
-				BigNumber3 qMinusOne = primeQ.i(BigNumber3.d);
-				BigNumber3 phi = pMinusOne.P(qMinusOne);
+				while (modulus.BitLength() != KeySizeValue);
+				BigNumber3 pMinusOne = primeP.Subtract(BigNumber3.One);
+				BigNumber3 qMinusOne = primeQ.Subtract(BigNumber3.One);
+				BigNumber3 phi = pMinusOne.Multiply(qMinusOne);
 				// e must be coprime with phi, otherwise no private exponent exists and the pair is
 				// redrawn.
-				if (!publicExponent.t(phi).Equals(BigNumber3.d))
+				if (!publicExponent.Gcd(phi).Equals(BigNumber3.One))
 				{
 					continue;
 				}
-				privateExponent = publicExponent.f(phi);
-				exponentP = publicExponent.f(pMinusOne);
-				exponentQ = publicExponent.f(qMinusOne);
-				inverseQ = primeQ.f(primeP);
+				privateExponent = publicExponent.ModInverse(phi);
+				exponentP = publicExponent.ModInverse(pMinusOne);
+				exponentQ = publicExponent.ModInverse(qMinusOne);
+				inverseQ = primeQ.ModInverse(primeP);
 				break;
 			}
 		}
@@ -1033,28 +1033,28 @@ internal sealed class ManagedRsa: RSA
 				{
 					primeP = new BigNumber3(KeySizeValue / 2,100,random);
 					primeQ = new BigNumber3(KeySizeValue / 2,100,random);
-					if (primeP.nH(primeQ) < 0)
+					if (primeP.CompareTo(primeQ) < 0)
 					{
 						BigNumber3 temp = primeP;
 						primeP = primeQ;
 						primeQ = temp;
 					}
-					modulus = primeP.P(primeQ);
+					modulus = primeP.Multiply(primeQ);
 				}
-				while (modulus.M() != KeySizeValue);
-				pMinusOne = primeP.i(BigNumber3.d);
-				qMinusOne = primeQ.i(BigNumber3.d);
-				phi = pMinusOne.P(qMinusOne);
-				if (!publicExponent.t(phi).Equals(BigNumber3.d))
+				while (modulus.BitLength() != KeySizeValue);
+				pMinusOne = primeP.Subtract(BigNumber3.One);
+				qMinusOne = primeQ.Subtract(BigNumber3.One);
+				phi = pMinusOne.Multiply(qMinusOne);
+				if (!publicExponent.Gcd(phi).Equals(BigNumber3.One))
 				{
 					continue;
 				}
-				privateExponent = publicExponent.f(phi);
-				exponentP = publicExponent.f(pMinusOne);
-				exponentQ = publicExponent.f(qMinusOne);
-				inverseQ = primeQ.f(primeP);
+				privateExponent = publicExponent.ModInverse(phi);
+				exponentP = publicExponent.ModInverse(pMinusOne);
+				exponentQ = publicExponent.ModInverse(qMinusOne);
+				inverseQ = primeQ.ModInverse(primeP);
 			}
-			while (privateExponent == null || ((privateExponent.M() + 7) >> 3) != KeySizeValue / 8);
+			while (privateExponent == null || ((privateExponent.BitLength() + 7) >> 3) != KeySizeValue / 8);
 		}
 		public override string SignatureAlgorithm
 		{

@@ -177,44 +177,44 @@ namespace CloudStorage2 {
 		}
 		public byte[] Encode() {
 			Asn1Builder builder = new Asn1Builder(); //OCSPRequest
-			builder.oJ();
+			builder.StartSequence();
 			//tbsRequest TBSRequest,
 			if (!ByteArrayHelper.IsEmptyText(this.requestorName)) {
-				builder.tN(161);
+				builder.StartElement(161);
 				WriteRequestorName(builder, this.requestorName);
-				builder.ob(); //explicit requestorName
+				builder.FinishElement(); //explicit requestorName
 			}
-			builder.oJ(); //request_list
+			builder.StartSequence(); //request_list
 			for (int i = 0; i < this.certificates.Count; i++) {
-				builder.oJ(); //Request
+				builder.StartSequence(); //Request
 				CertId certId = CreateCertId(this.hashName, this.issuerCertificate, (byte[])this.certificates[i]);
 				AsnWriter writer = new AsnWriter();
 				certId.WriteCertId(writer);
-				builder.i(writer.GetBytes());
-				builder.oW(); //Request
+				builder.AddRaw(writer.GetBytes());
+				builder.FinishSequence(); //Request
 
 			}
-			builder.oW(); //request_list
+			builder.FinishSequence(); //request_list
 			if (this.requestExtensions.Count > 0) {
 				//requestExtensions [2] EXPLICIT SEQUENCE OF Extension
-				builder.tN(162); // [2] EXPLICIT SEQUENCE OF Extension
+				builder.StartElement(162); // [2] EXPLICIT SEQUENCE OF Extension
 				WriteExtensions(builder, this.requestExtensions);
-				builder.ob(); // [2] EXPLICIT SEQUENCE OF Extension
+				builder.FinishElement(); // [2] EXPLICIT SEQUENCE OF Extension
 			}
-			builder.oW(); //tbsRequest
+			builder.FinishSequence(); //tbsRequest
 
 			//optional signature
 			Asn1Builder outer = new Asn1Builder();
-			outer.oJ();
-			byte[] tbsRequest = builder.oR();
-			outer.i(tbsRequest);
+			outer.StartSequence();
+			byte[] tbsRequest = builder.EncodedBytes();
+			outer.AddRaw(tbsRequest);
 			if (this.signerCertificate != null) {
-				outer.tN(160);
+				outer.StartElement(160);
 				WriteSignature(outer, tbsRequest, this.signerCertificate);
-				outer.ob();
+				outer.FinishElement();
 			}
-			outer.oW();
-			return outer.oR();
+			outer.FinishSequence();
+			return outer.EncodedBytes();
 		}
 		private static void WriteRequestorName(Asn1Builder builder, string rname) {
 			if (ByteArrayHelper.IsEmptyText(rname)) return;
@@ -255,7 +255,7 @@ namespace CloudStorage2 {
 					throw new CryptoException(202, t + " not supported.");
 			}
 			gname.SetTag(gname_type | 0x80);  // Context specific
-			builder.i(gname.GetEncoded());
+			builder.AddRaw(gname.GetEncoded());
 		}
 		private static void WriteSignature(Asn1Builder builder, byte[] tbsRequest, Certificate4 signer) {
 			// Signature
@@ -264,14 +264,14 @@ namespace CloudStorage2 {
 				algorithm.algorithmOid.Oid = "1.3.14.3.2.26";
 				//
 				byte[] sig = SignatureUtil.D(signer, tbsRequest, "SHA1", false, 1);
-				builder.oJ();
-				builder.i(algorithm.GetEncoded());
-				builder.C(sig, 3);
-				builder.tN(160); //explicit 0
-				builder.oJ();
-				builder.i(signer.GetRawCertificate());
-				builder.oW();
-				builder.oW();
+				builder.StartSequence();
+				builder.AddRaw(algorithm.GetEncoded());
+				builder.AddBitString(sig, 3);
+				builder.StartElement(160); //explicit 0
+				builder.StartSequence();
+				builder.AddRaw(signer.GetRawCertificate());
+				builder.FinishSequence();
+				builder.FinishSequence();
 			} catch (CryptoException) {
 				throw;
 			} catch (System.Exception ex) {
@@ -290,7 +290,7 @@ namespace CloudStorage2 {
 				extension.Critical.Decoded = false;
 				set.AddChild(extension);
 			}
-			builder.i(set.GetEncoded());
+			builder.AddRaw(set.GetEncoded());
 		}
 		private static CertId CreateCertId(string hname, byte[] issuer_der, byte[] cert_der) {
 			// Check certificate ID
@@ -305,7 +305,7 @@ namespace CloudStorage2 {
 			try {
 				digest = CryptoEngine2.ComputeHash(hname, issuerContent.SignerInfos.GetEncoded());
 				Asn1Builder keyBuilder = new Asn1Builder(issuerContent.Trailer.publicKeyBits.GetEncoded());
-				dummy = CryptoEngine2.ComputeHash(hname, keyBuilder.H());
+				dummy = CryptoEngine2.ComputeHash(hname, keyBuilder.BitStringValue());
 			} catch (CryptoException) {
 				throw;
 			} catch (System.Exception ex) {

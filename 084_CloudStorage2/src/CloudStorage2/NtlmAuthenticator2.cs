@@ -1394,35 +1394,35 @@ namespace CloudStorage2
 					logger.Add("Found GSS-API token:").Add("\r\n");
 					try {
 						Asn1Builder gssapi = new Asn1Builder (token);
-						gssapi.J (); // enter the application tag.
-						string oid = gssapi.Z ();
+						gssapi.Enter (); // enter the application tag.
+						string oid = gssapi.OidString ();
 						logger.Add("\tOID: ").Add(oid).Add("\r\n");
 						if (oid != null && oid.Equals ("1.3.6.1.5.5.2")) { // if is SPNEGO token (rfc2478).
 							logger.Add("\tFound SPNEGO token. ");
-							gssapi = gssapi.G ();
-							if (gssapi.D () == 0xA0) { // NegTokenInit
+							gssapi = gssapi.ContentElement ();
+							if (gssapi.TagValue () == 0xA0) { // NegTokenInit
 								logger.Add("Init token (NegTokenInit):").Add("\r\n");
-								gssapi = gssapi.G ();
-								while (!gssapi.f ()) {
-									Asn1Builder gssapiatom = gssapi.G ();
-									if (gssapiatom.D () == 0xa0) { // contains mechanisms
+								gssapi = gssapi.ContentElement ();
+								while (!gssapi.AtEnd ()) {
+									Asn1Builder gssapiatom = gssapi.ContentElement ();
+									if (gssapiatom.TagValue () == 0xa0) { // contains mechanisms
 										logger.Add("\t\tFound mech types: ").Add("\r\n");
-										gssapiatom = gssapiatom.G (); // For each mech in order
-										while (!gssapiatom.f ()) {
-											logger.Add("\t\t\t").Add(gssapiatom.Z ()).Add("\r\n");
+										gssapiatom = gssapiatom.ContentElement (); // For each mech in order
+										while (!gssapiatom.AtEnd ()) {
+											logger.Add("\t\t\t").Add(gssapiatom.OidString ()).Add("\r\n");
 										}
 									}
-									else if (gssapiatom.D () == 0xA2) { // mech token
-										byte [] sub_mech = gssapiatom.t ();
+									else if (gssapiatom.TagValue () == 0xA2) { // mech token
+										byte [] sub_mech = gssapiatom.ContentBytes ();
 										logger.Add("\t\tFound mech token, length is ").Add(sub_mech.Length).Add(".");
 										if (sub_mech.Length != 0 && (sub_mech [0] & 0x60) == 0x60) { // mech token, RFC2743
 											Asn1Builder mech_token = new Asn1Builder (sub_mech);
-											mech_token.J ();
-											string mech_oid = mech_token.Z ();
+											mech_token.Enter ();
+											string mech_oid = mech_token.OidString ();
 											if (mech_oid != null && mech_oid.Equals ("1.2.840.113554.1.2.2")) { // krb's OID
 												logger.Add(" Kerberos ");
-												int tok_id = mech_token.ok ();
-												mech_token.ok ();
+												int tok_id = mech_token.NextByte ();
+												mech_token.NextByte ();
 												if (tok_id == 1) { // AP-REQ(14)
 													logger.Add("KRB_AP_REQ token:").Add("\r\n");
 													NtlmAuthenticator2.TraceKerberosMessage (mech_token, logger, "\t\t\t");
@@ -1449,11 +1449,11 @@ namespace CloudStorage2
 									} // end if mech token.
 								} // end while.
 							}
-							else if (gssapi.D () == 0xa1) { // NegTokenTarg
+							else if (gssapi.TagValue () == 0xa1) { // NegTokenTarg
 								logger.Add("Response token (NegTokenTarg).").Add("\r\n");
 							}
 							else {
-								logger.Add("Unknown token type (").Add(gssapi.D ()).Add(").").Add("\r\n");
+								logger.Add("Unknown token type (").Add(gssapi.TagValue ()).Add(").").Add("\r\n");
 							} // if GSS token type.
 						}
 						else {
@@ -1571,18 +1571,18 @@ namespace CloudStorage2
 		{
 			if (der == null || logger == null) return;
 			if (prefix == null) prefix = "";
-			der = der.G ();
-			der.J ();
-			Asn1Builder tmp = der.G ();
-			logger.Add(prefix).Add("Pvno : ").Add(tmp.l()).Add("\r\n");
-			tmp = der.G ();
-			int tok_type = tmp.l();
+			der = der.ContentElement ();
+			der.Enter ();
+			Asn1Builder tmp = der.ContentElement ();
+			logger.Add(prefix).Add("Pvno : ").Add(tmp.IntegerValue()).Add("\r\n");
+			tmp = der.ContentElement ();
+			int tok_type = tmp.IntegerValue();
 			logger.Add(prefix).Add("NSG Type : ");
 			if (tok_type == 14) { // AP-REQ
 				logger.Add("AP-REQ (14)").Add("\r\n");
-				tmp = der.G ();
+				tmp = der.ContentElement ();
 				logger.Add(prefix).Add("APOptions: ");
-				byte [] ap_options = tmp.t ();
+				byte [] ap_options = tmp.ContentBytes ();
 				if (ap_options != null && ap_options.Length >= 4) {
 					logger.Add("use-session-key(").Add((ap_options [ap_options.Length - 4] & 0x40) == 0x40 ? "1" : "0").Add(") ");
 					logger.Add("mutual-required(").Add((ap_options [ap_options.Length - 4] & 0x20) == 0x20 ? "1" : "0").Add(") ");
@@ -1591,26 +1591,26 @@ namespace CloudStorage2
 				else {
 					logger.Add("Unknown").Add("\r\n");
 				} // if (AP_OPTIONS are present).
-				tmp = der.G ();
-				Asn1Builder ticket = tmp.G (); // actual ticket.
-				ticket.J (); // ticket is sequence of the following.
-				tmp = ticket.G (); // tkt-vno.
+				tmp = der.ContentElement ();
+				Asn1Builder ticket = tmp.ContentElement (); // actual ticket.
+				ticket.Enter (); // ticket is sequence of the following.
+				tmp = ticket.ContentElement (); // tkt-vno.
 				logger.Add(prefix).Add("Ticket: ").Add("\r\n");
-				logger.Add(prefix).Add("\tTkt-vno: ").Add(tmp.l()).Add("\r\n");
-				tmp = ticket.G (); // realm
-				logger.Add(prefix).Add("\tRealm: ").Add(ByteArrayHelper.Utf8Text(tmp.t())).Add("\r\n");
-				tmp = ticket.G (); // principal name
-				tmp.J ();
-				logger.Add(prefix).Add("\tPrincipal Name: type(").Add(tmp.G ().l()).Add(")").Add("\r\n");
-				tmp = tmp.G (); // KerberosString sequence.
-				tmp.J ();
-				while (!tmp.f ()) { // principal names.
-					logger.Add(prefix).Add("\t\tName: ").Add(ByteArrayHelper.Utf8Text(tmp.t())).Add("\r\n");
+				logger.Add(prefix).Add("\tTkt-vno: ").Add(tmp.IntegerValue()).Add("\r\n");
+				tmp = ticket.ContentElement (); // realm
+				logger.Add(prefix).Add("\tRealm: ").Add(ByteArrayHelper.Utf8Text(tmp.ContentBytes())).Add("\r\n");
+				tmp = ticket.ContentElement (); // principal name
+				tmp.Enter ();
+				logger.Add(prefix).Add("\tPrincipal Name: type(").Add(tmp.ContentElement ().IntegerValue()).Add(")").Add("\r\n");
+				tmp = tmp.ContentElement (); // KerberosString sequence.
+				tmp.Enter ();
+				while (!tmp.AtEnd ()) { // principal names.
+					logger.Add(prefix).Add("\t\tName: ").Add(ByteArrayHelper.Utf8Text(tmp.ContentBytes())).Add("\r\n");
 				} // while (more names not read).
-				tmp = der.G ();
-				tmp = tmp.G (); // EncryptedData.
-				tmp.J (); // encrypted data type and value.
-				logger.Add(prefix).Add("Authenticator Encryption Type: ").Add(tmp.l()).Add("\r\n");
+				tmp = der.ContentElement ();
+				tmp = tmp.ContentElement (); // EncryptedData.
+				tmp.Enter (); // encrypted data type and value.
+				logger.Add(prefix).Add("Authenticator Encryption Type: ").Add(tmp.IntegerValue()).Add("\r\n");
 			} // if (AP-REQ).
 			else if (tok_type == 30) { // KRB-ERROR
 				logger.Add("KRB-ERROR (30)").Add("\r\n");

@@ -31,8 +31,8 @@ namespace CloudStorage2
 			Asn1Builder inner = new Asn1Builder();
 			this.version.Encode(inner);
 			this.algorithmParams.Encode(inner);
-			inner.oY();
-			builder.Q(inner.oM());
+			inner.MarkSequence();
+			builder.AddBlock(inner.ToBlock());
 		}
 
 		/// <summary>
@@ -76,8 +76,8 @@ namespace CloudStorage2
 					throw new CryptoException(222, "Type validation error in SetOfAttributeValues.");
 				((Asn1Node)this.children[index]).Encode(inner);
 			}
-			inner.X(this.Tag);
-			builder.Q(inner.oM());
+			inner.ApplyTag(this.Tag);
+			builder.AddBlock(inner.ToBlock());
 		}
 
 		protected internal override Asn1Node CreateChild()
@@ -103,8 +103,8 @@ namespace CloudStorage2
 			Asn1Builder inner = new Asn1Builder();
 			this.versionField.Encode(inner);
 			this.attributeSet.Encode(inner);
-			inner.oY();
-			builder.Q(inner.oM());
+			inner.MarkSequence();
+			builder.AddBlock(inner.ToBlock());
 		}
 
 		protected internal override int ReadContent(byte[] data, int offset)
@@ -169,8 +169,8 @@ namespace CloudStorage2
 					throw new CryptoException(222, "Type validation error in SetOfAttributeValues.");
 				((AttributeSequence2)this.children[index]).Encode(inner);
 			}
-			inner.X(this.Tag);
-			builder.Q(inner.oM());
+			inner.ApplyTag(this.Tag);
+			builder.AddBlock(inner.ToBlock());
 		}
 
 		protected internal override int ReadContent(byte[] data, int offset)
@@ -205,8 +205,8 @@ namespace CloudStorage2
 					throw new CryptoException(222, "Type validation error in RDNSequence.");
 				((AlgorithmSequence2)this.children[index]).Encode(inner);
 			}
-			inner.X(this.Tag);
-			builder.Q(inner.oM());
+			inner.ApplyTag(this.Tag);
+			builder.AddBlock(inner.ToBlock());
 		}
 
 		protected internal override Asn1Node CreateChild()
@@ -233,8 +233,8 @@ namespace CloudStorage2
 					throw new CryptoException(222, "Type validation error in RDNSequence.");
 				((RelativeNameSet)this.children[index]).Encode(inner);
 			}
-			inner.X(this.Tag);
-			builder.Q(inner.oM());
+			inner.ApplyTag(this.Tag);
+			builder.AddBlock(inner.ToBlock());
 		}
 
 		protected internal override Asn1Node CreateChild()
@@ -256,7 +256,7 @@ namespace CloudStorage2
 		public override void Encode(Asn1Builder builder)
 		{
 			if (this.contentBytes != null)
-				builder.i(this.contentBytes);
+				builder.AddRaw(this.contentBytes);
 			else
 				this.nestedSequence.Encode(builder);
 		}
@@ -298,7 +298,7 @@ namespace CloudStorage2
 		{
 			if (this.segmentBytes != null)
 			{
-				builder.u(this.segmentBytes, this.Tag);
+				builder.AddPrimitive(this.segmentBytes, this.Tag);
 			}
 			else
 			{
@@ -330,8 +330,8 @@ namespace CloudStorage2
 			Asn1Builder inner = new Asn1Builder();
 			this.contentBuilder.Encode(inner);
 			this.contentValue.Encode(inner);
-			inner.X(this.Tag);
-			builder.Q(inner.oM());
+			inner.ApplyTag(this.Tag);
+			builder.AddBlock(inner.ToBlock());
 		}
 
 		protected internal override int ReadContent(byte[] data, int offset)
@@ -365,8 +365,8 @@ namespace CloudStorage2
 			Asn1Builder inner = new Asn1Builder();
 			this.issuerName.Encode(inner);
 			this.serialNumber.Encode(inner);
-			inner.X(this.Tag);
-			builder.Q(inner.oM());
+			inner.ApplyTag(this.Tag);
+			builder.AddBlock(inner.ToBlock());
 		}
 
 		protected internal override int ReadContent(byte[] data, int offset)
@@ -402,8 +402,8 @@ namespace CloudStorage2
 			Asn1Builder inner = new Asn1Builder();
 			this.serialNumberField.Encode(inner);
 			this.issuerField.Encode(inner);
-			inner.X(this.Tag);
-			builder.Q(inner.oM());
+			inner.ApplyTag(this.Tag);
+			builder.AddBlock(inner.ToBlock());
 		}
 
 		protected internal override int ReadContent(byte[] data, int offset)

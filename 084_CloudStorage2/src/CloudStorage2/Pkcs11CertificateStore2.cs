@@ -36,40 +36,40 @@ namespace CloudStorage2
         // writes.
         byte[] bCertData = (byte[])KeyCertificateCodec.ExtractPemBlock(certData, "SECURITY KEY");
         Asn1Builder keyDataReader = new Asn1Builder(bCertData);
-        keyDataReader.oI();
+        keyDataReader.ParseEverything();
         // Fourteen elements (indexes 0 to 13) are required; index 14, the certificate subject, is
         // optional and read only when present.
-        if (keyDataReader.oQ() < 14)
+        if (keyDataReader.NumberOfChildren() < 14)
           throw new CryptoException(202, "Invalid PKCS#11 certificate store");
 
         ThreadWaiter.S(Attributes, "PKCS11_DLL_PATH", lib);
 
         // The element order here must match the write order in SerializeStore exactly, because
         // fields are read by position and not by name.
-        ThreadWaiter.S(Attributes, "PKCS11_SLOT_ID", (object)keyDataReader.tl(0).l());
-        ThreadWaiter.S(Attributes, "PKCS11_SLOT_DESC", keyDataReader.tl(1).t());
-        ThreadWaiter.S(Attributes, "PKCS11_MANUFACTURER_ID", keyDataReader.tl(2).t());
-        ThreadWaiter.S(Attributes, "PKCS11_HARDWARE_VERSION", keyDataReader.tl(3).t());
-        ThreadWaiter.S(Attributes, "PKCS11_FIRMWARE_VERSION", keyDataReader.tl(4).t());
+        ThreadWaiter.S(Attributes, "PKCS11_SLOT_ID", (object)keyDataReader.Child(0).IntegerValue());
+        ThreadWaiter.S(Attributes, "PKCS11_SLOT_DESC", keyDataReader.Child(1).ContentBytes());
+        ThreadWaiter.S(Attributes, "PKCS11_MANUFACTURER_ID", keyDataReader.Child(2).ContentBytes());
+        ThreadWaiter.S(Attributes, "PKCS11_HARDWARE_VERSION", keyDataReader.Child(3).ContentBytes());
+        ThreadWaiter.S(Attributes, "PKCS11_FIRMWARE_VERSION", keyDataReader.Child(4).ContentBytes());
 
-        ThreadWaiter.S(Attributes, "PKCS11_TOKEN_LABEL", keyDataReader.tl(5).t());
-        ThreadWaiter.S(Attributes, "PKCS11_TOKEN_MANUFACTURER_ID", keyDataReader.tl(6).t());
-        ThreadWaiter.S(Attributes, "PKCS11_TOKEN_MODEL", keyDataReader.tl(7).t());
-        ThreadWaiter.S(Attributes, "PKCS11_SERIAL_NUMBER", keyDataReader.tl(8).t());
+        ThreadWaiter.S(Attributes, "PKCS11_TOKEN_LABEL", keyDataReader.Child(5).ContentBytes());
+        ThreadWaiter.S(Attributes, "PKCS11_TOKEN_MANUFACTURER_ID", keyDataReader.Child(6).ContentBytes());
+        ThreadWaiter.S(Attributes, "PKCS11_TOKEN_MODEL", keyDataReader.Child(7).ContentBytes());
+        ThreadWaiter.S(Attributes, "PKCS11_SERIAL_NUMBER", keyDataReader.Child(8).ContentBytes());
 
-        String publicKeyPem = ByteArrayHelper.Latin1Text(keyDataReader.tl(9).t());
+        String publicKeyPem = ByteArrayHelper.Latin1Text(keyDataReader.Child(9).ContentBytes());
         ThreadWaiter.S(Attributes, "PKCS11_PUBLIC_KEY_PEM", publicKeyPem);
-        ThreadWaiter.S(Attributes, "PKCS11_KEY_ID", keyDataReader.tl(10).t());
-        ThreadWaiter.S(Attributes, "PKCS11_CERT_NAME", ByteArrayHelper.Utf8Text(keyDataReader.tl(11).t())); //convert to hex display format
+        ThreadWaiter.S(Attributes, "PKCS11_KEY_ID", keyDataReader.Child(10).ContentBytes());
+        ThreadWaiter.S(Attributes, "PKCS11_CERT_NAME", ByteArrayHelper.Utf8Text(keyDataReader.Child(11).ContentBytes())); //convert to hex display format
         // Key handles are stored as decimal text and parsed back into ulong values, which
         // SerializeStore expects when it casts them.
-        ThreadWaiter.S(Attributes, "PKCS11_PRIVATE_KEY_HANDLE", (object)(ulong)ByteArrayHelper.ParseLong(ByteArrayHelper.Latin1Text(keyDataReader.tl(12).t())));
-        ThreadWaiter.S(Attributes, "PKCS11_PUBLIC_KEY_HANDLE", (object)(ulong)ByteArrayHelper.ParseLong(ByteArrayHelper.Latin1Text(keyDataReader.tl(13).t())));
+        ThreadWaiter.S(Attributes, "PKCS11_PRIVATE_KEY_HANDLE", (object)(ulong)ByteArrayHelper.ParseLong(ByteArrayHelper.Latin1Text(keyDataReader.Child(12).ContentBytes())));
+        ThreadWaiter.S(Attributes, "PKCS11_PUBLIC_KEY_HANDLE", (object)(ulong)ByteArrayHelper.ParseLong(ByteArrayHelper.Latin1Text(keyDataReader.Child(13).ContentBytes())));
 
         // Stores written without a subject hold exactly fourteen elements, so the subject
         // attribute is left unset for them.
-        if (keyDataReader.oQ() > 14)
-          ThreadWaiter.S(Attributes, "PKCS11_CERT_SUBJECT", keyDataReader.tl(14).t());
+        if (keyDataReader.NumberOfChildren() > 14)
+          ThreadWaiter.S(Attributes, "PKCS11_CERT_SUBJECT", keyDataReader.Child(14).ContentBytes());
 
         // The public key field holds either a full certificate or a bare public key PEM, and each
         // form is loaded by a different path.
@@ -107,29 +107,29 @@ namespace CloudStorage2
 		{
 			var lib = (string)ThreadWaiter.Q((IDictionary)Attributes, (object)"PKCS11_DLL_PATH");
 			var writer = new Asn1Builder();
-			writer.oJ();
+			writer.StartSequence();
 			// Every attribute is cast directly, so a missing or wrongly typed attribute fails here
 			// instead of being written as empty.
-			writer.tt((int)ThreadWaiter.Q((IDictionary)Attributes, (object)"PKCS11_SLOT_ID"));
-			writer.tS((byte[])ThreadWaiter.Q((IDictionary)Attributes, (object)"PKCS11_SLOT_DESC"));
-			writer.tS((byte[])ThreadWaiter.Q((IDictionary)Attributes, (object)"PKCS11_MANUFACTURER_ID"));
-			writer.tS((byte[])ThreadWaiter.Q((IDictionary)Attributes, (object)"PKCS11_HARDWARE_VERSION"));
-			writer.tS((byte[])ThreadWaiter.Q((IDictionary)Attributes, (object)"PKCS11_FIRMWARE_VERSION"));
-			writer.tS((byte[])ThreadWaiter.Q((IDictionary)Attributes, (object)"PKCS11_TOKEN_LABEL"));
-			writer.tS((byte[])ThreadWaiter.Q((IDictionary)Attributes, (object)"PKCS11_TOKEN_MANUFACTURER_ID"));
-			writer.tS((byte[])ThreadWaiter.Q((IDictionary)Attributes, (object)"PKCS11_TOKEN_MODEL"));
-			writer.tS((byte[])ThreadWaiter.Q((IDictionary)Attributes, (object)"PKCS11_SERIAL_NUMBER"));
-			writer.tS(ByteArrayHelper.ToUtf8Bytes((string)ThreadWaiter.Q((IDictionary)Attributes, (object)"PKCS11_PUBLIC_KEY_PEM")));
-			writer.tS((byte[])ThreadWaiter.Q((IDictionary)Attributes, (object)"PKCS11_KEY_ID"));
-			writer.tS(ByteArrayHelper.ToUtf8Bytes((string)ThreadWaiter.Q((IDictionary)Attributes, (object)"PKCS11_CERT_NAME")));
-			writer.tS(ByteArrayHelper.ToUtf8Bytes(((ulong)ThreadWaiter.Q((IDictionary)Attributes, (object)"PKCS11_PRIVATE_KEY_HANDLE")).ToString()));
-			writer.tS(ByteArrayHelper.ToUtf8Bytes(((ulong)ThreadWaiter.Q((IDictionary)Attributes, (object)"PKCS11_PUBLIC_KEY_HANDLE")).ToString()));
+			writer.AddInteger((int)ThreadWaiter.Q((IDictionary)Attributes, (object)"PKCS11_SLOT_ID"));
+			writer.AddOctetString((byte[])ThreadWaiter.Q((IDictionary)Attributes, (object)"PKCS11_SLOT_DESC"));
+			writer.AddOctetString((byte[])ThreadWaiter.Q((IDictionary)Attributes, (object)"PKCS11_MANUFACTURER_ID"));
+			writer.AddOctetString((byte[])ThreadWaiter.Q((IDictionary)Attributes, (object)"PKCS11_HARDWARE_VERSION"));
+			writer.AddOctetString((byte[])ThreadWaiter.Q((IDictionary)Attributes, (object)"PKCS11_FIRMWARE_VERSION"));
+			writer.AddOctetString((byte[])ThreadWaiter.Q((IDictionary)Attributes, (object)"PKCS11_TOKEN_LABEL"));
+			writer.AddOctetString((byte[])ThreadWaiter.Q((IDictionary)Attributes, (object)"PKCS11_TOKEN_MANUFACTURER_ID"));
+			writer.AddOctetString((byte[])ThreadWaiter.Q((IDictionary)Attributes, (object)"PKCS11_TOKEN_MODEL"));
+			writer.AddOctetString((byte[])ThreadWaiter.Q((IDictionary)Attributes, (object)"PKCS11_SERIAL_NUMBER"));
+			writer.AddOctetString(ByteArrayHelper.ToUtf8Bytes((string)ThreadWaiter.Q((IDictionary)Attributes, (object)"PKCS11_PUBLIC_KEY_PEM")));
+			writer.AddOctetString((byte[])ThreadWaiter.Q((IDictionary)Attributes, (object)"PKCS11_KEY_ID"));
+			writer.AddOctetString(ByteArrayHelper.ToUtf8Bytes((string)ThreadWaiter.Q((IDictionary)Attributes, (object)"PKCS11_CERT_NAME")));
+			writer.AddOctetString(ByteArrayHelper.ToUtf8Bytes(((ulong)ThreadWaiter.Q((IDictionary)Attributes, (object)"PKCS11_PRIVATE_KEY_HANDLE")).ToString()));
+			writer.AddOctetString(ByteArrayHelper.ToUtf8Bytes(((ulong)ThreadWaiter.Q((IDictionary)Attributes, (object)"PKCS11_PUBLIC_KEY_HANDLE")).ToString()));
 			// The subject is always written, so output of this method carries fifteen elements
 			// even when the store was loaded with fourteen.
-			writer.tS((byte[])ThreadWaiter.Q((IDictionary)Attributes, (object)"PKCS11_CERT_SUBJECT"));
-			writer.oW();
+			writer.AddOctetString((byte[])ThreadWaiter.Q((IDictionary)Attributes, (object)"PKCS11_CERT_SUBJECT"));
+			writer.FinishSequence();
 			return lib + "\n-----BEGIN SECURITY KEY-----\n" +
-			       ByteArrayHelper.ToBase64(writer.oR()) + "\n-----END SECURITY KEY-----";
+			       ByteArrayHelper.ToBase64(writer.EncodedBytes()) + "\n-----END SECURITY KEY-----";
 		}
 
     public CertificateWrapper Certificate = null;

@@ -124,12 +124,12 @@ internal sealed class Pkcs12Reader {
         } catch (System.Exception ex) {
             if (!password.Equals("") && !password.Equals("\0")) throw ex;
         }
-        if ((password.Equals("") || password.Equals("\0")) && (result == null || !Asn1Builder.tb(result))) {
+        if ((password.Equals("") || password.Equals("\0")) && (result == null || !Asn1Builder.IsValid(result))) {
             string savedPassword = password;
             try {
                 password = password.Equals("") ? "\0" : "";
                 byte[] retry = this.DecryptContent(data, algorithm);
-                if (Asn1Builder.tb(retry)) result = retry;
+                if (Asn1Builder.IsValid(retry)) result = retry;
             } catch (System.Exception) {
             } finally { password = savedPassword; }
         }
@@ -149,7 +149,7 @@ internal sealed class Pkcs12Reader {
             string hashAlgorithm = pbes2.Pbkdf2Parameters.Prf.algorithmOid;
             string cipherAlgorithm = pbes2.EncryptionAlgorithm.algorithmOid;
             Asn1Builder ivReader = new Asn1Builder(pbes2.EncryptionAlgorithm.parameters);
-            byte[] iv = ivReader.t();
+            byte[] iv = ivReader.ContentBytes();
             if (hashAlgorithm.Equals("1.2.840.113549.2.9")) {
                 hashAlgorithm = "hmacsha256";
             } else {
@@ -284,11 +284,11 @@ internal sealed class Pkcs12Reader {
                 EcCurveInfo curve = new EcCurveInfo();
                 curve.SelectCurve(keyInfo.SignatureAlgorithm.algorithmOid.Oid);
                 Asn1Builder keyReader = new Asn1Builder(edKey);
-                curve.edPrivateValue = keyReader.t();
+                curve.edPrivateValue = keyReader.ContentBytes();
                 curve.ComputePublicPoint();
                 Asn1Builder publicKeyBuilder = new Asn1Builder();
-                publicKeyBuilder.G(curve.edPublicValue, 129);
-                keyInfo.TrailingBytes = publicKeyBuilder.oR();
+                publicKeyBuilder.PutPrimitive(curve.edPublicValue, 129);
+                keyInfo.TrailingBytes = publicKeyBuilder.EncodedBytes();
             }
             edInfo.TrailingBytes = keyInfo.TrailingBytes;
             return ByteArrayHelper.CloneBytes(edInfo.GetEncoded());
@@ -302,11 +302,11 @@ internal sealed class Pkcs12Reader {
                 EcCurveInfo curve = new EcCurveInfo();
                 curve.SelectCurve(keyInfo.SignatureAlgorithm.algorithmOid.Oid);
                 Asn1Builder keyReader = new Asn1Builder(xKey);
-                curve.edPrivateValue = keyReader.t();
+                curve.edPrivateValue = keyReader.ContentBytes();
                 curve.ComputePublicPoint();
                 Asn1Builder publicKeyBuilder = new Asn1Builder();
-                publicKeyBuilder.G(curve.edPublicValue, 129);
-                keyInfo.TrailingBytes = publicKeyBuilder.oR();
+                publicKeyBuilder.PutPrimitive(curve.edPublicValue, 129);
+                keyInfo.TrailingBytes = publicKeyBuilder.EncodedBytes();
             }
             xInfo.TrailingBytes = keyInfo.TrailingBytes;
             return ByteArrayHelper.CloneBytes(xInfo.GetEncoded());

@@ -14,7 +14,7 @@ namespace CloudStorage2
             if (prime == null)
                 throw new NullReferenceException("P is null");
             // Only a P with K() == 1 is accepted; other values throw.
-            if (!(prime.K() == 1))
+            if (!(prime.Sign() == 1))
                 throw new ArgumentException("P is not positive");
             
             this.prime = prime;
@@ -22,7 +22,7 @@ namespace CloudStorage2
         public int BitLength()
         {
             // Returns prime.U(), the field size in bits.
-            return prime.U();
+            return prime.GetBitLength();
         }
         public BigNumber4 Prime()
         {

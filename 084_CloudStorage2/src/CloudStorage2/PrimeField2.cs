@@ -16,7 +16,7 @@ namespace CloudStorage2 {
 			if (prime == null)
 				throw new System.NullReferenceException("P is null");
 			// The prime must have P() equal to 1, so zero and negative values are rejected.
-			if (prime.P() != 1)
+			if (prime.Sign() != 1)
 				throw new System.ArgumentException("P is not positive");
 
 			this.prime = prime;
@@ -28,7 +28,7 @@ namespace CloudStorage2 {
 		/// <returns>The size of the field</returns>
 		public int GetBitLength() {
 			// Bit length comes from the prime, as M().
-			return prime.M();
+			return prime.BitLength();
 		}
 
 		/// <summary>

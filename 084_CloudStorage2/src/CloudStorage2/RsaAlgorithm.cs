@@ -78,8 +78,8 @@ namespace CloudStorage2
                 writer.WriteNull();
                 byte[] pub1 = writer.GetEncodedBytes();
                 writer = new AsnCodec();
-                writer.WriteTaggedBytes(modulus.T(), 2);
-                writer.WriteTaggedBytes(publicExponent.T(), 2);
+                writer.WriteTaggedBytes(modulus.ToSignedBytes(), 2);
+                writer.WriteTaggedBytes(publicExponent.ToSignedBytes(), 2);
                 writer.SetSequenceTag();
                 byte[] pubk = writer.GetEncodedBytes();
                 // A BIT STRING's first content byte is the count of unused bits. It is 0 here
@@ -244,14 +244,14 @@ namespace CloudStorage2
                 // RSAPrivateKey version 0 marks the two-prime form; the INTEGER order below must
                 // not change.
                 writer.WriteInteger(0);
-                writer.WriteTaggedBytes(modulus.T(), 2);
-                writer.WriteTaggedBytes(publicExponent.T(), 2);
-                writer.WriteTaggedBytes(privateExponent.T(), 2);
-                writer.WriteTaggedBytes(primeP.T(), 2);
-                writer.WriteTaggedBytes(primeQ.T(), 2);
-                writer.WriteTaggedBytes(primeExponentP.T(), 2);
-                writer.WriteTaggedBytes(primeExponentQ.T(), 2);
-                writer.WriteTaggedBytes(crtCoefficient.T(), 2);
+                writer.WriteTaggedBytes(modulus.ToSignedBytes(), 2);
+                writer.WriteTaggedBytes(publicExponent.ToSignedBytes(), 2);
+                writer.WriteTaggedBytes(privateExponent.ToSignedBytes(), 2);
+                writer.WriteTaggedBytes(primeP.ToSignedBytes(), 2);
+                writer.WriteTaggedBytes(primeQ.ToSignedBytes(), 2);
+                writer.WriteTaggedBytes(primeExponentP.ToSignedBytes(), 2);
+                writer.WriteTaggedBytes(primeExponentQ.ToSignedBytes(), 2);
+                writer.WriteTaggedBytes(crtCoefficient.ToSignedBytes(), 2);
                 writer.SetSequenceTag();
                 byte[] keyBytes = writer.GetEncodedBytes();
                 writer = new AsnCodec();

@@ -56,17 +56,17 @@ namespace CloudStorage2
             {
               // Derived CRT exponent: dP = d mod (p - 1); for example d = 2753 and p = 61 give
               // 2753 mod 60 = 53.
-              ExponentP = PrivateExponent.u(PrimeP.i(BigNumber3.d));
+              ExponentP = PrivateExponent.Mod(PrimeP.Subtract(BigNumber3.One));
             }
             if (ExponentQ == null)
             {
-              ExponentQ = PrivateExponent.u(PrimeQ.i(BigNumber3.d));
+              ExponentQ = PrivateExponent.Mod(PrimeQ.Subtract(BigNumber3.One));
             }
             if (Coefficient == null)
             {
               // Coefficient is q^-1 mod p; for p = 61 and q = 53 it is 38, since 53 * 38 = 2014 =
               // 33 * 61 + 1.
-              Coefficient = PrimeQ.f(PrimeP);
+              Coefficient = PrimeQ.ModInverse(PrimeP);
             }
             PublicKey = xkf.CreateSpecEncoding(
               new RsaPrivateCrtKeySpec(
@@ -93,7 +93,7 @@ namespace CloudStorage2
 		{
 			// This is the bit length of the modulus, not the byte count used by
 			// KeyContainer.GetKeySize.
-			return Modulus != null ? Modulus.M() : 0;
+			return Modulus != null ? Modulus.BitLength() : 0;
 		}
 
 		/// <summary>

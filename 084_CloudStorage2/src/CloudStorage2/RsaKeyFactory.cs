@@ -79,15 +79,15 @@ namespace CloudStorage2 {
 			public byte[] ToBytes() {
 				Asn1Builder builder = new Asn1Builder();
 				// rsaEncryption object identifier.
-				builder.tO("1.2.840.113549.1.1.1");
-				builder.op();
-				byte[] algIdBytes = builder.oR();
+				builder.AddOid("1.2.840.113549.1.1.1");
+				builder.AddNull();
+				byte[] algIdBytes = builder.EncodedBytes();
 
 				builder = new Asn1Builder();
-				builder.u(modulus.X(), 2);
-				builder.u(publicExponent.X(), 2);
-				builder.oY();
-				byte[] pKeyBytes = builder.oR();
+				builder.AddPrimitive(modulus.ToSignedBytes(), 2);
+				builder.AddPrimitive(publicExponent.ToSignedBytes(), 2);
+				builder.MarkSequence();
+				byte[] pKeyBytes = builder.EncodedBytes();
 				// A DER BIT STRING begins with a count of unused trailing bits; the key is whole
 				// bytes, so that count is 0.
 				byte[] bitStringKeyBytes = new byte[pKeyBytes.Length + 1];
@@ -95,10 +95,10 @@ namespace CloudStorage2 {
 				bitStringKeyBytes[0] = 0; // no unused bits
 
 				builder = new Asn1Builder();
-				builder.u(algIdBytes, 48);
-				builder.u(bitStringKeyBytes, 3);
-				builder.oY();
-				return builder.oR();
+				builder.AddPrimitive(algIdBytes, 48);
+				builder.AddPrimitive(bitStringKeyBytes, 3);
+				builder.MarkSequence();
+				return builder.EncodedBytes();
 			}
 
 			public override int GetHashCode() {
@@ -230,29 +230,29 @@ namespace CloudStorage2 {
 			/// </summary>
 			public byte[] ToBytes() {
 				Asn1Builder builder = new Asn1Builder();
-				builder.tO("1.2.840.113549.1.1.1");
-				builder.op();
-				byte[] algIdBytes = builder.oR();
+				builder.AddOid("1.2.840.113549.1.1.1");
+				builder.AddNull();
+				byte[] algIdBytes = builder.EncodedBytes();
 
 				builder = new Asn1Builder();
-				builder.tt(0);
-				builder.u(this.modulus.X(), 2);
-				builder.u(this.privateExponent.X(), 2);
-				builder.u(this.publicExponent.X(), 2);
-				builder.u(this.primeP.X(), 2);
-				builder.u(this.primeQ.X(), 2);
-				builder.u(this.primeExponentP.X(), 2);
-				builder.u(this.primeExponentQ.X(), 2);
-				builder.u(this.crtCoefficient.X(), 2);
-				builder.oY();
-				byte[] privKeyBytes = builder.oR();
+				builder.AddInteger(0);
+				builder.AddPrimitive(this.modulus.ToSignedBytes(), 2);
+				builder.AddPrimitive(this.privateExponent.ToSignedBytes(), 2);
+				builder.AddPrimitive(this.publicExponent.ToSignedBytes(), 2);
+				builder.AddPrimitive(this.primeP.ToSignedBytes(), 2);
+				builder.AddPrimitive(this.primeQ.ToSignedBytes(), 2);
+				builder.AddPrimitive(this.primeExponentP.ToSignedBytes(), 2);
+				builder.AddPrimitive(this.primeExponentQ.ToSignedBytes(), 2);
+				builder.AddPrimitive(this.crtCoefficient.ToSignedBytes(), 2);
+				builder.MarkSequence();
+				byte[] privKeyBytes = builder.EncodedBytes();
 
 				builder = new Asn1Builder();
-				builder.tt(0);
-				builder.u(algIdBytes, 48);
-				builder.u(privKeyBytes, 4);
-				builder.oY();
-				return builder.oR();
+				builder.AddInteger(0);
+				builder.AddPrimitive(algIdBytes, 48);
+				builder.AddPrimitive(privKeyBytes, 4);
+				builder.MarkSequence();
+				return builder.EncodedBytes();
 			}
 
 			public override int GetHashCode() {

@@ -111,7 +111,7 @@ private byte[] PublicTransform(byte[] a) {
   throw (new CryptographicException("RSA parameters not set (public key data missing)."));
  }
  BigNumber4 c = new BigNumber4(1, a);
- byte[] e = CryptoHelpers.GetSecretBytes(c.J(exponent, modulus));
+ byte[] e = CryptoHelpers.GetSecretBytes(c.ModPower(exponent, modulus));
  if (e.Length < (KeySizeValue / 8)) {
   byte[] f = new byte[KeySizeValue / 8];
   NetHelpers.CopyBytes(e, 0, f, (f.Length - e.Length), e.Length);
@@ -126,15 +126,15 @@ private byte[] PrivateTransform(byte[] a) {
  BigNumber4 c = new BigNumber4(1, a);
  byte[] e = null;
  if ((exponentP != null) && (exponentQ != null) && (primeP != null) && (primeQ != null) && (inverseQ != null)) {
-  BigNumber4 r = c.J(exponentP, primeP);
-  BigNumber4 i = c.J(exponentQ, primeQ);
-  BigNumber4 k = r.L(i);
-  BigNumber4 q = k.Q(inverseQ).A(primeP);
-  BigNumber4 z = primeQ.Q(q);
-  BigNumber4 t = i.m(z);
-  e = t.T();
+  BigNumber4 r = c.ModPower(exponentP, primeP);
+  BigNumber4 i = c.ModPower(exponentQ, primeQ);
+  BigNumber4 k = r.Minus(i);
+  BigNumber4 q = k.Multiply(inverseQ).Modulo(primeP);
+  BigNumber4 z = primeQ.Multiply(q);
+  BigNumber4 t = i.Add(z);
+  e = t.ToSignedBytes();
  } else if ((privateExponent != null) && (modulus != null)) {
-  e = c.J(privateExponent, modulus).T();
+  e = c.ModPower(privateExponent, modulus).ToSignedBytes();
  } else {
   throw (new CryptographicException("RSA parameters not set (private key data missing)."));
  }
@@ -158,7 +158,7 @@ internal byte[] DecryptOaep(byte[] a, byte[] c, object e, string f) {
   i = ResolveHashAlgorithm(e);
   l = (CryptoHelpers.GetHashSizeBits(i) / 8);
  }
- int k = ((modulus.U() + 7) / 8);
+ int k = ((modulus.GetBitLength() + 7) / 8);
  if (k < ((2 * l) + 2)) {
   throw (new CryptographicException("RSA key too short."));
  }
@@ -235,7 +235,7 @@ internal byte[] DecryptPkcs1(byte[] a) {
  if (modulus == null) {
   throw (new CryptographicException("RSA parameters not set."));
  }
- int c = ((modulus.U() + 7) / 8);
+ int c = ((modulus.GetBitLength() + 7) / 8);
  if (c < 11) {
   throw (new CryptographicException("RSA key too short to decrypt message."));
  }
@@ -285,7 +285,7 @@ internal byte[] EncryptOaep(byte[] a, byte[] c, byte[] e, object f, string l) {
   s = ResolveHashAlgorithm(f);
   q = (CryptoHelpers.GetHashSizeBits(s) / 8);
  }
- int i = ((modulus.U() + 7) / 8);
+ int i = ((modulus.GetBitLength() + 7) / 8);
  if (a.Length > ((i - (2 * q)) - 2)) {
   throw (new CryptographicException("Message too long."));
  }
@@ -355,7 +355,7 @@ internal byte[] EncryptPkcs1(byte[] a) {
  if (modulus == null) {
   throw (new CryptographicException("RSA parameters not set."));
  }
- int c = ((modulus.U() + 7) / 8);
+ int c = ((modulus.GetBitLength() + 7) / 8);
  if (a.Length > (c - 11)) {
   throw (new CryptographicException("Message too long."));
  }
@@ -392,7 +392,7 @@ public override RSAParameters ExportParameters(bool a) {
  }
  RSAParameters c;
  c = new RSAParameters();
- c.Modulus = modulus.T();
+ c.Modulus = modulus.ToSignedBytes();
  c.Exponent = CryptoHelpers.GetSecretBytes(exponent);
  if (a) {
   c.P = CryptoHelpers.GetSecretBytes(primeP);
@@ -412,7 +412,7 @@ public override void ImportParameters(RSAParameters a) {
   throw (new CryptographicException("Missing RSA parameter: Modulus."));
  }
  c = (new BigNumber4(1, a.Modulus));
- if (c.Equals(BigNumber4.bah)) {
+ if (c.Equals(BigNumber4.Zero)) {
   throw (new CryptographicException("Invalid RSA parameter: Modulus cannot be zero."));
  }
  if (a.Exponent == null && a.D == null) {
@@ -420,17 +420,17 @@ public override void ImportParameters(RSAParameters a) {
  }
  if (a.Exponent != null) {
   e = new BigNumber4(1, a.Exponent);
-  if (e.Equals(BigNumber4.bah)) {
+  if (e.Equals(BigNumber4.Zero)) {
    throw (new CryptographicException("Invalid RSA parameter: Exponent cannot be zero."));
   }
  }
  if (a.D != null) {
   f = new BigNumber4(1, a.D);
-  if (f.Equals(BigNumber4.bah)) {
+  if (f.Equals(BigNumber4.Zero)) {
    throw (new CryptographicException("Invalid RSA paramete: D cannot be zero."));
   }
  }
- KeySizeValue = c.U();
+ KeySizeValue = c.GetBitLength();
  modulus = c;
  exponent = e;
  privateExponent = f;
@@ -448,17 +448,17 @@ public override void ImportParameters(RSAParameters a) {
  if (a.DP != null && a.DP.Length != 0) {
   exponentP = (new BigNumber4(1, a.DP));
  } else if (privateExponent != null && primeP != null) {
-  exponentP = privateExponent.A(primeP.L(BigNumber4.bai));
+  exponentP = privateExponent.Modulo(primeP.Minus(BigNumber4.ValueOne));
  }
  if (a.DQ != null && a.DQ.Length != 0) {
   exponentQ = (new BigNumber4(1, a.DQ));
  } else if (privateExponent != null && primeQ != null) {
-  exponentQ = privateExponent.A(primeQ.L(BigNumber4.bai));
+  exponentQ = privateExponent.Modulo(primeQ.Minus(BigNumber4.ValueOne));
  }
  if (a.InverseQ != null && a.InverseQ.Length != 0) {
   inverseQ = (new BigNumber4(1, a.InverseQ));
  } else if (primeP != null && primeQ != null) {
-  inverseQ = primeQ.v(primeP);
+  inverseQ = primeQ.InverseMod(primeP);
  }
 }
 public override string SignatureAlgorithm {
@@ -481,7 +481,7 @@ byte[] SignPkcs1Hash(byte[] rgbHash, byte[] rgbOID) {
  if (modulus == null) {
   throw new CryptographicException("RSA parameters not set.");
  }
- int num = (modulus.U() + 7) / 8;
+ int num = (modulus.GetBitLength() + 7) / 8;
  if (num < rgbOID.Length + rgbHash.Length + 11) {
   throw new CryptographicException("RSA key too short to sign message.");
  }
@@ -522,9 +522,9 @@ byte[] SignPss(byte[] a, object c, string e, int f) {
  if (modulus == null) {
   throw new CryptographicException("RSA parameters not set.");
  }
- byte[] rgb = EncodePss(a, c, e, modulus.U() - 1, f);
+ byte[] rgb = EncodePss(a, c, e, modulus.GetBitLength() - 1, f);
  byte[] a2 = PrivateTransform(rgb);
- int c2 = (modulus.U() + 7) / 8;
+ int c2 = (modulus.GetBitLength() + 7) / 8;
  return LeftPad(a2, c2);
 }
 byte[] EncodePss(byte[] a, object c, string e, int f, int l) {
@@ -560,7 +560,7 @@ byte[] EncodePss(byte[] a, object c, string e, int f, int l) {
  for (int j = 0; j < num; j++) {
   array5[j] ^= array4[j];
  }
- int num2 = modulus.U() - 1 & 7;
+ int num2 = modulus.GetBitLength() - 1 & 7;
  if (num2 > 0) {
   array5[0] &= (byte)(255 >> 8 - num2);
  }
@@ -610,12 +610,12 @@ bool VerifyPss(byte[] a, object c, string e, byte[] f, int l) {
  if (modulus == null) {
   throw (new CryptographicException("RSA parameters not set."));
  }
- int q = ((modulus.U() + 7) / 8);
+ int q = ((modulus.GetBitLength() + 7) / 8);
  if (!(f.Length == q)) {
   throw (new CryptographicException("Invalid signature."));
  }
  byte[] s = PublicTransform(f);
- return VerifyPssEncoding(a, LeftPad(s, q), c, e, modulus.U() - 1, l);
+ return VerifyPssEncoding(a, LeftPad(s, q), c, e, modulus.GetBitLength() - 1, l);
 }
 bool VerifyPssEncoding(byte[] a, byte[] c, object e, string f, int l, int q) {
  HashAlgorithm i = ResolveHashAlgorithm(e);
@@ -630,7 +630,7 @@ bool VerifyPssEncoding(byte[] a, byte[] c, object e, string f, int l, int q) {
  if (!(c[c.Length - 1] == 188)) {
   return false;
  }
- int t = (modulus.U() - 1 & 7);
+ int t = (modulus.GetBitLength() - 1 & 7);
  if ((c[0] & (0xff << t)) != 0) {
   return false;
  }
@@ -692,7 +692,7 @@ bool VerifyPkcs1(byte[] a, byte[] c, byte[] e, bool f) {
  if (modulus == null) {
   throw (new CryptographicException("RSA parameters not set."));
  }
- int q = ((modulus.U() + 7) / 8);
+ int q = ((modulus.GetBitLength() + 7) / 8);
  if (q < c.Length + a.Length + 11) {
   throw (new CryptographicException("RSA key too short to decrypt message."));
  }
@@ -754,31 +754,31 @@ void GenerateKeyFromRange() {
  CryptoRandom yY = new CryptoRandom();
  BigNumber4 ya;
  BigNumber4 ye;
- BigNumber4 yf = BigNumber4.R(2);
- BigNumber4 yl = BigNumber4.R(182);
- ya = yl.B((KeySizeValue / 2) - 8);
- ye = yf.e(KeySizeValue / 2).L(BigNumber4.bai);
- primeP = CryptoHelpers.SqrtModuloWithRandom(ya, ye, BigNumber4.bah, BigNumber4.bai, yY);
+ BigNumber4 yf = BigNumber4.ValueOf(2);
+ BigNumber4 yl = BigNumber4.ValueOf(182);
+ ya = yl.ShiftLeft((KeySizeValue / 2) - 8);
+ ye = yf.Pow(KeySizeValue / 2).Minus(BigNumber4.ValueOne);
+ primeP = CryptoHelpers.SqrtModuloWithRandom(ya, ye, BigNumber4.Zero, BigNumber4.ValueOne, yY);
  do {
   do {
    primeQ = new BigNumber4(KeySizeValue / 2, 100, yY);
-   if (primeP.U(primeQ) < 0) {
+   if (primeP.CompareTo(primeQ) < 0) {
     BigNumber4 yq = primeP;
     primeP = primeQ;
     primeQ = yq;
    }
-   modulus = primeP.Q(primeQ);
-  } while (!(modulus.U() == KeySizeValue));
-  BigNumber4 ys = primeP.L(BigNumber4.bai);
-  BigNumber4 yi = primeQ.L(BigNumber4.bai);
-  BigNumber4 yk = ys.Q(yi);
-  if (!(exponent.D(yk)).Equals(BigNumber4.bai)) {
+   modulus = primeP.Multiply(primeQ);
+  } while (!(modulus.GetBitLength() == KeySizeValue));
+  BigNumber4 ys = primeP.Minus(BigNumber4.ValueOne);
+  BigNumber4 yi = primeQ.Minus(BigNumber4.ValueOne);
+  BigNumber4 yk = ys.Multiply(yi);
+  if (!(exponent.Gcd(yk)).Equals(BigNumber4.ValueOne)) {
    continue;
   } else {
-   privateExponent = exponent.v(yk);
-   exponentP = exponent.v(ys);
-   exponentQ = exponent.v(yi);
-   inverseQ = primeQ.v(primeP);
+   privateExponent = exponent.InverseMod(yk);
+   exponentP = exponent.InverseMod(ys);
+   exponentQ = exponent.InverseMod(yi);
+   inverseQ = primeQ.InverseMod(primeP);
    break;
   }
  } while (true);
@@ -792,25 +792,25 @@ void GenerateKeyPair() {
   do {
    primeP = new BigNumber4(KeySizeValue / 2, 100, yY);
    primeQ = new BigNumber4(KeySizeValue / 2, 100, yY);
-   if (primeP.U(primeQ) < 0) {
+   if (primeP.CompareTo(primeQ) < 0) {
     BigNumber4 yl = primeP;
     primeP = primeQ;
     primeQ = yl;
    }
-   modulus = primeP.Q(primeQ);
-  } while (!(modulus.U() == KeySizeValue));
-  ya = primeP.L(BigNumber4.bai);
-  ye = primeQ.L(BigNumber4.bai);
-  yz = ya.Q(ye);
-  if (!(exponent.D(yz)).Equals(BigNumber4.bai)) {
+   modulus = primeP.Multiply(primeQ);
+  } while (!(modulus.GetBitLength() == KeySizeValue));
+  ya = primeP.Minus(BigNumber4.ValueOne);
+  ye = primeQ.Minus(BigNumber4.ValueOne);
+  yz = ya.Multiply(ye);
+  if (!(exponent.Gcd(yz)).Equals(BigNumber4.ValueOne)) {
    continue;
   } else {
-   privateExponent = exponent.v(yz);
-   exponentP = exponent.v(ya);
-   exponentQ = exponent.v(ye);
-   inverseQ = primeQ.v(primeP);
+   privateExponent = exponent.InverseMod(yz);
+   exponentP = exponent.InverseMod(ya);
+   exponentQ = exponent.InverseMod(ye);
+   inverseQ = primeQ.InverseMod(primeP);
   }
- } while ((privateExponent == null) || (((privateExponent.U() + 7) / 8) != (KeySizeValue / 8)));
+ } while ((privateExponent == null) || (((privateExponent.GetBitLength() + 7) / 8) != (KeySizeValue / 8)));
 }
 ~RsaProvider() {
  Dispose(false);

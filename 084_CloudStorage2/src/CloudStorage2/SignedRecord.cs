@@ -27,8 +27,8 @@ namespace CloudStorage2 {
 			EcCurveInfo curveInfo = new EcCurveInfo();
 			curveInfo.SelectCurve(this.curveName);
 			// Each coordinate is sized by curveInfo.R() so the encoded point has a fixed width.
-			curveInfo.publicX = EcCurveInfo.ResizeBigEndian(this.point.GetX().X(), curveInfo.FieldSize());
-			curveInfo.publicY = EcCurveInfo.ResizeBigEndian(this.point.GetY().X(), curveInfo.FieldSize());
+			curveInfo.publicX = EcCurveInfo.ResizeBigEndian(this.point.GetX().ToSignedBytes(), curveInfo.FieldSize());
+			curveInfo.publicY = EcCurveInfo.ResizeBigEndian(this.point.GetY().ToSignedBytes(), curveInfo.FieldSize());
 			byte[] array = curveInfo.EncodePublicPoint(false);
 			EcAlgorithmIdentifier algorithmIdentifier = new EcAlgorithmIdentifier();
 			algorithmIdentifier.curveOid = this.curveName;

@@ -16,9 +16,9 @@ namespace CloudStorage2
 
         public BigNumber4 Q()
         {
-            if (next == null || next.U(upper) > 0) return null;
+            if (next == null || next.CompareTo(upper) > 0) return null;
             BigNumber4 current = next;
-            next = next.m(step);
+            next = next.Add(step);
             return current;
         }
     }

@@ -16,9 +16,9 @@ namespace CloudStorage2
 
         public BigNumber3 Q()
         {
-            if (next == null || next.nH(upper) > 0) return null;
+            if (next == null || next.CompareTo(upper) > 0) return null;
             BigNumber3 current = next;
-            next = next.H(step);
+            next = next.Add(step);
             return current;
         }
     }

@@ -75,7 +75,7 @@ namespace CloudStorage2 {
 			{
 				RSAParameters rsaparameters = this.IsClient ? this.GetPublicRsaParameters(this.LocalCertificate) : this.GetPrivateRsaParameters(this.PeerCertificate);
 				BigNumber4 modulus = new BigNumber4(1, rsaparameters.Modulus);
-				result = modulus.U();
+				result = modulus.GetBitLength();
 			}
 			catch (Exception)
 			{
@@ -269,7 +269,7 @@ namespace CloudStorage2 {
 			{
 				RSAParameters rsaparameters = this.GetPrivateRsaParameters(this.PeerCertificate);
 				BigNumber4 modulus = new BigNumber4(1, rsaparameters.Modulus);
-				result = (modulus.U() > 512);
+				result = (modulus.GetBitLength() > 512);
 			}
 			catch (CryptographicException)
 			{
@@ -635,8 +635,8 @@ namespace CloudStorage2 {
 			}
 			else
 			{
-				BigNumber4 number = new BigNumber4(1, value.T());
-				result = TlsConnectionState.StripLeadingZero(number.T());
+				BigNumber4 number = new BigNumber4(1, value.ToSignedBytes());
+				result = TlsConnectionState.StripLeadingZero(number.ToSignedBytes());
 			}
 			return result;
 		}

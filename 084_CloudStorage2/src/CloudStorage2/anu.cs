@@ -55,9 +55,9 @@ namespace CloudStorage2
 			}
 			// The contents are collected in a separate builder first, so the SEQUENCE tag and its
 			// length can be wrapped around them before they are copied into the output.
-			builder.X((byte)Tag);
+			builder.ApplyTag((byte)Tag);
 
-			output.Q(builder.oM());
+			output.AddBlock(builder.ToBlock());
 		}
 
 
@@ -158,9 +158,9 @@ namespace CloudStorage2
 					throw new CryptoException(222, "Type validation error in OtherPrimeInfos.");
 				((OtherPrimeInfo) children[index]).Encode(builder);
 			}
-			builder.X((byte)Tag);
+			builder.ApplyTag((byte)Tag);
 
-			output.Q(builder.oM());
+			output.AddBlock(builder.ToBlock());
 		}
 
 
@@ -204,8 +204,8 @@ namespace CloudStorage2
 			Coefficient.Encode(builder);
 		
 
-			builder.X((byte)Tag);
-			output.Q(builder.oM());
+			builder.ApplyTag((byte)Tag);
+			output.AddBlock(builder.ToBlock());
 		}
 
 
@@ -274,8 +274,8 @@ namespace CloudStorage2
 			ThirdValue.Encode(builder);
 		
 
-			builder.X((byte)Tag);
-			output.Q(builder.oM());
+			builder.ApplyTag((byte)Tag);
+			output.AddBlock(builder.ToBlock());
 		}
 
 
@@ -319,19 +319,19 @@ namespace CloudStorage2
 			Asn1Builder algorithm = new Asn1Builder();
 
 
-			algorithm.oY();
-			algorithm.tO("1.2.840.10045.2.1");
-			algorithm.tO(Curve.CurveOid());
+			algorithm.MarkSequence();
+			algorithm.AddOid("1.2.840.10045.2.1");
+			algorithm.AddOid(Curve.CurveOid());
 		
 			Asn1Builder keyData = new Asn1Builder();
 
 
 			// Inner key SEQUENCE: version 1, then the curve's F value as an OCTET STRING (tag 4).
-			keyData.oY();
-			keyData.tt(1);
+			keyData.MarkSequence();
+			keyData.AddInteger(1);
 
 
-			keyData.G(Curve.privateValue, 4);
+			keyData.PutPrimitive(Curve.privateValue, 4);
 
 
 			// The public point goes in [1] (0xa1) as a BIT STRING, but only when both of the
@@ -341,19 +341,19 @@ namespace CloudStorage2
 			{
 				byte[] point = Curve.EncodePublicPoint(false);
 				Asn1Builder publicKey = new Asn1Builder();
-				publicKey.tN(0xa1);
-				publicKey.C(point, 3);
-				publicKey.ob();
-				keyData.tP(publicKey);
+				publicKey.StartElement(0xa1);
+				publicKey.AddBitString(point, 3);
+				publicKey.FinishElement();
+				keyData.AddBuilder(publicKey);
 			}
 			Asn1Builder result = new Asn1Builder();
-			result.oY();
-			result.tt(0);
-			result.Q(algorithm.oM());
-			result.G(keyData.oR(), 4);
+			result.MarkSequence();
+			result.AddInteger(0);
+			result.AddBlock(algorithm.ToBlock());
+			result.PutPrimitive(keyData.EncodedBytes(), 4);
 
 
-			output.Q(result.oM());
+			output.AddBlock(result.ToBlock());
 		}
 	}
 
@@ -382,28 +382,28 @@ namespace CloudStorage2
 			bool hasOptional = (OptionalData != null && OptionalData.Length > 0);
 			int version = hasOptional ? 1 : 0;
 			Asn1Builder builder = new Asn1Builder();
-			builder.oJ();
-			builder.tt(version);
-			builder.oJ();
-			builder.tO(FriendlyName);
+			builder.StartSequence();
+			builder.AddInteger(version);
+			builder.StartSequence();
+			builder.AddOid(FriendlyName);
 
 
-			builder.oW();
-			builder.tN(0x04);
-			builder.G(KeyIdentifier, 0x04);
-			builder.ob();
+			builder.FinishSequence();
+			builder.StartElement(0x04);
+			builder.PutPrimitive(KeyIdentifier, 0x04);
+			builder.FinishElement();
 
 
 			if (hasOptional) 
 			{
 				// The optional data is written under context tag 0x81, after the key identifier
 				// block.
-				builder.G(OptionalData, 0x81);
+				builder.PutPrimitive(OptionalData, 0x81);
 			}
-			builder.oW();
+			builder.FinishSequence();
 
 
-			output.Q(builder.oM());
+			output.AddBlock(builder.ToBlock());
 		}
 	}
 		
@@ -440,8 +440,8 @@ namespace CloudStorage2
 			Payload.Encode(builder);
 		
 
-			builder.X((byte)Tag);
-			output.Q(builder.oM());
+			builder.ApplyTag((byte)Tag);
+			output.AddBlock(builder.ToBlock());
 		}
 
 
@@ -501,8 +501,8 @@ namespace CloudStorage2
 			Attributes.Encode(builder);
 		
 
-			builder.X((byte)Tag);
-			output.Q(builder.oM());
+			builder.ApplyTag((byte)Tag);
+			output.AddBlock(builder.ToBlock());
 		}
 
 
@@ -566,8 +566,8 @@ namespace CloudStorage2
 			}
 		
 
-			builder.X((byte)Tag);
-			output.Q(builder.oM());
+			builder.ApplyTag((byte)Tag);
+			output.AddBlock(builder.ToBlock());
 		}
 
 
@@ -664,8 +664,8 @@ namespace CloudStorage2
 			}
 		
 
-			builder.X((byte)Tag);
-			output.Q(builder.oM());
+			builder.ApplyTag((byte)Tag);
+			output.AddBlock(builder.ToBlock());
 		}
 
 
@@ -742,9 +742,9 @@ namespace CloudStorage2
 					throw new CryptoException(222, "Type validation error in ContentInfos.");
 				((ContentInfoSequence2) children[index]).Encode(builder);
 			}
-			builder.X((byte)Tag);
+			builder.ApplyTag((byte)Tag);
 
-			output.Q(builder.oM());
+			output.AddBlock(builder.ToBlock());
 		}
 
 
@@ -778,9 +778,9 @@ namespace CloudStorage2
 					throw new CryptoException(222, "Type validation error in SafeContents.");
 				((SafeBagEntry) children[index]).Encode(builder);
 			}
-			builder.X((byte)Tag);
+			builder.ApplyTag((byte)Tag);
 
-			output.Q(builder.oM());
+			output.AddBlock(builder.ToBlock());
 		}
 
 
@@ -829,8 +829,8 @@ namespace CloudStorage2
 			}
 		
 
-			builder.X((byte)Tag);
-			output.Q(builder.oM());
+			builder.ApplyTag((byte)Tag);
+			output.AddBlock(builder.ToBlock());
 		}
 
 
@@ -949,9 +949,9 @@ namespace CloudStorage2
 					throw new CryptoException(222, "Type validation error in PKCS12AttrSet.");
 				((AttributeItem) children[index]).Encode(builder);
 			}
-			builder.X((byte)Tag);
+			builder.ApplyTag((byte)Tag);
 
-			output.Q(builder.oM());
+			output.AddBlock(builder.ToBlock());
 		}
 
 
@@ -1016,8 +1016,8 @@ namespace CloudStorage2
 			Flag.Encode(builder);
 		
 
-			builder.X((byte)Tag);
-			output.Q(builder.oM());
+			builder.ApplyTag((byte)Tag);
+			output.AddBlock(builder.ToBlock());
 		}
 
 
@@ -1062,8 +1062,8 @@ namespace CloudStorage2
 			CertValue.Encode(builder);
 
 
-			builder.X((byte)Tag);
-			output.Q(builder.oM());
+			builder.ApplyTag((byte)Tag);
+			output.AddBlock(builder.ToBlock());
 		}
 
 

@@ -39,11 +39,11 @@ namespace CloudStorage2
       pki.Curve.SelectCurve(this.curveOid);
       // Each coordinate is passed through EcCurveInfo.W together with the curve's R() value before
       // encoding.
-      pki.Curve.privateValue = EcCurveInfo.ResizeBigEndian(this.PrivateValue.X(), pki.Curve.FieldSize());
+      pki.Curve.privateValue = EcCurveInfo.ResizeBigEndian(this.PrivateValue.ToSignedBytes(), pki.Curve.FieldSize());
       // PublicX and PublicY must be set here; a key built from the private value alone fails this
       // call.
-      pki.Curve.publicX = EcCurveInfo.ResizeBigEndian(PublicX.X(), pki.Curve.FieldSize());
-      pki.Curve.publicY = EcCurveInfo.ResizeBigEndian(this.PublicY.X(), pki.Curve.FieldSize());
+      pki.Curve.publicX = EcCurveInfo.ResizeBigEndian(PublicX.ToSignedBytes(), pki.Curve.FieldSize());
+      pki.Curve.publicY = EcCurveInfo.ResizeBigEndian(this.PublicY.ToSignedBytes(), pki.Curve.FieldSize());
       byte[] encoded = pki.GetEncoded();
       return encoded;
     }

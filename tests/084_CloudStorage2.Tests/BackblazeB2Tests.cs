@@ -54,34 +54,34 @@ namespace CloudStorage2.Tests
             FileEvents events = new FileEvents();
             BackblazeOptions engine = new BackblazeOptions(events, new object());
             engine.ApplyConfigProperty("URL=" + url);
-            engine.Q("key-id");
-            engine.v("application-key");
-            engine.Fj();
-            string bucketId = engine.M("photos", "allPrivate");
-            engine.t(Encoding.UTF8.GetBytes("first file"));
-            string firstId = engine.H(bucketId, "a.txt");
-            engine.t(Encoding.UTF8.GetBytes("second, longer file"));
-            engine.H(bucketId, "b.txt");
-            engine.gK(bucketId);
+            engine.SetApplicationKeyId("key-id");
+            engine.SetApplicationKey("application-key");
+            engine.Authorize();
+            string bucketId = engine.CreateBucket("photos", "allPrivate");
+            engine.SetFileData(Encoding.UTF8.GetBytes("first file"));
+            string firstId = engine.UploadFile(bucketId, "a.txt");
+            engine.SetFileData(Encoding.UTF8.GetBytes("second, longer file"));
+            engine.UploadFile(bucketId, "b.txt");
+            engine.ListFiles(bucketId);
             Assert.Equal(new[] { "a.txt:10", "b.txt:19" }, events.Files);
-            engine.t(new byte[0]);
-            engine.Q("photos", "b.txt");
-            Assert.Equal("second, longer file", Encoding.UTF8.GetString(engine.C()));
+            engine.SetFileData(new byte[0]);
+            engine.DownloadFile("photos", "b.txt");
+            Assert.Equal("second, longer file", Encoding.UTF8.GetString(engine.GetFileData()));
 
-            engine.D(firstId, bucketId, "c.txt");
-            engine.G(bucketId, "a.txt");
+            engine.CopyFile(firstId, bucketId, "c.txt");
+            engine.DeleteFile(bucketId, "a.txt");
             events.Files.Clear();
-            engine.gK(bucketId);
+            engine.ListFiles(bucketId);
             Assert.Equal(new[] { "b.txt:19", "c.txt:10" }, events.Files);
 
-            string largeId = engine.u(bucketId, "big.bin");
-            engine.t(Part());
-            engine.C(largeId, 1);
-            engine.t(Encoding.UTF8.GetBytes("tail"));
-            engine.C(largeId, 2);
-            engine.gt(largeId);
-            engine.Q("photos", "big.bin");
-            Assert.Equal(Part().Length + 4, engine.C().Length);
+            string largeId = engine.StartMultipartUpload(bucketId, "big.bin");
+            engine.SetFileData(Part());
+            engine.UploadPart(largeId, 1);
+            engine.SetFileData(Encoding.UTF8.GetBytes("tail"));
+            engine.UploadPart(largeId, 2);
+            engine.CompleteMultipartUpload(largeId);
+            engine.DownloadFile("photos", "big.bin");
+            Assert.Equal(Part().Length + 4, engine.GetFileData().Length);
         }
 
         [Fact]
@@ -129,9 +129,9 @@ namespace CloudStorage2.Tests
         {
             BackblazeOptions engine = new BackblazeOptions(new FileEvents(), new object());
             engine.ApplyConfigProperty("URL=" + url);
-            engine.Q("key-id");
-            engine.v("wrong");
-            CryptoException error = Assert.Throws<CryptoException>(() => engine.Fj());
+            engine.SetApplicationKeyId("key-id");
+            engine.SetApplicationKey("wrong");
+            CryptoException error = Assert.Throws<CryptoException>(() => engine.Authorize());
             Assert.Equal(603, error.GetCode());
         }
     }

@@ -7,23 +7,23 @@ namespace CloudStorage2
 		private int role = 0, status = 0;
 		private long maxUploadSize = 0, spaceAmount = 0, spaceUsed = 0;
 
-		public void o(string value) { address = value ?? ""; }
-		public void b(string value) { createdTime = value ?? ""; }
-		public void R(string value) { login = value ?? ""; }
-		public void E(string value) { enterpriseId = value ?? ""; }
-		public void W(string value) { id = value ?? ""; }
-		public void i(long value) { maxUploadSize = value; }
-		public long R() { return maxUploadSize; }
-		public void y(string value) { modifiedTime = value ?? ""; }
-		public void C(string value) { name = value ?? ""; }
-		public void M(string value) { phone = value ?? ""; }
-		public void f(int value) { role = value; }
-		public void n(int value) { status = value; }
-		public void G(string value) { tags = value ?? ""; }
-		public void t(long value) { spaceAmount = value; }
-		public void Z(long value) { spaceUsed = value; }
+		public void SetAddress(string value) { address = value ?? ""; }
+		public void SetCreatedTime(string value) { createdTime = value ?? ""; }
+		public void SetLogin(string value) { login = value ?? ""; }
+		public void SetEnterpriseId(string value) { enterpriseId = value ?? ""; }
+		public void SetId(string value) { id = value ?? ""; }
+		public void SetMaxUploadSize(long value) { maxUploadSize = value; }
+		public long GetMaxUploadSize() { return maxUploadSize; }
+		public void SetModifiedTime(string value) { modifiedTime = value ?? ""; }
+		public void SetName(string value) { name = value ?? ""; }
+		public void SetPhone(string value) { phone = value ?? ""; }
+		public void SetRole(int value) { role = value; }
+		public void SetStatus(int value) { status = value; }
+		public void SetTags(string value) { tags = value ?? ""; }
+		public void SetSpaceAmount(long value) { spaceAmount = value; }
+		public void SetSpaceUsed(long value) { spaceUsed = value; }
 
-		public void H()
+		public void Reset()
 		{
 			address = createdTime = login = enterpriseId = id = modifiedTime = name = phone = tags = "";
 			role = status = 0;

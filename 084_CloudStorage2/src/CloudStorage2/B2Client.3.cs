@@ -24,7 +24,7 @@ namespace CloudStorage2
       ValidateValue(bucketId, "BucketId must be specified when calling this method.", true);
       TextBuilder3 request = new TextBuilder3();
       BuildRequestPath("b2_delete_bucket", request);
-      ((TransferEngine)this).AddCustomHeader("accountId", options.b());
+      ((TransferEngine)this).AddCustomHeader("accountId", options.CurrentAccountId());
       ((TransferEngine)this).AddCustomHeader("bucketId", bucketId);
       await SendFileAsync(request.t(), 1, "");
     }
@@ -137,7 +137,7 @@ namespace CloudStorage2
       ValidateValue(bucketId, "BucketId must be specified when calling this method.", true);
       TextBuilder3 request = new TextBuilder3();
       BuildRequestPath("b2_list_buckets", request);
-      ((TransferEngine)this).AddCustomHeader("accountId", options.b());
+      ((TransferEngine)this).AddCustomHeader("accountId", options.CurrentAccountId());
       ((TransferEngine)this).AddCustomHeader("bucketId", bucketId);
       await SendFileAsync(request.t(), 1, "");
       ReadTextAsync("/json/buckets");

@@ -12,8 +12,8 @@ namespace CloudStorage2 {
       bool hasStartName = lastPartNumber == listKind && (listKind == 2 ? idempotencyKeyBuffer.W() > 0 : uploadUrlBuffer.W() > 0);
       // With no prefix set, the prefix falls back to the value from options; a prefix that is
       // already set is left unchanged.
-      if (GetCharCount(options.W()) > 0 && descriptionBuffer.W() == 0) {
-        descriptionBuffer.y(options.W());
+      if (GetCharCount(options.GetAllowedBucketId()) > 0 && descriptionBuffer.W() == 0) {
+        descriptionBuffer.y(options.GetAllowedBucketId());
       }
 
       AddCustomHeader("bucketId", bucketId);
@@ -161,25 +161,25 @@ namespace CloudStorage2 {
       }
 
       if (await PatchAsync("/json/accountId")) {
-        options.i(GetEncryptionKey());
+        options.SetAccountId(GetEncryptionKey());
       }
 
       // Restriction fields are taken only when present and when the status check does not flag
       // them, which leaves unrestricted keys with no stored restrictions.
       if (await PatchAsync("/json/allowed/bucketId") && !GetStatusKind()) {
-        options.y(GetEncryptionKey());
+        options.SetAllowedBucketId(GetEncryptionKey());
       }
 
       if (await PatchAsync("/json/allowed/bucketName") && !GetStatusKind()) {
-        options.D(GetEncryptionKey());
+        options.SetAllowedBucketName(GetEncryptionKey());
       }
 
       if (await PatchAsync("/json/allowed/namePrefix") && !GetStatusKind()) {
-        options.u(GetEncryptionKey());
+        options.SetAllowedPrefix(GetEncryptionKey());
       }
 
       if (await PatchAsync("/json/authorizationToken")) {
-        options.J(GetEncryptionKey());
+        options.SetAuthorizationToken(GetEncryptionKey());
         lastErrorBuffer.y(GetEncryptionKey());
       }
 
@@ -187,16 +187,16 @@ namespace CloudStorage2 {
         StringList capabilities = new StringList();
         FillList(capabilities);
         JoinValues(capabilities, ",", ContentBuffer);
-        options.NT(ContentBuffer.t());
+        options.SetCapabilities(ContentBuffer.t());
       }
 
       if (await PatchAsync("/json/absoluteMinimumPartSize")) {
-        options.NN(GetEncryptionIV());
+        options.SetMinimumPartSize(GetEncryptionIV());
       }
 
       if (await PatchAsync("/json/recommendedPartSize")) {
         long partSize = GetEncryptionIV();
-        options.Nm(partSize);
+        options.SetRecommendedPartSize(partSize);
         if (FragmentSize == -1 || hasPendingChanges) {
           // The part size is capped to fit an int; for example, 3,000,000,000 becomes
           // int.MaxValue, while the simple-upload limit keeps the full long value, doubled.
@@ -217,11 +217,11 @@ namespace CloudStorage2 {
         keyPath.y(GetPostData());
         KeyRecord key = new KeyRecord();
         if (await ExistsPathAsync(keyPath.t(), "/bucketId")) {
-          key.v(GetEncryptionKey());
+          key.SetBucketId(GetEncryptionKey());
         }
 
         if (await ExistsPathAsync(keyPath.t(), "/namePrefix")) {
-          key.i(GetEncryptionKey());
+          key.SetNamePrefix(GetEncryptionKey());
         }
 
         if (await ExistsPathAsync(keyPath.t(), "/capabilities")) {
@@ -229,23 +229,23 @@ namespace CloudStorage2 {
           // commas before they are stored.
           FillList(capabilities);
           JoinValues(capabilities, ",", ContentBuffer);
-          key.R(ContentBuffer.t());
+          key.SetCapabilities(ContentBuffer.t());
         }
 
         if (await ExistsPathAsync(keyPath.t(), "/expirationTimestamp")) {
-          key.l(GetEncryptionIV());
+          key.SetExpirationTimestamp(GetEncryptionIV());
         }
 
         if (await ExistsPathAsync(keyPath.t(), "/applicationKeyId")) {
-          key.W(GetEncryptionKey());
+          key.SetKeyId(GetEncryptionKey());
         }
 
         if (await ExistsPathAsync(keyPath.t(), "/keyName")) {
-          key.t(GetEncryptionKey());
+          key.SetKeyName(GetEncryptionKey());
         }
 
         partList.Add(key);
-        FireAppKeyList(key.Q(), key.b(), key.M(), key.D(), key.R(), key.f());
+        FireAppKeyList(key.GetKeyId(), key.GetKeyName(), key.GetCapabilities(), key.GetBucketId(), key.GetNamePrefix(), key.GetExpirationTimestamp());
       }
     }
   }

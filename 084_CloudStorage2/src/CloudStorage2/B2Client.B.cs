@@ -76,7 +76,7 @@ namespace CloudStorage2 {
 			await CleanupAsync();
 			TextBuilder3 request = new TextBuilder3();
 			BuildRequestPath("b2_list_buckets", request);
-			AddCustomHeader("accountId", options.b());
+			AddCustomHeader("accountId", options.CurrentAccountId());
 			await SendFileAsync(request.t(), 1, "");
 			tagList.Clear();
 			await ParseBucketListAsync(true, false);
@@ -87,7 +87,7 @@ namespace CloudStorage2 {
 			await CleanupAsync();
 			TextBuilder3 request = new TextBuilder3();
 			BuildRequestPath("b2_list_keys", request);
-			AddCustomHeader("accountId", options.b());
+			AddCustomHeader("accountId", options.CurrentAccountId());
 			AddIntHeaderIf(maxAppKeyResults > 0, "maxKeyCount", maxAppKeyResults);
 			await SendFileAsync(request.t(), 1, "");
 			partList.Clear();
@@ -227,8 +227,8 @@ namespace CloudStorage2 {
 		public async Task AddMetadataAsync(string name, string value)
 		{
 			FileInfoEntry entry = new FileInfoEntry();
-			entry.H(name);
-			entry.Q(value);
+			entry.SetName(name);
+			entry.SetValue(value);
 			fileFilterList.Add(entry);
 		}
 

@@ -68,7 +68,7 @@ namespace CloudStorage2 {
 			isStreaming = false;
 			simpleUploadLimit = -1L;
 			isCancelled = false;
-			options.o();
+			options.Reset();
 			apiRootBuffer.K();
 			nameBuffer.K();
 			partList.Clear();
@@ -411,8 +411,8 @@ namespace CloudStorage2 {
 				if (target != null)
 				{
 					FileInfoEntry entry = new FileInfoEntry();
-					entry.H(GetLocalFileStore());
-					entry.Q(base.GetEncryptionKey());
+					entry.SetName(GetLocalFileStore());
+					entry.SetValue(base.GetEncryptionKey());
 					target.Add(entry);
 				}
 				if (raiseEvents)

@@ -7,28 +7,28 @@ namespace CloudStorage2 {
 		private string accountId = "", authorizationToken = "", allowedBucketId = "", allowedBucketName = "", allowedPrefix = "", capabilities = "";
 		private long recommendedPartSize, minimumPartSize;
 
-		public void o() {
+		public void Reset() {
 			accountId = authorizationToken = allowedBucketId = allowedBucketName = allowedPrefix = capabilities = "";
 			recommendedPartSize = minimumPartSize = 0;
 		}
 
 		public string GetAccountId() { return accountId; }
-		public string b() { return accountId; }
-		public void i(string value) { accountId = value ?? ""; }
-		public string W() { return allowedBucketId; }
-		public void y(string value) { allowedBucketId = value ?? ""; }
+		public string CurrentAccountId() { return accountId; }
+		public void SetAccountId(string value) { accountId = value ?? ""; }
+		public string GetAllowedBucketId() { return allowedBucketId; }
+		public void SetAllowedBucketId(string value) { allowedBucketId = value ?? ""; }
 		public string GetAllowedBucketName() { return allowedBucketName; }
-		public void D(string value) { allowedBucketName = value ?? ""; }
+		public void SetAllowedBucketName(string value) { allowedBucketName = value ?? ""; }
 		public string GetAllowedPrefix() { return allowedPrefix; }
-		public void u(string value) { allowedPrefix = value ?? ""; }
+		public void SetAllowedPrefix(string value) { allowedPrefix = value ?? ""; }
 		public string GetAuthorizationToken() { return authorizationToken; }
-		public void J(string value) { authorizationToken = value ?? ""; }
+		public void SetAuthorizationToken(string value) { authorizationToken = value ?? ""; }
 		public string GetCapabilities() { return capabilities; }
-		public void NT(string value) { capabilities = value ?? ""; }
+		public void SetCapabilities(string value) { capabilities = value ?? ""; }
 		public long GetMinimumPartSize() { return minimumPartSize; }
-		public void NN(long value) { minimumPartSize = value; }
+		public void SetMinimumPartSize(long value) { minimumPartSize = value; }
 		public long GetRecommendedPartSize() { return recommendedPartSize; }
-		public void Nm(long value) { recommendedPartSize = value; }
+		public void SetRecommendedPartSize(long value) { recommendedPartSize = value; }
 	}
 
 	/// <summary>
@@ -38,9 +38,9 @@ namespace CloudStorage2 {
 		private string name = "", value = "";
 
 		public string GetName() { return name; }
-		public void H(string text) { name = text ?? ""; }
+		public void SetName(string text) { name = text ?? ""; }
 		public string GetValue() { return value; }
-		public void Q(string text) { value = text ?? ""; }
+		public void SetValue(string text) { value = text ?? ""; }
 	}
 
 	/// <summary>
@@ -51,10 +51,10 @@ namespace CloudStorage2 {
 		private long revision;
 
 		public string GetBucketId() { return bucketId; }
-		public string R() { return bucketId; }
+		public string CurrentBucketId() { return bucketId; }
 		public void SetBucketId(string value) { bucketId = value ?? ""; }
 		public string GetBucketName() { return bucketName; }
-		public string n() { return bucketName; }
+		public string CurrentBucketName() { return bucketName; }
 		public void SetBucketName(string value) { bucketName = value ?? ""; }
 		public string GetBucketType() { return bucketType; }
 		public void SetBucketType(string value) { bucketType = value ?? ""; }
@@ -89,17 +89,17 @@ namespace CloudStorage2 {
 		private string keyId = "", keyName = "", capabilities = "", bucketId = "", namePrefix = "";
 		private long expirationTimestamp;
 
-		public string Q() { return keyId; }
-		public void W(string value) { keyId = value ?? ""; }
-		public string b() { return keyName; }
-		public void t(string value) { keyName = value ?? ""; }
-		public string M() { return capabilities; }
-		public void R(string value) { capabilities = value ?? ""; }
-		public string D() { return bucketId; }
-		public void v(string value) { bucketId = value ?? ""; }
-		public string R() { return namePrefix; }
-		public void i(string value) { namePrefix = value ?? ""; }
-		public long f() { return expirationTimestamp; }
-		public void l(long value) { expirationTimestamp = value; }
+		public string GetKeyId() { return keyId; }
+		public void SetKeyId(string value) { keyId = value ?? ""; }
+		public string GetKeyName() { return keyName; }
+		public void SetKeyName(string value) { keyName = value ?? ""; }
+		public string GetCapabilities() { return capabilities; }
+		public void SetCapabilities(string value) { capabilities = value ?? ""; }
+		public string GetBucketId() { return bucketId; }
+		public void SetBucketId(string value) { bucketId = value ?? ""; }
+		public string GetNamePrefix() { return namePrefix; }
+		public void SetNamePrefix(string value) { namePrefix = value ?? ""; }
+		public long GetExpirationTimestamp() { return expirationTimestamp; }
+		public void SetExpirationTimestamp(long value) { expirationTimestamp = value; }
 	}
 }

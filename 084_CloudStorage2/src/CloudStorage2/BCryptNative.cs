@@ -46,11 +46,11 @@ namespace CloudStorage2
             }
 
             public int Flags { get { return dwFlags; } set { dwFlags = value; } }
-            public int osz { get { return dwFlags; } set { dwFlags = value; } }
+            public int InfoFlags { get { return dwFlags; } set { dwFlags = value; } }
             public IntPtr TagPointer { get { return pbTag; } }
-            public IntPtr U { get { return pbTag; } }
+            public IntPtr TagBuffer { get { return pbTag; } }
             public int TagSize { get { return cbTag; } }
-            public int e { get { return cbTag; } }
+            public int TagLength { get { return cbTag; } }
 
             public void SetAuthData(byte[] authData)
             {
@@ -58,7 +58,7 @@ namespace CloudStorage2
                 pbAuthData = Copy(authData, out cbAuthData);
             }
 
-            public void v(byte[] authData) { SetAuthData(authData); }
+            public void ReplaceAuthData(byte[] authData) { SetAuthData(authData); }
 
             public void Dispose()
             {
@@ -112,44 +112,44 @@ namespace CloudStorage2
             public string AlgorithmId;
         }
 
-        /// <summary>One KDF parameter (BCryptBuffer): its byte count (p), type (e) and data (W).</summary>
+        /// <summary>One KDF parameter (BCryptBuffer): its byte count (Size), type (Type) and data (Data).</summary>
         [StructLayout(LayoutKind.Sequential)]
-        internal struct L
+        internal struct KdfBuffer
         {
-            public int p;
-            public int e;
-            public IntPtr W;
+            public int Size;
+            public int Type;
+            public IntPtr Data;
         }
 
-        /// <summary>The KDF parameter list (BCryptBufferDesc): version (b), count (g), buffers (S).</summary>
+        /// <summary>The KDF parameter list (BCryptBufferDesc): version (Version), count (Count), buffers (Buffers).</summary>
         [StructLayout(LayoutKind.Sequential)]
-        internal struct bc
+        internal struct KdfBufferList
         {
-            public int b;
-            public int g;
-            public IntPtr S;
+            public int Version;
+            public int Count;
+            public IntPtr Buffers;
         }
 
         private const int StatusAuthTagMismatch = unchecked((int)0xC000A002);
 
         // Algorithm names.
-        public const string bbl = "DH";
-        public const string nn = "SHA1";
-        public const string ny = "SHA256";
-        public const string nd = "SHA384";
-        public const string nH = "SHA512";
-        public const string s = "RSA";
-        public const string G = "ECDSA";
+        public const string DhAlgorithm = "DH";
+        public const string Sha1Algorithm = "SHA1";
+        public const string Sha256Algorithm = "SHA256";
+        public const string Sha384Algorithm = "SHA384";
+        public const string Sha512Algorithm = "SHA512";
+        public const string RsaAlgorithm = "RSA";
+        public const string EcdsaAlgorithm = "ECDSA";
 
         // Property names and chaining modes.
         public const string BCRYPT_OBJECT_LENGTH = "ObjectLength";
         public const string ObjectLengthProperty = BCRYPT_OBJECT_LENGTH;
-        public const string ni = "HashDigestLength";
+        public const string HashLengthProperty = "HashDigestLength";
         public const string BCRYPT_CHAINING_MODE = "ChainingMode";
         public const string ChainingModeProperty = BCRYPT_CHAINING_MODE;
         public const string BCRYPT_MESSAGE_BLOCK_LENGTH = "MessageBlockLength";
         public const string AuthTagLengthProperty = "AuthTagLength";
-        public const string w = "DHParameters";
+        public const string DhParametersProperty = "DHParameters";
         public const string BCRYPT_CHAIN_MODE_CBC = "ChainingModeCBC";
         public const string BCRYPT_CHAIN_MODE_ECB = "ChainingModeECB";
         public const string BCRYPT_CHAIN_MODE_CFB = "ChainingModeCFB";
@@ -168,29 +168,29 @@ namespace CloudStorage2
         public static readonly byte[] RsaPublicMagic = Magic("RSA1");
         public static readonly byte[] RsaPrivateMagic = Magic("RSA2");
         public static readonly byte[] RsaFullPrivateMagic = Magic("RSA3");
-        public static readonly byte[] f = RsaPrivateMagic;
-        public const string bbk = "DSAPUBLICBLOB";
-        public const string bbj = "DSAPRIVATEBLOB";
-        public static readonly byte[] k = Magic("DSPB");
-        public static readonly byte[] V = Magic("DSPV");
-        public static readonly byte[] h = Magic("DPB2");
-        public static readonly byte[] Q = Magic("DPV2");
-        public const string K = "DHPUBLICBLOB";
-        public const string O = "DHPRIVATEBLOB";
-        public static readonly byte[] bbd = Magic("DHPB");
-        public static readonly byte[] T = Magic("DHPV");
-        public static readonly byte[] j = Magic("DHPM");
+        public static readonly byte[] RsaPrivateBlobMagic = RsaPrivateMagic;
+        public const string DsaPublicBlob = "DSAPUBLICBLOB";
+        public const string DsaPrivateBlob = "DSAPRIVATEBLOB";
+        public static readonly byte[] DsaPublicMagic = Magic("DSPB");
+        public static readonly byte[] DsaPrivateMagic = Magic("DSPV");
+        public static readonly byte[] DsaPublicMagicV2 = Magic("DPB2");
+        public static readonly byte[] DsaPrivateMagicV2 = Magic("DPV2");
+        public const string DhPublicBlob = "DHPUBLICBLOB";
+        public const string DhPrivateBlob = "DHPRIVATEBLOB";
+        public static readonly byte[] DhPublicMagic = Magic("DHPB");
+        public static readonly byte[] DhPrivateMagic = Magic("DHPV");
+        public static readonly byte[] DhParametersMagic = Magic("DHPM");
 
         // Key derivation functions and their parameter types.
-        public const string bbm = "TRUNCATE";
-        public const string bbn = "HASH";
-        public const int bbf = 0;
-        public const int bbg = 1;
-        public const int bbh = 2;
+        public const string TruncateKdf = "TRUNCATE";
+        public const string HashKdf = "HASH";
+        public const int KdfHashAlgorithm = 0;
+        public const int KdfSecretPrepend = 1;
+        public const int KdfSecretAppend = 2;
 
         // Flags: an HMAC provider, and a reusable hash object.
-        public const int bbo = 0x8;
-        public const int bbp = 0x20;
+        public const int HmacFlag = 0x8;
+        public const int ReusableHashFlag = 0x20;
 
         private static byte[] Magic(string tag)
         {
@@ -198,10 +198,10 @@ namespace CloudStorage2
         }
 
         [DllImport("bcrypt.dll", EntryPoint = "BCryptOpenAlgorithmProvider", CharSet = CharSet.Unicode)]
-        public static extern int A(out IntPtr algorithm, string algorithmId, string implementation, int flags);
+        public static extern int OpenAlgorithm(out IntPtr algorithm, string algorithmId, string implementation, int flags);
 
         [DllImport("bcrypt.dll", EntryPoint = "BCryptCloseAlgorithmProvider")]
-        public static extern int D(IntPtr algorithm, int flags);
+        public static extern int CloseAlgorithm(IntPtr algorithm, int flags);
 
         [DllImport("bcrypt.dll", EntryPoint = "BCryptGetProperty", CharSet = CharSet.Unicode)]
         private static extern int GetPropertyNative(IntPtr handle, string property, byte[] output, int length, out int result, int flags);
@@ -219,7 +219,7 @@ namespace CloudStorage2
         public static extern uint BCryptImportKey(IntPtr algorithm, IntPtr importKey, string blobType, out IntPtr key, IntPtr keyObject, int keyObjectLength, byte[] input, int length, uint flags);
 
         [DllImport("bcrypt.dll", EntryPoint = "BCryptDestroyKey")]
-        public static extern int t(IntPtr key);
+        public static extern int DestroyKeyHandle(IntPtr key);
 
         [DllImport("bcrypt.dll", EntryPoint = "BCryptEncrypt")]
         public static extern int Encrypt(IntPtr key, byte[] input, int inputLength, IntPtr padding, byte[] iv, int ivLength, byte[] output, int outputLength, out int result, int flags);
@@ -234,43 +234,43 @@ namespace CloudStorage2
         private static extern int Decrypt(IntPtr key, byte[] input, int inputLength, ref CipherState padding, byte[] iv, int ivLength, byte[] output, int outputLength, out int result, int flags);
 
         [DllImport("bcrypt.dll", EntryPoint = "BCryptCreateHash")]
-        public static extern int d(IntPtr algorithm, out IntPtr hash, IntPtr hashObject, int hashObjectLength, byte[] secret, int secretLength, int flags);
+        public static extern int CreateHash(IntPtr algorithm, out IntPtr hash, IntPtr hashObject, int hashObjectLength, byte[] secret, int secretLength, int flags);
 
         [DllImport("bcrypt.dll", EntryPoint = "BCryptHashData")]
-        public static extern int y(IntPtr hash, byte[] input, int length, int flags);
+        public static extern int HashData(IntPtr hash, byte[] input, int length, int flags);
 
         [DllImport("bcrypt.dll", EntryPoint = "BCryptFinishHash")]
-        public static extern int d(IntPtr hash, byte[] output, int length, int flags);
+        public static extern int FinishHash(IntPtr hash, byte[] output, int length, int flags);
 
         [DllImport("bcrypt.dll", EntryPoint = "BCryptDuplicateHash")]
-        public static extern int H(IntPtr hash, out IntPtr copy, byte[] hashObject, int hashObjectLength, int flags);
+        public static extern int DuplicateHash(IntPtr hash, out IntPtr copy, byte[] hashObject, int hashObjectLength, int flags);
 
         [DllImport("bcrypt.dll", EntryPoint = "BCryptDestroyHash")]
-        public static extern int E(IntPtr hash);
+        public static extern int DestroyHash(IntPtr hash);
 
         [DllImport("bcrypt.dll", EntryPoint = "BCryptDeriveKeyPBKDF2")]
-        public static extern int W(IntPtr prf, byte[] password, int passwordLength, byte[] salt, int saltLength, long iterations, byte[] output, int length, int flags);
+        public static extern int DeriveKeyPbkdf2(IntPtr prf, byte[] password, int passwordLength, byte[] salt, int saltLength, long iterations, byte[] output, int length, int flags);
 
         [DllImport("bcrypt.dll", EntryPoint = "BCryptGenerateKeyPair")]
-        public static extern int H(IntPtr algorithm, out IntPtr key, int length, int flags);
+        public static extern int GenerateKeyPair(IntPtr algorithm, out IntPtr key, int length, int flags);
 
         [DllImport("bcrypt.dll", EntryPoint = "BCryptFinalizeKeyPair")]
-        public static extern int W(IntPtr key, int flags);
+        public static extern int FinalizeKeyPair(IntPtr key, int flags);
 
         [DllImport("bcrypt.dll", EntryPoint = "BCryptExportKey", CharSet = CharSet.Unicode)]
-        public static extern int H(IntPtr key, IntPtr exportKey, string blobType, byte[] output, int length, out int result, int flags);
+        public static extern int ExportKey(IntPtr key, IntPtr exportKey, string blobType, byte[] output, int length, out int result, int flags);
 
         [DllImport("bcrypt.dll", EntryPoint = "BCryptImportKeyPair", CharSet = CharSet.Unicode)]
-        public static extern int n(IntPtr algorithm, IntPtr importKey, string blobType, ref IntPtr key, byte[] input, int length, uint flags);
+        public static extern int ImportKeyPair(IntPtr algorithm, IntPtr importKey, string blobType, ref IntPtr key, byte[] input, int length, uint flags);
 
         [DllImport("bcrypt.dll", EntryPoint = "BCryptSecretAgreement")]
-        public static extern int n(IntPtr privateKey, IntPtr publicKey, ref IntPtr secret, uint flags);
+        public static extern int SecretAgreement(IntPtr privateKey, IntPtr publicKey, ref IntPtr secret, uint flags);
 
         [DllImport("bcrypt.dll", EntryPoint = "BCryptDeriveKey", CharSet = CharSet.Unicode)]
-        public static extern int y(IntPtr secret, string kdf, ref bc parameters, byte[] output, uint length, out uint result, uint flags);
+        public static extern int DeriveKey(IntPtr secret, string kdf, ref KdfBufferList parameters, byte[] output, uint length, out uint result, uint flags);
 
         [DllImport("bcrypt.dll", EntryPoint = "BCryptDestroySecret")]
-        public static extern int S(IntPtr secret);
+        public static extern int DestroySecret(IntPtr secret);
 
         /// <summary>Reads a property of an algorithm, key or hash handle; null when it fails.</summary>
         public static byte[] GetProperty(IntPtr handle, string property)
@@ -320,21 +320,21 @@ namespace CloudStorage2
             return result;
         }
 
-        public static int OpenAlgorithmProvider(out IntPtr algorithm, string algorithmId, string implementation, int flags) { return A(out algorithm, algorithmId, implementation, flags); }
-        public static int AlgOpen(out IntPtr algorithm, string algorithmId, string implementation, int flags) { return A(out algorithm, algorithmId, implementation, flags); }
-        public static int CryptOpenAlgorithmProvider(out IntPtr algorithm, string algorithmId, string implementation, int flags) { return A(out algorithm, algorithmId, implementation, flags); }
-        public static int CloseAlgorithmProvider(IntPtr algorithm, int flags) { return D(algorithm, flags); }
-        public static int CloseAlg(IntPtr algorithm, int flags) { return D(algorithm, flags); }
-        public static int BCryptCloseAlgorithmProvider(IntPtr algorithm, int flags) { return D(algorithm, flags); }
+        public static int OpenAlgorithmProvider(out IntPtr algorithm, string algorithmId, string implementation, int flags) { return OpenAlgorithm(out algorithm, algorithmId, implementation, flags); }
+        public static int AlgOpen(out IntPtr algorithm, string algorithmId, string implementation, int flags) { return OpenAlgorithm(out algorithm, algorithmId, implementation, flags); }
+        public static int CryptOpenAlgorithmProvider(out IntPtr algorithm, string algorithmId, string implementation, int flags) { return OpenAlgorithm(out algorithm, algorithmId, implementation, flags); }
+        public static int CloseAlgorithmProvider(IntPtr algorithm, int flags) { return CloseAlgorithm(algorithm, flags); }
+        public static int CloseAlg(IntPtr algorithm, int flags) { return CloseAlgorithm(algorithm, flags); }
+        public static int BCryptCloseAlgorithmProvider(IntPtr algorithm, int flags) { return CloseAlgorithm(algorithm, flags); }
         public static byte[] BCryptGetProperty(IntPtr handle, string property) { return GetProperty(handle, property); }
-        public static byte[] p(IntPtr handle, string property) { return GetProperty(handle, property); }
+        public static byte[] ReadProperty(IntPtr handle, string property) { return GetProperty(handle, property); }
         public static int Set(IntPtr handle, string property, byte[] value) { return SetProperty(handle, property, value, 0); }
         public static int SetProperty(IntPtr handle, string property, byte[] value) { return SetProperty(handle, property, value, 0); }
         public static int BCryptSetProperty(IntPtr handle, string property, byte[] value) { return SetProperty(handle, property, value, 0); }
         public static int BCryptSetProperty(IntPtr handle, string property, byte[] value, int flags) { return SetProperty(handle, property, value, flags); }
-        public static int q(IntPtr handle, string property, byte[] value, int flags) { return SetProperty(handle, property, value, flags); }
-        public static int DestroyKey(IntPtr key) { return t(key); }
-        public static int BCryptDestroyKey(IntPtr key) { return t(key); }
+        public static int WriteProperty(IntPtr handle, string property, byte[] value, int flags) { return SetProperty(handle, property, value, flags); }
+        public static int DestroyKey(IntPtr key) { return DestroyKeyHandle(key); }
+        public static int BCryptDestroyKey(IntPtr key) { return DestroyKeyHandle(key); }
         public static int BCryptEncrypt(IntPtr key, byte[] input, int inputLength, IntPtr padding, byte[] iv, int ivLength, byte[] output, int outputLength, out int result, int flags) { return Encrypt(key, input, inputLength, padding, iv, ivLength, output, outputLength, out result, flags); }
         public static int BCryptDecrypt(IntPtr key, byte[] input, int inputLength, IntPtr padding, byte[] iv, int ivLength, byte[] output, int outputLength, out int result, int flags) { return Decrypt(key, input, inputLength, padding, iv, ivLength, output, outputLength, out result, flags); }
     }

@@ -31,7 +31,7 @@ namespace CloudStorage2 {
 			bucket = slash < 0 ? trimmed : trimmed.Substring(0, slash);
 			key = slash < 0 ? "" : trimmed.Substring(slash + 1);
 			if (bucket.Length == 0) throw new CryptoException(604, "RemotePath must be specified.");
-			if (!IsAuthorized()) Fj();
+			if (!IsAuthorized()) Authorize();
 		}
 
 		// The id of the named bucket, from a bucket listing that is not reported.
@@ -39,12 +39,12 @@ namespace CloudStorage2 {
 			bool saved = w;
 			w = true;
 			try {
-				Fn();
+				ListAllBuckets();
 			} finally {
 				w = saved;
 			}
-			for (int i = 0; i < R().Count; i++) {
-				CompareKey entry = (CompareKey)R()[i];
+			for (int i = 0; i < GetBuckets().Count; i++) {
+				CompareKey entry = (CompareKey)GetBuckets()[i];
 				if (entry.GetSecondary() == bucketName) return entry.GetPrimary();
 			}
 			throw new CryptoException(604, "Bucket \"" + bucketName + "\" not found.");
@@ -56,8 +56,8 @@ namespace CloudStorage2 {
 		/// </summary>
 		public void f(string path, bool recursive) {
 			if ((path ?? "").Trim('/').Length == 0) {
-				if (!IsAuthorized()) Fj();
-				Fn();
+				if (!IsAuthorized()) Authorize();
+				ListAllBuckets();
 				return;
 			}
 			string bucket, key;
@@ -68,7 +68,7 @@ namespace CloudStorage2 {
 			SetFileMarker("");
 			try {
 				do {
-					gK(bucketId);
+					ListFiles(bucketId);
 				} while (GetFileMarker().Length > 0);
 			} finally {
 				SetPrefix("");
@@ -80,7 +80,7 @@ namespace CloudStorage2 {
 		public new void n(string path) {
 			string bucket, key;
 			Split(path, out bucket, out key);
-			Q(bucket, key);
+			DownloadFile(bucket, key);
 		}
 
 		/// <summary>
@@ -92,7 +92,7 @@ namespace CloudStorage2 {
 			Split(path, out bucket, out key);
 			string bucketId = BucketId(bucket);
 			if (!overwrite && Exists(bucketId, key)) throw new CryptoException(608, "Item with the same name already exists.");
-			H(bucketId, key);
+			UploadFile(bucketId, key);
 		}
 
 		private bool Exists(string bucketId, string key) {
@@ -102,9 +102,9 @@ namespace CloudStorage2 {
 			SetDelimiter("");
 			SetFileMarker(key);
 			try {
-				gK(bucketId);
-				for (int i = 0; i < t().Count; i++)
-					if (((CompareKey)t()[i]).GetSecondary() == key) return true;
+				ListFiles(bucketId);
+				for (int i = 0; i < GetFiles().Count; i++)
+					if (((CompareKey)GetFiles()[i]).GetSecondary() == key) return true;
 				return false;
 			} finally {
 				w = saved;
@@ -116,7 +116,7 @@ namespace CloudStorage2 {
 		public new void W(string path) {
 			string bucket, key;
 			Split(path, out bucket, out key);
-			G(BucketId(bucket), key);
+			DeleteFile(BucketId(bucket), key);
 		}
 
 		/// <summary>
@@ -126,15 +126,15 @@ namespace CloudStorage2 {
 			string bucket, key;
 			Split(path, out bucket, out key);
 			if (key.Length == 0) {
-				M(bucket, "allPrivate");
+				CreateBucket(bucket, "allPrivate");
 				return;
 			}
-			byte[] data = C();
-			t(new byte[0]);
+			byte[] data = GetFileData();
+			SetFileData(new byte[0]);
 			try {
-				H(BucketId(bucket), key.TrimEnd('/') + "/");
+				UploadFile(BucketId(bucket), key.TrimEnd('/') + "/");
 			} finally {
-				t(data);
+				SetFileData(data);
 			}
 		}
 
@@ -147,7 +147,7 @@ namespace CloudStorage2 {
 			Split(path, out bucket, out key);
 			string bucketId = BucketId(bucket);
 			if (key.Length > 0) {
-				G(bucketId, key.TrimEnd('/') + "/");
+				DeleteFile(bucketId, key.TrimEnd('/') + "/");
 				return;
 			}
 			bool saved = w;
@@ -155,17 +155,17 @@ namespace CloudStorage2 {
 			try {
 				SetFileMarker("");
 				do {
-					vb(bucketId);
-					for (int i = 0; i < t().Count; i++) {
-						CompareKey entry = (CompareKey)t()[i];
-						gi(entry.GetPrimary());
+					ListFileVersions(bucketId);
+					for (int i = 0; i < GetFiles().Count; i++) {
+						CompareKey entry = (CompareKey)GetFiles()[i];
+						DeleteFileVersion(entry.GetPrimary());
 					}
 				} while (GetFileMarker().Length > 0);
 			} finally {
 				w = saved;
 				SetFileMarker("");
 			}
-			gM(bucketId);
+			DeleteBucket(bucketId);
 		}
 
 		/// <summary>
@@ -182,20 +182,20 @@ namespace CloudStorage2 {
 			try {
 				SetPrefix(key);
 				SetFileMarker(key);
-				gK(bucketId);
+				ListFiles(bucketId);
 			} finally {
 				w = saved;
 				SetPrefix("");
 				SetFileMarker("");
 			}
 			string fileId = "";
-			for (int i = 0; i < t().Count; i++) {
-				CompareKey entry = (CompareKey)t()[i];
+			for (int i = 0; i < GetFiles().Count; i++) {
+				CompareKey entry = (CompareKey)GetFiles()[i];
 				if (entry.GetSecondary() == key) fileId = entry.GetPrimary();
 			}
 			if (fileId.Length == 0) throw new CryptoException(604, "File \"" + path + "\" not found.");
-			D(fileId, BucketId(targetBucket), targetKey);
-			G(bucketId, key);
+			CopyFile(fileId, BucketId(targetBucket), targetKey);
+			DeleteFile(bucketId, key);
 		}
 	}
 }

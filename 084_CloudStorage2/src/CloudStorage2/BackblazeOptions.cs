@@ -64,7 +64,7 @@ namespace CloudStorage2 {
 		/// The authorized account: id, API address, download address and token as its four text
 		/// fields, the recommended and the minimum part size as its two numbers.
 		/// </summary>
-		public AccountInfo W() {
+		public AccountInfo GetAccount() {
 			AccountInfo info = new AccountInfo();
 			info.SetContainer(accountId);
 			info.SetBlobName(apiUrl);
@@ -75,44 +75,44 @@ namespace CloudStorage2 {
 			return info;
 		}
 
-		public string M() { return appKeyMarker; }
-		public void b(string value) { appKeyMarker = value ?? ""; }
-		public ObjectList b() { return appKeys; }
-		public string u() { return key; }
-		public void v(string value) { key = value ?? ""; }
-		public string n() { return keyId; }
-		public void Q(string value) { keyId = value ?? ""; }
-		public ObjectList R() { return buckets; }
-		public string E() { return contentType; }
-		public void W(string value) { contentType = value ?? ""; }
-		public string P() { return delimiter; }
-		public void n(string value) { delimiter = value ?? ""; }
-		public string a() { return ChildNodes(); }
-		public void i(string value) { SetThreadUICulture(value); }
-		public byte[] C() { return fileData; }
-		public void t(byte[] value) { fileData = value ?? new byte[0]; }
-		public string K() { return fileMarker; }
-		public void l(string value) { fileMarker = value ?? ""; }
-		public ObjectList t() { return files; }
-		public bool nA() { return IsIdle(); }
-		public void J(string value) { SetPartMarker(value); }
-		public ObjectList FW() { return metadata; }
-		public string FA() { return otherHeaders; }
-		public void E(string value) { otherHeaders = value ?? ""; }
-		public bool l() { return GetTls13KeyShareGroups(); }
-		public ObjectList yn() { return GetResponseHeaders(); }
-		public string FI() { return partMarker; }
-		public void R(string value) { partMarker = value ?? ""; }
-		public ObjectList FM() { return parts; }
-		public string Fh() { return prefix; }
-		public void K(string value) { prefix = value ?? ""; }
-		public AuthCredentials ni() { return GetProxySettings(); }
-		public void dn(AuthCredentials value) { SetProxySettings(value); }
-		public ObjectList Fq() { return queryParams; }
-		public string FV() { return rangeText; }
-		public void gb(string value) { rangeText = value ?? ""; }
-		public string Fs() { return versionMarker; }
-		public void gW(string value) { versionMarker = value ?? ""; }
+		public string GetAppKeyMarker() { return appKeyMarker; }
+		public void SetAppKeyMarker(string value) { appKeyMarker = value ?? ""; }
+		public ObjectList GetAppKeys() { return appKeys; }
+		public string GetApplicationKey() { return key; }
+		public void SetApplicationKey(string value) { key = value ?? ""; }
+		public string GetApplicationKeyId() { return keyId; }
+		public void SetApplicationKeyId(string value) { keyId = value ?? ""; }
+		public ObjectList GetBuckets() { return buckets; }
+		public string CurrentContentType() { return contentType; }
+		public void ChangeContentType(string value) { contentType = value ?? ""; }
+		public string GetDelimiter() { return delimiter; }
+		public void ChangeDelimiter(string value) { delimiter = value ?? ""; }
+		public string CurrentEncryptionPassword() { return ChildNodes(); }
+		public void ChangeEncryptionPassword(string value) { SetThreadUICulture(value); }
+		public byte[] GetFileData() { return fileData; }
+		public void SetFileData(byte[] value) { fileData = value ?? new byte[0]; }
+		public string CurrentFileMarker() { return fileMarker; }
+		public void ChangeFileMarker(string value) { fileMarker = value ?? ""; }
+		public ObjectList GetFiles() { return files; }
+		public bool GetIdle() { return IsIdle(); }
+		public void ChangeLocalFile(string value) { SetPartMarker(value); }
+		public ObjectList GetMetadata() { return metadata; }
+		public string CurrentOtherHeaders() { return otherHeaders; }
+		public void ChangeOtherHeaders(string value) { otherHeaders = value ?? ""; }
+		public bool GetOverwrite() { return GetTls13KeyShareGroups(); }
+		public ObjectList GetParsedHeaders() { return GetResponseHeaders(); }
+		public string GetPartMarker() { return partMarker; }
+		public void ChangePartMarker(string value) { partMarker = value ?? ""; }
+		public ObjectList GetParts() { return parts; }
+		public string GetPrefix() { return prefix; }
+		public void ChangePrefix(string value) { prefix = value ?? ""; }
+		public AuthCredentials GetProxy() { return GetProxySettings(); }
+		public void SetProxy(AuthCredentials value) { SetProxySettings(value); }
+		public ObjectList GetQueryParams() { return queryParams; }
+		public string CurrentRange() { return rangeText; }
+		public void ChangeRange(string value) { rangeText = value ?? ""; }
+		public string GetVersionMarker() { return versionMarker; }
+		public void SetVersionMarker(string value) { versionMarker = value ?? ""; }
 
 		protected internal bool IsAuthorized() { return apiUrl.Length > 0; }
 		protected internal string GetFileMarker() { return fileMarker; }
@@ -120,15 +120,15 @@ namespace CloudStorage2 {
 		protected internal void SetPrefix(string value) { prefix = value ?? ""; }
 		protected internal void SetDelimiter(string value) { delimiter = value ?? ""; }
 
-		public void D(string name, string value) { metadata.Add(new CompareKey(name, value)); }
-		public void W(string name, string value) { queryParams.Add(new CompareKey(name, value)); }
+		public void AddMetadata(string name, string value) { metadata.Add(new CompareKey(name, value)); }
+		public void AddQueryParam(string name, string value) { queryParams.Add(new CompareKey(name, value)); }
 
 		// ---- account and keys ----
 
 		/// <summary>
 		/// Authorizes the account with the application key id and key (Basic authorization).
 		/// </summary>
-		public void Fj() {
+		public void Authorize() {
 			if (url.Length == 0) throw new CryptoException(604, "The URL config must be set to the authorization endpoint.");
 			string credentials = Convert.ToBase64String(Encoding.UTF8.GetBytes(keyId + ":" + key));
 			System.Xml.XmlElement root = Send("GET", url.TrimEnd('/') + "/b2api/v2/b2_authorize_account", null, "Basic " + credentials, null);
@@ -141,7 +141,7 @@ namespace CloudStorage2 {
 			if (apiUrl.Length == 0 || downloadUrl.Length == 0) throw new CryptoException(600, "The server's response did not include the required information.");
 		}
 
-		public void Fx() {
+		public void ListAppKeys() {
 			appKeys.Clear();
 			System.Xml.XmlElement root = Api("b2_list_keys", Json("accountId", accountId, "startApplicationKeyId", appKeyMarker));
 			appKeyMarker = Text(root, "nextApplicationKeyId");
@@ -156,7 +156,7 @@ namespace CloudStorage2 {
 		/// <summary>
 		/// Creates an application key and returns its secret.
 		/// </summary>
-		public string o(string keyName, string capabilities, string allowedBucketId, string allowedPrefix, long validityDuration) {
+		public string CreateAppKey(string keyName, string capabilities, string allowedBucketId, string allowedPrefix, long validityDuration) {
 			StringBuilder body = new StringBuilder("{\"accountId\":").Append(Quote(accountId));
 			body.Append(",\"capabilities\":[");
 			string[] names = (capabilities ?? "").Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
@@ -169,16 +169,16 @@ namespace CloudStorage2 {
 			return Text(Api("b2_create_key", body.ToString()), "applicationKey");
 		}
 
-		public void gl(string keyIdToDelete) { Api("b2_delete_key", Json("applicationKeyId", keyIdToDelete)); }
+		public void DeleteAppKey(string keyIdToDelete) { Api("b2_delete_key", Json("applicationKeyId", keyIdToDelete)); }
 
-		public string M(string allowedBucketId, string allowedPrefix, int validityDuration) {
+		public string GetDownloadAuthToken(string allowedBucketId, string allowedPrefix, int validityDuration) {
 			return Text(Api("b2_get_download_authorization", Json("bucketId", allowedBucketId, "fileNamePrefix", allowedPrefix) .TrimEnd('}') + ",\"validDurationInSeconds\":" + validityDuration + "}"), "authorizationToken");
 		}
 
 		// ---- buckets ----
-		public void Fn() { ListBuckets(""); }
+		public void ListAllBuckets() { ListBuckets(""); }
 
-		public void gE(string bucketId) { ListBuckets(bucketId); }
+		public void GetBucketInfo(string bucketId) { ListBuckets(bucketId); }
 
 		private void ListBuckets(string bucketId) {
 			buckets.Clear();
@@ -194,16 +194,16 @@ namespace CloudStorage2 {
 			}
 		}
 
-		public string M(string bucketName, string kind) {
+		public string CreateBucket(string bucketName, string kind) {
 			return Text(Api("b2_create_bucket", Json("accountId", accountId, "bucketName", bucketName, "bucketType", kind)), "bucketId");
 		}
 
-		public void gM(string bucketId) { Api("b2_delete_bucket", Json("accountId", accountId, "bucketId", bucketId)); }
+		public void DeleteBucket(string bucketId) { Api("b2_delete_bucket", Json("accountId", accountId, "bucketId", bucketId)); }
 
 		/// <summary>
 		/// Changes the bucket's kind; with newMetadata the metadata list becomes its bucket info.
 		/// </summary>
-		public void Q(string bucketId, string newKind, bool newMetadata) {
+		public void UpdateBucket(string bucketId, string newKind, bool newMetadata) {
 			StringBuilder body = new StringBuilder(Json("accountId", accountId, "bucketId", bucketId, "bucketType", newKind).TrimEnd('}'));
 			if (newMetadata) body.Append(",\"bucketInfo\":").Append(MetadataJson());
 			body.Append('}');
@@ -211,14 +211,14 @@ namespace CloudStorage2 {
 		}
 
 		// ---- files ----
-		public void gK(string bucketId) {
+		public void ListFiles(string bucketId) {
 			files.Clear();
 			System.Xml.XmlElement root = Api("b2_list_file_names", Json("bucketId", bucketId, "startFileName", fileMarker, "prefix", prefix, "delimiter", delimiter));
 			fileMarker = Text(root, "nextFileName");
 			AddFiles(root);
 		}
 
-		public void vb(string bucketId) {
+		public void ListFileVersions(string bucketId) {
 			files.Clear();
 			System.Xml.XmlElement root = Api("b2_list_file_versions", Json("bucketId", bucketId, "startFileName", fileMarker, "startFileId", versionIdMarker, "prefix", prefix, "delimiter", delimiter));
 			fileMarker = Text(root, "nextFileName");
@@ -227,7 +227,7 @@ namespace CloudStorage2 {
 			AddFiles(root);
 		}
 
-		public void vg(string bucketId) {
+		public void ListMultipartUploads(string bucketId) {
 			files.Clear();
 			System.Xml.XmlElement root = Api("b2_list_unfinished_large_files", Json("bucketId", bucketId, "startFileId", fileMarker, "namePrefix", prefix));
 			fileMarker = Text(root, "nextFileId");
@@ -242,7 +242,7 @@ namespace CloudStorage2 {
 			}
 		}
 
-		public void gR(string fileId) {
+		public void GetFileInfo(string fileId) {
 			System.Xml.XmlElement root = Api("b2_get_file_info", Json("fileId", fileId));
 			if (listEvents != null) {
 				listEvents.FireFileList(Text(root, "fileId"), Text(root, "fileName"), Text(root, "bucketId"), ToLong(Text(root, "contentLength")), Text(root, "contentType"), ToLong(Text(root, "uploadTimestamp")), ToLong(Text(root, "uploadTimestamp")), Text(root, "action"), Text(root, "contentSha1"));
@@ -253,7 +253,7 @@ namespace CloudStorage2 {
 		/// <summary>
 		/// Uploads the upload stream, the local file or the file data and returns the new file id.
 		/// </summary>
-		public string H(string bucketId, string fileName) {
+		public string UploadFile(string bucketId, string fileName) {
 			System.Xml.XmlElement target = Api("b2_get_upload_url", Json("bucketId", bucketId));
 			byte[] data = ReadUploadData(fileData);
 			System.Collections.Generic.List<string> headers = new System.Collections.Generic.List<string>();
@@ -271,11 +271,11 @@ namespace CloudStorage2 {
 		/// Downloads a file by bucket name and file name into the download stream, the local file
 		/// or the file data.
 		/// </summary>
-		public void Q(string bucketName, string fileName) {
+		public void DownloadFile(string bucketName, string fileName) {
 			Download(DownloadBase() + "/file/" + Uri.EscapeDataString(bucketName) + "/" + Uri.EscapeDataString(fileName).Replace("%2F", "/"));
 		}
 
-		public void gu(string fileId) {
+		public void DownloadFileById(string fileId) {
 			Download(DownloadBase() + "/b2api/v2/b2_download_file_by_id?fileId=" + Uri.EscapeDataString(fileId));
 		}
 
@@ -286,7 +286,7 @@ namespace CloudStorage2 {
 
 		private void Download(string address) {
 			string file = GetLabel();
-			if (downloadStream == null && file.Length > 0 && File.Exists(file) && !l())
+			if (downloadStream == null && file.Length > 0 && File.Exists(file) && !GetOverwrite())
 				throw new CryptoException(608, "LocalFile exists and Overwrite is set to False.");
 			System.Collections.Generic.List<string> headers = new System.Collections.Generic.List<string>();
 			if (rangeText.Length > 0) { headers.Add("Range"); headers.Add("bytes=" + rangeText); }
@@ -308,39 +308,39 @@ namespace CloudStorage2 {
 		/// <summary>
 		/// Deletes every version of the named file.
 		/// </summary>
-		public void G(string bucketId, string fileName) {
+		public void DeleteFile(string bucketId, string fileName) {
 			System.Xml.XmlElement root = Api("b2_list_file_versions", Json("bucketId", bucketId, "startFileName", fileName, "prefix", fileName));
 			foreach (System.Xml.XmlNode node in Items(root, "files")) {
-				if (Text(node, "fileName") == fileName) gi(Text(node, "fileId"), fileName);
+				if (Text(node, "fileName") == fileName) DeleteVersion(Text(node, "fileId"), fileName);
 			}
 		}
 
-		public void gi(string fileId) {
+		public void DeleteFileVersion(string fileId) {
 			System.Xml.XmlElement info = Api("b2_get_file_info", Json("fileId", fileId));
-			gi(fileId, Text(info, "fileName"));
+			DeleteVersion(fileId, Text(info, "fileName"));
 		}
 
-		private void gi(string fileId, string fileName) {
+		private void DeleteVersion(string fileId, string fileName) {
 			Api("b2_delete_file_version", Json("fileName", fileName, "fileId", fileId));
 		}
 
-		public string J(string bucketId, string fileName) {
+		public string HideFile(string bucketId, string fileName) {
 			return Text(Api("b2_hide_file", Json("bucketId", bucketId, "fileName", fileName)), "fileId");
 		}
 
-		public string D(string srcFileId, string destBucketId, string destFileName) {
+		public string CopyFile(string srcFileId, string destBucketId, string destFileName) {
 			return Text(Api("b2_copy_file", Json("sourceFileId", srcFileId, "destinationBucketId", destBucketId, "fileName", destFileName, "range", rangeText.Length > 0 ? "bytes=" + rangeText : "")), "fileId");
 		}
 
 		// ---- large files ----
-		public string u(string bucketId, string fileName) {
+		public string StartMultipartUpload(string bucketId, string fileName) {
 			StringBuilder body = new StringBuilder(Json("bucketId", bucketId, "fileName", fileName, "contentType", contentType.Length > 0 ? contentType : "b2/x-auto").TrimEnd('}'));
 			if (metadata.Count > 0) body.Append(",\"fileInfo\":").Append(MetadataJson());
 			body.Append('}');
 			return Text(Api("b2_start_large_file", body.ToString()), "fileId");
 		}
 
-		public void C(string multipartFileId, int partNumber) {
+		public void UploadPart(string multipartFileId, int partNumber) {
 			System.Xml.XmlElement target = Api("b2_get_upload_part_url", Json("fileId", multipartFileId));
 			byte[] data = ReadUploadData(fileData);
 			System.Collections.Generic.List<string> headers = new System.Collections.Generic.List<string>();
@@ -349,11 +349,11 @@ namespace CloudStorage2 {
 			Send("POST", Text(target, "uploadUrl"), data, Text(target, "authorizationToken"), headers);
 		}
 
-		public void W(string srcFileId, string multipartFileId, int partNumber) {
+		public void CopyPart(string srcFileId, string multipartFileId, int partNumber) {
 			Api("b2_copy_part", Json("sourceFileId", srcFileId, "largeFileId", multipartFileId, "range", rangeText.Length > 0 ? "bytes=" + rangeText : "").TrimEnd('}') + ",\"partNumber\":" + partNumber + "}");
 		}
 
-		public void vv(string multipartFileId) {
+		public void ListParts(string multipartFileId) {
 			parts.Clear();
 			System.Xml.XmlElement root = Api("b2_list_parts", Json("fileId", multipartFileId, "startPartNumber", partMarker));
 			partMarker = Text(root, "nextPartNumber");
@@ -368,13 +368,13 @@ namespace CloudStorage2 {
 		/// <summary>
 		/// Finishes the large file with the hashes of the parts the service lists for it.
 		/// </summary>
-		public void gt(string multipartFileId) {
+		public void CompleteMultipartUpload(string multipartFileId) {
 			string saved = partMarker;
 			System.Collections.Generic.List<string> hashes = new System.Collections.Generic.List<string>();
 			partMarker = "";
 			try {
 				do {
-					vv(multipartFileId);
+					ListParts(multipartFileId);
 					for (int index = 0; index < parts.Count; index++) hashes.Add(((CompareKey)parts[index]).GetSecondary());
 				} while (partMarker.Length > 0);
 			} finally {
@@ -386,13 +386,13 @@ namespace CloudStorage2 {
 			Api("b2_finish_large_file", body.ToString());
 		}
 
-		public void gn(string multipartFileId) { Api("b2_cancel_large_file", Json("fileId", multipartFileId)); }
+		public void CancelMultipartUpload(string multipartFileId) { Api("b2_cancel_large_file", Json("fileId", multipartFileId)); }
 
 		/// <summary>
 		/// Sends a request of the given method to the named operation; the reply goes to the
 		/// file data.
 		/// </summary>
-		public void G(string httpMethod, string operation, string requestBody) {
+		public void SendCustomRequest(string httpMethod, string operation, string requestBody) {
 			if (apiUrl.Length == 0) throw new CryptoException(604, "Authorize must be called first.");
 			Send(string.IsNullOrEmpty(httpMethod) ? "POST" : httpMethod.ToUpperInvariant(), apiUrl.TrimEnd('/') + "/b2api/v2/" + operation, string.IsNullOrEmpty(requestBody) ? null : Encoding.UTF8.GetBytes(requestBody), token, null, false);
 			fileData = ((HttpClientImpl)this).GetResponseBytes() ?? new byte[0];

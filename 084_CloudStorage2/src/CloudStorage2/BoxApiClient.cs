@@ -103,7 +103,7 @@ namespace CloudStorage2 {
       thumbnailSize = 0;
       SetContentType("application/json");
       SetFollowRedirects(1);
-      account.H();
+      account.Reset();
       linkExpiration.Reset();
       linkPassword.Reset();
       accountFields.SetTo("address,created_at,enterprise,id,login,max_upload_size,modified_at,my_tags,name,phone,role,space_amount,space_used,status,type");
@@ -276,7 +276,7 @@ namespace CloudStorage2 {
     
     protected internal override string ApplyConfigProperty(ConfigEntry property) {
       if (property .HasName("AccountMaxFileSize") && property .IsQuery()) {
-        return account.R().ToString() ?? "";
+        return account.GetMaxUploadSize().ToString() ?? "";
       }
       else if (property .HasName("ClientCreatedTime")) {
         if (property .IsQuery()) {
@@ -355,49 +355,49 @@ namespace CloudStorage2 {
         if (index < 0 || index >= resources.Count)  {
           throw new CryptoException(605, "Invalid index.");
         }
-        return ((BoxItem)resources[index]).f();
+        return ((BoxItem)resources[index]).GetClientCreatedTime();
       }
       else if (property .HasName("ResourceClientModifiedTime") && property .IsQuery()) {
         int index = property .Index();
         if (index < 0 || index >= resources.Count)  {
           throw new CryptoException(605, "Invalid index.");
         }
-        return ((BoxItem)resources[index]).t();
+        return ((BoxItem)resources[index]).GetClientModifiedTime();
       }
       else if (property .HasName("ResourceExpirationTime") && property .IsQuery()) {
         int index = property .Index();
         if (index < 0 || index >= resources.Count)  {
           throw new CryptoException(605, "Invalid index.");
         }
-        return ((BoxItem)resources[index]).S();
+        return ((BoxItem)resources[index]).GetExpirationTime();
       }
       else if (property .HasName("ResourcePurgeTime") && property .IsQuery()) {
         int index = property .Index();
         if (index < 0 || index >= resources.Count)  {
           throw new CryptoException(605, "Invalid index.");
         }
-        return ((BoxItem)resources[index]).fY();
+        return ((BoxItem)resources[index]).GetPurgeTime();
       }
       else if (property .HasName("ResourceSharedLinkCanDownload") && property .IsQuery()) {
         int index = property .Index();
         if (index < 0 || index >= resources.Count)  {
           throw new CryptoException(605, "Invalid index.");
         }
-        return ((BoxItem)resources[index]).fP()? "True": "False";
+        return ((BoxItem)resources[index]).CanDownload()? "True": "False";
       }
       else if (property .HasName("ResourceSharedLinkDownloadURL") && property .IsQuery()) {
         int index = property .Index();
         if (index < 0 || index >= resources.Count)  {
           throw new CryptoException(605, "Invalid index.");
         }
-        return ((BoxItem)resources[index]).fV();
+        return ((BoxItem)resources[index]).GetDownloadUrl();
       }
       else if (property .HasName("ResourceSharedLinkExpiration") && property .IsQuery()) {
         int index = property .Index();
         if (index < 0 || index >= resources.Count)  {
           throw new CryptoException(605, "Invalid index.");
         }
-        return ((BoxItem)resources[index]).fB();
+        return ((BoxItem)resources[index]).GetLinkExpiration();
       }
       else if (property .HasName("RetryAfter")) {
         if (property .IsQuery()) {
@@ -550,13 +550,13 @@ namespace CloudStorage2 {
       savedHeaders.SetTo(GetOtherHeaders());
       try {
         // Trashed items are deleted from the trash endpoint, which removes them permanently.
-        if (item.fL() == true) {
+        if (item.IsTrashed() == true) {
           url.AppendText("/trash");
         }
-        if (((CryptoBase)this).GetStringLength(item.R()) > 0) {
+        if (((CryptoBase)this).GetStringLength(item.GetEtag()) > 0) {
           // The etag makes the delete conditional, so an item changed since it was read is not
           // deleted.
-          headers.SetFormatted("If-Match: %s\r\n", new object[] {item.R()});
+          headers.SetFormatted("If-Match: %s\r\n", new object[] {item.GetEtag()});
         }
         if (IsFolderId(resourceId)) {
           // Folders need recursive=true, or deleting a non-empty folder fails.
@@ -615,7 +615,7 @@ namespace CloudStorage2 {
       clearContentType = true;
       base.AbortMultipartUpload("fields", accountFields.AsString());
       l("https://api.box.com/2.0/users/me", 1, "");
-      account.H();
+      account.Reset();
       ParseAccount(account);
     }
     
@@ -625,7 +625,7 @@ namespace CloudStorage2 {
       LoadItem(((CryptoBase)this).GetStringLength(resourceId) > 0? resourceId: "d:0", item);
       resources.Clear();
       resources.Add(item);
-      FireResourceList(item.n(), item.ff(), item.P(), item.fq(), item.W(), item.fE(), item.fj(), item.fk(), item.R(), item.M(), item.fL(), item.fW());
+      FireResourceList(item.GetId(), item.GetName(), item.GetDescription(), item.GetItemType(), item.GetCreatedTime(), item.GetModifiedTime(), item.GetSize(), item.GetVersionId(), item.GetEtag(), item.GetHash(), item.IsTrashed(), item.GetSharedLink());
     }
     
     public void GetMetadata(string resourceId, string scope, string schema) {
@@ -686,10 +686,10 @@ namespace CloudStorage2 {
       ValidateResourceId("ResourceId", resourceId, true, true, false);
       ValidateResourceId("ParentId", parentId, false, true, true);
       BoxItem item = new BoxItem();
-      item.i(resourceId);
-      item.ya(IsFileId(resourceId)? 0: 1);
-      item.K(((CryptoBase)this).GetStringLength(parentId) > 0? parentId: "d:0");
-      item.E(newName);
+      item.SetId(resourceId);
+      item.SetItemType(IsFileId(resourceId)? 0: 1);
+      item.SetParentId(((CryptoBase)this).GetStringLength(parentId) > 0? parentId: "d:0");
+      item.SetName(newName);
       UpdateItem(item, true);
     }
     
@@ -795,7 +795,7 @@ namespace CloudStorage2 {
       UpdateItem(item, false);
       // Content is uploaded only for files. Their current etag is read from the update response
       // and used for If-Match.
-      if (item.fq() != 0) { 
+      if (item.GetItemType() != 0) { 
         return;
       }
       BoxItem updated = new BoxItem();
@@ -807,8 +807,8 @@ namespace CloudStorage2 {
       nd(fileName, "FileName must be specified when calling this method.");
       ValidateResourceId("ParentId", parentId, false, true, true);
       BoxItem item = new BoxItem();
-      item.E(fileName);
-      item.K(((CryptoBase)this).GetStringLength(parentId) > 0? parentId: "d:0");
+      item.SetName(fileName);
+      item.SetParentId(((CryptoBase)this).GetStringLength(parentId) > 0? parentId: "d:0");
       UploadFile(item, false);
       return ParseResourceId(true);
     }
@@ -1005,7 +1005,7 @@ namespace CloudStorage2 {
       }
       for (int i = 0; i < resources.Count; i++) {
         BoxItem item = (BoxItem)resources[i];
-        if (CompareOrdinal(resourceId, item.n()) == 0) {
+        if (CompareOrdinal(resourceId, item.GetId()) == 0) {
           return item;
         }
       }
@@ -1015,7 +1015,7 @@ namespace CloudStorage2 {
     private void ResolveResource(string resourceId, BoxItem item) {
       BoxItem found = FindResource(resourceId);
       if (found != null) {
-        item.yC(found);
+        item.CopyFrom(found);
       }
       else {
         LoadItem(resourceId, item);
@@ -1325,49 +1325,49 @@ namespace CloudStorage2 {
     
     private void ParseAccount(AccountData user) {
       if (base.PathExists("/json/address")) {
-        user.o(GetTimeoutSeconds());
+        user.SetAddress(GetTimeoutSeconds());
       }
       if (base.PathExists("/json/created_at")) {
-        user.b(GetTimeoutSeconds());
+        user.SetCreatedTime(GetTimeoutSeconds());
       }
       if (base.PathExists("/json/login")) {
-        user.R(GetTimeoutSeconds());
+        user.SetLogin(GetTimeoutSeconds());
       }
       if (base.PathExists("/json/enterprise/id")) {
-        user.E(GetTimeoutSeconds());
+        user.SetEnterpriseId(GetTimeoutSeconds());
       }
       if (base.PathExists("/json/id")) {
-        user.W(GetTimeoutSeconds());
+        user.SetId(GetTimeoutSeconds());
       }
       if (base.PathExists("/json/max_upload_size")) {
-        user.i(base.GetNtlmV2Enabled());
+        user.SetMaxUploadSize(base.GetNtlmV2Enabled());
       }
       if (base.PathExists("/json/modified_at")) {
-        user.y(GetTimeoutSeconds());
+        user.SetModifiedTime(GetTimeoutSeconds());
       }
       if (base.PathExists("/json/name")) {
-        user.C(GetTimeoutSeconds());
+        user.SetName(GetTimeoutSeconds());
       }
       if (base.PathExists("/json/phone")) {
-        user.M(GetTimeoutSeconds());
+        user.SetPhone(GetTimeoutSeconds());
       }
       if (base.PathExists("/json/role")) {
-        user.f(ParseRole(GetTimeoutSeconds()));
+        user.SetRole(ParseRole(GetTimeoutSeconds()));
       }
       if (base.PathExists("/json/status")) {
-        user.n(ParseStatus(GetTimeoutSeconds()));
+        user.SetStatus(ParseStatus(GetTimeoutSeconds()));
       }
       if (base.PathExists("/json/my_tags")) {
         ValueList tags = new ValueList();
         ReadArrayTo(tags);
         u(tags, ",", ExtraData);
-        user.G(ExtraData.AsString());
+        user.SetTags(ExtraData.AsString());
       }
       if (base.PathExists("/json/space_amount")) {
-        user.t(base.GetNtlmV2Enabled());
+        user.SetSpaceAmount(base.GetNtlmV2Enabled());
       }
       if (base.PathExists("/json/space_used")) {
-        user.Z(base.GetNtlmV2Enabled());
+        user.SetSpaceUsed(base.GetNtlmV2Enabled());
       }
     }
     
@@ -1453,10 +1453,10 @@ namespace CloudStorage2 {
         }
         else {
           BoxItem item = new BoxItem();
-          item.i(fileId);
+          item.SetId(fileId);
           ParseResource(path.AsString(), item);
           resources.Add(item);
-          FireResourceList(item.n(), item.ff(), item.P(), item.fq(), item.W(), item.fE(), item.fj(), item.fk(), item.R(), item.M(), item.fL(), item.fW());
+          FireResourceList(item.GetId(), item.GetName(), item.GetDescription(), item.GetItemType(), item.GetCreatedTime(), item.GetModifiedTime(), item.GetSize(), item.GetVersionId(), item.GetEtag(), item.GetHash(), item.IsTrashed(), item.GetSharedLink());
         }
       }
     }
@@ -1469,104 +1469,104 @@ namespace CloudStorage2 {
       // passed in is kept.
       bool isVersion = text.EqualsIgnoreCase("file_version"); 
       if (isVersion || text.StartsWithIgnoreCase("file")) {
-        item.ya(0);
+        item.SetItemType(0);
       }
       else if (text.EqualsIgnoreCase("folder")) {
-        item.ya(1);
+        item.SetItemType(1);
       }
       else {
         throw new CryptoException(600, "Couldn't parse resource; unsupported type.");
       }
       if (PathExistsWithSuffix(path, "/content_created_at") && !Yield()) {
-        item.v(GetTimeoutSeconds());
+        item.SetClientCreatedTime(GetTimeoutSeconds());
       }
       if (PathExistsWithSuffix(path, "/content_modified_at") && !Yield()) {
-        item.y(GetTimeoutSeconds());
+        item.SetClientModifiedTime(GetTimeoutSeconds());
       }
       if (PathExistsWithSuffix(path, "/created_by/login")) {
-        item.M(GetTimeoutSeconds());
+        item.SetCreatedBy(GetTimeoutSeconds());
       }
       if (PathExistsWithSuffix(path, "/created_at") && !Yield()) {
-        item.Q(GetTimeoutSeconds());
+        item.SetCreatedTime(GetTimeoutSeconds());
       }
       if (PathExistsWithSuffix(path, "/description")) {
-        item.a(GetTimeoutSeconds());
+        item.SetDescription(GetTimeoutSeconds());
       }
       if (PathExistsWithSuffix(path, "/etag") && !Yield()) {
-        item.J(GetTimeoutSeconds());
+        item.SetEtag(GetTimeoutSeconds());
       }
       if (PathExistsWithSuffix(path, "/expires_at") && !Yield()) {
-        item.C(GetTimeoutSeconds());
+        item.SetExpirationTime(GetTimeoutSeconds());
       }
       if (PathExistsWithSuffix(path, "/sha1")) {
-        item.P(GetTimeoutSeconds());
+        item.SetHash(GetTimeoutSeconds());
       }
       if (PathExistsWithSuffix(path, "/id")) {
         if (isVersion) {
-          item.yJ(GetTimeoutSeconds());
+          item.SetVersionId(GetTimeoutSeconds());
         }
         else {
-          item.i(AddIdPrefix(GetTimeoutSeconds(), item.fq() == 0));
+          item.SetId(AddIdPrefix(GetTimeoutSeconds(), item.GetItemType() == 0));
         }
       }
       if (PathExistsWithSuffix(path, "/modified_by/login")) {
-        item.l(GetTimeoutSeconds());
+        item.SetModifiedBy(GetTimeoutSeconds());
       }
       if (PathExistsWithSuffix(path, "/modified_at")) {
-        item.X(GetTimeoutSeconds());
+        item.SetModifiedTime(GetTimeoutSeconds());
       }
       if (PathExistsWithSuffix(path, "/name")) {
-        item.E(GetTimeoutSeconds());
+        item.SetName(GetTimeoutSeconds());
       }
       if (PathExistsWithSuffix(path, "/owned_by/login")) {
-        item.W(GetTimeoutSeconds());
+        item.SetOwner(GetTimeoutSeconds());
       }
       if (PathExistsWithSuffix(path, "/parent/id")) {
-        item.K(AddIdPrefix(GetTimeoutSeconds(), false));
+        item.SetParentId(AddIdPrefix(GetTimeoutSeconds(), false));
       }
       if (PathExistsWithSuffix(path, "/purged_at") && !Yield()) {
-        item.t(GetTimeoutSeconds());
+        item.SetPurgeTime(GetTimeoutSeconds());
       }
       if (PathExistsWithSuffix(path, "/shared_link") && !Yield()) {
         if (PathExistsWithSuffix(path, "/shared_link/url")) {
-          item.D(GetTimeoutSeconds());
+          item.SetSharedLink(GetTimeoutSeconds());
         }
         if (PathExistsWithSuffix(path, "/shared_link/effective_access")) {
-          item.S(ParseLinkAccess(GetTimeoutSeconds()));
+          item.SetLinkAccess(ParseLinkAccess(GetTimeoutSeconds()));
         }
         if (PathExistsWithSuffix(path, "/shared_link/permissions/can_download")) {
-          item.u(UpdateIdleMark());
+          item.SetCanDownload(UpdateIdleMark());
         }
         if (PathExistsWithSuffix(path, "/shared_link/download_url") && !Yield()) {
-          item.yv(GetTimeoutSeconds());
+          item.SetDownloadUrl(GetTimeoutSeconds());
         }
         if (PathExistsWithSuffix(path, "/shared_link/unshared_at") && !Yield()) {
-          item.yy(GetTimeoutSeconds());
+          item.SetLinkExpiration(GetTimeoutSeconds());
         }
         if (PathExistsWithSuffix(path, "/shared_link/is_password_enabled")) {
-          item.yN(UpdateIdleMark());
+          item.SetPasswordEnabled(UpdateIdleMark());
         }
       }
       if (PathExistsWithSuffix(path, "/size")) {
-        item.yh(base.GetNtlmV2Enabled());
+        item.SetSize(base.GetNtlmV2Enabled());
       }
       if (PathExistsWithSuffix(path, "/sync_state")) {
-        item.yO(ParseSyncState(GetTimeoutSeconds()));
+        item.SetSyncState(ParseSyncState(GetTimeoutSeconds()));
       }
       if (PathExistsWithSuffix(path, "/tags")) {
         ValueList tags = new ValueList();
         ReadArrayTo(tags);
         u(tags, ",", text);
-        item.yM(text.AsString());
+        item.SetTags(text.AsString());
       }
       if (PathExistsWithSuffix(path, "/item_status")) {
-        item.yg(CompareOrdinal("active", GetTimeoutSeconds()) != 0);
+        item.SetTrashed(CompareOrdinal("active", GetTimeoutSeconds()) != 0);
       }
       if (PathExistsWithSuffix(path, "/trashed_at") && !Yield()) {
-        item.yQ(GetTimeoutSeconds());
+        item.SetTrashedTime(GetTimeoutSeconds());
       }
       if (PathExistsWithSuffix(path, "/file_version/id")) {
-        item.yJ(GetTimeoutSeconds());
+        item.SetVersionId(GetTimeoutSeconds());
       }
     }
     
@@ -1653,7 +1653,7 @@ namespace CloudStorage2 {
       long size = ni(content);
       // Folders are never uploaded, and an update with no content leaves the file as it is instead
       // of sending an empty version.
-      if (item.fq() != 0 || (size == 0 && isUpdate)) {
+      if (item.GetItemType() != 0 || (size == 0 && isUpdate)) {
         return;
       }
       if ((size > 0 || UploadStream != null) && GetMaxRevisionResults()) {
@@ -1685,12 +1685,12 @@ namespace CloudStorage2 {
           if (!isUpdate) {
             // The session endpoint expects "file_name", and the simple multipart upload expects
             // "name".
-            base.AddStringValue(chunked? "file_name": "name", item.ff());
+            base.AddStringValue(chunked? "file_name": "name", item.GetName());
           }
           if (chunked) {
             AddLongValue("file_size", size);
             if (!isUpdate) {
-              base.AddStringValue("folder_id", StripIdPrefix(item.fa()));
+              base.AddStringValue("folder_id", StripIdPrefix(item.GetParentId()));
             }
           }
           else {
@@ -1699,7 +1699,7 @@ namespace CloudStorage2 {
               AddStringIfPresent("content_created_at", clientCreatedTime.AsString(), 2);
               PrimaryTree.J("parent");
               PrimaryTree.cj();
-              base.AddStringValue("id", StripIdPrefix(item.fa()));
+              base.AddStringValue("id", StripIdPrefix(item.GetParentId()));
               PrimaryTree.cE();
             }
           }
@@ -1714,7 +1714,7 @@ namespace CloudStorage2 {
         TextBuffer url = new TextBuffer();
         url.SetTo("https://upload.box.com/api/2.0/files");
         if (isUpdate && !resume) {
-          url.AppendFormatted("/%s", new object[] {StripIdPrefix(item.n())});
+          url.AppendFormatted("/%s", new object[] {StripIdPrefix(item.GetId())});
         }
         if (chunked) {
           if (!resume) {
@@ -1732,8 +1732,8 @@ namespace CloudStorage2 {
           // per-chunk digests.
           ComputeSha1(null, tempFile.AsString(), closeStream, true, buffer);
           headers.SetFormatted("Digest: sha=%s\r\n", new object[] {buffer.AsString()});
-          if (isUpdate && ((CryptoBase)this).GetStringLength(item.R()) > 0) {
-            headers.AppendFormatted("If-Match: %s\r\n", new object[] {item.R()});
+          if (isUpdate && ((CryptoBase)this).GetStringLength(item.GetEtag()) > 0) {
+            headers.AppendFormatted("If-Match: %s\r\n", new object[] {item.GetEtag()});
           }
           SetOtherHeaders(headers.AsString());
           SetContentType("application/json");
@@ -1762,7 +1762,7 @@ namespace CloudStorage2 {
         }
         else {
           url.AppendText("/content");
-          UploadMultipart(url.AsString(), item.ff(), isUpdate? item.R(): "", attributes, tempFile.AsString());
+          UploadMultipart(url.AsString(), item.GetName(), isUpdate? item.GetEtag(): "", attributes, tempFile.AsString());
         }
       }
       finally {
@@ -1805,7 +1805,7 @@ namespace CloudStorage2 {
       TextBuffer text = new TextBuffer();
       base.IsUseCustomAWTEventQueue();
       PrimaryTree.cj();
-      text.SetTo(StripIdPrefix(item.fa()));
+      text.SetTo(StripIdPrefix(item.GetParentId()));
       if (text.CharCount() > 0) {
         PrimaryTree.J("parent");
         PrimaryTree.cj();
@@ -1813,16 +1813,16 @@ namespace CloudStorage2 {
         PrimaryTree.cE();
       }
       if (moveOnly) {
-        AddStringIfPresent("name", item.ff(), 2);
+        AddStringIfPresent("name", item.GetName(), 2);
       }
       else {
         ValueList tags = new ValueList();
-        base.AddStringValue("name", item.ff());
-        base.AddStringValue("description", item.P());
-        K(item.fc(), ",", tags);
+        base.AddStringValue("name", item.GetName());
+        base.AddStringValue("description", item.GetDescription());
+        K(item.GetTags(), ",", tags);
         AddArrayValues("tags", tags, 2);
-        if (item.fq() == 1) {
-          SyncStateText(item.fI(), text);
+        if (item.GetItemType() == 1) {
+          SyncStateText(item.GetSyncState(), text);
           AddStringIfPresent("sync_state", text.AsString(), 2);
         }
       }
@@ -1830,10 +1830,10 @@ namespace CloudStorage2 {
       TextBuffer url = new TextBuffer();
       TextBuffer headers = new TextBuffer();
       TextBuffer savedHeaders = new TextBuffer();
-      BuildItemUrl("", item.n(), url);
+      BuildItemUrl("", item.GetId(), url);
       savedHeaders.SetTo(GetOtherHeaders());
-      if (((CryptoBase)this).GetStringLength(item.R()) > 0) {
-        headers.SetFormatted("If-Match: %s\r\n", new object[] {item.R()});
+      if (((CryptoBase)this).GetStringLength(item.GetEtag()) > 0) {
+        headers.SetFormatted("If-Match: %s\r\n", new object[] {item.GetEtag()});
       }
       try {
         skipQueryParams = true;

@@ -10,58 +10,58 @@ namespace CloudStorage2
 		private long size = 0;
 		private bool trashed = false, canDownload = false, passwordEnabled = false;
 
-		public void i(string value) { id = value ?? ""; }
-		public string n() { return id; }
-		public void E(string value) { name = value ?? ""; }
-		public string ff() { return name; }
-		public void a(string value) { description = value ?? ""; }
-		public string P() { return description; }
-		public void ya(int value) { type = value; }
-		public int fq() { return type; }
-		public void Q(string value) { createdTime = value ?? ""; }
-		public string W() { return createdTime; }
-		public void X(string value) { modifiedTime = value ?? ""; }
-		public string fE() { return modifiedTime; }
-		public void yh(long value) { size = value; }
-		public long fj() { return size; }
-		public void yJ(string value) { versionId = value ?? ""; }
-		public string fk() { return versionId; }
-		public void J(string value) { etag = value ?? ""; }
-		public string R() { return etag; }
-		public void P(string value) { hash = value ?? ""; }
-		public string M() { return hash; }
-		public void yg(bool value) { trashed = value; }
-		public bool fL() { return trashed; }
-		public void D(string value) { sharedLink = value ?? ""; }
-		public string fW() { return sharedLink; }
-		public void K(string value) { parentId = value ?? ""; }
-		public string fa() { return parentId; }
-		public void v(string value) { clientCreatedTime = value ?? ""; }
-		public string f() { return clientCreatedTime; }
-		public void y(string value) { clientModifiedTime = value ?? ""; }
-		public string t() { return clientModifiedTime; }
-		public void C(string value) { expirationTime = value ?? ""; }
-		public string S() { return expirationTime; }
-		public void t(string value) { purgeTime = value ?? ""; }
-		public string fY() { return purgeTime; }
-		public void u(bool value) { canDownload = value; }
-		public bool fP() { return canDownload; }
-		public void yv(string value) { downloadUrl = value ?? ""; }
-		public string fV() { return downloadUrl; }
-		public void yy(string value) { linkExpiration = value ?? ""; }
-		public string fB() { return linkExpiration; }
-		public void yM(string value) { tags = value ?? ""; }
-		public string fc() { return tags; }
-		public void yO(int value) { syncState = value; }
-		public int fI() { return syncState; }
-		public void M(string value) { createdBy = value ?? ""; }
-		public void l(string value) { modifiedBy = value ?? ""; }
-		public void W(string value) { owner = value ?? ""; }
-		public void S(int value) { linkAccess = value; }
-		public void yN(bool value) { passwordEnabled = value; }
-		public void yQ(string value) { trashedTime = value ?? ""; }
+		public void SetId(string value) { id = value ?? ""; }
+		public string GetId() { return id; }
+		public void SetName(string value) { name = value ?? ""; }
+		public string GetName() { return name; }
+		public void SetDescription(string value) { description = value ?? ""; }
+		public string GetDescription() { return description; }
+		public void SetItemType(int value) { type = value; }
+		public int GetItemType() { return type; }
+		public void SetCreatedTime(string value) { createdTime = value ?? ""; }
+		public string GetCreatedTime() { return createdTime; }
+		public void SetModifiedTime(string value) { modifiedTime = value ?? ""; }
+		public string GetModifiedTime() { return modifiedTime; }
+		public void SetSize(long value) { size = value; }
+		public long GetSize() { return size; }
+		public void SetVersionId(string value) { versionId = value ?? ""; }
+		public string GetVersionId() { return versionId; }
+		public void SetEtag(string value) { etag = value ?? ""; }
+		public string GetEtag() { return etag; }
+		public void SetHash(string value) { hash = value ?? ""; }
+		public string GetHash() { return hash; }
+		public void SetTrashed(bool value) { trashed = value; }
+		public bool IsTrashed() { return trashed; }
+		public void SetSharedLink(string value) { sharedLink = value ?? ""; }
+		public string GetSharedLink() { return sharedLink; }
+		public void SetParentId(string value) { parentId = value ?? ""; }
+		public string GetParentId() { return parentId; }
+		public void SetClientCreatedTime(string value) { clientCreatedTime = value ?? ""; }
+		public string GetClientCreatedTime() { return clientCreatedTime; }
+		public void SetClientModifiedTime(string value) { clientModifiedTime = value ?? ""; }
+		public string GetClientModifiedTime() { return clientModifiedTime; }
+		public void SetExpirationTime(string value) { expirationTime = value ?? ""; }
+		public string GetExpirationTime() { return expirationTime; }
+		public void SetPurgeTime(string value) { purgeTime = value ?? ""; }
+		public string GetPurgeTime() { return purgeTime; }
+		public void SetCanDownload(bool value) { canDownload = value; }
+		public bool CanDownload() { return canDownload; }
+		public void SetDownloadUrl(string value) { downloadUrl = value ?? ""; }
+		public string GetDownloadUrl() { return downloadUrl; }
+		public void SetLinkExpiration(string value) { linkExpiration = value ?? ""; }
+		public string GetLinkExpiration() { return linkExpiration; }
+		public void SetTags(string value) { tags = value ?? ""; }
+		public string GetTags() { return tags; }
+		public void SetSyncState(int value) { syncState = value; }
+		public int GetSyncState() { return syncState; }
+		public void SetCreatedBy(string value) { createdBy = value ?? ""; }
+		public void SetModifiedBy(string value) { modifiedBy = value ?? ""; }
+		public void SetOwner(string value) { owner = value ?? ""; }
+		public void SetLinkAccess(int value) { linkAccess = value; }
+		public void SetPasswordEnabled(bool value) { passwordEnabled = value; }
+		public void SetTrashedTime(string value) { trashedTime = value ?? ""; }
 
-		public void yC(BoxItem other)
+		public void CopyFrom(BoxItem other)
 		{
 			id = other.id; name = other.name; description = other.description; createdTime = other.createdTime;
 			modifiedTime = other.modifiedTime; versionId = other.versionId; etag = other.etag; hash = other.hash;

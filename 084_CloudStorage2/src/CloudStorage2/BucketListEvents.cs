@@ -42,7 +42,7 @@ namespace CloudStorage2 {
 			if (Listener != null) {
 				if (!provider.w) {
 					TextBuffer filter = new TextBuffer();
-					filter.SetTo(provider.Fh());
+					filter.SetTo(provider.GetPrefix());
 
 					if (filter.EqualsIgnoreCase(fileName)) {
 						return;

@@ -7,13 +7,13 @@ namespace CloudStorage2
 {
 	/// <summary>
 	/// The older generation's encoder: the same numbered formats as CharsetConverter (1 base64,
-	/// 2 quoted-printable, 3 URL, 8 hexadecimal, 14 base64url) for a block (W/SetInput, then
-	/// b(1)/Decode or b(2), then f/GetOutput), or a MIME body streamed from pgl into pgm.
+	/// 2 quoted-printable, 3 URL, 8 hexadecimal, 14 base64url) for a block (PutInput/SetInput, then
+	/// Transform(1)/Decode or Transform(2), then Output/GetOutput), or a MIME body streamed from Source into Target.
 	/// </summary>
 	internal sealed class ByteEncoder : IDisposable
 	{
-		public StreamAdapter pgl;
-		public StreamAdapter pgm;
+		public StreamAdapter Source;
+		public StreamAdapter Target;
 		private int format = 1;
 		private int lineLength = 76;
 		private bool strict = true;
@@ -25,20 +25,20 @@ namespace CloudStorage2
 		{
 		}
 
-		public void G(int value) { format = value; }
+		public void UseFormat(int value) { format = value; }
 		public void SetFormat(int value) { format = value; }
-		public void Q(int value) { lineLength = value; }
+		public void SetLineLength(int value) { lineLength = value; }
 		public void SetStrict(bool value) { strict = value; }
-		public void W(byte[] data) { input = data ?? new byte[0]; }
+		public void PutInput(byte[] data) { input = data ?? new byte[0]; }
 		public void SetInput(byte[] data) { input = data ?? new byte[0]; }
-		public byte[] f() { return output; }
+		public byte[] Output() { return output; }
 		public byte[] GetOutput() { return output; }
 
 		/// <summary>In URL encoding, the char is always escaped (true) or left as it is (false).</summary>
-		public void E(char c, bool escape) { urlChars[c] = escape; }
+		public void SetUrlEscape(char c, bool escape) { urlChars[c] = escape; }
 
 		/// <summary>1 decodes the input, 2 encodes it.</summary>
-		public void b(int action)
+		public void Transform(int action)
 		{
 			if (action == 1)
 			{
@@ -50,7 +50,7 @@ namespace CloudStorage2
 			output = encoded;
 		}
 
-		public void Decode() { b(1); }
+		public void Decode() { Transform(1); }
 
 		private byte[] ApplyUrlChars(byte[] encoded)
 		{
@@ -64,34 +64,34 @@ namespace CloudStorage2
 		}
 
 		/// <summary>The byte written as two hexadecimal digits at data[offset] (a %XX escape).</summary>
-		public static byte H(byte[] data, int offset) { return CharsetConverter.u(data, offset); }
+		public static byte HexByteAt(byte[] data, int offset) { return CharsetConverter.u(data, offset); }
 
 		/// <summary>The data as hexadecimal digits.</summary>
-		public static byte[] P(byte[] data, bool upperCase) { return CharsetConverter.E(data, upperCase); }
+		public static byte[] ToHex(byte[] data, bool upperCase) { return CharsetConverter.E(data, upperCase); }
 
-		// streaming: the whole of pgl is read, converted and written to pgm
+		// streaming: the whole of Source is read, converted and written to Target
 		private byte[] ReadSource()
 		{
 			MemoryStream all = new MemoryStream();
 			byte[] buffer = new byte[65536];
 			int read;
-			while ((read = pgl.Read(buffer)) > 0) all.Write(buffer, 0, read);
+			while ((read = Source.Read(buffer)) > 0) all.Write(buffer, 0, read);
 			return all.ToArray();
 		}
 
-		private void Write(byte[] data) { pgm.LO(data, 0, data.Length); }
+		private void Write(byte[] data) { Target.LO(data, 0, data.Length); }
 
-		public void WG(bool ignoreInvalidEncoding) { Write(ByteArrayHelper.DecodeQuotedPrintable(ReadSource(), ignoreInvalidEncoding)); }
-		public void ok() { Write(CharsetConverter.DecodeBase64(ReadSource())); }
+		public void DecodeQuotedPrintableStream(bool ignoreInvalidEncoding) { Write(ByteArrayHelper.DecodeQuotedPrintable(ReadSource(), ignoreInvalidEncoding)); }
+		public void DecodeBase64Stream() { Write(CharsetConverter.DecodeBase64(ReadSource())); }
 		public void X() { }
-		public void oJ() { Write(CharsetConverter.DecodeUu(ReadSource())); }
-		public void oU() { Write(ByteArrayHelper.EncodeQuotedPrintable(ReadSource())); }
-		public void oV() { byte[] data = ReadSource(); Write(ByteArrayHelper.Base64Lines(data, 0, data.Length, true, lineLength)); }
+		public void DecodeUuStream() { Write(CharsetConverter.DecodeUu(ReadSource())); }
+		public void EncodeQuotedPrintableStream() { Write(ByteArrayHelper.EncodeQuotedPrintable(ReadSource())); }
+		public void EncodeBase64Stream() { byte[] data = ReadSource(); Write(ByteArrayHelper.Base64Lines(data, 0, data.Length, true, lineLength)); }
 
 		public void Dispose()
 		{
-			pgl = null;
-			pgm = null;
+			Source = null;
+			Target = null;
 		}
 	}
 }

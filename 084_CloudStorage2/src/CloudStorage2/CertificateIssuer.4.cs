@@ -856,7 +856,7 @@ namespace CloudStorage2
 				ByteBuffer3 blob = new ByteBuffer3();
 				CryptoHelpers.NormalizeRsaParameters(ref rsaParams);
 				int bitLength = rsaParams.Modulus.Length << 3;
-				blob.Write(BCryptNative.f);
+				blob.Write(BCryptNative.RsaPrivateBlobMagic);
 				blob.Write(StringUtil.oJ(bitLength, 4));
 				blob.Write(StringUtil.oJ(rsaParams.Exponent.Length, 4));
 				blob.Write(StringUtil.oJ(rsaParams.Modulus.Length, 4));
@@ -881,11 +881,11 @@ namespace CloudStorage2
 		{
 			if (keyType == 1)
 			{
-				return BCryptNative.s;
+				return BCryptNative.RsaAlgorithm;
 			}
 			else if (keyType == 3)
 			{
-				return BCryptNative.G;
+				return BCryptNative.EcdsaAlgorithm;
 			}
 			else
 			{

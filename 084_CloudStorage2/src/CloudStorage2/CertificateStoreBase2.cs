@@ -768,23 +768,23 @@ namespace CloudStorage2
 			throw new CryptoException(702, "Functionality not available");
 		}
 
-		// The short names the derived stores use for the members above.
-		protected internal ObjectList S { get { return Entries; } }
-		protected internal string ppe { get { return SelectedAlias; } set { SelectedAlias = value; } }
-		protected internal byte[] pph { get { return LastResultBytes; } set { LastResultBytes = value; } }
-		protected internal static string t(CertificateChoice2 certificate) { return GetSubject(certificate); }
-		protected internal static string Z(CertificateChoice2 certificate) { return GetSubjectDisplayName(certificate); }
-		protected internal byte[] b(CertificateChoice2 certificate) { return GetEncodedCertificate(certificate); }
-		protected internal string R(CertificateChoice2 certificate) { return FormatNotBefore(certificate); }
-		protected internal string E(CertificateChoice2 certificate) { return FormatNotAfter(certificate); }
-		protected internal ObjectList W(CertificateChoice2 certificate) { return GetExtensions(certificate); }
-		protected internal string i(CertificateChoice2 certificate) { return GetIssuer(certificate); }
-		protected internal string y(CertificateChoice2 certificate) { return GetIssuerDisplayName(certificate); }
-		protected internal string M(CertificateChoice2 certificate) { return GetSignatureAlgorithmName(certificate); }
-		protected internal int f(CertificateChoice2 certificate) { return GetSignatureAlgorithmId(certificate); }
-		protected internal string n(CertificateChoice2 certificate) { return GetSerialNumberHex(certificate); }
-		protected internal string G(CertificateChoice2 certificate) { return GetPublicKeyAlgorithm(certificate); }
-		protected internal string @do(CertificateChoice2 certificate) { return GetCertificateVersion(certificate); }
+		// The names the derived stores use for the members above.
+		protected internal ObjectList StoreEntries { get { return Entries; } }
+		protected internal string CurrentAlias { get { return SelectedAlias; } set { SelectedAlias = value; } }
+		protected internal byte[] ResultBytes { get { return LastResultBytes; } set { LastResultBytes = value; } }
+		protected internal static string SubjectOf(CertificateChoice2 certificate) { return GetSubject(certificate); }
+		protected internal static string SubjectDisplayNameOf(CertificateChoice2 certificate) { return GetSubjectDisplayName(certificate); }
+		protected internal byte[] EncodedOf(CertificateChoice2 certificate) { return GetEncodedCertificate(certificate); }
+		protected internal string NotBeforeOf(CertificateChoice2 certificate) { return FormatNotBefore(certificate); }
+		protected internal string NotAfterOf(CertificateChoice2 certificate) { return FormatNotAfter(certificate); }
+		protected internal ObjectList ExtensionsOf(CertificateChoice2 certificate) { return GetExtensions(certificate); }
+		protected internal string IssuerOf(CertificateChoice2 certificate) { return GetIssuer(certificate); }
+		protected internal string IssuerDisplayNameOf(CertificateChoice2 certificate) { return GetIssuerDisplayName(certificate); }
+		protected internal string SignatureAlgorithmNameOf(CertificateChoice2 certificate) { return GetSignatureAlgorithmName(certificate); }
+		protected internal int SignatureAlgorithmIdOf(CertificateChoice2 certificate) { return GetSignatureAlgorithmId(certificate); }
+		protected internal string SerialNumberOf(CertificateChoice2 certificate) { return GetSerialNumberHex(certificate); }
+		protected internal string PublicKeyAlgorithmOf(CertificateChoice2 certificate) { return GetPublicKeyAlgorithm(certificate); }
+		protected internal string VersionOf(CertificateChoice2 certificate) { return GetCertificateVersion(certificate); }
 	}
 	
 	//=====================================
@@ -797,9 +797,9 @@ namespace CloudStorage2
 		internal string Sha256Cache = "";
 		internal CertificateChoice2 Certificate = null;
 		internal bool IsPrivateKeyEntry = false;
-		internal CertificateChoice2 t { get { return Certificate; } set { Certificate = value; } }
-		internal string ppi { get { return LocalKeyId; } set { LocalKeyId = value; } }
-		internal string g { get { return FriendlyName; } set { FriendlyName = value; } }
+		internal CertificateChoice2 CertificateValue { get { return Certificate; } set { Certificate = value; } }
+		internal string KeyId { get { return LocalKeyId; } set { LocalKeyId = value; } }
+		internal string DisplayName { get { return FriendlyName; } set { FriendlyName = value; } }
 
 		/// <summary>
 		/// An empty cache means "not computed yet". If the hash comes out empty, it is computed

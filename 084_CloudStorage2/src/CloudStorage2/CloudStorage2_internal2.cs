@@ -106,12 +106,12 @@ internal sealed class FirewallSettings2 : BaseCertificate {
 		else
 		{
 			ByteEncoder encoder=new ByteEncoder(null,new object());
-			encoder.G(1);
-			encoder.Q(65535);
+			encoder.UseFormat(1);
+			encoder.SetLineLength(65535);
 			// Credentials are joined as user:password before encoding, as in basic authorization.
-			encoder.W(ByteArrayHelper.Utf8Bytes(user+":"+password));
-			try { encoder.b(2); } catch(CryptoException) {}
-			authorization=ByteArrayHelper.Latin1Text(encoder.f());
+			encoder.PutInput(ByteArrayHelper.Utf8Bytes(user+":"+password));
+			try { encoder.Transform(2); } catch(CryptoException) {}
+			authorization=ByteArrayHelper.Latin1Text(encoder.Output());
 		}
 	}
 

@@ -735,10 +735,10 @@ namespace CloudStorage2 {
                     this.backblazeB2Provider.SetLocalCertificate(this.localCertificate);
                     this.backblazeB2Provider.SetSslProviderKind(this.transferBufferSize);
                     this.serverCertificate = this.backblazeB2Provider.GetRemoteCertificate();
-                    ((BackblazeOptions)this.backblazeB2Provider).Q(this.options.GetHost());
-                    ((BackblazeOptions)this.backblazeB2Provider).v(this.options.GetAuthSource());
+                    ((BackblazeOptions)this.backblazeB2Provider).SetApplicationKeyId(this.options.GetHost());
+                    ((BackblazeOptions)this.backblazeB2Provider).SetApplicationKey(this.options.GetAuthSource());
                     this.backblazeB2Provider.n(this.transferMode);
-                    this.backblazeB2Provider.i(this.password.AsString());
+                    this.backblazeB2Provider.ChangeEncryptionPassword(this.password.AsString());
                     this.backblazeB2Provider.y(this.encryptionIV.AsString());
                     this.backblazeB2Provider.H(this.encryptionKey.AsString());
                     this.backblazeB2Provider.X(this.overwrite);

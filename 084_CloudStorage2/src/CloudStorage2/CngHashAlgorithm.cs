@@ -17,7 +17,7 @@ namespace CloudStorage2 {
 
         ~CngHashAlgorithm() {
             if (this.hashHandle != IntPtr.Zero) {
-                BCryptNative.E(this.hashHandle);
+                BCryptNative.DestroyHash(this.hashHandle);
                 this.hashHandle = IntPtr.Zero;
             }
         }
@@ -26,7 +26,7 @@ namespace CloudStorage2 {
             // Any earlier hash object is freed first, so choosing an algorithm again always starts
             // a fresh digest.
             if (this.hashHandle != IntPtr.Zero) {
-                BCryptNative.E(this.hashHandle);
+                BCryptNative.DestroyHash(this.hashHandle);
                 this.hashHandle = IntPtr.Zero;
             }
             name = name.ToLower();
@@ -51,10 +51,10 @@ namespace CloudStorage2 {
             }
             // Tries the optional creation flag first; if that fails, it retries without the flag
             // and switches the flag off for later calls once the retry succeeds.
-            int flags = providerCache.GetProviderFlagsEnabled() ? BCryptNative.bbp : 0;
-            int status = BCryptNative.d(provider, out this.hashHandle, IntPtr.Zero, 0, null, 0, flags);
+            int flags = providerCache.GetProviderFlagsEnabled() ? BCryptNative.ReusableHashFlag : 0;
+            int status = BCryptNative.CreateHash(provider, out this.hashHandle, IntPtr.Zero, 0, null, 0, flags);
             if (status != 0 && providerCache.GetProviderFlagsEnabled()) {
-                status = BCryptNative.d(provider, out this.hashHandle, IntPtr.Zero, 0, null, 0, 0);
+                status = BCryptNative.CreateHash(provider, out this.hashHandle, IntPtr.Zero, 0, null, 0, 0);
                 if (status == 0) {
                     providerCache.SetProviderFlagsEnabled(false);
                 }
@@ -80,7 +80,7 @@ namespace CloudStorage2 {
                 data = new byte[count];
                 Array.Copy(buffer, offset, data, 0, count);
             }
-            int status = BCryptNative.y(this.hashHandle, data, count, 0);
+            int status = BCryptNative.HashData(this.hashHandle, data, count, 0);
             if (status != 0) {
                 throw new CodecException(1005, "Cannot hash data. Error: " + status.ToString());
             }
@@ -89,9 +89,9 @@ namespace CloudStorage2 {
         private byte[] FinishHash() {
             // The digest length comes from the hash object itself, so the same code covers SHA-1
             // through SHA-512.
-            int length = BitConverter.ToInt32(BCryptNative.p(this.hashHandle, BCryptNative.ni), 0);
+            int length = BitConverter.ToInt32(BCryptNative.ReadProperty(this.hashHandle, BCryptNative.HashLengthProperty), 0);
             byte[] result = new byte[length];
-            int status = BCryptNative.d(this.hashHandle, result, length, 0);
+            int status = BCryptNative.FinishHash(this.hashHandle, result, length, 0);
             if (status != 0) {
                 throw new CodecException(1005, "Cannot finish hash. Error: " + status.ToString());
             }
@@ -112,7 +112,7 @@ namespace CloudStorage2 {
             if (this.hashHandle != IntPtr.Zero) {
                 // Duplicates the native state so the copy can go on hashing on its own; a copy
                 // made before any algorithm is chosen has no handle.
-                int status = BCryptNative.H(this.hashHandle, out copy.hashHandle, null, 0, 0);
+                int status = BCryptNative.DuplicateHash(this.hashHandle, out copy.hashHandle, null, 0, 0);
                 if (status != 0) {
                     throw new CodecException(1005, "Cannot duplicate hash. Error: " + status.ToString());
                 }

@@ -54,10 +54,10 @@ namespace CloudStorage2
 
 			// Create the hash object
 			int flags = fipsPolicy.GetProviderFlagsEnabled() ? NativeCng.osy : 0;
-			int ret = NativeCng.d(hashAlgHandle, out sha, IntPtr.Zero, 0, null, 0, flags);
+			int ret = NativeCng.CreateHash(hashAlgHandle, out sha, IntPtr.Zero, 0, null, 0, flags);
 			if(ret != 0 && fipsPolicy.GetProviderFlagsEnabled())
 			{
-				ret = NativeCng.d(hashAlgHandle, out sha, IntPtr.Zero, 0, null, 0, 0);
+				ret = NativeCng.CreateHash(hashAlgHandle, out sha, IntPtr.Zero, 0, null, 0, 0);
 				if(ret == 0)
 					fipsPolicy.SetProviderFlagsEnabled(false);
 			}

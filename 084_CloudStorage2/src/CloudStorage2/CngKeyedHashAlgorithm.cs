@@ -13,7 +13,7 @@ namespace CloudStorage2 {
 
         ~CngKeyedHashAlgorithm() {
             if (this.hashHandle != IntPtr.Zero) {
-                BCryptNative.E(this.hashHandle);
+                BCryptNative.DestroyHash(this.hashHandle);
                 this.hashHandle = IntPtr.Zero;
             }
         }
@@ -31,17 +31,17 @@ namespace CloudStorage2 {
 
         private void CreateHash(string algorithm, byte[] key) {
             if (this.hashHandle != IntPtr.Zero) {
-                BCryptNative.E(this.hashHandle);
+                BCryptNative.DestroyHash(this.hashHandle);
                 this.hashHandle = IntPtr.Zero;
             }
             IntPtr provider = providerCache.GetHmacProvider(algorithm);
             if (provider == IntPtr.Zero) {
                 throw new CodecException(1005, "Keyed hash algorithm " + algorithm + " is not supported.");
             }
-            int flags = providerCache.GetProviderFlagsEnabled() ? BCryptNative.bbp : 0;
-            int status = BCryptNative.d(provider, out this.hashHandle, IntPtr.Zero, 0, key, key.Length, flags);
+            int flags = providerCache.GetProviderFlagsEnabled() ? BCryptNative.ReusableHashFlag : 0;
+            int status = BCryptNative.CreateHash(provider, out this.hashHandle, IntPtr.Zero, 0, key, key.Length, flags);
             if (status != 0 && providerCache.GetProviderFlagsEnabled()) {
-                status = BCryptNative.d(provider, out this.hashHandle, IntPtr.Zero, 0, key, key.Length, 0);
+                status = BCryptNative.CreateHash(provider, out this.hashHandle, IntPtr.Zero, 0, key, key.Length, 0);
                 if (status == 0) {
                     providerCache.SetProviderFlagsEnabled(false);
                 }
@@ -55,7 +55,7 @@ namespace CloudStorage2 {
             // Only drops the native object; the next HashCore rebuilds it from Key, so a key
             // change takes effect after Initialize.
             if (this.hashHandle != IntPtr.Zero) {
-                BCryptNative.E(this.hashHandle);
+                BCryptNative.DestroyHash(this.hashHandle);
                 this.hashHandle = IntPtr.Zero;
             }
         }
@@ -71,7 +71,7 @@ namespace CloudStorage2 {
                 data = new byte[cbSize];
                 Array.Copy(array, ibStart, data, 0, cbSize);
             }
-            int status = BCryptNative.y(this.hashHandle, data, cbSize, 0);
+            int status = BCryptNative.HashData(this.hashHandle, data, cbSize, 0);
             if (status != 0) {
                 throw new CodecException(1005, "Cannot hash data. Error: " + status.ToString());
             }
@@ -80,9 +80,9 @@ namespace CloudStorage2 {
         protected override byte[] HashFinal() {
             // HashFinal assumes HashCore ran before it; with no data the handle is still zero and
             // this query fails.
-            int length = BitConverter.ToInt32(BCryptNative.p(this.hashHandle, BCryptNative.ni), 0);
+            int length = BitConverter.ToInt32(BCryptNative.ReadProperty(this.hashHandle, BCryptNative.HashLengthProperty), 0);
             byte[] result = new byte[length];
-            int status = BCryptNative.d(this.hashHandle, result, length, 0);
+            int status = BCryptNative.FinishHash(this.hashHandle, result, length, 0);
             if (status != 0) {
                 throw new CodecException(1005, "Cannot finish hash. Error: " + status.ToString());
             }

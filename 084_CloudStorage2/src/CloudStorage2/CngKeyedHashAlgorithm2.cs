@@ -49,12 +49,12 @@ namespace CloudStorage2
 
 			// Create the hash object
 			int flags = fipsPolicy.GetProviderFlagsEnabled() ? NativeCng.osy : 0;
-			int ret = NativeCng.d(hashAlgHandle, out hashHandle, IntPtr.Zero, 0, key, key.Length, flags);
+			int ret = NativeCng.CreateHash(hashAlgHandle, out hashHandle, IntPtr.Zero, 0, key, key.Length, flags);
 			// Same FIPS fallback as the plain hash: on a successful retry without the flag, the
 			// shared policy turns FIPS off.
 			if( ret != 0 && fipsPolicy.GetProviderFlagsEnabled())
 			{
-				ret = NativeCng.d(hashAlgHandle, out hashHandle, IntPtr.Zero, 0, key, key.Length, 0);
+				ret = NativeCng.CreateHash(hashAlgHandle, out hashHandle, IntPtr.Zero, 0, key, key.Length, 0);
 				if(ret == 0)
 					fipsPolicy.SetProviderFlagsEnabled(false);
 			}

@@ -89,12 +89,12 @@ namespace CloudStorage2
                 int blobSize = 0;
                 // The first export call passes a null buffer to learn the required size. The
                 // second call fills a buffer of that size.
-                status = NativeCng.H(keyHandle, IntPtr.Zero, NativeCng.ost, null, 0, out blobSize, 0);
+                status = NativeCng.ExportKey(keyHandle, IntPtr.Zero, NativeCng.ost, null, 0, out blobSize, 0);
                 if (status != 0)
                     throw new CryptoException(1004, "Cannot generate Diffie Hellman key pair.");
 
                 byte[] keyBlob = new byte[blobSize];
-                status = NativeCng.H(keyHandle, IntPtr.Zero, NativeCng.ost, keyBlob, keyBlob.Length, out blobSize, 0);
+                status = NativeCng.ExportKey(keyHandle, IntPtr.Zero, NativeCng.ost, keyBlob, keyBlob.Length, out blobSize, 0);
                 if (status != 0)
                     throw new CryptoException(1004, "Cannot generate Diffie Hellman key pair.");
 
@@ -225,7 +225,7 @@ namespace CloudStorage2
                 Array.Copy(peerPublicRaw, 0, blob, offset, keyLength);
 
                 // Import the peer's public key
-                status = NativeCng.n(algorithmHandle, IntPtr.Zero, NativeCng.osu, ref peerKeyHandle,
+                status = NativeCng.ImportKeyPair(algorithmHandle, IntPtr.Zero, NativeCng.osu, ref peerKeyHandle,
                     blob, importSize, 0u);
                 if (status != 0)
                     throw new CryptoException(1004, "Cannot import Diffie Hellman key pair. A");
@@ -249,7 +249,7 @@ namespace CloudStorage2
                 Array.Copy(privateRaw, 0, blob, offset, keyLength);
 
                 // Import own private (&public) key
-                status = NativeCng.n(algorithmHandle, IntPtr.Zero, NativeCng.ost, ref ownKeyHandle,
+                status = NativeCng.ImportKeyPair(algorithmHandle, IntPtr.Zero, NativeCng.ost, ref ownKeyHandle,
                     blob, importSize, 0u);
                 if (status != 0)
                     throw new CryptoException(1004, "Cannot import Diffie Hellman key pair.");

@@ -24,13 +24,13 @@ namespace CloudStorage2
 			byte[] generatorBytes = CryptoHelpers.PadToLength(num, generator.ToSignedBytes());
 
 			// Opens the Diffie Hellman algorithm provider
-			int status = BCryptNative.A(out hAlgorithm, BCryptNative.bbl, null, 0);
+			int status = BCryptNative.OpenAlgorithm(out hAlgorithm, BCryptNative.DhAlgorithm, null, 0);
 			if (status != 0) throw new CodecException(1003, "Cannot open Diffie Hellman algorithm provider.");
 
 			try
 			{
 				// Create a DH key pair
-				status = BCryptNative.H(hAlgorithm, out hKey, num * 8, 0);
+				status = BCryptNative.GenerateKeyPair(hAlgorithm, out hKey, num * 8, 0);
 				if (status != 0)
 				{
 					throw new CodecException(1004, "Cannot generate Diffie Hellman key pair.");
@@ -44,7 +44,7 @@ namespace CloudStorage2
 				int offset = 0;
 				Array.Copy(value, 0, array, offset, 4);
 				offset += 4;
-				Array.Copy(BCryptNative.j, 0, array, offset, 4);
+				Array.Copy(BCryptNative.DhParametersMagic, 0, array, offset, 4);
 				offset += 4;
 				Array.Copy(value2, 0, array, offset, 4);
 				offset += 4;
@@ -53,19 +53,19 @@ namespace CloudStorage2
 				Array.Copy(generatorBytes, 0, array, offset, num);
 				offset += num;
 				// P and G must be set on the key before it is finalized by the call below.
-				status = BCryptNative.q(hKey, BCryptNative.w, array, 0);
+				status = BCryptNative.WriteProperty(hKey, BCryptNative.DhParametersProperty, array, 0);
 				if (status != 0) throw new CodecException(1004, "Cannot import Diffie Hellman parameters.");
 
 				// Generate the keys
-				status = BCryptNative.W(hKey, 0);
+				status = BCryptNative.FinalizeKeyPair(hKey, 0);
 				if (status != 0) throw new CodecException(1004, "Cannot generate Diffie Hellman key pair.");
 
 				// Export the key to read its public and private parts
 				int size = 0;
-				status = BCryptNative.H(hKey, IntPtr.Zero, BCryptNative.O, null, 0, out size, 0);
+				status = BCryptNative.ExportKey(hKey, IntPtr.Zero, BCryptNative.DhPrivateBlob, null, 0, out size, 0);
 				if (status != 0) throw new CodecException(1004, "Cannot generate Diffie Hellman key pair.");
 				byte[] array2 = new byte[size];
-				status = BCryptNative.H(hKey, IntPtr.Zero, BCryptNative.O, array2, array2.Length, out size, 0);
+				status = BCryptNative.ExportKey(hKey, IntPtr.Zero, BCryptNative.DhPrivateBlob, array2, array2.Length, out size, 0);
 				if (status != 0) throw new CodecException(1004, "Cannot generate Diffie Hellman key pair.");
 				// The exported blob holds a 4-byte magic and a 4-byte key length, then P, G, the
 				// public value and the private value, each of the stated length; the public value
@@ -85,11 +85,11 @@ namespace CloudStorage2
 				// Destroy handles
 				if (hAlgorithm != IntPtr.Zero)
 				{
-					BCryptNative.D(hAlgorithm, 0);
+					BCryptNative.CloseAlgorithm(hAlgorithm, 0);
 				}
 				if (hKey != IntPtr.Zero)
 				{
-					BCryptNative.t(hKey);
+					BCryptNative.DestroyKeyHandle(hKey);
 				}
 			}
 		}
@@ -103,7 +103,7 @@ namespace CloudStorage2
 		// Derives the shared secret with the default derivation mode
 		public static byte[] DeriveSharedSecret(BigNumber4 peerPublic, BigNumber4 publicKey, BigNumber4 privateKey, BigNumber4 modulus, BigNumber4 generator)
 		{
-			return DeriveSharedSecretCore(peerPublic, publicKey, privateKey, modulus, generator, BCryptNative.bbm, null, null, null);
+			return DeriveSharedSecretCore(peerPublic, publicKey, privateKey, modulus, generator, BCryptNative.TruncateKdf, null, null, null);
 		}
 
 		// Imports the peer's public value and the own key pair, then derives the shared secret
@@ -116,12 +116,12 @@ namespace CloudStorage2
 			IntPtr prependPtr = IntPtr.Zero;
 			IntPtr appendPtr = IntPtr.Zero;
 			IntPtr hashNamePtr = IntPtr.Zero;
-			var kdfParameters = new BCryptNative.L[3];
+			var kdfParameters = new BCryptNative.KdfBuffer[3];
 			GCHandle kdfParametersHandle = default(GCHandle);
 			byte[] array = null;
 
 			// Open Diffie Helman algorithm provider
-			int num = BCryptNative.A(out hAlgorithm, BCryptNative.bbl, null, 0);
+			int num = BCryptNative.OpenAlgorithm(out hAlgorithm, BCryptNative.DhAlgorithm, null, 0);
 			if (num != 0) throw new CodecException(1003, "Cannot open Diffie Hellman algorithm provider.");
 
 			try
@@ -166,7 +166,7 @@ namespace CloudStorage2
 				// the buffer.
 				int blobLength = 8 + keyLength * 3;
 				int offset = 0;
-				Array.Copy(BCryptNative.bbd, 0, array, offset, 4);
+				Array.Copy(BCryptNative.DhPublicMagic, 0, array, offset, 4);
 				offset += 4;
 				Array.Copy(value2, 0, array, offset, 4);
 				offset += 4;
@@ -175,13 +175,13 @@ namespace CloudStorage2
 				Array.Copy(generatorBytes, 0, array, offset, keyLength);
 				offset += keyLength;
 				Array.Copy(peerPublicBytes, 0, array, offset, keyLength);
-				offset = BCryptNative.n(hAlgorithm, IntPtr.Zero, BCryptNative.K, ref hPeerKey, array, blobLength, 0u);
+				offset = BCryptNative.ImportKeyPair(hAlgorithm, IntPtr.Zero, BCryptNative.DhPublicBlob, ref hPeerKey, array, blobLength, 0u);
 				if (offset != 0) throw new CodecException(1004, "Cannot import Diffie Hellman key pair. A");
 
 				// Create the key blob of the own key pair
 				blobLength = 8 + keyLength * 4;
 				offset = 0;
-				Array.Copy(BCryptNative.T, 0, array, offset, 4);
+				Array.Copy(BCryptNative.DhPrivateMagic, 0, array, offset, 4);
 				offset += 4;
 				Array.Copy(value2, 0, array, offset, 4);
 				offset += 4;
@@ -192,62 +192,62 @@ namespace CloudStorage2
 				Array.Copy(publicBytes, 0, array, offset, keyLength);
 				offset += keyLength;
 				Array.Copy(privateBytes, 0, array, offset, keyLength);
-				offset = BCryptNative.n(hAlgorithm, IntPtr.Zero, BCryptNative.O, ref hOwnKey, array, blobLength, 0u);
+				offset = BCryptNative.ImportKeyPair(hAlgorithm, IntPtr.Zero, BCryptNative.DhPrivateBlob, ref hOwnKey, array, blobLength, 0u);
 				if (offset != 0) throw new CodecException(1004, "Cannot import Diffie Hellman key pair.");
 				// The buffer held the private value and is zeroed once both imports have
 				// succeeded.
 				Array.Clear(array, 0, array.Length); // Erase the key information
 
 				// Compute the shared secret
-				offset = BCryptNative.n(hOwnKey, hPeerKey, ref hSecret, 0u);
+				offset = BCryptNative.SecretAgreement(hOwnKey, hPeerKey, ref hSecret, 0u);
 				if (offset != 0) throw new CodecException(1005, "Cannot do Diffie Hellman key exchange.");
 
 				// Derive the key
 				uint secretLength = 0u;
-				var parameterList = default(BCryptNative.bc);
+				var parameterList = default(BCryptNative.KdfBufferList);
 
 				// Set the KDF parameters when the derivation mode requires them
-				if (derivationMode == BCryptNative.bbn)
+				if (derivationMode == BCryptNative.HashKdf)
 				{
-					kdfParameters[0].e = BCryptNative.bbf;
+					kdfParameters[0].Type = BCryptNative.KdfHashAlgorithm;
 					// The length is given in bytes of UTF-16 text including the terminating null
 					// character; for example, "SHA256" gives 14.
-					kdfParameters[0].p = (hashAlgorithm.Length + 1) * 2;
+					kdfParameters[0].Size = (hashAlgorithm.Length + 1) * 2;
 					hashNamePtr = Marshal.StringToCoTaskMemUni(hashAlgorithm);
-					kdfParameters[0].W = hashNamePtr;
-					kdfParameters[1].e = BCryptNative.bbg;
-					kdfParameters[1].p = ((secretPrepend == null) ? 0 : secretPrepend.Length);
+					kdfParameters[0].Data = hashNamePtr;
+					kdfParameters[1].Type = BCryptNative.KdfSecretPrepend;
+					kdfParameters[1].Size = ((secretPrepend == null) ? 0 : secretPrepend.Length);
 					if (secretPrepend != null && secretPrepend.Length != 0)
 					{
 						prependPtr = Marshal.AllocHGlobal(secretPrepend.Length);
 						Marshal.Copy(secretPrepend, 0, prependPtr, secretPrepend.Length);
 					}
-					kdfParameters[1].W = prependPtr;
-					kdfParameters[2].e = BCryptNative.bbh;
-					kdfParameters[2].p = ((secretAppend == null) ? 0 : secretAppend.Length);
+					kdfParameters[1].Data = prependPtr;
+					kdfParameters[2].Type = BCryptNative.KdfSecretAppend;
+					kdfParameters[2].Size = ((secretAppend == null) ? 0 : secretAppend.Length);
 					if (secretAppend != null && secretAppend.Length != 0)
 					{
 						appendPtr = Marshal.AllocHGlobal(secretAppend.Length);
 						Marshal.Copy(secretAppend, 0, appendPtr, secretAppend.Length);
 					}
-					kdfParameters[2].W = appendPtr;
-					parameterList.g = kdfParameters.Length;
+					kdfParameters[2].Data = appendPtr;
+					parameterList.Count = kdfParameters.Length;
 					// This takes the address of an array element; the handle keeps the array pinned
 					// at the same place until both derive calls have finished.
 					kdfParametersHandle = GCHandle.Alloc(kdfParameters, GCHandleType.Pinned);
-					parameterList.S = Marshal.UnsafeAddrOfPinnedArrayElement<BCryptNative.L>(kdfParameters, 0);
-					parameterList.b = 0;
+					parameterList.Buffers = Marshal.UnsafeAddrOfPinnedArrayElement<BCryptNative.KdfBuffer>(kdfParameters, 0);
+					parameterList.Version = 0;
 				}
 				// This first call only returns the required secret length; the second call fills
 				// the buffer.
-				offset = BCryptNative.y(hSecret, derivationMode, ref parameterList, null, 0u, out secretLength, 0u);
+				offset = BCryptNative.DeriveKey(hSecret, derivationMode, ref parameterList, null, 0u, out secretLength, 0u);
 				if (offset != 0) throw new CodecException(1005, "Cannot derive Diffie Hellman key pair.");
 				byte[] secret = new byte[(int)secretLength];
-				offset = BCryptNative.y(hSecret, derivationMode, ref parameterList, secret, secretLength, out secretLength, 0u);
+				offset = BCryptNative.DeriveKey(hSecret, derivationMode, ref parameterList, secret, secretLength, out secretLength, 0u);
 				if (offset != 0) throw new CodecException(1005, "Cannot derive Diffie Hellman key pair.");
 
 				// Reverse the byte order of the raw secret
-				if (derivationMode == BCryptNative.bbm)
+				if (derivationMode == BCryptNative.TruncateKdf)
 				{
 					Array.Reverse(secret, 0, secret.Length);
 				}
@@ -274,19 +274,19 @@ namespace CloudStorage2
 				}
 				if (hSecret != IntPtr.Zero)
 				{
-					BCryptNative.S(hSecret);
+					BCryptNative.DestroySecret(hSecret);
 				}
 				if (hPeerKey != IntPtr.Zero)
 				{
-					BCryptNative.t(hPeerKey);
+					BCryptNative.DestroyKeyHandle(hPeerKey);
 				}
 				if (hOwnKey != IntPtr.Zero)
 				{
-					BCryptNative.t(hOwnKey);
+					BCryptNative.DestroyKeyHandle(hOwnKey);
 				}
 				if (hAlgorithm != IntPtr.Zero)
 				{
-					BCryptNative.D(hAlgorithm, 0);
+					BCryptNative.CloseAlgorithm(hAlgorithm, 0);
 				}
 			}
 		}

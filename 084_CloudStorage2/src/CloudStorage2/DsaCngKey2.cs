@@ -85,13 +85,13 @@ namespace CloudStorage2
 				// public key.
 				if (this.parameters.X != null && this.parameters.X.Length != 0) // If we are importing a private key
 				{
-					blobMagic = BCryptNative.V;
-					blobType = BCryptNative.bbj;
+					blobMagic = BCryptNative.DsaPrivateMagic;
+					blobType = BCryptNative.DsaPrivateBlob;
 				}
 				else // Public key
 				{
-					blobMagic = BCryptNative.k;
-					blobType = BCryptNative.bbk;
+					blobMagic = BCryptNative.DsaPublicMagic;
+					blobType = BCryptNative.DsaPublicBlob;
 				}
 				blob.Write(blobMagic);
 				blob.Write(StringUtil.oJ(keyBits / 8, 4)); // Key length
@@ -127,7 +127,7 @@ namespace CloudStorage2
 				blob.Write(this.parameters.Y);
 
 				// Only when importing a private key
-				if (blobMagic == BCryptNative.V)
+				if (blobMagic == BCryptNative.DsaPrivateMagic)
 				{
 					blob.Write(this.parameters.X);
 				}
@@ -136,13 +136,13 @@ namespace CloudStorage2
 			{
 				if (this.parameters.X != null && this.parameters.X.Length != 0) // If we are importing a private key
 				{
-					blobMagic = BCryptNative.Q;
-					blobType = BCryptNative.bbj;
+					blobMagic = BCryptNative.DsaPrivateMagicV2;
+					blobType = BCryptNative.DsaPrivateBlob;
 				}
 				else // Public key
 				{
-					blobMagic = BCryptNative.h;
-					blobType = BCryptNative.bbk;
+					blobMagic = BCryptNative.DsaPublicMagicV2;
+					blobType = BCryptNative.DsaPublicBlob;
 				}
 				blob.Write(blobMagic);
 				blob.Write(StringUtil.oJ(keyBits / 8, 4)); // Key length
@@ -181,7 +181,7 @@ namespace CloudStorage2
 				blob.Write(this.parameters.Y);
 
 				// Only when importing a private key
-				if (blobMagic == BCryptNative.Q)
+				if (blobMagic == BCryptNative.DsaPrivateMagicV2)
 				{
 					blob.Write(this.parameters.X);
 				}
@@ -282,7 +282,7 @@ namespace CloudStorage2
 		{
 			uint status = 0u;
 			int size = 0;
-			string blobType = (includePrivate ? BCryptNative.bbj : BCryptNative.bbk);
+			string blobType = (includePrivate ? BCryptNative.DsaPrivateBlob : BCryptNative.DsaPublicBlob);
 			// Find out the required size
 			status = NCryptNative.ExportKey(this.keyHandle, IntPtr.Zero, blobType, IntPtr.Zero, null, 0, out size, 0);
 			if (status != 0u) // If the API function failed
@@ -303,23 +303,23 @@ namespace CloudStorage2
 			string exportedType = "";
 			int offset = 0;
 			bool extended = false;
-			if (ByteBuffer3.RangesEqual(array, 0, BCryptNative.k, offset, 4)) // Public key
+			if (ByteBuffer3.RangesEqual(array, 0, BCryptNative.DsaPublicMagic, offset, 4)) // Public key
 			{
-				exportedType = BCryptNative.bbk;
+				exportedType = BCryptNative.DsaPublicBlob;
 			}
-			else if (ByteBuffer3.RangesEqual(array, 0, BCryptNative.V, offset, 4)) // Public and private keys
+			else if (ByteBuffer3.RangesEqual(array, 0, BCryptNative.DsaPrivateMagic, offset, 4)) // Public and private keys
 			{
-				exportedType = BCryptNative.bbj;
+				exportedType = BCryptNative.DsaPrivateBlob;
 			}
-			else if (ByteBuffer3.RangesEqual(array, 0, BCryptNative.h, offset, 4)) // Public key with length > 1024
+			else if (ByteBuffer3.RangesEqual(array, 0, BCryptNative.DsaPublicMagicV2, offset, 4)) // Public key with length > 1024
 			{
 				extended = true;
-				exportedType = BCryptNative.bbk;
+				exportedType = BCryptNative.DsaPublicBlob;
 			}
-			else if (ByteBuffer3.RangesEqual(array, 0, BCryptNative.Q, offset, 4)) // Public and private key with length > 1024
+			else if (ByteBuffer3.RangesEqual(array, 0, BCryptNative.DsaPrivateMagicV2, offset, 4)) // Public and private key with length > 1024
 			{
 				extended = true;
-				exportedType = BCryptNative.bbj;
+				exportedType = BCryptNative.DsaPrivateBlob;
 			}
 			else
 			{
@@ -349,7 +349,7 @@ namespace CloudStorage2
 				result.Y = new byte[keyLength];
 				Array.Copy(array, offset, result.Y, 0, keyLength);
 				offset += keyLength;
-				if (exportedType == BCryptNative.bbj)
+				if (exportedType == BCryptNative.DsaPrivateBlob)
 				{
 					result.X = new byte[20];
 					Array.Copy(array, offset, result.X, 0, 20);
@@ -382,7 +382,7 @@ namespace CloudStorage2
 				result.Y = new byte[keyLength];
 				Array.Copy(array, offset, result.Y, 0, keyLength);
 				offset += keyLength;
-				if (exportedType == BCryptNative.bbj)
+				if (exportedType == BCryptNative.DsaPrivateBlob)
 				{
 					result.X = new byte[groupSize];
 					Array.Copy(array, offset, result.X, 0, groupSize);

@@ -13,42 +13,42 @@ internal sealed class HashProviderCache {
     {
       if (hmacSha1Provider != IntPtr.Zero)
       {
-        BCryptNative.D(hmacSha1Provider, 0);
+        BCryptNative.CloseAlgorithm(hmacSha1Provider, 0);
         hmacSha1Provider = IntPtr.Zero;
       }
       if (hmacSha256Provider != IntPtr.Zero)
       {
-        BCryptNative.D(hmacSha256Provider, 0);
+        BCryptNative.CloseAlgorithm(hmacSha256Provider, 0);
         hmacSha256Provider = IntPtr.Zero;
       }
       if (hmacSha384Provider != IntPtr.Zero)
       {
-        BCryptNative.D(hmacSha384Provider, 0);
+        BCryptNative.CloseAlgorithm(hmacSha384Provider, 0);
         hmacSha384Provider = IntPtr.Zero;
       }
       if (this.hmacSha512Provider != IntPtr.Zero)
       {
-        BCryptNative.D(this.hmacSha512Provider, 0);
+        BCryptNative.CloseAlgorithm(this.hmacSha512Provider, 0);
         this.hmacSha512Provider = IntPtr.Zero;
       }
       if (sha1Provider != IntPtr.Zero)
       {
-        BCryptNative.D(sha1Provider, 0);
+        BCryptNative.CloseAlgorithm(sha1Provider, 0);
         sha1Provider = IntPtr.Zero;
       }
       if (sha256Provider != IntPtr.Zero)
       {
-        BCryptNative.D(sha256Provider, 0);
+        BCryptNative.CloseAlgorithm(sha256Provider, 0);
         sha256Provider = IntPtr.Zero;
       }
       if (sha384Provider != IntPtr.Zero)
       {
-        BCryptNative.D(sha384Provider, 0);
+        BCryptNative.CloseAlgorithm(sha384Provider, 0);
         sha384Provider = IntPtr.Zero;
       }
       if (sha512Provider != IntPtr.Zero)
       {
-        BCryptNative.D(sha512Provider, 0);
+        BCryptNative.CloseAlgorithm(sha512Provider, 0);
         sha512Provider = IntPtr.Zero;
       }
     }
@@ -71,25 +71,25 @@ internal sealed class HashProviderCache {
     public IntPtr GetHmacProvider(string a) {
       if (a == "SHA1") {
           if (hmacSha1Provider == IntPtr.Zero) {
-              OpenAlgorithmProvider(BCryptNative.nn, true, out hmacSha1Provider);
+              OpenAlgorithmProvider(BCryptNative.Sha1Algorithm, true, out hmacSha1Provider);
           }
           return hmacSha1Provider;
       }
       else if (a == "SHA256") {
           if (hmacSha256Provider == IntPtr.Zero) {
-              OpenAlgorithmProvider(BCryptNative.ny, true, out hmacSha256Provider);
+              OpenAlgorithmProvider(BCryptNative.Sha256Algorithm, true, out hmacSha256Provider);
           }
           return hmacSha256Provider;
       }
       else if (a == "SHA384") {
           if (hmacSha384Provider == IntPtr.Zero) {
-              OpenAlgorithmProvider(BCryptNative.nd, true, out hmacSha384Provider);
+              OpenAlgorithmProvider(BCryptNative.Sha384Algorithm, true, out hmacSha384Provider);
           }
           return hmacSha384Provider;
       }
       else if (a == "SHA512") {
           if (this.hmacSha512Provider == IntPtr.Zero) {
-              OpenAlgorithmProvider(BCryptNative.nH, true, out this.hmacSha512Provider);
+              OpenAlgorithmProvider(BCryptNative.Sha512Algorithm, true, out this.hmacSha512Provider);
           }
           return this.hmacSha512Provider;
       }
@@ -99,25 +99,25 @@ internal sealed class HashProviderCache {
     public IntPtr GetHashProvider(string a) {
       if (a == "SHA1") {
           if (sha1Provider == IntPtr.Zero) {
-              OpenAlgorithmProvider(BCryptNative.nn, false, out sha1Provider);
+              OpenAlgorithmProvider(BCryptNative.Sha1Algorithm, false, out sha1Provider);
           }
           return sha1Provider;
       }
       else if (a == "SHA256") {
           if (sha256Provider == IntPtr.Zero) {
-              OpenAlgorithmProvider(BCryptNative.ny, false, out sha256Provider);
+              OpenAlgorithmProvider(BCryptNative.Sha256Algorithm, false, out sha256Provider);
           }
           return sha256Provider;
       }
       else if (a == "SHA384") {
           if (sha384Provider == IntPtr.Zero) {
-              OpenAlgorithmProvider(BCryptNative.nd, false, out sha384Provider);
+              OpenAlgorithmProvider(BCryptNative.Sha384Algorithm, false, out sha384Provider);
           }
           return sha384Provider;
       }
       else if (a == "SHA512") {
           if (sha512Provider == IntPtr.Zero) {
-              OpenAlgorithmProvider(BCryptNative.nH, false, out sha512Provider);
+              OpenAlgorithmProvider(BCryptNative.Sha512Algorithm, false, out sha512Provider);
           }
           return sha512Provider;
       }
@@ -134,11 +134,11 @@ internal sealed class HashProviderCache {
       if (b) {
           // The HMAC form of a provider needs this flag, which is why the HMAC and plain hash
           // caches are held separately.
-          d |= BCryptNative.bbo;
+          d |= BCryptNative.HmacFlag;
       }
-      int g = BCryptNative.A(out c, a, null, d | BCryptNative.bbp);
+      int g = BCryptNative.OpenAlgorithm(out c, a, null, d | BCryptNative.ReusableHashFlag);
       if (g != 0) {
-          g = BCryptNative.A(out c, a, null, d);
+          g = BCryptNative.OpenAlgorithm(out c, a, null, d);
           if (g == 0) {
               providerFlagsEnabled = false;
           }

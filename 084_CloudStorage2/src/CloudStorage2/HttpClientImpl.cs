@@ -212,8 +212,8 @@ namespace CloudStorage2
 			isKerberosToken = false;
 			secureHeaderFields = "";
 			urlEncoder = new ByteEncoder(null, SyncRoot);
-			urlEncoder.G(3);
-			urlEncoder.E('&', true);
+			urlEncoder.UseFormat(3);
+			urlEncoder.SetUrlEscape('&', true);
 			if (http2 == null)
 			{
 				http2 = new Http2Connection(this);

@@ -425,13 +425,13 @@ namespace CloudStorage2
 				}
 				
 				// Second, the output stream is optionally identified.
-				encoder.pgl = new LengthLimitedStream(ByteIn, p.startOffset, p.size, closeIn);
+				encoder.Source = new LengthLimitedStream(ByteIn, p.startOffset, p.size, closeIn);
 				if (requeryencoding)
 				{
 					try
 					{
 						tempFile = LocalFile.S(tempFilePath);
-						encoder.pgm = new BufferedFileWriter(new FileWriteStream(tempFile));
+						encoder.Target = new BufferedFileWriter(new FileWriteStream(tempFile));
 					}
 					catch (IOException e)
 					{
@@ -440,7 +440,7 @@ namespace CloudStorage2
 				}
 				else
 				{
-					encoder.pgm = new ByteArrayStream2();
+					encoder.Target = new ByteArrayStream2();
 				}
 				
 				// Third, do the actual transform.
@@ -449,10 +449,10 @@ namespace CloudStorage2
 					switch (p.GetEncodingIndex())
 					{
 						case 1:
-							encoder.WG(ignoreInvalidQPEncoding);
+							encoder.DecodeQuotedPrintableStream(ignoreInvalidQPEncoding);
 							break;
 						case 2:
-							encoder.ok();
+							encoder.DecodeBase64Stream();
 							break;
 						case 5:
 							// An empty part is skipped, since this encoding would otherwise run on
@@ -460,15 +460,15 @@ namespace CloudStorage2
 							if (p.size > 0)
 							{
 								encoder.X();
-								encoder.oJ();
+								encoder.DecodeUuStream();
 							}
 							break;
 						default:
 							int i;
 							byte[] buf = new byte[65536];
-							while ((i = encoder.pgl.Read(buf)) > 0)
+							while ((i = encoder.Source.Read(buf)) > 0)
 							{
-								encoder.pgm.LO(buf, 0, i);
+								encoder.Target.LO(buf, 0, i);
 							}
 							break;
 					}
@@ -485,26 +485,26 @@ namespace CloudStorage2
 				}
 				else
 				{
-					p.body = ((ByteArrayStream2)encoder.pgm).G();
+					p.body = ((ByteArrayStream2)encoder.Target).G();
 				}
 			}
 			finally
 			{
-				if (encoder.pgl != null && 6 != lastOperation)
+				if (encoder.Source != null && 6 != lastOperation)
 				{
 					try
 					{
-						encoder.pgl.Close();
+						encoder.Source.Close();
 					}
 					catch (IOException e)
 					{
 					}
 				}
-				if (encoder.pgm != null)
+				if (encoder.Target != null)
 				{
 					try
 					{
-						encoder.pgm.Close();
+						encoder.Target.Close();
 					}
 					catch (IOException e)
 					{
@@ -528,8 +528,8 @@ namespace CloudStorage2
 					}
 				}
 				
-				encoder.pgl = null;
-				encoder.pgm = null;
+				encoder.Source = null;
+				encoder.Target = null;
 			}
 		}
 		
@@ -846,8 +846,8 @@ namespace CloudStorage2
 				// totalLength starts at 1 so an empty message never divides by zero.
 				zcmax = (int)(((long)len * 100) / totalLength);
 				
-				encoder.pgl = new ProgressStream(ByteIn, len, progressPercent, progressPercent+zcmax, this, SyncRoot);
-				encoder.pgm = output;
+				encoder.Source = new ProgressStream(ByteIn, len, progressPercent, progressPercent+zcmax, this, SyncRoot);
+				encoder.Target = output;
 				progressPercent += zcmax;
 				
 				try
@@ -855,17 +855,17 @@ namespace CloudStorage2
 					switch (part.GetEncodingIndex())
 					{
 						case 1:
-							encoder.oU();
+							encoder.EncodeQuotedPrintableStream();
 							break;
 						case 2:
-							encoder.oV();
+							encoder.EncodeBase64Stream();
 							break;
 						default:
 							int i;
 							byte[] buf = new byte[20000];
-							while ((i = encoder.pgl.Read(buf)) > 0)
+							while ((i = encoder.Source.Read(buf)) > 0)
 							{
-								encoder.pgm.LO(buf, 0, i);
+								encoder.Target.LO(buf, 0, i);
 							}
 							break;
 					}
@@ -877,19 +877,19 @@ namespace CloudStorage2
 			}
 			finally
 			{
-				if (encoder.pgl != null)
+				if (encoder.Source != null)
 				{
 					try
 					{
-						encoder.pgl.Close();
+						encoder.Source.Close();
 					}
 					catch (IOException e)
 					{
 					}
 				}
 				
-				encoder.pgl = null;
-				encoder.pgm = null;
+				encoder.Source = null;
+				encoder.Target = null;
 			}
 		}
 		

@@ -168,7 +168,7 @@ internal sealed class NameValuePair2 {
 			// 0x41.
 			if(b==37)	// ==> "%"
 			{
-				b=ByteEncoder.H(bytes,pos);
+				b=ByteEncoder.HexByteAt(bytes,pos);
 				pos+=2;
 			}
 			writer.AddByte(b);

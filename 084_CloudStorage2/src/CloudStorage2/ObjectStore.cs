@@ -125,9 +125,9 @@ internal sealed class ObjectStore : B2Client {
       // skip authorization and the scan.
       while ((index < GetKdfAlgorithm().Count)) {
         BucketEntry entry = ((BucketEntry)GetKdfAlgorithm()[index]);
-        AddToCache(entry.n(), entry.R());
-        if (bucket.u(entry.n())) {
-          bucketId.y(entry.R());
+        AddToCache(entry.CurrentBucketName(), entry.CurrentBucketId());
+        if (bucket.u(entry.CurrentBucketName())) {
+          bucketId.y(entry.CurrentBucketId());
           found = true;
           break;
         }

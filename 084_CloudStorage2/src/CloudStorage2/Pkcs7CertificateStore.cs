@@ -72,11 +72,11 @@ internal sealed class Pkcs7CertificateStore : CertificateStoreBase2, IClientConn
     SignedData signedData = (SignedData)content.contentWrapper.wrappedValue;
     for (int index = 0; index < signedData.Certificates.G(); index++) {
       CertificateEntry4 entry = new CertificateEntry4();
-      entry.t = (CertificateChoice2)signedData.Certificates.a(index);
-      entry.ppi = CertificateStoreBase2.t(entry.t);
-      S.Add(entry);
+      entry.CertificateValue = (CertificateChoice2)signedData.Certificates.a(index);
+      entry.KeyId = CertificateStoreBase2.SubjectOf(entry.CertificateValue);
+      StoreEntries.Add(entry);
     }
-    OrderChain(S);
+    OrderChain(StoreEntries);
   }
 
   private void OrderChain(ObjectList entries) {
@@ -106,12 +106,12 @@ internal sealed class Pkcs7CertificateStore : CertificateStoreBase2, IClientConn
   }
 
   private CertificateEntry4 FindLinked(CertificateEntry4 entry, ObjectList entries, bool findIssued) {
-    string subject = CertificateStoreBase2.t(entry.t);
-    string issuer = i(entry.t);
+    string subject = CertificateStoreBase2.SubjectOf(entry.CertificateValue);
+    string issuer = IssuerOf(entry.CertificateValue);
     if (findIssued) {
       for (int index = 0; index < entries.Count; index++) {
         CertificateEntry4 candidate = (CertificateEntry4)entries[index];
-        string candidateSubject = CertificateStoreBase2.t(candidate.t);
+        string candidateSubject = CertificateStoreBase2.SubjectOf(candidate.CertificateValue);
         if (issuer.Equals(candidateSubject)) {
           entries.RemoveAt(index);
           return candidate;
@@ -120,7 +120,7 @@ internal sealed class Pkcs7CertificateStore : CertificateStoreBase2, IClientConn
     } else {
       for (int index = 0; index < entries.Count; index++) {
         CertificateEntry4 candidate = (CertificateEntry4)entries[index];
-        string candidateIssuer = i(candidate.t);
+        string candidateIssuer = IssuerOf(candidate.CertificateValue);
         if (subject.Equals(candidateIssuer)) {
           entries.RemoveAt(index);
           return candidate;
@@ -132,9 +132,9 @@ internal sealed class Pkcs7CertificateStore : CertificateStoreBase2, IClientConn
 
   public override ProviderSettings FindCertificate(string subject, byte[] thumbprint) {
     CertificateEntry4 match = null;
-    for (int index = 0; index < S.Count; index++) {
-      CertificateEntry4 entry = (CertificateEntry4)S[index];
-      string entrySubject = CertificateStoreBase2.t(entry.t);
+    for (int index = 0; index < StoreEntries.Count; index++) {
+      CertificateEntry4 entry = (CertificateEntry4)StoreEntries[index];
+      string entrySubject = CertificateStoreBase2.SubjectOf(entry.CertificateValue);
       if (subject.Equals("*")) {
         match = entry;
       } else if (ByteArrayHelper.SameIgnoringCase(entrySubject, subject) || ByteArrayHelper.SameIgnoringCase(KeyCertificateCodec.NormalizeDistinguishedName(entrySubject), KeyCertificateCodec.NormalizeDistinguishedName(subject))) {
@@ -142,36 +142,36 @@ internal sealed class Pkcs7CertificateStore : CertificateStoreBase2, IClientConn
       } else if (match == null && (entrySubject.ToLower(System.Globalization.CultureInfo.InvariantCulture).IndexOf(subject.ToLower(System.Globalization.CultureInfo.InvariantCulture), StringComparison.Ordinal) > -1 || KeyCertificateCodec.NormalizeDistinguishedName(entrySubject).ToLower(System.Globalization.CultureInfo.InvariantCulture).IndexOf(KeyCertificateCodec.NormalizeDistinguishedName(subject.ToLower(System.Globalization.CultureInfo.InvariantCulture)), StringComparison.Ordinal) > -1)) {
         match = entry;
       }
-      if (ByteArrayHelper.BytesEqual(KeyCertificateCodec.StripEnvelope(thumbprint), b(entry.t))) {
+      if (ByteArrayHelper.BytesEqual(KeyCertificateCodec.StripEnvelope(thumbprint), EncodedOf(entry.CertificateValue))) {
         match = entry;
       }
     }
     ProviderSettings settings = new ProviderSettings();
     if (match != null) {
-      ppe = CertificateStoreBase2.t(match.t);
-      byte[] encoded = b(match.t);
+      CurrentAlias = CertificateStoreBase2.SubjectOf(match.CertificateValue);
+      byte[] encoded = EncodedOf(match.CertificateValue);
       settings.K(encoded);
-      settings.t(R(match.t));
-      settings.R(E(match.t));
-      settings.f(W(match.t));
-      settings.D(i(match.t));
-      settings.i(y(match.t));
-      settings.y(match.ppi);
-      settings.a(M(match.t));
-      settings.M(f(match.t));
-      settings.o(n(match.t));
-      settings.l(G(match.t));
-      settings.G(ppe);
-      settings.W(CertificateStoreBase2.Z(match.t));
+      settings.t(NotBeforeOf(match.CertificateValue));
+      settings.R(NotAfterOf(match.CertificateValue));
+      settings.f(ExtensionsOf(match.CertificateValue));
+      settings.D(IssuerOf(match.CertificateValue));
+      settings.i(IssuerDisplayNameOf(match.CertificateValue));
+      settings.y(match.KeyId);
+      settings.a(SignatureAlgorithmNameOf(match.CertificateValue));
+      settings.M(SignatureAlgorithmIdOf(match.CertificateValue));
+      settings.o(SerialNumberOf(match.CertificateValue));
+      settings.l(PublicKeyAlgorithmOf(match.CertificateValue));
+      settings.G(CurrentAlias);
+      settings.W(CertificateStoreBase2.SubjectDisplayNameOf(match.CertificateValue));
       settings.u(KeyCertificateCodec.DecryptToText("MD5", encoded));
       settings.J(KeyCertificateCodec.DecryptToText("SHA1", encoded));
       settings.P(KeyCertificateCodec.DecryptToText("SHA256", encoded));
-      settings.VW(@do(match.t));
-      settings.b(match.g);
+      settings.VW(VersionOf(match.CertificateValue));
+      settings.b(match.DisplayName);
     } else {
       throw new CryptoException(272, "Cannot find specified certificate.");
     }
-    pph = settings.l();
+    ResultBytes = settings.l();
     return settings;
   }
 }

@@ -207,7 +207,7 @@ namespace CloudStorage2 {
 					
 					if (owner.IsAuthenticatedMode()) {
 						if (!noPadding) {
-							state.osz |= PrimitiveCipherBase.FlagPartialBlock;
+							state.InfoFlags |= PrimitiveCipherBase.FlagPartialBlock;
 						}
 					}
 				} catch {
@@ -217,13 +217,13 @@ namespace CloudStorage2 {
 			}
 
 			public byte[] GetTag() {
-				byte[] rgbTag = new byte[state.e];
-				System.Runtime.InteropServices.Marshal.Copy(state.U, rgbTag, 0, state.e);
+				byte[] rgbTag = new byte[state.TagLength];
+				System.Runtime.InteropServices.Marshal.Copy(state.TagBuffer, rgbTag, 0, state.TagLength);
 				return rgbTag;
 			}
 
 			public void SetAdditionalData(byte[] data) {
-				state.v(data);
+				state.ReplaceAuthData(data);
 			}
 
             #region "ICryptoTransform "
@@ -262,7 +262,7 @@ namespace CloudStorage2 {
 					}
 				}
 
-				state.osz &= ~(PrimitiveCipherBase.FlagPartialBlock);
+				state.InfoFlags &= ~(PrimitiveCipherBase.FlagPartialBlock);
 				return Process(inputBuffer, inputOffset, inputCount);
 			}
 			#endregion " ICryptoTransform "
@@ -292,7 +292,7 @@ namespace CloudStorage2 {
 					data = input;
 					// We only pass complete blocks to the
 					// native algorithm
-					if ((state.osz & PrimitiveCipherBase.FlagPartialBlock) == PrimitiveCipherBase.FlagPartialBlock) {
+					if ((state.InfoFlags & PrimitiveCipherBase.FlagPartialBlock) == PrimitiveCipherBase.FlagPartialBlock) {
 						int blockSize = owner.BlockSize / 8;
 						int rem = count % blockSize;
 						if (rem > 0) {

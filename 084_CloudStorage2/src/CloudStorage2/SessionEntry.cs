@@ -118,7 +118,7 @@ namespace CloudStorage2
 
     public static string EncodeSessionId(byte[] id)
     {
-      return ByteArrayHelper.Latin1Text(ByteEncoder.P(id, true));
+      return ByteArrayHelper.Latin1Text(ByteEncoder.ToHex(id, true));
     }
 
     public bool MatchesSessionId(byte[] id)

@@ -33,9 +33,9 @@ namespace CloudStorage2 {
 				ListFolderItems(parentId);
 				for (int index = 0; index < ThrowPendingErrors().Count; index++) {
 					BoxItem item = (BoxItem)ThrowPendingErrors()[index];
-					string childPath = PathIdCache.Child(parent.AsString(), item.ff());
-					cache.Add(childPath, item.n());
-					if (found.Length == 0 && childPath == path) found = item.n();
+					string childPath = PathIdCache.Child(parent.AsString(), item.GetName());
+					cache.Add(childPath, item.GetId());
+					if (found.Length == 0 && childPath == path) found = item.GetId();
 				}
 			} while (IsMonoRuntime().Length > 0);
 			if (found.Length == 0) throw new CryptoException(604, "File not found: " + path);

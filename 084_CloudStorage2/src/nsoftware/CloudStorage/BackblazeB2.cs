@@ -67,10 +67,10 @@ namespace nsoftware.CloudStorage {
         // These setters establish the defaults that the DefaultValue attributes on the public
         // properties describe: ApplicationKey "", ApplicationKeyId "", Delimiter "", LocalFile "",
         // Overwrite false.
-        obj.v("");
-        obj.Q("");
+        obj.SetApplicationKey("");
+        obj.SetApplicationKeyId("");
         obj.n(0);
-        obj.J("");
+        obj.ChangeLocalFile("");
         obj.X(false);
         obj.SetSslProviderKind(0);
         obj.SetTimeoutSeconds(60);
@@ -787,7 +787,7 @@ namespace nsoftware.CloudStorage {
         // unwrapped.
         get {
       	  try {
-            CloudStorage2.AccountInfo ca = obj.W();
+            CloudStorage2.AccountInfo ca = obj.GetAccount();
             // A null AccountInfo gives a null Account rather than an empty wrapper.
             return ca == null ? null : new B2Account(ca);
           }
@@ -813,7 +813,7 @@ namespace nsoftware.CloudStorage {
     public string AppKeyMarker {
         get {
       	  try {
-            return obj.M();
+            return obj.GetAppKeyMarker();
           }
           catch(CloudStorage2.CryptoException e) {
             throw new CloudStorageException(e,"BackblazeB2");
@@ -822,7 +822,7 @@ namespace nsoftware.CloudStorage {
 
         set {
           try {
-            obj.b(value);
+            obj.SetAppKeyMarker(value);
           }
           catch(CloudStorage2.CryptoException e) {
             throw new CloudStorageException(e,"BackblazeB2");
@@ -839,7 +839,7 @@ namespace nsoftware.CloudStorage {
       	  try {
             // A new wrapper is built on every read. Keep one reference while iterating instead of
             // reading the property repeatedly.
-            return new B2AppKeyList(obj.b(), true);
+            return new B2AppKeyList(obj.GetAppKeys(), true);
           }
           catch(CloudStorage2.CryptoException e) {
             throw new CloudStorageException(e,"BackblazeB2");
@@ -856,7 +856,7 @@ namespace nsoftware.CloudStorage {
     public string ApplicationKey {
         get {
       	  try {
-            return obj.u();
+            return obj.GetApplicationKey();
           }
           catch(CloudStorage2.CryptoException e) {
             throw new CloudStorageException(e,"BackblazeB2");
@@ -865,7 +865,7 @@ namespace nsoftware.CloudStorage {
 
         set {
           try {
-            obj.v(value);
+            obj.SetApplicationKey(value);
           }
           catch(CloudStorage2.CryptoException e) {
             throw new CloudStorageException(e,"BackblazeB2");
@@ -881,7 +881,7 @@ namespace nsoftware.CloudStorage {
     public string ApplicationKeyId {
         get {
       	  try {
-            return obj.n();
+            return obj.GetApplicationKeyId();
           }
           catch(CloudStorage2.CryptoException e) {
             throw new CloudStorageException(e,"BackblazeB2");
@@ -890,7 +890,7 @@ namespace nsoftware.CloudStorage {
 
         set {
           try {
-            obj.Q(value);
+            obj.SetApplicationKeyId(value);
           }
           catch(CloudStorage2.CryptoException e) {
             throw new CloudStorageException(e,"BackblazeB2");
@@ -905,7 +905,7 @@ namespace nsoftware.CloudStorage {
     public B2BucketList Buckets {
         get {
       	  try {
-            return new B2BucketList(obj.R(), true);
+            return new B2BucketList(obj.GetBuckets(), true);
           }
           catch(CloudStorage2.CryptoException e) {
             throw new CloudStorageException(e,"BackblazeB2");
@@ -922,7 +922,7 @@ namespace nsoftware.CloudStorage {
     public string ContentType {
         get {
       	  try {
-            return obj.E();
+            return obj.CurrentContentType();
           }
           catch(CloudStorage2.CryptoException e) {
             throw new CloudStorageException(e,"BackblazeB2");
@@ -931,7 +931,7 @@ namespace nsoftware.CloudStorage {
 
         set {
           try {
-            obj.W(value);
+            obj.ChangeContentType(value);
           }
           catch(CloudStorage2.CryptoException e) {
             throw new CloudStorageException(e,"BackblazeB2");
@@ -947,7 +947,7 @@ namespace nsoftware.CloudStorage {
     public string Delimiter {
         get {
       	  try {
-            return obj.P();
+            return obj.GetDelimiter();
           }
           catch(CloudStorage2.CryptoException e) {
             throw new CloudStorageException(e,"BackblazeB2");
@@ -956,7 +956,7 @@ namespace nsoftware.CloudStorage {
 
         set {
           try {
-            obj.n(value);
+            obj.ChangeDelimiter(value);
           }
           catch(CloudStorage2.CryptoException e) {
             throw new CloudStorageException(e,"BackblazeB2");
@@ -994,7 +994,7 @@ namespace nsoftware.CloudStorage {
     public string EncryptionPassword {
         get {
       	  try {
-            return obj.a();
+            return obj.CurrentEncryptionPassword();
           }
           catch(CloudStorage2.CryptoException e) {
             throw new CloudStorageException(e,"BackblazeB2");
@@ -1003,7 +1003,7 @@ namespace nsoftware.CloudStorage {
 
         set {
           try {
-            obj.i(value);
+            obj.ChangeEncryptionPassword(value);
           }
           catch(CloudStorage2.CryptoException e) {
             throw new CloudStorageException(e,"BackblazeB2");
@@ -1018,7 +1018,7 @@ namespace nsoftware.CloudStorage {
     public byte[] FileDataB {
         get {
       	  try {
-            return obj.C();
+            return obj.GetFileData();
           }
           catch(CloudStorage2.CryptoException e) {
             throw new CloudStorageException(e,"BackblazeB2");
@@ -1029,7 +1029,7 @@ namespace nsoftware.CloudStorage {
           try {
             // Stores a clone, so changing the caller's array afterwards does not alter the data to
             // upload. Null is passed through without cloning.
-            obj.t((!(value == null)) ? ((byte[]) value.Clone()) : value);
+            obj.SetFileData((!(value == null)) ? ((byte[]) value.Clone()) : value);
           }
           catch(CloudStorage2.CryptoException e) {
             throw new CloudStorageException(e,"BackblazeB2");
@@ -1046,7 +1046,7 @@ namespace nsoftware.CloudStorage {
           try {
             // Decoded with the component's current charset. Changing the charset after a download
             // changes what this returns for the same bytes.
-            return CloudStorage2.TextDecoder.y(obj.C(), ((CloudStorage2.CryptoBase) obj).GetCharsetName());
+            return CloudStorage2.TextDecoder.y(obj.GetFileData(), ((CloudStorage2.CryptoBase) obj).GetCharsetName());
           }
           catch(CloudStorage2.CryptoException e) {
             throw new CloudStorageException(e,"BackblazeB2");
@@ -1055,7 +1055,7 @@ namespace nsoftware.CloudStorage {
 
         set {
           try {
-            obj.t(CloudStorage2.TextDecoder.v(value, ((CloudStorage2.CryptoBase) obj).GetCharsetName()));
+            obj.SetFileData(CloudStorage2.TextDecoder.v(value, ((CloudStorage2.CryptoBase) obj).GetCharsetName()));
           }
           catch(CloudStorage2.CryptoException e) {
             throw new CloudStorageException(e,"BackblazeB2");
@@ -1067,7 +1067,7 @@ namespace nsoftware.CloudStorage {
     /// </summary>
     public void SetFileData(byte[] value, int offset, int length) {
       try {
-        obj.t(CloudStorage2.ByteArrayHelper.CopyBytes(value, offset, length));
+        obj.SetFileData(CloudStorage2.ByteArrayHelper.CopyBytes(value, offset, length));
       }
       catch(CloudStorage2.CryptoException e) {
         throw new CloudStorageException(e,"BackblazeB2");
@@ -1083,7 +1083,7 @@ namespace nsoftware.CloudStorage {
     public string FileMarker {
         get {
       	  try {
-            return obj.K();
+            return obj.CurrentFileMarker();
           }
           catch(CloudStorage2.CryptoException e) {
             throw new CloudStorageException(e,"BackblazeB2");
@@ -1092,7 +1092,7 @@ namespace nsoftware.CloudStorage {
 
         set {
           try {
-            obj.l(value);
+            obj.ChangeFileMarker(value);
           }
           catch(CloudStorage2.CryptoException e) {
             throw new CloudStorageException(e,"BackblazeB2");
@@ -1107,7 +1107,7 @@ namespace nsoftware.CloudStorage {
     public B2FileList Files {
         get {
       	  try {
-            return new B2FileList(obj.t(), true);
+            return new B2FileList(obj.GetFiles(), true);
           }
           catch(CloudStorage2.CryptoException e) {
             throw new CloudStorageException(e,"BackblazeB2");
@@ -1157,7 +1157,7 @@ namespace nsoftware.CloudStorage {
     public bool Idle {
         get {
       	  try {
-            return obj.nA();
+            return obj.GetIdle();
           }
           catch(CloudStorage2.CryptoException e) {
             throw new CloudStorageException(e,"BackblazeB2");
@@ -1183,7 +1183,7 @@ namespace nsoftware.CloudStorage {
 
         set {
           try {
-            obj.J(value);
+            obj.ChangeLocalFile(value);
           }
           catch(CloudStorage2.CryptoException e) {
             throw new CloudStorageException(e,"BackblazeB2");
@@ -1223,7 +1223,7 @@ namespace nsoftware.CloudStorage {
     public B2MetadataList Metadata {
         get {
       	  try {
-            return new B2MetadataList(obj.FW(), false);
+            return new B2MetadataList(obj.GetMetadata(), false);
           }
           catch(CloudStorage2.CryptoException e) {
             throw new CloudStorageException(e,"BackblazeB2");
@@ -1240,7 +1240,7 @@ namespace nsoftware.CloudStorage {
     public string OtherHeaders {
         get {
       	  try {
-            return obj.FA();
+            return obj.CurrentOtherHeaders();
           }
           catch(CloudStorage2.CryptoException e) {
             throw new CloudStorageException(e,"BackblazeB2");
@@ -1249,7 +1249,7 @@ namespace nsoftware.CloudStorage {
 
         set {
           try {
-            obj.E(value);
+            obj.ChangeOtherHeaders(value);
           }
           catch(CloudStorage2.CryptoException e) {
             throw new CloudStorageException(e,"BackblazeB2");
@@ -1265,7 +1265,7 @@ namespace nsoftware.CloudStorage {
     public bool Overwrite {
         get {
       	  try {
-            return obj.l();
+            return obj.GetOverwrite();
           }
           catch(CloudStorage2.CryptoException e) {
             throw new CloudStorageException(e,"BackblazeB2");
@@ -1289,7 +1289,7 @@ namespace nsoftware.CloudStorage {
     public HeaderList ParsedHeaders {
         get {
       	  try {
-            return new HeaderList(obj.yn(), true);
+            return new HeaderList(obj.GetParsedHeaders(), true);
           }
           catch(CloudStorage2.CryptoException e) {
             throw new CloudStorageException(e,"BackblazeB2");
@@ -1306,7 +1306,7 @@ namespace nsoftware.CloudStorage {
     public string PartMarker {
         get {
       	  try {
-            return obj.FI();
+            return obj.GetPartMarker();
           }
           catch(CloudStorage2.CryptoException e) {
             throw new CloudStorageException(e,"BackblazeB2");
@@ -1315,7 +1315,7 @@ namespace nsoftware.CloudStorage {
 
         set {
           try {
-            obj.R(value);
+            obj.ChangePartMarker(value);
           }
           catch(CloudStorage2.CryptoException e) {
             throw new CloudStorageException(e,"BackblazeB2");
@@ -1330,7 +1330,7 @@ namespace nsoftware.CloudStorage {
     public B2PartList Parts {
         get {
       	  try {
-            return new B2PartList(obj.FM(), true);
+            return new B2PartList(obj.GetParts(), true);
           }
           catch(CloudStorage2.CryptoException e) {
             throw new CloudStorageException(e,"BackblazeB2");
@@ -1347,7 +1347,7 @@ namespace nsoftware.CloudStorage {
     public string Prefix {
         get {
       	  try {
-            return obj.Fh();
+            return obj.GetPrefix();
           }
           catch(CloudStorage2.CryptoException e) {
             throw new CloudStorageException(e,"BackblazeB2");
@@ -1356,7 +1356,7 @@ namespace nsoftware.CloudStorage {
 
         set {
           try {
-            obj.K(value);
+            obj.ChangePrefix(value);
           }
           catch(CloudStorage2.CryptoException e) {
             throw new CloudStorageException(e,"BackblazeB2");
@@ -1371,7 +1371,7 @@ namespace nsoftware.CloudStorage {
     public Proxy Proxy {
         get {
       	  try {
-            CloudStorage2.AuthCredentials ca = obj.ni();
+            CloudStorage2.AuthCredentials ca = obj.GetProxy();
             return ca == null ? null : new Proxy(ca);
           }
           catch(CloudStorage2.CryptoException e) {
@@ -1381,7 +1381,7 @@ namespace nsoftware.CloudStorage {
 
 	   set {
          try {
-           obj.dn((value != null) ? value.Unwrap() : null);
+           obj.SetProxy((value != null) ? value.Unwrap() : null);
          }
           catch(CloudStorage2.CryptoException e) {
             throw new CloudStorageException(e,"BackblazeB2");
@@ -1401,7 +1401,7 @@ namespace nsoftware.CloudStorage {
     public QueryParamList QueryParams {
         get {
       	  try {
-            return new QueryParamList(obj.Fq(), false);
+            return new QueryParamList(obj.GetQueryParams(), false);
           }
           catch(CloudStorage2.CryptoException e) {
             throw new CloudStorageException(e,"BackblazeB2");
@@ -1418,7 +1418,7 @@ namespace nsoftware.CloudStorage {
     public string Range {
         get {
       	  try {
-            return obj.FV();
+            return obj.CurrentRange();
           }
           catch(CloudStorage2.CryptoException e) {
             throw new CloudStorageException(e,"BackblazeB2");
@@ -1427,7 +1427,7 @@ namespace nsoftware.CloudStorage {
 
         set {
           try {
-            obj.gb(value);
+            obj.ChangeRange(value);
           }
           catch(CloudStorage2.CryptoException e) {
             throw new CloudStorageException(e,"BackblazeB2");
@@ -1606,7 +1606,7 @@ namespace nsoftware.CloudStorage {
     public string VersionMarker {
         get {
       	  try {
-            return obj.Fs();
+            return obj.GetVersionMarker();
           }
           catch(CloudStorage2.CryptoException e) {
             throw new CloudStorageException(e,"BackblazeB2");
@@ -1615,7 +1615,7 @@ namespace nsoftware.CloudStorage {
 
         set {
           try {
-            obj.gW(value);
+            obj.SetVersionMarker(value);
           }
           catch(CloudStorage2.CryptoException e) {
             throw new CloudStorageException(e,"BackblazeB2");
@@ -1628,7 +1628,7 @@ namespace nsoftware.CloudStorage {
       // request, even if the request later fails.
       RTKCheck();
     	try {
-        obj.gn(multipartFileId);
+        obj.CancelMultipartUpload(multipartFileId);
        } catch(CloudStorage2.CryptoException e) {
           throw new CloudStorageException(e,"BackblazeB2");
         }
@@ -1637,7 +1637,7 @@ namespace nsoftware.CloudStorage {
     public void AddMetadata(string name, string value) {
       RTKCheck();
     	try {
-        obj.D(name, value);
+        obj.AddMetadata(name, value);
        } catch(CloudStorage2.CryptoException e) {
           throw new CloudStorageException(e,"BackblazeB2");
         }
@@ -1646,7 +1646,7 @@ namespace nsoftware.CloudStorage {
     public void AddQueryParam(string name, string value) {
       RTKCheck();
     	try {
-        obj.W(name, value);
+        obj.AddQueryParam(name, value);
        } catch(CloudStorage2.CryptoException e) {
           throw new CloudStorageException(e,"BackblazeB2");
         }
@@ -1655,7 +1655,7 @@ namespace nsoftware.CloudStorage {
     public void Authorize() {
       RTKCheck();
     	try {
-        obj.Fj();
+        obj.Authorize();
        } catch(CloudStorage2.CryptoException e) {
           throw new CloudStorageException(e,"BackblazeB2");
         }
@@ -1664,7 +1664,7 @@ namespace nsoftware.CloudStorage {
     public void CompleteMultipartUpload(string multipartFileId) {
       RTKCheck();
     	try {
-        obj.gt(multipartFileId);
+        obj.CompleteMultipartUpload(multipartFileId);
        } catch(CloudStorage2.CryptoException e) {
           throw new CloudStorageException(e,"BackblazeB2");
         }
@@ -1706,7 +1706,7 @@ namespace nsoftware.CloudStorage {
     public string CopyFile(string srcFileId, string destBucketId, string destFileName) {
       RTKCheck();
     	try {
-        return obj.D(srcFileId, destBucketId, destFileName);
+        return obj.CopyFile(srcFileId, destBucketId, destFileName);
        } catch(CloudStorage2.CryptoException e) {
           throw new CloudStorageException(e,"BackblazeB2");
         }
@@ -1715,7 +1715,7 @@ namespace nsoftware.CloudStorage {
     public void CopyPart(string srcFileId, string multipartFileId, int partNumber) {
       RTKCheck();
     	try {
-        obj.W(srcFileId, multipartFileId, partNumber);
+        obj.CopyPart(srcFileId, multipartFileId, partNumber);
        } catch(CloudStorage2.CryptoException e) {
           throw new CloudStorageException(e,"BackblazeB2");
         }
@@ -1724,7 +1724,7 @@ namespace nsoftware.CloudStorage {
     public string CreateAppKey(string keyName, string capabilities, string allowedBucketId, string allowedPrefix, long validityDuration) {
       RTKCheck();
     	try {
-        return obj.o(keyName, capabilities, allowedBucketId, allowedPrefix, validityDuration);
+        return obj.CreateAppKey(keyName, capabilities, allowedBucketId, allowedPrefix, validityDuration);
        } catch(CloudStorage2.CryptoException e) {
           throw new CloudStorageException(e,"BackblazeB2");
         }
@@ -1733,7 +1733,7 @@ namespace nsoftware.CloudStorage {
     public string CreateBucket(string bucketName, string kind) {
       RTKCheck();
     	try {
-        return obj.M(bucketName, kind);
+        return obj.CreateBucket(bucketName, kind);
        } catch(CloudStorage2.CryptoException e) {
           throw new CloudStorageException(e,"BackblazeB2");
         }
@@ -1742,7 +1742,7 @@ namespace nsoftware.CloudStorage {
     public void DeleteAppKey(string keyId) {
       RTKCheck();
     	try {
-        obj.gl(keyId);
+        obj.DeleteAppKey(keyId);
        } catch(CloudStorage2.CryptoException e) {
           throw new CloudStorageException(e,"BackblazeB2");
         }
@@ -1751,7 +1751,7 @@ namespace nsoftware.CloudStorage {
     public void DeleteBucket(string bucketId) {
       RTKCheck();
     	try {
-        obj.gM(bucketId);
+        obj.DeleteBucket(bucketId);
        } catch(CloudStorage2.CryptoException e) {
           throw new CloudStorageException(e,"BackblazeB2");
         }
@@ -1760,7 +1760,7 @@ namespace nsoftware.CloudStorage {
     public void DeleteFile(string bucketId, string fileName) {
       RTKCheck();
     	try {
-        obj.G(bucketId, fileName);
+        obj.DeleteFile(bucketId, fileName);
        } catch(CloudStorage2.CryptoException e) {
           throw new CloudStorageException(e,"BackblazeB2");
         }
@@ -1769,7 +1769,7 @@ namespace nsoftware.CloudStorage {
     public void DeleteFileVersion(string fileId) {
       RTKCheck();
     	try {
-        obj.gi(fileId);
+        obj.DeleteFileVersion(fileId);
        } catch(CloudStorage2.CryptoException e) {
           throw new CloudStorageException(e,"BackblazeB2");
         }
@@ -1778,7 +1778,7 @@ namespace nsoftware.CloudStorage {
     public void DownloadFile(string bucketName, string fileName) {
       RTKCheck();
     	try {
-        obj.Q(bucketName, fileName);
+        obj.DownloadFile(bucketName, fileName);
        } catch(CloudStorage2.CryptoException e) {
           throw new CloudStorageException(e,"BackblazeB2");
         }
@@ -1787,7 +1787,7 @@ namespace nsoftware.CloudStorage {
     public void DownloadFileById(string fileId) {
       RTKCheck();
     	try {
-        obj.gu(fileId);
+        obj.DownloadFileById(fileId);
        } catch(CloudStorage2.CryptoException e) {
           throw new CloudStorageException(e,"BackblazeB2");
         }
@@ -1796,7 +1796,7 @@ namespace nsoftware.CloudStorage {
     public void GetBucketInfo(string bucketId) {
       RTKCheck();
     	try {
-        obj.gE(bucketId);
+        obj.GetBucketInfo(bucketId);
        } catch(CloudStorage2.CryptoException e) {
           throw new CloudStorageException(e,"BackblazeB2");
         }
@@ -1805,7 +1805,7 @@ namespace nsoftware.CloudStorage {
     public string GetDownloadAuthToken(string allowedBucketId, string allowedPrefix, int validityDuration) {
       RTKCheck();
     	try {
-        return obj.M(allowedBucketId, allowedPrefix, validityDuration);
+        return obj.GetDownloadAuthToken(allowedBucketId, allowedPrefix, validityDuration);
        } catch(CloudStorage2.CryptoException e) {
           throw new CloudStorageException(e,"BackblazeB2");
         }
@@ -1814,7 +1814,7 @@ namespace nsoftware.CloudStorage {
     public void GetFileInfo(string fileId) {
       RTKCheck();
     	try {
-        obj.gR(fileId);
+        obj.GetFileInfo(fileId);
        } catch(CloudStorage2.CryptoException e) {
           throw new CloudStorageException(e,"BackblazeB2");
         }
@@ -1823,7 +1823,7 @@ namespace nsoftware.CloudStorage {
     public string HideFile(string bucketId, string fileName) {
       RTKCheck();
     	try {
-        return obj.J(bucketId, fileName);
+        return obj.HideFile(bucketId, fileName);
        } catch(CloudStorage2.CryptoException e) {
           throw new CloudStorageException(e,"BackblazeB2");
         }
@@ -1845,7 +1845,7 @@ namespace nsoftware.CloudStorage {
     public void ListAppKeys() {
       RTKCheck();
     	try {
-        obj.Fx();
+        obj.ListAppKeys();
        } catch(CloudStorage2.CryptoException e) {
           throw new CloudStorageException(e,"BackblazeB2");
         }
@@ -1854,7 +1854,7 @@ namespace nsoftware.CloudStorage {
     public void ListBuckets() {
       RTKCheck();
     	try {
-        obj.Fn();
+        obj.ListAllBuckets();
        } catch(CloudStorage2.CryptoException e) {
           throw new CloudStorageException(e,"BackblazeB2");
         }
@@ -1863,7 +1863,7 @@ namespace nsoftware.CloudStorage {
     public void ListFiles(string bucketId) {
       RTKCheck();
     	try {
-        obj.gK(bucketId);
+        obj.ListFiles(bucketId);
        } catch(CloudStorage2.CryptoException e) {
           throw new CloudStorageException(e,"BackblazeB2");
         }
@@ -1872,7 +1872,7 @@ namespace nsoftware.CloudStorage {
     public void ListFileVersions(string bucketId) {
       RTKCheck();
     	try {
-        obj.vb(bucketId);
+        obj.ListFileVersions(bucketId);
        } catch(CloudStorage2.CryptoException e) {
           throw new CloudStorageException(e,"BackblazeB2");
         }
@@ -1881,7 +1881,7 @@ namespace nsoftware.CloudStorage {
     public void ListMultipartUploads(string bucketId) {
       RTKCheck();
     	try {
-        obj.vg(bucketId);
+        obj.ListMultipartUploads(bucketId);
        } catch(CloudStorage2.CryptoException e) {
           throw new CloudStorageException(e,"BackblazeB2");
         }
@@ -1890,7 +1890,7 @@ namespace nsoftware.CloudStorage {
     public void ListParts(string multipartFileId) {
       RTKCheck();
     	try {
-        obj.vv(multipartFileId);
+        obj.ListParts(multipartFileId);
        } catch(CloudStorage2.CryptoException e) {
           throw new CloudStorageException(e,"BackblazeB2");
         }
@@ -1908,7 +1908,7 @@ namespace nsoftware.CloudStorage {
     public void SendCustomRequest(string httpMethod, string operation, string requestBody) {
       RTKCheck();
     	try {
-        obj.G(httpMethod, operation, requestBody);
+        obj.SendCustomRequest(httpMethod, operation, requestBody);
        } catch(CloudStorage2.CryptoException e) {
           throw new CloudStorageException(e,"BackblazeB2");
         }
@@ -1939,7 +1939,7 @@ namespace nsoftware.CloudStorage {
     public string StartMultipartUpload(string bucketId, string fileName) {
       RTKCheck();
     	try {
-        return obj.u(bucketId, fileName);
+        return obj.StartMultipartUpload(bucketId, fileName);
        } catch(CloudStorage2.CryptoException e) {
           throw new CloudStorageException(e,"BackblazeB2");
         }
@@ -1948,7 +1948,7 @@ namespace nsoftware.CloudStorage {
     public void UpdateBucket(string bucketId, string newKind, bool newMetadata) {
       RTKCheck();
     	try {
-        obj.Q(bucketId, newKind, newMetadata);
+        obj.UpdateBucket(bucketId, newKind, newMetadata);
        } catch(CloudStorage2.CryptoException e) {
           throw new CloudStorageException(e,"BackblazeB2");
         }
@@ -1957,7 +1957,7 @@ namespace nsoftware.CloudStorage {
     public string UploadFile(string bucketId, string fileName) {
       RTKCheck();
     	try {
-        return obj.H(bucketId, fileName);
+        return obj.UploadFile(bucketId, fileName);
        } catch(CloudStorage2.CryptoException e) {
           throw new CloudStorageException(e,"BackblazeB2");
         }
@@ -1966,7 +1966,7 @@ namespace nsoftware.CloudStorage {
     public void UploadPart(string multipartFileId, int partNumber) {
       RTKCheck();
     	try {
-        obj.C(multipartFileId, partNumber);
+        obj.UploadPart(multipartFileId, partNumber);
        } catch(CloudStorage2.CryptoException e) {
           throw new CloudStorageException(e,"BackblazeB2");
         }

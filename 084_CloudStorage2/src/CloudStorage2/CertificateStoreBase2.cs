@@ -1043,7 +1043,7 @@ namespace CloudStorage2
 
 			// With an empty password, both the empty string and a single NUL character are tried,
 			// because a bundle may have been written with either form. The second form is used
-			// only when the first threw or gave bytes that fail the Asn1Builder.tb check, and a
+			// only when the first threw or gave bytes that fail the Asn1Builder.IsValid check, and a
 			// result from the retry is kept only if it passes that check.
 			if ((Password.Equals("") || Password.Equals("\0")) && (decrypted == null || !Asn1Builder.IsValid(decrypted)))
 			{ // attempt to read with the alternate password type

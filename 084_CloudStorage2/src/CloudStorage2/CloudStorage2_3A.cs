@@ -57,7 +57,7 @@ namespace CloudStorage2
 
 		/// <summary>
 		/// Returns the lowest index whose name and value both match, or -1 when there is none.
-		/// Names are compared through ByteArrayHelper.dh; values use ordinal string equality.
+		/// Names are compared through ByteArrayHelper.SameIgnoringCase; values use ordinal string equality.
 		/// </summary>
 		public int FindExact(string name, string value)
 		{
@@ -522,7 +522,7 @@ namespace CloudStorage2
 		}
 
 		/// <summary>
-		/// The receive chunk is replaced only when the new bytes differ per BitWriter.X. The
+		/// The receive chunk is replaced only when the new bytes differ per BitWriter.SameBytes. The
 		/// replaced bytes become previousData.
 		/// </summary>
 		public void UpdateReceived(byte[] data)

@@ -655,7 +655,7 @@ namespace CloudStorage2 {
             return MemberwiseClone();
         }
         public override string Tc() {
-            // When the charset fails the ByteArrayHelper.bo check and the part is decodable, a
+            // When the charset fails the ByteArrayHelper.IsEmptyText check and the part is decodable, a
             // value derived from the body is returned instead. This forces the body to load.
             if (ByteArrayHelper.IsEmptyText(charset) && IsDecodable()) {
                 byte[] h = GetBody();

@@ -67,7 +67,7 @@ namespace CloudStorage2
 
 		public void SetData(byte[] value)
 		{
-			// The given array is passed through ByteArrayHelper.E before storing; GetData returns
+			// The given array is passed through ByteArrayHelper.CloneBytes before storing; GetData returns
 			// the stored array itself.
 			data = ByteArrayHelper.CloneBytes(value);
 		}

@@ -98,7 +98,7 @@
 					}
 				}
 				// A client nonce starting with "*" is kept across challenges; otherwise a fresh
-				// one is derived from the challenge fields plus ArrayHelper.n() and the counter
+				// one is derived from the challenge fields plus ArrayHelper.NowMillis() and the counter
 				// restarts at 0.
 				if (qop.Length > 0 && !this.cnonce.StartsWith("*", StringComparison.Ordinal)) {
 					this.cnonce = qop + algorithm + this.realm + this.nonce + opaque + ArrayHelper.NowMillis().ToString();

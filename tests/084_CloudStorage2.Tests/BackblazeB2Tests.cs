@@ -89,15 +89,15 @@ namespace CloudStorage2.Tests
         {
             FileEvents events = new FileEvents();
             B2Client engine = new B2Client(events, new object());
-            await engine.k("URL=" + url);
+            await engine.ApplyConfigAsync("URL=" + url);
             engine.HeadAsync("key-id");
             engine.SetChecksum("application-key");
             await engine.AuthorizeAsync();
             string bucketId = await engine.CreateBucketAsync("photos", "allPrivate");
             engine.SetPayload(Encoding.UTF8.GetBytes("first file"));
-            string firstId = await engine.ey(bucketId, "a.txt");
+            string firstId = await engine.UploadFileAsync(bucketId, "a.txt");
             engine.SetPayload(Encoding.UTF8.GetBytes("second, longer file"));
-            await engine.ey(bucketId, "b.txt");
+            await engine.UploadFileAsync(bucketId, "b.txt");
             await engine.ListFilesAsync(bucketId);
             Assert.Equal(new[] { "a.txt:10", "b.txt:19" }, events.Files);
             engine.SetPayload(new byte[0]);
@@ -110,12 +110,12 @@ namespace CloudStorage2.Tests
             await engine.ListFilesAsync(bucketId);
             Assert.Equal(new[] { "b.txt:19", "c.txt:10" }, events.Files);
 
-            string largeId = await engine.ew(bucketId, "big.bin");
+            string largeId = await engine.StartMultipartUploadAsync(bucketId, "big.bin");
             engine.SetPayload(Part());
-            await engine.ez(largeId, 1);
+            await engine.UploadPartAsync(largeId, 1);
             engine.SetPayload(Encoding.UTF8.GetBytes("tail"));
-            await engine.ez(largeId, 2);
-            await engine.vm(largeId);
+            await engine.UploadPartAsync(largeId, 2);
+            await engine.ListUploadedPartsAsync(largeId);
             Assert.Equal(new[] { "1:" + Part().Length, "2:4" }, events.Parts);
             Assert.All(events.PartTimes, time => Assert.True(time > 0));
             await engine.CompleteMultipartUploadAsync(largeId);

@@ -12,22 +12,22 @@ namespace CloudStorage2
 	internal abstract partial class AeadCipher : CipherBase
 	{
 		/// <summary>The legal tag sizes in bits.</summary>
-		protected KeySizes[] b = new KeySizes[] { new KeySizes(96, 128, 8) };
-		protected KeySizes[] legalTagSizes { get { return b; } set { b = value; } }
+		protected KeySizes[] allowedTagSizes = new KeySizes[] { new KeySizes(96, 128, 8) };
+		protected KeySizes[] legalTagSizes { get { return allowedTagSizes; } set { allowedTagSizes = value; } }
 
 		private int tagSize = 128;
 		private byte[] associatedData = new byte[0];
 		private byte[] expectedTag = new byte[0];
 
 		/// <summary>The tag size in bits.</summary>
-		public int M() { return tagSize; }
+		public int CurrentTagSize() { return tagSize; }
 		public int GetTagSize() { return tagSize; }
 
 		/// <summary>Sets the tag size in bits; it must be one of the legal sizes.</summary>
-		public void C(int bits)
+		public void ChangeTagSize(int bits)
 		{
 			bool legal = false;
-			foreach (KeySizes k in b)
+			foreach (KeySizes k in allowedTagSizes)
 			{
 				for (int size = k.MinSize; size <= k.MaxSize; size += Math.Max(k.SkipSize, 1))
 				{
@@ -39,7 +39,7 @@ namespace CloudStorage2
 			tagSize = bits;
 		}
 
-		public void SetTagSize(int bits) { C(bits); }
+		public void SetTagSize(int bits) { ChangeTagSize(bits); }
 		public void SetAssociatedData(byte[] value) { associatedData = value ?? new byte[0]; }
 		public byte[] GetAssociatedData() { return associatedData; }
 		public void SetExpectedTag(byte[] value) { expectedTag = value ?? new byte[0]; }

@@ -4,8 +4,8 @@ using System.Security.Cryptography;
 namespace CloudStorage2
 {
     /// <summary>
-    /// AES-OCB (RFC 7253) over an AesAeadAlgorithm.AeadState: v starts a message (key, nonce,
-    /// associated data, tag size), y runs whole blocks, X runs the last part and gives the tag.
+    /// AES-OCB (RFC 7253) over an AesAeadAlgorithm.AeadState: Begin starts a message (key, nonce,
+    /// associated data, tag size), ProcessBlocks runs whole blocks, Finish runs the last part and gives the tag.
     /// As an algorithm object it is AesAeadAlgorithm.
     /// </summary>
     internal sealed class AeadCore : AesAeadAlgorithm
@@ -25,7 +25,7 @@ namespace CloudStorage2
             return result;
         }
 
-        private static byte[] L(AesAeadAlgorithm.AeadState s, int index)
+        private static byte[] LValue(AesAeadAlgorithm.AeadState s, int index)
         {
             while (s.lTable.Count <= index) s.lTable.Add(Double(s.lTable[s.lTable.Count - 1]));
             return s.lTable[index];
@@ -41,17 +41,17 @@ namespace CloudStorage2
         private static byte[] Encipher(AesAeadAlgorithm.AeadState s, byte[] block)
         {
             byte[] b = (byte[])block.Clone();
-            AesCipher.S(b, s.roundKeysEncrypt, s.rounds);
+            AesCipher.EncryptBlock(b, s.roundKeysEncrypt, s.rounds);
             return b;
         }
 
         /// <summary>Starts a message: key schedule, L values, the nonce's first offset and HASH(K, A).</summary>
-        public static void v(AesAeadAlgorithm.AeadState s, bool encrypt, byte[] key, byte[] nonce, byte[] associatedData, int tagBits)
+        public static void Begin(AesAeadAlgorithm.AeadState s, bool encrypt, byte[] key, byte[] nonce, byte[] associatedData, int tagBits)
         {
             if (nonce == null || nonce.Length == 0 || nonce.Length > 15) throw new CryptographicException("Invalid nonce size.");
             s.roundKeysEncrypt = new uint[64];
             s.roundKeysDecrypt = new uint[64];
-            s.rounds = AesCipher.R(key, 0, key.Length, s.roundKeysEncrypt, s.roundKeysDecrypt);
+            s.rounds = AesCipher.ExpandKey(key, 0, key.Length, s.roundKeysEncrypt, s.roundKeysDecrypt);
             s.tagLength = tagBits / 8;
             s.lStar = Encipher(s, new byte[16]);
             s.delta = Double(s.lStar);
@@ -87,7 +87,7 @@ namespace CloudStorage2
             int full = a.Length / 16;
             for (int i = 1; i <= full; i++)
             {
-                Xor(offset, L(s, TrailingZeros(i)));
+                Xor(offset, LValue(s, TrailingZeros(i)));
                 byte[] block = new byte[16];
                 Array.Copy(a, (i - 1) * 16, block, 0, 16);
                 Xor(block, offset);
@@ -107,20 +107,20 @@ namespace CloudStorage2
         }
 
         /// <summary>Runs whole 16-byte blocks (deciphering for a decrypting state).</summary>
-        public static void y(AesAeadAlgorithm.AeadState s, byte[] input, int inputOffset, int inputCount, byte[] output, int outputOffset)
+        public static void ProcessBlocks(AesAeadAlgorithm.AeadState s, byte[] input, int inputOffset, int inputCount, byte[] output, int outputOffset)
         {
             if (inputCount % 16 != 0) throw new CryptographicException("OCB data before the last part must come in whole blocks.");
             bool decrypt = s.decrypting;
             for (int pos = 0; pos < inputCount; pos += 16)
             {
                 s.blockCounter++;
-                Xor(s.offset, L(s, TrailingZeros(s.blockCounter)));
+                Xor(s.offset, LValue(s, TrailingZeros(s.blockCounter)));
                 byte[] block = new byte[16];
                 Array.Copy(input, inputOffset + pos, block, 0, 16);
                 if (!decrypt) Xor(s.checksum, block);
                 Xor(block, s.offset);
-                if (decrypt) AesCipher.a(block, s.roundKeysDecrypt, s.rounds);
-                else AesCipher.S(block, s.roundKeysEncrypt, s.rounds);
+                if (decrypt) AesCipher.DecryptBlock(block, s.roundKeysDecrypt, s.rounds);
+                else AesCipher.EncryptBlock(block, s.roundKeysEncrypt, s.rounds);
                 Xor(block, s.offset);
                 if (decrypt) Xor(s.checksum, block);
                 Array.Copy(block, 0, output, outputOffset + pos, 16);
@@ -128,11 +128,11 @@ namespace CloudStorage2
         }
 
         /// <summary>Runs the last part in place (whole blocks, then the partial one) and writes the tag.</summary>
-        public static void X(AesAeadAlgorithm.AeadState s, byte[] data, byte[] tag)
+        public static void Finish(AesAeadAlgorithm.AeadState s, byte[] data, byte[] tag)
         {
             bool decrypt = s.decrypting;
             int full = data.Length / 16 * 16;
-            y(s, data, 0, full, data, 0);
+            ProcessBlocks(s, data, 0, full, data, 0);
             int rest = data.Length - full;
             if (rest > 0)
             {

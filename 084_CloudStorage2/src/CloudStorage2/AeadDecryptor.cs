@@ -6,24 +6,24 @@ namespace CloudStorage2
 	/// <summary>
 	/// Decrypting transform of the managed ciphers: the subclass transforms one block in place in
 	/// ProcessBlock (decrypts for ECB and CBC, encrypts for the stream modes) and this class
-	/// applies the chaining mode and removes the padding. With bfh set the subclass works on the
+	/// applies the chaining mode and removes the padding. With wholeDataMode set the subclass works on the
 	/// whole data itself (stream ciphers, AEAD).
 	/// </summary>
 	internal abstract class AeadDecryptor : ICryptoTransform
 	{
-		/// <summary>The block the subclass transforms in place in ProcessBlock (or all of the data when bfh is set).</summary>
-		protected internal byte[] bfd;
+		/// <summary>The block the subclass transforms in place in ProcessBlock (or all of the data when wholeDataMode is set).</summary>
+		protected internal byte[] transformBlock;
 		/// <summary>The same buffer under its other name.</summary>
-		protected internal byte[] blockBuffer { get { return bfd; } set { bfd = value; } }
+		protected internal byte[] blockBuffer { get { return transformBlock; } set { transformBlock = value; } }
 		/// <summary>Set by subclasses once they are keyed.</summary>
-		protected internal bool bez;
-		protected internal bool isInitialized { get { return bez; } set { bez = value; } }
+		protected internal bool keyLoaded;
+		protected internal bool isInitialized { get { return keyLoaded; } set { keyLoaded = value; } }
 		/// <summary>The transform can be used again after the final block.</summary>
-		protected internal bool bfa;
+		protected internal bool canReuse;
 		/// <summary>The subclass transforms whole data itself (stream ciphers, AEAD modes): no chaining, no padding.</summary>
-		protected internal bool bfh;
+		protected internal bool wholeDataMode;
 		/// <summary>The chaining mode.</summary>
-		protected internal CipherMode bff;
+		protected internal CipherMode chainMode;
 
 		private readonly PaddingMode padding;
 		private readonly int inputBlockSize;
@@ -40,7 +40,7 @@ namespace CloudStorage2
 			this.inputBlockSize = inputBlockSize;
 			this.outputBlockSize = outputBlockSize;
 			this.blockSize = inputBlockSize;
-			this.bff = mode;
+			this.chainMode = mode;
 			this.padding = padding;
 			initialVector = new byte[blockSize];
 			if (iv != null) Buffer.BlockCopy(iv, 0, initialVector, 0, Math.Min(iv.Length, blockSize));
@@ -57,14 +57,14 @@ namespace CloudStorage2
 		public int InputBlockSize { get { return inputBlockSize; } }
 		public int OutputBlockSize { get { return outputBlockSize; } }
 		public bool CanTransformMultipleBlocks { get { return true; } }
-		public bool CanReuseTransform { get { return bfa; } }
+		public bool CanReuseTransform { get { return canReuse; } }
 
-		/// <summary>Transforms bfd in place: one block, or all of the data when bfh is set.</summary>
+		/// <summary>Transforms transformBlock in place: one block, or all of the data when wholeDataMode is set.</summary>
 		protected virtual void ProcessBlock()
 		{
 		}
 
-		/// <summary>Transforms bfd in place, for subclasses of the other naming.</summary>
+		/// <summary>Transforms transformBlock in place, for subclasses of the other naming.</summary>
 		protected virtual void TransformData()
 		{
 		}
@@ -74,25 +74,25 @@ namespace CloudStorage2
 		{
 		}
 
-		/// <summary>Takes input when bfh is set: by default the data is transformed whole and written out.</summary>
+		/// <summary>Takes input when wholeDataMode is set: by default the data is transformed whole and written out.</summary>
 		protected virtual void AccumulateBlock(byte[] inputBuffer, int inputOffset, int inputCount, byte[] outputBuffer, int outputOffset)
 		{
-			bfd = new byte[inputCount];
-			Buffer.BlockCopy(inputBuffer, inputOffset, bfd, 0, inputCount);
+			transformBlock = new byte[inputCount];
+			Buffer.BlockCopy(inputBuffer, inputOffset, transformBlock, 0, inputCount);
 			ProcessBlock();
 			TransformData();
-			Buffer.BlockCopy(bfd, 0, outputBuffer, outputOffset, bfd.Length);
-			produced = bfd.Length;
+			Buffer.BlockCopy(transformBlock, 0, outputBuffer, outputOffset, transformBlock.Length);
+			produced = transformBlock.Length;
 		}
 
 		private void RunBlock(byte[] block)
 		{
-			bfd = block;
+			transformBlock = block;
 			ProcessBlock();
 			TransformData();
 		}
 
-		private bool IsStreamMode { get { return bff == CipherMode.CFB || bff == CipherMode.OFB || bff == AesCbcAlgorithm.CtrMode; } }
+		private bool IsStreamMode { get { return chainMode == CipherMode.CFB || chainMode == CipherMode.OFB || chainMode == AesCbcAlgorithm.CtrMode; } }
 
 		/// <summary>The next keystream byte of CFB, OFB or CTR.</summary>
 		private byte NextKey()
@@ -101,10 +101,10 @@ namespace CloudStorage2
 			{
 				byte[] block = (byte[])chain.Clone();
 				RunBlock(block);
-				keystream = bfd;
+				keystream = transformBlock;
 				keystreamUsed = 0;
-				if (bff == CipherMode.OFB) chain = (byte[])keystream.Clone();
-				if (bff == AesCbcAlgorithm.CtrMode)
+				if (chainMode == CipherMode.OFB) chain = (byte[])keystream.Clone();
+				if (chainMode == AesCbcAlgorithm.CtrMode)
 				{
 					for (int i = blockSize - 1; i >= 0; i--)
 					{
@@ -117,7 +117,7 @@ namespace CloudStorage2
 
 		public int TransformBlock(byte[] inputBuffer, int inputOffset, int inputCount, byte[] outputBuffer, int outputOffset)
 		{
-			if (bfh)
+			if (wholeDataMode)
 			{
 				produced = 0;
 				AccumulateBlock(inputBuffer, inputOffset, inputCount, outputBuffer, outputOffset);
@@ -128,18 +128,18 @@ namespace CloudStorage2
 
 		public virtual byte[] TransformFinalBlock(byte[] inputBuffer, int inputOffset, int inputCount)
 		{
-			if (bfh)
+			if (wholeDataMode)
 			{
 				byte[] all = new byte[inputCount];
 				Buffer.BlockCopy(inputBuffer, inputOffset, all, 0, inputCount);
 				RunBlock(all);
 				FlushBlock();
-				byte[] output = bfd;
-				if (bfa) Restart();
+				byte[] output = transformBlock;
+				if (canReuse) Restart();
 				return output;
 			}
 			byte[] result = Final(inputBuffer, inputOffset, inputCount);
-			if (bfa) Restart();
+			if (canReuse) Restart();
 			return result;
 		}
 
@@ -155,7 +155,7 @@ namespace CloudStorage2
 		{
 		}
 
-		public void g(byte[] nonce, byte[] associatedData, byte[] tag, int tagBits)
+		public void ApplyAuthData(byte[] nonce, byte[] associatedData, byte[] tag, int tagBits)
 		{
 			SetAuthData(nonce, associatedData, tag, tagBits);
 		}
@@ -177,7 +177,7 @@ namespace CloudStorage2
 					byte c = input[offset + i];
 					byte p = (byte)(c ^ NextKey());
 					output[outputOffset + i] = p;
-					if (bff == CipherMode.CFB)
+					if (chainMode == CipherMode.CFB)
 					{
 						chain[keystreamUsed - 1] = c;
 					}
@@ -211,12 +211,12 @@ namespace CloudStorage2
 				Buffer.BlockCopy(data, start + i, block, 0, blockSize);
 				byte[] cipher = (byte[])block.Clone();
 				RunBlock(block);
-				if (bff == CipherMode.CBC)
+				if (chainMode == CipherMode.CBC)
 				{
-					for (int k = 0; k < blockSize; k++) bfd[k] ^= chain[k];
+					for (int k = 0; k < blockSize; k++) transformBlock[k] ^= chain[k];
 					chain = cipher;
 				}
-				Buffer.BlockCopy(bfd, 0, output, outputOffset + written, blockSize);
+				Buffer.BlockCopy(transformBlock, 0, output, outputOffset + written, blockSize);
 				written += blockSize;
 			}
 			return written;

@@ -6,23 +6,23 @@ namespace CloudStorage2
 	/// <summary>
 	/// Encrypting transform of the managed ciphers: the subclass encrypts one block in place in
 	/// ProcessBlock and this class applies the chaining mode (ECB, CBC, CFB, OFB, CTR) and the
-	/// padding. With bfh set the subclass works on the whole data itself (stream ciphers, AEAD).
+	/// padding. With wholeDataMode set the subclass works on the whole data itself (stream ciphers, AEAD).
 	/// </summary>
 	internal abstract class AeadEncryptor : ICryptoTransform
 	{
-		/// <summary>The block the subclass transforms in place in ProcessBlock (or all of the data when bfh is set).</summary>
-		protected internal byte[] bfd;
+		/// <summary>The block the subclass transforms in place in ProcessBlock (or all of the data when wholeDataMode is set).</summary>
+		protected internal byte[] transformBlock;
 		/// <summary>The same buffer under its other name.</summary>
-		protected internal byte[] blockBuffer { get { return bfd; } set { bfd = value; } }
+		protected internal byte[] blockBuffer { get { return transformBlock; } set { transformBlock = value; } }
 		/// <summary>Set by subclasses once they are keyed.</summary>
-		protected internal bool bez;
-		protected internal bool isInitialized { get { return bez; } set { bez = value; } }
+		protected internal bool keyLoaded;
+		protected internal bool isInitialized { get { return keyLoaded; } set { keyLoaded = value; } }
 		/// <summary>The transform can be used again after the final block.</summary>
-		protected internal bool bfa;
+		protected internal bool canReuse;
 		/// <summary>The subclass transforms whole data itself (stream ciphers, AEAD modes): no chaining, no padding.</summary>
-		protected internal bool bfh;
+		protected internal bool wholeDataMode;
 		/// <summary>The chaining mode.</summary>
-		protected internal CipherMode bff;
+		protected internal CipherMode chainMode;
 
 		private readonly PaddingMode padding;
 		private readonly int inputBlockSize;
@@ -39,7 +39,7 @@ namespace CloudStorage2
 			this.inputBlockSize = inputBlockSize;
 			this.outputBlockSize = outputBlockSize;
 			this.blockSize = inputBlockSize;
-			this.bff = mode;
+			this.chainMode = mode;
 			this.padding = padding;
 			initialVector = new byte[blockSize];
 			if (iv != null) Buffer.BlockCopy(iv, 0, initialVector, 0, Math.Min(iv.Length, blockSize));
@@ -56,14 +56,14 @@ namespace CloudStorage2
 		public int InputBlockSize { get { return inputBlockSize; } }
 		public int OutputBlockSize { get { return outputBlockSize; } }
 		public bool CanTransformMultipleBlocks { get { return true; } }
-		public bool CanReuseTransform { get { return bfa; } }
+		public bool CanReuseTransform { get { return canReuse; } }
 
-		/// <summary>Transforms bfd in place: one block, or all of the data when bfh is set.</summary>
+		/// <summary>Transforms transformBlock in place: one block, or all of the data when wholeDataMode is set.</summary>
 		protected virtual void ProcessBlock()
 		{
 		}
 
-		/// <summary>Transforms bfd in place, for subclasses of the other naming.</summary>
+		/// <summary>Transforms transformBlock in place, for subclasses of the other naming.</summary>
 		protected virtual void TransformData()
 		{
 		}
@@ -73,25 +73,25 @@ namespace CloudStorage2
 		{
 		}
 
-		/// <summary>Takes input when bfh is set: by default the data is transformed whole and written out.</summary>
+		/// <summary>Takes input when wholeDataMode is set: by default the data is transformed whole and written out.</summary>
 		protected virtual void AccumulateBlock(byte[] inputBuffer, int inputOffset, int inputCount, byte[] outputBuffer, int outputOffset)
 		{
-			bfd = new byte[inputCount];
-			Buffer.BlockCopy(inputBuffer, inputOffset, bfd, 0, inputCount);
+			transformBlock = new byte[inputCount];
+			Buffer.BlockCopy(inputBuffer, inputOffset, transformBlock, 0, inputCount);
 			ProcessBlock();
 			TransformData();
-			Buffer.BlockCopy(bfd, 0, outputBuffer, outputOffset, bfd.Length);
-			produced = bfd.Length;
+			Buffer.BlockCopy(transformBlock, 0, outputBuffer, outputOffset, transformBlock.Length);
+			produced = transformBlock.Length;
 		}
 
 		private void RunBlock(byte[] block)
 		{
-			bfd = block;
+			transformBlock = block;
 			ProcessBlock();
 			TransformData();
 		}
 
-		private bool IsStreamMode { get { return bff == CipherMode.CFB || bff == CipherMode.OFB || bff == AesCbcAlgorithm.CtrMode; } }
+		private bool IsStreamMode { get { return chainMode == CipherMode.CFB || chainMode == CipherMode.OFB || chainMode == AesCbcAlgorithm.CtrMode; } }
 
 		/// <summary>The next keystream byte of CFB, OFB or CTR.</summary>
 		private byte NextKey()
@@ -100,10 +100,10 @@ namespace CloudStorage2
 			{
 				byte[] block = (byte[])chain.Clone();
 				RunBlock(block);
-				keystream = bfd;
+				keystream = transformBlock;
 				keystreamUsed = 0;
-				if (bff == CipherMode.OFB) chain = (byte[])keystream.Clone();
-				if (bff == AesCbcAlgorithm.CtrMode)
+				if (chainMode == CipherMode.OFB) chain = (byte[])keystream.Clone();
+				if (chainMode == AesCbcAlgorithm.CtrMode)
 				{
 					for (int i = blockSize - 1; i >= 0; i--)
 					{
@@ -116,7 +116,7 @@ namespace CloudStorage2
 
 		public int TransformBlock(byte[] inputBuffer, int inputOffset, int inputCount, byte[] outputBuffer, int outputOffset)
 		{
-			if (bfh)
+			if (wholeDataMode)
 			{
 				produced = 0;
 				AccumulateBlock(inputBuffer, inputOffset, inputCount, outputBuffer, outputOffset);
@@ -127,18 +127,18 @@ namespace CloudStorage2
 
 		public virtual byte[] TransformFinalBlock(byte[] inputBuffer, int inputOffset, int inputCount)
 		{
-			if (bfh)
+			if (wholeDataMode)
 			{
 				byte[] all = new byte[inputCount];
 				Buffer.BlockCopy(inputBuffer, inputOffset, all, 0, inputCount);
 				RunBlock(all);
 				FlushBlock();
-				byte[] output = bfd;
-				if (bfa) Restart();
+				byte[] output = transformBlock;
+				if (canReuse) Restart();
 				return output;
 			}
 			byte[] result = Final(inputBuffer, inputOffset, inputCount);
-			if (bfa) Restart();
+			if (canReuse) Restart();
 			return result;
 		}
 
@@ -152,7 +152,7 @@ namespace CloudStorage2
 		{
 		}
 
-		public void x(byte[] nonce, byte[] associatedData, int tagBits)
+		public void ApplyAuthData(byte[] nonce, byte[] associatedData, int tagBits)
 		{
 			SetAuthData(nonce, associatedData, tagBits);
 		}
@@ -172,7 +172,7 @@ namespace CloudStorage2
 					byte p = input[offset + i];
 					byte c = (byte)(p ^ NextKey());
 					output[outputOffset + i] = c;
-					if (bff == CipherMode.CFB)
+					if (chainMode == CipherMode.CFB)
 					{
 						chain[keystreamUsed - 1] = c;
 					}
@@ -184,13 +184,13 @@ namespace CloudStorage2
 			{
 				byte[] block = new byte[blockSize];
 				Buffer.BlockCopy(input, offset + i, block, 0, blockSize);
-				if (bff == CipherMode.CBC)
+				if (chainMode == CipherMode.CBC)
 				{
 					for (int k = 0; k < blockSize; k++) block[k] ^= chain[k];
 				}
 				RunBlock(block);
-				if (bff == CipherMode.CBC) chain = (byte[])bfd.Clone();
-				Buffer.BlockCopy(bfd, 0, output, outputOffset + written, blockSize);
+				if (chainMode == CipherMode.CBC) chain = (byte[])transformBlock.Clone();
+				Buffer.BlockCopy(transformBlock, 0, output, outputOffset + written, blockSize);
 				written += blockSize;
 			}
 			return written;

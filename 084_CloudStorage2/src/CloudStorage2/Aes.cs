@@ -66,14 +66,14 @@ namespace CloudStorage2
 		internal AesEncryptTransform(byte[] key, byte[] iv, System.Security.Cryptography.CipherMode mode, System.Security.Cryptography.PaddingMode padding, int feedbackSize) : base(iv, 16, 16, mode, padding, feedbackSize)
 		{
 			// The constructor stores the returned round count, which is used for every block.
-			rounds = AesCipher.R(key, 0, key.Length, roundKeys, new uint[64]);
-			bez = true;
-			bfa = true;
+			rounds = AesCipher.ExpandKey(key, 0, key.Length, roundKeys, new uint[64]);
+			keyLoaded = true;
+			canReuse = true;
 		}
 
 		protected override void ProcessBlock()
 		{
-			AesCipher.S(bfd, roundKeys, rounds);
+			AesCipher.EncryptBlock(transformBlock, roundKeys, rounds);
 		}
 	}
 
@@ -87,23 +87,23 @@ namespace CloudStorage2
 		{
 			// CFB, OFB and CTR use the forward cipher in both directions, so decryption builds the
 			// forward schedule. Other modes use the inverse schedule.
-			if (bff == System.Security.Cryptography.CipherMode.CFB || bff == System.Security.Cryptography.CipherMode.OFB || bff == AesCbcAlgorithm.CtrMode) {
-				this.rounds = AesCipher.R(key, 0, key.Length, roundKeys, new uint[64]);
+			if (chainMode == System.Security.Cryptography.CipherMode.CFB || chainMode == System.Security.Cryptography.CipherMode.OFB || chainMode == AesCbcAlgorithm.CtrMode) {
+				this.rounds = AesCipher.ExpandKey(key, 0, key.Length, roundKeys, new uint[64]);
 			} else {
-				this.rounds = AesCipher.R(key, 0, key.Length, new uint[64], roundKeys);
+				this.rounds = AesCipher.ExpandKey(key, 0, key.Length, new uint[64], roundKeys);
 			}
-			bez = true;
-			bfa = true;
+			keyLoaded = true;
+			canReuse = true;
 		}
 
 		protected override void ProcessBlock()
 		{
 			// This mode test must stay the same as the one in the constructor, or blocks are run
 			// through the wrong schedule.
-			if (bff == System.Security.Cryptography.CipherMode.CFB || bff == System.Security.Cryptography.CipherMode.OFB || bff == AesCbcAlgorithm.CtrMode) {
-				AesCipher.S(bfd, roundKeys, this.rounds);
+			if (chainMode == System.Security.Cryptography.CipherMode.CFB || chainMode == System.Security.Cryptography.CipherMode.OFB || chainMode == AesCbcAlgorithm.CtrMode) {
+				AesCipher.EncryptBlock(transformBlock, roundKeys, this.rounds);
 			} else {
-				AesCipher.a(bfd, roundKeys, this.rounds);
+				AesCipher.DecryptBlock(transformBlock, roundKeys, this.rounds);
 			}
 		}
 	}

@@ -10,21 +10,21 @@ namespace CloudStorage2
 			LegalBlockSizesValue = new KeySizes[1] { new KeySizes(128, 128, 0) };
 			LegalKeySizesValue = new KeySizes[1] { new KeySizes(128, 256, 64) };
 			// Tag sizes run from 8 to 128 bits in 8-bit steps; the default set below is 96.
-			b = new KeySizes[1] { new KeySizes(8, 128, 8) };
+			allowedTagSizes = new KeySizes[1] { new KeySizes(8, 128, 8) };
 			KeySizeValue = 256;
 			BlockSizeValue = 128;
 			FeedbackSizeValue = 128;
-			this.C(96);
+			this.ChangeTagSize(96);
 		}
 
 		public override ICryptoStreamTransform CreateAeadEncryptor(byte[] key, byte[] nonce, byte[] associatedData)
 		{
-			return new AesAeadAlgorithm.AeadEncryptor(key, nonce, associatedData, M(), FeedbackSizeValue);
+			return new AesAeadAlgorithm.AeadEncryptor(key, nonce, associatedData, CurrentTagSize(), FeedbackSizeValue);
 		}
 
 		public override ICryptoStreamTransform CreateAeadDecryptor(byte[] key, byte[] nonce, byte[] associatedData, byte[] tag)
 		{
-			return new AesAeadAlgorithm.AeadDecryptor(key, nonce, associatedData, tag, M(), FeedbackSizeValue);
+			return new AesAeadAlgorithm.AeadDecryptor(key, nonce, associatedData, tag, CurrentTagSize(), FeedbackSizeValue);
 		}
 
 		public override void GenerateKey()
@@ -79,18 +79,18 @@ namespace CloudStorage2
 
 			internal AeadEncryptor(byte[] cipherKey, byte[] nonce, byte[] associatedData, int tagBits, int feedbackSize) : base(nonce, 16, 16, CipherMode.CBC, PaddingMode.None, feedbackSize)
 			{
-				bez = true;
-				bfa = true;
-				bfh = true;
+				keyLoaded = true;
+				canReuse = true;
+				wholeDataMode = true;
 				this.key = cipherKey;
 				// The key is kept so SetAuthData can start again with a new nonce without a new
 				// key.
-				AeadCore.v(this.state, true, cipherKey, nonce, associatedData, tagBits);
+				AeadCore.Begin(this.state, true, cipherKey, nonce, associatedData, tagBits);
 			}
 
 			public override void SetAuthData(byte[] nonce, byte[] associatedData, int tagBits)
 			{
-				AeadCore.v(this.state, true, this.key, nonce, associatedData, tagBits);
+				AeadCore.Begin(this.state, true, this.key, nonce, associatedData, tagBits);
 			}
 
 
@@ -102,7 +102,7 @@ namespace CloudStorage2
 			{
 				// Blocks are processed as they arrive and written straight into the caller's
 				// output buffer.
-				AeadCore.y(this.state, inputBuffer, inputOffset, inputCount, outputBuffer, outputOffset);
+				AeadCore.ProcessBlocks(this.state, inputBuffer, inputOffset, inputCount, outputBuffer, outputOffset);
 			}
 
 			public override byte[] TransformFinalBlock(byte[] inputBuffer, int inputOffset, int inputCount)
@@ -114,7 +114,7 @@ namespace CloudStorage2
 				// stay as they were.
 				this.state.tag = new byte[this.state.tagLength];
 				Array.Copy(inputBuffer, inputOffset, data, 0, inputCount);
-				AeadCore.X(this.state, data, this.state.tag);
+				AeadCore.Finish(this.state, data, this.state.tag);
 				return data;
 			}
 
@@ -136,18 +136,18 @@ namespace CloudStorage2
 
 			internal AeadDecryptor(byte[] cipherKey, byte[] nonce, byte[] associatedData, byte[] tag, int tagBits, int feedbackSize) : base(nonce, 16, 16, CipherMode.CBC, PaddingMode.None, feedbackSize)
 			{
-				bez = true;
-				bfa = true;
-				bfh = true;
+				keyLoaded = true;
+				canReuse = true;
+				wholeDataMode = true;
 				key = cipherKey;
 				state.tag = tag;
-				AeadCore.v(state, false, cipherKey, nonce, associatedData, tagBits);
+				AeadCore.Begin(state, false, cipherKey, nonce, associatedData, tagBits);
 			}
 
 			public override void SetAuthData(byte[] nonce, byte[] associatedData, byte[] tag, int tagBits)
 			{
 				state.tag = tag;
-				AeadCore.v(state, false, key, nonce, associatedData, tagBits);
+				AeadCore.Begin(state, false, key, nonce, associatedData, tagBits);
 			}
 
 			protected override void ProcessBlock()
@@ -156,7 +156,7 @@ namespace CloudStorage2
 
 			protected override void AccumulateBlock(byte[] inputBuffer, int inputOffset, int inputCount, byte[] outputBuffer, int outputOffset)
 			{
-				AeadCore.y(state, inputBuffer, inputOffset, inputCount, outputBuffer, outputOffset);
+				AeadCore.ProcessBlocks(state, inputBuffer, inputOffset, inputCount, outputBuffer, outputOffset);
 			}
 
 			public override byte[] TransformFinalBlock(byte[] inputBuffer, int inputOffset, int inputCount)
@@ -173,7 +173,7 @@ namespace CloudStorage2
 				byte[] data = new byte[inputCount];
 				byte[] computedTag = new byte[state.tagLength];
 				Array.Copy(inputBuffer, inputOffset, data, 0, inputCount);
-				AeadCore.X(state, data, computedTag);
+				AeadCore.Finish(state, data, computedTag);
 				// Every byte must match, or the data is not returned.
 				int difference = 0;
 				for (Int32 index = 0; index < state.tagLength; index++) {

@@ -19,13 +19,13 @@ namespace CloudStorage2
 			PaddingValue = PaddingMode.None;
 		}
 
-		public static int E(byte[] key, int offset, int length, uint[] encryptKeys, uint[] decryptKeys)
+		public static int ExpandKey(byte[] key, int offset, int length, uint[] encryptKeys, uint[] decryptKeys)
 		{
-			return AesCipher.R(key, offset, length, encryptKeys, decryptKeys);
+			return AesCipher.ExpandKey(key, offset, length, encryptKeys, decryptKeys);
 		}
 
-		public static void i(byte[] block, uint[] keys, int rounds) { AesCipher.S(block, keys, rounds); }
-		public static void t(byte[] block, uint[] keys, int rounds) { AesCipher.a(block, keys, rounds); }
+		public static void EncryptBlock(byte[] block, uint[] keys, int rounds) { AesCipher.EncryptBlock(block, keys, rounds); }
+		public static void DecryptBlock(byte[] block, uint[] keys, int rounds) { AesCipher.DecryptBlock(block, keys, rounds); }
 
 		public override ICryptoTransform CreateEncryptor(byte[] key, byte[] iv)
 		{

@@ -9,21 +9,21 @@ namespace CloudStorage2
 			LegalBlockSizesValue = new KeySizes[1] { new KeySizes(128, 128, 0) };
 			LegalKeySizesValue = new KeySizes[1] { new KeySizes(128, 256, 64) };
 			// Tag sizes run from 8 to 128 bits in 8-bit steps; the default set below is 128.
-			b = new KeySizes[1] {new KeySizes(8, 128, 8)};
+			allowedTagSizes = new KeySizes[1] {new KeySizes(8, 128, 8)};
 			KeySizeValue = 256;
 			BlockSizeValue = 128;
 			FeedbackSizeValue = 128;
-			this.C(128);
+			this.ChangeTagSize(128);
 		}
 
 		public override ICryptoStreamTransform CreateCcmEncryptor(byte[] key, byte[] nonce, byte[] associatedData)
 		{
-			return new AesCcmAlgorithm.CcmEncryptor(key, nonce, associatedData, M(), FeedbackSizeValue);
+			return new AesCcmAlgorithm.CcmEncryptor(key, nonce, associatedData, CurrentTagSize(), FeedbackSizeValue);
 		}
 
 		public override ICryptoStreamTransform CreateCcmDecryptor(byte[] key, byte[] nonce, byte[] associatedData, byte[] tag)
 		{
-			return new AesCcmAlgorithm.CcmDecryptor(key, nonce, associatedData, tag, M(), FeedbackSizeValue);
+			return new AesCcmAlgorithm.CcmDecryptor(key, nonce, associatedData, tag, CurrentTagSize(), FeedbackSizeValue);
 		}
 
 		public override void GenerateKey()
@@ -58,9 +58,9 @@ namespace CloudStorage2
 
 			internal CcmEncryptor(byte[] key, byte[] nonce, byte[] associatedData, int tagBits, int feedbackSize) : base(nonce, 16, 16, CipherMode.CBC, PaddingMode.None, feedbackSize)
 			{
-				bez = true;
-				bfa = true;
-				bfh = true;
+				keyLoaded = true;
+				canReuse = true;
+				wholeDataMode = true;
 				parameters.Nonce = nonce;
 				parameters.Key = key;
 				parameters.AssociatedData = associatedData;
@@ -111,9 +111,9 @@ namespace CloudStorage2
 
 			internal CcmDecryptor(byte[] key, byte[] nonce, byte[] associatedData, byte[] tag, int tagBits, int feedbackSize) : base(nonce, 16, 16, CipherMode.CBC, PaddingMode.None, feedbackSize)
 			{
-				bez = true;
-				bfa = true;
-				bfh = true;
+				keyLoaded = true;
+				canReuse = true;
+				wholeDataMode = true;
 				parameters.Nonce = nonce;
 				parameters.Key = key;
 				parameters.AssociatedData = associatedData;

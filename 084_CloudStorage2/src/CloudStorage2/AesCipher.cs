@@ -40,7 +40,7 @@ namespace CloudStorage2
 		/// Expands the key (16, 24 or 32 bytes) into the encryption round keys and, in reverse
 		/// round order, the decryption round keys; returns the number of rounds.
 		/// </summary>
-		public static int R(byte[] key, int offset, int length, uint[] encryptKeys, uint[] decryptKeys)
+		public static int ExpandKey(byte[] key, int offset, int length, uint[] encryptKeys, uint[] decryptKeys)
 		{
 			if (length != 16 && length != 24 && length != 32) throw new ArgumentException("Invalid AES key size.");
 			int nk = length / 4;
@@ -112,7 +112,7 @@ namespace CloudStorage2
 		}
 
 		/// <summary>Encrypts the first 16 bytes of the block in place.</summary>
-		public static void S(byte[] block, uint[] keys, int rounds)
+		public static void EncryptBlock(byte[] block, uint[] keys, int rounds)
 		{
 			byte[] t = new byte[16];
 			AddRoundKey(block, keys, 0);
@@ -143,7 +143,7 @@ namespace CloudStorage2
 		}
 
 		/// <summary>Decrypts the first 16 bytes of the block in place, with the decryption round keys of R.</summary>
-		public static void a(byte[] block, uint[] keys, int rounds)
+		public static void DecryptBlock(byte[] block, uint[] keys, int rounds)
 		{
 			byte[] t = new byte[16];
 			AddRoundKey(block, keys, 0);

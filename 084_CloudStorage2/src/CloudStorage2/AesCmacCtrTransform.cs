@@ -28,8 +28,8 @@ namespace CloudStorage2
 			tweakRoundKeys = new uint[64];
 			uint[] unusedRoundKeys = new uint[64];
 			workBlock = new byte[16];
-            this.rounds = AesCipher.R(key, 0, half, this.encryptRoundKeys, this.decryptRoundKeys);
-            AesCipher.R(key, half, half, tweakRoundKeys, unusedRoundKeys);
+            this.rounds = AesCipher.ExpandKey(key, 0, half, this.encryptRoundKeys, this.decryptRoundKeys);
+            AesCipher.ExpandKey(key, half, half, tweakRoundKeys, unusedRoundKeys);
 		}
 
 		internal AesCmacCtrTransform(byte[] key, System.Boolean encrypt) : this(key) { encrypting = encrypt; }
@@ -77,7 +77,7 @@ namespace CloudStorage2
 			// The counter is written into the 16-byte tweak, which is then encrypted with the
 			// tweak key.
 			StringUtil.CopyLong(counter, tweak, 0, 16);
-			AesCipher.S(tweak, tweakRoundKeys, rounds);
+			AesCipher.EncryptBlock(tweak, tweakRoundKeys, rounds);
 		}
 		
 		/// <summary>
@@ -100,8 +100,8 @@ namespace CloudStorage2
 		
 		void CryptBlock()
 		{
-			if (encrypting) AesCipher.S(workBlock, encryptRoundKeys, rounds);
-			else AesCipher.a(workBlock, decryptRoundKeys, rounds);
+			if (encrypting) AesCipher.EncryptBlock(workBlock, encryptRoundKeys, rounds);
+			else AesCipher.DecryptBlock(workBlock, decryptRoundKeys, rounds);
 		}
 		
 		void ProcessData(byte[] input, int inputOffset, int count, byte[] output, int outputOffset, bool final)

@@ -10,11 +10,11 @@ namespace CloudStorage2
 			LegalBlockSizesValue = new KeySizes[1] { new KeySizes(128, 128, 0) };
 			LegalKeySizesValue = new KeySizes[1] { new KeySizes(128, 256, 8) };
 			// The GCM tag may be 96 to 128 bits; the default is 96.
-			b = new KeySizes[1] { new KeySizes(96, 128, 8) };
+			allowedTagSizes = new KeySizes[1] { new KeySizes(96, 128, 8) };
 			KeySizeValue = 256;
 			BlockSizeValue = 128;
 			FeedbackSizeValue = 128;
-			this.C(96);
+			this.ChangeTagSize(96);
 		}
 
 		public override void GenerateKey()
@@ -30,12 +30,12 @@ namespace CloudStorage2
 
 		public override ICryptoStreamTransform CreateGcmEncryptor(byte[] key, byte[] nonce, byte[] associatedData)
 		{
-			return new AesGcmAlgorithm.GcmEncryptor(key, nonce, associatedData, M(), FeedbackSizeValue);
+			return new AesGcmAlgorithm.GcmEncryptor(key, nonce, associatedData, CurrentTagSize(), FeedbackSizeValue);
 		}
 
 		public override ICryptoStreamTransform CreateGcmDecryptor(byte[] key, byte[] nonce, byte[] associatedData, byte[] tag)
 		{
-			return new AesGcmAlgorithm.GcmDecryptor(key, nonce, associatedData, tag, M(), FeedbackSizeValue);
+			return new AesGcmAlgorithm.GcmDecryptor(key, nonce, associatedData, tag, CurrentTagSize(), FeedbackSizeValue);
 		}
 
 
@@ -51,14 +51,14 @@ namespace CloudStorage2
 
 			internal GcmEncryptor(byte[] key, byte[] iv, byte[] aad, int tagSize, int feedbackSize) : base(iv, 16, 16, CipherMode.CBC, PaddingMode.None, feedbackSize)
 			{
-				bez = true;
-				bfa = true;
-				bfh = true;
+				keyLoaded = true;
+				canReuse = true;
+				wholeDataMode = true;
 				state.x = new uint[64];
 				nonce = iv;
 				associatedData = aad;
 				tagBits = tagSize;
-				state.g = AesCipher.R(key, 0, key.Length, state.x, new uint[64]);
+				state.g = AesCipher.ExpandKey(key, 0, key.Length, state.x, new uint[64]);
 			}
 
 			/// <summary>
@@ -73,7 +73,7 @@ namespace CloudStorage2
 
 			protected override void ProcessBlock()
 			{
-				bfd = this.EncryptBlocks(bfd);
+				transformBlock = this.EncryptBlocks(transformBlock);
 			}
 
 			protected byte[] EncryptBlocks(byte[] data)
@@ -81,14 +81,14 @@ namespace CloudStorage2
 				// The nonce and associated data are fed in only while state.N is not 2, so this
 				// setup runs before the first data block.
 				if (state.N != 2) {
-					AesGcmEngine.F(state);
-					AesGcmEngine.Q(state, nonce);
-					AesGcmEngine.N(state, associatedData);
+					AesGcmEngine.Begin(state);
+					AesGcmEngine.SetNonce(state, nonce);
+					AesGcmEngine.AddAssociatedData(state, associatedData);
 				}
 				byte[] output = new byte[data.Length];
 				// Plaintext is the source and a new output array receives the ciphertext; the
 				// input array is left as it is.
-				AesGcmEngine.Y(state, data, output, true);
+				AesGcmEngine.Process(state, data, output, true);
 				return output;
 			}
 
@@ -105,7 +105,7 @@ namespace CloudStorage2
 				byte[] tag = new byte[tagBits / 8];
 				// The tag is computed after the last data block and saved, so GetTag is null until
 				// the final block has run.
-				AesGcmEngine.d(state, tag);
+				AesGcmEngine.FinishTag(state, tag);
 				state.Q = tag;
 				return result;
 			}
@@ -136,15 +136,15 @@ namespace CloudStorage2
 
 			internal GcmDecryptor(byte[] key, byte[] iv, byte[] aad, byte[] expectedTag, int tagSize, int feedbackSize) : base(iv, 16, 16, CipherMode.CBC, PaddingMode.None, feedbackSize)
 			{
-				bez = true;
-				bfa = true;
-				bfh = true;
+				keyLoaded = true;
+				canReuse = true;
+				wholeDataMode = true;
 				state.x = new uint[64];
 				nonce = iv;
 				associatedData = aad;
 				tag = expectedTag;
 				tagBits = tagSize;
-				state.g = AesCipher.R(key, 0, key.Length, state.x, new uint[64]);
+				state.g = AesCipher.ExpandKey(key, 0, key.Length, state.x, new uint[64]);
 			}
 
 			public override void SetAuthData(byte[] iv, byte[] aad, byte[] expectedTag, int tagSize)
@@ -157,20 +157,20 @@ namespace CloudStorage2
 
 			protected override void ProcessBlock()
 			{
-				bfd = DecryptBlocks(bfd);
+				transformBlock = DecryptBlocks(transformBlock);
 			}
 
 			protected byte[] DecryptBlocks(byte[] data)
 			{
 				if (state.N != 2) {
-					AesGcmEngine.F(state);
-					AesGcmEngine.Q(state, nonce);
-					AesGcmEngine.N(state, associatedData);
+					AesGcmEngine.Begin(state);
+					AesGcmEngine.SetNonce(state, nonce);
+					AesGcmEngine.AddAssociatedData(state, associatedData);
 				}
 				byte[] output = new byte[data.Length];
 				// Here the argument order differs from encryption: output comes first, and the
 				// final flag is false.
-				AesGcmEngine.Y(state, output, data, false);
+				AesGcmEngine.Process(state, output, data, false);
 				return output;
 			}
 
@@ -196,7 +196,7 @@ namespace CloudStorage2
 				// every tag byte matches.
 				result = DecryptBlocks(block);
 				byte[] computedTag = new byte[tag.Length];
-				AesGcmEngine.d(state, computedTag);
+				AesGcmEngine.FinishTag(state, computedTag);
 				// Any differing byte makes the whole decryption fail with code 2001.
 				int difference = 0;
 				for (Int32 index = 0; index < tag.Length; index++) {

@@ -3,20 +3,20 @@ using System;
 namespace CloudStorage2
 {
 	/// <summary>
-	/// AES-GCM (SP 800-38D) over a GcmState: F starts a message, Q takes the nonce, N the associated
-	/// data, Y encrypts or decrypts data (any number of calls), d gives the tag and ends the message.
+	/// AES-GCM (SP 800-38D) over a GcmState: Begin starts a message, SetNonce takes the nonce, AddAssociatedData the associated
+	/// data, Process encrypts or decrypts data (any number of calls), FinishTag gives the tag and ends the message.
 	/// </summary>
 	internal sealed class AesGcmEngine : AesGcmAlgorithm
 	{
 		private static byte[] Encrypt(GcmState s, byte[] block)
 		{
 			byte[] b = (byte[])block.Clone();
-			AesCipher.S(b, s.x, s.g);
+			AesCipher.EncryptBlock(b, s.x, s.g);
 			return b;
 		}
 
 		/// <summary>Starts a message: derives the hash key and clears the running values.</summary>
-		public static void F(GcmState s)
+		public static void Begin(GcmState s)
 		{
 			s.HashKey = Encrypt(s, new byte[16]);
 			s.Hash = new byte[16];
@@ -28,7 +28,7 @@ namespace CloudStorage2
 		}
 
 		/// <summary>Takes the nonce: 12 bytes are used as they are, other lengths are hashed.</summary>
-		public static void Q(GcmState s, byte[] nonce)
+		public static void SetNonce(GcmState s, byte[] nonce)
 		{
 			nonce = nonce ?? new byte[0];
 			byte[] j0 = new byte[16];
@@ -53,7 +53,7 @@ namespace CloudStorage2
 		}
 
 		/// <summary>Takes the associated data.</summary>
-		public static void N(GcmState s, byte[] associatedData)
+		public static void AddAssociatedData(GcmState s, byte[] associatedData)
 		{
 			if (associatedData != null && associatedData.Length > 0)
 			{
@@ -69,7 +69,7 @@ namespace CloudStorage2
 		/// Encrypts plain into cipher (encrypt true) or decrypts cipher into plain; the cipher text is
 		/// hashed either way.
 		/// </summary>
-		public static void Y(GcmState s, byte[] plain, byte[] cipher, bool encrypt)
+		public static void Process(GcmState s, byte[] plain, byte[] cipher, bool encrypt)
 		{
 			byte[] source = encrypt ? plain : cipher;
 			byte[] target = encrypt ? cipher : plain;
@@ -96,7 +96,7 @@ namespace CloudStorage2
 		}
 
 		/// <summary>Ends the message and writes the tag (its first tag.Length bytes).</summary>
-		public static void d(GcmState s, byte[] tag)
+		public static void FinishTag(GcmState s, byte[] tag)
 		{
 			if (s.PendingCount > 0)
 			{

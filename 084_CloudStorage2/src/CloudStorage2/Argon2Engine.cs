@@ -315,7 +315,7 @@ namespace CloudStorage2
         private Blake2bHash InitHash(Blake2bHash hash, int length)
         {
             hash.Initialize();
-            hash.o(length > 64 ? 64 : length);
+            hash.SetOutputLength(length > 64 ? 64 : length);
             hash.TransformBlock(Int32ToBytes(length), 0, 4, null, 0);
             return hash;
         }
@@ -337,7 +337,7 @@ namespace CloudStorage2
                 length -= 32;
 
                 hash.Initialize();
-                hash.o(length > 64 ? 64 : length);
+                hash.SetOutputLength(length > 64 ? 64 : length);
                 hash.TransformFinalBlock(digest, 0, 64);
             }
 

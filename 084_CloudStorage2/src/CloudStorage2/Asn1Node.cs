@@ -323,7 +323,7 @@ class Asn1SequenceNode : Asn1Node
 class Asn1Integer2 : Asn1Node
 {
     internal int Value;
-    internal int K { get { return Value; } set { Value = value; } }
+    internal int IntValue { get { return Value; } set { Value = value; } }
     public Asn1Integer2()
     {
         Tag = 2;
@@ -361,7 +361,7 @@ class Asn1BigInteger : Asn1Node
 class Asn1ObjectIdentifier2 : Asn1Node
 {
     internal string Oid;
-    internal string b { get { return Oid; } set { Oid = value; } }
+    internal string OidText { get { return Oid; } set { Oid = value; } }
     public Asn1ObjectIdentifier2()
     {
         Tag = 6;
@@ -553,10 +553,10 @@ abstract class Asn1ConstructedNode : Asn1Node
     {
         return (Asn1Node)children[index];
     }
-    // The short names the callers use for the child list.
-    internal ObjectList d { get { return children; } }
-    public int G() { return GetChildCount(); }
-    public Asn1Node a(int index) { return GetChild(index); }
+    // The names the callers use for the child list.
+    internal ObjectList ChildList { get { return children; } }
+    public int NumberOfChildren() { return GetChildCount(); }
+    public Asn1Node Child(int index) { return GetChild(index); }
     protected internal override int ReadContent(byte[] data, int offset)
     {
         while (!IsComplete)

@@ -70,11 +70,11 @@ internal sealed class AttributeEntry : BaseStream {
     return RawValue;
   }
 
-  public string o() { return GetName(); }
-  public string R() { return GetPrefix(); }
-  public string b() { return GetValue(); }
-  public string E() { return GetRawValue(); }
-  public void n(string value) { SetValue(value); }
+  public string AttributeName() { return GetName(); }
+  public string PrefixText() { return GetPrefix(); }
+  public string ValueText() { return GetValue(); }
+  public string RawText() { return GetRawValue(); }
+  public void ChangeValue(string value) { SetValue(value); }
 
   /// <summary>
   /// Returns whether the passed in name is equal to the name of this attribute.

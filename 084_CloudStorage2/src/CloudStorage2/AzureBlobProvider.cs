@@ -9,14 +9,14 @@ namespace CloudStorage2 {
 		/// <summary>
 		/// Set while names are looked up internally, so those listings are not reported.
 		/// </summary>
-		public bool S;
+		public bool QuietListing;
 
 		public AzureBlobProvider(object owner, object syncRoot) : base(owner, syncRoot) {
 		}
 
-		public void Q(string account) { SetAccount(account); }
-		public void Z(string prefix) { SetPrefix(prefix); }
-		public string Gc() { return GetPrefix(); }
+		public void UseAccount(string account) { SetAccount(account); }
+		public void UsePrefix(string prefix) { SetPrefix(prefix); }
+		public string CurrentPrefix() { return GetPrefix(); }
 
 		private string Select(string path) {
 			string trimmed = (path ?? "").Trim('/');
@@ -27,14 +27,14 @@ namespace CloudStorage2 {
 			return slash < 0 ? "" : trimmed.Substring(slash + 1);
 		}
 
-		public new void H(string path) { ConnectTo(Select(path), 0); }
-		public new void i(string path) { DownloadBlob(Select(path)); }
+		public new void DeletePath(string path) { ConnectTo(Select(path), 0); }
+		public new void DownloadPath(string path) { DownloadBlob(Select(path)); }
 
 		/// <summary>
 		/// Lists the containers (no container in the path) or the folder (all below it when
 		/// recursive).
 		/// </summary>
-		public void v(string path, bool recursive) {
+		public void ListPath(string path, bool recursive) {
 			if ((path ?? "").Trim('/').Length == 0) {
 				ListContainers();
 				return;
@@ -57,7 +57,7 @@ namespace CloudStorage2 {
 		/// <summary>
 		/// Creates the container (a path of a container only) or the folder's marker blob.
 		/// </summary>
-		public new void P(string path) {
+		public new void MakeDirectoryPath(string path) {
 			string rest = Select(path);
 			if (rest.Length == 0) {
 				CreateContainer();
@@ -70,7 +70,7 @@ namespace CloudStorage2 {
 		/// <summary>
 		/// Removes the container (a path of a container only) or the folder's marker blob.
 		/// </summary>
-		public new void J(string path) {
+		public new void RemoveDirectoryPath(string path) {
 			string rest = Select(path);
 			if (rest.Length == 0) DeleteContainer();
 			else ConnectTo(rest.TrimEnd('/') + "/", 0);
@@ -78,7 +78,7 @@ namespace CloudStorage2 {
 
 		public new void M(string path) { CreateBlob(Select(path), 0, 0); }
 
-		public void y(string path, string destination) {
+		public void CopyPath(string path, string destination) {
 			string rest = Select(path);
 			string trimmed = (destination ?? "").Trim('/');
 			int slash = trimmed.IndexOf('/');

@@ -49,7 +49,7 @@ namespace CloudStorage2 {
             try {
                 try {
                     ComputeSha1("", source, session);
-                    await J(source, session.t());
+                    await SendPartDataAsync(source, session.t());
                 } catch (CodecException ex) {
                     apiError = ex;
                     // Only one retry is made; a second failure from J propagates, as does any
@@ -61,7 +61,7 @@ namespace CloudStorage2 {
                         ResetResponseState();
                         await WriteMetadataAsync(resumeTokenBuffer.t(), true, partSha1Buffer, partHashBuffer);
 
-                        await J(source, session.t());
+                        await SendPartDataAsync(source, session.t());
                     } else {
                         throw;
                     }

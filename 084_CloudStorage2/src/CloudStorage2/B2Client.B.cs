@@ -270,22 +270,22 @@ namespace CloudStorage2 {
 
 		private Task VerifyPartAsync(string uploadUrl, string authorization, bool encrypt) { return UploadSimpleAsync(uploadUrl, authorization, encrypt); }
 
-		private Task J(ByteBuffer4 source, string sha1) { return SendPartAsync(source, sha1); }
+		private Task SendPartDataAsync(ByteBuffer4 source, string sha1) { return SendPartAsync(source, sha1); }
 
-		public async Task vk(string bucketId) { await CleanupAsync(); await ListFilesAsync(2, bucketId); }
-		public async Task vl(string bucketId) { await CleanupAsync(); await ListFilesAsync(1, bucketId); }
-		public async Task vm(string multipartFileId)
+		public async Task ListFileVersionsAsync(string bucketId) { await CleanupAsync(); await ListFilesAsync(2, bucketId); }
+		public async Task ListMultipartUploadsAsync(string bucketId) { await CleanupAsync(); await ListFilesAsync(1, bucketId); }
+		public async Task ListUploadedPartsAsync(string multipartFileId)
 		{
 			await CleanupAsync();
 			ValidateValue(multipartFileId, "MultipartFileId must be specified when calling this method.", true);
 			await ListPartsAsync(multipartFileId, maxPartResults, true, labelList, targetPathBuffer);
 		}
-		public async Task vn() { await StartAsync(); }
+		public async Task ResetClientAsync() { await StartAsync(); }
 
 		/// <summary>
 		/// Sends the named operation with the method and body; the reply goes to the file data.
 		/// </summary>
-		public async Task em(string httpMethod, string operation, string requestBody)
+		public async Task SendCustomRequestAsync(string httpMethod, string operation, string requestBody)
 		{
 			await CleanupAsync();
 			TextBuilder3 request = new TextBuilder3();
@@ -295,11 +295,11 @@ namespace CloudStorage2 {
 			payloadBuffer.SetContent(GetOutputBytes() ?? new byte[0]);
 		}
 
-		public async Task eu(ContentStream stream) { await SetInputStreamAsync(stream); }
-		public async Task ev(ContentStream stream) { await SetOutputStreamAsync(stream); }
-		public Task eu(System.IO.Stream stream) { return eu((ContentStream)stream); }
-		public Task ev(System.IO.Stream stream) { return ev((ContentStream)stream); }
-		public Task<string> ew(string bucketId, string fileName) { return StartLargeFileAsync(bucketId, fileName); }
+		public async Task SetDownloadStreamAsync(ContentStream stream) { await SetInputStreamAsync(stream); }
+		public async Task SetUploadStreamAsync(ContentStream stream) { await SetOutputStreamAsync(stream); }
+		public Task SetDownloadStreamAsync(System.IO.Stream stream) { return SetDownloadStreamAsync((ContentStream)stream); }
+		public Task SetUploadStreamAsync(System.IO.Stream stream) { return SetUploadStreamAsync((ContentStream)stream); }
+		public Task<string> StartMultipartUploadAsync(string bucketId, string fileName) { return StartLargeFileAsync(bucketId, fileName); }
 
 		/// <summary>
 		/// Starts a large file and returns its id (the id its parts are uploaded to).
@@ -322,9 +322,9 @@ namespace CloudStorage2 {
 			ReadTextAsync("/json/fileId");
 			return GetEncryptionKey();
 		}
-		public Task ex(string bucketId, string newKind, bool newMetadata) { return SetFileFlagAsync(bucketId, newKind, newMetadata); }
-		public Task<string> ey(string bucketId, string fileName) { return CreateFileAsync(bucketId, fileName); }
-		public Task ez(string multipartFileId, int partNumber) { return WriteFileAsync(multipartFileId, partNumber); }
-		public Task<string> k(string configurationString) { return ConfigAsync(configurationString); }
+		public Task UpdateBucketAsync(string bucketId, string newKind, bool newMetadata) { return SetFileFlagAsync(bucketId, newKind, newMetadata); }
+		public Task<string> UploadFileAsync(string bucketId, string fileName) { return CreateFileAsync(bucketId, fileName); }
+		public Task UploadPartAsync(string multipartFileId, int partNumber) { return WriteFileAsync(multipartFileId, partNumber); }
+		public Task<string> ApplyConfigAsync(string configurationString) { return ConfigAsync(configurationString); }
 }
 }

@@ -12,7 +12,7 @@ namespace CloudStorage2 {
 		/// <summary>
 		/// Set while names are looked up internally, so those listings are not reported.
 		/// </summary>
-		public bool w;
+		public bool QuietListing;
 
 		public BackblazeB2Provider(object owner, object syncRoot) : base(owner, syncRoot) {
 		}
@@ -20,7 +20,7 @@ namespace CloudStorage2 {
 		/// <summary>
 		/// An upload time in milliseconds since 1970 as text.
 		/// </summary>
-		public string b(long uploaded) {
+		public string FormatUploadTime(long uploaded) {
 			if (uploaded <= 0) return "";
 			return new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc).AddMilliseconds(uploaded).ToString("yyyy-MM-dd'T'HH:mm:ss.fff'Z'", CultureInfo.InvariantCulture);
 		}
@@ -36,12 +36,12 @@ namespace CloudStorage2 {
 
 		// The id of the named bucket, from a bucket listing that is not reported.
 		private string BucketId(string bucketName) {
-			bool saved = w;
-			w = true;
+			bool saved = QuietListing;
+			QuietListing = true;
 			try {
 				ListAllBuckets();
 			} finally {
-				w = saved;
+				QuietListing = saved;
 			}
 			for (int i = 0; i < GetBuckets().Count; i++) {
 				CompareKey entry = (CompareKey)GetBuckets()[i];
@@ -54,7 +54,7 @@ namespace CloudStorage2 {
 		/// Lists the buckets (empty path) or the folder's files and folders (all below it when
 		/// recursive).
 		/// </summary>
-		public void f(string path, bool recursive) {
+		public void ListPath(string path, bool recursive) {
 			if ((path ?? "").Trim('/').Length == 0) {
 				if (!IsAuthorized()) Authorize();
 				ListAllBuckets();
@@ -77,7 +77,7 @@ namespace CloudStorage2 {
 			}
 		}
 
-		public new void n(string path) {
+		public new void DownloadPath(string path) {
 			string bucket, key;
 			Split(path, out bucket, out key);
 			DownloadFile(bucket, key);
@@ -87,7 +87,7 @@ namespace CloudStorage2 {
 		/// Uploads the upload stream or the local file to the path; with overwrite off an
 		/// existing file of that name is refused.
 		/// </summary>
-		public void H(string path, bool overwrite) {
+		public void UploadPath(string path, bool overwrite) {
 			string bucket, key;
 			Split(path, out bucket, out key);
 			string bucketId = BucketId(bucket);
@@ -96,8 +96,8 @@ namespace CloudStorage2 {
 		}
 
 		private bool Exists(string bucketId, string key) {
-			bool saved = w;
-			w = true;
+			bool saved = QuietListing;
+			QuietListing = true;
 			SetPrefix(key);
 			SetDelimiter("");
 			SetFileMarker(key);
@@ -107,13 +107,13 @@ namespace CloudStorage2 {
 					if (((CompareKey)GetFiles()[i]).GetSecondary() == key) return true;
 				return false;
 			} finally {
-				w = saved;
+				QuietListing = saved;
 				SetPrefix("");
 				SetFileMarker("");
 			}
 		}
 
-		public new void W(string path) {
+		public new void DeletePath(string path) {
 			string bucket, key;
 			Split(path, out bucket, out key);
 			DeleteFile(BucketId(bucket), key);
@@ -122,7 +122,7 @@ namespace CloudStorage2 {
 		/// <summary>
 		/// Creates the bucket (a path of a bucket only, private) or the folder's marker file.
 		/// </summary>
-		public void t(string path) {
+		public void MakeDirectoryPath(string path) {
 			string bucket, key;
 			Split(path, out bucket, out key);
 			if (key.Length == 0) {
@@ -142,7 +142,7 @@ namespace CloudStorage2 {
 		/// Removes the bucket with every file in it (a path of a bucket only) or the folder's
 		/// marker file.
 		/// </summary>
-		public new void l(string path) {
+		public new void RemoveDirectoryPath(string path) {
 			string bucket, key;
 			Split(path, out bucket, out key);
 			string bucketId = BucketId(bucket);
@@ -150,8 +150,8 @@ namespace CloudStorage2 {
 				DeleteFile(bucketId, key.TrimEnd('/') + "/");
 				return;
 			}
-			bool saved = w;
-			w = true;
+			bool saved = QuietListing;
+			QuietListing = true;
 			try {
 				SetFileMarker("");
 				do {
@@ -162,7 +162,7 @@ namespace CloudStorage2 {
 					}
 				} while (GetFileMarker().Length > 0);
 			} finally {
-				w = saved;
+				QuietListing = saved;
 				SetFileMarker("");
 			}
 			DeleteBucket(bucketId);
@@ -172,19 +172,19 @@ namespace CloudStorage2 {
 		/// Renames (moves) a file: a copy under the new path, then every version of the old one
 		/// deleted.
 		/// </summary>
-		public void X(string path, string destination) {
+		public void MovePath(string path, string destination) {
 			string bucket, key, targetBucket, targetKey;
 			Split(path, out bucket, out key);
 			Split(destination, out targetBucket, out targetKey);
 			string bucketId = BucketId(bucket);
-			bool saved = w;
-			w = true;
+			bool saved = QuietListing;
+			QuietListing = true;
 			try {
 				SetPrefix(key);
 				SetFileMarker(key);
 				ListFiles(bucketId);
 			} finally {
-				w = saved;
+				QuietListing = saved;
 				SetPrefix("");
 				SetFileMarker("");
 			}

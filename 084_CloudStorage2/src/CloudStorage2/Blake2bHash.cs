@@ -39,7 +39,7 @@ namespace CloudStorage2
 		}
 
 		/// <summary>Sets the output length in bytes and starts over.</summary>
-		public void o(int length)
+		public void SetOutputLength(int length)
 		{
 			if (length < 1 || length > 64) throw new ArgumentOutOfRangeException("length");
 			outputLength = length;

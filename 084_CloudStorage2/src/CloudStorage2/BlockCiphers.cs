@@ -21,13 +21,13 @@ namespace CloudStorage2
             : base(iv, function.BlockBytes, function.BlockBytes, mode, padding, feedbackSize)
         {
             this.function = function;
-            bez = true;
-            bfa = true;
+            keyLoaded = true;
+            canReuse = true;
         }
 
         protected override void ProcessBlock()
         {
-            function.Encrypt(bfd);
+            function.Encrypt(transformBlock);
         }
     }
 
@@ -40,14 +40,14 @@ namespace CloudStorage2
             : base(iv, function.BlockBytes, function.BlockBytes, mode, padding, feedbackSize)
         {
             this.function = function;
-            bez = true;
-            bfa = true;
+            keyLoaded = true;
+            canReuse = true;
         }
 
         protected override void ProcessBlock()
         {
-            if (bff == CipherMode.CFB || bff == CipherMode.OFB || bff == AesCbcAlgorithm.CtrMode) function.Encrypt(bfd);
-            else function.Decrypt(bfd);
+            if (chainMode == CipherMode.CFB || chainMode == CipherMode.OFB || chainMode == AesCbcAlgorithm.CtrMode) function.Encrypt(transformBlock);
+            else function.Decrypt(transformBlock);
         }
     }
 
@@ -671,18 +671,18 @@ namespace CloudStorage2
                 j = (j + state[i] + key[i % key.Length]) & 0xFF;
                 byte t = state[i]; state[i] = state[j]; state[j] = t;
             }
-            bez = true;
-            bfh = true;
+            keyLoaded = true;
+            wholeDataMode = true;
         }
 
         protected override void ProcessBlock()
         {
-            for (int n = 0; n < bfd.Length; n++)
+            for (int n = 0; n < transformBlock.Length; n++)
             {
                 x = (x + 1) & 0xFF;
                 y = (y + state[x]) & 0xFF;
                 byte t = state[x]; state[x] = state[y]; state[y] = t;
-                bfd[n] ^= state[(state[x] + state[y]) & 0xFF];
+                transformBlock[n] ^= state[(state[x] + state[y]) & 0xFF];
             }
         }
     }

@@ -14,11 +14,11 @@ namespace CloudStorage2
 		{
 		}
 
-		protected internal byte[] ovd { get { return bfd; } set { bfd = value; } }
-		protected internal CipherMode ove { get { return bff; } }
-		protected internal bool ouz { get { return bez; } set { bez = value; } }
-		protected internal bool ova { get { return bfa; } set { bfa = value; } }
-		protected internal bool j { get { return bfh; } set { bfh = value; } }
+		protected internal byte[] dataBlock { get { return transformBlock; } set { transformBlock = value; } }
+		protected internal CipherMode cipherChainMode { get { return chainMode; } }
+		protected internal bool isKeyed { get { return keyLoaded; } set { keyLoaded = value; } }
+		protected internal bool isReusable { get { return canReuse; } set { canReuse = value; } }
+		protected internal bool processesWholeData { get { return wholeDataMode; } set { wholeDataMode = value; } }
 
 		protected override void ProcessBlock() { EncryptBlock(); }
 		protected virtual void EncryptBlock() { }
@@ -29,6 +29,6 @@ namespace CloudStorage2
 
 		/// <summary>Starts an AEAD message with the nonce, associated data and tag size.</summary>
 		public virtual void DecryptBlock(byte[] iv, byte[] aad, int tagBitSize) { SetAuthData(iv, aad, tagBitSize); }
-		public void Ld(byte[] iv, byte[] aad, int tagBitSize) { DecryptBlock(iv, aad, tagBitSize); }
+		public void BeginMessage(byte[] iv, byte[] aad, int tagBitSize) { DecryptBlock(iv, aad, tagBitSize); }
 	}
 }

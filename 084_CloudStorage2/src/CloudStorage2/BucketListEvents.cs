@@ -30,7 +30,7 @@ namespace CloudStorage2 {
 		public void FireBucketList(string bucketId, string bucketName, string bucketType, long revision) {
 			if (Listener != null) {
 				// Both list events dereference provider, so SetBucketRequest must come first.
-				if (!provider.w) {
+				if (!provider.QuietListing) {
 					Listener.HandleDirEntry(bucketName, true, 0, "", "");
 				}
 			}
@@ -40,7 +40,7 @@ namespace CloudStorage2 {
 		
 		public void FireFileList(string fileId, string fileName, string bucketId, long size, string contentType, long uploaded, long partSize, string action, string contentSha1) {
 			if (Listener != null) {
-				if (!provider.w) {
+				if (!provider.QuietListing) {
 					TextBuffer filter = new TextBuffer();
 					filter.SetTo(provider.GetPrefix());
 
@@ -65,7 +65,7 @@ namespace CloudStorage2 {
 						}
 					}
 					// The uploaded number is turned into the date string by provider.b.
-					Listener.HandleDirEntry(fileName, isDir, size, provider.b(uploaded), "");
+					Listener.HandleDirEntry(fileName, isDir, size, provider.FormatUploadTime(uploaded), "");
 				}
 			}
 		}

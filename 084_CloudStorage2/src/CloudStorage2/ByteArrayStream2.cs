@@ -11,12 +11,12 @@ namespace CloudStorage2
 
 		private MemoryStream Memory { get { return (MemoryStream)L; } }
 
-		public byte[] G() { return Memory.ToArray(); }
+		public byte[] ContentBytes() { return Memory.ToArray(); }
 		public byte[] ToArray() { return Memory.ToArray(); }
 		public long GetLength() { return Memory.Length; }
-		public int K() { return (int)Memory.Length; }
+		public int ByteCount() { return (int)Memory.Length; }
 		public void Reset() { Memory.SetLength(0); }
-		public void D() { Reset(); }
+		public void Clear() { Reset(); }
 
 		public override void Close()
 		{

@@ -33,14 +33,14 @@ namespace CloudStorage2
 		}
 
 		/// <summary>Adds one byte.</summary>
-		public void E(byte value)
+		public void AddByte(byte value)
 		{
 			HashCore(new byte[] { value }, 0, 1);
 		}
 
-		public void E(int value)
+		public void AddByte(int value)
 		{
-			E((byte)value);
+			AddByte((byte)value);
 		}
 
 		protected override void HashCore(byte[] array, int ibStart, int cbSize)

@@ -136,16 +136,16 @@ namespace CloudStorage2
 				// the prefix FF FE and a 4-byte length.
 				if (parameters.AssociatedData.Length < 65280) {
 					headerLength = 2;
-					mac.E((byte)(parameters.AssociatedData.Length >> 8));
-					mac.E((byte)(parameters.AssociatedData.Length));
+					mac.AddByte((byte)(parameters.AssociatedData.Length >> 8));
+					mac.AddByte((byte)(parameters.AssociatedData.Length));
 				} else {
 					headerLength = 6;
-					mac.E(255);
-					mac.E(254);
-					mac.E((byte)(parameters.AssociatedData.Length >> 24));
-					mac.E((byte)(parameters.AssociatedData.Length >> 16));
-					mac.E((byte)(parameters.AssociatedData.Length >> 8));
-					mac.E((byte)(parameters.AssociatedData.Length));
+					mac.AddByte(255);
+					mac.AddByte(254);
+					mac.AddByte((byte)(parameters.AssociatedData.Length >> 24));
+					mac.AddByte((byte)(parameters.AssociatedData.Length >> 16));
+					mac.AddByte((byte)(parameters.AssociatedData.Length >> 8));
+					mac.AddByte((byte)(parameters.AssociatedData.Length));
 				}
 				mac.TransformBlock(parameters.AssociatedData, 0, parameters.AssociatedData.Length, null, 0);
 				// The length prefix and associated data are zero-padded together to a 16-byte
@@ -153,7 +153,7 @@ namespace CloudStorage2
 				headerLength = (headerLength + parameters.AssociatedData.Length) % 16;
 				if (headerLength != 0) {
 					for (Int32 pad = headerLength; pad != 16; pad++) {
-						mac.E(0);
+						mac.AddByte(0);
 					}
 				}
 			}

@@ -529,7 +529,7 @@ namespace CloudStorage2
 		}
 
 		/// <summary>The short name the signer uses for GetActiveKey.</summary>
-		public KeyStore oY()
+		public KeyStore ActiveKey()
 		{
 			return GetActiveKey();
 		}

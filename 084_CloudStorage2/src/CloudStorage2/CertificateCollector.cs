@@ -31,7 +31,7 @@ namespace CloudStorage2
 			output.WriteLine("{0}\t{1}\t{2}\t{3}", new object[] { subject, issuer, algorithm, hasKey });
 		}
 
-		public void y(byte[] encoded, string subject, string issuer, string algorithm, bool hasKey)
+		public void AddEntry(byte[] encoded, string subject, string issuer, string algorithm, bool hasKey)
 		{
 			Add(encoded, subject, issuer, algorithm, hasKey);
 		}

@@ -634,7 +634,7 @@ namespace CloudStorage2 {
         public virtual void EnumerateCertificates(CertificateCollector collector) {
             for (int i = 0; i < this.entries.Count; i++) {
                 ExtendedCertificateOrCertificate cert = ((CertificateEntry3)this.entries[i]).certificateRecord;
-                collector.y(StringUtil.G(this.GetEncodedData(cert), "CERTIFICATE"), GetSubjectKey(cert), GetIssuerKey(cert), this.GetSerialHex(cert), false);
+                collector.AddEntry(StringUtil.G(this.GetEncodedData(cert), "CERTIFICATE"), GetSubjectKey(cert), GetIssuerKey(cert), this.GetSerialHex(cert), false);
             }
         }
 

@@ -926,14 +926,14 @@ namespace CloudStorage2
 		{
 			SafeContentsSequence contents = new SafeContentsSequence();
 			contents.ReadAll(data);
-			for (int index = 0; index < contents.G(); index++)
+			for (int index = 0; index < contents.NumberOfChildren(); index++)
 			{
-				SafeBagEntry bag = (SafeBagEntry)contents.a(index);
+				SafeBagEntry bag = (SafeBagEntry)contents.Child(index);
 				if (bag.Content2.wrappedValue is CertBagContent) {
 					CertBagContent certBag = (CertBagContent) bag.Content2.wrappedValue;
 					// Only X.509 certificate bags are kept. Bags of any other certificate type are
 					// skipped without error.
-					if (certBag.CertTypeId.b.Equals("1.2.840.113549.1.9.22.1")) {
+					if (certBag.CertTypeId.OidText.Equals("1.2.840.113549.1.9.22.1")) {
 						CertificateChoice2 certificate = new CertificateChoice2();
 
 						certificate.ReadAll(((X509CertificateOid) certBag.CertValue.wrappedValue).Content);
@@ -941,8 +941,8 @@ namespace CloudStorage2
 						// These PKCS#9 attributes are localKeyId and friendlyName. The localKeyId
 						// is what FindKeyEntry later compares against to pair a certificate with
 						// its key.
-						entry.LocalKeyId = GetAttributeValue(bag.Attributes.d, "1.2.840.113549.1.9.21");
-						entry.FriendlyName = GetAttributeValue(bag.Attributes.d, "1.2.840.113549.1.9.20");
+						entry.LocalKeyId = GetAttributeValue(bag.Attributes.ChildList, "1.2.840.113549.1.9.21");
+						entry.FriendlyName = GetAttributeValue(bag.Attributes.ChildList, "1.2.840.113549.1.9.20");
 						entry.Certificate = certificate;
 						Entries.Add(entry);
 					}
@@ -950,14 +950,14 @@ namespace CloudStorage2
 					// Key bags are only queued here and decrypted on demand. Opening the store
 					// does not check the key password.
 					PendingEntry shroudedEntry = new PendingEntry();
-					shroudedEntry.Label = GetAttributeValue(bag.Attributes.d, "1.2.840.113549.1.9.21");
-					shroudedEntry.Value = GetAttributeValue(bag.Attributes.d, "1.2.840.113549.1.9.20");
+					shroudedEntry.Label = GetAttributeValue(bag.Attributes.ChildList, "1.2.840.113549.1.9.21");
+					shroudedEntry.Value = GetAttributeValue(bag.Attributes.ChildList, "1.2.840.113549.1.9.20");
 					shroudedEntry.Payload = (ShroudedKeyBagContent) bag.Content2.wrappedValue;
 					keyEntries.Add(shroudedEntry);
 				} else if (bag.Content2.wrappedValue is KeyBagContent) {
 					PendingEntry plainEntry = new PendingEntry();
-					plainEntry.Label = GetAttributeValue(bag.Attributes.d, "1.2.840.113549.1.9.21");
-					plainEntry.Value = GetAttributeValue(bag.Attributes.d, "1.2.840.113549.1.9.20");
+					plainEntry.Label = GetAttributeValue(bag.Attributes.ChildList, "1.2.840.113549.1.9.21");
+					plainEntry.Value = GetAttributeValue(bag.Attributes.ChildList, "1.2.840.113549.1.9.20");
 					plainEntry.Reference = (KeyBagContent) bag.Content2.wrappedValue;
 					keyEntries.Add(plainEntry);
 				}

@@ -14,8 +14,8 @@ namespace CloudStorage2
         public ChaChaCipher(byte[] key, byte[] nonce, long counter) : base(new byte[1], 1, 1, CipherMode.ECB, PaddingMode.None, 8)
         {
             if (nonce != null && nonce.Length == 12) cipher.Initialize(key, nonce, counter);
-            bez = true;
-            bfh = true;
+            keyLoaded = true;
+            wholeDataMode = true;
         }
 
         public void t(byte[] key, byte[] nonce, long counter)
@@ -26,7 +26,7 @@ namespace CloudStorage2
 
         protected override void ProcessBlock()
         {
-            cipher.XorKeyStream(bfd);
+            cipher.XorKeyStream(transformBlock);
         }
     }
 
@@ -111,11 +111,11 @@ namespace CloudStorage2
         {
             LegalBlockSizesValue = new KeySizes[] { new KeySizes(8, 8, 0) };
             LegalKeySizesValue = new KeySizes[] { new KeySizes(256, 256, 0) };
-            b = new KeySizes[] { new KeySizes(128, 128, 0) };
+            allowedTagSizes = new KeySizes[] { new KeySizes(128, 128, 0) };
             BlockSizeValue = 8;
             FeedbackSizeValue = 8;
             KeySizeValue = 256;
-            C(128);
+            ChangeTagSize(128);
         }
 
         public void G(long value) { counter = value; }
@@ -194,11 +194,11 @@ namespace CloudStorage2
             public Encryptor(Core core) : base(new byte[1], 1, 1, CipherMode.ECB, PaddingMode.None, 8)
             {
                 this.core = core;
-                bez = true;
-                bfh = true;
+                keyLoaded = true;
+                wholeDataMode = true;
             }
 
-            protected override void ProcessBlock() { core.Encrypt(bfd); }
+            protected override void ProcessBlock() { core.Encrypt(transformBlock); }
 
             public override byte[] TransformFinalBlock(byte[] inputBuffer, int inputOffset, int inputCount)
             {
@@ -222,11 +222,11 @@ namespace CloudStorage2
             {
                 this.core = core;
                 this.expected = expected ?? new byte[0];
-                bez = true;
-                bfh = true;
+                keyLoaded = true;
+                wholeDataMode = true;
             }
 
-            protected override void ProcessBlock() { core.Decrypt(bfd); }
+            protected override void ProcessBlock() { core.Decrypt(transformBlock); }
 
             public override byte[] TransformFinalBlock(byte[] inputBuffer, int inputOffset, int inputCount)
             {

@@ -903,14 +903,14 @@ namespace CloudStorage2
             if (tag != null && tag.Length != 0)
             {
                 if (GetDecryptor() is ChainedBlockTransformWide)
-                    ((ChainedBlockTransformWide)GetDecryptor()).Lj(nonce, additionalData, tag, 128);
+                    ((ChainedBlockTransformWide)GetDecryptor()).BeginMessage(nonce, additionalData, tag, 128);
                 else
                     ((AeadDecryptor)GetDecryptor()).SetAuthData(nonce, additionalData, tag, 128);
             }
             else
             {
                 if (GetEncryptor() is BlockTransformBase)
-                    ((BlockTransformBase)GetEncryptor()).Ld(nonce, additionalData, 128);
+                    ((BlockTransformBase)GetEncryptor()).BeginMessage(nonce, additionalData, 128);
                 else
                     ((AeadEncryptor)GetEncryptor()).SetAuthData(nonce, additionalData, 128);
             }

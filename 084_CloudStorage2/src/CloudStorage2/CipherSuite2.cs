@@ -728,10 +728,10 @@ namespace CloudStorage2 {
             }
             if (tag != null && tag.Length != 0) {
                 AeadDecryptor aeadDecryptor = (AeadDecryptor)GetDecryptor();
-                aeadDecryptor.g(nonce, additionalData, tag, 128);
+                aeadDecryptor.ApplyAuthData(nonce, additionalData, tag, 128);
             } else {
                 AeadEncryptor aeadEncryptor = (AeadEncryptor)GetEncryptor();
-                aeadEncryptor.x(nonce, additionalData, 128);
+                aeadEncryptor.ApplyAuthData(nonce, additionalData, 128);
             }
         }
         public byte[] Encrypt(byte[] data) {

@@ -444,7 +444,7 @@ internal sealed class ContentDecoder
               gzip.Write(block, 0, read);
           }
         gzip.Close();
-        compressedStream = new ByteArrayStream(buffer.G());
+        compressedStream = new ByteArrayStream(buffer.ContentBytes());
         return compressedStream;
       }
   }
@@ -547,18 +547,18 @@ internal sealed class GzipCompressStream : StreamAdapter
         if (read > 0)
           {
             gzip.Write(block, 0, read);
-            if (buffer.K() > 0)
+            if (buffer.ByteCount() > 0)
               {
-                pending = buffer.G();
+                pending = buffer.ContentBytes();
                 position = 0;
                 pendingLength = pending.Length;
-                buffer.D();
+                buffer.Clear();
               }
           }
         else
           {
             gzip.Close();
-            pending = buffer.G();
+            pending = buffer.ContentBytes();
             position = 0;
             pendingLength = pending.Length;
             finished = true;

@@ -687,7 +687,7 @@ namespace CloudStorage2 {
                     this.azureBlobProvider.SetSslProviderKind(this.transferBufferSize);
                     this.serverCertificate = this.azureBlobProvider.GetRemoteCertificate();
                     ((BlobStorageClient)this.azureBlobProvider).GetStringLength(this.options.GetUserName());
-                    this.azureBlobProvider.Q(this.options.GetPassword());
+                    this.azureBlobProvider.UseAccount(this.options.GetPassword());
                     this.azureBlobProvider.n(this.transferMode);
                     ((IEngineOptions)this.azureBlobProvider).SetThreadUICulture(this.password.AsString());
                     ((IEngineOptions)this.azureBlobProvider).SetThreadCulture(this.encryptionIV.AsString());
@@ -695,7 +695,7 @@ namespace CloudStorage2 {
                     this.azureBlobProvider.X(this.overwrite);
                     this.ApplyLocalHost(this.azureBlobProvider);
                     this.azureBlobProvider.M(this.localFile);
-                    this.azureBlobProvider.Z("");
+                    this.azureBlobProvider.UsePrefix("");
                     this.azureBlobProvider.u(this.startByte);
                     this.azureBlobProvider.SetTimeoutSeconds(((ExpectSession)this).GetTimeoutSeconds());
                     break;
@@ -1044,13 +1044,13 @@ namespace CloudStorage2 {
                     this.amazonS3Provider.nf(s3Key.AsString());
                     break;
                 case 6: 
-                    this.azureBlobProvider.H(fullPath.AsString());
+                    this.azureBlobProvider.DeletePath(fullPath.AsString());
                     break;
                 case 11: 
                     this.ftpProvider.K(fullPath.AsString());
                     break;
                 case 12: 
-                    this.backblazeB2Provider.W(fullPath.AsString());
+                    this.backblazeB2Provider.DeletePath(fullPath.AsString());
                     break;
                 case 1: 
                     this.sftpProvider.H(fullPath.AsString());
@@ -1127,7 +1127,7 @@ namespace CloudStorage2 {
                     break;
                 case 6: 
                     this.azureBlobProvider.E(this.downloadStream);
-                    this.azureBlobProvider.i(fullPath.AsString());
+                    this.azureBlobProvider.DownloadPath(fullPath.AsString());
                     break;
                 case 11: 
                     this.ftpProvider.E(this.downloadStream);
@@ -1135,7 +1135,7 @@ namespace CloudStorage2 {
                     break;
                 case 12: 
                     this.backblazeB2Provider.E(this.downloadStream);
-                    this.backblazeB2Provider.n(fullPath.AsString());
+                    this.backblazeB2Provider.DownloadPath(fullPath.AsString());
                     break;
                 case 1: 
                     this.sftpProvider.E(this.downloadStream);
@@ -1237,13 +1237,13 @@ namespace CloudStorage2 {
                     }
                     break;
                 case 6: 
-                    this.azureBlobProvider.v(path.AsString(), this.recursiveDirList);
+                    this.azureBlobProvider.ListPath(path.AsString(), this.recursiveDirList);
                     break;
                 case 11: 
                     this.ftpProvider.R(path.AsString());
                     break;
                 case 12: 
-                    this.backblazeB2Provider.f(path.AsString(), this.recursiveDirList);
+                    this.backblazeB2Provider.ListPath(path.AsString(), this.recursiveDirList);
                     break;
                 case 1: 
                     this.sftpProvider.J(path.AsString());
@@ -1357,13 +1357,13 @@ namespace CloudStorage2 {
                     this.amazonS3Provider.nv(s3Key.AsString());
                     break;
                 case 6: 
-                    this.azureBlobProvider.P(fullPath.AsString());
+                    this.azureBlobProvider.MakeDirectoryPath(fullPath.AsString());
                     break;
                 case 11: 
                     this.ftpProvider.f(fullPath.AsString());
                     break;
                 case 12: 
-                    this.backblazeB2Provider.t(fullPath.AsString());
+                    this.backblazeB2Provider.MakeDirectoryPath(fullPath.AsString());
                     break;
                 case 1: 
                     TextBuffer sftpParent = new TextBuffer();
@@ -1462,13 +1462,13 @@ namespace CloudStorage2 {
                     }
                     break;
                 case 6: 
-                    this.azureBlobProvider.J(fullPath.AsString());
+                    this.azureBlobProvider.RemoveDirectoryPath(fullPath.AsString());
                     break;
                 case 11: 
                     this.ftpProvider.D(fullPath.AsString());
                     break;
                 case 12: 
-                    this.backblazeB2Provider.l(fullPath.AsString());
+                    this.backblazeB2Provider.RemoveDirectoryPath(fullPath.AsString());
                     break;
                 case 1: 
                     this.sftpProvider.P(fullPath.AsString());
@@ -1639,7 +1639,7 @@ namespace CloudStorage2 {
                 case 12: 
                     this.backblazeB2Provider.K(this.uploadStream);
                     ((IEngineOptions)this.backblazeB2Provider).u(0L);
-                    this.backblazeB2Provider.H(fullPath.AsString(), this.overwrite);
+                    this.backblazeB2Provider.UploadPath(fullPath.AsString(), this.overwrite);
                     break;
                 case 1: 
                     TextBuffer sftpParent = new TextBuffer();
@@ -1784,13 +1784,13 @@ namespace CloudStorage2 {
                     this.amazonS3Provider.E(s3SourceKey.AsString(), s3TargetBucket.AsString(), s3TargetKey.AsString());
                     break;
                 case 6: 
-                    this.azureBlobProvider.y(fullPath.AsString(), destination);
+                    this.azureBlobProvider.CopyPath(fullPath.AsString(), destination);
                     break;
                 case 11: 
                     this.ftpProvider.v(fullPath.AsString(), destination);
                     break;
                 case 12: 
-                    this.backblazeB2Provider.X(fullPath.AsString(), destination);
+                    this.backblazeB2Provider.MovePath(fullPath.AsString(), destination);
                     break;
                 case 1: 
                     ((IEngineOptions)this.sftpProvider).IsAbsoluteTimeout().P();

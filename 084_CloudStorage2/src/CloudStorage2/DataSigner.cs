@@ -24,7 +24,7 @@ namespace CloudStorage2
             {
                 throw new CodecException("Signing Error: Cannot get the private key from the certificate.");
             }
-            KeyStore key = certificate.ExportCertificate().oY();
+            KeyStore key = certificate.ExportCertificate().ActiveKey();
             // For ECDSA keys the hash is chosen by the key's bgr value (0, 1, 2 give SHA256,
             // SHA384, SHA512), overriding the caller's argument; any other value keeps the
             // caller's hash.
@@ -147,7 +147,7 @@ namespace CloudStorage2
         {
             try
             {
-                KeyStore key = certificate.ExportCertificate().oY();
+                KeyStore key = certificate.ExportCertificate().ActiveKey();
                 return VerifyWithKey(key, signature, data, hashAlgorithm, usePss);
             }
             catch (Exception)

@@ -13,14 +13,14 @@ namespace CloudStorage2
         internal Decryptor(byte[] key, byte[] iv, CipherMode mode, PaddingMode padding, ulong nonce, int rounds, int streamOffset) : base(iv, 64, 64, mode, padding, 64)
         {
             core.SetupCipher(key, iv, nonce, rounds, streamOffset);
-            bfh = true;
-            bez = true;
-            bfa = true;
+            wholeDataMode = true;
+            keyLoaded = true;
+            canReuse = true;
         }
 
         protected override void TransformData()
         {
-            core.Crypt(bfd);
+            core.Crypt(transformBlock);
         }
     }
 }

@@ -12,18 +12,18 @@ namespace CloudStorage2 {
 		internal DesDecryptor(byte[] key, byte[] iv, CipherMode mode, PaddingMode padding, int feedbackSize) :
 				base(iv, 8, 8, mode, padding, feedbackSize) {
 			DesCipher.K(key, 0, this.keySchedule);
-			ouz = true;
-			ova = true;
+			isKeyed = true;
+			isReusable = true;
 		} // !DesDecryptor
 
 
 		protected override void DecryptBlock() {
 			// CFB and OFB decrypt by running the cipher forward over the feedback block, so they
 			// use the encrypt routine; the other modes use the inverse routine.
-			if (ove == CipherMode.CFB || ove == CipherMode.OFB) {
-				DesCipher.o(ovd, keySchedule);
+			if (cipherChainMode == CipherMode.CFB || cipherChainMode == CipherMode.OFB) {
+				DesCipher.o(dataBlock, keySchedule);
 			} else {
-				DesCipher.H(ovd, keySchedule);
+				DesCipher.H(dataBlock, keySchedule);
 			}
 		} // !DecryptBlock
 	}

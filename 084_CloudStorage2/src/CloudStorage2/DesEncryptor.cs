@@ -16,13 +16,13 @@ namespace CloudStorage2 {
 			base(iv, 8, 8, mode, padding, feedbackSize)
 		{
 			DesCipher.K(key, 0, this.keySchedule);
-			this.ouz = true;
-			this.ova = true;
+			this.isKeyed = true;
+			this.isReusable = true;
 		} // !DesEncryptor
 
 		protected override void EncryptBlock()
 		{
-			DesCipher.o(ovd, keySchedule);
+			DesCipher.o(dataBlock, keySchedule);
 		} // !EncryptBlock
 	}
 }

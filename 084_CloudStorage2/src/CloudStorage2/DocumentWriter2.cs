@@ -78,19 +78,19 @@ namespace CloudStorage2
 
         private async Task WriteEntryAsync(ContentStream stream, AttributeEntry entry)
         {
-            string prefix = entry.R();
+            string prefix = entry.PrefixText();
             if (prefix != null && prefix.Length > 0)
             {
                 // A prefixed entry is stored as a single "prefix:name" string, never as two
                 // separate fields.
-                await this.WriteStringAsync(stream, prefix + ":" + entry.o());
+                await this.WriteStringAsync(stream, prefix + ":" + entry.AttributeName());
             }
             else
             {
-                await this.WriteStringAsync(stream, entry.o());
+                await this.WriteStringAsync(stream, entry.AttributeName());
             }
-            await this.WriteStringAsync(stream, entry.b());
-            await this.WriteStringAsync(stream, entry.E());
+            await this.WriteStringAsync(stream, entry.ValueText());
+            await this.WriteStringAsync(stream, entry.RawText());
         }
 
         private async Task WriteStringAsync(ContentStream stream, string text)

@@ -368,12 +368,12 @@ namespace CloudStorage2
             while (i < this.Namespaces.Count)
             {
                 AttributeEntry entry = (AttributeEntry)this.Namespaces[i];
-                if (prefix.Length > 0 && !entry.R().Equals(prefix))
+                if (prefix.Length > 0 && !entry.PrefixText().Equals(prefix))
                 {
                     i++;
                     continue;
                 }
-                if (entry.o().Equals(name) && entry.E().Equals(value))
+                if (entry.AttributeName().Equals(name) && entry.RawText().Equals(value))
                 {
                     return true;
                 }

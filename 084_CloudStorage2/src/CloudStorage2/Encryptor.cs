@@ -17,15 +17,15 @@ namespace CloudStorage2 {
          // The core is keyed here, before any data passes through TransformData.
          core.SetupCipher(key, iv, nonce, rounds, streamOffset);
 
-         bfh = true;
-         bez = true;
-         bfa = true;
+         wholeDataMode = true;
+         keyLoaded = true;
+         canReuse = true;
       }
       // methods
       protected override void TransformData()
       {
          // Encrypts the buffer in place with the keystream from the core.
-         core.Crypt(bfd);
+         core.Crypt(transformBlock);
       }
    }
 }

@@ -18,14 +18,14 @@ namespace CloudStorage2
             // The core is keyed before the flags below are set, and all buffering sizes are passed
             // in 64-byte units to the base.
             core.Initialize(key, rgbIV, macIV, macLength, bufferLength);
-            j = true;
-            ouz = true;
-            ova = true;
+            processesWholeData = true;
+            isKeyed = true;
+            isReusable = true;
         }
 
         protected override void EncryptFinalBlock()
         {
-            core.Encrypt(ovd);
+            core.Encrypt(dataBlock);
         }
     }
 
@@ -38,14 +38,14 @@ namespace CloudStorage2
             ulong macIV, int macLength, int bufferLength) : base(rgbIV, 64, 64, mode, padding, 64)
         {
             core.Initialize(key, rgbIV, macIV, macLength, bufferLength);
-            j = true;
-            ouz = true;
-            ova = true;
+            processesWholeData = true;
+            isKeyed = true;
+            isReusable = true;
         }
 
         protected override void DecryptFinalBlock()
         {
-            core.TransformBytes(ovd);
+            core.TransformBytes(dataBlock);
         }
     }
 

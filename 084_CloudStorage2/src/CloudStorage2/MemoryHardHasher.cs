@@ -285,7 +285,7 @@ namespace CloudStorage2
         private Blake2bHashAlgorithm InitializeHash(Blake2bHashAlgorithm hash, int outputLength)
         {
             hash.Initialize();
-            hash.o(outputLength>64?64:outputLength);
+            hash.SetOutputLength(outputLength>64?64:outputLength);
             // Output length is hashed as the first four bytes, little-endian.
             hash.TransformBlock(ToLittleEndianBytes(outputLength), 0, 4, null, 0);
             return hash;
@@ -306,7 +306,7 @@ namespace CloudStorage2
                 position=position+32;
                 length=length-32;
                 hash.Initialize();
-                hash.o(length>64?64:length);
+                hash.SetOutputLength(length>64?64:length);
                 // Always feeds 64 bytes, so every digest before the last must be 64 long. The loop
                 // only runs when length exceeds 64, which holds for these.
                 hash.TransformFinalBlock(digest, 0, 64);

@@ -485,7 +485,7 @@ namespace CloudStorage2
 				}
 				else
 				{
-					p.body = ((ByteArrayStream2)encoder.Target).G();
+					p.body = ((ByteArrayStream2)encoder.Target).ContentBytes();
 				}
 			}
 			finally
@@ -1031,7 +1031,7 @@ namespace CloudStorage2
 					case 4: // ADD buffer
 						ddfile = new ByteArrayStream2();
 						WriteMessage(ddfile);
-						rootPart.body = ((ByteArrayStream2)ddfile).G();
+						rootPart.body = ((ByteArrayStream2)ddfile).ContentBytes();
 						break;
 						
 					case 7: // ADD stream

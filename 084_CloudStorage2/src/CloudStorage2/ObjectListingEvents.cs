@@ -30,9 +30,9 @@ namespace CloudStorage2 {
 			if (Listener != null) {
 				// Blob and prefix events dereference provider, so SetListing must be called before
 				// any are raised.
-				if (!provider.S) {
+				if (!provider.QuietListing) {
 					TextBuffer filter = new TextBuffer();
-					filter.SetTo(provider.Gc());
+					filter.SetTo(provider.CurrentPrefix());
 
 					// Names for which the buffer's Z check holds are skipped entirely.
 					if (filter.EqualsIgnoreCase(name)) {
@@ -80,9 +80,9 @@ namespace CloudStorage2 {
 
 		public void FirePrefixList(string prefix) {
 			if (Listener != null) {
-				if (!provider.S) {
+				if (!provider.QuietListing) {
 					TextBuffer filter = new TextBuffer();
-					filter.SetTo(provider.Gc());
+					filter.SetTo(provider.CurrentPrefix());
 
 					if (filter.EqualsIgnoreCase(prefix)) {
 						return;

@@ -244,7 +244,7 @@ internal sealed class ObjectStore : B2Client {
 
     if (rest.W() == 0) {
       do {
-        await vk(bucket.t());
+        await ListFileVersionsAsync(bucket.t());
       } while (GetCharCount(GetIdempotencyKey()) > 0);
 
       FileInfo file = null;

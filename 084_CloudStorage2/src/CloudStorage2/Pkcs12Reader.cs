@@ -71,7 +71,7 @@ internal sealed class Pkcs12Reader {
                 CertBagContent certBag = (CertBagContent) bag.Content2.wrappedValue;
                 // Only X.509 certificate bags are kept. The id and friendly name lists are filled
                 // in step with certificates, so they share its indexes.
-                if (certBag.CertTypeId.b.Equals("1.2.840.113549.1.9.22.1")) {
+                if (certBag.CertTypeId.OidText.Equals("1.2.840.113549.1.9.22.1")) {
                     CertificateChoice2 cert = new CertificateChoice2();
                     cert.ReadAll(((X509CertificateOid) certBag.CertValue.wrappedValue).Content);
                     certLocalKeyIds.Add(GetAttributeValue(bag.Attributes.children, "1.2.840.113549.1.9.21"));

@@ -70,9 +70,9 @@ internal sealed class Pkcs7CertificateStore : CertificateStoreBase2, IClientConn
       throw new CryptoException(271, "Blob is not a correct PKCS7 structure.");
     }
     SignedData signedData = (SignedData)content.contentWrapper.wrappedValue;
-    for (int index = 0; index < signedData.Certificates.G(); index++) {
+    for (int index = 0; index < signedData.Certificates.NumberOfChildren(); index++) {
       CertificateEntry4 entry = new CertificateEntry4();
-      entry.CertificateValue = (CertificateChoice2)signedData.Certificates.a(index);
+      entry.CertificateValue = (CertificateChoice2)signedData.Certificates.Child(index);
       entry.KeyId = CertificateStoreBase2.SubjectOf(entry.CertificateValue);
       StoreEntries.Add(entry);
     }

@@ -471,7 +471,7 @@ namespace CloudStorage2 {
 	        /// </summary>
 	        public DecryptorTransform(PrimitiveCipherBase cipher) : base(cipher.IV, cipher.BlockSize / 8, cipher.BlockSize / 8, CipherMode.CBC, PaddingMode.None, cipher.FeedbackSize) {
 				core = new CipherCore(cipher, true);
-				j = true;
+				processesWholeData = true;
 				core.SetNoPadding(cipher.GetStateFlag());
 			}
 
@@ -481,7 +481,7 @@ namespace CloudStorage2 {
 			}
 
 			protected override void FlushDecryptBuffer() {
-				core.TransformBlock(ovd, 0, ovd.Length, ovd, 0);
+				core.TransformBlock(dataBlock, 0, dataBlock.Length, dataBlock, 0);
 			}
 
 			public override byte[] TransformFinalBlock(byte[] inputBuffer, int inputOffset, int inputCount) {
@@ -501,7 +501,7 @@ namespace CloudStorage2 {
 	        /// </summary>
 	        public EncryptorTransform(PrimitiveCipherBase cipher) : base(cipher.IV, cipher.BlockSize / 8, cipher.BlockSize / 8, CipherMode.CBC, PaddingMode.None, cipher.FeedbackSize) {
 				core = new CipherCore(cipher, false);
-				j = true;
+				processesWholeData = true;
 				core.SetNoPadding(cipher.GetStateFlag());
 			}
 
@@ -511,7 +511,7 @@ namespace CloudStorage2 {
 			}
 
 			protected override void FlushEncryptBuffer() {
-				core.TransformBlock(ovd, 0, ovd.Length, ovd, 0);
+				core.TransformBlock(dataBlock, 0, dataBlock.Length, dataBlock, 0);
 			}
 
 			public override byte[] TransformFinalBlock(byte[] inputBuffer, int inputOffset, int inputCount) {

@@ -236,7 +236,7 @@ namespace CloudStorage2
 					if (serverSocket == null)
 					if ((hst == null || hst.Length == 0) && useAnyFallback)
 					{
-						addr = AnyAddressProvider.n();
+						addr = AnyAddressProvider.AnyAddress();
 						serverSocket = new Socket(addr.AddressFamily, System.Net.Sockets.SocketType.Stream, System.Net.Sockets.ProtocolType.Tcp);
 					}
 				}

@@ -241,7 +241,7 @@ namespace CloudStorage2
                     // host was configured; an explicit host is never replaced.
                     if (this.serverSocket == null && (host == null || host.Length == 0) && this.useAnyAddressFallback)
                     {
-                        address = AnyAddressProvider.n();
+                        address = AnyAddressProvider.AnyAddress();
                         this.serverSocket = new System.Net.Sockets.Socket(address.AddressFamily, System.Net.Sockets.SocketType.Stream, System.Net.Sockets.ProtocolType.Tcp);
                     }
                 }

@@ -38,12 +38,12 @@ namespace CloudStorage2 {
 		private uint[] _schDecrypt = new uint[64];
 		private int rounds = 10;
 		internal BlockCipherEncryptor(byte[] rgbKey, byte[] rgbIV, CipherMode mode, PaddingMode padding, int FeedbackSize) : base(rgbIV, 16, 16, mode, padding, FeedbackSize) {
-			this.rounds=AesAlgorithm.E(rgbKey, 0, rgbKey.Length, this._schDecrypt, new uint[64]);
-			this.ouz = true;
-			this.ova = true;
+			this.rounds=AesAlgorithm.ExpandKey(rgbKey, 0, rgbKey.Length, this._schDecrypt, new uint[64]);
+			this.isKeyed = true;
+			this.isReusable = true;
 		}
 		protected override void EncryptBlock() {
-			AesAlgorithm.i(this.ovd, this._schDecrypt, rounds);
+			AesAlgorithm.EncryptBlock(this.dataBlock, this._schDecrypt, rounds);
 		}
 	}
 
@@ -51,21 +51,21 @@ namespace CloudStorage2 {
 		private uint[] _schEncrypt = new uint[64];
 		private int rounds = 10;
 		internal BlockCipherDecryptor(byte[] rgbKey, byte[] rgbIV, CipherMode mode, PaddingMode padding, int FeedbackSize) : base(rgbIV, 16, 16, mode, padding, FeedbackSize) {
-			if(!(this.ove!=CipherMode.CFB&&this.ove!=CipherMode.OFB)||this.ove==(CipherMode)6) {
-				this.rounds=AesAlgorithm.E(rgbKey, 0, rgbKey.Length, this._schEncrypt, new uint[64]);
+			if(!(this.cipherChainMode!=CipherMode.CFB&&this.cipherChainMode!=CipherMode.OFB)||this.cipherChainMode==(CipherMode)6) {
+				this.rounds=AesAlgorithm.ExpandKey(rgbKey, 0, rgbKey.Length, this._schEncrypt, new uint[64]);
 			}
 			else {
-				this.rounds=AesAlgorithm.E(rgbKey, 0, rgbKey.Length, new uint[64], this._schEncrypt);
+				this.rounds=AesAlgorithm.ExpandKey(rgbKey, 0, rgbKey.Length, new uint[64], this._schEncrypt);
 			}
-			this.ouz = true;
-			this.ova = true;
+			this.isKeyed = true;
+			this.isReusable = true;
 		}
 		protected override void DecryptBlock() {
-			if(!(this.ove!=CipherMode.CFB&&this.ove!=CipherMode.OFB)||this.ove==(CipherMode)6) {
-				AesAlgorithm.i(this.ovd, this._schEncrypt, rounds);
+			if(!(this.cipherChainMode!=CipherMode.CFB&&this.cipherChainMode!=CipherMode.OFB)||this.cipherChainMode==(CipherMode)6) {
+				AesAlgorithm.EncryptBlock(this.dataBlock, this._schEncrypt, rounds);
 			}
 			else {
-				AesAlgorithm.t(this.ovd, this._schEncrypt, rounds);
+				AesAlgorithm.DecryptBlock(this.dataBlock, this._schEncrypt, rounds);
 			}
 		}
 	}

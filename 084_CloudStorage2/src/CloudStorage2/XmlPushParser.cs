@@ -514,8 +514,8 @@ namespace CloudStorage2 {
         internal string GetAttributeValue(string name) {
             for (int index = 0; index < attributes.Count; index++) {
                 AttributeEntry entry = (AttributeEntry)attributes[index];
-                if (entry.o().Equals(name)) {
-                    return entry.E();
+                if (entry.AttributeName().Equals(name)) {
+                    return entry.RawText();
                 }
             }
             // With ErrorOnEmptyAttr set, a missing attribute throws instead of returning "", which
@@ -1449,8 +1449,8 @@ namespace CloudStorage2 {
                 // a declaration may come after the attributes that use it.
                 for (int index = 0; index < attributes.Count; index++) {
                     AttributeEntry entry = (AttributeEntry)attributes[index];
-                    if (entry != null && prefix.Equals(entry.R())) {
-                        entry.n(uri);
+                    if (entry != null && prefix.Equals(entry.PrefixText())) {
+                        entry.ChangeValue(uri);
                     }
                 }
                 OnNamespace(prefix, uri);

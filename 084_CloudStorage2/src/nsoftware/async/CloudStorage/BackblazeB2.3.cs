@@ -28,7 +28,7 @@ public partial class BackblazeB2: Component, IApiEvents, IProgressEvents, ISslEv
 		obj.UseCancellationToken(cancellationToken);
 			// ConfigureAwait(false) lets the continuation, including the finally block, run
 			// without returning to the Windows Forms synchronization context.
-			await obj.vk(bucketId).ConfigureAwait(false);
+			await obj.ListFileVersionsAsync(bucketId).ConfigureAwait(false);
 		} catch (CodecException ex) {
 			// Called before wrapping, so the exception is wrapped as CloudStorageException only if
 			// this call returns normally.
@@ -50,7 +50,7 @@ public partial class BackblazeB2: Component, IApiEvents, IProgressEvents, ISslEv
 		try {
 		if (!disposed) { await ListMultipartUploadsGuard.WaitAsync(cancellationToken); guardHeld = true; }
 		obj.UseCancellationToken(cancellationToken);
-			await obj.vl(bucketId).ConfigureAwait(false);
+			await obj.ListMultipartUploadsAsync(bucketId).ConfigureAwait(false);
 		} catch (CodecException ex) {
 			CheckCancelException(ex);
 			throw new CloudStorageException(ex, nameof(BackblazeB2));
@@ -67,7 +67,7 @@ public partial class BackblazeB2: Component, IApiEvents, IProgressEvents, ISslEv
 		try {
 		if (!disposed) { await ListPartsGuard.WaitAsync(cancellationToken); guardHeld = true; }
 		obj.UseCancellationToken(cancellationToken);
-			await obj.vm(multipartFileId).ConfigureAwait(false);
+			await obj.ListUploadedPartsAsync(multipartFileId).ConfigureAwait(false);
 		} catch (CodecException ex) {
 			CheckCancelException(ex);
 			throw new CloudStorageException(ex, nameof(BackblazeB2));
@@ -87,7 +87,7 @@ public partial class BackblazeB2: Component, IApiEvents, IProgressEvents, ISslEv
 		try {
 		if (!disposed) { await ResetGuard.WaitAsync(cancellationToken); guardHeld = true; }
 		obj.UseCancellationToken(cancellationToken);
-			await obj.vn().ConfigureAwait(false);
+			await obj.ResetClientAsync().ConfigureAwait(false);
 		} catch (CodecException ex) {
 			CheckCancelException(ex);
 			throw new CloudStorageException(ex, nameof(BackblazeB2));
@@ -107,7 +107,7 @@ public partial class BackblazeB2: Component, IApiEvents, IProgressEvents, ISslEv
 		try {
 		if (!disposed) { await SendCustomRequestGuard.WaitAsync(cancellationToken); guardHeld = true; }
 		obj.UseCancellationToken(cancellationToken);
-			await obj.em(httpMethod, operation, requestBody).ConfigureAwait(false);
+			await obj.SendCustomRequestAsync(httpMethod, operation, requestBody).ConfigureAwait(false);
 		} catch (CodecException ex) {
 			CheckCancelException(ex);
 			throw new CloudStorageException(ex, nameof(BackblazeB2));
@@ -127,7 +127,7 @@ public partial class BackblazeB2: Component, IApiEvents, IProgressEvents, ISslEv
 		try {
 		if (!disposed) { await SetDownloadStreamGuard.WaitAsync(cancellationToken); guardHeld = true; }
 		obj.UseCancellationToken(cancellationToken);
-			await obj.eu(downloadStream).ConfigureAwait(false);
+			await obj.SetDownloadStreamAsync(downloadStream).ConfigureAwait(false);
 		} catch (CodecException ex) {
 			CheckCancelException(ex);
 			throw new CloudStorageException(ex, nameof(BackblazeB2));
@@ -144,7 +144,7 @@ public partial class BackblazeB2: Component, IApiEvents, IProgressEvents, ISslEv
 		try {
 		if (!disposed) { await SetUploadStreamGuard.WaitAsync(cancellationToken); guardHeld = true; }
 		obj.UseCancellationToken(cancellationToken);
-			await obj.ev(uploadStream).ConfigureAwait(false);
+			await obj.SetUploadStreamAsync(uploadStream).ConfigureAwait(false);
 		} catch (CodecException ex) {
 			CheckCancelException(ex);
 			throw new CloudStorageException(ex, nameof(BackblazeB2));
@@ -164,7 +164,7 @@ public partial class BackblazeB2: Component, IApiEvents, IProgressEvents, ISslEv
 		try {
 		if (!disposed) { await StartMultipartUploadGuard.WaitAsync(cancellationToken); guardHeld = true; }
 		obj.UseCancellationToken(cancellationToken);
-			return await obj.ew(bucketId, fileName).ConfigureAwait(false);
+			return await obj.StartMultipartUploadAsync(bucketId, fileName).ConfigureAwait(false);
 		} catch (CodecException ex) {
 			CheckCancelException(ex);
 			throw new CloudStorageException(ex, nameof(BackblazeB2));
@@ -181,7 +181,7 @@ public partial class BackblazeB2: Component, IApiEvents, IProgressEvents, ISslEv
 		try {
 		if (!disposed) { await UpdateBucketGuard.WaitAsync(cancellationToken); guardHeld = true; }
 		obj.UseCancellationToken(cancellationToken);
-			await obj.ex(bucketId, newKind, newMetadata).ConfigureAwait(false);
+			await obj.UpdateBucketAsync(bucketId, newKind, newMetadata).ConfigureAwait(false);
 		} catch (CodecException ex) {
 			CheckCancelException(ex);
 			throw new CloudStorageException(ex, nameof(BackblazeB2));
@@ -198,7 +198,7 @@ public partial class BackblazeB2: Component, IApiEvents, IProgressEvents, ISslEv
 		try {
 		if (!disposed) { await UploadFileGuard.WaitAsync(cancellationToken); guardHeld = true; }
 		obj.UseCancellationToken(cancellationToken);
-			return await obj.ey(bucketId, fileName).ConfigureAwait(false);
+			return await obj.UploadFileAsync(bucketId, fileName).ConfigureAwait(false);
 		} catch (CodecException ex) {
 			CheckCancelException(ex);
 			throw new CloudStorageException(ex, nameof(BackblazeB2));
@@ -215,7 +215,7 @@ public partial class BackblazeB2: Component, IApiEvents, IProgressEvents, ISslEv
 		try {
 		if (!disposed) { await UploadPartGuard.WaitAsync(cancellationToken); guardHeld = true; }
 		obj.UseCancellationToken(cancellationToken);
-			await obj.ez(multipartFileId, partNumber).ConfigureAwait(false);
+			await obj.UploadPartAsync(multipartFileId, partNumber).ConfigureAwait(false);
 		} catch (CodecException ex) {
 			CheckCancelException(ex);
 			throw new CloudStorageException(ex, nameof(BackblazeB2));
@@ -258,7 +258,7 @@ public partial class BackblazeB2: Component, IApiEvents, IProgressEvents, ISslEv
 		if (!disposed) { await ConfigGuard.WaitAsync(cancellationToken); guardHeld = true; }
 		obj.UseCancellationToken(cancellationToken);
 			// Returns obj's answer for any key not handled above.
-			return await obj.k(configurationString);
+			return await obj.ApplyConfigAsync(configurationString);
 		} catch (CodecException ex) {
 			CheckCancelException(ex);
 			throw new CloudStorageException(ex, nameof(BackblazeB2));

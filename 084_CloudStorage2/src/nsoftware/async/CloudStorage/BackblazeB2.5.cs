@@ -280,7 +280,7 @@ namespace nsoftware.@async.CloudStorage{
                 // Same pattern as ListFilesAsync, but behind its own guard.
                 if (!disposed) { await ListFileVersionsGuard.WaitAsync(cancellationToken); guardHeld = true; }
                 obj.UseCancellationToken(cancellationToken);
-                await obj.vk(bucketId);
+                await obj.ListFileVersionsAsync(bucketId);
             } catch(CodecException e) {
                 CheckCancelException(e);
                 throw new CloudStorageException(e, "BackblazeB2");
@@ -313,7 +313,7 @@ namespace nsoftware.@async.CloudStorage{
                 // Same pattern. The events carry the multipart file id.
                 if (!disposed) { await ListMultipartUploadsGuard.WaitAsync(cancellationToken); guardHeld = true; }
                 obj.UseCancellationToken(cancellationToken);
-                await obj.vl(bucketId);
+                await obj.ListMultipartUploadsAsync(bucketId);
             } catch(CodecException e) {
                 CheckCancelException(e);
                 throw new CloudStorageException(e, "BackblazeB2");
@@ -346,7 +346,7 @@ namespace nsoftware.@async.CloudStorage{
                 // Same pattern, keyed by the multipart file id rather than by a bucket id.
                 if (!disposed) { await ListPartsGuard.WaitAsync(cancellationToken); guardHeld = true; }
                 obj.UseCancellationToken(cancellationToken);
-                await obj.vm(multipartFileId);
+                await obj.ListUploadedPartsAsync(multipartFileId);
             } catch(CodecException e) {
                 CheckCancelException(e);
                 throw new CloudStorageException(e, "BackblazeB2");
@@ -399,7 +399,7 @@ namespace nsoftware.@async.CloudStorage{
                 // ResetAsync follows the same guard and token sequence as every other operation.
                 if (!disposed) { await ResetGuard.WaitAsync(cancellationToken); guardHeld = true; }
                 obj.UseCancellationToken(cancellationToken);
-                await obj.vn();
+                await obj.ResetClientAsync();
             } catch(CodecException e) {
                 CheckCancelException(e);
                 throw new CloudStorageException(e, "BackblazeB2");

@@ -34,7 +34,7 @@ namespace nsoftware.@async.CloudStorage
                 // The token is handed to obj before the request starts, so cancellation can reach
                 // the operation while it runs.
                 obj.UseCancellationToken(cancellationToken);
-                await obj.em(httpMethod, operation, requestBody);
+                await obj.SendCustomRequestAsync(httpMethod, operation, requestBody);
             }
             catch(CodecException ex)
             {
@@ -70,7 +70,7 @@ namespace nsoftware.@async.CloudStorage
                 // throws InvalidCastException, which is not a CodecException, so it leaves
                 // unwrapped and the finally block still releases the guard. A null argument passes
                 // the cast unchanged.
-                await obj.eu((ContentStream)downloadStream);
+                await obj.SetDownloadStreamAsync((ContentStream)downloadStream);
             }
             catch(CodecException ex)
             {
@@ -96,7 +96,7 @@ namespace nsoftware.@async.CloudStorage
                 obj.UseCancellationToken(cancellationToken);
                 // The same cast rule applies here. The upload source must be a ContentStream or
                 // null.
-                await obj.ev((ContentStream)uploadStream);
+                await obj.SetUploadStreamAsync((ContentStream)uploadStream);
             }
             catch(CodecException ex)
             {
@@ -122,7 +122,7 @@ namespace nsoftware.@async.CloudStorage
                 obj.UseCancellationToken(cancellationToken);
                 // The string from obj is passed straight back as the result, and the guard is
                 // released only after the await completes.
-                return await obj.ew(bucketId, fileName);
+                return await obj.StartMultipartUploadAsync(bucketId, fileName);
             }
             catch(CodecException ex)
             {
@@ -146,7 +146,7 @@ namespace nsoftware.@async.CloudStorage
             try
             {
                 obj.UseCancellationToken(cancellationToken);
-                await obj.ex(bucketId, newKind, newMetadata);
+                await obj.UpdateBucketAsync(bucketId, newKind, newMetadata);
             }
             catch(CodecException ex)
             {
@@ -172,7 +172,7 @@ namespace nsoftware.@async.CloudStorage
                 obj.UseCancellationToken(cancellationToken);
                 // This has the same shape as StartMultipartUploadAsync, with its own guard. A file
                 // upload and a multipart start can therefore run at the same time.
-                return await obj.ey(bucketId, fileName);
+                return await obj.UploadFileAsync(bucketId, fileName);
             }
             catch(CodecException ex)
             {
@@ -198,7 +198,7 @@ namespace nsoftware.@async.CloudStorage
                 obj.UseCancellationToken(cancellationToken);
                 // The part number is passed through unchecked, so any range rules for it are
                 // enforced by obj.
-                await obj.ez(multipartFileId, partNumber);
+                await obj.UploadPartAsync(multipartFileId, partNumber);
             }
             catch(CodecException ex)
             {

@@ -55,35 +55,35 @@ namespace CloudStorage2.Tests
                 StoreEvents events = new StoreEvents();
                 GenericProviderBase<ProviderContainer, ProviderItem, ProviderResult> engine = SyncEngine(component, events);
                 engine.ApplyConfigProperty("URL=" + server.Url);
-                engine.n("S3RVER");
-                engine.nH("S3RVER");
-                engine.P("photos");
-                engine.dZ();
-                engine.v(Encoding.UTF8.GetBytes("first file"));
-                engine.nv("a.txt");
-                engine.v(Encoding.UTF8.GetBytes("second, longer file"));
-                engine.nv("b.txt");
-                engine.bU();
+                engine.SetAccessKeySetting("S3RVER");
+                engine.SetSecretKeySetting("S3RVER");
+                engine.SetBucketSetting("photos");
+                engine.CreateBucket();
+                engine.SetObjectDataBytes(Encoding.UTF8.GetBytes("first file"));
+                engine.CreateObject("a.txt");
+                engine.SetObjectDataBytes(Encoding.UTF8.GetBytes("second, longer file"));
+                engine.CreateObject("b.txt");
+                engine.ListObjects();
                 Assert.Equal(new[] { "a.txt:10", "b.txt:19" }, events.Objects);
-                engine.v(new byte[0]);
-                engine.nG("b.txt");
-                Assert.Equal("second, longer file", Encoding.UTF8.GetString(engine.Z()));
+                engine.SetObjectDataBytes(new byte[0]);
+                engine.GetObject("b.txt");
+                Assert.Equal("second, longer file", Encoding.UTF8.GetString(engine.ObjectDataBytes()));
 
-                engine.E("a.txt", "photos", "c.txt");
-                engine.nf("a.txt");
+                engine.CopyObject("a.txt", "photos", "c.txt");
+                engine.DeleteObject("a.txt");
                 events.Objects.Clear();
-                engine.bU();
+                engine.ListObjects();
                 Assert.Equal(new[] { "b.txt:19", "c.txt:10" }, events.Objects);
 
-                string uploadId = engine.nO("big.bin");
-                engine.v(Part());
-                engine.J("big.bin", 1, uploadId);
-                engine.v(Encoding.UTF8.GetBytes("tail"));
-                engine.J("big.bin", 2, uploadId);
-                engine.i("big.bin", uploadId);
-                engine.v(new byte[0]);
-                engine.nG("big.bin");
-                Assert.Equal(Part().Length + 4, engine.Z().Length);
+                string uploadId = engine.StartMultipartUpload("big.bin");
+                engine.SetObjectDataBytes(Part());
+                engine.UploadPart("big.bin", 1, uploadId);
+                engine.SetObjectDataBytes(Encoding.UTF8.GetBytes("tail"));
+                engine.UploadPart("big.bin", 2, uploadId);
+                engine.CompleteMultipartUpload("big.bin", uploadId);
+                engine.SetObjectDataBytes(new byte[0]);
+                engine.GetObject("big.bin");
+                Assert.Equal(Part().Length + 4, engine.ObjectDataBytes().Length);
             }
         }
 

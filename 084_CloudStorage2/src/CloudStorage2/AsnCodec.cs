@@ -703,11 +703,11 @@ namespace CloudStorage2
 		{
 			if (block.PrefixLength > 0)
 			{
-				PrefixLength = block.PrefixLength + (int) output.o();
+				PrefixLength = block.PrefixLength + (int) output.GetLongLength();
 			}
 			try
 			{
-				output.gI(block.Content);
+				output.Put(block.Content);
 			}
 			catch (System.IO.IOException e)
 			{
@@ -723,7 +723,7 @@ namespace CloudStorage2
 		{
 			try
 			{
-				output.gI(data);
+				output.Put(data);
 			}
 			catch (System.IO.IOException e)
 			{
@@ -780,7 +780,7 @@ namespace CloudStorage2
 			try
 			{
 				WriteHeader(output, tag, 1);
-				output.gI((value)?255:0);
+				output.Put((value)?255:0);
 			}
 			catch (System.IO.IOException e)
 			{
@@ -885,7 +885,7 @@ namespace CloudStorage2
 			i = 4278190080u;
 			while (j > 0)
 			{
-				output.gI((byte) ((uint) (value & (int) i) >> 24));
+				output.Put((byte) ((uint) (value & (int) i) >> 24));
 				value <<= 8;
 				j--;
 			}
@@ -920,12 +920,12 @@ namespace CloudStorage2
 			}
 			if (flag)
 			{
-				output.gI(0);
+				output.Put(0);
 				j--;
 			}
 			while (j > 0)
 			{
-				output.gI((byte) ((l & mask) >> 24));
+				output.Put((byte) ((l & mask) >> 24));
 				l = (l << 8) | ((k & mask) >> 24);
 				k <<= 8;
 				j--;
@@ -946,7 +946,7 @@ namespace CloudStorage2
 			try
 			{
 				WriteHeader(output, tag, data.Length);
-				output.gI(data);
+				output.Put(data);
 			}
 			catch (System.IO.IOException e)
 			{
@@ -973,8 +973,8 @@ namespace CloudStorage2
 		
 				WriteHeader(output, tag, data.Length + (flag ? 1 : 0));
 				if (flag)
-					output.gI(0);
-				output.gI(data);
+					output.Put(0);
+				output.Put(data);
 			}
 			catch (System.IO.IOException e)
 			{
@@ -1022,14 +1022,14 @@ namespace CloudStorage2
 			MemoryBuffer buffer = new MemoryBuffer();
 			if (count < 2)
 			{
-				buffer.gI(0);
+				buffer.Put(0);
 				j++;
 			}
 			else
 			{
 				// The first two arcs are packed into one value, 40 * first + second, as the reader
 				// splits it.
-				buffer.gI(40 * oid[0] + oid[1]);
+				buffer.Put(40 * oid[0] + oid[1]);
 				j += 2;
 			}
 			while (j < count)
@@ -1037,7 +1037,7 @@ namespace CloudStorage2
 				uint value = (uint) oid[j++];
 				if (0 <= value && value < 127)
 				{
-					buffer.gI(value);
+					buffer.Put(value);
 				}
 				else
 				{
@@ -1064,16 +1064,16 @@ namespace CloudStorage2
 						}
 						// Every group but the last has bit 128 set to mark that more groups
 						// follow.
-						buffer.gI((value & mask) >> shift | 128);
+						buffer.Put((value & mask) >> shift | 128);
 					}
-					buffer.gI((value & mask));
+					buffer.Put((value & mask));
 				}
 			}
-			byte[] newBuf = buffer.D();
+			byte[] newBuf = buffer.GetWrittenBytes();
 			try
 			{
 				WriteHeader(output, tag, newBuf.Length);
-				output.gI(newBuf);
+				output.Put(newBuf);
 			}
 			catch (System.IO.IOException e)
 			{
@@ -1091,9 +1091,9 @@ namespace CloudStorage2
 			{
 				if (child.outerTag != 0)
 				{
-					WriteHeader(output, child.outerTag, (int) child.output.o());
+					WriteHeader(output, child.outerTag, (int) child.output.GetLongLength());
 				}
-				output.gI(child.output.D());
+				output.Put(child.output.GetWrittenBytes());
 			}
 			catch (System.IO.IOException e)
 			{
@@ -1103,21 +1103,21 @@ namespace CloudStorage2
 
 		private static void  WriteHeader(MemoryBuffer buffer, int tag, int length)
 		{
-			buffer.gI(tag);
+			buffer.Put(tag);
 			WriteLengthBytes(buffer, length);
 		}
 
 		private static void  WriteIndefiniteHeader(MemoryBuffer buffer, int tag)
 		{
-			buffer.gI(tag);
-			buffer.gI(128);
+			buffer.Put(tag);
+			buffer.Put(128);
 		}
 		
 		private static void  WriteLengthBytes(MemoryBuffer buffer, int length)
 		{
 			if (length < 128)
 			{
-				buffer.gI(length);
+				buffer.Put(length);
 			}
 			else
 			{
@@ -1127,9 +1127,9 @@ namespace CloudStorage2
 				for (int j = 0; j < 4; j++)
 					if ((length >> 8 * j) != 0)
 						i = j + 1;
-				buffer.gI(i | 128);
+				buffer.Put(i | 128);
 				for (int k = i; k > 0; k--)
-					buffer.gI((uint) ((length >> (8 * k - 8)) & 255));
+					buffer.Put((uint) ((length >> (8 * k - 8)) & 255));
 			}
 		}
 
@@ -1167,14 +1167,14 @@ namespace CloudStorage2
 					}
 					else
 					{
-						WriteHeader(stream, outerTag, (int) output.o());
+						WriteHeader(stream, outerTag, (int) output.GetLongLength());
 					}
-					stream.gI(output.D());
+					stream.Put(output.GetWrittenBytes());
 					if (block.PrefixLength != 0)
 					{
-						stream.gI(new byte[2]);
+						stream.Put(new byte[2]);
 					}
-					block.Content = stream.D();
+					block.Content = stream.GetWrittenBytes();
 				}
 				catch (System.IO.IOException e)
 				{
@@ -1183,7 +1183,7 @@ namespace CloudStorage2
 			}
 			else
 			{
-				block.Content = output.D();
+				block.Content = output.GetWrittenBytes();
 				block.PrefixLength = PrefixLength;
 			}
 			return block;
@@ -1474,12 +1474,12 @@ namespace CloudStorage2
 		public void BeginContext(int tag)
 		{
 		    // The start of the header is saved so CloseElement can patch the length byte later.
-		    PushPosition((int)output.o());
+		    PushPosition((int)output.GetLongLength());
         	try
         	{
 				// The 128 placeholder length byte is overwritten on a definite close and kept as
 				// the indefinite marker otherwise.
-				output.gI(new byte[]{(byte)tag, 128});
+				output.Put(new byte[]{(byte)tag, 128});
             }
             catch (Exception e)
             {
@@ -1499,7 +1499,7 @@ namespace CloudStorage2
 			{
 				try
 	        	{
-					output.gI(new byte[]{0, 0});
+					output.Put(new byte[]{0, 0});
 	            }
 	            catch (Exception e)
 	            {
@@ -1509,9 +1509,9 @@ namespace CloudStorage2
 			else
 			{
 				int contentStart = (start + 2);
-				int end = (int)(output.o()); 
+				int end = (int)(output.GetLongLength()); 
 				int len = (end - contentStart);
-				byte[] tmp = output.D();
+				byte[] tmp = output.GetWrittenBytes();
 				if (len < 128)
 				{
 					// A short length fits in the placeholder byte in place, so no bytes are moved.
@@ -1539,10 +1539,10 @@ namespace CloudStorage2
 				}
 				// The buffer is refilled with the patched bytes because the length was fixed up in
 				// a copy.
-				output.R();
+				output.Clear();
 				try
 	        	{
-					output.gI(tmp);
+					output.Put(tmp);
 	            }
 	            catch (Exception e)
 	            {

@@ -195,7 +195,7 @@ namespace CloudStorage2
 			{
 				try 
 				{
-					await this.stream.K();
+					await this.stream.FlushContentAsync();
 				}
 				 catch (IOException e) 
 				{
@@ -672,7 +672,7 @@ namespace CloudStorage2
 			{
 				try 
 				{
-					this.output.xU();
+					this.output.CloseContent();
 				}
 				 catch (IOException e) 
 				{
@@ -695,7 +695,7 @@ namespace CloudStorage2
 			{
 				try 
 				{
-					await this.output.a(bytes, 0, bytes.Length);
+					await this.output.WriteBytesAsync(bytes, 0, bytes.Length);
 				}
 				 catch (IOException e) 
 				{

@@ -835,7 +835,7 @@ namespace CloudStorage2 {
             short[] lengthCounts = LimitLengths(codeLengths);
             AssignCodes(codeLengths, lengthCounts);
             } catch (CryptoException e) {
-                if (e.v() == 132) {
+                if (e.Code() == 132) {
                     AssignTrivialLength();
                 }
                 else {
@@ -896,7 +896,7 @@ namespace CloudStorage2 {
                 }
             }
             catch (CryptoException ex) {
-                if (ex.v() == 132) {
+                if (ex.Code() == 132) {
                     throw new CryptoException(199, "Unexpected trivial heap.");
                 }
                 throw ex;

@@ -1129,7 +1129,7 @@ namespace CloudStorage2 {
       catch(CryptoException ex) {
         // Error 702 is raised by OnHeaders for "[trashed]" responses, so the item is fetched again
         // from its trash endpoint.
-        if (ex.v() == 702) {
+        if (ex.Code() == 702) {
           url.AppendText("/trash");
           l(url.AsString(), 1, "");
         }

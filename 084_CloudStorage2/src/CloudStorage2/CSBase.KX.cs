@@ -138,7 +138,7 @@ namespace CloudStorage2
 				{
 					byte[] tmp = new byte[CryptoHelpers.GetTransformOutputBlockSize(transform) * 10000];
 					int outlen = transform.TransformBlock(buffer,0,count,tmp,0);
-					await output.a(tmp,0,outlen);
+					await output.WriteBytesAsync(tmp,0,outlen);
 				}
 				else
 					output.Write(transform.TransformFinalBlock(buffer,0,count));

@@ -94,7 +94,7 @@ namespace CloudStorage2
 
 		public async override Task<int> ReadBufferAsync(byte[] data)
 		{
-			return await E(data,0,data.Length);
+			return await ReadIntoAsync(data,0,data.Length);
 		}
 
 		//read byte as unsigned int

@@ -189,8 +189,8 @@ internal sealed class CertificateChainValidator {
       CheckRevocation(chain, certStatus);
     } catch (CryptoException ex) {
       status[0] |= 1048576;
-      result = (uint)ex.v();
-      statusText[0] = ex.y();
+      result = (uint)ex.Code();
+      statusText[0] = ex.MessageText();
     }
     if ((status[0] & 1) != 0) {
       result = TlsUtilities.UIntMarkerOne;
@@ -255,7 +255,7 @@ internal sealed class CertificateChainValidator {
     try {
       QueryOcsp(certificate, issuer, validationDate);
     } catch (CryptoException ex) {
-      throw new CryptoException(280, ex.y());
+      throw new CryptoException(280, ex.MessageText());
     }
     return true;
   }
@@ -341,7 +341,7 @@ internal sealed class CertificateChainValidator {
       try {
         CheckCrlForCertificate(certificate, issuer, validationDate, 1);
       } catch (CryptoException ex) {
-        throw new CryptoException(280, ex.y());
+        throw new CryptoException(280, ex.MessageText());
       }
     }
   }
@@ -391,8 +391,8 @@ internal sealed class CertificateChainValidator {
         }
       } catch (CryptoException ex) {
         if (mode == 3) throw ex;
-        if (ex.v() == 900) throw ex;
-        if (ex.v() == 301) throw ex;
+        if (ex.Code() == 900) throw ex;
+        if (ex.Code() == 301) throw ex;
       } catch (Exception ex) {
         if (mode == 3) throw new CryptoException(280, CryptoException.ExceptionMessage(ex));
       }
@@ -440,8 +440,8 @@ internal sealed class CertificateChainValidator {
               CheckCrlForCertificate(certificate, issuer, validationTime, 2);
               continue;
             } catch (CryptoException crlError) {
-              if (crlError.v() == 900) throw crlError;
-              if (crlError.v() == 301) throw crlError;
+              if (crlError.Code() == 900) throw crlError;
+              if (crlError.Code() == 301) throw crlError;
             }
           }
           if (hasOcsp) {
@@ -449,8 +449,8 @@ internal sealed class CertificateChainValidator {
               QueryOcsp(certificate, issuer, validationTime);
               continue;
             } catch (CryptoException ocspError) {
-              if (ocspError.v() == 900) throw ocspError;
-              if (ocspError.v() == 301) throw ocspError;
+              if (ocspError.Code() == 900) throw ocspError;
+              if (ocspError.Code() == 301) throw ocspError;
             }
           }
           throw new CryptoException(280, "CRL/OCSP check failed for the certificate [" + certificate.GetSubjectName() + "]");
@@ -461,8 +461,8 @@ internal sealed class CertificateChainValidator {
               QueryOcsp(certificate, issuer, validationTime);
               continue;
             } catch (CryptoException ocspError) {
-              if (ocspError.v() == 900) throw ocspError;
-              if (ocspError.v() == 301) throw ocspError;
+              if (ocspError.Code() == 900) throw ocspError;
+              if (ocspError.Code() == 301) throw ocspError;
             }
           }
           if (hasCrl) {
@@ -470,8 +470,8 @@ internal sealed class CertificateChainValidator {
               CheckCrlForCertificate(certificate, issuer, validationTime, 2);
               continue;
             } catch (CryptoException crlError) {
-              if (crlError.v() == 900) throw crlError;
-              if (crlError.v() == 301) throw crlError;
+              if (crlError.Code() == 900) throw crlError;
+              if (crlError.Code() == 301) throw crlError;
             }
           }
           throw new CryptoException(280, "CRL/OCSP check failed for the certificate [" + certificate.GetSubjectName() + "]");
@@ -492,8 +492,8 @@ internal sealed class CertificateChainValidator {
           } else QueryOcsp(certificate, issuer, validationTime);
         }
       } catch (CryptoException error) {
-        bool revoked = (error.v() == 900);
-        if (revoked) error = new CryptoException(280, error.y());
+        bool revoked = (error.Code() == 900);
+        if (revoked) error = new CryptoException(280, error.MessageText());
         if (certStatus == null) {
           throw error;
         }

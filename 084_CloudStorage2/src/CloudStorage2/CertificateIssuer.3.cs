@@ -699,17 +699,17 @@ namespace CloudStorage2 {
 			FileChunkReader reader = null;
 			try {
 				reader = new FileChunkReader(file);
-				while ((count = reader.gh(chunk)) > 0) {
+				while ((count = reader.ReadInto(chunk)) > 0) {
 					buffer.Write(chunk, 0, count);
 				}
 
-				reader.xU();
+				reader.CloseContent();
 			} catch (Exception) {
 				throw new CodecException(305, "Could not read file (" + file.M() + ").");
 			} finally {
 				if (reader != null) {
 					try {
-						reader.xU();
+						reader.CloseContent();
 					} catch (Exception) {
 					}
 				}

@@ -108,7 +108,7 @@ namespace CloudStorage2
 				{
 					throw new CryptoException(9999, KeyCertificateCodec.Ppk3FipsError);
 				}
-				if (ex.v() == 9999)
+				if (ex.Code() == 9999)
 				{
 					throw ex;
 				}
@@ -886,7 +886,7 @@ namespace CloudStorage2
 				// Code 9999 (FIPS) passes through unchanged. Every other failure is wrapped with a
 				// message that mentions both a bad format and a wrong password, since the two
 				// cannot be told apart here.
-				if (ex.v() == 9999) throw ex;
+				if (ex.Code() == 9999) throw ex;
 				string message = "Cannot open certificate store: Invalid format or the specified password is not correct.";
 				throw new CryptoException(ex, message);
 			}
@@ -1201,7 +1201,7 @@ namespace CloudStorage2
 				{
 					// Rethrow 9999 as it is, so the FIPS refusal is not reported as a wrong
 					// password.
-					if (ex is CryptoException && ((CryptoException)ex).v() == 9999) throw (CryptoException)ex;
+					if (ex is CryptoException && ((CryptoException)ex).Code() == 9999) throw (CryptoException)ex;
 					string message = "Cannot open certificate store: The specified password is not correct.";
 					throw new CryptoException(ex, 271, message);
 				}

@@ -63,7 +63,7 @@ namespace CloudStorage2
 			MemoryStream all = new MemoryStream();
 			byte[] buffer = new byte[65536];
 			int read;
-			while ((read = B.gh(buffer)) > 0) all.Write(buffer, 0, read);
+			while ((read = B.ReadInto(buffer)) > 0) all.Write(buffer, 0, read);
 			return all.ToArray();
 		}
 
@@ -72,7 +72,7 @@ namespace CloudStorage2
 			MemoryStream all = new MemoryStream();
 			byte[] buffer = new byte[65536];
 			int read;
-			while ((read = await B.gk(buffer)) > 0) all.Write(buffer, 0, read);
+			while ((read = await B.ReadIntoAsync(buffer)) > 0) all.Write(buffer, 0, read);
 			return all.ToArray();
 		}
 
@@ -119,18 +119,18 @@ namespace CloudStorage2
 
 		private bool ignoreInvalid;
 
-		public void lo(bool ignoreInvalidEncoding) { byte[] r = ByteArrayHelper.DecodeQuotedPrintable(ReadSource(), ignoreInvalidEncoding); hct.c(r, 0, r.Length); }
-		public void cf() { byte[] r = DecodeBase64(ReadSource()); hct.c(r, 0, r.Length); }
+		public void lo(bool ignoreInvalidEncoding) { byte[] r = ByteArrayHelper.DecodeQuotedPrintable(ReadSource(), ignoreInvalidEncoding); hct.WriteBytes(r, 0, r.Length); }
+		public void cf() { byte[] r = DecodeBase64(ReadSource()); hct.WriteBytes(r, 0, r.Length); }
 		public void v() { ignoreInvalid = false; }
-		public void Rc() { byte[] r = DecodeUu(ReadSource()); hct.c(r, 0, r.Length); }
-		public void Ro() { byte[] r = ByteArrayHelper.EncodeQuotedPrintable(ReadSource()); hct.c(r, 0, r.Length); }
-		public void cQ() { byte[] r = EncodeBase64(ReadSource()); hct.c(r, 0, r.Length); }
+		public void Rc() { byte[] r = DecodeUu(ReadSource()); hct.WriteBytes(r, 0, r.Length); }
+		public void Ro() { byte[] r = ByteArrayHelper.EncodeQuotedPrintable(ReadSource()); hct.WriteBytes(r, 0, r.Length); }
+		public void cQ() { byte[] r = EncodeBase64(ReadSource()); hct.WriteBytes(r, 0, r.Length); }
 
-		public async Task ln(bool ignoreInvalidEncoding) { byte[] r = ByteArrayHelper.DecodeQuotedPrintable(await ReadSourceAsync(), ignoreInvalidEncoding); await hct.a(r, 0, r.Length); }
-		public async Task cL() { byte[] r = DecodeBase64(await ReadSourceAsync()); await hct.a(r, 0, r.Length); }
+		public async Task ln(bool ignoreInvalidEncoding) { byte[] r = ByteArrayHelper.DecodeQuotedPrintable(await ReadSourceAsync(), ignoreInvalidEncoding); await hct.WriteBytesAsync(r, 0, r.Length); }
+		public async Task cL() { byte[] r = DecodeBase64(await ReadSourceAsync()); await hct.WriteBytesAsync(r, 0, r.Length); }
 		public Task n() { v(); return Task.FromResult(0); }
-		public async Task RR() { byte[] r = DecodeUu(await ReadSourceAsync()); await hct.a(r, 0, r.Length); }
-		public async Task RQ() { byte[] r = ByteArrayHelper.EncodeQuotedPrintable(await ReadSourceAsync()); await hct.a(r, 0, r.Length); }
-		public async Task ci() { byte[] r = EncodeBase64(await ReadSourceAsync()); await hct.a(r, 0, r.Length); }
+		public async Task RR() { byte[] r = DecodeUu(await ReadSourceAsync()); await hct.WriteBytesAsync(r, 0, r.Length); }
+		public async Task RQ() { byte[] r = ByteArrayHelper.EncodeQuotedPrintable(await ReadSourceAsync()); await hct.WriteBytesAsync(r, 0, r.Length); }
+		public async Task ci() { byte[] r = EncodeBase64(await ReadSourceAsync()); await hct.WriteBytesAsync(r, 0, r.Length); }
 	}
 }

@@ -4,12 +4,12 @@ namespace CloudStorage2 {
         public CipherSuite2 CurrentSuite { get { return cipher; } }
         public CipherSuite2 Suite { get { return cipher; } }
         public void SetCipherSuite(int suiteId) { CreateEngine(suiteId); }
-        public void y(int suiteId) { CreateEngine(suiteId); }
-        public void H(CipherSuite2 suite) { Wrap(suite); }
+        public void SelectSuite(int suiteId) { CreateEngine(suiteId); }
+        public void WrapSuite(CipherSuite2 suite) { Wrap(suite); }
         public void SetCompressionMethod(int method) { SetLevel(method); }
-        public void i(int method) { SetLevel(method); }
-        public void D() { Reset(); }
-        public long M() { return NextSequence(); }
-        public byte[] f() { return Drain(); }
+        public void SelectCompression(int method) { SetLevel(method); }
+        public void ResetState() { Reset(); }
+        public long NextSequenceNumber() { return NextSequence(); }
+        public byte[] DrainOutput() { return Drain(); }
     }
 }

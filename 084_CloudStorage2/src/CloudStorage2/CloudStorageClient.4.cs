@@ -154,7 +154,7 @@ namespace CloudStorage2
 						owner.SettingsHandler.SetProxy(owner.SslSettings);
 						owner.SettingsHandler.SetSigningCertificate(owner.RemoteCertificate);
 						owner.SettingsHandler.SetLocalCertificate(owner.LocalCertificate);
-						owner.SettingsHandler.tE(owner.SslMode);
+						owner.SettingsHandler.UseSslProvider(owner.SslMode);
 						owner.CertificateStore = owner.SettingsHandler.GetCertificateOverride();
 						owner.SettingsHandler.SetPostData(owner.Options.GetUserName());
 						owner.SettingsHandler.op(owner.Options.GetExtraValues());
@@ -198,7 +198,7 @@ namespace CloudStorage2
 						owner.RetrieveHandler.SetProxy(owner.SslSettings);
 						owner.RetrieveHandler.SetSigningCertificate(owner.RemoteCertificate);
 						owner.RetrieveHandler.SetLocalCertificate(owner.LocalCertificate);
-						owner.RetrieveHandler.tE(owner.SslMode);
+						owner.RetrieveHandler.UseSslProvider(owner.SslMode);
 						owner.CertificateStore = owner.RetrieveHandler.GetCertificateOverride();
 						owner.RetrieveHandler.SetAccessKey(owner.Options.GetUserName());
 						((BlobClient)owner.RetrieveHandler).SetAccount(owner.Options.GetPassword());
@@ -240,7 +240,7 @@ namespace CloudStorage2
 						owner.ListHandler.SetProxy(owner.SslSettings);
 						owner.ListHandler.SetSigningCertificate(owner.RemoteCertificate);
 						owner.ListHandler.SetLocalCertificate(owner.LocalCertificate);
-						owner.ListHandler.tE(owner.SslMode);
+						owner.ListHandler.UseSslProvider(owner.SslMode);
 						owner.CertificateStore = owner.ListHandler.GetCertificateOverride();
 						((FileClientBase)owner.ListHandler).GetAsync(owner.Options.GetUserName());
 						owner.ListHandler.G(owner.Options.GetPassword());
@@ -281,7 +281,7 @@ namespace CloudStorage2
 						owner.UploadHandler.SetProxy(owner.SslSettings);
 						owner.UploadHandler.SetSigningCertificate(owner.RemoteCertificate);
 						owner.UploadHandler.SetLocalCertificate(owner.LocalCertificate);
-						owner.UploadHandler.tE(owner.SslMode);
+						owner.UploadHandler.UseSslProvider(owner.SslMode);
 						owner.CertificateStore = owner.UploadHandler.GetCertificateOverride();
 						// Options are read through GetServiceName and GetSource rather than the pairs used
 						// elsewhere.
@@ -323,7 +323,7 @@ namespace CloudStorage2
 						owner.DownloadHandler.SetProxy(owner.SslSettings);
 						owner.DownloadHandler.SetSigningCertificate(owner.RemoteCertificate);
 						owner.DownloadHandler.SetLocalCertificate(owner.LocalCertificate);
-						owner.DownloadHandler.tE(owner.SslMode);
+						owner.DownloadHandler.UseSslProvider(owner.SslMode);
 						owner.CertificateStore = owner.DownloadHandler.GetCertificateOverride();
 						owner.DownloadHandler.SetAuthorizationHeader(owner.Host.t());
 						owner.DownloadHandler.SetEncryptionAlgorithm(owner.ResponseCode);
@@ -362,7 +362,7 @@ namespace CloudStorage2
 						owner.RecursiveListHandler.SetProxy(owner.SslSettings);
 						owner.RecursiveListHandler.SetSigningCertificate(owner.RemoteCertificate);
 						owner.RecursiveListHandler.SetLocalCertificate(owner.LocalCertificate);
-						owner.RecursiveListHandler.tE(owner.SslMode);
+						owner.RecursiveListHandler.UseSslProvider(owner.SslMode);
 						owner.CertificateStore = owner.RecursiveListHandler.GetCertificateOverride();
 						owner.RecursiveListHandler.SetPostData(owner.Options.GetUserName());
 						owner.RecursiveListHandler.op(owner.Options.GetExtraValues());
@@ -402,7 +402,7 @@ namespace CloudStorage2
 						owner.DeleteHandler.SetProxy(owner.SslSettings);
 						owner.DeleteHandler.SetSigningCertificate(owner.RemoteCertificate);
 						owner.DeleteHandler.SetLocalCertificate(owner.LocalCertificate);
-						owner.DeleteHandler.tE(owner.SslMode);
+						owner.DeleteHandler.UseSslProvider(owner.SslMode);
 						owner.CertificateStore = owner.DeleteHandler.GetCertificateOverride();
 						owner.DeleteHandler.SetAuthorizationHeader(owner.Host.t());
 						owner.DeleteHandler.SetEncryptionAlgorithm(owner.ResponseCode);
@@ -443,7 +443,7 @@ namespace CloudStorage2
 						owner.RenameHandler.SetProxy(owner.SslSettings);
 						owner.RenameHandler.SetSigningCertificate(owner.RemoteCertificate);
 						owner.RenameHandler.SetLocalCertificate(owner.LocalCertificate);
-						owner.RenameHandler.tE(owner.SslMode);
+						owner.RenameHandler.UseSslProvider(owner.SslMode);
 						owner.CertificateStore = owner.RenameHandler.GetCertificateOverride();
 						owner.RenameHandler.SetAuthorizationHeader(owner.Host.t());
 						owner.RenameHandler.SetEncryptionAlgorithm(owner.ResponseCode);
@@ -482,7 +482,7 @@ namespace CloudStorage2
 						owner.AllowEventHandler.SetProxy(owner.SslSettings);
 						owner.AllowEventHandler.SetSigningCertificate(owner.RemoteCertificate);
 						owner.AllowEventHandler.SetLocalCertificate(owner.LocalCertificate);
-						owner.AllowEventHandler.tE(owner.SslMode);
+						owner.AllowEventHandler.UseSslProvider(owner.SslMode);
 						owner.CertificateStore = owner.AllowEventHandler.GetCertificateOverride();
 						((ListingState<TextRecord2, StorageObject, BlockEntry>)owner.AllowEventHandler).SetPostData(owner.Options.GetUserName());
 						owner.AllowEventHandler.SetAuthorizationHeader(owner.Host.t());
@@ -525,7 +525,7 @@ namespace CloudStorage2
 						owner.MkdirHandler.SetProxy(owner.SslSettings);
 						owner.MkdirHandler.SetSigningCertificate(owner.RemoteCertificate);
 						owner.MkdirHandler.SetLocalCertificate(owner.LocalCertificate);
-						owner.MkdirHandler.tE(owner.SslMode);
+						owner.MkdirHandler.UseSslProvider(owner.SslMode);
 						owner.CertificateStore = owner.MkdirHandler.GetCertificateOverride();
 						owner.MkdirHandler.SetAuthMechanism(owner.Options.GetAuthMechanism());
 						((WebHdfsClient2)owner.MkdirHandler).SetDelegationToken(owner.Host.t());
@@ -567,7 +567,7 @@ namespace CloudStorage2
 						owner.ProviderKindHandler.SetProxy(owner.SslSettings);
 						owner.ProviderKindHandler.SetSigningCertificate(owner.RemoteCertificate);
 						owner.ProviderKindHandler.SetLocalCertificate(owner.LocalCertificate);
-						owner.ProviderKindHandler.tE(owner.SslMode);
+						owner.ProviderKindHandler.UseSslProvider(owner.SslMode);
 						owner.CertificateStore = owner.ProviderKindHandler.GetCertificateOverride();
 						owner.ProviderKindHandler.SetPostData(owner.Options.GetUserName());
 						owner.ProviderKindHandler.op(owner.Options.GetExtraValues());
@@ -606,7 +606,7 @@ namespace CloudStorage2
 						owner.ProviderStatusHandler.SetProxy(owner.SslSettings);
 						owner.ProviderStatusHandler.SetSigningCertificate(owner.RemoteCertificate);
 						owner.ProviderStatusHandler.SetLocalCertificate(owner.LocalCertificate);
-						owner.ProviderStatusHandler.tE(owner.SslMode);
+						owner.ProviderStatusHandler.UseSslProvider(owner.SslMode);
 						owner.CertificateStore = owner.ProviderStatusHandler.GetCertificateOverride();
 						owner.ProviderStatusHandler.SetPostData(owner.Options.GetUserName());
 						owner.ProviderStatusHandler.op(owner.Options.GetExtraValues());
@@ -646,7 +646,7 @@ namespace CloudStorage2
 						owner.AppendHandler.SetProxy(owner.SslSettings);
 						owner.AppendHandler.SetSigningCertificate(owner.RemoteCertificate);
 						owner.AppendHandler.SetLocalCertificate(owner.LocalCertificate);
-						owner.AppendHandler.tE(owner.SslMode);
+						owner.AppendHandler.UseSslProvider(owner.SslMode);
 						owner.CertificateStore = owner.AppendHandler.GetCertificateOverride();
 						owner.AppendHandler.SetAuthorizationHeader(owner.Host.t());
 						owner.AppendHandler.SetEncryptionAlgorithm(owner.ResponseCode);
@@ -685,7 +685,7 @@ namespace CloudStorage2
 						owner.ProviderTrashHandler.SetProxy(owner.SslSettings);
 						owner.ProviderTrashHandler.SetSigningCertificate(owner.RemoteCertificate);
 						owner.ProviderTrashHandler.SetLocalCertificate(owner.LocalCertificate);
-						owner.ProviderTrashHandler.tE(owner.SslMode);
+						owner.ProviderTrashHandler.UseSslProvider(owner.SslMode);
 						owner.CertificateStore = owner.ProviderTrashHandler.GetCertificateOverride();
 						owner.ProviderTrashHandler.SetPostData(owner.Options.GetUserName());
 						owner.ProviderTrashHandler.op(owner.Options.GetExtraValues());

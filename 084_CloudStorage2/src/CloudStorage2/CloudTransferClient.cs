@@ -659,8 +659,8 @@ namespace CloudStorage2 {
                     // Read after the certificates are handed over, so GetSslCallbackResult shows
                     // the provider's current remote certificate.
                     this.serverCertificate = this.amazonS3Provider.GetRemoteCertificate();
-                    this.amazonS3Provider.n(this.options.GetUserName());
-                    this.amazonS3Provider.nH(this.options.GetCertificatePath());
+                    this.amazonS3Provider.SetAccessKeySetting(this.options.GetUserName());
+                    this.amazonS3Provider.SetSecretKeySetting(this.options.GetCertificatePath());
                     // The same method name n takes the transfer mode here, while the call two
                     // lines above passes the user name. Which one runs depends on the argument
                     // type.
@@ -782,8 +782,8 @@ namespace CloudStorage2 {
                     this.digitalOceanProvider.SetLocalCertificate(this.localCertificate);
                     this.digitalOceanProvider.SetSslProviderKind(this.transferBufferSize);
                     this.serverCertificate = this.digitalOceanProvider.GetRemoteCertificate();
-                    this.digitalOceanProvider.n(this.options.GetUserName());
-                    this.digitalOceanProvider.nH(this.options.GetCertificatePath());
+                    this.digitalOceanProvider.SetAccessKeySetting(this.options.GetUserName());
+                    this.digitalOceanProvider.SetSecretKeySetting(this.options.GetCertificatePath());
                     this.digitalOceanProvider.n(this.transferMode);
                     ((IEngineOptions)this.digitalOceanProvider).SetThreadUICulture(this.password.AsString());
                     ((IEngineOptions)this.digitalOceanProvider).SetThreadCulture(this.encryptionIV.AsString());
@@ -852,9 +852,9 @@ namespace CloudStorage2 {
                     this.nineProvider.SetLocalCertificate(this.localCertificate);
                     this.nineProvider.SetSslProviderKind(this.transferBufferSize);
                     this.serverCertificate = this.nineProvider.GetRemoteCertificate();
-                    ((GenericProviderBase<ProviderContainer, ProviderItem, ProviderResult>)this.nineProvider).n(this.options.GetUserName());
+                    ((GenericProviderBase<ProviderContainer, ProviderItem, ProviderResult>)this.nineProvider).SetAccessKeySetting(this.options.GetUserName());
                     this.nineProvider.SetAuthorizationToken(this.authorization.AsString());
-                    this.nineProvider.nH(this.options.GetCertificatePath());
+                    this.nineProvider.SetSecretKeySetting(this.options.GetCertificatePath());
                     this.nineProvider.n(this.transferMode);
                     ((IEngineOptions)this.nineProvider).SetThreadUICulture(this.password.AsString());
                     ((IEngineOptions)this.nineProvider).SetThreadCulture(this.encryptionIV.AsString());
@@ -905,8 +905,8 @@ namespace CloudStorage2 {
                     this.thirteenProvider.SetLocalCertificate(this.localCertificate);
                     this.thirteenProvider.SetSslProviderKind(this.transferBufferSize);
                     this.serverCertificate = this.thirteenProvider.GetRemoteCertificate();
-                    this.thirteenProvider.n(this.options.GetUserName());
-                    this.thirteenProvider.nH(this.options.GetCertificatePath());
+                    this.thirteenProvider.SetAccessKeySetting(this.options.GetUserName());
+                    this.thirteenProvider.SetSecretKeySetting(this.options.GetCertificatePath());
                     this.thirteenProvider.n(this.transferMode);
                     ((IEngineOptions)this.thirteenProvider).SetThreadUICulture(this.password.AsString());
                     ((IEngineOptions)this.thirteenProvider).SetThreadCulture(this.encryptionIV.AsString());
@@ -929,8 +929,8 @@ namespace CloudStorage2 {
                     this.fourteenProvider.SetLocalCertificate(this.localCertificate);
                     this.fourteenProvider.SetSslProviderKind(this.transferBufferSize);
                     this.serverCertificate = this.fourteenProvider.GetRemoteCertificate();
-                    this.fourteenProvider.n(this.options.GetUserName());
-                    this.fourteenProvider.nH(this.options.GetCertificatePath());
+                    this.fourteenProvider.SetAccessKeySetting(this.options.GetUserName());
+                    this.fourteenProvider.SetSecretKeySetting(this.options.GetCertificatePath());
                     this.fourteenProvider.n(this.transferMode);
                     ((IEngineOptions)this.fourteenProvider).SetThreadUICulture(this.password.AsString());
                     ((IEngineOptions)this.fourteenProvider).SetThreadCulture(this.encryptionIV.AsString());
@@ -976,8 +976,8 @@ namespace CloudStorage2 {
                     this.sevenProvider.SetLocalCertificate(this.localCertificate);
                     this.sevenProvider.SetSslProviderKind(this.transferBufferSize);
                     this.serverCertificate = this.sevenProvider.GetRemoteCertificate();
-                    this.sevenProvider.n(this.options.GetUserName());
-                    this.sevenProvider.nH(this.options.GetCertificatePath());
+                    this.sevenProvider.SetAccessKeySetting(this.options.GetUserName());
+                    this.sevenProvider.SetSecretKeySetting(this.options.GetCertificatePath());
                     this.sevenProvider.n(this.transferMode);
                     ((IEngineOptions)this.sevenProvider).SetThreadUICulture(this.password.AsString());
                     ((IEngineOptions)this.sevenProvider).SetThreadCulture(this.encryptionIV.AsString());
@@ -1006,7 +1006,7 @@ namespace CloudStorage2 {
                 // Error 211 means the settings cannot change while connected. The provider is then
                 // disconnected and the settings are applied again. Other CryptoException codes are
                 // caught and not rethrown.
-                if (ex.v() == 211) {
+                if (ex.Code() == 211) {
                     this.FireLog(1, "Firewall changed, disconnect the current connection", "Info");
                     client.DisconnectNow();
                     client.SetFirewallSettings(this.firewall);
@@ -1023,7 +1023,7 @@ namespace CloudStorage2 {
             try {
                 client.SetLocalHost(this.localHost.AsString());
             } catch (CryptoException ex) {
-                if (ex.v() == 211) {
+                if (ex.Code() == 211) {
                     this.FireLog(1, "LocalHost changed, disconnect the current connection", "Info");
                     client.DisconnectNow();
                     client.SetLocalHost(this.localHost.AsString());
@@ -1040,8 +1040,8 @@ namespace CloudStorage2 {
                     TextBuffer s3Key = new TextBuffer();
                     IEngineOptions.y(fullPath.AsString(), s3Bucket, s3Key, true);
                     this.RequireRemotePath(s3Bucket);
-                    this.amazonS3Provider.P(s3Bucket.AsString());
-                    this.amazonS3Provider.nf(s3Key.AsString());
+                    this.amazonS3Provider.SetBucketSetting(s3Bucket.AsString());
+                    this.amazonS3Provider.DeleteObject(s3Key.AsString());
                     break;
                 case 6: 
                     this.azureBlobProvider.DeletePath(fullPath.AsString());
@@ -1060,8 +1060,8 @@ namespace CloudStorage2 {
                     TextBuffer oceanKey = new TextBuffer();
                     IEngineOptions.y(fullPath.AsString(), oceanBucket, oceanKey, true);
                     this.RequireRemotePath(oceanBucket);
-                    this.digitalOceanProvider.P(oceanBucket.AsString());
-                    this.digitalOceanProvider.nf(oceanKey.AsString());
+                    this.digitalOceanProvider.SetBucketSetting(oceanBucket.AsString());
+                    this.digitalOceanProvider.DeleteObject(oceanKey.AsString());
                     break;
                 case 2: 
                     this.webDavProvider.o(fullPath.AsString());
@@ -1089,8 +1089,8 @@ namespace CloudStorage2 {
                     TextBuffer sevenKey = new TextBuffer();
                     IEngineOptions.y(fullPath.AsString(), sevenBucket, sevenKey, true);
                     this.RequireRemotePath(sevenBucket);
-                    this.sevenProvider.P(sevenBucket.AsString());
-                    this.sevenProvider.nf(sevenKey.AsString());
+                    this.sevenProvider.SetBucketSetting(sevenBucket.AsString());
+                    this.sevenProvider.DeleteObject(sevenKey.AsString());
                     break;
             }
         }
@@ -1122,8 +1122,8 @@ namespace CloudStorage2 {
                     // 604.
                     IEngineOptions.y(fullPath.AsString(), s3Bucket, s3Key, true);
                     this.RequireRemotePath(s3Bucket);
-                    this.amazonS3Provider.P(s3Bucket.AsString());
-                    this.amazonS3Provider.nG(s3Key.AsString());
+                    this.amazonS3Provider.SetBucketSetting(s3Bucket.AsString());
+                    this.amazonS3Provider.GetObject(s3Key.AsString());
                     break;
                 case 6: 
                     this.azureBlobProvider.E(this.downloadStream);
@@ -1147,8 +1147,8 @@ namespace CloudStorage2 {
                     this.digitalOceanProvider.E(this.downloadStream);
                     IEngineOptions.y(fullPath.AsString(), oceanBucket, oceanKey, true);
                     this.RequireRemotePath(oceanBucket);
-                    this.digitalOceanProvider.P(oceanBucket.AsString());
-                    this.digitalOceanProvider.nG(oceanKey.AsString());
+                    this.digitalOceanProvider.SetBucketSetting(oceanBucket.AsString());
+                    this.digitalOceanProvider.GetObject(oceanKey.AsString());
                     break;
                 case 2: 
                     this.webDavProvider.E(this.downloadStream);
@@ -1184,8 +1184,8 @@ namespace CloudStorage2 {
                     this.sevenProvider.E(this.downloadStream);
                     IEngineOptions.y(fullPath.AsString(), sevenBucket, sevenKey, true);
                     this.RequireRemotePath(sevenBucket);
-                    this.sevenProvider.P(sevenBucket.AsString());
-                    this.sevenProvider.nG(sevenKey.AsString());
+                    this.sevenProvider.SetBucketSetting(sevenBucket.AsString());
+                    this.sevenProvider.GetObject(sevenKey.AsString());
                     break;
             }
         }
@@ -1206,14 +1206,14 @@ namespace CloudStorage2 {
                     // With no bucket, that is at the root, the buckets themselves are listed
                     // instead of objects.
                     if (s3Bucket.CharCount() == 0) {
-                        this.amazonS3Provider.bb();
+                        this.amazonS3Provider.ListBuckets();
                         break;
                     }
-                    this.amazonS3Provider.P(s3Bucket.AsString());
+                    this.amazonS3Provider.SetBucketSetting(s3Bucket.AsString());
                     // The delimiter "/" limits the listing to one level. RecursiveDirList leaves
                     // it empty, so every key under the prefix is returned.
                     if (!this.recursiveDirList) {
-                        this.amazonS3Provider.f("/");
+                        this.amazonS3Provider.SetDelimiterSetting("/");
                     }
                     if (s3Prefix.CharCount() > 0) {
                         // A prefix must end in "/" to list a folder's contents. For example,
@@ -1221,19 +1221,19 @@ namespace CloudStorage2 {
                         if (!s3Prefix.HasSuffix("/")) {
                             s3Prefix.AppendText("/");
                         }
-                        this.amazonS3Provider.E(s3Prefix.AsString());
-                        this.amazonS3Provider.nP(true);
+                        this.amazonS3Provider.SetObjectPrefixSetting(s3Prefix.AsString());
+                        this.amazonS3Provider.SetListingFolder(true);
                     }
                     try {
                         // Fetches pages until the continuation value is empty, so listings longer
                         // than one page are complete.
                         do {
-                            this.amazonS3Provider.bU();
-                        } while ((((CryptoBase)this).GetStringLength(this.amazonS3Provider.dd()) > 0));
+                            this.amazonS3Provider.ListObjects();
+                        } while ((((CryptoBase)this).GetStringLength(this.amazonS3Provider.ObjectMarkerSetting()) > 0));
                     } finally {
-                        this.amazonS3Provider.E("");
-                        this.amazonS3Provider.nP(false);
-                        this.amazonS3Provider.f("");
+                        this.amazonS3Provider.SetObjectPrefixSetting("");
+                        this.amazonS3Provider.SetListingFolder(false);
+                        this.amazonS3Provider.SetDelimiterSetting("");
                     }
                     break;
                 case 6: 
@@ -1253,28 +1253,28 @@ namespace CloudStorage2 {
                     TextBuffer oceanPrefix = new TextBuffer();
                     IEngineOptions.y(path.AsString(), oceanBucket, oceanPrefix, true);
                     if (oceanBucket.CharCount() == 0) {
-                        this.digitalOceanProvider.bb();
+                        this.digitalOceanProvider.ListBuckets();
                         break;
                     }
-                    this.digitalOceanProvider.P(oceanBucket.AsString());
+                    this.digitalOceanProvider.SetBucketSetting(oceanBucket.AsString());
                     if (!this.recursiveDirList) {
-                        this.digitalOceanProvider.f("/");
+                        this.digitalOceanProvider.SetDelimiterSetting("/");
                     }
                     if (oceanPrefix.CharCount() > 0) {
                         if (!oceanPrefix.HasSuffix("/")) {
                             oceanPrefix.AppendText("/");
                         }
-                        this.digitalOceanProvider.E(oceanPrefix.AsString());
-                        this.digitalOceanProvider.nP(true);
+                        this.digitalOceanProvider.SetObjectPrefixSetting(oceanPrefix.AsString());
+                        this.digitalOceanProvider.SetListingFolder(true);
                     }
                     try {
                         do {
-                            this.digitalOceanProvider.bU();
-                        } while ((((CryptoBase)this).GetStringLength(this.digitalOceanProvider.dd()) > 0));
+                            this.digitalOceanProvider.ListObjects();
+                        } while ((((CryptoBase)this).GetStringLength(this.digitalOceanProvider.ObjectMarkerSetting()) > 0));
                     } finally {
-                        this.digitalOceanProvider.E("");
-                        this.digitalOceanProvider.nP(false);
-                        this.digitalOceanProvider.f("");
+                        this.digitalOceanProvider.SetObjectPrefixSetting("");
+                        this.digitalOceanProvider.SetListingFolder(false);
+                        this.digitalOceanProvider.SetDelimiterSetting("");
                     }
                     break;
                 case 2: 
@@ -1303,28 +1303,28 @@ namespace CloudStorage2 {
                     TextBuffer sevenPrefix = new TextBuffer();
                     IEngineOptions.y(path.AsString(), sevenBucket, sevenPrefix, true);
                     if (sevenBucket.CharCount() == 0) {
-                        this.sevenProvider.bb();
+                        this.sevenProvider.ListBuckets();
                         break;
                     }
-                    this.sevenProvider.P(sevenBucket.AsString());
+                    this.sevenProvider.SetBucketSetting(sevenBucket.AsString());
                     if (!this.recursiveDirList) {
-                        this.sevenProvider.f("/");
+                        this.sevenProvider.SetDelimiterSetting("/");
                     }
                     if (sevenPrefix.CharCount() > 0) {
                         if (!sevenPrefix.HasSuffix("/")) {
                             sevenPrefix.AppendText("/");
                         }
-                        ((GenericProviderBase<ProviderContainer, ProviderItem, ProviderResult>)this.sevenProvider).E(sevenPrefix.AsString());
-                        this.sevenProvider.nP(true);
+                        ((GenericProviderBase<ProviderContainer, ProviderItem, ProviderResult>)this.sevenProvider).SetObjectPrefixSetting(sevenPrefix.AsString());
+                        this.sevenProvider.SetListingFolder(true);
                     }
                     try {
                         do {
-                            this.sevenProvider.bU();
-                        } while ((((CryptoBase)this).GetStringLength(this.sevenProvider.dd()) > 0));
+                            this.sevenProvider.ListObjects();
+                        } while ((((CryptoBase)this).GetStringLength(this.sevenProvider.ObjectMarkerSetting()) > 0));
                     } finally {
-                        ((GenericProviderBase<ProviderContainer, ProviderItem, ProviderResult>)this.sevenProvider).E("");
-                        this.sevenProvider.nP(false);
-                        this.sevenProvider.f("");
+                        ((GenericProviderBase<ProviderContainer, ProviderItem, ProviderResult>)this.sevenProvider).SetObjectPrefixSetting("");
+                        this.sevenProvider.SetListingFolder(false);
+                        this.sevenProvider.SetDelimiterSetting("");
                     }
                     break;
             }
@@ -1342,11 +1342,11 @@ namespace CloudStorage2 {
                     TextBuffer s3Bucket = new TextBuffer();
                     TextBuffer s3Key = new TextBuffer();
                     IEngineOptions.y(fullPath.AsString(), s3Bucket, s3Key, true);
-                    this.amazonS3Provider.P(s3Bucket.AsString());
+                    this.amazonS3Provider.SetBucketSetting(s3Bucket.AsString());
                     // An empty key means the path named only a bucket, so the bucket itself is
                     // deleted.
                     if (s3Key.CharCount() == 0) {
-                        this.amazonS3Provider.dZ();
+                        this.amazonS3Provider.CreateBucket();
                         break;
                     }
                     // A key without a trailing slash gets one appended before the call. For
@@ -1354,7 +1354,7 @@ namespace CloudStorage2 {
                     if (!s3Key.HasSuffix("/")) {
                         s3Key.AppendText("/");
                     }
-                    this.amazonS3Provider.nv(s3Key.AsString());
+                    this.amazonS3Provider.CreateObject(s3Key.AsString());
                     break;
                 case 6: 
                     this.azureBlobProvider.MakeDirectoryPath(fullPath.AsString());
@@ -1378,15 +1378,15 @@ namespace CloudStorage2 {
                     TextBuffer oceanBucket = new TextBuffer();
                     TextBuffer oceanKey = new TextBuffer();
                     IEngineOptions.y(fullPath.AsString(), oceanBucket, oceanKey, true);
-                    this.digitalOceanProvider.P(oceanBucket.AsString());
+                    this.digitalOceanProvider.SetBucketSetting(oceanBucket.AsString());
                     if (oceanKey.CharCount() == 0) {
-                        this.digitalOceanProvider.dZ();
+                        this.digitalOceanProvider.CreateBucket();
                         break;
                     }
                     if (!oceanKey.HasSuffix("/")) {
                         oceanKey.AppendText("/");
                     }
-                    this.digitalOceanProvider.nv(oceanKey.AsString());
+                    this.digitalOceanProvider.CreateObject(oceanKey.AsString());
                     break;
                 case 2: 
                     this.webDavProvider.W(fullPath.AsString());
@@ -1419,15 +1419,15 @@ namespace CloudStorage2 {
                     TextBuffer sevenBucket = new TextBuffer();
                     TextBuffer sevenKey = new TextBuffer();
                     IEngineOptions.y(fullPath.AsString(), sevenBucket, sevenKey, true);
-                    this.sevenProvider.P(sevenBucket.AsString());
+                    this.sevenProvider.SetBucketSetting(sevenBucket.AsString());
                     if (sevenKey.CharCount() == 0) {
-                        this.sevenProvider.dZ();
+                        this.sevenProvider.CreateBucket();
                         break;
                     }
                     if (!sevenKey.HasSuffix("/")) {
                         sevenKey.AppendText("/");
                     }
-                    this.sevenProvider.nv(sevenKey.AsString());
+                    this.sevenProvider.CreateObject(sevenKey.AsString());
                     break;
             }
             this.remoteFile.SetTo(fullPath.AsString());
@@ -1445,20 +1445,20 @@ namespace CloudStorage2 {
                     TextBuffer s3Bucket = new TextBuffer();
                     TextBuffer s3Key = new TextBuffer();
                     IEngineOptions.y(fullPath.AsString(), s3Bucket, s3Key, true);
-                    this.amazonS3Provider.P(s3Bucket.AsString());
+                    this.amazonS3Provider.SetBucketSetting(s3Bucket.AsString());
                     // With an empty key, the whole bucket is listed, each item is passed on by
                     // key, and then the bucket call is made.
                     if (s3Key.CharCount() == 0) {
-                        this.amazonS3Provider.bU();
-                        for (int i = 0; i < this.amazonS3Provider.t().Count; i++) {
-                            this.amazonS3Provider.nf(((ProviderItem)(this.amazonS3Provider.t()[i])).y());
+                        this.amazonS3Provider.ListObjects();
+                        for (int i = 0; i < this.amazonS3Provider.ListedObjects().Count; i++) {
+                            this.amazonS3Provider.DeleteObject(((ProviderItem)(this.amazonS3Provider.ListedObjects()[i])).y());
                         }
-                        this.amazonS3Provider.bo();
+                        this.amazonS3Provider.DeleteBucket();
                     } else {
                         if (!s3Key.HasSuffix("/")) {
                             s3Key.AppendText("/");
                         }
-                        this.amazonS3Provider.nf(s3Key.AsString());
+                        this.amazonS3Provider.DeleteObject(s3Key.AsString());
                     }
                     break;
                 case 6: 
@@ -1477,18 +1477,18 @@ namespace CloudStorage2 {
                     TextBuffer oceanBucket = new TextBuffer();
                     TextBuffer oceanKey = new TextBuffer();
                     IEngineOptions.y(fullPath.AsString(), oceanBucket, oceanKey, true);
-                    this.digitalOceanProvider.P(oceanBucket.AsString());
+                    this.digitalOceanProvider.SetBucketSetting(oceanBucket.AsString());
                     if (oceanKey.CharCount() == 0) {
-                        this.digitalOceanProvider.bU();
-                        for (int i = 0; i < this.digitalOceanProvider.t().Count; i++) {
-                            this.digitalOceanProvider.nf(((ProviderItem)(this.digitalOceanProvider.t()[i])).y());
+                        this.digitalOceanProvider.ListObjects();
+                        for (int i = 0; i < this.digitalOceanProvider.ListedObjects().Count; i++) {
+                            this.digitalOceanProvider.DeleteObject(((ProviderItem)(this.digitalOceanProvider.ListedObjects()[i])).y());
                         }
-                        this.digitalOceanProvider.bo();
+                        this.digitalOceanProvider.DeleteBucket();
                     } else {
                         if (!oceanKey.HasSuffix("/")) {
                             oceanKey.AppendText("/");
                         }
-                        this.digitalOceanProvider.nf(oceanKey.AsString());
+                        this.digitalOceanProvider.DeleteObject(oceanKey.AsString());
                     }
                     break;
                 case 2: 
@@ -1516,14 +1516,14 @@ namespace CloudStorage2 {
                     TextBuffer sevenBucket = new TextBuffer();
                     TextBuffer sevenKey = new TextBuffer();
                     IEngineOptions.y(fullPath.AsString(), sevenBucket, sevenKey, true);
-                    this.sevenProvider.P(sevenBucket.AsString());
+                    this.sevenProvider.SetBucketSetting(sevenBucket.AsString());
                     if (sevenKey.CharCount() == 0) {
-                        this.sevenProvider.bo();
+                        this.sevenProvider.DeleteBucket();
                     } else {
                         if (!sevenKey.HasSuffix("/")) {
                             sevenKey.AppendText("/");
                         }
-                        this.sevenProvider.nf(sevenKey.AsString());
+                        this.sevenProvider.DeleteObject(sevenKey.AsString());
                     }
                     break;
             }
@@ -1589,7 +1589,7 @@ namespace CloudStorage2 {
                     TextBuffer sevenKey = new TextBuffer();
                     IEngineOptions.y(fullPath.AsString(), sevenBucket, sevenKey, true);
                     this.RequireRemotePath(sevenBucket);
-                    this.sevenProvider.P(sevenBucket.AsString());
+                    this.sevenProvider.SetBucketSetting(sevenBucket.AsString());
                     this.sevenProvider.H(sevenKey.AsString(), newName);
                     break;
             }
@@ -1611,20 +1611,20 @@ namespace CloudStorage2 {
                     IEngineOptions.y(fullPath.AsString(), s3Bucket, s3Key, true);
                     this.RequireRemotePath(s3Bucket);
                     ((IEngineOptions)this.amazonS3Provider).u(0L);
-                    this.amazonS3Provider.P(s3Bucket.AsString());
+                    this.amazonS3Provider.SetBucketSetting(s3Bucket.AsString());
                     // Probes for the key. Any CryptoException from the probe counts as absent, so
                     // the upload goes ahead. A successful probe with Overwrite off throws 608.
                     if (!this.overwrite) {
                         bool s3Exists = false;
                         try {
-                            this.amazonS3Provider.nE(s3Key.AsString());
+                            this.amazonS3Provider.GetObjectInfo(s3Key.AsString());
                             s3Exists = true;
                         } catch (CryptoException) {
                         }
                         if (s3Exists) throw new CryptoException(608, "Item with the same name already exists.");
                     }
                     this.amazonS3Provider.K(this.uploadStream);
-                    this.amazonS3Provider.nv(s3Key.AsString());
+                    this.amazonS3Provider.CreateObject(s3Key.AsString());
                     break;
                 case 6: 
                     this.azureBlobProvider.K(this.uploadStream);
@@ -1671,18 +1671,18 @@ namespace CloudStorage2 {
                     IEngineOptions.y(fullPath.AsString(), oceanBucket, oceanKey, true);
                     this.RequireRemotePath(oceanBucket);
                     ((IEngineOptions)this.digitalOceanProvider).u(0L);
-                    this.digitalOceanProvider.P(oceanBucket.AsString());
+                    this.digitalOceanProvider.SetBucketSetting(oceanBucket.AsString());
                     if (!this.overwrite) {
                         bool oceanExists = false;
                         try {
-                            this.digitalOceanProvider.nE(oceanKey.AsString());
+                            this.digitalOceanProvider.GetObjectInfo(oceanKey.AsString());
                             oceanExists = true;
                         } catch (CryptoException) {
                         }
                         if (oceanExists) throw new CryptoException(608, "Item with the same name already exists.");
                     }
                     this.digitalOceanProvider.K(this.uploadStream);
-                    this.digitalOceanProvider.nv(oceanKey.AsString());
+                    this.digitalOceanProvider.CreateObject(oceanKey.AsString());
                     break;
                 case 2: 
                     if (!this.overwrite && this.webDavProvider.R(fullPath.AsString())) throw new CryptoException(608, "Item with the same name already exists.");
@@ -1742,18 +1742,18 @@ namespace CloudStorage2 {
                     IEngineOptions.y(fullPath.AsString(), sevenBucket, sevenKey, true);
                     this.RequireRemotePath(sevenBucket);
                     ((IEngineOptions)this.sevenProvider).u(0L);
-                    this.sevenProvider.P(sevenBucket.AsString());
+                    this.sevenProvider.SetBucketSetting(sevenBucket.AsString());
                     if (!this.overwrite) {
                         bool sevenExists = false;
                         try {
-                            this.sevenProvider.nE(sevenKey.AsString());
+                            this.sevenProvider.GetObjectInfo(sevenKey.AsString());
                             sevenExists = true;
                         } catch (CryptoException) {
                         }
                         if (sevenExists) throw new CryptoException(608, "Item with the same name already exists.");
                     }
                     this.sevenProvider.K(this.uploadStream);
-                    this.sevenProvider.nv(sevenKey.AsString());
+                    this.sevenProvider.CreateObject(sevenKey.AsString());
                     break;
             }
         }
@@ -1780,8 +1780,8 @@ namespace CloudStorage2 {
                     IEngineOptions.y(destination, s3TargetBucket, s3TargetKey, true);
                     this.RequireRemotePath(s3TargetBucket);
                     this.RequireRemotePath(s3SourceBucket);
-                    this.amazonS3Provider.P(s3SourceBucket.AsString());
-                    this.amazonS3Provider.E(s3SourceKey.AsString(), s3TargetBucket.AsString(), s3TargetKey.AsString());
+                    this.amazonS3Provider.SetBucketSetting(s3SourceBucket.AsString());
+                    this.amazonS3Provider.CopyObject(s3SourceKey.AsString(), s3TargetBucket.AsString(), s3TargetKey.AsString());
                     break;
                 case 6: 
                     this.azureBlobProvider.CopyPath(fullPath.AsString(), destination);
@@ -1805,8 +1805,8 @@ namespace CloudStorage2 {
                     IEngineOptions.y(destination, oceanTargetBucket, oceanTargetKey, true);
                     this.RequireRemotePath(oceanTargetBucket);
                     this.RequireRemotePath(oceanSourceBucket);
-                    this.digitalOceanProvider.P(oceanSourceBucket.AsString());
-                    this.digitalOceanProvider.E(oceanSourceKey.AsString(), oceanTargetBucket.AsString(), oceanTargetKey.AsString());
+                    this.digitalOceanProvider.SetBucketSetting(oceanSourceBucket.AsString());
+                    this.digitalOceanProvider.CopyObject(oceanSourceKey.AsString(), oceanTargetBucket.AsString(), oceanTargetKey.AsString());
                     break;
                 case 2: 
                     ((IEngineOptions)this.webDavProvider).IsAbsoluteTimeout().P();
@@ -1842,8 +1842,8 @@ namespace CloudStorage2 {
                     IEngineOptions.y(destination, sevenTargetBucket, sevenTargetKey, true);
                     this.RequireRemotePath(sevenTargetBucket);
                     this.RequireRemotePath(sevenSourceBucket);
-                    this.sevenProvider.P(sevenSourceBucket.AsString());
-                    this.sevenProvider.E(sevenSourceKey.AsString(), sevenTargetBucket.AsString(), sevenTargetKey.AsString());
+                    this.sevenProvider.SetBucketSetting(sevenSourceBucket.AsString());
+                    this.sevenProvider.CopyObject(sevenSourceKey.AsString(), sevenTargetBucket.AsString(), sevenTargetKey.AsString());
                     break;
             }
         }

@@ -29,7 +29,7 @@ namespace CloudStorage2
 		public void Reset()
 		{
 			if (_keyHandle != IntPtr.Zero) {
-				CngNative.n(ref _keyHandle);
+				CngNative.FreeHandle(ref _keyHandle);
 			}
 			Ori.Clear();
 		}
@@ -120,12 +120,12 @@ namespace CloudStorage2
 
 			// Close the current key handle in case we "leak" it.
 			if (_keyHandle != IntPtr.Zero) {
-				CngNative.n(ref _keyHandle);
+				CngNative.FreeHandle(ref _keyHandle);
 				_keyHandle = IntPtr.Zero;
 			}
 
 			// We need to translate the provided handle into a CNG key handle that is exportable.
-			if (!CngKeyNative.e(key, 65536, IntPtr.Zero, ref asyncProvHandle, ref publicHandleType, ref needToSwitch))
+			if (!CngKeyNative.AcquireCertificatePrivateKey(key, 65536, IntPtr.Zero, ref asyncProvHandle, ref publicHandleType, ref needToSwitch))
 			{
 				throw new CryptoException("Inner Error: Cannot acquire this non-exportable private key");
 			}
@@ -139,12 +139,12 @@ namespace CloudStorage2
 			{
 				// If this call fails, CheckStatus throws before the acquired provider handle is
 				// released on the next line.
-				status = CngNative.o(ref publicHandle, ref _keyHandle, asyncProvHandle, IntPtr.Zero, publicHandleType, 0);
+				status = CngNative.TranslateHandle(ref publicHandle, ref _keyHandle, asyncProvHandle, IntPtr.Zero, publicHandleType, 0);
 				if (status != 0) {
 					CheckStatus(status);
 				}
 
-				CngKeyNative.n(asyncProvHandle, 0);
+				CngKeyNative.ReleaseContext(asyncProvHandle, 0);
 			}
 			else
 			{
@@ -155,7 +155,7 @@ namespace CloudStorage2
 			if (aKeyName.Length > 0)
 			{
 				byte[] rgcNUL = System.Text.Encoding.Unicode.GetBytes(aKeyName + "\0");
-				status = CngNative.n(_keyHandle, CngNative.otb, rgcNUL, rgcNUL.Length, 0);
+				status = CngNative.SetProperty(_keyHandle, CngNative.otb, rgcNUL, rgcNUL.Length, 0);
 				if (status != 0) {
 					CheckStatus(status);
 				}
@@ -198,7 +198,7 @@ namespace CloudStorage2
 			this.ImportKeyBlob(Ori, parameters.HasPrivateKey(), false, ref _keyHandle, ref providerHandle);
 
 			// Release the provider handle - keep the key handle.
-			CngNative.n(ref providerHandle);
+			CngNative.FreeHandle(ref providerHandle);
 		}
 
 		/// <summary>
@@ -302,13 +302,13 @@ namespace CloudStorage2
 			}
 
 			// Retrieve the signature length and then sign the hash
-			status = CngNative.i(_keyHandle, IntPtr.Zero, rgbHash, rgbHash.Length, null, 0, out cbResult, 0);
+			status = CngNative.SignHash(_keyHandle, IntPtr.Zero, rgbHash, rgbHash.Length, null, 0, out cbResult, 0);
 			if (status != 0) {
 				CheckStatus(status);
 			}
 
 			signature = new byte[cbResult];
-			status = CngNative.i(_keyHandle, IntPtr.Zero, rgbHash, rgbHash.Length, signature, signature.Length, out cbResult, 0);
+			status = CngNative.SignHash(_keyHandle, IntPtr.Zero, rgbHash, rgbHash.Length, signature, signature.Length, out cbResult, 0);
 			if (status != 0) {
 				CheckStatus(status);
 			}
@@ -337,7 +337,7 @@ namespace CloudStorage2
 
 			// Convert the signature into an NCrypt signature blob, then verify it
 			rgbSignature = EcCurveInfo.SignatureFromDer(rgbSignature, Ori.curveId);
-			uint status = CngNative.D(_keyHandle, IntPtr.Zero, rgbHash, rgbHash.Length, rgbSignature, rgbSignature.Length, 0);
+			uint status = CngNative.VerifySignature(_keyHandle, IntPtr.Zero, rgbHash, rgbHash.Length, rgbSignature, rgbSignature.Length, 0);
 			return status == 0;
 		}
 
@@ -399,58 +399,58 @@ namespace CloudStorage2
 					int index = 0;
 
 					if (aKDF != TlsPrfOperation) {
-						parameterValues [index].K = KdfHashAlgorithm;
+						parameterValues [index].Type = KdfHashAlgorithm;
 						// The byte count includes the NUL. For example, "SHA256" has 6 characters,
 						// giving (6+1)*2 = 14 bytes.
-						parameterValues [index].w = (kdfName.Length + 1) * 2; //UTF16 and NULL terminator
+						parameterValues [index].Size = (kdfName.Length + 1) * 2; //UTF16 and NULL terminator
 						pHashName = Marshal.StringToCoTaskMemUni (kdfName);
-						parameterValues [index].S = pHashName;
+						parameterValues [index].Data = pHashName;
 						index++;
 					}
 
 					if (aKDF == HmacOperation) {
-						parameterValues [index].K = KdfHmacKey;
+						parameterValues [index].Type = KdfHmacKey;
 						// An empty or null HMAC key is passed as a zero-length descriptor with a
 						// null pointer, not omitted, so the descriptor count stays fixed at 4.
-						parameterValues [index].w = aHmacKey == null ? 0 : aHmacKey.Length;
+						parameterValues [index].Size = aHmacKey == null ? 0 : aHmacKey.Length;
 						if (aHmacKey != null && aHmacKey.Length != 0) {
 							pHmacKey = Marshal.AllocHGlobal (aHmacKey.Length);
 							Marshal.Copy (aHmacKey, 0, pHmacKey, aHmacKey.Length);
 						}
-						parameterValues [index].S = pHmacKey;
+						parameterValues [index].Data = pHmacKey;
 						index++;
 					}
 
-					parameterValues [index].K = aKDF == TlsPrfOperation ? KdfTlsPrfLabel : KdfSecretPrepend;
-					parameterValues [index].w = aPrependData == null ? 0 : aPrependData.Length;
+					parameterValues [index].Type = aKDF == TlsPrfOperation ? KdfTlsPrfLabel : KdfSecretPrepend;
+					parameterValues [index].Size = aPrependData == null ? 0 : aPrependData.Length;
 					if (aPrependData != null && aPrependData.Length != 0) {
 						pPrepend = Marshal.AllocHGlobal (aPrependData.Length);
 						Marshal.Copy (aPrependData, 0, pPrepend, aPrependData.Length);
 					}
-					parameterValues [index].S = pPrepend;
+					parameterValues [index].Data = pPrepend;
 					index++;
 
-					parameterValues [index].K = aKDF == TlsPrfOperation ? KdfTlsPrfSeed : KdfSecretAppend;
-					parameterValues [index].w = aAppendData == null ? 0 : aAppendData.Length;
+					parameterValues [index].Type = aKDF == TlsPrfOperation ? KdfTlsPrfSeed : KdfSecretAppend;
+					parameterValues [index].Size = aAppendData == null ? 0 : aAppendData.Length;
 					if (aAppendData != null && aAppendData.Length != 0) {
 						pAppend = Marshal.AllocHGlobal (aAppendData.Length);
 						Marshal.Copy (aAppendData, 0, pAppend, aAppendData.Length);
 					}
-					parameterValues [index].S = pAppend;
+					parameterValues [index].Data = pAppend;
 					index++;
 
 					// Pinning keeps the descriptor array from moving while the native call reads
 					// it through the header's raw pointer; the pin is released in the finally
 					// block.
 					hParameterArray = GCHandle.Alloc (parameterValues, GCHandleType.Pinned);
-					pKdfParameters.s = parameterValues.Length;
-					pKdfParameters.o = Marshal.UnsafeAddrOfPinnedArrayElement (parameterValues, 0);
-					pKdfParameters.F = 0;
+					pKdfParameters.Count = parameterValues.Length;
+					pKdfParameters.Buffers = Marshal.UnsafeAddrOfPinnedArrayElement (parameterValues, 0);
+					pKdfParameters.Version = 0;
 				}
 				int resultSize = 0;
 				// The size query comes first, then the fill call into a buffer of the returned
 				// size.
-				status = CngNative.G (
+				status = CngNative.DeriveKey (
 					hSecretAgreement,
 					aKDF,
 					ref pKdfParameters,
@@ -464,7 +464,7 @@ namespace CloudStorage2
 
 				secret = new byte[resultSize];
 
-				status = CngNative.G (
+				status = CngNative.DeriveKey (
 					hSecretAgreement,
 					aKDF,
 					ref pKdfParameters,
@@ -496,7 +496,7 @@ namespace CloudStorage2
 					hParameterArray.Free ();
 				}
 
-				CngNative.n(ref hSecretAgreement);
+				CngNative.FreeHandle(ref hSecretAgreement);
 			}
 
 			// The raw (truncated) secret comes little-endian and is reversed before it is returned.
@@ -547,39 +547,39 @@ namespace CloudStorage2
 
 				pAlgorithmID = Marshal.AllocHGlobal (AlgorithmID.Length);
 				Marshal.Copy (AlgorithmID, 0, pAlgorithmID, AlgorithmID.Length);
-				parameterValues [index].K = KdfAlgorithmId;
-				parameterValues [index].w = AlgorithmID.Length;
-				parameterValues [index].S = pAlgorithmID;
+				parameterValues [index].Type = KdfAlgorithmId;
+				parameterValues [index].Size = AlgorithmID.Length;
+				parameterValues [index].Data = pAlgorithmID;
 				index++;
 
 				pPartyUInfo = Marshal.AllocHGlobal (PartyUInfo.Length);
 				Marshal.Copy (PartyUInfo, 0, pPartyUInfo, PartyUInfo.Length);
-				parameterValues [index].K = KdfPartyUInfo;
-				parameterValues [index].w = PartyUInfo.Length;
-				parameterValues [index].S = pPartyUInfo;
+				parameterValues [index].Type = KdfPartyUInfo;
+				parameterValues [index].Size = PartyUInfo.Length;
+				parameterValues [index].Data = pPartyUInfo;
 				index++;
 
 				pPartyVInfo = Marshal.AllocHGlobal (PartyVInfo.Length);
 				Marshal.Copy (PartyVInfo, 0, pPartyVInfo, PartyVInfo.Length);
-				parameterValues [index].K = KdfPartyVInfo;
-				parameterValues [index].w = PartyVInfo.Length;
-				parameterValues [index].S = pPartyVInfo;
+				parameterValues [index].Type = KdfPartyVInfo;
+				parameterValues [index].Size = PartyVInfo.Length;
+				parameterValues [index].Data = pPartyVInfo;
 				index++;
 				if (SuppPubInfo != null && SuppPubInfo.Length != 0) {
 					pSuppPubInfo = Marshal.AllocHGlobal (SuppPubInfo.Length);
 					Marshal.Copy (SuppPubInfo, 0, pSuppPubInfo, SuppPubInfo.Length);
-					parameterValues [index].K = KdfSuppPubInfo;
-					parameterValues [index].w = SuppPubInfo.Length;
-					parameterValues [index].S = pSuppPubInfo;
+					parameterValues [index].Type = KdfSuppPubInfo;
+					parameterValues [index].Size = SuppPubInfo.Length;
+					parameterValues [index].Data = pSuppPubInfo;
 					index++;
 				}
 
 				if (SuppPrivInfo != null && SuppPrivInfo.Length != 0) {
 					pSuppPrivInfo = Marshal.AllocHGlobal (SuppPrivInfo.Length);
 					Marshal.Copy (SuppPrivInfo, 0, pSuppPrivInfo, SuppPrivInfo.Length);
-					parameterValues [index].K = KdfSuppPrivInfo;
-					parameterValues [index].w = SuppPrivInfo.Length;
-					parameterValues [index].S = pSuppPrivInfo;
+					parameterValues [index].Type = KdfSuppPrivInfo;
+					parameterValues [index].Size = SuppPrivInfo.Length;
+					parameterValues [index].Data = pSuppPrivInfo;
 					index++;
 				}
 
@@ -587,12 +587,12 @@ namespace CloudStorage2
 				CngNative.CngBufferHeader pKdfParameters = new CngNative.CngBufferHeader ();
 				// The count is the number of descriptors actually filled, not the length of the
 				// array, so unused slots are not read.
-				pKdfParameters.s = index;
-				pKdfParameters.o = Marshal.UnsafeAddrOfPinnedArrayElement (parameterValues, 0);
-				pKdfParameters.F = 0;
+				pKdfParameters.Count = index;
+				pKdfParameters.Buffers = Marshal.UnsafeAddrOfPinnedArrayElement (parameterValues, 0);
+				pKdfParameters.Version = 0;
 
 				int resultSize = 0;
-				status = CngNative.G (
+				status = CngNative.DeriveKey (
 					hSecretAgreement,
 					ConcatOperation,
 					ref pKdfParameters,
@@ -605,7 +605,7 @@ namespace CloudStorage2
 
 				secret = new byte[resultSize];
 
-				status = CngNative.G (
+				status = CngNative.DeriveKey (
 					hSecretAgreement,
 					ConcatOperation,
 					ref pKdfParameters,
@@ -641,7 +641,7 @@ namespace CloudStorage2
 					hParameterArray.Free ();
 				}
 
-				CngNative.n(ref hSecretAgreement);
+				CngNative.FreeHandle(ref hSecretAgreement);
 			}
 
 			return secret;
@@ -663,7 +663,7 @@ namespace CloudStorage2
                 ImportKeyBlob(Ori, true, true, ref hLocalKey, ref hProvider);
                 ImportKeyBlob(aOtherKey, false, true, ref hOtherKey, ref hProvider);
 
-                uint status = CngNative.D(hLocalKey, hOtherKey, out hSecret, 0);
+                uint status = CngNative.SecretAgreement(hLocalKey, hOtherKey, out hSecret, 0);
                 if (status != 0)
                 {
                     CheckStatus(status);
@@ -673,9 +673,9 @@ namespace CloudStorage2
             }
             finally
             {
-                CngNative.n(ref hProvider);
-                CngNative.n(ref hOtherKey);
-                CngNative.n(ref hLocalKey);
+                CngNative.FreeHandle(ref hProvider);
+                CngNative.FreeHandle(ref hOtherKey);
+                CngNative.FreeHandle(ref hLocalKey);
             }
         }
 
@@ -690,7 +690,7 @@ namespace CloudStorage2
 
             // If we are creating a key there ought not be an existing key in _keyHandle, in case it is leaked
             if (this._keyHandle != IntPtr.Zero) {
-                CngNative.n(ref this._keyHandle);
+                CngNative.FreeHandle(ref this._keyHandle);
             }
 			
             try {
@@ -701,7 +701,7 @@ namespace CloudStorage2
                 string keyName = this.GetKeyAlgorithmName();
 
                 // Create the actual key
-                status = CngNative.e (
+                status = CngNative.CreatePersistedKey (
                     asyncProvHandle,
                     out this._keyHandle,
                     keyName,
@@ -716,7 +716,7 @@ namespace CloudStorage2
                 // The generic algorithm doesn't name the curve - it MUST be set as a property
                 if (keyName == EcdsaGeneric) {
                     byte[] rgcNUL = System.Text.Encoding.Unicode.GetBytes (GetCurveName() + "\0");
-                    status = CngNative.n (this._keyHandle, CurveNameProperty, rgcNUL, rgcNUL.Length, 0);
+                    status = CngNative.SetProperty (this._keyHandle, CurveNameProperty, rgcNUL, rgcNUL.Length, 0);
 
                     if (status != 0) {
                         CheckStatus(status);
@@ -726,18 +726,18 @@ namespace CloudStorage2
                 // Set the export policy
                 byte[] permission = BitConverter.GetBytes(CngNative.ota);
                 // The flag 0x80000000 makes this property persist with the key.
-                status = CngNative.n (this._keyHandle, "Export Policy", permission, permission.Length, 0x80000000u);
+                status = CngNative.SetProperty (this._keyHandle, "Export Policy", permission, permission.Length, 0x80000000u);
                 if (status != 0) {
                     CheckStatus(status);
                 }
 
-                status = CngNative.E(this._keyHandle, 0);
+                status = CngNative.FinalizeKey(this._keyHandle, 0);
                 if (status != 0) {
                     CheckStatus(status);
                 }
             }
             finally {
-                CngNative.n(ref asyncProvHandle);
+                CngNative.FreeHandle(ref asyncProvHandle);
             }
         }
         /// <summary>
@@ -752,14 +752,14 @@ namespace CloudStorage2
             string blobType = exportPrivateKey ? "ECCPRIVATEBLOB" : "ECCPUBLICBLOB";
 
             // First call gets the correct size so we can allocate an appropriately sized buffer
-            status = CngNative.A(keyHandle, pProvider, blobType, IntPtr.Zero, null, 0, out cbResult, 0);
+            status = CngNative.ExportKey(keyHandle, pProvider, blobType, IntPtr.Zero, null, 0, out cbResult, 0);
             if (status != 0) {
                 CheckStatus(status);
             }
 
             // Second call to get the result copied into our buffer for import
             byte[] eccBlob = new byte[cbResult];
-            status = CngNative.A(keyHandle, pProvider, blobType, IntPtr.Zero, eccBlob, eccBlob.Length, out cbResult, 0);
+            status = CngNative.ExportKey(keyHandle, pProvider, blobType, IntPtr.Zero, eccBlob, eccBlob.Length, out cbResult, 0);
             if (status != 0) {
                 CheckStatus(status);
             }
@@ -773,12 +773,12 @@ namespace CloudStorage2
             this.OpenProvider(ref hProvider);
 
             // Any handle already held in hKey is closed before the import overwrites it.
-            CngNative.n(ref hKey);
+            CngNative.FreeHandle(ref hKey);
 
             uint status = 0;
 
             // Import the blob into a key of the provider opened above
-            status = CngNative.J(
+            status = CngNative.ImportKey(
                 hProvider,
                 System.IntPtr.Zero,
                 usePrivateHandle ? "ECCPRIVATEBLOB" : "ECCPUBLICBLOB",
@@ -800,7 +800,7 @@ namespace CloudStorage2
         {
             uint status = 0;
             if (provHandle.Equals (IntPtr.Zero)) {
-                status = CngNative.D(out provHandle, CngNative.U, 0);
+                status = CngNative.OpenStorageProvider(out provHandle, CngNative.U, 0);
 
                 if (status != 0) {
                     CheckStatus(status);
@@ -903,7 +903,7 @@ namespace CloudStorage2
         protected override void Dispose(bool disposing)
         {
             if (this._keyHandle != IntPtr.Zero) {
-                CngNative.n(ref this._keyHandle);
+                CngNative.FreeHandle(ref this._keyHandle);
                 this._keyHandle = IntPtr.Zero;
             }
         }

@@ -171,7 +171,7 @@ namespace CloudStorage2
 		{
 			if (jci) return;
 			jci = true;
-			if (d) S.xU();
+			if (d) S.CloseContent();
 		}
 	}
 }

@@ -203,7 +203,7 @@ namespace CloudStorage2 {
             // buffer size.
             byte[] buffer = new byte[GetMaxAttempts() == 0 ? 65536 : GetMaxAttempts()];
             int bytesRead;
-            while ((bytesRead = await source.E(buffer, 0, buffer.Length)) > 0) {
+            while ((bytesRead = await source.ReadIntoAsync(buffer, 0, buffer.Length)) > 0) {
               await SendPacketAsync(buffer, 0, bytesRead, 1);
               if (hasCachedValue) {
                 cachedValue += bytesRead;
@@ -228,7 +228,7 @@ namespace CloudStorage2 {
         // Failures while closing the source are ignored, so they cannot hide an error from the
         // copy.
         try {
-          if (closeSource && source != null) source.xU();
+          if (closeSource && source != null) source.CloseContent();
         }
         catch (IOException) {
         }

@@ -114,7 +114,7 @@ namespace CloudStorage2
 					{
 						if (this.certificateChain != null)
 						{
-							await this.certificateChain.a(data, 0, this.allowInsecure ? this.maxRetries : data.Length);
+							await this.certificateChain.WriteBytesAsync(data, 0, this.allowInsecure ? this.maxRetries : data.Length);
 						}
 					}
 					catch (Exception ex)

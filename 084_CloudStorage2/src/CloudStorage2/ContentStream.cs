@@ -7,13 +7,13 @@ namespace CloudStorage2
 {
 	/// <summary>
 	/// Byte stream of the engine's newer generation, read and write in one type. By default every
-	/// operation works on the .NET stream S that a subclass opens; subclasses that filter or
+	/// operation works on the .NET stream UnderlyingStream that a subclass opens; subclasses that filter or
 	/// generate data override the operations instead. Read returns 0 and ReadByte -1 at the end.
 	/// </summary>
 	internal abstract class ContentStream
 	{
 		/// <summary>The .NET stream under this one, or null.</summary>
-		public Stream S;
+		public Stream UnderlyingStream;
 
 		protected ContentStream()
 		{
@@ -21,15 +21,15 @@ namespace CloudStorage2
 
 		protected ContentStream(Stream stream)
 		{
-			S = stream;
+			UnderlyingStream = stream;
 		}
 
 		private Stream Inner
 		{
 			get
 			{
-				if (S == null) throw new NotSupportedException();
-				return S;
+				if (UnderlyingStream == null) throw new NotSupportedException();
+				return UnderlyingStream;
 			}
 		}
 
@@ -47,7 +47,7 @@ namespace CloudStorage2
 
 		public virtual int Read(byte[] buffer, int offset, int count)
 		{
-			if (S != null) return S.Read(buffer, offset, count);
+			if (UnderlyingStream != null) return UnderlyingStream.Read(buffer, offset, count);
 			int read = 0;
 			while (read < count)
 			{
@@ -60,7 +60,7 @@ namespace CloudStorage2
 
 		public virtual Task<int> ReadAsync(byte[] buffer, int offset, int count, CancellationToken cancellationToken)
 		{
-			if (S != null) return S.ReadAsync(buffer, offset, count, cancellationToken);
+			if (UnderlyingStream != null) return UnderlyingStream.ReadAsync(buffer, offset, count, cancellationToken);
 			return Task.FromResult(Read(buffer, offset, count));
 		}
 
@@ -95,7 +95,7 @@ namespace CloudStorage2
 		}
 
 		/// <summary>Reads until count bytes are in or the stream ends; returns the bytes read.</summary>
-		public int O(byte[] buffer, int offset, int count)
+		public int ReadFully(byte[] buffer, int offset, int count)
 		{
 			int total = 0;
 			while (total < count)
@@ -107,30 +107,30 @@ namespace CloudStorage2
 			return total;
 		}
 
-		public int xB() { return ReadByte(); }
+		public int ReadNextByte() { return ReadByte(); }
 		public int ReadByteValue() { return ReadByte(); }
-		public int gh(byte[] buffer) { return Read(buffer); }
-		public Task<int> E(byte[] buffer, int offset, int count) { return ReadAsync(buffer, offset, count, CancellationToken.None); }
-		public Task<int> gk(byte[] buffer) { return ReadAsync(buffer); }
+		public int ReadInto(byte[] buffer) { return Read(buffer); }
+		public Task<int> ReadIntoAsync(byte[] buffer, int offset, int count) { return ReadAsync(buffer, offset, count, CancellationToken.None); }
+		public Task<int> ReadIntoAsync(byte[] buffer) { return ReadAsync(buffer); }
 
 		/// <summary>Bytes left to read without blocking.</summary>
 		public virtual int Available()
 		{
-			if (S != null && S.CanSeek) return (int)Math.Min(int.MaxValue, Math.Max(0, S.Length - S.Position));
+			if (UnderlyingStream != null && UnderlyingStream.CanSeek) return (int)Math.Min(int.MaxValue, Math.Max(0, UnderlyingStream.Length - UnderlyingStream.Position));
 			return 0;
 		}
 
 		public virtual int BytesAvailable() { return Available(); }
-		public int xj() { return Available(); }
+		public int AvailableCount() { return Available(); }
 
 		/// <summary>Moves count bytes on (back when negative); returns how far it moved.</summary>
 		public virtual long Seek(long count)
 		{
-			if (S != null && S.CanSeek)
+			if (UnderlyingStream != null && UnderlyingStream.CanSeek)
 			{
-				long before = S.Position;
-				long target = Math.Max(0, Math.Min(S.Length, before + count));
-				S.Position = target;
+				long before = UnderlyingStream.Position;
+				long target = Math.Max(0, Math.Min(UnderlyingStream.Length, before + count));
+				UnderlyingStream.Position = target;
 				return target - before;
 			}
 			if (count <= 0) return 0;
@@ -145,10 +145,10 @@ namespace CloudStorage2
 			return moved;
 		}
 
-		public long xp(long count) { return Seek(count); }
+		public long Skip(long count) { return Seek(count); }
 
-		public virtual bool CanSeek() { return S != null && S.CanSeek; }
-		public bool xO() { return CanSeek(); }
+		public virtual bool CanSeek() { return UnderlyingStream != null && UnderlyingStream.CanSeek; }
+		public bool IsSeekable() { return CanSeek(); }
 
 		// writing
 		public virtual void WriteByte(int value)
@@ -168,13 +168,13 @@ namespace CloudStorage2
 
 		public virtual void Write(byte[] buffer, int offset, int count)
 		{
-			if (S != null) { S.Write(buffer, offset, count); return; }
+			if (UnderlyingStream != null) { UnderlyingStream.Write(buffer, offset, count); return; }
 			for (int i = 0; i < count; i++) WriteByte(buffer[offset + i]);
 		}
 
 		public virtual Task WriteAsync(byte[] buffer, int offset, int count, CancellationToken cancellationToken)
 		{
-			if (S != null) return S.WriteAsync(buffer, offset, count, cancellationToken);
+			if (UnderlyingStream != null) return UnderlyingStream.WriteAsync(buffer, offset, count, cancellationToken);
 			Write(buffer, offset, count);
 			return Task.FromResult(0);
 		}
@@ -184,16 +184,16 @@ namespace CloudStorage2
 			return WriteAsync(buffer, offset, count, CancellationToken.None);
 		}
 
-		public Task a(byte[] buffer, int offset, int count) { return WriteAsync(buffer, offset, count, CancellationToken.None); }
-		public void c(byte[] buffer, int offset, int count) { Write(buffer, offset, count); }
-		public void gI(byte[] buffer) { Write(buffer); }
-		public void gI(int value) { WriteByte(value); }
-		public void gI(uint value) { WriteByte((int)value); }
-		public void gI(byte value) { WriteByte(value); }
+		public Task WriteBytesAsync(byte[] buffer, int offset, int count) { return WriteAsync(buffer, offset, count, CancellationToken.None); }
+		public void WriteBytes(byte[] buffer, int offset, int count) { Write(buffer, offset, count); }
+		public void Put(byte[] buffer) { Write(buffer); }
+		public void Put(int value) { WriteByte(value); }
+		public void Put(uint value) { WriteByte((int)value); }
+		public void Put(byte value) { WriteByte(value); }
 
 		public virtual void Flush()
 		{
-			if (S != null) S.Flush();
+			if (UnderlyingStream != null) UnderlyingStream.Flush();
 		}
 
 		public virtual Task FlushAsync(CancellationToken cancellationToken)
@@ -203,8 +203,8 @@ namespace CloudStorage2
 		}
 
 		public Task FlushAsync() { return FlushAsync(CancellationToken.None); }
-		public Task K() { return FlushAsync(CancellationToken.None); }
-		public void xN() { Flush(); }
+		public Task FlushContentAsync() { return FlushAsync(CancellationToken.None); }
+		public void FlushContent() { Flush(); }
 
 		/// <summary>Ends the data: writes whatever a filter still holds.</summary>
 		public virtual void Finish()
@@ -214,11 +214,11 @@ namespace CloudStorage2
 
 		public virtual void Close()
 		{
-			if (S != null) S.Close();
+			if (UnderlyingStream != null) UnderlyingStream.Close();
 		}
 
 		public void CloseStream() { Close(); }
-		public void xU() { Close(); }
+		public void CloseContent() { Close(); }
 
 		public static explicit operator Stream(ContentStream stream)
 		{
@@ -255,14 +255,14 @@ namespace CloudStorage2
 		}
 
 		public override bool CanRead { get { return true; } }
-		public override bool CanSeek { get { return Source.S != null && Source.S.CanSeek; } }
+		public override bool CanSeek { get { return Source.UnderlyingStream != null && Source.UnderlyingStream.CanSeek; } }
 		public override bool CanWrite { get { return true; } }
-		public override long Length { get { if (Source.S != null) return Source.S.Length; throw new NotSupportedException(); } }
+		public override long Length { get { if (Source.UnderlyingStream != null) return Source.UnderlyingStream.Length; throw new NotSupportedException(); } }
 
 		public override long Position
 		{
-			get { if (Source.S != null) return Source.S.Position; throw new NotSupportedException(); }
-			set { if (Source.S != null) Source.S.Position = value; else throw new NotSupportedException(); }
+			get { if (Source.UnderlyingStream != null) return Source.UnderlyingStream.Position; throw new NotSupportedException(); }
+			set { if (Source.UnderlyingStream != null) Source.UnderlyingStream.Position = value; else throw new NotSupportedException(); }
 		}
 
 		public override int Read(byte[] buffer, int offset, int count) { return Source.Read(buffer, offset, count); }
@@ -272,10 +272,10 @@ namespace CloudStorage2
 		public override void Flush() { Source.Flush(); }
 		public override long Seek(long offset, SeekOrigin origin)
 		{
-			if (Source.S != null) return Source.S.Seek(offset, origin);
+			if (Source.UnderlyingStream != null) return Source.UnderlyingStream.Seek(offset, origin);
 			throw new NotSupportedException();
 		}
-		public override void SetLength(long value) { if (Source.S != null) Source.S.SetLength(value); else throw new NotSupportedException(); }
+		public override void SetLength(long value) { if (Source.UnderlyingStream != null) Source.UnderlyingStream.SetLength(value); else throw new NotSupportedException(); }
 
 		protected override void Dispose(bool disposing)
 		{
@@ -293,7 +293,7 @@ namespace CloudStorage2
 		{
 			try
 			{
-				S = new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.Read);
+				UnderlyingStream = new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.Read);
 			}
 			catch (Exception ex)
 			{
@@ -362,7 +362,7 @@ namespace CloudStorage2
 	}
 
 	/// <summary>
-	/// Stream that writes into and reads from memory; D() and ToArray() give all that was written.
+	/// Stream that writes into and reads from memory; GetWrittenBytes() and ToArray() give all that was written.
 	/// </summary>
 	internal sealed class MemoryBuffer : ContentStream
 	{
@@ -370,14 +370,14 @@ namespace CloudStorage2
 		{
 		}
 
-		private MemoryStream Memory { get { return (MemoryStream)S; } }
+		private MemoryStream Memory { get { return (MemoryStream)UnderlyingStream; } }
 
-		public byte[] D() { return Memory.ToArray(); }
+		public byte[] GetWrittenBytes() { return Memory.ToArray(); }
 		public byte[] ToArray() { return Memory.ToArray(); }
-		public long o() { return Memory.Length; }
+		public long GetLongLength() { return Memory.Length; }
 		public int GetLength() { return (int)Memory.Length; }
 		public void Reset() { Memory.SetLength(0); }
-		public void R() { Reset(); }
+		public void Clear() { Reset(); }
 
 		public override void Close()
 		{

@@ -261,7 +261,7 @@ internal class CryptoBase : IDisposable {
 
 	public virtual void ReportError(CryptoException err) {
 		if (err != null) {
-			FireError(err.v(), err.y());
+			FireError(err.Code(), err.MessageText());
 		} else {
 			FireError(0, "OK");
 		}

@@ -25,11 +25,11 @@ namespace CloudStorage2
 		}
 
 		/// <summary>The code and text are taken from the inner exception.</summary>
-		public CryptoException(Exception inner) : this(inner, Q(inner), ExceptionMessage(inner))
+		public CryptoException(Exception inner) : this(inner, CodeOf(inner), ExceptionMessage(inner))
 		{
 		}
 
-		public CryptoException(Exception inner, string message) : this(inner, Q(inner), message)
+		public CryptoException(Exception inner, string message) : this(inner, CodeOf(inner), message)
 		{
 		}
 
@@ -37,7 +37,7 @@ namespace CloudStorage2
 		/// The error code of any exception: its own for this type and CodecException, the socket
 		/// error for a socket exception, and 700 otherwise.
 		/// </summary>
-		public static int Q(Exception e)
+		public static int CodeOf(Exception e)
 		{
 			if (e is CryptoException) return ((CryptoException)e).code;
 			if (e is CodecException) return ((CodecException)e).GetCode();
@@ -47,7 +47,7 @@ namespace CloudStorage2
 
 		public static int GetErrorCode(Exception e)
 		{
-			return Q(e);
+			return CodeOf(e);
 		}
 
 		/// <summary>
@@ -62,10 +62,10 @@ namespace CloudStorage2
 			return "System error: " + e.Message;
 		}
 
-		public int v() { return code; }
+		public int Code() { return code; }
 		public virtual int GetCode() { return code; }
 		public int GetErrorCode() { return code; }
-		public string y() { return Message; }
+		public string MessageText() { return Message; }
 		public virtual string GetDescription() { return Message; }
 		public string GetMessage() { return Message; }
 	}

@@ -1140,7 +1140,7 @@ namespace CloudStorage2
             // Each read is appended after any unconsumed bytes kept at the front of the buffer, so
             // a read can return at most buffer.Length - offset bytes and the buffer never
             // overflows.
-            while ((read = await input.E(buffer, offset, buffer.Length - offset)) > 0)
+            while ((read = await input.ReadIntoAsync(buffer, offset, buffer.Length - offset)) > 0)
             {
                 // Available counts the carried-over bytes plus the new read. Offset is reset here
                 // because it now means where untransformed data begins for this pass.
@@ -1170,7 +1170,7 @@ namespace CloudStorage2
                         offset = toCopy;
                     }
                     transformed = transform.TransformBlock(block, 0, blockFill, block, 0);
-                    await output.a(block, 0, transformed);
+                    await output.WriteBytesAsync(block, 0, transformed);
                     total += transformed;
                     pending = false;
                 }
@@ -1192,7 +1192,7 @@ namespace CloudStorage2
                 // This step relies on the output for the whole-block input being no larger than
                 // that input.
                 transformed = transform.TransformBlock(buffer, offset, available, buffer, 0);
-                await output.a(buffer, 0, transformed);
+                await output.WriteBytesAsync(buffer, 0, transformed);
                 total += transformed;
                 // Any input the transform did not use is moved to the front of the buffer, and
                 // offset marks where the next read has to start.
@@ -1204,7 +1204,7 @@ namespace CloudStorage2
             if (pending)
             {
                 byte[] finalBlock = transform.TransformFinalBlock(block, 0, blockFill);
-                await output.a(finalBlock, 0, finalBlock.Length);
+                await output.WriteBytesAsync(finalBlock, 0, finalBlock.Length);
                 total += finalBlock.Length;
                 finalBlock = null;
             }

@@ -33,7 +33,7 @@ namespace CloudStorage2
                     {
                         // An IOException while closing is swallowed so that it cannot replace an
                         // exception already being thrown.
-                        stream.xU();
+                        stream.CloseContent();
                     }
                     catch (IOException)
                     {
@@ -45,7 +45,7 @@ namespace CloudStorage2
         private async Task WriteHeaderAsync(ContentStream stream)
         {
             byte[] header = new byte[] { 7, 2 };
-            await stream.a(header, 0, header.Length);
+            await stream.WriteBytesAsync(header, 0, header.Length);
         }
 
         private async Task WriteBodyAsync(ContentStream stream, ElementNode body)
@@ -106,13 +106,13 @@ namespace CloudStorage2
             // split the data correctly if each character maps to a fixed number of bytes.
             await this.WriteIntAsync(stream, text.Length);
             byte[] bytes = StringUtil.fS(text);
-            await stream.a(bytes, 0, bytes.Length);
+            await stream.WriteBytesAsync(bytes, 0, bytes.Length);
         }
 
         private async Task WriteIntAsync(ContentStream stream, int value)
         {
             byte[] bytes = StringUtil.tf(value);
-            await stream.a(bytes, 0, bytes.Length);
+            await stream.WriteBytesAsync(bytes, 0, bytes.Length);
         }
     }
 }

@@ -99,7 +99,7 @@ namespace CloudStorage2
             // Catching CodecException lets buffer.o() still run. Any other exception skips it.
             try
             {
-                await H(false, false);
+                await ConnectOrDisconnectAsync(false, false);
             }
             catch (CodecException ex)
             {

@@ -865,7 +865,7 @@ namespace CloudStorage2
 					diagEx.AppendInteger(i);
 					diagEx.AppendText(": ");
 					diagEx.AppendText(CryptoException.ExceptionMessage(ex));
-					throw new CryptoException(CryptoException.Q(ex), diagEx.AsString());
+					throw new CryptoException(CryptoException.CodeOf(ex), diagEx.AsString());
 				}
 			}
 			qst = false;

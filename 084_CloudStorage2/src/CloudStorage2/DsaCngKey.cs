@@ -34,7 +34,7 @@ namespace CloudStorage2
             {
                 // The helper takes the handle by ref, and the field is then cleared explicitly so
                 // that later calls see no key.
-                CngNative.n(ref keyHandle);
+                CngNative.FreeHandle(ref keyHandle);
                 keyHandle = IntPtr.Zero;
             }
 
@@ -81,12 +81,12 @@ namespace CloudStorage2
             {
                 // The algorithm handle is not yet in a try block, so an exception thrown from here
                 // up to the import leaves it unreleased.
-                CngNative.n(ref keyHandle);
+                CngNative.FreeHandle(ref keyHandle);
                 keyHandle = IntPtr.Zero;
             }
 
             // Open new DSA algorithm
-            status = CngNative.D(out algorithmHandle, CngNative.U, 0);
+            status = CngNative.OpenStorageProvider(out algorithmHandle, CngNative.U, 0);
             if (status != 0)
             {
                 this.CheckError(status);
@@ -202,7 +202,7 @@ namespace CloudStorage2
             {
                 // The key handle is written directly into the field. The algorithm handle is
                 // always closed afterwards, even when the import fails.
-                status = CngNative.J(algorithmHandle, IntPtr.Zero, blobType, IntPtr.Zero, out keyHandle, blob.GetBytes(), blob.GetLength(), 0);
+                status = CngNative.ImportKey(algorithmHandle, IntPtr.Zero, blobType, IntPtr.Zero, out keyHandle, blob.GetBytes(), blob.GetLength(), 0);
                 if (status != 0)
                 {
                     this.CheckError(status);
@@ -210,7 +210,7 @@ namespace CloudStorage2
             }
             finally
             {
-                CngNative.n(ref algorithmHandle);
+                CngNative.FreeHandle(ref algorithmHandle);
             }
         }
 
@@ -241,14 +241,14 @@ namespace CloudStorage2
             // Close any existing handles
             if (keyHandle != IntPtr.Zero)
             {
-                CngNative.n(ref keyHandle);
+                CngNative.FreeHandle(ref keyHandle);
             }
 
             // Data cleanup
             try
             {
                 // Open new DSA algorithm
-                status = CngNative.D(out algorithmHandle, CngNative.U, 0);
+                status = CngNative.OpenStorageProvider(out algorithmHandle, CngNative.U, 0);
                 if (status != 0)
                 {
                     this.CheckError(status);
@@ -257,7 +257,7 @@ namespace CloudStorage2
                 string algorithm = AlgorithmName;
 
                 // Create new DSA algorithm
-                status = CngNative.e(algorithmHandle, out keyHandle, algorithm, null, 0, 0);
+                status = CngNative.CreatePersistedKey(algorithmHandle, out keyHandle, algorithm, null, 0, 0);
                 if (status != 0)
                 {
                     this.CheckError(status);
@@ -267,7 +267,7 @@ namespace CloudStorage2
                 byte[] policy = BitConverter.GetBytes(CngNative.ota);
                 // The export policy is set before finalization, because the export in ExportKey
                 // depends on it. The flag 0x80000000 is passed with this property only.
-                status = CngNative.n(keyHandle, "Export Policy", policy, policy.Length, 0x80000000u);
+                status = CngNative.SetProperty(keyHandle, "Export Policy", policy, policy.Length, 0x80000000u);
                 if (status != 0)
                 {
                     this.CheckError(status);
@@ -277,7 +277,7 @@ namespace CloudStorage2
                 if (keySize > 0)
                 {
                     byte[] lengthBytes = BitConverter.GetBytes(keySize);
-                    status = CngNative.n(keyHandle, "Length", lengthBytes, lengthBytes.Length, 0);
+                    status = CngNative.SetProperty(keyHandle, "Length", lengthBytes, lengthBytes.Length, 0);
                     if (status != 0)
                     {
                         this.CheckError(status);
@@ -285,7 +285,7 @@ namespace CloudStorage2
                 }
 
                 // Finalize generation of key pair
-                status = CngNative.E(keyHandle, 0);
+                status = CngNative.FinalizeKey(keyHandle, 0);
                 if (status != 0)
                 {
                     this.CheckError(status);
@@ -296,7 +296,7 @@ namespace CloudStorage2
             }
             finally
             {
-                CngNative.n(ref algorithmHandle);
+                CngNative.FreeHandle(ref algorithmHandle);
             }
         }
 
@@ -307,7 +307,7 @@ namespace CloudStorage2
 
             // Retrieve key-pair/public key BLOB size
             string blobType = fullKeyPair ? NativeCng.osr : NativeCng.s;
-            status = CngNative.A(keyHandle, IntPtr.Zero, blobType, IntPtr.Zero, null,
+            status = CngNative.ExportKey(keyHandle, IntPtr.Zero, blobType, IntPtr.Zero, null,
                 0, out blobSize, 0);
             if (status != 0)
             {
@@ -316,7 +316,7 @@ namespace CloudStorage2
 
             // Retrieve key-pair/public key BLOB
             byte[] blob = new byte[blobSize];
-            status = CngNative.A(keyHandle, IntPtr.Zero, blobType, IntPtr.Zero, blob,
+            status = CngNative.ExportKey(keyHandle, IntPtr.Zero, blobType, IntPtr.Zero, blob,
                 blob.Length, out blobSize, 0);
             if (status != 0)
             {
@@ -469,7 +469,7 @@ namespace CloudStorage2
             }
 
             // Get signature size
-            status = CngNative.i(keyHandle, IntPtr.Zero, hash, hash.Length, null, 0, out signatureSize, 0);
+            status = CngNative.SignHash(keyHandle, IntPtr.Zero, hash, hash.Length, null, 0, out signatureSize, 0);
             if (status != 0)
             {
                 this.CheckError(status);
@@ -477,7 +477,7 @@ namespace CloudStorage2
 
             // Get actual signature
             signature = new byte[signatureSize];
-            status = CngNative.i(keyHandle, IntPtr.Zero, hash, hash.Length, signature, signature.Length, out signatureSize, 0);
+            status = CngNative.SignHash(keyHandle, IntPtr.Zero, hash, hash.Length, signature, signature.Length, out signatureSize, 0);
             if (status != 0)
             {
                 this.CheckError(status);
@@ -493,7 +493,7 @@ namespace CloudStorage2
                 throw new CryptoException("Specified DSA keys are invalid.");
             }
 
-            uint status = CngNative.D(keyHandle, IntPtr.Zero, signature, signature.Length, hash, hash.Length, 0);
+            uint status = CngNative.VerifySignature(keyHandle, IntPtr.Zero, signature, signature.Length, hash, hash.Length, 0);
             // Any nonzero status counts as a failed verification rather than raising an error.
             return status == 0;
         }

@@ -33,7 +33,7 @@ namespace CloudStorage2 {
       ByteBuffer3 bytes = new ByteBuffer3();
       int value;
       int count = 0;
-      while ((value = S.xB()) > 0 && count++ < 500) 
+      while ((value = S.ReadNextByte()) > 0 && count++ < 500) 
         bytes.AppendByte((byte) (value & 0xFF));
       // The terminator is counted only when it was actually read. For example, "ab\0" adds 3 to L.
       L += count + ((value > 0) ? 0 : 1);
@@ -45,13 +45,13 @@ namespace CloudStorage2 {
     public void ReadHeader(string encoding) {
       // The magic bytes 0x1F 0x8B come first, then method 8 (deflate). Any other value fails the
       // header.
-      if (S.xB() != 0x1F)
+      if (S.ReadNextByte() != 0x1F)
         throw new CodecException(102, "The GZIP header is invalid.");
-      if (S.xB() != 0x8B)
+      if (S.ReadNextByte() != 0x8B)
         throw new CodecException(102, "The GZIP header is invalid.");
-      if (S.xB() != 8)
+      if (S.ReadNextByte() != 8)
         throw new CodecException(102, "The GZIP header is invalid.");
-      int flags = S.xB();
+      int flags = S.ReadNextByte();
       // Reserved flag bits 5 to 7 must be zero.
       if ((flags & 0xE0) != 0)
         throw new CodecException(102, "The GZIP header is invalid.");
@@ -62,12 +62,12 @@ namespace CloudStorage2 {
       D();
       D();
       if ((flags & 4) != 0) {
-        int value = S.xB();
+        int value = S.ReadNextByte();
         L++;
         if (value == -1)
           throw new CodecException(102, "The GZIP header is invalid.");
         int lengthLow = (byte) (value & 0xFF);
-        value = S.xB();
+        value = S.ReadNextByte();
         L++;
         if (value == -1)
           throw new CodecException(102, "The GZIP header is invalid.");
@@ -113,7 +113,7 @@ namespace CloudStorage2 {
                   throw new CodecException(127, "The CRC checksum is incorrect.");
       }
       if (d)
-        S.xU();
+        S.CloseContent();
       jci = true;
     }
     private static int TrailerSize = 8;

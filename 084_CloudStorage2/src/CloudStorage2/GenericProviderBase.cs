@@ -63,48 +63,48 @@ namespace CloudStorage2 {
 		}
 
 		// ---- properties ----
-		public string b() { return accessKey; }
-		public void n(string value) { accessKey = value ?? ""; }
-		public int R() { return accessPolicy; }
-		public void y(int value) { accessPolicy = value; }
-		public string W() { return bucket; }
-		public void P(string value) { bucket = value ?? ""; }
-		public ObjectList i() { return buckets; }
-		public string C() { return contentDisposition; }
-		public void M(string value) { contentDisposition = value ?? ""; }
-		public string M() { return contentType; }
-		public void X(string value) { contentType = value ?? ""; }
-		public ObjectList G() { return metadata; }
-		public byte[] Z() { return objectData; }
-		public void v(byte[] value) { objectData = value ?? new byte[0]; }
-		public string @do() { return delimiter; }
-		public void f(string value) { delimiter = value ?? ""; }
-		public string dd() { return objectMarker; }
-		public void G(string value) { objectMarker = value ?? ""; }
-		public string db() { return objectPrefix; }
-		public void E(string value) { objectPrefix = value ?? ""; }
-		public ObjectList t() { return objects; }
-		public string dU() { return otherHeaders; }
-		public void R(string value) { otherHeaders = value ?? ""; }
-		public bool l() { return GetTls13KeyShareGroups(); }
-		public string dx() { return partMarker; }
-		public void Z(string value) { partMarker = value ?? ""; }
-		public ObjectList dk() { return parts; }
-		public ObjectList dq() { return queryParams; }
-		public string dL() { return rangeText; }
-		public void nn(string value) { rangeText = value ?? ""; }
-		public string dE() { return region; }
-		public void ny(string value) { region = value ?? ""; }
-		public string di() { return secretKey; }
-		public void nH(string value) { secretKey = value ?? ""; }
-		public bool dj() { return useVirtualHosting; }
-		public void nB(bool value) { useVirtualHosting = value; }
-		public string df() { return versionId; }
-		public void nX(string value) { versionId = value ?? ""; }
-		public string dV() { return versionMarker; }
-		public void nt(string value) { versionMarker = value ?? ""; }
-		public bool dM() { return url.Length == 0 || url.StartsWith("https:", StringComparison.OrdinalIgnoreCase); }
-		public void nJ(bool value) {
+		public string AccessKeySetting() { return accessKey; }
+		public void SetAccessKeySetting(string value) { accessKey = value ?? ""; }
+		public int AccessPolicySetting() { return accessPolicy; }
+		public void SetAccessPolicySetting(int value) { accessPolicy = value; }
+		public string BucketSetting() { return bucket; }
+		public void SetBucketSetting(string value) { bucket = value ?? ""; }
+		public ObjectList ListedBuckets() { return buckets; }
+		public string ContentDispositionSetting() { return contentDisposition; }
+		public void SetContentDispositionSetting(string value) { contentDisposition = value ?? ""; }
+		public string ContentTypeSetting() { return contentType; }
+		public void SetContentTypeSetting(string value) { contentType = value ?? ""; }
+		public ObjectList MetadataItems() { return metadata; }
+		public byte[] ObjectDataBytes() { return objectData; }
+		public void SetObjectDataBytes(byte[] value) { objectData = value ?? new byte[0]; }
+		public string DelimiterSetting() { return delimiter; }
+		public void SetDelimiterSetting(string value) { delimiter = value ?? ""; }
+		public string ObjectMarkerSetting() { return objectMarker; }
+		public void SetObjectMarkerSetting(string value) { objectMarker = value ?? ""; }
+		public string ObjectPrefixSetting() { return objectPrefix; }
+		public void SetObjectPrefixSetting(string value) { objectPrefix = value ?? ""; }
+		public ObjectList ListedObjects() { return objects; }
+		public string OtherHeadersSetting() { return otherHeaders; }
+		public void SetOtherHeadersSetting(string value) { otherHeaders = value ?? ""; }
+		public bool OverwriteSetting() { return GetTls13KeyShareGroups(); }
+		public string PartMarkerSetting() { return partMarker; }
+		public void SetPartMarkerSetting(string value) { partMarker = value ?? ""; }
+		public ObjectList ListedParts() { return parts; }
+		public ObjectList QueryParamItems() { return queryParams; }
+		public string RangeSetting() { return rangeText; }
+		public void SetRangeSetting(string value) { rangeText = value ?? ""; }
+		public string RegionSetting() { return region; }
+		public void SetRegionSetting(string value) { region = value ?? ""; }
+		public string SecretKeySetting() { return secretKey; }
+		public void SetSecretKeySetting(string value) { secretKey = value ?? ""; }
+		public bool UseVirtualHostingSetting() { return useVirtualHosting; }
+		public void SetUseVirtualHostingSetting(bool value) { useVirtualHosting = value; }
+		public string VersionIdSetting() { return versionId; }
+		public void SetVersionIdSetting(string value) { versionId = value ?? ""; }
+		public string VersionMarkerSetting() { return versionMarker; }
+		public void SetVersionMarkerSetting(string value) { versionMarker = value ?? ""; }
+		public bool UseSslSetting() { return url.Length == 0 || url.StartsWith("https:", StringComparison.OrdinalIgnoreCase); }
+		public void SetUseSslSetting(bool value) {
 			string address = url.Length > 0 ? url : BuildUrl("", "").TrimEnd('/');
 			int scheme = address.IndexOf("://", StringComparison.Ordinal);
 			url = (value ? "https" : "http") + (scheme >= 0 ? address.Substring(scheme) : "://" + address);
@@ -113,17 +113,17 @@ namespace CloudStorage2 {
 		/// Set while a folder is listed: the folder's own marker object (the key equal to the
 		/// prefix) is then not reported.
 		/// </summary>
-		public void nP(bool value) { listingFolder = value; }
+		public void SetListingFolder(bool value) { listingFolder = value; }
 
 
-		public void y(string name, string value) { metadata.Add(new CommandLine(name, value)); }
-		public void H(string name, string value) { queryParams.Add(new CommandLine(name, value)); }
+		public void AddMetadata(string name, string value) { metadata.Add(new CommandLine(name, value)); }
+		public void AddQueryParam(string name, string value) { queryParams.Add(new CommandLine(name, value)); }
 
 		// ---- operations ----
 		/// <summary>
 		/// Joins the listed objects, in list order, into one object of that name.
 		/// </summary>
-		public void nc(string composedObjectName) {
+		public void ComposeObject(string composedObjectName) {
 			RequireBucket();
 			StringBuilder body = new StringBuilder("<ComposeRequest>");
 			for (int index = 0; index < objects.Count; index++)
@@ -132,7 +132,7 @@ namespace CloudStorage2 {
 			Send("PUT", bucket, composedObjectName, new string[] { "compose", "" }, Encoding.UTF8.GetBytes(body.ToString()));
 		}
 
-		public void bb() {
+		public void ListBuckets() {
 			buckets.Clear();
 			System.Xml.XmlElement root = Send("GET", "", "", null, null);
 			string ownerId = Text(root, "Owner/ID"), ownerName = Text(root, "Owner/DisplayName");
@@ -143,7 +143,7 @@ namespace CloudStorage2 {
 			}
 		}
 
-		public void dZ() {
+		public void CreateBucket() {
 			RequireBucket();
 			string body = null;
 			if (serviceProvider == 0 && region != "us-east-1")
@@ -151,9 +151,9 @@ namespace CloudStorage2 {
 			Send("PUT", bucket, "", null, body == null ? null : Encoding.UTF8.GetBytes(body), AclHeader());
 		}
 
-		public void bo() { RequireBucket(); Send("DELETE", bucket, "", null, null); }
+		public void DeleteBucket() { RequireBucket(); Send("DELETE", bucket, "", null, null); }
 
-		public bool dA() {
+		public bool BucketExists() {
 			RequireBucket();
 			try {
 				Send("HEAD", bucket, "", null, null);
@@ -164,34 +164,34 @@ namespace CloudStorage2 {
 			}
 		}
 
-		public string bd() {
+		public string GetBucketLocation() {
 			RequireBucket();
 			System.Xml.XmlElement root = Send("GET", bucket, "", new string[] { "location", "" }, null);
 			return root == null ? "" : root.InnerText;
 		}
 
-		public bool dG() {
+		public bool VersioningEnabled() {
 			RequireBucket();
 			System.Xml.XmlElement root = Send("GET", bucket, "", new string[] { "versioning", "" }, null);
 			return Text(root, "Status") == "Enabled";
 		}
 
-		public void ds() { SetVersioning("Enabled"); }
-		public void dt() { SetVersioning("Suspended"); }
+		public void EnableVersioning() { SetVersioning("Enabled"); }
+		public void SuspendVersioning() { SetVersioning("Suspended"); }
 
 		private void SetVersioning(string status) {
 			RequireBucket();
 			Send("PUT", bucket, "", new string[] { "versioning", "" }, Encoding.UTF8.GetBytes("<VersioningConfiguration><Status>" + status + "</Status></VersioningConfiguration>"));
 		}
 
-		public void bx() { RequireBucket(); Send("PUT", bucket, "", new string[] { "acl", "" }, null, AclHeader()); }
-		public void nK(string objectName) { RequireBucket(); Send("PUT", bucket, objectName, new string[] { "acl", "" }, null, AclHeader()); }
+		public void SetBucketAcl() { RequireBucket(); Send("PUT", bucket, "", new string[] { "acl", "" }, null, AclHeader()); }
+		public void SetObjectAcl(string objectName) { RequireBucket(); Send("PUT", bucket, objectName, new string[] { "acl", "" }, null, AclHeader()); }
 
 		/// <summary>
 		/// One page of the bucket's objects under the prefix and delimiter, from the marker; the
 		/// marker is left where the next page starts, or empty after the last page.
 		/// </summary>
-		public void bU() {
+		public void ListObjects() {
 			RequireBucket();
 			objects.Clear();
 			System.Xml.XmlElement root = Send("GET", bucket, "", ListQuery("marker", objectMarker), null);
@@ -206,7 +206,7 @@ namespace CloudStorage2 {
 			if (IsTruncated(root)) objectMarker = Text(root, "NextMarker").Length > 0 ? Text(root, "NextMarker") : lastKey;
 		}
 
-		public void bk() {
+		public void ListVersions() {
 			RequireBucket();
 			objects.Clear();
 			string[] query = ListQuery("key-marker", objectMarker);
@@ -226,7 +226,7 @@ namespace CloudStorage2 {
 			}
 		}
 
-		public void bR() {
+		public void ListMultipartUploads() {
 			RequireBucket();
 			objects.Clear();
 			string[] query = Concat(new string[] { "uploads", "" }, ListQuery("key-marker", objectMarker));
@@ -245,7 +245,7 @@ namespace CloudStorage2 {
 			}
 		}
 
-		public void J(string objectName, string uploadId) {
+		public void ListParts(string objectName, string uploadId) {
 			RequireBucket();
 			parts.Clear();
 			string[] query = new string[] { "uploadId", uploadId };
@@ -267,7 +267,7 @@ namespace CloudStorage2 {
 		/// <summary>
 		/// Uploads the object from the upload stream, the local file or the object data.
 		/// </summary>
-		public void nv(string objectName) {
+		public void CreateObject(string objectName) {
 			RequireBucket();
 			byte[] body = objectName.EndsWith("/", StringComparison.Ordinal) ? new byte[0] : ReadUploadData(objectData);
 			System.Collections.Generic.List<string> headers = AclHeader();
@@ -285,7 +285,7 @@ namespace CloudStorage2 {
 		/// Gets the object into the download stream, else the local file (refused when it exists
 		/// and Overwrite is off), else the object data.
 		/// </summary>
-		public void nG(string objectName) {
+		public void GetObject(string objectName) {
 			RequireBucket();
 			string file = GetLabel();
 			if (downloadStream == null && file.Length > 0 && File.Exists(file) && !GetTls13KeyShareGroups())
@@ -307,7 +307,7 @@ namespace CloudStorage2 {
 			}
 		}
 
-		public void nE(string objectName) {
+		public void GetObjectInfo(string objectName) {
 			RequireBucket();
 			metadata.Clear();
 			Send("HEAD", bucket, objectName, VersionQuery(), null, null, false);
@@ -322,9 +322,9 @@ namespace CloudStorage2 {
 			}
 		}
 
-		public void nf(string objectName) { RequireBucket(); Send("DELETE", bucket, objectName, VersionQuery(), null); }
+		public void DeleteObject(string objectName) { RequireBucket(); Send("DELETE", bucket, objectName, VersionQuery(), null); }
 
-		public void E(string srcObjectName, string destBucket, string destObjectName) {
+		public void CopyObject(string srcObjectName, string destBucket, string destObjectName) {
 			RequireBucket();
 			System.Collections.Generic.List<string> headers = AclHeader();
 			headers.Add("x-amz-copy-source");
@@ -332,7 +332,7 @@ namespace CloudStorage2 {
 			Send("PUT", destBucket, destObjectName, null, null, headers);
 		}
 
-		public void o(string srcObjectName, string destBucket, string destObjectName, int destPartNumber, string destUploadId) {
+		public void CopyPart(string srcObjectName, string destBucket, string destObjectName, int destPartNumber, string destUploadId) {
 			RequireBucket();
 			System.Collections.Generic.List<string> headers = new System.Collections.Generic.List<string>();
 			headers.Add("x-amz-copy-source");
@@ -340,7 +340,7 @@ namespace CloudStorage2 {
 			Send("PUT", destBucket, destObjectName, new string[] { "partNumber", destPartNumber.ToString(CultureInfo.InvariantCulture), "uploadId", destUploadId }, null, headers);
 		}
 
-		public string nO(string objectName) {
+		public string StartMultipartUpload(string objectName) {
 			RequireBucket();
 			System.Xml.XmlElement root = Send("POST", bucket, objectName, new string[] { "uploads", "" }, null, AclHeader());
 			parts.Clear();
@@ -350,7 +350,7 @@ namespace CloudStorage2 {
 		/// <summary>
 		/// Uploads one part; it is added to the parts with the ETag the service answered.
 		/// </summary>
-		public void J(string objectName, int partNumber, string uploadId) {
+		public void UploadPart(string objectName, int partNumber, string uploadId) {
 			RequireBucket();
 			byte[] body = ReadUploadData(objectData);
 			Send("PUT", bucket, objectName, new string[] { "partNumber", partNumber.ToString(CultureInfo.InvariantCulture), "uploadId", uploadId }, body, null, false);
@@ -360,8 +360,8 @@ namespace CloudStorage2 {
 		/// <summary>
 		/// Completes the upload with the parts uploaded since it started, else the parts the service lists for it.
 		/// </summary>
-		public void i(string objectName, string uploadId) {
-			if (parts.Count == 0) J(objectName, uploadId);
+		public void CompleteMultipartUpload(string objectName, string uploadId) {
+			if (parts.Count == 0) ListParts(objectName, uploadId);
 			StringBuilder body = new StringBuilder("<CompleteMultipartUpload>");
 			for (int index = 0; index < parts.Count; index++) {
 				ProviderResult part = (ProviderResult)parts[index];
@@ -371,9 +371,9 @@ namespace CloudStorage2 {
 			Send("POST", bucket, objectName, new string[] { "uploadId", uploadId }, Encoding.UTF8.GetBytes(body.ToString()));
 		}
 
-		public void n(string objectName, string uploadId) { RequireBucket(); Send("DELETE", bucket, objectName, new string[] { "uploadId", uploadId }, null); }
+		public void DeleteMultipartUpload(string objectName, string uploadId) { RequireBucket(); Send("DELETE", bucket, objectName, new string[] { "uploadId", uploadId }, null); }
 
-		public void S(string httpMethod, string objectName, string requestBody) {
+		public void SendCustomRequest(string httpMethod, string objectName, string requestBody) {
 			Send(httpMethod.Length == 0 ? "GET" : httpMethod.ToUpperInvariant(), bucket, objectName, null, string.IsNullOrEmpty(requestBody) ? null : Encoding.UTF8.GetBytes(requestBody), null, false);
 			objectData = ((HttpClientImpl)this).GetResponseBytes() ?? new byte[0];
 		}
@@ -381,7 +381,7 @@ namespace CloudStorage2 {
 		/// <summary>
 		/// A presigned GET address of the object, valid for the given seconds.
 		/// </summary>
-		public string P(string objectName, int expires) {
+		public string GetPresignedUrl(string objectName, int expires) {
 			RequireBucket();
 			return Presign(DateTime.UtcNow, BuildUrl(bucket, objectName), region, accessKey, secretKey, expires);
 		}
@@ -576,21 +576,21 @@ namespace CloudStorage2 {
 
 		private void SelectBucket(string bucketName) {
 			if (bucketName.Length == 0) throw new CryptoException(604, "RemotePath must be specified.");
-			P(bucketName);
+			SetBucketSetting(bucketName);
 		}
 
 		protected internal void DeletePath(string path) {
 			string bucketName, key;
 			SplitPath(path, out bucketName, out key);
 			SelectBucket(bucketName);
-			nf(key);
+			DeleteObject(key);
 		}
 
 		protected internal void DownloadPath(string path) {
 			string bucketName, key;
 			SplitPath(path, out bucketName, out key);
 			SelectBucket(bucketName);
-			nG(key);
+			GetObject(key);
 		}
 
 		/// <summary>
@@ -600,23 +600,23 @@ namespace CloudStorage2 {
 			string bucketName, key;
 			SplitPath(path, out bucketName, out key);
 			if (bucketName.Length == 0) {
-				bb();
+				ListBuckets();
 				return;
 			}
-			P(bucketName);
-			if (!recursive) f("/");
+			SetBucketSetting(bucketName);
+			if (!recursive) SetDelimiterSetting("/");
 			if (key.Length > 0) {
-				E(key + "/");
-				nP(true);
+				SetObjectPrefixSetting(key + "/");
+				SetListingFolder(true);
 			}
 			try {
 				do {
-					bU();
-				} while (dd().Length > 0);
+					ListObjects();
+				} while (ObjectMarkerSetting().Length > 0);
 			} finally {
-				E("");
-				nP(false);
-				f("");
+				SetObjectPrefixSetting("");
+				SetListingFolder(false);
+				SetDelimiterSetting("");
 			}
 		}
 
@@ -627,8 +627,8 @@ namespace CloudStorage2 {
 			string bucketName, key;
 			SplitPath(path, out bucketName, out key);
 			SelectBucket(bucketName);
-			if (key.Length == 0) dZ();
-			else nv(key + "/");
+			if (key.Length == 0) CreateBucket();
+			else CreateObject(key + "/");
 		}
 
 		/// <summary>
@@ -640,14 +640,14 @@ namespace CloudStorage2 {
 			SplitPath(path, out bucketName, out key);
 			SelectBucket(bucketName);
 			if (key.Length > 0) {
-				nf(key + "/");
+				DeleteObject(key + "/");
 				return;
 			}
 			do {
-				bU();
-				for (int i = 0; i < objects.Count; i++) nf(((ProviderItem)objects[i]).GetKey());
-			} while (dd().Length > 0);
-			bo();
+				ListObjects();
+				for (int i = 0; i < objects.Count; i++) DeleteObject(((ProviderItem)objects[i]).GetKey());
+			} while (ObjectMarkerSetting().Length > 0);
+			DeleteBucket();
 		}
 
 		protected internal void UploadPath(string path, bool overwrite) {
@@ -657,13 +657,13 @@ namespace CloudStorage2 {
 			if (!overwrite) {
 				bool exists = true;
 				try {
-					nE(key);
+					GetObjectInfo(key);
 				} catch (CryptoException) {
 					exists = false;
 				}
 				if (exists) throw new CryptoException(608, "Item with the same name already exists.");
 			}
-			nv(key);
+			CreateObject(key);
 		}
 
 		protected internal void CopyPath(string path, string destination) {
@@ -672,7 +672,7 @@ namespace CloudStorage2 {
 			SplitPath(destination, out targetBucket, out targetKey);
 			if (targetBucket.Length == 0) throw new CryptoException(604, "RemotePath must be specified.");
 			SelectBucket(bucketName);
-			E(key, targetBucket, targetKey);
+			CopyObject(key, targetBucket, targetKey);
 		}
 	}
 }

@@ -107,7 +107,7 @@ namespace CloudStorage2 {
             accessKey.K();
             secretKey.K();
             PostAsync("us-east-1");
-            aI(64000);
+            SetMaxReadSize(64000);
             SetRetryCount(1);
             ConfigureSigner();
         }
@@ -1030,7 +1030,7 @@ namespace CloudStorage2 {
 
                     byte[] buffer = new byte[65536];
                     int count = 0;
-                    while ((count = await stream.gk(buffer)) > 0) {
+                    while ((count = await stream.ReadIntoAsync(buffer)) > 0) {
                         output.b(buffer, count);
                     }
                     buffer = null;
@@ -1040,7 +1040,7 @@ namespace CloudStorage2 {
             } finally {
                 if (ownsStream && stream != null) {
                     try {
-                        stream.xU();
+                        stream.CloseContent();
                     } catch (System.Exception) {
                     }
                 }

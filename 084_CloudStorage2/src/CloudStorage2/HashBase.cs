@@ -9,7 +9,7 @@ namespace CloudStorage2
 	/// </summary>
 	internal class HashBase : HashAlgorithm, ICloneable
 	{
-		private static readonly ulong[] K =
+		private static readonly ulong[] RoundConstants =
 		{
 			0x428a2f98d728ae22UL, 0x7137449123ef65cdUL, 0xb5c0fbcfec4d3b2fUL, 0xe9b5dba58189dbbcUL, 0x3956c25bf348b538UL,
 			0x59f111f1b605d019UL, 0x923f82a4af194f9bUL, 0xab1c5ed5da6d8118UL, 0xd807aa98a3030242UL, 0x12835b0145706fbeUL,
@@ -30,7 +30,7 @@ namespace CloudStorage2
 		};
 
 		/// <summary>The eight state words.</summary>
-		protected ulong[] l = new ulong[8];
+		protected ulong[] state = new ulong[8];
 		private byte[] buffer = new byte[128];
 		private int buffered;
 		private ulong length;
@@ -43,8 +43,8 @@ namespace CloudStorage2
 
 		public override void Initialize()
 		{
-			l[0] = 0x6a09e667f3bcc908UL; l[1] = 0xbb67ae8584caa73bUL; l[2] = 0x3c6ef372fe94f82bUL; l[3] = 0xa54ff53a5f1d36f1UL;
-			l[4] = 0x510e527fade682d1UL; l[5] = 0x9b05688c2b3e6c1fUL; l[6] = 0x1f83d9abfb41bd6bUL; l[7] = 0x5be0cd19137e2179UL;
+			state[0] = 0x6a09e667f3bcc908UL; state[1] = 0xbb67ae8584caa73bUL; state[2] = 0x3c6ef372fe94f82bUL; state[3] = 0xa54ff53a5f1d36f1UL;
+			state[4] = 0x510e527fade682d1UL; state[5] = 0x9b05688c2b3e6c1fUL; state[6] = 0x1f83d9abfb41bd6bUL; state[7] = 0x5be0cd19137e2179UL;
 			buffered = 0;
 			length = 0;
 		}
@@ -53,19 +53,19 @@ namespace CloudStorage2
 		public virtual object Clone()
 		{
 			HashBase copy = new HashBase();
-			n(copy);
+			CopyStateTo(copy);
 			return copy;
 		}
 
-		public object z()
+		public object Copy()
 		{
 			return Clone();
 		}
 
 		/// <summary>Copies the running state into the other object.</summary>
-		protected void n(HashBase target)
+		protected void CopyStateTo(HashBase target)
 		{
-			Array.Copy(l, target.l, 8);
+			Array.Copy(state, target.state, 8);
 			target.buffer = (byte[])buffer.Clone();
 			target.buffered = buffered;
 			target.length = length;
@@ -99,7 +99,7 @@ namespace CloudStorage2
 			HashCore(pad, 0, pad.Length);
 			length = saved;
 			byte[] output = new byte[HashSizeValue / 8];
-			for (int i = 0; i < output.Length; i++) output[i] = (byte)(l[i / 8] >> (56 - 8 * (i % 8)));
+			for (int i = 0; i < output.Length; i++) output[i] = (byte)(state[i / 8] >> (56 - 8 * (i % 8)));
 			return output;
 		}
 
@@ -118,14 +118,14 @@ namespace CloudStorage2
 				ulong s1 = Rotr(w[t - 2], 19) ^ Rotr(w[t - 2], 61) ^ (w[t - 2] >> 6);
 				w[t] = w[t - 16] + s0 + w[t - 7] + s1;
 			}
-			ulong a = l[0], b = l[1], c = l[2], d = l[3], e = l[4], f = l[5], g = l[6], h = l[7];
+			ulong a = state[0], b = state[1], c = state[2], d = state[3], e = state[4], f = state[5], g = state[6], h = state[7];
 			for (int t = 0; t < 80; t++)
 			{
-				ulong t1 = h + (Rotr(e, 14) ^ Rotr(e, 18) ^ Rotr(e, 41)) + ((e & f) ^ (~e & g)) + K[t] + w[t];
+				ulong t1 = h + (Rotr(e, 14) ^ Rotr(e, 18) ^ Rotr(e, 41)) + ((e & f) ^ (~e & g)) + RoundConstants[t] + w[t];
 				ulong t2 = (Rotr(a, 28) ^ Rotr(a, 34) ^ Rotr(a, 39)) + ((a & b) ^ (a & c) ^ (b & c));
 				h = g; g = f; f = e; e = d + t1; d = c; c = b; b = a; a = t1 + t2;
 			}
-			l[0] += a; l[1] += b; l[2] += c; l[3] += d; l[4] += e; l[5] += f; l[6] += g; l[7] += h;
+			state[0] += a; state[1] += b; state[2] += c; state[3] += d; state[4] += e; state[5] += f; state[6] += g; state[7] += h;
 		}
 
 		private static ulong Rotr(ulong x, int n)

@@ -140,7 +140,7 @@ namespace CloudStorage2 {
 				} else if (this.hashAlgorithm is Sha256Hash) {
 					hash.hashAlgorithm = (HashAlgorithm)((Sha256Hash)this.hashAlgorithm).Clone();
 				} else if (this.hashAlgorithm is HashBase) {
-					hash.hashAlgorithm = (HashAlgorithm)((HashBase)this.hashAlgorithm).z();
+					hash.hashAlgorithm = (HashAlgorithm)((HashBase)this.hashAlgorithm).Copy();
 				} else if (this.hashAlgorithm is Digest160) {
 					hash.hashAlgorithm = (HashAlgorithm)((Digest160)this.hashAlgorithm).Duplicate();
 				} else if (this.hashAlgorithm is Sha3256Hash) {

@@ -289,7 +289,7 @@ namespace CloudStorage2
         public async Task WriteBufferAsync(byte[] a, int c, int d, int g)
         {
             if (this.timeoutSeconds > 0) this.deadline = Clock.MonotonicMilliseconds() + (this.timeoutSeconds * 1000); //msec = expire
-            await this.owner.o(a, c, d, g);
+            await this.owner.SendBufferAsync(a, c, d, g);
         }
 
         public async Task SendControlAsync(int a, object b)

@@ -187,7 +187,7 @@ namespace CloudStorage2 {
         session.LogDetail("Sending Body", "Info");
         int count = 0;
         byte[] buffer = new byte[5242880];
-        while ((count = await body.E(buffer, 0, buffer.Length)) > 0) {
+        while ((count = await body.ReadIntoAsync(buffer, 0, buffer.Length)) > 0) {
           if (session.GetLogLevel() >= 3) {
             session.LogDebug(StringUtil.fR(StringUtil.v(8, buffer, 0, count, true)), "RequestBody");
           }
@@ -208,7 +208,7 @@ namespace CloudStorage2 {
       } finally {
         if (closeBody) {
           try {
-            body.xU();
+            body.CloseContent();
           } catch (IOException) {
           }
         }
@@ -222,7 +222,7 @@ namespace CloudStorage2 {
       requestStreams.Remove(streamId);
     }
     public void InitializeTransport() {
-      transport = new QuicEventRelay(this, session.O());
+      transport = new QuicEventRelay(this, session.SyncObject());
       TaskHelper.S<string>(transport.GetConfigValueAsync("KeepAlive=true"));
       transport.WriteInfoLog("h3");
       TaskHelper.S<string>(transport.GetConfigValueAsync("MaxCloseDelay=0"));

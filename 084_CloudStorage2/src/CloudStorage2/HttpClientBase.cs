@@ -26,10 +26,10 @@ namespace CloudStorage2
 		protected internal ByteBuffer3 headersOut = new ByteBuffer3();
 		protected internal ByteBuffer3 bodyOut = new ByteBuffer3();
 		protected internal ByteBuffer3 RequestHeaders = null;
-		protected internal ProgressTracker[] goh = new ProgressTracker[] { new ProgressTracker(), new ProgressTracker() };
+		protected internal ProgressTracker[] transferProgress = new ProgressTracker[] { new ProgressTracker(), new ProgressTracker() };
 		protected internal Http3Connection2 http3Session = null;
 		protected internal Http2Session responseCache = null;
-		protected internal KerberosTraceListener gap = null;
+		protected internal KerberosTraceListener kerberosListener = null;
 
 		// request
 		protected internal new string hostName = Scheme;
@@ -62,7 +62,7 @@ namespace CloudStorage2
 		protected internal string domain = "";
 		protected internal string sessionId = "";
 		protected internal string cookieDomain = "";
-		protected internal int gog = 0;
+		protected internal int authSchemeId = 0;
 		protected internal int authAttempts = 0;
 		protected internal int redirectCount = 0;
 		protected internal int retryCount = 0;
@@ -106,11 +106,11 @@ namespace CloudStorage2
 
 		// request body
 		protected internal byte[] bodyBytes = CryptoProviderBase.emptyBytes;
-		protected internal ContentStream N = null;
+		protected internal ContentStream uploadSource = null;
 		protected internal ContentStream uploadStream = null;
-		protected internal string goe = "";
+		protected internal string uploadFile = "";
 		protected internal string attachedFile = "";
-		protected internal bool bvt = true;
+		protected internal bool closeStreamAfterTransfer = true;
 
 		// response
 		protected internal byte[] ResponseBody = null;
@@ -133,8 +133,8 @@ namespace CloudStorage2
 		protected internal bool closeAfterSend = false;
 		protected internal bool fT = false;
 		protected internal int bxq = 0;
-		protected internal ContentStream v = null;
-		protected internal string w = "";
+		protected internal ContentStream readStream = null;
+		protected internal string localFile = "";
 		protected internal string errorMessage = "";
 
 		private ContentStream outputStream = null;
@@ -146,14 +146,14 @@ namespace CloudStorage2
 			eventSink = owner as IHttpEvents;
 		}
 
-		protected internal KerberosTraceListener kerberosSettings { get { return gap; } }
-		protected internal MailHeaderCodec bdv { get { return settings; } }
+		protected internal KerberosTraceListener kerberosSettings { get { return kerberosListener; } }
+		protected internal MailHeaderCodec headerCodec { get { return settings; } }
 		protected internal object bea { get { return syncObject; } }
-		protected internal TcpConnection bva { get { return engine; } }
+		protected internal TcpConnection tcpConnection { get { return engine; } }
 		// Header and cookie events are held back while set.
-		protected internal object bdw = null;
+		protected internal object eventSuppressor = null;
 
-		public static string D(string value) { return value ?? ""; }
+		public static string NullToEmpty(string value) { return value ?? ""; }
 
 		#region Virtuals of the HTTP layer
 		public virtual Task StartAsync()
@@ -187,7 +187,7 @@ namespace CloudStorage2
 		// Sends request bytes.
 		public virtual Task WriteAsync(int kind, byte[] bytes)
 		{
-			return B(bytes, kind);
+			return SendInChunksAsync(bytes, kind);
 		}
 
 		// Response bytes as the connection delivers them; endOfLine: they ended at the terminator (line mode).
@@ -247,46 +247,46 @@ namespace CloudStorage2
 		}
 
 		// A disconnect is still in progress.
-		protected internal bool iS()
+		protected internal bool IsDisconnecting()
 		{
 			return IsClosed();
 		}
 
-		protected internal string iD()
+		protected internal string RemoteAddress()
 		{
 			return GetRemoteAddress();
 		}
 
 		// The SSL provider (SSLProvider setting).
-		protected internal int ii()
+		protected internal int CurrentSslProvider()
 		{
 			return GetSslProvider();
 		}
 
-		protected internal void tE(int value)
+		protected internal void UseSslProvider(int value)
 		{
 			SetSslProvider(value);
 		}
 
 		// The TLS start mode: 3 is plain text.
-		protected internal int Gr()
+		protected internal int SecurityMode()
 		{
 			return GetSecurityMode();
 		}
 
 		// Connects to the remote host and port PrepareRequest set, reading held back until the request is sent.
-		protected internal async Task E()
+		protected internal async Task EnsureConnectedAsync()
 		{
 			if (IsConnected2())
 			{
 				return;
 			}
-			await th(false);
-			await H(true, true);
+			await SetReceivingAsync(false);
+			await ConnectOrDisconnectAsync(true, true);
 		}
 
 		// The URL's host is an IPv6 address.
-		protected internal void fW(bool value)
+		protected internal void SetUseIPv6(bool value)
 		{
 			engine.SetUseIPv6(value);
 		}
@@ -298,7 +298,7 @@ namespace CloudStorage2
 		}
 
 		// Connects or disconnects; wait: until it is done.
-		protected internal Task H(bool connect, bool wait)
+		protected internal Task ConnectOrDisconnectAsync(bool connect, bool wait)
 		{
 			return NegotiateAsync(connect, wait);
 		}
@@ -311,29 +311,29 @@ namespace CloudStorage2
 		}
 
 		// Sends bytes in chunks of at most 64 KB.
-		protected internal Task B(byte[] data, int kind)
+		protected internal Task SendInChunksAsync(byte[] data, int kind)
 		{
 			return ChunkedWriteAsync(data, 0, data.Length, kind, 65536);
 		}
 
-		protected internal Task y(string text, int kind)
+		protected internal Task SendInChunksAsync(string text, int kind)
 		{
-			return B(StringUtil.GetBytes(text), kind);
+			return SendInChunksAsync(StringUtil.GetBytes(text), kind);
 		}
 
-		protected internal Task pL(byte[] data)
+		protected internal Task SendInChunksAsync(byte[] data)
 		{
-			return B(data, 0);
+			return SendInChunksAsync(data, 0);
 		}
 
 		protected internal Task WriteStringAsync(string text, int kind)
 		{
-			return y(text, kind);
+			return SendInChunksAsync(text, kind);
 		}
 
 		protected internal Task WriteRawAsync(byte[] data, int kind)
 		{
-			return B(data, kind);
+			return SendInChunksAsync(data, kind);
 		}
 
 		protected internal Task WriteBufferAsync(byte[] data, int offset, int count, int kind)
@@ -348,58 +348,58 @@ namespace CloudStorage2
 		}
 
 		// Received data is delivered (the connection's read flag).
-		protected internal bool BM()
+		protected internal bool IsReceiving()
 		{
 			return base.IsConnected();
 		}
 
 		// Turns the delivery of received data on or off.
-		protected internal Task th(bool enabled)
+		protected internal Task SetReceivingAsync(bool enabled)
 		{
 			return NegotiateAsync(enabled);
 		}
 
 		protected internal Task ProcessPendingAsync(bool enabled)
 		{
-			return th(enabled);
+			return SetReceivingAsync(enabled);
 		}
 
 		// Line mode: received data arrives line by line (the connection's single-line mode).
-		protected internal void fj(bool value)
+		protected internal void SetLineMode(bool value)
 		{
 			SetEncrypted(value);
 		}
 
 		protected internal void SetHeaderMode(bool value)
 		{
-			fj(value);
+			SetLineMode(value);
 		}
 
 		// The terminator received data is split at.
-		protected internal void tU(byte[] terminator)
+		protected internal void SetLineTerminator(byte[] terminator)
 		{
 			ReceiveData(terminator);
 		}
 
 		protected internal void SetPendingBytes(byte[] terminator)
 		{
-			tU(terminator);
+			SetLineTerminator(terminator);
 		}
 
 		// Clears the last line received.
-		protected internal void a(string value)
+		protected internal void SetCurrentLine(string value)
 		{
 			currentLine = value ?? "";
 		}
 
 		// The size of the chunks read from the connection.
-		protected internal void aI(int size)
+		protected internal void SetMaxReadSize(int size)
 		{
 			engine.SetMaxReadSize(size);
 		}
 
 		// A chunked request body is being written.
-		protected internal void td(bool value)
+		protected internal void SetChunkedUpload(bool value)
 		{
 			chunkedUpload = value;
 		}
@@ -410,7 +410,7 @@ namespace CloudStorage2
 			return GetTextEncoding();
 		}
 
-		protected internal string Gl()
+		protected internal string GetStatusLineCharset()
 		{
 			return GetCodePage();
 		}
@@ -421,13 +421,13 @@ namespace CloudStorage2
 			return SendCommandAsync(length, charset);
 		}
 
-		protected internal Task<string> d(int index, string charset)
+		protected internal Task<string> ReadResponseLineAsync(int index, string charset)
 		{
 			return ReadLineAsync(index, charset);
 		}
 
 		// The NTLM or Negotiate token for the scheme, user, password, target and challenge.
-		protected internal string d(string scheme, string user, string password, string target, string challenge)
+		protected internal string GetAuthToken(string scheme, string user, string password, string target, string challenge)
 		{
 			return ComputeAuthToken(scheme, user, password, target, challenge);
 		}
@@ -483,17 +483,17 @@ namespace CloudStorage2
 			TaskHelper.n(CloseAsync2());
 		}
 
-		internal object O()
+		internal object SyncObject()
 		{
 			return syncObject;
 		}
 
 		internal Task X(string text)
 		{
-			return y(text, 1);
+			return SendInChunksAsync(text, 1);
 		}
 
-		internal Task o(byte[] data, int offset, int count, int kind)
+		internal Task SendBufferAsync(byte[] data, int offset, int count, int kind)
 		{
 			return WriteBufferAsync(data, offset, count, kind);
 		}
@@ -504,7 +504,7 @@ namespace CloudStorage2
 		}
 
 		// The end of a response on the platform client, reported like a disconnect.
-		protected internal Task an(CodecException error)
+		protected internal Task EndResponseAsync(CodecException error)
 		{
 			return BindAsync(error);
 		}
@@ -540,31 +540,31 @@ namespace CloudStorage2
 
 		#region Body source and destination
 		// The size of the upload source (stream or file) beside the buffered body.
-		protected internal long b()
+		protected internal long UploadSourceLength()
 		{
-			if (N != null)
+			if (uploadSource != null)
 			{
 				try
 				{
 					try
 					{
-						Stream stream = N.S;
-						if (stream.Length == 0L && stream.Position == 0L && stream is MemoryStream && N.Available() > 0) return N.Available();
+						Stream stream = uploadSource.UnderlyingStream;
+						if (stream.Length == 0L && stream.Position == 0L && stream is MemoryStream && uploadSource.Available() > 0) return uploadSource.Available();
 						return stream.Length - stream.Position;
 					}
 					catch (IOException)
 					{
 					}
-					return N.Available();
+					return uploadSource.Available();
 				}
 				catch (Exception)
 				{
 					return 0L;
 				}
 			}
-			else if (!StringUtil.tt(goe))
+			else if (!StringUtil.tt(uploadFile))
 			{
-				System.IO.FileInfo file = new System.IO.FileInfo(goe);
+				System.IO.FileInfo file = new System.IO.FileInfo(uploadFile);
 				if (!file.Exists)
 				{
 					throw new CodecException(303, "Specified file does not exist.");
@@ -576,79 +576,79 @@ namespace CloudStorage2
 
 		protected internal long GetUploadLength()
 		{
-			return b();
+			return UploadSourceLength();
 		}
 
-		protected internal Task y(ContentStream stream)
+		protected internal Task SetUploadStreamAsync(ContentStream stream)
 		{
-			N = stream;
+			uploadSource = stream;
 			return Task.FromResult(0);
 		}
 
 		protected internal Task WriteDataAsync(ContentStream stream)
 		{
-			return y(stream);
+			return SetUploadStreamAsync(stream);
 		}
 
 		protected internal void WriteData(ContentStream stream)
 		{
-			N = stream;
+			uploadSource = stream;
 		}
 
 		// The stream the response body goes to.
-		protected internal void b(ContentStream stream)
+		protected internal void SetOutputStream(ContentStream stream)
 		{
 			outputStream = stream;
 		}
 
 		protected internal void SendData(ContentStream stream)
 		{
-			b(stream);
+			SetOutputStream(stream);
 		}
 
-		protected internal ContentStream t()
+		protected internal ContentStream GetOutputStream()
 		{
 			return outputStream;
 		}
 
 		// The local file the response body goes to (LocalFile); it replaces a stream.
-		protected internal void t(string fileName)
+		protected internal void SetLocalFileName(string fileName)
 		{
-			w = fileName ?? "";
-			if (w.Length != 0)
+			localFile = fileName ?? "";
+			if (localFile.Length != 0)
 			{
 				outputStream = null;
 			}
 		}
 
 		// The local file the request body is read from (AttachedFile); it replaces a stream.
-		protected internal void J(string fileName)
+		protected internal void SetAttachedFile(string fileName)
 		{
-			goe = fileName ?? "";
-			if (goe.Length != 0)
+			uploadFile = fileName ?? "";
+			if (uploadFile.Length != 0)
 			{
-				N = null;
+				uploadSource = null;
 			}
 		}
 
-		protected internal string S()
+		protected internal string GetLocalFileName()
 		{
-			return w;
+			return localFile;
 		}
 
 		// A destination for the body is set.
-		protected internal bool H()
+		protected internal bool HasOutput()
 		{
-			return outputStream != null || w.Length != 0;
+			return outputStream != null || localFile.Length != 0;
 		}
 
 		/// <summary>
 		/// Ends the output of a response: the caller's stream is closed when
 		/// CloseStreamAfterTransfer is set (and then released), the local file always.
 		/// </summary>
-		protected internal void l()
+		protected internal void CloseOutput()
 		{
-			if (outputStream != null && bvt)
+			if (outputStream != null && closeStreamAfterTransfer)
 			{
 				try
 				{
@@ -689,7 +689,7 @@ namespace CloudStorage2
 		{
 			try
 			{
-				FileStream file = new FileStream(w, offset == 0L ? FileMode.Create : FileMode.OpenOrCreate, FileAccess.Write);
+				FileStream file = new FileStream(localFile, offset == 0L ? FileMode.Create : FileMode.OpenOrCreate, FileAccess.Write);
 				if (offset > 0L)
 				{
 					file.Seek(offset, SeekOrigin.Begin);
@@ -698,12 +698,12 @@ namespace CloudStorage2
 			}
 			catch (IOException)
 			{
-				throw new CodecException(304, "Cannot open/write file \"" + w + "\".");
+				throw new CodecException(304, "Cannot open/write file \"" + localFile + "\".");
 			}
 		}
 
 		// Writes body bytes (and a trailer) to the caller's stream or the local file.
-		protected internal async Task n(byte[] data, int offset, int count, byte[] trailer)
+		protected internal async Task WriteOutputAsync(byte[] data, int offset, int count, byte[] trailer)
 		{
 			if (outputStream != null)
 			{
@@ -717,7 +717,7 @@ namespace CloudStorage2
 				}
 				catch (IOException)
 				{
-					l();
+					CloseOutput();
 					throw new CodecException(304, "Cannot write to local stream.");
 				}
 			}
@@ -733,22 +733,22 @@ namespace CloudStorage2
 				}
 				catch (IOException)
 				{
-					l();
-					throw new CodecException(304, "Cannot write file \"" + w + "\".");
+					CloseOutput();
+					throw new CodecException(304, "Cannot write file \"" + localFile + "\".");
 				}
 			}
 		}
 
 		// The Transfer event for a part of a buffer.
-		protected internal void y(int direction, long transferred, byte[] data, int offset, int count)
+		protected internal void FireTransferPart(int direction, long transferred, byte[] data, int offset, int count)
 		{
 			ReceiveData(direction, transferred, StringUtil.v(data, offset, count));
 		}
 
 		// The upload stream is closed after the transfer (CloseStreamAfterTransfer).
-		protected internal bool Go()
+		protected internal bool GetCloseStreamAfterTransfer()
 		{
-			return bvt;
+			return closeStreamAfterTransfer;
 		}
 
 		// The largest chunk the connection reads at once (its max read size).

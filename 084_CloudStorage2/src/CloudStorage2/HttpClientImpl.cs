@@ -2586,7 +2586,7 @@ namespace CloudStorage2
 						else
 						{
 							CryptoException error = new CryptoException(164, "Illegal or missing hexadecimal sequence in chunked-encoding.");
-							FireError(error.v(), error.y());
+							FireError(error.Code(), error.MessageText());
 							SetError(error);
 						}
 					}
@@ -2876,7 +2876,7 @@ namespace CloudStorage2
 						if (!BitWriter.SameBytes(chunkTrailer, CryptoBase.CrLfBytes))
 						{
 							CryptoException error = new CryptoException(164, "Malformed encoding found in chunked-encoding.");
-							FireError(error.v(), error.y());
+							FireError(error.Code(), error.MessageText());
 							SetError(error);
 						}
 						lengthMode = 2;
@@ -3256,7 +3256,7 @@ namespace CloudStorage2
 					authRetry = false;
 					if (Error != null)
 					{
-						switch (Error.v())
+						switch (Error.Code())
 						{
 							case 151:
 							case 157:

@@ -13,7 +13,7 @@ namespace CloudStorage2
     {
         // The percentage comes from the per-connection entry in goh, so that entry must exist for
         // connectionId before data arrives.
-        FireTransfer(connectionId, transferredSoFar, goh[connectionId].ComputePercent(transferredSoFar), bytes);
+        FireTransfer(connectionId, transferredSoFar, transferProgress[connectionId].ComputePercent(transferredSoFar), bytes);
     }
     public virtual void FireTransfer(int connectionId, long transferredSoFar, int percentDone, byte[] bytes)
     {
@@ -54,8 +54,8 @@ namespace CloudStorage2
     }
     public virtual void FireHeader(string field, string value)
     {
-        // Header and cookie events are suppressed while bdw is set.
-        if ((eventSink != null) && (bdw == null))
+        // Header and cookie events are suppressed while eventSuppressor is set.
+        if ((eventSink != null) && (eventSuppressor == null))
         {
             eventSink.FireHeader(field, value);
         }
@@ -91,7 +91,7 @@ namespace CloudStorage2
     }
     public virtual void FireCookie(string name, string value, string expires, string domain, string path, bool secure)
     {
-        if ((eventSink != null) && (bdw == null))
+        if ((eventSink != null) && (eventSuppressor == null))
         {
             eventSink.FireSetCookie(name, value, expires, domain, path, secure);
         }
@@ -117,7 +117,7 @@ namespace CloudStorage2
     }
     private System.Threading.Tasks.Task SendBytesAsync(byte[] data)
     {
-        return base.pL(data);
+        return base.SendInChunksAsync(data);
     }
     private System.Threading.Tasks.Task<string> ResolveKeyAsync(ApiRequest request)
     {
@@ -173,7 +173,7 @@ namespace CloudStorage2
         // below.
         this.ValidateHttpVersion(this.httpVersion);
         localAddress = httpVersion;
-        a("");
+        SetCurrentLine("");
         realm = "";
         domain = "";
         // A new connection is prepared only when none is open. Otherwise the request goes over the
@@ -189,9 +189,9 @@ namespace CloudStorage2
     }
     public async System.Threading.Tasks.Task AssignStreamAsync(ContentStream dataItem)
     {
-        b(dataItem);
+        SetOutputStream(dataItem);
         // Assigning a non-null stream clears base.w. A null stream leaves it unchanged.
-        if (dataItem != null) base.w = "";
+        if (dataItem != null) base.localFile = "";
     }
     public virtual async System.Threading.Tasks.Task GetAsync(string url)
     {
@@ -253,8 +253,8 @@ namespace CloudStorage2
     }
     public async System.Threading.Tasks.Task AttachStreamAsync(ContentStream dataItem)
     {
-        await y(dataItem);
-        if (dataItem != null) this.goe = "";
+        await SetUploadStreamAsync(dataItem);
+        if (dataItem != null) this.uploadFile = "";
     }
   }
 }

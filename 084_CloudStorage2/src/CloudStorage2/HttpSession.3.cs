@@ -11,24 +11,24 @@ namespace CloudStorage2 {
 				try {
 					// The queue must drain before the terminator, or the final chunk would go out
 					// after "0\r\n\r\n".
-					while (IsConnected() && ((QueuedWriteStream)N).GetQueuedLength() > 0) {
+					while (IsConnected() && ((QueuedWriteStream)uploadSource).GetQueuedLength() > 0) {
 						await CloseAsync2();
 					}
-					await y("0\r\n\r\n", 1);
-					await bva.FlushAsync();
+					await SendInChunksAsync("0\r\n\r\n", 1);
+					await tcpConnection.FlushAsync();
 					await FailAsync(null);
-					td(false);
-					await H(false, false);
+					SetChunkedUpload(false);
+					await ConnectOrDisconnectAsync(false, false);
 				}
 				finally {
 					try {
-						N.xU();
+						uploadSource.CloseContent();
 					}
 					catch (Exception) {
 					}
 					// The stream reference is cleared even when closing it throws, so the next
 					// upload builds a fresh one.
-					N = null;
+					uploadSource = null;
 				}
 				return;
 			}
@@ -40,13 +40,13 @@ namespace CloudStorage2 {
 				allowAutoRedirect = true;
 				isConnected = true;
 				await ReadTextAsync(method);
-				await E();
+				await EnsureConnectedAsync();
 				ResponseBody = await DownloadBytesAsync(method);
-				await B(ResponseBody, 1);
-				if (N == null) N = new QueuedWriteStream(bea, bva);
-				td(true);
+				await SendInChunksAsync(ResponseBody, 1);
+				if (uploadSource == null) uploadSource = new QueuedWriteStream(bea, tcpConnection);
+				SetChunkedUpload(true);
 			}
-			((QueuedWriteStream)N).Write(buffer, offset, count);
+			((QueuedWriteStream)uploadSource).Write(buffer, offset, count);
 		}
 
 		internal async Task<int> ReadBytesAsync(byte[] buffer, int offset, int count) {
@@ -54,41 +54,41 @@ namespace CloudStorage2 {
 			// caller gets 0.
 			if (buffer == null || buffer.Length == 0 || count == 0) {
 				try {
-					await th(false);
-					bva.u(false);
-					await H(false, false);
+					await SetReceivingAsync(false);
+					tcpConnection.u(false);
+					await ConnectOrDisconnectAsync(false, false);
 				}
 				finally {
 					try {
-						v.xU();
+						readStream.CloseContent();
 					}
 					catch (Exception) {
 					}
-					v = null;
+					readStream = null;
 				}
 				return 0;
 			}
-			if (!IsConnected() && v == null) {
+			if (!IsConnected() && readStream == null) {
 				string method = "GET";
 				redirectCount = 1;
 				await ReadTextAsync(method);
-				await E();
+				await EnsureConnectedAsync();
 				ResponseBody = await DownloadBytesAsync(method);
-				await B(ResponseBody, 1);
-				if (v == null) {
+				await SendInChunksAsync(ResponseBody, 1);
+				if (readStream == null) {
 					((ITimeoutSettings)this).StopWaitClock();
-					v = new BlockingReadStream(bea, bva);
+					readStream = new BlockingReadStream(bea, tcpConnection);
 				}
 				await SendBodyAsync(true, 0L);
 				// Headers are read until a status is taken, with ChunkSize set to 1 after the
 				// first pass so the loop runs once per connection.
 				while (IsConnected() && ChunkSize == 0) {
-					UserAgent = await d(0, Gl());
+					UserAgent = await ReadResponseLineAsync(0, GetStatusLineCharset());
 					ChunkSize = 1;
-					await th(true);
+					await SetReceivingAsync(true);
 				}
 			}
-			return ((BlockingReadStream)v).Read(buffer, offset, count);
+			return ((BlockingReadStream)readStream).Read(buffer, offset, count);
 		}
 
 		internal async Task<string> DownloadStringAsync(string path) {
@@ -99,7 +99,7 @@ namespace CloudStorage2 {
 			hostKey = method;
 			bool isDefaultPort = port == 80;
 			// The default port is 80 only when Gr() returns 3; otherwise 443.
-			if (Gr() != 3) isDefaultPort = port == 443;
+			if (SecurityMode() != 3) isDefaultPort = port == 443;
 			TextBuilder2 headerWriter = new TextBuilder2();
 			if (includeRequestLine) {
 				// Under the method-override mode the request line always says POST and the real
@@ -161,7 +161,7 @@ namespace CloudStorage2 {
 			// With no buffered body, no open upload stream and no pending goe data, only
 			// redirectCount values 2, 5 and 7 still count as carrying a body, so an empty PUT or
 			// POST still sends a length header.
-			if ((bodyBytes == null || bodyBytes.Length == 0) && N == null && (goe == null || goe.Length <= 0)) {
+			if ((bodyBytes == null || bodyBytes.Length == 0) && uploadSource == null && (uploadFile == null || uploadFile.Length <= 0)) {
 				hasBody = redirectCount == 2 || redirectCount == 5 || redirectCount == 7;
 			}
 			else {
@@ -188,7 +188,7 @@ namespace CloudStorage2 {
 					else {
 						// Length here is the buffered body plus whatever b() adds, so the two must
 						// stay in step with what is actually written.
-						headerWriter.Add("Content-Length: " + (bodyBytes.Length + b()).ToString() + "\r\n");
+						headerWriter.Add("Content-Length: " + (bodyBytes.Length + UploadSourceLength()).ToString() + "\r\n");
 					}
 				}
 			}
@@ -233,12 +233,12 @@ namespace CloudStorage2 {
 			for (int headerIndex = 0; headerIndex < headers.Count; headerIndex += 2) {
 				headerText = headerText + (string)headers[headerIndex] + ": " + (string)headers[headerIndex + 1] + "\r\n";
 			}
-			ResponseBody = bdv.EncodeBytes(headerText);
+			ResponseBody = headerCodec.EncodeBytes(headerText);
 			return headers;
 		}
 
 		internal async Task<byte[]> DownloadBytesAsync(string url) {
-			MailHeaderCodec codec = bdv;
+			MailHeaderCodec codec = headerCodec;
 			string text = await DownloadStringAsync(url);
 			return codec.EncodeBytes(text);
 		}

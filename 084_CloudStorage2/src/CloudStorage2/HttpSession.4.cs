@@ -54,14 +54,14 @@ namespace CloudStorage2
 			HttpWebRequest request = (HttpWebRequest)WebRequest.Create(new Uri(url));
 			((WebRequest)request).Method = httpMethod;
 			bool anonymous = false;
-			if (this.gog == 2)
+			if (this.authSchemeId == 2)
 			{
 				((NameValueCollection)((WebRequest)request).Headers)["Authorization"] = this.authorizationHeader;
 			}
-			// An empty user name with gog 4 or 5 means the current Windows logon is used. A
+			// An empty user name with authSchemeId 4 or 5 means the current Windows logon is used. A
 			// non-empty user name always wins. Anonymous is set only when no credentials are
 			// attached and no Authorization header was added above.
-			if ((this.acceptLanguage == null || this.acceptLanguage.Length == 0) && (this.gog == 4 || this.gog == 5))
+			if ((this.acceptLanguage == null || this.acceptLanguage.Length == 0) && (this.authSchemeId == 4 || this.authSchemeId == 5))
 			{
 				((WebRequest)request).Credentials = 
 					CredentialCache.DefaultCredentials;
@@ -71,7 +71,7 @@ namespace CloudStorage2
 				((WebRequest)request).Credentials = 
 					new NetworkCredential(this.acceptLanguage, this.acceptHeader, ((ConnectionHandler)this).hostName);
 			}
-			else if (this.gog != 2)
+			else if (this.authSchemeId != 2)
 			{
 				anonymous = true;
 			}
@@ -260,14 +260,14 @@ namespace CloudStorage2
 					}
 					else
 					{
-						source = (Stream)((HttpClientBase)this).N;
+						source = (Stream)((HttpClientBase)this).uploadSource;
 						closeSource = this.noDelay;
 						sourceName = "UploadStream";
-						if (source == null && this.goe != null && this.goe.Length > 0)
+						if (source == null && this.uploadFile != null && this.uploadFile.Length > 0)
 						{
 							try
 							{
-								source = new FileStream(this.goe, FileMode.Open, FileAccess.Read);
+								source = new FileStream(this.uploadFile, FileMode.Open, FileAccess.Read);
 								sourceName = "AttachedFile";
 								closeSource = true;
 							}
@@ -280,16 +280,16 @@ namespace CloudStorage2
 						// The expected upload size is the in-memory body plus the source stream
 						// length. Start/end transfer events fire only when that total is non-zero
 						// or the transfer is chunked.
-						this.goh[0].X = 0L;
+						this.transferProgress[0].X = 0L;
 						if (this.bodyBytes != null)
 						{
-							this.goh[0].X += this.bodyBytes.Length;
+							this.transferProgress[0].X += this.bodyBytes.Length;
 						}
 						if (source != null)
 						{
-							this.goh[0].X += source.Length;
+							this.transferProgress[0].X += source.Length;
 						}
-						if (this.goh[0].X > 0 || this.isChunked)
+						if (this.transferProgress[0].X > 0 || this.isChunked)
 						{
 							this.FireStartTransfer(0);
 						}
@@ -339,7 +339,7 @@ namespace CloudStorage2
 									this.RequestHeaders.AppendBytes(buf, 0, bytesRead);
 								}
 								((HttpClientBase)this).A += bytesRead;
-								this.y(0, ((HttpClientBase)this).A, buf, 0, bytesRead);
+								this.FireTransferPart(0, ((HttpClientBase)this).A, buf, 0, bytesRead);
 							}
 						}
 						catch (IOException ex10)
@@ -356,7 +356,7 @@ namespace CloudStorage2
 							}
 						}
 					}
-					if (this.goh[0].X > 0 || this.isChunked)
+					if (this.transferProgress[0].X > 0 || this.isChunked)
 					{
 						this.FireEndTransfer(0);
 					}
@@ -447,15 +447,15 @@ namespace CloudStorage2
 					Stream inStream = response.GetResponseStream();
 					try
 					{
-						((HttpClientBase)this).l();
+						((HttpClientBase)this).CloseOutput();
 						this.bodyOut.Empty();
-						if (((HttpClientBase)this).H())
+						if (((HttpClientBase)this).HasOutput())
 						{
 							// BufferOffset selects where the body goes. A value of 2 sends it
 							// through n, 1 writes it to bodyOut, and 0, set after a decode
 							// failure, stops delivering the remaining bytes.
 							this.BufferOffset = 2;
-							if (((HttpClientBase)this).w != null && ((HttpClientBase)this).w.Length > 0)
+							if (((HttpClientBase)this).localFile != null && ((HttpClientBase)this).localFile.Length > 0)
 							{
 								this.FindProxyHost(this.GetCachedLength());
 							}
@@ -487,7 +487,7 @@ namespace CloudStorage2
 							{
 								try
 								{
-									await this.n(buf2, 0, bytesRead2, CryptoProviderBase.emptyBytes);
+									await this.WriteOutputAsync(buf2, 0, bytesRead2, CryptoProviderBase.emptyBytes);
 									this.ReceiveData(1, this.bytesReceived2, CryptoProviderBase.emptyBytes);
 								}
 								catch (CodecException ex30)
@@ -506,14 +506,14 @@ namespace CloudStorage2
 					{
 						((IDisposable)inStream)?.Dispose();
 					}
-					await this.an(null);
+					await this.EndResponseAsync(null);
 				}
 				catch (Exception ex32)
 				{
 					// Any failure while reading the reply is wrapped as error 163 and passed to an
 					// before being thrown. The status is validated in every case.
 					CodecException ex33 = new CodecException(ex32, 163, "HTTP protocol error. Cannot read reply: " + CodecException.FormatMessage(ex32));
-					await this.an(ex33);
+					await this.EndResponseAsync(ex33);
 					throw ex33;
 				}
 				finally

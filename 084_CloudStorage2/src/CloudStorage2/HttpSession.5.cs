@@ -13,7 +13,7 @@ namespace CloudStorage2 {
         /// <param name="url">The URL to request.</param>
         /// <param name="sendBody">Whether to include the request body.</param>
 		internal async Task ReceiveResponseAsync(string url, bool sendBody) {
-			goh[1].X = 0L;
+			transferProgress[1].X = 0L;
 			UserAgent = "";
 			realm = "";
 			domain = "";
@@ -40,12 +40,12 @@ namespace CloudStorage2 {
 			if (!IsConnected()) {
 				// A pending disconnect must finish before reconnecting, or the new connection
 				// could be torn down by the old close.
-				while (iS()) {
+				while (IsDisconnecting()) {
 					LogDebug("Waiting for disconnect operation to complete", "Info");
 					await CloseAsync2();
 				}
-				await base.E();
-				LogDebug("Remote Host IP: " + iD(), "Info");
+				await base.EnsureConnectedAsync();
+				LogDebug("Remote Host IP: " + RemoteAddress(), "Info");
 			}
 
 			string requestHeaders = await DownloadStringAsync(url);
@@ -59,8 +59,8 @@ namespace CloudStorage2 {
 			Exception error = null;
 			try {
 				try {
-					await B(ResponseBody, 1);
-					if (allowAutoRedirect) td(true);
+					await SendInChunksAsync(ResponseBody, 1);
+					if (allowAutoRedirect) SetChunkedUpload(true);
 
 					long uploadSize = 0L;
 					if (sendBody && NeedsAuthentication()) {
@@ -69,7 +69,7 @@ namespace CloudStorage2 {
 								uploadSize = await ReadLineAsync();
 							}
 						} else {
-							uploadSize = base.b() + bodyBytes.Length;
+							uploadSize = base.UploadSourceLength() + bodyBytes.Length;
 						}
 					}
 
@@ -77,7 +77,7 @@ namespace CloudStorage2 {
 					// marked by the terminating chunk rather than by a length.
 					if (uploadSize > 0L || (allowAutoRedirect && requestHeaders.Contains("Transfer-Encoding: chunked"))) {
 						LogDetail("Upload Size: " + uploadSize.ToString(), "Info");
-						goh[0].X = uploadSize;
+						transferProgress[0].X = uploadSize;
 						base.A = 0L;
 						// Transfer events fire only when no redirect location is pending, unless
 						// the request is chunked.
@@ -92,22 +92,22 @@ namespace CloudStorage2 {
 							ContentStream compressed = await ReadResponseAsync();
 							// The upload stream is closed and released only when it is absent or
 							// bvt is set, so a caller-owned stream stays open for reuse.
-							bool closeSource = base.N == null || bvt;
+							bool closeSource = base.uploadSource == null || closeStreamAfterTransfer;
 							await SendRequestDataAsync(compressed, "DeflateStream", closeSource);
-							if (closeSource) base.N = null;
+							if (closeSource) base.uploadSource = null;
 						} else {
 							if (bodyBytes.Length != 0) {
 								LogDetail("Preparing PostData", "Info");
 								await SendRequestDataAsync(new ByteArrayStream3(bodyBytes), "PostData", true);
 							}
-							if (base.N != null) {
-								await SendRequestDataAsync(base.N, "UploadStream", bvt);
-								if (bvt) {
-									base.N = null;
+							if (base.uploadSource != null) {
+								await SendRequestDataAsync(base.uploadSource, "UploadStream", closeStreamAfterTransfer);
+								if (closeStreamAfterTransfer) {
+									base.uploadSource = null;
 								}
-							} else if (goe != null && goe.Length > 0) {
+							} else if (uploadFile != null && uploadFile.Length > 0) {
 								try {
-									await SendRequestDataAsync((ContentStream)(Stream)new StreamAdapter3(new FileChunkReader(goe)), "AttachedFile", true);
+									await SendRequestDataAsync((ContentStream)(Stream)new StreamAdapter3(new FileChunkReader(uploadFile)), "AttachedFile", true);
 								} catch (IOException ioError) {
 									throw new CodecException(ioError, 151, "Cannot open AttachedFile: " + CodecException.FormatMessage(ioError));
 								}
@@ -117,7 +117,7 @@ namespace CloudStorage2 {
 						if (allowAutoRedirect) {
 							// The zero-length chunk closes a chunked body; it is written after
 							// every body part, including when no data was sent.
-							await base.y("0\r\n\r\n", 1);
+							await base.SendInChunksAsync("0\r\n\r\n", 1);
 							LogDetail("Sending Chunk: 0\r\n\r\n", "Info");
 						}
 						if (redirectLocation.Length == 0 || isChunked) {
@@ -135,7 +135,7 @@ namespace CloudStorage2 {
 				// FailAsync always runs, with the captured error or null, before chunked mode is
 				// turned off and the error is rethrown wrapped.
 				await FailAsync(error);
-				td(false);
+				SetChunkedUpload(false);
 			}
 
 			if (error != null) {
@@ -182,8 +182,8 @@ namespace CloudStorage2 {
 					statusFlags = statusFlags | 4;
 				}
 				try {
-					await base.E();
-					LogDebug("Remote Host IP: " + iD(), "Info");
+					await base.EnsureConnectedAsync();
+					LogDebug("Remote Host IP: " + RemoteAddress(), "Info");
 					if (isConnected) responseCache.Reset();
 				} finally {
 					statusFlags = statusFlags & ~4;
@@ -220,18 +220,18 @@ namespace CloudStorage2 {
 				return;
 			}
 
-			fj(false);
-			tU(CryptoProviderBase.emptyBytes);
+			SetLineMode(false);
+			SetLineTerminator(CryptoProviderBase.emptyBytes);
 			bool hasUpload = false;
 			try {
 				if (!responseCache.IsConnected()) {
 					await responseCache.HandshakeAsync();
 				}
-				if (allowAutoRedirect) td(true);
+				if (allowAutoRedirect) SetChunkedUpload(true);
 
 				long contentLength = 0L;
 				if (sendBody && NeedsAuthentication()) {
-					contentLength = base.b() + bodyBytes.Length;
+					contentLength = base.UploadSourceLength() + bodyBytes.Length;
 				}
 
 				ObjectList2 requestHead = await BuildHeaderListAsync(url);
@@ -239,10 +239,10 @@ namespace CloudStorage2 {
 				// the stream.
 				await responseCache.OpenStreamAsync(requestHead, contentLength == 0L);
 
-				hasUpload = contentLength > 0L || (allowAutoRedirect && base.N != null);
+				hasUpload = contentLength > 0L || (allowAutoRedirect && base.uploadSource != null);
 				if (hasUpload) {
 					LogDetail("Upload Size: " + contentLength.ToString(), "Info");
-					goh[0].X = contentLength;
+					transferProgress[0].X = contentLength;
 					base.A = 0L;
 					if (redirectLocation.Length == 0 || isChunked) {
 						FireStartTransfer(0);
@@ -251,14 +251,14 @@ namespace CloudStorage2 {
 						LogDetail("Preparing PostData", "Info");
 						await SendChunkedAsync(new ByteArrayStream3(bodyBytes), "PostData", true);
 					}
-					if (base.N != null) {
-						await SendChunkedAsync(base.N, "UploadStream", bvt);
-						if (bvt) {
-							base.N = null;
+					if (base.uploadSource != null) {
+						await SendChunkedAsync(base.uploadSource, "UploadStream", closeStreamAfterTransfer);
+						if (closeStreamAfterTransfer) {
+							base.uploadSource = null;
 						}
-					} else if (goe != null && goe.Length > 0) {
+					} else if (uploadFile != null && uploadFile.Length > 0) {
 						try {
-							await SendChunkedAsync((ContentStream)(Stream)new StreamAdapter3(new FileChunkReader(goe)), "AttachedFile", true);
+							await SendChunkedAsync((ContentStream)(Stream)new StreamAdapter3(new FileChunkReader(uploadFile)), "AttachedFile", true);
 						} catch (IOException ioError) {
 							throw new CodecException(ioError, 151, "Cannot open AttachedFile: " + CodecException.FormatMessage(ioError));
 						}
@@ -270,7 +270,7 @@ namespace CloudStorage2 {
 				}
 
 				LogDetail("Request Sent", "Info");
-				await th(true);
+				await SetReceivingAsync(true);
 				// Waits until ChunkSize reaches 4 before reading the response.
 				while (IsConnected() && ChunkSize != 4) {
 					await CloseAsync2();

@@ -42,7 +42,7 @@ namespace CloudStorage2
 							bodyMode = 0;
 							ChunkSize = 0;
 
-							await th(false);
+							await SetReceivingAsync(false);
 							break;
 						}
 					}
@@ -76,7 +76,7 @@ namespace CloudStorage2
 
 					if (redirectLocation.Length == 0)
 					{
-						bool CanHaveBody = base.H();
+						bool CanHaveBody = base.HasOutput();
 						// Only 200, 201 and 206 are stored to disk unless hostName2 is set; other
 						// statuses keep their body in memory.
 						if (StatusCode != 200 && StatusCode != 201 && StatusCode != 206 && hostName2.Length == 0)
@@ -88,7 +88,7 @@ namespace CloudStorage2
 						{
 							BufferOffset = 2; // disk
 
-							if (base.w.Length != 0)
+							if (base.localFile.Length != 0)
 							{
 								try
 								{
@@ -165,7 +165,7 @@ namespace CloudStorage2
 							{
 								try
 								{
-									await H(false, false);
+									await ConnectOrDisconnectAsync(false, false);
 								}
 								catch (CodecException)
 								{
@@ -299,7 +299,7 @@ namespace CloudStorage2
 							{
 								try
 								{
-									await n(Buffer, 0, ByteCount, CryptoProviderBase.emptyBytes);
+									await WriteOutputAsync(Buffer, 0, ByteCount, CryptoProviderBase.emptyBytes);
 									if (!closeAfterSend && ByteCount > 0)
 									{
 										ReceiveData(1, bytesReceived2, CryptoProviderBase.emptyBytes);
@@ -376,7 +376,7 @@ namespace CloudStorage2
 
 				if (redirectLocation.Length == 0)
 				{
-					bool HasBody = base.H();
+					bool HasBody = base.HasOutput();
 					if (StatusCode != 200 && StatusCode != 206 && hostName2.Length == 0)
 					{
 						HasBody = false;
@@ -385,7 +385,7 @@ namespace CloudStorage2
 					if (HasBody)
 					{
 						BufferOffset = 2; // disk
-						if (base.w.Length != 0)
+						if (base.localFile.Length != 0)
 						{
 							try
 							{
@@ -461,7 +461,7 @@ namespace CloudStorage2
 					{
 						try
 						{
-							await n(BodyBytes, 0, BodyCount, CryptoProviderBase.emptyBytes);
+							await WriteOutputAsync(BodyBytes, 0, BodyCount, CryptoProviderBase.emptyBytes);
 
 							if (!closeAfterSend && BodyCount > 0)
 							{
@@ -556,15 +556,15 @@ namespace CloudStorage2
 		/// </summary>
 		private async Task SendBodyAsync(bool UseTls, long ReadLimit)
 		{
-			bool IsReusable = BM();
-			await th(false);
+			bool IsReusable = IsReceiving();
+			await SetReceivingAsync(false);
 
-			fj(UseTls);
-			tU(UseTls ? CryptoProviderBase.crLfBytes : CryptoProviderBase.emptyBytes);
+			SetLineMode(UseTls);
+			SetLineTerminator(UseTls ? CryptoProviderBase.crLfBytes : CryptoProviderBase.emptyBytes);
 
-			((SocketConnection) bva).SetPendingCount((int) ReadLimit);
+			((SocketConnection) tcpConnection).SetPendingCount((int) ReadLimit);
 
-			await th(IsReusable);
+			await SetReceivingAsync(IsReusable);
 		}
 
 		private async Task<ContentStream> GetPostData()
@@ -576,12 +576,12 @@ namespace CloudStorage2
 				try
 				{
 					// Prepare to copy from an input stream
-					ContentStream Stream = base.N;
-					bool OwnsStream = bvt;
-					if (Stream == null && !StringUtil.tt(goe))
+					ContentStream Stream = base.uploadSource;
+					bool OwnsStream = closeStreamAfterTransfer;
+					if (Stream == null && !StringUtil.tt(uploadFile))
 					{
 						// no stream supplied, use our internal source stream with the compressor.
-						Stream = new FileChunkReader(goe);
+						Stream = new FileChunkReader(uploadFile);
 						OwnsStream = true;
 					}
 
@@ -597,7 +597,7 @@ namespace CloudStorage2
 						{
 							try
 							{
-								Stream.xU();
+								Stream.CloseContent();
 							}
 							catch (Exception)
 							{

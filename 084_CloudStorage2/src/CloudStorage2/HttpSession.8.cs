@@ -135,8 +135,8 @@ internal partial class HttpSession : HttpClientBase
    }
    else if (Options.NameEquals("LocalFile"))
    { if (Options.AsksForValue())
-       return S();
-     ((HttpClientBase)this).t(Options.ValueText());
+       return GetLocalFileName();
+     ((HttpClientBase)this).SetLocalFileName(Options.ValueText());
    }
    else if (Options.NameEquals("MaxHTTPCookies"))
    { if (Options.AsksForValue())
@@ -279,87 +279,87 @@ internal partial class HttpSession : HttpClientBase
      streamClosed = Options.ValueAsBool();
    }
    else if (Options.NameEquals("KerberosKeytabFile"))
-     return await gap.k(Options);
+     return await kerberosListener.k(Options);
    else if (Options.NameEquals("KerberosEncryptionTypes"))
-     return await gap.k(Options);
+     return await kerberosListener.k(Options);
    else if (Options.NameEquals("KerberosUseTCP"))
    { if (Options.AsksForValue())
-       return gap.v().ToString();
-     gap.W(Options.ValueAsBool());
+       return kerberosListener.v().ToString();
+     kerberosListener.W(Options.ValueAsBool());
    }
    else if (Options.NameEquals("KerberosCredentialsCacheFile"))
    { if (Options.AsksForValue())
-       return gap.R();
-     gap.X(Options.ValueString());
+       return kerberosListener.R();
+     kerberosListener.X(Options.ValueString());
    }
    else if (Options.NameEquals(""))
    { if (Options.AsksForValue())
-       return gap.y();
-     gap.Q(Options.ValueString());
+       return kerberosListener.y();
+     kerberosListener.Q(Options.ValueString());
    }
    else if (Options.NameEquals(""))
    { if (Options.AsksForValue())
-       return gap.W().ToString();
-     gap.i(Options.ValueAsInt());
+       return kerberosListener.W().ToString();
+     kerberosListener.i(Options.ValueAsInt());
    }
    else if (Options.NameEquals("KerberosTGSRealm") || Options.NameEquals("KerberosServiceRealm"))
    { if (Options.AsksForValue())
-       return gap.Z();
-     gap.tS(Options.ValueString());
+       return kerberosListener.Z();
+     kerberosListener.tS(Options.ValueString());
    }
    else if (Options.NameEquals("KerberosKDCPort"))
    { if (Options.AsksForValue())
-       return gap.J().ToString();
-     gap.E(Options.ValueAsInt());
+       return kerberosListener.J().ToString();
+     kerberosListener.E(Options.ValueAsInt());
    }
    else if (Options.NameEquals("KerberosAutoRefreshToken"))
    { if (Options.AsksForValue())
-       return gap.gK().ToString();
-     gap.tt(Options.ValueAsBool());
+       return kerberosListener.gK().ToString();
+     kerberosListener.tt(Options.ValueAsBool());
    }
    else if (Options.NameEquals("KerberosMaxAuthRetryCount"))
    { if (Options.AsksForValue())
-       return gap.gJ().ToString();
-     gap.tE(Options.ValueAsInt());
+       return kerberosListener.gJ().ToString();
+     kerberosListener.tE(Options.ValueAsInt());
    }
    else if (Options.NameEquals("KerberosGSSChecksum"))
    { if (Options.AsksForValue())
-       return await gap.k("GSSChecksum");
+       return await kerberosListener.k("GSSChecksum");
      else
-       await gap.k("GSSChecksum=" + Options.ValueString());
+       await kerberosListener.k("GSSChecksum=" + Options.ValueString());
    }
    else if (Options.NameEquals("KerberosIncludePAC"))
    { if (Options.AsksForValue())
-       return await gap.k("IncludePAC");
+       return await kerberosListener.k("IncludePAC");
      else
      { streamClosed = true;
-       gap.W(true);
-       await gap.k("IncludePAC=" + Options.ValueAsBool());
+       kerberosListener.W(true);
+       await kerberosListener.k("IncludePAC=" + Options.ValueAsBool());
      }
    }
    else if (Options.NameEquals("KerberosIntermediateTGSCount"))
    { if (Options.AsksForValue())
-       return await gap.k("IntermediateTGSCount");
+       return await kerberosListener.k("IntermediateTGSCount");
      else
-       await gap.k("IntermediateTGSCount=" + Options.ValueAsInt());
+       await kerberosListener.k("IntermediateTGSCount=" + Options.ValueAsInt());
    }
    else if (Options.NameEquals("KerberosIntermediateTGSKDCHosts"))
    { if (Options.AsksForValue())
-       return await gap.k("IntermediateTGSKDCHosts");
+       return await kerberosListener.k("IntermediateTGSKDCHosts");
      else
-       await gap.k("IntermediateTGSKDCHosts=" + Options.ValueString());
+       await kerberosListener.k("IntermediateTGSKDCHosts=" + Options.ValueString());
    }
    else if (Options.NameEquals("KerberosIntermediateTGSKDCPorts"))
    { if (Options.AsksForValue())
-       return await gap.k("IntermediateTGSKDCPorts");
+       return await kerberosListener.k("IntermediateTGSKDCPorts");
      else
-       await gap.k("IntermediateTGSKDCPorts=" + Options.ValueAsInt());
+       await kerberosListener.k("IntermediateTGSKDCPorts=" + Options.ValueAsInt());
    }
    else if (Options.NameEquals("KerberosIntermediateTGSRealms"))
    { if (Options.AsksForValue())
-       return await gap.k("IntermediateTGSRealms");
+       return await kerberosListener.k("IntermediateTGSRealms");
      else
-       await gap.k("IntermediateTGSRealms=" + Options.ValueString());
+       await kerberosListener.k("IntermediateTGSRealms=" + Options.ValueString());
    }
    else if (Options.NameEquals("RetryErrorCodes"))
    { if (Options.AsksForValue())

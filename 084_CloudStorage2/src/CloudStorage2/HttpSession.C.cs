@@ -12,7 +12,7 @@ namespace CloudStorage2
 		public HttpSession(object owner, object context) : base(owner, context)
 		{
 			responseCache = new Http2Session(this);
-			gap = new KerberosTraceListener(null, context, this);
+			kerberosListener = new KerberosTraceListener(null, context, this);
 		}
 
 		#region Request
@@ -137,7 +137,7 @@ namespace CloudStorage2
 					closeConnection = !((reuse || dropConnection[0]) | authRetry);
 					if (dropConnection[0])
 					{
-						await H(false, false);
+						await ConnectOrDisconnectAsync(false, false);
 						closeConnection = true;
 					}
 					if (!retry)
@@ -163,7 +163,7 @@ namespace CloudStorage2
 				realm = "";
 				domain = "";
 				decompressor.Reset();
-				l();
+				CloseOutput();
 			}
 			ThrowPendingErrors();
 		}
@@ -381,7 +381,7 @@ namespace CloudStorage2
 		private new async Task<long> ReadLineAsync()
 		{
 			ContentStream compressed = await GetPostData();
-			return compressed != null && compressed.S != null && compressed.S.CanSeek ? compressed.S.Length : 0L;
+			return compressed != null && compressed.UnderlyingStream != null && compressed.UnderlyingStream.CanSeek ? compressed.UnderlyingStream.Length : 0L;
 		}
 
 		private Task<ContentStream> ReadResponseAsync()
@@ -401,13 +401,13 @@ namespace CloudStorage2
 			{
 				return true;
 			}
-			switch (gog)
+			switch (authSchemeId)
 			{
 				case 1:
 					return authAttempts > 0 || (reuseConnection && authorizationHeader.Length > 0);
 				case 4:
 				case 5:
-					if (gog == 5 && kerberosToken)
+					if (authSchemeId == 5 && kerberosToken)
 					{
 						return true;
 					}
@@ -462,7 +462,7 @@ namespace CloudStorage2
 			kerberosToken = false;
 			string user = acceptLanguage;
 			string password = acceptHeader;
-			int scheme = gog;
+			int scheme = authSchemeId;
 			if (headersSent && scheme == 5 && realm.ToLower(CultureInfo.InvariantCulture).IndexOf("ntlm", StringComparison.Ordinal) > -1)
 			{
 				scheme = 4;
@@ -497,7 +497,7 @@ namespace CloudStorage2
 					{
 						if (logIt) LogDetail("AuthScheme: NTLM", "Info");
 						string ntlmScheme = authScheme.Length > 0 ? authScheme : "NTLM";
-						authorizationHeader = ntlmScheme + " " + d(ntlmScheme, user, password, pathText, credentialToken);
+						authorizationHeader = ntlmScheme + " " + GetAuthToken(ntlmScheme, user, password, pathText, credentialToken);
 						if (logIt) LogDetail(u(), "Info");
 					}
 					break;
@@ -529,7 +529,7 @@ namespace CloudStorage2
 						}
 						else
 						{
-							token = d("Negotiate", user, password, spn, credentialToken);
+							token = GetAuthToken("Negotiate", user, password, spn, credentialToken);
 							if (logIt) LogDetail(u(), "Info");
 						}
 						kerberosToken = NtlmAuthenticator2.IsKerberosToken(token);

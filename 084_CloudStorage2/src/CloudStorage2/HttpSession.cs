@@ -70,7 +70,7 @@ namespace CloudStorage2 {
 			string ae = ParseStatusCode(UserAgent);
 			// This runs before any status check, so a challenge that arrives while no scheme is
 			// set is reported as an authentication error rather than as a plain protocol error.
-			if (realm.Length > 0 && gog == 3) {
+			if (realm.Length > 0 && authSchemeId == 3) {
 				throw new CodecException(160, "Server requires authentication and AuthScheme was set to authNone.");
 			}
 			if (domain.Length > 0 && ProxyManager.GetScheme() == 3) {
@@ -103,13 +103,13 @@ namespace CloudStorage2 {
 					}
 					// The old connection is closed when bvt is set, and an IOException on close is
 					// ignored. The reference is cleared in every case so it cannot be reused.
-					if (bvt && base.N != null) {
+					if (closeStreamAfterTransfer && base.uploadSource != null) {
 						try {
-							base.N.xU();
+							base.uploadSource.CloseContent();
 						} catch (System.IO.IOException) {
 						}
 					}
-					base.N = null;
+					base.uploadSource = null;
 				}
 				// The message holds everything after the first space of the status line, for
 				// example "404 Not Found".
@@ -183,21 +183,21 @@ namespace CloudStorage2 {
 				}
 			} else if (ae.StartsWith("www-authenticate", System.StringComparison.Ordinal)) {
 				string bn = ai.ToLower(CultureInfo.InvariantCulture);
-				// gog 7 accepts any scheme, while the other values accept only their own scheme.
+				// authSchemeId 7 accepts any scheme, while the other values accept only their own scheme.
 				// Where several headers match, the last one processed overwrites realm.
-				if ((gog == 7 || gog == 0) && bn.IndexOf("basic", System.StringComparison.Ordinal) > -1) {
+				if ((authSchemeId == 7 || authSchemeId == 0) && bn.IndexOf("basic", System.StringComparison.Ordinal) > -1) {
 					realm = ai;
 					ParseChallengeToken(realm);
-				} else if ((gog == 7 || gog == 1) && bn.IndexOf("digest", System.StringComparison.Ordinal) > -1) {
+				} else if ((authSchemeId == 7 || authSchemeId == 1) && bn.IndexOf("digest", System.StringComparison.Ordinal) > -1) {
 					realm = ai;
 					digestAuth.ParseChallenge(realm);
-				} else if ((gog == 7 || gog == 4) && bn.IndexOf("ntlm", System.StringComparison.Ordinal) > -1) {
+				} else if ((authSchemeId == 7 || authSchemeId == 4) && bn.IndexOf("ntlm", System.StringComparison.Ordinal) > -1) {
 					realm = ai;
 					ParseChallengeToken(realm);
-				} else if ((gog == 7 || gog == 5) && bn.IndexOf("negotiate", System.StringComparison.Ordinal) > -1) {
+				} else if ((authSchemeId == 7 || authSchemeId == 5) && bn.IndexOf("negotiate", System.StringComparison.Ordinal) > -1) {
 					realm = ai;
 					ParseChallengeToken(realm);
-				} else if (headersSent && gog == 5 && StringUtil.tt(realm) && bn.IndexOf("ntlm", System.StringComparison.Ordinal) > -1) {
+				} else if (headersSent && authSchemeId == 5 && StringUtil.tt(realm) && bn.IndexOf("ntlm", System.StringComparison.Ordinal) > -1) {
 					realm = ai;
 					if (authorizationHeader.ToLower(CultureInfo.InvariantCulture).StartsWith("negotiate", System.StringComparison.Ordinal))
 						authorizationHeader = "";
@@ -228,7 +228,7 @@ namespace CloudStorage2 {
 			} else if (ae.StartsWith("content-length", System.StringComparison.Ordinal) && bodyMode == 0) {
 				try {
 					bytesSent = ParseNumber(ai.Trim(), 10);
-					goh[1].X = bytesSent;
+					transferProgress[1].X = bytesSent;
 					bodyMode = 1;
 				} catch (CodecException cl) {
 					ReportError(cl);
@@ -263,7 +263,7 @@ namespace CloudStorage2 {
 		private long GetCachedLength() {
 			if (cacheEnabled) {
 				try {
-					PemParser bh = new PemParser(base.w);
+					PemParser bh = new PemParser(base.localFile);
 					// Returns 0 whenever caching is off, the cached data is missing, or it fails
 					// to parse.
 					return bh.G() ? bh.J() : 0L;
@@ -285,14 +285,14 @@ namespace CloudStorage2 {
 			// clear last state
 			bodyBytes = CryptoProviderBase.emptyBytes;
 			hostKey = hostName2 = redirectLocation = originalUrl = "";
-			base.w = goe = UserAgent = cacheControl = proxyAuthorization = "";
+			base.localFile = uploadFile = UserAgent = cacheControl = proxyAuthorization = "";
 			acceptEncoding2 = acceptLanguage2 = accept = responseText = "";
 			contentType = method = lastHost = proxyAddress = "";
 			digestAuth.Reset();
 			proxyDigestAuth.Reset();
 			// NTLM and Negotiate (4, 5) need several round trips, so this flag is set again from
 			// the scheme rather than simply cleared.
-			followRedirects = gog == 4 || gog == 5;
+			followRedirects = authSchemeId == 4 || authSchemeId == 5;
 			domain = realm = credentialToken = "";
 			authAttempts = 0;
 			ProxyManager.SetUserName("");
@@ -300,7 +300,7 @@ namespace CloudStorage2 {
 			ProxyManager.AuthorizationHeader = "";
 			// The user and password values are kept only while gap reports true and keepProxyAuth
 			// is set. Otherwise they are wiped.
-			if (!(gap != null && gap.gK()) || !keepProxyAuth) {
+			if (!(kerberosListener != null && kerberosListener.gK()) || !keepProxyAuth) {
 				acceptHeader = acceptLanguage = "";
 			}
 			authorizationHeader = "";
@@ -343,7 +343,7 @@ namespace CloudStorage2 {
 				// is pending.
 				bool bd = realm.Length == 0; // are we getting ready to send a server or proxy authorization request?
 				string bf = bd ? domain.ToLower(CultureInfo.InvariantCulture) : realm.ToLower(CultureInfo.InvariantCulture);
-				int bh = bd ? ProxyManager.GetScheme() : gog;
+				int bh = bd ? ProxyManager.GetScheme() : authSchemeId;
 				switch (bh) {
 					case 0: // Basic
 					case 2:
@@ -424,7 +424,7 @@ namespace CloudStorage2 {
 					// prevent a redirect loop.
 					if (!allowIdenticalRedirect) {
 						if (ae.Equals(proxyAddress)) {
-							TaskHelper.n(H(false, false));
+							TaskHelper.n(ConnectOrDisconnectAsync(false, false));
 							string bt = "Attempting to redirect to identical URL.  Aborting connection.";
 							throw new CodecException(151, bt);
 						}
@@ -451,7 +451,7 @@ namespace CloudStorage2 {
 				// A change of host, path or port closes the current connection before the new
 				// values are applied.
 				if (!(StringUtil.op(hostName, bd[0]) && StringUtil.op(pathText, bf[0])) || !(port == bb[0])) {
-					TaskHelper.n(H(false, false));
+					TaskHelper.n(ConnectOrDisconnectAsync(false, false));
 					bo = true;
 				}
 				if (!StringUtil.op(bd[0], "")) {
@@ -494,7 +494,7 @@ namespace CloudStorage2 {
 			string[] bn = new string[]{""}; // query path
 			StringUtil.A(ae, ai, bb, bd, bn, bf, bh, bi, bk, bj, autoDecompress, sendChunked, allowRedirect, PlainScheme, 80, SecureScheme, 443, ((CryptoProviderBase)this).GetCharset(), proxySettings);
 			if (bk[0]) {
-				fW(true);
+				SetUseIPv6(true);
 			}
 			if (!StringUtil.op(bn[0], "")) {
 				// The query is joined back onto the path, so "/a" with "x=1" becomes "/a?x=1".
@@ -621,7 +621,7 @@ namespace CloudStorage2 {
 					if ((proxyEnabled && StringUtil.op(credentialToken, "")) || !StringUtil.op(domain, "")) {
 						ae = ProxyManager.GetSchemeName();
 						LogDetail("Proxy AuthScheme: " + ae, "Info");
-						ProxyManager.AuthorizationHeader = authScheme + " " + d(authScheme, ProxyManager.GetUserName(), ProxyManager.GetPassword(), pathText, credentialToken);
+						ProxyManager.AuthorizationHeader = authScheme + " " + GetAuthToken(authScheme, ProxyManager.GetUserName(), ProxyManager.GetPassword(), pathText, credentialToken);
 						LogDetail(base.u(), "ProxyRequest");
 					}
 					break;
@@ -633,7 +633,7 @@ namespace CloudStorage2 {
 						string bk = ProxyManager.GetChallenge();
 						if (StringUtil.tt(bk))
 							bk = "HTTP/" + pathText;
-						ProxyManager.AuthorizationHeader = "Negotiate " + d("Negotiate", ProxyManager.GetUserName(), ProxyManager.GetPassword(), bk, credentialToken);
+						ProxyManager.AuthorizationHeader = "Negotiate " + GetAuthToken("Negotiate", ProxyManager.GetUserName(), ProxyManager.GetPassword(), bk, credentialToken);
 						LogDetail(base.u(), "ProxyRequest");
 					}
 					break;
@@ -672,21 +672,21 @@ namespace CloudStorage2 {
 		public virtual void SetAuthorizationHeader(string ae) {
 			authorizationHeader = StringUtil.f(ae);
 			// Setting a header directly moves the scheme to 2, unless it is already 2 or 6.
-			if (gog != 2 && gog != 6)
-				gog = 2;
+			if (authSchemeId != 2 && authSchemeId != 6)
+				authSchemeId = 2;
 		} // SetAuthorizationHeader
 
 		public int GetAuthScheme() {
-			return gog;
+			return authSchemeId;
 		} // GetAuthScheme
 
 		public void SetAuthScheme(int ae) {
-			if (gog != ae) {
-				gog = ae;
+			if (authSchemeId != ae) {
+				authSchemeId = ae;
 				// Switching schemes discards the credentials and header built for the old scheme.
 				authorizationHeader = acceptHeader = acceptLanguage = "";
 			}
-			followRedirects = gog == 4 || gog == 5;
+			followRedirects = authSchemeId == 4 || authSchemeId == 5;
 		} // SetAuthScheme
 
 		public void SetUserAgent(string ae) {
@@ -722,7 +722,7 @@ namespace CloudStorage2 {
 		} // GetReferrer
 
 		public virtual void SetReferrer(string ae) {
-			cacheControl = HttpClientBase.D(ae);
+			cacheControl = HttpClientBase.NullToEmpty(ae);
 		} // SetReferrer
 
 		public string GetStatusLine() {
@@ -822,9 +822,9 @@ namespace CloudStorage2 {
 		public override void SetLogLevel(int ae) {
 			this.logLevel = ae;
 			if (logLevel >= 2)
-				TaskHelper.S<string>(gap.k("LogKerberosPackets=true"));
+				TaskHelper.S<string>(kerberosListener.k("LogKerberosPackets=true"));
 			else
-				TaskHelper.S<string>(gap.k("LogKerberosPackets=false"));
+				TaskHelper.S<string>(kerberosListener.k("LogKerberosPackets=false"));
 		} // SetLogLevel
 
 		protected internal void FlushBodyOut() {

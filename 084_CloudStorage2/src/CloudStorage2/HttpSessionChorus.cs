@@ -91,7 +91,7 @@ namespace CloudStorage2
                 if (sendsBody)
                 {
                     LogDetail(("Upload Size: " + uploadSize.ToString()), "Info");
-                    goh[0].Total = uploadSize;
+                    transferProgress[0].Total = uploadSize;
                     bytesTransferred = 0;
                     if (((redirectLocation.Length == 0) || isChunked))
                         FireStartTransfer(0);

@@ -429,7 +429,7 @@ namespace CloudStorage2
                     // so the next run cannot reuse a closed stream.
                     if (closeInput && inputStream != null) {
                         try {
-                            inputStream.xU();
+                            inputStream.CloseContent();
                         } catch (System.IO.IOException) {
                         }
                         inputStream = null;
@@ -469,7 +469,7 @@ namespace CloudStorage2
             if (!history.IsEmpty() && !(history.CurrentMode() == 4)) throw new CodecException(10232, "Invalid Action: Flush operation is not permitted in the current state.");
             if (outputStream != null) {
                 try {
-                    await outputStream.K();
+                    await outputStream.FlushContentAsync();
                 } catch (System.IO.IOException ex) {
                     throw new CodecException(304, CodecException.FormatMessage(ex));
                 }
@@ -693,13 +693,13 @@ namespace CloudStorage2
         {
             if (outputStream != null) {
                 try {
-                    await outputStream.K();
+                    await outputStream.FlushContentAsync();
                 } catch (System.IO.IOException) {
                 }
             }
             if (closeOutput && outputStream != null) {
                 try {
-                    outputStream.xU();
+                    outputStream.CloseContent();
                 } catch (System.IO.IOException) {
                 }
                 outputStream = null;
@@ -716,7 +716,7 @@ namespace CloudStorage2
                 byte[] bytes;
                 try {
                     bytes = StringUtil.oI(text, settings.W());
-                    await outputStream.a(bytes, 0, bytes.Length);
+                    await outputStream.WriteBytesAsync(bytes, 0, bytes.Length);
                     bytes = null;
                 } catch (System.IO.IOException ex) {
                     throw new CodecException(305, "Cannot write file \"" + outputFile + "\": " + CodecException.FormatMessage(ex));

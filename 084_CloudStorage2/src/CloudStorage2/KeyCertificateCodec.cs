@@ -127,7 +127,7 @@ namespace CloudStorage2
 						if (isPrivate) privateKey = container;
 					}
 				}
-				if (keyError != null && CryptoException.Q(keyError) == 9999) throw new CryptoException(keyError);
+				if (keyError != null && CryptoException.CodeOf(keyError) == 9999) throw new CryptoException(keyError);
 				if (tags.Count == 2 && certificateDer != null && privateKey != null)
 				{
 					// One certificate and its key: they are packed into a PFX with the same password
@@ -190,7 +190,7 @@ namespace CloudStorage2
 					Log(log, "Parsing ASN.1 input data as PFX certificate failed: " + CryptoException.ExceptionMessage(ex) + "\r\n");
 					// Code 500 is a PFX that could not be opened (such as a wrong password): the PFX
 					// type is reported and no entry is added.
-					if (CryptoException.Q(ex) == 500)
+					if (CryptoException.CodeOf(ex) == 500)
 					{
 						if (formatOut != null) formatOut[0] = notFromFile ? 3 : 2;
 						return;

@@ -23,7 +23,7 @@ namespace CloudStorage2
 				// Any position other than start counts as a failed seek; the error is stored
 				// rather than thrown, so construction always succeeds and the first read reports
 				// it.
-				if (!(source.xp(start) == start))
+				if (!(source.Skip(start) == start))
 				{
 					pendingError = new IOException();
 				}

@@ -365,7 +365,7 @@ namespace CloudStorage2
         {
             try
             {
-                if (!stream.xO())
+                if (!stream.IsSeekable())
                 {
                     var error = new CodecException(290, "InputStream must have seeking enabled.");
                     throw error;
@@ -549,7 +549,7 @@ namespace CloudStorage2
                             // The starting position is remembered so the finally block can
                             // reposition the caller's stream. A failed read of it leaves
                             // startPosition at 0.
-                            startPosition = inputStream.xj();
+                            startPosition = inputStream.AvailableCount();
                         }
                         catch (IOException)
                         {
@@ -607,8 +607,8 @@ namespace CloudStorage2
                         default:
                             int read;
                             byte[] buffer = new byte[65536];
-                            while ((read = encoder.B.gh(buffer)) > 0)
-                                encoder.hct.c(buffer, 0, read);
+                            while ((read = encoder.B.ReadInto(buffer)) > 0)
+                                encoder.hct.WriteBytes(buffer, 0, read);
                             break;
                     }
                 }
@@ -625,7 +625,7 @@ namespace CloudStorage2
                 }
                 else
                 {
-                    part.Body = ((MemoryBuffer)encoder.hct).D();
+                    part.Body = ((MemoryBuffer)encoder.hct).GetWrittenBytes();
                 }
             }
             finally
@@ -635,7 +635,7 @@ namespace CloudStorage2
                 {
                     try
                     {
-                        encoder.B.xU();
+                        encoder.B.CloseContent();
                     }
                     catch (IOException)
                     {
@@ -646,7 +646,7 @@ namespace CloudStorage2
                 {
                     try
                     {
-                        encoder.hct.xU();
+                        encoder.hct.CloseContent();
                     }
                     catch (IOException)
                     {
@@ -661,7 +661,7 @@ namespace CloudStorage2
                     {
                         try
                         {
-                            inputStream.xp(inputStream.xj() - startPosition);
+                            inputStream.Skip(inputStream.AvailableCount() - startPosition);
                         }
                         catch (IOException)
                         {
@@ -717,7 +717,7 @@ namespace CloudStorage2
                         source = inputStream;
                         try
                         {
-                            startPosition = inputStream.xj();
+                            startPosition = inputStream.AvailableCount();
                         }
                         catch (IOException)
                         {
@@ -767,9 +767,9 @@ namespace CloudStorage2
                         default:
                             int read;
                             byte[] buffer = new byte[65536];
-                            while ((read = await encoder.B.gk(buffer)) > 0)
+                            while ((read = await encoder.B.ReadIntoAsync(buffer)) > 0)
                             {
-                                await encoder.hct.a(buffer, 0, read);
+                                await encoder.hct.WriteBytesAsync(buffer, 0, read);
                             }
 
                             break;
@@ -786,7 +786,7 @@ namespace CloudStorage2
                 }
                 else
                 {
-                    part.Body = ((MemoryBuffer)encoder.hct).D();
+                    part.Body = ((MemoryBuffer)encoder.hct).GetWrittenBytes();
                 }
             }
             finally
@@ -795,7 +795,7 @@ namespace CloudStorage2
                 {
                     try
                     {
-                        encoder.B.xU();
+                        encoder.B.CloseContent();
                     }
                     catch (IOException)
                     {
@@ -806,7 +806,7 @@ namespace CloudStorage2
                 {
                     try
                     {
-                        encoder.hct.xU();
+                        encoder.hct.CloseContent();
                     }
                     catch (IOException)
                     {
@@ -819,7 +819,7 @@ namespace CloudStorage2
                     {
                         try
                         {
-                            inputStream.xp(inputStream.xj() - startPosition);
+                            inputStream.Skip(inputStream.AvailableCount() - startPosition);
                         }
                         catch (IOException)
                         {
@@ -996,7 +996,7 @@ namespace CloudStorage2
             {
                 try
                 {
-                    stream.xp(-reader.GetTotalRead());
+                    stream.Skip(-reader.GetTotalRead());
                 }
                 catch (IOException ex)
                 {
@@ -1126,7 +1126,7 @@ namespace CloudStorage2
             {
                 try
                 {
-                    stream.xp(-reader.GetTotalRead());
+                    stream.Skip(-reader.GetTotalRead());
                 }
                 catch (IOException ex)
                 {
@@ -1313,8 +1313,8 @@ namespace CloudStorage2
                         default:
                             int read;
                             byte[] buffer = new byte[20000];
-                            while ((read = encoder.B.gh(buffer)) > 0)
-                                encoder.hct.c(buffer, 0, read);
+                            while ((read = encoder.B.ReadInto(buffer)) > 0)
+                                encoder.hct.WriteBytes(buffer, 0, read);
                             break;
                     }
                 }
@@ -1329,7 +1329,7 @@ namespace CloudStorage2
                 {
                     try
                     {
-                        encoder.B.xU();
+                        encoder.B.CloseContent();
                     }
                     catch (IOException)
                     {
@@ -1389,9 +1389,9 @@ namespace CloudStorage2
                         default:
                             int read;
                             byte[] buffer = new byte[20000];
-                            while ((read = await encoder.B.gk(buffer)) > 0)
+                            while ((read = await encoder.B.ReadIntoAsync(buffer)) > 0)
                             {
-                                await encoder.hct.a(buffer, 0, read);
+                                await encoder.hct.WriteBytesAsync(buffer, 0, read);
                             }
 
                             break;
@@ -1408,7 +1408,7 @@ namespace CloudStorage2
                 {
                     try
                     {
-                        encoder.B.xU();
+                        encoder.B.CloseContent();
                     }
                     catch (IOException)
                     {
@@ -1438,7 +1438,7 @@ namespace CloudStorage2
         {
             try
             {
-                output.c(data, offset, count);
+                output.WriteBytes(data, offset, count);
             }
             catch (System.Exception ex)
             {
@@ -1450,7 +1450,7 @@ namespace CloudStorage2
         {
             try
             {
-                await output.a(data, offset, count);
+                await output.WriteBytesAsync(data, offset, count);
             }
             catch (System.Exception ex)
             {
@@ -1636,7 +1636,7 @@ namespace CloudStorage2
                         rootPart.Body = sourceBytes;
                         // The caller's stream is passed without being closed. The finally block
                         // skips closing it for action 6.
-                        ParseStream(source, source.xj());
+                        ParseStream(source, source.AvailableCount());
                         break;
                     case 3:
                         // For a file save the root body holds the target file name.
@@ -1648,7 +1648,7 @@ namespace CloudStorage2
                         WriteDocument(target);
                         // After an in-memory save, the root body is replaced by the written
                         // document.
-                        rootPart.Body = ((MemoryBuffer)target).D();
+                        rootPart.Body = ((MemoryBuffer)target).GetWrittenBytes();
                         break;
                     case 7:
                         target = outputStream;
@@ -1669,7 +1669,7 @@ namespace CloudStorage2
                 {
                     try
                     {
-                        source.xU();
+                        source.CloseContent();
                     }
                     catch (IOException)
                     {
@@ -1680,7 +1680,7 @@ namespace CloudStorage2
                 {
                     try
                     {
-                        target.xU();
+                        target.CloseContent();
                     }
                     catch (IOException)
                     {
@@ -1769,7 +1769,7 @@ namespace CloudStorage2
                         source = inputStream;
                         ResetParts();
                         rootPart.Body = sourceBytes;
-                        await ParseStreamAsync(source, source.xj());
+                        await ParseStreamAsync(source, source.AvailableCount());
                         break;
                     case 3:
                         target = (ContentStream)new BufferedOutputStream((ContentStream)new FileChunkWriter(StringUtil.fq(rootPart.Body)));
@@ -1778,7 +1778,7 @@ namespace CloudStorage2
                     case 4:
                         target = new MemoryBuffer();
                         await WriteDocumentAsync(target);
-                        rootPart.Body = ((MemoryBuffer)target).D();
+                        rootPart.Body = ((MemoryBuffer)target).GetWrittenBytes();
                         break;
                     case 7:
                         target = outputStream;
@@ -1799,7 +1799,7 @@ namespace CloudStorage2
                 {
                     try
                     {
-                        source.xU();
+                        source.CloseContent();
                     }
                     catch (IOException)
                     {
@@ -1810,7 +1810,7 @@ namespace CloudStorage2
                 {
                     try
                     {
-                        target.xU();
+                        target.CloseContent();
                     }
                     catch (IOException)
                     {

@@ -558,7 +558,7 @@ namespace CloudStorage2 {
 			}
 			else if (BodyStream != null) {
 				try {
-					return BodyStream.xj();
+					return BodyStream.AvailableCount();
 				}
 				catch (Exception) {
 					return 0;
@@ -586,7 +586,7 @@ namespace CloudStorage2 {
 			SavingStream = stream;
 			try {
 				byte[] data = await GetBodyAsync();
-				stream.gI(data);
+				stream.Put(data);
 			}
 			catch (IOException ex) {
 				throw new CodecException(304, "Cannot write to file: " + CodecException.FormatMessage(ex));

@@ -125,7 +125,7 @@ namespace CloudStorage2
 			catch (CryptoException ex)
 			{
 				// If there's no access token at this point, the authorization step was not done.
-				if (!allowBrowser && ex.v() == 816)
+				if (!allowBrowser && ex.Code() == 816)
 				{
 					throw new CryptoException(701, "Access token is not set or expired."); // user must complete the OAuth process.
 				}

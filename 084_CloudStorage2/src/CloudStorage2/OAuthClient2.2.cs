@@ -210,7 +210,7 @@ namespace CloudStorage2 {
 
       // The body is read even when the request failed, because an error response may still carry
       // JSON.
-      var p = bdv.C(GetOutputBytes());
+      var p = headerCodec.C(GetOutputBytes());
       // The caught error is raised here only if there is no body to parse. Otherwise it is
       // rethrown after the services are scanned.
       if (error != null && IsNullOrEmpty(p)) throw error;
@@ -270,7 +270,7 @@ namespace CloudStorage2 {
         pendingError = ex;
       }
 
-      var p = bdv.C(GetOutputBytes());
+      var p = headerCodec.C(GetOutputBytes());
 
       if (pendingError != null && IsNullOrEmpty(p)) throw pendingError;
       // Runs only after a non-empty body is confirmed. A request that fails with an empty body

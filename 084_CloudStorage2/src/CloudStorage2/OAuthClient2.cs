@@ -319,8 +319,8 @@ namespace CloudStorage2
 				// JSON parsing.
 				if (parser.G()) {
 					reader = new FileChunkReader(parser);
-					byte[] data = new byte[reader.xj()];
-					reader.O(data, 0, data.Length);
+					byte[] data = new byte[reader.AvailableCount()];
+					reader.ReadFully(data, 0, data.Length);
 					json = StringUtil.fR(data);
 				}
 				cursor = new JsonCursor(null, new object());
@@ -361,7 +361,7 @@ namespace CloudStorage2
 					// Close failures are ignored so they cannot replace an exception already
 					// leaving the try block.
 					try {
-						reader.xU();
+						reader.CloseContent();
 					} catch (Exception) {}
 					reader = null;
 				}

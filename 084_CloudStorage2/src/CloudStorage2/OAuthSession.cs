@@ -477,10 +477,10 @@ namespace CloudStorage2 {
       }
       else if (line.NameEquals("OAuthSSLProvider")) {
         if (line.AsksForValue()) {
-          retVal = ii().ToString();
+          retVal = CurrentSslProvider().ToString();
         }
         else {
-          tE(line.ValueAsInt());
+          UseSslProvider(line.ValueAsInt());
           retVal = "";
         }
       }

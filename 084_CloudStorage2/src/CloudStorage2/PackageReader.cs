@@ -57,7 +57,7 @@ namespace CloudStorage2
                 {
                     try
                     {
-                        stream.xU();
+                        stream.CloseContent();
                     }
                     catch (IOException)
                     {
@@ -72,7 +72,7 @@ namespace CloudStorage2
             // The file must begin with the bytes 7 and 2; a file shorter than two bytes fails the
             // same way.
             byte[] signature = new byte[2];
-            int read = await stream.E(signature, 0, signature.Length);
+            int read = await stream.ReadIntoAsync(signature, 0, signature.Length);
             bool valid;
             if (read == signature.Length)
                 valid = signature[0] == 7 && signature[1] == 2;
@@ -163,7 +163,7 @@ namespace CloudStorage2
             {
                 while (data.Length < length)
                 {
-                    int read = await stream.E(chunk, 0, (int)Math.Min(chunk.Length, length - data.Length));
+                    int read = await stream.ReadIntoAsync(chunk, 0, (int)Math.Min(chunk.Length, length - data.Length));
                     // A stream that ends early stops the loop, and the string is decoded from
                     // whatever bytes arrived, without raising an error.
                     if (read <= 0)
@@ -213,7 +213,7 @@ namespace CloudStorage2
             int total = 0;
             while (total < 4)
             {
-                int read = await stream.E(intBuffer, total, 4 - total);
+                int read = await stream.ReadIntoAsync(intBuffer, total, 4 - total);
                 if (read <= 0)
                     throw new CodecException(204, "Unexpected end of file");
                 total += read;

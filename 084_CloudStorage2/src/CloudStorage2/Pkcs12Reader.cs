@@ -210,7 +210,7 @@ internal sealed class Pkcs12Reader {
                 engine.InitializeCipher(cipherName, key, iv, true, System.Security.Cryptography.CipherMode.CBC, System.Security.Cryptography.PaddingMode.PKCS7);
                 return engine.DecryptBlock(data, 0, data.Length, true);
             } catch (System.Exception ex) {
-                if (ex is CryptoException && ((CryptoException)ex).v() == 9999) throw (CryptoException)ex;
+                if (ex is CryptoException && ((CryptoException)ex).Code() == 9999) throw (CryptoException)ex;
                 // A .NET "Bad Data." error is reported as an unparsable key (500); every other
                 // failure is reported as a wrong password (271).
                 if (ex is System.Security.Cryptography.CryptographicException && ex.Message.Equals("Bad Data.\r\n")) {

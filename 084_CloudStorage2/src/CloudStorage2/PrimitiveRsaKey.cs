@@ -84,15 +84,15 @@ namespace CloudStorage2 {
 			if (usePss == true) {
 				NativeCng.PssPaddingInfo pssInfo = new NativeCng.PssPaddingInfo();
 				if (saltLength == -1) saltLength = hash.Length;
-				pssInfo.N = saltLength;
-				pssInfo.y = NormalizeHashName(hashAlgorithm);
+				pssInfo.SaltLength = saltLength;
+				pssInfo.AlgorithmName = NormalizeHashName(hashAlgorithm);
 
-				j = CngNative.W(keyHandle, ref pssInfo, hash, hash.Length, signature, signature.Length, CngNative.V);
+				j = CngNative.VerifySignature(keyHandle, ref pssInfo, hash, hash.Length, signature, signature.Length, CngNative.V);
 			} else {
 				NativeCng.PkcsPaddingInfo pkcsInfo = new NativeCng.PkcsPaddingInfo();
-				pkcsInfo.y = NormalizeHashName(hashAlgorithm);
+				pkcsInfo.AlgorithmName = NormalizeHashName(hashAlgorithm);
 
-				j = CngNative.M(keyHandle, ref pkcsInfo, hash, hash.Length, signature, signature.Length, CngNative.N);
+				j = CngNative.VerifySignature(keyHandle, ref pkcsInfo, hash, hash.Length, signature, signature.Length, CngNative.N);
 			}
 			if (j == 0) {
 				return true;
@@ -118,26 +118,26 @@ namespace CloudStorage2 {
 			}
 			if (useOaep == true) {
 				NativeCng.OaepPaddingInfo oaepInfo = new NativeCng.OaepPaddingInfo();
-				oaepInfo.K = NormalizeHashName(hashAlgorithm);
-				oaepInfo.M = label;
-				oaepInfo.G = label.Length;
+				oaepInfo.AlgorithmName = NormalizeHashName(hashAlgorithm);
+				oaepInfo.Label = label;
+				oaepInfo.LabelLength = label.Length;
 
-				status = CngNative.y(keyHandle, data, data.Length, ref oaepInfo, (byte[])null, 0, out length, CngNative.k);
+				status = CngNative.Encrypt(keyHandle, data, data.Length, ref oaepInfo, (byte[])null, 0, out length, CngNative.k);
 				if (status != 0) {
 					CheckStatus(status);
 				}
 				result = new byte[length];
-				status = CngNative.y(keyHandle, data, data.Length, ref oaepInfo, result, result.Length, out length, CngNative.k);
+				status = CngNative.Encrypt(keyHandle, data, data.Length, ref oaepInfo, result, result.Length, out length, CngNative.k);
 				if (status != 0) {
 					CheckStatus(status);
 				}			
 			} else {
-				status = CngNative.n(keyHandle, data, data.Length, IntPtr.Zero, (byte[])null, 0, out length, CngNative.N);
+				status = CngNative.Encrypt(keyHandle, data, data.Length, IntPtr.Zero, (byte[])null, 0, out length, CngNative.N);
 				if (status != 0) {
 					CheckStatus(status);
 				}
 				result = new byte[length];
-				status = CngNative.n(keyHandle, data, data.Length, IntPtr.Zero, result, result.Length, out length, CngNative.N);
+				status = CngNative.Encrypt(keyHandle, data, data.Length, IntPtr.Zero, result, result.Length, out length, CngNative.N);
 				if (status != 0) {
 					CheckStatus(status);
 				}
@@ -161,26 +161,26 @@ namespace CloudStorage2 {
 
 			if (useOaep == true) {
 				NativeCng.OaepPaddingInfo oaepInfo = new NativeCng.OaepPaddingInfo();
-				oaepInfo.K = NormalizeHashName(hashAlgorithm);
-				oaepInfo.M = label;
-				oaepInfo.G = label.Length;
+				oaepInfo.AlgorithmName = NormalizeHashName(hashAlgorithm);
+				oaepInfo.Label = label;
+				oaepInfo.LabelLength = label.Length;
 
-				status = CngNative.H(keyHandle, data, data.Length, ref oaepInfo, null, 0, out length, CngNative.k);
+				status = CngNative.Decrypt(keyHandle, data, data.Length, ref oaepInfo, null, 0, out length, CngNative.k);
 				if (status != 0) {
 					CheckStatus(status);
 				}
 				result = new byte[length];
-				status = CngNative.H(keyHandle, data, data.Length, ref oaepInfo, result, result.Length, out length, CngNative.k);
+				status = CngNative.Decrypt(keyHandle, data, data.Length, ref oaepInfo, result, result.Length, out length, CngNative.k);
 				if (status != 0) {
 					CheckStatus(status);
 				}			
 			} else {
-				status = CngNative.d(keyHandle, data, data.Length, IntPtr.Zero, null, 0, out length, CngNative.N);
+				status = CngNative.Decrypt(keyHandle, data, data.Length, IntPtr.Zero, null, 0, out length, CngNative.N);
 				if (status != 0) {
 					CheckStatus(status);
 				}
 				result = new byte[length];
-				status = CngNative.d(keyHandle, data, data.Length, IntPtr.Zero, result, result.Length, out length, CngNative.N);
+				status = CngNative.Decrypt(keyHandle, data, data.Length, IntPtr.Zero, result, result.Length, out length, CngNative.N);
 				if (status != 0) {
 					CheckStatus(status);
 				}
@@ -205,29 +205,29 @@ namespace CloudStorage2 {
 			if (usePss == true) {
 				NativeCng.PssPaddingInfo pssInfo = new NativeCng.PssPaddingInfo();
 				if (saltLength == -1) saltLength = hash.Length;
-				pssInfo.N = saltLength;
+				pssInfo.SaltLength = saltLength;
 				
-				pssInfo.y = NormalizeHashName(hashAlgorithm);
+				pssInfo.AlgorithmName = NormalizeHashName(hashAlgorithm);
 
-				status = CngNative.P(keyHandle, ref pssInfo, hash, hash.Length, null, 0, out length, CngNative.V);
+				status = CngNative.SignHash(keyHandle, ref pssInfo, hash, hash.Length, null, 0, out length, CngNative.V);
 				if (status != 0) {
 					CheckStatus(status);
 				}
 				result = new byte[length];
-				status = CngNative.P(keyHandle, ref pssInfo, hash, hash.Length, result, result.Length, out length, CngNative.V);
+				status = CngNative.SignHash(keyHandle, ref pssInfo, hash, hash.Length, result, result.Length, out length, CngNative.V);
 				if (status != 0) {
 					CheckStatus(status);
 				}
 			} else  {
 				NativeCng.PkcsPaddingInfo pkcsInfo = new NativeCng.PkcsPaddingInfo();
-				pkcsInfo.y = NormalizeHashName(hashAlgorithm);
+				pkcsInfo.AlgorithmName = NormalizeHashName(hashAlgorithm);
 
-				status = CngNative.q(keyHandle, ref pkcsInfo, hash, hash.Length, null, 0, out length, CngNative.N);
+				status = CngNative.SignHash(keyHandle, ref pkcsInfo, hash, hash.Length, null, 0, out length, CngNative.N);
 				if (status != 0) {
 					CheckStatus(status);
 				}
 				result = new byte[length];
-				status = CngNative.q(keyHandle, ref pkcsInfo, hash, hash.Length, result, result.Length, out length, CngNative.N);
+				status = CngNative.SignHash(keyHandle, ref pkcsInfo, hash, hash.Length, result, result.Length, out length, CngNative.N);
 				if (status != 0) {
 					CheckStatus(status);
 				}
@@ -246,7 +246,7 @@ namespace CloudStorage2 {
 		/// </summary>
 		public void ClearKeyMaterial() {
 			if (keyHandle != IntPtr.Zero) {
-				CngNative.n(ref keyHandle);
+				CngNative.FreeHandle(ref keyHandle);
 				keyHandle = IntPtr.Zero;
 			}
 			rsaParameters.D = null;
@@ -272,12 +272,12 @@ namespace CloudStorage2 {
 
 			IntPtr providerHandle = IntPtr.Zero;
 			if (keyHandle != IntPtr.Zero) {
-				CngNative.n(ref keyHandle);
+				CngNative.FreeHandle(ref keyHandle);
 				keyHandle = IntPtr.Zero;
 			}
 			// The provider handle is opened only for this import and is released in the finally
 			// block, even when the import throws.
-			status = CngNative.D(out providerHandle, CngNative.U, 0);
+			status = CngNative.OpenStorageProvider(out providerHandle, CngNative.U, 0);
 			if (status != 0) {
 				CheckStatus(status);
 			}
@@ -330,12 +330,12 @@ namespace CloudStorage2 {
 			}
 
 			try {
-				status = CngNative.J(providerHandle, IntPtr.Zero, algnm, IntPtr.Zero, out keyHandle, ms.GetBytes(), ms.GetLength(), 0);
+				status = CngNative.ImportKey(providerHandle, IntPtr.Zero, algnm, IntPtr.Zero, out keyHandle, ms.GetBytes(), ms.GetLength(), 0);
 				if (status != 0) {
 					CheckStatus(status);
 				}
 			} finally {
-				CngNative.n(ref providerHandle);
+				CngNative.FreeHandle(ref providerHandle);
 			}
 		}
 
@@ -352,11 +352,11 @@ namespace CloudStorage2 {
 			uint num;
 			
 			if (keyHandle != IntPtr.Zero) {
-				CngNative.n(ref keyHandle);
+				CngNative.FreeHandle(ref keyHandle);
 				keyHandle = IntPtr.Zero;
 			}
 
-			if (!CngKeyNative.e(phPrivateKey, 0x10000, IntPtr.Zero, ref pszPassword, ref pdwExportPolicy, ref IsMachine) == true) {
+			if (!CngKeyNative.AcquireCertificatePrivateKey(phPrivateKey, 0x10000, IntPtr.Zero, ref pszPassword, ref pdwExportPolicy, ref IsMachine) == true) {
 				throw new CryptoException("Inner Error: Cannot acquire this non-exportable private key");
 			}
 			
@@ -364,19 +364,19 @@ namespace CloudStorage2 {
 				keyHandle = pszPassword;
 			} else if (pdwExportPolicy == 2 ||
 				pdwExportPolicy == 1) {
-				num = CngNative.o(ref hKey, ref keyHandle, pszPassword, IntPtr.Zero, pdwExportPolicy, 0);
+				num = CngNative.TranslateHandle(ref hKey, ref keyHandle, pszPassword, IntPtr.Zero, pdwExportPolicy, 0);
 				if (num != 0) {
 					CheckStatus(num);
 				}
 				
-				CngKeyNative.n(pszPassword, 0);
+				CngKeyNative.ReleaseContext(pszPassword, 0);
 			} else {
 				throw new CryptoException("Inner Error: Unsupported private key handle");
 			}
 
 			if (pswd.Length != 0) {
 				byte[] prop = System.Text.Encoding.Unicode.GetBytes(pswd + "\0");
-				num = CngNative.n(keyHandle, CngNative.otb, prop, prop.Length, 0);
+				num = CngNative.SetProperty(keyHandle, CngNative.otb, prop, prop.Length, 0);
 				if (num != 0) {
 					CheckStatus(num);
 				}
@@ -420,13 +420,13 @@ namespace CloudStorage2 {
 
 			string KeyKind = fullPrivate ? "RSAFULLPRIVATEBLOB" : "RSAPUBLICBLOB";
 
-			num = CngNative.A(keyHandle, IntPtr.Zero, KeyKind, IntPtr.Zero, null, 0, out cbData, 0);
+			num = CngNative.ExportKey(keyHandle, IntPtr.Zero, KeyKind, IntPtr.Zero, null, 0, out cbData, 0);
 			if (num != 0) {
 				CheckStatus(num);
 			}
 			//KEY blob
 			byte[] Blob = new byte[cbData];
-			num = CngNative.A(keyHandle, IntPtr.Zero, KeyKind, IntPtr.Zero, Blob, Blob.Length, out cbData, 0);
+			num = CngNative.ExportKey(keyHandle, IntPtr.Zero, KeyKind, IntPtr.Zero, Blob, Blob.Length, out cbData, 0);
 			if (num != 0) {
 				CheckStatus(num);
 			}
@@ -515,42 +515,42 @@ namespace CloudStorage2 {
 			// The old handle is released here, but the field is not reset before the create call
 			// overwrites it.
 			if (keyHandle != IntPtr.Zero) {
-				CngNative.n(ref keyHandle);
+				CngNative.FreeHandle(ref keyHandle);
 			}
 
 			try {
-				num = CngNative.D(out hParam, CngNative.U, 0);
+				num = CngNative.OpenStorageProvider(out hParam, CngNative.U, 0);
 				if (num != 0) {
 					CheckStatus(num);
 				}
 
 				string algorithm = algorithmName;
 
-				num = CngNative.e(hParam, out keyHandle, algorithm, null, 0, 0);
+				num = CngNative.CreatePersistedKey(hParam, out keyHandle, algorithm, null, 0, 0);
 				if (num != 0) {
 					CheckStatus(num);
 				}
 
 				byte[] export_policy = BitConverter.GetBytes(CngNative.ota);
-				num = CngNative.n(keyHandle, "Export Policy", export_policy, export_policy.Length, 0x80000000);
+				num = CngNative.SetProperty(keyHandle, "Export Policy", export_policy, export_policy.Length, 0x80000000);
 				if (num != 0) {
 					CheckStatus(num);
 				}
 
 				if (keySize > 0) {
 					byte[] key_length = BitConverter.GetBytes(keySize);
-					num = CngNative.n(keyHandle, "Length", key_length, key_length.Length, 0);
+					num = CngNative.SetProperty(keyHandle, "Length", key_length, key_length.Length, 0);
 					if (num != 0) {
 						CheckStatus(num);
 					}
 				}
 				
-				num = CngNative.E(keyHandle, 0);
+				num = CngNative.FinalizeKey(keyHandle, 0);
 				if (num != 0) {
 					CheckStatus(num);
 				}
 			} finally {
-				CngNative.n(ref hParam);
+				CngNative.FreeHandle(ref hParam);
 			}
 		}
         #endregion "Key Generation"
@@ -560,7 +560,7 @@ namespace CloudStorage2 {
 		/// </summary>
 		protected override void Dispose(bool disposing) {
 			if (keyHandle != IntPtr.Zero) {
-				CngNative.n(ref keyHandle);
+				CngNative.FreeHandle(ref keyHandle);
 				keyHandle = IntPtr.Zero;
 			}
 		}

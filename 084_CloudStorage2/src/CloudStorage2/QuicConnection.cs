@@ -266,7 +266,7 @@ public override void OnDataReceived(byte[] data, string host, int port) {
 				try {
 					packet = QuicPacket.ParsePacket(buffer, handshake);
 				} catch (Exception ex) {
-					LogError(CryptoException.Q(ex), "Failed to parse the received packet: " + CryptoException.ExceptionMessage(ex));
+					LogError(CryptoException.CodeOf(ex), "Failed to parse the received packet: " + CryptoException.ExceptionMessage(ex));
 					break;
 				}
 				ProcessPacket(packet);
@@ -368,7 +368,7 @@ private void WriteBlocking(QuicStream stream, byte[] data, int offset, int lengt
 				ScheduleStream(stream);
 				stream.Write(data, offset + written, length - written, fin);
 			} catch (CryptoException ex) {
-				if (!(ex.v() == 135)) {
+				if (!(ex.Code() == 135)) {
 					throw ex;
 				}
 				while (!stream.CanSend()) this.WaitRemaining();
@@ -1152,7 +1152,7 @@ private void TransmitPacket(QuicPacket packet) {
 				} catch (CryptoException ex) {
 					// Error 135 blocks sending until OnWritable sets sendEnabled again, then the
 					// same encoded buffer is retried.
-					if (ex.v() == 135) {
+					if (ex.Code() == 135) {
 						sendEnabled = false;
 					} else {
 						throw ex;
@@ -1443,7 +1443,7 @@ public void OnKeysAvailable(int level) {
 					this.OnDataReceived((byte[])queuedHandshakePackets[i], this.GetRemoteAddress(), this.GetRemotePort());
 					ThrowPendingErrors();
 				} catch (Exception ex) {
-					LogError(CryptoException.Q(ex), "Failed to parse the queued handshake packet: " + CryptoException.ExceptionMessage(ex));
+					LogError(CryptoException.CodeOf(ex), "Failed to parse the queued handshake packet: " + CryptoException.ExceptionMessage(ex));
 				}
 			}
 			queuedHandshakePackets.Clear();
@@ -1457,7 +1457,7 @@ public void OnKeysAvailable(int level) {
 					this.OnDataReceived((byte[])queuedAppPackets[i], this.GetRemoteAddress(), this.GetRemotePort());
 					ThrowPendingErrors();
 				} catch (Exception ex) {
-					LogError(CryptoException.Q(ex), "Failed to parse the queued App packet: " + CryptoException.ExceptionMessage(ex));
+					LogError(CryptoException.CodeOf(ex), "Failed to parse the queued App packet: " + CryptoException.ExceptionMessage(ex));
 				}
 			}
 			queuedAppPackets.Clear();

@@ -113,7 +113,7 @@ namespace CloudStorage2
 		}
 		public override async System.Threading.Tasks.Task<int> ReadAsync(byte[] b)
 		{
-			return await this.E(b, 0, b.Length);
+			return await this.ReadIntoAsync(b, 0, b.Length);
 		}
 		public override int Read(byte[] buffer, int offset, int count)
 		{

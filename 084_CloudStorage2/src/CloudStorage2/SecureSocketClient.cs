@@ -4762,7 +4762,7 @@ namespace CloudStorage2
         }
         else
         {
-          FireLogEvent(description, error.v(), error.y(), "");
+          FireLogEvent(description, error.Code(), error.MessageText(), "");
         }
       }
 
@@ -4788,7 +4788,7 @@ namespace CloudStorage2
 
         if (error != null)
         {
-          FireConnectedEvent(error.v(), error.y());
+          FireConnectedEvent(error.Code(), error.MessageText());
         }
         else
         {
@@ -4823,7 +4823,7 @@ namespace CloudStorage2
         FireConnectionStatus("Remote host disconnected.", error);
         if (error != null)
         {
-          FireDisconnectEvent(error.v(), error.y());
+          FireDisconnectEvent(error.Code(), error.MessageText());
         }
         else
         {

@@ -103,7 +103,7 @@ namespace CloudStorage2 {
 				Resolve(path);
 				return true;
 			} catch (CryptoException ex) {
-				if (ex.v() != 604) throw;
+				if (ex.Code() != 604) throw;
 				return false;
 			}
 		}

@@ -27,7 +27,7 @@ namespace CloudStorage2 {
          Sha512Hash224 a = new Sha512Hash224();
          // Copies the running state into the new instance, so the clone continues from the same
          // point.
-         n(a);
+         CopyStateTo(a);
          return a;
       }
     
@@ -35,14 +35,14 @@ namespace CloudStorage2 {
       {
          // The base reset runs first; the words set afterwards then replace whatever it left in l.
          base.Initialize ();
-         l [0] = 10105294471447203234UL;
-         l [1] = 8350123849800275158UL;
-         l [2] = 2160240930085379202UL;
-         l [3] = 7466358040605728719UL;
-         l [4] = 1111592415079452072UL;
-         l [5] = 8638871050018654530UL;
-         l [6] = 4583966954114332360UL;
-         l [7] = 1230299281376055969UL;
+         state [0] = 10105294471447203234UL;
+         state [1] = 8350123849800275158UL;
+         state [2] = 2160240930085379202UL;
+         state [3] = 7466358040605728719UL;
+         state [4] = 1111592415079452072UL;
+         state [5] = 8638871050018654530UL;
+         state [6] = 4583966954114332360UL;
+         state [7] = 1230299281376055969UL;
       }
    }
 }

@@ -24,7 +24,7 @@ namespace CloudStorage2 {
          Sha512Hash256 a = new Sha512Hash256();
          // Carries over the partial state, so both copies can be finished separately with the same
          // result.
-         n(a);
+         CopyStateTo(a);
          return a;
       }
     
@@ -32,14 +32,14 @@ namespace CloudStorage2 {
       {
          // Call the base first; otherwise its reset would write over these starting words.
          base.Initialize ();
-         l [0] = 2463787394917988140U;
-         l [1] = 11481187982095705282U;
-         l [2] = 2563595384472711505U;
-         l [3] = 10824532655140301501U;
-         l [4] = 10819967247969091555U;
-         l [5] = 13717434660681038226U;
-         l [6] = 3098927326965381290U;
-         l [7] = 1060366662362279074U;
+         state [0] = 2463787394917988140U;
+         state [1] = 11481187982095705282U;
+         state [2] = 2563595384472711505U;
+         state [3] = 10824532655140301501U;
+         state [4] = 10819967247969091555U;
+         state [5] = 13717434660681038226U;
+         state [6] = 3098927326965381290U;
+         state [7] = 1060366662362279074U;
       }
    }
 }

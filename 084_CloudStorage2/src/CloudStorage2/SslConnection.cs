@@ -1230,7 +1230,7 @@ namespace CloudStorage2
             if (eventSink != null)
             {
                 var sink = eventSink as CryptoBase;
-                if (sink != null) sink.FireError(apiError.v(), error.Message);
+                if (sink != null) sink.FireError(apiError.Code(), error.Message);
             }
         }
 

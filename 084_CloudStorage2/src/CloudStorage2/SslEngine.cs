@@ -317,7 +317,7 @@ namespace CloudStorage2 {
 			// notify exception to user
 			if (eventSink != null) {
 				CryptoBase component = eventSink as CryptoBase;
-				if (component != null) component.FireError(error.v(), ex.Message);
+				if (component != null) component.FireError(error.Code(), ex.Message);
 			}
 			if (state != 10) { // disconnect
 				NotifyHandshakeDone(error);

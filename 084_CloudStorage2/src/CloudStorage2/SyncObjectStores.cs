@@ -46,7 +46,7 @@ namespace CloudStorage2 {
 		}
 
 		protected internal override void BeforeRequest() {
-			if (authenticator.GetCharsetName() && b().Length == 0) {
+			if (authenticator.GetCharsetName() && AccessKeySetting().Length == 0) {
 				if (authenticator.IsMonoRuntime()) authenticator.AuthorizeRequest(false);
 				SetAuthorizationToken(authenticator.IsAbsoluteTimeout());
 			}
@@ -85,7 +85,7 @@ namespace CloudStorage2 {
 		/// </summary>
 		public new void E(string objectName) {
 			RequireBucket();
-			System.Xml.XmlElement root = Send("GET", W(), objectName ?? "", new string[] { "compliance", "" }, null);
+			System.Xml.XmlElement root = Send("GET", BucketSetting(), objectName ?? "", new string[] { "compliance", "" }, null);
 			if (string.IsNullOrEmpty(objectName)) {
 				bucketCompliance.Reset();
 				bucketCompliance.SetSku(Text(root, "Status"));
@@ -125,7 +125,7 @@ namespace CloudStorage2 {
 				body.Append("<ConditionalHold>").Append(objectCompliance.GetTitle()).Append("</ConditionalHold>");
 				body.Append("<LegalHold>").Append(objectCompliance.GetSummary()).Append("</LegalHold></ObjectComplianceConfiguration>");
 			}
-			Send("PUT", W(), objectName ?? "", new string[] { "compliance", "" }, Encoding.UTF8.GetBytes(body.ToString()));
+			Send("PUT", BucketSetting(), objectName ?? "", new string[] { "compliance", "" }, Encoding.UTF8.GetBytes(body.ToString()));
 		}
 
 		/// <summary>
@@ -133,19 +133,19 @@ namespace CloudStorage2 {
 		/// </summary>
 		public new void R(string objectName) {
 			RequireBucket();
-			Send("PUT", W(), objectName, new string[] { "append", "" }, UploadData());
+			Send("PUT", BucketSetting(), objectName, new string[] { "append", "" }, UploadData());
 		}
 
 		private byte[] UploadData() {
-			return Z();
+			return ObjectDataBytes();
 		}
 
 		/// <summary>
 		/// Renames an object: a copy under the new name, then the old one deleted.
 		/// </summary>
 		public new void H(string objectName, string newName) {
-			E(objectName, W(), newName);
-			nf(objectName);
+			CopyObject(objectName, BucketSetting(), newName);
+			DeleteObject(objectName);
 		}
 
 		/// <summary>
@@ -155,20 +155,20 @@ namespace CloudStorage2 {
 		public new void y(string folderName, string newName) {
 			string from = folderName.EndsWith("/") ? folderName : folderName + "/";
 			string to = newName.EndsWith("/") ? newName : newName + "/";
-			string prefix = db(), delimiter = @do(), marker = dd();
+			string prefix = ObjectPrefixSetting(), delimiter = DelimiterSetting(), marker = ObjectMarkerSetting();
 			List<string> keys = new List<string>();
 			try {
 				E(from);
-				f("");
-				G("");
+				SetDelimiterSetting("");
+				SetObjectMarkerSetting("");
 				do {
-					bU();
-					for (int i = 0; i < t().Count; i++) keys.Add(((ProviderItem)t()[i]).GetKey());
-				} while (dd().Length > 0);
+					ListObjects();
+					for (int i = 0; i < ListedObjects().Count; i++) keys.Add(((ProviderItem)ListedObjects()[i]).GetKey());
+				} while (ObjectMarkerSetting().Length > 0);
 			} finally {
 				E(prefix);
-				f(delimiter);
-				G(marker);
+				SetDelimiterSetting(delimiter);
+				SetObjectMarkerSetting(marker);
 			}
 			foreach (string key in keys) H(key, to + key.Substring(from.Length));
 		}
@@ -194,89 +194,89 @@ namespace CloudStorage2 {
 		public int GetServiceProvider() { return serviceProvider; }
 		public void SetServiceProvider(int value) { serviceProvider = value; }
 
-		public string GetAccessKey() { return b(); }
-		public void SetAccessKey(string value) { n(value); }
-		public string GetSecretKey() { return di(); }
-		public void SetSecretKey(string value) { nH(value); }
-		public int GetAccessPolicy() { return R(); }
-		public void SetAccessPolicy(int value) { y(value); }
-		public string GetBucket() { return W(); }
-		public void SetBucket(string value) { P(value); }
-		public ObjectList GetBuckets() { return i(); }
+		public string GetAccessKey() { return AccessKeySetting(); }
+		public void SetAccessKey(string value) { SetAccessKeySetting(value); }
+		public string GetSecretKey() { return SecretKeySetting(); }
+		public void SetSecretKey(string value) { SetSecretKeySetting(value); }
+		public int GetAccessPolicy() { return AccessPolicySetting(); }
+		public void SetAccessPolicy(int value) { SetAccessPolicySetting(value); }
+		public string GetBucket() { return BucketSetting(); }
+		public void SetBucket(string value) { SetBucketSetting(value); }
+		public ObjectList GetBuckets() { return ListedBuckets(); }
 		public int GetCompressionMethod() { return GetReadLength(); }
 		public void SetCompressionMethod(int value) { SetThumbnailSize(value); }
-		public string GetContentDisposition() { return C(); }
-		public void SetContentDisposition(string value) { M(value); }
-		public string GetObjectContentType() { return M(); }
-		public void SetObjectContentType(string value) { X(value); }
-		public string GetCustomHeaders() { return dU(); }
-		public void SetCustomHeaders(string value) { R(value); }
-		public ObjectList GetMetadata() { return G(); }
-		public byte[] GetObjectData() { return Z(); }
-		public void SetObjectBytes(byte[] value) { v(value); }
-		public string GetObjectDelimiter() { return @do(); }
-		public void SetObjectDelimiter(string value) { f(value); }
-		public string GetObjectMarker() { return dd(); }
-		public void SetObjectMarker(string value) { G(value); }
-		public string GetObjectPrefix() { return db(); }
-		public void SetObjectPrefix(string value) { E(value); }
-		public ObjectList GetObjects() { return t(); }
-		public bool GetOverwrite() { return l(); }
+		public string GetContentDisposition() { return ContentDispositionSetting(); }
+		public void SetContentDisposition(string value) { SetContentDispositionSetting(value); }
+		public string GetObjectContentType() { return ContentTypeSetting(); }
+		public void SetObjectContentType(string value) { SetContentTypeSetting(value); }
+		public string GetCustomHeaders() { return OtherHeadersSetting(); }
+		public void SetCustomHeaders(string value) { SetOtherHeadersSetting(value); }
+		public ObjectList GetMetadata() { return MetadataItems(); }
+		public byte[] GetObjectData() { return ObjectDataBytes(); }
+		public void SetObjectBytes(byte[] value) { SetObjectDataBytes(value); }
+		public string GetObjectDelimiter() { return DelimiterSetting(); }
+		public void SetObjectDelimiter(string value) { SetDelimiterSetting(value); }
+		public string GetObjectMarker() { return ObjectMarkerSetting(); }
+		public void SetObjectMarker(string value) { SetObjectMarkerSetting(value); }
+		public string GetObjectPrefix() { return ObjectPrefixSetting(); }
+		public void SetObjectPrefix(string value) { SetObjectPrefixSetting(value); }
+		public ObjectList GetObjects() { return ListedObjects(); }
+		public bool GetOverwrite() { return OverwriteSetting(); }
 		public void SetOverwrite(bool value) { X(value); }
-		public ObjectList GetParts() { return dk(); }
-		public string GetPartsMarker() { return dx(); }
-		public void SetPartsMarker(string value) { Z(value); }
-		public ObjectList GetQueryParams() { return dq(); }
-		public string GetRange() { return dL(); }
-		public void SetRange(string value) { nn(value); }
-		public string GetRegion() { return dE(); }
-		public void SetRegion(string value) { ny(value); }
-		public bool GetUseSsl() { return dM(); }
-		public void SetUseSsl(bool value) { nJ(value); }
-		public bool GetUseVirtualHosting() { return dj(); }
-		public void SetUseVirtualHosting(bool value) { nB(value); }
-		public string GetVersionId() { return df(); }
-		public void SetVersionId(string value) { nX(value); }
-		public string GetVersionMarker() { return dV(); }
-		public void SetVersionMarker(string value) { nt(value); }
+		public ObjectList GetParts() { return ListedParts(); }
+		public string GetPartsMarker() { return PartMarkerSetting(); }
+		public void SetPartsMarker(string value) { SetPartMarkerSetting(value); }
+		public ObjectList GetQueryParams() { return QueryParamItems(); }
+		public string GetRange() { return RangeSetting(); }
+		public void SetRange(string value) { SetRangeSetting(value); }
+		public string GetRegion() { return RegionSetting(); }
+		public void SetRegion(string value) { SetRegionSetting(value); }
+		public bool GetUseSsl() { return UseSslSetting(); }
+		public void SetUseSsl(bool value) { SetUseSslSetting(value); }
+		public bool GetUseVirtualHosting() { return UseVirtualHostingSetting(); }
+		public void SetUseVirtualHosting(bool value) { SetUseVirtualHostingSetting(value); }
+		public string GetVersionId() { return VersionIdSetting(); }
+		public void SetVersionId(string value) { SetVersionIdSetting(value); }
+		public string GetVersionMarker() { return VersionMarkerSetting(); }
+		public void SetVersionMarker(string value) { SetVersionMarkerSetting(value); }
 		public void SetDownloadTarget(StreamAdapter stream) { E(stream); }
 		public void SetUploadSource(StreamAdapter stream) { K(stream); }
 
-		public void AbortUpload(string objectName, string uploadId) { n(objectName, uploadId); }
-		public void AddMetadataItem(string name, string value) { y(name, value); }
-		public void AddQueryParameter(string name, string value) { H(name, value); }
-		public string BeginMultipartUpload(string objectName) { return nO(objectName); }
-		public bool CheckBucketExists() { return dA(); }
-		public void CompleteUpload(string objectName, string uploadId) { i(objectName, uploadId); }
-		public void CopyObjectTo(string srcObjectName, string destBucket, string destObjectName) { E(srcObjectName, destBucket, destObjectName); }
-		public void CopyPartTo(string srcObjectName, string destBucket, string destObjectName, int destPartNumber, string destUploadId) { o(srcObjectName, destBucket, destObjectName, destPartNumber, destUploadId); }
-		public void CreateNewBucket() { dZ(); }
-		public void CreateNewObject(string objectName) { nv(objectName); }
-		public void DisableBucketVersioning() { dt(); }
-		public void EnableBucketVersioning() { ds(); }
-		public void DownloadObject(string objectName) { nG(objectName); }
-		public string GetLocation() { return bd(); }
-		public string GetObjectLink(string objectName, int expires) { return P(objectName, expires); }
-		public bool IsVersioningEnabled() { return dG(); }
-		public void ListAllBuckets() { bb(); }
-		public void ListAllObjects() { bU(); }
-		public void ListObjectVersions() { bk(); }
-		public void ListUploadParts(string objectName, string uploadId) { J(objectName, uploadId); }
-		public void ListUploads() { bR(); }
-		public void RemoveBucket() { bo(); }
-		public void RemoveObject(string objectName) { nf(objectName); }
-		public void RetrieveObjectInfo(string objectName) { nE(objectName); }
-		public void SendCustom(string httpMethod, string objectName, string requestBody) { S(httpMethod, objectName, requestBody); }
-		public void UpdateBucketAcl() { bx(); }
-		public void UpdateObjectAcl(string objectName) { nK(objectName); }
-		public void UploadObjectPart(string objectName, int partNumber, string uploadId) { J(objectName, partNumber, uploadId); }
+		public void AbortUpload(string objectName, string uploadId) { DeleteMultipartUpload(objectName, uploadId); }
+		public void AddMetadataItem(string name, string value) { AddMetadata(name, value); }
+		public void AddQueryParameter(string name, string value) { AddQueryParam(name, value); }
+		public string BeginMultipartUpload(string objectName) { return StartMultipartUpload(objectName); }
+		public bool CheckBucketExists() { return BucketExists(); }
+		public void CompleteUpload(string objectName, string uploadId) { CompleteMultipartUpload(objectName, uploadId); }
+		public void CopyObjectTo(string srcObjectName, string destBucket, string destObjectName) { CopyObject(srcObjectName, destBucket, destObjectName); }
+		public void CopyPartTo(string srcObjectName, string destBucket, string destObjectName, int destPartNumber, string destUploadId) { CopyPart(srcObjectName, destBucket, destObjectName, destPartNumber, destUploadId); }
+		public void CreateNewBucket() { CreateBucket(); }
+		public void CreateNewObject(string objectName) { CreateObject(objectName); }
+		public void DisableBucketVersioning() { SuspendVersioning(); }
+		public void EnableBucketVersioning() { EnableVersioning(); }
+		public void DownloadObject(string objectName) { GetObject(objectName); }
+		public string GetLocation() { return GetBucketLocation(); }
+		public string GetObjectLink(string objectName, int expires) { return GetPresignedUrl(objectName, expires); }
+		public bool IsVersioningEnabled() { return VersioningEnabled(); }
+		public void ListAllBuckets() { ListBuckets(); }
+		public void ListAllObjects() { ListObjects(); }
+		public void ListObjectVersions() { ListVersions(); }
+		public void ListUploadParts(string objectName, string uploadId) { ListParts(objectName, uploadId); }
+		public void ListUploads() { ListMultipartUploads(); }
+		public void RemoveBucket() { DeleteBucket(); }
+		public void RemoveObject(string objectName) { DeleteObject(objectName); }
+		public void RetrieveObjectInfo(string objectName) { GetObjectInfo(objectName); }
+		public void SendCustom(string httpMethod, string objectName, string requestBody) { SendCustomRequest(httpMethod, objectName, requestBody); }
+		public void UpdateBucketAcl() { SetBucketAcl(); }
+		public void UpdateObjectAcl(string objectName) { SetObjectAcl(objectName); }
+		public void UploadObjectPart(string objectName, int partNumber, string uploadId) { UploadPart(objectName, partNumber, uploadId); }
 
 		/// <summary>
 		/// Appends the object data to the object (the providers that support appends).
 		/// </summary>
 		public void AppendToObject(string objectName) {
 			RequireBucket();
-			Send("PUT", W(), objectName, new string[] { "append", "" }, Z());
+			Send("PUT", BucketSetting(), objectName, new string[] { "append", "" }, ObjectDataBytes());
 		}
 	}
 }
@@ -325,7 +325,7 @@ namespace CloudStorage2 {
 		// "docs/a/" under the prefix "docs/" is the folder "a".
 		private void AddEntry(string name, long size, string lastModified) {
 			if (Listener == null) return;
-			string prefix = provider != null ? provider.db() : "";
+			string prefix = provider != null ? provider.ObjectPrefixSetting() : "";
 			bool isDir = name.EndsWith("/", System.StringComparison.Ordinal);
 			if (isDir) name = name.Substring(0, name.Length - 1);
 			if (prefix.Length > 0 && name.StartsWith(prefix, System.StringComparison.Ordinal)) name = name.Substring(prefix.Length);

@@ -692,7 +692,7 @@ namespace CloudStorage2
           {
             // Socket error 10035 (WSAEWOULDBLOCK) is the only exception that is retried. Any other
             // failure disconnects and then rethrows.
-            if (!(ex is SocketException) || CryptoException.Q(ex) != 10035)
+            if (!(ex is SocketException) || CryptoException.CodeOf(ex) != 10035)
             {
               CryptoException error = new CryptoException(ex);
               lock (this.SyncRoot)
@@ -1157,7 +1157,7 @@ namespace CloudStorage2
         {
           if (this.IsEnabled() && ex is SocketException)
           {
-            int code = CryptoException.Q(ex);
+            int code = CryptoException.CodeOf(ex);
             // Errors 995 (operation aborted) and 10052 to 10054 (network reset, connection
             // aborted, connection reset) are treated as a normal close when the connection is
             // enabled and no send is in progress.

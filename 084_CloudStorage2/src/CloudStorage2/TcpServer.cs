@@ -259,7 +259,7 @@ namespace CloudStorage2
 					}
 					// Only a SocketException carries a code worth keeping; any other failure
 					// reports code 0.
-					throw new CryptoException((bex is SocketException ? CryptoException.Q(bex) : 0), uvnmsg);
+					throw new CryptoException((bex is SocketException ? CryptoException.CodeOf(bex) : 0), uvnmsg);
 				}
 				
 				try
@@ -291,7 +291,7 @@ namespace CloudStorage2
 				{
 					serverSocket = null;
 					String uvnmsg = "Could not configure server socket: " + CryptoException.ExceptionMessage(t);
-					throw new CryptoException((t is SocketException ? CryptoException.Q(t) : 0), uvnmsg);
+					throw new CryptoException((t is SocketException ? CryptoException.CodeOf(t) : 0), uvnmsg);
 				}
 				
 				// With a port range, each activation starts from the port after the one last used,
@@ -317,7 +317,7 @@ namespace CloudStorage2
 					}
 					catch (Exception t)
 					{
-						int code = CryptoException.Q(t);
+						int code = CryptoException.CodeOf(t);
 						String msg = "Could not bind server socket: " + CryptoException.ExceptionMessage(t);
 						// On a bind failure inside a range the next port is tried and the failure
 						// is reported through FireError instead of being thrown.

@@ -116,8 +116,8 @@ namespace CloudStorage2
             pendingState.SetIvPair(clientFinishedKey, serverFinishedKey);
 
             pendingState.SetMacKeyPair(clientIv, serverIv);
-            pendingState.ClientKeyState.D();
-            pendingState.ServerKeyState.D();
+            pendingState.ClientKeyState.ResetState();
+            pendingState.ServerKeyState.ResetState();
             // On the first handshake the pending state becomes the active state by reference.
             // After that, its values are copied into the existing active object.
             if (activeState == null)
@@ -513,13 +513,13 @@ namespace CloudStorage2
 
         private void RestoreSessionKeys(TlsConnectionState state)
         {
-            state.ClientKeyState.y(state.ClientKeyState.CurrentSuite.GetSuiteId());
-            state.ServerKeyState.y(state.ServerKeyState.CurrentSuite.GetSuiteId());
+            state.ClientKeyState.SelectSuite(state.ClientKeyState.CurrentSuite.GetSuiteId());
+            state.ServerKeyState.SelectSuite(state.ServerKeyState.CurrentSuite.GetSuiteId());
             state.EncryptWithClientKeys(state.ServerWriteIv, state.ClientMacKey);
             state.DecryptWithServerKeys(state.ServerMacKey, state.PskIdentity);
             state.SetMacKeyPair(state.ClientMacKey, state.PskIdentity);
-            state.ClientKeyState.D();
-            state.ServerKeyState.D();
+            state.ClientKeyState.ResetState();
+            state.ServerKeyState.ResetState();
         }
 
         private byte[] GetHandshakeHash()

@@ -230,9 +230,9 @@ namespace CloudStorage2 {
       if (this.activeState.ipg.CurrentSuite.nn()) {
         CloudStorage2.PacketBuffer nonce = new CloudStorage2.PacketBuffer();
         CloudStorage2.PacketBuffer additionalData = new CloudStorage2.PacketBuffer();
-        long sequence = this.activeState.ipg.M();
+        long sequence = this.activeState.ipg.NextSequenceNumber();
         if (this.isTls13) {
-          byte[] iv = this.activeState.ipg.f();
+          byte[] iv = this.activeState.ipg.DrainOutput();
           // TLS 1.3 nonce is the IV combined with the sequence number; the additional data is the
           // outer header with the ciphertext length, i.e. payload plus the tag size from R().
           nonce.WriteBytes(this.ApplySequenceMask(iv, sequence));
@@ -245,7 +245,7 @@ namespace CloudStorage2 {
         else {
           // Without TLS 1.3 the nonce is the fixed IV followed by the 8-byte sequence, and the
           // additional data uses the plaintext length.
-          nonce.WriteBytes(this.activeState.ipg.f());
+          nonce.WriteBytes(this.activeState.ipg.DrainOutput());
           nonce.WriteInt64(sequence);
           additionalData.WriteInt64(sequence);
           additionalData.WriteByte(contentType);
@@ -284,7 +284,7 @@ namespace CloudStorage2 {
         }
 
         plain.WriteBytes(payload);
-        long sequence = this.activeState.ipg.M();
+        long sequence = this.activeState.ipg.NextSequenceNumber();
         this.EncryptAndAppend(payload, plain, sequence, contentType);
         if (!this.activeState.ipg.CurrentSuite.nA()) {
           int used = plain.GetLength();

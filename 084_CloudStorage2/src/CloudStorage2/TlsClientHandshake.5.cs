@@ -174,8 +174,8 @@ namespace CloudStorage2 {
                         throw new CodecException(286, "AEAD encrypted packet is too short.");
                     }
                     // In TLS 1.3 the nonce is the fixed IV XORed with the record sequence number
-                    byte[] salt = this.activeState.ipf.f();
-                    long sequenceNumber = this.activeState.ipf.M();
+                    byte[] salt = this.activeState.ipf.DrainOutput();
+                    long sequenceNumber = this.activeState.ipf.NextSequenceNumber();
                     nonce.WriteBytes(this.ApplySequenceMask(salt, sequenceNumber));
                     ciphertext = input.ReadBytes(input.Remaining() - this.activeState.ipf.CurrentSuite.R());
                     tag = input.ReadBytes(this.activeState.ipf.CurrentSuite.R());
@@ -191,7 +191,7 @@ namespace CloudStorage2 {
                         await this.ReadPskBindersAsync(2, 50);
                         throw new CodecException(286, "AEAD encrypted packet is too short.");
                     }
-                    long macSequence = this.activeState.ipf.M();
+                    long macSequence = this.activeState.ipf.NextSequenceNumber();
                     // Explicit nonce part sent in front of the encrypted data
                     byte[] explicitNonce = input.ReadBytes(8);
                     int plaintextLength = recordLength - 8 - this.activeState.ipf.CurrentSuite.R();
@@ -300,7 +300,7 @@ namespace CloudStorage2 {
                 }
                 // Remaining data = total data - space for MAC - space for padding
                 int contentLength = dataLength - macLength - (this.activeState.ipf.CurrentSuite.nA() ? 0 : (paddingLength + 1));
-                long sequenceNumber = this.activeState.ipf.M();
+                long sequenceNumber = this.activeState.ipf.NextSequenceNumber();
                 byte[] expectedMac = this.EncryptRecord(this.activeState.ipf, decryptedData, extraBytes, contentLength - extraBytes, sequenceNumber, recordContentType);
                 if (!this.activeState.ipf.CurrentSuite.nA())
                 {

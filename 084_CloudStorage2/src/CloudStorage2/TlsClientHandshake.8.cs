@@ -714,10 +714,10 @@ namespace CloudStorage2
 				Server.pendingState.SessionId = challenge;
 				// Both directions get the selected suite and are reset with i(0) before the hash
 				// algorithm is updated, so the hash follows the new suite.
-				Server.pendingState.ClientKeyState.H(selectedSuite);
-				Server.pendingState.ServerKeyState.H(selectedSuite);
-				Server.pendingState.ClientKeyState.i(0);
-				Server.pendingState.ServerKeyState.i(0);
+				Server.pendingState.ClientKeyState.WrapSuite(selectedSuite);
+				Server.pendingState.ServerKeyState.WrapSuite(selectedSuite);
+				Server.pendingState.ClientKeyState.SelectCompression(0);
+				Server.pendingState.ServerKeyState.SelectCompression(0);
 				Server.pendingState.UpdateHashAlgorithm();
 				return AwaitTask(Server.SendCertificateAsync(null), 2) || AfterFlightSent();
 			}

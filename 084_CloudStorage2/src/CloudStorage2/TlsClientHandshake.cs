@@ -873,7 +873,7 @@ namespace CloudStorage2 {
 		private void SwitchToPendingRead() {
 			if (activeState == null) activeState = pendingState;
 			activeState.ClientKeyState = pendingState.ClientKeyState;
-			activeState.ClientKeyState.D();
+			activeState.ClientKeyState.ResetState();
 			RaiseSslStatus("ChangeCipherSpec message received. Switching read context");
 			// The copy and the hash update run after the key state is swapped, so reads from here
 			// on use the new keys.

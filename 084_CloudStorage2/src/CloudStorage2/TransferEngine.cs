@@ -112,7 +112,7 @@ namespace CloudStorage2
 			EndProgress();
 			ClearTraceBuffers();
 
-			aI(1048576);
+			SetMaxReadSize(1048576);
 			hashAlgorithmName = "";
 
 			this.DownloadTempFile.K();
@@ -591,7 +591,7 @@ namespace CloudStorage2
 
 			try
 			{
-				UploadStream.S.Seek(position, SeekOrigin.Begin);
+				UploadStream.UnderlyingStream.Seek(position, SeekOrigin.Begin);
 			}
 			catch (IOException ex)
 			{
@@ -607,8 +607,8 @@ namespace CloudStorage2
 			}
 			else
 			{
-				if (!UploadStream.xO()) throw new CodecException(612, "Upload stream must support seeking.");
-				return UploadStream.S.Position;
+				if (!UploadStream.IsSeekable()) throw new CodecException(612, "Upload stream must support seeking.");
+				return UploadStream.UnderlyingStream.Position;
 			}
 		}
 
@@ -670,7 +670,7 @@ namespace CloudStorage2
 					SeekUploadStream(position);
 					if (closeStream)
 					{
-						UploadStream.xU();
+						UploadStream.CloseContent();
 						UploadStream = null;
 					}
 				}
@@ -692,7 +692,7 @@ namespace CloudStorage2
 			{
 				if (file != null) {
 					try {
-						file.xU();
+						file.CloseContent();
 					} catch (Exception) {
 					}
 				}
@@ -836,7 +836,7 @@ namespace CloudStorage2
 			{
 				do
 				{
-					bytesRead = await input.gk(buffer);
+					bytesRead = await input.ReadIntoAsync(buffer);
 
 					if (bytesRead > 0)
 					{
@@ -878,7 +878,7 @@ namespace CloudStorage2
 							pending.DropFront(count);
 						}
 
-						output.gI(transformed.ToBytes());
+						output.Put(transformed.ToBytes());
 					}
 
 				} while (bytesRead > 0);
@@ -900,7 +900,7 @@ namespace CloudStorage2
 					throw error;
 				}
 
-				output.gI(finalBlock);
+				output.Put(finalBlock);
 
 			}
 			catch (IOException ex)
@@ -934,7 +934,7 @@ namespace CloudStorage2
 
 				if (stream != null)
 				{
-					closeSource = Go();
+					closeSource = GetCloseStreamAfterTransfer();
 					source = stream;
 				}
 				else if (data != null && data.Size() > 0)
@@ -997,9 +997,9 @@ namespace CloudStorage2
 
 					byte[] buffer = new byte[bufferSize];
 					int bytesRead = 0;
-					while ((bytesRead = await source.gk(buffer)) > 0)
+					while ((bytesRead = await source.ReadIntoAsync(buffer)) > 0)
 					{
-						await target.a(buffer, 0, bytesRead);
+						await target.WriteBytesAsync(buffer, 0, bytesRead);
 					}
 				}
 
@@ -1014,7 +1014,7 @@ namespace CloudStorage2
 				{
 					if (closeSource && source != null)
 					{
-						source.xU();
+						source.CloseContent();
 						source = null;
 					}
 					if (closeTarget && target != null)
@@ -1023,12 +1023,12 @@ namespace CloudStorage2
 						{
 							if (target != memoryTarget)
 							{
-								target.xU();
+								target.CloseContent();
 								target = memoryTarget;
 							}
-							data.SetContent(memoryTarget.D());
+							data.SetContent(memoryTarget.GetWrittenBytes());
 						}
-						target.xU();
+						target.CloseContent();
 						target = null;
 					}
 				}
@@ -1041,11 +1041,11 @@ namespace CloudStorage2
 
 		private void FinishDecryption(ContentStream stream)
 		{
-			if (stream != null && stream is EncryptingStream && !Go())
+			if (stream != null && stream is EncryptingStream && !GetCloseStreamAfterTransfer())
 			{
 				try
 				{
-					stream.xN();
+					stream.FlushContent();
 				}
 				catch (Exception ex)
 				{
@@ -1138,7 +1138,7 @@ namespace CloudStorage2
 
 		protected internal void EnsureDownloadFile()
 		{
-			if (goh[1].Total == 0)
+			if (transferProgress[1].Total == 0)
 			{
 				try
 				{
@@ -1183,7 +1183,7 @@ namespace CloudStorage2
 		protected internal long GetContentLength(ByteBuffer4 data)
 		{
 			if (UploadStream != null)
-				return UploadStream.S.Length - UploadStream.S.Position;
+				return UploadStream.UnderlyingStream.Length - UploadStream.UnderlyingStream.Position;
 			else if (LocalFile.D() != 0)
 				return new PemParser(this.GetLocalFilePath()).J();
 			else if (data.Size() != 0)
@@ -1314,7 +1314,7 @@ namespace CloudStorage2
 							throw new CodecException(610, "DownloadTempFile must be specified when resuming download of an encrypted file.");
 						ReadTempFileName(this.DownloadTempFile);
 					}
-					((HttpClientBase)this).t(this.DownloadTempFile.t());
+					((HttpClientBase)this).SetLocalFileName(this.DownloadTempFile.t());
 				}
 			}
 			else
@@ -1325,7 +1325,7 @@ namespace CloudStorage2
 				}
 				else if (LocalFile.D() > 0)
 				{
-					((HttpClientBase)this).t(GetLocalPath());
+					((HttpClientBase)this).SetLocalFileName(GetLocalPath());
 				}
 			}
 
@@ -1369,14 +1369,14 @@ namespace CloudStorage2
 		{
 			if (GetCharCount(fileName) > 0)
 			{
-				((HttpClientBase) this).J(fileName);
+				((HttpClientBase) this).SetAttachedFile(fileName);
 			}
 			else if (UploadStream != null)
 			{
 				await base.WriteDataAsync(UploadStream);
 			}
 			else if(LocalFile.D() > 0)
-				((HttpClientBase) this).J(GetLocalFilePath());
+				((HttpClientBase) this).SetAttachedFile(GetLocalFilePath());
 			else
 				return true;
 			return false;
@@ -1396,7 +1396,7 @@ namespace CloudStorage2
 					{
 						int before = remaining;
 
-						int bytesRead = await source.E(chunk.RawBuffer(), length - remaining, remaining);
+						int bytesRead = await source.ReadIntoAsync(chunk.RawBuffer(), length - remaining, remaining);
 
 						remaining = before - bytesRead;
 					}
@@ -1447,14 +1447,14 @@ namespace CloudStorage2
 				{
 					file = new FileChunkReader(path);
 					if (StartByte > 0)
-						file.xp(StartByte);
+						file.Skip(StartByte);
 
 				}
 				catch (Exception)
 				{
 					if (file != null) {
 						try {
-							file.xU();
+							file.CloseContent();
 						} catch (IOException) {
 						}
 					}
@@ -1467,7 +1467,7 @@ namespace CloudStorage2
 			{
 				try
 				{
-					UploadStream.xp(StartByte);
+					UploadStream.Skip(StartByte);
 				}
 				catch (Exception)
 				{
@@ -1508,7 +1508,7 @@ namespace CloudStorage2
 					{
 						try
 						{
-							file.xU();
+							file.CloseContent();
 						}
 						catch (IOException)
 						{
@@ -1524,11 +1524,11 @@ namespace CloudStorage2
 
 			StartByte = 0;
 			fragmentIndex = fragmentCount = 0;
-			if (UploadStream != null && Go())
+			if (UploadStream != null && GetCloseStreamAfterTransfer())
 			{
 				try
 				{
-					UploadStream.xU();
+					UploadStream.CloseContent();
 				}
 				catch (Exception ex)
 				{
@@ -1540,7 +1540,7 @@ namespace CloudStorage2
 			{
 				try
 				{
-					file.xU();
+					file.CloseContent();
 				}
 				catch (IOException ex)
 				{
@@ -1698,7 +1698,7 @@ namespace CloudStorage2
 						}
 						else
 						{
-							progressTotal = goh[1].Total;
+							progressTotal = transferProgress[1].Total;
 
 							if (ProgressAbsolute)
 								progressTotal += StartByte;
@@ -1761,10 +1761,10 @@ namespace CloudStorage2
 			RequestHeaders2.Clear();
 			CustomHeaders.Clear();
             
-			((HttpClientBase)this).t("");
-            ((HttpClientBase)this).J("");
+			((HttpClientBase)this).SetLocalFileName("");
+            ((HttpClientBase)this).SetAttachedFile("");
 
-			ContentStream stream = base.t();
+			ContentStream stream = base.GetOutputStream();
 			base.SendData(null);
 			base.WriteData(null);
 			FinishDecryption(stream);

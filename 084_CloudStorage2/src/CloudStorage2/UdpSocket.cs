@@ -817,7 +817,7 @@ namespace CloudStorage2
                 }
                 catch (System.Exception e)
                 {
-                    if (e is System.Net.Sockets.SocketException && CryptoException.Q(e) == 10035)
+                    if (e is System.Net.Sockets.SocketException && CryptoException.CodeOf(e) == 10035)
                     {
                         global::System.Threading.Thread th = new global::System.Threading.Thread(WaitForWritableThread);
                         th.Start();
@@ -1254,7 +1254,7 @@ namespace CloudStorage2
                 catch (System.Exception fex)
                 {
                     CryptoException ex = new CryptoException(fex);
-                    this.FireError(ex.v(), ex.y());
+                    this.FireError(ex.Code(), ex.MessageText());
                 }
             }
         }

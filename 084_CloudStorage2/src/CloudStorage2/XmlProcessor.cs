@@ -242,7 +242,7 @@ namespace CloudStorage2
                         {
                             // A failure while closing is swallowed so that it cannot hide an
                             // exception already in flight from the read.
-                            inputStream.xU();
+                            inputStream.CloseContent();
                         }
                         catch (IOException)
                         {

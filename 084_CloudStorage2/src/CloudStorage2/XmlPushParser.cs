@@ -579,9 +579,9 @@ namespace CloudStorage2 {
             encodingName = "";
             bool hasBom = false;
             ByteBuffer3 header = new ByteBuffer3();
-            int first = stream.xB() & 0xff;
-            int second = stream.xB() & 0xff;
-            int third = stream.xB() & 0xff;
+            int first = stream.ReadNextByte() & 0xff;
+            int second = stream.ReadNextByte() & 0xff;
+            int third = stream.ReadNextByte() & 0xff;
             // A UTF-8 BOM is consumed and nothing is parsed here; the remaining bytes go to the
             // text reader.
             if (first == 239 && second == 187 && third == 191) {
@@ -589,7 +589,7 @@ namespace CloudStorage2 {
             }
             else {
                 // A fourth byte is read only when the first three are not a UTF-8 BOM.
-                int fourth = stream.xB() & 0xff;
+                int fourth = stream.ReadNextByte() & 0xff;
                 if (first == 0 && second == 0 && third == 254 && fourth == 255) {
                     encodingName = "UTF-32BE";
                 }
@@ -628,14 +628,14 @@ namespace CloudStorage2 {
                 byte current = 0;
                 // Reads byte by byte up to the first '>' byte or the end of the stream.
                 do {
-                    current = (byte)(stream.xB() & 0xff);
+                    current = (byte)(stream.ReadNextByte() & 0xff);
                     header.AppendByte(current);
-                } while (current != 62 && stream.xj() > 0);
+                } while (current != 62 && stream.AvailableCount() > 0);
                 string declaration = StringUtil.oR(header.ToBytes(), encodingName);
                 // In UTF-16 the '>' byte is followed by a zero byte, so reading continues until
                 // the decoded text really ends with '>'.
-                while (!declaration.EndsWith(">", StringComparison.Ordinal) && stream.xj() > 0) {
-                    header.AppendByte((byte)(stream.xB() & 0xff));
+                while (!declaration.EndsWith(">", StringComparison.Ordinal) && stream.AvailableCount() > 0) {
+                    header.AppendByte((byte)(stream.ReadNextByte() & 0xff));
                     declaration = StringUtil.oR(header.ToBytes(), encodingName);
                 }
                 AppendText(declaration);
@@ -649,14 +649,14 @@ namespace CloudStorage2 {
             encodingName = "";
             bool hasBom = false;
             ByteBuffer3 header = new ByteBuffer3();
-            int first = stream.xB() & 0xff;
-            int second = stream.xB() & 0xff;
-            int third = stream.xB() & 0xff;
+            int first = stream.ReadNextByte() & 0xff;
+            int second = stream.ReadNextByte() & 0xff;
+            int third = stream.ReadNextByte() & 0xff;
             if (first == 239 && second == 187 && third == 191) {
                 encodingName = "UTF-8";
             }
             else {
-                int fourth = stream.xB() & 0xff;
+                int fourth = stream.ReadNextByte() & 0xff;
                 if (first == 0 && second == 0 && third == 254 && fourth == 255) {
                     encodingName = "UTF-32BE";
                 }
@@ -689,12 +689,12 @@ namespace CloudStorage2 {
                 }
                 byte current = 0;
                 do {
-                    current = (byte)(stream.xB() & 0xff);
+                    current = (byte)(stream.ReadNextByte() & 0xff);
                     header.AppendByte(current);
-                } while (current != 62 && stream.xj() > 0);
+                } while (current != 62 && stream.AvailableCount() > 0);
                 string declaration = StringUtil.oR(header.ToBytes(), encodingName);
-                while (!declaration.EndsWith(">", StringComparison.Ordinal) && stream.xj() > 0) {
-                    header.AppendByte((byte)(stream.xB() & 0xff));
+                while (!declaration.EndsWith(">", StringComparison.Ordinal) && stream.AvailableCount() > 0) {
+                    header.AppendByte((byte)(stream.ReadNextByte() & 0xff));
                     declaration = StringUtil.oR(header.ToBytes(), encodingName);
                 }
                 await AppendTextAsync(declaration);
@@ -767,7 +767,7 @@ namespace CloudStorage2 {
                 }
                 if (reader == null && stream != null) {
                     try {
-                        stream.xU();
+                        stream.CloseContent();
                     }
                     catch (Exception) { }
                 }
@@ -815,7 +815,7 @@ namespace CloudStorage2 {
                 }
                 if (reader == null && stream != null) {
                     try {
-                        stream.xU();
+                        stream.CloseContent();
                     }
                     catch (Exception) { }
                 }

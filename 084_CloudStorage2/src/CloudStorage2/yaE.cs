@@ -79,26 +79,26 @@ namespace CloudStorage2
 			if (stream != null && closeOnFinish) stream.Close();
 		}
 
-		private bool Seekable() { return stream != null && sink == null && stream.S != null && stream.S.CanSeek; }
+		private bool Seekable() { return stream != null && sink == null && stream.UnderlyingStream != null && stream.UnderlyingStream.CanSeek; }
 
 		public void SetMark(string value)
 		{
 			if (!Seekable()) return;
 			WritePending();
 			markNames.Add(value);
-			markPositions.Add(stream.S.Position);
+			markPositions.Add(stream.UnderlyingStream.Position);
 		}
 
 		public bool RewindToMark(string value)
 		{
 			if (!Seekable()) return false;
 			WritePending();
-			savedPosition = stream.S.Position;
+			savedPosition = stream.UnderlyingStream.Position;
 			for (int i = markNames.Q() - 1; i >= 0; i--)
 			{
 				if (((string)markNames.J(i)).Equals(value))
 				{
-					stream.S.Seek((long)markPositions.J(i), System.IO.SeekOrigin.Begin);
+					stream.UnderlyingStream.Seek((long)markPositions.J(i), System.IO.SeekOrigin.Begin);
 					return true;
 				}
 			}
@@ -109,7 +109,7 @@ namespace CloudStorage2
 		{
 			if (!Seekable()) return;
 			WritePending();
-			stream.S.Seek(savedPosition, System.IO.SeekOrigin.Begin);
+			stream.UnderlyingStream.Seek(savedPosition, System.IO.SeekOrigin.Begin);
 		}
 
 		public bool IsMarkUnsupported() { return !Seekable(); }

@@ -702,8 +702,8 @@ namespace nsoftware.CloudStorage {
     private void ReportEventError(CloudStorage2.CryptoException ce) {
       if (errorEvent != null) {
         BackblazeB2ErrorEventArgs e = new BackblazeB2ErrorEventArgs();
-        e._ErrorCode = ce.v();
-        e._Description = ce.y();
+        e._ErrorCode = ce.Code();
+        e._Description = ce.MessageText();
         errorEvent(this, e);
       }
     }

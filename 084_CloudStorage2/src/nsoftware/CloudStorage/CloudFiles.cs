@@ -365,8 +365,8 @@ if (rtk is object)
     void ReportEventError(IPWorksInternal.CryptoException ce) {
       if (errorHandler != null) {
         CloudFilesErrorEventArgs e = new CloudFilesErrorEventArgs();
-        e._ErrorCode = ce.v();
-        e._Description = ce.y();
+        e._ErrorCode = ce.Code();
+        e._Description = ce.MessageText();
         errorHandler(this, e);
       }
     }

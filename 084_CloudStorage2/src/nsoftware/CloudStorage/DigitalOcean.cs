@@ -70,15 +70,15 @@ namespace nsoftware.CloudStorage {
 				obj = new DigitalOceanProvider(this, syncObj);
 				((CryptoBase)obj).SetLabel("CloudStorage");
 				((CryptoBase)obj).SetDescription("9046");
-				obj.n("");
-				obj.y((int)DigitalOceanAccessPolicies.ptPrivate);
-				obj.P("");
+				obj.SetAccessKeySetting("");
+				obj.SetAccessPolicySetting((int)DigitalOceanAccessPolicies.ptPrivate);
+				obj.SetBucketSetting("");
 				obj.n((int)DigitalOceanEncryptionAlgorithms.eaAES);
 				obj.SetFollowRedirects((int)DigitalOceanFollowRedirects.frNever);
 				((IEngineOptions)obj).SetPartMarker("");
 				obj.X(false);
-				obj.ny("nyc3");
-				obj.nH("");
+				obj.SetRegionSetting("nyc3");
+				obj.SetSecretKeySetting("");
 				obj.SetSslProviderKind((int)DigitalOceanSSLProviders.sslpAutomatic);
 				obj.SetTimeoutSeconds(60);
 			} catch (CryptoException e) { }
@@ -608,8 +608,8 @@ namespace nsoftware.CloudStorage {
 		private void ReportEventError(CryptoException ce) {
 			if (OnError != null) {
 				DigitalOceanErrorEventArgs e = new DigitalOceanErrorEventArgs();
-				e._ErrorCode = ce.v();
-				e._Description = ce.y();
+				e._ErrorCode = ce.Code();
+				e._Description = ce.MessageText();
 				OnError(this, e);
 			}
 		}
@@ -674,7 +674,7 @@ namespace nsoftware.CloudStorage {
 			// "DigitalOcean". Callers therefore see a single exception type.
 			get {
 				try {
-					return ((DigitalOceanProvider)obj).b();
+					return ((DigitalOceanProvider)obj).AccessKeySetting();
 				}
 				catch (CryptoException e) {
 					throw new CloudStorageException(e, "DigitalOcean");
@@ -682,7 +682,7 @@ namespace nsoftware.CloudStorage {
 			}
 			set {
 				try {
-					((DigitalOceanProvider)obj).n((string)value);
+					((DigitalOceanProvider)obj).SetAccessKeySetting((string)value);
 				}
 				catch (CryptoException e) {
 					throw new CloudStorageException(e, "DigitalOcean");
@@ -698,7 +698,7 @@ namespace nsoftware.CloudStorage {
 		public DigitalOceanAccessPolicies AccessPolicy {
 			get {
 				try {
-					return (DigitalOceanAccessPolicies)((DigitalOceanProvider)obj).R();
+					return (DigitalOceanAccessPolicies)((DigitalOceanProvider)obj).AccessPolicySetting();
 				}
 				catch (CryptoException e) {
 					throw new CloudStorageException(e, "DigitalOcean");
@@ -706,7 +706,7 @@ namespace nsoftware.CloudStorage {
 			}
 			set {
 				try {
-					((DigitalOceanProvider)obj).y((int)value);
+					((DigitalOceanProvider)obj).SetAccessPolicySetting((int)value);
 				}
 				catch (CryptoException e) {
 					throw new CloudStorageException(e, "DigitalOcean");
@@ -722,7 +722,7 @@ namespace nsoftware.CloudStorage {
 		public string Bucket {
 			get {
 				try {
-					return ((DigitalOceanProvider)obj).W();
+					return ((DigitalOceanProvider)obj).BucketSetting();
 				}
 				catch (CryptoException e) {
 					throw new CloudStorageException(e, "DigitalOcean");
@@ -730,7 +730,7 @@ namespace nsoftware.CloudStorage {
 			}
 			set {
 				try {
-					((DigitalOceanProvider)obj).P((string)value);
+					((DigitalOceanProvider)obj).SetBucketSetting((string)value);
 				}
 				catch (CryptoException e) {
 					throw new CloudStorageException(e, "DigitalOcean");
@@ -747,7 +747,7 @@ namespace nsoftware.CloudStorage {
 			// still reflects later listings.
 			get {
 				try {
-					return new S3BucketList(obj.i(), true);
+					return new S3BucketList(obj.ListedBuckets(), true);
 				}
 				catch (CryptoException e) {
 					throw new CloudStorageException(e, "DigitalOcean");
@@ -763,7 +763,7 @@ namespace nsoftware.CloudStorage {
 		public string ContentDisposition {
 			get {
 				try {
-					return ((DigitalOceanProvider)obj).C();
+					return ((DigitalOceanProvider)obj).ContentDispositionSetting();
 				}
 				catch (CryptoException e) {
 					throw new CloudStorageException(e, "DigitalOcean");
@@ -771,7 +771,7 @@ namespace nsoftware.CloudStorage {
 			}
 			set {
 				try {
-					((DigitalOceanProvider)obj).M((string)value);
+					((DigitalOceanProvider)obj).SetContentDispositionSetting((string)value);
 				}
 				catch (CryptoException e) {
 					throw new CloudStorageException(e, "DigitalOcean");
@@ -787,7 +787,7 @@ namespace nsoftware.CloudStorage {
 		public string ContentType {
 			get {
 				try {
-					return ((DigitalOceanProvider)obj).M();
+					return ((DigitalOceanProvider)obj).ContentTypeSetting();
 				}
 				catch (CryptoException e) {
 					throw new CloudStorageException(e, "DigitalOcean");
@@ -795,7 +795,7 @@ namespace nsoftware.CloudStorage {
 			}
 			set {
 				try {
-					((DigitalOceanProvider)obj).X((string)value);
+					((DigitalOceanProvider)obj).SetContentTypeSetting((string)value);
 				}
 				catch (CryptoException e) {
 					throw new CloudStorageException(e, "DigitalOcean");
@@ -977,7 +977,7 @@ namespace nsoftware.CloudStorage {
 		public S3MetadataList Metadata {
 			get {
 				try {
-					return new S3MetadataList(obj.G(), false);
+					return new S3MetadataList(obj.MetadataItems(), false);
 				}
 				catch (CryptoException e) {
 					throw new CloudStorageException(e, "DigitalOcean");
@@ -993,7 +993,7 @@ namespace nsoftware.CloudStorage {
 			// Returns the provider's buffer as it stands. Only the setter copies its input.
 			get {
 				try {
-					return obj.Z();
+					return obj.ObjectDataBytes();
 				}
 				catch (CryptoException e) {
 					throw new CloudStorageException(e, "DigitalOcean");
@@ -1003,7 +1003,7 @@ namespace nsoftware.CloudStorage {
 			// change the data to be uploaded.
 			set {
 				try {
-					obj.v((byte[])((value != null) ? (byte[])value.Clone() : null));
+					obj.SetObjectDataBytes((byte[])((value != null) ? (byte[])value.Clone() : null));
 				}
 				catch (CryptoException e) {
 					throw new CloudStorageException(e, "DigitalOcean");
@@ -1021,7 +1021,7 @@ namespace nsoftware.CloudStorage {
 			// views stay consistent only while that charset is unchanged.
 			get {
 				try {
-					return TextDecoder.y(obj.Z(), ((CryptoBase)obj).GetCharsetName());
+					return TextDecoder.y(obj.ObjectDataBytes(), ((CryptoBase)obj).GetCharsetName());
 				}
 				catch (CryptoException e) {
 					throw new CloudStorageException(e, "DigitalOcean");
@@ -1029,7 +1029,7 @@ namespace nsoftware.CloudStorage {
 			}
 			set {
 				try {
-					obj.v(TextDecoder.v(value, ((CryptoBase)obj).GetCharsetName()));
+					obj.SetObjectDataBytes(TextDecoder.v(value, ((CryptoBase)obj).GetCharsetName()));
 				}
 				catch (CryptoException e) {
 					throw new CloudStorageException(e, "DigitalOcean");
@@ -1043,7 +1043,7 @@ namespace nsoftware.CloudStorage {
 		/// </summary>
 		public void SetObjectData(byte[] value, int offset, int length) {
 			try {
-				obj.v(ByteArrayHelper.CopyBytes(value, offset, length));
+				obj.SetObjectDataBytes(ByteArrayHelper.CopyBytes(value, offset, length));
 			}
 			catch (CryptoException e) {
 				throw new CloudStorageException(e, "DigitalOcean");
@@ -1058,7 +1058,7 @@ namespace nsoftware.CloudStorage {
 		public string ObjectDelimiter {
 			get {
 				try {
-					return obj.@do();
+					return obj.DelimiterSetting();
 				}
 				catch (CryptoException e) {
 					throw new CloudStorageException(e, "DigitalOcean");
@@ -1066,7 +1066,7 @@ namespace nsoftware.CloudStorage {
 			}
 			set {
 				try {
-					obj.f((string)value);
+					obj.SetDelimiterSetting((string)value);
 				}
 				catch (CryptoException e) {
 					throw new CloudStorageException(e, "DigitalOcean");
@@ -1082,7 +1082,7 @@ namespace nsoftware.CloudStorage {
 		public string ObjectMarker {
 			get {
 				try {
-					return ((DigitalOceanProvider)obj).dd();
+					return ((DigitalOceanProvider)obj).ObjectMarkerSetting();
 				}
 				catch (CryptoException e) {
 					throw new CloudStorageException(e, "DigitalOcean");
@@ -1090,7 +1090,7 @@ namespace nsoftware.CloudStorage {
 			}
 			set {
 				try {
-					((DigitalOceanProvider)obj).G((string)value);
+					((DigitalOceanProvider)obj).SetObjectMarkerSetting((string)value);
 				}
 				catch (CryptoException e) {
 					throw new CloudStorageException(e, "DigitalOcean");
@@ -1106,7 +1106,7 @@ namespace nsoftware.CloudStorage {
 		public string ObjectPrefix {
 			get {
 				try {
-					return obj.db();
+					return obj.ObjectPrefixSetting();
 				}
 				catch (CryptoException e) {
 					throw new CloudStorageException(e, "DigitalOcean");
@@ -1114,7 +1114,7 @@ namespace nsoftware.CloudStorage {
 			}
 			set {
 				try {
-					((DigitalOceanProvider)obj).E((string)value);
+					((DigitalOceanProvider)obj).SetObjectPrefixSetting((string)value);
 				}
 				catch (CryptoException e) {
 					throw new CloudStorageException(e, "DigitalOcean");
@@ -1129,7 +1129,7 @@ namespace nsoftware.CloudStorage {
 		public S3ObjectList Objects {
 			get {
 				try {
-					return new S3ObjectList(obj.t(), true);
+					return new S3ObjectList(obj.ListedObjects(), true);
 				}
 				catch (CryptoException e) {
 					throw new CloudStorageException(e, "DigitalOcean");
@@ -1145,7 +1145,7 @@ namespace nsoftware.CloudStorage {
 		public string OtherHeaders {
 			get {
 				try {
-					return obj.dU();
+					return obj.OtherHeadersSetting();
 				}
 				catch (CryptoException e) {
 					throw new CloudStorageException(e, "DigitalOcean");
@@ -1153,7 +1153,7 @@ namespace nsoftware.CloudStorage {
 			}
 			set {
 				try {
-					obj.R((string)value);
+					obj.SetOtherHeadersSetting((string)value);
 				}
 				catch (CryptoException e) {
 					throw new CloudStorageException(e, "DigitalOcean");
@@ -1169,7 +1169,7 @@ namespace nsoftware.CloudStorage {
 		public bool Overwrite {
 			get {
 				try {
-					return ((DigitalOceanProvider)obj).l();
+					return ((DigitalOceanProvider)obj).OverwriteSetting();
 				}
 				catch (CryptoException e) {
 					throw new CloudStorageException(e, "DigitalOcean");
@@ -1208,7 +1208,7 @@ namespace nsoftware.CloudStorage {
 		public string PartMarker {
 			get {
 				try {
-					return obj.dx();
+					return obj.PartMarkerSetting();
 				}
 				catch (CryptoException e) {
 					throw new CloudStorageException(e, "DigitalOcean");
@@ -1216,7 +1216,7 @@ namespace nsoftware.CloudStorage {
 			}
 			set {
 				try {
-					obj.Z((string)value);
+					obj.SetPartMarkerSetting((string)value);
 				}
 				catch (CryptoException e) {
 					throw new CloudStorageException(e, "DigitalOcean");
@@ -1231,7 +1231,7 @@ namespace nsoftware.CloudStorage {
 		public S3PartList Parts {
 			get {
 				try {
-					return new S3PartList(obj.dk(), true);
+					return new S3PartList(obj.ListedParts(), true);
 				}
 				catch (CryptoException e) {
 					throw new CloudStorageException(e, "DigitalOcean");
@@ -1272,7 +1272,7 @@ namespace nsoftware.CloudStorage {
 		public QueryParamList QueryParams {
 			get {
 				try {
-					return new QueryParamList(obj.dq(), false);
+					return new QueryParamList(obj.QueryParamItems(), false);
 				}
 				catch (CryptoException e) {
 					throw new CloudStorageException(e, "DigitalOcean");
@@ -1288,7 +1288,7 @@ namespace nsoftware.CloudStorage {
 		public string Range {
 			get {
 				try {
-					return obj.dL();
+					return obj.RangeSetting();
 				}
 				catch (CryptoException e) {
 					throw new CloudStorageException(e, "DigitalOcean");
@@ -1296,7 +1296,7 @@ namespace nsoftware.CloudStorage {
 			}
 			set {
 				try {
-					obj.nn((string)value);
+					obj.SetRangeSetting((string)value);
 				}
 				catch (CryptoException e) {
 					throw new CloudStorageException(e, "DigitalOcean");
@@ -1312,7 +1312,7 @@ namespace nsoftware.CloudStorage {
 		public string Region {
 			get {
 				try {
-					return obj.dE();
+					return obj.RegionSetting();
 				}
 				catch (CryptoException e) {
 					throw new CloudStorageException(e, "DigitalOcean");
@@ -1320,7 +1320,7 @@ namespace nsoftware.CloudStorage {
 			}
 			set {
 				try {
-					obj.ny((string)value);
+					obj.SetRegionSetting((string)value);
 				}
 				catch (CryptoException e) {
 					throw new CloudStorageException(e, "DigitalOcean");
@@ -1336,7 +1336,7 @@ namespace nsoftware.CloudStorage {
 		public string SecretKey {
 			get {
 				try {
-					return obj.di();
+					return obj.SecretKeySetting();
 				}
 				catch (CryptoException e) {
 					throw new CloudStorageException(e, "DigitalOcean");
@@ -1344,7 +1344,7 @@ namespace nsoftware.CloudStorage {
 			}
 			set {
 				try {
-					obj.nH((string)value);
+					obj.SetSecretKeySetting((string)value);
 				}
 				catch (CryptoException e) {
 					throw new CloudStorageException(e, "DigitalOcean");
@@ -1509,7 +1509,7 @@ namespace nsoftware.CloudStorage {
 		public bool UseVirtualHosting {
 			get {
 				try {
-					return obj.dj();
+					return obj.UseVirtualHostingSetting();
 				}
 				catch (CryptoException e) {
 					throw new CloudStorageException(e, "DigitalOcean");
@@ -1517,7 +1517,7 @@ namespace nsoftware.CloudStorage {
 			}
 			set {
 				try {
-					((DigitalOceanProvider)obj).nB((bool)value);
+					((DigitalOceanProvider)obj).SetUseVirtualHostingSetting((bool)value);
 				}
 				catch (CryptoException e) {
 					throw new CloudStorageException(e, "DigitalOcean");
@@ -1533,7 +1533,7 @@ namespace nsoftware.CloudStorage {
 		public string VersionId {
 			get {
 				try {
-					return obj.df();
+					return obj.VersionIdSetting();
 				}
 				catch (CryptoException e) {
 					throw new CloudStorageException(e, "DigitalOcean");
@@ -1541,7 +1541,7 @@ namespace nsoftware.CloudStorage {
 			}
 			set {
 				try {
-					((DigitalOceanProvider)obj).nX((string)value);
+					((DigitalOceanProvider)obj).SetVersionIdSetting((string)value);
 				}
 				catch (CryptoException e) {
 					throw new CloudStorageException(e, "DigitalOcean");
@@ -1557,7 +1557,7 @@ namespace nsoftware.CloudStorage {
 		public string VersionMarker {
 			get {
 				try {
-					return obj.dV();
+					return obj.VersionMarkerSetting();
 				}
 				catch (CryptoException e) {
 					throw new CloudStorageException(e, "DigitalOcean");
@@ -1565,7 +1565,7 @@ namespace nsoftware.CloudStorage {
 			}
 			set {
 				try {
-					((DigitalOceanProvider)obj).nt((string)value);
+					((DigitalOceanProvider)obj).SetVersionMarkerSetting((string)value);
 				}
 				catch (CryptoException e) {
 					throw new CloudStorageException(e, "DigitalOcean");
@@ -1579,7 +1579,7 @@ namespace nsoftware.CloudStorage {
 		public void AbortMultipartUpload(string objectName, string uploadId) {
 			RTKCheck();
 			try {
-				((DigitalOceanProvider)obj).n((string)objectName, (string)uploadId);
+				((DigitalOceanProvider)obj).DeleteMultipartUpload((string)objectName, (string)uploadId);
 			}
 			catch (CryptoException e) {
 				throw new CloudStorageException(e, "DigitalOcean");
@@ -1589,7 +1589,7 @@ namespace nsoftware.CloudStorage {
 		public void AddMetadata(string name, string value) {
 			RTKCheck();
 			try {
-				((DigitalOceanProvider)obj).y((string)name, (string)value);
+				((DigitalOceanProvider)obj).AddMetadata((string)name, (string)value);
 			}
 			catch (CryptoException e) {
 				throw new CloudStorageException(e, "DigitalOcean");
@@ -1599,7 +1599,7 @@ namespace nsoftware.CloudStorage {
 		public void AddQueryParam(string name, string value) {
 			RTKCheck();
 			try {
-				((DigitalOceanProvider)obj).H((string)name, (string)value);
+				((DigitalOceanProvider)obj).AddQueryParam((string)name, (string)value);
 			}
 			catch (CryptoException e) {
 				throw new CloudStorageException(e, "DigitalOcean");
@@ -1609,7 +1609,7 @@ namespace nsoftware.CloudStorage {
 		public bool BucketExists() {
 			RTKCheck();
 			try {
-				return ((DigitalOceanProvider)obj).dA();
+				return ((DigitalOceanProvider)obj).BucketExists();
 			}
 			catch (CryptoException e) {
 				throw new CloudStorageException(e, "DigitalOcean");
@@ -1619,7 +1619,7 @@ namespace nsoftware.CloudStorage {
 		public bool CheckVersioningEnabled() {
 			RTKCheck();
 			try {
-				return obj.dG();
+				return obj.VersioningEnabled();
 			}
 			catch (CryptoException e) {
 				throw new CloudStorageException(e, "DigitalOcean");
@@ -1629,7 +1629,7 @@ namespace nsoftware.CloudStorage {
 		public void CompleteMultipartUpload(string objectName, string uploadId) {
 			RTKCheck();
 			try {
-				((DigitalOceanProvider)obj).i((string)objectName, (string)uploadId);
+				((DigitalOceanProvider)obj).CompleteMultipartUpload((string)objectName, (string)uploadId);
 			}
 			catch (CryptoException e) {
 				throw new CloudStorageException(e, "DigitalOcean");
@@ -1670,7 +1670,7 @@ namespace nsoftware.CloudStorage {
 		public void CopyObject(string srcObjectName, string destBucket, string destObjectName) {
 			RTKCheck();
 			try {
-				obj.E((string)srcObjectName, (string)destBucket, (string)destObjectName);
+				obj.CopyObject((string)srcObjectName, (string)destBucket, (string)destObjectName);
 			}
 			catch (CryptoException e) {
 				throw new CloudStorageException(e, "DigitalOcean");
@@ -1680,7 +1680,7 @@ namespace nsoftware.CloudStorage {
 		public void CopyPart(string srcObjectName, string destBucket, string destObjectName, int destPartNumber, string destUploadId) {
 			RTKCheck();
 			try {
-				obj.o((string)srcObjectName, (string)destBucket, (string)destObjectName, (int)destPartNumber, (string)destUploadId);
+				obj.CopyPart((string)srcObjectName, (string)destBucket, (string)destObjectName, (int)destPartNumber, (string)destUploadId);
 			}
 			catch (CryptoException e) {
 				throw new CloudStorageException(e, "DigitalOcean");
@@ -1690,7 +1690,7 @@ namespace nsoftware.CloudStorage {
 		public void CreateBucket() {
 			RTKCheck();
 			try {
-				obj.dZ();
+				obj.CreateBucket();
 			}
 			catch (CryptoException e) {
 				throw new CloudStorageException(e, "DigitalOcean");
@@ -1700,7 +1700,7 @@ namespace nsoftware.CloudStorage {
 		public void CreateObject(string objectName) {
 			RTKCheck();
 			try {
-				((DigitalOceanProvider)obj).nv((string)objectName);
+				((DigitalOceanProvider)obj).CreateObject((string)objectName);
 			}
 			catch (CryptoException e) {
 				throw new CloudStorageException(e, "DigitalOcean");
@@ -1710,7 +1710,7 @@ namespace nsoftware.CloudStorage {
 		public void DeleteBucket() {
 			RTKCheck();
 			try {
-				((DigitalOceanProvider)obj).bo();
+				((DigitalOceanProvider)obj).DeleteBucket();
 			}
 			catch (CryptoException e) {
 				throw new CloudStorageException(e, "DigitalOcean");
@@ -1720,7 +1720,7 @@ namespace nsoftware.CloudStorage {
 		public void DeleteObject(string objectName) {
 			RTKCheck();
 			try {
-				((DigitalOceanProvider)obj).nf((string)objectName);
+				((DigitalOceanProvider)obj).DeleteObject((string)objectName);
 			}
 			catch (CryptoException e) {
 				throw new CloudStorageException(e, "DigitalOcean");
@@ -1730,7 +1730,7 @@ namespace nsoftware.CloudStorage {
 		public void DisableVersioning() {
 			RTKCheck();
 			try {
-				((DigitalOceanProvider)obj).dt();
+				((DigitalOceanProvider)obj).SuspendVersioning();
 			}
 			catch (CryptoException e) {
 				throw new CloudStorageException(e, "DigitalOcean");
@@ -1750,7 +1750,7 @@ namespace nsoftware.CloudStorage {
 		public void EnableVersioning() {
 			RTKCheck();
 			try {
-				((DigitalOceanProvider)obj).ds();
+				((DigitalOceanProvider)obj).EnableVersioning();
 			}
 			catch (CryptoException e) {
 				throw new CloudStorageException(e, "DigitalOcean");
@@ -1760,7 +1760,7 @@ namespace nsoftware.CloudStorage {
 		public string GetBucketLocation() {
 			RTKCheck();
 			try {
-				return obj.bd();
+				return obj.GetBucketLocation();
 			}
 			catch (CryptoException e) {
 				throw new CloudStorageException(e, "DigitalOcean");
@@ -1773,7 +1773,7 @@ namespace nsoftware.CloudStorage {
 		public string GetLink(string objectName, int expires) {
 			RTKCheck();
 			try {
-				return obj.P((string)objectName, (int)expires);
+				return obj.GetPresignedUrl((string)objectName, (int)expires);
 			}
 			catch (CryptoException e) {
 				throw new CloudStorageException(e, "DigitalOcean");
@@ -1783,7 +1783,7 @@ namespace nsoftware.CloudStorage {
 		public void GetObject(string objectName) {
 			RTKCheck();
 			try {
-				((DigitalOceanProvider)obj).nG((string)objectName);
+				((DigitalOceanProvider)obj).GetObject((string)objectName);
 			}
 			catch (CryptoException e) {
 				throw new CloudStorageException(e, "DigitalOcean");
@@ -1793,7 +1793,7 @@ namespace nsoftware.CloudStorage {
 		public void GetObjectInfo(string objectName) {
 			RTKCheck();
 			try {
-				((DigitalOceanProvider)obj).nE((string)objectName);
+				((DigitalOceanProvider)obj).GetObjectInfo((string)objectName);
 			}
 			catch (CryptoException e) {
 				throw new CloudStorageException(e, "DigitalOcean");
@@ -1813,7 +1813,7 @@ namespace nsoftware.CloudStorage {
 		public void ListBuckets() {
 			RTKCheck();
 			try {
-				obj.bb();
+				obj.ListBuckets();
 			}
 			catch (CryptoException e) {
 				throw new CloudStorageException(e, "DigitalOcean");
@@ -1823,7 +1823,7 @@ namespace nsoftware.CloudStorage {
 		public void ListMultipartUploads() {
 			RTKCheck();
 			try {
-				((DigitalOceanProvider)obj).bR();
+				((DigitalOceanProvider)obj).ListMultipartUploads();
 			}
 			catch (CryptoException e) {
 				throw new CloudStorageException(e, "DigitalOcean");
@@ -1833,7 +1833,7 @@ namespace nsoftware.CloudStorage {
 		public void ListObjects() {
 			RTKCheck();
 			try {
-				((DigitalOceanProvider)obj).bU();
+				((DigitalOceanProvider)obj).ListObjects();
 			}
 			catch (CryptoException e) {
 				throw new CloudStorageException(e, "DigitalOcean");
@@ -1843,7 +1843,7 @@ namespace nsoftware.CloudStorage {
 		public void ListParts(string objectName, string uploadId) {
 			RTKCheck();
 			try {
-				((DigitalOceanProvider)obj).J((string)objectName, (string)uploadId);
+				((DigitalOceanProvider)obj).ListParts((string)objectName, (string)uploadId);
 			}
 			catch (CryptoException e) {
 				throw new CloudStorageException(e, "DigitalOcean");
@@ -1853,7 +1853,7 @@ namespace nsoftware.CloudStorage {
 		public void ListVersions() {
 			RTKCheck();
 			try {
-				((DigitalOceanProvider)obj).bk();
+				((DigitalOceanProvider)obj).ListVersions();
 			}
 			catch (CryptoException e) {
 				throw new CloudStorageException(e, "DigitalOcean");
@@ -1873,10 +1873,10 @@ namespace nsoftware.CloudStorage {
 		public void ResetHeaders() {
 			RTKCheck();
 			try {
-				obj.R("");
-				obj.X("");
-				obj.M("");
-				obj.nn("");
+				obj.SetOtherHeadersSetting("");
+				obj.SetContentTypeSetting("");
+				obj.SetContentDispositionSetting("");
+				obj.SetRangeSetting("");
 			}
 			catch (CryptoException e) {
 				throw new CloudStorageException(e, "DigitalOcean");
@@ -1886,7 +1886,7 @@ namespace nsoftware.CloudStorage {
 		public void SendCustomRequest(string httpMethod, string objectName, string requestBody) {
 			RTKCheck();
 			try {
-				((DigitalOceanProvider)obj).S((string)httpMethod, (string)objectName, (string)requestBody);
+				((DigitalOceanProvider)obj).SendCustomRequest((string)httpMethod, (string)objectName, (string)requestBody);
 			}
 			catch (CryptoException e) {
 				throw new CloudStorageException(e, "DigitalOcean");
@@ -1927,7 +1927,7 @@ namespace nsoftware.CloudStorage {
 		public string StartMultipartUpload(string objectName) {
 			RTKCheck();
 			try {
-				return obj.nO((string)objectName);
+				return obj.StartMultipartUpload((string)objectName);
 			}
 			catch (CryptoException e) {
 				throw new CloudStorageException(e, "DigitalOcean");
@@ -1937,7 +1937,7 @@ namespace nsoftware.CloudStorage {
 		public void UpdateBucketACL() {
 			RTKCheck();
 			try {
-				((DigitalOceanProvider)obj).bx();
+				((DigitalOceanProvider)obj).SetBucketAcl();
 			}
 			catch (CryptoException e) {
 				throw new CloudStorageException(e, "DigitalOcean");
@@ -1947,7 +1947,7 @@ namespace nsoftware.CloudStorage {
 		public void UpdateObjectACL(string objectName) {
 			RTKCheck();
 			try {
-				((DigitalOceanProvider)obj).nK((string)objectName);
+				((DigitalOceanProvider)obj).SetObjectAcl((string)objectName);
 			}
 			catch (CryptoException e) {
 				throw new CloudStorageException(e, "DigitalOcean");
@@ -1957,7 +1957,7 @@ namespace nsoftware.CloudStorage {
 		public void UploadPart(string objectName, int partNumber, string uploadId) {
 			RTKCheck();
 			try {
-				((DigitalOceanProvider)obj).J((string)objectName, (int)partNumber, (string)uploadId);
+				((DigitalOceanProvider)obj).UploadPart((string)objectName, (int)partNumber, (string)uploadId);
 			}
 			catch (CryptoException e) {
 				throw new CloudStorageException(e, "DigitalOcean");

@@ -490,7 +490,7 @@ namespace nsoftware.CloudStorage {
         // CryptoException from the engine is rewrapped as CloudStorageException, tagged with the
         // component name. Other exception types pass through unchanged. Every public member
         // follows this pattern.
-        obj.n(objectName, uploadId);
+        obj.DeleteMultipartUpload(objectName, uploadId);
       }
       catch (CloudStorage2.CryptoException ex) {
         throw new CloudStorageException(ex, "GoogleStorage");
@@ -514,7 +514,7 @@ namespace nsoftware.CloudStorage {
     public void AddQueryParam(String name, String value) {
       RTKCheck();
       try {
-        obj.H(name, value);
+        obj.AddQueryParam(name, value);
       }
       catch (CloudStorage2.CryptoException ex) {
         throw new CloudStorageException(ex, "GoogleStorage");
@@ -541,7 +541,7 @@ namespace nsoftware.CloudStorage {
     public void AddMetadata(String name, String value) {
       RTKCheck();
       try {
-        obj.y(name, value);
+        obj.AddMetadata(name, value);
       }
       catch (CloudStorage2.CryptoException ex) {
         throw new CloudStorageException(ex, "GoogleStorage");
@@ -581,7 +581,7 @@ namespace nsoftware.CloudStorage {
     public bool BucketExists() {
       RTKCheck();
       try {
-        return obj.dA();
+        return obj.BucketExists();
       }
       catch (CloudStorage2.CryptoException ex) {
         throw new CloudStorageException(ex, "GoogleStorage");
@@ -617,7 +617,7 @@ namespace nsoftware.CloudStorage {
     public bool CheckVersioningEnabled() {
       RTKCheck();
       try {
-        return obj.dG();
+        return obj.VersioningEnabled();
       }
       catch (CloudStorage2.CryptoException ex) {
         throw new CloudStorageException(ex, "GoogleStorage");
@@ -644,7 +644,7 @@ namespace nsoftware.CloudStorage {
     public void CompleteMultipartUpload(String objectName, String uploadId) {
       RTKCheck();
       try {
-        obj.i(objectName, uploadId);
+        obj.CompleteMultipartUpload(objectName, uploadId);
       }
       catch (CloudStorage2.CryptoException ex) {
         throw new CloudStorageException(ex, "GoogleStorage");
@@ -658,7 +658,7 @@ namespace nsoftware.CloudStorage {
     public void ComposeObjects(String composedObjectName) {
       RTKCheck();
       try {
-        obj.nc(composedObjectName);
+        obj.ComposeObject(composedObjectName);
       }
       catch (CloudStorage2.CryptoException ex) {
         throw new CloudStorageException(ex, "GoogleStorage");
@@ -705,7 +705,7 @@ namespace nsoftware.CloudStorage {
     public void CopyObject(String srcObjectName, String destBucket, String destObjectName) {
       RTKCheck();
       try {
-        obj.E(srcObjectName, destBucket, destObjectName);
+        obj.CopyObject(srcObjectName, destBucket, destObjectName);
       }
       catch (CloudStorage2.CryptoException ex) {
         throw new CloudStorageException(ex, "GoogleStorage");
@@ -721,7 +721,7 @@ namespace nsoftware.CloudStorage {
     public void CreateBucket() {
       RTKCheck();
       try {
-        obj.dZ();
+        obj.CreateBucket();
       }
       catch (CloudStorage2.CryptoException ex) {
         throw new CloudStorageException(ex, "GoogleStorage");
@@ -738,7 +738,7 @@ namespace nsoftware.CloudStorage {
     public void CreateObject(String objectName) {
       RTKCheck();
       try {
-        obj.nv(objectName);
+        obj.CreateObject(objectName);
       }
       catch (CloudStorage2.CryptoException ex) {
         throw new CloudStorageException(ex, "GoogleStorage");
@@ -754,7 +754,7 @@ namespace nsoftware.CloudStorage {
     public void DeleteBucket() {
       RTKCheck();
       try {
-        obj.bo();
+        obj.DeleteBucket();
       }
       catch (CloudStorage2.CryptoException ex) {
         throw new CloudStorageException(ex, "GoogleStorage");
@@ -771,7 +771,7 @@ namespace nsoftware.CloudStorage {
     public void DeleteObject(String objectName) {
       RTKCheck();
       try {
-        obj.nf(objectName);
+        obj.DeleteObject(objectName);
       }
       catch (CloudStorage2.CryptoException ex) {
         throw new CloudStorageException(ex, "GoogleStorage");
@@ -784,7 +784,7 @@ namespace nsoftware.CloudStorage {
     public void DisableVersioning() {
       RTKCheck();
       try {
-        obj.dt();
+        obj.SuspendVersioning();
       }
       catch (CloudStorage2.CryptoException ex) {
         throw new CloudStorageException(ex, "GoogleStorage");
@@ -814,7 +814,7 @@ namespace nsoftware.CloudStorage {
     public void EnableVersioning() {
       RTKCheck();
       try {
-        obj.ds();
+        obj.EnableVersioning();
       }
       catch (CloudStorage2.CryptoException ex) {
         throw new CloudStorageException(ex, "GoogleStorage");
@@ -827,7 +827,7 @@ namespace nsoftware.CloudStorage {
     public string GetBucketLocation() {
       RTKCheck();
       try {
-        return obj.bd();
+        return obj.GetBucketLocation();
       }
       catch (CloudStorage2.CryptoException ex) {
         throw new CloudStorageException(ex, "GoogleStorage");
@@ -852,7 +852,7 @@ namespace nsoftware.CloudStorage {
     public void GetObject(String objectName) {
       RTKCheck();
       try {
-        obj.nG(objectName);
+        obj.GetObject(objectName);
       }
       catch (CloudStorage2.CryptoException ex) {
         throw new CloudStorageException(ex, "GoogleStorage");
@@ -866,7 +866,7 @@ namespace nsoftware.CloudStorage {
     public void GetObjectInfo(String objectName) {
       RTKCheck();
       try {
-        obj.nE(objectName);
+        obj.GetObjectInfo(objectName);
       }
       catch (CloudStorage2.CryptoException ex) {
         throw new CloudStorageException(ex, "GoogleStorage");
@@ -895,7 +895,7 @@ namespace nsoftware.CloudStorage {
     public void ListBuckets() {
       RTKCheck();
       try {
-        obj.bb();
+        obj.ListBuckets();
       }
       catch (CloudStorage2.CryptoException ex) {
         throw new CloudStorageException(ex, "GoogleStorage");
@@ -917,7 +917,7 @@ namespace nsoftware.CloudStorage {
     public void ListMultipartUploads() {
       RTKCheck();
       try {
-        obj.bR();
+        obj.ListMultipartUploads();
       }
       catch (CloudStorage2.CryptoException ex) {
         throw new CloudStorageException(ex, "GoogleStorage");
@@ -930,7 +930,7 @@ namespace nsoftware.CloudStorage {
     public void ListObjects() {
       RTKCheck();
       try {
-        obj.bU();
+        obj.ListObjects();
       }
       catch (CloudStorage2.CryptoException ex) {
         throw new CloudStorageException(ex, "GoogleStorage");
@@ -954,7 +954,7 @@ namespace nsoftware.CloudStorage {
     public void ListParts(String objectName, String uploadId) {
       RTKCheck();
       try {
-        obj.J(objectName, uploadId);
+        obj.ListParts(objectName, uploadId);
       }
       catch (CloudStorage2.CryptoException ex) {
         throw new CloudStorageException(ex, "GoogleStorage");
@@ -967,7 +967,7 @@ namespace nsoftware.CloudStorage {
     public void ListVersions() {
       RTKCheck();
       try {
-        obj.bk();
+        obj.ListVersions();
       }
       catch (CloudStorage2.CryptoException ex) {
         throw new CloudStorageException(ex, "GoogleStorage");
@@ -996,10 +996,10 @@ namespace nsoftware.CloudStorage {
     public void ResetHeaders() {
       RTKCheck();
       try {
-        obj.R("");
-        obj.X("");
-        obj.M("");
-        obj.nn("");
+        obj.SetOtherHeadersSetting("");
+        obj.SetContentTypeSetting("");
+        obj.SetContentDispositionSetting("");
+        obj.SetRangeSetting("");
       }
       catch (CloudStorage2.CryptoException ex) {
         throw new CloudStorageException(ex, "GoogleStorage");
@@ -1024,7 +1024,7 @@ namespace nsoftware.CloudStorage {
     public void SendCustomRequest(String httpMethod, String objectName, String requestBody) {
       RTKCheck();
       try {
-        obj.S(httpMethod, objectName, requestBody);
+        obj.SendCustomRequest(httpMethod, objectName, requestBody);
       }
       catch (CloudStorage2.CryptoException ex) {
         throw new CloudStorageException(ex, "GoogleStorage");
@@ -1081,7 +1081,7 @@ namespace nsoftware.CloudStorage {
       try {
         // The returned id is what UploadPart, ListParts, CompleteMultipartUpload and
         // AbortMultipartUpload expect.
-        return obj.nO(objectName);
+        return obj.StartMultipartUpload(objectName);
       }
       catch (CloudStorage2.CryptoException ex) {
         throw new CloudStorageException(ex, "GoogleStorage");
@@ -1094,7 +1094,7 @@ namespace nsoftware.CloudStorage {
     public void UpdateBucketACL() {
       RTKCheck();
       try {
-        obj.bx();
+        obj.SetBucketAcl();
       }
       catch (CloudStorage2.CryptoException ex) {
         throw new CloudStorageException(ex, "GoogleStorage");
@@ -1108,7 +1108,7 @@ namespace nsoftware.CloudStorage {
     public void UpdateObjectACL(String objectName) {
       RTKCheck();
       try {
-        obj.nK(objectName);
+        obj.SetObjectAcl(objectName);
       }
       catch (CloudStorage2.CryptoException ex) {
         throw new CloudStorageException(ex, "GoogleStorage");
@@ -1134,7 +1134,7 @@ namespace nsoftware.CloudStorage {
     public void UploadPart(String objectName, int partNumber, String uploadId) {
       RTKCheck();
       try {
-        obj.J(objectName, partNumber, uploadId);
+        obj.UploadPart(objectName, partNumber, uploadId);
       }
       catch (CloudStorage2.CryptoException ex) {
         throw new CloudStorageException(ex, "GoogleStorage");
@@ -1678,8 +1678,8 @@ namespace nsoftware.CloudStorage {
     private void ReportEventError(CloudStorage2.CryptoException ce) {
       if (OnError != null) {
         GoogleStorageErrorEventArgs e = new GoogleStorageErrorEventArgs();
-        e._ErrorCode = ce.v();
-        e._Description = ce.y();
+        e._ErrorCode = ce.Code();
+        e._Description = ce.MessageText();
         OnError(this, e);
       }
     }
@@ -1778,15 +1778,15 @@ namespace nsoftware.CloudStorage {
         ((CloudStorage2.CryptoBase)obj).SetDescription("9046");
         // Engine errors while applying defaults are swallowed. The constructor still completes,
         // and failures show up on first use instead.
-        obj.y(0);
+        obj.SetAccessPolicySetting(0);
         obj.SetAuthorizationToken("");
-        obj.P("");
+        obj.SetBucketSetting("");
         obj.n(0);
         obj.SetFollowRedirects(0);
         ((CloudStorage2.IEngineOptions)obj).SetPartMarker("");
         obj.X(false);
         obj.nA("");
-        obj.ny("us");
+        obj.SetRegionSetting("us");
         obj.SetSslProviderKind(0);
         obj.SetTimeoutSeconds(60);
       }
@@ -1945,7 +1945,7 @@ namespace nsoftware.CloudStorage {
     public GoogleStorageAccessPolicies AccessPolicy {
       get {
         try {
-          return (GoogleStorageAccessPolicies) obj.R();
+          return (GoogleStorageAccessPolicies) obj.AccessPolicySetting();
         }
         catch (CloudStorage2.CryptoException ex) {
           throw new CloudStorageException(ex, "GoogleStorage");
@@ -1953,7 +1953,7 @@ namespace nsoftware.CloudStorage {
       }
       set {
         try {
-          obj.y((int) value);
+          obj.SetAccessPolicySetting((int) value);
         }
         catch (CloudStorage2.CryptoException ex) {
           throw new CloudStorageException(ex, "GoogleStorage");
@@ -2001,7 +2001,7 @@ namespace nsoftware.CloudStorage {
     public string Bucket {
       get {
         try {
-          return obj.W();
+          return obj.BucketSetting();
         }
         catch (CloudStorage2.CryptoException ex) {
           throw new CloudStorageException(ex, "GoogleStorage");
@@ -2009,7 +2009,7 @@ namespace nsoftware.CloudStorage {
       }
       set {
         try {
-          obj.P(value);
+          obj.SetBucketSetting(value);
         }
         catch (CloudStorage2.CryptoException ex) {
           throw new CloudStorageException(ex, "GoogleStorage");
@@ -2028,7 +2028,7 @@ namespace nsoftware.CloudStorage {
         try {
           // Each read wraps the engine's current list in a new collection object. Keep one
           // reference while iterating instead of reading the property repeatedly.
-          return new S3BucketList(obj.i(), true);
+          return new S3BucketList(obj.ListedBuckets(), true);
         }
         catch (CloudStorage2.CryptoException ex) {
           throw new CloudStorageException(ex, "GoogleStorage");
@@ -2049,7 +2049,7 @@ namespace nsoftware.CloudStorage {
     public string ContentDisposition {
       get {
         try {
-          return obj.C();
+          return obj.ContentDispositionSetting();
         }
         catch (CloudStorage2.CryptoException ex) {
           throw new CloudStorageException(ex, "GoogleStorage");
@@ -2057,7 +2057,7 @@ namespace nsoftware.CloudStorage {
       }
       set {
         try {
-          obj.M(value);
+          obj.SetContentDispositionSetting(value);
         }
         catch (CloudStorage2.CryptoException ex) {
           throw new CloudStorageException(ex, "GoogleStorage");
@@ -2075,7 +2075,7 @@ namespace nsoftware.CloudStorage {
     public string ContentType {
       get {
         try {
-          return obj.M();
+          return obj.ContentTypeSetting();
         }
         catch (CloudStorage2.CryptoException ex) {
           throw new CloudStorageException(ex, "GoogleStorage");
@@ -2083,7 +2083,7 @@ namespace nsoftware.CloudStorage {
       }
       set {
         try {
-          obj.X(value);
+          obj.SetContentTypeSetting(value);
         }
         catch (CloudStorage2.CryptoException ex) {
           throw new CloudStorageException(ex, "GoogleStorage");
@@ -2315,7 +2315,7 @@ namespace nsoftware.CloudStorage {
     public S3MetadataList Metadata {
       get {
         try {
-          return new S3MetadataList(obj.G(), false);
+          return new S3MetadataList(obj.MetadataItems(), false);
         }
         catch (CloudStorage2.CryptoException ex) {
           throw new CloudStorageException(ex, "GoogleStorage");
@@ -2366,7 +2366,7 @@ namespace nsoftware.CloudStorage {
     public byte[] ObjectDataB {
       get {
         try {
-          return obj.Z();
+          return obj.ObjectDataBytes();
         }
         catch (CloudStorage2.CryptoException ex) {
           throw new CloudStorageException(ex, "GoogleStorage");
@@ -2376,7 +2376,7 @@ namespace nsoftware.CloudStorage {
         try {
           // Stores a copy of the array, so later changes by the caller to their own array do not
           // alter the data to be uploaded.
-          obj.v(value != null ? (byte[]) value.Clone() : null);
+          obj.SetObjectDataBytes(value != null ? (byte[]) value.Clone() : null);
         }
         catch (CloudStorage2.CryptoException ex) {
           throw new CloudStorageException(ex, "GoogleStorage");
@@ -2396,7 +2396,7 @@ namespace nsoftware.CloudStorage {
         try {
           // The text view decodes the same bytes as ObjectDataB using the engine's charset.
           // Setting it replaces those bytes with the encoded string.
-          return CloudStorage2.TextDecoder.y(obj.Z(), ((CloudStorage2.CryptoBase)obj).GetCharsetName());
+          return CloudStorage2.TextDecoder.y(obj.ObjectDataBytes(), ((CloudStorage2.CryptoBase)obj).GetCharsetName());
         }
         catch (CloudStorage2.CryptoException ex) {
           throw new CloudStorageException(ex, "GoogleStorage");
@@ -2404,7 +2404,7 @@ namespace nsoftware.CloudStorage {
       }
       set {
         try {
-          obj.v(CloudStorage2.TextDecoder.v(value, ((CloudStorage2.CryptoBase)obj).GetCharsetName()));
+          obj.SetObjectDataBytes(CloudStorage2.TextDecoder.v(value, ((CloudStorage2.CryptoBase)obj).GetCharsetName()));
         }
         catch (CloudStorage2.CryptoException ex) {
           throw new CloudStorageException(ex, "GoogleStorage");
@@ -2417,7 +2417,7 @@ namespace nsoftware.CloudStorage {
     /// </summary>
     public void SetObjectData(byte[] value, int offset, int length) {
       try {
-        obj.v(CloudStorage2.ByteArrayHelper.CopyBytes(value, offset, length));
+        obj.SetObjectDataBytes(CloudStorage2.ByteArrayHelper.CopyBytes(value, offset, length));
       }
       catch (CloudStorage2.CryptoException ex) {
         throw new CloudStorageException(ex, "GoogleStorage");
@@ -2434,7 +2434,7 @@ namespace nsoftware.CloudStorage {
     public string ObjectDelimiter {
       get {
         try {
-          return obj.@do();
+          return obj.DelimiterSetting();
         }
         catch (CloudStorage2.CryptoException ex) {
           throw new CloudStorageException(ex, "GoogleStorage");
@@ -2442,7 +2442,7 @@ namespace nsoftware.CloudStorage {
       }
       set {
         try {
-          obj.f(value);
+          obj.SetDelimiterSetting(value);
         }
         catch (CloudStorage2.CryptoException ex) {
           throw new CloudStorageException(ex, "GoogleStorage");
@@ -2460,7 +2460,7 @@ namespace nsoftware.CloudStorage {
     public string ObjectMarker {
       get {
         try {
-          return obj.dd();
+          return obj.ObjectMarkerSetting();
         }
         catch (CloudStorage2.CryptoException ex) {
           throw new CloudStorageException(ex, "GoogleStorage");
@@ -2468,7 +2468,7 @@ namespace nsoftware.CloudStorage {
       }
       set {
         try {
-          obj.G(value);
+          obj.SetObjectMarkerSetting(value);
         }
         catch (CloudStorage2.CryptoException ex) {
           throw new CloudStorageException(ex, "GoogleStorage");
@@ -2486,7 +2486,7 @@ namespace nsoftware.CloudStorage {
     public string ObjectPrefix {
       get {
         try {
-          return obj.db();
+          return obj.ObjectPrefixSetting();
         }
         catch (CloudStorage2.CryptoException ex) {
           throw new CloudStorageException(ex, "GoogleStorage");
@@ -2494,7 +2494,7 @@ namespace nsoftware.CloudStorage {
       }
       set {
         try {
-          obj.E(value);
+          obj.SetObjectPrefixSetting(value);
         }
         catch (CloudStorage2.CryptoException ex) {
           throw new CloudStorageException(ex, "GoogleStorage");
@@ -2511,7 +2511,7 @@ namespace nsoftware.CloudStorage {
     public S3ObjectList Objects {
       get {
         try {
-          return new S3ObjectList(obj.t(), false);
+          return new S3ObjectList(obj.ListedObjects(), false);
         }
         catch (CloudStorage2.CryptoException ex) {
           throw new CloudStorageException(ex, "GoogleStorage");
@@ -2529,7 +2529,7 @@ namespace nsoftware.CloudStorage {
     public string OtherHeaders {
       get {
         try {
-          return obj.dU();
+          return obj.OtherHeadersSetting();
         }
         catch (CloudStorage2.CryptoException ex) {
           throw new CloudStorageException(ex, "GoogleStorage");
@@ -2537,7 +2537,7 @@ namespace nsoftware.CloudStorage {
       }
       set {
         try {
-          obj.R(value);
+          obj.SetOtherHeadersSetting(value);
         }
         catch (CloudStorage2.CryptoException ex) {
           throw new CloudStorageException(ex, "GoogleStorage");
@@ -2613,7 +2613,7 @@ namespace nsoftware.CloudStorage {
     public string PartMarker {
       get {
         try {
-          return obj.dx();
+          return obj.PartMarkerSetting();
         }
         catch (CloudStorage2.CryptoException ex) {
           throw new CloudStorageException(ex, "GoogleStorage");
@@ -2621,7 +2621,7 @@ namespace nsoftware.CloudStorage {
       }
       set {
         try {
-          obj.Z(value);
+          obj.SetPartMarkerSetting(value);
         }
         catch (CloudStorage2.CryptoException ex) {
           throw new CloudStorageException(ex, "GoogleStorage");
@@ -2638,7 +2638,7 @@ namespace nsoftware.CloudStorage {
     public S3PartList Parts {
       get {
         try {
-          return new S3PartList(obj.dk(), true);
+          return new S3PartList(obj.ListedParts(), true);
         }
         catch (CloudStorage2.CryptoException ex) {
           throw new CloudStorageException(ex, "GoogleStorage");
@@ -2722,7 +2722,7 @@ namespace nsoftware.CloudStorage {
     public QueryParamList QueryParams {
       get {
         try {
-          return new QueryParamList(obj.dq(), false);
+          return new QueryParamList(obj.QueryParamItems(), false);
         }
         catch (CloudStorage2.CryptoException ex) {
           throw new CloudStorageException(ex, "GoogleStorage");
@@ -2743,7 +2743,7 @@ namespace nsoftware.CloudStorage {
     public string Range {
       get {
         try {
-          return obj.dL();
+          return obj.RangeSetting();
         }
         catch (CloudStorage2.CryptoException ex) {
           throw new CloudStorageException(ex, "GoogleStorage");
@@ -2751,7 +2751,7 @@ namespace nsoftware.CloudStorage {
       }
       set {
         try {
-          obj.nn(value);
+          obj.SetRangeSetting(value);
         }
         catch (CloudStorage2.CryptoException ex) {
           throw new CloudStorageException(ex, "GoogleStorage");
@@ -2769,7 +2769,7 @@ namespace nsoftware.CloudStorage {
     public string Region {
       get {
         try {
-          return obj.dE();
+          return obj.RegionSetting();
         }
         catch (CloudStorage2.CryptoException ex) {
           throw new CloudStorageException(ex, "GoogleStorage");
@@ -2777,7 +2777,7 @@ namespace nsoftware.CloudStorage {
       }
       set {
         try {
-          obj.ny(value);
+          obj.SetRegionSetting(value);
         }
         catch (CloudStorage2.CryptoException ex) {
           throw new CloudStorageException(ex, "GoogleStorage");
@@ -2979,7 +2979,7 @@ namespace nsoftware.CloudStorage {
     public bool UseSSL {
       get {
         try {
-          return obj.dM();
+          return obj.UseSslSetting();
         }
         catch (CloudStorage2.CryptoException ex) {
           throw new CloudStorageException(ex, "GoogleStorage");
@@ -2987,7 +2987,7 @@ namespace nsoftware.CloudStorage {
       }
       set {
         try {
-          obj.nJ(value);
+          obj.SetUseSslSetting(value);
         }
         catch (CloudStorage2.CryptoException ex) {
           throw new CloudStorageException(ex, "GoogleStorage");
@@ -3017,7 +3017,7 @@ namespace nsoftware.CloudStorage {
     public bool UseVirtualHosting {
       get {
         try {
-          return obj.dj();
+          return obj.UseVirtualHostingSetting();
         }
         catch (CloudStorage2.CryptoException ex) {
           throw new CloudStorageException(ex, "GoogleStorage");
@@ -3025,7 +3025,7 @@ namespace nsoftware.CloudStorage {
       }
       set {
         try {
-          obj.nB(value);
+          obj.SetUseVirtualHostingSetting(value);
         }
         catch (CloudStorage2.CryptoException ex) {
           throw new CloudStorageException(ex, "GoogleStorage");
@@ -3043,7 +3043,7 @@ namespace nsoftware.CloudStorage {
     public string VersionId {
       get {
         try {
-          return obj.df();
+          return obj.VersionIdSetting();
         }
         catch (CloudStorage2.CryptoException ex) {
           throw new CloudStorageException(ex, "GoogleStorage");
@@ -3051,7 +3051,7 @@ namespace nsoftware.CloudStorage {
       }
       set {
         try {
-          obj.nX(value);
+          obj.SetVersionIdSetting(value);
         }
         catch (CloudStorage2.CryptoException ex) {
           throw new CloudStorageException(ex, "GoogleStorage");
@@ -3073,7 +3073,7 @@ namespace nsoftware.CloudStorage {
     public string VersionMarker {
       get {
         try {
-          return obj.dV();
+          return obj.VersionMarkerSetting();
         }
         catch (CloudStorage2.CryptoException ex) {
           throw new CloudStorageException(ex, "GoogleStorage");
@@ -3081,7 +3081,7 @@ namespace nsoftware.CloudStorage {
       }
       set {
         try {
-          obj.nt(value);
+          obj.SetVersionMarkerSetting(value);
         }
         catch (CloudStorage2.CryptoException ex) {
           throw new CloudStorageException(ex, "GoogleStorage");

@@ -668,9 +668,9 @@ namespace nsoftware.CloudStorage{
 				obj = new CloudStorage2.StorageEngine(this, syncObj);
 				((CloudStorage2.CryptoBase)obj).SetLabel("CloudStorage");
 				((CloudStorage2.CryptoBase)obj).SetDescription("9046");
-				obj.n("");
-				obj.y(0);
-				obj.P("");
+				obj.SetAccessKeySetting("");
+				obj.SetAccessPolicySetting(0);
+				obj.SetBucketSetting("");
 				obj.n(0);
 				obj.SetFollowRedirects(0);
 				((CloudStorage2.IEngineOptions)obj).SetPartMarker("");
@@ -678,8 +678,8 @@ namespace nsoftware.CloudStorage{
 				// Sets the initial region to "us", to match the DefaultValue on Region. The
 				// DefaultValue attributes on the properties must match the values set in this
 				// block, or the designer will serialize or reset values wrongly.
-				obj.ny("us");
-				obj.nH("");
+				obj.SetRegionSetting("us");
+				obj.SetSecretKeySetting("");
 				obj.SetSslProviderKind(0);
 				// Sets the initial timeout to 60, to match the DefaultValue on Timeout.
 				obj.SetTimeoutSeconds(60);
@@ -1223,8 +1223,8 @@ namespace nsoftware.CloudStorage{
 		void ReportEventError(CloudStorage2.CryptoException ce) {
 			if (OnError != null) {
 				IBMStorageErrorEventArgs e = new IBMStorageErrorEventArgs();
-				e._ErrorCode = ce.v();
-				e._Description = ce.y();
+				e._ErrorCode = ce.Code();
+				e._Description = ce.MessageText();
 				OnError(this, e);
 			}
 		}
@@ -1306,14 +1306,14 @@ namespace nsoftware.CloudStorage{
 			// unchanged.
 			get {
 				try {
-					return obj.b();
+					return obj.AccessKeySetting();
 				}catch(CloudStorage2.CryptoException ex){
 					throw new CloudStorageException(ex, "IBMStorage");
 				}
 			}
 			set {
 				try {
-					obj.n(value);
+					obj.SetAccessKeySetting(value);
 				}catch(CloudStorage2.CryptoException ex){
 					throw new CloudStorageException(ex, "IBMStorage");
 				}
@@ -1328,14 +1328,14 @@ namespace nsoftware.CloudStorage{
 		public IBMStorageAccessPolicies AccessPolicy {
 			get {
 				try {
-					return (IBMStorageAccessPolicies)obj.R();
+					return (IBMStorageAccessPolicies)obj.AccessPolicySetting();
 				}catch(CloudStorage2.CryptoException ex){
 					throw new CloudStorageException(ex, "IBMStorage");
 				}
 			}
 			set {
 				try {
-					obj.y((int)value);
+					obj.SetAccessPolicySetting((int)value);
 				}catch(CloudStorage2.CryptoException ex){
 					throw new CloudStorageException(ex, "IBMStorage");
 				}
@@ -1350,14 +1350,14 @@ namespace nsoftware.CloudStorage{
 		public string Bucket {
 			get {
 				try {
-					return obj.W();
+					return obj.BucketSetting();
 				}catch(CloudStorage2.CryptoException ex){
 					throw new CloudStorageException(ex, "IBMStorage");
 				}
 			}
 			set {
 				try {
-					obj.P(value);
+					obj.SetBucketSetting(value);
 				}catch(CloudStorage2.CryptoException ex){
 					throw new CloudStorageException(ex, "IBMStorage");
 				}
@@ -1373,7 +1373,7 @@ namespace nsoftware.CloudStorage{
 				try {
 					// Each read builds a new list wrapper over the engine's collection, so caching
 					// the returned object does not keep a separate snapshot.
-					return new S3BucketList(obj.i(), true);
+					return new S3BucketList(obj.ListedBuckets(), true);
 				}catch(CloudStorage2.CryptoException ex){
 					throw new CloudStorageException(ex, "IBMStorage");
 				}
@@ -1388,14 +1388,14 @@ namespace nsoftware.CloudStorage{
 		public string ContentDisposition {
 			get {
 				try {
-					return obj.C();
+					return obj.ContentDispositionSetting();
 				}catch(CloudStorage2.CryptoException ex){
 					throw new CloudStorageException(ex, "IBMStorage");
 				}
 			}
 			set {
 				try {
-					obj.M(value);
+					obj.SetContentDispositionSetting(value);
 				}catch(CloudStorage2.CryptoException ex){
 					throw new CloudStorageException(ex, "IBMStorage");
 				}
@@ -1410,14 +1410,14 @@ namespace nsoftware.CloudStorage{
 		public string ContentType {
 			get {
 				try {
-					return obj.M();
+					return obj.ContentTypeSetting();
 				}catch(CloudStorage2.CryptoException ex){
 					throw new CloudStorageException(ex, "IBMStorage");
 				}
 			}
 			set {
 				try {
-					obj.X(value);
+					obj.SetContentTypeSetting(value);
 				}catch(CloudStorage2.CryptoException ex){
 					throw new CloudStorageException(ex, "IBMStorage");
 				}
@@ -1585,7 +1585,7 @@ namespace nsoftware.CloudStorage{
 		public S3MetadataList Metadata {
 			get {
 				try {
-					return new S3MetadataList(obj.G(), false);
+					return new S3MetadataList(obj.MetadataItems(), false);
 				}catch(CloudStorage2.CryptoException ex){
 					throw new CloudStorageException(ex, "IBMStorage");
 				}
@@ -1600,7 +1600,7 @@ namespace nsoftware.CloudStorage{
 		public byte[] ObjectDataB {
 			get {
 				try {
-					return obj.Z();
+					return obj.ObjectDataBytes();
 				}catch(CloudStorage2.CryptoException ex){
 					throw new CloudStorageException(ex, "IBMStorage");
 				}
@@ -1609,7 +1609,7 @@ namespace nsoftware.CloudStorage{
 			// affect the data to be uploaded. Null is passed through as null.
 			set {
 				try {
-					obj.v((value == null) ? (byte[])null : (byte[])value.Clone());
+					obj.SetObjectDataBytes((value == null) ? (byte[])null : (byte[])value.Clone());
 				}catch(CloudStorage2.CryptoException ex){
 					throw new CloudStorageException(ex, "IBMStorage");
 				}
@@ -1627,14 +1627,14 @@ namespace nsoftware.CloudStorage{
 					// Decodes and encodes with the engine's charset at the moment of the call.
 					// Changing the charset between setting and reading the data can therefore give
 					// back different text.
-					return CloudStorage2.TextDecoder.y(obj.Z(), ((CloudStorage2.CryptoBase)obj).GetCharsetName());
+					return CloudStorage2.TextDecoder.y(obj.ObjectDataBytes(), ((CloudStorage2.CryptoBase)obj).GetCharsetName());
 				}catch(CloudStorage2.CryptoException ex){
 					throw new CloudStorageException(ex, "IBMStorage");
 				}
 			}
 			set {
 				try {
-					obj.v(CloudStorage2.TextDecoder.v(value, ((CloudStorage2.CryptoBase)obj).GetCharsetName()));
+					obj.SetObjectDataBytes(CloudStorage2.TextDecoder.v(value, ((CloudStorage2.CryptoBase)obj).GetCharsetName()));
 				}catch(CloudStorage2.CryptoException ex){
 					throw new CloudStorageException(ex, "IBMStorage");
 				}
@@ -1648,7 +1648,7 @@ namespace nsoftware.CloudStorage{
 		public void SetObjectData (byte[] value, int offset, int length)
 		{
 			try {
-				obj.v(CloudStorage2.ByteArrayHelper.CopyBytes(value, offset, length));
+				obj.SetObjectDataBytes(CloudStorage2.ByteArrayHelper.CopyBytes(value, offset, length));
 			} catch (CloudStorage2.CryptoException ex) {
 				throw new CloudStorageException(ex, "IBMStorage");
 			}
@@ -1662,14 +1662,14 @@ namespace nsoftware.CloudStorage{
 		public string ObjectDelimiter {
 			get {
 				try {
-					return obj.@do();
+					return obj.DelimiterSetting();
 				}catch(CloudStorage2.CryptoException ex){
 					throw new CloudStorageException(ex, "IBMStorage");
 				}
 			}
 			set {
 				try {
-					obj.f(value);
+					obj.SetDelimiterSetting(value);
 				}catch(CloudStorage2.CryptoException ex){
 					throw new CloudStorageException(ex, "IBMStorage");
 				}
@@ -1684,14 +1684,14 @@ namespace nsoftware.CloudStorage{
 		public string ObjectMarker {
 			get {
 				try {
-					return obj.dd();
+					return obj.ObjectMarkerSetting();
 				}catch(CloudStorage2.CryptoException ex){
 					throw new CloudStorageException(ex, "IBMStorage");
 				}
 			}
 			set {
 				try {
-					obj.G(value);
+					obj.SetObjectMarkerSetting(value);
 				}catch(CloudStorage2.CryptoException ex){
 					throw new CloudStorageException(ex, "IBMStorage");
 				}
@@ -1706,14 +1706,14 @@ namespace nsoftware.CloudStorage{
 		public string ObjectPrefix {
 			get {
 				try {
-					return obj.db();
+					return obj.ObjectPrefixSetting();
 				}catch(CloudStorage2.CryptoException ex){
 					throw new CloudStorageException(ex, "IBMStorage");
 				}
 			}
 			set {
 				try {
-					obj.E(value);
+					obj.SetObjectPrefixSetting(value);
 				}catch(CloudStorage2.CryptoException ex){
 					throw new CloudStorageException(ex, "IBMStorage");
 				}
@@ -1727,7 +1727,7 @@ namespace nsoftware.CloudStorage{
 		public S3ObjectList Objects {
 			get {
 				try {
-					return new S3ObjectList(obj.t(), true);
+					return new S3ObjectList(obj.ListedObjects(), true);
 				}catch(CloudStorage2.CryptoException ex){
 					throw new CloudStorageException(ex, "IBMStorage");
 				}
@@ -1742,14 +1742,14 @@ namespace nsoftware.CloudStorage{
 		public string OtherHeaders {
 			get {
 				try {
-					return obj.dU();
+					return obj.OtherHeadersSetting();
 				}catch(CloudStorage2.CryptoException ex){
 					throw new CloudStorageException(ex, "IBMStorage");
 				}
 			}
 			set {
 				try {
-					obj.R(value);
+					obj.SetOtherHeadersSetting(value);
 				}catch(CloudStorage2.CryptoException ex){
 					throw new CloudStorageException(ex, "IBMStorage");
 				}
@@ -1764,7 +1764,7 @@ namespace nsoftware.CloudStorage{
 		public bool Overwrite {
 			get {
 				try {
-					return obj.l();
+					return obj.OverwriteSetting();
 				}catch(CloudStorage2.CryptoException ex){
 					throw new CloudStorageException(ex, "IBMStorage");
 				}
@@ -1800,14 +1800,14 @@ namespace nsoftware.CloudStorage{
 		public string PartMarker {
 			get {
 				try {
-					return obj.dx();
+					return obj.PartMarkerSetting();
 				}catch(CloudStorage2.CryptoException ex){
 					throw new CloudStorageException(ex, "IBMStorage");
 				}
 			}
 			set {
 				try {
-					obj.Z(value);
+					obj.SetPartMarkerSetting(value);
 				}catch(CloudStorage2.CryptoException ex){
 					throw new CloudStorageException(ex, "IBMStorage");
 				}
@@ -1821,7 +1821,7 @@ namespace nsoftware.CloudStorage{
 		public S3PartList Parts {
 			get {
 				try {
-					return new S3PartList(obj.dk(), true);
+					return new S3PartList(obj.ListedParts(), true);
 				}catch(CloudStorage2.CryptoException ex){
 					throw new CloudStorageException(ex, "IBMStorage");
 				}
@@ -1861,7 +1861,7 @@ namespace nsoftware.CloudStorage{
 		public QueryParamList QueryParams {
 			get {
 				try {
-					return new QueryParamList(obj.dq(), false);
+					return new QueryParamList(obj.QueryParamItems(), false);
 				}catch(CloudStorage2.CryptoException ex){
 					throw new CloudStorageException(ex, "IBMStorage");
 				}
@@ -1876,14 +1876,14 @@ namespace nsoftware.CloudStorage{
 		public string Range {
 			get {
 				try {
-					return obj.dL();
+					return obj.RangeSetting();
 				}catch(CloudStorage2.CryptoException ex){
 					throw new CloudStorageException(ex, "IBMStorage");
 				}
 			}
 			set {
 				try {
-					obj.nn(value);
+					obj.SetRangeSetting(value);
 				}catch(CloudStorage2.CryptoException ex){
 					throw new CloudStorageException(ex, "IBMStorage");
 				}
@@ -1898,14 +1898,14 @@ namespace nsoftware.CloudStorage{
 		public string Region {
 			get {
 				try {
-					return obj.dE();
+					return obj.RegionSetting();
 				}catch(CloudStorage2.CryptoException ex){
 					throw new CloudStorageException(ex, "IBMStorage");
 				}
 			}
 			set {
 				try {
-					obj.ny(value);
+					obj.SetRegionSetting(value);
 				}catch(CloudStorage2.CryptoException ex){
 					throw new CloudStorageException(ex, "IBMStorage");
 				}
@@ -1920,14 +1920,14 @@ namespace nsoftware.CloudStorage{
 		public string SecretKey {
 			get {
 				try {
-					return obj.di();
+					return obj.SecretKeySetting();
 				}catch(CloudStorage2.CryptoException ex){
 					throw new CloudStorageException(ex, "IBMStorage");
 				}
 			}
 			set {
 				try {
-					obj.nH(value);
+					obj.SetSecretKeySetting(value);
 				}catch(CloudStorage2.CryptoException ex){
 					throw new CloudStorageException(ex, "IBMStorage");
 				}
@@ -2084,14 +2084,14 @@ namespace nsoftware.CloudStorage{
 		public bool UseVirtualHosting {
 			get {
 				try {
-					return obj.dj();
+					return obj.UseVirtualHostingSetting();
 				}catch(CloudStorage2.CryptoException ex){
 					throw new CloudStorageException(ex, "IBMStorage");
 				}
 			}
 			set {
 				try {
-					obj.nB(value);
+					obj.SetUseVirtualHostingSetting(value);
 				}catch(CloudStorage2.CryptoException ex){
 					throw new CloudStorageException(ex, "IBMStorage");
 				}
@@ -2106,14 +2106,14 @@ namespace nsoftware.CloudStorage{
 		public string VersionId {
 			get {
 				try {
-					return obj.df();
+					return obj.VersionIdSetting();
 				}catch(CloudStorage2.CryptoException ex){
 					throw new CloudStorageException(ex, "IBMStorage");
 				}
 			}
 			set {
 				try {
-					obj.nX(value);
+					obj.SetVersionIdSetting(value);
 				}catch(CloudStorage2.CryptoException ex){
 					throw new CloudStorageException(ex, "IBMStorage");
 				}
@@ -2128,14 +2128,14 @@ namespace nsoftware.CloudStorage{
 		public string VersionMarker {
 			get {
 				try {
-					return obj.dV();
+					return obj.VersionMarkerSetting();
 				}catch(CloudStorage2.CryptoException ex){
 					throw new CloudStorageException(ex, "IBMStorage");
 				}
 			}
 			set {
 				try {
-					obj.nt(value);
+					obj.SetVersionMarkerSetting(value);
 				}catch(CloudStorage2.CryptoException ex){
 					throw new CloudStorageException(ex, "IBMStorage");
 				}
@@ -2150,7 +2150,7 @@ namespace nsoftware.CloudStorage{
 		{
 			RTKCheck();
 			try {
-				obj.n(objectName, uploadId);
+				obj.DeleteMultipartUpload(objectName, uploadId);
 			} catch (CloudStorage2.CryptoException ex) {
 				throw new CloudStorageException(ex, "IBMStorage");
 			}
@@ -2160,7 +2160,7 @@ namespace nsoftware.CloudStorage{
 		{
 			RTKCheck();
 			try {
-				obj.y(name, value);
+				obj.AddMetadata(name, value);
 			} catch (CloudStorage2.CryptoException ex) {
 				throw new CloudStorageException(ex, "IBMStorage");
 			}
@@ -2170,7 +2170,7 @@ namespace nsoftware.CloudStorage{
 		{
 			RTKCheck();
 			try {
-				obj.H(name, value);
+				obj.AddQueryParam(name, value);
 			} catch (CloudStorage2.CryptoException ex) {
 				throw new CloudStorageException(ex, "IBMStorage");
 			}
@@ -2180,7 +2180,7 @@ namespace nsoftware.CloudStorage{
 		{
 			RTKCheck();
 			try {
-				return obj.dA();
+				return obj.BucketExists();
 			} catch (CloudStorage2.CryptoException ex) {
 				throw new CloudStorageException(ex, "IBMStorage");
 			}
@@ -2190,7 +2190,7 @@ namespace nsoftware.CloudStorage{
 		{
 			RTKCheck();
 			try {
-				return obj.dG();
+				return obj.VersioningEnabled();
 			} catch (CloudStorage2.CryptoException ex) {
 				throw new CloudStorageException(ex, "IBMStorage");
 			}
@@ -2200,7 +2200,7 @@ namespace nsoftware.CloudStorage{
 		{
 			RTKCheck();
 			try {
-				obj.i(objectName, uploadId);
+				obj.CompleteMultipartUpload(objectName, uploadId);
 			} catch (CloudStorage2.CryptoException ex) {
 				throw new CloudStorageException(ex, "IBMStorage");
 			}
@@ -2246,7 +2246,7 @@ namespace nsoftware.CloudStorage{
 		{
 			RTKCheck();
 			try {
-				obj.E(srcObjectName, destBucket, destObjectName);
+				obj.CopyObject(srcObjectName, destBucket, destObjectName);
 			} catch (CloudStorage2.CryptoException ex) {
 				throw new CloudStorageException(ex, "IBMStorage");
 			}
@@ -2260,7 +2260,7 @@ namespace nsoftware.CloudStorage{
 		{
 			RTKCheck();
 			try {
-				obj.o(srcObjectName, destBucket, destObjectName, destPartNumber, destUploadId);
+				obj.CopyPart(srcObjectName, destBucket, destObjectName, destPartNumber, destUploadId);
 			} catch (CloudStorage2.CryptoException ex) {
 				throw new CloudStorageException(ex, "IBMStorage");
 			}
@@ -2270,7 +2270,7 @@ namespace nsoftware.CloudStorage{
 		{
 			RTKCheck();
 			try {
-				obj.dZ();
+				obj.CreateBucket();
 			} catch (CloudStorage2.CryptoException ex) {
 				throw new CloudStorageException(ex, "IBMStorage");
 			}
@@ -2280,7 +2280,7 @@ namespace nsoftware.CloudStorage{
 		{
 			RTKCheck();
 			try {
-				obj.nv(objectName);
+				obj.CreateObject(objectName);
 			} catch (CloudStorage2.CryptoException ex) {
 				throw new CloudStorageException(ex, "IBMStorage");
 			}
@@ -2290,7 +2290,7 @@ namespace nsoftware.CloudStorage{
 		{
 			RTKCheck();
 			try {
-				obj.bo();
+				obj.DeleteBucket();
 			} catch (CloudStorage2.CryptoException ex) {
 				throw new CloudStorageException(ex, "IBMStorage");
 			}
@@ -2300,7 +2300,7 @@ namespace nsoftware.CloudStorage{
 		{
 			RTKCheck();
 			try {
-				obj.nf(objectName);
+				obj.DeleteObject(objectName);
 			} catch (CloudStorage2.CryptoException ex) {
 				throw new CloudStorageException(ex, "IBMStorage");
 			}
@@ -2310,7 +2310,7 @@ namespace nsoftware.CloudStorage{
 		{
 			RTKCheck();
 			try {
-				obj.dt();
+				obj.SuspendVersioning();
 			} catch (CloudStorage2.CryptoException ex) {
 				throw new CloudStorageException(ex, "IBMStorage");
 			}
@@ -2333,7 +2333,7 @@ namespace nsoftware.CloudStorage{
 		{
 			RTKCheck();
 			try {
-				obj.ds();
+				obj.EnableVersioning();
 			} catch (CloudStorage2.CryptoException ex) {
 				throw new CloudStorageException(ex, "IBMStorage");
 			}
@@ -2343,7 +2343,7 @@ namespace nsoftware.CloudStorage{
 		{
 			RTKCheck();
 			try {
-				return obj.bd();
+				return obj.GetBucketLocation();
 			} catch (CloudStorage2.CryptoException ex) {
 				throw new CloudStorageException(ex, "IBMStorage");
 			}
@@ -2356,7 +2356,7 @@ namespace nsoftware.CloudStorage{
 		{
 			RTKCheck();
 			try {
-				return obj.P(objectName, expires);
+				return obj.GetPresignedUrl(objectName, expires);
 			} catch (CloudStorage2.CryptoException ex) {
 				throw new CloudStorageException(ex, "IBMStorage");
 			}
@@ -2366,7 +2366,7 @@ namespace nsoftware.CloudStorage{
 		{
 			RTKCheck();
 			try {
-				obj.nG(objectName);
+				obj.GetObject(objectName);
 			} catch (CloudStorage2.CryptoException ex) {
 				throw new CloudStorageException(ex, "IBMStorage");
 			}
@@ -2376,7 +2376,7 @@ namespace nsoftware.CloudStorage{
 		{
 			RTKCheck();
 			try {
-				obj.nE(objectName);
+				obj.GetObjectInfo(objectName);
 			} catch (CloudStorage2.CryptoException ex) {
 				throw new CloudStorageException(ex, "IBMStorage");
 			}
@@ -2396,7 +2396,7 @@ namespace nsoftware.CloudStorage{
 		{
 			RTKCheck();
 			try {
-				obj.bb();
+				obj.ListBuckets();
 			} catch (CloudStorage2.CryptoException ex) {
 				throw new CloudStorageException(ex, "IBMStorage");
 			}
@@ -2406,7 +2406,7 @@ namespace nsoftware.CloudStorage{
 		{
 			RTKCheck();
 			try {
-				obj.bR();
+				obj.ListMultipartUploads();
 			} catch (CloudStorage2.CryptoException ex) {
 				throw new CloudStorageException(ex, "IBMStorage");
 			}
@@ -2416,7 +2416,7 @@ namespace nsoftware.CloudStorage{
 		{
 			RTKCheck();
 			try {
-				obj.bU();
+				obj.ListObjects();
 			} catch (CloudStorage2.CryptoException ex) {
 				throw new CloudStorageException(ex, "IBMStorage");
 			}
@@ -2426,7 +2426,7 @@ namespace nsoftware.CloudStorage{
 		{
 			RTKCheck();
 			try {
-				obj.J(objectName, uploadId);
+				obj.ListParts(objectName, uploadId);
 			} catch (CloudStorage2.CryptoException ex) {
 				throw new CloudStorageException(ex, "IBMStorage");
 			}
@@ -2436,7 +2436,7 @@ namespace nsoftware.CloudStorage{
 		{
 			RTKCheck();
 			try {
-				obj.bk();
+				obj.ListVersions();
 			} catch (CloudStorage2.CryptoException ex) {
 				throw new CloudStorageException(ex, "IBMStorage");
 			}
@@ -2456,10 +2456,10 @@ namespace nsoftware.CloudStorage{
 		{
 			RTKCheck();
 			try {
-				obj.R("");
-				obj.X("");
-				obj.M("");
-				obj.nn("");
+				obj.SetOtherHeadersSetting("");
+				obj.SetContentTypeSetting("");
+				obj.SetContentDispositionSetting("");
+				obj.SetRangeSetting("");
 			} catch (CloudStorage2.CryptoException ex) {
 				throw new CloudStorageException(ex, "IBMStorage");
 			}
@@ -2469,7 +2469,7 @@ namespace nsoftware.CloudStorage{
 		{
 			RTKCheck();
 			try {
-				obj.S(httpMethod, objectName, requestBody);
+				obj.SendCustomRequest(httpMethod, objectName, requestBody);
 			} catch (CloudStorage2.CryptoException ex) {
 				throw new CloudStorageException(ex, "IBMStorage");
 			}
@@ -2510,7 +2510,7 @@ namespace nsoftware.CloudStorage{
 		{
 			RTKCheck();
 			try {
-				return obj.nO(objectName);
+				return obj.StartMultipartUpload(objectName);
 			} catch (CloudStorage2.CryptoException ex) {
 				throw new CloudStorageException(ex, "IBMStorage");
 			}
@@ -2520,7 +2520,7 @@ namespace nsoftware.CloudStorage{
 		{
 			RTKCheck();
 			try {
-				obj.bx();
+				obj.SetBucketAcl();
 			} catch (CloudStorage2.CryptoException ex) {
 				throw new CloudStorageException(ex, "IBMStorage");
 			}
@@ -2530,7 +2530,7 @@ namespace nsoftware.CloudStorage{
 		{
 			RTKCheck();
 			try {
-				obj.nK(objectName);
+				obj.SetObjectAcl(objectName);
 			} catch (CloudStorage2.CryptoException ex) {
 				throw new CloudStorageException(ex, "IBMStorage");
 			}
@@ -2544,7 +2544,7 @@ namespace nsoftware.CloudStorage{
 		{
 			RTKCheck();
 			try {
-				obj.J(objectName, partNumber, uploadId);
+				obj.UploadPart(objectName, partNumber, uploadId);
 			} catch (CloudStorage2.CryptoException ex) {
 				throw new CloudStorageException(ex, "IBMStorage");
 			}

@@ -84,15 +84,15 @@ namespace nsoftware.CloudStorage {
 				obj = new SevenProvider(this, syncObj);
 				((CryptoBase)obj).SetLabel("CloudStorage");
 				((CryptoBase)obj).SetDescription("9046");
-				obj.n("");
-				obj.y(0);
-				obj.P("");
+				obj.SetAccessKeySetting("");
+				obj.SetAccessPolicySetting(0);
+				obj.SetBucketSetting("");
 				obj.n(0);
 				obj.SetFollowRedirects(0);
 				((IEngineOptions)obj).SetPartMarker("");
 				obj.X(false);
-				obj.ny("us-east-1");
-				obj.nH("");
+				obj.SetRegionSetting("us-east-1");
+				obj.SetSecretKeySetting("");
 				obj.SetSslProviderKind(0);
 				
 				// Sets the initial timeout to 60, matching the DefaultValue(60) on Timeout, so the
@@ -614,8 +614,8 @@ namespace nsoftware.CloudStorage {
 		private void ReportEventError(CryptoException ce) {
 			if (OnError != null) {
 				WasabiErrorEventArgs e = new WasabiErrorEventArgs();
-					e._ErrorCode = ce.v();
-					e._Description = ce.y();
+					e._ErrorCode = ce.Code();
+					e._Description = ce.MessageText();
 				OnError(this, e);
 			}
 		}
@@ -694,7 +694,7 @@ DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)
 			// CloudStorageException tagged "Wasabi", so callers only see that type.
 			get {
 				try {
-					return ((GenericProviderBase<NlE, NlF, Nlt>)obj).b();
+					return ((GenericProviderBase<NlE, NlF, Nlt>)obj).AccessKeySetting();
 				}
 				catch(CryptoException cex) {
 					throw new CloudStorageException(cex, "Wasabi");
@@ -703,7 +703,7 @@ DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)
 			
 			set {
 				try {
-					obj.n(value);
+					obj.SetAccessKeySetting(value);
 				}
 				catch(CryptoException cex) {
 					throw new CloudStorageException(cex, "Wasabi");
@@ -724,7 +724,7 @@ Category("Wasabi")
 		public WasabiAccessPolicies AccessPolicy {
 			get {
 				try {
-					return (WasabiAccessPolicies)((GenericProviderBase<NlE, NlF, Nlt>)obj).R();
+					return (WasabiAccessPolicies)((GenericProviderBase<NlE, NlF, Nlt>)obj).AccessPolicySetting();
 				}
 				catch(CryptoException cex) {
 					throw new CloudStorageException(cex, "Wasabi");
@@ -733,7 +733,7 @@ Category("Wasabi")
 			
 			set {
 				try {
-					obj.y((int)value);
+					obj.SetAccessPolicySetting((int)value);
 				}
 				catch(CryptoException cex) {
 					throw new CloudStorageException(cex, "Wasabi");
@@ -755,7 +755,7 @@ DesignerSerializationVisibility(DesignerSerializationVisibility.Visible),
 		public string Bucket {
 			get {
 				try {
-					return obj.W();
+					return obj.BucketSetting();
 				}
 				catch(CryptoException cex) {
 					throw new CloudStorageException(cex, "Wasabi");
@@ -764,7 +764,7 @@ DesignerSerializationVisibility(DesignerSerializationVisibility.Visible),
 			
 			set {
 				try {
-					obj.P(value);
+					obj.SetBucketSetting(value);
 				}
 				catch(CryptoException cex) {
 					throw new CloudStorageException(cex, "Wasabi");
@@ -826,7 +826,7 @@ Category("Wasabi"),
 					// Each read builds a new list wrapper over the provider's current collection.
 					// The flag passed is true here and false for Metadata, Objects and
 					// QueryParams.
-					return new S3BucketList(obj.i(), true);
+					return new S3BucketList(obj.ListedBuckets(), true);
 				}
 				catch(CryptoException cex) {
 					throw new CloudStorageException(cex, "Wasabi");
@@ -849,7 +849,7 @@ Category("Wasabi")
 		public string ContentDisposition {
 			get {
 				try {
-					return obj.C();
+					return obj.ContentDispositionSetting();
 				}
 				catch(CryptoException cex) {
 					throw new CloudStorageException(cex, "Wasabi");
@@ -858,7 +858,7 @@ Category("Wasabi")
 			
 			set {
 				try {
-					obj.M(value);
+					obj.SetContentDispositionSetting(value);
 				}
 				catch(CryptoException cex) {
 					throw new CloudStorageException(cex, "Wasabi");
@@ -879,7 +879,7 @@ DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)
 		public string ContentType {
 			get {
 				try {
-					return obj.M();
+					return obj.ContentTypeSetting();
 				}
 				catch(CryptoException cex) {
 					throw new CloudStorageException(cex, "Wasabi");
@@ -888,7 +888,7 @@ DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)
 			
 			set {
 				try {
-					obj.X(value);
+					obj.SetContentTypeSetting(value);
 				}
 				catch(CryptoException cex) {
 					throw new CloudStorageException(cex, "Wasabi");
@@ -1118,7 +1118,7 @@ Browsable(false),
 		public S3MetadataList Metadata {
 			get {
 				try {
-					return new S3MetadataList(obj.G(), false);
+					return new S3MetadataList(obj.MetadataItems(), false);
 				}
 				catch(CryptoException cex) {
 					throw new CloudStorageException(cex, "Wasabi");
@@ -1173,7 +1173,7 @@ Description("The data that was downloaded, or that should be uploaded.")
 		public byte[] ObjectDataB {
 			get {
 				try {
-					return obj.Z();
+					return obj.ObjectDataBytes();
 				}
 				catch(CryptoException cex) {
 					throw new CloudStorageException(cex, "Wasabi");
@@ -1184,7 +1184,7 @@ Description("The data that was downloaded, or that should be uploaded.")
 				try {
 					// The setter stores a clone, so later changes to the caller's array do not
 					// reach the provider. Null stays null.
-					obj.v(value == null ? null : (byte[])value.Clone());
+					obj.SetObjectDataBytes(value == null ? null : (byte[])value.Clone());
 				}
 				catch(CryptoException cex) {
 					throw new CloudStorageException(cex, "Wasabi");
@@ -1205,7 +1205,7 @@ Description("The data that was downloaded, or that should be uploaded.")
 				try {
 					// Decodes and encodes with the provider's current charset, so changing the
 					// charset between writing and reading can alter the text.
-					return TextDecoder.y(obj.Z(), ((CryptoBase)obj).GetCharsetName());
+					return TextDecoder.y(obj.ObjectDataBytes(), ((CryptoBase)obj).GetCharsetName());
 				}
 				catch(CryptoException cex) {
 					throw new CloudStorageException(cex, "Wasabi");
@@ -1214,7 +1214,7 @@ Description("The data that was downloaded, or that should be uploaded.")
 			
 			set {
 				try {
-					obj.v(TextDecoder.v(value, ((CryptoBase)obj).GetCharsetName()));
+					obj.SetObjectDataBytes(TextDecoder.v(value, ((CryptoBase)obj).GetCharsetName()));
 				}
 				catch(CryptoException cex) {
 					throw new CloudStorageException(cex, "Wasabi");
@@ -1229,7 +1229,7 @@ Description("The data that was downloaded, or that should be uploaded.")
 		/// </summary>
 		public void SetObjectData(byte[] value, int offset, int length) {
 			try {
-				obj.v(ByteArrayHelper.CopyBytes(value, offset, length));
+				obj.SetObjectDataBytes(ByteArrayHelper.CopyBytes(value, offset, length));
 			} catch (CryptoException cex) {
 				throw new CloudStorageException(cex, "Wasabi");
 			}
@@ -1242,7 +1242,7 @@ Description("The data that was downloaded, or that should be uploaded.")
 		public string ObjectDelimiter {
 			get {
 				try {
-					return obj.@do();
+					return obj.DelimiterSetting();
 				}
 				catch(CryptoException cex) {
 					throw new CloudStorageException(cex, "Wasabi");
@@ -1251,7 +1251,7 @@ Description("The data that was downloaded, or that should be uploaded.")
 			
 			set {
 				try {
-					obj.f(value);
+					obj.SetDelimiterSetting(value);
 				}
 				catch(CryptoException cex) {
 					throw new CloudStorageException(cex, "Wasabi");
@@ -1273,7 +1273,7 @@ DefaultValue("")
 		public string ObjectMarker {
 			get {
 				try {
-					return obj.dd();
+					return obj.ObjectMarkerSetting();
 				}
 				catch(CryptoException cex) {
 					throw new CloudStorageException(cex, "Wasabi");
@@ -1282,7 +1282,7 @@ DefaultValue("")
 			
 			set {
 				try {
-					obj.G(value);
+					obj.SetObjectMarkerSetting(value);
 				}
 				catch(CryptoException cex) {
 					throw new CloudStorageException(cex, "Wasabi");
@@ -1304,7 +1304,7 @@ DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden),
 		public string ObjectPrefix {
 			get {
 				try {
-					return obj.db();
+					return obj.ObjectPrefixSetting();
 				}
 				catch(CryptoException cex) {
 					throw new CloudStorageException(cex, "Wasabi");
@@ -1313,7 +1313,7 @@ DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden),
 			
 			set {
 				try {
-					((GenericProviderBase<NlE, NlF, Nlt>)obj).E(value);
+					((GenericProviderBase<NlE, NlF, Nlt>)obj).SetObjectPrefixSetting(value);
 				}
 				catch(CryptoException cex) {
 					throw new CloudStorageException(cex, "Wasabi");
@@ -1334,7 +1334,7 @@ DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden),
 		public S3ObjectList Objects {
 			get {
 				try {
-					return new S3ObjectList(obj.t(), false);
+					return new S3ObjectList(obj.ListedObjects(), false);
 				}
 				catch(CryptoException cex) {
 					throw new CloudStorageException(cex, "Wasabi");
@@ -1357,7 +1357,7 @@ Browsable(false),
 		public string OtherHeaders {
 			get {
 				try {
-					return obj.dU();
+					return obj.OtherHeadersSetting();
 				}
 				catch(CryptoException cex) {
 					throw new CloudStorageException(cex, "Wasabi");
@@ -1366,7 +1366,7 @@ Browsable(false),
 			
 			set {
 				try {
-					((GenericProviderBase<NlE, NlF, Nlt>)obj).R(value);
+					((GenericProviderBase<NlE, NlF, Nlt>)obj).SetOtherHeadersSetting(value);
 				}
 				catch(CryptoException cex) {
 					throw new CloudStorageException(cex, "Wasabi");
@@ -1388,7 +1388,7 @@ Description("Determines if local files are overwritten."),
 		public bool Overwrite {
 			get {
 				try {
-					return obj.l();
+					return obj.OverwriteSetting();
 				}
 				catch(CryptoException cex) {
 					throw new CloudStorageException(cex, "Wasabi");
@@ -1441,7 +1441,7 @@ DefaultValue(""),
 		public string PartMarker {
 			get {
 				try {
-					return obj.dx();
+					return obj.PartMarkerSetting();
 				}
 				catch(CryptoException cex) {
 					throw new CloudStorageException(cex, "Wasabi");
@@ -1450,7 +1450,7 @@ DefaultValue(""),
 			
 			set {
 				try {
-					obj.Z(value);
+					obj.SetPartMarkerSetting(value);
 				}
 				catch(CryptoException cex) {
 					throw new CloudStorageException(cex, "Wasabi");
@@ -1471,7 +1471,7 @@ Description("A collection of multipart upload parts.")
 		public S3PartList Parts {
 			get {
 				try {
-					return new S3PartList(obj.dk(), true);
+					return new S3PartList(obj.ListedParts(), true);
 				}
 				catch(CryptoException cex) {
 					throw new CloudStorageException(cex, "Wasabi");
@@ -1527,7 +1527,7 @@ Category("Wasabi")
 		public QueryParamList QueryParams {
 			get {
 				try {
-					return new QueryParamList(obj.dq(), false);
+					return new QueryParamList(obj.QueryParamItems(), false);
 				}
 				catch(CryptoException cex) {
 					throw new CloudStorageException(cex, "Wasabi");
@@ -1550,7 +1550,7 @@ Description("The range of bytes to request.")
 		public string Range {
 			get {
 				try {
-					return obj.dL();
+					return obj.RangeSetting();
 				}
 				catch(CryptoException cex) {
 					throw new CloudStorageException(cex, "Wasabi");
@@ -1559,7 +1559,7 @@ Description("The range of bytes to request.")
 			
 			set {
 				try {
-					obj.nn(value);
+					obj.SetRangeSetting(value);
 				}
 				catch(CryptoException cex) {
 					throw new CloudStorageException(cex, "Wasabi");
@@ -1581,7 +1581,7 @@ Browsable(true)
 		public string Region {
 			get {
 				try {
-					return obj.dE();
+					return obj.RegionSetting();
 				}
 				catch(CryptoException cex) {
 					throw new CloudStorageException(cex, "Wasabi");
@@ -1590,7 +1590,7 @@ Browsable(true)
 			
 			set {
 				try {
-					obj.ny(value);
+					obj.SetRegionSetting(value);
 				}
 				catch(CryptoException cex) {
 					throw new CloudStorageException(cex, "Wasabi");
@@ -1612,7 +1612,7 @@ DesignerSerializationVisibility(DesignerSerializationVisibility.Visible),
 		public string SecretKey {
 			get {
 				try {
-					return obj.di();
+					return obj.SecretKeySetting();
 				}
 				catch(CryptoException cex) {
 					throw new CloudStorageException(cex, "Wasabi");
@@ -1621,7 +1621,7 @@ DesignerSerializationVisibility(DesignerSerializationVisibility.Visible),
 			
 			set {
 				try {
-					obj.nH(value);
+					obj.SetSecretKeySetting(value);
 				}
 				catch(CryptoException cex) {
 					throw new CloudStorageException(cex, "Wasabi");
@@ -1837,7 +1837,7 @@ Category("Wasabi")
 		public bool UseSSL {
 			get {
 				try {
-					return obj.dM();
+					return obj.UseSslSetting();
 				}
 				catch(CryptoException cex) {
 					throw new CloudStorageException(cex, "Wasabi");
@@ -1846,7 +1846,7 @@ Category("Wasabi")
 			
 			set {
 				try {
-					obj.nJ(value);
+					obj.SetUseSslSetting(value);
 				}
 				catch(CryptoException cex) {
 					throw new CloudStorageException(cex, "Wasabi");
@@ -1868,7 +1868,7 @@ Browsable(false),
 		public bool UseVirtualHosting {
 			get {
 				try {
-					return obj.dj();
+					return obj.UseVirtualHostingSetting();
 				}
 				catch(CryptoException cex) {
 					throw new CloudStorageException(cex, "Wasabi");
@@ -1877,7 +1877,7 @@ Browsable(false),
 			
 			set {
 				try {
-					obj.nB(value);
+					obj.SetUseVirtualHostingSetting(value);
 				}
 				catch(CryptoException cex) {
 					throw new CloudStorageException(cex, "Wasabi");
@@ -1899,7 +1899,7 @@ Browsable(false),
 		public string VersionId {
 			get {
 				try {
-					return obj.df();
+					return obj.VersionIdSetting();
 				}
 				catch(CryptoException cex) {
 					throw new CloudStorageException(cex, "Wasabi");
@@ -1908,7 +1908,7 @@ Browsable(false),
 			
 			set {
 				try {
-					obj.nX(value);
+					obj.SetVersionIdSetting(value);
 				}
 				catch(CryptoException cex) {
 					throw new CloudStorageException(cex, "Wasabi");
@@ -1930,7 +1930,7 @@ Description("A marker indicating what page of object versions to return next.")
 		public string VersionMarker {
 			get {
 				try {
-					return obj.dV();
+					return obj.VersionMarkerSetting();
 				}
 				catch(CryptoException cex) {
 					throw new CloudStorageException(cex, "Wasabi");
@@ -1939,7 +1939,7 @@ Description("A marker indicating what page of object versions to return next.")
 			
 			set {
 				try {
-					obj.nt(value);
+					obj.SetVersionMarkerSetting(value);
 				}
 				catch(CryptoException cex) {
 					throw new CloudStorageException(cex, "Wasabi");
@@ -1958,7 +1958,7 @@ Description("A marker indicating what page of object versions to return next.")
 		public void AbortMultipartUpload(string objectName, string uploadId) {
 			RTKCheck();
 			try {
-				((GenericProviderBase<NlE, NlF, Nlt>)obj).n(objectName, uploadId);
+				((GenericProviderBase<NlE, NlF, Nlt>)obj).DeleteMultipartUpload(objectName, uploadId);
 			} catch (CryptoException cex) {
 				throw new CloudStorageException(cex, "Wasabi");
 			}
@@ -1967,7 +1967,7 @@ Description("A marker indicating what page of object versions to return next.")
 		public void AddMetadata(string name, string value) {
 			RTKCheck();
 			try {
-				((GenericProviderBase<NlE, NlF, Nlt>)obj).y(name, value);
+				((GenericProviderBase<NlE, NlF, Nlt>)obj).AddMetadata(name, value);
 			} catch (CryptoException cex) {
 				throw new CloudStorageException(cex, "Wasabi");
 			}
@@ -1976,7 +1976,7 @@ Description("A marker indicating what page of object versions to return next.")
 		public void AddQueryParam(string name, string value) {
 			RTKCheck();
 			try {
-				((GenericProviderBase<NlE, NlF, Nlt>)obj).H(name, value);
+				((GenericProviderBase<NlE, NlF, Nlt>)obj).AddQueryParam(name, value);
 			} catch (CryptoException cex) {
 				throw new CloudStorageException(cex, "Wasabi");
 			}
@@ -1994,7 +1994,7 @@ Description("A marker indicating what page of object versions to return next.")
 		public bool BucketExists() {
 			RTKCheck();
 			try {
-				return obj.dA();
+				return obj.BucketExists();
 			} catch (CryptoException cex) {
 				throw new CloudStorageException(cex, "Wasabi");
 			}
@@ -2003,7 +2003,7 @@ Description("A marker indicating what page of object versions to return next.")
 		public bool CheckVersioningEnabled() {
 			RTKCheck();
 			try {
-				return obj.dG();
+				return obj.VersioningEnabled();
 			} catch (CryptoException cex) {
 				throw new CloudStorageException(cex, "Wasabi");
 			}
@@ -2012,7 +2012,7 @@ Description("A marker indicating what page of object versions to return next.")
 		public void CompleteMultipartUpload(string objectName, string uploadId) {
 			RTKCheck();
 			try {
-				obj.i(objectName, uploadId);
+				obj.CompleteMultipartUpload(objectName, uploadId);
 			} catch (CryptoException cex) {
 				throw new CloudStorageException(cex, "Wasabi");
 			}
@@ -2021,7 +2021,7 @@ Description("A marker indicating what page of object versions to return next.")
 		public void ComposeObjects(string composedObjectName) {
 			RTKCheck();
 			try {
-				obj.nc(composedObjectName);
+				obj.ComposeObject(composedObjectName);
 			} catch (CryptoException cex) {
 				throw new CloudStorageException(cex, "Wasabi");
 			}
@@ -2055,7 +2055,7 @@ Description("A marker indicating what page of object versions to return next.")
 		public void CopyObject(string srcObjectName, string destBucket, string destObjectName) {
 			RTKCheck();
 			try {
-				obj.E(srcObjectName, destBucket, destObjectName);
+				obj.CopyObject(srcObjectName, destBucket, destObjectName);
 			} catch (CryptoException cex) {
 				throw new CloudStorageException(cex, "Wasabi");
 			}
@@ -2064,7 +2064,7 @@ Description("A marker indicating what page of object versions to return next.")
 		public void CopyPart(string srcObjectName, string destBucket, string destObjectName, int destPartNumber, string destUploadId) {
 			RTKCheck();
 			try {
-				obj.o(srcObjectName, destBucket, destObjectName, destPartNumber, destUploadId);
+				obj.CopyPart(srcObjectName, destBucket, destObjectName, destPartNumber, destUploadId);
 			} catch (CryptoException cex) {
 				throw new CloudStorageException(cex, "Wasabi");
 			}
@@ -2073,7 +2073,7 @@ Description("A marker indicating what page of object versions to return next.")
 		public void CreateBucket() {
 			RTKCheck();
 			try {
-				obj.dZ();
+				obj.CreateBucket();
 			} catch (CryptoException cex) {
 				throw new CloudStorageException(cex, "Wasabi");
 			}
@@ -2082,7 +2082,7 @@ Description("A marker indicating what page of object versions to return next.")
 		public void CreateObject(string objectName) {
 			RTKCheck();
 			try {
-				obj.nv(objectName);
+				obj.CreateObject(objectName);
 			} catch (CryptoException cex) {
 				throw new CloudStorageException(cex, "Wasabi");
 			}
@@ -2091,7 +2091,7 @@ Description("A marker indicating what page of object versions to return next.")
 		public void DeleteBucket() {
 			RTKCheck();
 			try {
-				obj.bo();
+				obj.DeleteBucket();
 			} catch (CryptoException cex) {
 				throw new CloudStorageException(cex, "Wasabi");
 			}
@@ -2100,7 +2100,7 @@ Description("A marker indicating what page of object versions to return next.")
 		public void DeleteObject(string objectName) {
 			RTKCheck();
 			try {
-				obj.nf(objectName);
+				obj.DeleteObject(objectName);
 			} catch (CryptoException cex) {
 				throw new CloudStorageException(cex, "Wasabi");
 			}
@@ -2109,7 +2109,7 @@ Description("A marker indicating what page of object versions to return next.")
 		public void DisableVersioning() {
 			RTKCheck();
 			try {
-				obj.dt();
+				obj.SuspendVersioning();
 			} catch (CryptoException cex) {
 				throw new CloudStorageException(cex, "Wasabi");
 			}
@@ -2127,7 +2127,7 @@ Description("A marker indicating what page of object versions to return next.")
 		public void EnableVersioning() {
 			RTKCheck();
 			try {
-				obj.ds();
+				obj.EnableVersioning();
 			} catch (CryptoException cex) {
 				throw new CloudStorageException(cex, "Wasabi");
 			}
@@ -2136,7 +2136,7 @@ Description("A marker indicating what page of object versions to return next.")
 		public string GetBucketLocation() {
 			RTKCheck();
 			try {
-				return obj.bd();
+				return obj.GetBucketLocation();
 			} catch (CryptoException cex) {
 				throw new CloudStorageException(cex, "Wasabi");
 			}
@@ -2154,7 +2154,7 @@ Description("A marker indicating what page of object versions to return next.")
 		public string GetLink(string objectName, int expires) {
 			RTKCheck();
 			try {
-				return obj.P(objectName, expires);
+				return obj.GetPresignedUrl(objectName, expires);
 			} catch (CryptoException cex) {
 				throw new CloudStorageException(cex, "Wasabi");
 			}
@@ -2163,7 +2163,7 @@ Description("A marker indicating what page of object versions to return next.")
 		public void GetObject(string objectName) {
 			RTKCheck();
 			try {
-				obj.nG(objectName);
+				obj.GetObject(objectName);
 			} catch (CryptoException cex) {
 				throw new CloudStorageException(cex, "Wasabi");
 			}
@@ -2172,7 +2172,7 @@ Description("A marker indicating what page of object versions to return next.")
 		public void GetObjectInfo(string objectName) {
 			RTKCheck();
 			try {
-				obj.nE(objectName);
+				obj.GetObjectInfo(objectName);
 			} catch (CryptoException cex) {
 				throw new CloudStorageException(cex, "Wasabi");
 			}
@@ -2190,7 +2190,7 @@ Description("A marker indicating what page of object versions to return next.")
 		public void ListBuckets() {
 			RTKCheck();
 			try {
-				obj.bb();
+				obj.ListBuckets();
 			} catch (CryptoException cex) {
 				throw new CloudStorageException(cex, "Wasabi");
 			}
@@ -2199,7 +2199,7 @@ Description("A marker indicating what page of object versions to return next.")
 		public void ListMultipartUploads() {
 			RTKCheck();
 			try {
-				obj.bR();
+				obj.ListMultipartUploads();
 			} catch (CryptoException cex) {
 				throw new CloudStorageException(cex, "Wasabi");
 			}
@@ -2208,7 +2208,7 @@ Description("A marker indicating what page of object versions to return next.")
 		public void ListObjects() {
 			RTKCheck();
 			try {
-				obj.bU();
+				obj.ListObjects();
 			} catch (CryptoException cex) {
 				throw new CloudStorageException(cex, "Wasabi");
 			}
@@ -2217,7 +2217,7 @@ Description("A marker indicating what page of object versions to return next.")
 		public void ListParts(string objectName, string uploadId) {
 			RTKCheck();
 			try {
-				obj.J(objectName, uploadId);
+				obj.ListParts(objectName, uploadId);
 			} catch (CryptoException cex) {
 				throw new CloudStorageException(cex, "Wasabi");
 			}
@@ -2226,7 +2226,7 @@ Description("A marker indicating what page of object versions to return next.")
 		public void ListVersions() {
 			RTKCheck();
 			try {
-				obj.bk();
+				obj.ListVersions();
 			} catch (CryptoException cex) {
 				throw new CloudStorageException(cex, "Wasabi");
 			}
@@ -2271,10 +2271,10 @@ Description("A marker indicating what page of object versions to return next.")
 		public void ResetHeaders() {
 			RTKCheck();
 			try {
-				((GenericProviderBase<NlE, NlF, Nlt>)obj).R("");
-				obj.X("");
-				obj.M("");
-				obj.nn("");
+				((GenericProviderBase<NlE, NlF, Nlt>)obj).SetOtherHeadersSetting("");
+				obj.SetContentTypeSetting("");
+				obj.SetContentDispositionSetting("");
+				obj.SetRangeSetting("");
 			} catch (CryptoException cex) {
 				throw new CloudStorageException(cex, "Wasabi");
 			}
@@ -2283,7 +2283,7 @@ Description("A marker indicating what page of object versions to return next.")
 		public void SendCustomRequest(string httpMethod, string objectName, string requestBody) {
 			RTKCheck();
 			try {
-				obj.S(httpMethod, objectName, requestBody);
+				obj.SendCustomRequest(httpMethod, objectName, requestBody);
 			} catch (CryptoException cex) {
 				throw new CloudStorageException(cex, "Wasabi");
 			}
@@ -2313,7 +2313,7 @@ Description("A marker indicating what page of object versions to return next.")
 		public string StartMultipartUpload(string objectName) {
 			RTKCheck();
 			try {
-				return obj.nO(objectName);
+				return obj.StartMultipartUpload(objectName);
 			} catch (CryptoException cex) {
 				throw new CloudStorageException(cex, "Wasabi");
 			}
@@ -2322,7 +2322,7 @@ Description("A marker indicating what page of object versions to return next.")
 		public void UpdateBucketACL() {
 			RTKCheck();
 			try {
-				obj.bx();
+				obj.SetBucketAcl();
 			} catch (CryptoException cex) {
 				throw new CloudStorageException(cex, "Wasabi");
 			}
@@ -2340,7 +2340,7 @@ Description("A marker indicating what page of object versions to return next.")
 		public void UpdateObjectACL(string objectName) {
 			RTKCheck();
 			try {
-				obj.nK(objectName);
+				obj.SetObjectAcl(objectName);
 			} catch (CryptoException cex) {
 				throw new CloudStorageException(cex, "Wasabi");
 			}
@@ -2349,7 +2349,7 @@ Description("A marker indicating what page of object versions to return next.")
 		public void UploadPart(string objectName, int partNumber, string uploadId) {
 			RTKCheck();
 			try {
-				obj.J(objectName, partNumber, uploadId);
+				obj.UploadPart(objectName, partNumber, uploadId);
 			} catch (CryptoException cex) {
 				throw new CloudStorageException(cex, "Wasabi");
 			}

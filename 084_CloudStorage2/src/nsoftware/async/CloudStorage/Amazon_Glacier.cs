@@ -173,7 +173,7 @@ namespace CloudStorage2 {
         // Append moves to the end of an existing file or creates it if missing, while Create
         // truncates an existing file to zero length; FileMode.Append is only accepted together
         // with FileAccess.Write.
-        this.S = PemParser.H(path, append ? System.IO.FileMode.Append : System.IO.FileMode.Create, System.IO.FileAccess.Write, share);
+        this.UnderlyingStream = PemParser.H(path, append ? System.IO.FileMode.Append : System.IO.FileMode.Create, System.IO.FileAccess.Write, share);
       }
       catch (System.Exception ex) {
         // Any failure, including argument or access errors, is rethrown as an IOException so

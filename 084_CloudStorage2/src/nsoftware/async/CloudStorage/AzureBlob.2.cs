@@ -259,7 +259,7 @@ namespace nsoftware.@async.CloudStorage {
             }
             set {
                 try {
-                    obj.t(value);
+                    obj.SetLocalFileName(value);
                 }
                 catch(CodecException ex) {
                     throw new CloudStorageException(ex, "AzureBlob");

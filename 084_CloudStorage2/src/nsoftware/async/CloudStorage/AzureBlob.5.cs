@@ -46,7 +46,7 @@ namespace nsoftware.@async.CloudStorage {
       try {
         if (!disposed) { await ListBlocksGuard.WaitAsync(cancellationToken); mustRelease = true; }
         obj.UseCancellationToken(cancellationToken);
-        await obj.y(blockBlob, blockListType);
+        await obj.SendInChunksAsync(blockBlob, blockListType);
       } catch (CodecException ex) {
         CheckCancelException(ex);
         throw new CloudStorageException(ex, "AzureBlob");

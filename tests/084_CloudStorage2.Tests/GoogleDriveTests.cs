@@ -139,9 +139,9 @@ namespace CloudStorage2.Tests
             Assert.Equal(new[] { first, second }, events.Ids);
 
             events.Clear();
-            await engine.v("q", "name = 'two.txt'");
+            await engine.AddQueryParam("q", "name = 'two.txt'");
             await engine.ListResources();
-            await engine.v("q", "");
+            await engine.AddQueryParam("q", "");
             Assert.Equal(new[] { second }, events.Ids);
 
             engine.SetUploadBuffer(new byte[0]);
@@ -149,7 +149,7 @@ namespace CloudStorage2.Tests
             Assert.Equal("second, longer file", Encoding.UTF8.GetString(engine.GetUploadBuffer()));
 
             await engine.CopyFileAsync(first, "three.txt", archive);
-            await engine.y(second, archive);
+            await engine.MoveResource(second, archive);
             await engine.DeleteRevisionAsync(first);
             events.Clear();
             await engine.ListChildren(archive);
@@ -169,19 +169,19 @@ namespace CloudStorage2.Tests
             anyone.Votes(1);
             anyone.Threshold(3);
             engine.RunBaseAsync().Add(anyone);
-            await engine.ab(file);
+            await engine.UpdatePermissions(file);
             await engine.GetResourceInfo(file);
             Document entry = (Document)engine.GetPermissions()[0];
             Assert.StartsWith("https://", entry.Comment());
 
             entry.Author("quarterly notes");
             engine.SetUploadBuffer(new byte[0]);
-            await engine.aH(file);
+            await engine.UpdateResource(file);
             await engine.GetResourceInfo(file);
             Assert.Equal("quarterly notes", ((Document)engine.GetPermissions()[0]).Author());
 
             engine.SetUploadBuffer(Encoding.UTF8.GetBytes("version two"));
-            await engine.aH(file);
+            await engine.UpdateResource(file);
             events.Clear();
             await engine.ListRevisions(file);
             Assert.Equal(2, events.Ids.Count);

@@ -64,10 +64,10 @@ namespace CloudStorage2
 		}
 
 		/// <summary>The byte written as two hexadecimal digits at data[offset] (a %XX escape).</summary>
-		public static byte HexByteAt(byte[] data, int offset) { return CharsetConverter.u(data, offset); }
+		public static byte HexByteAt(byte[] data, int offset) { return CharsetConverter.ParseHexByte(data, offset); }
 
 		/// <summary>The data as hexadecimal digits.</summary>
-		public static byte[] ToHex(byte[] data, bool upperCase) { return CharsetConverter.E(data, upperCase); }
+		public static byte[] ToHex(byte[] data, bool upperCase) { return CharsetConverter.ToHex(data, upperCase); }
 
 		// streaming: the whole of Source is read, converted and written to Target
 		private byte[] ReadSource()

@@ -416,18 +416,18 @@ namespace CloudStorage2
 			}
 			CharsetConverter publicWriter = new CharsetConverter(null, new object());
 			CharsetConverter privateWriter = new CharsetConverter(null, new object());
-			publicWriter.f(publicBlob.ToArray(), 0, publicBlob.GetLength());
-			publicWriter.o(1);
-			publicWriter.n(64);
-			publicWriter.u(2);
-			privateWriter.f(privateText.l(), 0, privateText.W());
-			privateWriter.o(1);
-			privateWriter.n(64);
-			privateWriter.u(2);
-			string publicLines = StringUtil.fq(publicWriter.M());
+			publicWriter.SetInput(publicBlob.ToArray(), 0, publicBlob.GetLength());
+			publicWriter.SetFormat(1);
+			publicWriter.SetLineLength(64);
+			publicWriter.Process(2);
+			privateWriter.SetInput(privateText.l(), 0, privateText.W());
+			privateWriter.SetFormat(1);
+			privateWriter.SetLineLength(64);
+			privateWriter.Process(2);
+			string publicLines = StringUtil.fq(publicWriter.GetOutput());
 			if (publicLines.EndsWith("\r\n", StringComparison.Ordinal))
 				publicLines = StringUtil.W(publicLines, 0, publicLines.Length - 2);
-			string privateLines = StringUtil.fq(privateWriter.M());
+			string privateLines = StringUtil.fq(privateWriter.GetOutput());
 			if (privateLines.EndsWith("\r\n", StringComparison.Ordinal))
 				privateLines = StringUtil.W(privateLines, 0, privateLines.Length - 2);
 			return StringUtil.fd("PuTTY-User-Key-File-2: " + algorithmName + "\r\n" + "Encryption: " + encryption + "\r\n" + "Comment: " + keyComment + "\r\n" + "Public-Lines: " + ((publicBlob.GetLength() + 47) / 48).ToString() + "\r\n" + publicLines + "\r\n" + "Private-Lines: " + ((privateText.W() + 47) / 48).ToString() + "\r\n" + privateLines + "\r\n" + "Private-MAC: " + mac + "\r\n");

@@ -7,14 +7,14 @@ namespace CloudStorage2
 {
 	/// <summary>
 	/// Encodes and decodes data in one of the numbered formats (1 base64, 2 quoted-printable,
-	/// 3 URL, 8 hexadecimal, 14 base64url): a block given with l/K/f and run with u(1) decode or
-	/// u(2) encode (o() encodes), read back with M/i; or a MIME body streamed from B into hct
+	/// 3 URL, 8 hexadecimal, 14 base64url): a block given with SetInput/SetInputBytes and run with Process(1) decode or
+	/// Process(2) encode (Encode() encodes), read back with GetOutput/GetOutputBytes; or a MIME body streamed from Source into Target
 	/// (base64, quoted-printable, uuencode).
 	/// </summary>
 	internal sealed class CharsetConverter
 	{
-		public ContentStream B;
-		public ContentStream hct;
+		public ContentStream Source;
+		public ContentStream Target;
 		private int format = 1;
 		private int lineLength = 76;
 		private bool wrapLines = true;
@@ -25,45 +25,45 @@ namespace CloudStorage2
 		{
 		}
 
-		public void o(int value) { format = value; }
-		public void n(int value) { lineLength = value; }
-		public void le(bool value) { wrapLines = value; }
-		public void t(bool value) { wrapLines = value; }
+		public void SetFormat(int value) { format = value; }
+		public void SetLineLength(int value) { lineLength = value; }
+		public void SetWrapLines(bool value) { wrapLines = value; }
+		public void SetLineWrapping(bool value) { wrapLines = value; }
 
-		public void l(byte[] data) { input = data ?? new byte[0]; }
-		public void K(byte[] data) { input = data ?? new byte[0]; }
-		public void f(byte[] data, int offset, int count) { input = ByteArrayHelper.CopyBytes(data, offset, count); }
+		public void SetInput(byte[] data) { input = data ?? new byte[0]; }
+		public void SetInputBytes(byte[] data) { input = data ?? new byte[0]; }
+		public void SetInput(byte[] data, int offset, int count) { input = ByteArrayHelper.CopyBytes(data, offset, count); }
 
-		public byte[] M() { return output; }
-		public byte[] i() { return output; }
+		public byte[] GetOutput() { return output; }
+		public byte[] GetOutputBytes() { return output; }
 
 		/// <summary>1 decodes the input, 2 encodes it.</summary>
-		public void u(int action)
+		public void Process(int action)
 		{
 			output = action == 1 ? ByteArrayHelper.DecodeFormat(format, input) : format == 1 ? ByteArrayHelper.Base64Lines(input, 0, input.Length, wrapLines, lineLength) : ByteArrayHelper.EncodeFormat(format, input, true);
 		}
 
-		public void o() { u(2); }
+		public void Encode() { Process(2); }
 
 		/// <summary>The data as hexadecimal digits.</summary>
-		public static byte[] E(byte[] data, bool upperCase)
+		public static byte[] ToHex(byte[] data, bool upperCase)
 		{
 			return ByteArrayHelper.ToHexBytes(data, !upperCase);
 		}
 
 		/// <summary>The byte written as two hexadecimal digits at data[offset] (a %XX escape).</summary>
-		public static byte u(byte[] data, int offset)
+		public static byte ParseHexByte(byte[] data, int offset)
 		{
 			return (byte)Convert.ToInt32(Encoding.ASCII.GetString(data, offset, 2), 16);
 		}
 
-		// streaming: the whole of B is read, converted and written to hct
+		// streaming: the whole of Source is read, converted and written to Target
 		private byte[] ReadSource()
 		{
 			MemoryStream all = new MemoryStream();
 			byte[] buffer = new byte[65536];
 			int read;
-			while ((read = B.ReadInto(buffer)) > 0) all.Write(buffer, 0, read);
+			while ((read = Source.ReadInto(buffer)) > 0) all.Write(buffer, 0, read);
 			return all.ToArray();
 		}
 
@@ -72,7 +72,7 @@ namespace CloudStorage2
 			MemoryStream all = new MemoryStream();
 			byte[] buffer = new byte[65536];
 			int read;
-			while ((read = await B.ReadIntoAsync(buffer)) > 0) all.Write(buffer, 0, read);
+			while ((read = await Source.ReadIntoAsync(buffer)) > 0) all.Write(buffer, 0, read);
 			return all.ToArray();
 		}
 
@@ -119,18 +119,18 @@ namespace CloudStorage2
 
 		private bool ignoreInvalid;
 
-		public void lo(bool ignoreInvalidEncoding) { byte[] r = ByteArrayHelper.DecodeQuotedPrintable(ReadSource(), ignoreInvalidEncoding); hct.WriteBytes(r, 0, r.Length); }
-		public void cf() { byte[] r = DecodeBase64(ReadSource()); hct.WriteBytes(r, 0, r.Length); }
-		public void v() { ignoreInvalid = false; }
-		public void Rc() { byte[] r = DecodeUu(ReadSource()); hct.WriteBytes(r, 0, r.Length); }
-		public void Ro() { byte[] r = ByteArrayHelper.EncodeQuotedPrintable(ReadSource()); hct.WriteBytes(r, 0, r.Length); }
-		public void cQ() { byte[] r = EncodeBase64(ReadSource()); hct.WriteBytes(r, 0, r.Length); }
+		public void DecodeQuotedPrintableStream(bool ignoreInvalidEncoding) { byte[] r = ByteArrayHelper.DecodeQuotedPrintable(ReadSource(), ignoreInvalidEncoding); Target.WriteBytes(r, 0, r.Length); }
+		public void DecodeBase64Stream() { byte[] r = DecodeBase64(ReadSource()); Target.WriteBytes(r, 0, r.Length); }
+		public void ClearIgnoreInvalid() { ignoreInvalid = false; }
+		public void DecodeUuStream() { byte[] r = DecodeUu(ReadSource()); Target.WriteBytes(r, 0, r.Length); }
+		public void EncodeQuotedPrintableStream() { byte[] r = ByteArrayHelper.EncodeQuotedPrintable(ReadSource()); Target.WriteBytes(r, 0, r.Length); }
+		public void EncodeBase64Stream() { byte[] r = EncodeBase64(ReadSource()); Target.WriteBytes(r, 0, r.Length); }
 
-		public async Task ln(bool ignoreInvalidEncoding) { byte[] r = ByteArrayHelper.DecodeQuotedPrintable(await ReadSourceAsync(), ignoreInvalidEncoding); await hct.WriteBytesAsync(r, 0, r.Length); }
-		public async Task cL() { byte[] r = DecodeBase64(await ReadSourceAsync()); await hct.WriteBytesAsync(r, 0, r.Length); }
-		public Task n() { v(); return Task.FromResult(0); }
-		public async Task RR() { byte[] r = DecodeUu(await ReadSourceAsync()); await hct.WriteBytesAsync(r, 0, r.Length); }
-		public async Task RQ() { byte[] r = ByteArrayHelper.EncodeQuotedPrintable(await ReadSourceAsync()); await hct.WriteBytesAsync(r, 0, r.Length); }
-		public async Task ci() { byte[] r = EncodeBase64(await ReadSourceAsync()); await hct.WriteBytesAsync(r, 0, r.Length); }
+		public async Task DecodeQuotedPrintableStreamAsync(bool ignoreInvalidEncoding) { byte[] r = ByteArrayHelper.DecodeQuotedPrintable(await ReadSourceAsync(), ignoreInvalidEncoding); await Target.WriteBytesAsync(r, 0, r.Length); }
+		public async Task DecodeBase64StreamAsync() { byte[] r = DecodeBase64(await ReadSourceAsync()); await Target.WriteBytesAsync(r, 0, r.Length); }
+		public Task ClearIgnoreInvalidAsync() { ClearIgnoreInvalid(); return Task.FromResult(0); }
+		public async Task DecodeUuStreamAsync() { byte[] r = DecodeUu(await ReadSourceAsync()); await Target.WriteBytesAsync(r, 0, r.Length); }
+		public async Task EncodeQuotedPrintableStreamAsync() { byte[] r = ByteArrayHelper.EncodeQuotedPrintable(await ReadSourceAsync()); await Target.WriteBytesAsync(r, 0, r.Length); }
+		public async Task EncodeBase64StreamAsync() { byte[] r = EncodeBase64(await ReadSourceAsync()); await Target.WriteBytesAsync(r, 0, r.Length); }
 	}
 }

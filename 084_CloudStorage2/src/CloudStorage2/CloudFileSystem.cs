@@ -129,7 +129,7 @@ namespace CloudStorage2
 					query.o('\'');
 					query.W(id.t());
 					query.W("' in parents");
-					await this.v("q", query.t());
+					await this.AddQueryParam("q", query.t());
 					bool found = false;
 					do
 					{
@@ -180,7 +180,7 @@ namespace CloudStorage2
 			await this.ResolvePathAsync(path, id, false);
 			if (id.W() > 0)
 			{
-				await this.aQ(id.t());
+				await this.DeleteRevision(id.t());
 				this.RemovePath(path, false);
 			}
 		}
@@ -191,7 +191,7 @@ namespace CloudStorage2
 			await this.ResolvePathAsync(path, id, false);
 			if (id.W() > 0)
 			{
-				await this.l(id.t(), "");
+				await this.DownloadFile(id.t(), "");
 			}
 		}
 
@@ -234,7 +234,7 @@ namespace CloudStorage2
 				query.o('\'');
 				query.W(id.t());
 				query.W("' in parents");
-				await this.v("q", query.t());
+				await this.AddQueryParam("q", query.t());
 				do
 				{
 					await this.HD();
@@ -269,7 +269,7 @@ namespace CloudStorage2
 			await this.ResolvePathAsync(path, id, false);
 			if (id.W() > 0)
 			{
-				await this.aQ(id.t());
+				await this.DeleteRevision(id.t());
 				this.RemovePath(path, true);
 			}
 		}
@@ -290,7 +290,7 @@ namespace CloudStorage2
 				document.Header(content);
 				base.GetPermissions().Clear();
 				base.GetPermissions().Add(document);
-				await this.aH(document.Keywords());
+				await this.UpdateResource(document.Keywords());
 				// The old path is dropped and the item is re-added under its parent with the
 				// header returned after the update.
 				this.RemovePath(path, false);
@@ -342,7 +342,7 @@ namespace CloudStorage2
 				// Prefixes the target's parent with "/" so that it resolves from the root.
 				parent.i("/%s", parent.t());
 				await this.ResolvePathAsync(parent.t(), targetId, false);
-				await this.e(id.t(), name.t(), targetId.t());
+				await this.CopyFile(id.t(), name.t(), targetId.t());
 			}
 		}
 	}

@@ -1255,7 +1255,7 @@ internal sealed class QuicStream : BaseCertificate {
 	private long resetErrorCode;
 
 	private StreamFlowControl flowControl; // For check of space available
-	private QuicConnection L;
+	private QuicConnection quicConnection;
 
 	public QuicStream (QuicConnection connection, long id) {
 		streamId = 0;
@@ -1278,11 +1278,11 @@ internal sealed class QuicStream : BaseCertificate {
 		resetErrorCode = 0;
 		flowControl = null;
 
-		L = null;
+		quicConnection = null;
 		// setup the stream
 		streamType = (int)(id & 0x03);
         streamId = id;
-        L = connection;
+        quicConnection = connection;
 
         TransportParameters parameters = connection.dp().GetPeerTransportParameters(); // default flow control
 		long maxData = parameters.InitialMaxStreamDataUni;
@@ -1299,7 +1299,7 @@ internal sealed class QuicStream : BaseCertificate {
 			writeBuffer.Append(buffer, offset, lastWriteCount);
 		bytesBuffered += lastWriteCount;
 		if (lastWriteCount < length) {
-			writeBlocked = ((ExpectSession)L).GetTimeoutSeconds() == 0;
+			writeBlocked = ((ExpectSession)quicConnection).GetTimeoutSeconds() == 0;
 			throw new CryptoException(135, "Operation would block.");
 		}
 		hasWritten = true;
@@ -1314,15 +1314,15 @@ internal sealed class QuicStream : BaseCertificate {
         int result = receiveBuffer.WriteAt(offset, frame.Data);
         switch (result) {
 			case -1:
-            L.P("Duplicated Stream Frame received: stream id: " + frame.StreamId.ToString() + ", offset: " + offset.ToString() + ", expected offset: " + receiveBuffer.GetLength().ToString());
+            quicConnection.P("Duplicated Stream Frame received: stream id: " + frame.StreamId.ToString() + ", offset: " + offset.ToString() + ", expected offset: " + receiveBuffer.GetLength().ToString());
             break;
 			case 0:
 				break;
 			case 1:
-            L.P("Out of order Stream Frame received: stream id: " + frame.StreamId.ToString() + ", offset: " + offset.ToString() + ", expected offset: " + receiveBuffer.GetLength().ToString());
+            quicConnection.P("Out of order Stream Frame received: stream id: " + frame.StreamId.ToString() + ", offset: " + offset.ToString() + ", expected offset: " + receiveBuffer.GetLength().ToString());
             break;
 			default:
-            L.P("Programming Error: Received unknown State in Stream queueing"); // should never get here
+            quicConnection.P("Programming Error: Received unknown State in Stream queueing"); // should never get here
             break;
 		}
 
@@ -1427,7 +1427,7 @@ internal sealed class QuicStream : BaseCertificate {
 		bytesBuffered -= frame.Data.Length;
 		if (writeBlocked) {
 			writeBlocked = false;
-			L.Bz(streamId);
+			quicConnection.Bz(streamId);
 		}
 	}
 
@@ -1447,9 +1447,9 @@ internal sealed class QuicStream : BaseCertificate {
 		else if (streamType == 0 || streamType == 1)
 			return true;
 		else if (streamType == 2) // Client - Uni
-			return L.GetCharsetName();
+			return quicConnection.GetCharsetName();
 		else if (streamType == 3) // Server - Uni
-			return !L.GetCharsetName();
+			return !quicConnection.GetCharsetName();
 
 		return false;
 	}
@@ -1458,9 +1458,9 @@ internal sealed class QuicStream : BaseCertificate {
 		if (streamType == 0 || streamType == 1) // 0 = Client - Bi, 1 = Server - Bi
 			return true;
 		else if (streamType == 2) // 2 = Client Uni
-			return !L.GetCharsetName();
+			return !quicConnection.GetCharsetName();
 		else if (streamType == 3) // Server - Uni
-			return L.GetCharsetName();
+			return quicConnection.GetCharsetName();
 
 		return false;
 	}
@@ -1478,11 +1478,11 @@ internal sealed class QuicStream : BaseCertificate {
 			case 1: // Server-Initiated, Birectional
 				break;
 			case 2: // Client-Initiated, Undirectional
-				if (!L.GetCharsetName()) // is not client?
+				if (!quicConnection.GetCharsetName()) // is not client?
 					throw new CryptoException(0x3eb, "Server cannot write to a Client-Initiated Unidirectional Stream");
 				break;
 			case 3: // Server - Initiated, Unidirectional
-				if (L.GetCharsetName())
+				if (quicConnection.GetCharsetName())
 					throw new CryptoException(0x3eb, "Client cannot write to a Server-Initiated Unidirectional Stream");
 				break;
 		}
@@ -1493,7 +1493,7 @@ internal sealed class QuicStream : BaseCertificate {
         long streamWindow = flowControl.GetAvailableSendWindow(); // Stream flow control
         int pending = GetBufferedLength(); // Stream pending data
         int room = 1048576 - bytesBuffered; // Stream window size
-        long available = L.dj(); // Connection flow control
+        long available = quicConnection.dj(); // Connection flow control
         available = System.Math.Min(streamWindow, available); // not greater than stream flow flow control
         available -= pending; // not counting anything size in queue even if not sent
         available = System.Math.Min(available, room); // not greater than our buffering limit
@@ -1518,7 +1518,7 @@ internal sealed class QuicStream : BaseCertificate {
 	}
 
 	public bool CanSend() {
-		if (!L.di()) // Connection must have data to send
+		if (!quicConnection.di()) // Connection must have data to send
 			return false;
 
 		return GetAvailableWindow() > 0; // Stream must have data to send
@@ -1557,7 +1557,7 @@ internal sealed class QuicStream : BaseCertificate {
 		resetErrorCode = 0;
 		flowControl = null;
 
-		L = null;
+		quicConnection = null;
 	}
 }
 #endregion The QuicStream class

@@ -950,7 +950,7 @@ namespace CloudStorage2
 				{
 					this.LargestAckedSendTime = sent.SendTime;
 				}
-				this.detector.qjl.Z(sent);
+				this.detector.connection.Z(sent);
 			}
 		}
 
@@ -980,23 +980,23 @@ namespace CloudStorage2
 				int ackDelay = 0;
 				if (newest.IsPing())
 				{
-					long delay = AckFrame.ScaleDelayFromMs(ack.AckDelay, this.detector.qjl.GetCodePageMode());
+					long delay = AckFrame.ScaleDelayFromMs(ack.AckDelay, this.detector.connection.GetCodePageMode());
 					// The peer's reported delay is capped at our MaxAckDelay before it is taken
 					// off the RTT sample.
-					ackDelay = (int)Math.Min(delay, this.detector.qjl.dM().MaxAckDelay);
+					ackDelay = (int)Math.Min(delay, this.detector.connection.dM().MaxAckDelay);
 				}
 				this.detector.Rtt.UpdateRtt((int)(receiveTime - newest.SendTime), ackDelay);
-				if (this.detector.qjl.UpdateIdleMark())
+				if (this.detector.connection.UpdateIdleMark())
 				{
-					this.detector.qjl.P(this.detector.Rtt.ToString());
+					this.detector.connection.P(this.detector.Rtt.ToString());
 				}
 			}
 			lost = this.DetectLostPackets();
 			if (lost.Count > 0)
 			{
-				this.detector.qjl.nn(lost);
+				this.detector.connection.nn(lost);
 			}
-			this.detector.qjl.nA(acked);
+			this.detector.connection.nA(acked);
 			this.LogPackets("On receive ACK", acked, lost);
 			return acked.Count > 0;
 		}
@@ -1106,7 +1106,7 @@ namespace CloudStorage2
 					this.lostPackets.Add(sent);
 					if (sent.SendTime <= lostSendTime)
 					{
-						if (this.detector.qjl.IsMacOSX())
+						if (this.detector.connection.IsMacOSX())
 						{
 							this.detector.Log(string.Concat(new string[]
 							{
@@ -1122,7 +1122,7 @@ namespace CloudStorage2
 					}
 					else
 					{
-						if (this.detector.qjl.IsMacOSX())
+						if (this.detector.connection.IsMacOSX())
 						{
 							this.detector.Log(string.Concat(new string[]
 							{
@@ -1204,7 +1204,7 @@ namespace CloudStorage2
 
 		private void LogPackets(string title, ObjectList acked, ObjectList lost)
 		{
-			if (this.detector.qjl.IsMacOSX())
+			if (this.detector.connection.IsMacOSX())
 			{
 				string text = title;
 				text = text + ", Acked Packets: [" + LossSpace.FormatPackets(acked) + "]";
@@ -1252,7 +1252,7 @@ namespace CloudStorage2
 
 		internal long lossDetectionTimer;
 
-		internal QuicConnection qjl;
+		internal QuicConnection connection;
 
 		public LossDetector(QuicConnection connection)
 		{
@@ -1260,12 +1260,12 @@ namespace CloudStorage2
 			this.LastSendTime = 0L;
 			this.LastAckTime = 0L;
 			this.ProbeDeadline = 0L;
-			this.qjl = null;
+			this.connection = null;
 			this.Rtt = null;
 			this.ptoCount = 0;
 			this.lossDetectionTimer = 0L;
-			this.qjl = connection;
-			this.Rtt = this.qjl.dy();
+			this.connection = connection;
+			this.Rtt = this.connection.dy();
 			this.spaces[0] = new LossSpace(this);
 			this.spaces[1] = new LossSpace(this);
 			this.spaces[2] = new LossSpace(this);
@@ -1293,8 +1293,8 @@ namespace CloudStorage2
 			{
 				return;
 			}
-			this.qjl.dp().b(encryptionLevel, true, this.spaces[encryptionLevel].LargestAcked);
-			if (this.qjl.dE())
+			this.connection.dp().b(encryptionLevel, true, this.spaces[encryptionLevel].LargestAcked);
+			if (this.connection.dE())
 			{
 				this.ptoCount = 0;
 			}
@@ -1317,12 +1317,12 @@ namespace CloudStorage2
 			if (lossTime != 0L)
 			{
 				this.lossDetectionTimer = lossTime;
-				if (this.qjl.IsMacOSX())
+				if (this.connection.IsMacOSX())
 				{
 					this.Log("Update the LossDetectionTimer to " + this.lossDetectionTimer.ToString() + "(Time Threshold Loss Detection)");
 				}
 			}
-			else if (!this.HasAckElicitingInFlight() && this.qjl.dE())
+			else if (!this.HasAckElicitingInFlight() && this.connection.dE())
 			{
 				this.lossDetectionTimer = 0L;
 			}
@@ -1330,7 +1330,7 @@ namespace CloudStorage2
 			{
 				long[] pto = this.GetPtoTimeAndSpace();
 				this.lossDetectionTimer = pto[0];
-				if (this.qjl.IsMacOSX())
+				if (this.connection.IsMacOSX())
 				{
 					this.Log("Update the LossDetectionTimer to " + this.lossDetectionTimer.ToString() + "(PTO count(" + this.ptoCount.ToString() + "))");
 				}
@@ -1354,8 +1354,8 @@ namespace CloudStorage2
 				{
 					throw new CryptoException("BUG: lossPackets.size() == 0");
 				}
-				this.qjl.nn(lost);
-				if (this.qjl.IsMacOSX())
+				this.connection.nn(lost);
+				if (this.connection.IsMacOSX())
 				{
 					this.Log("Packets lost detected, Reason: Time threshold exceed.");
 				}
@@ -1367,27 +1367,27 @@ namespace CloudStorage2
 				// handshake keys exist, otherwise at level 0.
 				if (!this.HasAckElicitingInFlight())
 				{
-					if (this.qjl.dE())
+					if (this.connection.dE())
 					{
 						throw new CryptoException("BUG: peerCompletedAddressValidation");
 					}
 					if (this.HasHandshakeKeys())
 					{
-						this.qjl.y(1, false);
+						this.connection.y(1, false);
 					}
 					else
 					{
-						this.qjl.y(0, false);
+						this.connection.y(0, false);
 					}
 				}
 				else
 				{
-					if (this.qjl.IsMacOSX())
+					if (this.connection.IsMacOSX())
 					{
 						this.Log("PTO timeout, Try to send one/two more packets");
 					}
 					long[] pto = this.GetPtoTimeAndSpace();
-					this.qjl.y((int)pto[1], true);
+					this.connection.y((int)pto[1], true);
 				}
 				this.ptoCount++;
 				this.SetLossDetectionTimer();
@@ -1451,7 +1451,7 @@ namespace CloudStorage2
 			long duration = this.Rtt.GetPtoDuration(0L) * (1 << this.ptoCount);
 			if (!this.HasAckElicitingInFlight())
 			{
-				if (this.qjl.dE())
+				if (this.connection.dE())
 				{
 					throw new CryptoException("BUG: peerCompletedAddressValidation");
 				}
@@ -1481,9 +1481,9 @@ namespace CloudStorage2
 					encryptionLevel = 1;
 				}
 			}
-			if (this.qjl.dW() && application.HasSentPackets())
+			if (this.connection.dW() && application.HasSentPackets())
 			{
-				long candidate = application.LargestAckedSendTime + duration + this.qjl.dM().MaxAckDelay * (1 << this.ptoCount);
+				long candidate = application.LargestAckedSendTime + duration + this.connection.dM().MaxAckDelay * (1 << this.ptoCount);
 				if (time == 0L || candidate > 0L && candidate < time)
 				{
 					time = candidate;
@@ -1495,7 +1495,7 @@ namespace CloudStorage2
 
 		private bool HasHandshakeKeys()
 		{
-			return this.qjl.dp().E() != null || this.qjl.dp().u() != null;
+			return this.connection.dp().E() != null || this.connection.dp().u() != null;
 		}
 
 		public bool HasAckElicitingInFlight()
@@ -1510,7 +1510,7 @@ namespace CloudStorage2
 
 		public void Log(string message)
 		{
-			this.qjl.P("[Send Manager] " + message);
+			this.connection.P("[Send Manager] " + message);
 		}
 	}
 	/// <summary>
@@ -1583,7 +1583,7 @@ namespace CloudStorage2
 		public void MarkAckedRanges(long[] ranges)
 		{
 			ObjectList acked = this.ReceivedRanges.Subtract(AckSpace.ToAscendingPairs(ranges));
-			if (!this.manager.qju.Z())
+			if (!this.manager.connection.Z())
 			{
 				return;
 			}
@@ -1756,7 +1756,7 @@ namespace CloudStorage2
 
 		private void LogState(string title)
 		{
-			if (!this.manager.qju.Z())
+			if (!this.manager.connection.Z())
 			{
 				return;
 			}
@@ -1782,13 +1782,13 @@ namespace CloudStorage2
 	{
 		private AckSpace[] spaces;
 
-		internal QuicConnection qju;
+		internal QuicConnection connection;
 
 		public AckManager(QuicConnection connection)
 		{
 			this.spaces = new AckSpace[3];
-			this.qju = null;
-			this.qju = connection;
+			this.connection = null;
+			this.connection = connection;
 			this.spaces[0] = new AckSpace(this);
 			this.spaces[1] = new AckSpace(this);
 			this.spaces[2] = new AckSpace(this);
@@ -1801,7 +1801,7 @@ namespace CloudStorage2
 				return;
 			}
 			this.spaces[packet.GetPacketType()].OnPacketReceived(packet);
-			this.qju.dp().b(packet.GetPacketType(), false, this.spaces[packet.GetPacketType()].LargestReceived);
+			this.connection.dp().b(packet.GetPacketType(), false, this.spaces[packet.GetPacketType()].LargestReceived);
 		}
 
 		public AckFrame BuildAckFrame(int encryptionLevel, bool ackNow)
@@ -1841,7 +1841,7 @@ namespace CloudStorage2
 
 		public void Log(string message)
 		{
-			this.qju.P("[Receive Manager] " + message);
+			this.connection.P("[Receive Manager] " + message);
 		}
 	}
 }

@@ -173,7 +173,7 @@ internal sealed class Http2Connection
 
   public void WriteStreamData(byte[] buffer, int offset, int count, bool endStream)
   {
-    if (stream.y() != null)
+    if (stream.OwnerConnection() != null)
       stream.o(buffer, offset, count, endStream);
   }
 
@@ -187,7 +187,7 @@ internal sealed class Http2Connection
 
   public void FlushStream()
   {
-    if (stream.y() != null)
+    if (stream.OwnerConnection() != null)
       stream.v();
   }
 
@@ -205,7 +205,7 @@ internal sealed class Http2Connection
   {
     if (timeoutSeconds > 0)
       deadline = ArrayHelper.NowMillis() + timeoutSeconds * 1000;
-    if (stream != null && stream.y() != null)
+    if (stream != null && stream.OwnerConnection() != null)
       stream.o(buffer, count, endStream);
   }
 
@@ -816,7 +816,7 @@ internal sealed class HeadersFrame3 : Http2Frame2
         sf.WriteUInt32(dependency);
         sf.WriteUInt8(weight);
       }
-    sf.WriteBytes(EncodeHeaders(useHuffman, stream.S, stream.y().GetEncodeTable(), stream.y().GetHostName()));
+    sf.WriteBytes(EncodeHeaders(useHuffman, stream.S, stream.OwnerConnection().GetEncodeTable(), stream.OwnerConnection().GetHostName()));
     if (padLength > 0)
       {
         sf.WriteBytes(new byte[padLength]);
@@ -1001,7 +1001,7 @@ internal sealed class HeadersFrame3 : Http2Frame2
 
   public static ObjectList DecodeHeaders(byte[] block, int offset, int length, Http2Stream owner)
   {
-    DynamicTable table = owner.y().GetDecodeTable();
+    DynamicTable table = owner.OwnerConnection().GetDecodeTable();
     ObjectList result = new ObjectList();
     ByteReader sf = new ByteReader(block);
     while (sf.GetPosition() + offset < length)
@@ -1031,7 +1031,7 @@ internal sealed class HeadersFrame3 : Http2Frame2
                 }
               value = ReadString(sf);
               table.Add(name, value);
-              table.Evict(owner.y().GetHeaderTableSize());
+              table.Evict(owner.OwnerConnection().GetHeaderTableSize());
             }
           else
             if ((first & 240) == 16)
@@ -1071,9 +1071,9 @@ internal sealed class HeadersFrame3 : Http2Frame2
                       {
                         throw new CryptoException(1, "COMPRESSION_ERROR: Received dynamic table size update " + size.ToString() + " exceeds SETTINGS_HEADER_TABLE_SIZE.");
                       }
-                    owner.y().SetHeaderTableSize(size);
+                    owner.OwnerConnection().SetHeaderTableSize(size);
                     table.Evict(size);
-                    owner.y().LogDebug("HTTP/2 Headers frame received. SETTINGS_HEADER_TABLE_SIZE : " + size.ToString() + ".", "Info");
+                    owner.OwnerConnection().LogDebug("HTTP/2 Headers frame received. SETTINGS_HEADER_TABLE_SIZE : " + size.ToString() + ".", "Info");
                     continue;
                   }
         result.Add(new HeaderField(name, value));

@@ -31,12 +31,12 @@ namespace CloudStorage2
 			if (_keyHandle != IntPtr.Zero) {
 				CngNative.FreeHandle(ref _keyHandle);
 			}
-			Ori.Clear();
+			_curveInfo.Clear();
 		}
 
 		public EcCurveInfo GetParameters()
 		{
-			return Ori;
+			return _curveInfo;
 		}
 		/// <summary>
 		/// Only the curve id is changed before the build, so a key is generated only if the stored
@@ -44,7 +44,7 @@ namespace CloudStorage2
 		/// </summary>
 		public EcCurveInfo GenerateParameters(int curveType)
 		{
-			Ori.curveId = curveType;
+			_curveInfo.curveId = curveType;
 			return BuildParameters(true);
 		}
 
@@ -79,7 +79,7 @@ namespace CloudStorage2
 
 		public void SetCurveId(int curveType)
 		{
-			Ori.curveId = curveType;
+			_curveInfo.curveId = curveType;
 		}
 
 		/// <summary>
@@ -89,10 +89,10 @@ namespace CloudStorage2
 		/// </summary>
 		public EcCurveInfo BuildParameters(bool includePrivateParameters)
 		{
-			if (!Ori.HasPublicKey()) {
-				if (Ori.HasCurve()) {
+			if (!_curveInfo.HasPublicKey()) {
+				if (_curveInfo.HasCurve()) {
 					CreateKeyHandle();
-					_Export(true, _keyHandle, ref Ori);
+					_Export(true, _keyHandle, ref _curveInfo);
 				}
 				else {
 					throw new CryptoException("Cannot create key with CNG.");
@@ -100,7 +100,7 @@ namespace CloudStorage2
 			}
 
 			EcCurveInfo ret = new EcCurveInfo();
-			ret.CopyFrom(Ori, includePrivateParameters);
+			ret.CopyFrom(_curveInfo, includePrivateParameters);
 
 			return ret;
 		}
@@ -165,12 +165,12 @@ namespace CloudStorage2
 			// When the private part cannot be exported, the public part is tried next. A failure
 			// there is rethrown to the caller.
 			try {
-				_Export(true, _keyHandle, ref Ori);
+				_Export(true, _keyHandle, ref _curveInfo);
 			}
 			catch (CryptoException) {
 				// Fall back to exporting the public key only.
 				try {
-					_Export(false, _keyHandle, ref Ori);
+					_Export(false, _keyHandle, ref _curveInfo);
 				}
 				catch (CryptoException e) {
 					throw e;
@@ -190,12 +190,12 @@ namespace CloudStorage2
 				throw new CryptographicException("Specified ECC parameters are invalid.");
 			}
 
-			Ori.CopyFrom(parameters, true);
+			_curveInfo.CopyFrom(parameters, true);
 
 			IntPtr providerHandle = IntPtr.Zero;
 			// The blob type is chosen by whether the parameters carry a private part (P()).
 			// Because the key is not ephemeral, it is imported as a persistent-style handle.
-			this.ImportKeyBlob(Ori, parameters.HasPrivateKey(), false, ref _keyHandle, ref providerHandle);
+			this.ImportKeyBlob(_curveInfo, parameters.HasPrivateKey(), false, ref _keyHandle, ref providerHandle);
 
 			// Release the provider handle - keep the key handle.
 			CngNative.FreeHandle(ref providerHandle);
@@ -207,7 +207,7 @@ namespace CloudStorage2
 		/// </summary>
 		public byte[] SignHashInternal(byte[] rgbHash)
 		{
-			if (Ori.IsEdDsa())
+			if (_curveInfo.IsEdDsa())
 			{
 				throw new CryptoException("EdDSA is not available in CNG.");
 			}
@@ -215,7 +215,7 @@ namespace CloudStorage2
 			{
 				throw new ArgumentNullException("rgbHash");
 			}
-			if (Ori.publicX == null || Ori.publicY == null)
+			if (_curveInfo.publicX == null || _curveInfo.publicY == null)
 			{
 				throw new CryptographicException("Specified ECC parameters are invalid.");
 			}
@@ -231,7 +231,7 @@ namespace CloudStorage2
 		/// </summary>
 		public bool VerifyHashInternal(byte[] rgbHash, byte[] rgbSignature)
 		{
-			if (Ori.IsEdDsa())
+			if (_curveInfo.IsEdDsa())
 			{
 				throw new CryptoException("EdDSA is not available in CNG.");
 			}
@@ -243,7 +243,7 @@ namespace CloudStorage2
 			{
 				throw new ArgumentNullException("rgbSignature");
 			}
-			if (Ori.publicX == null || Ori.publicY == null)
+			if (_curveInfo.publicX == null || _curveInfo.publicY == null)
 			{
 				throw new CryptographicException("Specified ECC parameters are invalid.");
 			}
@@ -260,7 +260,7 @@ namespace CloudStorage2
 		/// </summary>
 		public byte[] SealData(EcCurveInfo a, int aKDFType, byte[] aPrependData, byte[] aAppendData, byte[] aHmacKey)
 		{
-			if (Ori.IsX25519() || Ori.IsX448())
+			if (_curveInfo.IsX25519() || _curveInfo.IsX448())
 			{
 				throw new CryptographicException("X25519/X448 is not supported by CNG.");
 			}
@@ -336,7 +336,7 @@ namespace CloudStorage2
 			}
 
 			// Convert the signature into an NCrypt signature blob, then verify it
-			rgbSignature = EcCurveInfo.SignatureFromDer(rgbSignature, Ori.curveId);
+			rgbSignature = EcCurveInfo.SignatureFromDer(rgbSignature, _curveInfo.curveId);
 			uint status = CngNative.VerifySignature(_keyHandle, IntPtr.Zero, rgbHash, rgbHash.Length, rgbSignature, rgbSignature.Length, 0);
 			return status == 0;
 		}
@@ -356,7 +356,7 @@ namespace CloudStorage2
 		{
 			// The local and remote parameters are checked against each other before any native
 			// work. TLS PRF needs both a label and a 64-byte seed.
-			Ori.MatchCurve(aOtherKey);
+			_curveInfo.MatchCurve(aOtherKey);
 
 			if (aKDF == TlsPrfOperation && (aPrependData == null || aPrependData.Length == 0 || aAppendData == null || aAppendData.Length == 0)) {
 				throw new CryptographicException ("TLSSeed and TLSLabel must be set.");
@@ -514,7 +514,7 @@ namespace CloudStorage2
 		/// </summary>
 		private byte[] SP800_56A(EcCurveInfo aOtherKey, byte[] AlgorithmID, byte[] PartyUInfo, byte[] PartyVInfo, byte[] SuppPubInfo, byte[] SuppPrivInfo)
 		{
-			Ori.MatchCurve(aOtherKey);
+			_curveInfo.MatchCurve(aOtherKey);
 
 			if (AlgorithmID == null || AlgorithmID.Length == 0) {
 				throw new CryptographicException ("AlgorithmID must be specified.");
@@ -660,7 +660,7 @@ namespace CloudStorage2
 
             try
             {
-                ImportKeyBlob(Ori, true, true, ref hLocalKey, ref hProvider);
+                ImportKeyBlob(_curveInfo, true, true, ref hLocalKey, ref hProvider);
                 ImportKeyBlob(aOtherKey, false, true, ref hOtherKey, ref hProvider);
 
                 uint status = CngNative.SecretAgreement(hLocalKey, hOtherKey, out hSecret, 0);
@@ -836,13 +836,13 @@ namespace CloudStorage2
         /// </summary>
         private string GetKeyAlgorithmName()
         {
-            if (Ori.curveId == 0) {
+            if (_curveInfo.curveId == 0) {
                 return EcdsaP256;
             } 
-			else if (Ori.curveId == 1) {
+			else if (_curveInfo.curveId == 1) {
                 return EcdsaP384;
             } 
-			else if (Ori.curveId == 2) {
+			else if (_curveInfo.curveId == 2) {
                 return EcdsaP521;
             } 
 			return EcdsaGeneric;
@@ -850,13 +850,13 @@ namespace CloudStorage2
 
         private string GetCurveName()
         {
-            if (Ori.curveId == 7) {
+            if (_curveInfo.curveId == 7) {
                 return Secp160k1;
-            } else if (Ori.curveId == 8) {
+            } else if (_curveInfo.curveId == 8) {
                 return Secp192k1;
-            } else if (Ori.curveId == 9) {
+            } else if (_curveInfo.curveId == 9) {
                 return Secp224k1;
-            } else if (Ori.curveId == 10) {
+            } else if (_curveInfo.curveId == 10) {
                 return Secp256k1;
             }
 
@@ -969,7 +969,7 @@ namespace CloudStorage2
 		private const int KdfSuppPrivInfo = 12;
 
 		private IntPtr _keyHandle = IntPtr.Zero;
-		private EcCurveInfo Ori = new EcCurveInfo();
+		private EcCurveInfo _curveInfo = new EcCurveInfo();
 		private bool _portable = false;
 		private int _format = 0;
 	}

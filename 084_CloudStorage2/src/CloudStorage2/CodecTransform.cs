@@ -7,24 +7,24 @@ namespace CloudStorage2
 {
 	/// <summary>
 	/// Reads deflate data from the source stream and gives the decoded bytes. Subclasses read their
-	/// format's header from S first and check its trailer in VerifyTrailer / VerifyChecksum, which
-	/// run once the deflate data ends; the trailer bytes are read with M, ReadRaw, D and y.
+	/// format's header from CompressedSource first and check its trailer in VerifyTrailer / VerifyChecksum, which
+	/// run once the deflate data ends; the trailer bytes are read with ReadSourceBytes, ReadRaw, ReadSourceByteCounted and ReadLittleEndianInt.
 	/// </summary>
 	internal class CodecTransform : ContentStream
 	{
 		/// <summary>The compressed source.</summary>
-		protected internal new ContentStream S;
+		protected internal new ContentStream CompressedSource;
 		/// <summary>Compressed bytes used so far, header and trailer included.</summary>
-		protected internal long L;
-		protected internal long BytesRead { get { return L; } set { L = value; } }
+		protected internal long CompressedBytesUsed;
+		protected internal long BytesRead { get { return CompressedBytesUsed; } set { CompressedBytesUsed = value; } }
 		/// <summary>Closed.</summary>
-		protected internal bool jci;
+		protected internal bool closed;
 		/// <summary>CRC-32 of the decoded bytes, when a subclass sets it.</summary>
-		protected internal Crc32 jcj;
+		protected internal Crc32 crc;
 		/// <summary>An expected CRC-32, 0 for none.</summary>
-		protected internal int jck;
+		protected internal int expectedCrc;
 		/// <summary>Close the source with this stream.</summary>
-		protected internal bool d = true;
+		protected internal bool closeSource = true;
 
 		private readonly Inflater inflater;
 		private readonly byte[] buffer;
@@ -41,19 +41,19 @@ namespace CloudStorage2
 
 		public CodecTransform(ContentStream source, Inflater inflater, int bufferSize)
 		{
-			S = source;
+			CompressedSource = source;
 			this.inflater = inflater;
 			buffer = new byte[bufferSize > 0 ? bufferSize : 4096];
 		}
 
-		public ContentStream Source { get { return S; } }
+		public ContentStream Source { get { return CompressedSource; } }
 
 		public void SetInnerFlag(bool value) { innerFlag = value; }
-		public void SetKeepOpen(bool keep) { d = !keep; }
+		public void SetKeepOpen(bool keep) { closeSource = !keep; }
 		/// <summary>With partial input the source may run dry for now: reads give 0 and go on when it has more.</summary>
 		public void SetPartialInput(bool value) { partialInput = value; }
 		/// <summary>Marks the data as raw deflate, without a header of its own.</summary>
-		protected internal void o(bool rawDeflate) { raw = rawDeflate; }
+		protected internal void SetRawDeflate(bool rawDeflate) { raw = rawDeflate; }
 
 		public override int Read(byte[] target, int offset, int count)
 		{
@@ -63,14 +63,14 @@ namespace CloudStorage2
 				int n = inflater.Inflate(target, offset, count);
 				if (n > 0)
 				{
-					if (jcj != null) jcj.Update(target, offset, n);
+					if (crc != null) crc.Update(target, offset, n);
 					return n;
 				}
 				if (inflater.Finished)
 				{
 					pushback = inflater.TakeRemaining();
 					pushbackPosition = 0;
-					L -= pushback.Length;
+					CompressedBytesUsed -= pushback.Length;
 					done = true;
 					if (!partialInput)
 					{
@@ -81,13 +81,13 @@ namespace CloudStorage2
 				}
 				if (inflater.NeedsInput)
 				{
-					int r = S.Read(buffer, 0, buffer.Length);
+					int r = CompressedSource.Read(buffer, 0, buffer.Length);
 					if (r <= 0)
 					{
 						if (partialInput) return 0;
 						throw new IOException("Unexpected end of compressed data.");
 					}
-					L += r;
+					CompressedBytesUsed += r;
 					inflater.SetInput(buffer, 0, r);
 				}
 			}
@@ -108,7 +108,7 @@ namespace CloudStorage2
 		public override int Available()
 		{
 			if (done) return 0;
-			return !inflater.NeedsInput || S.Available() > 0 ? 1 : 0;
+			return !inflater.NeedsInput || CompressedSource.Available() > 0 ? 1 : 0;
 		}
 
 		/// <summary>Checks the format's trailer once the deflate data has ended.</summary>
@@ -123,31 +123,31 @@ namespace CloudStorage2
 		private int ReadSourceByte()
 		{
 			if (pushbackPosition < pushback.Length) return pushback[pushbackPosition++];
-			return S.ReadByte();
+			return CompressedSource.ReadByte();
 		}
 
 		/// <summary>Reads one byte of the source (header or trailer), -1 at its end.</summary>
-		protected internal int D()
+		protected internal int ReadSourceByteCounted()
 		{
 			int value = ReadSourceByte();
-			if (value >= 0) L++;
+			if (value >= 0) CompressedBytesUsed++;
 			return value;
 		}
 
 		/// <summary>Reads a 4-byte little-endian number from the source.</summary>
-		protected internal int y()
+		protected internal int ReadLittleEndianInt()
 		{
-			byte[] b = M(4);
-			return (int)o(b, 0, 4);
+			byte[] b = ReadSourceBytes(4);
+			return (int)LittleEndianValue(b, 0, 4);
 		}
 
 		/// <summary>Reads count bytes of the source.</summary>
-		protected internal byte[] M(int count)
+		protected internal byte[] ReadSourceBytes(int count)
 		{
 			byte[] result = new byte[count];
 			for (int i = 0; i < count; i++)
 			{
-				int value = D();
+				int value = ReadSourceByteCounted();
 				if (value < 0) throw new IOException("Unexpected end of compressed data.");
 				result[i] = (byte)value;
 			}
@@ -156,11 +156,11 @@ namespace CloudStorage2
 
 		protected internal byte[] ReadRaw(int count)
 		{
-			return M(count);
+			return ReadSourceBytes(count);
 		}
 
 		/// <summary>A little-endian number from the bytes.</summary>
-		protected internal long o(byte[] data, int offset, int length)
+		protected internal long LittleEndianValue(byte[] data, int offset, int length)
 		{
 			long v = 0;
 			for (int i = length - 1; i >= 0; i--) v = (v << 8) | data[offset + i];
@@ -169,9 +169,9 @@ namespace CloudStorage2
 
 		public override void Close()
 		{
-			if (jci) return;
-			jci = true;
-			if (d) S.CloseContent();
+			if (closed) return;
+			closed = true;
+			if (closeSource) CompressedSource.CloseContent();
 		}
 	}
 }

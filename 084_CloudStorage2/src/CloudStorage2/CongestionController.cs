@@ -10,12 +10,12 @@ namespace CloudStorage2
         private long bytesAcked         =             0;
 		private RttEstimator rtt      =          null;
 		private string  state              =          "Slow Start";
-		private QuicConnection e;
+		private QuicConnection quicConnection;
 
       public CongestionController(QuicConnection connection)
       {
-         e = connection;
-         rtt = e.dy();
+         quicConnection = connection;
+         rtt = quicConnection.dy();
          congestionWindow  = GetInitialWindow();
       }
 
@@ -50,7 +50,7 @@ namespace CloudStorage2
 
          bytesInFlight -= packet.PacketSize;
 
-         if (e.dV())
+         if (quicConnection.dV())
          {
             return;
          }
@@ -91,7 +91,7 @@ namespace CloudStorage2
          slowStartThreshold        = congestionWindow/2;
          congestionWindow        = System.Math.Max(slowStartThreshold, GetMinimumWindow());
 
-         e.df();
+         quicConnection.df();
 
          LogCongestion("on congestion event");
       }
@@ -206,14 +206,14 @@ namespace CloudStorage2
 
       private long GetPersistentCongestionDuration()
       {
-         return rtt.GetPtoDuration( e.dM().MaxAckDelay ) * 3;
+         return rtt.GetPtoDuration( quicConnection.dM().MaxAckDelay ) * 3;
       }
 
       public void LogCongestion(string message)
       {
-         if (e.IsUseCustomAWTEventQueue())
+         if (quicConnection.IsUseCustomAWTEventQueue())
          {
-            e.P("[CONGESTION CONTROL] " + message + ", " + ToString() );
+            quicConnection.P("[CONGESTION CONTROL] " + message + ", " + ToString() );
          }
       }
 

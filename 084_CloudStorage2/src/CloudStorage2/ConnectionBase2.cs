@@ -17,20 +17,20 @@ namespace CloudStorage2
             Owner = owner;
         }
 
-        protected internal int bml { get { return LogLevel; } }
-        public int LV() { return GetLogLevel(); }
-        public bool K() { return IsActive(); }
-        public Task M(bool active) { return SetActiveAsync(active); }
-        public void nn(string host) { SetRemoteHost(host); }
-        public void nH(int port) { SetRemotePort(port); }
-        public string We() { return GetOriginalRemoteHost(); }
-        public string WK() { return GetRemoteHost(); }
-        public string WV() { return GetRemoteAddressText(); }
-        public int Wi() { return GetRemotePort(); }
-        public string Wu() { return GetLocalHost(); }
-        public int WH() { return GetLocalPort(); }
-        public Task v(byte[] data) { return SendAsync(data, 0, data.Length); }
-        public Task E(byte[] data, int offset, int count) { return SendAsync(data, offset, count); }
+        protected internal int logLevelSetting { get { return LogLevel; } }
+        public int CurrentLogLevel() { return GetLogLevel(); }
+        public bool Active() { return IsActive(); }
+        public Task SetActiveStateAsync(bool active) { return SetActiveAsync(active); }
+        public void UseRemoteHost(string host) { SetRemoteHost(host); }
+        public void UseRemotePort(int port) { SetRemotePort(port); }
+        public string OriginalRemoteHost() { return GetOriginalRemoteHost(); }
+        public string RemoteHost() { return GetRemoteHost(); }
+        public string RemoteAddressText() { return GetRemoteAddressText(); }
+        public int RemotePort() { return GetRemotePort(); }
+        public string LocalHost() { return GetLocalHost(); }
+        public int LocalPort() { return GetLocalPort(); }
+        public Task SendAllAsync(byte[] data) { return SendAsync(data, 0, data.Length); }
+        public Task SendRangeAsync(byte[] data, int offset, int count) { return SendAsync(data, offset, count); }
 
         internal virtual Task ProbeAsync() { return Task.FromResult(0); }
 

@@ -227,13 +227,13 @@ internal partial class ConnectionHandler   : ITimeoutSettings   , ISslEvents    
 		int index = 1;
 		// Index 6 is a sentinel meaning "not numeric": a fifth part or a part that fails to parse
 		// both switch to the name form.
-		while (parts.l()) {
+		while (parts.HasMore()) {
 			try {
 				if (index > 4) {
 					index = 6;
 					break;
 				}
-				result[index++] = (byte)int.Parse(parts.X().Trim());
+				result[index++] = (byte)int.Parse(parts.Next().Trim());
 			} catch (FormatException ) {
 				index = 6;
 			}

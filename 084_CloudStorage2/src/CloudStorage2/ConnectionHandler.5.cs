@@ -37,25 +37,25 @@ namespace CloudStorage2 {
 
           // A proxy is set up only when not already connected and credentials are present, with H
           // true and C false; a bypassed host clears the proxy through Q(0).
-          if (!IsConnected2() && (credentials != null) && credentials.H() && (!credentials.C())) {
+          if (!IsConnected2() && (credentials != null) && credentials.AutoDetect() && (!credentials.UseAuthentication())) {
             if (!ProxyAuthenticator.IsProxyBypassed(remoteHost, remotePort, null)) {
               ConfigureProxy();
             }
             else {
-              credentials.Q(0);
+              credentials.UseFirewallType(0);
             }
           }
 
           bool bypassed = ProxyAuthenticator.MatchesBypassList(GetSessionId(), remoteHost, remotePort, null);
           if (credentials != null) {
-            credentials.b(!bypassed);
+            credentials.SwitchEnabled(!bypassed);
           }
 
           // With credentials the engine targets the host and port that credentials report instead
           // of remoteHost and remotePort.
           if (HasCredentials()) {
-            await engine.K(credentials.W());
-            engine.X(credentials.G());
+            await engine.K(credentials.Host());
+            engine.X(credentials.Port());
           }
           else {
             await engine.K(remoteHost);

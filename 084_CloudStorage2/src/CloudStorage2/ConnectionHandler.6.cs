@@ -24,7 +24,7 @@ namespace CloudStorage2 {
 
     private async System.Threading.Tasks.Task SendBasicConnectAsync() {
       string request = "CONNECT " + remoteHost + ":" + remotePort.ToString() + " HTTP/1.0\r\n";
-      string proxyAuth = credentials.D();
+      string proxyAuth = credentials.Authorization();
       if (proxyAuth.Length > 0) {
         request = request + "Proxy-Authorization: Basic " + proxyAuth + "\r\n";
       }
@@ -77,7 +77,7 @@ namespace CloudStorage2 {
     }
 
     private async System.Threading.Tasks.Task SendAuthConnectAsync() {
-      string digest = ComputeAuthToken(GetAuthMethod(), credentials.J(), credentials.M(), GetRemoteHost(), "");
+      string digest = ComputeAuthToken(GetAuthMethod(), credentials.User(), credentials.Password(), GetRemoteHost(), "");
       FireLog(2, GetAuthenticatorName(), "Info");
       string request = "CONNECT " + remoteHost + ":" + remotePort.ToString() + " HTTP/1.0\r\nProxy-Authorization: " + GetAuthMethod() + " " + digest + "\r\nProxy-Connection: Keep-Alive\r\n" + BuildUserAgentHeader() + "\r\n";
       await ProcessIncomingAsync(StringUtil.fS(request));
@@ -209,11 +209,11 @@ namespace CloudStorage2 {
           }
           string target;
           // A non-empty K() value from the credentials replaces host:port as the digest target.
-          if (!StringUtil.tt(credentials.K())) target = credentials.K();
+          if (!StringUtil.tt(credentials.Description())) target = credentials.Description();
           else {
             target = GetRemoteHost() + ":" + GetRemotePort().ToString();
           }
-          buffer.SetCredentials(credentials.J(), credentials.M());
+          buffer.SetCredentials(credentials.User(), credentials.Password());
           buffer.SetRequest("CONNECT", target, CryptoProviderBase.emptyBytes);
           string authorization = buffer.BuildAuthorizationHeader();
           string connectRequest = "CONNECT " + GetRemoteHost() + ":" + GetRemotePort().ToString() + " HTTP/1.0\r\nContent-Length: 0\r\nProxy-Connection: Keep-Alive\r\nPragma: no-cache\r\nProxy-Authorization: " + authorization + "\r\n" + BuildUserAgentHeader() + "\r\n";

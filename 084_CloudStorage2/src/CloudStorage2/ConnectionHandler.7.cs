@@ -50,7 +50,7 @@ namespace CloudStorage2
 					{
 						// Any nonzero status at stage 2 rejects the credentials, and the message
 						// includes the user value from credentials.
-						throw new CodecException(118, "Firewall error. User " + this.credentials.J() + " not accepted.");
+						throw new CodecException(118, "Firewall error. User " + this.credentials.User() + " not accepted.");
 					}
 					break;
 				case 3:
@@ -135,7 +135,7 @@ namespace CloudStorage2
 				// Without usable credentials, wait in 100 ms steps until the engine state changes,
 				// the connection closes (3), or it becomes connected (2), then reprocess the same
 				// data once.
-				if (this.credentials == null || this.credentials.Q() == 0 || !this.credentials.f())
+				if (this.credentials == null || this.credentials.FirewallType() == 0 || !this.credentials.Enabled())
 				{
 					object lastState = this.engine.E();
 					while (lastState == this.engine.E() && this.connectionState != 3)
@@ -155,11 +155,11 @@ namespace CloudStorage2
 				else
 				{
 					// Mode 1 forwards raw data without raising the arrival event.
-					if (this.credentials.Q() != 1)
+					if (this.credentials.FirewallType() != 1)
 					{
 						this.OnDataArrived(data);
 					}
-					switch (this.credentials.Q())
+					switch (this.credentials.FirewallType())
 					{
 						case 1:
 							await this.ReadFirewallReplyAsync(data, isAsync);
@@ -213,7 +213,7 @@ namespace CloudStorage2
 			this.db();
 			try
 			{
-				if (this.credentials == null || this.credentials.Q() == 0 || !this.credentials.f())
+				if (this.credentials == null || this.credentials.FirewallType() == 0 || !this.credentials.Enabled())
 				{
 					await this.CompleteConnectionAsync();
 				}
@@ -222,7 +222,7 @@ namespace CloudStorage2
 					this.isInitialized = this.engine.y();
 					this.recordBuffer = ((SocketConnection)this.engine).GetDefaultCharsetMode();
 					((SocketConnection)this.engine).SetSuspended(false);
-					switch (this.credentials.Q())
+					switch (this.credentials.FirewallType())
 					{
 						case 1:
 							this.engine.M(CryptoProviderBase.lfByte);
@@ -302,7 +302,7 @@ namespace CloudStorage2
 			}
 			if (this.credentials != null)
 			{
-				this.credentials.o(false);
+				this.credentials.MarkConnected(false);
 			}
 		}
 

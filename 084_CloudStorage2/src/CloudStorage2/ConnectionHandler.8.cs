@@ -370,7 +370,7 @@ namespace CloudStorage2
 				firewallStage = 6;
 				return;
 			}
-			string token = ComputeAuthToken(GetAuthMethod(), credentials.J(), credentials.M(), GetRemoteHost(), outgoingQueue.GetText());
+			string token = ComputeAuthToken(GetAuthMethod(), credentials.User(), credentials.Password(), GetRemoteHost(), outgoingQueue.GetText());
 			string request = "CONNECT " + GetRemoteHost() + ":" + GetRemotePort().ToString() + " HTTP/1.0\r\nProxy-Authorization: " + GetAuthMethod() + " " + token + "\r\nProxy-Connection: Keep-Alive\r\n" + BuildUserAgentHeader() + "\r\n";
 			await ProcessIncomingAsync(StringUtil.fS(request));
 			isRenegotiating = false;

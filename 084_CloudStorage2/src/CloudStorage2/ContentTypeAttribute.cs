@@ -735,7 +735,7 @@ namespace CloudStorage2
 					{
 						if (this.segmentCallback != null)
 						{
-							this.segmentCallback.o(data, chunkStart, this.Length);
+							this.segmentCallback.WriteChunk(data, chunkStart, this.Length);
 						}
 						else
 						{
@@ -776,7 +776,7 @@ namespace CloudStorage2
 						{
 							if (this.segmentCallback != null)
 							{
-								this.segmentCallback.o(data, chunkStart, this.Length);
+								this.segmentCallback.WriteChunk(data, chunkStart, this.Length);
 							}
 							else
 							{
@@ -799,7 +799,7 @@ namespace CloudStorage2
 				{
 					if (this.segmentCallback != null)
 					{
-						this.segmentCallback.o(data, offset, this.Length);
+						this.segmentCallback.WriteChunk(data, offset, this.Length);
 					}
 					else
 					{
@@ -813,7 +813,7 @@ namespace CloudStorage2
 			{
 				//Chunk or content with streaming consumer
 				int count = System.Math.Min(this.Length - this.segmentOffset, data.Length - offset);
-				this.segmentCallback.o(data, offset, count);
+				this.segmentCallback.WriteChunk(data, offset, count);
 				offset += count;
 				this.segmentOffset += count;
 				if (this.segmentOffset < this.Length)
@@ -902,7 +902,7 @@ namespace CloudStorage2
 						return offset;
 					}
 					this.compressedLength += block.Length;
-					this.contentSink.o(block, 0, block.Length);
+					this.contentSink.WriteChunk(block, 0, block.Length);
 				}
 				this.IsComplete = true;
 				// Plus 2 steps past the two end-of-contents bytes.
@@ -930,7 +930,7 @@ namespace CloudStorage2
 					// compressedLength counts only the value bytes.
 					this.consumedLength += reader.Position() - offset;
 					this.compressedLength += block.Length;
-					this.contentSink.o(block, 0, block.Length);
+					this.contentSink.WriteChunk(block, 0, block.Length);
 				}
 				this.IsComplete = true;
 				return reader.Position();

@@ -133,10 +133,10 @@ internal class CryptoBase : IDisposable {
 		return false;
 	}
 
-	public virtual void SetCodePage(int mode) { CodePageState.n(mode); }
-	public virtual int GetCodePage() { return CodePageState.H(); }
-	public virtual void SetCharsetName(string charset) { CodePageState.y(charset); }
-	public virtual string GetCharsetName() { return CodePageState.Q(); }
+	public virtual void SetCodePage(int mode) { CodePageState.UseMode(mode); }
+	public virtual int GetCodePage() { return CodePageState.Mode(); }
+	public virtual void SetCharsetName(string charset) { CodePageState.UseCharsetSpec(charset); }
+	public virtual string GetCharsetName() { return CodePageState.CharsetSpec(); }
 
 	public virtual void SetError(Exception ex) {
 		lock(SyncRoot) {

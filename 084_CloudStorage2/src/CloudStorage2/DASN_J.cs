@@ -7,16 +7,16 @@ namespace CloudStorage2
 {
 	internal sealed class SecureSession : ConnectionHandler
 	{
-		private DnsResolver ctl;
+		private DnsResolver resolver;
 
-		private int cnt;
+		private int lengthBytesRead;
 
 		private int length;
 
 		public SecureSession(object p, DnsResolver c) : base((object)null, p)
 		{
-			this.ctl = c;
-			this.cnt = 0;
+			this.resolver = c;
+			this.lengthBytesRead = 0;
 			this.length = 0;
 		}
 
@@ -25,7 +25,7 @@ namespace CloudStorage2
 			// The prefix state is reset here, so each record sent expects a fresh two-byte length
 			// in its reply.
 			this.length = 0;
-			this.cnt = 0;
+			this.lengthBytesRead = 0;
 			ByteBuffer3 buffer = new ByteBuffer3();
 			// The payload length goes out big-endian in two bytes; lengths over 65535 lose their
 			// high bits.
@@ -51,16 +51,16 @@ namespace CloudStorage2
 		public override async Task SendDataAsync(byte[] d, bool e)
 		{
 			int num = 0;
-			while (this.cnt < 2 && num < d.Length)
+			while (this.lengthBytesRead < 2 && num < d.Length)
 			{
-				this.cnt++;
-				// The first two bytes of a reply form its big-endian length; cnt counts how many
+				this.lengthBytesRead++;
+				// The first two bytes of a reply form its big-endian length; lengthBytesRead counts how many
 				// have been read, so for bytes 0x01 0x2C length becomes 256 + 44 = 300.
-				this.length = this.length | (d[num] & 255) << 8 * (2 - this.cnt);
+				this.length = this.length | (d[num] & 255) << 8 * (2 - this.lengthBytesRead);
 				num++;
 			}
 			// A chunk that only completes the length prefix, or arrives before it, is not parsed.
-			if (this.cnt == 2 && num < d.Length)
+			if (this.lengthBytesRead == 2 && num < d.Length)
 			{
 				if (num > 0)
 				{
@@ -70,7 +70,7 @@ namespace CloudStorage2
 				}
 				// Every chunk after the prefix is parsed as it arrives rather than being collected
 				// into a whole reply.
-				await this.ctl.ParseResponseAsync(d, this.GetRemoteHost(), this.GetRemotePort());
+				await this.resolver.ParseResponseAsync(d, this.GetRemoteHost(), this.GetRemotePort());
 				// Remaining bytes are tracked so the receive cycle is restarted only once the
 				// announced length has been consumed.
 				this.length -= d.Length;
@@ -93,7 +93,7 @@ namespace CloudStorage2
 
 		public override void FireError(int e, string m)
 		{
-			this.ctl.FireError(e, m);
+			this.resolver.FireError(e, m);
 		}
 
 		public override async Task DisconnectAsync2()
@@ -103,7 +103,7 @@ namespace CloudStorage2
 
 	internal sealed partial class SecureClient : ConnectionHandler, IDnsResolver
 	{
-		private DnsResolver ctl;
+		private DnsResolver resolver;
 
 		private IResponseEvents dackObj;
 
@@ -114,12 +114,12 @@ namespace CloudStorage2
 		public SecureClient(object p, object e, DnsResolver c) : base((object)null, e)
 		{
 			receiveActive = false;
-			ctl = c;
+			resolver = c;
 			if (p is IResponseEvents)
 			{
 				dackObj = (IResponseEvents)p;
 			}
-			if (ctl.GetHandlerMode() == 2)
+			if (resolver.GetHandlerMode() == 2)
 			{
 				SetSecurityModeFlag(true);
 			}
@@ -136,7 +136,7 @@ namespace CloudStorage2
 			{
 				throw new CodecException(104, "Control is already Active.");
 			}
-			SetFlowControl(((ITimeoutSettings)ctl).M());
+			SetFlowControl(((ITimeoutSettings)resolver).M());
 			receiveActive = u;
 			// Switching activity discards all partly received replies.
 			history = new Hashtable();
@@ -147,8 +147,8 @@ namespace CloudStorage2
 			if (d != null && d.Length != 0)
 			{
 				int length = d.Length;
-				string host = ctl.WK();
-				int port = ctl.Wi();
+				string host = resolver.RemoteHost();
+				int port = resolver.RemotePort();
 				byte[] prefix = StringUtil.ob(length, 2);
 				d = StringUtil.oU(prefix, d);
 				length += 2;
@@ -167,8 +167,8 @@ namespace CloudStorage2
 				}
 				else
 				{
-					SetLocalHost(ctl.Wu());
-					SetLocalPort(ctl.WH());
+					SetLocalHost(resolver.LocalHost());
+					SetLocalPort(resolver.LocalPort());
 					this.SetRemoteHost(host);
 					this.SetRemotePort(port);
 					await this.SetConnectionAsync(true);
@@ -183,7 +183,7 @@ namespace CloudStorage2
 			// from the resolver setting.
 			SetFlowControl(60);
 			await this.CloseAsync(connect);
-			SetFlowControl(((ITimeoutSettings)ctl).M());
+			SetFlowControl(((ITimeoutSettings)resolver).M());
 		}
 
 		private async Task ReceiveAsync(byte[] data, string host, int port)
@@ -208,7 +208,7 @@ namespace CloudStorage2
 			int size = StringUtil.J(buffer.ToBytes(), 0, 2);
 			if (buffer.Size() >= size + 2)
 			{
-				await this.ctl.ParseResponseAsync(buffer.BytesFrom(2), host, port);
+				await this.resolver.ParseResponseAsync(buffer.BytesFrom(2), host, port);
 				buffer.Remove(0, size + 2);
 				try
 				{

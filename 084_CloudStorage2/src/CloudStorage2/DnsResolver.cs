@@ -544,7 +544,7 @@ namespace CloudStorage2
       {
         for (int part = 0; part < 4; part++)
         {
-          result = (StringUtil.ToInt32(tokenizer.X()) + "." + result);
+          result = (StringUtil.ToInt32(tokenizer.Next()) + "." + result);
         }
 
         result += "in-addr.arpa";

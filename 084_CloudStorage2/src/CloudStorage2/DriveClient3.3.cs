@@ -156,7 +156,7 @@ namespace CloudStorage2{
       // When etm is set and ete has items, fields from its first item are written after the
       // defaults. A timestamp is left empty here whenever an explicit euc or eud value was already
       // written.
-      if (etm && ete.Count > 0) {
+      if (includeFolderProperties && ete.Count > 0) {
         Document fileItem = (Document)ete[0];
         await WriteNamedValueAsync("createdTime", euc.W() > 0 ? "" : fileItem.Title(), 2);
         await WriteNamedValueAsync("description", fileItem.Author(), 2);

@@ -24,7 +24,7 @@ namespace CloudStorage2
 	// Without supportsAllDrives, items stored in shared drives cannot be found.
 	AddCustomHeader("supportsAllDrives", "true");
 	aE("allowFileDiscovery,domain,emailAddress,id,role,type");
-	AddHeaderIf(eub, "useDomainAdminAccess", "true");
+	AddHeaderIf(useDomainAdminAccess, "useDomainAdminAccess", "true");
 	await SendFileAsync(urlBuilder.t(), 1, "");
 	await GetFileAsync("/json", permissionList);
 	// Only the single fetched permission is kept, replacing any earlier results.
@@ -100,7 +100,7 @@ namespace CloudStorage2
 	// previous response stopped.
 	AddCustomHeader("pageToken", etg.W() > 0 ? etg.t() : pathBuffer.t());
 	AddCustomHeader("supportsAllDrives", "true");
-	if (etn)
+	if (includeItemsFromAllDrives)
 	{
 	AddCustomHeader("includeItemsFromAllDrives", "true");
 	AddHeader("driveId", ety.t());
@@ -134,7 +134,7 @@ namespace CloudStorage2
 	urlBuilder.o('/');
 	urlBuilder.Vc(driveId);
 	aE("capabilities,createdTime,hidden,id,name,restrictions");
-	AddHeaderIf(eub, "useDomainAdminAccess", "true");
+	AddHeaderIf(useDomainAdminAccess, "useDomainAdminAccess", "true");
 	await SendFileAsync(urlBuilder.t(), 1, "");
 	await ModifyPermissionAsync("/json", driveItem);
 	pendingFields.Clear();

@@ -30,7 +30,7 @@ namespace CloudStorage2 {
 			_path.o('/');
 			_path.Vc(driveId);
 
-			AddHeaderIf(eub, "useDomainAdminAccess", "true");
+			AddHeaderIf(useDomainAdminAccess, "useDomainAdminAccess", "true");
 			GetStartByte();
 
 			await Staging.Nq();
@@ -105,14 +105,14 @@ namespace CloudStorage2 {
 		  }
 
 		  AddCustomHeader("supportsAllDrives", "true");
-		  AddHeaderIf(eub, "useDomainAdminAccess", "true");
+		  AddHeaderIf(useDomainAdminAccess, "useDomainAdminAccess", "true");
 		  GetStartByte();
 
 		  TextBuilder3 _query = null;
 		  // Only values 1 and 2 send a JSON body; other values send the request without one.
 		  if (role == 1 || role == 2)
 		  {
-			AddHeaderIf(eua, "transferOwnership", "true");
+			AddHeaderIf(transferOwnership, "transferOwnership", "true");
 			_query = new TextBuilder3();
 
 			await Staging.Nq();

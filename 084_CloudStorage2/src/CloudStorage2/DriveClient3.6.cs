@@ -71,7 +71,7 @@ namespace CloudStorage2 {
       this.AddHeader("pageToken", usePageToken ? eth.t() : bodyBuffer.t());
       AddIntHeaderIf(etr != -1, "pageSize", etr);
 
-      AddHeaderIf(etp >= 2 || etn, "includeItemsFromAllDrives", "true");
+      AddHeaderIf(etp >= 2 || includeItemsFromAllDrives, "includeItemsFromAllDrives", "true");
       AddHeaderIf(etp == 2, "driveId", ety.t());
 
       if (eto == 1) {
@@ -105,7 +105,7 @@ namespace CloudStorage2 {
 
       bool isIncomplete = await PatchAsync("/json/incompleteSearch");
       // etx is false unless incompleteSearch is present in the response.
-      etx = (isIncomplete) ? IsTrue() : false;
+      searchIncomplete = (isIncomplete) ? IsTrue() : false;
     }
 
     public async System.Threading.Tasks.Task ExportFileAsync(string fileId, string mimeType) {

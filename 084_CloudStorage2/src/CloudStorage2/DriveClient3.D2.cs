@@ -11,11 +11,11 @@ namespace CloudStorage2
 	// times and revision id.
 	internal partial class DriveClient3
 	{
-		private bool etm { get { return stateFlag1; } set { stateFlag1 = value; } }
-		private bool etn { get { return stateFlag2; } set { stateFlag2 = value; } }
-		private bool etx { get { return stateFlag3; } set { stateFlag3 = value; } }
-		private bool eua { get { return stateFlag4; } set { stateFlag4 = value; } }
-		private bool eub { get { return stateFlag5; } set { stateFlag5 = value; } }
+		private bool includeFolderProperties { get { return stateFlag1; } set { stateFlag1 = value; } }
+		private bool includeItemsFromAllDrives { get { return stateFlag2; } set { stateFlag2 = value; } }
+		private bool searchIncomplete { get { return stateFlag3; } set { stateFlag3 = value; } }
+		private bool transferOwnership { get { return stateFlag4; } set { stateFlag4 = value; } }
+		private bool useDomainAdminAccess { get { return stateFlag5; } set { stateFlag5 = value; } }
 		private bool useBaseUrl { get { return stateFlag6; } set { stateFlag6 = value; } }
 		private bool isClosed { get { return stateFlag7; } set { stateFlag7 = value; } }
 		private bool iic { get { return OAuthResetData; } }
@@ -90,15 +90,15 @@ namespace CloudStorage2
 		public Task ListResources() { return ListFilesAsync(false); }
 		public Task t(string sharedDriveId, string newName, int setRestrictions, int unsetRestrictions) { return UpdateSharedDrive(sharedDriveId, newName, setRestrictions, unsetRestrictions); }
 		public Task f(string sharedDriveId, string permissionId, int role) { return SetDrivePermission(sharedDriveId, permissionId, role); }
-		public Task ad(string resourceId) { return SetTrashedAsync(resourceId, true); }
-		public Task ar(string resourceId) { return SetTrashedAsync(resourceId, false); }
+		public Task TrashResource(string resourceId) { return SetTrashedAsync(resourceId, true); }
+		public Task UntrashResource(string resourceId) { return SetTrashedAsync(resourceId, false); }
 
 		public Task Interrupt() { return InterruptAsync(); }
-		public Task gJ(ContentStream stream) { return SetInputStreamAsync(stream); }
-		public Task gl(ContentStream stream) { return SetOutputStreamAsync(stream); }
+		public Task SetUploadStream(ContentStream stream) { return SetInputStreamAsync(stream); }
+		public Task SetDownloadStream(ContentStream stream) { return SetOutputStreamAsync(stream); }
 
 		// The component's Reset: the base session state and then this client's settings.
-		public async Task pj()
+		public async Task ResetClientAsync()
 		{
 			await base.StartAsync();
 			Reset();
@@ -118,7 +118,7 @@ namespace CloudStorage2
 			aE("permissions(allowFileDiscovery,domain,emailAddress,id,role,type),nextPageToken");
 			AddHeader("pageToken", searchQuery.t());
 			AddIntHeaderIf(maxPermissionResults != -1, "pageSize", maxPermissionResults);
-			AddHeaderIf(eub, "useDomainAdminAccess", "true");
+			AddHeaderIf(useDomainAdminAccess, "useDomainAdminAccess", "true");
 			await SendFileAsync(url.t(), 1, "");
 			if (!AccumulatePages || searchQuery.W() == 0) etd.Clear();
 			await FetchPermissionsAsync();
@@ -143,12 +143,12 @@ namespace CloudStorage2
 		}
 
 		// ListSharedDrives: one page of the shared drives.
-		public async Task Hk()
+		public async Task ListSharedDrivesPage()
 		{
 			aE("drives(capabilities,createdTime,hidden,id,name,restrictions),nextPageToken");
 			AddHeader("pageToken", ownerName.t());
 			AddIntHeaderIf(maxSharedDriveResults != -1, "pageSize", maxSharedDriveResults);
-			AddHeaderIf(eub, "useDomainAdminAccess", "true");
+			AddHeaderIf(useDomainAdminAccess, "useDomainAdminAccess", "true");
 			await SendFileAsync("/drive/v3/drives", 1, "");
 			if (!AccumulatePages || ownerName.W() == 0) pendingFields.Clear();
 			await SharedDriveList();
@@ -156,7 +156,7 @@ namespace CloudStorage2
 		}
 
 		// MoveResource: the resource leaves all its current parents for the given folders.
-		public async Task y(string resourceId, string folderIds)
+		public async Task MoveResource(string resourceId, string folderIds)
 		{
 			ValidateValue(resourceId, "Must specify a resource Id when calling this method.", true);
 			Document file = new Document();
@@ -174,14 +174,14 @@ namespace CloudStorage2
 		}
 
 		// RemoveParents.
-		public async Task K(string resourceId, string folderIds)
+		public async Task RemoveParents(string resourceId, string folderIds)
 		{
 			ValidateValue(resourceId, "Must specify a resource Id when calling this method.", true);
 			await UpdateParentsAsync(resourceId, folderIds, "");
 		}
 
 		// RemoveSharedDriveMember: operation 3 deletes the permission.
-		public async Task R(string sharedDriveId, string permissionId)
+		public async Task RemoveSharedDriveMember(string sharedDriveId, string permissionId)
 		{
 			ValidateValue(sharedDriveId, "Must specify a shared drive Id when calling this method.", true);
 			ValidateValue(permissionId, "Must specify a permission Id when calling this method.", true);
@@ -192,7 +192,7 @@ namespace CloudStorage2
 		}
 
 		// ToggleSharedDriveHidden.
-		public async Task X(string sharedDriveId, bool hidden)
+		public async Task ToggleSharedDriveHidden(string sharedDriveId, bool hidden)
 		{
 			ValidateValue(sharedDriveId, "Must specify a shared drive Id when calling this method.", true);
 			TextBuilder3 url = new TextBuilder3();
@@ -204,7 +204,7 @@ namespace CloudStorage2
 		}
 
 		// UpdatePermissions: sends each pending change of the Permissions collection.
-		public async Task ab(string resourceId)
+		public async Task UpdatePermissions(string resourceId)
 		{
 			ValidateValue(resourceId, "Must specify a resource Id when calling this method.", true);
 			try
@@ -230,7 +230,7 @@ namespace CloudStorage2
 		}
 
 		// UpdateResource: sends the metadata (and content, when set) of an item of the Resources collection.
-		public async Task aH(string resourceId)
+		public async Task UpdateResource(string resourceId)
 		{
 			ValidateValue(resourceId, "Must specify a resource Id when calling this method.", true);
 			Document file = null;
@@ -243,7 +243,7 @@ namespace CloudStorage2
 		}
 
 		// SendCustomRequest: a path under /drive/v3 with any of the six methods.
-		public async Task W(string httpMethod, string requestPath, string body)
+		public async Task SendCustomRequest(string httpMethod, string requestPath, string body)
 		{
 			int method = ParseHttpAction(httpMethod, 1);
 			if (method != 1 && method != 3 && method != 2 && method != 5 && method != 7 && method != 6) throw new CodecException(202, "HttpMethod must be GET, HEAD, POST, PUT, PATCH, or DELETE.");
@@ -267,13 +267,13 @@ namespace CloudStorage2
 		// calls the operations.
 		public Task C(string fileId, string fields, Document options) { return GetFileMetadataAsync(fileId, fields, options); }
 		public Task HD() { return ListFilesAsync(false); }
-		public Task aQ(string resourceId) { return DeleteRevisionAsync(resourceId); }
-		public Task l(string resourceId, string exportMimeType) { return DownloadFileAsync(resourceId, exportMimeType); }
+		public Task DeleteRevision(string resourceId) { return DeleteRevisionAsync(resourceId); }
+		public Task DownloadFile(string resourceId, string exportMimeType) { return DownloadFileAsync(resourceId, exportMimeType); }
 		public Task<string> E(string name, string parentId) { return CreateFolderAsync(name, parentId); }
-		public Task<string> e(string resourceId, string newName, string parentIds) { return CopyFileAsync(resourceId, newName, parentIds); }
+		public Task<string> CopyFile(string resourceId, string newName, string parentIds) { return CopyFileAsync(resourceId, newName, parentIds); }
 
 		// AddQueryParam: a query filter clause, replaced by name.
-		public Task v(string name, string value)
+		public Task AddQueryParam(string name, string value)
 		{
 			SetHeader(queryFilters, name, value, false);
 			return Task.FromResult(0);

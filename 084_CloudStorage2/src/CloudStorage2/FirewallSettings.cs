@@ -194,19 +194,19 @@ namespace CloudStorage2
 				return;
 			}
 			CharsetConverter encoder = new CharsetConverter(null, new object());
-			encoder.o(1);
-			encoder.n(65535);
-			encoder.l(StringUtil.fS(this.user + ":" + this.password));
+			encoder.SetFormat(1);
+			encoder.SetLineLength(65535);
+			encoder.SetInput(StringUtil.fS(this.user + ":" + this.password));
 			// A CodecException thrown at this step is swallowed, so the authorization is still
 			// taken from whatever the encoder holds.
 			try
 			{
-				encoder.u(2);
+				encoder.Process(2);
 			}
 			catch (CodecException)
 			{
 			}
-			this.authorization = StringUtil.fk(encoder.M());
+			this.authorization = StringUtil.fk(encoder.GetOutput());
 		}
 
 		public bool IsEnabled()

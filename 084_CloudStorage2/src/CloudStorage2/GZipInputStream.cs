@@ -22,7 +22,7 @@ namespace CloudStorage2 {
     public GZipInputStream(ContentStream stream) : 
         base(Wrap(stream, 0x1000), new yay(), 0x1000) {
         sourceStream = stream;
-        o(true);
+        SetRawDeflate(true);
     }
 
     /// <summary>
@@ -33,10 +33,10 @@ namespace CloudStorage2 {
       ByteBuffer3 bytes = new ByteBuffer3();
       int value;
       int count = 0;
-      while ((value = S.ReadNextByte()) > 0 && count++ < 500) 
+      while ((value = CompressedSource.ReadNextByte()) > 0 && count++ < 500) 
         bytes.AppendByte((byte) (value & 0xFF));
       // The terminator is counted only when it was actually read. For example, "ab\0" adds 3 to L.
-      L += count + ((value > 0) ? 0 : 1);
+      CompressedBytesUsed += count + ((value > 0) ? 0 : 1);
       if (value == -1 || count > 500)
         throw new CodecException(102, "File name unreadable.");
       return StringUtil.tt(encoding) ? StringUtil.fq(bytes.ToBytes()) : StringUtil.oM(bytes.ToBytes(), encoding);
@@ -45,30 +45,30 @@ namespace CloudStorage2 {
     public void ReadHeader(string encoding) {
       // The magic bytes 0x1F 0x8B come first, then method 8 (deflate). Any other value fails the
       // header.
-      if (S.ReadNextByte() != 0x1F)
+      if (CompressedSource.ReadNextByte() != 0x1F)
         throw new CodecException(102, "The GZIP header is invalid.");
-      if (S.ReadNextByte() != 0x8B)
+      if (CompressedSource.ReadNextByte() != 0x8B)
         throw new CodecException(102, "The GZIP header is invalid.");
-      if (S.ReadNextByte() != 8)
+      if (CompressedSource.ReadNextByte() != 8)
         throw new CodecException(102, "The GZIP header is invalid.");
-      int flags = S.ReadNextByte();
+      int flags = CompressedSource.ReadNextByte();
       // Reserved flag bits 5 to 7 must be zero.
       if ((flags & 0xE0) != 0)
         throw new CodecException(102, "The GZIP header is invalid.");
       // Counts the four fixed bytes just read: the two magic bytes, the method and the flags.
-      L += 4L;
-      modificationTime = y();
+      CompressedBytesUsed += 4L;
+      modificationTime = ReadLittleEndianInt();
       // The extra-flags byte and the OS byte are skipped.
-      D();
-      D();
+      ReadSourceByteCounted();
+      ReadSourceByteCounted();
       if ((flags & 4) != 0) {
-        int value = S.ReadNextByte();
-        L++;
+        int value = CompressedSource.ReadNextByte();
+        CompressedBytesUsed++;
         if (value == -1)
           throw new CodecException(102, "The GZIP header is invalid.");
         int lengthLow = (byte) (value & 0xFF);
-        value = S.ReadNextByte();
-        L++;
+        value = CompressedSource.ReadNextByte();
+        CompressedBytesUsed++;
         if (value == -1)
           throw new CodecException(102, "The GZIP header is invalid.");
         int lengthHigh = (byte) (value & 0xFF);
@@ -76,7 +76,7 @@ namespace CloudStorage2 {
         // 0x01 give 272 bytes to skip.
         byte[] extra = new byte[lengthLow + (lengthHigh << 8)];
         for (int i = 0; i < extra.Length; i++) 
-          D();
+          ReadSourceByteCounted();
       }
       if ((flags & 8) != 0) {
         fileName = ReadZeroTerminatedString(encoding);
@@ -86,35 +86,35 @@ namespace CloudStorage2 {
       }
       // The header CRC16 is skipped, not verified.
       if ((flags & 2) != 0) {
-        D();
-        D();
+        ReadSourceByteCounted();
+        ReadSourceByteCounted();
       }
       // A new checksum is started only after the header, so header bytes are never counted in it.
-      jcj = new Crc32();
+      crc = new Crc32();
     }
 
     protected internal override void VerifyTrailer() {
-      byte[] trailer = M(TrailerSize);
+      byte[] trailer = ReadSourceBytes(TrailerSize);
       // Both trailer fields are 32-bit values masked to unsigned. The stored size is read but
       // never compared.
-      long expectedCrc = (o(trailer, 0, 4) & 0xFFFFFFFFL);
-      long expectedSize = (o(trailer, 4, 4) & 0xFFFFFFFFL);
-      if (expectedCrc != jcj.Value()) 
+      long expectedCrc = (LittleEndianValue(trailer, 0, 4) & 0xFFFFFFFFL);
+      long expectedSize = (LittleEndianValue(trailer, 4, 4) & 0xFFFFFFFFL);
+      if (expectedCrc != crc.Value()) 
         throw new CodecException(127, "The CRC-32 checksum is incorrect.");
     }
 
     public override void Close() {
-      if (jci)
+      if (closed)
         return;
-      if (jck != 0)
+      if (expectedCrc != 0)
       {
-          if (jcj != null)
-              if ((uint)jck != jcj.Value())
+          if (crc != null)
+              if ((uint)expectedCrc != crc.Value())
                   throw new CodecException(127, "The CRC checksum is incorrect.");
       }
-      if (d)
-        S.CloseContent();
-      jci = true;
+      if (closeSource)
+        CompressedSource.CloseContent();
+      closed = true;
     }
     private static int TrailerSize = 8;
   }

@@ -33,7 +33,7 @@ namespace CloudStorage2
             this.receiveWindow = owner.GetInitialWindowSize();
         }
 
-        public Http2Connection y()
+        public Http2Connection OwnerConnection()
         {
             return this.connection;
         }

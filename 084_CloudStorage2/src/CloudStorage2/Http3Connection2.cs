@@ -62,7 +62,7 @@ namespace CloudStorage2 {
       zeroRttEnabled = value;
     }
     public string GetTransportInfo() {
-      return transport.WK();
+      return transport.RemoteHost();
     }
     public bool IsConnected() {
       return transport.IsConnected();

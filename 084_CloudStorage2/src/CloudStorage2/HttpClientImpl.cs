@@ -988,12 +988,12 @@ namespace CloudStorage2
 			{
 				headerText = headerText + (string) headers[index] + ": " + (string) headers[index + 1] + "\r\n";
 			}
-			sentHeaderBytes = CodePageState.t(headerText);
+			sentHeaderBytes = CodePageState.Encode(headerText);
 			return headers;
 		}
 		protected internal byte[] GetRequestBytes(string method)
 		{
-			return CodePageState.t(BuildRequest(method));
+			return CodePageState.Encode(BuildRequest(method));
 		}
 		protected internal virtual void AppendExtraHeaders(TextBuilder text)
 		{
@@ -1376,7 +1376,7 @@ namespace CloudStorage2
 				{
 					foreach (string value in response.Headers.GetValues(name))
 					{
-						responseHeaderText.Put(ByteArrayHelper.EncodeText(name + ": " + value + "\r\n", CodePageState.t()));
+						responseHeaderText.Put(ByteArrayHelper.EncodeText(name + ": " + value + "\r\n", CodePageState.ReadCharset()));
 						ProcessResponseHeader(name, value);
 					}
 				}
@@ -1551,7 +1551,7 @@ namespace CloudStorage2
 					LogDetail("Remote Host IP: " + GetRemoteHostIp(), "Info");
 				}
 				string headers = BuildRequest(method);
-				sentHeaderBytes = CodePageState.t(headers);
+				sentHeaderBytes = CodePageState.Encode(headers);
 				LogDetail("Sending Headers", "Info");
 				if (logLevel >= 3)
 				{
@@ -1900,7 +1900,7 @@ namespace CloudStorage2
 				{
 					headerText = headerText + (string) headers[index] + ": " + (string) headers[index + 1] + "\r\n";
 				}
-				sentHeaderBytes = CodePageState.t(headerText);
+				sentHeaderBytes = CodePageState.Encode(headerText);
 				LogDetail("Sending Headers", "Info");
 				if (logLevel >= 3)
 				{
@@ -4008,9 +4008,9 @@ namespace CloudStorage2
 			string messageId = ByteArrayHelper.NewId();
 			string contextId = ByteArrayHelper.NewId();
 			string envelope = "<s:Envelope xmlns:s=\"http://www.w3.org/2003/05/soap-envelope\" xmlns:a=\"http://www.w3.org/2005/08/addressing\">  <s:Header>    <a:Action s:mustUnderstand=\"1\">http://schemas.xmlsoap.org/ws/2005/02/trust/RST/Issue</a:Action>    <a:MessageID>urn:uuid:" + messageId + "</a:MessageID>    <a:ReplyTo>      <a:Address>http://www.w3.org/2005/08/addressing/anonymous</a:Address>    </a:ReplyTo>    <a:To s:mustUnderstand=\"1\">" + GetRequestUrl() + "</a:To>  </s:Header>  <s:Body>    <t:RequestSecurityToken Context=\"uuid-" + contextId + "-1\" xmlns:t=\"http://schemas.xmlsoap.org/ws/2005/02/trust\">      <t:TokenType>http://schemas.xmlsoap.org/ws/2005/02/sc/sct</t:TokenType>      <t:RequestType>http://schemas.xmlsoap.org/ws/2005/02/trust/Issue</t:RequestType>      <t:KeySize>256</t:KeySize>      <t:BinaryExchange ValueType=\"http://schemas.xmlsoap.org/ws/2005/02/trust/spnego\" EncodingType=\"http://docs.oasis-open.org/wss/2004/01/oasis-200401-wss-soap-message-security-1.0#Base64Binary\">" + token + "</t:BinaryExchange>    </t:RequestSecurityToken>  </s:Body></s:Envelope>";
-			SetPostData(CodePageState.t(envelope));
+			SetPostData(CodePageState.Encode(envelope));
 			Execute(2);
-			string response = CodePageState.X(GetResponseBytes());
+			string response = CodePageState.Decode(GetResponseBytes());
 			parser.AppendText(response);
 			parser.ValidateXPath("/Envelope/Body/RequestSecurityTokenResponseCollection/RequestSecurityTokenResponse/BinaryExchange");
 			byte[] exchange = StringUtil.FromBase64(parser.GetCurrentValue());
@@ -4037,18 +4037,18 @@ namespace CloudStorage2
 			string messageId = ByteArrayHelper.NewId();
 			string contextId = ByteArrayHelper.NewId();
 			string envelope = "<s:Envelope xmlns:s=\"http://www.w3.org/2003/05/soap-envelope\" xmlns:a=\"http://www.w3.org/2005/08/addressing\">  <s:Header>    <a:Action s:mustUnderstand=\"1\">http://schemas.xmlsoap.org/ws/2005/02/trust/RST/Issue</a:Action>    <a:MessageID>urn:uuid:" + messageId + "</a:MessageID>    <a:ReplyTo>      <a:Address>http://www.w3.org/2005/08/addressing/anonymous</a:Address>    </a:ReplyTo>    <a:To s:mustUnderstand=\"1\">" + GetRequestUrl() + "</a:To>  </s:Header>  <s:Body>    <t:RequestSecurityToken Context=\"uuid-" + contextId + "-1\" xmlns:t=\"http://schemas.xmlsoap.org/ws/2005/02/trust\">      <t:TokenType>http://schemas.xmlsoap.org/ws/2005/02/sc/sct</t:TokenType>      <t:RequestType>http://schemas.xmlsoap.org/ws/2005/02/trust/Issue</t:RequestType>      <t:KeySize>256</t:KeySize>      <t:BinaryExchange ValueType=\"http://schemas.xmlsoap.org/ws/2005/02/trust/spnego\" EncodingType=\"http://docs.oasis-open.org/wss/2004/01/oasis-200401-wss-soap-message-security-1.0#Base64Binary\">" + negotiateToken + "</t:BinaryExchange>    </t:RequestSecurityToken>  </s:Body></s:Envelope>";
-			SetPostData(CodePageState.t(envelope));
+			SetPostData(CodePageState.Encode(envelope));
 			Execute(2);
-			string response = CodePageState.X(GetResponseBytes());
+			string response = CodePageState.Decode(GetResponseBytes());
 			parser.AppendText(response);
 			parser.ValidateXPath("/Envelope/Body/RequestSecurityTokenResponse/BinaryExchange");
 			byte[] challenge = StringUtil.FromBase64(parser.GetCurrentValue());
 			string authenticateToken = StringUtil.ToBase64String(ntlm.GenerateAuthToken("NTLM", userName, "", password, "", challenge, null));
 			messageId = ByteArrayHelper.NewId();
 			string responseEnvelope = "<s:Envelope xmlns:s=\"http://www.w3.org/2003/05/soap-envelope\" xmlns:a=\"http://www.w3.org/2005/08/addressing\">  <s:Header>    <a:Action s:mustUnderstand=\"1\">http://schemas.xmlsoap.org/ws/2005/02/trust/RSTR/Issue</a:Action>    <a:MessageID>urn:uuid:" + messageId + "</a:MessageID>    <a:ReplyTo>      <a:Address>http://www.w3.org/2005/08/addressing/anonymous</a:Address>    </a:ReplyTo>    <a:To s:mustUnderstand=\"1\">" + GetRequestUrl() + "</a:To>  </s:Header>  <s:Body>    <t:RequestSecurityTokenResponse Context=\"uuid-" + contextId + "-1\" xmlns:t=\"http://schemas.xmlsoap.org/ws/2005/02/trust\"  xmlns:u=\"http://docs.oasis-open.org/wss/2004/01/oasis-200401-wss-wssecurity-utility-1.0.xsd\">      <t:BinaryExchange ValueType=\"http://schemas.xmlsoap.org/ws/2005/02/trust/spnego\" EncodingType=\"http://docs.oasis-open.org/wss/2004/01/oasis-200401-wss-soap-message-security-1.0#Base64Binary\">" + authenticateToken + "</t:BinaryExchange>    </t:RequestSecurityTokenResponse>  </s:Body></s:Envelope>";
-			SetPostData(CodePageState.t(responseEnvelope));
+			SetPostData(CodePageState.Encode(responseEnvelope));
 			Execute(2);
-			string finalResponse = CodePageState.X(GetResponseBytes());
+			string finalResponse = CodePageState.Decode(GetResponseBytes());
 			parser.Reset();
 			parser.AppendText(finalResponse);
 			bool[] secure = new[] {ByteArrayHelper.SameIgnoringCase(urlScheme, HttpsScheme)};

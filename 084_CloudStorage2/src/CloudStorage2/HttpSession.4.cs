@@ -160,24 +160,24 @@ namespace CloudStorage2
 			// A tunnel proxy from credentials takes precedence. The ProxyManager settings are
 			// consulted only when that produced no proxy.
 			bool proxyConfigured = false;
-			if (this.credentials.H())
+			if (this.credentials.AutoDetect())
 			{
 				((WebRequest)request).Proxy = WebProxy.GetDefaultProxy();
 				proxyConfigured = true;
 			}
 			else
 			{
-				switch (this.credentials.Q())
+				switch (this.credentials.FirewallType())
 				{
 				case 1:
 				case 4:
 				case 5:
-					((WebRequest)request).Proxy = new WebProxy(this.credentials.W(), this.credentials.G());
+					((WebRequest)request).Proxy = new WebProxy(this.credentials.Host(), this.credentials.Port());
 					proxyConfigured = true;
-					if (this.credentials.J() != null && this.credentials.J().Length > 0)
+					if (this.credentials.User() != null && this.credentials.User().Length > 0)
 					{
 						((WebRequest)request).Proxy.Credentials = 
-							new NetworkCredential(this.credentials.J(), this.credentials.M());
+							new NetworkCredential(this.credentials.User(), this.credentials.Password());
 					}
 					else
 					{

@@ -9,8 +9,8 @@ namespace CloudStorage2 {
 			try {
 				HttpStatusLineParser bd = new HttpStatusLineParser(ae);
 				// skip statusline
-				bd.X();
-				return bd.X(); // status element
+				bd.Next();
+				return bd.Next(); // status element
 			} catch (System.Exception) {
 				string bf = "HTTP protocol error. Cannot parse status line";
 				if (ae != null) {
@@ -25,8 +25,8 @@ namespace CloudStorage2 {
 			try {
 				HttpStatusLineParser bd = new HttpStatusLineParser(ae);
 				// skip statusline
-				bd.X();
-				string bf = bd.X();
+				bd.Next();
+				string bf = bd.Next();
 				// Returns the text after the status code and the single space that follows it. For
 				// "HTTP/1.1 404 Not Found" that is "Not Found". On any parse failure an empty
 				// string comes back instead of an exception, so callers can always append the
@@ -151,9 +151,9 @@ namespace CloudStorage2 {
 				if (ai.StartsWith("ntlm", System.StringComparison.Ordinal) || ai.StartsWith("negotiate", System.StringComparison.Ordinal)) {
 					// strip off the keys (response is directly after authentication request)
 					HttpStatusLineParser bd = new HttpStatusLineParser(ae);
-					authScheme = bd.X();
-					if (bd.l()) {
-						credentialToken = bd.X();
+					authScheme = bd.Next();
+					if (bd.HasMore()) {
+						credentialToken = bd.Next();
 					} else {
 						credentialToken = "";
 					}

@@ -18,9 +18,9 @@ namespace CloudStorage2
 			tokenizer = new StringTokenizer(text, delimiters);
 		}
 
-		public bool l() { return tokenizer.a(); }
+		public bool HasMore() { return tokenizer.a(); }
 		public bool HasMoreTokens() { return tokenizer.a(); }
-		public string X() { return tokenizer.J(); }
+		public string Next() { return tokenizer.J(); }
 		public string NextToken() { return tokenizer.J(); }
 	}
 }

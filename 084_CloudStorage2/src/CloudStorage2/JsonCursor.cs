@@ -362,7 +362,7 @@ namespace CloudStorage2 {
 				bool fromRoot = path.StartsWith("/", System.StringComparison.Ordinal) || SelectedNode == null;
 				HttpStatusLineParser segments = new HttpStatusLineParser(path, "/");
 				if (fromRoot) node = this.CurrentNode;
-				if (segments.l() && node != null) {
+				if (segments.HasMore() && node != null) {
 					node = node.SelectNode(segments, fromRoot, this.matchExact);
 				}
 			}

@@ -138,7 +138,7 @@ namespace CloudStorage2 {
 
         public JsonNode SelectNode(HttpStatusLineParser c, bool e, bool h) {
             JsonNode k = null;
-            string l = c.X();
+            string l = c.Next();
             if (l.Equals(".")) {
                 k = this;
             } else if (l.Equals("..")) {
@@ -229,7 +229,7 @@ namespace CloudStorage2 {
             }
             // The recursion continues only while the parser has more input and a node was found,
             // so a miss anywhere returns null.
-            if (c.l() && k != null) {
+            if (c.HasMore() && k != null) {
                 return k.SelectNode(c, false, h);
             }
             return k;

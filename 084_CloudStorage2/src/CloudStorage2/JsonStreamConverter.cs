@@ -291,49 +291,49 @@ namespace CloudStorage2
         public async System.Threading.Tasks.Task FireNameAsync(string name)
         {
             if (events != null) {
-                events.K(name);
+                events.FireHeader(name);
             }
         }
         public async System.Threading.Tasks.Task FireValueAsync(string value)
         {
             if (events != null) {
-                events.V(value);
+                events.FireStem(value);
             }
         }
         public void FireText(string text)
         {
             if (events != null) {
-                events.U(text);
+                events.FirePart(text);
             }
         }
         public void FireComment(string text)
         {
             if (events != null) {
-                events.l(text);
+                events.FireComplete(text);
             }
         }
         public void FireAttribute(string text)
         {
             if (events != null) {
-                events.X(text);
+                events.FireExtra(text);
             }
         }
         public void FireEndDocument()
         {
             if (events != null) {
-                events.w();
+                events.FireEnd();
             }
         }
         public async System.Threading.Tasks.Task FireEndElementAsync()
         {
             if (events != null) {
-                events.K();
+                events.FireBegin();
             }
         }
         public void FireEndElement()
         {
             if (events != null) {
-                events.K();
+                events.FireBegin();
             }
         }
         public override void Dispose(bool disposing)
@@ -344,7 +344,7 @@ namespace CloudStorage2
         public override void FireError(int code, string description)
         {
             if (events != null) {
-                events.N(code, description);
+                events.RaiseError(code, description);
             }
         }
         /// <summary>
@@ -676,13 +676,13 @@ namespace CloudStorage2
         public void FireName(string name)
         {
             if (events != null) {
-                events.K(name);
+                events.FireHeader(name);
             }
         }
         public void FireValue(string value)
         {
             if (events != null) {
-                events.V(value);
+                events.FireStem(value);
             }
         }
         /// <summary>

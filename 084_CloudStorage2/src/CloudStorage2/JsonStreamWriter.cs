@@ -56,7 +56,7 @@ namespace CloudStorage2
 				this.eventSink = (IHeaderWriter)g;
 			}
 			this.reader = new JsonResponseReader(this, this.SyncRoot);
-			this.CodePageState.y("UTF-8");
+			this.CodePageState.UseCharsetSpec("UTF-8");
 			try
 			{
 				this.Reset();
@@ -195,7 +195,7 @@ namespace CloudStorage2
 					{
 						this.closeInput = this.closeInputStreamAfterProcess;
 					}
-					System.IO.TextReader textReader = ThreadWaiter.J(this.inputStream, this.CodePageState.t());
+					System.IO.TextReader textReader = ThreadWaiter.J(this.inputStream, this.CodePageState.ReadCharset());
 					// Input is read in blocks of 131072 characters.
 					char[] array = new char[131072];
 					int num;
@@ -513,7 +513,7 @@ namespace CloudStorage2
 		{
 			if (this.eventSink != null)
 			{
-				this.eventSink.B(g, j);
+				this.eventSink.RaiseError(g, j);
 			}
 		}
 
@@ -521,7 +521,7 @@ namespace CloudStorage2
 		{
 			if (this.eventSink != null)
 			{
-				this.eventSink.D(g);
+				this.eventSink.FireHeader(g);
 			}
 		}
 
@@ -529,7 +529,7 @@ namespace CloudStorage2
 		{
 			if (this.eventSink != null)
 			{
-				this.eventSink.W(g);
+				this.eventSink.FireStem(g);
 			}
 		}
 
@@ -537,7 +537,7 @@ namespace CloudStorage2
 		{
 			if (this.eventSink != null)
 			{
-				this.eventSink.p(g);
+				this.eventSink.FirePart(g);
 			}
 		}
 
@@ -545,7 +545,7 @@ namespace CloudStorage2
 		{
 			if (this.eventSink != null)
 			{
-				this.eventSink.M(g);
+				this.eventSink.FireComplete(g);
 			}
 		}
 
@@ -553,7 +553,7 @@ namespace CloudStorage2
 		{
 			if (this.eventSink != null)
 			{
-				this.eventSink.G(g);
+				this.eventSink.FireExtra(g);
 			}
 		}
 
@@ -561,7 +561,7 @@ namespace CloudStorage2
 		{
 			if (this.eventSink != null)
 			{
-				this.eventSink.B();
+				this.eventSink.FireBegin();
 			}
 		}
 
@@ -569,7 +569,7 @@ namespace CloudStorage2
 		{
 			if (this.eventSink != null)
 			{
-				this.eventSink.H();
+				this.eventSink.FireEnd();
 			}
 		}
 
@@ -771,7 +771,7 @@ namespace CloudStorage2
 			{
 				try
 				{
-					byte[] array = ByteArrayHelper.EncodeText(g, this.CodePageState.J());
+					byte[] array = ByteArrayHelper.EncodeText(g, this.CodePageState.WriteCharset());
 					this.outputStream.LO(array, 0, array.Length);
 					return;
 				}

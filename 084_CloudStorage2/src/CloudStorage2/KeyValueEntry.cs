@@ -252,7 +252,7 @@ namespace CloudStorage2
 				byte b = bytes[j++];
 				if (b == 37)
 				{
-					b = CharsetConverter.u(bytes, j);
+					b = CharsetConverter.ParseHexByte(bytes, j);
 					j += 2;
 				}
 				buffer.AppendByte(b);

@@ -181,8 +181,8 @@ namespace CloudStorage2
 			else {
 				ByteBuffer3 line = new ByteBuffer3();
 				CharsetConverter enc = new CharsetConverter(null, new Object());
-				enc.o(1);
-				enc.le(false);
+				enc.SetFormat(1);
+				enc.SetWrapLines(false);
 				int fixedCt = 0;
 
 				// A segment that starts after plain text keeps its leading blank outside the
@@ -226,9 +226,9 @@ namespace CloudStorage2
 						else {
 							endPos -= 2;
 						}
-						enc.l(StringUtil.oI(StringUtil.W(content, fixedCt, endPos), encodeCharset));
-						enc.u(2);
-						byte[] bytes = enc.M();
+						enc.SetInput(StringUtil.oI(StringUtil.W(content, fixedCt, endPos), encodeCharset));
+						enc.Process(2);
+						byte[] bytes = enc.GetOutput();
 
 						// Each chunk becomes a full encoded word, and every chunk but the last
 						// ends in CRLF so the next one starts a folded line.
@@ -360,10 +360,10 @@ namespace CloudStorage2
 					if (wordEnc == 2) { // Quoted Printable
 						encstr = encstr.Replace('_', ' ');
 					}
-					decoder.K(StringUtil.fd(encstr));
-					decoder.o(wordEnc);
-					decoder.u(1);
-					ret += StringUtil.oM(decoder.i(), wordCharset);
+					decoder.SetInputBytes(StringUtil.fd(encstr));
+					decoder.SetFormat(wordEnc);
+					decoder.Process(1);
+					ret += StringUtil.oM(decoder.GetOutputBytes(), wordCharset);
 				}
 				catch (Exception) {
 				}

@@ -563,14 +563,14 @@ namespace CloudStorage2
 
                 // Reads are confined to this part's body, from BodyOffset for BodyLength bytes, so
                 // a decoder cannot run into the next delimiter.
-                encoder.B = new LengthLimitedStream2(source, part.BodyOffset, part.BodyLength, closeSource);
+                encoder.Source = new LengthLimitedStream2(source, part.BodyOffset, part.BodyLength, closeSource);
                 PemParser tempFile = null;
                 if (toFile)
                 {
                     try
                     {
                         tempFile = PemParser.Q(tempFilePath);
-                        encoder.hct = (ContentStream)new BufferedOutputStream((ContentStream)new FileChunkWriter(tempFile));
+                        encoder.Target = (ContentStream)new BufferedOutputStream((ContentStream)new FileChunkWriter(tempFile));
                     }
                     catch (IOException)
                     {
@@ -579,7 +579,7 @@ namespace CloudStorage2
                 }
                 else
                 {
-                    encoder.hct = new MemoryBuffer();
+                    encoder.Target = new MemoryBuffer();
                 }
 
                 try
@@ -589,26 +589,26 @@ namespace CloudStorage2
                     switch (part.GetTransferEncodingIndex())
                     {
                         case 1:
-                            encoder.lo(ignoreInvalidQPEncoding);
+                            encoder.DecodeQuotedPrintableStream(ignoreInvalidQPEncoding);
                             break;
                         case 2:
-                            encoder.cf();
+                            encoder.DecodeBase64Stream();
                             break;
                         case 5:
                             // Skipped for an empty body, so a zero-length part decodes to empty
                             // output instead of invoking this decoder.
                             if (part.BodyLength > 0)
                             {
-                                encoder.v();
-                                encoder.Rc();
+                                encoder.ClearIgnoreInvalid();
+                                encoder.DecodeUuStream();
                             }
 
                             break;
                         default:
                             int read;
                             byte[] buffer = new byte[65536];
-                            while ((read = encoder.B.ReadInto(buffer)) > 0)
-                                encoder.hct.WriteBytes(buffer, 0, read);
+                            while ((read = encoder.Source.ReadInto(buffer)) > 0)
+                                encoder.Target.WriteBytes(buffer, 0, read);
                             break;
                     }
                 }
@@ -625,28 +625,28 @@ namespace CloudStorage2
                 }
                 else
                 {
-                    part.Body = ((MemoryBuffer)encoder.hct).GetWrittenBytes();
+                    part.Body = ((MemoryBuffer)encoder.Target).GetWrittenBytes();
                 }
             }
             finally
             {
                 // The source is closed unless it came from the caller (action 6).
-                if (encoder.B != null && 6 != lastAction)
+                if (encoder.Source != null && 6 != lastAction)
                 {
                     try
                     {
-                        encoder.B.CloseContent();
+                        encoder.Source.CloseContent();
                     }
                     catch (IOException)
                     {
                     }
                 }
 
-                if (encoder.hct != null)
+                if (encoder.Target != null)
                 {
                     try
                     {
-                        encoder.hct.CloseContent();
+                        encoder.Target.CloseContent();
                     }
                     catch (IOException)
                     {
@@ -671,8 +671,8 @@ namespace CloudStorage2
 
                 // These are cleared so a later action does not reuse streams that are already
                 // closed.
-                encoder.B = null;
-                encoder.hct = null;
+                encoder.Source = null;
+                encoder.Target = null;
             }
         }
 
@@ -727,14 +727,14 @@ namespace CloudStorage2
                         break;
                 }
 
-                encoder.B = new LengthLimitedStream2(source, part.BodyOffset, part.BodyLength, closeSource);
+                encoder.Source = new LengthLimitedStream2(source, part.BodyOffset, part.BodyLength, closeSource);
                 PemParser tempFile = null;
                 if (toFile)
                 {
                     try
                     {
                         tempFile = PemParser.Q(tempFilePath);
-                        encoder.hct = (ContentStream)new BufferedOutputStream((ContentStream)new FileChunkWriter(tempFile));
+                        encoder.Target = (ContentStream)new BufferedOutputStream((ContentStream)new FileChunkWriter(tempFile));
                     }
                     catch (IOException)
                     {
@@ -743,7 +743,7 @@ namespace CloudStorage2
                 }
                 else
                 {
-                    encoder.hct = new MemoryBuffer();
+                    encoder.Target = new MemoryBuffer();
                 }
 
                 try
@@ -751,25 +751,25 @@ namespace CloudStorage2
                     switch (part.GetTransferEncodingIndex())
                     {
                         case 1:
-                            await encoder.ln(ignoreInvalidQPEncoding);
+                            await encoder.DecodeQuotedPrintableStreamAsync(ignoreInvalidQPEncoding);
                             break;
                         case 2:
-                            await encoder.cL();
+                            await encoder.DecodeBase64StreamAsync();
                             break;
                         case 5:
                             if (part.BodyLength > 0)
                             {
-                                await encoder.n();
-                                await encoder.RR();
+                                await encoder.ClearIgnoreInvalidAsync();
+                                await encoder.DecodeUuStreamAsync();
                             }
 
                             break;
                         default:
                             int read;
                             byte[] buffer = new byte[65536];
-                            while ((read = await encoder.B.ReadIntoAsync(buffer)) > 0)
+                            while ((read = await encoder.Source.ReadIntoAsync(buffer)) > 0)
                             {
-                                await encoder.hct.WriteBytesAsync(buffer, 0, read);
+                                await encoder.Target.WriteBytesAsync(buffer, 0, read);
                             }
 
                             break;
@@ -786,27 +786,27 @@ namespace CloudStorage2
                 }
                 else
                 {
-                    part.Body = ((MemoryBuffer)encoder.hct).GetWrittenBytes();
+                    part.Body = ((MemoryBuffer)encoder.Target).GetWrittenBytes();
                 }
             }
             finally
             {
-                if (encoder.B != null && 6 != lastAction)
+                if (encoder.Source != null && 6 != lastAction)
                 {
                     try
                     {
-                        encoder.B.CloseContent();
+                        encoder.Source.CloseContent();
                     }
                     catch (IOException)
                     {
                     }
                 }
 
-                if (encoder.hct != null)
+                if (encoder.Target != null)
                 {
                     try
                     {
-                        encoder.hct.CloseContent();
+                        encoder.Target.CloseContent();
                     }
                     catch (IOException)
                     {
@@ -827,8 +827,8 @@ namespace CloudStorage2
                     }
                 }
 
-                encoder.B = null;
-                encoder.hct = null;
+                encoder.Source = null;
+                encoder.Target = null;
             }
         }
 
@@ -1295,26 +1295,26 @@ namespace CloudStorage2
                 // For parts of 300 and 700 bytes, totalLength is 1001 and the shares are 29 and
                 // 69. Integer rounding means progress may end below 100.
                 int share = (int)(length * 100 / totalLength);
-                encoder.B = new ProgressStream2(source, length, progress, progress + share, this, syncObject);
+                encoder.Source = new ProgressStream2(source, length, progress, progress + share, this, syncObject);
                 // The output stream is not closed here. Only the source is closed in the finally
                 // block, because the caller still writes delimiters after each part.
-                encoder.hct = output;
+                encoder.Target = output;
                 progress = progress + share;
                 try
                 {
                     switch (part.GetTransferEncodingIndex())
                     {
                         case 1:
-                            encoder.Ro();
+                            encoder.EncodeQuotedPrintableStream();
                             break;
                         case 2:
-                            encoder.cQ();
+                            encoder.EncodeBase64Stream();
                             break;
                         default:
                             int read;
                             byte[] buffer = new byte[20000];
-                            while ((read = encoder.B.ReadInto(buffer)) > 0)
-                                encoder.hct.WriteBytes(buffer, 0, read);
+                            while ((read = encoder.Source.ReadInto(buffer)) > 0)
+                                encoder.Target.WriteBytes(buffer, 0, read);
                             break;
                     }
                 }
@@ -1325,19 +1325,19 @@ namespace CloudStorage2
             }
             finally
             {
-                if (encoder.B != null)
+                if (encoder.Source != null)
                 {
                     try
                     {
-                        encoder.B.CloseContent();
+                        encoder.Source.CloseContent();
                     }
                     catch (IOException)
                     {
                     }
                 }
 
-                encoder.B = null;
-                encoder.hct = null;
+                encoder.Source = null;
+                encoder.Target = null;
             }
         }
 
@@ -1373,25 +1373,25 @@ namespace CloudStorage2
                 int length;
                 length = part.GetBodyLength();
                 int share = (int)(length * 100 / totalLength);
-                encoder.B = new ProgressStream2(source, length, progress, progress + share, this, syncObject);
-                encoder.hct = output;
+                encoder.Source = new ProgressStream2(source, length, progress, progress + share, this, syncObject);
+                encoder.Target = output;
                 progress = progress + share;
                 try
                 {
                     switch (part.GetTransferEncodingIndex())
                     {
                         case 1:
-                            await encoder.RQ();
+                            await encoder.EncodeQuotedPrintableStreamAsync();
                             break;
                         case 2:
-                            await encoder.ci();
+                            await encoder.EncodeBase64StreamAsync();
                             break;
                         default:
                             int read;
                             byte[] buffer = new byte[20000];
-                            while ((read = await encoder.B.ReadIntoAsync(buffer)) > 0)
+                            while ((read = await encoder.Source.ReadIntoAsync(buffer)) > 0)
                             {
-                                await encoder.hct.WriteBytesAsync(buffer, 0, read);
+                                await encoder.Target.WriteBytesAsync(buffer, 0, read);
                             }
 
                             break;
@@ -1404,19 +1404,19 @@ namespace CloudStorage2
             }
             finally
             {
-                if (encoder.B != null)
+                if (encoder.Source != null)
                 {
                     try
                     {
-                        encoder.B.CloseContent();
+                        encoder.Source.CloseContent();
                     }
                     catch (IOException)
                     {
                     }
                 }
 
-                encoder.B = null;
-                encoder.hct = null;
+                encoder.Source = null;
+                encoder.Target = null;
             }
         }
 
@@ -1831,7 +1831,7 @@ namespace CloudStorage2
         {
             if (partSink != null)
             {
-                partSink.e(index, name, value);
+                partSink.FirePartData(index, name, value);
             }
         }
 
@@ -1839,7 +1839,7 @@ namespace CloudStorage2
         {
             if (partSink != null)
             {
-                partSink.i(status);
+                partSink.FirePartStarted(status);
             }
         }
 

@@ -395,8 +395,8 @@ namespace CloudStorage2
 					case 1: // file
 						try
 						{
-							if (CodePageState.Q().Length > 0)
-							ffpath = ByteArrayHelper.DecodeText(sourceData, CodePageState.Q());
+							if (CodePageState.CharsetSpec().Length > 0)
+							ffpath = ByteArrayHelper.DecodeText(sourceData, CodePageState.CharsetSpec());
 							else
 							ffpath = ByteArrayHelper.Utf8String(sourceData);
 							ByteIn = new StreamWrapper(new FileEncryptor(ffpath));
@@ -745,11 +745,11 @@ namespace CloudStorage2
 				if (dontFoldHeaders == false)
 				{
 					// Headers fold at 70 columns unless folding is turned off.
-					tb.Add(CodePageState.D(ub, ob.GetArguments(), 70));
+					tb.Add(CodePageState.EncodeHeaderLine(ub, ob.GetArguments(), 70));
 				}
 				else // new option for unfolded input support
 				{
-					tb.Add(CodePageState.D(ub, ob.GetArguments(), int.MaxValue));
+					tb.Add(CodePageState.EncodeHeaderLine(ub, ob.GetArguments(), int.MaxValue));
 				}
 				tb.Add("\r\n");
 			}
@@ -757,7 +757,7 @@ namespace CloudStorage2
 		}
 		private void ParsePartHeaders(MimePart part)
 		{
-			string xb = CodePageState.X(headerBytes);
+			string xb = CodePageState.Decode(headerBytes);
 			ObjectList ub = new ObjectList();
 			
 			HttpHeaders.ParseHeaders(ub, xb);
@@ -767,7 +767,7 @@ namespace CloudStorage2
 				CommandLine ib = (CommandLine) ub[finishedparsingheaders];
 				
 				// decode each of the header values using internet standard encoding (vs. transfer encoding)
-				ib.SetArguments(CodePageState.J(ib.GetArguments()));
+				ib.SetArguments(CodePageState.DecodeHeader(ib.GetArguments()));
 			}
 			// Headers events get -1 for the root part and the index the part will have once added
 			// otherwise.
@@ -981,10 +981,10 @@ namespace CloudStorage2
 						// body after the parts are reset.
 						sourceData = rootPart.body;
 						String fileName;
-						if (CodePageState.Q().Length > 0)
+						if (CodePageState.CharsetSpec().Length > 0)
 						{
-							headerBytes = ByteArrayHelper.EncodeText(GetBodyString(), CodePageState.Q());
-							fileName = ByteArrayHelper.DecodeText(sourceData, CodePageState.Q());
+							headerBytes = ByteArrayHelper.EncodeText(GetBodyString(), CodePageState.CharsetSpec());
+							fileName = ByteArrayHelper.DecodeText(sourceData, CodePageState.CharsetSpec());
 						}
 						else
 						{
@@ -999,8 +999,8 @@ namespace CloudStorage2
 					case 2: // buffer
 						sourceData = rootPart.body;
 						
-						if (CodePageState.Q().Length > 0)
-						headerBytes = ByteArrayHelper.EncodeText(GetBodyString(), CodePageState.Q());
+						if (CodePageState.CharsetSpec().Length > 0)
+						headerBytes = ByteArrayHelper.EncodeText(GetBodyString(), CodePageState.CharsetSpec());
 						else
 						headerBytes = ByteArrayHelper.Utf8Bytes(GetBodyString());
 						
@@ -1012,8 +1012,8 @@ namespace CloudStorage2
 						
 					case 6: // stream
 						sourceData = rootPart.body;
-						if (CodePageState.Q().Length > 0)
-						headerBytes = ByteArrayHelper.EncodeText(GetBodyString(), CodePageState.Q());
+						if (CodePageState.CharsetSpec().Length > 0)
+						headerBytes = ByteArrayHelper.EncodeText(GetBodyString(), CodePageState.CharsetSpec());
 						else
 						headerBytes = ByteArrayHelper.Utf8Bytes(GetBodyString());
 						
@@ -1084,7 +1084,7 @@ namespace CloudStorage2
 		{
 			if (events != null)
 			{
-				events.i(partIndex, name, value);
+				events.FirePartData(partIndex, name, value);
 			}
 		}
 		
@@ -1092,7 +1092,7 @@ namespace CloudStorage2
 		{
 			if (events != null)
 			{
-				events.A(percent);
+				events.FirePartStarted(percent);
 			}
 		}
 		

@@ -249,7 +249,7 @@ namespace CloudStorage2
                 {
                     collected.WriteRange(block, 0, count);
                 }
-                return encoding.X(collected.GetBytes());
+                return encoding.Decode(collected.GetBytes());
             }
             catch (System.IO.IOException exception)
             {

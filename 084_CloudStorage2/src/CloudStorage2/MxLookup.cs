@@ -75,7 +75,7 @@ namespace CloudStorage2
 				statusText = "";
 				pendingId = 0;
 				try {
-					await M(false);
+					await SetActiveStateAsync(false);
 				}
 				catch (CodecException) {
 				}
@@ -143,10 +143,10 @@ namespace CloudStorage2
 			// Wait for the reply if the socket is asynchronous
 			try{
 				long start = Clock.MonotonicMilliseconds();
-				if (!K())
-					await M(true);
-				await v(bytestream);
-				while(K() && pendingId!=0)
+				if (!Active())
+					await SetActiveStateAsync(true);
+				await SendAllAsync(bytestream);
+				while(Active() && pendingId!=0)
 				{
 					int remain = (int) (start + timeoutSeconds*millisPerTimeoutUnit - Clock.MonotonicMilliseconds());
 					if(remain<=0)
@@ -165,13 +165,13 @@ namespace CloudStorage2
 			await ResolveAsync(null);
 		}
 		public void SetPort(int startport) {
-			nH(startport);
+			UseRemotePort(startport);
 		}
 		public string GetServerName() {
-			return WK();
+			return RemoteHost();
 		}
 		public virtual void SetServer(string val) {
-			nn(val);
+			UseRemoteHost(val);
 		}
 		public virtual string GetStatus() {
 			return statusText;

@@ -88,7 +88,7 @@ namespace CloudStorage2
         {
             if (connect)
             {
-                await ConnectAsync(We(), Wi());
+                await ConnectAsync(OriginalRemoteHost(), RemotePort());
             }
             else
             {
@@ -200,8 +200,8 @@ namespace CloudStorage2
         {
             if (!IsConnected())
             {
-                nn(host);
-                nH(port);
+                UseRemoteHost(host);
+                UseRemotePort(port);
                 await RunActionAsync(0);
             }
         }
@@ -335,8 +335,8 @@ namespace CloudStorage2
             try
             {
                 PacketBuffer2 buffer = new PacketBuffer2(data);
-                nn(host);
-                nH(port);
+                UseRemoteHost(host);
+                UseRemotePort(port);
                 {
                     while (buffer.Remaining() > 0)
                     {
@@ -393,9 +393,9 @@ namespace CloudStorage2
                         else if (((ITimeoutSettings)this).M() > 0) deadline = Clock.MonotonicMilliseconds() + ((ITimeoutSettings)this).M() * 1000;
 
                         state = StateConnecting;
-                        if (!K())
+                        if (!Active())
                         {
-                            await M(true);
+                            await SetActiveStateAsync(true);
                             StartSender();
                         }
 
@@ -552,7 +552,7 @@ namespace CloudStorage2
 
                 try
                 {
-                    await base.M(false);
+                    await base.SetActiveStateAsync(false);
                 }
                 catch (Exception)
                 {
@@ -565,7 +565,7 @@ namespace CloudStorage2
 
         private async Task HandlePacketAsync(Packet packet)
         {
-            if (LV() >= 2)
+            if (CurrentLogLevel() >= 2)
             {
                 LogVerbose("<==" + packet.ToString());
             }
@@ -926,7 +926,7 @@ namespace CloudStorage2
 
         public void LogDebug(string message)
         {
-            if (LV() >= 3)
+            if (CurrentLogLevel() >= 3)
             {
                 OnLog(3, message, "DEBUG");
             }
@@ -934,7 +934,7 @@ namespace CloudStorage2
 
         public void LogVerbose(string message)
         {
-            if (LV() >= 2)
+            if (CurrentLogLevel() >= 2)
             {
                 OnLog(2, message, "VERB");
             }
@@ -942,7 +942,7 @@ namespace CloudStorage2
 
         public void LogInfo(string message)
         {
-            if (LV() >= 1)
+            if (CurrentLogLevel() >= 1)
             {
                 OnLog(1, message, "INFO");
             }
@@ -950,27 +950,27 @@ namespace CloudStorage2
 
         public bool IsCongestionLogEnabled()
         {
-            return bml >= 3 && logCongestionControl;
+            return logLevelSetting >= 3 && logCongestionControl;
         }
 
         public bool IsFlowLogEnabled()
         {
-            return bml >= 3 && logFlowControl;
+            return logLevelSetting >= 3 && logFlowControl;
         }
 
         public bool IsRttLogEnabled()
         {
-            return bml >= 3 && logRtt;
+            return logLevelSetting >= 3 && logRtt;
         }
 
         public bool IsLossLogEnabled()
         {
-            return bml >= 3 && logLossDetection;
+            return logLevelSetting >= 3 && logLossDetection;
         }
 
         public bool IsPacketLogEnabled()
         {
-            return bml >= 3 && logReceivedPackets;
+            return logLevelSetting >= 3 && logReceivedPackets;
         }
 
         private void StartSender()
@@ -1437,7 +1437,7 @@ namespace CloudStorage2
                 sendBuffer.Reset();
                 packet.WriteTo(sendBuffer, tlsSession);
                 sendManager.ProcessReceivedPacket(packet);
-                if (LV() >= 2)
+                if (CurrentLogLevel() >= 2)
                 {
                     LogVerbose("==>" + packet.ToString());
                 }
@@ -1445,7 +1445,7 @@ namespace CloudStorage2
                 if (server != null)
                 {
                     byte[] bytes = sendBuffer.ToArray();
-                    await server.HandlePacketAsync(bytes, WK(), Wi());
+                    await server.HandlePacketAsync(bytes, RemoteHost(), RemotePort());
                 }
                 else
                 {
@@ -1457,7 +1457,7 @@ namespace CloudStorage2
                             {
                                 await pp();
                             }
-                            await E(sendBuffer.GetBuffer(), 0, sendBuffer.GetLength());
+                            await SendRangeAsync(sendBuffer.GetBuffer(), 0, sendBuffer.GetLength());
                             break;
                         }
                         catch (CodecException ex)
@@ -1870,7 +1870,7 @@ namespace CloudStorage2
                     {
                         try
                         {
-                            await ProcessPacketAsync((byte[])queuedHandshakePackets[index], WV(), Wi());
+                            await ProcessPacketAsync((byte[])queuedHandshakePackets[index], RemoteAddressText(), RemotePort());
                             ThrowPendingErrors();
                         }
                         catch (Exception ex)
@@ -1891,7 +1891,7 @@ namespace CloudStorage2
                     {
                         try
                         {
-                            await ProcessPacketAsync((byte[])queuedAppPackets[index], WV(), Wi());
+                            await ProcessPacketAsync((byte[])queuedAppPackets[index], RemoteAddressText(), RemotePort());
                             ThrowPendingErrors();
                         }
                         catch (Exception ex)

@@ -288,7 +288,7 @@ namespace CloudStorage2
 
                 {
                     tlsHandshake = new TlsClientHandshake(isClient, 0);
-                    tlsHandshake.SetServerName(connection.We());
+                    tlsHandshake.SetServerName(connection.OriginalRemoteHost());
                     tlsHandshake.SetEventSinks(this);
                     tlsHandshake.SetEncrypted(true);
                     tlsHandshake.SetProtocolFlags(12288);

@@ -1932,7 +1932,7 @@ namespace CloudStorage2
       responseEncoding = encoding;
       receivedLine = null;
       this.lineBuffer.Empty();
-      this.lineBuffer.SetCharset(CodePageState.t());
+      this.lineBuffer.SetCharset(CodePageState.ReadCharset());
       this.SetIdleRead(true);
       while (receivedLine == null)
       {

@@ -1122,18 +1122,18 @@ namespace CloudStorage2
 		protected internal void ProtectKey(byte[] data, TextBuilder3 output)
 		{
 			CharsetConverter converter = new CharsetConverter(null, syncObject);
-			converter.t(false);
-			converter.K(data);
-			converter.o(8);
+			converter.SetLineWrapping(false);
+			converter.SetInputBytes(data);
+			converter.SetFormat(8);
 			try
 			{
-				converter.o();
+				converter.Encode();
 			}
 			catch (CodecException)
 			{
 				output.a(CryptoProviderBase.emptyBytes);
 			}
-			output.a(converter.i());
+			output.a(converter.GetOutputBytes());
 		}
 
 		protected internal void EnsureDownloadFile()

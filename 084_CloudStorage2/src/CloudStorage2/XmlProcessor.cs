@@ -737,7 +737,7 @@ namespace CloudStorage2
         {
             if (events != null)
             {
-                events.o(text);
+                events.RaiseText(text);
             }
         }
 
@@ -745,7 +745,7 @@ namespace CloudStorage2
         {
             if (events != null)
             {
-                events.R(name, value);
+                events.RaiseMetaTag(name, value);
             }
         }
 
@@ -753,7 +753,7 @@ namespace CloudStorage2
         {
             if (events != null)
             {
-                events.b(name);
+                events.RaiseEntity(name);
             }
         }
 
@@ -761,7 +761,7 @@ namespace CloudStorage2
         {
             if (events != null)
             {
-                events.R(value);
+                events.RaiseWhitespace(value);
             }
         }
 
@@ -769,7 +769,7 @@ namespace CloudStorage2
         {
             if (events != null)
             {
-                events.d(name, values);
+                events.RaiseNamespaces(name, values);
             }
         }
 
@@ -777,7 +777,7 @@ namespace CloudStorage2
         {
             if (events != null)
             {
-                events.d(namespaceUri, element, qualifiedName, isEmpty);
+                events.RaiseStartElement(namespaceUri, element, qualifiedName, isEmpty);
             }
         }
 
@@ -785,7 +785,7 @@ namespace CloudStorage2
         {
             if (events != null)
             {
-                events.o(namespaceUri, element, qualifiedName, isEmpty);
+                events.RaiseEndElement(namespaceUri, element, qualifiedName, isEmpty);
             }
         }
 
@@ -793,7 +793,7 @@ namespace CloudStorage2
         {
             if (events != null)
             {
-                events.k(text);
+                events.RaiseResource(text);
             }
         }
 
@@ -801,7 +801,7 @@ namespace CloudStorage2
         {
             if (events != null)
             {
-                events.d(text);
+                events.RaiseComment(text);
             }
         }
 
@@ -809,7 +809,7 @@ namespace CloudStorage2
         {
             if (events != null)
             {
-                events.b(first, second);
+                events.RaiseProcessingInstruction(first, second);
             }
         }
 
@@ -817,7 +817,7 @@ namespace CloudStorage2
         {
             if (events != null)
             {
-                events.U(text);
+                events.RaiseDocumentType(text);
             }
         }
 
@@ -828,7 +828,7 @@ namespace CloudStorage2
         {
             if (events != null)
             {
-                events.o(code, description);
+                events.RaiseError(code, description);
             }
         }
 
@@ -836,7 +836,7 @@ namespace CloudStorage2
         {
             if (events != null)
             {
-                events.x(text);
+                events.RaiseCData(text);
             }
         }
     }

@@ -143,7 +143,7 @@ namespace nsoftware.async.CloudStorage {
         if (!disposed) await TrashResourceGuard.WaitAsync(cancellationToken);
         try {
           obj.UseCancellationToken(cancellationToken);
-          await obj.ad(resourceId);
+          await obj.TrashResource(resourceId);
       } catch (CloudStorage2.CodecException e) {
         ex = e;
         CheckCancelException(ex);
@@ -174,7 +174,7 @@ namespace nsoftware.async.CloudStorage {
         if (!disposed) await UpdatePermissionsGuard.WaitAsync(cancellationToken);
         try {
           obj.UseCancellationToken(cancellationToken);
-          await obj.ab(resourceId);
+          await obj.UpdatePermissions(resourceId);
       } catch (CloudStorage2.CodecException e) {
         ex = e;
         CheckCancelException(ex);
@@ -205,7 +205,7 @@ namespace nsoftware.async.CloudStorage {
         if (!disposed) await UpdateResourceGuard.WaitAsync(cancellationToken);
         try {
           obj.UseCancellationToken(cancellationToken);
-          await obj.aH(resourceId);
+          await obj.UpdateResource(resourceId);
       } catch (CloudStorage2.CodecException e) {
         ex = e;
         CheckCancelException(ex);

@@ -37,7 +37,7 @@ Task ListSharedDrivesAsync(System.Threading.CancellationToken cancellationToken)
 				// can see it; it has to be set here, after the guard wait, so a waiting call never
 				// replaces the token of the running one.
 				this.obj.UseCancellationToken(cancellationToken);
-				await this.obj.Hk().ConfigureAwait(false);
+				await this.obj.ListSharedDrivesPage().ConfigureAwait(false);
 			} catch (CloudStorage2.CodecException __ex) {
 				CloudStorage2.CodecException __rtex = __ex;
 				// The cancellation check runs before wrapping, so it sees the original library
@@ -70,7 +70,7 @@ Task MoveResourceAsync(string resourceId, string newParentIds, System.Threading.
 					guardHeld = true;
 				}
 				this.obj.UseCancellationToken(cancellationToken);
-				await this.obj.y(resourceId, newParentIds).ConfigureAwait(false);
+				await this.obj.MoveResource(resourceId, newParentIds).ConfigureAwait(false);
 			} catch (CloudStorage2.CodecException __ex) {
 				CloudStorage2.CodecException __rtex = __ex;
 				this.CheckCancelException(__rtex);
@@ -95,7 +95,7 @@ Task RemoveParentsAsync(string resourceId, string parentIds, System.Threading.Ca
 					guardHeld = true;
 				}
 				this.obj.UseCancellationToken(cancellationToken);
-				await this.obj.K(resourceId, parentIds).ConfigureAwait(false);
+				await this.obj.RemoveParents(resourceId, parentIds).ConfigureAwait(false);
 			} catch (CloudStorage2.CodecException __ex) {
 				CloudStorage2.CodecException __rtex = __ex;
 				this.CheckCancelException(__rtex);
@@ -120,7 +120,7 @@ Task RemoveSharedDriveMemberAsync(string sharedDriveId, string permissionId, Sys
 					guardHeld = true;
 				}
 				this.obj.UseCancellationToken(cancellationToken);
-				await this.obj.R(sharedDriveId, permissionId).ConfigureAwait(false);
+				await this.obj.RemoveSharedDriveMember(sharedDriveId, permissionId).ConfigureAwait(false);
 			} catch (CloudStorage2.CodecException __ex) {
 				CloudStorage2.CodecException __rtex = __ex;
 				this.CheckCancelException(__rtex);
@@ -145,7 +145,7 @@ Task ResetAsync(System.Threading.CancellationToken cancellationToken) {
 					guardHeld = true;
 				}
 				this.obj.UseCancellationToken(cancellationToken);
-				await this.obj.pj().ConfigureAwait(false);
+				await this.obj.ResetClientAsync().ConfigureAwait(false);
 			} catch (CloudStorage2.CodecException __ex) {
 				CloudStorage2.CodecException __rtex = __ex;
 				this.CheckCancelException(__rtex);
@@ -167,7 +167,7 @@ Task RestoreResourceAsync(string resourceId, System.Threading.CancellationToken 
 					guardHeld = true;
 				}
 				this.obj.UseCancellationToken(cancellationToken);
-				await this.obj.ar(resourceId).ConfigureAwait(false);
+				await this.obj.UntrashResource(resourceId).ConfigureAwait(false);
 			} catch (CloudStorage2.CodecException __ex) {
 				CloudStorage2.CodecException __rtex = __ex;
 				this.CheckCancelException(__rtex);
@@ -192,7 +192,7 @@ Task SendCustomRequestAsync(string httpMethod, string requestPath, string reques
 					guardHeld = true;
 				}
 				this.obj.UseCancellationToken(cancellationToken);
-				await this.obj.W(httpMethod, requestPath, requestBody).ConfigureAwait(false);
+				await this.obj.SendCustomRequest(httpMethod, requestPath, requestBody).ConfigureAwait(false);
 			} catch (CloudStorage2.CodecException __ex) {
 				CloudStorage2.CodecException __rtex = __ex;
 				this.CheckCancelException(__rtex);
@@ -216,7 +216,7 @@ Task SetDownloadStreamAsync(System.IO.Stream downloadStream, System.Threading.Ca
 				this.obj.UseCancellationToken(cancellationToken);
 				// The cast throws InvalidCastException unless the stream is a ContentStream; that
 				// exception is not a CodecException, so it passes through unwrapped.
-				await this.obj.gJ((CloudStorage2.ContentStream)downloadStream).ConfigureAwait(false);
+				await this.obj.SetUploadStream((CloudStorage2.ContentStream)downloadStream).ConfigureAwait(false);
 			} catch (CloudStorage2.CodecException __ex) {
 				CloudStorage2.CodecException __rtex = __ex;
 				this.CheckCancelException(__rtex);
@@ -240,7 +240,7 @@ Task SetUploadStreamAsync(System.IO.Stream uploadStream, System.Threading.Cancel
 				this.obj.UseCancellationToken(cancellationToken);
 				// The same cast rule applies here: an upload stream that is not a ContentStream
 				// fails before anything is sent.
-				await this.obj.gl((CloudStorage2.ContentStream)uploadStream).ConfigureAwait(false);
+				await this.obj.SetDownloadStream((CloudStorage2.ContentStream)uploadStream).ConfigureAwait(false);
 			} catch (CloudStorage2.CodecException __ex) {
 				CloudStorage2.CodecException __rtex = __ex;
 				this.CheckCancelException(__rtex);
@@ -266,7 +266,7 @@ Task ToggleSharedDriveHiddenAsync(string sharedDriveId, bool hidden, System.Thre
 					guardHeld = true;
 				}
 				this.obj.UseCancellationToken(cancellationToken);
-				await this.obj.X(sharedDriveId, hidden).ConfigureAwait(false);
+				await this.obj.ToggleSharedDriveHidden(sharedDriveId, hidden).ConfigureAwait(false);
 			} catch (CloudStorage2.CodecException __ex) {
 				CloudStorage2.CodecException __rtex = __ex;
 				this.CheckCancelException(__rtex);

@@ -54,11 +54,11 @@ namespace CloudStorage2
 				keyLoaded = true;
 				canReuse = true;
 				wholeDataMode = true;
-				state.x = new uint[64];
+				state.RoundKeys = new uint[64];
 				nonce = iv;
 				associatedData = aad;
 				tagBits = tagSize;
-				state.g = AesCipher.ExpandKey(key, 0, key.Length, state.x, new uint[64]);
+				state.Rounds = AesCipher.ExpandKey(key, 0, key.Length, state.RoundKeys, new uint[64]);
 			}
 
 			/// <summary>
@@ -80,7 +80,7 @@ namespace CloudStorage2
 			{
 				// The nonce and associated data are fed in only while state.N is not 2, so this
 				// setup runs before the first data block.
-				if (state.N != 2) {
+				if (state.Stage != 2) {
 					AesGcmEngine.Begin(state);
 					AesGcmEngine.SetNonce(state, nonce);
 					AesGcmEngine.AddAssociatedData(state, associatedData);
@@ -106,7 +106,7 @@ namespace CloudStorage2
 				// The tag is computed after the last data block and saved, so GetTag is null until
 				// the final block has run.
 				AesGcmEngine.FinishTag(state, tag);
-				state.Q = tag;
+				state.Tag = tag;
 				return result;
 			}
 
@@ -117,7 +117,7 @@ namespace CloudStorage2
 
 			public byte[] GetTag()
 			{
-				return state.Q;
+				return state.Tag;
 			}
 
 			public void SetAdditionalData(byte[] value)
@@ -139,12 +139,12 @@ namespace CloudStorage2
 				keyLoaded = true;
 				canReuse = true;
 				wholeDataMode = true;
-				state.x = new uint[64];
+				state.RoundKeys = new uint[64];
 				nonce = iv;
 				associatedData = aad;
 				tag = expectedTag;
 				tagBits = tagSize;
-				state.g = AesCipher.ExpandKey(key, 0, key.Length, state.x, new uint[64]);
+				state.Rounds = AesCipher.ExpandKey(key, 0, key.Length, state.RoundKeys, new uint[64]);
 			}
 
 			public override void SetAuthData(byte[] iv, byte[] aad, byte[] expectedTag, int tagSize)
@@ -162,7 +162,7 @@ namespace CloudStorage2
 
 			protected byte[] DecryptBlocks(byte[] data)
 			{
-				if (state.N != 2) {
+				if (state.Stage != 2) {
 					AesGcmEngine.Begin(state);
 					AesGcmEngine.SetNonce(state, nonce);
 					AesGcmEngine.AddAssociatedData(state, associatedData);

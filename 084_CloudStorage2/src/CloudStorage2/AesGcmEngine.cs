@@ -11,7 +11,7 @@ namespace CloudStorage2
 		private static byte[] Encrypt(GcmState s, byte[] block)
 		{
 			byte[] b = (byte[])block.Clone();
-			AesCipher.EncryptBlock(b, s.x, s.g);
+			AesCipher.EncryptBlock(b, s.RoundKeys, s.Rounds);
 			return b;
 		}
 
@@ -24,7 +24,7 @@ namespace CloudStorage2
 			s.KeystreamUsed = 16;
 			s.AssociatedLength = 0;
 			s.DataLength = 0;
-			s.N = 0;
+			s.Stage = 0;
 		}
 
 		/// <summary>Takes the nonce: 12 bytes are used as they are, other lengths are hashed.</summary>
@@ -49,7 +49,7 @@ namespace CloudStorage2
 			}
 			s.InitialCounter = j0;
 			s.Counter = (byte[])j0.Clone();
-			s.N = 1;
+			s.Stage = 1;
 		}
 
 		/// <summary>Takes the associated data.</summary>
@@ -62,7 +62,7 @@ namespace CloudStorage2
 				s.Hash = y;
 				s.AssociatedLength = associatedData.Length;
 			}
-			s.N = 2;
+			s.Stage = 2;
 		}
 
 		/// <summary>
@@ -113,7 +113,7 @@ namespace CloudStorage2
 			byte[] full = Encrypt(s, s.InitialCounter);
 			Xor(full, s.Hash);
 			Buffer.BlockCopy(full, 0, tag, 0, Math.Min(tag.Length, 16));
-			s.N = 0;
+			s.Stage = 0;
 		}
 
 		private static void HashBlocks(GcmState s, ref byte[] y, byte[] data, int length, bool padLast)

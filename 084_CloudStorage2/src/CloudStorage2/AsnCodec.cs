@@ -1577,7 +1577,7 @@ namespace CloudStorage2
 			// error.
 			if (!(positions.Count > 0))
 				throw new CodecException(445, "Asn encoding error.");
-			int position = (int)(HeaderAccess.Q(positions));
+			int position = (int)(HeaderAccess.Last(positions));
 			positions.RemoveAt(positions.Count-1);
 			return position;
 		}

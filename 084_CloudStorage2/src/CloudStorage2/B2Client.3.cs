@@ -75,7 +75,7 @@ namespace CloudStorage2
         // first. The fileName header comes from that lookup.
         await HashStreamAsync(fileId, fileInfo);
         BuildRequestPath("b2_delete_file_version", request);
-        ((TransferEngine)this).AddCustomHeader("fileName", fileInfo.Q());
+        ((TransferEngine)this).AddCustomHeader("fileName", fileInfo.FileName());
         ((TransferEngine)this).AddCustomHeader("fileId", fileId);
         await SendFileAsync(request.t(), 1, "");
       }
@@ -177,8 +177,8 @@ namespace CloudStorage2
       customFieldList.Clear();
       customFieldList.Add(fileInfo);
       fileFilterList.Clear();
-      FireFileList(fileInfo.f(), fileInfo.Q(), fileInfo.l(), fileInfo.J(), fileInfo.v(), fileInfo.H(), fileInfo.K(), fileInfo.C(), fileInfo.D());
-      FillMetadataList("/json/fileInfo", fileInfo.l(), fileInfo.f(), fileFilterList);
+      FireFileList(fileInfo.FileId(), fileInfo.FileName(), fileInfo.BucketId(), fileInfo.ContentLength(), fileInfo.ContentType(), fileInfo.UploadTimestamp(), fileInfo.SourceModified(), fileInfo.Action(), fileInfo.ContentSha1());
+      FillMetadataList("/json/fileInfo", fileInfo.BucketId(), fileInfo.FileId(), fileFilterList);
     }
     public async Task<string> HideFileAsync(string bucketId, string fileName)
     {

@@ -1194,10 +1194,10 @@ namespace CloudStorage2 {
             return (byte)(temp * (temp ^ 1) >> 8);
         }
         public void UpdateKeys(byte value) {
-            this.key0 = Crc32Table.v(this.key0, value);
+            this.key0 = Crc32Table.Update(this.key0, value);
             key1 += this.key0 & 0xff;
             key1 = key1 * 134775813 + 1;
-            key2 = Crc32Table.v(key2, (byte)(key1>>24));
+            key2 = Crc32Table.Update(key2, (byte)(key1>>24));
         }
     }
     /// <summary>

@@ -1304,7 +1304,7 @@ namespace CloudStorage2 {
         GetCodePage();
         // The request body is built as a BlockList element, and the close calls must match the
         // open call.
-        base.Settings.K("BlockList", "");
+        base.Settings.OpenElement("BlockList", "");
         TextBuffer elementName = new TextBuffer();
         // Each block becomes an element named Committed, Uncommitted or Latest, according to its
         // list type.
@@ -1322,8 +1322,8 @@ namespace CloudStorage2 {
           }
         }
         base.Settings.R();
-        base.Settings.E();
-        l(url.AsString(), 5, base.Settings.b());
+        base.Settings.EndDocument();
+        l(url.AsString(), 5, base.Settings.OutputText());
       }
       finally
       {
@@ -1480,14 +1480,14 @@ namespace CloudStorage2 {
       GetCodePage();
       // Each policy becomes a SignedIdentifier element with an Id and an AccessPolicy holding
       // Start, Expiry and Permission. Closing calls must match each opened element.
-      base.Settings.K("SignedIdentifiers", "");
+      base.Settings.OpenElement("SignedIdentifiers", "");
       QuadValueHolder policy;
       for (int i = 0; i < accessPolicies.Count; i++)
       {
         policy = (QuadValueHolder)accessPolicies[i];
-        base.Settings.K("SignedIdentifier", "");
+        base.Settings.OpenElement("SignedIdentifier", "");
         AddResponseHeader("Id", policy.GetSecond());
-        base.Settings.K("AccessPolicy", "");
+        base.Settings.OpenElement("AccessPolicy", "");
         AddResponseHeader("Start", policy.GetFourth());
         AddResponseHeader("Expiry", policy.GetFirst());
         AddResponseHeader("Permission", policy.GetThird());
@@ -1495,8 +1495,8 @@ namespace CloudStorage2 {
         base.Settings.R();
       }
       base.Settings.R();
-      base.Settings.E();
-      l(url.AsString(), 5, base.Settings.b());
+      base.Settings.EndDocument();
+      l(url.AsString(), 5, base.Settings.OutputText());
     }
     public void UndeleteBlob(string blob)
     {
@@ -2504,8 +2504,8 @@ namespace CloudStorage2 {
       base.IsAbsoluteTimeout();
       try
       {
-        Document.v(response.AsString());
-        Document.u();
+        Document.SetInput(response.AsString());
+        Document.ParseInput();
         ParseLong("/Error/Code");
         message.SetFormatted("Server Error [%s]", base.ThrowPendingErrors());
         if (base.GetStringLength("/Error/Message"))

@@ -131,7 +131,7 @@ namespace CloudStorage2
 					// A nameless entry adds its value to the header taken from HeaderAccess.Q on
 					// the list.
 					if (name.Length == 0)
-						((OptionPair)HeaderAccess.Q(headers)).AppendValue(value);
+						((OptionPair)HeaderAccess.Last(headers)).AppendValue(value);
 					else
 						headers.Add(new OptionPair(name, value));
 				}

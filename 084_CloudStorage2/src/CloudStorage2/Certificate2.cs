@@ -1006,7 +1006,7 @@ namespace CloudStorage2 {
 						if (edKey != null)
 						{
 							EcParams edParams = new EcParams();
-							edParams.curveId = edKey.GetCipherSuite().K();
+							edParams.curveId = edKey.GetCipherSuite().AlgorithmId();
 							edParams.edPublicValue = edKey.GetData();
 
 							if (edParams.curveId == 3 /* 25519 */)

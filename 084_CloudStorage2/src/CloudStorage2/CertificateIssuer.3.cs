@@ -439,7 +439,7 @@ namespace CloudStorage2 {
 
 		public static KeyAlgorithm OpenAsymmetricProvider(String algorithm) {
 			try {
-				if (CryptoProviderFactory.u()) return KeyAlgorithm.CreateNamed(algorithm, "BCFIPS");
+				if (CryptoProviderFactory.IsFipsMode()) return KeyAlgorithm.CreateNamed(algorithm, "BCFIPS");
 				return KeyAlgorithm.Create(algorithm);
 			} catch (Exception ex) {
 				throw new System.Security.Cryptography.CryptographicException(ex.Message);

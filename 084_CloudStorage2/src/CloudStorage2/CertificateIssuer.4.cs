@@ -392,7 +392,7 @@ namespace CloudStorage2
 						byte[] secondHash = CryptoEngine.ComputeHash("SHA1", keyMaterial.ToArray());
 						Array.Copy(firstHash, 0, aesKey, 0, 20);
 						Array.Copy(secondHash, 0, aesKey, 20, 12);
-						HeaderAccess.b<byte>(aesIv, 0);
+						HeaderAccess.Fill<byte>(aesIv, 0);
 						cipher.InitializeSymmetric("aes", aesKey, aesIv, false, System.Security.Cryptography.CipherMode.CBC, System.Security.Cryptography.PaddingMode.None);
 						try
 						{

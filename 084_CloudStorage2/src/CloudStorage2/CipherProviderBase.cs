@@ -68,7 +68,7 @@ namespace CloudStorage2
             }
             else if (aead2 != null)
             {
-                if (tagLength > 0) aead2.K(tagLength * 8);
+                if (tagLength > 0) aead2.SetTagSize(tagLength * 8);
                 aead2.SetAssociatedData(associatedData);
             }
             symmetricAlgorithm.IV = iv;

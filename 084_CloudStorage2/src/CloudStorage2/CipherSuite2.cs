@@ -755,20 +755,20 @@ namespace CloudStorage2 {
             }
             return result;
         }
-        public int v() { return GetBlockSize(); }
-        public bool nn() { return IsAead(); }
-        public int R() { return GetExplicitIvLength(); }
-        public void o(byte[] nonce, byte[] additionalData, byte[] tag) { SetAuthenticationData(nonce, additionalData, tag); }
-        public byte[] y(byte[] data) { return Encrypt(data); }
-        public byte[] C(byte[] data) { return Decrypt(data); }
-        public bool nA() { return IsRc4Cipher(); }
-        public int M() { return GetMacLength(); }
-        public byte[] K() { return GetIv(); }
-        public int f() { return GetKeyExchangeKind(); }
-        public bool nt() { return IsRsaKeyExchange(); }
-        public bool ns() { return IsWeak(); }
-        public bool nX() { return IsAnonymous(); }
-        public int nM() { return GetSuiteId(); }
+        public int BlockSize() { return GetBlockSize(); }
+        public bool IsAeadSuite() { return IsAead(); }
+        public int ExplicitIvLength() { return GetExplicitIvLength(); }
+        public void UseAuthenticationData(byte[] nonce, byte[] additionalData, byte[] tag) { SetAuthenticationData(nonce, additionalData, tag); }
+        public byte[] EncryptBytes(byte[] data) { return Encrypt(data); }
+        public byte[] DecryptBytes(byte[] data) { return Decrypt(data); }
+        public bool IsRc4Suite() { return IsRc4Cipher(); }
+        public int MacLength() { return GetMacLength(); }
+        public byte[] CurrentIv() { return GetIv(); }
+        public int KeyExchangeKind() { return GetKeyExchangeKind(); }
+        public bool UsesRsaKeyExchange() { return IsRsaKeyExchange(); }
+        public bool IsWeakSuite() { return IsWeak(); }
+        public bool IsAnonymousSuite() { return IsAnonymous(); }
+        public int SuiteId() { return GetSuiteId(); }
         public string GetName() {
             return name;
         }

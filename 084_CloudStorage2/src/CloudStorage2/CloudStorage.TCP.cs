@@ -757,7 +757,7 @@ namespace CloudStorage2
 					}
 					// After each flush the event queue is given a chance to run before the next
 					// wait.
-					await eventQueue.o();
+					await eventQueue.RunPendingAsync();
 				}
 			}
 		}

@@ -74,7 +74,7 @@ internal sealed class CryptoUtilities
     if (a is EdDsaAlgorithm3)
       return ((EdDsaAlgorithm3) a).Tg(value2);
     if (a is EccAlgorithm)
-      return ((EccAlgorithm) a).R(value2);
+      return ((EccAlgorithm) a).CopyKey(value2);
     throw new CryptographicException("Invalid asymmetric algorithm");
   }
   public static int GetOutputBlockSize(ICryptoTransform a) {
@@ -253,8 +253,8 @@ internal sealed class CryptoUtilities
         if (a is CngEccAlgorithm)
           throw new CryptoException("EdDSA is not available in CNG.");
         EccAlgorithm d = (EccAlgorithm) a;
-        d.E(eKey);
-        return d.W(value2);
+        d.TakeKey(eKey);
+        return d.SignMessage(value2);
       }
     }
     HashAlgorithm h = CreateHashAlgorithm(hashAlgorithmName);
@@ -322,10 +322,10 @@ internal sealed class CryptoUtilities
         return ecDsa.SignHashInternal(value2);
       } else {
         EccAlgorithm ecDsa = (EccAlgorithm) signer;
-        ecDsa.E(p);
+        ecDsa.TakeKey(p);
         if (mgf1Vsdm)
-          ecDsa.o(1);
-        return ecDsa.i(value2);
+          ecDsa.SetSignatureFormat(1);
+        return ecDsa.SignHash(value2);
       }
     }
     throw new CryptographicException("Cannot use \"" + key.ToString() + "\" algorithm for data signing.");
@@ -342,8 +342,8 @@ internal sealed class CryptoUtilities
           if (a is CngEccAlgorithm)
             throw new CryptoException("EdDSA is not available in CNG.");
           EccAlgorithm d = (EccAlgorithm) a;
-          d.E(eKey);
-          return d.n(value3, value2);
+          d.TakeKey(eKey);
+          return d.VerifyMessage(value3, value2);
         }
       }
       HashAlgorithm x2 = CreateHashAlgorithm(hashAlgorithmName);
@@ -385,8 +385,8 @@ internal sealed class CryptoUtilities
           return p.VerifyHashInternal(value3, value2);
         } else {
           EccAlgorithm r = (EccAlgorithm) verifier;
-          r.E((EcCurveInfo) key);
-          return r.y(value3, value2);
+          r.TakeKey((EcCurveInfo) key);
+          return r.VerifyHash(value3, value2);
         }
       }
       // Any key that is neither RSA nor EC is cast to DSAParameters. A different key type throws
@@ -526,7 +526,7 @@ internal sealed class CryptoUtilities
       ecdh.CreateKeyFromParameters(myKey);
       return ecdh.SealData(theirKey, 99, null, null, null);
     } else
-      return EccAlgorithm.H(myKey.Clone(), theirKey, false);
+      return EccAlgorithm.SharedSecretOf(myKey.Clone(), theirKey, false);
   }
   public static object GenerateEcdhKey(int keyLength) {
     AsymmetricAlgorithm tmp = CreateAsymmetricAlgorithm("ecdh");
@@ -536,8 +536,8 @@ internal sealed class CryptoUtilities
       return ecdh.BuildParameters(true);
     } else {
       EccAlgorithm ecdh = (EccAlgorithm) tmp;
-      ecdh.b(keyLength);
-      return ecdh.R(true);
+      ecdh.GenerateKeyOnCurve(keyLength);
+      return ecdh.CopyKey(true);
     }
   }
   public static byte[] ToUnsignedBytes(BigNumber3 value2) {

@@ -251,7 +251,7 @@ namespace CloudStorage2
             // not handled here.
             if (eventThread != null && !ReferenceEquals(NetHelpers.GetCurrentThread(), eventThread))
             {
-                eventQueue.v(Error, Context, Data);
+                eventQueue.QueueHandshakeEnd(Error, Context, Data);
                 WaitForEvents();
                 return;
             }

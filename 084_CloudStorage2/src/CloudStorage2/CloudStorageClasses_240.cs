@@ -166,15 +166,15 @@ internal sealed class Http2Connection
   public void OpenStream(ObjectList headers, bool endStream)
   {
     stream = new Http2Stream(this);
-    stream.E(nextStreamId);
-    stream.R(headers, endStream);
+    stream.SetStreamId(nextStreamId);
+    stream.SendHeaders(headers, endStream);
     nextStreamId = nextStreamId + 2;
   }
 
   public void WriteStreamData(byte[] buffer, int offset, int count, bool endStream)
   {
     if (stream.OwnerConnection() != null)
-      stream.o(buffer, offset, count, endStream);
+      stream.SendData(buffer, offset, count, endStream);
   }
 
   public void CheckTimeout()
@@ -182,13 +182,13 @@ internal sealed class Http2Connection
     if (!(timeoutSeconds > 0))
       return ;
     if (ArrayHelper.NowMillis() > deadline)
-      stream.u();
+      stream.OnIdleTimeout();
   }
 
   public void FlushStream()
   {
     if (stream.OwnerConnection() != null)
-      stream.v();
+      stream.Cancel();
   }
 
   public void Reset()
@@ -206,7 +206,7 @@ internal sealed class Http2Connection
     if (timeoutSeconds > 0)
       deadline = ArrayHelper.NowMillis() + timeoutSeconds * 1000;
     if (stream != null && stream.OwnerConnection() != null)
-      stream.o(buffer, count, endStream);
+      stream.HandleReceived(buffer, count, endStream);
   }
 
   public void SendBytes(byte[] data)
@@ -220,7 +220,7 @@ internal sealed class Http2Connection
   {
     if (timeoutSeconds > 0)
       deadline = ArrayHelper.NowMillis() + timeoutSeconds * 1000;
-    client.y(buffer, offset, count, mode);
+    client.SendBlock(buffer, offset, count, mode);
   }
 
   public void Notify(int code, object data)

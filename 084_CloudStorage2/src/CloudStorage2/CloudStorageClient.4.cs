@@ -243,7 +243,7 @@ namespace CloudStorage2
 						owner.ListHandler.UseSslProvider(owner.SslMode);
 						owner.CertificateStore = owner.ListHandler.GetCertificateOverride();
 						((FileClientBase)owner.ListHandler).GetAsync(owner.Options.GetUserName());
-						owner.ListHandler.G(owner.Options.GetPassword());
+						owner.ListHandler.UseAccessKey(owner.Options.GetPassword());
 						((TransferEngine)owner.ListHandler).SetEncryptionAlgorithm(owner.ResponseCode);
 						((TransferEngine)owner.ListHandler).PutAsync(owner.UserName.t());
 						((TransferEngine)owner.ListHandler).PatchAsync(owner.Password.t());

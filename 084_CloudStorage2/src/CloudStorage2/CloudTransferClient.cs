@@ -382,7 +382,7 @@ namespace CloudStorage2 {
                 if (!(this.serviceProvider == 3)) throw new CryptoException(601,"NormalizedFileName can only be used with the GoogleDrive provider.");
                 int index = entry.Index();
                 if (((index >= 0) && (index < this.directoryItems.Count))) {
-                    return ((DirectoryEntry)(this.directoryItems[index])).Q();
+                    return ((DirectoryEntry)(this.directoryItems[index])).NormalizedName();
                 } 
                 return "";
             } else
@@ -447,7 +447,7 @@ namespace CloudStorage2 {
                         if (this.googleDriveProvider == null) {
                             GoogleDriveHost googleDriveHost = new GoogleDriveHost(this);
                             this.googleDriveProvider = new GoogleDriveProvider(googleDriveHost, this.SyncRoot, this);
-                            googleDriveHost.t(this.googleDriveProvider);
+                            googleDriveHost.SetProvider(this.googleDriveProvider);
                         }
                         return this.googleDriveProvider.ApplyConfigProperty(entry);
                     case 9: 
@@ -711,8 +711,8 @@ namespace CloudStorage2 {
                     this.ftpProvider.SetLocalCertificate(this.localCertificate);
                     this.ftpProvider.SetSslProviderKind(this.transferBufferSize);
                     this.serverCertificate = this.ftpProvider.GetRemoteCertificate();
-                    this.ftpProvider.o(this.options.GetUserName());
-                    this.ftpProvider.b(this.options.GetPassword());
+                    this.ftpProvider.UseAccount(this.options.GetUserName());
+                    this.ftpProvider.UseAccessKey(this.options.GetPassword());
                     ((IEngineOptions)this.ftpProvider).n(this.transferMode);
                     ((IEngineOptions)this.ftpProvider).SetThreadUICulture(this.password.AsString());
                     ((IEngineOptions)this.ftpProvider).SetThreadCulture(this.encryptionIV.AsString());
@@ -821,7 +821,7 @@ namespace CloudStorage2 {
                     if (this.googleDriveProvider == null) {
                         GoogleDriveHost googleDriveHost = new GoogleDriveHost(this);
                         this.googleDriveProvider = new GoogleDriveProvider(googleDriveHost, this.SyncRoot, this);
-                        googleDriveHost.t(this.googleDriveProvider);
+                        googleDriveHost.SetProvider(this.googleDriveProvider);
                     }
                     this.ApplyFirewall(this.googleDriveProvider);
                     this.googleDriveProvider.SetProxySettings(this.proxy);
@@ -1047,7 +1047,7 @@ namespace CloudStorage2 {
                     this.azureBlobProvider.DeletePath(fullPath.AsString());
                     break;
                 case 11: 
-                    this.ftpProvider.K(fullPath.AsString());
+                    this.ftpProvider.DeletePath(fullPath.AsString());
                     break;
                 case 12: 
                     this.backblazeB2Provider.DeletePath(fullPath.AsString());
@@ -1067,7 +1067,7 @@ namespace CloudStorage2 {
                     this.webDavProvider.o(fullPath.AsString());
                     break;
                 case 3: 
-                    this.googleDriveProvider.o(fullPath.AsString());
+                    this.googleDriveProvider.DeletePath(fullPath.AsString());
                     break;
                 case 9: 
                     this.nineProvider.H(fullPath.AsString());
@@ -1131,7 +1131,7 @@ namespace CloudStorage2 {
                     break;
                 case 11: 
                     this.ftpProvider.E(this.downloadStream);
-                    this.ftpProvider.t(fullPath.AsString());
+                    this.ftpProvider.DownloadPath(fullPath.AsString());
                     break;
                 case 12: 
                     this.backblazeB2Provider.E(this.downloadStream);
@@ -1156,7 +1156,7 @@ namespace CloudStorage2 {
                     break;
                 case 3: 
                     this.googleDriveProvider.E(this.downloadStream);
-                    this.googleDriveProvider.b(fullPath.AsString());
+                    this.googleDriveProvider.DownloadPath(fullPath.AsString());
                     break;
                 case 9: 
                     this.nineProvider.E(this.downloadStream);
@@ -1240,7 +1240,7 @@ namespace CloudStorage2 {
                     this.azureBlobProvider.ListPath(path.AsString(), this.recursiveDirList);
                     break;
                 case 11: 
-                    this.ftpProvider.R(path.AsString());
+                    this.ftpProvider.ListPath(path.AsString());
                     break;
                 case 12: 
                     this.backblazeB2Provider.ListPath(path.AsString(), this.recursiveDirList);
@@ -1281,7 +1281,7 @@ namespace CloudStorage2 {
                     this.webDavProvider.E(path.AsString());
                     break;
                 case 3: 
-                    this.googleDriveProvider.E(path.AsString());
+                    this.googleDriveProvider.ListPath(path.AsString());
                     break;
                 case 9: 
                     this.nineProvider.D(path.AsString(), this.recursiveDirList);
@@ -1360,7 +1360,7 @@ namespace CloudStorage2 {
                     this.azureBlobProvider.MakeDirectoryPath(fullPath.AsString());
                     break;
                 case 11: 
-                    this.ftpProvider.f(fullPath.AsString());
+                    this.ftpProvider.CreatePath(fullPath.AsString());
                     break;
                 case 12: 
                     this.backblazeB2Provider.MakeDirectoryPath(fullPath.AsString());
@@ -1395,7 +1395,7 @@ namespace CloudStorage2 {
                     TextBuffer driveParent = new TextBuffer();
                     TextBuffer driveName = new TextBuffer();
                     IEngineOptions.y(fullPath.AsString(), driveParent, driveName, false);
-                    this.googleDriveProvider.b(driveParent.AsString(), driveName.AsString());
+                    this.googleDriveProvider.CreateFolderPath(driveParent.AsString(), driveName.AsString());
                     break;
                 case 9: 
                     this.nineProvider.P(fullPath.AsString());
@@ -1465,7 +1465,7 @@ namespace CloudStorage2 {
                     this.azureBlobProvider.RemoveDirectoryPath(fullPath.AsString());
                     break;
                 case 11: 
-                    this.ftpProvider.D(fullPath.AsString());
+                    this.ftpProvider.RemovePath(fullPath.AsString());
                     break;
                 case 12: 
                     this.backblazeB2Provider.RemoveDirectoryPath(fullPath.AsString());
@@ -1495,7 +1495,7 @@ namespace CloudStorage2 {
                     this.webDavProvider.i(fullPath.AsString());
                     break;
                 case 3: 
-                    this.googleDriveProvider.W(fullPath.AsString());
+                    this.googleDriveProvider.RemoveFolderPath(fullPath.AsString());
                     break;
                 case 9: 
                     this.nineProvider.J(fullPath.AsString());
@@ -1549,7 +1549,7 @@ namespace CloudStorage2 {
                 case 6: 
                     throw new CryptoException(601, "RenameFile is not supported for AzureBlob.");
                 case 11: 
-                    this.ftpProvider.y(fullPath.AsString(), newName);
+                    this.ftpProvider.RenamePath(fullPath.AsString(), newName);
                     break;
                 case 12: 
                     throw new CryptoException(601, "RenameFile is not supported for BackblazeB2.");
@@ -1565,7 +1565,7 @@ namespace CloudStorage2 {
                     break;
                 case 3: 
                     ((IEngineOptions)this.googleDriveProvider).IsAbsoluteTimeout().P();
-                    this.googleDriveProvider.u(fullPath.AsString(), newName);
+                    this.googleDriveProvider.RenamePath(fullPath.AsString(), newName);
                     break;
                 case 9: 
                     this.nineProvider.W(fullPath.AsString(), newName);
@@ -1634,7 +1634,7 @@ namespace CloudStorage2 {
                 case 11: 
                     this.ftpProvider.K(this.uploadStream);
                     this.ftpProvider.u(0L);
-                    this.ftpProvider.y(fullPath.AsString());
+                    this.ftpProvider.UploadPath(fullPath.AsString());
                     break;
                 case 12: 
                     this.backblazeB2Provider.K(this.uploadStream);
@@ -1695,15 +1695,15 @@ namespace CloudStorage2 {
                     TextBuffer driveName = new TextBuffer();
                     // An existing item is removed before upload when Overwrite is on. Otherwise
                     // 608 is thrown before any data is sent.
-                    if (this.googleDriveProvider.R(fullPath.AsString())) {
+                    if (this.googleDriveProvider.ItemExistsAt(fullPath.AsString())) {
                         if (this.overwrite) {
-                            this.googleDriveProvider.o(fullPath.AsString());
+                            this.googleDriveProvider.DeletePath(fullPath.AsString());
                         } else throw new CryptoException(608, "Item with the same name already exists.");
                     }
                     this.googleDriveProvider.K(this.uploadStream);
                     this.googleDriveProvider.u(0L);
                     IEngineOptions.y(fullPath.AsString(), driveParent, driveName, false);
-                    this.googleDriveProvider.n(driveParent.AsString(), driveName.AsString());
+                    this.googleDriveProvider.UploadPath(driveParent.AsString(), driveName.AsString());
                     break;
                 case 9: 
                     this.nineProvider.K(this.uploadStream);
@@ -1787,7 +1787,7 @@ namespace CloudStorage2 {
                     this.azureBlobProvider.CopyPath(fullPath.AsString(), destination);
                     break;
                 case 11: 
-                    this.ftpProvider.v(fullPath.AsString(), destination);
+                    this.ftpProvider.CopyPath(fullPath.AsString(), destination);
                     break;
                 case 12: 
                     this.backblazeB2Provider.MovePath(fullPath.AsString(), destination);
@@ -1814,7 +1814,7 @@ namespace CloudStorage2 {
                     break;
                 case 3: 
                     ((IEngineOptions)this.googleDriveProvider).IsAbsoluteTimeout().P();
-                    this.googleDriveProvider.R(fullPath.AsString(), destination);
+                    this.googleDriveProvider.CopyPath(fullPath.AsString(), destination);
                     break;
                 case 9: 
                     this.nineProvider.G(fullPath.AsString(), destination);

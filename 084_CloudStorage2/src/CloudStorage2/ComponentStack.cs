@@ -51,9 +51,9 @@ namespace CloudStorage2 {
         public void IncrementTopFlag() {
             flags[size - 1]++;
         }
-        public int f(int index) { return GetFlag(index); }
-        public string R(int index) { return GetAt(index); }
-        public int n() { return Depth(); }
+        public int FlagAt(int index) { return GetFlag(index); }
+        public string NameAt(int index) { return GetAt(index); }
+        public int LevelCount() { return Depth(); }
         public int Depth() {
             return size;
         }

@@ -18,7 +18,7 @@ namespace CloudStorage2
          if (ShouldUpdateReceiveWindow())
          {
             LogFlowControl("On should update receive window");
-            this.D.J(false,  -1);
+            this.Connection.J(false,  -1);
          }
       }
 

@@ -409,7 +409,7 @@ internal partial class ConnectionHandler   : ITimeoutSettings   , ISslEvents    
 	/// until the owning thread has handled the event.
 	/// </summary>
 	protected internal virtual void WaitForEvents() {
-		while (this.lastError == null && !eventQueue.D()) {
+		while (this.lastError == null && !eventQueue.IsIdle()) {
 			TaskHelper.n(NetHelpers.DelayMilliseconds(syncObject, 20));
 		}
 	}
@@ -424,7 +424,7 @@ internal partial class ConnectionHandler   : ITimeoutSettings   , ISslEvents    
 		// Events raised off the owning thread are queued for that thread and waited on, rather
 		// than called directly.
 		if (eventThread != null && (NetHelpers.GetCurrentThread() != eventThread)) {
-			eventQueue.K(message);
+			eventQueue.QueueSslStatus(message);
 			WaitForEvents();
 		} else if (ownerCallback != null) {
 			ownerCallback.FireSSLStatus(message);
@@ -441,7 +441,7 @@ internal partial class ConnectionHandler   : ITimeoutSettings   , ISslEvents    
 	/// </summary>
 	public virtual void FireSSLServerAuthentication(byte[] certEncoded, string certSubject, string certIssuer, string status, bool[] accept) {
 		if (eventThread != null && (NetHelpers.GetCurrentThread() != eventThread)) {
-			eventQueue.b(certEncoded, certSubject, certIssuer, status, accept);
+			eventQueue.QueueServerAuthentication(certEncoded, certSubject, certIssuer, status, accept);
 			WaitForEvents();
 		} else {
 			Certificate2 clientCert = this.GetClientCertificate();
@@ -481,7 +481,7 @@ internal partial class ConnectionHandler   : ITimeoutSettings   , ISslEvents    
 	
 	public virtual void OnHandshakeComplete(CodecException error) {
 		if (eventThread != null && (NetHelpers.GetCurrentThread() != eventThread)) {
-			eventQueue.W(error);
+			eventQueue.QueueHandshakeResult(error);
 			WaitForEvents();
 		} else {
 			if (error == null) {
@@ -517,7 +517,7 @@ internal partial class ConnectionHandler   : ITimeoutSettings   , ISslEvents    
 	
 	public void LogStatus(string message, CodecException error) {
 		if (isDisconnecting && eventThread != null && (NetHelpers.GetCurrentThread() != eventThread)) {
-			eventQueue.H(message, error);
+			eventQueue.QueueStatus(message, error);
 			WaitForEvents();
 		} else if (error == null) {
 			NotifyStatus(message, 0, "OK", "");

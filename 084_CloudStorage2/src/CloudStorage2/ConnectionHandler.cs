@@ -9,7 +9,7 @@ namespace CloudStorage2
     {
         private bool isAuthenticated;
 
-        internal void X(int count) { OnReadCompleted(count); }
+        internal void NotifyReadCompleted(int count) { OnReadCompleted(count); }
 
         protected override void OnReadCompleted(int count)
         {

@@ -17,7 +17,7 @@ namespace CloudStorage2
             return t;
         }
 
-        public static uint v(uint crc, byte value)
+        public static uint Update(uint crc, byte value)
         {
             return table[(crc ^ value) & 0xFF] ^ (crc >> 8);
         }

@@ -179,9 +179,9 @@ namespace CloudStorage2
             else if (algorithm is DsaSignatureAlgorithm)
                 return ((DsaSignatureAlgorithm)algorithm).ExportParameters(includePrivate);
             else if (algorithm is ExportableKeyAlgorithm)
-                return ((ExportableKeyAlgorithm)algorithm).Lg(includePrivate);
+                return ((ExportableKeyAlgorithm)algorithm).ExportKeyParameters(includePrivate);
             else if (algorithm is EdDsaCore)
-                return ((EdDsaCore)algorithm).H(includePrivate);
+                return ((EdDsaCore)algorithm).ExportKey(includePrivate);
             else throw new CryptographicException("Invalid asymmetric algorithm");
         }
 
@@ -309,7 +309,7 @@ namespace CloudStorage2
             RegexReplacer match = symmetricAlgorithmPattern.f(name);
             if (match.HasCurrent())
             {
-                return CryptoProviderFactory.G().A(match.GetGroup(1));
+                return CryptoProviderFactory.DefaultProvider().SymmetricAlgorithmFor(match.GetGroup(1));
             }
             else
             {
@@ -328,7 +328,7 @@ namespace CloudStorage2
             RegexReplacer match = symmetricAlgorithmPattern.f(name);
             if (match.HasCurrent())
             {
-                return CryptoProviderFactory.l(provider).A(match.GetGroup(1));
+                return CryptoProviderFactory.CreateProviderOfKind(provider).SymmetricAlgorithmFor(match.GetGroup(1));
             }
             else
             {
@@ -344,7 +344,7 @@ namespace CloudStorage2
         {
             // rngAlgorithm 2 selects the hash_drbg generator, and any other value selects the
             // default RNG.
-            return CryptoProviderFactory.G().e(CryptoProviderBase.rngAlgorithm == 2 ? "hash_drbg" : "RNG");
+            return CryptoProviderFactory.DefaultProvider().RandomNumberGeneratorFor(CryptoProviderBase.rngAlgorithm == 2 ? "hash_drbg" : "RNG");
         }
 
         /// <summary>
@@ -371,12 +371,12 @@ namespace CloudStorage2
         /// <returns>HashAlgorithm instance</returns>
         public static HashAlgorithm CreateHashAlgorithm(string name)
         {
-            return CryptoProviderFactory.G().N(name);
+            return CryptoProviderFactory.DefaultProvider().HashAlgorithmFor(name);
         }
 
         public static HashAlgorithm CreateHashAlgorithmForProvider(string name, int provider)
         {
-            return CryptoProviderFactory.l(provider).N(name);
+            return CryptoProviderFactory.CreateProviderOfKind(provider).HashAlgorithmFor(name);
         }
 
         /// <summary>
@@ -386,7 +386,7 @@ namespace CloudStorage2
         /// <returns>KeyedHashAlgorithm instance</returns>
         public static KeyedHashAlgorithm CreateKeyedHash(string name)
         {
-            return CryptoProviderFactory.G().c(name);
+            return CryptoProviderFactory.DefaultProvider().KeyedHashAlgorithmFor(name);
         }
 
         /// <summary>
@@ -419,13 +419,13 @@ namespace CloudStorage2
 
         public static HashAlgorithm CreateHashInstance(string name)
         {
-            return CryptoProviderFactory.G().O(name);
+            return CryptoProviderFactory.DefaultProvider().HashAlgorithmForProvider(name);
         }
 
         public static KeyedHashAlgorithm CreateKeyedHashForProvider(string name, bool alternateProvider)
         {
             // The alternateProvider flag maps to provider 2 when set and to provider 1 otherwise.
-            return CryptoProviderFactory.l(alternateProvider ? 2 : 1).c(name);
+            return CryptoProviderFactory.CreateProviderOfKind(alternateProvider ? 2 : 1).KeyedHashAlgorithmFor(name);
         }
 
         /// <summary>
@@ -462,7 +462,7 @@ namespace CloudStorage2
 
         public static AsymmetricAlgorithm CreateAsymmetricAlgorithm(string name) 
         {
-            return CryptoProviderFactory.G().r(name);
+            return CryptoProviderFactory.DefaultProvider().AsymmetricAlgorithmFor(name);
         }
 
         #endregion Asymmetric algorithm creators
@@ -553,8 +553,8 @@ namespace CloudStorage2
                 else
                 {
                     EdDsaCore edDsa = (EdDsaCore)algorithm;
-                    edDsa.i((EcParams)key);
-                    return edDsa.P(data);
+                    edDsa.SetKey((EcParams)key);
+                    return edDsa.SignPure(data);
                 }
             }
             else
@@ -598,7 +598,7 @@ namespace CloudStorage2
                     // In FIPS mode, signing with an RSA modulus under 2048 bits is refused. The
                     // size is counted from the modulus byte length, so a modulus with an extra
                     // leading zero byte counts 8 bits more.
-                    if (CryptoProviderFactory.u() && ((RSAParameters)key).Modulus.Length * 8 < 2048)
+                    if (CryptoProviderFactory.IsFipsMode() && ((RSAParameters)key).Modulus.Length * 8 < 2048)
                     {
                         throw new CryptographicException("Could not generate signature: FIPS mode requires that the RSA modulus size for signature generation must be 2048 bits or more, but the size is only " + (((RSAParameters)key).Modulus.Length * 8).ToString() + " bits.");
                     }
@@ -665,10 +665,10 @@ namespace CloudStorage2
                 else
                 {
                     EdDsaCore core = (EdDsaCore)algorithm;
-                    core.i(ecKey);
+                    core.SetKey(ecKey);
                     if (alternateFormat)
-                        core.n(1);
-                    return core.J(hash);
+                        core.SetSignatureForm(1);
+                    return core.SignHashOrMessage(hash);
                 }
             }
             else
@@ -696,8 +696,8 @@ namespace CloudStorage2
                     else
                     {
                         EdDsaCore edDsa = (EdDsaCore)algorithm;
-                        edDsa.i((EcParams)key);
-                        return (edDsa.S(data, signature));
+                        edDsa.SetKey((EcParams)key);
+                        return (edDsa.VerifyPure(data, signature));
                     }
                 }
                 else
@@ -775,8 +775,8 @@ namespace CloudStorage2
                     else
                     {
                         EdDsaCore core = (EdDsaCore)algorithm;
-                        core.i((EcParams)key);
-                        return core.a(hash, signature);
+                        core.SetKey((EcParams)key);
+                        return core.VerifyHashOrMessage(hash, signature);
                     }
                 }
                 else
@@ -969,7 +969,7 @@ namespace CloudStorage2
             }
             else
             {
-                return EdDsaCore.e(privateKey.Clone(), publicKey, false);
+                return EdDsaCore.SharedSecret(privateKey.Clone(), publicKey, false);
             }
         }
 
@@ -985,8 +985,8 @@ namespace CloudStorage2
             else
             {
                 EdDsaCore core = (EdDsaCore)algorithm;
-                core.y(curve);
-                return core.H(true);
+                core.GenerateKeyPair(curve);
+                return core.ExportKey(true);
             }
         }
 

@@ -106,20 +106,20 @@ namespace CloudStorage2
             definition = new CurveDefinition(prime, a, b, gx, gy, order, seed);
         }
 
-        public byte[] V { get { return definition.Prime; } }
-        public byte[] oww { get { return definition.A; } }
-        public byte[] e { get { return definition.B; } }
-        public byte[] x { get { return definition.GeneratorX; } }
-        public byte[] K { get { return definition.GeneratorY; } }
-        public byte[] t { get { return definition.Order; } }
-        public int X { get { return definition.Cofactor; } }
+        public byte[] Prime { get { return definition.Prime; } }
+        public byte[] A { get { return definition.A; } }
+        public byte[] B { get { return definition.B; } }
+        public byte[] GeneratorX { get { return definition.GeneratorX; } }
+        public byte[] GeneratorY { get { return definition.GeneratorY; } }
+        public byte[] Order { get { return definition.Order; } }
+        public int Cofactor { get { return definition.Cofactor; } }
 
-        public static CurveInfo b(int curveId)
+        public static CurveInfo FromId(int curveId)
         {
             CurveDefinition d = CurveDefinition.FromId(curveId);
             return d == null ? null : new CurveInfo(d);
         }
 
-        public int E() { return definition.GetId(); }
+        public int GetId() { return definition.GetId(); }
     }
 }

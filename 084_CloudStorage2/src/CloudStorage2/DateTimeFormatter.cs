@@ -83,7 +83,7 @@ internal sealed class DateTimeFormatter {
 	/// </summary>
 	public void SetFromTicks(  long ticks){
 		utcOffsetHours = 0;
-		SetFrom( new DateTime(DateUtil.y(ticks)));
+		SetFrom( new DateTime(DateUtil.TicksFromMilliseconds(ticks)));
 	}
 
 	public int GetHour12(){

@@ -9,9 +9,9 @@ namespace CloudStorage2
 
 		/// <summary>.NET ticks of a time given in milliseconds since 1970.</summary>
 		public static long ToTicks(long milliseconds) { return EpochTicks + milliseconds * TimeSpan.TicksPerMillisecond; }
-		public static long y(long milliseconds) { return ToTicks(milliseconds); }
+		public static long TicksFromMilliseconds(long milliseconds) { return ToTicks(milliseconds); }
 
 		/// <summary>Milliseconds since 1970 of a time given in .NET ticks.</summary>
-		public static long D(long ticks) { return (ticks - EpochTicks) / TimeSpan.TicksPerMillisecond; }
+		public static long ToMilliseconds(long ticks) { return (ticks - EpochTicks) / TimeSpan.TicksPerMillisecond; }
 	}
 }

@@ -52,7 +52,7 @@ namespace CloudStorage2
         }
 
         /// <summary>Builds the 16 round keys of the 8-byte key at offset into schedule[32].</summary>
-        public static void K(byte[] key, int offset, uint[] schedule)
+        public static void BuildKeySchedule(byte[] key, int offset, uint[] schedule)
         {
             ulong cd = Permute(ToUlong(key, offset), 64, Pc1);
             uint c = (uint)(cd >> 28) & 0xFFFFFFF, d = (uint)cd & 0xFFFFFFF;
@@ -103,7 +103,7 @@ namespace CloudStorage2
             FromUlong(result, block);
         }
 
-        public static void o(byte[] block, uint[] schedule) { Run(block, schedule, false); }
-        public static void H(byte[] block, uint[] schedule) { Run(block, schedule, true); }
+        public static void EncryptBlock(byte[] block, uint[] schedule) { Run(block, schedule, false); }
+        public static void DecryptBlock(byte[] block, uint[] schedule) { Run(block, schedule, true); }
     }
 }

@@ -11,7 +11,7 @@ namespace CloudStorage2 {
 		/// </summary>
 		internal DesDecryptor(byte[] key, byte[] iv, CipherMode mode, PaddingMode padding, int feedbackSize) :
 				base(iv, 8, 8, mode, padding, feedbackSize) {
-			DesCipher.K(key, 0, this.keySchedule);
+			DesCipher.BuildKeySchedule(key, 0, this.keySchedule);
 			isKeyed = true;
 			isReusable = true;
 		} // !DesDecryptor
@@ -21,9 +21,9 @@ namespace CloudStorage2 {
 			// CFB and OFB decrypt by running the cipher forward over the feedback block, so they
 			// use the encrypt routine; the other modes use the inverse routine.
 			if (cipherChainMode == CipherMode.CFB || cipherChainMode == CipherMode.OFB) {
-				DesCipher.o(dataBlock, keySchedule);
+				DesCipher.EncryptBlock(dataBlock, keySchedule);
 			} else {
-				DesCipher.H(dataBlock, keySchedule);
+				DesCipher.DecryptBlock(dataBlock, keySchedule);
 			}
 		} // !DecryptBlock
 	}

@@ -15,14 +15,14 @@ namespace CloudStorage2 {
 		System.Security.Cryptography.PaddingMode padding, int feedbackSize) :
 			base(iv, 8, 8, mode, padding, feedbackSize)
 		{
-			DesCipher.K(key, 0, this.keySchedule);
+			DesCipher.BuildKeySchedule(key, 0, this.keySchedule);
 			this.isKeyed = true;
 			this.isReusable = true;
 		} // !DesEncryptor
 
 		protected override void EncryptBlock()
 		{
-			DesCipher.o(dataBlock, keySchedule);
+			DesCipher.EncryptBlock(dataBlock, keySchedule);
 		} // !EncryptBlock
 	}
 }

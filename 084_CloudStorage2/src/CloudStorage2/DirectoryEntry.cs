@@ -20,6 +20,6 @@ namespace CloudStorage2 {
 		public string GetModified() { return modified; }
 		public bool IsDir() { return isDir; }
 		public long GetSize() { return size; }
-		public string Q() { return normalizedName; }
+		public string NormalizedName() { return normalizedName; }
 	}
 }

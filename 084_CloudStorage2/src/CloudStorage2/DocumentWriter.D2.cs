@@ -4,11 +4,11 @@ namespace CloudStorage2
 	// the document, take the text) and reads an error response (set the input, parse).
 	internal sealed partial class DocumentWriter
 	{
-		public void K(string name, string prefixes) { WriteStartElement(name, prefixes); }
+		public void OpenElement(string name, string prefixes) { WriteStartElement(name, prefixes); }
 		public void R() { GetCodePageMode(); }
-		public void E() { CloseDocument(); }
-		public string b() { return GetOutputText(); }
-		public void v(string xml) { SetInputText(xml); }
-		public void u() { ProcessInput(); }
+		public void EndDocument() { CloseDocument(); }
+		public string OutputText() { return GetOutputText(); }
+		public void SetInput(string xml) { SetInputText(xml); }
+		public void ParseInput() { ProcessInput(); }
 	}
 }

@@ -109,19 +109,19 @@ namespace CloudStorage2
     public static DomainParameters CreateCurveParameters(int curveType)
     {
       int keyCurveOid = EcCurveInfo.CurveDefinitionIdOf(curveType);
-      CurveInfo curve = CurveInfo.b(keyCurveOid);
+      CurveInfo curve = CurveInfo.FromId(keyCurveOid);
       // An unknown curve surfaces as code 280 through GetCurveParameters.
       if (curve == null)
         throw new CryptographicException("Error decoding key: Unsupported EC curve.");
 
       // Each curve value is built with sign 1, so the table bytes are read as non-negative
       // magnitudes.
-      EllipticCurve ellipticCurve = new EllipticCurve(new PrimeField2(new BigNumber3(1, curve.V)),
-        new BigNumber3(1, curve.oww), new BigNumber3(1, curve.e), null);
+      EllipticCurve ellipticCurve = new EllipticCurve(new PrimeField2(new BigNumber3(1, curve.Prime)),
+        new BigNumber3(1, curve.A), new BigNumber3(1, curve.B), null);
 
       DomainParameters eParam = new DomainParameters(ellipticCurve, new AffinePoint
-        (new BigNumber3(1, curve.x), new BigNumber3(1, curve.K))
-        , new BigNumber3(1, curve.t), curve.X);
+        (new BigNumber3(1, curve.GeneratorX), new BigNumber3(1, curve.GeneratorY))
+        , new BigNumber3(1, curve.Order), curve.Cofactor);
 
       return eParam;
     }
@@ -181,7 +181,7 @@ namespace CloudStorage2
         CurveInfo curve = new CurveInfo(ToBytes(field.GetPrime()), ToBytes(key.GetCurve().GetA()),
           ToBytes(key.GetCurve().GetB()), ToBytes(key.GetGenerator().GetX()), ToBytes(key.GetGenerator().GetY()),
           ToBytes(key.GetOrder()), key.GetCurve().GetSeed());
-        int i = curve.E();
+        int i = curve.GetId();
         return EcCurveInfo.FromCurveDefinitionId(i);
       }
     }

@@ -25,64 +25,64 @@ namespace CloudStorage2
         }
 
         /// <summary>Takes the key (the object itself, not a copy).</summary>
-        public void E(EcCurveInfo key)
+        public void TakeKey(EcCurveInfo key)
         {
             info = key;
-            i(ToParams(key));
+            SetKey(ToParams(key));
         }
 
-        public void LoadParameters(EcCurveInfo key) { E(key); }
+        public void LoadParameters(EcCurveInfo key) { TakeKey(key); }
 
         public EcCurveInfo GetParameters() { return info; }
 
         /// <summary>A copy of the key, its private values only when asked.</summary>
-        public EcCurveInfo R(bool includePrivate)
+        public EcCurveInfo CopyKey(bool includePrivate)
         {
-            return ToInfo(H(includePrivate));
+            return ToInfo(ExportKey(includePrivate));
         }
 
-        public EcCurveInfo ExportParameters(bool includePrivate) { return R(includePrivate); }
+        public EcCurveInfo ExportParameters(bool includePrivate) { return CopyKey(includePrivate); }
 
         /// <summary>Makes a new key pair on the curve.</summary>
-        public void b(int curve)
+        public void GenerateKeyOnCurve(int curve)
         {
-            y(curve);
-            info = ToInfo(o());
+            GenerateKeyPair(curve);
+            info = ToInfo(CurrentKey());
         }
 
-        public void GenerateKey(int curve) { b(curve); }
+        public void GenerateKey(int curve) { GenerateKeyOnCurve(curve); }
 
-        public void o(int value) { n(value); }
-        public void SetContextLength(int value) { n(value); }
+        public void SetSignatureFormat(int value) { SetSignatureForm(value); }
+        public void SetContextLength(int value) { SetSignatureForm(value); }
 
         /// <summary>ECDSA signature of a hash, and its check.</summary>
-        public byte[] i(byte[] hash) { return J(hash); }
-        public bool y(byte[] hash, byte[] signature) { return a(hash, signature); }
+        public byte[] SignHash(byte[] hash) { return SignHashOrMessage(hash); }
+        public bool VerifyHash(byte[] hash, byte[] signature) { return VerifyHashOrMessage(hash, signature); }
 
         /// <summary>EdDSA signature of a message, and its check.</summary>
-        public byte[] W(byte[] message) { return P(message); }
-        public bool n(byte[] message, byte[] signature) { return S(message, signature); }
+        public byte[] SignMessage(byte[] message) { return SignPure(message); }
+        public bool VerifyMessage(byte[] message, byte[] signature) { return VerifyPure(message, signature); }
 
-        public byte[] Sign(byte[] data) { return J(data); }
-        public bool Verify(byte[] data, byte[] signature) { return a(data, signature); }
-        public byte[] ComputeSignature(byte[] message, bool prehash, byte[] context) { return W(message, prehash, context); }
-        public bool VerifyWithOptions(byte[] message, byte[] signature, bool prehash, byte[] context) { return Q(message, signature, prehash, context); }
+        public byte[] Sign(byte[] data) { return SignHashOrMessage(data); }
+        public bool Verify(byte[] data, byte[] signature) { return VerifyHashOrMessage(data, signature); }
+        public byte[] ComputeSignature(byte[] message, bool prehash, byte[] context) { return SignWithContext(message, prehash, context); }
+        public bool VerifyWithOptions(byte[] message, byte[] signature, bool prehash, byte[] context) { return VerifyWithContext(message, signature, prehash, context); }
 
-        /// <summary>Key agreement with the peer's key and the KDF of the kind (see EdDsaCore.S).</summary>
+        /// <summary>Key agreement with the peer's key and the KDF of the kind (see EdDsaCore.AgreeAndDerive).</summary>
         public byte[] Seal(EcCurveInfo peer, int kind, byte[] prepend, byte[] append, byte[] hmacKey)
         {
-            return S(ToParams(peer), kind, prepend, append, hmacKey);
+            return AgreeAndDerive(ToParams(peer), kind, prepend, append, hmacKey);
         }
 
         public byte[] Open(EcCurveInfo peer, string hashName, byte[] algorithmId, byte[] partyUInfo, byte[] partyVInfo, byte[] suppPubInfo, byte[] suppPrivInfo)
         {
-            return y(ToParams(peer), hashName, algorithmId, partyUInfo, partyVInfo, suppPubInfo, suppPrivInfo);
+            return AgreeWithConcatKdf(ToParams(peer), hashName, algorithmId, partyUInfo, partyVInfo, suppPubInfo, suppPrivInfo);
         }
 
         /// <summary>The raw shared secret of a private and a public key on the same curve.</summary>
-        public static byte[] H(EcCurveInfo privateKey, EcCurveInfo publicKey, bool flag)
+        public static byte[] SharedSecretOf(EcCurveInfo privateKey, EcCurveInfo publicKey, bool flag)
         {
-            return e(ToParams(privateKey), ToParams(publicKey), flag);
+            return SharedSecret(ToParams(privateKey), ToParams(publicKey), flag);
         }
     }
 }

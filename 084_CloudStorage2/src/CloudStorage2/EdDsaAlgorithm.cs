@@ -22,6 +22,6 @@ namespace CloudStorage2
             return this.algorithmId;
         }
 
-        public int K() { return GetAlgorithmId(); }
+        public int AlgorithmId() { return GetAlgorithmId(); }
     }
 }

@@ -7,50 +7,50 @@ namespace CloudStorage2 {
 	{
 		public void ImportEdDsaKey(EcParams a) {
 			engine = new EdDsaCore();
-			engine.i(a);
+			engine.SetKey(a);
 		}
 
 		public void ClearEdDsaKey() {
 			// Clears the key held by the engine through its exported parameters, which
 			// ClearEdDsaKey depends on being the live key object.
-			engine.o().Clear();
+			engine.CurrentKey().Clear();
 		}
 
 		public EcParams ExportEdDsaKey() {
-			return engine.o();
+			return engine.CurrentKey();
 		}
 
 		public EcParams GenerateEdDsaKeyPair(int a) {
-			engine.y(a);
-			return engine.H(true);
+			engine.GenerateKeyPair(a);
+			return engine.ExportKey(true);
 		}
 
 		public void SetContextLength(int a) {
-			engine.n(a);
+			engine.SetSignatureForm(a);
 		}
 
 		public byte[] SignMessage(byte[] a) {
-			return engine.J(a);
+			return engine.SignHashOrMessage(a);
 		}
 
 		public bool VerifyMessage(byte[] a, byte[] b) {
-			return engine.a(a, b);
+			return engine.VerifyHashOrMessage(a, b);
 		}
 
 		public byte[] SignMessageDetailed(byte[] a, bool b, byte[] c) {
-			return engine.W(a, b, c);
+			return engine.SignWithContext(a, b, c);
 		}
 
 		public bool VerifyMessageDetailed(byte[] a, byte[] b, bool c, byte[] d) {
-			return engine.Q(a, b, c, d);
+			return engine.VerifyWithContext(a, b, c, d);
 		}
 
 		public byte[] SignWithKey(EcParams a, int b, byte[] c, byte[] d, byte[] e) {
-			return engine.S(a, b, c, d, e);
+			return engine.AgreeAndDerive(a, b, c, d, e);
 		}
 
 		public byte[] SignWithKeyAndContext(EcParams a, string b, byte[] c, byte[] d, byte[] e, byte[] f, byte[] h) {
-			return engine.y(a, b, c, d, e, f, h);
+			return engine.AgreeWithConcatKdf(a, b, c, d, e, f, h);
 		}
 
 		private EdDsaCore engine      = new EdDsaCore();

@@ -19,21 +19,21 @@ namespace CloudStorage2
         }
 
         /// <summary>Takes the key (the object itself, not a copy).</summary>
-        public void i(EcParams value)
+        public void SetKey(EcParams value)
         {
             key = value;
         }
 
         /// <summary>The key in use.</summary>
-        public EcParams o()
+        public EcParams CurrentKey()
         {
             return key;
         }
 
         /// <summary>A copy of the key, its private values only when asked; a key is made first when only the curve is set.</summary>
-        public EcParams H(bool includePrivate)
+        public EcParams ExportKey(bool includePrivate)
         {
-            if (!key.HasPublicKey() && !key.HasPrivateKey() && key.HasCurve()) y(key.curveId);
+            if (!key.HasPublicKey() && !key.HasPrivateKey() && key.HasCurve()) GenerateKeyPair(key.curveId);
             CompletePublic(key);
             EcParams copy = new EcParams();
             copy.CopyFrom(key, includePrivate);
@@ -41,7 +41,7 @@ namespace CloudStorage2
         }
 
         /// <summary>Makes a new key pair on the curve.</summary>
-        public void y(int curve)
+        public void GenerateKeyPair(int curve)
         {
             EcParams k = new EcParams();
             k.curveId = curve;
@@ -65,15 +65,15 @@ namespace CloudStorage2
         }
 
         /// <summary>The signature form: 1 is DER, anything else r || s.</summary>
-        public void n(int value)
+        public void SetSignatureForm(int value)
         {
             format = value;
         }
 
         /// <summary>Signs a hash (ECDSA) or, for an EdDSA key, a message.</summary>
-        public byte[] J(byte[] data)
+        public byte[] SignHashOrMessage(byte[] data)
         {
-            if (key.IsEdwards()) return P(data);
+            if (key.IsEdwards()) return SignPure(data);
             Weierstrass w = Weierstrass.Of(key.curveId);
             if (key.privateValue == null) throw new CryptographicException("Private key is missing.");
             BigInteger d = EcMath.Of(key.privateValue);
@@ -95,9 +95,9 @@ namespace CloudStorage2
         }
 
         /// <summary>Checks a signature of a hash (ECDSA, r || s or DER) or, for an EdDSA key, of a message.</summary>
-        public bool a(byte[] data, byte[] signature)
+        public bool VerifyHashOrMessage(byte[] data, byte[] signature)
         {
-            if (key.IsEdwards()) return S(data, signature);
+            if (key.IsEdwards()) return VerifyPure(data, signature);
             Weierstrass w = Weierstrass.Of(key.curveId);
             CompletePublic(key);
             byte[] raw = EcParams.SignatureFromDer(signature, key.curveId);
@@ -114,19 +114,19 @@ namespace CloudStorage2
         }
 
         /// <summary>EdDSA signature of a message (pure form, no context).</summary>
-        public byte[] P(byte[] message)
+        public byte[] SignPure(byte[] message)
         {
-            return W(message, false, null);
+            return SignWithContext(message, false, null);
         }
 
         /// <summary>Checks an EdDSA signature of a message (pure form, no context).</summary>
-        public bool S(byte[] message, byte[] signature)
+        public bool VerifyPure(byte[] message, byte[] signature)
         {
-            return Q(message, signature, false, null);
+            return VerifyWithContext(message, signature, false, null);
         }
 
         /// <summary>EdDSA signature, of the message's hash when prehash is set, with an optional context.</summary>
-        public byte[] W(byte[] message, bool prehash, byte[] context)
+        public byte[] SignWithContext(byte[] message, bool prehash, byte[] context)
         {
             Edwards ed = Edwards.Of(key.curveId);
             if (key.edPrivateValue == null) throw new CryptographicException("Private key is missing.");
@@ -145,7 +145,7 @@ namespace CloudStorage2
         }
 
         /// <summary>Checks an EdDSA signature made with the same pre-hash and context.</summary>
-        public bool Q(byte[] message, byte[] signature, bool prehash, byte[] context)
+        public bool VerifyWithContext(byte[] message, byte[] signature, bool prehash, byte[] context)
         {
             Edwards ed = Edwards.Of(key.curveId);
             CompletePublic(key);
@@ -169,9 +169,9 @@ namespace CloudStorage2
         /// 7 to 11 HMAC and 12 the TLS PRF (label in prepend, 64-byte seed in append), otherwise a
         /// hash of prepend || secret || append; the hash by kind as for the CNG key.
         /// </summary>
-        public byte[] S(EcParams peer, int kind, byte[] prepend, byte[] append, byte[] hmacKey)
+        public byte[] AgreeAndDerive(EcParams peer, int kind, byte[] prepend, byte[] append, byte[] hmacKey)
         {
-            byte[] secret = e(key, peer, false);
+            byte[] secret = SharedSecret(key, peer, false);
             if (kind == 99) return secret;
             if (kind == 12)
             {
@@ -191,15 +191,15 @@ namespace CloudStorage2
         }
 
         /// <summary>Key agreement, then the one-step KDF of SP 800-56A (one block of the named hash).</summary>
-        public byte[] y(EcParams peer, string hashName, byte[] algorithmId, byte[] partyUInfo, byte[] partyVInfo, byte[] suppPubInfo, byte[] suppPrivInfo)
+        public byte[] AgreeWithConcatKdf(EcParams peer, string hashName, byte[] algorithmId, byte[] partyUInfo, byte[] partyVInfo, byte[] suppPubInfo, byte[] suppPrivInfo)
         {
-            byte[] secret = e(key, peer, false);
+            byte[] secret = SharedSecret(key, peer, false);
             byte[] other = Concat(algorithmId ?? new byte[0], partyUInfo ?? new byte[0], partyVInfo ?? new byte[0], suppPubInfo ?? new byte[0], suppPrivInfo ?? new byte[0]);
             return CryptoUtilities.ComputeHash2(string.IsNullOrEmpty(hashName) ? "sha256" : hashName, Concat(new byte[] { 0, 0, 0, 1 }, secret, other));
         }
 
         /// <summary>The raw shared secret of a private and a public key on the same curve.</summary>
-        public static byte[] e(EcParams privateKey, EcParams publicKey, bool flag)
+        public static byte[] SharedSecret(EcParams privateKey, EcParams publicKey, bool flag)
         {
             privateKey.MatchCurve(publicKey);
             int curve = privateKey.curveId;

@@ -24,9 +24,9 @@ namespace CloudStorage2 {
 		public bool GetCertPolicy() {
 			return accepting;
 		}
-		public void H(bool value) { SetAccepting(value); }
-		public bool S() { return GetCertPolicy(); }
-		public Task R(string address, int port) { return StartAsync(address, port); }
+		public void ChangeAccepting(bool value) { SetAccepting(value); }
+		public bool IsAccepting() { return GetCertPolicy(); }
+		public Task ListenAsync(string address, int port) { return StartAsync(address, port); }
 
 		public async Task StartAsync(string Address, int Port) {
 			await GetMaxConnections();

@@ -28,14 +28,14 @@ namespace CloudStorage2
 		}
 
 		/// <summary>SSLStatus.</summary>
-		internal void K(string message)
+		internal void QueueSslStatus(string message)
 		{
 			pendingCommand = 2;
 			pendingText3 = message;
 		}
 
 		/// <summary>SSLServerAuthentication; accept is written back by the handler.</summary>
-		internal void b(byte[] certEncoded, string subject, string issuer, string status, bool[] accept)
+		internal void QueueServerAuthentication(byte[] certEncoded, string subject, string issuer, string status, bool[] accept)
 		{
 			pendingCommand = 3;
 			pendingData = certEncoded;
@@ -46,7 +46,7 @@ namespace CloudStorage2
 		}
 
 		/// <summary>The end of the secure handshake (ProcessErrorAsync).</summary>
-		internal void v(CodecException error, object context, object data)
+		internal void QueueHandshakeEnd(CodecException error, object context, object data)
 		{
 			pendingCommand = 6;
 			pendingError = error;
@@ -55,7 +55,7 @@ namespace CloudStorage2
 		}
 
 		/// <summary>A connection status line (LogStatus).</summary>
-		internal void H(string message, CodecException error)
+		internal void QueueStatus(string message, CodecException error)
 		{
 			pendingCommand = 7;
 			pendingName = message;
@@ -63,7 +63,7 @@ namespace CloudStorage2
 		}
 
 		/// <summary>The handshake result (OnHandshakeComplete).</summary>
-		internal void W(CodecException error)
+		internal void QueueHandshakeResult(CodecException error)
 		{
 			pendingCommand = 8;
 			pendingError = error;
@@ -73,10 +73,10 @@ namespace CloudStorage2
 
 		/// <summary>
 		/// Runs the pending command on the calling (owning) thread. The command is cleared before
-		/// it runs, so one scheduled meanwhile is kept for the next run; D() stays false until the
+		/// it runs, so one scheduled meanwhile is kept for the next run; IsIdle() stays false until the
 		/// handler has returned, so a waiting thread sees its result (for example accept[0]).
 		/// </summary>
-		internal async Task o()
+		internal async Task RunPendingAsync()
 		{
 			int command;
 			lock (syncRoot)
@@ -113,7 +113,7 @@ namespace CloudStorage2
 		}
 
 		/// <summary>Whether nothing is waiting to run or running.</summary>
-		internal bool D()
+		internal bool IsIdle()
 		{
 			return pendingCommand == 0 && !running;
 		}

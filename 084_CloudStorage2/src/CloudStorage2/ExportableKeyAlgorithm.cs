@@ -9,7 +9,7 @@ namespace CloudStorage2 {
 
 	/// <summary>An asymmetric key whose parameters are exported as an object (CryptoHelpers.ExportParameters).</summary>
 	internal abstract class ExportableKeyAlgorithm : System.Security.Cryptography.AsymmetricAlgorithm {
-		public abstract object Lg(bool includePrivate);
+		public abstract object ExportKeyParameters(bool includePrivate);
 	}
 
 	/// <summary>The managed ElGamal key made by DefaultCryptoProvider for "elgamal".</summary>
@@ -58,7 +58,7 @@ namespace CloudStorage2 {
 			return p;
 		}
 
-		public override object Lg(bool includePrivate) { return ExportParameters(includePrivate); }
+		public override object ExportKeyParameters(bool includePrivate) { return ExportParameters(includePrivate); }
 		public object Tg(bool includePrivate) { return ExportParameters(includePrivate); }
 	}
 }

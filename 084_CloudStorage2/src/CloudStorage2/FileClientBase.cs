@@ -25,7 +25,7 @@ namespace CloudStorage2
 
 		// The account (CloudStorageClient's user name) and its access key (the password).
 		public new void GetAsync(string account) { SetAccount(account); }
-		public void G(string accessKey) { SetAccessKey(accessKey); }
+		public void UseAccessKey(string accessKey) { SetAccessKey(accessKey); }
 
 		public string GetShare() { return share.t(); }
 		public void SetShare(string value) { share.y(value); }

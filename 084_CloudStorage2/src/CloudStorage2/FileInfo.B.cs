@@ -2,11 +2,11 @@ namespace CloudStorage2
 {
 	internal sealed partial class FileInfo
 	{
-		public string l() { return bucketId; }
-		public long J() { return contentLength; }
-		public string v() { return contentType; }
-		public long H() { return uploadTimestamp; }
-		public long K() { return sourceModified; }
-		public string D() { return contentSha1; }
+		public string BucketId() { return bucketId; }
+		public long ContentLength() { return contentLength; }
+		public string ContentType() { return contentType; }
+		public long UploadTimestamp() { return uploadTimestamp; }
+		public long SourceModified() { return sourceModified; }
+		public string ContentSha1() { return contentSha1; }
 	}
 }

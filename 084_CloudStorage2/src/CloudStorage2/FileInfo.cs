@@ -36,8 +36,8 @@ namespace CloudStorage2
 		public void SetUploadTimestamp(long value) { uploadTimestamp = value; }
 		public void SetSourceModified(long value) { sourceModified = value; }
 
-		public string C() { return action; }
-		public string f() { return fileId; }
-		public string Q() { return fileName; }
+		public string Action() { return action; }
+		public string FileId() { return fileId; }
+		public string FileName() { return fileName; }
 	}
 }

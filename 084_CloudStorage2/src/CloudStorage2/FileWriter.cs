@@ -16,23 +16,23 @@ namespace CloudStorage2 {
 		/// <summary>
 		/// Cuts (or extends) the file to the length.
 		/// </summary>
-		public void C(long length) { stream.SetLength(length); }
+		public void SetLength(long length) { stream.SetLength(length); }
 
 		/// <summary>
 		/// Moves the write position to the offset.
 		/// </summary>
-		public void y(long offset) { stream.Seek(offset, SeekOrigin.Begin); }
+		public void Seek(long offset) { stream.Seek(offset, SeekOrigin.Begin); }
 
 		public void Write(byte[] data, int offset, int count) { stream.Write(data, offset, count); }
-		public void v(byte[] data, int offset, int count) { Write(data, offset, count); }
-		public void l(byte[] data) { Write(data, 0, data.Length); }
-		public async Task H(byte[] data, int offset, int count) { await stream.WriteAsync(data, offset, count); }
+		public void WriteBytes(byte[] data, int offset, int count) { Write(data, offset, count); }
+		public void WriteAll(byte[] data) { Write(data, 0, data.Length); }
+		public async Task WriteAsync(byte[] data, int offset, int count) { await stream.WriteAsync(data, offset, count); }
 
 		public void Close() {
 			if (stream != null) stream.Dispose();
 			stream = null;
 		}
-		public void v() { Close(); }
-		public void n() { Close(); }
+		public void CloseFile() { Close(); }
+		public void Release() { Close(); }
 	}
 }

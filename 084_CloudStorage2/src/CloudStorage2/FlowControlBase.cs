@@ -13,7 +13,7 @@ namespace CloudStorage2
       protected internal long LastUpdateTime;
       protected internal long LastUpdateBytesRead;
       protected internal RttEstimator Rtt;
-      protected internal QuicConnection D;
+      protected internal QuicConnection Connection;
 
       public FlowControlBase(QuicConnection connection)
       {
@@ -28,7 +28,7 @@ namespace CloudStorage2
          LastUpdateTime = 0;
          LastUpdateBytesRead = 0;
 
-         this.D = connection;
+         this.Connection = connection;
          Rtt = connection.dy();
       }
 
@@ -126,9 +126,9 @@ namespace CloudStorage2
 
       public void LogFlowControl(string message)
       {
-         if (this.D.UpdateDeadline())
+         if (this.Connection.UpdateDeadline())
          {
-            this.D.P("[FLOW CONTROL] " + message + ", " + ToString() );
+            this.Connection.P("[FLOW CONTROL] " + message + ", " + ToString() );
          }
       }
 

@@ -7,13 +7,13 @@ namespace CloudStorage2 {
 		/// <summary>
 		/// Set while names are looked up internally, so those listings are not reported.
 		/// </summary>
-		public bool X;
+		public bool LookingUpNames;
 
 		public FtpProvider(object owner, object syncRoot) : base(owner, syncRoot) {
 		}
 
-		public void o(string account) { SetAccount(account); }
-		public void b(string accessKey) { SetAccessKey(accessKey); }
+		public void UseAccount(string account) { SetAccount(account); }
+		public void UseAccessKey(string accessKey) { SetAccessKey(accessKey); }
 
 		private static void Split(string path, out string share, out string rest) {
 			string trimmed = (path ?? "").Trim('/');
@@ -30,13 +30,13 @@ namespace CloudStorage2 {
 			return rest;
 		}
 
-		public void K(string path) { DeleteFile(Select(path)); }
-		public void t(string path) { DownloadFile(Select(path)); }
+		public void DeletePath(string path) { DeleteFile(Select(path)); }
+		public void DownloadPath(string path) { DownloadFile(Select(path)); }
 
 		/// <summary>
 		/// Lists the shares (no share in the path) or the folder.
 		/// </summary>
-		public void R(string path) {
+		public void ListPath(string path) {
 			string share, rest;
 			Split(path, out share, out rest);
 			if (share.Length == 0) {
@@ -53,7 +53,7 @@ namespace CloudStorage2 {
 		/// <summary>
 		/// Creates the share (a path of a share only) or the folder.
 		/// </summary>
-		public void f(string path) {
+		public void CreatePath(string path) {
 			string rest = Select(path);
 			if (rest.Length == 0) CreateShare();
 			else CreateFolder(rest);
@@ -62,21 +62,21 @@ namespace CloudStorage2 {
 		/// <summary>
 		/// Removes the share (a path of a share only) or the folder.
 		/// </summary>
-		public void D(string path) {
+		public void RemovePath(string path) {
 			string rest = Select(path);
 			if (rest.Length == 0) DeleteShare();
 			else DeleteFolder(rest);
 		}
 
-		public void y(string path, string newName) {
+		public void RenamePath(string path, string newName) {
 			string rest = Select(path);
 			int slash = rest.LastIndexOf('/');
 			RenameFile(rest, (slash < 0 ? "" : rest.Substring(0, slash + 1)) + newName);
 		}
 
-		public new void y(string path) { UploadFile(Select(path)); }
+		public new void UploadPath(string path) { UploadFile(Select(path)); }
 
-		public void v(string path, string destination) {
+		public void CopyPath(string path, string destination) {
 			string rest = Select(path);
 			string share, destinationRest;
 			Split(destination, out share, out destinationRest);

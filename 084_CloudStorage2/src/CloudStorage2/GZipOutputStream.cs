@@ -50,7 +50,7 @@ namespace CloudStorage2 {
 			InnerStream.wL(flags);
 			// A time of zero means none was set, so the current time is used.
 			if (ModificationTime == 0L)
-				SetModificationTime(DateUtil.D(DateTime.Now.Ticks));
+				SetModificationTime(DateUtil.ToMilliseconds(DateTime.Now.Ticks));
 			WriteInt((int)(ModificationTime & 0xFFFFFFFFL));
 			InnerStream.wL(0);
 			// The extra-flags byte is 0, and the OS byte 255 means unknown.

@@ -4,13 +4,13 @@ namespace CloudStorage2
 	internal sealed class GcmState
 	{
 		/// <summary>The AES encryption round keys.</summary>
-		public uint[] x;
+		public uint[] RoundKeys;
 		/// <summary>The number of AES rounds.</summary>
-		public int g;
+		public int Rounds;
 		/// <summary>0 before a message, 1 once the nonce is in, 2 once the associated data is in.</summary>
-		public int N;
+		public int Stage;
 		/// <summary>The tag of the last message.</summary>
-		public byte[] Q;
+		public byte[] Tag;
 
 		internal byte[] HashKey = new byte[16];
 		internal byte[] InitialCounter = new byte[16];

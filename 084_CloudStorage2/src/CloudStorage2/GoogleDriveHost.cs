@@ -10,7 +10,7 @@ namespace CloudStorage2 {
 		public GoogleDriveHost(CloudTransferClient listener) : base(listener) {
 		}
 
-		public void t(GoogleDriveProvider value) { provider = value; }
+		public void SetProvider(GoogleDriveProvider value) { provider = value; }
 
 		protected internal override bool IsSuppressed() {
 			return (provider != null && ((IEngineOptions) provider).GetCodePage() != true);

@@ -69,19 +69,19 @@ namespace CloudStorage2 {
 		/// <summary>
 		/// Deletes the file at the path.
 		/// </summary>
-		public new void o(string path) {
+		public new void DeletePath(string path) {
 			Delete(Resolve(path));
 			cache.Remove(path, false);
 		}
 
-		public new void b(string path) {
+		public new void DownloadPath(string path) {
 			DownloadFile(Resolve(path), "");
 		}
 
 		/// <summary>
 		/// Lists the folder at the path.
 		/// </summary>
-		public void E(string path) {
+		public void ListPath(string path) {
 			string id;
 			IsBusy = true;
 			try {
@@ -92,14 +92,14 @@ namespace CloudStorage2 {
 			ListChildren(id);
 		}
 
-		public void b(string parent, string name) {
+		public void CreateFolderPath(string parent, string name) {
 			cache.Add(PathIdCache.Child(parent, name), CreateFolder(name, Resolve(parent)));
 		}
 
 		/// <summary>
 		/// Removes the folder at the path with its contents.
 		/// </summary>
-		public new void W(string path) {
+		public new void RemoveFolderPath(string path) {
 			Delete(Resolve(path));
 			cache.Remove(path, true);
 		}
@@ -107,7 +107,7 @@ namespace CloudStorage2 {
 		/// <summary>
 		/// Renames the item: its metadata is read, the name changed and the item sent as an update.
 		/// </summary>
-		public new void u(string path, string newName) {
+		public new void RenamePath(string path, string newName) {
 			string id = Resolve(path);
 			DetailRecord md = new DetailRecord();
 			LoadResource(id, "*", md);
@@ -125,7 +125,7 @@ namespace CloudStorage2 {
 		/// <summary>
 		/// Whether an item exists at the path; only "not found" (604) reads as false.
 		/// </summary>
-		public new bool R(string path) {
+		public new bool ItemExistsAt(string path) {
 			try {
 				Resolve(path);
 				return true;
@@ -139,7 +139,7 @@ namespace CloudStorage2 {
 		/// Uploads a new file into the folder at the parent path; the folder's id goes in as the
 		/// parent of the new resource.
 		/// </summary>
-		public void n(string parent, string name) {
+		public void UploadPath(string parent, string name) {
 			DetailRecord folder = new DetailRecord();
 			folder.SetKeywords(Resolve(parent));
 			GetResourceList().Clear();
@@ -152,7 +152,7 @@ namespace CloudStorage2 {
 		/// <summary>
 		/// Copies the item at the path to the destination path, which is taken from the root.
 		/// </summary>
-		public new void R(string path, string destination) {
+		public new void CopyPath(string path, string destination) {
 			string id = Resolve(path);
 			TextBuffer parent = new TextBuffer();
 			TextBuffer name = new TextBuffer();

@@ -6,14 +6,14 @@ namespace CloudStorage2
 	internal static class HeaderAccess
 	{
 		/// <summary>The last item of the list (the header a continuation line belongs to, the open element, the open position).</summary>
-		public static object Q(IList list)
+		public static object Last(IList list)
 		{
 			if (list.Count == 0) throw new CodecException(202, "The list is empty.");
 			return list[list.Count - 1];
 		}
 
 		/// <summary>Sets every element of the array to the value.</summary>
-		public static void b<T>(T[] array, T value)
+		public static void Fill<T>(T[] array, T value)
 		{
 			for (int i = 0; i < array.Length; i++)
 			{

@@ -38,19 +38,19 @@ namespace CloudStorage2
             return this.connection;
         }
 
-        public void E(int id)
+        public void SetStreamId(int id)
         {
             this.streamId = id;
         }
 
         /// <summary>The reason phrase of a status code.</summary>
-        public static string a(int status)
+        public static string ReasonPhrase(int status)
         {
             return MessageResolver.S(status);
         }
 
         /// <summary>Sends the request headers, given as alternating names and values.</summary>
-        public void R(ObjectList headers, bool endStream)
+        public void SendHeaders(ObjectList headers, bool endStream)
         {
             this.S = new ObjectList();
             for (int i = 0; i + 1 < headers.Count; i += 2)
@@ -75,7 +75,7 @@ namespace CloudStorage2
         /// Sends body data in DATA frames no larger than the peer allows; while a window is used up,
         /// the connection is read until a WINDOW_UPDATE opens it again.
         /// </summary>
-        public void o(byte[] buffer, int offset, int count, bool endStream)
+        public void SendData(byte[] buffer, int offset, int count, bool endStream)
         {
             if (this.localClosed) return;
             if (buffer == null)
@@ -109,7 +109,7 @@ namespace CloudStorage2
         }
 
         /// <summary>Takes the bytes the connection delivered and handles every complete frame among them.</summary>
-        public void o(byte[] data, int count, bool lineEnd)
+        public void HandleReceived(byte[] data, int count, bool lineEnd)
         {
             if (this.receivedCount + count > this.received.Length)
             {
@@ -132,7 +132,7 @@ namespace CloudStorage2
         }
 
         /// <summary>Called when the idle timeout has passed: the open stream is cancelled.</summary>
-        public void u()
+        public void OnIdleTimeout()
         {
             if (this.localClosed && this.remoteClosed) return;
             this.Reset();
@@ -140,7 +140,7 @@ namespace CloudStorage2
         }
 
         /// <summary>Ends a stream whose response did not complete, by resetting it with CANCEL.</summary>
-        public void v()
+        public void Cancel()
         {
             this.Reset();
         }

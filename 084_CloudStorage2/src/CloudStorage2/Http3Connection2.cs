@@ -74,11 +74,11 @@ namespace CloudStorage2 {
     public void Abort() { InitializeTransport(); }
     public Task CloseStreamAsync(long streamId) { return CloseRequestStreamAsync(streamId); }
     public Task CloseAsync() { return WaitForHandshakeAsync(); }
-    public Task M() { return WaitForHandshakeAsync(); }
-    public Task E(bool open) { return StartAsync(open); }
-    public bool y() { return IsZeroRttEnabled(); }
-    public void n(bool value) { SetZeroRttEnabled(value); }
-    public Task<string> o(ApiRequest request) { return GetSettingAsync(request); }
+    public Task AwaitHandshakeAsync() { return WaitForHandshakeAsync(); }
+    public Task StartConnectionAsync(bool open) { return StartAsync(open); }
+    public bool ZeroRttEnabled() { return IsZeroRttEnabled(); }
+    public void UseZeroRtt(bool value) { SetZeroRttEnabled(value); }
+    public Task<string> QuerySettingAsync(ApiRequest request) { return GetSettingAsync(request); }
     public async Task StartAsync(bool open) {
       if (open) {
         await OpenConnectionAsync();
@@ -97,12 +97,12 @@ namespace CloudStorage2 {
       ObjectList2 frames = new ObjectList2();
 
       SettingsFrame3 settings = new SettingsFrame3();
-      settings.n(qpackMaxTableCapacity);
-      settings.y(qpackBlockedStreams);
+      settings.SetQpackMaxTableCapacity(qpackMaxTableCapacity);
+      settings.SetQpackBlockedStreams(qpackBlockedStreams);
       frames.Add(settings);
       if (GetMaxPushId() > 0) {
         MaxPushIdFrame2 maxPush = new MaxPushIdFrame2();
-        maxPush.v(GetMaxPushId());
+        maxPush.SetPushId(GetMaxPushId());
         frames.Add(maxPush);
       }
       // The control stream carries type 0 as its first byte, followed by SETTINGS as its first
@@ -176,10 +176,10 @@ namespace CloudStorage2 {
         await transport.SendBytesAsync(localEncoderStreamId, encoderData.ToArray(), 0, encoderData.GetLength());
       }
       HeadersFrame4 frame = new HeadersFrame4();
-      frame.D(encoded.ToArray());
+      frame.SetFieldSection(encoded.ToArray());
       Log(3, "==> stream id: " + streamId.ToString() + ", frame: " + frame.ToString(), "Frame");
       PacketBuffer2 output = new PacketBuffer2();
-      frame.K(output);
+      frame.WriteTo(output);
       await transport.SendStreamDataAsync(streamId, output.ToArray(), 0, output.GetLength(), endStream);
     }
     public async Task SendBodyAsync(long streamId, ContentStream body, bool closeBody) {
@@ -194,7 +194,7 @@ namespace CloudStorage2 {
           DataFrame4 frame = new DataFrame4();
           // The buffer is passed as it is only when full, so a frame never holds stale bytes from
           // an earlier read.
-          frame.o(count == buffer.Length ? buffer : StringUtil.v(buffer, 0, count));
+          frame.SetData(count == buffer.Length ? buffer : StringUtil.v(buffer, 0, count));
           // The stream stays open while data frames are sent; it is ended once a read returns no
           // more data.
           await SendFrameAsync(streamId, frame, -1, false);
@@ -253,7 +253,7 @@ namespace CloudStorage2 {
       StringBuilder stringBuilder = new StringBuilder();
       for (int i = 0; i < frames.Count; i++) {
         FrameBase frame = (FrameBase)frames[i];
-        frame.K(output);
+        frame.WriteTo(output);
         if (i > 0) stringBuilder.Append("\r\n");
         stringBuilder.Append("Sending (StreamId:" + streamId.ToString() + ", StreamName:" + GetStreamName(streamId) + ")\r\n==> " + frame.ToString());
       }
@@ -263,7 +263,7 @@ namespace CloudStorage2 {
     private async Task SendFrameAsync(long streamId, FrameBase frame, int streamType, bool endStream) {
       PacketBuffer2 output = new PacketBuffer2();
       if (streamType >= 0) output.WriteByteValue(streamType);
-      frame.K(output);
+      frame.WriteTo(output);
       await transport.SendStreamDataAsync(streamId, output.ToArray(), 0, output.GetLength(), endStream);
       Log(3, "Sending (StreamId:" + streamId.ToString() + ", StreamName:" + GetStreamName(streamId) + ")", "Info");
       Log(3, "==> " + frame.ToString(), "Frame");
@@ -271,9 +271,9 @@ namespace CloudStorage2 {
     private async Task DispatchFrameAsync(long streamId, FrameBase frame) {
       Log(3, "Receiving (StreamId:" + streamId.ToString() + ", StreamName:" + GetStreamName(streamId) + ")", "Info");
       Log(3, "<== " + frame.ToString(), "Frame");
-      switch ((int)frame.H()) {
+      switch ((int)frame.GetFrameType()) {
         case 0: {
-          await session.SendMessageAsync(2, ((DataFrame4)frame).G());
+          await session.SendMessageAsync(2, ((DataFrame4)frame).GetData());
           if (IsStreamComplete(streamId)) {
             await session.SendMessageAsync(3, "");
           }
@@ -284,7 +284,7 @@ namespace CloudStorage2 {
           PacketBuffer2 decoderData = new PacketBuffer2();
           // Decoding can produce decoder-stream instructions, such as section acknowledgements,
           // and these must be sent to the peer's encoder.
-          qpack.R(((HeadersFrame4)frame).xk(), headers, streamId, decoderData);
+          qpack.R(((HeadersFrame4)frame).GetFieldSection(), headers, streamId, decoderData);
           if (decoderData.GetLength() > 0) {
             await transport.SendBufferedDataAsync(localDecoderStreamId, decoderData.ToArray(), 0, decoderData.GetLength(), false);
           }
@@ -315,17 +315,17 @@ namespace CloudStorage2 {
         }
         case 4: {
           SettingsFrame3 settings = (SettingsFrame3)frame;
-          peerMaxFieldSectionSize = settings.X();
+          peerMaxFieldSectionSize = settings.GetMaxFieldSectionSize();
           // The peer's table capacity and blocked-stream limit configure the encoding side of the
           // qpack coder; the local limits were given to the decoder when the connection was
           // opened.
-          qpack.Q(false, settings.C(), settings.y());
+          qpack.Q(false, settings.GetQpackMaxTableCapacity(), settings.GetQpackBlockedStreams());
           break;
         }
         case 5: {
           pushHeaders.Clear();
           PacketBuffer2 decoderData = new PacketBuffer2();
-          qpack.R(((PushPromiseFrame3)frame).o(), pushHeaders, streamId, decoderData);
+          qpack.R(((PushPromiseFrame3)frame).GetFieldSection(), pushHeaders, streamId, decoderData);
           if (decoderData.GetLength() > 0) {
             await transport.SendBufferedDataAsync(localDecoderStreamId, decoderData.ToArray(), 0, decoderData.GetLength(), false);
           }
@@ -473,7 +473,7 @@ namespace CloudStorage2 {
           // Parsing stops when FrameBase.W returns null, which leaves a partial frame in the
           // buffer for the next call; IsStreamComplete treats a non-empty buffer as not finished.
           while (buffer.Remaining() > 0) {
-            FrameBase frame = FrameBase.W(buffer);
+            FrameBase frame = FrameBase.ReadFrom(buffer);
             if (frame == null) break;
             await DispatchFrameAsync(streamId, frame);
           }

@@ -17,13 +17,13 @@ namespace CloudStorage2
             FrameType = frameType;
         }
 
-        public long H()
+        public long GetFrameType()
         {
             return FrameType;
         }
 
         /// <summary>Writes the frame (type, length, payload) to the buffer.</summary>
-        public void K(PacketBuffer2 buffer)
+        public void WriteTo(PacketBuffer2 buffer)
         {
             SerializePayload();
             buffer.WriteVarInt(FrameType);
@@ -47,7 +47,7 @@ namespace CloudStorage2
         /// Reads the next complete frame at the buffer's position and removes its bytes; null when the
         /// buffer does not yet hold a whole frame (the bytes stay for the next call).
         /// </summary>
-        public static FrameBase W(PacketBuffer2 buffer)
+        public static FrameBase ReadFrom(PacketBuffer2 buffer)
         {
             // Fewer than two bytes cannot hold a type and a length.
             if (buffer.GetLength() < 2)
@@ -106,7 +106,7 @@ namespace CloudStorage2
                     if (length > 0) buffer.ReadBytes(length);
                     buffer.RemoveRange(0, buffer.GetPosition());
                     buffer.Rewind();
-                    return W(buffer);
+                    return ReadFrom(buffer);
             }
             result.SetPayload(buffer.ReadBytes(length));
             if (result.Payload.Length != 0)
@@ -130,12 +130,12 @@ namespace CloudStorage2
         {
         }
 
-        public byte[] G()
+        public byte[] GetData()
         {
             return Payload;
         }
 
-        public void o(byte[] data)
+        public void SetData(byte[] data)
         {
             SetPayload(data);
         }
@@ -152,12 +152,12 @@ namespace CloudStorage2
         {
         }
 
-        public byte[] xk()
+        public byte[] GetFieldSection()
         {
             return Payload;
         }
 
-        public void D(byte[] fieldSection)
+        public void SetFieldSection(byte[] fieldSection)
         {
             SetPayload(fieldSection);
         }
@@ -182,27 +182,27 @@ namespace CloudStorage2
         {
         }
 
-        public long X()
+        public long GetMaxFieldSectionSize()
         {
             return maxFieldSectionSize;
         }
 
-        public long C()
+        public long GetQpackMaxTableCapacity()
         {
             return qpackMaxTableCapacity;
         }
 
-        public void n(long capacity)
+        public void SetQpackMaxTableCapacity(long capacity)
         {
             qpackMaxTableCapacity = capacity;
         }
 
-        public long y()
+        public long GetQpackBlockedStreams()
         {
             return qpackBlockedStreams;
         }
 
-        public void y(long blockedStreams)
+        public void SetQpackBlockedStreams(long blockedStreams)
         {
             qpackBlockedStreams = blockedStreams;
         }
@@ -256,7 +256,7 @@ namespace CloudStorage2
         {
         }
 
-        public byte[] o()
+        public byte[] GetFieldSection()
         {
             return encodedFieldSection;
         }
@@ -290,7 +290,7 @@ namespace CloudStorage2
         {
         }
 
-        public void v(long id)
+        public void SetPushId(long id)
         {
             pushId = id;
         }

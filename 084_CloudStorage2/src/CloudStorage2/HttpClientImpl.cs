@@ -2322,7 +2322,7 @@ namespace CloudStorage2
 			if (name.Equals(":status"))
 			{
 				int status = int.Parse(value.Trim());
-				string reason = Http2Stream.a(status);
+				string reason = Http2Stream.ReasonPhrase(status);
 				StatusLine = "HTTP/" + GetHttpVersion() + " " + value + " " + reason;
 				FireStatusLine(GetHttpVersion(), status, reason);
 			}
@@ -3434,7 +3434,7 @@ namespace CloudStorage2
 				urlPath[0] = urlPath[0] + "?" + query[0];
 			}
 		}
-		internal void y(byte[] data, int offset, int count, int dataType)
+		internal void SendBlock(byte[] data, int offset, int count, int dataType)
 		{
 			WriteBlock(data, offset, count, dataType);
 		}

@@ -43,7 +43,7 @@ namespace CloudStorage2
         // HeaderAccess.Q rather than added as a new entry. A headerLimit of -1 means no limit.
         if ((field.Length == 0) && ((headerLimit == -1) || (!(headers.Count > headerLimit))))
         {
-            OptionPair head = (OptionPair)(HeaderAccess.Q(headers));
+            OptionPair head = (OptionPair)(HeaderAccess.Last(headers));
             head.AppendValue(value);
         }
         else if ((headerLimit == -1) || (headers.Count < headerLimit))
@@ -142,7 +142,7 @@ namespace CloudStorage2
         // disconnect.
         if (httpVersion.Equals("3.0"))
         {
-            await http3Session.M();
+            await http3Session.AwaitHandshakeAsync();
         }
         else
         {

@@ -151,7 +151,7 @@ namespace CloudStorage2 {
         /// <param name="force">Passed on to the underlying connection.</param>
 		internal async Task ResetConnectionAsync(bool force) {
 			if (httpVersion.Equals("3.0")) {
-				await http3Session.E(force);
+				await http3Session.StartConnectionAsync(force);
 			} else {
 				await ReconnectAsync(force);
 			}

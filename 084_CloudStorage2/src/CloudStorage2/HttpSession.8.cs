@@ -429,8 +429,8 @@ internal partial class HttpSession : HttpClientBase
    { if (http3Session == null)
        throw new CodecException(702, "Please set HTTPVersion to 3 before using the feature.");
      if (Options.AsksForValue())
-       return http3Session.y().ToString();
-     http3Session.n(Options.ValueAsBool());
+       return http3Session.ZeroRttEnabled().ToString();
+     http3Session.UseZeroRtt(Options.ValueAsBool());
    }
    else if (Options.NameEquals("UseProxyAutoConfigURL"))
    { if (Options.AsksForValue())
@@ -438,7 +438,7 @@ internal partial class HttpSession : HttpClientBase
      logTransfer = Options.ValueAsBool();
    }
    else if (httpVersion.Equals("3.0") && (Options.NameEquals("SSLNegotiatedVersion") || Options.NameEquals("SSLNegotiatedCipher") || Options.NameEquals("SSLNegotiatedCipherEncAlg") || Options.NameEquals("SSLNegotiatedCipherSuite") || Options.NameEquals("SSLNegotiatedKeySize") || Options.NameEquals("SSLNegotiatedKeyExchange") || Options.NameEquals("SSLNegotiatedKeyExchangeSize")))
-     return await http3Session.o(Options);
+     return await http3Session.QuerySettingAsync(Options);
    else
      return await ResolveKeyAsync(Options);
    return "";

@@ -10,7 +10,7 @@ namespace CloudStorage2 {
 	{
 		private static ObjectList enctree;
 		private static ObjectList dectree;
-		private static HuffmanTree dt;
+		private static HuffmanTree decodingTree;
 
 		/// <summary>
 		/// Runs Initialize once when the type loads. The huffinited check at the top turns any
@@ -225,7 +225,7 @@ namespace CloudStorage2 {
 
 
 			// Built last, after both tables are filled.
-			dt = new HuffmanTree();
+			decodingTree = new HuffmanTree();
 
 			return huffinited;
 		}
@@ -313,7 +313,7 @@ namespace CloudStorage2 {
 
 					// The whole accumulated prefix is passed on every bit, so decoding cost grows
 					// with code length per bit.
-					bool iscomplete=dt.Decode(curbits.GetBytes(), decreader);
+					bool iscomplete=decodingTree.Decode(curbits.GetBytes(), decreader);
 
 					if(iscomplete) {
 						curbits=new BitWriter();

@@ -2,11 +2,11 @@ namespace CloudStorage2
 {
 	internal abstract partial class IAeadCipher
 	{
-		public int R() { return tagSize; }
-		public byte[] o() { return associatedData; }
-		public byte[] b() { return expectedTag; }
-		public void a(byte[] value) { SetAssociatedData(value); }
-		public void S(byte[] value) { SetExpectedTag(value); }
+		public int TagSize() { return tagSize; }
+		public byte[] AssociatedData() { return associatedData; }
+		public byte[] ExpectedTag() { return expectedTag; }
+		public void UseAssociatedData(byte[] value) { SetAssociatedData(value); }
+		public void UseExpectedTag(byte[] value) { SetExpectedTag(value); }
 
 		/// <summary>The nonce: any length the mode takes (12 bytes for GCM), not only one block.</summary>
 		public override byte[] IV

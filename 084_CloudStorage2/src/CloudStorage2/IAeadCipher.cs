@@ -4,23 +4,23 @@ using System.Security.Cryptography;
 namespace CloudStorage2
 {
 	/// <summary>
-	/// Base of the platform AEAD ciphers of the newer generation: key, IV, tag size (K) and its
-	/// legal sizes (ous); the subclass creates its transforms in CreateEncryptorCore and
+	/// Base of the platform AEAD ciphers of the newer generation: key, IV, tag size (SetTagSize) and its
+	/// legal sizes (legalTagSizes); the subclass creates its transforms in CreateEncryptorCore and
 	/// CreateDecryptorCore.
 	/// </summary>
 	internal abstract partial class IAeadCipher : SymmetricAlgorithm
 	{
 		/// <summary>The legal tag sizes in bits.</summary>
-		protected KeySizes[] ous = new KeySizes[] { new KeySizes(96, 128, 8) };
+		protected KeySizes[] legalTagSizes = new KeySizes[] { new KeySizes(96, 128, 8) };
 
 		private int tagSize = 128;
 		private byte[] associatedData = null;
 		private byte[] expectedTag = null;
 
 		/// <summary>Sets the tag size in bits; it must be one of the legal sizes.</summary>
-		public void K(int bits)
+		public void SetTagSize(int bits)
 		{
-			foreach (KeySizes k in ous)
+			foreach (KeySizes k in legalTagSizes)
 			{
 				for (int size = k.MinSize; size <= k.MaxSize; size += Math.Max(k.SkipSize, 1))
 				{

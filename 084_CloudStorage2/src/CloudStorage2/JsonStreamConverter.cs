@@ -447,15 +447,15 @@ namespace CloudStorage2
         }
         public async System.Threading.Tasks.Task<int> GetIntValueAsync(int index)
         {
-            return reader.tN().f(index);
+            return reader.tN().FlagAt(index);
         }
         public async System.Threading.Tasks.Task<string> GetStringValueAsync(int index)
         {
-            return reader.tN().R(index);
+            return reader.tN().NameAt(index);
         }
         public async System.Threading.Tasks.Task<int> GetCountAsync()
         {
-            return reader.tN().n();
+            return reader.tN().LevelCount();
         }
         public async System.Threading.Tasks.Task<int> GetFlagAsync()
         {

@@ -81,7 +81,7 @@ namespace CloudStorage2 {
       }
 
       if (((TcpServerBase)connection).GetWriteTimeout()) {
-        connection.H(true);
+        connection.ChangeAccepting(true);
 
         if (pendingStep > 0) {
           // The deadline is now plus pendingStep units of bok. A pendingStep of zero or less means
@@ -90,18 +90,18 @@ namespace CloudStorage2 {
         }
 
         // The loop runs until the listener stops or the wait is cancelled.
-        while (connection.S() && !isCancelled) {
+        while (connection.IsAccepting() && !isCancelled) {
           await CloseAsync2();
           await connection.pp();
 
           // Cancellation stops the listener so the loop condition ends the wait.
           if (isCancelled) {
-            connection.H(false);
+            connection.ChangeAccepting(false);
           }
 
           // The deadline is checked once per pass, so the timeout can be late by one wait.
           if (pendingStep > 0 && Clock.MonotonicMilliseconds() > startTicks) {
-            connection.H(false);
+            connection.ChangeAccepting(false);
             await InitializeAsync();
             throw new CodecException(201, "Timeout.");
           }
@@ -151,22 +151,22 @@ namespace CloudStorage2 {
       }
 
       if (((TcpServerBase)connection).GetWriteTimeout()) {
-        connection.H(true);
+        connection.ChangeAccepting(true);
 
         if (pendingStep > 0) {
           startTicks = Clock.MonotonicMilliseconds() + pendingStep * millisPerTimeoutUnit;
         }
 
-        while (connection.S() && !isCancelled) {
+        while (connection.IsAccepting() && !isCancelled) {
           await CloseAsync2();
           await connection.pp();
 
           if (isCancelled) {
-            connection.H(false);
+            connection.ChangeAccepting(false);
           }
 
           if (pendingStep > 0 && Clock.MonotonicMilliseconds() > startTicks) {
-            connection.H(false);
+            connection.ChangeAccepting(false);
             await InitializeAsync();
             throw new CodecException(201, "Timeout.");
           }

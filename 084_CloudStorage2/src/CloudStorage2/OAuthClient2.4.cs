@@ -69,14 +69,14 @@ internal partial class OAuthClient2 : HttpSession {
 				PemParser file = new PemParser(path);
 				if (file.G()) file.Q();
 				writer = new FileWriter(path, "w");
-				await writer.H(data, 0, data.Length);
+				await writer.WriteAsync(data, 0, data.Length);
 			} catch (Exception ex) {
 				throw new CodecException(ex);
 			}
 		} finally {
 			if (writer != null) {
 				try {
-					writer.n();
+					writer.Release();
 				} catch (IOException) {
 				}
 			}
@@ -269,7 +269,7 @@ internal partial class OAuthClient2 : HttpSession {
 	}
 
 	protected internal async Task ConnectAsync() {
-		await connection.R( redirectHost,  ConnectionRetries());
+		await connection.ListenAsync( redirectHost,  ConnectionRetries());
 	}
 
 	// Stops the local redirect listener and closes what it still holds (the older OAuthClient's

@@ -253,10 +253,10 @@ internal sealed class ObjectStore : B2Client {
       int index = GetCustomFields().Count - 1;
       while (index >= 0) {
         file = (FileInfo)GetCustomFields()[index];
-        if (CompareOrdinal("start", file.C()) == 0)
-          await AbortMultipartUploadAsync(file.f());
+        if (CompareOrdinal("start", file.Action()) == 0)
+          await AbortMultipartUploadAsync(file.FileId());
         else
-          await DeleteFileAsync(file.f());
+          await DeleteFileAsync(file.FileId());
 
         index--;
       }
@@ -321,8 +321,8 @@ internal sealed class ObjectStore : B2Client {
       file = (FileInfo)GetCustomFields()[index];
       // If no listed entry matches, fromRest keeps the source path and that path is passed on as
       // is.
-      if (CompareOrdinal(fromRest.t(), file.Q()) == 0) {
-        fromRest.y(file.f());
+      if (CompareOrdinal(fromRest.t(), file.FileName()) == 0) {
+        fromRest.y(file.FileId());
         break;
       }
       index--;

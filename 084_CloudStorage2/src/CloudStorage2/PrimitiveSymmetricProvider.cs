@@ -182,9 +182,9 @@ namespace CloudStorage2 {
 				encrypting = encrypt;
 
 				if (encrypt) {
-					Setup(cipher.IV, cipher.o(), CryptoBase.EmptyBytes, cipher.R());
+					Setup(cipher.IV, cipher.AssociatedData(), CryptoBase.EmptyBytes, cipher.TagSize());
 				} else {
-					Setup(cipher.IV, cipher.o(), cipher.b(), cipher.R());
+					Setup(cipher.IV, cipher.AssociatedData(), cipher.ExpectedTag(), cipher.TagSize());
 				}
 			}
 
@@ -256,7 +256,7 @@ namespace CloudStorage2 {
 						string message = "Failed to decrypt: invalid cipher/tag.";
 						// A tag whose length differs from R()/8 bytes is rejected before any data
 						// is processed.
-						if ((owner.R() / 8) != GetTag().Length) {
+						if ((owner.TagSize() / 8) != GetTag().Length) {
 							throw new CryptoException(0x7d1, message);
 						}
 					}
@@ -344,7 +344,7 @@ namespace CloudStorage2 {
             public void Reinitialize(byte[] iv, byte[] aad, byte[] tag, int tagBitSize) {
 				finished = false;
 				Setup(iv, aad, tag, tagBitSize);
-				owner.K(tagBitSize);
+				owner.SetTagSize(tagBitSize);
             }
         }
 
@@ -424,7 +424,7 @@ namespace CloudStorage2 {
 		public PrimitiveCipherBase() {
 			LegalBlockSizesValue = new System.Security.Cryptography.KeySizes[] { new System.Security.Cryptography.KeySizes(128, 128, 0) };
 			LegalKeySizesValue = new System.Security.Cryptography.KeySizes[] { new System.Security.Cryptography.KeySizes(128, 256, 64) };
-			ous = new System.Security.Cryptography.KeySizes[] { new System.Security.Cryptography.KeySizes(96, 128, 8) };
+			legalTagSizes = new System.Security.Cryptography.KeySizes[] { new System.Security.Cryptography.KeySizes(96, 128, 8) };
 
             BlockSizeValue = 128;
 			KeySizeValue = 128;
@@ -432,7 +432,7 @@ namespace CloudStorage2 {
 
 			int lStatus;
 			try {
-				K(128);
+				SetTagSize(128);
 			} catch (CryptographicException) {
 			}
 
@@ -446,7 +446,7 @@ namespace CloudStorage2 {
 		public override IStreamCryptoTransform CreateDecryptorCore(byte[] key, byte[] iv, byte[] tag) {
 			if (key != null) SetKey(key);
 			if (iv != null) SetIV(iv);
-			if (tag != null) this.S(tag);
+			if (tag != null) this.UseExpectedTag(tag);
 
 			return new DecryptorTransform(this);
 		}
@@ -454,8 +454,8 @@ namespace CloudStorage2 {
 		public override IStreamCryptoTransform CreateEncryptorCore(byte[] key, byte[] iv, byte[] tag, byte[] additionalData) {
 			if (key != null) SetKey(key);
 			if (iv != null) SetIV(iv);
-			if (tag != null) this.S(tag);
-			if (additionalData != null) this.a(additionalData);
+			if (tag != null) this.UseExpectedTag(tag);
+			if (additionalData != null) this.UseAssociatedData(additionalData);
 
 			return new EncryptorTransform(this);
 		}

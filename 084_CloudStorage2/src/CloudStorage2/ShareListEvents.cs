@@ -23,7 +23,7 @@ namespace CloudStorage2 {
 		public void FireResourceList(string name, string id, string parentId, int resourceType, string lastModified, long size, string attributes) {
 			if (Listener != null) {
 				// Both list events dereference provider, so SetShareRequest must come first.
-				if (!provider.X) {
+				if (!provider.LookingUpNames) {
 					// Only resourceType 1 is reported as a folder.
 					Listener.HandleDirEntry(name, (resourceType == 1), size, "", "");
 				}
@@ -34,7 +34,7 @@ namespace CloudStorage2 {
 
 		public void FireShareList(string name, string lastModified, string eTag, int quota) {
 			if (Listener != null) {
-				if (!provider.X) {
+				if (!provider.LookingUpNames) {
 					Listener.HandleDirEntry(name, true, 0, "", "");
 				}
 			}

@@ -596,7 +596,7 @@ namespace CloudStorage2 {internal abstract class SocketConnection : CryptoProvid
 		if (closeMode == 0) {
 			GetLastMessage();
 		}
-		Host.X(0);
+		Host.NotifyReadCompleted(0);
 		await RaiseErrorAsync(null);
 		if (ActiveSocket != null) await HostRefreshAsync();
 	}
@@ -717,7 +717,7 @@ namespace CloudStorage2 {internal abstract class SocketConnection : CryptoProvid
 				// The read position moves up to the scan position before delivery. The delivered
 				// bytes are then free space, even while the owner is still handling them.
 				ReadOffset = ScanOffset;
-				Host.X(data == UserBuffer ? Host.maxRetries : data.Length);
+				Host.NotifyReadCompleted(data == UserBuffer ? Host.maxRetries : data.Length);
 				await SendBytesAsync(data, complete);
 			}
 		}

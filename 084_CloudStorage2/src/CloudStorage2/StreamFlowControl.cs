@@ -25,7 +25,7 @@ namespace CloudStorage2
          if (ShouldUpdateStreamWindow())
          {
             LogFlowControl("On should update receive window");
-            this.D.J(true, streamId);
+            this.Connection.J(true, streamId);
          }
 
          connectionFlowControl.OnBytesRead(count);

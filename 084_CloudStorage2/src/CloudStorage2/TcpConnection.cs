@@ -526,7 +526,7 @@ namespace CloudStorage2 {
                         // not blocking.
                         int sent = socket.Send(data, offset, count, SocketFlags.None);
 
-                        Host.X(sent);
+                        Host.NotifyReadCompleted(sent);
                         if (mode != 1) {
                             byte[] sentData;
                             // Only the sent slice is copied when it is shorter than the whole
@@ -726,7 +726,7 @@ namespace CloudStorage2 {
                                 bound = true;
                             }
                             catch (SocketException) {
-                                Host.X(0);
+                                Host.NotifyReadCompleted(0);
                             }
 
                             port++;

@@ -154,7 +154,7 @@ namespace CloudStorage2
             // The key-exchange code picks the message shape: 2 is ephemeral RSA, sent only when
             // the RSA key is too large; 5 to 10 send Diffie-Hellman parameters; 11, 12 and 15 send
             // curve parameters; other codes send nothing.
-            switch (pendingState.ClientKeyState.CurrentSuite.f())
+            switch (pendingState.ClientKeyState.CurrentSuite.KeyExchangeKind())
             {
                 case 2:
                     if (pendingState.IsRsaKeyTooLarge())
@@ -209,7 +209,7 @@ namespace CloudStorage2
             PacketBuffer hsMessage = CreateSingleRecord(12);
             hsMessage.WriteBytes(ephmPubKeyBytesArray);
 
-            bool useMD5SHA1SignChecksum = pendingState.ClientKeyState.CurrentSuite.nt();
+            bool useMD5SHA1SignChecksum = pendingState.ClientKeyState.CurrentSuite.UsesRsaKeyExchange();
             string checkSumAlgo = (useMD5SHA1SignChecksum ? "MD5SHA1" : "SHA1");
             if (pendingState.IsTls12Version())
             {
@@ -251,7 +251,7 @@ namespace CloudStorage2
         {
             KeyAgreement ephmPubKey = KeyAgreement.CreatePeerValueAgreement();
 
-            ephmPubKey.SetupGroup(pendingState.ClientKeyState.CurrentSuite.ns(), keySize, false);
+            ephmPubKey.SetupGroup(pendingState.ClientKeyState.CurrentSuite.IsWeakSuite(), keySize, false);
 
             byte[] pBytes = TlsConnectionState.StripLeadingZero(ephmPubKey.GetPrimeBytes());
             // Only the prime and public value are stripped of a leading zero; the generator bytes
@@ -277,9 +277,9 @@ namespace CloudStorage2
 
             // When this flag is set the parameters go out with no signature or signature-algorithm
             // bytes.
-            if (!(pendingState.ClientKeyState.CurrentSuite.nX()))
+            if (!(pendingState.ClientKeyState.CurrentSuite.IsAnonymousSuite()))
             {
-                bool useMD5SHA1SignChecksum = pendingState.ClientKeyState.CurrentSuite.nt();
+                bool useMD5SHA1SignChecksum = pendingState.ClientKeyState.CurrentSuite.UsesRsaKeyExchange();
                 string checkSumAlgo = (useMD5SHA1SignChecksum ? "MD5SHA1" : "SHA1");
                 if (pendingState.IsTls12Version())
                 {
@@ -337,7 +337,7 @@ namespace CloudStorage2
             PacketBuffer hsMessage = CreateSingleRecord(12);
             hsMessage.WriteBytes(ephmPubKeyBytesArray);
 
-            if (!(pendingState.ClientKeyState.CurrentSuite.nX()))
+            if (!(pendingState.ClientKeyState.CurrentSuite.IsAnonymousSuite()))
             {
                 string checkSumAlgo = "MD5SHA1";
                 if (pendingState.IsTls12Version())
@@ -361,7 +361,7 @@ namespace CloudStorage2
 
                     // Code 11 gives hash byte 3 and every other curve code gives 1; these bytes
                     // follow the sig byte.
-                    int hashAlgo = ((pendingState.ClientKeyState.CurrentSuite.f() == 11) ? 3 : 1);
+                    int hashAlgo = ((pendingState.ClientKeyState.CurrentSuite.KeyExchangeKind() == 11) ? 3 : 1);
 
                     hsMessage.WriteByteValue(sig);
                     hsMessage.WriteByteValue(hashAlgo);
@@ -383,7 +383,7 @@ namespace CloudStorage2
         //*******************************************************************
         private async Task SendClientKeyExchangeAsync()
         {
-            int keyExchange = pendingState.ServerKeyState.CurrentSuite.f();
+            int keyExchange = pendingState.ServerKeyState.CurrentSuite.KeyExchangeKind();
             // Codes 1 and 2 send an encrypted pre-master secret, 11 to 15 send a curve point, and
             // every other code sends a Diffie-Hellman value.
             if ((keyExchange == 1) || (keyExchange == 2))

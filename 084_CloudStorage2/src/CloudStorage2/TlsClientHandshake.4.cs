@@ -208,7 +208,7 @@ namespace CloudStorage2 {
 
       int length = record.ReadInt16();
       CloudStorage2.PacketBuffer plain = new CloudStorage2.PacketBuffer();
-      int blockSize = this.activeState.ipg.CurrentSuite.v();
+      int blockSize = this.activeState.ipg.CurrentSuite.BlockSize();
       byte[] payload = record.ReadBytes(length);
       if (this.isTls13) {
         this.LogHexDump("AEAD plainText", payload);
@@ -227,7 +227,7 @@ namespace CloudStorage2 {
       }
 
       CloudStorage2.PacketBuffer output = this.CreateRecordBuffer(contentType, version);
-      if (this.activeState.ipg.CurrentSuite.nn()) {
+      if (this.activeState.ipg.CurrentSuite.IsAeadSuite()) {
         CloudStorage2.PacketBuffer nonce = new CloudStorage2.PacketBuffer();
         CloudStorage2.PacketBuffer additionalData = new CloudStorage2.PacketBuffer();
         long sequence = this.activeState.ipg.NextSequenceNumber();
@@ -240,7 +240,7 @@ namespace CloudStorage2 {
           additionalData.WriteShort(version);
           // The length written here must equal the length of the record that is finally sent,
           // because the receiver authenticates the header it reads.
-          additionalData.WriteInt16(payload.Length + this.activeState.ipg.CurrentSuite.R());
+          additionalData.WriteInt16(payload.Length + this.activeState.ipg.CurrentSuite.ExplicitIvLength());
         }
         else {
           // Without TLS 1.3 the nonce is the fixed IV followed by the 8-byte sequence, and the
@@ -253,13 +253,13 @@ namespace CloudStorage2 {
           additionalData.WriteInt16(length);
         }
 
-        this.activeState.ipg.CurrentSuite.o(nonce.ToArray(), additionalData.ToArray(), null);
+        this.activeState.ipg.CurrentSuite.UseAuthenticationData(nonce.ToArray(), additionalData.ToArray(), null);
         if (this.debugEnabled) {
           this.LogHexDump("AEAD encrypt Nonce", nonce.ToArray());
           this.LogHexDump("AEAD encrypt additional_data", additionalData.ToArray());
         }
 
-        byte[] encrypted = this.activeState.ipg.CurrentSuite.y(payload);
+        byte[] encrypted = this.activeState.ipg.CurrentSuite.EncryptBytes(payload);
         this.LogHexDump("AEAD encrypted data+tag", encrypted);
         if (this.isTls13) {
           output.WriteInt16(encrypted.Length);
@@ -278,7 +278,7 @@ namespace CloudStorage2 {
       else {
         // An explicit random IV goes before the payload only for block ciphers when the active
         // state asks for it.
-        if (!this.activeState.ipg.CurrentSuite.nA() && this.activeState.E()) {
+        if (!this.activeState.ipg.CurrentSuite.IsRc4Suite() && this.activeState.E()) {
           byte[] explicitIv = CloudStorage2.CryptoHelpers.GenerateRandomBytes(blockSize);
           plain.WriteBytes(explicitIv);
         }
@@ -286,7 +286,7 @@ namespace CloudStorage2 {
         plain.WriteBytes(payload);
         long sequence = this.activeState.ipg.NextSequenceNumber();
         this.EncryptAndAppend(payload, plain, sequence, contentType);
-        if (!this.activeState.ipg.CurrentSuite.nA()) {
+        if (!this.activeState.ipg.CurrentSuite.IsRc4Suite()) {
           int used = plain.GetLength();
           // Block padding so that the content plus the final pad-length byte fills whole blocks,
           // each pad byte holding the pad count. With blockSize 16 and 30 bytes used, padCount is
@@ -307,7 +307,7 @@ namespace CloudStorage2 {
 
         byte[] plainBytes = plain.ToArray();
         this.LogHexDump("Plain", plainBytes);
-        byte[] encryptedBody = this.activeState.ipg.CurrentSuite.y(plainBytes);
+        byte[] encryptedBody = this.activeState.ipg.CurrentSuite.EncryptBytes(plainBytes);
         this.LogHexDump("Encrypted", encryptedBody);
         output.WriteInt16(encryptedBody.Length);
         output.WriteBytes(encryptedBody);

@@ -69,7 +69,7 @@ namespace CloudStorage2 {
             if (shouldSend) {
                 PacketBuffer ticket = this.CreateSingleRecord(4);
                 // Encrypt the session state into the ticket
-                byte[] ticketBytes = this.EncryptSessionTicket(this.activeState.ipf.CurrentSuite.nM(), this.activeState.ipi, StringUtil.H());
+                byte[] ticketBytes = this.EncryptSessionTicket(this.activeState.ipf.CurrentSuite.SuiteId(), this.activeState.ipi, StringUtil.H());
                 ticket.WriteInt32(604800); // ticket lifetime: 7 days
                 ticket.WriteBytes(CryptoEngine.GenerateRandomBytes(4));
                 ticket.WriteByteValue(0);
@@ -160,7 +160,7 @@ namespace CloudStorage2 {
             byte recordContentType = input.ReadByte();
             short recordVersion = input.ReadInt16();
             int recordLength = input.ReadInt16();
-            if (this.activeState.ipf.CurrentSuite.nn())
+            if (this.activeState.ipf.CurrentSuite.IsAeadSuite())
             {
                 PacketBuffer nonce = new PacketBuffer();
                 PacketBuffer additionalData = new PacketBuffer();
@@ -168,7 +168,7 @@ namespace CloudStorage2 {
                 byte[] tag = CryptoProviderBase.emptyBytes;
                 if (this.isTls13)
                 {
-                    if (recordLength <= this.activeState.ipf.CurrentSuite.R())
+                    if (recordLength <= this.activeState.ipf.CurrentSuite.ExplicitIvLength())
                     {
                         await this.ReadPskBindersAsync(2, 50);
                         throw new CodecException(286, "AEAD encrypted packet is too short.");
@@ -177,8 +177,8 @@ namespace CloudStorage2 {
                     byte[] salt = this.activeState.ipf.DrainOutput();
                     long sequenceNumber = this.activeState.ipf.NextSequenceNumber();
                     nonce.WriteBytes(this.ApplySequenceMask(salt, sequenceNumber));
-                    ciphertext = input.ReadBytes(input.Remaining() - this.activeState.ipf.CurrentSuite.R());
-                    tag = input.ReadBytes(this.activeState.ipf.CurrentSuite.R());
+                    ciphertext = input.ReadBytes(input.Remaining() - this.activeState.ipf.CurrentSuite.ExplicitIvLength());
+                    tag = input.ReadBytes(this.activeState.ipf.CurrentSuite.ExplicitIvLength());
                     additionalData.WriteByte(recordContentType);
                     additionalData.WriteShort(recordVersion);
                     additionalData.WriteInt16(recordLength);
@@ -186,7 +186,7 @@ namespace CloudStorage2 {
                 }
                 else
                 {
-                    if (recordLength < (8 + this.activeState.ipf.CurrentSuite.R()))
+                    if (recordLength < (8 + this.activeState.ipf.CurrentSuite.ExplicitIvLength()))
                     {
                         await this.ReadPskBindersAsync(2, 50);
                         throw new CodecException(286, "AEAD encrypted packet is too short.");
@@ -194,9 +194,9 @@ namespace CloudStorage2 {
                     long macSequence = this.activeState.ipf.NextSequenceNumber();
                     // Explicit nonce part sent in front of the encrypted data
                     byte[] explicitNonce = input.ReadBytes(8);
-                    int plaintextLength = recordLength - 8 - this.activeState.ipf.CurrentSuite.R();
+                    int plaintextLength = recordLength - 8 - this.activeState.ipf.CurrentSuite.ExplicitIvLength();
                     // Nonce = write_IV + explicit nonce received from remote host
-                    nonce.WriteBytes(this.activeState.ipf.CurrentSuite.K());
+                    nonce.WriteBytes(this.activeState.ipf.CurrentSuite.CurrentIv());
                     nonce.WriteBytes(explicitNonce);
                     additionalData.WriteInt64(macSequence);
                     additionalData.WriteByte(recordContentType);
@@ -204,14 +204,14 @@ namespace CloudStorage2 {
                     additionalData.WriteInt16(plaintextLength);
                     ciphertext = input.ReadBytes(plaintextLength);
                     // Authentication tag follows the encrypted data
-                    tag = input.ReadBytes(this.activeState.ipf.CurrentSuite.R());
+                    tag = input.ReadBytes(this.activeState.ipf.CurrentSuite.ExplicitIvLength());
                     explicitNonce = null;
                 }
                 int decryptFailed = 0;
                 Exception caughtException = null;
                 try
                 {
-                    this.activeState.ipf.CurrentSuite.o(nonce.ToArray(), additionalData.ToArray(), tag);
+                    this.activeState.ipf.CurrentSuite.UseAuthenticationData(nonce.ToArray(), additionalData.ToArray(), tag);
                     if (this.debugEnabled)
                     {
                         this.LogHexDump("AEAD decrypt Nonce", nonce.ToArray());
@@ -219,7 +219,7 @@ namespace CloudStorage2 {
                         this.LogHexDump("AEAD decrypt tag", tag);
                         this.LogHexDump("AEAD encrypted data", ciphertext);
                     }
-                    byte[] plainText = this.activeState.ipf.CurrentSuite.C(ciphertext);
+                    byte[] plainText = this.activeState.ipf.CurrentSuite.DecryptBytes(ciphertext);
                     this.LogHexDump("PlainText from Decrypted", plainText);
                     if (this.isTls13)
                     {
@@ -275,21 +275,21 @@ namespace CloudStorage2 {
                 output.WriteShort(recordVersion);
                 byte[] encryptedData = input.ReadBytes(recordLength);
                 this.LogHexDump("Encrypted data", encryptedData);
-                byte[] decryptedData = this.activeState.ipf.CurrentSuite.C(encryptedData);
+                byte[] decryptedData = this.activeState.ipf.CurrentSuite.DecryptBytes(encryptedData);
                 this.LogHexDump("Decrypted data", decryptedData);
                 int dataLength = decryptedData.Length;
                 int paddingLength = 0;
                 int extraBytes = 0;
                 int paddingInvalid = 0;
-                int macLength = this.activeState.ipf.CurrentSuite.M();
+                int macLength = this.activeState.ipf.CurrentSuite.MacLength();
 
-                if (!this.activeState.ipf.CurrentSuite.nA())
+                if (!this.activeState.ipf.CurrentSuite.IsRc4Suite())
                 {
                     // Last byte contains the padding length
                     paddingLength = decryptedData[dataLength - 1] & 0xFF;
                     if (this.activeState.E())
                     {
-                        extraBytes += this.activeState.ipf.CurrentSuite.v();
+                        extraBytes += this.activeState.ipf.CurrentSuite.BlockSize();
                     }
                     if (paddingLength + 1 + macLength + extraBytes > dataLength)
                     {
@@ -299,10 +299,10 @@ namespace CloudStorage2 {
                     }
                 }
                 // Remaining data = total data - space for MAC - space for padding
-                int contentLength = dataLength - macLength - (this.activeState.ipf.CurrentSuite.nA() ? 0 : (paddingLength + 1));
+                int contentLength = dataLength - macLength - (this.activeState.ipf.CurrentSuite.IsRc4Suite() ? 0 : (paddingLength + 1));
                 long sequenceNumber = this.activeState.ipf.NextSequenceNumber();
                 byte[] expectedMac = this.EncryptRecord(this.activeState.ipf, decryptedData, extraBytes, contentLength - extraBytes, sequenceNumber, recordContentType);
-                if (!this.activeState.ipf.CurrentSuite.nA())
+                if (!this.activeState.ipf.CurrentSuite.IsRc4Suite())
                 {
                     if (this.activeState.b())
                     {

@@ -225,8 +225,8 @@ namespace CloudStorage2 {
 					if (file.M()) file.f();
 				}
 				outFileStream = new FileWriter(LocalPath, "w");
-				outFileStream.C(startOffset);
-				if (startOffset > 0L) outFileStream.y(startOffset);
+				outFileStream.SetLength(startOffset);
+				if (startOffset > 0L) outFileStream.Seek(startOffset);
 			} catch (System.IO.IOException) {
 				CryptoException error = new CryptoException(304, "Cannot open/write file \"" + LocalPath + "\".");
 				// ErrorMode 0 throws, 1 reports and continues, and any other value ignores the
@@ -260,9 +260,9 @@ namespace CloudStorage2 {
 			}
 			else if (outFileStream != null) {
 				try {
-					outFileStream.v(data, offset, length);
+					outFileStream.WriteBytes(data, offset, length);
 					if (trailer.Length != 0) {
-						outFileStream.l(trailer);
+						outFileStream.WriteAll(trailer);
 					}
 				} catch (System.IO.IOException) {
 					HasStatus();
@@ -288,7 +288,7 @@ namespace CloudStorage2 {
 			if (outFileStream != null) {
 				try {
 					try {
-						outFileStream.v();
+						outFileStream.CloseFile();
 					} catch (System.IO.IOException) {
 					}
 				} finally {

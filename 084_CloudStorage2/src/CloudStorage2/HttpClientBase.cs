@@ -148,7 +148,7 @@ namespace CloudStorage2
 
 		protected internal KerberosTraceListener kerberosSettings { get { return kerberosListener; } }
 		protected internal MailHeaderCodec headerCodec { get { return settings; } }
-		protected internal object bea { get { return syncObject; } }
+		protected internal object syncLock { get { return syncObject; } }
 		protected internal TcpConnection tcpConnection { get { return engine; } }
 		// Header and cookie events are held back while set.
 		protected internal object eventSuppressor = null;

@@ -43,7 +43,7 @@ namespace CloudStorage2 {
 				await EnsureConnectedAsync();
 				ResponseBody = await DownloadBytesAsync(method);
 				await SendInChunksAsync(ResponseBody, 1);
-				if (uploadSource == null) uploadSource = new QueuedWriteStream(bea, tcpConnection);
+				if (uploadSource == null) uploadSource = new QueuedWriteStream(syncLock, tcpConnection);
 				SetChunkedUpload(true);
 			}
 			((QueuedWriteStream)uploadSource).Write(buffer, offset, count);
@@ -77,7 +77,7 @@ namespace CloudStorage2 {
 				await SendInChunksAsync(ResponseBody, 1);
 				if (readStream == null) {
 					((ITimeoutSettings)this).StopWaitClock();
-					readStream = new BlockingReadStream(bea, tcpConnection);
+					readStream = new BlockingReadStream(syncLock, tcpConnection);
 				}
 				await SendBodyAsync(true, 0L);
 				// Headers are read until a status is taken, with ChunkSize set to 1 after the

@@ -19,7 +19,7 @@ namespace CloudStorage2.Tests
             public Session() : base(null, new object())
             {
                 // The component's Timeout (seconds), so a stalled exchange fails with the session's own error.
-                Lq(20);
+                SetBlockingTimeout(20);
             }
 
             public override void FireSSLServerAuthentication(byte[] certEncoded, string certSubject, string certIssuer, string status, bool[] accept)

@@ -1268,9 +1268,9 @@ namespace CloudStorage2 {
             if (!(this.stream == null || writer != null || !this.stream.L.CanSeek)) {
                 WriteData(null, 0, 0);
                 savedPosition = this.stream.L.Position;
-                for (int i = markNames.Q() - 1; !(i < 0); i--) {
-                    if (((string) markNames.J(i)).Equals(name)) {
-                        this.stream.L.Seek((long) markPositions.J(i), System.IO.SeekOrigin.Begin);
+                for (int i = markNames.GetCount() - 1; !(i < 0); i--) {
+                    if (((string) markNames.ItemAt(i)).Equals(name)) {
+                        this.stream.L.Seek((long) markPositions.ItemAt(i), System.IO.SeekOrigin.Begin);
                         return true;
                     }
                 }

@@ -601,13 +601,13 @@ namespace CloudStorage2
             for (int i = 0; i < names.Count; i++)
             {
               if (((string)names[i]).Equals("S"))
-                names.E("ST", i);
+                names.SetAt("ST", i);
               if (((string)names[i]).Equals("EMAIL"))
-                names.E("E", i);
+                names.SetAt("E", i);
               if (((string)names[i]).Equals("EMAILADDRESS"))
-                names.E("E", i);
+                names.SetAt("E", i);
               if (((string)names[i]).Equals("TITLE"))
-                names.E("T", i);
+                names.SetAt("T", i);
               if (((string)values[i]).StartsWith("#", StringComparison.Ordinal))
               {
                 string temp = StringUtil.ok((string)values[i],1);
@@ -615,7 +615,7 @@ namespace CloudStorage2
                 element.SetCheckTag(false);
                 element.Decode(StringUtil.fL(temp));
                 temp = DecodeStringValue(element);
-                values.E(temp, i);
+                values.SetAt(temp, i);
               }
             }
 
@@ -631,10 +631,10 @@ namespace CloudStorage2
                 if (string.Compare(name1, name2, StringComparison.Ordinal) > 0 || string.Compare(name1, name2, StringComparison.Ordinal) == 0
                     && string.Compare(value1, value2, StringComparison.Ordinal) > 0)
                 {
-                  names.E(name2, j - 1);
-                  values.E(value2, j - 1);
-                  names.E(name1, j);
-                  values.E(value1, j);
+                  names.SetAt(name2, j - 1);
+                  values.SetAt(value2, j - 1);
+                  names.SetAt(name1, j);
+                  values.SetAt(value1, j);
                 }
               }
             }

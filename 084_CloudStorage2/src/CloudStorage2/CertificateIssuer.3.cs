@@ -705,7 +705,7 @@ namespace CloudStorage2 {
 
 				reader.CloseContent();
 			} catch (Exception) {
-				throw new CodecException(305, "Could not read file (" + file.M() + ").");
+				throw new CodecException(305, "Could not read file (" + file.GetFileName() + ").");
 			} finally {
 				if (reader != null) {
 					try {

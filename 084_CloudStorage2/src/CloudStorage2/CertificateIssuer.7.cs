@@ -902,7 +902,7 @@ namespace CloudStorage2 {
 			OrderCertificateChain(hashes);
 			for (var i = 0; i < certs.Count; i++) {
 				var fromidx = hashes.IndexOf(((CertificateEntry3)objects[i]).certificateRecord);
-				certs.E(objects[i], fromidx);
+				certs.SetAt(objects[i], fromidx);
 			}
 		}
 

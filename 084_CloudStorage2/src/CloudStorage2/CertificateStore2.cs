@@ -316,7 +316,7 @@ internal sealed class CertificateStore2 {
         for (int i = pairedEntries.Length - 1; i >= 0; i--) {
             StoreEntry2 entry = pairedEntries[i];
             entries.Remove(entry);
-            entries.S(entry, 0);
+            entries.InsertAt(entry, 0);
         }
         return pairedIndexes.GetCount() > 0;
     }

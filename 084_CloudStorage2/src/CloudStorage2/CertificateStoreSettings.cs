@@ -753,7 +753,7 @@ namespace CloudStorage2
             {
                 if (entry.IsQuery())
                 {
-                    return this.customExtensions.Q().ToString();
+                    return this.customExtensions.GetCount().ToString();
                 }
                 // Setting the count drops all existing custom extensions and adds that many empty
                 // records.
@@ -766,11 +766,11 @@ namespace CloudStorage2
             else if (entry.HasName("CertCustomExtensionCritical"))
             {
                 // The check uses >, so an index equal to the count passes it and reaches J.
-                if (entry.Index() > this.customExtensions.Q())
+                if (entry.Index() > this.customExtensions.GetCount())
                 {
                     throw new CryptoException(202, "Index out of Extensions boundary");
                 }
-                Envelope record = (Envelope)this.customExtensions.J(entry.Index());
+                Envelope record = (Envelope)this.customExtensions.ItemAt(entry.Index());
                 if (entry.IsQuery())
                 {
                     return record.IsEnabled().ToString();
@@ -779,11 +779,11 @@ namespace CloudStorage2
             }
             else if (entry.HasName("CertCustomExtensionOID"))
             {
-                if (entry.Index() > this.customExtensions.Q())
+                if (entry.Index() > this.customExtensions.GetCount())
                 {
                     throw new CryptoException(202, "Index out of Extensions boundary");
                 }
-                Envelope record = (Envelope)this.customExtensions.J(entry.Index());
+                Envelope record = (Envelope)this.customExtensions.ItemAt(entry.Index());
                 if (entry.IsQuery())
                 {
                     return record.GetName();
@@ -792,11 +792,11 @@ namespace CloudStorage2
             }
             else if (entry.HasName("CertCustomExtensionValue"))
             {
-                if (entry.Index() > this.customExtensions.Q())
+                if (entry.Index() > this.customExtensions.GetCount())
                 {
                     throw new CryptoException(202, "Index out of Extensions boundary");
                 }
-                Envelope record = (Envelope)this.customExtensions.J(entry.Index());
+                Envelope record = (Envelope)this.customExtensions.ItemAt(entry.Index());
                 if (entry.IsQuery())
                 {
                     return ByteArrayHelper.DecodeText(record.GetData());
@@ -1075,9 +1075,9 @@ namespace CloudStorage2
                     {
                         provider.ScanAllSlots(ByteArrayHelper.Utf8Text(this.storeContent), this.pkcs11SlotId, this.storePassword);
                         ObjectList certificates = provider.IsUseMasterThread();
-                        for (int index = 0; index < certificates.Q(); index++)
+                        for (int index = 0; index < certificates.GetCount(); index++)
                         {
-                            Certificate4 cert = (Certificate4)certificates.J(index);
+                            Certificate4 cert = (Certificate4)certificates.ItemAt(index);
                             this.WriteEntry(cert.GetStoreData(), cert.GetSubjectName(), cert.GetIssuerName(), cert.GetSignatureAlgorithm(), cert.IsKeyStored());
                         }
                     }
@@ -1304,7 +1304,7 @@ namespace CloudStorage2
         /// </summary>
         private void SetPendingExtension(string oid, byte[] value)
         {
-            for (int index = 0; index < this.customExtensions.Q(); index++)
+            for (int index = 0; index < this.customExtensions.GetCount(); index++)
             {
                 Envelope record = (Envelope)this.customExtensions.W(index);
                 if (oid.Equals(record.GetName()))
@@ -1315,7 +1315,7 @@ namespace CloudStorage2
                     }
                     else
                     {
-                        ((Envelope)this.customExtensions.J(index)).SetData(value);
+                        ((Envelope)this.customExtensions.ItemAt(index)).SetData(value);
                     }
                     return;
                 }
@@ -1330,9 +1330,9 @@ namespace CloudStorage2
         /// </summary>
         private byte[] GetPendingExtension(string oid)
         {
-            for (int index = 0; index < this.customExtensions.Q(); index++)
+            for (int index = 0; index < this.customExtensions.GetCount(); index++)
             {
-                Envelope record = (Envelope)this.customExtensions.J(index);
+                Envelope record = (Envelope)this.customExtensions.ItemAt(index);
                 if (oid.Equals(record.GetName()))
                 {
                     return record.GetData();

@@ -132,7 +132,7 @@ namespace CloudStorage2
 			}
 			if (reader.NameEquals("HF12FireFromMasterThread"))
 			{
-				if (reader.AsksForValue()) return this.R().ToString();
+				if (reader.AsksForValue()) return this.FiresOnEventThread().ToString();
 				((ITimeoutSettings)this).FireEventsOnThisThread(reader.ValueAsBool());
 				return "";
 

@@ -117,7 +117,7 @@ namespace CloudStorage2
 
         internal async Task CompleteConnectionAsync()
         {
-            t();
+            RestartIdleClock();
             if (HasCredentials())
             {
                 LogStatus("Firewall connection complete.", (CodecException)null);

@@ -545,7 +545,7 @@ namespace CloudStorage2
 				StreamChunk chunk = (StreamChunk)this.receiveChunks[i];
 				if (chunk.Offset > offset)
 				{
-					this.receiveChunks.S(new StreamChunk(data, offset), i);
+					this.receiveChunks.InsertAt(new StreamChunk(data, offset), i);
 					return;
 				}
 			}

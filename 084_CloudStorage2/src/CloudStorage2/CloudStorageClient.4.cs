@@ -172,7 +172,7 @@ namespace CloudStorage2
 						// The start offset and the timeout from ITimeoutSettings are applied last,
 						// after every awaited step has succeeded.
 						owner.SettingsHandler.SetStartByte(owner.TransferOffset);
-						owner.SettingsHandler.Lq(((ITimeoutSettings)owner).M());
+						owner.SettingsHandler.SetBlockingTimeout(((ITimeoutSettings)owner).M());
 						return default(TaskAwaiter);
 				}
 			}
@@ -215,7 +215,7 @@ namespace CloudStorage2
 						// is applied.
 						owner.RetrieveHandler.SetPrefix("");
 						owner.RetrieveHandler.SetStartByte(owner.TransferOffset);
-						owner.RetrieveHandler.Lq(((ITimeoutSettings)owner).M());
+						owner.RetrieveHandler.SetBlockingTimeout(((ITimeoutSettings)owner).M());
 						return default(TaskAwaiter);
 				}
 			}
@@ -254,7 +254,7 @@ namespace CloudStorage2
 						return owner.ListHandler.SetLocalFileAsync(owner.Description).GetAwaiter();
 					default:
 						((TransferEngine)owner.ListHandler).SetStartByte(owner.TransferOffset);
-						owner.ListHandler.Lq(((ITimeoutSettings)owner).M());
+						owner.ListHandler.SetBlockingTimeout(((ITimeoutSettings)owner).M());
 						return default(TaskAwaiter);
 				}
 			}
@@ -297,7 +297,7 @@ namespace CloudStorage2
 						return owner.ResumeTransferAsync(owner.UploadHandler).GetAwaiter();
 					default:
 						owner.UploadHandler.SetStartByte(owner.TransferOffset);
-						owner.UploadHandler.Lq(((ITimeoutSettings)owner).M());
+						owner.UploadHandler.SetBlockingTimeout(((ITimeoutSettings)owner).M());
 						return default(TaskAwaiter);
 				}
 			}
@@ -336,7 +336,7 @@ namespace CloudStorage2
 						return owner.ResumeTransferAsync(owner.DownloadHandler).GetAwaiter();
 					default:
 						owner.DownloadHandler.SetStartByte(owner.TransferOffset);
-						owner.DownloadHandler.Lq(((ITimeoutSettings)owner).M());
+						owner.DownloadHandler.SetBlockingTimeout(((ITimeoutSettings)owner).M());
 						return default(TaskAwaiter);
 				}
 			}
@@ -376,7 +376,7 @@ namespace CloudStorage2
 						return owner.RecursiveListHandler.SetLocalFileAsync(owner.Description).GetAwaiter();
 					default:
 						owner.RecursiveListHandler.SetStartByte(owner.TransferOffset);
-						owner.RecursiveListHandler.Lq(((ITimeoutSettings)owner).M());
+						owner.RecursiveListHandler.SetBlockingTimeout(((ITimeoutSettings)owner).M());
 						return default(TaskAwaiter);
 				}
 			}
@@ -417,7 +417,7 @@ namespace CloudStorage2
 						// completed.
 						owner.DeleteHandler.SetOverwrite(owner.IsSecureMode);
 						owner.DeleteHandler.SetStartByte(owner.TransferOffset);
-						owner.DeleteHandler.Lq(((ITimeoutSettings)owner).M());
+						owner.DeleteHandler.SetBlockingTimeout(((ITimeoutSettings)owner).M());
 						return default(TaskAwaiter);
 				}
 			}
@@ -456,7 +456,7 @@ namespace CloudStorage2
 					default:
 						owner.RenameHandler.SetOverwrite(owner.IsSecureMode);
 						owner.RenameHandler.SetStartByte(owner.TransferOffset);
-						owner.RenameHandler.Lq(((ITimeoutSettings)owner).M());
+						owner.RenameHandler.SetBlockingTimeout(((ITimeoutSettings)owner).M());
 						return default(TaskAwaiter);
 				}
 			}
@@ -499,7 +499,7 @@ namespace CloudStorage2
 						// Applied after both awaited calls, before the offset and the timeout.
 						owner.AllowEventHandler.oo(owner.Options.GetAuthProperties());
 						owner.AllowEventHandler.SetStartByte(owner.TransferOffset);
-						owner.AllowEventHandler.Lq(((ITimeoutSettings)owner).M());
+						owner.AllowEventHandler.SetBlockingTimeout(((ITimeoutSettings)owner).M());
 						return default(TaskAwaiter);
 				}
 			}
@@ -542,7 +542,7 @@ namespace CloudStorage2
 						owner.MkdirHandler.SetStartByte(owner.TransferOffset);
 						((WebHdfsClient2)owner.MkdirHandler).PatchAsync(owner.Options.GetAuthSource());
 						owner.MkdirHandler.SetUserName(owner.Options.GetOptions());
-						owner.MkdirHandler.Lq(((ITimeoutSettings)owner).M());
+						owner.MkdirHandler.SetBlockingTimeout(((ITimeoutSettings)owner).M());
 						return default(TaskAwaiter);
 				}
 			}
@@ -581,7 +581,7 @@ namespace CloudStorage2
 						return owner.ProviderKindHandler.SetLocalFileAsync(owner.Description).GetAwaiter();
 					default:
 						owner.ProviderKindHandler.SetStartByte(owner.TransferOffset);
-						owner.ProviderKindHandler.Lq(((ITimeoutSettings)owner).M());
+						owner.ProviderKindHandler.SetBlockingTimeout(((ITimeoutSettings)owner).M());
 						return default(TaskAwaiter);
 				}
 			}
@@ -620,7 +620,7 @@ namespace CloudStorage2
 						return owner.ProviderStatusHandler.SetLocalFileAsync(owner.Description).GetAwaiter();
 					default:
 						owner.ProviderStatusHandler.SetStartByte(owner.TransferOffset);
-						owner.ProviderStatusHandler.Lq(((ITimeoutSettings)owner).M());
+						owner.ProviderStatusHandler.SetBlockingTimeout(((ITimeoutSettings)owner).M());
 						return default(TaskAwaiter);
 				}
 			}
@@ -659,7 +659,7 @@ namespace CloudStorage2
 					default:
 						owner.AppendHandler.SetOverwrite(owner.IsSecureMode);
 						owner.AppendHandler.SetStartByte(owner.TransferOffset);
-						owner.AppendHandler.Lq(((ITimeoutSettings)owner).M());
+						owner.AppendHandler.SetBlockingTimeout(((ITimeoutSettings)owner).M());
 						return default(TaskAwaiter);
 				}
 			}
@@ -699,7 +699,7 @@ namespace CloudStorage2
 						return owner.ProviderTrashHandler.SetLocalFileAsync(owner.Description).GetAwaiter();
 					default:
 						owner.ProviderTrashHandler.SetStartByte(owner.TransferOffset);
-						owner.ProviderTrashHandler.Lq(((ITimeoutSettings)owner).M());
+						owner.ProviderTrashHandler.SetBlockingTimeout(((ITimeoutSettings)owner).M());
 						return default(TaskAwaiter);
 				}
 			}

@@ -369,7 +369,7 @@ namespace CloudStorage2
 							// Completes this signal so nothing later waits on a timer that has
 							// already fired.
 							this.signal.SetResult(1);
-							TaskAwaiter awaiter = this.Owner.pp().GetAwaiter();
+							TaskAwaiter awaiter = this.Owner.WaitForTimeoutAsync().GetAwaiter();
 							if (!awaiter.IsCompleted)
 							{
 								this.State = state = 1;

@@ -98,7 +98,7 @@ namespace CloudStorage2 {
 					// connection drops while waiting.
 					throw (lastError != null) ? lastError : new CodecException(32000, "Connection closed.");
 				}
-				await pp();
+				await WaitForTimeoutAsync();
 			}
 			retryDelay = 0;
 			keyPassword = null;

@@ -23,7 +23,7 @@ namespace CloudStorage2 {
           restore = true;
         }
         if (timeoutSeconds > 0) {
-          pg();
+          StartOperationClock();
         }
       }
       else if (!initiating & isSecure && timeoutSeconds > 0) {
@@ -104,7 +104,7 @@ namespace CloudStorage2 {
           // value it had before the engine call.
           while (previousState == connectionState) {
             try {
-              await pp();
+              await WaitForTimeoutAsync();
             }
             catch (CodecException ex) {
               // Capture whether the connection was fully up (state 2) before resetting to 0,
@@ -195,7 +195,7 @@ namespace CloudStorage2 {
           // Then back to non-blocking if needed.
           bool pausedKeepAlive = (timeoutSeconds > 0) && (waitStartTime == 0);
           if (pausedKeepAlive) {
-            pg();
+            StartOperationClock();
           }
 
           try {
@@ -264,7 +264,7 @@ namespace CloudStorage2 {
           // Then back to non-blocking if needed.
           bool restorePaused = (timeoutSeconds > 0) && (waitStartTime == 0);
           if (restorePaused) {
-            pg();
+            StartOperationClock();
           }
 
           try {

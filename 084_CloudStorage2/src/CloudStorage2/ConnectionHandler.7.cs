@@ -209,8 +209,8 @@ namespace CloudStorage2
 				await this.ConnectAsync(error);
 				return;
 			}
-			this.t();
-			this.db();
+			this.RestartIdleClock();
+			this.OpenRecording();
 			try
 			{
 				if (this.credentials == null || this.credentials.FirewallType() == 0 || !this.credentials.Enabled())
@@ -288,7 +288,7 @@ namespace CloudStorage2
 			{
 				this.SetError(error);
 			}
-			this.dR();
+			this.CloseRecording();
 			this.bytesSent = 0;
 			if (this.connectionState == 1)
 			{

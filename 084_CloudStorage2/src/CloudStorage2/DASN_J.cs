@@ -271,7 +271,7 @@ namespace CloudStorage2
 
 		private Task ClearInternalAsync()
 		{
-			return base.pp();
+			return base.WaitForTimeoutAsync();
 		}
 	}
 }

@@ -270,15 +270,15 @@ namespace CloudStorage2
                 // If a KDF is used, pass its parameters
                 if (kdfAlgorithm == NativeCng.osw)
                 {
-                    buffers[0].A = NativeCng.osn;
+                    buffers[0].BufferType = NativeCng.osn;
                     // The byte length includes the terminating UTF-16 null: (chars + 1) * 2. For
                     // example, "SHA256" gives 14.
-                    buffers[0].n = (hashAlgorithm.Length + 1) * 2;
+                    buffers[0].cbBuffer = (hashAlgorithm.Length + 1) * 2;
                     hashMemory = Marshal.StringToCoTaskMemUni(hashAlgorithm);
-                    buffers[0].e = hashMemory;
+                    buffers[0].pvBuffer = hashMemory;
 
-                    buffers[1].A = NativeCng.oso;
-                    buffers[1].n = (partyUInfo == null) ? 0 : partyUInfo.Length;
+                    buffers[1].BufferType = NativeCng.oso;
+                    buffers[1].cbBuffer = (partyUInfo == null) ? 0 : partyUInfo.Length;
                     // Null or empty party info is passed as a zero length with a zero pointer, and
                     // nothing is allocated.
                     if ((partyUInfo != null) && (partyUInfo.Length != 0))
@@ -286,22 +286,22 @@ namespace CloudStorage2
                         partyUMemory = Marshal.AllocHGlobal(partyUInfo.Length);
                         Marshal.Copy(partyUInfo, 0, partyUMemory, partyUInfo.Length);
                     }
-                    buffers[1].e = partyUMemory;
+                    buffers[1].pvBuffer = partyUMemory;
 
-                    buffers[2].A = NativeCng.osp;
-                    buffers[2].n = (partyVInfo == null) ? 0 : partyVInfo.Length;
+                    buffers[2].BufferType = NativeCng.osp;
+                    buffers[2].cbBuffer = (partyVInfo == null) ? 0 : partyVInfo.Length;
                     if ((partyVInfo != null) && (partyVInfo.Length != 0))
                     {
                         partyVMemory = Marshal.AllocHGlobal(partyVInfo.Length);
                         Marshal.Copy(partyVInfo, 0, partyVMemory, partyVInfo.Length);
                     }
-                    buffers[2].e = partyVMemory;
+                    buffers[2].pvBuffer = partyVMemory;
 
-                    parameterList.Q = buffers.Length;
+                    parameterList.cBuffers = buffers.Length;
                     // UnsafeAddrOfPinnedArrayElement does not pin the array itself.
                     buffersHandle = GCHandle.Alloc(buffers, GCHandleType.Pinned);
-                    parameterList.J = Marshal.UnsafeAddrOfPinnedArrayElement(buffers, 0);
-                    parameterList.K = 0;
+                    parameterList.pBuffers = Marshal.UnsafeAddrOfPinnedArrayElement(buffers, 0);
+                    parameterList.ulVersion = 0;
                 }
                 
                 // Deploy derived key

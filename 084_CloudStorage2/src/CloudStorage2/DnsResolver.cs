@@ -67,7 +67,7 @@ namespace CloudStorage2
       useTcp = false;
       connectionMode = 1;
       SetHandlerMode(0);
-      Lq(60);
+      SetBlockingTimeout(60);
       dohUrl = "";
       dohMethod = 0;
       useIdns = false;
@@ -220,7 +220,7 @@ namespace CloudStorage2
 
         default:
           secureResolver = new SecureClient(events, syncObject, this);
-          ((SecureClient)secureResolver).Lq(((ITimeoutSettings)this).M());
+          ((SecureClient)secureResolver).SetBlockingTimeout(((ITimeoutSettings)this).M());
           break;
       }
     }
@@ -296,7 +296,7 @@ namespace CloudStorage2
       }
       else
       {
-        await pp();
+        await WaitForTimeoutAsync();
       }
     }
 

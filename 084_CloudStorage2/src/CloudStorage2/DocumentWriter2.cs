@@ -13,7 +13,7 @@ namespace CloudStorage2
             {
                 try
                 {
-                    stream = (ContentStream)PemParser.H(filePath, FileMode.Create, FileAccess.ReadWrite, FileShare.Read);
+                    stream = (ContentStream)PemParser.OpenStream(filePath, FileMode.Create, FileAccess.ReadWrite, FileShare.Read);
                     await this.WriteHeaderAsync(stream);
                     ElementNode root = document.rootNode;
                     await this.WriteBodyAsync(stream, root);

@@ -40,7 +40,7 @@ namespace CloudStorage2
             {
                 throw new CodecException(104, "Control is already Active.");
             }
-            Lq(((ITimeoutSettings)resolver).M());
+            SetBlockingTimeout(((ITimeoutSettings)resolver).M());
             active = value;
             // Any activation change discards every cached per-server buffer.
             buffers = new System.Collections.Hashtable();

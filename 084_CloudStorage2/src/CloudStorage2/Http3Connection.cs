@@ -454,8 +454,8 @@ namespace CloudStorage2
                 String status = (string)headers[index + 1];
                 headers.RemoveAt(index + 1);
                 headers.RemoveAt(index);
-                headers.S(":status", 0);
-                headers.S(status, 1);
+                headers.InsertAt(":status", 0);
+                headers.InsertAt(status, 1);
             }
         }
 

@@ -123,7 +123,7 @@ namespace CloudStorage2 {
       await transport.ShutdownAsync();
     }
     public async Task FlushPendingAsync() {
-      await transport.pp();
+      await transport.WaitForTimeoutAsync();
     }
     public async Task<string> GetSettingAsync(ApiRequest request) {
       return await transport.GetSettingAsync(request);

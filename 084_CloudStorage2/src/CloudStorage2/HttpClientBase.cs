@@ -307,7 +307,7 @@ namespace CloudStorage2
 		// time), as loops that wait for a state change need.
 		protected internal Task CloseAsync2()
 		{
-			return pp();
+			return WaitForTimeoutAsync();
 		}
 
 		// Sends bytes in chunks of at most 64 KB.

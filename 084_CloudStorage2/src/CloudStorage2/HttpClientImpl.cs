@@ -382,7 +382,7 @@ namespace CloudStorage2
 			}
 			else
 			{
-				cookies.E(cookie, index);
+				cookies.SetAt(cookie, index);
 			}
 		}
 		public virtual void SetSourceStream(StreamAdapter stream)
@@ -3863,7 +3863,7 @@ namespace CloudStorage2
 			}
 			if (cookies[index] == null)
 			{
-				cookies.E(new Cookie(), index);
+				cookies.SetAt(new Cookie(), index);
 			}
 		}
 		public ObjectList GetResponseHeaders()
@@ -4999,7 +4999,7 @@ namespace CloudStorage2
 			int index = IndexOfCookie(cookie);
 			if (index != -1)
 			{
-				cookies.E(cookie, index);
+				cookies.SetAt(cookie, index);
 			}
 			else if (maxCookies == -1 || cookies.Count < maxCookies)
 			{

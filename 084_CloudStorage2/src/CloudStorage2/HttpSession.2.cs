@@ -81,7 +81,7 @@ namespace CloudStorage2
         int index = this.IndexOfCookie(cook);
         if (index != -1)
         {
-            cookies.E(cook, index);
+            cookies.SetAt(cook, index);
         }
         else if ((cookieLimit == -1) || (cookies.Count < cookieLimit))
         {
@@ -248,7 +248,7 @@ namespace CloudStorage2
         }
         else
         {
-            this.cookies.E(cookie, index);
+            this.cookies.SetAt(cookie, index);
         }
     }
     public async System.Threading.Tasks.Task AttachStreamAsync(ContentStream dataItem)

@@ -791,7 +791,7 @@ namespace CloudStorage2 {
 			if (cookies[ae] == null) {
 				// An empty slot at a valid index is filled with a new cookie, so the caller never
 				// gets null back.
-				cookies.E(new Cookie2(), ae);
+				cookies.SetAt(new Cookie2(), ae);
 			}
 		} // EnsureCookie
 

@@ -6,10 +6,10 @@ namespace CloudStorage2
 	internal abstract partial class ITimeoutSettings
 	{
 		/// <summary>Starts the idle period anew (bom, when an idle timeout bol is set).</summary>
-		internal void t() { secondWaitStartTime = secondTimeoutSeconds == 0 ? 0 : Clock.MonotonicMilliseconds(); }
+		internal void RestartIdleClock() { secondWaitStartTime = secondTimeoutSeconds == 0 ? 0 : Clock.MonotonicMilliseconds(); }
 
 		/// <summary>Whether events are fired from the owning (master) thread, as t(bool) sets it (HF12FireFromMasterThread).</summary>
-		internal bool R() { return eventThread != null; }
+		internal bool FiresOnEventThread() { return eventThread != null; }
 
 		/// <summary>Keeps the error for the caller's next check (SetError).</summary>
 		public void o(System.Exception error) { SetError(error); }
@@ -20,24 +20,24 @@ namespace CloudStorage2
 		/// <summary>Data moved: the idle period starts anew and, unless the timeout is absolute, so does the running timeout (ExpectSession.Refresh).</summary>
 		internal void RecordActivity(int count)
 		{
-			t();
+			RestartIdleClock();
 			if (!GetAbsoluteTimeout() && waitStartTime != 0) StartWaitClock();
 		}
 
 		internal void ClearLastError() { lastError = null; }
 
 		/// <summary>Sets the timeout of blocking operations, in seconds.</summary>
-		public void Lq(int seconds) { timeoutSeconds = seconds; }
+		public void SetBlockingTimeout(int seconds) { timeoutSeconds = seconds; }
 
 		/// <summary>Starts the timeout of the next operation (none when boi is 0) and clears the last error.</summary>
-		internal void pg()
+		internal void StartOperationClock()
 		{
 			waitStartTime = timeoutSeconds == 0 ? 0 : Clock.MonotonicMilliseconds();
 			lastError = null;
 		}
 
 		/// <summary>Waits for what remains of the operation's timeout, or 100 ms when none runs.</summary>
-		internal Task pp()
+		internal Task WaitForTimeoutAsync()
 		{
 			int remaining = waitStartTime == 0 ? 100 : (int)(waitStartTime + timeoutSeconds * millisPerTimeoutUnit - Clock.MonotonicMilliseconds());
 			return DelayAndCheckIdleAsync(remaining);
@@ -79,9 +79,9 @@ namespace CloudStorage2
 		/// Opens the recording of a new connection (OpenRecording): any earlier record file is closed
 		/// first; the file is appended to, not overwritten, and the string record starts empty.
 		/// </summary>
-		internal void db()
+		internal void OpenRecording()
 		{
-			dR();
+			CloseRecording();
 			if (recordToFile.Length > 0)
 			{
 				try
@@ -97,7 +97,7 @@ namespace CloudStorage2
 		}
 
 		/// <summary>Closes the record file (CloseRecording); close errors are ignored.</summary>
-		internal void dR()
+		internal void CloseRecording()
 		{
 			if (recordStream != null)
 			{
@@ -136,7 +136,7 @@ namespace CloudStorage2
 		/// as an expect line, 1 is sent data, written as a send line; other values record nothing.
 		/// Text that uses only CRLF pairs keeps its line breaks, anything else is marked binary.
 		/// </summary>
-		internal void A(int direction, byte[] data, int offset, int length)
+		internal void RecordTraffic(int direction, byte[] data, int offset, int length)
 		{
 			if ((recordStream != null || recorder != null) && length > 0)
 			{

@@ -59,7 +59,7 @@ namespace CloudStorage2
 		public int GetIdleTimeout() { return idleTimeout; }
 		public void SetIdleTimeout(int value) { idleTimeout = value; }
 		public byte[] GetCloseCode() { return closeCode; }
-		public string C() { return configuredPath; }
+		public string GetConfiguredPath() { return configuredPath; }
 		public virtual int GetLogLevel() { return logLevel; }
 		public virtual void SetLogLevel(int value) { logLevel = value; }
 

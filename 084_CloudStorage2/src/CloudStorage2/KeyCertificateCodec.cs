@@ -1210,7 +1210,7 @@ namespace CloudStorage2
 				CertificateChoice2 issuer = TakeNeighbour(current, certificates, true);
 				if (issuer == null) break;
 				current = issuer;
-				sorted.S(current, 0);
+				sorted.InsertAt(current, 0);
 			}
 			current = (CertificateChoice2)sorted[sorted.Count - 1];
 			while (true)

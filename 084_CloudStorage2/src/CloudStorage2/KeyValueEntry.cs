@@ -214,8 +214,8 @@ namespace CloudStorage2
 					if (string.Compare(first, second, StringComparison.Ordinal) > 0)
 					{
 						object temp = entries[i];
-						entries.E(entries[j], i);
-						entries.E(temp, j);
+						entries.SetAt(entries[j], i);
+						entries.SetAt(temp, j);
 					}
 				}
 			}

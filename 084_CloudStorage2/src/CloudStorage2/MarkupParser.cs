@@ -1665,7 +1665,7 @@ namespace CloudStorage2
 				{
 					// In strict mode the end tag must match the innermost open start tag.
 					// Namespace scopes opened by that element are then ended and left.
-					if (openElements.J() || !name.Equals(ListUtil.y(openElements)))
+					if (openElements.IsEmpty() || !name.Equals(ListUtil.y(openElements)))
 					{
 						throw new CryptoException(201, "Unbalanced element tag: " + name);
 					}

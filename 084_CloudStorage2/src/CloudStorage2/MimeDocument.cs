@@ -311,7 +311,7 @@ namespace CloudStorage2
         {
             maxParts = count;
             if (parts.Count > count && count != -1)
-                parts.t(count);
+                parts.Resize(count);
         }
 
         public int GetMaxParts()
@@ -569,7 +569,7 @@ namespace CloudStorage2
                 {
                     try
                     {
-                        tempFile = PemParser.Q(tempFilePath);
+                        tempFile = PemParser.CreateTemp(tempFilePath);
                         encoder.Target = (ContentStream)new BufferedOutputStream((ContentStream)new FileChunkWriter(tempFile));
                     }
                     catch (IOException)
@@ -733,7 +733,7 @@ namespace CloudStorage2
                 {
                     try
                     {
-                        tempFile = PemParser.Q(tempFilePath);
+                        tempFile = PemParser.CreateTemp(tempFilePath);
                         encoder.Target = (ContentStream)new BufferedOutputStream((ContentStream)new FileChunkWriter(tempFile));
                     }
                     catch (IOException)

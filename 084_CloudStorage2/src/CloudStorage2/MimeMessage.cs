@@ -262,7 +262,7 @@ namespace CloudStorage2
 			maxParts = iNewValue;
 			// Lowering the limit below the current part count drops the extra parts.
 			if (parts.Count > iNewValue && iNewValue != -1)
-			parts.t(iNewValue);
+			parts.Resize(iNewValue);
 		}
 		
 		public int IsMonoRuntime()
@@ -732,7 +732,7 @@ namespace CloudStorage2
 				{
 					// MIME-Version is inserted first when missing, so written messages always
 					// carry it.
-					nb.S(new CommandLine("MIME-Version", "1.0"), 0);
+					nb.InsertAt(new CommandLine("MIME-Version", "1.0"), 0);
 				}
 			}
 			

@@ -455,7 +455,7 @@ namespace CloudStorage2 {
 				if (force || TransferEncodingName.Length == 0 && ContentType.Length == 0) {
 					// This path always sets base64, the name, an "attachment" disposition and a
 					// type guessed from the name's extension.
-					string name = new PemParser(s).M();
+					string name = new PemParser(s).GetFileName();
 					SetTransferEncoding(2);
 					SetName(name);
 					SetContentDisposition("attachment");

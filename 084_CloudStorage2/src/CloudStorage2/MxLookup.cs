@@ -31,7 +31,7 @@ namespace CloudStorage2
 			transactionId = 1;
 			pendingId = 0;
 			statusText = "";
-			Lq(60);
+			SetBlockingTimeout(60);
 			try {
 				SetPort(53);
 				if ((System.Type.GetType("Mono.Runtime") == null) && !UseDefaultDnsServer()) {

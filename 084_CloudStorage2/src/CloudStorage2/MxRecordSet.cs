@@ -39,7 +39,7 @@ namespace CloudStorage2 {
 				{
 					for (int l = matches.Count - 1; l >= 0 && matches.Count > 1; l--)
 					{
-						MxRecord candidate = (MxRecord)Records.J( (int)matches[l] );
+						MxRecord candidate = (MxRecord)Records.ItemAt( (int)matches[l] );
 						if (!candidate.TargetName.EqualsExactly( name ))
 							matches.RemoveAt(l);
 					}
@@ -49,7 +49,7 @@ namespace CloudStorage2 {
 					int q = matches.Count - 1;
 					while (q >= 0 && matches.Count > 1)
 					{
-						MxRecord candidate = (MxRecord)Records.J( (int)matches[q] );
+						MxRecord candidate = (MxRecord)Records.ItemAt( (int)matches[q] );
 						// Weight is compared with the port when a record has no Port.
 						int value = candidate.Port > 0 ? candidate.Port : candidate.Weight;
 						if (value <= 0 || value != port)
@@ -60,7 +60,7 @@ namespace CloudStorage2 {
 				if (matches.Count > 0)
 				{
 					// The first of the remaining matches, in file order, is used.
-					MxRecord match = (MxRecord)Records.J( (int)matches[0] );
+					MxRecord match = (MxRecord)Records.ItemAt( (int)matches[0] );
 					Addresses.P( match.AddressData.ToBytes(), match.AddressData.Count() );
 					ServerNames.lC( match.TargetName );
 					NameBuilder.Reset();

@@ -130,8 +130,8 @@ internal sealed class NameValuePair2 {
 				if(string.Compare(n1, n2, StringComparison.Ordinal) > 0)
 				{
 					object tmp = parts[i];
-					parts.E(parts[j], i);
-					parts.E(tmp, j);
+					parts.SetAt(parts[j], i);
+					parts.SetAt(tmp, j);
 				}
 			}
 		}

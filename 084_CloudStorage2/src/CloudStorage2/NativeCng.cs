@@ -17,18 +17,18 @@ namespace CloudStorage2
         [StructLayout(LayoutKind.Sequential)]
         internal struct CryptoBuffer
         {
-            public int n;
-            public int A;
-            public IntPtr e;
+            public int cbBuffer;
+            public int BufferType;
+            public IntPtr pvBuffer;
         }
 
         /// <summary>The KDF parameter list (BCryptBufferDesc): version (K), count (Q), buffers (J).</summary>
         [StructLayout(LayoutKind.Sequential)]
         internal struct CryptoBufferDesc
         {
-            public int K;
-            public int Q;
-            public IntPtr J;
+            public int ulVersion;
+            public int cBuffers;
+            public IntPtr pBuffers;
         }
 
         // Algorithm names.

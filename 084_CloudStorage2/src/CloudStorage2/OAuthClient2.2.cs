@@ -92,7 +92,7 @@ namespace CloudStorage2 {
         // The loop runs until the listener stops or the wait is cancelled.
         while (connection.IsAccepting() && !isCancelled) {
           await CloseAsync2();
-          await connection.pp();
+          await connection.WaitForTimeoutAsync();
 
           // Cancellation stops the listener so the loop condition ends the wait.
           if (isCancelled) {
@@ -159,7 +159,7 @@ namespace CloudStorage2 {
 
         while (connection.IsAccepting() && !isCancelled) {
           await CloseAsync2();
-          await connection.pp();
+          await connection.WaitForTimeoutAsync();
 
           if (isCancelled) {
             connection.ChangeAccepting(false);

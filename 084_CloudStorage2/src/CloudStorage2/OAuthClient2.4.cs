@@ -67,7 +67,7 @@ internal partial class OAuthClient2 : HttpSession {
 		try {
 			try {
 				PemParser file = new PemParser(path);
-				if (file.G()) file.Q();
+				if (file.G()) file.Delete();
 				writer = new FileWriter(path, "w");
 				await writer.WriteAsync(data, 0, data.Length);
 			} catch (Exception ex) {
@@ -94,14 +94,14 @@ internal partial class OAuthClient2 : HttpSession {
 			PemParser lockFile = new PemParser(lockPath);
 
 			if (lockFile.G()) {
-				if (lockFile.u() < Clock.MonotonicMilliseconds() - 2000)
+				if (lockFile.GetLastModified() < Clock.MonotonicMilliseconds() - 2000)
 					try {
-						lockFile.Q();
+						lockFile.Delete();
 					} catch (Exception) {
 					}
 			} else {
 				try {
-					if (lockFile.H()) {
+					if (lockFile.CreateNew()) {
 						LogInfo("Locked file '" + path + "' successfully.");
 						return;
 					} else {
@@ -131,7 +131,7 @@ internal partial class OAuthClient2 : HttpSession {
 			PemParser lockFile = new PemParser(lockPath);
 			if (lockFile.G ()) {
 				try {
-					if (lockFile.Q ()) {
+					if (lockFile.Delete ()) {
 						LogInfo("Unlocked file '" + path + "' successfully.");
 						return;
 					}
@@ -180,7 +180,7 @@ internal partial class OAuthClient2 : HttpSession {
 			{
 	
 			PemParser file = new PemParser( tokenFile);
-			if (!file.G() || !file.o()) {
+			if (!file.G() || !file.IsFile()) {
 				 LogInfo("File '" +  tokenFile + "' doesn't exist.");
 				return;
 			}

@@ -15,19 +15,19 @@ namespace CloudStorage2
 		{
 		}
 
-		public object J(int index) { return this[index]; }
+		public object ItemAt(int index) { return this[index]; }
 		public object W(int index) { return this[index]; }
-		public int Q() { return Count; }
-		public bool J() { return Count == 0; }
+		public int GetCount() { return Count; }
+		public bool IsEmpty() { return Count == 0; }
 		/// <summary>Puts the item in at the index, moving the later items on.</summary>
-		public void S(object item, int index) { Insert(index, item); }
+		public void InsertAt(object item, int index) { Insert(index, item); }
 		/// <summary>Replaces the item at the index.</summary>
-		public void E(object item, int index) { this[index] = item; }
+		public void SetAt(object item, int index) { this[index] = item; }
 		public void n(int index) { RemoveAt(index); }
 		public void o(object item) { Remove(item); }
 		public void K(ObjectList items) { AddRange(items); }
 		/// <summary>Cuts the list to the count, or fills it up with nulls.</summary>
-		public void t(int count)
+		public void Resize(int count)
 		{
 			if (count < Count) RemoveRange(count, Count - count);
 			while (Count < count) Add(null);

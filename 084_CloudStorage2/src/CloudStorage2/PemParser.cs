@@ -17,35 +17,35 @@ namespace CloudStorage2
         }
 
         /// <summary>The path as given.</summary>
-        public string C() { return path; }
+        public string GetPath() { return path; }
 
         public string K() { return path; }
 
         /// <summary>The file's name without its folder.</summary>
-        public string M() { return Path.GetFileName(path); }
+        public string GetFileName() { return Path.GetFileName(path); }
 
         public bool G() { return Exists(); }
 
         public bool Exists() { return File.Exists(path) || Directory.Exists(path); }
 
         /// <summary>True for a file (not a folder).</summary>
-        public bool o() { return File.Exists(path); }
+        public bool IsFile() { return File.Exists(path); }
         /// <summary>Whether the text names an existing file.</summary>
-        public bool IsValid() { return o(); }
+        public bool IsValid() { return IsFile(); }
 
         public long J() { return GetLength(); }
 
         public long GetLength() { return File.Exists(path) ? new System.IO.FileInfo(path).Length : 0; }
 
         /// <summary>Milliseconds since 1970 (UTC) of the last change, 0 when there is no file.</summary>
-        public long u()
+        public long GetLastModified()
         {
             if (!Exists()) return 0;
             return (long)(File.GetLastWriteTimeUtc(path) - new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc)).TotalMilliseconds;
         }
 
         /// <summary>Creates the file only when it is not there yet; true when it was created.</summary>
-        public bool H()
+        public bool CreateNew()
         {
             try
             {
@@ -60,7 +60,7 @@ namespace CloudStorage2
         }
 
         /// <summary>Deletes the file; true when it was there and is gone.</summary>
-        public bool Q()
+        public bool Delete()
         {
             if (!File.Exists(path)) return false;
             File.Delete(path);
@@ -68,7 +68,7 @@ namespace CloudStorage2
         }
 
         /// <summary>A new empty file with a unique name in the folder (the system's temp folder when none is given).</summary>
-        public static PemParser Q(string folder)
+        public static PemParser CreateTemp(string folder)
         {
             string dir = string.IsNullOrEmpty(folder) ? Path.GetTempPath() : folder;
             string file = Path.Combine(dir, Guid.NewGuid().ToString("N") + ".tmp");
@@ -77,7 +77,7 @@ namespace CloudStorage2
         }
 
         /// <summary>Opens a stream on the file.</summary>
-        public static Stream H(string path, FileMode mode, FileAccess access, FileShare share)
+        public static Stream OpenStream(string path, FileMode mode, FileAccess access, FileShare share)
         {
             return new FileStream(path, mode, access, share);
         }

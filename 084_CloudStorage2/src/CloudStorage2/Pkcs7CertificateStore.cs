@@ -89,7 +89,7 @@ internal sealed class Pkcs7CertificateStore : CertificateStoreBase2, IClientConn
       CertificateEntry4 previous = FindLinked(current, entries, true);
       if (previous != null) {
         current = previous;
-        ordered.S(current, 0);
+        ordered.InsertAt(current, 0);
       } else break;
     }
     current = (CertificateEntry4)ordered[ordered.Count - 1];

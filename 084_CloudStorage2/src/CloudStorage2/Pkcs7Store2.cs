@@ -28,14 +28,14 @@ namespace CloudStorage2 {
                 PemParser file = new PemParser(filename);
 
                 if (!NetHelpers.IsValidFormat(filename)) {
-                    throw new CodecException(303, "Could not open file (" + file.M() + ").");
+                    throw new CodecException(303, "Could not open file (" + file.GetFileName() + ").");
                 }
 
                 try {
                     data = CertificateIssuer.ReadFileBytes2(filename);
                 }
                 catch (Exception) {
-                    throw new CodecException(305, "Could not read file (" + file.M() + ").");
+                    throw new CodecException(305, "Could not read file (" + file.GetFileName() + ").");
                 }
             }
 

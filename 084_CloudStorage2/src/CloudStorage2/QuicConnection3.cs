@@ -379,7 +379,7 @@ namespace CloudStorage2
 
         private async Task RunActionAsync(int action)
         {
-            pg();
+            StartOperationClock();
             switch (action)
             {
                 case 0:
@@ -402,7 +402,7 @@ namespace CloudStorage2
                         await SendHandshakeDataAsync(null);
                         while (!IsConnected() && Clock.MonotonicMilliseconds() < deadline)
                         {
-                            await pp();
+                            await WaitForTimeoutAsync();
                         }
 
                         if (!IsConnected()) throw new CodecException(201, "Connection timeout");
@@ -445,7 +445,7 @@ namespace CloudStorage2
                             EnqueueStream(stream);
                             while (streamManager.GetStream(stream.GetStreamId()) != null)
                             {
-                                await pp();
+                                await WaitForTimeoutAsync();
                             }
                         }
                         streamManager.CloseStream(stream.GetStreamId());
@@ -489,7 +489,7 @@ namespace CloudStorage2
                     {
                         while (!stream.IsWritable())
                         {
-                            await pp();
+                            await WaitForTimeoutAsync();
                         }
                     }
 
@@ -497,7 +497,7 @@ namespace CloudStorage2
                 }
                 else if (stream.HasUnackedData())
                 {
-                    await pp();
+                    await WaitForTimeoutAsync();
                 }
                 else
                 {
@@ -532,7 +532,7 @@ namespace CloudStorage2
                     long closeTime = closeDelay + Clock.MonotonicMilliseconds();
                     while (Clock.MonotonicMilliseconds() < closeTime)
                     {
-                        await pp();
+                        await WaitForTimeoutAsync();
                     }
                 }
                 else if (IsConnected())
@@ -985,12 +985,12 @@ namespace CloudStorage2
 
             while (senderHandle != null)
             {
-                await pp();
+                await WaitForTimeoutAsync();
             }
 
             while (senderRunning)
             {
-                await pp();
+                await WaitForTimeoutAsync();
             }
         }
 
@@ -1455,7 +1455,7 @@ namespace CloudStorage2
                         {
                             while (!sendAllowed)
                             {
-                                await pp();
+                                await WaitForTimeoutAsync();
                             }
                             await SendRangeAsync(sendBuffer.GetBuffer(), 0, sendBuffer.GetLength());
                             break;

@@ -406,7 +406,7 @@ namespace CloudStorage2
                     {
                         CompareKey moved = (CompareKey)list[q];
                         list.RemoveAt(q);
-                        list.S(moved, q - 1);
+                        list.InsertAt(moved, q - 1);
                         swapped = true;
                     }
                 }

@@ -297,7 +297,7 @@ namespace CloudStorage2 {internal abstract class SocketConnection : CryptoProvid
 	public async System.Threading.Tasks.Task<int> WriteBufferedAsync(byte[] data, int offset, int count) {
 			var copied = System.Math.Min(count, GetFreeSpace());
 			System.Array.Copy(data, offset, ReceiveBuffer, WriteOffset, copied);
-			Host.A(1, data, offset, copied);
+			Host.RecordTraffic(1, data, offset, copied);
 			WriteOffset = WrapIndex(WriteOffset, copied);
 			await ResumeReadAsync();
 			return copied;
@@ -330,7 +330,7 @@ namespace CloudStorage2 {internal abstract class SocketConnection : CryptoProvid
 								((CryptoProviderBase)Host).ThrowPendingErrors();
 								throw LastError;
 							}
-							await Host.pp();
+							await Host.WaitForTimeoutAsync();
 						}
 					}
 				} catch (CodecException e) {
@@ -391,7 +391,7 @@ namespace CloudStorage2 {internal abstract class SocketConnection : CryptoProvid
 			throw new CodecException(135, "Operation would block.");
 		}
 		ReadReady = false;
-		Host.A(0, data, startIndex, count);
+		Host.RecordTraffic(0, data, startIndex, count);
 		if (Proxy != null) await Proxy.SendRecordAsync(data, startIndex, count, flags); else 	await WriteCoreAsync(data, startIndex, count, flags, sync);
 	}
 
@@ -617,7 +617,7 @@ namespace CloudStorage2 {internal abstract class SocketConnection : CryptoProvid
 		long a;
 		if ((a = GetTransferRate()) < 0) return;
 		while (a > rateLimit) {
-		await Host.pp();
+		await Host.WaitForTimeoutAsync();
 		a = GetTransferRate();
 	}
 	}
@@ -645,7 +645,7 @@ namespace CloudStorage2 {internal abstract class SocketConnection : CryptoProvid
 				ReplayPending = false;
 			Proxy = null;
 			ReplayBuffer = null; }
-			if (Proxy == null) Host.A(1, ReceiveBuffer, WriteOffset, dwBytesTransferred);
+			if (Proxy == null) Host.RecordTraffic(1, ReceiveBuffer, WriteOffset, dwBytesTransferred);
 			WriteOffset = WrapIndex(WriteOffset, dwBytesTransferred);
 			Flushed = true;
 		}
@@ -793,7 +793,7 @@ namespace CloudStorage2 {internal abstract class SocketConnection : CryptoProvid
 	public async System.Threading.Tasks.Task<int> ReadIntoBufferAsync(byte[] data, int offset, int count) {
 			var copied = System.Math.Min(count, GetFreeSpace());
 			System.Array.Copy(data, offset, ReceiveBuffer, WriteOffset, copied);
-			Host.A(1, data, offset, copied);
+			Host.RecordTraffic(1, data, offset, copied);
 			WriteOffset = WrapIndex(WriteOffset, copied);
 			await FlushAsync();
 			return copied;
@@ -827,7 +827,7 @@ namespace CloudStorage2 {internal abstract class SocketConnection : CryptoProvid
 	
 	public System.Threading.Tasks.Task HostCloseAsync()
 	{
-		return Host.pp();
+		return Host.WaitForTimeoutAsync();
 	}
 	
 	public IAsyncStreamControl GetProxy() {
@@ -889,7 +889,7 @@ namespace CloudStorage2 {internal abstract class SocketConnection : CryptoProvid
 			}
 		}
 		while (Proxy != null) {
-			await Host.pp();
+			await Host.WaitForTimeoutAsync();
 		}
 		if (ActiveSocket != null) ActiveSocket.Blocking = (BlockingMode);
 	}

@@ -237,7 +237,7 @@ namespace CloudStorage2
 				// until that count reaches the number of tracked connections.
 				while (pendingCloses.Count < NetHelpers.SyncCount(connections))
 				{
-					await pp();
+					await WaitForTimeoutAsync();
 				}
 				// The keys are walked over a snapshot because connections are removed from the
 				// dictionary while this loop runs. TryGetValue can then return null for an id
@@ -258,7 +258,7 @@ namespace CloudStorage2
 				// ends.
 				while (NetHelpers.SyncCount(connections) > 0)
 				{
-					await pp();
+					await WaitForTimeoutAsync();
 				}
 				CryptoExtensions.ClearBag<object>(pendingCloses);
 			}

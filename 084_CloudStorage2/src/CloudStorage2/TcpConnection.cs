@@ -427,7 +427,7 @@ namespace CloudStorage2 {
                     if (Proxy.HasReadAhead()) {
                         int written;
                         written = Proxy.ReadFromAhead(buffer, offset, free);
-                        Host.A(1, buffer, offset, written);
+                        Host.RecordTraffic(1, buffer, offset, written);
                         // The write offset wraps around the ring buffer. For example, with a
                         // 1024-byte buffer, offset 1000 plus 100 bytes written lands at 76, if
                         // WrapIndex is a modulo over the length.
@@ -507,7 +507,7 @@ namespace CloudStorage2 {
                             await Host.ProcessAsync(LookupTimeout);
                         }
                         else {
-                            await Host.pp();
+                            await Host.WaitForTimeoutAsync();
                         }
                     }
 
@@ -567,7 +567,7 @@ namespace CloudStorage2 {
 
                             while (!ReadReady) {
                                 try {
-                                    await Host.pp();
+                                    await Host.WaitForTimeoutAsync();
                                 }
                                 catch (Exception waitError) {
                                     // Clearing IsBlocking tells the background poller to refresh
@@ -904,7 +904,7 @@ namespace CloudStorage2 {
                             break;
                         }
 
-                        await Host.pp();
+                        await Host.WaitForTimeoutAsync();
                     }
 
                     try {
@@ -1027,7 +1027,7 @@ namespace CloudStorage2 {
                         catch (CodecException ex) {
                             // Error 303, raised when a configured path names a file that does not
                             // exist, shuts down quietly and reports instead of throwing.
-                            if (ex.GetCode() == 303 && ((ITimeoutSettings)Host).C().Length > 0 && !File.Exists(((ITimeoutSettings)Host).C())) {
+                            if (ex.GetCode() == 303 && ((ITimeoutSettings)Host).GetConfiguredPath().Length > 0 && !File.Exists(((ITimeoutSettings)Host).GetConfiguredPath())) {
                                 try {
                                     await ShutdownAsync();
                                 }

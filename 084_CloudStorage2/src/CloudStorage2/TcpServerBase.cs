@@ -476,7 +476,7 @@ namespace CloudStorage2
                 }
                 while (this.serverSocket != null)
                 {
-                    await this.pp();
+                    await this.WaitForTimeoutAsync();
                 }
             }
         }

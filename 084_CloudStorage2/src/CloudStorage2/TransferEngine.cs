@@ -1142,7 +1142,7 @@ namespace CloudStorage2
 			{
 				try
 				{
-					new PemParser(this.GetLocalFilePath()).H();
+					new PemParser(this.GetLocalFilePath()).CreateNew();
 				}
 				catch (IOException ex)
 				{
@@ -1158,7 +1158,7 @@ namespace CloudStorage2
 
 			try
 			{
-				new PemParser(path).Q();
+				new PemParser(path).Delete();
 			}
 			catch (Exception)
 			{
@@ -1167,7 +1167,7 @@ namespace CloudStorage2
 
 		protected internal void ReadTempFileName(TextBuilder3 output)
 		{
-			PemParser tempFile = PemParser.Q(TempPath.t());
+			PemParser tempFile = PemParser.CreateTemp(TempPath.t());
 			string name = tempFile.K();
 			output.y(name);
 		}

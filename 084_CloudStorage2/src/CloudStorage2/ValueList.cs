@@ -42,13 +42,13 @@ namespace CloudStorage2
 
         public int Truncate(int count)
         {
-            items.t(count);
+            items.Resize(count);
             return 0;
         }
 
         public int InsertAt(int index, string value)
         {
-            items.E(value, index);
+            items.SetAt(value, index);
             return 0;
         }
 
@@ -59,7 +59,7 @@ namespace CloudStorage2
 
         public void Clear()
         {
-            items.t(0);
+            items.Resize(0);
         }
 
         /// <summary>

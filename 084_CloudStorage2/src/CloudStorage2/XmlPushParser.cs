@@ -1574,7 +1574,7 @@ namespace CloudStorage2 {
                 if (buildDom && parent != null) currentNode = parent;
                 if (strictXml) {
                     // verify that the closing tag corresponds to the opening tag.
-                    if (openElements.t() || !name.Equals(HeaderAccess.Last(openElements))) {
+                    if (openElements.IsEmpty() || !name.Equals(HeaderAccess.Last(openElements))) {
                         throw new CodecException(201, "Unbalanced element tag: " + name);
                     }
                     openElements.RemoveAt(openElements.Count - 1);
@@ -1642,7 +1642,7 @@ namespace CloudStorage2 {
                 if (buildDom && parent != null) currentNode = parent;
                 if (strictXml) {
                     // verify that the closing tag corresponds to the opening tag.
-                    if (openElements.t() || !name.Equals(HeaderAccess.Last(openElements))) {
+                    if (openElements.IsEmpty() || !name.Equals(HeaderAccess.Last(openElements))) {
                         throw new CodecException(201, "Unbalanced element tag: " + name);
                     }
                     openElements.RemoveAt(openElements.Count - 1);

@@ -94,11 +94,11 @@ namespace CloudStorage2
 			if (!Seekable()) return false;
 			WritePending();
 			savedPosition = stream.UnderlyingStream.Position;
-			for (int i = markNames.Q() - 1; i >= 0; i--)
+			for (int i = markNames.GetCount() - 1; i >= 0; i--)
 			{
-				if (((string)markNames.J(i)).Equals(value))
+				if (((string)markNames.ItemAt(i)).Equals(value))
 				{
-					stream.UnderlyingStream.Seek((long)markPositions.J(i), System.IO.SeekOrigin.Begin);
+					stream.UnderlyingStream.Seek((long)markPositions.ItemAt(i), System.IO.SeekOrigin.Begin);
 					return true;
 				}
 			}

@@ -454,7 +454,7 @@ namespace nsoftware.@async.CloudStorage {
             }
             set {
                 try {
-                    obj.Lq(value);
+                    obj.SetBlockingTimeout(value);
                 }
                 catch(CodecException ex) {
                     throw new CloudStorageException(ex, "AzureBlob");

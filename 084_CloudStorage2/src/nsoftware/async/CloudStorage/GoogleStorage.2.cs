@@ -519,7 +519,7 @@ namespace nsoftware.async.CloudStorage {
 			}
 			set {
 				try {
-					storageClient.Lq( value) ;
+					storageClient.SetBlockingTimeout( value) ;
 				}
 				catch (CloudStorage2.CodecException _ex) {
 					throw new CloudStorageException(_ex, "GoogleStorage");

@@ -250,7 +250,7 @@ namespace nsoftware.async.CloudStorage {
 			// The timeout is read through the ITimeoutSettings view. The setter uses a separate
 			// member on the inner object.
 			get { try { return ((ITimeoutSettings)obj).M();} catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "Linode");} }
-			set { try { obj.Lq(value);} catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "Linode");} }
+			set { try { obj.SetBlockingTimeout(value);} catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "Linode");} }
 		}
 
 		/// <summary>

@@ -578,7 +578,7 @@ namespace nsoftware.@async.CloudStorage {
       }
       set {
         try {
-          obj.Lq(value);
+          obj.SetBlockingTimeout(value);
         }
         catch(QCHTTP.CodecException ex) {
           throw new CloudStorageException(ex, "Wasabi");

@@ -125,7 +125,7 @@ namespace CloudStorage2
         }
         else
         {
-          signer.R(RemainingBytes);
+          signer.SetContentLength(RemainingBytes);
           await SendFileAsync(BlobName, 5, "");
         }
       }
@@ -230,7 +230,7 @@ namespace CloudStorage2
         ParseQueryString(BlobName, RequestBuilder);
         ParseResponseHeaders();
         if (Length > 0)
-          signer.R((long)Length);
+          signer.SetContentLength((long)Length);
         SignAndSend(BlockNumber, RequestBuilder.t());
         BuildHeaderText();
         SetUrl2(RequestBuilder.t());

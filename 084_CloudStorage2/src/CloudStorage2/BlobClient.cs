@@ -354,7 +354,7 @@ internal partial class BlobClient : XmlNavigatorBase, IAsyncComponent, IProgress
       url.W(container);
       if (((CryptoProviderBase)this).GetCharCount(blob) > 0) {
         url.o('/');
-        PathEncoder.t(blob, url);
+        PathEncoder.AppendPercentEncoded(blob, url);
       }
     }
     this.AppendQueryString(url);

@@ -66,9 +66,9 @@ namespace CloudStorage2
 					names.WriteLine(Marshal.PtrToStringUni(storeName));
 					return true;
 				};
-				if (!NativeMethods.a(location, IntPtr.Zero, IntPtr.Zero, callback))
+				if (!NativeMethods.EnumSystemStores(location, IntPtr.Zero, IntPtr.Zero, callback))
 				{
-					throw new CodecException(279, "Error enumerating certificate stores: " + NativeMethods.v());
+					throw new CodecException(279, "Error enumerating certificate stores: " + NativeMethods.GetLastErrorText());
 				}
 				GC.KeepAlive(callback);
 			}

@@ -1003,12 +1003,12 @@ namespace CloudStorage2
             {
                 // The flag selects the current user location; the local machine version passes
                 // 131072.
-                if (!NativeMethods.a(65536, IntPtr.Zero, IntPtr.Zero, this.enumStoresCallback))
+                if (!NativeMethods.EnumSystemStores(65536, IntPtr.Zero, IntPtr.Zero, this.enumStoresCallback))
                 {
                     // Errors raised inside the callback are thrown first, so they take precedence
                     // over the generic enumeration error.
                     ThrowPendingErrors();
-                    string message = string.Format("Error enumerating certificate stores: {0}", (object)NativeMethods.v());
+                    string message = string.Format("Error enumerating certificate stores: {0}", (object)NativeMethods.GetLastErrorText());
                     throw new CryptoException(279, message);
                 }
             }
@@ -1032,10 +1032,10 @@ namespace CloudStorage2
             {
                 // The flag selects the local machine location; the current user version passes
                 // 65536.
-                if (!NativeMethods.a(131072, IntPtr.Zero, IntPtr.Zero, this.enumStoresCallback))
+                if (!NativeMethods.EnumSystemStores(131072, IntPtr.Zero, IntPtr.Zero, this.enumStoresCallback))
                 {
                     ThrowPendingErrors();
-                    string message = string.Format("Error enumerating certificate stores: {0}", (object)NativeMethods.v());
+                    string message = string.Format("Error enumerating certificate stores: {0}", (object)NativeMethods.GetLastErrorText());
                     throw new CryptoException(279, message);
                 }
             }

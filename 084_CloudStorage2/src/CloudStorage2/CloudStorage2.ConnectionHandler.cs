@@ -21,7 +21,7 @@ namespace CloudStorage2
                 }
                 PlatformTlsNegotiator PlatformNegotiator = new PlatformTlsNegotiator(allowSessionReuse, isServerSide, GetKeepAliveInterval(), GetSecurityProvider(), GetVerifyDepth(), isRecording, maxHandshakeRounds, useInsecureFallback);
                 PlatformNegotiator.D(cipherOverride);
-                PlatformNegotiator.W(cipherPolicy);
+                PlatformNegotiator.ApplyPolicy(cipherPolicy);
                 Negotiator = PlatformNegotiator;
                 // A security object left from a previous connection is kept only if its type
                 // matches the selected engine: SecureCredentials for the platform path and

@@ -482,7 +482,7 @@ namespace CloudStorage2 {
                         if (this.pageNavigator == null) {
                             PageNavigatorHost pageNavigatorHost = new PageNavigatorHost(this);
                             this.pageNavigator = new PageNavigator(pageNavigatorHost, this.SyncRoot, this);
-                            pageNavigatorHost.o(this.pageNavigator);
+                            pageNavigatorHost.SetNavigator(this.pageNavigator);
                         }
                         return this.pageNavigator.ApplyConfigProperty(entry);
                     case 7: 
@@ -945,7 +945,7 @@ namespace CloudStorage2 {
                     if (this.pageNavigator == null) {
                         PageNavigatorHost pageNavigatorHost = new PageNavigatorHost(this);
                         this.pageNavigator = new PageNavigator(pageNavigatorHost, this.SyncRoot, this);
-                        pageNavigatorHost.o(this.pageNavigator);
+                        pageNavigatorHost.SetNavigator(this.pageNavigator);
                     }
                     this.ApplyFirewall(this.pageNavigator);
                     this.pageNavigator.SetProxySettings(this.proxy);

@@ -610,7 +610,7 @@ namespace CloudStorage2 {
 				}
 				// When PlatformAes.X accepts the name and mode it is used, otherwise the CNG
 				// symmetric algorithm is used.
-				if (PlatformAes.X(a2, j)) {
+				if (PlatformAes.IsSupported(a2, j)) {
 					provider = new PlatformAes();
 				}
 				else {
@@ -624,7 +624,7 @@ namespace CloudStorage2 {
 				provider = new SymmetricCipher();
 			}
 			else if (IsSymmetricManaged(a2, c.Length, g.Length, j, l, m)) {
-				if (PlatformAes.X(a2, j)) {
+				if (PlatformAes.IsSupported(a2, j)) {
 					provider = new PlatformAes();
 				}
 				else {
@@ -914,7 +914,7 @@ namespace CloudStorage2 {
 			if (num != -1) {
 				lock (platformSupport) {
 					if (platformSupport[num] == 0) {
-						platformSupport[num] = ((!PlatformHash.D(a)) ? ((byte) 2) : ((byte) 1));
+						platformSupport[num] = ((!PlatformHash.IsSupported(a)) ? ((byte) 2) : ((byte) 1));
 					}
 					return platformSupport[num] == 1;
 				}
@@ -923,7 +923,7 @@ namespace CloudStorage2 {
 			if (num != -1) {
 				lock (platformSupport) {
 					if (platformSupport[num] == 0) {
-						platformSupport[num] = ((!PlatformHmac.K(a)) ? ((byte) 2) : ((byte) 1));
+						platformSupport[num] = ((!PlatformHmac.IsKeyedSupported(a)) ? ((byte) 2) : ((byte) 1));
 					}
 					return platformSupport[num] == 1;
 				}
@@ -934,7 +934,7 @@ namespace CloudStorage2 {
 		public static bool IsSymmetricManaged(string a, int c, int g, CipherMode h, PaddingMode j, string l) {
 			int num = GetCipherId(a);
 			if (num != -1) {
-				if (PlatformAes.X(a, h)) {
+				if (PlatformAes.IsSupported(a, h)) {
 					return true;
 				}
 				// The key length c is not used, and the IV length g is passed as the size checked

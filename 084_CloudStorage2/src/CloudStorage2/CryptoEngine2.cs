@@ -648,7 +648,7 @@ namespace CloudStorage2
 				if (!IsPlatformCipherSupported(c, d.Length, e.Length, h, j, l))
 					throw new CryptographicException("Could not create symmetric algorithm: \"" + c + "\" is not supported in platform implementations.");
 
-				if (!PlatformAes.X(m, h))
+				if (!PlatformAes.IsSupported(m, h))
 					implementation = new PrimitiveSymmetricProvider();
 				else
 					implementation = new PlatformAes();
@@ -661,7 +661,7 @@ namespace CloudStorage2
 					implementation = new SymmetricCipherFactory();
 				else if (IsPlatformCipherSupported(m, d.Length, e.Length, h, j, l))
 				{
-					if (!PlatformAes.X(m, h))
+					if (!PlatformAes.IsSupported(m, h))
 						implementation = new PrimitiveSymmetricProvider();
 					else
 						implementation = new PlatformAes();
@@ -955,7 +955,7 @@ namespace CloudStorage2
 				lock (supportCache)
 				{
 					if (supportCache[ti] == 0)
-						supportCache[ti] = PlatformHash.D(c) ? (byte)1 : (byte)2;
+						supportCache[ti] = PlatformHash.IsSupported(c) ? (byte)1 : (byte)2;
 
 					return supportCache[ti] == 1;
 				}
@@ -967,7 +967,7 @@ namespace CloudStorage2
 				lock (supportCache)
 				{
 					if (supportCache[ti] == 0)
-						supportCache[ti] = PlatformHmac.K(c) ? (byte)1 : (byte)2;
+						supportCache[ti] = PlatformHmac.IsKeyedSupported(c) ? (byte)1 : (byte)2;
 
 					return supportCache[ti] == 1;
 				}
@@ -981,7 +981,7 @@ namespace CloudStorage2
 			var ti = GetCipherId(c);
 			if (ti != -1)
 			{
-				if (PlatformAes.X(c, g))
+				if (PlatformAes.IsSupported(c, g))
 					return true;
 
 				// Passes the IV length e as the size argument, which is checked as 12 for AES-GCM.

@@ -306,7 +306,7 @@ namespace CloudStorage2
         {
             // Only group 1 of the match, the base algorithm name, is passed on. A key size or mode
             // suffix such as -cbc is matched but ignored here.
-            RegexReplacer match = symmetricAlgorithmPattern.f(name);
+            RegexReplacer match = symmetricAlgorithmPattern.MatchAll(name);
             if (match.HasCurrent())
             {
                 return CryptoProviderFactory.DefaultProvider().SymmetricAlgorithmFor(match.GetGroup(1));
@@ -325,7 +325,7 @@ namespace CloudStorage2
         /// <returns>Algorithm instance</returns>
         public static SymmetricAlgorithm CreateSymmetricAlgorithmForProvider(string name, int provider)
         {
-            RegexReplacer match = symmetricAlgorithmPattern.f(name);
+            RegexReplacer match = symmetricAlgorithmPattern.MatchAll(name);
             if (match.HasCurrent())
             {
                 return CryptoProviderFactory.CreateProviderOfKind(provider).SymmetricAlgorithmFor(match.GetGroup(1));

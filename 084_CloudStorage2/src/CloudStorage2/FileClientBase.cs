@@ -51,7 +51,7 @@ namespace CloudStorage2
 				if (rest.Length > 0)
 				{
 					url.o('/');
-					PathEncoder.t(rest, url);
+					PathEncoder.AppendPercentEncoded(rest, url);
 				}
 			}
 		}

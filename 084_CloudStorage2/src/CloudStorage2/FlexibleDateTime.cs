@@ -302,7 +302,7 @@ namespace CloudStorage2
             try
             {
                 string formatted = value.ToString(format, FlexibleDateTime.formatInfo);
-                return PatternMatcher.f(formatted, "([+-]\\d\\d):(\\d\\d)", "$1$2");
+                return PatternMatcher.ReplaceAll(formatted, "([+-]\\d\\d):(\\d\\d)", "$1$2");
             }
             catch (Exception ex)
             {

@@ -878,7 +878,7 @@ namespace CloudStorage2
                         // Parenthesised comments are removed before the comparison. For example,
                         // "1.0 (generated)" becomes "1.0". A missing MIME-Version header leaves
                         // version empty, so it also fails the check.
-                        version = PatternMatcher.f(version, "(\\([^\\)]*\\))", "").Trim();
+                        version = PatternMatcher.ReplaceAll(version, "(\\([^\\)]*\\))", "").Trim();
                         break;
                     }
                 }
@@ -1033,7 +1033,7 @@ namespace CloudStorage2
                     if (header.MatchesName("MIME-Version"))
                     {
                         version = header.GetValue();
-                        version = PatternMatcher.f(version, "(\\([^\\)]*\\))", "").Trim();
+                        version = PatternMatcher.ReplaceAll(version, "(\\([^\\)]*\\))", "").Trim();
                         break;
                     }
                 }

@@ -73,7 +73,7 @@ namespace CloudStorage2
 		private static extern int FreeContextBuffer(IntPtr buffer);
 
 		/// <summary>Releases the security context and the credentials.</summary>
-		internal static void W(ref object credentials, ref object context)
+		internal static void ReleaseContext(ref object credentials, ref object context)
 		{
 			if (context is SecHandle) WinSSL.DeleteSecurityContext((SecHandle)context);
 			if (credentials is SecHandle) SecurityBase.FreeCredentialsHandle((SecHandle)credentials);
@@ -86,7 +86,7 @@ namespace CloudStorage2
 		/// from the peer's token (none for the first). Without user and password the logged-on
 		/// user's credentials are used. Channel bindings are not passed.
 		/// </summary>
-		internal static byte[] S(string package, string target, string user, string domain, string password, byte[] token, bool serverSide, ref object credentials, ref object context, object channel, bool extendedProtection, int contextFlags, TextBuilder trace)
+		internal static byte[] NextHandshakeToken(string package, string target, string user, string domain, string password, byte[] token, bool serverSide, ref object credentials, ref object context, object channel, bool extendedProtection, int contextFlags, TextBuilder trace)
 		{
 			long expiry;
 			int status;
@@ -168,7 +168,7 @@ namespace CloudStorage2
 		}
 
 		/// <summary>The user name of the established context, or "".</summary>
-		internal static string i(object context, object credentials)
+		internal static string GetContextUserName(object context, object credentials)
 		{
 			SecHandle handle = context as SecHandle;
 			if (handle == null) return "";
@@ -186,7 +186,7 @@ namespace CloudStorage2
 		}
 
 		/// <summary>Unseals a message of the context; confidential tells whether it was encrypted.</summary>
-		internal static byte[] S(object context, byte[] buffer, int offset, ref bool confidential)
+		internal static byte[] UnsealMessage(object context, byte[] buffer, int offset, ref bool confidential)
 		{
 			byte[] stream = new byte[buffer.Length - offset];
 			Array.Copy(buffer, offset, stream, 0, stream.Length);

@@ -17,13 +17,13 @@ namespace CloudStorage2
 		private static extern bool CertEnumSystemStore(int flags, IntPtr locationParameter, IntPtr argument, EnumStoresCallback callback);
 
 		/// <summary>Enumerates the system stores of the location in the flags (65536 current user, 131072 local machine).</summary>
-		internal static bool a(int flags, IntPtr locationParameter, IntPtr argument, EnumStoresCallback callback)
+		internal static bool EnumSystemStores(int flags, IntPtr locationParameter, IntPtr argument, EnumStoresCallback callback)
 		{
 			return CertEnumSystemStore(flags, locationParameter, argument, callback);
 		}
 
 		/// <summary>The text of the last Windows error.</summary>
-		internal static string v()
+		internal static string GetLastErrorText()
 		{
 			return new System.ComponentModel.Win32Exception(Marshal.GetLastWin32Error()).Message;
 		}

@@ -107,7 +107,7 @@ namespace CloudStorage2
 		{
 			if (IsSystemSecurityAvailable ()) {
 				if (this.credentials != null || this.securityContext != null) {
-					NativeMethods.W (ref this.credentials, ref this.securityContext);
+					NativeMethods.ReleaseContext (ref this.credentials, ref this.securityContext);
 				} // if (security objects present).
 			} // if (system security available).
 			// If inheiriting class needs a finalizer, with this call the garbage collector will not call the finalizer.
@@ -223,7 +223,7 @@ namespace CloudStorage2
 			if (IsSystemSecurityAvailable ()) {
 				if (ByteArrayHelper.SameIgnoringCase ("Negotiate", protocol) || ByteArrayHelper.SameIgnoringCase ("Kerberos", protocol) || (this.userName.Length == 0 && this.userPassword.Length == 0) || this.useSystemSspi) {
 					if (token == null || token.Length == 0) {
-						NativeMethods.W (ref this.credentials, ref this.securityContext); // done in case something weird happens
+						NativeMethods.ReleaseContext (ref this.credentials, ref this.securityContext); // done in case something weird happens
 					} // if (empty token).
 					// If we're supposed to, get SSPI credentials and a usable token.
 					this.trace.Add ("Getting authentication token (System SSPI).").Add("\r\n");
@@ -239,12 +239,12 @@ namespace CloudStorage2
 							this.trace.Add("Input token - ");
 							NtlmAuthenticator2.TraceToken (token, this.trace);
 						} // if (input token exists).
-						token = NativeMethods.S (protocol, remote_host, user, domain, password, token, this.serverSide, ref this.credentials, ref this.securityContext, schannel, this.extendedProtection, this.contextFlags, this.trace);
+						token = NativeMethods.NextHandshakeToken (protocol, remote_host, user, domain, password, token, this.serverSide, ref this.credentials, ref this.securityContext, schannel, this.extendedProtection, this.contextFlags, this.trace);
 						if (token != null && token.Length != 0) {
 							this.trace.Add("Generated token - ");
 							NtlmAuthenticator2.TraceToken (token, this.trace);
 						} // if (output token exists).
-						string system_user = NativeMethods.i (this.securityContext, this.credentials);
+						string system_user = NativeMethods.GetContextUserName (this.securityContext, this.credentials);
 						if (!ByteArrayHelper.IsEmptyText (system_user)) {
 							this.trace.Add("\tSystem User: ").Add(system_user).Add("\r\n");
 						} // if (user).
@@ -302,7 +302,7 @@ namespace CloudStorage2
 		{
 			if (IsSystemSecurityAvailable ()) {
 				if (!(this.userName.Length != 0 || this.userPassword.Length != 0) || this.useSystemSspi) {
-					return NativeMethods.i (this.securityContext, this.credentials); // get windows name
+					return NativeMethods.GetContextUserName (this.securityContext, this.credentials); // get windows name
 				} // if (windows information, or user name/password have not been specified).
 			} // if (system security available).
 			return "";
@@ -358,7 +358,7 @@ namespace CloudStorage2
 		public byte[] UnsealMessage (byte[] buffer, int offset, bool [] conf_state) {
 			if (IsSystemSecurityAvailable () && this.useSystemSspi) { // system sspi configured.
 				bool conf_state_bool = false;
-				byte [] unsealed_buffer = NativeMethods.S (this.securityContext, buffer, offset, ref conf_state_bool);
+				byte [] unsealed_buffer = NativeMethods.UnsealMessage (this.securityContext, buffer, offset, ref conf_state_bool);
 				conf_state [0] = conf_state_bool;
 				return unsealed_buffer;
 			} // if (system sspi).

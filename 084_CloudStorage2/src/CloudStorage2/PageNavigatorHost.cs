@@ -9,7 +9,7 @@ namespace CloudStorage2 {
 		public PageNavigatorHost(CloudTransferClient listener) : base(listener) {
 		}
 
-		public void o(PageNavigator value) { navigator = value; }
+		public void SetNavigator(PageNavigator value) { navigator = value; }
 
 		public void FireDriveList(string id, string description, string name, int driveType, string ownerId, string ownerName) {
 		}

@@ -26,7 +26,7 @@ namespace CloudStorage2
 		}
 
 		/// <summary>The content length the next signature covers; used once.</summary>
-		public void R(long length)
+		public void SetContentLength(long length)
 		{
 			authorizer.SetContentLength(length);
 		}
@@ -54,7 +54,7 @@ namespace CloudStorage2
 		}
 
 		/// <summary>Appends text to result with every char outside the unreserved set percent-encoded.</summary>
-		public static void t(string text, TextBuilder3 result)
+		public static void AppendPercentEncoded(string text, TextBuilder3 result)
 		{
 			TextBuffer encoded = new TextBuffer();
 			SharedKeyAuthorizer.EncodeUnreserved(text, encoded);

@@ -20,13 +20,13 @@ namespace CloudStorage2
             regex = new Regex(pattern, (options & 4) != 0 ? RegexOptions.IgnoreCase : RegexOptions.None);
         }
 
-        public RegexReplacer f(string input)
+        public RegexReplacer MatchAll(string input)
         {
             return new RegexReplacer(input, regex.Matches(input));
         }
 
         /// <summary>The text with every match of the pattern replaced.</summary>
-        public static string f(string input, string pattern, string replacement)
+        public static string ReplaceAll(string input, string pattern, string replacement)
         {
             return Regex.Replace(input, pattern, replacement);
         }

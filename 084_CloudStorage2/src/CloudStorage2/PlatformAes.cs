@@ -10,7 +10,7 @@ namespace CloudStorage2
     /// </summary>
     internal sealed class PlatformAes : CipherProviderBase
     {
-        public static bool X(string name, CipherMode mode)
+        public static bool IsSupported(string name, CipherMode mode)
         {
             string text = name.ToLower(CultureInfo.InvariantCulture);
             bool known = text.Equals("aes") || text.Equals("3des") || text.Equals("tripledes");

@@ -27,7 +27,7 @@ namespace CloudStorage2
             }
         }
 
-        public static bool D(string name)
+        public static bool IsSupported(string name)
         {
             return Create(name) != null;
         }
@@ -101,7 +101,7 @@ namespace CloudStorage2
             }
         }
 
-        public static bool K(string name)
+        public static bool IsKeyedSupported(string name)
         {
             return Create(name, new byte[0]) != null;
         }

@@ -29,7 +29,7 @@ namespace CloudStorage2
 		/// <summary>The negotiated ALPN protocol.</summary>
 		public string D() { return connection.UpdateDeadline(); }
 
-		public void W(TlsPolicyConfig policy)
+		public void ApplyPolicy(TlsPolicyConfig policy)
 		{
 			DigestOptions options = new DigestOptions();
 			options.ExpectedChecksum = policy.e;

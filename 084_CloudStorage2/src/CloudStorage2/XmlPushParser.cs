@@ -1685,7 +1685,7 @@ namespace CloudStorage2 {
             int space = declaration.IndexOf(" ", StringComparison.Ordinal);
             if (space > -1) {
                 string pairs = StringUtil.ok(declaration, space + 1);
-                RegexReplacer match = attributePattern.f(pairs);
+                RegexReplacer match = attributePattern.MatchAll(pairs);
                 if (match.HasCurrent()) {
                     do {
                         string name = match.GetGroup(1);

@@ -100,7 +100,7 @@ namespace CloudStorage2 {
         }
 
         if (pendingLength == 1) {
-          // With one pending item, the loop keeps calling pp until connectionState moves off the
+          // With one pending item, the loop keeps calling WaitForTimeoutAsync until connectionState moves off the
           // value it had before the engine call.
           while (previousState == connectionState) {
             try {

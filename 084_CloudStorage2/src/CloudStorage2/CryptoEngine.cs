@@ -608,7 +608,7 @@ namespace CloudStorage2 {
 				if (!IsSymmetricManaged(a, c.Length, g.Length, j, l, m)) {
 					throw new CryptographicException("Could not create symmetric algorithm: \"" + a + "\" is not supported in platform implementations.");
 				}
-				// When PlatformAes.X accepts the name and mode it is used, otherwise the CNG
+				// When PlatformAes.IsSupported accepts the name and mode it is used, otherwise the CNG
 				// symmetric algorithm is used.
 				if (PlatformAes.IsSupported(a2, j)) {
 					provider = new PlatformAes();

@@ -8,7 +8,7 @@ namespace CloudStorage2
 		/// <summary>Starts the idle period anew (bom, when an idle timeout bol is set).</summary>
 		internal void RestartIdleClock() { secondWaitStartTime = secondTimeoutSeconds == 0 ? 0 : Clock.MonotonicMilliseconds(); }
 
-		/// <summary>Whether events are fired from the owning (master) thread, as t(bool) sets it (HF12FireFromMasterThread).</summary>
+		/// <summary>Whether events are fired from the owning (master) thread, as FireEventsOnThisThread sets it (HF12FireFromMasterThread).</summary>
 		internal bool FiresOnEventThread() { return eventThread != null; }
 
 		/// <summary>Keeps the error for the caller's next check (SetError).</summary>

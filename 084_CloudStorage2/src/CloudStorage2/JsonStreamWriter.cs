@@ -263,7 +263,7 @@ namespace CloudStorage2
 
 		/// <summary>
 		/// Type codes 0, 1 and 6 are written raw (token 9); 2 is a quoted string; 3 goes through
-		/// HD; 4 must be true or false after lowercasing and trimming; 5 writes null. Unknown codes
+		/// JsonResponseReader.NormalizeNumber; 4 must be true or false after lowercasing and trimming; 5 writes null. Unknown codes
 		/// are written raw.
 		/// </summary>
 		public void WriteTypedValue(string g, int j)

@@ -6,7 +6,7 @@ namespace CloudStorage2
 {
     /// <summary>
     /// AES and 3DES through the framework's own cipher classes (the platform implementation) in
-    /// ECB or CBC mode; X tells which name and mode it takes.
+    /// ECB or CBC mode; IsSupported tells which name and mode it takes.
     /// </summary>
     internal sealed class PlatformAes : CipherProviderBase
     {

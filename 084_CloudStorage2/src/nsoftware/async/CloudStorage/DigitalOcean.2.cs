@@ -316,7 +316,7 @@ namespace nsoftware.@async.CloudStorage {
     [DesignerSerializationVisibility(DesignerSerializationVisibility.Visible)]
     [Browsable(true)]
     public int Timeout {
-      // The read goes through the ITimeoutSettings interface, while the write calls Lq directly.
+      // The read goes through the ITimeoutSettings interface, while the write calls SetBlockingTimeout directly.
       // Both sides must stay paired with the same underlying setting.
       get { try { return ((ITimeoutSettings) obj).M(); } catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "DigitalOcean"); } }
       set { try { obj.SetBlockingTimeout(value); } catch (CloudStorage2.CodecException ex) { throw new CloudStorageException(ex, "DigitalOcean"); } }

@@ -40,17 +40,17 @@ namespace CloudStorage2 {
       case 1:
       case 16:
       case 8:
-        resultBuffer.K();
+        resultBuffer.Reset();
         break;
       case 10:
       case 29:
       case 30:
       case 31:
-        shareBuffer.K();
+        shareBuffer.Reset();
         break;
       case 7:
-        fallbackId.K();
-        currentPath.K();
+        fallbackId.Reset();
+        currentPath.Reset();
         break;
       case 9:
         fileContent.Empty();
@@ -73,12 +73,12 @@ namespace CloudStorage2 {
       // Operation 8 uses a full URL stored from an earlier step (currentPath, or fallbackId when
       // currentPath is empty). It skips the base address and the user-set parameters.
       if (operation == 8) {
-        if (GetCharCount(currentPath.t()) != 0)
-          url.y(currentPath.t());
+        if (GetCharCount(currentPath.AsString()) != 0)
+          url.SetTo(currentPath.AsString());
         else
-          url.y(fallbackId.t());
+          url.SetTo(fallbackId.AsString());
       } else {
-        url.y("https://[SUBDOMAIN].sf-api.com/sf/v3");
+        url.SetTo("https://[SUBDOMAIN].sf-api.com/sf/v3");
         for (int i = 0; i < parameters.Count; ++i) {
           StringPair2 pair = (StringPair2)parameters[i];
           AddCustomHeader(pair.GetFirst(), pair.GetSecond());
@@ -88,58 +88,58 @@ namespace CloudStorage2 {
       // CustomHeaders. The path is cut off at '?', so the operation path below goes before the
       // query. For example, "base?a=1&b" gives header a with value "1" and header b with an empty
       // value.
-      int queryStart = url.Vi('?');
+      int queryStart = url.IndexOfChar('?');
       if (queryStart > -1) {
         StringList queryParts = new StringList();
-        ReadHeaderValues(url.Va(queryStart + 1), "&", queryParts);
-        url.M(0, queryStart);
+        ReadHeaderValues(url.TextFrom(queryStart + 1), "&", queryParts);
+        url.KeepRange(0, queryStart);
         TextBuilder3 part = new TextBuilder3();
         TextBuilder3 partValue = new TextBuilder3();
         for (int i = 0; i < queryParts.o(); ++i) {
-          part.y(queryParts.o(i));
-          int equalsAt = part.Vi('=');
+          part.SetTo(queryParts.o(i));
+          int equalsAt = part.IndexOfChar('=');
           // A value is taken only when '=' has at least one character both before and after it.
           // Otherwise the value is empty.
-          if ((equalsAt > 0) && (equalsAt < part.W() - 1))
-            partValue.y(part.Va(equalsAt + 1));
+          if ((equalsAt > 0) && (equalsAt < part.CharCount() - 1))
+            partValue.SetTo(part.TextFrom(equalsAt + 1));
           else
-            partValue.K();
-          part.M(0, equalsAt);
-          AddCustomHeader(part.t(), partValue.t());
+            partValue.Reset();
+          part.KeepRange(0, equalsAt);
+          AddCustomHeader(part.AsString(), partValue.AsString());
         }
       }
       switch (operation) {
       case 1:
-        url.W("/Items([ITEMID])/Copy");
-        AddCustomHeader("targetid", targetId.t());
+        url.Add("/Items([ITEMID])/Copy");
+        AddCustomHeader("targetid", targetId.AsString());
         break;
       case 2:
-        url.W("/Items([ITEMID])/Folder");
+        url.Add("/Items([ITEMID])/Folder");
         break;
       case 3:
       case 4:
-        url.W("/Items([ITEMID])");
+        url.Add("/Items([ITEMID])");
         AddCustomHeader("forceSync", forceSync ? "true" : "false");
         break;
       case 5:
         // With no item id set, the item is looked up by itemPath instead.
-        if (itemId.W() != 0) {
-          url.W("/Items([ITEMID])");
+        if (itemId.CharCount() != 0) {
+          url.Add("/Items([ITEMID])");
           AddCustomHeader("includeDeleted", includeDeleted ? "true" : "false");
         } else {
-          url.W("/Items/ByPath");
-          AddCustomHeader("path", itemPath.t());
+          url.Add("/Items/ByPath");
+          AddCustomHeader("path", itemPath.AsString());
         }
         break;
       case 6:
-        url.W("/Items([ITEMID])/Children");
+        url.Add("/Items([ITEMID])/Children");
         AddCustomHeader("includeDeleted", includeDeleted ? "true" : "false");
         break;
       case 7:
-        url.W("/Items([ITEMID])/Upload");
+        url.Add("/Items([ITEMID])/Upload");
         AddCustomHeader("method", GetTransferMode());
         AddCustomHeader("canResume", isTransferring ? "true" : "false");
-        AddCustomHeader("fileName", fileName.t());
+        AddCustomHeader("fileName", fileName.AsString());
         AddCustomLongHeader("fileSize", fileSize);
         AddCustomHeader("raw", "true");
         AddCustomHeader("overwrite", Overwrite ? "true" : "false");
@@ -151,77 +151,77 @@ namespace CloudStorage2 {
         if (isTransferring) {
           AddCustomIntHeader("index", retryCount);
           AddCustomLongHeader("byteOffset", StartByte);
-          AddCustomHeader("hash", uploadHash.t());
+          AddCustomHeader("hash", uploadHash.AsString());
           AddCustomHeader("finish", isSorted ? "true" : "false");
-          AddHeader("filehash", isSorted ? fileHash.t() : "");
+          AddHeader("filehash", isSorted ? fileHash.AsString() : "");
         }
         break;
       case 9:
-        url.W("/Items([ITEMID])/Download");
+        url.Add("/Items([ITEMID])/Download");
         break;
       case 10:
       case 29:
-        url.W("/Shares");
+        url.Add("/Shares");
         AddCustomHeader("notify", config.IsPinned() ? "true" : "false");
         break;
       case 13:
-        url.W("/Shares([LINKID])");
+        url.Add("/Shares([LINKID])");
         AddCustomHeader("includeExpired", includeExpiredLinks ? "true" : "false");
         AddCustomHeader("$expand", "Settings");
         break;
       case 11:
-        url.W("/Shares([LINKID])");
+        url.Add("/Shares([LINKID])");
         break;
       case 14:
-        url.W("/Shares");
+        url.Add("/Shares");
         AddCustomHeader("includeExpired", includeExpiredLinks ? "true" : "false");
         AddCustomHeader("$expand", "Settings");
         break;
       case 15:
-        url.W("/Shares([LINKID])/items");
+        url.Add("/Shares([LINKID])/items");
         break;
       case 12:
-        url.W("/Shares([LINKID])");
+        url.Add("/Shares([LINKID])");
         break;
       case 16:
-        url.W("/Users");
+        url.Add("/Users");
         break;
       case 17:
-        url.W("/Users([USERID])");
+        url.Add("/Users([USERID])");
         AddCustomHeader("completely", deleteUserCompletely ? "true" : "false");
         break;
       case 18:
-        url.W("/Users([USERID])");
+        url.Add("/Users([USERID])");
         break;
       case 19:
         // With an empty email address the user is addressed by id. Otherwise the lookup is made by
         // email through /Users.
-        if (GetCharCount(emailAddress.t()) == 0)
-          url.W("/Users([USERID])");
+        if (GetCharCount(emailAddress.AsString()) == 0)
+          url.Add("/Users([USERID])");
         else {
-          url.W("/Users");
-          AddCustomHeader("emailaddress", emailAddress.t());
+          url.Add("/Users");
+          AddCustomHeader("emailaddress", emailAddress.AsString());
         }
         break;
       case 20:
-        url.W("/Accounts/AddressBook");
-        AddHeader("type", listUsersType.t());
+        url.Add("/Accounts/AddressBook");
+        AddHeader("type", listUsersType.AsString());
         break;
       case 21:
       case 22:
-        url.W("/Items([ITEMID])/AccessControls");
+        url.Add("/Items([ITEMID])/AccessControls");
         AddCustomHeader("recursive", isCompleted ? "true" : "false");
         break;
       case 23:
       case 32:
-        url.W("/AccessControls(principalid=[USERID],itemid=[ITEMID])");
+        url.Add("/AccessControls(principalid=[USERID],itemid=[ITEMID])");
         break;
       case 24:
-        url.W("/Items([ITEMID])/AccessControls");
+        url.Add("/Items([ITEMID])/AccessControls");
         break;
       case 25:
-        url.W("/Items/Search");
-        AddCustomHeader("query", searchQuery.t());
+        url.Add("/Items/Search");
+        AddCustomHeader("query", searchQuery.AsString());
         AddCustomIntHeader("skip", pageIndex);
         // maxResults is left out when pageLimit is zero or negative, so the service default
         // applies.
@@ -229,46 +229,46 @@ namespace CloudStorage2 {
         break;
       case 26:
         // Operation 26 sends a caller-given path, with the method taken from httpMethodOverride.
-        url.W(endpointPath.t());
+        url.Add(endpointPath.AsString());
         break;
       case 27:
-        url.W("/Items([ITEMID])");
+        url.Add("/Items([ITEMID])");
         break;
       case 28:
-        url.W("/Items([ITEMID])");
+        url.Add("/Items([ITEMID])");
         break;
       case 30:
-        url.W("/Shares/Send");
+        url.Add("/Shares/Send");
         AddCustomHeader("notify", config.IsPinned() ? "true" : "false");
         break;
       case 31:
-        url.W("/Shares/Request");
+        url.Add("/Shares/Request");
         AddCustomHeader("notify", config.IsPinned() ? "true" : "false");
         break;
       case 33:
-        url.W("/Items([ITEMID])/BulkDelete");
+        url.Add("/Items([ITEMID])/BulkDelete");
         AddCustomHeader("deletePermanently", deleteChildrenPermanently ? "true" : "false");
         AddCustomHeader("forceSync", forceSync ? "true" : "false");
         break;
       }
       // Placeholders are replaced only after the operation path has been added, because most paths
       // carry their own [ITEMID], [LINKID] or [USERID] tokens.
-      url.n("[SUBDOMAIN]", accountSubdomain.t());
-      url.n("[ITEMID]", itemId.t());
-      url.n("[LINKID]", linkId.t());
-      url.n("[USERID]", userId.t());
+      url.ReplaceAll("[SUBDOMAIN]", accountSubdomain.AsString());
+      url.ReplaceAll("[ITEMID]", itemId.AsString());
+      url.ReplaceAll("[LINKID]", linkId.AsString());
+      url.ReplaceAll("[USERID]", userId.AsString());
       for (int i = 0; i < CustomHeaders.Count; ++i) {
         StringPair2 header = (StringPair2)CustomHeaders[i];
         // The first header starts the query with '?' and each later one with '&'.
-        url.o(i > 0 ? '&' : '?');
-        url.Vc(header.GetFirst());
-        url.o('=');
+        url.AppendCharacter(i > 0 ? '&' : '?');
+        url.AddUrlEncoded(header.GetFirst());
+        url.AppendCharacter('=');
         // Operation 8 writes header values through W, while every other operation uses Vc. Its
         // values are therefore treated differently from the rest.
         if (operation == 8) {
-          url.W(header.GetSecond());
+          url.Add(header.GetSecond());
         } else {
-          url.Vc(header.GetSecond());
+          url.AddUrlEncoded(header.GetSecond());
         }
       }
     }
@@ -281,107 +281,107 @@ namespace CloudStorage2 {
     private void SetHttpMethod(int operation, TextBuilder3 method) {
       switch (operation) {
       case 1:
-        method.y("POST");
+        method.SetTo("POST");
         break;
       case 2:
-        method.y("POST");
+        method.SetTo("POST");
         break;
       case 3:
-        method.y("DELETE");
+        method.SetTo("DELETE");
         break;
       case 4:
-        method.y("PATCH");
+        method.SetTo("PATCH");
         break;
       case 5:
-        method.y("GET");
+        method.SetTo("GET");
         break;
       case 6:
-        method.y("GET");
+        method.SetTo("GET");
         break;
       case 7:
-        method.y("POST");
+        method.SetTo("POST");
         break;
       case 8:
-        method.y("POST");
+        method.SetTo("POST");
         break;
       case 9:
-        method.y("GET");
+        method.SetTo("GET");
         break;
       case 10:
-        method.y("POST");
+        method.SetTo("POST");
         break;
       case 13:
-        method.y("GET");
+        method.SetTo("GET");
         break;
       case 11:
-        method.y("DELETE");
+        method.SetTo("DELETE");
         break;
       case 12:
-        method.y("PATCH");
+        method.SetTo("PATCH");
         break;
       case 14:
-        method.y("GET");
+        method.SetTo("GET");
         break;
       case 15:
-        method.y("GET");
+        method.SetTo("GET");
         break;
       case 16:
-        method.y("POST");
+        method.SetTo("POST");
         break;
       case 17:
-        method.y("DELETE");
+        method.SetTo("DELETE");
         break;
       case 18:
-        method.y("PATCH");
+        method.SetTo("PATCH");
         break;
       case 19:
-        method.y("GET");
+        method.SetTo("GET");
         break;
       case 20:
-        method.y("GET");
+        method.SetTo("GET");
         break;
       case 21:
-        method.y("POST");
+        method.SetTo("POST");
         break;
       case 22:
-        method.y("PATCH");
+        method.SetTo("PATCH");
         break;
       case 23:
-        method.y("GET");
+        method.SetTo("GET");
         break;
       case 32:
-        method.y("DELETE");
+        method.SetTo("DELETE");
         break;
       case 24:
-        method.y("GET");
+        method.SetTo("GET");
         break;
       case 25:
-        method.y("GET");
+        method.SetTo("GET");
         break;
       case 26:
-        method.y(httpMethodOverride.t());
+        method.SetTo(httpMethodOverride.AsString());
         break;
       case 27:
-        method.y("PATCH");
+        method.SetTo("PATCH");
         break;
       case 28:
-        method.y("GET");
+        method.SetTo("GET");
         break;
       case 29:
-        method.y("POST");
+        method.SetTo("POST");
         break;
       case 30:
-        method.y("POST");
+        method.SetTo("POST");
         break;
       case 31:
-        method.y("POST");
+        method.SetTo("POST");
         break;
       case 33:
-        method.y("POST");
+        method.SetTo("POST");
         break;
       // Unknown operation codes fall back to GET.
       default:
-        method.y("GET");
+        method.SetTo("GET");
         break;
       }
     }
@@ -414,11 +414,11 @@ namespace CloudStorage2 {
       } else if (shareType == 1) {
         if (useSendFormat) {
           bodyWriter.AppendText("\"FolderId\":\"");
-          bodyWriter.AppendText(targetId.t());
+          bodyWriter.AppendText(targetId.AsString());
           bodyWriter.AppendText("\",\r\n");
         } else {
           bodyWriter.AppendText("\"Parent\":{\"Id\":\"");
-          bodyWriter.AppendText(targetId.t());
+          bodyWriter.AppendText(targetId.AsString());
           bodyWriter.AppendText("\"},\r\n");
         }
       }
@@ -434,9 +434,9 @@ namespace CloudStorage2 {
             bodyWriter.AppendText("],\r\n");
         }
         bodyWriter.AppendText("\"Subject\":\"");
-        bodyWriter.AppendText(JsonResponseReader.EscapeJson(subject.t(), false, false));
+        bodyWriter.AppendText(JsonResponseReader.EscapeJson(subject.AsString(), false, false));
         bodyWriter.AppendText("\",\r\n\"Body\":\"");
-        bodyWriter.AppendText(JsonResponseReader.EscapeJson(body.t(), false, false));
+        bodyWriter.AppendText(JsonResponseReader.EscapeJson(body.AsString(), false, false));
         bodyWriter.AppendText("\",\r\n");
       }
       // Title and ExpirationDate are written only when the setting is non-empty.
@@ -482,17 +482,17 @@ namespace CloudStorage2 {
     /// "principalid=...,itemid=..." Id.
     /// </summary>
     private void BuildPermissionBody(TextBuilder3 output, OptionsState permission, bool useCurrent) {
-      output.K();
-      output.R("{\r\n\"Principal\":{\"Id\":\"%s\"},\r\n\"Id\":\"principalid=%s,itemid=%s\",\r\n",  useCurrent ? userId.t() : permission.GetSubtitle(), useCurrent ? userId.t() : permission.GetSubtitle(), useCurrent ? itemId.t() : permission.GetTitle());
-      output.R("\"CanUpload\":\"%s\",\r\n\"CanDownload\":\"%s\",\r\n\"CanView\":\"%s\",\r\n\"CanDelete\":\"%s\",\r\n\"CanManagePermissions\":\"%s\"",  permission.IsSelected() ? "true" : "false", permission.IsVisible() ? "true" : "false", permission.IsEditable() ? "true" : "false", permission.IsEnabled() ? "true" : "false", permission.IsLocked() ? "true" : "false");
-      output.R(",\r\n\"NotifyOnUpload\":\"%s\",\r\n\"NotifyOnDownload\":\"%s\"",  permission.IsPinned() ? "true" : "false", permission.IsDeleted() ? "true" : "false");
+      output.Reset();
+      output.AddFormatted("{\r\n\"Principal\":{\"Id\":\"%s\"},\r\n\"Id\":\"principalid=%s,itemid=%s\",\r\n",  useCurrent ? userId.AsString() : permission.GetSubtitle(), useCurrent ? userId.AsString() : permission.GetSubtitle(), useCurrent ? itemId.AsString() : permission.GetTitle());
+      output.AddFormatted("\"CanUpload\":\"%s\",\r\n\"CanDownload\":\"%s\",\r\n\"CanView\":\"%s\",\r\n\"CanDelete\":\"%s\",\r\n\"CanManagePermissions\":\"%s\"",  permission.IsSelected() ? "true" : "false", permission.IsVisible() ? "true" : "false", permission.IsEditable() ? "true" : "false", permission.IsEnabled() ? "true" : "false", permission.IsLocked() ? "true" : "false");
+      output.AddFormatted(",\r\n\"NotifyOnUpload\":\"%s\",\r\n\"NotifyOnDownload\":\"%s\"",  permission.IsPinned() ? "true" : "false", permission.IsDeleted() ? "true" : "false");
       // The notification message is added only when the notify setting (isBusy) is on.
       if (isBusy) {
-        output.W(",\r\n\"Message\":\"");
-        output.W(permissionMessage.t());
-        output.W("\"");
+        output.Add(",\r\n\"Message\":\"");
+        output.Add(permissionMessage.AsString());
+        output.Add("\"");
       }
-      output.W("}");
+      output.Add("}");
     }
 
     private Task FlushAsync4() => base.StartAsync();
@@ -528,8 +528,8 @@ namespace CloudStorage2 {
 
       if (request.NameEquals("ListUsersType")) {
         if (request.AsksForValue())
-          return listUsersType.t();
-        listUsersType.y(request.ValueText());
+          return listUsersType.AsString();
+        listUsersType.SetTo(request.ValueText());
         return "";
       }
       if (request.NameEquals("CreatePermissionNotify")) {
@@ -540,8 +540,8 @@ namespace CloudStorage2 {
       }
       if (request.NameEquals("CreatePermissionNotifyMessage")) {
         if (request.AsksForValue())
-          return permissionMessage.t();
-        permissionMessage.y(request.ValueText());
+          return permissionMessage.AsString();
+        permissionMessage.SetTo(request.ValueText());
         return "";
       }
       if (request.NameEquals("DeleteChildItemsPermanently")) {
@@ -593,9 +593,9 @@ namespace CloudStorage2 {
     /// </summary>
     private async Task ApplyAccessTokenAsync() {
       await oauthClient.ObtainTokenAsync2(true);
-      ContentBuffer.y(oauthClient.GrantType());
-      ContentBuffer.X();
-      SetStatus(ContentBuffer.t());
+      ContentBuffer.SetTo(oauthClient.GrantType());
+      ContentBuffer.Strip();
+      SetStatus(ContentBuffer.AsString());
     }
 
     /// <summary>
@@ -605,10 +605,10 @@ namespace CloudStorage2 {
     private async Task<string> CopyAsync(string sourceId, string destinationId) {
       EnsureAccountSubdomain();
       RequireValue(sourceId, "Item id must be set before calling this method.");
-      itemId.y(sourceId);
-      targetId.y(destinationId);
+      itemId.SetTo(sourceId);
+      targetId.SetTo(destinationId);
       await ExecuteRequestAsync(1);
-      return resultBuffer.t();
+      return resultBuffer.AsString();
     }
 
     private async Task<string> AddFolderAsync(string name, string parentId) {
@@ -616,10 +616,10 @@ namespace CloudStorage2 {
       RequireValue(name, "Folder name must be set before calling this method.");
       // A null parent is rejected with code 202. An empty parent id is passed on unchanged.
       if (parentId == null) throw new CodecException(202, "Parent id can not be null when calling this method.");
-      folderName.y(name);
-      itemId.y(parentId);
+      folderName.SetTo(name);
+      itemId.SetTo(parentId);
       await ExecuteRequestAsync(2);
-      return resultBuffer.t();
+      return resultBuffer.AsString();
     }
   }
 }

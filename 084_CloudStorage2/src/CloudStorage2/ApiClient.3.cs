@@ -16,7 +16,7 @@ namespace CloudStorage2
 		{
 			EnsureAccountSubdomain();
 			RequireValue(LinkId, "Link id must be set before calling this method.");
-			linkId.y(LinkId);
+			linkId.SetTo(LinkId);
 			await ExecuteRequestAsync(15);
 		}
 
@@ -24,7 +24,7 @@ namespace CloudStorage2
 		{
 			EnsureAccountSubdomain();
 			if (FolderId == null) throw new CodecException(202, "Folder id can not be null when calling this method.");
-			itemId.y(FolderId);
+			itemId.SetTo(FolderId);
 			await ExecuteRequestAsync(24);
 		}
 
@@ -39,9 +39,9 @@ namespace CloudStorage2
 			EnsureAccountSubdomain();
 			RequireValue(ItemId, "Item id must be set before calling this method.");
 			if (ParentId == null) throw new CodecException(202, "Parent id can not be null when calling this method.");
-			itemId.y(ItemId);
-			targetId.y(ParentId);
-			fileName.y(Name);
+			itemId.SetTo(ItemId);
+			targetId.SetTo(ParentId);
+			fileName.SetTo(Name);
 			await ExecuteRequestAsync(27);
 		}
 
@@ -50,7 +50,7 @@ namespace CloudStorage2
 			EnsureAccountSubdomain();
 			// Unlike the other methods, the entry id is not checked for null or empty before it is
 			// stored.
-			searchQuery.y(EntryId);
+			searchQuery.SetTo(EntryId);
 			await ExecuteRequestAsync(25);
 		}
 
@@ -62,11 +62,11 @@ namespace CloudStorage2
 			// invalid-method branch and throws.
 			if (CompareOrdinal(Method, "GET") == 0 || CompareOrdinal(Method, "POST") == 0 || CompareOrdinal(Method, "HEAD") == 0 || CompareOrdinal(Method, "PUT") == 0 || CompareOrdinal(Method, "DELETE") == 0 || CompareOrdinal(Method, "PATCH") == 0)
 			{
-				httpMethodOverride.y(Method);
+				httpMethodOverride.SetTo(Method);
 			}
 			else if (CompareOrdinal(Method, "") == 0)
 			{
-				httpMethodOverride.y("GET");
+				httpMethodOverride.SetTo("GET");
 			}
 			else 
 			{
@@ -75,7 +75,7 @@ namespace CloudStorage2
 			// The path is checked after the method, so a bad method is reported first even when
 			// the path is also empty.
 			if (GetCharCount(Path) == 0) throw new CodecException(202, "RequestPath must not be empty.");
-			endpointPath.y(Path);
+			endpointPath.SetTo(Path);
 			bodyWriter.SetText(Payload);
 			// The transfer is started before the request runs, since ProcessDataAsync reads its
 			// data into fileContent afterwards.
@@ -96,7 +96,7 @@ namespace CloudStorage2
 		{
 			EnsureAccountSubdomain();
 			ValidateId(ItemId, 4);
-			itemId.y(ItemId);
+			itemId.SetTo(ItemId);
 			await ExecuteRequestAsync(4);
 		}
 
@@ -104,7 +104,7 @@ namespace CloudStorage2
 		{
 			EnsureAccountSubdomain();
 			ValidateId(ItemId, 12);
-			linkId.y(ItemId);
+			linkId.SetTo(ItemId);
 			await ExecuteRequestAsync(12);
 		}
 
@@ -127,13 +127,13 @@ namespace CloudStorage2
 		{
 			EnsureAccountSubdomain();
 			RequireValue(UserId, "User id must be set before calling this method.");
-			userId.y(UserId);
-			messageBuffer.y(Email);
-			lastName.y(Name);
+			userId.SetTo(UserId);
+			messageBuffer.SetTo(Email);
+			lastName.SetTo(Name);
 			// Department is stored in emailAddress and Email in messageBuffer; the request reads
 			// these fields, not the parameter names.
-			emailAddress.y(Department);
-			pathBuffer.y(Timezone);
+			emailAddress.SetTo(Department);
+			pathBuffer.SetTo(Timezone);
 			await ExecuteRequestAsync(18);
 		}
 
@@ -142,12 +142,12 @@ namespace CloudStorage2
 			EnsureAccountSubdomain();
 			RequireValue(FileName, "File name must be set before calling this method.");
 			if (ParentId == null) throw new CodecException(202, "Parent id can not be null when calling this method.");
-			fileName.y(FileName);
-			itemId.y(ParentId);
+			fileName.SetTo(FileName);
+			itemId.SetTo(ParentId);
 			// The name and parent id are read from the fields set just above, and the resolved
 			// name is taken from resultBuffer once CloseAsync returns.
 			await CloseAsync();
-			return resultBuffer.t();
+			return resultBuffer.AsString();
 		}
 
 		private async Task LoadItemListAsync(string FolderId)

@@ -64,10 +64,10 @@ namespace CloudStorage2
             // The parent's Id sits under the item, so the lookup path is the item name with
             // "Parent/" appended.
             TextBuilder3 fieldSelection = new TextBuilder3();
-            fieldSelection.y(name);
-            fieldSelection.W("Parent/");
+            fieldSelection.SetTo(name);
+            fieldSelection.Add("Parent/");
 
-            if (await this.ExistsPathAsync(fieldSelection.t(), "Id"))
+            if (await this.ExistsPathAsync(fieldSelection.AsString(), "Id"))
                 itemInfo.SetNotes(this.GetEncryptionKey());
         }
 
@@ -104,17 +104,17 @@ namespace CloudStorage2
 
             // Both builders start from the same copy of the Id text and are then cut at different
             // positions.
-            firstPath.y(idPath.t());
-            secondPath.y(idPath.t());
+            firstPath.SetTo(idPath.AsString());
+            secondPath.SetTo(idPath.AsString());
 
             // The +1 starts the cut after the '=' character so the '=' itself is left out. This
             // cut also ends at a ',' position.
-            secondPath.M(idPath.Vi('=') + 1, idPath.Vi(','));
+            secondPath.KeepRange(idPath.IndexOfChar('=') + 1, idPath.IndexOfChar(','));
             // This cut keeps everything after the '=' position.
-            firstPath.G(idPath.Vx('=') + 1);
+            firstPath.DropStart(idPath.LastIndexOfChar('=') + 1);
 
-            sink.SetTitle(firstPath.t());
-            sink.SetSubtitle(secondPath.t());
+            sink.SetTitle(firstPath.AsString());
+            sink.SetSubtitle(secondPath.AsString());
         }
     }
 }

@@ -55,20 +55,20 @@ namespace CloudStorage2
         public async Task SaveTextAsync(string key, string value, TextBuilder3 context)
         {
             TextBuilder3 body = new TextBuilder3();
-            body.W(key);
-            body.W(value);
-            await this.ResolveAsync(body.t(), context);
+            body.Add(key);
+            body.Add(value);
+            await this.ResolveAsync(body.AsString(), context);
         }
 
         internal async Task ResolveAsync(string token, TextBuilder3 buffer)
         {
             // The buffer is cleared before the lookup, so a failed patch leaves it empty rather
             // than holding an old key.
-            buffer.K();
+            buffer.Reset();
             bool found = await this.PatchAsync(token);
             if (found)
             {
-                buffer.y(((XmlQueryRunner)this).GetEncryptionKey());
+                buffer.SetTo(((XmlQueryRunner)this).GetEncryptionKey());
             }
         }
 
@@ -86,28 +86,28 @@ namespace CloudStorage2
             switch (kind)
             {
                 case 2:
-                    writer.W("{\r\n");
-                    writer.W("\"name\":\"");
-                    writer.W(this.folderName.t());
-                    writer.W("\"\r\n}");
-                    this.SetBody(ByteArrayHelper.ToUtf8Bytes(writer.t()));
+                    writer.Add("{\r\n");
+                    writer.Add("\"name\":\"");
+                    writer.Add(this.folderName.AsString());
+                    writer.Add("\"\r\n}");
+                    this.SetBody(ByteArrayHelper.ToUtf8Bytes(writer.AsString()));
                     break;
                 case 4:
-                    folder = this.FindItem(this.itemId.t());
-                    writer.W("{\r\n");
-                    writer.W("\"Name\":\"");
-                    writer.W(folder.GetEmail());
-                    writer.W("\",\r\n\"Description\":\"");
-                    writer.W(folder.GetLabel());
-                    writer.W("\",\r\n\"ExpirationDate\":\"");
-                    writer.W(folder.GetAddress());
-                    writer.W("\",\r\n\"Parent\":{\r\n \"Id\":\"");
-                    writer.W(folder.GetNotes());
-                    writer.W("\"\r\n}\r\n}");
-                    this.SetBody(ByteArrayHelper.ToUtf8Bytes(writer.t()));
+                    folder = this.FindItem(this.itemId.AsString());
+                    writer.Add("{\r\n");
+                    writer.Add("\"Name\":\"");
+                    writer.Add(folder.GetEmail());
+                    writer.Add("\",\r\n\"Description\":\"");
+                    writer.Add(folder.GetLabel());
+                    writer.Add("\",\r\n\"ExpirationDate\":\"");
+                    writer.Add(folder.GetAddress());
+                    writer.Add("\",\r\n\"Parent\":{\r\n \"Id\":\"");
+                    writer.Add(folder.GetNotes());
+                    writer.Add("\"\r\n}\r\n}");
+                    this.SetBody(ByteArrayHelper.ToUtf8Bytes(writer.AsString()));
                     break;
                 case 8:
-                    await this.UploadChunkAsync(this.fileSize, this.uploadUrl.t());
+                    await this.UploadChunkAsync(this.fileSize, this.uploadUrl.AsString());
                     if (this.bodyWriter.Size() > 0)
                     {
                         this.SetBody(this.bodyWriter.ToBytes());
@@ -124,72 +124,72 @@ namespace CloudStorage2
                     }
                     break;
                 case 12:
-                    share = this.FindFolder(this.linkId.t());
-                    writer.W("{\r\n");
-                    writer.W("\"Title\":\"");
-                    writer.W(share.GetSummary());
-                    writer.W("\",\r\n\"ShareAccessLevel\":\"");
+                    share = this.FindFolder(this.linkId.AsString());
+                    writer.Add("{\r\n");
+                    writer.Add("\"Title\":\"");
+                    writer.Add(share.GetSummary());
+                    writer.Add("\",\r\n\"ShareAccessLevel\":\"");
                     // The number is written between quotes, so the service receives it as a
                     // string.
-                    writer.K(share.GetCount());
-                    writer.W("\",\r\n\"ExpirationDate\":\"");
-                    writer.W(share.GetAuthor());
-                    writer.W("\",\r\n\"IsViewOnly\":\"");
-                    writer.W(share.IsActive() ? "true" : "false");
-                    writer.W("\",\r\n\"NotifyOnUse\":\"");
-                    writer.W(share.IsPinned() ? "true" : "false");
-                    writer.W("\",\r\n\"MaxDownloads\":\"");
-                    writer.K(share.GetIndex());
-                    writer.W("\"\r\n}");
-                    this.SetBody(ByteArrayHelper.ToUtf8Bytes(writer.t()));
+                    writer.AppendInteger(share.GetCount());
+                    writer.Add("\",\r\n\"ExpirationDate\":\"");
+                    writer.Add(share.GetAuthor());
+                    writer.Add("\",\r\n\"IsViewOnly\":\"");
+                    writer.Add(share.IsActive() ? "true" : "false");
+                    writer.Add("\",\r\n\"NotifyOnUse\":\"");
+                    writer.Add(share.IsPinned() ? "true" : "false");
+                    writer.Add("\",\r\n\"MaxDownloads\":\"");
+                    writer.AppendInteger(share.GetIndex());
+                    writer.Add("\"\r\n}");
+                    this.SetBody(ByteArrayHelper.ToUtf8Bytes(writer.AsString()));
                     break;
                 case 16:
                     // The four %s placeholders are filled in array order: first name, last name,
                     // email, company.
-                    writer.R("{\r\n\"FirstName\":\"%s\",\r\n\"LastName\":\"%s\",\r\n\"Email\":\"%s\",\r\n\"Company\":\"%s\"}", new object[]
+                    writer.AddFormatted("{\r\n\"FirstName\":\"%s\",\r\n\"LastName\":\"%s\",\r\n\"Email\":\"%s\",\r\n\"Company\":\"%s\"}", new object[]
                     {
                     this.responseCache.GetLine4(),
                     this.responseCache.GetLine6(),
                     this.responseCache.GetLine3(),
                     this.responseCache.GetLine1()
                     });
-                    this.SetBody(ByteArrayHelper.ToUtf8Bytes(writer.t()));
+                    this.SetBody(ByteArrayHelper.ToUtf8Bytes(writer.AsString()));
                     break;
                 case 18:
                     ((XmlQueryRunner)this).GetStartByte();
                     // Fields are written between Nq and NA. Only non-empty fields are included, so
                     // blank values are left out of the body rather than sent as empty.
                     await this.Staging.Nq();
-                    if (this.messageBuffer.W() != 0)
+                    if (this.messageBuffer.CharCount() != 0)
                     {
-                        await this.WriteValueAsync("FirstName", this.messageBuffer.t());
+                        await this.WriteValueAsync("FirstName", this.messageBuffer.AsString());
                     }
-                    if (this.lastName.W() != 0)
+                    if (this.lastName.CharCount() != 0)
                     {
-                        await this.WriteValueAsync("LastName", this.lastName.t());
+                        await this.WriteValueAsync("LastName", this.lastName.AsString());
                     }
-                    if (this.emailAddress.W() != 0)
+                    if (this.emailAddress.CharCount() != 0)
                     {
-                        await this.WriteValueAsync("Email", this.emailAddress.t());
+                        await this.WriteValueAsync("Email", this.emailAddress.AsString());
                     }
-                    if (this.pathBuffer.W() != 0)
+                    if (this.pathBuffer.CharCount() != 0)
                     {
-                        await this.WriteValueAsync("Company", this.pathBuffer.t());
+                        await this.WriteValueAsync("Company", this.pathBuffer.AsString());
                     }
                     await this.Staging.NA();
-                    writer.W(this.Staging.y());
-                    this.SetBody(ByteArrayHelper.ToUtf8Bytes(writer.t()));
+                    writer.Add(this.Staging.y());
+                    this.SetBody(ByteArrayHelper.ToUtf8Bytes(writer.AsString()));
                     break;
                 case 21:
                     permission = this.permissions;
                     this.BuildPermissionBody(writer, permission, true);
-                    this.SetBody(ByteArrayHelper.ToUtf8Bytes(writer.t()));
+                    this.SetBody(ByteArrayHelper.ToUtf8Bytes(writer.AsString()));
                     break;
                 case 22:
                     // maxRetries is used here as the index into links.
                     permission = (OptionsState)this.links[this.maxRetries];
                     this.BuildPermissionBody(writer, permission, false);
-                    this.SetBody(ByteArrayHelper.ToUtf8Bytes(writer.t()));
+                    this.SetBody(ByteArrayHelper.ToUtf8Bytes(writer.AsString()));
                     break;
                 case 26:
                     // Mode 26 sends whatever bodyWriter already holds and builds nothing of its
@@ -200,19 +200,19 @@ namespace CloudStorage2
                     }
                     break;
                 case 27:
-                    writer.W("{\r\n");
+                    writer.Add("{\r\n");
                     // Name is optional. When it is present its trailing comma keeps the Parent
                     // member valid.
-                    if (this.fileName.W() > 0)
+                    if (this.fileName.CharCount() > 0)
                     {
-                        writer.W("\"Name\":\"");
-                        writer.W(this.fileName.t());
-                        writer.W("\",");
+                        writer.Add("\"Name\":\"");
+                        writer.Add(this.fileName.AsString());
+                        writer.Add("\",");
                     }
-                    writer.W("\r\n\"Parent\":{\r\n \"Id\":\"");
-                    writer.W(this.targetId.t());
-                    writer.W("\"\r\n}\r\n}");
-                    this.SetBody(ByteArrayHelper.ToUtf8Bytes(writer.t()));
+                    writer.Add("\r\n\"Parent\":{\r\n \"Id\":\"");
+                    writer.Add(this.targetId.AsString());
+                    writer.Add("\"\r\n}\r\n}");
+                    this.SetBody(ByteArrayHelper.ToUtf8Bytes(writer.AsString()));
                     break;
                 case 29:
                     share = this.config;
@@ -239,27 +239,27 @@ namespace CloudStorage2
                     }
                     break;
                 case 33:
-                    writer.W("[");
+                    writer.Add("[");
                     // Each id is quoted and comma-separated. The closing bracket is written only
                     // after the last id.
                     for (int index = 0; index < this.itemIds.o(); index++)
                     {
-                        writer.W("\"");
-                        writer.W(this.itemIds.o(index));
-                        writer.W("\"");
+                        writer.Add("\"");
+                        writer.Add(this.itemIds.o(index));
+                        writer.Add("\"");
                         if (index != this.itemIds.o() - 1)
                         {
-                            writer.W(",");
+                            writer.Add(",");
                         }
                         else
                         {
-                            writer.W("]");
+                            writer.Add("]");
                         }
                     }
-                    this.SetBody(ByteArrayHelper.ToUtf8Bytes(writer.t()));
+                    this.SetBody(ByteArrayHelper.ToUtf8Bytes(writer.AsString()));
                     break;
                 default:
-                    this.SetBody(ByteArrayHelper.ToUtf8Bytes(writer.t()));
+                    this.SetBody(ByteArrayHelper.ToUtf8Bytes(writer.AsString()));
                     break;
             }
         }
@@ -272,27 +272,27 @@ namespace CloudStorage2
             {
                 try
                 {
-                    if (method.u("GET"))
+                    if (method.EqualsNoCase("GET"))
                     {
                         await this.PostAsync(path);
                     }
-                    else if (method.u("POST"))
+                    else if (method.EqualsNoCase("POST"))
                     {
                         await this.HeadAsync(path);
                     }
-                    else if (method.u("PUT"))
+                    else if (method.EqualsNoCase("PUT"))
                     {
                         await this.OptionsAsync(path);
                     }
-                    else if (method.u("DELETE"))
+                    else if (method.EqualsNoCase("DELETE"))
                     {
                         await this.GetAsync(path);
                     }
-                    else if (method.u("HEAD"))
+                    else if (method.EqualsNoCase("HEAD"))
                     {
                         await ((HttpSession)this).PutAsync(path);
                     }
-                    else if (method.u("PATCH"))
+                    else if (method.EqualsNoCase("PATCH"))
                     {
                         // PATCH goes through the same call as PUT, with the verb overridden first.
                         this.SetRequestVerb("PATCH");
@@ -306,40 +306,40 @@ namespace CloudStorage2
                     TextBuilder3 detail = new TextBuilder3();
                     this.RemoveExpiredCookies();
                     this.ReadResponseBody(body);
-                    if (body.W() != 0)
+                    if (body.CharCount() != 0)
                     {
-                        if (headers.VR("application/json"))
+                        if (headers.ContainsIgnoreCase("application/json"))
                         {
-                            this.Current.SetInputPath(body.t());
+                            this.Current.SetInputPath(body.AsString());
                             await this.Current.ReadInputAsync();
                             TextBuilder3 message = new TextBuilder3();
                             this.Current.SetElementName("/json/code");
-                            message.y(((XmlQueryRunner)this).GetEncryptionKey());
-                            if (message.W() > 0)
+                            message.SetTo(((XmlQueryRunner)this).GetEncryptionKey());
+                            if (message.CharCount() > 0)
                             {
-                                detail.y(message.t());
+                                detail.SetTo(message.AsString());
                                 // For example, a code of 404 and a message of "Not found" produce
                                 // "404:Not found".
-                                detail.o(':');
+                                detail.AppendCharacter(':');
                             }
                             // The same builder is reused for the message, so it must be emptied
                             // after the code is read.
-                            message.K();
+                            message.Reset();
                             this.Current.SetElementName("/json/message");
-                            detail.W(((XmlQueryRunner)this).GetEncryptionKey());
+                            detail.Add(((XmlQueryRunner)this).GetEncryptionKey());
                         }
                         else
                         {
-                            detail.y(body.t());
+                            detail.SetTo(body.AsString());
                         }
                     }
                     // When no detail could be read, the original exception is rethrown unchanged.
-                    if (detail.W() == 0)
+                    if (detail.CharCount() == 0)
                     {
                         throw apiError;
                     }
                     // 600 marks errors whose text came from the service's reply.
-                    throw new CodecException(600, detail.t());
+                    throw new CodecException(600, detail.AsString());
                 }
             }
             finally
@@ -348,9 +348,9 @@ namespace CloudStorage2
                 // next request.
                 this.SetRequestVerb("");
             }
-            headers.y(this.GetContentType());
+            headers.SetTo(this.GetContentType());
             // A response body is read and passed on only for JSON replies.
-            if (headers.VR("application/json"))
+            if (headers.ContainsIgnoreCase("application/json"))
             {
                 this.ReadResponseBody(body);
                 await this.FinishRequest(body);

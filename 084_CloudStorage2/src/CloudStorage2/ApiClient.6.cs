@@ -24,15 +24,15 @@ namespace CloudStorage2
 			TextBuilder3 pending = new TextBuilder3();
 			// The token step runs only when the OAuth client reports true and redirectUri has zero
 			// length.
-			if (oauthClient.GetStatusKind() && redirectUri.W() == 0)
+			if (oauthClient.GetStatusKind() && redirectUri.CharCount() == 0)
 			{
 				if (oauthClient.GetPostData())
 				{
 					await oauthClient.ObtainTokenAsync2(false);
 				}
-				ContentBuffer.y(oauthClient.GrantType());
-				ContentBuffer.X();
-				SetStatus(ContentBuffer.t());
+				ContentBuffer.SetTo(oauthClient.GrantType());
+				ContentBuffer.Strip();
+				SetStatus(ContentBuffer.AsString());
 			}
 			// Buffers are cleared before the URL is built so no earlier request's values reach
 			// this one.
@@ -40,7 +40,7 @@ namespace CloudStorage2
 			BuildUrl(index, buffer);
 			await BuildRequestBodyAsync(index);
 			SetHttpMethod(index, pending);
-			await DispatchRequestAsync(pending, buffer.t());
+			await DispatchRequestAsync(pending, buffer.AsString());
 			switch (index)
 			{
 				case 1:
@@ -108,7 +108,7 @@ namespace CloudStorage2
 					break;
 				case 28:
 					await ResolveAsync("/json/FileSizeBytes", ContentBuffer);
-					bytesTransferred = ContentBuffer.C();
+					bytesTransferred = ContentBuffer.ParseLong();
 					break;
 			}
 			// Kinds 8 and 9 skip the reset and keep their response state.

@@ -111,45 +111,45 @@ namespace CloudStorage2
 			SetRetryCount(1);
 			SetMethod("application/json");
 			config.Reset();
-			permissionMessage.K();
+			permissionMessage.Reset();
 			permissions.Reset();
 			responseCache.Reset();
-			accountSubdomain.K();
+			accountSubdomain.Reset();
 			items.Clear();
 			folders.Clear();
-			listUsersType.K();
+			listUsersType.Reset();
 			links.Clear();
-			currentPath.K();
+			currentPath.Reset();
 			notes.Clear();
-			pathBuffer.K();
-			emailAddress.K();
-			subject.K();
-			body.K();
-			this.messageBuffer.K();
-			itemId.K();
-			targetId.K();
-			parentId.K();
-			linkId.K();
-			shareBuffer.K();
-			userId.K();
-			resultBuffer.K();
-			fallbackId.K();
-			noteId.K();
-			fileName.K();
-			folderName.K();
-			lastName.K();
-			uploadUrl.K();
+			pathBuffer.Reset();
+			emailAddress.Reset();
+			subject.Reset();
+			body.Reset();
+			this.messageBuffer.Reset();
+			itemId.Reset();
+			targetId.Reset();
+			parentId.Reset();
+			linkId.Reset();
+			shareBuffer.Reset();
+			userId.Reset();
+			resultBuffer.Reset();
+			fallbackId.Reset();
+			noteId.Reset();
+			fileName.Reset();
+			folderName.Reset();
+			lastName.Reset();
+			uploadUrl.Reset();
 			bodyWriter.Empty();
 			fileContent.Empty();
 			hashBuffer.Empty();
-			uploadHash.K();
-			fileHash.K();
-			httpMethodOverride.K();
-			itemPath.K();
-			searchQuery.K();
-			endpointPath.K();
-			requestData.K();
-			redirectUri.K();
+			uploadHash.Reset();
+			fileHash.Reset();
+			httpMethodOverride.Reset();
+			itemPath.Reset();
+			searchQuery.Reset();
+			endpointPath.Reset();
+			requestData.Reset();
+			redirectUri.Reset();
 			// The OAuth endpoint is reconfigured here only when OAuthResetData is set; otherwise
 			// the session keeps the credentials it had before the reset.
 			if (OAuthResetData) oauthClient.ConfigureCredentials("https://secure.sharefile.com/oauth/authorize", "", "");
@@ -181,11 +181,11 @@ namespace CloudStorage2
 		}
 		public string GetAccountSubdomain()
 		{
-			return accountSubdomain.t();
+			return accountSubdomain.AsString();
 		}
 		public void SetAccountSubdomain(string value)
 		{
-			accountSubdomain.y(value);
+			accountSubdomain.SetTo(value);
 		}
 		/// <summary>
 		/// The value is stored in redirectUri and then transformed by X(). The base authorization
@@ -193,9 +193,9 @@ namespace CloudStorage2
 		/// </summary>
 		public void SetAuthorizationText(string value)
 		{
-			redirectUri.y(value);
-			redirectUri.X();
-			base.SetAuthorizationHeader(redirectUri.t());
+			redirectUri.SetTo(value);
+			redirectUri.Strip();
+			base.SetAuthorizationHeader(redirectUri.AsString());
 		}
 		/// <summary>
 		/// Returns the transformed redirectUri text that was handed to the authorization header,
@@ -203,7 +203,7 @@ namespace CloudStorage2
 		/// </summary>
 		public string GetAuthorizationText()
 		{
-			return redirectUri.t();
+			return redirectUri.AsString();
 		}
 		public ObjectList2 GetItems()
 		{
@@ -227,11 +227,11 @@ namespace CloudStorage2
 		}
 		public string GetCurrentPath()
 		{
-			return currentPath.t();
+			return currentPath.AsString();
 		}
 		public void SetPostData(string value)
 		{
-			currentPath.y(value);
+			currentPath.SetTo(value);
 		}
 		public int ResetState2()
 		{
@@ -306,7 +306,7 @@ namespace CloudStorage2
 			{
 				itemIds.Clear();
 			}
-			return shareBuffer.t();
+			return shareBuffer.AsString();
 		}
 		public async System.Threading.Tasks.Task<string> CreateAndEmailLinkAsync(string ids, string emailList, string subjectText, string label)
 		{
@@ -314,8 +314,8 @@ namespace CloudStorage2
 			RequireValue(ids, "ItemIds must be set before calling this method.");
 			RequireValue(emailList, "Emails must be set before calling this method.");
 			RequireValue(subjectText, "Subject must be set before calling this method.");
-			subject.y(subjectText);
-			body.y(label);
+			subject.SetTo(subjectText);
+			body.SetTo(label);
 			ReadHeaderValues(ids, ",", itemIds);
 			ReadHeaderValues(emailList, ",", emails);
 			try
@@ -326,15 +326,15 @@ namespace CloudStorage2
 			{
 				itemIds.Clear();
 			}
-			return shareBuffer.t();
+			return shareBuffer.AsString();
 		}
 		public async System.Threading.Tasks.Task<string> CreateRequestLinkAsync(string folderId)
 		{
 			EnsureAccountSubdomain();
 			RequireValue(folderId, "FolderId must be set before calling this method.");
-			targetId.y(folderId);
+			targetId.SetTo(folderId);
 			await ExecuteRequestAsync(29);
-			return shareBuffer.t();
+			return shareBuffer.AsString();
 		}
 		public async System.Threading.Tasks.Task<string> CreateAndEmailRequestLinkAsync(string folderId, string emailList, string subjectText, string tag)
 		{
@@ -342,12 +342,12 @@ namespace CloudStorage2
 			RequireValue(folderId, "FolderId must be set before calling this method.");
 			RequireValue(emailList, "Emails must be set before calling this method.");
 			RequireValue(subjectText, "Subject must be set before calling this method.");
-			targetId.y(folderId);
-			subject.y(subjectText);
-			body.y(tag);
+			targetId.SetTo(folderId);
+			subject.SetTo(subjectText);
+			body.SetTo(tag);
 			ReadHeaderValues(emailList, ",", emails);
 			await ExecuteRequestAsync(31);
-			return shareBuffer.t();
+			return shareBuffer.AsString();
 		}
 		public async System.Threading.Tasks.Task<string> CreateClientAsync(string firstName, string lastName, string email, string company)
 		{
@@ -368,7 +368,7 @@ namespace CloudStorage2
 			{
 				responseCache.Reset();
 			}
-			return resultBuffer.t();
+			return resultBuffer.AsString();
 		}
 		/// <summary>
 		/// The enabled flag is passed to the state machine unchanged; the task carries no result.
@@ -378,8 +378,8 @@ namespace CloudStorage2
 			EnsureAccountSubdomain();
 			RequireValue(folderId, "Folder id must be set before calling this method.");
 			RequireValue(user, "User id must be set before calling this method.");
-			itemId.y(folderId);
-			userId.y(user);
+			itemId.SetTo(folderId);
+			userId.SetTo(user);
 			isCompleted = enabled;
 			await ExecuteRequestAsync(21);
 		}
@@ -387,7 +387,7 @@ namespace CloudStorage2
 		{
 			EnsureAccountSubdomain();
 			RequireValue(id, "Item id must be set before calling this method.");
-			itemId.y(id);
+			itemId.SetTo(id);
 			await ExecuteRequestAsync(3);
 		}
 		public async System.Threading.Tasks.Task DeleteChildItemsAsync(string parent, string ids)
@@ -396,14 +396,14 @@ namespace CloudStorage2
 			RequireValue(parent, "Parent Id must be set before calling this method.");
 			RequireValue(ids, "Item ids must be set before calling this method.");
 			ReadHeaderValues(ids, ",", itemIds);
-			itemId.y(parent);
+			itemId.SetTo(parent);
 			await ExecuteRequestAsync(33);
 		}
 		public async System.Threading.Tasks.Task DeleteLinkAsync(string link)
 		{
 			EnsureAccountSubdomain();
 			RequireValue(link, "Link id must be set before calling this method.");
-			linkId.y(link);
+			linkId.SetTo(link);
 			await ExecuteRequestAsync(11);
 		}
 		public async System.Threading.Tasks.Task DeletePermissionAsync(string folderId, string user)
@@ -411,22 +411,22 @@ namespace CloudStorage2
 			EnsureAccountSubdomain();
 			RequireValue(folderId, "Folder id must be set before calling this method.");
 			RequireValue(user, "User id must be set before calling this method.");
-			itemId.y(folderId);
-			userId.y(user);
+			itemId.SetTo(folderId);
+			userId.SetTo(user);
 			await ExecuteRequestAsync(32);
 		}
 		public async System.Threading.Tasks.Task DeleteClientAsync(string id)
 		{
 			EnsureAccountSubdomain();
 			RequireValue(id, "Item id must be set before calling this method.");
-			userId.y(id);
+			userId.SetTo(id);
 			await ExecuteRequestAsync(17);
 		}
 		public async System.Threading.Tasks.Task DownloadFileAsync(string id)
 		{
 			EnsureAccountSubdomain();
 			RequireValue(id, "Item id must be set before calling this method.");
-			itemId.y(id);
+			itemId.SetTo(id);
 			// The size is asked for first, so progress and a ranged resume know the total.
 			await ExecuteRequestAsync(28);
 			BeginTransferAt(true, bytesTransferred);
@@ -447,16 +447,16 @@ namespace CloudStorage2
 		{
 			EnsureAccountSubdomain();
 			if (id == null) throw new CodecException(202, "Item id can not be null when calling this method.");
-			itemId.K();
-			itemPath.K();
+			itemId.Reset();
+			itemPath.Reset();
 			// A value without "/" is an item id; anything else is a path.
 			if (id.IndexOf('/') == -1)
 			{
-				itemId.y(id);
+				itemId.SetTo(id);
 			}
 			else
 			{
-				itemPath.y(id);
+				itemPath.SetTo(id);
 			}
 			await ExecuteRequestAsync(5);
 		}
@@ -464,7 +464,7 @@ namespace CloudStorage2
 		{
 			EnsureAccountSubdomain();
 			RequireValue(link, "Link id must be set before calling this method.");
-			linkId.y(link);
+			linkId.SetTo(link);
 			await ExecuteRequestAsync(13);
 		}
 		public async System.Threading.Tasks.Task GetUserInfoAsync(string userOrEmail)
@@ -474,11 +474,11 @@ namespace CloudStorage2
 			// A value with "@" is looked up as an email address, anything else as a user id.
 			if (userOrEmail.IndexOf('@') == -1)
 			{
-				userId.y(userOrEmail);
+				userId.SetTo(userOrEmail);
 			}
 			else
 			{
-				emailAddress.y(userOrEmail);
+				emailAddress.SetTo(userOrEmail);
 			}
 			try
 			{
@@ -486,7 +486,7 @@ namespace CloudStorage2
 			}
 			finally
 			{
-				emailAddress.K();
+				emailAddress.Reset();
 			}
 		}
 		public async System.Threading.Tasks.Task GetPermissionInfoAsync(string folderId, string user)
@@ -494,14 +494,14 @@ namespace CloudStorage2
 			EnsureAccountSubdomain();
 			RequireValue(folderId, "Folder id must be set before calling this method.");
 			RequireValue(user, "User id must be set before calling this method.");
-			itemId.y(folderId);
-			userId.y(user);
+			itemId.SetTo(folderId);
+			userId.SetTo(user);
 			await ExecuteRequestAsync(23);
 		}
 		public async System.Threading.Tasks.Task ListItemsAsync(string id)
 		{
 			EnsureAccountSubdomain();
-			itemId.y(id);
+			itemId.SetTo(id);
 			await ExecuteRequestAsync(6);
 		}
 		public System.Threading.Tasks.Task ListLinksAsync()
@@ -586,7 +586,7 @@ namespace CloudStorage2
 		/// </summary>
 		private void EnsureAccountSubdomain()
 		{
-			RequireValue(accountSubdomain.t(), "AccountSubdomain must be specified before performing this operation.");
+			RequireValue(accountSubdomain.AsString(), "AccountSubdomain must be specified before performing this operation.");
 		}
 		/// <summary>
 		/// Only kinds 4 and 12 are looked up, in items and folders respectively. Any other kind,
@@ -605,9 +605,9 @@ namespace CloudStorage2
 			}
 			// The message puts the id in quotes, so an empty id is reported as "".
 			TextBuilder3 message = new TextBuilder3();
-			message.i("Can't find id: \"%s\" in the list.", new object[]{
+			message.SetFormatted("Can't find id: \"%s\" in the list.", new object[]{
 			id});
-			throw new CodecException(202, message.t());
+			throw new CodecException(202, message.AsString());
 		}
 		/// <summary>
 		/// Returns the first item whose GetPhone value equals id by ordinal, case-sensitive
@@ -754,11 +754,11 @@ namespace CloudStorage2
 			int count = await ExistsPathAsync(url, "odata.count") ? GetProgressStep() : 0;
 			for (int i = 0; i < count; i++)
 			{
-				entry.y(url);
-				entry.W("value/[");
-				entry.K(i + 1);
-				entry.W("]/");
-				await read(entry.t());
+				entry.SetTo(url);
+				entry.Add("value/[");
+				entry.AppendInteger(i + 1);
+				entry.Add("]/");
+				await read(entry.AsString());
 			}
 		}
 		private async System.Threading.Tasks.Task LoadItemAsync(string itemUrl)
@@ -791,11 +791,11 @@ namespace CloudStorage2
 				pageIndex = 0;
 			for (int i = 0; i < count; i++)
 			{
-				entry.y("/json/");
-				entry.W("Results/[");
-				entry.K(i + 1);
-				entry.W("]/");
-				await ClearCacheAsync(entry.t());
+				entry.SetTo("/json/");
+				entry.Add("Results/[");
+				entry.AppendInteger(i + 1);
+				entry.Add("]/");
+				await ClearCacheAsync(entry.AsString());
 			}
 		}
 		private async System.Threading.Tasks.Task ReportErrorAsync(string url)
@@ -817,10 +817,10 @@ namespace CloudStorage2
 					// On a fresh upload the data is first written to a temporary file, and the size is then
 					// taken from that file, so chunking and the size sent agree with what is sent.
 					ReadTempFileName(uploadUrl);
-					await TransferDataAsync(uploadUrl.t(), true, fileContent, UploadStream);
+					await TransferDataAsync(uploadUrl.AsString(), true, fileContent, UploadStream);
 				}
 				usedTempFile = true;
-				fileSize = GetFileLength(uploadUrl.t());
+				fileSize = GetFileLength(uploadUrl.AsString());
 			}
 			ClearTraceBuffers();
 			LogTransfers = true;
@@ -834,11 +834,11 @@ namespace CloudStorage2
 				if (isTransferring)
 				{
 					// The whole-file hash is computed once and kept across chunks; only the final chunk sends it.
-					if (fileHash.W() == 0)
+					if (fileHash.CharCount() == 0)
 					{
-						SubmitHashRequest(null, uploadUrl.t(), fileHash);
+						SubmitHashRequest(null, uploadUrl.AsString(), fileHash);
 					}
-					await SendFragmentsAsync(fileSize, fileContent, uploadUrl.t());
+					await SendFragmentsAsync(fileSize, fileContent, uploadUrl.AsString());
 				}
 				else
 				{
@@ -856,15 +856,15 @@ namespace CloudStorage2
 			}
 			if (usedTempFile)
 			{
-				DeleteFileQuietly(uploadUrl.t());
-				uploadUrl.K();
+				DeleteFileQuietly(uploadUrl.AsString());
+				uploadUrl.Reset();
 			}
 			// Upload state is reset only after success, so a failed resumable upload keeps its chunk URL,
 			// offset and hashes for a later retry.
 			ResetResponseState();
 			hashBuffer.Empty();
-			uploadHash.K();
-			fileHash.K();
+			uploadHash.Reset();
+			fileHash.Reset();
 			isSorted = false;
 			fileSize = 0;
 		}

@@ -20,50 +20,50 @@ namespace CloudStorage2 {
 		private int authMechanism;
 
 		public void ResetAll() {
-			userName.K();
-			password.K();
-			source.K();
-			serviceName.K();
+			userName.Reset();
+			password.Reset();
+			source.Reset();
+			serviceName.Reset();
 			// Zero is the lowest value SetAuthMechanism accepts, so the reset state is still one
 			// it would allow.
 			authMechanism = 0;
-			authSource.K();
-			properties.K();
-			authProperties.K();
-			extraValues.K();
-			options.K();
+			authSource.Reset();
+			properties.Reset();
+			authProperties.Reset();
+			extraValues.Reset();
+			options.Reset();
 		}
 
 		public string GetUserName() {
-			return userName.t();
+			return userName.AsString();
 		}
 
 		public void SetUserName(string value) {
-			userName.y(value);
+			userName.SetTo(value);
 		}
 
 		public string GetPassword() {
-			return password.t();
+			return password.AsString();
 		}
 
 		public void SetPassword(string value) {
-			password.y(value);
+			password.SetTo(value);
 		}
 
 		public string GetSource() {
-			return source.t();
+			return source.AsString();
 		}
 
 		public void SetSource(string value) {
-			source.y(value);
+			source.SetTo(value);
 		}
 
 		public string GetServiceName() {
-			return serviceName.t();
+			return serviceName.AsString();
 		}
 
 		public void SetServiceName(string value) {
-			serviceName.y(value);
+			serviceName.SetTo(value);
 		}
 
 		public int GetAuthMechanism() {
@@ -78,43 +78,43 @@ namespace CloudStorage2 {
 		}
 
 		public string GetAuthSource() {
-			return authSource.t();
+			return authSource.AsString();
 		}
 
 		public void SetAuthSource(string value) {
-			authSource.y(value);
+			authSource.SetTo(value);
 		}
 
 		public string GetProperties() {
-			return properties.t();
+			return properties.AsString();
 		}
 
 		public void SetProperties(string value) {
-			properties.y(value);
+			properties.SetTo(value);
 		}
 
 		public string GetAuthProperties() {
-			return authProperties.t();
+			return authProperties.AsString();
 		}
 
 		public void SetAuthProperties(string value) {
-			authProperties.y(value);
+			authProperties.SetTo(value);
 		}
 
 		public string GetExtraValues() {
-			return extraValues.t();
+			return extraValues.AsString();
 		}
 
 		public void SetExtraValues(string value) {
-			extraValues.y(value);
+			extraValues.SetTo(value);
 		}
 
 		public string GetOptions() {
-			return options.t();
+			return options.AsString();
 		}
 
 		public void SetOptions(string value) {
-			options.y(value);
+			options.SetTo(value);
 		}
 
 		/// <summary>
@@ -137,7 +137,7 @@ namespace CloudStorage2 {
 
 		private static TextBuilder3 CopyOf(TextBuilder3 original) {
 			TextBuilder3 result = new TextBuilder3();
-			result.y(original.t());
+			result.SetTo(original.AsString());
 			return result;
 		}
 

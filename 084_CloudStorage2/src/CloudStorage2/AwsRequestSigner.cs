@@ -51,15 +51,15 @@ namespace CloudStorage2
 			string amzDate;
 			string result = AwsSigV4.Sign(DateTime.UtcNow, accessKey, secretKey, region, service, method, url, query, sent, payloadHash, out canonicalRequest, out stringToSign, out amzDate);
 			headers.Add(new StringPair2("x-amz-date", amzDate));
-			authorization.y(result);
+			authorization.SetTo(result);
 		}
 
 		public static void UrlEncode(string value, TextBuilder3 result) { result.Append(AwsSigV4.UriEncode(value, true)); }
 		public static void AppendCanonicalUri(string url, TextBuilder3 path) { path.Append(AwsSigV4.GetPath(url)); }
-		public static void Sha256Hash(TextBuilder3 data, TextBuilder3 result) { result.y(AwsSigV4.Sha256(data.l())); }
-		public static void HexEncode(TextBuilder3 data, TextBuilder3 result) { result.y(StringUtil.ToHex(data.l())); }
+		public static void Sha256Hash(TextBuilder3 data, TextBuilder3 result) { result.SetTo(AwsSigV4.Sha256(data.ToByteArray())); }
+		public static void HexEncode(TextBuilder3 data, TextBuilder3 result) { result.SetTo(StringUtil.ToHex(data.ToByteArray())); }
 		// Hex text to raw bytes (a listed part hash).
-		public static void Base64Encode(TextBuilder3 hex, TextBuilder3 result) { result.y(AwsSigV4.FromHex(hex.t())); }
-		public static void HashSha256Hex(TextBuilder3 data, TextBuilder3 result) { result.y(StringUtil.ToHex(AwsSigV4.Sha256(data.l()))); }
+		public static void Base64Encode(TextBuilder3 hex, TextBuilder3 result) { result.SetTo(AwsSigV4.FromHex(hex.AsString())); }
+		public static void HashSha256Hex(TextBuilder3 data, TextBuilder3 result) { result.SetTo(StringUtil.ToHex(AwsSigV4.Sha256(data.ToByteArray()))); }
 	}
 }

@@ -16,7 +16,7 @@ namespace CloudStorage2
       TextBuilder3 request = new TextBuilder3();
       BuildRequestPath("b2_delete_key", request);
       ((TransferEngine)this).AddCustomHeader("applicationKeyId", keyId);
-      await SendFileAsync(request.t(), 1, "");
+      await SendFileAsync(request.AsString(), 1, "");
     }
     public async Task DeleteBucketAsync(string bucketId)
     {
@@ -26,7 +26,7 @@ namespace CloudStorage2
       BuildRequestPath("b2_delete_bucket", request);
       ((TransferEngine)this).AddCustomHeader("accountId", options.CurrentAccountId());
       ((TransferEngine)this).AddCustomHeader("bucketId", bucketId);
-      await SendFileAsync(request.t(), 1, "");
+      await SendFileAsync(request.AsString(), 1, "");
     }
     public async Task DeleteFileVersionsAsync(string bucketId, string fileName)
     {
@@ -50,7 +50,7 @@ namespace CloudStorage2
         {
           ((TransferEngine)this).AddCustomHeader("fileName", fileName);
           ((TransferEngine)this).AddCustomHeader("fileId", fileVersions.o(index));
-          await SendFileAsync(request.t(), 1, "");
+          await SendFileAsync(request.AsString(), 1, "");
         }
       }
       finally
@@ -77,7 +77,7 @@ namespace CloudStorage2
         BuildRequestPath("b2_delete_file_version", request);
         ((TransferEngine)this).AddCustomHeader("fileName", fileInfo.FileName());
         ((TransferEngine)this).AddCustomHeader("fileId", fileId);
-        await SendFileAsync(request.t(), 1, "");
+        await SendFileAsync(request.AsString(), 1, "");
       }
       finally
       {
@@ -91,36 +91,36 @@ namespace CloudStorage2
       // holds the DownloadURL. If lastErrorBuffer is empty, the two settings must be consistent,
       // and AbortUploadAsync is called when the URL still has to be obtained. If lastErrorBuffer
       // is not empty, only the URL is required.
-      if (lastErrorBuffer.W() == 0)
+      if (lastErrorBuffer.CharCount() == 0)
       {
-        if (sha1Buffer.W() > 0 && fileNameBuffer.W() == 0) throw new CodecException(202, "The DownloadURL config must be set if the DownloadAuthToken config is set.");
-        if (sha1Buffer.W() == 0 && fileNameBuffer.W() > 0)
+        if (sha1Buffer.CharCount() > 0 && fileNameBuffer.CharCount() == 0) throw new CodecException(202, "The DownloadURL config must be set if the DownloadAuthToken config is set.");
+        if (sha1Buffer.CharCount() == 0 && fileNameBuffer.CharCount() > 0)
         {
           // Only a URL and no token is allowed when contentTypeBuffer or checksumBuffer is
           // non-empty.
-          if (contentTypeBuffer.W() == 0 && checksumBuffer.W() == 0) throw new CodecException(202, "The DownloadAuthToken config must be set if the DownloadURL config is set.");
+          if (contentTypeBuffer.CharCount() == 0 && checksumBuffer.CharCount() == 0) throw new CodecException(202, "The DownloadAuthToken config must be set if the DownloadURL config is set.");
           await AbortUploadAsync();
         }
-        if (sha1Buffer.W() == 0 && fileNameBuffer.W() == 0) await AbortUploadAsync();
+        if (sha1Buffer.CharCount() == 0 && fileNameBuffer.CharCount() == 0) await AbortUploadAsync();
       }
       else
       {
-        if (fileNameBuffer.W() == 0) throw new CodecException(202, "The DownloadURL config cannot be empty; call Authorize() or set it manually.");
+        if (fileNameBuffer.CharCount() == 0) throw new CodecException(202, "The DownloadURL config cannot be empty; call Authorize() or set it manually.");
       }
       ValidateValue(bucketName, "BucketName must be specified when calling this method.", true);
       ValidateValue(fileName, "FileName must be specified when calling this method.", true);
       TextBuilder3 request = new TextBuilder3();
       // Builds the address as the download URL, then "/file/", then the bucket name, "/" and the
       // file name. For example, bucket "b" and file "x.txt" give "<url>/file/b/x.txt".
-      request.y(fileNameBuffer.t());
-      request.W("/file/");
-      request.Vc(bucketName);
-      request.o('/');
-      request.Vc(fileName);
-      if (sha1Buffer.W() > 0) authorizationState = 1;
+      request.SetTo(fileNameBuffer.AsString());
+      request.Add("/file/");
+      request.AddUrlEncoded(bucketName);
+      request.AppendCharacter('/');
+      request.AddUrlEncoded(fileName);
+      if (sha1Buffer.CharCount() > 0) authorizationState = 1;
       // A non-empty download token takes priority over lastErrorBuffer, and authorizationState is
       // set to 1 only when that token is used.
-      await SendRequestAsync(request.t(), sha1Buffer.W() > 0 ? sha1Buffer.t() : lastErrorBuffer.t());
+      await SendRequestAsync(request.AsString(), sha1Buffer.CharCount() > 0 ? sha1Buffer.AsString() : lastErrorBuffer.AsString());
     }
     public async Task DownloadFileByIdAsync(string fileId)
     {
@@ -129,7 +129,7 @@ namespace CloudStorage2
       TextBuilder3 request = new TextBuilder3();
       BuildRequestPath("b2_download_file_by_id", request);
       ((TransferEngine)this).AddCustomHeader("fileId", fileId);
-      await SendRequestAsync(request.t(), lastErrorBuffer.t());
+      await SendRequestAsync(request.AsString(), lastErrorBuffer.AsString());
     }
     public async Task GetBucketAsync(string bucketId)
     {
@@ -139,7 +139,7 @@ namespace CloudStorage2
       BuildRequestPath("b2_list_buckets", request);
       ((TransferEngine)this).AddCustomHeader("accountId", options.CurrentAccountId());
       ((TransferEngine)this).AddCustomHeader("bucketId", bucketId);
-      await SendFileAsync(request.t(), 1, "");
+      await SendFileAsync(request.AsString(), 1, "");
       ReadTextAsync("/json/buckets");
       // The list call is filtered by bucketId. A zero result from GetLocalPath after reading
       // "/json/buckets" is reported as a not_found server error.
@@ -162,7 +162,7 @@ namespace CloudStorage2
       ((TransferEngine)this).AddCustomHeader("bucketId", bucketId);
       ((TransferEngine)this).AddCustomHeader("fileNamePrefix", namePrefix);
       AddCustomIntHeader("validDurationInSeconds", validityDuration);
-      await SendFileAsync(request.t(), 1, "");
+      await SendFileAsync(request.AsString(), 1, "");
       // The returned string is the value read at "/json/authorizationToken".
       ReadTextAsync("/json/authorizationToken");
       return GetEncryptionKey();
@@ -189,7 +189,7 @@ namespace CloudStorage2
       BuildRequestPath("b2_hide_file", request);
       ((TransferEngine)this).AddCustomHeader("bucketId", bucketId);
       ((TransferEngine)this).AddCustomHeader("fileName", fileName);
-      await SendFileAsync(request.t(), 1, "");
+      await SendFileAsync(request.AsString(), 1, "");
       // The returned string is the value read at "/json/fileId" from the hide response.
       ReadTextAsync("/json/fileId");
       return GetEncryptionKey();

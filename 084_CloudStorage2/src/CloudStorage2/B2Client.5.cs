@@ -9,51 +9,51 @@ namespace CloudStorage2 {
       TextBuilder3 request = new TextBuilder3();
       // A start point is used only when the previous call listed the same kind; version listings
       // keep their cursor in a separate buffer from file-name and unfinished-file listings.
-      bool hasStartName = lastPartNumber == listKind && (listKind == 2 ? idempotencyKeyBuffer.W() > 0 : uploadUrlBuffer.W() > 0);
+      bool hasStartName = lastPartNumber == listKind && (listKind == 2 ? idempotencyKeyBuffer.CharCount() > 0 : uploadUrlBuffer.CharCount() > 0);
       // With no prefix set, the prefix falls back to the value from options; a prefix that is
       // already set is left unchanged.
-      if (GetCharCount(options.GetAllowedBucketId()) > 0 && descriptionBuffer.W() == 0) {
-        descriptionBuffer.y(options.GetAllowedBucketId());
+      if (GetCharCount(options.GetAllowedBucketId()) > 0 && descriptionBuffer.CharCount() == 0) {
+        descriptionBuffer.SetTo(options.GetAllowedBucketId());
       }
 
       AddCustomHeader("bucketId", bucketId);
       // Unfinished large-file listings name this field namePrefix, while the other listings call
       // it prefix.
-      AddHeader(listKind == 1 ? "namePrefix" : "prefix", descriptionBuffer.t());
+      AddHeader(listKind == 1 ? "namePrefix" : "prefix", descriptionBuffer.AsString());
       switch (listKind) {
         case 0:
           BuildRequestPath("b2_list_file_names", request);
-          AddHeader("delimiter", bucketIdBuffer.t());
+          AddHeader("delimiter", bucketIdBuffer.AsString());
           AddIntHeaderIf(maxResults != -1, "maxFileCount", maxResults);
           if (hasStartName) {
-            AddCustomHeader("startFileName", uploadUrlBuffer.t());
+            AddCustomHeader("startFileName", uploadUrlBuffer.AsString());
           }
           break;
 
         case 1:
           BuildRequestPath("b2_list_unfinished_large_files", request);
           if (hasStartName) {
-            AddCustomHeader("startFileId", uploadUrlBuffer.t());
+            AddCustomHeader("startFileId", uploadUrlBuffer.AsString());
           }
           break;
 
         case 2:
           BuildRequestPath("b2_list_file_versions", request);
-          AddHeader("delimiter", bucketIdBuffer.t());
+          AddHeader("delimiter", bucketIdBuffer.AsString());
           AddIntHeaderIf(maxResults != -1, "maxFileCount", maxResults);
           if (hasStartName) {
             StringList startValues = new StringList();
             // The version cursor holds the next file name and, when present, the next file id,
             // joined by the "<#[|]#>" marker; a name without an id yields one value, so
             // startFileId is sent only when both were saved.
-            ReadHeaderValues(idempotencyKeyBuffer.t(), "<#[|]#>", startValues);
+            ReadHeaderValues(idempotencyKeyBuffer.AsString(), "<#[|]#>", startValues);
             AddCustomHeader("startFileName", startValues.o(0));
             AddHeaderIf(startValues.o() == 2, "startFileId", startValues.o(1));
           }
           break;
       }
 
-      await SendFileAsync(request.t(), 1, "");
+      await SendFileAsync(request.AsString(), 1, "");
       // The page list is kept only when paging is accumulated and this call continues the same
       // listing kind from a saved start point; otherwise a new listing begins with an empty list.
       if (!(AccumulatePages && lastPartNumber == listKind) || !hasStartName) {
@@ -64,13 +64,13 @@ namespace CloudStorage2 {
       switch (listKind) {
         case 0:
           if (!await ReadChildAsync("/json/nextFileName", true, uploadUrlBuffer)) {
-            uploadUrlBuffer.K();
+            uploadUrlBuffer.Reset();
           }
           break;
 
         case 1:
           if (!await ReadChildAsync("/json/nextFileId", true, uploadUrlBuffer)) {
-            uploadUrlBuffer.K();
+            uploadUrlBuffer.Reset();
           }
           break;
 
@@ -79,13 +79,13 @@ namespace CloudStorage2 {
           // on, so both halves survive to the next call.
           if (await ReadChildAsync("/json/nextFileName", true, idempotencyKeyBuffer)) {
             if (await PatchAsync("/json/nextFileId") && !GetStatusKind()) {
-              idempotencyKeyBuffer.W("<#[|]#>");
-              idempotencyKeyBuffer.W(GetEncryptionKey());
+              idempotencyKeyBuffer.Add("<#[|]#>");
+              idempotencyKeyBuffer.Add(GetEncryptionKey());
             }
           } else {
             // A missing next value clears the cursor, which tells the caller that the listing is
             // complete.
-            idempotencyKeyBuffer.K();
+            idempotencyKeyBuffer.Reset();
           }
           break;
       }
@@ -104,9 +104,9 @@ namespace CloudStorage2 {
         AddCustomHeader("bucketId", bucketId);
         AddCustomIntHeader("maxFileCount", 10000);
         AddCustomHeader("prefix", prefix);
-        AddHeader("startFileName", nextName.t());
-        AddHeader("startFileId", nextId.t());
-        await SendFileAsync(request.t(), 1, "");
+        AddHeader("startFileName", nextName.AsString());
+        AddHeader("startFileId", nextId.AsString());
+        await SendFileAsync(request.AsString(), 1, "");
         ReadTextAsync("/json/files");
         int count = GetLocalPath();
         for (int index = 1; index <= count; index++) {
@@ -120,31 +120,31 @@ namespace CloudStorage2 {
         }
 
         if (!await ReadChildAsync("/json/nextFileName", true, nextName)) {
-          nextName.K();
+          nextName.Reset();
         }
 
         if (!await ReadChildAsync("/json/nextFileId", true, nextId)) {
-          nextId.K();
+          nextId.Reset();
         }
-      } while (nextName.W() > 0 || nextId.W() > 0);
+      } while (nextName.CharCount() > 0 || nextId.CharCount() > 0);
     }
 
     private async Task ListPartsAsync(string fileId, int maxPartCount, bool isFinal, ObjectList2 parts, TextBuilder3 partCursor) {
       TextBuilder3 request = new TextBuilder3();
       BuildRequestPath("b2_list_parts", request);
       AddCustomHeader("fileId", fileId);
-      AddIntHeaderIf(partCursor.W() > 0, "startPartNumber", partCursor.v());
+      AddIntHeaderIf(partCursor.CharCount() > 0, "startPartNumber", partCursor.ParseInt());
       AddIntHeaderIf(maxPartCount != -1, "maxPartCount", maxPartCount);
-      await SendFileAsync(request.t(), 1, "");
+      await SendFileAsync(request.AsString(), 1, "");
       // Parts are cleared on a first page, when the cursor is empty, and on a final call when
       // pages are not being accumulated.
-      if ((isFinal && !AccumulatePages) || partCursor.W() == 0) {
+      if ((isFinal && !AccumulatePages) || partCursor.CharCount() == 0) {
         parts.Clear();
       }
 
       await ReadMetadataAsync(isFinal, parts);
       if (!await ReadChildAsync("/json/nextPartNumber", true, partCursor)) {
-        partCursor.K();
+        partCursor.Reset();
       }
     }
 
@@ -180,14 +180,14 @@ namespace CloudStorage2 {
 
       if (await PatchAsync("/json/authorizationToken")) {
         options.SetAuthorizationToken(GetEncryptionKey());
-        lastErrorBuffer.y(GetEncryptionKey());
+        lastErrorBuffer.SetTo(GetEncryptionKey());
       }
 
       if (await PatchAsync("/json/allowed/capabilities")) {
         StringList capabilities = new StringList();
         FillList(capabilities);
         JoinValues(capabilities, ",", ContentBuffer);
-        options.SetCapabilities(ContentBuffer.t());
+        options.SetCapabilities(ContentBuffer.AsString());
       }
 
       if (await PatchAsync("/json/absoluteMinimumPartSize")) {
@@ -214,33 +214,33 @@ namespace CloudStorage2 {
       int keyCount = GetLocalPath();
       for (int keyIndex = 1; keyIndex <= keyCount; keyIndex++) {
         AppendIndex("/json/keys", keyIndex);
-        keyPath.y(GetPostData());
+        keyPath.SetTo(GetPostData());
         KeyRecord key = new KeyRecord();
-        if (await ExistsPathAsync(keyPath.t(), "/bucketId")) {
+        if (await ExistsPathAsync(keyPath.AsString(), "/bucketId")) {
           key.SetBucketId(GetEncryptionKey());
         }
 
-        if (await ExistsPathAsync(keyPath.t(), "/namePrefix")) {
+        if (await ExistsPathAsync(keyPath.AsString(), "/namePrefix")) {
           key.SetNamePrefix(GetEncryptionKey());
         }
 
-        if (await ExistsPathAsync(keyPath.t(), "/capabilities")) {
+        if (await ExistsPathAsync(keyPath.AsString(), "/capabilities")) {
           // One capability list is reused for every key; each key's capabilities are joined by
           // commas before they are stored.
           FillList(capabilities);
           JoinValues(capabilities, ",", ContentBuffer);
-          key.SetCapabilities(ContentBuffer.t());
+          key.SetCapabilities(ContentBuffer.AsString());
         }
 
-        if (await ExistsPathAsync(keyPath.t(), "/expirationTimestamp")) {
+        if (await ExistsPathAsync(keyPath.AsString(), "/expirationTimestamp")) {
           key.SetExpirationTimestamp(GetEncryptionIV());
         }
 
-        if (await ExistsPathAsync(keyPath.t(), "/applicationKeyId")) {
+        if (await ExistsPathAsync(keyPath.AsString(), "/applicationKeyId")) {
           key.SetKeyId(GetEncryptionKey());
         }
 
-        if (await ExistsPathAsync(keyPath.t(), "/keyName")) {
+        if (await ExistsPathAsync(keyPath.AsString(), "/keyName")) {
           key.SetKeyName(GetEncryptionKey());
         }
 

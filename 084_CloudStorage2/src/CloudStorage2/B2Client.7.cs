@@ -17,20 +17,20 @@ namespace CloudStorage2 {
             // re-read from it.
             if (Flag && (Length > 0 || UploadStream != null) && HasEncryption()) {
                 ReadTempFileName(Request);
-                await TransferDataAsync(Request.t(), true, payloadBuffer, UploadStream);
+                await TransferDataAsync(Request.AsString(), true, payloadBuffer, UploadStream);
                 HasFlag = true;
-                Length = GetFileLength(Request.t());
+                Length = GetFileLength(Request.AsString());
             }
 
             try {
                 BeginProgressOnce(Length);
                 // The SHA1 header must describe the bytes actually sent, which is why it is
                 // computed after any encryption.
-                ComputeSha1(Request.t(), null, ContentBuffer);
-                AddHeader2("X-Bz-Content-Sha1", ContentBuffer.t());
+                ComputeSha1(Request.AsString(), null, ContentBuffer);
+                AddHeader2("X-Bz-Content-Sha1", ContentBuffer.AsString());
 
                 SetFileId(Target);
-                if (await CheckSourceAsync(Request.t())) {
+                if (await CheckSourceAsync(Request.AsString())) {
                     await UploadFragment(SourceId, 2, payloadBuffer.ToBytes(), payloadBuffer.Size(), true);
                 } else {
                     await SendFileAsync(SourceId, 2, "");
@@ -39,7 +39,7 @@ namespace CloudStorage2 {
                 EndProgress();
                 // The temp file is deleted only when this method created it, even if the upload
                 // fails.
-                if (HasFlag) DeleteFileQuietly(Request.t());
+                if (HasFlag) DeleteFileQuietly(Request.AsString());
             }
         }
 
@@ -49,7 +49,7 @@ namespace CloudStorage2 {
             try {
                 try {
                     ComputeSha1("", source, session);
-                    await SendPartDataAsync(source, session.t());
+                    await SendPartDataAsync(source, session.AsString());
                 } catch (CodecException ex) {
                     apiError = ex;
                     // Only one retry is made; a second failure from J propagates, as does any
@@ -59,9 +59,9 @@ namespace CloudStorage2 {
                         // every path, including a failed retry.
                         isCancelled = true;
                         ResetResponseState();
-                        await WriteMetadataAsync(resumeTokenBuffer.t(), true, partSha1Buffer, partHashBuffer);
+                        await WriteMetadataAsync(resumeTokenBuffer.AsString(), true, partSha1Buffer, partHashBuffer);
 
-                        await SendPartDataAsync(source, session.t());
+                        await SendPartDataAsync(source, session.AsString());
                     } else {
                         throw;
                     }
@@ -75,10 +75,10 @@ namespace CloudStorage2 {
         private async Task SendPartAsync(ByteBuffer4 source, string sha1) {
             authorizationState = 3; /* writing.large */
 
-            SetFileId(partHashBuffer.t());
+            SetFileId(partHashBuffer.AsString());
             AddIntHeader("X-Bz-Part-Number", resumePartCount);
             AddHeader2("X-Bz-Content-Sha1", sha1);
-            await UploadFragment(partSha1Buffer.t(), 2, source.ToBytes(), source.Size(), true);
+            await UploadFragment(partSha1Buffer.AsString(), 2, source.ToBytes(), source.Size(), true);
 
             // StartByte and the part number advance only after UploadFragment returns, so a failed
             // part keeps its number for the retry.
@@ -93,14 +93,14 @@ namespace CloudStorage2 {
             TextBuilder3 session = new TextBuilder3 { };
             try {
                 if (authorizationState == 0) {
-                    SetAuthorizationHeader(lastErrorBuffer.t());
+                    SetAuthorizationHeader(lastErrorBuffer.AsString());
                 }
 
                 AppendQueryParameters(remoteName, session);
                 ParseResponseHeaders();
 
                 SerializeHeaders();
-                SetUrl2(session.t());
+                SetUrl2(session.AsString());
 
                 SetBodySegment(data, 0, length);
                 await ExecuteRequestAsync(partNumber, isLastPart);
@@ -117,28 +117,28 @@ namespace CloudStorage2 {
             RemoveExpiredCookies();
 
             try {
-                Current.S(session.t());
+                Current.S(session.AsString());
                 await Current.Nu();
 
                 Current.J("/json/code");
-                errorResponse.i("Server Error [%s]", ((XmlQueryRunner)this).GetEncryptionKey());
+                errorResponse.SetFormatted("Server Error [%s]", ((XmlQueryRunner)this).GetEncryptionKey());
 
                 if (await PatchAsync("/json/message") && !GetStatusKind()) {
-                    errorResponse.R(": %s", ((XmlQueryRunner)this).GetEncryptionKey());
+                    errorResponse.AddFormatted(": %s", ((XmlQueryRunner)this).GetEncryptionKey());
                 }
             } catch (Exception) {
-                errorResponse.y("Unable to parse the response error from the received data.");
+                errorResponse.SetTo("Unable to parse the response error from the received data.");
             }
 
             // Only auth-token replies map to a code by authorizationState; 702 is the code
             // RetryAfterReauthAsync answers by re-authorizing and retrying the part once.
-            if (errorResponse.VR("bad_auth_token") || errorResponse.VR("expired_auth_token")) {
+            if (errorResponse.ContainsIgnoreCase("bad_auth_token") || errorResponse.ContainsIgnoreCase("expired_auth_token")) {
                 int errorCode;
                 switch (this.authorizationState) {
                     // With authorizationState 0, clearing lastErrorBuffer drops the value
                     // UploadFragment passes to SetAuthorizationHeader.
                     case 0: 
-                        lastErrorBuffer.K();
+                        lastErrorBuffer.Reset();
                         errorCode = 700;
                         break;
                     case 1: 
@@ -148,8 +148,8 @@ namespace CloudStorage2 {
                     // that the retry's WriteMetadataAsync fills them afresh before the part is
                     // resent.
                     case 3: 
-                        partHashBuffer.K();
-                        partSha1Buffer.K();
+                        partHashBuffer.Reset();
+                        partSha1Buffer.Reset();
                         errorCode = 702;
                         break;
                     case 2:
@@ -160,13 +160,13 @@ namespace CloudStorage2 {
                         break;
                 }
 
-                throw new CodecException(errorCode, errorResponse.t());
-            } else if (errorResponse.VR("service_unavailable") && errorResponse.VR("busy")) {
-                throw new CodecException(702, errorResponse.t());
-            } else if (errorResponse.VR("unauthorized") || errorResponse.VR("unsupported")) {
-                throw new CodecException(603, errorResponse.t());
+                throw new CodecException(errorCode, errorResponse.AsString());
+            } else if (errorResponse.ContainsIgnoreCase("service_unavailable") && errorResponse.ContainsIgnoreCase("busy")) {
+                throw new CodecException(702, errorResponse.AsString());
+            } else if (errorResponse.ContainsIgnoreCase("unauthorized") || errorResponse.ContainsIgnoreCase("unsupported")) {
+                throw new CodecException(603, errorResponse.AsString());
             } else {
-                throw new CodecException(600, errorResponse.t());
+                throw new CodecException(600, errorResponse.AsString());
             }
         }
     }

@@ -20,8 +20,8 @@ namespace CloudStorage2 {
 			else if (request.NameEquals("DownloadURL")) setting = fileNameBuffer;
 			else if (request.NameEquals("DownloadAuthToken")) setting = sha1Buffer;
 			if (setting == null) return await base.SendRequestAsync(request);
-			if (request.AsksForValue()) return setting.t();
-			setting.y(request.ValueText());
+			if (request.AsksForValue()) return setting.AsString();
+			setting.SetTo(request.ValueText());
 			return "";
 		}
 
@@ -31,15 +31,15 @@ namespace CloudStorage2 {
 		/// </summary>
 		private async Task AbortUploadAsync()
 		{
-			if (authorizationUrl.W() == 0) throw new CodecException(604, "The URL config must be set to the authorization endpoint.");
+			if (authorizationUrl.CharCount() == 0) throw new CodecException(604, "The URL config must be set to the authorization endpoint.");
 			TextBuilder3 request = new TextBuilder3();
-			request.y(authorizationUrl.t().TrimEnd('/'));
-			request.W("/b2api/v2/b2_authorize_account");
+			request.SetTo(authorizationUrl.AsString().TrimEnd('/'));
+			request.Add("/b2api/v2/b2_authorize_account");
 			int savedState = authorizationState;
 			authorizationState = 1;
 			try {
-				SetAuthorizationHeader("Basic " + System.Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes(contentTypeBuffer.t() + ":" + checksumBuffer.t())));
-				await SendFileAsync(request.t(), 1, "");
+				SetAuthorizationHeader("Basic " + System.Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes(contentTypeBuffer.AsString() + ":" + checksumBuffer.AsString())));
+				await SendFileAsync(request.AsString(), 1, "");
 			} finally {
 				authorizationState = savedState;
 			}
@@ -77,7 +77,7 @@ namespace CloudStorage2 {
 			TextBuilder3 request = new TextBuilder3();
 			BuildRequestPath("b2_list_buckets", request);
 			AddCustomHeader("accountId", options.CurrentAccountId());
-			await SendFileAsync(request.t(), 1, "");
+			await SendFileAsync(request.AsString(), 1, "");
 			tagList.Clear();
 			await ParseBucketListAsync(true, false);
 		}
@@ -89,7 +89,7 @@ namespace CloudStorage2 {
 			BuildRequestPath("b2_list_keys", request);
 			AddCustomHeader("accountId", options.CurrentAccountId());
 			AddIntHeaderIf(maxAppKeyResults > 0, "maxKeyCount", maxAppKeyResults);
-			await SendFileAsync(request.t(), 1, "");
+			await SendFileAsync(request.AsString(), 1, "");
 			partList.Clear();
 			await ParseKeysAsync();
 		}
@@ -99,20 +99,20 @@ namespace CloudStorage2 {
 		/// </summary>
 		private void AppendQueryParameters(string path, TextBuilder3 address)
 		{
-			address.y(path);
+			address.SetTo(path);
 			for (int i = 0; i < CustomHeaders.Count; i++) {
 				StringPair2 pair = (StringPair2)CustomHeaders[i];
-				address.o(i == 0 && path.IndexOf('?') < 0 ? '?' : '&');
-				address.Vc(pair.GetFirst());
-				address.o('=');
-				address.Vc(pair.GetSecond());
+				address.AppendCharacter(i == 0 && path.IndexOf('?') < 0 ? '?' : '&');
+				address.AddUrlEncoded(pair.GetFirst());
+				address.AppendCharacter('=');
+				address.AddUrlEncoded(pair.GetSecond());
 			}
 			for (int i = 0; i < queryParams.Count; i++) {
 				StringPair2 pair = (StringPair2)queryParams[i];
-				address.o(CustomHeaders.Count == 0 && i == 0 && path.IndexOf('?') < 0 ? '?' : '&');
-				address.Vc(pair.GetFirst());
-				address.o('=');
-				address.Vc(pair.GetSecond());
+				address.AppendCharacter(CustomHeaders.Count == 0 && i == 0 && path.IndexOf('?') < 0 ? '?' : '&');
+				address.AddUrlEncoded(pair.GetFirst());
+				address.AppendCharacter('=');
+				address.AddUrlEncoded(pair.GetSecond());
 			}
 		}
 
@@ -132,12 +132,12 @@ namespace CloudStorage2 {
 			TextBuilder3 headers = new TextBuilder3();
 			for (int i = 0; i < RequestHeaders2.Count; i++) {
 				StringPair2 header = (StringPair2)RequestHeaders2[i];
-				headers.W(header.GetFirst());
-				headers.W(": ");
-				headers.W(header.GetSecond());
-				headers.W("\r\n");
+				headers.Add(header.GetFirst());
+				headers.Add(": ");
+				headers.Add(header.GetSecond());
+				headers.Add("\r\n");
 			}
-			SetReferrer(headers.t());
+			SetReferrer(headers.AsString());
 		}
 
 		private int CompareText(string first, string second)
@@ -198,7 +198,7 @@ namespace CloudStorage2 {
 			TextBuilder3 request = new TextBuilder3();
 			BuildRequestPath("b2_cancel_large_file", request);
 			AddCustomHeader("fileId", multipartFileId);
-			await SendFileAsync(request.t(), 1, "");
+			await SendFileAsync(request.AsString(), 1, "");
 		}
 
 		/// <summary>
@@ -212,7 +212,7 @@ namespace CloudStorage2 {
 			TextBuilder3 cursor = new TextBuilder3();
 			do {
 				await ListPartsAsync(multipartFileId, -1, false, parts, cursor);
-			} while (cursor.W() > 0);
+			} while (cursor.CharCount() > 0);
 			System.Text.StringBuilder body = new System.Text.StringBuilder("{\"fileId\":\"").Append(multipartFileId).Append("\",\"partSha1Array\":[");
 			for (int i = 0; i < parts.Count; i++) {
 				PartRecord part = (PartRecord)parts[i];
@@ -221,7 +221,7 @@ namespace CloudStorage2 {
 			body.Append("]}");
 			TextBuilder3 request = new TextBuilder3();
 			BuildRequestPath("b2_finish_large_file", request);
-			await SendFileAsync(request.t(), 2, body.ToString());
+			await SendFileAsync(request.AsString(), 2, body.ToString());
 		}
 
 		public async Task AddMetadataAsync(string name, string value)
@@ -290,7 +290,7 @@ namespace CloudStorage2 {
 			await CleanupAsync();
 			TextBuilder3 request = new TextBuilder3();
 			BuildRequestPath(operation, request);
-			await SendDataAsync(request.t(), ParseHttpAction(httpMethod, 2), requestBody ?? "", true);
+			await SendDataAsync(request.AsString(), ParseHttpAction(httpMethod, 2), requestBody ?? "", true);
 			payloadBuffer.Empty();
 			payloadBuffer.SetContent(GetOutputBytes() ?? new byte[0]);
 		}
@@ -318,7 +318,7 @@ namespace CloudStorage2 {
 			await WriteValueAsync("contentType", ownerBuffer.GetLength() > 0 ? ownerBuffer.GetText() : "b2/x-auto");
 			await ValidateFileAsync("fileInfo", false);
 			await Staging.EndObjectAsync();
-			await SendFileAsync(request.t(), 2, Staging.GetText());
+			await SendFileAsync(request.AsString(), 2, Staging.GetText());
 			ReadTextAsync("/json/fileId");
 			return GetEncryptionKey();
 		}

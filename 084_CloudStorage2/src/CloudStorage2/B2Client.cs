@@ -69,32 +69,32 @@ namespace CloudStorage2 {
 			simpleUploadLimit = -1L;
 			isCancelled = false;
 			options.Reset();
-			apiRootBuffer.K();
-			nameBuffer.K();
+			apiRootBuffer.Reset();
+			nameBuffer.Reset();
 			partList.Clear();
-			checksumBuffer.K();
-			contentTypeBuffer.K();
-			lastErrorBuffer.K();
-			partHashBuffer.K();
-			resumeTokenBuffer.K();
-			partSha1Buffer.K();
+			checksumBuffer.Reset();
+			contentTypeBuffer.Reset();
+			lastErrorBuffer.Reset();
+			partHashBuffer.Reset();
+			resumeTokenBuffer.Reset();
+			partSha1Buffer.Reset();
 			tagList.Clear();
-			reservedBuffer.K();
-			ownerBuffer.K();
-			bucketIdBuffer.K();
-			sha1Buffer.K();
-			fileNameBuffer.K();
+			reservedBuffer.Reset();
+			ownerBuffer.Reset();
+			bucketIdBuffer.Reset();
+			sha1Buffer.Reset();
+			fileNameBuffer.Reset();
 			payloadBuffer.Empty();
-			this.uploadUrlBuffer.K();
+			this.uploadUrlBuffer.Reset();
 			customFieldList.Clear();
-			authTokenBuffer.K();
+			authTokenBuffer.Reset();
 			fileFilterList.Clear();
-			targetPathBuffer.K();
+			targetPathBuffer.Reset();
 			labelList.Clear();
-			descriptionBuffer.K();
+			descriptionBuffer.Reset();
 			requestHeaders.Clear();
-			responseHeaders.K();
-			idempotencyKeyBuffer.K();
+			responseHeaders.Reset();
+			idempotencyKeyBuffer.Reset();
 		}
 
 		public AccountInfo2 IsTrue()
@@ -104,12 +104,12 @@ namespace CloudStorage2 {
 
 		public string GetAppKeyMarker()
 		{
-			return nameBuffer.t();
+			return nameBuffer.AsString();
 		}
 
 		public void OptionsAsync(string value)
 		{
-			nameBuffer.y(value);
+			nameBuffer.SetTo(value);
 		}
 
 		public ObjectList2 GetIsTransferring()
@@ -119,26 +119,26 @@ namespace CloudStorage2 {
 
 		public string GetEncryptionPassword()
 		{
-			return checksumBuffer.t();
+			return checksumBuffer.AsString();
 		}
 
 		public void SetChecksum(string value)
 		{
 			// A change counts as pending only when a checksum was already set and the new value
 			// differs; the first assignment never sets the flag.
-			if (checksumBuffer.W() > 0 && ! checksumBuffer.u(value)) hasPendingChanges = true;
-			checksumBuffer.y(value);
+			if (checksumBuffer.CharCount() > 0 && ! checksumBuffer.EqualsNoCase(value)) hasPendingChanges = true;
+			checksumBuffer.SetTo(value);
 		}
 
 		public string GetSubTree()
 		{
-			return contentTypeBuffer.t();
+			return contentTypeBuffer.AsString();
 		}
 
 		public void HeadAsync(string value)
 		{
-			if (contentTypeBuffer.W() > 0 && !contentTypeBuffer.u(value)) hasPendingChanges = true;
-			contentTypeBuffer.y(value);
+			if (contentTypeBuffer.CharCount() > 0 && !contentTypeBuffer.EqualsNoCase(value)) hasPendingChanges = true;
+			contentTypeBuffer.SetTo(value);
 		}
 
 		public ObjectList2 GetKdfAlgorithm()
@@ -148,22 +148,22 @@ namespace CloudStorage2 {
 
 		public string GetContentType()
 		{
-			return ownerBuffer.t();
+			return ownerBuffer.AsString();
 		}
 
 		public void MoveToAsync(string value)
 		{
-			ownerBuffer.y(value);
+			ownerBuffer.SetTo(value);
 		}
 
 		public string ResetState()
 		{
-			return bucketIdBuffer.t();
+			return bucketIdBuffer.AsString();
 		}
 
 		public void SetBucketId2(string value)
 		{
-			bucketIdBuffer.y(value);
+			bucketIdBuffer.SetTo(value);
 		}
 
 		public byte[] ReceiveAsync()
@@ -178,12 +178,12 @@ namespace CloudStorage2 {
 
 		public string ResetState2()
 		{
-			return this.uploadUrlBuffer.t();
+			return this.uploadUrlBuffer.AsString();
 		}
 
 		public void SetEncryptionKey(string value)
 		{
-			this.uploadUrlBuffer.y(value);
+			this.uploadUrlBuffer.SetTo(value);
 		}
 
 		public ObjectList2 GetCustomFields()
@@ -258,22 +258,22 @@ namespace CloudStorage2 {
 
 		public string GetSourceHash()
 		{
-			return this.responseHeaders.t();
+			return this.responseHeaders.AsString();
 		}
 
 		public void SetSourceHash(string value)
 		{
-			this.responseHeaders.y(value);
+			this.responseHeaders.SetTo(value);
 		}
 
 		public string GetTargetPath()
 		{
-			return targetPathBuffer.t();
+			return targetPathBuffer.AsString();
 		}
 
 		public void GetAsync(string value)
 		{
-			targetPathBuffer.y(value);
+			targetPathBuffer.SetTo(value);
 		}
 
 		public ObjectList2 GetLabels()
@@ -283,12 +283,12 @@ namespace CloudStorage2 {
 
 		public string GetDescription()
 		{
-			return this.descriptionBuffer.t();
+			return this.descriptionBuffer.AsString();
 		}
 
 		public void SetDescription(string value)
 		{
-			this.descriptionBuffer.y(value);
+			this.descriptionBuffer.SetTo(value);
 		}
 
 		public ObjectList2 GetRetentionList()
@@ -298,34 +298,34 @@ namespace CloudStorage2 {
 
 		public string GetLocation()
 		{
-			return base.Range.t();
+			return base.Range.AsString();
 		}
 
 		public void SetLocation(string value)
 		{
-			base.Range.y(value);
+			base.Range.SetTo(value);
 		}
 
 		public string BuildResumeToken()
 		{
 			// An empty string means there is nothing to resume: either no parts have been counted
 			// yet or no resume token is held.
-			if (resumePartCount <= 0 || this.resumeTokenBuffer.W() == 0) return "";
-			ContentBuffer.Vt(this.resumeTokenBuffer);
+			if (resumePartCount <= 0 || this.resumeTokenBuffer.CharCount() == 0) return "";
+			ContentBuffer.SetFrom(this.resumeTokenBuffer);
 			// Fields are joined with the same separator that ResumeUpload splits on, so the two
 			// formats must change together.
-			ContentBuffer.W("<#[|]#>");
-			ContentBuffer.K(resumePartCount);
+			ContentBuffer.Add("<#[|]#>");
+			ContentBuffer.AppendInteger(resumePartCount);
 			// The part SHA-1 and part hash are written only as a pair, giving either two or four
 			// fields; a single extra field would be rejected when the token is read back.
-			if (this.partSha1Buffer.W() > 0 && partHashBuffer.W() > 0)
+			if (this.partSha1Buffer.CharCount() > 0 && partHashBuffer.CharCount() > 0)
 			{
-				ContentBuffer.W("<#[|]#>");
-				ContentBuffer.W(this.partSha1Buffer.t());
-				ContentBuffer.W("<#[|]#>");
-				ContentBuffer.W(partHashBuffer.t());
+				ContentBuffer.Add("<#[|]#>");
+				ContentBuffer.Add(this.partSha1Buffer.AsString());
+				ContentBuffer.Add("<#[|]#>");
+				ContentBuffer.Add(partHashBuffer.AsString());
 			}
-			return ContentBuffer.t();
+			return ContentBuffer.AsString();
 		}
 
 		public void ResumeUpload(string value)
@@ -338,7 +338,7 @@ namespace CloudStorage2 {
 			{
 				throw new CodecException(202, "Invalid ResumableUploadState value.");
 			}
-			this.resumeTokenBuffer.y(parts.o(0));
+			this.resumeTokenBuffer.SetTo(parts.o(0));
 			resumePartCount = parts.f(1);
 			// A part count of zero or below is rejected, matching BuildResumeToken, which never
 			// writes one.
@@ -350,8 +350,8 @@ namespace CloudStorage2 {
 			// were.
 			if (parts.o() == 4)
 			{
-				this.partSha1Buffer.y(parts.o(2));
-				this.partHashBuffer.y(parts.o(3));
+				this.partSha1Buffer.SetTo(parts.o(2));
+				this.partHashBuffer.SetTo(parts.o(3));
 			}
 		}
 
@@ -372,12 +372,12 @@ namespace CloudStorage2 {
 
 		public string GetIdempotencyKey()
 		{
-			return this.idempotencyKeyBuffer.t();
+			return this.idempotencyKeyBuffer.AsString();
 		}
 
 		public void SetIdempotencyKey(string value)
 		{
-			this.idempotencyKeyBuffer.y(value);
+			this.idempotencyKeyBuffer.SetTo(value);
 		}
 
 		private void BuildRequestPath(string operation, TextBuilder3 target)
@@ -385,11 +385,11 @@ namespace CloudStorage2 {
 			// The path is rebuilt from the API root each time, so the target's earlier contents
 			// are replaced. Example: operation "b2_list_buckets" gives root +
 			// "/b2api/v2/b2_list_buckets".
-			target.y(apiRootBuffer.t());
-			target.W("/b2api/");
-			target.W("v2");
-			target.o('/');
-			target.W(operation);
+			target.SetTo(apiRootBuffer.AsString());
+			target.Add("/b2api/");
+			target.Add("v2");
+			target.AppendCharacter('/');
+			target.Add(operation);
 		}
 
 		private void ComputeSha1(string text, ByteBuffer4 data, TextBuilder3 result)

@@ -59,18 +59,18 @@ namespace CloudStorage2
 			// The builders are cleared in place rather than replaced. A clone made earlier holds
 			// the same builder objects, so whatever K changes in them is seen through that clone
 			// as well.
-			title.K();
-            artist.K();
-            album.K();
-			genre.K();
-			comment.K();
-			path.K();
-			url.K();
-			label.K();
-			code.K();
-			tag.K();
-			owner.K();
-			note.K();
+			title.Reset();
+            artist.Reset();
+            album.Reset();
+			genre.Reset();
+			comment.Reset();
+			path.Reset();
+			url.Reset();
+			label.Reset();
+			code.Reset();
+			tag.Reset();
+			owner.Reset();
+			note.Reset();
 		}
         /// <summary>
         /// Returns <b>Title</b> as a Unicode string.
@@ -79,7 +79,7 @@ namespace CloudStorage2
 		{
 			// The text goes through the builder rather than being held as a string field. Each
 			// getter reads whatever the shared builder holds at the time of the call.
-			return title.t();
+			return title.AsString();
 		}
         /// <summary>
 		/// Sets <b>Title</b> from a Unicode string.
@@ -89,14 +89,14 @@ namespace CloudStorage2
 		{
 			// The value is handed to the builder unchanged. Any handling of null or empty text is
 			// left to TextBuilder3.y.
-			title.y(value);
+			title.SetTo(value);
 		}
         /// <summary>
         /// Returns <b>Artist</b> as a Unicode string.
 		/// </summary>
         public string Artist()
 		{
-            return artist.t();
+            return artist.AsString();
 		}
         ///<summary>
         /// Sets <b>Artist</b> from a Unicode string.
@@ -104,14 +104,14 @@ namespace CloudStorage2
 		///</summary>
         public void Artist(string value)
 		{
-			artist.y(value);
+			artist.SetTo(value);
 		}
         /// <summary>
         /// Returns <b>Album</b> as a Unicode string.
 		/// </summary>
         public string Album()
 		{
-			return album.t();
+			return album.AsString();
 		}
         /// <summary>
         /// Sets <b>Album</b> from a Unicode string.
@@ -119,14 +119,14 @@ namespace CloudStorage2
 		/// </summary>
         public void Album(string value)
 		{
-			album.y(value);
+			album.SetTo(value);
 		}
         /// <summary>
         /// Returns <b>Genre</b> as a Unicode string.
 		/// </summary>
         public string Genre()
 		{
-            return genre.t();
+            return genre.AsString();
 		}
         /// <summary>
         /// Sets <b>Genre</b> from a Unicode string.
@@ -134,14 +134,14 @@ namespace CloudStorage2
 		/// </summary>
         public void Genre(string value)
 		{
-            genre.y(value);
+            genre.SetTo(value);
 		}
         /// <summary>
         /// Returns <b>Comment</b> as a Unicode string.
 		/// </summary>
         public string Comment()
 		{
-            return comment.t();
+            return comment.AsString();
 		}
         /// <summary>
         /// Sets <b>Comment</b> from a Unicode string.
@@ -149,14 +149,14 @@ namespace CloudStorage2
 		/// </summary>
         public void Comment(string value)
 		{
-            comment.y(value);
+            comment.SetTo(value);
 		}
         /// <summary>
         /// Returns <b>Path</b> as a Unicode string.
 		/// </summary>
         public string Path()
 		{
-            return path.t();
+            return path.AsString();
 		}
         /// <summary>
         /// Sets <b>Path</b> from a Unicode string.
@@ -164,14 +164,14 @@ namespace CloudStorage2
 		/// </summary>
         public void Path(string value)
 		{
-            path.y(value);
+            path.SetTo(value);
 		}
         /// <summary>
         /// Returns <b>Url</b> as a Unicode string.
 		/// </summary>
         public string Url()
 		{
-            return url.t();
+            return url.AsString();
 		}
         /// <summary>
         /// Sets <b>Url</b> from a Unicode string.
@@ -179,14 +179,14 @@ namespace CloudStorage2
 		/// </summary>
         public void Url(string value)
 		{
-            url.y(value);
+            url.SetTo(value);
 		}
         /// <summary>
         /// Returns <b>Label</b> as a Unicode string.
 		/// </summary>
         public string Label()
 		{
-            return label.t();
+            return label.AsString();
 		}
         /// <summary>
         /// Sets <b>Label</b> from a Unicode string.
@@ -194,14 +194,14 @@ namespace CloudStorage2
 		/// </summary>
         public void Label(string value)
 		{
-            label.y(value);
+            label.SetTo(value);
 		}
         /// <summary>
         /// Returns <b>Code</b> as a Unicode string.
 		/// </summary>
         public string Code()
 		{
-            return code.t();
+            return code.AsString();
 		}
         /// <summary>
         /// Sets <b>Code</b> from a Unicode string.
@@ -209,14 +209,14 @@ namespace CloudStorage2
 		/// </summary>
         public void Code(string value)
 		{
-            code.y(value);
+            code.SetTo(value);
 		}
         /// <summary>
         /// Returns <b>Tag</b> as a Unicode string.
 		/// </summary>
         public string Tag()
 		{
-            return tag.t();
+            return tag.AsString();
 		}
         /// <summary>
         /// Sets <b>Tag</b> from a Unicode string.
@@ -224,14 +224,14 @@ namespace CloudStorage2
 		/// </summary>
         public void Tag(string value)
 		{
-            tag.y(value);
+            tag.SetTo(value);
 		}
         /// <summary>
         /// Returns <b>Owner</b> as a Unicode string.
 		/// </summary>
         public string Owner()
 		{
-            return owner.t();
+            return owner.AsString();
 		}
         /// <summary>
         /// Sets <b>Owner</b> from a Unicode string.
@@ -239,14 +239,14 @@ namespace CloudStorage2
 		/// </summary>
         public void Owner(string value)
 		{
-            owner.y(value);
+            owner.SetTo(value);
 		}
         /// <summary>
         /// Returns <b>Note</b> as a Unicode string.
 		/// </summary>
         public string Note()
 		{
-            return note.t();
+            return note.AsString();
 		}
         /// <summary>
         /// Sets <b>Note</b> from a Unicode string.
@@ -254,7 +254,7 @@ namespace CloudStorage2
 		/// </summary>
         public void Note(string value)
 		{
-            note.y(value);
+            note.SetTo(value);
 		}
         /// <summary>
         /// Returns <b>StartOffset</b> as a 64-bit signed integer.
@@ -397,16 +397,16 @@ namespace CloudStorage2
 			sampleRate = 0;
 			// The builders are cleared in place. A Track produced by Clone before this call shares
 			// them and sees the cleared text too.
-			name.K();
-            artist.K();
-            album.K();
-			genre.K();
-			comment.K();
-			composer.K();
-            publisher.K();
-			lyrics.K();
-			credits.K();
-            notes.K();
+			name.Reset();
+            artist.Reset();
+            album.Reset();
+			genre.Reset();
+			comment.Reset();
+			composer.Reset();
+            publisher.Reset();
+			lyrics.Reset();
+			credits.Reset();
+            notes.Reset();
         }
         /// <summary>
         /// Returns <b>Number</b> as a signed integer.
@@ -428,7 +428,7 @@ namespace CloudStorage2
         /// </summary>
         public string Name()
 		{
-            return name.t();
+            return name.AsString();
 		}
         /// <summary>
         /// Sets <b>Name</b> from a Unicode string.
@@ -438,7 +438,7 @@ namespace CloudStorage2
 		{
             // The text goes through the builder unchanged. Null and empty values are handled by
             // TextBuilder3.y.
-            name.y(value);
+            name.SetTo(value);
         }
         /// <summary>
         /// Returns <b>Flagged</b> as a boolean.
@@ -460,7 +460,7 @@ namespace CloudStorage2
         /// </summary>
         public string Artist()
 		{
-            return artist.t();
+            return artist.AsString();
 		}
         /// <summary>
         /// Sets <b>Artist</b> from a Unicode string.
@@ -468,14 +468,14 @@ namespace CloudStorage2
 		/// </summary>
         public void Artist(string value)
 		{
-            artist.y(value);
+            artist.SetTo(value);
         }
         /// <summary>
         /// Returns <b>Album</b> as a Unicode string.
         /// </summary>
         public string Album()
 		{
-            return album.t();
+            return album.AsString();
 		}
         /// <summary>
         /// Sets <b>Album</b> from a Unicode string.
@@ -483,14 +483,14 @@ namespace CloudStorage2
 		/// </summary>
         public void Album(string value)
 		{
-            album.y(value);
+            album.SetTo(value);
         }
         /// <summary>
         /// Returns <b>Genre</b> as a Unicode string.
         /// </summary>
         public string Genre()
         {
-            return genre.t();
+            return genre.AsString();
         }
         /// <summary>
         /// Sets <b>Genre</b> from a Unicode string.
@@ -498,14 +498,14 @@ namespace CloudStorage2
         /// </summary>
         public void Genre(string value)
         {
-            genre.y(value);
+            genre.SetTo(value);
         }
         /// <summary>
         /// Returns <b>Comment</b> as a Unicode string.
         /// </summary>
         public string Comment()
         {
-            return comment.t();
+            return comment.AsString();
         }
         /// <summary>
         /// Sets <b>Comment</b> from a Unicode string.
@@ -513,14 +513,14 @@ namespace CloudStorage2
         /// </summary>
         public void Comment(string value)
         {
-            comment.y(value);
+            comment.SetTo(value);
         }
         /// <summary>
         /// Returns <b>Composer</b> as a Unicode string.
         /// </summary>
         public string Composer()
         {
-            return composer.t();
+            return composer.AsString();
         }
         /// <summary>
         /// Sets <b>Composer</b> from a Unicode string.
@@ -528,14 +528,14 @@ namespace CloudStorage2
         /// </summary>
         public void Composer(string value)
         {
-            composer.y(value);
+            composer.SetTo(value);
         }
         /// <summary>
         /// Returns <b>Publisher</b> as a Unicode string.
         /// </summary>
         public string Publisher()
         {
-            return publisher.t();
+            return publisher.AsString();
         }
         /// <summary>
         /// Sets <b>Publisher</b> from a Unicode string.
@@ -543,14 +543,14 @@ namespace CloudStorage2
         /// </summary>
         public void Publisher(string value)
         {
-            publisher.y(value);
+            publisher.SetTo(value);
         }
         /// <summary>
         /// Returns <b>Lyrics</b> as a Unicode string.
         /// </summary>
         public string Lyrics()
 		{
-            return lyrics.t();
+            return lyrics.AsString();
 		}
         /// <summary>
         /// Sets <b>Lyrics</b> from a Unicode string.
@@ -558,14 +558,14 @@ namespace CloudStorage2
 		/// </summary>
         public void Lyrics(string value)
 		{
-            lyrics.y(value);
+            lyrics.SetTo(value);
         }
         /// <summary>
         /// Returns <b>Credits</b> as a Unicode string.
         /// </summary>
         public string Credits()
 		{
-            return credits.t();
+            return credits.AsString();
 		}
         /// <summary>
         /// Sets <b>Credits</b> from a Unicode string.
@@ -573,14 +573,14 @@ namespace CloudStorage2
 		/// </summary>
         public void Credits(string value)
 		{
-            credits.y(value);
+            credits.SetTo(value);
         }
         /// <summary>
         /// Returns <b>Notes</b> as a Unicode string.
         /// </summary>
         public string Notes()
         {
-            return notes.t();
+            return notes.AsString();
         }
         /// <summary>
         /// Sets <b>Notes</b> from a Unicode string.
@@ -588,7 +588,7 @@ namespace CloudStorage2
         /// </summary>
         public void Notes(string value)
         {
-            notes.y(value);
+            notes.SetTo(value);
         }
         /// <summary>
         /// Returns <b>DurationTicks</b> as a 64-bit signed integer.
@@ -697,11 +697,11 @@ namespace CloudStorage2
 			// The flag and counters go to false and zero, and the builders are cleared in place. A
 			// clone made earlier shares those builders and sees them cleared.
 			active = false;
-            title.K();
-            summary.K();
-            body.K();
-            footer.K();
-            signature.K();
+            title.Reset();
+            summary.Reset();
+            body.Reset();
+            footer.Reset();
+            signature.Reset();
 			priority = 0;
 			revision = 0;
 		}
@@ -726,7 +726,7 @@ namespace CloudStorage2
 		/// </summary>
 		public string Title()
 		{
-            return title.t();
+            return title.AsString();
 		}
         /// <summary>
         /// Sets <b>Title</b> from a Unicode string.
@@ -736,14 +736,14 @@ namespace CloudStorage2
 		{
             // The text goes through the builder unchanged, with null handling left to
             // TextBuilder3.y.
-            title.y(value);
+            title.SetTo(value);
 		}
         /// <summary>
         /// Returns <b>Summary</b> as a Unicode string.
 		/// </summary>
 		public string Summary()
 		{
-            return summary.t();
+            return summary.AsString();
 		}
         /// <summary>
         /// Sets <b>Summary</b> from a Unicode string.
@@ -751,14 +751,14 @@ namespace CloudStorage2
 		/// </summary>
 		public void Summary(string value)
 		{
-            summary.y(value);
+            summary.SetTo(value);
 		}
         /// <summary>
         /// Returns <b>Body</b> as a Unicode string.
 		/// </summary>
 		public string Body()
 		{
-			return body.t();
+			return body.AsString();
 		}
         /// <summary>
         /// Sets <b>Body</b> from a Unicode string.
@@ -766,14 +766,14 @@ namespace CloudStorage2
 		/// </summary>
 		public void Body(string value)
 		{
-			body.y(value);
+			body.SetTo(value);
 		}
         /// <summary>
         /// Returns <b>Footer</b> as a Unicode string.
 		/// </summary>
 		public string Footer()
 		{
-            return footer.t();
+            return footer.AsString();
 		}
         /// <summary>
         /// Sets <b>Footer</b> from a Unicode string.
@@ -781,14 +781,14 @@ namespace CloudStorage2
 		/// </summary>
 		public void Footer(string value)
 		{
-            footer.y(value);
+            footer.SetTo(value);
 		}
         /// <summary>
         /// Returns <b>Signature</b> as a Unicode string.
 		/// </summary>
 		public string Signature()
         {
-            return signature.t();
+            return signature.AsString();
         }
         /// <summary>
         /// Sets <b>Signature</b> from a Unicode string.
@@ -796,7 +796,7 @@ namespace CloudStorage2
 		/// </summary>
 		public void Signature(string value)
 		{
-            signature.y(value);
+            signature.SetTo(value);
 		}
         /// <summary>
         /// Returns <b>Priority</b> as a signed integer.
@@ -881,9 +881,9 @@ namespace CloudStorage2
 			offset = deadline = -1;
 			// The builders are cleared in place, so a clone made before Reset loses its text as
 			// well.
-			sender.K();
-            recipient.K();
-            subject.K();
+			sender.Reset();
+            recipient.Reset();
+            subject.Reset();
 		}
 
         /// <summary>
@@ -923,7 +923,7 @@ namespace CloudStorage2
 		/// </summary>
         public string Sender()
 		{
-			return sender.t();
+			return sender.AsString();
 		}
         /// <summary>
         /// Sets <b>Sender</b> from a Unicode string.
@@ -931,14 +931,14 @@ namespace CloudStorage2
 		/// </summary>
 		public void Sender(string value)
 		{
-			sender.y(value);
+			sender.SetTo(value);
 		}
         /// <summary>
         /// Returns <b>Recipient</b> as a Unicode string.
 		/// </summary>
 		public string Recipient()
 		{
-			return recipient.t();
+			return recipient.AsString();
 		}
         /// <summary>
         /// Sets <b>Recipient</b> from a Unicode string.
@@ -946,14 +946,14 @@ namespace CloudStorage2
 		/// </summary>
 		public void Recipient(string value)
 		{
-			recipient.y(value);
+			recipient.SetTo(value);
 		}
         /// <summary>
         /// Returns <b>Subject</b> as a Unicode string.
 		/// </summary>
 		public string Subject()
 		{
-			return subject.t();
+			return subject.AsString();
 		}
         /// <summary>
         /// Sets <b>Subject</b> from a Unicode string.
@@ -961,7 +961,7 @@ namespace CloudStorage2
 		/// </summary>
 		public void Subject(string value)
 		{
-			subject.y(value);
+			subject.SetTo(value);
 		}
         /// <summary>
         /// Returns <b>BytesReceived</b> as a 64-bit signed integer.
@@ -1050,9 +1050,9 @@ namespace CloudStorage2
 			// which also clears them for any earlier clone.
 			this.attempts = 0;
             isVerified = false;
-            identifier.K();
-            location.K();
-            reference.K();
+            identifier.Reset();
+            location.Reset();
+            reference.Reset();
 		}
 
         /// <summary>
@@ -1060,7 +1060,7 @@ namespace CloudStorage2
 		/// </summary>
 		public string Identifier()
 		{
-            return identifier.t();
+            return identifier.AsString();
 		}
         /// <summary>
         /// Sets <b>Identifier</b> from a Unicode string.
@@ -1068,14 +1068,14 @@ namespace CloudStorage2
 		/// </summary>
 		public void Identifier(string value)
 		{
-            identifier.y(value);
+            identifier.SetTo(value);
 		}
         /// <summary>
         /// Returns <b>Location</b> as a Unicode string.
 		/// </summary>
 		public string Location()
 		{
-            return location.t();
+            return location.AsString();
 		}
         /// <summary>
         /// Sets <b>Location</b> from a Unicode string.
@@ -1083,14 +1083,14 @@ namespace CloudStorage2
 		/// </summary>
 		public void Location(string value)
 		{
-            location.y(value);
+            location.SetTo(value);
 		}
         /// <summary>
         /// Returns <b>Reference</b> as a Unicode string.
 		/// </summary>
 		public string Reference()
 		{
-            return reference.t();
+            return reference.AsString();
 		}
         /// <summary>
         /// Sets <b>Reference</b> from a Unicode string.
@@ -1098,7 +1098,7 @@ namespace CloudStorage2
 		/// </summary>
 		public void Reference(string value)
 		{
-            reference.y(value);
+            reference.SetTo(value);
 		}
         /// <summary>
         /// Returns <b>Attempts</b> as a signed integer.
@@ -1178,9 +1178,9 @@ namespace CloudStorage2
 			quota = 0;
 			threshold = 0;
 			// The builders are cleared in place, so clones made earlier share the cleared text.
-			candidate.K();
-            voter.K();
-            region.K();
+			candidate.Reset();
+            voter.Reset();
+            region.Reset();
 		}
 
         /// <summary>
@@ -1203,7 +1203,7 @@ namespace CloudStorage2
 		/// </summary>
 		public string Candidate()
 		{
-			return candidate.t();
+			return candidate.AsString();
 		}
         /// <summary>
         /// Sets <b>Candidate</b> from a Unicode string.
@@ -1211,14 +1211,14 @@ namespace CloudStorage2
 		/// </summary>
 		public void Candidate(string value)
 		{
-			candidate.y(value);
+			candidate.SetTo(value);
 		}
         /// <summary>
         /// Returns <b>Voter</b> as a Unicode string.
 		/// </summary>
 		public string Voter()
 		{
-			return voter.t();
+			return voter.AsString();
 		}
         /// <summary>
         /// Sets <b>Voter</b> from a Unicode string.
@@ -1226,14 +1226,14 @@ namespace CloudStorage2
 		/// </summary>
 		public void Voter(string value)
 		{
-			voter.y(value);
+			voter.SetTo(value);
 		}
         /// <summary>
         /// Returns <b>Region</b> as a Unicode string.
 		/// </summary>
 		public string Region()
 		{
-			return region.t();
+			return region.AsString();
 		}
         /// <summary>
         /// Sets <b>Region</b> from a Unicode string.
@@ -1241,7 +1241,7 @@ namespace CloudStorage2
 		/// </summary>
 		public void Region(string value)
 		{
-			region.y(value);
+			region.SetTo(value);
 		}
         /// <summary>
         /// Returns <b>Votes</b> as a signed integer.

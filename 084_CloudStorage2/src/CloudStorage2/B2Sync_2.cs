@@ -59,22 +59,22 @@ namespace CloudStorage2
 			isShared = false;
 			// The sixteen builders are cleared in place rather than replaced. A clone taken
 			// earlier shares them and sees the cleared text.
-			title.K();
-            author.K();
-            editor.K();
-			category.K();
-			keywords.K();
-			summary.K();
-            body.K();
-            footer.K();
-			header.K();
-			language.K();
-			encoding.K();
-			source.K();
-			destination.K();
-			reference.K();
-			owner.K();
-			comment.K();
+			title.Reset();
+            author.Reset();
+            editor.Reset();
+			category.Reset();
+			keywords.Reset();
+			summary.Reset();
+            body.Reset();
+            footer.Reset();
+			header.Reset();
+			language.Reset();
+			encoding.Reset();
+			source.Reset();
+			destination.Reset();
+			reference.Reset();
+			owner.Reset();
+			comment.Reset();
 		}
 
         /// <summary>
@@ -97,7 +97,7 @@ namespace CloudStorage2
 		/// </summary>
 		public string Title()
 		{
-            return title.t();
+            return title.AsString();
 		}
         /// <summary>
         /// Sets <b>Title</b> from a Unicode string.
@@ -107,14 +107,14 @@ namespace CloudStorage2
 		{
             // The value is passed to the builder unchanged. Null and empty handling belongs to
             // TextBuilder3.y.
-            title.y(value);
+            title.SetTo(value);
 		}
         /// <summary>
         /// Returns <b>Author</b> as a Unicode string.
 		/// </summary>
 		public string Author()
 		{
-            return author.t();
+            return author.AsString();
 		}
         /// <summary>
         /// Sets <b>Author</b> from a Unicode string.
@@ -122,14 +122,14 @@ namespace CloudStorage2
 		/// </summary>
 		public void Author(string value)
 		{
-            author.y(value);
+            author.SetTo(value);
 		}
         /// <summary>
         /// Returns <b>Editor</b> as a Unicode string.
 		/// </summary>
 		public string Editor()
 		{
-            return editor.t();
+            return editor.AsString();
 		}
         /// <summary>
         /// Sets <b>Editor</b> from a Unicode string.
@@ -137,14 +137,14 @@ namespace CloudStorage2
 		/// </summary>
 		public void Editor(string value)
 		{
-            editor.y(value);
+            editor.SetTo(value);
 		}
         /// <summary>
         /// Returns <b>Category</b> as a Unicode string.
 		/// </summary>
 		public string Category()
 		{
-            return category.t();
+            return category.AsString();
 		}
         /// <summary>
         /// Sets <b>Category</b> from a Unicode string.
@@ -152,14 +152,14 @@ namespace CloudStorage2
 		/// </summary>
 		public void Category(string value)
 		{
-            category.y(value);
+            category.SetTo(value);
 		}
         /// <summary>
         /// Returns <b>Keywords</b> as a Unicode string.
 		/// </summary>
 		public string Keywords()
 		{
-            return keywords.t();
+            return keywords.AsString();
 		}
         /// <summary>
         /// Sets <b>Keywords</b> from a Unicode string.
@@ -167,14 +167,14 @@ namespace CloudStorage2
 		/// </summary>
 		public void Keywords(string value)
 		{
-            keywords.y(value);
+            keywords.SetTo(value);
 		}
         /// <summary>
         /// Returns <b>Summary</b> as a Unicode string.
 		/// </summary>
 		public string Summary()
 		{
-            return summary.t();
+            return summary.AsString();
 		}
         /// <summary>
         /// Sets <b>Summary</b> from a Unicode string.
@@ -182,14 +182,14 @@ namespace CloudStorage2
 		/// </summary>
 		public void Summary(string value)
 		{
-            summary.y(value);
+            summary.SetTo(value);
 		}
         /// <summary>
         /// Returns <b>Body</b> as a Unicode string.
 		/// </summary>
 		public string Body()
 		{
-            return body.t();
+            return body.AsString();
 		}
         /// <summary>
         /// Sets <b>Body</b> from a Unicode string.
@@ -197,14 +197,14 @@ namespace CloudStorage2
 		/// </summary>
 		public void Body(string value)
 		{
-            body.y(value);
+            body.SetTo(value);
 		}
         /// <summary>
         /// Returns <b>Footer</b> as a Unicode string.
 		/// </summary>
 		public string Footer()
 		{
-            return footer.t();
+            return footer.AsString();
 		}
         /// <summary>
         /// Sets <b>Footer</b> from a Unicode string.
@@ -212,14 +212,14 @@ namespace CloudStorage2
 		/// </summary>
 		public void Footer(string value)
 		{
-            footer.y(value);
+            footer.SetTo(value);
 		}
         /// <summary>
         /// Returns <b>Header</b> as a Unicode string.
 		/// </summary>
         public string Header()
         {
-            return header.t();
+            return header.AsString();
         }
         /// <summary>
         /// Sets <b>Header</b> from a Unicode string.
@@ -227,14 +227,14 @@ namespace CloudStorage2
 		/// </summary>
 		public void Header(string value)
 		{
-            header.y(value);
+            header.SetTo(value);
 		}
         /// <summary>
         /// Returns <b>Language</b> as a Unicode string.
 		/// </summary>
 		public string Language()
 		{
-            return language.t();
+            return language.AsString();
 		}
         /// <summary>
         /// Sets <b>Language</b> from a Unicode string.
@@ -242,14 +242,14 @@ namespace CloudStorage2
 		/// </summary>
 		public void Language(string value)
 		{
-            language.y(value);
+            language.SetTo(value);
 		}
         /// <summary>
         /// Returns <b>Encoding</b> as a Unicode string.
 		/// </summary>
 		public string Encoding()
 		{
-            return encoding.t();
+            return encoding.AsString();
 		}
         /// <summary>
         /// Sets <b>Encoding</b> from a Unicode string.
@@ -257,14 +257,14 @@ namespace CloudStorage2
 		/// </summary>
 		public void Encoding(string value)
 		{
-            encoding.y(value);
+            encoding.SetTo(value);
 		}
         /// <summary>
         /// Returns <b>Source</b> as a Unicode string.
 		/// </summary>
 		public string Source()
 		{
-            return source.t();
+            return source.AsString();
 		}
         /// <summary>
         /// Sets <b>Source</b> from a Unicode string.
@@ -272,14 +272,14 @@ namespace CloudStorage2
 		/// </summary>
 		public void Source(string value)
 		{
-            source.y(value);
+            source.SetTo(value);
 		}
         /// <summary>
         /// Returns <b>Destination</b> as a Unicode string.
 		/// </summary>
 		public string Destination()
 		{
-            return destination.t();
+            return destination.AsString();
 		}
         /// <summary>
         /// Sets <b>Destination</b> from a Unicode string.
@@ -287,14 +287,14 @@ namespace CloudStorage2
 		/// </summary>
 		public void Destination(string value)
 		{
-            destination.y(value);
+            destination.SetTo(value);
 		}
         /// <summary>
         /// Returns <b>Reference</b> as a Unicode string.
 		/// </summary>
         public string Reference()
         {
-            return reference.t();
+            return reference.AsString();
         }
         /// <summary>
         /// Sets <b>Reference</b> from a Unicode string.
@@ -302,7 +302,7 @@ namespace CloudStorage2
 		/// </summary>
 		public void Reference(string value)
 		{
-            reference.y(value);
+            reference.SetTo(value);
 		}
         /// <summary>
         /// Returns <b>Size</b> as a 64-bit signed integer.
@@ -340,7 +340,7 @@ namespace CloudStorage2
 		/// </summary>
         public string Owner()
         {
-            return owner.t();
+            return owner.AsString();
         }
         /// <summary>
         /// Sets <b>Owner</b> from a Unicode string.
@@ -348,7 +348,7 @@ namespace CloudStorage2
 		/// </summary>
 		public void Owner(string value)
 		{
-            owner.y(value);
+            owner.SetTo(value);
 		}
         /// <summary>
         /// Returns <b>IsArchived</b> as a boolean.
@@ -401,7 +401,7 @@ namespace CloudStorage2
 		/// </summary>
         public string Comment()
         {
-            return comment.t();
+            return comment.AsString();
         }
         /// <summary>
         /// Sets <b>Comment</b> from a Unicode string.
@@ -409,7 +409,7 @@ namespace CloudStorage2
 		/// </summary>
 		public void Comment(string value)
 		{
-            comment.y(value);
+            comment.SetTo(value);
 		}
 
         /// <summary>
@@ -455,9 +455,9 @@ namespace CloudStorage2
             count = 0;
 			isEnabled = false;
 			level = 0;
-			title.K();
-            description.K();
-            tag.K();
+			title.Reset();
+            description.Reset();
+            tag.Reset();
 		}
 
         /// <summary>
@@ -482,7 +482,7 @@ namespace CloudStorage2
 		/// </summary>
 		public string Title()
 		{
-			return title.t();
+			return title.AsString();
 		}
         /// <summary>
         /// Sets <b>Title</b> from a Unicode string.
@@ -490,7 +490,7 @@ namespace CloudStorage2
 		/// </summary>
 		public void Title(string value)
 		{
-			title.y(value);
+			title.SetTo(value);
 		}
         /// <summary>
         /// Returns <b>IsEnabled</b> as a boolean.
@@ -512,7 +512,7 @@ namespace CloudStorage2
 		/// </summary>
 		public string Description()
 		{
-            return description.t();
+            return description.AsString();
 		}
         /// <summary>
         /// Sets <b>Description</b> from a Unicode string.
@@ -520,14 +520,14 @@ namespace CloudStorage2
 		/// </summary>
 		public void Description(string value)
 		{
-            description.y(value);
+            description.SetTo(value);
 		}
         /// <summary>
         /// Returns <b>Tag</b> as a Unicode string.
 		/// </summary>
 		public string Tag()
 		{
-            return tag.t();
+            return tag.AsString();
 		}
         /// <summary>
         /// Sets <b>Tag</b> from a Unicode string.
@@ -535,7 +535,7 @@ namespace CloudStorage2
 		/// </summary>
 		public void Tag(string value)
 		{
-            tag.y(value);
+            tag.SetTo(value);
 		}
         /// <summary>
         /// Returns <b>Level</b> as a signed integer.

@@ -10,7 +10,7 @@ namespace CloudStorage2
         /// </summary>
         public Badge(int countValue, string labelText)
         {
-            this.label.y(labelText);
+            this.label.SetTo(labelText);
             count = countValue;
         }
         public Badge()
@@ -19,12 +19,12 @@ namespace CloudStorage2
         }
         public void ResetBadge()
         {
-            this.label.K();
+            this.label.Reset();
             count = 0;
         }
         public string GetLabel()
         {
-            return this.label.t();
+            return this.label.AsString();
         }
         public int GetCount()
         {
@@ -32,7 +32,7 @@ namespace CloudStorage2
         }
         public void SetLabel(string value)
         {
-            this.label.y(value);
+            this.label.SetTo(value);
         }
         public void SetCount(int value)
         {
@@ -43,7 +43,7 @@ namespace CloudStorage2
         /// </summary>
         public object Clone()
         {
-            return new Badge(count, this.label.t());
+            return new Badge(count, this.label.AsString());
         }
     }
 }

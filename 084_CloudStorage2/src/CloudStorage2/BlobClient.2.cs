@@ -257,7 +257,7 @@ namespace CloudStorage2
 			base.SetReferrer("");
 			// The Range value is cleared after every request too, as BlobStorageClient.FinishRequest
 			// (the sync engine) does, so one request's range does not carry over to the next.
-			Range.K();
+			Range.Reset();
 		}
 
 		protected internal override void OnRetry()
@@ -683,37 +683,37 @@ namespace CloudStorage2
 				message.SetFormat("Server Error [%s]", new object[] { GetProgressStep() });
 				if (await base.HeadAsync("/Error/Message"))
 				{
-					message.W(": ");
-					message.W(GetProgressStep());
+					message.Add(": ");
+					message.Add(GetProgressStep());
 				}
 				if (await base.HeadAsync("/Error/Reason"))
 				{
-					message.W(" (Reason: ");
-					message.W(GetProgressStep());
-					message.o(')');
+					message.Add(" (Reason: ");
+					message.Add(GetProgressStep());
+					message.AppendCharacter(')');
 				}
 				if (await base.HeadAsync("/Error/HeaderName"))
 				{
-					message.W(" (HeaderName: ");
-					message.W(GetProgressStep());
-					message.o(')');
+					message.Add(" (HeaderName: ");
+					message.Add(GetProgressStep());
+					message.AppendCharacter(')');
 				}
 				if (await base.HeadAsync("/Error/QueryParameterName"))
 				{
-					message.W(" (QueryParameterName: ");
-					message.W(GetProgressStep());
-					message.o(')');
+					message.Add(" (QueryParameterName: ");
+					message.Add(GetProgressStep());
+					message.AppendCharacter(')');
 				}
 			}
 			catch (Exception)
 			{
 				return;
 			}
-			if (message.VR("AuthenticationFailed"))
+			if (message.ContainsIgnoreCase("AuthenticationFailed"))
 			{
-				throw new CodecException(603, message.t());
+				throw new CodecException(603, message.AsString());
 			}
-			throw new CodecException(600, message.t());
+			throw new CodecException(600, message.AsString());
 		}
 
 		/// <summary>
@@ -754,9 +754,9 @@ namespace CloudStorage2
 		private async Task FetchBlobPropertiesAsync(string blob, string snapshot, RequestContext info)
 		{
 			TextBuilder3 url = new TextBuilder3();
-			BuildBlobUrl(containerName.t(), blob, url);
+			BuildBlobUrl(containerName.AsString(), blob, url);
 			AddHeader("snapshot", snapshot);
-			await SendFileAsync(url.t(), 3, "");
+			await SendFileAsync(url.AsString(), 3, "");
 			ReadBlobProperties(blob, snapshot, info);
 		}
 

@@ -25,12 +25,12 @@ internal partial class BlobClient : XmlNavigatorBase, IAsyncComponent, IProgress
       RequestContext props = new RequestContext();
       ObjectList2 options = new ObjectList2();
 
-      AddHeaderIfNotEmpty("If-Match", ifMatch.t());
+      AddHeaderIfNotEmpty("If-Match", ifMatch.AsString());
 
       // The current response header text is saved and cleared before the property read, and put
       // back afterwards. This keeps the check at line 60 working on the caller's headers.
-      resource.Vt(otherHeaders);
-      otherHeaders.K();
+      resource.SetFrom(otherHeaders);
+      otherHeaders.Reset();
 
       // Any failure of the property read is ignored, so a blob that does not exist yet can still
       // be committed. In that case props and options stay empty.
@@ -42,7 +42,7 @@ internal partial class BlobClient : XmlNavigatorBase, IAsyncComponent, IProgress
       catch (Exception) {
       }
 
-      otherHeaders.Vt(resource);
+      otherHeaders.SetFrom(resource);
 
       if (GetCharCount(props.GetQuery()) > 0 && props.GetPriority() != 0) {
         throw new CodecException(604, "The specified blob is not a block blob.");
@@ -51,22 +51,22 @@ internal partial class BlobClient : XmlNavigatorBase, IAsyncComponent, IProgress
       ParseBlockListString(blockListName);
 
       TextBuilder3 url = new TextBuilder3();
-      BuildBlobUrl(containerName.t(), newBlob, url);
+      BuildBlobUrl(containerName.AsString(), newBlob, url);
 
       AddCustomHeader("comp", "blocklist");
 
       // An ETag read from the existing blob takes the place of the caller's If-Match value.
-      AddHeaderIfNotEmpty("If-Match", GetCharCount(props.GetOrigin()) > 0 ? props.GetOrigin() : ifMatch.t());
+      AddHeaderIfNotEmpty("If-Match", GetCharCount(props.GetOrigin()) > 0 ? props.GetOrigin() : ifMatch.AsString());
 
       AddMetadataHeaders(sendMetadataOnPutBlockList ? metadata : options);
 
       if (props.IsSecure()) {
-        AddHeaderIfNotEmpty("x-ms-lease-id", leaseId.t());
+        AddHeaderIfNotEmpty("x-ms-lease-id", leaseId.AsString());
       }
 
       // The stored content headers are copied only when the caller has set no x-ms-blob- header of
       // their own.
-      if (!otherHeaders.VR("x-ms-blob-")) {
+      if (!otherHeaders.ContainsIgnoreCase("x-ms-blob-")) {
         AddHeaderIfNotEmpty("x-ms-blob-cache-control", props.GetReferrer());
         AddHeaderIfNotEmpty("x-ms-blob-content-disposition", props.GetCharset());
         AddHeaderIfNotEmpty("x-ms-blob-content-encoding", props.GetAccept());
@@ -90,16 +90,16 @@ internal partial class BlobClient : XmlNavigatorBase, IAsyncComponent, IProgress
 
         if (encodeBlockIds) {
           block.CopyTo(ContentBuffer);
-          await WriteElementAsync(value.t(), ContentBuffer.t());
+          await WriteElementAsync(value.AsString(), ContentBuffer.AsString());
         }
         else {
-          await WriteElementAsync(value.t(), block.GetLabel());
+          await WriteElementAsync(value.AsString(), block.GetLabel());
         }
       }
 
       await Document.CancelIfRequested();
       await Document.GetCharsetMode();
-      await SendFileAsync(url.t(), 5, Document.GetOutputText());
+      await SendFileAsync(url.AsString(), 5, Document.GetOutputText());
 
       url = null;
       resource = null;
@@ -121,8 +121,8 @@ internal partial class BlobClient : XmlNavigatorBase, IAsyncComponent, IProgress
   private async Task ComputeCopyRanges(long startOffset, TextBuilder3 rangeHeader, TextBuilder3 sourceRangeHeader) {
     long startByte = 0, payloadSize = 0;
 
-    if (Range.W() > 0) {
-      int slashPos = Range.Vi('-');
+    if (Range.CharCount() > 0) {
+      int slashPos = Range.IndexOfChar('-');
       // A dash at position 0 is also rejected, so the range must always start with a start byte.
       if (!(slashPos > 0)) {
         throw new CodecException(202, "The Range property's value is not formatted correctly.");
@@ -130,16 +130,16 @@ internal partial class BlobClient : XmlNavigatorBase, IAsyncComponent, IProgress
 
       TextBuilder3 range = new TextBuilder3();
 
-      range.Vt(Range);
-      range.M(0, slashPos);
+      range.SetFrom(Range);
+      range.KeepRange(0, slashPos);
 
-      startByte = range.C();
-      if (Range.W() > (slashPos + 1)) {
-        range.y(Range.Va(slashPos + 1));
+      startByte = range.ParseLong();
+      if (Range.CharCount() > (slashPos + 1)) {
+        range.SetTo(Range.TextFrom(slashPos + 1));
 
         // The range is inclusive at both ends, hence the +1. An end before the start gives a size
         // of zero or less and is rejected.
-        payloadSize = range.C() - startByte + 1;
+        payloadSize = range.ParseLong() - startByte + 1;
         if (!(payloadSize > 0)) {
           throw new CodecException(202, "The StartByte property must be less than the size of the byte range specified by the Range property.");
         }
@@ -151,39 +151,39 @@ internal partial class BlobClient : XmlNavigatorBase, IAsyncComponent, IProgress
     if (payloadSize == 0) {
       TextBuilder3 signatureResource = new TextBuilder3();
 
-      AwsRequestSigner.AppendCanonicalUri(copySourceUrl.t(), signatureResource);
+      AwsRequestSigner.AppendCanonicalUri(copySourceUrl.AsString(), signatureResource);
 
       TextBuilder3 sourceContainer = new TextBuilder3();
       TextBuilder3 signature = new TextBuilder3();
 
-      TransferEngine.SplitPath(signatureResource.t(), sourceContainer, signature, true);
+      TransferEngine.SplitPath(signatureResource.AsString(), sourceContainer, signature, true);
 
       // GetBlobInfoAsync works on containerName, so the field is pointed at the source container for that call
       // and then put back. If GetBlobInfoAsync throws, the field keeps the source container name.
-      string saveContainer = containerName.t();
-      containerName.y(sourceContainer.t());
+      string saveContainer = containerName.AsString();
+      containerName.SetTo(sourceContainer.AsString());
 
-      await GetBlobInfoAsync(signature.t());
-      containerName.y(saveContainer);
+      await GetBlobInfoAsync(signature.AsString());
+      containerName.SetTo(saveContainer);
 
       // An empty result means the source could not be read, so there is no length to build the
       // ranges from.
       if (blobs.Count == 0) {
         TextBuilder3 error = new TextBuilder3();
-        error.i("Cannot get info from this url [%s]: ", new object[]{copySourceUrl.t()});
-        throw new CodecException(202, error.t());
+        error.SetFormatted("Cannot get info from this url [%s]: ", new object[]{copySourceUrl.AsString()});
+        throw new CodecException(202, error.AsString());
       }
 
       RequestContext Pd = (RequestContext) blobs[0];
       payloadSize = Pd.GetTimestamp();
     }
 
-    rangeHeader.i("bytes=%lld-%lld", new object[]{startOffset, startOffset + payloadSize - 1L});
-    sourceRangeHeader.i("bytes=%lld-%lld", new object[]{startByte, startByte + payloadSize - 1L});
+    rangeHeader.SetFormatted("bytes=%lld-%lld", new object[]{startOffset, startOffset + payloadSize - 1L});
+    sourceRangeHeader.SetFormatted("bytes=%lld-%lld", new object[]{startByte, startByte + payloadSize - 1L});
   }
 
   public async Task SendCustomRequestAsync(string httpMethod, string blob, string requestBody) {
-    if (containerName.W() == 0 && GetCharCount(blob) > 0) {
+    if (containerName.CharCount() == 0 && GetCharCount(blob) > 0) {
       throw new CodecException(202, "The Container property must be set if Blob is non-empty.");
     }
 
@@ -195,18 +195,18 @@ internal partial class BlobClient : XmlNavigatorBase, IAsyncComponent, IProgress
 
     TextBuilder3 path = new TextBuilder3();
 
-    BuildBlobUrl(containerName.t(), blob, path);
+    BuildBlobUrl(containerName.AsString(), blob, path);
 
     if (GetCharCount(blob) > 0) {
-      AddHeader("snapshot", snapshotId.t());
+      AddHeader("snapshot", snapshotId.AsString());
     }
 
-    AddHeaderIfNotEmpty("x-ms-lease-id", leaseId.t());
-    AddHeaderIfNotEmpty("If-Match", ifMatch.t());
+    AddHeaderIfNotEmpty("x-ms-lease-id", leaseId.AsString());
+    AddHeaderIfNotEmpty("If-Match", ifMatch.AsString());
 
     StartTransfer(false, -1, false);
 
-    await SendDataAsync(path.t(), methodCode, requestBody, false);
+    await SendDataAsync(path.AsString(), methodCode, requestBody, false);
     await ProcessDataAsync(localData, false);
 
     if (((XmlNavigatorBase)this).GetEncryptionIV()) {
@@ -233,12 +233,12 @@ internal partial class BlobClient : XmlNavigatorBase, IAsyncComponent, IProgress
 
     // With no copy source, the range covers the whole local content from WriteOffset. With a copy
     // source, both ranges come from ComputeCopyRanges.
-    if (copySourceUrl.W() == 0) {
+    if (copySourceUrl.CharCount() == 0) {
       ValidateReadableFile();
 
       long remaining = GetContentLength(localData);
 
-      Out_Range_Header.i("bytes=%lld-%lld", new object[]{WriteOffset, WriteOffset + remaining - 1});
+      Out_Range_Header.SetFormatted("bytes=%lld-%lld", new object[]{WriteOffset, WriteOffset + remaining - 1});
     }
     else {
       await ComputeCopyRanges(WriteOffset, Out_Range_Header, Out_Source_Range);
@@ -246,24 +246,24 @@ internal partial class BlobClient : XmlNavigatorBase, IAsyncComponent, IProgress
 
     TextBuilder3 reqpath = new TextBuilder3();
 
-    BuildBlobUrl(containerName.t(), PageBlob, reqpath);
+    BuildBlobUrl(containerName.AsString(), PageBlob, reqpath);
 
     AddCustomHeader("comp", "page");
 
     AddHeader2("x-ms-page-write", "update");
-    AddHeader2("x-ms-range", Out_Range_Header.t());
+    AddHeader2("x-ms-range", Out_Range_Header.AsString());
 
-    AddHeaderIfNotEmpty("x-ms-lease-id", leaseId.t());
-    AddHeaderIfNotEmpty("If-Match", ifMatch.t());
+    AddHeaderIfNotEmpty("x-ms-lease-id", leaseId.AsString());
+    AddHeaderIfNotEmpty("If-Match", ifMatch.AsString());
 
-    if (copySourceUrl.W() > 0) {
-      AddHeader2("x-ms-copy-source", copySourceUrl.t());
-      AddHeader2("x-ms-source-range", Out_Source_Range.t());
+    if (copySourceUrl.CharCount() > 0) {
+      AddHeader2("x-ms-copy-source", copySourceUrl.AsString());
+      AddHeader2("x-ms-source-range", Out_Source_Range.AsString());
 
-      await SendFileAsync(reqpath.t(), 5, "");
+      await SendFileAsync(reqpath.AsString(), 5, "");
     }
     else {
-      await _UploadBlock(reqpath.t(), false);
+      await _UploadBlock(reqpath.AsString(), false);
     }
 
     Out_Range_Header = null;
@@ -281,12 +281,12 @@ internal partial class BlobClient : XmlNavigatorBase, IAsyncComponent, IProgress
 
     TextBuilder3 url = new TextBuilder3();
 
-    BuildBlobUrl(containerName.t(), "", url);
+    BuildBlobUrl(containerName.AsString(), "", url);
 
     AddCustomHeader("restype", "container");
     AddCustomHeader("comp", "acl");
 
-    AddHeaderIfNotEmpty("x-ms-lease-id", leaseId.t());
+    AddHeaderIfNotEmpty("x-ms-lease-id", leaseId.AsString());
 
     if (publicAccess > 0) {
       AddHeader2("x-ms-blob-public-access", publicAccess == 1 ? "blob" : "container");
@@ -318,7 +318,7 @@ internal partial class BlobClient : XmlNavigatorBase, IAsyncComponent, IProgress
     await Document.CancelIfRequested();
     await Document.GetCharsetMode();
 
-    await SendFileAsync(url.t(), 5, Document.GetOutputText());
+    await SendFileAsync(url.AsString(), 5, Document.GetOutputText());
 
     url = null;
   }
@@ -329,11 +329,11 @@ internal partial class BlobClient : XmlNavigatorBase, IAsyncComponent, IProgress
 
     TextBuilder3 url = new TextBuilder3();
 
-    BuildBlobUrl(containerName.t(), Blob, url);
+    BuildBlobUrl(containerName.AsString(), Blob, url);
 
     AddCustomHeader("comp", "undelete");
 
-    await SendFileAsync(url.t(), 5, "");
+    await SendFileAsync(url.AsString(), 5, "");
 
     url = null;
   }
@@ -352,7 +352,7 @@ internal partial class BlobClient : XmlNavigatorBase, IAsyncComponent, IProgress
     AddHeader2("x-ms-deleted-container-name", Container);
     AddHeader2("x-ms-deleted-container-version", DeletedVersion);
 
-    await SendFileAsync(url.t(), 5, "");
+    await SendFileAsync(url.AsString(), 5, "");
 
     url = null;
   }

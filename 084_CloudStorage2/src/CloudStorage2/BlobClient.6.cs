@@ -13,7 +13,7 @@ namespace CloudStorage2 {
             // by the client, so every blob record still gets a container.
             containerNameFound = await this.MoveAndCheckAsync("/EnumerationResults", "ContainerName", containerQuery);
             if (!containerNameFound) {
-                containerQuery.Vt(this.containerName);
+                containerQuery.SetFrom(this.containerName);
             }
             this.GetAsync("/EnumerationResults/Blobs");
             blobCount = ((XmlNavigatorBase)this).GetStatusKind();
@@ -27,86 +27,86 @@ namespace CloudStorage2 {
                         // blobQuery is reloaded from the current entry for each blob. The property
                         // paths below are built on it, so they resolve against this entry and not
                         // the previous one.
-                        blobQuery.y(((XmlNavigatorBase)this).GetEncryptionKey());
-                        (currentBlob = new RequestContext()).SetProtocol(containerQuery.t());
+                        blobQuery.SetTo(((XmlNavigatorBase)this).GetEncryptionKey());
+                        (currentBlob = new RequestContext()).SetProtocol(containerQuery.AsString());
                         // Every property lookup is optional. An element absent from the listing
                         // leaves the matching field of currentBlob at its default.
-                        if (await this.MoveConcatAsync(blobQuery.t(), "/Properties/AccessTier")) {
+                        if (await this.MoveConcatAsync(blobQuery.AsString(), "/Properties/AccessTier")) {
                             currentBlob.SetUri(((XmlNavigatorBase)this).GetProgressStep());
                         }
-                        if (await this.MoveConcatAsync(blobQuery.t(), "/Properties/AccessTierChangeTime")) {
+                        if (await this.MoveConcatAsync(blobQuery.AsString(), "/Properties/AccessTierChangeTime")) {
                             currentBlob.SetMethod(((XmlNavigatorBase)this).GetProgressStep());
                         }
-                        if (await this.MoveConcatAsync(blobQuery.t(), "/Properties/AccessTierInferred")) {
+                        if (await this.MoveConcatAsync(blobQuery.AsString(), "/Properties/AccessTierInferred")) {
                             currentBlob.SetActive(((XmlNavigatorBase)this).ReceiveAsync());
                         }
-                        if (await this.MoveConcatAsync(blobQuery.t(), "/Properties/ArchiveStatus")) {
+                        if (await this.MoveConcatAsync(blobQuery.AsString(), "/Properties/ArchiveStatus")) {
                             currentBlob.SetHost(((XmlNavigatorBase)this).GetProgressStep());
                         }
-                        if (await this.MoveConcatAsync(blobQuery.t(), "/Properties/Cache-Control")) {
+                        if (await this.MoveConcatAsync(blobQuery.AsString(), "/Properties/Cache-Control")) {
                             currentBlob.SetReferrer(((XmlNavigatorBase)this).GetProgressStep());
                         }
-                        if (await this.MoveConcatAsync(blobQuery.t(), "/Properties/Content-Disposition")) {
+                        if (await this.MoveConcatAsync(blobQuery.AsString(), "/Properties/Content-Disposition")) {
                             currentBlob.SetCharset(((XmlNavigatorBase)this).GetProgressStep());
                         }
-                        if (await this.MoveConcatAsync(blobQuery.t(), "/Properties/Content-Encoding")) {
+                        if (await this.MoveConcatAsync(blobQuery.AsString(), "/Properties/Content-Encoding")) {
                             currentBlob.SetAccept(((XmlNavigatorBase)this).GetProgressStep());
                         }
-                        if (await this.MoveConcatAsync(blobQuery.t(), "/Properties/Content-Language")) {
+                        if (await this.MoveConcatAsync(blobQuery.AsString(), "/Properties/Content-Language")) {
                             currentBlob.SetCookie(((XmlNavigatorBase)this).GetProgressStep());
                         }
-                        if (await this.MoveConcatAsync(blobQuery.t(), "/Properties/Content-Length")) {
+                        if (await this.MoveConcatAsync(blobQuery.AsString(), "/Properties/Content-Length")) {
                             currentBlob.SetTimestamp(this.GetBodyMode());
                         }
-                        if (await this.MoveConcatAsync(blobQuery.t(), "/Properties/Content-MD5")) {
+                        if (await this.MoveConcatAsync(blobQuery.AsString(), "/Properties/Content-MD5")) {
                             currentBlob.SetToken(((XmlNavigatorBase)this).GetProgressStep());
                         }
-                        if (await this.MoveConcatAsync(blobQuery.t(), "/Properties/Content-Type")) {
+                        if (await this.MoveConcatAsync(blobQuery.AsString(), "/Properties/Content-Type")) {
                             currentBlob.SetSession(((XmlNavigatorBase)this).GetProgressStep());
                         }
-                        if (await this.MoveConcatAsync(blobQuery.t(), "/Properties/Creation-Time")) {
+                        if (await this.MoveConcatAsync(blobQuery.AsString(), "/Properties/Creation-Time")) {
                             currentBlob.SetRealm(((XmlNavigatorBase)this).GetProgressStep());
                         }
-                        if (await this.MoveConcatAsync(blobQuery.t(), "/Properties/Etag")) {
+                        if (await this.MoveConcatAsync(blobQuery.AsString(), "/Properties/Etag")) {
                             currentBlob.SetOrigin(((XmlNavigatorBase)this).GetProgressStep());
                         }
-                        if (await this.MoveConcatAsync(blobQuery.t(), "/Properties/LeaseStatus")) {
+                        if (await this.MoveConcatAsync(blobQuery.AsString(), "/Properties/LeaseStatus")) {
                             // Only an exact ordinal match on "locked" sets the flag. Any other
                             // status, or a case difference, leaves it false.
                             currentBlob.SetSecure(((CryptoProviderBase)this).CompareOrdinal("locked", ((XmlNavigatorBase)this).GetProgressStep()) == 0);
                         }
-                        if (await this.MoveConcatAsync(blobQuery.t(), "/Properties/LeaseDuration")) {
+                        if (await this.MoveConcatAsync(blobQuery.AsString(), "/Properties/LeaseDuration")) {
                             // Only an exact ordinal match on "infinite" sets the flag.
                             // Fixed-duration leases leave it false.
                             currentBlob.SetCached(((CryptoProviderBase)this).CompareOrdinal("infinite", ((XmlNavigatorBase)this).GetProgressStep()) == 0);
                         }
-                        if (await this.MoveConcatAsync(blobQuery.t(), "/Properties/LeaseState")) {
+                        if (await this.MoveConcatAsync(blobQuery.AsString(), "/Properties/LeaseState")) {
                             currentBlob.SetRetryCount(this.ParseLeaseState(((XmlNavigatorBase)this).GetProgressStep()));
                         }
-                        if (await this.MoveConcatAsync(blobQuery.t(), "/Properties/RemainingRetentionDays")) {
+                        if (await this.MoveConcatAsync(blobQuery.AsString(), "/Properties/RemainingRetentionDays")) {
                             currentBlob.SetStatusIndex(((XmlNavigatorBase)this).GetStartByte());
                         }
-                        if (await this.MoveConcatAsync(blobQuery.t(), "/Properties/Last-Modified")) {
+                        if (await this.MoveConcatAsync(blobQuery.AsString(), "/Properties/Last-Modified")) {
                             // Last-Modified is parsed with a fixed GMT pattern, so a value in any
                             // other layout is handed to the parser as is.
                             currentBlob.SetScheme(this.FormatTimestamp(((XmlNavigatorBase)this).GetProgressStep(), "ddd, dd MMM yyyy HH':'mm':'ss 'GMT'", this.dateFormat));
                         }
-                        if (await this.MoveConcatAsync(blobQuery.t(), "/Name")) {
+                        if (await this.MoveConcatAsync(blobQuery.AsString(), "/Name")) {
                             currentBlob.SetQuery(((XmlNavigatorBase)this).GetProgressStep());
                         }
-                        if (await this.MoveConcatAsync(blobQuery.t(), "/Properties/x-ms-blob-sequence-number")) {
+                        if (await this.MoveConcatAsync(blobQuery.AsString(), "/Properties/x-ms-blob-sequence-number")) {
                             currentBlob.SetContentLength(this.GetBodyMode());
                         }
-                        if (await this.MoveConcatAsync(blobQuery.t(), "/Snapshot")) {
+                        if (await this.MoveConcatAsync(blobQuery.AsString(), "/Snapshot")) {
                             currentBlob.SetFragment(((XmlNavigatorBase)this).GetProgressStep());
                         }
-                        if (await this.MoveConcatAsync(blobQuery.t(), "/Deleted")) {
+                        if (await this.MoveConcatAsync(blobQuery.AsString(), "/Deleted")) {
                             currentBlob.SetCompressed(((XmlNavigatorBase)this).ReceiveAsync());
                         }
-                        if (await this.MoveConcatAsync(blobQuery.t(), "/Properties/DeletedTime")) {
+                        if (await this.MoveConcatAsync(blobQuery.AsString(), "/Properties/DeletedTime")) {
                             currentBlob.SetBody(((XmlNavigatorBase)this).GetProgressStep());
                         }
-                        if (await this.MoveConcatAsync(blobQuery.t(), "/Properties/BlobType")) {
+                        if (await this.MoveConcatAsync(blobQuery.AsString(), "/Properties/BlobType")) {
                             currentBlob.SetPriority(this.ParseBlobType(((XmlNavigatorBase)this).GetProgressStep()));
                         }
                         // The record is stored before the event is raised, so handlers already
@@ -116,16 +116,16 @@ namespace CloudStorage2 {
                         // The conditions are checked left to right and stop early. The Metadata
                         // node is only visited when dgr is set, and only entries that have child
                         // elements are enumerated.
-                        if (this.includeMetadata && await this.MoveConcatAsync(blobQuery.t(), "/Metadata") && ((XmlNavigatorBase)this).GetStatusKind() > 0)
+                        if (this.includeMetadata && await this.MoveConcatAsync(blobQuery.AsString(), "/Metadata") && ((XmlNavigatorBase)this).GetStatusKind() > 0)
                         {
                             // blobQuery now points at the Metadata node instead of the blob. No
                             // blob property is read after this point, and the next blob reloads
                             // it.
-                            blobQuery.y(((XmlNavigatorBase)this).GetEncryptionKey());
+                            blobQuery.SetTo(((XmlNavigatorBase)this).GetEncryptionKey());
                             Int32 metadataCount = ((XmlNavigatorBase)this).GetStatusKind();
                             for (Int32 metadataIndex = 1; metadataIndex <= metadataCount; ++metadataIndex)
                             {
-                                this.MoveToIndex(blobQuery.t(), metadataIndex);
+                                this.MoveToIndex(blobQuery.AsString(), metadataIndex);
                                 // Entries the service reports as "x-ms-invalid-name" are skipped,
                                 // so no event is raised for them.
                                 if (((CryptoProviderBase)this).CompareOrdinal("x-ms-invalid-name", this.GetElementName()) != 0) {
@@ -169,9 +169,9 @@ namespace CloudStorage2 {
                     // With dgj set, the name passes through ContentBuffer before it is stored.
                     // Otherwise the raw text from the listing is kept.
                     if (this.encodeBlockIds) {
-                        ((TransferEngine)this).ContentBuffer.y(((XmlNavigatorBase)this).GetProgressStep());
+                        ((TransferEngine)this).ContentBuffer.SetTo(((XmlNavigatorBase)this).GetProgressStep());
                         ((TransferEngine)this).ContentBuffer.S();
-                        currentBlock.SetLabel(((TransferEngine)this).ContentBuffer.t());
+                        currentBlock.SetLabel(((TransferEngine)this).ContentBuffer.AsString());
                     }
                     else {
                         currentBlock.SetLabel(((XmlNavigatorBase)this).GetProgressStep());

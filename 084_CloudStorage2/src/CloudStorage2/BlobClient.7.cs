@@ -18,30 +18,30 @@ namespace CloudStorage2
         MoveToIndex(xpath, ContainerIndex);
         // The path of the current container is captured once here, so every property lookup below
         // is resolved relative to it.
-        Request.y(GetEncryptionKey());
+        Request.SetTo(GetEncryptionKey());
         RequestOptions Properties = new RequestOptions();
-        if (await MoveConcatAsync(Request.t(), "/Properties/Etag"))
+        if (await MoveConcatAsync(Request.AsString(), "/Properties/Etag"))
           Properties.SetName(GetProgressStep());
-        if (await MoveConcatAsync(Request.t(), "/Properties/HasImmutabilityPolicy"))
+        if (await MoveConcatAsync(Request.AsString(), "/Properties/HasImmutabilityPolicy"))
           Properties.SetDirty(ReceiveAsync());
-        if (await MoveConcatAsync(Request.t(), "/Properties/HasLegalHold"))
+        if (await MoveConcatAsync(Request.AsString(), "/Properties/HasLegalHold"))
           Properties.SetLocked(ReceiveAsync());
-        if (await MoveConcatAsync(Request.t(), "/Properties/LeaseStatus"))
+        if (await MoveConcatAsync(Request.AsString(), "/Properties/LeaseStatus"))
           Properties.SetHidden(CompareOrdinal("locked", GetProgressStep()) == 0);
-        if (await MoveConcatAsync(Request.t(), "/Properties/LeaseDuration"))
+        if (await MoveConcatAsync(Request.AsString(), "/Properties/LeaseDuration"))
           Properties.SetReadOnly(CompareOrdinal("infinite", GetProgressStep()) == 0);
 
-        if (await MoveConcatAsync(Request.t(), "/Properties/LeaseState"))
+        if (await MoveConcatAsync(Request.AsString(), "/Properties/LeaseState"))
           Properties.SetLevel(ParseLeaseState(GetProgressStep()));
-        if (await MoveConcatAsync(Request.t(), "/Properties/Last-Modified"))
+        if (await MoveConcatAsync(Request.AsString(), "/Properties/Last-Modified"))
           Properties.SetDescription(FormatTimestamp(GetProgressStep(), "ddd, dd MMM yyyy HH':'mm':'ss 'GMT'", dateFormat));
-        if (await MoveConcatAsync(Request.t(), "/Name"))
+        if (await MoveConcatAsync(Request.AsString(), "/Name"))
           Properties.SetCategory(GetProgressStep());
-        if (await MoveConcatAsync(Request.t(), "/Properties/PublicAccess"))
+        if (await MoveConcatAsync(Request.AsString(), "/Properties/PublicAccess"))
           Properties.SetLimit(ParsePublicAccess(GetProgressStep()));
-        if (await MoveConcatAsync(Request.t(), "/Deleted"))
+        if (await MoveConcatAsync(Request.AsString(), "/Deleted"))
           Properties.SetPinned(ReceiveAsync());
-        if (await MoveConcatAsync(Request.t(), "/Version"))
+        if (await MoveConcatAsync(Request.AsString(), "/Version"))
           Properties.SetNote(GetProgressStep());
 
         // The container is stored before the event fires, so handlers already see it in the
@@ -52,15 +52,15 @@ namespace CloudStorage2
         if (includeMetadata)
         {
           // Metadata is read only when the flag is set and the element has at least one child.
-          if (await MoveConcatAsync(Request.t(), "/Metadata") && GetStatusKind() > 0)
+          if (await MoveConcatAsync(Request.AsString(), "/Metadata") && GetStatusKind() > 0)
           {
             // The base path is replaced by the metadata node's path, so the indexes below address
             // its children.
-            Request.y(GetEncryptionKey());
+            Request.SetTo(GetEncryptionKey());
             int MetadataCount = GetStatusKind();
             for (int MetadataIndex = 1; MetadataIndex <= MetadataCount; MetadataIndex++)
             {
-              MoveToIndex(Request.t(), MetadataIndex);
+              MoveToIndex(Request.AsString(), MetadataIndex);
               // Entries named x-ms-invalid-name are skipped and never raised as metadata.
               if (CompareOrdinal("x-ms-invalid-name", GetElementName()) != 0)
                 FireMetadataList(Properties.GetCategory(), "", "", GetElementName(), GetProgressStep()); 
@@ -73,22 +73,22 @@ namespace CloudStorage2
     public async System.Threading.Tasks.Task _PutBlockWithBytes(string BlobName, string BlockName, TextBuilder3 BlockWriter, ByteBuffer4 Source)
     {
       TextBuilder3 RequestBuilder = new TextBuilder3();
-      BuildBlobUrl(containerName.t(), BlobName, RequestBuilder);
+      BuildBlobUrl(containerName.AsString(), BlobName, RequestBuilder);
       AddCustomHeader("comp", "block");
       // The block id builder is cleared first so an id from an earlier block cannot carry over.
-      BlockWriter.K();
+      BlockWriter.Reset();
       if (encodeBlockIds)
         BlockWriter.Z(BlockName, GetCharCount(BlockName));
       else
-        BlockWriter.y(BlockName);
-      AddCustomHeader("blockid", BlockWriter.t());
-      AddHeaderIfNotEmpty("x-ms-lease-id", leaseId.t());
+        BlockWriter.SetTo(BlockName);
+      AddCustomHeader("blockid", BlockWriter.AsString());
+      AddHeaderIfNotEmpty("x-ms-lease-id", leaseId.AsString());
 
       // With no source buffer the request is sent without a body.
       if (Source != null)
-        await UploadFragment(RequestBuilder.t(), 5, Source.ToBytes(), Source.Size(), false);
+        await UploadFragment(RequestBuilder.AsString(), 5, Source.ToBytes(), Source.Size(), false);
       else
-        await _UploadBlock(RequestBuilder.t(), false);
+        await _UploadBlock(RequestBuilder.AsString(), false);
 
       if (autoAddBlocks)
         await AddBlockAsync(BlockName, 1);
@@ -109,13 +109,13 @@ namespace CloudStorage2
           ReadTempFileName(RequestBuilder);
           // Encrypted data is written to a temporary file first, and the size sent becomes that
           // file's length, which can differ from the plain length.
-          await TransferDataAsync(RequestBuilder.t(), true, localData, UploadStream);
+          await TransferDataAsync(RequestBuilder.AsString(), true, localData, UploadStream);
           HasCommitted = true;
-          RemainingBytes = GetFileLength(RequestBuilder.t());
+          RemainingBytes = GetFileLength(RequestBuilder.AsString());
         }
       }
 
-      bool HasData = await CheckSourceAsync(RequestBuilder.t());
+      bool HasData = await CheckSourceAsync(RequestBuilder.AsString());
       try
       {
         BeginProgressOnce(RemainingBytes);
@@ -134,7 +134,7 @@ namespace CloudStorage2
         EndProgress();
         // The temporary file is removed only if this call created it, even when the upload throws.
         if (HasCommitted)
-          DeleteFileQuietly(RequestBuilder.t());
+          DeleteFileQuietly(RequestBuilder.AsString());
       }
     }
     private System.Threading.Tasks.Task SetFlagAsync(string BlobName, bool IsRetryEnabled) { return _UploadBlock(BlobName, IsRetryEnabled); }
@@ -161,14 +161,14 @@ namespace CloudStorage2
             if (HasEncryption())
             {
               ReadTempFileName(RequestBuilder);
-              await TransferDataAsync(RequestBuilder.t(), true, localData, UploadStream);
+              await TransferDataAsync(RequestBuilder.AsString(), true, localData, UploadStream);
               HasWritten = true;
-              Offset = GetFileLength(RequestBuilder.t());
+              Offset = GetFileLength(RequestBuilder.AsString());
             }
           }
 
-          uploadBlobName.y(BlobName);
-          await SendFragmentsAsync(Offset, localData, RequestBuilder.t());
+          uploadBlobName.SetTo(BlobName);
+          await SendFragmentsAsync(Offset, localData, RequestBuilder.AsString());
         }
         sendMetadataOnPutBlockList = sendMetadata;
         await PutBlockListAsync(BlobName, "");
@@ -181,9 +181,9 @@ namespace CloudStorage2
         //reset values back
         sendMetadataOnPutBlockList = PreviousFlag;
         LogTransfers = false;
-        uploadBlobName.K();
+        uploadBlobName.Reset();
         if (HasWritten)
-          DeleteFileQuietly(RequestBuilder.t());
+          DeleteFileQuietly(RequestBuilder.AsString());
         ResetResponseState();
       }
     }
@@ -202,7 +202,7 @@ namespace CloudStorage2
         
         TextBuilder3 RequestBuilder = new TextBuilder3();
         WriteDefaultUserAgent(RequestBuilder);
-        await _PutBlockWithBytes(uploadBlobName.t(), RequestBuilder.t(), ContentBuffer, Source);
+        await _PutBlockWithBytes(uploadBlobName.AsString(), RequestBuilder.AsString(), ContentBuffer, Source);
         // The start position advances by the bytes actually sent in this chunk.
         StartByte += Source.Size();
       } finally
@@ -217,7 +217,7 @@ namespace CloudStorage2
       // A negative length means the whole buffer is sent.
       if (Length < 0)
         Length = Buffer.Length;
-      if (extensionHandler.GetStatusKind() && extensionHandler.GetPostData() && authorization.W() == 0 && accountKey.W() == 0)
+      if (extensionHandler.GetStatusKind() && extensionHandler.GetPostData() && authorization.CharCount() == 0 && accountKey.CharCount() == 0)
       { 
         await extensionHandler.ObtainTokenAsync2(false);
         base.SetAuthorizationHeader(extensionHandler.GrantType());
@@ -231,9 +231,9 @@ namespace CloudStorage2
         ParseResponseHeaders();
         if (Length > 0)
           signer.SetContentLength((long)Length);
-        SignAndSend(BlockNumber, RequestBuilder.t());
+        SignAndSend(BlockNumber, RequestBuilder.AsString());
         BuildHeaderText();
-        SetUrl2(RequestBuilder.t());
+        SetUrl2(RequestBuilder.AsString());
 
         SetBodySegment(Buffer, 0, Length);
         await ExecuteRequestAsync(BlockNumber, ForceOverwrite);

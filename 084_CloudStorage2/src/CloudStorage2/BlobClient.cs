@@ -103,70 +103,70 @@ internal partial class BlobClient : XmlNavigatorBase, IAsyncComponent, IProgress
     storePrefixList = false;
     useHttps = true;
     deletePermanently = false;
-    accountKey.K();
+    accountKey.Reset();
     signedIdentifiers.Clear();
-    accountName.K();
-    apiVersion.y("2023-11-03");
+    accountName.Reset();
+    apiVersion.SetTo("2023-11-03");
     blobs.Clear();
     localData.Empty();
-    delimiter.K();
-    blobMarker.K();
+    delimiter.Reset();
+    blobMarker.Reset();
     blockList.Clear();
-    blockListSeparator.y(",");
-    containerName.K();
+    blockListSeparator.SetTo(",");
+    containerName.Reset();
     containerList.Clear();
-    containerMarker.K();
-    copyId.K();
-    copyProgress.K();
-    copySourceUrl.K();
-    copyStatus.K();
-    copyStatusDescription.K();
-    dateFormat.K();
-    endpointSuffix.y(".core.windows.net");
-    ifMatch.K();
-    leaseId.K();
+    containerMarker.Reset();
+    copyId.Reset();
+    copyProgress.Reset();
+    copySourceUrl.Reset();
+    copyStatus.Reset();
+    copyStatusDescription.Reset();
+    dateFormat.Reset();
+    endpointSuffix.SetTo(".core.windows.net");
+    ifMatch.Reset();
+    leaseId.Reset();
     metadata.Clear();
-    uploadBlobName.K();
-    prefix.K();
-    previousSnapshot.K();
+    uploadBlobName.Reset();
+    prefix.Reset();
+    previousSnapshot.Reset();
     pageRanges.Clear();
     queryParams.Clear();
-    sharedAccessSignature.K();
-    snapshotId.K();
-    authorization.K();
-    otherHeaders.K();
+    sharedAccessSignature.Reset();
+    snapshotId.Reset();
+    authorization.Reset();
+    otherHeaders.Reset();
     if (OAuthResetData) extensionHandler.ConfigureCredentials("", "", "");
   }
   public string GetAccessKey() {
-    return accountKey.t();
+    return accountKey.AsString();
   }
   public void SetAccessKey(string value) {
-    accountKey.y(value);
+    accountKey.SetTo(value);
   }
   public ObjectList2 GetAccessPolicies() {
     return signedIdentifiers;
   }
   public string GetAccount() {
-    return accountName.t();
+    return accountName.AsString();
   }
   public void SetAccount(string value) {
-    accountName.y(value);
+    accountName.SetTo(value);
   }
   public string GetApiVersion() {
-    return apiVersion.t();
+    return apiVersion.AsString();
   }
   public void SetApiVersion(string value) {
-    apiVersion.y(value);
+    apiVersion.SetTo(value);
   }
   /// <summary>
   /// The Azure Authorization value. It hides HttpSession.GetAuthorization, which stays the
   /// session's own header value for callers that see the handler as an HttpSession.
   /// </summary>
   public new string GetAuthorization() {
-    return authorization.t();
+    return authorization.AsString();
   }
   public void SetAuthorization(string value) {
-    authorization.y(value);
+    authorization.SetTo(value);
   }
   public ObjectList2 GetBlobs() {
     return blobs;
@@ -178,34 +178,34 @@ internal partial class BlobClient : XmlNavigatorBase, IAsyncComponent, IProgress
     localData.SetContent(value);
   }
   public string GetBlobDelimiter() {
-    return delimiter.t();
+    return delimiter.AsString();
   }
   public void SetBlobDelimiter(string value) {
-    delimiter.y(value);
+    delimiter.SetTo(value);
   }
   /// <summary>
   /// Same value as GetBlobMarker; RemoteStorageClient reads the next-page marker under this name.
   /// It hides TransferEngine.GetStartByte for callers that see a BlobClient.
   /// </summary>
   public string GetStartByte() {
-    return blobMarker.t();
+    return blobMarker.AsString();
   }
   public string GetBlobMarker() {
-    return blobMarker.t();
+    return blobMarker.AsString();
   }
   public void SetBlobMarker(string value) {
-    blobMarker.y(value);
+    blobMarker.SetTo(value);
   }
   public ObjectList2 GetBlocks() {
     return blockList;
   }
   public string GetContainer() {
-    return containerName.t();
+    return containerName.AsString();
   }
   public void SetContainer(string value) {
-    containerName.y(value);
-    containerName.n("/", "");
-    containerName.R();
+    containerName.SetTo(value);
+    containerName.ReplaceAll("/", "");
+    containerName.TrimSpaces();
   }
   public ObjectList2 GetContainers() {
     return containerList;
@@ -215,16 +215,16 @@ internal partial class BlobClient : XmlNavigatorBase, IAsyncComponent, IProgress
   /// container listing under this name.
   /// </summary>
   public string GetEncryptionIV() {
-    return containerMarker.t();
+    return containerMarker.AsString();
   }
   public string GetContainerMarker() {
-    return containerMarker.t();
+    return containerMarker.AsString();
   }
   public void SetContainerMarker(string value) {
-    containerMarker.y(value);
+    containerMarker.SetTo(value);
   }
   public string GetEndpoint() {
-    return endpointSuffix.t();
+    return endpointSuffix.AsString();
   }
   /// <summary>
   /// The suffix is concatenated right after ".blob", so it needs its leading dot. An empty value
@@ -232,19 +232,19 @@ internal partial class BlobClient : XmlNavigatorBase, IAsyncComponent, IProgress
   /// not doubled.
   /// </summary>
   public void SetEndpoint(string value) {
-    endpointSuffix.y(value);
-    endpointSuffix.J();
-    if (endpointSuffix.W() == 0) {
-      endpointSuffix.y(".core.windows.net");
-    } else if (endpointSuffix.P("/")) {
-      endpointSuffix.M(0, endpointSuffix.W() - 1);
+    endpointSuffix.SetTo(value);
+    endpointSuffix.TrimWhiteSpace();
+    if (endpointSuffix.CharCount() == 0) {
+      endpointSuffix.SetTo(".core.windows.net");
+    } else if (endpointSuffix.HasSuffix("/")) {
+      endpointSuffix.KeepRange(0, endpointSuffix.CharCount() - 1);
     }
   }
   public string GetLeaseId() {
-    return leaseId.t();
+    return leaseId.AsString();
   }
   public void SetLeaseId(string value) {
-    leaseId.y(value);
+    leaseId.SetTo(value);
   }
   private int GetMaxResults() {
     return maxResults;
@@ -260,31 +260,31 @@ internal partial class BlobClient : XmlNavigatorBase, IAsyncComponent, IProgress
     return metadata;
   }
   public string GetOtherHeaders() {
-    return otherHeaders.t();
+    return otherHeaders.AsString();
   }
   public void SetOtherHeaders(string value) {
-    otherHeaders.y(value);
+    otherHeaders.SetTo(value);
   }
   public ObjectList2 GetPageRanges() {
     return pageRanges;
   }
   public string GetPrefix() {
-    return prefix.t();
+    return prefix.AsString();
   }
   public void SetPrefix(string value) {
-    prefix.y(value);
+    prefix.SetTo(value);
   }
   public ObjectList2 GetQueryParams() {
     return queryParams;
   }
   public string GetRange() {
-    return Range.t();
+    return Range.AsString();
   }
   public void SetRange(string value) {
-    Range.y(value);
+    Range.SetTo(value);
   }
   public string GetSharedAccessSignature() {
-    return sharedAccessSignature.t();
+    return sharedAccessSignature.AsString();
   }
   public long GetSimpleUploadLimit() {
     return simpleUploadLimit;
@@ -294,10 +294,10 @@ internal partial class BlobClient : XmlNavigatorBase, IAsyncComponent, IProgress
     simpleUploadLimit = value;
   }
   public string GetSnapshot() {
-    return snapshotId.t();
+    return snapshotId.AsString();
   }
   public void SetSnapshot(string value) {
-    snapshotId.y(value);
+    snapshotId.SetTo(value);
   }
   public bool GetStorePrefixList() {
     return storePrefixList;
@@ -335,25 +335,25 @@ internal partial class BlobClient : XmlNavigatorBase, IAsyncComponent, IProgress
     TextBuilder3 name = new TextBuilder3();
     for (int index = 0; index < headers.Count; index++) {
       header = (BlobListing)headers[index];
-      name.y(header.GetName());
-      if (!name.b("x-ms-meta-")) {
-        name.y("x-ms-meta-");
-        name.W(header.GetName());
+      name.SetTo(header.GetName());
+      if (!name.StartsWithIgnoreCase("x-ms-meta-")) {
+        name.SetTo("x-ms-meta-");
+        name.Add(header.GetName());
       }
-      AddHeader2(name.t(), header.GetValue());
+      AddHeader2(name.AsString(), header.GetValue());
     }
   }
   private void BuildBlobUrl(string container, string blob, TextBuilder3 url) {
-    if (accountName.W() == 0) throw new CodecException(603, "Account must be set.");
-    url.y(useHttps ? "https://" : "http://");
-    url.W(accountName.t());
-    url.W(".blob");
-    url.W(endpointSuffix.t());
-    url.o('/');
+    if (accountName.CharCount() == 0) throw new CodecException(603, "Account must be set.");
+    url.SetTo(useHttps ? "https://" : "http://");
+    url.Add(accountName.AsString());
+    url.Add(".blob");
+    url.Add(endpointSuffix.AsString());
+    url.AppendCharacter('/');
     if (((CryptoProviderBase)this).GetCharCount(container) > 0) {
-      url.W(container);
+      url.Add(container);
       if (((CryptoProviderBase)this).GetCharCount(blob) > 0) {
-        url.o('/');
+        url.AppendCharacter('/');
         PathEncoder.AppendPercentEncoded(blob, url);
       }
     }
@@ -369,7 +369,7 @@ internal partial class BlobClient : XmlNavigatorBase, IAsyncComponent, IProgress
   private void ParseBlockListString(string value) {
     if (((CryptoProviderBase)this).GetCharCount(value) == 0) return;
     StringList items = new StringList();
-    ParseHeaderValues(value, blockListSeparator.t(), items, false, false, true);
+    ParseHeaderValues(value, blockListSeparator.AsString(), items, false, false, true);
     if (items.o() == 0) throw new CodecException(202, "Malformed block list string.");
     blockList.Clear();
     for (int index = 0; index < items.o(); index++) {
@@ -397,9 +397,9 @@ internal partial class BlobClient : XmlNavigatorBase, IAsyncComponent, IProgress
   /// parses with the given format and reformats in local time.
   /// </summary>
   private string FormatTimestamp(string value, string format, TextBuilder3 targetFormat) {
-    if (targetFormat.W() == 0 || value.Length == 0) return value; else {
+    if (targetFormat.CharCount() == 0 || value.Length == 0) return value; else {
       FlexibleDateTime date = new FlexibleDateTime(value, format);
-      return date.FormatLocal(targetFormat.t());
+      return date.FormatLocal(targetFormat.AsString());
     }
   }
   /// <summary>
@@ -416,13 +416,13 @@ internal partial class BlobClient : XmlNavigatorBase, IAsyncComponent, IProgress
   private void FormatBlobType(int blobType, TextBuilder3 result) {
     switch (blobType) {
       case 2: 
-        result.y("AppendBlob");
+        result.SetTo("AppendBlob");
         break;
       case 1: 
-        result.y("PageBlob");
+        result.SetTo("PageBlob");
         break;
       default: 
-        result.y("BlockBlob");
+        result.SetTo("BlockBlob");
         break;
     }
   }
@@ -433,13 +433,13 @@ internal partial class BlobClient : XmlNavigatorBase, IAsyncComponent, IProgress
   private void FormatBlockListType(int listType, bool lowerCase, TextBuilder3 result) {
     switch (listType) {
       case 2: 
-        result.y(lowerCase ? "all" : "Latest");
+        result.SetTo(lowerCase ? "all" : "Latest");
         break;
       case 1: 
-        result.y(lowerCase ? "uncommitted" : "Uncommitted");
+        result.SetTo(lowerCase ? "uncommitted" : "Uncommitted");
         break;
       default: 
-        result.y(lowerCase ? "committed" : "Committed");
+        result.SetTo(lowerCase ? "committed" : "Committed");
         break;
     }
   }
@@ -449,19 +449,19 @@ internal partial class BlobClient : XmlNavigatorBase, IAsyncComponent, IProgress
   private void FormatLeaseAction(int action, TextBuilder3 result) {
     switch (action) {
       case 4: 
-        result.y("break");
+        result.SetTo("break");
         break;
       case 3: 
-        result.y("release");
+        result.SetTo("release");
         break;
       case 2: 
-        result.y("change");
+        result.SetTo("change");
         break;
       case 1: 
-        result.y("renew");
+        result.SetTo("renew");
         break;
       default: 
-        result.y("acquire");
+        result.SetTo("acquire");
         break;
     }
   }
@@ -480,16 +480,16 @@ internal partial class BlobClient : XmlNavigatorBase, IAsyncComponent, IProgress
   private void FormatSequenceNumberAction(int action, TextBuilder3 result) {
     switch (action) {
       case 3: 
-        result.y("max");
+        result.SetTo("max");
         break;
       case 2: 
-        result.y("update");
+        result.SetTo("update");
         break;
       case 1: 
-        result.y("increment");
+        result.SetTo("increment");
         break;
       default: 
-        result.K();
+        result.Reset();
         break;
     }
   }
@@ -504,7 +504,7 @@ internal partial class BlobClient : XmlNavigatorBase, IAsyncComponent, IProgress
     entry.SetActive(((CryptoProviderBase)this).CompareIgnoreCase("true", FindHeaderValue("x-ms-access-tier-inferred")) == 0);
     entry.SetHost(FindHeaderValue("x-ms-archive-status"));
     entry.SetReferrer(FindHeaderValue("Cache-Control"));
-    entry.SetProtocol(containerName.t());
+    entry.SetProtocol(containerName.AsString());
     entry.SetCharset(FindHeaderValue("Content-Disposition"));
     entry.SetAccept(FindHeaderValue("Content-Encoding"));
     entry.SetCookie(FindHeaderValue("Content-Language"));

@@ -23,7 +23,7 @@ namespace CloudStorage2
 
         public void Reset()
         {
-            buffer.K();
+            buffer.Reset();
             blockLength = 0;
             this.offset = 0;     // reset the buffer.
         }
@@ -38,22 +38,22 @@ namespace CloudStorage2
             int e = c;
             // All input is appended first. The loop then reports how many of those bytes the
             // completed blocks used.
-            buffer.b(ByteArrayHelper.CopyBytes(b, c, d), d);
+            buffer.AddBytes(ByteArrayHelper.CopyBytes(b, c, d), d);
             while (blockLength > 0 && d > 0)
             {
-                int f = buffer.W() - this.offset;
+                int f = buffer.CharCount() - this.offset;
                 if (blockLength <= f)       // the buffer holds the whole block
                 {
                     // Bytes from this call used to finish the block. For example, with d=10, block
                     // 3, offset 5 and buffer 15, h is 3.
-                    int h = d + blockLength + this.offset - buffer.W();
+                    int h = d + blockLength + this.offset - buffer.CharCount();
                     e += h;
                     d -= h;
                     int i = blockLength;        // bytes left to fill
 
                     // A subclass may change the block length here; the loop then continues with
                     // the new size.
-                    OnBlockComplete(buffer.l(), this.offset, i); // send the complete chunk of data
+                    OnBlockComplete(buffer.ToByteArray(), this.offset, i); // send the complete chunk of data
                     this.offset += i;
 
                 }

@@ -78,11 +78,11 @@ namespace CloudStorage2
         async public Task AppendPath(string path, string content)
         {
             var builder = new TextBuilder3();
-            builder.y(path);
-            builder.M(0, builder.Vx('/') + 1);
-            builder.W(content);
+            builder.SetTo(path);
+            builder.KeepRange(0, builder.LastIndexOfChar('/') + 1);
+            builder.Add(content);
             // DropboxClient's CopyAsync is the one that moves (move_v2); MoveFile copies.
-            await CopyAsync(path, builder.t());
+            await CopyAsync(path, builder.AsString());
         }
 
         async public Task SourcePath(string path)

@@ -341,7 +341,7 @@ namespace CloudStorage2
 			subject = "";
 			encodedData = CryptoProviderBase.emptyBytes;
 			filePath = "";
-			friendlyNameBuilder.K();
+			friendlyNameBuilder.Reset();
 			selectedIndex = -1;
 		}
 
@@ -478,7 +478,7 @@ namespace CloudStorage2
 
 		public string GetFriendlyName()
 		{
-			return friendlyNameBuilder.t();
+			return friendlyNameBuilder.AsString();
 		}
 
 		public void AssignFirstKey()

@@ -516,49 +516,49 @@ namespace CloudStorage2
 		private static string ReadDistinguishedNameToken(TextBuilder3 input)
         {
           TextBuilder3 token = new TextBuilder3();
-          input.o();
-          if (input.W() == 0)
+          input.TrimText();
+          if (input.CharCount() == 0)
             return null;
-          if (input.Vo(0) == '=' || input.Vo(0) == ',')
+          if (input.CharAtIndex(0) == '=' || input.CharAtIndex(0) == ',')
           {
-            token.Vt(input);
-            token.M(0, 1);
-            input.G(1);
-            return token.t();
+            token.SetFrom(input);
+            token.KeepRange(0, 1);
+            input.DropStart(1);
+            return token.AsString();
           }
-          else if (input.Vo(0) == '"')
+          else if (input.CharAtIndex(0) == '"')
           {
-            for (int i = 1; i < input.W(); i++)
+            for (int i = 1; i < input.CharCount(); i++)
             {
-              if (input.Vo(i) == '\\')
+              if (input.CharAtIndex(i) == '\\')
                 i++;
-              else if (input.Vo(i) == '"')
+              else if (input.CharAtIndex(i) == '"')
               {
-                token.Vt(input);
-                token.M(0, i + 1);
-                input.G(i + 1);
-                return token.t();
+                token.SetFrom(input);
+                token.KeepRange(0, i + 1);
+                input.DropStart(i + 1);
+                return token.AsString();
               }
             }
             return null; //incomplete string
           }
           else
           {
-            for (int i = 0; i < input.W(); i++)
+            for (int i = 0; i < input.CharCount(); i++)
             {
-              if (input.Vo(i) == '\\')
+              if (input.CharAtIndex(i) == '\\')
                 i++;
-              else if (input.Vo(i) == ',' || input.Vo(i) == '=')
+              else if (input.CharAtIndex(i) == ',' || input.CharAtIndex(i) == '=')
               {
-                token.Vt(input);
-                token.M(0, i);
-                input.G(i);
-                return token.t();
+                token.SetFrom(input);
+                token.KeepRange(0, i);
+                input.DropStart(i);
+                return token.AsString();
               }
             }
-            token.Vt(input);
-            input.K();
-            return token.t();
+            token.SetFrom(input);
+            input.Reset();
+            return token.AsString();
           }
         }
         
@@ -571,9 +571,9 @@ namespace CloudStorage2
             ObjectList2 values = new ObjectList2();
 
             TextBuilder3 reader = new TextBuilder3();
-            reader.y(dn);
+            reader.SetTo(dn);
 
-            while (reader.W() > 0)
+            while (reader.CharCount() > 0)
             {
               string name = ReadDistinguishedNameToken(reader);
               string value = ReadDistinguishedNameToken(reader);
@@ -590,7 +590,7 @@ namespace CloudStorage2
               values.Add(value);
 
               string separator = ReadDistinguishedNameToken(reader);
-              if (separator == null && reader.W() == 0)
+              if (separator == null && reader.CharCount() == 0)
                 break;
               if (!separator.Equals(","))
                 return dn;

@@ -351,10 +351,10 @@ namespace CloudStorage2
 			try
 			{
 				TextBuilder3 macKeyText = new TextBuilder3();
-				macKeyText.y("putty-private-key-file-mac-key");
+				macKeyText.SetTo("putty-private-key-file-mac-key");
 				if (password.Length > 0)
 				{
-					macKeyText.W(password);
+					macKeyText.Add(password);
 				}
 				PacketBuffer macData = new PacketBuffer();
 				macData.WriteString(algorithmName);
@@ -363,7 +363,7 @@ namespace CloudStorage2
 				macData.WriteLengthPrefixed(publicBlob.ToArray());
 				macData.WriteLengthPrefixed(privateBlob.ToArray());
 				CryptoEngine hmac = new CryptoEngine();
-				hmac.InitializeHmac("HMACSHA1", CryptoEngine.ComputeHash("SHA1", macKeyText.l()));
+				hmac.InitializeHmac("HMACSHA1", CryptoEngine.ComputeHash("SHA1", macKeyText.ToByteArray()));
 				hmac.UpdateHmacRange(macData.ToArray(), 0, macData.GetLength(), true);
 				mac = StringUtil.fc(hmac.GetHmacResult());
 			}
@@ -397,7 +397,7 @@ namespace CloudStorage2
 						try
 						{
 							privateBytes = cipher.EncryptBlocks(privateBytes, 0, privateBytes.Length, true);
-							privateText.a(privateBytes);
+							privateText.SetToBytes(privateBytes);
 						}
 						catch (Exception ex)
 						{
@@ -412,7 +412,7 @@ namespace CloudStorage2
 			}
 			else
 			{
-				privateText.a(privateBlob.ToArray());
+				privateText.SetToBytes(privateBlob.ToArray());
 			}
 			CharsetConverter publicWriter = new CharsetConverter(null, new object());
 			CharsetConverter privateWriter = new CharsetConverter(null, new object());
@@ -420,7 +420,7 @@ namespace CloudStorage2
 			publicWriter.SetFormat(1);
 			publicWriter.SetLineLength(64);
 			publicWriter.Process(2);
-			privateWriter.SetInput(privateText.l(), 0, privateText.W());
+			privateWriter.SetInput(privateText.ToByteArray(), 0, privateText.CharCount());
 			privateWriter.SetFormat(1);
 			privateWriter.SetLineLength(64);
 			privateWriter.Process(2);
@@ -430,58 +430,58 @@ namespace CloudStorage2
 			string privateLines = StringUtil.fq(privateWriter.GetOutput());
 			if (privateLines.EndsWith("\r\n", StringComparison.Ordinal))
 				privateLines = StringUtil.W(privateLines, 0, privateLines.Length - 2);
-			return StringUtil.fd("PuTTY-User-Key-File-2: " + algorithmName + "\r\n" + "Encryption: " + encryption + "\r\n" + "Comment: " + keyComment + "\r\n" + "Public-Lines: " + ((publicBlob.GetLength() + 47) / 48).ToString() + "\r\n" + publicLines + "\r\n" + "Private-Lines: " + ((privateText.W() + 47) / 48).ToString() + "\r\n" + privateLines + "\r\n" + "Private-MAC: " + mac + "\r\n");
+			return StringUtil.fd("PuTTY-User-Key-File-2: " + algorithmName + "\r\n" + "Encryption: " + encryption + "\r\n" + "Comment: " + keyComment + "\r\n" + "Public-Lines: " + ((publicBlob.GetLength() + 47) / 48).ToString() + "\r\n" + publicLines + "\r\n" + "Private-Lines: " + ((privateText.CharCount() + 47) / 48).ToString() + "\r\n" + privateLines + "\r\n" + "Private-MAC: " + mac + "\r\n");
 		}
 		public static string ExportJwk(KeyStore keyStore, bool includePrivate)
 		{
 			TextBuilder3 json = new TextBuilder3();
-			json.W("{");
+			json.Add("{");
 			if (keyStore.keyType == 1)
 			{
-				json.W("\"kty\":\"RSA\"");
-				json.W(",\"n\":\"" + StringUtil.n(StripLeadingZero(keyStore.RsaParameters.Modulus)) + "\"");
-				json.W(",\"e\":\"" + StringUtil.n(StripLeadingZero(keyStore.RsaParameters.Exponent)) + "\"");
+				json.Add("\"kty\":\"RSA\"");
+				json.Add(",\"n\":\"" + StringUtil.n(StripLeadingZero(keyStore.RsaParameters.Modulus)) + "\"");
+				json.Add(",\"e\":\"" + StringUtil.n(StripLeadingZero(keyStore.RsaParameters.Exponent)) + "\"");
 				if (includePrivate)
 				{
 					keyStore.RsaParameters = keyStore.ExportRsaPrivateParameters();
-					json.W(",\"d\":\"" + StringUtil.n(StripLeadingZero(keyStore.RsaParameters.D)) + "\"");
-					json.W(",\"p\":\"" + StringUtil.n(StripLeadingZero(keyStore.RsaParameters.P)) + "\"");
-					json.W(",\"q\":\"" + StringUtil.n(StripLeadingZero(keyStore.RsaParameters.Q)) + "\"");
-					json.W(",\"dp\":\"" + StringUtil.n(StripLeadingZero(keyStore.RsaParameters.DP)) + "\"");
-					json.W(",\"dq\":\"" + StringUtil.n(StripLeadingZero(keyStore.RsaParameters.DQ)) + "\"");
-					json.W(",\"qi\":\"" + StringUtil.n(StripLeadingZero(keyStore.RsaParameters.InverseQ)) + "\"");
+					json.Add(",\"d\":\"" + StringUtil.n(StripLeadingZero(keyStore.RsaParameters.D)) + "\"");
+					json.Add(",\"p\":\"" + StringUtil.n(StripLeadingZero(keyStore.RsaParameters.P)) + "\"");
+					json.Add(",\"q\":\"" + StringUtil.n(StripLeadingZero(keyStore.RsaParameters.Q)) + "\"");
+					json.Add(",\"dp\":\"" + StringUtil.n(StripLeadingZero(keyStore.RsaParameters.DP)) + "\"");
+					json.Add(",\"dq\":\"" + StringUtil.n(StripLeadingZero(keyStore.RsaParameters.DQ)) + "\"");
+					json.Add(",\"qi\":\"" + StringUtil.n(StripLeadingZero(keyStore.RsaParameters.InverseQ)) + "\"");
 				}
 			}
 			else if (keyStore.keyType == 3)
 			{
-				json.W("\"kty\":\"EC\"");
+				json.Add("\"kty\":\"EC\"");
 				if (keyStore.EcdsaParameters.curveId == 0)
 				{
-					json.W(",\"crv\":\"P-256\"");
+					json.Add(",\"crv\":\"P-256\"");
 				}
 				else if (keyStore.EcdsaParameters.curveId == 1)
 				{
-					json.W(",\"crv\":\"P-384\"");
+					json.Add(",\"crv\":\"P-384\"");
 				}
 				else if (keyStore.EcdsaParameters.curveId == 2)
 				{
-					json.W(",\"crv\":\"P-521\"");
+					json.Add(",\"crv\":\"P-521\"");
 				}
 				else if (keyStore.EcdsaParameters.curveId == 10)
 				{
-					json.W(",\"crv\":\"secp256k1\"");
+					json.Add(",\"crv\":\"secp256k1\"");
 				}
 				else if (keyStore.EcdsaParameters.curveId == 14)
 				{
-					json.W(",\"crv\":\"BP-256\"");
+					json.Add(",\"crv\":\"BP-256\"");
 				}
 				else if (keyStore.EcdsaParameters.curveId == 16)
 				{
-					json.W(",\"crv\":\"BP-384\"");
+					json.Add(",\"crv\":\"BP-384\"");
 				}
 				else if (keyStore.EcdsaParameters.curveId == 17)
 				{
-					json.W(",\"crv\":\"BP-512\"");
+					json.Add(",\"crv\":\"BP-512\"");
 				}
 				else
 				{
@@ -489,39 +489,39 @@ namespace CloudStorage2
 				}
 				byte[] xBytes = EcParams.ResizeBigEndian(keyStore.EcdsaParameters.publicX, keyStore.EcdsaParameters.FieldSize());
 				byte[] yBytes = EcParams.ResizeBigEndian(keyStore.EcdsaParameters.publicY, keyStore.EcdsaParameters.FieldSize());
-				json.W(",\"x\":\"" + StringUtil.n(xBytes) + "\"");
-				json.W(",\"y\":\"" + StringUtil.n(yBytes) + "\"");
+				json.Add(",\"x\":\"" + StringUtil.n(xBytes) + "\"");
+				json.Add(",\"y\":\"" + StringUtil.n(yBytes) + "\"");
 				byte[] dBytes = EcParams.ResizeBigEndian(keyStore.EcdsaParameters.privateValue, keyStore.EcdsaParameters.FieldSize());
 				if (includePrivate)
-					json.W(",\"d\":\"" + StringUtil.n(dBytes) + "\"");
+					json.Add(",\"d\":\"" + StringUtil.n(dBytes) + "\"");
 			}
 			else if (keyStore.keyType == 4)
 			{
-				json.W("\"kty\":\"OKP\"");
+				json.Add("\"kty\":\"OKP\"");
 				if (keyStore.EdDsaParameters.curveId == 3)
 				{
-					json.W(",\"crv\":\"Ed25519\"");
+					json.Add(",\"crv\":\"Ed25519\"");
 				}
 				else if (keyStore.EdDsaParameters.curveId == 4)
 				{
-					json.W(",\"crv\":\"Ed448\"");
+					json.Add(",\"crv\":\"Ed448\"");
 				}
 				else if (keyStore.EdDsaParameters.curveId == 5)
 				{
-					json.W(",\"crv\":\"X25519\"");
+					json.Add(",\"crv\":\"X25519\"");
 				}
 				else if (keyStore.EdDsaParameters.curveId == 6)
 				{
-					json.W(",\"crv\":\"X448\"");
+					json.Add(",\"crv\":\"X448\"");
 				}
 				else
 				{
 					throw new CodecException(283, "Unsupported algorithm.");
 				}
-				json.W(",\"x\":\"" + StringUtil.n(keyStore.EdDsaParameters.edPublicValue) + "\"");
+				json.Add(",\"x\":\"" + StringUtil.n(keyStore.EdDsaParameters.edPublicValue) + "\"");
 				if (includePrivate)
 				{
-					json.W(",\"d\":\"" + StringUtil.n(keyStore.EdDsaParameters.edPrivateValue) + "\"");
+					json.Add(",\"d\":\"" + StringUtil.n(keyStore.EdDsaParameters.edPrivateValue) + "\"");
 				}
 			}
 			else
@@ -554,20 +554,20 @@ namespace CloudStorage2
 					}
 					if (valueType == 5)
 					{
-						json.R(",\"%s\":null", new object[]{name});
+						json.AddFormatted(",\"%s\":null", new object[]{name});
 					}
 					else if (valueType == 2)
 					{
-						json.R(",\"%s\":\"%s\"", new object[]{name, NetHelpers.SyncGet(keyStore.metadata, entries.Current)});
+						json.AddFormatted(",\"%s\":\"%s\"", new object[]{name, NetHelpers.SyncGet(keyStore.metadata, entries.Current)});
 					}
 					else
 					{
-						json.R(",\"%s\":%s", new object[]{name, NetHelpers.SyncGet(keyStore.metadata, entries.Current)});
+						json.AddFormatted(",\"%s\":%s", new object[]{name, NetHelpers.SyncGet(keyStore.metadata, entries.Current)});
 					}
 				}
 			}
-			json.W("}");
-			return json.t();
+			json.Add("}");
+			return json.AsString();
 		}
 		public static string ExportPkcs8(KeyStore keyStore)
 		{

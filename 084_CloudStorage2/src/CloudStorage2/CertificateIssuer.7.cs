@@ -231,17 +231,17 @@ namespace CloudStorage2 {
 						    // A header line ending in a backslash continues onto the next line,
 						    // even if that line looks like Base64. Otherwise the first Base64 line
 						    // ends the headers and becomes the first body line.
-						    if (!data.P("\\") && IsBase64Line(line[0])) {
-							    headers = ParseHeaders(data.t());
-							    data.y(line[0]);
+						    if (!data.HasSuffix("\\") && IsBase64Line(line[0])) {
+							    headers = ParseHeaders(data.AsString());
+							    data.SetTo(line[0]);
 							    state = VALUE;
 						    } else {
-							    if (data.W() > 0) data.W("\r\n");
-							    data.W(line[0]);
+							    if (data.CharCount() > 0) data.Add("\r\n");
+							    data.Add(line[0]);
 						    }
 					    } else {
-						    headers = ParseHeaders(data.t());
-						    data.K();
+						    headers = ParseHeaders(data.AsString());
+						    data.Reset();
 						    state = VALUE;
 					    }
 					    break;
@@ -251,7 +251,7 @@ namespace CloudStorage2 {
 					    // The body ends at the first non-Base64 line, normally the END marker. END
 					    // then checks that line without reading further.
 					    if (IsBase64Line(line[0])) {
-						    data.W(line[0]);
+						    data.Add(line[0]);
 					    } else {
 						    decoded = StringUtil.R(data.ToString());
 						    state = END;
@@ -327,7 +327,7 @@ namespace CloudStorage2 {
 				if (bytes.Length < 1024 && StringUtil.tO(bytes)) {
 					var dtb = StringUtil.fR(bytes);
 					if (!dtb.StartsWith("-----BEGIN ", StringComparison.Ordinal) && NetHelpers.IsValidFormat(dtb)) {
-						if (eD != null) eD.W("Input data is in file format.\r\n");
+						if (eD != null) eD.Add("Input data is in file format.\r\n");
 						bytes = ReadFileBytes2(dtb);
 						if (dc != null) dc[0] = true;
 						isfile = false;
@@ -343,7 +343,7 @@ namespace CloudStorage2 {
 			var pemHeads = new ObjectList2();
 			var pemDatas = new ObjectList2();
 			if (isa && ParsePemBlocks(s, pemHeadStrings, pemHeads, pemDatas)) {
-				if (eD != null) eD.W("Parsed PEM input data successfully.\r\n");
+				if (eD != null) eD.Add("Parsed PEM input data successfully.\r\n");
 				CodecException x509ex = null;
 				CertificateEntry2 c = null;
 				KeyStore privk = null;
@@ -352,7 +352,7 @@ namespace CloudStorage2 {
 					var tag = (string)pemHeadStrings[i];
 					var headers = (System.Collections.Hashtable)pemHeads[i];
 					var bin = (byte[])pemDatas[i];
-					if (eD != null) eD.W("current tag: " + tag + "\r\n");
+					if (eD != null) eD.Add("current tag: " + tag + "\r\n");
 					if (tag.Equals("PKCS7")) {
 						var nPkcs7 = new Pkcs7Store();
 						nPkcs7.LoadPkcs7(bin);
@@ -416,7 +416,7 @@ namespace CloudStorage2 {
 								continue;
 							} catch (CodecException px) {
 								x509ex = px;
-								if (eD != null) eD.W("Parse " + tag + " failed: " + CodecException.FormatMessage(px) + ".\r\n");
+								if (eD != null) eD.Add("Parse " + tag + " failed: " + CodecException.FormatMessage(px) + ".\r\n");
 							}
 						}
 						if (tag.Equals("PUBLIC KEY")) {
@@ -453,7 +453,7 @@ namespace CloudStorage2 {
 									continue;
 								} catch (CodecException px) {
 									x509ex = px;
-									if (eD != null) eD.W("Parse RSA PRIVATE KEY failed: " + CodecException.FormatMessage(px) + ".\r\n");
+									if (eD != null) eD.Add("Parse RSA PRIVATE KEY failed: " + CodecException.FormatMessage(px) + ".\r\n");
 								}
 							}
 							if (tag.Equals("DSA PRIVATE KEY")) {
@@ -470,7 +470,7 @@ namespace CloudStorage2 {
 									continue;
 								} catch (CodecException px) {
 									x509ex = px;
-									if (eD != null) eD.W("Parse DSA PRIVATE KEY failed: " + CodecException.FormatMessage(px) + ".\r\n");
+									if (eD != null) eD.Add("Parse DSA PRIVATE KEY failed: " + CodecException.FormatMessage(px) + ".\r\n");
 								}
 							}
 							if (tag.Equals("EC PRIVATE KEY")) {
@@ -487,7 +487,7 @@ namespace CloudStorage2 {
 									continue;
 								} catch (CodecException px) {
 									x509ex = px;
-									if (eD != null) eD.W("Parse EC PRIVATE KEY failed: " + CodecException.FormatMessage(px) + ".\r\n");
+									if (eD != null) eD.Add("Parse EC PRIVATE KEY failed: " + CodecException.FormatMessage(px) + ".\r\n");
 								}
 							}
 							if (tag.Equals("RSA PUBLIC KEY")) {
@@ -527,7 +527,7 @@ namespace CloudStorage2 {
 								};
 								tps.AddEntry(item);
 							} else if (eD != null) {
-								eD.W("Unknown PEM tag (" + tag + ") was ignored.\r\n");
+								eD.Add("Unknown PEM tag (" + tag + ") was ignored.\r\n");
 							}
 						}
 					}
@@ -563,10 +563,10 @@ namespace CloudStorage2 {
 							RawBytes = StringUtil.G(bytes, "CERTIFICATE")
 						};
 						tps.AddEntry(item);
-						if (eD != null) eD.W("Successfully parsed ASN.1 input data as X509 certificate.\r\n");
+						if (eD != null) eD.Add("Successfully parsed ASN.1 input data as X509 certificate.\r\n");
 						return;
 					} catch (Exception ex) {
-						if (eD != null) eD.W("Parsing ASN.1 input data as X509 certificate failed: " + CodecException.FormatMessage(ex) + "\r\n");
+						if (eD != null) eD.Add("Parsing ASN.1 input data as X509 certificate failed: " + CodecException.FormatMessage(ex) + "\r\n");
 					}
 					try {
 						var nStore = new Pkcs12Parser();
@@ -577,10 +577,10 @@ namespace CloudStorage2 {
 							RawBytes = bytes
 						};
 						tps.AddEntry(item);
-						if (eD != null) eD.W("Successfully parsed ASN.1 input data as PFX certificate.\r\n");
+						if (eD != null) eD.Add("Successfully parsed ASN.1 input data as PFX certificate.\r\n");
 						return;
 					} catch (Exception ex) {
-						if (eD != null) eD.W("Parsing ASN.1 input data as PFX certificate failed: " + CodecException.FormatMessage(ex) + "\r\n");
+						if (eD != null) eD.Add("Parsing ASN.1 input data as PFX certificate failed: " + CodecException.FormatMessage(ex) + "\r\n");
 						// Code 500 is taken as a PFX that could not be opened, such as one with a
 						// wrong password. The PFX type is reported and no entry is added.
 						if (ex is CodecException yx && yx.GetCode() == 500) {
@@ -597,10 +597,10 @@ namespace CloudStorage2 {
 							RawBytes = bytes
 						};
 						tps.AddEntry(item);
-						if (eD != null) eD.W("Successfully parsed ASN.1 input data as P7B certificate.\r\n");
+						if (eD != null) eD.Add("Successfully parsed ASN.1 input data as P7B certificate.\r\n");
 						return;
 					} catch (Exception ex) {
-						if (eD != null) eD.W("Parsing ASN.1 input data as P7B certificate failed: " + CodecException.FormatMessage(ex) + "\r\n");
+						if (eD != null) eD.Add("Parsing ASN.1 input data as P7B certificate failed: " + CodecException.FormatMessage(ex) + "\r\n");
 					}
 					try {
 						var nStore = new BcfksKeyStore();
@@ -611,10 +611,10 @@ namespace CloudStorage2 {
 							RawBytes = bytes
 						};
 						tps.AddEntry(item);
-						if (eD != null) eD.W("Successfully parsed ASN.1 input data as PFX certificate.\r\n");
+						if (eD != null) eD.Add("Successfully parsed ASN.1 input data as PFX certificate.\r\n");
 						return;
 					} catch (Exception ex) {
-						if (eD != null) eD.W("Parsing ASN.1 input data as BCFKS certificate failed: " + CodecException.FormatMessage(ex) + "\r\n");
+						if (eD != null) eD.Add("Parsing ASN.1 input data as BCFKS certificate failed: " + CodecException.FormatMessage(ex) + "\r\n");
 					}
 				}
 				try {
@@ -634,10 +634,10 @@ namespace CloudStorage2 {
 						item.RawBytes = StringUtil.fd(ExportPkcs8(item.Key));
 						tps.AddEntry(item);
 					}
-					if (eD != null) eD.W("Successfully parsed ASCII input data as XML.\r\n");
+					if (eD != null) eD.Add("Successfully parsed ASCII input data as XML.\r\n");
 					return;
 				} catch (Exception ex) {
-					if (eD != null) eD.W("Parsing input data as XML failed: " + CodecException.FormatMessage(ex) + "\r\n");
+					if (eD != null) eD.Add("Parsing input data as XML failed: " + CodecException.FormatMessage(ex) + "\r\n");
 				}
 				try {
 					kp = new KeyStore();
@@ -648,15 +648,15 @@ namespace CloudStorage2 {
 					};
 					item.RawBytes = StringUtil.fd(ExportPkcs8(item.Key));
 					tps.AddEntry(item);
-					if (eD != null) eD.W("Successfully parsed ASCII input data as PPK.\r\n");
+					if (eD != null) eD.Add("Successfully parsed ASCII input data as PPK.\r\n");
 					return;
 				} catch (Exception ex) {
-					if (eD != null) eD.W("Parsing input data as PPK failed: " + CodecException.FormatMessage(ex) + "\r\n");
+					if (eD != null) eD.Add("Parsing input data as PPK failed: " + CodecException.FormatMessage(ex) + "\r\n");
 					// A PPK that fails only because of the password is still reported as PPK, with
 					// no entry added.
 					if (CodecException.FormatMessage(ex).Equals(BadPasswordMessage)) {
 						if (detectType != null) detectType[0] = isfile ? 15 : 14;
-						if (eD != null) eD.W("Parsing PPK failed: " + BadPasswordMessage + "\r\n");
+						if (eD != null) eD.Add("Parsing PPK failed: " + BadPasswordMessage + "\r\n");
 						return;
 					}
 				}
@@ -669,10 +669,10 @@ namespace CloudStorage2 {
 					};
 					item.RawBytes = StringUtil.fd(ExportPkcs8(item.Key));
 					tps.AddEntry(item);
-					if (eD != null) eD.W("Successfully parsed ASCII input data as JWK.\r\n");
+					if (eD != null) eD.Add("Successfully parsed ASCII input data as JWK.\r\n");
 					return;
 				} catch (Exception ex) {
-					if (eD != null) eD.W("Parsing input data as JWK failed: " + CodecException.FormatMessage(ex) + "\r\n");
+					if (eD != null) eD.Add("Parsing input data as JWK failed: " + CodecException.FormatMessage(ex) + "\r\n");
 				}
 				try {
 					var lines = new[] { s };
@@ -697,11 +697,11 @@ namespace CloudStorage2 {
 						// line, for example in "ssh-rsa AAAA... comment".
 						if (toks.Length >= 2) item.Key.SetPublicKeyPemBody(StringUtil.fd(toks[1]));
 						tps.AddEntry(item);
-						if (eD != null) eD.W("Successfully parsed ASCII input data as OpenSSH public key.\r\n");
+						if (eD != null) eD.Add("Successfully parsed ASCII input data as OpenSSH public key.\r\n");
 					}
 					return;
 				} catch (Exception ex) {
-					if (eD != null) eD.W("Parsing input data as OpenSSH public key failed: " + CodecException.FormatMessage(ex) + "\r\n");
+					if (eD != null) eD.Add("Parsing input data as OpenSSH public key failed: " + CodecException.FormatMessage(ex) + "\r\n");
 				}
 				try {
 					kp = new KeyStore();
@@ -712,13 +712,13 @@ namespace CloudStorage2 {
 					};
 					item.RawBytes = StringUtil.fd(ExportPkcs8(item.Key));
 					tps.AddEntry(item);
-					if (eD != null) eD.W("Successfully parsed ASCII input data as SSH public key without header.\r\n");
+					if (eD != null) eD.Add("Successfully parsed ASCII input data as SSH public key without header.\r\n");
 					return;
 				} catch (Exception ex) {
-					if (eD != null) eD.W("Parsing input data as SSH public key without header failed: " + CodecException.FormatMessage(ex) + "\r\n");
+					if (eD != null) eD.Add("Parsing input data as SSH public key without header failed: " + CodecException.FormatMessage(ex) + "\r\n");
 				}
 				// When every format fails, tps stays empty and nothing is thrown.
-				if (eD != null) eD.W("All attempts to parse the input data failed.\n");
+				if (eD != null) eD.Add("All attempts to parse the input data failed.\n");
 			}
 		}
 

@@ -67,8 +67,8 @@ namespace CloudStorage2
 				TextBuilder3 current = new TextBuilder3();
 				for (int index = 0; index < paths.o(); index++)
 				{
-					current.y(paths.o(index));
-					if (current.b(path))
+					current.SetTo(paths.o(index));
+					if (current.StartsWithIgnoreCase(path))
 					{
 						paths.J(index);
 						this.ids.J(index);
@@ -97,7 +97,7 @@ namespace CloudStorage2
 			int position = paths.b(path);
 			if (position > -1)
 			{
-				id.y(this.ids.o(position));
+				id.SetTo(this.ids.o(position));
 			}
 		}
 
@@ -115,21 +115,21 @@ namespace CloudStorage2
 				await this.LoadRootAsync();
 			}
 			this.LookupId(path, id);
-			if (id.W() == 0)
+			if (id.CharCount() == 0)
 			{
 				TextBuilder3 parent = new TextBuilder3();
 				TextBuilder3 name = new TextBuilder3();
 				TextBuilder3 current = new TextBuilder3();
 				TransferEngine.SplitPath(path, parent, name, false);
-				await this.ResolvePathAsync(parent.t(), id, false);
-				if (id.W() > 0)
+				await this.ResolvePathAsync(parent.AsString(), id, false);
+				if (id.CharCount() > 0)
 				{
 					TextBuilder3 query = new TextBuilder3();
 					base.GetTrashedItems().Clear();
-					query.o('\'');
-					query.W(id.t());
-					query.W("' in parents");
-					await this.AddQueryParam("q", query.t());
+					query.AppendCharacter('\'');
+					query.Add(id.AsString());
+					query.Add("' in parents");
+					await this.AddQueryParam("q", query.AsString());
 					bool found = false;
 					do
 					{
@@ -137,13 +137,13 @@ namespace CloudStorage2
 						for (int index = 0; index < base.GetPermissions().Count; index++)
 						{
 							Document document = (Document)base.GetPermissions()[index];
-							current.y(parent.t());
-							current.o('/');
-							current.W(document.Header());
-							this.AddPath(current.t(), document.Keywords());
-							if (current.u(path))
+							current.SetTo(parent.AsString());
+							current.AppendCharacter('/');
+							current.Add(document.Header());
+							this.AddPath(current.AsString(), document.Keywords());
+							if (current.EqualsNoCase(path))
 							{
-								id.y(document.Keywords());
+								id.SetTo(document.Keywords());
 								found = true;
 								break;
 							}
@@ -154,11 +154,11 @@ namespace CloudStorage2
 					{
 						// Clears the partial id before throwing, so callers that catch error 604
 						// see an unresolved path.
-						id.K();
+						id.Reset();
 						TextBuilder3 message = new TextBuilder3();
-						message.y("File not found: ");
-						message.W(path);
-						throw new CodecException(604, message.t());
+						message.SetTo("File not found: ");
+						message.Add(path);
+						throw new CodecException(604, message.AsString());
 					}
 				}
 			}
@@ -178,9 +178,9 @@ namespace CloudStorage2
 		{
 			TextBuilder3 id = new TextBuilder3();
 			await this.ResolvePathAsync(path, id, false);
-			if (id.W() > 0)
+			if (id.CharCount() > 0)
 			{
-				await this.DeleteRevision(id.t());
+				await this.DeleteRevision(id.AsString());
 				this.RemovePath(path, false);
 			}
 		}
@@ -189,9 +189,9 @@ namespace CloudStorage2
 		{
 			TextBuilder3 id = new TextBuilder3();
 			await this.ResolvePathAsync(path, id, false);
-			if (id.W() > 0)
+			if (id.CharCount() > 0)
 			{
-				await this.DownloadFile(id.t(), "");
+				await this.DownloadFile(id.AsString(), "");
 			}
 		}
 
@@ -209,7 +209,7 @@ namespace CloudStorage2
 			catch (CodecException)
 			{
 			}
-			return id.W() > 0;
+			return id.CharCount() > 0;
 		}
 
 		public async Task PatchAsync(string path)
@@ -227,14 +227,14 @@ namespace CloudStorage2
 			{
 				this.IsBusy = false;
 			}
-			if (id.W() > 0)
+			if (id.CharCount() > 0)
 			{
 				query = new TextBuilder3();
 				base.GetTrashedItems().Clear();
-				query.o('\'');
-				query.W(id.t());
-				query.W("' in parents");
-				await this.AddQueryParam("q", query.t());
+				query.AppendCharacter('\'');
+				query.Add(id.AsString());
+				query.Add("' in parents");
+				await this.AddQueryParam("q", query.AsString());
 				do
 				{
 					await this.HD();
@@ -250,16 +250,16 @@ namespace CloudStorage2
 			Document document;
 			TextBuilder3 childPath;
 			await this.ResolvePathAsync(path, id, false);
-			if (id.W() > 0)
+			if (id.CharCount() > 0)
 			{
 				document = new Document();
 				childPath = new TextBuilder3();
-				text = await this.E(name, id.t());
+				text = await this.E(name, id.AsString());
 				await this.C(text, "*", document);
-				childPath.y(path);
-				childPath.o('/');
-				childPath.W(document.Header());
-				this.AddPath(childPath.t(), document.Keywords());
+				childPath.SetTo(path);
+				childPath.AppendCharacter('/');
+				childPath.Add(document.Header());
+				this.AddPath(childPath.AsString(), document.Keywords());
 			}
 		}
 
@@ -267,9 +267,9 @@ namespace CloudStorage2
 		{
 			TextBuilder3 id = new TextBuilder3();
 			await this.ResolvePathAsync(path, id, false);
-			if (id.W() > 0)
+			if (id.CharCount() > 0)
 			{
-				await this.DeleteRevision(id.t());
+				await this.DeleteRevision(id.AsString());
 				this.RemovePath(path, true);
 			}
 		}
@@ -281,12 +281,12 @@ namespace CloudStorage2
 			Document document;
 			TextBuilder3 name;
 			await this.ResolvePathAsync(path, id, false);
-			if (id.W() > 0)
+			if (id.CharCount() > 0)
 			{
 				document = new Document();
 				parent = new TextBuilder3();
 				name = new TextBuilder3();
-				await this.C(id.t(), "*", document);
+				await this.C(id.AsString(), "*", document);
 				document.Header(content);
 				base.GetPermissions().Clear();
 				base.GetPermissions().Add(document);
@@ -295,9 +295,9 @@ namespace CloudStorage2
 				// header returned after the update.
 				this.RemovePath(path, false);
 				TransferEngine.SplitPath(path, parent, name, false);
-				parent.o('/');
-				parent.W(document.Header());
-				this.AddPath(parent.t(), document.Keywords());
+				parent.AppendCharacter('/');
+				parent.Add(document.Header());
+				this.AddPath(parent.AsString(), document.Keywords());
 			}
 		}
 
@@ -308,7 +308,7 @@ namespace CloudStorage2
 			// Uploads in 5 MB fragments: 5 × 1024 × 1024 = 5242880 bytes.
 			base.SetFragmentSize(5242880);
 			await this.ResolvePathAsync(path, id, false);
-			if (id.W() > 0)
+			if (id.CharCount() > 0)
 			{
 				Document folder = new Document();
 				Document uploaded = new Document();
@@ -316,16 +316,16 @@ namespace CloudStorage2
 				base.GetPermissions().Clear();
 				// The folder's id is passed as the destination so the new file is created inside
 				// it.
-				folder.Destination(id.t());
+				folder.Destination(id.AsString());
 				base.GetPermissions().Add(folder);
 				string text = await this.H(fileName, "");
 				string value = text;
 				base.GetPermissions().Clear();
 				await this.C(value, "*", uploaded);
-				childPath.y(path);
-				childPath.o('/');
-				childPath.W(uploaded.Header());
-				this.AddPath(childPath.t(), uploaded.Keywords());
+				childPath.SetTo(path);
+				childPath.AppendCharacter('/');
+				childPath.Add(uploaded.Header());
+				this.AddPath(childPath.AsString(), uploaded.Keywords());
 			}
 		}
 
@@ -334,15 +334,15 @@ namespace CloudStorage2
 			TextBuilder3 id = new TextBuilder3();
 			TextBuilder3 targetId = new TextBuilder3();
 			await this.ResolvePathAsync(path, id, false);
-			if (id.W() > 0)
+			if (id.CharCount() > 0)
 			{
 				TextBuilder3 parent = new TextBuilder3();
 				TextBuilder3 name = new TextBuilder3();
 				TransferEngine.SplitPath(newName, parent, name, false);
 				// Prefixes the target's parent with "/" so that it resolves from the root.
-				parent.i("/%s", parent.t());
-				await this.ResolvePathAsync(parent.t(), targetId, false);
-				await this.CopyFile(id.t(), name.t(), targetId.t());
+				parent.SetFormatted("/%s", parent.AsString());
+				await this.ResolvePathAsync(parent.AsString(), targetId, false);
+				await this.CopyFile(id.AsString(), name.AsString(), targetId.AsString());
 			}
 		}
 	}

@@ -46,32 +46,32 @@ namespace CloudStorage2 {
 		/// The code field is left at its initial state here; only SetCode fills it.
 		/// </summary>
 		public Record(string nameValue, string titleValue, int indexValue, string labelValue, string noteValue) {
-			name.y(nameValue);
-			title.y(titleValue);
+			name.SetTo(nameValue);
+			title.SetTo(titleValue);
 			index = indexValue;
-			label.y(labelValue);
-			note.y(noteValue);
+			label.SetTo(labelValue);
+			note.SetTo(noteValue);
 		}
 
 		public void Reset() {
-			name.K();
-			title.K();
-			code.K();
+			name.Reset();
+			title.Reset();
+			code.Reset();
 			index = -1;
-			label.K();
-			note.K();
+			label.Reset();
+			note.Reset();
 		}
 
 		public System.String GetName() {
-			return name.t();
+			return name.AsString();
 		}
 
 		public System.String GetTitle() {
-			return title.t();
+			return title.AsString();
 		}
 
 		public System.String GetCode() {
-			return code.t();
+			return code.AsString();
 		}
 
 		public int GetIndex() {
@@ -79,23 +79,23 @@ namespace CloudStorage2 {
 		}
 
 		public System.String GetLabel() {
-			return label.t();
+			return label.AsString();
 		}
 
 		public System.String GetNote() {
-			return note.t();
+			return note.AsString();
 		}
 
 		public void SetName(string value) {
-			name.y(value);
+			name.SetTo(value);
 		}
 
 		public void SetTitle(string value) {
-			title.y(value);
+			title.SetTo(value);
 		}
 
 		public void SetCode(string value) {
-			code.y(value);
+			code.SetTo(value);
 		}
 
 		public void SetIndex(int value) {
@@ -103,11 +103,11 @@ namespace CloudStorage2 {
 		}
 
 		public void SetLabel(string value) {
-			label.y(value);
+			label.SetTo(value);
 		}
 
 		public void SetNote(string value) {
-			note.y(value);
+			note.SetTo(value);
 		}
 
 		/// <summary>
@@ -136,48 +136,48 @@ namespace CloudStorage2 {
 		/// The fourth value is not set here; it stays at its initial state until SetFourth.
 		/// </summary>
 		public Quartet(string firstValue, string secondValue, string thirdValue) {
-			first.y(firstValue);
-			second.y(secondValue);
-			third.y(thirdValue);
+			first.SetTo(firstValue);
+			second.SetTo(secondValue);
+			third.SetTo(thirdValue);
 		}
 
 		public void Reset() {
-			first.K();
-			second.K();
-			third.K();
-			fourth.K();
+			first.Reset();
+			second.Reset();
+			third.Reset();
+			fourth.Reset();
 		}
 
 		public System.String GetFirst() {
-			return first.t();
+			return first.AsString();
 		}
 
 		public System.String GetSecond() {
-			return second.t();
+			return second.AsString();
 		}
 
 		public System.String GetThird() {
-			return third.t();
+			return third.AsString();
 		}
 
 		public System.String GetFourth() {
-			return fourth.t();
+			return fourth.AsString();
 		}
 
 		public void SetFirst(string value) {
-			first.y(value);
+			first.SetTo(value);
 		}
 
 		public void SetSecond(string value) {
-			second.y(value);
+			second.SetTo(value);
 		}
 
 		public void SetThird(string value) {
-			third.y(value);
+			third.SetTo(value);
 		}
 
 		public void SetFourth(string value) {
-			fourth.y(value);
+			fourth.SetTo(value);
 		}
 
 		public object Clone() {

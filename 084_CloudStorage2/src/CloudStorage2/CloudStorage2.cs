@@ -37,105 +37,105 @@ namespace CloudStorage2
     {
       this.stamp = 0L;
       this.level = 0;
-      this.firstName.K();
-      this.description.K();
-      this.comment.K();
-      this.label.K();
-      this.address.K();
-      this.phone.K();
-      this.email.K();
-      this.notes.K();
-      this.website.K();
+      this.firstName.Reset();
+      this.description.Reset();
+      this.comment.Reset();
+      this.label.Reset();
+      this.address.Reset();
+      this.phone.Reset();
+      this.email.Reset();
+      this.notes.Reset();
+      this.website.Reset();
     }
 
     public string GetDescription()
     {
-      return this.description.t();
+      return this.description.AsString();
     }
 
     public void SetDescription(string value)
     {
-      this.description.y(value);
+      this.description.SetTo(value);
     }
 
     public string GetComment()
     {
-      return this.comment.t();
+      return this.comment.AsString();
     }
 
     public void SetComment(string value)
     {
-      this.comment.y(value);
+      this.comment.SetTo(value);
     }
 
     public string GetFirstName()
     {
-      return this.firstName.t();
+      return this.firstName.AsString();
     }
 
     public void SetFirstName(string value)
     {
-      this.firstName.y(value);
+      this.firstName.SetTo(value);
     }
 
     public string GetLabel()
     {
-      return this.label.t();
+      return this.label.AsString();
     }
 
     public void SetLabel(string value)
     {
-      this.label.y(value);
+      this.label.SetTo(value);
     }
 
     public string GetAddress()
     {
-      return this.address.t();
+      return this.address.AsString();
     }
 
     public void SetAddress(string value)
     {
-      this.address.y(value);
+      this.address.SetTo(value);
     }
 
     public string GetPhone()
     {
-      return this.phone.t();
+      return this.phone.AsString();
     }
 
     public void SetPhone(string value)
     {
-      this.phone.y(value);
+      this.phone.SetTo(value);
     }
 
     public string GetEmail()
     {
-      return this.email.t();
+      return this.email.AsString();
     }
 
     public void SetEmail(string value)
     {
-      this.email.y(value);
+      this.email.SetTo(value);
     }
 
     public string GetNotes()
     {
-      return this.notes.t();
+      return this.notes.AsString();
     }
 
     public void SetNotes(string value)
     {
-      this.notes.y(value);
+      this.notes.SetTo(value);
     }
 
     public string GetWebsite()
     {
-      return this.website.t();
+      return this.website.AsString();
     }
 
     public void SetWebsite(string value)
     {
-      this.website.y(value);
+      this.website.SetTo(value);
     }
 
     public long GetStamp()
@@ -203,11 +203,11 @@ namespace CloudStorage2
       this.pinned = false;
       this.rank = 0;
       this.weight = 0;
-      this.title.K();
-      this.author.K();
-      this.publisher.K();
-      this.summary.K();
-      this.keywords.K();
+      this.title.Reset();
+      this.author.Reset();
+      this.publisher.Reset();
+      this.summary.Reset();
+      this.keywords.Reset();
     }
 
     public int GetCount()
@@ -222,32 +222,32 @@ namespace CloudStorage2
 
     public string GetTitle()
     {
-      return this.title.t();
+      return this.title.AsString();
     }
 
     public void SetTitle(string value)
     {
-      this.title.y(value);
+      this.title.SetTo(value);
     }
 
     public string GetAuthor()
     {
-      return this.author.t();
+      return this.author.AsString();
     }
 
     public void SetAuthor(string value)
     {
-      this.author.y(value);
+      this.author.SetTo(value);
     }
 
     public string GetPublisher()
     {
-      return this.publisher.t();
+      return this.publisher.AsString();
     }
 
     public void SetPublisher(string value)
     {
-      this.publisher.y(value);
+      this.publisher.SetTo(value);
     }
 
     public bool IsActive()
@@ -282,12 +282,12 @@ namespace CloudStorage2
 
     public string GetSummary()
     {
-      return this.summary.t();
+      return this.summary.AsString();
     }
 
     public void SetSummary(string value)
     {
-      this.summary.y(value);
+      this.summary.SetTo(value);
     }
 
     public int GetRank()
@@ -312,12 +312,12 @@ namespace CloudStorage2
 
     public string GetKeywords()
     {
-      return this.keywords.t();
+      return this.keywords.AsString();
     }
 
     public void SetKeywords(string value)
     {
-      this.keywords.y(value);
+      this.keywords.SetTo(value);
     }
 
     public object Clone()
@@ -362,8 +362,8 @@ namespace CloudStorage2
       this.archived = false;
       this.deleted = false;
       this.pinned = false;
-      this.title.K();
-      this.subtitle.K();
+      this.title.Reset();
+      this.subtitle.Reset();
     }
 
     public bool IsEnabled()
@@ -448,22 +448,22 @@ namespace CloudStorage2
 
     public string GetTitle()
     {
-      return this.title.t();
+      return this.title.AsString();
     }
 
     public void SetTitle(string value)
     {
-      this.title.y(value);
+      this.title.SetTo(value);
     }
 
     public string GetSubtitle()
     {
-      return this.subtitle.t();
+      return this.subtitle.AsString();
     }
 
     public void SetSubtitle(string value)
     {
-      this.subtitle.y(value);
+      this.subtitle.SetTo(value);
     }
 
     public object Clone()
@@ -496,72 +496,72 @@ namespace CloudStorage2
     /// </summary>
     public void Reset()
     {
-      this.line1.K();
-      this.line2.K();
-      this.line3.K();
-      this.line4.K();
-      this.line5.K();
-      this.line6.K();
+      this.line1.Reset();
+      this.line2.Reset();
+      this.line3.Reset();
+      this.line4.Reset();
+      this.line5.Reset();
+      this.line6.Reset();
     }
 
     public string GetLine1()
     {
-      return this.line1.t();
+      return this.line1.AsString();
     }
 
     public void SetLine1(string value)
     {
-      this.line1.y(value);
+      this.line1.SetTo(value);
     }
 
     public string GetLine2()
     {
-      return this.line2.t();
+      return this.line2.AsString();
     }
 
     public void SetLine2(string value)
     {
-      this.line2.y(value);
+      this.line2.SetTo(value);
     }
 
     public string GetLine3()
     {
-      return this.line3.t();
+      return this.line3.AsString();
     }
 
     public void SetLine3(string value)
     {
-      this.line3.y(value);
+      this.line3.SetTo(value);
     }
 
     public string GetLine4()
     {
-      return this.line4.t();
+      return this.line4.AsString();
     }
 
     public void SetLine4(string value)
     {
-      this.line4.y(value);
+      this.line4.SetTo(value);
     }
 
     public string GetLine5()
     {
-      return this.line5.t();
+      return this.line5.AsString();
     }
 
     public void SetLine5(string value)
     {
-      this.line5.y(value);
+      this.line5.SetTo(value);
     }
 
     public string GetLine6()
     {
-      return this.line6.t();
+      return this.line6.AsString();
     }
 
     public void SetLine6(string value)
     {
-      this.line6.y(value);
+      this.line6.SetTo(value);
     }
 
     public object Clone()

@@ -27,10 +27,10 @@ namespace CloudStorage2
             {
                 if ((context.AsksForValue()) == false)
                 {
-                    DateFormat.y(context.ValueText());
+                    DateFormat.SetTo(context.ValueText());
                     return "";
                 }
-                return DateFormat.t();
+                return DateFormat.AsString();
             }
             // The IV goes through SetEncryptionIV and GetEncryptionIV. Both the read and the write use the
             // same pair, so one value is stored and returned.

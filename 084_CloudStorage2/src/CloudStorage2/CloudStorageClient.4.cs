@@ -159,9 +159,9 @@ namespace CloudStorage2
 						owner.SettingsHandler.SetPostData(owner.Options.GetUserName());
 						owner.SettingsHandler.op(owner.Options.GetExtraValues());
 						owner.SettingsHandler.SetEncryptionAlgorithm(owner.ResponseCode);
-						((TransferEngine)owner.SettingsHandler).PutAsync(owner.UserName.t());
-						((TransferEngine)owner.SettingsHandler).PatchAsync(owner.Password.t());
-						((TransferEngine)owner.SettingsHandler).SetEncryptionKey(owner.Banner.t());
+						((TransferEngine)owner.SettingsHandler).PutAsync(owner.UserName.AsString());
+						((TransferEngine)owner.SettingsHandler).PatchAsync(owner.Password.AsString());
+						((TransferEngine)owner.SettingsHandler).SetEncryptionKey(owner.Banner.AsString());
 						owner.SettingsHandler.SetOverwrite(owner.IsSecureMode);
 						// For this handler, ResumeTransferAsync is awaited in phase 1 and
 						// SetLocalFileAsync in phase 2. Some other handlers use the reverse order.
@@ -203,9 +203,9 @@ namespace CloudStorage2
 						owner.RetrieveHandler.SetAccessKey(owner.Options.GetUserName());
 						((BlobClient)owner.RetrieveHandler).SetAccount(owner.Options.GetPassword());
 						owner.RetrieveHandler.SetEncryptionAlgorithm(owner.ResponseCode);
-						owner.RetrieveHandler.PutAsync(owner.UserName.t());
-						((TransferEngine)owner.RetrieveHandler).PatchAsync(owner.Password.t());
-						((TransferEngine)owner.RetrieveHandler).SetEncryptionKey(owner.Banner.t());
+						owner.RetrieveHandler.PutAsync(owner.UserName.AsString());
+						((TransferEngine)owner.RetrieveHandler).PatchAsync(owner.Password.AsString());
+						((TransferEngine)owner.RetrieveHandler).SetEncryptionKey(owner.Banner.AsString());
 						owner.RetrieveHandler.SetOverwrite(owner.IsSecureMode);
 						return owner.ResumeTransferAsync(owner.RetrieveHandler).GetAwaiter();
 					case 2:
@@ -245,9 +245,9 @@ namespace CloudStorage2
 						((FileClientBase)owner.ListHandler).GetAsync(owner.Options.GetUserName());
 						owner.ListHandler.UseAccessKey(owner.Options.GetPassword());
 						((TransferEngine)owner.ListHandler).SetEncryptionAlgorithm(owner.ResponseCode);
-						((TransferEngine)owner.ListHandler).PutAsync(owner.UserName.t());
-						((TransferEngine)owner.ListHandler).PatchAsync(owner.Password.t());
-						owner.ListHandler.SetEncryptionKey(owner.Banner.t());
+						((TransferEngine)owner.ListHandler).PutAsync(owner.UserName.AsString());
+						((TransferEngine)owner.ListHandler).PatchAsync(owner.Password.AsString());
+						owner.ListHandler.SetEncryptionKey(owner.Banner.AsString());
 						owner.ListHandler.SetOverwrite(owner.IsSecureMode);
 						return owner.ResumeTransferAsync(owner.ListHandler).GetAwaiter();
 					case 2:
@@ -288,9 +288,9 @@ namespace CloudStorage2
 						owner.UploadHandler.HeadAsync(owner.Options.GetServiceName());
 						owner.UploadHandler.SetChecksum(owner.Options.GetSource());
 						owner.UploadHandler.SetEncryptionAlgorithm(owner.ResponseCode);
-						owner.UploadHandler.PutAsync(owner.UserName.t());
-						((TransferEngine)owner.UploadHandler).PatchAsync(owner.Password.t());
-						((TransferEngine)owner.UploadHandler).SetEncryptionKey(owner.Banner.t());
+						owner.UploadHandler.PutAsync(owner.UserName.AsString());
+						((TransferEngine)owner.UploadHandler).PatchAsync(owner.Password.AsString());
+						((TransferEngine)owner.UploadHandler).SetEncryptionKey(owner.Banner.AsString());
 						owner.UploadHandler.SetOverwrite(owner.IsSecureMode);
 						return owner.UploadHandler.SetLocalFileAsync(owner.Description).GetAwaiter();
 					case 2:
@@ -325,11 +325,11 @@ namespace CloudStorage2
 						owner.DownloadHandler.SetLocalCertificate(owner.LocalCertificate);
 						owner.DownloadHandler.UseSslProvider(owner.SslMode);
 						owner.CertificateStore = owner.DownloadHandler.GetCertificateOverride();
-						owner.DownloadHandler.SetAuthorizationHeader(owner.Host.t());
+						owner.DownloadHandler.SetAuthorizationHeader(owner.Host.AsString());
 						owner.DownloadHandler.SetEncryptionAlgorithm(owner.ResponseCode);
-						((TransferEngine)owner.DownloadHandler).PutAsync(owner.UserName.t());
-						((TransferEngine)owner.DownloadHandler).PatchAsync(owner.Password.t());
-						((TransferEngine)owner.DownloadHandler).SetEncryptionKey(owner.Banner.t());
+						((TransferEngine)owner.DownloadHandler).PutAsync(owner.UserName.AsString());
+						((TransferEngine)owner.DownloadHandler).PatchAsync(owner.Password.AsString());
+						((TransferEngine)owner.DownloadHandler).SetEncryptionKey(owner.Banner.AsString());
 						owner.DownloadHandler.SetOverwrite(owner.IsSecureMode);
 						return owner.DownloadHandler.SetLocalFileAsync(owner.Description).GetAwaiter();
 					case 2:
@@ -367,9 +367,9 @@ namespace CloudStorage2
 						owner.RecursiveListHandler.SetPostData(owner.Options.GetUserName());
 						owner.RecursiveListHandler.op(owner.Options.GetExtraValues());
 						owner.RecursiveListHandler.SetEncryptionAlgorithm(owner.ResponseCode);
-						((TransferEngine)owner.RecursiveListHandler).PutAsync(owner.UserName.t());
-						((TransferEngine)owner.RecursiveListHandler).PatchAsync(owner.Password.t());
-						((TransferEngine)owner.RecursiveListHandler).SetEncryptionKey(owner.Banner.t());
+						((TransferEngine)owner.RecursiveListHandler).PutAsync(owner.UserName.AsString());
+						((TransferEngine)owner.RecursiveListHandler).PatchAsync(owner.Password.AsString());
+						((TransferEngine)owner.RecursiveListHandler).SetEncryptionKey(owner.Banner.AsString());
 						owner.RecursiveListHandler.SetOverwrite(owner.IsSecureMode);
 						return owner.ResumeTransferAsync(owner.RecursiveListHandler).GetAwaiter();
 					case 2:
@@ -404,11 +404,11 @@ namespace CloudStorage2
 						owner.DeleteHandler.SetLocalCertificate(owner.LocalCertificate);
 						owner.DeleteHandler.UseSslProvider(owner.SslMode);
 						owner.CertificateStore = owner.DeleteHandler.GetCertificateOverride();
-						owner.DeleteHandler.SetAuthorizationHeader(owner.Host.t());
+						owner.DeleteHandler.SetAuthorizationHeader(owner.Host.AsString());
 						owner.DeleteHandler.SetEncryptionAlgorithm(owner.ResponseCode);
-						owner.DeleteHandler.PutAsync(owner.UserName.t());
-						((TransferEngine)owner.DeleteHandler).PatchAsync(owner.Password.t());
-						((TransferEngine)owner.DeleteHandler).SetEncryptionKey(owner.Banner.t());
+						owner.DeleteHandler.PutAsync(owner.UserName.AsString());
+						((TransferEngine)owner.DeleteHandler).PatchAsync(owner.Password.AsString());
+						((TransferEngine)owner.DeleteHandler).SetEncryptionKey(owner.Banner.AsString());
 						return owner.DeleteHandler.SetLocalFileAsync(owner.Description).GetAwaiter();
 					case 2:
 						return owner.ResumeTransferAsync(owner.DeleteHandler).GetAwaiter();
@@ -445,11 +445,11 @@ namespace CloudStorage2
 						owner.RenameHandler.SetLocalCertificate(owner.LocalCertificate);
 						owner.RenameHandler.UseSslProvider(owner.SslMode);
 						owner.CertificateStore = owner.RenameHandler.GetCertificateOverride();
-						owner.RenameHandler.SetAuthorizationHeader(owner.Host.t());
+						owner.RenameHandler.SetAuthorizationHeader(owner.Host.AsString());
 						owner.RenameHandler.SetEncryptionAlgorithm(owner.ResponseCode);
-						owner.RenameHandler.PutAsync(owner.UserName.t());
-						((TransferEngine)owner.RenameHandler).PatchAsync(owner.Password.t());
-						((TransferEngine)owner.RenameHandler).SetEncryptionKey(owner.Banner.t());
+						owner.RenameHandler.PutAsync(owner.UserName.AsString());
+						((TransferEngine)owner.RenameHandler).PatchAsync(owner.Password.AsString());
+						((TransferEngine)owner.RenameHandler).SetEncryptionKey(owner.Banner.AsString());
 						return owner.RenameHandler.SetLocalFileAsync(owner.Description).GetAwaiter();
 					case 2:
 						return owner.ResumeTransferAsync(owner.RenameHandler).GetAwaiter();
@@ -485,12 +485,12 @@ namespace CloudStorage2
 						owner.AllowEventHandler.UseSslProvider(owner.SslMode);
 						owner.CertificateStore = owner.AllowEventHandler.GetCertificateOverride();
 						((ListingState<TextRecord2, StorageObject, BlockEntry>)owner.AllowEventHandler).SetPostData(owner.Options.GetUserName());
-						owner.AllowEventHandler.SetAuthorizationHeader(owner.Host.t());
+						owner.AllowEventHandler.SetAuthorizationHeader(owner.Host.AsString());
 						owner.AllowEventHandler.op(owner.Options.GetExtraValues());
 						owner.AllowEventHandler.SetEncryptionAlgorithm(owner.ResponseCode);
-						((TransferEngine)owner.AllowEventHandler).PutAsync(owner.UserName.t());
-						((TransferEngine)owner.AllowEventHandler).PatchAsync(owner.Password.t());
-						((TransferEngine)owner.AllowEventHandler).SetEncryptionKey(owner.Banner.t());
+						((TransferEngine)owner.AllowEventHandler).PutAsync(owner.UserName.AsString());
+						((TransferEngine)owner.AllowEventHandler).PatchAsync(owner.Password.AsString());
+						((TransferEngine)owner.AllowEventHandler).SetEncryptionKey(owner.Banner.AsString());
 						owner.AllowEventHandler.SetOverwrite(owner.IsSecureMode);
 						return owner.ResumeTransferAsync(owner.AllowEventHandler).GetAwaiter();
 					case 2:
@@ -528,11 +528,11 @@ namespace CloudStorage2
 						owner.MkdirHandler.UseSslProvider(owner.SslMode);
 						owner.CertificateStore = owner.MkdirHandler.GetCertificateOverride();
 						owner.MkdirHandler.SetAuthMechanism(owner.Options.GetAuthMechanism());
-						((WebHdfsClient2)owner.MkdirHandler).SetDelegationToken(owner.Host.t());
+						((WebHdfsClient2)owner.MkdirHandler).SetDelegationToken(owner.Host.AsString());
 						owner.MkdirHandler.SetEncryptionAlgorithm(owner.ResponseCode);
-						((TransferEngine)owner.MkdirHandler).PutAsync(owner.UserName.t());
-						((TransferEngine)owner.MkdirHandler).PatchAsync(owner.Password.t());
-						((TransferEngine)owner.MkdirHandler).SetEncryptionKey(owner.Banner.t());
+						((TransferEngine)owner.MkdirHandler).PutAsync(owner.UserName.AsString());
+						((TransferEngine)owner.MkdirHandler).PatchAsync(owner.Password.AsString());
+						((TransferEngine)owner.MkdirHandler).SetEncryptionKey(owner.Banner.AsString());
 						owner.MkdirHandler.SetOverwrite(owner.IsSecureMode);
 						return owner.ResumeTransferAsync(owner.MkdirHandler).GetAwaiter();
 					case 2:
@@ -572,9 +572,9 @@ namespace CloudStorage2
 						owner.ProviderKindHandler.SetPostData(owner.Options.GetUserName());
 						owner.ProviderKindHandler.op(owner.Options.GetExtraValues());
 						owner.ProviderKindHandler.SetEncryptionAlgorithm(owner.ResponseCode);
-						((TransferEngine)owner.ProviderKindHandler).PutAsync(owner.UserName.t());
-						((TransferEngine)owner.ProviderKindHandler).PatchAsync(owner.Password.t());
-						((TransferEngine)owner.ProviderKindHandler).SetEncryptionKey(owner.Banner.t());
+						((TransferEngine)owner.ProviderKindHandler).PutAsync(owner.UserName.AsString());
+						((TransferEngine)owner.ProviderKindHandler).PatchAsync(owner.Password.AsString());
+						((TransferEngine)owner.ProviderKindHandler).SetEncryptionKey(owner.Banner.AsString());
 						owner.ProviderKindHandler.SetOverwrite(owner.IsSecureMode);
 						return owner.ResumeTransferAsync(owner.ProviderKindHandler).GetAwaiter();
 					case 2:
@@ -611,9 +611,9 @@ namespace CloudStorage2
 						owner.ProviderStatusHandler.SetPostData(owner.Options.GetUserName());
 						owner.ProviderStatusHandler.op(owner.Options.GetExtraValues());
 						owner.ProviderStatusHandler.SetEncryptionAlgorithm(owner.ResponseCode);
-						((TransferEngine)owner.ProviderStatusHandler).PutAsync(owner.UserName.t());
-						((TransferEngine)owner.ProviderStatusHandler).PatchAsync(owner.Password.t());
-						((TransferEngine)owner.ProviderStatusHandler).SetEncryptionKey(owner.Banner.t());
+						((TransferEngine)owner.ProviderStatusHandler).PutAsync(owner.UserName.AsString());
+						((TransferEngine)owner.ProviderStatusHandler).PatchAsync(owner.Password.AsString());
+						((TransferEngine)owner.ProviderStatusHandler).SetEncryptionKey(owner.Banner.AsString());
 						owner.ProviderStatusHandler.SetOverwrite(owner.IsSecureMode);
 						return owner.ResumeTransferAsync(owner.ProviderStatusHandler).GetAwaiter();
 					case 2:
@@ -648,11 +648,11 @@ namespace CloudStorage2
 						owner.AppendHandler.SetLocalCertificate(owner.LocalCertificate);
 						owner.AppendHandler.UseSslProvider(owner.SslMode);
 						owner.CertificateStore = owner.AppendHandler.GetCertificateOverride();
-						owner.AppendHandler.SetAuthorizationHeader(owner.Host.t());
+						owner.AppendHandler.SetAuthorizationHeader(owner.Host.AsString());
 						owner.AppendHandler.SetEncryptionAlgorithm(owner.ResponseCode);
-						((TransferEngine)owner.AppendHandler).PutAsync(owner.UserName.t());
-						((TransferEngine)owner.AppendHandler).PatchAsync(owner.Password.t());
-						((TransferEngine)owner.AppendHandler).SetEncryptionKey(owner.Banner.t());
+						((TransferEngine)owner.AppendHandler).PutAsync(owner.UserName.AsString());
+						((TransferEngine)owner.AppendHandler).PatchAsync(owner.Password.AsString());
+						((TransferEngine)owner.AppendHandler).SetEncryptionKey(owner.Banner.AsString());
 						return owner.AppendHandler.SetLocalFileAsync(owner.Description).GetAwaiter();
 					case 2:
 						return owner.ResumeTransferAsync(owner.AppendHandler).GetAwaiter();
@@ -690,9 +690,9 @@ namespace CloudStorage2
 						owner.ProviderTrashHandler.SetPostData(owner.Options.GetUserName());
 						owner.ProviderTrashHandler.op(owner.Options.GetExtraValues());
 						owner.ProviderTrashHandler.SetEncryptionAlgorithm(owner.ResponseCode);
-						((TransferEngine)owner.ProviderTrashHandler).PutAsync(owner.UserName.t());
-						((TransferEngine)owner.ProviderTrashHandler).PatchAsync(owner.Password.t());
-						((TransferEngine)owner.ProviderTrashHandler).SetEncryptionKey(owner.Banner.t());
+						((TransferEngine)owner.ProviderTrashHandler).PutAsync(owner.UserName.AsString());
+						((TransferEngine)owner.ProviderTrashHandler).PatchAsync(owner.Password.AsString());
+						((TransferEngine)owner.ProviderTrashHandler).SetEncryptionKey(owner.Banner.AsString());
 						owner.ProviderTrashHandler.SetOverwrite(owner.IsSecureMode);
 						return owner.ResumeTransferAsync(owner.ProviderTrashHandler).GetAwaiter();
 					case 2:

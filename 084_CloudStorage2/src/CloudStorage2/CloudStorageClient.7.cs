@@ -16,7 +16,7 @@ namespace CloudStorage2
         internal async Task RemoveDirectoryAsync(string path)
         {
             TextBuilder3 fullPath = new TextBuilder3();
-            NormalizePath(path, RemotePath.t(), fullPath);
+            NormalizePath(path, RemotePath.AsString(), fullPath);
             switch (ServiceProvider)
             {
                 // When only a bucket is given, every object in it is deleted one at a time and
@@ -26,10 +26,10 @@ namespace CloudStorage2
                     {
                         TextBuilder3 bucket = new TextBuilder3();
                         TextBuilder3 folder = new TextBuilder3();
-                        TransferEngine.SplitPath(fullPath.t(), bucket, folder, true);
-                        SettingsHandler.f(bucket.t());
+                        TransferEngine.SplitPath(fullPath.AsString(), bucket, folder, true);
+                        SettingsHandler.f(bucket.AsString());
                         // An empty folder part means the path named only a bucket.
-                        if (folder.W() == 0)
+                        if (folder.CharCount() == 0)
                         {
                             // The listing has to be fetched before the loop, because G() is read
                             // on each pass to get the count and each key.
@@ -44,49 +44,49 @@ namespace CloudStorage2
                         {
                             // Folder keys end in "/". Without the slash the call would target an
                             // object called "docs" rather than the folder "docs/".
-                            if (!folder.P("/"))
+                            if (!folder.HasSuffix("/"))
                             {
-                                folder.W("/");
+                                folder.Add("/");
                             }
-                            await SettingsHandler.DeleteObjectAsync(folder.t());
+                            await SettingsHandler.DeleteObjectAsync(folder.AsString());
                         }
 
                         break;
                     }
                 case 1:
-                    await DownloadHandler.f(fullPath.t());
+                    await DownloadHandler.f(fullPath.AsString());
                     break;
                 case 2:
-                    await DeleteHandler.b(fullPath.t());
+                    await DeleteHandler.b(fullPath.AsString());
                     break;
                 case 3:
-                    await RenameHandler.P(fullPath.t());
+                    await RenameHandler.P(fullPath.AsString());
                     break;
                 case 4:
-                    await AppendHandler.P(fullPath.t());
+                    await AppendHandler.P(fullPath.AsString());
                     break;
                 case 6:
-                    await RetrieveHandler.y(fullPath.t());
+                    await RetrieveHandler.y(fullPath.AsString());
                     break;
                 case 7:
                     {
                         TextBuilder3 bucket = new TextBuilder3();
                         TextBuilder3 folder = new TextBuilder3();
-                        TransferEngine.SplitPath(fullPath.t(), bucket, folder, true);
-                        ProviderTrashHandler.f(bucket.t());
+                        TransferEngine.SplitPath(fullPath.AsString(), bucket, folder, true);
+                        ProviderTrashHandler.f(bucket.AsString());
                         // Unlike cases 0 and 8, this branch calls nR() on the bucket without
                         // emptying it first.
-                        if (folder.W() == 0)
+                        if (folder.CharCount() == 0)
                         {
                             await ProviderTrashHandler.DeleteBucketAsync();
                         }
                         else
                         {
-                            if (!folder.P("/"))
+                            if (!folder.HasSuffix("/"))
                             {
-                                folder.W("/");
+                                folder.Add("/");
                             }
-                            await ProviderTrashHandler.DeleteObjectAsync(folder.t());
+                            await ProviderTrashHandler.DeleteObjectAsync(folder.AsString());
                         }
 
                         break;
@@ -95,10 +95,10 @@ namespace CloudStorage2
                     {
                         TextBuilder3 bucket = new TextBuilder3();
                         TextBuilder3 folder = new TextBuilder3();
-                        TransferEngine.SplitPath(fullPath.t(), bucket, folder, true);
+                        TransferEngine.SplitPath(fullPath.AsString(), bucket, folder, true);
                         // Follows the same bucket-or-folder steps as case 0.
-                        RecursiveListHandler.f(bucket.t());
-                        if (folder.W() == 0)
+                        RecursiveListHandler.f(bucket.AsString());
+                        if (folder.CharCount() == 0)
                         {
                             await RecursiveListHandler.ListObjects();
                             for (int j = 0; j < RecursiveListHandler.G().Count; j++)
@@ -109,32 +109,32 @@ namespace CloudStorage2
                         }
                         else
                         {
-                            if (!folder.P("/"))
+                            if (!folder.HasSuffix("/"))
                             {
-                                folder.W("/");
+                                folder.Add("/");
                             }
-                            await RecursiveListHandler.DeleteObjectAsync(folder.t());
+                            await RecursiveListHandler.DeleteObjectAsync(folder.AsString());
                         }
 
                         break;
                     }
                 case 9:
-                    await AllowEventHandler.n(fullPath.t());
+                    await AllowEventHandler.n(fullPath.AsString());
                     break;
                 case 10:
-                    await MkdirHandler.b(fullPath.t());
+                    await MkdirHandler.b(fullPath.AsString());
                     break;
                 case 11:
-                    await ListHandler.b(fullPath.t());
+                    await ListHandler.b(fullPath.AsString());
                     break;
                 case 12:
-                    await UploadHandler.y(fullPath.t());
+                    await UploadHandler.y(fullPath.AsString());
                     break;
                 case 13:
-                    await ProviderKindHandler.b(fullPath.t());
+                    await ProviderKindHandler.b(fullPath.AsString());
                     break;
                 case 14:
-                    await ProviderStatusHandler.J(fullPath.t());
+                    await ProviderStatusHandler.J(fullPath.AsString());
                     break;
             }
         }
@@ -146,41 +146,41 @@ namespace CloudStorage2
         internal async Task RenameFileAsync(string newName)
         {
             TextBuilder3 target = new TextBuilder3();
-            target.y(newName);
+            target.SetTo(newName);
             // The file being renamed comes from RemoteFile. newName only gives the new name.
-            if (RemoteFile.W() == 0)
+            if (RemoteFile.CharCount() == 0)
             {
                 throw new CodecException(604, "Please specify a remote file for rename.");
             }
             // A newName that contains "/" would move the file into another folder, so it is
             // refused before any remote call.
-            if (target.VR("/"))
+            if (target.ContainsIgnoreCase("/"))
             {
                 throw new CodecException(601, "Renaming a file to a different path is not supported.");
             }
             // target first held newName only for the slash check. It is cleared here so that
             // NormalizePath can fill it with the full path of the existing file.
-            target.K();
-            NormalizePath(RemoteFile.t(), RemotePath.t(), target);
+            target.Reset();
+            NormalizePath(RemoteFile.AsString(), RemotePath.AsString(), target);
             switch (ServiceProvider)
             {
                 case 0:
                     throw new CodecException(601, "RenameFile is not supported for AmazonS3.");
                 case 1:
                     ((TransferEngine)DownloadHandler).GetLocalFileStore().W();
-                    await DownloadHandler.N(target.t(), newName);
+                    await DownloadHandler.N(target.AsString(), newName);
                     break;
                 case 2:
                     ((TransferEngine)DeleteHandler).GetLocalFileStore().W();
-                    await DeleteHandler.D(target.t(), newName);
+                    await DeleteHandler.D(target.AsString(), newName);
                     break;
                 case 3:
                     ((TransferEngine)RenameHandler).GetLocalFileStore().W();
-                    await RenameHandler.N(target.t(), newName);
+                    await RenameHandler.N(target.AsString(), newName);
                     break;
                 case 4:
                     ((TransferEngine)AppendHandler).GetLocalFileStore().W();
-                    await AppendHandler.b(target.t(), newName);
+                    await AppendHandler.b(target.AsString(), newName);
                     break;
                 case 6:
                     throw new CodecException(601, "RenameFile is not supported for AzureBlob.");
@@ -191,10 +191,10 @@ namespace CloudStorage2
                         // This service takes a parent path and a bare file name. For example,
                         // "bucket/dir/a.txt" gives the parent "bucket/dir" and the name "a.txt",
                         // and the parent is checked before it is selected.
-                        TransferEngine.SplitPath(target.t(), parent, name, true);
+                        TransferEngine.SplitPath(target.AsString(), parent, name, true);
                         ValidateRemotePath(parent);
-                        ProviderTrashHandler.f(parent.t());
-                        await ProviderTrashHandler.N(name.t(), newName);
+                        ProviderTrashHandler.f(parent.AsString());
+                        await ProviderTrashHandler.N(name.AsString(), newName);
                         break;
                     }
                 case 8:
@@ -202,22 +202,22 @@ namespace CloudStorage2
                 case 9:
                     // Unlike most other cases, this call is not awaited, so the method may return
                     // before the rename ends.
-                    AllowEventHandler.t(target.t(), newName);
+                    AllowEventHandler.t(target.AsString(), newName);
                     break;
                 case 10:
                     ((TransferEngine)MkdirHandler).GetLocalFileStore().W();
-                    await MkdirHandler.c(target.t(), newName);
+                    await MkdirHandler.c(target.AsString(), newName);
                     break;
                 case 11:
-                    await ListHandler.b(target.t(), newName);
+                    await ListHandler.b(target.AsString(), newName);
                     break;
                 case 12:
                     throw new CodecException(601, "RenameFile is not supported for BackblazeB2.");
                 case 13:
-                    ProviderKindHandler.S(target.t(), newName);
+                    ProviderKindHandler.S(target.AsString(), newName);
                     break;
                 case 14:
-                    ProviderStatusHandler.n(target.t(), newName);
+                    ProviderStatusHandler.n(target.AsString(), newName);
                     break;
             }
         }

@@ -6,15 +6,15 @@ namespace CloudStorage2 {
 		/// </summary>
 		public void AddDirectoryEntry(string fileName, bool isDir, long fileSize, string fileTime, string entry) {
 TextBuilder3 name = new TextBuilder3();
-if (fileName != null) name.y(fileName);
+if (fileName != null) name.SetTo(fileName);
 if (BusyState == 7) {
-if (RemoteFile.W() == 0 || this.ComparePaths(name, RemoteFile, IsCaseSensitive)) {
+if (RemoteFile.CharCount() == 0 || this.ComparePaths(name, RemoteFile, IsCaseSensitive)) {
 TextBuilder3 time = new TextBuilder3();
-time.y(fileTime);
+time.SetTo(fileTime);
 // The timestamp is converted before it is stored and before the event fires, so the Transfers list
 // and the DirList handler always see the same string.
 ResolveLocalPath(time);
-fileTime = time.t();
+fileTime = time.AsString();
 KeyValueEntry2 item = new KeyValueEntry2(fileName, fileTime, isDir, fileSize, entry);
 this.Transfers.Add(item);
 FireDirList(fileName, isDir, fileSize, fileTime);
@@ -186,23 +186,23 @@ ProviderStatusHandler = null;
 AppendHandler = null;
 ProviderTrashHandler = null;
 Options.ResetAll();
-Authorization.K();
+Authorization.Reset();
 // The default output format for listing timestamps has no fraction and no zone.
-DateFormat.y("yyyy-MM-dd'T'HH:mm:ss");
+DateFormat.SetTo("yyyy-MM-dd'T'HH:mm:ss");
 this.Transfers.Clear();
-EncryptionPassword.K();
-EncryptionIV.K();
-EncryptionKey.K();
+EncryptionPassword.Reset();
+EncryptionIV.Reset();
+EncryptionKey.Reset();
 Description.W();
-LocalHost.K();
-RemoteFile.K();
-RemotePath.K();
+LocalHost.Reset();
+RemoteFile.Reset();
+RemotePath.Reset();
 }
 		public string GetAuthorization() {
-return Authorization.t();
+return Authorization.AsString();
 }
 		public void SetAuthorization(string value) {
-Authorization.y(value);
+Authorization.SetTo(value);
 }
 		public int GetEncryptionAlgorithm() {
 return EncryptionAlgorithm;
@@ -211,22 +211,22 @@ return EncryptionAlgorithm;
 EncryptionAlgorithm = value;
 }
 		public string GetEncryptionIV() {
-return EncryptionIV.t();
+return EncryptionIV.AsString();
 }
 		public void SetEncryptionIV(string value) {
-EncryptionIV.y(value);
+EncryptionIV.SetTo(value);
 }
 		public string GetEncryptionKey() {
-return EncryptionKey.t();
+return EncryptionKey.AsString();
 }
 		public void SetEncryptionKey(string value) {
-EncryptionKey.y(value);
+EncryptionKey.SetTo(value);
 }
 		public string GetEncryptionPassword() {
-return EncryptionPassword.t();
+return EncryptionPassword.AsString();
 }
 		public void SetEncryptionPassword(string value) {
-EncryptionPassword.y(value);
+EncryptionPassword.SetTo(value);
 }
 		public bool IsIdle() {
 return BusyState == 0;
@@ -244,10 +244,10 @@ return Description.GetText();
 Description.CopyFrom(value);
 }
 		public string GetLocalHost() {
-return LocalHost.t();
+return LocalHost.AsString();
 }
 		public void SetLocalHost(string value) {
-LocalHost.y(value);
+LocalHost.SetTo(value);
 }
 		public bool GetOverwrite() {
 return Overwrite;
@@ -256,28 +256,28 @@ return Overwrite;
 Overwrite = value;
 }
 		public string GetRemoteFile() {
-return RemoteFile.t();
+return RemoteFile.AsString();
 }
 		public void SetRemoteFile(string value) {
-RemoteFile.y(value);
+RemoteFile.SetTo(value);
 // Backslashes are stored as forward slashes so the mask compares in the same form as remote names.
-RemoteFile.n("\\", "/");
+RemoteFile.ReplaceAll("\\", "/");
 }
 		public string GetRemotePath() {
-return RemotePath.t();
+return RemotePath.AsString();
 }
 		public void ChangeRemoteDirectory(string path) {
 TextBuilder3 value = new TextBuilder3();
 // No directory change is allowed while an operation is running.
 EnsureNotBusy();
-value.y(path);
+value.SetTo(path);
 // Backslashes become forward slashes, so "a\\b" and "a/b" name the same folder.
-value.n("\\", "/");
-if (value.W() > 0 && !value.u("/")) {
+value.ReplaceAll("\\", "/");
+if (value.CharCount() > 0 && !value.EqualsNoCase("/")) {
 StringList parts = new StringList();
-bool absolute = value.b("/");
+bool absolute = value.StartsWithIgnoreCase("/");
 // SplitPath drops empty pieces, so "a//b/" yields the segments a and b.
-SplitPath(value.t(), "/", parts);
+SplitPath(value.AsString(), "/", parts);
 // An absolute path replaces every stored segment. A relative path is applied on top of the current
 // segments.
 if (absolute) {
@@ -306,15 +306,15 @@ PathSegments.R(parts.o(i));
 }
 // The remote path is rebuilt from the segments with a leading slash on each one. For example,
 // segments a and b give "/a/b".
-RemotePath.K();
+RemotePath.Reset();
 for (int i = 0; i < PathSegments.o(); i++) {
-RemotePath.W("/");
-RemotePath.W(PathSegments.o(i));
+RemotePath.Add("/");
+RemotePath.Add(PathSegments.o(i));
 }
 }
 else {
 // The remote path and its segments are both cleared, which returns to the root.
-RemotePath.y("");
+RemotePath.SetTo("");
 PathSegments.b();
 }
 }
@@ -384,21 +384,21 @@ if (BusyState != 0) throw new CodecException(143, "Busy performing current actio
 }
 		private void ValidateRemotePath(TextBuilder3 path) {
 // An empty remote path throws code 604.
-if (path.W() == 0) throw new CodecException(604, "RemotePath must be specified.");
+if (path.CharCount() == 0) throw new CodecException(604, "RemotePath must be specified.");
 }
 		private void NormalizePath(string name, string basePath, TextBuilder3 result) {
-result.y(name);
-if (result.W() > 0) {
-if (result.b("/")) {
+result.SetTo(name);
+if (result.CharCount() > 0) {
+if (result.StartsWithIgnoreCase("/")) {
 return;
 }
-result.y(basePath);
-if (result.W() > 0 && !result.b("/")) {
-result.y("/");
-result.W(basePath);
+result.SetTo(basePath);
+if (result.CharCount() > 0 && !result.StartsWithIgnoreCase("/")) {
+result.SetTo("/");
+result.Add(basePath);
 }
-result.W("/");
-result.W(name);
+result.Add("/");
+result.Add(name);
 }
 }
 		private bool IsLocalUrl(Message message) {
@@ -411,23 +411,23 @@ return found;
 }
 		private void ResolveLocalPath(TextBuilder3 value) {
 TextBuilder3 format = new TextBuilder3();
-format.y(DateFormat.t());
-if (value.W() > 0 && format.W() > 0) {
+format.SetTo(DateFormat.AsString());
+if (value.CharCount() > 0 && format.CharCount() > 0) {
 // The text is parsed against the DateFormats list and then written back in the pattern stored in
 // DateFormat. When either the value or DateFormat is empty, the value is left unchanged.
-FlexibleDateTime time = new FlexibleDateTime(FlexibleDateTime.ParseExactWithFallback(value.t(), DateFormats, true));
+FlexibleDateTime time = new FlexibleDateTime(FlexibleDateTime.ParseExactWithFallback(value.AsString(), DateFormats, true));
 // Provider 1 never gets the local hour offset. For other providers, the offset is added only when
 // the "Z" check holds.
 if (!(ServiceProvider == 1)) {
-if (value.P("Z")) {
+if (value.HasSuffix("Z")) {
 int offset = time.GetLocalOffsetHours();
 time.AddHours(offset);
 }
 }
-value.y(time.FormatLocal(DateFormat.t()));
+value.SetTo(time.FormatLocal(DateFormat.AsString()));
 }
 }
-		private bool ComparePaths(TextBuilder3 name, TextBuilder3 mask, bool caseSensitive) { return WildcardMatcher.IsMatch(name.t(), mask.t(), caseSensitive); }
+		private bool ComparePaths(TextBuilder3 name, TextBuilder3 mask, bool caseSensitive) { return WildcardMatcher.IsMatch(name.AsString(), mask.AsString(), caseSensitive); }
 		private void SplitPath(string text, string separator, StringList result) {
 // The result list is cleared first, so earlier contents are never carried over.
 result.b();

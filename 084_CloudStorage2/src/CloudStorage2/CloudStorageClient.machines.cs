@@ -79,11 +79,11 @@ namespace CloudStorage2
 		/// </summary>
 		private async Task ResumeTransferAsync(TransferEngine handler)
 		{
-			if (handler.GetLocalHost().Equals(LocalHost.t())) return;
+			if (handler.GetLocalHost().Equals(LocalHost.AsString())) return;
 			bool reconnect = false;
 			try
 			{
-				handler.SetLocalHost(LocalHost.t());
+				handler.SetLocalHost(LocalHost.AsString());
 			}
 			catch (CodecException ex)
 			{
@@ -93,7 +93,7 @@ namespace CloudStorage2
 			{
 				FireLog(1, "LocalHost changed, disconnect the current connection", "Info");
 				await handler.CloseAsync2();
-				handler.SetLocalHost(LocalHost.t());
+				handler.SetLocalHost(LocalHost.AsString());
 			}
 		}
 	}

@@ -50,12 +50,12 @@ internal class CloudTransferSession : ListingState<TextRecord2, StorageObject, B
   }
 
   public override void pz(string s) {
-    parameters.y(s);
+    parameters.SetTo(s);
     base.pz(s);
   }
 
   public override string gh() {
-    return parameters.t();
+    return parameters.AsString();
   }
 
   public AuthorizationRequest2 GetConfig() {
@@ -64,7 +64,7 @@ internal class CloudTransferSession : ListingState<TextRecord2, StorageObject, B
 
   public async override Task pj() {
     await base.pj();
-    parameters.K();
+    parameters.Reset();
     // The reset can clear the OAuth endpoints and scope, so they are set again here whenever iic
     // is true.
     if (iic) client.ConfigureCredentials("https://accounts.google.com/o/oauth2/auth", "https://accounts.google.com/o/oauth2/token", "https://www.googleapis.com/auth/cloud-platform");
@@ -108,7 +108,7 @@ internal class CloudTransferSession : ListingState<TextRecord2, StorageObject, B
   protected internal async override Task SendSignedRequestAsync(string s, int offset, byte[] b, int n, bool iffMore) {
     // A token is set up only when parameters holds nothing, so a value set through pz is never
     // overwritten here.
-    if (client.GetStatusKind() && parameters.W() == 0) {
+    if (client.GetStatusKind() && parameters.CharCount() == 0) {
       if (client.GetPostData()) await client.ObtainTokenAsync2(false);
       // The grant is handed to the base before any data is sent, so the request carries it.
       base.pz(client.GrantType());

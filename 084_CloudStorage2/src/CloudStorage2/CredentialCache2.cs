@@ -6,7 +6,7 @@ namespace CloudStorage2 {
         /// The header is two single bytes; entries follow until the buffer is exhausted.
         /// </summary>
         public void Load() {
-            byte[] data = CertificateIssuer.ReadFileBytes2(Encoded.t());
+            byte[] data = CertificateIssuer.ReadFileBytes2(Encoded.AsString());
             PacketBuffer buffer = new PacketBuffer(data);
             this.FileVersion = buffer.ReadByte();
             HeaderFlags = buffer.ReadByte();
@@ -22,7 +22,7 @@ namespace CloudStorage2 {
         /// stops once one candidate remains, and the first survivor wins.
         /// </summary>
         public bool FindEntry(int keyType, string realm, int number) {
-            if (Encoded.W() > 0) {
+            if (Encoded.CharCount() > 0) {
                 ObjectList2 matches = new ObjectList2();
                 for (int i = 0; i < Entries.Count; i++) {
                     CredentialRecord entry = (CredentialRecord)Entries[i];
@@ -34,7 +34,7 @@ namespace CloudStorage2 {
                     // Walks backwards so RemoveAt does not shift indices still to be visited.
                     for (int n = matches.Count - 1; n >= 0 && matches.Count > 1; n--) {
                         CredentialRecord candidate = (CredentialRecord)Entries.J((int)matches[n]);
-                        if (!candidate.Realm.J(realm)) {
+                        if (!candidate.Realm.EqualsExactly(realm)) {
                             matches.RemoveAt(n);
                         }
                     }
@@ -56,15 +56,15 @@ namespace CloudStorage2 {
                 // keep earlier contents.
                 if (matches.Count > 0) {
                     CredentialRecord found = (CredentialRecord)Entries.J((int)matches[0]);
-                    ClientBuffer.W(found.Data.ToBytes(), found.Data.Size());
-                    ServerBuffer.Vt(found.Realm);
-                    PathBuffer.K();
+                    ClientBuffer.Add(found.Data.ToBytes(), found.Data.Size());
+                    ServerBuffer.SetFrom(found.Realm);
+                    PathBuffer.Reset();
                     // Components are joined with '/', e.g. "a", "b" give "a/b".
                     for (int i = 0; i < found.ComponentCount; i++) {
                         if (i != 0) {
-                            PathBuffer.W("/");
+                            PathBuffer.Add("/");
                         }
-                        PathBuffer.W(found.ComponentList.o(i));
+                        PathBuffer.Add(found.ComponentList.o(i));
                     }
                     return true;
                 }
@@ -75,10 +75,10 @@ namespace CloudStorage2 {
             this.FileVersion = 0;
             HeaderFlags = 0;
             Entries.Clear();
-            Encoded.K();
-            ClientBuffer.K();
-            ServerBuffer.K();
-            PathBuffer.K();
+            Encoded.Reset();
+            ClientBuffer.Reset();
+            ServerBuffer.Reset();
+            PathBuffer.Reset();
         }
         public ObjectList2 Entries = new ObjectList2();
         public TextBuilder3 Encoded = new TextBuilder3();

@@ -27,7 +27,7 @@ namespace CloudStorage2 {
             Version = buffer.ReadInt32();
             int start = buffer.GetPosition();
             ComponentCount = buffer.ReadInt16();
-            Realm.a(buffer.ReadBytes(buffer.ReadInt16()));
+            Realm.SetToBytes(buffer.ReadBytes(buffer.ReadInt16()));
             int dataLength;
             for (int i = 0; i < ComponentCount; i++) {
                 ComponentList.R(StringUtil.fq(buffer.ReadBytes(buffer.ReadInt16())));

@@ -11,7 +11,7 @@ namespace CloudStorage2 {
     public async Task DownloadResourceAsync() {
 			ValidateResourceSelection();
 			HashState item = new HashState();
-			await CreateFolderAsync(GetSubTree(), GetCompressionMethod(), parentPath.t(), item);
+			await CreateFolderAsync(GetSubTree(), GetCompressionMethod(), parentPath.AsString(), item);
 			if (item.GetCount() == 0) { // item is not a folder
 				await ThrottleAsync(item.GetLength());
 			} else {
@@ -28,7 +28,7 @@ namespace CloudStorage2 {
 			TextBuilder3 url = new TextBuilder3();
 			RecordState2 drive = new RecordState2();
 			AppendDriveRoot(url);
-			await SendFileAsync(url.t(), 1, "");
+			await SendFileAsync(url.AsString(), 1, "");
 			await AddItemAsync("/json", drive);
 			ClearItems();
 			AddItem(drive);
@@ -42,7 +42,7 @@ namespace CloudStorage2 {
     public async Task GetResourceInfoAsync() {
 			ValidateResourceSelection();
 			HashState item = new HashState();
-			await CreateFolderAsync(GetSubTree(), GetCompressionMethod(), parentPath.t(), item);
+			await CreateFolderAsync(GetSubTree(), GetCompressionMethod(), parentPath.AsString(), item);
 			ClearResources();
 			AddResource(item);
 			FireResourceList(item.GetCreatedDate(), item.GetLanguage(), item.GetEmail(), item.GetSubject(), item.GetCount(), item.GetKeywords(), item.GetPublisher(), item.GetLength(), item.GetProducer(), item.IsEnabled());
@@ -52,36 +52,36 @@ namespace CloudStorage2 {
 			TextBuilder3 url = new TextBuilder3();
 			// A non-empty clientRequestId is used as the whole request URL, so scope, ids and the
 			// $top header are ignored on that path.
-			if (clientRequestId.W() > 0) {
+			if (clientRequestId.CharCount() > 0) {
 				skipApiPrefix = skipQueryParams = true;
-				url.y(clientRequestId.t());
+				url.SetTo(clientRequestId.AsString());
 			} else {
 				// Scope 1 lists group drives, 2 site drives, and any other value the user's
 				// drives; each falls back to a default path when its id is empty.
 				switch (listDrivesScope) {
 				case 1:
-					if (groupId.W() > 0) {
-						url.y("/groups/");
-						url.Vc(groupId.t());
-						url.W("/drives");
+					if (groupId.CharCount() > 0) {
+						url.SetTo("/groups/");
+						url.AddUrlEncoded(groupId.AsString());
+						url.Add("/drives");
 					} else {
-						url.y("/drives");
+						url.SetTo("/drives");
 					}
 					break;
 				case 2:
-					if (siteId.W() > 0) {
-						url.y("/sites/");
-						url.Vc(siteId.t());
-						url.W("/drives");
+					if (siteId.CharCount() > 0) {
+						url.SetTo("/sites/");
+						url.AddUrlEncoded(siteId.AsString());
+						url.Add("/drives");
 					} else {
-						url.y("/sites/root/drives");
+						url.SetTo("/sites/root/drives");
 					}
 					break;
 				default:
-					if (userId.W() > 0) {
-						url.i("/users/%s/drives", userId.t());
+					if (userId.CharCount() > 0) {
+						url.SetFormatted("/users/%s/drives", userId.AsString());
 					} else {
-						url.y("/me/drives");
+						url.SetTo("/me/drives");
 					}
 					break;
 				}
@@ -90,10 +90,10 @@ namespace CloudStorage2 {
 					AddCustomIntHeader("$top", maxResults);
 				}
 			}
-			await SendFileAsync(url.t(), 1, "");
+			await SendFileAsync(url.AsString(), 1, "");
 			// Items are kept across calls only when AccumulatePages is set and a clientRequestId
 			// is present; every other call starts with an empty list.
-			if (AccumulatePages == false || clientRequestId.W() == 0) {
+			if (AccumulatePages == false || clientRequestId.CharCount() == 0) {
 				ClearItems();
 			}
 			await CancelAsync2();
@@ -114,9 +114,9 @@ namespace CloudStorage2 {
     }
 
     public async Task CheckCopyStatusAsync() {
-			RequireValue(uploadUrl.t(), "CopyStatusURL must be set before calling this method.");
+			RequireValue(uploadUrl.AsString(), "CopyStatusURL must be set before calling this method.");
 			skipApiPrefix = skipEncoding = normalizeQuery = true;
-			await SendFileAsync(uploadUrl.t(), 1, "");
+			await SendFileAsync(uploadUrl.AsString(), 1, "");
 			
 			// The progress value may come under either of two field names; when both are missing
 			// the percentage falls back to "0.0".
@@ -126,31 +126,31 @@ namespace CloudStorage2 {
 			}
 			
 			if (missingPercent) {
-				protocolVersion.y("0.0");
+				protocolVersion.SetTo("0.0");
 			}
 			bool hasStatus = await ReadIntoAsync("/json/status", resourceType);
 			if (hasStatus == false) {
-				resourceType.K();
+				resourceType.Reset();
 			}
 			bool hasResourceId = await ReadIntoAsync("/json/resourceId", etag);
 			if (hasResourceId == false) {
-				etag.K();
+				etag.Reset();
 			}
 			// A resourceId in the copy status means the copy produced an item, so it counts as
 			// completed even if the status field was absent.
-			if (etag.W() > 0) {
-				resourceType.y("completed");
+			if (etag.CharCount() > 0) {
+				resourceType.SetTo("completed");
 			}
 			// A completed copy always reports "100.0", whatever percentage the response held.
-			if (resourceType.u("completed")) {
-				protocolVersion.y("100.0");
+			if (resourceType.EqualsNoCase("completed")) {
+				protocolVersion.SetTo("100.0");
 			}
     }
 
     public async Task ResumeUploadAsync() {			
-			RequireValue(contentType.t(), "ResumeURL must be set before calling this method.");	
+			RequireValue(contentType.AsString(), "ResumeURL must be set before calling this method.");	
 			skipApiPrefix = skipEncoding = normalizeQuery = true;
-			await SendFileAsync(contentType.t(), 1, "");
+			await SendFileAsync(contentType.AsString(), 1, "");
 			ParseUploadResponse();
     }
 
@@ -164,19 +164,19 @@ namespace CloudStorage2 {
 			TextBuilder3 requestURL = new TextBuilder3();
 			// A path that already starts with the base URL (case-insensitive) is sent as a full
 			// URL and skips the API prefix; any other path gets a leading '/' if it lacks one.
-			if (GetCharCount(requestPath) >= baseUrl.W() && ComparePrefixIgnoreCase(baseUrl.t(), requestPath, baseUrl.W()) == 0)
+			if (GetCharCount(requestPath) >= baseUrl.CharCount() && ComparePrefixIgnoreCase(baseUrl.AsString(), requestPath, baseUrl.CharCount()) == 0)
 			{
-				requestURL.y(requestPath);
+				requestURL.SetTo(requestPath);
 				skipApiPrefix = normalizeQuery = true;
 			}
 			else
 			{
-				if (requestPath[0] != '/') requestURL.o('/');
-				requestURL.W(requestPath);
+				if (requestPath[0] != '/') requestURL.AppendCharacter('/');
+				requestURL.Add(requestPath);
 			}
 			
 			StartTransfer(false, -1L, false);
-			await SendDataAsync(requestURL.t(), method, payload, false);
+			await SendDataAsync(requestURL.AsString(), method, payload, false);
 			await ProcessDataAsync(fileContent, false);
 			if (((XmlQueryRunner)this).GetOverwrite()) {
 				TextBuilder3 xmlDoc = new TextBuilder3();
@@ -192,15 +192,15 @@ namespace CloudStorage2 {
 
     public async Task ExportResourceAsync() {
 			ValidateResourceSelection();
-			HashState resource = FindResource(remoteId.t(), remotePath.t());
+			HashState resource = FindResource(remoteId.AsString(), remotePath.AsString());
 			if (object.ReferenceEquals(resource, null)) {
 				TextBuilder3 message = new TextBuilder3();
-				message.y("Could not find an item in the Resource");
-				message.W("s collection property");
+				message.SetTo("Could not find an item in the Resource");
+				message.Add("s collection property");
 				// The message names "id" when remoteId is set, otherwise "path", matching how
 				// FindResource was called.
-				message.R(" with the specified resource %s.", remoteId.W() > 0 ? "id" : "path");
-				throw new CodecException(604, message.t());
+				message.AddFormatted(" with the specified resource %s.", remoteId.CharCount() > 0 ? "id" : "path");
+				throw new CodecException(604, message.AsString());
 			}
 			await ValidateAsync(resource);
 			// Folders are skipped without an error, unlike DownloadResourceAsync.

@@ -15,8 +15,8 @@ using System;
             int count = GetLocalPath();
             for (int index = 1; index <= count; ++index) {
                 RecordState2 record = new RecordState2();
-                paths.i("/json/value/[%d]", index);
-                await AddItemAsync(paths.t(), record);
+                paths.SetFormatted("/json/value/[%d]", index);
+                await AddItemAsync(paths.AsString(), record);
                 AddItem(record);
                 RaiseDriveList(record.GetAuthor(), record.GetSource(), record.GetTitle(), record.GetFlags(), record.GetComment(), record.GetTag());
             }
@@ -33,9 +33,9 @@ using System;
                 HashState item = new HashState();
                 // When isCancelled is set, each entry's fields are read from its remoteItem object
                 // rather than the entry itself, so the same parser serves both list shapes.
-                paths.i(isCancelled ? "/json/value/[%d]/remoteItem" : "/json/value/[%d]",
+                paths.SetFormatted(isCancelled ? "/json/value/[%d]/remoteItem" : "/json/value/[%d]",
                         index);
-                await UpdateResourceAsync(paths.t(), item);
+                await UpdateResourceAsync(paths.AsString(), item);
                 AddResource(item);
                 FireResourceList(item.GetCreatedDate(), item.GetLanguage(), item.GetEmail(), item.GetSubject(), item.GetCount(), item.GetKeywords(), item.GetPublisher(),
                         item.GetLength(), item.GetProducer(), item.IsEnabled());
@@ -85,16 +85,16 @@ using System;
             // Cleared first so an entry without a parent path never keeps an older value.
             item.SetEmail("");
             if (await ExistsPathAsync(driveItemId, "/parentReference/path")) {
-                paths.y(GetEncryptionKey());
+                paths.SetTo(GetEncryptionKey());
                 // Keeps only the text after the first colon of the parent path; with no colon the
                 // index is -1 and the whole path is kept.
-                item.SetWebsite(paths.Va(paths.Vi(':') + 1));
+                item.SetWebsite(paths.TextFrom(paths.IndexOfChar(':') + 1));
                 // The combined "parent/name" value is built only when the trimmed path is
                 // non-empty, so a root entry keeps an empty email.
-                if (paths.W() > 0) {
+                if (paths.CharCount() > 0) {
                     // Uses the name stored above, so the name must be read before this step.
-                    paths.i("%s/%s", item.GetWebsite(), item.GetLanguage());
-                    item.SetEmail(paths.t());
+                    paths.SetFormatted("%s/%s", item.GetWebsite(), item.GetLanguage());
+                    item.SetEmail(paths.AsString());
                 }
             }
             if (await ExistsPathAsync(driveItemId, "/file/hashes/quickXorHash"))

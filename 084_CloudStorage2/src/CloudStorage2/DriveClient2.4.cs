@@ -17,19 +17,19 @@ namespace CloudStorage2
             // This keeps a second copy of the current referrer so the finally block can restore it
             // after the If-Match header is added for one request.
             TextBuilder3 fallbackHeaders = new TextBuilder3();
-            fallbackHeaders.y(GetReferrer());
-            headers.y(GetReferrer());
+            fallbackHeaders.SetTo(GetReferrer());
+            headers.SetTo(GetReferrer());
             // The If-Match line must start on its own line, so a trailing CRLF is added to
             // existing headers that lack one.
-            if (headers.W() > 0 && !headers.P("\r\n"))
+            if (headers.CharCount() > 0 && !headers.HasSuffix("\r\n"))
             {
-                headers.W("\r\n");
+                headers.Add("\r\n");
             }
             // An If-Match precondition is sent only when not overwriting and the source has a
             // non-empty value, so the session fails if the item changed in between.
             if (!overwrite && GetCharCount(source.GetProducer()) > 0)
             {
-                headers.R("If-Match: %s\r\n", source.GetProducer());
+                headers.AddFormatted("If-Match: %s\r\n", source.GetProducer());
             }
             if (overwrite)
             {
@@ -46,18 +46,18 @@ namespace CloudStorage2
             await Staging.Nq();
             // When not overwriting, the conflict behavior is always "replace". The configured
             // behavior is used only on the overwrite path.
-            await Staging.v("@microsoft.graph.conflictBehavior", overwrite ? conflictBehavior.t() : "replace", 2);
+            await Staging.v("@microsoft.graph.conflictBehavior", overwrite ? conflictBehavior.AsString() : "replace", 2);
             if (overwrite)
             {
                 await Staging.v("name", source.GetLanguage(), 2);
                 // The fileSystemInfo object is written only when at least one timestamp is set, so
                 // no empty object is sent.
-                if (sharedLink.W() > 0 || lastError.W() > 0)
+                if (sharedLink.CharCount() > 0 || lastError.CharCount() > 0)
                 {
                     await Staging.b("fileSystemInfo");
                     await Staging.Nq();
-                    await WriteNamedValueAsync("createdDateTime", sharedLink.t(), 2);
-                    await WriteNamedValueAsync("lastModifiedDateTime", lastError.t(), 2);
+                    await WriteNamedValueAsync("createdDateTime", sharedLink.AsString(), 2);
+                    await WriteNamedValueAsync("lastModifiedDateTime", lastError.AsString(), 2);
                     await Staging.NA();
                 }
             }
@@ -67,12 +67,12 @@ namespace CloudStorage2
             await Staging.NA();
             try
             {
-                SetReferrer(headers.t());
-                await SendFileAsync(responseBody.t(), 2, Staging.y());
+                SetReferrer(headers.AsString());
+                await SendFileAsync(responseBody.AsString(), 2, Staging.y());
             }
             finally
             {
-                SetReferrer(fallbackHeaders.t());
+                SetReferrer(fallbackHeaders.AsString());
             }
             bool item = await ReadIntoAsync("/json/expirationDateTime", expirationDateTime);
             if (!item || !await ReadIntoAsync("/json/uploadUrl", contentType))
@@ -89,7 +89,7 @@ namespace CloudStorage2
         {
             // A resume needs both a start offset and a stored upload URL. Without the URL there is
             // no session to continue.
-            if (isTransferring && StartByte > 0 && contentType.W() == 0)
+            if (isTransferring && StartByte > 0 && contentType.CharCount() == 0)
             {
                 throw new CodecException(609, "ResumeURL must be set before attempting to resume an upload.");
             }
@@ -104,9 +104,9 @@ namespace CloudStorage2
                 if ((totalSize > 0 || UploadStream != null) && HasEncryption())
                 {
                     ReadTempFileName(requestBuffer);
-                    await TransferDataAsync(requestBuffer.t(), true, fileContent, UploadStream);
+                    await TransferDataAsync(requestBuffer.AsString(), true, fileContent, UploadStream);
                     sizeKnown = true;
-                    totalSize = GetFileLength(requestBuffer.t());
+                    totalSize = GetFileLength(requestBuffer.AsString());
                 }
                 TextBuilder3 headerBuffer = new TextBuilder3();
                 TextBuilder3 contentHeaders = new TextBuilder3();
@@ -115,8 +115,8 @@ namespace CloudStorage2
                 int savedChunkSize = GetRetryCount();
                 try
                 {
-                    headerBuffer.y(GetMethod());
-                    contentHeaders.y(GetReferrer());
+                    headerBuffer.SetTo(GetMethod());
+                    contentHeaders.SetTo(GetReferrer());
                     ClearTraceBuffers();
                     LogTransfers = true;
                     // Empty content is sent in one direct request with no upload session.
@@ -125,12 +125,12 @@ namespace CloudStorage2
                         TextBuilder3 contentRequest = new TextBuilder3();
                         AppendResourcePath("content", source.GetLanguage(), contentRequest);
                         SetConflictBehavior();
-                        AddCustomHeader("@microsoft.graph.conflictBehavior", conflictBehavior.t());
+                        AddCustomHeader("@microsoft.graph.conflictBehavior", conflictBehavior.AsString());
                         SetMethod("application/octet-stream");
                         try
                         {
                             BeginProgressOnce(0L);
-                            await SendFileAsync(contentRequest.t(), 5, "");
+                            await SendFileAsync(contentRequest.AsString(), 5, "");
                         }
                         finally
                         {
@@ -141,7 +141,7 @@ namespace CloudStorage2
                     {
                         SetMethod("application/octet-stream");
                         SetRetryCount(0);
-                        await SendFragmentsAsync(totalSize, fileContent, requestBuffer.t());
+                        await SendFragmentsAsync(totalSize, fileContent, requestBuffer.AsString());
                     }
                     else
                     {
@@ -150,11 +150,11 @@ namespace CloudStorage2
                         if (isTransferring)
                         {
                             SetRetryCount(0);
-                            await SendFragmentsAsync(totalSize, fileContent, requestBuffer.t());
+                            await SendFragmentsAsync(totalSize, fileContent, requestBuffer.AsString());
                         }
                         else
                         {
-                            await WriteChunkAsync(totalSize, requestBuffer.t());
+                            await WriteChunkAsync(totalSize, requestBuffer.AsString());
                         }
                     }
                 }
@@ -163,10 +163,10 @@ namespace CloudStorage2
                     // The temp file is deleted only if it was created.
                     if (sizeKnown)
                     {
-                        DeleteFileQuietly(requestBuffer.t());
+                        DeleteFileQuietly(requestBuffer.AsString());
                     }
-                    SetMethod(headerBuffer.t());
-                    SetReferrer(contentHeaders.t());
+                    SetMethod(headerBuffer.AsString());
+                    SetReferrer(contentHeaders.AsString());
                     SetRetryCount(savedChunkSize);
                     LogTransfers = false;
                     ResetResponseState();
@@ -177,15 +177,15 @@ namespace CloudStorage2
         private async Task ReadHeadersAsync(TextBuilder3 idBuffer)
         {
             // Only the alias "root" is resolved. Any other id is left unchanged.
-            if (idBuffer.J("root"))
+            if (idBuffer.EqualsExactly("root"))
             {
                 TextBuilder3 rootBuffer = new TextBuilder3();
                 AppendDriveRoot(rootBuffer);
-                rootBuffer.W("/root");
+                rootBuffer.Add("/root");
                 AddCustomHeader("$select", "id");
-                await SendFileAsync(rootBuffer.t(), 1, "");
+                await SendFileAsync(rootBuffer.AsString(), 1, "");
                 ReadTextAsync("/json/id");
-                idBuffer.y(((XmlQueryRunner)this).GetEncryptionKey());
+                idBuffer.SetTo(((XmlQueryRunner)this).GetEncryptionKey());
             }
         }
 	}

@@ -18,17 +18,17 @@ namespace CloudStorage2
 			TextBuilder3 headers = new TextBuilder3();
 			TextBuilder3 nameBuffer = new TextBuilder3();
 			// Saved copy of the current referrer text, restored in the finally block below.
-			nameBuffer.y(GetReferrer());
+			nameBuffer.SetTo(GetReferrer());
 
-			headers.y(GetReferrer());
+			headers.SetTo(GetReferrer());
 			// The If-Match line is appended after the existing header text, so that text must end
 			// with a line break first.
-			if(headers.W() > 0 && !headers.P("\r\n")) {
-				headers.W("\r\n");
+			if(headers.CharCount() > 0 && !headers.HasSuffix("\r\n")) {
+				headers.Add("\r\n");
 			}
 			
 			if(GetCharCount(Item.GetProducer()) > 0) {
-				headers.R("If-Match: %s\r\n", Item.GetProducer());
+				headers.AddFormatted("If-Match: %s\r\n", Item.GetProducer());
 			}							
 			
 			AppendPath("", Item.GetCreatedDate(), Item.GetEmail(), requestBody);
@@ -36,40 +36,40 @@ namespace CloudStorage2
 			((XmlQueryRunner)this).GetStartByte();
 			await Staging.Nq();
 
-			await Staging.v("@microsoft.graph.conflictBehavior", conflictBehavior.t(), 2);
+			await Staging.v("@microsoft.graph.conflictBehavior", conflictBehavior.AsString(), 2);
 			await Staging.v("name", Item.GetLanguage(), 2);
 			await WriteNamedValueAsync("description", Item.GetSubject(), 2);
 
 			TextBuilder3 extraBuffer = new TextBuilder3();
-			extraBuffer.y(Item.GetCopyright());	
+			extraBuffer.SetTo(Item.GetCopyright());	
 			
 			await ReadHeadersAsync(extraBuffer);
 
 			// A resolved parent id takes precedence; the website value is used as a root-relative
 			// path only when no id came back.
-			if (extraBuffer.W() > 0) {
+			if (extraBuffer.CharCount() > 0) {
 				await Staging.b("parentReference");
 				await Staging.Nq();
-				await Staging.v("id", extraBuffer.t(), 2);
+				await Staging.v("id", extraBuffer.AsString(), 2);
 				await Staging.NA();
 			}else if(GetCharCount(Item.GetWebsite()) > 0) {
-				extraBuffer.y("/drive/root:");
-				extraBuffer.W(Item.GetWebsite());
+				extraBuffer.SetTo("/drive/root:");
+				extraBuffer.Add(Item.GetWebsite());
 
 				await Staging.b("parentReference");
 				await Staging.Nq();
-				await Staging.v("path", extraBuffer.t(), 2);
+				await Staging.v("path", extraBuffer.AsString(), 2);
 				await Staging.NA();
 			}	
 
 			// The fileSystemInfo object is written only when at least one timestamp is set.
-			if(sharedLink.W() > 0 || lastError.W() > 0) {
+			if(sharedLink.CharCount() > 0 || lastError.CharCount() > 0) {
 				await Staging.b("fileSystemInfo");
 				await Staging.Nq();
 
-				await WriteNamedValueAsync("createdDateTime", sharedLink.t(), 2);
+				await WriteNamedValueAsync("createdDateTime", sharedLink.AsString(), 2);
 				
-				await WriteNamedValueAsync("lastModifiedDateTime", lastError.t(), 2);
+				await WriteNamedValueAsync("lastModifiedDateTime", lastError.AsString(), 2);
 
 				await Staging.NA();
 			}		
@@ -78,20 +78,20 @@ namespace CloudStorage2
 
 			try{
 
-				SetReferrer(headers.t());
-				await SendFileAsync(requestBody.t(), 7, Staging.y());
+				SetReferrer(headers.AsString());
+				await SendFileAsync(requestBody.AsString(), 7, Staging.y());
 
 			}finally{
-				SetReferrer(nameBuffer.t());
+				SetReferrer(nameBuffer.AsString());
 			}
 
 			// Copies the timestamps that were sent back onto the item, so it matches the server
 			// only if the send succeeded.
-			if(sharedLink.W() > 0)
-				Item.SetTitle(sharedLink.t());
+			if(sharedLink.CharCount() > 0)
+				Item.SetTitle(sharedLink.AsString());
 
-			if(lastError.W() > 0)
-				Item.SetAuthor(lastError.t());
+			if(lastError.CharCount() > 0)
+				Item.SetAuthor(lastError.AsString());
 		}
 
 		internal async Task UploadSmallFileAsync(long Offset, string Url)
@@ -110,9 +110,9 @@ namespace CloudStorage2
 				skipEncoding = skipApiPrefix = normalizeQuery = true;
 
 				if (accepted)	
-					await UploadFragment(contentType.t(), 5, fileContent.ToBytes(), fileContent.Size(), true);
+					await UploadFragment(contentType.AsString(), 5, fileContent.ToBytes(), fileContent.Size(), true);
 				else 
-					await SendFileAsync(contentType.t(), 5, "");
+					await SendFileAsync(contentType.AsString(), 5, "");
 
 			}finally{
 				EndProgress();
@@ -124,15 +124,15 @@ namespace CloudStorage2
 			skipEncoding = skipApiPrefix = normalizeQuery = true;
 
 			SetContentRange(StartByte, StartByte + Content.Size() - 1L, TotalSize);
-			await UploadFragment(contentType.t(), 5, Content.ToBytes(), Content.Size(), true);
+			await UploadFragment(contentType.AsString(), 5, Content.ToBytes(), Content.Size(), true);
 
 			// After this call StartByte equals TotalSize, so a later range call starts past the
 			// end.
 			StartByte = TotalSize;
 
 			TextBuilder3 responseHeaders = new TextBuilder3();
-			responseHeaders.y(GetStatusLine());
-			if (responseHeaders.VR("202"))
+			responseHeaders.SetTo(GetStatusLine());
+			if (responseHeaders.ContainsIgnoreCase("202"))
 				ParseUploadResponse();
 		}
 		
@@ -142,7 +142,7 @@ namespace CloudStorage2
 			if (ByteCount < 0)
 				ByteCount = Buffer.Length;
 
-			if(oauthClient.GetStatusKind() && !skipEncoding && accessToken.W() == 0)
+			if(oauthClient.GetStatusKind() && !skipEncoding && accessToken.CharCount() == 0)
 			{
 				if(oauthClient.GetPostData())
 					await oauthClient.ObtainTokenAsync2(false);
@@ -157,20 +157,20 @@ namespace CloudStorage2
 				// When skipEncoding is set, the access token is held aside so the request goes out
 				// without it, and it is restored in the finally block.
 				if(skipEncoding){
-					pendingText.y(GetBaseAccessToken());
+					pendingText.SetTo(GetBaseAccessToken());
 					SetBaseAccessToken("");
 				}
 				
 				BuildRequestUrl(Method, requestHeaders);			
-				SetUrl2(requestHeaders.t());
+				SetUrl2(requestHeaders.AsString());
 				SetBodySegment(Buffer, 0, ByteCount);
 
 				await ExecuteRequestAsync(Length, Final);
 			}
 			finally
 			{
-				if(pendingText.W() > 0)
-					SetBaseAccessToken(pendingText.t());
+				if(pendingText.CharCount() > 0)
+					SetBaseAccessToken(pendingText.AsString());
 		
 				if (!LogTransfers) 
 					ClearTraceBuffers();
@@ -186,32 +186,32 @@ namespace CloudStorage2
 			RemoveExpiredCookies();
 
 			try {
-				Current.S(Request.t());
+				Current.S(Request.AsString());
 				await Current.Nu();
-				errorText.y("Server Error");
+				errorText.SetTo("Server Error");
 				Boolean hasCode = await ((XmlQueryRunner)this).PatchAsync("/json/error/code");
 				if(hasCode) 
-					errorText.R(" [%s]: ", ((XmlQueryRunner)this).GetEncryptionKey());
+					errorText.AddFormatted(" [%s]: ", ((XmlQueryRunner)this).GetEncryptionKey());
 					
 				else 
-					errorText.W(": ");
+					errorText.Add(": ");
 
 				Current.J("/json/error/message");
-				errorText.W(Current.Ni());
+				errorText.Add(Current.Ni());
 			}catch(Exception){
-				errorText.y("Unable to parse the response error from the received data.");
+				errorText.SetTo("Unable to parse the response error from the received data.");
 			}
 
 			// Messages about denied or missing authorization map to code 603; every other error
 			// reply maps to 600, so this method never returns normally.
-			if(errorText.VR("accessDenied") || 
-				errorText.VR("unauthenticated") ||
-				errorText.VR("Unauthorized")) 
+			if(errorText.ContainsIgnoreCase("accessDenied") || 
+				errorText.ContainsIgnoreCase("unauthenticated") ||
+				errorText.ContainsIgnoreCase("Unauthorized")) 
 			{
-				throw new CodecException(603, errorText.t());
+				throw new CodecException(603, errorText.AsString());
 			}
 
-			throw new CodecException(600, errorText.t());		
+			throw new CodecException(600, errorText.AsString());		
 		}
 	}
 }

@@ -20,7 +20,7 @@ namespace CloudStorage2
 			TextBuilder3 url = new TextBuilder3();
 			BuildItemPath(itemPath, "", url);
 			AddCustomHeader("$select", "id");
-			await SendFileAsync(url.t(), 1, "");
+			await SendFileAsync(url.AsString(), 1, "");
 			ReadTextAsync("/json/id");
 			return ((XmlQueryRunner)this).GetEncryptionKey();
 		}
@@ -29,7 +29,7 @@ namespace CloudStorage2
 		{
 			TextBuilder3 url = new TextBuilder3();
 			BuildItemPath(itemPath, "", url);
-			await SendFileAsync(url.t(), 6, "");
+			await SendFileAsync(url.AsString(), 6, "");
 		}
 
 		public async Task CreateFolderAtAsync(string parentPath, string folderName)
@@ -44,7 +44,7 @@ namespace CloudStorage2
 			await Staging.WriteStartObjectAsync();
 			await Staging.WriteEndObjectAsync();
 			await Staging.WriteEndObjectAsync();
-			await SendFileAsync(url.t(), 2, Staging.GetJson());
+			await SendFileAsync(url.AsString(), 2, Staging.GetJson());
 		}
 
 		public async Task RenameItemAtAsync(string itemPath, string newName)
@@ -55,7 +55,7 @@ namespace CloudStorage2
 			await Staging.WriteStartObjectAsync();
 			await Staging.WriteStringAsync("name", newName, 2);
 			await Staging.WriteEndObjectAsync();
-			await SendFileAsync(url.t(), 7, Staging.GetJson());
+			await SendFileAsync(url.AsString(), 7, Staging.GetJson());
 		}
 
 		/// <summary>
@@ -77,7 +77,7 @@ namespace CloudStorage2
 			await Staging.WriteEndObjectAsync();
 			await Staging.WriteStringAsync("name", target.Substring(slash + 1), 2);
 			await Staging.WriteEndObjectAsync();
-			await SendFileAsync(url.t(), 2, Staging.GetJson());
+			await SendFileAsync(url.AsString(), 2, Staging.GetJson());
 		}
 	}
 }

@@ -76,34 +76,34 @@ namespace CloudStorage2
             renameOnConflict = false;
             SetMethod("application/json");
             SetRetryCount(1);
-            parentItemId.K();
-            this.conflictBehavior.K();
-            etag.K();
-            protocolVersion.y("0.0");
-            resourceType.K();
-            uploadUrl.K();
-            nextPageToken.K();
-            this.linkScope.y("anonymous");
-            driveId.K();
+            parentItemId.Reset();
+            this.conflictBehavior.Reset();
+            etag.Reset();
+            protocolVersion.SetTo("0.0");
+            resourceType.Reset();
+            uploadUrl.Reset();
+            nextPageToken.Reset();
+            this.linkScope.SetTo("anonymous");
+            driveId.Reset();
             items.Clear();
-            clientRequestId.K();
-            baseUrl.y("https://graph.microsoft.com");
-            groupId.K();
+            clientRequestId.Reset();
+            baseUrl.SetTo("https://graph.microsoft.com");
+            groupId.Reset();
             CustomHeaders.Clear();
-            parentItemPath.K();
-            parentPath.K();
-            remoteId.K();
-            remotePath.K();
+            parentItemPath.Reset();
+            parentPath.Reset();
+            remoteId.Reset();
+            remotePath.Reset();
             resources.Clear();
             fileContent.Empty();
-            itemName.K();
-            contentType.K();
-            description.K();
-            siteId.K();
-            sharedLink.K();
-            lastError.K();
-            expirationDateTime.K();
-            accessToken.K();
+            itemName.Reset();
+            contentType.Reset();
+            description.Reset();
+            siteId.Reset();
+            sharedLink.Reset();
+            lastError.Reset();
+            expirationDateTime.Reset();
+            accessToken.Reset();
             if (OAuthResetData) oauthClient.ConfigureCredentials("https://login.microsoftonline.com/common/oauth2/v2.0/authorize", "https://login.microsoftonline.com/common/oauth2/v2.0/token", "");
         }
         /// <summary>
@@ -112,16 +112,16 @@ namespace CloudStorage2
         /// </summary>
         public override void SetAuthorizationHeader(string value)
         {
-            accessToken.y(value);
+            accessToken.SetTo(value);
             base.SetAuthorizationHeader(value);
         }
         public override string GetAuthorization()
         {
-            return accessToken.t();
+            return accessToken.AsString();
         }
         public string GetOverwrite()
         {
-            return parentItemId.t();
+            return parentItemId.AsString();
         }
         /// <summary>
         /// The parent id and the parent path are mutually exclusive. Setting a non-empty id clears
@@ -134,23 +134,23 @@ namespace CloudStorage2
             {
                 this.SetParentItemPath("");
             }
-            parentItemId.y(value);
+            parentItemId.SetTo(value);
         }
         public string GetLocalFileStore()
         {
-            return etag.t();
+            return etag.AsString();
         }
         public string GetStartByte()
         {
-            return protocolVersion.t();
+            return protocolVersion.AsString();
         }
         public string GetPostData()
         {
-            return resourceType.t();
+            return resourceType.AsString();
         }
         public string GetLinkScope()
         {
-            return this.linkScope.t();
+            return this.linkScope.AsString();
         }
         /// <summary>
         /// Only "anonymous" and "organization" are accepted, and the value is checked after R() is
@@ -159,18 +159,18 @@ namespace CloudStorage2
         public void PatchAsync(string value)
         {
             TextBuilder3 scope = new TextBuilder3();
-            scope.y(value);
-            scope.R();
-            if (!scope.u("anonymous") && !scope.u("organization")) throw new CodecException(202, "CreateLinkScope must be set to \"anonymous\" or \"organization\".");
-            this.linkScope.y(scope.t());
+            scope.SetTo(value);
+            scope.TrimSpaces();
+            if (!scope.EqualsNoCase("anonymous") && !scope.EqualsNoCase("organization")) throw new CodecException(202, "CreateLinkScope must be set to \"anonymous\" or \"organization\".");
+            this.linkScope.SetTo(scope.AsString());
         }
         public string GetDriveId()
         {
-            return driveId.t();
+            return driveId.AsString();
         }
         public void SetEncryptionKey(string value)
         {
-            driveId.y(value);
+            driveId.SetTo(value);
         }
         public virtual ObjectList2 GetItems()
         {
@@ -178,15 +178,15 @@ namespace CloudStorage2
         }
         public string GetStatusKind()
         {
-            return clientRequestId.t();
+            return clientRequestId.AsString();
         }
         public void PutAsync(string value)
         {
-            clientRequestId.y(value);
+            clientRequestId.SetTo(value);
         }
         public string GetIsTransferring()
         {
-            return baseUrl.t();
+            return baseUrl.AsString();
         }
         /// <summary>
         /// Surrounding text is removed by J() and one trailing '/' is dropped, so "/v1.0" can be
@@ -194,15 +194,15 @@ namespace CloudStorage2
         /// </summary>
         public void SetBaseUrl(string value)
         {
-            baseUrl.y(value);
-            baseUrl.J();
-            if (baseUrl.W() == 0)
+            baseUrl.SetTo(value);
+            baseUrl.TrimWhiteSpace();
+            if (baseUrl.CharCount() == 0)
             {
-                baseUrl.y("https://graph.microsoft.com");
+                baseUrl.SetTo("https://graph.microsoft.com");
             }
-            else if (baseUrl.P("/"))
+            else if (baseUrl.HasSuffix("/"))
             {
-                baseUrl.M(0, baseUrl.W() - 1);
+                baseUrl.KeepRange(0, baseUrl.CharCount() - 1);
             }
         }
         public int GetListDrivesScope()
@@ -232,7 +232,7 @@ namespace CloudStorage2
         }
         public string ResetState2()
         {
-            return parentItemPath.t();
+            return parentItemPath.AsString();
         }
         public void SetParentItemPath(string value)
         {
@@ -240,7 +240,7 @@ namespace CloudStorage2
             {
                 SetParentItemId("");
             }
-            parentItemPath.y(value);
+            parentItemPath.SetTo(value);
         }
         public ObjectList2 ReceiveAsync()
         {
@@ -248,27 +248,27 @@ namespace CloudStorage2
         }
         public string GetRangeText()
         {
-            return base.Range.t();
+            return base.Range.AsString();
         }
         public void GetAsync(string value)
         {
-            base.Range.y(value);
+            base.Range.SetTo(value);
         }
         public string GetSubTree()
         {
-            return remoteId.t();
+            return remoteId.AsString();
         }
         public void SetRemoteId(string value)
         {
-            remoteId.y(value);
+            remoteId.SetTo(value);
         }
         public string GetCompressionMethod()
         {
-            return remotePath.t();
+            return remotePath.AsString();
         }
         public void MoveToAsync(string value)
         {
-            remotePath.y(value);
+            remotePath.SetTo(value);
         }
         public bool GetRenameOnConflict()
         {
@@ -288,11 +288,11 @@ namespace CloudStorage2
         }
         public string GetItemName()
         {
-            return itemName.t();
+            return itemName.AsString();
         }
         public void SetItemName(string value)
         {
-            itemName.y(value);
+            itemName.SetTo(value);
         }
         public virtual ObjectList2 GetResources()
         {
@@ -300,27 +300,27 @@ namespace CloudStorage2
         }
         public string GetContentType2()
         {
-            return contentType.t();
+            return contentType.AsString();
         }
         public void SetContentType(string value)
         {
-            contentType.y(value);
+            contentType.SetTo(value);
         }
         public string GetDescription()
         {
-            return description.t();
+            return description.AsString();
         }
         public void SetDescription(string value)
         {
-            description.y(value);
+            description.SetTo(value);
         }
         public string GetSiteId()
         {
-            return siteId.t();
+            return siteId.AsString();
         }
         public void SetSiteId(string value)
         {
-            siteId.y(value);
+            siteId.SetTo(value);
         }
         public AuthorizationRequest2 GetAuthSession()
         {
@@ -372,25 +372,25 @@ namespace CloudStorage2
         {
             if (GetCharCount(segment) == 0) return;
             TextBuilder3 normalized = new TextBuilder3();
-            normalized.y(segment);
-            normalized.J();
+            normalized.SetTo(segment);
+            normalized.TrimWhiteSpace();
             // The double backslash is replaced before the single one, so "a\\b" turns into "a/b"
             // and not "a//b".
-            normalized.n("\\\\", "/");
-            normalized.n("\\", "/");
-            if (!path.VR(":"))
+            normalized.ReplaceAll("\\\\", "/");
+            normalized.ReplaceAll("\\", "/");
+            if (!path.ContainsIgnoreCase(":"))
             {
-                path.o(':');
+                path.AppendCharacter(':');
             }
-            if (path.P("/") && normalized.b("/"))
+            if (path.HasSuffix("/") && normalized.StartsWithIgnoreCase("/"))
             {
-                normalized.G(1);
+                normalized.DropStart(1);
             }
-            else if (!path.P("/") && !normalized.b("/"))
+            else if (!path.HasSuffix("/") && !normalized.StartsWithIgnoreCase("/"))
             {
-                path.o('/');
+                path.AppendCharacter('/');
             }
-            path.Vc(normalized.t());
+            path.AddUrlEncoded(normalized.AsString());
         }
         /// <summary>
         /// Picks the drive root by priority: drive id, then group, site, user, and finally the
@@ -398,37 +398,37 @@ namespace CloudStorage2
         /// </summary>
         private void AppendDriveRoot(TextBuilder3 path)
         {
-            if (driveId.W() > 0)
+            if (driveId.CharCount() > 0)
             {
                 // y replaces the whole builder, so a drive root always starts a fresh path and any
                 // earlier content in path is discarded.
-                path.y("/drives/");
-                path.Vc(driveId.t());
+                path.SetTo("/drives/");
+                path.AddUrlEncoded(driveId.AsString());
             }
-            else if (groupId.W() > 0)
+            else if (groupId.CharCount() > 0)
             {
-                path.y("/groups/");
-                path.Vc(groupId.t());
-                path.W("/drive");
+                path.SetTo("/groups/");
+                path.AddUrlEncoded(groupId.AsString());
+                path.Add("/drive");
             }
-            else if (siteId.W() > 0)
+            else if (siteId.CharCount() > 0)
             {
-                path.y("/sites/");
-                path.Vc(siteId.t());
-                path.W("/drive");
+                path.SetTo("/sites/");
+                path.AddUrlEncoded(siteId.AsString());
+                path.Add("/drive");
             }
-            else if (userId.W() > 0)
+            else if (userId.CharCount() > 0)
             {
-                path.i("/users/%s/drive", new object[] { userId.t() });
+                path.SetFormatted("/users/%s/drive", new object[] { userId.AsString() });
             }
             else
             {
-                path.y("/me/drive");
+                path.SetTo("/me/drive");
             }
         }
         private void AppendResourcePath(string action, string suffix, TextBuilder3 path)
         {
-            BuildResourcePath(action, GetSubTree(), GetCompressionMethod(), parentPath.t(), suffix, path);
+            BuildResourcePath(action, GetSubTree(), GetCompressionMethod(), parentPath.AsString(), suffix, path);
         }
         private void AppendPath(string action, string id, string itemPath, TextBuilder3 path)
         {
@@ -445,23 +445,23 @@ namespace CloudStorage2
             this.AppendDriveRoot(path);
             if (GetCharCount(id) > 0)
             {
-                path.W("/items/");
-                path.Vc(id);
+                path.Add("/items/");
+                path.AddUrlEncoded(id);
                 this.AppendPathSegment(subPath, path);
             }
             else if (GetCharCount(itemPath) > 0)
             {
-                path.W("/root");
+                path.Add("/root");
                 this.AppendPathSegment(itemPath, path);
             }
-            else if (specialFolder.W() > 0)
+            else if (specialFolder.CharCount() > 0)
             {
-                path.R("/special/%s", new object[] { specialFolder.t() });
+                path.AddFormatted("/special/%s", new object[] { specialFolder.AsString() });
                 this.AppendPathSegment(itemPath, path);
             }
             else
             {
-                path.W("/root");
+                path.Add("/root");
             }
             this.AppendPathSegment(suffix, path);
             // When the path uses the colon form (a path segment was added), the action has to
@@ -470,19 +470,19 @@ namespace CloudStorage2
             // "/me/drive/root:/a/b:/content".
             if (GetCharCount(action) > 0)
             {
-                if (path.VR(":"))
+                if (path.ContainsIgnoreCase(":"))
                 {
-                    if (path.P("/"))
+                    if (path.HasSuffix("/"))
                     {
-                        path.M(0, path.W() - 1);
+                        path.KeepRange(0, path.CharCount() - 1);
                     }
-                    path.o(':');
+                    path.AppendCharacter(':');
                 }
-                if (!path.P("/"))
+                if (!path.HasSuffix("/"))
                 {
-                    path.o('/');
+                    path.AppendCharacter('/');
                 }
-                path.W(action);
+                path.Add(action);
             }
         }
         /// <summary>
@@ -529,25 +529,25 @@ namespace CloudStorage2
         {
             TextBuilder3 range = new TextBuilder3();
             Current.J("/json/expirationDateTime");
-            expirationDateTime.y(Current.Ni());
+            expirationDateTime.SetTo(Current.Ni());
             Current.J("/json/nextExpectedRanges/[1]");
-            range.y(Current.Ni());
-            int dash = range.Vi('-');
+            range.SetTo(Current.Ni());
+            int dash = range.IndexOfChar('-');
             if (dash > 0)
             {
-                range.M(0, dash);
-                StartByte = range.C();
+                range.KeepRange(0, dash);
+                StartByte = range.ParseLong();
             }
             else throw new CodecException(600, "Could not parse upload response.");
         }
         private void SetConflictBehavior()
         {
             // rename takes priority over replace, and fail is the default when neither is set.
-            this.conflictBehavior.y(renameOnConflict ? "rename" : Overwrite ? "replace" : "fail");
+            this.conflictBehavior.SetTo(renameOnConflict ? "rename" : Overwrite ? "replace" : "fail");
         }
         private void ValidateResourceSelection()
         {
-            if (remoteId.W() == 0 && remotePath.W() == 0) throw new CodecException(604, "A resource must be selected using RemoteId or RemotePath before attempting this operation.");
+            if (remoteId.CharCount() == 0 && remotePath.CharCount() == 0) throw new CodecException(604, "A resource must be selected using RemoteId or RemotePath before attempting this operation.");
         }
         /// <summary>
         /// Builds an inclusive Content-Range header line ending in CRLF. Example: first 0, last 9,
@@ -556,14 +556,14 @@ namespace CloudStorage2
         private void SetContentRange(long first, long last, long total)
         {
             TextBuilder3 header = new TextBuilder3();
-            header.W("Content-Range: bytes ");
-            header.D(first);
-            header.o('-');
-            header.D(last);
-            header.o('/');
-            header.D(total);
-            header.W("\r\n");
-            SetReferrer(header.t());
+            header.Add("Content-Range: bytes ");
+            header.AppendLongValue(first);
+            header.AppendCharacter('-');
+            header.AppendLongValue(last);
+            header.AppendCharacter('/');
+            header.AppendLongValue(total);
+            header.Add("\r\n");
+            SetReferrer(header.AsString());
         }
         /// <summary>
         /// Builds the full request URL. Unless skipApiPrefix is set, the base URL and "/v1.0" come
@@ -575,11 +575,11 @@ namespace CloudStorage2
         {
             if (!skipApiPrefix)
             {
-                url.y(baseUrl.t());
-                url.W("/v1.0");
+                url.SetTo(baseUrl.AsString());
+                url.Add("/v1.0");
             }
-            url.W(resource);
-            url.o();
+            url.Add(resource);
+            url.TrimText();
             // With skipQueryParams set, the URL is returned with no query string, and the stored
             // pairs are not added.
             if (skipQueryParams) return;
@@ -589,30 +589,30 @@ namespace CloudStorage2
                 StringPair2 header = (StringPair2)headers2[i];
                 AddCustomHeader(header.GetFirst(), header.GetSecond());
             }
-            queryIndex = url.Vi('?');
+            queryIndex = url.IndexOfChar('?');
             if (queryIndex > -1)
             {
                 StringList parts = new StringList();
-                this.ReadHeaderValues(url.Va(queryIndex + 1), "&", parts);
-                url.M(0, queryIndex);
+                this.ReadHeaderValues(url.TextFrom(queryIndex + 1), "&", parts);
+                url.KeepRange(0, queryIndex);
                 TextBuilder3 name = new TextBuilder3();
                 TextBuilder3 value = new TextBuilder3();
                 for (int i = 0; i < parts.o(); i++)
                 {
-                    name.y(parts.o(i));
-                    int separator = name.Vi('=');
+                    name.SetTo(parts.o(i));
+                    int separator = name.IndexOfChar('=');
                     // A part with no '=' or with nothing after it becomes a name with an empty
                     // value. A part that starts with '=' has no name and is skipped. Example:
                     // "a=1&b&=x" gives a=1 and b= with an empty value.
-                    if (separator < 0 || !(separator < name.W() - 1))
+                    if (separator < 0 || !(separator < name.CharCount() - 1))
                     {
-                        value.K();
-                        if (separator > 0) name.M(0, separator);
+                        value.Reset();
+                        if (separator > 0) name.KeepRange(0, separator);
                     }
                     else if (separator > 0)
                     {
-                        value.y(name.Va(separator + 1));
-                        name.M(0, separator);
+                        value.SetTo(name.TextFrom(separator + 1));
+                        name.KeepRange(0, separator);
                     }
                     else
                     {
@@ -622,14 +622,14 @@ namespace CloudStorage2
                     // the current request.
                     if (normalizeQuery)
                     {
-                        name.X();
-                        value.X();
-                        if (StringUtil.tP(value.l()))
+                        name.Strip();
+                        value.Strip();
+                        if (StringUtil.tP(value.ToByteArray()))
                         {
-                            value.M(value.l());
+                            value.SetToUtf8(value.ToByteArray());
                         }
                     }
-                    AddCustomHeader(name.t(), value.t());
+                    AddCustomHeader(name.AsString(), value.AsString());
                 }
             }
             for (int i = 0; i < CustomHeaders.Count; i++)
@@ -638,10 +638,10 @@ namespace CloudStorage2
                 // The first parameter opens the query with '?' and each later one is joined with
                 // '&'. Any query originally present in resource was cut off above, so the query
                 // string is written only once.
-                url.o(i > 0 ? '&' : '?');
-                url.Vc(parameter.GetFirst());
-                url.o('=');
-                url.Vc(parameter.GetSecond());
+                url.AppendCharacter(i > 0 ? '&' : '?');
+                url.AddUrlEncoded(parameter.GetFirst());
+                url.AppendCharacter('=');
+                url.AddUrlEncoded(parameter.GetSecond());
             }
         }
         /// <summary>

@@ -11,17 +11,17 @@ namespace CloudStorage2
     {
       TextBuilder3 range = new TextBuilder3();
       TextBuilder3 status = new TextBuilder3();
-      status.y(GetStatusLine());
-      if (status.VV("308") > 0)
+      status.SetTo(GetStatusLine());
+      if (status.IndexOfText("308") > 0)
       {
-        range.y(FindHeaderValue("Range"));
-        if (range.W() > 0)
+        range.SetTo(FindHeaderValue("Range"));
+        if (range.CharCount() > 0)
         {
-          int dash = range.VV("-");
+          int dash = range.IndexOfText("-");
           if (dash > 0)
           {
-            range.G(dash + 1);
-            StartByte = range.C() + 1L;
+            range.DropStart(dash + 1);
+            StartByte = range.ParseLong() + 1L;
             return 0;
           }
         }
@@ -32,16 +32,16 @@ namespace CloudStorage2
     private void WriteContentRangeHeader(long contentLength, long rangeStart, long rangeEnd, long totalLength)
     {
       TextBuilder3 headers = new TextBuilder3();
-      headers.y("Content-Length: ");
-      headers.D(contentLength);
-      headers.W("\r\nContent-Range: bytes ");
-      headers.D(rangeStart);
-      headers.o('-');
-      headers.D(rangeEnd);
-      headers.o('/');
-      headers.D(totalLength);
-      headers.W("\r\n");
-      SetReferrer(headers.t());
+      headers.SetTo("Content-Length: ");
+      headers.AppendLongValue(contentLength);
+      headers.Add("\r\nContent-Range: bytes ");
+      headers.AppendLongValue(rangeStart);
+      headers.AppendCharacter('-');
+      headers.AppendLongValue(rangeEnd);
+      headers.AppendCharacter('/');
+      headers.AppendLongValue(totalLength);
+      headers.Add("\r\n");
+      SetReferrer(headers.AsString());
     }
 
     #endregion //Upload
@@ -51,126 +51,126 @@ namespace CloudStorage2
     private void ResolveExportMimeType(TextBuilder3 mimeType, TextBuilder3 extension)
     {
       TextBuilder3 format = new TextBuilder3();
-      if (mimeType.u("application/vnd.google-apps.document"))
+      if (mimeType.EqualsNoCase("application/vnd.google-apps.document"))
       {
-        format.y(docsExportFormat.t());
-        if (format.Vi('.') == 0)
-          format.G(1);
-        int comma = format.Vi(',');
+        format.SetTo(docsExportFormat.AsString());
+        if (format.IndexOfChar('.') == 0)
+          format.DropStart(1);
+        int comma = format.IndexOfChar(',');
         if (comma != -1)
         {
-          mimeType.y(format.Va(comma + 1));
-          format.M(0, comma);
+          mimeType.SetTo(format.TextFrom(comma + 1));
+          format.KeepRange(0, comma);
         }
-        else if (CompareIgnoreCase(format.t(), "docx") == 0)
-          mimeType.y("application/vnd.openxmlformats-officedocument.wordprocessingml.document");
-        else if (CompareIgnoreCase(format.t(), "epub") == 0)
-          mimeType.y("application/epub+zip");
-        else if (CompareIgnoreCase(format.t(), "htm") == 0 || CompareIgnoreCase(format.t(), "html") == 0)
-          mimeType.y("text/html");
-        else if (CompareIgnoreCase(format.t(), "odt") == 0)
-          mimeType.y("application/vnd.oasis.opendocument.text");
-        else if (CompareIgnoreCase(format.t(), "pdf") == 0)
-          mimeType.y("application/pdf");
-        else if (CompareIgnoreCase(format.t(), "rtf") == 0)
-          mimeType.y("application/rtf");
-        else if (CompareIgnoreCase(format.t(), "txt") == 0)
-          mimeType.y("text/plain");
-        else if (CompareIgnoreCase(format.t(), "zip") == 0)
-          mimeType.y("application/zip");
+        else if (CompareIgnoreCase(format.AsString(), "docx") == 0)
+          mimeType.SetTo("application/vnd.openxmlformats-officedocument.wordprocessingml.document");
+        else if (CompareIgnoreCase(format.AsString(), "epub") == 0)
+          mimeType.SetTo("application/epub+zip");
+        else if (CompareIgnoreCase(format.AsString(), "htm") == 0 || CompareIgnoreCase(format.AsString(), "html") == 0)
+          mimeType.SetTo("text/html");
+        else if (CompareIgnoreCase(format.AsString(), "odt") == 0)
+          mimeType.SetTo("application/vnd.oasis.opendocument.text");
+        else if (CompareIgnoreCase(format.AsString(), "pdf") == 0)
+          mimeType.SetTo("application/pdf");
+        else if (CompareIgnoreCase(format.AsString(), "rtf") == 0)
+          mimeType.SetTo("application/rtf");
+        else if (CompareIgnoreCase(format.AsString(), "txt") == 0)
+          mimeType.SetTo("text/plain");
+        else if (CompareIgnoreCase(format.AsString(), "zip") == 0)
+          mimeType.SetTo("application/zip");
         else
           throw new CodecException(202, "Invalid value set for DocsExportFormat setting.");
       }
-      else if (mimeType.u("application/vnd.google-apps.drawing"))
+      else if (mimeType.EqualsNoCase("application/vnd.google-apps.drawing"))
       {
-        format.y(drawingsExportFormat.t());
-        if (format.Vi('.') == 0)
-          format.G(1);
-        int comma = format.Vi(',');
+        format.SetTo(drawingsExportFormat.AsString());
+        if (format.IndexOfChar('.') == 0)
+          format.DropStart(1);
+        int comma = format.IndexOfChar(',');
         if (comma != -1)
         {
-          mimeType.y(format.Va(comma + 1));
-          format.M(0, comma);
+          mimeType.SetTo(format.TextFrom(comma + 1));
+          format.KeepRange(0, comma);
         }
-        else if (CompareIgnoreCase(format.t(), "jpg") == 0 || CompareIgnoreCase(format.t(), "jpeg") == 0)
-          mimeType.y("image/jpeg");
-        else if (CompareIgnoreCase(format.t(), "pdf") == 0)
-          mimeType.y("application/pdf");
-        else if (CompareIgnoreCase(format.t(), "png") == 0)
-          mimeType.y("image/png");
-        else if (CompareIgnoreCase(format.t(), "svg") == 0)
-          mimeType.y("");
+        else if (CompareIgnoreCase(format.AsString(), "jpg") == 0 || CompareIgnoreCase(format.AsString(), "jpeg") == 0)
+          mimeType.SetTo("image/jpeg");
+        else if (CompareIgnoreCase(format.AsString(), "pdf") == 0)
+          mimeType.SetTo("application/pdf");
+        else if (CompareIgnoreCase(format.AsString(), "png") == 0)
+          mimeType.SetTo("image/png");
+        else if (CompareIgnoreCase(format.AsString(), "svg") == 0)
+          mimeType.SetTo("");
         else
           throw new CodecException(202, "Invalid value set for DrawingsExportFormat setting.");
       }
-      else if (mimeType.u("application/vnd.google-apps.form"))
+      else if (mimeType.EqualsNoCase("application/vnd.google-apps.form"))
       {
-        mimeType.y("application/zip");
-        format.y("zip");
+        mimeType.SetTo("application/zip");
+        format.SetTo("zip");
       }
-      else if (mimeType.u("application/vnd.google-apps.script"))
+      else if (mimeType.EqualsNoCase("application/vnd.google-apps.script"))
       {
-        mimeType.y("application/vnd.google-apps.script+json");
-        format.y("json");
+        mimeType.SetTo("application/vnd.google-apps.script+json");
+        format.SetTo("json");
       }
-      else if (mimeType.u("application/vnd.google-apps.spreadsheet"))
+      else if (mimeType.EqualsNoCase("application/vnd.google-apps.spreadsheet"))
       {
-        format.y(sheetsExportFormat.t());
-        if (format.Vi('.') == 0)
-          format.G(1);
-        int comma = format.Vi(',');
+        format.SetTo(sheetsExportFormat.AsString());
+        if (format.IndexOfChar('.') == 0)
+          format.DropStart(1);
+        int comma = format.IndexOfChar(',');
         if (comma != -1)
         {
-          mimeType.y(format.Va(comma + 1));
-          format.M(0, comma);
+          mimeType.SetTo(format.TextFrom(comma + 1));
+          format.KeepRange(0, comma);
         }
-        else if (CompareIgnoreCase(format.t(), "csv") == 0)
-          mimeType.y("text/csv");
-        else if (CompareIgnoreCase(format.t(), "ods") == 0)
-          mimeType.y("application/vnd.oasis.opendocument.spreadsheet");
-        else if (CompareIgnoreCase(format.t(), "pdf") == 0)
-          mimeType.y("application/pdf");
-        else if (CompareIgnoreCase(format.t(), "tsv") == 0)
-          mimeType.y("text/tab-separated-values");
-        else if (CompareIgnoreCase(format.t(), "xlsx") == 0)
-          mimeType.y("application/vnd.openxmlformats-officedocument.spreadsheetml.sheet");
-        else if (CompareIgnoreCase(format.t(), "zip") == 0)
-          mimeType.y("application/zip");
+        else if (CompareIgnoreCase(format.AsString(), "csv") == 0)
+          mimeType.SetTo("text/csv");
+        else if (CompareIgnoreCase(format.AsString(), "ods") == 0)
+          mimeType.SetTo("application/vnd.oasis.opendocument.spreadsheet");
+        else if (CompareIgnoreCase(format.AsString(), "pdf") == 0)
+          mimeType.SetTo("application/pdf");
+        else if (CompareIgnoreCase(format.AsString(), "tsv") == 0)
+          mimeType.SetTo("text/tab-separated-values");
+        else if (CompareIgnoreCase(format.AsString(), "xlsx") == 0)
+          mimeType.SetTo("application/vnd.openxmlformats-officedocument.spreadsheetml.sheet");
+        else if (CompareIgnoreCase(format.AsString(), "zip") == 0)
+          mimeType.SetTo("application/zip");
         else
           throw new CodecException(202, "Invalid value set for SheetsExportFormat setting.");
       }
-      else if (mimeType.u("application/vnd.google-apps.presentation"))
+      else if (mimeType.EqualsNoCase("application/vnd.google-apps.presentation"))
       {
-        format.y(slidesExportFormat.t());
-        if (format.Vi('.') == 0)
-          format.G(1);
-        int comma = format.Vi(',');
+        format.SetTo(slidesExportFormat.AsString());
+        if (format.IndexOfChar('.') == 0)
+          format.DropStart(1);
+        int comma = format.IndexOfChar(',');
         if (comma != -1)
         {
-          mimeType.y(format.Va(comma + 1));
-          format.M(0, comma);
+          mimeType.SetTo(format.TextFrom(comma + 1));
+          format.KeepRange(0, comma);
         }
-        else if (CompareIgnoreCase(format.t(), "odp") == 0)
-          mimeType.y("application/vnd.oasis.opendocument.presentation");
-        else if (CompareIgnoreCase(format.t(), "pdf") == 0)
-          mimeType.y("application/pdf");
-        else if (CompareIgnoreCase(format.t(), "pptx") == 0)
-          mimeType.y("application/vnd.openxmlformats-officedocument.presentationml.presentation");
-        else if (CompareIgnoreCase(format.t(), "txt") == 0)
-          mimeType.y("text/plain");
+        else if (CompareIgnoreCase(format.AsString(), "odp") == 0)
+          mimeType.SetTo("application/vnd.oasis.opendocument.presentation");
+        else if (CompareIgnoreCase(format.AsString(), "pdf") == 0)
+          mimeType.SetTo("application/pdf");
+        else if (CompareIgnoreCase(format.AsString(), "pptx") == 0)
+          mimeType.SetTo("application/vnd.openxmlformats-officedocument.presentationml.presentation");
+        else if (CompareIgnoreCase(format.AsString(), "txt") == 0)
+          mimeType.SetTo("text/plain");
         else
           throw new CodecException(202, "Invalid value set for SlidesExportFormat setting.");
       }
       else
       {
-        mimeType.K();
-        extension.K();
+        mimeType.Reset();
+        extension.Reset();
       }
 
-      if (format.W() > 0)
+      if (format.CharCount() > 0)
       {
-        extension.y(".");
-        extension.W(format.t());
+        extension.SetTo(".");
+        extension.Add(format.AsString());
       }
     }
 
@@ -188,19 +188,19 @@ namespace CloudStorage2
         header = (StringPair2)CustomHeaders[i];
         if (CompareOrdinal(header.GetFirst(), "q") != 0)
           continue;
-        if (query.W() > 0)
-          query.W(" and ");
-        query.o('(');
-        query.W(header.GetSecond());
-        query.o(')');
+        if (query.CharCount() > 0)
+          query.Add(" and ");
+        query.AppendCharacter('(');
+        query.Add(header.GetSecond());
+        query.AppendCharacter(')');
         CustomHeaders.RemoveAt(i);
       }
 
       queryIndex = -1;
-      if (query.W() > 0)
+      if (query.CharCount() > 0)
       {
         queryIndex = CustomHeaders.Count;
-        base.AddCustomHeader("q", query.t());
+        base.AddCustomHeader("q", query.AsString());
       }
 
       for (int k = 0; k < queryFilters.Count; k++)
@@ -214,12 +214,12 @@ namespace CloudStorage2
             {
               StringPair2 existing = (StringPair2)CustomHeaders[queryIndex];
               TextBuilder3 combined = new TextBuilder3();
-              combined.o('(');
-              combined.W(existing.GetSecond());
-              combined.W(") and (");
-              combined.W(filter.GetSecond());
-              combined.o(')');
-              existing.SetSecond(combined.t());
+              combined.AppendCharacter('(');
+              combined.Add(existing.GetSecond());
+              combined.Add(") and (");
+              combined.Add(filter.GetSecond());
+              combined.AppendCharacter(')');
+              existing.SetSecond(combined.AsString());
             }
             continue;
           }
@@ -233,55 +233,55 @@ namespace CloudStorage2
     {
       if (!useBaseUrl)
       {
-        url.y(baseUrl.t());
-        if (url.P("/"))
-          url.M(0, url.W() - 1);
+        url.SetTo(baseUrl.AsString());
+        if (url.HasSuffix("/"))
+          url.KeepRange(0, url.CharCount() - 1);
       }
       else
       {
-        url.K();
+        url.Reset();
       }
-      url.W(path);
-      url.o();
+      url.Add(path);
+      url.TrimText();
       ApplyQueryFilters();
 
-      int queryStart = url.Vi('?');
+      int queryStart = url.IndexOfChar('?');
       if (queryStart > -1)
       {
         StringList parts = new StringList();
-        ReadHeaderValues(url.Va(queryStart + 1), "&", parts);
-        url.M(0, queryStart);
+        ReadHeaderValues(url.TextFrom(queryStart + 1), "&", parts);
+        url.KeepRange(0, queryStart);
         TextBuilder3 name = new TextBuilder3();
         TextBuilder3 value = new TextBuilder3();
         for (int n = 0; n < parts.o(); n++)
         {
-          name.y(parts.o(n));
-          int equals = name.Vi('=');
-          if (equals < 0 || equals >= name.W() - 1)
+          name.SetTo(parts.o(n));
+          int equals = name.IndexOfChar('=');
+          if (equals < 0 || equals >= name.CharCount() - 1)
           {
-            value.K();
-            if (equals > 0) name.M(0, equals);
+            value.Reset();
+            if (equals > 0) name.KeepRange(0, equals);
           }
           else if (equals > 0)
           {
-            value.y(name.Va(equals + 1));
-            name.M(0, equals);
+            value.SetTo(name.TextFrom(equals + 1));
+            name.KeepRange(0, equals);
           }
           else
           {
             continue;
           }
-          base.AddCustomHeader(name.t(), value.t());
+          base.AddCustomHeader(name.AsString(), value.AsString());
         }
       }
 
       for (int i = 0; i < CustomHeaders.Count; i++)
       {
         StringPair2 header = (StringPair2)CustomHeaders[i];
-        url.o(i > 0 ? '&' : '?');
-        url.Vc(header.GetFirst());
-        url.o('=');
-        url.Vc(header.GetSecond());
+        url.AppendCharacter(i > 0 ? '&' : '?');
+        url.AddUrlEncoded(header.GetFirst());
+        url.AppendCharacter('=');
+        url.AddUrlEncoded(header.GetSecond());
       }
     }
 

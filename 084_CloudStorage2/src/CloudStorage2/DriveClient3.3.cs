@@ -47,30 +47,30 @@ namespace CloudStorage2{
       TextBuilder3 filePath = new TextBuilder3();
       TextBuilder3 destinationPath = new TextBuilder3();
 
-      filePath.y(targetPath);
+      filePath.SetTo(targetPath);
       // With an empty target path, the local name comes from the file's metadata and the export
       // MIME type is resolved, which may also give a destination path.
-      if (filePath.W() == 0) {
-        filePath.y(metadata.Body());
+      if (filePath.CharCount() == 0) {
+        filePath.SetTo(metadata.Body());
         ResolveExportMimeType(filePath, destinationPath);
       }
 
-      if (filePath.W() > 0) {
+      if (filePath.CharCount() > 0) {
         // LocalFile is renamed to the destination path only when both are set and the two differ
         // after n() is applied to each. An unchanged name raises no change event.
-        if (LocalFile.D() > 0 && destinationPath.W() > 0) {
+        if (LocalFile.D() > 0 && destinationPath.CharCount() > 0) {
           TextBuilder3 cachedPath = new TextBuilder3();
           TextBuilder3 cachedRelativePath = new TextBuilder3();
-          cachedPath.y(LocalFile.G());
-          cachedRelativePath.Vt(destinationPath);
-          cachedPath.n();
-          cachedRelativePath.n();
-          if (!cachedPath.P(cachedRelativePath.t())) {
-            LocalFile.K(destinationPath.t());
+          cachedPath.SetTo(LocalFile.G());
+          cachedRelativePath.SetFrom(destinationPath);
+          cachedPath.LowerCase();
+          cachedRelativePath.LowerCase();
+          if (!cachedPath.HasSuffix(cachedRelativePath.AsString())) {
+            LocalFile.K(destinationPath.AsString());
             OnLocalFileChanged(LocalFile);
           }
         }
-        await f(fileId, filePath.t());
+        await f(fileId, filePath.AsString());
       }
       else {
         await S(fileId, metadata.Size());
@@ -81,29 +81,29 @@ namespace CloudStorage2{
       ValidateValue(resourceId, "Must specify a resource Id when calling this method.", true);
 
       TextBuilder3 path = new TextBuilder3();
-      path.y("/drive/v3/files");
-      path.o('/');
-      path.Vc(resourceId);
+      path.SetTo("/drive/v3/files");
+      path.AppendCharacter('/');
+      path.AddUrlEncoded(resourceId);
       ((TransferEngine)this).AddCustomHeader("supportsAllDrives", "true");
       // When eue is set, the request names one revision of the resource; otherwise it names the
       // resource itself.
-      if (eue.W() > 0) {
-        path.W("/revisions/");
-        path.Vc(eue.t());
+      if (eue.CharCount() > 0) {
+        path.Add("/revisions/");
+        path.AddUrlEncoded(eue.AsString());
       }
 
-      await SendFileAsync(path.t(), 6, "");
+      await SendFileAsync(path.AsString(), 6, "");
     }
 
     public async virtual System.Threading.Tasks.Task DeleteDriveAsync(string driveId) {
       ValidateValue(driveId, "Must specify a shared drive Id when calling this method.", true);
 
       TextBuilder3 path = new TextBuilder3();
-      path.y("/drive/v3/drives");
-      path.o('/');
-      path.Vc(driveId);
+      path.SetTo("/drive/v3/drives");
+      path.AppendCharacter('/');
+      path.AddUrlEncoded(driveId);
 
-      await SendFileAsync(path.t(), 6, "");
+      await SendFileAsync(path.AsString(), 6, "");
     }
 
     public async System.Threading.Tasks.Task<string> CopyFileAsync(string resourceId, string newName, string parentId) {
@@ -113,10 +113,10 @@ namespace CloudStorage2{
       TextBuilder3 pathBuilder = new TextBuilder3();
       StringList payload = new StringList();
 
-      pathBuilder.y("/drive/v3/files");
-      pathBuilder.o('/');
-      pathBuilder.Vc(resourceId);
-      pathBuilder.W("/copy");
+      pathBuilder.SetTo("/drive/v3/files");
+      pathBuilder.AppendCharacter('/');
+      pathBuilder.AddUrlEncoded(resourceId);
+      pathBuilder.Add("/copy");
 
       // parentId is split on commas into the parents list, so one call can name several parent
       // folders.
@@ -127,9 +127,9 @@ namespace CloudStorage2{
 
       await WriteValueAsync("name", newName);
       await WriteNodeArrayAsync("parents", payload, 2);
-      await WriteNamedValueAsync("modifiedTime", eud.t(), 2);
+      await WriteNamedValueAsync("modifiedTime", eud.AsString(), 2);
       await Staging.NA();
-      await SendFileAsync(pathBuilder.t(), 2, Staging.y());
+      await SendFileAsync(pathBuilder.AsString(), 2, Staging.y());
       ReadTextAsync("/json/id");
 
       return ((XmlQueryRunner)this).GetEncryptionKey();
@@ -150,17 +150,17 @@ namespace CloudStorage2{
       // This MIME type marks the new file as a folder.
       await WriteValueAsync("mimeType", "application/vnd.google-apps.folder");
       await WriteNodeArrayAsync("parents", payload, 2);
-      await WriteNamedValueAsync("createdTime", euc.t(), 2);
-      await WriteNamedValueAsync("modifiedTime", eud.t(), 2);
+      await WriteNamedValueAsync("createdTime", euc.AsString(), 2);
+      await WriteNamedValueAsync("modifiedTime", eud.AsString(), 2);
 
       // When etm is set and ete has items, fields from its first item are written after the
       // defaults. A timestamp is left empty here whenever an explicit euc or eud value was already
       // written.
       if (includeFolderProperties && ete.Count > 0) {
         Document fileItem = (Document)ete[0];
-        await WriteNamedValueAsync("createdTime", euc.W() > 0 ? "" : fileItem.Title(), 2);
+        await WriteNamedValueAsync("createdTime", euc.CharCount() > 0 ? "" : fileItem.Title(), 2);
         await WriteNamedValueAsync("description", fileItem.Author(), 2);
-        await WriteNamedValueAsync("modifiedTime", eud.W() > 0 ? "" : fileItem.Footer(), 2);
+        await WriteNamedValueAsync("modifiedTime", eud.CharCount() > 0 ? "" : fileItem.Footer(), 2);
         await WriteNamedValueAsync("starred", fileItem.IsLocked() ? "true" : "", 4);
       }
 

@@ -16,16 +16,16 @@ namespace CloudStorage2
 	ValidateValue(permissionId, "Must specify a permission Id when calling this method.", true);
 	TextBuilder3 urlBuilder = new TextBuilder3();
 	    Ballot permissionList = new Ballot();
-	urlBuilder.y("/drive/v3/files");
-	urlBuilder.o('/');
-	urlBuilder.Vc(fileId);
-	urlBuilder.W("/permissions/");
-	urlBuilder.Vc(permissionId);
+	urlBuilder.SetTo("/drive/v3/files");
+	urlBuilder.AppendCharacter('/');
+	urlBuilder.AddUrlEncoded(fileId);
+	urlBuilder.Add("/permissions/");
+	urlBuilder.AddUrlEncoded(permissionId);
 	// Without supportsAllDrives, items stored in shared drives cannot be found.
 	AddCustomHeader("supportsAllDrives", "true");
 	aE("allowFileDiscovery,domain,emailAddress,id,role,type");
 	AddHeaderIf(useDomainAdminAccess, "useDomainAdminAccess", "true");
-	await SendFileAsync(urlBuilder.t(), 1, "");
+	await SendFileAsync(urlBuilder.AsString(), 1, "");
 	await GetFileAsync("/json", permissionList);
 	// Only the single fetched permission is kept, replacing any earlier results.
 	etd.Clear();
@@ -40,9 +40,9 @@ namespace CloudStorage2
 		public async Task EmptyTrash()
     {
 	TextBuilder3 path = new TextBuilder3();
-	path.y("/drive/v3/files");
-	path.W("/trash");
-	await SendFileAsync(path.t(), 6, "");
+	path.SetTo("/drive/v3/files");
+	path.Add("/trash");
+	await SendFileAsync(path.AsString(), 6, "");
     }
 
     /// <summary>
@@ -78,11 +78,11 @@ namespace CloudStorage2
 		public async Task GetStartPageToken()
     {
 	TextBuilder3 urlBuilder = new TextBuilder3();
-	urlBuilder.y("/drive/v3/changes");
-	urlBuilder.W("/startPageToken");
+	urlBuilder.SetTo("/drive/v3/changes");
+	urlBuilder.Add("/startPageToken");
 	AddCustomHeader("supportsAllDrives", "true");
-	AddHeader("driveId", ety.t());
-	await SendFileAsync(urlBuilder.t(), 1, "");
+	AddHeader("driveId", ety.AsString());
+	await SendFileAsync(urlBuilder.AsString(), 1, "");
 	ReadTextAsync("/json/startPageToken");
 	E(GetEncryptionKey());
     }
@@ -94,22 +94,22 @@ namespace CloudStorage2
     {
 	// With neither a page token nor a start token held, one is fetched first so the request always
 	// carries a pageToken.
-	if (etg.W() == 0 && pathBuffer.W() == 0)
+	if (etg.CharCount() == 0 && pathBuffer.CharCount() == 0)
 	await GetStartPageToken();
 	// A next-page token takes precedence over the start token, so paging continues where the
 	// previous response stopped.
-	AddCustomHeader("pageToken", etg.W() > 0 ? etg.t() : pathBuffer.t());
+	AddCustomHeader("pageToken", etg.CharCount() > 0 ? etg.AsString() : pathBuffer.AsString());
 	AddCustomHeader("supportsAllDrives", "true");
 	if (includeItemsFromAllDrives)
 	{
 	AddCustomHeader("includeItemsFromAllDrives", "true");
-	AddHeader("driveId", ety.t());
+	AddHeader("driveId", ety.AsString());
 	}
 	AddIntHeaderIf(!(etr == -1), "pageSize", etr);
 	await SendFileAsync("/drive/v3/changes", 1, "");
 	// Results are kept across calls only when accumulating and a next page is pending; a fresh
 	// listing always starts empty.
-	if (!AccumulatePages || etg.W() == 0)
+	if (!AccumulatePages || etg.CharCount() == 0)
 	etb.Clear();
 	await HM();
 	// The response carries either nextPageToken, meaning more pages follow, or newStartPageToken,
@@ -130,12 +130,12 @@ namespace CloudStorage2
 	ValidateValue(driveId, "Must specify a shared drive Id when calling this method.", true);
 	TextBuilder3 urlBuilder = new TextBuilder3();
 	    Badge2 driveItem = new Badge2();
-	urlBuilder.y("/drive/v3/drives");
-	urlBuilder.o('/');
-	urlBuilder.Vc(driveId);
+	urlBuilder.SetTo("/drive/v3/drives");
+	urlBuilder.AppendCharacter('/');
+	urlBuilder.AddUrlEncoded(driveId);
 	aE("capabilities,createdTime,hidden,id,name,restrictions");
 	AddHeaderIf(useDomainAdminAccess, "useDomainAdminAccess", "true");
-	await SendFileAsync(urlBuilder.t(), 1, "");
+	await SendFileAsync(urlBuilder.AsString(), 1, "");
 	await ModifyPermissionAsync("/json", driveItem);
 	pendingFields.Clear();
 	aa("");
@@ -161,14 +161,14 @@ namespace CloudStorage2
 				// Ids are joined with " or ", so "a,b" becomes "'a' in parents or 'b' in parents".
 				if (index > 0)
 				{
-					queryBuilder.W(" or ");
+					queryBuilder.Add(" or ");
 				}
-				queryBuilder.o('\'');
-				queryBuilder.W(folderIdList.o(index));
-				queryBuilder.W("' in parents");
+				queryBuilder.AppendCharacter('\'');
+				queryBuilder.Add(folderIdList.o(index));
+				queryBuilder.Add("' in parents");
 			}
 			
-			SetHeader(CustomHeaders, "q", queryBuilder.t(), true);
+			SetHeader(CustomHeaders, "q", queryBuilder.AsString(), true);
 			await aJ(true);
 		}
 	
@@ -178,7 +178,7 @@ namespace CloudStorage2
 			StringList folderIdList = new StringList();
 			// When eue holds a value, a shorter field list is requested and the result list is
 			// reset through a different path.
-			bool minimalFields = eue.W() > 0;
+			bool minimalFields = eue.CharCount() > 0;
 			ReadHeaderValues(folderIds, ",", folderIdList);
 			try
 			{
@@ -191,14 +191,14 @@ namespace CloudStorage2
 					fieldsBuilder = new TextBuilder3();
 					// The "default" setting picks a built-in field list; any other value is sent
 					// as the field list verbatim.
-					if (s.u("default"))
+					if (s.EqualsNoCase("default"))
 					{
-					fieldsBuilder.y(minimalFields ? "id,mimeType,modifiedTime,originalFilename,md5Checksum,size" : "copyRequiresWriterPermission,createdTime,description,fullFileExtension,iconLink,id,md5Checksum,mimeType,modifiedTime,name,originalFilename,owners(displayName,emailAddress),parents,driveId,resourceKey,size,starred,trashed,viewedByMe,webViewLink");
+					fieldsBuilder.SetTo(minimalFields ? "id,mimeType,modifiedTime,originalFilename,md5Checksum,size" : "copyRequiresWriterPermission,createdTime,description,fullFileExtension,iconLink,id,md5Checksum,mimeType,modifiedTime,name,originalFilename,owners(displayName,emailAddress),parents,driveId,resourceKey,size,starred,trashed,viewedByMe,webViewLink");
 					} else
 					{
-					fieldsBuilder.y(s.t());
+					fieldsBuilder.SetTo(s.AsString());
 					}
-					await o(folderIdList.o(folderIndex), fieldsBuilder.t(), fileItem);
+					await o(folderIdList.o(folderIndex), fieldsBuilder.AsString(), fileItem);
 					results.Add(fileItem);
 				}
 				if (minimalFields)
@@ -226,23 +226,23 @@ namespace CloudStorage2
 	
 		public async Task QueryUploadStatus()
 		{
-			RequireValue(etw.t(), "ResumeURL must be set before calling this method.");
+			RequireValue(etw.AsString(), "ResumeURL must be set before calling this method.");
 			// The retry count and referrer are borrowed for this probe and restored in the finally
 			// block, so later uploads are unaffected.
 			int savedRangeEnd = GetRetryCount();
 			TextBuilder3 uploadUrlBuilder = new TextBuilder3();
 			TextBuilder3 headerBuilder = new TextBuilder3();
-			uploadUrlBuilder.y(GetReferrer());
-			headerBuilder.W("Content-Length: 0\r\n");
-			headerBuilder.W("Content-Range: bytes */*\r\n");
+			uploadUrlBuilder.SetTo(GetReferrer());
+			headerBuilder.Add("Content-Length: 0\r\n");
+			headerBuilder.Add("Content-Range: bytes */*\r\n");
 			SetRetryCount(0);
-			SetReferrer(headerBuilder.t());
+			SetReferrer(headerBuilder.AsString());
 			try
 			{
 				// The resume URL is absolute, so the base URL flag stays set only for this
 				// request.
 				useBaseUrl = true;
-				await SendFileAsync(etw.t(), 5, "");
+				await SendFileAsync(etw.AsString(), 5, "");
 			}
 			catch (CodecException uploadException)
 			{
@@ -256,7 +256,7 @@ namespace CloudStorage2
 			finally
 			{
 				SetRetryCount(savedRangeEnd);
-				SetReferrer(uploadUrlBuilder.t());
+				SetReferrer(uploadUrlBuilder.AsString());
 				useBaseUrl = false;
 			}
 		}

@@ -26,9 +26,9 @@ namespace CloudStorage2 {
 				throw new CodecException(202, "No flag may be present in both SetRestrictions and UnsetRestrictions.");
 
 			TextBuilder3 _path = new TextBuilder3();
-			_path.y("/drive/v3/drives");
-			_path.o('/');
-			_path.Vc(driveId);
+			_path.SetTo("/drive/v3/drives");
+			_path.AppendCharacter('/');
+			_path.AddUrlEncoded(driveId);
 
 			AddHeaderIf(useDomainAdminAccess, "useDomainAdminAccess", "true");
 			GetStartByte();
@@ -54,7 +54,7 @@ namespace CloudStorage2 {
 			}
 
 			await Staging.NA();
-			await SendFileAsync(_path.t(), 7, Staging.y());
+			await SendFileAsync(_path.AsString(), 7, Staging.y());
 		}
 
 		public async Task SetDrivePermission(string driveId, string permissionId, int role)
@@ -92,16 +92,16 @@ namespace CloudStorage2 {
 			return;
 
 		  TextBuilder3 _path = new TextBuilder3();
-		  _path.y("/drive/v3/files");
-		  _path.o('/');
-		  _path.Vc(driveId);
-		  _path.W("/permissions");
+		  _path.SetTo("/drive/v3/files");
+		  _path.AppendCharacter('/');
+		  _path.AddUrlEncoded(driveId);
+		  _path.Add("/permissions");
 		  // Values of 2 and above address an existing permission by id; value 1 posts to the
 		  // permissions collection.
 		  if (role >= 2)
 		  {
-			_path.o('/');
-			_path.Vc(fileSPI.Region());
+			_path.AppendCharacter('/');
+			_path.AddUrlEncoded(fileSPI.Region());
 		  }
 
 		  AddCustomHeader("supportsAllDrives", "true");
@@ -117,11 +117,11 @@ namespace CloudStorage2 {
 
 			await Staging.Nq();
 			z(fileSPI.Quota(), _query);
-			await WriteValueAsync("role", _query.t());
+			await WriteValueAsync("role", _query.AsString());
 			if (role == 1)
 			{
 			  vN(fileSPI.Threshold(), _query);
-			  await WriteValueAsync("type", _query.t());
+			  await WriteValueAsync("type", _query.AsString());
 			  // A Threshold of 1 or less writes an email address; 2 writes a domain; above 1 also
 			  // writes allowFileDiscovery.
 			  if (fileSPI.Threshold() <= 1)
@@ -140,7 +140,7 @@ namespace CloudStorage2 {
 		  }
 
 		  int _responseBodyKey = role == 1 ? 2 : (role == 2 ? 7 : 6);
-		  await SendFileAsync(_path.t(), _responseBodyKey, Staging.y());
+		  await SendFileAsync(_path.AsString(), _responseBodyKey, Staging.y());
 
 		  // The pending value is reset once the request is sent, so a repeated call returns early.
 		  fileSPI.Votes(0);
@@ -165,13 +165,13 @@ namespace CloudStorage2 {
 			if (options.Version() != 1)
 			  await WriteBoolAsync("copyRequiresWriterPermission", options.IsPublished());
 			await WriteNamedValueAsync("description", options.Author(), 2);
-			await WriteNamedValueAsync("modifiedTime", (eud.W() > 0 ? "" : options.Footer()), 2);
+			await WriteNamedValueAsync("modifiedTime", (eud.CharCount() > 0 ? "" : options.Footer()), 2);
 			await WriteBoolAsync("starred", options.IsLocked());
 
 			if (!parentsOnly)
 			{
 			  StringList sw = new StringList();
-			  await WriteNamedValueAsync("createdTime", (euc.W() > 0 ? "" : options.Title()), 2);
+			  await WriteNamedValueAsync("createdTime", (euc.CharCount() > 0 ? "" : options.Title()), 2);
 			  ReadHeaderValues(options.Destination(), ",", sw);
 			  await WriteNodeArrayAsync("parents", sw, 2);
 			  sw = null;
@@ -184,8 +184,8 @@ namespace CloudStorage2 {
 		  }
 
 		  if (!parentsOnly)
-			await WriteNamedValueAsync("createdTime", (euc.t()), 2);
-		  await WriteNamedValueAsync("modifiedTime", (eud.t()), 2);
+			await WriteNamedValueAsync("createdTime", (euc.AsString()), 2);
+		  await WriteNamedValueAsync("modifiedTime", (eud.AsString()), 2);
 
 		  await Staging.NA();
 		}

@@ -9,43 +9,43 @@ namespace CloudStorage2 {
       TextBuilder3 pathBuilder = new TextBuilder3();
       TextBuilder3 rangeHeaders = new TextBuilder3();
       TextBuilder3 savedHeaders = new TextBuilder3();
-      savedHeaders.y(GetReferrer());
+      savedHeaders.SetTo(GetReferrer());
 
       try {
-        pathBuilder.y("/drive/v3/files");
-        pathBuilder.o('/');
-        pathBuilder.Vc(fileId);
+        pathBuilder.SetTo("/drive/v3/files");
+        pathBuilder.AppendCharacter('/');
+        pathBuilder.AddUrlEncoded(fileId);
         AddCustomHeader("alt", "media");
         AddCustomHeader("supportsAllDrives", "true");
         PrepareResume(true);
 
-        if (eue.W() > 0) {
-          pathBuilder.W("/revisions/");
-          pathBuilder.Vc(eue.t());
+        if (eue.CharCount() > 0) {
+          pathBuilder.Add("/revisions/");
+          pathBuilder.AddUrlEncoded(eue.AsString());
         }
 
         // A Range header is sent only for a positive StartByte; zero or negative downloads the
         // whole file from the start.
         if (StartByte > 0L) {
-          rangeHeaders.y(GetReferrer());
+          rangeHeaders.SetTo(GetReferrer());
           // The Range line is appended to any existing extra headers, so a CRLF separator is added
           // first unless one is already there.
-          if (rangeHeaders.W() > 0 && !rangeHeaders.P("\r\n")) {
-            rangeHeaders.W("\r\n");
+          if (rangeHeaders.CharCount() > 0 && !rangeHeaders.HasSuffix("\r\n")) {
+            rangeHeaders.Add("\r\n");
           }
-          rangeHeaders.W("Range: bytes=");
+          rangeHeaders.Add("Range: bytes=");
           // For example, StartByte 1024 yields "Range: bytes=1024-", asking for everything from
           // byte 1024 to the end.
-          rangeHeaders.D(StartByte);
-          rangeHeaders.W("-\r\n");
-          SetReferrer(rangeHeaders.t());
+          rangeHeaders.AppendLongValue(StartByte);
+          rangeHeaders.Add("-\r\n");
+          SetReferrer(rangeHeaders.AsString());
         }
 
         BeginTransferAt(true, size);
-        await SendDataAsync(pathBuilder.t(), 1, "", false);
+        await SendDataAsync(pathBuilder.AsString(), 1, "", false);
       } finally {
         // Runs even when the request throws, so the Range header never stays in the headers.
-        SetReferrer(savedHeaders.t());
+        SetReferrer(savedHeaders.AsString());
         RestartTransfer();
       }
 
@@ -55,12 +55,12 @@ namespace CloudStorage2 {
     public async System.Threading.Tasks.Task ListFilesAsync(bool usePageToken) {
       // With scope 2 the request needs a shared drive Id, so this check fails before any headers
       // are added.
-      if (etp == 2 && ety.W() == 0) throw new CodecException(604, "SharedDrive must be set to a valid shared drive Id when ListResourcesScope is set to 2.");
+      if (etp == 2 && ety.CharCount() == 0) throw new CodecException(604, "SharedDrive must be set to a valid shared drive Id when ListResourcesScope is set to 2.");
       TextBuilder3 corpora = new TextBuilder3();
 
       AddCustomHeader("supportsAllDrives", "true");
       O(etp, corpora);
-      AddCustomHeader("corpora", corpora.t());
+      AddCustomHeader("corpora", corpora.AsString());
 
       aE("files(" + @"copyRequiresWriterPermission,createdTime,description,fullFileExtension,iconLink,id,md5Checksum,mimeType," +
         @"modifiedTime,name,originalFilename,owners(displayName,emailAddress),parents,driveId,resourceKey,size,starred,trashed," +
@@ -68,11 +68,11 @@ namespace CloudStorage2 {
 
       // With usePageToken the token comes from eth, otherwise from bodyBuffer; the response token
       // is written back to the same source below.
-      this.AddHeader("pageToken", usePageToken ? eth.t() : bodyBuffer.t());
+      this.AddHeader("pageToken", usePageToken ? eth.AsString() : bodyBuffer.AsString());
       AddIntHeaderIf(etr != -1, "pageSize", etr);
 
       AddHeaderIf(etp >= 2 || includeItemsFromAllDrives, "includeItemsFromAllDrives", "true");
-      AddHeaderIf(etp == 2, "driveId", ety.t());
+      AddHeaderIf(etp == 2, "driveId", ety.AsString());
 
       if (eto == 1) {
         SetHeader(CustomHeaders, "q", "mimeType != 'application/vnd.google-apps.folder'", true);
@@ -84,10 +84,10 @@ namespace CloudStorage2 {
 
       // Without AccumulatePages, or on a first page with no token, the matching list is cleared so
       // earlier pages are not kept.
-      if (usePageToken && (!AccumulatePages || eth.W() == 0)) {
+      if (usePageToken && (!AccumulatePages || eth.CharCount() == 0)) {
         etc.Clear();
       }
-      else if (!AccumulatePages || bodyBuffer.W() == 0) {
+      else if (!AccumulatePages || bodyBuffer.CharCount() == 0) {
         ete.Clear();
       }
 
@@ -113,12 +113,12 @@ namespace CloudStorage2 {
       TextBuilder3 pathBuilder = new TextBuilder3();
 
       try {
-        pathBuilder.y("/drive/v3/files");
+        pathBuilder.SetTo("/drive/v3/files");
 
-        pathBuilder.o('/');
-        pathBuilder.Vc(fileId);
+        pathBuilder.AppendCharacter('/');
+        pathBuilder.AddUrlEncoded(fileId);
 
-        pathBuilder.W("/export");
+        pathBuilder.Add("/export");
         AddCustomHeader("mimeType", mimeType);
         AddCustomHeader("supportsAllDrives", "true");
 
@@ -129,12 +129,12 @@ namespace CloudStorage2 {
         // transfer before the second request with mode 1.
         isClosed = true;
 
-        await this.SendDataAsync(pathBuilder.t(), 3, "", false);
+        await this.SendDataAsync(pathBuilder.AsString(), 3, "", false);
 
         isClosed = false;
         this.BeginTransferAt(false, ParseLong(FindHeaderValue("Content-Length")));
 
-        await this.SendDataAsync(pathBuilder.t(), 1, "", false);
+        await this.SendDataAsync(pathBuilder.AsString(), 1, "", false);
       } finally {
         // isClosed is cleared here as well, so a failure in the first request does not leave it
         // set.
@@ -158,25 +158,25 @@ namespace CloudStorage2 {
 
     public async System.Threading.Tasks.Task GetFileMetadataAsync(string fileId, string fields, Document options) {
       TextBuilder3 pathBuilder = new TextBuilder3();
-      pathBuilder.y("/drive/v3/files");
-      pathBuilder.o('/');
-      pathBuilder.Vc(fileId);
+      pathBuilder.SetTo("/drive/v3/files");
+      pathBuilder.AppendCharacter('/');
+      pathBuilder.AddUrlEncoded(fileId);
 
       AddHeader("fields", fields);
 
       // With a revision Id the revision endpoint is used and supportsAllDrives is left off; the
       // response is then read by GetResourceAsync instead of UpdateResourceAsync.
-      if (eue.W() > 0) {
-        pathBuilder.W("/revisions/");
-        pathBuilder.Vc(eue.t());
+      if (eue.CharCount() > 0) {
+        pathBuilder.Add("/revisions/");
+        pathBuilder.AddUrlEncoded(eue.AsString());
       }
       else {
         AddCustomHeader("supportsAllDrives", "true");
       }
 
-      await SendFileAsync(pathBuilder.t(), 1, "");
+      await SendFileAsync(pathBuilder.AsString(), 1, "");
 
-      if (eue.W() > 0) {
+      if (eue.CharCount() > 0) {
         await GetResourceAsync("/json", options);
       }
       else {
@@ -191,45 +191,45 @@ namespace CloudStorage2 {
       ReadHeaderValue(addParents, ",", addBuilder);
       
       // When both parent lists are empty after parsing, no request is sent.
-      if (removeBuilder.W() > 0 || addBuilder.W() > 0) {
+      if (removeBuilder.CharCount() > 0 || addBuilder.CharCount() > 0) {
         TextBuilder3 pathBuilder = new TextBuilder3();
-        pathBuilder.y("/drive/v3/files");
+        pathBuilder.SetTo("/drive/v3/files");
 
-        pathBuilder.o('/');
-        pathBuilder.Vc(fileId);
+        pathBuilder.AppendCharacter('/');
+        pathBuilder.AddUrlEncoded(fileId);
         AddCustomHeader("supportsAllDrives", "true");
         AddCustomHeader("fields", "id,parents");
-        this.AddHeader("removeParents", removeBuilder.t());
-        this.AddHeader("addParents"   , addBuilder.t());
+        this.AddHeader("removeParents", removeBuilder.AsString());
+        this.AddHeader("addParents"   , addBuilder.AsString());
         GetStartByte();
 
         // A modifiedTime body is written only when eud is set; otherwise the request goes out with
         // whatever Staging already holds.
-        if (eud.W() > 0) {
+        if (eud.CharCount() > 0) {
           await Staging.Nq();
-          await WriteNamedValueAsync("modifiedTime", eud.t(), 2);
+          await WriteNamedValueAsync("modifiedTime", eud.AsString(), 2);
           await Staging.NA();
         }
 
-        await this.SendFileAsync(pathBuilder.t(), 7, Staging.y());
+        await this.SendFileAsync(pathBuilder.AsString(), 7, Staging.y());
       }
     }
 
     public async System.Threading.Tasks.Task FetchChangesAsync() {
       TextBuilder3 pathBuilder = new TextBuilder3();
-      pathBuilder.y("/json/changes");
-      this.ReadTextAsync(pathBuilder.t());
+      pathBuilder.SetTo("/json/changes");
+      this.ReadTextAsync(pathBuilder.AsString());
 
       int count = GetLocalPath();
       for (int index = 0; index < count; index ++) {
         Checkpoint change = new Checkpoint();
-        pathBuilder.y("/json/changes");
-        pathBuilder.W("/[");
+        pathBuilder.SetTo("/json/changes");
+        pathBuilder.Add("/[");
         // The JSON paths use 1-based indexes, so loop index 0 reads "/json/changes/[1]".
-        pathBuilder.K(index + 1);
-        pathBuilder.o(']');
+        pathBuilder.AppendInteger(index + 1);
+        pathBuilder.AppendCharacter(']');
 
-        await ApplyChangeAsync(pathBuilder.t(), change);
+        await ApplyChangeAsync(pathBuilder.AsString(), change);
         etb.Add(change);
 
         FireChangeList(change.Identifier(), change.Location(), change.IsVerified(), change.Reference(), change.Attempts());
@@ -261,18 +261,18 @@ namespace CloudStorage2 {
 
     public async System.Threading.Tasks.Task FetchPermissionsAsync() {
       TextBuilder3 pathBuilder = new TextBuilder3();
-      pathBuilder.y("/json/permissions");
-      this.ReadTextAsync(pathBuilder.t());
+      pathBuilder.SetTo("/json/permissions");
+      this.ReadTextAsync(pathBuilder.AsString());
 
       int count = GetLocalPath();
       for (int index = 0; index < count; index ++) {
         Ballot permission = new Ballot();
-        pathBuilder.y("/json/permissions");
-        pathBuilder.W("/[");
-        pathBuilder.K(index + 1);
-        pathBuilder.o(']');
+        pathBuilder.SetTo("/json/permissions");
+        pathBuilder.Add("/[");
+        pathBuilder.AppendInteger(index + 1);
+        pathBuilder.AppendCharacter(']');
 
-        await GetFileAsync(pathBuilder.t(), permission);
+        await GetFileAsync(pathBuilder.AsString(), permission);
         etd.Add(permission);
 
         FirePermissionList(permission.Region(), permission.Quota(), permission.Threshold(), permission.Voter(), permission.Candidate(), permission.IsSealed());

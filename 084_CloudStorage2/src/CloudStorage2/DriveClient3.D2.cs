@@ -110,17 +110,17 @@ namespace CloudStorage2
 		{
 			ValidateValue(resourceId, "Must specify a file, folder, or shared drive Id when calling this method.", true);
 			TextBuilder3 url = new TextBuilder3();
-			url.y("/drive/v3/files");
-			url.o('/');
-			url.Vc(resourceId);
-			url.W("/permissions");
+			url.SetTo("/drive/v3/files");
+			url.AppendCharacter('/');
+			url.AddUrlEncoded(resourceId);
+			url.Add("/permissions");
 			AddCustomHeader("supportsAllDrives", "true");
 			aE("permissions(allowFileDiscovery,domain,emailAddress,id,role,type),nextPageToken");
-			AddHeader("pageToken", searchQuery.t());
+			AddHeader("pageToken", searchQuery.AsString());
 			AddIntHeaderIf(maxPermissionResults != -1, "pageSize", maxPermissionResults);
 			AddHeaderIf(useDomainAdminAccess, "useDomainAdminAccess", "true");
-			await SendFileAsync(url.t(), 1, "");
-			if (!AccumulatePages || searchQuery.W() == 0) etd.Clear();
+			await SendFileAsync(url.AsString(), 1, "");
+			if (!AccumulatePages || searchQuery.CharCount() == 0) etd.Clear();
 			await FetchPermissionsAsync();
 			J(await PatchAsync("/json/nextPageToken") ? GetEncryptionKey() : "");
 		}
@@ -129,15 +129,15 @@ namespace CloudStorage2
 		{
 			ValidateValue(resourceId, "Must specify a file Id when calling this method.", true);
 			TextBuilder3 url = new TextBuilder3();
-			url.y("/drive/v3/files");
-			url.o('/');
-			url.Vc(resourceId);
-			url.W("/revisions");
+			url.SetTo("/drive/v3/files");
+			url.AppendCharacter('/');
+			url.AddUrlEncoded(resourceId);
+			url.Add("/revisions");
 			AddIntHeaderIf(fieldSelection != -1, "pageSize", fieldSelection);
-			AddHeader("pageToken", domainName.t());
+			AddHeader("pageToken", domainName.AsString());
 			aE("revisions(id,mimeType,modifiedTime,originalFilename,md5Checksum,size),nextPageToken");
-			await SendFileAsync(url.t(), 1, "");
-			if (!AccumulatePages || domainName.W() == 0) ete.Clear();
+			await SendFileAsync(url.AsString(), 1, "");
+			if (!AccumulatePages || domainName.CharCount() == 0) ete.Clear();
 			await InitializeAsync();
 			b(await PatchAsync("/json/nextPageToken") ? GetEncryptionKey() : "");
 		}
@@ -146,11 +146,11 @@ namespace CloudStorage2
 		public async Task ListSharedDrivesPage()
 		{
 			aE("drives(capabilities,createdTime,hidden,id,name,restrictions),nextPageToken");
-			AddHeader("pageToken", ownerName.t());
+			AddHeader("pageToken", ownerName.AsString());
 			AddIntHeaderIf(maxSharedDriveResults != -1, "pageSize", maxSharedDriveResults);
 			AddHeaderIf(useDomainAdminAccess, "useDomainAdminAccess", "true");
 			await SendFileAsync("/drive/v3/drives", 1, "");
-			if (!AccumulatePages || ownerName.W() == 0) pendingFields.Clear();
+			if (!AccumulatePages || ownerName.CharCount() == 0) pendingFields.Clear();
 			await SharedDriveList();
 			aa(await PatchAsync("/json/nextPageToken") ? GetEncryptionKey() : "");
 		}
@@ -196,11 +196,11 @@ namespace CloudStorage2
 		{
 			ValidateValue(sharedDriveId, "Must specify a shared drive Id when calling this method.", true);
 			TextBuilder3 url = new TextBuilder3();
-			url.y("/drive/v3/drives");
-			url.o('/');
-			url.Vc(sharedDriveId);
-			url.W(hidden ? "/hide" : "/unhide");
-			await SendFileAsync(url.t(), 2, "");
+			url.SetTo("/drive/v3/drives");
+			url.AppendCharacter('/');
+			url.AddUrlEncoded(sharedDriveId);
+			url.Add(hidden ? "/hide" : "/unhide");
+			await SendFileAsync(url.AsString(), 2, "");
 		}
 
 		// UpdatePermissions: sends each pending change of the Permissions collection.
@@ -249,11 +249,11 @@ namespace CloudStorage2
 			if (method != 1 && method != 3 && method != 2 && method != 5 && method != 7 && method != 6) throw new CodecException(202, "HttpMethod must be GET, HEAD, POST, PUT, PATCH, or DELETE.");
 			if (GetCharCount(requestPath) == 0) throw new CodecException(202, "RequestPath must not be empty.");
 			TextBuilder3 url = new TextBuilder3();
-			url.y("/drive/v3");
-			if (requestPath[0] != '/') url.o('/');
-			url.W(requestPath);
+			url.SetTo("/drive/v3");
+			if (requestPath[0] != '/') url.AppendCharacter('/');
+			url.Add(requestPath);
 			StartTransfer(false, -1L, false);
-			await SendDataAsync(url.t(), method, body, false);
+			await SendDataAsync(url.AsString(), method, body, false);
 			await ProcessDataAsync(etu, false);
 			if (((XmlQueryRunner)this).GetOverwrite())
 			{

@@ -58,7 +58,7 @@ namespace CloudStorage2
 
             // The stored cursor is replaced with the returned one only while more pages remain;
             // otherwise it is emptied, so the next call starts from the path.
-            linkCursor.y(canContinue ? GetEncryptionKey() : "");
+            linkCursor.SetTo(canContinue ? GetEncryptionKey() : "");
         }
 
 

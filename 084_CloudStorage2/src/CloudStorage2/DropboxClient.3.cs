@@ -16,14 +16,14 @@ namespace CloudStorage2
             if (ByteCount > 0L && this.isTransferring)
             {
                 // An empty session id cannot be committed, so this fails early with code 508.
-                if (this.redirectUri.W() == 0) {
+                if (this.redirectUri.CharCount() == 0) {
                     throw new CodecException(508, "UploadSessionId must be set before attempting to commit a resumable upload.");
                 }
 
                 await this.Staging.WritePropertyNameAsync("cursor");
                 await this.Staging.Nq();
 
-                await this.WriteValueAsync("session_id", this.redirectUri.t());
+                await this.WriteValueAsync("session_id", this.redirectUri.AsString());
                 await this.WriteLongAsync("offset", ByteCount);
                 await this.Staging.NA();
 
@@ -41,7 +41,7 @@ namespace CloudStorage2
                 await this.Staging.Nq();
 
                 await this.WriteValueAsync(".tag", Folder);
-                await this.WriteValueAsync("update", this.revisionId.t()); 
+                await this.WriteValueAsync("update", this.revisionId.AsString()); 
                 await this.Staging.NA();
             }
             else
@@ -51,7 +51,7 @@ namespace CloudStorage2
 
             await this.WriteBoolAsync("autorename", this.includeMediaInfo);
             await this.WriteNamedValueAsync("client_modified", 
-                this.BuildUrl(this.authCode.t(), this.end.t(), "yyyy-MM-ddTHH:mm:ssZ"), 2);
+                this.BuildUrl(this.authCode.AsString(), this.end.AsString(), "yyyy-MM-ddTHH:mm:ssZ"), 2);
 
             await this.WriteBoolAsync("mute", this.includeDeleted);
             await this.Staging.NA();
@@ -62,7 +62,7 @@ namespace CloudStorage2
                 await this.Staging.NA();
             }
 
-            Response.y(this.Staging.y());
+            Response.SetTo(this.Staging.y());
         }
 
         private async Task MoveOrCopyAsync(string FromPath, string ToPath, bool IsCopy)
@@ -92,21 +92,21 @@ namespace CloudStorage2
                 // offset.
                 if (this.StartByte > 0L)
                 {
-                    RangeHeaders.y(this.GetReferrer());
-                    RestoreHeaders.y(this.GetReferrer());
+                    RangeHeaders.SetTo(this.GetReferrer());
+                    RestoreHeaders.SetTo(this.GetReferrer());
                     // Existing headers must end in CRLF before the Range line is appended, or the
                     // two headers would run together.
-                    if (RangeHeaders.W() > 0 && !RangeHeaders.P("\r\n"))
+                    if (RangeHeaders.CharCount() > 0 && !RangeHeaders.HasSuffix("\r\n"))
                     {
-                        RangeHeaders.W("\r\n");
+                        RangeHeaders.Add("\r\n");
                     }
 
                     // An open-ended range such as "bytes=1024-" requests everything from offset
                     // 1024 to the end of the file.
-                    RangeHeaders.W("Range: bytes=");
-                    RangeHeaders.D(this.StartByte);
-                    RangeHeaders.W("-\r\n");
-                    this.SetReferrer(RangeHeaders.t());
+                    RangeHeaders.Add("Range: bytes=");
+                    RangeHeaders.AppendLongValue(this.StartByte);
+                    RangeHeaders.Add("-\r\n");
+                    this.SetReferrer(RangeHeaders.AsString());
                 }
 
                 this.wasCancelled = true;
@@ -117,9 +117,9 @@ namespace CloudStorage2
             {
                 // Restored even when the send throws, so the Range header never leaks into later
                 // requests.
-                if (RangeHeaders.W() > 0)
+                if (RangeHeaders.CharCount() > 0)
                 {
-                    this.SetReferrer(RestoreHeaders.t());
+                    this.SetReferrer(RestoreHeaders.AsString());
                 }
                 this.RestartTransfer();
             }

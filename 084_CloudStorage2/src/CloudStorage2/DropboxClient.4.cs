@@ -138,17 +138,17 @@ namespace CloudStorage2
 					if (result2){
 						found2 = await PatchAsync("/json/cursor").ConfigureAwait(false);
 						result2 = found2;
-					}path.y(result2 ? GetEncryptionKey() : "");
+					}path.SetTo(result2 ? GetEncryptionKey() : "");
 					Boolean result1 = !hasMore;
 					if (result1){
 						found2 = await PatchAsync("/json/cursor").ConfigureAwait(false);
 						result1 = found2;
-					}fileId.y(result1 ? GetEncryptionKey() : "");
+					}fileId.SetTo(result1 ? GetEncryptionKey() : "");
 				}else if (type == 1){
-					fileName.y((found2 = (hasMore ? (await PatchAsync("/json/cursor").ConfigureAwait(false)) : false)) ? GetEncryptionKey() : "" );
+					fileName.SetTo((found2 = (hasMore ? (await PatchAsync("/json/cursor").ConfigureAwait(false)) : false)) ? GetEncryptionKey() : "" );
 				}else if (type == 3){
 					found2 = hasMore ? await PatchAsync("/json/cursor").ConfigureAwait(false) : false;
-					searchQuery.y(found2 ? GetEncryptionKey() : "");
+					searchQuery.SetTo(found2 ? GetEncryptionKey() : "");
 				}
 			}
 			// Recorded last so the next call can tell whether it continues this same mode.

@@ -152,10 +152,10 @@ namespace CloudStorage2
             {
                 Track entry = new Track();
 
-                pathBuilder.i(matches ? "/json/matches/[%d]/metadata/metadata" : "/json/entries/[%d]", new object[]
+                pathBuilder.SetFormatted(matches ? "/json/matches/[%d]/metadata/metadata" : "/json/entries/[%d]", new object[]
                 { index });
 
-                await CheckEntryAsync(pathBuilder.t(), entry);
+                await CheckEntryAsync(pathBuilder.AsString(), entry);
 
                 if (isDeleted)
                 {

@@ -13,9 +13,9 @@ namespace CloudStorage2
 			bool isFile = true;
 			if (await ExistsPathAsync(path, "/.tag"))
 			{
-				text.y(GetEncryptionKey());
-				entry.Flagged(text.u("deleted"));
-				isFile = !text.u("folder");
+				text.SetTo(GetEncryptionKey());
+				entry.Flagged(text.EqualsNoCase("deleted"));
+				isFile = !text.EqualsNoCase("folder");
 			}
 			entry.SampleRate((isFile ? 0 : 1));
 
@@ -78,7 +78,7 @@ namespace CloudStorage2
 				{
 					if (await ExistsPathAsync(path, "/client_modified"))
 					{
-						entry.Name(BuildUrl(GetEncryptionKey(), "yyyy-MM-ddTHH:mm:ssZ", end.t()));
+						entry.Name(BuildUrl(GetEncryptionKey(), "yyyy-MM-ddTHH:mm:ssZ", end.AsString()));
 					}
 
 					if (await ExistsPathAsync(path, "/export_info" + "/export_as"))
@@ -92,16 +92,16 @@ namespace CloudStorage2
 
 					if (await ExistsPathAsync(path, "/server_modified"))
 					{
-						entry.Comment(BuildUrl(GetEncryptionKey(), "yyyy-MM-ddTHH:mm:ssZ", end.t()));
+						entry.Comment(BuildUrl(GetEncryptionKey(), "yyyy-MM-ddTHH:mm:ssZ", end.AsString()));
 					}
 
 					if (await ExistsPathAsync(path, "/rev"))
 					{
-						text.y("rev:");
-						text.W(GetEncryptionKey());
+						text.SetTo("rev:");
+						text.Add(GetEncryptionKey());
 						// The text already holds "rev:", so a length over 4 means a non-empty
 						// revision was appended.
-						if (text.W() > 4) entry.Credits(text.t());
+						if (text.CharCount() > 4) entry.Credits(text.AsString());
 					}
 
 					if (await ExistsPathAsync(path, "/size"))
@@ -121,8 +121,8 @@ namespace CloudStorage2
 				for (int index = 1; index <= count; index++)
 				{
 					Draft link = new Draft();
-					linkPath.i("/json/links" + "/[%d]", index);
-					await SendRequestAsync(linkPath.t(), link);
+					linkPath.SetFormatted("/json/links" + "/[%d]", index);
+					await SendRequestAsync(linkPath.AsString(), link);
 					// Each parsed link is both kept in extraItems and reported through
 					// FireSharedLinkList.
 					extraItems.Add(link);
@@ -180,16 +180,16 @@ namespace CloudStorage2
 
 	private async System.Threading.Tasks.Task ResolveIdPathAsync(TextBuilder3 input)
 		{
-			if (IsIdPath(input.t()))
+			if (IsIdPath(input.AsString()))
 			{
 				TextBuilder3 parentPath = new TextBuilder3();
 				Track parent = new Track();
-				parentPath.y(input.t());
+				parentPath.SetTo(input.AsString());
 				// Cuts the path at the last '/' so the parent part can be looked up and swapped
 				// for its readable lower-case path.
-				parentPath.M(0, parentPath.Vi('/'));
-				await ProcessFileAsync(parentPath.t(), parent);
-				input.n(parentPath.t(), parent.Lyrics());
+				parentPath.KeepRange(0, parentPath.IndexOfChar('/'));
+				await ProcessFileAsync(parentPath.AsString(), parent);
+				input.ReplaceAll(parentPath.AsString(), parent.Lyrics());
 			}
 		}
 
@@ -202,7 +202,7 @@ namespace CloudStorage2
 
 			// Resuming a session upload from a nonzero StartByte needs the session id already
 			// stored in redirectUri.
-			if (isTransferring && StartByte > 0 && redirectUri.W() == 0)
+			if (isTransferring && StartByte > 0 && redirectUri.CharCount() == 0)
 				throw new CodecException(609, "UploadSessionId must be set before attempting to resume an upload.");
 
 			ValidateReadableFile();
@@ -213,9 +213,9 @@ namespace CloudStorage2
 			if ((length > 0 || UploadStream != null) && HasEncryption())
 			{
 				ReadTempFileName(tempFile);
-				await TransferDataAsync(tempFile.t(), true, fileContent, UploadStream);
+				await TransferDataAsync(tempFile.AsString(), true, fileContent, UploadStream);
 				tempFileCreated = true;
-				length = GetFileLength(tempFile.t());
+				length = GetFileLength(tempFile.AsString());
 			}
 			// Method, referrer and retry count are saved here and put back in the finally block,
 			// so the upload's own settings never outlive the call.
@@ -223,8 +223,8 @@ namespace CloudStorage2
 			int savedRetryCount = GetRetryCount();
 			try
 			{
-				savedMethod.y(GetMethod());
-				savedReferrer.y(GetReferrer());
+				savedMethod.SetTo(GetMethod());
+				savedReferrer.SetTo(GetReferrer());
 				ClearTraceBuffers();
 				SetMethod("application/octet-stream");
 				LogTransfers = true;
@@ -235,25 +235,25 @@ namespace CloudStorage2
 				{
 					// Retries are switched off while the fragments of a session upload are sent.
 					SetRetryCount(0);
-					await SendFragmentsAsync(length, fileContent, tempFile.t());
+					await SendFragmentsAsync(length, fileContent, tempFile.AsString());
 					await UploadChunkAsync(name, header, length, arg);
-					AddCustomHeader("arg", arg.t());
+					AddCustomHeader("arg", arg.AsString());
 					await SendFileAsync("https://content.dropboxapi.com/2/files/upload_session/finish", 2, "");
 					// Clears the stored session id after finish so the next upload does not try to
 					// resume it.
-					redirectUri.K();
+					redirectUri.Reset();
 					return;
 				}
 
 				await UploadChunkAsync(name, header, length, arg);
-				AddCustomHeader("arg", arg.t());
-				await ReadRangeAsync(length, tempFile.t());
+				AddCustomHeader("arg", arg.AsString());
+				await ReadRangeAsync(length, tempFile.AsString());
 			}
 			finally
 			{
-				if (tempFileCreated) DeleteFileQuietly(tempFile.t());
-				SetMethod(savedMethod.t());
-				SetReferrer(savedReferrer.t());
+				if (tempFileCreated) DeleteFileQuietly(tempFile.AsString());
+				SetMethod(savedMethod.AsString());
+				SetReferrer(savedReferrer.AsString());
 				SetRetryCount(savedRetryCount);
 				LogTransfers = false;
 				ResetResponseState();

@@ -31,13 +31,13 @@ namespace CloudStorage2 {
         protected internal override async Task OnFragmentCompleteAsync(ByteBuffer4 args, long offset) {
             // An empty session id marks the first chunk, since the id is only stored after the
             // start call returns.
-            bool isFirstChunk = this.redirectUri.W() == 0;
+            bool isFirstChunk = this.redirectUri.CharCount() == 0;
             if (!isFirstChunk) {
                 TextBuilder3 sb = new TextBuilder3();
                 // The cursor offset is the byte count already sent; for example, after two
                 // 4096-byte chunks the third is appended at offset 8192.
-                sb.i("{\"cursor\":{\"session_id\":\"%s\",\"offset\":%lld}}", new object[] { this.redirectUri.t(), (object)this.StartByte });
-                ((TransferEngine)this).AddCustomHeader("arg", sb.t());
+                sb.SetFormatted("{\"cursor\":{\"session_id\":\"%s\",\"offset\":%lld}}", new object[] { this.redirectUri.AsString(), (object)this.StartByte });
+                ((TransferEngine)this).AddCustomHeader("arg", sb.AsString());
                 sb = null;
             }
             await this.UploadFragment(isFirstChunk ? "https://content.dropboxapi.com/2/files/upload_session/start" : "https://content.dropboxapi.com/2/files/upload_session/append_v2", 2, args.ToBytes(), args.Size(), isFirstChunk);
@@ -46,7 +46,7 @@ namespace CloudStorage2 {
                 // Without a session id no later append can be addressed, so the upload fails here
                 // with code 600.
                 if (!sessionFound) throw new CodecException(600, "Failed to create upload session.");
-                this.redirectUri.y(((XmlQueryRunner)this).GetEncryptionKey());
+                this.redirectUri.SetTo(((XmlQueryRunner)this).GetEncryptionKey());
             }
             // Advanced only after the request succeeds, so a failed chunk leaves the offset at its
             // start.
@@ -60,7 +60,7 @@ namespace CloudStorage2 {
             if (length < 0) length = buffer.Length;
             // The token is fetched just before the request when none is stored yet, refreshing the
             // flow first if it reports that need.
-            if (this.oauthFlow.GetStatusKind() && !this.isLongPoll && this.accessToken.W() == 0) {
+            if (this.oauthFlow.GetStatusKind() && !this.isLongPoll && this.accessToken.CharCount() == 0) {
                 if (this.oauthFlow.GetPostData()) {
                     await this.oauthFlow.ObtainTokenAsync2(false);
                 }
@@ -76,37 +76,37 @@ namespace CloudStorage2 {
                 // These values are cleared only for this request and put back in the finally
                 // block, so later requests see them unchanged.
                 if (this.isLongPoll) {
-                    savedValue.y(base.GetAuthorization());
+                    savedValue.SetTo(base.GetAuthorization());
                     base.SetAuthorizationHeader("");
                 }
                 if (this.wasCancelled) {
-                    savedMethod.y(this.GetMethod());
+                    savedMethod.SetTo(this.GetMethod());
                     this.SetMethod("");
                 }
 
                 // Set global headers
-                headers.y(this.GetReferrer());
+                headers.SetTo(this.GetReferrer());
                 // A path-root header already set by the caller is left as is. Otherwise one is
                 // added: an explicit root id wins over a namespace id, and home is the default.
-                if (!headers.VR("Dropbox-API-Path-Root:")) {
-                    savedHeaders.y(this.GetReferrer());
-                    if (headers.W() > 0) {
-                        headers.W("\r\n");
+                if (!headers.ContainsIgnoreCase("Dropbox-API-Path-Root:")) {
+                    savedHeaders.SetTo(this.GetReferrer());
+                    if (headers.CharCount() > 0) {
+                        headers.Add("\r\n");
                     }
-                    if (this.pendingUploadId.W() > 0) {
-                        headers.R("Dropbox-API-Path-Root: {\".tag\": \"root\", \"root\": \"%s\"}", new object[] { this.pendingUploadId.t() });
+                    if (this.pendingUploadId.CharCount() > 0) {
+                        headers.AddFormatted("Dropbox-API-Path-Root: {\".tag\": \"root\", \"root\": \"%s\"}", new object[] { this.pendingUploadId.AsString() });
                     }
-                    else if (this.pendingCommitId.W() > 0) {
-                        headers.R("Dropbox-API-Path-Root: {\".tag\": \"namespace_id\", \"namespace_id\": \"%s\"}", new object[] { this.pendingCommitId.t() });
+                    else if (this.pendingCommitId.CharCount() > 0) {
+                        headers.AddFormatted("Dropbox-API-Path-Root: {\".tag\": \"namespace_id\", \"namespace_id\": \"%s\"}", new object[] { this.pendingCommitId.AsString() });
                     }
                     else {
-                        headers.W("Dropbox-API-Path-Root: {\".tag\": \"home\"}");
+                        headers.Add("Dropbox-API-Path-Root: {\".tag\": \"home\"}");
                     }
-                    this.SetReferrer(headers.t());
+                    this.SetReferrer(headers.AsString());
                 }
 
                 this.BuildRequestUrl(path, url);
-                this.SetUrl2(url.t());
+                this.SetUrl2(url.AsString());
 
                 // Set post data
                 this.SetBodySegment(buffer, 0, length);
@@ -115,15 +115,15 @@ namespace CloudStorage2 {
                 await this.ExecuteRequestAsync(method, isLast);
             }
             finally {
-                if (savedValue.W() > 0) {
-                    base.SetAuthorizationHeader(savedValue.t());
+                if (savedValue.CharCount() > 0) {
+                    base.SetAuthorizationHeader(savedValue.AsString());
                 }
-                if (savedMethod.W() > 0) {
-                    this.SetMethod(savedMethod.t());
+                if (savedMethod.CharCount() > 0) {
+                    this.SetMethod(savedMethod.AsString());
                 }
                 // This restores the header text from before the path-root line was added. When the
                 // caller had already set the header, savedHeaders is empty here.
-                this.SetReferrer(savedHeaders.t());
+                this.SetReferrer(savedHeaders.AsString());
                 if (!((TransferEngine)this).LogTransfers) this.ClearTraceBuffers();
                 this.LogTransfer();
                 this.ResetResponseState();
@@ -139,32 +139,32 @@ namespace CloudStorage2 {
             ((XmlQueryRunner)this).RemoveExpiredCookies();
             try {
                 // Parse the error body
-                this.Current.SetInputPath(errorBody.t());
+                this.Current.SetInputPath(errorBody.AsString());
                 await this.Current.ReadInputAsync();
                 this.ReadTextAsync("/json/error/.tag");
-                message.i("Server Error [%s]", new object[] { ((XmlQueryRunner)this).GetEncryptionKey() });
+                message.SetFormatted("Server Error [%s]", new object[] { ((XmlQueryRunner)this).GetEncryptionKey() });
                 // user_message is preferred. error_summary is only the fallback and gets a
                 // trailing period.
                 if (await this.PatchAsync("/json/user_message")) {
-                    message.R(": %s", new object[] { ((XmlQueryRunner)this).GetEncryptionKey() });
+                    message.AddFormatted(": %s", new object[] { ((XmlQueryRunner)this).GetEncryptionKey() });
                 }
                 else if (await this.PatchAsync("/json/error_summary")) {
-                    message.R(": %s", new object[] { ((XmlQueryRunner)this).GetEncryptionKey() });
-                    message.Vf('.');
+                    message.AddFormatted(": %s", new object[] { ((XmlQueryRunner)this).GetEncryptionKey() });
+                    message.TrimChar('.');
                 }
                 // A root namespace id returned by the server is kept as the path root, so the next
                 // request sends that root.
                 if (await this.PatchAsync("/json/error/invalid_root/root_namespace_id")) {
-                    this.pendingUploadId.y(((XmlQueryRunner)this).GetEncryptionKey());
+                    this.pendingUploadId.SetTo(((XmlQueryRunner)this).GetEncryptionKey());
                 }
             }
             catch (System.Exception) {
-                message.y("Unable to parse the response error from the received data.");
+                message.SetTo("Unable to parse the response error from the received data.");
             }
-            if (message.VR("invalid_access_token") || message.VR("expired_access_token")) {
-                throw new CodecException(603, message.t());
+            if (message.ContainsIgnoreCase("invalid_access_token") || message.ContainsIgnoreCase("expired_access_token")) {
+                throw new CodecException(603, message.AsString());
             }
-            throw new CodecException(600, message.t());
+            throw new CodecException(600, message.AsString());
         }
     }
 }

@@ -10,7 +10,7 @@ namespace CloudStorage2
 		public ObjectList2 GetResources() { return fileEntries; }
 
 		// The cursor of a folder listing that has more pages waiting (empty after the last page).
-		public string GetListCursor() { return path.t(); }
+		public string GetListCursor() { return path.AsString(); }
 
 		public async Task DeleteFileAsync(string resource)
 		{
@@ -18,8 +18,8 @@ namespace CloudStorage2
 			ValidatePathParameter("Resource", resource, true, true, true, false, false, parameters);
 			GetStartByte();
 			await Staging.Nq();
-			await WriteValueAsync("path", parameters.t());
-			await WriteNamedValueAsync("parent_rev", revisionId.t(), 2);
+			await WriteValueAsync("path", parameters.AsString());
+			await WriteNamedValueAsync("parent_rev", revisionId.AsString(), 2);
 			await Staging.NA();
 			await SendFileAsync(isRecursive ? "https://api.dropboxapi.com/2/files/permanently_delete" : "https://api.dropboxapi.com/2/files/delete_v2", 2, Staging.y());
 		}
@@ -28,7 +28,7 @@ namespace CloudStorage2
 		{
 			TextBuilder3 parameters = new TextBuilder3();
 			ValidatePathParameter("FolderResource", folder, true, true, true, false, true, parameters);
-			await ListFilesAsync(0, parameters.t(), "");
+			await ListFilesAsync(0, parameters.AsString(), "");
 		}
 
 		/// <summary>
@@ -41,13 +41,13 @@ namespace CloudStorage2
 			TextBuilder3 parameters = new TextBuilder3();
 			ValidatePathParameter("Resource", resource, true, true, true, true, false, parameters);
 			Track info = new Track();
-			await CheckEntryAsync(parameters.t(), info);
+			await CheckEntryAsync(parameters.AsString(), info);
 			bool isFolder = info.SampleRate() == 1;
 			if (isFolder && !isCancelled) throw new CodecException(607, "The AllowFolderDownloads configuration setting must be enabled before attempting to download a folder resource.");
 			bool isExport = !isFolder && GetCharCount(info.Artist()) > 0;
 			GetStartByte();
 			await Staging.Nq();
-			await WriteValueAsync("path", parameters.t());
+			await WriteValueAsync("path", parameters.AsString());
 			await Staging.NA();
 			AddCustomHeader("arg", Staging.y());
 			if (isFolder) await ListFolderContinueAsync("https://content.dropboxapi.com/2/files/download_zip", false);

@@ -90,24 +90,24 @@ namespace CloudStorage2 {
           thumbnailSize = 1;
           SetMethod("application/json");
           requestBody.Reset();
-          path.K();
-          cursor.K();
-          contentHash.K();
-          end.K();
-          revisionId.K();
-          fileId.K();
+          path.Reset();
+          cursor.Reset();
+          contentHash.Reset();
+          end.Reset();
+          revisionId.Reset();
+          fileId.Reset();
           customHeaders.Clear();
           fileEntries.Clear();
           fileContent.Empty();
-          fileName.K();
-          destinationPath.K();
-          sourcePath.K();
-          searchQuery.K();
+          fileName.Reset();
+          destinationPath.Reset();
+          sourcePath.Reset();
+          searchQuery.Reset();
           extraItems.Clear();
-          linkCursor.K();
-          authCode.K();
-          redirectUri.K();
-          accessToken.K();
+          linkCursor.Reset();
+          authCode.Reset();
+          redirectUri.Reset();
+          accessToken.Reset();
           if (OAuthResetData) oauthFlow.ConfigureCredentials("https://www.dropbox.com/oauth2/authorize", "https://api.dropboxapi.com/oauth2/token", "");
         }
 
@@ -160,18 +160,18 @@ namespace CloudStorage2 {
           if (text.Length > 0 && text[text.Length - 1] == '/') text = text.Substring(0, text.Length - 1);
           bool useAsIs = (allowEmpty && text.Length == 0) || (allowIdPath && IsIdPath(text)) || (allowId && IsFileId(text)) || (allowRevision && IsRevision(text));
           if (useAsIs) {
-            result.y(text);
+            result.SetTo(text);
             return;
           }
           if (allowPath && text.Length > 0) {
-            result.y(text[0] == '/' ? "" : "/");
-            result.W(text);
-            if (IsValidPath(result.t())) return;
-            result.K();
+            result.SetTo(text[0] == '/' ? "" : "/");
+            result.Add(text);
+            if (IsValidPath(result.AsString())) return;
+            result.Reset();
           }
           TextBuilder3 message = new TextBuilder3();
           message.SetFormat("Invalid value \"%s\" provided for the '%s' parameter.", new object[] { value, parameterName });
-          throw new CodecException(604, message.t());
+          throw new CodecException(604, message.AsString());
         }
         /// <summary>A path starts with "/", is longer than one character and holds no "id:"; empty also passes.</summary>
         private bool IsValidPath(string path) {
@@ -204,21 +204,21 @@ namespace CloudStorage2 {
         }
         private void WriteSharingPolicy(int visibility, TextBuilder3 result) {
           switch (visibility) {
-            case 1: result.y("team_only"); break;
-            case 2: result.y("password"); break;
-            case 3: result.y("team_and_password"); break;
-            case 4: result.y("shared_folder_only"); break;
-            default: result.y("public"); break;
+            case 1: result.SetTo("team_only"); break;
+            case 2: result.SetTo("password"); break;
+            case 3: result.SetTo("team_and_password"); break;
+            case 4: result.SetTo("shared_folder_only"); break;
+            default: result.SetTo("public"); break;
           }
         }
         private void WriteListRevisionsMode(int mode, TextBuilder3 result) {
-          if (mode == 1) result.y("path");
-          else if (mode == 2) result.y("id");
+          if (mode == 1) result.SetTo("path");
+          else if (mode == 2) result.SetTo("id");
           else throw new CodecException(508, "Invalid list revisions mode.");
         }
         private void WriteFileStatus(int mode, TextBuilder3 result) {
-          if (mode == 1) result.y("deleted");
-          else result.y("active");
+          if (mode == 1) result.SetTo("deleted");
+          else result.SetTo("active");
         }
 
         /// <summary>
@@ -236,40 +236,40 @@ namespace CloudStorage2 {
         /// then appended encoded.
         /// </summary>
         private void BuildRequestUrl(string url, TextBuilder3 result) {
-          result.y(url);
+          result.SetTo(url);
           result.Trim();
           for (int parameterIndex = 0; parameterIndex < customHeaders.Count; parameterIndex++) {
             StringPair2 parameter = (StringPair2)customHeaders[parameterIndex];
             AddCustomHeader(parameter.GetFirst(), parameter.GetSecond());
           }
-          int index = result.Vi('?');
+          int index = result.IndexOfChar('?');
           if (index > -1) {
             StringList pairs = new StringList();
-            ReadHeaderValues(result.Va(index + 1), "&", pairs);
-            result.M(0, index);
+            ReadHeaderValues(result.TextFrom(index + 1), "&", pairs);
+            result.KeepRange(0, index);
             TextBuilder3 name = new TextBuilder3();
             TextBuilder3 value = new TextBuilder3();
             for (int pairIndex = 0; pairIndex < pairs.o(); pairIndex++) {
-              name.y(pairs.o(pairIndex));
-              int separator = name.Vi('=');
-              if (separator >= 0 && separator < name.W() - 1) {
+              name.SetTo(pairs.o(pairIndex));
+              int separator = name.IndexOfChar('=');
+              if (separator >= 0 && separator < name.CharCount() - 1) {
                 if (separator > 0) {
-                  value.y(name.Va(separator + 1));
-                  name.M(0, separator);
+                  value.SetTo(name.TextFrom(separator + 1));
+                  name.KeepRange(0, separator);
                 } else continue;
               } else {
-                value.K();
-                if (separator > 0) name.M(0, separator);
+                value.Reset();
+                if (separator > 0) name.KeepRange(0, separator);
               }
-              AddCustomHeader(name.t(), value.t());
+              AddCustomHeader(name.AsString(), value.AsString());
             }
           }
           for (int queryIndex = 0; queryIndex < CustomHeaders.Count; queryIndex++) {
             StringPair2 parameter = (StringPair2)CustomHeaders[queryIndex];
-            result.o(queryIndex > 0 ? '&' : '?');
-            result.Vc(parameter.GetFirst());
-            result.o('=');
-            result.Vc(parameter.GetSecond());
+            result.AppendCharacter(queryIndex > 0 ? '&' : '?');
+            result.AddUrlEncoded(parameter.GetFirst());
+            result.AppendCharacter('=');
+            result.AddUrlEncoded(parameter.GetSecond());
           }
         }
 
@@ -311,19 +311,19 @@ namespace CloudStorage2 {
               isPaused = request.ValueAsBool();
           } else if (request.NameEquals("ClientModifiedTime")) {
             if (request.AsksForValue())
-              return authCode.t();
+              return authCode.AsString();
             else
-              authCode.y(request.ValueText());
+              authCode.SetTo(request.ValueText());
           } else if (request.NameEquals("CreateLinkExpiration")) {
             if (request.AsksForValue())
-              return cursor.t();
+              return cursor.AsString();
             else
-              cursor.y(request.ValueText());
+              cursor.SetTo(request.ValueText());
           } else if (request.NameEquals("CreateLinkPassword")) {
             if (request.AsksForValue())
-              return contentHash.t();
+              return contentHash.AsString();
             else
-              contentHash.y(request.ValueText());
+              contentHash.SetTo(request.ValueText());
           } else if (request.NameEquals("CreateLinkVisibility")) {
             if (request.AsksForValue())
               return createLinkVisibility.ToString();
@@ -331,14 +331,14 @@ namespace CloudStorage2 {
               CreateLinkVisibility(request.ValueAsInt());
           } else if (request.NameEquals("DateFormat")) {
             if (request.AsksForValue())
-              return end.t();
+              return end.AsString();
             else
-              end.y(request.ValueText());
+              end.SetTo(request.ValueText());
           } else if (request.NameEquals("IfRevision")) {
             if (request.AsksForValue())
-              return revisionId.t();
+              return revisionId.AsString();
             else
-              revisionId.y(request.ValueText());
+              revisionId.SetTo(request.ValueText());
           } else if (request.NameEquals("IncludeDeleted")) {
             if (request.AsksForValue())
               return allowsExpiry ? "True" : "False";
@@ -406,14 +406,14 @@ namespace CloudStorage2 {
               ThumbnailSize(request.ValueAsInt());
           } else if (request.NameEquals("DropboxRootPath")) {
             if (request.AsksForValue())
-              return pendingUploadId.t();
+              return pendingUploadId.AsString();
             else
-              pendingUploadId.y(request.ValueText());
+              pendingUploadId.SetTo(request.ValueText());
           } else if (request.NameEquals("DropboxNamespacePath")) {
             if (request.AsksForValue())
-              return pendingCommitId.t();
+              return pendingCommitId.AsString();
             else
-              pendingCommitId.y(request.ValueText());
+              pendingCommitId.SetTo(request.ValueText());
           } else if (oauthFlow != null && oauthFlow.ShouldForwardProperty(request)) {
             return await oauthFlow.GetPropertyAsync(request);
           } else if (request.NameEquals("LogLevel")) {
@@ -455,7 +455,7 @@ namespace CloudStorage2 {
           await Staging.Nq();
           // The path sent is the value written into parameters by ValidatePathParameter, not the
           // raw argument.
-          await WriteValueAsync("path", parameters.t());
+          await WriteValueAsync("path", parameters.AsString());
           // "autorename" takes its value from includeMediaInfo, the same field MoveFile uses when
           // checking the destination path.
           await WriteBoolAsync("autorename", includeMediaInfo);
@@ -474,20 +474,20 @@ namespace CloudStorage2 {
           ValidatePathParameter("Resource", resourcePath, true, true, true, false, false, parameters);
           // A visibility of 2 needs a password first. The check throws code 202 before any request
           // body is built, so nothing is sent without one.
-          if (createLinkVisibility == 2 && contentHash.W() == 0)
+          if (createLinkVisibility == 2 && contentHash.CharCount() == 0)
             throw new CodecException(202, "Must set CreateLinkPassword before calling this method when CreateLinkVisibility is set to 2.");
           GetStartByte();
           await Staging.Nq();
-          await WriteValueAsync("path", parameters.t());
+          await WriteValueAsync("path", parameters.AsString());
           await Staging.WritePropertyNameAsync("settings");
           await Staging.Nq();
           WriteSharingPolicy(createLinkVisibility, parameters);
-          await WriteValueAsync("requested_visibility", parameters.t());
+          await WriteValueAsync("requested_visibility", parameters.AsString());
           // The stored password is sent only when visibility is 2. Any other visibility passes an
           // empty string, so a password left over from an earlier call is never included.
-          parameters.y(createLinkVisibility == 2 ? contentHash.t() : "");
-          await WriteNamedValueAsync("link_password", parameters.t(), 2);
-          await WriteNamedValueAsync("expires", cursor.t(), 2);
+          parameters.SetTo(createLinkVisibility == 2 ? contentHash.AsString() : "");
+          await WriteNamedValueAsync("link_password", parameters.AsString(), 2);
+          await WriteNamedValueAsync("expires", cursor.AsString(), 2);
           // Each Staging.NA call pairs with an earlier Staging.Nq call. This first one pairs with
           // the one after "settings" and the second with the outer one, so the order must mirror
           // the openings.
@@ -505,7 +505,7 @@ namespace CloudStorage2 {
           // The destination check passes includeMediaInfo as a flag. CreateFolder sends the same
           // field as "autorename", so changing it affects both calls.
           ValidatePathParameter("ToResourcePath", toResourcePath, true, true, includeMediaInfo, false, false, toParameters);
-          await MoveOrCopyAsync(fromParameters.t(), toParameters.t(), true);
+          await MoveOrCopyAsync(fromParameters.AsString(), toParameters.AsString(), true);
           ReadTextAsync("/json/metadata/id");
           // The result comes back from the base member after the moved item's "/json/metadata/id"
           // is requested.

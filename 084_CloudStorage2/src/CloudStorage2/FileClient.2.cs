@@ -89,8 +89,8 @@ namespace CloudStorage2 {
 			return machine.Builder.Task;
 		}
 		private void AppendQueryParameters(string url, TextBuilder3 target) {
-			target.y(url);
-			target.o();
+			target.SetTo(url);
+			target.TrimText();
 			// Stored header pairs are replayed as query parameters only when no paged request is
 			// in progress; during continuation the current list is used as it stands.
 			if (hasMore == false) {
@@ -101,42 +101,42 @@ namespace CloudStorage2 {
 			}
 			// Any existing query string is split off the URL and its pairs are merged into
 			// CustomHeaders, so each parameter is written again once by the loop below.
-			Int32 queryStart = target.Vi('?');
+			Int32 queryStart = target.IndexOfChar('?');
 			if (queryStart > -1) {
 				StringList parts = new StringList();
-				ReadHeaderValues(target.Va(queryStart + 1), "&", parts);
-				target.M(0, queryStart);
+				ReadHeaderValues(target.TextFrom(queryStart + 1), "&", parts);
+				target.KeepRange(0, queryStart);
 				TextBuilder3 name = new TextBuilder3();
 				TextBuilder3 value = new TextBuilder3();
 				for (Int32 index = 0; index < parts.o(); index += 1) {
-					name.y(parts.o(index));
-					Int32 separator = name.Vi('=');
+					name.SetTo(parts.o(index));
+					Int32 separator = name.IndexOfChar('=');
 					// A pair with no '=' or ending in '=' is kept with an empty value; for example
 					// "a" and "a=" both become a with "".
-					if ((separator < 0) || (separator >= name.W() - 1)) {
-						value.K();
+					if ((separator < 0) || (separator >= name.CharCount() - 1)) {
+						value.Reset();
 						if (separator > 0) {
-							name.M(0, separator);
+							name.KeepRange(0, separator);
 						}
 					}
 					else if (separator > 0) {
-						value.y(name.Va(separator + 1));
-						name.M(0, separator);
+						value.SetTo(name.TextFrom(separator + 1));
+						name.KeepRange(0, separator);
 					}
 					else {
 						continue;
 					}
-					AddCustomHeader(name.t(), value.t());
+					AddCustomHeader(name.AsString(), value.AsString());
 				}
 			}
 			for (Int32 index = 0; index < CustomHeaders.Count; index += 1) {
 				StringPair2 parameter = (StringPair2)CustomHeaders[index];
 				// The first parameter begins the query with '?' and the rest join with '&'; names
 				// and values are written through Vc.
-				target.o(index > 0 ? '&' : '?');
-				target.Vc(parameter.GetFirst());
-				target.o('=');
-				target.Vc(parameter.GetSecond());
+				target.AppendCharacter(index > 0 ? '&' : '?');
+				target.AddUrlEncoded(parameter.GetFirst());
+				target.AppendCharacter('=');
+				target.AddUrlEncoded(parameter.GetSecond());
 			}
 		}
 		protected internal override Task UploadFragment(string path, Int32 offset, byte[] buffer, Int32 length, bool isFinal) {
@@ -361,19 +361,19 @@ namespace CloudStorage2 {
 				}
 				if (request.NameEquals("ClientCreatedTime")) {
 					if (request.AsksForValue()) {
-						value = client.partSizeText.t();
+						value = client.partSizeText.AsString();
 					}
 					else {
-						client.partSizeText.y(request.ValueText());
+						client.partSizeText.SetTo(request.ValueText());
 					}
 					return true;
 				}
 				if (request.NameEquals("ClientModifiedTime")) {
 					if (request.AsksForValue()) {
-						value = client.partsProcessedText.t();
+						value = client.partsProcessedText.AsString();
 					}
 					else {
-						client.partsProcessedText.y(request.ValueText());
+						client.partsProcessedText.SetTo(request.ValueText());
 					}
 					return true;
 				}
@@ -397,37 +397,37 @@ namespace CloudStorage2 {
 				}
 				if (request.NameEquals("CreateLinkExpiration")) {
 					if (request.AsksForValue()) {
-						value = client.cacheKeyBuilder.t();
+						value = client.cacheKeyBuilder.AsString();
 					}
 					else {
-						client.cacheKeyBuilder.y(request.ValueText());
+						client.cacheKeyBuilder.SetTo(request.ValueText());
 					}
 					return true;
 				}
 				if (request.NameEquals("CreateLinkPassword")) {
 					if (request.AsksForValue()) {
-						value = client.linkPasswordBuffer.t();
+						value = client.linkPasswordBuffer.AsString();
 					}
 					else {
-						client.linkPasswordBuffer.y(request.ValueText());
+						client.linkPasswordBuffer.SetTo(request.ValueText());
 					}
 					return true;
 				}
 				if (request.NameEquals("DefaultAccountFields")) {
 					if (request.AsksForValue()) {
-						value = client.userFieldList.t();
+						value = client.userFieldList.AsString();
 					}
 					else {
-						client.userFieldList.y(request.ValueText());
+						client.userFieldList.SetTo(request.ValueText());
 					}
 					return true;
 				}
 				if (request.NameEquals("DefaultResourceFields")) {
 					if (request.AsksForValue()) {
-						value = client.itemFieldList.t();
+						value = client.itemFieldList.AsString();
 					}
 					else {
-						client.itemFieldList.y(request.ValueText());
+						client.itemFieldList.SetTo(request.ValueText());
 					}
 					return true;
 				}
@@ -460,10 +460,10 @@ namespace CloudStorage2 {
 				}
 				if (request.NameEquals("MetadataUpdateOrder")) {
 					if (request.AsksForValue()) {
-						value = client.requestBody.t();
+						value = client.requestBody.AsString();
 					}
 					else {
-						client.requestBody.y(request.ValueText());
+						client.requestBody.SetTo(request.ValueText());
 					}
 					return true;
 				}
@@ -513,10 +513,10 @@ namespace CloudStorage2 {
 				}
 				if (request.NameEquals("RetryAfter")) {
 					if (request.AsksForValue()) {
-						value = client.lastResponseBody.t();
+						value = client.lastResponseBody.AsString();
 					}
 					else {
-						client.lastResponseBody.y(request.ValueText());
+						client.lastResponseBody.SetTo(request.ValueText());
 					}
 					return true;
 				}
@@ -539,7 +539,7 @@ namespace CloudStorage2 {
 					return true;
 				}
 				if (request.NameEquals("UploadExpDate") && request.AsksForValue()) {
-					value = client.sessionExpiresAt.t();
+					value = client.sessionExpiresAt.AsString();
 					return true;
 				}
 				// Both names map to one value; a write is accepted and ignored, with an empty
@@ -552,19 +552,19 @@ namespace CloudStorage2 {
 				}
 				if (request.NameEquals("UploadTempFile")) {
 					if (request.AsksForValue()) {
-						value = client.pathBuilder.t();
+						value = client.pathBuilder.AsString();
 					}
 					else {
-						client.pathBuilder.y(request.ValueText());
+						client.pathBuilder.SetTo(request.ValueText());
 					}
 					return true;
 				}
 				if (request.NameEquals("VersionId")) {
 					if (request.AsksForValue()) {
-						value = client.lastErrorMessage.t();
+						value = client.lastErrorMessage.AsString();
 					}
 					else {
-						client.lastErrorMessage.y(request.ValueText());
+						client.lastErrorMessage.SetTo(request.ValueText());
 					}
 					return true;
 				}
@@ -585,11 +585,11 @@ namespace CloudStorage2 {
 					if (currentState != 0) {
 						// A resume URL is required; this check throws before any request is sent
 						// or hasMore is changed.
-						this.owner.RequireValue(this.owner.sessionStatus.t(), "ResumeURL must be set before calling this method.");
+						this.owner.RequireValue(this.owner.sessionStatus.AsString(), "ResumeURL must be set before calling this method.");
 						// Setting hasMore before sending means ResetResponseState, or another
 						// reset, sees the session as active during the request.
 						this.owner.hasMore = true;
-						awaiter = this.owner.SendDataAsync(this.owner.sessionStatus.t(), 6, "", false).GetAwaiter();
+						awaiter = this.owner.SendDataAsync(this.owner.sessionStatus.AsString(), 6, "", false).GetAwaiter();
 						if (!awaiter.IsCompleted) {
 							this.state = currentState = 0;
 							this.pendingAwaiter = awaiter;
@@ -607,8 +607,8 @@ namespace CloudStorage2 {
 					// Session fields are cleared only after the request completes; if it throws,
 					// the URL, expiry, start byte and fragment size stay as they were, so the call
 					// can be retried.
-					this.owner.sessionStatus.K();
-					this.owner.sessionExpiresAt.K();
+					this.owner.sessionStatus.Reset();
+					this.owner.sessionExpiresAt.Reset();
 					this.owner.StartByte = 0L;
 					// -1 for FragmentSize marks it as not yet known for the next session, set
 					// apart from any real size.
@@ -784,11 +784,11 @@ namespace CloudStorage2 {
 					case 5: return this.owner.Staging.NA();
 					// For a source that is not a file an empty version is written, not the stored
 					// VersionId value.
-					case 6: return this.owner.WriteNamedValueAsync("version", this.hasVersion ? this.owner.lastErrorMessage.t() : "", 2);
+					case 6: return this.owner.WriteNamedValueAsync("version", this.hasVersion ? this.owner.lastErrorMessage.AsString() : "", 2);
 					case 7: return this.owner.Staging.NA();
 					// Step 8 sends the staged body to the copy URL built earlier; no step after it
 					// adds to the body.
-					default: return this.owner.SendFileAsync(this.copyParams.t(), 2, this.owner.Staging.y());
+					default: return this.owner.SendFileAsync(this.copyParams.AsString(), 2, this.owner.Staging.y());
 				}
 			}
 			void IAsyncStateMachine.SetStateMachine(IAsyncStateMachine stateMachine) {

@@ -29,7 +29,7 @@ namespace CloudStorage2
 			await Staging.NA();
 			// Method code 5 is used for the lock request; the body is the nested object built
 			// above, closed twice to end both the lock object and the outer object.
-			await SendFileAsync(url.t(), 5, Staging.y());
+			await SendFileAsync(url.AsString(), 5, Staging.y());
 		}
 
 		/// <summary>
@@ -58,12 +58,12 @@ namespace CloudStorage2
 		{
 			// Throws when no resume URL has been stored; an upload can only be resumed after a
 			// session status was recorded.
-			RequireValue(sessionStatus.t(), "ResumeURL must be set before calling this method.");
+			RequireValue(sessionStatus.AsString(), "ResumeURL must be set before calling this method.");
 
 			// Set before the request so that parsing the upload session runs with more data
 			// expected.
 			hasMore = true;
-			await SendFileAsync(sessionStatus.t(), 1, "");
+			await SendFileAsync(sessionStatus.AsString(), 1, "");
 			ParseUploadSession();
 		}
 
@@ -77,8 +77,8 @@ namespace CloudStorage2
 			var url = new TextBuilder3();
 			var body = new TextBuilder3();
 			BuildResourceUrl("/versions/current", fileId, url);
-			body.i("{\"type\":\"file_version\",\"id\":\"%s\"}", new object[] { versionId });
-			await SendFileAsync(url.t(), 2, body.t());
+			body.SetFormatted("{\"type\":\"file_version\",\"id\":\"%s\"}", new object[] { versionId });
+			await SendFileAsync(url.AsString(), 2, body.AsString());
 		}
 
 		/// <summary>
@@ -110,7 +110,7 @@ namespace CloudStorage2
 				GetStartByte();
 				isLoading = true;
 			}
-			await SendFileAsync(url.t(), 2, Staging.y());
+			await SendFileAsync(url.AsString(), 2, Staging.y());
 		}
 
 		/// <summary>
@@ -147,21 +147,21 @@ namespace CloudStorage2
 				throw new CodecException(202, "RequestPath must not be empty.");
 			}
 			var url = new TextBuilder3();
-			url.y("https://api.box.com/2.0");
+			url.SetTo("https://api.box.com/2.0");
 			// A leading slash is added only when missing, so "files/1" and "/files/1" both yield
 			// the same URL.
 			if (requestPath[0] != '/')
 			{
-				url.o('/');
+				url.AppendCharacter('/');
 			}
-			url.W(requestPath);
+			url.Add(requestPath);
 			// An empty body switches to loading mode so the request is sent without content.
 			if (GetCharCount(requestBody) == 0)
 			{
 				isLoading = true;
 			}
 			StartTransfer(false, -1L, false);
-			await SendDataAsync(url.t(), httpMethod, requestBody, false);
+			await SendDataAsync(url.AsString(), httpMethod, requestBody, false);
 			await ProcessDataAsync(thumbnailData, false);
 			// The response body is read and passed on only when GetOverwrite reports true.
 			if (base.GetOverwrite())
@@ -180,7 +180,7 @@ namespace CloudStorage2
 			ValidateParameter("FileId", fileId, true, false, false);
 			var url = new TextBuilder3();
 			BuildResourceUrl("", fileId, url);
-			await SendFileAsync(url.t(), 5, "{\"lock\":null}");
+			await SendFileAsync(url.AsString(), 5, "{\"lock\":null}");
 		}
 
 
@@ -196,10 +196,10 @@ namespace CloudStorage2
 			if (item == null)
 			{
 				var message = new TextBuilder3();
-				message.y("Could not find an item in the Resource");
-				message.W("s collection property");
-				message.W(" with the specified resource Id.");
-				throw new CodecException(604, message.t());
+				message.SetTo("Could not find an item in the Resource");
+				message.Add("s collection property");
+				message.Add(" with the specified resource Id.");
+				throw new CodecException(604, message.AsString());
 			}
 			await SetResourceStateAsync(item, false);
 			// Items with a nonzero revision are only applied, not resubmitted.

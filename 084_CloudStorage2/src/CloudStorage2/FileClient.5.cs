@@ -21,10 +21,10 @@ namespace CloudStorage2 {
       TextBuilder3 pointer = new TextBuilder3();
       await Staging.Nq();
       AppendPatchOperation(item.GetMatchMode(), pointer);
-      await WriteValueAsync("op", pointer.t());
-      pointer.y("/");
-      pointer.W(EscapeJsonPointer(item.GetLabelFilter()));
-      await WriteValueAsync("path", pointer.t());
+      await WriteValueAsync("op", pointer.AsString());
+      pointer.SetTo("/");
+      pointer.Add(EscapeJsonPointer(item.GetLabelFilter()));
+      await WriteValueAsync("path", pointer.AsString());
       switch (item.GetMatchMode()) {
         case 1:
         case 2:
@@ -36,9 +36,9 @@ namespace CloudStorage2 {
         case 4:
           // Move and copy operations also need a "from" pointer built after the path in the same
           // builder.
-          pointer.y("/");
-          pointer.W(EscapeJsonPointer(item.GetPathFilter()));
-          await WriteValueAsync("from", pointer.t());
+          pointer.SetTo("/");
+          pointer.Add(EscapeJsonPointer(item.GetPathFilter()));
+          await WriteValueAsync("from", pointer.AsString());
           break;
       }
       await Staging.NA();
@@ -60,7 +60,7 @@ namespace CloudStorage2 {
     private async Task CheckLimitAsync(TextBuilder3 nextMarker) {
       // The marker is cleared first, so a response missing total_count, limit or offset yields no
       // next page.
-      nextMarker.K();
+      nextMarker.Reset();
       bool found = await MoveToAsync("/json/total_count");
       if (found) {
         found = await MoveToAsync("/json/limit");
@@ -77,7 +77,7 @@ namespace CloudStorage2 {
         ReadTextAsync("/json/total_count");
         // A marker is set only when the next offset is positive and still below total_count, so
         // the last page leaves the marker empty.
-        if (nextOffset > 0 && nextOffset < ((XmlQueryRunner)this).GetProgressStep()) nextMarker.K(nextOffset);
+        if (nextOffset > 0 && nextOffset < ((XmlQueryRunner)this).GetProgressStep()) nextMarker.AppendInteger(nextOffset);
       }
     }
 
@@ -85,7 +85,7 @@ namespace CloudStorage2 {
       TextBuilder3 url = new TextBuilder3();
       bool globalProperties = CompareOrdinal("global", scope) == 0 && CompareOrdinal("properties", template) == 0;
       BuildResourceUrl("/metadata", resourceId, url);
-      url.R("/%s/%s", new object[] { scope, template });
+      url.AddFormatted("/%s/%s", new object[] { scope, template });
       CancelIfRequested();
       IntList sentItems = new IntList();
       if (usePatch) {
@@ -96,9 +96,9 @@ namespace CloudStorage2 {
 
       // When an index list is present, only those listed items are sent, in the listed order;
       // otherwise every metadata item is checked.
-      if (usePatch && requestBody.W() > 0) {
+      if (usePatch && requestBody.CharCount() > 0) {
         StringList indexes = new StringList();
-        ReadHeaderValues(requestBody.t(), ",", indexes);
+        ReadHeaderValues(requestBody.AsString(), ",", indexes);
         for (int i = 0; i < indexes.o(); i++) {
           int index = indexes.f(i);
           FilterCriteria item = FindItem(index, resourceId, scope, template, true);
@@ -130,12 +130,12 @@ namespace CloudStorage2 {
       if (CompareOrdinal("[]", Staging.y()) == 0) throw new CodecException(701, "No valid metadata item modification operations to send.");
 
       TextBuilder3 savedMethod = new TextBuilder3();
-      savedMethod.y(GetMethod());
+      savedMethod.SetTo(GetMethod());
       try {
         if (usePatch) {
           SetMethod("application/json-patch+json");
         }
-        await SendFileAsync(url.t(), usePatch ? 5 : 2, Staging.y());
+        await SendFileAsync(url.AsString(), usePatch ? 5 : 2, Staging.y());
         // Match modes are reset only after the send returns, so a failed request leaves the items
         // pending for a retry.
         for (int i = 0; i < sentItems.GetCount(); i++) {
@@ -144,7 +144,7 @@ namespace CloudStorage2 {
       } finally {
         // The saved value is restored even when the send throws, so the patch content type does
         // not leak into later requests.
-        SetMethod(savedMethod.t());
+        SetMethod(savedMethod.AsString());
       }
     }
 
@@ -153,20 +153,20 @@ namespace CloudStorage2 {
       TextBuilder3 savedHeaders = new TextBuilder3();
       try {
         PrepareResume(append);
-        savedHeaders.y(GetReferrer());
+        savedHeaders.SetTo(GetReferrer());
         if (StartByte > 0) {
-          headers.y(GetReferrer());
+          headers.SetTo(GetReferrer());
           // A line break is added only when the existing header text lacks one, so the Range line
           // is never joined onto the previous header.
-          if (headers.W() > 0 && !headers.P("\r\n")) {
-            headers.W("\r\n");
+          if (headers.CharCount() > 0 && !headers.HasSuffix("\r\n")) {
+            headers.Add("\r\n");
           }
           // The range is open-ended ("bytes=N-") so the transfer resumes from StartByte to the
           // end.
-          headers.W("Range: bytes=");
-          headers.D(StartByte);
-          headers.W("-\r\n");
-          SetReferrer(headers.t());
+          headers.Add("Range: bytes=");
+          headers.AppendLongValue(StartByte);
+          headers.Add("-\r\n");
+          SetReferrer(headers.AsString());
         }
         isLoading = true;
         BeginTransferAt(append, offset);
@@ -174,7 +174,7 @@ namespace CloudStorage2 {
       } finally {
         // The original header text is restored even on failure; when StartByte is 0 it was never
         // changed and the restore writes the same value back.
-        SetReferrer(savedHeaders.t());
+        SetReferrer(savedHeaders.AsString());
         RestartTransfer();
       }
       await ProcessDataAsync(thumbnailData, append);

@@ -16,14 +16,14 @@ namespace CloudStorage2
             // only when none is present.
             if (!this.ContainsHeader(this.CustomHeaders, "fields"))
             {
-                base.AddCustomHeader("fields", this.itemFieldList.t());
+                base.AddCustomHeader("fields", this.itemFieldList.AsString());
             }
             try
             {
                 // The flag stays set only for the duration of the request(s); the finally block
                 // clears it and resets the response state even when the request throws.
                 this.disposed = true;
-                await this.SendFileAsync(url.t(), 1, "");
+                await this.SendFileAsync(url.AsString(), 1, "");
             }
             catch (CodecException ex)
             {
@@ -33,8 +33,8 @@ namespace CloudStorage2
                 {
                     throw;
                 }
-                url.W("/trash");
-                await this.SendFileAsync(url.t(), 1, "");
+                url.Add("/trash");
+                await this.SendFileAsync(url.AsString(), 1, "");
             }
             finally
             {
@@ -68,34 +68,34 @@ namespace CloudStorage2
                     }
                     // A stored position is reused only when the previous call used the same mode,
                     // so a marker from one listing is never sent as an offset for another.
-                    hasOffset = this.currentPageIndex == mode && this.folderId.W() > 0;
+                    hasOffset = this.currentPageIndex == mode && this.folderId.CharCount() > 0;
                     if (hasOffset)
                     {
-                        base.AddCustomHeader(mode == 0 ? "marker" : "offset", this.folderId.t());
+                        base.AddCustomHeader(mode == 0 ? "marker" : "offset", this.folderId.AsString());
                     }
                     break;
                 case 1:
-                    url.y("https://api.box.com/2.0/search");
+                    url.SetTo("https://api.box.com/2.0/search");
                     base.AddCustomHeader("query", resourceId);
                     if (this.maxSearchResults > 0)
                     {
                         base.AddCustomIntHeader("limit", this.maxSearchResults);
                     }
-                    hasOffset = this.continuationToken.W() > 0;
+                    hasOffset = this.continuationToken.CharCount() > 0;
                     if (hasOffset)
                     {
-                        base.AddCustomHeader("offset", this.continuationToken.t());
+                        base.AddCustomHeader("offset", this.continuationToken.AsString());
                     }
                     int index = this.IndexOfHeader(this.headerList, "ancestor_folder_ids");
                     if (index > -1)
                     {
                         StringPair2 header = (StringPair2)this.headerList[index];
                         TextBuilder3 value = new TextBuilder3();
-                        value.y(header.GetSecond());
+                        value.SetTo(header.GetSecond());
                         // Strips every "d:" prefix from the ancestor_folder_ids header value
                         // before the search request is sent.
-                        value.n("d:", "");
-                        header.SetSecond(value.t());
+                        value.ReplaceAll("d:", "");
+                        header.SetSecond(value.AsString());
                     }
                     break;
                 case 3:
@@ -104,20 +104,20 @@ namespace CloudStorage2
                     {
                         base.AddCustomIntHeader("limit", this.maxResults);
                     }
-                    hasOffset = this.scope.W() > 0;
+                    hasOffset = this.scope.CharCount() > 0;
                     if (hasOffset)
                     {
-                        base.AddCustomHeader("offset", this.scope.t());
+                        base.AddCustomHeader("offset", this.scope.AsString());
                     }
                     break;
             }
             // Version listings are sent without the item field list.
             if (mode != 3)
             {
-                base.AddCustomHeader("fields", this.itemFieldList.t());
+                base.AddCustomHeader("fields", this.itemFieldList.AsString());
             }
             this.isLoading = true;
-            await this.SendFileAsync(url.t(), 1, "");
+            await this.SendFileAsync(url.AsString(), 1, "");
             // Earlier results are kept only when accumulation is on, the previous call used the
             // same mode, and this request continued from a stored position; a first page always
             // starts empty.
@@ -205,7 +205,7 @@ namespace CloudStorage2
                 StringList tags = new StringList();
                 base.FillList(tags);
                 this.JoinValues(tags, ",", this.ContentBuffer);
-                info.SetNote(this.ContentBuffer.t());
+                info.SetNote(this.ContentBuffer.AsString());
             }
             if (await this.PatchAsync("/json/space_amount"))
             {
@@ -227,18 +227,18 @@ namespace CloudStorage2
             int count = base.GetLocalPath();
             for (int i = 1; i <= count; i++)
             {
-                path.i("/json/entries/[%d]", new object[]
+                path.SetFormatted("/json/entries/[%d]", new object[]
                 {
                     i
                 });
-                base.AppendPath(path.t(), "/type");
+                base.AppendPath(path.AsString(), "/type");
                 // Entries of type "web_link" are skipped; every other entry is added to the
                 // collection and reported through one event.
                 if (base.CompareOrdinal("web_link", base.GetEncryptionKey()) != 0)
                 {
                     ItemRecord item = new ItemRecord();
                     item.SetKeyword(itemName);
-                    await this.UpdateCollaborationAsync(path.t(), item);
+                    await this.UpdateCollaborationAsync(path.AsString(), item);
                     this.collaborations.Add(item);
                     this.FireResourceList(item.GetKeyword(), item.GetLanguage(), item.GetOrigin(), item.GetRevision(), item.GetAuthor(), item.GetRegion(), item.GetTimestamp(), item.GetUrl(), item.GetChannel(), item.GetLabel(), item.IsLocked(), item.GetCaption());
                 }

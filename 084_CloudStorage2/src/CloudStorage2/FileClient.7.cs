@@ -8,15 +8,15 @@ internal partial class FileClient : XmlQueryRunner, IClientListener, IProgressEv
   public async System.Threading.Tasks.Task ParseResourceAsync(String Label, ItemRecord Entry) {
     TextBuilder3 Json = new TextBuilder3();
     this.AppendPath(Label, "/type");
-    Json.y(this.GetEncryptionKey());
-    bool FieldReady01 = Json.u("file_version");
+    Json.SetTo(this.GetEncryptionKey());
+    bool FieldReady01 = Json.EqualsNoCase("file_version");
     // A response with a file_version field counts as a file even when its type is neither "file"
     // nor "folder". Any other type throws, so the record's kind is always set before the fields
     // are read.
-    if (FieldReady01 || Json.b("file")) {
+    if (FieldReady01 || Json.StartsWithIgnoreCase("file")) {
       Entry.SetRevision(0);
     }
-    else if (Json.u("folder")) {
+    else if (Json.EqualsNoCase("folder")) {
       Entry.SetRevision(1);
     }
     else {
@@ -135,7 +135,7 @@ internal partial class FileClient : XmlQueryRunner, IClientListener, IProgressEv
       StringList TagBuffer = new StringList();
       FillList(TagBuffer);
       JoinValues(TagBuffer, ",", Json);
-      Entry.SetTheme(Json.t());
+      Entry.SetTheme(Json.AsString());
     }
     bool FieldReady27 = await this.ExistsPathAsync(Label, "/item_status");
     if (FieldReady27) {
@@ -180,36 +180,36 @@ internal partial class FileClient : XmlQueryRunner, IClientListener, IProgressEv
     TextBuilder3 RequestJson = new TextBuilder3();
     // Fails before any request is sent if no session URL is set, because the parts list is read
     // from that URL with "/parts" appended.
-    this.RequireValue(this.sessionStatus.t(), "ResumeURL must be set before attempting to retrieve list of already uploaded fragments.");
-    RequestJson.y(this.sessionStatus.t());
-    RequestJson.W("/parts");
+    this.RequireValue(this.sessionStatus.AsString(), "ResumeURL must be set before attempting to retrieve list of already uploaded fragments.");
+    RequestJson.SetTo(this.sessionStatus.AsString());
+    RequestJson.Add("/parts");
     this.SetMethod("");
     // PartsJson is cleared first, so a call never adds to the parts collected by an earlier call.
-    PartsJson.K();
+    PartsJson.Reset();
     TextBuilder3 EntriesJson = new TextBuilder3();
     // Each pass fetches one page of parts. The offset header is added only after the first pass
     // and carries whatever EntriesJson holds when the pass begins.
     do {
       this.hasMore = true;
-      if (EntriesJson.W() > 0) {
-        this.AddCustomHeader("offset", EntriesJson.t());
+      if (EntriesJson.CharCount() > 0) {
+        this.AddCustomHeader("offset", EntriesJson.AsString());
       }
-      await this.SendFileAsync(RequestJson.t(), 1, "");
+      await this.SendFileAsync(RequestJson.AsString(), 1, "");
       this.Current.SetXTextShown(true);
       bool Committed = await this.ReadIntoAsync("/json/entries", EntriesJson);
       if (!Committed) throw new CodecException(600, "Failed to commit resumable upload.");
       // Keeps only the text between the first '[' and the last ']', so a page holding an empty
       // entries array leaves EntriesJson empty and the loop stops.
-      EntriesJson.M(EntriesJson.Vi('[') + 1, EntriesJson.Vx(']'));
-      EntriesJson.J();
+      EntriesJson.KeepRange(EntriesJson.IndexOfChar('[') + 1, EntriesJson.LastIndexOfChar(']'));
+      EntriesJson.TrimWhiteSpace();
       // Pages are joined with a comma and no enclosing brackets, so PartsJson ends up as the bare
       // contents of one array built from every page.
-      if (PartsJson.W() > 0) {
-        PartsJson.o(',');
+      if (PartsJson.CharCount() > 0) {
+        PartsJson.AppendCharacter(',');
       }
-      PartsJson.W(EntriesJson.t());
+      PartsJson.Add(EntriesJson.AsString());
       await this.SendRequestAsync(EntriesJson);
-    } while (EntriesJson.W() > 0);
+    } while (EntriesJson.CharCount() > 0);
   }
 
 }

@@ -184,11 +184,11 @@ namespace CloudStorage2 {
 			TextBuilder3 text = new TextBuilder3();
 			GetStartByte();
 			await Staging.Nq();
-			text.y(StripResourcePrefix(request.GetEdition()));
-			if (text.W() > 0) {
+			text.SetTo(StripResourcePrefix(request.GetEdition()));
+			if (text.CharCount() > 0) {
 				await Staging.WritePropertyNameAsync("parent");
 				await Staging.Nq();
-				await WriteValueAsync("id", text.t());
+				await WriteValueAsync("id", text.AsString());
 				await Staging.NA();
 			}
 			if (isNamed) {
@@ -202,7 +202,7 @@ namespace CloudStorage2 {
 				await WriteArrayAsync("tags", tags, 2);
 				if (request.GetRevision() == 1) {
 					AppendSyncState(request.GetSequence(), text);
-					await WriteNamedValueAsync("sync_state", text.t(), 2);
+					await WriteNamedValueAsync("sync_state", text.AsString(), 2);
 				}
 			}
 			await Staging.NA();
@@ -210,18 +210,18 @@ namespace CloudStorage2 {
 			TextBuilder3 headers = new TextBuilder3();
 			TextBuilder3 savedHeaders = new TextBuilder3();
 			BuildResourceUrl("", request.GetKeyword(), url);
-			savedHeaders.y(GetReferrer());
+			savedHeaders.SetTo(GetReferrer());
 			if (GetCharCount(request.GetChannel()) > 0) {
 				headers.SetFormat("If-Match: %s\r\n", new object[] { request.GetChannel() });
 			}
 			try {
 				hasMore = true;
-				SetReferrer(headers.t());
-				AddCustomHeader("fields", itemFieldList.t());
-				await SendFileAsync(url.t(), 5, Staging.y());
+				SetReferrer(headers.AsString());
+				AddCustomHeader("fields", itemFieldList.AsString());
+				await SendFileAsync(url.AsString(), 5, Staging.y());
 			}
 			finally {
-				SetReferrer(savedHeaders.t());
+				SetReferrer(savedHeaders.AsString());
 				ResetResponseState();
 			}
 		}
@@ -241,13 +241,13 @@ namespace CloudStorage2 {
 				AppendSharingAccess(createLinkAccess, access);
 				await Staging.WritePropertyNameAsync("shared_link");
 				await Staging.Nq();
-				await WriteValueAsync("access", access.t());
-				await WriteNamedValueAsync("unshared_at", cacheKeyBuilder.t(), 2);
-				if (string.Equals(linkPasswordBuffer.t(), "null", StringComparison.OrdinalIgnoreCase)) {
+				await WriteValueAsync("access", access.AsString());
+				await WriteNamedValueAsync("unshared_at", cacheKeyBuilder.AsString(), 2);
+				if (string.Equals(linkPasswordBuffer.AsString(), "null", StringComparison.OrdinalIgnoreCase)) {
 					await SetEncryptionKey("password");
 				}
-				else if (linkPasswordBuffer.W() > 0) {
-					await WriteValueAsync("password", linkPasswordBuffer.t());
+				else if (linkPasswordBuffer.CharCount() > 0) {
+					await WriteValueAsync("password", linkPasswordBuffer.AsString());
 				}
 				if (createLinkAccess != 2) {
 					await Staging.WritePropertyNameAsync("permissions");
@@ -262,7 +262,7 @@ namespace CloudStorage2 {
 			BuildResourceUrl("", filePath, url);
 			AddCustomHeader("fields", "shared_link");
 			hasMore = true;
-			await SendFileAsync(url.t(), 5, Staging.y());
+			await SendFileAsync(url.AsString(), 5, Staging.y());
 		}
 		/// <summary>
 		/// Uploads through a multipart/form-data body: an "attributes" JSON part when attributes are
@@ -276,16 +276,16 @@ namespace CloudStorage2 {
 			if (isSyncing) {
 				TextBuilder3 hash = new TextBuilder3();
 				AppendSha1Hash(null, contentSource, false, false, hash);
-				headers.SetFormat("Content-MD5: %s\r\n", new object[] { hash.t() });
+				headers.SetFormat("Content-MD5: %s\r\n", new object[] { hash.AsString() });
 			}
 			if (GetCharCount(ifMatch) > 0) {
-				headers.R("If-Match: %s\r\n", new object[] { ifMatch });
+				headers.AddFormatted("If-Match: %s\r\n", new object[] { ifMatch });
 			}
 			// Parts from earlier uploads are cleared so they are not sent again.
 			transport.ClearPartsAction();
-			if (attributes.W() > 0) {
+			if (attributes.CharCount() > 0) {
 				MimePart2 attributesPart = new MimePart2();
-				attributesPart.SetBody(ByteArrayHelper.ToUtf8Bytes(attributes.t()));
+				attributesPart.SetBody(ByteArrayHelper.ToUtf8Bytes(attributes.AsString()));
 				attributesPart.SetTransferEncoding(4);
 				attributesPart.ParseHeaders("Content-Disposition: form-data; name=\"attributes\"\r\nContent-Type: application/json\r\n");
 				transport.AddPart(attributesPart);
@@ -306,26 +306,26 @@ namespace CloudStorage2 {
 			TextBuilder3 partHeaders = new TextBuilder3();
 			partHeaders.SetFormat("Content-Disposition: form-data; name=\"file\"; filename=\"%s\"\r\nContent-Type: application/octet-stream\r\n", new object[] { fileName });
 			filePart.SetTransferEncoding(4);
-			filePart.ParseHeaders(partHeaders.t());
+			filePart.ParseHeaders(partHeaders.AsString());
 			transport.AddPart(filePart);
 			bool useTempFile = false;
 			try {
-				if (pathBuilder.W() > 0) {
+				if (pathBuilder.CharCount() > 0) {
 					useTempFile = true;
-					transport.SetTempFilePath(pathBuilder.t());
+					transport.SetTempFilePath(pathBuilder.AsString());
 					await transport.SaveToFileAsync();
-					LocalFile.SetText(pathBuilder.t());
+					LocalFile.SetText(pathBuilder.AsString());
 				}
 				else {
 					await transport.SaveToMemoryAsync();
 				}
 				TextBuilder3 contentType = new TextBuilder3();
 				contentType.SetFormat("multipart/form-data; boundary=\"%s\"", new object[] { transport.GetBoundary() });
-				SetMethod(contentType.t());
-				SetReferrer(headers.t());
+				SetMethod(contentType.AsString());
+				SetReferrer(headers.AsString());
 				hasMore = true;
 				if (useTempFile) {
-					BeginProgressOnce(GetFileLength(pathBuilder.t()));
+					BeginProgressOnce(GetFileLength(pathBuilder.AsString()));
 					await SendFileAsync(fileId, 2, "");
 				}
 				else {
@@ -337,7 +337,7 @@ namespace CloudStorage2 {
 			finally {
 				EndProgress();
 				if (useTempFile) {
-					DeleteFileQuietly(pathBuilder.t());
+					DeleteFileQuietly(pathBuilder.AsString());
 				}
 			}
 		}
@@ -351,10 +351,10 @@ namespace CloudStorage2 {
 			TextBuilder3 hash = new TextBuilder3();
 			TextBuilder3 headers = new TextBuilder3();
 			AppendSha1Hash(chunk, "", false, true, hash);
-			headers.SetFormat("Content-Range: bytes %lld-%lld/%lld\r\nDigest: sha=%s\r\n", new object[] { StartByte, (StartByte + chunk.Length()) - 1, totalSize, hash.t() });
-			SetReferrer(headers.t());
+			headers.SetFormat("Content-Range: bytes %lld-%lld/%lld\r\nDigest: sha=%s\r\n", new object[] { StartByte, (StartByte + chunk.Length()) - 1, totalSize, hash.AsString() });
+			SetReferrer(headers.AsString());
 			SetMethod("application/octet-stream");
-			await UploadFragment(sessionStatus.t(), 5, chunk.GetBytes(), chunk.Length(), true);
+			await UploadFragment(sessionStatus.AsString(), 5, chunk.GetBytes(), chunk.Length(), true);
 			StartByte += chunk.Length();
 		}
 		/// <summary>
@@ -377,17 +377,17 @@ namespace CloudStorage2 {
 			TextBuilder3 savedContentType = new TextBuilder3();
 			try {
 				if (isLoading) {
-					savedContentType.y(GetMethod());
+					savedContentType.SetTo(GetMethod());
 					SetMethod("");
 				}
 				AppendQueryParameters(path, url);
-				SetUrl2(url.t());
+				SetUrl2(url.AsString());
 				SetBodySegment(buffer, 0, length);
 				await ExecuteRequestAsync(offset, isFinal);
 			}
 			finally {
-				if (savedContentType.W() > 0) {
-					SetMethod(savedContentType.t());
+				if (savedContentType.CharCount() > 0) {
+					SetMethod(savedContentType.AsString());
 				}
 				// During an upload the trace buffers are kept across the many part requests.
 				if (!LogTransfers) {
@@ -405,24 +405,24 @@ namespace CloudStorage2 {
 			TextBuilder3 message = new TextBuilder3();
 			RemoveExpiredCookies();
 			try {
-				Current.SetInputPath(errorText.t());
+				Current.SetInputPath(errorText.AsString());
 				await Current.ReadInputAsync();
 				ReadTextAsync("/json/code");
 				message.SetFormat("Server Error [%s]", new object[] { GetEncryptionKey() });
 				if (await PatchAsync("/json/message")) {
-					message.R(": %s", new object[] { GetEncryptionKey() });
+					message.AddFormatted(": %s", new object[] { GetEncryptionKey() });
 				}
 			}
 			catch (Exception) {
-				message.y("Unable to parse the response error from the received data.");
+				message.SetTo("Unable to parse the response error from the received data.");
 			}
-			if (message.VR("unauthorized") || message.VR("invalid_grant") || message.VR("access_denied_insufficient_permissions")) {
-				throw new CodecException(603, message.t());
+			if (message.ContainsIgnoreCase("unauthorized") || message.ContainsIgnoreCase("invalid_grant") || message.ContainsIgnoreCase("access_denied_insufficient_permissions")) {
+				throw new CodecException(603, message.AsString());
 			}
-			if (message.VR("[trashed]")) {
-				throw new CodecException(702, message.t());
+			if (message.ContainsIgnoreCase("[trashed]")) {
+				throw new CodecException(702, message.AsString());
 			}
-			throw new CodecException(600, message.t());
+			throw new CodecException(600, message.AsString());
 		}
 	}
 }

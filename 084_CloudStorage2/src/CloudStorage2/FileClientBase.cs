@@ -27,10 +27,10 @@ namespace CloudStorage2
 		public new void GetAsync(string account) { SetAccount(account); }
 		public void UseAccessKey(string accessKey) { SetAccessKey(accessKey); }
 
-		public string GetShare() { return share.t(); }
-		public void SetShare(string value) { share.y(value); }
-		public string GetShareMarker() { return shareMarker.t(); }
-		public string GetResourceMarker() { return resourceMarker.t(); }
+		public string GetShare() { return share.AsString(); }
+		public void SetShare(string value) { share.SetTo(value); }
+		public string GetShareMarker() { return shareMarker.AsString(); }
+		public string GetResourceMarker() { return resourceMarker.AsString(); }
 
 		/// <summary>
 		/// "http(s)://account.file.core.windows.net/share/path"; an empty share gives the account's
@@ -39,18 +39,18 @@ namespace CloudStorage2
 		private void BuildFileUrl(string shareName, string path, TextBuilder3 url)
 		{
 			if (GetCharCount(GetAccount()) == 0) throw new CodecException(603, "Account must be set.");
-			url.y(IsHttps() ? "https://" : "http://");
-			url.W(GetAccount());
-			url.W(".file");
-			url.W(GetEndpoint());
-			url.o('/');
+			url.SetTo(IsHttps() ? "https://" : "http://");
+			url.Add(GetAccount());
+			url.Add(".file");
+			url.Add(GetEndpoint());
+			url.AppendCharacter('/');
 			if (GetCharCount(shareName) > 0)
 			{
-				url.W(shareName);
+				url.Add(shareName);
 				string rest = (path ?? "").Trim('/');
 				if (rest.Length > 0)
 				{
-					url.o('/');
+					url.AppendCharacter('/');
 					PathEncoder.AppendPercentEncoded(rest, url);
 				}
 			}
@@ -58,16 +58,16 @@ namespace CloudStorage2
 
 		private void RequireShare()
 		{
-			if (share.W() == 0) throw new CodecException(604, "Share must be specified.");
+			if (share.CharCount() == 0) throw new CodecException(604, "Share must be specified.");
 		}
 
 		private async Task SendAsync(string path, int method, string restype)
 		{
 			RequireShare();
 			TextBuilder3 url = new TextBuilder3();
-			BuildFileUrl(share.t(), path, url);
+			BuildFileUrl(share.AsString(), path, url);
 			AddHeader("restype", restype);
-			await SendFileAsync(url.t(), method, "");
+			await SendFileAsync(url.AsString(), method, "");
 		}
 
 		public Task CreateShareAsync() { return SendAsync("", 5, "share"); }
@@ -86,8 +86,8 @@ namespace CloudStorage2
 			TextBuilder3 url = new TextBuilder3();
 			BuildFileUrl("", "", url);
 			AddCustomHeader("comp", "list");
-			AddHeader("marker", shareMarker.t());
-			await SendFileAsync(url.t(), 1, "");
+			AddHeader("marker", shareMarker.AsString());
+			await SendFileAsync(url.AsString(), 1, "");
 			base.GetAsync("/EnumerationResults/Shares");
 			int count = ((XmlNavigatorBase)this).GetStatusKind();
 			for (int index = 1; index <= count; index++)
@@ -112,11 +112,11 @@ namespace CloudStorage2
 			RequireShare();
 			string folder = (path ?? "").Trim('/');
 			TextBuilder3 url = new TextBuilder3();
-			BuildFileUrl(share.t(), folder, url);
+			BuildFileUrl(share.AsString(), folder, url);
 			AddCustomHeader("restype", "directory");
 			AddCustomHeader("comp", "list");
-			AddHeader("marker", resourceMarker.t());
-			await SendFileAsync(url.t(), 1, "");
+			AddHeader("marker", resourceMarker.AsString());
+			await SendFileAsync(url.AsString(), 1, "");
 			base.GetAsync("/EnumerationResults/Entries");
 			int count = ((XmlNavigatorBase)this).GetStatusKind();
 			for (int index = 1; index <= count; index++)
@@ -141,12 +141,12 @@ namespace CloudStorage2
 		{
 			RequireShare();
 			TextBuilder3 url = new TextBuilder3();
-			BuildFileUrl(share.t(), path, url);
+			BuildFileUrl(share.AsString(), path, url);
 			try
 			{
 				PrepareResume(true);
 				BeginTransfer(true);
-				await SendDataAsync(url.t(), 1, "", false);
+				await SendDataAsync(url.AsString(), 1, "", false);
 			}
 			finally
 			{
@@ -178,10 +178,10 @@ namespace CloudStorage2
 				data = System.IO.File.ReadAllBytes(localFile);
 			}
 			TextBuilder3 url = new TextBuilder3();
-			BuildFileUrl(share.t(), path, url);
+			BuildFileUrl(share.AsString(), path, url);
 			AddHeader2("x-ms-type", "file");
 			AddHeader2("x-ms-content-length", data.Length.ToString());
-			await SendFileAsync(url.t(), 5, "");
+			await SendFileAsync(url.AsString(), 5, "");
 			for (int offset = 0; offset < data.Length; offset += 4194304)
 			{
 				int length = Math.Min(4194304, data.Length - offset);
@@ -190,7 +190,7 @@ namespace CloudStorage2
 				AddCustomHeader("comp", "range");
 				AddHeader2("x-ms-range", "bytes=" + offset + "-" + (offset + length - 1));
 				AddHeader2("x-ms-write", "update");
-				await UploadFragment(url.t(), 5, range, length, false);
+				await UploadFragment(url.AsString(), 5, range, length, false);
 			}
 		}
 
@@ -202,10 +202,10 @@ namespace CloudStorage2
 			RequireShare();
 			TextBuilder3 source = new TextBuilder3();
 			TextBuilder3 url = new TextBuilder3();
-			BuildFileUrl(share.t(), path, source);
-			BuildFileUrl(GetCharCount(targetShare) > 0 ? targetShare : share.t(), targetPath, url);
-			AddHeader2("x-ms-copy-source", source.t());
-			await SendFileAsync(url.t(), 5, "");
+			BuildFileUrl(share.AsString(), path, source);
+			BuildFileUrl(GetCharCount(targetShare) > 0 ? targetShare : share.AsString(), targetPath, url);
+			AddHeader2("x-ms-copy-source", source.AsString());
+			await SendFileAsync(url.AsString(), 5, "");
 		}
 
 		/// <summary>
@@ -216,12 +216,12 @@ namespace CloudStorage2
 			RequireShare();
 			TextBuilder3 source = new TextBuilder3();
 			TextBuilder3 url = new TextBuilder3();
-			BuildFileUrl(share.t(), path, source);
-			BuildFileUrl(share.t(), newPath, url);
+			BuildFileUrl(share.AsString(), path, source);
+			BuildFileUrl(share.AsString(), newPath, url);
 			AddCustomHeader("comp", "rename");
-			AddHeader2("x-ms-file-rename-source", source.t());
+			AddHeader2("x-ms-file-rename-source", source.AsString());
 			AddHeader2("x-ms-file-rename-replace-if-exists", GetOverwrite() ? "true" : "false");
-			await SendFileAsync(url.t(), 5, "");
+			await SendFileAsync(url.AsString(), 5, "");
 		}
 	}
 }

@@ -44,8 +44,8 @@ namespace CloudStorage2
 				TextBuilder3 bd = new TextBuilder3();
 				for (int bf = 0; bf < this.paths.o(); bf++)
 				{
-					bd.y(this.paths.o(bf));
-					if (bd.b(ae))
+					bd.SetTo(this.paths.o(bf));
+					if (bd.StartsWithIgnoreCase(ae))
 					{
 						this.paths.J(bf);
 						this.ids.J(bf);
@@ -73,7 +73,7 @@ namespace CloudStorage2
 			int bb = this.paths.b(ae);
 			if (bb > -1)
 			{
-				ai.y(this.ids.o(bb));
+				ai.SetTo(this.ids.o(bb));
 			}
 		}
 		/// <summary>
@@ -89,30 +89,30 @@ namespace CloudStorage2
 				this.ResetCache();
 			}
 			this.FindId(ae, ai);
-			if (ai.W() == 0)
+			if (ai.CharCount() == 0)
 			{
 				TextBuilder3 bd = new TextBuilder3();
 				TextBuilder3 bf = new TextBuilder3();
 				TextBuilder3 bh = new TextBuilder3();
 				TransferEngine.SplitPath(ae, bd, bf, false);
-				await this.ResolvePathAsync(bd.t(), ai, false);
-				if (ai.W() > 0)
+				await this.ResolvePathAsync(bd.AsString(), ai, false);
+				if (ai.CharCount() > 0)
 				{
 					bool bk = false;
 					do
 					{
 						// Repeats while the post data is non-empty, fetching one page of the
 						// listing per pass.
-						await this.ListResourcesAsync(ai.t());
+						await this.ListResourcesAsync(ai.AsString());
 						foreach (ItemRecord bm in this.GetCollaborations())
 						{
-							bh.y(bd.t());
-							bh.o('/');
-							bh.W(bm.GetLanguage());
-							this.AddEntry(bh.t(), bm.GetKeyword());
-							if (bh.u(ae))
+							bh.SetTo(bd.AsString());
+							bh.AppendCharacter('/');
+							bh.Add(bm.GetLanguage());
+							this.AddEntry(bh.AsString(), bm.GetKeyword());
+							if (bh.EqualsNoCase(ae))
 							{
-								ai.y(bm.GetKeyword());
+								ai.SetTo(bm.GetKeyword());
 								bk = true;
 								break;
 							}
@@ -122,11 +122,11 @@ namespace CloudStorage2
 					if (!bk)
 					{
 						// The buffer is cleared before throwing so callers never see a partial id.
-						ai.K();
+						ai.Reset();
 						TextBuilder3 bq = new TextBuilder3();
-						bq.y("File not found: ");
-						bq.W(ae);
-						throw new CodecException(604, bq.t());
+						bq.SetTo("File not found: ");
+						bq.Add(ae);
+						throw new CodecException(604, bq.AsString());
 					}
 				}
 			}
@@ -143,9 +143,9 @@ namespace CloudStorage2
 		{
 			TextBuilder3 bb = new TextBuilder3();
 			await this.ResolvePathAsync(ae, bb, false);
-			if (bb.W() > 0)
+			if (bb.CharCount() > 0)
 			{
-				await this.GetFolderItemsAsync(bb.t());
+				await this.GetFolderItemsAsync(bb.AsString());
 				this.RemoveEntry(ae, false);
 			}
 		}
@@ -154,9 +154,9 @@ namespace CloudStorage2
 		{
 			TextBuilder3 ai = new TextBuilder3();
 			await this.ResolvePathAsync(ae, ai, false);
-			if (ai.W() > 0)
+			if (ai.CharCount() > 0)
 			{
-				await this.DeleteFolderAsync(ai.t());
+				await this.DeleteFolderAsync(ai.AsString());
 			}
 		}
 		//// check if path exist
@@ -177,7 +177,7 @@ namespace CloudStorage2
 					throw bd;
 				}
 			}
-			return ai.W() > 0;
+			return ai.CharCount() > 0;
 		}
 		public async Task PostAsync(string ae)
 		{
@@ -192,11 +192,11 @@ namespace CloudStorage2
 			{
 				this.IsSyncing = false;
 			}
-			if (bb.W() > 0)
+			if (bb.CharCount() > 0)
 			{
 				do
 				{
-					await this.ListResourcesAsync(bb.t());
+					await this.ListResourcesAsync(bb.AsString());
 				}
 				while (this.GetCharCount(this.GetPostData()) > 0);
 			}
@@ -205,25 +205,25 @@ namespace CloudStorage2
 		{
 			TextBuilder3 bb = new TextBuilder3();
 			await this.ResolvePathAsync(ae, bb, false);
-			if (bb.W() > 0)
+			if (bb.CharCount() > 0)
 			{
 				ItemRecord bd = new ItemRecord();
 				TextBuilder3 bf = new TextBuilder3();
-				string bj = await this.LogDetail(ai, bb.t());
+				string bj = await this.LogDetail(ai, bb.AsString());
 				await this.ProcessCollaborationAsync(bj, bd);
-				bf.y(ae);
-				bf.o('/');
-				bf.W(bd.GetLanguage());
-				this.AddEntry(bf.t(), bd.GetKeyword());
+				bf.SetTo(ae);
+				bf.AppendCharacter('/');
+				bf.Add(bd.GetLanguage());
+				this.AddEntry(bf.AsString(), bd.GetKeyword());
 			}
 		}
 		public async Task PutAsync(string ae)
 		{
 			TextBuilder3 ai = new TextBuilder3();
 			await this.ResolvePathAsync(ae, ai, false);
-			if (ai.W() > 0)
+			if (ai.CharCount() > 0)
 			{
-				await this.GetFolderItemsAsync(ai.t());
+				await this.GetFolderItemsAsync(ai.AsString());
 				// Passing true drops every cached path that matches, not only this one exact
 				// entry.
 				this.RemoveEntry(ae, true);
@@ -233,12 +233,12 @@ namespace CloudStorage2
 		{
 			TextBuilder3 bb = new TextBuilder3();
 			await this.ResolvePathAsync(ae, bb, false);
-			if (bb.W() > 0)
+			if (bb.CharCount() > 0)
 			{
 				ItemRecord bd = new ItemRecord();
 				TextBuilder3 bf = new TextBuilder3();
 				TextBuilder3 bh = new TextBuilder3();
-				await this.ProcessCollaborationAsync(bb.t(), bd);
+				await this.ProcessCollaborationAsync(bb.AsString(), bd);
 				bd.SetLanguage(ai);
 				this.GetCollaborations().Clear();
 				this.GetCollaborations().Add(bd);
@@ -247,36 +247,36 @@ namespace CloudStorage2
 				// the same parent as the old one.
 				this.RemoveEntry(ae, false);
 				TransferEngine.SplitPath(ae, bf, bh, false);
-				bf.o('/');
-				bf.W(bd.GetLanguage());
-				this.AddEntry(bf.t(), bd.GetKeyword());
+				bf.AppendCharacter('/');
+				bf.Add(bd.GetLanguage());
+				this.AddEntry(bf.AsString(), bd.GetKeyword());
 			}
 		}
 		public async Task UploadFileAsync2(string ae, string ai)
 		{
 			TextBuilder3 bb = new TextBuilder3();
 			await this.ResolvePathAsync(ae, bb, false);
-			if (bb.W() > 0)
+			if (bb.CharCount() > 0)
 			{
 				TextBuilder3 bd = new TextBuilder3();
-				string bf = await base.AddHeaderIfNotEmpty(ai, bb.t());
-				bd.y(ae);
-				bd.W("/");
-				bd.W(ai);
-				this.AddEntry(bd.t(), bf);
+				string bf = await base.AddHeaderIfNotEmpty(ai, bb.AsString());
+				bd.SetTo(ae);
+				bd.Add("/");
+				bd.Add(ai);
+				this.AddEntry(bd.AsString(), bf);
 			}
 		}
 		public async Task HeadAsync(string ae)
 		{
 			TextBuilder3 ai = new TextBuilder3();
 			await this.ResolvePathAsync(ae, ai, false);
-			if (ai.W() > 0)
+			if (ai.CharCount() > 0)
 			{
 				ItemRecord bb = new ItemRecord();
-				await this.ProcessCollaborationAsync(ai.t(), bb);
+				await this.ProcessCollaborationAsync(ai.AsString(), bb);
 				this.GetCollaborations().Clear();
 				this.GetCollaborations().Add(bb);
-				await this.GetTagsAsync(ai.t());
+				await this.GetTagsAsync(ai.AsString());
 			}
 		}
 		public async Task TransferAsync(string ae, string ai)
@@ -284,15 +284,15 @@ namespace CloudStorage2
 			TextBuilder3 bb = new TextBuilder3();
 			TextBuilder3 bd = new TextBuilder3();
 			await this.ResolvePathAsync(ae, bb, false);
-			if (bb.W() > 0)
+			if (bb.CharCount() > 0)
 			{
 				TextBuilder3 bf = new TextBuilder3();
 				TextBuilder3 bh = new TextBuilder3();
 				TransferEngine.SplitPath(ai, bf, bh, false);
 				// The destination's parent is forced to start with "/" before it is resolved.
-				bf.i("/%s", new object[] { bf.t() });
-				await this.ResolvePathAsync(bf.t(), bd, false);
-				await this.AuthorizeAsync(bb.t(), bd.t(), bh.t());
+				bf.SetFormatted("/%s", new object[] { bf.AsString() });
+				await this.ResolvePathAsync(bf.AsString(), bd, false);
+				await this.AuthorizeAsync(bb.AsString(), bd.AsString(), bh.AsString());
 			}
 		}
 	}

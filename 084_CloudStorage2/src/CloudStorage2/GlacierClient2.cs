@@ -85,38 +85,38 @@ namespace CloudStorage2 {
             parts.Clear();
             vaults.Clear();
             notifications.ResetBadge();
-            requestId.K();
+            requestId.Reset();
             outputData.Empty();
-            outputText.K();
-            vaultMarker.K();
-            jobMarker.K();
-            partMarker.K();
-            multipartMarker.K();
-            archiveId.K();
-            snsTopic.K();
-            vaultName.K();
-            archiveDescription.K();
-            treeHash.K();
-            uploadId.K();
-            jobId.K();
-            retrievalByteRange.K();
-            outputByteRange.K();
-            jobDescription.K();
-            location.K();
-            otherHeaders.K();
-            accessKey.K();
-            secretKey.K();
+            outputText.Reset();
+            vaultMarker.Reset();
+            jobMarker.Reset();
+            partMarker.Reset();
+            multipartMarker.Reset();
+            archiveId.Reset();
+            snsTopic.Reset();
+            vaultName.Reset();
+            archiveDescription.Reset();
+            treeHash.Reset();
+            uploadId.Reset();
+            jobId.Reset();
+            retrievalByteRange.Reset();
+            outputByteRange.Reset();
+            jobDescription.Reset();
+            location.Reset();
+            otherHeaders.Reset();
+            accessKey.Reset();
+            secretKey.Reset();
             PostAsync("us-east-1");
             SetMaxReadSize(64000);
             SetRetryCount(1);
             ConfigureSigner();
         }
         public string GetLocalFilePath() {
-            return accessKey.t();
+            return accessKey.AsString();
         }
         public void SetAccessKey(string value) {
-            accessKey.y(value);
-            accessKey.J();
+            accessKey.SetTo(value);
+            accessKey.TrimWhiteSpace();
         }
         public byte[] GetLocalPath() {
             return outputData.ToBytes();
@@ -125,35 +125,35 @@ namespace CloudStorage2 {
             outputData.SetContent(value);
         }
         public string GetLocalFileStore() {
-            return url.t();
+            return url.AsString();
         }
         /// <summary>
         /// One trailing slash is removed so that appended paths starting with '/' do not double it.
         /// </summary>
         public void ReadTextAsync(string value) {
-            url.y(value);
-            url.o();
-            if (url.P("/")) {
-                url.M(0, url.W() - 1);
+            url.SetTo(value);
+            url.TrimText();
+            if (url.HasSuffix("/")) {
+                url.KeepRange(0, url.CharCount() - 1);
             }
         }
         public byte[] ReceiveAsync() {
-            return StringUtil.fd(outputText.t());
+            return StringUtil.fd(outputText.AsString());
         }
         public ObjectList2 GetPostData() {
             return jobs;
         }
         public string GetJobMarker() {
-            return jobMarker.t();
+            return jobMarker.AsString();
         }
         public void PatchAsync(string value) {
-            jobMarker.y(value);
+            jobMarker.SetTo(value);
         }
         public string GetEncryptionKey() {
-            return multipartMarker.t();
+            return multipartMarker.AsString();
         }
         public void SetMultipartMarker(string value) {
-            multipartMarker.y(value);
+            multipartMarker.SetTo(value);
         }
         public ObjectList2 GetOverwrite() {
             return multipartUploads;
@@ -165,43 +165,43 @@ namespace CloudStorage2 {
             notifications = value;
         }
         public string RemoveExpiredCookies() {
-            return otherHeaders.t();
+            return otherHeaders.AsString();
         }
         public void GetAsync(string value) {
-            otherHeaders.y(value);
+            otherHeaders.SetTo(value);
         }
         public string GetPartMarker() {
-            return partMarker.t();
+            return partMarker.AsString();
         }
         public void SetPartMarker(string value) {
-            partMarker.y(value);
+            partMarker.SetTo(value);
         }
         public ObjectList2 GetProgressStep() {
             return parts;
         }
         public string GetEncryptionIV() {
-            return region.t();
+            return region.AsString();
         }
         /// <summary>
         /// An empty region falls back to us-east-1. A value matching "eu" is mapped to eu-west-1.
         /// Setting the region rebuilds the endpoint URL.
         /// </summary>
         public void PostAsync(string value) {
-            region.y(value);
-            region.R();
-            if (region.W() == 0) {
-                region.y("us-east-1");
-            } else if (region.u("eu")) {
-                region.y("eu-west-1");
+            region.SetTo(value);
+            region.TrimSpaces();
+            if (region.CharCount() == 0) {
+                region.SetTo("us-east-1");
+            } else if (region.EqualsNoCase("eu")) {
+                region.SetTo("eu-west-1");
             }
             UpdateUrl();
         }
         public string GetStatusKind() {
-            return secretKey.t();
+            return secretKey.AsString();
         }
         public void SetSecretKey(string value) {
-            secretKey.y(value);
-            secretKey.J();
+            secretKey.SetTo(value);
+            secretKey.TrimWhiteSpace();
         }
         public bool GetCompressionMethod() {
             return useSsl;
@@ -214,10 +214,10 @@ namespace CloudStorage2 {
             return vaults;
         }
         public string GetVaultMarker() {
-            return vaultMarker.t();
+            return vaultMarker.AsString();
         }
         public void SetVaultMarker(string value) {
-            vaultMarker.y(value);
+            vaultMarker.SetTo(value);
         }
 
         /// <summary>
@@ -233,9 +233,9 @@ namespace CloudStorage2 {
         /// </summary>
         protected internal override async Task<string> SendRequestAsync(ApiRequest request) {
             if (request.NameEquals("RequestId") && request.AsksForValue()) {
-                return requestId.t();
+                return requestId.AsString();
             } else if (request.NameEquals("LocationURI") && request.AsksForValue()) {
-                return location.t();
+                return location.AsString();
             } else if (request.NameEquals("IsVaultPaged") && request.AsksForValue()) {
                 return (HasMoreVaults() ? "True" : "False");
             } else if (request.NameEquals("IsJobPaged") && request.AsksForValue()) {
@@ -274,23 +274,23 @@ namespace CloudStorage2 {
                 }
             } else if (request.NameEquals("JobRetrievalByteRange")) {
                 if (request.AsksForValue()) {
-                    return retrievalByteRange.t();
+                    return retrievalByteRange.AsString();
                 } else {
-                    retrievalByteRange.y(request.ValueText());
+                    retrievalByteRange.SetTo(request.ValueText());
                     return "";
                 }
             } else if (request.NameEquals("JobOutputByteRange")) {
                 if (request.AsksForValue()) {
-                    return outputByteRange.t();
+                    return outputByteRange.AsString();
                 } else {
-                    outputByteRange.y(request.ValueText());
+                    outputByteRange.SetTo(request.ValueText());
                     return "";
                 }
             } else if (request.NameEquals("JobDescription")) {
                 if (request.AsksForValue()) {
-                    return jobDescription.t();
+                    return jobDescription.AsString();
                 } else {
-                    jobDescription.y(request.ValueText());
+                    jobDescription.SetTo(request.ValueText());
                     return "";
                 }
             } else if (request.NameEquals("JobInventoryFormat")) {
@@ -354,59 +354,59 @@ namespace CloudStorage2 {
 
         public async Task SetCredentialsAsync(string vault, string upload) {
             operation = 16;
-            vaultName.y(vault);
-            uploadId.y(upload);
+            vaultName.SetTo(vault);
+            uploadId.SetTo(upload);
             ValidateVaultName(vault);
             await PerformOperationAsync();
         }
         public async Task<string> CompleteMultipartUploadAsync(string vault, string upload) {
             operation = 15;
-            vaultName.y(vault);
-            uploadId.y(upload);
+            vaultName.SetTo(vault);
+            uploadId.SetTo(upload);
             ValidateVaultName(vault);
             CollectPartHashes();
             await PerformOperationAsync();
-            return archiveId.t();
+            return archiveId.AsString();
         }
         public async Task<string> InitiateJobAsync(string vault, int type, string archive, string topic) {
             operation = 10;
             jobType = type;
-            vaultName.y(vault);
-            archiveId.y(archive);
-            snsTopic.y(topic);
+            vaultName.SetTo(vault);
+            archiveId.SetTo(archive);
+            snsTopic.SetTo(topic);
             ValidateVaultName(vault);
             await PerformOperationAsync();
-            return jobId.t();
+            return jobId.AsString();
         }
         public async Task CreateVaultAsync(string vault) {
             operation = 1;
-            vaultName.y(vault);
+            vaultName.SetTo(vault);
             ValidateVaultName(vault);
             await PerformOperationAsync();
         }
         public async Task DeleteArchiveAsync(string vault, string archive) {
             operation = 9;
-            vaultName.y(vault);
-            archiveId.y(archive);
+            vaultName.SetTo(vault);
+            archiveId.SetTo(archive);
             ValidateVaultName(vault);
             await PerformOperationAsync();
         }
         public async Task DeleteVaultNotificationsAsync(string vault) {
             operation = 7;
-            vaultName.y(vault);
+            vaultName.SetTo(vault);
             ValidateVaultName(vault);
             await PerformOperationAsync();
         }
         public async Task DeleteVaultAsync(string vault) {
             operation = 2;
-            vaultName.y(vault);
+            vaultName.SetTo(vault);
             ValidateVaultName(vault);
             await PerformOperationAsync();
         }
         public async Task DescribeJobAsync(string vault, string job) {
             operation = 11;
-            vaultName.y(vault);
-            jobId.y(job);
+            vaultName.SetTo(vault);
+            jobId.SetTo(job);
             ValidateVaultName(vault);
             await PerformOperationAsync();
         }
@@ -416,8 +416,8 @@ namespace CloudStorage2 {
         /// </summary>
         public async Task GetJobOutputAsync(string vault, string job) {
             operation = 12;
-            vaultName.y(vault);
-            jobId.y(job);
+            vaultName.SetTo(vault);
+            jobId.SetTo(job);
             ValidateVaultName(vault);
             BeginTransfer(true);
             outputData.Empty();
@@ -427,60 +427,60 @@ namespace CloudStorage2 {
                 RestartTransfer();
             }
             TextBuilder3 contentType = new TextBuilder3();
-            contentType.y(FindHeaderValue("Content-Type"));
+            contentType.SetTo(FindHeaderValue("Content-Type"));
             // Anything that is not octet-stream is treated as text, for example JSON or CSV
             // inventory.
-            bool isText = !contentType.VR("application/octet-stream");
+            bool isText = !contentType.ContainsIgnoreCase("application/octet-stream");
             if (!isText) {
-                treeHash.y(FindHeaderValue("x-amz-sha256-tree-hash"));
+                treeHash.SetTo(FindHeaderValue("x-amz-sha256-tree-hash"));
             }
             // With no temp file and no output stream, a configured local file receives the data.
             // The in-memory copy of that kind is then cleared.
-            if (base.DownloadTempFile.W() == 0 && InputStream == null) {
+            if (base.DownloadTempFile.CharCount() == 0 && InputStream == null) {
                 if (LocalFile.D() > 0) {
                     EnsureDownloadFile();
                     if (isText) {
-                        outputText.K();
+                        outputText.Reset();
                     } else {
                         outputData.Empty();
                     }
                 }
             }
-            if (base.DownloadTempFile.W() > 0) {
+            if (base.DownloadTempFile.CharCount() > 0) {
                 outputData.Empty();
-                outputText.K();
-                await TransferDataAsync(base.DownloadTempFile.t(), false, outputData, null);
-                DeleteFileQuietly(base.DownloadTempFile.t());
-                base.DownloadTempFile.K();
+                outputText.Reset();
+                await TransferDataAsync(base.DownloadTempFile.AsString(), false, outputData, null);
+                DeleteFileQuietly(base.DownloadTempFile.AsString());
+                base.DownloadTempFile.Reset();
             }
         }
         public async Task GetVaultNotificationsAsync(string vault) {
             operation = 6;
-            vaultName.y(vault);
+            vaultName.SetTo(vault);
             ValidateVaultName(vault);
             await PerformOperationAsync();
         }
         public async Task DescribeVaultAsync(string vault) {
             operation = 3;
-            vaultName.y(vault);
+            vaultName.SetTo(vault);
             await PerformOperationAsync();
         }
         public async Task ListJobsAsync(string vault) {
             operation = 13;
-            vaultName.y(vault);
+            vaultName.SetTo(vault);
             ValidateVaultName(vault);
             await PerformOperationAsync();
         }
         public async Task ListMultipartUploadsAsync(string vault) {
             operation = 18;
-            vaultName.y(vault);
+            vaultName.SetTo(vault);
             ValidateVaultName(vault);
             await PerformOperationAsync();
         }
         public async Task ListPartsAsync(string vault, string upload) {
             operation = 17;
-            vaultName.y(vault);
-            uploadId.y(upload);
+            vaultName.SetTo(vault);
+            uploadId.SetTo(upload);
             ValidateVaultName(vault);
             await PerformOperationAsync();
         }
@@ -490,7 +490,7 @@ namespace CloudStorage2 {
         }
         public async Task SetVaultNotificationsAsync(string vault) {
             operation = 5;
-            vaultName.y(vault);
+            vaultName.SetTo(vault);
             ValidateVaultName(vault);
             ValidateSnsTopic();
             await PerformOperationAsync();
@@ -503,19 +503,19 @@ namespace CloudStorage2 {
             operation = 14;
             archiveSize = 0;
             partHashes.b();
-            vaultName.y(vault);
-            archiveDescription.y(description);
+            vaultName.SetTo(vault);
+            archiveDescription.SetTo(description);
             ValidateVaultName(vault);
             await PerformOperationAsync();
-            return uploadId.t();
+            return uploadId.AsString();
         }
         public async Task<string> UploadArchiveAsync(string vault, string description) {
             operation = 8;
-            vaultName.y(vault);
-            archiveDescription.y(description);
+            vaultName.SetTo(vault);
+            archiveDescription.SetTo(description);
             ValidateVaultName(vault);
             await PerformOperationAsync();
-            return archiveId.t();
+            return archiveId.AsString();
         }
         /// <summary>
         /// Multipart parts are rejected when encryption is on. The part ranges and tree hashes must
@@ -527,16 +527,16 @@ namespace CloudStorage2 {
             }
             operation = 19;
             partIndex = index;
-            vaultName.y(vault);
-            uploadId.y(upload);
+            vaultName.SetTo(vault);
+            uploadId.SetTo(upload);
             ValidateVaultName(vault);
             await PerformOperationAsync();
         }
 
         private string EncodePathSegment(string value) {
-            base.ContentBuffer.K();
+            base.ContentBuffer.Reset();
             AwsRequestSigner.UrlEncode(value, base.ContentBuffer);
-            return base.ContentBuffer.t();
+            return base.ContentBuffer.AsString();
         }
         /// <summary>
         /// The archive hash for completing a multipart upload is the tree over the part roots, in
@@ -546,7 +546,7 @@ namespace CloudStorage2 {
         private void ComputePartsTreeHash(TextBuilder3 result) {
             TextBuilder3 hashes = new TextBuilder3();
             for (int i = 0; i < partHashes.o(); i++) {
-                hashes.o(partHashes.o(i), partHashes.Q(i));
+                hashes.AppendUpTo(partHashes.o(i), partHashes.Q(i));
             }
             CombineTreeHashes(hashes, result, true);
         }
@@ -560,18 +560,18 @@ namespace CloudStorage2 {
             TextBuilder3 chunkHashes = new TextBuilder3();
             TextBuilder3 chunk = new TextBuilder3();
             int chunkSize = 1048576;
-            remaining.E(data.t(), data.W());
-            while (remaining.W() > 0) {
-                int length = (remaining.W() > chunkSize) ? chunkSize : remaining.W();
-                chunk.E(remaining.t(), length);
+            remaining.SetToStart(data.AsString(), data.CharCount());
+            while (remaining.CharCount() > 0) {
+                int length = (remaining.CharCount() > chunkSize) ? chunkSize : remaining.CharCount();
+                chunk.SetToStart(remaining.AsString(), length);
                 // result is reused as scratch for each chunk digest and is overwritten by
                 // CombineTreeHashes at the end.
                 AwsRequestSigner.Sha256Hash(chunk, result);
-                chunkHashes.o(result.t(), result.W());
-                if (length == remaining.W()) {
-                    remaining.K();
+                chunkHashes.AppendUpTo(result.AsString(), result.CharCount());
+                if (length == remaining.CharCount()) {
+                    remaining.Reset();
                 } else {
-                    remaining.G(length);
+                    remaining.DropStart(length);
                 }
             }
             CombineTreeHashes(chunkHashes, result, hex);
@@ -585,32 +585,32 @@ namespace CloudStorage2 {
             TextBuilder3 level = new TextBuilder3();
             TextBuilder3 nextLevel = new TextBuilder3();
             TextBuilder3 pair = new TextBuilder3();
-            result.K();
-            nextLevel.E(hashes.t(), hashes.W());
+            result.Reset();
+            nextLevel.SetToStart(hashes.AsString(), hashes.CharCount());
             // The loop stops once a single 32-byte digest remains. A single input digest is
             // returned as is, without rehashing.
-            while (nextLevel.W() > 32) {
-                level.E(nextLevel.t(), nextLevel.W());
-                nextLevel.K();
-                while (!(level.W() < 64)) {
-                    pair.E(level.t(), 64);
+            while (nextLevel.CharCount() > 32) {
+                level.SetToStart(nextLevel.AsString(), nextLevel.CharCount());
+                nextLevel.Reset();
+                while (!(level.CharCount() < 64)) {
+                    pair.SetToStart(level.AsString(), 64);
                     AwsRequestSigner.Sha256Hash(pair, result);
-                    nextLevel.o(result.t(), result.W());
-                    if (64 == level.W()) {
-                        level.K();
+                    nextLevel.AppendUpTo(result.AsString(), result.CharCount());
+                    if (64 == level.CharCount()) {
+                        level.Reset();
                     } else {
-                        level.G(64);
+                        level.DropStart(64);
                     }
                 }
                 // This carries the unpaired trailing digest, if any, into the next level.
-                nextLevel.o(level.t(), level.W());
+                nextLevel.AppendUpTo(level.AsString(), level.CharCount());
             }
             // Hex output is used for headers. Raw bytes are kept when the root feeds a larger
             // tree, as part hashes do.
             if (hex) {
                 AwsRequestSigner.HexEncode(nextLevel, result);
             } else {
-                result.E(nextLevel.t(), nextLevel.W());
+                result.SetToStart(nextLevel.AsString(), nextLevel.CharCount());
             }
         }
         /// <summary>
@@ -630,9 +630,9 @@ namespace CloudStorage2 {
                 // The archive size is the sum of the listed part lengths. For example, ranges
                 // 0-1048575 and 1048576-1572863 give 1048576 + 524288 = 1572864.
                 archiveSize += part.GetEndOffset();
-                hexHash.y(part.GetNotes());
+                hexHash.SetTo(part.GetNotes());
                 AwsRequestSigner.Base64Encode(hexHash, hash);
-                partHashes.H(hash.t(), hash.W());
+                partHashes.H(hash.AsString(), hash.CharCount());
             }
         }
         /// <summary>
@@ -641,9 +641,9 @@ namespace CloudStorage2 {
         /// </summary>
         private void ValidateSnsTopic() {
             TextBuilder3 topic = new TextBuilder3();
-            topic.y(notifications.GetLabel());
-            topic.R();
-            if (!topic.b("arn:aws:sns")) {
+            topic.SetTo(notifications.GetLabel());
+            topic.TrimSpaces();
+            if (!topic.StartsWithIgnoreCase("arn:aws:sns")) {
                 throw new CodecException(202, "A valid SNS Topic must be set before attempting this operation.");
             }
         }
@@ -657,9 +657,9 @@ namespace CloudStorage2 {
             if (((CryptoProviderBase)this).GetCharCount(name) > 255)
                 throw new CodecException(202, "Vault name is too long (must be <= 255).");
             TextBuilder3 text = new TextBuilder3();
-            text.y(name);
-            for (int i = 0; i < text.W(); i++) {
-                char ch = text.Vo(i);
+            text.SetTo(name);
+            for (int i = 0; i < text.CharCount(); i++) {
+                char ch = text.CharAtIndex(i);
                 bool isDigit = (ch >= '0') && (ch <= '9');
                 bool isLetter = ((ch >= 'a') && (ch <= 'z')) || ((ch >= 'A') && (ch <= 'Z'));
                 if ((ch == '.') || (ch == '-') || (ch == '_') || isDigit || isLetter) { }
@@ -670,17 +670,17 @@ namespace CloudStorage2 {
         }
         private void UpdateUrl() {
             TextBuilder3 address = new TextBuilder3();
-            address.y("http");
+            address.SetTo("http");
             if (useSsl) {
-                address.o('s');
+                address.AppendCharacter('s');
             }
-            address.W("://glacier.");
-            if (region.W() == 0) {
-                region.y("us-east-1");
+            address.Add("://glacier.");
+            if (region.CharCount() == 0) {
+                region.SetTo("us-east-1");
             }
-            address.W(region.t());
-            address.W(".amazonaws.com");
-            ReadTextAsync(address.t());
+            address.Add(region.AsString());
+            address.Add(".amazonaws.com");
+            ReadTextAsync(address.AsString());
         }
         private string GetCompletedFilter() {
             if (jobCompletionFilter == 1) {
@@ -734,10 +734,10 @@ namespace CloudStorage2 {
         /// </summary>
         private int ParseEvents(string events) {
             TextBuilder3 text = new TextBuilder3();
-            text.y(events);
-            text.R();
-            bool archiveEvent = text.VR("archiveretrievalcompleted");
-            bool inventoryEvent = text.VR("inventoryretrievalcompleted");
+            text.SetTo(events);
+            text.TrimSpaces();
+            bool archiveEvent = text.ContainsIgnoreCase("archiveretrievalcompleted");
+            bool inventoryEvent = text.ContainsIgnoreCase("inventoryretrievalcompleted");
             if (archiveEvent && !inventoryEvent) return 1;
             else if (!archiveEvent & inventoryEvent) return 2;
             else if (archiveEvent & inventoryEvent) return 0;
@@ -762,23 +762,23 @@ namespace CloudStorage2 {
         /// </summary>
         private long GetRangeLength(string range) {
             TextBuilder3 text = new TextBuilder3();
-            text.y(range);
-            int dash = text.VV("-");
+            text.SetTo(range);
+            int dash = text.IndexOfText("-");
             if (dash > 0) {
-                text.G(dash + 1);
+                text.DropStart(dash + 1);
             }
-            long end = text.C();
+            long end = text.ParseLong();
             long start = GetRangeStart(range);
             return end - start + 1;
         }
         private long GetRangeStart(string range) {
             TextBuilder3 text = new TextBuilder3();
-            text.y(range);
-            int dash = text.VV("-");
+            text.SetTo(range);
+            int dash = text.IndexOfText("-");
             if (dash > 0) {
-                text.M(0, dash);
+                text.KeepRange(0, dash);
             }
-            return text.C();
+            return text.ParseLong();
         }
         private void ConfigureSigner() {
             signer.Reset();
@@ -789,16 +789,16 @@ namespace CloudStorage2 {
         /// call fetches them.
         /// </summary>
         public bool HasMoreJobs() {
-            return jobMarker.W() > 0;
+            return jobMarker.CharCount() > 0;
         }
         public bool HasMoreMultipartUploads() {
-            return multipartMarker.W() > 0;
+            return multipartMarker.CharCount() > 0;
         }
         public bool HasMoreParts() {
-            return partMarker.W() > 0;
+            return partMarker.CharCount() > 0;
         }
         public bool HasMoreVaults() {
-            return vaultMarker.W() > 0;
+            return vaultMarker.CharCount() > 0;
         }
         /// <summary>
         /// JSON array paths are 1-based, so item i is read at "[i+1]".
@@ -807,11 +807,11 @@ namespace CloudStorage2 {
             TextBuilder3 path = new TextBuilder3();
             ReadValue("/json/Marker", jobMarker);
             for (int count = CountElements("/json/JobList"), i = 0; i < count; i++) {
-                path.y("/json/JobList/");
-                path.W("[");
-                path.K(i + 1);
-                path.W("]/");
-                ParseJob(path.t(), false, true);
+                path.SetTo("/json/JobList/");
+                path.Add("[");
+                path.AppendInteger(i + 1);
+                path.Add("]/");
+                ParseJob(path.AsString(), false, true);
             }
         }
         /// <summary>
@@ -854,21 +854,21 @@ namespace CloudStorage2 {
             ReadField(prefix, "StatusCode", statusCode);
             ReadField(prefix, "StatusMessage", statusMessage);
             ReadField(prefix, "VaultARN", vaultArn);
-            job.SetMaxRetries(ParseJobAction(action.t()));
-            job.SetLocalPath(archive.t());
-            job.SetPosition(archiveSizeText.C());
-            job.SetRemotePath(archiveTreeHash.t());
-            job.SetVerbose(completed.J("true"));
-            job.SetMode(completionDate.t());
-            job.SetRoot(creationDate.t());
-            job.SetSize(inventorySize.C());
-            job.SetPathNamespace(description.t());
-            job.SetPathRoot(id.t());
-            job.SetSessionId(sha256TreeHash.t());
-            job.SetCursor(topic.t());
-            job.SetTimeout(ParseJobStatus(statusCode.t()));
-            job.SetLabel(statusMessage.t());
-            job.SetMetadata(vaultArn.t());
+            job.SetMaxRetries(ParseJobAction(action.AsString()));
+            job.SetLocalPath(archive.AsString());
+            job.SetPosition(archiveSizeText.ParseLong());
+            job.SetRemotePath(archiveTreeHash.AsString());
+            job.SetVerbose(completed.EqualsExactly("true"));
+            job.SetMode(completionDate.AsString());
+            job.SetRoot(creationDate.AsString());
+            job.SetSize(inventorySize.ParseLong());
+            job.SetPathNamespace(description.AsString());
+            job.SetPathRoot(id.AsString());
+            job.SetSessionId(sha256TreeHash.AsString());
+            job.SetCursor(topic.AsString());
+            job.SetTimeout(ParseJobStatus(statusCode.AsString()));
+            job.SetLabel(statusMessage.AsString());
+            job.SetMetadata(vaultArn.AsString());
             jobs.Add(job);
             if (raise) RaiseJobList(job.GetMaxRetries(), job.GetLocalPath(), job.GetPosition(), job.GetRemotePath(), job.GetVerbose(), job.GetMode(), job.GetRoot(), job.GetPathNamespace(), job.GetPathRoot(), job.GetCursor(), job.GetSessionId(), job.GetTimeout(), job.GetLabel(), job.GetMetadata(), job.GetSize());
         }
@@ -881,19 +881,19 @@ namespace CloudStorage2 {
             TextBuilder3 itemPath = new TextBuilder3();
             int count = CountElements(path);
             for (int i = 1; i <= count; i++) {
-                itemPath.y(path);
-                itemPath.o('[');
-                itemPath.K(i);
-                itemPath.o(']');
-                itemPath.o('/');
-                ReadValue(itemPath.t(), result);
-                values.R(result.t());
+                itemPath.SetTo(path);
+                itemPath.AppendCharacter('[');
+                itemPath.AppendInteger(i);
+                itemPath.AppendCharacter(']');
+                itemPath.AppendCharacter('/');
+                ReadValue(itemPath.AsString(), result);
+                values.R(result.AsString());
             }
             TextBuilder3 joined = new TextBuilder3();
             JoinValues(values, ",", joined);
-            result.y("[");
-            result.W(joined.t());
-            result.W("]");
+            result.SetTo("[");
+            result.Add(joined.AsString());
+            result.Add("]");
         }
         private void ParseMultipartUploadList() {
             TextBuilder3 description = new TextBuilder3();
@@ -905,22 +905,22 @@ namespace CloudStorage2 {
             ReadValue("/json/Marker", multipartMarker);
             for (int count = CountElements("/json/UploadsList"), i = 0; i < count; i++) {
                 Profile upload = new Profile();
-                path.y("/json/UploadsList/");
-                path.W("[");
-                path.K(i+1);
-                path.W("]/");
-                ReadField(path.t(), "ArchiveDescription", description);
-                ReadField(path.t(), "CreationDate", creationDate);
-                ReadField(path.t(), "MultipartUploadId", id);
-                ReadField(path.t(), "PartSizeInBytes", partSize);
-                ReadField(path.t(), "VaultARN", vaultArn);
-                upload.SetTitle(description.t());
-                upload.SetSubtitle(creationDate.t());
-                upload.SetCaption(id.t());
-                upload.SetFooter(vaultArn.t());
+                path.SetTo("/json/UploadsList/");
+                path.Add("[");
+                path.AppendInteger(i+1);
+                path.Add("]/");
+                ReadField(path.AsString(), "ArchiveDescription", description);
+                ReadField(path.AsString(), "CreationDate", creationDate);
+                ReadField(path.AsString(), "MultipartUploadId", id);
+                ReadField(path.AsString(), "PartSizeInBytes", partSize);
+                ReadField(path.AsString(), "VaultARN", vaultArn);
+                upload.SetTitle(description.AsString());
+                upload.SetSubtitle(creationDate.AsString());
+                upload.SetCaption(id.AsString());
+                upload.SetFooter(vaultArn.AsString());
                 // The part size arrives in bytes and is stored in MB. 4194304 becomes 4, and sizes
                 // are truncated down.
-                upload.SetRank((int)(partSize.C() / 1024 / 1024));
+                upload.SetRank((int)(partSize.ParseLong() / 1024 / 1024));
                 multipartUploads.Add(upload);
                 RaiseMultipartUploadList(upload.GetTitle(), upload.GetSubtitle(), upload.GetCaption(), upload.GetFooter(), upload.GetRank());
             }
@@ -930,8 +930,8 @@ namespace CloudStorage2 {
             TextBuilder3 topic = new TextBuilder3();
             ReadValue("/json/SNSTopic", topic);
             ReadJsonArray("/json/Events", events);
-            notifications.SetLabel(topic.t());
-            notifications.SetCount(ParseEvents(events.t()));
+            notifications.SetLabel(topic.AsString());
+            notifications.SetCount(ParseEvents(events.AsString()));
         }
         private void ParsePartList() {
             TextBuilder3 description = new TextBuilder3();
@@ -950,22 +950,22 @@ namespace CloudStorage2 {
             ReadValue("/json/VaultARN", vaultArn);
             // The listed part size replaces the configured one, so later part uploads against this
             // upload use matching offsets.
-            partSizeMb = (int)(partSize.C() / 1024 / 1024);
+            partSizeMb = (int)(partSize.ParseLong() / 1024 / 1024);
             for (int count = CountElements("/json/Parts"), i = 0; i < count; i++) {
                 Segment2 part = new Segment2();
-                path.y("/json/Parts/");
-                path.W("[");
-                path.K(i + 1);
-                path.W("]/");
-                ReadField(path.t(), "RangeInBytes", range);
-                ReadField(path.t(), "SHA256TreeHash", hash);
-                part.SetPrimaryText(description.t());
-                part.SetSecondaryText(creationDate.t());
-                part.SetTertiaryText(id.t());
-                part.SetEndOffset(GetRangeLength(range.t()));
-                part.SetStartOffset(GetRangeStart(range.t()));
-                part.SetReference(vaultArn.t());
-                part.SetNotes(hash.t());
+                path.SetTo("/json/Parts/");
+                path.Add("[");
+                path.AppendInteger(i + 1);
+                path.Add("]/");
+                ReadField(path.AsString(), "RangeInBytes", range);
+                ReadField(path.AsString(), "SHA256TreeHash", hash);
+                part.SetPrimaryText(description.AsString());
+                part.SetSecondaryText(creationDate.AsString());
+                part.SetTertiaryText(id.AsString());
+                part.SetEndOffset(GetRangeLength(range.AsString()));
+                part.SetStartOffset(GetRangeStart(range.AsString()));
+                part.SetReference(vaultArn.AsString());
+                part.SetNotes(hash.AsString());
                 parts.Add(part);
                 RaisePartList(part.GetPrimaryText(), part.GetSecondaryText(), part.GetTertiaryText(), part.GetStartOffset(), part.GetEndOffset(), part.GetNotes(), part.GetReference());
             }
@@ -974,11 +974,11 @@ namespace CloudStorage2 {
             TextBuilder3 path = new TextBuilder3();
             ReadValue("/json/Marker", vaultMarker);
             for (int count = CountElements("/json/VaultList"), i = 0; i < count; i++) {
-                path.y("/json/VaultList/");
-                path.W("[");
-                path.K(i + 1);
-                path.W("]/");
-                ParseVault(path.t(), false, true);
+                path.SetTo("/json/VaultList/");
+                path.Add("[");
+                path.AppendInteger(i + 1);
+                path.Add("]/");
+                ParseVault(path.AsString(), false, true);
             }
         }
         /// <summary>
@@ -1001,12 +1001,12 @@ namespace CloudStorage2 {
             ReadField(prefix, "SizeInBytes", sizeInBytes);
             ReadField(prefix, "VaultARN", vaultArn);
             ReadField(prefix, "VaultName", name);
-            vault.SetLabelThree(creationDate.t());
-            vault.SetLabelFour(lastInventoryDate.t());
-            vault.SetPriority(archiveCount.v());
-            vault.SetDuration(sizeInBytes.C());
-            vault.SetLabelOne(vaultArn.t());
-            vault.SetLabelTwo(name.t());
+            vault.SetLabelThree(creationDate.AsString());
+            vault.SetLabelFour(lastInventoryDate.AsString());
+            vault.SetPriority(archiveCount.ParseInt());
+            vault.SetDuration(sizeInBytes.ParseLong());
+            vault.SetLabelOne(vaultArn.AsString());
+            vault.SetLabelTwo(name.AsString());
             vaults.Add(vault);
             if (raise) RaiseVaultList(vault.GetLabelThree(), vault.GetLabelFour(), vault.GetLabelOne(), vault.GetLabelTwo(), vault.GetPriority(), vault.GetDuration());
         }
@@ -1031,7 +1031,7 @@ namespace CloudStorage2 {
                     byte[] buffer = new byte[65536];
                     int count = 0;
                     while ((count = await stream.ReadIntoAsync(buffer)) > 0) {
-                        output.b(buffer, count);
+                        output.AddBytes(buffer, count);
                     }
                     buffer = null;
                 } catch (System.Exception) {
@@ -1056,115 +1056,115 @@ namespace CloudStorage2 {
             RequestHeaders2.Clear();
             AddHeader2("x-amz-glacier-version", "2012-06-01");
             if (operation == 8) {
-                AddHeader2("x-amz-archive-description", archiveDescription.t());
+                AddHeader2("x-amz-archive-description", archiveDescription.AsString());
             } else if (operation == 12) {
-                if (outputByteRange.W() > 0) {
-                    value.y("bytes=");
-                    value.W(outputByteRange.t());
-                    AddHeader2("Range", value.t());
+                if (outputByteRange.CharCount() > 0) {
+                    value.SetTo("bytes=");
+                    value.Add(outputByteRange.AsString());
+                    AddHeader2("Range", value.AsString());
                 }
             } else if (operation == 14) {
                 // The part size is sent in bytes. The default of 1 MB gives 1048576, and 4 gives
                 // 4194304. The long cast keeps large MB values from overflowing int.
-                value.D((long)partSizeMb * 1024 * 1024);
-                AddHeader2("x-amz-archive-description", archiveDescription.t());
-                AddHeader2("x-amz-part-size", value.t());
+                value.AppendLongValue((long)partSizeMb * 1024 * 1024);
+                AddHeader2("x-amz-archive-description", archiveDescription.AsString());
+                AddHeader2("x-amz-part-size", value.AsString());
             } else if (operation == 19) {
                 AddHeader2("Content-Type", "application/octet-stream");
             } else if (operation == 15) {
                 // Completing an upload sends the tree hash over all parts and the total archive
                 // size, both taken from CollectPartHashes or the upload calls.
                 TextBuilder3 hash = new TextBuilder3();
-                value.D(archiveSize);
+                value.AppendLongValue(archiveSize);
                 ComputePartsTreeHash(hash);
-                AddHeader2("x-amz-sha256-tree-hash", hash.t());
-                AddHeader2("x-amz-archive-size", value.t());
+                AddHeader2("x-amz-sha256-tree-hash", hash.AsString());
+                AddHeader2("x-amz-archive-size", value.AsString());
             }
             QueryTokenizer lines = new QueryTokenizer();
             NameValue header = null;
             // Extra headers are "Name: value" lines separated by CRLF. A line without a colon
             // continues the previous header, joined with a space. Such lines before the first
             // header are dropped.
-            lines.M(otherHeaders.t(), "\r\n");
+            lines.M(otherHeaders.AsString(), "\r\n");
             lines.i(true);
             while (lines.o()) {
-                value.y(lines.G());
-                int colon = value.Vi(':');
+                value.SetTo(lines.G());
+                int colon = value.IndexOfChar(':');
                 if (colon >= 0) {
                     header = new NameValue();
-                    header.SetFirstAt(value.t(), colon);
+                    header.SetFirstAt(value.AsString(), colon);
                     value.Vl(colon + 1);
-                    value.J();
-                    header.SetSecond(value.t());
+                    value.TrimWhiteSpace();
+                    header.SetSecond(value.AsString());
                     RequestHeaders2.Add(header);
                 } else if (header != null) {
-                    value.J();
+                    value.TrimWhiteSpace();
                     header.AppendSecond(" ");
-                    header.AppendSecond(value.t());
+                    header.AppendSecond(value.AsString());
                 }
             }
         }
         private void GetHttpMethod(TextBuilder3 method) {
             switch (operation) {
                 case 1:
-                    method.y("PUT");
+                    method.SetTo("PUT");
                     break;
                 case 2:
-                    method.y("DELETE");
+                    method.SetTo("DELETE");
                     break;
                 case 3:
-                    method.y("GET");
+                    method.SetTo("GET");
                     break;
                 case 4:
-                    method.y("GET");
+                    method.SetTo("GET");
                     break;
                 case 5:
-                    method.y("PUT");
+                    method.SetTo("PUT");
                     break;
                 case 6:
-                    method.y("GET");
+                    method.SetTo("GET");
                     break;
                 case 7:
-                    method.y("DELETE");
+                    method.SetTo("DELETE");
                     break;
                 case 8:
-                    method.y("POST");
+                    method.SetTo("POST");
                     break;
                 case 9:
-                    method.y("DELETE");
+                    method.SetTo("DELETE");
                     break;
                 case 10:
-                    method.y("POST");
+                    method.SetTo("POST");
                     break;
                 case 11:
-                    method.y("GET");
+                    method.SetTo("GET");
                     break;
                 case 12:
-                    method.y("GET");
+                    method.SetTo("GET");
                     break;
                 case 13:
-                    method.y("GET");
+                    method.SetTo("GET");
                     break;
                 case 14:
-                    method.y("POST");
+                    method.SetTo("POST");
                     break;
                 case 15:
-                    method.y("POST");
+                    method.SetTo("POST");
                     break;
                 case 16:
-                    method.y("DELETE");
+                    method.SetTo("DELETE");
                     break;
                 case 17:
-                    method.y("GET");
+                    method.SetTo("GET");
                     break;
                 case 18:
-                    method.y("GET");
+                    method.SetTo("GET");
                     break;
                 case 19:
-                    method.y("PUT");
+                    method.SetTo("PUT");
                     break;
                 default:
-                    method.y("GET");
+                    method.SetTo("GET");
                     break;
             }
         }
@@ -1173,12 +1173,12 @@ namespace CloudStorage2 {
             StringPair2 header = null;
             for (int i = 0; i < RequestHeaders2.Count; i++) {
                 header = (StringPair2)RequestHeaders2[i];
-                headers.W(header.GetFirst());
-                headers.W(": ");
-                headers.W(header.GetSecond());
-                headers.W("\r\n");
+                headers.Add(header.GetFirst());
+                headers.Add(": ");
+                headers.Add(header.GetSecond());
+                headers.Add("\r\n");
             }
-            base.SetReferrer(headers.t());
+            base.SetReferrer(headers.AsString());
         }
         private async Task BuildRequestBodyAsync() {
             TextBuilder3 body = new TextBuilder3();
@@ -1187,76 +1187,76 @@ namespace CloudStorage2 {
             switch (operation) {
                 case 10:
                     if (jobType==0) {
-                        body.W("{\r\n");
-                        body.W("\"Type\":\"archive-retrieval\",\r\n");
-                        body.W("\"ArchiveId\":\"");
-                        body.W(archiveId.t());
-                        body.W("\",\r\n\"Description\":\"");
-                        body.W(jobDescription.t());
-                        body.W("\",\r\n");
-                        if (retrievalByteRange.W() > 0) {
-                            body.W("\"RetrievalByteRange\":\"");
-                            body.W(retrievalByteRange.t());
-                            body.W("\",\r\n");
+                        body.Add("{\r\n");
+                        body.Add("\"Type\":\"archive-retrieval\",\r\n");
+                        body.Add("\"ArchiveId\":\"");
+                        body.Add(archiveId.AsString());
+                        body.Add("\",\r\n\"Description\":\"");
+                        body.Add(jobDescription.AsString());
+                        body.Add("\",\r\n");
+                        if (retrievalByteRange.CharCount() > 0) {
+                            body.Add("\"RetrievalByteRange\":\"");
+                            body.Add(retrievalByteRange.AsString());
+                            body.Add("\",\r\n");
                         }
-                        body.W("\"SNSTopic\":\"");
-                        body.W(snsTopic.t());
-                        body.W("\"\r\n}");
+                        body.Add("\"SNSTopic\":\"");
+                        body.Add(snsTopic.AsString());
+                        body.Add("\"\r\n}");
                     } else if (jobType==1) {
-                        body.W("{\r\n");
-                        body.W("\"Type\":\"inventory-retrieval\",\r\n");
-                        body.W("\"Description\":\"");
-                        body.W(jobDescription.t());
-                        body.W("\",\r\n\"Format\":\"");
-                        body.W(GetInventoryFormat());
-                        body.W("\",\r\n\"SNSTopic\":\"");
-                        body.W(snsTopic.t());
-                        body.W("\"\r\n}");
+                        body.Add("{\r\n");
+                        body.Add("\"Type\":\"inventory-retrieval\",\r\n");
+                        body.Add("\"Description\":\"");
+                        body.Add(jobDescription.AsString());
+                        body.Add("\",\r\n\"Format\":\"");
+                        body.Add(GetInventoryFormat());
+                        body.Add("\",\r\n\"SNSTopic\":\"");
+                        body.Add(snsTopic.AsString());
+                        body.Add("\"\r\n}");
                     }
                     break;
                 case 5:
-                    body.W("{\r\n");
-                    body.W("\"SNSTopic\":\"");
-                    body.W(notifications.GetLabel());
-                    body.W("\",\r\n\"Events\":");
-                    body.W(FormatEvents(notifications.GetCount()));
-                    body.W("\r\n}");
+                    body.Add("{\r\n");
+                    body.Add("\"SNSTopic\":\"");
+                    body.Add(notifications.GetLabel());
+                    body.Add("\",\r\n\"Events\":");
+                    body.Add(FormatEvents(notifications.GetCount()));
+                    body.Add("\r\n}");
                     break;
                 case 8:
                     await WriteBodyAsync(body);
                     ComputeTreeHash(body, hash, true);
-                    AddHeader2("x-amz-sha256-tree-hash", hash.t());
+                    AddHeader2("x-amz-sha256-tree-hash", hash.AsString());
                     break;
                 case 19:
                     await WriteBodyAsync(body);
                     long partSize = (long)partSizeMb * 1024 * 1024;
                     long start = partIndex * partSize;
-                    long end = body.W() + start - 1;
+                    long end = body.CharCount() + start - 1;
                     // The running size and the part hash list grow with each uploaded part. Both
                     // are reset by InitiateMultipartUploadAsync and read when the upload is
                     // completed.
-                    archiveSize += body.W();
+                    archiveSize += body.CharCount();
                     // The raw part root is kept for the final tree. Its hex form goes in this
                     // request's header.
                     ComputeTreeHash(body, partHash, false);
-                    partHashes.H(partHash.t(), partHash.W());
+                    partHashes.H(partHash.AsString(), partHash.CharCount());
                     AwsRequestSigner.HexEncode(partHash, hash);
-                    AddHeader2("x-amz-sha256-tree-hash", hash.t());
-                    partHash.y("bytes ");
-                    partHash.D(start);
-                    partHash.W("-");
-                    partHash.D(end);
-                    partHash.W("/*");
-                    AddHeader2("Content-Range", partHash.t());
+                    AddHeader2("x-amz-sha256-tree-hash", hash.AsString());
+                    partHash.SetTo("bytes ");
+                    partHash.AppendLongValue(start);
+                    partHash.Add("-");
+                    partHash.AppendLongValue(end);
+                    partHash.Add("/*");
+                    AddHeader2("Content-Range", partHash.AsString());
                     break;
             }
             // The content hash is taken over the final body, which is empty for operations that
             // send no body. The signer always uses it, but only archive and part uploads also send
             // it as a header.
-            SetBody(StringUtil.fd(body.t()));
+            SetBody(StringUtil.fd(body.AsString()));
             AwsRequestSigner.HashSha256Hex(body, contentHash);
             if (operation == 8 || operation == 19) {
-                AddHeader2("x-amz-content-sha256", contentHash.t());
+                AddHeader2("x-amz-content-sha256", contentHash.AsString());
             }
         }
         /// <summary>
@@ -1266,36 +1266,36 @@ namespace CloudStorage2 {
         /// </summary>
         private void BuildRequestPath(TextBuilder3 path) {
             CustomHeaders.Clear();
-            path.y(GetLocalFileStore());
-            int queryIndex = path.Vi('?');
+            path.SetTo(GetLocalFileStore());
+            int queryIndex = path.IndexOfChar('?');
             if (queryIndex > -1) {
                 StringList pairs = new StringList();
-                ReadHeaderValues(path.Va(queryIndex + 1), "&", pairs);
-                path.M(0, queryIndex);
+                ReadHeaderValues(path.TextFrom(queryIndex + 1), "&", pairs);
+                path.KeepRange(0, queryIndex);
                 TextBuilder3 name = new TextBuilder3();
                 TextBuilder3 value = new TextBuilder3();
                 for (int i = 0; i < pairs.o(); i++) {
-                    name.y(pairs.o(i));
-                    int equals = name.Vi('=');
+                    name.SetTo(pairs.o(i));
+                    int equals = name.IndexOfChar('=');
                     // A name with no value, or one ending in '=', gets an empty value.
-                    if (equals > 0 && equals < name.W() - 1) {
-                        value.y(name.Va(equals + 1));
+                    if (equals > 0 && equals < name.CharCount() - 1) {
+                        value.SetTo(name.TextFrom(equals + 1));
                     } else {
-                        value.K();
+                        value.Reset();
                     }
-                    name.M(0, equals);
-                    AddCustomHeader(name.t(), value.t());
+                    name.KeepRange(0, equals);
+                    AddCustomHeader(name.AsString(), value.AsString());
                 }
             }
             switch (operation) {
                 case 1:
                 case 2:
                 case 3:
-                    path.W("/-/vaults/[VAULTNAME]");
+                    path.Add("/-/vaults/[VAULTNAME]");
                     break;
                 case 4:
-                    path.W("/-/vaults");
-                    AddHeader("marker", vaultMarker.t());
+                    path.Add("/-/vaults");
+                    AddHeader("marker", vaultMarker.AsString());
                     // A limit is sent only for values 1 to 999. At 1000 or above, or at 0 or
                     // below, the service default applies.
                     if (maxVaultResults > 0 && maxVaultResults < 1000) {
@@ -1305,38 +1305,38 @@ namespace CloudStorage2 {
                 case 5:
                 case 6:
                 case 7:
-                    path.W("/-/vaults/[VAULTNAME]/notification-configuration");
+                    path.Add("/-/vaults/[VAULTNAME]/notification-configuration");
                     break;
                 case 8:
-                    path.W("/-/vaults/[VAULTNAME]/archives");
+                    path.Add("/-/vaults/[VAULTNAME]/archives");
                     break;
                 case 9:
-                    path.W("/-/vaults/[VAULTNAME]/archives/[ARCHIVEID]");
+                    path.Add("/-/vaults/[VAULTNAME]/archives/[ARCHIVEID]");
                     break;
                 case 10:
-                    path.W("/-/vaults/[VAULTNAME]/jobs");
+                    path.Add("/-/vaults/[VAULTNAME]/jobs");
                     break;
                 case 13:
-                    path.W("/-/vaults/[VAULTNAME]/jobs");
+                    path.Add("/-/vaults/[VAULTNAME]/jobs");
                     AddHeader("completed", GetCompletedFilter());
-                    AddHeader("marker", jobMarker.t());
+                    AddHeader("marker", jobMarker.AsString());
                     AddHeader("statuscode", GetStatusFilter());
                     if (maxJobResults > 0 && maxJobResults < 1000) {
                         AddCustomIntHeader("limit", maxJobResults);
                     }
                     break;
                 case 11:
-                    path.W("/-/vaults/[VAULTNAME]/jobs/[JOBID]");
+                    path.Add("/-/vaults/[VAULTNAME]/jobs/[JOBID]");
                     break;
                 case 12:
-                    path.W("/-/vaults/[VAULTNAME]/jobs/[JOBID]/output");
+                    path.Add("/-/vaults/[VAULTNAME]/jobs/[JOBID]/output");
                     break;
                 case 14:
-                    path.W("/-/vaults/[VAULTNAME]/multipart-uploads");
+                    path.Add("/-/vaults/[VAULTNAME]/multipart-uploads");
                     break;
                 case 18:
-                    path.W("/-/vaults/[VAULTNAME]/multipart-uploads");
-                    AddHeader("marker", multipartMarker.t());
+                    path.Add("/-/vaults/[VAULTNAME]/multipart-uploads");
+                    AddHeader("marker", multipartMarker.AsString());
                     if (maxMultipartUploadResults > 0 && maxMultipartUploadResults < 1000) {
                         AddCustomIntHeader("limit", maxMultipartUploadResults);
                     }
@@ -1344,11 +1344,11 @@ namespace CloudStorage2 {
                 case 15:
                 case 16:
                 case 19:
-                    path.W("/-/vaults/[VAULTNAME]/multipart-uploads/[MULUPLOADID]");
+                    path.Add("/-/vaults/[VAULTNAME]/multipart-uploads/[MULUPLOADID]");
                     break;
                 case 17:
-                    path.W("/-/vaults/[VAULTNAME]/multipart-uploads/[MULUPLOADID]");
-                    AddHeader("marker", partMarker.t());
+                    path.Add("/-/vaults/[VAULTNAME]/multipart-uploads/[MULUPLOADID]");
+                    AddHeader("marker", partMarker.AsString());
                     if (maxPartResults > 0 && maxPartResults < 1000) {
                         AddCustomIntHeader("limit", maxPartResults);
                     }
@@ -1356,18 +1356,18 @@ namespace CloudStorage2 {
             }
             // Placeholders are replaced after the switch, with each id URL-encoded. An operation
             // that lacks a placeholder ignores the unused ids.
-            path.n("[VAULTNAME]", EncodePathSegment(vaultName.t()));
-            path.n("[ARCHIVEID]", EncodePathSegment(archiveId.t()));
-            path.n("[JOBID]", EncodePathSegment(jobId.t()));
-            path.n("[MULUPLOADID]", EncodePathSegment(uploadId.t()));
+            path.ReplaceAll("[VAULTNAME]", EncodePathSegment(vaultName.AsString()));
+            path.ReplaceAll("[ARCHIVEID]", EncodePathSegment(archiveId.AsString()));
+            path.ReplaceAll("[JOBID]", EncodePathSegment(jobId.AsString()));
+            path.ReplaceAll("[MULUPLOADID]", EncodePathSegment(uploadId.AsString()));
             // Parameters are appended in the order they were added: '?' before the first, '&'
             // before the rest.
             for (int i = 0; i < CustomHeaders.Count; i++) {
                 StringPair2 parameter = (StringPair2)CustomHeaders[i];
-                path.o(i > 0 ? '&' : '?');
-                path.Vc(parameter.GetFirst());
-                path.o('=');
-                path.Vc(parameter.GetSecond());
+                path.AppendCharacter(i > 0 ? '&' : '?');
+                path.AddUrlEncoded(parameter.GetFirst());
+                path.AppendCharacter('=');
+                path.AddUrlEncoded(parameter.GetSecond());
             }
         }
         /// <summary>
@@ -1379,9 +1379,9 @@ namespace CloudStorage2 {
             TextBuilder3 tempFile = new TextBuilder3();
             if (HasEncryption()) {
                 ReadTempFileName(tempFile);
-                await TransferDataAsync(tempFile.t(), true, outputData, UploadStream);
-                await ReadContentAsync(body, tempFile.t());
-                DeleteFileQuietly(tempFile.t());
+                await TransferDataAsync(tempFile.AsString(), true, outputData, UploadStream);
+                await ReadContentAsync(body, tempFile.AsString());
+                DeleteFileQuietly(tempFile.AsString());
             } else if (UploadStream != null) {
                 await ReadContentAsync(body, "");
             } else if (LocalFile.D() > 0) {
@@ -1390,10 +1390,10 @@ namespace CloudStorage2 {
                 }
                 await ReadContentAsync(body, "");
             } else {
-                body.a(outputData.ToBytes());
+                body.SetToBytes(outputData.ToBytes());
             }
             // Progress starts once the full body length is known.
-            BeginProgressOnce(body.W());
+            BeginProgressOnce(body.CharCount());
         }
         /// <summary>
         /// Only the results the current operation replaces are cleared. Paged lists are kept when
@@ -1403,10 +1403,10 @@ namespace CloudStorage2 {
         private void ClearResults() {
             switch (operation) {
                 case 1:
-                    location.K();
+                    location.Reset();
                     break;
                 case 4:
-                    if (!base.AccumulatePages || vaultMarker.W() == 0) vaults.Clear();
+                    if (!base.AccumulatePages || vaultMarker.CharCount() == 0) vaults.Clear();
                     break;
                 case 3:
                     vaults.Clear();
@@ -1416,40 +1416,40 @@ namespace CloudStorage2 {
                     notifications.ResetBadge();
                     break;
                 case 8:
-                    location.K();
-                    archiveId.K();
+                    location.Reset();
+                    archiveId.Reset();
                     break;
                 case 10:
-                    location.K();
-                    jobId.K();
+                    location.Reset();
+                    jobId.Reset();
                     break;
                 case 11:
                     jobs.Clear();
                     break;
                 case 13:
-                    if (!base.AccumulatePages || jobMarker.W() == 0) jobs.Clear();
+                    if (!base.AccumulatePages || jobMarker.CharCount() == 0) jobs.Clear();
                     break;
                 case 14:
-                    location.K();
-                    uploadId.K();
+                    location.Reset();
+                    uploadId.Reset();
                     parts.Clear();
                     break;
                 case 17:
-                    if (!base.AccumulatePages || partMarker.W() == 0) parts.Clear();
+                    if (!base.AccumulatePages || partMarker.CharCount() == 0) parts.Clear();
                     break;
                 case 18:
-                    if (!base.AccumulatePages || multipartMarker.W() == 0) multipartUploads.Clear();
+                    if (!base.AccumulatePages || multipartMarker.CharCount() == 0) multipartUploads.Clear();
                     break;
                 case 15:
-                    location.K();
-                    archiveId.K();
+                    location.Reset();
+                    archiveId.Reset();
                     break;
             }
             // The request id always belongs to the latest call only.
-            requestId.K();
+            requestId.Reset();
         }
         private void ReadResponseText(TextBuilder3 result) {
-            result.a(GetOutputBytes());
+            result.SetToBytes(GetOutputBytes());
         }
         /// <summary>
         /// Takes the region from between "glacier." and ".amazonaws.com" in the address. If that
@@ -1457,11 +1457,11 @@ namespace CloudStorage2 {
         /// </summary>
         private void GetRegionFromUrl(string address, TextBuilder3 result) {
             try {
-                result.y(address);
-                result.R();
-                result.M(result.VV("glacier.") + 8, result.VV(".amazonaws.com"));
+                result.SetTo(address);
+                result.TrimSpaces();
+                result.KeepRange(result.IndexOfText("glacier.") + 8, result.IndexOfText(".amazonaws.com"));
             } catch (System.Exception) {
-                result.y((region.W() > 0) ? region.t() : "us-east-1");
+                result.SetTo((region.CharCount() > 0) ? region.AsString() : "us-east-1");
             }
         }
         /// <summary>
@@ -1473,8 +1473,8 @@ namespace CloudStorage2 {
             TextBuilder3 authorization = new TextBuilder3();
             GetRegionFromUrl(address, regionName);
             ConfigureSigner();
-            signer.SignRequestV4(false, method, regionName.t(), address, CustomHeaders, RequestHeaders2, contentHash.t(), authorization);
-            SetAuthorizationHeader(authorization.t());
+            signer.SignRequestV4(false, method, regionName.AsString(), address, CustomHeaders, RequestHeaders2, contentHash.AsString(), authorization);
+            SetAuthorizationHeader(authorization.AsString());
         }
         /// <summary>
         /// The order matters. Results are cleared before sending so that a failed call never leaves
@@ -1492,18 +1492,18 @@ namespace CloudStorage2 {
             await BuildRequestBodyAsync();
             try {
                 GetHttpMethod(method);
-                SignRequest(method.t(), path.t());
+                SignRequest(method.AsString(), path.AsString());
                 ApplyHeaders();
-                await SendHttpRequestAsync(method, path.t());
+                await SendHttpRequestAsync(method, path.AsString());
             } finally {
                 EndProgress();
             }
             // The request id is recorded for every operation before the reply is parsed by
             // operation.
-            requestId.y(FindHeaderValue("x-amzn-RequestId"));
+            requestId.SetTo(FindHeaderValue("x-amzn-RequestId"));
             switch (operation) {
                 case 1:
-                    location.y(FindHeaderValue("Location"));
+                    location.SetTo(FindHeaderValue("Location"));
                     break;
                 case 2:
                     break;
@@ -1521,29 +1521,29 @@ namespace CloudStorage2 {
                 case 7:
                     break;
                 case 8:
-                    location.y(FindHeaderValue("Location"));
-                    archiveId.y(FindHeaderValue("x-amz-archive-id"));
+                    location.SetTo(FindHeaderValue("Location"));
+                    archiveId.SetTo(FindHeaderValue("x-amz-archive-id"));
                     break;
                 case 9:
                     break;
                 case 10:
-                    location.y(FindHeaderValue("Location"));
-                    jobId.y(FindHeaderValue("x-amz-job-id"));
+                    location.SetTo(FindHeaderValue("Location"));
+                    jobId.SetTo(FindHeaderValue("x-amz-job-id"));
                     break;
                 case 11:
                     ParseJob("/json/", true, false);
                     break;
                 case 12:
-                    contentType.y(FindHeaderValue("Content-Type"));
+                    contentType.SetTo(FindHeaderValue("Content-Type"));
                     // A binary reply is archive data and carries its own tree hash for checking.
                     // Any other type is an inventory or text reply and goes to outputText instead.
-                    if (contentType.VR("application/octet-stream")) {
+                    if (contentType.ContainsIgnoreCase("application/octet-stream")) {
                         // With encryption on, the binary data is handled through the download temp
                         // file in GetJobOutputAsync, not copied here.
                         if (!HasEncryption()) {
                             ReadRequestData(outputData);
-                            outputText.K();
-                            treeHash.y(FindHeaderValue("x-amz-sha256-tree-hash"));
+                            outputText.Reset();
+                            treeHash.SetTo(FindHeaderValue("x-amz-sha256-tree-hash"));
                         }
                     } else {
                         ReadResponseText(outputText);
@@ -1554,12 +1554,12 @@ namespace CloudStorage2 {
                     ParseJobList();
                     break;
                 case 14:
-                    location.y(FindHeaderValue("Location"));
-                    uploadId.y(FindHeaderValue("x-amz-multipart-upload-id"));
+                    location.SetTo(FindHeaderValue("Location"));
+                    uploadId.SetTo(FindHeaderValue("x-amz-multipart-upload-id"));
                     break;
                 case 15:
-                    location.y(FindHeaderValue("Location"));
-                    archiveId.y(FindHeaderValue("x-amz-archive-id"));
+                    location.SetTo(FindHeaderValue("Location"));
+                    archiveId.SetTo(FindHeaderValue("x-amz-archive-id"));
                     break;
                 case 16:
                     break;
@@ -1570,7 +1570,7 @@ namespace CloudStorage2 {
                     ParseMultipartUploadList();
                     break;
                 case 19:
-                    treeHash.y(FindHeaderValue("x-amz-sha256-tree-hash"));
+                    treeHash.SetTo(FindHeaderValue("x-amz-sha256-tree-hash"));
                     break;
             }
         }
@@ -1588,15 +1588,15 @@ namespace CloudStorage2 {
             xmlParser.ResetParser();
             xmlParser.SetBuildDom(true);
             try {
-                if (method.u("GET")) {
+                if (method.EqualsNoCase("GET")) {
                     await ((HttpSession)this).PostAsync(address);
-                } else if (method.u("POST")){
+                } else if (method.EqualsNoCase("POST")){
                     await ((HttpSession)this).HeadAsync(address);
-                } else if (method.u("PUT")) {
+                } else if (method.EqualsNoCase("PUT")) {
                     await OptionsAsync(address);
-                } else if (method.u("DELETE")) {
+                } else if (method.EqualsNoCase("DELETE")) {
                     await ((HttpSession)this).GetAsync(address);
-                } else if (method.u("HEAD")) {
+                } else if (method.EqualsNoCase("HEAD")) {
                     await ((HttpSession)this).PutAsync(address);
                 }
             } catch (CodecException ex) {
@@ -1609,39 +1609,39 @@ namespace CloudStorage2 {
             if (failed == 1) {
                 TextBuilder3 responseText = new TextBuilder3();
                 TextBuilder3 message = new TextBuilder3();
-                responseText.a(GetOutputBytes());
-                if (responseText.W() > 0) {
+                responseText.SetToBytes(GetOutputBytes());
+                if (responseText.CharCount() > 0) {
                     isJsonResponse = IsJsonResponse();
                     if (isJsonResponse) {
-                        await jsonReader.aD(responseText.t());
+                        await jsonReader.aD(responseText.AsString());
                         TextBuilder3 value = new TextBuilder3();
                         ReadValue("/json/code", value);
-                        if (value.W() > 0) {
-                            message.y(value.t());
-                            message.o(':');
+                        if (value.CharCount() > 0) {
+                            message.SetTo(value.AsString());
+                            message.AppendCharacter(':');
                         }
-                        value.K();
+                        value.Reset();
                         ReadValue("/json/message", value);
-                        message.W(value.t());
+                        message.Add(value.AsString());
                     } else if (IsXmlResponse()) {
-                        await xmlParser.AppendChunkAsync(responseText.t());
+                        await xmlParser.AppendChunkAsync(responseText.AsString());
                         if (xmlParser.MatchesPath("/Code")) {
                             xmlParser.ValidateXPath("/Code");
-                            message.y(xmlParser.GetNodeValue());
-                            message.o(':');
+                            message.SetTo(xmlParser.GetNodeValue());
+                            message.AppendCharacter(':');
                         }
                         if (xmlParser.MatchesPath("/Message")) {
                             xmlParser.ValidateXPath("/Message");
-                            message.W(xmlParser.GetNodeValue());
+                            message.Add(xmlParser.GetNodeValue());
                         }
                     }
                 }
                 // An empty or unparseable error body keeps the transport-level exception, so its
                 // code and detail are not lost.
-                if (message.W() == 0) {
+                if (message.CharCount() == 0) {
                     throw error;
                 }
-                throw new CodecException(600, message.t());
+                throw new CodecException(600, message.AsString());
             } else {
                 // Parsers are fed only on success. The shown parse routines read from whichever
                 // parser matched the Content-Type, so a reply that is neither JSON nor XML yields
@@ -1656,38 +1656,38 @@ namespace CloudStorage2 {
         }
         private bool IsJsonResponse() {
             TextBuilder3 contentType = new TextBuilder3();
-            contentType.y(FindHeaderValue("Content-Type"));
-            return contentType.VR("/json");
+            contentType.SetTo(FindHeaderValue("Content-Type"));
+            return contentType.ContainsIgnoreCase("/json");
         }
         private bool IsXmlResponse() {
             TextBuilder3 contentType = new TextBuilder3();
-            contentType.y(FindHeaderValue("Content-Type"));
-            return contentType.VR("/xml");
+            contentType.SetTo(FindHeaderValue("Content-Type"));
+            return contentType.ContainsIgnoreCase("/xml");
         }
         private void ReadField(string prefix, string name, TextBuilder3 value) {
             TextBuilder3 path = new TextBuilder3();
-            path.W(prefix);
-            path.W(name);
-            ReadValue(path.t(), value);
+            path.Add(prefix);
+            path.Add(name);
+            ReadValue(path.AsString(), value);
         }
         /// <summary>
         /// The output is cleared first, so a missing path yields empty. A JSON null also yields
         /// empty, and surrounding quotes are stripped.
         /// </summary>
         private void ReadValue(string path, TextBuilder3 value) {
-            value.K();
+            value.Reset();
             if (isJsonResponse) {
                 if (jsonReader.aN(path)) {
                     jsonReader.aK(path);
-                    value.y(jsonReader.tk());
-                    if (value.u("null")) {
-                        value.K();
+                    value.SetTo(jsonReader.tk());
+                    if (value.EqualsNoCase("null")) {
+                        value.Reset();
                     }
-                    value.Vf('"');
+                    value.TrimChar('"');
                 }
             } else if (xmlParser.MatchesPath(path)) {
                 xmlParser.ValidateXPath(path);
-                value.y(xmlParser.GetNodeValue());
+                value.SetTo(xmlParser.GetNodeValue());
             }
         }
         /// <summary>

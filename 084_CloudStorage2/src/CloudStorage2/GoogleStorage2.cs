@@ -36,9 +36,9 @@ namespace CloudStorage2{
         /// an unset bucket.
         /// </summary>
         private void SetBucket(TextBuilder3 bucket){
-            if(bucket.W() == 0) throw new CodecException(604, "RemotePath must be specified.");
+            if(bucket.CharCount() == 0) throw new CodecException(604, "RemotePath must be specified.");
 
-            f(bucket.t());
+            f(bucket.AsString());
         }
 
         public async Task CreateFolder(string remotePath){
@@ -46,7 +46,7 @@ namespace CloudStorage2{
             TextBuilder3 key = new TextBuilder3();
             TransferEngine.SplitPath(remotePath, bucket, key, true);
             SetBucket(bucket);
-            await DeleteObjectAsync(key.t());
+            await DeleteObjectAsync(key.AsString());
         }
         
         public async Task CreateFile(string remotePath){
@@ -54,7 +54,7 @@ namespace CloudStorage2{
             TextBuilder3 key = new TextBuilder3();
             TransferEngine.SplitPath(remotePath, bucket, key, true);
             SetBucket(bucket);
-            await GetObjectAsync(key.t());
+            await GetObjectAsync(key.AsString());
         }
         
         public async Task DeleteDirectory(string remotePath, bool recursive){
@@ -62,20 +62,20 @@ namespace CloudStorage2{
             TextBuilder3 prefix = new TextBuilder3();
             TransferEngine.SplitPath(remotePath, bucket, prefix, true);
             // With no bucket in the path, nothing is selected and the call returns at once.
-            if(bucket.W() == 0){
+            if(bucket.CharCount() == 0){
                 await ListBucketsAsync();
                 return;
             }
             
-            f(bucket.t());
+            f(bucket.AsString());
             
             if(!recursive) S("/");
             
             // The trailing "/" keeps a prefix like "photos" matching only "photos/..." and not
             // "photos2".
-            if(prefix.W() > 0){
-                if(!prefix.P("/")) prefix.W("/");
-                t(prefix.t());
+            if(prefix.CharCount() > 0){
+                if(!prefix.HasSuffix("/")) prefix.Add("/");
+                t(prefix.AsString());
                 oR(true);
             }
             
@@ -99,13 +99,13 @@ namespace CloudStorage2{
             TransferEngine.SplitPath(remotePath, bucket, prefix, true);
             SetBucket(bucket);
             
-            if(prefix.W() == 0){
+            if(prefix.CharCount() == 0){
                 await CreateBucketAsync();
                 return;
             }
 
-            if(!prefix.P("/")) prefix.W("/");
-            await CreateObjectAsync(prefix.t());
+            if(!prefix.HasSuffix("/")) prefix.Add("/");
+            await CreateObjectAsync(prefix.AsString());
         }
         
         public async Task DeleteFiles(string remotePath){
@@ -115,7 +115,7 @@ namespace CloudStorage2{
             SetBucket(bucket);
             
             // With no prefix, each listed item's key is handled one by one in list order.
-            if(prefix.W() == 0){
+            if(prefix.CharCount() == 0){
                 do{
                     await ListObjects();
                     for(int index = 0; index < gV().Count; index++) await DeleteObjectAsync(((StorageObject) gV()[index]).GetKey());
@@ -124,8 +124,8 @@ namespace CloudStorage2{
                 return;
             }
             
-            if(!prefix.P("/")) prefix.W("/");
-            await DeleteObjectAsync(prefix.t());
+            if(!prefix.HasSuffix("/")) prefix.Add("/");
+            await DeleteObjectAsync(prefix.AsString());
         }
 
         /// <summary>
@@ -143,10 +143,10 @@ namespace CloudStorage2{
             
             // When overwrite is true, no existence check is made.
             if(!overwrite){
-                bool found = await Exists(key.t());
+                bool found = await Exists(key.AsString());
                 if(found) throw new CodecException(608, "Item with the same name already exists.");
             }
-            await CreateObjectAsync(key.t());
+            await CreateObjectAsync(key.AsString());
         }
 
         public async Task CopyFile(string sourcePath, string destinationPath){
@@ -160,7 +160,7 @@ namespace CloudStorage2{
             TransferEngine.SplitPath(destinationPath, destinationBucket, destinationKey, true);
             SetBucket(destinationBucket);
             SetBucket(sourceBucket);
-            await CopyObjectAsync(sourceKey.t(), destinationBucket.t(), destinationKey.t());
+            await CopyObjectAsync(sourceKey.AsString(), destinationBucket.AsString(), destinationKey.AsString());
         }
     }
 }

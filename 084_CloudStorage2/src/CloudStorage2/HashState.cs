@@ -46,23 +46,23 @@ namespace CloudStorage2 {
             algorithmIndex = 0;
             length = 0L;
             count = 0;
-            title.K();
-            author.K();
-            description.K();
-            keywords.K();
-            subject.K();
-            creator.K();
-            producer.K();
-            createdDate.K();
-            modifiedDate.K();
-            publisher.K();
-            language.K();
-            copyright.K();
-            website.K();
-            email.K();
-            password.K();
-            tag.K();
-            notes.K();
+            title.Reset();
+            author.Reset();
+            description.Reset();
+            keywords.Reset();
+            subject.Reset();
+            creator.Reset();
+            producer.Reset();
+            createdDate.Reset();
+            modifiedDate.Reset();
+            publisher.Reset();
+            language.Reset();
+            copyright.Reset();
+            website.Reset();
+            email.Reset();
+            password.Reset();
+            tag.Reset();
+            notes.Reset();
         }
         public int GetWidth()
         {
@@ -74,35 +74,35 @@ namespace CloudStorage2 {
         }
         public string GetTitle()
         {
-            return title.t();
+            return title.AsString();
         }
         public void SetTitle(string a)
         {
-            title.y(a);
+            title.SetTo(a);
         }
         public string GetAuthor()
         {
-            return author.t();
+            return author.AsString();
         }
         public void SetAuthor(string a)
         {
-            author.y(a);
+            author.SetTo(a);
         }
         public string GetDescription()
         {
-            return description.t();
+            return description.AsString();
         }
         public void SetDescription(string a)
         {
-            description.y(a);
+            description.SetTo(a);
         }
         public string GetKeywords()
         {
-            return keywords.t();
+            return keywords.AsString();
         }
         public void SetKeywords(string a)
         {
-            keywords.y(a);
+            keywords.SetTo(a);
         }
         public bool IsEnabled()
         {
@@ -114,27 +114,27 @@ namespace CloudStorage2 {
         }
         public string GetSubject()
         {
-            return subject.t();
+            return subject.AsString();
         }
         public void SetSubject(string a)
         {
-            subject.y(a);
+            subject.SetTo(a);
         }
         public string GetCreator()
         {
-            return creator.t();
+            return creator.AsString();
         }
         public void SetCreator(string a)
         {
-            creator.y(a);
+            creator.SetTo(a);
         }
         public string GetProducer()
         {
-            return producer.t();
+            return producer.AsString();
         }
         public void SetProducer(string a)
         {
-            producer.y(a);
+            producer.SetTo(a);
         }
         /// <summary>
         /// Index 0 returns the password, 1 the description and 2 the tag; any other index yields an
@@ -145,11 +145,11 @@ namespace CloudStorage2 {
             switch (algorithmIndex)
             {
                 case 0:
-                    return password.t();
+                    return password.AsString();
                 case 1:
-                    return description.t();
+                    return description.AsString();
                 case 2:
-                    return tag.t();
+                    return tag.AsString();
                 default:
                     return "";
             }
@@ -167,75 +167,75 @@ namespace CloudStorage2 {
         }
         public string GetCreatedDate()
         {
-            return createdDate.t();
+            return createdDate.AsString();
         }
         public void SetCreatedDate(string a)
         {
-            createdDate.y(a);
+            createdDate.SetTo(a);
         }
         public string GetModifiedDate()
         {
-            return modifiedDate.t();
+            return modifiedDate.AsString();
         }
         public void SetModifiedDate(string a)
         {
-            modifiedDate.y(a);
+            modifiedDate.SetTo(a);
         }
         public string GetPublisher()
         {
-            return publisher.t();
+            return publisher.AsString();
         }
         public void SetPublisher(string a)
         {
-            publisher.y(a);
+            publisher.SetTo(a);
         }
         public string GetLanguage()
         {
-            return language.t();
+            return language.AsString();
         }
         public void SetLanguage(string a)
         {
-            language.y(a);
+            language.SetTo(a);
         }
         public string GetCopyright()
         {
-            return copyright.t();
+            return copyright.AsString();
         }
         public void SetCopyright(string a)
         {
-            copyright.y(a);
+            copyright.SetTo(a);
         }
         public string GetWebsite()
         {
-            return website.t();
+            return website.AsString();
         }
         public void SetWebsite(string a)
         {
-            website.y(a);
+            website.SetTo(a);
         }
         public string GetEmail()
         {
-            return email.t();
+            return email.AsString();
         }
         public void SetEmail(string a)
         {
-            email.y(a);
+            email.SetTo(a);
         }
         public string GetPassword()
         {
-            return password.t();
+            return password.AsString();
         }
         public void SetPassword(string a)
         {
-            password.y(a);
+            password.SetTo(a);
         }
         public string GetTag()
         {
-            return tag.t();
+            return tag.AsString();
         }
         public void SetTag(string a)
         {
-            tag.y(a);
+            tag.SetTo(a);
         }
         public long GetLength()
         {
@@ -255,11 +255,11 @@ namespace CloudStorage2 {
         }
         public string GetNotes()
         {
-            return notes.t();
+            return notes.AsString();
         }
         public void SetNotes(string a)
         {
-            notes.y(a);
+            notes.SetTo(a);
         }
         /// <summary>
         /// MemberwiseClone is shallow: the clone shares the same TextBuilder3 instances, so setting

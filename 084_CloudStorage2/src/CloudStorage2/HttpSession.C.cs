@@ -264,7 +264,7 @@ namespace CloudStorage2
 			{
 				TextBuilder3 log = new TextBuilder3();
 				autoProxy = ProxyAuthenticator.CreateAuthHeader(proxyAddress, log);
-				foreach (string line in log.t().Split(new string[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries))
+				foreach (string line in log.AsString().Split(new string[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries))
 				{
 					LogDetail(line, "Info");
 				}

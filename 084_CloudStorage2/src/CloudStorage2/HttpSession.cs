@@ -588,8 +588,8 @@ namespace CloudStorage2 {
 
 		private string MaskPassword(string ae) { // Don't reveal password in logs
 			TextBuilder3 bd = new TextBuilder3();
-			bd.G(ae.Length, 'x');
-			return bd.t();
+			bd.AppendRepeated(ae.Length, 'x');
+			return bd.AsString();
 		} // MaskPassword
 
 		private void ApplyProxyAuthentication() {

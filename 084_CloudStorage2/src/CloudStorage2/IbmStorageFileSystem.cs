@@ -44,11 +44,11 @@ namespace CloudStorage2
         private void ProcessRemotePath(TextBuilder3 remoteFile)
         {
             // An empty bucket part is rejected with code 604 before any remote call is made.
-            if (remoteFile.W() == 0)
+            if (remoteFile.CharCount() == 0)
             {
                 throw new CodecException(604, "RemotePath must be specified.");
             }
-            f(remoteFile.t());
+            f(remoteFile.AsString());
         }
 
         // *** members
@@ -58,7 +58,7 @@ namespace CloudStorage2
             TextBuilder3 remoteFile = new TextBuilder3();
             TransferEngine.SplitPath(RemotePath, bucketFile, remoteFile, true);
             ProcessRemotePath(bucketFile);
-            await DeleteObjectAsync(remoteFile.t());
+            await DeleteObjectAsync(remoteFile.AsString());
         }
 
         public async Task RemoveDirectoryAsync(string RemotePath)
@@ -67,7 +67,7 @@ namespace CloudStorage2
             TextBuilder3 remoteFile = new TextBuilder3();
             TransferEngine.SplitPath(RemotePath, bucketFile, remoteFile, true);
             ProcessRemotePath(bucketFile);
-            await GetObjectAsync(remoteFile.t());
+            await GetObjectAsync(remoteFile.AsString());
         }
 
         public async Task CreateDirectoryTreeAsync(string RemotePath, bool Recursive)
@@ -77,24 +77,24 @@ namespace CloudStorage2
             TransferEngine.SplitPath(RemotePath, bucketFile, remoteFile, true);
             // With no bucket in the path, the call handles the top level instead of listing inside
             // a bucket.
-            if (bucketFile.W() == 0)
+            if (bucketFile.CharCount() == 0)
             {
                 await ListBucketsAsync();
                 return;
             }
 
-            f(bucketFile.t());
+            f(bucketFile.AsString());
             // Without Recursive, the "/" delimiter limits the listing to one level.
             if (!Recursive)
             {
                 ((ListingState<TextRecord2, StorageObject, BlockEntry>)this).S("/");
             }
-            if (remoteFile.W() > 0)
+            if (remoteFile.CharCount() > 0)
             {
                 // A trailing "/" keeps the prefix from matching sibling keys that merely share the
                 // same leading characters.
-                if (!remoteFile.P("/")) remoteFile.W("/");
-                t(remoteFile.t());
+                if (!remoteFile.HasSuffix("/")) remoteFile.Add("/");
+                t(remoteFile.AsString());
                 oR(true);
             }
 
@@ -125,14 +125,14 @@ namespace CloudStorage2
             TransferEngine.SplitPath(RemotePath, bucketFile, remoteFile, true);
             ProcessRemotePath(bucketFile);
             // An empty key part addresses the bucket itself rather than a folder inside it.
-            if (remoteFile.W() == 0)
+            if (remoteFile.CharCount() == 0)
             {
                 await CreateBucketAsync();
             }
             else
             {
-                if (!remoteFile.P("/")) remoteFile.W("/");
-                await CreateObjectAsync(remoteFile.t());
+                if (!remoteFile.HasSuffix("/")) remoteFile.Add("/");
+                await CreateObjectAsync(remoteFile.AsString());
             }
         }
 
@@ -142,7 +142,7 @@ namespace CloudStorage2
             TextBuilder3 remoteFile = new TextBuilder3();
             TransferEngine.SplitPath(RemotePath, bucketFile, remoteFile, true);
             ProcessRemotePath(bucketFile);
-            if (remoteFile.W() == 0)
+            if (remoteFile.CharCount() == 0)
             {
                 do
                 {
@@ -158,8 +158,8 @@ namespace CloudStorage2
             }
             else
             {
-                if (!remoteFile.P("/")) remoteFile.W("/");
-                await DeleteObjectAsync(remoteFile.t());
+                if (!remoteFile.HasSuffix("/")) remoteFile.Add("/");
+                await DeleteObjectAsync(remoteFile.AsString());
             }
         }
 
@@ -179,11 +179,11 @@ namespace CloudStorage2
             // created unconditionally.
             bool exists = !overwrite;
             if (exists)
-                exists = await FileExists(remoteFile.t());
+                exists = await FileExists(remoteFile.AsString());
             if (exists)
                 throw new CodecException(608, "Item with the same name already exists.");
 
-            await CreateObjectAsync(remoteFile.t());
+            await CreateObjectAsync(remoteFile.AsString());
         }
 
         public async Task MoveFileAsync(string RemotePath, string Bucket)
@@ -200,7 +200,7 @@ namespace CloudStorage2
             ProcessRemotePath(newBucketFile);
             ProcessRemotePath(bucketFile);
 
-            await CopyObjectAsync(remoteFile.t(), newBucketFile.t(), newRemoteFile.t());
+            await CopyObjectAsync(remoteFile.AsString(), newBucketFile.AsString(), newRemoteFile.AsString());
         }
     }
 }

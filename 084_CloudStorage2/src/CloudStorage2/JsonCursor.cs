@@ -70,7 +70,7 @@ namespace CloudStorage2 {
 			buffer = new StringBuilder();
 			CurrentNode = null;
 			SelectedNode = null;
-			delimiterMatch.K();
+			delimiterMatch.Reset();
 			settings.ParseCharsetSpec("utf-8");
 		}
 
@@ -569,19 +569,19 @@ namespace CloudStorage2 {
 				break;
 			case 14:
 				//looking for record start delimiter
-				if ((this.delimiterMatch.W() == 0) && (charClass == 1)) {
+				if ((this.delimiterMatch.CharCount() == 0) && (charClass == 1)) {
 					return;
 				}
-				if (delimiterMatch.W() < recordStartDelimiter.Length) {
-					if (ch == recordStartDelimiter[delimiterMatch.W()]) {
-						delimiterMatch.o(ch);
+				if (delimiterMatch.CharCount() < recordStartDelimiter.Length) {
+					if (ch == recordStartDelimiter[delimiterMatch.CharCount()]) {
+						delimiterMatch.AppendCharacter(ch);
 					}
 					else {
 						throw new CodecException(10232, "Invalid record start delimiter found.");
 					}
 				}
-				if (delimiterMatch.W() == recordStartDelimiter.Length) {
-					delimiterMatch.K();
+				if (delimiterMatch.CharCount() == recordStartDelimiter.Length) {
+					delimiterMatch.Reset();
 					this.parseState = 1;
 					// An empty start delimiter matches at once; the character is stepped back and
 					// parsed as content.
@@ -980,19 +980,19 @@ namespace CloudStorage2 {
 				break;
 			case 15:
 				//looking for record end delimiter
-				if (delimiterMatch.W() < recordEndDelimiter.Length) {
-					if (ch == recordEndDelimiter[delimiterMatch.W()]) {
-						delimiterMatch.o(ch);
+				if (delimiterMatch.CharCount() < recordEndDelimiter.Length) {
+					if (ch == recordEndDelimiter[delimiterMatch.CharCount()]) {
+						delimiterMatch.AppendCharacter(ch);
 					}
 					else {
 						throw new CodecException(10232, "Invalid record end delimiter found.");
 					}
-					if (delimiterMatch.W() == recordEndDelimiter.Length) {
+					if (delimiterMatch.CharCount() == recordEndDelimiter.Length) {
 						await NotifyEndRecordAsync();
 					}
 				}
 				else if (charClass != 1) {
-					delimiterMatch.K();
+					delimiterMatch.Reset();
 					atRecordStart = true;
 					position--;  //can be start of content or markup in outer document
 					if (inParens && (ch == ')')) {
@@ -1130,19 +1130,19 @@ namespace CloudStorage2 {
 				break;
 			case 14:
 				//looking for record start delimiter
-				if ((this.delimiterMatch.W() == 0) && (charClass == 1)) {
+				if ((this.delimiterMatch.CharCount() == 0) && (charClass == 1)) {
 					return;
 				}
-				if (delimiterMatch.W() < recordStartDelimiter.Length) {
-					if (ch == recordStartDelimiter[delimiterMatch.W()]) {
-						delimiterMatch.o(ch);
+				if (delimiterMatch.CharCount() < recordStartDelimiter.Length) {
+					if (ch == recordStartDelimiter[delimiterMatch.CharCount()]) {
+						delimiterMatch.AppendCharacter(ch);
 					}
 					else {
 						throw new CodecException(10232, "Invalid record start delimiter found.");
 					}
 				}
-				if (delimiterMatch.W() == recordStartDelimiter.Length) {
-					delimiterMatch.K();
+				if (delimiterMatch.CharCount() == recordStartDelimiter.Length) {
+					delimiterMatch.Reset();
 					this.parseState = 1;
 					if (recordStartDelimiter.Length == 0) this.position--;
 				}
@@ -1517,19 +1517,19 @@ namespace CloudStorage2 {
 				break;
 			case 15:
 				//looking for record end delimiter
-				if (delimiterMatch.W() < recordEndDelimiter.Length) {
-					if (ch == recordEndDelimiter[delimiterMatch.W()]) {
-						delimiterMatch.o(ch);
+				if (delimiterMatch.CharCount() < recordEndDelimiter.Length) {
+					if (ch == recordEndDelimiter[delimiterMatch.CharCount()]) {
+						delimiterMatch.AppendCharacter(ch);
 					}
 					else {
 						throw new CodecException(10232, "Invalid record end delimiter found.");
 					}
-					if (delimiterMatch.W() == recordEndDelimiter.Length) {
+					if (delimiterMatch.CharCount() == recordEndDelimiter.Length) {
 						NotifyEndRecord();
 					}
 				}
 				else if (charClass != 1) {
-					delimiterMatch.K();
+					delimiterMatch.Reset();
 					atRecordStart = true;
 					position--;  //can be start of content or markup in outer document
 					if (inParens && (ch == ')')) {
@@ -1730,48 +1730,48 @@ namespace CloudStorage2 {
 			TextBuilder3 output = new TextBuilder3();
 
 			if (indent != null) {
-				if (node.GetParent() != null) output.W("\r\n");
-				output.W(indent);
+				if (node.GetParent() != null) output.Add("\r\n");
+				output.Add(indent);
 			}
 			// Names are written only for members of objects, and only when non-empty.
 			if ((node.GetParent() != null) && (node.GetParent().GetPriority() == 0) && (node.GetName().Length > 0)) {
-				output.W("\"" + EncodeText(node.GetName(), true) + "\":");
+				output.Add("\"" + EncodeText(node.GetName(), true) + "\":");
 			}
-			if ((indent != null) && (node.GetParent() != null) && (node.GetName().Length > 0)) output.W(" ");
+			if ((indent != null) && (node.GetParent() != null) && (node.GetName().Length > 0)) output.Add(" ");
 			switch (node.GetPriority()) {
 			case 1:
-				output.W("[");
+				output.Add("[");
 				for (JsonNode item = node.GetFirstChild(); item != null; item = item.GetNextSibling()) {
-					output.W(Serialize(item, (indent == null) ? null : (indent + "  ")));
-					output.W(",");
+					output.Add(Serialize(item, (indent == null) ? null : (indent + "  ")));
+					output.Add(",");
 				}
 				// Drops the comma appended after the last child; an empty container gets none.
-				if (node.GetChildCount() > 0) output.M(0, output.W() - 1);
-				if (indent != null) output.W("\r\n" + indent);
-				output.W("]");
+				if (node.GetChildCount() > 0) output.KeepRange(0, output.CharCount() - 1);
+				if (indent != null) output.Add("\r\n" + indent);
+				output.Add("]");
 				break;
 			case 0:
-				output.W("{");
+				output.Add("{");
 				for (JsonNode member = node.GetFirstChild(); member != null; member = member.GetNextSibling()) {
-					output.W(Serialize(member, (indent == null) ? null : (indent + "  ")));
-					output.W(",");
+					output.Add(Serialize(member, (indent == null) ? null : (indent + "  ")));
+					output.Add(",");
 				}
-				if (node.GetChildCount() > 0) output.M(0, output.W() - 1);
-				if (indent != null) output.W("\r\n" + indent);
-				output.W("}");
+				if (node.GetChildCount() > 0) output.KeepRange(0, output.CharCount() - 1);
+				if (indent != null) output.Add("\r\n" + indent);
+				output.Add("}");
 				break;
 			case 2:
-				output.W(EncodeText(node.GetValue(), false));
+				output.Add(EncodeText(node.GetValue(), false));
 				break;
 			case 3:
-				output.W(node.GetValue());
+				output.Add(node.GetValue());
 				break;
 			case 4:
 				// Any stored value other than "true" is written as false.
-				output.W("true".Equals(node.GetValue()) ? "true" : "false");
+				output.Add("true".Equals(node.GetValue()) ? "true" : "false");
 				break;
 			case 5:
-				output.W("null");
+				output.Add("null");
 				break;
 			}
 			return output.ToString();
@@ -2306,15 +2306,15 @@ namespace CloudStorage2 {
 			StringBuilder result = new StringBuilder();
 			TextBuilder3 digits = new TextBuilder3();
 
-			digits.y(text);
-			digits.J();
-			if (digits.W()== 0) return digits.t();
+			digits.SetTo(text);
+			digits.TrimWhiteSpace();
+			if (digits.CharCount()== 0) return digits.AsString();
 
 			bool negative = false;
 			bool allZeros = true;
 			int index = 0;
-			while (index < digits.W() & allZeros) {
-				char ch = digits.Vo(index);
+			while (index < digits.CharCount() & allZeros) {
+				char ch = digits.CharAtIndex(index);
 				if (ch == '-') negative = true;
 				else if (ch != '0') {
 					allZeros = false;
@@ -2330,7 +2330,7 @@ namespace CloudStorage2 {
 			}
 			else {
 				if (negative) result.Append('-');
-				result.Append(digits.Va(index));
+				result.Append(digits.TextFrom(index));
 				return result.ToString();
 			}
 		}

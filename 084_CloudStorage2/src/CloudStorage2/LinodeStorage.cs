@@ -34,22 +34,22 @@ namespace CloudStorage2 {
 		/// runs against a named container.
 		/// </summary>
 		void SetContainer ( TextBuilder3 container ) {
-			if ( container . W () == 0 ) throw new CodecException ( 604 , "RemotePath must be specified." );
-			f ( container . t () );
+			if ( container . CharCount () == 0 ) throw new CodecException ( 604 , "RemotePath must be specified." );
+			f ( container . AsString () );
 		}
 		
 		public async Task CreateFolder ( string path ) {
 			TextBuilder3 source = new TextBuilder3 (); TextBuilder3 destination = new TextBuilder3 ();
 			TransferEngine . SplitPath ( path , source , destination , true );
 			SetContainer ( source );
-			await DeleteObjectAsync ( destination . t () );
+			await DeleteObjectAsync ( destination . AsString () );
 		}
 		
 		public async Task RemoveFolder ( string path ) {
 			TextBuilder3 source = new TextBuilder3 (); TextBuilder3 target = new TextBuilder3 ();
 			TransferEngine . SplitPath ( path , source , target , true );
 			SetContainer ( source );
-			await GetObjectAsync ( target . t () );
+			await GetObjectAsync ( target . AsString () );
 		}
 
 		public async Task OpenFolder ( string path , bool recursive ) {
@@ -58,20 +58,20 @@ namespace CloudStorage2 {
 
 			// With no container part, the listing falls back to yA and the folder and recursion
 			// settings are left untouched.
-			if ( local . W () == 0 ) {
+			if ( local . CharCount () == 0 ) {
 				await ListBucketsAsync ();
 				return;
 			}
 			
-			f ( local . t () );
+			f ( local . AsString () );
 			// A "/" delimiter is set only when not recursive, so nested keys are grouped instead
 			// of listed one by one.
 			if ( !recursive ) S ( "/" );
-			if ( remote . W () > 0 ) {
+			if ( remote . CharCount () > 0 ) {
 				// The prefix is made to end in "/" so that "a" matches keys under "a/" and not
 				// "ab".
-				if ( ! remote . P ( "/" ) ) remote . W ( "/" );
-				t ( remote . t () );
+				if ( ! remote . HasSuffix ( "/" ) ) remote . Add ( "/" );
+				t ( remote . AsString () );
 				oR ( true );
 			}
 			
@@ -96,13 +96,13 @@ namespace CloudStorage2 {
 			TransferEngine . SplitPath ( path , source , target , true );
 			SetContainer ( source );
 			// A path naming only a container deletes the container itself through nL.
-			if ( target . W () == 0 ) {
+			if ( target . CharCount () == 0 ) {
 				await CreateBucketAsync ();
 				return;
 			}
 			
-			if ( ! target . P ( "/" ) ) target . W ( "/" );
-			await CreateObjectAsync ( target . t () );
+			if ( ! target . HasSuffix ( "/" ) ) target . Add ( "/" );
+			await CreateObjectAsync ( target . AsString () );
 		}
 
 		public async Task DeleteFolderTree ( string path ) {
@@ -111,7 +111,7 @@ namespace CloudStorage2 {
 			TransferEngine . SplitPath ( path , source , target , true );
 			SetContainer ( source );
 			// With no key, every listed object is passed to ol before nR runs on the container.
-			if ( target . W () == 0 ) {
+			if ( target . CharCount () == 0 ) {
 				try {
 					do {
 						await ListObjects ();
@@ -127,8 +127,8 @@ namespace CloudStorage2 {
 				return;
 			}
 			
-			if ( ! target . P ( "/" ) ) target . W ( "/" );
-			await DeleteObjectAsync ( target . t () );
+			if ( ! target . HasSuffix ( "/" ) ) target . Add ( "/" );
+			await DeleteObjectAsync ( target . AsString () );
 		}
 		
 		public void RenameFile ( string source , string destination ) {
@@ -142,9 +142,9 @@ namespace CloudStorage2 {
 			// The existence check runs only when overwrite is false; a conflict raises error 608
 			// and nothing is written.
 			bool conflict = !overwrite;
-			if ( conflict ) conflict = await DirectoryExists ( target . t () );
+			if ( conflict ) conflict = await DirectoryExists ( target . AsString () );
 			if ( conflict ) throw new CodecException ( 608 , "Item with the same name already exists." );
-			await CreateObjectAsync ( target . t () );
+			await CreateObjectAsync ( target . AsString () );
 		}
 		
 		public async Task CopyFile ( string sourcePath , string targetPath ) {
@@ -155,7 +155,7 @@ namespace CloudStorage2 {
 			// current container when the copy runs.
 			SetContainer ( targetContainer );
 			SetContainer ( sourceContainer );
-			await CopyObjectAsync ( sourceKey . t () , targetContainer . t () , targetKey . t () );
+			await CopyObjectAsync ( sourceKey . AsString () , targetContainer . AsString () , targetKey . AsString () );
 		}
 	}
 }

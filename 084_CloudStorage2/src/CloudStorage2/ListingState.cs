@@ -50,24 +50,24 @@ internal abstract class ListingState<TBucket, TObject, TPart> : XmlNavigatorBase
 
 	private void ResetState()
 	{
-		bucketName.K();
+		bucketName.Reset();
 		objectData.Empty();
-		prefix.K();
-		delimiter.K();
-		marker.K();
-		contentType.K();
-		versionId.K();
-		contentDisposition.K();
-		otherHeaders.K();
-		partMarker.K();
-		versionMarker.K();
-		uploadMarker.K();
+		prefix.Reset();
+		delimiter.Reset();
+		marker.Reset();
+		contentType.Reset();
+		versionId.Reset();
+		contentDisposition.Reset();
+		otherHeaders.Reset();
+		partMarker.Reset();
+		versionMarker.Reset();
+		uploadMarker.Reset();
 		metadata.Clear();
 		queryParams.Clear();
 		paging = useVirtualHosting = false;
 		useSsl = true;
 		accessPolicy = 0;
-		region.y(DefaultRegion());
+		region.SetTo(DefaultRegion());
 		bucketList.Clear();
 		objectList.Clear();
 		partList.Clear();
@@ -180,7 +180,7 @@ internal abstract class ListingState<TBucket, TObject, TPart> : XmlNavigatorBase
 	{
 		await base.StartAsync();
 		ResetState();
-		if (OAuthResetData) oauthAuthorization.K();
+		if (OAuthResetData) oauthAuthorization.Reset();
 	}
 
 	// ---- settings ----
@@ -201,38 +201,38 @@ internal abstract class ListingState<TBucket, TObject, TPart> : XmlNavigatorBase
 		else if (request.NameEquals("AccessKey")) setting = accessKey;
 		else if (request.NameEquals("SecretKey")) setting = secretKey;
 		if (setting == null) return await base.SendRequestAsync(request);
-		if (request.AsksForValue()) return setting.t();
-		setting.y(request.ValueText());
+		if (request.AsksForValue()) return setting.AsString();
+		setting.SetTo(request.ValueText());
 		return "";
 	}
 
-	public string y() { return accessKey.t(); }
-	public void o(string value) { accessKey.y(value); }
+	public string y() { return accessKey.AsString(); }
+	public void o(string value) { accessKey.SetTo(value); }
 	public void SetPostData(string value) { o(value); }
-	public string nB() { return secretKey.t(); }
-	public void op(string value) { secretKey.y(value); }
+	public string nB() { return secretKey.AsString(); }
+	public void op(string value) { secretKey.SetTo(value); }
 	public int H() { return accessPolicy; }
 	public byte[] E() { return objectData.ToBytes(); }
 
-	public virtual void pz(string value) { oauthAuthorization.y(value); }
-	public virtual string gh() { return oauthAuthorization.t(); }
+	public virtual void pz(string value) { oauthAuthorization.SetTo(value); }
+	public virtual string gh() { return oauthAuthorization.AsString(); }
 	public void SetOAuthAuthorization(string value) { pz(value); }
 	public string GetOAuthAuthorization() { return gh(); }
-	public void SetGoogleProjectId(string value) { googleProjectId.y(value); }
-	public string GetGoogleProjectId() { return googleProjectId.t(); }
+	public void SetGoogleProjectId(string value) { googleProjectId.SetTo(value); }
+	public string GetGoogleProjectId() { return googleProjectId.AsString(); }
 	public void oo(string value) { SetGoogleProjectId(value); }
 
-	public void f(string bucket) { bucketName.y(bucket); }
+	public void f(string bucket) { bucketName.SetTo(bucket); }
 	public void SetBucket(string bucket) { f(bucket); }
 	public void SetContainer(string bucket) { f(bucket); }
-	public void t(string value) { prefix.y(value); }
+	public void t(string value) { prefix.SetTo(value); }
 	public void SetPrefix(string value) { t(value); }
-	public string Z() { return prefix.t(); }
-	public string GetPrefix() { return prefix.t(); }
-	public void S(string value) { delimiter.y(value); }
+	public string Z() { return prefix.AsString(); }
+	public string GetPrefix() { return prefix.AsString(); }
+	public void S(string value) { delimiter.SetTo(value); }
 	public void SetDelimiter(string value) { S(value); }
-	public void X(string value) { marker.y(value); }
-	public string R() { return marker.t(); }
+	public void X(string value) { marker.SetTo(value); }
+	public string R() { return marker.AsString(); }
 	public string GetNextMarker() { return R(); }
 
 	/// <summary>
@@ -247,7 +247,7 @@ internal abstract class ListingState<TBucket, TObject, TPart> : XmlNavigatorBase
 	/// </summary>
 	protected internal void RequireBucket()
 	{
-		if (bucketName.W() == 0) throw new CodecException(604, "Bucket must be specified.");
+		if (bucketName.CharCount() == 0) throw new CodecException(604, "Bucket must be specified.");
 	}
 
 	// ---- requests ----
@@ -257,12 +257,12 @@ internal abstract class ListingState<TBucket, TObject, TPart> : XmlNavigatorBase
 	/// </summary>
 	private string GetBaseUrl()
 	{
-		string address = url.t();
+		string address = url.AsString();
 		if (address.Length == 0) {
 			switch (serviceProvider) {
-				case 0: address = "s3." + region.t() + ".amazonaws.com"; break;
+				case 0: address = "s3." + region.AsString() + ".amazonaws.com"; break;
 				case 2: address = "storage.googleapis.com"; break;
-				case 7: address = "s3." + region.t() + ".cloud-object-storage.appdomain.cloud"; break;
+				case 7: address = "s3." + region.AsString() + ".cloud-object-storage.appdomain.cloud"; break;
 				default: throw new CodecException(604, "URL must be specified for this service provider.");
 			}
 			address = (useSsl ? "https://" : "http://") + address;
@@ -275,20 +275,20 @@ internal abstract class ListingState<TBucket, TObject, TPart> : XmlNavigatorBase
 	/// </summary>
 	protected internal void BuildObjectAddress(string bucket, string key, TextBuilder3 address)
 	{
-		address.y(GetBaseUrl());
+		address.SetTo(GetBaseUrl());
 		if (bucket.Length > 0 && useVirtualHosting) {
-			Uri uri = new Uri(address.t());
-			address.y(uri.Scheme + "://" + bucket + "." + uri.Authority + uri.AbsolutePath.TrimEnd('/'));
-			address.W("/");
-			address.W(AwsSigV4.UriEncode(key, false));
+			Uri uri = new Uri(address.AsString());
+			address.SetTo(uri.Scheme + "://" + bucket + "." + uri.Authority + uri.AbsolutePath.TrimEnd('/'));
+			address.Add("/");
+			address.Add(AwsSigV4.UriEncode(key, false));
 			return;
 		}
-		address.W("/");
+		address.Add("/");
 		if (bucket.Length > 0) {
-			address.W(AwsSigV4.UriEncode(bucket, true));
+			address.Add(AwsSigV4.UriEncode(bucket, true));
 			if (key.Length > 0) {
-				address.W("/");
-				address.W(AwsSigV4.UriEncode(key, false));
+				address.Add("/");
+				address.Add(AwsSigV4.UriEncode(key, false));
 			}
 		}
 	}
@@ -309,14 +309,14 @@ internal abstract class ListingState<TBucket, TObject, TPart> : XmlNavigatorBase
 		for (int i = 0; i < queryParams.Count; i++) CustomHeaders.Add(queryParams[i]);
 		try {
 			TextBuilder3 address = new TextBuilder3();
-			address.y(path);
+			address.SetTo(path);
 			for (int i = 0; i < CustomHeaders.Count; i++) {
 				StringPair2 pair = (StringPair2)CustomHeaders[i];
-				address.W(i == 0 ? "?" : "&");
-				address.W(AwsSigV4.UriEncode(pair.GetFirst(), true));
+				address.Add(i == 0 ? "?" : "&");
+				address.Add(AwsSigV4.UriEncode(pair.GetFirst(), true));
 				if (pair.GetSecond().Length > 0) {
-					address.W("=");
-					address.W(AwsSigV4.UriEncode(pair.GetSecond(), true));
+					address.Add("=");
+					address.Add(AwsSigV4.UriEncode(pair.GetSecond(), true));
 				}
 			}
 			byte[] body = new byte[length];
@@ -337,24 +337,24 @@ internal abstract class ListingState<TBucket, TObject, TPart> : XmlNavigatorBase
 					headers.Add(new System.Collections.Generic.KeyValuePair<string, string>(pair.GetFirst(), pair.GetSecond()));
 				}
 				string canonicalRequest, stringToSign, amzDate;
-				string authorization = AwsSigV4.Sign(DateTime.UtcNow, accessKey.t(), secretKey.t(), serviceProvider == 2 ? "auto" : region.t(), "s3", MethodName(action), path, query, headers, payloadHash, out canonicalRequest, out stringToSign, out amzDate);
+				string authorization = AwsSigV4.Sign(DateTime.UtcNow, accessKey.AsString(), secretKey.AsString(), serviceProvider == 2 ? "auto" : region.AsString(), "s3", MethodName(action), path, query, headers, payloadHash, out canonicalRequest, out stringToSign, out amzDate);
 				AddHeader2("x-amz-date", amzDate);
 				SetAuthorizationHeader(authorization);
 			}
 			TextBuilder3 other = new TextBuilder3();
 			for (int i = 0; i < RequestHeaders2.Count; i++) {
 				StringPair2 pair = (StringPair2)RequestHeaders2[i];
-				other.W(pair.GetFirst());
-				other.W(": ");
-				other.W(pair.GetSecond());
-				other.W("\r\n");
+				other.Add(pair.GetFirst());
+				other.Add(": ");
+				other.Add(pair.GetSecond());
+				other.Add("\r\n");
 			}
-			if (otherHeaders.W() > 0) {
-				other.W(otherHeaders.t().TrimEnd('\r', '\n'));
-				other.W("\r\n");
+			if (otherHeaders.CharCount() > 0) {
+				other.Add(otherHeaders.AsString().TrimEnd('\r', '\n'));
+				other.Add("\r\n");
 			}
-			SetReferrer(other.t());
-			SetUrl2(address.t());
+			SetReferrer(other.AsString());
+			SetUrl2(address.AsString());
 			SetBodySegment(body, 0, length);
 			await ExecuteRequestAsync(action, readResponse);
 		} finally {
@@ -382,7 +382,7 @@ internal abstract class ListingState<TBucket, TObject, TPart> : XmlNavigatorBase
 	/// </summary>
 	protected internal override async Task HandleError(TextBuilder3 body)
 	{
-		XmlDocument document = ParseXml(body.t());
+		XmlDocument document = ParseXml(body.AsString());
 		string code = document == null ? "" : ReadText(document.DocumentElement, "Code");
 		string message = document == null ? "" : ReadText(document.DocumentElement, "Message");
 		if (code.Length == 0 && message.Length == 0) return;
@@ -402,7 +402,7 @@ internal abstract class ListingState<TBucket, TObject, TPart> : XmlNavigatorBase
 	{
 		TextBuilder3 text = new TextBuilder3();
 		ReadResponseBody(text);
-		return text.t();
+		return text.AsString();
 	}
 
 	private static XmlDocument ParseXml(string text)
@@ -462,9 +462,9 @@ internal abstract class ListingState<TBucket, TObject, TPart> : XmlNavigatorBase
 	{
 		TextBuilder3 address = new TextBuilder3();
 		BuildObjectAddress("", "", address);
-		if (googleProjectId.W() > 0) AddHeader2("x-goog-project-id", googleProjectId.t());
+		if (googleProjectId.CharCount() > 0) AddHeader2("x-goog-project-id", googleProjectId.AsString());
 		GetFragments().Clear();
-		await SendFileAsync(address.t(), 1, "");
+		await SendFileAsync(address.AsString(), 1, "");
 		XmlDocument document = ParseXml(ResponseText());
 		if (document == null) return;
 		string ownerId = ReadText(document.DocumentElement, "Owner/ID");
@@ -493,21 +493,21 @@ internal abstract class ListingState<TBucket, TObject, TPart> : XmlNavigatorBase
 	{
 		RequireBucket();
 		TextBuilder3 address = new TextBuilder3();
-		BuildObjectAddress(bucketName.t(), "", address);
-		if (delimiter.W() > 0) AddCustomHeader("delimiter", delimiter.t());
-		if (marker.W() > 0) AddCustomHeader("marker", marker.t());
-		if (prefix.W() > 0) AddCustomHeader("prefix", prefix.t());
+		BuildObjectAddress(bucketName.AsString(), "", address);
+		if (delimiter.CharCount() > 0) AddCustomHeader("delimiter", delimiter.AsString());
+		if (marker.CharCount() > 0) AddCustomHeader("marker", marker.AsString());
+		if (prefix.CharCount() > 0) AddCustomHeader("prefix", prefix.AsString());
 		GetBlocks().Clear();
-		await SendFileAsync(address.t(), 1, "");
+		await SendFileAsync(address.AsString(), 1, "");
 		XmlDocument document = ParseXml(ResponseText());
-		marker.K();
+		marker.Reset();
 		if (document == null) return;
 		System.Xml.XmlNode root = document.DocumentElement;
 		string lastKey = "";
 		foreach (System.Xml.XmlNode item in Children(root, "Contents")) {
 			string key = ReadText(item, "Key");
 			lastKey = key;
-			if (paging && key == prefix.t()) continue;
+			if (paging && key == prefix.AsString()) continue;
 			string modified = ReadText(item, "LastModified");
 			string eTag = ReadText(item, "ETag").Trim('"');
 			long size = ToLong(ReadText(item, "Size"));
@@ -522,16 +522,16 @@ internal abstract class ListingState<TBucket, TObject, TPart> : XmlNavigatorBase
 				record.SetStorageClass(ReadText(item, "StorageClass"));
 				GetBlocks().Add(record);
 			}
-			OnObjectList(bucketName.t(), key, modified, size, eTag, ownerId, ownerName, "", "", true, false);
+			OnObjectList(bucketName.AsString(), key, modified, size, eTag, ownerId, ownerName, "", "", true, false);
 		}
 		foreach (System.Xml.XmlNode item in Children(root, "CommonPrefixes")) {
 			string name = ReadText(item, "Prefix");
 			if (name.CompareTo(lastKey) > 0) lastKey = name;
-			OnPrefixList(bucketName.t(), name);
+			OnPrefixList(bucketName.AsString(), name);
 		}
 		if (string.Equals(ReadText(root, "IsTruncated"), "true", StringComparison.OrdinalIgnoreCase)) {
 			string next = ReadText(root, "NextMarker");
-			marker.y(next.Length > 0 ? next : lastKey);
+			marker.SetTo(next.Length > 0 ? next : lastKey);
 		}
 	}
 	public async Task ListObjectsAsync() { await ListObjects(); }
@@ -544,12 +544,12 @@ internal abstract class ListingState<TBucket, TObject, TPart> : XmlNavigatorBase
 	{
 		RequireBucket();
 		TextBuilder3 address = new TextBuilder3();
-		BuildObjectAddress(bucketName.t(), "", address);
+		BuildObjectAddress(bucketName.AsString(), "", address);
 		string body = "";
-		if (serviceProvider == 0 && region.t() != "us-east-1")
-			body = "<CreateBucketConfiguration><LocationConstraint>" + region.t() + "</LocationConstraint></CreateBucketConfiguration>";
-		if (googleProjectId.W() > 0) AddHeader2("x-goog-project-id", googleProjectId.t());
-		await SendFileAsync(address.t(), 5, body);
+		if (serviceProvider == 0 && region.AsString() != "us-east-1")
+			body = "<CreateBucketConfiguration><LocationConstraint>" + region.AsString() + "</LocationConstraint></CreateBucketConfiguration>";
+		if (googleProjectId.CharCount() > 0) AddHeader2("x-goog-project-id", googleProjectId.AsString());
+		await SendFileAsync(address.AsString(), 5, body);
 	}
 	public async Task CreateContainerAsync() { await CreateBucketAsync(); }
 
@@ -557,8 +557,8 @@ internal abstract class ListingState<TBucket, TObject, TPart> : XmlNavigatorBase
 	{
 		RequireBucket();
 		TextBuilder3 address = new TextBuilder3();
-		BuildObjectAddress(bucketName.t(), "", address);
-		await SendFileAsync(address.t(), 6, "");
+		BuildObjectAddress(bucketName.AsString(), "", address);
+		await SendFileAsync(address.AsString(), 6, "");
 	}
 
 	/// <summary>
@@ -569,7 +569,7 @@ internal abstract class ListingState<TBucket, TObject, TPart> : XmlNavigatorBase
 	{
 		RequireBucket();
 		TextBuilder3 address = new TextBuilder3();
-		BuildObjectAddress(bucketName.t(), key, address);
+		BuildObjectAddress(bucketName.AsString(), key, address);
 		byte[] body = objectData.Size() > 0 ? objectData.ToBytes() : ReadStream(UploadStream);
 		string file = GetLocalFilePath();
 		if (body.Length == 0 && file.Length > 0 && !key.EndsWith("/", StringComparison.Ordinal)) {
@@ -579,14 +579,14 @@ internal abstract class ListingState<TBucket, TObject, TPart> : XmlNavigatorBase
 				throw new CodecException(305, "An I/O exception has occurred: " + CodecException.FormatMessage(ex));
 			}
 		}
-		if (contentType.W() > 0) AddHeader2("Content-Type", contentType.t());
-		if (contentDisposition.W() > 0) AddHeader2("Content-Disposition", contentDisposition.t());
+		if (contentType.CharCount() > 0) AddHeader2("Content-Type", contentType.AsString());
+		if (contentDisposition.CharCount() > 0) AddHeader2("Content-Disposition", contentDisposition.AsString());
 		AddAclHeader();
 		for (int i = 0; i < metadata.Count; i++) {
 			StringPair2 entry = (StringPair2)metadata[i];
 			AddHeader2("x-amz-meta-" + entry.GetFirst(), entry.GetSecond());
 		}
-		await UploadFragment(address.t(), 5, body, body.Length, true);
+		await UploadFragment(address.AsString(), 5, body, body.Length, true);
 	}
 	public async Task CreateFolderAsync(string key) { await CreateObjectAsync(key); }
 
@@ -597,7 +597,7 @@ internal abstract class ListingState<TBucket, TObject, TPart> : XmlNavigatorBase
 	{
 		RequireBucket();
 		TextBuilder3 address = new TextBuilder3();
-		BuildObjectAddress(bucketName.t(), composedObjectName, address);
+		BuildObjectAddress(bucketName.AsString(), composedObjectName, address);
 		System.Text.StringBuilder body = new System.Text.StringBuilder("<ComposeRequest>");
 		for (int index = 0; index < G().Count; index++) {
 			StorageObject item = G()[index] as StorageObject;
@@ -605,7 +605,7 @@ internal abstract class ListingState<TBucket, TObject, TPart> : XmlNavigatorBase
 		}
 		body.Append("</ComposeRequest>");
 		AddCustomHeader("compose", "");
-		await SendFileAsync(address.t(), 5, body.ToString());
+		await SendFileAsync(address.AsString(), 5, body.ToString());
 	}
 
 	/// <summary>
@@ -627,11 +627,11 @@ internal abstract class ListingState<TBucket, TObject, TPart> : XmlNavigatorBase
 		string file = GetLocalFilePath();
 		if (file.Length > 0) ValidateOverwrite();
 		TextBuilder3 address = new TextBuilder3();
-		BuildObjectAddress(bucketName.t(), key, address);
+		BuildObjectAddress(bucketName.AsString(), key, address);
 		objectData.Empty();
-		if (Range.W() > 0) AddHeader2("Range", "bytes=" + Range.t());
-		if (versionId.W() > 0) AddCustomHeader("versionId", versionId.t());
-		await SendDataAsync(address.t(), 1, "", false);
+		if (Range.CharCount() > 0) AddHeader2("Range", "bytes=" + Range.AsString());
+		if (versionId.CharCount() > 0) AddCustomHeader("versionId", versionId.AsString());
+		await SendDataAsync(address.AsString(), 1, "", false);
 		byte[] data = GetOutputBytes() ?? new byte[0];
 		if (InputStream != null) {
 			InputStream.Write(data, 0, data.Length);
@@ -654,9 +654,9 @@ internal abstract class ListingState<TBucket, TObject, TPart> : XmlNavigatorBase
 	{
 		RequireBucket();
 		TextBuilder3 address = new TextBuilder3();
-		BuildObjectAddress(bucketName.t(), key, address);
-		if (versionId.W() > 0) AddCustomHeader("versionId", versionId.t());
-		await SendDataAsync(address.t(), 3, "", false);
+		BuildObjectAddress(bucketName.AsString(), key, address);
+		if (versionId.CharCount() > 0) AddCustomHeader("versionId", versionId.AsString());
+		await SendDataAsync(address.AsString(), 3, "", false);
 		objectInfo.Reset();
 		objectInfo.SetKey(key);
 		objectInfo.SetSize(ToLong(FindHeaderValue("Content-Length")));
@@ -674,9 +674,9 @@ internal abstract class ListingState<TBucket, TObject, TPart> : XmlNavigatorBase
 	{
 		RequireBucket();
 		TextBuilder3 address = new TextBuilder3();
-		BuildObjectAddress(bucketName.t(), key, address);
-		if (versionId.W() > 0) AddCustomHeader("versionId", versionId.t());
-		await SendFileAsync(address.t(), 6, "");
+		BuildObjectAddress(bucketName.AsString(), key, address);
+		if (versionId.CharCount() > 0) AddCustomHeader("versionId", versionId.AsString());
+		await SendFileAsync(address.AsString(), 6, "");
 	}
 
 	/// <summary>
@@ -689,7 +689,7 @@ internal abstract class ListingState<TBucket, TObject, TPart> : XmlNavigatorBase
 		BuildObjectAddress(targetBucket, targetKey, address);
 		AddHeader2("x-amz-copy-source", CopySource(key));
 		AddAclHeader();
-		await SendFileAsync(address.t(), 5, "");
+		await SendFileAsync(address.AsString(), 5, "");
 	}
 
 	/// <summary>
@@ -703,7 +703,7 @@ internal abstract class ListingState<TBucket, TObject, TPart> : XmlNavigatorBase
 
 	private string CopySource(string key)
 	{
-		return "/" + AwsSigV4.UriEncode(bucketName.t(), true) + "/" + AwsSigV4.UriEncode(key, false) + (versionId.W() > 0 ? "?versionId=" + AwsSigV4.UriEncode(versionId.t(), true) : "");
+		return "/" + AwsSigV4.UriEncode(bucketName.AsString(), true) + "/" + AwsSigV4.UriEncode(key, false) + (versionId.CharCount() > 0 ? "?versionId=" + AwsSigV4.UriEncode(versionId.AsString(), true) : "");
 	}
 
 	private void AddAclHeader()
@@ -750,18 +750,18 @@ internal abstract class ListingState<TBucket, TObject, TPart> : XmlNavigatorBase
 	{
 		RequireBucket();
 		TextBuilder3 address = new TextBuilder3();
-		BuildObjectAddress(bucketName.t(), "", address);
+		BuildObjectAddress(bucketName.AsString(), "", address);
 		AddCustomHeader("versioning", "");
-		await SendFileAsync(address.t(), 5, "<VersioningConfiguration><Status>" + status + "</Status></VersioningConfiguration>");
+		await SendFileAsync(address.AsString(), 5, "<VersioningConfiguration><Status>" + status + "</Status></VersioningConfiguration>");
 	}
 
 	public async Task<bool> CheckVersioningEnabledAsync()
 	{
 		RequireBucket();
 		TextBuilder3 address = new TextBuilder3();
-		BuildObjectAddress(bucketName.t(), "", address);
+		BuildObjectAddress(bucketName.AsString(), "", address);
 		AddCustomHeader("versioning", "");
-		XmlDocument document = await SendForXml(address.t(), 1, "");
+		XmlDocument document = await SendForXml(address.AsString(), 1, "");
 		return document != null && ReadText(document.DocumentElement, "Status") == "Enabled";
 	}
 
@@ -772,9 +772,9 @@ internal abstract class ListingState<TBucket, TObject, TPart> : XmlNavigatorBase
 	{
 		RequireBucket();
 		TextBuilder3 address = new TextBuilder3();
-		BuildObjectAddress(bucketName.t(), "", address);
+		BuildObjectAddress(bucketName.AsString(), "", address);
 		try {
-			await SendDataAsync(address.t(), 3, "", false);
+			await SendDataAsync(address.AsString(), 3, "", false);
 			return true;
 		} catch (CodecException ex) {
 			if (ex.Message.Contains("404")) return false;
@@ -786,9 +786,9 @@ internal abstract class ListingState<TBucket, TObject, TPart> : XmlNavigatorBase
 	{
 		RequireBucket();
 		TextBuilder3 address = new TextBuilder3();
-		BuildObjectAddress(bucketName.t(), "", address);
+		BuildObjectAddress(bucketName.AsString(), "", address);
 		AddCustomHeader("location", "");
-		XmlDocument document = await SendForXml(address.t(), 1, "");
+		XmlDocument document = await SendForXml(address.AsString(), 1, "");
 		return document == null ? "" : document.DocumentElement.InnerText;
 	}
 
@@ -796,20 +796,20 @@ internal abstract class ListingState<TBucket, TObject, TPart> : XmlNavigatorBase
 	{
 		RequireBucket();
 		TextBuilder3 address = new TextBuilder3();
-		BuildObjectAddress(bucketName.t(), "", address);
+		BuildObjectAddress(bucketName.AsString(), "", address);
 		AddCustomHeader("acl", "");
 		AddAclHeader();
-		await SendFileAsync(address.t(), 5, "");
+		await SendFileAsync(address.AsString(), 5, "");
 	}
 
 	public async Task SetObjectAclAsync(string key)
 	{
 		RequireBucket();
 		TextBuilder3 address = new TextBuilder3();
-		BuildObjectAddress(bucketName.t(), key, address);
+		BuildObjectAddress(bucketName.AsString(), key, address);
 		AddCustomHeader("acl", "");
 		AddAclHeader();
-		await SendFileAsync(address.t(), 5, "");
+		await SendFileAsync(address.AsString(), 5, "");
 	}
 
 	/// <summary>
@@ -819,8 +819,8 @@ internal abstract class ListingState<TBucket, TObject, TPart> : XmlNavigatorBase
 	{
 		RequireBucket();
 		TextBuilder3 address = new TextBuilder3();
-		BuildObjectAddress(bucketName.t(), key, address);
-		return GenericProviderBase<ProviderContainer, ProviderItem, ProviderResult>.Presign(DateTime.UtcNow, address.t(), region.t(), accessKey.t(), secretKey.t(), expires);
+		BuildObjectAddress(bucketName.AsString(), key, address);
+		return GenericProviderBase<ProviderContainer, ProviderItem, ProviderResult>.Presign(DateTime.UtcNow, address.AsString(), region.AsString(), accessKey.AsString(), secretKey.AsString(), expires);
 	}
 
 	// ---- listings of versions, uploads and parts ----
@@ -828,26 +828,26 @@ internal abstract class ListingState<TBucket, TObject, TPart> : XmlNavigatorBase
 	{
 		RequireBucket();
 		TextBuilder3 address = new TextBuilder3();
-		BuildObjectAddress(bucketName.t(), "", address);
+		BuildObjectAddress(bucketName.AsString(), "", address);
 		AddCustomHeader("versions", "");
-		if (delimiter.W() > 0) AddCustomHeader("delimiter", delimiter.t());
-		if (marker.W() > 0) AddCustomHeader("key-marker", marker.t());
-		if (prefix.W() > 0) AddCustomHeader("prefix", prefix.t());
-		if (versionMarker.W() > 0) AddCustomHeader("version-id-marker", versionMarker.t());
+		if (delimiter.CharCount() > 0) AddCustomHeader("delimiter", delimiter.AsString());
+		if (marker.CharCount() > 0) AddCustomHeader("key-marker", marker.AsString());
+		if (prefix.CharCount() > 0) AddCustomHeader("prefix", prefix.AsString());
+		if (versionMarker.CharCount() > 0) AddCustomHeader("version-id-marker", versionMarker.AsString());
 		GetBlocks().Clear();
-		XmlDocument document = await SendForXml(address.t(), 1, "");
-		marker.K();
-		versionMarker.K();
+		XmlDocument document = await SendForXml(address.AsString(), 1, "");
+		marker.Reset();
+		versionMarker.Reset();
 		if (document == null) return;
 		XmlElement root = document.DocumentElement;
 		foreach (System.Xml.XmlNode item in Elements(root)) {
 			if (item.LocalName != "Version" && item.LocalName != "DeleteMarker") continue;
 			AddObject(item, ReadText(item, "VersionId"), "", ReadText(item, "IsLatest") == "true", item.LocalName == "DeleteMarker");
 		}
-		foreach (System.Xml.XmlNode item in Children(root, "CommonPrefixes")) OnPrefixList(bucketName.t(), ReadText(item, "Prefix"));
+		foreach (System.Xml.XmlNode item in Children(root, "CommonPrefixes")) OnPrefixList(bucketName.AsString(), ReadText(item, "Prefix"));
 		if (string.Equals(ReadText(root, "IsTruncated"), "true", StringComparison.OrdinalIgnoreCase)) {
-			marker.y(ReadText(root, "NextKeyMarker"));
-			versionMarker.y(ReadText(root, "NextVersionIdMarker"));
+			marker.SetTo(ReadText(root, "NextKeyMarker"));
+			versionMarker.SetTo(ReadText(root, "NextVersionIdMarker"));
 		}
 	}
 
@@ -855,23 +855,23 @@ internal abstract class ListingState<TBucket, TObject, TPart> : XmlNavigatorBase
 	{
 		RequireBucket();
 		TextBuilder3 address = new TextBuilder3();
-		BuildObjectAddress(bucketName.t(), "", address);
+		BuildObjectAddress(bucketName.AsString(), "", address);
 		AddCustomHeader("uploads", "");
-		if (delimiter.W() > 0) AddCustomHeader("delimiter", delimiter.t());
-		if (marker.W() > 0) AddCustomHeader("key-marker", marker.t());
-		if (prefix.W() > 0) AddCustomHeader("prefix", prefix.t());
-		if (uploadMarker.W() > 0) AddCustomHeader("upload-id-marker", uploadMarker.t());
+		if (delimiter.CharCount() > 0) AddCustomHeader("delimiter", delimiter.AsString());
+		if (marker.CharCount() > 0) AddCustomHeader("key-marker", marker.AsString());
+		if (prefix.CharCount() > 0) AddCustomHeader("prefix", prefix.AsString());
+		if (uploadMarker.CharCount() > 0) AddCustomHeader("upload-id-marker", uploadMarker.AsString());
 		GetBlocks().Clear();
-		XmlDocument document = await SendForXml(address.t(), 1, "");
-		marker.K();
-		uploadMarker.K();
+		XmlDocument document = await SendForXml(address.AsString(), 1, "");
+		marker.Reset();
+		uploadMarker.Reset();
 		if (document == null) return;
 		XmlElement root = document.DocumentElement;
 		foreach (System.Xml.XmlNode item in Children(root, "Upload")) AddObject(item, "", ReadText(item, "UploadId"), true, false);
-		foreach (System.Xml.XmlNode item in Children(root, "CommonPrefixes")) OnPrefixList(bucketName.t(), ReadText(item, "Prefix"));
+		foreach (System.Xml.XmlNode item in Children(root, "CommonPrefixes")) OnPrefixList(bucketName.AsString(), ReadText(item, "Prefix"));
 		if (string.Equals(ReadText(root, "IsTruncated"), "true", StringComparison.OrdinalIgnoreCase)) {
-			marker.y(ReadText(root, "NextKeyMarker"));
-			uploadMarker.y(ReadText(root, "NextUploadIdMarker"));
+			marker.SetTo(ReadText(root, "NextKeyMarker"));
+			uploadMarker.SetTo(ReadText(root, "NextUploadIdMarker"));
 		}
 	}
 
@@ -890,7 +890,7 @@ internal abstract class ListingState<TBucket, TObject, TPart> : XmlNavigatorBase
 			record.SetVersionId(itemVersionId);
 			GetBlocks().Add(record);
 		}
-		OnObjectList(bucketName.t(), key, modified, size, ReadText(item, "ETag").Trim('"'), ownerId, ownerName, uploadId, itemVersionId, latest, deleted);
+		OnObjectList(bucketName.AsString(), key, modified, size, ReadText(item, "ETag").Trim('"'), ownerId, ownerName, uploadId, itemVersionId, latest, deleted);
 	}
 
 	/// <summary>
@@ -900,12 +900,12 @@ internal abstract class ListingState<TBucket, TObject, TPart> : XmlNavigatorBase
 	{
 		RequireBucket();
 		TextBuilder3 address = new TextBuilder3();
-		BuildObjectAddress(bucketName.t(), key, address);
+		BuildObjectAddress(bucketName.AsString(), key, address);
 		AddCustomHeader("uploadId", uploadId);
-		if (partMarker.W() > 0) AddCustomHeader("part-number-marker", partMarker.t());
+		if (partMarker.CharCount() > 0) AddCustomHeader("part-number-marker", partMarker.AsString());
 		GetParts().Clear();
-		XmlDocument document = await SendForXml(address.t(), 1, "");
-		partMarker.K();
+		XmlDocument document = await SendForXml(address.AsString(), 1, "");
+		partMarker.Reset();
 		if (document == null) return;
 		XmlElement root = document.DocumentElement;
 		string ownerId = ReadText(root, "Owner/ID"), ownerName = ReadText(root, "Owner/DisplayName");
@@ -925,7 +925,7 @@ internal abstract class ListingState<TBucket, TObject, TPart> : XmlNavigatorBase
 			}
 			FirePartList(number, key, modified, size, eTag, ownerId, ownerName);
 		}
-		if (string.Equals(ReadText(root, "IsTruncated"), "true", StringComparison.OrdinalIgnoreCase)) partMarker.y(ReadText(root, "NextPartNumberMarker"));
+		if (string.Equals(ReadText(root, "IsTruncated"), "true", StringComparison.OrdinalIgnoreCase)) partMarker.SetTo(ReadText(root, "NextPartNumberMarker"));
 	}
 
 	// ---- multipart uploads ----
@@ -933,11 +933,11 @@ internal abstract class ListingState<TBucket, TObject, TPart> : XmlNavigatorBase
 	{
 		RequireBucket();
 		TextBuilder3 address = new TextBuilder3();
-		BuildObjectAddress(bucketName.t(), key, address);
+		BuildObjectAddress(bucketName.AsString(), key, address);
 		AddCustomHeader("uploads", "");
-		if (contentType.W() > 0) AddHeader2("Content-Type", contentType.t());
+		if (contentType.CharCount() > 0) AddHeader2("Content-Type", contentType.AsString());
 		AddAclHeader();
-		XmlDocument document = await SendForXml(address.t(), 2, "");
+		XmlDocument document = await SendForXml(address.AsString(), 2, "");
 		GetParts().Clear();
 		return document == null ? "" : ReadText(document.DocumentElement, "UploadId");
 	}
@@ -950,11 +950,11 @@ internal abstract class ListingState<TBucket, TObject, TPart> : XmlNavigatorBase
 	{
 		RequireBucket();
 		TextBuilder3 address = new TextBuilder3();
-		BuildObjectAddress(bucketName.t(), key, address);
+		BuildObjectAddress(bucketName.AsString(), key, address);
 		AddCustomHeader("partNumber", partNumber.ToString());
 		AddCustomHeader("uploadId", uploadId);
 		byte[] body = ReadUploadData();
-		await UploadFragment(address.t(), 5, body, body.Length, true);
+		await UploadFragment(address.AsString(), 5, body, body.Length, true);
 		BlockEntry record = CreateResult() as BlockEntry;
 		if (record == null) return;
 		record.SetBlockIndex(partNumber);
@@ -972,7 +972,7 @@ internal abstract class ListingState<TBucket, TObject, TPart> : XmlNavigatorBase
 		AddCustomHeader("partNumber", partNumber.ToString());
 		AddCustomHeader("uploadId", uploadId);
 		AddHeader2("x-amz-copy-source", CopySource(key));
-		await SendFileAsync(address.t(), 5, "");
+		await SendFileAsync(address.AsString(), 5, "");
 	}
 
 	/// <summary>
@@ -980,9 +980,9 @@ internal abstract class ListingState<TBucket, TObject, TPart> : XmlNavigatorBase
 	/// </summary>
 	public async Task CompleteMultipartUploadAsync(string key, string uploadId)
 	{
-		string saved = partMarker.t();
+		string saved = partMarker.AsString();
 		System.Text.StringBuilder body = new System.Text.StringBuilder("<CompleteMultipartUpload>");
-		partMarker.K();
+		partMarker.Reset();
 		bool list = GetParts().Count == 0;
 		try {
 			do {
@@ -991,24 +991,24 @@ internal abstract class ListingState<TBucket, TObject, TPart> : XmlNavigatorBase
 					BlockEntry part = GetParts()[i] as BlockEntry;
 					if (part != null) body.Append("<Part><PartNumber>").Append(part.GetBlockIndex()).Append("</PartNumber><ETag>\"").Append(part.GetHash()).Append("\"</ETag></Part>");
 				}
-			} while (partMarker.W() > 0);
+			} while (partMarker.CharCount() > 0);
 		} finally {
-			partMarker.y(saved);
+			partMarker.SetTo(saved);
 		}
 		body.Append("</CompleteMultipartUpload>");
 		TextBuilder3 address = new TextBuilder3();
-		BuildObjectAddress(bucketName.t(), key, address);
+		BuildObjectAddress(bucketName.AsString(), key, address);
 		AddCustomHeader("uploadId", uploadId);
-		await SendFileAsync(address.t(), 2, body.ToString());
+		await SendFileAsync(address.AsString(), 2, body.ToString());
 	}
 
 	public async Task AbortMultipartUploadAsync(string key, string uploadId)
 	{
 		RequireBucket();
 		TextBuilder3 address = new TextBuilder3();
-		BuildObjectAddress(bucketName.t(), key, address);
+		BuildObjectAddress(bucketName.AsString(), key, address);
 		AddCustomHeader("uploadId", uploadId);
-		await SendFileAsync(address.t(), 6, "");
+		await SendFileAsync(address.AsString(), 6, "");
 	}
 
 	/// <summary>
@@ -1018,9 +1018,9 @@ internal abstract class ListingState<TBucket, TObject, TPart> : XmlNavigatorBase
 	{
 		RequireBucket();
 		TextBuilder3 address = new TextBuilder3();
-		BuildObjectAddress(bucketName.t(), key, address);
+		BuildObjectAddress(bucketName.AsString(), key, address);
 		AddCustomHeader("append", "");
-		await SendBodyAsync(address.t(), 5, objectData);
+		await SendBodyAsync(address.AsString(), 5, objectData);
 	}
 
 	/// <summary>
@@ -1030,9 +1030,9 @@ internal abstract class ListingState<TBucket, TObject, TPart> : XmlNavigatorBase
 	public async Task SendCustomRequestAsync(string httpMethod, string key, string requestBody)
 	{
 		TextBuilder3 address = new TextBuilder3();
-		BuildObjectAddress(bucketName.t(), key ?? "", address);
+		BuildObjectAddress(bucketName.AsString(), key ?? "", address);
 		int action = ParseHttpAction(httpMethod, 1);
-		await SendDataAsync(address.t(), action, requestBody ?? "", false);
+		await SendDataAsync(address.AsString(), action, requestBody ?? "", false);
 		objectData.Empty();
 		objectData.SetContent(GetOutputBytes() ?? new byte[0]);
 	}
@@ -1044,44 +1044,44 @@ internal abstract class ListingState<TBucket, TObject, TPart> : XmlNavigatorBase
 	public void ol() { TaskHelper.S(InterruptAsync()); }
 	public async Task ResetHeadersAsync()
 	{
-		contentType.K();
-		contentDisposition.K();
-		otherHeaders.K();
+		contentType.Reset();
+		contentDisposition.Reset();
+		otherHeaders.Reset();
 		metadata.Clear();
 		queryParams.Clear();
-		Range.K();
+		Range.Reset();
 	}
 	public async Task gJ(ContentStream stream) { await SetInputStreamAsync(stream); }
 	public async Task gl(ContentStream stream) { await SetOutputStreamAsync(stream); }
 
 	public void D(int value) { accessPolicy = value; }
-	public string P() { return bucketName.t(); }
-	public string X() { return contentDisposition.t(); }
-	public void b(string value) { contentDisposition.y(value); }
-	public string t() { return contentType.t(); }
-	public void J(string value) { contentType.y(value); }
+	public string P() { return bucketName.AsString(); }
+	public string X() { return contentDisposition.AsString(); }
+	public void b(string value) { contentDisposition.SetTo(value); }
+	public string t() { return contentType.AsString(); }
+	public void J(string value) { contentType.SetTo(value); }
 	public ObjectList2 f() { return metadata; }
 	public void l(byte[] value) { objectData.Empty(); objectData.SetContent(value); }
-	public string K() { return delimiter.t(); }
-	public string nn() { return otherHeaders.t(); }
-	public void Z(string value) { otherHeaders.y(value); }
-	public string nd() { return partMarker.t(); }
-	public void oe(string value) { partMarker.y(value); }
+	public string K() { return delimiter.AsString(); }
+	public string nn() { return otherHeaders.AsString(); }
+	public void Z(string value) { otherHeaders.SetTo(value); }
+	public string nd() { return partMarker.AsString(); }
+	public void oe(string value) { partMarker.SetTo(value); }
 	public ObjectList2 ny() { return GetParts(); }
 	public ObjectList2 ni() { return queryParams; }
-	public string nP() { return Range.t(); }
-	public void oV(string value) { Range.y(value); }
-	public string nq() { return region.t(); }
-	public void oD(string value) { region.y(value); }
+	public string nP() { return Range.AsString(); }
+	public void oV(string value) { Range.SetTo(value); }
+	public string nq() { return region.AsString(); }
+	public void oD(string value) { region.SetTo(value); }
 	public bool ns() { return useVirtualHosting; }
 	public void oI(bool value) { useVirtualHosting = value; }
-	public string nc() { return versionId.t(); }
-	public void ob(string value) { versionId.y(value); }
-	public string nv() { return versionMarker.t(); }
-	public void oJ(string value) { versionMarker.y(value); }
+	public string nc() { return versionId.AsString(); }
+	public void ob(string value) { versionId.SetTo(value); }
+	public string nv() { return versionMarker.AsString(); }
+	public void oJ(string value) { versionMarker.SetTo(value); }
 	public bool nu() { return useSsl; }
 	public void of(bool value) { useSsl = value; }
-	public string nH() { return googleProjectId.t(); }
+	public string nH() { return googleProjectId.AsString(); }
 	public Task a(string name, string value) { metadata.Add(new StringPair2(name, value)); return Task.FromResult(0); }
 	public Task M(string name, string value) { queryParams.Add(new StringPair2(name, value)); return Task.FromResult(0); }
 

@@ -14,38 +14,38 @@ namespace CloudStorage2
          // otherwise clientId itself is sent as the user name.
          if (this.customHeader.Length > 0)
          {
-            body.W("client_id=");
-            body.Vc(this.clientId);
-            body.W("&username=");
-            body.Vc(this.customHeader);
+            body.Add("client_id=");
+            body.AddUrlEncoded(this.clientId);
+            body.Add("&username=");
+            body.AddUrlEncoded(this.customHeader);
          }
          else
          {
-            body.W("username=");
-            body.Vc(this.clientId);
+            body.Add("username=");
+            body.AddUrlEncoded(this.clientId);
          }
 
-         body.W("&password=");
-         body.Vc(this.clientSecret);
+         body.Add("&password=");
+         body.AddUrlEncoded(this.clientSecret);
          if (this.scope.Length > 0)
          {
-            body.W("&scope=");
-            body.Vc(this.scope);
+            body.Add("&scope=");
+            body.AddUrlEncoded(this.scope);
          }
 
          // Skip the default grant_type when the caller already supplied one, so the body never
          // carries two.
          if (!this.ContainsScope("grant_type"))
          {
-            body.W("&grant_type=password");
+            body.Add("&grant_type=password");
          }
 
          for (int index = 0; index < this.paramNames.o(); ++index)
          {
-            body.W("&");
-            body.W(this.paramNames.o(index));
-            body.W("=");
-            body.Vc(this.paramValues.o(index));
+            body.Add("&");
+            body.Add(this.paramNames.o(index));
+            body.Add("=");
+            body.AddUrlEncoded(this.paramValues.o(index));
          }
 
          try
@@ -54,7 +54,7 @@ namespace CloudStorage2
             // finally block always clears them, even when the request throws.
             this.SetDomain(this.customHeader.Length > 0 ? this.customHeader : this.clientId);
             this.SetPathAndQuery(this.clientSecret);
-            await this.NavigateAsync(this.tokenUri, body.t(), true);
+            await this.NavigateAsync(this.tokenUri, body.AsString(), true);
          }
          finally
          {
@@ -69,32 +69,32 @@ namespace CloudStorage2
          TextBuilder3 body = new TextBuilder3();
          if (!this.ContainsScope("grant_type"))
          {
-            body.W("grant_type=client_credentials");
+            body.Add("grant_type=client_credentials");
          }
 
          if (this.scope.Length > 0)
          {
             // Each part adds "&" only if the body already has content, so the body never starts
             // with a separator whatever the set of parts.
-            if (body.W() > 0)
+            if (body.CharCount() > 0)
             {
-               body.W("&");
+               body.Add("&");
             }
 
-            body.W("scope=");
-            body.Vc(this.scope);
+            body.Add("scope=");
+            body.AddUrlEncoded(this.scope);
          }
 
          for (int index = 0; index < this.paramNames.o(); ++index)
          {
-            if (body.W() > 0)
+            if (body.CharCount() > 0)
             {
-               body.W("&");
+               body.Add("&");
             }
 
-            body.W(this.paramNames.o(index));
-            body.W("=");
-            body.Vc(this.paramValues.o(index));
+            body.Add(this.paramNames.o(index));
+            body.Add("=");
+            body.AddUrlEncoded(this.paramValues.o(index));
          }
 
          try
@@ -103,10 +103,10 @@ namespace CloudStorage2
             // session and cleared in the finally block.
             if (this.isDisposed)
             {
-               body.W("&client_id=");
-               body.Vc(this.clientId);
-               body.W("&client_secret=");
-               body.Vc(this.clientSecret);
+               body.Add("&client_id=");
+               body.AddUrlEncoded(this.clientId);
+               body.Add("&client_secret=");
+               body.AddUrlEncoded(this.clientSecret);
             }
             else
             {
@@ -114,7 +114,7 @@ namespace CloudStorage2
                this.SetPathAndQuery(this.clientSecret);
             }
 
-            await this.NavigateAsync(this.tokenUri, body.t(), true);
+            await this.NavigateAsync(this.tokenUri, body.AsString(), true);
          }
          finally
          {
@@ -263,7 +263,7 @@ namespace CloudStorage2
             // Admin consent always goes to the fixed common endpoint and ignores authUri.
             if (this.grantType == 4)
             {
-               urlBuilder.y("https://login.microsoftonline.com/common/adminconsent?");
+               urlBuilder.SetTo("https://login.microsoftonline.com/common/adminconsent?");
                this.AddEntry("client_id", this.clientId);
                this.AddEntry("redirect_uri", this.refreshToken);
                this.AddEntry("state", this.oauthState);
@@ -273,17 +273,17 @@ namespace CloudStorage2
                   StringPair entry = (StringPair)this.headerEntries[index];
                   if (entry.GetEnabled())
                   {
-                     urlBuilder.Vc(entry.GetFirst());
-                     urlBuilder.o('=');
-                     urlBuilder.Vc(entry.GetSecond());
-                     urlBuilder.o('&');
+                     urlBuilder.AddUrlEncoded(entry.GetFirst());
+                     urlBuilder.AppendCharacter('=');
+                     urlBuilder.AddUrlEncoded(entry.GetSecond());
+                     urlBuilder.AppendCharacter('&');
                   }
                }
 
                // Drop the trailing "&" left by the loop; if no entry is enabled, the "?" is
                // dropped instead.
-               urlBuilder.Vs(urlBuilder.W() - 1);
-               return urlBuilder.t();
+               urlBuilder.Truncate(urlBuilder.CharCount() - 1);
+               return urlBuilder.AsString();
             }
             else if (IsNullOrEmpty(this.authUri))
             {
@@ -308,10 +308,10 @@ namespace CloudStorage2
                }
                else
                {
-                  urlBuilder.y(this.authUri);
+                  urlBuilder.SetTo(this.authUri);
                   // Append with "&" when authUri already carries a query string, otherwise start
                   // one with "?".
-                  urlBuilder.o(this.authUri.IndexOf("?", StringComparison.Ordinal) < 0 ? '?' : '&');
+                  urlBuilder.AppendCharacter(this.authUri.IndexOf("?", StringComparison.Ordinal) < 0 ? '?' : '&');
                   this.AddEntry("client_id", this.clientId);
                   string responseType = this.ResponseBody3();
                   if (StringUtil.tt(responseType))
@@ -344,16 +344,16 @@ namespace CloudStorage2
                      StringPair customParam = (StringPair)this.headerEntries[paramIndex];
                      if (customParam.GetEnabled())
                      {
-                        urlBuilder.Vc(customParam.GetFirst());
-                        urlBuilder.o('=');
-                        urlBuilder.Vc(customParam.GetSecond());
-                        urlBuilder.o('&');
+                        urlBuilder.AddUrlEncoded(customParam.GetFirst());
+                        urlBuilder.AppendCharacter('=');
+                        urlBuilder.AddUrlEncoded(customParam.GetSecond());
+                        urlBuilder.AppendCharacter('&');
                      }
                   }
 
                   // Remove the final "&" added after the last enabled entry.
-                  urlBuilder.Vs(urlBuilder.W() - 1);
-                  url = urlBuilder.t();
+                  urlBuilder.Truncate(urlBuilder.CharCount() - 1);
+                  url = urlBuilder.AsString();
                }
 
                return url;
@@ -425,7 +425,7 @@ namespace CloudStorage2
             expirations[0] = this.PollIntervalMs();
             // Token values are masked in the log line; only the timestamp and expiry appear in
             // clear.
-            string logMessage = TextBuilder3.db("OAuth token obtained. (token=%s, refresh_token=%s, timestamp=%lld, expire=%lld)", new object[] {"******", "******", timestamps[0], expirations[0]});
+            string logMessage = TextBuilder3.FormatLong("OAuth token obtained. (token=%s, refresh_token=%s, timestamp=%lld, expire=%lld)", new object[] {"******", "******", timestamps[0], expirations[0]});
             this.LogInfo(logMessage);
             await this.PostRequestAsync(this.BuildOauthConfig(), tokenValue, this.AccessToken(), timestamps[0], expirations[0], true);
             this.NotifyFileTransfer(this.GrantType(), this.ClientId(), this.ClientSecret(), this.AuthUri(), this.GetBodyMode(), this.Scope(), tokenValue, this.AccessToken(), timestamps[0], expirations[0]);

@@ -28,47 +28,47 @@ namespace CloudStorage2 {
 		private async Task SetAuthorizedAsync(bool refresh) {
 			TextBuilder3 body = new TextBuilder3();
 			if (!this.ContainsScope("grant_type")) {
-				if (refresh) body.W("grant_type=refresh_token");
-				else if (this.grantPhase == 4) body.W("grant_type=urn:ietf:params:oauth:grant-type:jwt-bearer");
-				else body.W("grant_type=authorization_code");
+				if (refresh) body.Add("grant_type=refresh_token");
+				else if (this.grantPhase == 4) body.Add("grant_type=urn:ietf:params:oauth:grant-type:jwt-bearer");
+				else body.Add("grant_type=authorization_code");
 			}
 			if (refresh) {
-				body.W("&refresh_token=");
-				body.Vc(this.accessToken);
+				body.Add("&refresh_token=");
+				body.AddUrlEncoded(this.accessToken);
 			} else if (this.grantPhase == 4) {
-				body.W("&assertion=");
-				body.Vc(this.lastError);
+				body.Add("&assertion=");
+				body.AddUrlEncoded(this.lastError);
 			} else {
-				body.W("&code=");
-				body.Vc(this.password);
-				body.W("&redirect_uri=");
-				body.Vc(this.refreshToken);
+				body.Add("&code=");
+				body.AddUrlEncoded(this.password);
+				body.Add("&redirect_uri=");
+				body.AddUrlEncoded(this.refreshToken);
 				if (this.grantType == 0 && this.pkceMethod != 0) {
-					body.W("&code_verifier=");
-					body.Vc(this.CodeVerifier());
+					body.Add("&code_verifier=");
+					body.AddUrlEncoded(this.CodeVerifier());
 				}
 			}
 			if (!IsNullOrEmpty(this.GetResource())) {
-				body.W("&resource=");
-				body.Vc(this.GetResource());
+				body.Add("&resource=");
+				body.AddUrlEncoded(this.GetResource());
 			}
 			for (int index = 0; index < this.paramNames.o(); ++index) {
-				body.W("&");
-				body.W(this.paramNames.o(index));
-				body.W("=");
-				body.Vc(this.paramValues.o(index));
+				body.Add("&");
+				body.Add(this.paramNames.o(index));
+				body.Add("=");
+				body.AddUrlEncoded(this.paramValues.o(index));
 			}
 			try {
 				if (this.isDisposed) {
-					body.W("&client_id=");
-					body.Vc(this.clientId);
-					body.W("&client_secret=");
-					body.Vc(this.clientSecret);
+					body.Add("&client_id=");
+					body.AddUrlEncoded(this.clientId);
+					body.Add("&client_secret=");
+					body.AddUrlEncoded(this.clientSecret);
 				} else {
 					this.SetDomain(this.clientId);
 					this.SetPathAndQuery(this.clientSecret);
 				}
-				await this.NavigateAsync(this.tokenUri, body.t(), true);
+				await this.NavigateAsync(this.tokenUri, body.AsString(), true);
 			} finally {
 				this.SetDomain("");
 				this.SetPathAndQuery("");
@@ -81,19 +81,19 @@ namespace CloudStorage2 {
 		/// </summary>
 		private async Task PollTokenAsync() {
 			TextBuilder3 body = new TextBuilder3();
-			body.W("client_id=");
-			body.Vc(this.clientId);
+			body.Add("client_id=");
+			body.AddUrlEncoded(this.clientId);
 			if (this.scope.Length > 0) {
-				body.W("&scope=");
-				body.Vc(this.scope);
+				body.Add("&scope=");
+				body.AddUrlEncoded(this.scope);
 			}
 			for (int index = 0; index < this.paramNames.o(); ++index) {
-				body.W("&");
-				body.W(this.paramNames.o(index));
-				body.W("=");
-				body.Vc(this.paramValues.o(index));
+				body.Add("&");
+				body.Add(this.paramNames.o(index));
+				body.Add("=");
+				body.AddUrlEncoded(this.paramValues.o(index));
 			}
-			await this.NavigateAsync(this.authUri, body.t(), true);
+			await this.NavigateAsync(this.authUri, body.AsString(), true);
 		}
 
 		private System.Threading.Thread ownerThread = null;

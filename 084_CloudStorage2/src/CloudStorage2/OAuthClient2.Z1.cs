@@ -15,23 +15,23 @@ namespace CloudStorage2 {
 			if (IsNullOrEmpty(this.tokenUri)) throw new CodecException(810, "The ServerTokenURL property must be set before calling this method.");
 			if (IsNullOrEmpty(this.password)) throw new CodecException(809, "No AuthorizationCode specified. Call GetAuthorizationURL first to populate AuthorizationCode automatically.");
 			TextBuilder3 body = new TextBuilder3();
-			body.W("code=");
-			body.Vc(this.password);
-			body.W("&client_id=");
-			body.Vc(this.clientId);
+			body.Add("code=");
+			body.AddUrlEncoded(this.password);
+			body.Add("&client_id=");
+			body.AddUrlEncoded(this.clientId);
 			if (!IsNullOrEmpty(this.clientSecret)) {
-				body.W("&client_secret=");
-				body.Vc(this.clientSecret);
+				body.Add("&client_secret=");
+				body.AddUrlEncoded(this.clientSecret);
 			}
-			body.W("&grant_type=");
-			body.W(this.deviceGrantType);
+			body.Add("&grant_type=");
+			body.Add(this.deviceGrantType);
 			string expires = this.GetHeaderValue("expires_in");
 			int remaining = IsNullOrEmpty(expires) ? 1000 : ParseInt(expires);
 			string error = "authorization_pending";
 			while (!this.isCancelled && remaining > 0 && IsNullOrEmpty(this.userName) && StringUtil.EqualsIgnoreCase(error, "authorization_pending")) {
 				await DelayAsync(this.retryCount * 1000);
 				remaining -= this.retryCount;
-				await this.NavigateAsync(this.tokenUri, body.t(), false);
+				await this.NavigateAsync(this.tokenUri, body.AsString(), false);
 				error = this.GetHeaderValue("error");
 			}
 			if (!IsNullOrEmpty(error)) throw new CodecException(811, "Error: " + error);

@@ -43,32 +43,32 @@ internal sealed class ObjectStore : B2Client {
   /// written instead.
   /// </summary>
   public string FormatTime(long value) {
-    timeBuffer.K();
+    timeBuffer.Reset();
     if (value == 0) {
-      return timeBuffer.t();
+      return timeBuffer.AsString();
     }
 
     try {
       dateFormatter.SetFromTicks(value);
       dateFormatter.Format(timeBuffer, "yyyy-MM-ddTHH:mm:ss.xxx'Z'");
     } catch(Exception) {
-      timeBuffer.f(value);
+      timeBuffer.SetToNumber(value);
     }
 
-    return timeBuffer.t();
+    return timeBuffer.AsString();
   }
 
   string NormalizePath(string s) {
-    pathBuffer.y(s);
+    pathBuffer.SetTo(s);
 
-    if ( pathBuffer.b("/") ) {
-      pathBuffer.G(1);
+    if ( pathBuffer.StartsWithIgnoreCase("/") ) {
+      pathBuffer.DropStart(1);
     }
-    if ( pathBuffer.P("/") ) {
-      pathBuffer.M(0, pathBuffer.W() - 1);
+    if ( pathBuffer.HasSuffix("/") ) {
+      pathBuffer.KeepRange(0, pathBuffer.CharCount() - 1);
     }
 
-    return pathBuffer.t();
+    return pathBuffer.AsString();
   }
 
   void AddToCache(string key, string value) {
@@ -101,7 +101,7 @@ internal sealed class ObjectStore : B2Client {
 
     int i = cacheKeys.b(key);
     if ( i > -1 ) {
-      value.y(cacheValues.o(i));
+      value.SetTo(cacheValues.o(i));
       return true;
     } else
       return false;
@@ -111,12 +111,12 @@ internal sealed class ObjectStore : B2Client {
   async Task ResolveBucketAsync(string container, TextBuilder3 bucketId) {
     TextBuilder3 cnt = new TextBuilder3();
 
-    cnt.y(NormalizePath(container));
+    cnt.SetTo(NormalizePath(container));
 
-    if (!TryGetCached(cnt.t(), bucketId)) {
+    if (!TryGetCached(cnt.AsString(), bucketId)) {
       TextBuilder3 bucket = new TextBuilder3();
       TextBuilder3 rest = new TextBuilder3();
-      TransferEngine.SplitPath(cnt.t(), bucket, rest, true);
+      TransferEngine.SplitPath(cnt.AsString(), bucket, rest, true);
       await AuthorizeAsync();
       bool found;
       found = false;
@@ -126,8 +126,8 @@ internal sealed class ObjectStore : B2Client {
       while ((index < GetKdfAlgorithm().Count)) {
         BucketEntry entry = ((BucketEntry)GetKdfAlgorithm()[index]);
         AddToCache(entry.CurrentBucketName(), entry.CurrentBucketId());
-        if (bucket.u(entry.CurrentBucketName())) {
-          bucketId.y(entry.CurrentBucketId());
+        if (bucket.EqualsNoCase(entry.CurrentBucketName())) {
+          bucketId.SetTo(entry.CurrentBucketId());
           found = true;
           break;
         }
@@ -136,11 +136,11 @@ internal sealed class ObjectStore : B2Client {
       // When no entry matches, bucketId is reset before the 604 is thrown, so callers never see a
       // partial id.
       if (!found) {
-        bucketId.K();
+        bucketId.Reset();
         TextBuilder3 message = new TextBuilder3();
-        message.y("Bucket not found: ");
-        message.W(bucket.t());
-        throw new CodecException(604, message.t());
+        message.SetTo("Bucket not found: ");
+        message.Add(bucket.AsString());
+        throw new CodecException(604, message.AsString());
       }
       bucket = null;
       rest = null;
@@ -154,8 +154,8 @@ internal sealed class ObjectStore : B2Client {
     TransferEngine.SplitPath(path, bucket, rest, true);
     // The bucket name is replaced by its resolved id in the same buffer. Calls after this one
     // receive the id, not the name.
-    await ResolveBucketAsync(bucket.t(), bucket);
-    await DeleteFileVersionsAsync(bucket.t(), rest.t());
+    await ResolveBucketAsync(bucket.AsString(), bucket);
+    await DeleteFileVersionsAsync(bucket.AsString(), rest.AsString());
   }
 
   async public Task MoveToAsync(string path) {
@@ -163,7 +163,7 @@ internal sealed class ObjectStore : B2Client {
     TextBuilder3 rest = new TextBuilder3();
     path = NormalizePath(path);
     TransferEngine.SplitPath(path, bucket, rest, true);
-    await DownloadFileByNameAsync(bucket.t(), rest.t());
+    await DownloadFileByNameAsync(bucket.AsString(), rest.AsString());
   }
 
   // remove all items with the path prefix
@@ -174,7 +174,7 @@ internal sealed class ObjectStore : B2Client {
     TransferEngine.SplitPath(path, bucket, rest, true);
 
     // With no bucket segment there is nothing to delete, so only authorization runs.
-    if (bucket.W() == 0) {
+    if (bucket.CharCount() == 0) {
       await AuthorizeAsync();
       return;
     }
@@ -183,7 +183,7 @@ internal sealed class ObjectStore : B2Client {
     // resolution throws.
     IsDeleting = true;
     try {
-      await ResolveBucketAsync(bucket.t(), bucket);
+      await ResolveBucketAsync(bucket.AsString(), bucket);
     } finally {
       IsDeleting = false;
     }
@@ -192,18 +192,18 @@ internal sealed class ObjectStore : B2Client {
       SetBucketId2("/");
     }
 
-    if (rest.W() > 0) {
-      if (!rest.P("/"))
-        rest.W("/");
+    if (rest.CharCount() > 0) {
+      if (!rest.HasSuffix("/"))
+        rest.Add("/");
 
-      SetDescription(rest.t());
+      SetDescription(rest.AsString());
     }
 
     // Each pass fetches one page, and the loop repeats while ResetState2 returns a non-empty
     // value.
     try {
       do {
-        await ListFilesAsync(bucket.t());
+        await ListFilesAsync(bucket.AsString());
       } while (GetCharCount(ResetState2()) > 0);
     } finally {
       // This shared state is cleared even on failure, so a later listing does not inherit the
@@ -221,16 +221,16 @@ internal sealed class ObjectStore : B2Client {
     TransferEngine.SplitPath(key, bucket, rest, true);
 
     // Empty object name -> bucket properties request
-    if (rest.W() == 0) {
-      string info = await CreateBucketAsync(bucket.t(), "");
-      AddToCache(bucket.t(), info);
+    if (rest.CharCount() == 0) {
+      string info = await CreateBucketAsync(bucket.AsString(), "");
+      AddToCache(bucket.AsString(), info);
       info = null;
     }
     else {
-      if (!rest.P("/"))
-        rest.W("/");
-      await ResolveBucketAsync(bucket.t(), bucket);
-      await CreateFileAsync(bucket.t(), rest.t());
+      if (!rest.HasSuffix("/"))
+        rest.Add("/");
+      await ResolveBucketAsync(bucket.AsString(), bucket);
+      await CreateFileAsync(bucket.AsString(), rest.AsString());
     }
   }
 
@@ -240,11 +240,11 @@ internal sealed class ObjectStore : B2Client {
     path = NormalizePath(path);
     TransferEngine.SplitPath(path, bucket, rest, true);
 
-    await ResolveBucketAsync(bucket.t(), bucket);
+    await ResolveBucketAsync(bucket.AsString(), bucket);
 
-    if (rest.W() == 0) {
+    if (rest.CharCount() == 0) {
       do {
-        await ListFileVersionsAsync(bucket.t());
+        await ListFileVersionsAsync(bucket.AsString());
       } while (GetCharCount(GetIdempotencyKey()) > 0);
 
       FileInfo file = null;
@@ -261,17 +261,17 @@ internal sealed class ObjectStore : B2Client {
         index--;
       }
 
-      await DeleteBucketAsync(bucket.t());
+      await DeleteBucketAsync(bucket.AsString());
 
       // The cached id is dropped after the bucket is cleared, so the next lookup resolves it
       // again.
-      RemoveFromCache(bucket.t());
+      RemoveFromCache(bucket.AsString());
       file = null;
     } else {
-      if (!rest.P("/"))
-        rest.W("/");
+      if (!rest.HasSuffix("/"))
+        rest.Add("/");
 
-      await DeleteFileVersionsAsync(bucket.t(), rest.t());
+      await DeleteFileVersionsAsync(bucket.AsString(), rest.AsString());
     }
   }
 
@@ -285,13 +285,13 @@ internal sealed class ObjectStore : B2Client {
     // written without a lookup.
     bool exists = !overwrite;
     if (exists) {
-      exists = await FileExistsAsync(bucket.t(), rest.t());
+      exists = await FileExistsAsync(bucket.AsString(), rest.AsString());
     }
     if (exists)
       throw new CodecException(608, "Item with the same name already exists.");
 
-    await ResolveBucketAsync(bucket.t(), bucket);
-    await CreateFileAsync(bucket.t(), rest.t());
+    await ResolveBucketAsync(bucket.AsString(), bucket);
+    await CreateFileAsync(bucket.AsString(), rest.AsString());
   }
 
   // change the name of the key in the bucket
@@ -308,11 +308,11 @@ internal sealed class ObjectStore : B2Client {
 
     // The destination bucket is resolved first, so an unknown target fails with 604 before the
     // source is listed.
-    await ResolveBucketAsync(toBucket.t(), toBucket);
-    await ResolveBucketAsync(fromBucket.t(), fromBucket);
+    await ResolveBucketAsync(toBucket.AsString(), toBucket);
+    await ResolveBucketAsync(fromBucket.AsString(), fromBucket);
 
     do {
-      await ListFilesAsync(fromBucket.t());
+      await ListFilesAsync(fromBucket.AsString());
     } while (GetCharCount(GetIdempotencyKey()) > 0);
 
     FileInfo file = null;
@@ -321,14 +321,14 @@ internal sealed class ObjectStore : B2Client {
       file = (FileInfo)GetCustomFields()[index];
       // If no listed entry matches, fromRest keeps the source path and that path is passed on as
       // is.
-      if (CompareOrdinal(fromRest.t(), file.FileName()) == 0) {
-        fromRest.y(file.FileId());
+      if (CompareOrdinal(fromRest.AsString(), file.FileName()) == 0) {
+        fromRest.SetTo(file.FileId());
         break;
       }
       index--;
     }
 
-    await CopyFileAsync(fromRest.t(), toBucket.t(), toRest.t());
+    await CopyFileAsync(fromRest.AsString(), toBucket.AsString(), toRest.AsString());
     file = null;
   }
 

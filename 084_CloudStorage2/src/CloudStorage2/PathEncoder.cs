@@ -40,7 +40,7 @@ namespace CloudStorage2
 			authorizer.Sign(verb, url, query, head, result);
 			FromPairs(query, queryParams);
 			FromPairs(head, headers);
-			authorization.y(result.AsString());
+			authorization.SetTo(result.AsString());
 		}
 
 		/// <summary>Signs the query parameters of a shared access signature for the service and resource.</summary>
@@ -50,7 +50,7 @@ namespace CloudStorage2
 			TextBuffer signature = new TextBuffer();
 			authorizer.SignSasQuery(service, resource, query, signature);
 			FromPairs(query, queryParams);
-			result.y(signature.AsString());
+			result.SetTo(signature.AsString());
 		}
 
 		/// <summary>Appends text to result with every char outside the unreserved set percent-encoded.</summary>
@@ -58,7 +58,7 @@ namespace CloudStorage2
 		{
 			TextBuffer encoded = new TextBuffer();
 			SharedKeyAuthorizer.EncodeUnreserved(text, encoded);
-			result.W(encoded.AsString());
+			result.Add(encoded.AsString());
 		}
 
 		private static ObjectList ToPairs(ObjectList2 list)

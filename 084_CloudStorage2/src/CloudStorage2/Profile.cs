@@ -17,10 +17,10 @@ namespace CloudStorage2
         /// </summary>
         public Profile(string titleText, string subtitleText, string captionText, string footerText, int rankValue)
         {
-            title.y(titleText);
-            subtitle.y(subtitleText);
-            caption.y(captionText);
-            footer.y(footerText);
+            title.SetTo(titleText);
+            subtitle.SetTo(subtitleText);
+            caption.SetTo(captionText);
+            footer.SetTo(footerText);
             rank = rankValue;
         }
         /// <summary>
@@ -32,27 +32,27 @@ namespace CloudStorage2
         }
         public void ResetProfile()
         {
-            title.K();
-            subtitle.K();
-            caption.K();
-            footer.K();
+            title.Reset();
+            subtitle.Reset();
+            caption.Reset();
+            footer.Reset();
             rank = 0;
         }
         public string GetTitle()
         {
-            return title.t();
+            return title.AsString();
         }
         public string GetSubtitle()
         {
-            return subtitle.t();
+            return subtitle.AsString();
         }
         public string GetCaption()
         {
-            return caption.t();
+            return caption.AsString();
         }
         public string GetFooter()
         {
-            return footer.t();
+            return footer.AsString();
         }
         public int GetRank()
         {
@@ -60,19 +60,19 @@ namespace CloudStorage2
         }
         public void SetTitle(string value)
         {
-            title.y(value);
+            title.SetTo(value);
         }
         public void SetSubtitle(string value)
         {
-            subtitle.y(value);
+            subtitle.SetTo(value);
         }
         public void SetCaption(string value)
         {
-            caption.y(value);
+            caption.SetTo(value);
         }
         public void SetFooter(string value)
         {
-            footer.y(value);
+            footer.SetTo(value);
         }
         public void SetRank(int value)
         {
@@ -84,7 +84,7 @@ namespace CloudStorage2
         /// </summary>
         public object Clone()
         {
-            return new Profile(title.t(), subtitle.t(), caption.t(), footer.t(), rank);
+            return new Profile(title.AsString(), subtitle.AsString(), caption.AsString(), footer.AsString(), rank);
         }
     }
 }

@@ -17,10 +17,10 @@ namespace CloudStorage2
         /// </summary>
         public Quad(string first, string second, string third, string fourth, int priorityValue, long durationValue)
         {
-            labelOne.y(first);
-            labelTwo.y(second);
-            this.labelThree.y(third);
-            labelFour.y(fourth);
+            labelOne.SetTo(first);
+            labelTwo.SetTo(second);
+            this.labelThree.SetTo(third);
+            labelFour.SetTo(fourth);
             this.priority = priorityValue;
             duration = durationValue;
         }
@@ -34,28 +34,28 @@ namespace CloudStorage2
         /// </summary>
         public void ResetQuad()
         {
-            labelOne.K();
-            labelTwo.K();
-            this.labelThree.K();
-            labelFour.K();
+            labelOne.Reset();
+            labelTwo.Reset();
+            this.labelThree.Reset();
+            labelFour.Reset();
             this.priority = 0;
             duration = 0;
         }
         public string GetLabelOne()
         {
-            return labelOne.t();
+            return labelOne.AsString();
         }
         public string GetLabelTwo()
         {
-            return labelTwo.t();
+            return labelTwo.AsString();
         }
         public string GetLabelThree()
         {
-            return this.labelThree.t();
+            return this.labelThree.AsString();
         }
         public string GetLabelFour()
         {
-            return labelFour.t();
+            return labelFour.AsString();
         }
         public int GetPriority()
         {
@@ -67,19 +67,19 @@ namespace CloudStorage2
         }
         public void SetLabelOne(string value)
         {
-            labelOne.y(value);
+            labelOne.SetTo(value);
         }
         public void SetLabelTwo(string value)
         {
-            labelTwo.y(value);
+            labelTwo.SetTo(value);
         }
         public void SetLabelThree(string value)
         {
-            this.labelThree.y(value);
+            this.labelThree.SetTo(value);
         }
         public void SetLabelFour(string value)
         {
-            labelFour.y(value);
+            labelFour.SetTo(value);
         }
         public void SetPriority(int value)
         {
@@ -96,7 +96,7 @@ namespace CloudStorage2
         /// </summary>
         public object Clone()
         {
-            return new Quad(labelOne.t(), labelTwo.t(), this.labelThree.t(), labelFour.t(), this.priority, duration);
+            return new Quad(labelOne.AsString(), labelTwo.AsString(), this.labelThree.AsString(), labelFour.AsString(), this.priority, duration);
         }
     }
 }

@@ -26,11 +26,11 @@ namespace CloudStorage2 {
 			length = 0;
 			flags = 0;
 			offset = 0;
-			title.K();
-			author.K();
-			source.K();
-			comment.K();
-			tag.K();
+			title.Reset();
+			author.Reset();
+			source.Reset();
+			comment.Reset();
+			tag.Reset();
 		}
 		public long GetTicks() {
 			return ticks;
@@ -39,34 +39,34 @@ namespace CloudStorage2 {
 			ticks = a;
 		}
 		public string GetTitle() {
-			return title.t();
+			return title.AsString();
 		}
 		public void SetTitle(string a) {
-			title.y(a);
+			title.SetTo(a);
 		}
 		public string GetAuthor() {
-			return author.t();
+			return author.AsString();
 		}
 		public void SetAuthor(string a) {
-			author.y(a);
+			author.SetTo(a);
 		}
 		public string GetSource() {
-			return source.t();
+			return source.AsString();
 		}
 		public void SetSource(string a) {
-			source.y(a);
+			source.SetTo(a);
 		}
 		public string GetComment() {
-			return comment.t();
+			return comment.AsString();
 		}
 		public void SetComment(string a) {
-			comment.y(a);
+			comment.SetTo(a);
 		}
 		public string GetTag() {
-			return tag.t();
+			return tag.AsString();
 		}
 		public void SetTag(string a) {
-			tag.y(a);
+			tag.SetTo(a);
 		}
 		public long GetCheckpoint() {
 			return checkpoint;

@@ -39,8 +39,8 @@ namespace CloudStorage2
         private void ValidateRemotePath(TextBuilder3 folder)
         {
             // An empty folder part is rejected with code 604 before SetContainer receives the folder.
-            if (folder.W() == 0) throw new CodecException(604, "RemotePath must be specified.");
-            base.SetContainer(folder.t());
+            if (folder.CharCount() == 0) throw new CodecException(604, "RemotePath must be specified.");
+            base.SetContainer(folder.AsString());
         }
 
         // The names under which CloudStorageClient calls the operations.
@@ -56,8 +56,8 @@ namespace CloudStorage2
             TextBuilder3 name = new TextBuilder3();
             TransferEngine.SplitPath(path, folder, name, true);
             this.ValidateRemotePath(folder);
-            if (name.W() == 0) throw new CodecException(604, "Invalid file name.");
-            await this.DeleteBlobAsync(name.t(), 0);
+            if (name.CharCount() == 0) throw new CodecException(604, "Invalid file name.");
+            await this.DeleteBlobAsync(name.AsString(), 0);
         }
 
         public async Task PatchAsync(string path)
@@ -66,8 +66,8 @@ namespace CloudStorage2
             TextBuilder3 name = new TextBuilder3();
             TransferEngine.SplitPath(path, folder, name, true);
             this.ValidateRemotePath(folder);
-            if (name.W() == 0) throw new CodecException(604, "Invalid file name.");
-            await this.GetBlobAsync(name.t());
+            if (name.CharCount() == 0) throw new CodecException(604, "Invalid file name.");
+            await this.GetBlobAsync(name.AsString());
         }
 
         public async Task ChangeDirectoryAsync(string path, bool isAbsolute)
@@ -77,7 +77,7 @@ namespace CloudStorage2
             TransferEngine.SplitPath(path, folder, name, true);
             // With no folder part, ListContainersAsync is repeated until the container
             // marker taken from GetEncryptionIV is empty. The folder state set in the else branch is never touched here.
-            if (folder.W() == 0)
+            if (folder.CharCount() == 0)
             {
                 do
                 {
@@ -87,20 +87,20 @@ namespace CloudStorage2
             }
             else
             {
-                base.SetContainer(folder.t());
+                base.SetContainer(folder.AsString());
                 if (!isAbsolute)
                 {
                     base.SetBlobDelimiter("/");
                 }
-                if (name.W() > 0)
+                if (name.CharCount() > 0)
                 {
                     // The name is given a trailing "/" so it is treated as a folder prefix. For
                     // example, "docs" becomes "docs/".
-                    if (!name.P("/"))
+                    if (!name.HasSuffix("/"))
                     {
-                        name.W("/");
+                        name.Add("/");
                     }
-                    this.SetPrefix(name.t());
+                    this.SetPrefix(name.AsString());
                     this.SetStorePrefixList(true);
                 }
                 // The finally block resets the values set above (delimiter, prefix and prefix
@@ -129,13 +129,13 @@ namespace CloudStorage2
             TransferEngine.SplitPath(path, folder, name, true);
             this.ValidateRemotePath(folder);
             // An empty name goes to CreateContainerAsync instead of CreateBlobAsync, so the call acts on the folder itself.
-            if (name.W() > 0)
+            if (name.CharCount() > 0)
             {
-                if (!name.P("/"))
+                if (!name.HasSuffix("/"))
                 {
-                    name.W("/");
+                    name.Add("/");
                 }
-                await this.CreateBlobAsync(name.t(), 0, -1L);
+                await this.CreateBlobAsync(name.AsString(), 0, -1L);
             }
             else
             {
@@ -149,18 +149,18 @@ namespace CloudStorage2
             TextBuilder3 name = new TextBuilder3();
             TransferEngine.SplitPath(path, folder, name, true);
             this.ValidateRemotePath(folder);
-            if (name.W() > 0)
+            if (name.CharCount() > 0)
             {
-                if (!name.P("/"))
+                if (!name.HasSuffix("/"))
                 {
-                    name.W("/");
+                    name.Add("/");
                 }
                 // IsBusy covers only the listing loop. It is cleared in the finally block before
                 // the per-entry DeleteBlobAsync calls run.
                 this.IsBusy = true;
                 try
                 {
-                    this.SetPrefix(name.t());
+                    this.SetPrefix(name.AsString());
                     do
                     {
                         await this.ListBlobsAsync();
@@ -176,12 +176,12 @@ namespace CloudStorage2
                 // query. The folder name itself is handled last, after the loop.
                 for (int index = 0; index < this.GetBlobs().Count; index++)
                 {
-                    if (!name.u(((RequestContext)this.GetBlobs()[index]).GetQuery()))
+                    if (!name.EqualsNoCase(((RequestContext)this.GetBlobs()[index]).GetQuery()))
                     {
                         await this.DeleteBlobAsync(((RequestContext)this.GetBlobs()[index]).GetQuery(), 0);
                     }
                 }
-                await this.DeleteBlobAsync(name.t(), 0);
+                await this.DeleteBlobAsync(name.AsString(), 0);
             }
             else
             {
@@ -195,19 +195,19 @@ namespace CloudStorage2
             TextBuilder3 name = new TextBuilder3();
             TransferEngine.SplitPath(path, folder, name, true);
             this.ValidateRemotePath(folder);
-            if (name.W() == 0) throw new CodecException(604, "Cannot upload files to the root of an AzureBlob account.");
+            if (name.CharCount() == 0) throw new CodecException(604, "Cannot upload files to the root of an AzureBlob account.");
             // The existence probe runs only when Overwrite is off. With Overwrite on, CreateBlobAsync is called
             // directly and no round trip is made to check for a clash.
             bool flag = !this.GetOverwrite();
             bool flag2 = flag;
             if (flag2)
             {
-                flag2 = await this.ItemExistsAsync(name.t());
+                flag2 = await this.ItemExistsAsync(name.AsString());
             }
             // Error 608 is raised only when Overwrite is off and the probe found an item under the
             // same name.
             if (flag2) throw new CodecException(608, "Item with the same name already exists.");
-            await this.CreateBlobAsync(name.t(), 0, -1L);
+            await this.CreateBlobAsync(name.AsString(), 0, -1L);
         }
 
         public async Task RenameItemAsync(string sourcePath, string targetPath)
@@ -222,9 +222,9 @@ namespace CloudStorage2
             // error reported belongs to the target.
             this.ValidateRemotePath(targetFolder);
             this.ValidateRemotePath(sourceFolder);
-            if (sourceName.W() == 0) throw new CodecException(604, "Invalid file name.");
-            if (targetName.W() == 0) throw new CodecException(604, "Invalid file name.");
-            await this.CopyBlobAsync(sourceName.t(), targetName.t(), targetFolder.t());
+            if (sourceName.CharCount() == 0) throw new CodecException(604, "Invalid file name.");
+            if (targetName.CharCount() == 0) throw new CodecException(604, "Invalid file name.");
+            await this.CopyBlobAsync(sourceName.AsString(), targetName.AsString(), targetFolder.AsString());
         }
     }
 }

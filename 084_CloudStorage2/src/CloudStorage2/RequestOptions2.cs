@@ -41,16 +41,16 @@ internal sealed class RequestOptions2 : ICloneable {
           string label,
           string metadata,
           long size) {
-        this.localPath.y(localPath);
-        this.remotePath.y(remotePath);
-        this.mode.y(mode);
-        this.root.y(root);
-        this.pathNamespace.y(pathNamespace);
-        this.pathRoot.y(pathRoot);
-        this.cursor.y(cursor);
-        this.sessionId.y(sessionId);
-        this.label.y(label);
-        this.metadata.y(metadata);
+        this.localPath.SetTo(localPath);
+        this.remotePath.SetTo(remotePath);
+        this.mode.SetTo(mode);
+        this.root.SetTo(root);
+        this.pathNamespace.SetTo(pathNamespace);
+        this.pathRoot.SetTo(pathRoot);
+        this.cursor.SetTo(cursor);
+        this.sessionId.SetTo(sessionId);
+        this.label.SetTo(label);
+        this.metadata.SetTo(metadata);
         this.timeout = timeout;
         this.maxRetries = maxRetries;
         this.verbose = verbose;
@@ -70,16 +70,16 @@ internal sealed class RequestOptions2 : ICloneable {
     /// Clone and set in the constructor.
     /// </summary>
     public void Reset() {
-        localPath.K();
-        remotePath.K();
-        mode.K();
-        root.K();
-        pathNamespace.K();
-        pathRoot.K();
-        cursor.K();
-        sessionId.K();
-        label.K();
-        metadata.K();
+        localPath.Reset();
+        remotePath.Reset();
+        mode.Reset();
+        root.Reset();
+        pathNamespace.Reset();
+        pathRoot.Reset();
+        cursor.Reset();
+        sessionId.Reset();
+        label.Reset();
+        metadata.Reset();
         maxRetries = 0;
         timeout = 0;
         verbose = false;
@@ -88,43 +88,43 @@ internal sealed class RequestOptions2 : ICloneable {
     }
 
     public string GetLocalPath() {
-        return localPath.t();
+        return localPath.AsString();
     }
 
     public string GetRemotePath() {
-        return remotePath.t();
+        return remotePath.AsString();
     }
 
     public string GetMode() {
-        return mode.t();
+        return mode.AsString();
     }
 
     public string GetRoot() {
-        return root.t();
+        return root.AsString();
     }
 
     public string GetPathNamespace() {
-        return pathNamespace.t();
+        return pathNamespace.AsString();
     }
 
     public string GetPathRoot() {
-        return pathRoot.t();
+        return pathRoot.AsString();
     }
 
     public string GetCursor() {
-        return cursor.t();
+        return cursor.AsString();
     }
 
     public string GetSessionId() {
-        return sessionId.t();
+        return sessionId.AsString();
     }
 
     public string GetLabel() {
-        return label.t();
+        return label.AsString();
     }
 
     public string GetMetadata() {
-        return metadata.t();
+        return metadata.AsString();
     }
 
     public int GetTimeout() {
@@ -148,43 +148,43 @@ internal sealed class RequestOptions2 : ICloneable {
     }
 
     public void SetLocalPath(string value) {
-        localPath.y(value);
+        localPath.SetTo(value);
     }
 
     public void SetRemotePath(string value) {
-        remotePath.y(value);
+        remotePath.SetTo(value);
     }
 
     public void SetMode(string value) {
-        mode.y(value);
+        mode.SetTo(value);
     }
 
     public void SetRoot(string value) {
-        root.y(value);
+        root.SetTo(value);
     }
 
     public void SetPathRoot(string value) {
-        pathRoot.y(value);
+        pathRoot.SetTo(value);
     }
 
     public void SetPathNamespace(string value) {
-        pathNamespace.y(value);
+        pathNamespace.SetTo(value);
     }
 
     public void SetCursor(string value) {
-        cursor.y(value);
+        cursor.SetTo(value);
     }
 
     public void SetSessionId(string value) {
-        sessionId.y(value);
+        sessionId.SetTo(value);
     }
 
     public void SetLabel(string value) {
-        label.y(value);
+        label.SetTo(value);
     }
 
     public void SetMetadata(string value) {
-        metadata.y(value);
+        metadata.SetTo(value);
     }
 
     public void SetTimeout(int value) {
@@ -213,16 +213,16 @@ internal sealed class RequestOptions2 : ICloneable {
     /// </summary>
     public object Clone() {
         var seq = new RequestOptions2();
-        seq.localPath.y(localPath.t());
-        seq.remotePath.y(remotePath.t());
-        seq.mode.y(mode.t());
-        seq.root.y(root.t());
-        seq.pathRoot.y(pathRoot.t());
-        seq.pathNamespace.y(pathNamespace.t());
-        seq.cursor.y(cursor.t());
-        seq.sessionId.y(sessionId.t());
-        seq.label.y(label.t());
-        seq.metadata.y(metadata.t());
+        seq.localPath.SetTo(localPath.AsString());
+        seq.remotePath.SetTo(remotePath.AsString());
+        seq.mode.SetTo(mode.AsString());
+        seq.root.SetTo(root.AsString());
+        seq.pathRoot.SetTo(pathRoot.AsString());
+        seq.pathNamespace.SetTo(pathNamespace.AsString());
+        seq.cursor.SetTo(cursor.AsString());
+        seq.sessionId.SetTo(sessionId.AsString());
+        seq.label.SetTo(label.AsString());
+        seq.metadata.SetTo(metadata.AsString());
         seq.timeout = timeout;
         seq.maxRetries = maxRetries;
         seq.verbose = verbose;

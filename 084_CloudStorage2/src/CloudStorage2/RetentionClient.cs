@@ -166,11 +166,11 @@ namespace CloudStorage2 {
       RequireBucket();
 
       TextBuilder3 url = new TextBuilder3();
-      BuildObjectAddress(bucketName.t(), path, url);
+      BuildObjectAddress(bucketName.AsString(), path, url);
       // The empty "append" header marks this request as an append to the object.
       AddCustomHeader("append", "");
 
-      await SendBodyAsync(url.t(), 5, objectData);
+      await SendBodyAsync(url.AsString(), 5, objectData);
     }
 
 
@@ -179,10 +179,10 @@ namespace CloudStorage2 {
       RequireBucket();
 
       TextBuilder3 url = new TextBuilder3();
-      BuildObjectAddress(bucketName.t(), path, url);
+      BuildObjectAddress(bucketName.AsString(), path, url);
       AddCustomHeader("compliance", "");
 
-      await SendFileAsync(url.t(), 1, "");
+      await SendFileAsync(url.AsString(), 1, "");
 
       // The response holds either a bucket or an object configuration; only the matching record is
       // reset and refilled, and the other keeps its earlier values.
@@ -232,7 +232,7 @@ namespace CloudStorage2 {
       BuildObjectAddress(path, "", url);
       AddHeader2("Destination", destination);
 
-      await SendFileAsync(url.t(), 8, "");
+      await SendFileAsync(url.AsString(), 8, "");
     }
 
 
@@ -265,7 +265,7 @@ namespace CloudStorage2 {
 
       TextBuilder3 url = new TextBuilder3();
       XmlElementWriter2 writer = new XmlElementWriter2();
-      BuildObjectAddress(bucketName.t(), path, url);
+      BuildObjectAddress(bucketName.AsString(), path, url);
       AddCustomHeader("compliance", "");
 
       writer.SetEscapeNames(false);
@@ -278,7 +278,7 @@ namespace CloudStorage2 {
         writer.WriteStringElement("Status", bucketCompliance.GetName());
         // When the status written is "disabled", only Status goes into the body and the lock,
         // retention and hold fields are skipped.
-        if (!writer.VR("disabled"))
+        if (!writer.ContainsIgnoreCase("disabled"))
         {
           writer.WriteStringElement("LockTime", bucketCompliance.GetTitle());
           // A negative index means RetentionDays is unset, so the element is left out; zero is
@@ -298,7 +298,7 @@ namespace CloudStorage2 {
         writer.WriteStringElement("LegalHold", objectCompliance.GetThird());
         writer.WriteCloseTag("ObjectComplianceConfiguration");
       }
-      await SendFileAsync(url.t(), 5, writer.t());
+      await SendFileAsync(url.AsString(), 5, writer.AsString());
     }
 
 
@@ -309,7 +309,7 @@ namespace CloudStorage2 {
       RequireBucket();
 
       TextBuilder3 url = new TextBuilder3();
-      BuildObjectAddress(bucketName.t(), path, url);
+      BuildObjectAddress(bucketName.AsString(), path, url);
       AddHeader2("Destination", destination);
       // X is the OverwriteOnRename flag; when it is set, every copy or rename sends Overwrite:
       // true.
@@ -319,7 +319,7 @@ namespace CloudStorage2 {
       if (usePrefix)
         AddHeader2("X-Wasabi-Prefix", "true");
 
-      await SendFileAsync(url.t(), 8, "");
+      await SendFileAsync(url.AsString(), 8, "");
     }
 
     /// <summary>

@@ -19,11 +19,11 @@ namespace CloudStorage2
         /// </summary>
         public Segment2(string primary, string secondary, string tertiary, long start, long end, string notesText, string referenceText)
         {
-            primaryText.y(primary);
-            secondaryText.y(secondary);
-            tertiaryText.y(tertiary);
-            notes.y(notesText);
-            reference.y(referenceText);
+            primaryText.SetTo(primary);
+            secondaryText.SetTo(secondary);
+            tertiaryText.SetTo(tertiary);
+            notes.SetTo(notesText);
+            reference.SetTo(referenceText);
             startOffset = start;
             endOffset = end;
         }
@@ -36,33 +36,33 @@ namespace CloudStorage2
         /// </summary>
         public void ResetSegment()
         {
-            primaryText.K();
-            secondaryText.K();
-            tertiaryText.K();
-            notes.K();
-            reference.K();
+            primaryText.Reset();
+            secondaryText.Reset();
+            tertiaryText.Reset();
+            notes.Reset();
+            reference.Reset();
             startOffset = 0;
             endOffset = 0;
         }
         public string GetPrimaryText()
         {
-            return primaryText.t();
+            return primaryText.AsString();
         }
         public string GetSecondaryText()
         {
-            return secondaryText.t();
+            return secondaryText.AsString();
         }
         public string GetTertiaryText()
         {
-            return tertiaryText.t();
+            return tertiaryText.AsString();
         }
         public string GetNotes()
         {
-            return notes.t();
+            return notes.AsString();
         }
         public string GetReference()
         {
-            return reference.t();
+            return reference.AsString();
         }
         public long GetStartOffset()
         {
@@ -74,23 +74,23 @@ namespace CloudStorage2
         }
         public void SetPrimaryText(string value)
         {
-            primaryText.y(value);
+            primaryText.SetTo(value);
         }
         public void SetSecondaryText(string value)
         {
-            secondaryText.y(value);
+            secondaryText.SetTo(value);
         }
         public void SetTertiaryText(string value)
         {
-            tertiaryText.y(value);
+            tertiaryText.SetTo(value);
         }
         public void SetNotes(string value)
         {
-            notes.y(value);
+            notes.SetTo(value);
         }
         public void SetReference(string value)
         {
-            reference.y(value);
+            reference.SetTo(value);
         }
         /// <summary>
         /// Start and end are set separately, so a caller can leave the range reversed between the
@@ -110,7 +110,7 @@ namespace CloudStorage2
         /// </summary>
         public object Clone()
         {
-            return new Segment2(primaryText.t(), secondaryText.t(), tertiaryText.t(), startOffset, endOffset, notes.t(), reference.t());
+            return new Segment2(primaryText.AsString(), secondaryText.AsString(), tertiaryText.AsString(), startOffset, endOffset, notes.AsString(), reference.AsString());
         }
     }
 }

@@ -14,6 +14,6 @@ namespace CloudStorage2
 		public int GetState() { return state; }
 		public void SetState(int value) { state = value; }
 		/// <summary>Puts the block id into the builder.</summary>
-		public void CopyTo(TextBuilder3 target) { target.y(label); }
+		public void CopyTo(TextBuilder3 target) { target.SetTo(label); }
 	}
 }

@@ -27,42 +27,42 @@ internal sealed class StringStore {
 	}
    
 	public void ResetAll() {
-		first.K();
-		second.K();
-		third.K();
-		fourth.K();
+		first.Reset();
+		second.Reset();
+		third.Reset();
+		fourth.Reset();
 	}
    
 	public String ReadFirst() {
-		return first.t();
+		return first.AsString();
 	}
   
 	public void WriteFirst(String value) {
-		first.y(value);
+		first.SetTo(value);
 	}
  
 	public String ReadSecond() {
-		return second.t();
+		return second.AsString();
 	}
    
 	public void WriteSecond(String value) {
-		second.y(value);
+		second.SetTo(value);
 	}
  
 	public String ReadThird() {
-		return third.t();
+		return third.AsString();
 	}
    
 	public void WriteThird(String value) {
-		third.y(value);
+		third.SetTo(value);
 	}
 
 	public String ReadFourth() {
-		return fourth.t();
+		return fourth.AsString();
 	}
 
 	public void WriteFourth(String value) {
-		fourth.y(value);
+		fourth.SetTo(value);
 	}
 
 	/// <summary>

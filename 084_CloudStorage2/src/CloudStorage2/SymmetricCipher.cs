@@ -80,44 +80,44 @@ namespace CloudStorage2 {
 					
 					TextBuilder3 paramName = new TextBuilder3();
 					TextBuilder3 paramValue = new TextBuilder3();
-					paramName.y(keyValue[0]);
-					paramValue.y(keyValue[1]);
+					paramName.SetTo(keyValue[0]);
+					paramValue.SetTo(keyValue[1]);
 
 					// The XTS values are only stored here. They are applied after the transform
 					// exists, because they are set on the transform, not on the algorithm.
-					if (paramName.J("AESXTSInitialTweak")) {
-						AESXTSInitialTweak = paramValue.C();
-					} else if (paramName.J("AESXTSDataUnitLength")) {
-						AESXTSDataUnitLength = paramValue.v();
-					} else if (paramName.J("ChaChaInitialCounter")) {
+					if (paramName.EqualsExactly("AESXTSInitialTweak")) {
+						AESXTSInitialTweak = paramValue.ParseLong();
+					} else if (paramName.EqualsExactly("AESXTSDataUnitLength")) {
+						AESXTSDataUnitLength = paramValue.ParseInt();
+					} else if (paramName.EqualsExactly("ChaChaInitialCounter")) {
 						if(symmetricAlgorithm is ChaCha20Engine) {
-							((ChaCha20Engine)symmetricAlgorithm).M(paramValue.C());
+							((ChaCha20Engine)symmetricAlgorithm).M(paramValue.ParseLong());
 						} else if(symmetricAlgorithm is ChaCha20Poly1305Engine) {
-							((ChaCha20Poly1305Engine)symmetricAlgorithm).G(paramValue.C());
+							((ChaCha20Poly1305Engine)symmetricAlgorithm).G(paramValue.ParseLong());
 						}
-					} else if (paramName.J("Salsa20Algorithm")) {
+					} else if (paramName.EqualsExactly("Salsa20Algorithm")) {
 						if(symmetricAlgorithm is SymmetricStreamCipher) {
-							((SymmetricStreamCipher)symmetricAlgorithm).SetStreamOffset(paramValue.v());
+							((SymmetricStreamCipher)symmetricAlgorithm).SetStreamOffset(paramValue.ParseInt());
 						}
-					} else if (paramName.J("SalsaRounds")) {
+					} else if (paramName.EqualsExactly("SalsaRounds")) {
 						if(symmetricAlgorithm is SymmetricStreamCipher) {
-							((SymmetricStreamCipher)symmetricAlgorithm).SetRounds(paramValue.v());
+							((SymmetricStreamCipher)symmetricAlgorithm).SetRounds(paramValue.ParseInt());
 						}
-					} else if (paramName.J("TeaRounds")) {
+					} else if (paramName.EqualsExactly("TeaRounds")) {
 						if(symmetricAlgorithm is TeaEngine) {
-							((TeaEngine)symmetricAlgorithm).D(paramValue.v());
+							((TeaEngine)symmetricAlgorithm).D(paramValue.ParseInt());
 						} else if(symmetricAlgorithm is XteaEngine) {
-							((XteaEngine)symmetricAlgorithm).o(paramValue.v());
+							((XteaEngine)symmetricAlgorithm).o(paramValue.ParseInt());
 						}
-					} else if (paramName.J("XTEAAlgorithm")) {
+					} else if (paramName.EqualsExactly("XTEAAlgorithm")) {
 						if(symmetricAlgorithm is XteaEngine) {
-							((XteaEngine)symmetricAlgorithm).b(paramValue.v());
+							((XteaEngine)symmetricAlgorithm).b(paramValue.ParseInt());
 						}
-					} else if (paramName.J("BlockSize")) {
+					} else if (paramName.EqualsExactly("BlockSize")) {
 						// BlockSize is applied immediately, before the key and IV are set.
-						symmetricAlgorithm.BlockSize = paramValue.v();
-					} else if (paramName.J("FeedbackSize")) {
-						feedbackSize = paramValue.v();
+						symmetricAlgorithm.BlockSize = paramValue.ParseInt();
+					} else if (paramName.EqualsExactly("FeedbackSize")) {
+						feedbackSize = paramValue.ParseInt();
 					}
 				}
 			}

@@ -5,9 +5,9 @@ namespace CloudStorage2
 	internal partial class TextBuilder3
 	{
 		// Trims in place (a URL before its trailing "/" is checked).
-		public void o() { y(text.ToString().Trim()); }
+		public void TrimText() { SetTo(text.ToString().Trim()); }
 
 		// Sets the text from UTF-8 bytes.
-		public void M(byte[] utf8) { y(Encoding.UTF8.GetString(utf8 ?? new byte[0])); }
+		public void SetToUtf8(byte[] utf8) { SetTo(Encoding.UTF8.GetString(utf8 ?? new byte[0])); }
 	}
 }

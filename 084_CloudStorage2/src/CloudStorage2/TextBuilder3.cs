@@ -17,7 +17,7 @@ namespace CloudStorage2
 		}
 
 		// reading
-		public string t() { return text.ToString(); }
+		public string AsString() { return text.ToString(); }
 		public override string ToString() { return text.ToString(); }
 		public string toString() { return text.ToString(); }
 		public string Get() { return text.ToString(); }
@@ -27,47 +27,47 @@ namespace CloudStorage2
 		public string Value() { return text.ToString(); }
 		public string ToText() { return text.ToString(); }
 		public string Va() { return text.ToString(); }
-		public int W() { return text.Length; }
+		public int CharCount() { return text.Length; }
 		public int Length() { return text.Length; }
 		public int GetLength() { return text.Length; }
-		public char Vo(int index) { return text[index]; }
+		public char CharAtIndex(int index) { return text[index]; }
 		public char CharAt(int index) { return text[index]; }
-		public string Va(int start) { return start >= text.Length ? "" : text.ToString(start, text.Length - start); }
-		public string Substring(int start) { return Va(start); }
-		public byte[] l() { return ToBytes(text.ToString()); }
-		public long C() { return ToLong(); }
+		public string TextFrom(int start) { return start >= text.Length ? "" : text.ToString(start, text.Length - start); }
+		public string Substring(int start) { return TextFrom(start); }
+		public byte[] ToByteArray() { return ToBytes(text.ToString()); }
+		public long ParseLong() { return ToLong(); }
 		public long ToLong() { long v; return long.TryParse(text.ToString().Trim(), NumberStyles.Integer, CultureInfo.InvariantCulture, out v) ? v : 0; }
 		public long ToInt64() { return ToLong(); }
-		public int v() { return ToInt(); }
+		public int ParseInt() { return ToInt(); }
 		public int ToInt() { return (int)ToLong(); }
 
 		// setting
-		public void y(string value) { text.Length = 0; text.Append(value); }
-		public void y(byte[] value) { y(FromBytes(value, value == null ? 0 : value.Length)); }
-		public void Set(string value) { y(value); }
-		public void SetText(string value) { y(value); }
-		public void SetText(bool value) { y(value ? "true" : "false"); }
-		public void SetValue(string value) { y(value); }
-		public void Assign(string value) { y(value); }
-		public void assign(string value) { y(value); }
-		public void CopyFrom(string value) { y(value); }
-		public void Vt(TextBuilder3 other) { y(other == null ? null : other.t()); }
-		public void Vt(string value) { y(value); }
-		public void a(byte[] value) { y(value); }
-		public void f(long value) { y(value.ToString(CultureInfo.InvariantCulture)); }
-		public void E(string value, int length) { y(value == null ? null : value.Substring(0, Math.Min(length, value.Length))); }
-		public void i(string format, params object[] args) { y(FormatText(format, args)); }
-		public void Format(string format, params object[] args) { i(format, args); }
-		public void SetFormat(string format, params object[] args) { i(format, args); }
-		public void K() { text.Length = 0; }
+		public void SetTo(string value) { text.Length = 0; text.Append(value); }
+		public void SetTo(byte[] value) { SetTo(FromBytes(value, value == null ? 0 : value.Length)); }
+		public void Set(string value) { SetTo(value); }
+		public void SetText(string value) { SetTo(value); }
+		public void SetText(bool value) { SetTo(value ? "true" : "false"); }
+		public void SetValue(string value) { SetTo(value); }
+		public void Assign(string value) { SetTo(value); }
+		public void assign(string value) { SetTo(value); }
+		public void CopyFrom(string value) { SetTo(value); }
+		public void SetFrom(TextBuilder3 other) { SetTo(other == null ? null : other.AsString()); }
+		public void SetFrom(string value) { SetTo(value); }
+		public void SetToBytes(byte[] value) { SetTo(value); }
+		public void SetToNumber(long value) { SetTo(value.ToString(CultureInfo.InvariantCulture)); }
+		public void SetToStart(string value, int length) { SetTo(value == null ? null : value.Substring(0, Math.Min(length, value.Length))); }
+		public void SetFormatted(string format, params object[] args) { SetTo(FormatText(format, args)); }
+		public void Format(string format, params object[] args) { SetFormatted(format, args); }
+		public void SetFormat(string format, params object[] args) { SetFormatted(format, args); }
+		public void Reset() { text.Length = 0; }
 		public void Clear() { text.Length = 0; }
 		public void clear() { text.Length = 0; }
 
 		// appending
-		public void W(string value) { text.Append(value); }
-		public void Z(string value, int length) { W(value, length); }
-		public void W(string value, int length) { if (value != null) text.Append(value, 0, Math.Min(length, value.Length)); }
-		public void W(byte[] value, int length) { text.Append(FromBytes(value, length)); }
+		public void Add(string value) { text.Append(value); }
+		public void Z(string value, int length) { Add(value, length); }
+		public void Add(string value, int length) { if (value != null) text.Append(value, 0, Math.Min(length, value.Length)); }
+		public void Add(byte[] value, int length) { text.Append(FromBytes(value, length)); }
 		public int Append(string value) { text.Append(value); return text.Length; }
 		public void Append(char value) { text.Append(value); }
 		public void Append(byte[] value) { text.Append(FromBytes(value, value == null ? 0 : value.Length)); }
@@ -75,90 +75,90 @@ namespace CloudStorage2
 		public void append(long value) { text.Append(value.ToString(CultureInfo.InvariantCulture)); }
 		public void AppendText(string value) { text.Append(value); }
 		public void AppendRaw(string value) { text.Append(value); }
-		public void o(char value) { text.Append(value); }
-		public void o(string value, int length) { W(value, length); }
+		public void AppendCharacter(char value) { text.Append(value); }
+		public void AppendUpTo(string value, int length) { Add(value, length); }
 		public void AppendChar(char value) { text.Append(value); }
-		public void K(int value) { text.Append(value.ToString(CultureInfo.InvariantCulture)); }
-		public void AppendInt(int value) { K(value); }
-		public void D(long value) { text.Append(value.ToString(CultureInfo.InvariantCulture)); }
-		public void AppendNumber(long value) { D(value); }
-		public void b(byte[] value, int length) { text.Append(FromBytes(value, length)); }
-		public void Vh(byte[] value) { if (value != null) foreach (byte x in value) text.Append(x.ToString("x2")); }
-		public void Vu(byte[] value) { Vh(value); }
-		public void R(string format, params object[] args) { text.Append(FormatText(format, args)); }
-		public void AppendFormat(string format, params object[] args) { R(format, args); }
-		public void AppendFormatted(string format, params object[] args) { R(format, args); }
-		public void Vc(string value) { text.Append(UrlEncode(value)); }
-		public void AppendEncoded(string value) { Vc(value); }
-		public void AppendUrlEncoded(string value) { Vc(value); }
+		public void AppendInteger(int value) { text.Append(value.ToString(CultureInfo.InvariantCulture)); }
+		public void AppendInt(int value) { AppendInteger(value); }
+		public void AppendLongValue(long value) { text.Append(value.ToString(CultureInfo.InvariantCulture)); }
+		public void AppendNumber(long value) { AppendLongValue(value); }
+		public void AddBytes(byte[] value, int length) { text.Append(FromBytes(value, length)); }
+		public void AppendHex(byte[] value) { if (value != null) foreach (byte x in value) text.Append(x.ToString("x2")); }
+		public void AddHex(byte[] value) { AppendHex(value); }
+		public void AddFormatted(string format, params object[] args) { text.Append(FormatText(format, args)); }
+		public void AppendFormat(string format, params object[] args) { AddFormatted(format, args); }
+		public void AppendFormatted(string format, params object[] args) { AddFormatted(format, args); }
+		public void AddUrlEncoded(string value) { text.Append(UrlEncode(value)); }
+		public void AppendEncoded(string value) { AddUrlEncoded(value); }
+		public void AppendUrlEncoded(string value) { AddUrlEncoded(value); }
 		public void AppendEscaped(string value) { text.Append(XmlEscape(value)); }
 
 		// comparing and searching
-		public bool u(string value) { return string.Equals(text.ToString(), value, StringComparison.OrdinalIgnoreCase); }
-		public bool EqualsIgnoreCase(string value) { return u(value); }
-		public bool J(string value) { return string.Equals(text.ToString(), value, StringComparison.Ordinal); }
-		public bool EqualsText(string value) { return J(value); }
-		public bool IsEqual(string value) { return J(value); }
-		public bool Matches(string value) { return u(value); }
-		public bool b(string prefix) { return prefix != null && text.ToString().StartsWith(prefix, StringComparison.OrdinalIgnoreCase); }
-		public bool StartsWith(string prefix) { return b(prefix); }
-		public bool P(string suffix) { return suffix != null && text.ToString().EndsWith(suffix, StringComparison.Ordinal); }
-		public bool EndsWith(string suffix) { return P(suffix); }
-		public bool VR(string value) { return value != null && text.ToString().IndexOf(value, StringComparison.OrdinalIgnoreCase) >= 0; }
-		public bool Contains(string value) { return VR(value); }
-		public int Vi(char value) { return text.ToString().IndexOf(value); }
-		public int IndexOf(char value) { return Vi(value); }
+		public bool EqualsNoCase(string value) { return string.Equals(text.ToString(), value, StringComparison.OrdinalIgnoreCase); }
+		public bool EqualsIgnoreCase(string value) { return EqualsNoCase(value); }
+		public bool EqualsExactly(string value) { return string.Equals(text.ToString(), value, StringComparison.Ordinal); }
+		public bool EqualsText(string value) { return EqualsExactly(value); }
+		public bool IsEqual(string value) { return EqualsExactly(value); }
+		public bool Matches(string value) { return EqualsNoCase(value); }
+		public bool StartsWithIgnoreCase(string prefix) { return prefix != null && text.ToString().StartsWith(prefix, StringComparison.OrdinalIgnoreCase); }
+		public bool StartsWith(string prefix) { return StartsWithIgnoreCase(prefix); }
+		public bool HasSuffix(string suffix) { return suffix != null && text.ToString().EndsWith(suffix, StringComparison.Ordinal); }
+		public bool EndsWith(string suffix) { return HasSuffix(suffix); }
+		public bool ContainsIgnoreCase(string value) { return value != null && text.ToString().IndexOf(value, StringComparison.OrdinalIgnoreCase) >= 0; }
+		public bool Contains(string value) { return ContainsIgnoreCase(value); }
+		public int IndexOfChar(char value) { return text.ToString().IndexOf(value); }
+		public int IndexOf(char value) { return IndexOfChar(value); }
 		public int IndexOf(string value, int start) { return text.ToString().IndexOf(value, start, StringComparison.Ordinal); }
-		public int VV(string value) { return text.ToString().IndexOf(value, StringComparison.Ordinal); }
-		public int Vx(char value) { return text.ToString().LastIndexOf(value); }
-		public int LastIndexOf(char value) { return Vx(value); }
-		public int lastIndexOf(char value) { return Vx(value); }
-		public int Ve(string value) { return text.ToString().LastIndexOf(value, StringComparison.Ordinal); }
-		public int LastIndexOf(string value) { return Ve(value); }
+		public int IndexOfText(string value) { return text.ToString().IndexOf(value, StringComparison.Ordinal); }
+		public int LastIndexOfChar(char value) { return text.ToString().LastIndexOf(value); }
+		public int LastIndexOf(char value) { return LastIndexOfChar(value); }
+		public int lastIndexOf(char value) { return LastIndexOfChar(value); }
+		public int LastIndexOfText(string value) { return text.ToString().LastIndexOf(value, StringComparison.Ordinal); }
+		public int LastIndexOf(string value) { return LastIndexOfText(value); }
 
 		// cutting
 		/// <summary>Keeps the chars from begin up to, not including, end.</summary>
-		public void M(int begin, int end)
+		public void KeepRange(int begin, int end)
 		{
 			if (begin < 0) begin = 0;
 			if (end > text.Length) end = text.Length;
 			if (end < begin) end = begin;
-			y(text.ToString(begin, end - begin));
+			SetTo(text.ToString(begin, end - begin));
 		}
-		public void Slice(int begin, int end) { M(begin, end); }
-		public void SetSubstring(int begin, int end) { M(begin, end); }
+		public void Slice(int begin, int end) { KeepRange(begin, end); }
+		public void SetSubstring(int begin, int end) { KeepRange(begin, end); }
 		/// <summary>Drops the first count chars.</summary>
-		public void G(int count) { text.Remove(0, Math.Min(Math.Max(count, 0), text.Length)); }
-		public void Vl(int count) { G(count); }
-		public void KeepFrom(int start) { G(start); }
-		public void RemoveFirst(int count) { G(count); }
-		public void RemovePrefix(int count) { G(count); }
-		public void RemoveStart(int count) { G(count); }
+		public void DropStart(int count) { text.Remove(0, Math.Min(Math.Max(count, 0), text.Length)); }
+		public void Vl(int count) { DropStart(count); }
+		public void KeepFrom(int start) { DropStart(start); }
+		public void RemoveFirst(int count) { DropStart(count); }
+		public void RemovePrefix(int count) { DropStart(count); }
+		public void RemoveStart(int count) { DropStart(count); }
 		/// <summary>Appends the fill char count times.</summary>
-		public void G(int count, char fill) { if (count > 0) text.Append(fill, count); }
+		public void AppendRepeated(int count, char fill) { if (count > 0) text.Append(fill, count); }
 		/// <summary>Cuts the text to the given length.</summary>
-		public void Vs(int length) { if (length >= 0 && length < text.Length) text.Length = length; }
-		public void Remove(int length) { Vs(length); }
-		public void setPos(int begin, int end) { M(begin, end); }
-		public void n(string oldValue, string newValue) { if (!string.IsNullOrEmpty(oldValue)) y(text.ToString().Replace(oldValue, newValue ?? "")); }
-		public void Replace(string oldValue, string newValue) { n(oldValue, newValue); }
+		public void Truncate(int length) { if (length >= 0 && length < text.Length) text.Length = length; }
+		public void Remove(int length) { Truncate(length); }
+		public void setPos(int begin, int end) { KeepRange(begin, end); }
+		public void ReplaceAll(string oldValue, string newValue) { if (!string.IsNullOrEmpty(oldValue)) SetTo(text.ToString().Replace(oldValue, newValue ?? "")); }
+		public void Replace(string oldValue, string newValue) { ReplaceAll(oldValue, newValue); }
 		/// <summary>Lower-cases the text, for comparisons that ignore case.</summary>
-		public void n() { y(text.ToString().ToLowerInvariant()); }
-		public void J() { y(text.ToString().Trim()); }
-		public void R() { J(); }
-		public void X() { J(); }
-		public void S() { J(); }
-		public void Trim() { J(); }
-		public void Normalize() { J(); }
+		public void LowerCase() { SetTo(text.ToString().ToLowerInvariant()); }
+		public void TrimWhiteSpace() { SetTo(text.ToString().Trim()); }
+		public void TrimSpaces() { TrimWhiteSpace(); }
+		public void Strip() { TrimWhiteSpace(); }
+		public void S() { TrimWhiteSpace(); }
+		public void Trim() { TrimWhiteSpace(); }
+		public void Normalize() { TrimWhiteSpace(); }
 		/// <summary>Strips the char from both ends.</summary>
-		public void Vf(char value) { y(text.ToString().Trim(value)); }
+		public void TrimChar(char value) { SetTo(text.ToString().Trim(value)); }
 		/// <summary>URL-decodes the text in place.</summary>
-		public void Decode() { y(Uri.UnescapeDataString(text.ToString().Replace('+', ' '))); }
+		public void Decode() { SetTo(Uri.UnescapeDataString(text.ToString().Replace('+', ' '))); }
 
 		/// <summary>printf-style text; %lld and %ld are read as %d.</summary>
-		internal static string db(string format, params object[] args) { return FormatText(format == null ? null : format.Replace("%lld", "%d").Replace("%ld", "%d"), args); }
-		internal static int dd(string first, string second) { return string.Compare(first, second, StringComparison.OrdinalIgnoreCase); }
-		internal static int @do(string first, string second) { return string.CompareOrdinal(first, second); }
+		internal static string FormatLong(string format, params object[] args) { return FormatText(format == null ? null : format.Replace("%lld", "%d").Replace("%ld", "%d"), args); }
+		internal static int CompareIgnoreCase(string first, string second) { return string.Compare(first, second, StringComparison.OrdinalIgnoreCase); }
+		internal static int CompareExact(string first, string second) { return string.CompareOrdinal(first, second); }
 
 		internal static string FormatText(string format, object[] args)
 		{

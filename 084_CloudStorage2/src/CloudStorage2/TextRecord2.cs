@@ -27,50 +27,50 @@ namespace CloudStorage2
     
     public TextRecord2(string firstValue, string secondValue, string thirdValue, string fourthValue)
     {
-      first.y(firstValue);
-      second.y(secondValue);
-      third.y(thirdValue);
-      fourth.y(fourthValue);
+      first.SetTo(firstValue);
+      second.SetTo(secondValue);
+      third.SetTo(thirdValue);
+      fourth.SetTo(fourthValue);
     }
 
     public string GetFirst()
     {
-      return first.t();
+      return first.AsString();
     }
 
     public void SetFirst(string value)
     {
-      first.y(value);
+      first.SetTo(value);
     }
 
     public string GetSecond()
     {
-      return second.t();
+      return second.AsString();
     }
 
     public void SetSecond(string value)
     {
-      second.y(value);
+      second.SetTo(value);
     }
 
     public string GetThird()
     {
-      return third.t();
+      return third.AsString();
     }
 
     public void SetThird(string value)
     {
-      third.y(value);
+      third.SetTo(value);
     }
 
     public string GetFourth()
     {
-      return fourth.t();
+      return fourth.AsString();
     }
 
     public void SetFourth(string value)
     {
-      fourth.y(value);
+      fourth.SetTo(value);
     }
 
     /// <summary>

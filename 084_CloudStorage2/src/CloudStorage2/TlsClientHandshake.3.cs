@@ -584,35 +584,35 @@ namespace CloudStorage2
 			if (contentType == 22) {
 				int handshakeType = plain[5];
 				switch (handshakeType) { // Handshake type
-					case 1: description.y("Handshake Protocol: Client Hello"); break;
-					case 2: description.y("Handshake Protocol: Server Hello"); break;
-					case 11: description.y("Handshake Protocol: Certificate"); break;
-					case 12: description.y("Handshake Protocol: Server Key Exchange"); break;
-					case 13: description.y("Handshake Protocol: Certificate Request"); break;
-					case 15: description.y("Handshake Protocol: Certificate Verify"); break;
-					case 14: description.y("Handshake Protocol: Server Hello Done"); break;
-					case 16: description.y("Handshake Protocol: Client Key Exchange"); break;
-					case 20: description.y("Handshake Protocol: Finished"); break;
-					case 0: description.y("Handshake Protocol: Hello Request"); break;
-					case 6: description.y("Handshake Protocol: Hello Retry Request"); break;
-					case 4: description.y("Handshake Protocol: New Session Ticket"); break;
-					case 8: description.y("Handshake Protocol: Encrypted Extensions"); break;
-					default: description.i("Handshake Protocol: Unknown (%d)", new object[] { handshakeType }); break;
+					case 1: description.SetTo("Handshake Protocol: Client Hello"); break;
+					case 2: description.SetTo("Handshake Protocol: Server Hello"); break;
+					case 11: description.SetTo("Handshake Protocol: Certificate"); break;
+					case 12: description.SetTo("Handshake Protocol: Server Key Exchange"); break;
+					case 13: description.SetTo("Handshake Protocol: Certificate Request"); break;
+					case 15: description.SetTo("Handshake Protocol: Certificate Verify"); break;
+					case 14: description.SetTo("Handshake Protocol: Server Hello Done"); break;
+					case 16: description.SetTo("Handshake Protocol: Client Key Exchange"); break;
+					case 20: description.SetTo("Handshake Protocol: Finished"); break;
+					case 0: description.SetTo("Handshake Protocol: Hello Request"); break;
+					case 6: description.SetTo("Handshake Protocol: Hello Retry Request"); break;
+					case 4: description.SetTo("Handshake Protocol: New Session Ticket"); break;
+					case 8: description.SetTo("Handshake Protocol: Encrypted Extensions"); break;
+					default: description.SetFormatted("Handshake Protocol: Unknown (%d)", new object[] { handshakeType }); break;
 				}
 			}
-			else if (contentType == 20) description.y("ChangeCipherSpecProtocol: ChangeCipherSpec");
-			else if (contentType == 21) description.y("Alert");
-			else if (contentType == 23) description.y("Application Data Protocol: Application Data");
-			else description.i("Unknown SSL Content Type (%d)", new object[] { contentType });
+			else if (contentType == 20) description.SetTo("ChangeCipherSpecProtocol: ChangeCipherSpec");
+			else if (contentType == 21) description.SetTo("Alert");
+			else if (contentType == 23) description.SetTo("Application Data Protocol: Application Data");
+			else description.SetFormatted("Unknown SSL Content Type (%d)", new object[] { contentType });
 			// When encrypted bytes are given, their length is reported; otherwise the plain length
 			// is.
-			output.i("[TLS] %s %s (%d bytes)\r\n", new object[] { outgoing ? "Outgoing" : "Incoming", description.t(), raw.Length != 0 ? raw.Length : plain.Length });
+			output.SetFormatted("[TLS] %s %s (%d bytes)\r\n", new object[] { outgoing ? "Outgoing" : "Incoming", description.AsString(), raw.Length != 0 ? raw.Length : plain.Length });
 			if (encrypted != null) {
-				output.Vu(raw);
-				output.R("\r\n-----Decrypted (%d bytes)-----\r\n", new object[] { plain.Length });
+				output.AddHex(raw);
+				output.AddFormatted("\r\n-----Decrypted (%d bytes)-----\r\n", new object[] { plain.Length });
 			}
-			output.Vu(plain);
-			this.RaiseSslStatus(output.t());
+			output.AddHex(plain);
+			this.RaiseSslStatus(output.AsString());
 		}
 		#endregion
 		#region Public

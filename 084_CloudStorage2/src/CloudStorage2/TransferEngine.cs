@@ -115,16 +115,16 @@ namespace CloudStorage2
 			SetMaxReadSize(1048576);
 			hashAlgorithmName = "";
 
-			this.DownloadTempFile.K();
-			EncryptionIV.K();
-			EncryptionKey.K();
-			EncryptionPassword.K();
+			this.DownloadTempFile.Reset();
+			EncryptionIV.Reset();
+			EncryptionKey.Reset();
+			EncryptionPassword.Reset();
 			LocalFile.W();
 			RequestHeaders2.Clear();
 			CustomHeaders.Clear();
-			Range.K();
-			ContentBuffer.K();
-			TempPath.K();
+			Range.Reset();
+			ContentBuffer.Reset();
+			TempPath.Reset();
 			TaskHelper.S(base.GetConfigValueAsync("AlwaysFireStartTransfer=True"));
 			allowTransferEventOnly = false;
 			settings.SetCharset("utf-8");
@@ -148,37 +148,37 @@ namespace CloudStorage2
 		public string GetEncryptionIV()
 		{
 			
-			return EncryptionIV.t();
+			return EncryptionIV.AsString();
 		}
 
 		public void PatchAsync(string value)
 		{
 			
-			EncryptionIV.y(value);
+			EncryptionIV.SetTo(value);
 		}
 
 		public string GetEncryptionKey()
 		{
 			
-			return EncryptionKey.t();
+			return EncryptionKey.AsString();
 		}
 
 		public void SetEncryptionKey(string value)
 		{
 			
-			EncryptionKey.y(value);
+			EncryptionKey.SetTo(value);
 		}
 
 		public string GetEncryptionPassword()
 		{
 			
-			return EncryptionPassword.t();
+			return EncryptionPassword.AsString();
 		}
 
 		public void PutAsync(string value)
 		{
 			
-			EncryptionPassword.y(value);
+			EncryptionPassword.SetTo(value);
 		}
 
 		public int GetKdfAlgorithm()
@@ -344,11 +344,11 @@ namespace CloudStorage2
 			{
 				if (request.AsksForValue())
 				{
-					return DownloadTempFile.t();
+					return DownloadTempFile.AsString();
 				}
 				else
 				{
-					DownloadTempFile.y(request.ValueText());	
+					DownloadTempFile.SetTo(request.ValueText());	
 				}
 			}
 			else if (request.NameEquals("EncryptionIV"))
@@ -430,7 +430,7 @@ namespace CloudStorage2
 					throw new CodecException(602, "You must set TransferredRequest to On first.");
 				if (request.AsksForValue())
 				{
-					return RawRequest.t();
+					return RawRequest.AsString();
 				}
 			}
 			else if (request.NameEquals("RawResponse") || request.NameEquals("FullResponse"))
@@ -439,18 +439,18 @@ namespace CloudStorage2
 					throw new CodecException(602, "You must set TransferredRequest to On first.");
 				if (request.AsksForValue())
 				{
-					return RawResponse.t();
+					return RawResponse.AsString();
 				}
 			}
 			else if (request.NameEquals("TempPath"))
 			{
 				if (request.AsksForValue())
 				{
-					return TempPath.t();
+					return TempPath.AsString();
 				}
 				else
 				{
-					TempPath.y(request.ValueText());
+					TempPath.SetTo(request.ValueText());
 				}
 			}
 			else if (request.NameEquals("TransferredDataLimit"))
@@ -554,25 +554,25 @@ namespace CloudStorage2
 			switch (action)
 			{
 				case (int) HttpAction.Get:
-					output.y("GET");
+					output.SetTo("GET");
 					break;
 				case (int) HttpAction.Post:
-					output.y("POST");
+					output.SetTo("POST");
 					break;
 				case (int) HttpAction.Head:
-					output.y("HEAD");
+					output.SetTo("HEAD");
 					break;
 				case (int) HttpAction.Put:
-					output.y("PUT");
+					output.SetTo("PUT");
 					break;
 				case (int) HttpAction.Delete:
-					output.y("DELETE");
+					output.SetTo("DELETE");
 					break;
 				case (int) HttpAction.Patch:
-					output.y("PATCH");
+					output.SetTo("PATCH");
 					break;
 				case (int) HttpAction.Move:
-					output.y("MOVE");
+					output.SetTo("MOVE");
 					break;
 				default:
 					throw new CodecException(202, "Invalid HTTP action.");
@@ -700,19 +700,19 @@ namespace CloudStorage2
 
 			if (encode)
 			{
-				output.y(StringUtil.fk(StringUtil.o(hash, false)));
+				output.SetTo(StringUtil.fk(StringUtil.o(hash, false)));
 			}
 			else
 			{
-				output.K();
-				output.Vh(hash);
-				output.R();
+				output.Reset();
+				output.AppendHex(hash);
+				output.TrimSpaces();
 			}
 		}
 
 		protected internal bool HasEncryption()
 		{
-			return (EncryptionPassword.W() > 0) || (EncryptionIV.W() > 0) || (EncryptionKey.W() > 0);
+			return (EncryptionPassword.CharCount() > 0) || (EncryptionIV.CharCount() > 0) || (EncryptionKey.CharCount() > 0);
 		}
 
 		protected internal bool HasCompression()
@@ -797,8 +797,8 @@ namespace CloudStorage2
 			DeriveKeyAndIV(key, iv);
 			try
 			{
-				CryptoHelpers.SetCipherIv(algorithm, iv.l());
-				CryptoHelpers.SetCipherKey(algorithm, key.l());
+				CryptoHelpers.SetCipherIv(algorithm, iv.ToByteArray());
+				CryptoHelpers.SetCipherKey(algorithm, key.ToByteArray());
 
 			}
 			catch (System.Security.Cryptography.CryptographicException)
@@ -1067,7 +1067,7 @@ namespace CloudStorage2
 				System.Security.Cryptography.SymmetricAlgorithm algorithm = this.CreateSymmetricAlgorithm(EncryptionAlgorithm);
 				CryptoHelpers.SetCipherMode(algorithm, System.Security.Cryptography.CipherMode.CBC);
 				CryptoHelpers.SetCipherPadding(algorithm, System.Security.Cryptography.PaddingMode.PKCS7);
-				return algorithm.CreateDecryptor(key.l(), iv.l());
+				return algorithm.CreateDecryptor(key.ToByteArray(), iv.ToByteArray());
 			}
 			catch (Exception ex)
 			{
@@ -1077,10 +1077,10 @@ namespace CloudStorage2
 
 		protected internal void DeriveKeyAndIV(TextBuilder3 key, TextBuilder3 iv)
 		{
-			if (EncryptionKey.W() > 0 && EncryptionIV.W() > 0)
+			if (EncryptionKey.CharCount() > 0 && EncryptionIV.CharCount() > 0)
 			{
-				ProtectKey(EncryptionKey.l(), key);
-				ProtectKey(EncryptionIV.l(), iv);
+				ProtectKey(EncryptionKey.ToByteArray(), key);
+				ProtectKey(EncryptionIV.ToByteArray(), iv);
 			}
 			else
 			{
@@ -1098,19 +1098,19 @@ namespace CloudStorage2
 					if (kdfAlgorithm == 0)
 					{
 						KeyDeriver deriver = new KeyDeriver();
-						deriver.G(EncryptionPassword.t());
+						deriver.G(EncryptionPassword.AsString());
 						deriver.y(10, keyBytes, ivBytes, false);
 					}
 					else if (kdfAlgorithm == 1)
 					{
-						byte[] salt = CryptoHelpers.ComputeHashOf("sha256", EncryptionPassword.l());
-						byte[] derived = CryptoEngine.DerivePbkdf2("HMACSHA256", EncryptionPassword.l(), salt, 1000, keyLength + ivLength);
+						byte[] salt = CryptoHelpers.ComputeHashOf("sha256", EncryptionPassword.ToByteArray());
+						byte[] derived = CryptoEngine.DerivePbkdf2("HMACSHA256", EncryptionPassword.ToByteArray(), salt, 1000, keyLength + ivLength);
 						Array.Copy(derived, 0, keyBytes, 0, keyBytes.Length);
 						Array.Copy(derived, keyBytes.Length, ivBytes, 0, ivBytes.Length);
 					}
 
-					key.a(keyBytes);
-					iv.a(ivBytes);
+					key.SetToBytes(keyBytes);
+					iv.SetToBytes(ivBytes);
 				}
 				catch (Exception)
 				{
@@ -1131,9 +1131,9 @@ namespace CloudStorage2
 			}
 			catch (CodecException)
 			{
-				output.a(CryptoProviderBase.emptyBytes);
+				output.SetToBytes(CryptoProviderBase.emptyBytes);
 			}
-			output.a(converter.GetOutputBytes());
+			output.SetToBytes(converter.GetOutputBytes());
 		}
 
 		protected internal void EnsureDownloadFile()
@@ -1167,9 +1167,9 @@ namespace CloudStorage2
 
 		protected internal void ReadTempFileName(TextBuilder3 output)
 		{
-			PemParser tempFile = PemParser.CreateTemp(TempPath.t());
+			PemParser tempFile = PemParser.CreateTemp(TempPath.AsString());
 			string name = tempFile.K();
-			output.y(name);
+			output.SetTo(name);
 		}
 
 		protected internal long GetFileLength(string path)
@@ -1206,52 +1206,52 @@ namespace CloudStorage2
 			if (LocalFile.D() > 0)
 			{
 				bool exists = new PemParser(this.GetLocalFilePath()).G();
-				if (!Overwrite && exists && StartByte == 0 && (SkipRangeCheck || Range.W() == 0 || Range.b("0-")))
+				if (!Overwrite && exists && StartByte == 0 && (SkipRangeCheck || Range.CharCount() == 0 || Range.StartsWithIgnoreCase("0-")))
 					throw new CodecException(608, "LocalFile exists and Overwrite is set to False.");
 			}
 		}
 
 		protected internal void BuildRangeHeader(TextBuilder3 header)
 		{
-			header.K();
-			if (StartByte <= 0 && Range.W() > 0)
+			header.Reset();
+			if (StartByte <= 0 && Range.CharCount() > 0)
 			{
-				header.y("bytes=");
-				header.W(Range.t());
+				header.SetTo("bytes=");
+				header.Add(Range.AsString());
 			}
 			else if (StartByte > 0)
 			{
 				long first = StartByte;
 				long last = -1;
-				if (Range.W() > 0)
+				if (Range.CharCount() > 0)
 				{
-					int dash = Range.Vi('-');
+					int dash = Range.IndexOfChar('-');
 					if (dash <= 0)
 						throw new CodecException(202, "The Range property's value is not formatted correctly.");
-					header.Vt(Range);
-					header.M(0, dash);
-					first += header.C();
-					if (Range.W() > dash + 1)
+					header.SetFrom(Range);
+					header.KeepRange(0, dash);
+					first += header.ParseLong();
+					if (Range.CharCount() > dash + 1)
 					{
-						header.y(Range.Va(dash + 1));
-						last = header.C();
+						header.SetTo(Range.TextFrom(dash + 1));
+						last = header.ParseLong();
 						if (first >= last)
 							throw new CodecException(202, "The StartByte property must be less than the size of the byte range specified by the Range property.");
 					}
 				}
-				header.y("bytes=");
-				header.D(first);
-				header.o('-');
+				header.SetTo("bytes=");
+				header.AppendLongValue(first);
+				header.AppendCharacter('-');
 				if (last > -1)
 				{
-					header.D(last);
+					header.AppendLongValue(last);
 				}
 			}
 		}
 
 		protected internal void PrepareResume(bool decrypt)
 		{
-			if (StartByte > 0 || !SkipRangeCheck && Range.W() > 0 && !Range.b("0-"))
+			if (StartByte > 0 || !SkipRangeCheck && Range.CharCount() > 0 && !Range.StartsWithIgnoreCase("0-"))
 			{
 				if ((!decrypt || !HasEncryption()) && !HasCompression())
 				{
@@ -1264,7 +1264,7 @@ namespace CloudStorage2
 				{
 					if (InputStream != null)
 						throw new CodecException(609, "Resuming a download of an encrypted file to a stream is not supported.");
-					if (this.DownloadTempFile.W() > 0)
+					if (this.DownloadTempFile.CharCount() > 0)
 					{
 						this.SetPipelining(true);
 					}
@@ -1308,13 +1308,13 @@ namespace CloudStorage2
 				}
 				else
 				{
-					if (this.DownloadTempFile.W() == 0)
+					if (this.DownloadTempFile.CharCount() == 0)
 					{
-						if (StartByte > 0 || !SkipRangeCheck && Range.W() > 0 && !Range.b("0-"))
+						if (StartByte > 0 || !SkipRangeCheck && Range.CharCount() > 0 && !Range.StartsWithIgnoreCase("0-"))
 							throw new CodecException(610, "DownloadTempFile must be specified when resuming download of an encrypted file.");
 						ReadTempFileName(this.DownloadTempFile);
 					}
-					((HttpClientBase)this).SetLocalFileName(this.DownloadTempFile.t());
+					((HttpClientBase)this).SetLocalFileName(this.DownloadTempFile.AsString());
 				}
 			}
 			else
@@ -1343,7 +1343,7 @@ namespace CloudStorage2
 
 		protected internal async Task ProcessDataAsync(ByteBuffer4 data, bool decrypt)
 		{
-			if ((!decrypt && !HasCompression() || (DownloadTempFile.W() == 0)) && (InputStream == null))
+			if ((!decrypt && !HasCompression() || (DownloadTempFile.CharCount() == 0)) && (InputStream == null))
 			{
 				if(LocalFile.D() == 0) {
 					ReadRequestData(data);
@@ -1351,16 +1351,16 @@ namespace CloudStorage2
 					EnsureDownloadFile();
 			}
 
-			if ((decrypt || HasCompression()) && (DownloadTempFile.W() > 0))
+			if ((decrypt || HasCompression()) && (DownloadTempFile.CharCount() > 0))
 			{
 				try
 				{
-					await TransferDataAsync(DownloadTempFile.t(), false, data, null);
+					await TransferDataAsync(DownloadTempFile.AsString(), false, data, null);
 				}
 				finally
 				{
-					DeleteFileQuietly(DownloadTempFile.t());
-					DownloadTempFile.K();
+					DeleteFileQuietly(DownloadTempFile.AsString());
+					DownloadTempFile.Reset();
 				}
 			}
 		}
@@ -1776,9 +1776,9 @@ namespace CloudStorage2
 			byte[] body = GetOutputBytes();	
 
 			if (ByteBuffer3.HasPrefix(body, Utf8Bom))
-				output.y(settings.DecodeBytes(body, Utf8Bom.Length, body.Length - Utf8Bom.Length));
+				output.SetTo(settings.DecodeBytes(body, Utf8Bom.Length, body.Length - Utf8Bom.Length));
 			else
-				output.y(settings.ToText(body));
+				output.SetTo(settings.ToText(body));
 		}
 
 		protected internal virtual void OnRetry()
@@ -1821,7 +1821,7 @@ namespace CloudStorage2
 			if (error != null)
 			{
 				ReadResponseBody(body); // get error data
-				if (body.W() > 0 && error.GetCode() != 301 && error.GetCode() != 201)
+				if (body.CharCount() > 0 && error.GetCode() != 301 && error.GetCode() != 201)
 				{
 					await HandleError(body);
 					throw error;
@@ -1845,7 +1845,7 @@ namespace CloudStorage2
 			if (!HasCookieJar())
 				throw new CodecException(602, "You must set TransferredRequest to ON first.");
 
-			output.W(
+			output.Add(
 				(ResponseBody != null ? StringUtil.fq(ResponseBody) : "") +
 					StringUtil.fq(RequestHeaders.ToBytes())
 				);
@@ -1856,7 +1856,7 @@ namespace CloudStorage2
 			if (!HasCookieJar())
 				throw new CodecException(602, "You must set TransferredRequest to ON first.");
 
-			output.W(
+			output.Add(
 				GetStatusLine() +
 					"\r\n" +
 					GetOutputString() +
@@ -1886,15 +1886,15 @@ namespace CloudStorage2
 			try
 			{
 				// update raw headers data
-				if (LogTransfers) RawRequest.W("*********BEGIN REQUEST*********\r\n");
+				if (LogTransfers) RawRequest.Add("*********BEGIN REQUEST*********\r\n");
 				AppendRawRequest(RawRequest);
 				if (LogTransfers)
 				{
-					RawRequest.W("\r\n*********END REQUEST*********\r\n");
-					RawResponse.W("*********BEGIN RESPONSE*********\r\n");
+					RawRequest.Add("\r\n*********END REQUEST*********\r\n");
+					RawResponse.Add("*********BEGIN RESPONSE*********\r\n");
 				}
 				AppendRawResponse(RawResponse);
-				if (LogTransfers) RawResponse.W("\r\n*********END RESPONSE*********\r\n");
+				if (LogTransfers) RawResponse.Add("\r\n*********END RESPONSE*********\r\n");
 			}
 			catch (Exception)
 			{
@@ -1903,8 +1903,8 @@ namespace CloudStorage2
 
 		protected internal void ClearTraceBuffers()
 		{
-			RawRequest.K();
-			RawResponse.K();
+			RawRequest.Reset();
+			RawResponse.Reset();
 		}
 
 		protected internal void AddHeader2(string name, string value)
@@ -2025,12 +2025,12 @@ namespace CloudStorage2
 		{
 			// Its one caller (BlobClient.7) hands the text on as the id of a new block, so it is a fresh
 			// unique id of fixed length (all block ids of a blob must be as long).
-			output.y(ByteArrayHelper.NewId());
+			output.SetTo(ByteArrayHelper.NewId());
 		}
 
 		protected internal void JoinValues(StringList values, string separator, TextBuilder3 output)
 		{
-			output.K();
+			output.Reset();
 			if (values.o() == 0)
 				return;
 
@@ -2038,9 +2038,9 @@ namespace CloudStorage2
 			{
 				if (i > 0)
 				{
-					output.W(separator);
+					output.Add(separator);
 				}
-				output.W(values.o(i));
+				output.Add(values.o(i));
 			}
 		}
 
@@ -2063,22 +2063,22 @@ namespace CloudStorage2
 
 			while (tokenizer.o())
 			{
-				token.y(tokenizer.G());
+				token.SetTo(tokenizer.G());
 				if (trim)
 				{
-					token.o();
-					if (!(keepEmpty) && token.W() == 0)
+					token.TrimText();
+					if (!(keepEmpty) && token.CharCount() == 0)
 					{
 						continue;
 					}
 				}
 
-				if (!allowDuplicates && values.b(token.t()) >= 0)
+				if (!allowDuplicates && values.b(token.AsString()) >= 0)
 				{
 					continue;
 				}
 
-				values.R(token.t());
+				values.R(token.AsString());
 			}
 		}
 
@@ -2094,24 +2094,24 @@ namespace CloudStorage2
 
 		public static void SplitPath(string path, TextBuilder3 folder, TextBuilder3 name, bool fromStart)
 		{
-			folder.y(path);
-			if (fromStart && folder.b("/"))
+			folder.SetTo(path);
+			if (fromStart && folder.StartsWithIgnoreCase("/"))
 			{
-				folder.G(1);
+				folder.DropStart(1);
 			}
-			int index = fromStart ? folder.VV("/") : folder.Ve("/");
+			int index = fromStart ? folder.IndexOfText("/") : folder.LastIndexOfText("/");
 			if (index > -1)
 			{
-				if (index < folder.W() - 1)
+				if (index < folder.CharCount() - 1)
 				{
-					name.y(folder.Va(index + 1));
+					name.SetTo(folder.TextFrom(index + 1));
 				}
-				folder.M(0, index);
+				folder.KeepRange(0, index);
 			}
 			else if (!fromStart)
 			{
-				name.y(folder.t());
-				folder.y("");
+				name.SetTo(folder.AsString());
+				folder.SetTo("");
 			}
 		}
 

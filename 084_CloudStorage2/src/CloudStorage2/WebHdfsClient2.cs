@@ -29,22 +29,22 @@ namespace CloudStorage2 {
 			readLength = -1;
 			recursiveDelete = true;
 			SetAuthScheme(3);
-			createPermission.K();
+			createPermission.Reset();
 			contentSummary.Reset();
-			delegationToken.K();
-			password.K();
-			pathPrefix.K();
-			userName.K();
+			delegationToken.Reset();
+			password.Reset();
+			pathPrefix.Reset();
+			userName.Reset();
 			content.Empty();
 			this.queryParameters.Clear();
 			this.resources.Clear();
 		}
 		public string GetOverwrite() {
-			return delegationToken.t();
+			return delegationToken.AsString();
 		}
 		public void SetDelegationToken(string value) {
-			if (!delegationToken.u(value)) {
-				delegationToken.y(value);
+			if (!delegationToken.EqualsNoCase(value)) {
+				delegationToken.SetTo(value);
 				ApplyAuthMechanism();
 			}
 		}
@@ -62,11 +62,11 @@ namespace CloudStorage2 {
 			return contentSummary;
 		}
 		public string GetStartByte() {
-			return password.t();
+			return password.AsString();
 		}
 		public void PostAsync(string value) {
-			if (!password.u(value)) {
-				password.y(value);
+			if (!password.EqualsNoCase(value)) {
+				password.SetTo(value);
 				ApplyAuthMechanism();
 			}
 		}
@@ -89,25 +89,25 @@ namespace CloudStorage2 {
 			return this.resources;
 		}
 		public string GetIsTransferring() {
-			return pathPrefix.t();
+			return pathPrefix.AsString();
 		}
 		public void PatchAsync(string value) {
-			pathPrefix.y(value);
-			if (pathPrefix.W() > 0) {
-				if (pathPrefix.P("/")) {
-					pathPrefix.M(0, pathPrefix.W() - 1);
+			pathPrefix.SetTo(value);
+			if (pathPrefix.CharCount() > 0) {
+				if (pathPrefix.HasSuffix("/")) {
+					pathPrefix.KeepRange(0, pathPrefix.CharCount() - 1);
 				}
-				if (!pathPrefix.VR("")) {
-					pathPrefix.W("");
+				if (!pathPrefix.ContainsIgnoreCase("")) {
+					pathPrefix.Add("");
 				}
 			}
 		}
 		public string GetUserName() {
-			return userName.t();
+			return userName.AsString();
 		}
 		public void SetUserName(string value) {
-			if (!userName.u(value)) {
-				userName.y(value);
+			if (!userName.EqualsNoCase(value)) {
+				userName.SetTo(value);
 				ApplyAuthMechanism();
 			}
 		}
@@ -125,13 +125,13 @@ namespace CloudStorage2 {
 			string result = "";
 			if (request.NameEquals("CreatePermission")) {
 				if (request.AsksForValue()) {
-					result = createPermission.t();
+					result = createPermission.AsString();
 				} else {
-					createPermission.y(request.ValueText());
+					createPermission.SetTo(request.ValueText());
 				}
 			} else {
 				if (request.NameEquals("HomeDir") && request.AsksForValue()) {
-					await GetHomeDirectoryAsync(this.ContentBuffer); result = this.ContentBuffer.t();
+					await GetHomeDirectoryAsync(this.ContentBuffer); result = this.ContentBuffer.AsString();
 				} else {
 					if (request.NameEquals("RecursiveDelete")) {
 						if (request.AsksForValue()) {
@@ -166,7 +166,7 @@ namespace CloudStorage2 {
 			TextBuilder3 url = new TextBuilder3();
 			BuildOperationUrl("DELETE", path, url);
 			AddCustomHeader("recursive", recursiveDelete ? "true" : "false");
-			await SendFileAsync(url.t(), 6, "");
+			await SendFileAsync(url.AsString(), 6, "");
 		}
 
 		public async Task DownloadFileAsync(string path) {
@@ -183,7 +183,7 @@ namespace CloudStorage2 {
 			if (action != 1 && action != 2 && action != 5 && action != 6) throw new CodecException(202, "HttpMethod must be GET, POST, PUT, or DELETE.");
 			TextBuilder3 url = new TextBuilder3();
 			BuildOperationUrl(operation, path, url);
-			await SendFileAsync(url.t(), action, "");
+			await SendFileAsync(url.AsString(), action, "");
 			if (((XmlQueryRunner)this).GetOverwrite()) {
 				TextBuilder3 body = new TextBuilder3();
 				ReadResponseBody(body);
@@ -194,7 +194,7 @@ namespace CloudStorage2 {
 		public async Task GetContentSummaryAsync(string path) {
 			TextBuilder3 url = new TextBuilder3();
 			BuildOperationUrl("GETCONTENTSUMMARY", path, url);
-			await SendFileAsync(url.t(), 1, "");
+			await SendFileAsync(url.AsString(), 1, "");
 			contentSummary.Reset();
 			await LoadContentSummaryAsync(contentSummary);
 		}
@@ -213,29 +213,29 @@ namespace CloudStorage2 {
 			TextBuilder3 target = new TextBuilder3();
 			StringList sources = new StringList();
 			if (ComparePrefix("/", targetPath, 1) != 0) {
-				target.o('/');
+				target.AppendCharacter('/');
 			}
-			target.W(targetPath);
+			target.Add(targetPath);
 			ParseHeaderValues(sourcePaths, ",", sources, true, false, true);
 			if (sources.o() == 0) throw new CodecException(202, "Invalid SourceFilePaths value; must contain at least one non-empty path.");
 			for (int index = 0; index < sources.o(); index++) {
 				if (ComparePrefix("/", sources.o(index), 1) != 0) {
-					this.ContentBuffer.y("/");
-					this.ContentBuffer.W(sources.o(index));
-					sources.Q(index, this.ContentBuffer.t());
+					this.ContentBuffer.SetTo("/");
+					this.ContentBuffer.Add(sources.o(index));
+					sources.Q(index, this.ContentBuffer.AsString());
 				}
 			}
 			JoinValues(sources, ",", this.ContentBuffer);
 			TextBuilder3 url = new TextBuilder3();
-			BuildOperationUrl("CONCAT", target.t(), url);
-			AddCustomHeader("sources", this.ContentBuffer.t());
-			await SendFileAsync(url.t(), 2, "");
+			BuildOperationUrl("CONCAT", target.AsString(), url);
+			AddCustomHeader("sources", this.ContentBuffer.AsString());
+			await SendFileAsync(url.AsString(), 2, "");
 		}
 
 		public async Task PutAsync(string path) {
 			TextBuilder3 url = new TextBuilder3();
 			BuildOperationUrl("LISTSTATUS", path, url);
-			await SendFileAsync(url.t(), 1, "");
+			await SendFileAsync(url.AsString(), 1, "");
 			this.resources.Clear();
 			await LoadDirectoryListingAsync(path);
 		}
@@ -244,11 +244,11 @@ namespace CloudStorage2 {
 			ValidateValue(path, "NewDirPath must be specified when calling this method.", true);
 			NormalizePath(path, this.ContentBuffer);
 			TextBuilder3 url = new TextBuilder3();
-			BuildOperationUrl("MKDIRS", this.ContentBuffer.t(), url);
-			AddHeader("permission", createPermission.t());
-			await SendFileAsync(url.t(), 5, "");
+			BuildOperationUrl("MKDIRS", this.ContentBuffer.AsString(), url);
+			AddHeader("permission", createPermission.AsString());
+			await SendFileAsync(url.AsString(), 5, "");
 			CheckBooleanResult();
-			return this.ContentBuffer.t();
+			return this.ContentBuffer.AsString();
 		}
 
 		public async Task AppendPath(string fromPath, string toPath) {
@@ -257,7 +257,7 @@ namespace CloudStorage2 {
 			TextBuilder3 url = new TextBuilder3();
 			BuildOperationUrl("RENAME", fromPath, url);
 			AddCustomHeader("destination", toPath);
-			await SendFileAsync(url.t(), 5, "");
+			await SendFileAsync(url.AsString(), 5, "");
 			CheckBooleanResult();
 		}
 
@@ -269,7 +269,7 @@ namespace CloudStorage2 {
 			if (replication > 0) {
 				AddCustomIntHeader("replication", replication);
 			}
-			await SendFileAsync(url.t(), 5, "");
+			await SendFileAsync(url.AsString(), 5, "");
 			CheckBooleanResult();
 		}
 
@@ -280,7 +280,7 @@ namespace CloudStorage2 {
 			BuildOperationUrl("SETOWNER", path, url);
 			AddHeader("owner", ownerName);
 			AddHeader("group", groupName);
-			await SendFileAsync(url.t(), 5, "");
+			await SendFileAsync(url.AsString(), 5, "");
 		}
 
 		public async Task SetPermissionAsync(string path, string permission) {
@@ -288,7 +288,7 @@ namespace CloudStorage2 {
 			TextBuilder3 url = new TextBuilder3();
 			BuildOperationUrl("SETPERMISSION", path, url);
 			AddHeader("permission", permission);
-			await SendFileAsync(url.t(), 5, "");
+			await SendFileAsync(url.AsString(), 5, "");
 		}
 
 		public async Task SetTimesAsync(string path, long modificationTime, long accessTime) {
@@ -302,7 +302,7 @@ namespace CloudStorage2 {
 			if (accessTime >= 0) {
 				AddCustomLongHeader("accesstime", accessTime);
 			}
-			await SendFileAsync(url.t(), 5, "");
+			await SendFileAsync(url.AsString(), 5, "");
 		}
 
 		public async Task<bool> AddLongHeader(string path, long newSize) {
@@ -311,7 +311,7 @@ namespace CloudStorage2 {
 			TextBuilder3 url = new TextBuilder3();
 			BuildOperationUrl("TRUNCATE", path, url);
 			AddCustomLongHeader("newlength", newSize);
-			await SendFileAsync(url.t(), 2, "");
+			await SendFileAsync(url.AsString(), 2, "");
 			((XmlQueryRunner)this).ReadTextAsync("/json/boolean");
 			return IsTrue();
 		}
@@ -319,30 +319,30 @@ namespace CloudStorage2 {
 		public async Task<string> OptionsAsync(string path) {
 			ValidateValue(path, "NewFilePath must be specified when calling this method.", true);
 			NormalizePath(path, this.ContentBuffer);
-			await UploadAsync(this.ContentBuffer.t(), false, true);
-			return this.ContentBuffer.t();
+			await UploadAsync(this.ContentBuffer.AsString(), false, true);
+			return this.ContentBuffer.AsString();
 		}
 
 		private void BuildOperationUrl(string operation, string path, TextBuilder3 url) {
 			TextBuilder3 encodedPath = new TextBuilder3();
-			encodedPath.y(path);
-			url.y(pathPrefix.t());
+			encodedPath.SetTo(path);
+			url.SetTo(pathPrefix.AsString());
 			if (this.ComparePrefix("/", path, 1) != 0) {
-				url.o('/');
+				url.AppendCharacter('/');
 			}
-			url.Vc(encodedPath.t());
-			url.n("%2F", "/");
+			url.AddUrlEncoded(encodedPath.AsString());
+			url.ReplaceAll("%2F", "/");
 			AddCustomHeader("op", operation);
 		}
 
 		private void NormalizePath(string path, TextBuilder3 result) {
-			result.K();
+			result.Reset();
 			if (this.ComparePrefix("/", path, 1) != 0) {
-				result.o('/');
+				result.AppendCharacter('/');
 			}
-			result.W(path);
-			if (result.W() > 1 && result.P("/")) {
-				result.M(0, result.W() - 1);
+			result.Add(path);
+			if (result.CharCount() > 1 && result.HasSuffix("/")) {
+				result.KeepRange(0, result.CharCount() - 1);
 			}
 		}
 
@@ -359,7 +359,7 @@ namespace CloudStorage2 {
 				}
 				BeginTransfer(true);
 				SetRetryCount(1);
-				await this.SendDataAsync(url.t(), 1, "", false);
+				await this.SendDataAsync(url.AsString(), 1, "", false);
 			} finally {
 				RestartTransfer();
 			}
@@ -387,15 +387,15 @@ namespace CloudStorage2 {
 			TextBuilder3 normalized = new TextBuilder3();
 			NormalizePath(path, normalized);
 			TextBuilder3 url = new TextBuilder3();
-			BuildOperationUrl("GETFILESTATUS", normalized.t(), url);
-			await SendFileAsync(url.t(), 1, "");
+			BuildOperationUrl("GETFILESTATUS", normalized.AsString(), url);
+			await SendFileAsync(url.AsString(), 1, "");
 			await ReadFileStatusAsync("/json/FileStatus", status);
-			status.SetSortKey(normalized.t());
-			if (normalized.W() > 1) {
-				int slash = normalized.Vx('/');
+			status.SetSortKey(normalized.AsString());
+			if (normalized.CharCount() > 1) {
+				int slash = normalized.LastIndexOfChar('/');
 				if (slash > -1) {
-					normalized.G(slash + 1);
-					status.SetArtist(normalized.t());
+					normalized.DropStart(slash + 1);
+					status.SetArtist(normalized.AsString());
 				}
 			}
 		}
@@ -403,9 +403,9 @@ namespace CloudStorage2 {
 		private async Task GetHomeDirectoryAsync(TextBuilder3 result) {
 			TextBuilder3 url = new TextBuilder3();
 			BuildOperationUrl("GETHOMEDIRECTORY", "", url);
-			await SendFileAsync(url.t(), 1, "");
+			await SendFileAsync(url.AsString(), 1, "");
 			((XmlQueryRunner)this).ReadTextAsync("/json/Path");
-			result.y(((XmlQueryRunner)this).GetEncryptionKey());
+			result.SetTo(((XmlQueryRunner)this).GetEncryptionKey());
 		}
 
 		private async Task LoadContentSummaryAsync(PlaybackCursor summary) {
@@ -433,12 +433,12 @@ namespace CloudStorage2 {
 				for (int index = 1; index <= count; index++) {
 					TextBuilder3 storageType = new TextBuilder3();
 					AppendIndex("/json/ContentSummary/typeQuota", index);
-					storageType.y(query.GetEncryptionKey());
+					storageType.SetTo(query.GetEncryptionKey());
 					AppendIndexed("/json/ContentSummary/typeQuota", index, "/quota");
 					long quota = GetEncryptionIV();
 					AppendIndexed("/json/ContentSummary/typeQuota", index, "/consumed");
 					long consumed = GetEncryptionIV();
-					summary.AddEntry(quota, storageType.t(), consumed);
+					summary.AddEntry(quota, storageType.AsString(), consumed);
 				}
 			}
 		}
@@ -446,20 +446,20 @@ namespace CloudStorage2 {
 		private async Task LoadDirectoryListingAsync(string path) {
 			TextBuilder3 folder = new TextBuilder3();
 			if (ComparePrefix("/", path, 1) != 0) {
-				folder.o('/');
+				folder.AppendCharacter('/');
 			}
-			folder.W(path);
-			if (!folder.P("/")) {
-				folder.o('/');
+			folder.Add(path);
+			if (!folder.HasSuffix("/")) {
+				folder.AppendCharacter('/');
 			}
 			TextBuilder3 entryPath = new TextBuilder3();
 			((XmlQueryRunner)this).ReadTextAsync("/json/FileStatuses/FileStatus");
 			int count = GetLocalPath();
 			for (int index = 1; index <= count; index++) {
 				TrackRecord status = new TrackRecord();
-				entryPath.i("/json/FileStatuses/FileStatus/[%d]", new object[]{index});
-				await ReadFileStatusAsync(entryPath.t(), status);
-				status.ApplySortKey(folder.t());
+				entryPath.SetFormatted("/json/FileStatuses/FileStatus/[%d]", new object[]{index});
+				await ReadFileStatusAsync(entryPath.AsString(), status);
+				status.ApplySortKey(folder.AsString());
 				resources.Add(status);
 				FireResourceList(status.GetArtist(), status.GetSortKey(), status.GetFlags(), status.GetDuration(), status.GetStartValue(), status.GetSize(), status.GetGenre(), status.GetAlbum(), status.GetTitle(), status.GetKind());
 			}
@@ -484,8 +484,8 @@ namespace CloudStorage2 {
 			}
 			if (await ExistsPathAsync(basePath, "/pathSuffix")) {
 				TextBuilder3 suffix = new TextBuilder3();
-				suffix.y(query.GetEncryptionKey());
-				status.SetArtist(suffix.t());
+				suffix.SetTo(query.GetEncryptionKey());
+				status.SetArtist(suffix.AsString());
 			}
 			if (await ExistsPathAsync(basePath, "/owner")) {
 				status.SetAlbum(query.GetEncryptionKey());
@@ -519,12 +519,12 @@ namespace CloudStorage2 {
 			BuildOperationUrl(operation, path, url);
 			if (CompareOrdinal(operation, "CREATE") == 0) {
 				AddCustomHeader("overwrite", Overwrite ? "true" : "false");
-				AddHeader("permission", createPermission.t());
+				AddHeader("permission", createPermission.AsString());
 			}
 			AddCustomHeader("noredirect", "true");
-			await SendFileAsync(url.t(), action, "");
+			await SendFileAsync(url.AsString(), action, "");
 			bool redirected = await ReadIntoAsync("/json/Location", url);
-			if (!redirected || url.W() == 0) throw new CodecException(600, "Server didn't redirect to a data node.");
+			if (!redirected || url.CharCount() == 0) throw new CodecException(600, "Server didn't redirect to a data node.");
 		}
 
 		private async Task UploadAsync(string path, bool append, bool isFinal) {
@@ -534,28 +534,28 @@ namespace CloudStorage2 {
 			long length = GetContentLength(content);
 			if (isFinal && (length > 0 || UploadStream != null) && HasEncryption()) {
 				ReadTempFileName(tempFile);
-				await TransferDataAsync(tempFile.t(), true, content, UploadStream);
+				await TransferDataAsync(tempFile.AsString(), true, content, UploadStream);
 				usedTempFile = true;
-				length = GetFileLength(tempFile.t());
+				length = GetFileLength(tempFile.AsString());
 			}
 			try {
 				this.LogTransfers = true;
 				TextBuilder3 location = new TextBuilder3();
 				ClearTraceBuffers();
 				await RequestWriteLocationAsync(path, append ? "APPEND" : "CREATE", location);
-				bool fromFile = await CheckSourceAsync(tempFile.t());
+				bool fromFile = await CheckSourceAsync(tempFile.AsString());
 				int action = append ? 2 : 5;
 				useDataNodeUrl = true;
 				BeginProgressOnce(length);
 				if (fromFile) {
-					await UploadFragment(location.t(), action, this.content.ToBytes(), this.content.Size(), true);
+					await UploadFragment(location.AsString(), action, this.content.ToBytes(), this.content.Size(), true);
 				} else {
-					await SendFileAsync(location.t(), action, "");
+					await SendFileAsync(location.AsString(), action, "");
 				}
 			} finally {
 				this.LogTransfers = false;
 				EndProgress();
-				if (usedTempFile) DeleteFileQuietly(tempFile.t());
+				if (usedTempFile) DeleteFileQuietly(tempFile.AsString());
 				ResetResponseState();
 			}
 		}
@@ -570,7 +570,7 @@ namespace CloudStorage2 {
 				SetAuthScheme(3);
 			} else if (authMechanism == 5) {
 				SetAuthScheme(6);
-				base.SetAuthorizationHeader(delegationToken.t());
+				base.SetAuthorizationHeader(delegationToken.AsString());
 			} else {
 				if (authMechanism == 2) {
 					SetAuthScheme(0);
@@ -581,8 +581,8 @@ namespace CloudStorage2 {
 				} else {
 					throw new CodecException(202, "Unknown AuthMechanism.");
 				}
-				base.SetDomain(userName.t());
-				base.SetPathAndQuery(password.t());
+				base.SetDomain(userName.AsString());
+				base.SetPathAndQuery(password.AsString());
 			}
 		}
 
@@ -595,41 +595,41 @@ namespace CloudStorage2 {
 		}
 
 		private void BuildRequestUrl(string location, TextBuilder3 url) {
-			url.y(location);
-			url.o();
+			url.SetTo(location);
+			url.TrimText();
 			if (useDataNodeUrl) return;
-			if (authMechanism == 1 && userName.W() > 0) {
-				AddCustomHeader("user.name", userName.t());
+			if (authMechanism == 1 && userName.CharCount() > 0) {
+				AddCustomHeader("user.name", userName.AsString());
 			}
 			AddQueryParameters(false);
-			int queryStart = url.Vi('?');
+			int queryStart = url.IndexOfChar('?');
 			if (queryStart > -1) {
 				StringList pairs = new StringList();
-				this.ReadHeaderValues(url.Va(queryStart + 1), "&", pairs);
-				url.M(0, queryStart);
+				this.ReadHeaderValues(url.TextFrom(queryStart + 1), "&", pairs);
+				url.KeepRange(0, queryStart);
 				TextBuilder3 name = new TextBuilder3();
 				TextBuilder3 value = new TextBuilder3();
 				for (int index = 0; index < pairs.o(); index++) {
-					name.y(pairs.o(index));
-					int equals = name.Vi('=');
-					if (equals < 0 || equals >= name.W() - 1) {
-						value.K();
-						if (equals > 0) name.M(0, equals);
+					name.SetTo(pairs.o(index));
+					int equals = name.IndexOfChar('=');
+					if (equals < 0 || equals >= name.CharCount() - 1) {
+						value.Reset();
+						if (equals > 0) name.KeepRange(0, equals);
 					} else if (equals > 0) {
-						value.y(name.Va(equals + 1));
-						name.M(0, equals);
+						value.SetTo(name.TextFrom(equals + 1));
+						name.KeepRange(0, equals);
 					} else {
 						continue;
 					}
-					AddCustomHeader(name.t(), value.t());
+					AddCustomHeader(name.AsString(), value.AsString());
 				}
 			}
 			for (int index = 0; index < CustomHeaders.Count; index++) {
 				StringPair2 pair = (StringPair2)CustomHeaders[index];
-				url.o(index > 0 ? '&' : '?');
-				url.Vc(pair.GetFirst());
-				url.o('=');
-				url.Vc(pair.GetSecond());
+				url.AppendCharacter(index > 0 ? '&' : '?');
+				url.AddUrlEncoded(pair.GetFirst());
+				url.AppendCharacter('=');
+				url.AddUrlEncoded(pair.GetSecond());
 			}
 		}
 
@@ -638,8 +638,8 @@ namespace CloudStorage2 {
 			TextBuilder3 url = new TextBuilder3();
 			try {
 				BuildRequestUrl(location, url);
-				await GetConfigValueAsync(StringUtil.tY(url.t()) ? "EncodeURL=FALSE" : "EncodeURL=TRUE");
-				SetRequestUrl(url.t());
+				await GetConfigValueAsync(StringUtil.tY(url.AsString()) ? "EncodeURL=FALSE" : "EncodeURL=TRUE");
+				SetRequestUrl(url.AsString());
 				SetBodySegment(data, 0, length);
 				await ExecuteRequestAsync(action, overwriteFlag);
 			} finally {
@@ -659,22 +659,22 @@ namespace CloudStorage2 {
 			TextBuilder3 message = new TextBuilder3();
 			RemoveExpiredCookies();
 			try {
-				Current.S(response.t());
+				Current.S(response.AsString());
 				await Current.Nu();
 				Current.J("/json/RemoteException/exception");
-				message.i("Server Error [%s]", new object[]{((XmlQueryRunner)this).GetEncryptionKey()});
+				message.SetFormatted("Server Error [%s]", new object[]{((XmlQueryRunner)this).GetEncryptionKey()});
 				bool hasMessage = await ((XmlQueryRunner)this).PatchAsync("/json/RemoteException/message");
 				if (hasMessage) {
-					message.W(": ");
-					message.W(((XmlQueryRunner)this).GetEncryptionKey());
+					message.Add(": ");
+					message.Add(((XmlQueryRunner)this).GetEncryptionKey());
 				}
 			} catch (Exception) {
-				message.y("Unable to parse the response error from the received data.");
+				message.SetTo("Unable to parse the response error from the received data.");
 			}
-			if (message.VR("SecurityException") || message.VR("AccessControlException")) {
-				throw new CodecException(603, message.t());
+			if (message.ContainsIgnoreCase("SecurityException") || message.ContainsIgnoreCase("AccessControlException")) {
+				throw new CodecException(603, message.AsString());
 			}
-			throw new CodecException(600, message.t());
+			throw new CodecException(600, message.AsString());
 		}
 
 		public void FireResourceList(string name, string path, int type, long modificationTime, long accessTime, long size, string permission, string owner, string group, int replication) {

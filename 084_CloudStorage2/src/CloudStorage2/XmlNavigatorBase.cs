@@ -20,7 +20,7 @@ namespace CloudStorage2
     {
       InitializeDocument();
       this.ApplyParserSettings();
-      parseBuffer.K();
+      parseBuffer.Reset();
     }
 
     public ObjectList2 GetKdfAlgorithm()
@@ -241,10 +241,10 @@ namespace CloudStorage2
 
     protected internal bool GetEncryptionIV()
     {
-      parseBuffer.y(GetContentType());
+      parseBuffer.SetTo(GetContentType());
       // The content type is compared with "application/xml" through parseBuffer; the exact rules
       // of the comparison belong to VR.
-      return parseBuffer.VR("application/xml");
+      return parseBuffer.ContainsIgnoreCase("application/xml");
     }
 
     protected internal override async System.Threading.Tasks.Task FinishRequest(TextBuilder3 buffer)
@@ -252,9 +252,9 @@ namespace CloudStorage2
       // The navigator is reset and configured before each reply, so no position or content from an
       // earlier reply remains. An empty buffer leaves the navigator empty.
       ApplyParserSettings();
-      if (buffer.W() != 0)
+      if (buffer.CharCount() != 0)
       {
-        Navigator.SetSource(buffer.t());
+        Navigator.SetSource(buffer.AsString());
         await Navigator.GetLastMessage();
       }
     }
@@ -329,14 +329,14 @@ namespace CloudStorage2
 
     internal int GetStartByte()
     {
-      parseBuffer.y(GetProgressStep());
-      return parseBuffer.v();
+      parseBuffer.SetTo(GetProgressStep());
+      return parseBuffer.ParseInt();
     }
 
     internal long GetBodyMode()
     {
-      parseBuffer.y(GetProgressStep());
-      return parseBuffer.C();
+      parseBuffer.SetTo(GetProgressStep());
+      return parseBuffer.ParseLong();
     }
 
     internal void MoveToIndex(string path, int index)
@@ -381,12 +381,12 @@ namespace CloudStorage2
       TextBuilder3 output;
       output = target;
       // Data is appended to target through y, so the result counts text that target already held.
-      output.y(await Navigator.ReadValueAsync(value));
+      output.SetTo(await Navigator.ReadValueAsync(value));
       output = null;
       Navigator.SetText(savedPath);
       // True when target holds any characters afterwards, which includes text it held before this
       // call.
-      return (target.W() > 0);
+      return (target.CharCount() > 0);
     }
 
     internal async System.Threading.Tasks.Task<bool> ConditionalMoveAsync(string path, TextBuilder3 target)
@@ -401,7 +401,7 @@ namespace CloudStorage2
       }
       // The text of the node found is added to target. The result is true even when that text is
       // empty.
-      target.y(Navigator.GetCharset());
+      target.SetTo(Navigator.GetCharset());
       Navigator.SetText(savedPath);
       return true;
     }

@@ -19,7 +19,7 @@ namespace CloudStorage2
 		{
 			GetStartByte();
 			RemoveExpiredCookies();
-			textBuffer.K();
+			textBuffer.Reset();
 		}
 
 		public ObjectList2 GetLocalFilePath()
@@ -168,8 +168,8 @@ namespace CloudStorage2
 
 		protected internal bool GetOverwrite()
 		{
-			textBuffer.y(GetContentType());
-			return textBuffer.VR("application/json");
+			textBuffer.SetTo(GetContentType());
+			return textBuffer.ContainsIgnoreCase("application/json");
 		}
 
 		protected internal override async System.Threading.Tasks.Task FinishRequest(TextBuilder3 ae)
@@ -180,9 +180,9 @@ namespace CloudStorage2
 
 			// An empty reply body skips parsing, so Current stays in the freshly reset state with
 			// no tree loaded.
-			if (ae.W() != 0)
+			if (ae.CharCount() != 0)
 			{
-				Current.SetInputPath(ae.t());
+				Current.SetInputPath(ae.AsString());
 
 				await Current.ReadInputAsync();
 
@@ -315,14 +315,14 @@ namespace CloudStorage2
 
 		internal int GetProgressStep()
 		{
-			textBuffer.y(GetEncryptionKey());
-			return textBuffer.v();
+			textBuffer.SetTo(GetEncryptionKey());
+			return textBuffer.ParseInt();
 		}
 
 		internal long GetEncryptionIV()
 		{
-			textBuffer.y(GetEncryptionKey());
-			return textBuffer.C();
+			textBuffer.SetTo(GetEncryptionKey());
+			return textBuffer.ParseLong();
 		}
 
 		internal bool GetStatusKind()
@@ -377,7 +377,7 @@ namespace CloudStorage2
 				return false;
 			}
 
-			bb.y(Current.GetErrorMessage());
+			bb.SetTo(Current.GetErrorMessage());
 
 			// Restores the path captured before PatchAsync, so a successful child read leaves the
 			// caller's position unchanged and later relative lookups still work.

@@ -26,37 +26,37 @@ namespace CloudStorage2
         }
         public string GetMetaHeader()
         {
-            return metaHeader.t();
+            return metaHeader.AsString();
         }
         public void SetMetaHeader(string value)
         {
-            metaHeader.y(value);
+            metaHeader.SetTo(value);
             // The prefix lengths match the counts passed to G: "x-amz-meta-" has 11 characters and
             // "x-goog-meta-" has 12. Values with neither prefix are stored as given.
-            if(metaHeader.b("x-amz-meta-"))
+            if(metaHeader.StartsWithIgnoreCase("x-amz-meta-"))
             {
                 // 11 is the length of "x-amz-meta-". If the prefix changes, this count must change
                 // with it.
-                metaHeader.G(11);
+                metaHeader.DropStart(11);
             }
             else
             {
                 // This is checked only when the first prefix is absent, so at most one prefix is
                 // handled per value.
-                if(metaHeader.b("x-goog-meta-"))
+                if(metaHeader.StartsWithIgnoreCase("x-goog-meta-"))
                 {
                     // 12 is the length of "x-goog-meta-".
-                    metaHeader.G(12);
+                    metaHeader.DropStart(12);
                 }
             }
         }
         public string GetExtraHeader()
         {
-            return extraHeader.t();
+            return extraHeader.AsString();
         }
         public void SetExtraHeader(string value)
         {
-            extraHeader.y(value);
+            extraHeader.SetTo(value);
         }
         /// <summary>
         /// MemberwiseClone is shallow, so the clone and the original share the same two
@@ -129,14 +129,14 @@ namespace CloudStorage2
             isFolder = false;
             isPublic = true;
             size = 0L;
-            contentType.K();
-            owner.K();
-            key.K();
-            storageClass.K();
-            lastModified.K();
-            cacheControl.K();
-            contentEncoding.K();
-            versionId.K();
+            contentType.Reset();
+            owner.Reset();
+            key.Reset();
+            storageClass.Reset();
+            lastModified.Reset();
+            cacheControl.Reset();
+            contentEncoding.Reset();
+            versionId.Reset();
         }
         public bool IsFolder()
         {
@@ -148,19 +148,19 @@ namespace CloudStorage2
         }
         public string GetContentType()
         {
-            return contentType.t();
+            return contentType.AsString();
         }
         public void SetContentType(string value)
         {
-            contentType.y(value);
+            contentType.SetTo(value);
         }
         public string GetOwner()
         {
-            return owner.t();
+            return owner.AsString();
         }
         public void SetOwner(string value)
         {
-            owner.y(value);
+            owner.SetTo(value);
         }
         public bool IsPublic()
         {
@@ -172,27 +172,27 @@ namespace CloudStorage2
         }
         public string GetKey()
         {
-            return key.t();
+            return key.AsString();
         }
         public void SetKey(string value)
         {
-            key.y(value);
+            key.SetTo(value);
         }
         public string GetStorageClass()
         {
-            return storageClass.t();
+            return storageClass.AsString();
         }
         public void SetStorageClass(string value)
         {
-            storageClass.y(value);
+            storageClass.SetTo(value);
         }
         public string GetLastModified()
         {
-            return lastModified.t();
+            return lastModified.AsString();
         }
         public void SetLastModified(string value)
         {
-            lastModified.y(value);
+            lastModified.SetTo(value);
         }
         public long GetSize()
         {
@@ -204,27 +204,27 @@ namespace CloudStorage2
         }
         public string GetCacheControl()
         {
-            return cacheControl.t();
+            return cacheControl.AsString();
         }
         public void SetCacheControl(string value)
         {
-            cacheControl.y(value);
+            cacheControl.SetTo(value);
         }
         public string GetContentEncoding()
         {
-            return contentEncoding.t();
+            return contentEncoding.AsString();
         }
         public void SetContentEncoding(string value)
         {
-            contentEncoding.y(value);
+            contentEncoding.SetTo(value);
         }
         public string GetVersionId()
         {
-            return versionId.t();
+            return versionId.AsString();
         }
         public void SetVersionId(string value)
         {
-            versionId.y(value);
+            versionId.SetTo(value);
         }
         /// <summary>
         /// The clone gets its own TextBuilder3 instances holding the same text, while the bool and
@@ -235,7 +235,7 @@ namespace CloudStorage2
             StorageObject copy = new StorageObject(GetKey(), GetOwner(), size, GetCacheControl(), GetContentType(), GetLastModified(), GetStorageClass(), GetContentEncoding());
             copy.isFolder = isFolder;
             copy.isPublic = isPublic;
-            copy.versionId.y(versionId.t());
+            copy.versionId.SetTo(versionId.AsString());
             return copy;
         }
     }
@@ -268,32 +268,32 @@ namespace CloudStorage2
             contentMd5 = new TextBuilder3();
             location = new TextBuilder3();
             blockIndex = index;
-            path.y(blockPath);
-            hash.y(blockHash);
+            path.SetTo(blockPath);
+            hash.SetTo(blockHash);
             blockSize = size;
-            name.y(blockName);
-            location.y(blockLocation);
-            contentMd5.y(blockContentMd5);
+            name.SetTo(blockName);
+            location.SetTo(blockLocation);
+            contentMd5.SetTo(blockContentMd5);
         }
         public string GetName()
         {
-            return name.t();
+            return name.AsString();
         }
         public string GetPath()
         {
-            return path.t();
+            return path.AsString();
         }
         public string GetHash()
         {
-            return hash.t();
+            return hash.AsString();
         }
         public string GetContentMd5()
         {
-            return contentMd5.t();
+            return contentMd5.AsString();
         }
         public string GetLocation()
         {
-            return location.t();
+            return location.AsString();
         }
         public int GetBlockIndex()
         {
@@ -305,23 +305,23 @@ namespace CloudStorage2
         }
         public void SetName(string value)
         {
-            name.y(value);
+            name.SetTo(value);
         }
         public void SetPath(string value)
         {
-            path.y(value);
+            path.SetTo(value);
         }
         public void SetHash(string value)
         {
-            hash.y(value);
+            hash.SetTo(value);
         }
         public void SetContentMd5(string value)
         {
-            contentMd5.y(value);
+            contentMd5.SetTo(value);
         }
         public void SetLocation(string value)
         {
-            location.y(value);
+            location.SetTo(value);
         }
         public void SetBlockIndex(int value)
         {
@@ -357,44 +357,44 @@ namespace CloudStorage2
         {
             first = new TextBuilder3();
             second = new TextBuilder3();
-            first.y(firstValue);
-            second.y(secondValue);
+            first.SetTo(firstValue);
+            second.SetTo(secondValue);
         }
         public string GetFirst()
         {
-            return first.t();
+            return first.AsString();
         }
         public void SetFirst(string value)
         {
-            first.y(value);
+            first.SetTo(value);
         }
         public void SetFirstAt(string value, int index)
         {
-            first.E(value, index);
+            first.SetToStart(value, index);
         }
         public void SetFirstAndSecond(string value, string other)
         {
-            first.n(value, other);
+            first.ReplaceAll(value, other);
         }
         public string GetSecond()
         {
-            return second.t();
+            return second.AsString();
         }
         public void SetSecond(string value)
         {
-            second.y(value);
+            second.SetTo(value);
         }
         /// <summary>
         /// K runs twice here, first with no argument and then with the given value.
         /// </summary>
         public void ResetSecond(int value)
         {
-            second.K();
-            second.K(value);
+            second.Reset();
+            second.AppendInteger(value);
         }
         public void SetSecondOffset(long value)
         {
-            second.f(value);
+            second.SetToNumber(value);
         }
         /// <summary>
         /// This is a shallow copy, so both builders are shared with the original.
@@ -405,20 +405,20 @@ namespace CloudStorage2
         }
         internal void AppendSecond(string value)
         {
-            second.W(value);
+            second.Add(value);
         }
         /// <summary>
         /// Compares by first part, then by second part, with the same case mode for both.
         /// </summary>
         internal int CompareWith(StringPair2 other, bool ignoreCase)
         {
-            return CompareParts(first.t(), second.t(), other.first.t(), other.second.t(), ignoreCase);
+            return CompareParts(first.AsString(), second.AsString(), other.first.AsString(), other.second.AsString(), ignoreCase);
         }
         internal static int CompareParts(string firstA, string secondA, string firstB, string secondB, bool ignoreCase)
         {
             int ret;
-            ret = ignoreCase ? TextBuilder3.dd(firstA, firstB) : TextBuilder3.@do(firstA, firstB);
-            return ret != 0 ? ret : ignoreCase ? TextBuilder3.dd(secondA, secondB) : TextBuilder3.@do(secondA, secondB);
+            ret = ignoreCase ? TextBuilder3.CompareIgnoreCase(firstA, firstB) : TextBuilder3.CompareExact(firstA, firstB);
+            return ret != 0 ? ret : ignoreCase ? TextBuilder3.CompareIgnoreCase(secondA, secondB) : TextBuilder3.CompareExact(secondA, secondB);
         }
     }
 }

@@ -19,35 +19,35 @@ internal sealed class SiteInfo : BaseStream {
   }
 
   public String GetId() {
-    return id.t();
+    return id.AsString();
   }
 
   public void SetId(String value) {
-    id.y(value);
+    id.SetTo(value);
   }
 
   public String GetName() {
-    return name.t();
+    return name.AsString();
   }
 
   public void SetName(String value) {
-    name.y(value);
+    name.SetTo(value);
   }
 
   public String GetWebUrl() {
-    return webUrl.t();
+    return webUrl.AsString();
   }
 
   public void SetWebUrl(String value) {
-    webUrl.y(value);
+    webUrl.SetTo(value);
   }
 
   public String GetDisplayName() {
-    return displayName.t();
+    return displayName.AsString();
   }
 
   public void SetDisplayName(String value) {
-    displayName.y(value);
+    displayName.SetTo(value);
   }
 }
 
